@@ -1,0 +1,25 @@
+namespace RALVIDOR.Flowster.DAL.DtoLibrary.Database.Enums
+{
+    /// <summary>
+    /// Explicit numbers from -6 to 8, plus 255 for RuntimeError; order is irrelevant.
+    /// </summary>
+    public enum WorkflowStateEnum
+    {
+        Denied = -6,
+        Stopping = -5,
+        Terminated = -4,
+        Expired = -3,
+        UnhandledException = -2,
+        Aborted = -1,
+        Completed = 0,
+        Started = 1,
+        Enqueued = 2,
+        WaitingForApproval = 3,
+        WaitingForMoreInput = 4,
+        Persisted = 5,
+        PersistedUntil = 6,
+        WaitingForEvent = 7,
+        Pending = 8,
+        RuntimeError = 255
+    }
+}

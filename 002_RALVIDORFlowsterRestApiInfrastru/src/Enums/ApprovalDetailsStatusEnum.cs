@@ -1,0 +1,20 @@
+using System.Runtime.Serialization;
+
+namespace RALVIDOR.Flowster.RestApi.Infrastructure.Enums
+{
+    /// <summary>
+    /// toBeApproved is 0, so a default status reads as pending.
+    /// </summary>
+    [DataContract]
+    public enum ApprovalDetailsStatusEnum
+    {
+        [EnumMember]
+        toBeApproved = 0,
+        [EnumMember]
+        approved = 1,
+        [EnumMember]
+        denied = 2,
+        [EnumMember]
+        expired = 3,
+    }
+}

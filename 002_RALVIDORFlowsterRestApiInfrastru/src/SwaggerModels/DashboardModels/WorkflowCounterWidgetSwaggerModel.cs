@@ -1,0 +1,19 @@
+using RALVIDOR.Flowster.RestApi.Infrastructure.CustomAttributes;
+using System;
+using System.Collections.Generic;
+using System.ComponentModel.DataAnnotations;
+
+namespace RALVIDOR.Flowster.RestApi.Infrastructure.SwaggerModels.DashboardModels {
+    public class WorkflowCounterWidgetSwaggerModel : WidgetAddSwaggerModel {
+        [Required]
+        public string RefreshTime { get; set; }
+        /// <summary>
+        /// Sets widget type 7 and replaces any existing configurations with one RefreshTime entry.
+        /// </summary>
+        public void PopulateConfigs() {
+            this.Type = 7;
+            this.Configurations = new List<WidgetAddConfigurationSwaggerModel>();
+            this.Configurations.Add(new WidgetAddConfigurationSwaggerModel { Key = "RefreshTime", Value = RefreshTime });
+        }
+    }
+}

@@ -1,0 +1,12 @@
+namespace GaldaLor.Filer.Aggr {
+    using System.Xml.Serialization;
+    using GaldaLor;
+
+    /// <summary>
+    /// Result type for AggrOnline.
+    /// </summary>
+    [XmlRoot("results")]
+    public class AggrOnlineResult : ApiResult {
+
+    }
+}

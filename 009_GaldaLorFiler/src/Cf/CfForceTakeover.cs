@@ -1,0 +1,22 @@
+using System.Xml.Serialization;
+using GaldaLor;
+
+namespace GaldaLor.Filer.Cf {
+    [XmlRoot("cf-force-takeover")]
+    public partial class CfForceTakeover : NaApi<CfForceTakeoverResult> {
+        /// <summary>
+        /// Assigning Disaster, even to null, sets DisasterSpecified. Leave it unassigned to keep
+        /// the flag untouched.
+        /// </summary>
+        [XmlElement("disaster")]
+        public bool? Disaster {
+            get {
+                return this.DisasterField;
+            }
+            set {
+                this.DisasterField = value;
+                this.DisasterSpecified = true;
+            }
+        }
+    }
+}

@@ -1,0 +1,16 @@
+namespace GaldaLor.Filer.Cf
+{
+    using GaldaLor;
+    using System.Xml.Serialization;
+
+    /// <summary>
+    /// Adds no fields to ApiResult; a takeover returns no data.
+    /// </summary>
+    [XmlRoot("results")]
+    public class CfTakeoverResult : ApiResult
+    {
+        #region Fields
+
+        #endregion
+    }
+}

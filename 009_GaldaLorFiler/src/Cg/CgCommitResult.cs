@@ -1,0 +1,16 @@
+namespace GaldaLor.Filer.Cg
+{
+    using GaldaLor;
+    using System.Xml.Serialization;
+
+    /// <summary>
+    /// Adds no fields to ApiResult; a commit returns no data.
+    /// </summary>
+    [XmlRoot("results")]
+    public class CgCommitResult : ApiResult
+    {
+        #region Fields
+
+        #endregion
+    }
+}

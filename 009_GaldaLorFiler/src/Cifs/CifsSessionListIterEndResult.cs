@@ -1,0 +1,18 @@
+namespace GaldaLor.Filer.Cifs
+{
+	using System.Xml.Serialization;
+	using GaldaLor;
+	
+	
+	/// <summary>
+	///Result object for CifsSessionListIterEnd 
+	///<para/>
+	///Retrieve CIFS session information.  All information is returned for the
+	///current vfiler.
+	///</summary>
+	///
+	[XmlRoot("results")]
+	public partial class CifsSessionListIterEndResult : ApiResult
+	{
+	}
+}

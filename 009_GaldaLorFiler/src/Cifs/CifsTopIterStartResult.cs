@@ -1,0 +1,33 @@
+using System.Xml.Serialization;
+using GaldaLor;
+
+namespace GaldaLor.Filer.Cifs {
+	/// <summary>
+	/// Results for cifs-top-iter-start API.
+	/// </summary>
+	[XmlRoot("results")]
+	public partial class CifsTopIterStartResult : ApiResult {
+	
+		/// <summary>
+		/// Total number of records. If the total number of records is
+		/// specified via the max_records parameter, then the records
+		/// returned in this call will not exceed the specified value.
+		/// </summary>
+		[XmlElement("records")]
+		public long? Records {
+			// This can be bounded by max_records, so it is not always the full count.
+			get { return this.RecordsField; }
+			set { this.RecordsField = value; }
+		}
+
+		/// <summary>
+		/// Tag to be passed into the next batch query calls.
+		/// </summary>
+		[XmlElement("tag")]
+		public string Tag {
+			// Pass this unchanged to the following batch calls and, if used, to cifs-top-iter-end.
+			get { return this.TagField; }
+			set { this.TagField = value; }
+		}
+	}
+}

@@ -1,0 +1,28 @@
+namespace GaldaLor.Filer.Cluster.Aggr
+{
+    using System.Xml.Serialization;
+    
+    
+    /// <remarks/>
+    [XmlRoot("results")]
+    public partial class AggrCheckSpareLowResult : GaldaLor.ApiResult
+    {
+        /// <summary>
+        /// Indicates if spares are missing
+        /// </summary>
+        [XmlElement("is-spare-low")]
+        public bool? IsSpareLow
+        {
+            // This is nullable, so a reply without is-spare-low leaves it unset instead of reading
+            // as false.
+            get
+            {
+                return this.IsSpareLowField;
+            }
+            set
+            {
+                this.IsSpareLowField = value;
+            }
+        }
+    }
+}

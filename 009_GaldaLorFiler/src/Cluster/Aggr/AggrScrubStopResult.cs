@@ -1,0 +1,11 @@
+namespace GaldaLor.Filer.Cluster.Aggr {
+    using System.Xml.Serialization;
+    
+    
+    /// <summary>
+    /// Empty reply type: this call returns no values inside its results element.
+    /// </summary>
+    [XmlRoot("results")]
+    public class AggrScrubStopResult : ApiResult {
+    }
+}

@@ -1,0 +1,40 @@
+using System;
+using GaldaLor;
+using System.Xml.Schema;
+using System.Xml.Serialization;
+
+namespace GaldaLor.Filer.Cluster.Aggr
+{
+    [XmlRootAttribute("aggr-snapmirror-attributes")]
+    public partial class AggrSnapmirrorAttributes : NaSerializable
+    {
+
+        #region Properties
+
+        /// <summary>
+        /// A null count means the element was absent. It is distinct from 0 destinations.
+        /// </summary>
+        [XmlElementAttribute("dp-snapmirror-destinations")]
+        public System.Nullable<int> DpSnapmirrorDestinations {
+            get { return DpSnapmirrorDestinationsField; }
+            set { DpSnapmirrorDestinationsField = value; DpSnapmirrorDestinationsSpecified = true; }
+        }
+        
+        /// <summary>
+        /// Assigning any value, null included, marks the element to be written.
+        /// </summary>
+        [XmlElementAttribute("ls-snapmirror-destinations")]
+        public System.Nullable<int> LsSnapmirrorDestinations {
+            get { return LsSnapmirrorDestinationsField; }
+            set { LsSnapmirrorDestinationsField = value; LsSnapmirrorDestinationsSpecified = true; }
+        }
+        
+        [XmlElementAttribute("mv-snapmirror-destinations")]
+        public System.Nullable<int> MvSnapmirrorDestinations {
+            get { return MvSnapmirrorDestinationsField; }
+            set { MvSnapmirrorDestinationsField = value; MvSnapmirrorDestinationsSpecified = true; }
+        }
+
+        #endregion
+    }
+}

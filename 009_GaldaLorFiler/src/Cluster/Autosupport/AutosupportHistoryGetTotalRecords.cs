@@ -1,0 +1,33 @@
+using System;
+using GaldaLor;
+using System.Xml.Schema;
+using System.Xml.Serialization;
+
+namespace GaldaLor.Filer.Cluster.Autosupport
+{
+    /// <summary>
+    /// This request takes no parameters and serializes as an empty element.
+    /// </summary>
+    [XmlRootAttribute("autosupport-history-get-total-records")]
+    public class AutosupportHistoryGetTotalRecords : NaApi<AutosupportHistoryGetTotalRecordsResult>
+    {
+    }
+    
+    [XmlRootAttribute("results")]
+    public partial class AutosupportHistoryGetTotalRecordsResult : ApiResult
+    {
+
+        #region Properties
+
+        /// <summary>
+        /// Read only from the reply. Null means count was absent, not zero.
+        /// </summary>
+        [XmlElementAttribute("count")]
+        public System.Nullable<decimal> Count {
+            get { return CountField; }
+            set { CountField = value; }
+        }
+
+        #endregion
+    }
+}

@@ -1,0 +1,11 @@
+namespace GaldaLor.Filer.Cluster.Autosupport
+{
+    using System.Xml.Serialization;
+    
+    
+    /// <remarks/>
+    [XmlRoot("results")]
+    public class AutosupportInvokeResult : GaldaLor.ApiResult
+    {
+    }
+}

@@ -1,0 +1,16 @@
+namespace GaldaLor.Filer.Cluster.Cf {
+	using global::System;
+	using global::System.Xml.Serialization;
+
+	[XmlRoot("mailbox-status-info")]
+	public partial class MailboxStatusInfo : NaSerializable {
+		/// <summary>
+		/// Kept as raw text; no parsing or value check is done here.
+		/// </summary>
+		[XmlElement("mailbox-status")]
+		public string MailboxStatus {
+			get { return MailboxStatusField; }
+			set { MailboxStatusField = value; }
+		}
+	}
+}

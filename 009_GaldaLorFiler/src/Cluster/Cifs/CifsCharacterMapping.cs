@@ -1,0 +1,70 @@
+namespace GaldaLor.Filer.Cluster.Cifs {
+using System.Xml;
+using System.Collections.Generic;
+using System.Xml.Serialization;
+
+
+/// <summary>
+///Represents the CIFS character mapping
+/// </summary>
+[XmlRoot("cifs-character-mapping")]
+public partial class CifsCharacterMapping : NaSerializable{
+
+	//Constructor
+	public CifsCharacterMapping() {}
+
+
+
+
+
+
+	/// <summary>
+	///Name of the volume.
+	/// </summary>
+	[XmlElement("volume")]
+	public string Volume {
+    	get {
+        	return this.VolumeField;
+        }
+        set {
+        	this.VolumeField = value;
+      	}
+  	}	
+
+
+
+	///Name of the Vserver.
+	///Needed field.
+	[XmlElement("vserver")]
+	public string Vserver {
+    	get {
+        	return this.VserverField;
+        }
+        set {
+        	// The API needs this field, but this class does not enforce it; a null value omits the
+        	// vserver element.
+        	this.VserverField = value;
+      	}
+  	}	
+
+
+
+	/// <summary>
+	///List of Unicode codepoints.
+	/// </summary>
+	[XmlArray("mapping")]
+	[XmlArrayItem("string")]
+	public string[] Mapping {
+    	get {
+        	return this.MappingField;
+        }
+        set {
+        	// Written as a mapping wrapper with one string element per entry, in array order. A
+        	// null array omits the wrapper.
+        	this.MappingField = value;
+      	}
+  	}	
+
+
+}
+}

@@ -1,0 +1,11 @@
+namespace GaldaLor.Filer.Cluster.Clone
+{
+    using System.Xml.Serialization;
+    
+    
+    /// <remarks/>
+    [XmlRoot("results")]
+    public class CloneTokenDeleteResult : GaldaLor.ApiResult
+    {
+    }
+}

@@ -1,0 +1,11 @@
+namespace GaldaLor.Filer.Cluster.ClusterImage
+{
+    using System.Xml.Serialization;
+    
+    
+    /// <remarks/>
+    [XmlRoot("results")]
+    public class ClusterImageUpdatePauseResult : GaldaLor.ApiResult
+    {
+    }
+}

@@ -1,0 +1,29 @@
+namespace GaldaLor.Filer.Cluster.Ems
+{
+
+    using System.Xml.Serialization;
+
+    [XmlRoot( "ems-status-get-iter" )]
+    public partial class EmsStatusGetIter : GaldaLor.NaApi<GaldaLor.Filer.Cluster.Ems.EmsStatusGetIterResult>
+    {
+        /// <summary>
+        /// Uses the same EmsStatusInfo type as Query.
+        /// </summary>
+        [XmlElement( "desired-attributes" )]
+            public GaldaLor.Filer.Cluster.Ems.EmsStatusInfo DesiredAttributes
+            { get { return DesiredAttributesField; } set { DesiredAttributesField = value; } }
+
+        [XmlElement( "max-records" )]
+            public long? MaxRecords { get { return MaxRecordsField; } set { MaxRecordsField = value; MaxRecordsSpecified = true; } }
+
+        [XmlElement( "query" )]
+            public GaldaLor.Filer.Cluster.Ems.EmsStatusInfo Query
+            { get { return QueryField; } set { QueryField = value; } }
+
+        /// <summary>
+        /// Holds the NextTag of an earlier result when continuing a listing.
+        /// </summary>
+        [XmlElement( "tag" )]
+            public string Tag { get { return TagField; } set { TagField = value; } }
+    }
+}

@@ -1,0 +1,29 @@
+namespace GaldaLor.Filer.Cluster.Gpo
+{
+
+    using System.Xml.Serialization;
+
+    [XmlRoot( "gpo-gpresult-info-get-iter" )]
+    public partial class GpoGpresultInfoGetIter : GaldaLor.NaApi<GaldaLor.Filer.Cluster.Gpo.GpoGpresultInfoGetIterResult>
+    {
+        /// <summary>
+        /// Uses the same GpoGpresultInfo type as Query.
+        /// </summary>
+        [XmlElement( "desired-attributes" )]
+            public GaldaLor.Filer.Cluster.Gpo.GpoGpresultInfo DesiredAttributes
+            { get { return DesiredAttributesField; } set { DesiredAttributesField = value; } }
+
+        [XmlElement( "max-records" )]
+            public long? MaxRecords { get { return MaxRecordsField; } set { MaxRecordsField = value; MaxRecordsSpecified = true; } }
+
+        [XmlElement( "query" )]
+            public GaldaLor.Filer.Cluster.Gpo.GpoGpresultInfo Query
+            { get { return QueryField; } set { QueryField = value; } }
+
+        /// <summary>
+        /// Carries the NextTag of a previous result to resume from there.
+        /// </summary>
+        [XmlElement( "tag" )]
+            public string Tag { get { return TagField; } set { TagField = value; } }
+    }
+}

@@ -1,0 +1,20 @@
+namespace GaldaLor.Filer.Cluster.Job {
+    using System.Xml.Serialization;
+
+    [System.Xml.Serialization.XmlRootAttribute("results")]
+    public partial class JobScheduleIntervalCreateResult : GaldaLor.ApiResult {
+        /// <summary>
+        /// Result is typed as JobScheduleIntervalInfo and stays null when the response carries no
+        /// "result" element.
+        /// </summary>
+        [System.Xml.Serialization.XmlElementAttribute("result")]
+        public GaldaLor.Filer.Cluster.Job.JobScheduleIntervalInfo Result {
+            get {
+                return this.ResultField;
+            }
+            set {
+                this.ResultField = value;
+            }
+        }
+    }
+}

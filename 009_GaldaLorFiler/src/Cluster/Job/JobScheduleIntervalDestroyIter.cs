@@ -1,0 +1,66 @@
+using System;
+using System.Xml;
+using System.Xml.Serialization;
+using GaldaLor;
+
+namespace GaldaLor.Filer.Cluster.Job {
+    [XmlRoot(ElementName = "job-schedule-interval-destroy-iter")]
+    public partial class JobScheduleIntervalDestroyIter : NaApi<JobScheduleIntervalDestroyIterResult> {
+        /// <summary>
+        /// The failure-handling and return-list switches mark themselves as specified whenever they
+        /// are assigned, null included.
+        /// </summary>
+        [XmlElement(ElementName = "continue-on-failure", DataType="boolean", IsNullable=false)]
+        public global::System.Nullable<bool> ContinueOnFailure { get { return this.ContinueOnFailureField; } set { this.ContinueOnFailureField = value; this.ContinueOnFailureSpecified = true; } }
+
+        [XmlElement(ElementName = "max-failure-count", IsNullable=false)]
+        public global::System.Nullable<long> MaxFailureCount { get { return this.MaxFailureCountField; } set { this.MaxFailureCountField = value; this.MaxFailureCountSpecified = true; } }
+
+        [XmlElement(ElementName = "max-records", IsNullable=false)]
+        public global::System.Nullable<long> MaxRecords { get { return this.MaxRecordsField; } set { this.MaxRecordsField = value; this.MaxRecordsSpecified = true; } }
+
+        /// <summary>
+        /// Query takes a JobScheduleIntervalInfo, and only the members assigned on it carry a
+        /// Specified flag.
+        /// </summary>
+        [XmlElement(ElementName = "query", IsNullable=false)]
+        public JobScheduleIntervalInfo Query { get { return this.QueryField; } set { this.QueryField = value; } }
+
+        [XmlElement(ElementName = "return-failure-list", DataType="boolean", IsNullable=false)]
+        public global::System.Nullable<bool> ReturnFailureList { get { return this.ReturnFailureListField; } set { this.ReturnFailureListField = value; this.ReturnFailureListSpecified = true; } }
+
+        [XmlElement(ElementName = "return-success-list", DataType="boolean", IsNullable=false)]
+        public global::System.Nullable<bool> ReturnSuccessList { get { return this.ReturnSuccessListField; } set { this.ReturnSuccessListField = value; this.ReturnSuccessListSpecified = true; } }
+
+        [XmlElement(ElementName = "tag", DataType="string", IsNullable=false)]
+        public string Tag { get { return this.TagField; } set { this.TagField = value; } }
+    }
+
+    [XmlRoot(ElementName = "results")]
+    public partial class JobScheduleIntervalDestroyIterResult : ApiResult {
+        /// <summary>
+        /// Failure and success entries share the job-schedule-interval-destroy-iter-info item name,
+        /// so only the wrapper element separates them.
+        /// </summary>
+        [XmlArray("failure-list")]
+        [XmlArrayItem("job-schedule-interval-destroy-iter-info", IsNullable=false)]
+        public JobScheduleIntervalDestroyIterInfo[] FailureList { get { return this.FailureListField; } set { this.FailureListField = value; } }
+
+        [XmlElement(ElementName = "next-tag", DataType="string", IsNullable=false)]
+        public string NextTag { get { return this.NextTagField; } set { this.NextTagField = value; } }
+
+        /// <summary>
+        /// The counts and the lists are read independently, and no check here links NumFailed to
+        /// the length of FailureList.
+        /// </summary>
+        [XmlElement(ElementName = "num-failed", IsNullable=false)]
+        public global::System.Nullable<long> NumFailed { get { return this.NumFailedField; } set { this.NumFailedField = value; this.NumFailedSpecified = true; } }
+
+        [XmlElement(ElementName = "num-succeeded", IsNullable=false)]
+        public global::System.Nullable<long> NumSucceeded { get { return this.NumSucceededField; } set { this.NumSucceededField = value; this.NumSucceededSpecified = true; } }
+
+        [XmlArray("success-list")]
+        [XmlArrayItem("job-schedule-interval-destroy-iter-info", IsNullable=false)]
+        public JobScheduleIntervalDestroyIterInfo[] SuccessList { get { return this.SuccessListField; } set { this.SuccessListField = value; } }
+    }
+}

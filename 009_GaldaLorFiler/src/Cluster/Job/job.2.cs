@@ -1,0 +1,168 @@
+//This file was automatically generated from ZAPI XML.
+//Changes to this file may cause incorrect behavior and will be lost if the code is regenerated.
+
+#pragma warning disable 108 // new keyword hiding
+
+using System;
+using System.Xml.Serialization;
+using System.Xml.Schema;
+
+using GaldaLor;
+
+namespace GaldaLor.Filer.Cluster.Job
+{
+    using System = global::System;
+
+    [XmlRoot("job-soft-pause-iter-info")]
+    public partial class JobSoftPauseIterInfo : NaSerializable 
+    {
+        
+        /// <summary>
+        /// Any assignment flags ErrorCode as specified, including null. ErrorMessage is a separate
+        /// string element with no flag.
+        /// </summary>
+        [XmlElement("error-code")]
+        public System.Nullable<long> ErrorCode
+        {
+            get { return this.ErrorCodeField; }
+            set { this.ErrorCodeField = value; this.ErrorCodeSpecified = true; }
+        }
+        
+        [XmlElement("error-message")]
+        public string ErrorMessage
+        {
+            get { return this.ErrorMessageField; }
+            set { this.ErrorMessageField = value; }
+        }
+        
+        /// <summary>
+        /// JobKey uses JobInfo, the same type the JobPauseIter query takes.
+        /// </summary>
+        [XmlElement("job-key")]
+        public JobInfo JobKey
+        {
+            get { return this.JobKeyField; }
+            set { this.JobKeyField = value; }
+        }
+    }
+
+    [XmlRoot("job-pause-iter")]
+    public partial class JobPauseIter : NaApi<JobPauseIterResult>
+    {
+        
+        /// <summary>
+        /// Each nullable option in this request sets its own Specified flag when assigned, and
+        /// assigning null still sets it. No setter clears a flag, so an option stays flagged once
+        /// it has been touched.
+        /// </summary>
+        [XmlElement("continue-on-failure")]
+        public System.Nullable<bool> ContinueOnFailure
+        {
+            get { return this.ContinueOnFailureField; }
+            set { this.ContinueOnFailureField = value; this.ContinueOnFailureSpecified = true; }
+        }
+        
+        /// <summary>
+        /// MaxFailureCount and ContinueOnFailure are sent as independent elements. Nothing here
+        /// checks that they agree.
+        /// </summary>
+        [XmlElement("max-failure-count")]
+        public System.Nullable<long> MaxFailureCount
+        {
+            get { return this.MaxFailureCountField; }
+            set { this.MaxFailureCountField = value; this.MaxFailureCountSpecified = true; }
+        }
+        
+        [XmlElement("max-records")]
+        public System.Nullable<long> MaxRecords
+        {
+            get { return this.MaxRecordsField; }
+            set { this.MaxRecordsField = value; this.MaxRecordsSpecified = true; }
+        }
+        
+        /// <summary>
+        /// A null Query leaves the element out of the request.
+        /// </summary>
+        [XmlElement("query")]
+        public JobInfo Query
+        {
+            get { return this.QueryField; }
+            set { this.QueryField = value; }
+        }
+        
+        [XmlElement("return-failure-list")]
+        public System.Nullable<bool> ReturnFailureList
+        {
+            get { return this.ReturnFailureListField; }
+            set { this.ReturnFailureListField = value; this.ReturnFailureListSpecified = true; }
+        }
+        
+        [XmlElement("return-success-list")]
+        public System.Nullable<bool> ReturnSuccessList
+        {
+            get { return this.ReturnSuccessListField; }
+            set { this.ReturnSuccessListField = value; this.ReturnSuccessListSpecified = true; }
+        }
+        
+        [XmlElement("tag")]
+        public string Tag
+        {
+            get { return this.TagField; }
+            set { this.TagField = value; }
+        }
+    }
+
+    [XmlRoot("results")]
+    public partial class JobPauseIterResult : ApiResult
+    {
+        
+        /// <summary>
+        /// Both lists bind "job-pause-iter-info" items to JobPauseIterInfo, not to the
+        /// JobSoftPauseIterInfo declared above.
+        /// </summary>
+        [XmlArrayItem("job-pause-iter-info")]
+        [XmlArray("failure-list")]
+        public JobPauseIterInfo[] FailureList
+        {
+            get { return this.FailureListField; }
+            set { this.FailureListField = value; }
+        }
+        
+        /// <summary>
+        /// In the ZAPI iter pattern, this value is sent back as the request's Tag to continue from
+        /// where this batch stopped.
+        /// </summary>
+        [XmlElement("next-tag")]
+        public string NextTag
+        {
+            get { return this.NextTagField; }
+            set { this.NextTagField = value; }
+        }
+        
+        /// <summary>
+        /// Unlike NumRecords in the get-iter replies, NumFailed and NumSucceeded set a Specified
+        /// flag on every assignment.
+        /// </summary>
+        [XmlElement("num-failed")]
+        public System.Nullable<long> NumFailed
+        {
+            get { return this.NumFailedField; }
+            set { this.NumFailedField = value; this.NumFailedSpecified = true; }
+        }
+        
+        [XmlElement("num-succeeded")]
+        public System.Nullable<long> NumSucceeded
+        {
+            get { return this.NumSucceededField; }
+            set { this.NumSucceededField = value; this.NumSucceededSpecified = true; }
+        }
+        
+        [XmlArrayItem("job-pause-iter-info")]
+        [XmlArray("success-list")]
+        public JobPauseIterInfo[] SuccessList
+        {
+            get { return this.SuccessListField; }
+            set { this.SuccessListField = value; }
+        }
+    }
+}

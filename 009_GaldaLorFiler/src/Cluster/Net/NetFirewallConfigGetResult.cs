@@ -1,0 +1,27 @@
+namespace GaldaLor.Filer.Cluster.Net
+{
+	using System.Xml.Serialization;
+	
+	using GaldaLor;
+	
+	[XmlRoot("results")]
+	public partial class NetFirewallConfigGetResult : ApiResult
+	{
+
+		/// <summary>
+		/// This is a single attributes element, not a list, and it stays null if absent.
+		/// </summary>
+		[XmlElement("attributes")]
+		public GaldaLor.Filer.Cluster.Net.NetFirewallConfigInfo Attributes
+		{
+			get
+			{
+				return this.AttributesField;
+			}
+			set
+			{
+				this.AttributesField = value;
+			}
+		}
+	}
+}

@@ -1,0 +1,31 @@
+namespace GaldaLor.Filer.Cluster.Net {
+	using System.Xml.Serialization;
+
+	[XmlRoot("results")]
+	public partial class NetIpspacesGetResult : GaldaLor.ApiResult { 
+	    /// <summary>
+	    /// Three separate name lists. Each stays null when its wrapper element is missing, so check
+	    /// each one before iterating.
+	    /// </summary>
+	    [XmlArray("broadcast-domains", IsNullable=false)]
+	    [XmlArrayItem("broadcast-domain-name")]
+	    public string[] BroadcastDomains {
+	        get { return this.BroadcastDomainsField; }
+	        set { this.BroadcastDomainsField = value; }
+	    }
+	
+	    [XmlArray("ports", IsNullable=false)]
+	    [XmlArrayItem("net-qualified-port-name")]
+	    public string[] Ports {
+	        get { return this.PortsField; }
+	        set { this.PortsField = value; }
+	    }
+	
+	    [XmlArray("vservers", IsNullable=false)]
+	    [XmlArrayItem("vserver-name")]
+	    public string[] Vservers {
+	        get { return this.VserversField; }
+	        set { this.VserversField = value; }
+	    }
+	}
+}

@@ -1,0 +1,15 @@
+namespace GaldaLor.Filer.Cluster.Net {
+	using System.Xml.Serialization;
+
+	[XmlRoot("results")]
+	public partial class NetPortBroadcastDomainCreateResult : GaldaLor.ApiResult { 
+	    /// <summary>
+	    /// A single combined status string for all ports, not a per-port list.
+	    /// </summary>
+	    [XmlElement(ElementName="port-update-status-combined", IsNullable=false)]
+	    public string PortUpdateStatusCombined {
+	        get { return this.PortUpdateStatusCombinedField; }
+	        set { this.PortUpdateStatusCombinedField = value; }
+	    }
+	}
+}

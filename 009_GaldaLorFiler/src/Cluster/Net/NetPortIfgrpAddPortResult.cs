@@ -1,0 +1,10 @@
+namespace GaldaLor.Filer.Cluster.Net {
+	using System.Xml.Serialization;
+
+	/// <summary>
+	/// No members and not partial: success carries no data beyond the base result.
+	/// </summary>
+	[XmlRoot("results")]
+	public class NetPortIfgrpAddPortResult : GaldaLor.ApiResult { 
+	}
+}

@@ -1,0 +1,8 @@
+namespace GaldaLor.Filer.Cluster.Net {
+	/// <summary>
+	/// Delete an interface group.
+	/// </summary>
+	[System.Xml.Serialization.XmlRoot("results")]
+	public partial class NetPortIfgrpRemovePortResult : ApiResult {
+	}
+}

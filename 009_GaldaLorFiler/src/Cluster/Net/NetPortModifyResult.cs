@@ -1,0 +1,10 @@
+using System.Xml.Serialization;
+using System.Xml.Schema;
+
+namespace GaldaLor.Filer.Cluster.Net
+{
+	[XmlRoot("results")]
+	public partial class NetPortModifyResult : GaldaLor.ApiResult
+	{
+	}
+}

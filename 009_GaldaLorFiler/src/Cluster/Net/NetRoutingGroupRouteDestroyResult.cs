@@ -1,0 +1,14 @@
+namespace GaldaLor.Filer.Cluster.Net
+{
+    using System.Xml.Serialization;
+
+    /// <summary>
+    /// It has no members of its own, so only ApiResult is read. It is not partial and cannot be
+    /// extended in another file.
+    /// </summary>
+    [XmlRoot("results")]
+
+    public class NetRoutingGroupRouteDestroyResult : ApiResult
+    {
+    }
+}

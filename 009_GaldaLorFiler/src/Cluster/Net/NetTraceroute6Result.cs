@@ -1,0 +1,15 @@
+namespace GaldaLor.Filer.Cluster.Net {
+	using System.Xml.Serialization;
+
+	[XmlRoot("results")]
+	public partial class NetTraceroute6Result : GaldaLor.ApiResult { 
+	    /// <summary>
+	    /// Unparsed traceroute text, returned exactly as the response carries it.
+	    /// </summary>
+	    [XmlElement(ElementName="raw-output", IsNullable=false)]
+	    public string RawOutput {
+	        get { return this.RawOutputField; }
+	        set { this.RawOutputField = value; }
+	    }
+	}
+}

@@ -1,0 +1,33 @@
+namespace GaldaLor.Filer.Cluster.Net {
+    using System.Xml.Serialization;
+
+    /// <summary>
+    /// Result object for <see cref="GaldaLor.Filer.Cluster.Net.NetNdpDefaultRouterGet" />
+    ///
+    ///
+    /// <br />
+    /// This is a subset of the objects defined in galdalor.webservices.objectDefinition.net_common.rev3000.objectdefinition, as shown below.
+    /// The indentation shows the sub-object hierarchy, and for each object there is a list of the fields belonging
+    /// to that object. Each object in the hierarchy is a complex type definition that has been included in this file.
+    /// (All of the objects may not be shown, and only the fields in this subset of objects are included.) <br/>
+    /// <ul>
+    /// <li>base object definition (equivalent to extends="galdalor.webservices.objectDefinition:baseObjectDefinition" in base-object-definition.xsd)<br />
+    ///     All objects contain two extra fields - instanceId and complexObjectState.
+    /// <li>object definition (equivalent to extends="galdalor.webservices.objectDefinition:objectDefinition" in object-definition.xsd)<br />
+    ///     All objects contain a XML namespace specifier optional element - xmlns
+    /// </ul>
+    /// </summary>
+    [XmlRootAttribute("results")]
+    public partial class NetNdpDefaultRouterGetResult : GaldaLor.ApiResult {
+        /// <summary>
+        /// The following fields are returned in the answer:
+        /// </summary>
+        [XmlElementAttribute("attributes")]
+        public GaldaLor.Filer.Cluster.Net.NetNdpDefaultRouterInfo Attributes {
+            get { return AttributesField; }
+            // This is a single object, not a list, so one call yields at most one router. Its
+            // fields are those that DesiredAttributes asked for.
+            set { AttributesField = value; }
+        }
+    }
+}

@@ -1,0 +1,46 @@
+namespace GaldaLor.Filer.Cluster.NtpServer
+{
+    using System.Xml.Serialization;
+
+    [XmlRoot("results")]
+
+    public partial class NtpServerGetIterResult : ApiResult
+    {
+        /// <summary>
+        /// Element attributesList of type NtpServerInfo returned by
+        /// the API. 
+        /// Hint: List of NTP servers.
+        /// </summary>
+        [XmlArray("attributes-list")]
+        [XmlArrayItem("ntp-server-info")]
+        public NtpServerInfo[] AttributesList
+        {
+            // An absent attributes-list leaves this unset, so it can be null; check before
+            // iterating.
+            get { return AttributesListField; }
+            set { AttributesListField=value;}
+        }
+        
+        /// <summary>
+        /// string Element nextTag
+        /// </summary>
+        [XmlElement("next-tag")]
+        public string NextTag
+        {
+            // It stays unset when the reply has no next-tag element.
+            get { return NextTagField; }
+            set { NextTagField=value;}
+        }
+        
+        /// <summary>
+        /// long Element numRecords
+        /// </summary>
+        [XmlElement("num-records")]
+        public long? NumRecords
+        {
+            get { return NumRecordsField; }
+            // Read from its own element; nothing here compares it with AttributesList.Length.
+            set { NumRecordsField=value;}
+        }
+    }
+}

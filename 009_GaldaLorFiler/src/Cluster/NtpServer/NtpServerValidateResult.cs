@@ -1,0 +1,14 @@
+namespace GaldaLor.Filer.Cluster.NtpServer
+{
+	using System.Xml.Serialization;
+	
+	using GaldaLor;
+	
+	/// <summary>
+	/// There are no fields; the validation outcome surfaces only through ApiResult.
+	/// </summary>
+	[XmlRoot("results")]
+	public class NtpServerValidateResult : ApiResult
+	{
+	}
+}

@@ -1,0 +1,31 @@
+namespace GaldaLor.Filer.Cluster.Perf {
+    
+    
+    [System.Xml.Serialization.XmlRootAttribute("instance-info")]
+    public partial class InstanceInfo : GaldaLor.NaSerializable {
+        
+        /// <summary>
+        /// Name and Uuid are separate strings, and either may be null when its element is absent
+        /// from the reply.
+        /// </summary>
+        [System.Xml.Serialization.XmlElementAttribute("name")]
+        public string Name {
+            get {
+                return this.NameField;
+            }
+            set {
+                this.NameField = value;
+            }
+        }
+        
+        [System.Xml.Serialization.XmlElementAttribute("uuid")]
+        public string Uuid {
+            get {
+                return this.UuidField;
+            }
+            set {
+                this.UuidField = value;
+            }
+        }
+    }
+}

@@ -1,0 +1,14 @@
+namespace GaldaLor.Filer.Cluster.Perf
+{
+	using System.Xml.Serialization;
+	
+	using GaldaLor;
+	
+	/// <summary>
+	/// Nothing beyond ApiResult is read from the reply.
+	/// </summary>
+	[XmlRoot("results")]
+	public class PerfArchiveConfigModifyResult : ApiResult
+	{
+	}
+}

@@ -1,0 +1,34 @@
+namespace GaldaLor.Filer.Cluster.Qos {
+    using System.Xml.Serialization;
+
+    /// <summary>
+    /// Delete the specified QOS Read Ahead Settings.
+    ///
+    ///
+    /// <br />
+    /// This is a subset of the objects defined in galdalor.webservices.objectDefinition.qos.rev3000.objectdefinition, as shown below.
+    /// The indentation shows the sub-object hierarchy, and for each object there is a list of the fields belonging
+    /// to that object. Each object in the hierarchy is a complex type definition that has been included in this file.
+    /// (All of the objects may not be shown, and only the fields in this subset of objects are included.) <br/>
+    /// <ul>
+    /// <li>base object definition (equivalent to extends="galdalor.webservices.objectDefinition:baseObjectDefinition" in base-object-definition.xsd)<br />
+    ///     All objects contain two extra fields - instanceId and complexObjectState.
+    /// <li>object definition (equivalent to extends="galdalor.webservices.objectDefinition:objectDefinition" in object-definition.xsd)<br />
+    ///     All objects contain a XML namespace specifier optional element - xmlns
+    /// </ul>
+    /// </summary>
+    [XmlRootAttribute("qos-settings-read-ahead-destroy")]
+    public partial class QosSettingsReadAheadDestroy : GaldaLor.NaApi<GaldaLor.Filer.Cluster.Qos.QosSettingsReadAheadDestroyResult> {
+        /// <summary>
+        /// Specifies the read ahead setting name to be deleted.
+        /// </summary>
+        [XmlElementAttribute("read-ahead-setting-name")]
+        public string ReadAheadSettingName {
+            get { return ReadAheadSettingNameField; }
+            // This is the only input to this request. A null value omits the element, so the
+            // request then names no setting at all. To delete several settings in one call,
+            // QosSettingsReadAheadDestroyIter takes a query instead.
+            set { ReadAheadSettingNameField = value; }
+        }
+    }
+}

@@ -1,0 +1,14 @@
+namespace GaldaLor.Filer.Cluster.Security
+{
+	using System.Xml.Serialization;
+	
+	using GaldaLor;
+	
+	/// <summary>
+	/// There are no fields; the change is confirmed only through ApiResult status.
+	/// </summary>
+	[XmlRoot("results")]
+	public class SecurityLoginModifyPasswordResult : ApiResult
+	{
+	}
+}

@@ -1,0 +1,14 @@
+namespace GaldaLor.Filer.Cluster.SecurityCertificate {
+    using System.Xml.Serialization;
+    
+    
+    [System.Xml.Serialization.XmlRootAttribute("results")]
+    public partial class SecurityCertificateDeleteResult : GaldaLor.ApiResult {
+        
+        /// <summary>
+        /// Declares no properties of its own.
+        /// </summary>
+        public SecurityCertificateDeleteResult() {
+        }
+    }
+}

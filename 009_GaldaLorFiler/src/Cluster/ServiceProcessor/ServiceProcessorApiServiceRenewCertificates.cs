@@ -1,0 +1,17 @@
+using System.Xml.Serialization;
+using GaldaLor.Filer.Cluster.ServiceProcessor;
+
+namespace GaldaLor.Filer.Cluster.ServiceProcessor {
+	[XmlRoot("service-processor-api-service-renew-certificates")]
+	public partial class ServiceProcessorApiServiceRenewCertificates : NaApi<ServiceProcessorApiServiceRenewCertificatesResult> {
+		/// <summary>
+		/// Left unassigned, the request carries no child elements at all; assigning false still
+		/// sends renew-all.
+		/// </summary>
+		[XmlElement("renew-all")]
+		public bool? RenewAll {
+			get { return RenewAllField; }
+			set { RenewAllField = value; RenewAllSpecified = true; }
+		}
+	}
+}

@@ -1,0 +1,23 @@
+namespace GaldaLor.Filer.Cluster.ServiceProcessor {
+    using System.Xml.Serialization;
+    /// <summary>
+    /// Individual result objects that are returned from this API
+    /// </summary>
+    [XmlRoot("results")]
+    public partial class ServiceProcessorSshGetResult : GaldaLor.ApiResult {
+        /// <summary>
+        /// Service processor SSH information.
+        /// </summary>
+        [XmlElement("attributes")]
+        public GaldaLor.Filer.Cluster.ServiceProcessor.ServiceProcessorSshInfo Attributes {
+            // Holds a single ServiceProcessorSshInfo, the same type the request passes as
+            // DesiredAttributes.
+            get {
+                return this.AttributesField;
+            }
+            set {
+                this.AttributesField = value;
+            }
+        }
+    }
+}

@@ -1,0 +1,32 @@
+using System;
+using System.Xml;
+using System.Xml.Serialization;
+using GaldaLor.Parsing;
+
+namespace GaldaLor.Filer.Cluster.Ses {
+/// <summary>
+/// ESH information about a shelf.
+/// </summary>
+[XmlRoot("esh-info")]
+public partial class EshInfo : NaSerializable {
+    /// <summary>
+    /// ESH element number of the status data.
+    /// </summary>
+    [XmlElement("esh-element-no")]
+    public int? EshElementNo {
+        get { return EshElementNoField; }
+        set { EshElementNoField = value; }
+    }
+
+    /// <summary>
+    /// Is the ESH in Error Type the "ERR" or "CRIT".
+    /// </summary>
+    [XmlElement("esh-is-error")]
+    public string EshIsError {
+        // A string despite the "is" name; no conversion to true or false happens here.
+        get { return EshIsErrorField; }
+        set { EshIsErrorField = value; }
+    }
+}
+
+}

@@ -1,0 +1,39 @@
+using System.Xml.Serialization;
+using System.Xml;
+using GaldaLor.Filer.Internal;
+
+namespace GaldaLor.Filer.Cluster.Snapmirror
+{
+	[XmlRoot("snapmirror-cr-status-get")]
+	public partial class SnapmirrorCrStatusGet : NaApi<SnapmirrorCrStatusGetResult>
+	{
+		/// <summary>
+		/// A single get, not an iterator, so there is no query, tag or max-records.
+		/// </summary>
+		[XmlElement("desired-attributes")]
+		public SnapmirrorCrStatusInfo DesiredAttributes
+		{
+			get { return this.DesiredAttributesField; }
+			set { this.DesiredAttributesField = value; }
+		}
+
+	} // SnapmirrorCrStatusGet
+
+	/// <summary>
+	/// cDotTypedefs/snapmirror-cr-status-get-NaElement: 
+	/// </summary>
+	[XmlRoot("results")]
+	public partial class SnapmirrorCrStatusGetResult : ApiResult
+	{
+		/// <summary>
+		/// One attributes element holding a single SnapmirrorCrStatusInfo, not a list.
+		/// </summary>
+		[XmlElement("attributes")]
+		public SnapmirrorCrStatusInfo Attributes
+		{
+			get { return this.AttributesField; }
+			set { this.AttributesField = value; }
+		}
+
+	} // SnapmirrorCrStatusGetResult
+} // GaldaLor.Filer.Cluster.Snapmirror

@@ -1,0 +1,16 @@
+namespace GaldaLor.Filer.Cluster.Snapshot {
+    using System.Xml.Serialization;
+
+
+    [XmlRoot("snapshot-policy-delete")]
+    public partial class SnapshotPolicyDelete : NaApi<SnapshotPolicyDeleteResult> {
+      /// <summary>
+      /// Sends one policy element. It is omitted entirely if Policy is null.
+      /// </summary>
+      [XmlElement("policy")]
+      public string Policy {
+          get{return  this.PolicyField; }
+          set{this.PolicyField = value;  }
+      }
+    }
+}

@@ -1,0 +1,11 @@
+namespace GaldaLor.Filer.Cluster.Snapshot {
+    using System.Xml.Serialization;
+
+
+    /// <summary>
+    /// Adds no members to ApiResult. The rest of the reply body is ignored.
+    /// </summary>
+    [XmlRoot("results")]
+    public class SnapshotPolicyDeleteResult : GaldaLor.ApiResult {
+    }
+}

@@ -1,0 +1,41 @@
+using System;
+using System.Xml.Serialization;
+
+namespace GaldaLor.Filer.Cluster.Snapshot
+{
+	[XmlRootAttribute("volume-error")]
+    public partial class VolumeError : NaSerializable
+    {
+        /// <summary>
+        /// Assigning through this setter, even null, sets ErrnoSpecified, which XmlSerializer
+        /// checks before writing errno; the string members below are left out only when null.
+        /// </summary>
+        [XmlElementAttribute("errno")]
+        public Nullable<long> Errno
+        {
+            get { return this.ErrnoField; }
+            set { this.ErrnoField = value; this.ErrnoSpecified = true; }
+        }
+
+        [XmlElementAttribute("name")]
+        public string Name
+        {
+            get { return this.NameField; }
+            set { this.NameField = value; }
+        }
+
+        [XmlElementAttribute("reason")]
+        public string Reason
+        {
+            get { return this.ReasonField; }
+            set { this.ReasonField = value; }
+        }
+
+        [XmlElementAttribute("vserver")]
+        public string Vserver
+        {
+            get { return this.VserverField; }
+            set { this.VserverField = value; }
+        }
+    }
+}

@@ -1,0 +1,21 @@
+namespace GaldaLor.Filer.Cluster.Snmp {
+    using System.Xml.Serialization;
+
+
+    [XmlRoot("snmp-community-delete")]
+    public partial class SnmpCommunityDelete : NaApi<SnmpCommunityDeleteResult> {
+      /// <summary>
+      /// AccessControl and Community are plain strings, each omitted from the request when null.
+      /// </summary>
+      [XmlElement("access-control")]
+      public string AccessControl {
+          get{return  this.AccessControlField; }
+          set{this.AccessControlField = value;  }
+      }
+      [XmlElement("community")]
+      public string Community {
+          get{return  this.CommunityField; }
+          set{this.CommunityField = value;  }
+      }
+    }
+}

@@ -1,0 +1,11 @@
+namespace GaldaLor.Filer.Cluster.Snmp {
+    using System.Xml.Serialization;
+
+
+    /// <summary>
+    /// Adds nothing to ApiResult. Extra child elements of results are skipped.
+    /// </summary>
+    [XmlRoot("results")]
+    public class SnmpCommunityDeleteResult : GaldaLor.ApiResult {
+    }
+}

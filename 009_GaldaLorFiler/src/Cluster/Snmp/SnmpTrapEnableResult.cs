@@ -1,0 +1,11 @@
+namespace GaldaLor.Filer.Cluster.Snmp {
+    using System.Xml.Serialization;
+
+
+    /// <summary>
+    /// Adds no members. Any content under results is skipped on read.
+    /// </summary>
+    [XmlRoot("results")]
+    public class SnmpTrapEnableResult : GaldaLor.ApiResult {
+    }
+}

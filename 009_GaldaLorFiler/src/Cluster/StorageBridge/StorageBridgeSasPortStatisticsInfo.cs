@@ -1,0 +1,92 @@
+namespace GaldaLor.Filer.Cluster.StorageBridge {
+    
+    
+    [System.Xml.Serialization.XmlRootAttribute("storage-bridge-sas-port-statistics-info")]
+    public partial class StorageBridgeSasPortStatisticsInfo : GaldaLor.NaSerializable {
+        
+        /// <summary>
+        /// Each counter here is a nullable long. Null means the reply left the counter out, which
+        /// is different from a count of zero.
+        /// </summary>
+        [System.Xml.Serialization.XmlElementAttribute("phy-disparity-count")]
+        public System.Nullable<long> PhyDisparityCount {
+            get {
+                return this.PhyDisparityCountField;
+            }
+            set {
+                this.PhyDisparityCountField = value;
+                this.PhyDisparityCountSpecified = true;
+            }
+        }
+        
+        /// <summary>
+        /// Every setter here raises the matching Specified flag and never lowers it, so assigning
+        /// null after a value still leaves the element flagged.
+        /// </summary>
+        [System.Xml.Serialization.XmlElementAttribute("phy-index")]
+        public System.Nullable<long> PhyIndex {
+            get {
+                return this.PhyIndexField;
+            }
+            set {
+                this.PhyIndexField = value;
+                this.PhyIndexSpecified = true;
+            }
+        }
+        
+        [System.Xml.Serialization.XmlElementAttribute("phy-invalid-crc-count")]
+        public System.Nullable<long> PhyInvalidCrcCount {
+            get {
+                return this.PhyInvalidCrcCountField;
+            }
+            set {
+                this.PhyInvalidCrcCountField = value;
+                this.PhyInvalidCrcCountSpecified = true;
+            }
+        }
+        
+        [System.Xml.Serialization.XmlElementAttribute("phy-invalid-dword-count")]
+        public System.Nullable<long> PhyInvalidDwordCount {
+            get {
+                return this.PhyInvalidDwordCountField;
+            }
+            set {
+                this.PhyInvalidDwordCountField = value;
+                this.PhyInvalidDwordCountSpecified = true;
+            }
+        }
+        
+        [System.Xml.Serialization.XmlElementAttribute("phy-link-changed-count")]
+        public System.Nullable<long> PhyLinkChangedCount {
+            get {
+                return this.PhyLinkChangedCountField;
+            }
+            set {
+                this.PhyLinkChangedCountField = value;
+                this.PhyLinkChangedCountSpecified = true;
+            }
+        }
+        
+        [System.Xml.Serialization.XmlElementAttribute("phy-reset-count")]
+        public System.Nullable<long> PhyResetCount {
+            get {
+                return this.PhyResetCountField;
+            }
+            set {
+                this.PhyResetCountField = value;
+                this.PhyResetCountSpecified = true;
+            }
+        }
+        
+        [System.Xml.Serialization.XmlElementAttribute("phy-sync-losses-count")]
+        public System.Nullable<long> PhySyncLossesCount {
+            get {
+                return this.PhySyncLossesCountField;
+            }
+            set {
+                this.PhySyncLossesCountField = value;
+                this.PhySyncLossesCountSpecified = true;
+            }
+        }
+    }
+}

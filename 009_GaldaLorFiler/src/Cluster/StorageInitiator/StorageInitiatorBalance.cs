@@ -1,0 +1,16 @@
+namespace GaldaLor.Filer.Cluster.StorageInitiator {
+    using System.Xml.Serialization;
+
+
+    [XmlRoot("storage-initiator-balance")]
+    public partial class StorageInitiatorBalance : NaApi<StorageInitiatorBalanceResult> {
+      /// <summary>
+      /// Request for storage-initiator-balance. Node is left out when null.
+      /// </summary>
+      [XmlElement("node")]
+      public string Node {
+          get{return  this.NodeField; }
+          set{this.NodeField = value;  }
+      }
+    }
+}

@@ -1,0 +1,8 @@
+namespace GaldaLor.Filer.Cluster.System
+{
+    
+    [global::System.Xml.Serialization.XmlRootAttribute("results")]
+    public partial class SystemImageUpdateResult : global::GaldaLor.ApiResult
+    {
+    }
+}

@@ -1,0 +1,60 @@
+namespace GaldaLor.Filer.Cluster.System
+{
+    
+    [global::System.Xml.Serialization.XmlRootAttribute("system-user-capability-get-iter")]
+    public partial class SystemUserCapabilityGetIter : global::GaldaLor.NaApi<SystemUserCapabilityGetIterResult>
+    {
+        /// <summary>
+        /// Query and DesiredAttributes share the CapabilityInfo type but are written as separate
+        /// elements.
+        /// </summary>
+        [global::System.Xml.Serialization.XmlElementAttribute("desired-attributes")]
+        public global::GaldaLor.Filer.Cluster.System.CapabilityInfo DesiredAttributes {
+            get {
+                return this.DesiredAttributesField;
+            }
+            set {
+                this.DesiredAttributesField = value;
+            }
+        }
+        
+        /// <summary>
+        /// The setter also raises MaxRecordsSpecified, so assigning null still marks the page size
+        /// as set.
+        /// </summary>
+        [global::System.Xml.Serialization.XmlElementAttribute("max-records")]
+        public global::System.Nullable<long> MaxRecords {
+            get {
+                return this.MaxRecordsField;
+            }
+            set {
+                this.MaxRecordsField = value;
+                this.MaxRecordsSpecified = true;
+            }
+        }
+        
+        [global::System.Xml.Serialization.XmlElementAttribute("query")]
+        public global::GaldaLor.Filer.Cluster.System.CapabilityInfo Query {
+            get {
+                return this.QueryField;
+            }
+            set {
+                this.QueryField = value;
+            }
+        }
+        
+        /// <summary>
+        /// To continue a listing, pass the NextTag of the previous
+        /// SystemUserCapabilityGetIterResult.
+        /// </summary>
+        [global::System.Xml.Serialization.XmlElementAttribute("tag")]
+        public string Tag {
+            get {
+                return this.TagField;
+            }
+            set {
+                this.TagField = value;
+            }
+        }
+    }
+}

@@ -1,0 +1,59 @@
+namespace GaldaLor.Filer.Cluster.TapeMcInfo
+{
+    
+    [global::System.Xml.Serialization.XmlRootAttribute("tape-mc-get-iter")]
+    public partial class TapeMcGetIter : global::GaldaLor.NaApi<TapeMcGetIterResult>
+    {
+        /// <summary>
+        /// Query and DesiredAttributes share the TapeMcInfo type but are written as separate
+        /// elements.
+        /// </summary>
+        [global::System.Xml.Serialization.XmlElementAttribute("desired-attributes")]
+        public global::GaldaLor.Filer.Cluster.TapeMcInfo.TapeMcInfo DesiredAttributes {
+            get {
+                return this.DesiredAttributesField;
+            }
+            set {
+                this.DesiredAttributesField = value;
+            }
+        }
+        
+        /// <summary>
+        /// The setter also raises MaxRecordsSpecified, so assigning null still marks the page size
+        /// as set.
+        /// </summary>
+        [global::System.Xml.Serialization.XmlElementAttribute("max-records")]
+        public global::System.Nullable<long> MaxRecords {
+            get {
+                return this.MaxRecordsField;
+            }
+            set {
+                this.MaxRecordsField = value;
+                this.MaxRecordsSpecified = true;
+            }
+        }
+        
+        [global::System.Xml.Serialization.XmlElementAttribute("query")]
+        public global::GaldaLor.Filer.Cluster.TapeMcInfo.TapeMcInfo Query {
+            get {
+                return this.QueryField;
+            }
+            set {
+                this.QueryField = value;
+            }
+        }
+        
+        /// <summary>
+        /// To continue a listing, pass the NextTag of the previous TapeMcGetIterResult.
+        /// </summary>
+        [global::System.Xml.Serialization.XmlElementAttribute("tag")]
+        public string Tag {
+            get {
+                return this.TagField;
+            }
+            set {
+                this.TagField = value;
+            }
+        }
+    }
+}

@@ -1,0 +1,13 @@
+using System.Xml.Serialization;
+using GaldaLor;
+
+namespace GaldaLor.Filer.Cluster.TapeMcInfo
+{
+    /// <summary>
+    /// Defines no elements of its own; there is nothing extra to read.
+    /// </summary>
+    [XmlRoot("results")]
+    public class TapeMcInfoResetResult : ApiResult
+    {
+    }
+}

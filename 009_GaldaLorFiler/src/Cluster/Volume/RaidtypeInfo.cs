@@ -1,0 +1,17 @@
+namespace GaldaLor.Filer.Cluster.Volume {
+    using System.Xml.Serialization;
+
+
+    [XmlRoot("raidtype-info")]
+    public partial class RaidtypeInfo : NaSerializable {
+
+      /// <summary>
+      /// Single-value wrapper. The value is kept as text and is not checked against any list here.
+      /// </summary>
+      [XmlElement("raidtype")]
+      public string Raidtype {
+          get{return  this.RaidtypeField; }
+          set{this.RaidtypeField = value; }
+      }
+    }
+}

@@ -1,0 +1,20 @@
+using System;
+
+namespace GaldaLor.Filer.Copyoffload {
+  [System.Xml.Serialization.XmlRootAttribute("copyoffload-copy-status")]
+  public partial class CopyoffloadCopyStatus : NaApi<CopyoffloadCopyStatusResult> {
+    
+    /// <summary>
+    /// The only parameter, sent as the copy-id element exactly as assigned.
+    /// </summary>
+    [System.Xml.Serialization.XmlElementAttribute("copy-id")]
+    public System.String CopyId {
+      get {
+	return this.CopyIdField;
+      }
+      set {
+	this.CopyIdField = value;
+      }
+    }
+  }
+}

@@ -1,0 +1,12 @@
+namespace GaldaLor.Filer.Disk {
+    using System.Xml.Serialization;
+    using GaldaLor;
+
+    /// <summary>
+    /// Result type for DiskUpdateDiskFw.
+    /// </summary>
+    [XmlRoot("results")]
+    public class DiskUpdateDiskFwResult : ApiResult {
+
+    }
+}

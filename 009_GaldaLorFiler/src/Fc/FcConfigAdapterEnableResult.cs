@@ -1,0 +1,9 @@
+using System.Xml.Serialization;
+
+
+namespace GaldaLor.Filer.Fc {
+    /// <remarks/>
+    [XmlRoot("results")]
+    public partial class FcConfigAdapterEnableResult : ApiResult {
+    }
+}

@@ -1,0 +1,12 @@
+namespace GaldaLor.Filer.Fcp {
+    using System.Xml.Serialization;
+    using GaldaLor;
+
+    /// <summary>
+    /// Result type for FcpAdapterConfigUp.
+    /// </summary>
+    [XmlRoot("results")]
+    public class FcpAdapterConfigUpResult : ApiResult {
+
+    }
+}

@@ -1,0 +1,30 @@
+using System;
+
+namespace GaldaLor.Filer.Fcp {
+  [System.Xml.Serialization.XmlRootAttribute("fcp-adapter-nameserver-list-iter-next")]
+  public partial class FcpAdapterNameserverListIterNext : NaApi<FcpAdapterNameserverListIterNextResult> {
+    
+    /// <summary>
+    /// Maximum is a nullable long and tag a string; neither setter touches a Specified flag.
+    /// </summary>
+    [System.Xml.Serialization.XmlElementAttribute("maximum")]
+    public System.Nullable<long> Maximum {
+      get {
+	return this.MaximumField;
+      }
+      set {
+	this.MaximumField = value;
+      }
+    }
+    
+    [System.Xml.Serialization.XmlElementAttribute("tag")]
+    public System.String Tag {
+      get {
+	return this.TagField;
+      }
+      set {
+	this.TagField = value;
+      }
+    }
+  }
+}

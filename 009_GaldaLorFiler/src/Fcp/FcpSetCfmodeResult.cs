@@ -1,0 +1,16 @@
+namespace GaldaLor.Filer.Fcp
+{
+    using GaldaLor;
+    using System.Xml.Serialization;
+
+    /// <summary>
+    /// Adds no fields to ApiResult; setting cfmode returns no data.
+    /// </summary>
+    [XmlRoot("results")]
+    public class FcpSetCfmodeResult : ApiResult
+    {
+        #region Fields
+
+        #endregion
+    }
+}

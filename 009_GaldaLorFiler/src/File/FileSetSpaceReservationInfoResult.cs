@@ -1,0 +1,12 @@
+namespace GaldaLor.Filer.File {
+    using System.Xml.Serialization;
+    using GaldaLor;
+
+    /// <summary>
+    /// Result type for FileSetSpaceReservationInfo.
+    /// </summary>
+    [XmlRoot("results")]
+    public class FileSetSpaceReservationInfoResult : ApiResult {
+
+    }
+}

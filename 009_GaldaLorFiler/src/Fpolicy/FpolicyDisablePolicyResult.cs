@@ -1,0 +1,9 @@
+using System.Xml.Serialization;
+
+
+namespace GaldaLor.Filer.Fpolicy {
+    /// <remarks/>
+    [XmlRoot("results")]
+    public partial class FpolicyDisablePolicyResult : ApiResult {
+    }
+}

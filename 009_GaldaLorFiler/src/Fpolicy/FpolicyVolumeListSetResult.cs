@@ -1,0 +1,9 @@
+namespace GaldaLor.Filer.Fpolicy {
+  /// <summary>
+  /// No members of its own; with the shared results root, only the request pairing names it.
+  /// </summary>
+  [System.Xml.Serialization.XmlRootAttribute("results")]
+  public class FpolicyVolumeListSetResult : ApiResult {
+    
+  }
+}

@@ -1,0 +1,6 @@
+namespace GaldaLor.Filer.Igroup
+{
+    using GaldaLor;
+    using System.Xml.Serialization;
+    using GaldaLor.Generator;
+}

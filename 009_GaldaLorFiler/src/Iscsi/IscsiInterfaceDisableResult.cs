@@ -1,0 +1,9 @@
+using System.Xml.Serialization;
+
+
+namespace GaldaLor.Filer.Iscsi {
+    /// <remarks/>
+    [XmlRoot("results")]
+    public partial class IscsiInterfaceDisableResult : ApiResult {
+    }
+}

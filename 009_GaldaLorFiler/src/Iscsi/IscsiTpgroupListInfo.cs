@@ -1,0 +1,30 @@
+namespace GaldaLor.Filer.Iscsi
+{
+    using System.Xml.Serialization;
+ 
+
+    /// <summary>
+    ///List iSCSI Targer Port Groups.
+    ///</summary>
+    
+    [XmlRoot("iscsi-tpgroup-list-info")]
+    public partial class IscsiTpgroupListInfo: NaApi<IscsiTpgroupListInfoResult>
+    {
+        /// <summary>
+        ///When set this API will only retrieve information for the single iscsi tpgroup association to the specified tag.
+        ///</summary>
+        
+        [XmlElement("tpgroup-tag")]
+        public long? TpgroupTag
+        {
+            get { return TpgroupTagField; }
+            set
+            {
+                TpgroupTagField = value;
+                // Assigning the tag marks it specified, which narrows the result to one tpgroup.
+                // Leave it unassigned to list all of them.
+                TpgroupTagSpecified = true;
+            }
+        }
+    }
+}

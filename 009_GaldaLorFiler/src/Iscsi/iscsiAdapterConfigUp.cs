@@ -1,0 +1,22 @@
+using GaldaLor;
+using System.Xml;
+using System.Xml.Serialization;
+
+namespace GaldaLor.Filer.Iscsi {
+    [System.Xml.Serialization.XmlRootAttribute("iscsi-adapter-config-up", Namespace="", IsNullable=false)]
+    public partial class IscsiAdapterConfigUp : NaApi<IscsiAdapterConfigUpResult> {
+        /// <summary>
+        /// Adapter name is sent as given; nothing here rejects null or empty values.
+        /// </summary>
+        [System.Xml.Serialization.XmlElement("iscsi-adapter", typeof(string))]
+        public string IscsiAdapter
+        {
+            get { return IscsiAdapterField; }
+            set { IscsiAdapterField = value; }
+        }
+    }
+
+    [System.Xml.Serialization.XmlRootAttribute("results", Namespace="", IsNullable=false)]
+    public class IscsiAdapterConfigUpResult : ApiResult {
+    }
+}

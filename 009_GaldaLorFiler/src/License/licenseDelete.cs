@@ -1,0 +1,22 @@
+using GaldaLor;
+using System.Xml;
+using System.Xml.Serialization;
+
+namespace GaldaLor.Filer.License {
+    [System.Xml.Serialization.XmlRootAttribute("license-delete", Namespace="", IsNullable=false)]
+    public partial class LicenseDelete : NaApi<LicenseDeleteResult> {
+        /// <summary>
+        /// Service name is sent as given; nothing here rejects null or empty values.
+        /// </summary>
+        [System.Xml.Serialization.XmlElement("service", typeof(string))]
+        public string Service
+        {
+            get { return ServiceField; }
+            set { ServiceField = value; }
+        }
+    }
+
+    [System.Xml.Serialization.XmlRootAttribute("results", Namespace="", IsNullable=false)]
+    public class LicenseDeleteResult : ApiResult {
+    }
+}

@@ -1,0 +1,31 @@
+namespace GaldaLor.Filer.Lun
+{
+    using System.Xml.Serialization;
+ 
+
+    /// <summary>
+    ///Get arbitrary attributes associated with LUN. LUN attributes
+    ///      are used by host-side management software packages to store
+    ///      metadata
+    /// <para>Element List: <list type="bullet">
+    /// <item>string value</item>
+    /// </list></para>
+    /// </summary>
+    
+    [XmlRoot("results")]
+    public partial class LunGetAttributeResult: ApiResult
+    {
+        /// <summary>
+        ///Value of attribute
+        ///</summary>
+        
+        [XmlElement("value")]
+        public string Value
+        {
+            // The attribute value is opaque metadata stored by host-side software, so it is
+            // returned as a raw string.
+            get { return ValueField; }
+            set { ValueField = value; }
+        }
+    }
+}

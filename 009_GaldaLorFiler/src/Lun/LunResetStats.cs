@@ -1,0 +1,26 @@
+namespace GaldaLor.Filer.Lun
+{
+    using System.Xml.Serialization;
+ 
+
+    /// <summary>
+    ///ReSet LUN statistics.
+    ///</summary>
+    
+    [XmlRoot("lun-reset-stats")]
+    public partial class LunResetStats: NaApi<LunResetStatsResult>
+    {
+        /// <summary>
+        ///Full path name of LUN.
+        ///</summary>
+        
+        [XmlElement("path")]
+        public string Path
+        {
+            // A null path omits the path element entirely, and no check is made on the string
+            // here.
+            get { return PathField; }
+            set { PathField = value; }
+        }
+    }
+}

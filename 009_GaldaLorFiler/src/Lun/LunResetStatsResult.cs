@@ -1,0 +1,15 @@
+namespace GaldaLor.Filer.Lun
+{
+    using System.Xml.Serialization;
+ 
+
+    /// <summary>
+    ///ReSet LUN statistics.
+    /// <para>Element List: </para>
+    /// </summary>
+    
+    [XmlRoot("results")]
+    public  class LunResetStatsResult: ApiResult
+    {
+    }
+}

@@ -1,0 +1,22 @@
+using System.Xml.Serialization;
+
+namespace GaldaLor.Filer.Lun
+{
+    [XmlRoot("lun-start", Namespace = "")]
+    public partial class LunStart : NaApi<LunStartResult>
+    {
+        /// <summary>
+        /// The only parameter. Null omits it from the request.
+        /// </summary>
+        [XmlElement("path", Namespace = "")]
+        public string Path
+        {
+            get { return PathField; }
+            set { PathField = value; }
+        }
+    }
+    [XmlRoot("results", Namespace = "")]
+    public class LunStartResult : ApiResult
+    {
+    }
+}

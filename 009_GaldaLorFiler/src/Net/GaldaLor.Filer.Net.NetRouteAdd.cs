@@ -1,0 +1,15 @@
+namespace GaldaLor.Filer.Net {
+    
+    
+    /// <summary>Response class for net-route-add</summary>
+    [System.Xml.Serialization.XmlRootAttribute("results")]
+    public partial class NetRouteAddResult : GaldaLor.ApiResult {
+   
+        
+        /// <summary>
+        /// Default constructor
+        /// </summary>
+        public NetRouteAddResult() {
+        }
+    }
+}

@@ -1,0 +1,14 @@
+namespace GaldaLor.Filer.Net
+{
+    using System.Xml.Serialization;
+ 
+
+    /// <summary>
+    ///Retrieves persistent network configuration
+    ///</summary>
+    
+    [XmlRoot("net-config-get-persistent")]
+    public  class NetConfigGetPersistent: NaApi<NetConfigGetPersistentResult>
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace GaldaLor.Filer.Net
+{
+    using GaldaLor;
+    using System.Xml.Serialization;
+    using GaldaLor.Generator;
+}

@@ -1,0 +1,9 @@
+using System.Xml.Serialization;
+
+
+namespace GaldaLor.Filer.Net {
+    /// <remarks/>
+    [XmlRoot("results")]
+    public partial class NetIpspaceCreateResult : ApiResult {
+    }
+}

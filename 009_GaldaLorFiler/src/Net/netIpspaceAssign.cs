@@ -1,0 +1,22 @@
+using GaldaLor;
+using System.Xml;
+using System.Xml.Serialization;
+
+namespace GaldaLor.Filer.Net {
+    [System.Xml.Serialization.XmlRootAttribute("net-ipspace-assign", Namespace="", IsNullable=false)]
+    public partial class NetIpspaceAssign : NaApi<NetIpspaceAssignResult> {
+        /// <summary>
+        /// The nested object becomes one ipspace-config-info child; a null value writes no element.
+        /// </summary>
+        [System.Xml.Serialization.XmlElement("ipspace-config-info")]
+        public IpspaceConfigInfo IpspaceConfigInfo
+        {
+            get { return IpspaceConfigInfoField; }
+            set { IpspaceConfigInfoField = value; }
+        }
+    }
+
+    [System.Xml.Serialization.XmlRootAttribute("results", Namespace="", IsNullable=false)]
+    public class NetIpspaceAssignResult : ApiResult {
+    }
+}

@@ -1,0 +1,9 @@
+using System.Xml.Serialization;
+
+
+namespace GaldaLor.Filer.Nfs {
+    /// <remarks/>
+    [XmlRoot("results")]
+    public partial class NfsDisableResult : ApiResult {
+    }
+}

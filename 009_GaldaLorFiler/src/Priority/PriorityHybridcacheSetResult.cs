@@ -1,0 +1,15 @@
+namespace GaldaLor.Filer.Priority
+{
+    using System.Xml.Serialization;
+ 
+
+    /// <summary>
+    ///Set the hybrid cache mode for the specified volume. 
+    /// <para>Element List: </para>
+    /// </summary>
+    
+    [XmlRoot("results")]
+    public  class PriorityHybridcacheSetResult: ApiResult
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace GaldaLor.Filer.Priority {
+    
+    [global::System.Xml.Serialization.XmlRootAttribute("results")]
+    public partial class PrioritySetVolumeResult : global::GaldaLor.ApiResult {
+    }
+}

@@ -1,0 +1,6 @@
+namespace GaldaLor.Filer.Qtree
+{
+    using GaldaLor;
+    using System.Xml.Serialization;
+    using GaldaLor.Generator;
+}

@@ -1,0 +1,13 @@
+using System.Xml.Serialization;
+namespace GaldaLor.Filer.Quota
+{
+    /// <summary>
+    /// Originator     : zapi_generator
+    /// Generation #   : 1.1
+    /// 
+    /// </summary>
+    [XmlRootAttribute("results")]
+    public class QuotaAddEntryResult : ApiResult
+    {
+    }
+}

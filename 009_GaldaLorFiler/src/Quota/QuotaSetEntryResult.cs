@@ -1,0 +1,6 @@
+namespace GaldaLor.Filer.Quota {
+    
+    [global::System.Xml.Serialization.XmlRootAttribute("results")]
+    public partial class QuotaSetEntryResult : global::GaldaLor.ApiResult {
+    }
+}

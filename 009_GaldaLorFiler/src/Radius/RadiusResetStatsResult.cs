@@ -1,0 +1,15 @@
+namespace GaldaLor.Filer.Radius
+{
+    using System.Xml.Serialization;
+ 
+
+    /// <summary>
+    ///The RadiusResetStats API resets radius statistics.
+    /// <para>Element List: </para>
+    /// </summary>
+    
+    [XmlRoot("results")]
+    public  class RadiusResetStatsResult: ApiResult
+    {
+    }
+}

@@ -1,0 +1,12 @@
+namespace GaldaLor.Filer.Ses {
+using System.Xml.Serialization;
+using GaldaLor.Filer.NaServer;
+using GaldaLor;
+
+/// <summary>Specific info for Ariodata enclosures</summary>
+[XmlRoot("ariodata-specific-info")]
+public class AriodataSpecificInfo: NaSerializable {
+    /// <summary>The serial number of the enclosure</summary>
+  [XmlElement("ariodata-serial-no")]
+    public string AriodataSerialNo { get; set; }
+} }

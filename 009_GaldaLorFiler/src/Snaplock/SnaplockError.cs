@@ -1,0 +1,17 @@
+namespace GaldaLor.Filer.Snaplock {
+using System;
+using System.Xml.Serialization;
+using GaldaLor.Filer.NaServer;
+using GaldaLor;
+
+/// <summary>SnapLock error information</summary>
+[XmlRoot("snaplock-error")]
+public class SnaplockError: NaSerializable {
+    /// <summary>Error number</summary>
+  [XmlElement("errno")]
+    public System.Nullable<decimal> Errno { get; set; }
+
+    /// <summary>Error description</summary>
+  [XmlElement("reason")]
+    public string Reason { get; set; }
+} }

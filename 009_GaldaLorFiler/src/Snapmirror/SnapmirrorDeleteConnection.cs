@@ -1,0 +1,17 @@
+namespace GaldaLor.Filer.Snapmirror {
+using System.Xml.Serialization;
+using GaldaLor.Filer.NaServer;
+using GaldaLor;
+
+/// <summary>Delete a synchronous SnapMirror connection.</summary>
+[XmlRoot("snapmirror-delete-connection")]
+public class SnapmirrorDeleteConnection: NaApi<SnapmirrorDeleteConnectionResult> {
+    /// <summary>The name of the connection.</summary>
+  [XmlElement("connection")]
+    public string Connection { get; set; }
+}
+
+/// <summary>Result returned by ONTAPI API call snapmirror-delete-connection.</summary>
+[XmlRoot("results")]
+public class SnapmirrorDeleteConnectionResult: ApiResult {
+} }

@@ -1,0 +1,14 @@
+using System;
+using System.Xml.Serialization;
+
+namespace GaldaLor.Filer.Snapshot
+{
+    /// <summary>
+    /// Declares no members beyond those of the base result.
+    /// </summary>
+    [XmlRoot(Namespace="", IsNullable=false, ElementName="results")]
+    [Serializable()]
+    public class SnapshotRestoreVolumeResult: GaldaLor.ApiResult
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace GaldaLor.Filer.Snmp {
+    
+    [global::System.Xml.Serialization.XmlRootAttribute("results")]
+    public partial class SnmpEnableResult : global::GaldaLor.ApiResult {
+    }
+}

@@ -1,0 +1,11 @@
+namespace GaldaLor.Filer.StorageInitiator
+{
+    using System.Xml.Serialization;
+    
+    
+    /// <remarks/>
+    [XmlRoot("results")]
+    public class StorageInitiatorBalanceResult : GaldaLor.ApiResult
+    {
+    }
+}

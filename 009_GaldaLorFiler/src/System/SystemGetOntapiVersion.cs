@@ -1,0 +1,29 @@
+namespace GaldaLor.Filer.System {
+	using global::System;
+	using global::System.Xml.Serialization;
+
+	/// <summary>
+	/// Takes no inputs, so the request is just the empty root element.
+	/// </summary>
+	[XmlRoot("system-get-ontapi-version")]
+	public class SystemGetOntapiVersion : NaApi<SystemGetOntapiVersionResult> {
+	}
+
+	[XmlRoot("results")]
+	public partial class SystemGetOntapiVersionResult : ApiResult {
+		/// <summary>
+		/// Nullable, so a missing version part reads as null.
+		/// </summary>
+		[XmlElement("major-version")]
+		public Nullable<long> MajorVersion {
+			get { return MajorVersionField; }
+			set { MajorVersionField = value; }
+		}
+
+		[XmlElement("minor-version")]
+		public Nullable<long> MinorVersion {
+			get { return MinorVersionField; }
+			set { MinorVersionField = value; }
+		}
+	}
+}

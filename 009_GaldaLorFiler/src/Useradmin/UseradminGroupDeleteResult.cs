@@ -1,0 +1,11 @@
+namespace GaldaLor.Filer.Useradmin
+{
+    using System.Xml.Serialization;
+    
+    
+    /// <remarks/>
+    [XmlRoot("results")]
+    public class UseradminGroupDeleteResult : GaldaLor.ApiResult
+    {
+    }
+}

@@ -1,0 +1,17 @@
+using System.Xml;
+using System.Xml.Serialization;
+
+namespace GaldaLor.Filer.Useradmin
+{
+	[global::System.Xml.Serialization.XmlRootAttribute("useradmin-role-delete")]
+	public partial class UseradminRoleDelete : NaApi <GaldaLor.Filer.Useradmin.UseradminRoleDeleteResult >
+	{
+		
+		[global::System.Xml.Serialization.XmlElementAttribute("role-name")]
+		public string RoleName
+		{
+			get { return this.RoleNameField; }
+			set { this.RoleNameField = value; }
+		}
+	}
+}

@@ -1,0 +1,13 @@
+namespace GaldaLor.Filer.Volume
+{
+    using System.Xml.Serialization;
+    
+    
+    /// <summary>
+    /// Gets the name of the root volume.
+    /// </summary>
+    [XmlRoot("volume-get-root-name")]
+    public class VolumeGetRootName : GaldaLor.NaApi<GaldaLor.Filer.Volume.VolumeGetRootNameResult>
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace GaldaLor.Filer.Volume {
+    
+    [global::System.Xml.Serialization.XmlRootAttribute("results")]
+    public partial class VolumeSetOptionResult : global::GaldaLor.ApiResult {
+    }
+}

@@ -1,0 +1,43 @@
+using System.Xml.Serialization;
+using System;
+using GaldaLor;
+
+namespace GaldaLor.Filer.Vserver.Cifs
+{
+	[XmlRoot("results")]
+	public partial class CifsDomainPasswordScheduleGetIterResult : ApiResult
+	{
+		/// <summary>
+		/// List of attributes.
+		/// </summary>
+		[XmlArray(@"attributes-list"), XmlArrayItem(@"cifs-domain-password-schedule")]
+		public CifsDomainPasswordSchedule[] AttributesList
+		{
+			// Can be null; check before iterating.
+			get { return this.AttributesListField; }
+			set { this.AttributesListField = value; }
+		}
+
+		/// <summary>
+		/// Tag for the next portion of records.
+		/// </summary>
+		[XmlElement(@"next-tag")]
+		public string NextTag
+		{
+			// Pass back unchanged as Tag of the next CifsDomainPasswordScheduleGetIter call.
+			get { return this.NextTagField; }
+			set { this.NextTagField = value; }
+		}
+
+		/// <summary>
+		/// Number of records returned.
+		/// </summary>
+		[XmlElement(@"num-records")]
+		public Nullable<long> NumRecords
+		{
+			// Null means num-records was not supplied.
+			get { return this.NumRecordsField; }
+			set { this.NumRecordsField = value; }
+		}
+	}
+}

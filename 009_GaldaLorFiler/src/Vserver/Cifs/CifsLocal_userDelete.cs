@@ -1,0 +1,36 @@
+namespace GaldaLor.Filer.Vserver.Cifs
+{
+    /// <summary>
+    ///<para>The cifs-local-user-delete API deletes
+    ///from the local database the specified local user. User must be
+    ///specified in the DOMAIN\USERNAME format.</para>
+    ///</summary>
+    [System.Xml.Serialization.XmlRootAttribute("cifs-local-user-delete")]
+    public partial class CifsLocalUserDelete : NaApi<CifsLocalUserDeleteResult>
+    {
+        /// <summary>
+        ///<para></para>
+        ///<para>Properties: string, required</para>
+        ///</summary>
+        [System.Xml.Serialization.XmlElementAttribute("user-name")]
+        public string UserName
+        {
+            get
+            {
+                return this.UserNameField;
+            }
+            set
+            {
+                this.UserNameField = value;
+            }
+        }
+    }
+
+    /// <summary>
+    ///<para></para>
+    ///</summary>
+    [System.Xml.Serialization.XmlRootAttribute("results")]
+    public class CifsLocalUserDeleteResult : ApiResult
+    {
+    }
+}

@@ -1,0 +1,38 @@
+namespace GaldaLor.Filer.Vserver.Cifs
+{
+  using System.Xml.Serialization;
+  using System.Xml;
+  using System.Xml.Schema;
+
+  [XmlRoot("results")]
+  public partial class CifsServerGetIterResult : GaldaLor.ApiResult
+  {
+    /// <summary>
+    /// XmlArray names the &lt;attributes-list&gt; wrapper and XmlArrayItem names each child, so
+    /// three &lt;cifs-server-config&gt; children read as a three-element array.
+    /// </summary>
+    [global::System.Xml.Serialization.XmlArrayItemAttribute("cifs-server-config")]
+    [global::System.Xml.Serialization.XmlArray("attributes-list")]
+          public CifsServerConfig[] AttributesList
+    {
+      get { return this.AttributesListField; }
+      set { this.AttributesListField = value; }
+    }
+    /// <summary>
+    /// Same string type as the request's Tag, so it can be assigned there directly.
+    /// </summary>
+    [XmlElement("next-tag")]
+          public string NextTag
+    {
+      get { return this.NextTagField; }
+      set { this.NextTagField = value; }
+    }
+    [XmlElement("num-records")]
+          public long? NumRecords
+    {
+      get { return this.NumRecordsField; }
+      set { this.NumRecordsField = value; }
+    }
+
+  }
+}

@@ -1,0 +1,26 @@
+namespace GaldaLor.Filer.Vserver.Exports {
+    using System.Xml;
+    using System.Xml.Serialization;
+    
+    [XmlRoot("results")]
+    public class ExportRuleGetResult : ApiResult {
+        
+        /// <summary>
+        /// Null when the reply carries no attributes element.
+        /// </summary>
+        private ExportRuleInfo attributesField;
+        
+        public ExportRuleGetResult() {
+        }
+        
+        [XmlElement("attributes")]
+        public ExportRuleInfo Attributes {
+            get {
+                return this.attributesField;
+            }
+            set {
+                this.attributesField = value;
+            }
+        }
+    }
+}

@@ -1,0 +1,26 @@
+namespace GaldaLor.Filer.Vserver.FileDirectorySecurity {
+    using System.Xml;
+    using System.Xml.Serialization;
+    
+    [XmlRoot("results")]
+    public class FileDirectorySecurityPolicyCreateResult : ApiResult {
+        
+        /// <summary>
+        /// Filled from the reply's result element, and null when that element is absent.
+        /// </summary>
+        private FileDirectorySecurityPolicy resultField;
+        
+        public FileDirectorySecurityPolicyCreateResult() {
+        }
+        
+        [XmlElement("result")]
+        public FileDirectorySecurityPolicy Result {
+            get {
+                return this.resultField;
+            }
+            set {
+                this.resultField = value;
+            }
+        }
+    }
+}

@@ -1,0 +1,27 @@
+namespace GaldaLor.Filer.Vserver.FileserviceAudit {
+    using System.Xml;
+    using System.Xml.Serialization;
+    
+    [XmlRoot("fileservice-audit-remove")]
+    public partial class FileserviceAuditRemove : NaApi<FileserviceAuditRemoveResult> {
+        
+        /// <summary>
+        /// Force is the only parameter. Until it is assigned, this class never sets ForceSpecified.
+        /// </summary>
+        private bool? forceField;
+        
+        public FileserviceAuditRemove() {
+        }
+        
+        [XmlElement("force")]
+        public bool? Force {
+            get {
+                return this.forceField;
+            }
+            set {
+                this.forceField = value;
+                this.ForceSpecified = true;
+            }
+        }
+    }
+}

@@ -1,0 +1,62 @@
+namespace GaldaLor.Filer.Vserver.Gpo;
+
+#region Using Directives
+
+using global::System;
+using System.Xml.Serialization;
+
+#endregion
+
+[XmlRoot("results")]
+// ReSharper disable PartialTypeWithSinglePart
+// ReSharper disable RedundantNameQualifier
+public partial class GpoGetIterResult
+: global::GaldaLor.ApiResult
+{
+    /// <summary>
+    /// A missing attributes-list leaves this array null, while an empty wrapper gives a zero-length
+    /// array. Check for null before iterating.
+    /// </summary>
+    [XmlArray("attributes-list")]
+    [XmlArrayItem("gpo-config")]
+    public GpoConfig[] AttributesList
+    {
+        get
+        {
+            return this.AttributesListField;
+        }
+        set
+        {
+            this.AttributesListField = value;
+        }
+    }
+
+    [XmlElement("next-tag")]
+    public System.String NextTag
+    {
+        get
+        {
+            return this.NextTagField;
+        }
+        set
+        {
+            this.NextTagField = value;
+        }
+    }
+
+    /// <summary>
+    /// Null when num-records is absent, not 0.
+    /// </summary>
+    [XmlElement("num-records")]
+    public System.Nullable<System.Int64> NumRecords
+    {
+        get
+        {
+            return this.NumRecordsField;
+        }
+        set
+        {
+            this.NumRecordsField = value;
+        }
+    }
+}

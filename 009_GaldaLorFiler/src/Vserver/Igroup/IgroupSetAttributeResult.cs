@@ -1,0 +1,11 @@
+namespace GaldaLor.Filer.Vserver.Igroup {
+    using System.Xml.Serialization;
+    
+    
+    /// <summary>
+    /// This element represents the result of <see cref="IgroupSetAttribute"/> method.
+    /// </summary>
+    [XmlRoot("results")]
+    public class IgroupSetAttributeResult : GaldaLor.ApiResult {
+    }
+}

@@ -1,0 +1,13 @@
+namespace GaldaLor.Filer.Vserver.Igroup
+{
+    using System.Xml.Serialization;
+    
+    
+    /// <summary>
+    /// <para>Unbinds the specified initiator group from a portset.</para>
+    /// </summary>
+    [XmlRoot("results")]
+    public class IgroupUnbindPortsetResult : ApiResult
+    {
+    }
+}

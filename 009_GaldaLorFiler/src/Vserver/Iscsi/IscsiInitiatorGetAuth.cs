@@ -1,0 +1,26 @@
+using GaldaLor.Filer.Vserver.Iscsi;
+
+namespace GaldaLor.Filer.Vserver.Iscsi {
+
+	/// <summary>
+	/// Class to use for calling IscsiInitiatorGetAuth.
+	/// Gets information about iSCSI initiator seceurity.
+	/// </summary>
+	[System.Xml.Serialization.XmlRoot("iscsi-initiator-get-auth")]
+	public partial class IscsiInitiatorGetAuth : GaldaLor.NaApi<IscsiInitiatorGetAuthResult> {
+        /// <summary>
+        /// 
+        /// <br/>
+        /// <br/>
+        /// This callflow element is marked optional!<br/>
+		/// </summary>		
+        [System.Xml.Serialization.XmlElement("initiator")]
+        public string Initiator { 
+            // The name of the initiator whose authentication settings are returned. A null value
+            // omits the element from the request.
+            get { return InitiatorField; }
+            set { InitiatorField = value; }
+        }
+
+	}
+}

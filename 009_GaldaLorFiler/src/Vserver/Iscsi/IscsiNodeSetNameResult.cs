@@ -1,0 +1,11 @@
+namespace GaldaLor.Filer.Vserver.Iscsi {
+    using System.Xml.Serialization;
+    
+    
+    /// <summary>
+    /// This element represents the result of <see cref="IscsiNodeSetName"/> method.
+    /// </summary>
+    [XmlRoot("results")]
+    public class IscsiNodeSetNameResult : GaldaLor.ApiResult {
+    }
+}

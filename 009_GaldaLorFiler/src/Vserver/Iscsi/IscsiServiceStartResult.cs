@@ -1,0 +1,16 @@
+namespace GaldaLor.Filer.Vserver.Iscsi
+{
+    using System.Xml.Serialization;
+    
+    
+    /// <summary>
+    /// <para>Starts the iSCSI service for Vserver.  Vserver must have an
+    /// FCP license.  Also, the protocol must already be set to iscsi using
+    /// the vserver modify command.  Returns an error if the service is already
+    /// running.</para>
+    /// </summary>
+    [XmlRoot("results")]
+    public class IscsiServiceStartResult : ApiResult
+    {
+    }
+}

@@ -1,0 +1,11 @@
+namespace GaldaLor.Filer.Vserver.Iscsi {
+    using System.Xml.Serialization;
+    
+    
+    /// <summary>
+    /// Stop the iSCSI Service.
+    /// </summary>
+    [XmlRoot("iscsi-service-stop")]
+    public class IscsiServiceStop : GaldaLor.NaApi<IscsiServiceStopResult> {
+    }
+}

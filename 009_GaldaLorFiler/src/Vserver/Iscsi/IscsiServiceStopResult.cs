@@ -1,0 +1,11 @@
+namespace GaldaLor.Filer.Vserver.Iscsi {
+    using System.Xml.Serialization;
+    
+    
+    /// <summary>
+    /// This element represents the result of <see cref="IscsiServiceStop"/> method.
+    /// </summary>
+    [XmlRoot("results")]
+    public class IscsiServiceStopResult : GaldaLor.ApiResult {
+    }
+}

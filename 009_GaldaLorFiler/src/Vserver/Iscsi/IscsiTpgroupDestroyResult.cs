@@ -1,0 +1,12 @@
+using System.Xml.Serialization;
+
+namespace GaldaLor.Filer.Vserver.Iscsi
+{
+    /// <summary>
+    /// Results for the <see cref="GaldaLor.Filer.Vserver.Iscsi.IscsiTpgroupDestroy"/> ZAPI.
+    /// </summary>
+    [XmlRoot("results")]
+    public partial class IscsiTpgroupDestroyResult : ApiResult
+    {
+    }
+}

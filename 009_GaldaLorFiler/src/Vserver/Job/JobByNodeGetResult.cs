@@ -1,0 +1,27 @@
+namespace GaldaLor.Filer.Vserver.Job {
+    using System.Xml;
+    using System.Xml.Serialization;
+    
+    [XmlRoot("results")]
+    public class JobByNodeGetResult : ApiResult {
+        
+        /// <summary>
+        /// Holds the JobInfo from the reply's attributes element. It stays null when the reply has
+        /// none.
+        /// </summary>
+        private JobInfo attributesField;
+        
+        public JobByNodeGetResult() {
+        }
+        
+        [XmlElement("attributes")]
+        public JobInfo Attributes {
+            get {
+                return this.attributesField;
+            }
+            set {
+                this.attributesField = value;
+            }
+        }
+    }
+}

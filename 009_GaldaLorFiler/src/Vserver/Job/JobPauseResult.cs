@@ -1,0 +1,13 @@
+namespace GaldaLor.Filer.Vserver.Job {
+    using System.Xml.Serialization;
+    
+    /// <summary>
+    /// The reply root is "results". Nothing is added beyond ApiResult.
+    /// </summary>
+    [XmlRoot("results")]
+    public class JobPauseResult : ApiResult {
+        
+        public JobPauseResult() {
+        }
+    }
+}

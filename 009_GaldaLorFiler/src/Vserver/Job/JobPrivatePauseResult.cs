@@ -1,0 +1,11 @@
+namespace GaldaLor.Filer.Vserver.Job {
+    using System.Xml.Serialization;
+    
+    
+    /// <summary>
+    /// This element represents the result of <see cref="JobPrivatePause"/> method.
+    /// </summary>
+    [XmlRoot("results")]
+    public class JobPrivatePauseResult : GaldaLor.ApiResult {
+    }
+}

@@ -1,0 +1,13 @@
+namespace GaldaLor.Filer.Vserver.Kerberos;
+
+using System.Xml.Serialization;
+using global::GaldaLor;
+
+/// <summary>
+/// This class is not partial and declares no members, so the reply adds nothing beyond ApiResult.
+/// </summary>
+[XmlRoot("results")]
+// ReSharper disable RedundantNameQualifier
+public class KerberosRealmCreateResult : global::GaldaLor.ApiResult
+{
+}

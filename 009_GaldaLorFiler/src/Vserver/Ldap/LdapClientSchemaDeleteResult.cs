@@ -1,0 +1,10 @@
+using GaldaLor.Filer.Vserver.Ldap;
+
+namespace GaldaLor.Filer.Vserver.Ldap {
+	/// <summary>
+	/// Construct an instance of this class to use as the results of LdapClientSchemaDelete.
+	/// </summary>
+	[System.Xml.Serialization.XmlRoot("results")]
+	public class LdapClientSchemaDeleteResult : GaldaLor.ApiResult {
+	}
+}

@@ -1,0 +1,34 @@
+using System.Diagnostics.CodeAnalysis;
+using System.Xml.Serialization;
+
+namespace GaldaLor.Filer.Vserver.Lun
+{
+	[XmlRoot("lun-set-space-alloc")]
+	public partial class LunSetSpaceAlloc : NaApi<LunSetSpaceAllocResult>
+	{
+		/// <summary>
+		/// Assigning Enable only stores the value. No Specified flag is set.
+		/// </summary>
+		[XmlElement("enable")]
+		public bool? Enable
+		{
+			get { return EnableField; }
+			set { EnableField = value; }
+		}
+
+		[XmlElement("path")]
+		public string Path
+		{
+			get { return PathField; }
+			set { PathField = value; }
+		}
+	}
+
+	/// <summary>
+	/// This reply declares no fields of its own beyond ApiResult.
+	/// </summary>
+	[XmlRoot("results")]
+	public class LunSetSpaceAllocResult : ApiResult
+	{
+	}
+}

@@ -1,0 +1,22 @@
+namespace GaldaLor.Filer.Vserver.NameMapping {
+    using System.Xml.Serialization;
+    
+    
+    [XmlRoot("unix-user-name")]
+    public partial class UnixUserName : GaldaLor.NaSerializable {
+        /// <summary>
+        /// Element user-name
+        /// </summary>
+        [XmlElement("user-name")]
+        public string UserName {
+            // When nested, the enclosing member's element name replaces unix-user-name; XmlRoot
+            // applies only at the root.
+            get {
+                return this.UserNameField;
+            }
+            set {
+                this.UserNameField = value;
+            }
+        }
+    }
+}

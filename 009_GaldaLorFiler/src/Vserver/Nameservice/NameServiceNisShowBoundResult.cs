@@ -1,0 +1,25 @@
+namespace GaldaLor.Filer.Vserver.Nameservice {
+    using System.Xml.Serialization;
+    
+    
+    /// <summary>
+    /// This element represents the result of <see cref="NameServiceNisShowBound"/> method.
+    /// </summary>
+    [XmlRoot("results")]
+    public partial class NameServiceNisShowBoundResult : GaldaLor.ApiResult {
+        /// <summary>
+        /// Element attributes
+        /// </summary>
+        [XmlElement("attributes")]
+        public GaldaLor.Filer.Vserver.Nameservice.NisDomainShowBound Attributes {
+            // Null when the reply has no attributes element. The root name results is shared by
+            // every reply here, so NaApi's type argument decides the type.
+            get {
+                return this.AttributesField;
+            }
+            set {
+                this.AttributesField = value;
+            }
+        }
+    }
+}

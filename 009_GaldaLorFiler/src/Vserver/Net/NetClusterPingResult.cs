@@ -1,0 +1,10 @@
+namespace GaldaLor.Filer.Vserver.Net {
+using System.Xml.Serialization;
+
+/// <summary>
+/// Ping an IP address on a cluster node (physical or virtual IP).
+/// </summary>
+[XmlRootAttribute("results")]
+public class NetClusterPingResult : GaldaLor.ApiResult {
+}
+}

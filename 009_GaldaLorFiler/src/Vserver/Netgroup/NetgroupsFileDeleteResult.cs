@@ -1,0 +1,10 @@
+namespace GaldaLor.Filer.Vserver.Netgroup {
+using System.Xml.Serialization;
+
+/// <summary>
+/// Delete the vserver-scope netgroup file.
+/// </summary>
+[XmlRootAttribute("results")]
+public class NetgroupsFileDeleteResult : GaldaLor.ApiResult {
+}
+}

@@ -1,0 +1,10 @@
+namespace GaldaLor.Filer.Vserver.Nfs {
+using System.Xml.Serialization;
+
+/// <summary>
+/// Tries to destroy the NFS Kernel Server. Fails if it is up. Upon success, removes vsnfs from the vServer and removes the NFS management layer for the vServer.
+/// </summary>
+[XmlRootAttribute("nfs-service-destroy")]
+public class NfsServiceDestroy : NaApi<NfsServiceDestroyResult> {
+}
+}

@@ -1,0 +1,80 @@
+using System.Xml.Serialization;
+
+namespace GaldaLor.Filer.Vserver.Portset
+{
+    /// <summary>
+    /// <para>The documentation is usually being worded in the context of running a GaldaLor CLI command.</para>
+    /// <para>The corresponding NaElement API request XML will be similar to the provided PowerShell sample.</para>
+    /// <para>See also: <a href="https://library.galdalor.com/ecmdocs/ECMP1217257/html/man1/na_portset-add.1.html">na_portset-add</a></para>
+    /// </summary>
+    [XmlRoot("portset-add")]
+    public partial class PortsetAdd : NaApi<PortsetAddResult>
+    {
+        /// <summary>
+        /// <para>Name of the portset</para>
+        /// <para>Attributes:</para>
+        /// <list type="bullet">
+        /// <item>
+        /// <para>
+        /// Required: <c>true</c>
+        /// </para>
+        /// </item>
+        /// <item>
+        /// <para>
+        /// Returned: <c>never</c>
+        /// </para>
+        /// </item>
+        /// </list>
+        /// </summary>
+        [XmlElement("portset-name")]        
+        public string PortsetName
+        {
+            // Required, along with PortsetPortName; null is not rejected here.
+            get { return this.PortsetNameField; }
+            set { this.PortsetNameField = value; }
+        }
+
+        /// <summary>
+        /// <para>This parameter is used to specify name
+        /// of port which is to be added</para>
+        /// <para>Attributes:</para>
+        /// <list type="bullet">
+        /// <item>
+        /// <para>
+        /// Required: <c>true</c>
+        /// </para>
+        /// </item>
+        /// <item>
+        /// <para>
+        /// Returned: <c>never</c>
+        /// </para>
+        /// </item>
+        /// </list>
+        /// </summary>
+        [XmlElement("portset-port-name")]        
+        public string PortsetPortName
+        {
+            // Names the one port to add; a single call adds one port.
+            get { return this.PortsetPortNameField; }
+            set { this.PortsetPortNameField = value; }
+        }
+
+        /// <summary>
+        /// XmlSerializer needs this public parameterless constructor.
+        /// </summary>
+        public PortsetAdd() : base() {}
+    }
+
+    /// <summary>
+    /// <para>The documentation is usually being worded in the context of running a GaldaLor CLI command.</para>
+    /// <para>The corresponding NaElement API request XML will be similar to the provided PowerShell sample.</para>
+    /// </summary>
+    [XmlRoot("results")]
+    public partial class PortsetAddResult : ApiResult
+    {
+        /// <summary>
+        /// No members; a successful add returns no data beyond ApiResult.
+        /// </summary>
+        public PortsetAddResult() : base() {}
+    }
+}

@@ -1,0 +1,95 @@
+namespace GaldaLor.Filer.Vserver.Quota
+{
+    using GaldaLor;
+    using System.Xml;
+    using System.Xml.Serialization;
+    using GaldaLor.Filer.Vserver.Quota;
+
+    /// <summary>
+    /// Obtains the status of quota on the specified volume on the admin Vserver. 
+    /// <p> Implements WSDL: 8.3P1.filer/vserver.summary creation version of: 
+    /// quota-status-iter</summary>
+    [XmlRoot("quota-status-iter")]
+    public partial class QuotaStatusIter : NaApi<QuotaStatusIterResult>
+    {
+        
+        /// <summary>
+        /// The desired attributes element controls which attributes are returned. The API fills in the child elements of this 
+        /// element and a values of the attributes are not used. <p>Attributes: optional-for-create, abstract, 
+        /// non-modifiable</summary>
+        [XmlElement("desired-attributes")]
+        public QuotaStatusAttributes DesiredAttributes
+        {
+            get
+            {
+                // Only which child elements are filled in matters here. The values themselves are
+                // ignored, so placeholders are enough to pick the returned attributes.
+                return DesiredAttributesField;
+            }
+            set
+            {
+                DesiredAttributesField = value;
+            }
+        }
+        
+        /// <summary>
+        /// The maximum number of object records to return in 'results', subject to the size of the 'results' XML element 
+        /// limitation of 1 megabytes. If this parameter is absent or specified as 0, then as many records are returned as 
+        /// possible given space contraints. <p>Attributes: optional-for-create, non-modifiable</summary>
+        [XmlElement("max-records")]
+        public long? MaxRecords
+        {
+            get
+            {
+                return MaxRecordsField;
+            }
+            set
+            {
+                MaxRecordsField = value;
+                // Leaving MaxRecords unassigned omits the element, which the server treats the
+                // same as 0.
+                MaxRecordsSpecified = true;
+            }
+        }
+        
+        /// <summary>
+        /// Query Quota object in the target cluster. The query object contains child elements representing a subset of the object 
+        /// fields, with special constructs for range queries. The values in a query object determine which fields should be 
+        /// matched. NOTE! You can specify a maximum of two decimal values as a constant input (exponential digits are not supported) 
+        /// in the query elements of the APIs. 
+        /// <p>Attributes: optional-for-create, abstract, non-modifiable</summary>
+        [XmlElement("query")]
+        public QuotaStatusAttributes Query
+        {
+            get
+            {
+                // Numeric constants in the query allow at most two decimal places and no exponent.
+                // For example, 12.34 is accepted but 1.2e3 is not.
+                return QueryField;
+            }
+            set
+            {
+                QueryField = value;
+            }
+        }
+        
+        /// <summary>
+        /// The tag element is used for fast iteration of objects. The value for the first iteration should always be specified 
+        /// as "" and for the subsequent iterations, the caller is expected to pass in the value returned by 'next-tag' element by 
+        /// the previous iteration. When 'next-tag' is absent, it indicates the end of objects. 
+        /// <p>Attributes: optional-for-create, non-modifiable</summary>
+        [XmlElement("tag")]
+        public string Tag
+        {
+            get
+            {
+                // Send the previous response's NextTag here for each later call.
+                return TagField;
+            }
+            set
+            {
+                TagField = value;
+            }
+        }
+    }
+}

@@ -1,0 +1,11 @@
+namespace GaldaLor.Filer.Vserver.Sectrace {
+    using global::System.Xml.Serialization;
+    
+    
+    /// <summary>
+    /// Adds nothing to ApiResult; the root results is shared by every reply type.
+    /// </summary>
+    [global::System.Xml.Serialization.XmlRootAttribute("results")]
+    public class SecurityTraceFilterDeleteResult : ApiResult {
+    }
+}

@@ -1,0 +1,31 @@
+using System.Xml.Serialization;
+using GaldaLor.Filer.Vserver.SecuritySsl;
+
+namespace GaldaLor.Filer.Vserver.SecuritySsl
+{
+    [XmlRoot("security-ssl-get")]
+    public partial class SecuritySslGet : NaApi<SecuritySslGetResult>
+    {
+        /// <summary>
+        /// The request and the reply both use VserverSslInfo, under "desired-attributes" and
+        /// "attributes" respectively. A null value is not written.
+        /// </summary>
+        [XmlElement("desired-attributes")]
+        public VserverSslInfo DesiredAttributes
+        {
+            get { return this.DesiredAttributesField; }
+            set { this.DesiredAttributesField = value; }
+        }
+    }
+
+    [XmlRoot("results")]
+    public partial class SecuritySslGetResult : ApiResult
+    {
+        [XmlElement("attributes")]
+        public VserverSslInfo Attributes
+        {
+            get { return this.AttributesField; }
+            set { this.AttributesField = value; }
+        }
+    }
+}

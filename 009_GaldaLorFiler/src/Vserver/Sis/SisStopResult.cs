@@ -1,0 +1,18 @@
+namespace GaldaLor.Filer.Vserver.Sis
+{
+	using global::System;
+	using global::System.IO;
+	using global::System.Xml.Serialization;
+	using global::System.Xml;
+	using global::System.Xml.Schema;
+	using global::System.Collections;
+	using GaldaLor;
+
+    /// <summary>
+    /// Results object of sis-stop API
+    /// </summary>
+	[XmlRoot("results")]
+	public class SisStopResult : ApiResult
+	{
+	}
+}

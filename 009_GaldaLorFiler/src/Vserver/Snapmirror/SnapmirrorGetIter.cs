@@ -1,0 +1,66 @@
+namespace GaldaLor.Filer.Vserver.Snapmirror {
+    using global::System.Xml.Serialization;
+    
+    
+    [global::System.Xml.Serialization.XmlRootAttribute("snapmirror-get-iter")]
+    public partial class SnapmirrorGetIter : NaApi<SnapmirrorGetIterResult> {
+        /// <summary>
+        /// Paged request for snapmirror-get-iter. Query and DesiredAttributes are both
+        /// SnapmirrorInfo, so one class shape fills both elements.
+        /// </summary>
+        private SnapmirrorInfo desiredAttributesField;
+        
+        private long? maxRecordsField;
+        
+        private SnapmirrorInfo queryField;
+        
+        private string tagField;
+        
+        [global::System.Xml.Serialization.XmlElementAttribute("desired-attributes")]
+        public SnapmirrorInfo DesiredAttributes {
+            get {
+                return this.desiredAttributesField;
+            }
+            set {
+                this.desiredAttributesField = value;
+            }
+        }
+        
+        [global::System.Xml.Serialization.XmlElementAttribute("max-records")]
+        public long? MaxRecords {
+            get {
+                return this.maxRecordsField;
+            }
+            set {
+                this.maxRecordsField = value;
+                // Assigning MaxRecords, null included, sets MaxRecordsSpecified; this setter never
+                // clears it.
+                MaxRecordsSpecified = true;
+            }
+        }
+        
+        [global::System.Xml.Serialization.XmlElementAttribute("query")]
+        public SnapmirrorInfo Query {
+            get {
+                return this.queryField;
+            }
+            set {
+                this.queryField = value;
+            }
+        }
+        
+        /// <summary>
+        /// Tag is a plain string like the result's NextTag, so a returned NextTag can be passed
+        /// back unchanged.
+        /// </summary>
+        [global::System.Xml.Serialization.XmlElementAttribute("tag")]
+        public string Tag {
+            get {
+                return this.tagField;
+            }
+            set {
+                this.tagField = value;
+            }
+        }
+    }
+}

@@ -1,0 +1,10 @@
+namespace GaldaLor.Filer.Vserver.SnapmirrorPolicy {
+using System.Xml.Serialization;
+
+/// <summary>
+/// This API adds a rule to an existing SnapMirror policy.
+/// </summary>
+[XmlRootAttribute("results")]
+public class SnapmirrorPolicyAddRuleResult : GaldaLor.ApiResult {
+}
+}

@@ -1,0 +1,12 @@
+namespace GaldaLor.Filer.Vserver.Volume
+{
+    using System.Xml.Serialization;
+
+    /// <summary>
+    /// Mounts the volume in the Vserver namespace.
+    /// </summary>
+    [XmlRoot("results")]
+    public partial class VolumeMountResult : ApiResult
+    {
+    }
+}

@@ -1,0 +1,123 @@
+namespace GaldaLor.Filer.Vserver.Volume
+{
+    using GaldaLor;
+    using global::System.Xml.Serialization;
+
+    #pragma warning disable 1591 // Missing XML comment for publicly visible type
+
+    [XmlRoot("volume-storage-service-get-iter")]
+    public partial class VolumeStorageServiceGetIter : NaApi<VolumeStorageServiceGetIterResult>
+    {
+        #region Fields
+
+        #region DesiredAttributes
+
+        /// <summary>
+        /// DesiredAttributes and Query share one info type. The first selects which attributes come
+        /// back; the second limits which storage services match.
+        /// </summary>
+        private StorageServiceInfo DesiredAttributesField;
+
+        /// <summary>
+        /// <para>Attributes that should be returned</para>
+        /// </summary>
+        [XmlElement("desired-attributes")]
+        public StorageServiceInfo DesiredAttributes
+        {
+            get
+            {
+                return this.DesiredAttributesField;
+            }
+            set
+            {
+                this.DesiredAttributesField = value;
+            }
+        }
+
+        #endregion
+
+        #region MaxRecords
+
+        private long? MaxRecordsField;
+
+        /// <summary>
+        /// <para>The maximum number of records to return in this call.
+        /// Default: 20</para>
+        /// </summary>
+        [XmlElement("max-records")]
+        public long? MaxRecords
+        {
+            get
+            {
+                return this.MaxRecordsField;
+            }
+            set
+            {
+                this.MaxRecordsField = value;
+                // MaxRecords is written only once assigned; otherwise the default of 20 applies.
+                // For example, 45 matching services come back as pages of 20, 20 and 5.
+                this.MaxRecordsSpecified = true;
+            }
+        }
+
+        #endregion
+
+        #region Query
+
+        private StorageServiceInfo QueryField;
+
+        /// <summary>
+        /// <para>Limits operation to the list of specified
+        /// properties.</para>
+        /// </summary>
+        [XmlElement("query")]
+        public StorageServiceInfo Query
+        {
+            get
+            {
+                return this.QueryField;
+            }
+            set
+            {
+                this.QueryField = value;
+            }
+        }
+
+        #endregion
+
+        #region Tag
+
+        /// <summary>
+        /// Pass the NextTag of the previous result here to continue an iteration. A null Tag leaves
+        /// the element out.
+        /// </summary>
+        private string TagField;
+
+        /// <summary>
+        /// <para>Tag from a previous
+        /// volume-storage-service-get-iter/next
+        /// call</para>
+        /// </summary>
+        [XmlElement("tag")]
+        public string Tag
+        {
+            get
+            {
+                return this.TagField;
+            }
+            set
+            {
+                this.TagField = value;
+            }
+        }
+
+        #endregion
+
+        #endregion
+
+        #region API methods
+
+
+        #endregion
+    }
+}

@@ -1,0 +1,28 @@
+using System.Xml.Serialization;
+using System;
+
+namespace GaldaLor.Filer.Vserver.Volume
+{
+    [XmlRoot("volume-vm-align-attributes")]
+    public partial class VolumeVmAlignAttributes : NaSerializable
+    {
+        /// <summary>
+        /// This value uses int, not long. Any assignment, including null, sets
+        /// VmAlignSectorSpecified.
+        /// </summary>
+        [XmlElement("vm-align-sector")]
+        public System.Nullable<int> VmAlignSector
+        {
+            get { return VmAlignSectorField; }
+            set
+            {
+                VmAlignSectorField = value;
+                VmAlignSectorSpecified = true;
+            }
+        }
+
+        [XmlElement("vm-align-suffix")]
+        public String VmAlignSuffix { get; set; }
+
+    }
+}

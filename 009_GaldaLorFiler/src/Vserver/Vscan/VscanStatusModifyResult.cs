@@ -1,0 +1,12 @@
+namespace GaldaLor.Filer.Vserver.Vscan {
+    using System.Xml.Serialization;
+    using GaldaLor;
+
+    /// <summary>
+    /// Result type for VscanStatusModify.
+    /// </summary>
+    [XmlRoot("results")]
+    public class VscanStatusModifyResult : ApiResult {
+
+    }
+}

@@ -1,0 +1,11 @@
+namespace RALVIDOR.Bramelia.Administrator.Classes
+{
+    /// <summary>
+    /// Plain data holder. Neither property is checked, so both may be null.
+    /// </summary>
+    public class DependencyValue
+    {
+        public object Value { get; set; }
+        public string TestValue { get; set; }
+    }
+}

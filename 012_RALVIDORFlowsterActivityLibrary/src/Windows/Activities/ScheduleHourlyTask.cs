@@ -1,0 +1,154 @@
+using RALVIDOR.Flowster.ActivityLibrary.Windows.Designers;
+using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
+using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
+using RALVIDOR.Flowster.Common.ActivityLibrary.Enums;
+using RALVIDOR.Flowster.Common.ActivityLibrary.Interfaces;
+using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
+using RALVIDOR.Flowster.Telemetry.Classes;
+using System;
+using System.Activities;
+using System.Activities.Presentation.PropertyEditing;
+using System.ComponentModel;
+
+namespace RALVIDOR.Flowster.ActivityLibrary.Windows.Activities
+{
+    [CustomDescription("Creates a new hourly scheduled task on Windows Task Scheduler. For example if all parameters are filled this will create a Hourly trigger to run")]
+    [ActivityTreePath("Flowster Solutions/Windows Server")]
+    [ActivityTreeIcon("TalveNix.Common.Resources.Images.vm_add_16x16.png")]
+    [ShowInToolbox(true)]
+    [DisplayName("Schedule Hourly Task")]
+    [Designer(typeof(ScheduleHourlyTaskDesigner))]
+    public sealed class ScheduleHourlyTask : RALVIDORActivityBase
+    {
+        #region Properties
+
+        [DefaultValue("")]
+        [Category("Parameters")]
+        [DisplayName("Machine Name")]
+        [Description("Enter the remote computer name. Not needed for local connections")]
+        [Browsable(true)]
+        [ShowDropDown(true)]
+        [Editor(typeof(ComboArgsFromValueEditor), typeof(DialogPropertyValueEditor))]
+        public InArgument<string> machineName { get; set; }
+
+        [DefaultValue("")]
+        [Category("Parameters")]
+        [DisplayName("User")]
+        [Description("Username used to connect to remote machine. Not needed for local connections")]
+        [Browsable(true)]
+        [ShowDropDown(true)]
+        [Editor(typeof(ComboArgsFromValueEditor), typeof(DialogPropertyValueEditor))]
+        public InArgument<string> user { get; set; }
+
+        [Description("Enter password for user")]
+        [Category("Parameters")]
+        [Browsable(true)]
+        [DisplayName("Password")]
+        [Editor(typeof(PasswordEditor), typeof(DialogPropertyValueEditor))]
+        public string Password { get; set; }
+
+        [Description("Bind to a variable containing the encrypted password for connection. (This parameter is used only when the user wants to send an encripted password from outside the task, for example Flowster Studio Portal)")]
+        [Category("Parameters")]
+        [Browsable(true)]
+        [DisplayName("Password Binding")]
+        [ShowDropDown(true)]
+        [Editor(typeof(ComboArgsFromValueEditor), typeof(DialogPropertyValueEditor))]
+        public InArgument<string> PasswordBinding { get; set; }
+
+        [DefaultValue("")]
+        [Category("Parameters")]
+        [DisplayName("Task Name")]
+        [Description("Enter the name of the scheduled task")]
+        [RequiredArgument]
+        [Browsable(true)]
+        [ShowDropDown(true)]
+        [Editor(typeof(ComboArgsFromValueEditor), typeof(DialogPropertyValueEditor))]
+        public InArgument<string> taskName { get; set; }
+
+        [DefaultValue("")]
+        [Category("Parameters")]
+        [DisplayName("Program Path")]
+        [Description(@"Enter the path for the program to be executed. Example: 'C:\\Test.bat'")]
+        [RequiredArgument]
+        [Browsable(true)]
+        [ShowDropDown(true)]
+        [Editor(typeof(FileBrowserEditor), typeof(DialogPropertyValueEditor))]
+        public InArgument<string> taskPath { get; set; }
+
+        [Category("Read-Only Output")]
+        [DisplayName("Output Error Message")]
+        [Description("Outputs the error message if any")]
+        [ShowDropDown(true)]
+        [Editor(typeof(ComboArgsForOutArgumentEditor), typeof(DialogPropertyValueEditor))]
+        public OutArgument<string> OutputErrorMessage { get; set; }
+
+        [Category("Read-Only Output")]
+        [DisplayName("Output Status")]
+        [Description("Outputs the status of the operation")]
+        [ShowDropDown(true)]
+        [Editor(typeof(ComboArgsForOutArgumentEditor), typeof(DialogPropertyValueEditor))]
+        public OutArgument<Boolean> OutputStatus { get; set; }
+
+        #endregion Properties
+
+        public ScheduleHourlyTask()
+        {
+        }
+
+        protected override void Execute(NativeActivityContext context)
+        {
+            if (this.Enabled == YesNoEditor.YesNo.Yes.ToString())
+            {
+                try
+                {
+                    string _machineName = machineName.Get(context);
+                    string _user = user.Get(context);
+                    string _password = "";
+                    if (PasswordBinding.Get(context) == null)
+                    {
+                        _password = Cryptography.Decrypt.TripleDES(Password, RALVIDOR.Flowster.ActivityLibrary.Windows.Classes.Globals.GetString(RALVIDOR.Flowster.ActivityLibrary.Windows.Classes.Globals.lsb));
+                    }
+                    else
+                    {
+                        _password = Cryptography.Decrypt.TripleDES(PasswordBinding.Get(context), RALVIDOR.Flowster.ActivityLibrary.Windows.Classes.Globals.GetString(RALVIDOR.Flowster.ActivityLibrary.Windows.Classes.Globals.lsb));
+                    }
+                    string _taskname = taskName.Get(context);
+                    string _taskPath = taskPath.Get(context);
+                    JalraTix.WindowsTaskScheduler.Models.SchedulerResponse results = null;
+                    JalraTix.WindowsTaskScheduler.Interface.IScheduleTrigger res = null;
+                    if (String.IsNullOrWhiteSpace(_machineName))
+                    {
+                        res = JalraTix.WindowsTaskScheduler.WindowTaskScheduler.Configure().CreateTask(_taskname, _taskPath);
+                    }
+                    else
+                    {
+                        res = JalraTix.WindowsTaskScheduler.WindowTaskScheduler.Configure(_machineName, _user, _password).CreateTask(_taskname, _taskPath);
+                    }
+                    results = res.RunHourly().Execute();
+                    OutputStatus.Set(context, results.IsSuccess);
+                    OutputErrorMessage.Set(context, results.ErrorMessage);
+
+                    if (TrackOutputs == YesNoEditor.YesNo.Yes.ToString())
+                    {
+                        TrackData("Output Status", results.IsSuccess.ToString(), context);
+                        TrackData("Output Error Message", results.ErrorMessage, context);
+                    }
+                }
+                catch (Exception ex)
+                {
+                    OutputStatus.Set(context, false);
+                    var actualStatus = "An error has occurred. The error is \"" + ex.Message.ToString() + "\"";
+                    if (ex.InnerException != null && ex.InnerException.ToString().Length > 0)
+                    {
+                        actualStatus += "\nAdditional error info: \"" + ex.InnerException.ToString() + "\"";
+                    }
+                    TrackData("", "Error : " + actualStatus, context);
+                    if (StopOnError == YesNoEditor.YesNo.Yes.ToString())
+                    {
+                        throw new Exception(actualStatus);
+                    }
+                }
+            }
+        }
+    }
+}

@@ -1,0 +1,127 @@
+using RALVIDOR.Flowster.ActivityLibrary.Citrix.Classes;
+using RALVIDOR.Flowster.ActivityLibrary.Citrix.Designers.DesktopVirtualization;
+using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
+using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
+using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
+using System;
+using System.Activities;
+using System.Activities.Presentation.PropertyEditing;
+using System.Activities.Tracking;
+using System.ComponentModel;
+
+namespace RALVIDOR.Flowster.ActivityLibrary.Citrix.Activities.DesktopVirtualization
+{
+    /// <summary>
+    /// Removes one machine from its catalog by running a two-statement PowerShell script over a
+    /// session from a XenAppConnect activity.
+    /// </summary>
+    [ShowInToolbox(false)]
+    [ActivityTreePath("Flowster Solutions/Desktop virtualization/Citrix XenApp 5.x")]
+    [DisplayName("Remove Machine from Machine Catalog")]
+    [CustomDescription("Removes an existing XenApp machine from a Machine Catalog")]
+    [ActivityTreeIcon(@"TalveNix.Common.Resources.Images.vm_remove_16x16.png")]
+    [Designer(typeof(RemoveMachineFromMachineCatalogDesigner))]
+    public sealed class RemoveMachineFromMachineCatalog : RALVIDORActivityBase
+    {
+        public RemoveMachineFromMachineCatalog()
+        {
+
+        }
+
+        #region Arguments
+
+        [ShowDropDown(true)]
+        [Editor(typeof(ComboArgsFromValueEditor), typeof(DialogPropertyValueEditor))]
+        [RequiredArgument]
+        [DisplayName("Connection")]
+        [Description("Connection Object – bind to the output of a XenAppConnect activity")]
+        [Category("Parameters")]
+        public InArgument<object> connection { get; set; }
+
+        [ShowDropDown(true)]
+        [Editor(typeof(ComboArgsFromValueEditor), typeof(DialogPropertyValueEditor))]
+        [RequiredArgument]
+        [DisplayName("Machine Name")]
+        [Description("Enter the domain and XenApp Server SamAccountName (e.g. testdo-main\\xenapp001)")]
+        [Category("Parameters")]
+        public InArgument<string> MachineName { get; set; }
+        
+        #endregion Arguments
+
+        /// <summary>
+        /// Sense method to send data to the Tracking Participant
+        /// </summary>
+        /// <param name="title"></param>
+        /// <param name="data"></param>
+        /// <param name="context"></param>
+        private void TrackData(string title, string data, NativeActivityContext context)
+        {
+            CustomTrackingRecord ctr = new CustomTrackingRecord("*");
+            ctr.Data.Add("", data);
+            context.Track(ctr);
+        }
+
+        /// <summary>
+        /// Escapes a value for use inside a single-quoted PowerShell string
+        /// </summary>
+        private static string EscapeForScript(string value)
+        {
+            // Doubling single quotes keeps the value inside a single-quoted PowerShell literal,
+            // e.g. ab'c becomes 'ab''c'. A null value becomes '' instead of throwing.
+            return (value ?? "").Replace("'", "''");
+        }
+
+        protected override void Execute(NativeActivityContext context)
+        {
+            // When Enabled is anything but "Yes", the activity does nothing.
+            if (Enabled == YesNoEditor.YesNo.Yes.ToString())
+            {
+                try
+                {
+                    DesktopVirtualizationConnection XAPPsession = HelperXenapp.CheckPersistanceConnection(connection.Get(context));
+
+                    try
+                    {
+                        // The stored server value is encrypted. The clear address is used only in
+                        // the script text below.
+                        string clearadminAddress = Cryptography.Decrypt.TripleDES(XAPPsession.Server, Globals.GetString(Globals.lsb));
+                        string script;
+
+                        // Both statements go into one script so the $XAMachine set by the first is
+                        // still defined for the second.
+                        script = "$XAMachine = Get-BrokerMachine -machinename '" + EscapeForScript(MachineName.Get(context)) + "' -AdminAddress '" + EscapeForScript(clearadminAddress) + "'; ";
+                        script += "Remove-BrokerMachine -InputObject $XAMachine ; ";
+                        XAPPsession.RunScript(script, false);
+
+                        HelperXenapp.CloseConnection(connection.Get(context), XAPPsession);
+                    }
+                    catch (Exception ex)
+                    {
+                        // This rethrow wraps with a fixed prefix. The original exception and its
+                        // inner exception are not attached, so the outer handler gets only this
+                        // message.
+                        TrackData("", " Powershell invoke error: " + ex.Message, context);
+                        throw new Exception(" Powershell invoke error: " + ex.Message);
+                    }
+
+                }
+                catch (Exception ex)
+                {
+                    string errorString = "An error has occurred. The error is \"" + ex.Message.ToString() + "\"";
+                    if (ex.InnerException != null && ex.InnerException.ToString().Length > 0)
+                    {
+                        errorString += "\nAdditional error info: \"" + ex.InnerException.ToString() + "\"";
+                    }
+                    TrackData("", errorString, context);
+
+                    // When StopOnError is not "Yes", the error is only tracked and the workflow
+                    // continues.
+                    if (StopOnError == YesNoEditor.YesNo.Yes.ToString())
+                    {
+                        throw new Exception(errorString);
+                    }
+                }
+            }
+        }
+    }
+}

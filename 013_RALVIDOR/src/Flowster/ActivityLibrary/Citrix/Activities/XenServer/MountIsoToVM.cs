@@ -1,0 +1,167 @@
+using System;
+using System.Collections.Generic;
+using System.Activities;
+using System.ComponentModel;
+using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
+using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
+using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
+using System.Activities.Tracking;
+using RALVIDOR.Flowster.ActivityLibrary.Citrix.Classes;
+using RALVIDOR.Flowster.ActivityLibrary.Citrix.Designers;
+using XenAPI;
+
+namespace RALVIDOR.Flowster.ActivityLibrary.Citrix.Activities.XenServer
+{
+    [ActivityTreeIcon("TalveNix.Common.Resources.Images.setting_16x16.png")]
+    [DisplayName("Mount Iso To VM")]
+    [CustomDescription("Mounts the specified ISO on the specified VM")]
+    [ActivityTreePath(@"Flowster Solutions/Server virtualization/Citrix Xen Server")]
+    [ShowInToolbox(true)]
+    [System.ComponentModel.Designer(typeof(MountIsoToVMDesigner))]
+
+    public sealed class MountIsoToVM : RALVIDORActivityBase
+    {
+        public MountIsoToVM()
+            : base()
+        { }
+
+
+        [DefaultValue("")]
+        [RequiredArgument]
+        [Category("Parameters")]
+        [DisplayName("Connection")]
+        [Description("Citrix Host Session. The Output from Connect to Citrix activity should be used as Input here")]
+        [ShowDropDown(true)]
+        [Editor(typeof(ComboArgsFromValueEditor), typeof(System.Activities.Presentation.PropertyEditing.DialogPropertyValueEditor))]
+        public InArgument<object> xenSession { get; set; }
+
+        [DefaultValue("")]
+        [Category("Parameters")]
+        [DisplayName("VM Name")]
+        [Description("Name of the vm on which you wish to mount the iso")]
+        [ShowDropDown(true)]
+        [Editor(typeof(ComboArgsFromValueEditor), typeof(System.Activities.Presentation.PropertyEditing.DialogPropertyValueEditor))]
+        public InArgument<string> VMName { get; set; }
+
+        [DefaultValue("")]
+        [Category("Parameters")]
+        [DisplayName("VM UUID")]
+        [Description("If this parameter is set, the vm shall be retrieved by this instead")]
+        [ShowDropDown(true)]
+        [Editor(typeof(ComboArgsFromValueEditor), typeof(System.Activities.Presentation.PropertyEditing.DialogPropertyValueEditor))]
+        public InArgument<string> VMUUID { get; set; }
+
+        [DefaultValue("")]
+        [RequiredArgument]
+        [Category("Parameters")]
+        [DisplayName("Iso Name")]
+        [Description("Name of the iso you wish to mount. The Get all Iso VDIs activity retrieves the names of all available iso's.")]
+        [ShowDropDown(true)]
+        [Editor(typeof(ComboArgsFromValueEditor), typeof(System.Activities.Presentation.PropertyEditing.DialogPropertyValueEditor))]
+        public InArgument<string> IsoName { get; set; }
+
+
+        /// <summary>
+        /// Execute method
+        /// </summary>
+        /// <param name="context"></param>
+        protected override void Execute(NativeActivityContext context)
+        {
+            if (this.Enabled == ParameterEditors.YesNoEditor.YesNo.Yes.ToString())
+            {
+                try
+                {
+                    Session s = HelperPersistance.CheckPersistanceConnection(xenSession.Get(context));
+                    VM vm = null;
+                    // The UUID wins whenever it is not null; only a null UUID falls back to the
+                    // name.
+                    if (VMUUID.Get(context) != null)
+                    {
+                        XenRef<VM> v = VM.get_by_uuid(s, VMUUID.Get(context));
+                        if (v != null)
+                            vm = VM.get_record(s, v);
+                        else
+                            this.TrackData("", "VM " + VMName.Get(context) + " was not found.", context);
+                    }
+                    else
+                    {
+                        List<XenRef<VM>> cynotec = VM.get_by_name_label(s, VMName.Get(context));
+                        if (cynotec.Count > 0)
+                            vm = VM.get_record(s, cynotec[0]);
+                        else
+                            this.TrackData("", "VM " + VMName.Get(context) + " was not found.", context);
+                    }
+                    if (vm != null)
+                    {
+                        // Each CD drive gets the same ISO, so a VM with two CD drives ends with
+                        // the ISO in both.
+                        foreach (XenRef<VBD> vbdRef in vm.VBDs)
+                        {
+                            VBD vbd = VBD.get_record(s, vbdRef);
+                            if (vbd.type == vbd_type.CD)
+                            {
+                                bool found = false;
+                                // All VDIs on the connection are fetched again for each CD drive.
+                                // They are not limited to ISO repositories, so the first VDI of
+                                // any kind whose name matches is used.
+                                Dictionary<XenRef<VDI>, VDI> vdis = VDI.get_all_records(s);
+                                foreach (XenRef<VDI> vdiRef in vdis.Keys)
+                                {
+                                    // Case-insensitive comparison, e.g. "Tools.ISO" matches
+                                    // "tools.iso". A null name label or a null IsoName throws here
+                                    // and lands in the outer catch.
+                                    if (vdis[vdiRef].name_label.ToUpper() == IsoName.Get(context).ToUpper())
+                                    {
+                                        // Ejecting first lets the insert reach an empty drive. A
+                                        // failed eject is ignored so the insert is still
+                                        // attempted.
+                                        try
+                                        {
+                                            VBD.eject(s, vbdRef);
+                                        }
+                                        catch (Exception ex)
+                                        { }
+                                        // Not guarded: a failed insert stops the loop over the
+                                        // remaining drives and goes to the outer catch.
+                                        VBD.insert(s, vbdRef, vdiRef);
+                                        found = true;
+                                        break;
+                                    }
+                                }
+                                // Tracked once per CD drive, so a VM with two CD drives reports a
+                                // missing ISO twice.
+                                if(!found)
+                                {
+                                    this.TrackData("", "Iso " + IsoName.Get(context) + " was not found", context);
+                                }
+                            }
+                        }
+                    }
+
+                    HelperPersistance.CloseConnection(xenSession, s);
+                }
+                catch (Exception e)
+                {
+                    string errMsg = "An error has occurred. The error is \"" + e.Message.ToString() + "\"";
+
+                    //Check if there is any additional information
+                    if (e.InnerException != null && e.InnerException.ToString().Length > 0)
+                    {
+                        //Output the error along with the Additional Information that the Base Exception might have
+                        errMsg = errMsg + "\nAdditional error info: \"" + e.InnerException.ToString() + "\"";
+                    }
+
+                    //Track the error
+                    this.TrackData("", errMsg, context);
+
+                    // Rethrows only the message text; otherwise the workflow continues after
+                    // tracking.
+                    if (this.StopOnError == ParameterEditors.YesNoEditor.YesNo.Yes.ToString())
+                    {
+                        throw new Exception(errMsg);
+                    }
+                }
+            }
+        }
+    }
+}

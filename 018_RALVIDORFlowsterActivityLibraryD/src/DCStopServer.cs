@@ -1,0 +1,138 @@
+using System;
+using System.Activities;
+using System.ComponentModel;
+using System.Linq;
+using RALVIDOR.Flowster.ActivityLibrary.DataCore.Classes;
+using RALVIDOR.Flowster.ActivityLibrary.DataCore.Designers;
+using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
+using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
+using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
+using RALVIDOR.Flowster.ActivityLibrary.Classes.DCenter;
+using System.Activities.Presentation.PropertyEditing;
+using System.Management.Automation;
+using System.Management.Automation.Language;
+
+namespace RALVIDOR.Flowster.ActivityLibrary.DataCore.Activities
+{
+    /// <summary>
+    /// Workflow activity that takes a storage server offline and outputs the state it reports
+    /// afterwards. When Enabled is not Yes, nothing runs and OutputState is left unset.
+    /// </summary>
+    [ActivityTreeIcon("TalveNix.Common.Resources.Images.stop.png")]
+    [DisplayName("Stop server")]
+    [CustomDescription("Sets a server offline")]
+    [ActivityTreePath("Flowster Solutions/Storage/DataCore")]
+    [ShowInToolbox(true)]
+    [System.ComponentModel.Designer(typeof(DCStopServerDesigner))]
+
+    public sealed class DCStopServer : RALVIDORActivityBase
+    {
+        public DCStopServer()
+        {
+
+        }
+
+        [Category("Parameters")]
+        [DisplayName("Connection")]
+        [Description("DataCore Connection. The Output from Connect To DataCore activity should be used as Input for this parameter.")]
+        [DefaultValue("")]
+        [RequiredArgument]
+        [Browsable(true)]
+        [ShowDropDown(true)]
+        [Editor(typeof(ComboArgsFromValueEditor), typeof(DialogPropertyValueEditor))]
+        public InArgument<object> session { get; set; }
+
+        [Category("Parameters")]
+        [DisplayName("Server")]
+        [Description("Enter the Name or the ID that identifies the server from the specified DataCore account")]
+        [RequiredArgument]
+        [DefaultValue("")]
+        [Browsable(true)]
+        [ShowDropDown(true)]
+        [Editor(typeof(ComboArgsFromValueEditor), typeof(DialogPropertyValueEditor))]
+        public InArgument<string> specifiedServer { get; set; }
+
+        [Category("Read-Only Output")]
+        [DisplayName("Output State")]
+        [Description("Outputs the state of the server")]
+        [ShowDropDown(true)]
+        [Editor(typeof(ComboArgsForOutArgumentEditor), typeof(DialogPropertyValueEditor))]
+        public OutArgument<string> OutputState { get; set; }
+
+
+
+        protected override void Execute(NativeActivityContext context)
+        {
+            if (Enabled == YesNoEditor.YesNo.Yes.ToString())
+            {
+                try
+                {
+                    string ret = string.Empty;
+                    DataCoreConnection conn = (DataCoreConnection)session.Get(context);
+                                     // The decrypted connection script goes first, so
+                                     // Stop-DcsServer runs in the session it opens. The disconnect
+                                     // string closes the script.
+                                     string script = Cryptography.Decrypt.TripleDES(conn.getDataCoreConnection(), Globals.GetString(Globals.lsb));
+                    // Escaping keeps a single quote in the server name inside the quoted literal.
+                    // A null name is sent as an empty string.
+                    script += "$Server = Stop-DcsServer -Server '" + CodeGeneration.EscapeSingleQuotedStringContent(specifiedServer.Get(context) ?? string.Empty) + "'; $Server;";
+                    script += conn.getDisconnectString();
+                    PowerShell powerShellInstance = PowerShell.Create();
+
+                    powerShellInstance.AddScript(script);
+
+                    var output = powerShellInstance.Invoke();
+                    // HadErrors must be captured before Dispose. Any error, including one from the
+                    // connect or disconnect parts, is reported as a server that could not be
+                    // found.
+                    bool hasErrors = powerShellInstance.HadErrors;
+                    powerShellInstance.Runspace.Close();
+                    powerShellInstance.Dispose();
+                    if (hasErrors)
+                    {
+                        throw new Exception("The specified server could not be found");
+                    }
+
+                    // Only objects with an "id" property (case-insensitive, trimmed) are read, and
+                    // a later one overwrites an earlier one. A case-sensitive "State" that is
+                    // absent yields null; no matching object leaves an empty string.
+                    foreach (var item in output)
+                    {
+                        if (item.Properties.Any(x => x.Name.Trim().ToLower().Equals("id")))
+                        {
+                            ret = item.Properties
+                                .Where(x => x.Name.Equals("State"))
+                                .Select(x => x.Value.ToString())
+                                .FirstOrDefault();
+                        }
+                    }
+
+
+                    OutputState.Set(context, ret);
+
+
+                    if (TrackOutputs == YesNoEditor.YesNo.Yes.ToString())
+                    {
+                        TrackData("Output State", ret, context);
+
+                    }
+                }
+                catch (Exception ex)
+                {
+                    // The error is tracked in every case; it stops the workflow only when
+                    // StopOnError is Yes, and OutputState then stays unset.
+                    string errorMessage = "An error has occurred. The error is \"" + ex.Message.ToString() + "\"";
+                    if (ex.InnerException != null && ex.InnerException.ToString().Length > 0)
+                    {
+                        errorMessage += "\nAdditional error info: \"" + ex.InnerException.ToString() + "\"";
+                    }
+                    TrackData("", errorMessage, context);
+                    if (StopOnError == YesNoEditor.YesNo.Yes.ToString())
+                    {
+                        throw new Exception(errorMessage);
+                    }
+                }
+            }
+        }
+    }
+}

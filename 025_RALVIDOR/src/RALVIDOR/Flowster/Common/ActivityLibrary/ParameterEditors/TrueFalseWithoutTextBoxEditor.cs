@@ -1,0 +1,88 @@
+using System;
+using System.Activities;
+using System.Activities.Expressions;
+using System.Activities.Presentation.Design;
+using System.Activities.Presentation.Metadata;
+using System.Activities.Presentation.PropertyEditing;
+using System.Activities.Presentation.View;
+using System.ComponentModel;
+using System.IO;
+using System.Text;
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Input;
+using System.Windows.Markup;
+using System.Windows.Shapes;
+using Microsoft.Win32;
+
+namespace RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors
+{
+    /// <summary>
+    /// Shows the True/False drop-down directly as the inline editor, with no dialog or text box.
+    /// </summary>
+    public class TrueFalseWithoutTextBoxEditor : PropertyValueEditor
+    {
+
+        /// <summary>
+        /// The member names become the drop-down items, in declaration order.
+        /// </summary>
+        public enum TrueFalse
+        {
+            True,
+            False
+        }
+
+        public TrueFalseWithoutTextBoxEditor()
+        {
+            try
+            {
+                String strBindingList = "";
+                String strItem = "<sys:String>{0}</sys:String>";
+                foreach (String strContinent in Enum.GetNames(typeof(TrueFalse)))
+                {
+                    // Builds one element per name, e.g.
+                    // <sys:String>True</sys:String><sys:String>False</sys:String>.
+                    strBindingList += String.Format(strItem, strContinent);
+                }
+                string str = @"
+                <DataTemplate
+                    xmlns='http://schemas.microsoft.com/winfx/2006/xaml/presentation'
+                    xmlns:x='http://schemas.microsoft.com/winfx/2006/xaml'
+                    xmlns:sys='clr-namespace:System;assembly=mscorlib'
+                    xmlns:pe='clr-namespace:System.Activities.Presentation.PropertyEditing;assembly=System.Activities.Presentation'>
+                    <DataTemplate.Resources>
+                        <x:Array Type='sys:String' x:Key='BindingList' xmlns:x='http://schemas.microsoft.com/winfx/2006/xaml' xmlns:sys='clr-namespace:System;assembly=mscorlib'>
+                            {0}
+                        </x:Array> 
+                    </DataTemplate.Resources>
+                    <StackPanel Orientation='Vertical'>
+                        <ComboBox x:Name='ComboContinents' ItemsSource='{Binding Source={StaticResource BindingList}}' 
+                             SelectedItem='{Binding Path=Value, Mode=TwoWay}' />
+                    </StackPanel>
+                </DataTemplate>";
+                // Uses Replace rather than String.Format because the binding markup has braces
+                // that Format would read as placeholders.
+                string s = str.Replace("{0}", strBindingList);
+                // Load the data template
+                using (MemoryStream stream = new System.IO.MemoryStream(System.Text.Encoding.UTF8.GetBytes(s)))
+                {
+                    // This binding has no converter, so the selected name string itself is written
+                    // to Value.
+                    InlineEditorTemplate = System.Windows.Markup.XamlReader.Load(stream) as DataTemplate;
+                }
+            }
+            catch (Exception ex)
+            {
+                // Errors are shown, not thrown, so InlineEditorTemplate stays null after a
+                // failure.
+                string errMessage = "An error has occured: " + ex.Message;
+                if (ex.InnerException != null)
+                    errMessage += Environment.NewLine + "Aditional info: " + ex.InnerException.Message;
+
+                MessageBox.Show(errMessage);
+            }
+
+        }
+
+    }
+}

@@ -1,0 +1,14 @@
+using RALVIDOR.Bramelia.RestApi.Infrastructure.Models.WorkflowDesigner;
+using System.Threading.Tasks;
+
+namespace RALVIDOR.Bramelia.CompatibilityManagementService.Interfaces
+{
+    public interface IWorkflowDesignerCompatibilityService
+    {
+        Task<ActivityInfoModel> GetWorkflowStructureBySource(string source);
+        /// <summary>
+        /// Takes the workflow object serialized as a string; returns XAML markup.
+        /// </summary>
+        Task<string> ConvertWorkflowObjectToXaml(string workflowModelStringified);
+    }
+}

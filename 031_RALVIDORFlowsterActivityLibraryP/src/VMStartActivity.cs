@@ -1,0 +1,98 @@
+using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
+using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
+using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
+using RALVIDOR.Flowster.ActivityLibrary.Proxmox.Designers;
+using System;
+using System.Activities;
+using System.Activities.Presentation.PropertyEditing;
+using System.ComponentModel;
+using RestSharp;
+
+namespace RALVIDOR.Flowster.ActivityLibrary.Proxmox.Activities
+{
+    /// <summary>
+    /// Starts one QEMU virtual machine with a single POST and returns the server's reply body as
+    /// Result.
+    /// </summary>
+    [ActivityTreeIcon("TalveNix.Common.Resources.Images.proxmox.png")]
+    [DisplayName("Start VM")]
+    [CustomDescriptionAttribute("Starts a Proxmox VM.")]
+    [ActivityTreePath("Flowster Solutions/Server virtualization/Proxmox")]
+    [Designer(typeof(VMPowerOnSVCDesigner))]
+    [ShowInToolbox(true)]
+    public class VMStartActivity : RALVIDORActivityBase
+    {
+        [RequiredArgument]
+        [Category("Input")]
+        [DisplayName("Proxmox Base URL")]
+        [Description("The base URL of the Proxmox server (e.g., https://proxmox.example.com:8006).")]
+        [Browsable(true)]
+        [ShowDropDown(true)]
+        [Editor(typeof(ComboArgsFromValueEditor), typeof(DialogPropertyValueEditor))]
+        public InArgument<string> BaseUrl { get; set; }
+
+        [RequiredArgument]
+        [Category("Input")]
+        [DisplayName("API Token")]
+        [Description("The API token for authenticating with the Proxmox server.")]
+        [Browsable(true)]
+        [ShowDropDown(true)]
+        [Editor(typeof(ComboArgsFromValueEditor), typeof(DialogPropertyValueEditor))]
+        public InArgument<string> ApiToken { get; set; }
+
+        [RequiredArgument]
+        [Category("Input")]
+        [DisplayName("Node Name")]
+        [Description("The name of the Proxmox node where the VM is located.")]
+        [Browsable(true)]
+        [ShowDropDown(true)]
+        [Editor(typeof(ComboArgsFromValueEditor), typeof(DialogPropertyValueEditor))]
+        public InArgument<string> NodeName { get; set; }
+
+        [RequiredArgument]
+        [Category("Input")]
+        [DisplayName("VM ID")]
+        [Description("The unique ID of the VM to start.")]
+        [Browsable(true)]
+        [ShowDropDown(true)]
+        [Editor(typeof(ComboArgsFromValueEditor), typeof(DialogPropertyValueEditor))]
+        public InArgument<int> VMId { get; set; }
+
+        [Category("Output")]
+        [DisplayName("Result")]
+        [Description("The result of the VM start operation.")]
+        [ShowDropDown(true)]
+        [Editor(typeof(ComboArgsForOutArgumentEditor), typeof(DialogPropertyValueEditor))]
+        public OutArgument<string> Result { get; set; }
+
+        /// <summary>
+        /// A new client is built on every run, so nothing carries over between executions.
+        /// </summary>
+        protected override void Execute(NativeActivityContext context)
+        {
+            string baseUrl = BaseUrl.Get(context);
+            string apiToken = ApiToken.Get(context);
+            string nodeName = NodeName.Get(context);
+            int vmId = VMId.Get(context);
+
+            var client = new RestClient(baseUrl);
+            client.AddDefaultHeader("Authorization", $"Bearer {apiToken}");
+
+            // For node "pve1" and VM 101 this posts to
+            // {BaseUrl}/api2/json/nodes/pve1/qemu/101/status/start. The qemu segment means only
+            // virtual machines are addressed, not containers.
+            var request = new RestRequest($"/api2/json/nodes/{nodeName}/qemu/{vmId}/status/start", Method.POST);
+            var response = client.Execute(request);
+
+            // Transport failures and non-2xx statuses both throw and fault the activity, leaving
+            // Result unset.
+            if (!response.IsSuccessful)
+            {
+                throw new Exception($"Error starting VM: {response.ErrorMessage}");
+            }
+
+            // The body is passed on as raw JSON text without being parsed.
+            Result.Set(context, response.Content);
+        }
+    }
+}

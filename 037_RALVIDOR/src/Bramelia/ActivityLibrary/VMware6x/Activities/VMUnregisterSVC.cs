@@ -1,0 +1,113 @@
+using RALVIDOR.Bramelia.Common.ActivityLibrary.Attributes;
+using RALVIDOR.Bramelia.Common.ActivityLibrary.Classes;
+using System;
+using System.Activities;
+using System.ComponentModel;
+using System.Linq;
+using VMware.Vim;
+using RALVIDOR.Bramelia.ActivityLibrary.VMware6x.Classes;
+using RALVIDOR.Bramelia.ActivityLibrary.VMware6x.Designers;
+
+namespace RALVIDOR.Bramelia.ActivityLibrary.VMware6x.Activities
+{
+    /// <summary>
+    /// Removes a virtual machine from the host inventory through the bound connection. If Enabled
+    /// is not Yes, the activity does nothing and touches no host.
+    /// </summary>
+    [ActivityTreeIcon("TalveNix.Common.Resources.Images.vm_remove_16x16.png")]
+    [DisplayName("VM Unregister")]
+    [CustomDescriptionAttribute("Unregisters the specified virtual machine")]
+    [ActivityTreePath("Bramelia Solutions/Server virtualization/VMware/VMware6x/Virtual Machine")]
+    [Designer(typeof(VMUnregisterSVCDesigner))]
+    [ShowInToolbox(true)]
+    public sealed class VMUnregisterSVC : RALVIDORActivityBase
+    {
+        /// <summary>
+        /// Default unit constructor
+        /// </summary>
+        public VMUnregisterSVC()
+        {
+            //Defaults
+            this.Wait = "true";
+        }
+
+        [DefaultValue("")]
+        [RequiredArgument]
+        [Category("Parameters")]
+        [DisplayName("Connection")]
+        [Description("VMware Host connection. The Output from Connect to host activity should be used as Input here")]
+        [Browsable(true)]
+        [ShowDropDown(true), Editor(ParameterEditors.ComboArgsFromValueEditor.typeofEditor, ParameterEditors.ComboArgsFromValueEditor.typeofPropertyValueEditor)]
+        public InArgument<object> connection { get; set; }
+
+        [DefaultValue("")]
+        [RequiredArgument]
+        [Category("Parameters")]
+        [DisplayName("VirtualMachine ID")]
+        [Description("Specify the virtual machine you want to unregister (Enter the ID of the virtual machine or bind this parameter with the output parameter from Get VM activity)")]
+        [Browsable(true)]
+        [ShowDropDown(true), Editor(ParameterEditors.ComboArgsFromValueEditor.typeofEditor, ParameterEditors.ComboArgsFromValueEditor.typeofPropertyValueEditor)]
+        public InArgument<string> VM { get; set; }
+
+        [DefaultValue("true")]
+        [Category("Parameters")]
+        [DisplayName("Wait")]
+        [Description("If the parameter is set to 'true', the activity waits for the task execution to complete before moving to the next activity")]
+        [Browsable(true)]
+        [ShowDropDown(true), Editor(ParameterEditors.ComboArgsFromValueEditor.typeofEditor, ParameterEditors.ComboArgsFromValueEditor.typeofPropertyValueEditor)]
+        public InArgument<string> Wait { get; set; }
+
+        protected override void Execute(NativeActivityContext context)
+        {
+            if (Enabled == ParameterEditors.YesNoEditor.YesNo.Yes.ToString())
+            {
+                try
+                {
+                    // The bound connection value, normally the output of Connect to host, is
+                    // turned into a live client before any call to the host.
+                    VMwareSVC.Connect connection = Utils.PersistanceConnectionCheck(this.connection.Get(context));
+                    ManagedObjectReference virtualMachine = new ManagedObjectReference();
+                    virtualMachine.Type = "VirtualMachine";
+
+                    // The VM argument may be a plain ID or the output of Get VM. Only the
+                    // extracted ID goes into the object reference.
+                    virtualMachine.Value = VMwareSVC.getVMidFromCustomString(this.VM.Get(context));
+                    
+                    // Null or empty input is rejected before GetView, so no request reaches the
+                    // host for it.
+                    if (this.VM.Get(context) == null || this.VM.Get(context) == string.Empty)
+                    {
+                        throw new Exception("The specified Virtual Machine is invalid.");
+                    }
+                    VirtualMachine VM = (VirtualMachine)connection.client.GetView(virtualMachine, null);
+
+                   
+                    //Unregister VM
+                    VM.UnregisterVM();
+
+                    Utils.CloseConnection(this.connection.Get(context), connection);
+                }
+                catch (Exception ex)
+                {
+                    // The message carries the exception text and, when present, the full inner
+                    // exception text, including its stack trace.
+                    string error = "An error has occurred. The error is \"" + ex.Message.ToString() + "\"";
+                    if (ex.InnerException != null && ex.InnerException.ToString().Length > 0)
+                    {
+                        error = error + "\nAdditional error info: \"" + ex.InnerException.ToString() + "\"";
+                    }
+
+                    // The error is logged in every case. When StopOnError is anything but Yes, the
+                    // exception ends here and the workflow moves on.
+                    TrackData("", error, context);
+
+                    //If StopOnError is set to 'Yes' then stop and throw an exception
+                    if (StopOnError == ParameterEditors.YesNoEditor.YesNo.Yes.ToString())
+                    {
+                        throw new Exception(error);
+                    }
+                }
+            }
+        }
+    }
+}

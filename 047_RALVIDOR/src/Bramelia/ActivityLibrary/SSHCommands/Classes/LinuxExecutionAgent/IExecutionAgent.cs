@@ -1,0 +1,20 @@
+using System.ServiceModel;
+
+namespace RALVIDOR.Bramelia.ActivityLibrary.SSHCommands.Classes.LinuxExecutionAgent
+{
+        [ServiceContract]
+        public interface IExecutionAgent
+        {
+            [OperationContract]
+            string RunOperation(string script, string user, string password);
+
+            [OperationContract]
+            void Write(string message);
+
+            [OperationContract]
+            void StartPerformanceCounter();
+
+            [OperationContract]
+            float GetPerformanceScore();
+        }
+}

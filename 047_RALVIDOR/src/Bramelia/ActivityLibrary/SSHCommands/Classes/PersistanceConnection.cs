@@ -1,0 +1,47 @@
+namespace RALVIDOR.Bramelia.ActivityLibrary.SSHCommands.Classes
+{
+    public class PersistanceConnection
+    {
+       
+
+        public string Hostname { get; set; }
+
+        public int Port { get; set; }
+
+     
+        public string Username { get; set; }
+
+        
+        public string Password { get; set; }
+
+
+        public string DoubleHopHostname { get; set; }
+
+        public int DoubleHopPort { get; set; }
+
+
+        public string DoubleHopUsername { get; set; }
+
+       
+        public string DoubleHopPassword { get; set; }
+
+        public int Timeout { get; set; }
+
+
+        public bool IsBooted { get; set; }
+
+   
+        public string Certificate { get; set; }
+
+
+        public string CertificatePassword { get; set; }
+
+
+        public string DoubleHopCertificate { get; set; }
+
+
+        public string DoubleHopCertificatePassword { get; set; }
+
+
+    }
+}

@@ -1,0 +1,224 @@
+using System;
+using System.Activities;
+using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
+using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
+using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
+using RALVIDOR.Flowster.ActivityLibrary.SSHCommands.Classes;
+using Renci.SshNet;
+using System.ComponentModel;
+using Cryptography;
+using System.Activities.Presentation.PropertyEditing;
+using RALVIDOR.Flowster.ActivityLibrary.SSH.Designers;
+
+namespace RALVIDOR.Flowster.ActivityLibrary.SSH
+{
+    /// <summary>
+    /// Workflow activity that moves Target to NewPath with mv. It runs either through a Linux
+    /// execution agent or over the SSH connection given in InputConnection.
+    /// </summary>
+    [ActivityTreeIcon("TalveNix.Common.Resources.Images.vm_add_16x16.png")]
+    [DisplayName("ServerMoveFile")]
+    [CustomDescription("Move a file to a new location")]
+    [ActivityTreePath("Flowster Solutions/UNIX Server")]
+    [Designer(typeof(ServerBootOperationsDesigner))]
+    [ShowInToolbox(true)]
+    public sealed class ServerMoveFile : RALVIDORActivityBase
+    {
+        public ServerMoveFile()
+            : base()
+        {
+
+        }
+
+        /// <summary>
+        /// Leave unset to run through the Linux execution agent. When set, this connection is used
+        /// even if an agent is available.
+        /// </summary>
+        [Category("Parameters")]
+        [DisplayName("Input")]
+        [Description("SSH connection. If the activity it is not executed with Linux Execution Agents, then the output from an SSH Connection activity should be used")]
+        [Browsable(true)]
+        [ShowDropDownAttribute]
+        [Editor(typeof(Common.ActivityLibrary.ParameterEditors.ComboArgsFromValueEditor), typeof(DialogPropertyValueEditor))]
+        public InArgument<Object> InputConnection { get; set; }
+
+
+        [Description("Enter Unix machine username.")]
+        [Category("Parameters")]
+        [Browsable(true)]
+        [DesignerSerializationVisibility(DesignerSerializationVisibility.Visible)]
+        [DisplayName("Agent Username")]
+        [ShowDropDownAttribute]
+        [Editor(typeof(Common.ActivityLibrary.ParameterEditors.ComboArgsFromValueEditor), typeof(DialogPropertyValueEditor))]
+        public InArgument<string> Username { get; set; }
+
+        [Description("Enter the password for the Unix machine username provided")]
+        [Category("Parameters")]
+        [Browsable(true)]
+        [DisplayName("Agent Password")]
+        [Editor(typeof(PasswordEditor), typeof(DialogPropertyValueEditor))]
+        public string Password { get; set; }
+
+        /// <summary>
+        /// When this resolves to a non-null value, it is decrypted instead of Password.
+        /// </summary>
+        [Description("Bind to a variable containing the encrypted password for the Unix machine host. (This parameter is used only when the user wants to send an encripted password from outside the task, for example Flowster Studio Portal)")]
+        [Category("Parameters")]
+        [Browsable(true)]
+        [DisplayName("Agent Password Binding")]
+        [ShowDropDownAttribute]
+        [Editor(typeof(Common.ActivityLibrary.ParameterEditors.ComboArgsFromValueEditor), typeof(DialogPropertyValueEditor))]
+        public InArgument<string> PasswordBinding { get; set; }
+
+        [Category("Parameters")]
+        [DisplayName("Target")]
+        [Description("Enter the name of the target file ")]
+        [Browsable(true)]
+        [RequiredArgument]
+        [ShowDropDownAttribute]
+        [Editor(typeof(Common.ActivityLibrary.ParameterEditors.ComboArgsFromValueEditor), typeof(DialogPropertyValueEditor))]
+        public InArgument<string> Target { get; set; }
+
+        [Category("Parameters")]
+        [DisplayName("NewPath")]
+        [Description("Enter the name of the new file path")]
+        [Browsable(true)]
+        [RequiredArgument]
+        [ShowDropDownAttribute]
+        [Editor(typeof(Common.ActivityLibrary.ParameterEditors.ComboArgsFromValueEditor), typeof(DialogPropertyValueEditor))]
+        public InArgument<string> NewPath { get; set; }
+
+
+        //Output variables
+
+        [Category("Read-Only Output")]
+        [DisplayName("Output")]
+        [Description("Output of SSH command execution")]
+        [Browsable(true)]
+        [DesignerSerializationVisibility(DesignerSerializationVisibility.Visible)]
+        [ShowDropDownAttribute]
+        [Editor(typeof(Common.ActivityLibrary.ParameterEditors.ComboArgsForOutArgumentEditor), typeof(DialogPropertyValueEditor))]
+        public OutArgument<string> Output { get; set; }
+
+
+        [Category("Read-Only Output")]
+        [DisplayName("Output Result Code")]
+        [Description("Outputs the execution's result code")]
+        [Browsable(true)]
+        [DesignerSerializationVisibility(DesignerSerializationVisibility.Visible)]
+        [ShowDropDownAttribute]
+        [Editor(typeof(Common.ActivityLibrary.ParameterEditors.ComboArgsForOutArgumentEditor), typeof(DialogPropertyValueEditor))]
+        public OutArgument<int> OutputResultCode { get; set; }
+
+
+        /// <summary>
+        /// Does nothing unless Enabled is "yes". Any exception is tracked, and it is rethrown only
+        /// when StopOnError is "yes". Otherwise the activity completes with its outputs possibly
+        /// unset.
+        /// </summary>
+        protected override void Execute(NativeActivityContext context)
+        {
+            if (Enabled == YesNoEditor.YesNo.yes.ToString())
+            {
+                try
+                {
+                    string pas = "";
+                    // Both sources are decrypted with the same key, so the binding must hold a
+                    // value encrypted the same way as Password.
+                    if (PasswordBinding.Get(context) == null)
+                        pas = Decrypt.TripleDES(Password, Globals.GetString(Globals.lsb));
+                    else
+                        pas = Decrypt.TripleDES(PasswordBinding.Get(context), Globals.GetString(Globals.lsb));
+
+                    // The agent path needs both an agent connection and no explicit
+                    // InputConnection.
+                    if (SSHCommands.Classes.LinuxExecutionAgent.LinuxExecutionAgentCall.LinuxExecutionAgentConnection(context) == true && this.InputConnection.Get(context) == null)
+                    {
+                        // Both paths are shell-quoted, so spaces and shell metacharacters in names
+                        // reach mv literally.
+                        string tempConnection = SSHCommands.Classes.LinuxExecutionAgent.LinuxExecutionAgentCall.Run("mv " + QuoteArgument(this.Target.Get(context)) + " " + QuoteArgument(this.NewPath.Get(context)), this.Username.Get(context), pas);
+                        this.Output.Set(context, tempConnection);
+                        this.OutputResultCode.Set(context, 0);
+
+                        if (TrackOutputs == YesNoEditor.YesNo.yes.ToString() && tempConnection != null)
+                        {
+                            TrackData("Output", tempConnection, context);
+                            TrackData("Output Result Code", "0", context);
+                        }
+
+                        return;
+                    }
+
+                    LinuxConnection LSConnection = Helper.CheckPersistanceConnection(this.InputConnection.Get(context));
+
+                    SshClient ssh = LSConnection.SshClient;
+
+                    string commandParam = "mv " + QuoteArgument(this.Target.Get(context)) + " " + QuoteArgument(this.NewPath.Get(context));
+
+                    // A booted connection ends the activity here after tracking "Disconnected". No
+                    // command runs and no output is set.
+                    if (LSConnection.IsBooted)
+                    {
+                        TrackData("Error", "Disconnected", context);
+                        return;
+                    }
+
+                    // The @ only escapes the identifier name, and the string is passed as built.
+                    SshCommand commandInfo = ssh.RunCommand(@commandParam);
+
+                    string result = "";
+
+                    if (commandInfo != null)
+                    {
+                        result = commandInfo.Result;
+
+                        // An empty result leaves Output untouched rather than setting an empty
+                        // string. mv normally prints nothing on success, so the exit code is the
+                        // value to check.
+                        if (result != "")
+                            this.Output.Set(context, result);
+
+                        this.OutputResultCode.Set(context, commandInfo.ExitStatus);
+                    }
+
+                    if (TrackOutputs == YesNoEditor.YesNo.yes.ToString() && commandInfo != null)
+                    {
+                        TrackData("Output", result, context);
+                        TrackData("Output Result Code", commandInfo.ExitStatus.ToString(), context);
+                    }
+
+                    Helper.CloseConnection(this.InputConnection.Get(context), LSConnection);
+                }
+                catch (Exception e)
+                {
+                    TrackData(string.Empty, "Error: " + e.Message, context);
+
+                    string errorMessage = "An error has occurred. The error is \"" + e.Message.ToString() + "\"";
+
+                    // Appends the full inner exception text, including its stack trace, when there
+                    // is one.
+                    if (e.InnerException != null && e.InnerException.ToString().Length > 0)
+                        errorMessage = errorMessage + "\nAdditional error info: \"" + e.InnerException.ToString() + "\"";
+
+                    TrackData(string.Empty, errorMessage, context);
+
+                    if (StopOnError == YesNoEditor.YesNo.yes.ToString())
+                        throw new Exception(errorMessage);
+                }
+            }
+        }
+
+        // Wraps a value in single quotes so the shell treats it as one literal argument
+        private static string QuoteArgument(string value)
+        {
+            // A null value yields no argument at all, not an empty quoted one, so mv receives one
+            // argument fewer.
+            if (value == null)
+                return "";
+
+            // Each embedded quote closes the quoted span, adds an escaped quote and reopens the
+            // span. For example, O'Brien becomes 'O'\''Brien'.
+            return "'" + value.Replace("'", "'\\''") + "'";
+        }
+    }
+}

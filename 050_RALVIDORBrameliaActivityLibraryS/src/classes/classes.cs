@@ -1,0 +1,23 @@
+using System.Web.Script.Serialization;
+
+
+namespace RALVIDOR.Bramelia.ActivityLibrary.SaltStack.Activities.classes
+{
+    public class SSConnection
+    {
+        public string stoken;
+        public string ipAddress;
+        public string password;
+        public string username;
+    }
+
+    public class Return
+    {
+        public Perms perms;
+    }
+
+    public class Perms
+    {
+        public string token;
+    }
+}

@@ -1,0 +1,154 @@
+using RALVIDOR.Bramelia.ActivityLibrary.Ansible.Classes;
+using RALVIDOR.Bramelia.ActivityLibrary.SSHCommands.Classes;
+using System;
+using System.Activities;
+using System.ComponentModel;
+using System.Threading;
+
+namespace RALVIDOR.Bramelia.ActivityLibrary.Ansible
+{
+    [Designer(typeof(RALVIDOR.Bramelia.ActivityLibrary.SSH.Designers.LinuxDisconnectDesigner))]
+    [RALVIDOR.Bramelia.Common.ActivityLibrary.Attributes.ActivityTreePath("Bramelia Solutions/Ansible")]
+    [RALVIDOR.Bramelia.Common.ActivityLibrary.Attributes.ActivityTreeIcon("TalveNix.Common.Resources.Images.ansible.png")]
+    [DisplayName("Connect to Ansible")]
+    [RALVIDOR.Bramelia.Common.ActivityLibrary.Attributes.CustomDescription("Connects to ansible host")]
+    [RALVIDOR.Bramelia.Common.ActivityLibrary.Attributes.ShowInToolbox(false)]
+    public sealed class AnsibleConnection : RALVIDOR.Bramelia.Common.ActivityLibrary.Classes.RALVIDORActivityBase
+    {
+        public AnsibleConnection()
+        {
+            SSHPort = 22;
+            SSHTimeout = 60;
+        }
+        [Description("Enter Username to connect to the SSH Ansible host")]
+        [Category("Parameters")]
+        [Browsable(true)]
+        [DesignerSerializationVisibility(DesignerSerializationVisibility.Visible)]
+        [DisplayName("Username")]
+        [RALVIDOR.Bramelia.Common.ActivityLibrary.Attributes.ShowDropDown(true)]
+        [Editor(typeof(RALVIDOR.Bramelia.Common.ActivityLibrary.ParameterEditors.ComboArgsFromValueEditor), typeof(System.Activities.Presentation.PropertyEditing.DialogPropertyValueEditor))]
+
+        public InArgument<string> Username { get; set; }
+
+        [Description("Enter the password for the username provided")]
+        [Category("Parameters")]
+        [Browsable(true)]
+        [DisplayName("Password")]
+        [Editor(typeof(RALVIDOR.Bramelia.Common.ActivityLibrary.ParameterEditors.PasswordEditor), typeof(System.Activities.Presentation.PropertyEditing.DialogPropertyValueEditor))]
+        public String Password { get; set; }
+
+        [Description("Bind to a variable containing the encrypted password for the SSH host. (This parameter is used only when the user wants to send an encripted password from outside the task, for example Bramelia Studio Portal)")]
+        [Category("Parameters")]
+        [Browsable(true)]
+        [DisplayName("Password Binding")]
+        [RALVIDOR.Bramelia.Common.ActivityLibrary.Attributes.ShowDropDown(true)]
+        [Editor(typeof(RALVIDOR.Bramelia.Common.ActivityLibrary.ParameterEditors.ComboArgsFromValueEditor), typeof(System.Activities.Presentation.PropertyEditing.DialogPropertyValueEditor))]
+        public InArgument<String> PasswordBinding { get; set; }
+
+        [DefaultValue("")]
+        [RequiredArgument]
+        [Category("Parameters")]
+        [DisplayName("Host name / IP address")]
+        [Description("Enter DNS name or IP address of the SSH host")]
+        [Browsable(true)]
+        [RALVIDOR.Bramelia.Common.ActivityLibrary.Attributes.ShowDropDown(true)]
+        [Editor(typeof(RALVIDOR.Bramelia.Common.ActivityLibrary.ParameterEditors.ComboArgsFromValueEditor), typeof(System.Activities.Presentation.PropertyEditing.DialogPropertyValueEditor))]
+        public InArgument<string> Hostname { get; set; }
+
+        [DefaultValue("")]
+        [RequiredArgument]
+        [Category("Parameters")]
+        [DisplayName("SSH Port")]
+        [Description("Enter the SSH port")]
+        [Browsable(true)]
+        [RALVIDOR.Bramelia.Common.ActivityLibrary.Attributes.ShowDropDown(true)]
+        [Editor(typeof(RALVIDOR.Bramelia.Common.ActivityLibrary.ParameterEditors.ComboArgsFromValueEditor), typeof(System.Activities.Presentation.PropertyEditing.DialogPropertyValueEditor))]
+        public InArgument<int> SSHPort { get; set; }
+
+        [DefaultValue("")]
+        [RequiredArgument]
+        [Category("Parameters")]
+        [DisplayName("SSH Timeout")]
+        [Description("Enter the SSH timeout (default 60 seconds)")]
+        [Browsable(true)]
+        [RALVIDOR.Bramelia.Common.ActivityLibrary.Attributes.ShowDropDown(true)]
+        [Editor(typeof(RALVIDOR.Bramelia.Common.ActivityLibrary.ParameterEditors.ComboArgsFromValueEditor), typeof(System.Activities.Presentation.PropertyEditing.DialogPropertyValueEditor))]
+        public InArgument<int> SSHTimeout { get; set; }
+
+
+        // Output Arguments
+        [Category("Read-Only Output")]
+        [DisplayName("Connection")]
+        [Description("Output of Ansible connection")]
+        [Browsable(true)]
+        [RALVIDOR.Bramelia.Common.ActivityLibrary.Attributes.ShowDropDown(true)]
+        [Editor(typeof(RALVIDOR.Bramelia.Common.ActivityLibrary.ParameterEditors.ComboArgsForOutArgumentEditor), typeof(System.Activities.Presentation.PropertyEditing.DialogPropertyValueEditor))]
+        public OutArgument<object> Output { get; set; }
+
+        protected override void Execute(NativeActivityContext context)
+    {
+
+        if (Enabled == RALVIDOR.Bramelia.Common.ActivityLibrary.ParameterEditors.YesNoEditor.YesNo.Yes.ToString())
+        {
+            try
+                {
+                    string strPassword = "";
+                    if (PasswordBinding.Get(context) == null)
+                    {
+                        strPassword = Cryptography.Decrypt.TripleDES(Password, Globals.GetString(Globals.lsb));
+                    }
+                    else
+                    {
+                        strPassword = Cryptography.Decrypt.TripleDES(PasswordBinding.Get(context), Globals.GetString(Globals.lsb));
+                    }
+                    
+                    try
+                    {
+                        AnsibleConnectionCredentials outputCred = new AnsibleConnectionCredentials()
+                        {
+                            Host = Hostname.Get(context),
+                            Port = SSHPort.Get(context),
+                            TimedOut = SSHTimeout.Get(context),
+                            Password = strPassword,
+                            Username = Username.Get(context)
+                        };
+
+                        Output.Set(context, outputCred);
+
+                        if (TrackOutputs == RALVIDOR.Bramelia.Common.ActivityLibrary.ParameterEditors.YesNoEditor.YesNo.Yes.ToString())
+                            TrackData("Output", "Connected", context);
+
+                    }
+                    catch (Exception ex)
+                    {
+                        TrackData("", "Error: " + ex.Message, context);
+                        String strErrorInfo = "An error has occurred. The error is \"" + ex.Message.ToString() + "\"";
+                        if (ex.InnerException != null && ex.InnerException.ToString().Length > 0)
+                            strErrorInfo = strErrorInfo + "\nAdditional error info: \"" + ex.InnerException.ToString() + "\"";
+                        TrackData("", strErrorInfo, context);
+                        if (StopOnError == RALVIDOR.Bramelia.Common.ActivityLibrary.ParameterEditors.YesNoEditor.YesNo.Yes.ToString())
+                        {
+                            throw new Exception(strErrorInfo);
+                        }
+                    }
+
+                }
+                catch (Exception ex)
+                {
+                    TrackData("", "Error: " + ex.Message, context);
+                    String strErrorInfo = "An error has occurred. The error is \"" + ex.Message.ToString() + "\"";
+                    if (ex.InnerException != null && ex.InnerException.ToString().Length > 0)
+                        strErrorInfo = strErrorInfo + "\nAdditional error info: \"" + ex.InnerException.ToString() + "\"";
+                    TrackData("", strErrorInfo, context);
+                    if (StopOnError == RALVIDOR.Bramelia.Common.ActivityLibrary.ParameterEditors.YesNoEditor.YesNo.Yes.ToString())
+                    {
+                        throw new Exception(strErrorInfo);
+                    }
+                }
+        }
+
+
+        }
+    }
+
+}

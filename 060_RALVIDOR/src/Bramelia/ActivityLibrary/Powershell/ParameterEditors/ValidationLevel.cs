@@ -1,0 +1,23 @@
+namespace RALVIDOR.Bramelia.ActivityLibrary.Powershell.ParameterEditors
+{
+    public enum ValidationLevel
+    {
+
+        /// <summary>
+        /// Valid
+        /// </summary>
+        Valid,
+
+
+        /// <summary>
+        /// Warning
+        /// </summary>
+        Warning,
+
+
+        /// <summary>
+        /// Error
+        /// </summary>
+        Error
+    }
+}

@@ -1,0 +1,12 @@
+using System.Activities.Presentation;
+
+namespace RALVIDOR.Flowster.ActivityLibrary.SFTPMirror.Designers
+{
+    public partial class SFTPMirrorDesigner : ActivityDesigner
+    {
+        public SFTPMirrorDesigner()
+        {
+            InitializeComponent();
+        }
+    }
+}

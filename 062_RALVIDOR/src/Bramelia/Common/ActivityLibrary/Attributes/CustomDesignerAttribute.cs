@@ -1,0 +1,15 @@
+using System;
+
+namespace RALVIDOR.Bramelia.Common.ActivityLibrary.Attributes
+{
+    public class CustomDesignerAttribute : Attribute
+    {
+        public string DesignName { get; set; }
+
+        public CustomDesignerAttribute(string designName)
+        {
+            DesignName = designName;
+        }
+    }
+
+}

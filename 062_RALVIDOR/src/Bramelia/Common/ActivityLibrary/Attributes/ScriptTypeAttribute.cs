@@ -1,0 +1,21 @@
+using System;
+
+namespace RALVIDOR.Bramelia.Common.ActivityLibrary.Attributes
+{
+    public class ScriptTypeAttribute : Attribute
+    {
+        public enum ScriptTypes
+        {
+            Powershell = 0,
+            SSH = 1,
+            Cmd = 2
+        }
+
+        public ScriptTypeAttribute(ScriptTypes type)
+        {
+            ScriptType = type;
+        }
+
+        public ScriptTypes ScriptType { get; set; }
+    }
+}

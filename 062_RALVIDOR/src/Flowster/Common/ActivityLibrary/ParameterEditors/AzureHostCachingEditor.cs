@@ -1,0 +1,83 @@
+using System;
+using System.IO;
+using System.Text;
+using System.Windows;
+using System.Windows.Markup;
+using System.Activities.Presentation.Model;
+using System.Activities.Presentation.PropertyEditing;
+
+namespace RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors
+{
+    /// <summary>
+    /// Inline dropdown of the AzureHostCaching names, bound two-way to Value.
+    /// </summary>
+    public class AzureHostCachingEditor : PropertyValueEditor
+    {
+
+        public AzureHostCachingEditor()
+        {
+            // Here, We are actully using the original implemeneation of 
+            // editor dialog however, by using templates to customize its View, we can 
+            // change almost any thing, it is just like an mvp pattern.
+            try
+            {
+                // Build up the xaml for dropdowns
+                string items = "";
+                string valueFormat = "<sys:String>{0}</sys:String>";
+                // Ordered by value: None, ReadOnly, ReadWrite.
+                foreach (string s in Enum.GetNames(typeof(AzureHostCaching)))
+                {
+                    items += string.Format(valueFormat, s);
+                }
+
+                //Build up of the xaml template for the combo Box
+                //This will update the selected item in the combobox
+                var comboBoxTemplate = @"
+                <DataTemplate
+                    xmlns='http://schemas.microsoft.com/winfx/2006/xaml/presentation'
+                    xmlns:x='http://schemas.microsoft.com/winfx/2006/xaml'
+                    xmlns:sys='clr-namespace:System;assembly=mscorlib'
+                    xmlns:pe='clr-namespace:System.Activities.Presentation.PropertyEditing;assembly=System.Activities.Presentation'>
+                    <DataTemplate.Resources>
+                        <x:Array Type='sys:String' x:Key='BindingList' xmlns:x='http://schemas.microsoft.com/winfx/2006/xaml' xmlns:sys='clr-namespace:System;assembly=mscorlib'>
+                            {0}
+                        </x:Array> 
+                    </DataTemplate.Resources>
+                    <StackPanel Orientation='Vertical'>
+                        <ComboBox x:Name='ComboContinents' ItemsSource='{Binding Source={StaticResource BindingList}}' 
+                             SelectedItem='{Binding Path=Value, Mode=TwoWay}' />
+                    </StackPanel>
+                </DataTemplate>".Replace("{0}", items);
+
+                using (MemoryStream stream = new MemoryStream(Encoding.UTF8.GetBytes(comboBoxTemplate)))
+                {
+                    // The items are spliced in with Replace, as string.Format cannot handle the
+                    // template's {Binding ...} braces. A failure here leaves InlineEditorTemplate
+                    // unassigned.
+                    InlineEditorTemplate = System.Windows.Markup.XamlReader.Load(stream) as DataTemplate;
+                }
+            }
+            catch (Exception ex)
+            {
+                //record the error
+                string errorMessage = "An error has occured: " + ex.Message;
+                if (ex.InnerException != null)
+                    errorMessage += Environment.NewLine + "Aditional info: " + ex.InnerException.Message;
+                // The error is shown, not rethrown, so the designer carries on with an incomplete
+                // editor.
+                MessageBox.Show(errorMessage);
+
+            }
+        }
+        
+        /// <summary>
+        /// None is an ordinary member here and is written as the text None, not as an empty value.
+        /// </summary>
+        public enum AzureHostCaching
+        {
+            None = 0,
+            ReadOnly = 1,
+            ReadWrite = 2
+        }
+    }
+}

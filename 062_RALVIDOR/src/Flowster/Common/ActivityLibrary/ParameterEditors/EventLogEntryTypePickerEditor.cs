@@ -1,0 +1,70 @@
+using System;
+using System.Activities.Presentation.PropertyEditing;
+using System.IO;
+using System.Text;
+using System.Windows;
+using System.Windows.Markup;
+
+namespace RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors
+{
+    /// <summary>
+    /// Drop-down editor for the event log entry type; stores the member name as a string.
+    /// </summary>
+    public class EventLogEntryTypePickerEditor : PropertyValueEditor
+    {
+        /// <summary>
+        /// Nested in this class and separate from System.Diagnostics.EventLogEntryType; the stored
+        /// names are these, such as "Info" and "SuccessAudit".
+        /// </summary>
+        public enum EventLogEntryType
+        {
+            Error,
+            Info,
+            Warning,
+            SuccessAudit,
+            FailureAudit
+        }
+
+        public EventLogEntryTypePickerEditor()
+        {
+            try
+            {
+                string continents = "";
+                string sourceDataItemTemplate = @"<sys:String>{0}</sys:String>";
+
+                // Five items in declaration order, Error first.
+                foreach (string country in Enum.GetNames(typeof(EventLogEntryType)))
+                    continents += String.Format(sourceDataItemTemplate, country);
+
+                string inlineTemplateText = @"
+                <DataTemplate
+                    xmlns='http://schemas.microsoft.com/winfx/2006/xaml/presentation'
+                    xmlns:x='http://schemas.microsoft.com/winfx/2006/xaml'
+                    xmlns:sys='clr-namespace:System;assembly=mscorlib'
+                    xmlns:pe='clr-namespace:System.Activities.Presentation.PropertyEditing;assembly=System.Activities.Presentation'>
+                    <DataTemplate.Resources>
+                        <x:Array Type='sys:String' x:Key='BindingList' xmlns:x='http://schemas.microsoft.com/winfx/2006/xaml' xmlns:sys='clr-namespace:System;assembly=mscorlib'>
+                            {0}
+                        </x:Array> 
+                    </DataTemplate.Resources>
+                    <StackPanel Orientation='Vertical'>
+                        <ComboBox x:Name='ComboContinents' ItemsSource='{Binding Source={StaticResource BindingList}}' 
+                             SelectedItem='{Binding Path=Value, Mode=TwoWay}' />
+                    </StackPanel>
+                </DataTemplate>".Replace("{0}", continents);
+
+                // A parse failure leaves the editor without a template and is reported only
+                // through the message box below.
+                using (MemoryStream stream = new MemoryStream(Encoding.UTF8.GetBytes(inlineTemplateText)))
+                    InlineEditorTemplate = XamlReader.Load(stream) as DataTemplate;
+            }
+            catch (Exception ex)
+            {
+                string msg = "An error has occured: " + ex.Message;
+                if (ex.InnerException != null)
+                    msg = msg + Environment.NewLine + "Aditional info: " + ex.InnerException.Message;
+                MessageBox.Show(msg);
+            }
+        }
+    }
+}

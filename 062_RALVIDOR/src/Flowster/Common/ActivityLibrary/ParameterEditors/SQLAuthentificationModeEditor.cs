@@ -1,0 +1,98 @@
+using System;
+using System.Activities;
+using System.Activities.Presentation.PropertyEditing;
+using System.IO;
+using System.Text;
+using System.Windows;
+using System.Windows.Markup;
+
+namespace RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors
+{
+    /// <summary>
+    /// The expanded view offers the AuthenticationMode names in a combo. The inline view is the
+    /// shared text box with a dialog button.
+    /// </summary>
+    public class SQLAuthentificationModeEditor : ExtendedPropertyValueEditor
+    {
+
+        #region Constructors
+        public SQLAuthentificationModeEditor()
+        {
+            try
+            {
+
+                string items = "";
+                string itemTemplate = "<sys:String>{0}</sys:String>";
+
+                // The enum is declared below. GetNames yields WindowsAuthentication before
+                // SqlAuthentication because of their values.
+                foreach (string enumItem in Enum.GetNames(typeof(AuthenticationMode)))
+                {
+                    items += string.Format(itemTemplate, enumItem);
+                }
+
+                // The marker is filled with Replace because string.Format would read the binding
+                // braces as format items.
+                string mainItemSource = @"
+                <DataTemplate
+                    xmlns='http://schemas.microsoft.com/winfx/2006/xaml/presentation'
+                    xmlns:x='http://schemas.microsoft.com/winfx/2006/xaml'
+                    xmlns:sys='clr-namespace:System;assembly=mscorlib'
+                    xmlns:pe='clr-namespace:System.Activities.Presentation.PropertyEditing;assembly=System.Activities.Presentation'
+                    xmlns:converters='clr-namespace:RALVIDOR.Flowster.Common.ActivityLibrary.Converters;assembly=TalveNix.Common'>
+                    <DataTemplate.Resources>
+                        <x:Array Type='sys:String' x:Key='BindingList' xmlns:x='http://schemas.microsoft.com/winfx/2006/xaml' xmlns:sys='clr-namespace:System;assembly=mscorlib'>
+                            {0}
+                        </x:Array> 
+                        <converters:StringToInargumentStringConverter x:Key='StringToInargumentConverter'></converters:StringToInargumentStringConverter>
+                    </DataTemplate.Resources>
+                    <StackPanel Orientation='Horizontal'>
+                        <ComboBox x:Name='ComboContinents' ItemsSource='{Binding Source={StaticResource BindingList}}' 
+                             SelectedItem='{Binding Path=Value, Mode=TwoWay, Converter={StaticResource StringToInargumentConverter}}' />
+                        
+                    </StackPanel>
+                </DataTemplate>".Replace("{0}", items);
+
+                using (MemoryStream itemStream = new MemoryStream(Encoding.UTF8.GetBytes(mainItemSource)))
+                {
+                    // The template is null if the parsed root is not a DataTemplate.
+                    this.ExtendedEditorTemplate = XamlReader.Load(itemStream) as DataTemplate;
+                }
+
+                ResourceDictionary rs = new ResourceDictionary();
+                Uri ur = new Uri("/TalveNix.Common;component/Resources/DataTemplates.xaml", UriKind.Relative);
+                // Setting Source loads the dictionary immediately, so a missing resource throws
+                // into the catch.
+                rs.Source = ur;
+
+                this.InlineEditorTemplate = rs["EditableTextboxWithDialogTemplate"] as DataTemplate;
+
+            }
+            catch (Exception ex)
+            {
+                // The error is only shown, so the editor is still constructed, possibly without
+                // templates.
+                string error = "An error has occured: " + ex.Message;
+                if (ex.InnerException != null)
+                    error += Environment.NewLine + "Aditional info: " + ex.InnerException.Message;
+                MessageBox.Show(error);
+            }
+        }
+        #endregion
+
+        #region Enums
+        /// <summary>
+        /// Authentication mode
+        /// </summary>
+        public enum AuthenticationMode
+        {
+            /// <summary>
+            /// The combo offers these names as text, so renaming a member changes the selectable
+            /// value. The numbers only set the order.
+            /// </summary>
+            WindowsAuthentication = 0,
+            SqlAuthentication = 1
+        };
+        #endregion
+    }
+}

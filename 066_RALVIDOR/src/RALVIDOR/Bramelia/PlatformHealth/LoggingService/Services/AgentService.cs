@@ -1,0 +1,475 @@
+using System;
+using System.Collections.Generic;
+using System.Data.Common;
+using System.Data.SqlClient;
+using System.Linq;
+using System.Threading.Tasks;
+using RALVIDOR.Base;
+using RALVIDOR.Exceptions;
+using RALVIDOR.Bramelia.DAL.DtoLibrary.Contexts;
+using RALVIDOR.Bramelia.DAL.DtoLibrary.Database;
+using RALVIDOR.Bramelia.DAL.DtoLibrary.Database.Enums;
+using RALVIDOR.Bramelia.DAL.TenantLibrary.Contexts;
+using RALVIDOR.Bramelia.PlatformHealth.LoggingService.Services.Interfaces;
+using RALVIDOR.Bramelia.RestApi.Infrastructure.Models.Workflow;
+using Microsoft.EntityFrameworkCore;
+using Microsoft.Extensions.Configuration;
+namespace RALVIDOR.Bramelia.PlatformHealth.LoggingService.Services
+{
+    public partial class AgentService : IAgentService
+    {
+        public async Task<bool> UpdateWorkflowStateEnum(string guid, WorkflowStateEnum wfState)
+        {
+            try
+            {
+                var log = await _brameliaContext.WfLog.FirstOrDefaultAsync(x => x.WfGuid == guid);
+                if (log != null)
+                {
+                    log.WorkflowStatusId = wfState;
+                    // Returns true only when at least one row was written. If the status already
+                    // equals wfState, no change is detected and false is returned.
+                    return (await _brameliaContext.SaveChangesAsync()) > 0;
+                }
+                else
+                {
+                    // A missing workflow log gives false, the same result as a failed save.
+                    return false;
+                }
+            }
+            catch (Exception ex)
+            {
+                await _loggingService.LogLine(this.log, "PlatformLogs", LogTypeEnum.Error, Environment.UserName, "UpdateWorkflowStateEnum" + ex.Message, new SerializableException(ex));
+                return false;
+            }
+        }
+
+        public async Task<bool> SaveWorkflowStartParameters(WorkflowStartParametersDto wfStartParametersDto, string guid)
+        {
+            try
+            {
+                // -1 is stored as IdApprovalDetail when the start parameters carry no approval.
+                var approval = -1;
+                if (wfStartParametersDto.ApprovalInfo != null)
+                {
+                    approval = wfStartParametersDto.ApprovalInfo.Id;
+                }
+                var actionParameter = new ActionParameter
+                {
+                    IdApprovalDetail = approval,
+                    NameValueBinary = wfStartParametersDto.Parameters,
+                    Guid = guid,
+                };
+                _brameliaContext.ActionParameter.Add(actionParameter);
+                await _brameliaContext.SaveChangesAsync();
+                return true;
+            }
+            catch (Exception ex)
+            {
+                await _loggingService.LogLine(log, "PlatformLogs", LogTypeEnum.Error, Environment.UserName, "SaveWorkflowStartParameters" + ex.Message, new SerializableException(ex));
+                return true;
+            }
+        }
+
+        public Task<SystemInstancesTable> getDurableInstance(string wfGuid)
+        {
+            try
+            {
+
+                // Matches on the string form of Id, so wfGuid must be written in that same format.
+                // The row with the latest LastUpdated wins. The task is returned unawaited, so
+                // errors raised while the query runs reach the caller rather than this catch.
+                var instance = _brameliaContext.InstancesTable.Where(x => x.Id.ToString() == wfGuid).OrderBy(x => x.LastUpdated).LastOrDefaultAsync();
+                return instance;
+
+            }
+            catch (Exception e)
+            {
+                _loggingService.LogLine(log, "PlatformLogs", LogTypeEnum.Error, Environment.UserName, "getDurableInstance" + e.Message, new SerializableException(e));
+                return null;
+            }
+        }
+        public async Task<bool> setDurableInstance(SystemInstancesTable setInstance)
+        {
+            //Add or Update InstancesTable in brameliaContext
+            try
+            {
+                // Equals -1800 seconds. Every LastUpdated this method writes is shifted 30 minutes
+                // earlier, so 12:00 is saved as 11:30.
+                var debugDiff = TimeSpan.FromMinutes(-30).TotalSeconds;
+                //Instance with id
+                var instance = await _brameliaContext.InstancesTable.FirstOrDefaultAsync(x => x.Id == setInstance.Id);
+                if (instance == null)
+                {
+                    //Add new instance because it does not exist. 
+                    setInstance.LastUpdated = setInstance.LastUpdated?.AddSeconds(debugDiff);
+                    // Both the insert and the update branch reset the instance to WaitingForAnswer
+                    // with no executor running. SavedTime uses local server time, not UTC.
+                    setInstance.ExecutionStatus = "WaitingForAnswer";
+                    setInstance.ExecutorRunning = false;
+                    setInstance.SavedTime = DateTime.Now;
+                    _brameliaContext.InstancesTable.Add(setInstance);
+                }
+                else
+                {
+                    // Moves LastUpdated only when the incoming time is later than the stored time
+                    // minus 30 minutes, and then writes the incoming time minus 30 minutes. For
+                    // example, stored 12:00 and incoming 12:10 give 12:10 > 11:30, so 11:40 is
+                    // stored. If either value is null the comparison is false and the stored time
+                    // is kept.
+                    if (setInstance.LastUpdated > instance.LastUpdated?.AddSeconds(debugDiff))
+                        instance.LastUpdated = setInstance.LastUpdated?.AddSeconds(debugDiff);
+                    instance.ExecutionStatus = "WaitingForAnswer";
+                    instance.ExecutorRunning = false;
+                    instance.SavedTime = DateTime.Now;
+                    _brameliaContext.InstancesTable.Update(instance);
+                }
+                await _brameliaContext.SaveChangesAsync();
+                return true;
+            }
+            catch (Exception e)
+            {
+                var res = await _loggingService.LogLine(log, "PlatformLogs", LogTypeEnum.Error, Environment.UserName, "setDurableInstance", new SerializableException(e));
+                return false;
+            }
+        }
+
+
+
+        public async Task<Dictionary<string, string>> GetAgentInfo(string agentMachine)
+        {
+            try
+            {
+                Dictionary<string, string> res = new Dictionary<string, string>();
+                // Lowering both sides makes the agent name match case-insensitively.
+                var foundAgent = await _brameliaMaster.Agents.FirstOrDefaultAsync(x => x.AgentName.ToLower() == agentMachine.ToLower());
+                if (foundAgent != null)
+                {
+                    var tenant = await _brameliaMaster.MappingTenantAgent.FirstOrDefaultAsync(x => x.IdAgent == foundAgent.Id);
+                    if (tenant != null)
+                    {
+                        // Only the first database mapping of the tenant is used. A context for
+                        // that tenant database is built on each call.
+                        var mapping = _brameliaMaster.MappingTenantDatabase.FirstOrDefault(m => m.IdTenant == tenant.IdTenant);
+                        var database = _brameliaMaster.Database.FirstOrDefault(d => d.Id == mapping.IdDatabase);
+                        if (database != null)
+                        {
+                            var tenContext = new BrameliaContext(database);
+                            // The same RuntimeBinding row is looked up twice by Endpoint: once for
+                            // its group and once for its Id.
+                            var foundGroup = (await tenContext.RuntimeBinding.FirstOrDefaultAsync(x => x.Endpoint == foundAgent.Endpoint)).IdRuntimeGroup;
+                            var foundAgentId = (await tenContext.RuntimeBinding.FirstOrDefaultAsync(x => x.Endpoint == foundAgent.Endpoint)).Id;
+
+
+                            res.Add("runtimeId", foundAgentId.ToString());
+                            res.Add("tenantId", tenant.IdTenant.ToString());
+                            res.Add("runtimeGroup", foundGroup.ToString());
+                        }
+                    }
+                }
+                // Holds the keys runtimeId, tenantId and runtimeGroup only when agent, tenant and
+                // database were all found. Otherwise it is empty, the same as on error.
+                return res;
+            }
+            catch (Exception ex)
+            {
+                await _loggingService.LogLine(log, "PlatformLogs", LogTypeEnum.Error, Environment.UserName, "GetAgentInfo" + ex.Message, new SerializableException(ex));
+                return new Dictionary<string, string>();
+            }
+        }
+
+        public async Task<bool> InsertIntoTracking(List<WfTrackingItemValue> items)
+        {
+            //In order to use Bulk Insert need to get SQLConnection from the BrameliaContext
+            var con = _brameliaContext.Database.GetDbConnection();
+            // The context's own connection is opened here and disposed when the using block ends.
+            // The cast assumes the context runs on SQL Server.
+            using (var connection = con as SqlConnection)
+            {
+                SqlTransaction transaction = null;
+                connection.Open();
+                try
+                {
+                    transaction = connection.BeginTransaction();
+                    // TableLock holds a table lock for the copy. Passing the transaction lets
+                    // Rollback undo any rows already copied.
+                    using (var sqlBulkCopy = new SqlBulkCopy(connection, SqlBulkCopyOptions.TableLock, transaction))
+                    {
+                        // Zero means no time limit, so a large list can run as long as it needs.
+                        sqlBulkCopy.BulkCopyTimeout = 0;
+                        sqlBulkCopy.DestinationTableName = "WF_Tracking_Item_Value";
+                        // Maps source names to table columns by name. The reader must expose
+                        // fields with exactly these source names.
+                        sqlBulkCopy.ColumnMappings.Add("IdWfTrackingItem", "ID_WF_Tracking_Item");
+                        sqlBulkCopy.ColumnMappings.Add("Value", "Value");
+                        sqlBulkCopy.ColumnMappings.Add("Timestamp", "Timestamp");
+                        await sqlBulkCopy.WriteToServerAsync(new ListDataReader<WfTrackingItemValue>(items));
+                    }
+                    transaction.Commit();
+                    return true;
+                }
+                catch (Exception ex)
+                {
+                    var res = await _loggingService.LogLine(log, "PlatformLogs", LogTypeEnum.Error, Environment.UserName, "InsertIntoTracking", new SerializableException(ex));
+                    transaction.Rollback();
+                    return false;
+                }
+            }
+
+        }
+
+
+        public async Task<bool> UpdateTrackingItems(int userID, string guid, List<KeyValuePair<string, DateTime>> tracking, bool fromDesigner)
+        {
+            try
+            {
+                // This raises the limit to 240 seconds for every command this context runs from
+                // here on, not only for this method.
+                _brameliaContext.Database.SetCommandTimeout(240);
+                WfTrackingItem tracking_item = await _brameliaContext.WfTrackingItem.FirstOrDefaultAsync(p => p.WfGuid == guid);
+                if (tracking_item == null)
+                {
+                    WfTrackingItem item = new WfTrackingItem { IdGroupChild = userID, WfGuid = guid, FromDesigner = fromDesigner };
+                    await _brameliaContext.WfTrackingItem.AddAsync(item);
+                    await _brameliaContext.SaveChangesAsync();
+                    // Reads the row back after saving so tracking_item holds the stored row and
+                    // its Id for the values below.
+                    tracking_item = await _brameliaContext.WfTrackingItem.FirstOrDefaultAsync(p => p.WfGuid == guid);
+                }
+                var list = tracking.Select(kvp => new WfTrackingItemValue
+                {
+                    IdWfTrackingItem = tracking_item.Id,
+                    Value = kvp.Key,
+                    Timestamp = kvp.Value
+                });
+                await InsertIntoTracking(list.ToList());
+                return true;
+            }
+            catch(Exception e)
+            {
+                var res = await _loggingService.LogLine(log, "PlatformLogs", LogTypeEnum.Error, Environment.UserName, "UpdateTrackingItems", new SerializableException(e));
+                return false;
+            }
+        }
+
+        public async Task<List<(string, string, string)>> GetActiviyStates(string guid)
+        {
+            try
+            {
+                var wfStates = await _brameliaContext.WorkflowState.Where(x => x.Guid == guid).ToListAsync();
+                // The tuple order (name, display name, state) matches how UpdateActiviyStates
+                // reads Item1, Item2 and Item3.
+                var res = wfStates.Select(x => (x.ActivityName, x.ActivityDisplayName, x.ActivityState)).ToList();
+                return res;
+            }
+            catch (Exception e)
+            {
+                var res = await _loggingService.LogLine(log, "PlatformLogs", LogTypeEnum.Error, Environment.UserName, "GetActiviyStates", new SerializableException(e));
+                return new List<(string, string, string)>();
+            }
+        }
+
+        public async Task<bool> UpdateActiviyStates(string guid, List<(string, string, string)> states)
+        {
+            try
+            {
+                _brameliaContext.Database.SetCommandTimeout(240);
+                var names = states.Select(x => x.Item1);
+                // Loads only the existing rows of this workflow whose activity names appear in
+                // states.
+                var existingStates = await _brameliaContext.WorkflowState.Where(x => x.Guid == guid && names.Contains(x.ActivityName)).ToListAsync();
+                foreach (var state in states)
+                {
+                    var activityState = new WorkflowState();
+                    activityState.Guid = guid;
+                    activityState.ActivityName = state.Item1;
+                    activityState.ActivityState = state.Item3;
+                    activityState.ActivityDisplayName = state.Item2;
+                    // Rows are matched by ActivityName alone. An existing row gets only its state
+                    // updated and keeps its display name. Two new entries with the same name are
+                    // both added, because existingStates is not refreshed inside the loop.
+                    var exists = existingStates.FirstOrDefault(x => x.ActivityName == activityState.ActivityName);
+                    if (exists == null)
+                    {
+                        _brameliaContext.WorkflowState.Add(activityState);
+                    }
+                    else
+                    {
+                        exists.ActivityState = state.Item3;
+                    }
+                }
+                await _brameliaContext.SaveChangesAsync();
+                return true;
+            }
+            catch (Exception e)
+            {
+                var res = await _loggingService.LogLine(log, "PlatformLogs", LogTypeEnum.Error, Environment.UserName, "UpdateActiviyStates", new SerializableException(e));
+                return false;
+            }
+        }
+
+        public async Task<List<Tuple<string, string, object>>> GetAllScriptsForTimestamp(int timestampID)
+        {
+            try
+            {
+                List<Tuple<String, String, Object>> scriptsTuple = new List<Tuple<string, string, object>>();
+                var mappedScripts = await _brameliaContext.ScriptsTimestampsMapping.Where(p => p.TimestampId == timestampID
+                                                                                               ).Select(p => p.ScriptId).ToListAsync();
+                // With no mapped scripts, the second query is skipped and an empty list is
+                // returned.
+                if (mappedScripts.Any())
+                {
+                    var result = await _brameliaContext.Script.Where(p => mappedScripts.Contains(p.Id)).ToListAsync();
+                    foreach (var script in result)
+                    {
+                        scriptsTuple.Add(new Tuple<string, string, Object>(script.Name, script.Type, script.Value));
+                    }
+                }
+                return scriptsTuple;
+            }
+            catch (Exception ex)
+            {
+                await _loggingService.LogLine(log, "PlatformLogs", LogTypeEnum.Error, Environment.UserName, "GetAllScriptsForTimestamp" + ex.Message, new SerializableException(ex));
+                return new List<Tuple<string, string, Object>>();
+            }
+        }
+        public async Task<string> GetCentralizedRepositoryPath()
+        {
+            try
+            {
+                var appSetting = await _brameliaMaster.AppSetting.FirstOrDefaultAsync(x => x.Name == "CentralizedRepositoryPath");
+                // Null when the setting does not exist. An empty string is returned only on error.
+                return (appSetting?.Value);
+            }
+            catch (Exception ex)
+            {
+                await _loggingService.LogLine(log, "PlatformLogs", LogTypeEnum.Error, Environment.UserName, "GetCentralizedRepositoryPath" + ex.Message, new SerializableException(ex));
+                return "";
+            }
+        }
+        public async Task<bool> GetSettingValueForUseStaticConnection(int id)
+        {
+            try
+            {
+                var agent = await _brameliaContext.RuntimeBinding.FirstOrDefaultAsync(x => x.Id == id);
+                // A missing runtime binding counts as using a static connection. The fallback
+                // after the catch also gives true.
+                return agent?.UseStaticConnection ?? true;
+            }
+            catch (Exception e)
+            {
+                await _loggingService.LogLine(log, "PlatformLogs", LogTypeEnum.Error, Environment.UserName, "GetSettingValueForUseStaticConnection", new SerializableException(e));
+            }
+            return true;
+        }
+
+        public async Task<List<GvVariable>> GetGlobalVariableValues(params string[] Names)
+        {
+            try
+            {
+                List<GvVariable> vals = new List<GvVariable>();
+                // Names passed as params become an IN list. No names gives an empty result.
+                vals = await _brameliaContext.GvVariable.Where(p => Names.Contains(p.Name)).ToListAsync();
+                return vals;
+            }
+            catch (Exception ex)
+            {
+                await _loggingService.LogLine(log, "PlatformLogs", LogTypeEnum.Error, Environment.UserName, "GetGlobalVariableValues" + ex.Message, new SerializableException(ex));
+                return new List<GvVariable>();
+            }
+        }
+
+        public async Task<List<(string, string, string)>> GetGVAttributeValues(string[] names)
+        {
+            try
+            {
+                List<(string, string, string)> res = new List<(string, string, string)>();
+                var attributes = await _brameliaContext.WfVariableAttribute.Where(x => names.Contains(x.GvName)).ToListAsync();
+                foreach (var attribute in attributes)
+                {
+                    // Attributes with an empty value, or with no matching model, are left out of
+                    // the result.
+                    if (!string.IsNullOrEmpty(attribute.Value))
+                    {
+                        var model = await _brameliaContext.ModelRepositoryGv.FirstOrDefaultAsync(x => x.GetId() == attribute.IdModelRepositoryGv);
+                        if (model != null)
+                        {
+                            // The tuple order is (model display name, variable name, value).
+                            res.Add((model.DisplayName, attribute.GvName, attribute.Value));
+                        }
+                    }
+                }
+                return res;
+            }
+            catch (Exception ex)
+            {
+                await _loggingService.LogLine(log, "PlatformLogs", LogTypeEnum.Error, Environment.UserName, "GetGVAttributeValues" + ex.Message, new SerializableException(ex));
+                return new List<(string, string, string)>();
+            }
+        }
+
+        public async Task<string> GetEmailForAccount(string samAccount, int IdGroupChild)
+        {
+            // A new Email helper is built for each call and shares this service's contexts and
+            // logging.
+            var Email = new global::PlatformHealth.LoggingService.Classes.Email(_brameliaContext, _database, _brameliaMaster, _loggingService);
+            return await Email.GetEmailForAccount(samAccount, IdGroupChild);
+        }
+        public async Task<string> GetEmailForAccountByDomain(string user, string domain)
+        {
+            var Email = new global::PlatformHealth.LoggingService.Classes.Email(_brameliaContext, _database, _brameliaMaster, _loggingService);
+            return await Email.GetEmailForAccount(user, domain);
+        }
+        public async Task<bool> sendMail(string address, string subject, string content)
+        {
+            var Email = new global::PlatformHealth.LoggingService.Classes.Email(_brameliaContext, _database, _brameliaMaster, _loggingService);
+            return await Email.sendMail(address, subject, content);
+        }
+
+        public async Task<bool> ChangeNotifiedByMailForWf(int approvalId, bool? notifiedByMail, bool? notifiedByMailForExpired)
+        {
+            try
+            {
+                var approval = await _brameliaContext.ActivityApprovalDetail.FirstOrDefaultAsync(x => x.Id == approvalId);
+                if (approval != null)
+                {
+                    // A null argument leaves the matching flag unchanged, so each flag can be set
+                    // on its own.
+                    if (notifiedByMail.HasValue)
+                    {
+                        approval.NotifiedByMail = notifiedByMail;
+                    }
+                    if (notifiedByMailForExpired.HasValue)
+                    {
+                        approval.NotifiedByMailForExpired = notifiedByMailForExpired;
+                    }
+                    await _brameliaContext.SaveChangesAsync();
+                    return true;
+                }
+                else
+                {
+                    // False means no approval detail has this id.
+                    return false;
+                }
+            }
+            catch (Exception ex)
+            {
+                await _loggingService.LogLine(log, "PlatformLogs", LogTypeEnum.Error, Environment.UserName, "ChangeNotifiedByMailForWf" + ex.Message, new SerializableException(ex));
+                return false;
+            }
+        }
+
+        public async Task<List<Role>> GetRoles()
+        {
+            try
+            {
+                return await _brameliaContext.Role.ToListAsync();
+            }
+            catch (Exception e)
+            {
+                var res = await _loggingService.LogLine(log, "PlatformLogs", LogTypeEnum.Error, Environment.UserName, "GetRoles", new SerializableException(e));
+            }
+            // Reached only after an error, so callers get an empty list rather than an exception.
+            return new List<Role>();
+        }
+    }
+}

@@ -1,0 +1,105 @@
+using System;
+using System.Activities;
+using System.ComponentModel;
+using System.Activities.Presentation.PropertyEditing;
+using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
+using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
+using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
+using RALVIDOR.Flowster.ActivityLibrary.Classes.ADirectory;
+using RALVIDOR.Flowster.ActivityLibrary.ActiveDirectory.Designers;using RALVIDOR.Flowster.ActivityLibrary.ActiveDirectory.Helpers;using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.YesNoEditor;
+
+
+namespace RALVIDOR.Flowster.ActivityLibrary.ActiveDirectory.Activities
+{
+    /// <summary>
+    /// Removes the computer at ComputerPath from the members of the group at GroupPath.
+    /// </summary>
+    [CustomDescription("Removes specified computer from specified group")]
+    [ActivityTreePath("Flowster Solutions/Directory/Active Directory")]
+    [ActivityTreeIcon("TalveNix.Common.Resources.Images.vm_delete_16x16.png")]
+    [ShowInToolbox(true)]
+    [DisplayName("Remove computer from group")]
+    [Designer(typeof(RemoveComputerFromGroupDesigner))]
+    public sealed class RemoveComputerFromGroup : RALVIDORActivityBase
+    {
+        public RemoveComputerFromGroup()
+            : base()
+        {
+
+        }
+
+        [DefaultValue("")]
+        [RequiredArgument]
+        [Category("Parameters")]
+        [DisplayName("Connection")]
+        [Description("Active Directory Connection. The output parameter from Connect To Active Directory activity should be used as Input here")]
+        [Browsable(true)]
+        [ShowDropDown(true)]
+        [Editor(typeof(ComboArgsFromValueEditor), typeof(DialogPropertyValueEditor))]
+        public InArgument<object> input { get; set; }
+
+        [DefaultValue("")]
+        [RequiredArgument]
+        [Category("Parameters")]
+        [DisplayName("Computer")]
+        [Description("Enter the entry path of the computer or bind this parameter with the output parameter of a Get Entry activity")]
+        [Browsable(true)]
+        [ShowDropDown(true)]
+        [Editor(typeof(ComboArgsFromValueEditor), typeof(DialogPropertyValueEditor))]
+        public InArgument<string> ComputerPath { get; set; }
+
+        [DefaultValue("")]
+        [RequiredArgument]
+        [Category("Parameters")]
+        [DisplayName("Group")]
+        [Description("Enter the LDAP path for the group")]
+        [Browsable(true)]
+        [ShowDropDown(true)]
+        [Editor(typeof(ComboArgsFromValueEditor), typeof(DialogPropertyValueEditor))]
+        public InArgument<string> GroupPath { get; set; }
+
+        protected override void Execute(NativeActivityContext context)
+        {
+            // When Enabled is not yes, nothing runs.
+            if (base.Enabled == YesNo.MjYes.ToString())
+            {
+                try
+                {
+                    ADConnection adconn = Helper.CheckPersistanceConnection(input.Get(context));
+                    adconn.getADConnection();
+                    System.DirectoryServices.DirectoryEntry objADComputer = adconn.getADConnection();
+                    System.DirectoryServices.DirectoryEntry objADGroup = adconn.getADConnection();
+                    // Assigning Path binds each entry to the given object. The distinguishedName
+                    // reads below fail for a path that does not resolve, before the group is
+                    // touched.
+                    objADGroup.Path = GroupPath.Get(context);
+                    objADComputer.Path = ComputerPath.Get(context);
+                    base.TrackData("", "Computer DN: " + objADComputer.Properties["distinguishedName"].Value.ToString(), context);
+                    base.TrackData("", "Group DN: " + objADGroup.Properties["distinguishedName"].Value.ToString(), context);
+                    base.TrackData("", "Computer path: " + ComputerPath.Get(context), context);
+                    base.TrackData("", "Group path: " + GroupPath.Get(context), context);
+                    // Invokes the group's Remove with the computer's full path. CommitChanges
+                    // follows, so the membership change is saved.
+                    objADGroup.Invoke("Remove", new object[] { objADComputer.Path.ToString() });
+                    objADGroup.CommitChanges();
+                    Helper.CloseConnection(input.Get(context), adconn);
+                }
+                catch (Exception e)
+                {
+                    // Every exception is tracked. It is rethrown only when StopOnError is yes;
+                    // otherwise the activity completes and the membership may be unchanged.
+                    var message = "An error has occurred. The error is \"" + e.Message.ToString() + "\"";
+                    if ((e.InnerException != null) && (e.InnerException.ToString().Length > 0))
+                    {
+                        message += "\nAdditional error info: \"" + e.InnerException.ToString() + "\"";
+                    }
+                    base.TrackData("", "Error : " + message, context);
+                    if (base.StopOnError == YesNo.MjYes.ToString())
+                    {
+                        throw new Exception(message);
+                    }
+                }
+            }
+        }
+    }
+}

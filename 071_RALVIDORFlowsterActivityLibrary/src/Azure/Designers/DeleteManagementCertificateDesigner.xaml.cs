@@ -1,0 +1,17 @@
+using System.Activities;
+using System.Windows;
+using System.Windows.Controls;
+
+namespace RALVIDOR.Flowster.ActivityLibrary.Azure.Designers
+{
+    public partial class DeleteManagementCertificateDesigner
+    {
+        /// <summary>
+        /// InitializeComponent loads the matching XAML, which declares an empty designer surface.
+        /// </summary>
+        public DeleteManagementCertificateDesigner()
+        {
+            InitializeComponent();
+        }
+    }
+}

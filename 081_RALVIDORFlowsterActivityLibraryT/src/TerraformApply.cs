@@ -1,0 +1,370 @@
+using System;
+using System.Activities;
+using System.ComponentModel;
+using System.Linq;
+using System.Text;
+using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
+using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
+using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
+using RALVIDOR.Flowster.ActivityLibrary.Terraform.Designers;
+using RALVIDOR.Flowster.ActivityLibrary.Terraform.ParameterEditors;
+using System.Activities.Presentation.PropertyEditing;
+using RALVIDOR.Flowster.ActivityLibrary.Terraform.Classes;
+using Renci.SshNet;
+using Cryptography;
+
+namespace RALVIDOR.Flowster.ActivityLibrary.Terraform
+{
+    /// <summary>
+    /// Workflow activity that uploads main.tf, and terraform.tfvars when Variables is non-empty,
+    /// then runs terraform apply in the working directory. It returns ApplyOutput and Status, plus
+    /// a step-by-step log in LogMessages.
+    /// </summary>
+    [ActivityTreeIcon("TalveNix.Common.Resources.Images.terraform.png")]
+    [DisplayName("Terraform Apply")]
+    [CustomDescription("Applies Terraform configuration to create or update cloud infrastructure. Creates main.tf and terraform.tfvars files on the remote server.")]
+    [ActivityTreePath("Flowster Solutions/DevOps/Terraform")]
+    [ShowInToolbox(true)]
+    [Designer(typeof(TerraformApplyDesigner))]
+    public sealed class TerraformApply : RALVIDORActivityBase
+    {
+        /// <summary>
+        /// These defaults apply when the workflow leaves the arguments unset. Auto approve is off,
+        /// so the -auto-approve flag is added only when it is explicitly set.
+        /// </summary>
+        public TerraformApply()
+        {
+            SSHPort = 22;
+            SSHTimeout = 60;
+            WorkingDirectory = "/tmp/terraform";
+            AutoApprove = false;
+        }
+
+        #region SSH Connection Parameters
+
+        [Description("Enter hostname or IP address of the SSH server")]
+        [Category("Connection Parameters")]
+        [RequiredArgument]
+        [DisplayName("SSH Host")]
+        [ShowDropDown(true)]
+        [Editor(typeof(ComboArgsFromValueEditor), typeof(DialogPropertyValueEditor))]
+        public InArgument<string> SSHHost { get; set; }
+
+        [Description("Enter SSH port (default: 22)")]
+        [Category("Connection Parameters")]
+        [DisplayName("SSH Port")]
+        [ShowDropDown(true)]
+        [Editor(typeof(ComboArgsFromValueEditor), typeof(DialogPropertyValueEditor))]
+        public InArgument<int> SSHPort { get; set; }
+
+        [Description("Enter username for SSH authentication")]
+        [Category("Connection Parameters")]
+        [RequiredArgument]
+        [DisplayName("SSH Username")]
+        [ShowDropDown(true)]
+        [Editor(typeof(ComboArgsFromValueEditor), typeof(DialogPropertyValueEditor))]
+        public InArgument<string> SSHUsername { get; set; }
+
+        [Description("Enter password for SSH authentication")]
+        [Category("Connection Parameters")]
+        [DisplayName("SSH Password")]
+        [Editor(typeof(PasswordEditor), typeof(DialogPropertyValueEditor))]
+        public string SSHPassword { get; set; }
+
+        [Description("Bind to a variable containing the encrypted password")]
+        [Category("Connection Parameters")]
+        [DisplayName("Password Binding")]
+        [ShowDropDown(true)]
+        [Editor(typeof(ComboArgsFromValueEditor), typeof(DialogPropertyValueEditor))]
+        public InArgument<string> PasswordBinding { get; set; }
+
+        [Description("Enter path to SSH certificate")]
+        [Category("Connection Parameters")]
+        [DisplayName("Certificate Path")]
+        [Editor(typeof(FileBrowserEditor), typeof(DialogPropertyValueEditor))]
+        public InArgument<string> CertificatePath { get; set; }
+
+        [Description("Enter SSH timeout in seconds")]
+        [Category("Connection Parameters")]
+        [DisplayName("SSH Timeout")]
+        [ShowDropDown(true)]
+        [Editor(typeof(ComboArgsFromValueEditor), typeof(DialogPropertyValueEditor))]
+        public InArgument<int> SSHTimeout { get; set; }
+
+        #endregion
+
+        #region Terraform Parameters
+
+        [Description("Configure Terraform HCL content with AI-powered editor")]
+        [Category("Terraform Parameters")]
+        [RequiredArgument]
+        [DisplayName("Terraform Config")]
+        [Editor(typeof(TerraformHclEditor), typeof(DialogPropertyValueEditor))]
+        public string TerraformConfig { get; set; }
+
+        [Description("Working directory for Terraform execution")]
+        [Category("Terraform Parameters")]
+        [DisplayName("Working Directory")]
+        [ShowDropDown(true)]
+        [Editor(typeof(ComboArgsFromValueEditor), typeof(DialogPropertyValueEditor))]
+        public InArgument<string> WorkingDirectory { get; set; }
+
+        [Description("Terraform variables in key=value format, separated by semicolons (e.g. region=us-west-2;instance_type=t3.micro)")]
+        [Category("Terraform Parameters")]
+        [DisplayName("Variables")]
+        [ShowDropDown(true)]
+        [Editor(typeof(ComboArgsFromValueEditor), typeof(DialogPropertyValueEditor))]
+        public InArgument<string> Variables { get; set; }
+
+        [Description("Automatically approve the apply operation")]
+        [Category("Terraform Parameters")]
+        [DisplayName("Auto Approve")]
+        public InArgument<bool> AutoApprove { get; set; }
+
+        #endregion
+
+        #region Output Parameters
+
+        [Description("Terraform apply output")]
+        [Category("Output")]
+        [DisplayName("Apply Output")]
+        [ShowDropDown(true)]
+        [Editor(typeof(ComboArgsFromValueEditor), typeof(DialogPropertyValueEditor))]
+        public OutArgument<string> ApplyOutput { get; set; }
+
+        [Description("Operation status (Success/Error)")]
+        [Category("Output")]
+        [DisplayName("Status")]
+        [ShowDropDown(true)]
+        [Editor(typeof(ComboArgsFromValueEditor), typeof(DialogPropertyValueEditor))]
+        public OutArgument<string> Status { get; set; }
+
+        [Description("Generated log messages during execution")]
+        [Category("Output")]
+        [DisplayName("Log Messages")]
+        [ShowDropDown(true)]
+        [Editor(typeof(ComboArgsFromValueEditor), typeof(DialogPropertyValueEditor))]
+        public OutArgument<string> LogMessages { get; set; }
+
+        #endregion
+
+        /// <summary>
+        /// On failure Status becomes "Error", ApplyOutput holds the message and the exception is
+        /// rethrown. The finally block still publishes the log gathered up to that point.
+        /// </summary>
+        protected override void Execute(NativeActivityContext context)
+        {
+            // Created outside the try so that both the catch and finally blocks can write to it.
+            var logBuilder = new StringBuilder();
+
+            try
+            {
+                // Get parameters
+                string host = SSHHost.Get(context);
+                int port = SSHPort.Get(context);
+                string username = SSHUsername.Get(context);
+                string workingDir = WorkingDirectory.Get(context);
+                string variables = Variables.Get(context);
+                bool autoApprove = AutoApprove.Get(context);
+
+                // Only host and port are logged. The password is resolved afterwards and never
+                // written to the log.
+                logBuilder.AppendLine($"Connecting to SSH host: {host}:{port}");
+
+                string password = GetPassword(context);
+
+                // Parse TerraformConfig
+                var config = GetTerraformConfig();
+
+                // Connect via SSH and execute terraform
+                using (var sshClient = CreateSshClient(host, port, username, password))
+                {
+                    // The connection must be open before the first command, and each upload reuses
+                    // its ConnectionInfo.
+                    sshClient.Connect();
+                    logBuilder.AppendLine("SSH connection established");
+
+                    // Ensure working directory exists
+                    logBuilder.AppendLine($"Creating working directory: {workingDir}");
+                    // With -p an existing directory is not an error. Quoting keeps spaces and
+                    // shell metacharacters in the path literal.
+                    ExecuteCommand(sshClient, $"mkdir -p {QuoteShellArgument(workingDir)}");
+
+                    // Create main.tf
+                    string mainTfPath = $"{workingDir}/main.tf";
+                    logBuilder.AppendLine($"Writing Terraform configuration to: {mainTfPath}");
+                    // SFTP paths are not passed through a shell, so this path and the tfvars path
+                    // are not quoted.
+                    WriteFileOverSsh(sshClient, mainTfPath, config.HclContent);
+
+                    // Create terraform.tfvars if variables are provided
+                    if (!string.IsNullOrEmpty(variables))
+                    {
+                        logBuilder.AppendLine($"Writing variables file: {workingDir}/terraform.tfvars");
+                        string tfvarsContent = ConvertVariablesToTfvars(variables);
+                        string tfvarsPath = $"{workingDir}/terraform.tfvars";
+                        WriteFileOverSsh(sshClient, tfvarsPath, tfvarsContent);
+                    }
+
+                    // Build terraform command
+                    string commandText = $"cd {QuoteShellArgument(workingDir)} && terraform apply";
+                    // Without -auto-approve, terraform apply asks for confirmation before changing
+                    // anything, and this command sends no input.
+                    if (autoApprove)
+                    {
+                        commandText += " -auto-approve";
+                    }
+
+                    // The logged command holds only the quoted directory and the flag, with no
+                    // credentials.
+                    logBuilder.AppendLine($"Executing command: {commandText}");
+
+                    // Execute terraform apply
+                    string result = ExecuteCommand(sshClient, commandText);
+
+                    // Set outputs
+                    ApplyOutput.Set(context, result);
+                    // This is set whenever the command returns. Terraform errors reach the caller
+                    // only as text inside ApplyOutput.
+                    Status.Set(context, "Success");
+
+                    // This line is logged whenever the command returns, even if its output reports
+                    // errors.
+                    logBuilder.AppendLine("Terraform apply completed successfully");
+
+                    sshClient.Disconnect();
+                    logBuilder.AppendLine("SSH connection closed");
+                }
+            }
+            catch (Exception ex)
+            {
+                Status.Set(context, "Error");
+                ApplyOutput.Set(context, $"Error: {ex.Message}");
+                logBuilder.AppendLine($"Error occurred: {ex.Message}");
+                throw;
+            }
+            finally
+            {
+                // Runs on success and on failure, so LogMessages is always set before the activity
+                // completes or faults.
+                LogMessages.Set(context, logBuilder.ToString());
+            }
+        }
+
+        #region Helper Methods
+
+        /// <summary>
+        /// PasswordBinding takes precedence. SSHPassword is used only when the binding is null or
+        /// empty. Both hold ciphertext decrypted with the same key.
+        /// </summary>
+        private string GetPassword(NativeActivityContext context)
+        {
+            string passwordBinding = PasswordBinding.Get(context);
+            if (!string.IsNullOrEmpty(passwordBinding))
+            {
+                return Decrypt.TripleDES(passwordBinding, Globals.GetString(Globals.lsb));
+            }
+            return Decrypt.TripleDES(SSHPassword, Globals.GetString(Globals.lsb));
+        }
+
+        /// <summary>
+        /// The stored value may be a JSON-serialised TerraformConfig or raw HCL. Text that fails to
+        /// deserialize is used as HCL, and empty input yields a default instance.
+        /// </summary>
+        private TerraformConfig GetTerraformConfig()
+        {
+            if (string.IsNullOrEmpty(TerraformConfig))
+            {
+                return new TerraformConfig();
+            }
+
+            // Check if it's JSON or plain HCL
+            try
+            {
+                return Newtonsoft.Json.JsonConvert.DeserializeObject<TerraformConfig>(TerraformConfig);
+            }
+            catch
+            {
+                // If not JSON, treat as plain HCL
+                return new TerraformConfig { HclContent = TerraformConfig };
+            }
+        }
+
+        private SshClient CreateSshClient(string host, int port, string username, string password)
+        {
+            return new SshClient(host, port, username, password);
+        }
+
+        /// <summary>
+        /// Returns stdout, with stderr appended after "\nError: " when it is non-empty. For stdout
+        /// "ok" and stderr "warn" the result is "ok\nError: warn". The exit status is not checked,
+        /// so a failing command does not throw.
+        /// </summary>
+        private string ExecuteCommand(SshClient client, string command)
+        {
+            using (var cmd = client.CreateCommand(command))
+            {
+                cmd.Execute();
+                return cmd.Result + (string.IsNullOrEmpty(cmd.Error) ? "" : $"\nError: {cmd.Error}");
+            }
+        }
+
+        /// <summary>
+        /// Single-quotes the value for the shell. Each embedded quote becomes '\'', which closes
+        /// the quote, adds an escaped quote and reopens. For example, it's becomes 'it'\''s', and
+        /// null becomes ''.
+        /// </summary>
+        private static string QuoteShellArgument(string value)
+        {
+            return "'" + (value ?? string.Empty).Replace("'", "'\\''") + "'";
+        }
+
+        /// <summary>
+        /// Each upload opens its own SFTP session from the SSH client's connection info. Content is
+        /// sent as UTF-8 without a byte order mark and overwrites an existing file at remotePath.
+        /// </summary>
+        private void WriteFileOverSsh(SshClient client, string remotePath, string content)
+        {
+            using (var sftp = new SftpClient(client.ConnectionInfo))
+            {
+                sftp.Connect();
+                using (var memStream = new System.IO.MemoryStream(Encoding.UTF8.GetBytes(content)))
+                {
+                    sftp.UploadFile(memStream, remotePath);
+                }
+                sftp.Disconnect();
+            }
+        }
+
+        /// <summary>
+        /// The input is split on ';'. Empty entries and entries without '=' are skipped, keys are
+        /// trimmed and all values are emitted as quoted strings. For example,
+        /// "region=us-west-2;tag=a=b;;x" yields region = "us-west-2" and tag = "a=b".
+        /// </summary>
+        private string ConvertVariablesToTfvars(string variables)
+        {
+            var sb = new StringBuilder();
+            var pairs = variables.Split(new[] { ';' }, StringSplitOptions.RemoveEmptyEntries);
+
+            foreach (var pair in pairs)
+            {
+                if (pair.Contains("="))
+                {
+                    var keyValue = pair.Split('=');
+                    if (keyValue.Length >= 2)
+                    {
+                        string key = keyValue[0].Trim();
+                        // Everything after the first '=' is rejoined, so a value containing '='
+                        // survives intact.
+                        string value = string.Join("=", keyValue.Skip(1)).Trim();
+                        sb.AppendLine($"{key} = \"{value}\"");
+                    }
+                }
+            }
+
+            return sb.ToString();
+        }
+
+        #endregion
+    }
+}

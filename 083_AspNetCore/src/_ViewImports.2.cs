@@ -1,0 +1,1 @@
+using RALVIDOR.Flowster.Web.Resources;

@@ -1,0 +1,17 @@
+using Microsoft.AspNetCore.Mvc;
+using Microsoft.AspNetCore.Mvc.Localization;
+using Microsoft.AspNetCore.Mvc.Rendering;
+using Microsoft.AspNetCore.Mvc.TagHelpers;
+using RALVIDOR.Flowster.Web;
+using RALVIDOR.Flowster.Web.Code;
+using RALVIDOR.Flowster.Web.Models;
+using RALVIDOR.Flowster.RestApi.Infrastructure;
+using RALVIDOR.Flowster.RestApi.Infrastructure.Models;
+using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Merge;
+using TalveNix;
+using RALVIDOR.Flowster.Web.Consts;
+using RALVIDOR.Flowster.DAL.DtoLibrary;
+using RestApi.Infrastructure;
+using Web.Infrastructure;
+using Web.Services;
+using Microsoft.AspNetCore.Http;

@@ -1,0 +1,25 @@
+using System.ComponentModel.DataAnnotations;
+using System.Security.Claims;
+using RALVIDOR.Bramelia.WebApps.Models;
+using RALVIDOR.Bramelia.WebApps.Services;
+using RALVIDOR.WebApps.Classes;
+using Microsoft.AspNetCore.Authentication;
+using Microsoft.AspNetCore.Authentication.Cookies;
+using Microsoft.AspNetCore.Authorization;
+using Microsoft.AspNetCore.Http;
+using Microsoft.AspNetCore.Http.Extensions;
+using Microsoft.AspNetCore.Mvc;
+using Newtonsoft.Json;
+namespace RALVIDOR.WebApps.Controllers
+{
+    /// <summary>
+    /// Holds the username and password of one login attempt as plain strings; both stay null until
+    /// set.
+    /// </summary>
+    public class LoggedInUser
+    {
+        public string username { get; set; }
+        public string password { get; set; }
+        
+    }
+}

@@ -1,0 +1,151 @@
+using System;
+using System.Activities;
+using System.ComponentModel;
+
+using RALVIDOR.Flowster.ActivityLibrary.VMware.Classes;
+using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
+
+
+namespace RALVIDOR.Flowster.ActivityLibrary.VMware.Activities
+{
+    /// <summary>
+    /// Workflow step that asks the guest operating system of one virtual machine to reboot.
+    /// </summary>
+    [ActivityTreeIcon("TalveNix.Common.Resources.Images.refresh_16x16.png")]
+    [DisplayName("VM Reboot Guest")]
+    [CustomDescription("Reboots the guest operating system of the specified virtual machine")]
+    [ActivityTreePath("Flowster Solutions/Server virtualization/VMware/VMware5x/Virtual Machine")]
+    [ShowInToolbox(false)]
+    [Designer(typeof(RALVIDOR.Flowster.ActivityLibrary.VMware.Designers.VMRebootGuestSVCDesigner))]
+    public sealed class VMRebootGuestSVC : RALVIDOR.Flowster.Common.ActivityLibrary.Classes.RALVIDORActivityBase 
+    {
+        /// <summary>
+        /// The DefaultValue attribute only affects the designer, so the constructor assigns "true"
+        /// so that the reboot call is made synchronously by default.
+        /// </summary>
+        public VMRebootGuestSVC() : base() 
+        {
+            this.Wait = "true";
+        }
+
+
+
+        [DefaultValue("")]
+        [RequiredArgument]
+        [Category("Parameters")]
+        [DisplayName("Connection")]
+        [Description("VMware Host connection. The Output from Connect to host activity should be used as Input here")]
+        [Browsable(true)]
+        [ShowDropDown(true)]
+        [Editor(typeof(RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.ComboArgsFromValueEditor), typeof(System.Activities.Presentation.PropertyEditing.DialogPropertyValueEditor))]
+        public InArgument<object> connection { get; set; }
+
+
+
+
+        [DefaultValue("")]
+        [RequiredArgument]
+        [Category("Parameters")]
+        [DisplayName("VirtualMachine ID")]
+        [Description("Specify the virtual machine you want to reset the guest information (Enter the ID of the virtual machine or bind this parameter with the output parameter from Get VM activity)")]
+        [Browsable(true)]
+        [ShowDropDown(true)]
+        [Editor(typeof(RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.ComboArgsFromValueEditor), typeof(System.Activities.Presentation.PropertyEditing.DialogPropertyValueEditor))]
+        public InArgument<string> VM { get; set; }
+
+
+
+        [DefaultValue("true")]
+        [Category("Parameters")]
+        [DisplayName("Wait")]
+        [Description("If the parameter is set to 'true', the activity waits for the task execution to complete before moving to the next activity")]
+        [Browsable(true)]
+        [ShowDropDown(true)]
+        [Editor(typeof(RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.ComboArgsFromValueEditor), typeof(System.Activities.Presentation.PropertyEditing.DialogPropertyValueEditor))]
+        public InArgument<string> Wait { get; set; }
+
+
+
+
+        protected override void Execute(System.Activities.NativeActivityContext context)
+        {
+            // The step does nothing unless Enabled holds exactly the text of YesNo.Yes. A disabled
+            // step records nothing and never fails.
+            if (this.Enabled == RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.YesNoEditor.YesNo.Yes.ToString() == true)
+            {
+                try
+                {
+                    DateTime t0 = DateTime.Now;
+
+
+                    //*get settings
+                    VMwareSVC.Connect vConnect = Utils.PersistanceConnectionCheck(connection.Get(context));
+                  
+
+                    VimApi25.ManagedObjectReference rootFolder = new VimApi25.ManagedObjectReference();
+                    rootFolder = vConnect.sic.searchIndex;
+
+
+
+
+
+
+                    VimApi25.ManagedObjectReference VMref = new VimApi25.ManagedObjectReference();
+                    VMref.type = "VirtualMachine";
+                    VMref.Value = VMwareSVC.getVMidFromCustomString(this.VM.Get(context));
+
+                            // A missing or empty VM value is rejected before the reboot request is
+                            // sent.
+                            if (  this.VM.Get(context) == null ||  this.VM.Get(context) == String.Empty)
+                            {
+                                throw new Exception("The specified Virtual Machine is invalid.");
+                            }
+                    
+
+
+
+                    // Only "true", after trimming and in any letter case, makes the blocking call.
+                    // A null Wait throws here and goes to the catch block.
+                    if (this.Wait.Get(context).Trim().ToLower() == "true")
+                    {
+                        // RebootGuest creates no task to poll. It returns once the guest has been
+                        // asked to reboot, not when the guest is back up.
+                        vConnect.service.RebootGuest(VMref);
+                    }
+                    else
+                    {
+                        // With the async call, a fault returned by the server is not observed by
+                        // this step.
+                        vConnect.service.RebootGuestAsync(VMref);
+                    }
+
+
+                    DateTime t1 = DateTime.Now;
+                    double tmp = (t1 - t0).Milliseconds / 1000.0 + (t1 - t0).Seconds;
+
+
+                    Utils.CloseConnection(connection.Get(context), vConnect);
+                }
+                catch (Exception ex)
+                {
+                    // ToString of the inner exception adds its type and stack trace, not just its
+                    // message.
+                    string msg = "An error has occurred. The error is \"" + ex.Message.ToString() + "\"";
+                    if (ex.InnerException != null && ex.InnerException.ToString().Length > 0)
+                    {
+                        msg = msg + "\nAdditional error info: \"" + ex.InnerException.ToString() + "\"";
+                    }
+
+                    TrackData("", msg, context);
+                    // When StopOnError is not Yes, the error is only recorded and the workflow
+                    // continues. A rethrow keeps only the message text, not the original exception
+                    // type.
+                    if (this.StopOnError == RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.YesNoEditor.YesNo.Yes.ToString())
+                    {
+                        throw new Exception(msg);
+                    }
+                }
+            }
+        }
+    }
+}

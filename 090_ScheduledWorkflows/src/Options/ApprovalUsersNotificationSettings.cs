@@ -1,0 +1,23 @@
+using System;
+using ScheduledWorkflows.Helpers;
+
+namespace ScheduledWorkflows.Options
+{
+    public class ApprovalUsersNotificationSettings
+    {
+        public string Interval { get; set; }
+        /// <summary>
+        /// Milliseconds from Interval; when ParseTime yields zero, falls back to one hour
+        /// (3600000).
+        /// </summary>
+        public int GetUsersNotificationInterval()
+        {
+            var timeSpan = TimeConfigHelper.ParseTime(Interval);
+
+            if (timeSpan != TimeSpan.Zero)
+                return (int) timeSpan.TotalMilliseconds;
+
+            return 3600000;
+        }
+    }
+}

@@ -1,0 +1,20 @@
+using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
+using System.Windows;
+using System.Windows.Controls;
+using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
+using RALVIDOR.Flowster.Common.ActivityLibrary.Enums;
+using System.Activities.Presentation;
+using System.Windows.Markup;
+
+
+namespace RALVIDOR.Flowster.ActivityLibrary.Azure.Designers
+{
+    // Interaction logic for DisconnectFromAzureDesigner.xaml
+    public partial class DisconnectFromAzureDesigner : ActivityDesigner
+    {
+        public DisconnectFromAzureDesigner()
+        {
+            this.InitializeComponent();
+        }
+    }
+}

@@ -1,0 +1,8 @@
+namespace JalraTix.WindowsTaskScheduler.Models
+{
+    internal enum SchedulingFrequencyType
+    {
+        Monthly,
+        Daily
+    }
+}

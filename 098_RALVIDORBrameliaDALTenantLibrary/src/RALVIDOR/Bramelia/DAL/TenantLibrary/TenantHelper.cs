@@ -1,0 +1,40 @@
+using RALVIDOR.Bramelia.DAL.TenantLibrary.Contexts;
+using Microsoft.EntityFrameworkCore;
+using System.Collections.Generic;
+
+namespace RALVIDOR.Bramelia.DAL.TenantLibrary
+{
+    public class TenantHelper
+    {
+        internal static int MaxReferences = 4;
+
+        /// <summary>
+        /// Maps each tenant id to a Windows-authentication connection string. Dictionary.Add throws
+        /// on a repeated id, so a tenant may have at most one database mapping.
+        /// </summary>
+        public static Dictionary<int, string> GetTenantsConnectionStringsWithIds()
+        {
+            using (var fmsm = new BrameliaMasterContext())
+            {
+                var result = new Dictionary<int, string>();
+                var db = fmsm.MappingTenantDatabase.AsNoTracking().Include(_ => _.Database).Include(_ => _.Tenant);
+                foreach (var mtd in db)
+                {
+                    // Null or empty SqlInstance targets the default instance, so Data Source is
+                    // only ServerName.
+                    if (string.IsNullOrEmpty(mtd.Database.SqlInstance))
+                    {
+                        var connectionString = string.Format("Data Source={0};Initial Catalog={1};Integrated Security=True", mtd.Database.ServerName, mtd.Database.DbName);
+                        result.Add(mtd.Tenant.Id, connectionString);
+                    }
+                    else
+                    {
+                        var connectionString = string.Format("Data Source={0}\\{1};Initial Catalog={2};Integrated Security=True", mtd.Database.ServerName, mtd.Database.SqlInstance, mtd.Database.DbName);
+                        result.Add(mtd.Tenant.Id, connectionString);
+                    }
+                }
+                return result;
+            }
+        }
+    }
+}

@@ -1,0 +1,33 @@
+using System.Collections.Generic;
+
+namespace RALVIDOR.Flowster.Designer.Models
+{
+    public static partial class DocLinksManager
+    {
+        private static List<ActivityLink> links;
+        private static List<ActivityLink> linksSystem;
+
+        /// <summary>
+        /// Builds a new one-item list on every call, so callers may change it without affecting
+        /// later results.
+        /// </summary>
+        public static List<ActivityLink> GetAzureLinks()
+        {
+            return new List<ActivityLink>
+            {
+                new ActivityLink{Name = "azure", Link = "https://azure.microsoft.com/en-us/documentation/services/storage/"}
+            };
+        }
+
+        /// <summary>
+        /// Also returns a fresh list each call.
+        /// </summary>
+        public static List<ActivityLink> GetAzureCacheLinks()
+        {
+            return new List<ActivityLink>
+            {
+                new ActivityLink{Name = "azure", Link = "https://azure.microsoft.com/en-us/documentation/articles/cache-dotnet-how-to-use-service//"}
+            };
+        }
+    }
+}

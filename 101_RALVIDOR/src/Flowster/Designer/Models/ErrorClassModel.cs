@@ -1,0 +1,17 @@
+namespace RALVIDOR.Flowster.Designer.Models
+{
+    public class ErrorClassModel
+    {
+        public string Statuscode { get; set; }
+        public string Summarry { get; set; }
+        public string Details { get; set; }
+        public string Path { get; set; }
+
+        public string Pattern { get; set; }
+        public ErrorClassModel()
+        {
+            // Defaults to a single backslash character, not an empty string.
+            Pattern = "\\";
+        }
+    }
+}

@@ -1,0 +1,139 @@
+using RALVIDOR.Bramelia.ActivityLibrary.SCCM.Classes;
+using RALVIDOR.Bramelia.Common.ActivityLibrary.Attributes;
+using RALVIDOR.Bramelia.Common.ActivityLibrary.Classes;
+using RALVIDOR.Bramelia.Common.ActivityLibrary.ParameterEditors;
+using Microsoft.ConfigurationManagement.ManagementProvider;
+using Microsoft.ConfigurationManagement.ManagementProvider.WqlQueryEngine;
+using System;
+using System.Activities;
+using System.Collections.Generic;
+using System.ComponentModel;
+using static RALVIDOR.Bramelia.Common.ActivityLibrary.ParameterEditors.YesNoEditor;
+
+namespace RALVIDOR.Bramelia.ActivityLibrary.SCCM.Activities
+{
+    /// <summary>
+    /// Activity that returns one "ID:Name" string for each collection on the server the given
+    /// connection points to.
+    /// </summary>
+    [DisplayName("List Collections")]
+    [CustomDescriptionAttribute("Lists all SCCM available collections")]
+    [ActivityTreePathAttribute("Bramelia Solutions/Deployment/SCCM")]
+    [RALVIDOR.Bramelia.Common.ActivityLibrary.Attributes.ActivityTreeIcon("TalveNix.Common.Resources.Images.report_16x16.png")]
+    [Designer(typeof(ActivityLibrary.CISCOUCS.Designers.InfoDesigner))]
+    [ShowInToolboxAttribute(true)]
+    public sealed class ListCollections : RALVIDORActivityBase
+    {
+        /// <summary>
+        /// Initializes a new instance of the <see cref="ListCollections"/> class.
+        /// </summary>
+        public ListCollections()
+        {
+        }
+
+        /// <summary>
+        /// Gets or sets the connection.
+        /// </summary>
+        [DefaultValue("")]
+        [RequiredArgument]
+        [Category("Parameters")]
+        [DisplayName("Connection")]
+        [Description("SCCM connection. The Output from Connect to SCCM activity should be used as Input here")]
+        [ShowDropDownAttribute(true)]
+        [Editor(typeof(ComboArgsFromValueEditor), typeof(System.Activities.Presentation.PropertyEditing.DialogPropertyValueEditor))]
+        public InArgument<object> connection { get; set; }
+
+        /// <summary>
+        /// Any failure while querying is swallowed, so the caller gets an empty or partial list
+        /// instead of an exception.
+        /// </summary>
+        private List<string> RunQuery(NativeActivityContext context, WqlConnectionManager connection)
+        {
+            List<string> returnValues = new List<string>();
+            try
+            {
+                var wQuery = "select * from sms_collection";
+                if (connection.IsQueryValid(wQuery))
+                {
+                    IResultObject col = connection.QueryProcessor.ExecuteQuery(wQuery);
+
+                    foreach (IResultObject colItem in col)
+                    {
+                        try
+                        {
+                            // If either property can't be read, that row is dropped without any
+                            // trace and the remaining rows are still processed.
+                            string val = colItem["CollectionID"].StringValue + ":" + colItem["Name"].StringValue;
+                            returnValues.Add(val);
+                        }
+                        catch { }
+                    }
+                    return returnValues;
+                }
+            }
+            catch 
+            {
+            }
+            return returnValues;
+        }
+
+        /// <summary>
+        /// Gets or sets the Output result
+        /// </summary>
+     [Category("Read-Only Output")]
+        [DisplayName("Output Result")]
+        [Description("Outputs the  results  - list of SCCM collection ids and names format ID:Name")]
+        [ShowDropDownAttribute(true)]
+        [Editor(typeof(ComboArgsForOutArgumentEditor), typeof(System.Activities.Presentation.PropertyEditing.DialogPropertyValueEditor))]
+        public OutArgument<List<string>> Output { get; set; }
+
+        protected override void Execute(NativeActivityContext context)
+        {
+            // Unless Enabled is exactly "Yes", nothing runs and Output is left unset.
+            if (base.Enabled != YesNo.Yes.ToString())
+                return;
+
+            try
+            { 
+                WqlConnectionManager connection = Utils.PersistanceConnectionCheck(this.connection.Get(context));
+
+                List<string> results = this.RunQuery(context, connection);
+
+                this.Output.Set(context, results);
+
+                if (base.TrackOutputs == YesNo.Yes.ToString())
+                {
+                    foreach (string result in results)
+                    {
+                        // Each entry is tracked on its own under the key "Output".
+                        TrackData("Output", result.ToString(), context);
+                    }
+                }
+
+                // The connection argument is read again so CloseConnection gets both the original
+                // value and the manager built from it.
+                Utils.CloseConnection(this.connection.Get(context), connection);
+            }
+            catch (Exception e)
+            {
+                string trackMessage = "An error has occurred. The error is \"" + e.Message.ToString() + "\"";
+                // The inner exception's ToString text includes its type and stack trace, not just
+                // its message.
+                if (e.InnerException != null && e.InnerException.ToString().Length > 0)
+                {
+                    trackMessage += "\nAdditional error info: \"" + e.InnerException.ToString() + "\"";
+                }
+
+                TrackData("", trackMessage, context);
+
+                if (base.StopOnError == YesNo.Yes.ToString())
+                {
+                    // Only the text goes with the new exception; the original exception is not
+                    // attached as its inner exception.
+                    throw new Exception(trackMessage);
+                }
+            }
+           
+        }
+    }
+}

@@ -1,0 +1,18 @@
+using System;
+using System.Threading.Tasks;
+
+namespace RALVIDOR.Bramelia.ExecutionAgent.Classes
+{
+	internal class CustomSynchronizationContext : System.Threading.SynchronizationContext
+	{
+		public CustomSynchronizationContext()
+		{
+
+		}
+		public async override void Post(System.Threading.SendOrPostCallback d, object state)
+		{
+			await Task.Run(() => { d(state); });
+		}
+
+	}
+}

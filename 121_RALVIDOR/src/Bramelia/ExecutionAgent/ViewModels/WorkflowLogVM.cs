@@ -1,0 +1,33 @@
+using RALVIDOR.Bramelia.DAL.DtoLibrary.Database.Enums;
+using System;
+
+namespace RALVIDOR.Bramelia.ExecutionAgent.ViewModels
+{
+	public class WorkflowLogVM
+	{
+		public WorkflowLogVM()
+		{
+		}
+
+		public WorkflowLogVM(int userId, string guid, string workflowData,
+			DateTime endDate, string errorMessage
+			, WorkflowStateEnum workflowStateEnum, byte[] workflwoStartParameters = null)
+		{
+			UserId = userId;
+			Guid = guid;
+			WorkflowData = workflowData;
+			EndDate = endDate;
+			ErrorMessage = errorMessage;
+			WfStateEnum = workflowStateEnum;
+			WorkflwoStartParameters = workflwoStartParameters;
+		}
+		public int UserId { get; set; }
+		public string Guid { get; set; }
+		public string WorkflowData { get; set; }
+
+		public DateTime EndDate { get; set; }
+		public string ErrorMessage { get; set; }
+		public WorkflowStateEnum WfStateEnum { get; set; }
+		public byte[] WorkflwoStartParameters { get; set; }
+	}
+}

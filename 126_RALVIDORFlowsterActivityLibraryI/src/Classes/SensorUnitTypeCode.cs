@@ -1,0 +1,113 @@
+using System;
+
+namespace RALVIDOR.Flowster.ActivityLibrary.IPMI.Classes
+{
+    /// <summary>
+    /// Represents the Sensor Units Type Codes of the Sensor
+    /// </summary>
+    public enum SensorUnitTypeCode : byte
+    {
+        /// <summary>
+        /// Unspecified is 0, so a field of this type that was never assigned reads as Unspecified.
+        /// Casting a raw byte to this type is not range checked, and any value above 92 yields an
+        /// unnamed member.
+        /// </summary>
+        Unspecified = 0,
+        DegreesC = 1,
+        DegreesF = 2,
+        DegreesK = 3,
+        Volts = 4,
+        Amps = 5,
+        Watts = 6,
+        Joules = 7,
+        Coulombs = 8,
+        VA = 9,
+        Nits = 10,
+        Lumen = 11,
+        Lux = 12,
+        Candela = 13,
+        kPa = 14,
+        PSI = 15,
+        Newton = 16,
+        CFM = 17,
+        RPM = 18,
+        Hz = 19,
+        Microsecond = 20,
+        Millisecond = 21,
+        Second = 22,
+        Minute = 23,
+        Hour = 24,
+        Day = 25,
+        Week = 26,
+        Mil = 27,
+        Inches = 28,
+        Feet = 29,
+        CuIn = 30,
+        CuFeet = 31,
+        MM = 32,
+        CM = 33,
+        M = 34,
+        CuCM = 35,
+        CuM = 36,
+        Liters = 37,
+        FluidOunce = 38,
+        Radians = 39,
+        Steradians = 40,
+        Revolutions = 41,
+        Cycles = 42,
+        Gravities = 43,
+        Ounce = 44,
+        Pound = 45,
+        FtLb = 46,
+        OzIn = 47,
+        Gauss = 48,
+        Gilberts = 49,
+        Henry = 50,
+        Millihenry = 51,
+        Farad = 52,
+        Microfarad = 53,
+        Ohms = 54,
+        Siemens = 55,
+        Mole = 56,
+        Becquerel = 57,
+        PPM = 58,
+        /// <summary>
+        /// Reserved occupies 59. Every member has an explicit value, so removing or moving it
+        /// leaves the other codes unchanged.
+        /// </summary>
+        Reserved = 59,
+        Decibels = 60,
+        DbA = 61,
+        DbC = 62,
+        Gray = 63,
+        Sievert = 64,
+        ColorTemp = 65,
+        Bit = 66,
+        Kilobit = 67,
+        Megabit = 68,
+        Gigabit = 69,
+        Byte = 70,
+        Kilobyte = 71,
+        Megabyte = 72,
+        Igabyte = 73,
+        Word = 74,
+        DWord = 75,
+        QWord = 76,
+        Line = 77,
+        Hit = 78,
+        Miss = 79,
+        Retry = 80,
+        Reset = 81,
+        Overrun = 82,
+        Underrun = 83,
+        Collision = 84,
+        Packets = 85,
+        Messages = 86,
+        Characters = 87,
+        Error = 88,
+        CorrectErr = 89,
+        UncorrectErr = 90,
+        FatalErr = 91,
+        Grams = 92
+    }
+}

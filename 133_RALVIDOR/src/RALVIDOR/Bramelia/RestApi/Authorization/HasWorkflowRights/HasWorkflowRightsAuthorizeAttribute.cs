@@ -1,0 +1,9 @@
+using Microsoft.AspNetCore.Authorization;
+
+namespace RALVIDOR.Bramelia.RestApi.Authorization.HasWorkflowRights
+{
+    public class HasWorkflowRightsAuthorizeAttribute : AuthorizeAttribute 
+    {
+        private const string POLICY_PREFIX = "HasWorkflowRights";
+    }
+}

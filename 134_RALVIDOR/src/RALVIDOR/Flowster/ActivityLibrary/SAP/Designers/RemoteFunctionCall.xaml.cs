@@ -1,0 +1,10 @@
+namespace RALVIDOR.Flowster.ActivityLibrary.SAP.Designers
+{
+    public partial class RemoteFunctionCallDesigner
+    {
+        public RemoteFunctionCallDesigner()
+        {
+            InitializeComponent();
+        }
+    }
+}

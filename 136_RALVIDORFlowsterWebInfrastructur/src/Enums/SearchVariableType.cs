@@ -1,0 +1,13 @@
+namespace RALVIDOR.Flowster.Web.Infrastructure.Enums
+{
+	/// <summary>
+	/// PS is 0 and is therefore the default value.
+	/// </summary>
+	public enum SearchVariableType
+	{
+		PS = 0,
+		SQL = 1,
+		WMI = 2,
+		SSH = 3
+	}
+}

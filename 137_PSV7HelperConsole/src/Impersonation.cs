@@ -1,0 +1,15 @@
+using System.Security.Principal;
+
+namespace PSV7HelperConsole
+{
+    public class Impersonation
+    {
+
+        public Impersonation()
+        {
+
+        }
+
+
+    }
+}

@@ -1,0 +1,182 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Threading.Tasks;
+using Microsoft.EntityFrameworkCore;
+using Microsoft.Extensions.Options;
+using RALVIDOR.Cached;
+using RALVIDOR.EFExtensions;
+using RALVIDOR.ExpressionParser;
+using RALVIDOR.Bramelia.DAL.DtoLibrary.Database;
+using RALVIDOR.Bramelia.DAL.DtoLibrary.Database.Enums;
+using RALVIDOR.Bramelia.DAL.DtoLibrary.Database.ParameterTypes;
+using RALVIDOR.Bramelia.DAL.TenantLibrary;
+using RALVIDOR.Bramelia.WFManagementService.Interfaces;
+using RALVIDOR.Bramelia.WFManagementService.Interfaces.Entities.Invitation;
+using RALVIDOR.Bramelia.WFManagementService.Interfaces.Entities.Result.TemplateAction;
+using RALVIDOR.FileSystem;
+using RALVIDOR.Bramelia.CompatibilityManagementService.Interfaces.Entities;
+using RALVIDOR.Bramelia.WFManagementService.Interfaces.Entities.Result.TemplateState;
+using RALVIDOR.Bramelia.EventingManagementService.Interfaces.Entities.Result;
+using RALVIDOR.Bramelia.LanguageManagementService.Interfaces.Entities.Result.Language;
+using RALVIDOR.Bramelia.LoggingService.Interfaces.Entities.Result;
+using RALVIDOR.Bramelia.ParametersManagementService.Interfaces.Entities.Result.PropertiesGroup;
+using RALVIDOR.Bramelia.PermissionsManagementService.Interfaces.Entities.Result.Permissions;
+using RALVIDOR.Bramelia.WFManagementService.Interfaces.Entities.Result.ChangeRequest;
+using RALVIDOR.Bramelia.WFManagementService.Interfaces.Enums;
+using RALVIDOR.Bramelia.WFManagementService.Interfaces.Entities.Result.TemplateProcess;
+using RALVIDOR.Bramelia.WFManagementService.Interfaces.Entities.Result.TemplateWorkflow;
+using RALVIDOR.Bramelia.WebserviceManagementService.Interfaces.Entities.Result.ApiAuthentication;
+using RALVIDOR.Bramelia.WorkflowExpressionParserService.Interfaces.Entities.Expression;
+using Newtonsoft.Json;
+using RALVIDOR.Bramelia.DAL.DtoLibrary;
+using ExpressionParamType = RALVIDOR.Bramelia.WFManagementService.Interfaces.Entities.Result.TemplateState.ExpressionParamType;
+using RALVIDOR.Bramelia.WFManagementService.Interfaces.Entities.Result.TemplateCondition;
+using RALVIDOR.Bramelia.WorkflowExpressionParserService;
+using RALVIDOR.Bramelia.CompatibilityManagementService.Interfaces;
+using ListEntities = RALVIDOR.Bramelia.CompatibilityManagementService.Interfaces.Entities.List;
+using RALVIDOR.Bramelia.CompatibilityManagementService.Interfaces.Entities.ActionTemplate.Responses;
+using RALVIDOR.Bramelia.ParametersManagementService.Interfaces.Entities.Invitation;
+using RALVIDOR.Bramelia.CompatibilityManagementService.Interfaces.Enums;
+using RALVIDOR.Bramelia.ParametersManagementService.Interfaces.Entities.Result;
+using RALVIDOR.Bramelia.WFManagementService.Interfaces.Entities.Result.Demo;
+using RALVIDOR.Bramelia.WFManagementService.Interfaces.Entities.Result.TemplateActionParameter;
+using RALVIDOR.Bramelia.WFManagementService.Interfaces.Entities.Result.TemplateStateParameter;
+using RALVIDOR.Bramelia.WFManagementService.Interfaces.Entities.Result.TemplateTransition;
+using RALVIDOR.Bramelia.WFManagementService.Interfaces.Entities.Result.TemplateActionTrackingItem;
+using RALVIDOR.Bramelia.WFManagementService.Interfaces.Entities.Result.TemplateConditionParameter;
+using RALVIDOR.Webhooks;
+using RALVIDOR.Webhooks.Constants;
+using RALVIDOR.Webhooks.Entities;
+using RALVIDOR.Bramelia.LoggingService.Interfaces.Entities.Request;
+using RALVIDOR.Bramelia.LoggingService.Interfaces.Entities;
+using RALVIDOR.Bramelia.LoggingService.Interfaces.Enums.WorkflowDesignerBridge;
+using ActionParameter = RALVIDOR.Bramelia.DAL.DtoLibrary.Database.ActionParameter;
+using WorkflowStateToLayout = RALVIDOR.Bramelia.DAL.DtoLibrary.Database.WorkflowStateToLayout;
+
+namespace RALVIDOR.Bramelia.WFManagementService
+{
+    public partial class WFManagementService : IWFManagementService
+    {
+        /// <summary>
+        /// Returns true once the database purge finishes, even when deleting the log files fails.
+        /// Returns false only when a database step throws. The cutoff is exclusive, so records
+        /// stamped exactly at untilDate are kept.
+        /// </summary>
+        public async Task<bool> ClearLogsOlderThan(DateTime untilDate)
+        {
+            try
+            {
+                // Cleanup of database logs occurs always at first
+                // API Logs
+                var apiLogs = await _brameliaContext.Log.Where(l => l.Timestamp < untilDate).ToListAsync();
+                _brameliaContext.Log.RemoveRange(apiLogs);
+                // API logs are committed on their own before the workflow purge starts. A later
+                // failure leaves them deleted while the method still returns false.
+                await _brameliaContext.SaveChangesAsync();
+
+                // WF Logs
+                var wfLogs = await _brameliaContext.WfLog
+                    .Where(wl => 
+                        wl.EndTimestamp.Value < untilDate // Completed or stopped with error
+                        || (wl.StartTimestamp < untilDate
+                            && !wl.EndTimestamp.HasValue
+                            && (wl.WorkflowStatusId == (int) WorkflowStateEnum.Cancelled || wl.WorkflowStatusId == (int) WorkflowStateEnum.Error))) // Not completed and stopped with error OR cancelled
+                    .ToListAsync();
+
+                // Everything keyed by a run's WfGuid is removed here, before the WfLog rows
+                // themselves are removed further down.
+                foreach (var wfLog in wfLogs)
+                {
+                    // Remove all wf tracking items and values
+                    var tracks = await _brameliaContext.WfTrackingItem
+                        .FirstOrDefaultAsync(wti => wti.WfGuid == wfLog.WfGuid);
+                    if (tracks != null)
+                    {
+                        // The value query is built here and runs when RemoveRange enumerates it.
+                        // It is matched on the tracking item's Id, not on the WfGuid.
+                        _brameliaContext.RemoveRange(_brameliaContext.WfTrackingItemValue
+                                                                    .Where(wtiv => wtiv.IdWfTrackingItem ==
+                                                                                tracks.Id));
+
+                        // The values are saved first so the tracking item is only removed once
+                        // none of its values remain.
+                        await _brameliaContext.SaveChangesAsync();
+                        _brameliaContext.WfTrackingItem.Remove(tracks);
+
+                        await _brameliaContext.SaveChangesAsync();
+                    }
+
+                    var actionParameter = await _brameliaContext.ActionParameter
+                        .FirstOrDefaultAsync(ap => ap.Guid == wfLog.WfGuid);
+                    if (actionParameter != null)
+                    {
+                        _brameliaContext.ActionParameter.Remove(actionParameter);
+
+                        await _brameliaContext.SaveChangesAsync();
+                    }
+
+                    // Delete workflow states related to the workflow
+                    var workflowStates = await _brameliaContext.WorkflowState
+                        .Where(x => x.Guid == wfLog.WfGuid).ToListAsync();
+
+                    // Skips a SaveChanges round trip when the run has no states.
+                    if (workflowStates.Count > 0)
+                    {
+                        _brameliaContext.WorkflowState.RemoveRange(workflowStates);
+                        await _brameliaContext.SaveChangesAsync();
+                    }
+
+                    // Delete pending workflows related to the workflow
+                    var pendingWorkflows = await _brameliaContext.PendingWorkflows
+                        .Where(x => x.WfGuid == wfLog.WfGuid).ToListAsync();
+
+                    // Skips a SaveChanges round trip when the run has no pending entries.
+                    if (pendingWorkflows.Count > 0)
+                    {
+                        _brameliaContext.PendingWorkflows.RemoveRange(pendingWorkflows);
+                        await _brameliaContext.SaveChangesAsync();
+                    }
+                }
+
+                // The workflow log rows go last, after every dependent row for their WfGuid has
+                // been committed.
+                _brameliaContext.WfLog.RemoveRange(wfLogs);
+                await _brameliaContext.SaveChangesAsync();
+
+                // Files Physical Logs
+                try
+                {
+                    // This is the machine-wide application data folder, not the per-user one, so
+                    // the same path is used whichever account runs the service.
+                    string logPath = Path.Combine(
+                        Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData),
+                        "Bramelia Solutions", "Bramelia Studio");
+
+                    // This only looks in the top folder and matches every .log file, whatever its
+                    // age. A missing folder throws here and lands in the inner catch.
+                    foreach (string file in Directory.GetFiles(logPath, "*.log"))
+                    {
+                        // If one file cannot be deleted, the loop stops there. Files already
+                        // deleted stay deleted.
+                        File.Delete(file);
+                    }
+                }
+                catch (Exception fileEx)
+                {
+                    // File errors are logged but never change the returned result.
+                    await _loggingService.LogException("ClearLogsOlderThan.FileLogs", fileEx);
+                }
+
+                return true;
+            }
+            catch (Exception ex)
+            {
+                // Changes already saved by earlier SaveChanges calls are not rolled back.
+                await _loggingService.LogException("ClearLogsOlderThan", ex);
+                return false;
+            }
+        }
+    }
+}

@@ -1,0 +1,217 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Threading.Tasks;
+using DAL.TenantLibrary;
+using Microsoft.EntityFrameworkCore;
+using TalveNix;
+using RALVIDOR.Bramelia.AssetsManagementService.Interfaces;
+using RALVIDOR.Bramelia.ClientsManagementService.Interfaces;
+using RALVIDOR.Bramelia.CompatibilityManagementService.Interfaces;
+using RALVIDOR.Bramelia.DAL.DtoLibrary.Database;
+using RALVIDOR.Bramelia.DAL.DtoLibrary.Dto;
+using RALVIDOR.Bramelia.LanguageManagementService.Interfaces;
+using RALVIDOR.Bramelia.LicenseManagementService.Interfaces;
+using RALVIDOR.Bramelia.ParametersManagementService.Interfaces;
+using RALVIDOR.Bramelia.RestApi.Infrastructure.Helpers;
+using RALVIDOR.Bramelia.RestApi.Infrastructure.Helpers.Interfaces;
+using RALVIDOR.Bramelia.RestApi.Infrastructure.Models.Asset;
+using RALVIDOR.Bramelia.RestApi.Infrastructure.Models.Engine;
+using RALVIDOR.Bramelia.RestApi.Infrastructure.Models.Email;
+using RALVIDOR.Bramelia.RestApi.Infrastructure.Models.Eventing;
+using RALVIDOR.Bramelia.RestApi.Infrastructure.Models.Export;
+using RALVIDOR.Bramelia.RestApi.Infrastructure.Models.Home;
+using RALVIDOR.Bramelia.RestApi.Infrastructure.Models.Import;
+using RALVIDOR.Bramelia.RestApi.Infrastructure.Models.LicenseGrant;
+using RALVIDOR.Bramelia.RestApi.Infrastructure.Models.Logging;
+using RALVIDOR.Bramelia.RestApi.Infrastructure.Models.Permission;
+using RALVIDOR.Bramelia.RestApi.Infrastructure.Models.Report;
+using RALVIDOR.Bramelia.RestApi.Infrastructure.Models.Response;
+using RALVIDOR.Bramelia.RestApi.Infrastructure.Models.Scheduler;
+using RALVIDOR.Bramelia.RestApi.Infrastructure.Models.Webservice;
+using RALVIDOR.Bramelia.RestApi.Infrastructure.Models.Workflow;
+using RALVIDOR.Bramelia.RestApi.Infrastructure.Models.WorkflowRun;
+using RALVIDOR.Bramelia.SchedulerManagementService.Interfaces;
+using RALVIDOR.Bramelia.SettingService.Interfaces;
+using RALVIDOR.Bramelia.TenantsManagementService.Interfaces;
+using RALVIDOR.Bramelia.UserManagementService.Interfaces;
+using RALVIDOR.Bramelia.WebserviceManagementService.Interfaces;
+using RALVIDOR.Bramelia.WFManagementService.Interfaces;
+
+using Microsoft.Extensions.Options;
+using RALVIDOR.Bramelia.ApprovalManagementService.Interfaces;
+using RALVIDOR.Bramelia.ApprovalRolesManagementService.Interfaces;
+using RALVIDOR.Bramelia.DAL.DtoLibrary.DatabaseBase;
+using RALVIDOR.Bramelia.EmailManagementService.Interfaces;
+using RALVIDOR.Bramelia.EventingManagementService.Interfaces;
+using RALVIDOR.Bramelia.LoggingService.Interfaces;
+using RALVIDOR.Bramelia.PermissionsManagementService.Interfaces;
+using RALVIDOR.Bramelia.ReportingManagementService.Interfaces;
+using RALVIDOR.Bramelia.RestApi.Infrastructure.Models.Security;
+using Newtonsoft.Json;
+using Newtonsoft.Json.Linq;
+
+namespace RALVIDOR.Bramelia.WFManagementService
+{
+    public partial class WFManagementService : IWFManagementService
+    {
+        /// <summary>
+        /// Gibt die Workflow-Anzeigenamen in der gewünschten Sprache zurück, für die Kategorie mit angegebener id.
+        /// </summary>
+        /// <param name="id">Die Kategorie-Id, für die die Workflow-Anzeigenamen zurück gegeben werden sollen.</param>
+        /// <returns>Eine Liste von Workflow-Anzeigenamen in der gewünschten Sprache.</returns>
+        public async Task<List<WorkflowDisplayNameDto>> GetDisplayNamesForCategory(int id)
+        {
+            // The list is filled only after the query and the translation have both succeeded.
+            // After a logged failure, the caller gets an empty list rather than untranslated
+            // names.
+            var returnList = new List<WorkflowDisplayNameDto>();
+            try
+            {
+                var wfDisplayNameDbObject = new List<WorkflowDisplayNameDto>();
+                wfDisplayNameDbObject = await _brameliaContext.WfDisplayName.AsNoTracking()
+                                                                   .Include(wdn => wdn.WfVersion)
+                                                                   .Include(wdn => wdn.Category)
+                                                                   .Include(wdn => wdn.WfDisplayNameTranslations)
+                                                                   .Where(displayname => displayname.IsDeleted != true && displayname.Category.Id == id)
+                                                                   .Select(a => new WorkflowDisplayNameDto(a, false))
+                                                                   .ToListAsync();
+
+                // Translation runs only when the user has a language id. Otherwise the names are
+                // returned as stored.
+                if (await _userManagementService.GetUserLanguageId() is { } userLanguageId)
+                {
+                    wfDisplayNameDbObject = await _userManagementService.TranslateDisplayNamesDto(
+                                     wfDisplayNameDbObject,
+                                     userLanguageId,
+                                     true,
+                                     false);
+                }
+
+                returnList.AddRange(wfDisplayNameDbObject);
+            }
+            catch (Exception ex)
+            {
+                await _loggingService.LogException("WFManagement.GetDisplayNamesForCategory()", ex);
+            }
+
+            return returnList;
+        }
+
+        /// <summary>
+        /// Gibt eine Liste von Info-Elementen für die Kategorie mit angegebener Kategorie-Id, in der vom Benutzer eingestellen Sprache zurück.
+        /// </summary>
+        /// <param name="id">Die Kategorie-Id, für die die Info-Elemente zurückgegeben werden sollen.</param>
+        public async Task<List<WorkflowInfoElementDto>> GetInfoElementsForCategory(int id)
+        {
+            List<WorkflowInfoElementDto> returnList;
+            try
+            {
+                var infoElementsDbObject = await _brameliaContext.InfoElement
+                                                                 .Where(x => x.CategoryId == id)
+                                                                 .AsNoTracking()
+                                                                 .Select(x => new WorkflowInfoElementDto(x))
+                                                                 .ToListAsync();
+                returnList = infoElementsDbObject;
+
+                // With no user language id, the info elements are returned as stored.
+                if (await _userManagementService.GetUserLanguageId() is { } userLanguageId)
+                {
+                    returnList = await _userManagementService.TranslateInfoElementsDto(returnList, userLanguageId);
+                }
+            }
+            catch (Exception ex)
+            {
+                await _loggingService.LogException("GetInfoElementsForCategory()", ex);
+                // The failure is logged and then passed on to the caller, unlike the other lookups
+                // in this class, which return an empty or partial list.
+                throw ex;
+            }
+
+            return returnList;
+        }
+
+        /// <summary>
+        /// Durchsucht die Snippets rekursiv nach Elementen, deren Name übereinstimmt und gibt die Liste zurück.
+        /// </summary>
+        /// <param name="matchingNames">Liste mit Namen die gesucht werden sollen.</param>
+        public async Task<List<WfSnippetDto>> GetWfJsonByTypes(List<string> matchingNames)
+        {
+            var snippets = new List<WfSnippetDto>();
+            try
+            {
+                // The timestamps are looked up by version id and compared with each version's
+                // LastChanged below.
+                var localVersions = await GetLocalWorkflowTimestamps();
+                // For each workflow, this takes the version whose major and minor numbers both
+                // equal the highest ones in that workflow's group. A workflow is left out if any
+                // of its display names is marked deleted.
+                var lastVersions = await _brameliaContext.WfVersion.AsNoTracking()
+                                                         .Include(x => x.WorkflowVariables)
+                                                         .Include(x => x.Category)
+                                                         .GroupBy(x => x.WfId)
+                                                         .Select(x => new {Wf = x.FirstOrDefault(y => y.MajorVersion == x.Max(z => z.MajorVersion) && y.MinorVersion == x.Max(z => z.MinorVersion))})
+                                                         .Select(x => new
+                                                         {
+                                                             isDeleted = x.Wf.BrameliaWforkflow.WfDisplayNames.Any(y => y.IsDeleted == true),
+                                                             WfBase = x.Wf
+                                                         })
+                                                         .Where(x => x.isDeleted != true)
+                                                         .Select(x => new WorkflowBaseDto(x.WfBase))
+                                                         .ToListAsync();
+
+                foreach (var version in lastVersions)
+                {
+                    // Each workflow gets its own try, so an unreadable file is logged under its id
+                    // and the remaining workflows are still searched.
+                    try
+                    {
+                        // There is no need for a snippet at all, so skip it.
+                        if (!localVersions.ContainsKey(version.Id) ||
+                            localVersions[version.Id] >= version.LastChanged)
+                        {
+                            continue;
+                        }
+
+                        var workflowItem = await GetWfXamlFile(version.Id);
+
+                        using (var memoryStream = new MemoryStream())
+                        {
+                            await memoryStream.WriteAsync(workflowItem, 0, workflowItem.Length);
+
+                            // WriteAsync leaves the position at the end of the stream. Without
+                            // rewinding, the reader would see no data.
+                            memoryStream.Seek(0, SeekOrigin.Begin);
+                            var reader = new SnippetReader(memoryStream);
+                            if (reader.HasSnippets(matchingNames))
+                            {
+                                // The whole workflow file is encoded, not just the matching
+                                // snippets. The file name is built from the version id.
+                                var snippet = new WfSnippetDto
+                                {
+                                    Filename = $"{version.Id}.Nuget",
+                                    Content  = Convert.ToBase64String(workflowItem, 0, workflowItem.Length),
+                                    Version  = version
+                                };
+                                snippets.Add(snippet);
+                            }
+                        }
+                    }
+                    catch (Exception ex)
+                    {
+                        await _loggingService.LogException($"WFManagement.GetSnippets(Workflow={version.Id})", ex);
+                    }
+                }
+
+            }
+            catch (Exception ex)
+            {
+                // If the version query fails, the error is logged and the empty list is returned.
+                await _loggingService.LogException("WFManagement.GetSnippets()", ex);
+            }
+
+            return snippets;
+        }
+    }
+}

@@ -1,0 +1,100 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Microsoft.EntityFrameworkCore;
+using Microsoft.Extensions.Options;
+using System.Threading.Tasks;
+using RALVIDOR.FrameWork;
+
+
+using WFManagementService.DAL.Settings;
+using RALVIDOR.Bramelia.WFManagementService.Interfaces;
+using RALVIDOR.Bramelia.DAL.TenantLibrary;
+
+using RALVIDOR.Bramelia.RestApi.Infrastructure.Models.Administration;
+using RALVIDOR.Bramelia.RestApi.Infrastructure.Models.Approval;
+using RALVIDOR.Bramelia.RestApi.Infrastructure.Models.ApprovalRoles;
+using RALVIDOR.Bramelia.RestApi.Infrastructure.Models.Assets;
+using RALVIDOR.Bramelia.RestApi.Infrastructure.Models.AssetsStatus;
+using RALVIDOR.Bramelia.RestApi.Infrastructure.Models.Assignment;
+using RALVIDOR.Bramelia.RestApi.Infrastructure.Models.Events;
+using Microsoft.AspNetCore.Http;
+using RALVIDOR.Bramelia.DAL.DtoLibrary.Database;
+using RALVIDOR.Bramelia.RestApi.Infrastructure.Models.Clients;
+using RALVIDOR.Bramelia.RestApi.Infrastructure.Models.Common;
+using RALVIDOR.Bramelia.RestApi.Infrastructure.Models.ContractManagement;
+using RALVIDOR.Bramelia.RestApi.Infrastructure.Models.Workflow;
+using Converters = RALVIDOR.Bramelia.RestApi.Infrastructure.ModelConverters;
+using System.Xml.Linq;
+
+
+
+using Newtonsoft.Json;
+using static RALVIDOR.Bramelia.WFManagementService.Constants.Constants;
+using WFManagementService.Events.Api;
+using WFManagementService.Events;
+
+namespace RALVIDOR.Bramelia.WFManagementService
+{
+    /// <summary>
+    /// Workflow Management Service
+    /// </summary>
+    public partial class WFManagementService : IWFManagementService
+    {
+        private async Task<XElement> GetSourceTestMode(int timestampID)
+        {
+            try
+            {
+                // Only the id and Source columns are read, and without tracking, since the row is
+                // never modified here.
+                var returnVal = await _brameliaContext.WfTestMode.AsNoTracking().Select(a => new { a.IdWfTimestamp, a.Source }).FirstOrDefaultAsync(x => x.IdWfTimestamp == timestampID);
+                if (returnVal != null && !String.IsNullOrWhiteSpace(returnVal.Source))
+               return XElement.Parse(returnVal.Source);
+            // EmptySequence has no elements, so this returns null; callers get null both when no
+            // row exists for the timestamp and when its Source is blank.
+            return XElement.EmptySequence.FirstOrDefault();
+         }
+         catch (Exception ex)
+            {
+                // A malformed Source makes XElement.Parse throw; the exception is logged and then
+                // rethrown with its original stack trace.
+                await _loggingService.LogException("GetSourceTestMode()", ex);
+                throw;
+            }
+        }
+
+        /// <summary>
+        /// Function for getting all the child workflow categories
+        /// </summary>
+        /// <param name="catID"></param>
+        /// <returns></returns>
+        private async Task<List<WorkflowCategoryDto>> GetCategories(int catID)
+        {
+            var cat = new List<WorkflowCategoryDto>();
+
+            // Only direct children of catID are returned, sorted by OrderIndex; rows whose
+            // IsDeleted is anything other than true are kept. A parent with no children gives an
+            // empty list.
+            var result = await _brameliaContext.Category.Include(o => o.CategoryTranslations).Where(c => c.IsDeleted != true).OrderBy(c => c.OrderIndex).Where(a => a.ParentId == catID).Select(a =>
+                    new WorkflowCategoryDto(a)
+                ).ToListAsync();
+
+
+            cat.AddRange(result);
+
+            return cat;
+        }
+
+        /// <summary>
+        /// New tasks on approval
+        /// </summary>
+        /// <param name="wfGuid"></param>
+        /// <param name="idGroupChild"></param>
+        /// <returns></returns>
+        public async Task<Dictionary<bool, List<Tuple<ActivityApprovalDetailDto, Workflow>>>> NewTaskOnApproval(string wfGuid, int idGroupChild)
+        {
+            // This overload starts the lookup with an empty workflow list.
+            return await NewTaskOnApproval(wfGuid, idGroupChild, new List<Workflow>());
+        }
+    }
+}

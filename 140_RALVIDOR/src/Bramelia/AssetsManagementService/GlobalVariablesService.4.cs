@@ -1,0 +1,53 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Threading.Tasks;
+using RALVIDOR.Bramelia.AssetsManagementService.Interfaces;
+using RALVIDOR.Bramelia.DAL.DtoLibrary.Database;
+using RALVIDOR.Bramelia.RestApi.Infrastructure.Enums;
+using RALVIDOR.Bramelia.RestApi.Infrastructure.Models;
+using RALVIDOR.Bramelia.RestApi.Infrastructure.Models.GlobalVariables;
+using Microsoft.EntityFrameworkCore;
+
+namespace RALVIDOR.Bramelia.AssetsManagementService
+{
+    public partial class GlobalVariablesService : IGlobalVariablesService
+    {
+        /// <summary>
+        /// Fills the given folders in place and returns the same list.
+        /// </summary>
+        private async Task<List<CFolderDto>> ProcessFolder(List<CFolderDto> folders)
+        {
+            foreach (var folder in folders)
+            {
+                var dbFolder = await _brameliaContext.GvFolder.AsNoTracking().Where(g => g.ParentName == folder.Name)
+                    .Select(g => new CFolderDto(g)).ToListAsync();
+
+                // Depth follows folder nesting; each folder costs two queries, and an empty child
+                // list returns at once.
+                var subfolders = await ProcessFolder(dbFolder);
+
+                var variables = await _brameliaContext.GvVariable.Include(a => a.GvAttribute).AsNoTracking()
+                    .Where(g => g.FolderName == folder.Name)
+                    .Select(g => new CVariableDto(g)).ToListAsync();
+
+                // Blanking runs on the loaded DTOs, so no file contents are returned and nothing
+                // is written back.
+                variables.Where(g => g.Type == GlobalVariableType.File).ToList()
+                    .ForEach(x => x.Value = "");
+
+                // File-type attributes are blanked even when their variable is not a file.
+                variables.SelectMany(at => at.Attributes)
+                    .Where(t => t.Type == GlobalVariableType.File).ToList()
+                    .ForEach(s => s.Value = "");
+
+                folder.SubFolders.AddRange(subfolders);
+
+                folder.Variables.AddRange(variables);
+            }
+
+            return folders;
+        }
+
+    }
+}

@@ -1,0 +1,184 @@
+using System.Data.Linq;
+using System.Data.Linq.Mapping;
+using System.Data;
+using System.Collections.Generic;
+using System.Linq.Expressions;
+using System.ComponentModel;
+using System;
+
+namespace RALVIDOR.Flowster.Administration.Database
+{
+	[global::System.Data.Linq.Mapping.TableAttribute(Name="dbo.Service_Portal_Group")]
+	public class Service_Portal_Group : INotifyPropertyChanging, INotifyPropertyChanged
+	{
+		
+		private static PropertyChangingEventArgs emptyChangingEventArgs = new PropertyChangingEventArgs(String.Empty);
+		
+		private int _ID;
+		
+		private int _ID_Service_Portal;
+		
+		private int _ID_Group;
+		
+		private EntityRef<Service_Portal> _Service_Portal;
+		
+		private EntityRef<Group> _Group;
+		
+		public Service_Portal_Group()
+		{
+			this._Service_Portal = default(EntityRef<Service_Portal>);
+			this._Group = default(EntityRef<Group>);
+		}
+		
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_ID", AutoSync=AutoSync.OnInsert, DbType="Int NOT NULL IDENTITY", IsPrimaryKey=true, IsDbGenerated=true)]
+		public int ID
+		{
+			get
+			{
+				return this._ID;
+			}
+			set
+			{
+				if ((this._ID != value))
+				{
+					this.SendPropertyChanging();
+					this._ID = value;
+					this.SendPropertyChanged("ID");
+				}
+			}
+		}
+		
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_ID_Service_Portal", DbType="Int NOT NULL")]
+		public int ID_Service_Portal
+		{
+			get
+			{
+				return this._ID_Service_Portal;
+			}
+			set
+			{
+				if ((this._ID_Service_Portal != value))
+				{
+					if (this._Service_Portal.HasLoadedOrAssignedValue)
+					{
+						throw new System.Data.Linq.ForeignKeyReferenceAlreadyHasValueException();
+					}
+					this.SendPropertyChanging();
+					this._ID_Service_Portal = value;
+					this.SendPropertyChanged("ID_Service_Portal");
+				}
+			}
+		}
+		
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_ID_Group", DbType="Int NOT NULL")]
+		public int ID_Group
+		{
+			get
+			{
+				return this._ID_Group;
+			}
+			set
+			{
+				if ((this._ID_Group != value))
+				{
+					if (this._Group.HasLoadedOrAssignedValue)
+					{
+						throw new System.Data.Linq.ForeignKeyReferenceAlreadyHasValueException();
+					}
+					this.SendPropertyChanging();
+					this._ID_Group = value;
+					this.SendPropertyChanged("ID_Group");
+				}
+			}
+		}
+		
+		[global::System.Data.Linq.Mapping.AssociationAttribute(Name="Service_Portal_Service_Portal_Group", Storage="_Service_Portal", ThisKey="ID_Service_Portal", OtherKey="ID", IsForeignKey=true, DeleteOnNull=true, DeleteRule="CASCADE")]
+		public Service_Portal Service_Portal
+		{
+			get
+			{
+				return this._Service_Portal.Entity;
+			}
+			set
+			{
+				Service_Portal previousValue = this._Service_Portal.Entity;
+				if (((previousValue != value) 
+							|| (this._Service_Portal.HasLoadedOrAssignedValue == false)))
+				{
+					this.SendPropertyChanging();
+					if ((previousValue != null))
+					{
+						this._Service_Portal.Entity = null;
+						previousValue.Service_Portal_Group.Remove(this);
+					}
+					this._Service_Portal.Entity = value;
+					if ((value != null))
+					{
+						value.Service_Portal_Group.Add(this);
+						this._ID_Service_Portal = value.ID;
+					}
+					else
+					{
+						this._ID_Service_Portal = default(int);
+					}
+					this.SendPropertyChanged("Service_Portal");
+				}
+			}
+		}
+		
+		[global::System.Data.Linq.Mapping.AssociationAttribute(Name="Group_Service_Portal_Group", Storage="_Group", ThisKey="ID_Group", OtherKey="ID", IsForeignKey=true)]
+		public Group Group
+		{
+			get
+			{
+				return this._Group.Entity;
+			}
+			set
+			{
+				Group previousValue = this._Group.Entity;
+				if (((previousValue != value) 
+							|| (this._Group.HasLoadedOrAssignedValue == false)))
+				{
+					this.SendPropertyChanging();
+					if ((previousValue != null))
+					{
+						this._Group.Entity = null;
+						previousValue.Service_Portal_Group.Remove(this);
+					}
+					this._Group.Entity = value;
+					if ((value != null))
+					{
+						value.Service_Portal_Group.Add(this);
+						this._ID_Group = value.ID;
+					}
+					else
+					{
+						this._ID_Group = default(int);
+					}
+					this.SendPropertyChanged("Group");
+				}
+			}
+		}
+		
+		public event PropertyChangingEventHandler PropertyChanging;
+		
+		public event PropertyChangedEventHandler PropertyChanged;
+		
+		protected virtual void SendPropertyChanging()
+		{
+			if ((this.PropertyChanging != null))
+			{
+				this.PropertyChanging(this, emptyChangingEventArgs);
+			}
+		}
+		
+		protected virtual void SendPropertyChanged(String propertyName)
+		{
+			if ((this.PropertyChanged != null))
+			{
+				this.PropertyChanged(this, new PropertyChangedEventArgs(propertyName));
+			}
+		}
+	}
+}
+#pragma warning restore 1591

@@ -1,0 +1,18 @@
+namespace BridaVo.Properties {
+    
+    
+    [global::System.Runtime.CompilerServices.CompilerGeneratedAttribute()]
+    [global::System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.VisualStudio.Editors.SettingsDesigner.SettingsSingleFileGenerator", "15" +
+        ".9.0.0")]
+    internal sealed class Settings : global::System.Configuration.ApplicationSettingsBase {
+        
+        private static Settings defaultInstance = ((Settings)(global::System.Configuration.SettingsBase.Synchronized(new Settings())));
+        
+        /// <summary>
+        /// Static instance to allow binding of settings, e.g. from XAML
+        /// </summary>
+        public static Settings Default {
+            get { return defaultInstance; }
+        }
+    }
+}

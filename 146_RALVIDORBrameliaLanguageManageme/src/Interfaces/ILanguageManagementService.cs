@@ -1,0 +1,15 @@
+using RALVIDOR.Bramelia.RestApi.Infrastructure.Enums;
+using System.Threading.Tasks;
+
+namespace RALVIDOR.Bramelia.LanguageManagementService.Interfaces
+{
+    /// <summary>
+    /// Translates keys and resolves the language code used for a user.
+    /// </summary>
+    public interface ILanguageManagementService
+    {
+        Task<string> TranslateString(string name, int userId, TranslateTypesEnum typeLanguage = TranslateTypesEnum.firstLetterUpper);
+        Task<string> GetDefaultLanguageShortName();
+        Task<string> GetUserLanguageShortName(int userId);
+    }
+}

@@ -1,0 +1,147 @@
+using RALVIDOR.Bramelia.DAL.DtoLibrary.Contexts;
+using RALVIDOR.Bramelia.DAL.DtoLibrary.Database;
+using RALVIDOR.Bramelia.DAL.TenantLibrary.Contexts;
+using RALVIDOR.Bramelia.LanguageManagementService.Interfaces;
+using RALVIDOR.Bramelia.RestApi.Infrastructure.Enums;
+using RALVIDOR.Bramelia.RestApi.Infrastructure.Models.Languages;
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading.Tasks;
+using System.Xml.Linq;
+using Microsoft.EntityFrameworkCore;
+
+namespace RALVIDOR.Bramelia.LanguageManagementService
+{
+    /// <summary>
+    /// Looks up a key in a bundled XML file and, if no entry exists, turns the key into readable
+    /// words.
+    /// </summary>
+    public class LanguageManagementService : ILanguageManagementService
+    {
+        private BrameliaMasterContext _brameliaMasterContext;
+        private BrameliaContext _brameliaContext;
+        /// <summary>
+        /// Maps each key to its per-language words. It is filled from the XML and kept for the life
+        /// of this instance.
+        /// </summary>
+        private Dictionary<string, List<BrameliaLanguage>> _wordDictionary = new Dictionary<string, List<BrameliaLanguage>>();
+
+        public LanguageManagementService(BrameliaMasterContext brameliaMasterContext, BrameliaContext brameliaContext)
+        {
+            _brameliaMasterContext = brameliaMasterContext;
+            _brameliaContext = brameliaContext;
+        }
+
+        public async Task<string> TranslateString(string name, int userId, TranslateTypesEnum typeLanguage = TranslateTypesEnum.firstLetterUpper)
+        {
+            // A blank or null key returns an empty string without any lookup.
+            if (string.IsNullOrWhiteSpace(name)) {
+                return "";
+            }
+
+            // Any failure in the user lookup, the path or the parsing is swallowed, so the key is
+            // formatted as words instead.
+            try {
+                var languageShortName = await GetUserLanguageShortName(userId);
+                var xmlFilePath = await GetTranslationFilePath();
+                await ParseLanguageXML(xmlFilePath);
+
+                if (_wordDictionary.ContainsKey(name)) {
+                    // Entries are matched by child element name against the short code, e.g. a
+                    // child named "de" for "de".
+                    var text = _wordDictionary[name].FirstOrDefault(a => a.Type == languageShortName);
+                    if (text != null) {
+                        return text.Word;
+                    }
+                }
+            } catch { }
+
+            // Example: "order_total" gives "Order Total" (firstLetterUpper), "ORDER TOTAL"
+            // (upperAll) or "Order total" (firstLetterCamelCase). Other types keep the segments
+            // unchanged.
+            var alfanumericStrings = name.Split('_');
+            var words = new List<string>();
+            var firstWord = false;
+
+            foreach (var name2 in alfanumericStrings) {
+                if (typeLanguage == TranslateTypesEnum.firstLetterUpper) {
+                    words.Add(await UppercaseFirst(name2));
+                } else if (typeLanguage == TranslateTypesEnum.upperAll) {
+                    words.Add(name2.ToUpper());
+                } else if (typeLanguage == TranslateTypesEnum.firstLetterCamelCase) {
+                    if (!firstWord) {
+                        firstWord = true;
+                        words.Add(await UppercaseFirst(name2));
+                    } else {
+                        words.Add(name2);
+                    }
+                } else {
+                    words.Add(name2);
+                }
+            }
+            return string.Join(" ", words.ToArray());
+        }
+
+        public async Task<string> GetUserLanguageShortName(int userId)
+        {
+            var userLanguage = await _brameliaContext.UserLanguages.Include(o => o.Language).FirstOrDefaultAsync(o => o.GroupChildId == userId);
+            if (userLanguage == null) {
+                return await GetDefaultLanguageShortName();
+            }
+            // Only the part before the first hyphen is kept, so "de-AT" becomes "de".
+            return userLanguage.Language.ShortName.Split('-')[0];
+        }
+
+        public async Task<string> GetDefaultLanguageShortName()
+        {
+            var language = await _brameliaContext.Languages.FirstOrDefaultAsync(o => o.IsDefault == true);
+            if (language != null) {
+                return language.ShortName.Split('-')[0];
+            }
+            // If no language is marked as default, English is used.
+            return "en";
+        }
+
+        private async Task<string> GetTranslationFilePath()
+        {
+            // CodeBase is a URI, so it is converted to a local path. The file is read from a
+            // Resources folder beside the assembly.
+            string path = new Uri(Assembly.GetExecutingAssembly().CodeBase).LocalPath;
+            DirectoryInfo directoryInfo = new DirectoryInfo(Path.GetDirectoryName(path));
+            return Path.Combine(Path.Combine(directoryInfo.FullName, "Resources"), "restApi_language.xml");
+        }
+
+        private async Task ParseLanguageXML(string xmlPath)
+        {
+            if (File.Exists(xmlPath)) {
+                var doc = XElement.Load(xmlPath);
+                var words = doc.Elements().Where(a => a.Name == "word");
+                foreach (var word in words) {
+                    // The key is the word's first attribute, whatever its name. The first entry
+                    // for a key wins, and parsing again adds only keys not already stored.
+                    if (word.FirstAttribute != null && !string.IsNullOrEmpty(word.FirstAttribute.Value)) {
+                        if (!_wordDictionary.ContainsKey(word.FirstAttribute.Value)) {
+                            var languages = word.Elements().Select(a => new BrameliaLanguage() { Type = a.Name.LocalName, Word = a.Value }).ToList();
+                            // A word with no child elements is not stored, so its key falls back
+                            // to formatting.
+                            if (languages != null && languages.Count > 0) {
+                                _wordDictionary.Add(word.FirstAttribute.Value, languages);
+                            }
+                        }
+                    }
+                }
+            }
+        }
+
+        private async Task<string> UppercaseFirst(string s)
+        {
+            if (string.IsNullOrEmpty(s)) {
+                return string.Empty;
+            }
+            return char.ToUpper(s[0]) + s.Substring(1);
+        }
+    }
+}

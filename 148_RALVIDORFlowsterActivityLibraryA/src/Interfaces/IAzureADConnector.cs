@@ -1,0 +1,9 @@
+using System.Threading.Tasks;
+
+namespace RALVIDOR.Flowster.ActivityLibrary.AzureAD.Interfaces
+{
+    public interface IAzureADConnector
+    {
+        Task<bool> TestConnection();
+    }
+}

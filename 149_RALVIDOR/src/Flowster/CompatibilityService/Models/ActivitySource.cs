@@ -1,0 +1,9 @@
+namespace RALVIDOR.Flowster.CompatibilityService.Models
+{
+    public enum ActivitySource
+    {
+        Flowster,
+        System,
+        Custom
+    }
+}
