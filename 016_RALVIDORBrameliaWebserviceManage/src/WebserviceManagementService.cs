@@ -3,13 +3,13 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
-using RALVIDOR.Bramelia.WebserviceManagementService.Interfaces;
-using RALVIDOR.Bramelia.DAL.DtoLibrary.Contexts;
+using RALVIDOR.Flowster.WebserviceManagementService.Interfaces;
+using RALVIDOR.Flowster.DAL.DtoLibrary.Contexts;
 using System.Data;
-using RALVIDOR.Bramelia.RestApi.Infrastructure.Models.Webservice;
-using RALVIDOR.Bramelia.RestApi.Infrastructure.Models.Workflow;
+using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Webservice;
+using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Workflow;
 
-namespace RALVIDOR.Bramelia.WebserviceManagementService
+namespace RALVIDOR.Flowster.WebserviceManagementService
 {
     /// <summary>
     /// Wraps the context's WebService tables; write methods catch every exception and report
@@ -17,29 +17,29 @@ namespace RALVIDOR.Bramelia.WebserviceManagementService
     /// </summary>
     public class WebserviceManagementService : IWebserviceManagementService
     {
-        private BrameliaContext _brameliaContext;
+        private FlowsterContext _flowsterContext;
 
         /// <summary>
         /// The context is kept for the instance's lifetime and shared by every call on it.
         /// </summary>
-        public WebserviceManagementService(BrameliaContext brameliaContext)
+        public WebserviceManagementService(FlowsterContext flowsterContext)
         {
             
-            _brameliaContext = brameliaContext;
+            _flowsterContext = flowsterContext;
         }
 
         public List<WebserviceInstanceDto> GetWebservices(string localIPAddress)
         {
             // Matches the local IP by exact string equality and runs synchronously, unlike the
             // parameterless overload.
-            return _brameliaContext.WebService.Where(ws => ws.LocalIp.Equals(localIPAddress))
+            return _flowsterContext.WebService.Where(ws => ws.LocalIp.Equals(localIPAddress))
                                                .Select(webservice => new WebserviceInstanceDto(webservice))
                                                .ToList();
         }
 
         public async Task<List<WebserviceInstanceDto>> GetWebservices()
         {
-            return await _brameliaContext.WebService
+            return await _flowsterContext.WebService
                                          .Select(w => new WebserviceInstanceDto(w))
                                          .ToListAsync();
         }
@@ -59,8 +59,8 @@ namespace RALVIDOR.Bramelia.WebserviceManagementService
                     Status = false,
                     Description = workflowToAdd.Description
                 };
-                _brameliaContext.WebService.Add(newWebService);
-                await _brameliaContext.SaveChangesAsync();
+                _flowsterContext.WebService.Add(newWebService);
+                await _flowsterContext.SaveChangesAsync();
 
                 return true;
             }
@@ -76,9 +76,9 @@ namespace RALVIDOR.Bramelia.WebserviceManagementService
             {
                 // FirstAsync throws when no row has this id, so an unknown id ends in the catch
                 // and returns false.
-                var deleteWebservice = await _brameliaContext.WebService.FirstAsync(ws => ws.Id == webservice.Id);
-                _brameliaContext.WebService.Remove(deleteWebservice);
-                await _brameliaContext.SaveChangesAsync();
+                var deleteWebservice = await _flowsterContext.WebService.FirstAsync(ws => ws.Id == webservice.Id);
+                _flowsterContext.WebService.Remove(deleteWebservice);
+                await _flowsterContext.SaveChangesAsync();
 
                 return true;
             } catch (Exception)
@@ -94,7 +94,7 @@ namespace RALVIDOR.Bramelia.WebserviceManagementService
             {
                 // Only Status, Port, IisId and ServicePath are copied; an unknown id skips the
                 // save and returns false below.
-                var webserviceToUpdate = await _brameliaContext.WebService.FirstOrDefaultAsync(ws => ws.Id == webservice.Id);
+                var webserviceToUpdate = await _flowsterContext.WebService.FirstOrDefaultAsync(ws => ws.Id == webservice.Id);
                 if(webserviceToUpdate != null)
                 {
                     webserviceToUpdate.Status = webservice.Status;
@@ -102,7 +102,7 @@ namespace RALVIDOR.Bramelia.WebserviceManagementService
                     webserviceToUpdate.IisId = webservice.IisId;
                     webserviceToUpdate.ServicePath = webservice.ServicePath;
 
-                    await _brameliaContext.SaveChangesAsync();
+                    await _flowsterContext.SaveChangesAsync();
                     return true;
                 }
                 
@@ -121,20 +121,20 @@ namespace RALVIDOR.Bramelia.WebserviceManagementService
             {
                 // UPDATE USERS
 
-                var webserviceUsersDb = await _brameliaContext.WebServiceUser.Where(wsu => wsu.IdWebService == instance.Id)
+                var webserviceUsersDb = await _flowsterContext.WebServiceUser.Where(wsu => wsu.IdWebService == instance.Id)
                                                                              .ToListAsync();
-                _brameliaContext.WebServiceUser.RemoveRange(webserviceUsersDb);
-                await _brameliaContext.SaveChangesAsync();
+                _flowsterContext.WebServiceUser.RemoveRange(webserviceUsersDb);
+                await _flowsterContext.SaveChangesAsync();
                
 
                 // UPDATE GROUPS
 
-                var deleteWsGroups = await _brameliaContext.WebServiceGroup.Where(wsg => wsg.IdWebService == instance.Id)
+                var deleteWsGroups = await _flowsterContext.WebServiceGroup.Where(wsg => wsg.IdWebService == instance.Id)
                                                                            .ToListAsync();
-                _brameliaContext.WebServiceGroup.RemoveRange(deleteWsGroups);
+                _flowsterContext.WebServiceGroup.RemoveRange(deleteWsGroups);
                 // Each SaveChangesAsync commits on its own, so a failure below, including a null
                 // user or group list, leaves both removals saved and returns false.
-                await _brameliaContext.SaveChangesAsync();
+                await _flowsterContext.SaveChangesAsync();
                 
 
                 // ADD NEW USER
@@ -147,8 +147,8 @@ namespace RALVIDOR.Bramelia.WebserviceManagementService
                         IdWebService = user.IdWebservice
                     };
 
-                    _brameliaContext.WebServiceUser.Add(newWebServiceUser);
-                    await _brameliaContext.SaveChangesAsync();
+                    _flowsterContext.WebServiceUser.Add(newWebServiceUser);
+                    await _flowsterContext.SaveChangesAsync();
                 }
 
                 // ADD NEW GROUP
@@ -162,8 +162,8 @@ namespace RALVIDOR.Bramelia.WebserviceManagementService
 
                     };
 
-                    _brameliaContext.WebServiceGroup.Add(newWebserviceGroup);
-                    await _brameliaContext.SaveChangesAsync();
+                    _flowsterContext.WebServiceGroup.Add(newWebserviceGroup);
+                    await _flowsterContext.SaveChangesAsync();
                 }
                 return true;
 

@@ -1,11 +1,11 @@
-using RALVIDOR.Bramelia.CompatibilityManagementService.Interfaces;
-using RALVIDOR.Bramelia.RestApi.Infrastructure.Models.VMWare;
-using RALVIDOR.Bramelia.RestApi.Infrastructure.ViewModels;
-using RALVIDOR.Bramelia.VirtualizationManagementService.Interfaces;
+using RALVIDOR.Flowster.CompatibilityManagementService.Interfaces;
+using RALVIDOR.Flowster.RestApi.Infrastructure.Models.VMWare;
+using RALVIDOR.Flowster.RestApi.Infrastructure.ViewModels;
+using RALVIDOR.Flowster.VirtualizationManagementService.Interfaces;
 using System.Collections.Generic;
 using System.Threading.Tasks;
 
-namespace RALVIDOR.Bramelia.VirtualizationManagementService
+namespace RALVIDOR.Flowster.VirtualizationManagementService
 {
     /// <summary>
     /// Adds no logic of its own. Every member passes its argument unchanged to the IVMService

@@ -3,7 +3,7 @@ using System;
 
 namespace RenviRio
 { 
-    public class DebugBramelia
+    public class DebugFlowster
     {
         /// <summary>
         /// This Method is Errors and exceptions loging into text file
@@ -15,9 +15,9 @@ namespace RenviRio
         {
             string commonAppPath = Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData).ToString();
 
-            if (!System.IO.Directory.Exists(System.IO.Path.Combine(commonAppPath, @"Bramelia Solutions\Installer Logs")))
+            if (!System.IO.Directory.Exists(System.IO.Path.Combine(commonAppPath, @"Flowster Solutions\Installer Logs")))
             {
-                System.IO.Directory.CreateDirectory(System.IO.Path.Combine(commonAppPath, @"Bramelia Solutions\Installer Logs"));
+                System.IO.Directory.CreateDirectory(System.IO.Path.Combine(commonAppPath, @"Flowster Solutions\Installer Logs"));
             }
 
             System.Diagnostics.StackTrace stackTrace = new System.Diagnostics.StackTrace();
@@ -30,19 +30,19 @@ namespace RenviRio
 
             // The local date and the user name go into the name, so each user gets a new file
             // every day inside the shared folder.
-            string LogfileName = "BrameliaStudio-installer-exceptions" + "-" + DateTime.Now.ToString("yyyyMMdd") +"_"+ Environment.UserName+ ".txt";
+            string LogfileName = "FlowsterStudio-installer-exceptions" + "-" + DateTime.Now.ToString("yyyyMMdd") +"_"+ Environment.UserName+ ".txt";
 
             bool IsFirstTime = false;
 
             // Existence is checked before the writer opens the file. The header is written only
             // when this call creates the file.
-            if (!System.IO.File.Exists(System.IO.Path.Combine(commonAppPath, @"Bramelia Solutions/Installer Logs/" + LogfileName)))
+            if (!System.IO.File.Exists(System.IO.Path.Combine(commonAppPath, @"Flowster Solutions/Installer Logs/" + LogfileName)))
             {
                 IsFirstTime = true;
             }
 
             // Append mode keeps earlier entries from the same day.
-            using (System.IO.StreamWriter file = new System.IO.StreamWriter(System.IO.Path.Combine(commonAppPath, @"Bramelia Solutions/Installer Logs/" + LogfileName), true))
+            using (System.IO.StreamWriter file = new System.IO.StreamWriter(System.IO.Path.Combine(commonAppPath, @"Flowster Solutions/Installer Logs/" + LogfileName), true))
             {
                 if (IsFirstTime)
                 {
@@ -71,9 +71,9 @@ namespace RenviRio
         {
             string commonAppPath = Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData).ToString();
 
-            if (!System.IO.Directory.Exists(System.IO.Path.Combine(commonAppPath, @"Bramelia Solutions\Installer Logs")))
+            if (!System.IO.Directory.Exists(System.IO.Path.Combine(commonAppPath, @"Flowster Solutions\Installer Logs")))
             {
-                System.IO.Directory.CreateDirectory(System.IO.Path.Combine(commonAppPath, @"Bramelia Solutions\Installer Logs"));
+                System.IO.Directory.CreateDirectory(System.IO.Path.Combine(commonAppPath, @"Flowster Solutions\Installer Logs"));
             }
 
             System.Diagnostics.StackTrace stackTrace = new System.Diagnostics.StackTrace();
@@ -83,17 +83,17 @@ namespace RenviRio
 
 
 
-            string LogfileName = "BrameliaStudio-installer-info" + "-" + DateTime.Now.ToString("yyyyMMdd") + "_" + Environment.UserName+ ".txt";
+            string LogfileName = "FlowsterStudio-installer-info" + "-" + DateTime.Now.ToString("yyyyMMdd") + "_" + Environment.UserName+ ".txt";
 
             bool IsFirstTime = false;
 
             // The forward slashes here and the backslashes above reach the same folder on Windows.
-            if (!System.IO.File.Exists(System.IO.Path.Combine(commonAppPath, @"Bramelia Solutions/Installer Logs/" + LogfileName)))
+            if (!System.IO.File.Exists(System.IO.Path.Combine(commonAppPath, @"Flowster Solutions/Installer Logs/" + LogfileName)))
             {
                 IsFirstTime = true;
             }
 
-            using (System.IO.StreamWriter file = new System.IO.StreamWriter(System.IO.Path.Combine(commonAppPath, @"Bramelia Solutions/Installer Logs/" + LogfileName), true))
+            using (System.IO.StreamWriter file = new System.IO.StreamWriter(System.IO.Path.Combine(commonAppPath, @"Flowster Solutions/Installer Logs/" + LogfileName), true))
             {
                 if (IsFirstTime)
                 {

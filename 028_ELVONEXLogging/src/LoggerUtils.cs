@@ -16,14 +16,14 @@ namespace ELVONEX.Logging
         {
             string logFile = string.Empty;
             //Loggin
-            string logFolder = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "Bramelia Solutions", "Installer Logs");
+            string logFolder = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "Flowster Solutions", "Installer Logs");
             if (!Directory.Exists(logFolder)) {
                 Directory.CreateDirectory(logFolder);
             }
             // Date and user name start a fresh file each day and keep users apart in the shared
             // folder.
-            string logFileBase = exception == null ? "BrameliaStudio-installer-info-" + DateTime.Now.ToString("yyyyMMdd") + "_" + Environment.UserName + ".log"
-                                                                     : "BrameliaStudio-installer-exceptions-" + DateTime.Now.ToString("yyyyMMdd") + "_" + Environment.UserName + ".log";
+            string logFileBase = exception == null ? "FlowsterStudio-installer-info-" + DateTime.Now.ToString("yyyyMMdd") + "_" + Environment.UserName + ".log"
+                                                                     : "FlowsterStudio-installer-exceptions-" + DateTime.Now.ToString("yyyyMMdd") + "_" + Environment.UserName + ".log";
             logFile = Path.Combine(logFolder, logFileBase);
             string logHeader = "";
             if (!File.Exists(logFile))

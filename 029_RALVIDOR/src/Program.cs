@@ -21,7 +21,7 @@ using Microsoft.AspNetCore.Server.Kestrel.Core;
 /// </summary>
 public static class Program
 {
-    public const string ServiceName = "BrameliaEventService";
+    public const string ServiceName = "FlowsterEventService";
 
     public static void Main(string[] args)
     {

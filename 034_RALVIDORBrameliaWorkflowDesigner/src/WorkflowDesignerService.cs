@@ -1,13 +1,13 @@
-using RALVIDOR.Bramelia.CompatibilityManagementService.Interfaces;
-using RALVIDOR.Bramelia.DAL.DtoLibrary.Contexts;
-using RALVIDOR.Bramelia.DAL.DtoLibrary.Database;
-using RALVIDOR.Bramelia.LoggingService.Interfaces;
-using RALVIDOR.Bramelia.RestApi.Infrastructure;
-using RALVIDOR.Bramelia.RestApi.Infrastructure.Enums;
-using RALVIDOR.Bramelia.RestApi.Infrastructure.Models.Workflow;
-using RALVIDOR.Bramelia.RestApi.Infrastructure.Models.WebDesigner.Globals;
-using RALVIDOR.Bramelia.RestApi.Infrastructure.Models.WorkflowDesigner;
-using RALVIDOR.Bramelia.WorkflowDesignerService.Interfaces;
+using RALVIDOR.Flowster.CompatibilityManagementService.Interfaces;
+using RALVIDOR.Flowster.DAL.DtoLibrary.Contexts;
+using RALVIDOR.Flowster.DAL.DtoLibrary.Database;
+using RALVIDOR.Flowster.LoggingService.Interfaces;
+using RALVIDOR.Flowster.RestApi.Infrastructure;
+using RALVIDOR.Flowster.RestApi.Infrastructure.Enums;
+using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Workflow;
+using RALVIDOR.Flowster.RestApi.Infrastructure.Models.WebDesigner.Globals;
+using RALVIDOR.Flowster.RestApi.Infrastructure.Models.WorkflowDesigner;
+using RALVIDOR.Flowster.WorkflowDesignerService.Interfaces;
 using RALVIDOR.Helpers;
 using RALVIDOR.Helpers.Cryptography;
 using Microsoft.EntityFrameworkCore;
@@ -19,23 +19,23 @@ using System.Threading.Tasks;
 using System.Xml;
 using System.Xml.Linq;
 
-namespace RALVIDOR.Bramelia.WorkflowDesignerService
+namespace RALVIDOR.Flowster.WorkflowDesignerService
 {
     /// <summary>
-    /// Designer operations over BrameliaContext. Workflow sources are encrypted at rest and
+    /// Designer operations over FlowsterContext. Workflow sources are encrypted at rest and
     /// converted through the compatibility service.
     /// </summary>
     public class WorkflowDesignerService : IWorkflowDesignerService
     {
-        private readonly BrameliaContext _brameliaContext;
+        private readonly FlowsterContext _flowsterContext;
         private readonly IWorkflowDesignerCompatibilityService _workflowDesignerCompatibilityService;
         private readonly ILoggingService _loggingService;
 
-        public WorkflowDesignerService(BrameliaContext brameliaContext,
+        public WorkflowDesignerService(FlowsterContext flowsterContext,
                                         IWorkflowDesignerCompatibilityService workflowDesignerCompatibilityService,
                                         ILoggingService loggingService)
         {
-            _brameliaContext = brameliaContext;
+            _flowsterContext = flowsterContext;
             _workflowDesignerCompatibilityService = workflowDesignerCompatibilityService;
             _loggingService = loggingService;
         }
@@ -46,7 +46,7 @@ namespace RALVIDOR.Bramelia.WorkflowDesignerService
             {
                 // The Type check ignores case, so a row typed "deleted" in any casing is treated
                 // as missing.
-                var wfTimestamp = await _brameliaContext.WfTimestamp.FirstOrDefaultAsync(a => a.Id == id && a.Type.ToLower() != "deleted");
+                var wfTimestamp = await _flowsterContext.WfTimestamp.FirstOrDefaultAsync(a => a.Id == id && a.Type.ToLower() != "deleted");
                 XmlDocument doc = new XmlDocument();
                 // No resolver, so loading never fetches external DTDs or entities referenced by
                 // the stored text.
@@ -82,8 +82,8 @@ namespace RALVIDOR.Bramelia.WorkflowDesignerService
                 designerCheckout.UserId = userId;
                 designerCheckout.Guid = guid;
                 designerCheckout.CreatedAt = DateTime.Now;
-                await _brameliaContext.DesignerCheckout.AddAsync(designerCheckout);
-                await _brameliaContext.SaveChangesAsync();
+                await _flowsterContext.DesignerCheckout.AddAsync(designerCheckout);
+                await _flowsterContext.SaveChangesAsync();
             }
             catch(Exception ex)
             {
@@ -101,7 +101,7 @@ namespace RALVIDOR.Bramelia.WorkflowDesignerService
             try
             {
                 // The list is empty when the user has no checkouts. It is not ordered.
-                return await _brameliaContext.DesignerCheckout.Where(x => x.UserId == userId)
+                return await _flowsterContext.DesignerCheckout.Where(x => x.UserId == userId)
                     .Select(y=> y.Guid).ToListAsync();
             }
             catch (Exception ex)
@@ -117,13 +117,13 @@ namespace RALVIDOR.Bramelia.WorkflowDesignerService
             {
                 // SetCheckoutGuid never checks for duplicates, so a guid stored twice needs two
                 // deletes.
-                var entity = await _brameliaContext.DesignerCheckout.FirstOrDefaultAsync(x => x.Guid == guid);
+                var entity = await _flowsterContext.DesignerCheckout.FirstOrDefaultAsync(x => x.Guid == guid);
                 if (entity != null)
                 {
-                    _brameliaContext.DesignerCheckout.Remove(entity);
+                    _flowsterContext.DesignerCheckout.Remove(entity);
                 }
                 // This runs and returns true even when no row matched.
-                await _brameliaContext.SaveChangesAsync();
+                await _flowsterContext.SaveChangesAsync();
             }
             catch (Exception ex)
             {
@@ -151,7 +151,7 @@ namespace RALVIDOR.Bramelia.WorkflowDesignerService
         {
             try
             {
-                var ts = await _brameliaContext.WfTimestamp.FirstOrDefaultAsync(x => x.Id == timestampId);
+                var ts = await _flowsterContext.WfTimestamp.FirstOrDefaultAsync(x => x.Id == timestampId);
                 string xamlSource = await _workflowDesignerCompatibilityService.ConvertWorkflowObjectToXaml(workflowModelStringified);
 
                 XmlDocument doc2 = new XmlDocument();
@@ -175,7 +175,7 @@ namespace RALVIDOR.Bramelia.WorkflowDesignerService
                 ts.SourceJSON = Encrypt.WithAES(workflowModelStringified, Globals.GetString(Globals.lsb));
                 // The temporary source is committed before the run is queued. If queuing fails,
                 // the saved source stays.
-                await _brameliaContext.SaveChangesAsync();
+                await _flowsterContext.SaveChangesAsync();
 
 
 
@@ -191,7 +191,7 @@ namespace RALVIDOR.Bramelia.WorkflowDesignerService
                 wfStart.RuntimeType = RuntimeTypeEnum.HostedWorkflow;
                 // The group name match ignores case. An unknown name leaves -1 in place of a group
                 // id.
-                var rt = await _brameliaContext.RuntimeGroup.FirstOrDefaultAsync(x => x.GroupName.ToLower() == runtimeGroupName.ToLower());
+                var rt = await _flowsterContext.RuntimeGroup.FirstOrDefaultAsync(x => x.GroupName.ToLower() == runtimeGroupName.ToLower());
                 if (rt != null)
                 {
                     wfStart.IdRuntimeGroup = rt.Id;
@@ -215,8 +215,8 @@ namespace RALVIDOR.Bramelia.WorkflowDesignerService
                 pendingWorflow.WfId = wfStart.TimestampId;
                 pendingWorflow.WorkflwoStartParameters = serializedWorkflowStartParameters;
                 pendingWorflow.FromDesigner = wfStart.RunningFromDesigner;
-                _brameliaContext.PendingWorkflows.Add(pendingWorflow);
-                await _brameliaContext.SaveChangesAsync();
+                _flowsterContext.PendingWorkflows.Add(pendingWorflow);
+                await _flowsterContext.SaveChangesAsync();
                 // The Id is filled in by SaveChanges above, so this is the queued row's id.
                 return pendingWorflow.Id;
             }
@@ -251,7 +251,7 @@ namespace RALVIDOR.Bramelia.WorkflowDesignerService
             try
             {
                 // Every role is returned, with no filter.
-                var roles = await _brameliaContext.Role.ToListAsync();
+                var roles = await _flowsterContext.Role.ToListAsync();
                 response = roles.Select(o => new DesignerApprovalRoleVM()
                 {
                     Id = o.Id,

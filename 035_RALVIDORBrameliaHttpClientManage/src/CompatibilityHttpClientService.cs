@@ -1,8 +1,8 @@
-using RALVIDOR.Bramelia.HttpClientManagementService.Interfaces;
-using RALVIDOR.Bramelia.RestApi.Infrastructure.Options;
+using RALVIDOR.Flowster.HttpClientManagementService.Interfaces;
+using RALVIDOR.Flowster.RestApi.Infrastructure.Options;
 using Microsoft.Extensions.Options;
 
-namespace RALVIDOR.Bramelia.HttpClientManagementService
+namespace RALVIDOR.Flowster.HttpClientManagementService
 {
     /// <summary>
     /// Client bound to the compatibility service base address read from BaseAddresses options.

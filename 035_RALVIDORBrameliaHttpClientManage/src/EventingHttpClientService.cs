@@ -1,7 +1,7 @@
-using RALVIDOR.Bramelia.RestApi.Infrastructure.Options;
+using RALVIDOR.Flowster.RestApi.Infrastructure.Options;
 using Microsoft.Extensions.Options;
 
-namespace RALVIDOR.Bramelia.HttpClientManagementService
+namespace RALVIDOR.Flowster.HttpClientManagementService
 {
     /// <summary>
     /// Client bound to the eventing service base address from options.

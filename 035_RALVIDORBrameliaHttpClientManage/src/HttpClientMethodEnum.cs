@@ -1,4 +1,4 @@
-namespace RALVIDOR.Bramelia.HttpClientManagementService
+namespace RALVIDOR.Flowster.HttpClientManagementService
 {
     /// <summary>
     /// Selects the HTTP verb in Call; only POST and PUT send a body.

@@ -1,4 +1,4 @@
-using RALVIDOR.Bramelia.HttpClientManagementService.Interfaces;
+using RALVIDOR.Flowster.HttpClientManagementService.Interfaces;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using Newtonsoft.Json.Serialization;
@@ -12,7 +12,7 @@ using System.Security.Cryptography.X509Certificates;
 using System.Text;
 using System.Threading.Tasks;
 
-namespace RALVIDOR.Bramelia.HttpClientManagementService
+namespace RALVIDOR.Flowster.HttpClientManagementService
 {
     /// <summary>
     /// One implementation serves all three client interfaces; subclasses differ only in the base

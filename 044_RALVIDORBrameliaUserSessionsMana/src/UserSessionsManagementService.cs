@@ -1,28 +1,28 @@
-using RALVIDOR.Bramelia.DAL.DtoLibrary.Contexts;
-using RALVIDOR.Bramelia.DAL.DtoLibrary.Database;
-using RALVIDOR.Bramelia.DAL.TenantLibrary.Contexts;
-using RALVIDOR.Bramelia.LoggingService.Interfaces;
-using RALVIDOR.Bramelia.UserSessionsManagementService.Interfaces;
+using RALVIDOR.Flowster.DAL.DtoLibrary.Contexts;
+using RALVIDOR.Flowster.DAL.DtoLibrary.Database;
+using RALVIDOR.Flowster.DAL.TenantLibrary.Contexts;
+using RALVIDOR.Flowster.LoggingService.Interfaces;
+using RALVIDOR.Flowster.UserSessionsManagementService.Interfaces;
 using Microsoft.EntityFrameworkCore;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 
-namespace RALVIDOR.Bramelia.UserSessionsManagementService
+namespace RALVIDOR.Flowster.UserSessionsManagementService
 {
     public class UserSessionsManagementService : IUserSessionsManagementService
     {
-        private BrameliaMasterContext _brameliaMasterContext;
-        private BrameliaContext _brameliaContext;
+        private FlowsterMasterContext _flowsterMasterContext;
+        private FlowsterContext _flowsterContext;
         private ILoggingService _loggingService;
 
-        public UserSessionsManagementService(BrameliaMasterContext brameliaMasterContext,
-            BrameliaContext brameliaContext,
+        public UserSessionsManagementService(FlowsterMasterContext flowsterMasterContext,
+            FlowsterContext flowsterContext,
             ILoggingService loggingService)
         {
-            _brameliaMasterContext = brameliaMasterContext;
-            _brameliaContext = brameliaContext;
+            _flowsterMasterContext = flowsterMasterContext;
+            _flowsterContext = flowsterContext;
             _loggingService = loggingService;
         }
 
@@ -31,8 +31,8 @@ namespace RALVIDOR.Bramelia.UserSessionsManagementService
             try
             {
                 var session = new Sessions { Username = username, MachineName = machinename, StartDate = DateTime.Now, LastActive = DateTime.Now, Status = username + " started the session.", Type = type };
-                await _brameliaContext.Sessions.AddAsync(session);
-                await _brameliaContext.SaveChangesAsync();
+                await _flowsterContext.Sessions.AddAsync(session);
+                await _flowsterContext.SaveChangesAsync();
 
                 return session.Id;
             }
@@ -51,7 +51,7 @@ namespace RALVIDOR.Bramelia.UserSessionsManagementService
         {
             try
             {
-                var session = await _brameliaContext.Sessions.Where(x => x.Id == sessionId).FirstOrDefaultAsync();
+                var session = await _flowsterContext.Sessions.Where(x => x.Id == sessionId).FirstOrDefaultAsync();
 
                 if (session == null)
                     return false;
@@ -62,7 +62,7 @@ namespace RALVIDOR.Bramelia.UserSessionsManagementService
                 // The format renders 1 day 2 h 3 min 4 s as "1d 2h 3m 4s".
                 session.Status = "Session ended by user. Total duration: " + duration.Value.ToString("d'd 'h'h 'm'm 's's'");
 
-                await _brameliaContext.SaveChangesAsync();
+                await _flowsterContext.SaveChangesAsync();
 
                 return true;
             }
@@ -83,7 +83,7 @@ namespace RALVIDOR.Bramelia.UserSessionsManagementService
             {
                 // With the clock at 10:00, a session last active at 9:29 is closed and one last
                 // active at 9:31 stays open.
-                var sessions = await _brameliaContext.Sessions.Where(x => x.EndDate == null && x.LastActive < DateTime.Now.AddMinutes(-30)).ToListAsync();
+                var sessions = await _flowsterContext.Sessions.Where(x => x.EndDate == null && x.LastActive < DateTime.Now.AddMinutes(-30)).ToListAsync();
 
                 foreach(Sessions session in sessions)
                 {
@@ -92,7 +92,7 @@ namespace RALVIDOR.Bramelia.UserSessionsManagementService
                     session.Status = "Session ended for inactivity. Total duration: " + duration.Value.ToString("d'd 'h'h 'm'm 's's'");
                 }
 
-                await _brameliaContext.SaveChangesAsync();
+                await _flowsterContext.SaveChangesAsync();
 
                 return true;
             }
@@ -108,7 +108,7 @@ namespace RALVIDOR.Bramelia.UserSessionsManagementService
             try
             {
                 // Every call also rewrites Status with the running duration, not just LastActive.
-                var session = await _brameliaContext.Sessions.Where(x => x.Id == sessionId).FirstOrDefaultAsync();
+                var session = await _flowsterContext.Sessions.Where(x => x.Id == sessionId).FirstOrDefaultAsync();
 
                 if (session == null)
                     return false;
@@ -116,7 +116,7 @@ namespace RALVIDOR.Bramelia.UserSessionsManagementService
                 session.LastActive = DateTime.Now;
                 var durantion = DateTime.Now - session.StartDate;
                 session.Status = "Session is currently in progress for: " + durantion.Value.ToString("d'd 'h'h 'm'm 's's'");
-                await _brameliaContext.SaveChangesAsync();
+                await _flowsterContext.SaveChangesAsync();
 
                 return true;
             }
@@ -132,17 +132,17 @@ namespace RALVIDOR.Bramelia.UserSessionsManagementService
         {
             try
             {
-                BrameliaContext brameliaContext = _brameliaContext;
+                FlowsterContext flowsterContext = _flowsterContext;
 
                 // Zero or a negative id uses the injected context. A positive id uses the database
                 // mapped to that tenant in the master context.
                 if (tenantId > 0)
                 {
-                    var mapping = await _brameliaMasterContext.MappingTenantDatabase.FirstOrDefaultAsync(m => m.IdTenant == tenantId);
-                    brameliaContext = new BrameliaContext(await _brameliaMasterContext.Database.FirstOrDefaultAsync(d => d.Id == mapping.IdDatabase));
+                    var mapping = await _flowsterMasterContext.MappingTenantDatabase.FirstOrDefaultAsync(m => m.IdTenant == tenantId);
+                    flowsterContext = new FlowsterContext(await _flowsterMasterContext.Database.FirstOrDefaultAsync(d => d.Id == mapping.IdDatabase));
                 }
 
-                return await brameliaContext.Sessions.Where(s => s.Type == "admin").OrderByDescending(x => x.LastActive).ToListAsync();
+                return await flowsterContext.Sessions.Where(s => s.Type == "admin").OrderByDescending(x => x.LastActive).ToListAsync();
             }
             catch (Exception ex)
             {
@@ -156,7 +156,7 @@ namespace RALVIDOR.Bramelia.UserSessionsManagementService
             try
             {
                 // Case-insensitive substring match, so "ann" also matches "joanna".
-                return await _brameliaContext.Sessions.Where(x => x.Username != null && x.Username.ToLowerInvariant().Contains(username.ToLowerInvariant())).ToListAsync();
+                return await _flowsterContext.Sessions.Where(x => x.Username != null && x.Username.ToLowerInvariant().Contains(username.ToLowerInvariant())).ToListAsync();
             }
             catch (Exception ex)
             {
@@ -170,7 +170,7 @@ namespace RALVIDOR.Bramelia.UserSessionsManagementService
         {
             try
             {
-                var filter = _brameliaContext.Sessions.Where(s => s.Type == "portal");
+                var filter = _flowsterContext.Sessions.Where(s => s.Type == "portal");
                 if (startDate.HasValue)
                 {
                     filter = filter.Where(s => s.StartDate >= startDate.Value);
@@ -208,7 +208,7 @@ namespace RALVIDOR.Bramelia.UserSessionsManagementService
             {
                 // Exact match on all three values, open sessions only. Returns -1 when none
                 // exists.
-                var session = await _brameliaContext.Sessions.AsNoTracking().FirstOrDefaultAsync(s => s.Username == username && s.MachineName == machinename && s.Type == type && s.EndDate == null);
+                var session = await _flowsterContext.Sessions.AsNoTracking().FirstOrDefaultAsync(s => s.Username == username && s.MachineName == machinename && s.Type == type && s.EndDate == null);
                 if (session != null)
                     return session.Id;
                 else
@@ -241,12 +241,12 @@ namespace RALVIDOR.Bramelia.UserSessionsManagementService
                 }
 
                 if (sessionType != "")
-                    _brameliaContext.Sessions.RemoveRange(_brameliaContext.Sessions.Where(x => x.StartDate < olderThan && x.Type == sessionType).Select(x => new Sessions { Id = x.Id }));
+                    _flowsterContext.Sessions.RemoveRange(_flowsterContext.Sessions.Where(x => x.StartDate < olderThan && x.Type == sessionType).Select(x => new Sessions { Id = x.Id }));
                 else
-                    _brameliaContext.Sessions.RemoveRange(_brameliaContext.Sessions.Where(x => x.StartDate < olderThan).Select(x => new Sessions { Id = x.Id }));
+                    _flowsterContext.Sessions.RemoveRange(_flowsterContext.Sessions.Where(x => x.StartDate < olderThan).Select(x => new Sessions { Id = x.Id }));
 
 
-                await _brameliaContext.SaveChangesAsync();
+                await _flowsterContext.SaveChangesAsync();
 
                 return true;
             }

@@ -7,23 +7,23 @@ using System.Net;
 using System.Web.Script.Serialization;
 using System.Collections.Generic;
 using System.Linq;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.Classes;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.Attributes;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.ParameterEditors;
-using RALVIDOR.Bramelia.ActivityLibrary.SaltStack.Designers;
+using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
+using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
+using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
+using RALVIDOR.Flowster.ActivityLibrary.SaltStack.Designers;
 using System.Text;
 using System.Security.Cryptography.X509Certificates;
 using System.Net.Security;
-using RALVIDOR.Bramelia.ActivityLibrary.SaltStack.Classes;
+using RALVIDOR.Flowster.ActivityLibrary.SaltStack.Classes;
 using Cryptography;
 
-namespace RALVIDOR.Bramelia.ActivityLibrary.SaltStack.Activities
+namespace RALVIDOR.Flowster.ActivityLibrary.SaltStack.Activities
 {
     #region ConnectToSaltStackHost Activity
     [ActivityTreeIcon("TalveNix.Common.Resources.Images.globe_up_16x16.png")]
     [DisplayName("Connect to SaltStack")]
     [CustomDescription("Connects to SaltStack Server")]
-    [ActivityTreePath("Bramelia Solutions/SaltStack/Rest API")]
+    [ActivityTreePath("Flowster Solutions/SaltStack/Rest API")]
     [ShowInToolbox(true)]
     [Designer(typeof(ConnectToSaltStack))]
     public sealed class ConnectToSaltStackHost : RALVIDORActivityBase
@@ -92,7 +92,7 @@ namespace RALVIDOR.Bramelia.ActivityLibrary.SaltStack.Activities
         }
 
 
-        [Description("Bind to a variable containing the encrypted password for the SaltStack host. (This parameter is used only when the user wants to send an encripted password from outside the task, for example Bramelia Studio Portal)")]
+        [Description("Bind to a variable containing the encrypted password for the SaltStack host. (This parameter is used only when the user wants to send an encripted password from outside the task, for example Flowster Studio Portal)")]
         [Category("Parameters")]
         [Browsable(true)]
         [DisplayName("Password Binding")]
@@ -158,7 +158,7 @@ namespace RALVIDOR.Bramelia.ActivityLibrary.SaltStack.Activities
 
                     string token = GetAccesToken(HostUrl.Get(context), password1, Username.Get(context), context);
 
-                    Output.Set(context, new RALVIDOR.Bramelia.ActivityLibrary.SaltStack.Activities.classes.SSConnection()
+                    Output.Set(context, new RALVIDOR.Flowster.ActivityLibrary.SaltStack.Activities.classes.SSConnection()
                     { stoken = token, ipAddress = HostUrl.Get(context), password = password1, username = Username.Get(context) });
 
                     if (TrackOutputs == YesNoEditor.YesNo.Yes.ToString())

@@ -2,19 +2,19 @@ using System;
 using System.ComponentModel;
 using System.Activities;
 using System.Activities.Presentation.PropertyEditing;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.Classes;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.Attributes;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.ParameterEditors;
-using RALVIDOR.Bramelia.ActivityLibrary.SaltStack.Designers;
+using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
+using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
+using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
+using RALVIDOR.Flowster.ActivityLibrary.SaltStack.Designers;
 
 
-namespace RALVIDOR.Bramelia.ActivityLibrary.SaltStack.Activities
+namespace RALVIDOR.Flowster.ActivityLibrary.SaltStack.Activities
 {
     #region DisconnectAgainstSaltStackServer
     [ActivityTreeIcon("TalveNix.Common.Resources.Images.globe_down_16x16.png")]
     [DisplayName("Disconnect From SaltStack")]
     [CustomDescription("Disconnects from SaltStack")]
-    [ActivityTreePath("Bramelia Solutions/SaltStack/Rest API")]
+    [ActivityTreePath("Flowster Solutions/SaltStack/Rest API")]
     [ShowInToolbox(true)]
     [Designer(typeof(DisconnectFromSaltStack))]
     public sealed class DisconnectFromSaltStackServer : RALVIDORActivityBase

@@ -7,23 +7,23 @@ using System.Net;
 using System.Web.Script.Serialization;
 using System.Collections.Generic;
 using System.Linq;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.Attributes;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.ParameterEditors;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.Classes;
+using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
+using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
+using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
 using System.Text;
-using RALVIDOR.Bramelia.ActivityLibrary.SaltStack.Activities.classes;
-using RALVIDOR.Bramelia.ActivityLibrary.SaltStack.Classes;
-using RALVIDOR.Bramelia.ActivityLibrary.SaltStack.Designers;
+using RALVIDOR.Flowster.ActivityLibrary.SaltStack.Activities.classes;
+using RALVIDOR.Flowster.ActivityLibrary.SaltStack.Classes;
+using RALVIDOR.Flowster.ActivityLibrary.SaltStack.Designers;
 using Cryptography;
 
-namespace RALVIDOR.Bramelia.ActivityLibrary.SaltStack.Activities
+namespace RALVIDOR.Flowster.ActivityLibrary.SaltStack.Activities
 {
     #region ExecuteSaltStackCommand
     [ActivityTreeIcon("TalveNix.Common.Resources.Images.cmdline_16x16.png")]
 
     [DisplayName("Execute Command")]
     [CustomDescription("Executes a salt stack command")]
-    [ActivityTreePath("Bramelia Solutions/SaltStack/Rest API")]
+    [ActivityTreePath("Flowster Solutions/SaltStack/Rest API")]
     [ShowInToolbox(true)]
     [Designer(typeof(ExecuteSaltStackCommand))]
     public sealed class ExecuteSaltStackCommand : RALVIDORActivityBase
@@ -71,7 +71,7 @@ namespace RALVIDOR.Bramelia.ActivityLibrary.SaltStack.Activities
             set;
         }
 
-        [Description("Bind to a variable containing the encrypted password for the SaltStack target. (This parameter is used only when the user wants to send an encripted password from outside the task, for example Bramelia Studio Portal)")]
+        [Description("Bind to a variable containing the encrypted password for the SaltStack target. (This parameter is used only when the user wants to send an encripted password from outside the task, for example Flowster Studio Portal)")]
         [Category("Parameters")]
         [Browsable(true)]
         [DisplayName("Target Password Binding")]
@@ -145,7 +145,7 @@ namespace RALVIDOR.Bramelia.ActivityLibrary.SaltStack.Activities
         {
             try
             {
-                return Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "Bramelia Solutions", "Bramelia Studio", "Designer", "IPACookie.cookie");
+                return Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "Flowster Solutions", "Flowster Studio", "Designer", "IPACookie.cookie");
             }
             catch
             {
@@ -207,7 +207,7 @@ namespace RALVIDOR.Bramelia.ActivityLibrary.SaltStack.Activities
                         password1 = Cryptography.Decrypt.TripleDES(PasswordBinding.Get(context), Globals.GetString(Globals.lsb));
                     }
 
-                    RALVIDOR.Bramelia.ActivityLibrary.SaltStack.Activities.classes.SSConnection conn = (RALVIDOR.Bramelia.ActivityLibrary.SaltStack.Activities.classes.SSConnection)InputConnection.Get(context);
+                    RALVIDOR.Flowster.ActivityLibrary.SaltStack.Activities.classes.SSConnection conn = (RALVIDOR.Flowster.ActivityLibrary.SaltStack.Activities.classes.SSConnection)InputConnection.Get(context);
                     string output = PostCommand(conn.ipAddress, conn.password, conn.username, conn.stoken, SaltFunction.Get(context), Hostname.Get(context), SaltArguments.Get(context));
                     Output.Set(context, output);
 

@@ -2,13 +2,13 @@ using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;
 using Microsoft.EntityFrameworkCore;
-using RALVIDOR.Bramelia.DAL.DtoLibrary.Contexts;
-using RALVIDOR.Bramelia.DAL.DtoLibrary.Database;
-using RALVIDOR.Bramelia.LoggingService.Interfaces;
-using RALVIDOR.Bramelia.TenantsManagementService.Interfaces;
-using RALVIDOR.Bramelia.ClientsManagementService.Interfaces;
+using RALVIDOR.Flowster.DAL.DtoLibrary.Contexts;
+using RALVIDOR.Flowster.DAL.DtoLibrary.Database;
+using RALVIDOR.Flowster.LoggingService.Interfaces;
+using RALVIDOR.Flowster.TenantsManagementService.Interfaces;
+using RALVIDOR.Flowster.ClientsManagementService.Interfaces;
 
-namespace RALVIDOR.Bramelia.ClientsManagementService
+namespace RALVIDOR.Flowster.ClientsManagementService
 {
     /// <summary>
     /// Reads portals either from the injected current-tenant context or from every tenant database
@@ -16,13 +16,13 @@ namespace RALVIDOR.Bramelia.ClientsManagementService
     /// </summary>
     public class ClientsManagementService : IClientsManagementService
     {
-        private BrameliaContext _brameliaContext;
+        private FlowsterContext _flowsterContext;
         private ITenantsManagementService _tenantsManagement;
         private ILoggingService _loggingService;
 
-        public ClientsManagementService(BrameliaContext brameliaContext, ITenantsManagementService tenantsManagement, ILoggingService loggingService)
+        public ClientsManagementService(FlowsterContext flowsterContext, ITenantsManagementService tenantsManagement, ILoggingService loggingService)
         {
-            _brameliaContext = brameliaContext;
+            _flowsterContext = flowsterContext;
             _tenantsManagement = tenantsManagement;
             _loggingService = loggingService;
         }
@@ -67,7 +67,7 @@ namespace RALVIDOR.Bramelia.ClientsManagementService
         {
             try
             {
-                var setting = await _brameliaContext.ServicePortalSetting.FirstOrDefaultAsync(p => p.IdServicePortal == clientID && p.Name == clientSettingName);
+                var setting = await _flowsterContext.ServicePortalSetting.FirstOrDefaultAsync(p => p.IdServicePortal == clientID && p.Name == clientSettingName);
                 // Returns an empty string both when the setting is missing and when its stored
                 // value is empty.
                 return setting?.Value ?? "";
@@ -114,7 +114,7 @@ namespace RALVIDOR.Bramelia.ClientsManagementService
             try
             {
                 //Getting clients only in the current context (matching the current tenant)
-                return await _brameliaContext.ServicePortal.ToListAsync();
+                return await _flowsterContext.ServicePortal.ToListAsync();
             }
             catch (Exception ex)
             {
@@ -130,11 +130,11 @@ namespace RALVIDOR.Bramelia.ClientsManagementService
         {
             try
             {
-                var client = await _brameliaContext.ServicePortal.FirstOrDefaultAsync(sp => sp.Hash == clientHash);
+                var client = await _flowsterContext.ServicePortal.FirstOrDefaultAsync(sp => sp.Hash == clientHash);
 
                 if (client != null)
                 {
-                    var setting = await _brameliaContext.ServicePortalSetting.FirstOrDefaultAsync(p => p.IdServicePortal == client.Id && p.Name == clientSettingName);
+                    var setting = await _flowsterContext.ServicePortalSetting.FirstOrDefaultAsync(p => p.IdServicePortal == client.Id && p.Name == clientSettingName);
                     return setting?.Value ?? "";
                 }
                 return "";

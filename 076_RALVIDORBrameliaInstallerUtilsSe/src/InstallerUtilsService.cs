@@ -1,11 +1,11 @@
-using RALVIDOR.Bramelia.DAL.TenantLibrary.Contexts;
-using RALVIDOR.Bramelia.DAL.TenantLibrary.Database;
-using RALVIDOR.Bramelia.DAL.DtoLibrary.Contexts;
-using RALVIDOR.Bramelia.DAL.DtoLibrary.Database;
-using RALVIDOR.Bramelia.DAL.DtoLibrary.Database.Enums;
-using RALVIDOR.Bramelia.LoggingService.Interfaces;
-using RALVIDOR.Bramelia.RestApi.Infrastructure.Options;
-using RALVIDOR.Bramelia.SettingService.Interfaces;
+using RALVIDOR.Flowster.DAL.TenantLibrary.Contexts;
+using RALVIDOR.Flowster.DAL.TenantLibrary.Database;
+using RALVIDOR.Flowster.DAL.DtoLibrary.Contexts;
+using RALVIDOR.Flowster.DAL.DtoLibrary.Database;
+using RALVIDOR.Flowster.DAL.DtoLibrary.Database.Enums;
+using RALVIDOR.Flowster.LoggingService.Interfaces;
+using RALVIDOR.Flowster.RestApi.Infrastructure.Options;
+using RALVIDOR.Flowster.SettingService.Interfaces;
 using RALVIDOR.Helpers;
 using RALVIDOR.Helpers.Cryptography;
 using RALVIDOR.Products;
@@ -18,10 +18,10 @@ using System.IO;
 using System.Linq;
 using System.Net;
 using System.Text.RegularExpressions;
-using RALVIDOR.Bramelia.RestApi.Infrastructure.Enums;
-using RALVIDOR.Bramelia.RestApi.Infrastructure.Models.Licenses;
+using RALVIDOR.Flowster.RestApi.Infrastructure.Enums;
+using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Licenses;
 
-namespace RALVIDOR.Bramelia.InstallerUtilsService
+namespace RALVIDOR.Flowster.InstallerUtilsService
 {
     /// <summary>
     /// This library exposes functionality that is to be used exclusively by the installers, from the PeldeLor Installers project
@@ -29,8 +29,8 @@ namespace RALVIDOR.Bramelia.InstallerUtilsService
     public class InstallerUtilsService : Interfaces.IInstallerUtilsService
     {
         // Services
-        BrameliaMasterContext _mainDbContext;
-        BrameliaContext _tenantDbContext;
+        FlowsterMasterContext _mainDbContext;
+        FlowsterContext _tenantDbContext;
         ILoggingService _loggingService;
         IOptions<Configurations> _options;
         IConfiguration _configuration;
@@ -42,17 +42,17 @@ namespace RALVIDOR.Bramelia.InstallerUtilsService
         /// <summary>
         /// Class constructor; use this to instantiate the class
         /// </summary>
-        /// <param name="brameliaMasterContext">The injected main db context</param>
-        /// <param name="brameliaTenantContext">The injected primary tenant db context</param>
+        /// <param name="flowsterMasterContext">The injected main db context</param>
+        /// <param name="flowsterTenantContext">The injected primary tenant db context</param>
         /// <param name="loggingService">The injected LoggingService</param>
         /// <param name="options">The injected application settings</param>
         /// <param name="configuration">The injected IConfiguration interface</param>
         /// <param name="settingsService">The injected SettingsService</param>
         /// <remarks>Initialized primarily for use by the installer's View Models</remarks>
-        public InstallerUtilsService(BrameliaMasterContext brameliaMasterContext, BrameliaContext brameliaTenantContext, ILoggingService loggingService, IOptions<Configurations> options, IConfiguration configuration, ISettingsService settingsService)
+        public InstallerUtilsService(FlowsterMasterContext flowsterMasterContext, FlowsterContext flowsterTenantContext, ILoggingService loggingService, IOptions<Configurations> options, IConfiguration configuration, ISettingsService settingsService)
         {
-            _mainDbContext = brameliaMasterContext;
-            _tenantDbContext = brameliaTenantContext;
+            _mainDbContext = flowsterMasterContext;
+            _tenantDbContext = flowsterTenantContext;
             _loggingService = loggingService;
             _settingsService = settingsService;
             _options = options;
@@ -430,7 +430,7 @@ namespace RALVIDOR.Bramelia.InstallerUtilsService
                         IdServicePortal = _newServicePortalId,
                         Name = "NetworkShare",
                         Value = portalNetworkShare,
-                        Description = "Network Share path for upload files.\r\n\r\nVerzeichniss für Detaiupload über das Bramelia Portal mittels Filebrowser"
+                        Description = "Network Share path for upload files.\r\n\r\nVerzeichniss für Detaiupload über das Flowster Portal mittels Filebrowser"
                     });
                     newSettingsList.Add(new ServicePortalSetting
                     {
@@ -492,7 +492,7 @@ namespace RALVIDOR.Bramelia.InstallerUtilsService
                     // Build the component list entry object
                     Components newComponentsEntry = new Components
                     {
-                        Name = "Bramelia Studio WebPortal Service",
+                        Name = "Flowster Studio WebPortal Service",
                         Guid = platformGuid,
                         ServerName = localMachineName,
                         Endpoint = $"{localProtocol}://{localAddress}:{portalPort}"
@@ -715,7 +715,7 @@ namespace RALVIDOR.Bramelia.InstallerUtilsService
                     // inputs do.
                     Components newComponentsEntry = new Components()
                     {
-                        Name = "Bramelia Studio WebApps Service",
+                        Name = "Flowster Studio WebApps Service",
                         Guid = platformGuid,
                         ServerName = localMachineName,
                         Endpoint = $"{localProtocol.Trim()}://{localAddress.Trim()}:{portalPort.Trim()}"
@@ -1005,13 +1005,13 @@ namespace RALVIDOR.Bramelia.InstallerUtilsService
                 {
                     // A separate context is opened per tenant database and disposed after its
                     // entries are written.
-                    using (BrameliaContext _context = new BrameliaContext(tenantDb))
+                    using (FlowsterContext _context = new FlowsterContext(tenantDb))
                     {
                         //
                         // RestApi Service
                         Components newRestApiEntry = new Components()
                         {
-                            Name = "Bramelia Studio RestAPI Service",
+                            Name = "Flowster Studio RestAPI Service",
                             Guid = platformGuid,
                             ServerName = localMachineName,
                             Endpoint = $"{localProtocol.Trim()}://{localAddress.Trim()}:{extraRestApiPort.Trim()}"
@@ -1021,7 +1021,7 @@ namespace RALVIDOR.Bramelia.InstallerUtilsService
                         // Platform Health Service
                         Components newHealthServiceEntry = new Components()
                         {
-                            Name = "Bramelia Studio Platform Health Service",
+                            Name = "Flowster Studio Platform Health Service",
                             Guid = platformGuid,
                             ServerName = localMachineName,
                             Endpoint = $"{localProtocol.Trim()}://{localAddress.Trim()}:{extraLoggingPort.Trim()}"
@@ -1031,7 +1031,7 @@ namespace RALVIDOR.Bramelia.InstallerUtilsService
                         // Compatibility Service
                         Components newCompatSvcEntry = new Components()
                         {
-                            Name = "Bramelia Studio Compatibility Service",
+                            Name = "Flowster Studio Compatibility Service",
                             Guid = platformGuid,
                             ServerName = localMachineName,
                             Endpoint = $"{localProtocol.Trim()}://{localAddress.Trim()}:{extraCompatibilityPort.Trim()}"
@@ -1041,7 +1041,7 @@ namespace RALVIDOR.Bramelia.InstallerUtilsService
                         // Event Service
                         Components newEventSvcEntry = new Components()
                         {
-                            Name = "Bramelia Studio Event Service",
+                            Name = "Flowster Studio Event Service",
                             Guid = platformGuid,
                             ServerName = localMachineName,
                             Endpoint = $"{localProtocol.Trim()}://{localAddress.Trim()}:{extraEventPort.Trim()}"
@@ -1190,7 +1190,7 @@ namespace RALVIDOR.Bramelia.InstallerUtilsService
             {
                 foreach (Database tenantDb in databaseList)
                 {
-                    using (BrameliaContext _context = new BrameliaContext(tenantDb))
+                    using (FlowsterContext _context = new FlowsterContext(tenantDb))
                     {
                         // localHostname must be the short machine name, because the parsed
                         // endpoint host is cut at the first dot.
@@ -1529,7 +1529,7 @@ namespace RALVIDOR.Bramelia.InstallerUtilsService
                     int currentTenantId = tenant.IdTenant;
 
                     // Connect to the first tenant's database
-                    using (BrameliaContext _context = new BrameliaContext(tenant.Database))
+                    using (FlowsterContext _context = new FlowsterContext(tenant.Database))
                     {
                         // Log
                         _loggingService.LogInfo($"_install_CMP_WebPortal_MigrateCSS: connected to tenant id {currentTenantId}");
@@ -1733,7 +1733,7 @@ namespace RALVIDOR.Bramelia.InstallerUtilsService
                 foreach (Database tenant in tenants)
                 {
                     // Connect to the first tenant's database
-                    using (BrameliaContext _context = new BrameliaContext(tenant))
+                    using (FlowsterContext _context = new FlowsterContext(tenant))
                     {
                         // The result keeps tenant-wide portal themes, those with a null user id,
                         // and removes every portal theme bound to a user.
@@ -1785,7 +1785,7 @@ namespace RALVIDOR.Bramelia.InstallerUtilsService
                 foreach (Database tenant in tenants)
                 {
                     // Connect to the first tenant's database
-                    using (BrameliaContext _context = new BrameliaContext(tenant))
+                    using (FlowsterContext _context = new FlowsterContext(tenant))
                     {
                         // Each block below is added only when its marker text is missing. A rerun
                         // skips a block as long as the added text contains its marker.
@@ -1902,7 +1902,7 @@ namespace RALVIDOR.Bramelia.InstallerUtilsService
             {
                 foreach (Database tenant in tenants)
                 {
-                    using (BrameliaContext _context = new BrameliaContext(tenant))
+                    using (FlowsterContext _context = new FlowsterContext(tenant))
                     {
                         foreach (CustomTheme record in _context.CustomTheme.Where(x => x.Type == CustomThemeType.Portal))
                         {
@@ -1960,7 +1960,7 @@ namespace RALVIDOR.Bramelia.InstallerUtilsService
                 // The license date must be in Constants.DefaultFullDateFormat under the invariant
                 // culture; any other text throws a FormatException.
                 DateTime dateLicensed = (DateTime.ParseExact(_settingsService.GetSettingValue(SettingEnum.LICENSE_DATE, 0).Result, Constants.DefaultFullDateFormat, System.Globalization.CultureInfo.InvariantCulture));
-                LicenseInfo currentLicenseData = new LicenseInfo(new BrameliaLicense(licenseData, dateLicensed));
+                LicenseInfo currentLicenseData = new LicenseInfo(new FlowsterLicense(licenseData, dateLicensed));
                 if (currentLicenseData.Status == LicenseStatusEnum.ACTIVE)
                 {
                     int executionAgentsTotal = currentLicenseData.MaxExecutionAgents;
@@ -2011,7 +2011,7 @@ namespace RALVIDOR.Bramelia.InstallerUtilsService
             bool success = false;
 
             // Prepare name
-            string fileName = Path.Combine(System.Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), @"Bramelia Solutions\Bramelia Studio", $"sp_{localHostname}_{portalType}.txt");
+            string fileName = Path.Combine(System.Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), @"Flowster Solutions\Flowster Studio", $"sp_{localHostname}_{portalType}.txt");
             // The folder must already exist, because File.Create does not create it.
             if (!File.Exists(fileName)) File.Create(fileName).Dispose();
 
@@ -2060,7 +2060,7 @@ namespace RALVIDOR.Bramelia.InstallerUtilsService
 
             List<string> groupSettings = new List<string>();
             List<string> userSettings = new List<string>();
-            string fileName = Path.Combine(System.Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), @"Bramelia Solutions\Bramelia Studio", $"sp_{localHostname}_{portalType}.txt");
+            string fileName = Path.Combine(System.Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), @"Flowster Solutions\Flowster Studio", $"sp_{localHostname}_{portalType}.txt");
             // A file with fewer than two lines restores nothing, yet it is still deleted below.
             if (File.Exists(fileName) && File.ReadAllLines(fileName).Count() >= 2)
             {

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 
 #nullable disable
 
-namespace RALVIDOR.Bramelia.DAL.TenantLibrary.Database
+namespace RALVIDOR.Flowster.DAL.TenantLibrary.Database
 {
     public class Agents
     {

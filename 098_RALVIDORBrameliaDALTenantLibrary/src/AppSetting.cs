@@ -1,6 +1,6 @@
 #nullable disable
 
-namespace RALVIDOR.Bramelia.DAL.TenantLibrary.Database
+namespace RALVIDOR.Flowster.DAL.TenantLibrary.Database
 {
     /// <summary>
     /// A named setting whose value is always stored as a string.

@@ -2,7 +2,7 @@ using System.Collections.Generic;
 
 #nullable disable
 
-namespace RALVIDOR.Bramelia.DAL.TenantLibrary.Database
+namespace RALVIDOR.Flowster.DAL.TenantLibrary.Database
 {
     /// <summary>
     /// A tenant database location. TenantHelper builds connection strings only from ServerName,

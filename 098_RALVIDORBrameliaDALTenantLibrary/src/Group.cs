@@ -1,6 +1,6 @@
 #nullable disable
 
-namespace RALVIDOR.Bramelia.DAL.TenantLibrary.Database
+namespace RALVIDOR.Flowster.DAL.TenantLibrary.Database
 {
     /// <summary>
     /// A group identified by Identifier within Domain, referenced by MappingTenantGroup.IdGroup.

@@ -1,6 +1,6 @@
 #nullable disable
 
-namespace RALVIDOR.Bramelia.DAL.TenantLibrary.Database
+namespace RALVIDOR.Flowster.DAL.TenantLibrary.Database
 {
     /// <summary>
     /// Join row linking one tenant to one user by their ids.

@@ -2,7 +2,7 @@ using System.Collections.Generic;
 
 #nullable disable
 
-namespace RALVIDOR.Bramelia.DAL.TenantLibrary.Database
+namespace RALVIDOR.Flowster.DAL.TenantLibrary.Database
 {
     /// <summary>
     /// A provider kind referenced by Database.IdProvider; one provider may serve many databases.

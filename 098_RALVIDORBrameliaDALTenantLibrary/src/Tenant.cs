@@ -2,7 +2,7 @@ using System.Collections.Generic;
 
 #nullable disable
 
-namespace RALVIDOR.Bramelia.DAL.TenantLibrary.Database
+namespace RALVIDOR.Flowster.DAL.TenantLibrary.Database
 {
     /// <summary>
     /// A tenant. Its databases, agents and users are reached only through the mapping collections.

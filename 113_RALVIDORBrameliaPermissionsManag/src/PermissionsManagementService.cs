@@ -1,8 +1,8 @@
-using RALVIDOR.Bramelia.DAL.DtoLibrary.Contexts;
-using RALVIDOR.Bramelia.DAL.DtoLibrary.Database;
-using RALVIDOR.Bramelia.LoggingService.Interfaces;
-using RALVIDOR.Bramelia.PermissionsManagementService.Interfaces;
-using RALVIDOR.Bramelia.RestApi.Infrastructure.Models.Permissions;
+using RALVIDOR.Flowster.DAL.DtoLibrary.Contexts;
+using RALVIDOR.Flowster.DAL.DtoLibrary.Database;
+using RALVIDOR.Flowster.LoggingService.Interfaces;
+using RALVIDOR.Flowster.PermissionsManagementService.Interfaces;
+using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Permissions;
 using Microsoft.EntityFrameworkCore;
 using System;
 using System.Collections.Generic;
@@ -11,7 +11,7 @@ using System.Linq;
 using System.Threading.Tasks;
 using System.Xml.Serialization;
 
-namespace RALVIDOR.Bramelia.PermissionsManagementService
+namespace RALVIDOR.Flowster.PermissionsManagementService
 {
 	/// <summary>
 	/// Service that provides functionality to manage Permission Management features
@@ -21,16 +21,16 @@ namespace RALVIDOR.Bramelia.PermissionsManagementService
 		/// <summary>
 		/// Represents the dbContext interface to the database context for the entity-model
 		/// </summary>
-		private readonly BrameliaContext _brameliaContext;
+		private readonly FlowsterContext _flowsterContext;
 		/// <summary>
 		/// Interface for Logging service for logging 
 		/// </summary>
 		private readonly ILoggingService _loggingService;
 
 
-		public PermissionsManagementService(BrameliaContext brameliaContext, ILoggingService loggingService)
+		public PermissionsManagementService(FlowsterContext flowsterContext, ILoggingService loggingService)
 		{
-			_brameliaContext = brameliaContext;
+			_flowsterContext = flowsterContext;
 			_loggingService = loggingService;
 		}
 
@@ -46,7 +46,7 @@ namespace RALVIDOR.Bramelia.PermissionsManagementService
 				// Each returned DTO comes only from its row's stored XML; the Name, IdGroup and
 				// Description columns are not read. One row that fails to deserialize fails the
 				// whole call.
-				List<Permission> cl = await _brameliaContext.Permission.AsNoTracking().ToListAsync();
+				List<Permission> cl = await _flowsterContext.Permission.AsNoTracking().ToListAsync();
 
 				if (cl.Count() != 0)
 				{
@@ -75,7 +75,7 @@ namespace RALVIDOR.Bramelia.PermissionsManagementService
 		{
 			try
 			{
-				Permission cm = await _brameliaContext.Permission.FirstOrDefaultAsync(a => a.Id == id);
+				Permission cm = await _flowsterContext.Permission.FirstOrDefaultAsync(a => a.Id == id);
 
 				if (cm != null)
 				{
@@ -114,10 +114,10 @@ namespace RALVIDOR.Bramelia.PermissionsManagementService
 					SerializedPermission = permissionToAdd.SerializedPermission
 				};
 
-				await _brameliaContext.Permission.AddAsync(role);
+				await _flowsterContext.Permission.AddAsync(role);
 				// This first save makes the database assign role.Id, which must be known before
 				// the XML is written.
-				await _brameliaContext.SaveChangesAsync();
+				await _flowsterContext.SaveChangesAsync();
 
 				// Copying the new Id into the DTO before serializing keeps the stored XML in step
 				// with the row key; serializing earlier would record the default Id.
@@ -133,7 +133,7 @@ namespace RALVIDOR.Bramelia.PermissionsManagementService
 
 				// role is still tracked, so this second save writes the replaced
 				// SerializedPermission.
-				await _brameliaContext.SaveChangesAsync();
+				await _flowsterContext.SaveChangesAsync();
 
 				return role.Id;
 			}
@@ -151,12 +151,12 @@ namespace RALVIDOR.Bramelia.PermissionsManagementService
 		{
 			try
 			{
-				Permission deleted = await _brameliaContext.Permission.FirstOrDefaultAsync(p => p.Id == permissionId);
+				Permission deleted = await _flowsterContext.Permission.FirstOrDefaultAsync(p => p.Id == permissionId);
 
 				if (deleted != null)
 				{
-					_brameliaContext.Permission.Remove(deleted);
-					await _brameliaContext.SaveChangesAsync();
+					_flowsterContext.Permission.Remove(deleted);
+					await _flowsterContext.SaveChangesAsync();
 				}
 
 				// Returns true whether or not a row with that id existed.
@@ -176,7 +176,7 @@ namespace RALVIDOR.Bramelia.PermissionsManagementService
 		{
 			try
 			{
-				Permission edited = await _brameliaContext.Permission.FirstOrDefaultAsync(p => p.Id == permissionToEdit.Id);
+				Permission edited = await _flowsterContext.Permission.FirstOrDefaultAsync(p => p.Id == permissionToEdit.Id);
 
 				// The entity is tracked, so these assignments are written by the single
 				// SaveChanges at the end.
@@ -194,7 +194,7 @@ namespace RALVIDOR.Bramelia.PermissionsManagementService
 					edited.SerializedPermission = writer.ToString();
 				}
 
-				await _brameliaContext.SaveChangesAsync();
+				await _flowsterContext.SaveChangesAsync();
 
 				return true;
 			}
@@ -211,7 +211,7 @@ namespace RALVIDOR.Bramelia.PermissionsManagementService
 			{
 				// No tracking: the returned entities and their included link collections are
 				// detached, so changing them does not save through this context.
-				return await _brameliaContext.HistoryViewPermission.AsNoTracking()
+				return await _flowsterContext.HistoryViewPermission.AsNoTracking()
 					.Include(x => x.HistoryViewPermissionMapping)
 					.Include(x => x.HistoryViewPermissionOwnership)
 					.Include(x => x.HistoryViewPermissionWorkflow)
@@ -234,10 +234,10 @@ namespace RALVIDOR.Bramelia.PermissionsManagementService
 				perm.Name = permToAdd.Name;
 				perm.Description = permToAdd.Description;
 
-				_brameliaContext.HistoryViewPermission.Add(perm);
+				_flowsterContext.HistoryViewPermission.Add(perm);
 				// The parent is saved first so perm.Id holds the generated key every link row
 				// needs.
-				await _brameliaContext.SaveChangesAsync();
+				await _flowsterContext.SaveChangesAsync();
 
 				// Owners and AssignedUsers supply objects whose Id is stored; Workflows and
 				// Categories are stored as the ids given. An empty collection adds no rows of that
@@ -248,9 +248,9 @@ namespace RALVIDOR.Bramelia.PermissionsManagementService
 					own.IdPermission = perm.Id;
 					own.IdGroupChildOwner = ownership.Id;
 
-					_brameliaContext.HistoryViewPermissionOwnership.Add(own);
+					_flowsterContext.HistoryViewPermissionOwnership.Add(own);
 				}
-				await _brameliaContext.SaveChangesAsync();
+				await _flowsterContext.SaveChangesAsync();
 
 				foreach (var workflow in permToAdd.Workflows)
 				{
@@ -258,9 +258,9 @@ namespace RALVIDOR.Bramelia.PermissionsManagementService
 					workf.IdPermission = perm.Id;
 					workf.IdWorkflowTimestamp = workflow;
 
-					_brameliaContext.HistoryViewPermissionWorkflow.Add(workf);
+					_flowsterContext.HistoryViewPermissionWorkflow.Add(workf);
 				}
-				await _brameliaContext.SaveChangesAsync();
+				await _flowsterContext.SaveChangesAsync();
 
 				foreach (var child in permToAdd.AssignedUsers)
 				{
@@ -268,9 +268,9 @@ namespace RALVIDOR.Bramelia.PermissionsManagementService
 					own.IdPermission = perm.Id;
 					own.IdGroupChildAssigned = child.Id;
 
-					_brameliaContext.HistoryViewPermissionMapping.Add(own);
+					_flowsterContext.HistoryViewPermissionMapping.Add(own);
 				}
-				await _brameliaContext.SaveChangesAsync();
+				await _flowsterContext.SaveChangesAsync();
 
 				foreach (var category in permToAdd.Categories)
 				{
@@ -278,9 +278,9 @@ namespace RALVIDOR.Bramelia.PermissionsManagementService
 					cat.IdPermission = perm.Id;
 					cat.IdCategory = category;
 
-					_brameliaContext.HistoryViewPermissionCategory.Add(cat);
+					_flowsterContext.HistoryViewPermissionCategory.Add(cat);
 				}
-				await _brameliaContext.SaveChangesAsync();
+				await _flowsterContext.SaveChangesAsync();
 
 				return perm.Id;
 			}
@@ -295,34 +295,34 @@ namespace RALVIDOR.Bramelia.PermissionsManagementService
 		{
 			try
 			{
-				HistoryViewPermission perm = await _brameliaContext.HistoryViewPermission.FirstOrDefaultAsync(x => x.Id == permToEdit.Id);
+				HistoryViewPermission perm = await _flowsterContext.HistoryViewPermission.FirstOrDefaultAsync(x => x.Id == permToEdit.Id);
 
 				if (perm != null)
 				{
 					perm.Name = permToEdit.Name;
 					perm.Description = permToEdit.Description;
-					await _brameliaContext.SaveChangesAsync();
+					await _flowsterContext.SaveChangesAsync();
 
 				}
 
 				// All four link sets are removed and saved before any inserts, so the new lists
 				// replace the old ones entirely; pairs present in both are deleted and added
 				// again.
-				var earlierMapping = _brameliaContext.HistoryViewPermissionMapping.Where(x => x.IdPermission == permToEdit.Id);
-				_brameliaContext.HistoryViewPermissionMapping.RemoveRange(earlierMapping);
-				await _brameliaContext.SaveChangesAsync();
+				var earlierMapping = _flowsterContext.HistoryViewPermissionMapping.Where(x => x.IdPermission == permToEdit.Id);
+				_flowsterContext.HistoryViewPermissionMapping.RemoveRange(earlierMapping);
+				await _flowsterContext.SaveChangesAsync();
 
-				var earlierOwnerships = _brameliaContext.HistoryViewPermissionOwnership.Where(x => x.IdPermission == permToEdit.Id);
-				_brameliaContext.HistoryViewPermissionOwnership.RemoveRange(earlierOwnerships);
-				await _brameliaContext.SaveChangesAsync();
+				var earlierOwnerships = _flowsterContext.HistoryViewPermissionOwnership.Where(x => x.IdPermission == permToEdit.Id);
+				_flowsterContext.HistoryViewPermissionOwnership.RemoveRange(earlierOwnerships);
+				await _flowsterContext.SaveChangesAsync();
 
-				var earlierWorkflows = _brameliaContext.HistoryViewPermissionWorkflow.Where(x => x.IdPermission == permToEdit.Id);
-				_brameliaContext.HistoryViewPermissionWorkflow.RemoveRange(earlierWorkflows);
-				await _brameliaContext.SaveChangesAsync();
+				var earlierWorkflows = _flowsterContext.HistoryViewPermissionWorkflow.Where(x => x.IdPermission == permToEdit.Id);
+				_flowsterContext.HistoryViewPermissionWorkflow.RemoveRange(earlierWorkflows);
+				await _flowsterContext.SaveChangesAsync();
 
-				var earlierCategories = _brameliaContext.HistoryViewPermissionCategory.Where(x => x.IdPermission == permToEdit.Id);
-				_brameliaContext.HistoryViewPermissionCategory.RemoveRange(earlierCategories);
-				await _brameliaContext.SaveChangesAsync();
+				var earlierCategories = _flowsterContext.HistoryViewPermissionCategory.Where(x => x.IdPermission == permToEdit.Id);
+				_flowsterContext.HistoryViewPermissionCategory.RemoveRange(earlierCategories);
+				await _flowsterContext.SaveChangesAsync();
 
 				foreach (var child in permToEdit.AssignedUsers)
 				{
@@ -330,9 +330,9 @@ namespace RALVIDOR.Bramelia.PermissionsManagementService
 					own.IdPermission = permToEdit.Id;
 					own.IdGroupChildAssigned = child.Id;
 
-					_brameliaContext.HistoryViewPermissionMapping.Add(own);
+					_flowsterContext.HistoryViewPermissionMapping.Add(own);
 				}
-				await _brameliaContext.SaveChangesAsync();
+				await _flowsterContext.SaveChangesAsync();
 
 
 				foreach (var child in permToEdit.Owners)
@@ -341,9 +341,9 @@ namespace RALVIDOR.Bramelia.PermissionsManagementService
 					own.IdPermission = permToEdit.Id;
 					own.IdGroupChildOwner = child.Id;
 
-					_brameliaContext.HistoryViewPermissionOwnership.Add(own);
+					_flowsterContext.HistoryViewPermissionOwnership.Add(own);
 				}
-				await _brameliaContext.SaveChangesAsync();
+				await _flowsterContext.SaveChangesAsync();
 
 				foreach (var workflowId in permToEdit.Workflows)
 				{
@@ -351,9 +351,9 @@ namespace RALVIDOR.Bramelia.PermissionsManagementService
 					workf.IdPermission = permToEdit.Id;
 					workf.IdWorkflowTimestamp = workflowId;
 
-					_brameliaContext.HistoryViewPermissionWorkflow.Add(workf);
+					_flowsterContext.HistoryViewPermissionWorkflow.Add(workf);
 				}
-				await _brameliaContext.SaveChangesAsync();
+				await _flowsterContext.SaveChangesAsync();
 
 				foreach (var categoryId in permToEdit.Categories)
 				{
@@ -361,9 +361,9 @@ namespace RALVIDOR.Bramelia.PermissionsManagementService
 					cat.IdPermission = permToEdit.Id;
 					cat.IdCategory = categoryId;
 
-					_brameliaContext.HistoryViewPermissionCategory.Add(cat);
+					_flowsterContext.HistoryViewPermissionCategory.Add(cat);
 				}
-				await _brameliaContext.SaveChangesAsync();
+				await _flowsterContext.SaveChangesAsync();
 
 				// Returns the caller's Id, not a value read back from the database.
 				return permToEdit.Id;
@@ -379,30 +379,30 @@ namespace RALVIDOR.Bramelia.PermissionsManagementService
 		{
 			try
 			{
-				HistoryViewPermission found = await _brameliaContext.HistoryViewPermission.FirstOrDefaultAsync(x => x.Id == id);
+				HistoryViewPermission found = await _flowsterContext.HistoryViewPermission.FirstOrDefaultAsync(x => x.Id == id);
 
 				if (found != null)
 				{
 					// Link rows are removed before the parent row so no link is left referring to
 					// a removed permission.
-					var earlierMapping = _brameliaContext.HistoryViewPermissionMapping.Where(x => x.IdPermission == id);
-					_brameliaContext.HistoryViewPermissionMapping.RemoveRange(earlierMapping);
-					await _brameliaContext.SaveChangesAsync();
+					var earlierMapping = _flowsterContext.HistoryViewPermissionMapping.Where(x => x.IdPermission == id);
+					_flowsterContext.HistoryViewPermissionMapping.RemoveRange(earlierMapping);
+					await _flowsterContext.SaveChangesAsync();
 
-					var earlierOwnerships = _brameliaContext.HistoryViewPermissionOwnership.Where(x => x.IdPermission == id);
-					_brameliaContext.HistoryViewPermissionOwnership.RemoveRange(earlierOwnerships);
-					await _brameliaContext.SaveChangesAsync();
+					var earlierOwnerships = _flowsterContext.HistoryViewPermissionOwnership.Where(x => x.IdPermission == id);
+					_flowsterContext.HistoryViewPermissionOwnership.RemoveRange(earlierOwnerships);
+					await _flowsterContext.SaveChangesAsync();
 
-					var earlierWorkflows = _brameliaContext.HistoryViewPermissionWorkflow.Where(x => x.IdPermission == id);
-					_brameliaContext.HistoryViewPermissionWorkflow.RemoveRange(earlierWorkflows);
-					await _brameliaContext.SaveChangesAsync();
+					var earlierWorkflows = _flowsterContext.HistoryViewPermissionWorkflow.Where(x => x.IdPermission == id);
+					_flowsterContext.HistoryViewPermissionWorkflow.RemoveRange(earlierWorkflows);
+					await _flowsterContext.SaveChangesAsync();
 
-					var earlierCategories = _brameliaContext.HistoryViewPermissionCategory.Where(x => x.IdPermission == id);
-					_brameliaContext.HistoryViewPermissionCategory.RemoveRange(earlierCategories);
-					await _brameliaContext.SaveChangesAsync();
+					var earlierCategories = _flowsterContext.HistoryViewPermissionCategory.Where(x => x.IdPermission == id);
+					_flowsterContext.HistoryViewPermissionCategory.RemoveRange(earlierCategories);
+					await _flowsterContext.SaveChangesAsync();
 
-					_brameliaContext.HistoryViewPermission.Remove(found);
-					await _brameliaContext.SaveChangesAsync();
+					_flowsterContext.HistoryViewPermission.Remove(found);
+					await _flowsterContext.SaveChangesAsync();
 				}
 				// An unknown id removes nothing and still returns true.
 				return true;

@@ -35,7 +35,7 @@ namespace NorreLor
                 startInfo.FileName = "netsh.exe";
                 startInfo.Arguments = "http show sslcert ipport=" + host + ":" + port;
 
-                DebugBramelia.WriteInfo(method, "Checking SSL status for " + port + ". Executing: " + startInfo.FileName + " " + startInfo.Arguments);
+                DebugFlowster.WriteInfo(method, "Checking SSL status for " + port + ". Executing: " + startInfo.FileName + " " + startInfo.Arguments);
 
                 process.StartInfo = startInfo;
                 process.Start();
@@ -47,21 +47,21 @@ namespace NorreLor
                 {
                     output +=  process.StandardOutput.ReadLine();
                 }
-                DebugBramelia.WriteInfo(method, "netsh output: " + output);
+                DebugFlowster.WriteInfo(method, "netsh output: " + output);
                 if (output.ToLower().Contains(host.ToLower()))
                 {
-                    DebugBramelia.WriteInfo(method, "Checking SSL status for " + port + " returned True");
+                    DebugFlowster.WriteInfo(method, "Checking SSL status for " + port + " returned True");
 
                     return true;
                 }
 
-                DebugBramelia.WriteInfo(method, "Checking SSL status for " + port + " returned False");
+                DebugFlowster.WriteInfo(method, "Checking SSL status for " + port + " returned False");
 
                 return false;
             }
             catch (Exception ex)
             {
-                DebugBramelia.WriteException(ex, method, "failed to run netsh");
+                DebugFlowster.WriteException(ex, method, "failed to run netsh");
                 return false;
             }
         }
@@ -99,7 +99,7 @@ namespace NorreLor
                 // The tripled braces produce a literal pair around the GUID, e.g. appid={1b4e...}.
                 arguments = String.Format("http add sslcert ipport={0}:{1} appid={{{2}}} certhash={3} certstore=my", host, port, guid, thumbprint);
 
-                DebugBramelia.WriteInfo(method, "Enabling SSL for " + port + ". Executing: " + startInfo.FileName + " " + arguments);
+                DebugFlowster.WriteInfo(method, "Enabling SSL for " + port + ". Executing: " + startInfo.FileName + " " + arguments);
 
                 startInfo.Arguments =  arguments;
 
@@ -115,18 +115,18 @@ namespace NorreLor
                 // code is never read, so output in any other wording counts as success.
                 if (!output.ToLower().Contains("error") && !output.ToLower().Contains("fehler") && !output.ToLower().Contains("incorrect"))
                 {
-                    DebugBramelia.WriteInfo(method, String.Format("Enable SSL on port {0} done: {1}", port, output));
+                    DebugFlowster.WriteInfo(method, String.Format("Enable SSL on port {0} done: {1}", port, output));
 
                     return true;
                 }
 
-                DebugBramelia.WriteInfo(method, String.Format("Enable SSL on port {0} failed: {1}", port, output));
+                DebugFlowster.WriteInfo(method, String.Format("Enable SSL on port {0} failed: {1}", port, output));
 
                 return false;
             }
             catch (Exception ex)
             {
-                DebugBramelia.WriteException(ex, method, "failed to run netsh");
+                DebugFlowster.WriteException(ex, method, "failed to run netsh");
                 return false;
             }
         }
@@ -147,7 +147,7 @@ namespace NorreLor
                 startInfo.FileName = "netsh.exe";
                 startInfo.Arguments = "http delete sslcert ipport=" + host + ":" + port;
 
-                DebugBramelia.WriteInfo(method, "Disabling SSL for " + port + ". Executing: " + startInfo.FileName + " " + startInfo.Arguments);
+                DebugFlowster.WriteInfo(method, "Disabling SSL for " + port + ". Executing: " + startInfo.FileName + " " + startInfo.Arguments);
 
                 process.StartInfo = startInfo;
                 process.Start();
@@ -158,18 +158,18 @@ namespace NorreLor
                 }
                 if (!output.ToLower().Contains("error") && !output.ToLower().Contains("fehler") && !output.ToLower().Contains("incorrect"))
                 {
-                    DebugBramelia.WriteInfo(method, String.Format("Disable SSL on port {0} done: {1}", port, output));
+                    DebugFlowster.WriteInfo(method, String.Format("Disable SSL on port {0} done: {1}", port, output));
 
                     return true;
                 }
 
-                DebugBramelia.WriteInfo(method, String.Format("Disable SSL on port {0} failed: {1}", port, output));
+                DebugFlowster.WriteInfo(method, String.Format("Disable SSL on port {0} failed: {1}", port, output));
 
                 return false;
             }
             catch (Exception ex)
             {
-                DebugBramelia.WriteException(ex, method, "failed to run netsh");
+                DebugFlowster.WriteException(ex, method, "failed to run netsh");
                 return false;
             }
         }
@@ -183,7 +183,7 @@ namespace NorreLor
         {
             MethodBase methodBase = MethodBase.GetCurrentMethod();
             string method = $"{methodBase.DeclaringType}.{methodBase.Name}";
-            DebugBramelia.WriteInfo(method, "certPath: " + certPath);
+            DebugFlowster.WriteInfo(method, "certPath: " + certPath);
             try
             {
                 X509Certificate2 cert = new X509Certificate2();
@@ -192,7 +192,7 @@ namespace NorreLor
             }
             catch (Exception ex)
             {
-                DebugBramelia.WriteException(ex, method, "failed to get certificate thumbprint");
+                DebugFlowster.WriteException(ex, method, "failed to get certificate thumbprint");
                 return "notRetrieved";
             }
         }
@@ -213,7 +213,7 @@ namespace NorreLor
                 startInfo.Arguments = "http show sslcert ipport=0.0.0.0:" + port;
 
 
-                DebugBramelia.WriteInfo(method, "Checking SSL status for " + port + ". Executing: " + startInfo.FileName + " " + startInfo.Arguments);
+                DebugFlowster.WriteInfo(method, "Checking SSL status for " + port + ". Executing: " + startInfo.FileName + " " + startInfo.Arguments);
 
                 process.StartInfo = startInfo;
                 process.Start();
@@ -226,8 +226,8 @@ namespace NorreLor
                 }
 
                 string commonAppData = Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData).ToString();
-                string brameliaDir = System.IO.Path.Combine(commonAppData, "Bramelia Solutions", "Bramelia Studio");
-                string fileName = System.IO.Path.Combine(brameliaDir, port + "_sslcert.txt");
+                string flowsterDir = System.IO.Path.Combine(commonAppData, "Flowster Solutions", "Flowster Studio");
+                string fileName = System.IO.Path.Combine(flowsterDir, port + "_sslcert.txt");
 
                 if (!File.Exists(fileName))
                     File.Create(fileName).Dispose();
@@ -253,11 +253,11 @@ namespace NorreLor
                         }
                     }
                 }
-                DebugBramelia.WriteInfo(method, "Successfully saved ssl cert data for port " + port + " to file " + fileName + ".");
+                DebugFlowster.WriteInfo(method, "Successfully saved ssl cert data for port " + port + " to file " + fileName + ".");
             }
             catch (Exception ex)
             {
-                DebugBramelia.WriteException(ex, method, "failed to run netsh");
+                DebugFlowster.WriteException(ex, method, "failed to run netsh");
                 Console.WriteLine(ex);
             }
         }
@@ -270,7 +270,7 @@ namespace NorreLor
             List<string> SslCertData = GetCertificateDetailsFromFiles(port);
             // GetCertificateDetailsFromFiles never returns null, so the check below only guards
             // against an empty list.
-            DebugBramelia.WriteInfo(method, "retrieved sslcert info for port " + port + ":" + string.Join(System.Environment.NewLine, SslCertData.ToArray()));
+            DebugFlowster.WriteInfo(method, "retrieved sslcert info for port " + port + ":" + string.Join(System.Environment.NewLine, SslCertData.ToArray()));
 
             string applicationID = string.Empty;
             string certificateHash = string.Empty;
@@ -320,18 +320,18 @@ namespace NorreLor
                 }
                 if (!output.ToLower().Contains("error") && !output.ToLower().Contains("fehler") && !output.ToLower().Contains("incorrect"))
                 {
-                    DebugBramelia.WriteInfo(method, String.Format("Enable SSL on port {0} done: {1}", port, output));
+                    DebugFlowster.WriteInfo(method, String.Format("Enable SSL on port {0} done: {1}", port, output));
 
                     return true;
                 }
 
-                DebugBramelia.WriteInfo(method, String.Format("Enable SSL on port {0} failed: {1}", port, output));
+                DebugFlowster.WriteInfo(method, String.Format("Enable SSL on port {0} failed: {1}", port, output));
 
                 return false;
             }
             catch (Exception ex)
             {
-                DebugBramelia.WriteException(ex, method, "failed to run netsh");
+                DebugFlowster.WriteException(ex, method, "failed to run netsh");
                 return false;
             }
         }
@@ -348,10 +348,10 @@ namespace NorreLor
             List<string> sslCertData = new List<string>();
 
             string commonAppData = Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData).ToString();
-            string brameliaDir = System.IO.Path.Combine(commonAppData, "Bramelia Solutions", "Bramelia Studio");
-            string fileName = System.IO.Path.Combine(brameliaDir, port+"_sslcert.txt");
+            string flowsterDir = System.IO.Path.Combine(commonAppData, "Flowster Solutions", "Flowster Studio");
+            string fileName = System.IO.Path.Combine(flowsterDir, port+"_sslcert.txt");
 
-            DebugBramelia.WriteInfo(method, fileName + " found. retrieving data");
+            DebugFlowster.WriteInfo(method, fileName + " found. retrieving data");
             {
                 if (File.Exists(fileName))
                 {

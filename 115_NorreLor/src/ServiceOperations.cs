@@ -36,7 +36,7 @@ namespace NorreLor
             }
             catch (Exception ex)
             {
-                DebugBramelia.WriteException(ex, method, "decrypt failed");
+                DebugFlowster.WriteException(ex, method, "decrypt failed");
             }
 
             Process process = new Process();
@@ -54,7 +54,7 @@ namespace NorreLor
                     // binPath must end in a backslash. Names containing "compatibility" also get
                     // depend= on the REST API service, so the SCM starts that service first.
                     if(serviceName.ToLower().Contains("compatibility") )
-                        startInfo.Arguments = "create \"" + serviceName + "\" binPath= \"" + binPath + binFileName + "\" DisplayName= \"" + serviceDisplayName + "\" start= auto obj= \"" + identity + "\" password= \"" + serviceLogonPassword.Replace("\"", "\"\"") + "\" depend= BrameliaRestApiService";
+                        startInfo.Arguments = "create \"" + serviceName + "\" binPath= \"" + binPath + binFileName + "\" DisplayName= \"" + serviceDisplayName + "\" start= auto obj= \"" + identity + "\" password= \"" + serviceLogonPassword.Replace("\"", "\"\"") + "\" depend= FlowsterRestApiService";
                     else
                         startInfo.Arguments = "create \"" + serviceName + "\" binPath= \"" + binPath + binFileName + "\" DisplayName= \"" + serviceDisplayName + "\" start= auto obj= \"" + identity + "\" password= \"" + serviceLogonPassword.Replace("\"", "\"\"") + "\"";
                 }
@@ -64,7 +64,7 @@ namespace NorreLor
                         // "interactive" depend on the execution agent service, so starting them
                         // starts that service first.
                         if (serviceName.ToLower().Contains("interactive") )
-                            startInfo.Arguments = "create \"" + serviceName + "\" binPath= \"" + binPath + binFileName + "\" DisplayName= \"" + serviceDisplayName + "\" start= auto depend= BrameliaExecutionAgentService";
+                            startInfo.Arguments = "create \"" + serviceName + "\" binPath= \"" + binPath + binFileName + "\" DisplayName= \"" + serviceDisplayName + "\" start= auto depend= FlowsterExecutionAgentService";
                         else
                             startInfo.Arguments = "create \"" + serviceName + "\" binPath= \"" + binPath + binFileName + "\" DisplayName= \"" + serviceDisplayName + "\" start= auto";
                 }
@@ -87,11 +87,11 @@ namespace NorreLor
                     {
                         cmdLine = "create \"" + serviceName + "\" binPath= \"" + binPath + binFileName + "\" DisplayName= \"" + serviceDisplayName + "\" start= auto obj= \"" + identity + "\" password= hidden";
                     }
-                    DebugBramelia.WriteInfo(method, "install service " + serviceName + " with arguments: " + cmdLine);
+                    DebugFlowster.WriteInfo(method, "install service " + serviceName + " with arguments: " + cmdLine);
                 }
                 catch (Exception ex)
                 {
-                    DebugBramelia.WriteException(ex, method, "failed to log process arguments for install" + serviceName);
+                    DebugFlowster.WriteException(ex, method, "failed to log process arguments for install" + serviceName);
                 }
 
                 process.StartInfo = startInfo;
@@ -105,7 +105,7 @@ namespace NorreLor
             }
             catch (Exception ex)
             {
-                DebugBramelia.WriteException(ex, method, "failed to install service " + serviceName);
+                DebugFlowster.WriteException(ex, method, "failed to install service " + serviceName);
             }
         }
 
@@ -132,7 +132,7 @@ namespace NorreLor
             }
             catch (Exception ex)
             {
-                DebugBramelia.WriteException(ex, method, "failed to set service description for " + serviceName);
+                DebugFlowster.WriteException(ex, method, "failed to set service description for " + serviceName);
             }
         }
 
@@ -159,7 +159,7 @@ namespace NorreLor
                 }
                 catch (Exception ex)
                 {
-                    DebugBramelia.WriteException(ex, method, "failed to kill process " + binFileName);
+                    DebugFlowster.WriteException(ex, method, "failed to kill process " + binFileName);
                 }
             }
 
@@ -187,14 +187,14 @@ namespace NorreLor
                 startInfo.ErrorDialog = true;
 
                 process.StartInfo = startInfo;
-                DebugBramelia.WriteInfo(method, "running " + operation + " on service " + serviceName);
+                DebugFlowster.WriteInfo(method, "running " + operation + " on service " + serviceName);
                 process.Start();
                 process.WaitForExit();
-                DebugBramelia.WriteInfo(method, "finished running " + operation + " on service " + serviceName);
+                DebugFlowster.WriteInfo(method, "finished running " + operation + " on service " + serviceName);
             }
             catch (Exception ex)
             {
-                DebugBramelia.WriteException(ex, method, "failed to " + operation + " service " + serviceName);
+                DebugFlowster.WriteException(ex, method, "failed to " + operation + " service " + serviceName);
             }
         }
 
@@ -214,7 +214,7 @@ namespace NorreLor
 
             try
             {
-                DebugBramelia.WriteInfo(method, "Loading interactive agent config file: " + AgentDir);
+                DebugFlowster.WriteInfo(method, "Loading interactive agent config file: " + AgentDir);
                 XDocument xmlDoc = XDocument.Load(AgentDir);
                 // Each appSettings child is read as key in its first attribute and value in its
                 // last, as in <add key="..." value="..."/>. A child with no attributes throws and
@@ -228,7 +228,7 @@ namespace NorreLor
             }
             catch (Exception ex)
             {
-                DebugBramelia.WriteException(ex, method, "Failed to retrieve interactive agent port from config file.");
+                DebugFlowster.WriteException(ex, method, "Failed to retrieve interactive agent port from config file.");
             }
 
             return port;
@@ -255,7 +255,7 @@ namespace NorreLor
             }
             catch (Exception ex)
             {
-                DebugBramelia.WriteException(ex, method, "decrypt failed");
+                DebugFlowster.WriteException(ex, method, "decrypt failed");
             }
 
             Process process = new Process();
@@ -284,11 +284,11 @@ namespace NorreLor
                     {
                         cmdLine = "config \"" + serviceName + "\" obj= \"" + identity + "\" password= hidden";
                     }
-                    DebugBramelia.WriteInfo(method, "install service " + serviceName + " with arguments: " + cmdLine);
+                    DebugFlowster.WriteInfo(method, "install service " + serviceName + " with arguments: " + cmdLine);
                 }
                 catch (Exception ex)
                 {
-                    DebugBramelia.WriteException(ex, method, "failed to log process arguments for install" + serviceName);
+                    DebugFlowster.WriteException(ex, method, "failed to log process arguments for install" + serviceName);
                 }
 
                 process.StartInfo = startInfo;
@@ -306,7 +306,7 @@ namespace NorreLor
             }
             catch (Exception ex)
             {
-                DebugBramelia.WriteException(ex, method, "failed to update service " + serviceName + " identity");
+                DebugFlowster.WriteException(ex, method, "failed to update service " + serviceName + " identity");
             }
             return updated;
         }

@@ -38,7 +38,7 @@ namespace NorreLor
             }
             catch (Exception ex)
             {
-                DebugBramelia.WriteException(ex, method, "Encrypt failed.");
+                DebugFlowster.WriteException(ex, method, "Encrypt failed.");
                 return "noEncr";
             }
         }
@@ -61,7 +61,7 @@ namespace NorreLor
             }
             catch(Exception ex)
             {
-                 DebugBramelia.WriteException(ex, method, "Decrypt failed.");
+                 DebugFlowster.WriteException(ex, method, "Decrypt failed.");
                 return toDecr + "noDecr";
             }
         }
@@ -71,7 +71,7 @@ namespace NorreLor
             MethodBase methodBase = MethodBase.GetCurrentMethod();
             string method = $"{methodBase.DeclaringType}.{methodBase.Name}";
 
-            DebugBramelia.WriteInfo(method, "password hidden");
+            DebugFlowster.WriteInfo(method, "password hidden");
 
             try
             {
@@ -87,7 +87,7 @@ namespace NorreLor
             }
             catch (Exception ex)
             {
-                DebugBramelia.WriteException(ex, "RALVIDOR.Packaging.Product.Bramelia.GenerateRestAPIToken", "Failed to generate RestAPI token.");
+                DebugFlowster.WriteException(ex, "RALVIDOR.Packaging.Product.Flowster.GenerateRestAPIToken", "Failed to generate RestAPI token.");
 
                 return "noToken";
             }
@@ -119,7 +119,7 @@ namespace NorreLor
                 try
                 {
                     string commonAppData = System.Environment.GetFolderPath(System.Environment.SpecialFolder.CommonApplicationData).ToString();
-                    string discoveredEnginesSrlzd = Path.Combine(commonAppData + "\\Bramelia Solutions\\Bramelia Studio\\Administrator\\discoveredEngines");
+                    string discoveredEnginesSrlzd = Path.Combine(commonAppData + "\\Flowster Solutions\\Flowster Studio\\Administrator\\discoveredEngines");
                     // FileMode.Create truncates an existing file but does not create the folder.
                     Stream discoveredEnginesSrlzdOut = File.Open(discoveredEnginesSrlzd, FileMode.Create);
                     BinaryFormatter bf = new BinaryFormatter();
@@ -129,7 +129,7 @@ namespace NorreLor
                 }
                 catch (Exception ex)
                 {
-                    DebugBramelia.WriteException(ex, method, "Failed to serialize DNS records.");
+                    DebugFlowster.WriteException(ex, method, "Failed to serialize DNS records.");
                     return "notSerialized";
                 }
 
@@ -137,7 +137,7 @@ namespace NorreLor
             }
             catch (Exception ex)
             {
-                DebugBramelia.WriteException(ex, method, "Could not retrieve DNS records.");
+                DebugFlowster.WriteException(ex, method, "Could not retrieve DNS records.");
                 result = "notRetrieved";
             }
             return result;
@@ -159,17 +159,17 @@ namespace NorreLor
                 if (IPAddress.TryParse(hostnameOrIP, out _))
                 {
                     returnedHostname = hostnameOrIP;
-                    DebugBramelia.WriteInfo(method, inputUrl + " is IP based. returning " + returnedHostname);
+                    DebugFlowster.WriteInfo(method, inputUrl + " is IP based. returning " + returnedHostname);
                 }
                 else
                 {
                     returnedHostname = hostnameOrIP.Split('.')[0];
-                    DebugBramelia.WriteInfo(method, inputUrl + " is FQDN based. returning " + returnedHostname);
+                    DebugFlowster.WriteInfo(method, inputUrl + " is FQDN based. returning " + returnedHostname);
                 }
             }
             catch (Exception ex)
             {
-                DebugBramelia.WriteException(ex, method, $"failed to parse {inputUrl}. returning {returnedHostname}");
+                DebugFlowster.WriteException(ex, method, $"failed to parse {inputUrl}. returning {returnedHostname}");
             }
 
             return returnedHostname;
@@ -204,7 +204,7 @@ namespace NorreLor
                         if (keyPairList.Count > 1)
                         {
                             keyPair = (keyPairList[0], keyPairList[1]);
-                            DebugBramelia.WriteInfo(method, keyPair.Value.publickey);
+                            DebugFlowster.WriteInfo(method, keyPair.Value.publickey);
                         }
                     }
                 }
@@ -212,7 +212,7 @@ namespace NorreLor
             catch (Exception ex)
             {
                 // The inner exception is logged when present, since it usually carries the cause.
-                DebugBramelia.WriteException(ex.InnerException ?? ex, method, "failed to get RSAKeys");
+                DebugFlowster.WriteException(ex.InnerException ?? ex, method, "failed to get RSAKeys");
             }
 
             return keyPair;

@@ -49,7 +49,7 @@ namespace NorreLor
             }
             catch (Exception ex)
             {
-                DebugBramelia.WriteException(ex, _logHandle, "failed to retrieve OS InstallationType from registry. Returning 'Server' to allow the installation to continue");
+                DebugFlowster.WriteException(ex, _logHandle, "failed to retrieve OS InstallationType from registry. Returning 'Server' to allow the installation to continue");
             }
 
             return string.Format("{0};{1}.{2};{3}", Environment.OSVersion.Platform.ToString(),
@@ -78,7 +78,7 @@ namespace NorreLor
             }
             catch (Exception ex)
             {
-                DebugBramelia.WriteException(ex, _logHandle, "failed to retrieve .NET Client version info from registry");
+                DebugFlowster.WriteException(ex, _logHandle, "failed to retrieve .NET Client version info from registry");
             }
             try
             {
@@ -89,7 +89,7 @@ namespace NorreLor
             }
             catch (Exception ex)
             {
-                DebugBramelia.WriteException(ex, _logHandle, "failed to retrieve .NET Full version info from registry");
+                DebugFlowster.WriteException(ex, _logHandle, "failed to retrieve .NET Full version info from registry");
             }
 
             // The two values are compared as text, not parsed as numbers. When both reads fail,
@@ -121,13 +121,13 @@ namespace NorreLor
             }
             catch (Exception ex)
             {
-                DebugBramelia.WriteException(ex, _logHandle, "failed to retrieve PowerShell version info from registry. Returning 0");
+                DebugFlowster.WriteException(ex, _logHandle, "failed to retrieve PowerShell version info from registry. Returning 0");
             }
 
             return version.ToLower();
         }
 
-        public static string Prerequisites_installedBrameliaEngineVersion()
+        public static string Prerequisites_installedFlowsterEngineVersion()
         {
             // Scans Uninstall entries for the product's display name and returns
             // "DisplayVersion;ProductCode", or "0;0" when nothing matches or the read fails.
@@ -154,7 +154,7 @@ namespace NorreLor
                             foreach (string valueName in subKey.GetValueNames())
                             {
                                 if (valueName.ToLower() == "displayname"
-                                    && subKey.GetValue(valueName).ToString().ToLower().Contains("bramelia studio")
+                                    && subKey.GetValue(valueName).ToString().ToLower().Contains("flowster studio")
                                     && !subKey.GetValue(valueName).ToString().ToLower().Contains("-"))
                                 {
                                     // This break only leaves the value loop. The scan of the
@@ -173,8 +173,8 @@ namespace NorreLor
             }
             catch (Exception ex)
             {
-                DebugBramelia.WriteInfo("BridaVo.Utils.InstalledVersion", "Failed to read registry key.");
-                DebugBramelia.WriteException(ex, "BridaVo.Utils.InstalledVersion", "Failed to read registry key.");
+                DebugFlowster.WriteInfo("BridaVo.Utils.InstalledVersion", "Failed to read registry key.");
+                DebugFlowster.WriteException(ex, "BridaVo.Utils.InstalledVersion", "Failed to read registry key.");
                 Version = new KeyValuePair<string, string>("0", "0");
             }
 
@@ -194,7 +194,7 @@ namespace NorreLor
 
             try
             {
-                RegistryKey keyX64 = localKeyX64.OpenSubKey(@"SOFTWARE\Bramelia Solutions\Bramelia Studio");
+                RegistryKey keyX64 = localKeyX64.OpenSubKey(@"SOFTWARE\Flowster Solutions\Flowster Studio");
                 if (keyX64 != null)
                 {
                     using (keyX64)
@@ -212,7 +212,7 @@ namespace NorreLor
             }
             catch (Exception ex)
             {
-                DebugBramelia.WriteException(ex, _logHandle, "failed to retrieve installed engine type from registry. Returning empty");
+                DebugFlowster.WriteException(ex, _logHandle, "failed to retrieve installed engine type from registry. Returning empty");
             }
 
             return result;
@@ -233,7 +233,7 @@ namespace NorreLor
 
             try
             {
-                RegistryKey keyX64 = localKeyX64.OpenSubKey(@"SOFTWARE\Bramelia Solutions\Bramelia Studio");
+                RegistryKey keyX64 = localKeyX64.OpenSubKey(@"SOFTWARE\Flowster Solutions\Flowster Studio");
                 if (keyX64 != null)
                 {
                     using (keyX64)
@@ -257,7 +257,7 @@ namespace NorreLor
             }
             catch (Exception ex)
             {
-                DebugBramelia.WriteException(ex, _logHandle, "failed to retrieve installed engine type from registry. Returning empty");
+                DebugFlowster.WriteException(ex, _logHandle, "failed to retrieve installed engine type from registry. Returning empty");
             }
 
             return result;
@@ -280,7 +280,7 @@ namespace NorreLor
             }
             catch (Exception ex)
             {
-                DebugBramelia.WriteException(ex, _logHandle, "the local machine is not in domain");
+                DebugFlowster.WriteException(ex, _logHandle, "the local machine is not in domain");
                 isRetrieved = false;
             }
             return isRetrieved;
@@ -316,12 +316,12 @@ namespace NorreLor
                 }
                 catch (Exception ex)
                 {
-                    DebugBramelia.WriteException(ex, _logHandle, "Failed to retrieve the IPv4 addresses for the Interfaces list");
+                    DebugFlowster.WriteException(ex, _logHandle, "Failed to retrieve the IPv4 addresses for the Interfaces list");
                 }
             }
             catch (Exception ex)
             {
-                DebugBramelia.WriteException(ex, _logHandle, "Failed retrieve the NetworkInterfaces list");
+                DebugFlowster.WriteException(ex, _logHandle, "Failed retrieve the NetworkInterfaces list");
             }
 
             return result;
@@ -354,12 +354,12 @@ namespace NorreLor
                 }
                 catch (Exception ex)
                 {
-                    DebugBramelia.WriteException(ex, _logHandle, "Failed to retrieve the IPv4 addresses for the Interfaces list");
+                    DebugFlowster.WriteException(ex, _logHandle, "Failed to retrieve the IPv4 addresses for the Interfaces list");
                 }
             }
             catch (Exception ex)
             {
-                DebugBramelia.WriteException(ex, _logHandle, "Failed retrieve the NetworkInterfaces list");
+                DebugFlowster.WriteException(ex, _logHandle, "Failed retrieve the NetworkInterfaces list");
             }
 
             if (result.Count < 1) 
@@ -414,7 +414,7 @@ namespace NorreLor
             }
             catch (Exception ex)
             {
-                DebugBramelia.WriteException(ex, _logHandle, "failed to retrieve local hostname");
+                DebugFlowster.WriteException(ex, _logHandle, "failed to retrieve local hostname");
                 return "notRetrieved";
             }
         }
@@ -431,10 +431,10 @@ namespace NorreLor
                 catch (Exception exception)
                 {
                     if (exception.InnerException != null)
-                        DebugBramelia.WriteException(exception.InnerException, _logHandle,
+                        DebugFlowster.WriteException(exception.InnerException, _logHandle,
                                        "Failed to validate " + username + " on local system.");
                     else
-                        DebugBramelia.WriteException(exception, _logHandle,
+                        DebugFlowster.WriteException(exception, _logHandle,
                                        "Failed to validate " + username + " on local system.");
                     return false;
                 }
@@ -534,9 +534,9 @@ namespace NorreLor
             if (!string.IsNullOrEmpty(overwrite) && overwrite != "0")
                 ow = true;
 
-            DebugBramelia.WriteInfo(_logHandle, "Source path: " + sourcePath);
-            DebugBramelia.WriteInfo(_logHandle, "Destination path: " + destinationPath);
-            DebugBramelia.WriteInfo(_logHandle, "with overwrite: " + ow.ToString());
+            DebugFlowster.WriteInfo(_logHandle, "Source path: " + sourcePath);
+            DebugFlowster.WriteInfo(_logHandle, "Destination path: " + destinationPath);
+            DebugFlowster.WriteInfo(_logHandle, "with overwrite: " + ow.ToString());
 
             try
             {
@@ -547,7 +547,7 @@ namespace NorreLor
 
             catch (Exception ex)
             {
-                DebugBramelia.WriteException(ex, _logHandle, "failed to create folder structure in centralized repo path");
+                DebugFlowster.WriteException(ex, _logHandle, "failed to create folder structure in centralized repo path");
             }
 
             // Folders are created first because File.Copy does not create missing directories. One
@@ -562,7 +562,7 @@ namespace NorreLor
 
             catch (Exception ex)
             {
-                DebugBramelia.WriteException(ex, _logHandle, "failed to copy files to centralized repo path");
+                DebugFlowster.WriteException(ex, _logHandle, "failed to copy files to centralized repo path");
             }
         }
 
@@ -583,13 +583,13 @@ namespace NorreLor
                 using (RegistryKey rk2 = localKeyX64.OpenSubKey(@"SOFTWARE\Microsoft\Windows\CurrentVersion\SharedDLLs", true))
                 {
                     foreach (string valueXD in rk2.GetValueNames())
-                        if (valueXD.ToLower().Contains(@"\Bramelia Studio\".ToLower()))
+                        if (valueXD.ToLower().Contains(@"\Flowster Studio\".ToLower()))
                             rk2.SetValue(valueXD, 1, Microsoft.Win32.RegistryValueKind.DWord);
                 }
             }
             catch (Exception ex)
             {
-                DebugBramelia.WriteException(ex, _logHandle, "Failed to update SharedDLLs registry values.");
+                DebugFlowster.WriteException(ex, _logHandle, "Failed to update SharedDLLs registry values.");
             }
         }
         public static void UpdateRegistry_SharedDLLs_DesignerBasic()
@@ -606,13 +606,13 @@ namespace NorreLor
                 using (RegistryKey rk2 = localKeyX64.OpenSubKey(@"SOFTWARE\Microsoft\Windows\CurrentVersion\SharedDLLs", true))
                 {
                     foreach (string valueXD in rk2.GetValueNames())
-                        if (valueXD.ToLower().Contains(@"\Bramelia Studio\Designer Basic\".ToLower()))
+                        if (valueXD.ToLower().Contains(@"\Flowster Studio\Designer Basic\".ToLower()))
                             rk2.SetValue(valueXD, 1, Microsoft.Win32.RegistryValueKind.DWord);
                 }
             }
             catch (Exception ex)
             {
-                DebugBramelia.WriteException(ex, _logHandle, "Failed to update SharedDLLs registry values.");
+                DebugFlowster.WriteException(ex, _logHandle, "Failed to update SharedDLLs registry values.");
             }
         }
 
@@ -683,7 +683,7 @@ namespace NorreLor
 
             catch (Exception exx)
             {
-                DebugBramelia.WriteException(exx, _logHandle, "LegacyUpgrade IIS operations - Error removing appPool and webSite - " + webSiteName);
+                DebugFlowster.WriteException(exx, _logHandle, "LegacyUpgrade IIS operations - Error removing appPool and webSite - " + webSiteName);
             }
         }
         public static void Legacy_RemoveSiteAndApp(string appPoolName, string webSiteName)
@@ -705,7 +705,7 @@ namespace NorreLor
                     // Indexing [0] requires the site to have an application with a virtual
                     // directory. A site without one throws, and the whole removal is skipped and
                     // logged.
-                    if (currentSite.Name == webSite && currentSite.Applications[0].VirtualDirectories[0].PhysicalPath.ToString().ToLower().Contains("bramelia"))
+                    if (currentSite.Name == webSite && currentSite.Applications[0].VirtualDirectories[0].PhysicalPath.ToString().ToLower().Contains("flowster"))
                     {
                         currentSite.Stop();
 
@@ -732,7 +732,7 @@ namespace NorreLor
 
             catch (Exception exx)
             {
-                DebugBramelia.WriteException(exx, _logHandle, "LegacyUpgrade IIS operations - Error removing appPool and webSite - " + webSiteName);
+                DebugFlowster.WriteException(exx, _logHandle, "LegacyUpgrade IIS operations - Error removing appPool and webSite - " + webSiteName);
             }
         }
         //=============================================================================================================================================================
@@ -772,8 +772,8 @@ namespace NorreLor
             }
             catch (Exception ex)
             {
-                DebugBramelia.WriteException(ex, _logHandle, "Install - Error setting Site -");
-                if (ex.InnerException != null) DebugBramelia.WriteException(ex.InnerException, _logHandle, "Install - Error setting Site -");
+                DebugFlowster.WriteException(ex, _logHandle, "Install - Error setting Site -");
+                if (ex.InnerException != null) DebugFlowster.WriteException(ex.InnerException, _logHandle, "Install - Error setting Site -");
             }
         }
 
@@ -787,7 +787,7 @@ namespace NorreLor
             string _logHandle = string.Format("{0}.{1}", _callingMethod.DeclaringType, _callingMethod.Name);
             int ExitCode = 0;
 
-            DebugBramelia.WriteInfo(_logHandle, "attempting to uninstall " + productCode);
+            DebugFlowster.WriteInfo(_logHandle, "attempting to uninstall " + productCode);
             try
             {
                 ProcessStartInfo ins = new ProcessStartInfo("msiexec.exe");
@@ -795,8 +795,8 @@ namespace NorreLor
                 ins.CreateNoWindow = false;
                 ins.ErrorDialog = true;
                 ins.WorkingDirectory = Environment.CurrentDirectory.ToString();
-                DebugBramelia.WriteInfo(_logHandle, "working directory set to " + ins.WorkingDirectory);
-                DebugBramelia.WriteInfo(_logHandle, "current productcode: " + productCode);
+                DebugFlowster.WriteInfo(_logHandle, "working directory set to " + ins.WorkingDirectory);
+                DebugFlowster.WriteInfo(_logHandle, "current productcode: " + productCode);
                 ins.Arguments = "/x \"" + (productCode ?? string.Empty).Replace("\"", string.Empty) + "\" /passive";
 
                 Process installerProc = new Process();
@@ -808,8 +808,8 @@ namespace NorreLor
 
             catch (Exception ex)
             {
-                DebugBramelia.WriteException(ex, _logHandle, "Install - Error setting Site -");
-                if (ex.InnerException != null) DebugBramelia.WriteException(ex.InnerException, _logHandle, "Install - Error setting Site -");
+                DebugFlowster.WriteException(ex, _logHandle, "Install - Error setting Site -");
+                if (ex.InnerException != null) DebugFlowster.WriteException(ex.InnerException, _logHandle, "Install - Error setting Site -");
             }
 
             return ExitCode.ToString();

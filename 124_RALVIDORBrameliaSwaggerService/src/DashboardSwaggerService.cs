@@ -1,26 +1,26 @@
-using RALVIDOR.Bramelia.DAL.DtoLibrary.Contexts;
-using RALVIDOR.Bramelia.DAL.DtoLibrary.Database;
-using RALVIDOR.Bramelia.LoggingService.Interfaces;
-using RALVIDOR.Bramelia.RestApi.Infrastructure.SwaggerModels.DashboardModels;
-using RALVIDOR.Bramelia.SwaggerService.Interfaces;
-using RALVIDOR.Bramelia.UserManagementService.Interfaces;
+using RALVIDOR.Flowster.DAL.DtoLibrary.Contexts;
+using RALVIDOR.Flowster.DAL.DtoLibrary.Database;
+using RALVIDOR.Flowster.LoggingService.Interfaces;
+using RALVIDOR.Flowster.RestApi.Infrastructure.SwaggerModels.DashboardModels;
+using RALVIDOR.Flowster.SwaggerService.Interfaces;
+using RALVIDOR.Flowster.UserManagementService.Interfaces;
 using Microsoft.EntityFrameworkCore;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 
-namespace RALVIDOR.Bramelia.SwaggerService
+namespace RALVIDOR.Flowster.SwaggerService
 {
     public class DashboardSwaggerService : IDashboardSwaggerService, IDisposable
     {
-        private readonly BrameliaContext _brameliaContext;
+        private readonly FlowsterContext _flowsterContext;
         private readonly ILoggingService _loggingService;
         private readonly IUserManagementService _userManagementService;
 
-        public DashboardSwaggerService(BrameliaContext brameliaContext, ILoggingService loggingService, IUserManagementService userManagementService)
+        public DashboardSwaggerService(FlowsterContext flowsterContext, ILoggingService loggingService, IUserManagementService userManagementService)
         {
-            _brameliaContext = brameliaContext;
+            _flowsterContext = flowsterContext;
             _loggingService = loggingService;
             _userManagementService = userManagementService;
         }
@@ -31,22 +31,22 @@ namespace RALVIDOR.Bramelia.SwaggerService
                 var result = new List<DashboardSwaggerModel>();
                 var dashboards = new List<Dashboard>();
 
-                var userDashboards = await _brameliaContext.Dashboard.AsNoTracking()
+                var userDashboards = await _flowsterContext.Dashboard.AsNoTracking()
                     .Where(o => o.UserId == model.UserId).ToListAsync();
                 dashboards.AddRange(userDashboards);
 
-                var sharedDashboardIds = await _brameliaContext.DashboardGroupChildMapping.AsNoTracking()
+                var sharedDashboardIds = await _flowsterContext.DashboardGroupChildMapping.AsNoTracking()
                     .Select(o => o.IdGroupChild).Distinct().ToListAsync();
 
                 if (sharedDashboardIds.Count > 0)
                 {
                     var groupsIds = await _userManagementService.GetAllGroupChildIdsForUser(model.UserId, sharedDashboardIds);
 
-                    sharedDashboardIds = await _brameliaContext.DashboardGroupChildMapping.AsNoTracking()
+                    sharedDashboardIds = await _flowsterContext.DashboardGroupChildMapping.AsNoTracking()
                         .Where(o => groupsIds.Contains(o.IdGroupChild) || o.IdGroupChild == model.UserId)
                         .Select(x => x.IdDashboard).ToListAsync();
 
-                    var sharedDashboards = await _brameliaContext.Dashboard.AsNoTracking()
+                    var sharedDashboards = await _flowsterContext.Dashboard.AsNoTracking()
                         .Where(o => sharedDashboardIds.Contains(o.Id)).ToListAsync();
                     dashboards.AddRange(sharedDashboards);
                 }
@@ -66,7 +66,7 @@ namespace RALVIDOR.Bramelia.SwaggerService
         {
             try
             {
-                var dashboard = await _brameliaContext.Dashboard.AsNoTracking()
+                var dashboard = await _flowsterContext.Dashboard.AsNoTracking()
                     .Where(o => o.Id == model.DashboardId).FirstOrDefaultAsync();
 
                 if (dashboard != null)
@@ -93,8 +93,8 @@ namespace RALVIDOR.Bramelia.SwaggerService
                     UserId = model.UserId,
                 };
 
-                await _brameliaContext.Dashboard.AddAsync(dashboard);
-                await _brameliaContext.SaveChangesAsync();
+                await _flowsterContext.Dashboard.AddAsync(dashboard);
+                await _flowsterContext.SaveChangesAsync();
                 return true;
             }
             catch (Exception ex)
@@ -108,14 +108,14 @@ namespace RALVIDOR.Bramelia.SwaggerService
         {
             try
             {
-                var dashboard = await _brameliaContext.Dashboard.FirstOrDefaultAsync(x => x.Id == model.Id);
+                var dashboard = await _flowsterContext.Dashboard.FirstOrDefaultAsync(x => x.Id == model.Id);
 
                 if (dashboard != null)
                 {
                     dashboard.Name = model.Name;
                     dashboard.Description = model.Description;
 
-                    await _brameliaContext.SaveChangesAsync();
+                    await _flowsterContext.SaveChangesAsync();
                     return true;
                 }
                 else
@@ -132,34 +132,34 @@ namespace RALVIDOR.Bramelia.SwaggerService
         {
             try
             {
-                var dashboard = await _brameliaContext.Dashboard.FirstOrDefaultAsync(x => x.Id == model.Id);
+                var dashboard = await _flowsterContext.Dashboard.FirstOrDefaultAsync(x => x.Id == model.Id);
                 if (dashboard != null)
                 {
                     // remove dashboard groupchild mapping
-                    var groupChild = await _brameliaContext.DashboardGroupChildMapping.Where(x => x.IdDashboard == dashboard.Id).ToListAsync();
-                    _brameliaContext.DashboardGroupChildMapping.RemoveRange(groupChild);
+                    var groupChild = await _flowsterContext.DashboardGroupChildMapping.Where(x => x.IdDashboard == dashboard.Id).ToListAsync();
+                    _flowsterContext.DashboardGroupChildMapping.RemoveRange(groupChild);
 
                     // remove users default that match deleted dashboard
-                    var usersDefault = await _brameliaContext.DashboardUsersDefault.Where(o => o.DashboardId == dashboard.Id).ToListAsync();
-                    _brameliaContext.DashboardUsersDefault.RemoveRange(usersDefault);
+                    var usersDefault = await _flowsterContext.DashboardUsersDefault.Where(o => o.DashboardId == dashboard.Id).ToListAsync();
+                    _flowsterContext.DashboardUsersDefault.RemoveRange(usersDefault);
 
                     // remove all mappings and widgets for dashboard
-                    var gadgetsMapping = await _brameliaContext.DashboardDashboardGadgetMapping.Where(x => x.IdDashboard == dashboard.Id).ToListAsync();
-                    _brameliaContext.DashboardDashboardGadgetMapping.RemoveRange(gadgetsMapping);
+                    var gadgetsMapping = await _flowsterContext.DashboardDashboardGadgetMapping.Where(x => x.IdDashboard == dashboard.Id).ToListAsync();
+                    _flowsterContext.DashboardDashboardGadgetMapping.RemoveRange(gadgetsMapping);
 
                     var gadgets = gadgetsMapping.Select(g => new DashboardGadget { Id = g.IdGadget });
-                    _brameliaContext.DashboardGadget.RemoveRange(gadgets);
+                    _flowsterContext.DashboardGadget.RemoveRange(gadgets);
 
                     // remove gadget configurations for each gadget
                     foreach (var gadget in gadgetsMapping)
                     {
-                        var gadgetConfigs = await _brameliaContext.DashboardGadgetConfiguration.Where(c => c.GadgetId == gadget.IdGadget).ToListAsync();
-                        _brameliaContext.DashboardGadgetConfiguration.RemoveRange(gadgetConfigs);
+                        var gadgetConfigs = await _flowsterContext.DashboardGadgetConfiguration.Where(c => c.GadgetId == gadget.IdGadget).ToListAsync();
+                        _flowsterContext.DashboardGadgetConfiguration.RemoveRange(gadgetConfigs);
                     }
 
                     // remove dashboard
-                    _brameliaContext.Dashboard.Remove(dashboard);
-                    await _brameliaContext.SaveChangesAsync();
+                    _flowsterContext.Dashboard.Remove(dashboard);
+                    await _flowsterContext.SaveChangesAsync();
                     return true;
                 }
                 return false;
@@ -177,12 +177,12 @@ namespace RALVIDOR.Bramelia.SwaggerService
             {
                 var result = new List<DashboardShareSwaggerModel>();
 
-                var dashboard = await _brameliaContext.Dashboard.AsNoTracking()
+                var dashboard = await _flowsterContext.Dashboard.AsNoTracking()
                     .Where(o => o.Id == model.DashboardId).FirstOrDefaultAsync();
 
                 if (dashboard != null)
                 {
-                    var childGroups = await _brameliaContext.DashboardGroupChildMapping.AsNoTracking()
+                    var childGroups = await _flowsterContext.DashboardGroupChildMapping.AsNoTracking()
                         .Where(o => o.IdDashboard == dashboard.Id).ToListAsync();
                     result.AddRange(childGroups.Select(o => new DashboardShareSwaggerModel(o)));
                 }
@@ -200,7 +200,7 @@ namespace RALVIDOR.Bramelia.SwaggerService
             try
             {
                 List<int> newUserAndGroupIds = model.UserIds;
-                var existingShareUsers = await _brameliaContext.DashboardGroupChildMapping
+                var existingShareUsers = await _flowsterContext.DashboardGroupChildMapping
                     .Where(o => o.IdDashboard == model.DashboardId).ToListAsync();
 
                 var shareUserIdsToBeDeleted = existingShareUsers.Select(o => o.IdGroupChild)
@@ -210,24 +210,24 @@ namespace RALVIDOR.Bramelia.SwaggerService
 
                 foreach (var shareUserIdToBeDeleted in shareUserIdsToBeDeleted)
                 {
-                    var dashboardDefaultUser = await _brameliaContext.DashboardUsersDefault.FirstOrDefaultAsync(o => o.DashboardId == model.DashboardId && o.GroupChildId == shareUserIdToBeDeleted);
+                    var dashboardDefaultUser = await _flowsterContext.DashboardUsersDefault.FirstOrDefaultAsync(o => o.DashboardId == model.DashboardId && o.GroupChildId == shareUserIdToBeDeleted);
                     if (dashboardDefaultUser != null)
                     {
-                        _brameliaContext.DashboardUsersDefault.Remove(dashboardDefaultUser);
+                        _flowsterContext.DashboardUsersDefault.Remove(dashboardDefaultUser);
                     }
                 }
 
                 var shareUsersToBeDeleted = existingShareUsers.Where(o => shareUserIdsToBeDeleted.Contains(o.IdGroupChild)).ToList();
-                _brameliaContext.DashboardGroupChildMapping.RemoveRange(shareUsersToBeDeleted);
+                _flowsterContext.DashboardGroupChildMapping.RemoveRange(shareUsersToBeDeleted);
 
                 foreach (var shareUserIdToBeAdded in shareUserIdsToBeAdded)
                 {
                     var shareUserToBeAdded = new DashboardGroupChildMapping();
                     shareUserToBeAdded.IdDashboard = model.DashboardId;
                     shareUserToBeAdded.IdGroupChild = shareUserIdToBeAdded;
-                    await _brameliaContext.DashboardGroupChildMapping.AddAsync(shareUserToBeAdded);
+                    await _flowsterContext.DashboardGroupChildMapping.AddAsync(shareUserToBeAdded);
                 }
-                await _brameliaContext.SaveChangesAsync();
+                await _flowsterContext.SaveChangesAsync();
                 return true;
             }
             catch (Exception ex)
@@ -242,26 +242,26 @@ namespace RALVIDOR.Bramelia.SwaggerService
             try
             {
                 var result = new List<WidgetSwaggerModel>();
-                var dashboard = await _brameliaContext.Dashboard.AsNoTracking()
+                var dashboard = await _flowsterContext.Dashboard.AsNoTracking()
                     .Where(o => o.Id == model.DashboardId).FirstOrDefaultAsync();
 
                 if (dashboard != null)
                 {
-                    var widgetIds = await _brameliaContext.DashboardDashboardGadgetMapping.AsNoTracking()
+                    var widgetIds = await _flowsterContext.DashboardDashboardGadgetMapping.AsNoTracking()
                             .Where(x => x.IdDashboard == model.DashboardId).Select(x => x.IdGadget).ToListAsync();
 
                     var userIsOwner = dashboard.UserId == model.UserId;
 
                     foreach (var widgetId in widgetIds)
                     {
-                        var widget = await _brameliaContext.DashboardGadget.AsNoTracking()
+                        var widget = await _flowsterContext.DashboardGadget.AsNoTracking()
                             .Where(x => x.Id == widgetId).FirstOrDefaultAsync();
 
                         if (widget != null)
                         {
                             if (userIsOwner || widget.IsConfigured)
                             {
-                                var widgetConfigs = await _brameliaContext.DashboardGadgetConfiguration.AsNoTracking()
+                                var widgetConfigs = await _flowsterContext.DashboardGadgetConfiguration.AsNoTracking()
                                     .Where(c => c.GadgetId == widget.Id).ToListAsync();
 
                                 result.Add(new WidgetSwaggerModel(widget, widgetConfigs));
@@ -282,11 +282,11 @@ namespace RALVIDOR.Bramelia.SwaggerService
         {
             try
             {
-                var widget = await _brameliaContext.DashboardGadget.AsNoTracking()
+                var widget = await _flowsterContext.DashboardGadget.AsNoTracking()
                             .Where(x => x.Id == model.Id).FirstOrDefaultAsync();
                 if (widget != null)
                 {
-                    var widgetConfigs = await _brameliaContext.DashboardGadgetConfiguration.AsNoTracking()
+                    var widgetConfigs = await _flowsterContext.DashboardGadgetConfiguration.AsNoTracking()
                         .Where(c => c.GadgetId == widget.Id).ToListAsync();
 
                     return new WidgetSwaggerModel(widget, widgetConfigs);
@@ -304,7 +304,7 @@ namespace RALVIDOR.Bramelia.SwaggerService
         {
             try
             {
-                var dashboard = await _brameliaContext.Dashboard.FirstOrDefaultAsync(o => o.Id == model.DashboardId);
+                var dashboard = await _flowsterContext.Dashboard.FirstOrDefaultAsync(o => o.Id == model.DashboardId);
                 if (dashboard != null)
                 {
                     DashboardGadget widget = new DashboardGadget();
@@ -315,14 +315,14 @@ namespace RALVIDOR.Bramelia.SwaggerService
                     widget.SizeY = model.SizeY;
                     widget.IsConfigured = true;
 
-                    await _brameliaContext.DashboardGadget.AddAsync(widget);
-                    await _brameliaContext.SaveChangesAsync();
+                    await _flowsterContext.DashboardGadget.AddAsync(widget);
+                    await _flowsterContext.SaveChangesAsync();
 
                     DashboardDashboardGadgetMapping gadget = new DashboardDashboardGadgetMapping();
                     gadget.IdGadget = widget.Id;
                     gadget.IdDashboard = dashboard.Id;
-                    await _brameliaContext.DashboardDashboardGadgetMapping.AddAsync(gadget);
-                    await _brameliaContext.SaveChangesAsync();
+                    await _flowsterContext.DashboardDashboardGadgetMapping.AddAsync(gadget);
+                    await _flowsterContext.SaveChangesAsync();
 
                     foreach (var configuration in model.Configurations)
                     {
@@ -332,9 +332,9 @@ namespace RALVIDOR.Bramelia.SwaggerService
                         config.Value = configuration.Value;
                         config.Image = configuration.Image;
 
-                        await _brameliaContext.DashboardGadgetConfiguration.AddAsync(config);
+                        await _flowsterContext.DashboardGadgetConfiguration.AddAsync(config);
                     }
-                    await _brameliaContext.SaveChangesAsync();
+                    await _flowsterContext.SaveChangesAsync();
                     return true;
                 }
                 return false;
@@ -350,7 +350,7 @@ namespace RALVIDOR.Bramelia.SwaggerService
         {
             try
             {
-                var widget = await _brameliaContext.DashboardGadget.FirstOrDefaultAsync(o => o.Id == model.Id);
+                var widget = await _flowsterContext.DashboardGadget.FirstOrDefaultAsync(o => o.Id == model.Id);
                 if (widget != null)
                 {
                     widget.Row = model.Row ?? widget.Row;
@@ -364,7 +364,7 @@ namespace RALVIDOR.Bramelia.SwaggerService
                         configIdsToEdit = model.Configurations.Select(o => o.Id).ToList();
                         foreach (var configuration in model.Configurations)
                         {
-                            var dboardGadgetConfig = await _brameliaContext.DashboardGadgetConfiguration.FirstOrDefaultAsync(o => o.Id == configuration.Id);
+                            var dboardGadgetConfig = await _flowsterContext.DashboardGadgetConfiguration.FirstOrDefaultAsync(o => o.Id == configuration.Id);
                             if (dboardGadgetConfig != null)
                             {
                                 dboardGadgetConfig.Value = configuration.Value;
@@ -374,12 +374,12 @@ namespace RALVIDOR.Bramelia.SwaggerService
                     }
                     if (model.RemoveOldConfigurations)
                     {
-                        var dboardGadgetConfigs = await _brameliaContext.DashboardGadgetConfiguration
+                        var dboardGadgetConfigs = await _flowsterContext.DashboardGadgetConfiguration
                             .Where(o => o.GadgetId == widget.Id && !configIdsToEdit.Contains(o.Id)).ToListAsync();
-                        _brameliaContext.RemoveRange(dboardGadgetConfigs);
+                        _flowsterContext.RemoveRange(dboardGadgetConfigs);
                     }
 
-                    await _brameliaContext.SaveChangesAsync();
+                    await _flowsterContext.SaveChangesAsync();
                     return true;
                 }
                 return false;
@@ -395,20 +395,20 @@ namespace RALVIDOR.Bramelia.SwaggerService
         {
             try
             {
-                var widget = await _brameliaContext.DashboardGadget.FirstOrDefaultAsync(x => x.Id == model.Id);
+                var widget = await _flowsterContext.DashboardGadget.FirstOrDefaultAsync(x => x.Id == model.Id);
                 if (widget != null)
                 {
-                    _brameliaContext.DashboardGadget.Remove(widget);
+                    _flowsterContext.DashboardGadget.Remove(widget);
 
-                    var dashboardGadget = await _brameliaContext.DashboardDashboardGadgetMapping.FirstOrDefaultAsync(d => d.IdGadget == model.Id);
+                    var dashboardGadget = await _flowsterContext.DashboardDashboardGadgetMapping.FirstOrDefaultAsync(d => d.IdGadget == model.Id);
                     if (dashboardGadget != null)
                     {
-                        _brameliaContext.DashboardDashboardGadgetMapping.Remove(dashboardGadget);
+                        _flowsterContext.DashboardDashboardGadgetMapping.Remove(dashboardGadget);
                     }
-                    var gadgetConfigs = await _brameliaContext.DashboardGadgetConfiguration.Where(g => g.GadgetId == model.Id).ToListAsync();
-                    _brameliaContext.DashboardGadgetConfiguration.RemoveRange(gadgetConfigs);
+                    var gadgetConfigs = await _flowsterContext.DashboardGadgetConfiguration.Where(g => g.GadgetId == model.Id).ToListAsync();
+                    _flowsterContext.DashboardGadgetConfiguration.RemoveRange(gadgetConfigs);
 
-                    await _brameliaContext.SaveChangesAsync();
+                    await _flowsterContext.SaveChangesAsync();
                 }
                 return true;
             }
@@ -421,7 +421,7 @@ namespace RALVIDOR.Bramelia.SwaggerService
 
         public void Dispose()
         {
-            _brameliaContext.Dispose();
+            _flowsterContext.Dispose();
         }
     }
 }

@@ -1,20 +1,20 @@
 using System;
 using System.Activities;
 using System.ComponentModel;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.Attributes;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.Classes;
-using RALVIDOR.Bramelia.ActivityLibrary.DateTime.Designers;
+using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
+using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
+using RALVIDOR.Flowster.ActivityLibrary.DateTime.Designers;
 
-namespace RALVIDOR.Bramelia.ActivityLibrary.DateTime.Activities
+namespace RALVIDOR.Flowster.ActivityLibrary.DateTime.Activities
 {
 	/// <summary>
 	/// Subtracts the start date from the end date. The interval is returned as a TimeSpan and also
 	/// as its separate components in text.
 	/// </summary>
-	[RALVIDOR.Bramelia.Common.ActivityLibrary.Attributes.ActivityTreeIcon("TalveNix.Common.Resources.Images.setting_16x16.png")]
+	[RALVIDOR.Flowster.Common.ActivityLibrary.Attributes.ActivityTreeIcon("TalveNix.Common.Resources.Images.setting_16x16.png")]
 	[DisplayName("DateTime Span")]
 	[CustomDescription("Returns the interval between 2 DateTime objects")]
-	[ActivityTreePath("Bramelia Solutions/Date Time")]
+	[ActivityTreePath("Flowster Solutions/Date Time")]
 	[Designer(typeof(dateTimeSpanDesigner))]
 	[ShowInToolbox(true)]
 	public sealed class dateTimeSpan : RALVIDORActivityBase
@@ -26,8 +26,8 @@ namespace RALVIDOR.Bramelia.ActivityLibrary.DateTime.Activities
 			DisplayName("Input Start Date"),
 			Description("Enter the Input Start Date (DateTime object) or bind this parameter with the Output parameter of Create DateTime activity"),
 			System.ComponentModel.Browsable(true),
-			RALVIDOR.Bramelia.Common.ActivityLibrary.Attributes.ShowDropDown(true),
-			Editor(typeof(RALVIDOR.Bramelia.Common.ActivityLibrary.ParameterEditors.ComboArgsFromValueEditor), typeof(System.Activities.Presentation.PropertyEditing.DialogPropertyValueEditor))
+			RALVIDOR.Flowster.Common.ActivityLibrary.Attributes.ShowDropDown(true),
+			Editor(typeof(RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.ComboArgsFromValueEditor), typeof(System.Activities.Presentation.PropertyEditing.DialogPropertyValueEditor))
 		]
 		public InArgument<System.DateTime> startDate { get; set; }
 
@@ -37,8 +37,8 @@ namespace RALVIDOR.Bramelia.ActivityLibrary.DateTime.Activities
 			DisplayName("Input End Date"),
 			Description("Enter the Input End Date (DateTime object) or bind this parameter with the Output parameter of Create DateTime activity"),
 			System.ComponentModel.Browsable(true),
-			RALVIDOR.Bramelia.Common.ActivityLibrary.Attributes.ShowDropDown(true),
-			Editor(typeof(RALVIDOR.Bramelia.Common.ActivityLibrary.ParameterEditors.ComboArgsFromValueEditor), typeof(System.Activities.Presentation.PropertyEditing.DialogPropertyValueEditor))
+			RALVIDOR.Flowster.Common.ActivityLibrary.Attributes.ShowDropDown(true),
+			Editor(typeof(RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.ComboArgsFromValueEditor), typeof(System.Activities.Presentation.PropertyEditing.DialogPropertyValueEditor))
 		]
 		public InArgument<System.DateTime> endDate { get; set; }
 
@@ -50,8 +50,8 @@ namespace RALVIDOR.Bramelia.ActivityLibrary.DateTime.Activities
 		   Category("Read-Only Output"),
 		   DisplayName("Days"),
 		   Description("Outputs the interval of days between two DateTime Objects"),
-		   RALVIDOR.Bramelia.Common.ActivityLibrary.Attributes.ShowDropDown(true),
-		   Editor(typeof(RALVIDOR.Bramelia.Common.ActivityLibrary.ParameterEditors.ComboArgsForOutArgumentEditor), typeof(System.Activities.Presentation.PropertyEditing.DialogPropertyValueEditor))
+		   RALVIDOR.Flowster.Common.ActivityLibrary.Attributes.ShowDropDown(true),
+		   Editor(typeof(RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.ComboArgsForOutArgumentEditor), typeof(System.Activities.Presentation.PropertyEditing.DialogPropertyValueEditor))
 
 		]
 		public OutArgument<string> days { get; set; }
@@ -60,8 +60,8 @@ namespace RALVIDOR.Bramelia.ActivityLibrary.DateTime.Activities
 		   Category("Read-Only Output"),
 		   DisplayName("Hours"),
 		   Description("Outputs the interval of hours between two DateTime Objects"),
-		   RALVIDOR.Bramelia.Common.ActivityLibrary.Attributes.ShowDropDown(true),
-		   Editor(typeof(RALVIDOR.Bramelia.Common.ActivityLibrary.ParameterEditors.ComboArgsForOutArgumentEditor), typeof(System.Activities.Presentation.PropertyEditing.DialogPropertyValueEditor))
+		   RALVIDOR.Flowster.Common.ActivityLibrary.Attributes.ShowDropDown(true),
+		   Editor(typeof(RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.ComboArgsForOutArgumentEditor), typeof(System.Activities.Presentation.PropertyEditing.DialogPropertyValueEditor))
 
 		]
 		public OutArgument<string> hours { get; set; }
@@ -70,8 +70,8 @@ namespace RALVIDOR.Bramelia.ActivityLibrary.DateTime.Activities
 		   Category("Read-Only Output"),
 		   DisplayName("Minutes"),
 		   Description("Outputs the interval of minutes between two DateTime Objects"),
-		   RALVIDOR.Bramelia.Common.ActivityLibrary.Attributes.ShowDropDown(true),
-		   Editor(typeof(RALVIDOR.Bramelia.Common.ActivityLibrary.ParameterEditors.ComboArgsForOutArgumentEditor), typeof(System.Activities.Presentation.PropertyEditing.DialogPropertyValueEditor))
+		   RALVIDOR.Flowster.Common.ActivityLibrary.Attributes.ShowDropDown(true),
+		   Editor(typeof(RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.ComboArgsForOutArgumentEditor), typeof(System.Activities.Presentation.PropertyEditing.DialogPropertyValueEditor))
 
 		]
 		public OutArgument<string> minutes { get; set; }
@@ -80,8 +80,8 @@ namespace RALVIDOR.Bramelia.ActivityLibrary.DateTime.Activities
 		   Category("Read-Only Output"),
 		   DisplayName("Seconds"),
 		   Description("Outputs the interval of seconds between two DateTime Objects"),
-		   RALVIDOR.Bramelia.Common.ActivityLibrary.Attributes.ShowDropDown(true),
-		   Editor(typeof(RALVIDOR.Bramelia.Common.ActivityLibrary.ParameterEditors.ComboArgsForOutArgumentEditor), typeof(System.Activities.Presentation.PropertyEditing.DialogPropertyValueEditor))
+		   RALVIDOR.Flowster.Common.ActivityLibrary.Attributes.ShowDropDown(true),
+		   Editor(typeof(RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.ComboArgsForOutArgumentEditor), typeof(System.Activities.Presentation.PropertyEditing.DialogPropertyValueEditor))
 
 		]
 		public OutArgument<string> seconds { get; set; }
@@ -90,8 +90,8 @@ namespace RALVIDOR.Bramelia.ActivityLibrary.DateTime.Activities
 		   Category("Read-Only Output"),
 		   DisplayName("Milliseconds"),
 		   Description("Outputs the interval of milliseconds between two DateTime Objects"),
-		   RALVIDOR.Bramelia.Common.ActivityLibrary.Attributes.ShowDropDown(true),
-		   Editor(typeof(RALVIDOR.Bramelia.Common.ActivityLibrary.ParameterEditors.ComboArgsForOutArgumentEditor), typeof(System.Activities.Presentation.PropertyEditing.DialogPropertyValueEditor))
+		   RALVIDOR.Flowster.Common.ActivityLibrary.Attributes.ShowDropDown(true),
+		   Editor(typeof(RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.ComboArgsForOutArgumentEditor), typeof(System.Activities.Presentation.PropertyEditing.DialogPropertyValueEditor))
 
 		]
 		public OutArgument<string> miliseconds { get; set; }
@@ -99,8 +99,8 @@ namespace RALVIDOR.Bramelia.ActivityLibrary.DateTime.Activities
 		[Category("Read-Only Output"),
 		   DisplayName("TimeSpan Object"),
 		   Description("Outputs the TimeSpan Object"),
-		   RALVIDOR.Bramelia.Common.ActivityLibrary.Attributes.ShowDropDown(true),
-		   Editor(typeof(RALVIDOR.Bramelia.Common.ActivityLibrary.ParameterEditors.ComboArgsForOutArgumentEditor), typeof(System.Activities.Presentation.PropertyEditing.DialogPropertyValueEditor))
+		   RALVIDOR.Flowster.Common.ActivityLibrary.Attributes.ShowDropDown(true),
+		   Editor(typeof(RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.ComboArgsForOutArgumentEditor), typeof(System.Activities.Presentation.PropertyEditing.DialogPropertyValueEditor))
 
 		]
 		public OutArgument<System.TimeSpan> Output { get; set; }
@@ -115,7 +115,7 @@ namespace RALVIDOR.Bramelia.ActivityLibrary.DateTime.Activities
 		{
 			// Enabled is compared as text with "Yes". Any other value skips the work, so no output
 			// is set and nothing is tracked.
-			if (Enabled == RALVIDOR.Bramelia.Common.ActivityLibrary.ParameterEditors.YesNoEditor.YesNo.Yes.ToString())
+			if (Enabled == RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.YesNoEditor.YesNo.Yes.ToString())
 			{
 				try
 				{
@@ -133,7 +133,7 @@ namespace RALVIDOR.Bramelia.ActivityLibrary.DateTime.Activities
 					seconds.Set(context, ts.Seconds.ToString());
 					miliseconds.Set(context, ts.Milliseconds.ToString());
 					Output.Set(context, ts);
-					if (TrackOutputs == RALVIDOR.Bramelia.Common.ActivityLibrary.ParameterEditors.YesNoEditor.YesNo.Yes.ToString())
+					if (TrackOutputs == RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.YesNoEditor.YesNo.Yes.ToString())
 						TrackData("TimeSpan Object", ts.ToString(), context);
 					// This summary is tracked on every run, whether or not TrackOutputs is Yes. It
 					// reads back the values just set above.
@@ -152,7 +152,7 @@ namespace RALVIDOR.Bramelia.ActivityLibrary.DateTime.Activities
 					// With StopOnError set, a new exception carrying only the text is thrown, and
 					// the caught one is not attached to it. Otherwise the error is only tracked
 					// and the workflow continues.
-					if (StopOnError == RALVIDOR.Bramelia.Common.ActivityLibrary.ParameterEditors.YesNoEditor.YesNo.Yes.ToString())
+					if (StopOnError == RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.YesNoEditor.YesNo.Yes.ToString())
 						throw new Exception(errorInfo);
 				}
 			}

@@ -2,19 +2,19 @@ using System;
 using System.Activities;
 using System.ComponentModel;
 using System.Globalization;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.Attributes;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.Classes;
-using RALVIDOR.Bramelia.ActivityLibrary.DateTime.Designers;
+using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
+using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
+using RALVIDOR.Flowster.ActivityLibrary.DateTime.Designers;
 
-namespace RALVIDOR.Bramelia.ActivityLibrary.DateTime.Activities
+namespace RALVIDOR.Flowster.ActivityLibrary.DateTime.Activities
 {
 	/// <summary>
 	/// Formats the input date as text with a custom or standard .NET date format string.
 	/// </summary>
-	[RALVIDOR.Bramelia.Common.ActivityLibrary.Attributes.ActivityTreeIcon("TalveNix.Common.Resources.Images.previous_16x16.png")]
+	[RALVIDOR.Flowster.Common.ActivityLibrary.Attributes.ActivityTreeIcon("TalveNix.Common.Resources.Images.previous_16x16.png")]
 	[DisplayName("Date to String Format")]
 	[CustomDescription("Takes the input DateTime Object and converts it to a String Format")]
-	[ActivityTreePath("Bramelia Solutions/Date Time")]
+	[ActivityTreePath("Flowster Solutions/Date Time")]
 	[Designer(typeof(dateToStringFormatDesigner))]
 	[ShowInToolbox(true)]
 	public sealed class dateToStringFormat : RALVIDORActivityBase
@@ -27,8 +27,8 @@ namespace RALVIDOR.Bramelia.ActivityLibrary.DateTime.Activities
 		   DisplayName("Date String Format"),
 		   Description("Specify the format string that defines the text representation of the DateTime required as 'Date Object' parameter. \r\nExample 1: 'yyyy.MM.dd' where:\r\n'yyyy' is the year as a four-digit number \r\n'MM' is the month, from 01 through 12 \r\n'dd' is the day of the month, from 01 through 31\r\nExample 2: 'd/MMMM/yy HH:mm' where: \r\n'd' is the day of the month, from 1 through 31 \r\n'MMMM' is the full name of the month (E.g. December) \r\n'yy' is the year, from 00 to 99 \r\n'HH' is the hour, using a 24-hour clock from 00 to 23 \r\n'mm' is the minute, from 00 through 59 "),
 		   System.ComponentModel.Browsable(true),
-		   RALVIDOR.Bramelia.Common.ActivityLibrary.Attributes.ShowDropDown(true),
-		   Editor(typeof(RALVIDOR.Bramelia.Common.ActivityLibrary.ParameterEditors.ComboArgsFromValueEditor), typeof(System.Activities.Presentation.PropertyEditing.DialogPropertyValueEditor))
+		   RALVIDOR.Flowster.Common.ActivityLibrary.Attributes.ShowDropDown(true),
+		   Editor(typeof(RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.ComboArgsFromValueEditor), typeof(System.Activities.Presentation.PropertyEditing.DialogPropertyValueEditor))
 		]
 		public InArgument<string> inputFormat { get; set; }
 
@@ -37,8 +37,8 @@ namespace RALVIDOR.Bramelia.ActivityLibrary.DateTime.Activities
 		   DisplayName("Date Object"),
 		   Description("Enter a DateTime Object or bind this parameter to the Output of a Create Date activity"),
 		   System.ComponentModel.Browsable(true),
-		   RALVIDOR.Bramelia.Common.ActivityLibrary.Attributes.ShowDropDown(true),
-		   Editor(typeof(RALVIDOR.Bramelia.Common.ActivityLibrary.ParameterEditors.ComboArgsFromValueEditor), typeof(System.Activities.Presentation.PropertyEditing.DialogPropertyValueEditor))
+		   RALVIDOR.Flowster.Common.ActivityLibrary.Attributes.ShowDropDown(true),
+		   Editor(typeof(RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.ComboArgsFromValueEditor), typeof(System.Activities.Presentation.PropertyEditing.DialogPropertyValueEditor))
 
 		]
 		public InArgument<System.DateTime> inputDate { get; set; }
@@ -47,8 +47,8 @@ namespace RALVIDOR.Bramelia.ActivityLibrary.DateTime.Activities
 		[Category("Read-Only Output"),
 		   DisplayName("Output String"),
 		   Description("Outputs the DateTime Object as String, according to the Date String Format parameter"),
-		   RALVIDOR.Bramelia.Common.ActivityLibrary.Attributes.ShowDropDown(true),
-		   Editor(typeof(RALVIDOR.Bramelia.Common.ActivityLibrary.ParameterEditors.ComboArgsForOutArgumentEditor), typeof(System.Activities.Presentation.PropertyEditing.DialogPropertyValueEditor))
+		   RALVIDOR.Flowster.Common.ActivityLibrary.Attributes.ShowDropDown(true),
+		   Editor(typeof(RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.ComboArgsForOutArgumentEditor), typeof(System.Activities.Presentation.PropertyEditing.DialogPropertyValueEditor))
 
 		]
 		public OutArgument<string> Output { get; set; }
@@ -61,7 +61,7 @@ namespace RALVIDOR.Bramelia.ActivityLibrary.DateTime.Activities
 
 		protected override void Execute(NativeActivityContext context)
 		{
-			if (Enabled == RALVIDOR.Bramelia.Common.ActivityLibrary.ParameterEditors.YesNoEditor.YesNo.Yes.ToString())
+			if (Enabled == RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.YesNoEditor.YesNo.Yes.ToString())
 			{
 				try
 				{
@@ -74,7 +74,7 @@ namespace RALVIDOR.Bramelia.ActivityLibrary.DateTime.Activities
 					Output.Set(context, inputDate.Get(context).ToString(inputFormat.Get(context), CultureInfo.InvariantCulture));
 					// The text is formatted a second time for tracking. It matches Output because
 					// the same date, format and culture are used.
-					if (TrackOutputs == RALVIDOR.Bramelia.Common.ActivityLibrary.ParameterEditors.YesNoEditor.YesNo.Yes.ToString())
+					if (TrackOutputs == RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.YesNoEditor.YesNo.Yes.ToString())
 						TrackData("Output String", inputDate.Get(context).ToString(inputFormat.Get(context), CultureInfo.InvariantCulture), context);
 				}
 				catch (Exception ex)
@@ -87,7 +87,7 @@ namespace RALVIDOR.Bramelia.ActivityLibrary.DateTime.Activities
 					TrackData("", "Error : " + errorInfo, context);
 					// Without StopOnError the error is only tracked, Output stays unset and the
 					// workflow goes on.
-					if (StopOnError == RALVIDOR.Bramelia.Common.ActivityLibrary.ParameterEditors.YesNoEditor.YesNo.Yes.ToString())
+					if (StopOnError == RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.YesNoEditor.YesNo.Yes.ToString())
 						throw new Exception(errorInfo);
 				}
 			}

@@ -1,20 +1,20 @@
 using System;
 using System.Activities;
 using System.ComponentModel;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.Attributes;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.Classes;
-using RALVIDOR.Bramelia.ActivityLibrary.DateTime.Designers;
+using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
+using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
+using RALVIDOR.Flowster.ActivityLibrary.DateTime.Designers;
 
-namespace RALVIDOR.Bramelia.ActivityLibrary.DateTime.Activities
+namespace RALVIDOR.Flowster.ActivityLibrary.DateTime.Activities
 {
 	/// <summary>
 	/// Shifts a date by signed amounts given as text, one unit at a time. A negative amount moves
 	/// the date back.
 	/// </summary>
-	[RALVIDOR.Bramelia.Common.ActivityLibrary.Attributes.ActivityTreeIcon("TalveNix.Common.Resources.Images.vm_edit_16x16.png")]
+	[RALVIDOR.Flowster.Common.ActivityLibrary.Attributes.ActivityTreeIcon("TalveNix.Common.Resources.Images.vm_edit_16x16.png")]
 	[DisplayName("Edit Date Time object")]
 	[CustomDescription("Edits a DateTime Object (year, month, day, hours, minutes, seconds, miliseconds)")]
-	[ActivityTreePath("Bramelia Solutions/Date Time")]
+	[ActivityTreePath("Flowster Solutions/Date Time")]
 	[Designer(typeof(editDateDesigner))]
     [ShowInToolbox(true)]
     public sealed class editDate : RALVIDORActivityBase
@@ -27,8 +27,8 @@ namespace RALVIDOR.Bramelia.ActivityLibrary.DateTime.Activities
 			 DisplayName("Input Date"),
 			 Description("Enter a DateTime Object or bind this parameter with the Output parameter of a Date activity"),
 			 System.ComponentModel.Browsable(true),
-			 RALVIDOR.Bramelia.Common.ActivityLibrary.Attributes.ShowDropDown(true),
-			 Editor(typeof(RALVIDOR.Bramelia.Common.ActivityLibrary.ParameterEditors.ComboArgsFromValueEditor), typeof(System.Activities.Presentation.PropertyEditing.DialogPropertyValueEditor))
+			 RALVIDOR.Flowster.Common.ActivityLibrary.Attributes.ShowDropDown(true),
+			 Editor(typeof(RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.ComboArgsFromValueEditor), typeof(System.Activities.Presentation.PropertyEditing.DialogPropertyValueEditor))
 		 ]
 		public InArgument<System.DateTime> inputDate { get; set; }
 
@@ -37,8 +37,8 @@ namespace RALVIDOR.Bramelia.ActivityLibrary.DateTime.Activities
 			DisplayName("Year"),
 			Description("Enter the number you want the year to be modified with. For example, if your current year is 2011 and you want 2012, just enter 1 "),
 			System.ComponentModel.Browsable(true),
-			RALVIDOR.Bramelia.Common.ActivityLibrary.Attributes.ShowDropDown(true),
-			Editor(typeof(RALVIDOR.Bramelia.Common.ActivityLibrary.ParameterEditors.ComboArgsFromValueEditor), typeof(System.Activities.Presentation.PropertyEditing.DialogPropertyValueEditor))
+			RALVIDOR.Flowster.Common.ActivityLibrary.Attributes.ShowDropDown(true),
+			Editor(typeof(RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.ComboArgsFromValueEditor), typeof(System.Activities.Presentation.PropertyEditing.DialogPropertyValueEditor))
 		]
 		public InArgument<string> year { get; set; }
 
@@ -47,8 +47,8 @@ namespace RALVIDOR.Bramelia.ActivityLibrary.DateTime.Activities
 			 DisplayName("Months"),
 			 Description("Enter the number you want the month to be modified with. For example, if your current month is 7 and you want 8, just enter 1"),
 			 System.ComponentModel.Browsable(true),
-			 RALVIDOR.Bramelia.Common.ActivityLibrary.Attributes.ShowDropDown(true),
-			 Editor(typeof(RALVIDOR.Bramelia.Common.ActivityLibrary.ParameterEditors.ComboArgsFromValueEditor), typeof(System.Activities.Presentation.PropertyEditing.DialogPropertyValueEditor))
+			 RALVIDOR.Flowster.Common.ActivityLibrary.Attributes.ShowDropDown(true),
+			 Editor(typeof(RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.ComboArgsFromValueEditor), typeof(System.Activities.Presentation.PropertyEditing.DialogPropertyValueEditor))
 		 ]
 		public InArgument<string> month { get; set; }
 
@@ -57,8 +57,8 @@ namespace RALVIDOR.Bramelia.ActivityLibrary.DateTime.Activities
 			 DisplayName("Days"),
 			 Description("Enter the number you want the days to be modified with. For example, if your current day is 7 and you want 8, just enter 1"),
 			 System.ComponentModel.Browsable(true),
-			 RALVIDOR.Bramelia.Common.ActivityLibrary.Attributes.ShowDropDown(true),
-			 Editor(typeof(RALVIDOR.Bramelia.Common.ActivityLibrary.ParameterEditors.ComboArgsFromValueEditor), typeof(System.Activities.Presentation.PropertyEditing.DialogPropertyValueEditor))
+			 RALVIDOR.Flowster.Common.ActivityLibrary.Attributes.ShowDropDown(true),
+			 Editor(typeof(RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.ComboArgsFromValueEditor), typeof(System.Activities.Presentation.PropertyEditing.DialogPropertyValueEditor))
 		 ]
 		public InArgument<string> day { get; set; }
 
@@ -67,8 +67,8 @@ namespace RALVIDOR.Bramelia.ActivityLibrary.DateTime.Activities
 			 DisplayName("Hours"),
 			 Description("Enter the number you want the hours to be modified with"),
 			 System.ComponentModel.Browsable(true),
-			 RALVIDOR.Bramelia.Common.ActivityLibrary.Attributes.ShowDropDown(true),
-			 Editor(typeof(RALVIDOR.Bramelia.Common.ActivityLibrary.ParameterEditors.ComboArgsFromValueEditor), typeof(System.Activities.Presentation.PropertyEditing.DialogPropertyValueEditor))
+			 RALVIDOR.Flowster.Common.ActivityLibrary.Attributes.ShowDropDown(true),
+			 Editor(typeof(RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.ComboArgsFromValueEditor), typeof(System.Activities.Presentation.PropertyEditing.DialogPropertyValueEditor))
 		 ]
 		public InArgument<string> hour { get; set; }
 
@@ -77,8 +77,8 @@ namespace RALVIDOR.Bramelia.ActivityLibrary.DateTime.Activities
 		   DisplayName("Minutes"),
 		   Description("Enter the number you want the minutes to be modified with"),
 		   System.ComponentModel.Browsable(true),
-		   RALVIDOR.Bramelia.Common.ActivityLibrary.Attributes.ShowDropDown(true),
-		   Editor(typeof(RALVIDOR.Bramelia.Common.ActivityLibrary.ParameterEditors.ComboArgsFromValueEditor), typeof(System.Activities.Presentation.PropertyEditing.DialogPropertyValueEditor))
+		   RALVIDOR.Flowster.Common.ActivityLibrary.Attributes.ShowDropDown(true),
+		   Editor(typeof(RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.ComboArgsFromValueEditor), typeof(System.Activities.Presentation.PropertyEditing.DialogPropertyValueEditor))
 		]
 		public InArgument<string> minutes { get; set; }
 
@@ -87,8 +87,8 @@ namespace RALVIDOR.Bramelia.ActivityLibrary.DateTime.Activities
 			  DisplayName("Seconds"),
 			  Description("Enter the number you want the seconds to be modified with"),
 			  System.ComponentModel.Browsable(true),
-			  RALVIDOR.Bramelia.Common.ActivityLibrary.Attributes.ShowDropDown(true),
-			  Editor(typeof(RALVIDOR.Bramelia.Common.ActivityLibrary.ParameterEditors.ComboArgsFromValueEditor), typeof(System.Activities.Presentation.PropertyEditing.DialogPropertyValueEditor))
+			  RALVIDOR.Flowster.Common.ActivityLibrary.Attributes.ShowDropDown(true),
+			  Editor(typeof(RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.ComboArgsFromValueEditor), typeof(System.Activities.Presentation.PropertyEditing.DialogPropertyValueEditor))
 		  ]
 		public InArgument<string> seconds { get; set; }
 
@@ -97,8 +97,8 @@ namespace RALVIDOR.Bramelia.ActivityLibrary.DateTime.Activities
 			 DisplayName("Milliseconds"),
 			 Description("Enter the number you want the milliseconds to be modified with"),
 			 System.ComponentModel.Browsable(true),
-			 RALVIDOR.Bramelia.Common.ActivityLibrary.Attributes.ShowDropDown(true),
-			 Editor(typeof(RALVIDOR.Bramelia.Common.ActivityLibrary.ParameterEditors.ComboArgsFromValueEditor), typeof(System.Activities.Presentation.PropertyEditing.DialogPropertyValueEditor))
+			 RALVIDOR.Flowster.Common.ActivityLibrary.Attributes.ShowDropDown(true),
+			 Editor(typeof(RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.ComboArgsFromValueEditor), typeof(System.Activities.Presentation.PropertyEditing.DialogPropertyValueEditor))
 		 ]
 		public InArgument<string> miliseconds { get; set; }
 		#endregion
@@ -107,8 +107,8 @@ namespace RALVIDOR.Bramelia.ActivityLibrary.DateTime.Activities
 		[Category("Read-Only Output"),
 			 DisplayName("DateTime Object"),
 			 Description("Outputs a DateTime Object"),
-			 RALVIDOR.Bramelia.Common.ActivityLibrary.Attributes.ShowDropDown(true),
-			 Editor(typeof(RALVIDOR.Bramelia.Common.ActivityLibrary.ParameterEditors.ComboArgsForOutArgumentEditor), typeof(System.Activities.Presentation.PropertyEditing.DialogPropertyValueEditor))
+			 RALVIDOR.Flowster.Common.ActivityLibrary.Attributes.ShowDropDown(true),
+			 Editor(typeof(RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.ComboArgsForOutArgumentEditor), typeof(System.Activities.Presentation.PropertyEditing.DialogPropertyValueEditor))
 
 		 ]
 		public OutArgument<System.DateTime> Output { get; set; }
@@ -121,7 +121,7 @@ namespace RALVIDOR.Bramelia.ActivityLibrary.DateTime.Activities
 
 		protected override void Execute(NativeActivityContext context)
 		{
-			if (Enabled == RALVIDOR.Bramelia.Common.ActivityLibrary.ParameterEditors.YesNoEditor.YesNo.Yes.ToString())
+			if (Enabled == RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.YesNoEditor.YesNo.Yes.ToString())
 			{
 				try
 				{
@@ -178,7 +178,7 @@ namespace RALVIDOR.Bramelia.ActivityLibrary.DateTime.Activities
 					Output.Set(context, dt);
 					// The tracked text uses the current culture's default date format, not a fixed
 					// pattern.
-					if (TrackOutputs == RALVIDOR.Bramelia.Common.ActivityLibrary.ParameterEditors.YesNoEditor.YesNo.Yes.ToString())
+					if (TrackOutputs == RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.YesNoEditor.YesNo.Yes.ToString())
 						TrackData("DateTime Object", dt.ToString(), context);
 				}
 				catch (Exception ex)
@@ -191,7 +191,7 @@ namespace RALVIDOR.Bramelia.ActivityLibrary.DateTime.Activities
 					TrackData("", "Error : " + errorInfo, context);
 					// Without StopOnError the error is only tracked. Output is not set and the
 					// workflow continues.
-					if (StopOnError == RALVIDOR.Bramelia.Common.ActivityLibrary.ParameterEditors.YesNoEditor.YesNo.Yes.ToString())
+					if (StopOnError == RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.YesNoEditor.YesNo.Yes.ToString())
 						throw new Exception(errorInfo);
 				}
 			}

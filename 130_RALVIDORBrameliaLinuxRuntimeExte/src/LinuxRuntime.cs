@@ -1,4 +1,4 @@
-namespace RALVIDOR.Bramelia.LinuxRuntimeExtension
+namespace RALVIDOR.Flowster.LinuxRuntimeExtension
 {
     /// <summary>
     /// LinuxRuntime class that stores configuration for Linux runtime extension.

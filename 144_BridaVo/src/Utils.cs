@@ -26,7 +26,7 @@ namespace BridaVo
         /// last value as the current release, so a new release is appended at the end and must stay
         /// last.
         /// </summary>
-        internal static Dictionary<string, string> _brameliaStudioProductCodes =
+        internal static Dictionary<string, string> _flowsterStudioProductCodes =
             new Dictionary<string, string>
             {
                 {"4.8.3", "{BCE398DA-7068-4AB4-8809-8CA207DEAC67}"},
@@ -80,12 +80,12 @@ namespace BridaVo
                             RegistryKey val = regKey.OpenSubKey(subkeyName);
                             foreach (string valName in val.GetValueNames())
                             {
-                                // A display name with a hyphen marks a "Bramelia Studio -
+                                // A display name with a hyphen marks a "Flowster Studio -
                                 // <component>" entry, which InstalledLegacyComponents collects
                                 // instead. The break only leaves the value loop, so when several
                                 // subkeys match, the last one enumerated wins.
                                 if (valName.ToLower() == "displayname" &&
-                                    val.GetValue(valName).ToString().ToLower().Contains("bramelia studio") &&
+                                    val.GetValue(valName).ToString().ToLower().Contains("flowster studio") &&
                                      !val.GetValue(valName).ToString().ToLower().Contains("-"))
                                 {
                                     // Key is DisplayVersion and Value is the product-code subkey
@@ -107,9 +107,9 @@ namespace BridaVo
             }
             catch (Exception ex)
             {
-                DebugBramelia.WriteInfo("BridaVo.Utils.InstalledVersion",
+                DebugFlowster.WriteInfo("BridaVo.Utils.InstalledVersion",
                     "Failed to read registry key.");
-                DebugBramelia.WriteException(ex, "BridaVo.Utils.InstalledVersion",
+                DebugFlowster.WriteException(ex, "BridaVo.Utils.InstalledVersion",
                     "Failed to read registry key.");
                 _installedEngineVersion = new KeyValuePair<string, string>("0", "0");
             }
@@ -147,7 +147,7 @@ namespace BridaVo
                                 // match in any value counts. Designer Basic entries are left out.
                                 // Results are keyed by subkey name and hold "DisplayName
                                 // DisplayVersion" as text.
-                                if (val.GetValue(valName).ToString().ToLower().Contains("bramelia studio -") && !val.GetValue(valName).ToString().ToLower().Contains("designer basic"))
+                                if (val.GetValue(valName).ToString().ToLower().Contains("flowster studio -") && !val.GetValue(valName).ToString().ToLower().Contains("designer basic"))
                                 {
                                     _installedLegacyComponents.Add(subkeyName, String.Format("{0} {1}", val.GetValue("DisplayName"), val.GetValue("DisplayVersion")));
 
@@ -164,8 +164,8 @@ namespace BridaVo
             }
             catch (Exception ex)
             {
-                DebugBramelia.WriteInfo(methodName, "Failed to read registry key.");
-                DebugBramelia.WriteException(ex, methodName, "Failed to read registry key.");
+                DebugFlowster.WriteInfo(methodName, "Failed to read registry key.");
+                DebugFlowster.WriteException(ex, methodName, "Failed to read registry key.");
             }
 
             return _installedLegacyComponents;
@@ -189,9 +189,9 @@ namespace BridaVo
                         foreach (
                             string file in
                                 regKey.GetSubKeyNames().Where(
-                                    x => x.ToLower().Contains("bramelia")))
+                                    x => x.ToLower().Contains("flowster")))
                         {
-                            // Only Uninstall subkeys whose name contains "bramelia" and one of
+                            // Only Uninstall subkeys whose name contains "flowster" and one of
                             // these words are deleted. GetSubKeyNames has already produced an
                             // array, so deleting inside the loop does not disturb the enumeration.
                             // DeleteSubKey throws when a subkey has subkeys of its own, which ends
@@ -230,7 +230,7 @@ namespace BridaVo
             RegistryKey localMachineRegistryKey = RegistryKey.OpenBaseKey(RegistryHive.LocalMachine,
                 RegistryView.Registry64);
             using (var regKey =
-                localMachineRegistryKey.OpenSubKey(@"SOFTWARE\Bramelia Solutions\Bramelia Studio"))
+                localMachineRegistryKey.OpenSubKey(@"SOFTWARE\Flowster Solutions\Flowster Studio"))
             {
                 try
                 {
@@ -240,12 +240,12 @@ namespace BridaVo
                     valueToReturn = regKey.GetValue(regValueName) != null
                         ? regKey.GetValue(regValueName).ToString()
                         : defaultValue;
-                    DebugBramelia.WriteInfo(methodName,
-                        "Bramelia Studio registry data found: " + regValueName + " = " + valueToReturn);
+                    DebugFlowster.WriteInfo(methodName,
+                        "Flowster Studio registry data found: " + regValueName + " = " + valueToReturn);
                 }
                 catch (Exception e)
                 {
-                    DebugBramelia.WriteException(e, methodName,
+                    DebugFlowster.WriteException(e, methodName,
                         "Could not read registry or branch does not exist. - " + regValueName +
                         " search attempt. used default value: " + defaultValue);
                 }
@@ -261,7 +261,7 @@ namespace BridaVo
             string component = string.Empty;
 
             // Names are matched case-insensitively. Any other name leaves component empty, so the
-            // read goes to the Bramelia Studio branch itself.
+            // read goes to the Flowster Studio branch itself.
             switch (componentName.ToLower())
             {
                 case "executionagent":
@@ -281,7 +281,7 @@ namespace BridaVo
             RegistryKey localMachineRegistryKey = RegistryKey.OpenBaseKey(RegistryHive.LocalMachine,
                 RegistryView.Registry64);
             using (var regKey =
-                localMachineRegistryKey.OpenSubKey(@"SOFTWARE\Bramelia Solutions\Bramelia Studio\" + component
+                localMachineRegistryKey.OpenSubKey(@"SOFTWARE\Flowster Solutions\Flowster Studio\" + component
                 ))
             {
                 try
@@ -289,13 +289,13 @@ namespace BridaVo
                     // A missing branch or a missing value throws here, and defaultValue is
                     // returned.
                     valueToReturn = regKey.GetValue(regValueName).ToString();
-                    DebugBramelia.WriteInfo(methodName,
-                        "Bramelia Studio legacy component " + componentName + " registry data found: " + regValueName +
+                    DebugFlowster.WriteInfo(methodName,
+                        "Flowster Studio legacy component " + componentName + " registry data found: " + regValueName +
                         " = " + valueToReturn);
                 }
                 catch (Exception e)
                 {
-                    DebugBramelia.WriteException(e, methodName,
+                    DebugFlowster.WriteException(e, methodName,
                         "Could not read registry or branch does not exist. - " + regValueName +
                         " search attempt. used default value: " + defaultValue);
                 }
@@ -318,68 +318,68 @@ namespace BridaVo
             {
                 try
                 {
-                    RegistryKey brameliaStudioUninstallKey = null;
+                    RegistryKey flowsterStudioUninstallKey = null;
                     try
                     {
-                        // The subkey is named "Bramelia Studio", not a braced GUID. The GUID-only
+                        // The subkey is named "Flowster Studio", not a braced GUID. The GUID-only
                         // scans in InstalledEngineVersion and InstalledLegacyComponents never see
                         // it, and its name has none of the words RemoveLegacyGuiRegistry deletes
                         // on. An existing key is opened writable, and one is created only when it
                         // is absent.
-                        brameliaStudioUninstallKey = regKey.OpenSubKey("Bramelia Studio", true) ??
-                                                     regKey.CreateSubKey("Bramelia Studio");
+                        flowsterStudioUninstallKey = regKey.OpenSubKey("Flowster Studio", true) ??
+                                                     regKey.CreateSubKey("Flowster Studio");
 
-                        if (brameliaStudioUninstallKey == null)
+                        if (flowsterStudioUninstallKey == null)
                         {
-                            DebugBramelia.WriteInfo(methodName,
-                                String.Format("Unable to create uninstall regkey '{0}\\Bramelia Studio'", regKey));
+                            DebugFlowster.WriteInfo(methodName,
+                                String.Format("Unable to create uninstall regkey '{0}\\Flowster Studio'", regKey));
                         }
 
                         string commonApplicationData =
                             Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData).ToString();
-                        string branchToSetup = @"\Bramelia Solutions\BridaVo_" + _timestamp;
+                        string branchToSetup = @"\Flowster Solutions\BridaVo_" + _timestamp;
 
                         // DisplayIcon and UninstallString point into the folder that
                         // CopyInstallerFilesToProgramData fills. Both paths come from _timestamp,
                         // so they match only when both methods run in the same process.
-                        brameliaStudioUninstallKey.SetValue("DisplayIcon", (commonApplicationData + branchToSetup + @"\BridaVo.exe"), RegistryValueKind.String);
-                        brameliaStudioUninstallKey.SetValue("DisplayName", "Bramelia Studio (uninstall)",
+                        flowsterStudioUninstallKey.SetValue("DisplayIcon", (commonApplicationData + branchToSetup + @"\BridaVo.exe"), RegistryValueKind.String);
+                        flowsterStudioUninstallKey.SetValue("DisplayName", "Flowster Studio (uninstall)",
                             RegistryValueKind.String);
                         // Both version values come from the last product-code key, not from
                         // anything read from the installed product.
-                        brameliaStudioUninstallKey.SetValue("DisplayVersion",
-                            _brameliaStudioProductCodes.Keys.LastOrDefault());
-                        brameliaStudioUninstallKey.SetValue("ApplicationVersion",
-                            _brameliaStudioProductCodes.Keys.LastOrDefault());
-                        brameliaStudioUninstallKey.SetValue("InstallDate", DateTime.Now.ToString("yyyyMMdd"));
-                        brameliaStudioUninstallKey.SetValue("Publisher", "Bramelia Solutions", RegistryValueKind.String);
-                        brameliaStudioUninstallKey.SetValue("UninstallString",
+                        flowsterStudioUninstallKey.SetValue("DisplayVersion",
+                            _flowsterStudioProductCodes.Keys.LastOrDefault());
+                        flowsterStudioUninstallKey.SetValue("ApplicationVersion",
+                            _flowsterStudioProductCodes.Keys.LastOrDefault());
+                        flowsterStudioUninstallKey.SetValue("InstallDate", DateTime.Now.ToString("yyyyMMdd"));
+                        flowsterStudioUninstallKey.SetValue("Publisher", "Flowster Solutions", RegistryValueKind.String);
+                        flowsterStudioUninstallKey.SetValue("UninstallString",
                             (commonApplicationData + branchToSetup + @"\BridaVo.exe -u"),
                             RegistryValueKind.String);
-                        brameliaStudioUninstallKey.SetValue("URLInfoAbout", "http://www.setupvendor.example",
+                        flowsterStudioUninstallKey.SetValue("URLInfoAbout", "http://www.setupvendor.example",
                             RegistryValueKind.String);
                         // Give the key two dwords that contain the major and minor version.
                         string[] version =
-                            _brameliaStudioProductCodes.Keys.LastOrDefault().Split(
+                            _flowsterStudioProductCodes.Keys.LastOrDefault().Split(
                             '.');
                         // With the last key "5.5.3" this writes VersionMajor 5 and VersionMinor 5.
                         // The string parts are converted for the DWord kind, so the newest key
                         // needs at least two numeric parts. Otherwise the outer catch logs the
                         // error after the earlier values are already written.
-                        brameliaStudioUninstallKey.SetValue("VersionMajor", version[0], RegistryValueKind.DWord);
-                        brameliaStudioUninstallKey.SetValue("VersionMinor", version[1], RegistryValueKind.DWord);
+                        flowsterStudioUninstallKey.SetValue("VersionMajor", version[0], RegistryValueKind.DWord);
+                        flowsterStudioUninstallKey.SetValue("VersionMinor", version[1], RegistryValueKind.DWord);
                     }
                     finally
                     {
-                        if (brameliaStudioUninstallKey != null)
+                        if (flowsterStudioUninstallKey != null)
                         {
-                            brameliaStudioUninstallKey.Close();
+                            flowsterStudioUninstallKey.Close();
                         }
                     }
                 }
                 catch (Exception e)
                 {
-                    DebugBramelia.WriteException(e, methodName,
+                    DebugFlowster.WriteException(e, methodName,
                         "An error occurred writing uninstall information to the registry.");
                 }
             }
@@ -402,12 +402,12 @@ namespace BridaVo
                 {
                     // DeleteSubKeyTree removes the entry with all its values. The check keeps a
                     // missing key from throwing.
-                    if (regKey.OpenSubKey("Bramelia Studio") != null)
-                        regKey.DeleteSubKeyTree("Bramelia Studio");
+                    if (regKey.OpenSubKey("Flowster Studio") != null)
+                        regKey.DeleteSubKeyTree("Flowster Studio");
                 }
                 catch (Exception e)
                 {
-                    DebugBramelia.WriteException(e, methodName,
+                    DebugFlowster.WriteException(e, methodName,
                         "Failed to remove uninstall regkey.");
                 }
             }
@@ -441,18 +441,18 @@ namespace BridaVo
                         process.Kill();
                     }
 
-                    DebugBramelia.WriteInfo("BridaVo.Utils.StopService",
+                    DebugFlowster.WriteInfo("BridaVo.Utils.StopService",
                         "Service: " + svcName + " is in startPending. Killed process: " + processName);
                 }
                 else
                 {
                     topsvc.Stop();
-                    DebugBramelia.WriteInfo("BridaVo.Utils.StopService", "Stopping service: " + svcName);
+                    DebugFlowster.WriteInfo("BridaVo.Utils.StopService", "Stopping service: " + svcName);
                     topsvc.WaitForStatus(ServiceControllerStatus.Stopped, new TimeSpan(0, 0, timeoutSeconds));
 
                     if (topsvc.Status != ServiceControllerStatus.Stopped)
                     {
-                        DebugBramelia.WriteInfo("BridaVo.Utils.StopService",
+                        DebugFlowster.WriteInfo("BridaVo.Utils.StopService",
                             "Service: " + svcName + " did not stop in " + timeoutSeconds + ". Killing process: " + processName);
 
                         var processes = Process.GetProcessesByName(processName.Replace(".exe", String.Empty));
@@ -460,7 +460,7 @@ namespace BridaVo
                         {
                             process.Kill();
                         }
-                        DebugBramelia.WriteInfo("BridaVo.Utils.StopService",
+                        DebugFlowster.WriteInfo("BridaVo.Utils.StopService",
                             "Service: " + svcName + " did not stop in " + timeoutSeconds + ". Killed process: " + processName);
                     }
                 }
@@ -469,7 +469,7 @@ namespace BridaVo
             {
                 // A missing service, a refused stop and a failed kill all end here and are only
                 // logged.
-                DebugBramelia.WriteException(e, "BridaVo.Utils.StopService",
+                DebugFlowster.WriteException(e, "BridaVo.Utils.StopService",
                     "Failed to get the " + svcName + "service details/stop the service.");
             }
         }
@@ -483,11 +483,11 @@ namespace BridaVo
             // depends on how the process was started.
             string srcPath = Directory.GetCurrentDirectory();
             string destFolder = Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData).ToString();
-            string destPath = @"Bramelia Solutions\BridaVo_" + _timestamp;
+            string destPath = @"Flowster Solutions\BridaVo_" + _timestamp;
             string fullDestPath = Path.Combine(destFolder, destPath);
 
-            DebugBramelia.WriteInfo(methodName, "Source path: " + srcPath);
-            DebugBramelia.WriteInfo(methodName, "Destination path:" + fullDestPath);
+            DebugFlowster.WriteInfo(methodName, "Source path: " + srcPath);
+            DebugFlowster.WriteInfo(methodName, "Destination path:" + fullDestPath);
 
             if (!Directory.Exists(fullDestPath)) Directory.CreateDirectory(fullDestPath);
 
@@ -500,12 +500,12 @@ namespace BridaVo
                 {
                     try
                     {
-                        DebugBramelia.WriteInfo(methodName, "Source: " + fileToCopy + "// Destination: " + Path.Combine(fullDestPath, Path.GetFileName(fileToCopy)));
+                        DebugFlowster.WriteInfo(methodName, "Source: " + fileToCopy + "// Destination: " + Path.Combine(fullDestPath, Path.GetFileName(fileToCopy)));
                         File.Copy(fileToCopy, Path.Combine(fullDestPath, Path.GetFileName(fileToCopy)), true);
                     }
                     catch (Exception e)
                     {
-                        DebugBramelia.WriteException(e, methodName, "failed to copy installer files to programdata via Ststem.IO.File.Copy. Attempting cmd copy.");
+                        DebugFlowster.WriteException(e, methodName, "failed to copy installer files to programdata via Ststem.IO.File.Copy. Attempting cmd copy.");
                         // The fallback copies the same file to the same target through cmd.
                         Process process = new Process();
                         process.StartInfo.UseShellExecute = false;
@@ -516,8 +516,8 @@ namespace BridaVo
 
                         // Standard output is read to the end before WaitForExit, so a full output
                         // pipe cannot stall the child process.
-                        DebugBramelia.WriteInfo(methodName, "Process.StandardOutput" + process.StandardOutput.ReadToEnd());
-                        DebugBramelia.WriteInfo(methodName, "Process.FIlename + Process.Arguments" + process.StartInfo.FileName + process.StartInfo.Arguments);
+                        DebugFlowster.WriteInfo(methodName, "Process.StandardOutput" + process.StandardOutput.ReadToEnd());
+                        DebugFlowster.WriteInfo(methodName, "Process.FIlename + Process.Arguments" + process.StartInfo.FileName + process.StartInfo.Arguments);
 
                         process.WaitForExit();
                         process.Close();
@@ -538,16 +538,16 @@ namespace BridaVo
 
             // This must run before UnregisterAppAfterUninstall, because that method deletes the
             // key that holds the only record of the folder path.
-            using (var regKey = localMachineRegistryKey.OpenSubKey(@"SOFTWARE\Microsoft\Windows\CurrentVersion\Uninstall\Bramelia Studio", false))
+            using (var regKey = localMachineRegistryKey.OpenSubKey(@"SOFTWARE\Microsoft\Windows\CurrentVersion\Uninstall\Flowster Studio", false))
             {
-                DebugBramelia.WriteInfo(methodName, "Checking registry key 'SOFTWARE\\Microsoft\\Windows\\CurrentVersion\\Uninstall\\Bramelia Studio'");
+                DebugFlowster.WriteInfo(methodName, "Checking registry key 'SOFTWARE\\Microsoft\\Windows\\CurrentVersion\\Uninstall\\Flowster Studio'");
                 if (regKey != null)
                 {
                     uninstallStringValue = regKey.GetValue("UninstallString").ToString();
-                    DebugBramelia.WriteInfo(methodName, "UninstallString value found under registry key 'SOFTWARE\\Microsoft\\Windows\\CurrentVersion\\Uninstall\\Bramelia Studio' found. value = " + uninstallStringValue);
+                    DebugFlowster.WriteInfo(methodName, "UninstallString value found under registry key 'SOFTWARE\\Microsoft\\Windows\\CurrentVersion\\Uninstall\\Flowster Studio' found. value = " + uninstallStringValue);
                 }
                 else
-                    DebugBramelia.WriteInfo(methodName, "Registry key 'SOFTWARE\\Microsoft\\Windows\\CurrentVersion\\Uninstall\\Bramelia Studio' or value UninstallString not found");
+                    DebugFlowster.WriteInfo(methodName, "Registry key 'SOFTWARE\\Microsoft\\Windows\\CurrentVersion\\Uninstall\\Flowster Studio' or value UninstallString not found");
             }
 
             if (!string.IsNullOrEmpty(uninstallStringValue))
@@ -559,11 +559,11 @@ namespace BridaVo
                     // backslash gives index -1, Substring throws, and nothing is deleted.
                     int index = uninstallStringValue.LastIndexOf('\\');
                     programDataPath = uninstallStringValue.Substring(0, index).Replace(@"\", @"\\");
-                    DebugBramelia.WriteInfo(methodName, "Extracted programDataPath = " + programDataPath);
+                    DebugFlowster.WriteInfo(methodName, "Extracted programDataPath = " + programDataPath);
                 }
                 catch (Exception e)
                 {
-                    DebugBramelia.WriteException(e, methodName, "Invalid path stored in UninstallString - " + uninstallStringValue);
+                    DebugFlowster.WriteException(e, methodName, "Invalid path stored in UninstallString - " + uninstallStringValue);
                 }
             }
 
@@ -577,7 +577,7 @@ namespace BridaVo
                 }
                 catch (Exception e)
                 {
-                    DebugBramelia.WriteException(e, methodName, "Failed to delete " + programDataPath);
+                    DebugFlowster.WriteException(e, methodName, "Failed to delete " + programDataPath);
                 }
             }
         }
@@ -590,7 +590,7 @@ namespace BridaVo
 
             try
             {
-                DebugBramelia.WriteInfo(methodName, "attempting to validate " + path);
+                DebugFlowster.WriteInfo(methodName, "attempting to validate " + path);
                 // Each backslash-separated part must contain only letters or digits once spaces
                 // are removed and a trailing colon is trimmed. "C:\Program Files\App" passes,
                 // while any dot, hyphen or underscore fails the whole path. Empty parts, and an
@@ -611,7 +611,7 @@ namespace BridaVo
             }
             catch (Exception e)
             {
-                DebugBramelia.WriteException(e, methodName, "failed to validate " + path);
+                DebugFlowster.WriteException(e, methodName, "failed to validate " + path);
             }
             return result;
         }
@@ -640,12 +640,12 @@ namespace BridaVo
                         // Each value name under Instance Names\SQL is an instance name, and only
                         // the first one is used.
                         instanceName = regKey.GetValueNames().ToList().FirstOrDefault();
-                        DebugBramelia.WriteInfo(methodName,
-                            "Bramelia Studio registry data found: " + instanceName);
+                        DebugFlowster.WriteInfo(methodName,
+                            "Flowster Studio registry data found: " + instanceName);
                     }
                     catch (Exception e)
                     {
-                        DebugBramelia.WriteException(e, methodName,
+                        DebugFlowster.WriteException(e, methodName,
                             "Could not read registry or branch does not exist.");
                     }
                 }
@@ -653,7 +653,7 @@ namespace BridaVo
             if (string.IsNullOrEmpty(instanceName))
             {
                 valueToReturn = defaultValue;
-                DebugBramelia.WriteInfo(methodName,
+                DebugFlowster.WriteInfo(methodName,
                         "No SQL Server found. Returning default value: " + valueToReturn);
             }
             else
@@ -663,13 +663,13 @@ namespace BridaVo
                 if (instanceName.ToUpper() == "MSSQLSERVER")
                 {
                     valueToReturn = SystemOperations.ReturnLocalMachineHostname() ?? "";
-                    DebugBramelia.WriteInfo(methodName,
+                    DebugFlowster.WriteInfo(methodName,
                         "Returning local SQL Server Instance: " + valueToReturn);
                 }
                 else
                 {
                     valueToReturn = SystemOperations.ReturnLocalMachineHostname() + @"\" + instanceName;
-                    DebugBramelia.WriteInfo(methodName,
+                    DebugFlowster.WriteInfo(methodName,
                         "Returning local SQL Server Instance: " + valueToReturn);
                 }
             }
@@ -690,7 +690,7 @@ namespace BridaVo
 
             bool isDomainUser = false;
 
-            DebugBramelia.WriteInfo(methodName, Environment.NewLine + "localhostname: " + frmBackground._localHostName
+            DebugFlowster.WriteInfo(methodName, Environment.NewLine + "localhostname: " + frmBackground._localHostName
                 + Environment.NewLine + "domainFQ: " + frmBackground._domainFQ
                 + Environment.NewLine + "domainNetBios: " + frmBackground._domainNetBIOS
                 + Environment.NewLine + "username: " + username);
@@ -707,14 +707,14 @@ namespace BridaVo
             catch (Exception e)
             {
                 if (e.InnerException != null)
-                    DebugBramelia.WriteException(e.InnerException, methodName,
+                    DebugFlowster.WriteException(e.InnerException, methodName,
                         "failed to check if " + username + " is domain user -- inner");
                 else
-                    DebugBramelia.WriteException(e, methodName,
+                    DebugFlowster.WriteException(e, methodName,
                         "failed to check if " + username + " is domain user");
             }
 
-            DebugBramelia.WriteInfo(methodName, "isDomainUser: " + isDomainUser.ToString());
+            DebugFlowster.WriteInfo(methodName, "isDomainUser: " + isDomainUser.ToString());
             return isDomainUser;
         }
 
@@ -758,7 +758,7 @@ namespace BridaVo
                         RegistryView.Registry64);
             // The current release's packed code is looked up under HKCR Installer\Products. Its
             // Transforms value is accepted only if it already points inside Windows\Installer.
-            var transform = classesRootRegistryKey.OpenSubKey(@"Installer\Products\" + ConvertGuidToPID(_brameliaStudioProductCodes.Values.LastOrDefault()));
+            var transform = classesRootRegistryKey.OpenSubKey(@"Installer\Products\" + ConvertGuidToPID(_flowsterStudioProductCodes.Values.LastOrDefault()));
             if (transform != null)
             {
                 using (transform)
@@ -783,7 +783,7 @@ namespace BridaVo
             {
                 classesRootRegistryKey = RegistryKey.OpenBaseKey(RegistryHive.LocalMachine,
                         RegistryView.Registry64);
-                transform = classesRootRegistryKey.OpenSubKey(@"SOFTWARE\Microsoft\Windows\CurrentVersion\Installer\UserData\S-1-5-18\Products\" + ConvertGuidToPID(_brameliaStudioProductCodes.Values.LastOrDefault()) + @"\Transforms");
+                transform = classesRootRegistryKey.OpenSubKey(@"SOFTWARE\Microsoft\Windows\CurrentVersion\Installer\UserData\S-1-5-18\Products\" + ConvertGuidToPID(_flowsterStudioProductCodes.Values.LastOrDefault()) + @"\Transforms");
                 if (transform != null)
                 {
                     using (transform)

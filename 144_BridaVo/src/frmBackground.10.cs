@@ -63,9 +63,9 @@ namespace BridaVo
                 // for the other port, name and description reads below.
                 _restApiPortHttp = SQLOperations.ExistingLegacyDB_retrieveServicePortalDetail(mainServer, tenantdb, auth, user, pass, _localHostName, _localIP, "restapi", "port", txtRestAPIPortHttp.Text.Trim());
                 if (!string.IsNullOrEmpty(_restApiPortHttp)) txtRestAPIPortHttp.Text = _restApiPortHttp;
-                DebugBramelia.WriteInfo(fullMethodName, "_restApiPortHttp retrieved from existing db: " + _restApiPortHttp);
+                DebugFlowster.WriteInfo(fullMethodName, "_restApiPortHttp retrieved from existing db: " + _restApiPortHttp);
             }
-            catch (Exception ex) { DebugBramelia.WriteException(ex, fullMethodName, "Failed to retrieve _restApiPortHttp existing db. Value set to existing value or default: " + _restApiPortHttp); }
+            catch (Exception ex) { DebugFlowster.WriteException(ex, fullMethodName, "Failed to retrieve _restApiPortHttp existing db. Value set to existing value or default: " + _restApiPortHttp); }
 
             try
             {
@@ -73,18 +73,18 @@ namespace BridaVo
                 // The REST API user box also rejects the "notretrieved" marker, in any case, so
                 // the box keeps its text when no user is found.
                 if (!string.IsNullOrEmpty(_restAPIClientUser) && _restAPIClientUser.ToLower() != "notretrieved") txtRestAPIClientUser.Text = _restAPIClientUser;
-                DebugBramelia.WriteInfo(fullMethodName, "_restAPIClientUser retrieved from existing db: " + _restAPIClientUser);
+                DebugFlowster.WriteInfo(fullMethodName, "_restAPIClientUser retrieved from existing db: " + _restAPIClientUser);
             }
-            catch (Exception ex) { DebugBramelia.WriteException(ex, fullMethodName, "Failed to retrieve _restAPIClientUser existing db. value set to existing value or default: " + _restAPIClientUser); }
+            catch (Exception ex) { DebugFlowster.WriteException(ex, fullMethodName, "Failed to retrieve _restAPIClientUser existing db. value set to existing value or default: " + _restAPIClientUser); }
 
             try
             {
                 // The hash is read with "0" as its fallback and kept only in the field. It is not
                 // written to any box here.
                 _restAPIClientHash = SQLOperations.ExistingLegacyDB_retrieveServicePortalDetail(mainServer, tenantdb, auth, user, pass, _localHostName, _localIP, "restapi", "hash", "0");
-                DebugBramelia.WriteInfo(fullMethodName, "_restAPIClientHash retrieved from existing db: " + _restAPIClientHash);
+                DebugFlowster.WriteInfo(fullMethodName, "_restAPIClientHash retrieved from existing db: " + _restAPIClientHash);
             }
-            catch (Exception ex) { DebugBramelia.WriteException(ex, fullMethodName, "Failed to retrieve _restAPIClientHash existing db. value set to existing value or default: " + _restAPIClientHash); }
+            catch (Exception ex) { DebugFlowster.WriteException(ex, fullMethodName, "Failed to retrieve _restAPIClientHash existing db. value set to existing value or default: " + _restAPIClientHash); }
 
             ////logging configuration
             try
@@ -93,70 +93,70 @@ namespace BridaVo
                 // split server and instance.
                 _loggingPort = SQLOperations.GetAppSetting_Main(server, serverInstance, auth, user, pass, maindb, "MSI_LoggingPort", txtLoggingPort.Text.Trim());
                 if (!string.IsNullOrEmpty(_loggingPort)) txtLoggingPort.Text = _loggingPort;
-                DebugBramelia.WriteInfo(fullMethodName, "_loggingPort retrieved from existing db: " + _loggingPort);
+                DebugFlowster.WriteInfo(fullMethodName, "_loggingPort retrieved from existing db: " + _loggingPort);
             }
-            catch (Exception ex) { DebugBramelia.WriteException(ex, "BridaVo.frmBackground.GetParametersFromDatabase", "Failed to retrieve _loggingPort existing db. value set to existing value or default: " + _loggingPort); }
+            catch (Exception ex) { DebugFlowster.WriteException(ex, "BridaVo.frmBackground.GetParametersFromDatabase", "Failed to retrieve _loggingPort existing db. value set to existing value or default: " + _loggingPort); }
             #endregion Main 1 Server Configuration 
 
             //------------------------
             //Main 2 Secure Database Configuration
             //------------------------
             #region Main 2 Secure Database Configuration
-            ////bramelia tenant  - use GetAppSetting_Main as 'main' database also contains the original bramelia_config values but the 
+            ////flowster tenant  - use GetAppSetting_Main as 'main' database also contains the original flowster_config values but the 
             ////value obtained is maintained as part of customizer import
             try
             {
                 _votes4Active = SQLOperations.GetAppSetting_Main(server, serverInstance, auth, user, pass, tenantdb, "RequiredActiveVotesCount", txtActiveTaskVotes.Text.Trim());
                 if (!string.IsNullOrEmpty(_votes4Active)) txtActiveTaskVotes.Text = _votes4Active;
-                DebugBramelia.WriteInfo(fullMethodName, "_votes4Active retrieved from existing db: " + _votes4Active);
+                DebugFlowster.WriteInfo(fullMethodName, "_votes4Active retrieved from existing db: " + _votes4Active);
             }
-            catch (Exception ex) { DebugBramelia.WriteException(ex, fullMethodName, "Failed to retrieve _votes4Active existing db. value set to existing value or default: " + _votes4Active); }
+            catch (Exception ex) { DebugFlowster.WriteException(ex, fullMethodName, "Failed to retrieve _votes4Active existing db. value set to existing value or default: " + _votes4Active); }
 
             // This check, like the superadmin lookup above, is not inside a try. An exception here
             // goes to the caller, and no field below is filled.
             _instanceExists = SQLOperations.ExistingLegacyDB_CheckInstanceExists(mainServer, tenantdb, auth, user, pass);
-            DebugBramelia.WriteInfo(fullMethodName, "_instanceExists: " + _instanceExists.ToString());
+            DebugFlowster.WriteInfo(fullMethodName, "_instanceExists: " + _instanceExists.ToString());
             // The four instance fields are read only when an instance exists. Otherwise their
             // boxes keep the values they already hold.
             if (_instanceExists)
             {
-                ////bramelia instance name
-                #region Bramelia Instance Section
+                ////flowster instance name
+                #region Flowster Instance Section
                 try
                 {
-                    _brameliaInstanceName = SQLOperations.ExistingLegacyDB_GetFirstInstanceDetail(mainServer, tenantdb, auth, user, pass, "instancename", txtBrameliaInstanceName.Text.Trim());
-                    if (!string.IsNullOrEmpty(_brameliaInstanceName)) txtBrameliaInstanceName.Text = _brameliaInstanceName;
-                    DebugBramelia.WriteInfo(fullMethodName, "_brameliaInstanceName retrieved from existing db: " + _brameliaInstanceName);
+                    _flowsterInstanceName = SQLOperations.ExistingLegacyDB_GetFirstInstanceDetail(mainServer, tenantdb, auth, user, pass, "instancename", txtFlowsterInstanceName.Text.Trim());
+                    if (!string.IsNullOrEmpty(_flowsterInstanceName)) txtFlowsterInstanceName.Text = _flowsterInstanceName;
+                    DebugFlowster.WriteInfo(fullMethodName, "_flowsterInstanceName retrieved from existing db: " + _flowsterInstanceName);
                 }
-                catch (Exception ex) { DebugBramelia.WriteException(ex, fullMethodName, "Failed to retrieve _brameliaInstanceName existing db. value set to existing value or default: " + _brameliaInstanceName); }
+                catch (Exception ex) { DebugFlowster.WriteException(ex, fullMethodName, "Failed to retrieve _flowsterInstanceName existing db. value set to existing value or default: " + _flowsterInstanceName); }
 
-                ////bramelia instance desc
+                ////flowster instance desc
                 try
                 {
-                    _brameliaInstanceDesc = SQLOperations.ExistingLegacyDB_GetFirstInstanceDetail(mainServer, tenantdb, auth, user, pass, "instancedescription", txtBrameliaInstanceDesc.Text.Trim());
-                    if (!string.IsNullOrEmpty(_brameliaInstanceDesc)) txtBrameliaInstanceDesc.Text = _brameliaInstanceDesc;
-                    DebugBramelia.WriteInfo(fullMethodName, "_brameliaInstanceDesc retrieved from existing db: " + _brameliaInstanceDesc);
+                    _flowsterInstanceDesc = SQLOperations.ExistingLegacyDB_GetFirstInstanceDetail(mainServer, tenantdb, auth, user, pass, "instancedescription", txtFlowsterInstanceDesc.Text.Trim());
+                    if (!string.IsNullOrEmpty(_flowsterInstanceDesc)) txtFlowsterInstanceDesc.Text = _flowsterInstanceDesc;
+                    DebugFlowster.WriteInfo(fullMethodName, "_flowsterInstanceDesc retrieved from existing db: " + _flowsterInstanceDesc);
                 }
-                catch (Exception ex) { DebugBramelia.WriteException(ex, fullMethodName, "Failed to retrieve _brameliaInstanceDesc existing db. value set to existing value or default: " + _brameliaInstanceDesc); }
+                catch (Exception ex) { DebugFlowster.WriteException(ex, fullMethodName, "Failed to retrieve _flowsterInstanceDesc existing db. value set to existing value or default: " + _flowsterInstanceDesc); }
 
                 ////instance folder name
                 try
                 {
-                    _brameliaInstanceFolderName = SQLOperations.ExistingLegacyDB_GetFirstInstanceDetail(mainServer, tenantdb, auth, user, pass, "instancefoldername", txtBrameliaInstanceFolderName.Text.Trim());
-                    if (!string.IsNullOrEmpty(_brameliaInstanceFolderName)) txtBrameliaInstanceFolderName.Text = _brameliaInstanceFolderName;
-                    DebugBramelia.WriteInfo(fullMethodName, "_brameliaInstanceFolderName retrieved from existing db: " + _brameliaInstanceFolderName);
+                    _flowsterInstanceFolderName = SQLOperations.ExistingLegacyDB_GetFirstInstanceDetail(mainServer, tenantdb, auth, user, pass, "instancefoldername", txtFlowsterInstanceFolderName.Text.Trim());
+                    if (!string.IsNullOrEmpty(_flowsterInstanceFolderName)) txtFlowsterInstanceFolderName.Text = _flowsterInstanceFolderName;
+                    DebugFlowster.WriteInfo(fullMethodName, "_flowsterInstanceFolderName retrieved from existing db: " + _flowsterInstanceFolderName);
                 }
-                catch (Exception ex) { DebugBramelia.WriteException(ex, fullMethodName, "Failed to retrieve _brameliaInstanceFolderName existing db. value set to existing value or default: " + _brameliaInstanceFolderName); }
+                catch (Exception ex) { DebugFlowster.WriteException(ex, fullMethodName, "Failed to retrieve _flowsterInstanceFolderName existing db. value set to existing value or default: " + _flowsterInstanceFolderName); }
 
                 ////instance folder description
                 try
                 {
-                    _brameliaInstanceFolderDesc = SQLOperations.ExistingLegacyDB_GetFirstInstanceDetail(mainServer, tenantdb, auth, user, pass, "instancefolderdescription", txtBrameliaInstanceFolderDesc.Text.Trim());
-                    if (!string.IsNullOrEmpty(_brameliaInstanceFolderDesc)) txtBrameliaInstanceFolderDesc.Text = _brameliaInstanceFolderDesc;
-                    DebugBramelia.WriteInfo(fullMethodName, "_brameliaInstanceFolderDesc retrieved from existing db: " + _brameliaInstanceFolderDesc);
+                    _flowsterInstanceFolderDesc = SQLOperations.ExistingLegacyDB_GetFirstInstanceDetail(mainServer, tenantdb, auth, user, pass, "instancefolderdescription", txtFlowsterInstanceFolderDesc.Text.Trim());
+                    if (!string.IsNullOrEmpty(_flowsterInstanceFolderDesc)) txtFlowsterInstanceFolderDesc.Text = _flowsterInstanceFolderDesc;
+                    DebugFlowster.WriteInfo(fullMethodName, "_flowsterInstanceFolderDesc retrieved from existing db: " + _flowsterInstanceFolderDesc);
                 }
-                catch (Exception ex) { DebugBramelia.WriteException(ex, fullMethodName, "Failed to retrieve _brameliaInstanceFolderDesc existing db. value set to existing value or default: " + _brameliaInstanceFolderDesc); }
-                #endregion Bramelia Instance Section
+                catch (Exception ex) { DebugFlowster.WriteException(ex, fullMethodName, "Failed to retrieve _flowsterInstanceFolderDesc existing db. value set to existing value or default: " + _flowsterInstanceFolderDesc); }
+                #endregion Flowster Instance Section
             }
 
             ////execution group
@@ -197,9 +197,9 @@ namespace BridaVo
                     txtExecutionGroupName.Text = _executionGroupName;
                 }
 
-                DebugBramelia.WriteInfo(fullMethodName, "_executionGroupName retrieved from existing db: " + _executionGroupName);
+                DebugFlowster.WriteInfo(fullMethodName, "_executionGroupName retrieved from existing db: " + _executionGroupName);
             }
-            catch (Exception ex) { DebugBramelia.WriteException(ex, fullMethodName, "Failed to retrieve _executionGroupName existing db. value set to existing value or default: " + _executionGroupName); }
+            catch (Exception ex) { DebugFlowster.WriteException(ex, fullMethodName, "Failed to retrieve _executionGroupName existing db. value set to existing value or default: " + _executionGroupName); }
             #endregion Main 2 Secure Database Configuration
 
             //------------------------
@@ -213,9 +213,9 @@ namespace BridaVo
                 // A stored value equal to this literal token, in any case, is treated like an
                 // empty one and leaves the port box unchanged.
                 if (!string.IsNullOrEmpty(_interactiveAgentPort) && _interactiveAgentPort.ToUpper() != "INTERACTIVEAGENTPORTPH") txtInteractiveAgentPort.Text = _interactiveAgentPort;
-                DebugBramelia.WriteInfo("BridaVo.frmBackground.GetParametersFromDatabase", "_interactiveAgentPort retrieved from existing db: " + _interactiveAgentPort);
+                DebugFlowster.WriteInfo("BridaVo.frmBackground.GetParametersFromDatabase", "_interactiveAgentPort retrieved from existing db: " + _interactiveAgentPort);
             }
-            catch (Exception ex) { DebugBramelia.WriteException(ex, "BridaVo.frmBackground.GetParametersFromDatabase", "Failed to retrieve _interactiveAgentPort existing db. value set to existing value or default: " + _interactiveAgentPort); }
+            catch (Exception ex) { DebugFlowster.WriteException(ex, "BridaVo.frmBackground.GetParametersFromDatabase", "Failed to retrieve _interactiveAgentPort existing db. value set to existing value or default: " + _interactiveAgentPort); }
             #endregion Service configuration
 
             //Main 2 tab
@@ -226,18 +226,18 @@ namespace BridaVo
                 _webPortalName = SQLOperations.ExistingLegacyDB_retrieveServicePortalDetail(mainServer, tenantdb, auth, user, pass, _localHostName, _localIP,
                                                                                             "portal", "name", txtWebPortalName.Text.Trim());
                 if (!string.IsNullOrEmpty(_webPortalName)) txtWebPortalName.Text = _webPortalName;
-                DebugBramelia.WriteInfo(fullMethodName, "_portalName retrieved from existing db: " + _webPortalName);
+                DebugFlowster.WriteInfo(fullMethodName, "_portalName retrieved from existing db: " + _webPortalName);
             }
-            catch (Exception ex) { DebugBramelia.WriteException(ex, fullMethodName, "Failed to retrieve _portalName existing db. value set to existing value or default: " + _webPortalName); }
+            catch (Exception ex) { DebugFlowster.WriteException(ex, fullMethodName, "Failed to retrieve _portalName existing db. value set to existing value or default: " + _webPortalName); }
 
             try
             {
                 _webPortalDescription = SQLOperations.ExistingLegacyDB_retrieveServicePortalDetail(mainServer, tenantdb, auth, user, pass, _localHostName, _localIP,
                                                                                                     "portal", "description", txtWebPortalDescription.Text.Trim());
                 if (!string.IsNullOrEmpty(_webPortalDescription)) txtWebPortalDescription.Text = _webPortalDescription;
-                DebugBramelia.WriteInfo(fullMethodName, "_portalDescription retrieved from existing db: " + _webPortalDescription);
+                DebugFlowster.WriteInfo(fullMethodName, "_portalDescription retrieved from existing db: " + _webPortalDescription);
             }
-            catch (Exception ex) { DebugBramelia.WriteException(ex, fullMethodName, "Failed to retrieve _portalDescription existing db. value set to existing value or default: " + _webPortalDescription); }
+            catch (Exception ex) { DebugFlowster.WriteException(ex, fullMethodName, "Failed to retrieve _portalDescription existing db. value set to existing value or default: " + _webPortalDescription); }
 
             try
             {
@@ -245,9 +245,9 @@ namespace BridaVo
                 // stays in the field only.
                 _webPortalHash = SQLOperations.ExistingLegacyDB_retrieveServicePortalDetail(mainServer, tenantdb, auth, user, pass, _localHostName, _localIP,
                                                                                             "portal", "hash", "0");
-                DebugBramelia.WriteInfo(fullMethodName, "_portalHash retrieved from existing db: " + _webPortalHash);
+                DebugFlowster.WriteInfo(fullMethodName, "_portalHash retrieved from existing db: " + _webPortalHash);
             }
-            catch (Exception ex) { DebugBramelia.WriteException(ex, fullMethodName, "Failed to retrieve _portalHash existing db. value set to existing value or default: " + _webPortalHash); }
+            catch (Exception ex) { DebugFlowster.WriteException(ex, fullMethodName, "Failed to retrieve _portalHash existing db. value set to existing value or default: " + _webPortalHash); }
 
             try
             {
@@ -256,9 +256,9 @@ namespace BridaVo
                 _webPortalPortHTTP = SQLOperations.ExistingLegacyDB_retrieveServicePortalDetail(mainServer, tenantdb, auth, user, pass, _localHostName, _localIP,
                                                                                                 "portal", "port", string.Empty);
                 if (!string.IsNullOrEmpty(_webPortalPortHTTP)) txtWebPortalPortHTTP.Text = _webPortalPortHTTP;
-                DebugBramelia.WriteInfo(fullMethodName, "_portalPortHTTP retrieved from existing db: " + _webPortalPortHTTP);
+                DebugFlowster.WriteInfo(fullMethodName, "_portalPortHTTP retrieved from existing db: " + _webPortalPortHTTP);
             }
-            catch (Exception ex) { DebugBramelia.WriteException(ex, fullMethodName, "Failed to retrieve _portalPortHTTP existing db. value set to existing value or default: " + _webPortalPortHTTP); }
+            catch (Exception ex) { DebugFlowster.WriteException(ex, fullMethodName, "Failed to retrieve _portalPortHTTP existing db. value set to existing value or default: " + _webPortalPortHTTP); }
 
 
 
@@ -269,17 +269,17 @@ namespace BridaVo
                 // database's app settings, not from the tenant database.
                 _webPortalNetworkShare = SQLOperations.GetAppSetting_Main(server, serverInstance, auth, user, pass, maindb, "MSI_PortalNetworkShare", txtWebPortalNetworkShare.Text.Trim());
                 if (!string.IsNullOrEmpty(_webPortalNetworkShare)) txtWebPortalNetworkShare.Text = _webPortalNetworkShare;
-                DebugBramelia.WriteInfo(fullMethodName, "_portalNetworkShare retrieved from existing db: " + _webPortalNetworkShare);
+                DebugFlowster.WriteInfo(fullMethodName, "_portalNetworkShare retrieved from existing db: " + _webPortalNetworkShare);
             }
-            catch (Exception ex) { DebugBramelia.WriteException(ex, fullMethodName, "Failed to retrieve _portalNetworkShare existing db. value set to existing value or default: " + _webPortalNetworkShare); }
+            catch (Exception ex) { DebugFlowster.WriteException(ex, fullMethodName, "Failed to retrieve _portalNetworkShare existing db. value set to existing value or default: " + _webPortalNetworkShare); }
 
             try
             {
                 _designerWorkspaceFolder = SQLOperations.GetAppSetting_Main(server, serverInstance, auth, user, pass, maindb, "MSI_DesignerWorkspaceFolder", txtDesignerWorkspacePath.Text.Trim());
                 if (!string.IsNullOrEmpty(_designerWorkspaceFolder)) txtDesignerWorkspacePath.Text = _designerWorkspaceFolder;
-                DebugBramelia.WriteInfo(fullMethodName, "_designerWorkspaceFolder retrieved from existing db: " + _designerWorkspaceFolder);
+                DebugFlowster.WriteInfo(fullMethodName, "_designerWorkspaceFolder retrieved from existing db: " + _designerWorkspaceFolder);
             }
-            catch (Exception ex) { DebugBramelia.WriteException(ex, fullMethodName, "Failed to retrieve _designerWorkspaceFolder existing db. value set to existing value or default: " + _designerWorkspaceFolder); }
+            catch (Exception ex) { DebugFlowster.WriteException(ex, fullMethodName, "Failed to retrieve _designerWorkspaceFolder existing db. value set to existing value or default: " + _designerWorkspaceFolder); }
             #endregion WebPortal
 
             #region Web Applications
@@ -288,18 +288,18 @@ namespace BridaVo
                 _webAppsName = SQLOperations.ExistingLegacyDB_retrieveServicePortalDetail(mainServer, tenantdb, auth, user, pass, _localHostName, _localIP,
                                                                                             "webapps", "name", txtWebAppsName.Text.Trim());
                 if (!string.IsNullOrEmpty(_webAppsName)) txtWebAppsName.Text = _webAppsName;
-                DebugBramelia.WriteInfo(fullMethodName, "_webAppsName retrieved from existing db: " + _webAppsName);
+                DebugFlowster.WriteInfo(fullMethodName, "_webAppsName retrieved from existing db: " + _webAppsName);
             }
-            catch (Exception ex) { DebugBramelia.WriteException(ex, fullMethodName, "Failed to retrieve _webAppsName existing db. value set to existing value or default: " + _webAppsName); }
+            catch (Exception ex) { DebugFlowster.WriteException(ex, fullMethodName, "Failed to retrieve _webAppsName existing db. value set to existing value or default: " + _webAppsName); }
 
             try
             {
                 _webAppsDescription = SQLOperations.ExistingLegacyDB_retrieveServicePortalDetail(mainServer, tenantdb, auth, user, pass, _localHostName, _localIP,
                                                                                                     "webapps", "description", txtWebAppsDescription.Text.Trim());
                 if (!string.IsNullOrEmpty(_webAppsDescription)) txtWebAppsDescription.Text = _webAppsDescription;
-                DebugBramelia.WriteInfo(fullMethodName, "_webAppsDescription retrieved from existing db: " + _webAppsDescription);
+                DebugFlowster.WriteInfo(fullMethodName, "_webAppsDescription retrieved from existing db: " + _webAppsDescription);
             }
-            catch (Exception ex) { DebugBramelia.WriteException(ex, fullMethodName, "Failed to retrieve _webAppsDescription existing db. value set to existing value or default: " + _webAppsDescription); }
+            catch (Exception ex) { DebugFlowster.WriteException(ex, fullMethodName, "Failed to retrieve _webAppsDescription existing db. value set to existing value or default: " + _webAppsDescription); }
 
             try
             {
@@ -307,18 +307,18 @@ namespace BridaVo
                 // not shown in any box.
                 _webAppsHash = SQLOperations.ExistingLegacyDB_retrieveServicePortalDetail(mainServer, tenantdb, auth, user, pass, _localHostName, _localIP,
                                                                                             "webapps", "hash", "0");
-                DebugBramelia.WriteInfo(fullMethodName, "_webAppsHash retrieved from existing db: " + _webAppsHash);
+                DebugFlowster.WriteInfo(fullMethodName, "_webAppsHash retrieved from existing db: " + _webAppsHash);
             }
-            catch (Exception ex) { DebugBramelia.WriteException(ex, fullMethodName, "Failed to retrieve _webAppsHash existing db. value set to existing value or default: " + _webAppsHash); }
+            catch (Exception ex) { DebugFlowster.WriteException(ex, fullMethodName, "Failed to retrieve _webAppsHash existing db. value set to existing value or default: " + _webAppsHash); }
 
             try
             {
                 _webAppsPortHTTP = SQLOperations.ExistingLegacyDB_retrieveServicePortalDetail(mainServer, tenantdb, auth, user, pass, _localHostName, _localIP,
                                                                                             "webapps", "port", txtWebAppsPortHTTP.Text.Trim());
                 if (!string.IsNullOrEmpty(_webAppsPortHTTP)) txtWebAppsPortHTTP.Text = _webAppsPortHTTP;
-                DebugBramelia.WriteInfo(fullMethodName, "_webAppsPortHTTP retrieved from existing db: " + _webAppsPortHTTP);
+                DebugFlowster.WriteInfo(fullMethodName, "_webAppsPortHTTP retrieved from existing db: " + _webAppsPortHTTP);
             }
-            catch (Exception ex) { DebugBramelia.WriteException(ex, fullMethodName, "Failed to retrieve _webAppsPortHTTP existing db. value set to existing value or default: " + _webAppsPortHTTP); }
+            catch (Exception ex) { DebugFlowster.WriteException(ex, fullMethodName, "Failed to retrieve _webAppsPortHTTP existing db. value set to existing value or default: " + _webAppsPortHTTP); }
             #endregion Web Applications
             #endregion Main 2 WebPortal and Web Application Configuration
 
@@ -336,9 +336,9 @@ namespace BridaVo
                 // current box text is the fallback.
                 _tenantName = SQLOperations.GetTenantNameForTenantDatabaseName_Main(server, serverInstance, auth, user, pass, maindb, tenantdb, txtTenantName.Text);
                 if (!string.IsNullOrEmpty(_tenantName)) txtTenantName.Text = _tenantName;
-                DebugBramelia.WriteInfo(fullMethodName, "_tenantName retrieved from existing db: " + _tenantName);
+                DebugFlowster.WriteInfo(fullMethodName, "_tenantName retrieved from existing db: " + _tenantName);
             }
-            catch (Exception ex) { DebugBramelia.WriteException(ex, fullMethodName, "Failed to retrieve _tenantName existing db. value set to existing value or default: " + _tenantName); }
+            catch (Exception ex) { DebugFlowster.WriteException(ex, fullMethodName, "Failed to retrieve _tenantName existing db. value set to existing value or default: " + _tenantName); }
 
             ////search the external domain settings table
             ////find the ldap path
@@ -352,9 +352,9 @@ namespace BridaVo
                     _ldapServer += ":636";
 
                 if (!string.IsNullOrEmpty(_ldapServer) || _ldapServer.ToLower() == "notretrieved") txtLDAPServer.Text = _ldapServer;
-                DebugBramelia.WriteInfo(fullMethodName, "_ldapServer retrieved from existing db: " + _ldapServer);
+                DebugFlowster.WriteInfo(fullMethodName, "_ldapServer retrieved from existing db: " + _ldapServer);
             }
-            catch (Exception ex) { DebugBramelia.WriteException(ex, fullMethodName, "Failed to retrieve _ldapServer existing db. value set to existing value or default: string.Empty"); }
+            catch (Exception ex) { DebugFlowster.WriteException(ex, fullMethodName, "Failed to retrieve _ldapServer existing db. value set to existing value or default: string.Empty"); }
 
             ////find the ldap user
             try
@@ -362,9 +362,9 @@ namespace BridaVo
                 _adUser = SQLOperations.ExistingLegacyDB_GetFirstDomainUser(txtMSSQLServerInstance.Text.Trim(), tenantdb, auth, user, pass, _adUser);
 
                 if (!string.IsNullOrEmpty(_ldapServer) || _ldapServer.ToLower() == "notretrieved") txtADUser.Text = _adUser;
-                DebugBramelia.WriteInfo(fullMethodName, "_adUser retrieved from existing db: " + _adUser);
+                DebugFlowster.WriteInfo(fullMethodName, "_adUser retrieved from existing db: " + _adUser);
             }
-            catch (Exception ex) { DebugBramelia.WriteException(ex, fullMethodName, "Failed to retrieve _adUser existing db. value set to existing value or default: " + _adUser); }
+            catch (Exception ex) { DebugFlowster.WriteException(ex, fullMethodName, "Failed to retrieve _adUser existing db. value set to existing value or default: " + _adUser); }
 
             ////find the ldap site
             try
@@ -373,9 +373,9 @@ namespace BridaVo
                 _adSite = SQLOperations.GetFirstDomainAdSite_Tenant(server, serverInstance, tenantdb, auth, user, pass);
 
                 if (!string.IsNullOrEmpty(_adSite) || _adSite.ToLower() == "notretrieved") txtAdSite.Text = _adSite;
-                DebugBramelia.WriteInfo(fullMethodName, "_adSite retrieved from existing db: " + _adSite);
+                DebugFlowster.WriteInfo(fullMethodName, "_adSite retrieved from existing db: " + _adSite);
             }
-            catch (Exception ex) { DebugBramelia.WriteException(ex, fullMethodName, "Failed to retrieve _adSite existing db. value set to existing value or default: string.Empty"); }
+            catch (Exception ex) { DebugFlowster.WriteException(ex, fullMethodName, "Failed to retrieve _adSite existing db. value set to existing value or default: string.Empty"); }
 
             //AD - SuperAdmin Identifier - query tenant
 
@@ -385,9 +385,9 @@ namespace BridaVo
                 // field here.
                 _superadminDuo = SQLOperations.GetSuperadmin_Tenant(server, serverInstance, tenantdb, auth, user, pass);
 
-                DebugBramelia.WriteInfo(fullMethodName, "_superadminDuo.identifier retrieved from existing db: " + _superadminDuo.Item1);
+                DebugFlowster.WriteInfo(fullMethodName, "_superadminDuo.identifier retrieved from existing db: " + _superadminDuo.Item1);
             }
-            catch (Exception ex) { DebugBramelia.WriteException(ex, fullMethodName, "Failed to retrieve _superadmin existing db. value set to existing value or default: string.Empty"); }
+            catch (Exception ex) { DebugFlowster.WriteException(ex, fullMethodName, "Failed to retrieve _superadmin existing db. value set to existing value or default: string.Empty"); }
 
             #endregion Advanced 1 Active Directory Authentication
 

@@ -68,7 +68,7 @@ namespace BridaVo
             }
             catch (Exception ex)
             {
-                DebugBramelia.WriteException(ex, "BridaVo.frmBackground.GetParametersFromDatabaseVNext", "Failed to retrieve superadmin from tenant db. Value set to string.empty");
+                DebugFlowster.WriteException(ex, "BridaVo.frmBackground.GetParametersFromDatabaseVNext", "Failed to retrieve superadmin from tenant db. Value set to string.empty");
             }
 
             // tenant name from current database (overwrites the textbox created above)
@@ -80,11 +80,11 @@ namespace BridaVo
                 _tenantName = SQLOperations.GetTenantNameForTenantDatabaseName_Main(server, instance, auth, user, pass, maindb, tenantdb, (txtTenantName.Text));
                 if (!string.IsNullOrEmpty(_tenantName))
                     txtTenantName.Text = _tenantName;
-                DebugBramelia.WriteInfo("BridaVo.frmBackground.GetParametersFromDatabase", "_tenantName retrieved from existing db: " + _tenantName);
+                DebugFlowster.WriteInfo("BridaVo.frmBackground.GetParametersFromDatabase", "_tenantName retrieved from existing db: " + _tenantName);
             }
             catch (Exception ex)
             {
-                DebugBramelia.WriteException(ex, "BridaVo.frmBackground.GetParametersFromDatabase", "Failed to retrieve _tenantName existing db. value set to existing value or default: " + _tenantName);
+                DebugFlowster.WriteException(ex, "BridaVo.frmBackground.GetParametersFromDatabase", "Failed to retrieve _tenantName existing db. value set to existing value or default: " + _tenantName);
             }
 
             // ldap server from tenant database
@@ -99,11 +99,11 @@ namespace BridaVo
                         _ldapServer += ":636";
                     if (!string.IsNullOrEmpty(_ldapServer) || _ldapServer.ToLower() == "notretrieved")
                         txtLDAPServer.Text = _ldapServer;
-                    DebugBramelia.WriteInfo("BridaVo.frmBackground.GetParametersFromDatabase", "_ldapServer retrieved from existing db: " + _ldapServer);
+                    DebugFlowster.WriteInfo("BridaVo.frmBackground.GetParametersFromDatabase", "_ldapServer retrieved from existing db: " + _ldapServer);
                 }
                 else
                 {
-                    DebugBramelia.WriteInfo("BridaVo.frmBackground.GetParametersFromDatabase", "_ldapServer not retrieved from existing database. reason: local installation");
+                    DebugFlowster.WriteInfo("BridaVo.frmBackground.GetParametersFromDatabase", "_ldapServer not retrieved from existing database. reason: local installation");
                     // A tenant domain that doesn't start with LDAP counts as a local installation,
                     // so the LDAP connection option is turned off.
                     chbUseLdapConnection.Checked = false;
@@ -111,7 +111,7 @@ namespace BridaVo
             }
             catch (Exception ex)
             {
-                DebugBramelia.WriteException(ex, methodName, "Failed to retrieve _ldapServer existing db. value set to existing value or default: string.Empty");
+                DebugFlowster.WriteException(ex, methodName, "Failed to retrieve _ldapServer existing db. value set to existing value or default: string.Empty");
             }
             // ldap credential and ldapsite
             if (!string.IsNullOrWhiteSpace(ldapTenant) && ldapTenant.ToUpper().StartsWith("LDAP"))
@@ -122,12 +122,12 @@ namespace BridaVo
                     _adUser = SQLOperations.GetFirstDomainAdUser_Tenant(server, instance, tenantdb, auth, user, pass);
                     if (!string.IsNullOrEmpty(_adUser) || _adUser.ToLower() == "notretrieved")
                         txtADUser.Text = _adUser;
-                    DebugBramelia.WriteInfo(methodName, "_adUser retrieved from existing db: " + _adUser);
+                    DebugFlowster.WriteInfo(methodName, "_adUser retrieved from existing db: " + _adUser);
                     // ad password cannot be retrieved from instance (password)
                 }
                 catch (Exception ex)
                 {
-                    DebugBramelia.WriteException(ex, methodName, "Failed to retrieve _adUser existing db. value set to existing value or default: " + _adUser);
+                    DebugFlowster.WriteException(ex, methodName, "Failed to retrieve _adUser existing db. value set to existing value or default: " + _adUser);
                 }
                 // ldap adSite from tenant database
                 try
@@ -135,11 +135,11 @@ namespace BridaVo
                     _adSite = SQLOperations.GetFirstDomainAdSite_Tenant(server, instance, tenantdb, auth, user, pass);
                     if (!string.IsNullOrEmpty(_adSite) || _adSite.ToLower() == "notretrieved")
                         txtAdSite.Text = _adSite;
-                    DebugBramelia.WriteInfo(methodName, "_adSite retrieved from existing db: " + _adSite);
+                    DebugFlowster.WriteInfo(methodName, "_adSite retrieved from existing db: " + _adSite);
                 }
                 catch (Exception ex)
                 {
-                    DebugBramelia.WriteException(ex, methodName, "Failed to retrieve _adSite existing db. value set to existing value or default: string.Empty");
+                    DebugFlowster.WriteException(ex, methodName, "Failed to retrieve _adSite existing db. value set to existing value or default: string.Empty");
                 }
             }
 
@@ -148,22 +148,22 @@ namespace BridaVo
                 // The superadmin is queried a second time here; only this result is kept in
                 // _superadminDuo, while the first one serves only for the "notRetrieved" check.
                 _superadminDuo = SQLOperations.GetSuperadmin_Tenant(server, instance, tenantdb, auth, user, pass);
-                DebugBramelia.WriteInfo("BridaVo.frmBackground.GetParametersFromDatabase", "superadmin retrieved from existing db: " + _superadminDuo.Item1);
+                DebugFlowster.WriteInfo("BridaVo.frmBackground.GetParametersFromDatabase", "superadmin retrieved from existing db: " + _superadminDuo.Item1);
             }
             catch (Exception ex)
             {
-                DebugBramelia.WriteException(ex, "BridaVo.frmBackground.GetParametersFromDatabase", "Failed to retrieve superadmin existing db. value set to existing value or default: string.Empty");
+                DebugFlowster.WriteException(ex, "BridaVo.frmBackground.GetParametersFromDatabase", "Failed to retrieve superadmin existing db. value set to existing value or default: string.Empty");
             }
 
             // platformGuid from tenant db
             try
             {
                 _platformGuid = SQLOperations.GetPlatformGuid_Tenant(server, instance, tenantdb, auth, user, pass);
-                DebugBramelia.WriteInfo("BridaVo.frmBackground.GetParametersFromDatabase", "_platformGuid retrieved from existing db: " + _platformGuid);
+                DebugFlowster.WriteInfo("BridaVo.frmBackground.GetParametersFromDatabase", "_platformGuid retrieved from existing db: " + _platformGuid);
             }
             catch (Exception ex)
             {
-                DebugBramelia.WriteException(ex, "BridaVo.frmBackground.GetParametersFromDatabase", "Failed to retrieve _platformGuid existing db. value set to existing value or default: string.Empty");
+                DebugFlowster.WriteException(ex, "BridaVo.frmBackground.GetParametersFromDatabase", "Failed to retrieve _platformGuid existing db. value set to existing value or default: string.Empty");
             }
 
             // restAPIport from tenant database
@@ -177,11 +177,11 @@ namespace BridaVo
                 if (!string.IsNullOrEmpty(restapiport) && restapiport != "notRetrieved")
                     _restApiPortHttp = restapiport;
                 txtRestAPIPortHttp.Text = _restApiPortHttp;
-                DebugBramelia.WriteInfo("BridaVo.frmBackground.GetParametersFromDatabase", "_restApiPortHttp retrieved from existing db: " + _restApiPortHttp);
+                DebugFlowster.WriteInfo("BridaVo.frmBackground.GetParametersFromDatabase", "_restApiPortHttp retrieved from existing db: " + _restApiPortHttp);
             }
             catch (Exception ex)
             {
-                DebugBramelia.WriteException(ex, "BridaVo.frmBackground.GetParametersFromDatabase", "Failed to retrieve _restApiPortHttp existing db. Value set to existing value or default: " + _restApiPortHttp);
+                DebugFlowster.WriteException(ex, "BridaVo.frmBackground.GetParametersFromDatabase", "Failed to retrieve _restApiPortHttp existing db. Value set to existing value or default: " + _restApiPortHttp);
             }
 
             // eventPort from tenant database
@@ -191,11 +191,11 @@ namespace BridaVo
                 if (!string.IsNullOrEmpty(eventport) && eventport != "notRetrieved")
                     _eventPort = eventport;
                 txtEventPort.Text = _eventPort;
-                DebugBramelia.WriteInfo("BridaVo.frmBackground.GetParametersFromDatabase", "_eventPort retrieved from existing db: " + _eventPort);
+                DebugFlowster.WriteInfo("BridaVo.frmBackground.GetParametersFromDatabase", "_eventPort retrieved from existing db: " + _eventPort);
             }
             catch (Exception ex)
             {
-                DebugBramelia.WriteException(ex, "BridaVo.frmBackground.GetParametersFromDatabase", "Failed to retrieve _eventPort existing db. Value set to existing value or default: " + _eventPort);
+                DebugFlowster.WriteException(ex, "BridaVo.frmBackground.GetParametersFromDatabase", "Failed to retrieve _eventPort existing db. Value set to existing value or default: " + _eventPort);
                 // On failure the event port textbox is also rewritten, so it still shows the
                 // existing or default value.
                 txtEventPort.Text = _eventPort;
@@ -208,11 +208,11 @@ namespace BridaVo
                 if (!string.IsNullOrEmpty(restapiuser) && restapiuser != "notRetrieved")
                     _restAPIClientUser = restapiuser;
                 txtRestAPIClientUser.Text = _restAPIClientUser;
-                DebugBramelia.WriteInfo("BridaVo.frmBackground.GetParametersFromDatabase", "_restAPIClientUser retrieved from existing db: " + _restAPIClientUser);
+                DebugFlowster.WriteInfo("BridaVo.frmBackground.GetParametersFromDatabase", "_restAPIClientUser retrieved from existing db: " + _restAPIClientUser);
             }
             catch (Exception ex)
             {
-                DebugBramelia.WriteException(ex, "BridaVo.frmBackground.GetParametersFromDatabase", "Failed to retrieve _restAPIClientUser existing db. Value set to existing value or default: " + _restAPIClientUser);
+                DebugFlowster.WriteException(ex, "BridaVo.frmBackground.GetParametersFromDatabase", "Failed to retrieve _restAPIClientUser existing db. Value set to existing value or default: " + _restAPIClientUser);
             }
 
             // loggingPort from tenant database
@@ -222,11 +222,11 @@ namespace BridaVo
                 if (!string.IsNullOrEmpty(loggingPort) && loggingPort != "notRetrieved")
                     _loggingPort = loggingPort;
                 txtLoggingPort.Text = _loggingPort;
-                DebugBramelia.WriteInfo("BridaVo.frmBackground.GetParametersFromDatabase", "_loggingPort retrieved from existing db: " + _loggingPort);
+                DebugFlowster.WriteInfo("BridaVo.frmBackground.GetParametersFromDatabase", "_loggingPort retrieved from existing db: " + _loggingPort);
             }
             catch (Exception ex)
             {
-                DebugBramelia.WriteException(ex, "BridaVo.frmBackground.GetParametersFromDatabase", "Failed to retrieve _loggingPort existing db. value set to existing value or default: " + _loggingPort);
+                DebugFlowster.WriteException(ex, "BridaVo.frmBackground.GetParametersFromDatabase", "Failed to retrieve _loggingPort existing db. value set to existing value or default: " + _loggingPort);
             }
 
             // compatibilityPort from tenant database
@@ -236,11 +236,11 @@ namespace BridaVo
                 if (!string.IsNullOrEmpty(compatibilityPort) && compatibilityPort != "notRetrieved")
                     _compatibilityPort = compatibilityPort;
                 txtCompatibilityPort.Text = _compatibilityPort;
-                DebugBramelia.WriteInfo("BridaVo.frmBackground.GetParametersFromDatabase", "_compatibilityPort retrieved from existing db: " + _compatibilityPort);
+                DebugFlowster.WriteInfo("BridaVo.frmBackground.GetParametersFromDatabase", "_compatibilityPort retrieved from existing db: " + _compatibilityPort);
             }
             catch (Exception ex)
             {
-                DebugBramelia.WriteException(ex, "BridaVo.frmBackground.GetParametersFromDatabase", "Failed to retrieve _compatibilityPort existing db. value set to existing value or default: " + _compatibilityPort);
+                DebugFlowster.WriteException(ex, "BridaVo.frmBackground.GetParametersFromDatabase", "Failed to retrieve _compatibilityPort existing db. value set to existing value or default: " + _compatibilityPort);
             }
 
             // votes4Active from Main database
@@ -252,11 +252,11 @@ namespace BridaVo
                     "RequiredActiveVotesCount", txtActiveTaskVotes.Text.Trim());
                 if (!string.IsNullOrEmpty(_votes4Active))
                     txtActiveTaskVotes.Text = _votes4Active;
-                DebugBramelia.WriteInfo("BridaVo.frmBackground.GetParametersFromDatabase", "_votes4Active retrieved from existing db: " + _votes4Active);
+                DebugFlowster.WriteInfo("BridaVo.frmBackground.GetParametersFromDatabase", "_votes4Active retrieved from existing db: " + _votes4Active);
             }
             catch (Exception ex)
             {
-                DebugBramelia.WriteException(ex, "BridaVo.frmBackground.GetParametersFromDatabase", "Failed to retrieve _votes4Active existing db. value set to existing value or default: " + _votes4Active);
+                DebugFlowster.WriteException(ex, "BridaVo.frmBackground.GetParametersFromDatabase", "Failed to retrieve _votes4Active existing db. value set to existing value or default: " + _votes4Active);
             }
 
             // centralizedrepo from main database
@@ -266,11 +266,11 @@ namespace BridaVo
                     "CentralizedRepositoryPath", txtCentralizedRepoPath.Text.Trim());
                 if (!string.IsNullOrEmpty(_centralizedRepoPath))
                     txtCentralizedRepoPath.Text = _centralizedRepoPath;
-                DebugBramelia.WriteInfo("BridaVo.frmBackground.GetParametersFromDatabase", "_centralizedRepoPath retrieved from existing db: " + _centralizedRepoPath);
+                DebugFlowster.WriteInfo("BridaVo.frmBackground.GetParametersFromDatabase", "_centralizedRepoPath retrieved from existing db: " + _centralizedRepoPath);
             }
             catch (Exception ex)
             {
-                DebugBramelia.WriteException(ex, "BridaVo.frmBackground.GetParametersFromDatabase", "Failed to retrieve _centralizedRepoPath existing db. value set to existing value or default: " + _centralizedRepoPath);
+                DebugFlowster.WriteException(ex, "BridaVo.frmBackground.GetParametersFromDatabase", "Failed to retrieve _centralizedRepoPath existing db. value set to existing value or default: " + _centralizedRepoPath);
             }
 
             #endregion
@@ -281,16 +281,16 @@ namespace BridaVo
             try
             {
                 // First-instance details are only fetched when an instance exists; otherwise
-                // _firstBrameliaInstance keeps its previous value.
+                // _firstFlowsterInstance keeps its previous value.
                 _instanceExists = SQLOperations.CheckInstanceExists_Tenant(server, instance, tenantdb, auth, user, pass);
                 if (_instanceExists)
                 {
-                    _firstBrameliaInstance = SQLOperations.GetFirstBrameliaInstanceInfo_Tenant(server, instance, tenantdb, auth, user, pass);
+                    _firstFlowsterInstance = SQLOperations.GetFirstFlowsterInstanceInfo_Tenant(server, instance, tenantdb, auth, user, pass);
                 }
             }
             catch (Exception ex)
             {
-                DebugBramelia.WriteException(ex, "BridaVo.frmBackground.GetParametersFromDatabase", "Failed to retrieve existing first bramelia info");
+                DebugFlowster.WriteException(ex, "BridaVo.frmBackground.GetParametersFromDatabase", "Failed to retrieve existing first flowster info");
             }
 
             // execution group
@@ -300,7 +300,7 @@ namespace BridaVo
                 // registrationIP. In the current case the registration will be made by 
                 // local machine and IP => 1 agent will be installed on local machine
                 List<string> exGroupsAvailable = SQLOperations.GetExecutionGroupsList_Tenant(server, instance, tenantdb, auth, user, pass);
-                DebugBramelia.WriteInfo(methodName, "execution groups list - retrieved (in gui): " + string.Join(", ", exGroupsAvailable.ToArray()));
+                DebugFlowster.WriteInfo(methodName, "execution groups list - retrieved (in gui): " + string.Join(", ", exGroupsAvailable.ToArray()));
                 // The list is cleared before refilling, so repeated loads don't add duplicates. A
                 // single group is selected automatically, while several are left unselected.
                 lbExecutionGroupList.Items.Clear();
@@ -316,7 +316,7 @@ namespace BridaVo
                 // "notretrieved" in any case leaves the radio buttons and the textbox unchanged.
                 _executionGroupName = SQLOperations.ExistingLegacyDB_GetExecutionAgentDetail(server, instance, auth,
                     user, pass, tenantdb, _localHostName, _localIP, txtExecutionGroupName.Text.Trim());
-                DebugBramelia.WriteInfo(methodName, "execution group name relative to local machine - retrieved (in gui): " + string.Join(", ", exGroupsAvailable.ToArray()));
+                DebugFlowster.WriteInfo(methodName, "execution group name relative to local machine - retrieved (in gui): " + string.Join(", ", exGroupsAvailable.ToArray()));
                 if (!string.IsNullOrEmpty(_executionGroupName) && _executionGroupName.ToLower() != "notretrieved")
                 {
                     // The match is case-insensitive, and the list's own spelling is selected. A
@@ -333,11 +333,11 @@ namespace BridaVo
                     }
                     txtExecutionGroupName.Text = _executionGroupName;
                 }
-                DebugBramelia.WriteInfo("BridaVo.frmBackground.GetParametersFromDatabase", "_executionGroupName retrieved from existing db: " + _executionGroupName);
+                DebugFlowster.WriteInfo("BridaVo.frmBackground.GetParametersFromDatabase", "_executionGroupName retrieved from existing db: " + _executionGroupName);
             }
             catch (Exception ex)
             {
-                DebugBramelia.WriteException(ex, "BridaVo.frmBackground.GetParametersFromDatabase", "Failed to retrieve _executionGroupName existing db. value set to existing value or default: " + _executionGroupName);
+                DebugFlowster.WriteException(ex, "BridaVo.frmBackground.GetParametersFromDatabase", "Failed to retrieve _executionGroupName existing db. value set to existing value or default: " + _executionGroupName);
             }
 
             // interactive mode can be set in main database
@@ -347,11 +347,11 @@ namespace BridaVo
                     maindb, "MSI_InteractiveAgentPort", txtInteractiveAgentPort.Text.Trim());
                 if (!string.IsNullOrEmpty(_interactiveAgentPort))
                     txtInteractiveAgentPort.Text = _interactiveAgentPort;
-                DebugBramelia.WriteInfo("BridaVo.frmBackground.GetParametersFromDatabase", "_interactiveAgentPort retrieved from existing db: " + _interactiveAgentPort);
+                DebugFlowster.WriteInfo("BridaVo.frmBackground.GetParametersFromDatabase", "_interactiveAgentPort retrieved from existing db: " + _interactiveAgentPort);
             }
             catch (Exception ex)
             {
-                DebugBramelia.WriteException(ex, "BridaVo.frmBackground.GetParametersFromDatabase", "Failed to retrieve _interactiveAgentPort existing db. value set to existing value or default: " + _interactiveAgentPort);
+                DebugFlowster.WriteException(ex, "BridaVo.frmBackground.GetParametersFromDatabase", "Failed to retrieve _interactiveAgentPort existing db. value set to existing value or default: " + _interactiveAgentPort);
             }
 
             // webportal
@@ -398,7 +398,7 @@ namespace BridaVo
             }
             catch (Exception ex)
             {
-                DebugBramelia.WriteException(ex, "BridaVo.frmBackground.GetParametersFromDatabase", "Failed to retrieve existing webPortal info");
+                DebugFlowster.WriteException(ex, "BridaVo.frmBackground.GetParametersFromDatabase", "Failed to retrieve existing webPortal info");
             }
 
             // designer workspace
@@ -408,11 +408,11 @@ namespace BridaVo
                     maindb, "MSI_DesignerWorkspaceFolder", txtDesignerWorkspacePath.Text.Trim());
                 if (!string.IsNullOrEmpty(_designerWorkspaceFolder))
                     txtDesignerWorkspacePath.Text = _designerWorkspaceFolder;
-                DebugBramelia.WriteInfo("BridaVo.frmBackground.GetParametersFromDatabase", "_designerWorkspaceFolder retrieved from existing db: " + _designerWorkspaceFolder);
+                DebugFlowster.WriteInfo("BridaVo.frmBackground.GetParametersFromDatabase", "_designerWorkspaceFolder retrieved from existing db: " + _designerWorkspaceFolder);
             }
             catch (Exception ex)
             {
-                DebugBramelia.WriteException(ex, "BridaVo.frmBackground.GetParametersFromDatabase", "Failed to retrieve _designerWorkspaceFolder existing db. value set to existing value or default: " + _designerWorkspaceFolder);
+                DebugFlowster.WriteException(ex, "BridaVo.frmBackground.GetParametersFromDatabase", "Failed to retrieve _designerWorkspaceFolder existing db. value set to existing value or default: " + _designerWorkspaceFolder);
             }
 
             // webApps
@@ -445,7 +445,7 @@ namespace BridaVo
             }
             catch (Exception ex)
             {
-                DebugBramelia.WriteException(ex, "BridaVo.frmBackground.GetParametersFromDatabase", "Failed to retrieve existing webapps info");
+                DebugFlowster.WriteException(ex, "BridaVo.frmBackground.GetParametersFromDatabase", "Failed to retrieve existing webapps info");
             }
 
             // rest api client detail
@@ -470,7 +470,7 @@ namespace BridaVo
             }
             catch (Exception ex)
             {
-                DebugBramelia.WriteException(ex, "BridaVo.frmBackground.GetParametersFromDatabase", "Failed to retrieve existing restapi client info");
+                DebugFlowster.WriteException(ex, "BridaVo.frmBackground.GetParametersFromDatabase", "Failed to retrieve existing restapi client info");
             }
             #endregion Instance/Agent
 
@@ -558,22 +558,22 @@ namespace BridaVo
             _webPortalInfo = new WebPortalInstallerVM();
             _webPortalName = "Portal";
             txtWebPortalName.Text = _webPortalName;
-            _webPortalDescription = "Bramelia Studio Portal";
+            _webPortalDescription = "Flowster Studio Portal";
             txtWebPortalDescription.Text = _webPortalDescription;
             _webPortalPortHTTP = "443";
             txtWebPortalPortHTTP.Text = _webPortalPortHTTP;
-            _webPortalNetworkShare = @"\\" + _localIP + @"\C$\BrameliaNetworkShare";
+            _webPortalNetworkShare = @"\\" + _localIP + @"\C$\FlowsterNetworkShare";
             txtWebPortalNetworkShare.Text = _webPortalNetworkShare;
             cbWebPortalAuthentication.SelectedIndex = 0;
-            // CommonApplicationData is usually C:\ProgramData, which gives C:\ProgramData\Bramelia
-            // Solutions\Bramelia Studio\Designer.
+            // CommonApplicationData is usually C:\ProgramData, which gives C:\ProgramData\Flowster
+            // Solutions\Flowster Studio\Designer.
             _designerWorkspaceFolder = Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) +
-                                       @"\Bramelia Solutions\Bramelia Studio\Designer";
+                                       @"\Flowster Solutions\Flowster Studio\Designer";
             txtDesignerWorkspacePath.Text = _designerWorkspaceFolder;
             _webAppsInfo = new WebPortalInstallerVM();
             _webAppsName = "WebApps";
             txtWebAppsName.Text = _webAppsName;
-            _webAppsDescription = "Bramelia Studio WebApps";
+            _webAppsDescription = "Flowster Studio WebApps";
             txtWebAppsDescription.Text = _webAppsDescription;
             _webAppsPortHTTP = "5008";
             txtWebAppsPortHTTP.Text = _webAppsPortHTTP;

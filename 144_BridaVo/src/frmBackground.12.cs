@@ -13,7 +13,7 @@ using System.Security.Principal;
 using System.IO;
 using System.Diagnostics.PerformanceData;
 
-using DE = RenviRio.DebugBramelia;
+using DE = RenviRio.DebugFlowster;
 using System.DirectoryServices;
 using WIN = System.Windows;
 using System.Management.Instrumentation;
@@ -28,8 +28,8 @@ namespace BridaVo
         ///  generates the .mst transform as a temporary file
         /// </summary>
         /// <param name="callingFrom">install / reinstall / modify</param>
-        /// <param name="mstFileNameOnly">the name of the mst - default to BrameliaStudioCoreTransform.mst</param>
-        public string GenerateMstMainEngineInstall(string callingFrom, string mstFileNameOnly = "BrameliaStudioCoreTransform.mst")
+        /// <param name="mstFileNameOnly">the name of the mst - default to FlowsterStudioCoreTransform.mst</param>
+        public string GenerateMstMainEngineInstall(string callingFrom, string mstFileNameOnly = "FlowsterStudioCoreTransform.mst")
         {
 
             // The full method name is the log source, e.g.
@@ -39,7 +39,7 @@ namespace BridaVo
 
             // A null, empty or blank name falls back to the default, so the transform path always
             // ends in a file name.
-            mstFileNameOnly = string.IsNullOrWhiteSpace(mstFileNameOnly) ? "BrameliaStudioCoreTransform.mst" : mstFileNameOnly;
+            mstFileNameOnly = string.IsNullOrWhiteSpace(mstFileNameOnly) ? "FlowsterStudioCoreTransform.mst" : mstFileNameOnly;
             // The cursor is set back only at the end of the method, on a normal return.
             Cursor.Current = Cursors.WaitCursor;
 
@@ -209,7 +209,7 @@ namespace BridaVo
                     {
                         // With no selected item, SelectedItem is null and the exception is only
                         // logged here, so the account name stays "0".
-                        DebugBramelia.WriteException(ex, this.GetType().FullName, "set superadmin from listbox - nok");
+                        DebugFlowster.WriteException(ex, this.GetType().FullName, "set superadmin from listbox - nok");
                     }
                 }
                 else
@@ -245,12 +245,12 @@ namespace BridaVo
             string resApiClientHash = (!string.IsNullOrWhiteSpace(_restAPIClientHash)) ? _restAPIClientHash : "0";
 
             // instance name
-            string instanceName = txtBrameliaInstanceName.Text.Trim().Replace("'", "APOSTROPHEPH");
-            string instanceDesc = txtBrameliaInstanceDesc.Text.Trim().Replace("'", "APOSTROPHEPH");
+            string instanceName = txtFlowsterInstanceName.Text.Trim().Replace("'", "APOSTROPHEPH");
+            string instanceDesc = txtFlowsterInstanceDesc.Text.Trim().Replace("'", "APOSTROPHEPH");
 
             // instance folder
-            string folderName = txtBrameliaInstanceFolderName.Text.Trim().Replace("'", "APOSTROPHEPH");
-            string folderDesc = txtBrameliaInstanceFolderDesc.Text.Trim().Replace("'", "APOSTROPHEPH");
+            string folderName = txtFlowsterInstanceFolderName.Text.Trim().Replace("'", "APOSTROPHEPH");
+            string folderDesc = txtFlowsterInstanceFolderDesc.Text.Trim().Replace("'", "APOSTROPHEPH");
 
             // tenant language
             string defaultLanguage = cbDefaultTenantLanguage.SelectedIndex < 0 ? "en-us" : cbDefaultTenantLanguage.SelectedItem.ToString().ToLower();
@@ -267,19 +267,19 @@ namespace BridaVo
 
             // The three certificate choices are checked independently. With none checked, sslCert
             // stays an empty string while name, path and password stay "0". The default and
-            // keep-existing choices both use the fixed file name BrameliaStudioDefaultCert.pfx and
+            // keep-existing choices both use the fixed file name FlowsterStudioDefaultCert.pfx and
             // no path.
             if (this.rbSSLCertificateDefault.Checked)
             {
                 sslCert = "default";
                 sslCertPath = "0";
-                sslCertName = "BrameliaStudioDefaultCert.pfx";
+                sslCertName = "FlowsterStudioDefaultCert.pfx";
                 sslCertPass = "CHANGE_ME_CERT_PASSWORD";
             }
 
             if (this.rbSSLCertificateCustom.Checked)
             {
-                DebugBramelia.WriteInfo("BridaVo.frmBackground.ComposeFullInstallMsiArgs", "setting customCertificate properties");
+                DebugFlowster.WriteInfo("BridaVo.frmBackground.ComposeFullInstallMsiArgs", "setting customCertificate properties");
 
                 sslCert = "custom";                						
                 sslCertPath = txtSSLCertificateCustomPath.Text.Trim().Replace("'", "APOSTROPHEPH");
@@ -302,7 +302,7 @@ namespace BridaVo
             {
                 sslCert = "existing";
                 sslCertPath = "0";
-                sslCertName = "BrameliaStudioDefaultCert.pfx";
+                sslCertName = "FlowsterStudioDefaultCert.pfx";
                 sslCertPass = "CHANGE_ME_CERT_PASSWORD";
             }
 
@@ -453,7 +453,7 @@ namespace BridaVo
             string cleanupupLegacyWorkflows = _cleanupLegacyWorkflows.ToString().ToLower();
 
             // set filepaths of MSI and MST
-            string pathToOrig = Environment.CurrentDirectory.TrimEnd('\\') + "\\" + "Bramelia Studio.msi";
+            string pathToOrig = Environment.CurrentDirectory.TrimEnd('\\') + "\\" + "Flowster Studio.msi";
             string pathTemp = Environment.CurrentDirectory.TrimEnd('\\') + "\\" + "tempMsi.msi";
             string msiTransform = Environment.CurrentDirectory.TrimEnd('\\') + "\\" + mstFileNameOnly;
 

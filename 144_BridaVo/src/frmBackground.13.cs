@@ -21,14 +21,14 @@ namespace BridaVo
         /// the intended file name. That file may not exist, or may be left from an earlier run, if
         /// generation failed.
         /// </summary>
-        public string GenerateMstComponentsInstall(string callingFrom, string mstFileNameOnly = "BrameliaStudioComponentsTransform.mst")
+        public string GenerateMstComponentsInstall(string callingFrom, string mstFileNameOnly = "FlowsterStudioComponentsTransform.mst")
         {
             System.Reflection.MethodBase mb = System.Reflection.MethodBase.GetCurrentMethod();
             string logHeader = string.Format("{0}.{1}", mb.DeclaringType, mb.Name);
 
             if (string.IsNullOrWhiteSpace(mstFileNameOnly))
             {
-                mstFileNameOnly = "BrameliaStudioComponentsTransform.mst";
+                mstFileNameOnly = "FlowsterStudioComponentsTransform.mst";
             }
 
             Cursor.Current = Cursors.WaitCursor;
@@ -147,13 +147,13 @@ namespace BridaVo
             {
                 sslCertificateOption = "default";
                 sslCertificatePath = "0";
-                sslCertificateName = "BrameliaStudioDefaultCert.pfx";
+                sslCertificateName = "FlowsterStudioDefaultCert.pfx";
                 sslCertificatePassword = "<default-certificate-password>";
             }
 
             if (rbSSLCertificateCustom.Checked)
             {
-                RenviRio.DebugBramelia.WriteInfo(string.Format("{0}.{1}","BridaVo.frmBackground", "ComposeFullInstallMsiArgs"), "setting customCertificate properties");
+                RenviRio.DebugFlowster.WriteInfo(string.Format("{0}.{1}","BridaVo.frmBackground", "ComposeFullInstallMsiArgs"), "setting customCertificate properties");
                 sslCertificateOption = "custom";
                 sslCertificatePath = txtSSLCertificateCustomPath.Text.Trim().Replace("'", "APOSTROPHEPH");
                 // A certificate name from _customCertificatePathName takes precedence over the
@@ -180,7 +180,7 @@ namespace BridaVo
             {
                 sslCertificateOption = "existing";
                 sslCertificatePath = "0";
-                sslCertificateName = "BrameliaStudioDefaultCert.pfx";
+                sslCertificateName = "FlowsterStudioDefaultCert.pfx";
                 sslCertificatePassword = "<default-certificate-password>";
             }
 
@@ -296,11 +296,11 @@ namespace BridaVo
             // Paths are built from the process's current directory, not the executable's folder.
             // The trailing backslash is trimmed so that a root such as "C:\" does not produce a
             // doubled separator.
-            var originalMsiFile = Environment.CurrentDirectory.TrimEnd(new char[] { '\\' }) + "\\Bramelia Studio.msi";
+            var originalMsiFile = Environment.CurrentDirectory.TrimEnd(new char[] { '\\' }) + "\\Flowster Studio.msi";
             var copiedMsiFile = Environment.CurrentDirectory.TrimEnd(new char[] { '\\' }) + "\\tempMsi.msi";
             var mstFile = Environment.CurrentDirectory.TrimEnd(new char[] { '\\' }) + "\\" + mstFileNameOnly;
 
-            RenviRio.DebugBramelia.WriteInfo(logHeader, string.Format("original msi: {0}, \n\r temporary msi: {1}, \n\r mst file: {2}", originalMsiFile, copiedMsiFile, mstFile));
+            RenviRio.DebugFlowster.WriteInfo(logHeader, string.Format("original msi: {0}, \n\r temporary msi: {1}, \n\r mst file: {2}", originalMsiFile, copiedMsiFile, mstFile));
 
             // Overwrites any leftover tempMsi.msi. This runs before the try, so a missing package
             // throws out of this method to the caller, before the cursor is reset.
@@ -308,13 +308,13 @@ namespace BridaVo
 
             try
             {
-                RenviRio.DebugBramelia.WriteInfo(logHeader, "in try");
+                RenviRio.DebugFlowster.WriteInfo(logHeader, "in try");
 
                 // The untouched package serves as the baseline that the transform is diffed
                 // against.
                 using (var baseDatabase = new Database(originalMsiFile, DatabaseOpenMode.ReadOnly))
                 {
-                    RenviRio.DebugBramelia.WriteInfo(logHeader, "in 1st using");
+                    RenviRio.DebugFlowster.WriteInfo(logHeader, "in 1st using");
                     // Direct mode opens the copy for read/write without a transaction, so the
                     // updates below are visible to GenerateTransform with no Commit call.
                     using (var updatedDatabase = new Database(copiedMsiFile, DatabaseOpenMode.Direct))
@@ -324,7 +324,7 @@ namespace BridaVo
                         // then abandons the whole transform.
                         updatedDatabase.Execute("INSERT INTO `Property` (`Property`.`Property`, `Property`.`Value`) VALUES ('ADDLOCAL', ?)", new Record(addlocal));
 
-                        RenviRio.DebugBramelia.WriteInfo(logHeader, "added ADDLOCAL from install: " + addlocal);
+                        RenviRio.DebugFlowster.WriteInfo(logHeader, "added ADDLOCAL from install: " + addlocal);
 
                         // A null callingFrom throws here, inside the try, and aborts the
                         // transform. Matching is case-insensitive, so "Install" and "INSTALL" also
@@ -333,198 +333,198 @@ namespace BridaVo
                         {
                             // Prerequisites are only marked as checked when called for an install.
                             updatedDatabase.Execute(string.Format("Update `Property` Set `Property`.`Value` = '1' WHERE `Property`.`Property` = 'PREREQUISITESCHECKED'"));
-                            RenviRio.DebugBramelia.WriteInfo(logHeader, "added PREREQUISITESCHECKED: 1");
+                            RenviRio.DebugFlowster.WriteInfo(logHeader, "added PREREQUISITESCHECKED: 1");
                         }
 
                         // An UPDATE only changes rows that already exist in the package's Property
                         // table, so a property missing there is silently not set. Values are bound
                         // through Record parameters, not spliced into the query text.
                         updatedDatabase.Execute("Update `Property` Set `Property`.`Value` = ? WHERE `Property`.`Property` = 'MAINRESTAPIPROTOCOL'", new Record(primaryRestApiProtocol));
-                        RenviRio.DebugBramelia.WriteInfo(logHeader, "added MAINRESTAPIPROTOCOL: " + primaryRestApiProtocol);
+                        RenviRio.DebugFlowster.WriteInfo(logHeader, "added MAINRESTAPIPROTOCOL: " + primaryRestApiProtocol);
 
                         updatedDatabase.Execute("Update `Property` Set `Property`.`Value` = ? WHERE `Property`.`Property` = 'MAINRESTAPIHOST'", new Record(primaryRestApiHost));
-                        RenviRio.DebugBramelia.WriteInfo(logHeader, "added MAINRESTAPIHOST: " + primaryRestApiHost);
+                        RenviRio.DebugFlowster.WriteInfo(logHeader, "added MAINRESTAPIHOST: " + primaryRestApiHost);
 
                         updatedDatabase.Execute("Update `Property` Set `Property`.`Value` = ? WHERE `Property`.`Property` = 'MAINRESTAPIPORT'", new Record(primaryRestApiPort));
-                        RenviRio.DebugBramelia.WriteInfo(logHeader, "added MAINRESTAPIPORT: " + primaryRestApiPort);
+                        RenviRio.DebugFlowster.WriteInfo(logHeader, "added MAINRESTAPIPORT: " + primaryRestApiPort);
 
                         updatedDatabase.Execute("Update `Property` Set `Property`.`Value` = ? WHERE `Property`.`Property` = 'RSAKEYSPATH'", new Record(rsaKeysPath));
-                        RenviRio.DebugBramelia.WriteInfo(logHeader, "added RSAKEYSPATH: " + rsaKeysPath);
+                        RenviRio.DebugFlowster.WriteInfo(logHeader, "added RSAKEYSPATH: " + rsaKeysPath);
 
                         updatedDatabase.Execute("Update `Property` Set `Property`.`Value` = ? WHERE `Property`.`Property` = 'MAINRESTAPIUSELB'", new Record(primaryRestApiUseLoadBalancer));
-                        RenviRio.DebugBramelia.WriteInfo(logHeader, "added MAINRESTAPIUSELB: " + primaryRestApiUseLoadBalancer);
+                        RenviRio.DebugFlowster.WriteInfo(logHeader, "added MAINRESTAPIUSELB: " + primaryRestApiUseLoadBalancer);
 
                         updatedDatabase.Execute("Update `Property` Set `Property`.`Value` = ? WHERE `Property`.`Property` = 'MAINRESTAPILOADBALANCER'", new Record(primaryRestApiLoadBalancer));
-                        RenviRio.DebugBramelia.WriteInfo(logHeader, "added MAINRESTAPILOADBALANCER: " + primaryRestApiLoadBalancer);
+                        RenviRio.DebugFlowster.WriteInfo(logHeader, "added MAINRESTAPILOADBALANCER: " + primaryRestApiLoadBalancer);
 
                         updatedDatabase.Execute("Update `Property` Set `Property`.`Value` = ? WHERE `Property`.`Property` = 'MAINLOGGINGUSELB'", new Record(primaryLoggingApiUseLoadBalancer));
-                        RenviRio.DebugBramelia.WriteInfo(logHeader, "added MAINLOGGINGUSELB: " + primaryLoggingApiUseLoadBalancer);
+                        RenviRio.DebugFlowster.WriteInfo(logHeader, "added MAINLOGGINGUSELB: " + primaryLoggingApiUseLoadBalancer);
 
                         // The log line reports this as MAINLOGGINGADDRESS while the property is
                         // LOGGINGADDRESS; search logs by the logged name.
                         updatedDatabase.Execute("Update `Property` Set `Property`.`Value` = ? WHERE `Property`.`Property` = 'LOGGINGADDRESS'", new Record(primaryLoggingEndpoint));
-                        RenviRio.DebugBramelia.WriteInfo(logHeader, "added MAINLOGGINGADDRESS: " + primaryLoggingEndpoint);
+                        RenviRio.DebugFlowster.WriteInfo(logHeader, "added MAINLOGGINGADDRESS: " + primaryLoggingEndpoint);
 
                         updatedDatabase.Execute("Update `Property` Set `Property`.`Value` = ? WHERE `Property`.`Property` = 'TENANTNAME'", new Record(_cmp_tenantName));
-                        RenviRio.DebugBramelia.WriteInfo(logHeader, "added TENANTNAME: " + _cmp_tenantName);
+                        RenviRio.DebugFlowster.WriteInfo(logHeader, "added TENANTNAME: " + _cmp_tenantName);
 
                         // EXTRAENGINE is "1" only when the extra engine feature is selected.
                         updatedDatabase.Execute("Update `Property` Set `Property`.`Value` = ? WHERE `Property`.`Property` = 'EXTRAENGINE'", new Record(executionAgentAssignTenant));
-                        RenviRio.DebugBramelia.WriteInfo(logHeader, "added EXTRAENGINE: " + executionAgentAssignTenant);
+                        RenviRio.DebugFlowster.WriteInfo(logHeader, "added EXTRAENGINE: " + executionAgentAssignTenant);
 
                         updatedDatabase.Execute("Update `Property` Set `Property`.`Value` = ? WHERE `Property`.`Property` = 'USEFQDNAUTH'", new Record(useFQDNAuth));
-                        RenviRio.DebugBramelia.WriteInfo(logHeader, "added USEFQDNAUTH: " + useFQDNAuth);
+                        RenviRio.DebugFlowster.WriteInfo(logHeader, "added USEFQDNAUTH: " + useFQDNAuth);
 
                         updatedDatabase.Execute("INSERT INTO `Property` (`Property`.`Property`, `Property`.`Value`) VALUES ('INSTALLPATH', ?)", new Record(installpath));
-                        RenviRio.DebugBramelia.WriteInfo(logHeader, "added INSTALLPATH: " + installpath);
+                        RenviRio.DebugFlowster.WriteInfo(logHeader, "added INSTALLPATH: " + installpath);
 
                         // LOCALPROTOCOL is always "https", whatever was chosen on the form.
                         updatedDatabase.Execute(string.Format("Update `Property` Set `Property`.`Value` = '{0}' WHERE `Property`.`Property` = 'LOCALPROTOCOL'", "https"));
-                        RenviRio.DebugBramelia.WriteInfo(logHeader, "added LOCALPROTOCOL: https");
+                        RenviRio.DebugFlowster.WriteInfo(logHeader, "added LOCALPROTOCOL: https");
 
                         updatedDatabase.Execute("Update `Property` Set `Property`.`Value` = ? WHERE `Property`.`Property` = 'DOMAINFQ'", new Record(domainFQ));
-                        RenviRio.DebugBramelia.WriteInfo(logHeader, "added DOMAINFQ: " + domainFQ);
+                        RenviRio.DebugFlowster.WriteInfo(logHeader, "added DOMAINFQ: " + domainFQ);
 
                         updatedDatabase.Execute("Update `Property` Set `Property`.`Value` = ? WHERE `Property`.`Property` = 'DOMAINNETBIOS'", new Record(domainNetBIOS));
-                        RenviRio.DebugBramelia.WriteInfo(logHeader, "added DOMAINNETBIOS: " + domainNetBIOS);
+                        RenviRio.DebugFlowster.WriteInfo(logHeader, "added DOMAINNETBIOS: " + domainNetBIOS);
 
                         updatedDatabase.Execute("Update `Property` Set `Property`.`Value` = ? WHERE `Property`.`Property` = 'SERVICEUSER'", new Record(serviceUser));
-                        RenviRio.DebugBramelia.WriteInfo(logHeader, "added SERVICEUSER: " + serviceUser);
+                        RenviRio.DebugFlowster.WriteInfo(logHeader, "added SERVICEUSER: " + serviceUser);
 
                         updatedDatabase.Execute("Update `Property` Set `Property`.`Value` = ? WHERE `Property`.`Property` = 'SUPASS'", new Record(supass));
                         // The password value is never written to the log.
-                        RenviRio.DebugBramelia.WriteInfo(logHeader, "added SUPASS: value hidden");
+                        RenviRio.DebugFlowster.WriteInfo(logHeader, "added SUPASS: value hidden");
 
                         updatedDatabase.Execute("Update `Property` Set `Property`.`Value` = ? WHERE `Property`.`Property` = 'RESTAPIPORT'", new Record(restAPIPort));
-                        RenviRio.DebugBramelia.WriteInfo(logHeader, "added RESTAPIPORT: " + restAPIPort);
+                        RenviRio.DebugFlowster.WriteInfo(logHeader, "added RESTAPIPORT: " + restAPIPort);
 
                         updatedDatabase.Execute("Update `Property` Set `Property`.`Value` = ? WHERE `Property`.`Property` = 'LOGGINGPORT'", new Record(loggingPort));
-                        RenviRio.DebugBramelia.WriteInfo(logHeader, "added LOGGINGPORT: " + loggingPort);
+                        RenviRio.DebugFlowster.WriteInfo(logHeader, "added LOGGINGPORT: " + loggingPort);
 
                         updatedDatabase.Execute("Update `Property` Set `Property`.`Value` = ? WHERE `Property`.`Property` = 'COMPATIBILITYPORT'", new Record(compatibilityPort));
-                        RenviRio.DebugBramelia.WriteInfo(logHeader, "added COMPATIBILITYPORT: " + compatibilityPort);
+                        RenviRio.DebugFlowster.WriteInfo(logHeader, "added COMPATIBILITYPORT: " + compatibilityPort);
 
                         updatedDatabase.Execute("Update `Property` Set `Property`.`Value` = ? WHERE `Property`.`Property` = 'SSLCERTIFICATEUSED'", new Record(sslCertificateOption));
-                        RenviRio.DebugBramelia.WriteInfo(logHeader, "added SSLCERTIFICATEUSED: " + sslCertificateOption);
+                        RenviRio.DebugFlowster.WriteInfo(logHeader, "added SSLCERTIFICATEUSED: " + sslCertificateOption);
 
                         updatedDatabase.Execute("Update `Property` Set `Property`.`Value` = ? WHERE `Property`.`Property` = 'SSLCERTNAME'", new Record(sslCertificateName));
-                        RenviRio.DebugBramelia.WriteInfo(logHeader, "added SSLCERTNAME: " + sslCertificateName);
+                        RenviRio.DebugFlowster.WriteInfo(logHeader, "added SSLCERTNAME: " + sslCertificateName);
 
                         updatedDatabase.Execute("Update `Property` Set `Property`.`Value` = ? WHERE `Property`.`Property` = 'SSLCERTPATH'", new Record(sslCertificatePath));
-                        RenviRio.DebugBramelia.WriteInfo(logHeader, "added SSLCERTPATH: " + sslCertificatePath);
+                        RenviRio.DebugFlowster.WriteInfo(logHeader, "added SSLCERTPATH: " + sslCertificatePath);
 
                         updatedDatabase.Execute("Update `Property` Set `Property`.`Value` = ? WHERE `Property`.`Property` = 'SSLCERTPASS'", new Record(sslCertificatePassword));
-                        RenviRio.DebugBramelia.WriteInfo(logHeader, "added SSLCERTPASS: value hidden");
+                        RenviRio.DebugFlowster.WriteInfo(logHeader, "added SSLCERTPASS: value hidden");
 
                         updatedDatabase.Execute("Update `Property` Set `Property`.`Value` = ? WHERE `Property`.`Property` = 'SCHUSESTRONGCRYPTO'", new Record(schUseStrongCrypto));
-                        RenviRio.DebugBramelia.WriteInfo(logHeader, "added SCHUSESTRONGCRYPTO: " + schUseStrongCrypto);
+                        RenviRio.DebugFlowster.WriteInfo(logHeader, "added SCHUSESTRONGCRYPTO: " + schUseStrongCrypto);
 
                         updatedDatabase.Execute("Update `Property` Set `Property`.`Value` = ? WHERE `Property`.`Property` = 'DESIGNERWORKSPACEPATH'", new Record(designerWorkspacePath));
-                        RenviRio.DebugBramelia.WriteInfo(logHeader, "added DESIGNERWORKSPACEPATH: " + designerWorkspacePath);
+                        RenviRio.DebugFlowster.WriteInfo(logHeader, "added DESIGNERWORKSPACEPATH: " + designerWorkspacePath);
 
                         updatedDatabase.Execute("Update `Property` Set `Property`.`Value` = ? WHERE `Property`.`Property` = 'ENGINESELECT'", new Record(engineSelect));
-                        RenviRio.DebugBramelia.WriteInfo(logHeader, "added ENGINESELECT: " + engineSelect);
+                        RenviRio.DebugFlowster.WriteInfo(logHeader, "added ENGINESELECT: " + engineSelect);
 
                         updatedDatabase.Execute("Update `Property` Set `Property`.`Value` = ? WHERE `Property`.`Property` = 'USEDNSRECORDS'", new Record(primaryLoggingApiLoadBalancer));
-                        RenviRio.DebugBramelia.WriteInfo(logHeader, "added USEDNSRECORDS: " + primaryLoggingApiLoadBalancer);
+                        RenviRio.DebugFlowster.WriteInfo(logHeader, "added USEDNSRECORDS: " + primaryLoggingApiLoadBalancer);
 
                         updatedDatabase.Execute("Update `Property` Set `Property`.`Value` = ? WHERE `Property`.`Property` = 'DNSRECADDR'", new Record(primaryLoggingEndpointFromDiscovery));
-                        RenviRio.DebugBramelia.WriteInfo(logHeader, "added DNSRECADDR: " + primaryLoggingEndpointFromDiscovery);
+                        RenviRio.DebugFlowster.WriteInfo(logHeader, "added DNSRECADDR: " + primaryLoggingEndpointFromDiscovery);
 
                         updatedDatabase.Execute("Update `Property` Set `Property`.`Value` = ? WHERE `Property`.`Property` = 'EXECUTIONGROUPNAME'", new Record(executionAgentExecutionGroup));
-                        RenviRio.DebugBramelia.WriteInfo(logHeader, "added EXECUTIONGROUPNAME: " + executionAgentExecutionGroup);
+                        RenviRio.DebugFlowster.WriteInfo(logHeader, "added EXECUTIONGROUPNAME: " + executionAgentExecutionGroup);
 
                         updatedDatabase.Execute("Update `Property` Set `Property`.`Value` = ? WHERE `Property`.`Property` = 'EXECUTIONAGENTNAME'", new Record(executionAgentName));
-                        RenviRio.DebugBramelia.WriteInfo(logHeader, "added EXECUTIONAGENTNAME: " + executionAgentName);
+                        RenviRio.DebugFlowster.WriteInfo(logHeader, "added EXECUTIONAGENTNAME: " + executionAgentName);
 
                         updatedDatabase.Execute("Update `Property` Set `Property`.`Value` = ? WHERE `Property`.`Property` = 'INTERACTIVEAGENTPORT'", new Record(executionAgentInteractivePort));
-                        RenviRio.DebugBramelia.WriteInfo(logHeader, "added INTERACTIVEAGENTPORT: " + executionAgentInteractivePort);
+                        RenviRio.DebugFlowster.WriteInfo(logHeader, "added INTERACTIVEAGENTPORT: " + executionAgentInteractivePort);
 
                         // Empty or null tenant names are sent as "0". The tenant id on the next
                         // statement is converted as-is, with no "0" fallback.
                         updatedDatabase.Execute("Update `Property` Set `Property`.`Value` = ? WHERE `Property`.`Property` = 'EXECUTIONAGENTTENANTNAME'", new Record(!string.IsNullOrEmpty(_cmp_ExecutionAgentTenantName) ? _cmp_ExecutionAgentTenantName : "0"));
-                        RenviRio.DebugBramelia.WriteInfo(logHeader, "added EXECUTIONAGENTTENANTNAME: " + (!string.IsNullOrEmpty(_cmp_ExecutionAgentTenantName) ? _cmp_ExecutionAgentTenantName : "0"));
+                        RenviRio.DebugFlowster.WriteInfo(logHeader, "added EXECUTIONAGENTTENANTNAME: " + (!string.IsNullOrEmpty(_cmp_ExecutionAgentTenantName) ? _cmp_ExecutionAgentTenantName : "0"));
 
                         updatedDatabase.Execute("Update `Property` Set `Property`.`Value` = ? WHERE `Property`.`Property` = 'EXECUTIONAGENTTENANTID'", new Record(Convert.ToString(_cmp_ExecutionAgentTenantId)));
-                        RenviRio.DebugBramelia.WriteInfo(logHeader, string.Format("added EXECUTIONAGENTTENANTID: {0}", _cmp_ExecutionAgentTenantId));
+                        RenviRio.DebugFlowster.WriteInfo(logHeader, string.Format("added EXECUTIONAGENTTENANTID: {0}", _cmp_ExecutionAgentTenantId));
 
                         updatedDatabase.Execute("Update `Property` Set `Property`.`Value` = ? WHERE `Property`.`Property` = 'CENTRALREPOPATH'", new Record(centralRepoPath));
-                        RenviRio.DebugBramelia.WriteInfo(logHeader, "added CENTRALREPOPATH: " + centralRepoPath);
+                        RenviRio.DebugFlowster.WriteInfo(logHeader, "added CENTRALREPOPATH: " + centralRepoPath);
 
                         updatedDatabase.Execute("Update `Property` Set `Property`.`Value` = ? WHERE `Property`.`Property` = 'WEBAPPSNAME'", new Record(webAppsName));
-                        RenviRio.DebugBramelia.WriteInfo(logHeader, "added WEBAPPSNAME: " + webAppsName);
+                        RenviRio.DebugFlowster.WriteInfo(logHeader, "added WEBAPPSNAME: " + webAppsName);
 
                         updatedDatabase.Execute("Update `Property` Set `Property`.`Value` = ? WHERE `Property`.`Property` = 'WEBAPPSDESCRIPTION'", new Record(webAppsDescription));
-                        RenviRio.DebugBramelia.WriteInfo(logHeader, "added WEBAPPSDESCRIPTION: " + webAppsDescription);
+                        RenviRio.DebugFlowster.WriteInfo(logHeader, "added WEBAPPSDESCRIPTION: " + webAppsDescription);
 
                         updatedDatabase.Execute("Update `Property` Set `Property`.`Value` = ? WHERE `Property`.`Property` = 'WEBAPPSPORT'", new Record(webAppsPortHTTP));
-                        RenviRio.DebugBramelia.WriteInfo(logHeader, "added WEBAPPSPORT: " + webAppsPortHTTP);
+                        RenviRio.DebugFlowster.WriteInfo(logHeader, "added WEBAPPSPORT: " + webAppsPortHTTP);
 
                         updatedDatabase.Execute("Update `Property` Set `Property`.`Value` = ? WHERE `Property`.`Property` = 'WEBAPPSAUTHENTICATION'", new Record(webAppsAuthentication));
-                        RenviRio.DebugBramelia.WriteInfo(logHeader, "added WEBAPPSAUTHENTICATION: " + webAppsAuthentication);
+                        RenviRio.DebugFlowster.WriteInfo(logHeader, "added WEBAPPSAUTHENTICATION: " + webAppsAuthentication);
 
                         updatedDatabase.Execute("Update `Property` Set `Property`.`Value` = ? WHERE `Property`.`Property` = 'WEBAPPSINSERTUPDATE'", new Record(webAppsInsertUpdate));
-                        RenviRio.DebugBramelia.WriteInfo(logHeader, "added WEBAPPSINSERTUPDATE: " + webAppsInsertUpdate);
+                        RenviRio.DebugFlowster.WriteInfo(logHeader, "added WEBAPPSINSERTUPDATE: " + webAppsInsertUpdate);
 
                         updatedDatabase.Execute("Update `Property` Set `Property`.`Value` = ? WHERE `Property`.`Property` = 'WEBAPPSHASH'", new Record(webAppsHash));
-                        RenviRio.DebugBramelia.WriteInfo(logHeader, "added WEBAPPSHASH: " + webAppsHash);
+                        RenviRio.DebugFlowster.WriteInfo(logHeader, "added WEBAPPSHASH: " + webAppsHash);
 
                         updatedDatabase.Execute("Update `Property` Set `Property`.`Value` = ? WHERE `Property`.`Property` = 'WEBAPPSTENANTNAME'", new Record(!string.IsNullOrEmpty(_cmp_WebAppsTenantName) ? _cmp_WebAppsTenantName : "0"));
-                        RenviRio.DebugBramelia.WriteInfo(logHeader, "added WEBAPPSTENANTNAME: " + (!string.IsNullOrEmpty(_cmp_WebAppsTenantName) ? _cmp_WebAppsTenantName : "0"));
+                        RenviRio.DebugFlowster.WriteInfo(logHeader, "added WEBAPPSTENANTNAME: " + (!string.IsNullOrEmpty(_cmp_WebAppsTenantName) ? _cmp_WebAppsTenantName : "0"));
 
                         updatedDatabase.Execute("Update `Property` Set `Property`.`Value` = ? WHERE `Property`.`Property` = 'WEBAPPSTENANTID'", new Record(Convert.ToString(_cmp_WebAppsTenantId)));
-                        RenviRio.DebugBramelia.WriteInfo(logHeader, string.Format("added WEBAPPSTENANTID: {0}", _cmp_WebAppsTenantId));
+                        RenviRio.DebugFlowster.WriteInfo(logHeader, string.Format("added WEBAPPSTENANTID: {0}", _cmp_WebAppsTenantId));
 
                         updatedDatabase.Execute("Update `Property` Set `Property`.`Value` = ? WHERE `Property`.`Property` = 'WEBAPPSUSELB'", new Record(webAppsUseLoadBalancer));
-                        RenviRio.DebugBramelia.WriteInfo(logHeader, "added WEBAPPSUSELB: " + webAppsUseLoadBalancer);
+                        RenviRio.DebugFlowster.WriteInfo(logHeader, "added WEBAPPSUSELB: " + webAppsUseLoadBalancer);
 
                         updatedDatabase.Execute("Update `Property` Set `Property`.`Value` = ? WHERE `Property`.`Property` = 'WEBAPPSLOADBALANCER'", new Record(webAppsLoadBalancer));
-                        RenviRio.DebugBramelia.WriteInfo(logHeader, "added WEBAPPSLOADBALANCER: " + webAppsLoadBalancer);
+                        RenviRio.DebugFlowster.WriteInfo(logHeader, "added WEBAPPSLOADBALANCER: " + webAppsLoadBalancer);
 
                         updatedDatabase.Execute("Update `Property` Set `Property`.`Value` = ? WHERE `Property`.`Property` = 'WEBPORTALNAME'", new Record(webPortalName));
-                        RenviRio.DebugBramelia.WriteInfo(logHeader, "added WEBPORTALNAME: " + webPortalName);
+                        RenviRio.DebugFlowster.WriteInfo(logHeader, "added WEBPORTALNAME: " + webPortalName);
 
                         updatedDatabase.Execute("Update `Property` Set `Property`.`Value` = ? WHERE `Property`.`Property` = 'WEBPORTALDESCRIPTION'", new Record(webPortalDescription));
-                        RenviRio.DebugBramelia.WriteInfo(logHeader, "added WEBPORTALDESCRIPTION: " + webPortalDescription);
+                        RenviRio.DebugFlowster.WriteInfo(logHeader, "added WEBPORTALDESCRIPTION: " + webPortalDescription);
 
                         updatedDatabase.Execute("Update `Property` Set `Property`.`Value` = ? WHERE `Property`.`Property` = 'WEBPORTALPORT'", new Record(webPortalPortHTTP));
-                        RenviRio.DebugBramelia.WriteInfo(logHeader, "added WEBPORTALPORT: " + webPortalPortHTTP);
+                        RenviRio.DebugFlowster.WriteInfo(logHeader, "added WEBPORTALPORT: " + webPortalPortHTTP);
 
                         updatedDatabase.Execute("Update `Property` Set `Property`.`Value` = ? WHERE `Property`.`Property` = 'WEBPORTALNETWORKSHARE'", new Record(webPortalNetworkShare));
-                        RenviRio.DebugBramelia.WriteInfo(logHeader, "added WEBPORTALNETWORKSHARE: " + webPortalNetworkShare);
+                        RenviRio.DebugFlowster.WriteInfo(logHeader, "added WEBPORTALNETWORKSHARE: " + webPortalNetworkShare);
 
                         updatedDatabase.Execute("Update `Property` Set `Property`.`Value` = ? WHERE `Property`.`Property` = 'WEBPORTALAUTHENTICATION'", new Record(webPortalAuthentication));
-                        RenviRio.DebugBramelia.WriteInfo(logHeader, "added WEBPORTALAUTHENTICATION: " + webPortalAuthentication);
+                        RenviRio.DebugFlowster.WriteInfo(logHeader, "added WEBPORTALAUTHENTICATION: " + webPortalAuthentication);
 
                         updatedDatabase.Execute("Update `Property` Set `Property`.`Value` = ? WHERE `Property`.`Property` = 'WEBPORTALHASH'", new Record(webPortalHash));
-                        RenviRio.DebugBramelia.WriteInfo(logHeader, "added WEBPORTALHASH: " + webPortalHash);
+                        RenviRio.DebugFlowster.WriteInfo(logHeader, "added WEBPORTALHASH: " + webPortalHash);
 
                         updatedDatabase.Execute("Update `Property` Set `Property`.`Value` = ? WHERE `Property`.`Property` = 'WEBPORTALTENANTNAME'", new Record(!string.IsNullOrEmpty(_cmp_WebPortalTenantName) ? _cmp_WebPortalTenantName : "0"));
-                        RenviRio.DebugBramelia.WriteInfo(logHeader, "added WEBPORTALTENANTNAME: " + (!string.IsNullOrEmpty(_cmp_WebPortalTenantName) ? _cmp_WebPortalTenantName : "0"));
+                        RenviRio.DebugFlowster.WriteInfo(logHeader, "added WEBPORTALTENANTNAME: " + (!string.IsNullOrEmpty(_cmp_WebPortalTenantName) ? _cmp_WebPortalTenantName : "0"));
 
                         updatedDatabase.Execute("Update `Property` Set `Property`.`Value` = ? WHERE `Property`.`Property` = 'WEBPORTALTENANTID'", new Record(Convert.ToString(_cmp_WebPortalTenantId)));
-                        RenviRio.DebugBramelia.WriteInfo(logHeader, string.Format("added WEBPORTALTENANTID: {0}", _cmp_WebPortalTenantId));
+                        RenviRio.DebugFlowster.WriteInfo(logHeader, string.Format("added WEBPORTALTENANTID: {0}", _cmp_WebPortalTenantId));
 
                         updatedDatabase.Execute("Update `Property` Set `Property`.`Value` = ? WHERE `Property`.`Property` = 'WEBPORTALINSERTUPDATE'", new Record(webPortalInsertUpdate));
-                        RenviRio.DebugBramelia.WriteInfo(logHeader, "added WEBPORTALINSERTUPDATE: " + webPortalInsertUpdate);
+                        RenviRio.DebugFlowster.WriteInfo(logHeader, "added WEBPORTALINSERTUPDATE: " + webPortalInsertUpdate);
 
                         updatedDatabase.Execute("Update `Property` Set `Property`.`Value` = ? WHERE `Property`.`Property` = 'WEBPORTALUSELB'", new Record(webPortalUseLoadBalancer));
-                        RenviRio.DebugBramelia.WriteInfo(logHeader, "added WEBPORTALUSELB: " + webPortalUseLoadBalancer);
+                        RenviRio.DebugFlowster.WriteInfo(logHeader, "added WEBPORTALUSELB: " + webPortalUseLoadBalancer);
 
                         updatedDatabase.Execute("Update `Property` Set `Property`.`Value` = ? WHERE `Property`.`Property` = 'WEBPORTALLOADBALANCER'", new Record(webPortalLoadBalancer));
-                        RenviRio.DebugBramelia.WriteInfo(logHeader, "added WEBPORTALLOADBALANCER: " + webPortalLoadBalancer);
+                        RenviRio.DebugFlowster.WriteInfo(logHeader, "added WEBPORTALLOADBALANCER: " + webPortalLoadBalancer);
 
                         updatedDatabase.Execute("Update `Property` Set `Property`.`Value` = ? WHERE `Property`.`Property` = 'LEGACYADMINISTRATORPC'", new Record(LegacyAdministratorPc));
-                        RenviRio.DebugBramelia.WriteInfo(logHeader, "added LEGACYADMINISTRATORPC: " + LegacyAdministratorPc);
+                        RenviRio.DebugFlowster.WriteInfo(logHeader, "added LEGACYADMINISTRATORPC: " + LegacyAdministratorPc);
 
                         updatedDatabase.Execute("Update `Property` Set `Property`.`Value` = ? WHERE `Property`.`Property` = 'LEGACYEXECUTIONAGENTPC'", new Record(LegacyExecutionAgentPc));
-                        RenviRio.DebugBramelia.WriteInfo(logHeader, "added LEGACYEXECUTIONAGENTPC: " + LegacyExecutionAgentPc);
+                        RenviRio.DebugFlowster.WriteInfo(logHeader, "added LEGACYEXECUTIONAGENTPC: " + LegacyExecutionAgentPc);
 
                         updatedDatabase.Execute("Update `Property` Set `Property`.`Value` = ? WHERE `Property`.`Property` = 'LEGACYPORTALPC'", new Record(LegacyWebPortalPc));
-                        RenviRio.DebugBramelia.WriteInfo(logHeader, "added LEGACYPORTALPC: " + LegacyWebPortalPc);
+                        RenviRio.DebugFlowster.WriteInfo(logHeader, "added LEGACYPORTALPC: " + LegacyWebPortalPc);
 
                         updatedDatabase.Execute("Update `Property` Set `Property`.`Value` = ? WHERE `Property`.`Property` = 'LEGACYWEBAPPSPC'", new Record(LegacyWebAppsPc));
-                        RenviRio.DebugBramelia.WriteInfo(logHeader, "added LEGACYWEBAPPSPC: " + LegacyWebAppsPc);
+                        RenviRio.DebugFlowster.WriteInfo(logHeader, "added LEGACYWEBAPPSPC: " + LegacyWebAppsPc);
 
                         // The transform holds only the differences between the edited copy and the
                         // read-only original opened above. Anything the package already had with
@@ -542,7 +542,7 @@ namespace BridaVo
             {
                 // Swallowed here: the caller gets the path back with no sign of failure, and only
                 // the log records it.
-                RenviRio.DebugBramelia.WriteException(ex, logHeader, "failed to create/populate mst");
+                RenviRio.DebugFlowster.WriteException(ex, logHeader, "failed to create/populate mst");
             }
 
             try
@@ -553,7 +553,7 @@ namespace BridaVo
             }
             catch (Exception ex)
             {
-                RenviRio.DebugBramelia.WriteException(ex, logHeader, "Failed to delete temporary msi file.");
+                RenviRio.DebugFlowster.WriteException(ex, logHeader, "Failed to delete temporary msi file.");
             }
 
             // Only reached when the copy succeeded; the earlier throw leaves the wait cursor

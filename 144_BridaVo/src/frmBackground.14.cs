@@ -12,7 +12,7 @@ namespace BridaVo
     public partial class frmBackground : Form
     {
         /// Summary:
-        ///     Function GenerateCommandLineComponentsChange builds the msiexec property list for Bramelia Services
+        ///     Function GenerateCommandLineComponentsChange builds the msiexec property list for Flowster Services
         ///     from the values entered on the form. When components are changed it also adds the features to be
         ///     added, removed or reinstalled. The output thus formatted is returned back and invoking event uses it
         ///     for executing the respective msi.
@@ -137,12 +137,12 @@ namespace BridaVo
             {
                 sslCertificateUsed = "default";
                 sslCertificateCustomPath = "0"; //set custom path as empty since you are using default cert
-                sslCertificateCustomName = "BrameliaStudioDefaultCert.pfx";
+                sslCertificateCustomName = "FlowsterStudioDefaultCert.pfx";
                 sslCertificateCustomPassword = "<DEFAULT_CERT_PASSWORD>";//default
             }
             if (rbSSLCertificateCustom.Checked)
             {
-                RenviRio.DebugBramelia.WriteInfo("BridaVo.frmBackground.ComposeFullInstallMsiArgs", $"setting customCertificate properties");
+                RenviRio.DebugFlowster.WriteInfo("BridaVo.frmBackground.ComposeFullInstallMsiArgs", $"setting customCertificate properties");
                 sslCertificateUsed = "custom";
                 sslCertificateCustomPath = txtSSLCertificateCustomPath.Text.Trim().Replace("'", "APOSTROPHEPH");
                 // When no certificate name was stored earlier, the name falls back to the path
@@ -164,7 +164,7 @@ namespace BridaVo
             {
                 sslCertificateUsed = "existing";
                 sslCertificateCustomPath = "0";
-                sslCertificateCustomName = "BrameliaStudioDefaultCert.pfx";
+                sslCertificateCustomName = "FlowsterStudioDefaultCert.pfx";
                 sslCertificateCustomPassword = "<DEFAULT_CERT_PASSWORD>";//default
             }
             string schUseStrongCrypto;
@@ -241,7 +241,7 @@ namespace BridaVo
                     if(!string.IsNullOrWhiteSpace(maintenanceFeaturesToBeAdded) && maintenanceFeaturesToBeAdded != "0")
                     {
                         commandLine += $"ADDLOCAL={maintenanceFeaturesToBeAdded} ";
-                        RenviRio.DebugBramelia.WriteInfo(fullMethodName, $"added ADDLOCAL from change: {maintenanceFeaturesToBeAdded}");
+                        RenviRio.DebugFlowster.WriteInfo(fullMethodName, $"added ADDLOCAL from change: {maintenanceFeaturesToBeAdded}");
                     }
                     else
                     {
@@ -254,7 +254,7 @@ namespace BridaVo
                     if (!string.IsNullOrWhiteSpace(maintenanceFeaturesToBeRemoved) && maintenanceFeaturesToBeRemoved != "0")
                     {
                         commandLine += $"REMOVE={maintenanceFeaturesToBeRemoved} ";
-                        RenviRio.DebugBramelia.WriteInfo(fullMethodName, $"added REMOVE from change: {maintenanceFeaturesToBeRemoved}");
+                        RenviRio.DebugFlowster.WriteInfo(fullMethodName, $"added REMOVE from change: {maintenanceFeaturesToBeRemoved}");
                     }
                 }
                 if (_changeCondition && !string.IsNullOrWhiteSpace(maintenanceFeaturesToBeReinstalled))
@@ -262,141 +262,141 @@ namespace BridaVo
                     if (!string.IsNullOrWhiteSpace(maintenanceFeaturesToBeReinstalled) && maintenanceFeaturesToBeReinstalled != "0")
                     {
                         commandLine += $"REINSTALL={maintenanceFeaturesToBeReinstalled} ";
-                        RenviRio.DebugBramelia.WriteInfo(fullMethodName, $"added REINSTALL from change: {maintenanceFeaturesToBeReinstalled}");
+                        RenviRio.DebugFlowster.WriteInfo(fullMethodName, $"added REINSTALL from change: {maintenanceFeaturesToBeReinstalled}");
                     }
                 }
 
                 // From here on every property is written on each run, whether or not its feature
                 // is selected.
                 commandLine += $"MAINRESTAPIPROTOCOL={mainRestApiProtocol} ";
-                RenviRio.DebugBramelia.WriteInfo(fullMethodName, $"added MAINRESTAPIPROTOCOL: {mainRestApiProtocol}");
+                RenviRio.DebugFlowster.WriteInfo(fullMethodName, $"added MAINRESTAPIPROTOCOL: {mainRestApiProtocol}");
                 commandLine += $"MAINRESTAPIHOST={mainRestApiHost} ";
-                RenviRio.DebugBramelia.WriteInfo(fullMethodName, $"added MAINRESTAPIHOST: {mainRestApiHost}");
+                RenviRio.DebugFlowster.WriteInfo(fullMethodName, $"added MAINRESTAPIHOST: {mainRestApiHost}");
                 commandLine += $"MAINRESTAPIPORT={mainRestApiPort} ";
-                RenviRio.DebugBramelia.WriteInfo(fullMethodName, $"added MAINRESTAPIPORT: {mainRestApiPort}");
+                RenviRio.DebugFlowster.WriteInfo(fullMethodName, $"added MAINRESTAPIPORT: {mainRestApiPort}");
                 commandLine += $"RSAKEYSPATH=\"{rsaKeyPath}\" ";
-                RenviRio.DebugBramelia.WriteInfo(fullMethodName, $"added RSAKEYSPATH: {rsaKeyPath}");
+                RenviRio.DebugFlowster.WriteInfo(fullMethodName, $"added RSAKEYSPATH: {rsaKeyPath}");
                 commandLine += $"MAINRESTAPIUSELB={useMainRestApiLB} ";
-                RenviRio.DebugBramelia.WriteInfo(fullMethodName, $"added MAINRESTAPIUSELB: {useMainRestApiLB}");
+                RenviRio.DebugFlowster.WriteInfo(fullMethodName, $"added MAINRESTAPIUSELB: {useMainRestApiLB}");
                 commandLine += $"MAINRESTAPILOADBALANCER={mainRestApiLB} ";
-                RenviRio.DebugBramelia.WriteInfo(fullMethodName, $"added MAINRESTAPILOADBALANCER: {mainRestApiLB}");
+                RenviRio.DebugFlowster.WriteInfo(fullMethodName, $"added MAINRESTAPILOADBALANCER: {mainRestApiLB}");
                 commandLine += $"MAINLOGGINGUSELB={mainLoggingLB} ";
-                RenviRio.DebugBramelia.WriteInfo(fullMethodName, $"added MAINLOGGINGUSELB: {mainLoggingLB}");
+                RenviRio.DebugFlowster.WriteInfo(fullMethodName, $"added MAINLOGGINGUSELB: {mainLoggingLB}");
                 commandLine += $"LOGGINGADDRESS={mainLoggingAddress} ";
-                RenviRio.DebugBramelia.WriteInfo(fullMethodName, $"added MAINLOGGINGADDRESS: {mainLoggingAddress}");
+                RenviRio.DebugFlowster.WriteInfo(fullMethodName, $"added MAINLOGGINGADDRESS: {mainLoggingAddress}");
                 commandLine += $"TENANTNAME=\"{_cmp_tenantName}\" ";
-                RenviRio.DebugBramelia.WriteInfo(fullMethodName, $"added TENANTNAME: {_cmp_tenantName}");
+                RenviRio.DebugFlowster.WriteInfo(fullMethodName, $"added TENANTNAME: {_cmp_tenantName}");
                 commandLine += $"EXTRAENGINE={extraEngineEnable} ";
-                RenviRio.DebugBramelia.WriteInfo(fullMethodName, $"added EXTRAENGINE: {extraEngineEnable}");
+                RenviRio.DebugFlowster.WriteInfo(fullMethodName, $"added EXTRAENGINE: {extraEngineEnable}");
 
                 commandLine += $"USEFQDNAUTH={authType} ";
-                RenviRio.DebugBramelia.WriteInfo(fullMethodName, $"added USEFQDNAUTH: {authType}");
+                RenviRio.DebugFlowster.WriteInfo(fullMethodName, $"added USEFQDNAUTH: {authType}");
                 commandLine += $"INSTALLPATH=\"{installDir}\" ";
-                RenviRio.DebugBramelia.WriteInfo(fullMethodName, $"added INSTALLPATH: {installDir}");
+                RenviRio.DebugFlowster.WriteInfo(fullMethodName, $"added INSTALLPATH: {installDir}");
                 // The local protocol is always https; no control on the form changes it.
                 commandLine += "LOCALPROTOCOL=https ";
-                RenviRio.DebugBramelia.WriteInfo(fullMethodName, $"added LOCALPROTOCOL: https");
+                RenviRio.DebugFlowster.WriteInfo(fullMethodName, $"added LOCALPROTOCOL: https");
                 commandLine += $"DOMAINFQ={domainFQ} ";
-                RenviRio.DebugBramelia.WriteInfo(fullMethodName, $"added DOMAINFQ: {domainFQ}");
+                RenviRio.DebugFlowster.WriteInfo(fullMethodName, $"added DOMAINFQ: {domainFQ}");
                 commandLine += $"DOMAINNETBIOS={domainNetBIOS} ";
-                RenviRio.DebugBramelia.WriteInfo(fullMethodName, $"added DOMAINNETBIOS: {domainNetBIOS}");
+                RenviRio.DebugFlowster.WriteInfo(fullMethodName, $"added DOMAINNETBIOS: {domainNetBIOS}");
                 commandLine += $"SERVICEUSER={serviceUser} ";
-                RenviRio.DebugBramelia.WriteInfo(fullMethodName, $"added SERVICEUSER: {serviceUser}");
+                RenviRio.DebugFlowster.WriteInfo(fullMethodName, $"added SERVICEUSER: {serviceUser}");
                 // Inside a quoted msiexec property value a double quote is written twice, so a
                 // password a"b is sent as SUPASS="a""b". The log line records only that the value
                 // is hidden.
                 commandLine += $"SUPASS=\"{superadminPass.Replace("\"", "\"\"")}\" ";
-                RenviRio.DebugBramelia.WriteInfo(fullMethodName, $"added SUPASS: value hidden");
+                RenviRio.DebugFlowster.WriteInfo(fullMethodName, $"added SUPASS: value hidden");
                 commandLine += $"RESTAPIPORT={restApiPortHttp} ";
-                RenviRio.DebugBramelia.WriteInfo(fullMethodName, $"added RESTAPIPORT: {restApiPortHttp}");
+                RenviRio.DebugFlowster.WriteInfo(fullMethodName, $"added RESTAPIPORT: {restApiPortHttp}");
                 commandLine += $"LOGGINGPORT={loggingPort} ";
-                RenviRio.DebugBramelia.WriteInfo(fullMethodName, $"added LOGGINGPORT: {loggingPort}");
+                RenviRio.DebugFlowster.WriteInfo(fullMethodName, $"added LOGGINGPORT: {loggingPort}");
                 commandLine += $"COMPATIBILITYPORT={compatibilityPort} ";
-                RenviRio.DebugBramelia.WriteInfo(fullMethodName, $"added COMPATIBILITYPORT: {compatibilityPort}");
+                RenviRio.DebugFlowster.WriteInfo(fullMethodName, $"added COMPATIBILITYPORT: {compatibilityPort}");
                 commandLine += $"SSLCERTIFICATEUSED={sslCertificateUsed} ";
-                RenviRio.DebugBramelia.WriteInfo(fullMethodName, $"added SSLCERTIFICATEUSED: {sslCertificateUsed}");
+                RenviRio.DebugFlowster.WriteInfo(fullMethodName, $"added SSLCERTIFICATEUSED: {sslCertificateUsed}");
                 commandLine += $"SSLCERTNAME=\"{sslCertificateCustomName}\" ";
-                RenviRio.DebugBramelia.WriteInfo(fullMethodName, $"added SSLCERTNAME: {sslCertificateCustomName}");
+                RenviRio.DebugFlowster.WriteInfo(fullMethodName, $"added SSLCERTNAME: {sslCertificateCustomName}");
                 commandLine += $"SSLCERTPATH=\"{sslCertificateCustomPath}\" ";
-                RenviRio.DebugBramelia.WriteInfo(fullMethodName, $"added SSLCERTPATH: {sslCertificateCustomPath}");
+                RenviRio.DebugFlowster.WriteInfo(fullMethodName, $"added SSLCERTPATH: {sslCertificateCustomPath}");
                 // The certificate password gets the same doubling of double quotes as SUPASS and
                 // is likewise never written to the log.
                 commandLine += $"SSLCERTPASS=\"{sslCertificateCustomPassword.Replace("\"", "\"\"")}\" ";
-                RenviRio.DebugBramelia.WriteInfo(fullMethodName, $"added SSLCERTPASS: value hidden");
+                RenviRio.DebugFlowster.WriteInfo(fullMethodName, $"added SSLCERTPASS: value hidden");
                 commandLine += $"SCHUSESTRONGCRYPTO={schUseStrongCrypto} ";
-                RenviRio.DebugBramelia.WriteInfo(fullMethodName, $"added SCHUSESTRONGCRYPTO: {schUseStrongCrypto}");
+                RenviRio.DebugFlowster.WriteInfo(fullMethodName, $"added SCHUSESTRONGCRYPTO: {schUseStrongCrypto}");
                 commandLine += $"DESIGNERWORKSPACEPATH=\"{designerWorkspacePath}\" ";
-                RenviRio.DebugBramelia.WriteInfo(fullMethodName, $"added DESIGNERWORKSPACEPATH: {designerWorkspacePath}");
+                RenviRio.DebugFlowster.WriteInfo(fullMethodName, $"added DESIGNERWORKSPACEPATH: {designerWorkspacePath}");
                 commandLine += $"ENGINESELECT={_dNSEngineSelectChecked} ";
-                RenviRio.DebugBramelia.WriteInfo(fullMethodName, $"added ENGINESELECT: {_dNSEngineSelectChecked}");
+                RenviRio.DebugFlowster.WriteInfo(fullMethodName, $"added ENGINESELECT: {_dNSEngineSelectChecked}");
                 commandLine += $"USEDNSRECORDS={dNSRecordChecked} ";
-                RenviRio.DebugBramelia.WriteInfo(fullMethodName, $"added USEDNSRECORDS: {dNSRecordChecked}");
+                RenviRio.DebugFlowster.WriteInfo(fullMethodName, $"added USEDNSRECORDS: {dNSRecordChecked}");
                 commandLine += $"DNSRECADDR=\"{dNSRecordAddress}\" ";
-                RenviRio.DebugBramelia.WriteInfo(fullMethodName, $"added DNSRECADDR: {dNSRecordAddress}");
+                RenviRio.DebugFlowster.WriteInfo(fullMethodName, $"added DNSRECADDR: {dNSRecordAddress}");
                 commandLine += $"EXECUTIONGROUPNAME=\"{executionGroupName}\" ";
-                RenviRio.DebugBramelia.WriteInfo(fullMethodName, $"added EXECUTIONGROUPNAME: {executionGroupName}");
+                RenviRio.DebugFlowster.WriteInfo(fullMethodName, $"added EXECUTIONGROUPNAME: {executionGroupName}");
                 commandLine += $"EXECUTIONAGENTNAME={executionAgentName} ";
-                RenviRio.DebugBramelia.WriteInfo(fullMethodName, $"added EXECUTIONAGENTNAME: {executionAgentName}");
+                RenviRio.DebugFlowster.WriteInfo(fullMethodName, $"added EXECUTIONAGENTNAME: {executionAgentName}");
                 commandLine += $"INTERACTIVEAGENTPORT={interactiveAgentPort} ";
-                RenviRio.DebugBramelia.WriteInfo(fullMethodName, $"added INTERACTIVEAGENTPORT: {interactiveAgentPort}");
+                RenviRio.DebugFlowster.WriteInfo(fullMethodName, $"added INTERACTIVEAGENTPORT: {interactiveAgentPort}");
                 // An empty or null tenant name is sent as "0". The tenant IDs below are written
                 // exactly as stored.
                 commandLine += $"EXECUTIONAGENTTENANTNAME=\"{(!string.IsNullOrEmpty(_cmp_ExecutionAgentTenantName) ? _cmp_ExecutionAgentTenantName : "0")}\" ";
-                RenviRio.DebugBramelia.WriteInfo(fullMethodName, $"added EXECUTIONAGENTTENANTNAME: \"{(!string.IsNullOrEmpty(_cmp_ExecutionAgentTenantName) ? _cmp_ExecutionAgentTenantName : "0")}\"");
+                RenviRio.DebugFlowster.WriteInfo(fullMethodName, $"added EXECUTIONAGENTTENANTNAME: \"{(!string.IsNullOrEmpty(_cmp_ExecutionAgentTenantName) ? _cmp_ExecutionAgentTenantName : "0")}\"");
                 commandLine += $"EXECUTIONAGENTTENANTID={_cmp_ExecutionAgentTenantId} ";
-                RenviRio.DebugBramelia.WriteInfo(fullMethodName, $"added EXECUTIONAGENTTENANTID: {_cmp_ExecutionAgentTenantId}");
+                RenviRio.DebugFlowster.WriteInfo(fullMethodName, $"added EXECUTIONAGENTTENANTID: {_cmp_ExecutionAgentTenantId}");
                 commandLine += $"CENTRALREPOPATH=\"{centralizedRepoPath}\" ";
-                RenviRio.DebugBramelia.WriteInfo(fullMethodName, $"added CENTRALREPOPATH: {centralizedRepoPath}");
+                RenviRio.DebugFlowster.WriteInfo(fullMethodName, $"added CENTRALREPOPATH: {centralizedRepoPath}");
                 
                 commandLine += $"WEBAPPSNAME=\"{webAppsName}\" ";
-                RenviRio.DebugBramelia.WriteInfo(fullMethodName, $"added WEBAPPSNAME: {webAppsName}");
+                RenviRio.DebugFlowster.WriteInfo(fullMethodName, $"added WEBAPPSNAME: {webAppsName}");
                 commandLine += $"WEBAPPSDESCRIPTION=\"{webAppsDescription}\" ";
-                RenviRio.DebugBramelia.WriteInfo(fullMethodName, $"added WEBAPPSDESCRIPTION: {webAppsDescription}");
+                RenviRio.DebugFlowster.WriteInfo(fullMethodName, $"added WEBAPPSDESCRIPTION: {webAppsDescription}");
                 commandLine += $"WEBAPPSPORT={webAppsPortHTTP} ";
-                RenviRio.DebugBramelia.WriteInfo(fullMethodName, $"added WEBAPPSPORT: {webAppsPortHTTP}");
+                RenviRio.DebugFlowster.WriteInfo(fullMethodName, $"added WEBAPPSPORT: {webAppsPortHTTP}");
                 commandLine += $"WEBAPPSAUTHENTICATION={webAppsAuthentication} ";
-                RenviRio.DebugBramelia.WriteInfo(fullMethodName, $"added WEBAPPSAUTHENTICATION: {webAppsAuthentication}");
+                RenviRio.DebugFlowster.WriteInfo(fullMethodName, $"added WEBAPPSAUTHENTICATION: {webAppsAuthentication}");
                 commandLine += $"WEBAPPSINSERTUPDATE={webAppsInsertUpdate} ";
-                RenviRio.DebugBramelia.WriteInfo(fullMethodName, $"added WEBAPPSINSERTUPDATE: {webAppsInsertUpdate}");
+                RenviRio.DebugFlowster.WriteInfo(fullMethodName, $"added WEBAPPSINSERTUPDATE: {webAppsInsertUpdate}");
                 commandLine += $"WEBAPPSHASH={webAppsHash} ";
-                RenviRio.DebugBramelia.WriteInfo(fullMethodName, $"added WEBAPPSHASH: {webAppsHash}");
+                RenviRio.DebugFlowster.WriteInfo(fullMethodName, $"added WEBAPPSHASH: {webAppsHash}");
                 commandLine += $"WEBAPPSTENANTNAME=\"{(!string.IsNullOrEmpty(_cmp_WebAppsTenantName) ? _cmp_WebAppsTenantName : "0")}\" ";
-                RenviRio.DebugBramelia.WriteInfo(fullMethodName, $"added WEBAPPSTENANTNAME: {(!string.IsNullOrEmpty(_cmp_WebAppsTenantName) ? _cmp_WebAppsTenantName : "0")}"  );
+                RenviRio.DebugFlowster.WriteInfo(fullMethodName, $"added WEBAPPSTENANTNAME: {(!string.IsNullOrEmpty(_cmp_WebAppsTenantName) ? _cmp_WebAppsTenantName : "0")}"  );
                 commandLine += $"WEBAPPSTENANTID={_cmp_WebAppsTenantId} ";
-                RenviRio.DebugBramelia.WriteInfo(fullMethodName, $"added WEBAPPSTENANTID: {_cmp_WebAppsTenantId}");
+                RenviRio.DebugFlowster.WriteInfo(fullMethodName, $"added WEBAPPSTENANTID: {_cmp_WebAppsTenantId}");
                 commandLine += $"WEBAPPSUSELB={useWebAppsLB} ";
-                RenviRio.DebugBramelia.WriteInfo(fullMethodName, $"added WEBAPPSUSELB: {useWebAppsLB}");
+                RenviRio.DebugFlowster.WriteInfo(fullMethodName, $"added WEBAPPSUSELB: {useWebAppsLB}");
                 commandLine += $"WEBAPPSLOADBALANCER={webAppsLB} ";
-                RenviRio.DebugBramelia.WriteInfo(fullMethodName, $"added WEBAPPSLOADBALANCER: {webAppsLB}");
+                RenviRio.DebugFlowster.WriteInfo(fullMethodName, $"added WEBAPPSLOADBALANCER: {webAppsLB}");
 
                 commandLine += $"WEBPORTALNAME=\"{webPortalName}\" ";
-                RenviRio.DebugBramelia.WriteInfo(fullMethodName, $"added WEBPORTALNAME: {webPortalName}");
+                RenviRio.DebugFlowster.WriteInfo(fullMethodName, $"added WEBPORTALNAME: {webPortalName}");
                 commandLine += $"WEBPORTALDESCRIPTION=\"{webPortalDescription}\" ";
-                RenviRio.DebugBramelia.WriteInfo(fullMethodName, $"added WEBPORTALDESCRIPTION: {webPortalDescription}");
+                RenviRio.DebugFlowster.WriteInfo(fullMethodName, $"added WEBPORTALDESCRIPTION: {webPortalDescription}");
                 commandLine += $"WEBPORTALPORT={webPortalPortHTTP} ";
-                RenviRio.DebugBramelia.WriteInfo(fullMethodName, $"added WEBPORTALPORT: {webPortalPortHTTP}");
+                RenviRio.DebugFlowster.WriteInfo(fullMethodName, $"added WEBPORTALPORT: {webPortalPortHTTP}");
                 commandLine += $"WEBPORTALNETWORKSHARE=\"{webPortalNetworkShare}\" ";
-                RenviRio.DebugBramelia.WriteInfo(fullMethodName, $"added WEBPORTALNETWORKSHARE: {webPortalNetworkShare}");
+                RenviRio.DebugFlowster.WriteInfo(fullMethodName, $"added WEBPORTALNETWORKSHARE: {webPortalNetworkShare}");
                 commandLine += $"WEBPORTALAUTHENTICATION={webPortalAuthentication} ";
-                RenviRio.DebugBramelia.WriteInfo(fullMethodName, $"added WEBPORTALAUTHENTICATION: {webPortalAuthentication}");
+                RenviRio.DebugFlowster.WriteInfo(fullMethodName, $"added WEBPORTALAUTHENTICATION: {webPortalAuthentication}");
                 commandLine += $"WEBPORTALHASH={webPortalHash} ";
-                RenviRio.DebugBramelia.WriteInfo(fullMethodName, $"added WEBPORTALHASH: {webPortalHash}");
+                RenviRio.DebugFlowster.WriteInfo(fullMethodName, $"added WEBPORTALHASH: {webPortalHash}");
                 commandLine += $"WEBPORTALTENANTNAME=\"{(!string.IsNullOrEmpty(_cmp_WebPortalTenantName) ? _cmp_WebPortalTenantName : "0")}\" ";
-                RenviRio.DebugBramelia.WriteInfo(fullMethodName, $"added WEBPORTALTENANTNAME: {(!string.IsNullOrEmpty(_cmp_WebPortalTenantName) ? _cmp_WebPortalTenantName : "0")}");
+                RenviRio.DebugFlowster.WriteInfo(fullMethodName, $"added WEBPORTALTENANTNAME: {(!string.IsNullOrEmpty(_cmp_WebPortalTenantName) ? _cmp_WebPortalTenantName : "0")}");
                 commandLine += $"WEBPORTALTENANTID={_cmp_WebPortalTenantId} ";
-                RenviRio.DebugBramelia.WriteInfo(fullMethodName, $"added WEBPORTALTENANTID: {_cmp_WebPortalTenantId}");
+                RenviRio.DebugFlowster.WriteInfo(fullMethodName, $"added WEBPORTALTENANTID: {_cmp_WebPortalTenantId}");
                 commandLine += $"WEBPORTALINSERTUPDATE={webPortalInsertUpdate} ";
-                RenviRio.DebugBramelia.WriteInfo(fullMethodName, $"added WEBPORTALINSERTUPDATE: {webPortalInsertUpdate}");
+                RenviRio.DebugFlowster.WriteInfo(fullMethodName, $"added WEBPORTALINSERTUPDATE: {webPortalInsertUpdate}");
                 commandLine += $"WEBPORTALUSELB={useWebPortalLB} ";
-                RenviRio.DebugBramelia.WriteInfo(fullMethodName, $"added WEBPORTALUSELB: {useWebPortalLB}");
+                RenviRio.DebugFlowster.WriteInfo(fullMethodName, $"added WEBPORTALUSELB: {useWebPortalLB}");
                 commandLine += $"WEBPORTALLOADBALANCER={webPortalLB} ";
-                RenviRio.DebugBramelia.WriteInfo(fullMethodName, $"added WEBPORTALLOADBALANCER: {webPortalLB}");
+                RenviRio.DebugFlowster.WriteInfo(fullMethodName, $"added WEBPORTALLOADBALANCER: {webPortalLB}");
             }
             catch (System.Exception ex)
             {
                 // On failure the properties appended before the exception are still returned, and
                 // the error goes only to the log.
-                RenviRio.DebugBramelia.WriteException(ex, fullMethodName, "failed to generate command line arguments");
+                RenviRio.DebugFlowster.WriteException(ex, fullMethodName, "failed to generate command line arguments");
             }
             Cursor.Current = Cursors.Arrow;
             return commandLine;
@@ -421,7 +421,7 @@ namespace BridaVo
                 startInfo.CreateNoWindow = false;
                 startInfo.ErrorDialog = true;
                 startInfo.WorkingDirectory = Environment.CurrentDirectory.ToString();
-                RenviRio.DebugBramelia.WriteInfo(fullMethodName, $"working directory set to {startInfo.WorkingDirectory}");
+                RenviRio.DebugFlowster.WriteInfo(fullMethodName, $"working directory set to {startInfo.WorkingDirectory}");
                 // The same start info is reused for every product; only Arguments changes between
                 // runs.
                 foreach (var msiToUninstall in _installedLegacyComponents)
@@ -439,21 +439,21 @@ namespace BridaVo
                     }
                     catch (System.Exception ex)
                     {
-                        RenviRio.DebugBramelia.WriteException(ex, fullMethodName, $"Failed to uninstall {msiToUninstall}");
+                        RenviRio.DebugFlowster.WriteException(ex, fullMethodName, $"Failed to uninstall {msiToUninstall}");
                         returnCodes.Add($"{msiToUninstall}", -1);
                     }
                     // Only exit code 0 counts as success. Any other code is logged as a failure
                     // and stored as it is.
                     if (iExitCode == 0)
                     {
-                        RenviRio.DebugBramelia.WriteInfo(fullMethodName, $"{msiToUninstall} uninstalled successfully.");
+                        RenviRio.DebugFlowster.WriteInfo(fullMethodName, $"{msiToUninstall} uninstalled successfully.");
                         // Result keys are the text of the whole key-value pair, in the form
                         // "[code, value]", not the product code alone.
                         returnCodes.Add($"{msiToUninstall}", iExitCode);
                     }
                     else
                     {
-                        RenviRio.DebugBramelia.WriteInfo(fullMethodName, $"{msiToUninstall} uninstall failed.");
+                        RenviRio.DebugFlowster.WriteInfo(fullMethodName, $"{msiToUninstall} uninstall failed.");
                         returnCodes.Add($"{msiToUninstall}", iExitCode);
                     }
                 }
@@ -543,9 +543,9 @@ namespace BridaVo
                 catch (Exception ex)
                 {
                     if (ex.InnerException != null)
-                        RenviRio.DebugBramelia.WriteException(ex.InnerException, fullMethodName, "failed to get execution groups list");
+                        RenviRio.DebugFlowster.WriteException(ex.InnerException, fullMethodName, "failed to get execution groups list");
                     else 
-                        RenviRio.DebugBramelia.WriteException(ex, fullMethodName, "failed to get execution groups list");
+                        RenviRio.DebugFlowster.WriteException(ex, fullMethodName, "failed to get execution groups list");
                 }
 
                 NorreLor.ViewModels.ExecutionAgentInstallerVM currentMachineExecutionAgent = await RestApiCalls.CMP_GetExecutionAgentParametersForLocalMachine(_cmp_mainRestApiAddress, _localHostName, _localIP, _cmp_ExecutionAgentTenantId.ToString(), txtRSAKeysPath.Text.Trim());

@@ -21,13 +21,13 @@ namespace BridaVo
 	public partial class frmBackground : Form
 	{
 		///////////////////////////////////////////////////////////////////////////////
-		public static string _currentProductVersion  = Utils._brameliaStudioProductCodes.Keys.LastOrDefault();
+		public static string _currentProductVersion  = Utils._flowsterStudioProductCodes.Keys.LastOrDefault();
 		/// <summary>
 		/// These initializers run once, no later than the first access to a static member of
 		/// frmBackground. An exception thrown here surfaces as a TypeInitializationException. With
 		/// no product codes, both this value and the version above are null.
 		/// </summary>
-		public static string _currentProductCode     = Utils._brameliaStudioProductCodes.Values.LastOrDefault();
+		public static string _currentProductCode     = Utils._flowsterStudioProductCodes.Values.LastOrDefault();
 		public static Dictionary<string, string> _installedLegacyComponents = Utils.InstalledLegacyComponents();
 
 		public static bool _isMachineInDomain        = true;
@@ -42,7 +42,7 @@ namespace BridaVo
 		/// 64-bit Program Files folder even in a 32-bit process. Trailing backslashes are trimmed
 		/// so later code can append "\" and a name without doubling the separator.
 		/// </summary>
-		public static string _installDir             = Utils.GetFSRegistryValue("INSTALLDIR", Environment.ExpandEnvironmentVariables(@"%ProgramW6432%") + @"\Bramelia Solutions\Bramelia Studio").TrimEnd(new char[] { '\\' });
+		public static string _installDir             = Utils.GetFSRegistryValue("INSTALLDIR", Environment.ExpandEnvironmentVariables(@"%ProgramW6432%") + @"\Flowster Solutions\Flowster Studio").TrimEnd(new char[] { '\\' });
 
 		public static string _ldapServer             = string.Empty;
 		public static bool _ldapUseSSL               = true;

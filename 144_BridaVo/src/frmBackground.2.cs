@@ -44,8 +44,8 @@ namespace BridaVo
             _legacyExtraEngine = false;
             _sqlServerInstance = Utils.GetFSRegistryValue("SqlServerInstance", Utils.CurrentMachineSqlInstance("SQLSERVER[\\INSTANCE]"));
             _sqlAuthentication = Utils.GetFSRegistryValue("SqlAuthentication", "windows");
-            _mainDatabaseName = Utils.GetFSRegistryValue("MainDatabaseName", "BrameliaMain");
-            _tenantDatabaseName = Utils.GetFSRegistryValue("TenantDatabaseName", "BrameliaTenant");
+            _mainDatabaseName = Utils.GetFSRegistryValue("MainDatabaseName", "FlowsterMain");
+            _tenantDatabaseName = Utils.GetFSRegistryValue("TenantDatabaseName", "FlowsterTenant");
             _mainDBExists = false;
             _tenantDBExists = false;
             _existingDbType = "0";
@@ -63,15 +63,15 @@ namespace BridaVo
             _instanceExists = false;
             _restApiInfo = new WebPortalInstallerVM();
             _restAPIClientName = Utils.GetFSRegistryValue("RestApiClientName", "FSRestAPI");
-            _restAPIClientDesc = Utils.GetFSRegistryValue("RestApiClientDescription", "Bramelia Studio RestAPI Client");
+            _restAPIClientDesc = Utils.GetFSRegistryValue("RestApiClientDescription", "Flowster Studio RestAPI Client");
             _restAPIClientUser = SystemOperations.GetCurrentUser();
             _restAPIClientPassword = string.Empty;
             _restAPIClientHash = string.Empty;
-            _firstBrameliaInstance = new BrameliaInstanceVM();
-            _brameliaInstanceName = Utils.GetFSRegistryValue("BrameliaInstanceName", "DefaultFSInstance");
-            _brameliaInstanceDesc = Utils.GetFSRegistryValue("BrameliaInstanceDescription", "Default Bramelia Studio instance");
-            _brameliaInstanceFolderName = Utils.GetFSRegistryValue("BrameliaInstanceFolderName", "DefaultFSInstanceFolder");
-            _brameliaInstanceFolderDesc = Utils.GetFSRegistryValue("BrameliaInstanceFolderDescription", "Default Bramelia Studio instance folder");
+            _firstFlowsterInstance = new FlowsterInstanceVM();
+            _flowsterInstanceName = Utils.GetFSRegistryValue("FlowsterInstanceName", "DefaultFSInstance");
+            _flowsterInstanceDesc = Utils.GetFSRegistryValue("FlowsterInstanceDescription", "Default Flowster Studio instance");
+            _flowsterInstanceFolderName = Utils.GetFSRegistryValue("FlowsterInstanceFolderName", "DefaultFSInstanceFolder");
+            _flowsterInstanceFolderDesc = Utils.GetFSRegistryValue("FlowsterInstanceFolderDescription", "Default Flowster Studio instance folder");
             _centralizedRepoPath = Utils.GetFSRegistryValue("CentralizedRepositoryPath", "c:\\CentralizedRepositoryPath");
             _executionAgentData = new ExecutionAgentInstallerVM();
             // The stored group name is used unless it is empty or "0"; otherwise the host name
@@ -81,19 +81,19 @@ namespace BridaVo
             _interactiveAgentPort = Utils.GetFSRegistryValue("InteractiveAgentPort", "5701");
             _webPortalInfo = new WebPortalInstallerVM();
             _webPortalName = Utils.GetFSRegistryValue("WebPortalName", "Portal");
-            _webPortalDescription = Utils.GetFSRegistryValue("WebPortalDescription", "Bramelia Studio Portal");
+            _webPortalDescription = Utils.GetFSRegistryValue("WebPortalDescription", "Flowster Studio Portal");
             _webPortalHash = string.Empty;
             _webPortalPortHTTP = Utils.GetFSRegistryValue("WebPortalPortHTTP", "443");
-            // The default has the form \\<local IP>\C$\BrameliaNetworkShare.
-            _webPortalNetworkShare = Utils.GetFSRegistryValue("WebPortalNetworkShare", "\\\\" + _localIP + "\\C$\\BrameliaNetworkShare");
+            // The default has the form \\<local IP>\C$\FlowsterNetworkShare.
+            _webPortalNetworkShare = Utils.GetFSRegistryValue("WebPortalNetworkShare", "\\\\" + _localIP + "\\C$\\FlowsterNetworkShare");
             _webPortalInsertUpdate = "insert";
             _sikuliPath = "C:\\users\\AppData\\Roaming\\Sikulix";
             // On a default Windows setup this resolves under C:\ProgramData, giving
-            // C:\ProgramData\Bramelia Solutions\Bramelia Studio\Designer.
-            _designerWorkspaceFolder = Utils.GetFSRegistryValue("DesignerWorkspaceFolder", Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + "\\Bramelia Solutions\\Bramelia Studio\\Designer");
+            // C:\ProgramData\Flowster Solutions\Flowster Studio\Designer.
+            _designerWorkspaceFolder = Utils.GetFSRegistryValue("DesignerWorkspaceFolder", Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + "\\Flowster Solutions\\Flowster Studio\\Designer");
             _webAppsInfo = new WebPortalInstallerVM();
             _webAppsName = Utils.GetFSRegistryValue("WebAppsName", "WebApps");
-            _webAppsDescription = Utils.GetFSRegistryValue("WebAppsDescription", "Bramelia Studio WebApps");
+            _webAppsDescription = Utils.GetFSRegistryValue("WebAppsDescription", "Flowster Studio WebApps");
             _webAppsHash = string.Empty;
             _webAppsPortHTTP = Utils.GetFSRegistryValue("WebAppsPortHTTP", "5008");
             _webAppsInsertUpdate = "insert";
@@ -131,14 +131,14 @@ namespace BridaVo
             pictBanner.BringToFront();
             pictBanner.Cursor = Cursors.SizeAll;
             // With no product codes, LastOrDefault gives null and the label reads "v. ".
-            lblProductVersion.Text = "v. " + Utils._brameliaStudioProductCodes.Keys.LastOrDefault();
+            lblProductVersion.Text = "v. " + Utils._flowsterStudioProductCodes.Keys.LastOrDefault();
             lblProductVersion.BringToFront();
             // USERDOMAIN must be set; a null value makes ToLower throw.
             _domainNetBIOS = Environment.GetEnvironmentVariable("USERDOMAIN").ToLower();
             // In the domain branch USERDNSDOMAIN must also be set, for the same reason.
             if (_isMachineInDomain)
             {
-                RenviRio.DebugBramelia.WriteInfo(fcterrCapt, "isMachineInDomain: " + _isMachineInDomain.ToString());
+                RenviRio.DebugFlowster.WriteInfo(fcterrCapt, "isMachineInDomain: " + _isMachineInDomain.ToString());
                 _domainFQ = Environment.GetEnvironmentVariable("USERDNSDOMAIN").ToLower();
                 gbLdapConnection.Enabled = true;
                 chbUseLdapConnection.Checked = true;
@@ -148,7 +148,7 @@ namespace BridaVo
             }
             else
             {
-                RenviRio.DebugBramelia.WriteInfo(fcterrCapt, "isMachineInDomain: " + _isMachineInDomain.ToString());
+                RenviRio.DebugFlowster.WriteInfo(fcterrCapt, "isMachineInDomain: " + _isMachineInDomain.ToString());
                 _domainFQ = string.Empty;
                 gbLdapConnection.Enabled = false;
                 chbUseLdapConnection.Checked = false;
@@ -173,13 +173,13 @@ namespace BridaVo
             {
                 // The label text carries the placeholder "product_version", which is replaced with
                 // the newest product code key.
-                lblMaintenanceQuestion.Text = lblMaintenanceQuestion.Text.Replace("product_version", Utils._brameliaStudioProductCodes.Keys.LastOrDefault());
-                RenviRio.DebugBramelia.WriteInfo(fcterrCapt, "working directory: " + Environment.CurrentDirectory);
+                lblMaintenanceQuestion.Text = lblMaintenanceQuestion.Text.Replace("product_version", Utils._flowsterStudioProductCodes.Keys.LastOrDefault());
+                RenviRio.DebugFlowster.WriteInfo(fcterrCapt, "working directory: " + Environment.CurrentDirectory);
                 // Change is disabled and Uninstall preselected when the working directory lies
                 // under windows\system or windows\immersivecontrolpanel, or when the installed
                 // engine version differs from this package's newest version. Both versions are
                 // normalized to four parts before that comparison.
-                if (Environment.CurrentDirectory.ToLower().Contains("windows\\system") || Environment.CurrentDirectory.ToLower().Contains("windows\\immersivecontrolpanel") || (!string.IsNullOrEmpty(Utils._installedEngineVersion.Key) && string.Compare(Utils.NormalizeVersion(Utils._installedEngineVersion.Key, 4), Utils.NormalizeVersion(Utils._brameliaStudioProductCodes.Keys.LastOrDefault<string>(), 4)) != 0))
+                if (Environment.CurrentDirectory.ToLower().Contains("windows\\system") || Environment.CurrentDirectory.ToLower().Contains("windows\\immersivecontrolpanel") || (!string.IsNullOrEmpty(Utils._installedEngineVersion.Key) && string.Compare(Utils.NormalizeVersion(Utils._installedEngineVersion.Key, 4), Utils.NormalizeVersion(Utils._flowsterStudioProductCodes.Keys.LastOrDefault<string>(), 4)) != 0))
                 {
                     rbMaintenanceUninstall.Checked = true;
                     rbMaintenanceChange.Enabled = false;
@@ -455,13 +455,13 @@ namespace BridaVo
                 if (_upgradeCondition)
                 {
                     lblMaintenanceTitle.Text = "Initial settings - upgrade";
-                    lblFeaturesTitle.Text = "Bramelia features - upgrade";
+                    lblFeaturesTitle.Text = "Flowster features - upgrade";
                     lblSQLTitle.Text = "Database settings - upgrade";
-                    lblUsersTitle.Text = "Bramelia Studio users - upgrade";
-                    lblEngineSettingsTitle.Text = "Bramelia Studio engine settings - upgrade";
-                    lblComponentSettingsTitle.Text = "Bramelia Studio components settings - upgrade";
-                    lblComponentSettings1Title.Text = "Bramelia Studio components settings - upgrade";
-                    lblSSLTitle.Text = "Bramelia Studio SSL certificate settings - upgrade";
+                    lblUsersTitle.Text = "Flowster Studio users - upgrade";
+                    lblEngineSettingsTitle.Text = "Flowster Studio engine settings - upgrade";
+                    lblComponentSettingsTitle.Text = "Flowster Studio components settings - upgrade";
+                    lblComponentSettings1Title.Text = "Flowster Studio components settings - upgrade";
+                    lblSSLTitle.Text = "Flowster Studio SSL certificate settings - upgrade";
                     lblSummaryTitle.Text = "Ready to install - upgrade";
                     txtInstalldir.Text = _installDir;
                     // This is true for an additional engine or for a machine without core; both
@@ -522,16 +522,16 @@ namespace BridaVo
                     // takes this branch.
                     if (string.Compare(Utils._installedEngineVersion.Key, "5.0", false) < 0)
                     {
-                        RenviRio.DebugBramelia.WriteInfo(fcterrCapt, "Upgrade from Bramelia Studio " + Utils._installedEngineVersion.Key + ". Getting SQL data.");
-                        RenviRio.DebugBramelia.WriteInfo(fcterrCapt, "current _sqlServerInstance value is " + _sqlServerInstance);
+                        RenviRio.DebugFlowster.WriteInfo(fcterrCapt, "Upgrade from Flowster Studio " + Utils._installedEngineVersion.Key + ". Getting SQL data.");
+                        RenviRio.DebugFlowster.WriteInfo(fcterrCapt, "current _sqlServerInstance value is " + _sqlServerInstance);
                         _sqlServerInstance = Utils.GetFSRegistryValue("DBServerName", Utils.CurrentMachineSqlInstance("SQLSERVER[\\INSTANCE]"));
-                        _mainDatabaseName = Utils.GetFSRegistryValue("MasterDatabaseName", "BrameliaMain");
-                        _tenantDatabaseName = Utils.GetFSRegistryValue("DefaultDBName", "BrameliaTenant");
+                        _mainDatabaseName = Utils.GetFSRegistryValue("MasterDatabaseName", "FlowsterMain");
+                        _tenantDatabaseName = Utils.GetFSRegistryValue("DefaultDBName", "FlowsterTenant");
                     }
                     else
                     {
-                        RenviRio.DebugBramelia.WriteInfo(fcterrCapt, "Upgrade from Bramelia Studio " + Utils._installedEngineVersion.Key + ". Getting SQL data.");
-                        RenviRio.DebugBramelia.WriteInfo(fcterrCapt, "current _sqlServerInstance value is " + _sqlServerInstance);
+                        RenviRio.DebugFlowster.WriteInfo(fcterrCapt, "Upgrade from Flowster Studio " + Utils._installedEngineVersion.Key + ". Getting SQL data.");
+                        RenviRio.DebugFlowster.WriteInfo(fcterrCapt, "current _sqlServerInstance value is " + _sqlServerInstance);
                         // The SQLMAIN_ keys are consulted only while the instance still equals the
                         // machine default or "(localhost)\sqlexpress".
                         if (_sqlServerInstance.ToLower() == Utils.CurrentMachineSqlInstance("SQLSERVER[\\INSTANCE]").ToLower() || _sqlServerInstance.ToLower() == "(localhost)\\sqlexpress")
@@ -555,9 +555,9 @@ namespace BridaVo
                         }
                         // SQLMAIN_DATABASE is read only while the main database name is still the
                         // built-in default, so a value already read from MainDatabaseName is kept.
-                        if (_mainDatabaseName == "BrameliaMain")
+                        if (_mainDatabaseName == "FlowsterMain")
                         {
-                            _mainDatabaseName = Utils.GetFSRegistryValue("SQLMAIN_DATABASE", "BrameliaMain");
+                            _mainDatabaseName = Utils.GetFSRegistryValue("SQLMAIN_DATABASE", "FlowsterMain");
                         }
                     }
                     txtMSSQLServerInstance.Text = _sqlServerInstance;
@@ -594,17 +594,17 @@ namespace BridaVo
                     // A stored instance name containing "already exists" in any letter case resets
                     // name, description, folder name and folder description to the built-in
                     // defaults together.
-                    if (_brameliaInstanceName.ToLower().Contains("already exists"))
+                    if (_flowsterInstanceName.ToLower().Contains("already exists"))
                     {
-                        _brameliaInstanceName = "DefaultFSInstance";
-                        _brameliaInstanceDesc = "Default Bramelia Studio instance";
-                        _brameliaInstanceFolderName = "DefaultFSInstanceFolder";
-                        _brameliaInstanceFolderDesc = "Default Bramelia Studio instance folder";
+                        _flowsterInstanceName = "DefaultFSInstance";
+                        _flowsterInstanceDesc = "Default Flowster Studio instance";
+                        _flowsterInstanceFolderName = "DefaultFSInstanceFolder";
+                        _flowsterInstanceFolderDesc = "Default Flowster Studio instance folder";
                     }
-                    txtBrameliaInstanceName.Text = _brameliaInstanceName.Trim();
-                    txtBrameliaInstanceDesc.Text = _brameliaInstanceDesc;
-                    txtBrameliaInstanceFolderName.Text = _brameliaInstanceFolderName;
-                    txtBrameliaInstanceFolderDesc.Text = _brameliaInstanceFolderDesc;
+                    txtFlowsterInstanceName.Text = _flowsterInstanceName.Trim();
+                    txtFlowsterInstanceDesc.Text = _flowsterInstanceDesc;
+                    txtFlowsterInstanceFolderName.Text = _flowsterInstanceFolderName;
+                    txtFlowsterInstanceFolderDesc.Text = _flowsterInstanceFolderDesc;
                     txtCentralizedRepoPath.Text = _centralizedRepoPath;
                     txtExecutionGroupName.Text = _executionGroupName;
                     txtExecAgentName.Text = _executionAgentName;
@@ -627,13 +627,13 @@ namespace BridaVo
                     if (_setupType.ToLower() == "installnew")
                     {
                         lblMaintenanceTitle.Text = "Initial settings";
-                        lblFeaturesTitle.Text = "Bramelia features";
+                        lblFeaturesTitle.Text = "Flowster features";
                         lblSQLTitle.Text = "Database settings";
-                        lblUsersTitle.Text = "Bramelia Studio users";
-                        lblEngineSettingsTitle.Text = "Bramelia Studio engine settings";
-                        lblComponentSettingsTitle.Text = "Bramelia Studio components settings";
-                        lblComponentSettings1Title.Text = "Bramelia Studio components settings";
-                        lblSSLTitle.Text = "Bramelia Studio SSL certificate settings";
+                        lblUsersTitle.Text = "Flowster Studio users";
+                        lblEngineSettingsTitle.Text = "Flowster Studio engine settings";
+                        lblComponentSettingsTitle.Text = "Flowster Studio components settings";
+                        lblComponentSettings1Title.Text = "Flowster Studio components settings";
+                        lblSSLTitle.Text = "Flowster Studio SSL certificate settings";
                         lblSummaryTitle.Text = "Ready to install";
                         chbAdditionalEngine.Checked = false;
                         // Index 1 is the same protocol default the upgrade path falls back to.
@@ -681,10 +681,10 @@ namespace BridaVo
                         txtRestAPIClientName.Text = _restAPIClientName.Trim();
                         txtRestAPIClientDesc.Text = _restAPIClientDesc.Trim();
                         txtRestAPIClientUser.Text = _restAPIClientUser.Trim();
-                        txtBrameliaInstanceName.Text = _brameliaInstanceName.Trim();
-                        txtBrameliaInstanceDesc.Text = _brameliaInstanceDesc;
-                        txtBrameliaInstanceFolderName.Text = _brameliaInstanceFolderName;
-                        txtBrameliaInstanceFolderDesc.Text = _brameliaInstanceFolderDesc;
+                        txtFlowsterInstanceName.Text = _flowsterInstanceName.Trim();
+                        txtFlowsterInstanceDesc.Text = _flowsterInstanceDesc;
+                        txtFlowsterInstanceFolderName.Text = _flowsterInstanceFolderName;
+                        txtFlowsterInstanceFolderDesc.Text = _flowsterInstanceFolderDesc;
                         txtCentralizedRepoPath.Text = _centralizedRepoPath;
                         txtExecutionGroupName.Text = _executionGroupName;
                         txtExecAgentName.Text = _executionAgentName;

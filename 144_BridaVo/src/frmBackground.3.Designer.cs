@@ -54,7 +54,7 @@ namespace BridaVo
             this.chbFeatureExecutionAgent = new System.Windows.Forms.CheckBox();
             this.chbFeatureDesigner = new System.Windows.Forms.CheckBox();
             this.chbFeatureCore = new System.Windows.Forms.CheckBox();
-            this.lblBrameliaStudioFeatures = new System.Windows.Forms.Label();
+            this.lblFlowsterStudioFeatures = new System.Windows.Forms.Label();
             this.tabSQL = new System.Windows.Forms.TabPage();
             this.chbSQLAuthInstallOnly = new System.Windows.Forms.CheckBox();
             this.btnSQLTenantDBBrowse = new System.Windows.Forms.Button();
@@ -148,14 +148,14 @@ namespace BridaVo
             this.txtRestAPIClientDesc = new System.Windows.Forms.TextBox();
             this.txtRestAPIClientUser = new System.Windows.Forms.TextBox();
             this.gbDefaultInstance = new System.Windows.Forms.GroupBox();
-            this.lblBrameliaInstanceName = new System.Windows.Forms.Label();
-            this.lblBrameliaInstanceDesc = new System.Windows.Forms.Label();
-            this.lblBrameliaInstanceFolderName = new System.Windows.Forms.Label();
-            this.lblBrameliaInstanceFolderDesc = new System.Windows.Forms.Label();
-            this.txtBrameliaInstanceFolderDesc = new System.Windows.Forms.TextBox();
-            this.txtBrameliaInstanceName = new System.Windows.Forms.TextBox();
-            this.txtBrameliaInstanceFolderName = new System.Windows.Forms.TextBox();
-            this.txtBrameliaInstanceDesc = new System.Windows.Forms.TextBox();
+            this.lblFlowsterInstanceName = new System.Windows.Forms.Label();
+            this.lblFlowsterInstanceDesc = new System.Windows.Forms.Label();
+            this.lblFlowsterInstanceFolderName = new System.Windows.Forms.Label();
+            this.lblFlowsterInstanceFolderDesc = new System.Windows.Forms.Label();
+            this.txtFlowsterInstanceFolderDesc = new System.Windows.Forms.TextBox();
+            this.txtFlowsterInstanceName = new System.Windows.Forms.TextBox();
+            this.txtFlowsterInstanceFolderName = new System.Windows.Forms.TextBox();
+            this.txtFlowsterInstanceDesc = new System.Windows.Forms.TextBox();
             this.btnCentralizedRepoPathBrowse = new System.Windows.Forms.Button();
             this.txtCentralizedRepoPath = new System.Windows.Forms.TextBox();
             this.lblCentralizedRepoPath = new System.Windows.Forms.Label();
@@ -369,7 +369,7 @@ namespace BridaVo
             this.lblMaintenanceQuestion.Name = "lblMaintenanceQuestion";
             this.lblMaintenanceQuestion.Size = new System.Drawing.Size(624, 13);
             this.lblMaintenanceQuestion.TabIndex = 3;
-            this.lblMaintenanceQuestion.Text = "Bramelia Studio product_version is installed. The current installer will allow y" +
+            this.lblMaintenanceQuestion.Text = "Flowster Studio product_version is installed. The current installer will allow y" +
     "ou to uninstall the current version or change its features.";
             // 
             // pnlMaintenance
@@ -453,7 +453,7 @@ namespace BridaVo
             this.tabFeatures.Controls.Add(this.chbFeatureExecutionAgent);
             this.tabFeatures.Controls.Add(this.chbFeatureDesigner);
             this.tabFeatures.Controls.Add(this.chbFeatureCore);
-            this.tabFeatures.Controls.Add(this.lblBrameliaStudioFeatures);
+            this.tabFeatures.Controls.Add(this.lblFlowsterStudioFeatures);
             this.tabFeatures.Location = new System.Drawing.Point(4, 25);
             this.tabFeatures.Name = "tabFeatures";
             this.tabFeatures.Padding = new System.Windows.Forms.Padding(3);
@@ -479,7 +479,7 @@ namespace BridaVo
             this.txtInstalldir.Name = "txtInstalldir";
             this.txtInstalldir.Size = new System.Drawing.Size(507, 20);
             this.txtInstalldir.TabIndex = 27;
-            this.toolTip1.SetToolTip(this.txtInstalldir, "Folder path where the main BRAMELIA Studio files will be installed. Can be edited" +
+            this.toolTip1.SetToolTip(this.txtInstalldir, "Folder path where the main FLOWSTER Studio files will be installed. Can be edited" +
         " manually or browsed for via the adjacent button.");
             // 
             // lblDestinationFolder
@@ -570,7 +570,7 @@ namespace BridaVo
             this.lbTenantsList.Name = "lbTenantsList";
             this.lbTenantsList.Size = new System.Drawing.Size(236, 56);
             this.lbTenantsList.TabIndex = 20;
-            this.toolTip1.SetToolTip(this.lbTenantsList, "Main BRAMELIA Studio tenants list. Used for retrieving parameter values for progr" +
+            this.toolTip1.SetToolTip(this.lbTenantsList, "Main FLOWSTER Studio tenants list. Used for retrieving parameter values for progr" +
         "ession through the installer. Press the adjacent \"Get\" button to retrieve.");
             // 
             // lblTenantsList
@@ -610,7 +610,7 @@ namespace BridaVo
             this.txtLoggingManualInput.Name = "txtLoggingManualInput";
             this.txtLoggingManualInput.Size = new System.Drawing.Size(282, 20);
             this.txtLoggingManualInput.TabIndex = 25;
-            this.toolTip1.SetToolTip(this.txtLoggingManualInput, "Manual input for Bramelia Studio Platform Health endpoint or load balancer.");
+            this.toolTip1.SetToolTip(this.txtLoggingManualInput, "Manual input for Flowster Studio Platform Health endpoint or load balancer.");
             // 
             // rbLoggingManualInput
             // 
@@ -620,7 +620,7 @@ namespace BridaVo
             this.rbLoggingManualInput.Size = new System.Drawing.Size(89, 17);
             this.rbLoggingManualInput.TabIndex = 24;
             this.rbLoggingManualInput.Text = "Manual input:";
-            this.toolTip1.SetToolTip(this.rbLoggingManualInput, "To be selected if one wants to input the main BRAMELIA Studio Logging Service ad" +
+            this.toolTip1.SetToolTip(this.rbLoggingManualInput, "To be selected if one wants to input the main FLOWSTER Studio Logging Service ad" +
         "dress manually (can be direct endpoint or a previously setup load balancer).");
             this.rbLoggingManualInput.UseVisualStyleBackColor = true;
             this.rbLoggingManualInput.CheckedChanged += new System.EventHandler(this.rbLoggingInput_CheckedChanged);
@@ -647,7 +647,7 @@ namespace BridaVo
             this.cbLoggingServices.Name = "cbLoggingServices";
             this.cbLoggingServices.Size = new System.Drawing.Size(192, 21);
             this.cbLoggingServices.TabIndex = 23;
-            this.toolTip1.SetToolTip(this.cbLoggingServices, "The retrieved list of Logging services attached to the selected BRAMELIA Studio R" +
+            this.toolTip1.SetToolTip(this.cbLoggingServices, "The retrieved list of Logging services attached to the selected FLOWSTER Studio R" +
         "estAPI. If the list is comprised of a single element, it will be preselected in" +
         " the combobox.");
             // 
@@ -680,7 +680,7 @@ namespace BridaVo
             this.txtMainRestAPIPort.Name = "txtMainRestAPIPort";
             this.txtMainRestAPIPort.Size = new System.Drawing.Size(50, 20);
             this.txtMainRestAPIPort.TabIndex = 16;
-            this.toolTip1.SetToolTip(this.txtMainRestAPIPort, "The main Bramelia Studio RestAPI communication port.");
+            this.toolTip1.SetToolTip(this.txtMainRestAPIPort, "The main Flowster Studio RestAPI communication port.");
             // 
             // txtMainRestAPIHost
             // 
@@ -691,7 +691,7 @@ namespace BridaVo
             this.txtMainRestAPIHost.Name = "txtMainRestAPIHost";
             this.txtMainRestAPIHost.Size = new System.Drawing.Size(261, 20);
             this.txtMainRestAPIHost.TabIndex = 15;
-            this.toolTip1.SetToolTip(this.txtMainRestAPIHost, "The main Bramelia Studio RestAPI machine address only (IP/FQDN).");
+            this.toolTip1.SetToolTip(this.txtMainRestAPIHost, "The main Flowster Studio RestAPI machine address only (IP/FQDN).");
             // 
             // cbMainRestAPIProtocol
             // 
@@ -707,7 +707,7 @@ namespace BridaVo
             this.cbMainRestAPIProtocol.Name = "cbMainRestAPIProtocol";
             this.cbMainRestAPIProtocol.Size = new System.Drawing.Size(56, 21);
             this.cbMainRestAPIProtocol.TabIndex = 14;
-            this.toolTip1.SetToolTip(this.cbMainRestAPIProtocol, "The communication protocol of the main Bramelia Studio RestAPI (http/https).");
+            this.toolTip1.SetToolTip(this.cbMainRestAPIProtocol, "The communication protocol of the main Flowster Studio RestAPI (http/https).");
             // 
             // lblMainRestAPIEndpoint1
             // 
@@ -741,8 +741,8 @@ namespace BridaVo
             this.chbFeatureWebApps.Name = "chbFeatureWebApps";
             this.chbFeatureWebApps.Size = new System.Drawing.Size(145, 17);
             this.chbFeatureWebApps.TabIndex = 12;
-            this.chbFeatureWebApps.Text = "Bramelia Studio WebApps";
-            this.toolTip1.SetToolTip(this.chbFeatureWebApps, "If checked, the installer will deploy the WebApps BRAMELIA component.");
+            this.chbFeatureWebApps.Text = "Flowster Studio WebApps";
+            this.toolTip1.SetToolTip(this.chbFeatureWebApps, "If checked, the installer will deploy the WebApps FLOWSTER component.");
             this.chbFeatureWebApps.UseVisualStyleBackColor = true;
             // 
             // btnFeaturesBack
@@ -788,7 +788,7 @@ namespace BridaVo
             this.lblFeaturesTitle.Name = "lblFeaturesTitle";
             this.lblFeaturesTitle.Size = new System.Drawing.Size(336, 24);
             this.lblFeaturesTitle.TabIndex = 13;
-            this.lblFeaturesTitle.Text = "Bramelia features and destination folder";
+            this.lblFeaturesTitle.Text = "Flowster features and destination folder";
             // 
             // chbAdditionalEngine
             // 
@@ -798,9 +798,9 @@ namespace BridaVo
             this.chbAdditionalEngine.Name = "chbAdditionalEngine";
             this.chbAdditionalEngine.Size = new System.Drawing.Size(180, 17);
             this.chbAdditionalEngine.TabIndex = 13;
-            this.chbAdditionalEngine.Text = "Bramelia Studio Additional Engine";
-            this.toolTip1.SetToolTip(this.chbAdditionalEngine, "If checked, the installer will deploy an Additional Core (Engine) BRAMELIA compon" +
-        "ent, and the database changes will be done via an already existing Bramelia Stu" +
+            this.chbAdditionalEngine.Text = "Flowster Studio Additional Engine";
+            this.toolTip1.SetToolTip(this.chbAdditionalEngine, "If checked, the installer will deploy an Additional Core (Engine) FLOWSTER compon" +
+        "ent, and the database changes will be done via an already existing Flowster Stu" +
         "dio RestAPI (area enabled below).");
             this.chbAdditionalEngine.UseVisualStyleBackColor = true;
             this.chbAdditionalEngine.CheckedChanged += new System.EventHandler(this.chbAdditionalEngine_CheckedChanged);
@@ -815,8 +815,8 @@ namespace BridaVo
             this.chbFeatureWebPortal.Name = "chbFeatureWebPortal";
             this.chbFeatureWebPortal.Size = new System.Drawing.Size(148, 17);
             this.chbFeatureWebPortal.TabIndex = 11;
-            this.chbFeatureWebPortal.Text = "Bramelia Studio WebPortal";
-            this.toolTip1.SetToolTip(this.chbFeatureWebPortal, "If checked, the installer will deploy the Portal BRAMELIA component.");
+            this.chbFeatureWebPortal.Text = "Flowster Studio WebPortal";
+            this.toolTip1.SetToolTip(this.chbFeatureWebPortal, "If checked, the installer will deploy the Portal FLOWSTER component.");
             this.chbFeatureWebPortal.UseVisualStyleBackColor = true;
             this.chbFeatureWebPortal.CheckedChanged += new System.EventHandler(this.chbFeatureWebPortal_CheckedChanged);
             // 
@@ -830,8 +830,8 @@ namespace BridaVo
             this.chbFeatureExecutionAgent.Name = "chbFeatureExecutionAgent";
             this.chbFeatureExecutionAgent.Size = new System.Drawing.Size(176, 17);
             this.chbFeatureExecutionAgent.TabIndex = 10;
-            this.chbFeatureExecutionAgent.Text = "Bramelia Studio Execution Agent";
-            this.toolTip1.SetToolTip(this.chbFeatureExecutionAgent, "If checked, the installer will deploy the Execution Agent BRAMELIA component.");
+            this.chbFeatureExecutionAgent.Text = "Flowster Studio Execution Agent";
+            this.toolTip1.SetToolTip(this.chbFeatureExecutionAgent, "If checked, the installer will deploy the Execution Agent FLOWSTER component.");
             this.chbFeatureExecutionAgent.UseVisualStyleBackColor = true;
             this.chbFeatureExecutionAgent.CheckedChanged += new System.EventHandler(this.chbFeatureExecutionAgent_CheckedChanged);
             // 
@@ -845,8 +845,8 @@ namespace BridaVo
             this.chbFeatureDesigner.Name = "chbFeatureDesigner";
             this.chbFeatureDesigner.Size = new System.Drawing.Size(140, 17);
             this.chbFeatureDesigner.TabIndex = 9;
-            this.chbFeatureDesigner.Text = "Bramelia Studio Designer";
-            this.toolTip1.SetToolTip(this.chbFeatureDesigner, "If checked, the installer will deploy the Designer BRAMELIA component.");
+            this.chbFeatureDesigner.Text = "Flowster Studio Designer";
+            this.toolTip1.SetToolTip(this.chbFeatureDesigner, "If checked, the installer will deploy the Designer FLOWSTER component.");
             this.chbFeatureDesigner.UseVisualStyleBackColor = true;
             // 
             // chbFeatureCore
@@ -859,21 +859,21 @@ namespace BridaVo
             this.chbFeatureCore.Name = "chbFeatureCore";
             this.chbFeatureCore.Size = new System.Drawing.Size(156, 17);
             this.chbFeatureCore.TabIndex = 8;
-            this.chbFeatureCore.Text = "Bramelia Studio Engine Core";
-            this.toolTip1.SetToolTip(this.chbFeatureCore, "If checked, the installer will deploy the Core (Engine) BRAMELIA component and t" +
-        "he \"Connect to existing Bramelia Studio RestApi\" area is disabled.");
+            this.chbFeatureCore.Text = "Flowster Studio Engine Core";
+            this.toolTip1.SetToolTip(this.chbFeatureCore, "If checked, the installer will deploy the Core (Engine) FLOWSTER component and t" +
+        "he \"Connect to existing Flowster Studio RestApi\" area is disabled.");
             this.chbFeatureCore.UseVisualStyleBackColor = true;
             this.chbFeatureCore.CheckedChanged += new System.EventHandler(this.chbFeatureCore_CheckedChanged);
             // 
-            // lblBrameliaStudioFeatures
+            // lblFlowsterStudioFeatures
             // 
-            this.lblBrameliaStudioFeatures.AutoSize = true;
-            this.lblBrameliaStudioFeatures.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-            this.lblBrameliaStudioFeatures.Location = new System.Drawing.Point(35, 77);
-            this.lblBrameliaStudioFeatures.Name = "lblBrameliaStudioFeatures";
-            this.lblBrameliaStudioFeatures.Size = new System.Drawing.Size(148, 13);
-            this.lblBrameliaStudioFeatures.TabIndex = 7;
-            this.lblBrameliaStudioFeatures.Text = "Bramelia Studio features:";
+            this.lblFlowsterStudioFeatures.AutoSize = true;
+            this.lblFlowsterStudioFeatures.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.lblFlowsterStudioFeatures.Location = new System.Drawing.Point(35, 77);
+            this.lblFlowsterStudioFeatures.Name = "lblFlowsterStudioFeatures";
+            this.lblFlowsterStudioFeatures.Size = new System.Drawing.Size(148, 13);
+            this.lblFlowsterStudioFeatures.TabIndex = 7;
+            this.lblFlowsterStudioFeatures.Text = "Flowster Studio features:";
             // 
             // tabSQL
             // 
@@ -992,7 +992,7 @@ namespace BridaVo
             this.txtSQLTenantDatabase.Name = "txtSQLTenantDatabase";
             this.txtSQLTenantDatabase.Size = new System.Drawing.Size(250, 20);
             this.txtSQLTenantDatabase.TabIndex = 13;
-            this.toolTip1.SetToolTip(this.txtSQLTenantDatabase, "The name of the default (initial) BRAMELIA Studio tenant database. Enter manually" +
+            this.toolTip1.SetToolTip(this.txtSQLTenantDatabase, "The name of the default (initial) FLOWSTER Studio tenant database. Enter manually" +
         " or select one from the selected SQL Server via the adjacent Browse button.");
             // 
             // txtSQLMainDatabase
@@ -1001,7 +1001,7 @@ namespace BridaVo
             this.txtSQLMainDatabase.Name = "txtSQLMainDatabase";
             this.txtSQLMainDatabase.Size = new System.Drawing.Size(250, 20);
             this.txtSQLMainDatabase.TabIndex = 11;
-            this.toolTip1.SetToolTip(this.txtSQLMainDatabase, "The name of the BRAMELIA Studio Main (master) database. Enter manually or select o" +
+            this.toolTip1.SetToolTip(this.txtSQLMainDatabase, "The name of the FLOWSTER Studio Main (master) database. Enter manually or select o" +
         "ne from the selected SQL Server via the adjacent Browse button.");
             // 
             // lblSQLTenantDatabase
@@ -1011,7 +1011,7 @@ namespace BridaVo
             this.lblSQLTenantDatabase.Name = "lblSQLTenantDatabase";
             this.lblSQLTenantDatabase.Size = new System.Drawing.Size(133, 13);
             this.lblSQLTenantDatabase.TabIndex = 25;
-            this.lblSQLTenantDatabase.Text = "Bramelia Tenant database:";
+            this.lblSQLTenantDatabase.Text = "Flowster Tenant database:";
             // 
             // lblSQLMainDatabase
             // 
@@ -1020,7 +1020,7 @@ namespace BridaVo
             this.lblSQLMainDatabase.Name = "lblSQLMainDatabase";
             this.lblSQLMainDatabase.Size = new System.Drawing.Size(122, 13);
             this.lblSQLMainDatabase.TabIndex = 24;
-            this.lblSQLMainDatabase.Text = "Bramelia Main database:";
+            this.lblSQLMainDatabase.Text = "Flowster Main database:";
             // 
             // txtSQLPassword
             // 
@@ -1100,7 +1100,7 @@ namespace BridaVo
             this.txtMSSQLServerInstance.Size = new System.Drawing.Size(250, 20);
             this.txtMSSQLServerInstance.TabIndex = 4;
             this.txtMSSQLServerInstance.Text = "(localhost)\\sqlexpress";
-            this.toolTip1.SetToolTip(this.txtMSSQLServerInstance, "Input/browse for the SQL Server (Instance) where the BRAMELIA Studio main and ini" +
+            this.toolTip1.SetToolTip(this.txtMSSQLServerInstance, "Input/browse for the SQL Server (Instance) where the FLOWSTER Studio main and ini" +
         "tial tenant databases will be deployed.");
             // 
             // lblMSSQLServerInstance
@@ -1233,7 +1233,7 @@ namespace BridaVo
             this.txtLDAPServer.Name = "txtLDAPServer";
             this.txtLDAPServer.Size = new System.Drawing.Size(267, 20);
             this.txtLDAPServer.TabIndex = 4;
-            this.toolTip1.SetToolTip(this.txtLDAPServer, "The LDAP endpoint that will be used by BRAMELIA Studio for Active Directory opera" +
+            this.toolTip1.SetToolTip(this.txtLDAPServer, "The LDAP endpoint that will be used by FLOWSTER Studio for Active Directory opera" +
         "tions.");
             // 
             // txtADUser
@@ -1305,7 +1305,7 @@ namespace BridaVo
             this.txtServiceUser.Name = "txtServiceUser";
             this.txtServiceUser.Size = new System.Drawing.Size(245, 20);
             this.txtServiceUser.TabIndex = 13;
-            this.toolTip1.SetToolTip(this.txtServiceUser, "The user that will actively run the BRAMELIA Studio services. Must be in the [dom" +
+            this.toolTip1.SetToolTip(this.txtServiceUser, "The user that will actively run the FLOWSTER Studio services. Must be in the [dom" +
         "ain/machineName]\\[username] format. Field prefilled with the currently running " +
         "identity.");
             // 
@@ -1316,7 +1316,7 @@ namespace BridaVo
             this.lblLogOnAsAService.Name = "lblLogOnAsAService";
             this.lblLogOnAsAService.Size = new System.Drawing.Size(320, 30);
             this.lblLogOnAsAService.TabIndex = 52;
-            this.lblLogOnAsAService.Text = "WARNING: The Bramelia Studio Service User must be granted Log On As a Service rig" +
+            this.lblLogOnAsAService.Text = "WARNING: The Flowster Studio Service User must be granted Log On As a Service rig" +
     "hts before proceeding with the installation.";
             // 
             // lblServiceUserPassword
@@ -1362,7 +1362,7 @@ namespace BridaVo
             this.lblDomainFormatWarning.Size = new System.Drawing.Size(342, 42);
             this.lblDomainFormatWarning.TabIndex = 20;
             this.lblDomainFormatWarning.Text = "WARNING: Opting for the FQDN domain format when installing the main engine on a n" +
-    "ew databse will cause the Bramelia Studio portals to not login with Windows auth" +
+    "ew databse will cause the Flowster Studio portals to not login with Windows auth" +
     "entication.";
             // 
             // txtFQDomainName
@@ -1392,7 +1392,7 @@ namespace BridaVo
             this.rbUseNetBiosAuth.TabIndex = 9;
             this.rbUseNetBiosAuth.TabStop = true;
             this.rbUseNetBiosAuth.Text = "Use NetBIOS:";
-            this.toolTip1.SetToolTip(this.rbUseNetBiosAuth, "To be selected if one wants the BRAMELIA components (e.g. WebApps, Portal) login " +
+            this.toolTip1.SetToolTip(this.rbUseNetBiosAuth, "To be selected if one wants the FLOWSTER components (e.g. WebApps, Portal) login " +
         "to be done using the short domain name.");
             this.rbUseNetBiosAuth.UseVisualStyleBackColor = true;
             // 
@@ -1405,7 +1405,7 @@ namespace BridaVo
             this.rbUseFQDNAuth.Size = new System.Drawing.Size(80, 17);
             this.rbUseFQDNAuth.TabIndex = 11;
             this.rbUseFQDNAuth.Text = "Use FQDN:";
-            this.toolTip1.SetToolTip(this.rbUseFQDNAuth, "To be selected if one wants the BRAMELIA components (e.g. WebApps, Portal) login" +
+            this.toolTip1.SetToolTip(this.rbUseFQDNAuth, "To be selected if one wants the FLOWSTER components (e.g. WebApps, Portal) login" +
         " to be done using the full domain name.");
             this.rbUseFQDNAuth.UseVisualStyleBackColor = true;
             // 
@@ -1422,7 +1422,7 @@ namespace BridaVo
             this.gbSuperadmin.TabIndex = 50;
             this.gbSuperadmin.TabStop = false;
             this.gbSuperadmin.Text = "System superadmin";
-            this.toolTip1.SetToolTip(this.gbSuperadmin, "BRAMELIA Studio Superadmin area. The superadmin is the BRAMELIA user with the mos" +
+            this.toolTip1.SetToolTip(this.gbSuperadmin, "FLOWSTER Studio Superadmin area. The superadmin is the FLOWSTER user with the mos" +
         "t privileges.");
             // 
             // pnlSuperadminCustom
@@ -1683,7 +1683,7 @@ namespace BridaVo
             this.lblUsersTitle.Name = "lblUsersTitle";
             this.lblUsersTitle.Size = new System.Drawing.Size(190, 24);
             this.lblUsersTitle.TabIndex = 15;
-            this.lblUsersTitle.Text = "Bramelia Studio users";
+            this.lblUsersTitle.Text = "Flowster Studio users";
             // 
             // tabEngineSettings
             // 
@@ -1767,7 +1767,7 @@ namespace BridaVo
             this.txtTenantName.Name = "txtTenantName";
             this.txtTenantName.Size = new System.Drawing.Size(151, 20);
             this.txtTenantName.TabIndex = 3;
-            this.toolTip1.SetToolTip(this.txtTenantName, "The BRAMELIA Studio default (initial) tenant name.");
+            this.toolTip1.SetToolTip(this.txtTenantName, "The FLOWSTER Studio default (initial) tenant name.");
             // 
             // lblTenantName
             // 
@@ -1786,7 +1786,7 @@ namespace BridaVo
             this.chbCentralizedRepoOverwrite.Size = new System.Drawing.Size(222, 17);
             this.chbCentralizedRepoOverwrite.TabIndex = 9;
             this.chbCentralizedRepoOverwrite.Text = "Update existing centralized repository files";
-            this.toolTip1.SetToolTip(this.chbCentralizedRepoOverwrite, "If checked, the BRAMELIA Studio centralized repository files will be overwritten " +
+            this.toolTip1.SetToolTip(this.chbCentralizedRepoOverwrite, "If checked, the FLOWSTER Studio centralized repository files will be overwritten " +
         "with the ones in this installation.");
             this.chbCentralizedRepoOverwrite.UseVisualStyleBackColor = true;
             // 
@@ -1796,7 +1796,7 @@ namespace BridaVo
             this.txtCompatibilityPort.Name = "txtCompatibilityPort";
             this.txtCompatibilityPort.Size = new System.Drawing.Size(96, 20);
             this.txtCompatibilityPort.TabIndex = 7;
-            this.toolTip1.SetToolTip(this.txtCompatibilityPort, "The BRAMELIA Studio Compatibility service communication port.");
+            this.toolTip1.SetToolTip(this.txtCompatibilityPort, "The FLOWSTER Studio Compatibility service communication port.");
             // 
             // lblCompatibilityPort
             // 
@@ -1866,7 +1866,7 @@ namespace BridaVo
             this.txtRestAPIClientName.Name = "txtRestAPIClientName";
             this.txtRestAPIClientName.Size = new System.Drawing.Size(242, 20);
             this.txtRestAPIClientName.TabIndex = 12;
-            this.toolTip1.SetToolTip(this.txtRestAPIClientName, "The BRAMELIA Studio RestAPI client name. Only deployed with the first BRAMELIA St" +
+            this.toolTip1.SetToolTip(this.txtRestAPIClientName, "The FLOWSTER Studio RestAPI client name. Only deployed with the first FLOWSTER St" +
         "udio Main Engine installation.\r\n* either the Name or Description must contain th" +
         "e \"restapi\" particle");
             // 
@@ -1877,7 +1877,7 @@ namespace BridaVo
             this.txtRestAPIClientPassword.PasswordChar = '●';
             this.txtRestAPIClientPassword.Size = new System.Drawing.Size(242, 20);
             this.txtRestAPIClientPassword.TabIndex = 15;
-            this.toolTip1.SetToolTip(this.txtRestAPIClientPassword, "The BRAMELIA Studio RestAPI client password. Only deployed with the first FLOWSTE" +
+            this.toolTip1.SetToolTip(this.txtRestAPIClientPassword, "The FLOWSTER Studio RestAPI client password. Only deployed with the first FLOWSTE" +
         "R Studio Main Engine installation.");
             // 
             // txtRestAPIClientDesc
@@ -1886,7 +1886,7 @@ namespace BridaVo
             this.txtRestAPIClientDesc.Name = "txtRestAPIClientDesc";
             this.txtRestAPIClientDesc.Size = new System.Drawing.Size(242, 20);
             this.txtRestAPIClientDesc.TabIndex = 13;
-            this.toolTip1.SetToolTip(this.txtRestAPIClientDesc, "The BRAMELIA Studio RestAPI client description. Only deployed with the first FLOW" +
+            this.toolTip1.SetToolTip(this.txtRestAPIClientDesc, "The FLOWSTER Studio RestAPI client description. Only deployed with the first FLOW" +
         "STER Studio Main Engine installation.\r\n* either the Name or Description must co" +
         "ntain the \"restapi\" particle");
             // 
@@ -1896,97 +1896,97 @@ namespace BridaVo
             this.txtRestAPIClientUser.Name = "txtRestAPIClientUser";
             this.txtRestAPIClientUser.Size = new System.Drawing.Size(242, 20);
             this.txtRestAPIClientUser.TabIndex = 14;
-            this.toolTip1.SetToolTip(this.txtRestAPIClientUser, "The BRAMELIA Studio RestAPI client user. Only deployed with the first BRAMELIA St" +
+            this.toolTip1.SetToolTip(this.txtRestAPIClientUser, "The FLOWSTER Studio RestAPI client user. Only deployed with the first FLOWSTER St" +
         "udio Main Engine installation.");
             // 
             // gbDefaultInstance
             // 
-            this.gbDefaultInstance.Controls.Add(this.lblBrameliaInstanceName);
-            this.gbDefaultInstance.Controls.Add(this.lblBrameliaInstanceDesc);
-            this.gbDefaultInstance.Controls.Add(this.lblBrameliaInstanceFolderName);
-            this.gbDefaultInstance.Controls.Add(this.lblBrameliaInstanceFolderDesc);
-            this.gbDefaultInstance.Controls.Add(this.txtBrameliaInstanceFolderDesc);
-            this.gbDefaultInstance.Controls.Add(this.txtBrameliaInstanceName);
-            this.gbDefaultInstance.Controls.Add(this.txtBrameliaInstanceFolderName);
-            this.gbDefaultInstance.Controls.Add(this.txtBrameliaInstanceDesc);
+            this.gbDefaultInstance.Controls.Add(this.lblFlowsterInstanceName);
+            this.gbDefaultInstance.Controls.Add(this.lblFlowsterInstanceDesc);
+            this.gbDefaultInstance.Controls.Add(this.lblFlowsterInstanceFolderName);
+            this.gbDefaultInstance.Controls.Add(this.lblFlowsterInstanceFolderDesc);
+            this.gbDefaultInstance.Controls.Add(this.txtFlowsterInstanceFolderDesc);
+            this.gbDefaultInstance.Controls.Add(this.txtFlowsterInstanceName);
+            this.gbDefaultInstance.Controls.Add(this.txtFlowsterInstanceFolderName);
+            this.gbDefaultInstance.Controls.Add(this.txtFlowsterInstanceDesc);
             this.gbDefaultInstance.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.gbDefaultInstance.Location = new System.Drawing.Point(315, 205);
             this.gbDefaultInstance.Name = "gbDefaultInstance";
             this.gbDefaultInstance.Size = new System.Drawing.Size(382, 127);
             this.gbDefaultInstance.TabIndex = 81;
             this.gbDefaultInstance.TabStop = false;
-            this.gbDefaultInstance.Text = "Default Bramelia Instance settings";
+            this.gbDefaultInstance.Text = "Default Flowster Instance settings";
             // 
-            // lblBrameliaInstanceName
+            // lblFlowsterInstanceName
             // 
-            this.lblBrameliaInstanceName.AutoSize = true;
-            this.lblBrameliaInstanceName.Location = new System.Drawing.Point(14, 27);
-            this.lblBrameliaInstanceName.Name = "lblBrameliaInstanceName";
-            this.lblBrameliaInstanceName.Size = new System.Drawing.Size(83, 13);
-            this.lblBrameliaInstanceName.TabIndex = 70;
-            this.lblBrameliaInstanceName.Text = "Instance name: ";
+            this.lblFlowsterInstanceName.AutoSize = true;
+            this.lblFlowsterInstanceName.Location = new System.Drawing.Point(14, 27);
+            this.lblFlowsterInstanceName.Name = "lblFlowsterInstanceName";
+            this.lblFlowsterInstanceName.Size = new System.Drawing.Size(83, 13);
+            this.lblFlowsterInstanceName.TabIndex = 70;
+            this.lblFlowsterInstanceName.Text = "Instance name: ";
             // 
-            // lblBrameliaInstanceDesc
+            // lblFlowsterInstanceDesc
             // 
-            this.lblBrameliaInstanceDesc.AutoSize = true;
-            this.lblBrameliaInstanceDesc.Location = new System.Drawing.Point(14, 52);
-            this.lblBrameliaInstanceDesc.Name = "lblBrameliaInstanceDesc";
-            this.lblBrameliaInstanceDesc.Size = new System.Drawing.Size(105, 13);
-            this.lblBrameliaInstanceDesc.TabIndex = 71;
-            this.lblBrameliaInstanceDesc.Text = "Instance description:";
+            this.lblFlowsterInstanceDesc.AutoSize = true;
+            this.lblFlowsterInstanceDesc.Location = new System.Drawing.Point(14, 52);
+            this.lblFlowsterInstanceDesc.Name = "lblFlowsterInstanceDesc";
+            this.lblFlowsterInstanceDesc.Size = new System.Drawing.Size(105, 13);
+            this.lblFlowsterInstanceDesc.TabIndex = 71;
+            this.lblFlowsterInstanceDesc.Text = "Instance description:";
             // 
-            // lblBrameliaInstanceFolderName
+            // lblFlowsterInstanceFolderName
             // 
-            this.lblBrameliaInstanceFolderName.AutoSize = true;
-            this.lblBrameliaInstanceFolderName.Location = new System.Drawing.Point(14, 77);
-            this.lblBrameliaInstanceFolderName.Name = "lblBrameliaInstanceFolderName";
-            this.lblBrameliaInstanceFolderName.Size = new System.Drawing.Size(109, 13);
-            this.lblBrameliaInstanceFolderName.TabIndex = 72;
-            this.lblBrameliaInstanceFolderName.Text = "Instance folder name:";
+            this.lblFlowsterInstanceFolderName.AutoSize = true;
+            this.lblFlowsterInstanceFolderName.Location = new System.Drawing.Point(14, 77);
+            this.lblFlowsterInstanceFolderName.Name = "lblFlowsterInstanceFolderName";
+            this.lblFlowsterInstanceFolderName.Size = new System.Drawing.Size(109, 13);
+            this.lblFlowsterInstanceFolderName.TabIndex = 72;
+            this.lblFlowsterInstanceFolderName.Text = "Instance folder name:";
             // 
-            // lblBrameliaInstanceFolderDesc
+            // lblFlowsterInstanceFolderDesc
             // 
-            this.lblBrameliaInstanceFolderDesc.AutoSize = true;
-            this.lblBrameliaInstanceFolderDesc.Location = new System.Drawing.Point(14, 102);
-            this.lblBrameliaInstanceFolderDesc.Name = "lblBrameliaInstanceFolderDesc";
-            this.lblBrameliaInstanceFolderDesc.Size = new System.Drawing.Size(134, 13);
-            this.lblBrameliaInstanceFolderDesc.TabIndex = 73;
-            this.lblBrameliaInstanceFolderDesc.Text = "Instance folder description:";
+            this.lblFlowsterInstanceFolderDesc.AutoSize = true;
+            this.lblFlowsterInstanceFolderDesc.Location = new System.Drawing.Point(14, 102);
+            this.lblFlowsterInstanceFolderDesc.Name = "lblFlowsterInstanceFolderDesc";
+            this.lblFlowsterInstanceFolderDesc.Size = new System.Drawing.Size(134, 13);
+            this.lblFlowsterInstanceFolderDesc.TabIndex = 73;
+            this.lblFlowsterInstanceFolderDesc.Text = "Instance folder description:";
             // 
-            // txtBrameliaInstanceFolderDesc
+            // txtFlowsterInstanceFolderDesc
             // 
-            this.txtBrameliaInstanceFolderDesc.Location = new System.Drawing.Point(154, 99);
-            this.txtBrameliaInstanceFolderDesc.Name = "txtBrameliaInstanceFolderDesc";
-            this.txtBrameliaInstanceFolderDesc.Size = new System.Drawing.Size(220, 20);
-            this.txtBrameliaInstanceFolderDesc.TabIndex = 19;
-            this.toolTip1.SetToolTip(this.txtBrameliaInstanceFolderDesc, "The BRAMELIA Studio Default Instance Folder description. Only deployed with the f" +
-        "irst BRAMELIA Studio Main Engine installation.\r\n");
+            this.txtFlowsterInstanceFolderDesc.Location = new System.Drawing.Point(154, 99);
+            this.txtFlowsterInstanceFolderDesc.Name = "txtFlowsterInstanceFolderDesc";
+            this.txtFlowsterInstanceFolderDesc.Size = new System.Drawing.Size(220, 20);
+            this.txtFlowsterInstanceFolderDesc.TabIndex = 19;
+            this.toolTip1.SetToolTip(this.txtFlowsterInstanceFolderDesc, "The FLOWSTER Studio Default Instance Folder description. Only deployed with the f" +
+        "irst FLOWSTER Studio Main Engine installation.\r\n");
             // 
-            // txtBrameliaInstanceName
+            // txtFlowsterInstanceName
             // 
-            this.txtBrameliaInstanceName.Location = new System.Drawing.Point(154, 24);
-            this.txtBrameliaInstanceName.Name = "txtBrameliaInstanceName";
-            this.txtBrameliaInstanceName.Size = new System.Drawing.Size(220, 20);
-            this.txtBrameliaInstanceName.TabIndex = 16;
-            this.toolTip1.SetToolTip(this.txtBrameliaInstanceName, "The BRAMELIA Studio Default Instance name. Only deployed with the first BRAMELIA" +
+            this.txtFlowsterInstanceName.Location = new System.Drawing.Point(154, 24);
+            this.txtFlowsterInstanceName.Name = "txtFlowsterInstanceName";
+            this.txtFlowsterInstanceName.Size = new System.Drawing.Size(220, 20);
+            this.txtFlowsterInstanceName.TabIndex = 16;
+            this.toolTip1.SetToolTip(this.txtFlowsterInstanceName, "The FLOWSTER Studio Default Instance name. Only deployed with the first FLOWSTER" +
         " Studio Main Engine installation.");
             // 
-            // txtBrameliaInstanceFolderName
+            // txtFlowsterInstanceFolderName
             // 
-            this.txtBrameliaInstanceFolderName.Location = new System.Drawing.Point(154, 74);
-            this.txtBrameliaInstanceFolderName.Name = "txtBrameliaInstanceFolderName";
-            this.txtBrameliaInstanceFolderName.Size = new System.Drawing.Size(220, 20);
-            this.txtBrameliaInstanceFolderName.TabIndex = 18;
-            this.toolTip1.SetToolTip(this.txtBrameliaInstanceFolderName, "The BRAMELIA Studio Default Instance Folder name. Only deployed with the first FL" +
+            this.txtFlowsterInstanceFolderName.Location = new System.Drawing.Point(154, 74);
+            this.txtFlowsterInstanceFolderName.Name = "txtFlowsterInstanceFolderName";
+            this.txtFlowsterInstanceFolderName.Size = new System.Drawing.Size(220, 20);
+            this.txtFlowsterInstanceFolderName.TabIndex = 18;
+            this.toolTip1.SetToolTip(this.txtFlowsterInstanceFolderName, "The FLOWSTER Studio Default Instance Folder name. Only deployed with the first FL" +
         "OWSTER Studio Main Engine installation.\r\n");
             // 
-            // txtBrameliaInstanceDesc
+            // txtFlowsterInstanceDesc
             // 
-            this.txtBrameliaInstanceDesc.Location = new System.Drawing.Point(154, 49);
-            this.txtBrameliaInstanceDesc.Name = "txtBrameliaInstanceDesc";
-            this.txtBrameliaInstanceDesc.Size = new System.Drawing.Size(220, 20);
-            this.txtBrameliaInstanceDesc.TabIndex = 17;
-            this.toolTip1.SetToolTip(this.txtBrameliaInstanceDesc, "The BRAMELIA Studio Default Instance description. Only deployed with the first FL" +
+            this.txtFlowsterInstanceDesc.Location = new System.Drawing.Point(154, 49);
+            this.txtFlowsterInstanceDesc.Name = "txtFlowsterInstanceDesc";
+            this.txtFlowsterInstanceDesc.Size = new System.Drawing.Size(220, 20);
+            this.txtFlowsterInstanceDesc.TabIndex = 17;
+            this.toolTip1.SetToolTip(this.txtFlowsterInstanceDesc, "The FLOWSTER Studio Default Instance description. Only deployed with the first FL" +
         "OWSTER Studio Main Engine installation.\r\n");
             // 
             // btnCentralizedRepoPathBrowse
@@ -2006,7 +2006,7 @@ namespace BridaVo
             this.txtCentralizedRepoPath.Name = "txtCentralizedRepoPath";
             this.txtCentralizedRepoPath.Size = new System.Drawing.Size(419, 20);
             this.txtCentralizedRepoPath.TabIndex = 11;
-            this.toolTip1.SetToolTip(this.txtCentralizedRepoPath, "The folder path of the BRAMELIA Studio centralized repository path.");
+            this.toolTip1.SetToolTip(this.txtCentralizedRepoPath, "The folder path of the FLOWSTER Studio centralized repository path.");
             // 
             // lblCentralizedRepoPath
             // 
@@ -2023,7 +2023,7 @@ namespace BridaVo
             this.txtActiveTaskVotes.Name = "txtActiveTaskVotes";
             this.txtActiveTaskVotes.Size = new System.Drawing.Size(56, 20);
             this.txtActiveTaskVotes.TabIndex = 4;
-            this.toolTip1.SetToolTip(this.txtActiveTaskVotes, "The number of votes required to turn a BRAMELIA Studio task (workflow) active.");
+            this.toolTip1.SetToolTip(this.txtActiveTaskVotes, "The number of votes required to turn a FLOWSTER Studio task (workflow) active.");
             // 
             // lblActiveTaskVotes
             // 
@@ -2069,7 +2069,7 @@ namespace BridaVo
             this.txtRestAPIPortHttp.Name = "txtRestAPIPortHttp";
             this.txtRestAPIPortHttp.Size = new System.Drawing.Size(96, 20);
             this.txtRestAPIPortHttp.TabIndex = 5;
-            this.toolTip1.SetToolTip(this.txtRestAPIPortHttp, "The BRAMELIA Studio RestAPI service communication port.");
+            this.toolTip1.SetToolTip(this.txtRestAPIPortHttp, "The FLOWSTER Studio RestAPI service communication port.");
             // 
             // txtLoggingPort
             // 
@@ -2077,7 +2077,7 @@ namespace BridaVo
             this.txtLoggingPort.Name = "txtLoggingPort";
             this.txtLoggingPort.Size = new System.Drawing.Size(96, 20);
             this.txtLoggingPort.TabIndex = 6;
-            this.toolTip1.SetToolTip(this.txtLoggingPort, "The BRAMELIA Studio Logging (PlatformHealth) service communication port.");
+            this.toolTip1.SetToolTip(this.txtLoggingPort, "The FLOWSTER Studio Logging (PlatformHealth) service communication port.");
             // 
             // lblRestAPIPort
             // 
@@ -2138,7 +2138,7 @@ namespace BridaVo
             this.lblEngineSettingsTitle.Name = "lblEngineSettingsTitle";
             this.lblEngineSettingsTitle.Size = new System.Drawing.Size(271, 24);
             this.lblEngineSettingsTitle.TabIndex = 16;
-            this.lblEngineSettingsTitle.Text = "Bramelia Studio engine settings";
+            this.lblEngineSettingsTitle.Text = "Flowster Studio engine settings";
             // 
             // tabComponentSettings
             // 
@@ -2182,7 +2182,7 @@ namespace BridaVo
             this.txtDesignerWorkspacePath.Name = "txtDesignerWorkspacePath";
             this.txtDesignerWorkspacePath.Size = new System.Drawing.Size(420, 20);
             this.txtDesignerWorkspacePath.TabIndex = 17;
-            this.toolTip1.SetToolTip(this.txtDesignerWorkspacePath, "The BRAMELIA Studio Designer Workspace folder path.");
+            this.toolTip1.SetToolTip(this.txtDesignerWorkspacePath, "The FLOWSTER Studio Designer Workspace folder path.");
             // 
             // btnDesignerWorkspacePathBrowse
             // 
@@ -2234,7 +2234,7 @@ namespace BridaVo
             this.cbWebPortalAuthentication.Name = "cbWebPortalAuthentication";
             this.cbWebPortalAuthentication.Size = new System.Drawing.Size(95, 21);
             this.cbWebPortalAuthentication.TabIndex = 15;
-            this.toolTip1.SetToolTip(this.cbWebPortalAuthentication, "The BRAMELIA Studio Portal Client authentication (forms/windows).");
+            this.toolTip1.SetToolTip(this.cbWebPortalAuthentication, "The FLOWSTER Studio Portal Client authentication (forms/windows).");
             // 
             // lblWebPortalAuthentication
             // 
@@ -2269,7 +2269,7 @@ namespace BridaVo
             this.txtWebPortalNetworkShare.Name = "txtWebPortalNetworkShare";
             this.txtWebPortalNetworkShare.Size = new System.Drawing.Size(225, 20);
             this.txtWebPortalNetworkShare.TabIndex = 14;
-            this.toolTip1.SetToolTip(this.txtWebPortalNetworkShare, "The BRAMELIA Studio Portal Client network share.");
+            this.toolTip1.SetToolTip(this.txtWebPortalNetworkShare, "The FLOWSTER Studio Portal Client network share.");
             // 
             // lblPortalPort
             // 
@@ -2286,7 +2286,7 @@ namespace BridaVo
             this.txtWebPortalPortHTTP.Name = "txtWebPortalPortHTTP";
             this.txtWebPortalPortHTTP.Size = new System.Drawing.Size(95, 20);
             this.txtWebPortalPortHTTP.TabIndex = 13;
-            this.toolTip1.SetToolTip(this.txtWebPortalPortHTTP, "The BRAMELIA Studio Portal Service communication port.");
+            this.toolTip1.SetToolTip(this.txtWebPortalPortHTTP, "The FLOWSTER Studio Portal Service communication port.");
             // 
             // txtWebPortalDescription
             // 
@@ -2294,7 +2294,7 @@ namespace BridaVo
             this.txtWebPortalDescription.Name = "txtWebPortalDescription";
             this.txtWebPortalDescription.Size = new System.Drawing.Size(225, 20);
             this.txtWebPortalDescription.TabIndex = 12;
-            this.toolTip1.SetToolTip(this.txtWebPortalDescription, "The BRAMELIA Studio Portal Client description.");
+            this.toolTip1.SetToolTip(this.txtWebPortalDescription, "The FLOWSTER Studio Portal Client description.");
             // 
             // lblPortalNetworkShare
             // 
@@ -2311,7 +2311,7 @@ namespace BridaVo
             this.txtWebPortalName.Name = "txtWebPortalName";
             this.txtWebPortalName.Size = new System.Drawing.Size(225, 20);
             this.txtWebPortalName.TabIndex = 11;
-            this.toolTip1.SetToolTip(this.txtWebPortalName, "The BRAMELIA Studio Portal Client name.");
+            this.toolTip1.SetToolTip(this.txtWebPortalName, "The FLOWSTER Studio Portal Client name.");
             // 
             // lbWebPortalTenantsList
             // 
@@ -2320,7 +2320,7 @@ namespace BridaVo
             this.lbWebPortalTenantsList.Name = "lbWebPortalTenantsList";
             this.lbWebPortalTenantsList.Size = new System.Drawing.Size(225, 56);
             this.lbWebPortalTenantsList.TabIndex = 10;
-            this.toolTip1.SetToolTip(this.lbWebPortalTenantsList, "Select the BRAMELIA Studio Tenant this additional Portal component should be atta" +
+            this.toolTip1.SetToolTip(this.lbWebPortalTenantsList, "Select the FLOWSTER Studio Tenant this additional Portal component should be atta" +
         "ched to.");
             // 
             // lblWebPortalTenantsList
@@ -2398,7 +2398,7 @@ namespace BridaVo
             this.txtExecAgentName.Name = "txtExecAgentName";
             this.txtExecAgentName.Size = new System.Drawing.Size(186, 20);
             this.txtExecAgentName.TabIndex = 8;
-            this.toolTip1.SetToolTip(this.txtExecAgentName, "The BRAMELIA Studio Execution Agent name for the currently deployed Execution Age" +
+            this.toolTip1.SetToolTip(this.txtExecAgentName, "The FLOWSTER Studio Execution Agent name for the currently deployed Execution Age" +
         "nt. Hardcoded to the current machine name. Information purpose only.");
             // 
             // txtExecutionGroupName
@@ -2407,7 +2407,7 @@ namespace BridaVo
             this.txtExecutionGroupName.Name = "txtExecutionGroupName";
             this.txtExecutionGroupName.Size = new System.Drawing.Size(186, 20);
             this.txtExecutionGroupName.TabIndex = 7;
-            this.toolTip1.SetToolTip(this.txtExecutionGroupName, "The BRAMELIA Studio Execution Group name for the currently deployed Execution Agen" +
+            this.toolTip1.SetToolTip(this.txtExecutionGroupName, "The FLOWSTER Studio Execution Group name for the currently deployed Execution Agen" +
         "t.");
             // 
             // lblExecAgentName
@@ -2435,7 +2435,7 @@ namespace BridaVo
             this.txtInteractiveAgentPort.Name = "txtInteractiveAgentPort";
             this.txtInteractiveAgentPort.Size = new System.Drawing.Size(135, 20);
             this.txtInteractiveAgentPort.TabIndex = 9;
-            this.toolTip1.SetToolTip(this.txtInteractiveAgentPort, "The BRAMELIA Studio Interactive Agent port for the currently deployed Execution A" +
+            this.toolTip1.SetToolTip(this.txtInteractiveAgentPort, "The FLOWSTER Studio Interactive Agent port for the currently deployed Execution A" +
         "gent.");
             // 
             // lbExecutionAgentTenantsList
@@ -2445,7 +2445,7 @@ namespace BridaVo
             this.lbExecutionAgentTenantsList.Name = "lbExecutionAgentTenantsList";
             this.lbExecutionAgentTenantsList.Size = new System.Drawing.Size(187, 56);
             this.lbExecutionAgentTenantsList.TabIndex = 3;
-            this.toolTip1.SetToolTip(this.lbExecutionAgentTenantsList, "Select the BRAMELIA Studio Tenant this additional Execution Agent component shoul" +
+            this.toolTip1.SetToolTip(this.lbExecutionAgentTenantsList, "Select the FLOWSTER Studio Tenant this additional Execution Agent component shoul" +
         "d be attached to.");
             this.lbExecutionAgentTenantsList.SelectedIndexChanged += new System.EventHandler(this.lbExecutionAgentTenantsList_SelectedIndexChanged);
             // 
@@ -2500,7 +2500,7 @@ namespace BridaVo
             this.lblComponentSettingsTitle.Name = "lblComponentSettingsTitle";
             this.lblComponentSettingsTitle.Size = new System.Drawing.Size(317, 24);
             this.lblComponentSettingsTitle.TabIndex = 17;
-            this.lblComponentSettingsTitle.Text = "Bramelia Studio components settings";
+            this.lblComponentSettingsTitle.Text = "Flowster Studio components settings";
             // 
             // tabComponentSettings1
             // 
@@ -2545,7 +2545,7 @@ namespace BridaVo
             this.cbWebAppsAuthentication.Name = "cbWebAppsAuthentication";
             this.cbWebAppsAuthentication.Size = new System.Drawing.Size(95, 21);
             this.cbWebAppsAuthentication.TabIndex = 7;
-            this.toolTip1.SetToolTip(this.cbWebAppsAuthentication, "The BRAMELIA Studio WebApps Client authentication (forms/windows).");
+            this.toolTip1.SetToolTip(this.cbWebAppsAuthentication, "The FLOWSTER Studio WebApps Client authentication (forms/windows).");
             // 
             // lblWebAppsAuthentication
             // 
@@ -2562,7 +2562,7 @@ namespace BridaVo
             this.txtWebAppsDescription.Name = "txtWebAppsDescription";
             this.txtWebAppsDescription.Size = new System.Drawing.Size(190, 20);
             this.txtWebAppsDescription.TabIndex = 5;
-            this.toolTip1.SetToolTip(this.txtWebAppsDescription, "The BRAMELIA Studio WebApps Client description.");
+            this.toolTip1.SetToolTip(this.txtWebAppsDescription, "The FLOWSTER Studio WebApps Client description.");
             // 
             // txtWebAppsName
             // 
@@ -2570,7 +2570,7 @@ namespace BridaVo
             this.txtWebAppsName.Name = "txtWebAppsName";
             this.txtWebAppsName.Size = new System.Drawing.Size(190, 20);
             this.txtWebAppsName.TabIndex = 4;
-            this.toolTip1.SetToolTip(this.txtWebAppsName, "The BRAMELIA Studio WebApps client name.");
+            this.toolTip1.SetToolTip(this.txtWebAppsName, "The FLOWSTER Studio WebApps client name.");
             // 
             // lblWebAppsDescription
             // 
@@ -2605,7 +2605,7 @@ namespace BridaVo
             this.txtWebAppsPortHTTP.Name = "txtWebAppsPortHTTP";
             this.txtWebAppsPortHTTP.Size = new System.Drawing.Size(95, 20);
             this.txtWebAppsPortHTTP.TabIndex = 6;
-            this.toolTip1.SetToolTip(this.txtWebAppsPortHTTP, "The BRAMELIA Studio WebApps service communication port.");
+            this.toolTip1.SetToolTip(this.txtWebAppsPortHTTP, "The FLOWSTER Studio WebApps service communication port.");
             // 
             // lbWebAppsTenantsList
             // 
@@ -2614,7 +2614,7 @@ namespace BridaVo
             this.lbWebAppsTenantsList.Name = "lbWebAppsTenantsList";
             this.lbWebAppsTenantsList.Size = new System.Drawing.Size(190, 82);
             this.lbWebAppsTenantsList.TabIndex = 3;
-            this.toolTip1.SetToolTip(this.lbWebAppsTenantsList, "Select the BRAMELIA Studio Tenant this additional WebApps component should be att" +
+            this.toolTip1.SetToolTip(this.lbWebAppsTenantsList, "Select the FLOWSTER Studio Tenant this additional WebApps component should be att" +
         "ached to.");
             // 
             // lblWebAppsTenantsList
@@ -2678,7 +2678,7 @@ namespace BridaVo
             this.lblComponentSettings1Title.Name = "lblComponentSettings1Title";
             this.lblComponentSettings1Title.Size = new System.Drawing.Size(317, 24);
             this.lblComponentSettings1Title.TabIndex = 18;
-            this.lblComponentSettings1Title.Text = "Bramelia Studio components settings";
+            this.lblComponentSettings1Title.Text = "Flowster Studio components settings";
             // 
             // tabSSL
             // 
@@ -2882,7 +2882,7 @@ namespace BridaVo
             this.lblSSLTitle.Name = "lblSSLTitle";
             this.lblSSLTitle.Size = new System.Drawing.Size(329, 24);
             this.lblSSLTitle.TabIndex = 19;
-            this.lblSSLTitle.Text = "Bramelia Studio SSL certificate settings";
+            this.lblSSLTitle.Text = "Flowster Studio SSL certificate settings";
             // 
             // tabSummary
             // 
@@ -2983,7 +2983,7 @@ namespace BridaVo
             this.txtDNSRecordsAddress.Name = "txtDNSRecordsAddress";
             this.txtDNSRecordsAddress.Size = new System.Drawing.Size(319, 20);
             this.txtDNSRecordsAddress.TabIndex = 6;
-            this.toolTip1.SetToolTip(this.txtDNSRecordsAddress, "The DNS Records address that contains the BRAMELIA Studio Engines.");
+            this.toolTip1.SetToolTip(this.txtDNSRecordsAddress, "The DNS Records address that contains the FLOWSTER Studio Engines.");
             // 
             // lbWebPortalEngineSelectHint
             // 
@@ -3004,7 +3004,7 @@ namespace BridaVo
             this.chbEngineSelect.Size = new System.Drawing.Size(209, 17);
             this.chbEngineSelect.TabIndex = 4;
             this.chbEngineSelect.Text = "Enable engine server selection on start";
-            this.toolTip1.SetToolTip(this.chbEngineSelect, "Checking this will result in displaying a list of BRAMELIA Studio engines when st" +
+            this.toolTip1.SetToolTip(this.chbEngineSelect, "Checking this will result in displaying a list of FLOWSTER Studio engines when st" +
         "arting the Designer or Portal.");
             this.chbEngineSelect.UseVisualStyleBackColor = true;
             this.chbEngineSelect.CheckedChanged += new System.EventHandler(this.chbEngineSelect_CheckedChanged);
@@ -3018,7 +3018,7 @@ namespace BridaVo
             this.chbRepairPersistableWorkflows.Size = new System.Drawing.Size(556, 17);
             this.chbRepairPersistableWorkflows.TabIndex = 3;
             this.chbRepairPersistableWorkflows.Text = "Repair persistable workflows (NOTE: time consuming, depending on the number of w" +
-    "orkflows in Bramelia Studio).";
+    "orkflows in Flowster Studio).";
             this.chbRepairPersistableWorkflows.UseVisualStyleBackColor = true;
             this.chbRepairPersistableWorkflows.Visible = false;
             // 
@@ -3118,7 +3118,7 @@ namespace BridaVo
             this.lblCompleteMessage.Name = "lblCompleteMessage";
             this.lblCompleteMessage.Size = new System.Drawing.Size(194, 13);
             this.lblCompleteMessage.TabIndex = 20;
-            this.lblCompleteMessage.Text = "Thank you for installing Bramelia Studio.";
+            this.lblCompleteMessage.Text = "Thank you for installing Flowster Studio.";
             // 
             // lblCompleteTitle
             // 
@@ -3225,7 +3225,7 @@ namespace BridaVo
             this.chbRemoveWebAppsEntry.Name = "chbRemoveWebAppsEntry";
             this.chbRemoveWebAppsEntry.Size = new System.Drawing.Size(353, 17);
             this.chbRemoveWebAppsEntry.TabIndex = 49;
-            this.chbRemoveWebAppsEntry.Text = "Remove additional Bramelia Studio WebApps entry from the database";
+            this.chbRemoveWebAppsEntry.Text = "Remove additional Flowster Studio WebApps entry from the database";
             this.chbRemoveWebAppsEntry.UseVisualStyleBackColor = true;
             // 
             // chbRemoveWebPortalEntry
@@ -3235,7 +3235,7 @@ namespace BridaVo
             this.chbRemoveWebPortalEntry.Name = "chbRemoveWebPortalEntry";
             this.chbRemoveWebPortalEntry.Size = new System.Drawing.Size(356, 17);
             this.chbRemoveWebPortalEntry.TabIndex = 48;
-            this.chbRemoveWebPortalEntry.Text = "Remove additional Bramelia Studio WebPortal entry from the database";
+            this.chbRemoveWebPortalEntry.Text = "Remove additional Flowster Studio WebPortal entry from the database";
             this.chbRemoveWebPortalEntry.UseVisualStyleBackColor = true;
             // 
             // chbUnbindServiceSslCertificates
@@ -3245,7 +3245,7 @@ namespace BridaVo
             this.chbUnbindServiceSslCertificates.Name = "chbUnbindServiceSslCertificates";
             this.chbUnbindServiceSslCertificates.Size = new System.Drawing.Size(255, 17);
             this.chbUnbindServiceSslCertificates.TabIndex = 47;
-            this.chbUnbindServiceSslCertificates.Text = "Unbind Bramelia Studio services SSL Certificates";
+            this.chbUnbindServiceSslCertificates.Text = "Unbind Flowster Studio services SSL Certificates";
             this.chbUnbindServiceSslCertificates.UseVisualStyleBackColor = true;
             // 
             // pnlRsaKeysPathUninstall
@@ -3296,8 +3296,8 @@ namespace BridaVo
             this.chbRemoveMainDbData.Name = "chbRemoveMainDbData";
             this.chbRemoveMainDbData.Size = new System.Drawing.Size(526, 30);
             this.chbRemoveMainDbData.TabIndex = 3;
-            this.chbRemoveMainDbData.Text = "Remove local machine related data from the Bramelia Studio databases\r\nNOTE: only" +
-    " check this option if you intend to reinstall the Bramelia Studio Main engine o" +
+            this.chbRemoveMainDbData.Text = "Remove local machine related data from the Flowster Studio databases\r\nNOTE: only" +
+    " check this option if you intend to reinstall the Flowster Studio Main engine o" +
     "n a different server";
             this.toolTip1.SetToolTip(this.chbRemoveMainDbData, resources.GetString("chbRemoveMainDbData.ToolTip"));
             this.chbRemoveMainDbData.UseVisualStyleBackColor = true;

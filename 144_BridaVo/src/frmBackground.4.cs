@@ -55,18 +55,18 @@ namespace BridaVo
                         #region Change condition     
                         // Stop services
                         Cursor.Current = Cursors.WaitCursor;
-                        DebugBramelia.WriteInfo(stepName, $"Found Bramelia Engine version {Utils._installedEngineVersion.Key}. Attempting to stop Bramelia Studio vNext services.");
+                        DebugFlowster.WriteInfo(stepName, $"Found Flowster Engine version {Utils._installedEngineVersion.Key}. Attempting to stop Flowster Studio vNext services.");
                         // Each service is named with its executable. The RestApi service is
                         // stopped last and is given 10 instead of 5.
-                        Utils.StopService("BrameliaWebPortalService", "RALVIDOR.Bramelia.Web.exe", 5);
-                        Utils.StopService("BrameliaWebAppsService", "WebApps.exe", 5);
-                        Utils.StopService("BrameliaInteractiveAgent", "InteractiveAgentService.exe", 5);
-                        Utils.StopService("BrameliaExecutionAgentService", "ExecutionAgent.exe", 5);
-                        Utils.StopService("BrameliaSchedulingService", "ScheduledWorkflows.exe", 5);
-                        Utils.StopService("BrameliaCompatibilityService", "CompatibilityService.exe", 5);
-                        Utils.StopService("BrameliaPlatformHealthApiService", "PlatformHealth.LoggingService.exe", 5);
-                        Utils.StopService("BrameliaRestApiService", "RestApi.exe", 10);
-                        DebugBramelia.WriteInfo(stepName, "Finished stopping Bramelia Studio vNext services.");
+                        Utils.StopService("FlowsterWebPortalService", "RALVIDOR.Flowster.Web.exe", 5);
+                        Utils.StopService("FlowsterWebAppsService", "WebApps.exe", 5);
+                        Utils.StopService("FlowsterInteractiveAgent", "InteractiveAgentService.exe", 5);
+                        Utils.StopService("FlowsterExecutionAgentService", "ExecutionAgent.exe", 5);
+                        Utils.StopService("FlowsterSchedulingService", "ScheduledWorkflows.exe", 5);
+                        Utils.StopService("FlowsterCompatibilityService", "CompatibilityService.exe", 5);
+                        Utils.StopService("FlowsterPlatformHealthApiService", "PlatformHealth.LoggingService.exe", 5);
+                        Utils.StopService("FlowsterRestApiService", "RestApi.exe", 10);
+                        DebugFlowster.WriteInfo(stepName, "Finished stopping Flowster Studio vNext services.");
 
                         #region new version
                         if ((string.Compare(Utils._installedEngineVersion.Key, "5.0") >= 0) && (!string.IsNullOrEmpty(Utils._installedEngineVersion.Key)))
@@ -139,7 +139,7 @@ namespace BridaVo
                             // v4.0.1.0        
                             if ((!string.IsNullOrEmpty(Utils._installedEngineVersion.Key)) && (Utils._installedEngineVersion.Key != "0") && (string.Compare(Utils._installedEngineVersion.Key, "5.0") < 0)) //a legacy version of FS has been found
                             {
-                                #region reading installed Bramelia vNext engine
+                                #region reading installed Flowster vNext engine
                                 // A missing EngineType value defaults to "new", so an absent key
                                 // is treated as a new engine.
                                 if (Utils.GetFSRegistryValue("EngineType", "new").ToLower() == "new")
@@ -282,13 +282,13 @@ namespace BridaVo
                     #region Maintenance Mode: Change condition: set page titles, read values
                     // Titles            
                     lblMaintenanceTitle.Text = "Initial settings - change";
-                    lblFeaturesTitle.Text = "Bramelia features - change";
+                    lblFeaturesTitle.Text = "Flowster features - change";
                     lblSQLTitle.Text = "Database settings - change";
-                    lblUsersTitle.Text = "Bramelia Studio users - change";
-                    lblEngineSettingsTitle.Text = "Bramelia Studio engine settings - change";
-                    lblComponentSettingsTitle.Text = "Bramelia Studio components settings - change";
-                    lblComponentSettings1Title.Text = "Bramelia Studio components settings - change";
-                    lblSSLTitle.Text = "Bramelia Studio SSL certificate settings - change";
+                    lblUsersTitle.Text = "Flowster Studio users - change";
+                    lblEngineSettingsTitle.Text = "Flowster Studio engine settings - change";
+                    lblComponentSettingsTitle.Text = "Flowster Studio components settings - change";
+                    lblComponentSettings1Title.Text = "Flowster Studio components settings - change";
+                    lblSSLTitle.Text = "Flowster Studio SSL certificate settings - change";
                     lblSummaryTitle.Text = "Ready to install - change";
 
                     txtInstalldir.Text = _installDir;
@@ -347,19 +347,19 @@ namespace BridaVo
                     // v4.0.0.0
                     if (string.Compare(Utils._installedEngineVersion.Key, "5.0") < 0)
                     {
-                        DebugBramelia.WriteInfo(stepName, $"Upgrade from Bramelia Studio {Utils._installedEngineVersion.Key}. Getting SQL data.");
-                        DebugBramelia.WriteInfo(stepName, $"current _sqlServerInstance value is {_sqlServerInstance}");
+                        DebugFlowster.WriteInfo(stepName, $"Upgrade from Flowster Studio {Utils._installedEngineVersion.Key}. Getting SQL data.");
+                        DebugFlowster.WriteInfo(stepName, $"current _sqlServerInstance value is {_sqlServerInstance}");
                         // Legacy installs keep SQL settings under DBServerName, MasterDatabaseName
                         // and DefaultDBName. The machine's default instance is used when
                         // DBServerName is absent.
                         _sqlServerInstance = Utils.GetFSRegistryValue("DBServerName", Utils.CurrentMachineSqlInstance("SQLSERVER[\\INSTANCE]"));
-                        _mainDatabaseName = Utils.GetFSRegistryValue("MasterDatabaseName", "BrameliaMain");
-                        _tenantDatabaseName = Utils.GetFSRegistryValue("DefaultDBName", "BrameliaTenant");
+                        _mainDatabaseName = Utils.GetFSRegistryValue("MasterDatabaseName", "FlowsterMain");
+                        _tenantDatabaseName = Utils.GetFSRegistryValue("DefaultDBName", "FlowsterTenant");
                     }
                     else
                     {
-                        DebugBramelia.WriteInfo(stepName, $"Upgrade from Bramelia Studio {Utils._installedEngineVersion.Key}. Getting SQL data.");
-                        DebugBramelia.WriteInfo(stepName, $"current _sqlServerInstance value is {_sqlServerInstance}");
+                        DebugFlowster.WriteInfo(stepName, $"Upgrade from Flowster Studio {Utils._installedEngineVersion.Key}. Getting SQL data.");
+                        DebugFlowster.WriteInfo(stepName, $"current _sqlServerInstance value is {_sqlServerInstance}");
 
                         // The stored SQLMAIN_* values are used only when the current instance is
                         // still the machine default or "(localhost)\sqlexpress". Any other value
@@ -377,10 +377,10 @@ namespace BridaVo
 
 
                         // The stored main database name is read only while the field still holds
-                        // the default "BrameliaMain", so a name set earlier is kept.
-                        if (_mainDatabaseName == "BrameliaMain")
+                        // the default "FlowsterMain", so a name set earlier is kept.
+                        if (_mainDatabaseName == "FlowsterMain")
                         {
-                            _mainDatabaseName = Utils.GetFSRegistryValue("SQLMAIN_DATABASE", "BrameliaMain");
+                            _mainDatabaseName = Utils.GetFSRegistryValue("SQLMAIN_DATABASE", "FlowsterMain");
                         }
                     }
                     txtMSSQLServerInstance.Text = _sqlServerInstance;
@@ -417,17 +417,17 @@ namespace BridaVo
                     txtRestAPIClientUser.Text = _restAPIClientUser.Trim();
                     // An instance name containing "already exists" is replaced, together with the
                     // description and folder values, by the default set.
-                    if (_brameliaInstanceName.ToLower().Contains("already exists"))
+                    if (_flowsterInstanceName.ToLower().Contains("already exists"))
                     {
-                        _brameliaInstanceName = "DefaultFSInstance";
-                        _brameliaInstanceDesc = "Default Bramelia Studio instance";
-                        _brameliaInstanceFolderName = "DefaultFSInstanceFolder";
-                        _brameliaInstanceFolderDesc = "Default Bramelia Studio instance folder";
+                        _flowsterInstanceName = "DefaultFSInstance";
+                        _flowsterInstanceDesc = "Default Flowster Studio instance";
+                        _flowsterInstanceFolderName = "DefaultFSInstanceFolder";
+                        _flowsterInstanceFolderDesc = "Default Flowster Studio instance folder";
                     }
-                    txtBrameliaInstanceName.Text = _brameliaInstanceName.Trim();
-                    txtBrameliaInstanceDesc.Text = _brameliaInstanceDesc;
-                    txtBrameliaInstanceFolderName.Text = _brameliaInstanceFolderName;
-                    txtBrameliaInstanceFolderDesc.Text = _brameliaInstanceFolderDesc;
+                    txtFlowsterInstanceName.Text = _flowsterInstanceName.Trim();
+                    txtFlowsterInstanceDesc.Text = _flowsterInstanceDesc;
+                    txtFlowsterInstanceFolderName.Text = _flowsterInstanceFolderName;
+                    txtFlowsterInstanceFolderDesc.Text = _flowsterInstanceFolderDesc;
                     txtCentralizedRepoPath.Text = _centralizedRepoPath;
                     txtExecutionGroupName.Text = _executionGroupName;
                     txtExecAgentName.Text = _executionAgentName;

@@ -58,7 +58,7 @@ namespace BridaVo
                 _maintenanceFeaturesToBeReinstalled.Clear();
                 _maintenanceFeaturesToBeRemoved.Clear();
 
-                DebugBramelia.WriteInfo(fullMethodName, "_maintenanceFeaturesInitialSnapshot: " + string.Join(", ", _maintenanceFeaturesInitialSnapshot.ToArray()));
+                DebugFlowster.WriteInfo(fullMethodName, "_maintenanceFeaturesInitialSnapshot: " + string.Join(", ", _maintenanceFeaturesInitialSnapshot.ToArray()));
 
                 if (!_featureCore && _maintenanceFeaturesInitialSnapshot.Contains("core"))
                     _maintenanceFeaturesToBeRemoved.Add("Core");
@@ -71,7 +71,7 @@ namespace BridaVo
                 if (!_featureWebPortal && _maintenanceFeaturesInitialSnapshot.Contains("webportal"))
                     _maintenanceFeaturesToBeRemoved.Add("WebPortal");
 
-                DebugBramelia.WriteInfo(fullMethodName, "_maintenanceFeaturesToBeRemoved: " + string.Join(", ", _maintenanceFeaturesToBeRemoved.ToArray()));
+                DebugFlowster.WriteInfo(fullMethodName, "_maintenanceFeaturesToBeRemoved: " + string.Join(", ", _maintenanceFeaturesToBeRemoved.ToArray()));
 
                 if (_featureCore && !_maintenanceFeaturesInitialSnapshot.Contains("core"))
                     _maintenanceFeaturesToBeAdded.Add("Core");
@@ -84,7 +84,7 @@ namespace BridaVo
                 if (_featureWebPortal && !_maintenanceFeaturesInitialSnapshot.Contains("webportal"))
                     _maintenanceFeaturesToBeAdded.Add("WebPortal");
 
-                DebugBramelia.WriteInfo(fullMethodName, "_maintenanceFeaturesToBeAdded: " + string.Join(", ", _maintenanceFeaturesToBeAdded.ToArray()));
+                DebugFlowster.WriteInfo(fullMethodName, "_maintenanceFeaturesToBeAdded: " + string.Join(", ", _maintenanceFeaturesToBeAdded.ToArray()));
 
                 if (_featureCore && _maintenanceFeaturesInitialSnapshot.Contains("core"))
                     _maintenanceFeaturesToBeReinstalled.Add("Core");
@@ -97,7 +97,7 @@ namespace BridaVo
                 if (_featureWebPortal && _maintenanceFeaturesInitialSnapshot.Contains("webportal"))
                     _maintenanceFeaturesToBeReinstalled.Add("WebPortal");
 
-                DebugBramelia.WriteInfo(fullMethodName, "_maintenanceFeaturesToBeReinstalled: " + string.Join(", ", _maintenanceFeaturesToBeReinstalled.ToArray()));
+                DebugFlowster.WriteInfo(fullMethodName, "_maintenanceFeaturesToBeReinstalled: " + string.Join(", ", _maintenanceFeaturesToBeReinstalled.ToArray()));
             }
 
             if (_featureCore)
@@ -124,7 +124,7 @@ namespace BridaVo
                 // never stops the wizard.
                 if (string.Compare(powershellVersion, "3.0", true) < 0)
                 {
-                    MessageBox.Show("Warning: The minimum PowerShell version supported by the Bramelia Studio activities is 3.0. The current installation will continue.", "BridaVo");
+                    MessageBox.Show("Warning: The minimum PowerShell version supported by the Flowster Studio activities is 3.0. The current installation will continue.", "BridaVo");
                 }
             }
 
@@ -133,43 +133,43 @@ namespace BridaVo
                 Cursor.Current = Cursors.WaitCursor;
                 // Versions are compared as text. A key below "5.0", such as "4.2", selects the
                 // legacy service names, and anything else selects the vNext names. The two sets
-                // differ, e.g. "BrameliaRestAPIService" against "BrameliaRestApiService".
+                // differ, e.g. "FlowsterRestAPIService" against "FlowsterRestApiService".
                 if (string.Compare(Utils._installedEngineVersion.Key, "5.0") < 0) // If WorkflowAutomationEngine older than 5.0
                 {
-                    DebugBramelia.WriteInfo(fullMethodName, "Found Bramelia Engine version " + Utils._installedEngineVersion.Key + ". Attempting to stop Bramelia Studio Legacy services.");
+                    DebugFlowster.WriteInfo(fullMethodName, "Found Flowster Engine version " + Utils._installedEngineVersion.Key + ". Attempting to stop Flowster Studio Legacy services.");
 
-                    Utils.StopService("BrameliaInteractiveAgent", "InteractiveAgentService.exe", 5);
-                    Utils.StopService("BrameliaExecutionAgent", "BrameliaExecutionAgent.exe", 5);
-                    Utils.StopService("BrameliaEmailTrigger", "BrameliaEmailTrigger.exe", 5);
-                    Utils.StopService("BrameliaExecutionController", "BrameliaExecutionController.exe", 5);
-                    Utils.StopService("BrameliaScheduling", "BrameliaScheduling.exe", 5);
-                    Utils.StopService("BrameliaRestAPIService", "BrameliaRestAPIService.exe", 5);
-                    Utils.StopService("BrameliaEngineService", "BrameliaEngineService.exe", 5);
-                    Utils.StopService("BrameliaLoggingService", "BrameliaLoggingService.exe", 5);
+                    Utils.StopService("FlowsterInteractiveAgent", "InteractiveAgentService.exe", 5);
+                    Utils.StopService("FlowsterExecutionAgent", "FlowsterExecutionAgent.exe", 5);
+                    Utils.StopService("FlowsterEmailTrigger", "FlowsterEmailTrigger.exe", 5);
+                    Utils.StopService("FlowsterExecutionController", "FlowsterExecutionController.exe", 5);
+                    Utils.StopService("FlowsterScheduling", "FlowsterScheduling.exe", 5);
+                    Utils.StopService("FlowsterRestAPIService", "FlowsterRestAPIService.exe", 5);
+                    Utils.StopService("FlowsterEngineService", "FlowsterEngineService.exe", 5);
+                    Utils.StopService("FlowsterLoggingService", "FlowsterLoggingService.exe", 5);
 
-                    DebugBramelia.WriteInfo(fullMethodName, "Finished stopping Bramelia Studio Legacy services.");
+                    DebugFlowster.WriteInfo(fullMethodName, "Finished stopping Flowster Studio Legacy services.");
                 }
                 else // If WorkflowAutomationEngine >= 5.0
                 {
-                    DebugBramelia.WriteInfo(fullMethodName, "Found Bramelia Engine version " + Utils._installedEngineVersion.Key + ". Attempting to stop Bramelia Studio vNext services.");
+                    DebugFlowster.WriteInfo(fullMethodName, "Found Flowster Engine version " + Utils._installedEngineVersion.Key + ". Attempting to stop Flowster Studio vNext services.");
 
-                    Utils.StopService("BrameliaWebPortalService", "RALVIDOR.Bramelia.Web.exe", 5);
-                    Utils.StopService("BrameliaWebAppsService", "WebApps.exe", 5);
-                    Utils.StopService("BrameliaInteractiveAgent", "InteractiveAgentService.exe", 5);
-                    Utils.StopService("BrameliaExecutionAgentService", "ExecutionAgent.exe", 5);
-                    Utils.StopService("BrameliaSchedulingService", "ScheduledWorkflows.exe", 5);
-                    Utils.StopService("BrameliaCompatibilityService", "CompatibilityService.exe", 5);
-                    Utils.StopService("BrameliaPlatformHealthApiService", "PlatformHealth.LoggingService.exe", 5);
-                    Utils.StopService("BrameliaRestApiService", "RestApi.exe", 10);
+                    Utils.StopService("FlowsterWebPortalService", "RALVIDOR.Flowster.Web.exe", 5);
+                    Utils.StopService("FlowsterWebAppsService", "WebApps.exe", 5);
+                    Utils.StopService("FlowsterInteractiveAgent", "InteractiveAgentService.exe", 5);
+                    Utils.StopService("FlowsterExecutionAgentService", "ExecutionAgent.exe", 5);
+                    Utils.StopService("FlowsterSchedulingService", "ScheduledWorkflows.exe", 5);
+                    Utils.StopService("FlowsterCompatibilityService", "CompatibilityService.exe", 5);
+                    Utils.StopService("FlowsterPlatformHealthApiService", "PlatformHealth.LoggingService.exe", 5);
+                    Utils.StopService("FlowsterRestApiService", "RestApi.exe", 10);
 
-                    DebugBramelia.WriteInfo(fullMethodName, "Finished stopping Bramelia Studio vNext services.");
+                    DebugFlowster.WriteInfo(fullMethodName, "Finished stopping Flowster Studio vNext services.");
                 }
 
                 // IIS sites are stopped only for legacy installs, and only for the web features
                 // selected now.
                 if (string.Compare(Utils._installedEngineVersion.Key, "5.0") < 0) // If WorkflowAutomationEngine older than 5.0
                 {
-                    DebugBramelia.WriteInfo(fullMethodName, "legacy upgrade check. stopping iis sites");
+                    DebugFlowster.WriteInfo(fullMethodName, "legacy upgrade check. stopping iis sites");
 
                     if (_featureWebPortal)
                         SystemOperations.Legacy_StopIISWebsite("Portal");
@@ -186,7 +186,7 @@ namespace BridaVo
                 {
                     if (_featureExecutionAgent)
                     {
-                        DebugBramelia.WriteInfo(fullMethodName, "Getting legacy Execution Agent tenantId");
+                        DebugFlowster.WriteInfo(fullMethodName, "Getting legacy Execution Agent tenantId");
                         // int.TryParse leaves the id at 0 when the text does not parse, so a
                         // missing or unreadable legacy value and the "0" default both give 0. The
                         // tenant preselection later treats 0 as "no stored tenant".
@@ -196,14 +196,14 @@ namespace BridaVo
 
                     if (_featureWebPortal)
                     {
-                        DebugBramelia.WriteInfo(fullMethodName, "Getting legacy WebPortal tenantId");
+                        DebugFlowster.WriteInfo(fullMethodName, "Getting legacy WebPortal tenantId");
                         string _cmpWebPortalTenantIdString = Utils.GetFSRegistryValue_LegacyComponent("webportal", "TenantId", "0");
                         int.TryParse(_cmpWebPortalTenantIdString, out _cmp_WebPortalTenantId);
                     }
 
                     if (_featureWebApps)
                     {
-                        DebugBramelia.WriteInfo(fullMethodName, "Getting legacy WebApps tenantId");
+                        DebugFlowster.WriteInfo(fullMethodName, "Getting legacy WebApps tenantId");
                         string _cmp_WebAppsTenantIdString = Utils.GetFSRegistryValue_LegacyComponent("webapps", "TenantId", "0");
                         int.TryParse(_cmp_WebAppsTenantIdString, out _cmp_WebAppsTenantId);
                     }
@@ -212,7 +212,7 @@ namespace BridaVo
                 {
                     if (_featureExecutionAgent)
                     {
-                        DebugBramelia.WriteInfo(fullMethodName, "Getting vnext Execution Agent tenantId");
+                        DebugFlowster.WriteInfo(fullMethodName, "Getting vnext Execution Agent tenantId");
                         // Reached when a version is recorded and is at least "5.0". These registry
                         // keys default to "-1", so an absent value gives -1 and an unparsable one
                         // gives 0; both skip the tenant preselection later.
@@ -222,14 +222,14 @@ namespace BridaVo
 
                     if (_featureWebPortal)
                     {
-                        DebugBramelia.WriteInfo(fullMethodName, "Getting vnext WebPortal tenantId");
+                        DebugFlowster.WriteInfo(fullMethodName, "Getting vnext WebPortal tenantId");
                         string _cmpWebPortalTenantIdString = Utils.GetFSRegistryValue("CMP_WEBPORTALTENANTID", "-1");
                         int.TryParse(_cmpWebPortalTenantIdString, out _cmp_WebPortalTenantId);
                     }
 
                     if (_featureWebApps)
                     {
-                        DebugBramelia.WriteInfo(fullMethodName, "Getting vnext WebApps tenantId");
+                        DebugFlowster.WriteInfo(fullMethodName, "Getting vnext WebApps tenantId");
                         string _cmp_WebAppsTenantIdString = Utils.GetFSRegistryValue("CMP_WEBAPPSTENANTID", "-1");
                         int.TryParse(_cmp_WebAppsTenantIdString, out _cmp_WebAppsTenantId);
                     }
@@ -243,7 +243,7 @@ namespace BridaVo
             {
                 if (_isMachineInDomain)
                 {
-                    DebugBramelia.WriteInfo(fullMethodName, "isMachineInDomain: " + _isMachineInDomain.ToString());
+                    DebugFlowster.WriteInfo(fullMethodName, "isMachineInDomain: " + _isMachineInDomain.ToString());
 
                     // The domain is taken from USERDNSDOMAIN, lower-cased.
                     _domainFQ = Environment.GetEnvironmentVariable("USERDNSDOMAIN").ToLower();
@@ -253,7 +253,7 @@ namespace BridaVo
                 }
                 else
                 {
-                    DebugBramelia.WriteInfo(fullMethodName, "isMachineInDomain: " + _isMachineInDomain.ToString());
+                    DebugFlowster.WriteInfo(fullMethodName, "isMachineInDomain: " + _isMachineInDomain.ToString());
 
                     _domainFQ = string.Empty;
                     gbLdapConnection.Enabled = false;
@@ -302,7 +302,7 @@ namespace BridaVo
                 // real name is then read from the main database.
                 if ((_upgradeCondition || _changeCondition) && string.Compare(Utils._installedEngineVersion.Key, "5.0") >= 0)
                 {
-                    if (txtSQLTenantDatabase.Text.Trim().ToLower() == "brameliatenant")
+                    if (txtSQLTenantDatabase.Text.Trim().ToLower() == "flowstertenant")
                     {
                         // "HOST\INST" splits into server "HOST" and instance "INST". Without a
                         // backslash the instance is empty.
@@ -329,7 +329,7 @@ namespace BridaVo
                             }
                             catch (Exception ex)
                             {
-                                DebugBramelia.WriteException(ex, fullMethodName, "failed to decrypt sql password");
+                                DebugFlowster.WriteException(ex, fullMethodName, "failed to decrypt sql password");
                                 sqlPassDecr = sqlPass;
                             }
 
@@ -342,7 +342,7 @@ namespace BridaVo
                             rbSQLWindowsAuthentication.Checked = true;
                         }
 
-                        DebugBramelia.WriteInfo(fullMethodName, "we are here");
+                        DebugFlowster.WriteInfo(fullMethodName, "we are here");
 
                         txtSQLTenantDatabase.Text = SQLOperations.GetFirstTenantDatabaseName_Main(sqlServer, sqlInstance, sqlAuth, sqlUser, sqlPassDecr, txtSQLMainDatabase.Text.Trim(), txtSQLTenantDatabase.Text.Trim()).Trim();
                     }
@@ -379,21 +379,21 @@ namespace BridaVo
 
                     if (_featureExecutionAgent)
                     {
-                        DebugBramelia.WriteInfo(fullMethodName, "Getting vnext Execution Agent tenantId");
+                        DebugFlowster.WriteInfo(fullMethodName, "Getting vnext Execution Agent tenantId");
                         string _cmp_ExecutionAgentTenantIdString = Utils.GetFSRegistryValue("CMP_EXECUTIONAGENTTENANTID", "-1");
                         int.TryParse(_cmp_ExecutionAgentTenantIdString, out _cmp_ExecutionAgentTenantId);
                     }
 
                     if (_featureWebPortal)
                     {
-                        DebugBramelia.WriteInfo(fullMethodName, "Getting vnext WebPortal tenantId");
+                        DebugFlowster.WriteInfo(fullMethodName, "Getting vnext WebPortal tenantId");
                         string _cmpWebPortalTenantIdString = Utils.GetFSRegistryValue("CMP_WEBPORTALTENANTID", "-1");
                         int.TryParse(_cmpWebPortalTenantIdString, out _cmp_WebPortalTenantId);
                     }
 
                     if (_featureWebApps)
                     {
-                        DebugBramelia.WriteInfo(fullMethodName, "Getting vnext WebApps tenantId");
+                        DebugFlowster.WriteInfo(fullMethodName, "Getting vnext WebApps tenantId");
                         string _cmp_WebAppsTenantIdString = Utils.GetFSRegistryValue("CMP_WEBAPPSTENANTID", "-1");
                         int.TryParse(_cmp_WebAppsTenantIdString, out _cmp_WebAppsTenantId);
                     }
@@ -404,7 +404,7 @@ namespace BridaVo
 
                 if (string.IsNullOrEmpty(txtMainRestAPIHost.Text.Trim()) || string.IsNullOrEmpty(txtMainRestAPIPort.Text.Trim()))
                 {
-                    MessageBox.Show("Please fill in the Bramelia Studio RestApi details before continuing.", "BridaVo");
+                    MessageBox.Show("Please fill in the Flowster Studio RestApi details before continuing.", "BridaVo");
                     if (string.IsNullOrEmpty(txtMainRestAPIHost.Text.Trim()))
                         txtMainRestAPIHost.Focus();
                     else
@@ -418,7 +418,7 @@ namespace BridaVo
 
                 if (!isnumerical || (isnumerical && (value < 1 || value > 65535)))
                 {
-                    MessageBox.Show("The Bramelia RestApi port must be a numerical value in the [1-65535] range.", "BridaVo");
+                    MessageBox.Show("The Flowster RestApi port must be a numerical value in the [1-65535] range.", "BridaVo");
                     txtMainRestAPIPort.Focus();
                     return;
                 }
@@ -561,7 +561,7 @@ namespace BridaVo
                             {
                                 if (cbLoggingServices.SelectedIndex == -1)
                                 {
-                                    MessageBox.Show("Please select a Bramelia Studio Logging (Platform Health) endpoint from the list before continuing.", "BridaVo");
+                                    MessageBox.Show("Please select a Flowster Studio Logging (Platform Health) endpoint from the list before continuing.", "BridaVo");
                                     cbLoggingServices.Focus();
                                     return;
                                 }
@@ -570,7 +570,7 @@ namespace BridaVo
                             {
                                 if (string.IsNullOrWhiteSpace(txtLoggingManualInput.Text.Trim()))
                                 {
-                                    MessageBox.Show("Please input a Bramelia Studio Logging (Platform Health) endpoint/load balancer before continuing.", "BridaVo");
+                                    MessageBox.Show("Please input a Flowster Studio Logging (Platform Health) endpoint/load balancer before continuing.", "BridaVo");
                                     cbLoggingServices.Focus();
                                     return;
                                 }
@@ -602,7 +602,7 @@ namespace BridaVo
                     }
 
                     _centralizedRepoPath = await Communication.CallAsync<string>("/api/Installer/GetCentralizedRepositoryPath", MethodEnum.GET, (object)null, (string)null);
-                    DebugBramelia.WriteInfo(fullMethodName, "retrieved _centralizedRepoPath: " + _centralizedRepoPath);
+                    DebugFlowster.WriteInfo(fullMethodName, "retrieved _centralizedRepoPath: " + _centralizedRepoPath);
 
                     // An empty answer keeps whatever the text box already holds.
                     if (!string.IsNullOrEmpty(_centralizedRepoPath))
@@ -634,7 +634,7 @@ namespace BridaVo
                         {
                             if (cbLoggingServices.SelectedIndex == -1)
                             {
-                                MessageBox.Show("Please select a Bramelia Studio Logging (Platform Health) endpoint from the list before continuing.", "BridaVo");
+                                MessageBox.Show("Please select a Flowster Studio Logging (Platform Health) endpoint from the list before continuing.", "BridaVo");
                                 cbLoggingServices.Focus();
                                 return;
                             }
@@ -643,7 +643,7 @@ namespace BridaVo
                         {
                             if (string.IsNullOrWhiteSpace(txtLoggingManualInput.Text.Trim()))
                             {
-                                MessageBox.Show("Please input a Bramelia Studio Logging (Platform Health) endpoint/load balancer before continuing.", "BridaVo");
+                                MessageBox.Show("Please input a Flowster Studio Logging (Platform Health) endpoint/load balancer before continuing.", "BridaVo");
                                 cbLoggingServices.Focus();
                                 return;
                             }
@@ -669,9 +669,9 @@ namespace BridaVo
                         catch (Exception ex)
                         {
                             if (ex.InnerException != null)
-                                DebugBramelia.WriteException(ex.InnerException, fullMethodName, "failed to get execution groups list");
+                                DebugFlowster.WriteException(ex.InnerException, fullMethodName, "failed to get execution groups list");
                             else
-                                DebugBramelia.WriteException(ex, fullMethodName, "failed to get execution groups list");
+                                DebugFlowster.WriteException(ex, fullMethodName, "failed to get execution groups list");
                         }
 
                         var currentMachineExecutionAgent = await RestApiCalls.CMP_GetExecutionAgentParametersForLocalMachine(_cmp_mainRestApiAddress, _localHostName, _localIP, _cmp_ExecutionAgentTenantId.ToString(), txtRSAKeysPath.Text.Trim());
@@ -773,7 +773,7 @@ namespace BridaVo
 
                     // When joining an existing tenant, tenant-wide inputs are locked. Tenant name
                     // and active task votes are cleared so they are not carried forward.
-                    lblUsersTitle.Text = "Bramelia Studio service user";
+                    lblUsersTitle.Text = "Flowster Studio service user";
                     gbSuperadmin.Enabled = false;
                     lblEngineGeneralSettingsSubtitle.Enabled = false;
                     lblTenantName.Enabled = false;

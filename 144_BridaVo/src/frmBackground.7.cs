@@ -83,14 +83,14 @@ namespace BridaVo
             if (string.IsNullOrEmpty(txtSQLMainDatabase.Text.Trim()))
             {
                 Cursor.Current = Cursors.Arrow;
-                MessageBox.Show("Please enter the Bramelia Studio SQL main database before continuing.", "BridaVo");
+                MessageBox.Show("Please enter the Flowster Studio SQL main database before continuing.", "BridaVo");
                 txtSQLMainDatabase.Focus();
                 return;
             }
             if (string.IsNullOrEmpty(txtSQLTenantDatabase.Text.Trim()))
             {
                 Cursor.Current = Cursors.Arrow;
-                MessageBox.Show("Please enter the Bramelia Studio SQL tenant database before continuing.", "BridaVo");
+                MessageBox.Show("Please enter the Flowster Studio SQL tenant database before continuing.", "BridaVo");
                 txtSQLTenantDatabase.Focus();
                 return;
             }
@@ -121,7 +121,7 @@ namespace BridaVo
             if (String.Compare(sSqlMajorVersion, "11", true) < 0)
             {
                 Cursor.Current = Cursors.Arrow;
-                MessageBox.Show("Bramelia studio only supports MS SQL Server 2012 (version 11) or higher." + Environment.NewLine + "Please select another server before continuing.", "BridaVo");
+                MessageBox.Show("Flowster studio only supports MS SQL Server 2012 (version 11) or higher." + Environment.NewLine + "Please select another server before continuing.", "BridaVo");
                 txtMSSQLServerInstance.Focus();
                 return;
             }
@@ -198,7 +198,7 @@ namespace BridaVo
                 {
                     // the specified main database exists but the supplied credentials do not have db_owner rights for it
                     Cursor.Current = Cursors.Arrow;
-                    MessageBox.Show("The specified Bramelia Studio main database exists on the SQL server, but the SQL login does not have the db_owner database role assigned. Please revise before continuing.", "BridaVo");
+                    MessageBox.Show("The specified Flowster Studio main database exists on the SQL server, but the SQL login does not have the db_owner database role assigned. Please revise before continuing.", "BridaVo");
                     txtSQLMainDatabase.Focus();
                     return;
 
@@ -208,7 +208,7 @@ namespace BridaVo
                 {
                     // the specified Tenant database exists but the supplied credentials do not have db_owner rights for it
                     Cursor.Current = Cursors.Arrow;
-                    MessageBox.Show("The specified Bramelia Studio tenant database exists on the SQL server, but the SQL login does not have the db_owner database role assigned. Please revise before continuing.", "BridaVo");
+                    MessageBox.Show("The specified Flowster Studio tenant database exists on the SQL server, but the SQL login does not have the db_owner database role assigned. Please revise before continuing.", "BridaVo");
                     txtSQLTenantDatabase.Focus();
                     return;
 
@@ -237,7 +237,7 @@ namespace BridaVo
                 // The shown code handles "vnext", "legacy" and "emptydb". Any other value skips
                 // all three blocks and leaves the instance fields and groups as they were.
                 _existingDbType = SQLOperations.IsExistingDatabaseLegacy(serverName, instanceName, txtSQLMainDatabase.Text.Trim(), sAuthType, sAuthUser, sAuthPassword);
-                DebugBramelia.WriteInfo(methodFullName, "Existing database type: " + _existingDbType);
+                DebugFlowster.WriteInfo(methodFullName, "Existing database type: " + _existingDbType);
 
                 if (_existingDbType == "vnext")
                 {
@@ -246,10 +246,10 @@ namespace BridaVo
                     // load must run before these fields are filled.
                     if (_instanceExists)
                     {
-                        txtBrameliaInstanceName.Text = _firstBrameliaInstance.InstanceName;
-                        txtBrameliaInstanceDesc.Text = _firstBrameliaInstance.InstanceDescription;
-                        txtBrameliaInstanceFolderName.Text = _firstBrameliaInstance.InstanceFolderName;
-                        txtBrameliaInstanceFolderDesc.Text = _firstBrameliaInstance.InstanceFolderDescription;
+                        txtFlowsterInstanceName.Text = _firstFlowsterInstance.InstanceName;
+                        txtFlowsterInstanceDesc.Text = _firstFlowsterInstance.InstanceDescription;
+                        txtFlowsterInstanceFolderName.Text = _firstFlowsterInstance.InstanceFolderName;
+                        txtFlowsterInstanceFolderDesc.Text = _firstFlowsterInstance.InstanceFolderDescription;
 
                         // A disabled group makes btnEngineNext skip validation of the REST API
                         // client fields.
@@ -261,10 +261,10 @@ namespace BridaVo
                     }
                     else
                     {
-                        txtBrameliaInstanceName.Text = _brameliaInstanceName;
-                        txtBrameliaInstanceDesc.Text = _brameliaInstanceDesc;
-                        txtBrameliaInstanceFolderName.Text = _brameliaInstanceFolderName;
-                        txtBrameliaInstanceFolderDesc.Text = _brameliaInstanceFolderDesc;
+                        txtFlowsterInstanceName.Text = _flowsterInstanceName;
+                        txtFlowsterInstanceDesc.Text = _flowsterInstanceDesc;
+                        txtFlowsterInstanceFolderName.Text = _flowsterInstanceFolderName;
+                        txtFlowsterInstanceFolderDesc.Text = _flowsterInstanceFolderDesc;
 
                         gbRestApi.Enabled = true;
                         gbDefaultInstance.Enabled = true;
@@ -280,7 +280,7 @@ namespace BridaVo
                     // ExitInstaller is called but no return follows in this method.
                     if (!_upgradeCondition)
                     {
-                        DialogResult userWarn = MessageBox.Show("The installer has detected that the Bramelia Studio database is older than 5.0. "
+                        DialogResult userWarn = MessageBox.Show("The installer has detected that the Flowster Studio database is older than 5.0. "
                             + "If the environment contains persisted workflows, like approval requests, the persistence info/status will be lost. "
                             + "Please select OK to continue with the installation or Cancel to abort.", "BridaVo", MessageBoxButtons.OKCancel);
                         if (userWarn == DialogResult.Cancel)
@@ -331,7 +331,7 @@ namespace BridaVo
                     rbExecutionGroupNew.Checked = true;
                 }
 
-                DebugBramelia.WriteInfo(methodFullName, !string.IsNullOrWhiteSpace(_superadminDuo.Item1) ? "superadmin on existing db: " + _superadminDuo.Item1 : "superadmin on existing db: nullOrWhiteSpace");
+                DebugFlowster.WriteInfo(methodFullName, !string.IsNullOrWhiteSpace(_superadminDuo.Item1) ? "superadmin on existing db: " + _superadminDuo.Item1 : "superadmin on existing db: nullOrWhiteSpace");
 
                 // "notretrieved" is matched without regard to case and is treated like a blank
                 // name. Either one leaves the superadmin group editable.
@@ -368,10 +368,10 @@ namespace BridaVo
                 rbExecutionGroupExisting.Enabled = false;
                 rbExecutionGroupNew.Enabled = true;
                 rbExecutionGroupNew.Checked = true;
-                txtBrameliaInstanceName.Text = _brameliaInstanceName;
-                txtBrameliaInstanceDesc.Text = _brameliaInstanceDesc;
-                txtBrameliaInstanceFolderName.Text = _brameliaInstanceFolderName;
-                txtBrameliaInstanceFolderDesc.Text = _brameliaInstanceFolderDesc;
+                txtFlowsterInstanceName.Text = _flowsterInstanceName;
+                txtFlowsterInstanceDesc.Text = _flowsterInstanceDesc;
+                txtFlowsterInstanceFolderName.Text = _flowsterInstanceFolderName;
+                txtFlowsterInstanceFolderDesc.Text = _flowsterInstanceFolderDesc;
                 gbDefaultInstance.Enabled = true;
 
                 Cursor.Current = Cursors.Arrow;
@@ -645,7 +645,7 @@ namespace BridaVo
                     if (ActiveDirectory.UserExistsOnDomain(txtLDAPServer.Text.Trim().ToUpper(), txtADUser.Text.Trim(), txtADPassword.Text, txtRestAPIClientUser.Text.Trim(), _ldapUseSSL).ToLower() == "noconnection") // WFS-6593: give domain user admin in input  // WFS-6512: forbid no-domain user for domain machine
                     {
                         // connection to active directory couldn't be established
-                        MessageBox.Show("Warning: The installer has failed to check if the entered RestAPI user is a member of the current Active Directory. Please be aware that if it is not a member of the AD, Bramelia Studio will fail to function properly.", "BridaVo");
+                        MessageBox.Show("Warning: The installer has failed to check if the entered RestAPI user is a member of the current Active Directory. Please be aware that if it is not a member of the AD, Flowster Studio will fail to function properly.", "BridaVo");
                     }
                 }
 
@@ -658,31 +658,31 @@ namespace BridaVo
                     return;
                 }
             }
-            // Validate default Bramelia Studio instance settings
+            // Validate default Flowster Studio instance settings
             if (gbDefaultInstance.Enabled)
             {
-                if (string.IsNullOrEmpty(txtBrameliaInstanceName.Text.Trim()))
+                if (string.IsNullOrEmpty(txtFlowsterInstanceName.Text.Trim()))
                 {
-                    MessageBox.Show("Please enter the defalt Bramelia Studio instance name before continuing.", "BridaVo");
-                    txtBrameliaInstanceName.Focus();
+                    MessageBox.Show("Please enter the defalt Flowster Studio instance name before continuing.", "BridaVo");
+                    txtFlowsterInstanceName.Focus();
                     return;
                 }
-                if (string.IsNullOrEmpty(txtBrameliaInstanceDesc.Text.Trim()))
+                if (string.IsNullOrEmpty(txtFlowsterInstanceDesc.Text.Trim()))
                 {
-                    MessageBox.Show("Please enter the defalt Bramelia Studio instance description before continuing.", "BridaVo");
-                    txtBrameliaInstanceDesc.Focus();
+                    MessageBox.Show("Please enter the defalt Flowster Studio instance description before continuing.", "BridaVo");
+                    txtFlowsterInstanceDesc.Focus();
                     return;
                 }
-                if (string.IsNullOrEmpty(txtBrameliaInstanceFolderName.Text.Trim()))
+                if (string.IsNullOrEmpty(txtFlowsterInstanceFolderName.Text.Trim()))
                 {
-                    MessageBox.Show("Please enter the defalt Bramelia Studio instance folder name before continuing.", "BridaVo");
-                    txtBrameliaInstanceFolderName.Focus();
+                    MessageBox.Show("Please enter the defalt Flowster Studio instance folder name before continuing.", "BridaVo");
+                    txtFlowsterInstanceFolderName.Focus();
                     return;
                 }
-                if (string.IsNullOrEmpty(txtBrameliaInstanceFolderDesc.Text.Trim()))
+                if (string.IsNullOrEmpty(txtFlowsterInstanceFolderDesc.Text.Trim()))
                 {
-                    MessageBox.Show("Please enter the defalt Bramelia Studio instance folder description before continuing.", "BridaVo");
-                    txtBrameliaInstanceFolderDesc.Focus();
+                    MessageBox.Show("Please enter the defalt Flowster Studio instance folder description before continuing.", "BridaVo");
+                    txtFlowsterInstanceFolderDesc.Focus();
                     return;
                 }
             }

@@ -86,7 +86,7 @@ namespace BridaVo
                 // Otherwise the tenant name and id fields keep whatever values they already hold.
                 if (lbExecutionAgentTenantsList.Enabled == true && lbExecutionAgentTenantsList.Visible == true)
                 {
-                    RenviRio.DebugBramelia.WriteInfo(fullMethodName, "Entered 'if (lbExecutionAgentTenantsList.Enabled && lbExecutionAgentTenantsList.Visible)'");
+                    RenviRio.DebugFlowster.WriteInfo(fullMethodName, "Entered 'if (lbExecutionAgentTenantsList.Enabled && lbExecutionAgentTenantsList.Visible)'");
                     if (lbExecutionAgentTenantsList.SelectedIndex == -1)
                     {
                         MessageBox.Show(@"Please select the Execution Agent tenant from the list before continuing.", @"BridaVo");
@@ -109,9 +109,9 @@ namespace BridaVo
                     }
                     catch (Exception ex)
                     {
-                        RenviRio.DebugBramelia.WriteException(ex, fullMethodName, $"failed to check for available execution agents");
+                        RenviRio.DebugFlowster.WriteException(ex, fullMethodName, $"failed to check for available execution agents");
                     }
-                    RenviRio.DebugBramelia.WriteInfo(fullMethodName, $"available execution agents for tenant '{_cmp_ExecutionAgentTenantName}' with id '{_cmp_ExecutionAgentTenantId}' is '{availableExecutionAgents}'");
+                    RenviRio.DebugFlowster.WriteInfo(fullMethodName, $"available execution agents for tenant '{_cmp_ExecutionAgentTenantName}' with id '{_cmp_ExecutionAgentTenantId}' is '{availableExecutionAgents}'");
 
                     //check if there is already an execution agent for this machine
                     ExecutionAgentInstallerVM currentMachineExecutionAgent = await RestApiCalls.CMP_GetExecutionAgentParametersForLocalMachine(_cmp_mainRestApiAddress, _localHostName, _localIP, _cmp_ExecutionAgentTenantId.ToString(), txtRSAKeysPath.Text.Trim());
@@ -186,7 +186,7 @@ namespace BridaVo
                 #region WebPortal tenant id
                 if (lbWebPortalTenantsList.Enabled == true && lbWebPortalTenantsList.Visible == true)
                 {
-                    RenviRio.DebugBramelia.WriteInfo(fullMethodName, "Entered 'if (lbWebPortalTenantsList.Enabled == true && lbWebPortalTenantsList.Visible == true)'");
+                    RenviRio.DebugFlowster.WriteInfo(fullMethodName, "Entered 'if (lbWebPortalTenantsList.Enabled == true && lbWebPortalTenantsList.Visible == true)'");
                     if (lbWebPortalTenantsList.SelectedIndex == -1)
                     {
                         MessageBox.Show(@"Please select the WebPortal tenant from the list before continuing.", @"BridaVo");
@@ -431,7 +431,7 @@ namespace BridaVo
                     }
                     catch (Exception ex)
                     {
-                        RenviRio.DebugBramelia.WriteException(ex, fullMethodName, $"failed to register application for uninstall");
+                        RenviRio.DebugFlowster.WriteException(ex, fullMethodName, $"failed to register application for uninstall");
                     }
 
                     try
@@ -440,7 +440,7 @@ namespace BridaVo
                     }
                     catch (Exception ex)
                     {
-                        RenviRio.DebugBramelia.WriteException(ex, fullMethodName, $"failed to copy installer files to programdata");
+                        RenviRio.DebugFlowster.WriteException(ex, fullMethodName, $"failed to copy installer files to programdata");
                     }
                     break;
 
@@ -451,7 +451,7 @@ namespace BridaVo
                     }
                     catch (Exception ex)
                     {
-                        RenviRio.DebugBramelia.WriteException(ex, fullMethodName, $"failed to register application for uninstall");
+                        RenviRio.DebugFlowster.WriteException(ex, fullMethodName, $"failed to register application for uninstall");
                     }
 
                     try
@@ -460,7 +460,7 @@ namespace BridaVo
                     }
                     catch (Exception ex)
                     {
-                        RenviRio.DebugBramelia.WriteException(ex, this.GetType().FullName, $"failed to copy installer files to programdata");
+                        RenviRio.DebugFlowster.WriteException(ex, this.GetType().FullName, $"failed to copy installer files to programdata");
                     }
                     break;
 
@@ -471,7 +471,7 @@ namespace BridaVo
                     }
                     catch (Exception ex)
                     {
-                        RenviRio.DebugBramelia.WriteException(ex, this.GetType().FullName, $"failed to remove installer files from programdata");
+                        RenviRio.DebugFlowster.WriteException(ex, this.GetType().FullName, $"failed to remove installer files from programdata");
                     }
 
                     try
@@ -480,7 +480,7 @@ namespace BridaVo
                     }
                     catch (Exception ex)
                     {
-                        RenviRio.DebugBramelia.WriteException(ex, fullMethodName, $"failed to unregister application on uninstall");
+                        RenviRio.DebugFlowster.WriteException(ex, fullMethodName, $"failed to unregister application on uninstall");
                     }
                     break;
 
@@ -491,7 +491,7 @@ namespace BridaVo
                     }
                     catch (Exception ex)
                     {
-                        RenviRio.DebugBramelia.WriteException(ex, fullMethodName, $"failed to register application for uninstall");
+                        RenviRio.DebugFlowster.WriteException(ex, fullMethodName, $"failed to register application for uninstall");
                     }
 
                     try
@@ -500,7 +500,7 @@ namespace BridaVo
                     }
                     catch (Exception ex)
                     {
-                        RenviRio.DebugBramelia.WriteException(ex, this.GetType().FullName, $"failed to copy installer files to programdata");
+                        RenviRio.DebugFlowster.WriteException(ex, this.GetType().FullName, $"failed to copy installer files to programdata");
                     }
                     break;
 
@@ -512,7 +512,7 @@ namespace BridaVo
                     }
                     catch (Exception ex)
                     {
-                        RenviRio.DebugBramelia.WriteException(ex, fullMethodName, $"failed to register application for uninstall");
+                        RenviRio.DebugFlowster.WriteException(ex, fullMethodName, $"failed to register application for uninstall");
                     }
 
                     try
@@ -521,7 +521,7 @@ namespace BridaVo
                     }
                     catch (Exception ex)
                     {
-                        RenviRio.DebugBramelia.WriteException(ex, this.GetType().FullName, $"failed to copy installer files to programdata");
+                        RenviRio.DebugFlowster.WriteException(ex, this.GetType().FullName, $"failed to copy installer files to programdata");
                     }
                     break;
             }
@@ -551,7 +551,7 @@ namespace BridaVo
         private string Browse_InstallDir()
         {
             FolderBrowserDialog dlg = new FolderBrowserDialog();
-            dlg.Description = "Bramelia Studio Installation Path";
+            dlg.Description = "Flowster Studio Installation Path";
             dlg.SelectedPath = txtInstalldir.Text;
             DialogResult result = dlg.ShowDialog();
 
@@ -580,7 +580,7 @@ namespace BridaVo
 
             if (_cleanupLegacyWorkflows)
             {
-                MessageBox.Show(@"The installer has detected you are about to update a legacy Bramelia Studio database." + Environment.NewLine + "After the installation is finished, the Bramelia Studio services will optimize the workflows, which may cause the system to appear slower for a short amount of time.", @"BridaVo");
+                MessageBox.Show(@"The installer has detected you are about to update a legacy Flowster Studio database." + Environment.NewLine + "After the installation is finished, the Flowster Studio services will optimize the workflows, which may cause the system to appear slower for a short amount of time.", @"BridaVo");
             }
 
             // The progress tab and wait cursor are set before the legacy uninstall, so they cover
@@ -597,10 +597,10 @@ namespace BridaVo
                 info.WindowStyle = ProcessWindowStyle.Normal;
                 info.CreateNoWindow = false;
                 info.ErrorDialog = true;
-                // msiexec resolves the relative "Bramelia Studio.msi" against this directory, so
+                // msiexec resolves the relative "Flowster Studio.msi" against this directory, so
                 // the package has to sit in the current directory.
                 info.WorkingDirectory = Environment.CurrentDirectory.ToString();
-                RenviRio.DebugBramelia.WriteInfo($"{this.GetType().FullName}", $"working directory set to " + info.WorkingDirectory);
+                RenviRio.DebugFlowster.WriteInfo($"{this.GetType().FullName}", $"working directory set to " + info.WorkingDirectory);
                 DialogResult legacyUninstallDialogResult = DialogResult.OK;
 
                 #region Uninstall legacy components
@@ -639,7 +639,7 @@ namespace BridaVo
                     List<string> removedGuiKeys = Utils.RemoveLegacyGuiRegistry();
                     foreach (string display in removedGuiKeys)
                     {
-                        RenviRio.DebugBramelia.WriteInfo(fullMethodName, $"Removed legacy component registry GUI entry for: " + display);
+                        RenviRio.DebugFlowster.WriteInfo(fullMethodName, $"Removed legacy component registry GUI entry for: " + display);
                     }
                 }
                 #endregion
@@ -650,10 +650,10 @@ namespace BridaVo
                 if (_changeCondition == true)
                 {
                     _setupType = @"change";
-                    RenviRio.DebugBramelia.WriteInfo(fullMethodName, "entered change if");
+                    RenviRio.DebugFlowster.WriteInfo(fullMethodName, "entered change if");
                     string mstTransformsPath = string.Empty;
                     string cachedMstPath = Utils.Change_GetOriginalCachedMstPath();
-                    RenviRio.DebugBramelia.WriteInfo(fullMethodName, $"cached mst file path: {cachedMstPath}");
+                    RenviRio.DebugFlowster.WriteInfo(fullMethodName, $"cached mst file path: {cachedMstPath}");
 
                     if (_featureCore == true && _featureExtraEngine == false)
                     {
@@ -667,7 +667,7 @@ namespace BridaVo
                     // REINSTALLMODE=vamus is the standard Windows Installer flag set. It re-caches
                     // the package from source, reinstalls every file regardless of version,
                     // rewrites machine and user registry entries and reinstalls shortcuts.
-                    info.Arguments = $@"/i ""Bramelia Studio.msi"" /qb {mstTransformsPath} REINSTALLMODE=vamus";
+                    info.Arguments = $@"/i ""Flowster Studio.msi"" /qb {mstTransformsPath} REINSTALLMODE=vamus";
                 }
                 else
                 {
@@ -677,11 +677,11 @@ namespace BridaVo
                     if (_featureCore == true && _featureExtraEngine == false)
                     {
                         _setupType = @"installNew";
-                        RenviRio.DebugBramelia.WriteInfo(fullMethodName, "entered upgrade if");
-                        mstPath = GenerateMstMainEngineInstall(@"install", @"BrameliaStudioCoreTransform.mst");
+                        RenviRio.DebugFlowster.WriteInfo(fullMethodName, "entered upgrade if");
+                        mstPath = GenerateMstMainEngineInstall(@"install", @"FlowsterStudioCoreTransform.mst");
                         // /qb runs the installer with basic UI, and the transforms property
                         // applies the generated mst to the package.
-                        info.Arguments = string.Format($@"/i ""Bramelia Studio.msi"" /qb transforms=""{mstPath}""");
+                        info.Arguments = string.Format($@"/i ""Flowster Studio.msi"" /qb transforms=""{mstPath}""");
                     }
                     else if (_featureExtraEngine == true
                              || (_featureCore == false && _featureExtraEngine == false && (_featureDesigner == true || _featureExecutionAgent == true || _featureWebApps == true || _featureWebPortal == true)))
@@ -689,19 +689,19 @@ namespace BridaVo
                         // _setupType set here is read later by btnFinish_Click to decide whether
                         // to register and copy or to unregister.
                         _setupType = @"installComponents";
-                        RenviRio.DebugBramelia.WriteInfo(fullMethodName, "entered installComponentsEngine if");
-                        mstPath = GenerateMstComponentsInstall(@"install", @"BrameliaStudioComponentsTransform.mst");
+                        RenviRio.DebugFlowster.WriteInfo(fullMethodName, "entered installComponentsEngine if");
+                        mstPath = GenerateMstComponentsInstall(@"install", @"FlowsterStudioComponentsTransform.mst");
 
                         // Cancel from the legacy prompt ends the installer here instead of
                         // launching msiexec for the components transform.
                         if (legacyUninstallDialogResult == DialogResult.OK)
-                            info.Arguments = string.Format($@"/i ""Bramelia Studio.msi"" /qb  transforms=""{mstPath}""");
+                            info.Arguments = string.Format($@"/i ""Flowster Studio.msi"" /qb  transforms=""{mstPath}""");
                         else
                             ExitInstaller();
                     }
                 }
 
-                RenviRio.DebugBramelia.WriteInfo(this.GetType().FullName, info.Arguments);
+                RenviRio.DebugFlowster.WriteInfo(this.GetType().FullName, info.Arguments);
                 Process process;
                 process = new Process();
                 process.StartInfo = info;
@@ -716,7 +716,7 @@ namespace BridaVo
             {
                 // Any exception while building the arguments or starting msiexec ends on the
                 // failed tab. The exit code is not evaluated in that case.
-                RenviRio.DebugBramelia.WriteException(ex, this.GetType().FullName, $"could not run windows installer process");
+                RenviRio.DebugFlowster.WriteException(ex, this.GetType().FullName, $"could not run windows installer process");
                 tabControl1.SelectedTab = tabFailed;
                 return;
             }
@@ -727,7 +727,7 @@ namespace BridaVo
             {
                 tabControl1.SelectedTab = tabComplete;
                 lblCompleteTitle.Text = "Installation complete";
-                lblCompleteMessage.Text = "Thank you for installing Bramelia Studio " + _currentProductVersion;
+                lblCompleteMessage.Text = "Thank you for installing Flowster Studio " + _currentProductVersion;
                 Cursor.Current = Cursors.Arrow;
                 btnFinish.Focus();
             }

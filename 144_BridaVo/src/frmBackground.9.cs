@@ -37,14 +37,14 @@ namespace BridaVo
             // cancels at the warning.
             _setupType = "uninstall";
 
-            RenviRio.DebugBramelia.WriteInfo(fullMethodName, $"isMainEngine: {SystemOperations.IsMainEngine()}");
+            RenviRio.DebugFlowster.WriteInfo(fullMethodName, $"isMainEngine: {SystemOperations.IsMainEngine()}");
 
             // On the main engine, the suite database is queried first. This warns the user about
             // other machines whose components still point at this engine before that engine is
             // removed.
             if (SystemOperations.IsMainEngine())
             {
-                //bramelia studio engines search
+                //flowster studio engines search
                 string sqlImportantConnServer = Utils.GetFSRegistryValue("SQLMAIN_SERVER", "");
                 string sqlImportantConnInstance = Utils.GetFSRegistryValue("SQLMAIN_INSTANCE", "");
                 string sqlImportantConnDatabase = Utils.GetFSRegistryValue("SQLMAIN_DATABASE", "");
@@ -53,7 +53,7 @@ namespace BridaVo
                 // Connection details come from the registry, with empty strings when a value is
                 // absent. The local host name and IP are passed with them.
                 List<string> results = SQLOperations.ExecuteDatabaseCheck_51_AllTenants_AdditionalEntries(sqlImportantConnServer, sqlImportantConnInstance, sqlImportantConnDatabase, sqlImportantConnUsername, sqlImportantConnPassword, _localHostName, _localIP);
-                RenviRio.DebugBramelia.WriteInfo(fullMethodName, $"addition component endpoints found pointing to machines: {string.Join(", ", results.ToArray())}");
+                RenviRio.DebugFlowster.WriteInfo(fullMethodName, $"addition component endpoints found pointing to machines: {string.Join(", ", results.ToArray())}");
 
                 // With no entries, the warning is skipped and the uninstall runs with the same
                 // properties as in the branch below.
@@ -64,11 +64,11 @@ namespace BridaVo
                     // The message wording changes between singular and plural.
                     if (results.Count() == 1)
                     {
-                        messageAdditionalEngines = $"There following machine contains additional Bramelia Studio installations: {results[0]}. It is advised to uninstall those components before removing the main engine. Would you like to continue with the current uninstall?";
+                        messageAdditionalEngines = $"There following machine contains additional Flowster Studio installations: {results[0]}. It is advised to uninstall those components before removing the main engine. Would you like to continue with the current uninstall?";
                     }
                     else
                     {
-                        messageAdditionalEngines = $"There following machines contain additional Bramelia Studio installations: {string.Join(", ", results.ToArray())}. It is advised to uninstall those components before removing the main engine. Would you like to continue with the current uninstall?";
+                        messageAdditionalEngines = $"There following machines contain additional Flowster Studio installations: {string.Join(", ", results.ToArray())}. It is advised to uninstall those components before removing the main engine. Would you like to continue with the current uninstall?";
                     }
 
                     if (!string.IsNullOrWhiteSpace(messageAdditionalEngines))
@@ -100,8 +100,8 @@ namespace BridaVo
                         PSIstartInfo.CreateNoWindow = false;
                         PSIstartInfo.ErrorDialog = true;
                         PSIstartInfo.WorkingDirectory = System.Environment.CurrentDirectory.ToString();
-                        RenviRio.DebugBramelia.WriteInfo(GetType().FullName, $"working directory set to {PSIstartInfo.WorkingDirectory}");
-                        RenviRio.DebugBramelia.WriteInfo(GetType().FullName, $"current productcode: {_currentProductCode}");
+                        RenviRio.DebugFlowster.WriteInfo(GetType().FullName, $"working directory set to {PSIstartInfo.WorkingDirectory}");
+                        RenviRio.DebugFlowster.WriteInfo(GetType().FullName, $"current productcode: {_currentProductCode}");
 
                         // /x removes the product with this product code. /passive shows progress
                         // only, with no prompts. The public properties after it are read by the
@@ -120,7 +120,7 @@ namespace BridaVo
                     {
                         // If the process cannot be started, the failed tab is shown without
                         // updating its message text or restoring the cursor.
-                        RenviRio.DebugBramelia.WriteException(exmsiexec, GetType().FullName, $"could not run windows installer process");
+                        RenviRio.DebugFlowster.WriteException(exmsiexec, GetType().FullName, $"could not run windows installer process");
                         tabControl1.SelectedTab = tabFailed;
                         return;
                     }
@@ -159,8 +159,8 @@ namespace BridaVo
                         PSIstartInfo.CreateNoWindow = false;
                         PSIstartInfo.ErrorDialog = true;
                         PSIstartInfo.WorkingDirectory = System.Environment.CurrentDirectory.ToString();
-                        RenviRio.DebugBramelia.WriteInfo(GetType().FullName, $"working directory set to {PSIstartInfo.WorkingDirectory}");
-                        RenviRio.DebugBramelia.WriteInfo(GetType().FullName, $"current productcode: {_currentProductCode}");
+                        RenviRio.DebugFlowster.WriteInfo(GetType().FullName, $"working directory set to {PSIstartInfo.WorkingDirectory}");
+                        RenviRio.DebugFlowster.WriteInfo(GetType().FullName, $"current productcode: {_currentProductCode}");
 
                         PSIstartInfo.Arguments = $"/x {_currentProductCode} DBREMOVEMAINENGINEDATA={removeMainDbData} RSAKEYSPATH={rsaKeysPath} UNBINDSSLCERT={extSqlDatabaseChk_unbindSslCert} /passive";
 
@@ -172,7 +172,7 @@ namespace BridaVo
                     }
                     catch (Exception exmsiexec)
                     {
-                        RenviRio.DebugBramelia.WriteException(exmsiexec, GetType().FullName, $"could not run windows installer process");
+                        RenviRio.DebugFlowster.WriteException(exmsiexec, GetType().FullName, $"could not run windows installer process");
                         tabControl1.SelectedTab = tabFailed;
                         return;
                     }
@@ -204,8 +204,8 @@ namespace BridaVo
                     PSIstartInfo.CreateNoWindow = false;
                     PSIstartInfo.ErrorDialog = true;
                     PSIstartInfo.WorkingDirectory = System.Environment.CurrentDirectory.ToString();
-                    RenviRio.DebugBramelia.WriteInfo(GetType().FullName, $"working directory set to {PSIstartInfo.WorkingDirectory}");
-                    RenviRio.DebugBramelia.WriteInfo(GetType().FullName, $"current productcode: {_currentProductCode}");
+                    RenviRio.DebugFlowster.WriteInfo(GetType().FullName, $"working directory set to {PSIstartInfo.WorkingDirectory}");
+                    RenviRio.DebugFlowster.WriteInfo(GetType().FullName, $"current productcode: {_currentProductCode}");
 
                     //uninstall additional engine
                     string unbindSslCert = (chbUnbindServiceSslCertificates.Enabled && chbUnbindServiceSslCertificates.Checked) ? "1" : "0";
@@ -221,7 +221,7 @@ namespace BridaVo
                 }
                 catch (Exception exmsiexec)
                 {
-                    RenviRio.DebugBramelia.WriteException(exmsiexec, GetType().FullName, $"could not run windows installer process");
+                    RenviRio.DebugFlowster.WriteException(exmsiexec, GetType().FullName, $"could not run windows installer process");
                     tabControl1.SelectedTab = tabFailed;
                     return;
                 }
@@ -253,7 +253,7 @@ namespace BridaVo
         private string Browse_CentralizedRepositoryPath()
         {
             var folderDlgCentralizedRepoPath = new FolderBrowserDialog();
-            folderDlgCentralizedRepoPath.Description = "Bramelia Studio Centralized Repository Path";
+            folderDlgCentralizedRepoPath.Description = "Flowster Studio Centralized Repository Path";
             // The dialog starts at the current text. Cancel leaves the text unchanged, and the
             // text is returned either way.
             folderDlgCentralizedRepoPath.SelectedPath = txtCentralizedRepoPath.Text;
@@ -272,7 +272,7 @@ namespace BridaVo
         private string Browse_DesignerWorkspacePath()
         {
             var folderDlgDesignerWorkspacePath = new FolderBrowserDialog();
-            folderDlgDesignerWorkspacePath.Description = "Bramelia Studio Designer Workspace Path";
+            folderDlgDesignerWorkspacePath.Description = "Flowster Studio Designer Workspace Path";
             folderDlgDesignerWorkspacePath.SelectedPath = txtDesignerWorkspacePath.Text;
 
             if (folderDlgDesignerWorkspacePath.ShowDialog() == DialogResult.OK)
@@ -364,7 +364,7 @@ namespace BridaVo
             }
             catch (Exception exUsers)
             {
-                RenviRio.DebugBramelia.WriteException(exUsers, GetType().FullName, "Could not retrieve AD users list");
+                RenviRio.DebugFlowster.WriteException(exUsers, GetType().FullName, "Could not retrieve AD users list");
                 lbSuperAdminList.Items.Add("not retrieved");
             }
         }
@@ -566,7 +566,7 @@ namespace BridaVo
 
             if (string.IsNullOrEmpty(txtMainRestAPIHost.Text.Trim()) || string.IsNullOrEmpty(txtMainRestAPIPort.Text.Trim()))
             {
-                MessageBox.Show("You have opted to connect to an exiting Bramelia RestApi service via its endpoint but did not provide the host/port. Please revise before continuing.", "BridaVo");
+                MessageBox.Show("You have opted to connect to an exiting Flowster RestApi service via its endpoint but did not provide the host/port. Please revise before continuing.", "BridaVo");
                 btnGetTenantsList.Enabled = true;
                 if (string.IsNullOrEmpty(txtMainRestAPIHost.Text.Trim())) txtMainRestAPIHost.Focus();
                 else txtMainRestAPIPort.Focus();
@@ -579,7 +579,7 @@ namespace BridaVo
             // "abc" are all rejected.
             if (!isnumerical || (isnumerical && (value < 1 || value>65535)))
             {
-                MessageBox.Show("The Bramelia RestApi port must be a numerical value in the [1-65535] range.", "BridaVo");
+                MessageBox.Show("The Flowster RestApi port must be a numerical value in the [1-65535] range.", "BridaVo");
                 btnGetTenantsList.Enabled = true;
                 txtMainRestAPIPort.Focus();
                 return;
@@ -633,7 +633,7 @@ namespace BridaVo
                 _cmp_tenantsDictionary = new Dictionary<int, string>{
                     {0, "notRetrieved"},
                 };
-                MessageBox.Show("Bramelia Studio RestAPI connection error. Reason:" + Environment.NewLine + exception.Message.ToString(), "BridaVo");
+                MessageBox.Show("Flowster Studio RestAPI connection error. Reason:" + Environment.NewLine + exception.Message.ToString(), "BridaVo");
                 lbTenantsList.Items.Add(_cmp_tenantsDictionary.FirstOrDefault().Value);
                 btnGetTenantsList.Enabled = true;
                 Cursor.Current = Cursors.Arrow;
@@ -648,7 +648,7 @@ namespace BridaVo
                 if (!PingRestApiServer($"{cbMainRestAPIProtocol.SelectedItem}://{txtMainRestAPIHost.Text.Trim()}:{txtMainRestAPIPort.Text.Trim()}")) return;
             }
             catch (Exception ex){             
-                RenviRio.DebugBramelia.WriteException(ex, fullMethodName, "failed to ping restapi server");
+                RenviRio.DebugFlowster.WriteException(ex, fullMethodName, "failed to ping restapi server");
             }
         }
 
@@ -716,13 +716,13 @@ namespace BridaVo
                     loggingListAsString = loggingListAsString.Trim().TrimEnd(',');
                 }
 
-                RenviRio.DebugBramelia.WriteInfo(fullMethodName, $"retrieved logging services list: {loggingListAsString}");
+                RenviRio.DebugFlowster.WriteInfo(fullMethodName, $"retrieved logging services list: {loggingListAsString}");
 
                 if (cbLoggingServices.Items.Count == 1) cbLoggingServices.SelectedIndex = 0;
             }
             catch (Exception exception)
             {
-                RenviRio.DebugBramelia.WriteException(exception, fullMethodName, "failed to retrieve logging services list");
+                RenviRio.DebugFlowster.WriteException(exception, fullMethodName, "failed to retrieve logging services list");
             }
 
             Cursor.Current = Cursors.Arrow;
@@ -780,7 +780,7 @@ namespace BridaVo
             {
                 if (_changeCondition)
                 {
-                    string filePath = System.IO.Path.Combine(System.Environment.CurrentDirectory, "BrameliaStudioMainCommandArgs.txt");
+                    string filePath = System.IO.Path.Combine(System.Environment.CurrentDirectory, "FlowsterStudioMainCommandArgs.txt");
                     string fileContent = GenerateCommandLineMainEngineChange("CreateCmd");
                     // An existing file is left untouched, so a second click keeps the first
                     // content.
@@ -790,13 +790,13 @@ namespace BridaVo
                         File.WriteAllText(filePath, fileContent);
                     }
                 }
-                else GenerateMstMainEngineInstall("CreateMst", "BrameliaStudioCoreTransform.mst");
+                else GenerateMstMainEngineInstall("CreateMst", "FlowsterStudioCoreTransform.mst");
             }
             else if (_featureExtraEngine || ((!_featureCore) && !_featureExtraEngine && (_featureDesigner || _featureExecutionAgent || _featureWebApps || _featureWebPortal)))
             {
                 if (_changeCondition)
                 {
-                    string filePath = System.IO.Path.Combine(System.Environment.CurrentDirectory, "BrameliaStudioComponentsCommandArgs.txt");
+                    string filePath = System.IO.Path.Combine(System.Environment.CurrentDirectory, "FlowsterStudioComponentsCommandArgs.txt");
                     string fileContent = GenerateCommandLineComponentsChange("CreateCmd");
                     if (!File.Exists(filePath))
                     {
@@ -804,7 +804,7 @@ namespace BridaVo
                         File.WriteAllText(filePath, fileContent);
                     }
                 }
-                else GenerateMstComponentsInstall("CreateMst", "BrameliaStudioComponentsTransform.mst");
+                else GenerateMstComponentsInstall("CreateMst", "FlowsterStudioComponentsTransform.mst");
             }
         }
     }

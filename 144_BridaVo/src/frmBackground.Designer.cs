@@ -13,7 +13,7 @@ namespace BridaVo
         private System.Windows.Forms.Button btnFeaturesNext;
         private System.Windows.Forms.Button btnFeaturesCancel;
         private System.Windows.Forms.Label lblFeaturesTitle;
-        private System.Windows.Forms.Label lblBrameliaStudioFeatures;
+        private System.Windows.Forms.Label lblFlowsterStudioFeatures;
         private System.Windows.Forms.TabPage tabSQL;
         private System.Windows.Forms.CheckBox chbSQLAuthInstallOnly;
         private System.Windows.Forms.Button btnSQLTenantDBBrowse;
@@ -49,10 +49,10 @@ namespace BridaVo
         private System.Windows.Forms.Button btnUsersCancel;
         private System.Windows.Forms.Label lblUsersTitle;
         private System.Windows.Forms.TabPage tabEngineSettings;
-        private System.Windows.Forms.Label lblBrameliaInstanceFolderDesc;
-        private System.Windows.Forms.Label lblBrameliaInstanceFolderName;
-        private System.Windows.Forms.Label lblBrameliaInstanceDesc;
-        private System.Windows.Forms.Label lblBrameliaInstanceName;
+        private System.Windows.Forms.Label lblFlowsterInstanceFolderDesc;
+        private System.Windows.Forms.Label lblFlowsterInstanceFolderName;
+        private System.Windows.Forms.Label lblFlowsterInstanceDesc;
+        private System.Windows.Forms.Label lblFlowsterInstanceName;
         private System.Windows.Forms.Label lblActiveTaskVotes;
         private System.Windows.Forms.Label lblEngineGeneralSettingsSubtitle;
         private System.Windows.Forms.Label lblEngineSettingsSeparator;
@@ -157,10 +157,10 @@ namespace BridaVo
         public System.Windows.Forms.TextBox txtExecutionGroupName;
         public System.Windows.Forms.TextBox txtDesignerWorkspacePath;
         public System.Windows.Forms.TextBox txtCompatibilityPort;
-        public System.Windows.Forms.TextBox txtBrameliaInstanceFolderDesc;
-        public System.Windows.Forms.TextBox txtBrameliaInstanceFolderName;
-        public System.Windows.Forms.TextBox txtBrameliaInstanceDesc;
-        public System.Windows.Forms.TextBox txtBrameliaInstanceName;
+        public System.Windows.Forms.TextBox txtFlowsterInstanceFolderDesc;
+        public System.Windows.Forms.TextBox txtFlowsterInstanceFolderName;
+        public System.Windows.Forms.TextBox txtFlowsterInstanceDesc;
+        public System.Windows.Forms.TextBox txtFlowsterInstanceName;
         public System.Windows.Forms.TextBox txtRestAPIClientPassword;
         public System.Windows.Forms.TextBox txtRestAPIClientUser;
         public System.Windows.Forms.TextBox txtRestAPIClientDesc;

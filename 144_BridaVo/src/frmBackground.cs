@@ -82,11 +82,11 @@ namespace BridaVo
         /// <summary>
         /// Engine values
         /// </summary>
-        public BrameliaInstanceVM _firstBrameliaInstance;
-        public string _brameliaInstanceName;
-        public string _brameliaInstanceDesc;
-        public string _brameliaInstanceFolderName;
-        public string _brameliaInstanceFolderDesc;
+        public FlowsterInstanceVM _firstFlowsterInstance;
+        public string _flowsterInstanceName;
+        public string _flowsterInstanceDesc;
+        public string _flowsterInstanceFolderName;
+        public string _flowsterInstanceFolderDesc;
         public string _centralizedRepoPath;
         /// <summary>
         /// ExecutionAgent Installer values

@@ -17,7 +17,7 @@ namespace BridaVo
 		static void Main(string[] args)
 		{
 			///////////////////////////////////////////////////////////////////////////////
-			string lastVersionInFLW = Utils._brameliaStudioProductCodes.Keys.LastOrDefault();
+			string lastVersionInFLW = Utils._flowsterStudioProductCodes.Keys.LastOrDefault();
 			// "0" means no installed engine. It also stays "0" when the registry read fails, so a
 			// read error leads to a new install.
 			string installedVersion = "0";
@@ -37,17 +37,17 @@ namespace BridaVo
 			{
 				// Get installed version
 				installedVersion = Utils.InstalledEngineVersion().Key;
-				RenviRio.DebugBramelia.WriteInfo("BridaVo.Program.Main: get installed version", installedVersion);
+				RenviRio.DebugFlowster.WriteInfo("BridaVo.Program.Main: get installed version", installedVersion);
 			}
 			catch (Exception ep)
 			{
-				RenviRio.DebugBramelia.WriteException(ep, "BridaVo.Program.Main: get installed version", "Could not read registry or branch does not exist.");
+				RenviRio.DebugFlowster.WriteException(ep, "BridaVo.Program.Main: get installed version", "Could not read registry or branch does not exist.");
 			}
 
 			// if exists a version higher than the installer, exit
 			if( installedVersion != "0" && String.Compare( Utils.NormalizeVersion(lastVersionInFLW, 3), Utils.NormalizeVersion(installedVersion, 3) ) < 0 )
 			{
-				MessageBox.Show("A newer version of Bramelia Studio is installed. The installer will now exit.", "BridaVo");
+				MessageBox.Show("A newer version of Flowster Studio is installed. The installer will now exit.", "BridaVo");
 				return;
 			}
       ///////////////////////////////////////////////////////////////////////////////
@@ -55,18 +55,18 @@ namespace BridaVo
 
       // Windows version
       string prereq_winV = NorreLor.SystemOperations.Prerequisites_WindowsVersion();
-      RenviRio.DebugBramelia.WriteInfo("BridaVo.Program.Main: Prerequisites", "Windows version: " + prereq_winV);
+      RenviRio.DebugFlowster.WriteInfo("BridaVo.Program.Main: Prerequisites", "Windows version: " + prereq_winV);
 
       // .NET version
       string prereq_dotNetV = NorreLor.SystemOperations.Prerequisites_DotNetVersion();
-      RenviRio.DebugBramelia.WriteInfo("BridaVo.Program.Main: Prerequisites", ".NET version: " + prereq_dotNetV);
+      RenviRio.DebugFlowster.WriteInfo("BridaVo.Program.Main: Prerequisites", ".NET version: " + prereq_dotNetV);
 
       // PowerShell version
       string prereq_powershellV = NorreLor.SystemOperations.Prerequisites_PowershellVersion();
-      RenviRio.DebugBramelia.WriteInfo("BridaVo.Program.Main: Prerequisites", "PowerShell version: " + prereq_powershellV);
+      RenviRio.DebugFlowster.WriteInfo("BridaVo.Program.Main: Prerequisites", "PowerShell version: " + prereq_powershellV);
 
       // signal if OS or .NET frameworks are too old
-      // Bramelia 5 only supports OS 2012 R2 or newer (Windows server 6.2 or Windows client 10)
+      // Flowster 5 only supports OS 2012 R2 or newer (Windows server 6.2 or Windows client 10)
       // https://learn.microsoft.com/en-us/troubleshoot/windows/win32/operatingsystemversion
       string systemRequirementWarnings = string.Empty;
       bool mssgR1 = true;
@@ -90,32 +90,32 @@ namespace BridaVo
       }
       else
       {
-        RenviRio.DebugBramelia.WriteInfo("BridaVo.Program.Main: Prerequisites", "failed to verifiy Windows version based on retrieved data. allowing installation to continue.");
+        RenviRio.DebugFlowster.WriteInfo("BridaVo.Program.Main: Prerequisites", "failed to verifiy Windows version based on retrieved data. allowing installation to continue.");
       }
       if( !mssgR1 && !mssgR2 )
       {
-        if( String.IsNullOrEmpty(systemRequirementWarnings) ) systemRequirementWarnings += "Bramelia Studio supports operating systems starting from Windows Server version 2012 R2 or Windows Client version 10.";
-        else systemRequirementWarnings += Environment.NewLine + Environment.NewLine + "Bramelia Studio supports operating systems starting from Windows Server version 2012 R2 or Windows Client version 10.";
-        RenviRio.DebugBramelia.WriteInfo("BridaVo.Program.Main: Prerequisites", "Bramelia Studio supports operating systems starting from Windows Server version 2012 R2 or Windows Client version 10.");  
+        if( String.IsNullOrEmpty(systemRequirementWarnings) ) systemRequirementWarnings += "Flowster Studio supports operating systems starting from Windows Server version 2012 R2 or Windows Client version 10.";
+        else systemRequirementWarnings += Environment.NewLine + Environment.NewLine + "Flowster Studio supports operating systems starting from Windows Server version 2012 R2 or Windows Client version 10.";
+        RenviRio.DebugFlowster.WriteInfo("BridaVo.Program.Main: Prerequisites", "Flowster Studio supports operating systems starting from Windows Server version 2012 R2 or Windows Client version 10.");  
       }
 
-      // Bramelia 5.1 only supports .NET framework 4.7.2 or newer
+      // Flowster 5.1 only supports .NET framework 4.7.2 or newer
       // https://learn.microsoft.com/en-us/dotnet/framework/migration-guide/versions-and-dependencies
       if( String.Compare( prereq_dotNetV, "461808", true) < 0 )
       {
-        if( String.IsNullOrEmpty(systemRequirementWarnings) ) systemRequirementWarnings += "The lowest .NET Framework version required to install and run Bramelia Studio is 4.7.2. Please revise before continuing.";
-        else systemRequirementWarnings += Environment.NewLine + Environment.NewLine + "The lowest .NET Framework version required to install and run Bramelia Studio is 4.7.2. Please revise before continuing.";
-        RenviRio.DebugBramelia.WriteInfo("BridaVo.Program.Main: Prerequisites", "The lowest .NET Framework version required to install and run Bramelia Studio is 4.7.2. Please revise before continuing.");
+        if( String.IsNullOrEmpty(systemRequirementWarnings) ) systemRequirementWarnings += "The lowest .NET Framework version required to install and run Flowster Studio is 4.7.2. Please revise before continuing.";
+        else systemRequirementWarnings += Environment.NewLine + Environment.NewLine + "The lowest .NET Framework version required to install and run Flowster Studio is 4.7.2. Please revise before continuing.";
+        RenviRio.DebugFlowster.WriteInfo("BridaVo.Program.Main: Prerequisites", "The lowest .NET Framework version required to install and run Flowster Studio is 4.7.2. Please revise before continuing.");
       }
 
-      // Bramelia only upgrades versions 4.8.47 and up
+      // Flowster only upgrades versions 4.8.47 and up
       if( installedVersion != "0" && String.Compare( installedVersion, "4.8.47", true) < 0 )
       {
         if( NorreLor.SystemOperations.Prerequisites_isLegacyMainEngine() )
         {
-          if( String.IsNullOrEmpty(systemRequirementWarnings) ) systemRequirementWarnings += "Bramelia Studio 5.2 only upgrades Bramelia Studio Main engines versioned 4.8.47 and up. Currently installed main engine is version " + installedVersion + ". Please upgrade to version 4.8.47 (minimum) before continuing.";
-          else systemRequirementWarnings += Environment.NewLine + Environment.NewLine + "Bramelia Studio 5.1 only upgrades Bramelia Studio Main engines versioned 4.8.47 and up. Currently installed main engine is version " + installedVersion + ". Please upgrade to version 4.8.47 (minimum) before continuing.";
-          RenviRio.DebugBramelia.WriteInfo("BridaVo.Program.Main: Prerequisites", "Bramelia Studio 5.1 only upgrades Bramelia Studio Main engines versioned 4.8.47 and up. Currently installed main engine is version " + installedVersion + ". Please upgrade to version 4.8.47 (minimum) before continuing.");
+          if( String.IsNullOrEmpty(systemRequirementWarnings) ) systemRequirementWarnings += "Flowster Studio 5.2 only upgrades Flowster Studio Main engines versioned 4.8.47 and up. Currently installed main engine is version " + installedVersion + ". Please upgrade to version 4.8.47 (minimum) before continuing.";
+          else systemRequirementWarnings += Environment.NewLine + Environment.NewLine + "Flowster Studio 5.1 only upgrades Flowster Studio Main engines versioned 4.8.47 and up. Currently installed main engine is version " + installedVersion + ". Please upgrade to version 4.8.47 (minimum) before continuing.";
+          RenviRio.DebugFlowster.WriteInfo("BridaVo.Program.Main: Prerequisites", "Flowster Studio 5.1 only upgrades Flowster Studio Main engines versioned 4.8.47 and up. Currently installed main engine is version " + installedVersion + ". Please upgrade to version 4.8.47 (minimum) before continuing.");
         }
       }
 
@@ -134,11 +134,11 @@ namespace BridaVo
         // GetComputerDomain throws when the computer is not joined to a domain. That makes the
         // catch the only place that clears _isMachineInDomain, which defaults to true.
         localMachine_domain = Domain.GetComputerDomain().Name;
-        RenviRio.DebugBramelia.WriteInfo("BridaVo.Program.Main: isMachineInDomain", "local machine domain name: " + localMachine_domain);
+        RenviRio.DebugFlowster.WriteInfo("BridaVo.Program.Main: isMachineInDomain", "local machine domain name: " + localMachine_domain);
       }
       catch (Exception ep)
       {
-        RenviRio.DebugBramelia.WriteException(ep, "BridaVo.Program.Main: isMachineInDomain", "the local machine is not part of a domain");
+        RenviRio.DebugFlowster.WriteException(ep, "BridaVo.Program.Main: isMachineInDomain", "the local machine is not part of a domain");
         frmBackground._isMachineInDomain = false;
       }
 
@@ -151,19 +151,19 @@ namespace BridaVo
         installedLegacyCollection = Utils.InstalledLegacyComponents();
         if( installedLegacyCollection != null )
         {
-            RenviRio.DebugBramelia.WriteInfo("program.cs.main", "installed legacy components count: " + installedLegacyCollection.Count.ToString());
-            RenviRio.DebugBramelia.WriteInfo("program.cs.main", "installed legacy components: " + String.Join(", ", installedLegacyCollection.Values.ToArray()));
+            RenviRio.DebugFlowster.WriteInfo("program.cs.main", "installed legacy components count: " + installedLegacyCollection.Count.ToString());
+            RenviRio.DebugFlowster.WriteInfo("program.cs.main", "installed legacy components: " + String.Join(", ", installedLegacyCollection.Values.ToArray()));
         }
       }
       catch (Exception ep)
       {
-        RenviRio.DebugBramelia.WriteException(ep, "BridaVo.Program.Main: get installed legacy components", "Could not read registry or branch does not exist.");
+        RenviRio.DebugFlowster.WriteException(ep, "BridaVo.Program.Main: get installed legacy components", "Could not read registry or branch does not exist.");
       }
 
       // if args equals "-m" then Program should run in maintenance mode
       if( (args.Length > 0 && args[0].ToLower().Equals("-m")) || ( installedVersion != "0" && String.Compare( Utils.NormalizeVersion(lastVersionInFLW, 3), Utils.NormalizeVersion(installedVersion, 3) ) == 0 ) )
       {
-        RenviRio.DebugBramelia.WriteInfo("program.cs.main", "entered maintenance mode");
+        RenviRio.DebugFlowster.WriteInfo("program.cs.main", "entered maintenance mode");
         // SetCompatibleTextRenderingDefault must run before the first window is created, so both
         // calls come before Application.Run.
         Application.EnableVisualStyles();
@@ -175,7 +175,7 @@ namespace BridaVo
       }
       else if( (args.Length > 0 && args[0].ToLower().Equals("-upg")) || ( installedVersion != "0" && String.Compare( Utils.NormalizeVersion(lastVersionInFLW, 3), Utils.NormalizeVersion(installedVersion, 3) ) == 1 ) || installedLegacyCollection.Count > 0 )
       {
-        RenviRio.DebugBramelia.WriteInfo("program.cs.main", "entered upgrade mode");
+        RenviRio.DebugFlowster.WriteInfo("program.cs.main", "entered upgrade mode");
         Application.EnableVisualStyles();
         Application.SetCompatibleTextRenderingDefault(false);
         frmBackground._maintenanceMode = false;
@@ -187,7 +187,7 @@ namespace BridaVo
 				{
 					if( NorreLor.SystemOperations.Prerequisites_isLegacyMainEngine() )
 					{
-						DialogResult dresult = MessageBox.Show("The installer has detected that a Bramelia Studio Engine versioned lower than 5.0 that will be upgraded. If the Bramelia environment contains persisted workflows, like approval requests, the persistence info/status will be lost. Please select OK to continue with the installation or Cancel to abort.", "BridaVo", MessageBoxButtons.OKCancel);
+						DialogResult dresult = MessageBox.Show("The installer has detected that a Flowster Studio Engine versioned lower than 5.0 that will be upgraded. If the Flowster environment contains persisted workflows, like approval requests, the persistence info/status will be lost. Please select OK to continue with the installation or Cancel to abort.", "BridaVo", MessageBoxButtons.OKCancel);
 						if( dresult == System.Windows.Forms.DialogResult.Cancel ) System.Environment.Exit(0);
 					}
 				}
@@ -196,7 +196,7 @@ namespace BridaVo
       }
       else
       {
-        RenviRio.DebugBramelia.WriteInfo("program.cs.main", "entered new install mode");
+        RenviRio.DebugFlowster.WriteInfo("program.cs.main", "entered new install mode");
         Application.EnableVisualStyles();
         Application.SetCompatibleTextRenderingDefault(false);
         frmBackground._maintenanceMode = false;

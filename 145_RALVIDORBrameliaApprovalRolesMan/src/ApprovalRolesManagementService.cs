@@ -1,19 +1,19 @@
-using RALVIDOR.Bramelia.DAL.DtoLibrary.Contexts;
-using RALVIDOR.Bramelia.DAL.DtoLibrary.Database;
-using RALVIDOR.Bramelia.ApprovalRolesManagementService.Interfaces;
-using RALVIDOR.Bramelia.RestApi.Infrastructure.Models.ApprovalRoles;
-using RALVIDOR.Bramelia.UserManagementService.Interfaces;
+using RALVIDOR.Flowster.DAL.DtoLibrary.Contexts;
+using RALVIDOR.Flowster.DAL.DtoLibrary.Database;
+using RALVIDOR.Flowster.ApprovalRolesManagementService.Interfaces;
+using RALVIDOR.Flowster.RestApi.Infrastructure.Models.ApprovalRoles;
+using RALVIDOR.Flowster.UserManagementService.Interfaces;
 using Microsoft.EntityFrameworkCore;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
-using RALVIDOR.Bramelia.RestApi.Infrastructure.ViewModels;
-using RALVIDOR.Bramelia.LoggingService.Interfaces;
-using RALVIDOR.Bramelia.RestApi.Infrastructure.Models.Workflow;
-using RALVIDOR.Bramelia.RestApi.Infrastructure.Enums;
+using RALVIDOR.Flowster.RestApi.Infrastructure.ViewModels;
+using RALVIDOR.Flowster.LoggingService.Interfaces;
+using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Workflow;
+using RALVIDOR.Flowster.RestApi.Infrastructure.Enums;
 
-namespace RALVIDOR.Bramelia.ApprovalRolesManagementService
+namespace RALVIDOR.Flowster.ApprovalRolesManagementService
 {
     /// <summary>
     /// Every public method logs a failure under its own name and then throws it on to the caller.
@@ -21,14 +21,14 @@ namespace RALVIDOR.Bramelia.ApprovalRolesManagementService
     /// </summary>
     public class ApprovalRolesManagementService : IApprovalRolesManagementService
     {
-        private BrameliaContext _brameliaContext;
+        private FlowsterContext _flowsterContext;
         private IUserManagementService _userManagementService;
         private ILoggingService _loggingService;
 
-        public ApprovalRolesManagementService(BrameliaContext brameliaContext,
+        public ApprovalRolesManagementService(FlowsterContext flowsterContext,
             IUserManagementService userManagementService, ILoggingService loggingService)
         {
-            _brameliaContext = brameliaContext;
+            _flowsterContext = flowsterContext;
             _userManagementService = userManagementService;
             _loggingService = loggingService;
         }
@@ -39,7 +39,7 @@ namespace RALVIDOR.Bramelia.ApprovalRolesManagementService
             {
                 // RoleUser and RoleGroup are included because GetAssignedUsersAndGroups reads them
                 // from the loaded entity.
-                var role = await _brameliaContext.Role
+                var role = await _flowsterContext.Role
                     .Include(x => x.RoleGroup).ThenInclude(x => x.Group).ThenInclude(x => x.GroupChildMapping)
                     .Include(x => x.RoleGroup).ThenInclude(x => x.Group).ThenInclude(x => x.WfGroup)
                     .Include(x => x.RoleMapping)
@@ -68,7 +68,7 @@ namespace RALVIDOR.Bramelia.ApprovalRolesManagementService
         {
             try
             {
-                var role = await _brameliaContext.Role
+                var role = await _flowsterContext.Role
                     .Include(x => x.RoleGroup).ThenInclude(x => x.Group).ThenInclude(x => x.GroupChildMapping)
                     .Include(x => x.RoleGroup).ThenInclude(x => x.Group).ThenInclude(x => x.WfGroup)
                     .Include(x => x.RoleMapping)
@@ -96,7 +96,7 @@ namespace RALVIDOR.Bramelia.ApprovalRolesManagementService
         {
             try
             {
-                return await _brameliaContext.RoleMapping
+                return await _flowsterContext.RoleMapping
                     .Include(rm => rm.Role)
                     .Where(rm => rm.IdWfTimestamp == timestampId)
                     .ToListAsync();
@@ -114,7 +114,7 @@ namespace RALVIDOR.Bramelia.ApprovalRolesManagementService
             {
                 // Each mapping becomes one entry, so a role linked to several timestamps of the
                 // same version returns one entry per timestamp.
-                return await _brameliaContext.RoleMapping
+                return await _flowsterContext.RoleMapping
                 .Include(rm => rm.WfTimestamp)
                 .Include(rm => rm.WfTimestamp.WfVersion)
                 .Where(rm => rm.IdRole == roleId)
@@ -138,25 +138,25 @@ namespace RALVIDOR.Bramelia.ApprovalRolesManagementService
         {
             try
             {
-                var currentTimestampMappings = await _brameliaContext.RoleMapping
+                var currentTimestampMappings = await _flowsterContext.RoleMapping
                  .Where(rm => rm.IdWfTimestamp == timestampId)
                  .ToListAsync();
 
                 if (currentTimestampMappings.Count() > 0)
                 {
-                    _brameliaContext.RoleMapping.RemoveRange(currentTimestampMappings);
+                    _flowsterContext.RoleMapping.RemoveRange(currentTimestampMappings);
                     // The removal is saved on its own. If adding the new mappings then fails, the
                     // timestamp is left with no role mappings.
-                    await _brameliaContext.SaveChangesAsync();
+                    await _flowsterContext.SaveChangesAsync();
                 }
 
                 // An empty list clears all mappings for the timestamp and still returns true.
                 foreach (var roleId in roleIds)
                 {
-                    await _brameliaContext.RoleMapping.AddAsync(new RoleMapping { IdWfTimestamp = timestampId, IdRole = roleId });
+                    await _flowsterContext.RoleMapping.AddAsync(new RoleMapping { IdWfTimestamp = timestampId, IdRole = roleId });
                 }
 
-                await _brameliaContext.SaveChangesAsync();
+                await _flowsterContext.SaveChangesAsync();
                 return true;
             }
             catch (Exception ex)
@@ -174,7 +174,7 @@ namespace RALVIDOR.Bramelia.ApprovalRolesManagementService
             try
             {
                 var result = new List<ApprovalRoleDto>();
-                var roles = await _brameliaContext.Role
+                var roles = await _flowsterContext.Role
                     .Include(x => x.RoleMapping)
                     .Include(x => x.RoleUser)
                     .Include(x => x.RoleGroup)
@@ -251,7 +251,7 @@ namespace RALVIDOR.Bramelia.ApprovalRolesManagementService
         {
             try
             {
-                await _brameliaContext.RoleUser.Where(u => u.IdRole == roleId).ForEachAsync(u =>
+                await _flowsterContext.RoleUser.Where(u => u.IdRole == roleId).ForEachAsync(u =>
                 {
                     // A user row with no matching User entry in the list gets OrderIndex 0,
                     // because FirstOrDefault on a value tuple returns the default tuple rather
@@ -260,13 +260,13 @@ namespace RALVIDOR.Bramelia.ApprovalRolesManagementService
                     u.OrderIndex = assignments.FirstOrDefault(x => x.type == RoleAssignmentEnum.User && x.id == u.IdGroupChild).OrderIndex;
                 });
 
-                await _brameliaContext.RoleGroup.Where(u => u.IdRole == roleId).ForEachAsync(u =>
+                await _flowsterContext.RoleGroup.Where(u => u.IdRole == roleId).ForEachAsync(u =>
                 {
                     // Same rule for groups: a group row absent from the list gets OrderIndex 0.
                     u.OrderIndex = assignments.FirstOrDefault(x => x.type == RoleAssignmentEnum.Group && x.id == u.IdGroup).OrderIndex;
                 });
 
-                var result = await _brameliaContext.SaveChangesAsync();
+                var result = await _flowsterContext.SaveChangesAsync();
                 // SaveChangesAsync counts changed rows, so this returns false when every index
                 // already had its new value, even though nothing failed.
                 return result > 0;
@@ -287,7 +287,7 @@ namespace RALVIDOR.Bramelia.ApprovalRolesManagementService
             {
                 // Names act as unique keys here: a second role with an existing name is refused
                 // with false and nothing is written.
-                bool exists = await _brameliaContext.Role.AnyAsync(x => x.Name == roleToAdd.Name);
+                bool exists = await _flowsterContext.Role.AnyAsync(x => x.Name == roleToAdd.Name);
 
                 if (exists)
                 {
@@ -301,10 +301,10 @@ namespace RALVIDOR.Bramelia.ApprovalRolesManagementService
                 Role roleItem = new Role();
                 roleItem.Name = roleToAdd.Name;
                 roleItem.Description = roleToAdd.Description;
-                await _brameliaContext.Role.AddAsync(roleItem);
+                await _flowsterContext.Role.AddAsync(roleItem);
                 // The role is saved first so that roleItem.Id is generated before the child rows
                 // reference it.
-                await _brameliaContext.SaveChangesAsync();
+                await _flowsterContext.SaveChangesAsync();
 
                 foreach (var user in roleToAdd.Users)
                 {
@@ -312,8 +312,8 @@ namespace RALVIDOR.Bramelia.ApprovalRolesManagementService
                     roleUserItem.IdGroupChild = user.Id;
                     roleUserItem.IdRole = roleItem.Id;
                     roleUserItem.OrderIndex = orderIndex++;
-                    await _brameliaContext.RoleUser.AddAsync(roleUserItem);
-                    await _brameliaContext.SaveChangesAsync();
+                    await _flowsterContext.RoleUser.AddAsync(roleUserItem);
+                    await _flowsterContext.SaveChangesAsync();
                 }
 
                 foreach (var group in roleToAdd.Groups)
@@ -322,8 +322,8 @@ namespace RALVIDOR.Bramelia.ApprovalRolesManagementService
                     roleGroupItem.IdGroup = group.Id;
                     roleGroupItem.IdRole = roleItem.Id;
                     roleGroupItem.OrderIndex = orderIndex++;
-                    await _brameliaContext.RoleGroup.AddAsync(roleGroupItem);
-                    await _brameliaContext.SaveChangesAsync();
+                    await _flowsterContext.RoleGroup.AddAsync(roleGroupItem);
+                    await _flowsterContext.SaveChangesAsync();
                 }
 
                 return true;
@@ -344,13 +344,13 @@ namespace RALVIDOR.Bramelia.ApprovalRolesManagementService
             {
                 // Only the role entity is removed here. What happens to its user, group and
                 // timestamp mappings depends on the database relationships.
-                var entity = await _brameliaContext.Role.FirstOrDefaultAsync(p => p.Id == roleId);
+                var entity = await _flowsterContext.Role.FirstOrDefaultAsync(p => p.Id == roleId);
                 if (entity == null)
                 {
                     return false;
                 }
-                _brameliaContext.Role.Remove(entity);
-                await _brameliaContext.SaveChangesAsync();
+                _flowsterContext.Role.Remove(entity);
+                await _flowsterContext.SaveChangesAsync();
                 return true;
             }
             catch (Exception ex)
@@ -367,7 +367,7 @@ namespace RALVIDOR.Bramelia.ApprovalRolesManagementService
         {
             try
             {
-                var role = await _brameliaContext.Role.FirstOrDefaultAsync(p => p.Id == roleToEdit.Id);
+                var role = await _flowsterContext.Role.FirstOrDefaultAsync(p => p.Id == roleToEdit.Id);
                 if (role == null)
                 {
                     return false;
@@ -403,7 +403,7 @@ namespace RALVIDOR.Bramelia.ApprovalRolesManagementService
                     role.RoleGroup.Add(roleGroupToAdd);
                 }
 
-                await _brameliaContext.SaveChangesAsync();
+                await _flowsterContext.SaveChangesAsync();
                 return true;
             }
             catch (Exception ex)
@@ -422,19 +422,19 @@ namespace RALVIDOR.Bramelia.ApprovalRolesManagementService
             {
 
                 // remove users
-                var usersToRemove = _brameliaContext.RoleUser.Where(p => p.IdRole == roleID);
+                var usersToRemove = _flowsterContext.RoleUser.Where(p => p.IdRole == roleID);
 
                 // RemoveRange enumerates the query, so the matching rows are loaded and tracked
                 // before being deleted. User rows are saved separately from group rows.
-                _brameliaContext.RoleUser.RemoveRange(usersToRemove);
-                await _brameliaContext.SaveChangesAsync();
+                _flowsterContext.RoleUser.RemoveRange(usersToRemove);
+                await _flowsterContext.SaveChangesAsync();
 
                 // remove groups
-                var groupsToRemove = _brameliaContext.RoleGroup.Where(p => p.IdRole == roleID);
+                var groupsToRemove = _flowsterContext.RoleGroup.Where(p => p.IdRole == roleID);
 
-                _brameliaContext.RoleGroup.RemoveRange(groupsToRemove);
+                _flowsterContext.RoleGroup.RemoveRange(groupsToRemove);
 
-                await _brameliaContext.SaveChangesAsync();
+                await _flowsterContext.SaveChangesAsync();
                 return true;
             }
             catch (Exception ex)

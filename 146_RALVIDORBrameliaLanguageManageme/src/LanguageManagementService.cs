@@ -1,9 +1,9 @@
-using RALVIDOR.Bramelia.DAL.DtoLibrary.Contexts;
-using RALVIDOR.Bramelia.DAL.DtoLibrary.Database;
-using RALVIDOR.Bramelia.DAL.TenantLibrary.Contexts;
-using RALVIDOR.Bramelia.LanguageManagementService.Interfaces;
-using RALVIDOR.Bramelia.RestApi.Infrastructure.Enums;
-using RALVIDOR.Bramelia.RestApi.Infrastructure.Models.Languages;
+using RALVIDOR.Flowster.DAL.DtoLibrary.Contexts;
+using RALVIDOR.Flowster.DAL.DtoLibrary.Database;
+using RALVIDOR.Flowster.DAL.TenantLibrary.Contexts;
+using RALVIDOR.Flowster.LanguageManagementService.Interfaces;
+using RALVIDOR.Flowster.RestApi.Infrastructure.Enums;
+using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Languages;
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -13,7 +13,7 @@ using System.Threading.Tasks;
 using System.Xml.Linq;
 using Microsoft.EntityFrameworkCore;
 
-namespace RALVIDOR.Bramelia.LanguageManagementService
+namespace RALVIDOR.Flowster.LanguageManagementService
 {
     /// <summary>
     /// Looks up a key in a bundled XML file and, if no entry exists, turns the key into readable
@@ -21,18 +21,18 @@ namespace RALVIDOR.Bramelia.LanguageManagementService
     /// </summary>
     public class LanguageManagementService : ILanguageManagementService
     {
-        private BrameliaMasterContext _brameliaMasterContext;
-        private BrameliaContext _brameliaContext;
+        private FlowsterMasterContext _flowsterMasterContext;
+        private FlowsterContext _flowsterContext;
         /// <summary>
         /// Maps each key to its per-language words. It is filled from the XML and kept for the life
         /// of this instance.
         /// </summary>
-        private Dictionary<string, List<BrameliaLanguage>> _wordDictionary = new Dictionary<string, List<BrameliaLanguage>>();
+        private Dictionary<string, List<FlowsterLanguage>> _wordDictionary = new Dictionary<string, List<FlowsterLanguage>>();
 
-        public LanguageManagementService(BrameliaMasterContext brameliaMasterContext, BrameliaContext brameliaContext)
+        public LanguageManagementService(FlowsterMasterContext flowsterMasterContext, FlowsterContext flowsterContext)
         {
-            _brameliaMasterContext = brameliaMasterContext;
-            _brameliaContext = brameliaContext;
+            _flowsterMasterContext = flowsterMasterContext;
+            _flowsterContext = flowsterContext;
         }
 
         public async Task<string> TranslateString(string name, int userId, TranslateTypesEnum typeLanguage = TranslateTypesEnum.firstLetterUpper)
@@ -87,7 +87,7 @@ namespace RALVIDOR.Bramelia.LanguageManagementService
 
         public async Task<string> GetUserLanguageShortName(int userId)
         {
-            var userLanguage = await _brameliaContext.UserLanguages.Include(o => o.Language).FirstOrDefaultAsync(o => o.GroupChildId == userId);
+            var userLanguage = await _flowsterContext.UserLanguages.Include(o => o.Language).FirstOrDefaultAsync(o => o.GroupChildId == userId);
             if (userLanguage == null) {
                 return await GetDefaultLanguageShortName();
             }
@@ -97,7 +97,7 @@ namespace RALVIDOR.Bramelia.LanguageManagementService
 
         public async Task<string> GetDefaultLanguageShortName()
         {
-            var language = await _brameliaContext.Languages.FirstOrDefaultAsync(o => o.IsDefault == true);
+            var language = await _flowsterContext.Languages.FirstOrDefaultAsync(o => o.IsDefault == true);
             if (language != null) {
                 return language.ShortName.Split('-')[0];
             }
@@ -124,7 +124,7 @@ namespace RALVIDOR.Bramelia.LanguageManagementService
                     // for a key wins, and parsing again adds only keys not already stored.
                     if (word.FirstAttribute != null && !string.IsNullOrEmpty(word.FirstAttribute.Value)) {
                         if (!_wordDictionary.ContainsKey(word.FirstAttribute.Value)) {
-                            var languages = word.Elements().Select(a => new BrameliaLanguage() { Type = a.Name.LocalName, Word = a.Value }).ToList();
+                            var languages = word.Elements().Select(a => new FlowsterLanguage() { Type = a.Name.LocalName, Word = a.Value }).ToList();
                             // A word with no child elements is not stored, so its key falls back
                             // to formatting.
                             if (languages != null && languages.Count > 0) {

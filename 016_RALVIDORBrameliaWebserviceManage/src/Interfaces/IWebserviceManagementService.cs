@@ -1,8 +1,8 @@
-using RALVIDOR.Bramelia.RestApi.Infrastructure.Models.Webservice;
+using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Webservice;
 using System.Collections.Generic;
 using System.Threading.Tasks;
 
-namespace RALVIDOR.Bramelia.WebserviceManagementService.Interfaces
+namespace RALVIDOR.Flowster.WebserviceManagementService.Interfaces
 {
     /// <summary>
     /// Exposes only listing and deletion; other public methods need the concrete class.

@@ -3,9 +3,9 @@ using Microsoft.EntityFrameworkCore.Infrastructure;
 using Microsoft.EntityFrameworkCore.Metadata;
 using Microsoft.EntityFrameworkCore.Migrations;
 
-namespace ELVONEX.DataAccess.BrameliaTenantMigrations
+namespace ELVONEX.DataAccess.FlowsterTenantMigrations
 {
-    [DbContext(typeof(InstallerBrameliaTenantContext))]
+    [DbContext(typeof(InstallerFlowsterTenantContext))]
     [Migration("20200810141559_FsTenant51")]
     public partial class FsTenant51 : Migration
     {

@@ -1,9 +1,9 @@
-using RALVIDOR.Bramelia.RestApi.Infrastructure.Models.VMWare;
-using RALVIDOR.Bramelia.RestApi.Infrastructure.ViewModels;
+using RALVIDOR.Flowster.RestApi.Infrastructure.Models.VMWare;
+using RALVIDOR.Flowster.RestApi.Infrastructure.ViewModels;
 using System.Collections.Generic;
 using System.Threading.Tasks;
 
-namespace RALVIDOR.Bramelia.VirtualizationManagementService.Interfaces
+namespace RALVIDOR.Flowster.VirtualizationManagementService.Interfaces
 {
     /// <summary>
     /// Every operation takes the same details object, so the list, datacenter and connection-test

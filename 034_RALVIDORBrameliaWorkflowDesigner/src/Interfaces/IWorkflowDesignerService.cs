@@ -1,9 +1,9 @@
-using RALVIDOR.Bramelia.RestApi.Infrastructure.Models.WebDesigner.Globals;
-using RALVIDOR.Bramelia.RestApi.Infrastructure.Models.WorkflowDesigner;
+using RALVIDOR.Flowster.RestApi.Infrastructure.Models.WebDesigner.Globals;
+using RALVIDOR.Flowster.RestApi.Infrastructure.Models.WorkflowDesigner;
 using System.Collections.Generic;
 using System.Threading.Tasks;
 
-namespace RALVIDOR.Bramelia.WorkflowDesignerService.Interfaces
+namespace RALVIDOR.Flowster.WorkflowDesignerService.Interfaces
 {
     /// <summary>
     /// Backend operations for the web workflow designer: loading and test-submitting versions,

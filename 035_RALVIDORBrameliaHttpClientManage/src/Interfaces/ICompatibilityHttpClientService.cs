@@ -1,6 +1,6 @@
 using System.Threading.Tasks;
 
-namespace RALVIDOR.Bramelia.HttpClientManagementService.Interfaces
+namespace RALVIDOR.Flowster.HttpClientManagementService.Interfaces
 {
     /// <summary>
     /// Compatibility service client; tenantId -1 omits the tenant header, and unsuccessful replies

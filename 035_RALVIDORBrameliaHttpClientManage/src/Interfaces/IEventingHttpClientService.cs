@@ -1,6 +1,6 @@
 using System.Threading.Tasks;
 
-namespace RALVIDOR.Bramelia.HttpClientManagementService.Interfaces
+namespace RALVIDOR.Flowster.HttpClientManagementService.Interfaces
 {
     /// <summary>
     /// Eventing service client; a body is sent only by Put and Post, never by Get or Delete.

@@ -1,6 +1,6 @@
 using System.Threading.Tasks;
 
-namespace RALVIDOR.Bramelia.HttpClientManagementService.Interfaces
+namespace RALVIDOR.Flowster.HttpClientManagementService.Interfaces
 {
     /// <summary>
     /// Logging service client; results are default(T) when the reply is neither 200 nor 201.

@@ -1,9 +1,9 @@
-using RALVIDOR.Bramelia.DAL.DtoLibrary.Database;
+using RALVIDOR.Flowster.DAL.DtoLibrary.Database;
 using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;
 
-namespace RALVIDOR.Bramelia.UserSessionsManagementService.Interfaces
+namespace RALVIDOR.Flowster.UserSessionsManagementService.Interfaces
 {
     /// <summary>
     /// Session types are the strings "admin" and "portal", but ClearSessionsOlderThan takes a

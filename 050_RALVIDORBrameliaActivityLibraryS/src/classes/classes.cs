@@ -1,7 +1,7 @@
 using System.Web.Script.Serialization;
 
 
-namespace RALVIDOR.Bramelia.ActivityLibrary.SaltStack.Activities.classes
+namespace RALVIDOR.Flowster.ActivityLibrary.SaltStack.Activities.classes
 {
     public class SSConnection
     {

@@ -1,8 +1,8 @@
 using System.Threading.Tasks;
-using RALVIDOR.Bramelia.DAL.DtoLibrary.Database;
+using RALVIDOR.Flowster.DAL.DtoLibrary.Database;
 using System.Collections.Generic;
 
-namespace RALVIDOR.Bramelia.ClientsManagementService.Interfaces
+namespace RALVIDOR.Flowster.ClientsManagementService.Interfaces
 {
     /// <summary>
     /// Returns -1 when no Id is found and an empty string when no setting value is found. These are

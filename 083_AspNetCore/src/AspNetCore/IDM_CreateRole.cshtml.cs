@@ -18,23 +18,23 @@ namespace AspNetCore
     using Microsoft.AspNetCore.Routing;
     using Microsoft.AspNetCore.Identity;
     using TalveNix;
-    using RALVIDOR.Bramelia.Web.Helpers.DtoService;
-    using RALVIDOR.Bramelia.RestApi.Infrastructure.Models.CompanyModels;
+    using RALVIDOR.Flowster.Web.Helpers.DtoService;
+    using RALVIDOR.Flowster.RestApi.Infrastructure.Models.CompanyModels;
     using Microsoft.Extensions.Localization;
-    using RALVIDOR.Bramelia.Web.Models;
+    using RALVIDOR.Flowster.Web.Models;
     using Microsoft.Extensions.Options;
-    using RALVIDOR.Bramelia.Web.Resources;
-    using RALVIDOR.Bramelia.RestApi.Infrastructure.Constant;
-    using RALVIDOR.Bramelia.RestApi.Infrastructure.Models.User;
-    using RALVIDOR.Bramelia.Web.Controllers;
-    using RALVIDOR.Bramelia.RestApi.Infrastructure.Models.Common;
+    using RALVIDOR.Flowster.Web.Resources;
+    using RALVIDOR.Flowster.RestApi.Infrastructure.Constant;
+    using RALVIDOR.Flowster.RestApi.Infrastructure.Models.User;
+    using RALVIDOR.Flowster.Web.Controllers;
+    using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Common;
     using TalveNix.MvcExtensions;
-    using RALVIDOR.Bramelia.RestApi.Infrastructure.Models.Workflow;
-    using RALVIDOR.Bramelia.Web.Helpers.Organizations;
+    using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Workflow;
+    using RALVIDOR.Flowster.Web.Helpers.Organizations;
     using WebInfrastructure.Security;
 #nullable restore
 #line 2 "Views/Tasks/Addons/IDM/IDM_CreateRole.cshtml"
-    using RALVIDOR.Bramelia.RestApi.Infrastructure.Constant;
+    using RALVIDOR.Flowster.RestApi.Infrastructure.Constant;
 
 #line default
 #line hidden

@@ -19,9 +19,9 @@ using Microsoft.AspNetCore.Mvc.Localization;
 #line hidden
 using Microsoft.AspNetCore.Razor;
 using Microsoft.AspNetCore.Razor.Runtime.TagHelpers;
-using RALVIDOR.Bramelia.Web;
+using RALVIDOR.Flowster.Web;
 #line 1 "/Views/Shared/CustomDesign/DesignModals/ModalContainer.cshtml"
-using RALVIDOR.Bramelia.Web.Elements.TaskParameterRenderer;
+using RALVIDOR.Flowster.Web.Elements.TaskParameterRenderer;
 
 #line default
 #line hidden
@@ -31,7 +31,7 @@ using Newtonsoft.Json;
 #line default
 #line hidden
 #line 4 "/Views/Shared/CustomDesign/DesignModals/ModalContainer.cshtml"
-using Resources = RALVIDOR.Bramelia.Web.Resources.Settings;
+using Resources = RALVIDOR.Flowster.Web.Resources.Settings;
 
 #line default
 #line hidden

@@ -14,7 +14,7 @@ namespace AspNetCore
     using Microsoft.AspNetCore.Mvc.Razor.Internal;
     using Microsoft.AspNetCore.Mvc.Razor.TagHelpers;
     using Microsoft.AspNetCore.Html;
-    using RALVIDOR.Bramelia.Web;
+    using RALVIDOR.Flowster.Web;
 
     /// <summary>
     /// Page for the header style dialog. It takes no model, so every default comes from styles the

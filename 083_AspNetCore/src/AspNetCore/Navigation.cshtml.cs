@@ -13,7 +13,7 @@ namespace AspNetCore
     using Microsoft.AspNetCore.Mvc.Razor.Internal;
     using Microsoft.AspNetCore.Mvc.Razor.TagHelpers;
     using Microsoft.AspNetCore.Html;
-    using RALVIDOR.Bramelia.Web;
+    using RALVIDOR.Flowster.Web;
 
     /// <summary>
     /// Page for the navigation bar style dialog. It follows the header dialog's layout but targets

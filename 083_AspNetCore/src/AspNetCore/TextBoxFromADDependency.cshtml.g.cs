@@ -1,4 +1,4 @@
-#pragma checksum "/Users/builder/Data/Repo/BrameliaWeb/Website/Views/Tasks/Dependencies/TextBox/TextBoxFromADDependency.cshtml" "{ff1816ec-aa5e-4d10-87f7-6f4963833460}" "072dfd7412ce80bea0be765ab443679eb71b12d0f230111d483b519c7ed53515"
+#pragma checksum "/Users/builder/Data/Repo/FlowsterWeb/Website/Views/Tasks/Dependencies/TextBox/TextBoxFromADDependency.cshtml" "{ff1816ec-aa5e-4d10-87f7-6f4963833460}" "072dfd7412ce80bea0be765ab443679eb71b12d0f230111d483b519c7ed53515"
 #pragma warning disable 1591
 namespace AspNetCore
 {
@@ -8,14 +8,14 @@ namespace AspNetCore
     using System.Threading.Tasks;
     using Microsoft.AspNetCore.Mvc.Razor;
     
-    #line 1 "/Users/builder/Data/Repo/BrameliaWeb/Website/Views/Tasks/Dependencies/TextBox/TextBoxFromADDependency.cshtml"
+    #line 1 "/Users/builder/Data/Repo/FlowsterWeb/Website/Views/Tasks/Dependencies/TextBox/TextBoxFromADDependency.cshtml"
     using System.Web;
     
     #line default
     #line hidden
     [Microsoft.AspNetCore.Razor.Hosting.RazorSourceChecksumAttribute(@"Sha256", @"072dfd7412ce80bea0be765ab443679eb71b12d0f230111d483b519c7ed53515", @"/Views/Tasks/Dependencies/TextBox/TextBoxFromADDependency.cshtml")]
     [Microsoft.AspNetCore.Razor.Hosting.RazorSourceChecksumAttribute(@"Sha256", @"bfe644860a5938836acf617a2ec23d8e184d3413d439bb2e49accb48deec538e", @"/Views/_ViewImports.cshtml")]
-    public class Views_Tasks_Dependencies_TextBox_TextBoxFromADDependency : Microsoft.AspNetCore.Mvc.Razor.RazorPage<RALVIDOR.Bramelia.RestApi.Infrastructure.Models.Workflow.WorkflowParameterDto>
+    public class Views_Tasks_Dependencies_TextBox_TextBoxFromADDependency : Microsoft.AspNetCore.Mvc.Razor.RazorPage<RALVIDOR.Flowster.RestApi.Infrastructure.Models.Workflow.WorkflowParameterDto>
     {
         #pragma warning disable 1998
         public override async Task ExecuteAsync()
@@ -26,7 +26,7 @@ namespace AspNetCore
             BeginContext(146, 2, true);
             WriteLiteral("\r\n");
             EndContext();
-#line 13 "/Users/builder/Data/Repo/BrameliaWeb/Website/Views/Tasks/Dependencies/TextBox/TextBoxFromADDependency.cshtml"
+#line 13 "/Users/builder/Data/Repo/FlowsterWeb/Website/Views/Tasks/Dependencies/TextBox/TextBoxFromADDependency.cshtml"
   
     var isRequired = false;
     var textLengthIndex = 0;
@@ -53,7 +53,7 @@ namespace AspNetCore
             WriteAttributeValue("", 701, "form-control", 701, 12, true);
             WriteAttributeValue(" ", 713, "thevalue", 714, 9, true);
             WriteAttributeValue(" ", 722, "regex_", 723, 7, true);
-#line 46 "/Users/builder/Data/Repo/BrameliaWeb/Website/Views/Tasks/Dependencies/TextBox/TextBoxFromADDependency.cshtml"
+#line 46 "/Users/builder/Data/Repo/FlowsterWeb/Website/Views/Tasks/Dependencies/TextBox/TextBoxFromADDependency.cshtml"
 WriteAttributeValue("", 729, Model.Name, 729, 11, false);
 
 #line default
@@ -62,7 +62,7 @@ WriteAttributeValue("", 729, Model.Name, 729, 11, false);
             BeginContext(741, 21, true);
             WriteLiteral(" readonly=\"readonly\" ");
             EndContext();
-#line 46 "/Users/builder/Data/Repo/BrameliaWeb/Website/Views/Tasks/Dependencies/TextBox/TextBoxFromADDependency.cshtml"
+#line 46 "/Users/builder/Data/Repo/FlowsterWeb/Website/Views/Tasks/Dependencies/TextBox/TextBoxFromADDependency.cshtml"
                                          if(isRequired) {
 
 #line default
@@ -71,7 +71,7 @@ WriteAttributeValue("", 729, Model.Name, 729, 11, false);
             WriteLiteral(" maxlength = \"");
             EndContext();
             BeginContext(805, 10, false);
-#line 46 "/Users/builder/Data/Repo/BrameliaWeb/Website/Views/Tasks/Dependencies/TextBox/TextBoxFromADDependency.cshtml"
+#line 46 "/Users/builder/Data/Repo/FlowsterWeb/Website/Views/Tasks/Dependencies/TextBox/TextBoxFromADDependency.cshtml"
                                                              Write(textLengthIndex);
 
 #line default
@@ -80,7 +80,7 @@ WriteAttributeValue("", 729, Model.Name, 729, 11, false);
             BeginContext(815, 1, true);
             WriteLiteral("\"");
             EndContext();
-#line 46 "/Users/builder/Data/Repo/BrameliaWeb/Website/Views/Tasks/Dependencies/TextBox/TextBoxFromADDependency.cshtml"
+#line 46 "/Users/builder/Data/Repo/FlowsterWeb/Website/Views/Tasks/Dependencies/TextBox/TextBoxFromADDependency.cshtml"
                                                                            }
 
 #line default
@@ -89,7 +89,7 @@ WriteAttributeValue("", 729, Model.Name, 729, 11, false);
             WriteLiteral(" data-id=\"");
             EndContext();
             BeginContext(836, 8, false);
-#line 47 "/Users/builder/Data/Repo/BrameliaWeb/Website/Views/Tasks/Dependencies/TextBox/TextBoxFromADDependency.cshtml"
+#line 47 "/Users/builder/Data/Repo/FlowsterWeb/Website/Views/Tasks/Dependencies/TextBox/TextBoxFromADDependency.cshtml"
                      Write(Model.Id);
 
 #line default
@@ -99,7 +99,7 @@ WriteAttributeValue("", 729, Model.Name, 729, 11, false);
             WriteLiteral("\" data-pgid=\"");
             EndContext();
             BeginContext(858, 24, false);
-#line 47 "/Users/builder/Data/Repo/BrameliaWeb/Website/Views/Tasks/Dependencies/TextBox/TextBoxFromADDependency.cshtml"
+#line 47 "/Users/builder/Data/Repo/FlowsterWeb/Website/Views/Tasks/Dependencies/TextBox/TextBoxFromADDependency.cshtml"
                                               Write(Model.IdWfParameterGroup);
 
 #line default
@@ -109,7 +109,7 @@ WriteAttributeValue("", 729, Model.Name, 729, 11, false);
             WriteLiteral("\" data-dependencies=\"");
             EndContext();
             BeginContext(904, 53, false);
-#line 47 "/Users/builder/Data/Repo/BrameliaWeb/Website/Views/Tasks/Dependencies/TextBox/TextBoxFromADDependency.cshtml"
+#line 47 "/Users/builder/Data/Repo/FlowsterWeb/Website/Views/Tasks/Dependencies/TextBox/TextBoxFromADDependency.cshtml"
                                                                                                                        Write(string.Join(",", Model.Dependents.Select(x => x.Key)));
 
 #line default
@@ -119,7 +119,7 @@ WriteAttributeValue("", 729, Model.Name, 729, 11, false);
             WriteLiteral("\" data-dependson=\"");
             EndContext();
             BeginContext(976, 102, false);
-#line 47 "/Users/builder/Data/Repo/BrameliaWeb/Website/Views/Tasks/Dependencies/TextBox/TextBoxFromADDependency.cshtml"
+#line 47 "/Users/builder/Data/Repo/FlowsterWeb/Website/Views/Tasks/Dependencies/TextBox/TextBoxFromADDependency.cshtml"
                                                                                                                                                                                                 Write(string.Join(" ,", Model.DependsOn.Select(pair => String.Format("{0}", pair.Key.ToString())).ToArray()));
 
 #line default
@@ -129,14 +129,14 @@ WriteAttributeValue("", 729, Model.Name, 729, 11, false);
             WriteLiteral("\"");
             EndContext();
             BeginWriteAttribute("name", " name=\"", 1079, "\"", 1097, 1);
-#line 47 "/Users/builder/Data/Repo/BrameliaWeb/Website/Views/Tasks/Dependencies/TextBox/TextBoxFromADDependency.cshtml"
+#line 47 "/Users/builder/Data/Repo/FlowsterWeb/Website/Views/Tasks/Dependencies/TextBox/TextBoxFromADDependency.cshtml"
 WriteAttributeValue("", 1086, Model.Name, 1086, 11, false);
 
 #line default
 #line hidden
             EndWriteAttribute();
             BeginWriteAttribute("value", " value=\"", 1098, "\"", 1112, 1);
-#line 47 "/Users/builder/Data/Repo/BrameliaWeb/Website/Views/Tasks/Dependencies/TextBox/TextBoxFromADDependency.cshtml"
+#line 47 "/Users/builder/Data/Repo/FlowsterWeb/Website/Views/Tasks/Dependencies/TextBox/TextBoxFromADDependency.cshtml"
 WriteAttributeValue("", 1106, theValue, 1106, 6, false);
 
 #line default
@@ -150,13 +150,13 @@ WriteAttributeValue("", 1106, theValue, 1106, 6, false);
             BeginContext(1196, 5, true);
             WriteLiteral(" />\r\n");
             EndContext();
-#line 48 "/Users/builder/Data/Repo/BrameliaWeb/Website/Views/Tasks/Dependencies/TextBox/TextBoxFromADDependency.cshtml"
+#line 48 "/Users/builder/Data/Repo/FlowsterWeb/Website/Views/Tasks/Dependencies/TextBox/TextBoxFromADDependency.cshtml"
     }
     else
     {
         bool isMultiline = false;
         var lineConfig = Model.Config.Where(a => a.Name == "ADRows").FirstOrDefault();
-        var multipleValues = RALVIDOR.Bramelia.RestApi.Infrastructure.Helpers.ParameterHelper.GetValueFromConfig(Model, "ADMultipleValues", false).ToLower() == "true";
+        var multipleValues = RALVIDOR.Flowster.RestApi.Infrastructure.Helpers.ParameterHelper.GetValueFromConfig(Model, "ADMultipleValues", false).ToLower() == "true";
 
         if(lineConfig != null) {
             if(lineConfig.Value != "") {
@@ -169,7 +169,7 @@ WriteAttributeValue("", 1106, theValue, 1106, 6, false);
             WriteLiteral("\r\n                        <textarea");
             EndContext();
             BeginWriteAttribute("rows", " rows=\"", 1745, "\"", 1765, 1);
-#line 59 "/Users/builder/Data/Repo/BrameliaWeb/Website/Views/Tasks/Dependencies/TextBox/TextBoxFromADDependency.cshtml"
+#line 59 "/Users/builder/Data/Repo/FlowsterWeb/Website/Views/Tasks/Dependencies/TextBox/TextBoxFromADDependency.cshtml"
 WriteAttributeValue("", 1752, lines, 1752, 13, false);
 
 #line default
@@ -179,21 +179,21 @@ WriteAttributeValue("", 1752, lines, 1752, 13, false);
             WriteAttributeValue("", 1774, "form-control", 1774, 12, true);
             WriteAttributeValue(" ", 1786, "thevalue", 1787, 9, true);
             WriteAttributeValue(" ", 1795, "regex_", 1796, 7, true);
-#line 59 "/Users/builder/Data/Repo/BrameliaWeb/Website/Views/Tasks/Dependencies/TextBox/TextBoxFromADDependency.cshtml"
+#line 59 "/Users/builder/Data/Repo/FlowsterWeb/Website/Views/Tasks/Dependencies/TextBox/TextBoxFromADDependency.cshtml"
 WriteAttributeValue("", 1802, Model.Name, 1802, 11, false);
 
 #line default
 #line hidden
             WriteAttributeValue(" ", 1813, new Microsoft.AspNetCore.Mvc.Razor.HelperResult(async(__razor_attribute_value_writer) => {
                 PushWriter(__razor_attribute_value_writer);
-#line 59 "/Users/builder/Data/Repo/BrameliaWeb/Website/Views/Tasks/Dependencies/TextBox/TextBoxFromADDependency.cshtml"
+#line 59 "/Users/builder/Data/Repo/FlowsterWeb/Website/Views/Tasks/Dependencies/TextBox/TextBoxFromADDependency.cshtml"
                                                   if(!Model.IsOptional) {
 #line default
 #line hidden
                 BeginContext(1878, 8, true);
                 WriteLiteral("required");
                 EndContext();
-#line 59 "/Users/builder/Data/Repo/BrameliaWeb/Website/Views/Tasks/Dependencies/TextBox/TextBoxFromADDependency.cshtml"
+#line 59 "/Users/builder/Data/Repo/FlowsterWeb/Website/Views/Tasks/Dependencies/TextBox/TextBoxFromADDependency.cshtml"
                                                        }
 #line default
 #line hidden
@@ -204,7 +204,7 @@ WriteAttributeValue("", 1802, Model.Name, 1802, 11, false);
             BeginContext(1895, 1, true);
             WriteLiteral(" ");
             EndContext();
-#line 59 "/Users/builder/Data/Repo/BrameliaWeb/Website/Views/Tasks/Dependencies/TextBox/TextBoxFromADDependency.cshtml"
+#line 59 "/Users/builder/Data/Repo/FlowsterWeb/Website/Views/Tasks/Dependencies/TextBox/TextBoxFromADDependency.cshtml"
                                                                        if(isRequired) {
 
 #line default
@@ -213,7 +213,7 @@ WriteAttributeValue("", 1802, Model.Name, 1802, 11, false);
             WriteLiteral(" maxlength = \"");
             EndContext();
             BeginContext(1939, 10, false);
-#line 59 "/Users/builder/Data/Repo/BrameliaWeb/Website/Views/Tasks/Dependencies/TextBox/TextBoxFromADDependency.cshtml"
+#line 59 "/Users/builder/Data/Repo/FlowsterWeb/Website/Views/Tasks/Dependencies/TextBox/TextBoxFromADDependency.cshtml"
                                                                                          Write(textLengthIndex);
 
 #line default
@@ -222,7 +222,7 @@ WriteAttributeValue("", 1802, Model.Name, 1802, 11, false);
             BeginContext(1949, 1, true);
             WriteLiteral("\"");
             EndContext();
-#line 59 "/Users/builder/Data/Repo/BrameliaWeb/Website/Views/Tasks/Dependencies/TextBox/TextBoxFromADDependency.cshtml"
+#line 59 "/Users/builder/Data/Repo/FlowsterWeb/Website/Views/Tasks/Dependencies/TextBox/TextBoxFromADDependency.cshtml"
                                                                                        }
 
 #line default
@@ -231,7 +231,7 @@ WriteAttributeValue("", 1802, Model.Name, 1802, 11, false);
             WriteLiteral(" data-id=\"");
             EndContext();
             BeginContext(1970, 8, false);
-#line 60 "/Users/builder/Data/Repo/BrameliaWeb/Website/Views/Tasks/Dependencies/TextBox/TextBoxFromADDependency.cshtml"
+#line 60 "/Users/builder/Data/Repo/FlowsterWeb/Website/Views/Tasks/Dependencies/TextBox/TextBoxFromADDependency.cshtml"
                                  Write(Model.Id);
 
 #line default
@@ -241,7 +241,7 @@ WriteAttributeValue("", 1802, Model.Name, 1802, 11, false);
             WriteLiteral("\" data-pgid=\"");
             EndContext();
             BeginContext(1992, 24, false);
-#line 60 "/Users/builder/Data/Repo/BrameliaWeb/Website/Views/Tasks/Dependencies/TextBox/TextBoxFromADDependency.cshtml"
+#line 60 "/Users/builder/Data/Repo/FlowsterWeb/Website/Views/Tasks/Dependencies/TextBox/TextBoxFromADDependency.cshtml"
                                                           Write(Model.IdWfParameterGroup);
 
 #line default
@@ -251,7 +251,7 @@ WriteAttributeValue("", 1802, Model.Name, 1802, 11, false);
             WriteLiteral("\" data-dependencies=\"");
             EndContext();
             BeginContext(2038, 53, false);
-#line 60 "/Users/builder/Data/Repo/BrameliaWeb/Website/Views/Tasks/Dependencies/TextBox/TextBoxFromADDependency.cshtml"
+#line 60 "/Users/builder/Data/Repo/FlowsterWeb/Website/Views/Tasks/Dependencies/TextBox/TextBoxFromADDependency.cshtml"
                                                                                                                                    Write(string.Join(",", Model.Dependents.Select(x => x.Key)));
 
 #line default
@@ -261,7 +261,7 @@ WriteAttributeValue("", 1802, Model.Name, 1802, 11, false);
             WriteLiteral("\" data-dependson=\"");
             EndContext();
             BeginContext(2110, 101, false);
-#line 60 "/Users/builder/Data/Repo/BrameliaWeb/Website/Views/Tasks/Dependencies/TextBox/TextBoxFromADDependency.cshtml"
+#line 60 "/Users/builder/Data/Repo/FlowsterWeb/Website/Views/Tasks/Dependencies/TextBox/TextBoxFromADDependency.cshtml"
                                                                                                                                                                                                 Write(string.Join(",", Model.DependsOn.Select(pair => String.Format("{0}", pair.Key.ToString())).ToArray()));
 
 #line default
@@ -271,7 +271,7 @@ WriteAttributeValue("", 1802, Model.Name, 1802, 11, false);
             WriteLiteral("\"");
             EndContext();
             BeginWriteAttribute("name", " name=\"", 2212, "\"", 2230, 1);
-#line 60 "/Users/builder/Data/Repo/BrameliaWeb/Website/Views/Tasks/Dependencies/TextBox/TextBoxFromADDependency.cshtml"
+#line 60 "/Users/builder/Data/Repo/FlowsterWeb/Website/Views/Tasks/Dependencies/TextBox/TextBoxFromADDependency.cshtml"
 WriteAttributeValue("", 2219, Model.Name, 2219, 11, false);
 
 #line default
@@ -286,7 +286,7 @@ WriteAttributeValue("", 2219, Model.Name, 2219, 11, false);
             WriteLiteral(">");
             EndContext();
             BeginContext(2316, 5, false);
-#line 61 "/Users/builder/Data/Repo/BrameliaWeb/Website/Views/Tasks/Dependencies/TextBox/TextBoxFromADDependency.cshtml"
+#line 61 "/Users/builder/Data/Repo/FlowsterWeb/Website/Views/Tasks/Dependencies/TextBox/TextBoxFromADDependency.cshtml"
                                                                                                                                                             Write(theValue);
 
 #line default
@@ -295,7 +295,7 @@ WriteAttributeValue("", 2219, Model.Name, 2219, 11, false);
             BeginContext(2321, 37, true);
             WriteLiteral("</textarea>\r\n                        ");
             EndContext();
-#line 62 "/Users/builder/Data/Repo/BrameliaWeb/Website/Views/Tasks/Dependencies/TextBox/TextBoxFromADDependency.cshtml"
+#line 62 "/Users/builder/Data/Repo/FlowsterWeb/Website/Views/Tasks/Dependencies/TextBox/TextBoxFromADDependency.cshtml"
                     }
                 }
             }
@@ -310,21 +310,21 @@ WriteAttributeValue("", 2219, Model.Name, 2219, 11, false);
             WriteAttributeValue("", 2552, "form-control", 2552, 12, true);
             WriteAttributeValue(" ", 2564, "thevalue", 2565, 9, true);
             WriteAttributeValue(" ", 2573, "regex_", 2574, 7, true);
-#line 69 "/Users/builder/Data/Repo/BrameliaWeb/Website/Views/Tasks/Dependencies/TextBox/TextBoxFromADDependency.cshtml"
+#line 69 "/Users/builder/Data/Repo/FlowsterWeb/Website/Views/Tasks/Dependencies/TextBox/TextBoxFromADDependency.cshtml"
 WriteAttributeValue("", 2580, Model.Name, 2580, 11, false);
 
 #line default
 #line hidden
             WriteAttributeValue(" ", 2591, new Microsoft.AspNetCore.Mvc.Razor.HelperResult(async(__razor_attribute_value_writer) => {
                 PushWriter(__razor_attribute_value_writer);
-#line 69 "/Users/builder/Data/Repo/BrameliaWeb/Website/Views/Tasks/Dependencies/TextBox/TextBoxFromADDependency.cshtml"
+#line 69 "/Users/builder/Data/Repo/FlowsterWeb/Website/Views/Tasks/Dependencies/TextBox/TextBoxFromADDependency.cshtml"
                                                  if(!Model.IsOptional) {
 #line default
 #line hidden
                 BeginContext(2648, 8, true);
                 WriteLiteral("required");
                 EndContext();
-#line 69 "/Users/builder/Data/Repo/BrameliaWeb/Website/Views/Tasks/Dependencies/TextBox/TextBoxFromADDependency.cshtml"
+#line 69 "/Users/builder/Data/Repo/FlowsterWeb/Website/Views/Tasks/Dependencies/TextBox/TextBoxFromADDependency.cshtml"
                                                      }
 #line default
 #line hidden
@@ -335,7 +335,7 @@ WriteAttributeValue("", 2580, Model.Name, 2580, 11, false);
             BeginContext(2665, 1, true);
             WriteLiteral(" ");
             EndContext();
-#line 69 "/Users/builder/Data/Repo/BrameliaWeb/Website/Views/Tasks/Dependencies/TextBox/TextBoxFromADDependency.cshtml"
+#line 69 "/Users/builder/Data/Repo/FlowsterWeb/Website/Views/Tasks/Dependencies/TextBox/TextBoxFromADDependency.cshtml"
                                                                      if(isRequired) {
 
 #line default
@@ -344,7 +344,7 @@ WriteAttributeValue("", 2580, Model.Name, 2580, 11, false);
             WriteLiteral(" maxlength = \"");
             EndContext();
             BeginContext(2709, 10, false);
-#line 69 "/Users/builder/Data/Repo/BrameliaWeb/Website/Views/Tasks/Dependencies/TextBox/TextBoxFromADDependency.cshtml"
+#line 69 "/Users/builder/Data/Repo/FlowsterWeb/Website/Views/Tasks/Dependencies/TextBox/TextBoxFromADDependency.cshtml"
                                                                                        Write(textLengthIndex);
 
 #line default
@@ -353,7 +353,7 @@ WriteAttributeValue("", 2580, Model.Name, 2580, 11, false);
             BeginContext(2719, 1, true);
             WriteLiteral("\"");
             EndContext();
-#line 69 "/Users/builder/Data/Repo/BrameliaWeb/Website/Views/Tasks/Dependencies/TextBox/TextBoxFromADDependency.cshtml"
+#line 69 "/Users/builder/Data/Repo/FlowsterWeb/Website/Views/Tasks/Dependencies/TextBox/TextBoxFromADDependency.cshtml"
                                                                                      }
 
 #line default
@@ -362,7 +362,7 @@ WriteAttributeValue("", 2580, Model.Name, 2580, 11, false);
             WriteLiteral(" data-id=\"");
             EndContext();
             BeginContext(2740, 8, false);
-#line 70 "/Users/builder/Data/Repo/BrameliaWeb/Website/Views/Tasks/Dependencies/TextBox/TextBoxFromADDependency.cshtml"
+#line 70 "/Users/builder/Data/Repo/FlowsterWeb/Website/Views/Tasks/Dependencies/TextBox/TextBoxFromADDependency.cshtml"
                      Write(Model.Id);
 
 #line default
@@ -372,7 +372,7 @@ WriteAttributeValue("", 2580, Model.Name, 2580, 11, false);
             WriteLiteral("\" data-pgid=\"");
             EndContext();
             BeginContext(2762, 24, false);
-#line 70 "/Users/builder/Data/Repo/BrameliaWeb/Website/Views/Tasks/Dependencies/TextBox/TextBoxFromADDependency.cshtml"
+#line 70 "/Users/builder/Data/Repo/FlowsterWeb/Website/Views/Tasks/Dependencies/TextBox/TextBoxFromADDependency.cshtml"
                                               Write(Model.IdWfParameterGroup);
 
 #line default
@@ -382,7 +382,7 @@ WriteAttributeValue("", 2580, Model.Name, 2580, 11, false);
             WriteLiteral("\" data-dependencies=\"");
             EndContext();
             BeginContext(2808, 53, false);
-#line 70 "/Users/builder/Data/Repo/BrameliaWeb/Website/Views/Tasks/Dependencies/TextBox/TextBoxFromADDependency.cshtml"
+#line 70 "/Users/builder/Data/Repo/FlowsterWeb/Website/Views/Tasks/Dependencies/TextBox/TextBoxFromADDependency.cshtml"
                                                                                                                        Write(string.Join(",", Model.Dependents.Select(x => x.Key)));
 
 #line default
@@ -392,7 +392,7 @@ WriteAttributeValue("", 2580, Model.Name, 2580, 11, false);
             WriteLiteral("\" data-dependson=\"");
             EndContext();
             BeginContext(2880, 101, false);
-#line 70 "/Users/builder/Data/Repo/BrameliaWeb/Website/Views/Tasks/Dependencies/TextBox/TextBoxFromADDependency.cshtml"
+#line 70 "/Users/builder/Data/Repo/FlowsterWeb/Website/Views/Tasks/Dependencies/TextBox/TextBoxFromADDependency.cshtml"
                                                                                                                                                                                                 Write(string.Join(",", Model.DependsOn.Select(pair => String.Format("{0}", pair.Key.ToString())).ToArray()));
 
 #line default
@@ -402,14 +402,14 @@ WriteAttributeValue("", 2580, Model.Name, 2580, 11, false);
             WriteLiteral("\"");
             EndContext();
             BeginWriteAttribute("name", " name=\"", 2982, "\"", 3000, 1);
-#line 70 "/Users/builder/Data/Repo/BrameliaWeb/Website/Views/Tasks/Dependencies/TextBox/TextBoxFromADDependency.cshtml"
+#line 70 "/Users/builder/Data/Repo/FlowsterWeb/Website/Views/Tasks/Dependencies/TextBox/TextBoxFromADDependency.cshtml"
 WriteAttributeValue("", 2989, Model.Name, 2989, 11, false);
 
 #line default
 #line hidden
             EndWriteAttribute();
             BeginWriteAttribute("value", " value=\"", 3001, "\"", 3015, 1);
-#line 70 "/Users/builder/Data/Repo/BrameliaWeb/Website/Views/Tasks/Dependencies/TextBox/TextBoxFromADDependency.cshtml"
+#line 70 "/Users/builder/Data/Repo/FlowsterWeb/Website/Views/Tasks/Dependencies/TextBox/TextBoxFromADDependency.cshtml"
 WriteAttributeValue("", 3009, theValue, 3009, 6, false);
 
 #line default
@@ -423,7 +423,7 @@ WriteAttributeValue("", 3009, theValue, 3009, 6, false);
             BeginContext(3099, 5, true);
             WriteLiteral(" />\r\n");
             EndContext();
-#line 71 "/Users/builder/Data/Repo/BrameliaWeb/Website/Views/Tasks/Dependencies/TextBox/TextBoxFromADDependency.cshtml"
+#line 71 "/Users/builder/Data/Repo/FlowsterWeb/Website/Views/Tasks/Dependencies/TextBox/TextBoxFromADDependency.cshtml"
         }
         else if(multipleValues && !isMultiline) {
 #line default
@@ -436,21 +436,21 @@ WriteAttributeValue("", 3009, theValue, 3009, 6, false);
             WriteAttributeValue(" ", 3310, "autoheight", 3311, 11, true);
             WriteAttributeValue(" ", 3321, "thevalue", 3322, 9, true);
             WriteAttributeValue(" ", 3330, "regex_", 3331, 7, true);
-#line 73 "/Users/builder/Data/Repo/BrameliaWeb/Website/Views/Tasks/Dependencies/TextBox/TextBoxFromADDependency.cshtml"
+#line 73 "/Users/builder/Data/Repo/FlowsterWeb/Website/Views/Tasks/Dependencies/TextBox/TextBoxFromADDependency.cshtml"
 WriteAttributeValue("", 3337, Model.Name, 3337, 11, false);
 
 #line default
 #line hidden
             WriteAttributeValue(" ", 3348, new Microsoft.AspNetCore.Mvc.Razor.HelperResult(async(__razor_attribute_value_writer) => {
                 PushWriter(__razor_attribute_value_writer);
-#line 73 "/Users/builder/Data/Repo/BrameliaWeb/Website/Views/Tasks/Dependencies/TextBox/TextBoxFromADDependency.cshtml"
+#line 73 "/Users/builder/Data/Repo/FlowsterWeb/Website/Views/Tasks/Dependencies/TextBox/TextBoxFromADDependency.cshtml"
                                                         if(!Model.IsOptional) {
 #line default
 #line hidden
                 BeginContext(3449, 8, true);
                 WriteLiteral("required");
                 EndContext();
-#line 73 "/Users/builder/Data/Repo/BrameliaWeb/Website/Views/Tasks/Dependencies/TextBox/TextBoxFromADDependency.cshtml"
+#line 73 "/Users/builder/Data/Repo/FlowsterWeb/Website/Views/Tasks/Dependencies/TextBox/TextBoxFromADDependency.cshtml"
                                                                }
 #line default
 #line hidden
@@ -461,7 +461,7 @@ WriteAttributeValue("", 3337, Model.Name, 3337, 11, false);
             BeginContext(3466, 1, true);
             WriteLiteral(" ");
             EndContext();
-#line 73 "/Users/builder/Data/Repo/BrameliaWeb/Website/Views/Tasks/Dependencies/TextBox/TextBoxFromADDependency.cshtml"
+#line 73 "/Users/builder/Data/Repo/FlowsterWeb/Website/Views/Tasks/Dependencies/TextBox/TextBoxFromADDependency.cshtml"
                                                                              if(isRequired) {
 
 #line default
@@ -470,7 +470,7 @@ WriteAttributeValue("", 3337, Model.Name, 3337, 11, false);
             WriteLiteral(" maxlength = \"");
             EndContext();
             BeginContext(3510, 10, false);
-#line 73 "/Users/builder/Data/Repo/BrameliaWeb/Website/Views/Tasks/Dependencies/TextBox/TextBoxFromADDependency.cshtml"
+#line 73 "/Users/builder/Data/Repo/FlowsterWeb/Website/Views/Tasks/Dependencies/TextBox/TextBoxFromADDependency.cshtml"
                                                                                                Write(textLengthIndex);
 
 #line default
@@ -479,7 +479,7 @@ WriteAttributeValue("", 3337, Model.Name, 3337, 11, false);
             BeginContext(3520, 1, true);
             WriteLiteral("\"");
             EndContext();
-#line 73 "/Users/builder/Data/Repo/BrameliaWeb/Website/Views/Tasks/Dependencies/TextBox/TextBoxFromADDependency.cshtml"
+#line 73 "/Users/builder/Data/Repo/FlowsterWeb/Website/Views/Tasks/Dependencies/TextBox/TextBoxFromADDependency.cshtml"
                                                                                              }
 
 #line default
@@ -488,7 +488,7 @@ WriteAttributeValue("", 3337, Model.Name, 3337, 11, false);
             WriteLiteral(" data-id=\"");
             EndContext();
             BeginContext(3541, 8, false);
-#line 74 "/Users/builder/Data/Repo/BrameliaWeb/Website/Views/Tasks/Dependencies/TextBox/TextBoxFromADDependency.cshtml"
+#line 74 "/Users/builder/Data/Repo/FlowsterWeb/Website/Views/Tasks/Dependencies/TextBox/TextBoxFromADDependency.cshtml"
                      Write(Model.Id);
 
 #line default
@@ -498,7 +498,7 @@ WriteAttributeValue("", 3337, Model.Name, 3337, 11, false);
             WriteLiteral("\" data-pgid=\"");
             EndContext();
             BeginContext(3563, 24, false);
-#line 74 "/Users/builder/Data/Repo/BrameliaWeb/Website/Views/Tasks/Dependencies/TextBox/TextBoxFromADDependency.cshtml"
+#line 74 "/Users/builder/Data/Repo/FlowsterWeb/Website/Views/Tasks/Dependencies/TextBox/TextBoxFromADDependency.cshtml"
                                               Write(Model.IdWfParameterGroup);
 
 #line default
@@ -508,7 +508,7 @@ WriteAttributeValue("", 3337, Model.Name, 3337, 11, false);
             WriteLiteral("\" data-dependson=\"");
             EndContext();
             BeginContext(3606, 101, false);
-#line 74 "/Users/builder/Data/Repo/BrameliaWeb/Website/Views/Tasks/Dependencies/TextBox/TextBoxFromADDependency.cshtml"
+#line 74 "/Users/builder/Data/Repo/FlowsterWeb/Website/Views/Tasks/Dependencies/TextBox/TextBoxFromADDependency.cshtml"
                                                                                                                                                                                                 Write(string.Join(",", Model.DependsOn.Select(pair => String.Format("{0}", pair.Key.ToString())).ToArray()));
 
 #line default
@@ -518,7 +518,7 @@ WriteAttributeValue("", 3337, Model.Name, 3337, 11, false);
             WriteLiteral("\" data-dependencies=\"");
             EndContext();
             BeginContext(3729, 53, false);
-#line 74 "/Users/builder/Data/Repo/BrameliaWeb/Website/Views/Tasks/Dependencies/TextBox/TextBoxFromADDependency.cshtml"
+#line 74 "/Users/builder/Data/Repo/FlowsterWeb/Website/Views/Tasks/Dependencies/TextBox/TextBoxFromADDependency.cshtml"
                                                                                                                                                              Write(string.Join(",", Model.Dependents.Select(x => x.Key)));
 
 #line default
@@ -528,14 +528,14 @@ WriteAttributeValue("", 3337, Model.Name, 3337, 11, false);
             WriteLiteral("\"");
             EndContext();
             BeginWriteAttribute("name", " name=\"", 3783, "\"", 3801, 1);
-#line 74 "/Users/builder/Data/Repo/BrameliaWeb/Website/Views/Tasks/Dependencies/TextBox/TextBoxFromADDependency.cshtml"
+#line 74 "/Users/builder/Data/Repo/FlowsterWeb/Website/Views/Tasks/Dependencies/TextBox/TextBoxFromADDependency.cshtml"
 WriteAttributeValue("", 3790, Model.Name, 3790, 11, false);
 
 #line default
 #line hidden
             EndWriteAttribute();
             BeginWriteAttribute("value", " value=\"", 3802, "\"", 3816, 1);
-#line 74 "/Users/builder/Data/Repo/BrameliaWeb/Website/Views/Tasks/Dependencies/TextBox/TextBoxFromADDependency.cshtml"
+#line 74 "/Users/builder/Data/Repo/FlowsterWeb/Website/Views/Tasks/Dependencies/TextBox/TextBoxFromADDependency.cshtml"
 WriteAttributeValue("", 3810, theValue, 3810, 6, false);
 
 #line default
@@ -550,7 +550,7 @@ WriteAttributeValue("", 3810, theValue, 3810, 6, false);
             WriteLiteral(">");
             EndContext();
             BeginContext(3902, 5, false);
-#line 75 "/Users/builder/Data/Repo/BrameliaWeb/Website/Views/Tasks/Dependencies/TextBox/TextBoxFromADDependency.cshtml"
+#line 75 "/Users/builder/Data/Repo/FlowsterWeb/Website/Views/Tasks/Dependencies/TextBox/TextBoxFromADDependency.cshtml"
                                                                                                                                           Write(theValue);
 
 #line default
@@ -559,7 +559,7 @@ WriteAttributeValue("", 3810, theValue, 3810, 6, false);
             BeginContext(3907, 33, true);
             WriteLiteral("</textarea>\r\n                    ");
             EndContext();
-#line 76 "/Users/builder/Data/Repo/BrameliaWeb/Website/Views/Tasks/Dependencies/TextBox/TextBoxFromADDependency.cshtml"
+#line 76 "/Users/builder/Data/Repo/FlowsterWeb/Website/Views/Tasks/Dependencies/TextBox/TextBoxFromADDependency.cshtml"
         }
     }
     
@@ -576,7 +576,7 @@ WriteAttributeValue("", 3810, theValue, 3810, 6, false);
         [global::Microsoft.AspNetCore.Mvc.Razor.Internal.RazorInjectAttribute]
         public Microsoft.AspNetCore.Mvc.Rendering.IJsonHelper Json { get; private set; }
         [global::Microsoft.AspNetCore.Mvc.Razor.Internal.RazorInjectAttribute]
-        public Microsoft.AspNetCore.Mvc.Rendering.IHtmlHelper<RALVIDOR.Bramelia.RestApi.Infrastructure.Models.Workflow.WorkflowParameterDto> Html { get; private set; }
+        public Microsoft.AspNetCore.Mvc.Rendering.IHtmlHelper<RALVIDOR.Flowster.RestApi.Infrastructure.Models.Workflow.WorkflowParameterDto> Html { get; private set; }
     }
 }
 #pragma warning restore 1591

@@ -10,27 +10,27 @@ namespace AspNetCore
     using Microsoft.AspNetCore.Mvc.Rendering;
     using Microsoft.AspNetCore.Mvc.ViewFeatures;
     using Microsoft.AspNetCore.Mvc.Localization;
-    using RALVIDOR.Bramelia.Web;
-    using RALVIDOR.Bramelia.Web.Models;
-    using RALVIDOR.Bramelia.Web.Helpers;
+    using RALVIDOR.Flowster.Web;
+    using RALVIDOR.Flowster.Web.Models;
+    using RALVIDOR.Flowster.Web.Helpers;
     using DAL.DtoLibrary;
     using RestApi.Infrastructure;
-    using RALVIDOR.Bramelia.RestApi.Infrastructure.Models;
-    using RALVIDOR.Bramelia.Web.Views.Shared.Components.DateTimePicker;
-    using RALVIDOR.Bramelia.Web.Views.Shared.Components.FileUpload;
+    using RALVIDOR.Flowster.RestApi.Infrastructure.Models;
+    using RALVIDOR.Flowster.Web.Views.Shared.Components.DateTimePicker;
+    using RALVIDOR.Flowster.Web.Views.Shared.Components.FileUpload;
     using System.Text.Encodings.Web;
 #line 1 "/Views/Tasks/Dependencies/TextBox/TextBoxFromJavaScriptDependency.cshtml"
-using RALVIDOR.Bramelia.Web.Views.Shared.Components.FileUpload;
+using RALVIDOR.Flowster.Web.Views.Shared.Components.FileUpload;
 
 #line default
 #line hidden
 #line 2 "/Views/Tasks/Dependencies/TextBox/TextBoxFromJavaScriptDependency.cshtml"
-using RALVIDOR.Bramelia.RestApi.Infrastructure.Helpers;
+using RALVIDOR.Flowster.RestApi.Infrastructure.Helpers;
 
 #line default
 #line hidden
 #line 3 "/Views/Tasks/Dependencies/TextBox/TextBoxFromJavaScriptDependency.cshtml"
-using RALVIDOR.Bramelia.RestApi.Infrastructure.Models.Workflow;
+using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Workflow;
 
 #line default
 #line hidden
@@ -39,12 +39,12 @@ using RALVIDOR.Bramelia.RestApi.Infrastructure.Models.Workflow;
 #line default
 #line hidden
 #line 5 "/Views/Tasks/Dependencies/TextBox/TextBoxFromJavaScriptDependency.cshtml"
-using RALVIDOR.Bramelia.RestApi.Infrastructure.Models;
+using RALVIDOR.Flowster.RestApi.Infrastructure.Models;
 
 #line default
 #line hidden
 #line 6 "/Views/Tasks/Dependencies/TextBox/TextBoxFromJavaScriptDependency.cshtml"
-using RALVIDOR.Bramelia.Web.Models.DataModels.Parameters;
+using RALVIDOR.Flowster.Web.Models.DataModels.Parameters;
 
 #line default
 #line hidden
@@ -58,7 +58,7 @@ using RALVIDOR.Bramelia.Web.Models.DataModels.Parameters;
 #line hidden
     [global::Microsoft.AspNetCore.Razor.Hosting.RazorSourceChecksumAttribute(@"Sha256", @"bfe644860a5938836acf617a2ec23d8e184d3413d439bb2e49accb48deec538e", @"/Views/_ViewImports.cshtml")]
     [global::Microsoft.AspNetCore.Razor.Hosting.RazorSourceChecksumAttribute(@"Sha256", @"9d7860f41b3cf114d816b60baa8acf0fcfe320ceeae6ad361e4a64ce0a032c54", @"/Views/Tasks/Dependencies/TextBox/TextBoxFromJavaScriptDependency.cshtml")]
-    public class Views_Tasks_Dependencies_TextBox_TextBoxFromJavaScriptDependency : global::Microsoft.AspNetCore.Mvc.Razor.RazorPage<RALVIDOR.Bramelia.RestApi.Infrastructure.Models.Workflow.WorkflowParameterDto>
+    public class Views_Tasks_Dependencies_TextBox_TextBoxFromJavaScriptDependency : global::Microsoft.AspNetCore.Mvc.Razor.RazorPage<RALVIDOR.Flowster.RestApi.Infrastructure.Models.Workflow.WorkflowParameterDto>
     {
         #pragma warning disable 1998
         /// <summary>
@@ -192,7 +192,7 @@ using RALVIDOR.Bramelia.Web.Models.DataModels.Parameters;
         WfParameterConfigDto JSRows = Model.Config.Where(a => a.Name == "JSRows").FirstOrDefault();
         // Any casing of "true" turns on the auto-growing area, and every other value leaves it
         // off.
-        bool multivalue = RALVIDOR.Bramelia.RestApi.Infrastructure.Helpers.ParameterHelper.GetValueFromConfig(Model, "JSMultipleValues", false).ToLower() == "true";
+        bool multivalue = RALVIDOR.Flowster.RestApi.Infrastructure.Helpers.ParameterHelper.GetValueFromConfig(Model, "JSMultipleValues", false).ToLower() == "true";
 
 #line default
 #line hidden
@@ -525,7 +525,7 @@ using RALVIDOR.Bramelia.Web.Models.DataModels.Parameters;
         [global::Microsoft.AspNetCore.Mvc.Razor.Internal.RazorInjectAttribute]
         public IJsonHelper Json { get; private set; }
         [global::Microsoft.AspNetCore.Mvc.Razor.Internal.RazorInjectAttribute]
-        public IHtmlHelper<RALVIDOR.Bramelia.RestApi.Infrastructure.Models.Workflow.WorkflowParameterDto> Html { get; private set; }
+        public IHtmlHelper<RALVIDOR.Flowster.RestApi.Infrastructure.Models.Workflow.WorkflowParameterDto> Html { get; private set; }
     }
 }
 #pragma warning restore 1591

@@ -18,7 +18,7 @@ namespace AspNetCore
 #line default
 #line hidden
 #line 9 "/Views/_ViewImports.cshtml"
-    using RALVIDOR.Bramelia.Web.Infrastructure;
+    using RALVIDOR.Flowster.Web.Infrastructure;
 
 #line default
 #line hidden
@@ -33,22 +33,22 @@ namespace AspNetCore
 #line default
 #line hidden
 #line 12 "/Views/_ViewImports.cshtml"
-    using RALVIDOR.Bramelia.Web.Services.Profile.Models;
+    using RALVIDOR.Flowster.Web.Services.Profile.Models;
 
 #line default
 #line hidden
 #line 13 "/Views/_ViewImports.cshtml"
-    using RALVIDOR.Bramelia.Web.Services.Profile;
+    using RALVIDOR.Flowster.Web.Services.Profile;
 
 #line default
 #line hidden
 #line 14 "/Views/_ViewImports.cshtml"
-    using RALVIDOR.Bramelia.Web.Services.Security;
+    using RALVIDOR.Flowster.Web.Services.Security;
 
 #line default
 #line hidden
 #line 15 "/Views/_ViewImports.cshtml"
-    using RALVIDOR.Bramelia.Web.Services.Common;
+    using RALVIDOR.Flowster.Web.Services.Common;
 
 #line default
 #line hidden
@@ -77,7 +77,7 @@ namespace AspNetCore
 #line default
 #line hidden
 #line 4 "/Views/Tasks/Dependencies/TextBox/TextBoxFromSQLDependency.cshtml"
-    using RALVIDOR.Bramelia.DAL.DtoLibrary;
+    using RALVIDOR.Flowster.DAL.DtoLibrary;
 
 #line default
 #line hidden
@@ -88,7 +88,7 @@ namespace AspNetCore
 #line hidden
     [Microsoft.AspNetCore.Razor.Hosting.RazorSourceChecksumAttribute(@"Sha256", @"83f9d6551f04318e79ae559b72e50e4409bfe1536835c4520d9935892fc2c1e0", @"/Views/Tasks/Dependencies/TextBox/TextBoxFromSQLDependency.cshtml")]
     [Microsoft.AspNetCore.Razor.Hosting.RazorSourceChecksumAttribute(@"Sha256", @"bfe644860a5938836acf617a2ec23d8e184d3413d439bb2e49accb48deec538e", @"/Views/_ViewImports.cshtml")]
-    public class Views_Tasks_Dependencies_TextBox_TextBoxFromSQLDependency : Microsoft.AspNetCore.Mvc.Razor.RazorPage<RALVIDOR.Bramelia.RestApi.Infrastructure.Models.Workflow.WorkflowParameterDto>
+    public class Views_Tasks_Dependencies_TextBox_TextBoxFromSQLDependency : Microsoft.AspNetCore.Mvc.Razor.RazorPage<RALVIDOR.Flowster.RestApi.Infrastructure.Models.Workflow.WorkflowParameterDto>
     {
         #pragma warning disable 1998
         public override async Task ExecuteAsync()
@@ -243,7 +243,7 @@ WriteAttributeValue("", 1107, theValue, 1107, 6, false);
     else
     {
         var SQLRows = Model.Config.Where(a => a.Name == "DBRows" || a.Name == "SQLRows").FirstOrDefault();      
-        var isSQLMultipleValues = (RALVIDOR.Bramelia.RestApi.Infrastructure.Helpers.ParameterHelper.GetValueFromConfig(Model, "SQLMultipleValues", false).ToLower() == "true");
+        var isSQLMultipleValues = (RALVIDOR.Flowster.RestApi.Infrastructure.Helpers.ParameterHelper.GetValueFromConfig(Model, "SQLMultipleValues", false).ToLower() == "true");
         var hasRowsConfigured = false;
         if (SQLRows != null)
         {
@@ -697,7 +697,7 @@ WriteAttributeValue("", 3961, theValue, 3961, 6, false);
         [global::Microsoft.AspNetCore.Mvc.Razor.Internal.RazorInjectAttribute]
         public IJsonHelper Json { get; private set; }
         [global::Microsoft.AspNetCore.Mvc.Razor.Internal.RazorInjectAttribute]
-        public IHtmlHelper<RALVIDOR.Bramelia.RestApi.Infrastructure.Models.Workflow.WorkflowParameterDto> Html { get; private set; }
+        public IHtmlHelper<RALVIDOR.Flowster.RestApi.Infrastructure.Models.Workflow.WorkflowParameterDto> Html { get; private set; }
     }
 }
 #pragma warning restore 1591

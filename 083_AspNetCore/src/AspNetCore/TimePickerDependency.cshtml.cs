@@ -9,19 +9,19 @@ namespace AspNetCore
     using Microsoft.AspNetCore.Mvc;
     using Microsoft.AspNetCore.Mvc.Rendering;
     using Microsoft.AspNetCore.Mvc.ViewFeatures;
-#line 1 "D:\Projects\BrameliaV5_12\RALVIDOR.Bramelia.Web\Views\_ViewImports.cshtml"
+#line 1 "D:\Projects\FlowsterV5_12\RALVIDOR.Flowster.Web\Views\_ViewImports.cshtml"
 using System.Linq;
 
 #line default
 #line hidden
-#line 2 "D:\Projects\BrameliaV5_12\RALVIDOR.Bramelia.Web\Views\_ViewImports.cshtml"
-using RALVIDOR.Bramelia.RestApi.Infrastructure.Models.Workflow;
+#line 2 "D:\Projects\FlowsterV5_12\RALVIDOR.Flowster.Web\Views\_ViewImports.cshtml"
+using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Workflow;
 
 #line default
 #line hidden
     [global::Microsoft.AspNetCore.Razor.Hosting.RazorSourceChecksumAttribute(@"Sha256", @"242c11cf01e283685bd6ae1866c96a90285c04dcab0ee05f3154656596e16321", @"/Views/Tasks/Dependencies/TimePickerDependency.cshtml")]
     [global::Microsoft.AspNetCore.Razor.Hosting.RazorSourceChecksumAttribute(@"Sha256", @"bfe644860a5938836acf617a2ec23d8e184d3413d439bb2e49accb48deec538e", @"/Views/_ViewImports.cshtml")]
-    public class Views_Tasks_Dependencies_TimePickerDependency : Microsoft.AspNetCore.Mvc.Razor.RazorPage<RALVIDOR.Bramelia.RestApi.Infrastructure.Models.Workflow.WorkflowParameterDto>
+    public class Views_Tasks_Dependencies_TimePickerDependency : Microsoft.AspNetCore.Mvc.Razor.RazorPage<RALVIDOR.Flowster.RestApi.Infrastructure.Models.Workflow.WorkflowParameterDto>
     {
         #pragma warning disable 1998
         public override async Task ExecuteAsync()
@@ -306,7 +306,7 @@ using RALVIDOR.Bramelia.RestApi.Infrastructure.Models.Workflow;
         [global::Microsoft.AspNetCore.Mvc.Razor.Internal.RazorInjectAttribute]
         public IJsonHelper Json { get; private set; }
         [global::Microsoft.AspNetCore.Mvc.Razor.Internal.RazorInjectAttribute]
-        public IHtmlHelper<RALVIDOR.Bramelia.RestApi.Infrastructure.Models.Workflow.WorkflowParameterDto> Html { get; private set; }
+        public IHtmlHelper<RALVIDOR.Flowster.RestApi.Infrastructure.Models.Workflow.WorkflowParameterDto> Html { get; private set; }
     }
 }
 #pragma warning restore 1591

@@ -11,142 +11,142 @@ namespace AspNetCore
     using Microsoft.AspNetCore.Mvc.ViewFeatures;
     using Microsoft.AspNetCore.Mvc.TagHelpers;
     using CultureInfo = System.Globalization.CultureInfo;
-#line 1 "C:\Work\Found\Bramelia.Web\Views\_ViewImports.cshtml"
+#line 1 "C:\Work\Found\Flowster.Web\Views\_ViewImports.cshtml"
 
 #line default
 #line hidden
-#line 2 "C:\Work\Found\Bramelia.Web\Views\_ViewImports.cshtml"
+#line 2 "C:\Work\Found\Flowster.Web\Views\_ViewImports.cshtml"
 
 #line default
 #line hidden
-#line 3 "C:\Work\Found\Bramelia.Web\Views\_ViewImports.cshtml"
+#line 3 "C:\Work\Found\Flowster.Web\Views\_ViewImports.cshtml"
 using System.Linq;
 
 #line default
 #line hidden
-#line 4 "C:\Work\Found\Bramelia.Web\Views\_ViewImports.cshtml"
+#line 4 "C:\Work\Found\Flowster.Web\Views\_ViewImports.cshtml"
 using System.Threading.Tasks;
 
 #line default
 #line hidden
-#line 5 "C:\Work\Found\Bramelia.Web\Views\_ViewImports.cshtml"
+#line 5 "C:\Work\Found\Flowster.Web\Views\_ViewImports.cshtml"
 using Microsoft.AspNetCore.Identity;
 
 #line default
 #line hidden
-#line 6 "C:\Work\Found\Bramelia.Web\Views\_ViewImports.cshtml"
+#line 6 "C:\Work\Found\Flowster.Web\Views\_ViewImports.cshtml"
 using Microsoft.AspNetCore.Mvc;
 
 #line default
 #line hidden
-#line 7 "C:\Work\Found\Bramelia.Web\Views\_ViewImports.cshtml"
+#line 7 "C:\Work\Found\Flowster.Web\Views\_ViewImports.cshtml"
 using Microsoft.AspNetCore.Mvc.Localization;
 
 #line default
 #line hidden
-#line 8 "C:\Work\Found\Bramelia.Web\Views\_ViewImports.cshtml"
+#line 8 "C:\Work\Found\Flowster.Web\Views\_ViewImports.cshtml"
 using Microsoft.EntityFrameworkCore;
 
 #line default
 #line hidden
-#line 9 "C:\Work\Found\Bramelia.Web\Views\_ViewImports.cshtml"
+#line 9 "C:\Work\Found\Flowster.Web\Views\_ViewImports.cshtml"
 using Microsoft.Extensions.Configuration;
 
 #line default
 #line hidden
-#line 10 "C:\Work\Found\Bramelia.Web\Views\_ViewImports.cshtml"
+#line 10 "C:\Work\Found\Flowster.Web\Views\_ViewImports.cshtml"
 using Newtonsoft.Json;
 
 #line default
 #line hidden
-#line 11 "C:\Work\Found\Bramelia.Web\Views\_ViewImports.cshtml"
+#line 11 "C:\Work\Found\Flowster.Web\Views\_ViewImports.cshtml"
 using Newtonsoft.Json.Linq;
 
 #line default
 #line hidden
-#line 12 "C:\Work\Found\Bramelia.Web\Views\_ViewImports.cshtml"
+#line 12 "C:\Work\Found\Flowster.Web\Views\_ViewImports.cshtml"
 using DAL.DtoLibrary;
 
 #line default
 #line hidden
-#line 13 "C:\Work\Found\Bramelia.Web\Views\_ViewImports.cshtml"
+#line 13 "C:\Work\Found\Flowster.Web\Views\_ViewImports.cshtml"
 using DAL.DtoLibrary.Entities;
 
 #line default
 #line hidden
-#line 14 "C:\Work\Found\Bramelia.Web\Views\_ViewImports.cshtml"
+#line 14 "C:\Work\Found\Flowster.Web\Views\_ViewImports.cshtml"
 using DAL.DtoLibrary.Entities.Application;
 
 #line default
 #line hidden
-#line 15 "C:\Work\Found\Bramelia.Web\Views\_ViewImports.cshtml"
+#line 15 "C:\Work\Found\Flowster.Web\Views\_ViewImports.cshtml"
 using DAL.DtoLibrary.Entities.Identity;
 
 #line default
 #line hidden
-#line 16 "C:\Work\Found\Bramelia.Web\Views\_ViewImports.cshtml"
+#line 16 "C:\Work\Found\Flowster.Web\Views\_ViewImports.cshtml"
 using DAL.DtoLibrary.Entities.WorkflowSystemLogs;
 
 #line default
 #line hidden
-#line 17 "C:\Work\Found\Bramelia.Web\Views\_ViewImports.cshtml"
+#line 17 "C:\Work\Found\Flowster.Web\Views\_ViewImports.cshtml"
 using FluentValidation;
 
 #line default
 #line hidden
-#line 18 "C:\Work\Found\Bramelia.Web\Views\_ViewImports.cshtml"
+#line 18 "C:\Work\Found\Flowster.Web\Views\_ViewImports.cshtml"
 using TalveNix;
 
 #line default
 #line hidden
-#line 19 "C:\Work\Found\Bramelia.Web\Views\_ViewImports.cshtml"
+#line 19 "C:\Work\Found\Flowster.Web\Views\_ViewImports.cshtml"
 using RestApi.Infrastructure;
 
 #line default
 #line hidden
-#line 20 "C:\Work\Found\Bramelia.Web\Views\_ViewImports.cshtml"
+#line 20 "C:\Work\Found\Flowster.Web\Views\_ViewImports.cshtml"
 using RestApi.Infrastructure.ViewModels;
 
 #line default
 #line hidden
-#line 21 "C:\Work\Found\Bramelia.Web\Views\_ViewImports.cshtml"
+#line 21 "C:\Work\Found\Flowster.Web\Views\_ViewImports.cshtml"
 using Web.Infrastructure;
 
 #line default
 #line hidden
-#line 22 "C:\Work\Found\Bramelia.Web\Views\_ViewImports.cshtml"
-using RALVIDOR.Bramelia.Common;
+#line 22 "C:\Work\Found\Flowster.Web\Views\_ViewImports.cshtml"
+using RALVIDOR.Flowster.Common;
 
 #line default
 #line hidden
-#line 23 "C:\Work\Found\Bramelia.Web\Views\_ViewImports.cshtml"
-using RALVIDOR.Bramelia.Web;
+#line 23 "C:\Work\Found\Flowster.Web\Views\_ViewImports.cshtml"
+using RALVIDOR.Flowster.Web;
 
 #line default
 #line hidden
-#line 24 "C:\Work\Found\Bramelia.Web\Views\_ViewImports.cshtml"
-using RALVIDOR.Bramelia.RestApi.Infrastructure.ViewModels;
+#line 24 "C:\Work\Found\Flowster.Web\Views\_ViewImports.cshtml"
+using RALVIDOR.Flowster.RestApi.Infrastructure.ViewModels;
 
 #line default
 #line hidden
-#line 25 "C:\Work\Found\Bramelia.Web\Views\_ViewImports.cshtml"
-using RALVIDOR.Bramelia.Web.Infrastructure.ViewModels.Dashboard;
+#line 25 "C:\Work\Found\Flowster.Web\Views\_ViewImports.cshtml"
+using RALVIDOR.Flowster.Web.Infrastructure.ViewModels.Dashboard;
 
 #line default
 #line hidden
-#line 26 "C:\Work\Found\Bramelia.Web\Views\_ViewImports.cshtml"
-using RALVIDOR.Bramelia.Web.Areas.Administration.ViewModels;
+#line 26 "C:\Work\Found\Flowster.Web\Views\_ViewImports.cshtml"
+using RALVIDOR.Flowster.Web.Areas.Administration.ViewModels;
 
 #line default
 #line hidden
-#line 27 "C:\Work\Found\Bramelia.Web\Views\_ViewImports.cshtml"
+#line 27 "C:\Work\Found\Flowster.Web\Views\_ViewImports.cshtml"
 using WorkflowEngine;
 
 #line default
 #line hidden
     [global::Microsoft.AspNetCore.Razor.Hosting.RazorSourceChecksumAttribute(@"Sha256", @"fbf40dc5aeb24d33f24d7d63b744ae7256b45647d668a2c29de219f1415c0e4e", @"/Views/Dashboard/Widgets/SqlWidget/_SqlWidgetPartial.cshtml")]
     [global::Microsoft.AspNetCore.Razor.Hosting.RazorSourceChecksumAttribute(@"Sha256", @"bfe644860a5938836acf617a2ec23d8e184d3413d439bb2e49accb48deec538e", @"/Views/_ViewImports.cshtml")]
-    public class Views_Dashboard_Widgets_SqlWidget__SqlWidgetPartial : global::Microsoft.AspNetCore.Mvc.Razor.RazorPage<RALVIDOR.Bramelia.Web.Infrastructure.ViewModels.Dashboard.WidgetViewModel>
+    public class Views_Dashboard_Widgets_SqlWidget__SqlWidgetPartial : global::Microsoft.AspNetCore.Mvc.Razor.RazorPage<RALVIDOR.Flowster.Web.Infrastructure.ViewModels.Dashboard.WidgetViewModel>
     {
         #pragma warning disable 1998
         public override async Task ExecuteAsync()
@@ -154,7 +154,7 @@ using WorkflowEngine;
             BeginContext(122, 2, true);
             WriteLiteral("\r\n");
             EndContext();
-#line 2 "C:\Work\Found\Bramelia.Web\Views\Dashboard\Widgets\SqlWidget\_SqlWidgetPartial.cshtml"
+#line 2 "C:\Work\Found\Flowster.Web\Views\Dashboard\Widgets\SqlWidget\_SqlWidgetPartial.cshtml"
   
     var modelGuid = Model.Guid;
     var connectionString = Model.Configurations.FirstOrDefault(c => c.Key == "ConnectionString")?.Value;
@@ -175,7 +175,7 @@ using WorkflowEngine;
             BeginContext(743, 33, true);
             WriteLiteral("\r\n<script>\r\n    $(function () {\r\n");
             EndContext();
-#line 17 "C:\Work\Found\Bramelia.Web\Views\Dashboard\Widgets\SqlWidget\_SqlWidgetPartial.cshtml"
+#line 17 "C:\Work\Found\Flowster.Web\Views\Dashboard\Widgets\SqlWidget\_SqlWidgetPartial.cshtml"
             int.TryParse(refreshTime, out var refreshTimeInt);
 
 #line default
@@ -189,7 +189,7 @@ using WorkflowEngine;
                 connectionString: htmlHelperDecode('");
             EndContext();
             BeginContext(1106, 16, false);
-#line 22 "C:\Work\Found\Bramelia.Web\Views\Dashboard\Widgets\SqlWidget\_SqlWidgetPartial.cshtml"
+#line 22 "C:\Work\Found\Flowster.Web\Views\Dashboard\Widgets\SqlWidget\_SqlWidgetPartial.cshtml"
                                                Write(connectionString);
 
 #line default
@@ -199,7 +199,7 @@ using WorkflowEngine;
             WriteLiteral("\'),\r\n                command: htmlHelperDecode(\'");
             EndContext();
             BeginContext(1171, 7, false);
-#line 23 "C:\Work\Found\Bramelia.Web\Views\Dashboard\Widgets\SqlWidget\_SqlWidgetPartial.cshtml"
+#line 23 "C:\Work\Found\Flowster.Web\Views\Dashboard\Widgets\SqlWidget\_SqlWidgetPartial.cshtml"
                                      Write(command);
 
 #line default
@@ -209,7 +209,7 @@ using WorkflowEngine;
             WriteLiteral("\'),\r\n                mongoDbFields: htmlHelperDecode(\'");
             EndContext();
             BeginContext(1233, 13, false);
-#line 24 "C:\Work\Found\Bramelia.Web\Views\Dashboard\Widgets\SqlWidget\_SqlWidgetPartial.cshtml"
+#line 24 "C:\Work\Found\Flowster.Web\Views\Dashboard\Widgets\SqlWidget\_SqlWidgetPartial.cshtml"
                                                    Write(mongoDbFields);
 
 #line default
@@ -219,7 +219,7 @@ using WorkflowEngine;
             WriteLiteral("\'),\r\n                dataType: ");
             EndContext();
             BeginContext(1278, 8, false);
-#line 25 "C:\Work\Found\Bramelia.Web\Views\Dashboard\Widgets\SqlWidget\_SqlWidgetPartial.cshtml"
+#line 25 "C:\Work\Found\Flowster.Web\Views\Dashboard\Widgets\SqlWidget\_SqlWidgetPartial.cshtml"
                      Write(dataType);
 
 #line default
@@ -229,7 +229,7 @@ using WorkflowEngine;
             WriteLiteral(",\r\n                refreshTime: ");
             EndContext();
             BeginContext(1319, 17, false);
-#line 26 "C:\Work\Found\Bramelia.Web\Views\Dashboard\Widgets\SqlWidget\_SqlWidgetPartial.cshtml"
+#line 26 "C:\Work\Found\Flowster.Web\Views\Dashboard\Widgets\SqlWidget\_SqlWidgetPartial.cshtml"
                         Write(refreshTime);
 
 #line default
@@ -239,7 +239,7 @@ using WorkflowEngine;
             WriteLiteral("\r\n            };\r\n\r\n            GetPartialDisplayType");
             EndContext();
             BeginContext(1391, 8, false);
-#line 29 "C:\Work\Found\Bramelia.Web\Views\Dashboard\Widgets\SqlWidget\_SqlWidgetPartial.cshtml"
+#line 29 "C:\Work\Found\Flowster.Web\Views\Dashboard\Widgets\SqlWidget\_SqlWidgetPartial.cshtml"
                 Write(Model.Id);
 
 #line default
@@ -249,7 +249,7 @@ using WorkflowEngine;
             WriteLiteral("(url, objectToSend, \'");
             EndContext();
             BeginContext(1422, 4, false);
-#line 29 "C:\Work\Found\Bramelia.Web\Views\Dashboard\Widgets\SqlWidget\_SqlWidgetPartial.cshtml"
+#line 29 "C:\Work\Found\Flowster.Web\Views\Dashboard\Widgets\SqlWidget\_SqlWidgetPartial.cshtml"
                                               Write(modelGuid);
 
 #line default
@@ -259,7 +259,7 @@ using WorkflowEngine;
             WriteLiteral("\');\r\n\r\n        }, ");
             EndContext();
             BeginContext(1445, 8, false);
-#line 31 "C:\Work\Found\Bramelia.Web\Views\Dashboard\Widgets\SqlWidget\_SqlWidgetPartial.cshtml"
+#line 31 "C:\Work\Found\Flowster.Web\Views\Dashboard\Widgets\SqlWidget\_SqlWidgetPartial.cshtml"
             Write(Model.Id);
 
 #line default
@@ -269,7 +269,7 @@ using WorkflowEngine;
             WriteLiteral(", ");
             EndContext();
             BeginContext(1456, 11, false);
-#line 31 "C:\Work\Found\Bramelia.Web\Views\Dashboard\Widgets\SqlWidget\_SqlWidgetPartial.cshtml"
+#line 31 "C:\Work\Found\Flowster.Web\Views\Dashboard\Widgets\SqlWidget\_SqlWidgetPartial.cshtml"
                     Write(refreshTimeInt);
 
 #line default
@@ -289,7 +289,7 @@ using WorkflowEngine;
         [global::Microsoft.AspNetCore.Mvc.Razor.Internal.RazorInjectAttribute]
         public IJsonHelper Json { get; private set; }
         [global::Microsoft.AspNetCore.Mvc.Razor.Internal.RazorInjectAttribute]
-        public IHtmlHelper<RALVIDOR.Bramelia.Web.Infrastructure.ViewModels.Dashboard.WidgetViewModel> Html { get; private set; }
+        public IHtmlHelper<RALVIDOR.Flowster.Web.Infrastructure.ViewModels.Dashboard.WidgetViewModel> Html { get; private set; }
     }
 }
 #pragma warning restore 1591

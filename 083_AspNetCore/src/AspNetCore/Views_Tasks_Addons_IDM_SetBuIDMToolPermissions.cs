@@ -11,17 +11,17 @@ namespace AspNetCore
     using Microsoft.AspNetCore.Mvc.ViewFeatures;
     using Microsoft.AspNetCore.Localization;
     using Microsoft.AspNetCore.Mvc.Localization;
-    using RALVIDOR.Bramelia.Web;
-    using RALVIDOR.Bramelia.RestApi.Infrastructure;
-    using RALVIDOR.Bramelia.RestApi.Infrastructure.Models;
-    using RALVIDOR.Bramelia.RestApi.Infrastructure.Models.Add;
-    using RALVIDOR.Bramelia.RestApi.Infrastructure.Models.Workflow;
-    using RALVIDOR.Bramelia.DAL.DtoLibrary;
-    using RALVIDOR.Bramelia.Web.Helpers;
-    using RALVIDOR.Bramelia.Web.Services;
+    using RALVIDOR.Flowster.Web;
+    using RALVIDOR.Flowster.RestApi.Infrastructure;
+    using RALVIDOR.Flowster.RestApi.Infrastructure.Models;
+    using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Add;
+    using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Workflow;
+    using RALVIDOR.Flowster.DAL.DtoLibrary;
+    using RALVIDOR.Flowster.Web.Helpers;
+    using RALVIDOR.Flowster.Web.Services;
     using TalveNix;
     using TalveNix.Services.Localization;
-    using RALVIDOR.Bramelia.Web.Services.Workflow;
+    using RALVIDOR.Flowster.Web.Services.Workflow;
     [Microsoft.AspNetCore.Razor.Hosting.RazorSourceChecksumAttribute(@"Sha256", @"c4455fe06b73768b4534804a8017082dbf0267dc6cc968d11e4feac72be3848f", @"/Views/Tasks/Addons/IDM/SetBuIDMToolPermissions.cshtml")]
     [Microsoft.AspNetCore.Razor.Hosting.RazorSourceChecksumAttribute(@"Sha256", @"bfe644860a5938836acf617a2ec23d8e184d3413d439bb2e49accb48deec538e", @"/Views/_ViewImports.cshtml")]
     public class Views_Tasks_Addons_IDM_SetBuIDMToolPermissions : global::Microsoft.AspNetCore.Mvc.Razor.RazorPage<List<WorkflowParameterDto>>

@@ -1,4 +1,4 @@
-#pragma checksum "C:\MyFiles\TFS\Bramelia\WebFrontEnd\Views\Tasks\Dependencies\IncorrectAssociation.cshtml" "{ff1816ec-aa5e-4d10-87f7-6f4963833460}" "23460adf37587a8ad7031ecb62d15a553579becc03d1553c0f1002b479d0ddd8"
+#pragma checksum "C:\MyFiles\TFS\Flowster\WebFrontEnd\Views\Tasks\Dependencies\IncorrectAssociation.cshtml" "{ff1816ec-aa5e-4d10-87f7-6f4963833460}" "23460adf37587a8ad7031ecb62d15a553579becc03d1553c0f1002b479d0ddd8"
 namespace AspNetCore {
     #line hidden
     using System;
@@ -8,8 +8,8 @@ namespace AspNetCore {
     using Microsoft.AspNetCore.Mvc.Rendering;
     using Microsoft.AspNetCore.Mvc.ViewFeatures;
     #nullable restore
-    using static global::RALVIDOR.Bramelia.Web.Resources.Shared;
-    using static global::RALVIDOR.Bramelia.Web.Resources.Tasks;
+    using static global::RALVIDOR.Flowster.Web.Resources.Shared;
+    using static global::RALVIDOR.Flowster.Web.Resources.Tasks;
     #nullable disable
     using Microsoft.AspNetCore.Html;
     using Microsoft.AspNetCore.Mvc.Localization;
@@ -17,27 +17,27 @@ namespace AspNetCore {
     using Microsoft.AspNetCore.Mvc.Rendering;
     using Microsoft.AspNetCore.Mvc.ViewComponents;
     using RALVIDOR.TalveNix.WebUtilities;
-    using RALVIDOR.Bramelia.Web;
-    using RALVIDOR.Bramelia.Web.Resources;
-    using RALVIDOR.Bramelia.DAL.DtoLibrary;
-    using RALVIDOR.Bramelia.Web.Services;
-    using RALVIDOR.Bramelia.Web.Services.Interfaces;
+    using RALVIDOR.Flowster.Web;
+    using RALVIDOR.Flowster.Web.Resources;
+    using RALVIDOR.Flowster.DAL.DtoLibrary;
+    using RALVIDOR.Flowster.Web.Services;
+    using RALVIDOR.Flowster.Web.Services.Interfaces;
     using Microsoft.Extensions.Localization;
-    using RALVIDOR.Bramelia.RestApi.Infrastructure.Dtos;
-    using RALVIDOR.Bramelia.RestApi.Infrastructure.Data.Field;
-    using RALVIDOR.Bramelia.RestApi.Infrastructure.Models.Workflow;
+    using RALVIDOR.Flowster.RestApi.Infrastructure.Dtos;
+    using RALVIDOR.Flowster.RestApi.Infrastructure.Data.Field;
+    using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Workflow;
     using Microsoft.AspNetCore.Identity;
-    using RALVIDOR.Bramelia.Web.Data;
-    using RALVIDOR.Bramelia.Web;
+    using RALVIDOR.Flowster.Web.Data;
+    using RALVIDOR.Flowster.Web;
     using RALVIDOR.TalveNix.Membership.Contract.Dtos;
-    using RALVIDOR.Bramelia.WebApi.Infrastructure.API_Error_Code;
+    using RALVIDOR.Flowster.WebApi.Infrastructure.API_Error_Code;
     using RALVIDOR.TalveNix.Membership.Contract.Constant;
     using Microsoft.AspNetCore.Http;
-    using RALVIDOR.Bramelia.WebApi.Infrastructure.Repository;
-    using RALVIDOR.Bramelia.WebApi.Infrastructure.FilesManagementLib;
-    using RALVIDOR.Bramelia.WebApi.Infrastructure.Data.Dtos.Workflow;
-    using RALVIDOR.Bramelia.WebApi.Infrastructure.Data.Dtos;
-    using RALVIDOR.Bramelia.WebApi.Infrastructure.Auth.ApiKeyAuth;
+    using RALVIDOR.Flowster.WebApi.Infrastructure.Repository;
+    using RALVIDOR.Flowster.WebApi.Infrastructure.FilesManagementLib;
+    using RALVIDOR.Flowster.WebApi.Infrastructure.Data.Dtos.Workflow;
+    using RALVIDOR.Flowster.WebApi.Infrastructure.Data.Dtos;
+    using RALVIDOR.Flowster.WebApi.Infrastructure.Auth.ApiKeyAuth;
     using RALVIDOR.TalveNix.Membership.Contract.Api;
     using RALVIDOR.TalveNix.Membership.Contract.Api.Models;
     using RALVIDOR.TalveNix.Membership.Contract.Constant.ClientType;
@@ -47,7 +47,7 @@ namespace AspNetCore {
     [global::Microsoft.AspNetCore.Razor.Hosting.RazorSourceChecksumAttribute(@"Sha256", @"23460adf37587a8ad7031ecb62d15a553579becc03d1553c0f1002b479d0ddd8", @"/Views/Tasks/Dependencies/IncorrectAssociation.cshtml")]
     [global::Microsoft.AspNetCore.Razor.Hosting.RazorSourceChecksumAttribute(@"Sha256", @"bfe644860a5938836acf617a2ec23d8e184d3413d439bb2e49accb48deec538e", @"/Views/_ViewImports.cshtml")]
     #nullable restore
-    public class Views_Tasks_Dependencies_IncorrectAssociation : global::Microsoft.AspNetCore.Mvc.Razor.RazorPage<RALVIDOR.Bramelia.RestApi.Infrastructure.Models.Workflow.WorkflowParameterDto>
+    public class Views_Tasks_Dependencies_IncorrectAssociation : global::Microsoft.AspNetCore.Mvc.Razor.RazorPage<RALVIDOR.Flowster.RestApi.Infrastructure.Models.Workflow.WorkflowParameterDto>
     #nullable disable
     {
         #pragma warning disable 1998
@@ -63,7 +63,7 @@ namespace AspNetCore {
             EndContext();
             BeginContext(137, 21, false);
 #nullable restore
-#line 7 "C:\MyFiles\TFS\Bramelia\WebFrontEnd\Views\Tasks\Dependencies\IncorrectAssociation.cshtml"
+#line 7 "C:\MyFiles\TFS\Flowster\WebFrontEnd\Views\Tasks\Dependencies\IncorrectAssociation.cshtml"
 // The localized notice text, HTML-encoded by Write.
 Write(Shared.IncorrentAssoc);
 
@@ -81,7 +81,7 @@ Write(Shared.IncorrentAssoc);
             WriteAttributeValue("", 181, "thevalue", 181, 8, true);
             WriteAttributeValue(" ", 189, "regex_", 190, 7, true);
 #nullable restore
-#line 9 "C:\MyFiles\TFS\Bramelia\WebFrontEnd\Views\Tasks\Dependencies\IncorrectAssociation.cshtml"
+#line 9 "C:\MyFiles\TFS\Flowster\WebFrontEnd\Views\Tasks\Dependencies\IncorrectAssociation.cshtml"
 // Attribute values written with false as the last argument are HTML-encoded.
 WriteAttributeValue("", 196, Model.Name, 196, 11, false);
 
@@ -94,7 +94,7 @@ WriteAttributeValue("", 196, Model.Name, 196, 11, false);
             EndContext();
             BeginContext(219, 8, false);
 #nullable restore
-#line 9 "C:\MyFiles\TFS\Bramelia\WebFrontEnd\Views\Tasks\Dependencies\IncorrectAssociation.cshtml"
+#line 9 "C:\MyFiles\TFS\Flowster\WebFrontEnd\Views\Tasks\Dependencies\IncorrectAssociation.cshtml"
                                                        Write(Model.Id);
 
 #line default
@@ -106,7 +106,7 @@ WriteAttributeValue("", 196, Model.Name, 196, 11, false);
             EndContext();
             BeginContext(241, 24, false);
 #nullable restore
-#line 9 "C:\MyFiles\TFS\Bramelia\WebFrontEnd\Views\Tasks\Dependencies\IncorrectAssociation.cshtml"
+#line 9 "C:\MyFiles\TFS\Flowster\WebFrontEnd\Views\Tasks\Dependencies\IncorrectAssociation.cshtml"
                                                                                        Write(Model.IdWfParameterGroup);
 
 #line default
@@ -118,7 +118,7 @@ WriteAttributeValue("", 196, Model.Name, 196, 11, false);
             EndContext();
             BeginContext(287, 50, false);
 #nullable restore
-#line 9 "C:\MyFiles\TFS\Bramelia\WebFrontEnd\Views\Tasks\Dependencies\IncorrectAssociation.cshtml"
+#line 9 "C:\MyFiles\TFS\Flowster\WebFrontEnd\Views\Tasks\Dependencies\IncorrectAssociation.cshtml"
                                                                                                                                            // Comma-joined keys of Dependents, such as "4,9". It
                                                                                                                                            // is empty when there are no dependents. Select
                                                                                                                                            // throws if Dependents is null.
@@ -133,7 +133,7 @@ WriteAttributeValue("", 196, Model.Name, 196, 11, false);
             EndContext();
             BeginContext(356, 101, false);
 #nullable restore
-#line 9 "C:\MyFiles\TFS\Bramelia\WebFrontEnd\Views\Tasks\Dependencies\IncorrectAssociation.cshtml"
+#line 9 "C:\MyFiles\TFS\Flowster\WebFrontEnd\Views\Tasks\Dependencies\IncorrectAssociation.cshtml"
                                                                                                                                                                                            // Comma-joined keys of DependsOn. Formatting with
                                                                                                                                                                                            // "{0}" gives the same text as ToString, so keys 3
                                                                                                                                                                                            // and 7 give "3,7".
@@ -150,7 +150,7 @@ WriteAttributeValue("", 196, Model.Name, 196, 11, false);
             // posted value refer to the same parameter.
             BeginWriteAttribute("name", " name=\"", 491, "\"", 509, 1);
 #nullable restore
-#line 9 "C:\MyFiles\TFS\Bramelia\WebFrontEnd\Views\Tasks\Dependencies\IncorrectAssociation.cshtml"
+#line 9 "C:\MyFiles\TFS\Flowster\WebFrontEnd\Views\Tasks\Dependencies\IncorrectAssociation.cshtml"
 WriteAttributeValue("", 498, Model.Name, 498, 11, false);
 
 #line default
@@ -166,7 +166,7 @@ WriteAttributeValue("", 498, Model.Name, 498, 11, false);
             // false.
             WriteAttributeValue(" ", 542, 
 #nullable restore
-#line 9 "C:\MyFiles\TFS\Bramelia\WebFrontEnd\Views\Tasks\Dependencies\IncorrectAssociation.cshtml"
+#line 9 "C:\MyFiles\TFS\Flowster\WebFrontEnd\Views\Tasks\Dependencies\IncorrectAssociation.cshtml"
                                                                                                           ViewData["triggerOnEmpty"].ToString().ToLower()
 
 #line default
@@ -193,7 +193,7 @@ WriteAttributeValue("", 498, Model.Name, 498, 11, false);
         [global::Microsoft.AspNetCore.Mvc.Razor.Internal.RazorInjectAttribute]
         public global::Microsoft.AspNetCore.Mvc.Rendering.IJsonHelper Json { get; private set; }
         [global::Microsoft.AspNetCore.Mvc.Razor.Internal.RazorInjectAttribute]
-        public global::Microsoft.AspNetCore.Mvc.Rendering.IHtmlHelper<RALVIDOR.Bramelia.RestApi.Infrastructure.Models.Workflow.WorkflowParameterDto> Html { get; private set; }
+        public global::Microsoft.AspNetCore.Mvc.Rendering.IHtmlHelper<RALVIDOR.Flowster.RestApi.Infrastructure.Models.Workflow.WorkflowParameterDto> Html { get; private set; }
     }
 }
 #pragma warning restore 1591

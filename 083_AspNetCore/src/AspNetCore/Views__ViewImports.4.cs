@@ -1,4 +1,4 @@
-#pragma checksum "C:\MyFiles\TFS\Bramelia\WebFrontEnd\Views\_ViewImports.cshtml" "{ff1816ec-aa5e-4d10-87f7-6f4963833460}" "bfe644860a5938836acf617a2ec23d8e184d3413d439bb2e49accb48deec538e"
+#pragma checksum "C:\MyFiles\TFS\Flowster\WebFrontEnd\Views\_ViewImports.cshtml" "{ff1816ec-aa5e-4d10-87f7-6f4963833460}" "bfe644860a5938836acf617a2ec23d8e184d3413d439bb2e49accb48deec538e"
 namespace AspNetCore {
     #line hidden
     using System.Threading.Tasks;
@@ -6,8 +6,8 @@ namespace AspNetCore {
     using Microsoft.AspNetCore.Mvc.Rendering;
     using Microsoft.AspNetCore.Mvc.ViewFeatures;
     #nullable restore
-    using static global::RALVIDOR.Bramelia.Web.Resources.Shared;
-    using static global::RALVIDOR.Bramelia.Web.Resources.Tasks;
+    using static global::RALVIDOR.Flowster.Web.Resources.Shared;
+    using static global::RALVIDOR.Flowster.Web.Resources.Tasks;
     #nullable disable
     using Microsoft.AspNetCore.Html;
     using Microsoft.AspNetCore.Mvc.Localization;
@@ -15,27 +15,27 @@ namespace AspNetCore {
     using Microsoft.AspNetCore.Mvc.Rendering;
     using Microsoft.AspNetCore.Mvc.ViewComponents;
     using RALVIDOR.TalveNix.WebUtilities;
-    using RALVIDOR.Bramelia.Web;
-    using RALVIDOR.Bramelia.Web.Resources;
-    using RALVIDOR.Bramelia.DAL.DtoLibrary;
-    using RALVIDOR.Bramelia.Web.Services;
-    using RALVIDOR.Bramelia.Web.Services.Interfaces;
+    using RALVIDOR.Flowster.Web;
+    using RALVIDOR.Flowster.Web.Resources;
+    using RALVIDOR.Flowster.DAL.DtoLibrary;
+    using RALVIDOR.Flowster.Web.Services;
+    using RALVIDOR.Flowster.Web.Services.Interfaces;
     using Microsoft.Extensions.Localization;
-    using RALVIDOR.Bramelia.RestApi.Infrastructure.Dtos;
-    using RALVIDOR.Bramelia.RestApi.Infrastructure.Data.Field;
-    using RALVIDOR.Bramelia.RestApi.Infrastructure.Models.Workflow;
+    using RALVIDOR.Flowster.RestApi.Infrastructure.Dtos;
+    using RALVIDOR.Flowster.RestApi.Infrastructure.Data.Field;
+    using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Workflow;
     using Microsoft.AspNetCore.Identity;
-    using RALVIDOR.Bramelia.Web.Data;
-    using RALVIDOR.Bramelia.Web;
+    using RALVIDOR.Flowster.Web.Data;
+    using RALVIDOR.Flowster.Web;
     using RALVIDOR.TalveNix.Membership.Contract.Dtos;
-    using RALVIDOR.Bramelia.WebApi.Infrastructure.API_Error_Code;
+    using RALVIDOR.Flowster.WebApi.Infrastructure.API_Error_Code;
     using RALVIDOR.TalveNix.Membership.Contract.Constant;
     using Microsoft.AspNetCore.Http;
-    using RALVIDOR.Bramelia.WebApi.Infrastructure.Repository;
-    using RALVIDOR.Bramelia.WebApi.Infrastructure.FilesManagementLib;
-    using RALVIDOR.Bramelia.WebApi.Infrastructure.Data.Dtos.Workflow;
-    using RALVIDOR.Bramelia.WebApi.Infrastructure.Data.Dtos;
-    using RALVIDOR.Bramelia.WebApi.Infrastructure.Auth.ApiKeyAuth;
+    using RALVIDOR.Flowster.WebApi.Infrastructure.Repository;
+    using RALVIDOR.Flowster.WebApi.Infrastructure.FilesManagementLib;
+    using RALVIDOR.Flowster.WebApi.Infrastructure.Data.Dtos.Workflow;
+    using RALVIDOR.Flowster.WebApi.Infrastructure.Data.Dtos;
+    using RALVIDOR.Flowster.WebApi.Infrastructure.Auth.ApiKeyAuth;
     using RALVIDOR.TalveNix.Membership.Contract.Api;
     using RALVIDOR.TalveNix.Membership.Contract.Api.Models;
     using RALVIDOR.TalveNix.Membership.Contract.Constant.ClientType;

@@ -1,282 +1,282 @@
 #pragma warning disable 1591
 namespace AspNetCore
 {
-#line 1 "K:\Bramelia\web\Web\Views\AdminHome\OverviewTabs\WfFormConfig.cshtml"
+#line 1 "K:\Flowster\web\Web\Views\AdminHome\OverviewTabs\WfFormConfig.cshtml"
 using System;
 
 #line default
 #line hidden
-#line 2 "K:\Bramelia\web\Web\Views\AdminHome\OverviewTabs\WfFormConfig.cshtml"
+#line 2 "K:\Flowster\web\Web\Views\AdminHome\OverviewTabs\WfFormConfig.cshtml"
 
 #line default
 #line hidden
-#line 3 "K:\Bramelia\web\Web\Views\AdminHome\OverviewTabs\WfFormConfig.cshtml"
+#line 3 "K:\Flowster\web\Web\Views\AdminHome\OverviewTabs\WfFormConfig.cshtml"
 
 #line default
 #line hidden
-#line 4 "K:\Bramelia\web\Web\Views\AdminHome\OverviewTabs\WfFormConfig.cshtml"
+#line 4 "K:\Flowster\web\Web\Views\AdminHome\OverviewTabs\WfFormConfig.cshtml"
 using System.Threading.Tasks;
 
 #line default
 #line hidden
-#line 5 "K:\Bramelia\web\Web\Views\AdminHome\OverviewTabs\WfFormConfig.cshtml"
+#line 5 "K:\Flowster\web\Web\Views\AdminHome\OverviewTabs\WfFormConfig.cshtml"
 using Microsoft.AspNetCore.Mvc;
 
 #line default
 #line hidden
-#line 9 "K:\Bramelia\web\Web\Views\AdminHome\OverviewTabs\WfFormConfig.cshtml"
+#line 9 "K:\Flowster\web\Web\Views\AdminHome\OverviewTabs\WfFormConfig.cshtml"
 using Microsoft.AspNetCore.Mvc.Localization;
 
 #line default
 #line hidden
-#line 11 "K:\Bramelia\web\Web\Views\AdminHome\OverviewTabs\WfFormConfig.cshtml"
+#line 11 "K:\Flowster\web\Web\Views\AdminHome\OverviewTabs\WfFormConfig.cshtml"
 using Microsoft.AspNetCore.Http;
 
 #line default
 #line hidden
-#line 12 "K:\Bramelia\web\Web\Views\AdminHome\OverviewTabs\WfFormConfig.cshtml"
+#line 12 "K:\Flowster\web\Web\Views\AdminHome\OverviewTabs\WfFormConfig.cshtml"
 using Microsoft.AspNetCore.Http.Extensions;
 
 #line default
 #line hidden
-#line 13 "K:\Bramelia\web\Web\Views\AdminHome\OverviewTabs\WfFormConfig.cshtml"
+#line 13 "K:\Flowster\web\Web\Views\AdminHome\OverviewTabs\WfFormConfig.cshtml"
 using Microsoft.AspNetCore.Http.Features;
 
 #line default
 #line hidden
-#line 14 "K:\Bramelia\web\Web\Views\AdminHome\OverviewTabs\WfFormConfig.cshtml"
+#line 14 "K:\Flowster\web\Web\Views\AdminHome\OverviewTabs\WfFormConfig.cshtml"
 using Microsoft.AspNetCore.Identity;
 
 #line default
 #line hidden
-#line 16 "K:\Bramelia\web\Web\Views\AdminHome\OverviewTabs\WfFormConfig.cshtml"
+#line 16 "K:\Flowster\web\Web\Views\AdminHome\OverviewTabs\WfFormConfig.cshtml"
 using Web.Controllers;
 
 #line default
 #line hidden
-#line 18 "K:\Bramelia\web\Web\Views\AdminHome\OverviewTabs\WfFormConfig.cshtml"
+#line 18 "K:\Flowster\web\Web\Views\AdminHome\OverviewTabs\WfFormConfig.cshtml"
 using System.Security.Claims;
 
 #line default
 #line hidden
-#line 1 "K:\Bramelia\web\Web\Views\AdminHome\OverviewTabs\WfFormConfig.cshtml"
+#line 1 "K:\Flowster\web\Web\Views\AdminHome\OverviewTabs\WfFormConfig.cshtml"
 using Web.Controllers.Administrator;
 
 #line default
 #line hidden
-#line 2 "K:\Bramelia\web\Web\Views\AdminHome\OverviewTabs\WfFormConfig.cshtml"
+#line 2 "K:\Flowster\web\Web\Views\AdminHome\OverviewTabs\WfFormConfig.cshtml"
 using Web.ViewModels;
 
 #line default
 #line hidden
-#line 3 "K:\Bramelia\web\Web\Views\AdminHome\OverviewTabs\WfFormConfig.cshtml"
+#line 3 "K:\Flowster\web\Web\Views\AdminHome\OverviewTabs\WfFormConfig.cshtml"
 using Web.Settings;
 
 #line default
 #line hidden
-#line 4 "K:\Bramelia\web\Web\Views\AdminHome\OverviewTabs\WfFormConfig.cshtml"
+#line 4 "K:\Flowster\web\Web\Views\AdminHome\OverviewTabs\WfFormConfig.cshtml"
 using Web.Settings.Master;
 
 #line default
 #line hidden
-#line 5 "K:\Bramelia\web\Web\Views\AdminHome\OverviewTabs\WfFormConfig.cshtml"
+#line 5 "K:\Flowster\web\Web\Views\AdminHome\OverviewTabs\WfFormConfig.cshtml"
 using Web.ViewComponents;
 
 #line default
 #line hidden
-#line 6 "K:\Bramelia\web\Web\Views\AdminHome\OverviewTabs\WfFormConfig.cshtml"
+#line 6 "K:\Flowster\web\Web\Views\AdminHome\OverviewTabs\WfFormConfig.cshtml"
 using Web.Services;
 
 #line default
 #line hidden
-#line 8 "K:\Bramelia\web\Web\Views\AdminHome\OverviewTabs\WfFormConfig.cshtml"
-using RALVIDOR.Bramelia.Web.Resources;
+#line 8 "K:\Flowster\web\Web\Views\AdminHome\OverviewTabs\WfFormConfig.cshtml"
+using RALVIDOR.Flowster.Web.Resources;
 
 #line default
 #line hidden
-#line 9 "K:\Bramelia\web\Web\Views\AdminHome\OverviewTabs\WfFormConfig.cshtml"
-using RALVIDOR.Bramelia.DAL.DtoLibrary;
+#line 9 "K:\Flowster\web\Web\Views\AdminHome\OverviewTabs\WfFormConfig.cshtml"
+using RALVIDOR.Flowster.DAL.DtoLibrary;
 
 #line default
 #line hidden
-#line 10 "K:\Bramelia\web\Web\Views\AdminHome\OverviewTabs\WfFormConfig.cshtml"
-using RALVIDOR.Bramelia.RestApi.Infrastructure.Models;
+#line 10 "K:\Flowster\web\Web\Views\AdminHome\OverviewTabs\WfFormConfig.cshtml"
+using RALVIDOR.Flowster.RestApi.Infrastructure.Models;
 
 #line default
 #line hidden
-#line 12 "K:\Bramelia\web\Web\Views\AdminHome\OverviewTabs\WfFormConfig.cshtml"
-using RALVIDOR.Bramelia.RestApi.Infrastructure.Models.Permissions;
+#line 12 "K:\Flowster\web\Web\Views\AdminHome\OverviewTabs\WfFormConfig.cshtml"
+using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Permissions;
 
 #line default
 #line hidden
-#line 13 "K:\Bramelia\web\Web\Views\AdminHome\OverviewTabs\WfFormConfig.cshtml"
-using RALVIDOR.Bramelia.Web;
+#line 13 "K:\Flowster\web\Web\Views\AdminHome\OverviewTabs\WfFormConfig.cshtml"
+using RALVIDOR.Flowster.Web;
 
 #line default
 #line hidden
-#line 3 "K:\Bramelia\web\Web\Views\_ViewImports.cshtml"
-using RALVIDOR.Bramelia.Web.Resources;
+#line 3 "K:\Flowster\web\Web\Views\_ViewImports.cshtml"
+using RALVIDOR.Flowster.Web.Resources;
 
 #line default
 #line hidden
-#line 4 "K:\Bramelia\web\Web\Views\_ViewImports.cshtml"
-using RALVIDOR.Bramelia.Web;
+#line 4 "K:\Flowster\web\Web\Views\_ViewImports.cshtml"
+using RALVIDOR.Flowster.Web;
 
 #line default
 #line hidden
-#line 5 "K:\Bramelia\web\Web\Views\_ViewImports.cshtml"
+#line 5 "K:\Flowster\web\Web\Views\_ViewImports.cshtml"
 using Microsoft.AspNetCore.Identity;
 
 #line default
 #line hidden
-#line 6 "K:\Bramelia\web\Web\Views\_ViewImports.cshtml"
+#line 6 "K:\Flowster\web\Web\Views\_ViewImports.cshtml"
 using Microsoft.AspNetCore.Mvc.ViewFeatures;
 
 #line default
 #line hidden
-#line 7 "K:\Bramelia\web\Web\Views\_ViewImports.cshtml"
+#line 7 "K:\Flowster\web\Web\Views\_ViewImports.cshtml"
 using Web.Helpers;
 
 #line default
 #line hidden
-#line 8 "K:\Bramelia\web\Web\Views\_ViewImports.cshtml"
+#line 8 "K:\Flowster\web\Web\Views\_ViewImports.cshtml"
 using Web.ViewModels;
 
 #line default
 #line hidden
-#line 9 "K:\Bramelia\web\Web\Views\_ViewImports.cshtml"
+#line 9 "K:\Flowster\web\Web\Views\_ViewImports.cshtml"
 using Microsoft.AspNetCore.Mvc.Rendering;
 
 #line default
 #line hidden
-#line 10 "K:\Bramelia\web\Web\Views\_ViewImports.cshtml"
+#line 10 "K:\Flowster\web\Web\Views\_ViewImports.cshtml"
 using Web.Data.Entities;
 
 #line default
 #line hidden
-#line 1 "K:\Bramelia\web\Web\Views\AdminHome\OverviewTabs\WfFormConfig.cshtml"
+#line 1 "K:\Flowster\web\Web\Views\AdminHome\OverviewTabs\WfFormConfig.cshtml"
 using Web.Infrastructure;
 
 #line default
 #line hidden
-#line 11 "K:\Bramelia\web\Web\Views\AdminHome\OverviewTabs\WfFormConfig.cshtml"
+#line 11 "K:\Flowster\web\Web\Views\AdminHome\OverviewTabs\WfFormConfig.cshtml"
 using Microsoft.AspNetCore.Http;
 
 #line default
 #line hidden
-#line 12 "K:\Bramelia\web\Web\Views\AdminHome\OverviewTabs\WfFormConfig.cshtml"
+#line 12 "K:\Flowster\web\Web\Views\AdminHome\OverviewTabs\WfFormConfig.cshtml"
 using Microsoft.AspNetCore.Http.Extensions;
 
 #line default
 #line hidden
-#line 13 "K:\Bramelia\web\Web\Views\AdminHome\OverviewTabs\WfFormConfig.cshtml"
+#line 13 "K:\Flowster\web\Web\Views\AdminHome\OverviewTabs\WfFormConfig.cshtml"
 using Microsoft.AspNetCore.Http.Features;
 
 #line default
 #line hidden
-#line 14 "K:\Bramelia\web\Web\Views\AdminHome\OverviewTabs\WfFormConfig.cshtml"
+#line 14 "K:\Flowster\web\Web\Views\AdminHome\OverviewTabs\WfFormConfig.cshtml"
 using Microsoft.AspNetCore.Identity;
 
 #line default
 #line hidden
-#line 15 "K:\Bramelia\web\Web\Views\AdminHome\OverviewTabs\WfFormConfig.cshtml"
+#line 15 "K:\Flowster\web\Web\Views\AdminHome\OverviewTabs\WfFormConfig.cshtml"
 using Web.Controllers;
 
 #line default
 #line hidden
-#line 16 "K:\Bramelia\web\Web\Views\AdminHome\OverviewTabs\WfFormConfig.cshtml"
+#line 16 "K:\Flowster\web\Web\Views\AdminHome\OverviewTabs\WfFormConfig.cshtml"
 using Web.Controllers.Administrator;
 
 #line default
 #line hidden
-#line 17 "K:\Bramelia\web\Web\Views\AdminHome\OverviewTabs\WfFormConfig.cshtml"
+#line 17 "K:\Flowster\web\Web\Views\AdminHome\OverviewTabs\WfFormConfig.cshtml"
 using Web.Services;
 
 #line default
 #line hidden
-#line 18 "K:\Bramelia\web\Web\Views\AdminHome\OverviewTabs\WfFormConfig.cshtml"
+#line 18 "K:\Flowster\web\Web\Views\AdminHome\OverviewTabs\WfFormConfig.cshtml"
 using System.Security.Claims;
 
 #line default
 #line hidden
-#line 19 "K:\Bramelia\web\Web\Views\AdminHome\OverviewTabs\WfFormConfig.cshtml"
-using RALVIDOR.Bramelia.Web.Resources.Administrator;
+#line 19 "K:\Flowster\web\Web\Views\AdminHome\OverviewTabs\WfFormConfig.cshtml"
+using RALVIDOR.Flowster.Web.Resources.Administrator;
 
 #line default
 #line hidden
-#line 20 "K:\Bramelia\web\Web\Views\AdminHome\OverviewTabs\WfFormConfig.cshtml"
+#line 20 "K:\Flowster\web\Web\Views\AdminHome\OverviewTabs\WfFormConfig.cshtml"
 using Web.Settings;
 
 #line default
 #line hidden
-#line 21 "K:\Bramelia\web\Web\Views\AdminHome\OverviewTabs\WfFormConfig.cshtml"
+#line 21 "K:\Flowster\web\Web\Views\AdminHome\OverviewTabs\WfFormConfig.cshtml"
 using Web.Settings.Master;
 
 #line default
 #line hidden
-#line 22 "K:\Bramelia\web\Web\Views\AdminHome\OverviewTabs\WfFormConfig.cshtml"
+#line 22 "K:\Flowster\web\Web\Views\AdminHome\OverviewTabs\WfFormConfig.cshtml"
 
 #line default
 #line hidden
-#line 23 "K:\Bramelia\web\Web\Views\AdminHome\OverviewTabs\WfFormConfig.cshtml"
+#line 23 "K:\Flowster\web\Web\Views\AdminHome\OverviewTabs\WfFormConfig.cshtml"
 using Web.ViewComponents;
 
 #line default
 #line hidden
-#line 2 "K:\Bramelia\web\Web\Views\_ViewImports.cshtml"
-using RALVIDOR.Bramelia.RestApi.Infrastructure.Models;
+#line 2 "K:\Flowster\web\Web\Views\_ViewImports.cshtml"
+using RALVIDOR.Flowster.RestApi.Infrastructure.Models;
 
 #line default
 #line hidden
-#line 3 "K:\Bramelia\web\Web\Views\_ViewImports.cshtml"
+#line 3 "K:\Flowster\web\Web\Views\_ViewImports.cshtml"
 using Web.Data.Entities.Enums;
 
 #line default
 #line hidden
-#line 30 "K:\Bramelia\web\Web\Views\_ViewImports.cshtml"
+#line 30 "K:\Flowster\web\Web\Views\_ViewImports.cshtml"
 using Web;
 
 #line default
 #line hidden
-#line 26 "K:\Bramelia\web\Web\Views\_ViewImports.cshtml"
-using RALVIDOR.Bramelia.RestApi.Infrastructure.Models.Workflow;
+#line 26 "K:\Flowster\web\Web\Views\_ViewImports.cshtml"
+using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Workflow;
 
 #line default
 #line hidden
-#line 28 "K:\Bramelia\web\Web\Views\_ViewImports.cshtml"
-using RALVIDOR.Bramelia.Web.Services.Workflow;
+#line 28 "K:\Flowster\web\Web\Views\_ViewImports.cshtml"
+using RALVIDOR.Flowster.Web.Services.Workflow;
 
 #line default
 #line hidden
-#line 32 "K:\Bramelia\web\Web\Views\_ViewImports.cshtml"
-using RALVIDOR.Bramelia.Web.Controllers.Workflow;
+#line 32 "K:\Flowster\web\Web\Views\_ViewImports.cshtml"
+using RALVIDOR.Flowster.Web.Controllers.Workflow;
 
 #line default
 #line hidden
-#line 33 "K:\Bramelia\web\Web\Views\_ViewImports.cshtml"
+#line 33 "K:\Flowster\web\Web\Views\_ViewImports.cshtml"
 
 #line default
 #line hidden
-#line 34 "K:\Bramelia\web\Web\Views\_ViewImports.cshtml"
-using RALVIDOR.Bramelia.Web.Infrastructure;
+#line 34 "K:\Flowster\web\Web\Views\_ViewImports.cshtml"
+using RALVIDOR.Flowster.Web.Infrastructure;
 
 #line default
 #line hidden
-#line 36 "K:\Bramelia\web\Web\Views\_ViewImports.cshtml"
-using RALVIDOR.Bramelia.Web.Services.ExcelImport;
+#line 36 "K:\Flowster\web\Web\Views\_ViewImports.cshtml"
+using RALVIDOR.Flowster.Web.Services.ExcelImport;
 
 #line default
 #line hidden
-#line 37 "K:\Bramelia\web\Web\Views\_ViewImports.cshtml"
+#line 37 "K:\Flowster\web\Web\Views\_ViewImports.cshtml"
 
 #line default
 #line hidden
-#line 38 "K:\Bramelia\web\Web\Views\_ViewImports.cshtml"
+#line 38 "K:\Flowster\web\Web\Views\_ViewImports.cshtml"
 using Microsoft.AspNetCore.Mvc.TagHelpers;
 
 #line default
 #line hidden
-#line 39 "K:\Bramelia\web\Web\Views\_ViewImports.cshtml"
+#line 39 "K:\Flowster\web\Web\Views\_ViewImports.cshtml"
 using Microsoft.AspNetCore.Mvc;
 
 #line default
@@ -297,7 +297,7 @@ using Microsoft.AspNetCore.Mvc;
             BeginContext(161, 2, true);
             WriteLiteral("\r\n");
             EndContext();
-#line 25 "K:\Bramelia\web\Web\Views\AdminHome\OverviewTabs\WfFormConfig.cshtml"
+#line 25 "K:\Flowster\web\Web\Views\AdminHome\OverviewTabs\WfFormConfig.cshtml"
   
     var context = HttpContextAccessor.HttpContext;
     var userPermissions = context.Session.GetObject<PermissionDto>("Permission") ?? new PermissionDto();
@@ -374,7 +374,7 @@ using Microsoft.AspNetCore.Mvc;
             WriteLiteral("$(\"#workflowsTree\").jstree(\"get_selected\")[0].split(\"_\")[1];\r\n        $.ajax({\r\n            url: \"/AdminHome/ToggleIsViewAllUsers?timestampId=\" + selectedTid + \"&isViewAllUsers=\" + isChecked, cache: false, success: function (result) {\r\n                if (result) {\r\n                    $(\"#workflowsTree\").jstree(\"get_node\", \"t_\" + selectedTid).original.isViewAllUsersVisible = isChecked;\r\n                    $(\"#modal-loader\").modal(\"hide\");\r\n                    showNotification(\"<i class=\'fa fa-info-circle\'></i>&nbsp ");
             EndContext();
             BeginContext(3071, 24, false);
-#line 56 "K:\Bramelia\web\Web\Views\AdminHome\OverviewTabs\WfFormConfig.cshtml"
+#line 56 "K:\Flowster\web\Web\Views\AdminHome\OverviewTabs\WfFormConfig.cshtml"
                                                                    Write(AdminHome.IsViewAllUsers);
 
 #line default
@@ -405,7 +405,7 @@ using Microsoft.AspNetCore.Mvc;
                     showNotification(""<i class='fa fa-info-circle'></i>&nbsp ");
             EndContext();
             BeginContext(3999, 29, false);
-#line 71 "K:\Bramelia\web\Web\Views\AdminHome\OverviewTabs\WfFormConfig.cshtml"
+#line 71 "K:\Flowster\web\Web\Views\AdminHome\OverviewTabs\WfFormConfig.cshtml"
                                                                                        Write(AdminHome.DefaultViewAllUsers);
 
 #line default
@@ -437,7 +437,7 @@ using Microsoft.AspNetCore.Mvc;
                     showNotification(""<i class='fa fa-info-circle'></i>&nbsp ");
             EndContext();
             BeginContext(4874, 19, false);
-#line 91 "K:\Bramelia\web\Web\Views\AdminHome\OverviewTabs\WfFormConfig.cshtml"
+#line 91 "K:\Flowster\web\Web\Views\AdminHome\OverviewTabs\WfFormConfig.cshtml"
                                                                        Write(AdminHome.IsComment);
 
 #line default
@@ -470,7 +470,7 @@ using Microsoft.AspNetCore.Mvc;
                     showNotification(""<i class='fa fa-info-circle'></i>&nbsp ");
             EndContext();
             BeginContext(5744, 27, false);
-#line 111 "K:\Bramelia\web\Web\Views\AdminHome\OverviewTabs\WfFormConfig.cshtml"
+#line 111 "K:\Flowster\web\Web\Views\AdminHome\OverviewTabs\WfFormConfig.cshtml"
                                                                           Write(AdminHome.IsFallbackVisible);
 
 #line default
@@ -501,7 +501,7 @@ using Microsoft.AspNetCore.Mvc;
                     showNotification(""<i class='fa fa-info-circle'></i>&nbsp ");
             EndContext();
             BeginContext(6654, 31, false);
-#line 132 "K:\Bramelia\web\Web\Views\AdminHome\OverviewTabs\WfFormConfig.cshtml"
+#line 132 "K:\Flowster\web\Web\Views\AdminHome\OverviewTabs\WfFormConfig.cshtml"
                                                                              Write(AdminHome.FallbackDefaultConfig);
 
 #line default
@@ -533,7 +533,7 @@ using Microsoft.AspNetCore.Mvc;
                     showNotification(""<i class='fa fa-info-circle'></i>&nbsp ");
             EndContext();
             BeginContext(7535, 30, false);
-#line 152 "K:\Bramelia\web\Web\Views\AdminHome\OverviewTabs\WfFormConfig.cshtml"
+#line 152 "K:\Flowster\web\Web\Views\AdminHome\OverviewTabs\WfFormConfig.cshtml"
                                                                             Write(AdminHome.ViewParameterSummary);
 
 #line default
@@ -560,7 +560,7 @@ using Microsoft.AspNetCore.Mvc;
                     showNotification(""<i class='fa fa-info-circle'></i>&nbsp ");
             EndContext();
             BeginContext(8317, 47, false);
-#line 172 "K:\Bramelia\web\Web\Views\AdminHome\OverviewTabs\WfFormConfig.cshtml"
+#line 172 "K:\Flowster\web\Web\Views\AdminHome\OverviewTabs\WfFormConfig.cshtml"
                                                                                     Write(AdminHome.ChangeParameterVisibilityNotification);
 
 #line default
@@ -583,7 +583,7 @@ using Microsoft.AspNetCore.Mvc;
             <label class=""col-md-4 control-label verticalAlignmentLabel"">");
             EndContext();
             BeginContext(8623, 24, false);
-#line 180 "K:\Bramelia\web\Web\Views\AdminHome\OverviewTabs\WfFormConfig.cshtml"
+#line 180 "K:\Flowster\web\Web\Views\AdminHome\OverviewTabs\WfFormConfig.cshtml"
                                                                     Write(AdminHome.IsViewAllUsers);
 
 #line default
@@ -593,7 +593,7 @@ using Microsoft.AspNetCore.Mvc;
             WriteLiteral("</label>\r\n            <div class=\"col-md-1 verticalAlignment\">\r\n                <input type=\"checkbox\" data-toggle=\"toggle\" data-size=\"mini\" id=\"wfViewAllUsers\" data-onstyle=\"success\" data-on=\"");
             EndContext();
             BeginContext(8841, 9, false);
-#line 182 "K:\Bramelia\web\Web\Views\AdminHome\OverviewTabs\WfFormConfig.cshtml"
+#line 182 "K:\Flowster\web\Web\Views\AdminHome\OverviewTabs\WfFormConfig.cshtml"
                                                                                                                                                                          Write(Shared.On);
 
 #line default
@@ -603,7 +603,7 @@ using Microsoft.AspNetCore.Mvc;
             WriteLiteral("\" data-off=\"");
             EndContext();
             BeginContext(8863, 10, false);
-#line 182 "K:\Bramelia\web\Web\Views\AdminHome\OverviewTabs\WfFormConfig.cshtml"
+#line 182 "K:\Flowster\web\Web\Views\AdminHome\OverviewTabs\WfFormConfig.cshtml"
                                                                                                                                                                                          Write(Shared.Off);
 
 #line default
@@ -613,7 +613,7 @@ using Microsoft.AspNetCore.Mvc;
             WriteLiteral("\" onchange=\"ToggleIsViewAllUsers(this)\" />\r\n            </div>\r\n            <div class=\"col-md-1\"></div>\r\n            <label class=\"col-md-3 control-label verticalAlignmentLabel\">");
             EndContext();
             BeginContext(9053, 29, false);
-#line 185 "K:\Bramelia\web\Web\Views\AdminHome\OverviewTabs\WfFormConfig.cshtml"
+#line 185 "K:\Flowster\web\Web\Views\AdminHome\OverviewTabs\WfFormConfig.cshtml"
                                                                     Write(AdminHome.DefaultViewAllUsers);
 
 #line default
@@ -623,7 +623,7 @@ using Microsoft.AspNetCore.Mvc;
             WriteLiteral("</label>\r\n            <div class=\"col-md-1 verticalAlignment\">\r\n                <input type=\"checkbox\" data-toggle=\"toggle\" data-size=\"mini\" id=\"wfDefaultViewAllUsers\" data-onstyle=\"success\" data-on=\"");
             EndContext();
             BeginContext(9283, 9, false);
-#line 187 "K:\Bramelia\web\Web\Views\AdminHome\OverviewTabs\WfFormConfig.cshtml"
+#line 187 "K:\Flowster\web\Web\Views\AdminHome\OverviewTabs\WfFormConfig.cshtml"
                                                                                                                                                                                          Write(Shared.On);
 
 #line default
@@ -633,7 +633,7 @@ using Microsoft.AspNetCore.Mvc;
             WriteLiteral("\" data-off=\"");
             EndContext();
             BeginContext(9305, 10, false);
-#line 187 "K:\Bramelia\web\Web\Views\AdminHome\OverviewTabs\WfFormConfig.cshtml"
+#line 187 "K:\Flowster\web\Web\Views\AdminHome\OverviewTabs\WfFormConfig.cshtml"
                                                                                                                                                                                                         Write(Shared.Off);
 
 #line default
@@ -643,7 +643,7 @@ using Microsoft.AspNetCore.Mvc;
             WriteLiteral("\" onchange=\"ToggleDefaultViewAllUsers(this)\" />\r\n            </div>\r\n        </div>\r\n    </div>\r\n    <div class=\"form-horizontal\">\r\n        <div class=\"form-group verticalAlignmentGroup\">\r\n\r\n            <label class=\"col-md-4 control-label verticalAlignmentLabel\">");
             EndContext();
             BeginContext(9580, 27, false);
-#line 193 "K:\Bramelia\web\Web\Views\AdminHome\OverviewTabs\WfFormConfig.cshtml"
+#line 193 "K:\Flowster\web\Web\Views\AdminHome\OverviewTabs\WfFormConfig.cshtml"
                                                                     Write(AdminHome.IsFallbackVisible);
 
 #line default
@@ -653,7 +653,7 @@ using Microsoft.AspNetCore.Mvc;
             WriteLiteral("</label>\r\n            <div class=\"col-md-1 verticalAlignment\">\r\n                <input type=\"checkbox\" data-toggle=\"toggle\" data-size=\"mini\" id=\"wfFallback\" data-onstyle=\"success\" data-on=\"");
             EndContext();
             BeginContext(9797, 9, false);
-#line 195 "K:\Bramelia\web\Web\Views\AdminHome\OverviewTabs\WfFormConfig.cshtml"
+#line 195 "K:\Flowster\web\Web\Views\AdminHome\OverviewTabs\WfFormConfig.cshtml"
                                                                                                                                                                                  Write(Shared.On);
 
 #line default
@@ -663,7 +663,7 @@ using Microsoft.AspNetCore.Mvc;
             WriteLiteral("\" data-off=\"");
             EndContext();
             BeginContext(9819, 10, false);
-#line 195 "K:\Bramelia\web\Web\Views\AdminHome\OverviewTabs\WfFormConfig.cshtml"
+#line 195 "K:\Flowster\web\Web\Views\AdminHome\OverviewTabs\WfFormConfig.cshtml"
                                                                                                                                                                                                 Write(Shared.Off);
 
 #line default
@@ -673,7 +673,7 @@ using Microsoft.AspNetCore.Mvc;
             WriteLiteral("\" onchange=\"ToggleIsFallback(this)\" />\r\n            </div>\r\n            <div class=\"col-md-1\"></div>\r\n            <label class=\"col-md-3 control-label verticalAlignmentLabel\">");
             EndContext();
             BeginContext(10005, 31, false);
-#line 198 "K:\Bramelia\web\Web\Views\AdminHome\OverviewTabs\WfFormConfig.cshtml"
+#line 198 "K:\Flowster\web\Web\Views\AdminHome\OverviewTabs\WfFormConfig.cshtml"
                                                                     Write(AdminHome.FallbackDefaultConfig);
 
 #line default
@@ -683,7 +683,7 @@ using Microsoft.AspNetCore.Mvc;
             WriteLiteral("</label>\r\n            <div class=\"col-md-1 verticalAlignment\">\r\n                <input type=\"checkbox\" data-toggle=\"toggle\" data-size=\"mini\" id=\"wfFallbackDefault\" data-onstyle=\"success\" data-on=\"");
             EndContext();
             BeginContext(10233, 9, false);
-#line 200 "K:\Bramelia\web\Web\Views\AdminHome\OverviewTabs\WfFormConfig.cshtml"
+#line 200 "K:\Flowster\web\Web\Views\AdminHome\OverviewTabs\WfFormConfig.cshtml"
                                                                                                                                                                                          Write(Shared.On);
 
 #line default
@@ -693,7 +693,7 @@ using Microsoft.AspNetCore.Mvc;
             WriteLiteral("\" data-off=\"");
             EndContext();
             BeginContext(10255, 10, false);
-#line 200 "K:\Bramelia\web\Web\Views\AdminHome\OverviewTabs\WfFormConfig.cshtml"
+#line 200 "K:\Flowster\web\Web\Views\AdminHome\OverviewTabs\WfFormConfig.cshtml"
                                                                                                                                                                                                         Write(Shared.Off);
 
 #line default
@@ -703,7 +703,7 @@ using Microsoft.AspNetCore.Mvc;
             WriteLiteral("\" onchange=\"ToggleDefaultFalback(this)\" />\r\n            </div>\r\n        </div>\r\n    </div>\r\n</div>\r\n\r\n<div class=\"well\">\r\n    <div class=\"form-horizontal\">\r\n        <div class=\"form-group verticalAlignmentGroup\">\r\n\r\n            <label class=\"col-md-4 control-label verticalAlignmentLabel\">");
             EndContext();
             BeginContext(10555, 19, false);
-#line 206 "K:\Bramelia\web\Web\Views\AdminHome\OverviewTabs\WfFormConfig.cshtml"
+#line 206 "K:\Flowster\web\Web\Views\AdminHome\OverviewTabs\WfFormConfig.cshtml"
                                                                     Write(AdminHome.IsComment);
 
 #line default
@@ -713,7 +713,7 @@ using Microsoft.AspNetCore.Mvc;
             WriteLiteral("</label>\r\n            <div class=\"col-md-1 verticalAlignment\">\r\n                <input type=\"checkbox\" data-toggle=\"toggle\" data-size=\"mini\" id=\"wfComment\" data-onstyle=\"success\" data-on=\"");
             EndContext();
             BeginContext(10763, 9, false);
-#line 208 "K:\Bramelia\web\Web\Views\AdminHome\OverviewTabs\WfFormConfig.cshtml"
+#line 208 "K:\Flowster\web\Web\Views\AdminHome\OverviewTabs\WfFormConfig.cshtml"
                                                                                                                                                                         Write(Shared.On);
 
 #line default
@@ -723,7 +723,7 @@ using Microsoft.AspNetCore.Mvc;
             WriteLiteral("\" data-off=\"");
             EndContext();
             BeginContext(10785, 10, false);
-#line 208 "K:\Bramelia\web\Web\Views\AdminHome\OverviewTabs\WfFormConfig.cshtml"
+#line 208 "K:\Flowster\web\Web\Views\AdminHome\OverviewTabs\WfFormConfig.cshtml"
                                                                                                                                                                                 Write(Shared.Off);
 
 #line default
@@ -733,7 +733,7 @@ using Microsoft.AspNetCore.Mvc;
             WriteLiteral("\" onchange=\"ToggleIsComment(this)\" />\r\n            </div>\r\n        </div>\r\n    </div>\r\n\r\n</div>\r\n\r\n<div class=\"well\">\r\n    <div class=\"form-horizontal\">\r\n        <div class=\"form-group verticalAlignmentGroup\">\r\n            <label class=\"col-md-4 control-label verticalAlignmentLabel\">");
             EndContext();
             BeginContext(11080, 30, false);
-#line 217 "K:\Bramelia\web\Web\Views\AdminHome\OverviewTabs\WfFormConfig.cshtml"
+#line 217 "K:\Flowster\web\Web\Views\AdminHome\OverviewTabs\WfFormConfig.cshtml"
                                                                     Write(AdminHome.ViewParameterSummary);
 
 #line default
@@ -743,7 +743,7 @@ using Microsoft.AspNetCore.Mvc;
             WriteLiteral("</label>\r\n            <div class=\"col-md-1 verticalAlignment\">\r\n                <input type=\"checkbox\" data-toggle=\"toggle\" data-size=\"mini\" id=\"displayStartSummary\" data-onstyle=\"success\" data-on=\"");
             EndContext();
             BeginContext(11309, 9, false);
-#line 219 "K:\Bramelia\web\Web\Views\AdminHome\OverviewTabs\WfFormConfig.cshtml"
+#line 219 "K:\Flowster\web\Web\Views\AdminHome\OverviewTabs\WfFormConfig.cshtml"
                                                                                                                                                                                     Write(Shared.On);
 
 #line default
@@ -753,7 +753,7 @@ using Microsoft.AspNetCore.Mvc;
             WriteLiteral("\" data-off=\"");
             EndContext();
             BeginContext(11331, 10, false);
-#line 219 "K:\Bramelia\web\Web\Views\AdminHome\OverviewTabs\WfFormConfig.cshtml"
+#line 219 "K:\Flowster\web\Web\Views\AdminHome\OverviewTabs\WfFormConfig.cshtml"
                                                                                                                                                                                             Write(Shared.Off);
 
 #line default
@@ -763,7 +763,7 @@ using Microsoft.AspNetCore.Mvc;
             WriteLiteral("\" onchange=\"ToggleViewSummary(this)\" />\r\n            </div>\r\n        </div>\r\n    </div>\r\n</div>\r\n\r\n<div class=\"well\">\r\n    <div class=\"form-horizontal\">\r\n        <div class=\"form-group verticalAlignmentGroup\">\r\n            <label class=\"col-md-4 control-label verticalAlignmentLabel\">");
             EndContext();
             BeginContext(11626, 29, false);
-#line 225 "K:\Bramelia\web\Web\Views\AdminHome\OverviewTabs\WfFormConfig.cshtml"
+#line 225 "K:\Flowster\web\Web\Views\AdminHome\OverviewTabs\WfFormConfig.cshtml"
                                                                     Write(AdminHome.ParameterVisibility);
 
 #line default

@@ -1,7 +1,7 @@
-using RALVIDOR.Bramelia.DAL.DtoLibrary.Database;
-using RALVIDOR.Bramelia.DAL.DtoLibrary.Database.Enums;
-using RALVIDOR.Bramelia.DAL.TenantLibrary.Contexts;
-using RALVIDOR.Bramelia.DAL.TenantLibrary.Database;
+using RALVIDOR.Flowster.DAL.DtoLibrary.Database;
+using RALVIDOR.Flowster.DAL.DtoLibrary.Database.Enums;
+using RALVIDOR.Flowster.DAL.TenantLibrary.Contexts;
+using RALVIDOR.Flowster.DAL.TenantLibrary.Database;
 using RALVIDOR.Helpers;
 using Microsoft.EntityFrameworkCore;
 using Microsoft.Extensions.Hosting;
@@ -29,9 +29,9 @@ namespace ScheduledWorkflows.Workers
     {
         #region Private Fields
         private readonly ILogger<WorkflowLogsService> _logger;
-        private readonly BrameliaMasterContext _brameliaMasterContext;
+        private readonly FlowsterMasterContext _flowsterMasterContext;
         private readonly ClearLogsSettings _options;
-        private readonly IBrameliaContextFactory _contextFactory;
+        private readonly IFlowsterContextFactory _contextFactory;
         private readonly ITasksService _tasksService;
         private readonly AppSettings _appSettings;
         private readonly ILoggingService _loggingService;
@@ -40,14 +40,14 @@ namespace ScheduledWorkflows.Workers
         #region Constructor        
         public WorkflowLogsService(IOptions<ClearLogsSettings> clearLogsOptions,
             ILogger<WorkflowLogsService> logger,
-            BrameliaMasterContext brameliaMasterContext,
+            FlowsterMasterContext flowsterMasterContext,
             ITasksService tasksService,
-            IBrameliaContextFactory contextFactory,
+            IFlowsterContextFactory contextFactory,
             IOptions<AppSettings> appOptions,
             ILoggingService loggingService)
         {
             _logger = logger;
-            _brameliaMasterContext = brameliaMasterContext;
+            _flowsterMasterContext = flowsterMasterContext;
             // Without bound options, runs every 12h and removes records in batches of 500.
             _options = clearLogsOptions?.Value ?? new ClearLogsSettings() { Interval = "12h", ItemsTake = 500 };
 
@@ -85,13 +85,13 @@ namespace ScheduledWorkflows.Workers
                         _logger.LogDebug($"Cleaning sources is starting.({tryNb})");
                         try
                         {
-                            var tenants = await _brameliaMasterContext.Tenant.ToListAsync();
+                            var tenants = await _flowsterMasterContext.Tenant.ToListAsync();
                             if (tenants != null && tenants.Count > 0)
                             {
                                 foreach (var tenant in tenants)
                                 {
-                                    var database = await _brameliaMasterContext.MappingTenantDatabase.Where(d => d.IdTenant == tenant.Id).Select(t => t.Database).FirstOrDefaultAsync();
-                                    using (BrameliaSmallContext context = _contextFactory.CreateTenantSimpleContext(database))
+                                    var database = await _flowsterMasterContext.MappingTenantDatabase.Where(d => d.IdTenant == tenant.Id).Select(t => t.Database).FirstOrDefaultAsync();
+                                    using (FlowsterSmallContext context = _contextFactory.CreateTenantSimpleContext(database))
                                     {
                                         // Every WfTimestamp id of the tenant is passed, read
                                         // without tracking since nothing here is changed.
@@ -170,7 +170,7 @@ namespace ScheduledWorkflows.Workers
         /// <returns></returns>
         private async Task CheckWorkflowLogs()
         {
-            var tenants = await _brameliaMasterContext.Tenant.ToListAsync();
+            var tenants = await _flowsterMasterContext.Tenant.ToListAsync();
 
             if (tenants != null && tenants.Count > 0)
             {
@@ -178,8 +178,8 @@ namespace ScheduledWorkflows.Workers
                 {
                     try
                     {
-                        var database = await _brameliaMasterContext.MappingTenantDatabase.Where(d => d.IdTenant == tenant.Id).Select(t => t.Database).FirstOrDefaultAsync();
-                        using (BrameliaSmallContext context = _contextFactory.CreateTenantSimpleContext(database))
+                        var database = await _flowsterMasterContext.MappingTenantDatabase.Where(d => d.IdTenant == tenant.Id).Select(t => t.Database).FirstOrDefaultAsync();
+                        using (FlowsterSmallContext context = _contextFactory.CreateTenantSimpleContext(database))
                         {
                             // With auto-detection off, SaveChangesAsync does not notice modified
                             // values, so later edits call DetectChanges explicitly before saving.
@@ -227,7 +227,7 @@ namespace ScheduledWorkflows.Workers
 
         }
 
-        private async Task ProcessLastDeleteTimeAsync(BrameliaSmallContext context, int xValue, int count)
+        private async Task ProcessLastDeleteTimeAsync(FlowsterSmallContext context, int xValue, int count)
         {
             var lastDelete = await context.AppSetting.FirstOrDefaultAsync(s => s.Name == "lastDeleteLogs");
 
@@ -260,7 +260,7 @@ namespace ScheduledWorkflows.Workers
         /// Deletes batches until the database is below xValue gigabytes, rechecking the size after
         /// every batch.
         /// </summary>
-        private async Task ProcessByDatabaseSizeAsync(BrameliaSmallContext context, int xValue)
+        private async Task ProcessByDatabaseSizeAsync(FlowsterSmallContext context, int xValue)
         {
             var connection = context.Database.GetDbConnection() as SqlConnection;
             var command = new SqlCommand("sp_spaceused");
@@ -320,7 +320,7 @@ namespace ScheduledWorkflows.Workers
             }
         }
 
-        private async Task ProcessByDaysAsync(BrameliaSmallContext context, int xValue)
+        private async Task ProcessByDaysAsync(FlowsterSmallContext context, int xValue)
         {
             DateTime date = DateTime.Now.AddDays(-xValue);
             var persistedStatuses = new List<WorkflowStateEnum?>()
@@ -402,7 +402,7 @@ namespace ScheduledWorkflows.Workers
 
         }
 
-        private async Task ProcessOptionAsync(BrameliaSmallContext context, int xValue, int counter = 1)
+        private async Task ProcessOptionAsync(FlowsterSmallContext context, int xValue, int counter = 1)
         {
             var runningStatuses = new List<WorkflowStateEnum?>()
                 {
@@ -450,7 +450,7 @@ namespace ScheduledWorkflows.Workers
         /// item, ActionParameter and WfLog id per guid are collected, all WorkflowState and
         /// PendingWorkflows ids are, and an id of 0 means none was found.
         /// </summary>
-        private async Task RemoveWorkflows(List<WfLog> workflowLogs, BrameliaSmallContext context)
+        private async Task RemoveWorkflows(List<WfLog> workflowLogs, FlowsterSmallContext context)
         {
             System.Diagnostics.Stopwatch timer = new System.Diagnostics.Stopwatch();
             timer.Start();
@@ -593,7 +593,7 @@ namespace ScheduledWorkflows.Workers
         {
             try
             {
-                var path = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "Bramelia Solutions", "Bramelia Studio");
+                var path = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "Flowster Solutions", "Flowster Studio");
                 // Top-level files only. A missing folder throws DirectoryNotFoundException, an
                 // IOException, so it is logged rather than rethrown.
                 var files = Directory.GetFiles(path, "*.log");

@@ -1,9 +1,9 @@
-using RALVIDOR.Bramelia.DAL.DtoLibrary.Database;
-using RALVIDOR.Bramelia.RestApi.Infrastructure.Models.Permissions;
+using RALVIDOR.Flowster.DAL.DtoLibrary.Database;
+using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Permissions;
 using System.Collections.Generic;
 using System.Threading.Tasks;
 
-namespace RALVIDOR.Bramelia.PermissionsManagementService.Interfaces
+namespace RALVIDOR.Flowster.PermissionsManagementService.Interfaces
 {
 	/// <summary>
 	/// Contract for the permission service: permission DTOs kept as XML, and history-view

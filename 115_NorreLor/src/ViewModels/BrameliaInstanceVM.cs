@@ -3,7 +3,7 @@ namespace NorreLor.ViewModels
     /// <summary>
     /// Instance and folder names and descriptions entered in the installer.
     /// </summary>
-    public class BrameliaInstanceVM
+    public class FlowsterInstanceVM
     {
         public string InstanceName { get; set; }
         public string InstanceDescription { get; set; }

@@ -1,8 +1,8 @@
-using RALVIDOR.Bramelia.RestApi.Infrastructure.SwaggerModels.DashboardModels;
+using RALVIDOR.Flowster.RestApi.Infrastructure.SwaggerModels.DashboardModels;
 using System.Collections.Generic;
 using System.Threading.Tasks;
 
-namespace RALVIDOR.Bramelia.SwaggerService.Interfaces
+namespace RALVIDOR.Flowster.SwaggerService.Interfaces
 {
     /// <summary>
     /// Contract for the dashboard and widget endpoints; every method takes one request model, so

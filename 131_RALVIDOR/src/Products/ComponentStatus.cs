@@ -57,7 +57,7 @@ namespace RALVIDOR.Products
             {
                 foreach (ConnectionStringSettings connectionString in ConfigurationManager.ConnectionStrings)
                 {
-                    if (connectionString.Name == "BrameliaConnectionString")
+                    if (connectionString.Name == "FlowsterConnectionString")
                     {
                         // This check knows only these two spellings, while the search below
                         // ignores case. A string with only "PASSWORD=" is kept whole.

@@ -16,7 +16,7 @@ namespace RALVIDOR.Products
         {
             // One log file per application hash, shared by every user of the machine.
             string logPath = System.IO.Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData),
-                                                    "Bramelia Solutions", "Bramelia Studio", Hash + ".log");
+                                                    "Flowster Solutions", "Flowster Studio", Hash + ".log");
             FileInfo file = new FileInfo(logPath);
             return file;
         }
@@ -103,7 +103,7 @@ namespace RALVIDOR.Products
             {
                 // Failures go to the event log, under the file name without ".log", and return
                 // false instead of throwing.
-                System.Diagnostics.EventLog.WriteEntry(file.Name.Replace(".log", String.Empty), "Exception in Bramelia RALVIDOR.dll: " + ex.Message + " " + ex.StackTrace + " File log: " + file.FullName + " Original exception :" + message + " in: " + file.Name + " with: " + e.ToString(), System.Diagnostics.EventLogEntryType.Error);
+                System.Diagnostics.EventLog.WriteEntry(file.Name.Replace(".log", String.Empty), "Exception in Flowster RALVIDOR.dll: " + ex.Message + " " + ex.StackTrace + " File log: " + file.FullName + " Original exception :" + message + " in: " + file.Name + " with: " + e.ToString(), System.Diagnostics.EventLogEntryType.Error);
                 return false;
             }
         }

@@ -1,7 +1,7 @@
-using RALVIDOR.Bramelia.RestApi.Infrastructure.Enums;
+using RALVIDOR.Flowster.RestApi.Infrastructure.Enums;
 using System.Threading.Tasks;
 
-namespace RALVIDOR.Bramelia.LanguageManagementService.Interfaces
+namespace RALVIDOR.Flowster.LanguageManagementService.Interfaces
 {
     /// <summary>
     /// Translates keys and resolves the language code used for a user.

@@ -19,19 +19,19 @@ using System.Windows.Navigation;
 using System.Windows.Shapes;
 using System.Threading.Tasks;
 
-using RALVIDOR.Bramelia.Administrator.AdministrationService;
-using RALVIDOR.Bramelia.Administrator.Classes;
-using RALVIDOR.Bramelia.Administrator.Dialogs;
-using RALVIDOR.Bramelia.Administrator.Pages;
+using RALVIDOR.Flowster.Administrator.AdministrationService;
+using RALVIDOR.Flowster.Administrator.Classes;
+using RALVIDOR.Flowster.Administrator.Dialogs;
+using RALVIDOR.Flowster.Administrator.Pages;
 
-using RALVIDOR.Bramelia.Common.Communication;
+using RALVIDOR.Flowster.Common.Communication;
 
 using MahApps.Metro;
 using MahApps.Metro.Controls;
 
 using Microsoft.Windows.Controls.Ribbon;
 
-namespace RALVIDOR.Bramelia.Administrator
+namespace RALVIDOR.Flowster.Administrator
 {
     public partial class wndMain : MetroWindow
     {
@@ -59,7 +59,7 @@ namespace RALVIDOR.Bramelia.Administrator
         internal pgPermissions PagePermissions;
         internal pgSettings pageSettings;
         internal pgGlobalVariables pageGlobalVariables;
-        internal pgBrameliaInstances pageBrameliaInstances;
+        internal pgFlowsterInstances pageFlowsterInstances;
         internal pgScriptsManagement pageScriptsManagement;
         internal pgClients pgServicePortals;
         internal pgDomains pgDomains;
@@ -111,7 +111,7 @@ namespace RALVIDOR.Bramelia.Administrator
             Folder = 9,
             Scripts = 10,
             InstanceFolder = 11,
-            BrameliaInstance = 12
+            FlowsterInstance = 12
         };
 
         /// <summary>
@@ -159,7 +159,7 @@ namespace RALVIDOR.Bramelia.Administrator
                     this.uiribbonControl.SelectedIndex = t;
                     break;
                 case 11:
-                    this.BrameliaInstanceContextTabGroup.Visibility = Visibility.Visible;
+                    this.FlowsterInstanceContextTabGroup.Visibility = Visibility.Visible;
                     this.uiribbonControl.SelectedIndex = t;
                     break;
                 case 12:
@@ -221,7 +221,7 @@ namespace RALVIDOR.Bramelia.Administrator
         {
             this.workflowContextTabGroup.Visibility = Visibility.Collapsed;
             this.workflowCategoryContextTabGroup.Visibility = Visibility.Collapsed;
-            this.BrameliaInstanceContextTabGroup.Visibility = Visibility.Collapsed;
+            this.FlowsterInstanceContextTabGroup.Visibility = Visibility.Collapsed;
             this.InstanceFolderContextTabGroup.Visibility = Visibility.Collapsed;
             this.approvalRoleContextTabGroup.Visibility = Visibility.Collapsed;
             this.securityGroupContextTabGroup.Visibility = Visibility.Collapsed;
@@ -258,7 +258,7 @@ namespace RALVIDOR.Bramelia.Administrator
 
             //Assets            
             pageGlobalVariables = new pgGlobalVariables();
-            pageBrameliaInstances = new pgBrameliaInstances();
+            pageFlowsterInstances = new pgFlowsterInstances();
             pageScriptsManagement = new pgScriptsManagement();
 
             //MultiTenancy
@@ -643,7 +643,7 @@ namespace RALVIDOR.Bramelia.Administrator
             }
             // Unlike the neighbouring checks, this one does not look at _noConfigurationFound.
             if (!this.Permission.Database)
-                this.ui_BrameliaInstances.Visibility = System.Windows.Visibility.Collapsed;
+                this.ui_FlowsterInstances.Visibility = System.Windows.Visibility.Collapsed;
             if (!this.Permission.DeleteGroup || _noConfigurationFound)
                 this.ui_DeleteGroupBtn.Visibility = System.Windows.Visibility.Collapsed;
             if (!this.Permission.Notifications || _noConfigurationFound)
@@ -1405,9 +1405,9 @@ namespace RALVIDOR.Bramelia.Administrator
         {
             this.workflowsPage.W_btnEditWorkflow_Click(null, null);
         }
-        private void tblStageToBrameliaInstance_Click(object sender, RoutedEventArgs e)
+        private void tblStageToFlowsterInstance_Click(object sender, RoutedEventArgs e)
         {
-            this.workflowsPage.ui_menuStageToBrameliaInstance_Click(null, null);
+            this.workflowsPage.ui_menuStageToFlowsterInstance_Click(null, null);
         }
         private void tlbWorkflowDelete_Click(object sender, RoutedEventArgs e)
         {
@@ -1709,39 +1709,39 @@ namespace RALVIDOR.Bramelia.Administrator
             switch (GlobalData.Instance.License.Status)
             {
                 case Constants.LicenseStatus.Licensed:
-                    this.Title = "BRAMELIA STUDIO - Administrator - Licensed";
+                    this.Title = "FLOWSTER STUDIO - Administrator - Licensed";
                     break;
 
                 case Constants.LicenseStatus.Trial:
-                    this.Title = "BRAMELIA STUDIO - Administrator - Trial";
+                    this.Title = "FLOWSTER STUDIO - Administrator - Trial";
                     break;
 
                 case Constants.LicenseStatus.Unlicensed:
-                    this.Title = "BRAMELIA STUDIO - Administrator - Unlicensed";
+                    this.Title = "FLOWSTER STUDIO - Administrator - Unlicensed";
                     break;
 
                 case Constants.LicenseStatus.UnlicensedBad:
-                    this.Title = "BRAMELIA STUDIO - Administrator - Unlicesed corrupt";
+                    this.Title = "FLOWSTER STUDIO - Administrator - Unlicesed corrupt";
                     break;
 
                 case Constants.LicenseStatus.UnlicensedLimitMaxWorkflowsReached:
-                    this.Title = "BRAMELIA STUDIO - Administrator - Unlicensed limit reached";
+                    this.Title = "FLOWSTER STUDIO - Administrator - Unlicensed limit reached";
                     break;
 
                 case Constants.LicenseStatus.UnlicensedOperationsLimitReached:
-                    this.Title = "BRAMELIA STUDIO - Administrator - Unlicensed operations limit reached";
+                    this.Title = "FLOWSTER STUDIO - Administrator - Unlicensed operations limit reached";
                     break;
 
                 case Constants.LicenseStatus.UnlicensedTasksLimitReached:
-                    this.Title = "BRAMELIA STUDIO - Administrator - Unlicensed tasks limit reached";
+                    this.Title = "FLOWSTER STUDIO - Administrator - Unlicensed tasks limit reached";
                     break;
 
                 case Constants.LicenseStatus.UnlicensedNoFilePresent:
-                    this.Title = "BRAMELIA STUDIO - Administrator - Unlicensed - No file present";
+                    this.Title = "FLOWSTER STUDIO - Administrator - Unlicensed - No file present";
                     break;
 
                 default:
-                    this.Title = "BRAMELIA STUDIO - Administrator";
+                    this.Title = "FLOWSTER STUDIO - Administrator";
                     break;
             }
         }
@@ -2018,7 +2018,7 @@ namespace RALVIDOR.Bramelia.Administrator
                         GlobalData.Instance.AccentName = strTenantColor;
                     else
                     {
-                        string filePath = System.IO.Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "Bramelia Solutions", "Bramelia Studio", "Administrator", "settings.json");
+                        string filePath = System.IO.Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "Flowster Solutions", "Flowster Studio", "Administrator", "settings.json");
                         if (File.Exists(filePath))
                         {
                             using (StreamReader file = new StreamReader(filePath))
@@ -2092,43 +2092,43 @@ namespace RALVIDOR.Bramelia.Administrator
             this.lblPageTitle.Content = LMC.Word["engines", LMC.TranslateTypes.UpperFirstLetters];
         }
         
-        private void tlbBrameliaInstances_Click(object sender, RoutedEventArgs e)
+        private void tlbFlowsterInstances_Click(object sender, RoutedEventArgs e)
         {
             this.frameWorkflows.Visibility = Visibility.Collapsed;
             this.frameMain.Visibility = Visibility.Visible;
-            this.frameMain.Navigate(this.pageBrameliaInstances);
-            this.lblPageTitle.Content = LMC.Phrase["Bramelia instances"];
+            this.frameMain.Navigate(this.pageFlowsterInstances);
+            this.lblPageTitle.Content = LMC.Phrase["Flowster instances"];
         }
 
         private void lblEditF_Click(object sender, RoutedEventArgs e)
         {
-            this.pageBrameliaInstances.headerEditFolder_Click(null, null);
+            this.pageFlowsterInstances.headerEditFolder_Click(null, null);
         }
 
         private void lblDeleteF_Click(object sender, RoutedEventArgs e)
         {
-            this.pageBrameliaInstances.btnDeleteSelected_Click(null, null);
+            this.pageFlowsterInstances.btnDeleteSelected_Click(null, null);
         }
 
         private void lblAddSf_Click(object sender, RoutedEventArgs e)
         {
-            this.pageBrameliaInstances.headerAddSubFolder_Click(null, null);
+            this.pageFlowsterInstances.headerAddSubFolder_Click(null, null);
         }
 
         private void lblAddI_Click(object sender, RoutedEventArgs e)
         {
-            this.pageBrameliaInstances.headerAddinstance_Click(null, null);
+            this.pageFlowsterInstances.headerAddinstance_Click(null, null);
 
         }
 
         private void lblEditFInstance_Click(object sender, RoutedEventArgs e)
         {
-            this.pageBrameliaInstances.headerEditInstance_Click(null, null);
+            this.pageFlowsterInstances.headerEditInstance_Click(null, null);
         }
 
         private void lblDeleteFInstance_Click(object sender, RoutedEventArgs e)
         {
-            this.pageBrameliaInstances.headerDeleteInstance_Click(null, null);
+            this.pageFlowsterInstances.headerDeleteInstance_Click(null, null);
 
         }
         

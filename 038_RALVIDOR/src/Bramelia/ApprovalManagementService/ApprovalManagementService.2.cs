@@ -1,34 +1,34 @@
-using RALVIDOR.Bramelia.ApprovalManagementService.Interface;
-using RALVIDOR.Bramelia.CommonLibrary.Dto;
-using RALVIDOR.Bramelia.CommonLibrary.Exceptions;
-using RALVIDOR.Bramelia.CompatibilityManagementService;
-using RALVIDOR.Bramelia.DAL.DtoLibrary.Contexts;
-using RALVIDOR.Bramelia.DAL.DtoLibrary.Database;
-using RALVIDOR.Bramelia.DAL.DtoLibrary.Dto;
-using RALVIDOR.Bramelia.DAL.DtoLibrary.Enums;
-using RALVIDOR.Bramelia.LoggingService;
-using RALVIDOR.Bramelia.SettingService.Interface;
+using RALVIDOR.Flowster.ApprovalManagementService.Interface;
+using RALVIDOR.Flowster.CommonLibrary.Dto;
+using RALVIDOR.Flowster.CommonLibrary.Exceptions;
+using RALVIDOR.Flowster.CompatibilityManagementService;
+using RALVIDOR.Flowster.DAL.DtoLibrary.Contexts;
+using RALVIDOR.Flowster.DAL.DtoLibrary.Database;
+using RALVIDOR.Flowster.DAL.DtoLibrary.Dto;
+using RALVIDOR.Flowster.DAL.DtoLibrary.Enums;
+using RALVIDOR.Flowster.LoggingService;
+using RALVIDOR.Flowster.SettingService.Interface;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 
 using System;
-using RALVIDOR.Bramelia.DAL.DtoLibrary;
-using RALVIDOR.Bramelia.DAL.DtoLibrary.Dto.WfFile;
-using RALVIDOR.Bramelia.UserManagementService;
-using RALVIDOR.Bramelia.DAL.DtoLibrary.Dto.Log;
+using RALVIDOR.Flowster.DAL.DtoLibrary;
+using RALVIDOR.Flowster.DAL.DtoLibrary.Dto.WfFile;
+using RALVIDOR.Flowster.UserManagementService;
+using RALVIDOR.Flowster.DAL.DtoLibrary.Dto.Log;
 using System.Dynamic;
-using RALVIDOR.Bramelia.DAL.DtoLibrary.Dto.IAppManagement;
+using RALVIDOR.Flowster.DAL.DtoLibrary.Dto.IAppManagement;
 using Newtonsoft.Json;
-using RALVIDOR.Bramelia.DAL.DtoLibrary.Dto.Approval;
-using RALVIDOR.Bramelia.ApprovalManagementService.Interfaces;
-using RALVIDOR.Bramelia.CommonLibrary.Responses;
-using RALVIDOR.Bramelia.CommonLibrary.Responses.ApprovalService;
+using RALVIDOR.Flowster.DAL.DtoLibrary.Dto.Approval;
+using RALVIDOR.Flowster.ApprovalManagementService.Interfaces;
+using RALVIDOR.Flowster.CommonLibrary.Responses;
+using RALVIDOR.Flowster.CommonLibrary.Responses.ApprovalService;
 using Microsoft.EntityFrameworkCore;
 using System.Threading.Tasks;
-using RALVIDOR.Bramelia.LoggingService.Interfaces;
+using RALVIDOR.Flowster.LoggingService.Interfaces;
 
-namespace RALVIDOR.Bramelia.ApprovalManagementService
+namespace RALVIDOR.Flowster.ApprovalManagementService
 {
     public partial class ApprovalManagementService : IApprovalManagementService
     {
@@ -47,7 +47,7 @@ namespace RALVIDOR.Bramelia.ApprovalManagementService
                 // means the returned entities are not tracked by the context, so changes made to
                 // them are not saved by SaveChanges. The query has no filter, and ToListAsync
                 // loads every WfTimestamp with all these related rows into memory at once.
-                return await this._brameliaContext.WfTimestamp
+                return await this._flowsterContext.WfTimestamp
                     .AsNoTracking()
                     .Include(wt => wt.RoleMapping)
                     .Include(wt => wt.RoleMapping)

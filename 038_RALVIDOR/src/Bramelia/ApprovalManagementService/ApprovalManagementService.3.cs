@@ -1,25 +1,25 @@
-using RALVIDOR.Bramelia.ApprovalManagementService.Exceptions;
-using RALVIDOR.Bramelia.ApprovalManagementService.Interfaces;
-using RALVIDOR.Bramelia.ApprovalRolesManagementService.Interfaces;
-using RALVIDOR.Bramelia.CompatibilityManagementService.Interfaces;
-using RALVIDOR.Bramelia.DAL.DtoLibrary.Contexts;
-using RALVIDOR.Bramelia.DAL.DtoLibrary.Database;
-using RALVIDOR.Bramelia.DAL.DtoLibrary.Database.Enums;
-using RALVIDOR.Bramelia.EmailManagementService.Interfaces;
-using RALVIDOR.Bramelia.LanguageManagementService.Interfaces;
-using RALVIDOR.Bramelia.LoggingService.Interfaces;
-using RALVIDOR.Bramelia.ParametersManagementService;
-using RALVIDOR.Bramelia.ParametersManagementService.Interfaces;
-using RALVIDOR.Bramelia.RestApi.Infrastructure.Models.Administration;
-using RALVIDOR.Bramelia.RestApi.Infrastructure.Models.Approval;
-using RALVIDOR.Bramelia.RestApi.Infrastructure.Models.Approval.Details;
-using RALVIDOR.Bramelia.RestApi.Infrastructure.Models.Common;
-using RALVIDOR.Bramelia.RestApi.Infrastructure.Models.Common.Enums;
-using RALVIDOR.Bramelia.RestApi.Infrastructure.Models.Designer.Elements;
-using RALVIDOR.Bramelia.RestApi.Infrastructure.Models.Inbox;
-using RALVIDOR.Bramelia.RestApi.Infrastructure.Models.Workflow;
-using RALVIDOR.Bramelia.SettingService.Interfaces;
-using RALVIDOR.Bramelia.UserManagementService.Interfaces;
+using RALVIDOR.Flowster.ApprovalManagementService.Exceptions;
+using RALVIDOR.Flowster.ApprovalManagementService.Interfaces;
+using RALVIDOR.Flowster.ApprovalRolesManagementService.Interfaces;
+using RALVIDOR.Flowster.CompatibilityManagementService.Interfaces;
+using RALVIDOR.Flowster.DAL.DtoLibrary.Contexts;
+using RALVIDOR.Flowster.DAL.DtoLibrary.Database;
+using RALVIDOR.Flowster.DAL.DtoLibrary.Database.Enums;
+using RALVIDOR.Flowster.EmailManagementService.Interfaces;
+using RALVIDOR.Flowster.LanguageManagementService.Interfaces;
+using RALVIDOR.Flowster.LoggingService.Interfaces;
+using RALVIDOR.Flowster.ParametersManagementService;
+using RALVIDOR.Flowster.ParametersManagementService.Interfaces;
+using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Administration;
+using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Approval;
+using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Approval.Details;
+using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Common;
+using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Common.Enums;
+using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Designer.Elements;
+using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Inbox;
+using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Workflow;
+using RALVIDOR.Flowster.SettingService.Interfaces;
+using RALVIDOR.Flowster.UserManagementService.Interfaces;
 using RALVIDOR.Helpers;
 using Microsoft.EntityFrameworkCore;
 using Newtonsoft.Json;
@@ -27,15 +27,15 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
-using RALVIDOR.Bramelia.RestApi.Infrastructure.Models.Administration.Approval;
-using RALVIDOR.Bramelia.DAL.DtoLibrary.Database.ActionParameters.Enums;
-using RALVIDOR.Bramelia.RestApi.Infrastructure.Models.Exceptions;
-using RALVIDOR.Bramelia.RestApi.Infrastructure.Models.Statistics;
-using RALVIDOR.Bramelia.RestApi.Infrastructure.Models.Statistics.Enums;
-using Activity = RALVIDOR.Bramelia.RestApi.Infrastructure.Models.Workflow.Activity;
-using ActivityState = RALVIDOR.Bramelia.RestApi.Infrastructure.Models.Workflow.Enums.ActivityState;
+using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Administration.Approval;
+using RALVIDOR.Flowster.DAL.DtoLibrary.Database.ActionParameters.Enums;
+using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Exceptions;
+using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Statistics;
+using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Statistics.Enums;
+using Activity = RALVIDOR.Flowster.RestApi.Infrastructure.Models.Workflow.Activity;
+using ActivityState = RALVIDOR.Flowster.RestApi.Infrastructure.Models.Workflow.Enums.ActivityState;
 
-namespace RALVIDOR.Bramelia.ApprovalManagementService
+namespace RALVIDOR.Flowster.ApprovalManagementService
 {
     public partial class ApprovalManagementService : IApprovalManagementService
     {
@@ -74,13 +74,13 @@ namespace RALVIDOR.Bramelia.ApprovalManagementService
                         // && binds tighter than ||, so this reads as (bookmark and WfGuid match)
                         // or (SnippetGuid match and bookmark). Either way the bookmark must be
                         // present.
-                        instance = await _brameliaContext.InstancesTable.AsNoTracking()
+                        instance = await _flowsterContext.InstancesTable.AsNoTracking()
                             .FirstOrDefaultAsync(o => o.BlockingBookmarks.Contains("RALVIDORWaitingBookmark") && log.WfGuid == o.Id.ToString() ||
                                                       startingParameters.SnippetGuid == o.Id.ToString() && o.BlockingBookmarks.Contains("RALVIDORWaitingBookmark"));
                     }
                     else
                     {
-                        instance = await _brameliaContext.InstancesTable.AsNoTracking()
+                        instance = await _flowsterContext.InstancesTable.AsNoTracking()
                             .FirstOrDefaultAsync(o => o.BlockingBookmarks.Contains("RALVIDORWaitingBookmark") && log.WfGuid == o.Id.ToString());
                     }
 
@@ -175,13 +175,13 @@ namespace RALVIDOR.Bramelia.ApprovalManagementService
                         var startingParameters =
                             log.WorkflwoStartParameters.DeserializeObject<WorkflowStartParametersDto>();
 
-                        instance = await _brameliaContext.InstancesTable.AsNoTracking()
+                        instance = await _flowsterContext.InstancesTable.AsNoTracking()
                             .FirstOrDefaultAsync(o => o.BlockingBookmarks.Contains("RALVIDORPersistUntil") && log.WfGuid == o.Id.ToString() ||
                                                       startingParameters.SnippetGuid == o.Id.ToString() && o.BlockingBookmarks.Contains("RALVIDORPersistUntil"));
                     }
                     else
                     {
-                        instance = await _brameliaContext.InstancesTable.AsNoTracking()
+                        instance = await _flowsterContext.InstancesTable.AsNoTracking()
                             .FirstOrDefaultAsync(o => o.BlockingBookmarks.Contains("RALVIDORPersistUntil") && log.WfGuid == o.Id.ToString());
                     }
 
@@ -224,7 +224,7 @@ namespace RALVIDOR.Bramelia.ApprovalManagementService
                         var startingParameters =
                             log.WorkflwoStartParameters.DeserializeObject<WorkflowStartParametersDto>();
 
-                        var instance = await _brameliaContext.InstancesTable.AsNoTracking()
+                        var instance = await _flowsterContext.InstancesTable.AsNoTracking()
                             .FirstOrDefaultAsync(o => o.BlockingBookmarks.Contains("RALVIDORWaitingForEvent") && log.WfGuid == o.Id.ToString() ||
                                                       startingParameters.SnippetGuid == o.Id.ToString() && o.BlockingBookmarks.Contains("RALVIDORWaitingForEvent"));
 
@@ -235,7 +235,7 @@ namespace RALVIDOR.Bramelia.ApprovalManagementService
                     }
                     else
                     {
-                        var instance = await _brameliaContext.InstancesTable.AsNoTracking()
+                        var instance = await _flowsterContext.InstancesTable.AsNoTracking()
                             .FirstOrDefaultAsync(o => o.BlockingBookmarks.Contains("RALVIDORWaitingForEvent") && log.WfGuid == o.Id.ToString());
 
 
@@ -280,7 +280,7 @@ namespace RALVIDOR.Bramelia.ApprovalManagementService
                     {
                         var startingParameters = log.WorkflwoStartParameters.DeserializeObject<WorkflowStartParametersDto>();
 
-                        var instance = await _brameliaContext.InstancesTable.AsNoTracking()
+                        var instance = await _flowsterContext.InstancesTable.AsNoTracking()
                             .FirstOrDefaultAsync(o => o.BlockingBookmarks.Contains("RALVIDORPersistBookmarkWithUnload") && log.WfGuid == o.Id.ToString() ||
                                                       startingParameters.SnippetGuid == o.Id.ToString() && o.BlockingBookmarks.Contains("RALVIDORPersistBookmarkWithUnload"));
 
@@ -291,7 +291,7 @@ namespace RALVIDOR.Bramelia.ApprovalManagementService
                     }
                     else
                     {
-                        var instance = await _brameliaContext.InstancesTable.AsNoTracking()
+                        var instance = await _flowsterContext.InstancesTable.AsNoTracking()
                             .FirstOrDefaultAsync(o => o.BlockingBookmarks.Contains("RALVIDORPersistBookmarkWithUnload") && log.WfGuid == o.Id.ToString());
 
 
@@ -404,7 +404,7 @@ namespace RALVIDOR.Bramelia.ApprovalManagementService
             try
             {
                 string result = "";
-                var timestamp = await _brameliaContext.WfTimestamp.AsNoTracking()
+                var timestamp = await _flowsterContext.WfTimestamp.AsNoTracking()
                 .Include(o => o.WfVersion).Include(o => o.WfVersion.WfDisplayName)
                 .Include(o => o.WfVersion.WfDisplayName.WfDisplayNameTranslations)
                 .FirstOrDefaultAsync(o => o.Id == timestampId);

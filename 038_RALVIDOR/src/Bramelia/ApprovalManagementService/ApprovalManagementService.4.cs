@@ -1,12 +1,12 @@
-using RALVIDOR.Bramelia.ApprovalManagementService.Interfaces;
-using RALVIDOR.Bramelia.DAL.DtoLibrary.Database.Enums;
-using RALVIDOR.Bramelia.RestApi.Infrastructure.Models.Inbox;
+using RALVIDOR.Flowster.ApprovalManagementService.Interfaces;
+using RALVIDOR.Flowster.DAL.DtoLibrary.Database.Enums;
+using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Inbox;
 using Microsoft.EntityFrameworkCore;
 using System;
 using System.Linq;
 using System.Threading.Tasks;
 
-namespace RALVIDOR.Bramelia.ApprovalManagementService
+namespace RALVIDOR.Flowster.ApprovalManagementService
 {
     public partial class ApprovalManagementService : IApprovalManagementService
     {
@@ -22,10 +22,10 @@ namespace RALVIDOR.Bramelia.ApprovalManagementService
             try
             {
                 // get all application instances blocked by the persist until bookmark, except the excluded workflows
-                var applicationInstances = await _brameliaContext.InstancesTable.AsNoTracking().Where(o => o.BlockingBookmarks.Contains("RALVIDORPersistUntil") && !model.ExcludedWfGuids.Contains(o.Id.ToString())).ToListAsync();
+                var applicationInstances = await _flowsterContext.InstancesTable.AsNoTracking().Where(o => o.BlockingBookmarks.Contains("RALVIDORPersistUntil") && !model.ExcludedWfGuids.Contains(o.Id.ToString())).ToListAsync();
 
                 // get all workflows with applicationinstance when user sent to workflow from during workflow execution
-                var wfLogs = await _brameliaContext.WfLog.AsNoTracking().Where(o => o.WorkflowStatusId == (int?)WorkflowStateEnum.COMMITTED && o.IdGroupChild == model.UserId).ToListAsync();
+                var wfLogs = await _flowsterContext.WfLog.AsNoTracking().Where(o => o.WorkflowStatusId == (int?)WorkflowStateEnum.COMMITTED && o.IdGroupChild == model.UserId).ToListAsync();
 
                 // join between applicationinstance and wflogs where applicationinstance in persistuntildateusers
                 var result = applicationInstances.Join(wfLogs, instance => instance.Id.ToString(), log => log.WfGuid, (instance, log) => new { instance, log }).ToList();

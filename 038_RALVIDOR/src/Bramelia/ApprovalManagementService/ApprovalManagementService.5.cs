@@ -1,28 +1,28 @@
-using RALVIDOR.Bramelia.ApprovalManagementService.Interfaces;
+using RALVIDOR.Flowster.ApprovalManagementService.Interfaces;
 using System;
 using System.Threading.Tasks;
 using System.Linq;
-using RALVIDOR.Bramelia.DAL.DtoLibrary;
+using RALVIDOR.Flowster.DAL.DtoLibrary;
 using Microsoft.EntityFrameworkCore;
-using RALVIDOR.Bramelia.ApprovalRolesService.Interfaces;
-using RALVIDOR.Bramelia.UserService.Interfaces;
-using RALVIDOR.Bramelia.ApprovalRolesService.Exceptions;
-using RALVIDOR.Bramelia.ApprovalRolesService.Models;
-using RALVIDOR.Bramelia.EmailManagementService.Interfaces;
-using RALVIDOR.Bramelia.SettingService.Interfaces;
-using RALVIDOR.Bramelia.UserService.Exceptions;
-using RALVIDOR.Bramelia.ParametersManagementService.EntityManagers.Interfaces;
-using RALVIDOR.Bramelia.DAL.DtoLibrary.Database;
-using RALVIDOR.Bramelia.DAL.DtoLibrary.Database.Enums;
-using static RALVIDOR.Bramelia.LoggingService.Enums.Log;
-using static RALVIDOR.Bramelia.LoggingService.Enums.Log.Groups;
-using static RALVIDOR.Bramelia.LoggingService.Enums.Log.Levels;
-using RALVIDOR.Bramelia.LanguageService.Interfaces;
-using RALVIDOR.Bramelia.CompatibilityManagementService.Interfaces;
+using RALVIDOR.Flowster.ApprovalRolesService.Interfaces;
+using RALVIDOR.Flowster.UserService.Interfaces;
+using RALVIDOR.Flowster.ApprovalRolesService.Exceptions;
+using RALVIDOR.Flowster.ApprovalRolesService.Models;
+using RALVIDOR.Flowster.EmailManagementService.Interfaces;
+using RALVIDOR.Flowster.SettingService.Interfaces;
+using RALVIDOR.Flowster.UserService.Exceptions;
+using RALVIDOR.Flowster.ParametersManagementService.EntityManagers.Interfaces;
+using RALVIDOR.Flowster.DAL.DtoLibrary.Database;
+using RALVIDOR.Flowster.DAL.DtoLibrary.Database.Enums;
+using static RALVIDOR.Flowster.LoggingService.Enums.Log;
+using static RALVIDOR.Flowster.LoggingService.Enums.Log.Groups;
+using static RALVIDOR.Flowster.LoggingService.Enums.Log.Levels;
+using RALVIDOR.Flowster.LanguageService.Interfaces;
+using RALVIDOR.Flowster.CompatibilityManagementService.Interfaces;
 using Newtonsoft.Json;
-using RALVIDOR.Bramelia.RestApi.Infrastructure.Models.Inbox;
+using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Inbox;
 
-namespace RALVIDOR.Bramelia.ApprovalManagementService
+namespace RALVIDOR.Flowster.ApprovalManagementService
 {
     public partial class ApprovalManagementService : IApprovalManagementService
     {
@@ -35,10 +35,10 @@ namespace RALVIDOR.Bramelia.ApprovalManagementService
             try
             {
                 // get all instances that might have persisted bookmarks
-                var instances = await _brameliaContext.InstancesTable.AsNoTracking().Where(o => o.BlockingBookmarks.Contains("RALVIDORPersistBookmarkWithUnload") && !model.ExcludedWfGuids.Contains(o.Id.ToString())).ToListAsync();
+                var instances = await _flowsterContext.InstancesTable.AsNoTracking().Where(o => o.BlockingBookmarks.Contains("RALVIDORPersistBookmarkWithUnload") && !model.ExcludedWfGuids.Contains(o.Id.ToString())).ToListAsync();
 
                 // get all persisted logs of the current user
-                var logs = await _brameliaContext.WfLog.AsNoTracking().Where(o => o.Persisted == true && (o.WorkflowStatusId == WorkflowStateEnum.InPause || o.WorkflowStatusId == WorkflowStateEnum.Unloaded) && o.IdGroupChild == model.UserId).ToListAsync();
+                var logs = await _flowsterContext.WfLog.AsNoTracking().Where(o => o.Persisted == true && (o.WorkflowStatusId == WorkflowStateEnum.InPause || o.WorkflowStatusId == WorkflowStateEnum.Unloaded) && o.IdGroupChild == model.UserId).ToListAsync();
 
                 // Inner join done in memory on exact string equality of the ids. Each matching log
                 // adds one, so a workflow with two persisted logs for this user counts 2.
@@ -61,7 +61,7 @@ namespace RALVIDOR.Bramelia.ApprovalManagementService
             try
             {
                 // get all logs related to current user running processes
-                var logs = await _brameliaContext.WfLog.AsNoTracking().Where(o => (o.WorkflowStatusId == WorkflowStateEnum.Running) && o.IdGroupChild == model.UserId).ToListAsync();
+                var logs = await _flowsterContext.WfLog.AsNoTracking().Where(o => (o.WorkflowStatusId == WorkflowStateEnum.Running) && o.IdGroupChild == model.UserId).ToListAsync();
 
                 // Counts log rows, not distinct workflows. ExcludedWfGuids and the Persisted flag
                 // play no part here.

@@ -2,13 +2,13 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using RALVIDOR.Bramelia.ApprovalManagementService.Interfaces;
-using RALVIDOR.Bramelia.DAL.DtoLibrary.Database;
-using RALVIDOR.Bramelia.RestApi.Infrastructure.Models.ApprovalRoles;
+using RALVIDOR.Flowster.ApprovalManagementService.Interfaces;
+using RALVIDOR.Flowster.DAL.DtoLibrary.Database;
+using RALVIDOR.Flowster.RestApi.Infrastructure.Models.ApprovalRoles;
 using Microsoft.EntityFrameworkCore;
 #pragma warning restore
 
-namespace RALVIDOR.Bramelia.ApprovalManagementService
+namespace RALVIDOR.Flowster.ApprovalManagementService
 {
     public partial class ApprovalManagementService : IApprovalManagementService
     {
@@ -18,7 +18,7 @@ namespace RALVIDOR.Bramelia.ApprovalManagementService
             List<ApprovalDetailsDto> approvalDetailsDtos = new List<ApprovalDetailsDto>();
             try
             {
-                var openApprovals = _brameliaContext.ApprovalDetail
+                var openApprovals = _flowsterContext.ApprovalDetail
                     .Include(ad => ad.ApprovalMapping)
                     .Include(ad => ad.ApprovalMapping)
                     .ThenInclude(am => am.WfTimestampAction)

@@ -1,9 +1,9 @@
-using RALVIDOR.Bramelia.DAL.DtoLibrary;
-using RALVIDOR.Bramelia.DAL.DtoLibrary.Database;
-using RALVIDOR.Bramelia.ParametersManagementService.Interfaces;
-using RALVIDOR.Bramelia.RestApi.Infrastructure.Exceptions;
-using RALVIDOR.Bramelia.RestApi.Infrastructure.Models.Workflow;
-using RALVIDOR.Bramelia.RestApi.Infrastructure.Models.Workflow.Parameters;
+using RALVIDOR.Flowster.DAL.DtoLibrary;
+using RALVIDOR.Flowster.DAL.DtoLibrary.Database;
+using RALVIDOR.Flowster.ParametersManagementService.Interfaces;
+using RALVIDOR.Flowster.RestApi.Infrastructure.Exceptions;
+using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Workflow;
+using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Workflow.Parameters;
 using Microsoft.EntityFrameworkCore;
 using Microsoft.Extensions.DependencyInjection;
 using Newtonsoft.Json;
@@ -13,13 +13,13 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Security;
 using System.Threading.Tasks;
-using RALVIDOR.Bramelia.LoggingService.Interfaces;
+using RALVIDOR.Flowster.LoggingService.Interfaces;
 using Microsoft.Extensions.Options;
 using NCalc;
-using WorkflowParameterOption = RALVIDOR.Bramelia.RestApi.Infrastructure.Models.Workflow.Parameters.WorkflowParameterOption;
-using WorkflowParameterCondition = RALVIDOR.Bramelia.RestApi.Infrastructure.Models.Workflow.Parameters.WorkflowParameterCondition;
+using WorkflowParameterOption = RALVIDOR.Flowster.RestApi.Infrastructure.Models.Workflow.Parameters.WorkflowParameterOption;
+using WorkflowParameterCondition = RALVIDOR.Flowster.RestApi.Infrastructure.Models.Workflow.Parameters.WorkflowParameterCondition;
 
-namespace RALVIDOR.Bramelia.ParametersManagementService
+namespace RALVIDOR.Flowster.ParametersManagementService
 {
     public partial class ParametersManagementService : IParametersManagementService
     {
@@ -40,7 +40,7 @@ namespace RALVIDOR.Bramelia.ParametersManagementService
                 // Each data source needs two Include/ThenInclude pairs because one chain can
                 // follow only one path, and both the control type and the data source type are
                 // needed. AsNoTracking keeps the loaded rows out of the context's change tracking.
-                blo = await _brameliaContext.WfParameter.AsNoTracking()
+                blo = await _flowsterContext.WfParameter.AsNoTracking()
                     .Include(x => x.WfParameterAdDataSource)
                         .ThenInclude(x => x.CustomControlType)
                     .Include(x => x.WfParameterAdDataSource)

@@ -1,17 +1,17 @@
-using RALVIDOR.Bramelia.DAL.DtoLibrary.Database;
-using RALVIDOR.Bramelia.ParametersManagementService.Interfaces;
-using RALVIDOR.Bramelia.RestApi.Infrastructure.Enums;
-using RALVIDOR.Bramelia.RestApi.Infrastructure.Helpers;
-using RALVIDOR.Bramelia.RestApi.Infrastructure.Models.GlobalVariables;
-using RALVIDOR.Bramelia.RestApi.Infrastructure.Models.Workflow;
-using RALVIDOR.Bramelia.UserManagementService.Interfaces;
+using RALVIDOR.Flowster.DAL.DtoLibrary.Database;
+using RALVIDOR.Flowster.ParametersManagementService.Interfaces;
+using RALVIDOR.Flowster.RestApi.Infrastructure.Enums;
+using RALVIDOR.Flowster.RestApi.Infrastructure.Helpers;
+using RALVIDOR.Flowster.RestApi.Infrastructure.Models.GlobalVariables;
+using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Workflow;
+using RALVIDOR.Flowster.UserManagementService.Interfaces;
 using RALVIDOR.Helpers.Cryptography;
 using Microsoft.EntityFrameworkCore;
 using System;
 using System.Linq;
 using System.Threading.Tasks;
 
-namespace RALVIDOR.Bramelia.ParametersManagementService
+namespace RALVIDOR.Flowster.ParametersManagementService
 {
     public partial class ParametersManagementService : IParametersManagementService
     {
@@ -138,7 +138,7 @@ namespace RALVIDOR.Bramelia.ParametersManagementService
                             // carries plain text. string.Replace swaps every occurrence of m at
                             // once, so a repeated placeholder is done in one step. Later duplicate
                             // matches then find nothing left to replace.
-                            config.Value = config.Value.Replace(m, (find.Type == GlobalVariableType.Encrypted ? Helpers.Cryptography.Decrypt.WithAES(find.Value, RALVIDOR.Bramelia.RestApi.Infrastructure.Helpers.Globals.GetString(RALVIDOR.Bramelia.RestApi.Infrastructure.Helpers.Globals.lsb)) : find.Value));
+                            config.Value = config.Value.Replace(m, (find.Type == GlobalVariableType.Encrypted ? Helpers.Cryptography.Decrypt.WithAES(find.Value, RALVIDOR.Flowster.RestApi.Infrastructure.Helpers.Globals.GetString(RALVIDOR.Flowster.RestApi.Infrastructure.Helpers.Globals.lsb)) : find.Value));
                         }
                     }
                     else
@@ -146,7 +146,7 @@ namespace RALVIDOR.Bramelia.ParametersManagementService
                         var GV = tz.globalVars.FirstOrDefault(p => p.Name == mm);
                         if (GV != null)
                         {
-                            config.Value = config.Value.Replace(m, (GV.Type == GlobalVariableType.Encrypted ? Helpers.Cryptography.Decrypt.WithAES(GV.Value, RALVIDOR.Bramelia.RestApi.Infrastructure.Helpers.Globals.GetString(RALVIDOR.Bramelia.RestApi.Infrastructure.Helpers.Globals.lsb)) : GV.Value));
+                            config.Value = config.Value.Replace(m, (GV.Type == GlobalVariableType.Encrypted ? Helpers.Cryptography.Decrypt.WithAES(GV.Value, RALVIDOR.Flowster.RestApi.Infrastructure.Helpers.Globals.GetString(RALVIDOR.Flowster.RestApi.Infrastructure.Helpers.Globals.lsb)) : GV.Value));
                         }
                     }
                 }
@@ -181,7 +181,7 @@ namespace RALVIDOR.Bramelia.ParametersManagementService
 
                         if (find != null)
                         {
-                            customValue.Value = customValue.Value.Replace(m, (find.Type == GlobalVariableType.Encrypted ? Helpers.Cryptography.Decrypt.WithAES(find.Value, RALVIDOR.Bramelia.RestApi.Infrastructure.Helpers.Globals.GetString(RALVIDOR.Bramelia.RestApi.Infrastructure.Helpers.Globals.lsb)) : find.Value));
+                            customValue.Value = customValue.Value.Replace(m, (find.Type == GlobalVariableType.Encrypted ? Helpers.Cryptography.Decrypt.WithAES(find.Value, RALVIDOR.Flowster.RestApi.Infrastructure.Helpers.Globals.GetString(RALVIDOR.Flowster.RestApi.Infrastructure.Helpers.Globals.lsb)) : find.Value));
                         }
                     }
                     else
@@ -214,7 +214,7 @@ namespace RALVIDOR.Bramelia.ParametersManagementService
 
                         if (find != null)
                         {
-                            customValue.DisplayValue = customValue.DisplayValue.Replace(m, (find.Type == GlobalVariableType.Encrypted ? Helpers.Cryptography.Decrypt.WithAES(find.Value, RALVIDOR.Bramelia.RestApi.Infrastructure.Helpers.Globals.GetString(RALVIDOR.Bramelia.RestApi.Infrastructure.Helpers.Globals.lsb)) : find.Value));
+                            customValue.DisplayValue = customValue.DisplayValue.Replace(m, (find.Type == GlobalVariableType.Encrypted ? Helpers.Cryptography.Decrypt.WithAES(find.Value, RALVIDOR.Flowster.RestApi.Infrastructure.Helpers.Globals.GetString(RALVIDOR.Flowster.RestApi.Infrastructure.Helpers.Globals.lsb)) : find.Value));
                         }
                     }
                     else
@@ -258,7 +258,7 @@ namespace RALVIDOR.Bramelia.ParametersManagementService
 
                                 if (find != null)
                                 {
-                                    defaultValue = defaultValue.Replace(m, (find.Type == GlobalVariableType.Encrypted ? Helpers.Cryptography.Decrypt.WithAES(find.Value, RALVIDOR.Bramelia.RestApi.Infrastructure.Helpers.Globals.GetString(RALVIDOR.Bramelia.RestApi.Infrastructure.Helpers.Globals.lsb)) : find.Value));
+                                    defaultValue = defaultValue.Replace(m, (find.Type == GlobalVariableType.Encrypted ? Helpers.Cryptography.Decrypt.WithAES(find.Value, RALVIDOR.Flowster.RestApi.Infrastructure.Helpers.Globals.GetString(RALVIDOR.Flowster.RestApi.Infrastructure.Helpers.Globals.lsb)) : find.Value));
                                 }
                             }
                             else
@@ -312,7 +312,7 @@ namespace RALVIDOR.Bramelia.ParametersManagementService
                     // resolved, and it is encrypted again with the same key. The client therefore
                     // receives an encrypted value that already contains the substituted text.
                     // DefaultValue must not be null, or ToString throws.
-                    var v = Helpers.Cryptography.Decrypt.WithAES(parameter.DefaultValue.ToString(), RALVIDOR.Bramelia.RestApi.Infrastructure.Helpers.Globals.GetString(RALVIDOR.Bramelia.RestApi.Infrastructure.Helpers.Globals.lsb));
+                    var v = Helpers.Cryptography.Decrypt.WithAES(parameter.DefaultValue.ToString(), RALVIDOR.Flowster.RestApi.Infrastructure.Helpers.Globals.GetString(RALVIDOR.Flowster.RestApi.Infrastructure.Helpers.Globals.lsb));
 
                     foreach (var m in await tz.tu.ExtractFromStringWithChars(v, "%#", "#%"))
                     {
@@ -331,7 +331,7 @@ namespace RALVIDOR.Bramelia.ParametersManagementService
 
                             if (find != null)
                             {
-                                v = v.Replace(m, (find.Type == GlobalVariableType.Encrypted ? Helpers.Cryptography.Decrypt.WithAES(find.Value, RALVIDOR.Bramelia.RestApi.Infrastructure.Helpers.Globals.GetString(RALVIDOR.Bramelia.RestApi.Infrastructure.Helpers.Globals.lsb)) : find.Value));
+                                v = v.Replace(m, (find.Type == GlobalVariableType.Encrypted ? Helpers.Cryptography.Decrypt.WithAES(find.Value, RALVIDOR.Flowster.RestApi.Infrastructure.Helpers.Globals.GetString(RALVIDOR.Flowster.RestApi.Infrastructure.Helpers.Globals.lsb)) : find.Value));
                             }
                         }
                         else
@@ -341,14 +341,14 @@ namespace RALVIDOR.Bramelia.ParametersManagementService
                             {
                                 // Encrypted variables are decrypted before insertion, because the
                                 // whole string is re-encrypted once below.
-                                v = v.Replace(m, (GV.Type == GlobalVariableType.Encrypted ? Helpers.Cryptography.Decrypt.WithAES(GV.Value, RALVIDOR.Bramelia.RestApi.Infrastructure.Helpers.Globals.GetString(RALVIDOR.Bramelia.RestApi.Infrastructure.Helpers.Globals.lsb)) : GV.Value));
+                                v = v.Replace(m, (GV.Type == GlobalVariableType.Encrypted ? Helpers.Cryptography.Decrypt.WithAES(GV.Value, RALVIDOR.Flowster.RestApi.Infrastructure.Helpers.Globals.GetString(RALVIDOR.Flowster.RestApi.Infrastructure.Helpers.Globals.lsb)) : GV.Value));
                             }
                         }
                     }
 
                     // v is reused by the LDAP case. Switch sections share one scope, so LDAP
                     // assigns it again before reading it.
-                    parameter.DefaultValue = Helpers.Cryptography.Encrypt.WithAES(v, RALVIDOR.Bramelia.RestApi.Infrastructure.Helpers.Globals.GetString(RALVIDOR.Bramelia.RestApi.Infrastructure.Helpers.Globals.lsb));
+                    parameter.DefaultValue = Helpers.Cryptography.Encrypt.WithAES(v, RALVIDOR.Flowster.RestApi.Infrastructure.Helpers.Globals.GetString(RALVIDOR.Flowster.RestApi.Infrastructure.Helpers.Globals.lsb));
                     break;
                 case CustomControlTypeEnum.DatagridComboBox:
                     await tz.tu.ConfigureDatasources(tz.globalVars, param, parameter, tz.hasCustomView);
@@ -382,7 +382,7 @@ namespace RALVIDOR.Bramelia.ParametersManagementService
 
                                     if (find != null)
                                     {
-                                        ccid.Value = ccid.Value.Replace(m, (find.Type == GlobalVariableType.Encrypted ? Helpers.Cryptography.Decrypt.WithAES(find.Value, RALVIDOR.Bramelia.RestApi.Infrastructure.Helpers.Globals.GetString(RALVIDOR.Bramelia.RestApi.Infrastructure.Helpers.Globals.lsb)) : find.Value));
+                                        ccid.Value = ccid.Value.Replace(m, (find.Type == GlobalVariableType.Encrypted ? Helpers.Cryptography.Decrypt.WithAES(find.Value, RALVIDOR.Flowster.RestApi.Infrastructure.Helpers.Globals.GetString(RALVIDOR.Flowster.RestApi.Infrastructure.Helpers.Globals.lsb)) : find.Value));
                                     }
                                 }
                                 else
@@ -390,7 +390,7 @@ namespace RALVIDOR.Bramelia.ParametersManagementService
                                     var GV = tz.globalVars.FirstOrDefault(p => p.Name == mm);
                                     if (GV != null)
                                     {
-                                        ccid.Value = ccid.Value.Replace(m, (GV.Type == GlobalVariableType.Encrypted ? Helpers.Cryptography.Decrypt.WithAES(GV.Value, RALVIDOR.Bramelia.RestApi.Infrastructure.Helpers.Globals.GetString(RALVIDOR.Bramelia.RestApi.Infrastructure.Helpers.Globals.lsb)) : GV.Value));
+                                        ccid.Value = ccid.Value.Replace(m, (GV.Type == GlobalVariableType.Encrypted ? Helpers.Cryptography.Decrypt.WithAES(GV.Value, RALVIDOR.Flowster.RestApi.Infrastructure.Helpers.Globals.GetString(RALVIDOR.Flowster.RestApi.Infrastructure.Helpers.Globals.lsb)) : GV.Value));
                                     }
                                 }
                             }
@@ -417,7 +417,7 @@ namespace RALVIDOR.Bramelia.ParametersManagementService
 
                                     if (find != null)
                                     {
-                                        accessToken.Value = accessToken.Value.Replace(m, (find.Type == GlobalVariableType.Encrypted ? Helpers.Cryptography.Decrypt.WithAES(find.Value, RALVIDOR.Bramelia.RestApi.Infrastructure.Helpers.Globals.GetString(RALVIDOR.Bramelia.RestApi.Infrastructure.Helpers.Globals.lsb)) : find.Value));
+                                        accessToken.Value = accessToken.Value.Replace(m, (find.Type == GlobalVariableType.Encrypted ? Helpers.Cryptography.Decrypt.WithAES(find.Value, RALVIDOR.Flowster.RestApi.Infrastructure.Helpers.Globals.GetString(RALVIDOR.Flowster.RestApi.Infrastructure.Helpers.Globals.lsb)) : find.Value));
                                     }
                                 }
                                 else
@@ -425,7 +425,7 @@ namespace RALVIDOR.Bramelia.ParametersManagementService
                                     var find = tz.globalVars.FirstOrDefault(p => p.Name == mm);
                                     if (find != null)
                                     {
-                                        accessToken.Value = accessToken.Value.Replace(m, (find.Type == GlobalVariableType.Encrypted ? Helpers.Cryptography.Decrypt.WithAES(find.Value, RALVIDOR.Bramelia.RestApi.Infrastructure.Helpers.Globals.GetString(RALVIDOR.Bramelia.RestApi.Infrastructure.Helpers.Globals.lsb)) : find.Value));
+                                        accessToken.Value = accessToken.Value.Replace(m, (find.Type == GlobalVariableType.Encrypted ? Helpers.Cryptography.Decrypt.WithAES(find.Value, RALVIDOR.Flowster.RestApi.Infrastructure.Helpers.Globals.GetString(RALVIDOR.Flowster.RestApi.Infrastructure.Helpers.Globals.lsb)) : find.Value));
                                     }
                                 }
                             }
@@ -452,7 +452,7 @@ namespace RALVIDOR.Bramelia.ParametersManagementService
 
                                     if (find != null)
                                     {
-                                        clientId.Value = clientId.Value.Replace(m, (find.Type == GlobalVariableType.Encrypted ? Helpers.Cryptography.Decrypt.WithAES(find.Value, RALVIDOR.Bramelia.RestApi.Infrastructure.Helpers.Globals.GetString(RALVIDOR.Bramelia.RestApi.Infrastructure.Helpers.Globals.lsb)) : find.Value));
+                                        clientId.Value = clientId.Value.Replace(m, (find.Type == GlobalVariableType.Encrypted ? Helpers.Cryptography.Decrypt.WithAES(find.Value, RALVIDOR.Flowster.RestApi.Infrastructure.Helpers.Globals.GetString(RALVIDOR.Flowster.RestApi.Infrastructure.Helpers.Globals.lsb)) : find.Value));
                                     }
                                 }
                                 else
@@ -460,7 +460,7 @@ namespace RALVIDOR.Bramelia.ParametersManagementService
                                     var find = tz.globalVars.FirstOrDefault(p => p.Name == mm);
                                     if (find != null)
                                     {
-                                        clientId.Value = clientId.Value.Replace(m, (find.Type == GlobalVariableType.Encrypted ? Helpers.Cryptography.Decrypt.WithAES(find.Value, RALVIDOR.Bramelia.RestApi.Infrastructure.Helpers.Globals.GetString(RALVIDOR.Bramelia.RestApi.Infrastructure.Helpers.Globals.lsb)) : find.Value));
+                                        clientId.Value = clientId.Value.Replace(m, (find.Type == GlobalVariableType.Encrypted ? Helpers.Cryptography.Decrypt.WithAES(find.Value, RALVIDOR.Flowster.RestApi.Infrastructure.Helpers.Globals.GetString(RALVIDOR.Flowster.RestApi.Infrastructure.Helpers.Globals.lsb)) : find.Value));
                                     }
                                 }
                             }
@@ -487,7 +487,7 @@ namespace RALVIDOR.Bramelia.ParametersManagementService
 
                                     if (find != null)
                                     {
-                                        clientSecret.Value = clientSecret.Value.Replace(m, (find.Type == GlobalVariableType.Encrypted ? Helpers.Cryptography.Decrypt.WithAES(find.Value, RALVIDOR.Bramelia.RestApi.Infrastructure.Helpers.Globals.GetString(RALVIDOR.Bramelia.RestApi.Infrastructure.Helpers.Globals.lsb)) : find.Value));
+                                        clientSecret.Value = clientSecret.Value.Replace(m, (find.Type == GlobalVariableType.Encrypted ? Helpers.Cryptography.Decrypt.WithAES(find.Value, RALVIDOR.Flowster.RestApi.Infrastructure.Helpers.Globals.GetString(RALVIDOR.Flowster.RestApi.Infrastructure.Helpers.Globals.lsb)) : find.Value));
                                     }
                                 }
                                 else
@@ -495,7 +495,7 @@ namespace RALVIDOR.Bramelia.ParametersManagementService
                                     var find = tz.globalVars.FirstOrDefault(p => p.Name == mm);
                                     if (find != null)
                                     {
-                                        clientSecret.Value = clientSecret.Value.Replace(m, (find.Type == GlobalVariableType.Encrypted ? Helpers.Cryptography.Decrypt.WithAES(find.Value, RALVIDOR.Bramelia.RestApi.Infrastructure.Helpers.Globals.GetString(RALVIDOR.Bramelia.RestApi.Infrastructure.Helpers.Globals.lsb)) : find.Value));
+                                        clientSecret.Value = clientSecret.Value.Replace(m, (find.Type == GlobalVariableType.Encrypted ? Helpers.Cryptography.Decrypt.WithAES(find.Value, RALVIDOR.Flowster.RestApi.Infrastructure.Helpers.Globals.GetString(RALVIDOR.Flowster.RestApi.Infrastructure.Helpers.Globals.lsb)) : find.Value));
                                     }
                                 }
                             }
@@ -530,7 +530,7 @@ namespace RALVIDOR.Bramelia.ParametersManagementService
 
                             if (find != null)
                             {
-                                v = v.Replace(m, (find.Type == GlobalVariableType.Encrypted ? Helpers.Cryptography.Decrypt.WithAES(find.Value, RALVIDOR.Bramelia.RestApi.Infrastructure.Helpers.Globals.GetString(RALVIDOR.Bramelia.RestApi.Infrastructure.Helpers.Globals.lsb)) : find.Value));
+                                v = v.Replace(m, (find.Type == GlobalVariableType.Encrypted ? Helpers.Cryptography.Decrypt.WithAES(find.Value, RALVIDOR.Flowster.RestApi.Infrastructure.Helpers.Globals.GetString(RALVIDOR.Flowster.RestApi.Infrastructure.Helpers.Globals.lsb)) : find.Value));
                             }
                         }
                         else
@@ -538,7 +538,7 @@ namespace RALVIDOR.Bramelia.ParametersManagementService
                             var GV = tz.globalVars.FirstOrDefault(p => p.Name == mm);
                             if (GV != null)
                             {
-                                v = v.Replace(m, (GV.Type == GlobalVariableType.Encrypted ? Helpers.Cryptography.Decrypt.WithAES(GV.Value, RALVIDOR.Bramelia.RestApi.Infrastructure.Helpers.Globals.GetString(RALVIDOR.Bramelia.RestApi.Infrastructure.Helpers.Globals.lsb)) : GV.Value));
+                                v = v.Replace(m, (GV.Type == GlobalVariableType.Encrypted ? Helpers.Cryptography.Decrypt.WithAES(GV.Value, RALVIDOR.Flowster.RestApi.Infrastructure.Helpers.Globals.GetString(RALVIDOR.Flowster.RestApi.Infrastructure.Helpers.Globals.lsb)) : GV.Value));
                             }
                         }
                     }
@@ -566,7 +566,7 @@ namespace RALVIDOR.Bramelia.ParametersManagementService
 
                             if (find != null)
                             {
-                                v = v.Replace(m, (find.Type == GlobalVariableType.Encrypted ? Helpers.Cryptography.Decrypt.WithAES(find.Value, RALVIDOR.Bramelia.RestApi.Infrastructure.Helpers.Globals.GetString(RALVIDOR.Bramelia.RestApi.Infrastructure.Helpers.Globals.lsb)) : find.Value));
+                                v = v.Replace(m, (find.Type == GlobalVariableType.Encrypted ? Helpers.Cryptography.Decrypt.WithAES(find.Value, RALVIDOR.Flowster.RestApi.Infrastructure.Helpers.Globals.GetString(RALVIDOR.Flowster.RestApi.Infrastructure.Helpers.Globals.lsb)) : find.Value));
                             }
                         }
                         else
@@ -574,7 +574,7 @@ namespace RALVIDOR.Bramelia.ParametersManagementService
                             var GV = tz.globalVars.FirstOrDefault(p => p.Name == mm);
                             if (GV != null)
                             {
-                                v = v.Replace(m, (GV.Type == GlobalVariableType.Encrypted ? Helpers.Cryptography.Decrypt.WithAES(GV.Value, RALVIDOR.Bramelia.RestApi.Infrastructure.Helpers.Globals.GetString(RALVIDOR.Bramelia.RestApi.Infrastructure.Helpers.Globals.lsb)) : GV.Value));
+                                v = v.Replace(m, (GV.Type == GlobalVariableType.Encrypted ? Helpers.Cryptography.Decrypt.WithAES(GV.Value, RALVIDOR.Flowster.RestApi.Infrastructure.Helpers.Globals.GetString(RALVIDOR.Flowster.RestApi.Infrastructure.Helpers.Globals.lsb)) : GV.Value));
                             }
                         }
                     }
@@ -612,7 +612,7 @@ namespace RALVIDOR.Bramelia.ParametersManagementService
 
                                 if (find != null)
                                 {
-                                    matrixValue.Value = matrixValue.Value.Replace(m, (find.Type == GlobalVariableType.Encrypted ? Helpers.Cryptography.Decrypt.WithAES(find.Value, RALVIDOR.Bramelia.RestApi.Infrastructure.Helpers.Globals.GetString(RALVIDOR.Bramelia.RestApi.Infrastructure.Helpers.Globals.lsb)) : find.Value));
+                                    matrixValue.Value = matrixValue.Value.Replace(m, (find.Type == GlobalVariableType.Encrypted ? Helpers.Cryptography.Decrypt.WithAES(find.Value, RALVIDOR.Flowster.RestApi.Infrastructure.Helpers.Globals.GetString(RALVIDOR.Flowster.RestApi.Infrastructure.Helpers.Globals.lsb)) : find.Value));
                                 }
                             }
                             else
@@ -620,7 +620,7 @@ namespace RALVIDOR.Bramelia.ParametersManagementService
                                 var GV = tz.globalVars.FirstOrDefault(p => p.Name == mm);
                                 if (GV != null)
                                 {
-                                    matrixValue.Value = matrixValue.Value.Replace(m, (GV.Type == GlobalVariableType.Encrypted ? Helpers.Cryptography.Decrypt.WithAES(GV.Value, RALVIDOR.Bramelia.RestApi.Infrastructure.Helpers.Globals.GetString(RALVIDOR.Bramelia.RestApi.Infrastructure.Helpers.Globals.lsb)) : GV.Value));
+                                    matrixValue.Value = matrixValue.Value.Replace(m, (GV.Type == GlobalVariableType.Encrypted ? Helpers.Cryptography.Decrypt.WithAES(GV.Value, RALVIDOR.Flowster.RestApi.Infrastructure.Helpers.Globals.GetString(RALVIDOR.Flowster.RestApi.Infrastructure.Helpers.Globals.lsb)) : GV.Value));
                                 }
                             }
                         }
@@ -648,7 +648,7 @@ namespace RALVIDOR.Bramelia.ParametersManagementService
 
                                 if (find != null)
                                 {
-                                    gridcolumnscfg.Value = gridcolumnscfg.Value.Replace(m, (find.Type == GlobalVariableType.Encrypted ? Helpers.Cryptography.Decrypt.WithAES(find.Value, RALVIDOR.Bramelia.RestApi.Infrastructure.Helpers.Globals.GetString(RALVIDOR.Bramelia.RestApi.Infrastructure.Helpers.Globals.lsb)) : find.Value));
+                                    gridcolumnscfg.Value = gridcolumnscfg.Value.Replace(m, (find.Type == GlobalVariableType.Encrypted ? Helpers.Cryptography.Decrypt.WithAES(find.Value, RALVIDOR.Flowster.RestApi.Infrastructure.Helpers.Globals.GetString(RALVIDOR.Flowster.RestApi.Infrastructure.Helpers.Globals.lsb)) : find.Value));
                                 }
                             }
                             else
@@ -656,7 +656,7 @@ namespace RALVIDOR.Bramelia.ParametersManagementService
                                 var GV = tz.globalVars.FirstOrDefault(p => p.Name == mm);
                                 if (GV != null)
                                 {
-                                    gridcolumnscfg.Value = gridcolumnscfg.Value.Replace(m, (GV.Type == GlobalVariableType.Encrypted ? Helpers.Cryptography.Decrypt.WithAES(GV.Value, RALVIDOR.Bramelia.RestApi.Infrastructure.Helpers.Globals.GetString(RALVIDOR.Bramelia.RestApi.Infrastructure.Helpers.Globals.lsb)) : GV.Value));
+                                    gridcolumnscfg.Value = gridcolumnscfg.Value.Replace(m, (GV.Type == GlobalVariableType.Encrypted ? Helpers.Cryptography.Decrypt.WithAES(GV.Value, RALVIDOR.Flowster.RestApi.Infrastructure.Helpers.Globals.GetString(RALVIDOR.Flowster.RestApi.Infrastructure.Helpers.Globals.lsb)) : GV.Value));
                                 }
                             }
                         }

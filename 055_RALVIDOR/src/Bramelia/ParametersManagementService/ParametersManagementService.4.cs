@@ -1,7 +1,7 @@
 using Microsoft.EntityFrameworkCore;
-using RALVIDOR.Bramelia.DAL.DtoLibrary.Database;
-using RALVIDOR.Bramelia.DAL.DtoLibrary.Dto;
-using RALVIDOR.Bramelia.ParametersManagementService.Interfaces;
+using RALVIDOR.Flowster.DAL.DtoLibrary.Database;
+using RALVIDOR.Flowster.DAL.DtoLibrary.Dto;
+using RALVIDOR.Flowster.ParametersManagementService.Interfaces;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -9,16 +9,16 @@ using System.Web;
 using NCalc;
 using System.Threading.Tasks;
 using Newtonsoft.Json;
-using static RALVIDOR.Bramelia.ParametersManagementService.Looping;
+using static RALVIDOR.Flowster.ParametersManagementService.Looping;
 using Jint;
 using AssetsManagementService.Managers;
-using RALVIDOR.Bramelia.LoggingService;
-using RALVIDOR.Bramelia.CompatibilityManagementService;
-using RALVIDOR.Bramelia.UserManagementService;
-using RALVIDOR.Bramelia.RestApi.Infrastructure.Models.Workflow;
+using RALVIDOR.Flowster.LoggingService;
+using RALVIDOR.Flowster.CompatibilityManagementService;
+using RALVIDOR.Flowster.UserManagementService;
+using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Workflow;
 using RestApi.Infrastructure;
 
-namespace RALVIDOR.Bramelia.ParametersManagementService
+namespace RALVIDOR.Flowster.ParametersManagementService
 {
     public partial class ParametersManagementService : IParametersManagementService
     {
@@ -30,7 +30,7 @@ namespace RALVIDOR.Bramelia.ParametersManagementService
         {
             try
             {
-                var qParamGroups = _brameliaContext.WfParameterGroup
+                var qParamGroups = _flowsterContext.WfParameterGroup
                     .Include(o => o.WfParameterGroupTranslations)
                     .Where(x => x.IdWfTimestamp == timestampId)
                     .OrderBy(x => x.OrderIndex)
@@ -77,8 +77,8 @@ namespace RALVIDOR.Bramelia.ParametersManagementService
         {
             try
             {
-                WfParameter incrParam = await _brameliaContext.WfParameter.SingleOrDefaultAsync(x => x.Id == parameterID);
-                int countID = await _brameliaContext.WfParameter.Where(x => x.IdWfTimestamp == incrParam.IdWfTimestamp && x.ParameterType == (int)FormParameterTypeEnum.Import).CountAsync();
+                WfParameter incrParam = await _flowsterContext.WfParameter.SingleOrDefaultAsync(x => x.Id == parameterID);
+                int countID = await _flowsterContext.WfParameter.Where(x => x.IdWfTimestamp == incrParam.IdWfTimestamp && x.ParameterType == (int)FormParameterTypeEnum.Import).CountAsync();
                 // The value is stored as text, so it is parsed, incremented and written back; for
                 // example "4" becomes "5". A non-numeric value makes int.Parse throw
                 // FormatException.

@@ -3,18 +3,18 @@
 using System;
 using System.Linq;
 using System.Threading.Tasks;
-using RALVIDOR.Bramelia.AssetsManagementService.Interfaces;
-using RALVIDOR.Bramelia.AssetsManagementService.RuleManagementService;
-using RALVIDOR.Bramelia.AssetsManagementService.RuleManagementService.Interfaces;
-using RALVIDOR.Bramelia.CompatibilityManagementService.Interfaces;
-using RALVIDOR.Bramelia.DAL.DtoLibrary;
-using RALVIDOR.Bramelia.DAL.DtoLibrary.Database;
-using RALVIDOR.Bramelia.DAL.DtoLibrary.Requests;
-using RALVIDOR.Bramelia.DAL.DtoLibrary.Responses;
-using RALVIDOR.Bramelia.DAL.DtoLibrary.Utility;
-using RALVIDOR.Bramelia.LoggingService;
-using RALVIDOR.Bramelia.ParametersManagementService.Interfaces;
-using RALVIDOR.Bramelia.UserManagementService.Interfaces;
+using RALVIDOR.Flowster.AssetsManagementService.Interfaces;
+using RALVIDOR.Flowster.AssetsManagementService.RuleManagementService;
+using RALVIDOR.Flowster.AssetsManagementService.RuleManagementService.Interfaces;
+using RALVIDOR.Flowster.CompatibilityManagementService.Interfaces;
+using RALVIDOR.Flowster.DAL.DtoLibrary;
+using RALVIDOR.Flowster.DAL.DtoLibrary.Database;
+using RALVIDOR.Flowster.DAL.DtoLibrary.Requests;
+using RALVIDOR.Flowster.DAL.DtoLibrary.Responses;
+using RALVIDOR.Flowster.DAL.DtoLibrary.Utility;
+using RALVIDOR.Flowster.LoggingService;
+using RALVIDOR.Flowster.ParametersManagementService.Interfaces;
+using RALVIDOR.Flowster.UserManagementService.Interfaces;
 using Microsoft.CodeAnalysis.CSharp;
 using Microsoft.EntityFrameworkCore;
 using Newtonsoft.Json;
@@ -22,7 +22,7 @@ using NCalc;
 
 #endregion
 
-namespace RALVIDOR.Bramelia.ParametersManagementService
+namespace RALVIDOR.Flowster.ParametersManagementService
 {
     public partial class ParametersManagementService : IParametersManagementService
     {
@@ -36,14 +36,14 @@ namespace RALVIDOR.Bramelia.ParametersManagementService
             try
             {
                 // Get the parameter itself.
-                var par = await _brameliaContext.WfParameter.FirstOrDefaultAsync(p => p.Id == parameterID);
+                var par = await _flowsterContext.WfParameter.FirstOrDefaultAsync(p => p.Id == parameterID);
 
                 // Sanity check.
                 if (par?.IdWfParameterGroup != null)
                 {
                     // Renumber the parameters of the same timestamp that have no group.
                     var indexModifier = 1;
-                    foreach (var p in _brameliaContext.WfParameter
+                    foreach (var p in _flowsterContext.WfParameter
                         .Where(x => x.IdWfTimestamp == par.IdWfTimestamp && x.IdWfParameterGroup == null)
                         .OrderBy(x => x.OrderIndex))
                     {
@@ -53,17 +53,17 @@ namespace RALVIDOR.Bramelia.ParametersManagementService
                         indexModifier++;
                     }
 
-                    await _brameliaContext.SaveChangesAsync();
+                    await _flowsterContext.SaveChangesAsync();
 
                     // Remove the parameter from its group.
                     par.IdWfParameterGroup = null;
 
                     // Set its index to the last one.
-                    par.OrderIndex = _brameliaContext.WfParameter.Count(x =>
+                    par.OrderIndex = _flowsterContext.WfParameter.Count(x =>
                                          x.IdWfTimestamp == par.IdWfTimestamp &&
                                          x.IdWfParameterGroup == null) +
                                      1;
-                    await _brameliaContext.SaveChangesAsync();
+                    await _flowsterContext.SaveChangesAsync();
 
                     return true;
                 }

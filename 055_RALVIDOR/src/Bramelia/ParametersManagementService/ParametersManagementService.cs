@@ -1,15 +1,15 @@
-using RALVIDOR.Bramelia.DAL.DtoLibrary.Contexts;
-using RALVIDOR.Bramelia.DAL.DtoLibrary.Database;
-using RALVIDOR.Bramelia.LoggingService.Interfaces;
-using RALVIDOR.Bramelia.ParametersManagementService.Interfaces;
-using RALVIDOR.Bramelia.RestApi.Infrastructure.ViewModels;
+using RALVIDOR.Flowster.DAL.DtoLibrary.Contexts;
+using RALVIDOR.Flowster.DAL.DtoLibrary.Database;
+using RALVIDOR.Flowster.LoggingService.Interfaces;
+using RALVIDOR.Flowster.ParametersManagementService.Interfaces;
+using RALVIDOR.Flowster.RestApi.Infrastructure.ViewModels;
 using Microsoft.EntityFrameworkCore;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 
-namespace RALVIDOR.Bramelia.ParametersManagementService
+namespace RALVIDOR.Flowster.ParametersManagementService
 {
     public partial class ParametersManagementService : IParametersManagementService
     {
@@ -20,13 +20,13 @@ namespace RALVIDOR.Bramelia.ParametersManagementService
                 List<VirtualParametersLog> visibleLogs;
                 if (initialValues)
                 {
-                    visibleLogs = await _brameliaContext.VirtualParametersLog.Where(a => a.WfGuid == wfGuid && a.IsInitialValue == true).ToListAsync();
+                    visibleLogs = await _flowsterContext.VirtualParametersLog.Where(a => a.WfGuid == wfGuid && a.IsInitialValue == true).ToListAsync();
                 }
                 else
                 {
                     // For each name, keep only the non-initial entry with the highest Id, so the
                     // result holds the latest value and initial values never mix in.
-                    visibleLogs = await _brameliaContext.VirtualParametersLog.Where(a => a.WfGuid == wfGuid && a.IsInitialValue != true)
+                    visibleLogs = await _flowsterContext.VirtualParametersLog.Where(a => a.WfGuid == wfGuid && a.IsInitialValue != true)
                         .GroupBy(x => x.Name).Select(x => x.OrderBy(o => o.Id).Last()).ToListAsync();
                 }
 
@@ -54,14 +54,14 @@ namespace RALVIDOR.Bramelia.ParametersManagementService
             {
                 // Copy every initial-value entry plus every virtual (Type null or false) entry.
                 // IdWf is carried over from the source, and only WfGuid changes to the target.
-                var initialOrParametersValues = _brameliaContext.VirtualParametersLog.Where(a => a.WfGuid == sourceGuid &&
+                var initialOrParametersValues = _flowsterContext.VirtualParametersLog.Where(a => a.WfGuid == sourceGuid &&
                     ((a.IsInitialValue ?? false) == true || (a.Type ?? false) == false));
 
                 if (initialOrParametersValues.Count() > 0)
                 {
                     foreach (var log in initialOrParametersValues)
                     {
-                        await _brameliaContext.VirtualParametersLog.AddAsync(new VirtualParametersLog
+                        await _flowsterContext.VirtualParametersLog.AddAsync(new VirtualParametersLog
                         {
                             DisplayValue = log.DisplayValue,
                             IdWf = log.IdWf,
@@ -74,7 +74,7 @@ namespace RALVIDOR.Bramelia.ParametersManagementService
                     }
 
                     // This is true only if at least one row was written.
-                    return await _brameliaContext.SaveChangesAsync() > 0;
+                    return await _flowsterContext.SaveChangesAsync() > 0;
                 }
 
                 return false;
@@ -118,7 +118,7 @@ namespace RALVIDOR.Bramelia.ParametersManagementService
             {
                 // A wfTimestamp of -1 matches every IdWf. A null Type is compared as false,
                 // meaning virtual.
-                var foundParameterLogs = _brameliaContext.VirtualParametersLog.Where(x => (x.IdWf == wfTimestamp || wfTimestamp == -1 ? true : false) &&
+                var foundParameterLogs = _flowsterContext.VirtualParametersLog.Where(x => (x.IdWf == wfTimestamp || wfTimestamp == -1 ? true : false) &&
                     x.WfGuid == wfGuid && (x.Type ?? false) == isActionParameter);
 
                 // The first logging for a run, or any call with isInitial, adds every parameter as
@@ -140,7 +140,7 @@ namespace RALVIDOR.Bramelia.ParametersManagementService
                         }
                         else
                         {
-                            await _brameliaContext.VirtualParametersLog.AddAsync(new VirtualParametersLog
+                            await _flowsterContext.VirtualParametersLog.AddAsync(new VirtualParametersLog
                             {
                                 IdWf = wfTimestamp,
                                 WfGuid = wfGuid,
@@ -156,7 +156,7 @@ namespace RALVIDOR.Bramelia.ParametersManagementService
                 {
                     foreach (var vParam in parameters)
                     {
-                        await _brameliaContext.VirtualParametersLog.AddAsync(new VirtualParametersLog
+                        await _flowsterContext.VirtualParametersLog.AddAsync(new VirtualParametersLog
                         {
                             IdWf = wfTimestamp,
                             Name = vParam.Name,
@@ -169,7 +169,7 @@ namespace RALVIDOR.Bramelia.ParametersManagementService
                     }
                 }
 
-                await _brameliaContext.SaveChangesAsync();
+                await _flowsterContext.SaveChangesAsync();
 
                 // This returns true even when nothing was saved.
                 return true;

@@ -7,12 +7,12 @@ using System.Net.Http.Headers;
 using System.Security.Claims;
 using System.Security.Cryptography;
 using System.Threading.Tasks;
-using RALVIDOR.Bramelia.RestApi.Infrastructure.Enums;
-using RALVIDOR.Bramelia.RestApi.Infrastructure.Models.Administration;
-using RALVIDOR.Bramelia.RestApi.Infrastructure.ViewModels;
-using RALVIDOR.Bramelia.WebApps.Models;
-using RALVIDOR.Bramelia.WebApps.OpenID;
-using RALVIDOR.Bramelia.WebApps.Services;
+using RALVIDOR.Flowster.RestApi.Infrastructure.Enums;
+using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Administration;
+using RALVIDOR.Flowster.RestApi.Infrastructure.ViewModels;
+using RALVIDOR.Flowster.WebApps.Models;
+using RALVIDOR.Flowster.WebApps.OpenID;
+using RALVIDOR.Flowster.WebApps.Services;
 using RALVIDOR.Helpers;
 using RALVIDOR.WebApps.Classes;
 using RALVIDOR.WebApps.Extensions;
@@ -40,7 +40,7 @@ namespace Web.Controllers
         private string jwks_uri = "";
         private readonly ISessionService _sessionService;
         JObject id_token_obj;
-        private RALVIDOR.Bramelia.WebApps.OpenID.Client _client = RALVIDOR.Bramelia.WebApps.OpenID.Client.Instance;
+        private RALVIDOR.Flowster.WebApps.OpenID.Client _client = RALVIDOR.Flowster.WebApps.OpenID.Client.Instance;
 
 
 
@@ -60,10 +60,10 @@ namespace Web.Controllers
 
             try
             {
-                object authProvider = _sessionService.GetValueForKey<RALVIDOR.Bramelia.RestApi.Infrastructure.Models.Authentication.AuthProviderDto>("OIDProvider");
+                object authProvider = _sessionService.GetValueForKey<RALVIDOR.Flowster.RestApi.Infrastructure.Models.Authentication.AuthProviderDto>("OIDProvider");
                 if (authProvider != null)
                 {
-                    RALVIDOR.Bramelia.RestApi.Infrastructure.Models.Authentication.AuthProviderDto oldAuthProvider = (RALVIDOR.Bramelia.RestApi.Infrastructure.Models.Authentication.AuthProviderDto)authProvider;
+                    RALVIDOR.Flowster.RestApi.Infrastructure.Models.Authentication.AuthProviderDto oldAuthProvider = (RALVIDOR.Flowster.RestApi.Infrastructure.Models.Authentication.AuthProviderDto)authProvider;
 
                     // Init OpenID provider
                     _client.Init(oldAuthProvider);
@@ -91,7 +91,7 @@ namespace Web.Controllers
             if (!string.IsNullOrEmpty(openIDResponse))
             {
                 string username = "";
-                JWTToken brameliaResponse;
+                JWTToken flowsterResponse;
                 if (id_token_obj != null)
                 {
                     string decoded_payload = id_token_obj.GetValue("decoded_payload").ToString();
@@ -105,7 +105,7 @@ namespace Web.Controllers
                 }
 
                 // Find user
-                brameliaResponse = Communication.CallAsync<JWTToken>(
+                flowsterResponse = Communication.CallAsync<JWTToken>(
                     "/api/externalProvider",
                     MethodEnum.POST,
                     new UserHasAccessViewModel()
@@ -118,10 +118,10 @@ namespace Web.Controllers
                 ).Result;
 
                 // Import user
-                if (brameliaResponse != null)
+                if (flowsterResponse != null)
                 {
                     _sessionService.SetValueForKey<string>("ExternalUsername", username);
-                    RALVIDOR.Bramelia.RestApi.Infrastructure.Models.Authentication.AuthProviderDto authProvider = (RALVIDOR.Bramelia.RestApi.Infrastructure.Models.Authentication.AuthProviderDto)_sessionService.GetValueForKey<RALVIDOR.Bramelia.RestApi.Infrastructure.Models.Authentication.AuthProviderDto>("OIDProvider");
+                    RALVIDOR.Flowster.RestApi.Infrastructure.Models.Authentication.AuthProviderDto authProvider = (RALVIDOR.Flowster.RestApi.Infrastructure.Models.Authentication.AuthProviderDto)_sessionService.GetValueForKey<RALVIDOR.Flowster.RestApi.Infrastructure.Models.Authentication.AuthProviderDto>("OIDProvider");
 
                     GroupChildDto child = new GroupChildDto
                     {
@@ -134,14 +134,14 @@ namespace Web.Controllers
                         IsExternalUser = true
                     };
 
-                    BrameliaUser user = new BrameliaUser(brameliaResponse.UserId.ToString(), child.Identifier, child.Identifier, brameliaResponse.DisplayName);
+                    FlowsterUser user = new FlowsterUser(flowsterResponse.UserId.ToString(), child.Identifier, child.Identifier, flowsterResponse.DisplayName);
 
                     JObject json = JObject.Parse(openIDResponse);
                     string token = json.GetValue("access_token").ToString();
                     bool didLogin = this.LoginExternalUserAsync(
                         user,
-                        brameliaResponse.TenantId,
-                        brameliaResponse,
+                        flowsterResponse.TenantId,
+                        flowsterResponse,
                         authProvider,
                         token,
                         -1, user.Id, user.Email, user.Email, "", "", "",
@@ -161,7 +161,7 @@ namespace Web.Controllers
 
         #region JWT, jwks and token
 
-        private async Task<bool> LoginExternalUserAsync(BrameliaUser user, int tenantId, JWTToken token, RALVIDOR.Bramelia.RestApi.Infrastructure.Models.Authentication.AuthProviderDto provider, string extToken, 
+        private async Task<bool> LoginExternalUserAsync(FlowsterUser user, int tenantId, JWTToken token, RALVIDOR.Flowster.RestApi.Infrastructure.Models.Authentication.AuthProviderDto provider, string extToken, 
                                                         int externalId, string externalUserId, string externalEmail, string externalUsername, string externaltokenclient, string expiretoken, string expiretokenclient, string domain)
         {
             try
@@ -177,23 +177,23 @@ namespace Web.Controllers
                     HttpContext.Session.SetString("userHeader", string.Format("{0}", user.DisplayName));
                     HttpContext.Session.SetString("userTooltip", string.Format("({0})", user.Username));
 
-                    var clientApps = new List<RALVIDOR.Bramelia.DAL.DtoLibrary.Database.ServicePortal>();
-                    var clientAppsOk = new List<RALVIDOR.Bramelia.DAL.DtoLibrary.Database.ServicePortal>();
+                    var clientApps = new List<RALVIDOR.Flowster.DAL.DtoLibrary.Database.ServicePortal>();
+                    var clientAppsOk = new List<RALVIDOR.Flowster.DAL.DtoLibrary.Database.ServicePortal>();
 
-                    var tenants = await Communication.CallAsync<List<RALVIDOR.Bramelia.DAL.TenantLibrary.Database.Tenant>>("/api/WebApps/GetAllTenants", MethodEnum.POST, null, null);
+                    var tenants = await Communication.CallAsync<List<RALVIDOR.Flowster.DAL.TenantLibrary.Database.Tenant>>("/api/WebApps/GetAllTenants", MethodEnum.POST, null, null);
                     foreach (var tenant in tenants)
                     {
                         //cache Client Apps
-                        clientApps.AddRange((await Communication.CallAsync<List<RALVIDOR.Bramelia.DAL.DtoLibrary.Database.ServicePortal>>("/api/WebApps/GetClients",
+                        clientApps.AddRange((await Communication.CallAsync<List<RALVIDOR.Flowster.DAL.DtoLibrary.Database.ServicePortal>>("/api/WebApps/GetClients",
                             MethodEnum.POST,
                             null,
                             tenant.Id.ToString()
                             )).Where(client => (bool)client.IsShown).ToList());
 
                     }
-                    foreach (RALVIDOR.Bramelia.DAL.DtoLibrary.Database.ServicePortal client in clientApps)
+                    foreach (RALVIDOR.Flowster.DAL.DtoLibrary.Database.ServicePortal client in clientApps)
                     {
-                        if (client.Name.ToLower() == "Web Client Apps".ToLower() || client.Name.ToLower() == "BrameliaWebAppsService".ToLower())
+                        if (client.Name.ToLower() == "Web Client Apps".ToLower() || client.Name.ToLower() == "FlowsterWebAppsService".ToLower())
                         {
                             continue;
                         }

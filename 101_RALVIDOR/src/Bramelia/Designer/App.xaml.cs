@@ -1,18 +1,18 @@
 using RALVIDOR.Base;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.Classes;
-using RALVIDOR.Bramelia.Designer.Classes;
-using RALVIDOR.Bramelia.Designer.Dialogs;
-using RALVIDOR.Bramelia.Designer.Enums;
-using RALVIDOR.Bramelia.Designer.Models;
-using RALVIDOR.Bramelia.Designer.Services;
-using RALVIDOR.Bramelia.RestApi.Infrastructure.Enums;
-using RALVIDOR.Bramelia.RestApi.Infrastructure.Models.Administration;
-using RALVIDOR.Bramelia.RestApi.Infrastructure.Models.Directories;
-using RALVIDOR.Bramelia.RestApi.Infrastructure.Models.GlobalVariables;
-using RALVIDOR.Bramelia.RestApi.Infrastructure.Models.Licenses;
-using RALVIDOR.Bramelia.RestApi.Infrastructure.Models.Parameters;
-using RALVIDOR.Bramelia.RestApi.Infrastructure.Models.Permissions;
-using RALVIDOR.Bramelia.RestApi.Infrastructure.Models.Workflow;
+using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
+using RALVIDOR.Flowster.Designer.Classes;
+using RALVIDOR.Flowster.Designer.Dialogs;
+using RALVIDOR.Flowster.Designer.Enums;
+using RALVIDOR.Flowster.Designer.Models;
+using RALVIDOR.Flowster.Designer.Services;
+using RALVIDOR.Flowster.RestApi.Infrastructure.Enums;
+using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Administration;
+using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Directories;
+using RALVIDOR.Flowster.RestApi.Infrastructure.Models.GlobalVariables;
+using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Licenses;
+using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Parameters;
+using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Permissions;
+using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Workflow;
 using RALVIDOR.Helpers;
 using RALVIDOR.Products;
 
@@ -34,7 +34,7 @@ using System.Windows;
 using System.Windows.Threading;
 using System.Xml.Linq;
 
-namespace RALVIDOR.Bramelia.Designer
+namespace RALVIDOR.Flowster.Designer
 {
     /// <summary>
     /// Interaction logic for App.xaml
@@ -102,15 +102,15 @@ namespace RALVIDOR.Bramelia.Designer
             {
                 var pathToConfigDesignerFile =
                     Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData),
-                        "Bramelia Solutions", "Bramelia Studio", "Designer", "Designer.exe.config");
+                        "Flowster Solutions", "Flowster Studio", "Designer", "Designer.exe.config");
                 if (!File.Exists(pathToConfigDesignerFile))
                 {
                     var configExe = ConfigurationManager.OpenExeConfiguration(ConfigurationUserLevel.None);
                     if (!Directory.Exists(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData),
-                        "Bramelia Solutions", "Bramelia Studio", "Designer")))
+                        "Flowster Solutions", "Flowster Studio", "Designer")))
                     {
                         Directory.CreateDirectory(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData),
-                        "Bramelia Solutions", "Bramelia Studio", "Designer"));
+                        "Flowster Solutions", "Flowster Studio", "Designer"));
                     }
                     File.Copy(configExe.FilePath, pathToConfigDesignerFile);
                 }
@@ -147,15 +147,15 @@ namespace RALVIDOR.Bramelia.Designer
         {
             get {
                 _UncheckedLibrariesPath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), 
-                    "Bramelia Solutions", "Bramelia Studio", "Designer",
+                    "Flowster Solutions", "Flowster Studio", "Designer",
                     "UncheckedActivityLibraries.txt");
                 if (!File.Exists(_UncheckedLibrariesPath))
                 {
                     if (!Directory.Exists(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData),
-                        "Bramelia Solutions", "Bramelia Studio", "Designer")))
+                        "Flowster Solutions", "Flowster Studio", "Designer")))
                     {
                         Directory.CreateDirectory(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData),
-                        "Bramelia Solutions", "Bramelia Studio", "Designer"));
+                        "Flowster Solutions", "Flowster Studio", "Designer"));
                     }
 
                     File.Create(_UncheckedLibrariesPath).Dispose();
@@ -174,15 +174,15 @@ namespace RALVIDOR.Bramelia.Designer
         {
             get
             {
-                _SettingsPath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "Bramelia Solutions",
-                    "Bramelia Studio", "Designer", "Settings.config");
+                _SettingsPath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "Flowster Solutions",
+                    "Flowster Studio", "Designer", "Settings.config");
                 if (!File.Exists(_SettingsPath))
                 {
                     if (!Directory.Exists(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData),
-                        "Bramelia Solutions", "Bramelia Studio", "Designer")))
+                        "Flowster Solutions", "Flowster Studio", "Designer")))
                     {
                         Directory.CreateDirectory(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData),
-                        "Bramelia Solutions", "Bramelia Studio", "Designer"));
+                        "Flowster Solutions", "Flowster Studio", "Designer"));
                     }
 
                     File.Create(_SettingsPath).Dispose();
@@ -218,7 +218,7 @@ namespace RALVIDOR.Bramelia.Designer
             _wfManagementService = new WfManagementService();
             _parametersService = new ParametersService();
 
-            var settings = (RALVIDOR.Bramelia.Designer.Properties.Settings)SettingsBase.Synchronized(new RALVIDOR.Bramelia.Designer.Properties.Settings());
+            var settings = (RALVIDOR.Flowster.Designer.Properties.Settings)SettingsBase.Synchronized(new RALVIDOR.Flowster.Designer.Properties.Settings());
             Thread.Sleep(5000);
 
             var config = ConfigurationManager.OpenMappedExeConfiguration(DesignerConfigurationFileMap, ConfigurationUserLevel.None);
@@ -227,8 +227,8 @@ namespace RALVIDOR.Bramelia.Designer
             if (string.IsNullOrWhiteSpace(RestApiAddress) && appSettings["RestApiAddress"] != null)
                 RestApiAddress = appSettings["RestApiAddress"].Value;
 
-            var engineListFilePath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "Bramelia Solutions",
-                "Bramelia Studio", "Designer", "discoveredengines");
+            var engineListFilePath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "Flowster Solutions",
+                "Flowster Studio", "Designer", "discoveredengines");
 
             // With engine choice on startup, the shared list of discovered engines is copied to
             // the per-user folder, overwriting any older copy. Autodiscover is forced to false in
@@ -238,15 +238,15 @@ namespace RALVIDOR.Bramelia.Designer
                 if (File.Exists(engineListFilePath))
                 {
                     var destinationEngineListFilePath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData),
-                        "BrameliaSolutions") + "\\discoveredengines";
+                        "FlowsterSolutions") + "\\discoveredengines";
 
                     File.Copy(engineListFilePath, destinationEngineListFilePath, true);
-                    // install path brameliasolutions config autodiscover as false, in case something is still wrong
+                    // install path flowstersolutions config autodiscover as false, in case something is still wrong
                     var installpath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData),
-                        "BrameliaSolutions");
+                        "FlowsterSolutions");
 
                     var settingsFilePath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData),
-                        "BrameliaSolutions") + "\\settings";
+                        "FlowsterSolutions") + "\\settings";
 
                     if (!File.Exists(settingsFilePath))
                     {
@@ -414,10 +414,10 @@ namespace RALVIDOR.Bramelia.Designer
         {
             GlobalData.Instance.License = await _permissionsService.GetLicense();
 
-            string defaultTitle = "BRAMELIA STUDIO - Designer";
+            string defaultTitle = "FLOWSTER STUDIO - Designer";
             var srt_index = mainWindow.Title.IndexOf(defaultTitle);
             // Keeps whatever precedes the default title and replaces everything from it onward.
-            // The title must contain "BRAMELIA STUDIO - Designer", because IndexOf returns -1
+            // The title must contain "FLOWSTER STUDIO - Designer", because IndexOf returns -1
             // otherwise and Substring(0, -1) throws.
             mainWindow.Title = mainWindow.Title.Substring(0, srt_index)
                                     + Convert.ToString(GetBaseTitle());
@@ -432,23 +432,23 @@ namespace RALVIDOR.Bramelia.Designer
             switch (GlobalData.Instance.License.Status)
             {
                 case LicenseStatusEnum.Activated:
-                    return "BRAMELIA STUDIO - Designer - Licensed";
+                    return "FLOWSTER STUDIO - Designer - Licensed";
                 case LicenseStatusEnum.Trial:
-                    return "BRAMELIA STUDIO - Designer - Trial";
+                    return "FLOWSTER STUDIO - Designer - Trial";
                 case LicenseStatusEnum.Unlicensed:
-                    return "BRAMELIA STUDIO - Designer - Unlicensed";
+                    return "FLOWSTER STUDIO - Designer - Unlicensed";
                 case LicenseStatusEnum.Corrupt:
-                    return "BRAMELIA STUDIO - Designer - Unlicesed corrupt";
+                    return "FLOWSTER STUDIO - Designer - Unlicesed corrupt";
                 case LicenseStatusEnum.TasksLimitReached:
-                    return "BRAMELIA STUDIO - Designer - Unlicensed tasks limit reached";
+                    return "FLOWSTER STUDIO - Designer - Unlicensed tasks limit reached";
                 case LicenseStatusEnum.OperationsLimitReached:
-                    return "BRAMELIA STUDIO - Designer - Unlicensed operations limit reached";
+                    return "FLOWSTER STUDIO - Designer - Unlicensed operations limit reached";
                 case LicenseStatusEnum.LimitReached:
-                    return "BRAMELIA STUDIO - Designer - Unlicensed limit reached";
+                    return "FLOWSTER STUDIO - Designer - Unlicensed limit reached";
                 case LicenseStatusEnum.NeedsLicense:
-                    return "BRAMELIA STUDIO - Designer - Unlicensed - No file present";
+                    return "FLOWSTER STUDIO - Designer - Unlicensed - No file present";
                 default:
-                    return "BRAMELIA STUDIO - Designer";
+                    return "FLOWSTER STUDIO - Designer";
             }
         }
 
@@ -486,10 +486,10 @@ namespace RALVIDOR.Bramelia.Designer
             // Uses the standalone custom library path from MainWindow's static settings when that
             // option is on. Otherwise it is the Custom subfolder of the install's Activity
             // Library.
-            CustomActivitiesPath = RALVIDOR.Bramelia.Designer.MainWindow.CustomALStandalone ? RALVIDOR.Bramelia.Designer.MainWindow.CustomActivityLibraryPath : Path.Combine(InstallPath, "Activity Library", "Custom");
+            CustomActivitiesPath = RALVIDOR.Flowster.Designer.MainWindow.CustomALStandalone ? RALVIDOR.Flowster.Designer.MainWindow.CustomActivityLibraryPath : Path.Combine(InstallPath, "Activity Library", "Custom");
 
-            TemporaryTaskPath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "BrameliaSolutions\\Temporary Tasks");
-            BackupTemporaryTaskPath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "BrameliaSolutions\\Temporary Tasks - Backup");
+            TemporaryTaskPath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "FlowsterSolutions\\Temporary Tasks");
+            BackupTemporaryTaskPath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "FlowsterSolutions\\Temporary Tasks - Backup");
 
             if (!Directory.Exists(TemporaryTaskPath))
             {
@@ -501,7 +501,7 @@ namespace RALVIDOR.Bramelia.Designer
             }
             // Edit mode comes from a machine-level variable. An unparseable value leaves EditMode
             // false, because TryParse writes false on failure.
-            var edit = Environment.GetEnvironmentVariable("BrameliaDesignerEdit", EnvironmentVariableTarget.Machine);
+            var edit = Environment.GetEnvironmentVariable("FlowsterDesignerEdit", EnvironmentVariableTarget.Machine);
             if (!string.IsNullOrEmpty(edit))
             {
                 Boolean.TryParse(edit, out EditMode);
@@ -769,8 +769,8 @@ namespace RALVIDOR.Bramelia.Designer
 
             // The log write is attempted only when this log file already exists and grants the
             // current user write access.
-            if (HasWritePermissionOnPath(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "Bramelia Solutions",
-                "Bramelia Studio", CurrentAppHash + ".log")))
+            if (HasWritePermissionOnPath(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "Flowster Solutions",
+                "Flowster Studio", CurrentAppHash + ".log")))
             {
                 DebugLogFile.WriteError(ex, nameof(App) + ".xaml.cs", LogTypeEnum.Error, CurrentAppHash, GlobalData.Instance.PlatformGuid);
             }

@@ -1,12 +1,12 @@
-using RALVIDOR.Bramelia.DAL.DtoLibrary.Contexts;
-using RALVIDOR.Bramelia.DAL.DtoLibrary.Database;
-using RALVIDOR.Bramelia.DAL.DtoLibrary.Database.Enums;
-using RALVIDOR.Bramelia.LoggingService.Interfaces;
-using RALVIDOR.Bramelia.RestApi.Infrastructure;
-using RALVIDOR.Bramelia.RestApi.Infrastructure.Models.Scheduler;
-using RALVIDOR.Bramelia.RestApi.Infrastructure.ViewModels;
-using RALVIDOR.Bramelia.SchedulerManagementService.Interfaces;
-using RALVIDOR.Bramelia.UserManagementService;
+using RALVIDOR.Flowster.DAL.DtoLibrary.Contexts;
+using RALVIDOR.Flowster.DAL.DtoLibrary.Database;
+using RALVIDOR.Flowster.DAL.DtoLibrary.Database.Enums;
+using RALVIDOR.Flowster.LoggingService.Interfaces;
+using RALVIDOR.Flowster.RestApi.Infrastructure;
+using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Scheduler;
+using RALVIDOR.Flowster.RestApi.Infrastructure.ViewModels;
+using RALVIDOR.Flowster.SchedulerManagementService.Interfaces;
+using RALVIDOR.Flowster.UserManagementService;
 using Microsoft.EntityFrameworkCore;
 using Newtonsoft.Json;
 using System;
@@ -15,7 +15,7 @@ using System.Globalization;
 using System.Linq;
 using System.Threading.Tasks;
 
-namespace RALVIDOR.Bramelia.SchedulerManagementService
+namespace RALVIDOR.Flowster.SchedulerManagementService
 {
     public partial class SchedulerManagementService : ISchedulerManagementService
     {
@@ -40,10 +40,10 @@ namespace RALVIDOR.Bramelia.SchedulerManagementService
                     Value = JsonConvert.SerializeObject(new ScheduleLogSettingsVM(wfScheduled))
                 };
 
-                await _brameliaContext.ScheduleLog.AddAsync(i);
+                await _flowsterContext.ScheduleLog.AddAsync(i);
                 // Saved separately from the schedule change, so the schedule can be stored even
                 // when this row is not.
-                result = await _brameliaContext.SaveChangesAsync();
+                result = await _flowsterContext.SaveChangesAsync();
             }
             catch (Exception exc)
             {
@@ -75,8 +75,8 @@ namespace RALVIDOR.Bramelia.SchedulerManagementService
                     Value = JsonConvert.SerializeObject(spvm),
                 };
 
-                await _brameliaContext.ScheduleLog.AddAsync(i);
-                result = await _brameliaContext.SaveChangesAsync();
+                await _flowsterContext.ScheduleLog.AddAsync(i);
+                result = await _flowsterContext.SaveChangesAsync();
             }
             catch (Exception exc)
             {
@@ -93,7 +93,7 @@ namespace RALVIDOR.Bramelia.SchedulerManagementService
         public async Task<List<ScheduleInfoVM>> GetSchedulesInfoForTimestamp(int timestampId)
         {
             var results = new List<ScheduleInfoVM>();
-            var timestamp = await _brameliaContext.WfSchedule.Include(a => a.Workflow).Where(a => a.Id == timestampId).FirstOrDefaultAsync();
+            var timestamp = await _flowsterContext.WfSchedule.Include(a => a.Workflow).Where(a => a.Id == timestampId).FirstOrDefaultAsync();
             if (timestamp != null)
             {
                 var workflowName = timestamp.Workflow.Name;
@@ -103,7 +103,7 @@ namespace RALVIDOR.Bramelia.SchedulerManagementService
                 if (timestamp.Fallback == true || timestamp.Fallback == null)
                 {
                     // The fallback is the first schedule whose IdGroup equals this workflow's id.
-                    var fallbackTimestamp = await _brameliaContext.WfSchedule.Where(a => a.IdGroup == workflowId).FirstOrDefaultAsync();
+                    var fallbackTimestamp = await _flowsterContext.WfSchedule.Where(a => a.IdGroup == workflowId).FirstOrDefaultAsync();
                     // When no fallback row exists, a placeholder with an empty value is added so
                     // the list still has two entries. The flag is true here and false when
                     // fallback is off, which tells the two cases apart.
@@ -127,14 +127,14 @@ namespace RALVIDOR.Bramelia.SchedulerManagementService
         /// </summary>
         public async Task<List<ScheduleLogDto>> GetScheduleLogs(int scheduleId)
         {
-            var results = await _brameliaContext.ScheduleLog
+            var results = await _flowsterContext.ScheduleLog
                 .Where(a => a.ScheduleId == scheduleId)
                 .Select(a => new ScheduleLogDto(a))
                 .ToListAsync();
             // Only distinct ids are sent, so each user is loaded once, however many entries share
             // that user.
             var userIds = results.Select(a => a.UserId).Distinct();
-            var users = await _brameliaContext.RwUsers.Where(a => userIds.Contains(a.Id)).ToListAsync();
+            var users = await _flowsterContext.RwUsers.Where(a => userIds.Contains(a.Id)).ToListAsync();
             if (users != null)
             {
                 foreach (var u in users)
@@ -159,7 +159,7 @@ namespace RALVIDOR.Bramelia.SchedulerManagementService
             {
                 // Returns false when the id is unknown. Other failures are logged and rethrown to
                 // the caller.
-                var schedule = await _brameliaContext.WfSchedule.FirstOrDefaultAsync(a => a.Id == scheduleOnceInfo.ScheduleId);
+                var schedule = await _flowsterContext.WfSchedule.FirstOrDefaultAsync(a => a.Id == scheduleOnceInfo.ScheduleId);
 
                 if (schedule != null)
                 {
@@ -173,7 +173,7 @@ namespace RALVIDOR.Bramelia.SchedulerManagementService
                     schedule.OnlyUser = !scheduleOnceInfo.IsViewByAllUsers;
                     // A one-time run's next execution is simply its start time.
                     schedule.NextExecutionTime = schedule.StartTime;
-                    var result = await _brameliaContext.SaveChangesAsync();
+                    var result = await _flowsterContext.SaveChangesAsync();
                     // Logged after saving, so the history records the values just stored.
                     await this.LogSchedulingInfo(schedule);
                     return result > 0;
@@ -197,7 +197,7 @@ namespace RALVIDOR.Bramelia.SchedulerManagementService
             {
                 // A non-numeric id throws here. The outer catch logs it and rethrows.
                 var dailyID = int.Parse(scheduleUpdateVM.DailyTimestampId);
-                var wfSchedule = await _brameliaContext.WfSchedule.FirstOrDefaultAsync(a => a.Id == dailyID);
+                var wfSchedule = await _flowsterContext.WfSchedule.FirstOrDefaultAsync(a => a.Id == dailyID);
 
                 // A missing time returns false before anything is changed.
                 if (scheduleUpdateVM.ScheduleTime == null)
@@ -237,7 +237,7 @@ namespace RALVIDOR.Bramelia.SchedulerManagementService
                         stoponValue = DateTime.ParseExact(scheduleUpdateVM.ScheduleTimeOn, new[] { "dd/MM/yyyy HH:mm", "dd/MM/yyyy HH:mm:ss" }, CultureInfo.InvariantCulture, DateTimeStyles.None);
                     }
                     catch { };
-                    SchedulerDaily wfdaily = await _brameliaContext.SchedulerDaily.FirstOrDefaultAsync(a => a.Id == wfSchedule.SchedulerId);
+                    SchedulerDaily wfdaily = await _flowsterContext.SchedulerDaily.FirstOrDefaultAsync(a => a.Id == wfSchedule.SchedulerId);
 
                     if (wfdaily != null)
                     {
@@ -287,14 +287,14 @@ namespace RALVIDOR.Bramelia.SchedulerManagementService
                         // together.
                         wfSchedule.SchedulerDaily = wfDailyTime;
                         wfDailyTime.WfSchedule.Add(wfSchedule);
-                        _brameliaContext.SchedulerDaily.AsEnumerable().LastOrDefault();
+                        _flowsterContext.SchedulerDaily.AsEnumerable().LastOrDefault();
                         wfSchedule.SchedulerType = (int?)ScheduleTypes.DailyTime;
                         wfSchedule.NextExecutionTime = await GetWfDailyNextRunTime(wfSchedule);
                     }
                 }
                 // Runs even when the schedule id was not found. Nothing is changed in that case,
                 // yet the method still returns true.
-                await _brameliaContext.SaveChangesAsync();
+                await _flowsterContext.SaveChangesAsync();
                 // LOG IT
                 await this.LogSchedulingInfo(wfSchedule);
             }
@@ -316,7 +316,7 @@ namespace RALVIDOR.Bramelia.SchedulerManagementService
             try
             {
                 var hourlyId = int.Parse(scheduleUpdateVM.DailyTimestampId);
-                var wfSchedule = await _brameliaContext.WfSchedule.FirstOrDefaultAsync(a => a.Id == hourlyId);
+                var wfSchedule = await _flowsterContext.WfSchedule.FirstOrDefaultAsync(a => a.Id == hourlyId);
 
                 if (scheduleUpdateVM.ScheduleTime == null)
                 {
@@ -328,7 +328,7 @@ namespace RALVIDOR.Bramelia.SchedulerManagementService
                     wfSchedule.Fallback = scheduleUpdateVM.HasFallback;
                     wfSchedule.OnlyUser = !scheduleUpdateVM.IsViewByAllUsers;
 
-                    SchedulerHourly wfhourly = await _brameliaContext.SchedulerHourly.FirstOrDefaultAsync(a => a.Id == wfSchedule.SchedulerId);
+                    SchedulerHourly wfhourly = await _flowsterContext.SchedulerHourly.FirstOrDefaultAsync(a => a.Id == wfSchedule.SchedulerId);
 
                     bool? stopNeverValue = false;
                     int? stopAfterValue = null;
@@ -414,13 +414,13 @@ namespace RALVIDOR.Bramelia.SchedulerManagementService
 
                         wfSchedule.SchedulerHourly = wfHourlyTime;
                         wfHourlyTime.WfSchedule.Add(wfSchedule);
-                        _brameliaContext.SchedulerHourly.AsEnumerable().LastOrDefault();
+                        _flowsterContext.SchedulerHourly.AsEnumerable().LastOrDefault();
                         wfSchedule.SchedulerType = (int?)ScheduleTypes.HourlyTime;
                         wfSchedule.NextExecutionTime = await GetWfHourlyNextRunTime(wfSchedule);
                     }
 
                 }
-                await _brameliaContext.SaveChangesAsync();
+                await _flowsterContext.SaveChangesAsync();
                 await this.LogSchedulingInfo(wfSchedule);
             }
             catch (Exception exc)
@@ -443,7 +443,7 @@ namespace RALVIDOR.Bramelia.SchedulerManagementService
                 var minutelyId = int.Parse(scheduleUpdateVM.DailyTimestampId);
                 // The lookups here are synchronous, unlike the other updates, so they block the
                 // calling thread while they run.
-                var wfSchedule = _brameliaContext.WfSchedule.Where(a => a.Id == minutelyId).FirstOrDefault();
+                var wfSchedule = _flowsterContext.WfSchedule.Where(a => a.Id == minutelyId).FirstOrDefault();
 
                 if (scheduleUpdateVM.ScheduleTime == null)
                 {
@@ -456,7 +456,7 @@ namespace RALVIDOR.Bramelia.SchedulerManagementService
                 {
                     wfSchedule.Fallback = scheduleUpdateVM.HasFallback;
                     wfSchedule.OnlyUser = !scheduleUpdateVM.IsViewByAllUsers;
-                    SchedulerMinutely wfminutely = _brameliaContext.SchedulerMinutely.Where(a => a.Id == wfSchedule.SchedulerId).FirstOrDefault();
+                    SchedulerMinutely wfminutely = _flowsterContext.SchedulerMinutely.Where(a => a.Id == wfSchedule.SchedulerId).FirstOrDefault();
 
                     bool? stopNeverValue = false;
                     int? stopAfterValue = null;
@@ -525,7 +525,7 @@ namespace RALVIDOR.Bramelia.SchedulerManagementService
 
                         wfSchedule.SchedulerMinutely = wfMinutelyTime;
                         wfMinutelyTime.WfSchedule.Add(wfSchedule);
-                        _brameliaContext.SchedulerMinutely.AsEnumerable().LastOrDefault();
+                        _flowsterContext.SchedulerMinutely.AsEnumerable().LastOrDefault();
 
                         wfSchedule.SchedulerType = (int?)ScheduleTypes.TimeFrameMinutely;
                         // Computed after the type and the new minutely link are assigned. The new
@@ -534,7 +534,7 @@ namespace RALVIDOR.Bramelia.SchedulerManagementService
                     }
                 }
 
-                await _brameliaContext.SaveChangesAsync();
+                await _flowsterContext.SaveChangesAsync();
                 await this.LogSchedulingInfo(wfSchedule);
             }
             catch (Exception exc)

@@ -1,18 +1,18 @@
 using RALVIDOR.Exceptions;
-using RALVIDOR.Bramelia.DAL.DtoLibrary;
-using RALVIDOR.Bramelia.DAL.DtoLibrary.Contexts;
-using RALVIDOR.Bramelia.DAL.DtoLibrary.Converters;
-using RALVIDOR.Bramelia.DAL.DtoLibrary.Database;
-using RALVIDOR.Bramelia.LoggingService.Interfaces;
-using RALVIDOR.Bramelia.ParametersManagementService.Interfaces;
-using RALVIDOR.Bramelia.RestApi.Infrastructure.Models;
-using RALVIDOR.Bramelia.RestApi.Infrastructure.Models.Agent;
-using RALVIDOR.Bramelia.RestApi.Infrastructure.Models.Workflow;
-using RALVIDOR.Bramelia.RestApi.Infrastructure.Models.Workflow.Deprecated;
-using RALVIDOR.Bramelia.SchedulerManagementService.Interfaces;
-using RALVIDOR.Bramelia.UserManagementService.Interfaces;
+using RALVIDOR.Flowster.DAL.DtoLibrary;
+using RALVIDOR.Flowster.DAL.DtoLibrary.Contexts;
+using RALVIDOR.Flowster.DAL.DtoLibrary.Converters;
+using RALVIDOR.Flowster.DAL.DtoLibrary.Database;
+using RALVIDOR.Flowster.LoggingService.Interfaces;
+using RALVIDOR.Flowster.ParametersManagementService.Interfaces;
+using RALVIDOR.Flowster.RestApi.Infrastructure.Models;
+using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Agent;
+using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Workflow;
+using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Workflow.Deprecated;
+using RALVIDOR.Flowster.SchedulerManagementService.Interfaces;
+using RALVIDOR.Flowster.UserManagementService.Interfaces;
 using RALVIDOR.Helpers;
-using RALVIDOR.Helpers.BrameliaInterfaces;
+using RALVIDOR.Helpers.FlowsterInterfaces;
 using RALVIDOR.Model.DbHelpers;
 using Microsoft.EntityFrameworkCore;
 using System;
@@ -20,11 +20,11 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 
-namespace RALVIDOR.Bramelia.SchedulerManagementService
+namespace RALVIDOR.Flowster.SchedulerManagementService
 {
     public class SchedulerManagementService : ISchedulerManagementService
     {
-        BrameliaContext _brameliaContext;
+        FlowsterContext _flowsterContext;
         ILoggingService _loggingService;
         IUserManagementService _userManagementService;
 
@@ -37,7 +37,7 @@ namespace RALVIDOR.Bramelia.SchedulerManagementService
         {
             try
             {
-                WfSchedule details = await _brameliaContext.WfSchedule
+                WfSchedule details = await _flowsterContext.WfSchedule
                                                 .Include(s => s.SchedulerMinutely)
                                                 .Include(s => s.SchedulerHourly)
                                                 .Include(s => s.SchedulerDaily)
@@ -54,53 +54,53 @@ namespace RALVIDOR.Bramelia.SchedulerManagementService
                 // schedule row are removed. An unmatched SchedulerType removes no recurrence row.
                 if (details.SchedulerId.HasValue && details.SchedulerType.HasValue)
                 {
-                    if (details.SchedulerType.Value == (int)RALVIDOR.Bramelia.DAL.DtoLibrary.Helpers.SchedulerType.Daily)
+                    if (details.SchedulerType.Value == (int)RALVIDOR.Flowster.DAL.DtoLibrary.Helpers.SchedulerType.Daily)
                     {
-                        SchedulerDaily sched = await _brameliaContext.SchedulerDaily
+                        SchedulerDaily sched = await _flowsterContext.SchedulerDaily
                             .Where(a => a.Id == details.SchedulerId.Value)
                             .FirstOrDefaultAsync();
                         if (sched != null)
-                            _brameliaContext.SchedulerDaily.Remove(sched);
+                            _flowsterContext.SchedulerDaily.Remove(sched);
                     }
-                    else if (details.SchedulerType.Value == (int)RALVIDOR.Bramelia.DAL.DtoLibrary.Helpers.SchedulerType.Weekly)
+                    else if (details.SchedulerType.Value == (int)RALVIDOR.Flowster.DAL.DtoLibrary.Helpers.SchedulerType.Weekly)
                     {
-                        SchedulerWeekly sched = await _brameliaContext.SchedulerWeekly
+                        SchedulerWeekly sched = await _flowsterContext.SchedulerWeekly
                             .Where(a => a.Id == details.SchedulerId.Value)
                             .FirstOrDefaultAsync();
                         if (sched != null)
-                            _brameliaContext.SchedulerWeekly.Remove(sched);
+                            _flowsterContext.SchedulerWeekly.Remove(sched);
                     }
-                    else if (details.SchedulerType.Value == (int)RALVIDOR.Bramelia.DAL.DtoLibrary.Helpers.SchedulerType.Monthly)
+                    else if (details.SchedulerType.Value == (int)RALVIDOR.Flowster.DAL.DtoLibrary.Helpers.SchedulerType.Monthly)
                     {
-                        SchedulerMonthly sched = await _brameliaContext.SchedulerMonthly
+                        SchedulerMonthly sched = await _flowsterContext.SchedulerMonthly
                             .Where(a => a.Id == details.SchedulerId.Value)
                             .FirstOrDefaultAsync();
                         if (sched != null)
-                            _brameliaContext.SchedulerMonthly.Remove(sched);
+                            _flowsterContext.SchedulerMonthly.Remove(sched);
                     }
-                    else if (details.SchedulerType.Value == (int)RALVIDOR.Bramelia.DAL.DtoLibrary.Helpers.SchedulerType.Yearly)
+                    else if (details.SchedulerType.Value == (int)RALVIDOR.Flowster.DAL.DtoLibrary.Helpers.SchedulerType.Yearly)
                     {
-                        SchedulerYearly sched = await _brameliaContext.SchedulerYearly
+                        SchedulerYearly sched = await _flowsterContext.SchedulerYearly
                             .Where(a => a.Id == details.SchedulerId.Value)
                             .FirstOrDefaultAsync();
                         if (sched != null)
-                            _brameliaContext.SchedulerYearly.Remove(sched);
+                            _flowsterContext.SchedulerYearly.Remove(sched);
                     }
-                    else if (details.SchedulerType.Value == (int)RALVIDOR.Bramelia.DAL.DtoLibrary.Helpers.SchedulerType.Minutely)
+                    else if (details.SchedulerType.Value == (int)RALVIDOR.Flowster.DAL.DtoLibrary.Helpers.SchedulerType.Minutely)
                     {
-                        SchedulerMinutely sched = await _brameliaContext.SchedulerMinutely
+                        SchedulerMinutely sched = await _flowsterContext.SchedulerMinutely
                             .Where(a => a.Id == details.SchedulerId.Value)
                             .FirstOrDefaultAsync();
                         if (sched != null)
-                            _brameliaContext.SchedulerMinutely.Remove(sched);
+                            _flowsterContext.SchedulerMinutely.Remove(sched);
                     }
-                    else if (details.SchedulerType.Value == (int)RALVIDOR.Bramelia.DAL.DtoLibrary.Helpers.SchedulerType.Hourly)
+                    else if (details.SchedulerType.Value == (int)RALVIDOR.Flowster.DAL.DtoLibrary.Helpers.SchedulerType.Hourly)
                     {
-                        SchedulerHourly sched = await _brameliaContext.SchedulerHourly
+                        SchedulerHourly sched = await _flowsterContext.SchedulerHourly
                             .Where(a => a.Id == details.SchedulerId.Value)
                             .FirstOrDefaultAsync();
                         if (sched != null)
-                            _brameliaContext.SchedulerHourly.Remove(sched);
+                            _flowsterContext.SchedulerHourly.Remove(sched);
                     }
                 }
 
@@ -109,25 +109,25 @@ namespace RALVIDOR.Bramelia.SchedulerManagementService
                 // the schedule itself were not marked for removal.
                 try
                 {
-                    List<WfScheduleProcessingQueue> wfScheduleProcessingQueues = await _brameliaContext.WfScheduleProcessingQueue
+                    List<WfScheduleProcessingQueue> wfScheduleProcessingQueues = await _flowsterContext.WfScheduleProcessingQueue
                         .Where(x => x.IdWfSchedule == id)
                         .ToListAsync();
                     if (wfScheduleProcessingQueues.Count > 0)
-                        _brameliaContext.WfScheduleProcessingQueue.RemoveRange(wfScheduleProcessingQueues);
+                        _flowsterContext.WfScheduleProcessingQueue.RemoveRange(wfScheduleProcessingQueues);
 
                     // Within one context a tracking query returns the instance already tracked, so
                     // this is the same entity as details.
-                    WfSchedule sched = await _brameliaContext.WfSchedule
+                    WfSchedule sched = await _flowsterContext.WfSchedule
                         .Where(a => a.Id == details.Id)
                         .FirstOrDefaultAsync();
                     if (sched != null)
-                        _brameliaContext.WfSchedule.Remove(sched);
+                        _flowsterContext.WfSchedule.Remove(sched);
                 }
                 catch (Exception ex)
                 {
                     await _loggingService.LogException(ex.Message, null);
                 }
-                await _brameliaContext.SaveChangesAsync();
+                await _flowsterContext.SaveChangesAsync();
 
                 return true;
             }
@@ -143,7 +143,7 @@ namespace RALVIDOR.Bramelia.SchedulerManagementService
         {
             try
             {
-                WfSchedule dto = await _brameliaContext.WfSchedule
+                WfSchedule dto = await _flowsterContext.WfSchedule
                                                 .Where(a => a.Id == tId)
                                                 .FirstOrDefaultAsync();
 
@@ -163,7 +163,7 @@ namespace RALVIDOR.Bramelia.SchedulerManagementService
         {
             try
             {
-                WfSchedule dto = await _brameliaContext.WfSchedule
+                WfSchedule dto = await _flowsterContext.WfSchedule
                                                 .Where(a => a.Id == scheduleId)
                                                 .FirstOrDefaultAsync();
 
@@ -187,7 +187,7 @@ namespace RALVIDOR.Bramelia.SchedulerManagementService
             List<Tuple<string, string, string>> schedDictionary = new List<Tuple<string, string, string>>();
             try
             {
-                List<ScheduleParameters> scheduleParameters = await _brameliaContext.ScheduleParameters
+                List<ScheduleParameters> scheduleParameters = await _flowsterContext.ScheduleParameters
                     .Where(a => a.IdScheduled == schedId && a.IsVirtual.HasValue && a.IsVirtual == true)
                     .ToListAsync();
                 foreach (ScheduleParameters param in scheduleParameters)
@@ -210,7 +210,7 @@ namespace RALVIDOR.Bramelia.SchedulerManagementService
             {
                 // This is the complement of GetVirtualScheduleParameters: rows with IsVirtual null
                 // or false. Together the two methods cover every parameter of the schedule once.
-                List<ScheduleParameters> scheduleParameters = await _brameliaContext.ScheduleParameters
+                List<ScheduleParameters> scheduleParameters = await _flowsterContext.ScheduleParameters
                     .Where(a => a.IdScheduled == schedId && (a.IsVirtual.HasValue == false || (a.IsVirtual.HasValue && a.IsVirtual == false)))
                     .ToListAsync();
                 foreach (ScheduleParameters param in scheduleParameters)
@@ -252,13 +252,13 @@ namespace RALVIDOR.Bramelia.SchedulerManagementService
                 // With idGroupChild at 0 or below, the schedule is matched by id alone.
                 if (idGroupChild > 0)
                 {
-                    wfScheduled = await _brameliaContext.WfSchedule
+                    wfScheduled = await _flowsterContext.WfSchedule
                         .Where(ws => ws.HasRun == false && ws.SchedulerType == null && ws.SchedulerId == null && ws.IdGroupChild == idGroupChild && ws.Id == scheduleId)
                         .FirstOrDefaultAsync();
                 }
                 else
                 {
-                    wfScheduled = await _brameliaContext.WfSchedule
+                    wfScheduled = await _flowsterContext.WfSchedule
                         .Where(ws => ws.HasRun == false && ws.SchedulerType == null && ws.SchedulerId == null && ws.Id == scheduleId)
                         .FirstOrDefaultAsync();
                 }
@@ -266,7 +266,7 @@ namespace RALVIDOR.Bramelia.SchedulerManagementService
                 if (wfScheduled != null)
                 {
                     var startParametersDto = await GetWorkflowStartParameters(wfScheduled.CompiledWorkflow);
-                    var ts = await _brameliaContext.WfTimestamp
+                    var ts = await _flowsterContext.WfTimestamp
                         .Where(t => t.Id == wfScheduled.IdWfTimestamp)
                         .Select(t => t.Timestamp)
                         .FirstOrDefaultAsync();
@@ -353,7 +353,7 @@ namespace RALVIDOR.Bramelia.SchedulerManagementService
             try
             {
                 // No tracking, because these rows are only read to build DTOs.
-                List<WfSchedule> wfScheduled = await _brameliaContext.WfSchedule.AsNoTracking()
+                List<WfSchedule> wfScheduled = await _flowsterContext.WfSchedule.AsNoTracking()
                         .Where(ws => (ws.IdGroupChild == idGroupChild || idGroupChild < 0))
                         .Where(ws => ws.HasRun == false && ws.SchedulerType == null && ws.SchedulerId == null)
                         .ToListAsync();
@@ -363,7 +363,7 @@ namespace RALVIDOR.Bramelia.SchedulerManagementService
                 {
                     // This is one query per schedule. A missing timestamp row gives the default
                     // value rather than an error.
-                    var timestamp = await _brameliaContext.WfTimestamp
+                    var timestamp = await _flowsterContext.WfTimestamp
                         .Where(t => t.Id == wf.IdWfTimestamp)
                         .Select(t => t.Timestamp)
                         .FirstOrDefaultAsync();

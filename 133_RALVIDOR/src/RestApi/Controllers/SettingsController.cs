@@ -3,45 +3,45 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Net.Mail;
 using System.Runtime.ExceptionServices;
-using RALVIDOR.Bramelia.EmailManagementService;
-using RALVIDOR.Bramelia.EmailManagementService.Interfaces;
-using RALVIDOR.Bramelia.LanguageManagementService;
-using RALVIDOR.Bramelia.LanguageManagementService.Interfaces;
-using RALVIDOR.Bramelia.RestApi.Infrastructure.Contracts;
-using RALVIDOR.Bramelia.RestApi.Infrastructure.Dto;
-using RALVIDOR.Bramelia.RestApi.Infrastructure.Exceptions;
-using RALVIDOR.Bramelia.RestApi.Infrastructure.ViewModels;
-using RALVIDOR.Bramelia.SettingService.Interfaces;
+using RALVIDOR.Flowster.EmailManagementService;
+using RALVIDOR.Flowster.EmailManagementService.Interfaces;
+using RALVIDOR.Flowster.LanguageManagementService;
+using RALVIDOR.Flowster.LanguageManagementService.Interfaces;
+using RALVIDOR.Flowster.RestApi.Infrastructure.Contracts;
+using RALVIDOR.Flowster.RestApi.Infrastructure.Dto;
+using RALVIDOR.Flowster.RestApi.Infrastructure.Exceptions;
+using RALVIDOR.Flowster.RestApi.Infrastructure.ViewModels;
+using RALVIDOR.Flowster.SettingService.Interfaces;
 using Microsoft.AspNetCore.Authorization;
 using Microsoft.AspNetCore.Mvc;
-using RALVIDOR.Bramelia.RestApi.Infrastructure.Models.Password;
-using RALVIDOR.Bramelia.AuthenticationService.Interfaces;
-using RALVIDOR.Bramelia.UserManagementService.Interfaces;
-using RALVIDOR.Bramelia.RestApi.Middlewares;
+using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Password;
+using RALVIDOR.Flowster.AuthenticationService.Interfaces;
+using RALVIDOR.Flowster.UserManagementService.Interfaces;
+using RALVIDOR.Flowster.RestApi.Middlewares;
 using System.Security.Cryptography;
 using System.Security.Claims;
-using RALVIDOR.Bramelia.RestApi.Infrastructure.Security;
-using RALVIDOR.Bramelia.LicenseManagementService.Interfaces;
-using RALVIDOR.Bramelia.RestApi.Infrastructure.Security.Authorization;
-using RALVIDOR.Bramelia.RestApi.Infrastructure.Models.Licenses;
-using RALVIDOR.Bramelia.WFManagementService.Interfaces;
-using RALVIDOR.Bramelia.RestApi.Infrastructure.Models.Mail;
+using RALVIDOR.Flowster.RestApi.Infrastructure.Security;
+using RALVIDOR.Flowster.LicenseManagementService.Interfaces;
+using RALVIDOR.Flowster.RestApi.Infrastructure.Security.Authorization;
+using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Licenses;
+using RALVIDOR.Flowster.WFManagementService.Interfaces;
+using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Mail;
 using AutoMapper;
 using Microsoft.AspNetCore.Http;
-using RALVIDOR.Bramelia.RestApi.Infrastructure.Enums;
-using RALVIDOR.Bramelia.RestApi.Infrastructure.Models;
-using RALVIDOR.Bramelia.DAL.TenantLibrary.Contexts;
+using RALVIDOR.Flowster.RestApi.Infrastructure.Enums;
+using RALVIDOR.Flowster.RestApi.Infrastructure.Models;
+using RALVIDOR.Flowster.DAL.TenantLibrary.Contexts;
 using RALVIDOR;
-using RALVIDOR.Bramelia.RestApi;
+using RALVIDOR.Flowster.RestApi;
 using RALVIDOR.Helpers;
 using RALVIDOR.Helpers.Cryptography;
 using Microsoft.EntityFrameworkCore;
 using NETCore.Encrypt.Extensions.Internal;
-using RALVIDOR.Bramelia.DAL.TenantLibrary.Database;
+using RALVIDOR.Flowster.DAL.TenantLibrary.Database;
 using System.Threading.Tasks;
-using RALVIDOR.Bramelia.RestApi.Infrastructure.DTO;
+using RALVIDOR.Flowster.RestApi.Infrastructure.DTO;
 using static Microsoft.AspNetCore.Http.StatusCodes;
-using RALVIDOR.Bramelia.RestApi.Infrastructure.Models.Redirect;
+using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Redirect;
 
 namespace RestApi.Controllers
 {
@@ -56,12 +56,12 @@ namespace RestApi.Controllers
         private ILicenseManagementService _licenseManagementService;
         private IWFManagementService _wfManagementService;
         private IUserManagementService _userManagementService;
-        private readonly BrameliaMasterContext _brameliaMaster;
+        private readonly FlowsterMasterContext _flowsterMaster;
 
         public SettingsController(ISettingsService settingsService, ILanguageManagementService languageManagementService
             , IEmailManagementService emailManagementService, ILicenseManagementService licenseManagementService
             , IWFManagementService wfManagementService, IUserManagementService userManagementService
-            , BrameliaMasterContext brameliaMaster)
+            , FlowsterMasterContext flowsterMaster)
         {
             _settingsService = settingsService;
             _languageManagementService = languageManagementService;
@@ -69,7 +69,7 @@ namespace RestApi.Controllers
             _licenseManagementService = licenseManagementService;
             _wfManagementService = wfManagementService;
             _userManagementService = userManagementService;
-            _brameliaMaster = brameliaMaster;
+            _flowsterMaster = flowsterMaster;
         }
 
 
@@ -82,7 +82,7 @@ namespace RestApi.Controllers
             }
             catch (Exception e)
             {
-                throw new BrameliaException(e.Message, e);
+                throw new FlowsterException(e.Message, e);
             }
         }
 
@@ -95,7 +95,7 @@ namespace RestApi.Controllers
             }
             catch (Exception e)
             {
-                throw new BrameliaException(e.Message, e);
+                throw new FlowsterException(e.Message, e);
             }
         }
 
@@ -110,7 +110,7 @@ namespace RestApi.Controllers
             }
             catch (Exception e)
             {
-                throw new BrameliaException(e.Message, e);
+                throw new FlowsterException(e.Message, e);
             }
         }
 
@@ -125,7 +125,7 @@ namespace RestApi.Controllers
             }
             catch (Exception e)
             {
-                throw new BrameliaException(e.Message, e);
+                throw new FlowsterException(e.Message, e);
             }
         }
 
@@ -140,7 +140,7 @@ namespace RestApi.Controllers
             }
             catch (Exception e)
             {
-                throw new BrameliaException(e.Message, e);
+                throw new FlowsterException(e.Message, e);
             }
         }
 
@@ -155,7 +155,7 @@ namespace RestApi.Controllers
             }
             catch (Exception e)
             {
-                throw new BrameliaException(e.Message, e);
+                throw new FlowsterException(e.Message, e);
             }
         }
 
@@ -170,7 +170,7 @@ namespace RestApi.Controllers
             }
             catch (Exception e)
             {
-                throw new BrameliaException(e.Message, e);
+                throw new FlowsterException(e.Message, e);
             }
         }
 
@@ -185,7 +185,7 @@ namespace RestApi.Controllers
             }
             catch (Exception e)
             {
-                throw new BrameliaException(e.Message, e);
+                throw new FlowsterException(e.Message, e);
             }
         }
 
@@ -200,7 +200,7 @@ namespace RestApi.Controllers
             }
             catch (Exception e)
             {
-                throw new BrameliaException(e.Message, e);
+                throw new FlowsterException(e.Message, e);
             }
         }
 
@@ -214,7 +214,7 @@ namespace RestApi.Controllers
             }
             catch (Exception ex)
             {
-                throw new BrameliaException(ex.Message, ex);
+                throw new FlowsterException(ex.Message, ex);
             }
         }
 
@@ -228,7 +228,7 @@ namespace RestApi.Controllers
             }
             catch (Exception ex)
             {
-                throw new BrameliaException(ex.Message, ex);
+                throw new FlowsterException(ex.Message, ex);
             }
         }
 
@@ -242,7 +242,7 @@ namespace RestApi.Controllers
             }
             catch (Exception ex)
             {
-                throw new BrameliaException(ex.Message, ex);
+                throw new FlowsterException(ex.Message, ex);
             }
         }
 
@@ -263,7 +263,7 @@ namespace RestApi.Controllers
             }
             catch (Exception ex)
             {
-                throw new BrameliaException(ex.Message, ex);
+                throw new FlowsterException(ex.Message, ex);
             }
 
         }
@@ -279,7 +279,7 @@ namespace RestApi.Controllers
             }
             catch (Exception e)
             {
-                throw new BrameliaException(e.Message, e);
+                throw new FlowsterException(e.Message, e);
             }
         }
 
@@ -306,7 +306,7 @@ namespace RestApi.Controllers
             }
             catch (Exception e)
             {
-                throw new BrameliaException(e.Message, e);
+                throw new FlowsterException(e.Message, e);
             }
         }
 
@@ -330,7 +330,7 @@ namespace RestApi.Controllers
             }
             catch (Exception e)
             {
-                throw new BrameliaException(e.Message, e);
+                throw new FlowsterException(e.Message, e);
             }
         }
 
@@ -344,7 +344,7 @@ namespace RestApi.Controllers
             }
             catch (Exception ex)
             {
-                throw new BrameliaException(ex.Message, ex);
+                throw new FlowsterException(ex.Message, ex);
             }
         }
 
@@ -359,7 +359,7 @@ namespace RestApi.Controllers
             }
             catch (Exception e)
             {
-                throw new BrameliaException(e.Message, e);
+                throw new FlowsterException(e.Message, e);
             }
         }
 
@@ -387,7 +387,7 @@ namespace RestApi.Controllers
         {
             string user = GlobalData.Instance.DecodeUser(Request.Headers["UserName"]);
             var domain = Request.Headers["Domain"];
-            return await _wfManagementService.GenerateSupportFile(startDate, user, domain, GlobalData.Instance.BrameliaVersion);
+            return await _wfManagementService.GenerateSupportFile(startDate, user, domain, GlobalData.Instance.FlowsterVersion);
         }
 
         [HttpPost]
@@ -399,7 +399,7 @@ namespace RestApi.Controllers
                 var RSA = new System.Security.Cryptography.RSACryptoServiceProvider();
                 var publicKey = RSA.ToXmlString1(false);
                 var privateKey = RSA.ToXmlString1(true);
-                var settingPb = await _brameliaMaster.AppSetting.FirstOrDefaultAsync(x => x.Name == "KeyPb");
+                var settingPb = await _flowsterMaster.AppSetting.FirstOrDefaultAsync(x => x.Name == "KeyPb");
                 if (settingPb != null)
                     settingPb.Value = Encrypt.WithAES(publicKey, Globals.GetString(Globals.lsb));
                 else
@@ -407,10 +407,10 @@ namespace RestApi.Controllers
                     AppSetting newSet = new AppSetting();
                     newSet.Name = "KeyPb";
                     newSet.Value = Encrypt.WithAES(publicKey, Globals.GetString(Globals.lsb));
-                    _brameliaMaster.AppSetting.Add(newSet);
+                    _flowsterMaster.AppSetting.Add(newSet);
                 }
 
-                var settingPv = await _brameliaMaster.AppSetting.FirstOrDefaultAsync(x => x.Name == "KeyPv");
+                var settingPv = await _flowsterMaster.AppSetting.FirstOrDefaultAsync(x => x.Name == "KeyPv");
                 if (settingPv != null)
                     settingPv.Value = Encrypt.WithAES(privateKey, Globals.GetString(Globals.lsb));
                 else
@@ -418,14 +418,14 @@ namespace RestApi.Controllers
                     AppSetting newSet = new AppSetting();
                     newSet.Name = "KeyPv";
                     newSet.Value = Encrypt.WithAES(privateKey, Globals.GetString(Globals.lsb));
-                    _brameliaMaster.AppSetting.Add(newSet);
+                    _flowsterMaster.AppSetting.Add(newSet);
                 }
-                await _brameliaMaster.SaveChangesAsync();
+                await _flowsterMaster.SaveChangesAsync();
                 return true;
             }
             catch (Exception e)
             {
-                throw new BrameliaException(e.Message, e);
+                throw new FlowsterException(e.Message, e);
             }
         }
 
@@ -436,15 +436,15 @@ namespace RestApi.Controllers
         {
             try
             {
-                var settingPb = await _brameliaMaster.AppSetting.FirstOrDefaultAsync(x => x.Name == "KeyPb");
-                var settingPv = await _brameliaMaster.AppSetting.FirstOrDefaultAsync(x => x.Name == "KeyPv");
+                var settingPb = await _flowsterMaster.AppSetting.FirstOrDefaultAsync(x => x.Name == "KeyPb");
+                var settingPv = await _flowsterMaster.AppSetting.FirstOrDefaultAsync(x => x.Name == "KeyPv");
                 if (settingPb != null && settingPv != null)
                     return new Tuple<string, string>(settingPb.Value, settingPv.Value);
                 return null;
             }
             catch (Exception e)
             {
-                throw new BrameliaException(e.Message, e);
+                throw new FlowsterException(e.Message, e);
             }
         }
 
@@ -463,7 +463,7 @@ namespace RestApi.Controllers
             }
             catch (Exception e)
             {
-                throw new BrameliaException(e.Message, e);
+                throw new FlowsterException(e.Message, e);
             }
         }
 
@@ -477,7 +477,7 @@ namespace RestApi.Controllers
             }
             catch (Exception e)
             {
-                throw new BrameliaException(e.Message, e);
+                throw new FlowsterException(e.Message, e);
             }
         }
 
@@ -496,7 +496,7 @@ namespace RestApi.Controllers
             }
             catch (Exception e)
             {
-                throw new BrameliaException(e.Message, e);
+                throw new FlowsterException(e.Message, e);
             }
         }
 
@@ -515,7 +515,7 @@ namespace RestApi.Controllers
             }
             catch (Exception e)
             {
-                throw new BrameliaException(e.Message, e);
+                throw new FlowsterException(e.Message, e);
             }
         }
 
@@ -529,7 +529,7 @@ namespace RestApi.Controllers
             }
             catch (Exception e)
             {
-                throw new BrameliaException(e.Message, e);
+                throw new FlowsterException(e.Message, e);
             }
         }
 
@@ -543,7 +543,7 @@ namespace RestApi.Controllers
             }
             catch (Exception e)
             {
-                throw new BrameliaException(e.Message, e);
+                throw new FlowsterException(e.Message, e);
             }
         }
     }

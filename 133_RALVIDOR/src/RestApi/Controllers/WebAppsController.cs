@@ -1,17 +1,17 @@
-using RALVIDOR.Bramelia.DAL.DtoLibrary.Contexts;
-using RALVIDOR.Bramelia.ReportingManagementService.Interfaces;
-using RALVIDOR.Bramelia.RestApi.Infrastructure.Exceptions;
-using RALVIDOR.Bramelia.WFManagementService.Interfaces;
-using RALVIDOR.Bramelia.AssetsManagementService.Interfaces;
+using RALVIDOR.Flowster.DAL.DtoLibrary.Contexts;
+using RALVIDOR.Flowster.ReportingManagementService.Interfaces;
+using RALVIDOR.Flowster.RestApi.Infrastructure.Exceptions;
+using RALVIDOR.Flowster.WFManagementService.Interfaces;
+using RALVIDOR.Flowster.AssetsManagementService.Interfaces;
 using System;
 using Microsoft.AspNetCore.Mvc;
 using Microsoft.AspNetCore.Authorization;
 using Microsoft.EntityFrameworkCore;
-using RALVIDOR.Bramelia.DAL.DtoLibrary.Database;
-using RALVIDOR.Bramelia.ClientsManagementService.Interfaces;
-using RALVIDOR.Bramelia.CompatibilityManagementService.Interfaces;
+using RALVIDOR.Flowster.DAL.DtoLibrary.Database;
+using RALVIDOR.Flowster.ClientsManagementService.Interfaces;
+using RALVIDOR.Flowster.CompatibilityManagementService.Interfaces;
 using Microsoft.IdentityModel.Tokens;
-using RALVIDOR.Bramelia.TenantsManagementService.Interfaces;
+using RALVIDOR.Flowster.TenantsManagementService.Interfaces;
 
 namespace RestApi.Controllers
 {
@@ -22,20 +22,20 @@ namespace RestApi.Controllers
     {
         private IWFManagementService _wfManagementService;
         private IClientsManagementService _clientsManagementService;
-        private RALVIDOR.Bramelia.UserManagementService.Interfaces.IUserManagementService _usermanagementService;
-        private RALVIDOR.Bramelia.ParametersManagementService.Interfaces.IParametersManagementService _parametersManagementService;
+        private RALVIDOR.Flowster.UserManagementService.Interfaces.IUserManagementService _usermanagementService;
+        private RALVIDOR.Flowster.ParametersManagementService.Interfaces.IParametersManagementService _parametersManagementService;
         private IParametersService _parametersCompatibilityService;
         private IExecutionControllerClientService _executionControllerClientService;
         private IVMService _vmService;
-        private RALVIDOR.Bramelia.SettingService.Interfaces.ISettingsService _settingsService;
-        private RALVIDOR.Bramelia.SchedulerManagementService.Interfaces.ISchedulerManagementService _schedulerManagementService;
+        private RALVIDOR.Flowster.SettingService.Interfaces.ISettingsService _settingsService;
+        private RALVIDOR.Flowster.SchedulerManagementService.Interfaces.ISchedulerManagementService _schedulerManagementService;
         private IReportingManagementService _reportingManagementService;
-        private RALVIDOR.Bramelia.ApprovalManagementService.Interfaces.IApprovalManagementService _approvalManagementService;
+        private RALVIDOR.Flowster.ApprovalManagementService.Interfaces.IApprovalManagementService _approvalManagementService;
         private IGlobalVariablesService _globalVariablesService;
-        private BrameliaContext _brameliaContext;
+        private FlowsterContext _flowsterContext;
         private ITenantsManagementService _tenantsManagementService;
 
-        public WebAppsController(IWFManagementService wfManagementService, IClientsManagementService clientsManagementService, RALVIDOR.Bramelia.UserManagementService.Interfaces.IUserManagementService userManagementService, RALVIDOR.Bramelia.ParametersManagementService.Interfaces.IParametersManagementService parametersManagementService, IParametersService parametersCompatibilityService, IExecutionControllerClientService executionControllerClientService, IVMService vmService, RALVIDOR.Bramelia.SettingService.Interfaces.ISettingsService settingsService, RALVIDOR.Bramelia.SchedulerManagementService.Interfaces.ISchedulerManagementService schedulerManagementService, IReportingManagementService reportingManagementService, RALVIDOR.Bramelia.ApprovalManagementService.Interfaces.IApprovalManagementService approvalManagementService, IGlobalVariablesService globalVariablesService, BrameliaContext brameliaContext, ITenantsManagementService tenantsManagementService)
+        public WebAppsController(IWFManagementService wfManagementService, IClientsManagementService clientsManagementService, RALVIDOR.Flowster.UserManagementService.Interfaces.IUserManagementService userManagementService, RALVIDOR.Flowster.ParametersManagementService.Interfaces.IParametersManagementService parametersManagementService, IParametersService parametersCompatibilityService, IExecutionControllerClientService executionControllerClientService, IVMService vmService, RALVIDOR.Flowster.SettingService.Interfaces.ISettingsService settingsService, RALVIDOR.Flowster.SchedulerManagementService.Interfaces.ISchedulerManagementService schedulerManagementService, IReportingManagementService reportingManagementService, RALVIDOR.Flowster.ApprovalManagementService.Interfaces.IApprovalManagementService approvalManagementService, IGlobalVariablesService globalVariablesService, FlowsterContext flowsterContext, ITenantsManagementService tenantsManagementService)
         {
             _wfManagementService = wfManagementService;
             _clientsManagementService = clientsManagementService;
@@ -49,7 +49,7 @@ namespace RestApi.Controllers
             _reportingManagementService = reportingManagementService;
             _approvalManagementService = approvalManagementService;
             _globalVariablesService = globalVariablesService;
-            _brameliaContext = brameliaContext;
+            _flowsterContext = flowsterContext;
             _tenantsManagementService = tenantsManagementService;
         }
     
@@ -65,7 +65,7 @@ namespace RestApi.Controllers
             }
             catch (Exception e)
             {
-                throw new BrameliaException(e.Message, e);
+                throw new FlowsterException(e.Message, e);
             }
         }
 
@@ -81,7 +81,7 @@ namespace RestApi.Controllers
             }
             catch (Exception e)
             {
-                throw new BrameliaException(e.Message, e);
+                throw new FlowsterException(e.Message, e);
             }
         }
 

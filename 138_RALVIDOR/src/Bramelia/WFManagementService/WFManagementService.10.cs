@@ -8,54 +8,54 @@ using Microsoft.Extensions.Options;
 using RALVIDOR.Cached;
 using RALVIDOR.EFExtensions;
 using RALVIDOR.ExpressionParser;
-using RALVIDOR.Bramelia.DAL.DtoLibrary.Database;
-using RALVIDOR.Bramelia.DAL.DtoLibrary.Database.Enums;
-using RALVIDOR.Bramelia.DAL.DtoLibrary.Database.ParameterTypes;
-using RALVIDOR.Bramelia.DAL.TenantLibrary;
-using RALVIDOR.Bramelia.WFManagementService.Interfaces;
-using RALVIDOR.Bramelia.WFManagementService.Interfaces.Entities.Invitation;
-using RALVIDOR.Bramelia.WFManagementService.Interfaces.Entities.Result.TemplateAction;
+using RALVIDOR.Flowster.DAL.DtoLibrary.Database;
+using RALVIDOR.Flowster.DAL.DtoLibrary.Database.Enums;
+using RALVIDOR.Flowster.DAL.DtoLibrary.Database.ParameterTypes;
+using RALVIDOR.Flowster.DAL.TenantLibrary;
+using RALVIDOR.Flowster.WFManagementService.Interfaces;
+using RALVIDOR.Flowster.WFManagementService.Interfaces.Entities.Invitation;
+using RALVIDOR.Flowster.WFManagementService.Interfaces.Entities.Result.TemplateAction;
 using RALVIDOR.FileSystem;
-using RALVIDOR.Bramelia.CompatibilityManagementService.Interfaces.Entities;
-using RALVIDOR.Bramelia.WFManagementService.Interfaces.Entities.Result.TemplateState;
-using RALVIDOR.Bramelia.EventingManagementService.Interfaces.Entities.Result;
-using RALVIDOR.Bramelia.LanguageManagementService.Interfaces.Entities.Result.Language;
-using RALVIDOR.Bramelia.LoggingService.Interfaces.Entities.Result;
-using RALVIDOR.Bramelia.ParametersManagementService.Interfaces.Entities.Result.PropertiesGroup;
-using RALVIDOR.Bramelia.PermissionsManagementService.Interfaces.Entities.Result.Permissions;
-using RALVIDOR.Bramelia.WFManagementService.Interfaces.Entities.Result.ChangeRequest;
-using RALVIDOR.Bramelia.WFManagementService.Interfaces.Enums;
-using RALVIDOR.Bramelia.WFManagementService.Interfaces.Entities.Result.TemplateProcess;
-using RALVIDOR.Bramelia.WFManagementService.Interfaces.Entities.Result.TemplateWorkflow;
-using RALVIDOR.Bramelia.WebserviceManagementService.Interfaces.Entities.Result.ApiAuthentication;
-using RALVIDOR.Bramelia.WorkflowExpressionParserService.Interfaces.Entities.Expression;
+using RALVIDOR.Flowster.CompatibilityManagementService.Interfaces.Entities;
+using RALVIDOR.Flowster.WFManagementService.Interfaces.Entities.Result.TemplateState;
+using RALVIDOR.Flowster.EventingManagementService.Interfaces.Entities.Result;
+using RALVIDOR.Flowster.LanguageManagementService.Interfaces.Entities.Result.Language;
+using RALVIDOR.Flowster.LoggingService.Interfaces.Entities.Result;
+using RALVIDOR.Flowster.ParametersManagementService.Interfaces.Entities.Result.PropertiesGroup;
+using RALVIDOR.Flowster.PermissionsManagementService.Interfaces.Entities.Result.Permissions;
+using RALVIDOR.Flowster.WFManagementService.Interfaces.Entities.Result.ChangeRequest;
+using RALVIDOR.Flowster.WFManagementService.Interfaces.Enums;
+using RALVIDOR.Flowster.WFManagementService.Interfaces.Entities.Result.TemplateProcess;
+using RALVIDOR.Flowster.WFManagementService.Interfaces.Entities.Result.TemplateWorkflow;
+using RALVIDOR.Flowster.WebserviceManagementService.Interfaces.Entities.Result.ApiAuthentication;
+using RALVIDOR.Flowster.WorkflowExpressionParserService.Interfaces.Entities.Expression;
 using Newtonsoft.Json;
-using RALVIDOR.Bramelia.DAL.DtoLibrary;
-using ExpressionParamType = RALVIDOR.Bramelia.WFManagementService.Interfaces.Entities.Result.TemplateState.ExpressionParamType;
-using RALVIDOR.Bramelia.WFManagementService.Interfaces.Entities.Result.TemplateCondition;
-using RALVIDOR.Bramelia.WorkflowExpressionParserService;
-using RALVIDOR.Bramelia.CompatibilityManagementService.Interfaces;
-using ListEntities = RALVIDOR.Bramelia.CompatibilityManagementService.Interfaces.Entities.List;
-using RALVIDOR.Bramelia.CompatibilityManagementService.Interfaces.Entities.ActionTemplate.Responses;
-using RALVIDOR.Bramelia.ParametersManagementService.Interfaces.Entities.Invitation;
-using RALVIDOR.Bramelia.CompatibilityManagementService.Interfaces.Enums;
-using RALVIDOR.Bramelia.ParametersManagementService.Interfaces.Entities.Result;
-using RALVIDOR.Bramelia.WFManagementService.Interfaces.Entities.Result.Demo;
-using RALVIDOR.Bramelia.WFManagementService.Interfaces.Entities.Result.TemplateActionParameter;
-using RALVIDOR.Bramelia.WFManagementService.Interfaces.Entities.Result.TemplateStateParameter;
-using RALVIDOR.Bramelia.WFManagementService.Interfaces.Entities.Result.TemplateTransition;
-using RALVIDOR.Bramelia.WFManagementService.Interfaces.Entities.Result.TemplateActionTrackingItem;
-using RALVIDOR.Bramelia.WFManagementService.Interfaces.Entities.Result.TemplateConditionParameter;
+using RALVIDOR.Flowster.DAL.DtoLibrary;
+using ExpressionParamType = RALVIDOR.Flowster.WFManagementService.Interfaces.Entities.Result.TemplateState.ExpressionParamType;
+using RALVIDOR.Flowster.WFManagementService.Interfaces.Entities.Result.TemplateCondition;
+using RALVIDOR.Flowster.WorkflowExpressionParserService;
+using RALVIDOR.Flowster.CompatibilityManagementService.Interfaces;
+using ListEntities = RALVIDOR.Flowster.CompatibilityManagementService.Interfaces.Entities.List;
+using RALVIDOR.Flowster.CompatibilityManagementService.Interfaces.Entities.ActionTemplate.Responses;
+using RALVIDOR.Flowster.ParametersManagementService.Interfaces.Entities.Invitation;
+using RALVIDOR.Flowster.CompatibilityManagementService.Interfaces.Enums;
+using RALVIDOR.Flowster.ParametersManagementService.Interfaces.Entities.Result;
+using RALVIDOR.Flowster.WFManagementService.Interfaces.Entities.Result.Demo;
+using RALVIDOR.Flowster.WFManagementService.Interfaces.Entities.Result.TemplateActionParameter;
+using RALVIDOR.Flowster.WFManagementService.Interfaces.Entities.Result.TemplateStateParameter;
+using RALVIDOR.Flowster.WFManagementService.Interfaces.Entities.Result.TemplateTransition;
+using RALVIDOR.Flowster.WFManagementService.Interfaces.Entities.Result.TemplateActionTrackingItem;
+using RALVIDOR.Flowster.WFManagementService.Interfaces.Entities.Result.TemplateConditionParameter;
 using RALVIDOR.Webhooks;
 using RALVIDOR.Webhooks.Constants;
 using RALVIDOR.Webhooks.Entities;
-using RALVIDOR.Bramelia.LoggingService.Interfaces.Entities.Request;
-using RALVIDOR.Bramelia.LoggingService.Interfaces.Entities;
-using RALVIDOR.Bramelia.LoggingService.Interfaces.Enums.WorkflowDesignerBridge;
-using ActionParameter = RALVIDOR.Bramelia.DAL.DtoLibrary.Database.ActionParameter;
-using WorkflowStateToLayout = RALVIDOR.Bramelia.DAL.DtoLibrary.Database.WorkflowStateToLayout;
+using RALVIDOR.Flowster.LoggingService.Interfaces.Entities.Request;
+using RALVIDOR.Flowster.LoggingService.Interfaces.Entities;
+using RALVIDOR.Flowster.LoggingService.Interfaces.Enums.WorkflowDesignerBridge;
+using ActionParameter = RALVIDOR.Flowster.DAL.DtoLibrary.Database.ActionParameter;
+using WorkflowStateToLayout = RALVIDOR.Flowster.DAL.DtoLibrary.Database.WorkflowStateToLayout;
 
-namespace RALVIDOR.Bramelia.WFManagementService
+namespace RALVIDOR.Flowster.WFManagementService
 {
     public partial class WFManagementService : IWFManagementService
     {
@@ -70,14 +70,14 @@ namespace RALVIDOR.Bramelia.WFManagementService
             {
                 // Cleanup of database logs occurs always at first
                 // API Logs
-                var apiLogs = await _brameliaContext.Log.Where(l => l.Timestamp < untilDate).ToListAsync();
-                _brameliaContext.Log.RemoveRange(apiLogs);
+                var apiLogs = await _flowsterContext.Log.Where(l => l.Timestamp < untilDate).ToListAsync();
+                _flowsterContext.Log.RemoveRange(apiLogs);
                 // API logs are committed on their own before the workflow purge starts. A later
                 // failure leaves them deleted while the method still returns false.
-                await _brameliaContext.SaveChangesAsync();
+                await _flowsterContext.SaveChangesAsync();
 
                 // WF Logs
-                var wfLogs = await _brameliaContext.WfLog
+                var wfLogs = await _flowsterContext.WfLog
                     .Where(wl => 
                         wl.EndTimestamp.Value < untilDate // Completed or stopped with error
                         || (wl.StartTimestamp < untilDate
@@ -90,60 +90,60 @@ namespace RALVIDOR.Bramelia.WFManagementService
                 foreach (var wfLog in wfLogs)
                 {
                     // Remove all wf tracking items and values
-                    var tracks = await _brameliaContext.WfTrackingItem
+                    var tracks = await _flowsterContext.WfTrackingItem
                         .FirstOrDefaultAsync(wti => wti.WfGuid == wfLog.WfGuid);
                     if (tracks != null)
                     {
                         // The value query is built here and runs when RemoveRange enumerates it.
                         // It is matched on the tracking item's Id, not on the WfGuid.
-                        _brameliaContext.RemoveRange(_brameliaContext.WfTrackingItemValue
+                        _flowsterContext.RemoveRange(_flowsterContext.WfTrackingItemValue
                                                                     .Where(wtiv => wtiv.IdWfTrackingItem ==
                                                                                 tracks.Id));
 
                         // The values are saved first so the tracking item is only removed once
                         // none of its values remain.
-                        await _brameliaContext.SaveChangesAsync();
-                        _brameliaContext.WfTrackingItem.Remove(tracks);
+                        await _flowsterContext.SaveChangesAsync();
+                        _flowsterContext.WfTrackingItem.Remove(tracks);
 
-                        await _brameliaContext.SaveChangesAsync();
+                        await _flowsterContext.SaveChangesAsync();
                     }
 
-                    var actionParameter = await _brameliaContext.ActionParameter
+                    var actionParameter = await _flowsterContext.ActionParameter
                         .FirstOrDefaultAsync(ap => ap.Guid == wfLog.WfGuid);
                     if (actionParameter != null)
                     {
-                        _brameliaContext.ActionParameter.Remove(actionParameter);
+                        _flowsterContext.ActionParameter.Remove(actionParameter);
 
-                        await _brameliaContext.SaveChangesAsync();
+                        await _flowsterContext.SaveChangesAsync();
                     }
 
                     // Delete workflow states related to the workflow
-                    var workflowStates = await _brameliaContext.WorkflowState
+                    var workflowStates = await _flowsterContext.WorkflowState
                         .Where(x => x.Guid == wfLog.WfGuid).ToListAsync();
 
                     // Skips a SaveChanges round trip when the run has no states.
                     if (workflowStates.Count > 0)
                     {
-                        _brameliaContext.WorkflowState.RemoveRange(workflowStates);
-                        await _brameliaContext.SaveChangesAsync();
+                        _flowsterContext.WorkflowState.RemoveRange(workflowStates);
+                        await _flowsterContext.SaveChangesAsync();
                     }
 
                     // Delete pending workflows related to the workflow
-                    var pendingWorkflows = await _brameliaContext.PendingWorkflows
+                    var pendingWorkflows = await _flowsterContext.PendingWorkflows
                         .Where(x => x.WfGuid == wfLog.WfGuid).ToListAsync();
 
                     // Skips a SaveChanges round trip when the run has no pending entries.
                     if (pendingWorkflows.Count > 0)
                     {
-                        _brameliaContext.PendingWorkflows.RemoveRange(pendingWorkflows);
-                        await _brameliaContext.SaveChangesAsync();
+                        _flowsterContext.PendingWorkflows.RemoveRange(pendingWorkflows);
+                        await _flowsterContext.SaveChangesAsync();
                     }
                 }
 
                 // The workflow log rows go last, after every dependent row for their WfGuid has
                 // been committed.
-                _brameliaContext.WfLog.RemoveRange(wfLogs);
-                await _brameliaContext.SaveChangesAsync();
+                _flowsterContext.WfLog.RemoveRange(wfLogs);
+                await _flowsterContext.SaveChangesAsync();
 
                 // Files Physical Logs
                 try
@@ -152,7 +152,7 @@ namespace RALVIDOR.Bramelia.WFManagementService
                     // the same path is used whichever account runs the service.
                     string logPath = Path.Combine(
                         Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData),
-                        "Bramelia Solutions", "Bramelia Studio");
+                        "Flowster Solutions", "Flowster Studio");
 
                     // This only looks in the top folder and matches every .log file, whatever its
                     // age. A missing folder throws here and lands in the inner catch.

@@ -1,34 +1,34 @@
-using RALVIDOR.Bramelia.DAL.TenantLibrary.Repositories;
-using RALVIDOR.Bramelia.DAL.DtoLibrary.Database;
-using RALVIDOR.Bramelia.RestApi.Infrastructure.Models.Category;
-using RALVIDOR.Bramelia.UserManagementService.Interfaces;
-using RALVIDOR.Bramelia.ParametersManagementService.Library;
-using RALVIDOR.Bramelia.SettingService.Interfaces;
-using RALVIDOR.Bramelia.CompatibilityManagementService.Interfaces;
-using RALVIDOR.Bramelia.PermissionsManagementService.Interfaces;
-using RALVIDOR.Bramelia.ReportingManagementService.Interfaces;
-using RALVIDOR.Bramelia.ApprovalRolesManagementService.Interfaces;
-using RALVIDOR.Bramelia.ApprovalManagementService.Interfaces;
-using RALVIDOR.Bramelia.WebserviceManagementService.Interfaces;
-using RALVIDOR.Bramelia.LoggingService.Interfaces;
-using RALVIDOR.Bramelia.AssetsManagementService.Interfaces;
-using RALVIDOR.Bramelia.ClientsManagementService.Interfaces;
-using RALVIDOR.Bramelia.LanguageManagementService.Interfaces;
-using RALVIDOR.Bramelia.LicenseManagementService.Interfaces;
-using RALVIDOR.Bramelia.EmailManagementService.Interfaces;
-using RALVIDOR.Bramelia.SchedulerManagementService.Interfaces;
-using RALVIDOR.Bramelia.WFManagementService.Interfaces;
-using RALVIDOR.Bramelia.TenantsManagementService.Interfaces;
-using RALVIDOR.Bramelia.EventingManagementService.Interfaces;
-using RALVIDOR.Bramelia.RestApi.Infrastructure;
-using RALVIDOR.Bramelia.RestApi.Infrastructure.Enums;
-using RALVIDOR.Bramelia.RestApi.Infrastructure.Models.Asset;
-using RALVIDOR.Bramelia.RestApi.Infrastructure.Models.Client;
-using RALVIDOR.Bramelia.RestApi.Infrastructure.Models.Compatibility;
-using RALVIDOR.Bramelia.RestApi.Infrastructure.Models.Project;
-using RALVIDOR.Bramelia.RestApi.Infrastructure.Models.Reporting;
-using RALVIDOR.Bramelia.RestApi.Infrastructure.Models.Workflow;
-using RALVIDOR.Bramelia.RestApi.Infrastructure.Models.WorkflowTask;
+using RALVIDOR.Flowster.DAL.TenantLibrary.Repositories;
+using RALVIDOR.Flowster.DAL.DtoLibrary.Database;
+using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Category;
+using RALVIDOR.Flowster.UserManagementService.Interfaces;
+using RALVIDOR.Flowster.ParametersManagementService.Library;
+using RALVIDOR.Flowster.SettingService.Interfaces;
+using RALVIDOR.Flowster.CompatibilityManagementService.Interfaces;
+using RALVIDOR.Flowster.PermissionsManagementService.Interfaces;
+using RALVIDOR.Flowster.ReportingManagementService.Interfaces;
+using RALVIDOR.Flowster.ApprovalRolesManagementService.Interfaces;
+using RALVIDOR.Flowster.ApprovalManagementService.Interfaces;
+using RALVIDOR.Flowster.WebserviceManagementService.Interfaces;
+using RALVIDOR.Flowster.LoggingService.Interfaces;
+using RALVIDOR.Flowster.AssetsManagementService.Interfaces;
+using RALVIDOR.Flowster.ClientsManagementService.Interfaces;
+using RALVIDOR.Flowster.LanguageManagementService.Interfaces;
+using RALVIDOR.Flowster.LicenseManagementService.Interfaces;
+using RALVIDOR.Flowster.EmailManagementService.Interfaces;
+using RALVIDOR.Flowster.SchedulerManagementService.Interfaces;
+using RALVIDOR.Flowster.WFManagementService.Interfaces;
+using RALVIDOR.Flowster.TenantsManagementService.Interfaces;
+using RALVIDOR.Flowster.EventingManagementService.Interfaces;
+using RALVIDOR.Flowster.RestApi.Infrastructure;
+using RALVIDOR.Flowster.RestApi.Infrastructure.Enums;
+using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Asset;
+using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Client;
+using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Compatibility;
+using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Project;
+using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Reporting;
+using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Workflow;
+using RALVIDOR.Flowster.RestApi.Infrastructure.Models.WorkflowTask;
 using Microsoft.EntityFrameworkCore;
 using Microsoft.Extensions.Options;
 using Newtonsoft.Json;
@@ -40,15 +40,15 @@ using System.Linq;
 using System.Threading.Tasks;
 using System.Net.Http.Headers;
 using System.Net.Http;
-using RALVIDOR.Bramelia.DAL.DtoLibrary.Database.Enums;
-using RALVIDOR.Bramelia.DAL.DtoLibrary.Database.Extensions;
-using RALVIDOR.Bramelia.EventingManagementService.Library;
-using RALVIDOR.Bramelia.TenantsManagementService.Library;
-using RALVIDOR.Bramelia.PermissionsManagementService.Library;
-using RALVIDOR.Bramelia.SchedulerManagementService.Library;
-using RALVIDOR.Bramelia.RestApi.Infrastructure.Models.Removal;
+using RALVIDOR.Flowster.DAL.DtoLibrary.Database.Enums;
+using RALVIDOR.Flowster.DAL.DtoLibrary.Database.Extensions;
+using RALVIDOR.Flowster.EventingManagementService.Library;
+using RALVIDOR.Flowster.TenantsManagementService.Library;
+using RALVIDOR.Flowster.PermissionsManagementService.Library;
+using RALVIDOR.Flowster.SchedulerManagementService.Library;
+using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Removal;
 
-namespace RALVIDOR.Bramelia.WFManagementService
+namespace RALVIDOR.Flowster.WFManagementService
 {
     public partial class WFManagementService : IWFManagementService
     {
@@ -68,7 +68,7 @@ namespace RALVIDOR.Bramelia.WFManagementService
 
                     // The return at the end of the loop body means only the first running log
                     // found is compared; with no running log the result is false.
-                    foreach (WfLog log in _brameliaContext.WfLog.Where(x => x.IdWfTimestamp == wfTimestamp.Id && x.WorkflowStatusId == (int)WorkflowStateEnum.Running))
+                    foreach (WfLog log in _flowsterContext.WfLog.Where(x => x.IdWfTimestamp == wfTimestamp.Id && x.WorkflowStatusId == (int)WorkflowStateEnum.Running))
                     {
                         ReportingDataDto reportingData = await GetReportingData(log.WfGuid, isJump: false, wfTimestamp.Id, doAppendStats: false, doAppendLogging: false, withReportingDatas: true);
                         
@@ -163,7 +163,7 @@ namespace RALVIDOR.Bramelia.WFManagementService
                 // Read-only query, so entities are not tracked. The "!= true" test keeps rows
                 // whose IsDeleted is null as well as false.
                 List<WorkflowDisplayNameDto> lstWFNamesForCategory =
-                    await _brameliaContext.WfDisplayName
+                    await _flowsterContext.WfDisplayName
                         .AsNoTracking()
                         .Include(wdn => wdn.WfVersion)
                         .Include(wdn => wdn.Category)

@@ -6,53 +6,53 @@ using System.Threading.Tasks;
 using DAL.TenantLibrary;
 using Microsoft.EntityFrameworkCore;
 using TalveNix;
-using RALVIDOR.Bramelia.AssetsManagementService.Interfaces;
-using RALVIDOR.Bramelia.ClientsManagementService.Interfaces;
-using RALVIDOR.Bramelia.CompatibilityManagementService.Interfaces;
-using RALVIDOR.Bramelia.DAL.DtoLibrary.Database;
-using RALVIDOR.Bramelia.DAL.DtoLibrary.Dto;
-using RALVIDOR.Bramelia.LanguageManagementService.Interfaces;
-using RALVIDOR.Bramelia.LicenseManagementService.Interfaces;
-using RALVIDOR.Bramelia.ParametersManagementService.Interfaces;
-using RALVIDOR.Bramelia.RestApi.Infrastructure.Helpers;
-using RALVIDOR.Bramelia.RestApi.Infrastructure.Helpers.Interfaces;
-using RALVIDOR.Bramelia.RestApi.Infrastructure.Models.Asset;
-using RALVIDOR.Bramelia.RestApi.Infrastructure.Models.Engine;
-using RALVIDOR.Bramelia.RestApi.Infrastructure.Models.Email;
-using RALVIDOR.Bramelia.RestApi.Infrastructure.Models.Eventing;
-using RALVIDOR.Bramelia.RestApi.Infrastructure.Models.Export;
-using RALVIDOR.Bramelia.RestApi.Infrastructure.Models.Home;
-using RALVIDOR.Bramelia.RestApi.Infrastructure.Models.Import;
-using RALVIDOR.Bramelia.RestApi.Infrastructure.Models.LicenseGrant;
-using RALVIDOR.Bramelia.RestApi.Infrastructure.Models.Logging;
-using RALVIDOR.Bramelia.RestApi.Infrastructure.Models.Permission;
-using RALVIDOR.Bramelia.RestApi.Infrastructure.Models.Report;
-using RALVIDOR.Bramelia.RestApi.Infrastructure.Models.Response;
-using RALVIDOR.Bramelia.RestApi.Infrastructure.Models.Scheduler;
-using RALVIDOR.Bramelia.RestApi.Infrastructure.Models.Webservice;
-using RALVIDOR.Bramelia.RestApi.Infrastructure.Models.Workflow;
-using RALVIDOR.Bramelia.RestApi.Infrastructure.Models.WorkflowRun;
-using RALVIDOR.Bramelia.SchedulerManagementService.Interfaces;
-using RALVIDOR.Bramelia.SettingService.Interfaces;
-using RALVIDOR.Bramelia.TenantsManagementService.Interfaces;
-using RALVIDOR.Bramelia.UserManagementService.Interfaces;
-using RALVIDOR.Bramelia.WebserviceManagementService.Interfaces;
-using RALVIDOR.Bramelia.WFManagementService.Interfaces;
+using RALVIDOR.Flowster.AssetsManagementService.Interfaces;
+using RALVIDOR.Flowster.ClientsManagementService.Interfaces;
+using RALVIDOR.Flowster.CompatibilityManagementService.Interfaces;
+using RALVIDOR.Flowster.DAL.DtoLibrary.Database;
+using RALVIDOR.Flowster.DAL.DtoLibrary.Dto;
+using RALVIDOR.Flowster.LanguageManagementService.Interfaces;
+using RALVIDOR.Flowster.LicenseManagementService.Interfaces;
+using RALVIDOR.Flowster.ParametersManagementService.Interfaces;
+using RALVIDOR.Flowster.RestApi.Infrastructure.Helpers;
+using RALVIDOR.Flowster.RestApi.Infrastructure.Helpers.Interfaces;
+using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Asset;
+using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Engine;
+using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Email;
+using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Eventing;
+using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Export;
+using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Home;
+using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Import;
+using RALVIDOR.Flowster.RestApi.Infrastructure.Models.LicenseGrant;
+using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Logging;
+using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Permission;
+using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Report;
+using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Response;
+using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Scheduler;
+using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Webservice;
+using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Workflow;
+using RALVIDOR.Flowster.RestApi.Infrastructure.Models.WorkflowRun;
+using RALVIDOR.Flowster.SchedulerManagementService.Interfaces;
+using RALVIDOR.Flowster.SettingService.Interfaces;
+using RALVIDOR.Flowster.TenantsManagementService.Interfaces;
+using RALVIDOR.Flowster.UserManagementService.Interfaces;
+using RALVIDOR.Flowster.WebserviceManagementService.Interfaces;
+using RALVIDOR.Flowster.WFManagementService.Interfaces;
 
 using Microsoft.Extensions.Options;
-using RALVIDOR.Bramelia.ApprovalManagementService.Interfaces;
-using RALVIDOR.Bramelia.ApprovalRolesManagementService.Interfaces;
-using RALVIDOR.Bramelia.DAL.DtoLibrary.DatabaseBase;
-using RALVIDOR.Bramelia.EmailManagementService.Interfaces;
-using RALVIDOR.Bramelia.EventingManagementService.Interfaces;
-using RALVIDOR.Bramelia.LoggingService.Interfaces;
-using RALVIDOR.Bramelia.PermissionsManagementService.Interfaces;
-using RALVIDOR.Bramelia.ReportingManagementService.Interfaces;
-using RALVIDOR.Bramelia.RestApi.Infrastructure.Models.Security;
+using RALVIDOR.Flowster.ApprovalManagementService.Interfaces;
+using RALVIDOR.Flowster.ApprovalRolesManagementService.Interfaces;
+using RALVIDOR.Flowster.DAL.DtoLibrary.DatabaseBase;
+using RALVIDOR.Flowster.EmailManagementService.Interfaces;
+using RALVIDOR.Flowster.EventingManagementService.Interfaces;
+using RALVIDOR.Flowster.LoggingService.Interfaces;
+using RALVIDOR.Flowster.PermissionsManagementService.Interfaces;
+using RALVIDOR.Flowster.ReportingManagementService.Interfaces;
+using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Security;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 
-namespace RALVIDOR.Bramelia.WFManagementService
+namespace RALVIDOR.Flowster.WFManagementService
 {
     public partial class WFManagementService : IWFManagementService
     {
@@ -70,7 +70,7 @@ namespace RALVIDOR.Bramelia.WFManagementService
             try
             {
                 var wfDisplayNameDbObject = new List<WorkflowDisplayNameDto>();
-                wfDisplayNameDbObject = await _brameliaContext.WfDisplayName.AsNoTracking()
+                wfDisplayNameDbObject = await _flowsterContext.WfDisplayName.AsNoTracking()
                                                                    .Include(wdn => wdn.WfVersion)
                                                                    .Include(wdn => wdn.Category)
                                                                    .Include(wdn => wdn.WfDisplayNameTranslations)
@@ -108,7 +108,7 @@ namespace RALVIDOR.Bramelia.WFManagementService
             List<WorkflowInfoElementDto> returnList;
             try
             {
-                var infoElementsDbObject = await _brameliaContext.InfoElement
+                var infoElementsDbObject = await _flowsterContext.InfoElement
                                                                  .Where(x => x.CategoryId == id)
                                                                  .AsNoTracking()
                                                                  .Select(x => new WorkflowInfoElementDto(x))
@@ -147,14 +147,14 @@ namespace RALVIDOR.Bramelia.WFManagementService
                 // For each workflow, this takes the version whose major and minor numbers both
                 // equal the highest ones in that workflow's group. A workflow is left out if any
                 // of its display names is marked deleted.
-                var lastVersions = await _brameliaContext.WfVersion.AsNoTracking()
+                var lastVersions = await _flowsterContext.WfVersion.AsNoTracking()
                                                          .Include(x => x.WorkflowVariables)
                                                          .Include(x => x.Category)
                                                          .GroupBy(x => x.WfId)
                                                          .Select(x => new {Wf = x.FirstOrDefault(y => y.MajorVersion == x.Max(z => z.MajorVersion) && y.MinorVersion == x.Max(z => z.MinorVersion))})
                                                          .Select(x => new
                                                          {
-                                                             isDeleted = x.Wf.BrameliaWforkflow.WfDisplayNames.Any(y => y.IsDeleted == true),
+                                                             isDeleted = x.Wf.FlowsterWforkflow.WfDisplayNames.Any(y => y.IsDeleted == true),
                                                              WfBase = x.Wf
                                                          })
                                                          .Where(x => x.isDeleted != true)

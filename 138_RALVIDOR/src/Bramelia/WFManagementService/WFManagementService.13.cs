@@ -8,33 +8,33 @@ using RALVIDOR.FrameWork;
 
 
 using WFManagementService.DAL.Settings;
-using RALVIDOR.Bramelia.WFManagementService.Interfaces;
-using RALVIDOR.Bramelia.DAL.TenantLibrary;
+using RALVIDOR.Flowster.WFManagementService.Interfaces;
+using RALVIDOR.Flowster.DAL.TenantLibrary;
 
-using RALVIDOR.Bramelia.RestApi.Infrastructure.Models.Administration;
-using RALVIDOR.Bramelia.RestApi.Infrastructure.Models.Approval;
-using RALVIDOR.Bramelia.RestApi.Infrastructure.Models.ApprovalRoles;
-using RALVIDOR.Bramelia.RestApi.Infrastructure.Models.Assets;
-using RALVIDOR.Bramelia.RestApi.Infrastructure.Models.AssetsStatus;
-using RALVIDOR.Bramelia.RestApi.Infrastructure.Models.Assignment;
-using RALVIDOR.Bramelia.RestApi.Infrastructure.Models.Events;
+using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Administration;
+using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Approval;
+using RALVIDOR.Flowster.RestApi.Infrastructure.Models.ApprovalRoles;
+using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Assets;
+using RALVIDOR.Flowster.RestApi.Infrastructure.Models.AssetsStatus;
+using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Assignment;
+using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Events;
 using Microsoft.AspNetCore.Http;
-using RALVIDOR.Bramelia.DAL.DtoLibrary.Database;
-using RALVIDOR.Bramelia.RestApi.Infrastructure.Models.Clients;
-using RALVIDOR.Bramelia.RestApi.Infrastructure.Models.Common;
-using RALVIDOR.Bramelia.RestApi.Infrastructure.Models.ContractManagement;
-using RALVIDOR.Bramelia.RestApi.Infrastructure.Models.Workflow;
-using Converters = RALVIDOR.Bramelia.RestApi.Infrastructure.ModelConverters;
+using RALVIDOR.Flowster.DAL.DtoLibrary.Database;
+using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Clients;
+using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Common;
+using RALVIDOR.Flowster.RestApi.Infrastructure.Models.ContractManagement;
+using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Workflow;
+using Converters = RALVIDOR.Flowster.RestApi.Infrastructure.ModelConverters;
 using System.Xml.Linq;
 
 
 
 using Newtonsoft.Json;
-using static RALVIDOR.Bramelia.WFManagementService.Constants.Constants;
+using static RALVIDOR.Flowster.WFManagementService.Constants.Constants;
 using WFManagementService.Events.Api;
 using WFManagementService.Events;
 
-namespace RALVIDOR.Bramelia.WFManagementService
+namespace RALVIDOR.Flowster.WFManagementService
 {
     /// <summary>
     /// Workflow Management Service
@@ -47,7 +47,7 @@ namespace RALVIDOR.Bramelia.WFManagementService
             {
                 // Only the id and Source columns are read, and without tracking, since the row is
                 // never modified here.
-                var returnVal = await _brameliaContext.WfTestMode.AsNoTracking().Select(a => new { a.IdWfTimestamp, a.Source }).FirstOrDefaultAsync(x => x.IdWfTimestamp == timestampID);
+                var returnVal = await _flowsterContext.WfTestMode.AsNoTracking().Select(a => new { a.IdWfTimestamp, a.Source }).FirstOrDefaultAsync(x => x.IdWfTimestamp == timestampID);
                 if (returnVal != null && !String.IsNullOrWhiteSpace(returnVal.Source))
                return XElement.Parse(returnVal.Source);
             // EmptySequence has no elements, so this returns null; callers get null both when no
@@ -75,7 +75,7 @@ namespace RALVIDOR.Bramelia.WFManagementService
             // Only direct children of catID are returned, sorted by OrderIndex; rows whose
             // IsDeleted is anything other than true are kept. A parent with no children gives an
             // empty list.
-            var result = await _brameliaContext.Category.Include(o => o.CategoryTranslations).Where(c => c.IsDeleted != true).OrderBy(c => c.OrderIndex).Where(a => a.ParentId == catID).Select(a =>
+            var result = await _flowsterContext.Category.Include(o => o.CategoryTranslations).Where(c => c.IsDeleted != true).OrderBy(c => c.OrderIndex).Where(a => a.ParentId == catID).Select(a =>
                     new WorkflowCategoryDto(a)
                 ).ToListAsync();
 

@@ -1,29 +1,29 @@
-using RALVIDOR.Bramelia.DAL.DtoLibrary.Database;
-using RALVIDOR.Bramelia.DAL.DtoLibrary.Database.AssetEventViewer;
-using RALVIDOR.Bramelia.DAL.DtoLibrary.Database.Enums;
-using RALVIDOR.Bramelia.ApprovalManagementService.Interfaces;
-using RALVIDOR.Bramelia.ApprovalRolesManagementService.Interfaces;
-using RALVIDOR.Bramelia.AssetsManagementService.Interfaces;
-using RALVIDOR.Bramelia.ClientsManagementService.Interfaces;
-using RALVIDOR.Bramelia.CompatibilityManagementService.Interfaces;
-using RALVIDOR.Bramelia.DAL.TenantLibrary;
-using RALVIDOR.Bramelia.DAL.DtoLibrary;
-using RALVIDOR.Bramelia.EmailManagementService.Interfaces;
-using RALVIDOR.Bramelia.EventingManagementService.Interfaces;
-using RALVIDOR.Bramelia.LanguageManagementService.Interfaces;
-using RALVIDOR.Bramelia.LicenseManagementService.Interfaces;
-using RALVIDOR.Bramelia.LoggingService.Interfaces;
-using RALVIDOR.Bramelia.ParametersManagementService.Interfaces;
-using RALVIDOR.Bramelia.PermissionsManagementService.Interfaces;
-using RALVIDOR.Bramelia.ReportingManagementService.Interfaces;
-using RALVIDOR.Bramelia.RestApi.Infrastructure.Enums;
-using RALVIDOR.Bramelia.RestApi.Infrastructure.Models.Workflow;
-using RALVIDOR.Bramelia.SchedulerManagementService.Interfaces;
-using RALVIDOR.Bramelia.SettingService.Interfaces;
-using RALVIDOR.Bramelia.TenantsManagementService.Interfaces;
-using RALVIDOR.Bramelia.UserManagementService.Interfaces;
-using RALVIDOR.Bramelia.WebserviceManagementService.Interfaces;
-using RALVIDOR.Bramelia.WFManagementService.Interfaces;
+using RALVIDOR.Flowster.DAL.DtoLibrary.Database;
+using RALVIDOR.Flowster.DAL.DtoLibrary.Database.AssetEventViewer;
+using RALVIDOR.Flowster.DAL.DtoLibrary.Database.Enums;
+using RALVIDOR.Flowster.ApprovalManagementService.Interfaces;
+using RALVIDOR.Flowster.ApprovalRolesManagementService.Interfaces;
+using RALVIDOR.Flowster.AssetsManagementService.Interfaces;
+using RALVIDOR.Flowster.ClientsManagementService.Interfaces;
+using RALVIDOR.Flowster.CompatibilityManagementService.Interfaces;
+using RALVIDOR.Flowster.DAL.TenantLibrary;
+using RALVIDOR.Flowster.DAL.DtoLibrary;
+using RALVIDOR.Flowster.EmailManagementService.Interfaces;
+using RALVIDOR.Flowster.EventingManagementService.Interfaces;
+using RALVIDOR.Flowster.LanguageManagementService.Interfaces;
+using RALVIDOR.Flowster.LicenseManagementService.Interfaces;
+using RALVIDOR.Flowster.LoggingService.Interfaces;
+using RALVIDOR.Flowster.ParametersManagementService.Interfaces;
+using RALVIDOR.Flowster.PermissionsManagementService.Interfaces;
+using RALVIDOR.Flowster.ReportingManagementService.Interfaces;
+using RALVIDOR.Flowster.RestApi.Infrastructure.Enums;
+using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Workflow;
+using RALVIDOR.Flowster.SchedulerManagementService.Interfaces;
+using RALVIDOR.Flowster.SettingService.Interfaces;
+using RALVIDOR.Flowster.TenantsManagementService.Interfaces;
+using RALVIDOR.Flowster.UserManagementService.Interfaces;
+using RALVIDOR.Flowster.WebserviceManagementService.Interfaces;
+using RALVIDOR.Flowster.WFManagementService.Interfaces;
 using RALVIDOR.Helpers;
 using RALVIDOR.IO;
 using Microsoft.EntityFrameworkCore;
@@ -35,9 +35,9 @@ using System.Linq;
 using System.Net.Http;
 using System.Threading.Tasks;
 using System.Xml.Serialization;
-using RALVIDOR.Bramelia.WFManagementService.DTOs;
+using RALVIDOR.Flowster.WFManagementService.DTOs;
 
-namespace RALVIDOR.Bramelia.WFManagementService
+namespace RALVIDOR.Flowster.WFManagementService
 {
     public partial class WFManagementService : IWFManagementService
     {
@@ -56,7 +56,7 @@ namespace RALVIDOR.Bramelia.WFManagementService
             {
                 // The query is materialized here, so the parent-category filter below runs in
                 // memory on the DTOs rather than in the database.
-                var dbQuery = _brameliaContext.WfVersion
+                var dbQuery = _flowsterContext.WfVersion
                     .Include(wv => wv.WfDisplayName).ThenInclude(wdn => wdn.Category)
                     .AsNoTracking()
                     .Where(versionname => (versionname.IsDeleted != true 
@@ -91,14 +91,14 @@ namespace RALVIDOR.Bramelia.WFManagementService
 
             try
             {
-                var startedWorkflows = await _brameliaContext.WfLog
+                var startedWorkflows = await _flowsterContext.WfLog
                     .Where(wl => wl.IdGroupChild == idGroupChild && wl.WorkflowStatusId == (int)WorkflowStateEnum.Started)
                     .OrderByDescending(wl => wl.StartTimestamp)
                     .ToListAsync();
 
                 // Only pending entries not from the designer, marked "handled", and sharing a
                 // WfGuid with a started log row of this group are kept.
-                var pendingWorkflows = await _brameliaContext.PendingWorkflows
+                var pendingWorkflows = await _flowsterContext.PendingWorkflows
                     .Where(x => x.FromDesigner == false && x.Status == "handled" && startedWorkflows.Any(s => s.WfGuid == x.WfGuid))
                     .ToListAsync();
 
@@ -131,7 +131,7 @@ namespace RALVIDOR.Bramelia.WFManagementService
             {
                 // Only the id and flag columns are loaded. If several rows match, which one is
                 // returned is not defined because there is no ordering.
-                var wfTestMode = await _brameliaContext.WfTestMode.Select(a => new { a.IdWfTimestamp, a.TestModeEnabled }).Where(x => x.IdWfTimestamp == timestampID).FirstOrDefaultAsync();
+                var wfTestMode = await _flowsterContext.WfTestMode.Select(a => new { a.IdWfTimestamp, a.TestModeEnabled }).Where(x => x.IdWfTimestamp == timestampID).FirstOrDefaultAsync();
 
                 if (wfTestMode != null)
                 {

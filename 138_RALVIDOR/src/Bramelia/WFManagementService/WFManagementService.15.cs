@@ -1,17 +1,17 @@
-namespace RALVIDOR.Bramelia.WFManagementService
+namespace RALVIDOR.Flowster.WFManagementService
 {
     using System;
     using System.Linq;
     using System.Threading.Tasks;
-    using RALVIDOR.Bramelia.WFManagementService.Interfaces;
-    using RALVIDOR.Bramelia.DAL.DtoLibrary.Database;
+    using RALVIDOR.Flowster.WFManagementService.Interfaces;
+    using RALVIDOR.Flowster.DAL.DtoLibrary.Database;
     using Microsoft.EntityFrameworkCore;
 
     public partial class WFManagementService : IWFManagementService
     {
         public async Task<bool> IsWorkflowFromDesignerWaitingForResume(string wfGuid) {
             try { 
-				PendingWorkflows pendingWorkflows = await _brameliaContext.PendingWorkflows.FirstOrDefaultAsync(x => x.WfGuid == wfGuid);
+				PendingWorkflows pendingWorkflows = await _flowsterContext.PendingWorkflows.FirstOrDefaultAsync(x => x.WfGuid == wfGuid);
 
 				// A pending record flagged for resumption yields false even when a bookmark
 				// matches; no record, or the flag unset, falls through to the bookmark check.
@@ -20,7 +20,7 @@ namespace RALVIDOR.Bramelia.WFManagementService
 
 				// The persist and event bookmarks are matched by prefix, the rest anywhere in the
 				// text; no matching instance gives false.
-				return await _brameliaContext.InstancesTable.Where(x => x.Id.ToString().Equals(wfGuid)).AnyAsync(x =>
+				return await _flowsterContext.InstancesTable.Where(x => x.Id.ToString().Equals(wfGuid)).AnyAsync(x =>
 						x.BlockingBookmarks.Contains("RALVIDORWaitingBookmark")
 						|| x.BlockingBookmarks.Contains("RALVIDORActivityApprovalWithValuesBookmark")
 						|| x.BlockingBookmarks.Contains("RALVIDORActivityApprovalBookmark")
@@ -35,7 +35,7 @@ namespace RALVIDOR.Bramelia.WFManagementService
         public async Task<bool> IsWorkflowTimestampActive(int timestampId) {
             try { 
                 // IsDefault is what counts as active here; an unknown id gives false.
-                return (await _brameliaContext.WfTimestamp
+                return (await _flowsterContext.WfTimestamp
                                               .Select(a => new {a.Id, IsActive = a.IsDefault})
                                               .FirstOrDefaultAsync(a => a.Id == timestampId))?.IsActive ?? false;
 			} catch (Exception ex) {

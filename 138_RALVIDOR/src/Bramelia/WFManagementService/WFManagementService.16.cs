@@ -2,44 +2,44 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
-using RALVIDOR.Bramelia.WFManagementService.Interfaces;
+using RALVIDOR.Flowster.WFManagementService.Interfaces;
 using AutoMapper;
-using RALVIDOR.Bramelia.RestApi.Infrastructure.Models.Auth;
-using RALVIDOR.Bramelia.RestApi.Infrastructure.Models.Pagination;
-using RALVIDOR.Bramelia.RestApi.Infrastructure.Models.User;
-using RALVIDOR.Bramelia.RestApi.Infrastructure.Models.WorkflowService;
-using RALVIDOR.Bramelia.DAL.DtoLibrary.Database;
+using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Auth;
+using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Pagination;
+using RALVIDOR.Flowster.RestApi.Infrastructure.Models.User;
+using RALVIDOR.Flowster.RestApi.Infrastructure.Models.WorkflowService;
+using RALVIDOR.Flowster.DAL.DtoLibrary.Database;
 using Microsoft.Extensions.Options;
 using Microsoft.EntityFrameworkCore;
-using RALVIDOR.Bramelia.DAL.TenantLibrary;
-using RALVIDOR.Bramelia.Settings;
-using RALVIDOR.Bramelia.RestApi.Infrastructure.Constants;
-using RALVIDOR.Bramelia.UserManagementService.Interfaces;
-using RALVIDOR.Bramelia.ParametersManagementService.Interfaces;
-using RALVIDOR.Bramelia.CompatibilityManagementService.Interfaces;
-using RALVIDOR.Bramelia.PermissionsManagementService.Interfaces;
-using RALVIDOR.Bramelia.ReportingManagementService.Interfaces;
-using RALVIDOR.Bramelia.ApprovalRolesManagementService.Interfaces;
-using RALVIDOR.Bramelia.ApprovalManagementService.Interfaces;
-using RALVIDOR.Bramelia.Webservice.Interfaces;
-using static RALVIDOR.Bramelia.RestApi.Infrastructure.Enums.Types;
-using RALVIDOR.Bramelia.RestApi.Infrastructure.Models.Workflow;
-using static RALVIDOR.Bramelia.RestApi.Infrastructure.Enums.WfTestMode;
-using RALVIDOR.Bramelia.Logger.Interfaces;
-using RALVIDOR.Bramelia.AssetsManagementService.Interfaces;
-using RALVIDOR.Bramelia.ClientsManagementService.Interfaces;
-using RALVIDOR.Bramelia.LanguageManagementService.Interfaces;
-using RALVIDOR.Bramelia.LicenseManagementService.Interfaces;
-using RALVIDOR.Bramelia.EmailManagementService.Interfaces;
-using RALVIDOR.Bramelia.SchedulerManagementService.Interfaces;
-using RALVIDOR.Bramelia.SettingManagementService.Interfaces;
-using RALVIDOR.Bramelia.TenantsManagementService.Interfaces;
-using RALVIDOR.Bramelia.RestApi.Infrastructure.Models.Workflow.NodeSettings;
+using RALVIDOR.Flowster.DAL.TenantLibrary;
+using RALVIDOR.Flowster.Settings;
+using RALVIDOR.Flowster.RestApi.Infrastructure.Constants;
+using RALVIDOR.Flowster.UserManagementService.Interfaces;
+using RALVIDOR.Flowster.ParametersManagementService.Interfaces;
+using RALVIDOR.Flowster.CompatibilityManagementService.Interfaces;
+using RALVIDOR.Flowster.PermissionsManagementService.Interfaces;
+using RALVIDOR.Flowster.ReportingManagementService.Interfaces;
+using RALVIDOR.Flowster.ApprovalRolesManagementService.Interfaces;
+using RALVIDOR.Flowster.ApprovalManagementService.Interfaces;
+using RALVIDOR.Flowster.Webservice.Interfaces;
+using static RALVIDOR.Flowster.RestApi.Infrastructure.Enums.Types;
+using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Workflow;
+using static RALVIDOR.Flowster.RestApi.Infrastructure.Enums.WfTestMode;
+using RALVIDOR.Flowster.Logger.Interfaces;
+using RALVIDOR.Flowster.AssetsManagementService.Interfaces;
+using RALVIDOR.Flowster.ClientsManagementService.Interfaces;
+using RALVIDOR.Flowster.LanguageManagementService.Interfaces;
+using RALVIDOR.Flowster.LicenseManagementService.Interfaces;
+using RALVIDOR.Flowster.EmailManagementService.Interfaces;
+using RALVIDOR.Flowster.SchedulerManagementService.Interfaces;
+using RALVIDOR.Flowster.SettingManagementService.Interfaces;
+using RALVIDOR.Flowster.TenantsManagementService.Interfaces;
+using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Workflow.NodeSettings;
 using Newtonsoft.Json;
 using TalveNix;
-using RALVIDOR.Bramelia.EventingManagementService.Interfaces;
+using RALVIDOR.Flowster.EventingManagementService.Interfaces;
 
-namespace RALVIDOR.Bramelia.WFManagementService
+namespace RALVIDOR.Flowster.WFManagementService
 {
     public partial class WFManagementService : IWFManagementService
     {
@@ -97,7 +97,7 @@ namespace RALVIDOR.Bramelia.WFManagementService
             {
                 // The query projects to an anonymous type, so no entity is tracked and the stub
                 // attached below cannot clash with one.
-                var testMode = await _brameliaContext.WfTestMode.Select(a => new { a.IdWfTimestamp, a.Id }).FirstOrDefaultAsync(x => x.IdWfTimestamp == timestampID);
+                var testMode = await _flowsterContext.WfTestMode.Select(a => new { a.IdWfTimestamp, a.Id }).FirstOrDefaultAsync(x => x.IdWfTimestamp == timestampID);
 
                 // record doesn't exists yet
                 if (testMode == null)
@@ -106,8 +106,8 @@ namespace RALVIDOR.Bramelia.WFManagementService
                     mode.Source = source;
                     mode.IdWfTimestamp = timestampID;
                     mode.TestModeEnabled = status;
-                    _brameliaContext.WfTestMode.Add(mode);
-                    await _brameliaContext.SaveChangesAsync();
+                    _flowsterContext.WfTestMode.Add(mode);
+                    await _flowsterContext.SaveChangesAsync();
                     return true;
                 }
 
@@ -116,12 +116,12 @@ namespace RALVIDOR.Bramelia.WFManagementService
                 // The stub carries only the key, and marking just Source and TestModeEnabled as
                 // modified limits the UPDATE to those two columns.
                 data.Id = testMode.Id;
-                _brameliaContext.WfTestMode.Attach(data);
+                _flowsterContext.WfTestMode.Attach(data);
                 data.Source = source;
                 data.TestModeEnabled = status;
-                _brameliaContext.Entry(data).Property(x => x.Source).IsModified = true;
-                _brameliaContext.Entry(data).Property(x => x.TestModeEnabled).IsModified = true;
-                await _brameliaContext.SaveChangesAsync();
+                _flowsterContext.Entry(data).Property(x => x.Source).IsModified = true;
+                _flowsterContext.Entry(data).Property(x => x.TestModeEnabled).IsModified = true;
+                await _flowsterContext.SaveChangesAsync();
                 return true;
             }
             catch(Exception ex)

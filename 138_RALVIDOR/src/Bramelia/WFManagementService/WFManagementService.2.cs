@@ -3,13 +3,13 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using Microsoft.EntityFrameworkCore;
-using RALVIDOR.Bramelia.ApprovalManagementService.Interfaces;
-using RALVIDOR.Bramelia.LoggingService.Interfaces;
-using RALVIDOR.Bramelia.DAL.DtoLibrary.Contexts;
-using RALVIDOR.Bramelia.RestApi.Infrastructure.Models.Administration;
-using ApprovalRoles = RALVIDOR.Bramelia.RestApi.Infrastructure.Models.ApprovalRoles;
+using RALVIDOR.Flowster.ApprovalManagementService.Interfaces;
+using RALVIDOR.Flowster.LoggingService.Interfaces;
+using RALVIDOR.Flowster.DAL.DtoLibrary.Contexts;
+using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Administration;
+using ApprovalRoles = RALVIDOR.Flowster.RestApi.Infrastructure.Models.ApprovalRoles;
 
-namespace RALVIDOR.Bramelia.WFManagementService
+namespace RALVIDOR.Flowster.WFManagementService
 {
     public partial class WFManagementService : Interfaces.IWFManagementService
     {
@@ -19,7 +19,7 @@ namespace RALVIDOR.Bramelia.WFManagementService
             {
                 // This only composes the query. Both timestamp paths load roles with their users
                 // and groups.
-                var approvalDetails = _brameliaContext.ApprovalDetail
+                var approvalDetails = _flowsterContext.ApprovalDetail
                     .Include(ad => ad.ApprovalMapping).ThenInclude(am => am.WfTimestampApproval)
                      .ThenInclude(wta => wta.RoleMapping)
                      .ThenInclude(rm => rm.Role)

@@ -1,23 +1,23 @@
 #region usings
 
-using RALVIDOR.Bramelia.ApprovalManagementService.Interfaces;
-using RALVIDOR.Bramelia.ApprovalRolesManagementService.Interfaces;
-using RALVIDOR.Bramelia.DAL.DtoLibrary.Contexts;
-using RALVIDOR.Bramelia.DAL.DtoLibrary.Database;
-using RALVIDOR.Bramelia.EmailManagementService.Interfaces;
-using RALVIDOR.Bramelia.LanguageManagementService.Interfaces;
-using RALVIDOR.Bramelia.LoggingService.Interfaces;
-using RALVIDOR.Bramelia.ParametersManagementService.Interfaces;
-using RALVIDOR.Bramelia.RestApi.Infrastructure.Enums;
-using RALVIDOR.Bramelia.RestApi.Infrastructure.Models.Administration;
-using RALVIDOR.Bramelia.RestApi.Infrastructure.Models.ApprovalRoles;
-using RALVIDOR.Bramelia.RestApi.Infrastructure.Models.Services.Dtos;
-using RALVIDOR.Bramelia.RestApi.Infrastructure.Models.Services.Responses;
-using RALVIDOR.Bramelia.RestApi.Infrastructure.Models.Workflow;
-using RALVIDOR.Bramelia.RestApi.Infrastructure.ViewModels;
-using RALVIDOR.Bramelia.SettingService.Interfaces;
-using RALVIDOR.Bramelia.UserManagementService.Interfaces;
-using RALVIDOR.Bramelia.WFManagementService.Interfaces;
+using RALVIDOR.Flowster.ApprovalManagementService.Interfaces;
+using RALVIDOR.Flowster.ApprovalRolesManagementService.Interfaces;
+using RALVIDOR.Flowster.DAL.DtoLibrary.Contexts;
+using RALVIDOR.Flowster.DAL.DtoLibrary.Database;
+using RALVIDOR.Flowster.EmailManagementService.Interfaces;
+using RALVIDOR.Flowster.LanguageManagementService.Interfaces;
+using RALVIDOR.Flowster.LoggingService.Interfaces;
+using RALVIDOR.Flowster.ParametersManagementService.Interfaces;
+using RALVIDOR.Flowster.RestApi.Infrastructure.Enums;
+using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Administration;
+using RALVIDOR.Flowster.RestApi.Infrastructure.Models.ApprovalRoles;
+using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Services.Dtos;
+using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Services.Responses;
+using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Workflow;
+using RALVIDOR.Flowster.RestApi.Infrastructure.ViewModels;
+using RALVIDOR.Flowster.SettingService.Interfaces;
+using RALVIDOR.Flowster.UserManagementService.Interfaces;
+using RALVIDOR.Flowster.WFManagementService.Interfaces;
 using Microsoft.EntityFrameworkCore;
 using Newtonsoft.Json.Linq;
 using System;
@@ -27,16 +27,16 @@ using System.Data;
 using System.Linq;
 using System.Net;
 using System.Threading.Tasks;
-using WfExecutionTypeEnum = RALVIDOR.Bramelia.RestApi.Infrastructure.Enums.WfExecutionTypeEnum;
-using Person = RALVIDOR.Bramelia.RestApi.Infrastructure.Models.IdM.Person;
-using Role = RALVIDOR.Bramelia.DAL.DtoLibrary.Database.Role;
-using RoleTypeEnum = RALVIDOR.Bramelia.RestApi.Infrastructure.Enums.RoleTypeEnum;
-using VoteTypeEnum = RALVIDOR.Bramelia.RestApi.Infrastructure.Enums.VoteTypeEnum;
-using RALVIDOR.Bramelia.RestApi.Infrastructure.Models.ApprovalScreen;
-using RALVIDOR.Bramelia.RestApi.Infrastructure.ViewModels.Workflow;
+using WfExecutionTypeEnum = RALVIDOR.Flowster.RestApi.Infrastructure.Enums.WfExecutionTypeEnum;
+using Person = RALVIDOR.Flowster.RestApi.Infrastructure.Models.IdM.Person;
+using Role = RALVIDOR.Flowster.DAL.DtoLibrary.Database.Role;
+using RoleTypeEnum = RALVIDOR.Flowster.RestApi.Infrastructure.Enums.RoleTypeEnum;
+using VoteTypeEnum = RALVIDOR.Flowster.RestApi.Infrastructure.Enums.VoteTypeEnum;
+using RALVIDOR.Flowster.RestApi.Infrastructure.Models.ApprovalScreen;
+using RALVIDOR.Flowster.RestApi.Infrastructure.ViewModels.Workflow;
 #endregion
 
-namespace RALVIDOR.Bramelia.WFManagementService
+namespace RALVIDOR.Flowster.WFManagementService
 {
     public partial class WFManagementService : IWFManagementService
     {
@@ -54,7 +54,7 @@ namespace RALVIDOR.Bramelia.WFManagementService
                 // vote is recorded.
                 if (idDetails == 0 && !string.IsNullOrEmpty(wfGuid))
                 {
-                    var detailCpd = await _brameliaContext.ActivityApprovalDetail
+                    var detailCpd = await _flowsterContext.ActivityApprovalDetail
                                 .AsNoTracking()
                                 .Where(x => x.Status == "toBeApproved")
                                 .Where(x => x.WfGuid == wfGuid)
@@ -81,7 +81,7 @@ namespace RALVIDOR.Bramelia.WFManagementService
                 // null.
                 if (details.IdRole.HasValue) // role based approval
                 {
-                    var dbrole = await _brameliaContext.Role
+                    var dbrole = await _flowsterContext.Role
                     .Include(x => x.RoleUser)
                     .Include(x => x.RoleGroup)
                     .AsNoTracking()
@@ -105,8 +105,8 @@ namespace RALVIDOR.Bramelia.WFManagementService
                             // The vote is committed by its own SaveChangesAsync before the log
                             // entry is written. If WriteApprovalLog or Guid.Parse then throws, the
                             // vote stays stored and the method returns false.
-                            await _brameliaContext.ActivityApprovalVote.AddAsync(approvalVoteDb);
-                            await _brameliaContext.SaveChangesAsync();
+                            await _flowsterContext.ActivityApprovalVote.AddAsync(approvalVoteDb);
+                            await _flowsterContext.SaveChangesAsync();
 
                             // The workflow may be missing. The "?." together with "== true" then
                             // passes false for continue-execution.
@@ -158,8 +158,8 @@ namespace RALVIDOR.Bramelia.WFManagementService
                                     Voted = vote.ToString(),
                                     Timestamp = DateTime.Now
                                 };
-                                await _brameliaContext.ActivityApprovalVote.AddAsync(approvalVoteDb);
-                                await _brameliaContext.SaveChangesAsync();
+                                await _flowsterContext.ActivityApprovalVote.AddAsync(approvalVoteDb);
+                                await _flowsterContext.SaveChangesAsync();
 
                                 var workflow = (await _approvalManagementService.GetSpecialPersistedWorkflows(null, null, WorkflowTypeEnum.Approval, details.WfGuid)).FirstOrDefault();
                                 if (vote == VoteTypeEnum.Yes)
@@ -187,7 +187,7 @@ namespace RALVIDOR.Bramelia.WFManagementService
                 {
                     // This role holds its approvers as semicolon-separated strings rather than
                     // linked users.
-                    var role = await _brameliaContext.ActivityApprovalRole.FirstOrDefaultAsync(x => x.Id == details.IdActivityApprovalRole);
+                    var role = await _flowsterContext.ActivityApprovalRole.FirstOrDefaultAsync(x => x.Id == details.IdActivityApprovalRole);
 
                     if (role != null)
                     {
@@ -228,8 +228,8 @@ namespace RALVIDOR.Bramelia.WFManagementService
                                 Voted = vote.ToString(),
                                 Timestamp = DateTime.Now
                             };
-                            await _brameliaContext.ActivityApprovalVote.AddAsync(approvalVoteDb);
-                            await _brameliaContext.SaveChangesAsync();
+                            await _flowsterContext.ActivityApprovalVote.AddAsync(approvalVoteDb);
+                            await _flowsterContext.SaveChangesAsync();
                         }
 
                         if (vote == VoteTypeEnum.Yes)

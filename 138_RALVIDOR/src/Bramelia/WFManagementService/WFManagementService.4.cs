@@ -4,13 +4,13 @@ using System.Linq;
 using System.Threading.Tasks;
 using Microsoft.EntityFrameworkCore;
 
-using RALVIDOR.Bramelia.DAL.DtoLibrary.Database;
-using RALVIDOR.Bramelia.RestApi.Infrastructure.ViewModels;
-using RALVIDOR.Bramelia.RestApi.Infrastructure.Models.Workflow;
-using RALVIDOR.Bramelia.RestApi.Infrastructure.Models.ApprovalRoles;
-using RALVIDOR.Bramelia.WFManagementService.Interfaces;
+using RALVIDOR.Flowster.DAL.DtoLibrary.Database;
+using RALVIDOR.Flowster.RestApi.Infrastructure.ViewModels;
+using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Workflow;
+using RALVIDOR.Flowster.RestApi.Infrastructure.Models.ApprovalRoles;
+using RALVIDOR.Flowster.WFManagementService.Interfaces;
 
-namespace RALVIDOR.Bramelia.WFManagementService
+namespace RALVIDOR.Flowster.WFManagementService
 {
     public partial class WFManagementService : IWFManagementService
     {
@@ -22,7 +22,7 @@ namespace RALVIDOR.Bramelia.WFManagementService
         {
             // A vote counts whether IsActive is true or false; only votes with IsActive unset are
             // ignored.
-            var toupdate = await _brameliaContext.WfTimestampActiveVotes
+            var toupdate = await _flowsterContext.WfTimestampActiveVotes
                 .Include(t=>t.WfTimestamp)
                 .Where(t => t.WfTimestamp.Id == id)
                 .Where(t => t.IsActive != null).ToListAsync();
@@ -35,7 +35,7 @@ namespace RALVIDOR.Bramelia.WFManagementService
         /// </summary>
         public async Task<string> GetWorkflowSource(int timestampId)
         {
-            WfTimestamp wt = await _brameliaContext.WfTimestamp.FirstOrDefaultAsync(w => w.Id == timestampId);
+            WfTimestamp wt = await _flowsterContext.WfTimestamp.FirstOrDefaultAsync(w => w.Id == timestampId);
 
             if (wt != null)
             {
@@ -49,7 +49,7 @@ namespace RALVIDOR.Bramelia.WFManagementService
         {
             // Loaded without change tracking, so edits to these entities are not saved by this
             // context.
-            WfTimestamp timestamp = await _brameliaContext.WfTimestamp
+            WfTimestamp timestamp = await _flowsterContext.WfTimestamp
                 .AsNoTracking()
                 .Include(o => o.WfTimestampTranslations)
                 .Include(wt => wt.RoleMapping)

@@ -1,4 +1,4 @@
-namespace RALVIDOR.Bramelia.WFManagementService
+namespace RALVIDOR.Flowster.WFManagementService
 {
 	using System;
 	using System.Collections.Generic;
@@ -21,12 +21,12 @@ namespace RALVIDOR.Bramelia.WFManagementService
 
 	using DAL.DtoLibrary.Contexts;
 	using DAL.DtoLibrary.Database;
-	using RALVIDOR.Bramelia.LoggingService.Interfaces;
-	using RALVIDOR.Bramelia.PermissionsManagementService.Interfaces;
-	using RALVIDOR.Bramelia.ReportingManagementService.Interfaces;
-	using RALVIDOR.Bramelia.UserManagementService.Interfaces;
-	using RALVIDOR.Bramelia.WebserviceManagementService.Interfaces;
-	using RALVIDOR.Bramelia.AssetsManagementService.Interfaces;
+	using RALVIDOR.Flowster.LoggingService.Interfaces;
+	using RALVIDOR.Flowster.PermissionsManagementService.Interfaces;
+	using RALVIDOR.Flowster.ReportingManagementService.Interfaces;
+	using RALVIDOR.Flowster.UserManagementService.Interfaces;
+	using RALVIDOR.Flowster.WebserviceManagementService.Interfaces;
+	using RALVIDOR.Flowster.AssetsManagementService.Interfaces;
 	using RALVIDOR.Helpers.Cryptography;
 	using System.Xml;
 	using System.Xml.Linq;
@@ -46,11 +46,11 @@ namespace RALVIDOR.Bramelia.WFManagementService
 			try
 			{
 				displayID = timestamp.Parent.Parent.IdWorkflowDisplayName;
-				var data = _brameliaContext.WfVersion.Where(vs => vs.IdWfDisplayName.Equals(displayID));
+				var data = _flowsterContext.WfVersion.Where(vs => vs.IdWfDisplayName.Equals(displayID));
 				var id = await data.ToListAsync();
 				foreach (var version in id)
 				{
-					var timestampData = _brameliaContext.WfTimestamp.Where(ts => ts.IdWfVersion == version.Id);
+					var timestampData = _flowsterContext.WfTimestamp.Where(ts => ts.IdWfVersion == version.Id);
 					var tId = await timestampData.ToListAsync();
 					foreach (var ts in tId)
 					{
@@ -76,26 +76,26 @@ namespace RALVIDOR.Bramelia.WFManagementService
 							{
 								// Saving after each add lets the next AnyAsync see that row, so a
 								// snippet listed twice still gets one link.
-								var exists = await _brameliaContext.WfSnippet.AnyAsync(x => x.IdSnippet == snippet && x.IdTimestamp == timestamp.Id);
+								var exists = await _flowsterContext.WfSnippet.AnyAsync(x => x.IdSnippet == snippet && x.IdTimestamp == timestamp.Id);
 								if (!exists)
 								{
-									_brameliaContext.WfSnippet.Add(new WfSnippet { IdSnippet = snippet, IdTimestamp = timestamp.Id });
-									await _brameliaContext.SaveChangesAsync();
+									_flowsterContext.WfSnippet.Add(new WfSnippet { IdSnippet = snippet, IdTimestamp = timestamp.Id });
+									await _flowsterContext.SaveChangesAsync();
 								}
 							}
 						}
 						else
 						{
-							var selectedSnippetData = _brameliaContext.WfSnippet.Where(x => x.IdTimestamp == ts.Id);
+							var selectedSnippetData = _flowsterContext.WfSnippet.Where(x => x.IdTimestamp == ts.Id);
 							var selectedSnippetIds = await selectedSnippetData.ToListAsync();
 							if (selectedSnippetIds.Any())
 							{
-								_brameliaContext.WfSnippet.RemoveRange(selectedSnippetIds);
-								await _brameliaContext.SaveChangesAsync();
+								_flowsterContext.WfSnippet.RemoveRange(selectedSnippetIds);
+								await _flowsterContext.SaveChangesAsync();
 							}
 						}
 					}
-					await _brameliaContext.SaveChangesAsync();
+					await _flowsterContext.SaveChangesAsync();
 
 				}
 
@@ -115,8 +115,8 @@ namespace RALVIDOR.Bramelia.WFManagementService
 				wf.VoterSamaccount = samaccount;
 				wf.VoteTimestamp = timestamp;
 				wf.IdTimestamp = idTimestamp;
-				_brameliaContext.WfTimestampActiveVotes.Add(wf);
-				await _brameliaContext.SaveChangesAsync();
+				_flowsterContext.WfTimestampActiveVotes.Add(wf);
+				await _flowsterContext.SaveChangesAsync();
 				return true;
 			}
 			catch (Exception ex)
@@ -131,9 +131,9 @@ namespace RALVIDOR.Bramelia.WFManagementService
 		{
 			try
 			{
-				var data = _brameliaContext.WfTimestampActiveVotes.Where(x => x.IdTimestamp.Equals(idTimestamp));
-				_brameliaContext.WfTimestampActiveVotes.RemoveRange(data);
-				await _brameliaContext.SaveChangesAsync();
+				var data = _flowsterContext.WfTimestampActiveVotes.Where(x => x.IdTimestamp.Equals(idTimestamp));
+				_flowsterContext.WfTimestampActiveVotes.RemoveRange(data);
+				await _flowsterContext.SaveChangesAsync();
 				return true;
 			}
 			catch (Exception ex)
@@ -146,7 +146,7 @@ namespace RALVIDOR.Bramelia.WFManagementService
 		{
 			try
 			{
-				var data = _brameliaContext.WfTimestampActiveVotes.Where(x => x.IdTimestamp.Equals(idTimestamp));
+				var data = _flowsterContext.WfTimestampActiveVotes.Where(x => x.IdTimestamp.Equals(idTimestamp));
 
 				// Returns -1 on failure, so callers must tell this apart from zero votes.
 				return data.Count();
@@ -163,7 +163,7 @@ namespace RALVIDOR.Bramelia.WFManagementService
 			{
 				// Voter names are compared case-insensitively. A null samaccount throws, which is
 				// logged and returns false.
-				return _brameliaContext.WfTimestampActiveVotes.AsEnumerable().Any(x => x.IdTimestamp.Equals(idTimestamp) && x.VoterSamaccount.ToLower().Equals(samaccount.ToLower()));
+				return _flowsterContext.WfTimestampActiveVotes.AsEnumerable().Any(x => x.IdTimestamp.Equals(idTimestamp) && x.VoterSamaccount.ToLower().Equals(samaccount.ToLower()));
 
 			}
 			catch (Exception ex)
@@ -176,7 +176,7 @@ namespace RALVIDOR.Bramelia.WFManagementService
 		{
 			try
 			{
-				var data = _brameliaContext.WfTimestampActiveVotes.Where(x => x.IdTimestamp.Equals(idTimestamp));
+				var data = _flowsterContext.WfTimestampActiveVotes.Where(x => x.IdTimestamp.Equals(idTimestamp));
 
 				return await data.ToListAsync();
 
@@ -244,7 +244,7 @@ namespace RALVIDOR.Bramelia.WFManagementService
 				foreach (int timestampId in timestamps)
 				{
 					//Get all the snippets in the timestamp
-					var timestamp = await _brameliaContext.WfTimestamp.FirstOrDefaultAsync(x => x.Id == timestampId);
+					var timestamp = await _flowsterContext.WfTimestamp.FirstOrDefaultAsync(x => x.Id == timestampId);
 					if (timestamp != null)
 					{
 						var decryptedXmlDoc = new XmlDocument();
@@ -282,9 +282,9 @@ namespace RALVIDOR.Bramelia.WFManagementService
 										// Link rows are added only for the default timestamp,
 										// which matches ChangeDefaultWorkflowTimestampDto keeping
 										// links only on the default.
-										if (!_brameliaContext.WfSnippet.Any(x => x.IdSnippet == selectedSnippet.Id && x.IdTimestamp == timestamp.Id))
+										if (!_flowsterContext.WfSnippet.Any(x => x.IdSnippet == selectedSnippet.Id && x.IdTimestamp == timestamp.Id))
 										{
-											_brameliaContext.WfSnippet.Add(new WfSnippet { IdSnippet = selectedSnippet.Id, IdTimestamp = timestamp.Id });
+											_flowsterContext.WfSnippet.Add(new WfSnippet { IdSnippet = selectedSnippet.Id, IdTimestamp = timestamp.Id });
 										}
 									}
 								}
@@ -357,7 +357,7 @@ namespace RALVIDOR.Bramelia.WFManagementService
 						}
 					}
 				}
-				await _brameliaContext.SaveChangesAsync();
+				await _flowsterContext.SaveChangesAsync();
 				return true;
 			}
 			catch (Exception ex)

@@ -2,19 +2,19 @@ using System;
 using System.Text;
 using System.Threading.Tasks;
 using RALVIDOR.Helpers.Cryptography;
-using RALVIDOR.Bramelia.DAL.DtoLibrary.Database;
-using RALVIDOR.Bramelia.DAL.DtoLibrary.Contexts;
-using RALVIDOR.Bramelia.LoggingService.Interfaces;
-using RALVIDOR.Bramelia.WFManagementService.Interfaces;
-using RALVIDOR.Bramelia.RestApi.Infrastructure.Models.Workflow;
-using RALVIDOR.Bramelia.RestApi.Infrastructure.ViewModels;
+using RALVIDOR.Flowster.DAL.DtoLibrary.Database;
+using RALVIDOR.Flowster.DAL.DtoLibrary.Contexts;
+using RALVIDOR.Flowster.LoggingService.Interfaces;
+using RALVIDOR.Flowster.WFManagementService.Interfaces;
+using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Workflow;
+using RALVIDOR.Flowster.RestApi.Infrastructure.ViewModels;
 using Microsoft.EntityFrameworkCore;
 using System.Linq;
 using System.Collections.Generic;
 using System.Xml.Linq;
 using System.Xml;
-using RALVIDOR.Bramelia.RestApi.Infrastructure;
-using RALVIDOR.Bramelia.DAL.DtoLibrary.Database.Enums;
+using RALVIDOR.Flowster.RestApi.Infrastructure;
+using RALVIDOR.Flowster.DAL.DtoLibrary.Database.Enums;
 using Microsoft.Extensions.Options;
 using System.Xml.XPath;
 
@@ -22,7 +22,7 @@ using System.Text.RegularExpressions;
 using System.Resources;
 using System.Diagnostics;
 
-namespace RALVIDOR.Bramelia.WFManagementService
+namespace RALVIDOR.Flowster.WFManagementService
 {
     /// <summary>
     /// WFManagement service class
@@ -46,7 +46,7 @@ namespace RALVIDOR.Bramelia.WFManagementService
                 {
                     try
                     {
-                        var timestamp = await _brameliaContext.WfTimestamp.FirstOrDefaultAsync(x => x.Id == id);
+                        var timestamp = await _flowsterContext.WfTimestamp.FirstOrDefaultAsync(x => x.Id == id);
 
                         if (timestamp != null)
                         {
@@ -160,7 +160,7 @@ namespace RALVIDOR.Bramelia.WFManagementService
                         // Saving once per id means a failure only loses that id's changes. The
                         // exception is logged and the loop moves on. An id with no row still
                         // reaches this save, which then has nothing to write.
-                        await _brameliaContext.SaveChangesAsync();
+                        await _flowsterContext.SaveChangesAsync();
                     }
                     catch (Exception ex)
                     {
@@ -228,13 +228,13 @@ namespace RALVIDOR.Bramelia.WFManagementService
         {
             try
             {
-                var dbTimestamp = await _brameliaContext.WfTimestamp.FirstOrDefaultAsync(a => a.Id == timestampId);
+                var dbTimestamp = await _flowsterContext.WfTimestamp.FirstOrDefaultAsync(a => a.Id == timestampId);
                 dbTimestamp.IsExclusiveMode = isExclusive;
 
                 // ">= 0" reports true for any completed save, including one that changed no rows.
                 // An unknown id leaves dbTimestamp null; the resulting exception is logged and
                 // rethrown.
-                return await _brameliaContext.SaveChangesAsync() >= 0;
+                return await _flowsterContext.SaveChangesAsync() >= 0;
             }
             catch (Exception ex)
             {
@@ -353,13 +353,13 @@ namespace RALVIDOR.Bramelia.WFManagementService
         {
             try
             {
-                var dbTimestamp = await _brameliaContext.WfTimestamp.FirstOrDefaultAsync(a => a.Id == timestampId);
+                var dbTimestamp = await _flowsterContext.WfTimestamp.FirstOrDefaultAsync(a => a.Id == timestampId);
                 dbTimestamp.PersistableValue = isPersistable;
                 // The helper edits dbTimestamp in place, so the save below writes the column and
                 // both sources together. The returned entity is not needed.
                 await SetPersistableFlagInWorkflowSource(dbTimestamp, isPersistable);
 
-                return await _brameliaContext.SaveChangesAsync() >= 0;
+                return await _flowsterContext.SaveChangesAsync() >= 0;
             }
             catch (Exception ex)
             {
@@ -377,13 +377,13 @@ namespace RALVIDOR.Bramelia.WFManagementService
         {
             try
             {
-                var dbTimestamp = await _brameliaContext.WfTimestamp.FirstOrDefaultAsync(a => a.Id == timestampId);
+                var dbTimestamp = await _flowsterContext.WfTimestamp.FirstOrDefaultAsync(a => a.Id == timestampId);
                 dbTimestamp.IsScheduleDisabled = isScheduled;
                 // type is stored unchanged as ScheduleMode. isScheduled is written to
                 // IsScheduleDisabled.
                 dbTimestamp.ScheduleMode = type;
 
-                return await _brameliaContext.SaveChangesAsync() >= 0;
+                return await _flowsterContext.SaveChangesAsync() >= 0;
             }
             catch (Exception ex)
             {
@@ -440,9 +440,9 @@ namespace RALVIDOR.Bramelia.WFManagementService
         {
             try
             {
-                var dbTimestamp = await _brameliaContext.WfTimestamp.FirstOrDefaultAsync(a => a.Id == timestampId);
+                var dbTimestamp = await _flowsterContext.WfTimestamp.FirstOrDefaultAsync(a => a.Id == timestampId);
 
-                return await _brameliaContext.SaveChangesAsync() >= 0;
+                return await _flowsterContext.SaveChangesAsync() >= 0;
             }
             catch (Exception ex)
             {
@@ -460,7 +460,7 @@ namespace RALVIDOR.Bramelia.WFManagementService
         {
             try
             {
-                var ts = await _brameliaContext.WfTimestamp
+                var ts = await _flowsterContext.WfTimestamp
                     .FirstOrDefaultAsync(o => o.Id == model.TimestampId);
 
                 if (ts != null)
@@ -470,7 +470,7 @@ namespace RALVIDOR.Bramelia.WFManagementService
                     if(!model.TrackingData.Equals(ts.TrackingData))
                     {
                         ts.TrackingData = model.TrackingData;
-                        await _brameliaContext.SaveChangesAsync();
+                        await _flowsterContext.SaveChangesAsync();
                     }
                 }
 
@@ -492,7 +492,7 @@ namespace RALVIDOR.Bramelia.WFManagementService
         {
             try
             {
-                var ts = await _brameliaContext.WfTimestamp
+                var ts = await _flowsterContext.WfTimestamp
                     .FirstOrDefaultAsync(o => o.Id == model.TimestampId);
 
                 if (ts != null)
@@ -501,7 +501,7 @@ namespace RALVIDOR.Bramelia.WFManagementService
                     if (!model.ParameterVisibility.Equals(ts.ParameterVisibility))
                     {
                         ts.ParameterVisibility = model.ParameterVisibility;
-                        await _brameliaContext.SaveChangesAsync();
+                        await _flowsterContext.SaveChangesAsync();
                     }
                 }
 
@@ -529,11 +529,11 @@ namespace RALVIDOR.Bramelia.WFManagementService
                 // timestampId is then set, and only when isAutoStart is true, so at most one
                 // autostart exists per display name. With false, all are cleared. An id outside
                 // this display name clears all and sets none.
-                var dbversion = await _brameliaContext.WfVersion.Where(vs => vs.IdWfDisplayName == displayId).ToListAsync();
+                var dbversion = await _flowsterContext.WfVersion.Where(vs => vs.IdWfDisplayName == displayId).ToListAsync();
 
                 foreach (WfVersion version in dbversion)
                 {
-                    (await _brameliaContext.WfTimestamp.Where(ts => ts.IdWfVersion == version.Id).ToListAsync()).ForEach((ts) =>
+                    (await _flowsterContext.WfTimestamp.Where(ts => ts.IdWfVersion == version.Id).ToListAsync()).ForEach((ts) =>
                     {
                         ts.IsAutostart = false;
                         if (isAutoStart)
@@ -548,7 +548,7 @@ namespace RALVIDOR.Bramelia.WFManagementService
 
                     // Changes are saved once per version, so an exception part way through keeps
                     // the versions already processed.
-                    await _brameliaContext.SaveChangesAsync();
+                    await _flowsterContext.SaveChangesAsync();
                 }
 
                 return true;
@@ -573,11 +573,11 @@ namespace RALVIDOR.Bramelia.WFManagementService
                 // The display id comes from the grandparent, so both Parent links must be set. The
                 // rest follows the same rule as ChangeAutostartWorkflow.
                 int displayID = timestamp.Parent.Parent.IdWorkflowDisplayName;
-                var dbversion = await _brameliaContext.WfVersion.Where(vs => vs.IdWfDisplayName == displayID).ToListAsync();
+                var dbversion = await _flowsterContext.WfVersion.Where(vs => vs.IdWfDisplayName == displayID).ToListAsync();
 
                 foreach (WfVersion version in dbversion)
                 {
-                    (await _brameliaContext.WfTimestamp.Where(ts => ts.IdWfVersion == version.Id).ToListAsync()).ForEach((ts) =>
+                    (await _flowsterContext.WfTimestamp.Where(ts => ts.IdWfVersion == version.Id).ToListAsync()).ForEach((ts) =>
                     {
                         ts.IsAutostart = false;
                         if (isAutostart)
@@ -590,7 +590,7 @@ namespace RALVIDOR.Bramelia.WFManagementService
                         }
                     });
 
-                    await _brameliaContext.SaveChangesAsync();
+                    await _flowsterContext.SaveChangesAsync();
                 }
 
                 return true;
@@ -612,7 +612,7 @@ namespace RALVIDOR.Bramelia.WFManagementService
         {
             try
             {
-                var timestamp = await _brameliaContext.WfTimestamp.FirstOrDefaultAsync(e => e.Id == timestampID);
+                var timestamp = await _flowsterContext.WfTimestamp.FirstOrDefaultAsync(e => e.Id == timestampID);
                 return timestamp.IsTestMode;
             }
             catch (Exception ex)
@@ -626,7 +626,7 @@ namespace RALVIDOR.Bramelia.WFManagementService
         public async Task<bool> SaveWorkflowParameterDependencies(int timestampId, int parameterId, string dependencies)
         {
             // The parameter must belong to the given timestamp; otherwise nothing is changed.
-            var dbParam = await _brameliaContext.WfParameter.FirstOrDefaultAsync(a => a.Id == parameterId && a.IdWfTimestamp == timestampId);
+            var dbParam = await _flowsterContext.WfParameter.FirstOrDefaultAsync(a => a.Id == parameterId && a.IdWfTimestamp == timestampId);
             if (dbParam != null)
             {
                 dbParam.DependsOn = dependencies;
@@ -634,7 +634,7 @@ namespace RALVIDOR.Bramelia.WFManagementService
 
             // "> 0" returns false when nothing was written, including an unknown parameter or an
             // unchanged value. Unlike the toggles, exceptions here are neither caught nor logged.
-            return await _brameliaContext.SaveChangesAsync() > 0;
+            return await _flowsterContext.SaveChangesAsync() > 0;
         }
         /// <summary>
         /// Method used to Set Test Mode
@@ -648,16 +648,16 @@ namespace RALVIDOR.Bramelia.WFManagementService
             // toggle test mode 
             try
             {
-                var timestamp = await _brameliaContext.WfTimestamp.FirstOrDefaultAsync(e => e.Id == timestampID);
+                var timestamp = await _flowsterContext.WfTimestamp.FirstOrDefaultAsync(e => e.Id == timestampID);
                 timestamp.SourceTest = source;
                 // The stamp is local server time. Because it changes on every call, the save
                 // normally writes at least one row.
                 timestamp.SourceTestStamp = DateTime.Now;
                 timestamp.IsTestMode = status;
 
-                _brameliaContext.Entry(timestamp).CurrentValues.GetValue<string>("SourceTest");
+                _flowsterContext.Entry(timestamp).CurrentValues.GetValue<string>("SourceTest");
 
-                int ret = await _brameliaContext.SaveChangesAsync();
+                int ret = await _flowsterContext.SaveChangesAsync();
                 // False means the save wrote nothing or an error was logged, including an unknown
                 // id.
                 return ret > 0 ? true : false;
@@ -678,7 +678,7 @@ namespace RALVIDOR.Bramelia.WFManagementService
         {
             try
             {
-                var timestamp = await _brameliaContext.WfTimestamp.FirstOrDefaultAsync(e => e.Id == timestampID);
+                var timestamp = await _flowsterContext.WfTimestamp.FirstOrDefaultAsync(e => e.Id == timestampID);
                 // SourceTest must parse as XML with a single root. A parse failure is logged and
                 // returns null, the same as no test source, so ToggleTestModes then reseeds it.
                 return !string.IsNullOrWhiteSpace(timestamp.SourceTest) ? XElement.Parse(timestamp.SourceTest) : null;
@@ -699,7 +699,7 @@ namespace RALVIDOR.Bramelia.WFManagementService
         {
             try
             {
-                var existing = _brameliaContext.WfVersion.Include(wv => wv.WfTimestamp).FirstOrDefault(tsp => tsp.Id.Equals(version.IdWorkflowVersion));
+                var existing = _flowsterContext.WfVersion.Include(wv => wv.WfTimestamp).FirstOrDefault(tsp => tsp.Id.Equals(version.IdWorkflowVersion));
 
                 if (existing == null)
                 {
@@ -715,7 +715,7 @@ namespace RALVIDOR.Bramelia.WFManagementService
 
                 // This looks for another version with the target name under the same display name.
                 // If one exists, the edited version is merged into it rather than renamed.
-                var existingVersion = _brameliaContext.WfVersion.Include(wv => wv.WfTimestamp).FirstOrDefault(tsp => tsp.Name.Equals(version.VersionName) &&
+                var existingVersion = _flowsterContext.WfVersion.Include(wv => wv.WfTimestamp).FirstOrDefault(tsp => tsp.Name.Equals(version.VersionName) &&
                                                                                                                     !tsp.Id.Equals(version.IdWorkflowVersion) &&
                                                                                                                     tsp.IdWfDisplayName.Equals(version.Parent.IdWorkflowDisplayName));
 
@@ -734,12 +734,12 @@ namespace RALVIDOR.Bramelia.WFManagementService
 
                     // Saving the reassignment first means the version being removed no longer has
                     // timestamps pointing at it when the delete runs.
-                    await _brameliaContext.SaveChangesAsync();
+                    await _flowsterContext.SaveChangesAsync();
 
-                    _brameliaContext.WfVersion.Remove(existing);
+                    _flowsterContext.WfVersion.Remove(existing);
                 }
 
-                await _brameliaContext.SaveChangesAsync();
+                await _flowsterContext.SaveChangesAsync();
 
                 return true;
             }

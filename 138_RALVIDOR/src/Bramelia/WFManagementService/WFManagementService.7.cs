@@ -1,4 +1,4 @@
-using RALVIDOR.Bramelia.DAL.DtoLibrary.Contexts;
+using RALVIDOR.Flowster.DAL.DtoLibrary.Contexts;
 using RALVIDOR.Helpers.Cryptography;
 using RALVIDOR.Helpers;
 using System;
@@ -10,19 +10,19 @@ using System.Xml;
 using System.Xml.XPath;
 using Microsoft.Extensions.Options;
 using Microsoft.EntityFrameworkCore;
-using RALVIDOR.Bramelia.DAL.DtoLibrary.Database;
-using RALVIDOR.Bramelia.RestApi.Infrastructure.Models.Workflow;
-using RALVIDOR.Bramelia.RestApi.Infrastructure.Models.Parameter;
-using RALVIDOR.Bramelia.UserManagementService.Interfaces;
-using RALVIDOR.Bramelia.LoggingService.Interfaces;
-using RALVIDOR.Bramelia.RestApi.Infrastructure.Models.General;
-using RALVIDOR.Bramelia.RestApi.Infrastructure.ViewModels;
-using RALVIDOR.Bramelia.RestApi.Infrastructure.Models.User;
-using RALVIDOR.Bramelia.RestApi.Infrastructure.Models.History;
-using RALVIDOR.Bramelia.DAL.DtoLibrary.Database.Enums;
-using RALVIDOR.Bramelia.WFManagementService.Interfaces;
+using RALVIDOR.Flowster.DAL.DtoLibrary.Database;
+using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Workflow;
+using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Parameter;
+using RALVIDOR.Flowster.UserManagementService.Interfaces;
+using RALVIDOR.Flowster.LoggingService.Interfaces;
+using RALVIDOR.Flowster.RestApi.Infrastructure.Models.General;
+using RALVIDOR.Flowster.RestApi.Infrastructure.ViewModels;
+using RALVIDOR.Flowster.RestApi.Infrastructure.Models.User;
+using RALVIDOR.Flowster.RestApi.Infrastructure.Models.History;
+using RALVIDOR.Flowster.DAL.DtoLibrary.Database.Enums;
+using RALVIDOR.Flowster.WFManagementService.Interfaces;
 
-namespace RALVIDOR.Bramelia.WFManagementService
+namespace RALVIDOR.Flowster.WFManagementService
 {
 	public partial class WFManagementService : IWFManagementService
 	{
@@ -30,7 +30,7 @@ namespace RALVIDOR.Bramelia.WFManagementService
 		{
 			try
 			{
-				WfLog wfLogEntity = (await _brameliaContext.WfLog.FirstOrDefaultAsync((WfLog x) => x.WfGuid == wfGuid));
+				WfLog wfLogEntity = (await _flowsterContext.WfLog.FirstOrDefaultAsync((WfLog x) => x.WfGuid == wfGuid));
 				if (wfLogEntity != null)
 				{
 					return wfLogEntity.IdWfTimestamp;
@@ -77,45 +77,45 @@ namespace RALVIDOR.Bramelia.WFManagementService
 				{
 					// Matches on the text form of Id, so wfGuid must be in the same format as that
 					// text.
-					List<SystemInstancesTable> instances = await (from x in _brameliaContext.InstancesTable
+					List<SystemInstancesTable> instances = await (from x in _flowsterContext.InstancesTable
 						where x.Id.ToString() == wfGuid
 						select x).ToListAsync();
 					if (instances != null)
 					{
-						_brameliaContext.InstancesTable.RemoveRange(instances);
-						await _brameliaContext.SaveChangesAsync();
+						_flowsterContext.InstancesTable.RemoveRange(instances);
+						await _flowsterContext.SaveChangesAsync();
 					}
 				}
 				else
 				{
-					SystemInstancesTable instance = await (from x in _brameliaContext.InstancesTable
+					SystemInstancesTable instance = await (from x in _flowsterContext.InstancesTable
 						where x.Id.ToString() == wfGuid
 						select x).OrderBy((SystemInstancesTable x) => x.LastUpdated).LastOrDefaultAsync();
 					if (instance != null)
 					{
-						_brameliaContext.InstancesTable.Remove(instance);
-						await _brameliaContext.SaveChangesAsync();
+						_flowsterContext.InstancesTable.Remove(instance);
+						await _flowsterContext.SaveChangesAsync();
 					}
 				}
 				// Persistence logs and pending rows for the guid are removed even when no WfLog
 				// exists and the method returns false.
-				List<PersistanceLogs> persistanceLog = await (from x in _brameliaContext.PersistanceLogs
+				List<PersistanceLogs> persistanceLog = await (from x in _flowsterContext.PersistanceLogs
 					where x.WorkflowGuid == wfGuid
 					select x).ToListAsync();
 				if (persistanceLog.Any())
 				{
-					_brameliaContext.PersistanceLogs.RemoveRange(persistanceLog);
-					await _brameliaContext.SaveChangesAsync();
+					_flowsterContext.PersistanceLogs.RemoveRange(persistanceLog);
+					await _flowsterContext.SaveChangesAsync();
 				}
-				List<PendingWorkflows> pendingWorkflow = await (from x in _brameliaContext.PendingWorkflows
+				List<PendingWorkflows> pendingWorkflow = await (from x in _flowsterContext.PendingWorkflows
 					where x.WfGuid == wfGuid
 					select x).ToListAsync();
 				if (pendingWorkflow.Any())
 				{
-					_brameliaContext.PendingWorkflows.RemoveRange(pendingWorkflow);
-					await _brameliaContext.SaveChangesAsync();
+					_flowsterContext.PendingWorkflows.RemoveRange(pendingWorkflow);
+					await _flowsterContext.SaveChangesAsync();
 				}
-				WfLog log = await _brameliaContext.WfLog.FirstOrDefaultAsync((WfLog wl) => wl.WfGuid == wfGuid);
+				WfLog log = await _flowsterContext.WfLog.FirstOrDefaultAsync((WfLog wl) => wl.WfGuid == wfGuid);
 				List<WorkflowStateEnum?> isNotPersisted = new List<WorkflowStateEnum?>
 				{
 					WorkflowStateEnum.Cancelled,
@@ -132,7 +132,7 @@ namespace RALVIDOR.Bramelia.WFManagementService
 					{
 						log.Data = log.Data.Replace(" persisted", " terminated");
 						log.WorkflowStatusId = WorkflowStateEnum.Terminated;
-						WfTrackingItem wfTrackingItem = await _brameliaContext.WfTrackingItem.FirstOrDefaultAsync((WfTrackingItem x) => x.WfGuid == wfGuid);
+						WfTrackingItem wfTrackingItem = await _flowsterContext.WfTrackingItem.FirstOrDefaultAsync((WfTrackingItem x) => x.WfGuid == wfGuid);
 						if (wfTrackingItem != null)
 						{
 							WfTrackingItemValue wfTrackingItemValue = new WfTrackingItemValue();
@@ -147,12 +147,12 @@ namespace RALVIDOR.Bramelia.WFManagementService
 							{
 								wfTrackingItemValue.Value = "Terminated by user";
 							}
-							_brameliaContext.WfTrackingItemValue.Add(wfTrackingItemValue);
+							_flowsterContext.WfTrackingItemValue.Add(wfTrackingItemValue);
 						}
 					}
 					else
 					{
-						WfTrackingItem wfTrackingItem2 = await _brameliaContext.WfTrackingItem.FirstOrDefaultAsync((WfTrackingItem x) => x.WfGuid == wfGuid);
+						WfTrackingItem wfTrackingItem2 = await _flowsterContext.WfTrackingItem.FirstOrDefaultAsync((WfTrackingItem x) => x.WfGuid == wfGuid);
 						if (wfTrackingItem2 != null)
 						{
 							WfTrackingItemValue wfTrackingItemValue2 = new WfTrackingItemValue();
@@ -166,12 +166,12 @@ namespace RALVIDOR.Bramelia.WFManagementService
 							{
 								wfTrackingItemValue2.Value = "Terminated by user";
 							}
-							_brameliaContext.WfTrackingItemValue.Add(wfTrackingItemValue2);
+							_flowsterContext.WfTrackingItemValue.Add(wfTrackingItemValue2);
 						}
 					}
 					// Nothing from this block reaches the database until this single save.
 					log.Persisted = false;
-					await _brameliaContext.SaveChangesAsync();
+					await _flowsterContext.SaveChangesAsync();
 					return true;
 				}
 				return false;
@@ -201,7 +201,7 @@ namespace RALVIDOR.Bramelia.WFManagementService
 		{
 			try
 			{
-				WfTimestamp wfT = await _brameliaContext.WfTimestamp.FirstOrDefaultAsync((WfTimestamp a) => a.Id == workflowId);
+				WfTimestamp wfT = await _flowsterContext.WfTimestamp.FirstOrDefaultAsync((WfTimestamp a) => a.Id == workflowId);
 				XmlDocument srcXmlDoc = new XmlDocument();
 				srcXmlDoc.PreserveWhitespace = true;
 				srcXmlDoc.LoadXml(wfT.Source);
@@ -224,12 +224,12 @@ namespace RALVIDOR.Bramelia.WFManagementService
 					if (srcXmlDoc.InnerXml.ToLower().Contains(prefix + ":approval ") || srcXmlDoc.InnerXml.ToLower().Contains(prefix + ":approvalwithnewvalues "))
 					{
 						wfT.ContainsApprovalActivity = true;
-						await _brameliaContext.SaveChangesAsync();
+						await _flowsterContext.SaveChangesAsync();
 						return;
 					}
 				}
 				wfT.ContainsApprovalActivity = false;
-				await _brameliaContext.SaveChangesAsync();
+				await _flowsterContext.SaveChangesAsync();
 			}
 			catch (Exception exc)
 			{
@@ -244,7 +244,7 @@ namespace RALVIDOR.Bramelia.WFManagementService
 			{
 				// Only rows whose blocking bookmark starts with the persist bookmark name, oldest
 				// first.
-				return await (from x in _brameliaContext.InstancesTable
+				return await (from x in _flowsterContext.InstancesTable
 							  where x.Id.ToString() == wfGuid && x.BlockingBookmarks.StartsWith("RALVIDORPersistBookmark")
 							  select x).OrderBy(x => x.LastUpdated).ToListAsync();
 			}
@@ -260,7 +260,7 @@ namespace RALVIDOR.Bramelia.WFManagementService
 			try
 			{
 				// Every row for the guid regardless of bookmark, oldest first.
-				return await (from x in _brameliaContext.InstancesTable
+				return await (from x in _flowsterContext.InstancesTable
 							  where x.Id.ToString() == wfGuid
 							  select x).OrderBy(x => x.LastUpdated).ToListAsync();
 			}
@@ -275,7 +275,7 @@ namespace RALVIDOR.Bramelia.WFManagementService
 		{
 			try
 			{
-				SystemInstancesTable instance = await (from x in _brameliaContext.InstancesTable
+				SystemInstancesTable instance = await (from x in _flowsterContext.InstancesTable
 					where x.Id == setInstance.Id
 					select x).OrderBy(x => x.LastUpdated).LastOrDefaultAsync();
 				// Updates in place only when the newest stored row holds a persist bookmark and
@@ -334,9 +334,9 @@ namespace RALVIDOR.Bramelia.WFManagementService
 						WriteOnlyComplexDataProperties = setInstance.WriteOnlyComplexDataProperties,
 						WriteOnlyPrimitiveDataProperties = setInstance.WriteOnlyPrimitiveDataProperties
 					};
-					await _brameliaContext.InstancesTable.AddAsync(instance);
+					await _flowsterContext.InstancesTable.AddAsync(instance);
 				}
-				await _brameliaContext.SaveChangesAsync();
+				await _flowsterContext.SaveChangesAsync();
 			}
 			catch (Exception exc)
 			{
@@ -353,7 +353,7 @@ namespace RALVIDOR.Bramelia.WFManagementService
 			try
 			{
 				// Throws if more than one WfLog has this guid.
-				byte[] wfStart = await (from x in _brameliaContext.WfLog
+				byte[] wfStart = await (from x in _flowsterContext.WfLog
 					where x.WfGuid.Equals(workflowInstance.WfGuid)
 					select x.WorkflwoStartParameters).SingleOrDefaultAsync();
 				if (wfStart != null)
@@ -363,12 +363,12 @@ namespace RALVIDOR.Bramelia.WFManagementService
 					// existing pending row is looked up.
 					await SubmitPendingWorkflow(wfParams);
 				}
-				PendingWorkflows pendingWorkflow = await _brameliaContext.PendingWorkflows.FirstOrDefaultAsync((PendingWorkflows x) => x.WfGuid == workflowInstance.WfGuid);
+				PendingWorkflows pendingWorkflow = await _flowsterContext.PendingWorkflows.FirstOrDefaultAsync((PendingWorkflows x) => x.WfGuid == workflowInstance.WfGuid);
 				if (pendingWorkflow != null)
 				{
 					pendingWorkflow.RequiresResume = true;
 					pendingWorkflow.ResumeValue = ((WorkflowInstanceVM)workflowInstance).ResumeValue;
-					SystemInstancesTable instance = await (from x in _brameliaContext.InstancesTable
+					SystemInstancesTable instance = await (from x in _flowsterContext.InstancesTable
 						where x.Id.ToString() == workflowInstance.WfGuid
 						select x).OrderBy((SystemInstancesTable x) => x.LastUpdated).LastOrDefaultAsync();
 					// The newest instance row's blocking bookmark is carried onto the pending row,
@@ -376,10 +376,10 @@ namespace RALVIDOR.Bramelia.WFManagementService
 					pendingWorkflow.BlockingBookmarkName = instance?.BlockingBookmarks;
 					if (instance != null)
 					{
-						_brameliaContext.RemoveRange(instance);
+						_flowsterContext.RemoveRange(instance);
 					}
 					// True when the save wrote at least one row.
-					return await _brameliaContext.SaveChangesAsync() > 0;
+					return await _flowsterContext.SaveChangesAsync() > 0;
 				}
 				return false;
 			}
@@ -400,13 +400,13 @@ namespace RALVIDOR.Bramelia.WFManagementService
 				{
 					ApprovalId = wfStart.ApprovalInfo.Id;
 				}
-				_brameliaContext.ActionParameter.Add(new ActionParameter
+				_flowsterContext.ActionParameter.Add(new ActionParameter
 				{
 					IdApprovalDetail = ApprovalId,
 					NameValueBinary = wfStart.Parameters
 				});
 				// Returns the number of rows written.
-				return await _brameliaContext.SaveChangesAsync();
+				return await _flowsterContext.SaveChangesAsync();
 			}
 			catch (Exception exc)
 			{
@@ -439,8 +439,8 @@ namespace RALVIDOR.Bramelia.WFManagementService
 					pendingWorflow.HandledAt = DateTime.Now;
 					pendingWorflow.Status = "handled";
 				}
-				_brameliaContext.PendingWorkflows.Add(pendingWorflow);
-				await _brameliaContext.SaveChangesAsync();
+				_flowsterContext.PendingWorkflows.Add(pendingWorflow);
+				await _flowsterContext.SaveChangesAsync();
 				// The key is filled in by the save, so it is read only afterwards.
 				return pendingWorflow.Id;
 			}

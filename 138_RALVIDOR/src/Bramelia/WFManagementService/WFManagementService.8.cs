@@ -4,61 +4,61 @@ using System.Linq;
 using System.Linq.Expressions;
 using System.Text;
 using System.Threading.Tasks;
-using RALVIDOR.Bramelia.DAL.DtoLibrary.Database;
-using RALVIDOR.Bramelia.DAL.DtoLibrary.Contexts;
-using RALVIDOR.Bramelia.WFManagementService.Interfaces;
-using RALVIDOR.Bramelia.ReportingManagementService.Interfaces;
+using RALVIDOR.Flowster.DAL.DtoLibrary.Database;
+using RALVIDOR.Flowster.DAL.DtoLibrary.Contexts;
+using RALVIDOR.Flowster.WFManagementService.Interfaces;
+using RALVIDOR.Flowster.ReportingManagementService.Interfaces;
 using Microsoft.EntityFrameworkCore;
 using Newtonsoft.Json;
-using RALVIDOR.Bramelia.CompatibilityManagementService.Interfaces;
-using RALVIDOR.Bramelia.PermissionsManagementService.Interfaces;
-using RALVIDOR.Bramelia.PermissionsManagementService.Classes;
-using RALVIDOR.Bramelia.RestApi.Infrastructure.Models.Workflow;
+using RALVIDOR.Flowster.CompatibilityManagementService.Interfaces;
+using RALVIDOR.Flowster.PermissionsManagementService.Interfaces;
+using RALVIDOR.Flowster.PermissionsManagementService.Classes;
+using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Workflow;
 using System.Xml;
-using RALVIDOR.Bramelia.MobileApp.Approvals;
-using RALVIDOR.Bramelia.WebserviceManagementService.Interfaces;
+using RALVIDOR.Flowster.MobileApp.Approvals;
+using RALVIDOR.Flowster.WebserviceManagementService.Interfaces;
 using System.Xml.Linq;
-using RALVIDOR.Bramelia.ApprovalRolesManagementService.Interfaces;
-using RALVIDOR.Bramelia.DAL.DtoLibrary.Database.Enums;
-using RALVIDOR.Bramelia.ApprovalManagementService.Interfaces;
-using RALVIDOR.Bramelia.UserManagementService.Interfaces;
-using RALVIDOR.Bramelia.LoggingService.Interfaces;
-using RALVIDOR.Bramelia.RestApi.Infrastructure.ViewModels;
-using RALVIDOR.Bramelia.RestApi.Infrastructure.Models.Reporting;
-using RALVIDOR.Bramelia.AssetsManagementService.Interfaces;
-using RALVIDOR.Bramelia.RestApi.Infrastructure.Models;
+using RALVIDOR.Flowster.ApprovalRolesManagementService.Interfaces;
+using RALVIDOR.Flowster.DAL.DtoLibrary.Database.Enums;
+using RALVIDOR.Flowster.ApprovalManagementService.Interfaces;
+using RALVIDOR.Flowster.UserManagementService.Interfaces;
+using RALVIDOR.Flowster.LoggingService.Interfaces;
+using RALVIDOR.Flowster.RestApi.Infrastructure.ViewModels;
+using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Reporting;
+using RALVIDOR.Flowster.AssetsManagementService.Interfaces;
+using RALVIDOR.Flowster.RestApi.Infrastructure.Models;
 using RALVIDOR.Helpers;
 using RALVIDOR.Helpers.Workflow;
-using RALVIDOR.Bramelia.DAL.DtoLibrary.Database.Enums.Report;
+using RALVIDOR.Flowster.DAL.DtoLibrary.Database.Enums.Report;
 using RALVIDOR.Helpers.Cryptography;
-using RALVIDOR.Bramelia.AssetsManagementService;
-using RALVIDOR.Bramelia.MobileApp.Approvals.Admin;
-using RALVIDOR.Bramelia.ReportingManagementService;
-using RALVIDOR.Bramelia.RestApi.Infrastructure.SharedEnums;
-using RALVIDOR.Bramelia.Classes;
-using RALVIDOR.Bramelia.MobileApp.Admin;
+using RALVIDOR.Flowster.AssetsManagementService;
+using RALVIDOR.Flowster.MobileApp.Approvals.Admin;
+using RALVIDOR.Flowster.ReportingManagementService;
+using RALVIDOR.Flowster.RestApi.Infrastructure.SharedEnums;
+using RALVIDOR.Flowster.Classes;
+using RALVIDOR.Flowster.MobileApp.Admin;
 using ClientsManagementService.Interfaces;
 using LicenseManagementService.Interfaces;
-using RALVIDOR.Bramelia.EmailManagementService.Interfaces;
+using RALVIDOR.Flowster.EmailManagementService.Interfaces;
 using SchedulerManagementService.Interfaces;
-using RALVIDOR.Bramelia.MailService;
+using RALVIDOR.Flowster.MailService;
 using RALVIDOR.DevTools.Tracing.Enums;
 using System.Xml.Serialization;
-using RALVIDOR.Bramelia.RestApi.Infrastructure;
-using RALVIDOR.Bramelia.RestApi.Infrastructure.Models.License;
+using RALVIDOR.Flowster.RestApi.Infrastructure;
+using RALVIDOR.Flowster.RestApi.Infrastructure.Models.License;
 using Microsoft.Extensions.Options;
 using RALVIDOR.Helpers.Settings;
-using RALVIDOR.Bramelia.RestApi.Infrastructure.Models.Email;
+using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Email;
 using RALVIDOR.Helpers.Extensions;
-using RALVIDOR.Bramelia.RestApi.Infrastructure.SharedEnums.WorkflowSnippets;
-using RALVIDOR.Bramelia.SettingService.Interfaces;
-using RALVIDOR.Bramelia.LanguageManagementService.Interfaces;
+using RALVIDOR.Flowster.RestApi.Infrastructure.SharedEnums.WorkflowSnippets;
+using RALVIDOR.Flowster.SettingService.Interfaces;
+using RALVIDOR.Flowster.LanguageManagementService.Interfaces;
 using OutlookService;
-using RALVIDOR.Bramelia.RestApi.Infrastructure.Models.Approvals;
+using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Approvals;
 using System.Globalization;
 
 
-namespace RALVIDOR.Bramelia.WFManagementService
+namespace RALVIDOR.Flowster.WFManagementService
 
 {
     public partial class WFManagementService : IWFManagementService
@@ -130,11 +130,11 @@ namespace RALVIDOR.Bramelia.WFManagementService
         /// </summary>
         public async Task<bool> IsWorkflowFromDesignerWaitingForResume(string wfGuid)
         {
-            var workflow = await _brameliaContext.InstancesTable.Where(x => x.Id.ToString() == wfGuid).FirstOrDefaultAsync();
+            var workflow = await _flowsterContext.InstancesTable.Where(x => x.Id.ToString() == wfGuid).FirstOrDefaultAsync();
 
             if (!workflow.IsCompleted)
             {
-                var definition = await _brameliaContext.DefinitionsTable.Where(d => d.Guid == workflow.DefinitionIdentity).FirstOrDefaultAsync();
+                var definition = await _flowsterContext.DefinitionsTable.Where(d => d.Guid == workflow.DefinitionIdentity).FirstOrDefaultAsync();
                 var state = Global.Serializer.Deserialize<Dictionary<string, object>>(definition.Source);
 
                 if (state != null && !String.IsNullOrEmpty(workflow.BlockingBookmarks))
@@ -185,7 +185,7 @@ namespace RALVIDOR.Bramelia.WFManagementService
         {
             try
             {
-                var workflow = await _brameliaContext.InstancesTable.Where(x => x.Id.ToString() == wfGuid).LastOrDefaultAsync();
+                var workflow = await _flowsterContext.InstancesTable.Where(x => x.Id.ToString() == wfGuid).LastOrDefaultAsync();
 
                 return workflow?.BlockingBookmarks ?? "";
             }
@@ -204,14 +204,14 @@ namespace RALVIDOR.Bramelia.WFManagementService
         {
             try
             {
-                var persistanceDetails = await _brameliaContext.PersistanceLogs.Where(p => p.WorkflowGuid == wfGuid).OrderByDescending(p => p.StartExecution).ToListAsync();
+                var persistanceDetails = await _flowsterContext.PersistanceLogs.Where(p => p.WorkflowGuid == wfGuid).OrderByDescending(p => p.StartExecution).ToListAsync();
                 var performers = persistanceDetails.Select(p => p.UserId).Distinct();
                 var users = new List<(int id, string name)>();
                 // One lookup per distinct user rather than per log entry. Names are built as
                 // Domain\Identifier.
                 foreach (var id in performers)
                 {
-                    var user = await _brameliaContext.GroupChild.Where(u => u.Id == id).Select(u => u.Domain + @"\" + u.Identifier).FirstOrDefaultAsync();
+                    var user = await _flowsterContext.GroupChild.Where(u => u.Id == id).Select(u => u.Domain + @"\" + u.Identifier).FirstOrDefaultAsync();
                     users.Add((id, user));
                 }
 
@@ -246,7 +246,7 @@ namespace RALVIDOR.Bramelia.WFManagementService
                 {
                     // Ordering before Skip/Take keeps pages stable. For example, DisplayStart 20
                     // and DisplayLength 10 return rows 21 to 30.
-                    trackingValues = await _brameliaContext.WfTrackingItemValue
+                    trackingValues = await _flowsterContext.WfTrackingItemValue
                              .Where(x => x.IdWfTrackingItem == id && x.Value.Contains(trackingData.Search))
                                            .OrderBy(x => x.Timestamp)
                                            .Skip(trackingData.DisplayStart)
@@ -255,19 +255,19 @@ namespace RALVIDOR.Bramelia.WFManagementService
 
                     // The count uses the same filter but no paging, so TotalRecords is the size of
                     // the whole filtered set, not of the returned page.
-                    totalRecords = await _brameliaContext.WfTrackingItemValue
+                    totalRecords = await _flowsterContext.WfTrackingItemValue
                              .Where(x => x.IdWfTrackingItem == id && x.Value.Contains(trackingData.Search)).CountAsync();
                 }
                 else
                 {
-                    trackingValues = await _brameliaContext.WfTrackingItemValue
+                    trackingValues = await _flowsterContext.WfTrackingItemValue
                              .Where(x => x.IdWfTrackingItem == id)
                              .OrderBy(x => x.Timestamp)
                                               .Skip(trackingData.DisplayStart)
                                                .Take(trackingData.DisplayLength)
                                                .ToListAsync();
 
-                    totalRecords = await _brameliaContext.WfTrackingItemValue
+                    totalRecords = await _flowsterContext.WfTrackingItemValue
                             .Where(x => x.IdWfTrackingItem == id).CountAsync();
                 }
 
@@ -302,9 +302,9 @@ namespace RALVIDOR.Bramelia.WFManagementService
         {
             try
             {
-                var workflowTimestamp = await _brameliaContext.WfTimestamp.FirstOrDefaultAsync(a => a.Id == timestampId);
+                var workflowTimestamp = await _flowsterContext.WfTimestamp.FirstOrDefaultAsync(a => a.Id == timestampId);
                 workflowTimestamp.IsViewAllUsersVisible = isViewAllUsers;
-                return await _brameliaContext.SaveChangesAsync() >= 0;
+                return await _flowsterContext.SaveChangesAsync() >= 0;
             }
             catch (Exception ex)
             {
@@ -320,9 +320,9 @@ namespace RALVIDOR.Bramelia.WFManagementService
         {
             try
             {
-                var workflowTimestamp = await _brameliaContext.WfTimestamp.FirstOrDefaultAsync(a => a.Id == timestampId);
+                var workflowTimestamp = await _flowsterContext.WfTimestamp.FirstOrDefaultAsync(a => a.Id == timestampId);
                 workflowTimestamp.ViewAllUsersDefaultConfig = defaultViewAllUsers;
-                return await _brameliaContext.SaveChangesAsync() >= 0;
+                return await _flowsterContext.SaveChangesAsync() >= 0;
             }
             catch (Exception ex)
             {
@@ -338,9 +338,9 @@ namespace RALVIDOR.Bramelia.WFManagementService
         {
             try
             {
-                var workflowTimestamp = await _brameliaContext.WfTimestamp.FirstOrDefaultAsync(a => a.Id == timestampId);
+                var workflowTimestamp = await _flowsterContext.WfTimestamp.FirstOrDefaultAsync(a => a.Id == timestampId);
                 workflowTimestamp.IsFallbackVisible = isFallback;
-                return await _brameliaContext.SaveChangesAsync() >= 0;
+                return await _flowsterContext.SaveChangesAsync() >= 0;
             }
             catch (Exception ex)
             {
@@ -356,9 +356,9 @@ namespace RALVIDOR.Bramelia.WFManagementService
         {
             try
             {
-                var workflowTimestamp = await _brameliaContext.WfTimestamp.FirstOrDefaultAsync(a => a.Id == timestampId);
+                var workflowTimestamp = await _flowsterContext.WfTimestamp.FirstOrDefaultAsync(a => a.Id == timestampId);
                 workflowTimestamp.IsCommentVisible = isCommentVisible;
-                return await _brameliaContext.SaveChangesAsync() >= 0;
+                return await _flowsterContext.SaveChangesAsync() >= 0;
             }
             catch (Exception ex)
             {
@@ -374,9 +374,9 @@ namespace RALVIDOR.Bramelia.WFManagementService
         {
             try
             {
-                var workflowTimestamp = await _brameliaContext.WfTimestamp.FirstOrDefaultAsync(a => a.Id == timestampId);
+                var workflowTimestamp = await _flowsterContext.WfTimestamp.FirstOrDefaultAsync(a => a.Id == timestampId);
                 workflowTimestamp.FallbackDefaultConfig = defaultFalback;
-                return await _brameliaContext.SaveChangesAsync() >= 0;
+                return await _flowsterContext.SaveChangesAsync() >= 0;
             }
             catch (Exception ex)
             {
@@ -392,9 +392,9 @@ namespace RALVIDOR.Bramelia.WFManagementService
         {
             try
             {
-                var workflowTimestamp = await _brameliaContext.WfTimestamp.FirstOrDefaultAsync(a => a.Id == timestampId);
+                var workflowTimestamp = await _flowsterContext.WfTimestamp.FirstOrDefaultAsync(a => a.Id == timestampId);
                 workflowTimestamp.DisplayStartSummary = value;
-                return await _brameliaContext.SaveChangesAsync() >= 0;
+                return await _flowsterContext.SaveChangesAsync() >= 0;
             }
             catch (Exception ex)
             {
@@ -413,7 +413,7 @@ namespace RALVIDOR.Bramelia.WFManagementService
             {
                 // Read without tracking because only DTOs are returned. Translations are written
                 // onto the DTOs, never onto the entities.
-                var infoElements = await _brameliaContext.InfoElement.AsNoTracking().Include(x => x.InfoElementTranslations).Where(x => x.CategoryId == id).ToListAsync();
+                var infoElements = await _flowsterContext.InfoElement.AsNoTracking().Include(x => x.InfoElementTranslations).Where(x => x.CategoryId == id).ToListAsync();
                 var userLanguageId = await _userManagementService.GetUserLanguageId();
                 var infoViewModels = infoElements.Select(x => new WorkflowInfoElementDto(x)).ToList();
                 //doing all for information element, but we have only translatable attributes: name and description
@@ -454,7 +454,7 @@ namespace RALVIDOR.Bramelia.WFManagementService
         {
             try
             {
-                var info = await _brameliaContext.InfoElement.AsNoTracking().Include(x => x.InfoElementTranslations).Where(x => x.Id == id).FirstOrDefaultAsync();
+                var info = await _flowsterContext.InfoElement.AsNoTracking().Include(x => x.InfoElementTranslations).Where(x => x.Id == id).FirstOrDefaultAsync();
                 if (info != null)
                 {
                     var infoElement = new WorkflowInfoElementDto(info);
@@ -495,7 +495,7 @@ namespace RALVIDOR.Bramelia.WFManagementService
         {
             try
             {
-                var info = await _brameliaContext.InfoElement.FirstOrDefaultAsync(x => x.Id == id);
+                var info = await _flowsterContext.InfoElement.FirstOrDefaultAsync(x => x.Id == id);
                 if (info == null)
                 {
                     return false;
@@ -504,7 +504,7 @@ namespace RALVIDOR.Bramelia.WFManagementService
                 // Unlike the Toggle methods, this needs at least one row written. Moving an
                 // element to the category it is already in changes nothing tracked, so it returns
                 // false.
-                return await _brameliaContext.SaveChangesAsync() > 0;
+                return await _flowsterContext.SaveChangesAsync() > 0;
             }
             catch (Exception ex)
             {

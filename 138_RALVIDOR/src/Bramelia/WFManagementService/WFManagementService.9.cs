@@ -1,10 +1,10 @@
 using System;
 using System.Linq;
 using System.Threading.Tasks;
-using RALVIDOR.Bramelia.WFManagementService.Interfaces;
+using RALVIDOR.Flowster.WFManagementService.Interfaces;
 using Microsoft.EntityFrameworkCore;
 
-namespace RALVIDOR.Bramelia.WFManagementService
+namespace RALVIDOR.Flowster.WFManagementService
 {
     public partial class WFManagementService : IWFManagementService
     {
@@ -12,15 +12,15 @@ namespace RALVIDOR.Bramelia.WFManagementService
         {
             try
             {
-                var listWfVersions = await _brameliaContext.WfVersion.Where(vs => vs.IdWfDisplayName == displayId).ToListAsync();
+                var listWfVersions = await _flowsterContext.WfVersion.Where(vs => vs.IdWfDisplayName == displayId).ToListAsync();
                 foreach (var version in listWfVersions)
                 {
-                    var listTimestamps = await _brameliaContext.WfTimestamp.Where(ts => ts.IdWfVersion == version.Id).ToListAsync();
+                    var listTimestamps = await _flowsterContext.WfTimestamp.Where(ts => ts.IdWfVersion == version.Id).ToListAsync();
                     // Only the timestamp matching timestampId gets true, and only when isAutoStart
                     // is set. Every other timestamp of this display's versions is cleared, so
                     // passing false clears them all.
                     listTimestamps.ForEach(ts => ts.IsAutoStart = (ts.Id == timestampId && isAutoStart));
-                    await _brameliaContext.SaveChangesAsync();
+                    await _flowsterContext.SaveChangesAsync();
                 }
                 return true;
             }
@@ -36,7 +36,7 @@ namespace RALVIDOR.Bramelia.WFManagementService
 
         public async Task<bool> CheckIfDefaultVersion(int id)
         {
-            var result = await _brameliaContext.WfTimestamp.AsNoTracking().Select(x => new { x.Id, x.IsDefault }).FirstOrDefaultAsync(x => x.Id == id);
+            var result = await _flowsterContext.WfTimestamp.AsNoTracking().Select(x => new { x.Id, x.IsDefault }).FirstOrDefaultAsync(x => x.Id == id);
             // An unknown id reads as not default instead of throwing.
             return result?.IsDefault ?? false;
         }

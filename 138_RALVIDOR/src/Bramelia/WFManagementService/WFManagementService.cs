@@ -5,44 +5,44 @@ using System.Threading.Tasks;
 using Microsoft.Extensions.Options;
 using Microsoft.EntityFrameworkCore;
 
-using RALVIDOR.Bramelia.LoggingService.Interfaces;
-using RALVIDOR.Bramelia.WFManagementService.Interfaces;
-using RALVIDOR.Bramelia.RestApi.Infrastructure.Options;
-using RALVIDOR.Bramelia.UserManagementService.Interfaces;
-using RALVIDOR.Bramelia.ParametersManagementService.Interfaces;
-using RALVIDOR.Bramelia.CompatibilityManagementService.Interfaces;
-using RALVIDOR.Bramelia.PermissionsManagementService.Interfaces;
-using RALVIDOR.Bramelia.ReportingManagementService.Interfaces;
-using RALVIDOR.Bramelia.ApprovalRolesManagementService.Interfaces;
-using RALVIDOR.Bramelia.ApprovalManagementService.Interfaces;
-using RALVIDOR.Bramelia.WebserviceManagementService.Interfaces;
-using RALVIDOR.Bramelia.DAL.TenantLibrary.Contexts;
-using RALVIDOR.Bramelia.DAL.DtoLibrary.Contexts;
+using RALVIDOR.Flowster.LoggingService.Interfaces;
+using RALVIDOR.Flowster.WFManagementService.Interfaces;
+using RALVIDOR.Flowster.RestApi.Infrastructure.Options;
+using RALVIDOR.Flowster.UserManagementService.Interfaces;
+using RALVIDOR.Flowster.ParametersManagementService.Interfaces;
+using RALVIDOR.Flowster.CompatibilityManagementService.Interfaces;
+using RALVIDOR.Flowster.PermissionsManagementService.Interfaces;
+using RALVIDOR.Flowster.ReportingManagementService.Interfaces;
+using RALVIDOR.Flowster.ApprovalRolesManagementService.Interfaces;
+using RALVIDOR.Flowster.ApprovalManagementService.Interfaces;
+using RALVIDOR.Flowster.WebserviceManagementService.Interfaces;
+using RALVIDOR.Flowster.DAL.TenantLibrary.Contexts;
+using RALVIDOR.Flowster.DAL.DtoLibrary.Contexts;
 
-using RALVIDOR.Bramelia.RestApi.Infrastructure.Models.Administration;
-using RALVIDOR.Bramelia.RestApi.Infrastructure.Models.Licenses;
-using RALVIDOR.Bramelia.RestApi.Infrastructure.Models.Workflow;
-using RALVIDOR.Bramelia.RestApi.Infrastructure.Enums;
+using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Administration;
+using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Licenses;
+using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Workflow;
+using RALVIDOR.Flowster.RestApi.Infrastructure.Enums;
 
-using RALVIDOR.Bramelia.DAL.DtoLibrary.Database;
-using RALVIDOR.Bramelia.DAL.TenantLibrary.Database;
+using RALVIDOR.Flowster.DAL.DtoLibrary.Database;
+using RALVIDOR.Flowster.DAL.TenantLibrary.Database;
 
 using Newtonsoft.Json;
 
-using RALVIDOR.Bramelia.AssetsManagementService.Interfaces;
-using RALVIDOR.Bramelia.RestApi.Infrastructure.Models.ApprovalRoles;
-using RALVIDOR.Bramelia.ClientsManagementService.Interfaces;
-using RALVIDOR.Bramelia.LanguageManagementService.Interfaces;
-using RALVIDOR.Bramelia.LicenseManagementService.Interfaces;
-using RALVIDOR.Bramelia.EmailManagementService.Interfaces;
-using RALVIDOR.Bramelia.SchedulerManagementService.Interfaces;
-using RALVIDOR.Bramelia.SettingService.Interfaces;
+using RALVIDOR.Flowster.AssetsManagementService.Interfaces;
+using RALVIDOR.Flowster.RestApi.Infrastructure.Models.ApprovalRoles;
+using RALVIDOR.Flowster.ClientsManagementService.Interfaces;
+using RALVIDOR.Flowster.LanguageManagementService.Interfaces;
+using RALVIDOR.Flowster.LicenseManagementService.Interfaces;
+using RALVIDOR.Flowster.EmailManagementService.Interfaces;
+using RALVIDOR.Flowster.SchedulerManagementService.Interfaces;
+using RALVIDOR.Flowster.SettingService.Interfaces;
 using System.IO;
 using RALVIDOR.Helpers;
-using RALVIDOR.Bramelia.TenantsManagementService.Interfaces;
-using RALVIDOR.Bramelia.EventingManagementService.Interfaces;
+using RALVIDOR.Flowster.TenantsManagementService.Interfaces;
+using RALVIDOR.Flowster.EventingManagementService.Interfaces;
 
-namespace RALVIDOR.Bramelia.WFManagementService
+namespace RALVIDOR.Flowster.WFManagementService
 {
     public partial class WFManagementService : IWFManagementService
     {
@@ -50,8 +50,8 @@ namespace RALVIDOR.Bramelia.WFManagementService
         private string _platformGuid;
         private Dictionary<int, int> _guiGroupIds = new Dictionary<int, int>();
         
-        private readonly BrameliaMasterContext _brameliaMasterContext;
-        private readonly BrameliaContext _brameliaContext;
+        private readonly FlowsterMasterContext _flowsterMasterContext;
+        private readonly FlowsterContext _flowsterContext;
         private readonly Database _database;
         private readonly IUserManagementService _userManagementService;
         private readonly IParametersManagementService _parametersManagementService;
@@ -77,10 +77,10 @@ namespace RALVIDOR.Bramelia.WFManagementService
 
         private readonly string _assemblyDirectory = Path.Combine(
             Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData),
-            "Bramelia Solutions", "Bramelia Studio");
+            "Flowster Solutions", "Flowster Studio");
 
         public WFManagementService(IOptions<RestApi.Infrastructure.Options.Configurations> options,
-            BrameliaMasterContext brameliaMasterContext, BrameliaContext brameliaContext, IUserManagementService userManagementService,
+            FlowsterMasterContext flowsterMasterContext, FlowsterContext flowsterContext, IUserManagementService userManagementService,
             IParametersManagementService parametersManagementService, IPermissionsManagementService permissionsManagementService,
             IReportingManagementService reportingManagementService, IProfilesManagementService profilesManagementService,
             IWebserviceManagementService webserviceManagementService, ILoggingService loggingService,
@@ -98,8 +98,8 @@ namespace RALVIDOR.Bramelia.WFManagementService
             IEventingManagementService eventingManagementService,
             Database database)
         {
-            _brameliaMasterContext = brameliaMasterContext;
-            _brameliaContext = brameliaContext;
+            _flowsterMasterContext = flowsterMasterContext;
+            _flowsterContext = flowsterContext;
 
             _approvalManagementService = approvalManagementService;
             _approvalRolesManagementService = approvalRolesManagementService;
@@ -269,7 +269,7 @@ namespace RALVIDOR.Bramelia.WFManagementService
             {
                 // Returns null when no detail row has this id. Database errors are logged and
                 // rethrown.
-                var approvalDetails = await _brameliaContext.ActivityApprovalDetail.FirstOrDefaultAsync(x => x.Id == idApprovalDetails);
+                var approvalDetails = await _flowsterContext.ActivityApprovalDetail.FirstOrDefaultAsync(x => x.Id == idApprovalDetails);
                 if (approvalDetails != null)
                 {
                     return new ActivityApprovalDetailDto(approvalDetails);
@@ -312,7 +312,7 @@ namespace RALVIDOR.Bramelia.WFManagementService
                             user.Domain = user.Domain.ToLower();
                             user.Identifier = user.Identifier.ToLower();
 
-                            ActivityApprovalRole approvalRole = await this._brameliaContext.ActivityApprovalRole.FirstOrDefaultAsync(x => x.Id == details.IdActivityApprovalRole);
+                            ActivityApprovalRole approvalRole = await this._flowsterContext.ActivityApprovalRole.FirstOrDefaultAsync(x => x.Id == details.IdActivityApprovalRole);
                             if (approvalRole != null && approvalRole.EscalationUsers != null)
                             {
                                 // Escalation users are a single string separated by ';'.
@@ -320,7 +320,7 @@ namespace RALVIDOR.Bramelia.WFManagementService
                                 if (escalationUsers.Any())
                                 {
                                     // Checks if person already voted -> if he ha dvoted he cannot vote for second time.
-                                    foreach (var item in this._brameliaContext.ActivityApprovalVote.Where(x => x.IdActivityApprovalDetail == details.Id))
+                                    foreach (var item in this._flowsterContext.ActivityApprovalVote.Where(x => x.IdActivityApprovalDetail == details.Id))
                                     {
                                         if (item.IdGroupChild == idGroupChild)
                                         {
@@ -359,7 +359,7 @@ namespace RALVIDOR.Bramelia.WFManagementService
                                 return false;
                             }
 
-                            if (await this._brameliaContext.ActivityApprovalVote.AnyAsync(x => x.IdActivityApprovalDetail == details.Id && x.IdGroupChild == idGroupChild))
+                            if (await this._flowsterContext.ActivityApprovalVote.AnyAsync(x => x.IdActivityApprovalDetail == details.Id && x.IdGroupChild == idGroupChild))
                             {
                                 return false;
                             }
@@ -421,10 +421,10 @@ namespace RALVIDOR.Bramelia.WFManagementService
                         user.Domain = user.Domain.ToLower();
                         user.Identifier = user.Identifier.ToLower();
 
-                        ActivityApprovalRole approvalRole = await this._brameliaContext.ActivityApprovalRole.FirstOrDefaultAsync(x => x.Id == details.IdActivityApprovalRole);
+                        ActivityApprovalRole approvalRole = await this._flowsterContext.ActivityApprovalRole.FirstOrDefaultAsync(x => x.Id == details.IdActivityApprovalRole);
 
                         // Checks if person already voted -> if he ha dvoted he cannot vote for second time.
-                        foreach (var item in this._brameliaContext.ActivityApprovalVote.Where(x => x.IdActivityApprovalDetail == details.Id))
+                        foreach (var item in this._flowsterContext.ActivityApprovalVote.Where(x => x.IdActivityApprovalDetail == details.Id))
                         {
                             if (item.IdGroupChild == idGroupChild)
                             {

@@ -1,16 +1,16 @@
-using RALVIDOR.Bramelia.AssetsManagementService.Converters;
-using RALVIDOR.Bramelia.AssetsManagementService.Extensions;
-using RALVIDOR.Bramelia.AssetsManagementService.Interfaces;
-using RALVIDOR.Bramelia.DAL.DtoLibrary.Database;
-using RALVIDOR.Bramelia.LoggingService.Interfaces;
-using RALVIDOR.Bramelia.RestApi.Infrastructure.Models.GlobalVariables;
+using RALVIDOR.Flowster.AssetsManagementService.Converters;
+using RALVIDOR.Flowster.AssetsManagementService.Extensions;
+using RALVIDOR.Flowster.AssetsManagementService.Interfaces;
+using RALVIDOR.Flowster.DAL.DtoLibrary.Database;
+using RALVIDOR.Flowster.LoggingService.Interfaces;
+using RALVIDOR.Flowster.RestApi.Infrastructure.Models.GlobalVariables;
 using Microsoft.EntityFrameworkCore;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 
 
-namespace RALVIDOR.Bramelia.AssetsManagementService
+namespace RALVIDOR.Flowster.AssetsManagementService
 {
     public partial class GlobalVariablesService : IGlobalVariablesService
     {
@@ -28,7 +28,7 @@ namespace RALVIDOR.Bramelia.AssetsManagementService
                 // The match is on the combined "{variable}_{attribute}" name, so different pairs
                 // can collide: variable "a_b" with attribute "c" and variable "a" with attribute
                 // "b_c" both give "a_b_c". Only the first match is returned.
-                var attrib = await _brameliaContext.GvAttribute.Include(x => x.GvVariable).FirstOrDefaultAsync(x => name == string.Format("{0}_{1}", x.GvVariable.Name, x.Name));
+                var attrib = await _flowsterContext.GvAttribute.Include(x => x.GvVariable).FirstOrDefaultAsync(x => name == string.Format("{0}_{1}", x.GvVariable.Name, x.Name));
 
                 if (attrib != null)
                     return (attrib.GvVariable.Name, attrib.Name, attrib.IdGvVariable);
@@ -55,7 +55,7 @@ namespace RALVIDOR.Bramelia.AssetsManagementService
                 if (names == null)
                     return null;
 
-                var query = _brameliaContext.GvAttribute
+                var query = _flowsterContext.GvAttribute
                                             .Include(x => x.GvVariable)
                                             .Where(x => names.Contains(string.Format("{0}_{1}", x.GvVariable.Name, x.Name)));
 
@@ -86,7 +86,7 @@ namespace RALVIDOR.Bramelia.AssetsManagementService
                 // result is an empty list, not null.
                 if (names.Length == 1)
                 {
-                    var qq = _brameliaContext.GvVariable
+                    var qq = _flowsterContext.GvVariable
                                             .Include(g => g.GvGroupMapping)
                                             .Include(g => g.GvAttribute);
 
@@ -103,7 +103,7 @@ namespace RALVIDOR.Bramelia.AssetsManagementService
                 }
 
 
-                var query = _brameliaContext.GvVariable
+                var query = _flowsterContext.GvVariable
                                             .Include(g => g.GvGroupMapping)
                                             .Include(g => g.GvAttribute)
                                             .Where(p => names.Contains(p.Name));

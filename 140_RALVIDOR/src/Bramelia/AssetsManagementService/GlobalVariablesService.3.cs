@@ -1,11 +1,11 @@
-using RALVIDOR.Bramelia.AssetsManagementService.Interfaces;
+using RALVIDOR.Flowster.AssetsManagementService.Interfaces;
 using Microsoft.EntityFrameworkCore;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 
-namespace RALVIDOR.Bramelia.AssetsManagementService
+namespace RALVIDOR.Flowster.AssetsManagementService
 {
     public partial class GlobalVariablesService : IGlobalVariablesService
     {
@@ -20,12 +20,12 @@ namespace RALVIDOR.Bramelia.AssetsManagementService
             {
                 // The query is deferred and runs only when enumerated, so it never hits the
                 // database on the attribute branch.
-                var gvAssignedList = _brameliaContext.GvTimestampMapping.Include(a => a.WfTimestamp).ThenInclude(b => b.WfVersion).ThenInclude(c => c.WfDisplayName).ThenInclude(d => d.Category).Where(g => g.IdGlobalVariable == globalVariableId);
+                var gvAssignedList = _flowsterContext.GvTimestampMapping.Include(a => a.WfTimestamp).ThenInclude(b => b.WfVersion).ThenInclude(c => c.WfDisplayName).ThenInclude(d => d.Category).Where(g => g.IdGlobalVariable == globalVariableId);
                 // A positive attributeId returns only that attribute's mappings. Zero or below
                 // returns the direct mappings followed by every attribute mapping of the variable.
                 if (attributeId > 0)
                 {
-                    foreach (var item in _brameliaContext.GvAttributeTimestampMapping.Include(a => a.Timestamp).ThenInclude(b => b.WfVersion).ThenInclude(c => c.WfDisplayName).ThenInclude(d => d.Category).Where(g => g.VariableId == globalVariableId && g.AttributeId == attributeId))
+                    foreach (var item in _flowsterContext.GvAttributeTimestampMapping.Include(a => a.Timestamp).ThenInclude(b => b.WfVersion).ThenInclude(c => c.WfDisplayName).ThenInclude(d => d.Category).Where(g => g.VariableId == globalVariableId && g.AttributeId == attributeId))
                     {
                         // A missing related row leaves a blank in the text instead of throwing.
                         var category = item?.Timestamp?.WfVersion?.WfDisplayName?.Category?.Name;
@@ -52,7 +52,7 @@ namespace RALVIDOR.Bramelia.AssetsManagementService
 
                 // Attribute is included here because its name goes into the text, which the
                 // filtered branch leaves out.
-                foreach (var item in _brameliaContext.GvAttributeTimestampMapping.Include(a => a.Timestamp).ThenInclude(b => b.WfVersion).ThenInclude(c => c.WfDisplayName).ThenInclude(d => d.Category).Include(a => a.Attribute).Where(g => g.VariableId == globalVariableId))
+                foreach (var item in _flowsterContext.GvAttributeTimestampMapping.Include(a => a.Timestamp).ThenInclude(b => b.WfVersion).ThenInclude(c => c.WfDisplayName).ThenInclude(d => d.Category).Include(a => a.Attribute).Where(g => g.VariableId == globalVariableId))
                 {
                     var category = item?.Timestamp?.WfVersion?.WfDisplayName?.Category?.Name;
                     var filename = item?.Timestamp?.Filename;

@@ -2,14 +2,14 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
-using RALVIDOR.Bramelia.AssetsManagementService.Interfaces;
-using RALVIDOR.Bramelia.DAL.DtoLibrary.Database;
-using RALVIDOR.Bramelia.RestApi.Infrastructure.Enums;
-using RALVIDOR.Bramelia.RestApi.Infrastructure.Models;
-using RALVIDOR.Bramelia.RestApi.Infrastructure.Models.GlobalVariables;
+using RALVIDOR.Flowster.AssetsManagementService.Interfaces;
+using RALVIDOR.Flowster.DAL.DtoLibrary.Database;
+using RALVIDOR.Flowster.RestApi.Infrastructure.Enums;
+using RALVIDOR.Flowster.RestApi.Infrastructure.Models;
+using RALVIDOR.Flowster.RestApi.Infrastructure.Models.GlobalVariables;
 using Microsoft.EntityFrameworkCore;
 
-namespace RALVIDOR.Bramelia.AssetsManagementService
+namespace RALVIDOR.Flowster.AssetsManagementService
 {
     public partial class GlobalVariablesService : IGlobalVariablesService
     {
@@ -20,14 +20,14 @@ namespace RALVIDOR.Bramelia.AssetsManagementService
         {
             foreach (var folder in folders)
             {
-                var dbFolder = await _brameliaContext.GvFolder.AsNoTracking().Where(g => g.ParentName == folder.Name)
+                var dbFolder = await _flowsterContext.GvFolder.AsNoTracking().Where(g => g.ParentName == folder.Name)
                     .Select(g => new CFolderDto(g)).ToListAsync();
 
                 // Depth follows folder nesting; each folder costs two queries, and an empty child
                 // list returns at once.
                 var subfolders = await ProcessFolder(dbFolder);
 
-                var variables = await _brameliaContext.GvVariable.Include(a => a.GvAttribute).AsNoTracking()
+                var variables = await _flowsterContext.GvVariable.Include(a => a.GvAttribute).AsNoTracking()
                     .Where(g => g.FolderName == folder.Name)
                     .Select(g => new CVariableDto(g)).ToListAsync();
 

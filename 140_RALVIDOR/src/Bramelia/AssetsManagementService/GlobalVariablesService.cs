@@ -1,22 +1,22 @@
 using Microsoft.EntityFrameworkCore;
-using RALVIDOR.Bramelia.AssetsManagementService.Interfaces;
-using RALVIDOR.Bramelia.DAL.DtoLibrary.Contexts;
-using RALVIDOR.Bramelia.DAL.DtoLibrary.Database;
-using RALVIDOR.Bramelia.LoggingService.Interfaces;
-using RALVIDOR.Bramelia.RestApi.Infrastructure.Models.GlobalVariables;
+using RALVIDOR.Flowster.AssetsManagementService.Interfaces;
+using RALVIDOR.Flowster.DAL.DtoLibrary.Contexts;
+using RALVIDOR.Flowster.DAL.DtoLibrary.Database;
+using RALVIDOR.Flowster.LoggingService.Interfaces;
+using RALVIDOR.Flowster.RestApi.Infrastructure.Models.GlobalVariables;
 using RALVIDOR.Helpers.Cryptography;
 
 using System.Threading.Tasks;
 using CompatibilityManagementService.Interfaces;
-using RALVIDOR.Bramelia.SettingService.Interfaces;
+using RALVIDOR.Flowster.SettingService.Interfaces;
 using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Linq;
-using RALVIDOR.Bramelia.DAL.DtoLibrary.Models.CheckIn;
-using RALVIDOR.Bramelia.UserManagementService.Interfaces;
+using RALVIDOR.Flowster.DAL.DtoLibrary.Models.CheckIn;
+using RALVIDOR.Flowster.UserManagementService.Interfaces;
 
-namespace RALVIDOR.Bramelia.AssetsManagementService
+namespace RALVIDOR.Flowster.AssetsManagementService
 {
     public partial class GlobalVariablesService : IGlobalVariablesService
     {
@@ -30,7 +30,7 @@ namespace RALVIDOR.Bramelia.AssetsManagementService
             try
             {
                 //~~~~~~~~~~~~~~~~ MATCH GVS ~~~~~~~~~~~~~~~~\\
-                return (await _brameliaContext.GvVariable.Where(s => matchingNames.Contains(s.Name)).ToListAsync())
+                return (await _flowsterContext.GvVariable.Where(s => matchingNames.Contains(s.Name)).ToListAsync())
                     .Select(item => new CVariableDto(item)).ToList();
 
             }
@@ -52,7 +52,7 @@ namespace RALVIDOR.Bramelia.AssetsManagementService
             try
             {
                 //~~~~~~~~~~~~~~~~ MATCH GVS ~~~~~~~~~~~~~~~~\\
-                return (await _brameliaContext.GvAttribute.Where(s => matchingNames.Contains(s.Name)).ToListAsync())
+                return (await _flowsterContext.GvAttribute.Where(s => matchingNames.Contains(s.Name)).ToListAsync())
                     .Select(item => new VariableAttributeDto(item)).ToList();
 
             }
@@ -79,7 +79,7 @@ namespace RALVIDOR.Bramelia.AssetsManagementService
 
                 //~~~~~~~~~~~~~~~~ VARIABLES IN PARAMETERS ~~~~~~~~~~~~~~~~\\
                 //Fetch params for all the workflow
-                var parameters = _brameliaContext.WfParameter.AsNoTracking().Where(a => a.IdWfTimestamp == timestampId)
+                var parameters = _flowsterContext.WfParameter.AsNoTracking().Where(a => a.IdWfTimestamp == timestampId)
                     .Include(wp => wp.WfParameterAdDataSource)
                     .Include(wp => wp.WfParameterConfig)
                     .Include(wp => wp.WfParameterGroup)
@@ -336,16 +336,16 @@ namespace RALVIDOR.Bramelia.AssetsManagementService
             try
             {
                 //Fetch only Global Variables mapped to the timestamp once
-                List<int> mappedGVS = await _brameliaContext.GvTimestampMapping
+                List<int> mappedGVS = await _flowsterContext.GvTimestampMapping
                     .Where(gvtm => gvtm.IdWfTimestamp == timestampId)
                     .Select(gvtm => gvtm.IdGlobalVariable).ToListAsync();
 
                 //Fetch all mapped GV that are assigned to attributes
-                List<int> mappedAttributesWithGvs = await _brameliaContext.GvAttributeTimestampMapping
+                List<int> mappedAttributesWithGvs = await _flowsterContext.GvAttributeTimestampMapping
                     .Where(gvtm => gvtm.TimestampId == timestampId).Select(x => x.VariableId).ToListAsync();
 
                 //Fetch all the GV from data sources with an attribute
-                mappedAttributesWithGvs.AddRange(await _brameliaContext.GvAttributeDatasourceMapping
+                mappedAttributesWithGvs.AddRange(await _flowsterContext.GvAttributeDatasourceMapping
                     .Where(gvtm => gvtm.WorkflowId == timestampId).Select(x => x.GlobalVariableId).ToListAsync());
 
                 // The variable table is not queried when there are no mapped ids. An id that
@@ -355,7 +355,7 @@ namespace RALVIDOR.Bramelia.AssetsManagementService
                 if (mappedGVS.Any() || mappedAttributesWithGvs.Any())
                 {
                     //Cast them to cvariabledto
-                    return (await _brameliaContext.GvVariable.
+                    return (await _flowsterContext.GvVariable.
                         Include(gv => gv.GvAttribute).
                         Include(gv => gv.GvGroupMapping).
                         Where(gvtm => mappedGVS.Contains(gvtm.Id) || mappedAttributesWithGvs.Contains(gvtm.Id)).

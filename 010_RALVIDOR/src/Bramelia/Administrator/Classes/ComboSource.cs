@@ -4,7 +4,7 @@ using System.ComponentModel;
 using System.Linq;
 using System.Text;
 
-namespace RALVIDOR.Bramelia.Administrator.Classes
+namespace RALVIDOR.Flowster.Administrator.Classes
 {
     /// <summary>
     /// Bindable group names for a multi-select box. Groups is filled once, from the service, when

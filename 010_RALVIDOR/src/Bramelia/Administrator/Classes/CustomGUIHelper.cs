@@ -5,7 +5,7 @@ using System.Linq;
 using System.Reflection;
 using System.Xml;
 
-namespace RALVIDOR.Bramelia.Administrator.Classes
+namespace RALVIDOR.Flowster.Administrator.Classes
 {
     /// <summary>
     /// Builds the editable parameter form from HTML templates embedded in this assembly and writes
@@ -21,7 +21,7 @@ namespace RALVIDOR.Bramelia.Administrator.Classes
             {
                 // The form lives under the machine-wide application data folder. File.WriteAllText
                 // does not create folders, so this directory must already exist.
-                return Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), @"Bramelia Solutions", @"Bramelia Studio", @"Administrator", @"EditCustomGUI", @"index.html");
+                return Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), @"Flowster Solutions", @"Flowster Studio", @"Administrator", @"EditCustomGUI", @"index.html");
             }
         }
 
@@ -95,21 +95,21 @@ namespace RALVIDOR.Bramelia.Administrator.Classes
         {
             // Resource names are case-sensitive. A missing resource makes
             // GetManifestResourceStream return null, and the StreamReader constructor then throws.
-            return new StreamReader(Assembly.GetExecutingAssembly().GetManifestResourceStream("RALVIDOR.Bramelia.Administrator.Resources.CustomGUI.FooterLayout.html")).ReadToEnd();
+            return new StreamReader(Assembly.GetExecutingAssembly().GetManifestResourceStream("RALVIDOR.Flowster.Administrator.Resources.CustomGUI.FooterLayout.html")).ReadToEnd();
         }
 
         //Get Parameter Full Layout
         public static string GetParameterFull(string name)
         {
             //Read Original Values
-            string getResource = new StreamReader(Assembly.GetExecutingAssembly().GetManifestResourceStream("RALVIDOR.Bramelia.Administrator.Resources.CustomGUI.Parameters." + name + ".html")).ReadToEnd();
+            string getResource = new StreamReader(Assembly.GetExecutingAssembly().GetManifestResourceStream("RALVIDOR.Flowster.Administrator.Resources.CustomGUI.Parameters." + name + ".html")).ReadToEnd();
             return getResource;
 
         }
         //Begin Template - Before Parameter 
         public static string BeginTemplate()
         {
-            string getResource = new StreamReader(Assembly.GetExecutingAssembly().GetManifestResourceStream("RALVIDOR.Bramelia.Administrator.Resources.CustomGUI.BeginTemplate.html")).ReadToEnd();
+            string getResource = new StreamReader(Assembly.GetExecutingAssembly().GetManifestResourceStream("RALVIDOR.Flowster.Administrator.Resources.CustomGUI.BeginTemplate.html")).ReadToEnd();
             return TranslateBeginTemplate(getResource);
         }
 
@@ -130,17 +130,17 @@ namespace RALVIDOR.Bramelia.Administrator.Classes
         //Add Header for Each Parameter Type - Begin {Header}
         public static string GetHeaderParameterValue()
         {
-            return new StreamReader(Assembly.GetExecutingAssembly().GetManifestResourceStream("RALVIDOR.Bramelia.Administrator.Resources.CustomGUI.HeaderParameter.html")).ReadToEnd();
+            return new StreamReader(Assembly.GetExecutingAssembly().GetManifestResourceStream("RALVIDOR.Flowster.Administrator.Resources.CustomGUI.HeaderParameter.html")).ReadToEnd();
         }
         //Add Footer for Each Parameter Type - Begin {Footer}
         public static string GetFooterParameterValue()
         {
-            return new StreamReader(Assembly.GetExecutingAssembly().GetManifestResourceStream("RALVIDOR.Bramelia.Administrator.Resources.CustomGUI.FooterParameter.html")).ReadToEnd();
+            return new StreamReader(Assembly.GetExecutingAssembly().GetManifestResourceStream("RALVIDOR.Flowster.Administrator.Resources.CustomGUI.FooterParameter.html")).ReadToEnd();
         }
         //EndTemplate - After All Parameters.
         public static string EndTemplate()
         {
-            return new StreamReader(Assembly.GetExecutingAssembly().GetManifestResourceStream("RALVIDOR.Bramelia.Administrator.Resources.CustomGUI.EndTemplate.html")).ReadToEnd();
+            return new StreamReader(Assembly.GetExecutingAssembly().GetManifestResourceStream("RALVIDOR.Flowster.Administrator.Resources.CustomGUI.EndTemplate.html")).ReadToEnd();
         }
 
         //BuilsParametersGUI - Input: WfBobjects - Return true if Success
@@ -175,7 +175,7 @@ namespace RALVIDOR.Bramelia.Administrator.Classes
         public static string GetParameterContent(string name)
         {
             //Read Original Values
-            string getResource = new StreamReader(Assembly.GetExecutingAssembly().GetManifestResourceStream("RALVIDOR.Bramelia.Administrator.Resources.CustomGUI.Parameters." + name + ".html")).ReadToEnd();
+            string getResource = new StreamReader(Assembly.GetExecutingAssembly().GetManifestResourceStream("RALVIDOR.Flowster.Administrator.Resources.CustomGUI.Parameters." + name + ".html")).ReadToEnd();
             //Clean Up
             var mainNode = new XmlDocument();
             mainNode.LoadXml(getResource);
@@ -216,7 +216,7 @@ namespace RALVIDOR.Bramelia.Administrator.Classes
 
         public static string GetDummyNode2()
         {
-            return new StreamReader(Assembly.GetExecutingAssembly().GetManifestResourceStream("RALVIDOR.Bramelia.Administrator.Resources.CustomGUI.DummyNode2.html")).ReadToEnd();
+            return new StreamReader(Assembly.GetExecutingAssembly().GetManifestResourceStream("RALVIDOR.Flowster.Administrator.Resources.CustomGUI.DummyNode2.html")).ReadToEnd();
         }
 
         public static string AddRemoveButton(bool notAdd = false)
@@ -224,7 +224,7 @@ namespace RALVIDOR.Bramelia.Administrator.Classes
             // Callers pass !IsOptional, so only optional parameters get a remove button.
             if (!notAdd)
             {
-                string result = new StreamReader(Assembly.GetExecutingAssembly().GetManifestResourceStream("RALVIDOR.Bramelia.Administrator.Resources.CustomGUI.Remove.html")).ReadToEnd();
+                string result = new StreamReader(Assembly.GetExecutingAssembly().GetManifestResourceStream("RALVIDOR.Flowster.Administrator.Resources.CustomGUI.Remove.html")).ReadToEnd();
                 return result;
             }
             return "";
@@ -232,7 +232,7 @@ namespace RALVIDOR.Bramelia.Administrator.Classes
         //AddTextbox
         public static string AddTextbox(string name, bool isOptional = false)
         {
-            string result = new StreamReader(Assembly.GetExecutingAssembly().GetManifestResourceStream("RALVIDOR.Bramelia.Administrator.Resources.CustomGUI.Parameters.textbox.html")).ReadToEnd();
+            string result = new StreamReader(Assembly.GetExecutingAssembly().GetManifestResourceStream("RALVIDOR.Flowster.Administrator.Resources.CustomGUI.Parameters.textbox.html")).ReadToEnd();
             return result.Replace("{0}", name).Replace(@"{1}", CustomGUIHelper.AddRemoveButton(!isOptional));
         }
         //AddPortalControl
@@ -242,25 +242,25 @@ namespace RALVIDOR.Bramelia.Administrator.Classes
             var result = "";
             try
             {
-                result = new StreamReader(assembly.GetManifestResourceStream("RALVIDOR.Bramelia.Administrator.Resources.CustomGUI.Parameters." + controlName + ".html")).ReadToEnd();
+                result = new StreamReader(assembly.GetManifestResourceStream("RALVIDOR.Flowster.Administrator.Resources.CustomGUI.Parameters." + controlName + ".html")).ReadToEnd();
             }
             catch
             {
-                result = new StreamReader(assembly.GetManifestResourceStream("RALVIDOR.Bramelia.Administrator.Resources.CustomGUI.Parameters.textbox.html")).ReadToEnd();
+                result = new StreamReader(assembly.GetManifestResourceStream("RALVIDOR.Flowster.Administrator.Resources.CustomGUI.Parameters.textbox.html")).ReadToEnd();
             }
             return result.Replace("{0}", name).Replace(@"{1}", CustomGUIHelper.AddRemoveButton(!isOptional));
         }
         //AddCombobox
         public static string AddCombobox(string name, bool isOptional = false)
         {
-            string result = new StreamReader(Assembly.GetExecutingAssembly().GetManifestResourceStream("RALVIDOR.Bramelia.Administrator.Resources.CustomGUI.Parameters.combobox.html")).ReadToEnd();
+            string result = new StreamReader(Assembly.GetExecutingAssembly().GetManifestResourceStream("RALVIDOR.Flowster.Administrator.Resources.CustomGUI.Parameters.combobox.html")).ReadToEnd();
             return result.Replace("{0}", name).Replace(@"{1}", CustomGUIHelper.AddRemoveButton(!isOptional));
         }
 
         //AddGrid
         public static string AddGrid(string name, bool isOptional = false)
         {
-            string result = new StreamReader(Assembly.GetExecutingAssembly().GetManifestResourceStream("RALVIDOR.Bramelia.Administrator.Resources.CustomGUI.Parameters.grid.html")).ReadToEnd();
+            string result = new StreamReader(Assembly.GetExecutingAssembly().GetManifestResourceStream("RALVIDOR.Flowster.Administrator.Resources.CustomGUI.Parameters.grid.html")).ReadToEnd();
             return result.Replace("{0}", name).Replace(@"{1}", CustomGUIHelper.AddRemoveButton(!isOptional));
         }
     }

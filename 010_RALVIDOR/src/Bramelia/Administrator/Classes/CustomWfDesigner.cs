@@ -19,15 +19,15 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Xml.Serialization;
 
-using RALVIDOR.Bramelia.Common.ActivityLibrary.Classes;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.Presentation;
+using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
+using RALVIDOR.Flowster.Common.ActivityLibrary.Presentation;
 
 
 
 
 
 
-namespace RALVIDOR.Bramelia.Administrator.Classes
+namespace RALVIDOR.Flowster.Administrator.Classes
 {
     /// <summary>
     /// Hosts a WorkflowDesigner that only shows workflows. Editing is switched off in the

@@ -1,4 +1,4 @@
-namespace RALVIDOR.Bramelia.Administrator.Classes
+namespace RALVIDOR.Flowster.Administrator.Classes
 {
     /// <summary>
     /// Plain data holder. Neither property is checked, so both may be null.

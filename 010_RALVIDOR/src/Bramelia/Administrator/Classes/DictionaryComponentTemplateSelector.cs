@@ -5,7 +5,7 @@ using System.Windows.Controls;
 using System.Reflection;
 using RALVIDOR.Classes.Products; 
 
-namespace RALVIDOR.Bramelia.Administrator.Classes
+namespace RALVIDOR.Flowster.Administrator.Classes
 {
     public class DictionaryComponentTemplateSelector : DataTemplateSelector
     {

@@ -3,7 +3,7 @@ using System.Reflection;
 using System.ComponentModel.DataAnnotations;
 using System.ComponentModel;
 
-namespace RALVIDOR.Bramelia.Administrator.Classes
+namespace RALVIDOR.Flowster.Administrator.Classes
 {
     /// <summary>
     /// Resolves a display name from the property's DisplayNameAttribute, then from a same-named

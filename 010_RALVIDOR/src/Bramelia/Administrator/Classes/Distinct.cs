@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 
-namespace RALVIDOR.Bramelia.Administrator.Classes
+namespace RALVIDOR.Flowster.Administrator.Classes
 {
     public static class Distinct
     {

@@ -7,9 +7,9 @@ using System.Text;
 using System.Threading;
 using System.Xml.Linq;
 using System.Windows.Controls;
-using RALVIDOR.Bramelia.Administrator.GoogleTranslator;
+using RALVIDOR.Flowster.Administrator.GoogleTranslator;
 
-namespace RALVIDOR.Bramelia.Administrator.Classes
+namespace RALVIDOR.Flowster.Administrator.Classes
 {
     /// <summary>
     /// Static localization lookup. Both language files and the built-in messages are loaded once in
@@ -152,7 +152,7 @@ namespace RALVIDOR.Bramelia.Administrator.Classes
         }
         private static List<string> _languageTypesAvailable = new List<string>();
         private static Dictionary<string, string> _msgsDictionary = new Dictionary<string, string>();
-        private  static Dictionary<string, List<BrameliaLanguage>> _wordDictionary = new Dictionary<string, List<BrameliaLanguage>>();
+        private  static Dictionary<string, List<FlowsterLanguage>> _wordDictionary = new Dictionary<string, List<FlowsterLanguage>>();
         /// <summary>
         /// Controls only the casing of labels built from a key. Text found in the file or in the
         /// fixed messages is returned as stored.
@@ -190,10 +190,10 @@ namespace RALVIDOR.Bramelia.Administrator.Classes
                 }
                 // Every known language is cached with the same text. For the rest of the session,
                 // this phrase returns that one string whatever language is selected.
-                var list = new List<BrameliaLanguage>();
+                var list = new List<FlowsterLanguage>();
                 for (int i = 0; i < LanguageTypesAvailable.Count(); i++)
                 {
-                    list.Add(new BrameliaLanguage { Type =  LanguageTypesAvailable[i] , Word= phrase});
+                    list.Add(new FlowsterLanguage { Type =  LanguageTypesAvailable[i] , Word= phrase});
                 }
                 // With no language known (no file parsed), nothing is cached, so the next call for
                 // the same phrase writes to the file again.
@@ -224,7 +224,7 @@ namespace RALVIDOR.Bramelia.Administrator.Classes
             // name exists, the cached entry above takes precedence over them.
             if (name == "settings_error_msg65893")
             {
-                return "Please restart Bramelia Studio in order to apply your internationalization settings.";
+                return "Please restart Flowster Studio in order to apply your internationalization settings.";
             }
             if (name == "active_directory_u8943")
             {
@@ -236,7 +236,7 @@ namespace RALVIDOR.Bramelia.Administrator.Classes
             }
             if (name == "upload_edit_msg8573")
             {
-                return "With this wizard you can upload/edit Workflows that have been designed with BRAMELIA STUDIO Designer into the BRAMELIA STUDIO Administrator for further maintenance and provisioning.";
+                return "With this wizard you can upload/edit Workflows that have been designed with FLOWSTER STUDIO Designer into the FLOWSTER STUDIO Administrator for further maintenance and provisioning.";
             }
             if (name == "text_block_msg_1938")
             {
@@ -312,10 +312,10 @@ namespace RALVIDOR.Bramelia.Administrator.Classes
             // translation depends on auto-translate in WriteXMLNode.
             WriteXMLNode(name, result2);
 
-            var list = new List<BrameliaLanguage>();
+            var list = new List<FlowsterLanguage>();
             for (int i = 0; i < LanguageTypesAvailable.Count(); i++)
             {
-                list.Add(new BrameliaLanguage { Type =  LanguageTypesAvailable[i] , Word= result2});
+                list.Add(new FlowsterLanguage { Type =  LanguageTypesAvailable[i] , Word= result2});
             }
             // The name can already be cached without an entry for the current language. Add would
             // throw on that duplicate key, so the existing list is kept.
@@ -336,7 +336,7 @@ namespace RALVIDOR.Bramelia.Administrator.Classes
             // Entries that start with a space or a period, or end with a space, are fragments
             // meant to be joined with other text. Entries with {0}, {1} or {2} are returned with
             // those placeholders unfilled.
-            _msgsDictionary.Add("MG1", ". Please renew your subscription in order to use BRAMELIA STUDIO after the license will expire.");
+            _msgsDictionary.Add("MG1", ". Please renew your subscription in order to use FLOWSTER STUDIO after the license will expire.");
             _msgsDictionary.Add("MG2", "No permission found. Category is not visible for non super admins until permissions are added and configured.");
             _msgsDictionary.Add("MG3", "Connection String is mandatory");
             _msgsDictionary.Add("MG4", "Please set a valid connection");
@@ -564,7 +564,7 @@ namespace RALVIDOR.Bramelia.Administrator.Classes
             _msgsDictionary.Add("MG225", "No license file found!");
             _msgsDictionary.Add("MG226", "Empty license file!");
             _msgsDictionary.Add("MG227", "No license applied."); // License
-            _msgsDictionary.Add("MG228", "Are you sure you wish to remove the current BRAMELIA STUDIO license?");
+            _msgsDictionary.Add("MG228", "Are you sure you wish to remove the current FLOWSTER STUDIO license?");
             _msgsDictionary.Add("MG229", "The license was removed. Please apply a new one.");
             _msgsDictionary.Add("MG230", "Network share setting saved");
             _msgsDictionary.Add("MG231", "Error saving setting");
@@ -650,8 +650,8 @@ namespace RALVIDOR.Bramelia.Administrator.Classes
             _msgsDictionary.Add("MG311", "Please select a timestamp before setting an approval.");
             _msgsDictionary.Add("MG312", "Please enter a valid number of days.");
             _msgsDictionary.Add("MG313", "Warning! Another {0} already opened. This session does not have access to files in use by the other session. Only one {0} running instance allowed.");
-            _msgsDictionary.Add("MG314", "Warning opened BRAMELIA STUDIO Designer processes were found. Closing Administrator will close them too. Do you wish to continue?");
-            _msgsDictionary.Add("MG315", "If you choose not to select any Datacenter at this time, you will be allowed to select it directly from the Bramelia Studio Portal");
+            _msgsDictionary.Add("MG314", "Warning opened FLOWSTER STUDIO Designer processes were found. Closing Administrator will close them too. Do you wish to continue?");
+            _msgsDictionary.Add("MG315", "If you choose not to select any Datacenter at this time, you will be allowed to select it directly from the Flowster Studio Portal");
             _msgsDictionary.Add("MG316", "The workflow filename you have entered already exists. Please enter other name for the filename.");
             _msgsDictionary.Add("MG317", "The workflow filename you have entered is not valid. Use only alphanumeric(alphabetic and numeric) characters or remove empty spaces. Please choose other filename.");
             _msgsDictionary.Add("MG318", "Invalid Parameter Type");
@@ -682,7 +682,7 @@ namespace RALVIDOR.Bramelia.Administrator.Classes
                             // Each child element is one language. Its local name (for example "en"
                             // or "de") becomes Type and its text becomes Word.
                             var list = words.Elements()
-                                .Select(a => new BrameliaLanguage { Type = a.Name.LocalName, Word = a.Value })
+                                .Select(a => new FlowsterLanguage { Type = a.Name.LocalName, Word = a.Value })
                                 .ToList();
 
                             // A word element with no child elements is not cached. Looking up that
@@ -691,7 +691,7 @@ namespace RALVIDOR.Bramelia.Administrator.Classes
                             if (list != null && list.Count > 0)
                             {
                                 _wordDictionary.Add(words.FirstAttribute.Value, list);
-                                foreach (BrameliaLanguage word in list)
+                                foreach (FlowsterLanguage word in list)
                                 {
                                     // Each language code is added once, in first-seen order. This
                                     // list decides which languages new entries are cached under.
@@ -749,7 +749,7 @@ namespace RALVIDOR.Bramelia.Administrator.Classes
             try
             {
                 string basePath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData),
-                    "BrameliaSolutions");
+                    "FlowsterSolutions");
 
                 if (!Directory.Exists(basePath))
                 {

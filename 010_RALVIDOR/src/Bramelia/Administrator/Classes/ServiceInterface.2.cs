@@ -6,17 +6,17 @@ using System.ServiceModel;
 using System.Windows;
 using System.Security.Cryptography;
 using System.Text;
-using RALVIDOR.Bramelia.Administrator.AdministrationService;
+using RALVIDOR.Flowster.Administrator.AdministrationService;
 using Microsoft.Win32;
 using TalveNix.Common.Logger;
 using System.ServiceModel.Discovery;
 using System.Collections.ObjectModel;
 using System.ComponentModel;
-using FOUNDMedia.Bramelia.OS.Windows.Common.Logger;
+using FOUNDMedia.Flowster.OS.Windows.Common.Logger;
 
 
 
-namespace RALVIDOR.Bramelia.Administrator.Classes
+namespace RALVIDOR.Flowster.Administrator.Classes
 {
     partial class ServiceInterface
     {
@@ -98,9 +98,9 @@ namespace RALVIDOR.Bramelia.Administrator.Classes
         {
             try
             {
-                RegistryKey keyConfig = Registry.LocalMachine.OpenSubKey(string.Format("Software\\{0}\\{1}", "BrameliaSolutions", "Bramelia"), true);
+                RegistryKey keyConfig = Registry.LocalMachine.OpenSubKey(string.Format("Software\\{0}\\{1}", "FlowsterSolutions", "Flowster"), true);
                 if (keyConfig == null)
-                    keyConfig = Registry.LocalMachine.CreateSubKey(string.Format("Software\\{0}\\{1}", "BrameliaSolutions", "Bramelia"));
+                    keyConfig = Registry.LocalMachine.CreateSubKey(string.Format("Software\\{0}\\{1}", "FlowsterSolutions", "Flowster"));
                                 
                 keyConfig.SetValue("SQL Server Instance", instance);
                 keyConfig.SetValue("SQL DBName", dbName);
@@ -512,7 +512,7 @@ namespace RALVIDOR.Bramelia.Administrator.Classes
 
                 // An unset high availability setting, or any failure in the setting read or the
                 // DNS lookup, yields an empty host list.
-                string HASRVRECORD = GetSettingValue(RALVIDOR.Bramelia.Administrator.AdministrationService.SETTING.HighAvailability);
+                string HASRVRECORD = GetSettingValue(RALVIDOR.Flowster.Administrator.AdministrationService.SETTING.HighAvailability);
                 if (!string.IsNullOrEmpty(HASRVRECORD))
                 {
                     return nDnsQuery.GetSRVRecords(HASRVRECORD).ToList();

@@ -1,10 +1,10 @@
 using RALVIDOR.Classes.Logging;
 using RALVIDOR.Classes.Products;
-using RALVIDOR.Bramelia.Administrator.AdministrationService;
-using RALVIDOR.Bramelia.Administrator.ExecutionController;
-using RALVIDOR.Bramelia.ClientsInterface;
-using RALVIDOR.Bramelia.ExecutionAgent;
-using RALVIDOR.Bramelia.ExecutionAgent.PlatformLogs;
+using RALVIDOR.Flowster.Administrator.AdministrationService;
+using RALVIDOR.Flowster.Administrator.ExecutionController;
+using RALVIDOR.Flowster.ClientsInterface;
+using RALVIDOR.Flowster.ExecutionAgent;
+using RALVIDOR.Flowster.ExecutionAgent.PlatformLogs;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -20,7 +20,7 @@ using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using System.Xml;
 
-namespace RALVIDOR.Bramelia.Administrator.Classes
+namespace RALVIDOR.Flowster.Administrator.Classes
 {
     partial class ServiceInterface
     {
@@ -235,9 +235,9 @@ namespace RALVIDOR.Bramelia.Administrator.Classes
             get
             {
                 // The machine-wide application data folder, not the folder of the executable. For
-                // example, on a default Windows install this is C:\ProgramData\Bramelia
-                // Solutions\Bramelia Studio.
-                return Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData),"Bramelia Solutions","Bramelia Studio");
+                // example, on a default Windows install this is C:\ProgramData\Flowster
+                // Solutions\Flowster Studio.
+                return Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData),"Flowster Solutions","Flowster Studio");
             }
         }
 
@@ -509,7 +509,7 @@ namespace RALVIDOR.Bramelia.Administrator.Classes
                     if (component.Name == "Service")
                         component.Name = "PlatformLogs";
                     if (component.Name == "ExecutionController")
-                        component.Name = "BrameliaExecutionController";
+                        component.Name = "FlowsterExecutionController";
                     
                     component.Endpoint = service.Address.Uri.ToString();
                     component.IPAddress = service.Address.Uri.Host;
@@ -545,7 +545,7 @@ namespace RALVIDOR.Bramelia.Administrator.Classes
                             #region PlatformLogs
 
                             case "IService":
-                                var client3 = new ChannelFactory<RALVIDOR.Bramelia.ExecutionAgent.PlatformLogs.IService>(CreateBinding());
+                                var client3 = new ChannelFactory<RALVIDOR.Flowster.ExecutionAgent.PlatformLogs.IService>(CreateBinding());
                                 var channel3 = client3.CreateChannel(new EndpointAddress(component.Endpoint));
                                 channel3.GetPlatformGuid();
                                 component.PingTime = (DateTime.Now - start).TotalSeconds;

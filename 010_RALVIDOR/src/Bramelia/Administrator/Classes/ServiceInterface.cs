@@ -1,8 +1,8 @@
 using RALVIDOR.Classes.Serialization;
-using RALVIDOR.Bramelia.Administrator.AdministrationService;
-using RALVIDOR.Bramelia.Administrator.Classes.Cryptography;
-using RALVIDOR.Bramelia.Administrator.Bramelia_TransferManagement;
-using RALVIDOR.Bramelia;
+using RALVIDOR.Flowster.Administrator.AdministrationService;
+using RALVIDOR.Flowster.Administrator.Classes.Cryptography;
+using RALVIDOR.Flowster.Administrator.Flowster_TransferManagement;
+using RALVIDOR.Flowster;
 using System;
 using System.Collections.Generic;
 using System.DirectoryServices;
@@ -16,9 +16,9 @@ using System.Windows.Threading;
 using RALVIDOR.Classes.Products;
 using System.ServiceModel.Discovery;
 using System.Collections.ObjectModel;
-using Activity = RALVIDOR.Bramelia.Administrator.AdministrationService.Activity;
+using Activity = RALVIDOR.Flowster.Administrator.AdministrationService.Activity;
 
-namespace RALVIDOR.Bramelia.Administrator.Classes
+namespace RALVIDOR.Flowster.Administrator.Classes
 {
     internal partial class ServiceInterface
     {
@@ -691,7 +691,7 @@ namespace RALVIDOR.Bramelia.Administrator.Classes
 
         public static string LocalIPAddress()
         {
-            return RALVIDOR.Classes.Products.Bramelia.Network.getLocalIp();
+            return RALVIDOR.Classes.Products.Flowster.Network.getLocalIp();
         }
 
         /// <summary>
@@ -824,7 +824,7 @@ namespace RALVIDOR.Bramelia.Administrator.Classes
         public static string GetLanguageType()
         {
             string folder = System.Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData);
-            string path = System.IO.Path.Combine(folder, "BrameliaSolutions", "language.txt");
+            string path = System.IO.Path.Combine(folder, "FlowsterSolutions", "language.txt");
 
             string language = "en";
 

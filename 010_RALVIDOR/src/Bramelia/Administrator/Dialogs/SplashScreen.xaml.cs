@@ -1,9 +1,9 @@
 using System;
 using System.Windows;
 using System.Windows.Controls;
-using RALVIDOR.Bramelia.Administrator.Classes;
+using RALVIDOR.Flowster.Administrator.Classes;
 
-namespace RALVIDOR.Bramelia.Administrator.Dialogs
+namespace RALVIDOR.Flowster.Administrator.Dialogs
 {
     public partial class SplashScreen : Window
     {
@@ -27,7 +27,7 @@ namespace RALVIDOR.Bramelia.Administrator.Dialogs
             DataContext = this;
 
             // The end year comes from the local clock at construction.
-            lblCopyright.Content = "Copyright © 2013-" + DateTime.Now.Year + " bramelia.example";
+            lblCopyright.Content = "Copyright © 2013-" + DateTime.Now.Year + " flowster.example";
         }
 
         public void SetMessage(string content)

@@ -6,11 +6,11 @@ using System.Windows.Controls;
 using System.Windows.Documents;
 using System.Windows.Shapes;
 using System.Reflection;
-using RALVIDOR.Bramelia.Administrator.Classes;
+using RALVIDOR.Flowster.Administrator.Classes;
 using System.IO;
 using MahApps.Metro.Controls;
 
-namespace RALVIDOR.Bramelia.Administrator.Dialogs
+namespace RALVIDOR.Flowster.Administrator.Dialogs
 {
     /// <summary>
     /// Interaction logic for dlgAbout.xaml

@@ -5,11 +5,11 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Documents;
 using MahApps.Metro.Controls;
-using RALVIDOR.Bramelia.Administrator.AdministrationService;
-using RALVIDOR.Bramelia.Administrator.Classes;
+using RALVIDOR.Flowster.Administrator.AdministrationService;
+using RALVIDOR.Flowster.Administrator.Classes;
 using System.DirectoryServices;
 
-namespace RALVIDOR.Bramelia.Administrator.Dialogs
+namespace RALVIDOR.Flowster.Administrator.Dialogs
 {
     /// <summary>
     /// Interaction logic for dlgAddDomain.xaml

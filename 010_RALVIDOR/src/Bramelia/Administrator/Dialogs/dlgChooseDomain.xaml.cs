@@ -5,10 +5,10 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Documents;
 using MahApps.Metro.Controls;
-using RALVIDOR.Bramelia.Administrator.Classes;
+using RALVIDOR.Flowster.Administrator.Classes;
 using System.DirectoryServices;
 
-namespace RALVIDOR.Bramelia.Administrator.Dialogs
+namespace RALVIDOR.Flowster.Administrator.Dialogs
 {
     /// <summary>
     /// Interaction logic for dlgChooseDomain.xaml
@@ -42,10 +42,10 @@ namespace RALVIDOR.Bramelia.Administrator.Dialogs
 
             // The list is rebuilt the same way as in Window_Loaded, so the "MACHINE" entry can be
             // matched here too. Keep both builders in step.
-            List<RALVIDOR.Bramelia.Administrator.AdministrationService.ADDomain> cD = ServiceInterface.GetADDomains(false);
+            List<RALVIDOR.Flowster.Administrator.AdministrationService.ADDomain> cD = ServiceInterface.GetADDomains(false);
             if (this.showLocal)
             {
-                cD.Add(new RALVIDOR.Bramelia.Administrator.AdministrationService.ADDomain { FQDN = "MACHINE", LDAP = string.Format("WinNT://{0},computer", Environment.MachineName), Username = "local", Password = "local" });
+                cD.Add(new RALVIDOR.Flowster.Administrator.AdministrationService.ADDomain { FQDN = "MACHINE", LDAP = string.Format("WinNT://{0},computer", Environment.MachineName), Username = "local", Password = "local" });
             }
 
             // Matching against the typed text is case-insensitive. First throws
@@ -67,10 +67,10 @@ namespace RALVIDOR.Bramelia.Administrator.Dialogs
         {
             AdministratorThemeManager.ApplyTheme(this);
 
-            List<RALVIDOR.Bramelia.Administrator.AdministrationService.ADDomain> cD = ServiceInterface.GetADDomains(false);
+            List<RALVIDOR.Flowster.Administrator.AdministrationService.ADDomain> cD = ServiceInterface.GetADDomains(false);
             if (this.showLocal)
             {
-                cD.Add(new RALVIDOR.Bramelia.Administrator.AdministrationService.ADDomain { FQDN = "MACHINE", LDAP = string.Format("WinNT://{0},computer", Environment.MachineName), Username = "local", Password = "local" });
+                cD.Add(new RALVIDOR.Flowster.Administrator.AdministrationService.ADDomain { FQDN = "MACHINE", LDAP = string.Format("WinNT://{0},computer", Environment.MachineName), Username = "local", Password = "local" });
             }
 
             this.txtName.DataContext = cD;

@@ -1,8 +1,8 @@
-namespace RALVIDOR.Bramelia.Administrator.Dialogs
+namespace RALVIDOR.Flowster.Administrator.Dialogs
 {
     using RALVIDOR.Classes.Products;
-    using RALVIDOR.Bramelia.Administrator.Classes;
-    using RALVIDOR.Bramelia.Administrator.TemplateSelectors;
+    using RALVIDOR.Flowster.Administrator.Classes;
+    using RALVIDOR.Flowster.Administrator.TemplateSelectors;
     using MahApps.Metro.Controls;
     using System;
     using System.Collections.Generic;
@@ -69,9 +69,9 @@ namespace RALVIDOR.Bramelia.Administrator.Dialogs
                 rbManual.IsChecked = false;
             }
 
-            if (File.Exists(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "BrameliaSolutions") + @"\settings"))
+            if (File.Exists(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "FlowsterSolutions") + @"\settings"))
             {
-                using (FileStream o_fstream = File.OpenRead(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "BrameliaSolutions") + @"\settings"))
+                using (FileStream o_fstream = File.OpenRead(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "FlowsterSolutions") + @"\settings"))
                 {
                     XDocument xFile = XDocument.Load(o_fstream);
 
@@ -112,7 +112,7 @@ namespace RALVIDOR.Bramelia.Administrator.Dialogs
         {
             get
             {
-                return Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "BrameliaSolutions", "manual");
+                return Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "FlowsterSolutions", "manual");
             }
         }
 
@@ -349,7 +349,7 @@ namespace RALVIDOR.Bramelia.Administrator.Dialogs
             ui_loading.IsActive = false;
             this.btn_Refresh.IsEnabled = true;
 
-            string configPath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "BrameliaSolutions");
+            string configPath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "FlowsterSolutions");
             // The cache file is overwritten with this discovery only, so entries added to it by
             // hand earlier are not carried over.
             SerializeObject(configPath + @"\discoveredEngines", this.discoveredComponentsStatuses);
@@ -369,9 +369,9 @@ namespace RALVIDOR.Bramelia.Administrator.Dialogs
 
             this.btnClntOK.IsEnabled = false;
 
-            if (File.Exists(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "BrameliaSolutions") + @"\discoveredEngines"))
+            if (File.Exists(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "FlowsterSolutions") + @"\discoveredEngines"))
             {
-                string configPath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "BrameliaSolutions");
+                string configPath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "FlowsterSolutions");
                 Dictionary<string, ObservableCollection<ComponentBase>> discoveredComponentsStatusesDeserial = DeSerializeObject(configPath + @"\discoveredEngines");
 
                 // Cached results are shown only in manual mode. In DNS mode rbDNS_Checked has
@@ -517,7 +517,7 @@ namespace RALVIDOR.Bramelia.Administrator.Dialogs
                 ComponentBase cmpnt = new ComponentBase("ManualEndpoint");
                 cmpnt.Endpoint = txtManualEndpoint.Text;
 
-                string configPath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "BrameliaSolutions");
+                string configPath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "FlowsterSolutions");
                 Dictionary<string, ObservableCollection<ComponentBase>> d = DeSerializeObject(configPath + @"\discoveredEngines");
                 // Manual entries are keyed by the endpoint text, while discovered ones are keyed
                 // by host. Adding the same text twice puts a second child under the same key.
@@ -544,7 +544,7 @@ namespace RALVIDOR.Bramelia.Administrator.Dialogs
         {
             if (rbManual.IsChecked != null && (bool)rbManual.IsChecked)
             {
-                string configPath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "BrameliaSolutions");
+                string configPath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "FlowsterSolutions");
                 Dictionary<string, ObservableCollection<ComponentBase>> discoveredComponentsStatusesDeserial = DeSerializeObject(configPath + @"\discoveredEngines");
                 // Manual components never get an IPAddress, so they are removed by endpoint.
                 // Discovered ones are removed by host, which takes every endpoint on that host
@@ -576,9 +576,9 @@ namespace RALVIDOR.Bramelia.Administrator.Dialogs
 
         private void cmbAutoDiscover_Checked(object sender, RoutedEventArgs e)
         {
-            string configPath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "BrameliaSolutions");
+            string configPath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "FlowsterSolutions");
 
-            if (!File.Exists(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "BrameliaSolutions") + @"\settings"))
+            if (!File.Exists(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "FlowsterSolutions") + @"\settings"))
             {
                 XDocument xF = XDocument.Parse("<root><autodiscover>true</autodiscover></root>");
                 xF.Save(configPath + @"\settings");
@@ -611,9 +611,9 @@ namespace RALVIDOR.Bramelia.Administrator.Dialogs
 
         private void cmbAutoDiscover_Unchecked(object sender, RoutedEventArgs e)
         {
-            string configPath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "BrameliaSolutions");
+            string configPath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "FlowsterSolutions");
 
-            if (!File.Exists(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "BrameliaSolutions") + @"\settings"))
+            if (!File.Exists(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "FlowsterSolutions") + @"\settings"))
             {
                 XDocument xF = XDocument.Parse("<root><autodiscover>false</autodiscover></root>");
                 xF.Save(configPath + @"\settings");
@@ -706,7 +706,7 @@ namespace RALVIDOR.Bramelia.Administrator.Dialogs
                 this.btn_Refresh.IsEnabled = false;
                 this.cmbAutoDiscover.IsEnabled = false;
                 this.cmbMatchGUID.IsEnabled = false;
-                string SRVDNSConfig = System.IO.Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "BrameliaSolutions", "DNS.txt");
+                string SRVDNSConfig = System.IO.Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "FlowsterSolutions", "DNS.txt");
                 string text = "";
                 if (!string.IsNullOrEmpty(savedConfig))
                 {
@@ -768,7 +768,7 @@ namespace RALVIDOR.Bramelia.Administrator.Dialogs
 
         private void btnRefreshDNS_Click(object sender, RoutedEventArgs e)
         {
-            string SRVDNSConfig = System.IO.Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "BrameliaSolutions", "DNS.txt");
+            string SRVDNSConfig = System.IO.Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "FlowsterSolutions", "DNS.txt");
 
             // The record is saved even when empty, so clearing the box also clears the saved
             // record for the next DNS selection.

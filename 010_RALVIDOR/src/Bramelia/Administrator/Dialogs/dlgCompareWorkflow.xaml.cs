@@ -1,6 +1,6 @@
-using RALVIDOR.Bramelia.Administrator.AdministrationService;
-using RALVIDOR.Bramelia.Administrator.Classes;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.Classes;
+using RALVIDOR.Flowster.Administrator.AdministrationService;
+using RALVIDOR.Flowster.Administrator.Classes;
+using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -14,7 +14,7 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Xml;
 
-namespace RALVIDOR.Bramelia.Administrator.Dialogs
+namespace RALVIDOR.Flowster.Administrator.Dialogs
 {
     /// <summary>
     /// Interaktionslogik für dlgCompareWorkflow.xaml
@@ -189,7 +189,7 @@ namespace RALVIDOR.Bramelia.Administrator.Dialogs
                     // prevTimestampSelected.
                     if (Compare2.SelectedIndex == 1)
                     {
-                        string filePath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "Bramelia Solutions", "Bramelia Studio", "Administrator", "Temp2.xaml");
+                        string filePath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "Flowster Solutions", "Flowster Studio", "Administrator", "Temp2.xaml");
                         string docString = DecryptDocument(wfFound.ID_Timestamp);
 
                         // The designer loads from a path, so the decrypted document is written to
@@ -378,7 +378,7 @@ namespace RALVIDOR.Bramelia.Administrator.Dialogs
         bool isWfLoaded; CustomWfDesigner desFlow, desFlow2; string prevTimestampSelected;
         private void LoadPrimaryWf()
         {
-            string filePath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "Bramelia Solutions", "Bramelia Studio", "Administrator", "Temp.xaml");
+            string filePath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "Flowster Solutions", "Flowster Studio", "Administrator", "Temp.xaml");
             string docString = DecryptDocument(WfTimestamp.ID_Timestamp);
 
 
@@ -415,8 +415,8 @@ namespace RALVIDOR.Bramelia.Administrator.Dialogs
         /// </summary>
         private void MetroWindow_Closing(object sender, System.ComponentModel.CancelEventArgs e)
         {
-            string filePath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "Bramelia Solutions", "Bramelia Studio", "Administrator", "Temp.xaml");
-            string filePath2 = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "Bramelia Solutions", "Bramelia Studio", "Administrator", "Temp2.xaml");
+            string filePath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "Flowster Solutions", "Flowster Studio", "Administrator", "Temp.xaml");
+            string filePath2 = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "Flowster Solutions", "Flowster Studio", "Administrator", "Temp2.xaml");
 
             try
             {

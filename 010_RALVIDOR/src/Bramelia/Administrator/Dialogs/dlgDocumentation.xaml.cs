@@ -8,9 +8,9 @@ using System.Windows.Forms;
 using System.IO;
 using System.Diagnostics;
 using System.Reflection;
-using RALVIDOR.Bramelia.Administrator.Classes;
+using RALVIDOR.Flowster.Administrator.Classes;
 
-namespace RALVIDOR.Bramelia.Administrator.Dialogs
+namespace RALVIDOR.Flowster.Administrator.Dialogs
 {
     /// <summary>
     /// Interaction logic for dlgDocumentation.xaml
@@ -74,15 +74,15 @@ namespace RALVIDOR.Bramelia.Administrator.Dialogs
             webBrowserDocOnline.Navigated += (a, b) => { HideScriptErrors(webBrowserDocOnline, true); };
             webBrowserDocOnline.Navigate(new Uri("https://docs.example/wiki/display/DOC/4.1.+Administrator", UriKind.RelativeOrAbsolute));
 
-            string path1 = System.IO.Path.Combine(parentDir.Parent.FullName, @"Documentation", "Bramelia Installation.pdf");
-            string path2 = System.IO.Path.Combine(parentDir.Parent.FullName, @"Documentation", "Bramelia Portal.pdf");
-            string path3 = System.IO.Path.Combine(parentDir.Parent.FullName, @"Documentation", "Bramelia Administrator.pdf");
-            string path4 = System.IO.Path.Combine(parentDir.Parent.FullName, @"Documentation", "Bramelia Activity Library.pdf");
-            string path5 = System.IO.Path.Combine(parentDir.Parent.FullName, @"Documentation", "Bramelia Activity Library - System.pdf");
-            string path6 = System.IO.Path.Combine(parentDir.Parent.FullName, @"Documentation", "Bramelia Designer.pdf");
+            string path1 = System.IO.Path.Combine(parentDir.Parent.FullName, @"Documentation", "Flowster Installation.pdf");
+            string path2 = System.IO.Path.Combine(parentDir.Parent.FullName, @"Documentation", "Flowster Portal.pdf");
+            string path3 = System.IO.Path.Combine(parentDir.Parent.FullName, @"Documentation", "Flowster Administrator.pdf");
+            string path4 = System.IO.Path.Combine(parentDir.Parent.FullName, @"Documentation", "Flowster Activity Library.pdf");
+            string path5 = System.IO.Path.Combine(parentDir.Parent.FullName, @"Documentation", "Flowster Activity Library - System.pdf");
+            string path6 = System.IO.Path.Combine(parentDir.Parent.FullName, @"Documentation", "Flowster Designer.pdf");
             string path7 = System.IO.Path.Combine(parentDir.Parent.FullName, @"Documentation", "Designer - Quick Workflow Guide (VMware).pdf");
             string path8 = System.IO.Path.Combine(parentDir.Parent.FullName, @"Documentation", "Designer - Quick Workflow Guide (Citrix).pdf");
-            string path9 = System.IO.Path.Combine(parentDir.Parent.FullName, @"Documentation", "Bramelia Client Apps.pdf");
+            string path9 = System.IO.Path.Combine(parentDir.Parent.FullName, @"Documentation", "Flowster Client Apps.pdf");
 
             this.pdf1.NavigateUri = new Uri("file:///" + path1);
             this.pdf2.NavigateUri = new Uri("file:///" + path2);

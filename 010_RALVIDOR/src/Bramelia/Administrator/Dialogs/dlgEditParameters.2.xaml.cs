@@ -1,5 +1,5 @@
-using RALVIDOR.Bramelia.Administrator.AdministrationService;
-using RALVIDOR.Bramelia.Administrator.Classes;
+using RALVIDOR.Flowster.Administrator.AdministrationService;
+using RALVIDOR.Flowster.Administrator.Classes;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -9,11 +9,11 @@ using System.Text.RegularExpressions;
 using System.Windows;
 using System.Windows.Controls;
 using MahApps.Metro.Controls;
-using RALVIDOR.Bramelia.Administrator.CloudService;
-using RALVIDOR.Bramelia.Administrator.Classes.CloudServiceCommunication;
+using RALVIDOR.Flowster.Administrator.CloudService;
+using RALVIDOR.Flowster.Administrator.Classes.CloudServiceCommunication;
 using Newtonsoft.Json;
 
-namespace RALVIDOR.Bramelia.Administrator.Dialogs
+namespace RALVIDOR.Flowster.Administrator.Dialogs
 {
 	public partial class dlgEditParameters : MetroWindow, INotifyPropertyChanged
     {
@@ -166,7 +166,7 @@ namespace RALVIDOR.Bramelia.Administrator.Dialogs
 			}
 			catch (Exception ex)
 			{
-				RALVIDOR.Bramelia.Administrator.Classes.Logging.LogException(ex, "VMPHV_btnTestConnection_Click");
+				RALVIDOR.Flowster.Administrator.Classes.Logging.LogException(ex, "VMPHV_btnTestConnection_Click");
 				VMP_ValidateConnection(true, false);
 			}
 		}
@@ -200,7 +200,7 @@ namespace RALVIDOR.Bramelia.Administrator.Dialogs
             }
             catch (Exception ex)
             {
-                RALVIDOR.Bramelia.Administrator.Classes.Logging.LogException(ex, "VMP_btnTestConnection_ClickXEN");
+                RALVIDOR.Flowster.Administrator.Classes.Logging.LogException(ex, "VMP_btnTestConnection_ClickXEN");
                 VMP_ValidateConnection(true, false);
             }
         }
@@ -628,7 +628,7 @@ namespace RALVIDOR.Bramelia.Administrator.Dialogs
         private void btnSSHHint_Click(object sender, RoutedEventArgs e)
         {
             // Modal: this dialog is blocked until the help window closes.
-            Window m_OBjShowSSH = new RALVIDOR.Bramelia.Administrator.HelpWindows.hlpSSHCombo();
+            Window m_OBjShowSSH = new RALVIDOR.Flowster.Administrator.HelpWindows.hlpSSHCombo();
             m_OBjShowSSH.ShowDialog();
         }
 
@@ -678,7 +678,7 @@ namespace RALVIDOR.Bramelia.Administrator.Dialogs
         string TestSSHCmd(string cmd)
         {
             //string sSCP為測試目錄內的檔案名稱加上日期計算
-            string sSCP = System.IO.Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "Bramelia Solutions", "Bramelia Studio", "Administrator", "tmp_" + DateTime.Now.ToString("ddMMyyyyhhss") + ".sh");
+            string sSCP = System.IO.Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "Flowster Solutions", "Flowster Studio", "Administrator", "tmp_" + DateTime.Now.ToString("ddMMyyyyhhss") + ".sh");
 			// A leftover file with the same timestamped name is removed before writing.
 			if (System.IO.File.Exists(sSCP))
 			{

@@ -2,41 +2,41 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows;
-using RALVIDOR.Bramelia.Administrator.Classes;
-using RALVIDOR.Bramelia.Administrator.AdministrationService;
-using RALVIDOR.Bramelia.Administrator.Classes.Models;
+using RALVIDOR.Flowster.Administrator.Classes;
+using RALVIDOR.Flowster.Administrator.AdministrationService;
+using RALVIDOR.Flowster.Administrator.Classes.Models;
 using System.IO;
 using Microsoft.Win32;
 using System.Windows.Input;
 using MahApps.Metro.Controls;
-using RALVIDOR.Bramelia.Administrator.DataModels;
+using RALVIDOR.Flowster.Administrator.DataModels;
 using NCalc;
-using RALVIDOR.Bramelia.Administrator.Classes.BuiltInTooltipParsing;
+using RALVIDOR.Flowster.Administrator.Classes.BuiltInTooltipParsing;
 using MultiComboBox;
-using RALVIDOR.Bramelia.Administrator.Classes.DataModels;
+using RALVIDOR.Flowster.Administrator.Classes.DataModels;
 using ManageRules.Classes;
 using DependsOnUserControl;
-using _VALUE = System.Tuple<string, string, System.Collections.Generic.List<System.Collections.Generic.KeyValuePair<string, string>>, System.Collections.Generic.List<string>, System.Collections.Generic.List<RALVIDOR.Bramelia.Administrator.AdministrationService.WorkflowParameter_DTO>>;
+using _VALUE = System.Tuple<string, string, System.Collections.Generic.List<System.Collections.Generic.KeyValuePair<string, string>>, System.Collections.Generic.List<string>, System.Collections.Generic.List<RALVIDOR.Flowster.Administrator.AdministrationService.WorkflowParameter_DTO>>;
 using System.Windows.Controls;
 using System.Windows.Media;
 using System.Windows.Documents;
 using System.DirectoryServices;
 using System.Windows.Controls.Primitives;
-using RALVIDOR.Bramelia.Administrator.ConfigurationEditorService;
-using RALVIDOR.Bramelia.Administrator.Dialogs.AdUsPopupDialog;
-using RALVIDOR.Bramelia.Administrator.DataModels.ReportRuleEngine;
-using static RALVIDOR.Bramelia.Administrator.Classes.LMC;
-using RALVIDOR.Bramelia.Administrator.DataModels.WFConfig;
+using RALVIDOR.Flowster.Administrator.ConfigurationEditorService;
+using RALVIDOR.Flowster.Administrator.Dialogs.AdUsPopupDialog;
+using RALVIDOR.Flowster.Administrator.DataModels.ReportRuleEngine;
+using static RALVIDOR.Flowster.Administrator.Classes.LMC;
+using RALVIDOR.Flowster.Administrator.DataModels.WFConfig;
 using System.ComponentModel;
 using System.Runtime.CompilerServices;
 using System.Activities.Presentation;
-using ConfigurationEditor = RALVIDOR.Bramelia.Administrator.DataModels.WFConfig.ConfigurationEditor;
+using ConfigurationEditor = RALVIDOR.Flowster.Administrator.DataModels.WFConfig.ConfigurationEditor;
 using Microsoft.VisualBasic.CompilerServices;
-using RALVIDOR.Bramelia.Administrator.Classes.HelperClasses;
+using RALVIDOR.Flowster.Administrator.Classes.HelperClasses;
 using SimpleEditor;
 using _ParameterRelationships = System.Tuple<ManageRules.Classes.DataMembers.ParameterRelationshipDataMember, System.Collections.Generic.List<System.Tuple<string, string>>, System.Collections.Generic.List<System.Tuple<string, string>>>;
 
-namespace RALVIDOR.Bramelia.Administrator.Dialogs
+namespace RALVIDOR.Flowster.Administrator.Dialogs
 {
     public partial class dlgEditParameters : MetroWindow, INotifyPropertyChanged
     {

@@ -8,7 +8,7 @@ using System.Windows.Controls;
 using System.Xml.XPath;
 
 
-namespace RALVIDOR.Bramelia.Administrator.Dialogs
+namespace RALVIDOR.Flowster.Administrator.Dialogs
 {
     /// <summary>
     /// Interaction logic for dlgEditParameters.xaml

@@ -1,5 +1,5 @@
-using RALVIDOR.Bramelia.Administrator.AdministrationService;
-using RALVIDOR.Bramelia.Administrator.Classes;
+using RALVIDOR.Flowster.Administrator.AdministrationService;
+using RALVIDOR.Flowster.Administrator.Classes;
 using Microsoft.Win32;
 using System;
 using System.IO;
@@ -8,7 +8,7 @@ using System.Windows.Controls;
 using MahApps.Metro.Controls;
 
 
-namespace RALVIDOR.Bramelia.Administrator.Dialogs
+namespace RALVIDOR.Flowster.Administrator.Dialogs
 {
     /// <summary>
     /// Interaction logic for dlgHighAvailability.xaml
@@ -35,12 +35,12 @@ namespace RALVIDOR.Bramelia.Administrator.Dialogs
         }
 
         /// <summary>
-        /// Read from BrameliaSolutions\DNS.txt under the roaming application data folder. Returns
+        /// Read from FlowsterSolutions\DNS.txt under the roaming application data folder. Returns
         /// "" when the file does not exist.
         /// </summary>
         public String DNSRecord {
             get {
-                string file = System.IO.Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "BrameliaSolutions", "DNS.txt");
+                string file = System.IO.Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "FlowsterSolutions", "DNS.txt");
 
                 string ret = "";
                 if (System.IO.File.Exists(file))

@@ -8,9 +8,9 @@ using System.Windows.Shapes;
 using System.DirectoryServices;
 using MahApps.Metro.Controls;
 using System.IO;
-using RALVIDOR.Bramelia.Administrator.Classes;
+using RALVIDOR.Flowster.Administrator.Classes;
 
-namespace RALVIDOR.Bramelia.Administrator.Dialogs
+namespace RALVIDOR.Flowster.Administrator.Dialogs
 {
     /// <summary>
     /// Interaction logic for dlgInternalization.xaml
@@ -36,7 +36,7 @@ namespace RALVIDOR.Bramelia.Administrator.Dialogs
 
             // The settings folder sits under the roaming application data folder of the current
             // user.
-            string fP = System.IO.Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "BrameliaSolutions");
+            string fP = System.IO.Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "FlowsterSolutions");
             try
             {
                 // Find/create the directory = fP

@@ -1,10 +1,10 @@
-using RALVIDOR.Bramelia.Administrator.Classes;
+using RALVIDOR.Flowster.Administrator.Classes;
 using MahApps.Metro.Controls;
 using Microsoft.Win32;
 using System;
 using System.Windows;
 
-namespace RALVIDOR.Bramelia.Administrator.Dialogs
+namespace RALVIDOR.Flowster.Administrator.Dialogs
 {
     /// <summary>
     /// Interaction logic for dlgSSHCertificate.xaml

@@ -1,16 +1,16 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using RALVIDOR.Bramelia.Administrator.AdministrationService;
+using RALVIDOR.Flowster.Administrator.AdministrationService;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 using MahApps.Metro.Controls;
 using System.Windows.Documents;
-using RALVIDOR.Bramelia.Administrator.Classes;
-using RALVIDOR.Bramelia.Administrator.UserControls;
+using RALVIDOR.Flowster.Administrator.Classes;
+using RALVIDOR.Flowster.Administrator.UserControls;
 
-namespace RALVIDOR.Bramelia.Administrator.Dialogs
+namespace RALVIDOR.Flowster.Administrator.Dialogs
 {
     /// <summary>
     /// Interaction logic for dlgVersionSaveAs.xaml

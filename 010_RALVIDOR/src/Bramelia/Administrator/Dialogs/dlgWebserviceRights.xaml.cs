@@ -5,11 +5,11 @@ using System.Windows.Documents;
 using System.Windows.Media.Effects;
 using System.Windows.Media.Animation;
 using System.Xaml;
-using RALVIDOR.Bramelia.Administrator.AdministrationService;
-using RALVIDOR.Bramelia.Administrator.Classes;
+using RALVIDOR.Flowster.Administrator.AdministrationService;
+using RALVIDOR.Flowster.Administrator.Classes;
 using MahApps.Metro.Controls;
 
-namespace RALVIDOR.Bramelia.Administrator.Dialogs
+namespace RALVIDOR.Flowster.Administrator.Dialogs
 {
     /// <summary>
     /// Interaction logic for dlgWebserviceRights.xaml

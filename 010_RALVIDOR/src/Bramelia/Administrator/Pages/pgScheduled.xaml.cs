@@ -1,11 +1,11 @@
-using RALVIDOR.Bramelia.Administrator.Classes;
+using RALVIDOR.Flowster.Administrator.Classes;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 
-namespace RALVIDOR.Bramelia.Administrator.Pages
+namespace RALVIDOR.Flowster.Administrator.Pages
 {
     /// <summary>
     /// Interaction logic for pgScheduled.xaml

@@ -1,6 +1,6 @@
-using RALVIDOR.Bramelia.Administrator.AdministrationService;
-using RALVIDOR.Bramelia.Administrator.Classes;
-using RALVIDOR.Bramelia.Administrator.Dialogs;
+using RALVIDOR.Flowster.Administrator.AdministrationService;
+using RALVIDOR.Flowster.Administrator.Classes;
+using RALVIDOR.Flowster.Administrator.Dialogs;
 using ICSharpCode.AvalonEdit.Highlighting.Xshd;
 using Microsoft.Win32;
 using System;
@@ -18,7 +18,7 @@ using System.Windows.Controls;
 using System.Windows.Data;
 using System.Xml;
 
-namespace RALVIDOR.Bramelia.Administrator.Pages
+namespace RALVIDOR.Flowster.Administrator.Pages
 {
     public partial class pgScriptsManagement : Page
     {
@@ -150,7 +150,7 @@ namespace RALVIDOR.Bramelia.Administrator.Pages
                 {
                     cbx_ScriptType.SelectedIndex = 1;
                     var assembly = Assembly.GetExecutingAssembly();
-                    string resourceName = "RALVIDOR.Bramelia.Administrator.Resources.BashScript.xshd";
+                    string resourceName = "RALVIDOR.Flowster.Administrator.Resources.BashScript.xshd";
                     using (Stream s = assembly.GetManifestResourceStream(resourceName))
                     using (StreamReader reader = new StreamReader(s))
                     {
@@ -163,7 +163,7 @@ namespace RALVIDOR.Bramelia.Administrator.Pages
                 {
                     cbx_ScriptType.SelectedIndex = 0;
                     var assembly = Assembly.GetExecutingAssembly();
-                    string resourceName = "RALVIDOR.Bramelia.Administrator.Resources.PowerShell.xshd";
+                    string resourceName = "RALVIDOR.Flowster.Administrator.Resources.PowerShell.xshd";
                     using (Stream s = assembly.GetManifestResourceStream(resourceName))
                     using (StreamReader reader = new StreamReader(s))
                     {
@@ -509,7 +509,7 @@ namespace RALVIDOR.Bramelia.Administrator.Pages
             {
                 CScriptFolder selectedFolder = treeScripts.SelectedItem as CScriptFolder;
                 CScriptFolder clonedObj = ObjectCopier.CloneObject(selectedFolder);
-                string temporaryFolderPath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "Bramelia Solutions", "Bramelia Studio", "Administrator", "TempScriptsExported", selectedFolder.Name);
+                string temporaryFolderPath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "Flowster Solutions", "Flowster Studio", "Administrator", "TempScriptsExported", selectedFolder.Name);
 
                 if (Directory.Exists(temporaryFolderPath))
                 {
@@ -522,7 +522,7 @@ namespace RALVIDOR.Bramelia.Administrator.Pages
                 System.Windows.Forms.SaveFileDialog saveFileDialog1 = new System.Windows.Forms.SaveFileDialog();
                 saveFileDialog1.Title = new Translate("Save your scripts");
                 saveFileDialog1.Filter = "Zip file(*.zip)|*.zip";
-                saveFileDialog1.FileName = "Bramelia_Scripts_" + DateTime.Now.ToString("ddMMyyyyhhmmss");
+                saveFileDialog1.FileName = "Flowster_Scripts_" + DateTime.Now.ToString("ddMMyyyyhhmmss");
                 if (saveFileDialog1.ShowDialog() == System.Windows.Forms.DialogResult.OK)
                 {
                     ZipFile.CreateFromDirectory(temporaryFolderPath, saveFileDialog1.FileName);
@@ -542,7 +542,7 @@ namespace RALVIDOR.Bramelia.Administrator.Pages
                 CScriptVersion selectedScriptVersion = treeScripts.SelectedItem as CScriptVersion;
                 CScriptVersion clonedObject = ObjectCopier.CloneObject(selectedScriptVersion);
 
-                string temporaryVersionPath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "Bramelia Solutions", "Bramelia Studio", "Administrator", "TempScriptsExported", selectedScriptVersion.Name);
+                string temporaryVersionPath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "Flowster Solutions", "Flowster Studio", "Administrator", "TempScriptsExported", selectedScriptVersion.Name);
                 if (Directory.Exists(temporaryVersionPath))
                 {
                     Directory.Delete(temporaryVersionPath, true);
@@ -558,7 +558,7 @@ namespace RALVIDOR.Bramelia.Administrator.Pages
                 System.Windows.Forms.SaveFileDialog saveFileDialog1 = new System.Windows.Forms.SaveFileDialog();
                 saveFileDialog1.Title = new Translate("Save your scripts");
                 saveFileDialog1.Filter = "Zip file(*.zip)|*.zip";
-                saveFileDialog1.FileName = "Bramelia_Script_" + DateTime.Now.ToString("ddMMyyyyhhmmss");
+                saveFileDialog1.FileName = "Flowster_Script_" + DateTime.Now.ToString("ddMMyyyyhhmmss");
                 if (saveFileDialog1.ShowDialog() == System.Windows.Forms.DialogResult.OK)
                 {
                     ZipFile.CreateFromDirectory(temporaryVersionPath, saveFileDialog1.FileName);
@@ -699,7 +699,7 @@ namespace RALVIDOR.Bramelia.Administrator.Pages
         }
         public void ui_fldContext_ImportScript(object sender, RoutedEventArgs e)
         {
-            string temporaryFolderPath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "Bramelia Solutions", "Bramelia Studio", "Administrator", "TempScriptsImported");
+            string temporaryFolderPath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "Flowster Solutions", "Flowster Studio", "Administrator", "TempScriptsImported");
 
             if (Directory.Exists(temporaryFolderPath))
             {
@@ -906,7 +906,7 @@ namespace RALVIDOR.Bramelia.Administrator.Pages
             if (cbx_ScriptType.SelectedIndex == 1)
             {
                 var assembly = Assembly.GetExecutingAssembly();
-                string resourceName = "RALVIDOR.Bramelia.Administrator.Resources.BashScript.xshd";
+                string resourceName = "RALVIDOR.Flowster.Administrator.Resources.BashScript.xshd";
                 using (Stream s = assembly.GetManifestResourceStream(resourceName))
                 using (StreamReader reader = new StreamReader(s))
                 {
@@ -918,7 +918,7 @@ namespace RALVIDOR.Bramelia.Administrator.Pages
             else
             {
                 var assembly = Assembly.GetExecutingAssembly();
-                string resourceName = "RALVIDOR.Bramelia.Administrator.Resources.PowerShell.xshd";
+                string resourceName = "RALVIDOR.Flowster.Administrator.Resources.PowerShell.xshd";
                 using (Stream s = assembly.GetManifestResourceStream(resourceName))
                 using (StreamReader reader = new StreamReader(s))
                 {

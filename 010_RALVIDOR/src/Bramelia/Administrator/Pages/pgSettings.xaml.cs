@@ -4,7 +4,7 @@ using System.Linq;
 using System.Text;
 using System.Windows.Controls;
 using System.Windows;
-using RALVIDOR.Bramelia.Administrator.Classes;
+using RALVIDOR.Flowster.Administrator.Classes;
 using System.Text.RegularExpressions;
 using ActiveUp.Net.Security;
 using System.Security.Authentication;
@@ -16,7 +16,7 @@ using System.IO;
 using Ionic.Zip;
 using System.Xml.Serialization;
 using System.Xml;
-using RALVIDOR.Bramelia.Administrator.AdministrationService;
+using RALVIDOR.Flowster.Administrator.AdministrationService;
 using System.ComponentModel;
 using System.Web.Script.Serialization;
 using System.Diagnostics;
@@ -26,7 +26,7 @@ using System.Net.Sockets;
 using System.Net;
 using System.Runtime.Serialization;
 using NetTcpExecutionControllerService;
-using RALVIDOR.Bramelia.Administrator.Dialogs;
+using RALVIDOR.Flowster.Administrator.Dialogs;
 using System.Security.Cryptography.X509Certificates;
 using RALVIDOR.Classes.Products;
 using System.Collections.ObjectModel;
@@ -35,7 +35,7 @@ using System.ServiceModel;
 using System.ServiceModel.Configuration;
 using Microsoft.Exchange.WebServices.Autodiscover;
 
-namespace RALVIDOR.Bramelia.Administrator.Pages
+namespace RALVIDOR.Flowster.Administrator.Pages
 {
     /// <summary>
     /// Interaction logic for pgSettings.xaml
@@ -254,7 +254,7 @@ namespace RALVIDOR.Bramelia.Administrator.Pages
 
         private void btnHelpADemail_Click(object sender, RoutedEventArgs e)
         {
-            MessageBox.Show(LMC.Phrase["This setting will affect from which AD attribute will Bramelia retrieve the user email addresses."],
+            MessageBox.Show(LMC.Phrase["This setting will affect from which AD attribute will Flowster retrieve the user email addresses."],
                     LMC.Phrase["Help"],
                     MessageBoxButton.OK, MessageBoxImage.Question);
         }
@@ -406,7 +406,7 @@ namespace RALVIDOR.Bramelia.Administrator.Pages
                 List<object> logEvents = ServiceInterface.ReadEventLog(date);
                 
                 StringBuilder info = new StringBuilder();
-                info.Append("BrameLia version: " + GlobalData.Instance.Version);
+                info.Append("FlowSter version: " + GlobalData.Instance.Version);
                 info.Append(Environment.NewLine);
                 int count = 0;
                 ServiceInterface.GetWorkflowsCount(count, ServiceInterface.GetWorkflows());
@@ -546,9 +546,9 @@ namespace RALVIDOR.Bramelia.Administrator.Pages
                 zip.AddFileFromString("Tenants.xml", "", tenantsString);
 
                 String supportPAdmin = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData),
-                           "Bramelia Solutions", "Bramelia Studio", "Administrator", "Administrator.exe.config");
+                           "Flowster Solutions", "Flowster Studio", "Administrator", "Administrator.exe.config");
                 String supportPDesigner = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData),
-                           "Bramelia Solutions", "Bramelia Studio", "Designer", "Designer.exe.config");
+                           "Flowster Solutions", "Flowster Studio", "Designer", "Designer.exe.config");
                 // Configuration files are added only if they exist, so a component that is not
                 // installed simply leaves its file out of the archive.
                 if (File.Exists(supportPAdmin))
@@ -562,18 +562,18 @@ namespace RALVIDOR.Bramelia.Administrator.Pages
                 }
 
                 string installPath = ServiceInterface.GetSettingValue(SETTING.INSTALLPATH);
-                var engServiceP = Path.Combine(installPath, "BrameliaEngineService",
-                           "BrameliaEngineService.exe.config");
+                var engServiceP = Path.Combine(installPath, "FlowsterEngineService",
+                           "FlowsterEngineService.exe.config");
                 var execContrP = Path.Combine(installPath, "Execution Controller",
-                           "BrameliaExecutionController.exe.config");
+                           "FlowsterExecutionController.exe.config");
                 var execAgentP = Path.Combine(installPath, "Execution Agent",
-                          "BrameliaExecutionAgent.exe.config");
-                var emailTrigP = Path.Combine(installPath, "Bramelia Email Trigger",
-                          "BrameliaEmailTrigger.exe.config");
-                var schedulingP = Path.Combine(installPath, "Bramelia Scheduling",
-                          "BrameliaScheduling.exe.config");
+                          "FlowsterExecutionAgent.exe.config");
+                var emailTrigP = Path.Combine(installPath, "Flowster Email Trigger",
+                          "FlowsterEmailTrigger.exe.config");
+                var schedulingP = Path.Combine(installPath, "Flowster Scheduling",
+                          "FlowsterScheduling.exe.config");
                 var restAPIP = Path.Combine(installPath, "RALVIDORWebAPI",
-                          "BrameliaRestAPIService.exe.config");
+                          "FlowsterRestAPIService.exe.config");
                 var portalP = Path.Combine(installPath, "Portal",
                          "Web.config");
                 if (File.Exists(engServiceP))

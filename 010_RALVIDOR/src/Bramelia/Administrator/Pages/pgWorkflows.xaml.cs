@@ -7,12 +7,12 @@ using System.IO.Compression;
 using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
-using RALVIDOR.Bramelia.Administrator.Classes;
-using RALVIDOR.Bramelia.Administrator.Dialogs;
-using RALVIDOR.Bramelia.Administrator.AdministrationService;
+using RALVIDOR.Flowster.Administrator.Classes;
+using RALVIDOR.Flowster.Administrator.Dialogs;
+using RALVIDOR.Flowster.Administrator.AdministrationService;
 using Ionic.Zip;
 
-namespace RALVIDOR.Bramelia.Administrator.Pages
+namespace RALVIDOR.Flowster.Administrator.Pages
 {
     /// <summary>
     /// Interaction logic for pgWorkflows.xaml

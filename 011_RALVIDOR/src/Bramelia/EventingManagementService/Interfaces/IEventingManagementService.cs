@@ -1,13 +1,13 @@
 using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;
-using RALVIDOR.Bramelia.DAL.DtoLibrary.Database;
-using RALVIDOR.Bramelia.RestApi.Infrastructure.Models.Event;
-using RALVIDOR.Bramelia.RestApi.Infrastructure.Models.Administration;
-using RALVIDOR.Bramelia.RestApi.Infrastructure.ViewModels;
-using RALVIDOR.Bramelia.RestApi.Infrastructure.Models.Dashboard;
+using RALVIDOR.Flowster.DAL.DtoLibrary.Database;
+using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Event;
+using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Administration;
+using RALVIDOR.Flowster.RestApi.Infrastructure.ViewModels;
+using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Dashboard;
 
-namespace RALVIDOR.Bramelia.EventingManagementService.Interfaces
+namespace RALVIDOR.Flowster.EventingManagementService.Interfaces
 {
     /// <summary>
     /// Contract for managing event listeners; every member returns a Task, so callers await

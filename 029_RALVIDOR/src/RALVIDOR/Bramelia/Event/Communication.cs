@@ -8,7 +8,7 @@ using System.Net.Http.Headers;
 using System.Net.Security;
 using System.Security.Cryptography.X509Certificates;
 
-namespace RALVIDOR.Bramelia.Event
+namespace RALVIDOR.Flowster.Event
 {
     public class Communication
     {

@@ -1,15 +1,15 @@
-using RALVIDOR.Bramelia.RestApi.Infrastructure.Models.ApprovalRoles;
-using RALVIDOR.Bramelia.RestApi.Infrastructure.Models.Inbox;
-using RALVIDOR.Bramelia.RestApi.Infrastructure.Models.Timestamp;
-using RALVIDOR.Bramelia.RestApi.Infrastructure.Models.Workflow;
+using RALVIDOR.Flowster.RestApi.Infrastructure.Models.ApprovalRoles;
+using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Inbox;
+using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Timestamp;
+using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Workflow;
 using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;
-using RALVIDOR.Bramelia.DAL.DtoLibrary.Database;
-using RALVIDOR.Bramelia.RestApi.Infrastructure.ViewModels;
-using RALVIDOR.Bramelia.RestApi.Infrastructure.Enums;
+using RALVIDOR.Flowster.DAL.DtoLibrary.Database;
+using RALVIDOR.Flowster.RestApi.Infrastructure.ViewModels;
+using RALVIDOR.Flowster.RestApi.Infrastructure.Enums;
 
-namespace RALVIDOR.Bramelia.ApprovalManagementService.Interfaces
+namespace RALVIDOR.Flowster.ApprovalManagementService.Interfaces
 {
     /// <summary>
     /// Every member returns a Task and must be awaited.

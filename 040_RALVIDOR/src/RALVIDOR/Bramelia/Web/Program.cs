@@ -10,11 +10,11 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 
-namespace RALVIDOR.Bramelia.Web
+namespace RALVIDOR.Flowster.Web
 {
     public class Program
     {
-        private static readonly string _programDataPath = Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + @"\Bramelia Solutions\";
+        private static readonly string _programDataPath = Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + @"\Flowster Solutions\";
         private static bool isService = true;
 
         public static void Main(string[] args)

@@ -1,7 +1,7 @@
-using RALVIDOR.Bramelia.RestApi.Infrastructure.Models.Workflow;
-using RALVIDOR.Bramelia.Web.Helper;
-using RALVIDOR.Bramelia.Web.Models;
-using RALVIDOR.Bramelia.Web.Models.WorkflowTreeModels;
+using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Workflow;
+using RALVIDOR.Flowster.Web.Helper;
+using RALVIDOR.Flowster.Web.Models;
+using RALVIDOR.Flowster.Web.Models.WorkflowTreeModels;
 using Microsoft.AspNetCore.Mvc;
 using System;
 using System.Collections.Generic;

@@ -6,15 +6,15 @@ using System.Globalization;
 using System.Linq;
 using System.Text;
 using System.Threading.Tasks;
-using RALVIDOR.Bramelia.DAL.DtoLibrary.Database;
-using RALVIDOR.Bramelia.RestApi.Infrastructure.Enums;
-using RALVIDOR.Bramelia.RestApi.Infrastructure.Models.Administration;
-using RALVIDOR.Bramelia.RestApi.Infrastructure.Models.Permissions;
-using RALVIDOR.Bramelia.RestApi.Infrastructure.ViewModels;
-using RALVIDOR.Bramelia.Web.Helper;
-using RALVIDOR.Bramelia.Web.Models;
-using RALVIDOR.Bramelia.Web.Services.Interfaces;
-using RALVIDOR.Bramelia.Web.Services.Interfaces.External;
+using RALVIDOR.Flowster.DAL.DtoLibrary.Database;
+using RALVIDOR.Flowster.RestApi.Infrastructure.Enums;
+using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Administration;
+using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Permissions;
+using RALVIDOR.Flowster.RestApi.Infrastructure.ViewModels;
+using RALVIDOR.Flowster.Web.Helper;
+using RALVIDOR.Flowster.Web.Models;
+using RALVIDOR.Flowster.Web.Services.Interfaces;
+using RALVIDOR.Flowster.Web.Services.Interfaces.External;
 using RALVIDOR.Helpers;
 using Microsoft.AspNetCore.Http;
 using Microsoft.AspNetCore.Mvc;
@@ -239,7 +239,7 @@ namespace Web.Controllers.Administrator
             {
                 var fileName = Path.GetFileName(file.FileName);
                 var _programDataPath = Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) +
-                    "\\Bramelia Solutions\\";
+                    "\\Flowster Solutions\\";
                 // Path.GetFileName strips client directory parts. File.Create overwrites an
                 // earlier upload with the same name in the shared data folder.
                 using (FileStream localFile = System.IO.File.Create(Path.Combine(_programDataPath, fileName)))

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;
 
-namespace RALVIDOR.Bramelia.LoggingService.Interfaces
+namespace RALVIDOR.Flowster.LoggingService.Interfaces
 {
     public interface ILoggingService
     {
@@ -18,17 +18,17 @@ namespace RALVIDOR.Bramelia.LoggingService.Interfaces
 
         Task<bool> LogConnection(string message, Exception exception = null);
 
-        Task<List<Bramelia.DAL.DtoLibrary.Database.Log>> GetLogs(DateTime filterDate);
+        Task<List<Flowster.DAL.DtoLibrary.Database.Log>> GetLogs(DateTime filterDate);
 
         /// <summary>
         /// Optional parameter defaults are compiled into each call site from the declared type, so
         /// callers going through this interface get 0 here even if an implementation declares
         /// different defaults.
         /// </summary>
-        Task<Tuple<List<Bramelia.DAL.DtoLibrary.Database.Log>, int>> GetLogsLL(DateTime filterDate, int pageSize = 0, int pageNumber = 0);
+        Task<Tuple<List<Flowster.DAL.DtoLibrary.Database.Log>, int>> GetLogsLL(DateTime filterDate, int pageSize = 0, int pageNumber = 0);
 
-        Task<List<Tuple<Bramelia.DAL.DtoLibrary.Database.Components, int, bool>>> GetComponentsStatusAndPing();
-        Task<bool> AddComponent(Bramelia.DAL.DtoLibrary.Database.Components component, int tenantId);
+        Task<List<Tuple<Flowster.DAL.DtoLibrary.Database.Components, int, bool>>> GetComponentsStatusAndPing();
+        Task<bool> AddComponent(Flowster.DAL.DtoLibrary.Database.Components component, int tenantId);
         string BindCertificateToPort(string port, string thumbprint, string guid, string host);
         string DeleteCertificateFromPort(string ip, string port);
         string GetNetshInfo(string ip, string port, bool tableFormat = false);
@@ -36,7 +36,7 @@ namespace RALVIDOR.Bramelia.LoggingService.Interfaces
         /// UI_chkExpiredCerts is nullable, so implementations must handle three states: true, false
         /// and null.
         /// </summary>
-        List<Bramelia.RestApi.Infrastructure.Models.CertificateInfo> GetCertificateList(string storeLocation, string storeName, bool? UI_chkExpiredCerts);
+        List<Flowster.RestApi.Infrastructure.Models.CertificateInfo> GetCertificateList(string storeLocation, string storeName, bool? UI_chkExpiredCerts);
 
         Task<KeyValuePair<string, bool>> GetAgentLoggingInfo(string endpoint);
         Task<bool> SetAgentLoggingInfo(string endpoint, string logpath, bool enable);

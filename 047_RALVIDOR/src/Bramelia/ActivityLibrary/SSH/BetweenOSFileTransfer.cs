@@ -1,7 +1,7 @@
-using RALVIDOR.Bramelia.ActivityLibrary.SSHCommands.Classes;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.Attributes;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.Classes;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.Logging;
+using RALVIDOR.Flowster.ActivityLibrary.SSHCommands.Classes;
+using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
+using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
+using RALVIDOR.Flowster.Common.ActivityLibrary.Logging;
 using Renci.SshNet;
 using System;
 using System.Activities;
@@ -13,12 +13,12 @@ using System.Linq;
 using System.Text;
 using System.Text.RegularExpressions;
 using System.Threading;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.ParameterEditors;
+using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
 using System.Activities.Presentation.PropertyEditing;
-using static RALVIDOR.Bramelia.Common.ActivityLibrary.ParameterEditors.YesNoEditor;
-using RALVIDOR.Bramelia.ActivityLibrary.SSH.Designers;
+using static RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.YesNoEditor;
+using RALVIDOR.Flowster.ActivityLibrary.SSH.Designers;
 
-namespace RALVIDOR.Bramelia.ActivityLibrary.SSH
+namespace RALVIDOR.Flowster.ActivityLibrary.SSH
 {
     /// <summary>
     /// Runs scp on the host through an interactive shell on the input connection and answers its
@@ -26,7 +26,7 @@ namespace RALVIDOR.Bramelia.ActivityLibrary.SSH
     /// contents. OutputResultCode is 0 when the contents match and -1 otherwise.
     /// </summary>
     [ShowInToolbox(true)]
-    [ActivityTreePath("Bramelia Solutions/UNIX Server")]
+    [ActivityTreePath("Flowster Solutions/UNIX Server")]
     [ActivityTreeIcon("TalveNix.Common.Resources.Images.cmdline_16x16.png")]
     [DisplayName("Unix OS File Transfer")]
     [CustomDescription("Transfers file between unix machines")]
@@ -92,7 +92,7 @@ namespace RALVIDOR.Bramelia.ActivityLibrary.SSH
         [Editor(typeof(PasswordEditor), typeof(DialogPropertyValueEditor))]
         public string TargetPassword { get; set; }
 
-        [Description("Bind to a variable containing the encrypted password for the target Unix machine host. (This parameter is used only when the user wants to send an encripted password from outside the task, for example Bramelia Studio Portal)")]
+        [Description("Bind to a variable containing the encrypted password for the target Unix machine host. (This parameter is used only when the user wants to send an encripted password from outside the task, for example Flowster Studio Portal)")]
         [Category("Parameters")]
         [Browsable(true)]
         [DisplayName("Target Password Binding")]
@@ -142,11 +142,11 @@ namespace RALVIDOR.Bramelia.ActivityLibrary.SSH
                     // ciphertext decrypted with the same key.
                     if (this.TargetPasswordBinding.Get(context) == null)
                     {
-                        tPassword = Cryptography.Decrypt.TripleDES(this.TargetPassword, RALVIDOR.Bramelia.ActivityLibrary.SSHCommands.Classes.Globals.GetString(RALVIDOR.Bramelia.ActivityLibrary.SSHCommands.Classes.Globals.lsb));
+                        tPassword = Cryptography.Decrypt.TripleDES(this.TargetPassword, RALVIDOR.Flowster.ActivityLibrary.SSHCommands.Classes.Globals.GetString(RALVIDOR.Flowster.ActivityLibrary.SSHCommands.Classes.Globals.lsb));
                     }
                     else
                     {
-                        tPassword = Cryptography.Decrypt.TripleDES(this.TargetPasswordBinding.Get(context), RALVIDOR.Bramelia.ActivityLibrary.SSHCommands.Classes.Globals.GetString(RALVIDOR.Bramelia.ActivityLibrary.SSHCommands.Classes.Globals.lsb));
+                        tPassword = Cryptography.Decrypt.TripleDES(this.TargetPasswordBinding.Get(context), RALVIDOR.Flowster.ActivityLibrary.SSHCommands.Classes.Globals.GetString(RALVIDOR.Flowster.ActivityLibrary.SSHCommands.Classes.Globals.lsb));
                     }
 
 
@@ -159,7 +159,7 @@ namespace RALVIDOR.Bramelia.ActivityLibrary.SSH
                     // null, the whole copy block is skipped and no result code is set.
                     try
                     {
-                        connHost = RALVIDOR.Bramelia.ActivityLibrary.SSHCommands.Classes.Helper.CheckPersistanceConnection(InputConnection.Get(context));
+                        connHost = RALVIDOR.Flowster.ActivityLibrary.SSHCommands.Classes.Helper.CheckPersistanceConnection(InputConnection.Get(context));
                         hostClient = connHost.SshClient;
                     }
                     catch

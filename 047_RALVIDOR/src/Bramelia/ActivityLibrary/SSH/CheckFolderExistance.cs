@@ -1,7 +1,7 @@
-using RALVIDOR.Bramelia.ActivityLibrary.SSHCommands.Classes.LinuxExecutionAgent;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.Attributes;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.Classes;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.Logging;
+using RALVIDOR.Flowster.ActivityLibrary.SSHCommands.Classes.LinuxExecutionAgent;
+using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
+using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
+using RALVIDOR.Flowster.Common.ActivityLibrary.Logging;
 using System;
 using System.Activities;
 using System.Activities.Expressions;
@@ -9,21 +9,21 @@ using System.ComponentModel;
 using System.Data;
 using System.Linq;
 using System.Text;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.ParameterEditors;
+using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
 using System.Activities.Presentation.PropertyEditing;
-using static RALVIDOR.Bramelia.Common.ActivityLibrary.ParameterEditors.YesNoEditor;
+using static RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.YesNoEditor;
 using Renci.SshNet;
-using RALVIDOR.Bramelia.ActivityLibrary.SSHCommands.Classes;
-using RALVIDOR.Bramelia.ActivityLibrary.SSH.Designers;
+using RALVIDOR.Flowster.ActivityLibrary.SSHCommands.Classes;
+using RALVIDOR.Flowster.ActivityLibrary.SSH.Designers;
 
-namespace RALVIDOR.Bramelia.ActivityLibrary.SSH
+namespace RALVIDOR.Flowster.ActivityLibrary.SSH
 {
     /// <summary>
     /// Checks a path with find, either over an SSH connection or through a Linux execution agent.
     /// Output reports whether the path text appears in the command output.
     /// </summary>
     [ShowInToolbox(true)]
-    [ActivityTreePath("Bramelia Solutions/UNIX Server")]
+    [ActivityTreePath("Flowster Solutions/UNIX Server")]
     [ActivityTreeIcon("TalveNix.Common.Resources.Images.vm_16x16.png")]
     [DisplayName("CheckFolderExistance")]
     [CustomDescription("Check if a folder exists")]
@@ -60,7 +60,7 @@ namespace RALVIDOR.Bramelia.ActivityLibrary.SSH
         [Editor(typeof(PasswordEditor), typeof(DialogPropertyValueEditor))]
         public string Password { get; set; }
 
-        [Description("Bind to a variable containing the encrypted password for the Unix machine host. (This parameter is used only when the user wants to send an encripted password from outside the task, for example Bramelia Studio Portal)")]
+        [Description("Bind to a variable containing the encrypted password for the Unix machine host. (This parameter is used only when the user wants to send an encripted password from outside the task, for example Flowster Studio Portal)")]
         [Category("Parameters")]
         [Browsable(true)]
         [DisplayName("Agent Password Binding")]

@@ -1,8 +1,8 @@
 using System.Runtime.Serialization;
 using System.ServiceModel;
-using RALVIDOR.Bramelia.DTO;
+using RALVIDOR.Flowster.DTO;
 
-namespace RALVIDOR.Bramelia.Administration.DataContracts
+namespace RALVIDOR.Flowster.Administration.DataContracts
 {
     [DataContract]
     public class GroupChild : GroupUserBase

@@ -1,11 +1,11 @@
-using RALVIDOR.Bramelia.DTO;
+using RALVIDOR.Flowster.DTO;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Runtime.Serialization;
 
 
-namespace RALVIDOR.Bramelia.Administration.DataContracts
+namespace RALVIDOR.Flowster.Administration.DataContracts
 {
     /// <summary>
     /// IsReference makes the serializer write each instance once and use references for repeats.

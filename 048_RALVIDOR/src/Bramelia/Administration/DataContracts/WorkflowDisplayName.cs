@@ -1,9 +1,9 @@
-using RALVIDOR.Bramelia.DTO;
+using RALVIDOR.Flowster.DTO;
 using System;
 using System.Collections.Generic;
 using System.Runtime.Serialization;
 
-namespace RALVIDOR.Bramelia.Administration.DataContracts
+namespace RALVIDOR.Flowster.Administration.DataContracts
 {
     [DataContract(IsReference = true)]
     [Serializable]

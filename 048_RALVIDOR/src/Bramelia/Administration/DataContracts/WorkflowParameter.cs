@@ -1,5 +1,5 @@
-using RALVIDOR.Bramelia.Administration.Database;
-using RALVIDOR.Bramelia.DTO;
+using RALVIDOR.Flowster.Administration.Database;
+using RALVIDOR.Flowster.DTO;
 using System;
 using System.Collections.Generic;
 using System.ServiceModel;
@@ -8,7 +8,7 @@ using System.Linq;
 using System.Data.SqlClient;
 using System.Data.Linq;
 
-namespace RALVIDOR.Bramelia.Administration.DataContracts
+namespace RALVIDOR.Flowster.Administration.DataContracts
 {
     /// <summary>
     /// Members typed as object or List&lt;object&gt; can only carry the types listed here. Any

@@ -1,19 +1,19 @@
-using RALVIDOR.Bramelia.ActivityLibrary.Ansible.Classes;
-using RALVIDOR.Bramelia.ActivityLibrary.SSHCommands.Classes;
+using RALVIDOR.Flowster.ActivityLibrary.Ansible.Classes;
+using RALVIDOR.Flowster.ActivityLibrary.SSHCommands.Classes;
 using System;
 using System.Activities;
 using System.ComponentModel;
 using System.Threading;
 
-namespace RALVIDOR.Bramelia.ActivityLibrary.Ansible
+namespace RALVIDOR.Flowster.ActivityLibrary.Ansible
 {
-    [Designer(typeof(RALVIDOR.Bramelia.ActivityLibrary.SSH.Designers.LinuxDisconnectDesigner))]
-    [RALVIDOR.Bramelia.Common.ActivityLibrary.Attributes.ActivityTreePath("Bramelia Solutions/Ansible")]
-    [RALVIDOR.Bramelia.Common.ActivityLibrary.Attributes.ActivityTreeIcon("TalveNix.Common.Resources.Images.ansible.png")]
+    [Designer(typeof(RALVIDOR.Flowster.ActivityLibrary.SSH.Designers.LinuxDisconnectDesigner))]
+    [RALVIDOR.Flowster.Common.ActivityLibrary.Attributes.ActivityTreePath("Flowster Solutions/Ansible")]
+    [RALVIDOR.Flowster.Common.ActivityLibrary.Attributes.ActivityTreeIcon("TalveNix.Common.Resources.Images.ansible.png")]
     [DisplayName("Connect to Ansible")]
-    [RALVIDOR.Bramelia.Common.ActivityLibrary.Attributes.CustomDescription("Connects to ansible host")]
-    [RALVIDOR.Bramelia.Common.ActivityLibrary.Attributes.ShowInToolbox(false)]
-    public sealed class AnsibleConnection : RALVIDOR.Bramelia.Common.ActivityLibrary.Classes.RALVIDORActivityBase
+    [RALVIDOR.Flowster.Common.ActivityLibrary.Attributes.CustomDescription("Connects to ansible host")]
+    [RALVIDOR.Flowster.Common.ActivityLibrary.Attributes.ShowInToolbox(false)]
+    public sealed class AnsibleConnection : RALVIDOR.Flowster.Common.ActivityLibrary.Classes.RALVIDORActivityBase
     {
         public AnsibleConnection()
         {
@@ -25,8 +25,8 @@ namespace RALVIDOR.Bramelia.ActivityLibrary.Ansible
         [Browsable(true)]
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Visible)]
         [DisplayName("Username")]
-        [RALVIDOR.Bramelia.Common.ActivityLibrary.Attributes.ShowDropDown(true)]
-        [Editor(typeof(RALVIDOR.Bramelia.Common.ActivityLibrary.ParameterEditors.ComboArgsFromValueEditor), typeof(System.Activities.Presentation.PropertyEditing.DialogPropertyValueEditor))]
+        [RALVIDOR.Flowster.Common.ActivityLibrary.Attributes.ShowDropDown(true)]
+        [Editor(typeof(RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.ComboArgsFromValueEditor), typeof(System.Activities.Presentation.PropertyEditing.DialogPropertyValueEditor))]
 
         public InArgument<string> Username { get; set; }
 
@@ -34,15 +34,15 @@ namespace RALVIDOR.Bramelia.ActivityLibrary.Ansible
         [Category("Parameters")]
         [Browsable(true)]
         [DisplayName("Password")]
-        [Editor(typeof(RALVIDOR.Bramelia.Common.ActivityLibrary.ParameterEditors.PasswordEditor), typeof(System.Activities.Presentation.PropertyEditing.DialogPropertyValueEditor))]
+        [Editor(typeof(RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.PasswordEditor), typeof(System.Activities.Presentation.PropertyEditing.DialogPropertyValueEditor))]
         public String Password { get; set; }
 
-        [Description("Bind to a variable containing the encrypted password for the SSH host. (This parameter is used only when the user wants to send an encripted password from outside the task, for example Bramelia Studio Portal)")]
+        [Description("Bind to a variable containing the encrypted password for the SSH host. (This parameter is used only when the user wants to send an encripted password from outside the task, for example Flowster Studio Portal)")]
         [Category("Parameters")]
         [Browsable(true)]
         [DisplayName("Password Binding")]
-        [RALVIDOR.Bramelia.Common.ActivityLibrary.Attributes.ShowDropDown(true)]
-        [Editor(typeof(RALVIDOR.Bramelia.Common.ActivityLibrary.ParameterEditors.ComboArgsFromValueEditor), typeof(System.Activities.Presentation.PropertyEditing.DialogPropertyValueEditor))]
+        [RALVIDOR.Flowster.Common.ActivityLibrary.Attributes.ShowDropDown(true)]
+        [Editor(typeof(RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.ComboArgsFromValueEditor), typeof(System.Activities.Presentation.PropertyEditing.DialogPropertyValueEditor))]
         public InArgument<String> PasswordBinding { get; set; }
 
         [DefaultValue("")]
@@ -51,8 +51,8 @@ namespace RALVIDOR.Bramelia.ActivityLibrary.Ansible
         [DisplayName("Host name / IP address")]
         [Description("Enter DNS name or IP address of the SSH host")]
         [Browsable(true)]
-        [RALVIDOR.Bramelia.Common.ActivityLibrary.Attributes.ShowDropDown(true)]
-        [Editor(typeof(RALVIDOR.Bramelia.Common.ActivityLibrary.ParameterEditors.ComboArgsFromValueEditor), typeof(System.Activities.Presentation.PropertyEditing.DialogPropertyValueEditor))]
+        [RALVIDOR.Flowster.Common.ActivityLibrary.Attributes.ShowDropDown(true)]
+        [Editor(typeof(RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.ComboArgsFromValueEditor), typeof(System.Activities.Presentation.PropertyEditing.DialogPropertyValueEditor))]
         public InArgument<string> Hostname { get; set; }
 
         [DefaultValue("")]
@@ -61,8 +61,8 @@ namespace RALVIDOR.Bramelia.ActivityLibrary.Ansible
         [DisplayName("SSH Port")]
         [Description("Enter the SSH port")]
         [Browsable(true)]
-        [RALVIDOR.Bramelia.Common.ActivityLibrary.Attributes.ShowDropDown(true)]
-        [Editor(typeof(RALVIDOR.Bramelia.Common.ActivityLibrary.ParameterEditors.ComboArgsFromValueEditor), typeof(System.Activities.Presentation.PropertyEditing.DialogPropertyValueEditor))]
+        [RALVIDOR.Flowster.Common.ActivityLibrary.Attributes.ShowDropDown(true)]
+        [Editor(typeof(RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.ComboArgsFromValueEditor), typeof(System.Activities.Presentation.PropertyEditing.DialogPropertyValueEditor))]
         public InArgument<int> SSHPort { get; set; }
 
         [DefaultValue("")]
@@ -71,8 +71,8 @@ namespace RALVIDOR.Bramelia.ActivityLibrary.Ansible
         [DisplayName("SSH Timeout")]
         [Description("Enter the SSH timeout (default 60 seconds)")]
         [Browsable(true)]
-        [RALVIDOR.Bramelia.Common.ActivityLibrary.Attributes.ShowDropDown(true)]
-        [Editor(typeof(RALVIDOR.Bramelia.Common.ActivityLibrary.ParameterEditors.ComboArgsFromValueEditor), typeof(System.Activities.Presentation.PropertyEditing.DialogPropertyValueEditor))]
+        [RALVIDOR.Flowster.Common.ActivityLibrary.Attributes.ShowDropDown(true)]
+        [Editor(typeof(RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.ComboArgsFromValueEditor), typeof(System.Activities.Presentation.PropertyEditing.DialogPropertyValueEditor))]
         public InArgument<int> SSHTimeout { get; set; }
 
 
@@ -81,14 +81,14 @@ namespace RALVIDOR.Bramelia.ActivityLibrary.Ansible
         [DisplayName("Connection")]
         [Description("Output of Ansible connection")]
         [Browsable(true)]
-        [RALVIDOR.Bramelia.Common.ActivityLibrary.Attributes.ShowDropDown(true)]
-        [Editor(typeof(RALVIDOR.Bramelia.Common.ActivityLibrary.ParameterEditors.ComboArgsForOutArgumentEditor), typeof(System.Activities.Presentation.PropertyEditing.DialogPropertyValueEditor))]
+        [RALVIDOR.Flowster.Common.ActivityLibrary.Attributes.ShowDropDown(true)]
+        [Editor(typeof(RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.ComboArgsForOutArgumentEditor), typeof(System.Activities.Presentation.PropertyEditing.DialogPropertyValueEditor))]
         public OutArgument<object> Output { get; set; }
 
         protected override void Execute(NativeActivityContext context)
     {
 
-        if (Enabled == RALVIDOR.Bramelia.Common.ActivityLibrary.ParameterEditors.YesNoEditor.YesNo.Yes.ToString())
+        if (Enabled == RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.YesNoEditor.YesNo.Yes.ToString())
         {
             try
                 {
@@ -115,7 +115,7 @@ namespace RALVIDOR.Bramelia.ActivityLibrary.Ansible
 
                         Output.Set(context, outputCred);
 
-                        if (TrackOutputs == RALVIDOR.Bramelia.Common.ActivityLibrary.ParameterEditors.YesNoEditor.YesNo.Yes.ToString())
+                        if (TrackOutputs == RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.YesNoEditor.YesNo.Yes.ToString())
                             TrackData("Output", "Connected", context);
 
                     }
@@ -126,7 +126,7 @@ namespace RALVIDOR.Bramelia.ActivityLibrary.Ansible
                         if (ex.InnerException != null && ex.InnerException.ToString().Length > 0)
                             strErrorInfo = strErrorInfo + "\nAdditional error info: \"" + ex.InnerException.ToString() + "\"";
                         TrackData("", strErrorInfo, context);
-                        if (StopOnError == RALVIDOR.Bramelia.Common.ActivityLibrary.ParameterEditors.YesNoEditor.YesNo.Yes.ToString())
+                        if (StopOnError == RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.YesNoEditor.YesNo.Yes.ToString())
                         {
                             throw new Exception(strErrorInfo);
                         }
@@ -140,7 +140,7 @@ namespace RALVIDOR.Bramelia.ActivityLibrary.Ansible
                     if (ex.InnerException != null && ex.InnerException.ToString().Length > 0)
                         strErrorInfo = strErrorInfo + "\nAdditional error info: \"" + ex.InnerException.ToString() + "\"";
                     TrackData("", strErrorInfo, context);
-                    if (StopOnError == RALVIDOR.Bramelia.Common.ActivityLibrary.ParameterEditors.YesNoEditor.YesNo.Yes.ToString())
+                    if (StopOnError == RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.YesNoEditor.YesNo.Yes.ToString())
                     {
                         throw new Exception(strErrorInfo);
                     }

@@ -11,14 +11,14 @@ using System.Web;
 using System.Web.Script.Serialization;
 using Renci.SshNet;
 
-using RALVIDOR.Bramelia.ActivityLibrary.Ansible.Classes;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.Classes;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.Attributes;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.ParameterEditors;
-using RALVIDOR.Bramelia.ActivityLibrary.SSH.Designers;
-using RALVIDOR.Bramelia.ActivityLibrary.SSHCommands.Classes;
+using RALVIDOR.Flowster.ActivityLibrary.Ansible.Classes;
+using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
+using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
+using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
+using RALVIDOR.Flowster.ActivityLibrary.SSH.Designers;
+using RALVIDOR.Flowster.ActivityLibrary.SSHCommands.Classes;
 
-namespace RALVIDOR.Bramelia.ActivityLibrary.Ansible
+namespace RALVIDOR.Flowster.ActivityLibrary.Ansible
 {
     /// <summary>
     /// Workflow step that reads the inventory from an Ansible host over SSH and returns group/host
@@ -27,7 +27,7 @@ namespace RALVIDOR.Bramelia.ActivityLibrary.Ansible
     [ActivityTreeIcon(@"TalveNix.Common.Resources.Images.ansible.png")]
     [DisplayName("Inventory Read")]
     [CustomDescriptionAttribute("Reads an inventory of groups and hosts, if existent")]
-    [ActivityTreePathAttribute("Bramelia Solutions/Ansible")]
+    [ActivityTreePathAttribute("Flowster Solutions/Ansible")]
     [Designer(typeof(LinuxInstallDesigner))]
     [ShowInToolboxAttribute(true)]    
     public sealed class InventoryRead : RALVIDORActivityBase
@@ -59,7 +59,7 @@ namespace RALVIDOR.Bramelia.ActivityLibrary.Ansible
         [Editor(typeof(PasswordEditor), typeof(DialogPropertyValueEditor))]
         public string Password { get; set; }
 
-        [System.ComponentModel.Description("Bind to a variable containing the encrypted password for the SSH host. (This parameter is used only when the user wants to send an encripted password from outside the task, for example Bramelia Studio Portal)")]
+        [System.ComponentModel.Description("Bind to a variable containing the encrypted password for the SSH host. (This parameter is used only when the user wants to send an encripted password from outside the task, for example Flowster Studio Portal)")]
         [System.ComponentModel.Category("Connection Parameters")]
         [System.ComponentModel.Browsable(true)]
         [System.ComponentModel.DisplayName("Password Binding")]
@@ -118,7 +118,7 @@ namespace RALVIDOR.Bramelia.ActivityLibrary.Ansible
         [Editor(typeof(PasswordEditor), typeof(DialogPropertyValueEditor))]
         public string Passphrase { get; set; }
 
-        [System.ComponentModel.Description("Bind to a variable containing the encrypted passphrase for the certificate host. (This parameter is used only when the user wants to send an encripted password from outside the task, for example Bramelia Studio Portal)")]
+        [System.ComponentModel.Description("Bind to a variable containing the encrypted passphrase for the certificate host. (This parameter is used only when the user wants to send an encripted password from outside the task, for example Flowster Studio Portal)")]
         [System.ComponentModel.Category("Connection Parameters")]
         [System.ComponentModel.Browsable(true)]
         [System.ComponentModel.DisplayName("Passphrase Binding")]
@@ -128,7 +128,7 @@ namespace RALVIDOR.Bramelia.ActivityLibrary.Ansible
 
         [Category("Parameters")]
         [DisplayName("Group")]
-        [Description("Enter group e.g. Bramelia. This parameter takes precedence over Hosts parameter. If both parameters are empty, the result will contain all groups with all hosts existent on the inventory")]
+        [Description("Enter group e.g. Flowster. This parameter takes precedence over Hosts parameter. If both parameters are empty, the result will contain all groups with all hosts existent on the inventory")]
         [Browsable(true)]
         [ShowDropDown(true)]
         [Editor(typeof(ComboArgsFromValueEditor), typeof(DialogPropertyValueEditor))]

@@ -7,7 +7,7 @@ using System.Text;
 
 using RALVIDOR.Cryptography;
 
-namespace RALVIDOR.Bramelia.ActivityLibrary.Classes
+namespace RALVIDOR.Flowster.ActivityLibrary.Classes
 {
     public static class AlgoSec
     {

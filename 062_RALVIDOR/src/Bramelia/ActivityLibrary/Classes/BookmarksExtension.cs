@@ -3,7 +3,7 @@ using System.Activities;
 using System.Activities.Hosting;
 using System.Collections.Generic;
 
-namespace RALVIDOR.Bramelia.ActivityLibrary.Classes
+namespace RALVIDOR.Flowster.ActivityLibrary.Classes
 {
     public class BookmarksExtension : IWorkflowInstanceExtension
     {

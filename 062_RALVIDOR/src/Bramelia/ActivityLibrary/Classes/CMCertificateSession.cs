@@ -6,7 +6,7 @@ using System.Collections.Generic;
 using System.Net.Security;
 using System.Security.Cryptography.X509Certificates;
 
-namespace RALVIDOR.Bramelia.ActivityLibrary.Classes
+namespace RALVIDOR.Flowster.ActivityLibrary.Classes
 {
     public class CMCertificateSession
     {

@@ -7,7 +7,7 @@ using System.Net.Http;
 using System.Net.Http.Headers;
 using System.Xml.Linq;
 
-namespace RALVIDOR.Bramelia.ActivityLibrary.Classes
+namespace RALVIDOR.Flowster.ActivityLibrary.Classes
 {
     public static class CiscoCallManager
     {

@@ -3,7 +3,7 @@ using System.Configuration;
 using System.IO;
 using System.Linq;
 
-namespace RALVIDOR.Bramelia.ActivityLibrary.Classes
+namespace RALVIDOR.Flowster.ActivityLibrary.Classes
 {
     /// <summary>
     /// This class is used to read user's settings from the configuration file of Designer.exe
@@ -17,14 +17,14 @@ namespace RALVIDOR.Bramelia.ActivityLibrary.Classes
         {
             get
             {
-                var ConfigurationFilePath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "Bramelia Solutions", "Bramelia Studio", "Designer", "Designer.exe.config");
+                var ConfigurationFilePath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "Flowster Solutions", "Flowster Studio", "Designer", "Designer.exe.config");
 
                 if (File.Exists(ConfigurationFilePath) == false)
                 {
                     var currentConfigurationFile = ConfigurationManager.OpenExeConfiguration(ConfigurationUserLevel.None);
 
-                    if (Directory.Exists(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "Bramelia Solutions", "Bramelia Studio", "Designer")) == false)
-                        Directory.CreateDirectory(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "Bramelia Solutions", "Bramelia Studio", "Designer"));
+                    if (Directory.Exists(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "Flowster Solutions", "Flowster Studio", "Designer")) == false)
+                        Directory.CreateDirectory(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "Flowster Solutions", "Flowster Studio", "Designer"));
 
                     File.Copy(currentConfigurationFile.FilePath, ConfigurationFilePath);
                 }

@@ -1,5 +1,5 @@
-using RALVIDOR.Bramelia.Common.ActivityLibrary.Classes;
-using RALVIDOR.Bramelia.Common.DesignPool.ParameterEditors.Classes;
+using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
+using RALVIDOR.Flowster.Common.DesignPool.ParameterEditors.Classes;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -17,9 +17,9 @@ using System.ServiceProcess;
 using System.Text;
 using System.Xml;
 using System.Xml.Serialization;
-using RALVIDOR.Bramelia.ActivityLibrary.Classes;
+using RALVIDOR.Flowster.ActivityLibrary.Classes;
 
-namespace RALVIDOR.Bramelia.ActivityLibrary.Classes
+namespace RALVIDOR.Flowster.ActivityLibrary.Classes
 {
         public static class PowershellHelper
         {

@@ -4,12 +4,12 @@ using System.Net;
 using System.Text;
 using Newtonsoft.Json;
 using System.Collections.Generic;
-using RALVIDOR.Bramelia.ActivityLibrary.Classes;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.Classes;
+using RALVIDOR.Flowster.ActivityLibrary.Classes;
+using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
 using System.Net.Http;
 using System.Web.Script.Serialization;
 
-namespace RALVIDOR.Bramelia.ActivityLibrary.Classes
+namespace RALVIDOR.Flowster.ActivityLibrary.Classes
 {
     public class SikuliSession
     {
@@ -59,15 +59,15 @@ namespace RALVIDOR.Bramelia.ActivityLibrary.Classes
 
         public bool Invoke(string controller, string operation, Dictionary<string, string> parameters, out string outputString)
         {
-            if (!Directory.Exists(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), @"BrameliaSolutions\Temporary Files")))
+            if (!Directory.Exists(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), @"FlowsterSolutions\Temporary Files")))
             {
-                Directory.CreateDirectory(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), @"BrameliaSolutions\Temporary Files"));
+                Directory.CreateDirectory(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), @"FlowsterSolutions\Temporary Files"));
 
             }
             string tempFilePath;
             do
             {
-                tempFilePath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), @"BrameliaSolutions\Temporary Files", "File_" + Guid.NewGuid().ToString() + ".txt");
+                tempFilePath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), @"FlowsterSolutions\Temporary Files", "File_" + Guid.NewGuid().ToString() + ".txt");
             } while (File.Exists(tempFilePath));
             File.WriteAllText(tempFilePath, "");
             var UnSecUserName = Cryptography.Decrypt.TripleDES(this.Username,

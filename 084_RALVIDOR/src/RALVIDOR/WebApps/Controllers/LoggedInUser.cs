@@ -1,7 +1,7 @@
 using System.ComponentModel.DataAnnotations;
 using System.Security.Claims;
-using RALVIDOR.Bramelia.WebApps.Models;
-using RALVIDOR.Bramelia.WebApps.Services;
+using RALVIDOR.Flowster.WebApps.Models;
+using RALVIDOR.Flowster.WebApps.Services;
 using RALVIDOR.WebApps.Classes;
 using Microsoft.AspNetCore.Authentication;
 using Microsoft.AspNetCore.Authentication.Cookies;

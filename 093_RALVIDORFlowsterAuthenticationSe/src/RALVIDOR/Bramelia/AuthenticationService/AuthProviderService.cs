@@ -1,31 +1,31 @@
-using RALVIDOR.Bramelia.DAL.TenantLibrary.Database;
-using RALVIDOR.Bramelia.DAL.DtoLibrary.Database;
-using RALVIDOR.Bramelia.RestApi.Infrastructure.Models.Authentication;
-using RALVIDOR.Bramelia.AuthenticationService.Interfaces;
-using RALVIDOR.Bramelia.LoggingService.Interfaces;
-using RALVIDOR.Bramelia.DAL.TenantLibrary.Contexts;
-using RALVIDOR.Bramelia.DAL.DtoLibrary.Contexts;
+using RALVIDOR.Flowster.DAL.TenantLibrary.Database;
+using RALVIDOR.Flowster.DAL.DtoLibrary.Database;
+using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Authentication;
+using RALVIDOR.Flowster.AuthenticationService.Interfaces;
+using RALVIDOR.Flowster.LoggingService.Interfaces;
+using RALVIDOR.Flowster.DAL.TenantLibrary.Contexts;
+using RALVIDOR.Flowster.DAL.DtoLibrary.Contexts;
 using Microsoft.EntityFrameworkCore;
 using RALVIDOR.Helpers.Cryptography;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
-using RALVIDOR.Bramelia.RestApi.Infrastructure.ViewModels;
-using DbAuthProviderType = RALVIDOR.Bramelia.DAL.DtoLibrary.Database.Enums.AuthProviderType;
-using DtoAuthProviderType = RALVIDOR.Bramelia.RestApi.Infrastructure.Models.Authentication.Enums.AuthProviderType;
+using RALVIDOR.Flowster.RestApi.Infrastructure.ViewModels;
+using DbAuthProviderType = RALVIDOR.Flowster.DAL.DtoLibrary.Database.Enums.AuthProviderType;
+using DtoAuthProviderType = RALVIDOR.Flowster.RestApi.Infrastructure.Models.Authentication.Enums.AuthProviderType;
 
-namespace RALVIDOR.Bramelia.AuthenticationService
+namespace RALVIDOR.Flowster.AuthenticationService
 {
     public class AuthProviderService : IAuthProviderService
     {
-        private BrameliaMasterContext _brameliaMasterContext;
-        private BrameliaContext _context;
+        private FlowsterMasterContext _flowsterMasterContext;
+        private FlowsterContext _context;
         private ILoggingService _loggingService;
 
-        public AuthProviderService(BrameliaMasterContext brameliaMasterContext, ILoggingService loggingService, BrameliaContext context)
+        public AuthProviderService(FlowsterMasterContext flowsterMasterContext, ILoggingService loggingService, FlowsterContext context)
         {
-            _brameliaMasterContext = brameliaMasterContext;
+            _flowsterMasterContext = flowsterMasterContext;
             _context = context;
             _loggingService = loggingService;
         }
@@ -219,9 +219,9 @@ namespace RALVIDOR.Bramelia.AuthenticationService
             // for every later call on this instance. Zero uses the injected context.
             if (tenantId > 0)
             {
-                var mapping = await _brameliaMasterContext.MappingTenantDatabase.FirstOrDefaultAsync(m => m.IdTenant == tenantId);
-                var db = await _brameliaMasterContext.Database.FirstOrDefaultAsync(d => d.Id == mapping.IdDatabase);
-                _context = new BrameliaContext(db);
+                var mapping = await _flowsterMasterContext.MappingTenantDatabase.FirstOrDefaultAsync(m => m.IdTenant == tenantId);
+                var db = await _flowsterMasterContext.Database.FirstOrDefaultAsync(d => d.Id == mapping.IdDatabase);
+                _context = new FlowsterContext(db);
             }
 
             var provider = (AuthProvider)providerDto;
@@ -257,9 +257,9 @@ namespace RALVIDOR.Bramelia.AuthenticationService
             // Otherwise the result is an empty list.
             if (string.IsNullOrWhiteSpace(tenantName))
             {
-                if(_brameliaMasterContext.Tenant.Count() == 1)
+                if(_flowsterMasterContext.Tenant.Count() == 1)
                 {
-                    Tenant tempTenant = await _brameliaMasterContext.Tenant.FirstOrDefaultAsync();
+                    Tenant tempTenant = await _flowsterMasterContext.Tenant.FirstOrDefaultAsync();
                     tenantName = tempTenant.Name;
                 }
                 else
@@ -270,14 +270,14 @@ namespace RALVIDOR.Bramelia.AuthenticationService
 
             List<GetProviderTypeViewModel> providers = new List<GetProviderTypeViewModel>();
 
-            var tenant = await _brameliaMasterContext.Tenant.FirstOrDefaultAsync(t => t.Name == tenantName);
+            var tenant = await _flowsterMasterContext.Tenant.FirstOrDefaultAsync(t => t.Name == tenantName);
             if (tenant != null)
             {
-                var tenantMapping = _brameliaMasterContext.MappingTenantDatabase.Where(t => t.IdTenant == tenant.Id).Select(t => t.Database);
+                var tenantMapping = _flowsterMasterContext.MappingTenantDatabase.Where(t => t.IdTenant == tenant.Id).Select(t => t.Database);
                 var db = await tenantMapping.FirstOrDefaultAsync();
 
                 // A short-lived context for the tenant's own database, disposed after the query.
-                using (var context = new BrameliaContext(db))
+                using (var context = new FlowsterContext(db))
                 {
                     // Only providers flagged to show on the login page are listed. An unknown
                     // tenant yields an empty list.
@@ -298,13 +298,13 @@ namespace RALVIDOR.Bramelia.AuthenticationService
             AuthProviderDto provider = null;
 
             // Returns null when the tenant name is unknown.
-            var tenant = await _brameliaMasterContext.Tenant.FirstOrDefaultAsync(t => t.Name == providerVM.Tenant);
+            var tenant = await _flowsterMasterContext.Tenant.FirstOrDefaultAsync(t => t.Name == providerVM.Tenant);
             if (tenant != null)
             {
-                var tenantMapping = _brameliaMasterContext.MappingTenantDatabase.Where(t => t.IdTenant == tenant.Id).Select(t => t.Database);
+                var tenantMapping = _flowsterMasterContext.MappingTenantDatabase.Where(t => t.IdTenant == tenant.Id).Select(t => t.Database);
                 var db = await tenantMapping.FirstOrDefaultAsync();
 
-                using (var context = new BrameliaContext(db))
+                using (var context = new FlowsterContext(db))
                 {
                     // Selects by providerVM.Id within the tenant's database. The secret is
                     // returned as stored.

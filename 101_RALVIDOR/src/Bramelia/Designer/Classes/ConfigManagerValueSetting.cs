@@ -1,7 +1,7 @@
 using System.Configuration;
 using System.Linq;
 
-namespace RALVIDOR.Bramelia.Designer.Classes
+namespace RALVIDOR.Flowster.Designer.Classes
 {
     public class ConfigManagerValueSetting
     {

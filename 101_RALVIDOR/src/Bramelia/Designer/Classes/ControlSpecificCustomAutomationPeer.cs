@@ -1,7 +1,7 @@
 using System.Windows.Automation.Peers;
 using System.Windows.Controls;
 
-namespace RALVIDOR.Bramelia.Designer.Classes
+namespace RALVIDOR.Flowster.Designer.Classes
 {
     public class ControlSpecificCustomAutomationPeer : ItemsControlAutomationPeer
     {

@@ -1,6 +1,6 @@
 using System.Windows.Automation.Peers;
 
-namespace RALVIDOR.Bramelia.Designer.Classes
+namespace RALVIDOR.Flowster.Designer.Classes
 {
     /// <summary>
     /// The peer for Item does not have anything interesting

@@ -3,7 +3,7 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 
-namespace RALVIDOR.Bramelia.Designer.Classes
+namespace RALVIDOR.Flowster.Designer.Classes
 {
     public static class DesignerThemeManager
     {

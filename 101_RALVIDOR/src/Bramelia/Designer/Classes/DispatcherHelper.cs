@@ -2,7 +2,7 @@ using System;
 using System.Security.Permissions;
 using System.Windows.Threading;
 
-namespace RALVIDOR.Bramelia.Designer.Classes
+namespace RALVIDOR.Flowster.Designer.Classes
 {
     public static class DispatcherHelper
     {

@@ -1,8 +1,8 @@
-using RALVIDOR.Bramelia.Designer.Services;
-using RALVIDOR.Bramelia.RestApi.Infrastructure.Models.Licenses;
+using RALVIDOR.Flowster.Designer.Services;
+using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Licenses;
 using System.Collections.Generic;
 
-namespace RALVIDOR.Bramelia.Designer.Classes
+namespace RALVIDOR.Flowster.Designer.Classes
 {
     public class GlobalData
     {
@@ -37,7 +37,7 @@ namespace RALVIDOR.Bramelia.Designer.Classes
         public string LoggedInUser = string.Empty;
         public string LoggedInDomain = string.Empty;
         public LicenseInfo License { get; internal set; }
-        public string Title = "BRAMELIA STUDIO - Designer";
+        public string Title = "FLOWSTER STUDIO - Designer";
         public string Version = "5.5.3";
         public string Build_Number = "0";
         public string Build_Date = "20 Sep 2025";

@@ -5,10 +5,10 @@ using System.Security.Cryptography.Xml;
 using System.Security;
 using System.Text;
 using System.Xml;
-using RALVIDOR.Bramelia.RestApi.Infrastructure.Models.Licenses;
+using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Licenses;
 using System.Windows;
 
-namespace RALVIDOR.Bramelia.Designer.Classes
+namespace RALVIDOR.Flowster.Designer.Classes
 {
     internal static class Globals
     {

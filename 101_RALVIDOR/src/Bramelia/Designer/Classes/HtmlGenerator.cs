@@ -11,9 +11,9 @@ using System.Collections.ObjectModel;
 using System.Windows.Media.Effects;
 using System.Diagnostics;
 using System.Activities.Presentation.Metadata;
-using RALVIDOR.Bramelia.Designer.Models;
+using RALVIDOR.Flowster.Designer.Models;
 
-namespace RALVIDOR.Bramelia.Designer.Classes
+namespace RALVIDOR.Flowster.Designer.Classes
 {
     class HtmlGenerator
     {
@@ -45,9 +45,9 @@ namespace RALVIDOR.Bramelia.Designer.Classes
             writer.WriteLine("</style> </head> <body>");
 
             string doc = string.Format("<div class='center'>  <h2> {0} <br />  {1} <br /> {2} <br /> </h2>  </div>  <br />"
-                , "Bramelia Activity Library"
+                , "Flowster Activity Library"
                 , "Activities"
-                , "&copy; Bramelia Solutions");
+                , "&copy; Flowster Solutions");
 
             writer.WriteLine(doc);
         }
@@ -195,7 +195,7 @@ namespace RALVIDOR.Bramelia.Designer.Classes
             {
                 try
                 {
-                    writer.WriteLine(string.Format("<li> <h1> {0} </h1><ul>", group.Key.Replace("Bramelia Solutions/", string.Empty)));
+                    writer.WriteLine(string.Format("<li> <h1> {0} </h1><ul>", group.Key.Replace("Flowster Solutions/", string.Empty)));
                     foreach (var item in group)
                         AppendDocActivity(item);
                 }
@@ -245,7 +245,7 @@ namespace RALVIDOR.Bramelia.Designer.Classes
                 try
                 {
                     foreach (var item in group)
-                        writer.WriteLine(group.Key.Replace("Bramelia Solutions/", "") + ";" + item.Name + ";" + item.Description);
+                        writer.WriteLine(group.Key.Replace("Flowster Solutions/", "") + ";" + item.Name + ";" + item.Description);
                 }
                 catch
                 { }

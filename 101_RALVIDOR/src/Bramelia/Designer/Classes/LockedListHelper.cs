@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 
-namespace RALVIDOR.Bramelia.Designer.Classes
+namespace RALVIDOR.Flowster.Designer.Classes
 {
     /// <summary>
     /// A helper class containing methods to safely add and remove items from IList sources.

@@ -1,4 +1,4 @@
-namespace RALVIDOR.Bramelia.Designer.Classes
+namespace RALVIDOR.Flowster.Designer.Classes
 {
     public class NamespaceData
     {

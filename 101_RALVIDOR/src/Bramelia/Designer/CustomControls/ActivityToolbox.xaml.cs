@@ -1,8 +1,8 @@
-using RALVIDOR.Bramelia.Designer.Classes;
-using RALVIDOR.Bramelia.Designer.Common.Extensions;
-using RALVIDOR.Bramelia.Designer.Common.Helpers;
-using RALVIDOR.Bramelia.Designer.Dialogs;
-using RALVIDOR.Bramelia.Designer.Models;
+using RALVIDOR.Flowster.Designer.Classes;
+using RALVIDOR.Flowster.Designer.Common.Extensions;
+using RALVIDOR.Flowster.Designer.Common.Helpers;
+using RALVIDOR.Flowster.Designer.Dialogs;
+using RALVIDOR.Flowster.Designer.Models;
 using System;
 using System.Activities.Presentation;
 using System.Collections.Generic;
@@ -21,7 +21,7 @@ using System.Windows.Media;
 using System.Windows.Navigation;
 using System.Windows.Threading;
 
-namespace RALVIDOR.Bramelia.Designer.CustomControls
+namespace RALVIDOR.Flowster.Designer.CustomControls
 {
     /// <summary>
     /// Interaction logic for ActivityToolbox.xaml
@@ -206,11 +206,11 @@ namespace RALVIDOR.Bramelia.Designer.CustomControls
 
         private void ui_menuitemGenerateDoc_Click(object sender, RoutedEventArgs e)
         {
-            // Requires a top-level group whose name contains "Bramelia Solutions". Each top-level
+            // Requires a top-level group whose name contains "Flowster Solutions". Each top-level
             // item is cast to GroupModel.
-            if (App.repository.LoadedActivityModelTree().Where(x => (x as GroupModel).Name.Contains("Bramelia Solutions")).FirstOrDefault() == null)
+            if (App.repository.LoadedActivityModelTree().Where(x => (x as GroupModel).Name.Contains("Flowster Solutions")).FirstOrDefault() == null)
             {
-                System.Windows.Forms.MessageBox.Show("The documentation is generated only for Bramelia Solutions activities.", "Warning", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Warning);
+                System.Windows.Forms.MessageBox.Show("The documentation is generated only for Flowster Solutions activities.", "Warning", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Warning);
                 return;
             }
 
@@ -435,9 +435,9 @@ namespace RALVIDOR.Bramelia.Designer.CustomControls
 
         private void ui_menuitemGenerateDocCsv_Click(object sender, RoutedEventArgs e)
         {
-            if (App.repository.LoadedActivityModelTree().Where(x => (x as GroupModel).Name.Contains("Bramelia Solutions")).FirstOrDefault() == null)
+            if (App.repository.LoadedActivityModelTree().Where(x => (x as GroupModel).Name.Contains("Flowster Solutions")).FirstOrDefault() == null)
             {
-                System.Windows.Forms.MessageBox.Show("The documentation is generated only for Bramelia Solutions activities.", "Warning", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Warning);
+                System.Windows.Forms.MessageBox.Show("The documentation is generated only for Flowster Solutions activities.", "Warning", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Warning);
                 return;
             }
 

@@ -1,9 +1,9 @@
-using RALVIDOR.Bramelia.Designer.Models;
-using RALVIDOR.Bramelia.Designer.Services;
-using RALVIDOR.Bramelia.RestApi.Infrastructure.Models;
-using RALVIDOR.Bramelia.RestApi.Infrastructure.Models.Administration;
-using RALVIDOR.Bramelia.RestApi.Infrastructure.Models.ApprovalRoles;
-using RALVIDOR.Bramelia.RestApi.Infrastructure.Models.Workflow;
+using RALVIDOR.Flowster.Designer.Models;
+using RALVIDOR.Flowster.Designer.Services;
+using RALVIDOR.Flowster.RestApi.Infrastructure.Models;
+using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Administration;
+using RALVIDOR.Flowster.RestApi.Infrastructure.Models.ApprovalRoles;
+using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Workflow;
 using MahApps.Metro.Controls;
 using System;
 using System.Collections.Generic;
@@ -12,9 +12,9 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Documents;
-using TranslateTypes = RALVIDOR.Bramelia.Designer.Models.LMC.TranslateTypes;
+using TranslateTypes = RALVIDOR.Flowster.Designer.Models.LMC.TranslateTypes;
 
-namespace RALVIDOR.Bramelia.Designer.CustomControls
+namespace RALVIDOR.Flowster.Designer.CustomControls
 {
     /// <summary>
     /// Interaction logic for UploadWorkflowStep4.xaml
@@ -38,7 +38,7 @@ namespace RALVIDOR.Bramelia.Designer.CustomControls
         //Workaround for translation of labels
         private void TranslateWFStep4()
         {
-            groupBox1.Header = LMC.Word["summary", RALVIDOR.Bramelia.Designer.Models.LMC.TranslateTypes.UpperFirstLetters];
+            groupBox1.Header = LMC.Word["summary", RALVIDOR.Flowster.Designer.Models.LMC.TranslateTypes.UpperFirstLetters];
             label1.Content = LMC.Word["filename", TranslateTypes.UpperFirstLetters] + ":";
             label2.Content = LMC.Word["type", TranslateTypes.UpperFirstLetters] + ":";
             label3.Content = LMC.Word["description", TranslateTypes.UpperFirstLetters] + ":";

@@ -1,9 +1,9 @@
-using RALVIDOR.Bramelia.Designer.Classes;
+using RALVIDOR.Flowster.Designer.Classes;
 using System.IO;
 using System.Linq;
 using System.Windows;
 
-namespace RALVIDOR.Bramelia.Designer.CustomControls {
+namespace RALVIDOR.Flowster.Designer.CustomControls {
 
     /// <summary>
     /// Interaction logic for create_folder.xaml

@@ -12,12 +12,12 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
 using System.Xml;
-using RALVIDOR.Bramelia.Designer.Classes;
-using RALVIDOR.Bramelia.Designer.Services;
-using RALVIDOR.Bramelia.RestApi.Infrastructure.Models.Workflow;
+using RALVIDOR.Flowster.Designer.Classes;
+using RALVIDOR.Flowster.Designer.Services;
+using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Workflow;
 using MahApps.Metro.Controls;
 
-namespace RALVIDOR.Bramelia.Designer.Dialogs
+namespace RALVIDOR.Flowster.Designer.Dialogs
 {
     /// <summary>
     ///     Interaction logic for dlgCompareWorkflow.xaml
@@ -186,7 +186,7 @@ namespace RALVIDOR.Bramelia.Designer.Dialogs
                     // later can rebuild it if the selection changed.
                     if (Compare2.SelectedIndex == 1)
                     {
-                        string tempTask = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "Bramelia Solutions", "Bramelia Studio", "Designer", "Temp2.xaml");
+                        string tempTask = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "Flowster Solutions", "Flowster Studio", "Designer", "Temp2.xaml");
                         var docDecrypt = await DecryptDocument(wfTimestamp.Id);
                         if (File.Exists(tempTask))
                         {
@@ -320,7 +320,7 @@ namespace RALVIDOR.Bramelia.Designer.Dialogs
                                     PropertyInfo[] propertiesType = type.GetProperties();
                                     foreach (var pt in propertiesType)
                                     {
-                                        RALVIDOR.Bramelia.Designer.Classes.DisplayNameHelper displayNameHelper = new RALVIDOR.Bramelia.Designer.Classes.DisplayNameHelper();
+                                        RALVIDOR.Flowster.Designer.Classes.DisplayNameHelper displayNameHelper = new RALVIDOR.Flowster.Designer.Classes.DisplayNameHelper();
                                         if (displayNameHelper.GetDisplayName(pt).Equals(textBoxText))
                                         {//property is matching the field that user is interested            
                                             // tbsLst holds the texts seen so far. If the text is
@@ -370,7 +370,7 @@ namespace RALVIDOR.Bramelia.Designer.Dialogs
 
         private async Task LoadPrimaryWf()
         {
-            string tempTask = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "Bramelia Solutions", "Bramelia Studio", "Designer", "Temp.xaml");
+            string tempTask = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "Flowster Solutions", "Flowster Studio", "Designer", "Temp.xaml");
 
             var docDecrypt = await DecryptDocument(WfTimestamp.Id);
             if (File.Exists(tempTask))
@@ -406,8 +406,8 @@ namespace RALVIDOR.Bramelia.Designer.Dialogs
         /// </summary>
         private void MetroWindow_Closing(object sender, CancelEventArgs e)
         {
-            string tempTask = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "Bramelia Solutions", "Bramelia Studio", "Designer", "Temp.xaml");
-            string tempTask2 = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "Bramelia Solutions", "Bramelia Studio", "Designer", "Temp2.xaml");
+            string tempTask = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "Flowster Solutions", "Flowster Studio", "Designer", "Temp.xaml");
+            string tempTask2 = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "Flowster Solutions", "Flowster Studio", "Designer", "Temp2.xaml");
             try
             {
                 if (File.Exists(tempTask))

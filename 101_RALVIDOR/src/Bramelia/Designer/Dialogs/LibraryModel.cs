@@ -1,6 +1,6 @@
 using System.ComponentModel;
 
-namespace RALVIDOR.Bramelia.Designer.Dialogs
+namespace RALVIDOR.Flowster.Designer.Dialogs
 {
     /// <summary>
     /// Has no change notification, so the UI does not see later changes to IsChecked or Name.

@@ -14,18 +14,18 @@ using System.Windows.Data;
 using System.Windows.Input;
 using System.Xml.Linq;
 using RALVIDOR.Classes.Products;
-using RALVIDOR.Bramelia.Designer.Classes;
-using RALVIDOR.Bramelia.Designer.Models;
-using RALVIDOR.Bramelia.Designer.Properties;
-using RALVIDOR.Bramelia.Designer.Services;
-using RALVIDOR.Bramelia.Designer.UserControls;
-using RALVIDOR.Bramelia.RestApi.Infrastructure.Models.Authentication;
-using RALVIDOR.Bramelia.RestApi.Infrastructure.ViewModels;
+using RALVIDOR.Flowster.Designer.Classes;
+using RALVIDOR.Flowster.Designer.Models;
+using RALVIDOR.Flowster.Designer.Properties;
+using RALVIDOR.Flowster.Designer.Services;
+using RALVIDOR.Flowster.Designer.UserControls;
+using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Authentication;
+using RALVIDOR.Flowster.RestApi.Infrastructure.ViewModels;
 using Button = System.Windows.Controls.Button;
 using MessageBox = System.Windows.MessageBox;
 using Forms = System.Windows.Forms;
 
-namespace RALVIDOR.Bramelia.Designer.Dialogs
+namespace RALVIDOR.Flowster.Designer.Dialogs
 {
     /// <summary>
     /// Interaction logic for Login.xaml
@@ -106,7 +106,7 @@ namespace RALVIDOR.Bramelia.Designer.Dialogs
             get
             {
                 return Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData),
-                    "BrameliaSolutions", "manual");
+                    "FlowsterSolutions", "manual");
 
             }
         }
@@ -135,7 +135,7 @@ namespace RALVIDOR.Bramelia.Designer.Dialogs
             // runs until the service ends it.
             cancelDiscovery = new CancellationToken();
             discoveredEnginesPath = Path.Combine(
-            Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "BrameliaSolutions",
+            Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "FlowsterSolutions",
             "discoveredEngines");
             _netDiscoveryService = new DiscoveryService(options, currentAppHash);
             // Started without awaiting, because a constructor cannot await; discovery runs while
@@ -165,7 +165,7 @@ namespace RALVIDOR.Bramelia.Designer.Dialogs
             }
             else
             {
-                var aModePath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "Bramelia Solutions", "Bramelia Studio", "Administrator", "manual");
+                var aModePath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "Flowster Solutions", "Flowster Studio", "Administrator", "manual");
                 if (File.Exists(aModePath))
                 {
                     var result = File.ReadAllText(aModePath);
@@ -197,10 +197,10 @@ namespace RALVIDOR.Bramelia.Designer.Dialogs
             // bool.TryParse sets it to false when the text does not parse, so "yes" turns auto
             // discover off.
             if (File.Exists(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData),
-                "BrameliaSolutions") + "\\settings"))
+                "FlowsterSolutions") + "\\settings"))
             {
                 using (var sr = File.OpenRead(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData),
-                "BrameliaSolutions") + "\\settings"))
+                "FlowsterSolutions") + "\\settings"))
                 {
                     var doc = XDocument.Load(sr);
                     if (doc.Root.Element("autodiscover") != null)
@@ -507,10 +507,10 @@ namespace RALVIDOR.Bramelia.Designer.Dialogs
         {
             var path = Path.Combine(
             Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData),
-            "BrameliaSolutions");
+            "FlowsterSolutions");
 
             if (!File.Exists(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData),
-                "BrameliaSolutions") + "\\settings"))
+                "FlowsterSolutions") + "\\settings"))
             {
                 var doc = XDocument.Parse("<root>" +
                                           "<autodiscover>true</autodiscover>" +
@@ -541,10 +541,10 @@ namespace RALVIDOR.Bramelia.Designer.Dialogs
         {
             var path = Path.Combine(
             Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData),
-            "BrameliaSolutions");
+            "FlowsterSolutions");
 
             if (!File.Exists(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData),
-                "BrameliaSolutions") + "\\settings"))
+                "FlowsterSolutions") + "\\settings"))
             {
                 var doc = XDocument.Parse("<root>" +
                                           "<autodiscover>false</autodiscover>" +
@@ -638,7 +638,7 @@ namespace RALVIDOR.Bramelia.Designer.Dialogs
                 cmbMatchGUID.IsEnabled = false;
                 var path = Path.Combine(
                     Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData),
-                    "BrameliaSolutions",
+                    "FlowsterSolutions",
                     "DNS.txt");
 
                 var loaded_dns = "";
@@ -649,7 +649,7 @@ namespace RALVIDOR.Bramelia.Designer.Dialogs
                 }
                 else
                 {
-                    var aModePath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "Bramelia Solutions", "Bramelia Studio", "Administrator", "DNS.txt");
+                    var aModePath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "Flowster Solutions", "Flowster Studio", "Administrator", "DNS.txt");
                     if (File.Exists(aModePath))
                     {
                         loaded_dns = File.ReadAllText(aModePath);
@@ -704,7 +704,7 @@ namespace RALVIDOR.Bramelia.Designer.Dialogs
         {
             var path = Path.Combine(
             Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData),
-            "BrameliaSolutions", "DNS.txt");
+            "FlowsterSolutions", "DNS.txt");
 
             File.WriteAllText(path, txtSRVRecord.Text);
 

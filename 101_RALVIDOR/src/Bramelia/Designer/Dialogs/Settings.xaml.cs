@@ -1,7 +1,7 @@
-using RALVIDOR.Bramelia.Common.ActivityLibrary.Classes;
-using RALVIDOR.Bramelia.Designer.Classes;
-using RALVIDOR.Bramelia.Designer.Models;
-using RALVIDOR.Bramelia.Designer.Services;
+using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
+using RALVIDOR.Flowster.Designer.Classes;
+using RALVIDOR.Flowster.Designer.Models;
+using RALVIDOR.Flowster.Designer.Services;
 using MahApps.Metro.Controls;
 using System;
 using System.Collections.Generic;
@@ -12,7 +12,7 @@ using System.Runtime.Serialization.Json;
 using System.Windows;
 using System.Windows.Controls;
 
-namespace RALVIDOR.Bramelia.Designer.Dialogs
+namespace RALVIDOR.Flowster.Designer.Dialogs
 {
     public partial class SettingsDlg
     {
@@ -92,10 +92,10 @@ namespace RALVIDOR.Bramelia.Designer.Dialogs
             try
             {
                 DirectoryInfo info = new DirectoryInfo(newPath);
-                string permissionTestSubfolder = Path.Combine(newPath, "BrameliaPermissionTest");
+                string permissionTestSubfolder = Path.Combine(newPath, "FlowsterPermissionTest");
                 // Appends "1" until the name is unused, so an existing folder is never deleted.
-                // For example: BrameliaPermissionTest, then BrameliaPermissionTest1, then
-                // BrameliaPermissionTest11.
+                // For example: FlowsterPermissionTest, then FlowsterPermissionTest1, then
+                // FlowsterPermissionTest11.
                 while (Directory.Exists(permissionTestSubfolder))
                 {
                     permissionTestSubfolder += "1";

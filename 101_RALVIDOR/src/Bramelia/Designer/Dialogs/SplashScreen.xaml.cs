@@ -1,9 +1,9 @@
-using RALVIDOR.Bramelia.Designer.Classes;
+using RALVIDOR.Flowster.Designer.Classes;
 using System;
 using System.Windows;
 using System.Windows.Controls;
 
-namespace RALVIDOR.Bramelia.Designer.Dialogs
+namespace RALVIDOR.Flowster.Designer.Dialogs
 {
     /// <summary>
     /// Interaction logic for SplashScreen.xaml

@@ -1,4 +1,4 @@
-namespace RALVIDOR.Bramelia.Designer.Models
+namespace RALVIDOR.Flowster.Designer.Models
 {
     /// <summary>
     /// Name must be lowercase without generic arity to match.

@@ -1,5 +1,5 @@
-using RALVIDOR.Bramelia.Common.ActivityLibrary.Attributes;
-using RALVIDOR.Bramelia.Designer.Classes;
+using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
+using RALVIDOR.Flowster.Designer.Classes;
 using System;
 using System.Activities;
 using System.Collections.Generic;
@@ -10,7 +10,7 @@ using System.Windows;
 using System.Windows.Media.Imaging;
 using System.Xml.Linq;
 
-namespace RALVIDOR.Bramelia.Designer.Models
+namespace RALVIDOR.Flowster.Designer.Models
 {
     /// <summary>
     /// Toolbox entry for one activity type. Name, display name, icon, tree path and visibility are
@@ -151,14 +151,14 @@ namespace RALVIDOR.Bramelia.Designer.Models
             {
                 // A null result counts as shown; only an explicit false hides the activity. Any
                 // exception leaves it hidden with a null tree path.
-                var tempShow = (bool?)AssemblyInvoker.GetAttributeProperty(nameof(Show), "RALVIDOR.Bramelia.Common.ActivityLibrary.Attributes.ShowInToolboxAttribute", activity);
+                var tempShow = (bool?)AssemblyInvoker.GetAttributeProperty(nameof(Show), "RALVIDOR.Flowster.Common.ActivityLibrary.Attributes.ShowInToolboxAttribute", activity);
 
                 if (tempShow != false)
                 {
                     _show = true;
                     // A non-null tree path later makes MoreInfo read the activity's own
                     // MoreInfoAttribute instead of choosing a link by assembly.
-                    _treePath = (string)AssemblyInvoker.GetAttributeProperty(nameof(TreePath), "RALVIDOR.Bramelia.Common.ActivityLibrary.Attributes.ActivityTreePathAttribute", activity);
+                    _treePath = (string)AssemblyInvoker.GetAttributeProperty(nameof(TreePath), "RALVIDOR.Flowster.Common.ActivityLibrary.Attributes.ActivityTreePathAttribute", activity);
                 }
             }
             catch { }
@@ -264,7 +264,7 @@ namespace RALVIDOR.Bramelia.Designer.Models
         {
             var iconSet = false;
             
-            var resourceName = (string)AssemblyInvoker.GetAttributeProperty(nameof(ActivityTreeIcon.ResourceName), "RALVIDOR.Bramelia.Common.ActivityLibrary.Attributes.ActivityTreeIcon", _activityType);
+            var resourceName = (string)AssemblyInvoker.GetAttributeProperty(nameof(ActivityTreeIcon.ResourceName), "RALVIDOR.Flowster.Common.ActivityLibrary.Attributes.ActivityTreeIcon", _activityType);
             #region Activity Icon
             // Example with no custom assembly: "TalveNix.Common.Resources.Images.Foo.png" loses its
             // first 14 characters, gets slashes for dots, then only the last dot is restored,

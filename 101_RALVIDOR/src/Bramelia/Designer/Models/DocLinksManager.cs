@@ -3,7 +3,7 @@ using System.Activities;
 using System.Collections.Generic;
 #endregion
 
-namespace RALVIDOR.Bramelia.Designer.Models
+namespace RALVIDOR.Flowster.Designer.Models
 {
     public static partial class DocLinksManager
     {

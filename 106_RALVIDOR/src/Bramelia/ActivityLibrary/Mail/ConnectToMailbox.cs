@@ -1,9 +1,9 @@
 using System;
 using System.Activities;
 using System.ComponentModel;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.Attributes;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.Classes;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.ParameterEditors;
+using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
+using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
+using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
 using Cryptography;
 using OpenPop.Pop3;
 using ActiveUp.Net.Mail;
@@ -11,16 +11,16 @@ using ActiveUp.Net.Security;
 using System.Net.Security;
 using System.Security.Authentication;
 using System.Net.Sockets;
-using RALVIDOR.Bramelia.ActivityLibrary.Mail.Designers;
+using RALVIDOR.Flowster.ActivityLibrary.Mail.Designers;
 using System.Security.Cryptography.X509Certificates;
-using RALVIDOR.Bramelia.ActivityLibrary.Mail.Classes;
+using RALVIDOR.Flowster.ActivityLibrary.Mail.Classes;
 
-namespace RALVIDOR.Bramelia.ActivityLibrary.Mail
+namespace RALVIDOR.Flowster.ActivityLibrary.Mail
 {
     [ActivityTreeIcon("TalveNix.Common.Resources.Images.globe_up_16x16.png")]
     [DisplayName("Connect to Mailbox")]
     [CustomDescription("Connects to the specified Mailbox")]
-    [ActivityTreePath("Bramelia Solutions/Mail/SMTP")]
+    [ActivityTreePath("Flowster Solutions/Mail/SMTP")]
     [Designer(typeof(ConnectToMailboxDesigner))]   // custom designer
     [ShowInToolbox(true)] //for group toolboxes
     public sealed class ConnectToMailbox : RALVIDORActivityBase
@@ -93,7 +93,7 @@ namespace RALVIDOR.Bramelia.ActivityLibrary.Mail
         [DisplayName("Password")]
         [Editor(typeof(PasswordEditor), typeof(System.Activities.Presentation.PropertyEditing.DialogPropertyValueEditor))]
         public string Password { get; set; }
-        [Description("Bind to a variable containing the encrypted password. (This parameter is used only when the user wants to send an encripted password from outside the task, for example Bramelia Studio Portal)")]
+        [Description("Bind to a variable containing the encrypted password. (This parameter is used only when the user wants to send an encripted password from outside the task, for example Flowster Studio Portal)")]
         [Category("Authentication")]
         [Browsable(true)]
         [DisplayName("Password Binding")]

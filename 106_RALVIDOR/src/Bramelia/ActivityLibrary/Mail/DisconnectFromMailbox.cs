@@ -1,20 +1,20 @@
 using System;
 using System.Activities;
 using System.ComponentModel;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.Attributes;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.Classes;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.ParameterEditors;
+using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
+using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
+using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
 using Cryptography;
 using ActiveUp.Net.Mail;
-using RALVIDOR.Bramelia.ActivityLibrary.Mail.Designers;
-using RALVIDOR.Bramelia.ActivityLibrary.Mail.Classes;
+using RALVIDOR.Flowster.ActivityLibrary.Mail.Designers;
+using RALVIDOR.Flowster.ActivityLibrary.Mail.Classes;
 
-namespace RALVIDOR.Bramelia.ActivityLibrary.Mail
+namespace RALVIDOR.Flowster.ActivityLibrary.Mail
 {
     [ActivityTreeIcon("TalveNix.Common.Resources.Images.globe_down_16x16.png")]
     [DisplayName("Disconnect from Mailbox")]
     [CustomDescription("Disconnects the specified Mailbox")]
-    [ActivityTreePath("Bramelia Solutions/Mail/SMTP")]
+    [ActivityTreePath("Flowster Solutions/Mail/SMTP")]
     [Designer(typeof(DisconnectFromMailboxDesigner))]   // custom designer
     [ShowInToolbox(true)] //for group toolboxes
     public sealed class DisconnectFromMailbox : RALVIDORActivityBase

@@ -2,19 +2,19 @@ using System;
 using System.Activities;
 using System.ComponentModel;
 using System.Collections.Generic;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.Classes;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.ParameterEditors;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.Attributes;
+using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
+using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
+using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
 using System.Collections.ObjectModel;
 using System.Management.Automation;
 using System.Management.Automation.Runspaces;
-using RALVIDOR.Bramelia.ActivityLibrary.Mail.Classes;
-using RALVIDOR.Bramelia.ActivityLibrary.Mail.Designers;
+using RALVIDOR.Flowster.ActivityLibrary.Mail.Classes;
+using RALVIDOR.Flowster.ActivityLibrary.Mail.Designers;
 
 
-namespace RALVIDOR.Bramelia.ActivityLibrary.Mail
+namespace RALVIDOR.Flowster.ActivityLibrary.Mail
 {
-    [ActivityTreePathAttribute("Bramelia Solutions/Mail/Exchange/Administration")]
+    [ActivityTreePathAttribute("Flowster Solutions/Mail/Exchange/Administration")]
     [DisplayName("Disable Archive for Mailbox")]
     [ActivityTreeIcon("TalveNix.Common.Resources.Images.delete_16x16.png")]
     [CustomDescriptionAttribute("Disables an on-premises archive for existing mailbox")]

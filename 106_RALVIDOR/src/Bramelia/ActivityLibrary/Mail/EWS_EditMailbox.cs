@@ -2,22 +2,22 @@ using System;
 using System.Activities;
 using System.ComponentModel;
 using System.Collections.Generic;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.Classes;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.ParameterEditors;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.ParameterEditors.Classes;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.Attributes;
+using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
+using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
+using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.Classes;
+using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
 using System.Collections.ObjectModel;
 using System.Management.Automation;
 using System.Management.Automation.Runspaces;
 using ExchangeWebService = Microsoft.Exchange.WebServices.Data;
-using RALVIDOR.Bramelia.ActivityLibrary.Mail.Classes;
-using RALVIDOR.Bramelia.ActivityLibrary.Mail.Designers;
+using RALVIDOR.Flowster.ActivityLibrary.Mail.Classes;
+using RALVIDOR.Flowster.ActivityLibrary.Mail.Designers;
 using Cryptography;
 
 
-namespace RALVIDOR.Bramelia.ActivityLibrary.Mail
+namespace RALVIDOR.Flowster.ActivityLibrary.Mail
 {
-    [ActivityTreePathAttribute("Bramelia Solutions/Mail/Exchange/Administration")]
+    [ActivityTreePathAttribute("Flowster Solutions/Mail/Exchange/Administration")]
     [DisplayName("Edit Mailbox")]
     [ActivityTreeIcon("TalveNix.Common.Resources.Images.vm_16x16.png")]
     [CustomDescriptionAttribute("Edits the specified mailbox")]
@@ -112,7 +112,7 @@ namespace RALVIDOR.Bramelia.ActivityLibrary.Mail
         public string Password
         { get; set; }
 
-        [Description("Bind to a variable containing the encrypted password for the remote computer. (This parameter is used only when the user wants to send an encripted password from outside the task, for example Bramelia Studio Portal)")]
+        [Description("Bind to a variable containing the encrypted password for the remote computer. (This parameter is used only when the user wants to send an encripted password from outside the task, for example Flowster Studio Portal)")]
         [Category("Parameters")]
         [Browsable(true)]
         [DisplayName("Password Binding")]

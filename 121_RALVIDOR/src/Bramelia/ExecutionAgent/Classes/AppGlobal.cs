@@ -2,11 +2,11 @@ using System;
 using System.Net.Http;
 using System.Reflection;
 using System.IO;
-using RALVIDOR.Bramelia.ActivityLibrary.Classes;
+using RALVIDOR.Flowster.ActivityLibrary.Classes;
 using RALVIDOR.Exceptions;
 using RALVIDOR.Base;
 
-namespace RALVIDOR.Bramelia.ExecutionAgent.Classes
+namespace RALVIDOR.Flowster.ExecutionAgent.Classes
 {
     public class AppGlobal
     {

@@ -7,9 +7,9 @@ using System.Net.Http;
 using System.Net.Http.Headers;
 using System.Text;
 using System.Threading.Tasks;
-using static RALVIDOR.Bramelia.ExecutionAgent.Classes.AppGlobal;
+using static RALVIDOR.Flowster.ExecutionAgent.Classes.AppGlobal;
 
-namespace RALVIDOR.Bramelia.ExecutionAgent.Classes
+namespace RALVIDOR.Flowster.ExecutionAgent.Classes
 {
     public static class Communication
     {

@@ -1,6 +1,6 @@
 using System;
 
-namespace RALVIDOR.Bramelia.ExecutionAgent.Classes
+namespace RALVIDOR.Flowster.ExecutionAgent.Classes
 {
 	class CompletedAsyncResult<T> : IAsyncResult
 	{

@@ -1,7 +1,7 @@
 using System;
 using System.Threading.Tasks;
 
-namespace RALVIDOR.Bramelia.ExecutionAgent.Classes
+namespace RALVIDOR.Flowster.ExecutionAgent.Classes
 {
 	internal class CustomSynchronizationContext : System.Threading.SynchronizationContext
 	{

@@ -4,15 +4,15 @@ using System.Activities.Tracking;
 using Microsoft.Win32;
 using System.Threading.Tasks;
 using System.Timers;
-using RALVIDOR.Bramelia.RestApi.Infrastructure.Models.Workflow;
+using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Workflow;
 using RALVIDOR.Base;
 using RALVIDOR.Products;
-using RALVIDOR.Bramelia.ExecutionAgent.ViewModels;
+using RALVIDOR.Flowster.ExecutionAgent.ViewModels;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Linq;
 
-namespace RALVIDOR.Bramelia.ExecutionAgent.Classes
+namespace RALVIDOR.Flowster.ExecutionAgent.Classes
 {
     /// <summary>
     /// Tracking participant that queues readable tracking lines from the workflow runtime. A
@@ -420,7 +420,7 @@ namespace RALVIDOR.Bramelia.ExecutionAgent.Classes
                 {
                     // LogTrackData lines separate name and state with "»"; other activities use a
                     // space.
-                    if ((record as ActivityStateRecord).Activity.TypeName.Equals("RALVIDOR.Bramelia.ActivityLibrary.Workflow.Activities.LogTrackData"))
+                    if ((record as ActivityStateRecord).Activity.TypeName.Equals("RALVIDOR.Flowster.ActivityLibrary.Workflow.Activities.LogTrackData"))
                     {
                         // In a snippet run, entries always go to _snippetTracking, but reach the
                         // server queue only when TrackOutputs is set.
@@ -495,7 +495,7 @@ namespace RALVIDOR.Bramelia.ExecutionAgent.Classes
                 // Each data key produces its own line.
                 foreach (var key in (record as CustomTrackingRecord).Data.Keys)
                 {
-                    if ((record as CustomTrackingRecord).Activity.TypeName.Equals("RALVIDOR.Bramelia.ActivityLibrary.Workflow.Activities.LogTrackData"))
+                    if ((record as CustomTrackingRecord).Activity.TypeName.Equals("RALVIDOR.Flowster.ActivityLibrary.Workflow.Activities.LogTrackData"))
                     {
                         string keyEmpty = String.IsNullOrEmpty(key) ? "" : key;
                         var toAdd = snippetName + (record as CustomTrackingRecord).Activity.Name + "»" + keyEmpty + " " + (record as CustomTrackingRecord).Data[key]?.ToString();

@@ -11,15 +11,15 @@ using System.IO;
 using System.Xml.Serialization;
 using System.Xml.Linq;
 using System.Reflection;
-using RALVIDOR.Bramelia.DAL.DtoLibrary.Database;
+using RALVIDOR.Flowster.DAL.DtoLibrary.Database;
 using DAL.DtoLibrary.WebApi;
-using RALVIDOR.Bramelia.BMWorkflows.Classes;
+using RALVIDOR.Flowster.BMWorkflows.Classes;
 using System.Runtime.Serialization;
-using RALVIDOR.Bramelia.DAL.DtoLibrary.Database.Enums;
+using RALVIDOR.Flowster.DAL.DtoLibrary.Database.Enums;
 using System.Xml;
 using System.Xml.XPath;
 
-namespace RALVIDOR.Bramelia.ExecutionAgent.Classes
+namespace RALVIDOR.Flowster.ExecutionAgent.Classes
 {
 	public class CustomWorkflowInstanceStore : InstanceStore
 	{

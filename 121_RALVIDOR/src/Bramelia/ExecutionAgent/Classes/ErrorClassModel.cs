@@ -1,4 +1,4 @@
-namespace RALVIDOR.Bramelia.ExecutionAgent.Classes
+namespace RALVIDOR.Flowster.ExecutionAgent.Classes
 {
     public class ErrorClassModel
     {

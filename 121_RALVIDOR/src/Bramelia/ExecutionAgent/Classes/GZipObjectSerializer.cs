@@ -1,4 +1,4 @@
-namespace RALVIDOR.Bramelia.ExecutionAgent.Classes {
+namespace RALVIDOR.Flowster.ExecutionAgent.Classes {
     using System.Collections.Generic;
     using System.IO;
     using System.IO.Compression;

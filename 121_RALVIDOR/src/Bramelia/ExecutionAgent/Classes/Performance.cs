@@ -4,14 +4,14 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Diagnostics;
 using System.Timers;
-using RALVIDOR.Bramelia.ExecutionAgent.Classes;
-using RALVIDOR.Bramelia.RestApi.Infrastructure.Helpers;
-using RALVIDOR.Bramelia.RestApi.Infrastructure.Models.Agent;
+using RALVIDOR.Flowster.ExecutionAgent.Classes;
+using RALVIDOR.Flowster.RestApi.Infrastructure.Helpers;
+using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Agent;
 using RestApi.Infrastructure.Helpers;
 using Microsoft.Win32;
 using RALVIDOR.Base;
 
-namespace RALVIDOR.Bramelia.ExecutionAgent.Classes
+namespace RALVIDOR.Flowster.ExecutionAgent.Classes
 {
     /// <summary>
     /// Samples CPU load every 3 seconds into a static rolling window. GetLoadMachine turns it into

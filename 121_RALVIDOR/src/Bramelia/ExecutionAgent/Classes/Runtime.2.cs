@@ -22,20 +22,20 @@ using System.Threading;
 using System.Threading.Tasks;
 using System.Xml;
 using System.Xml.Linq;
-using RALVIDOR.Bramelia.Common;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.Classes;
-using RALVIDOR.Bramelia.Common.DesignPool.ParameterEditors.Classes;
-using RALVIDOR.Bramelia.Common.Models.ParameterEditors;
-using RALVIDOR.Bramelia.DAL.DtoLibrary.Database;
-using RALVIDOR.Bramelia.DAL.DtoLibrary.Database.Enums;
-using RALVIDOR.Bramelia.ExecutionAgent.ViewModels;
-using RALVIDOR.Bramelia.RestApi.Infrastructure.Models.Files;
-using RALVIDOR.Bramelia.RestApi.Infrastructure.Models.Mail;
-using RALVIDOR.Bramelia.RestApi.Infrastructure.Models.Workflow;
+using RALVIDOR.Flowster.Common;
+using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
+using RALVIDOR.Flowster.Common.DesignPool.ParameterEditors.Classes;
+using RALVIDOR.Flowster.Common.Models.ParameterEditors;
+using RALVIDOR.Flowster.DAL.DtoLibrary.Database;
+using RALVIDOR.Flowster.DAL.DtoLibrary.Database.Enums;
+using RALVIDOR.Flowster.ExecutionAgent.ViewModels;
+using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Files;
+using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Mail;
+using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Workflow;
 using ExecutionAgentService = global::ExecutionAgent.ExecutionAgentService;
 
 
-namespace RALVIDOR.Bramelia.ExecutionAgent.Classes
+namespace RALVIDOR.Flowster.ExecutionAgent.Classes
 {
     public partial class Runtime
     {

@@ -1,14 +1,14 @@
 using RALVIDOR.DiscoveryServices.Models;
 using RALVIDOR.Exceptions;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.Models;
-using RALVIDOR.Bramelia.DAL.DtoLibrary;
-using RALVIDOR.Bramelia.DAL.DtoLibrary.Database;
-using RALVIDOR.Bramelia.DAL.DtoLibrary.Database.Enums;
-using RALVIDOR.Bramelia.ExecutionAgent.ViewModels;
-using RALVIDOR.Bramelia.LinuxRuntimeExtension;
-using RALVIDOR.Bramelia.RestApi.Infrastructure;
-using RALVIDOR.Bramelia.RestApi.Infrastructure.Enums;
-using RALVIDOR.Bramelia.RestApi.Infrastructure.Models.Workflow;
+using RALVIDOR.Flowster.Common.ActivityLibrary.Models;
+using RALVIDOR.Flowster.DAL.DtoLibrary;
+using RALVIDOR.Flowster.DAL.DtoLibrary.Database;
+using RALVIDOR.Flowster.DAL.DtoLibrary.Database.Enums;
+using RALVIDOR.Flowster.ExecutionAgent.ViewModels;
+using RALVIDOR.Flowster.LinuxRuntimeExtension;
+using RALVIDOR.Flowster.RestApi.Infrastructure;
+using RALVIDOR.Flowster.RestApi.Infrastructure.Enums;
+using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Workflow;
 using RestApi.Infrastructure;
 using System;
 using System.Activities;
@@ -31,7 +31,7 @@ using System.Xml;
 using System.Xml.Linq;
 using System.Text;
 using ExecutionAgent;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.Classes;
+using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
 using Newtonsoft.Json;
 using System.ServiceProcess;
 using System.Security.Cryptography;
@@ -42,7 +42,7 @@ using System.Linq.Dynamic;
 using System.Runtime;
 using Helpers = RALVIDOR.Helpers;
 
-namespace RALVIDOR.Bramelia.ExecutionAgent.Classes
+namespace RALVIDOR.Flowster.ExecutionAgent.Classes
 {
     public partial class Runtime
     {
@@ -635,7 +635,7 @@ namespace RALVIDOR.Bramelia.ExecutionAgent.Classes
         {
             try
             {
-                return Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "Bramelia Solutions", "Bramelia Studio", "Designer", "CentralStorage");
+                return Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "Flowster Solutions", "Flowster Studio", "Designer", "CentralStorage");
             }
             catch
             {

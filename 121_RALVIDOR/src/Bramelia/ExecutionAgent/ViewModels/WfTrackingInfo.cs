@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 
-namespace RALVIDOR.Bramelia.ExecutionAgent.ViewModels
+namespace RALVIDOR.Flowster.ExecutionAgent.ViewModels
 {
 	public class WfTrackingInfo
 	{

@@ -1,7 +1,7 @@
-using RALVIDOR.Bramelia.DAL.DtoLibrary.Database.Enums;
+using RALVIDOR.Flowster.DAL.DtoLibrary.Database.Enums;
 using System;
 
-namespace RALVIDOR.Bramelia.ExecutionAgent.ViewModels
+namespace RALVIDOR.Flowster.ExecutionAgent.ViewModels
 {
 	public class WorkflowLogVM
 	{

@@ -1,12 +1,12 @@
-using RALVIDOR.Bramelia.DAL.DtoLibrary.Contexts;
-using RALVIDOR.Bramelia.DAL.DtoLibrary.Database.Enums;
-using RALVIDOR.Bramelia.LoggingService.Interfaces;
-using RALVIDOR.Bramelia.PermissionsManagementService.Constants;
-using RALVIDOR.Bramelia.PermissionsManagementService.Interfaces;
-using RALVIDOR.Bramelia.RestApi.Infrastructure;
-using RALVIDOR.Bramelia.RestApi.Infrastructure.Helpers;
-using RALVIDOR.Bramelia.SettingService.Interfaces;
-using RALVIDOR.Bramelia.UserManagementService.Interfaces;
+using RALVIDOR.Flowster.DAL.DtoLibrary.Contexts;
+using RALVIDOR.Flowster.DAL.DtoLibrary.Database.Enums;
+using RALVIDOR.Flowster.LoggingService.Interfaces;
+using RALVIDOR.Flowster.PermissionsManagementService.Constants;
+using RALVIDOR.Flowster.PermissionsManagementService.Interfaces;
+using RALVIDOR.Flowster.RestApi.Infrastructure;
+using RALVIDOR.Flowster.RestApi.Infrastructure.Helpers;
+using RALVIDOR.Flowster.SettingService.Interfaces;
+using RALVIDOR.Flowster.UserManagementService.Interfaces;
 using Microsoft.AspNetCore.Http;
 using Microsoft.EntityFrameworkCore;
 using Microsoft.Graph;
@@ -20,18 +20,18 @@ using System.Security.Principal;
 using System.Threading.Tasks;
 using DirectoryEntry = System.DirectoryServices.DirectoryEntry;
 using AuthenticationTypes = System.DirectoryServices.AuthenticationTypes;
-using RALVIDOR.Bramelia.UserManagementService.Constants.Resources;
+using RALVIDOR.Flowster.UserManagementService.Constants.Resources;
 using Microsoft.Extensions.Configuration;
-using RALVIDOR.Bramelia.CompatibilityManagementService.Models;
-using RALVIDOR.Bramelia.RestApi.Infrastructure.Models.UserLanguageDtos;
-using RALVIDOR.Bramelia.DAL.DtoLibrary.Database;
-using RALVIDOR.Bramelia.DAL.DtoLibrary;
+using RALVIDOR.Flowster.CompatibilityManagementService.Models;
+using RALVIDOR.Flowster.RestApi.Infrastructure.Models.UserLanguageDtos;
+using RALVIDOR.Flowster.DAL.DtoLibrary.Database;
+using RALVIDOR.Flowster.DAL.DtoLibrary;
 using Microsoft.Extensions.Primitives;
 using System.Net.Http.Headers;
-using RALVIDOR.Bramelia.RestApi.Infrastructure.Exceptions;
-using RALVIDOR.Bramelia.RestApi.Infrastructure.Models;
+using RALVIDOR.Flowster.RestApi.Infrastructure.Exceptions;
+using RALVIDOR.Flowster.RestApi.Infrastructure.Models;
 
-namespace RALVIDOR.Bramelia.UserManagementService
+namespace RALVIDOR.Flowster.UserManagementService
 {
     public partial class UserManagementService : IUserManagementService, IDisposable
     {
@@ -83,7 +83,7 @@ namespace RALVIDOR.Bramelia.UserManagementService
 
                 if(userId != -1)
                 {
-                    var user = await _brameliaContext.UserLanguages.AsNoTracking().Include(o => o.Language).FirstOrDefaultAsync(o => o.GroupChildId == userId);
+                    var user = await _flowsterContext.UserLanguages.AsNoTracking().Include(o => o.Language).FirstOrDefaultAsync(o => o.GroupChildId == userId);
 
                     if(user != null)
                     {
@@ -93,7 +93,7 @@ namespace RALVIDOR.Bramelia.UserManagementService
 
                 //last resource. get tenant default language
 
-                var defaultLanguage = await _brameliaContext.Languages.AsNoTracking().FirstOrDefaultAsync(o => o.IsDefault == true);
+                var defaultLanguage = await _flowsterContext.Languages.AsNoTracking().FirstOrDefaultAsync(o => o.IsDefault == true);
 
                 return defaultLanguage.Id;
 
@@ -116,7 +116,7 @@ namespace RALVIDOR.Bramelia.UserManagementService
             {
                 if (userId != -1)
                 {
-                    var user = await _brameliaContext.UserLanguages.Include(o => o.Language).FirstOrDefaultAsync(o => o.GroupChildId == userId);
+                    var user = await _flowsterContext.UserLanguages.Include(o => o.Language).FirstOrDefaultAsync(o => o.GroupChildId == userId);
 
                     if (user != null)
                     {
@@ -126,7 +126,7 @@ namespace RALVIDOR.Bramelia.UserManagementService
 
                 //last resource. get tenant default language
 
-                var defaultLanguage = await _brameliaContext.Languages.FirstOrDefaultAsync(o => o.IsDefault == true);
+                var defaultLanguage = await _flowsterContext.Languages.FirstOrDefaultAsync(o => o.IsDefault == true);
 
                 return defaultLanguage.Id;
 
@@ -142,7 +142,7 @@ namespace RALVIDOR.Bramelia.UserManagementService
         {
             try
             {
-                return (await _brameliaContext.Languages.ToListAsync()).Select(o => new LanguageDto(o)).ToList();
+                return (await _flowsterContext.Languages.ToListAsync()).Select(o => new LanguageDto(o)).ToList();
             }
             catch (Exception ex)
             {
@@ -155,7 +155,7 @@ namespace RALVIDOR.Bramelia.UserManagementService
         {
             try
             {
-                var languages = await _brameliaContext.Languages.ToListAsync();
+                var languages = await _flowsterContext.Languages.ToListAsync();
 
                 //flush default info
                 languages.ForEach(o => o.IsDefault = false);
@@ -166,7 +166,7 @@ namespace RALVIDOR.Bramelia.UserManagementService
                 {
                     l.IsDefault = true;
 
-                    await _brameliaContext.SaveChangesAsync();
+                    await _flowsterContext.SaveChangesAsync();
 
                     return true;
                 }
@@ -186,7 +186,7 @@ namespace RALVIDOR.Bramelia.UserManagementService
             {
                 foreach (var obj in objs)
                 {
-                    var trans = await _brameliaContext.CategoryTranslations.AsNoTracking()
+                    var trans = await _flowsterContext.CategoryTranslations.AsNoTracking()
                         .Where(o => o.CategoryId == obj.Id && o.LanguageId == userLanguageId).ToListAsync();
 
                     if (trans.Count() > 0)
@@ -233,7 +233,7 @@ namespace RALVIDOR.Bramelia.UserManagementService
             {
                 foreach (var obj in objs)
                 {
-                    var trans = await _brameliaContext.WfDisplayNameTranslations.AsNoTracking()
+                    var trans = await _flowsterContext.WfDisplayNameTranslations.AsNoTracking()
                         .Where(o => o.WfDisplayNameId == obj.Id && o.LanguageId == userLanguageId).ToListAsync();
 
                     if (trans.Count() > 0)
@@ -315,7 +315,7 @@ namespace RALVIDOR.Bramelia.UserManagementService
             {
                 foreach (var obj in objs)
                 {
-                    var trans = await _brameliaContext.WfTimestampTranslations.AsNoTracking()
+                    var trans = await _flowsterContext.WfTimestampTranslations.AsNoTracking()
                         .Where(o => o.WfTimestampId == obj.Id && o.LanguageId == userLanguageId).ToListAsync();
 
                     if (trans.Count() > 0)

@@ -4,14 +4,14 @@ using System.Linq;
 using System.Threading.Tasks;
 using Microsoft.AspNetCore.Http;
 using Microsoft.EntityFrameworkCore;
-using RALVIDOR.Bramelia.DAL.DtoLibrary.Database;
-using RALVIDOR.Bramelia.RestApi.Infrastructure.Enums;
-using RALVIDOR.Bramelia.RestApi.Infrastructure.Models.Administration;
-using RALVIDOR.Bramelia.RestApi.Infrastructure.Models.Permissions;
-using RALVIDOR.Bramelia.RestApi.Infrastructure.Models.Workflow;
-using RALVIDOR.Bramelia.UserManagementService.Interfaces;
+using RALVIDOR.Flowster.DAL.DtoLibrary.Database;
+using RALVIDOR.Flowster.RestApi.Infrastructure.Enums;
+using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Administration;
+using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Permissions;
+using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Workflow;
+using RALVIDOR.Flowster.UserManagementService.Interfaces;
 
-namespace RALVIDOR.Bramelia.UserManagementService
+namespace RALVIDOR.Flowster.UserManagementService
 {
     public partial class UserManagementService : IUserManagementService, IDisposable
     {
@@ -50,7 +50,7 @@ namespace RALVIDOR.Bramelia.UserManagementService
                 // Poi controllo le categorie associate alle mie istanze WF
 
 
-                var retrievedWTs = _brameliaContext.WfTimestamp.AsNoTracking()
+                var retrievedWTs = _flowsterContext.WfTimestamp.AsNoTracking()
                     .Include(wt => wt.WfVersion.WfDisplayName)
                         .ThenInclude(wv => wv.Category);
 
@@ -62,7 +62,7 @@ namespace RALVIDOR.Bramelia.UserManagementService
 
                 // This holds one DTO per category that has at least one info element. It is loaded
                 // before the admin check because the rights pass below also uses it.
-                List<WorkflowCategoryDto> infoElementCategories = await _brameliaContext.InfoElement
+                List<WorkflowCategoryDto> infoElementCategories = await _flowsterContext.InfoElement
                     .Include(x => x.Category)
                     .AsNoTracking()
                     .GroupBy(x => x.CategoryId)
@@ -155,12 +155,12 @@ namespace RALVIDOR.Bramelia.UserManagementService
 
                     bool hasCheckouts = false;
 
-                    List<WfUser> wf = await _brameliaContext.WfUser.AsNoTracking()
+                    List<WfUser> wf = await _flowsterContext.WfUser.AsNoTracking()
                     .Where(x => x.IdWfTimestamp == pair.Key).ToListAsync();
 
                     // This reloads the same timestamp with its related data, because only this
                     // loaded entity is turned into the DTO whose category is granted.
-                    WfTimestamp us = await _brameliaContext.WfTimestamp
+                    WfTimestamp us = await _flowsterContext.WfTimestamp
                         .Include(wt => wt.WfCheckout).ThenInclude(wc => wc.GroupChild)
                         .Include(wt => wt.WfVersion)
                         .ThenInclude(wv => wv.WfDisplayName)
@@ -362,7 +362,7 @@ namespace RALVIDOR.Bramelia.UserManagementService
 
                     // Group assignments are expanded child by child through CheckGroupsChildren,
                     // and each resulting entry is matched like a direct assignment.
-                    List<WfGroup> wfG = await _brameliaContext.WfGroup.AsNoTracking().Where(x => x.IdWfTimestamp == pair.Key).ToListAsync();
+                    List<WfGroup> wfG = await _flowsterContext.WfGroup.AsNoTracking().Where(x => x.IdWfTimestamp == pair.Key).ToListAsync();
                     if (wfG != null)
                     {
                         foreach (WfGroup l in wfG)
@@ -549,7 +549,7 @@ namespace RALVIDOR.Bramelia.UserManagementService
 
                     // The rights of all elements in the category are flattened into one list. One
                     // matching right on any element grants the whole category.
-                    List<InfoElementRights> rights = await _brameliaContext.InfoElement
+                    List<InfoElementRights> rights = await _flowsterContext.InfoElement
                         .Include(x => x.InfoElementRights)
                         .AsNoTracking()
                         .Where(x => x.CategoryId == cat.IdCategory)

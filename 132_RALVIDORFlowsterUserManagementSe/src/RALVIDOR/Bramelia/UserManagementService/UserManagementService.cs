@@ -1,13 +1,13 @@
 #region using
 
-using RALVIDOR.Bramelia.DAL.DtoLibrary.Contexts;
-using RALVIDOR.Bramelia.DAL.TenantLibrary.Contexts;
-using RALVIDOR.Bramelia.DAL.TenantLibrary.Database;
-using RALVIDOR.Bramelia.LoggingService.Interfaces;
-using RALVIDOR.Bramelia.RestApi.Infrastructure.Models.Administration;
-using RALVIDOR.Bramelia.RestApi.Infrastructure.Models.Setting;
-using RALVIDOR.Bramelia.RestApi.Infrastructure.ViewModels;
-using RALVIDOR.Bramelia.UserManagementService.Interfaces;
+using RALVIDOR.Flowster.DAL.DtoLibrary.Contexts;
+using RALVIDOR.Flowster.DAL.TenantLibrary.Contexts;
+using RALVIDOR.Flowster.DAL.TenantLibrary.Database;
+using RALVIDOR.Flowster.LoggingService.Interfaces;
+using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Administration;
+using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Setting;
+using RALVIDOR.Flowster.RestApi.Infrastructure.ViewModels;
+using RALVIDOR.Flowster.UserManagementService.Interfaces;
 using RALVIDOR.Helpers;
 using RALVIDOR.Helpers.Cryptography;
 using Graph = Microsoft.Graph;
@@ -21,13 +21,13 @@ using System.Security.Principal;
 using System.Threading.Tasks;
 using Microsoft.AspNetCore.Http;
 using Microsoft.EntityFrameworkCore;
-using RALVIDOR.Bramelia.RestApi.Infrastructure.Models.UserLanguageDtos;
-using RALVIDOR.Bramelia.DAL.DtoLibrary.Database;
-using RALVIDOR.Bramelia.RestApi.Infrastructure.Models.Workflow;
-using RALVIDOR.Bramelia.RestApi.Infrastructure.Models.Administration.Enums;
+using RALVIDOR.Flowster.RestApi.Infrastructure.Models.UserLanguageDtos;
+using RALVIDOR.Flowster.DAL.DtoLibrary.Database;
+using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Workflow;
+using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Administration.Enums;
 #endregion
 
-namespace RALVIDOR.Bramelia.UserManagementService
+namespace RALVIDOR.Flowster.UserManagementService
 {
     public partial class UserManagementService : IUserManagementService, IDisposable
     {
@@ -43,11 +43,11 @@ namespace RALVIDOR.Bramelia.UserManagementService
             {
                 if (groupId.HasValue)
                 {
-                    return await _brameliaContext.Group.AnyAsync(g => g.Name.ToLower().Equals(groupname.ToLower()) && g.Id != groupId.Value);
+                    return await _flowsterContext.Group.AnyAsync(g => g.Name.ToLower().Equals(groupname.ToLower()) && g.Id != groupId.Value);
                 }
                 else
                 {
-                    return await _brameliaContext.Group.AnyAsync(g => g.Name.ToLower().Equals(groupname.ToLower()));
+                    return await _flowsterContext.Group.AnyAsync(g => g.Name.ToLower().Equals(groupname.ToLower()));
                 }
             }
             catch (Exception ex)
@@ -69,10 +69,10 @@ namespace RALVIDOR.Bramelia.UserManagementService
             try
             {
                 bool response = true;
-                var selectedServicePortal = await _brameliaContext.ServicePortalFeature.FirstOrDefaultAsync(o => o.IdServicePortal == clientId);
+                var selectedServicePortal = await _flowsterContext.ServicePortalFeature.FirstOrDefaultAsync(o => o.IdServicePortal == clientId);
                 if (selectedServicePortal != null && selectedServicePortal.SessionOptions)
                 {
-                    var optionConfiguration = await _brameliaContext.OptionConfigurations.Include(o => o.UsersGroups).FirstOrDefaultAsync(o => o.ServicePortalFeatureId == selectedServicePortal.Id && o.OptionName == OptionName.HideSession);
+                    var optionConfiguration = await _flowsterContext.OptionConfigurations.Include(o => o.UsersGroups).FirstOrDefaultAsync(o => o.ServicePortalFeatureId == selectedServicePortal.Id && o.OptionName == OptionName.HideSession);
                     if (optionConfiguration != null)
                     {
                         // Values outside the known enum members fall to default, which leaves the
@@ -91,7 +91,7 @@ namespace RALVIDOR.Bramelia.UserManagementService
                                 // Selected users start as not allowed, and only a match below
                                 // grants access. A user with no GroupChild row stays false.
                                 response = false;
-                                var user = await _brameliaContext.GroupChild.FirstOrDefaultAsync(o => o.Id == userVM.UserID);
+                                var user = await _flowsterContext.GroupChild.FirstOrDefaultAsync(o => o.Id == userVM.UserID);
                                 if (user != null)
                                 {
                                     // Entries with a UserId may point at a user or at a directory
@@ -106,11 +106,11 @@ namespace RALVIDOR.Bramelia.UserManagementService
                                     {
                                         // Directory groups listed directly on the option are
                                         // checked for membership further down.
-                                        List<GroupChild> adGroups = await _brameliaContext.GroupChild.Where(o => (o.IdGroupChildType == (int)GroupChildType.ActiveDirectoryGroup || o.IdGroupChildType == (int)GroupChildType.ActiveDirectoryNestedGroup) && userAndADGroupIds.Contains(o.Id)).ToListAsync();
+                                        List<GroupChild> adGroups = await _flowsterContext.GroupChild.Where(o => (o.IdGroupChildType == (int)GroupChildType.ActiveDirectoryGroup || o.IdGroupChildType == (int)GroupChildType.ActiveDirectoryNestedGroup) && userAndADGroupIds.Contains(o.Id)).ToListAsync();
                                         // Expands the selected portal groups, subgroups included,
                                         // into all the GroupChild ids mapped to them.
                                         List<int> securityGroupsChildrenIds = await GetAllRecursiveChildrenFromSecurityGroup(groupIds.ToList(), new List<int>());
-                                        foreach (var groupChild in await _brameliaContext.GroupChild.Where(o => securityGroupsChildrenIds.Contains(o.Id)).ToListAsync())
+                                        foreach (var groupChild in await _flowsterContext.GroupChild.Where(o => securityGroupsChildrenIds.Contains(o.Id)).ToListAsync())
                                         {
                                             // The user can be reached through a portal group.
                                             // Directory groups found among those members join the
@@ -174,9 +174,9 @@ namespace RALVIDOR.Bramelia.UserManagementService
         public async Task<List<int>> GetAllRecursiveChildrenFromSecurityGroup(List<int> securityGroupIds, List<int> partialResult)
         {
             List<int> ids = partialResult;
-            var result = await _brameliaContext.Group.AsNoTracking().Include(o => o.GroupChildMapping).Where(o => securityGroupIds.Contains(o.Id)).SelectMany(o => o.GroupChildMapping.Select(oo => oo.IdGroupChild)).ToListAsync();
+            var result = await _flowsterContext.Group.AsNoTracking().Include(o => o.GroupChildMapping).Where(o => securityGroupIds.Contains(o.Id)).SelectMany(o => o.GroupChildMapping.Select(oo => oo.IdGroupChild)).ToListAsync();
             ids.AddRange(result);
-            List<int> newSecurityGroupIds = await _brameliaContext.Group.AsNoTracking().Where(o => securityGroupIds.Contains(o.ParentId.Value)).Select(o => o.Id).ToListAsync();
+            List<int> newSecurityGroupIds = await _flowsterContext.Group.AsNoTracking().Where(o => securityGroupIds.Contains(o.ParentId.Value)).Select(o => o.Id).ToListAsync();
 
             // A level with no subgroups ends the recursion, and the accumulated list is returned
             // unchanged.
@@ -196,9 +196,9 @@ namespace RALVIDOR.Bramelia.UserManagementService
         {
             try
             {
-                Group group = await _brameliaContext.Group.FirstOrDefaultAsync(g => g.Name.ToLower().Equals(groupname.ToLower()));
+                Group group = await _flowsterContext.Group.FirstOrDefaultAsync(g => g.Name.ToLower().Equals(groupname.ToLower()));
 
-                return await _brameliaContext.Group.AnyAsync(o => o.ParentId == group.Id);
+                return await _flowsterContext.Group.AnyAsync(o => o.ParentId == group.Id);
             }
             catch (Exception ex)
             {
@@ -215,7 +215,7 @@ namespace RALVIDOR.Bramelia.UserManagementService
         {
             try
             {
-                return await _brameliaContext.GroupChild
+                return await _flowsterContext.GroupChild
                     .Where(g => g.ExternalId == userName)
                     .Select(g => g.Id)
                     .FirstOrDefaultAsync();
@@ -246,7 +246,7 @@ namespace RALVIDOR.Bramelia.UserManagementService
         {
             try
             {
-                return new AdDomainDto(await _brameliaContext.AdDomains.FirstOrDefaultAsync(d => d.Id == id), false);
+                return new AdDomainDto(await _flowsterContext.AdDomains.FirstOrDefaultAsync(d => d.Id == id), false);
             }
             catch (Exception ex)
             {
@@ -310,16 +310,16 @@ namespace RALVIDOR.Bramelia.UserManagementService
             {
                 if (tenantId > 0)
                 {
-                    var mapping = await _brameliaMasterContext.MappingTenantDatabase.FirstOrDefaultAsync(m => m.IdTenant == tenantId);
-                    var db = await _brameliaMasterContext.Database.FirstOrDefaultAsync(d => d.Id == mapping.IdDatabase);
+                    var mapping = await _flowsterMasterContext.MappingTenantDatabase.FirstOrDefaultAsync(m => m.IdTenant == tenantId);
+                    var db = await _flowsterMasterContext.Database.FirstOrDefaultAsync(d => d.Id == mapping.IdDatabase);
 
-                    _brameliaContext = new BrameliaContext(db);
+                    _flowsterContext = new FlowsterContext(db);
                 }
 
 
                 // Domains are matched by FQDN. An existing domain returns its id, and its stored
                 // settings are left untouched.
-                AdDomains result = await _brameliaContext.AdDomains.FirstOrDefaultAsync(d => d.Name.Equals(domain.FQDN));
+                AdDomains result = await _flowsterContext.AdDomains.FirstOrDefaultAsync(d => d.Name.Equals(domain.FQDN));
                 if (result == null)
                 {
                     // The password is stored only in encrypted form, using the key from
@@ -337,8 +337,8 @@ namespace RALVIDOR.Bramelia.UserManagementService
                         SearchScope = domain.SearchScope,
 
                     };
-                    await _brameliaContext.AdDomains.AddAsync(domainToAdd);
-                    await _brameliaContext.SaveChangesAsync();
+                    await _flowsterContext.AdDomains.AddAsync(domainToAdd);
+                    await _flowsterContext.SaveChangesAsync();
                     // The Id is assigned by the database during SaveChangesAsync.
                     return domainToAdd.Id;
                 }
@@ -357,14 +357,14 @@ namespace RALVIDOR.Bramelia.UserManagementService
         {
             try
             {
-                var language = await _brameliaContext.UserLanguages
+                var language = await _flowsterContext.UserLanguages
                     .Include(o => o.Language)
                     .FirstOrDefaultAsync(o => o.GroupChildId == model.GroupChildId);
 
                 // A user without a language row gets the language flagged IsDefault.
                 if(language == null)
                 {
-                    return new LanguageDto(await _brameliaContext.Languages
+                    return new LanguageDto(await _flowsterContext.Languages
                         .FirstOrDefaultAsync(o => o.IsDefault == true));
                 }
                 else
@@ -388,10 +388,10 @@ namespace RALVIDOR.Bramelia.UserManagementService
         {
             try
             {
-                var language = await _brameliaContext.Languages.FirstOrDefaultAsync(o => o.ShortName == model.Language.ShortName);
+                var language = await _flowsterContext.Languages.FirstOrDefaultAsync(o => o.ShortName == model.Language.ShortName);
                 if (language != null)
                 {
-                    var userLanguage = await _brameliaContext.UserLanguages
+                    var userLanguage = await _flowsterContext.UserLanguages
                         .FirstOrDefaultAsync(o => o.GroupChildId == model.GroupChildId);
 
                     if (userLanguage != null)
@@ -405,12 +405,12 @@ namespace RALVIDOR.Bramelia.UserManagementService
                             GroupChildId = model.GroupChildId,
                             LanguageId = language.Id
                         };
-                        await _brameliaContext.AddAsync(userLanguageNew);
+                        await _flowsterContext.AddAsync(userLanguageNew);
                     }
 
                     // The user's cached categories are re-translated into the new language, so the
                     // cache matches the new choice.
-                    var cache = await _brameliaContext.CachedChecks.FirstOrDefaultAsync(o => o.UserId == model.GroupChildId);
+                    var cache = await _flowsterContext.CachedChecks.FirstOrDefaultAsync(o => o.UserId == model.GroupChildId);
                     if (cache != null)
                     {
                         var deserializedCat = Helpers.Serialization.DeserializeObject<List<WorkflowCategoryDto>>(cache.CachedCats);
@@ -420,7 +420,7 @@ namespace RALVIDOR.Bramelia.UserManagementService
                     }
 
                     // One save commits both the language change and the refreshed cache.
-                    await _brameliaContext.SaveChangesAsync();
+                    await _flowsterContext.SaveChangesAsync();
                     return true;
                 }
                 else

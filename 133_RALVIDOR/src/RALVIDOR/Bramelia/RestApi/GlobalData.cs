@@ -1,11 +1,11 @@
-using RALVIDOR.Bramelia.DAL.DtoLibrary.Contexts;
+using RALVIDOR.Flowster.DAL.DtoLibrary.Contexts;
 using RALVIDOR.Helpers.Cryptography;
 using Microsoft.AspNetCore.Http;
 using Microsoft.EntityFrameworkCore;
 using System;
 using System.Text;
 
-namespace RALVIDOR.Bramelia.RestApi
+namespace RALVIDOR.Flowster.RestApi
 {
     public class GlobalData
     {
@@ -41,7 +41,7 @@ namespace RALVIDOR.Bramelia.RestApi
             }
         }
 
-        public string BrameliaVersion
+        public string FlowsterVersion
         {
             get
             {
@@ -51,7 +51,7 @@ namespace RALVIDOR.Bramelia.RestApi
 
         internal static bool IsFromPortal(IHeaderDictionary headers)
         {
-            return headers.ContainsKey("__IsFromBrameliaInternal__");            
+            return headers.ContainsKey("__IsFromFlowsterInternal__");            
         }
     }
 }

@@ -10,11 +10,11 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 
-namespace RALVIDOR.Bramelia.RestApi
+namespace RALVIDOR.Flowster.RestApi
 {
     public class Program
     {
-        private static readonly string _programDataPath = System.Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + "\\Bramelia Solutions\\";
+        private static readonly string _programDataPath = System.Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + "\\Flowster Solutions\\";
        
         static bool isService = true;
 

@@ -3,9 +3,9 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Data.Linq;
 using System.Data.Linq.Mapping;
-using RALVIDOR.Bramelia.Administration.Database;
+using RALVIDOR.Flowster.Administration.Database;
 
-namespace RALVIDOR.Bramelia.Administration.Database
+namespace RALVIDOR.Flowster.Administration.Database
 {
     /// <summary>
     /// Workflow parameter

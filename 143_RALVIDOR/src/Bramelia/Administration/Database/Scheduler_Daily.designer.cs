@@ -1,6 +1,6 @@
 #pragma warning disable 1591
 
-namespace RALVIDOR.Bramelia.Administration.Database
+namespace RALVIDOR.Flowster.Administration.Database
 {
 	using System.Data.Linq;
 	using System.Data.Linq.Mapping;

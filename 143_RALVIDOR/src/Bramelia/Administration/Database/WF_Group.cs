@@ -1,4 +1,4 @@
-namespace RALVIDOR.Bramelia.Administration.Database
+namespace RALVIDOR.Flowster.Administration.Database
 {
 	using global::System.Data.Linq;
 	using global::System.Data.Linq.Mapping;

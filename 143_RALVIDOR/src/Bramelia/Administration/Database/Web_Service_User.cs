@@ -1,4 +1,4 @@
-namespace RALVIDOR.Bramelia.Administration.Database
+namespace RALVIDOR.Flowster.Administration.Database
 {
 	using System.Data.Linq;
 	using System.Data.Linq.Mapping;

@@ -1,12 +1,12 @@
 using System;
 using System.Collections.Generic;
 using Microsoft.EntityFrameworkCore;
-using RALVIDOR.Bramelia.RestApi.Infrastructure.ViewModels;
+using RALVIDOR.Flowster.RestApi.Infrastructure.ViewModels;
 using System.Threading.Tasks;
 using System.Linq;
-using RALVIDOR.Bramelia.ReportingManagementService.Interfaces;
+using RALVIDOR.Flowster.ReportingManagementService.Interfaces;
 
-namespace RALVIDOR.Bramelia.ReportingManagementService
+namespace RALVIDOR.Flowster.ReportingManagementService
 {
     public partial class ReportingManagementService : IReportingManagementService, IDisposable
     {
@@ -17,7 +17,7 @@ namespace RALVIDOR.Bramelia.ReportingManagementService
 
             try
             {
-                var query = (from wl in _brameliaContext.WfLog.AsNoTracking()
+                var query = (from wl in _flowsterContext.WfLog.AsNoTracking()
                     group wl by wl.StartTimestamp.Date
                     into s // Group the records by date.
                     select
@@ -61,7 +61,7 @@ namespace RALVIDOR.Bramelia.ReportingManagementService
 
             try
             {
-                var query = (from wl in _brameliaContext.WfLog.AsNoTracking()
+                var query = (from wl in _flowsterContext.WfLog.AsNoTracking()
                                  .Include(w => w.GroupChild)
                                  .Where(wl => wl.IdGroupChild == userId)
                     group wl by wl.StartTimestamp.Date
@@ -104,7 +104,7 @@ namespace RALVIDOR.Bramelia.ReportingManagementService
         {
                 // Page is 1-based: page 3 at size 10 skips 20 rows. Skip and Take are applied to
                 // the procedure's result, after its own sorting.
-                var wfInstances = await _brameliaContext.WfLog
+                var wfInstances = await _flowsterContext.WfLog
                 .FromSql("dbo.ExecutedWorkflowYearFilter @p0, @p1, @p2, @p3, @p4, @p5, @p6, @p7, @p8",
                     parameters: new[] { 
                         filter.Description, 
@@ -121,7 +121,7 @@ namespace RALVIDOR.Bramelia.ReportingManagementService
 
             // The same procedure runs a second time without paging to get the total. Its
             // parameters must match the call above, or the count and the page will disagree.
-            var countWf = _brameliaContext.WfLog
+            var countWf = _flowsterContext.WfLog
                     .FromSql("dbo.ExecutedWorkflowYearFilter @p0, @p1, @p2, @p3, @p4, @p5, @p6, @p7, @p8",
                     parameters: new[] { 
                         filter.Description, 

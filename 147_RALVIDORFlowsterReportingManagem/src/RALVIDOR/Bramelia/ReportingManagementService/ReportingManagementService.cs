@@ -1,11 +1,11 @@
-using RALVIDOR.Bramelia.DAL.DtoLibrary.Contexts;
-using RALVIDOR.Bramelia.LoggingService.Interfaces;
-using RALVIDOR.Bramelia.ReportingManagementService.Interfaces;
-using RALVIDOR.Bramelia.RestApi.Infrastructure.Models;
-using RALVIDOR.Bramelia.RestApi.Infrastructure.Models.Administration;
-using RALVIDOR.Bramelia.RestApi.Infrastructure.Models.Common;
-using RALVIDOR.Bramelia.RestApi.Infrastructure.Models.Reporting;
-using RALVIDOR.Bramelia.UserManagementService.Interfaces;
+using RALVIDOR.Flowster.DAL.DtoLibrary.Contexts;
+using RALVIDOR.Flowster.LoggingService.Interfaces;
+using RALVIDOR.Flowster.ReportingManagementService.Interfaces;
+using RALVIDOR.Flowster.RestApi.Infrastructure.Models;
+using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Administration;
+using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Common;
+using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Reporting;
+using RALVIDOR.Flowster.UserManagementService.Interfaces;
 using Microsoft.EntityFrameworkCore;
 using Newtonsoft.Json;
 using System;
@@ -17,7 +17,7 @@ using System.Threading.Tasks;
 using System.Xml;
 using System.Xml.XPath;
 
-namespace RALVIDOR.Bramelia.ReportingManagementService
+namespace RALVIDOR.Flowster.ReportingManagementService
 {
     public partial class ReportingManagementService : IReportingManagementService
     {
@@ -29,7 +29,7 @@ namespace RALVIDOR.Bramelia.ReportingManagementService
         {
             try
             {
-                var loggingView = await _brameliaContext.LoggingView
+                var loggingView = await _flowsterContext.LoggingView
                     .AsNoTracking()
                     .FirstOrDefaultAsync(a => a.TimestampId == timestampId);
 
@@ -58,7 +58,7 @@ namespace RALVIDOR.Bramelia.ReportingManagementService
         {
             try
             {
-                var loggingView = await _brameliaContext.LoggingView
+                var loggingView = await _flowsterContext.LoggingView
                     .FirstOrDefaultAsync(a => a.TimestampId == timestampId);
 
                 if (loggingView == null)
@@ -68,7 +68,7 @@ namespace RALVIDOR.Bramelia.ReportingManagementService
 
                     loggingView.ParametersData = JsonConvert.SerializeObject(reportingParameters);
                     loggingView.TimestampId = timestampId;
-                    await _brameliaContext.LoggingView.AddAsync(loggingView);
+                    await _flowsterContext.LoggingView.AddAsync(loggingView);
                 }
                 else
                 {
@@ -77,7 +77,7 @@ namespace RALVIDOR.Bramelia.ReportingManagementService
                     loggingView.TimestampId = timestampId;
                 }
 
-                var result = await _brameliaContext.SaveChangesAsync();
+                var result = await _flowsterContext.SaveChangesAsync();
                 // An update that leaves ParametersData unchanged is not written, so SaveChanges
                 // returns 0 and the caller gets -1 even though the row exists.
                 if (result <= 0)
@@ -161,7 +161,7 @@ namespace RALVIDOR.Bramelia.ReportingManagementService
                 TopStatistics ts = new TopStatistics();
                 // Counts "action" log rows per workflow display name. Grouping guarantees unique
                 // keys for ToDictionaryAsync.
-                ts.TopWorkflows = await _brameliaContext.WfLog.AsNoTracking().Include(wl => wl.WfTimestamp).Where(wl => wl.Type == "action")
+                ts.TopWorkflows = await _flowsterContext.WfLog.AsNoTracking().Include(wl => wl.WfTimestamp).Where(wl => wl.Type == "action")
                         .GroupBy(wl => wl.WfTimestamp.WfVersion.WfDisplayName.DisplayName)
                         .Select(group => new KeyValuePair<string, int>(group.Key, group.Count()))
                         .ToDictionaryAsync(x => x.Key, x => x.Value);
@@ -171,7 +171,7 @@ namespace RALVIDOR.Bramelia.ReportingManagementService
 
                 // Grouped by Identifier alone, so the same identifier in two domains is merged
                 // into one entry. The domain-qualified element selector does not affect Count.
-                ts.TopUsers = await _brameliaContext.WfLog.AsNoTracking().Where(wl => wl.Type == "action")
+                ts.TopUsers = await _flowsterContext.WfLog.AsNoTracking().Where(wl => wl.Type == "action")
                         .GroupBy(wl => wl.GroupChild.Identifier, wl => wl.GroupChild.Domain + "\\" + wl.GroupChild.Identifier)
                         .Select(group => new KeyValuePair<string, int>(group.Key, group.Count()))
                         .ToDictionaryAsync(x => x.Key, x => x.Value);
@@ -196,14 +196,14 @@ namespace RALVIDOR.Bramelia.ReportingManagementService
 
                 // Restricted to one user's rows. TopUsers below therefore has at most one entry,
                 // and both dictionaries are empty if the user has no "action" rows.
-                ts.TopWorkflows = await _brameliaContext.WfLog.AsNoTracking().Include(wl => wl.WfTimestamp).Where(wl => wl.Type == "action" && wl.IdGroupChild == userId)
+                ts.TopWorkflows = await _flowsterContext.WfLog.AsNoTracking().Include(wl => wl.WfTimestamp).Where(wl => wl.Type == "action" && wl.IdGroupChild == userId)
                     .GroupBy(wl => wl.WfTimestamp.WfVersion.WfDisplayName.DisplayName)
                     .Select(group => new KeyValuePair<string, int>(group.Key, group.Count()))
                     .ToDictionaryAsync(x => x.Key, x => x.Value);
 
                 ts.TopWorkflows = ts.TopWorkflows.OrderByDescending(x => x.Value).ToDictionary(x => x.Key, x => x.Value);
 
-                ts.TopUsers = await _brameliaContext.WfLog.AsNoTracking().Where(wl => wl.Type == "action" && wl.IdGroupChild == userId)
+                ts.TopUsers = await _flowsterContext.WfLog.AsNoTracking().Where(wl => wl.Type == "action" && wl.IdGroupChild == userId)
                         .GroupBy(wl => wl.GroupChild.Identifier, wl => wl.GroupChild.Domain + "\\" + wl.GroupChild.Identifier)
                         .Select(group => new KeyValuePair<string, int>(group.Key, group.Count()))
                         .ToDictionaryAsync(x => x.Key, x => x.Value);
@@ -225,7 +225,7 @@ namespace RALVIDOR.Bramelia.ReportingManagementService
             {
                 // Only the last row for the workflow is considered. If it is still open (no
                 // EndExecution), it is closed. Otherwise a new row is started.
-                var persistanceLogsItem = _brameliaContext.PersistanceLogs.LastOrDefault(a => a.WorkflowGuid == workflowId);
+                var persistanceLogsItem = _flowsterContext.PersistanceLogs.LastOrDefault(a => a.WorkflowGuid == workflowId);
 
                 if ((persistanceLogsItem != null) &&
                     (!persistanceLogsItem.EndExecution.HasValue))
@@ -260,10 +260,10 @@ namespace RALVIDOR.Bramelia.ReportingManagementService
                         persistanceLogsItem2.Status = status;
                     }
 
-                    _brameliaContext.PersistanceLogs.Add(persistanceLogsItem2);
+                    _flowsterContext.PersistanceLogs.Add(persistanceLogsItem2);
                 }
 
-                await _brameliaContext.SaveChangesAsync();
+                await _flowsterContext.SaveChangesAsync();
                 // Returns true whether or not any row was actually written.
                 return true;
             }
@@ -278,7 +278,7 @@ namespace RALVIDOR.Bramelia.ReportingManagementService
         {
             try
             {
-                var persistanceLogsList = _brameliaContext.PersistanceLogs
+                var persistanceLogsList = _flowsterContext.PersistanceLogs
                     .AsNoTracking()
                     .Where(a => a.WorkflowGuid == workflowId)
                     .Select(a => new PersistanceLogDto()
@@ -304,7 +304,7 @@ namespace RALVIDOR.Bramelia.ReportingManagementService
         {
             try
             {
-                var persistanceLogsList = _brameliaContext.PersistanceLogs
+                var persistanceLogsList = _flowsterContext.PersistanceLogs
                     .AsNoTracking()
                     .Where(a => a.WorkflowGuid == workflowId)
                     .Select(a => new PersistanceLogDto()
@@ -373,7 +373,7 @@ namespace RALVIDOR.Bramelia.ReportingManagementService
                 // Counts display names that are not deleted and whose category is neither hidden
                 // (OrderIndex -1) nor a snippet category. Each must also have at least one version
                 // with a timestamp whose type is not "deleted".
-                var count = await _brameliaContext.WfDisplayName.AsNoTracking()
+                var count = await _flowsterContext.WfDisplayName.AsNoTracking()
                        .Include(wdn => wdn.Category)
                        .Include(wdn => wdn.WfVersion)
                        .Where(x => x.IsDeleted != true 

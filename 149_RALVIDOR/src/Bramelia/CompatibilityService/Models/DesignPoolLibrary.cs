@@ -1,7 +1,7 @@
 using System.Reflection;
 using System.Runtime.Serialization;
 
-namespace RALVIDOR.Bramelia.CompatibilityService.Models
+namespace RALVIDOR.Flowster.CompatibilityService.Models
 {
     [System.Serializable]
     [KnownType(typeof(Assembly))]

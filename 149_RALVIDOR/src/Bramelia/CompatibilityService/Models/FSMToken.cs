@@ -1,4 +1,4 @@
-namespace RALVIDOR.Bramelia.CompatibilityService.Models
+namespace RALVIDOR.Flowster.CompatibilityService.Models
 {
     public class FSMToken
     {

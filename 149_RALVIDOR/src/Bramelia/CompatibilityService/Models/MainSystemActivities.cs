@@ -1,7 +1,7 @@
-using RALVIDOR.Bramelia.CompatibilityService.BL.Helpers;
+using RALVIDOR.Flowster.CompatibilityService.BL.Helpers;
 using System.Collections.Generic;
 
-namespace RALVIDOR.Bramelia.CompatibilityService.Models
+namespace RALVIDOR.Flowster.CompatibilityService.Models
 {
     public static class MainSystemActivities
     {

@@ -4,7 +4,7 @@ using System.Net.Security;
 using System.Security.Cryptography.X509Certificates;
 using VimApi25;
 
-namespace RALVIDOR.Bramelia.CompatibilityService.Models
+namespace RALVIDOR.Flowster.CompatibilityService.Models
 {
     public class VMWareConnect
     {

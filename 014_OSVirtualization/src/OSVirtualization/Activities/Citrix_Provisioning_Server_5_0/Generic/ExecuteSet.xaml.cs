@@ -2,16 +2,16 @@ using System;
 using System.Activities;
 using System.ComponentModel;
 using System.Collections.Generic;
-using RALVIDOR.Bramelia.Common.Enums;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.Classes;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.ParameterEditors;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.ParameterEditors.Classes;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.Attributes;
+using RALVIDOR.Flowster.Common.Enums;
+using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
+using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
+using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.Classes;
+using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
 using System.Activities.Presentation.PropertyEditing;
 using System.Collections.ObjectModel;
-using RALVIDOR.Bramelia.ActivityLibrary.OSVirtualization.Designers;
-using RALVIDOR.Bramelia.ActivityLibrary.OSVirtualization.SOAP;
-using RALVIDOR.Bramelia.ActivityLibrary.OSVirtualization.Classes;
+using RALVIDOR.Flowster.ActivityLibrary.OSVirtualization.Designers;
+using RALVIDOR.Flowster.ActivityLibrary.OSVirtualization.SOAP;
+using RALVIDOR.Flowster.ActivityLibrary.OSVirtualization.Classes;
 
 namespace OSVirtualization.Activities.Citrix_Provisioning_Server_5_0.Generic
 {
@@ -23,7 +23,7 @@ namespace OSVirtualization.Activities.Citrix_Provisioning_Server_5_0.Generic
     [System.ComponentModel.DisplayName("Execute Set")]
     [CustomDescriptionAttribute("Citrix PVS - SOAP executeSet")]
     [System.ComponentModel.Designer(typeof(ExecuteSetDesigner))]
-    [ActivityTreePathAttribute("Bramelia Solutions/OS Virtualization/Citrix Provisioning Server/Generic")]
+    [ActivityTreePathAttribute("Flowster Solutions/OS Virtualization/Citrix Provisioning Server/Generic")]
     [ShowInToolboxAttribute(true)]
     public sealed class ExecuteSet : RALVIDORActivityBase
     {

@@ -1,8 +1,8 @@
-using RALVIDOR.Bramelia.ActivityLibrary.Office365.Classes;
-using RALVIDOR.Bramelia.ActivityLibrary.Office365.Designers;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.Attributes;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.Classes;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.ParameterEditors;
+using RALVIDOR.Flowster.ActivityLibrary.Office365.Classes;
+using RALVIDOR.Flowster.ActivityLibrary.Office365.Designers;
+using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
+using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
+using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
 using System;
 using System.Activities;
 using System.Activities.Presentation.PropertyEditing;
@@ -11,14 +11,14 @@ using System.IO;
 using System.Net;
 using System.Web.Script.Serialization;
 
-namespace RALVIDOR.Bramelia.ActivityLibrary.Office365.Activities {
+namespace RALVIDOR.Flowster.ActivityLibrary.Office365.Activities {
     /// <summary>
     /// Deletes the message whose Id comes from the Message input, using the account in the
     /// Connection input. The outcome goes to OutputContact, which the designer shows as Output
     /// status.
     /// </summary>
     [DisplayName("Delete Message"), CustomDescription("Delete a message from a specified Office365 Account")]
-    [ActivityTreePath("Bramelia Solutions/Cloud/Office365"), ActivityTreeIcon("TalveNix.Common.Resources.Images.delete_16x16.png")]
+    [ActivityTreePath("Flowster Solutions/Cloud/Office365"), ActivityTreeIcon("TalveNix.Common.Resources.Images.delete_16x16.png")]
     [Designer(typeof(DeleteContactDesigner)), ShowInToolbox(true)]
     public sealed class DeleteMessage : RALVIDORActivityBase {
         #region Input properties

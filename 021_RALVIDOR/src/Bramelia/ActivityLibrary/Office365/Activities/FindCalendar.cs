@@ -1,8 +1,8 @@
-using RALVIDOR.Bramelia.ActivityLibrary.Office365.Classes;
-using RALVIDOR.Bramelia.ActivityLibrary.Office365.Designers;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.Attributes;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.Classes;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.ParameterEditors;
+using RALVIDOR.Flowster.ActivityLibrary.Office365.Classes;
+using RALVIDOR.Flowster.ActivityLibrary.Office365.Designers;
+using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
+using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
+using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
 using System;
 using System.Activities;
 using System.Activities.Presentation.PropertyEditing;
@@ -13,12 +13,12 @@ using System.Linq;
 using System.Net;
 using System.Web.Script.Serialization;
 
-namespace RALVIDOR.Bramelia.ActivityLibrary.Office365.Activities {
+namespace RALVIDOR.Flowster.ActivityLibrary.Office365.Activities {
     /// <summary>
     /// Looks up a calendar by exact name and writes the first match to OutputCalendar.
     /// </summary>
     [System.ComponentModel.DisplayName("Find Calendar"), CustomDescription("Find calendar by name for a specified Office365 Account")]
-    [ActivityTreePath("Bramelia Solutions/Cloud/Office365"), ActivityTreeIcon("TalveNix.Common.Resources.Images.search_16x16.png")]
+    [ActivityTreePath("Flowster Solutions/Cloud/Office365"), ActivityTreeIcon("TalveNix.Common.Resources.Images.search_16x16.png")]
     [System.ComponentModel.Designer(typeof(FindContactDesigner)), ShowInToolbox(true)]
     public sealed class FindCalendar : RALVIDORActivityBase {
         #region Input properties

@@ -1,7 +1,7 @@
-using RALVIDOR.Bramelia.RestApi.Infrastructure.Models.WorkflowDesigner;
+using RALVIDOR.Flowster.RestApi.Infrastructure.Models.WorkflowDesigner;
 using System.Threading.Tasks;
 
-namespace RALVIDOR.Bramelia.CompatibilityManagementService.Interfaces
+namespace RALVIDOR.Flowster.CompatibilityManagementService.Interfaces
 {
     public interface IWorkflowDesignerCompatibilityService
     {

@@ -13,7 +13,7 @@ using CloudNative.CloudEvents;
 using CloudNative.CloudEvents.NewtonsoftJson;
 using Newtonsoft.Json.Linq;
 using System;
-namespace RALVIDOR.Bramelia.Event.Controllers
+namespace RALVIDOR.Flowster.Event.Controllers
 {
     [ApiController]
     [Route("[controller]")]

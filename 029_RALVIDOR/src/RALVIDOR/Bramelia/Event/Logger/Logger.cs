@@ -5,7 +5,7 @@ using Serilog;
 using System;
 using System.IO;
 
-namespace RALVIDOR.Bramelia.Event.Logger
+namespace RALVIDOR.Flowster.Event.Logger
 {
     public class Logger
     {

@@ -1,17 +1,17 @@
 using System;
 using System.Activities;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.Classes;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.Attributes;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.ParameterEditors;
+using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
+using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
+using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
 using System.ComponentModel;
 using System.Activities.Presentation.PropertyEditing;
-using RALVIDOR.Bramelia.ActivityLibrary.VMware6x.Designers;
-using RALVIDOR.Bramelia.ActivityLibrary.VMware6x.Classes;
+using RALVIDOR.Flowster.ActivityLibrary.VMware6x.Designers;
+using RALVIDOR.Flowster.ActivityLibrary.VMware6x.Classes;
 using VMware.Vim;
 
 
 
-namespace RALVIDOR.Bramelia.ActivityLibrary.VMware6x.Activities
+namespace RALVIDOR.Flowster.ActivityLibrary.VMware6x.Activities
 {
     /// <summary>
     /// Workflow activity that creates a vApp under a resource pool or a parent vApp, checks the
@@ -21,7 +21,7 @@ namespace RALVIDOR.Bramelia.ActivityLibrary.VMware6x.Activities
     [ActivityTreeIcon("TalveNix.Common.Resources.Images.vm_add_16x16.png")]
     [DisplayName("Create VApp")]
     [CustomDescriptionAttribute("Creates a new vApp container")]
-    [ActivityTreePath("Bramelia Solutions/Server virtualization/VMware/VMware6x/Virtual Machine")]
+    [ActivityTreePath("Flowster Solutions/Server virtualization/VMware/VMware6x/Virtual Machine")]
     [ShowInToolbox(true)]
     [Designer(typeof(CreateVAppDesigner))]
 

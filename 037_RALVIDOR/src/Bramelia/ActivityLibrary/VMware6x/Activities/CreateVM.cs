@@ -3,14 +3,14 @@ using System.Activities;
 using System.ComponentModel;
 using System.Linq;
 using System.Text.RegularExpressions;
-using VSphere = RALVIDOR.Bramelia.ActivityLibrary.VMware6x.Classes.VMwareSVC;
+using VSphere = RALVIDOR.Flowster.ActivityLibrary.VMware6x.Classes.VMwareSVC;
 using VMware.Vim;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.Attributes;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.Classes;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.ParameterEditors;
+using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
+using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
+using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
 using System.Activities.Presentation.PropertyEditing;
 
-namespace RALVIDOR.Bramelia.ActivityLibrary.VMware6x.Activities
+namespace RALVIDOR.Flowster.ActivityLibrary.VMware6x.Activities
 {
     /// <summary>
     /// Workflow activity that builds a VM config spec for the chosen host and datastore, creates
@@ -18,11 +18,11 @@ namespace RALVIDOR.Bramelia.ActivityLibrary.VMware6x.Activities
     /// </summary>
     [CustomDescriptionAttribute("Creates a new virtual machine on Host")] 
     [ActivityTreeIcon("TalveNix.Common.Resources.Images.vm_add_16x16.png")]
-    [ActivityTreePath("Bramelia Solutions/Server virtualization/VMware/VMware6x/Virtual Machine")]
+    [ActivityTreePath("Flowster Solutions/Server virtualization/VMware/VMware6x/Virtual Machine")]
     [ShowInToolbox(true)]
-    [Designer(typeof(RALVIDOR.Bramelia.ActivityLibrary.VMware6x.Designers.CreateVMDesigner))]
+    [Designer(typeof(RALVIDOR.Flowster.ActivityLibrary.VMware6x.Designers.CreateVMDesigner))]
     [DisplayName("VM Create")]
-    public sealed class CreateVM : RALVIDOR.Bramelia.Common.ActivityLibrary.Classes.RALVIDORActivityBase
+    public sealed class CreateVM : RALVIDOR.Flowster.Common.ActivityLibrary.Classes.RALVIDORActivityBase
     {
         /// <summary>
         /// These defaults match the DefaultValue and editor choices: wait for the task and use thin
@@ -579,7 +579,7 @@ namespace RALVIDOR.Bramelia.ActivityLibrary.VMware6x.Activities
                         TrackData("Output", Output.Get(context), context);
                     }
 
-                    RALVIDOR.Bramelia.ActivityLibrary.VMware6x.Classes.Utils.CloseConnection(connection.Get(context), connObj);
+                    RALVIDOR.Flowster.ActivityLibrary.VMware6x.Classes.Utils.CloseConnection(connection.Get(context), connObj);
                 }
                 catch (Exception ex)
                 {

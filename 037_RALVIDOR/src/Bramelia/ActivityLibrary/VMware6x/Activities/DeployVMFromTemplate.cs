@@ -4,23 +4,23 @@ using System.Activities.Presentation.PropertyEditing;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq;
-using RALVIDOR.Bramelia.ActivityLibrary.VMware6x.Classes;
-using RALVIDOR.Bramelia.ActivityLibrary.VMware6x.Designers;
-using RALVIDOR.Bramelia.Common.ActivityLibrary;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.Attributes;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.Classes;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.ParameterEditors;
+using RALVIDOR.Flowster.ActivityLibrary.VMware6x.Classes;
+using RALVIDOR.Flowster.ActivityLibrary.VMware6x.Designers;
+using RALVIDOR.Flowster.Common.ActivityLibrary;
+using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
+using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
+using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
 using VMware.Vim;
 using Microsoft.CSharp.RuntimeBinder;
 
-namespace RALVIDOR.Bramelia.ActivityLibrary.VMware6x.Activities
+namespace RALVIDOR.Flowster.ActivityLibrary.VMware6x.Activities
 {
     #region Workflow
     //Name and Icon that will be shown in treeview.
     [ActivityTreeIcon("TalveNix.Common.Resources.Images.vm_add_16x16.png")]
     [DisplayName("VM Deploy")]
     [CustomDescription("Deploys a new VM from an existing template")]
-    [ActivityTreePath("Bramelia Solutions/Server virtualization/VMware/VMware6x/Virtual Machine")]
+    [ActivityTreePath("Flowster Solutions/Server virtualization/VMware/VMware6x/Virtual Machine")]
     [ShowInToolbox(true)]
 
 

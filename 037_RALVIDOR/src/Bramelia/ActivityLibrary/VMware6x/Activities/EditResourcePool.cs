@@ -4,18 +4,18 @@ using System;
 using System.Activities;
 using System.ComponentModel;
 using System.Linq;
-using RALVIDOR.Bramelia.ActivityLibrary.VMware6x.Classes;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.Attributes;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.Classes;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.ParameterEditors;
+using RALVIDOR.Flowster.ActivityLibrary.VMware6x.Classes;
+using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
+using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
+using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
 using System.Activities;
 using System.Activities.Presentation.PropertyEditing;
-using RALVIDOR.Bramelia.ActivityLibrary.VMware6x.Designers;
+using RALVIDOR.Flowster.ActivityLibrary.VMware6x.Designers;
 using VMware.Vim;
 
 #endregion
 
-namespace RALVIDOR.Bramelia.ActivityLibrary.VMware6x.Activities
+namespace RALVIDOR.Flowster.ActivityLibrary.VMware6x.Activities
 {
     /// <summary>
     /// Workflow activity that rewrites a resource pool's name and its CPU and memory allocation
@@ -23,7 +23,7 @@ namespace RALVIDOR.Bramelia.ActivityLibrary.VMware6x.Activities
     /// configuration.
     /// </summary>
     [CustomDescription("Edits the specified Resource Pool")]
-    [ActivityTreePath("Bramelia Solutions/Server virtualization/VMware/VMware6x/Resource Pool")]
+    [ActivityTreePath("Flowster Solutions/Server virtualization/VMware/VMware6x/Resource Pool")]
     [DisplayName("Edit Resource Pool")]
     [ActivityTreeIcon("TalveNix.Common.Resources.Images.vm_edit_16x16.png")]
     [ShowInToolbox(true)]

@@ -5,14 +5,14 @@ using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.ComponentModel;
 using System.Linq;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.Attributes;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.Classes;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.ParameterEditors;
-using RALVIDOR.Bramelia.ActivityLibrary.VMware6x.Classes;
-using RALVIDOR.Bramelia.ActivityLibrary.VMware6x.Designers;
+using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
+using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
+using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
+using RALVIDOR.Flowster.ActivityLibrary.VMware6x.Classes;
+using RALVIDOR.Flowster.ActivityLibrary.VMware6x.Designers;
 using VMware.Vim;
 
-namespace RALVIDOR.Bramelia.ActivityLibrary.VMware6x.Activities
+namespace RALVIDOR.Flowster.ActivityLibrary.VMware6x.Activities
 {
     /// <summary>
     /// Reads one resource pool's summary and returns it as a fixed, ordered list of "Label:value"
@@ -21,7 +21,7 @@ namespace RALVIDOR.Bramelia.ActivityLibrary.VMware6x.Activities
     [DisplayName("Get Resource Pool Properties")]
     [ActivityTreeIcon("TalveNix.Common.Resources.Images.vm_16x16.png")]
     [CustomDescription("Retrieves all the runtime information for a resource pool")]
-    [ActivityTreePath("Bramelia Solutions/Server virtualization/VMware/VMware6x/Resource Pool")]
+    [ActivityTreePath("Flowster Solutions/Server virtualization/VMware/VMware6x/Resource Pool")]
     [ShowInToolbox(true)]
     [Designer(typeof(GetResourcePoolPropertiesDesigner))]
     public sealed class GetResourcePoolProperties : RALVIDORActivityBase
@@ -175,7 +175,7 @@ namespace RALVIDOR.Bramelia.ActivityLibrary.VMware6x.Activities
     [DisplayName("List Resource Pools")]
     [ActivityTreeIcon("TalveNix.Common.Resources.Images.vm_16x16.png")]
     [CustomDescription("Retrieves a list of all the resource pools")]
-    [ActivityTreePath("Bramelia Solutions/Server virtualization/VMware/VMware6x/Resource Pool")]
+    [ActivityTreePath("Flowster Solutions/Server virtualization/VMware/VMware6x/Resource Pool")]
     [ShowInToolbox(true)]
     public sealed class ListResourcePools : RALVIDORActivityBase
     {

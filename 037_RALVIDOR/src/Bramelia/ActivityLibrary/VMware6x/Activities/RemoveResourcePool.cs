@@ -2,14 +2,14 @@ using System;
 using System.Activities;
 using System.Activities.Presentation.PropertyEditing;
 using System.ComponentModel;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.Attributes;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.Classes;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.ParameterEditors;
-using RALVIDOR.Bramelia.ActivityLibrary.VMware6x.Classes;
-using RALVIDOR.Bramelia.ActivityLibrary.VMware6x.Designers;
+using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
+using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
+using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
+using RALVIDOR.Flowster.ActivityLibrary.VMware6x.Classes;
+using RALVIDOR.Flowster.ActivityLibrary.VMware6x.Designers;
 using VMware.Vim;
 
-namespace RALVIDOR.Bramelia.ActivityLibrary.VMware6x.Activities
+namespace RALVIDOR.Flowster.ActivityLibrary.VMware6x.Activities
 {
     /// <summary>
     /// Destroys one resource pool by ID. OutputStatus reports whether the server task ended in
@@ -18,7 +18,7 @@ namespace RALVIDOR.Bramelia.ActivityLibrary.VMware6x.Activities
     [DisplayName("Remove Resource Pool")]
     [ActivityTreeIcon("TalveNix.Common.Resources.Images.vm_delete_16x16.png")]
     [CustomDescription("Removes the specified Resource Pool")]
-    [ActivityTreePath("Bramelia Solutions/Server virtualization/VMware/VMware6x/Resource Pool")]
+    [ActivityTreePath("Flowster Solutions/Server virtualization/VMware/VMware6x/Resource Pool")]
     [ShowInToolbox(true)]
     [Designer(typeof(VMRemoveResourcePoolDesigner))]
     public sealed class RemoveResourcePool : RALVIDORActivityBase

@@ -3,18 +3,18 @@ using System.Activities;
 using System.ComponentModel;
 using VMware.Vim;
 
-using RALVIDOR.Bramelia.Common.ActivityLibrary.Attributes;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.Classes;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.ParameterEditors;
-using RALVIDOR.Bramelia.ActivityLibrary.VMware6x.Classes;
-using RALVIDOR.Bramelia.ActivityLibrary.VMware6x.Designers;
+using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
+using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
+using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
+using RALVIDOR.Flowster.ActivityLibrary.VMware6x.Classes;
+using RALVIDOR.Flowster.ActivityLibrary.VMware6x.Designers;
 
-namespace RALVIDOR.Bramelia.ActivityLibrary.VMware6x.Activities
+namespace RALVIDOR.Flowster.ActivityLibrary.VMware6x.Activities
 {
     [ActivityTreeIcon("TalveNix.Common.Resources.Images.vm_delete_16x16.png")]
     [DisplayName("VM Remove Virtual Ethernet Device")]
     [CustomDescription("Removes the desired Virtual Ethernet Device from the specified virtual machine")]
-    [ActivityTreePath("Bramelia Solutions/Server virtualization/VMware/VMware6x/Virtual Devices")]
+    [ActivityTreePath("Flowster Solutions/Server virtualization/VMware/VMware6x/Virtual Devices")]
     [ShowInToolbox(true)]
     [Designer(typeof(VMRemoveVirtualEthernetDeviceDesigner))]
     public sealed class VMRemoveVirtualEthernetDevice : RALVIDORActivityBase

@@ -1,14 +1,14 @@
-using RALVIDOR.Bramelia.Common.ActivityLibrary.Attributes;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.Classes;
+using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
+using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
 using System;
 using System.Activities;
 using System.ComponentModel;
 using System.Linq;
 using VMware.Vim;
-using RALVIDOR.Bramelia.ActivityLibrary.VMware6x.Classes;
-using RALVIDOR.Bramelia.ActivityLibrary.VMware6x.Designers;
+using RALVIDOR.Flowster.ActivityLibrary.VMware6x.Classes;
+using RALVIDOR.Flowster.ActivityLibrary.VMware6x.Designers;
 
-namespace RALVIDOR.Bramelia.ActivityLibrary.VMware6x.Activities
+namespace RALVIDOR.Flowster.ActivityLibrary.VMware6x.Activities
 {
     /// <summary>
     /// Asks the host to upgrade the guest tools of one virtual machine. If Enabled is not Yes, the
@@ -17,7 +17,7 @@ namespace RALVIDOR.Bramelia.ActivityLibrary.VMware6x.Activities
     [ActivityTreeIcon("TalveNix.Common.Resources.Images.setting_16x16.png")]
     [DisplayName("VM Upgrade Tools")]
     [CustomDescriptionAttribute("Upgrades Tools for the specified virtual machine")]
-    [ActivityTreePath("Bramelia Solutions/Server virtualization/VMware/VMware6x/Virtual Machine")]
+    [ActivityTreePath("Flowster Solutions/Server virtualization/VMware/VMware6x/Virtual Machine")]
     [Designer(typeof(VMUpgradeToolsSVCDesigner))]
     [ShowInToolbox(true)]
     public sealed class VMUpgradeToolsSVC : RALVIDORActivityBase

@@ -1,7 +1,7 @@
-using RALVIDOR.Bramelia.ActivityLibrary.VMware6x.Classes;
-using RALVIDOR.Bramelia.ActivityLibrary.VMware6x.Designers;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.Attributes;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.Classes;
+using RALVIDOR.Flowster.ActivityLibrary.VMware6x.Classes;
+using RALVIDOR.Flowster.ActivityLibrary.VMware6x.Designers;
+using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
+using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
 using System;
 using System.Activities;
 using System.ComponentModel;
@@ -10,7 +10,7 @@ using System.Text;
 using System.Threading;
 using VMware.Vim;
 
-namespace RALVIDOR.Bramelia.ActivityLibrary.VMware6x.Activities
+namespace RALVIDOR.Flowster.ActivityLibrary.VMware6x.Activities
 {
     /// <summary>
     /// Runs a PowerShell or bash command inside the guest through guest operations. It waits for
@@ -19,7 +19,7 @@ namespace RALVIDOR.Bramelia.ActivityLibrary.VMware6x.Activities
     [ActivityTreeIcon("TalveNix.Common.Resources.Images.vm_16x16.png")]
     [DisplayName("VM Invoke Script")]
     [CustomDescriptionAttribute("Invoke a script as Guest operation to a VM")]
-    [ActivityTreePath("Bramelia Solutions/Server virtualization/VMware/VMware6x/Virtual Machine")]
+    [ActivityTreePath("Flowster Solutions/Server virtualization/VMware/VMware6x/Virtual Machine")]
     [ShowInToolbox(true)]
     [Designer(typeof(VM_InvokeScriptDesigner))]
     public sealed class VM_InvokeScript : RALVIDORActivityBase
@@ -96,7 +96,7 @@ namespace RALVIDOR.Bramelia.ActivityLibrary.VMware6x.Activities
         /// When this is bound to any non-null value, its encrypted text is used instead of
         /// Password.
         /// </summary>
-        [Description("Bind to a variable containing the encrypted password for connection. (This parameter is used only when the user wants to send an encripted password from outside the task, for example Bramelia Studio Portal)")]
+        [Description("Bind to a variable containing the encrypted password for connection. (This parameter is used only when the user wants to send an encripted password from outside the task, for example Flowster Studio Portal)")]
         [Category("Parameters")]
         [Browsable(true)]
         [DisplayName("Password Binding")]
@@ -106,7 +106,7 @@ namespace RALVIDOR.Bramelia.ActivityLibrary.VMware6x.Activities
         [DefaultValue("")]
         [Category("Parameters")]
         [DisplayName("Script code")]
-        [Description("Enter the Powershell script code that you want to be executed. For example: mkdir 'C:\\\\Bramelia Solutions' (this command creates a folder with the specified path)")]
+        [Description("Enter the Powershell script code that you want to be executed. For example: mkdir 'C:\\\\Flowster Solutions' (this command creates a folder with the specified path)")]
         [Browsable(true)]
         [ShowDropDown(true), Editor(ParameterEditors.ComboArgsFromValueEditor.typeofEditor, ParameterEditors.ComboArgsFromValueEditor.typeofPropertyValueEditor)]
         public InArgument<string> scriptCode { get; set; }

@@ -4,17 +4,17 @@ using System.ComponentModel;
 using System.Text;
 using VMware.Vim;
 
-using RALVIDOR.Bramelia.Common.ActivityLibrary.Attributes;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.Classes;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.ParameterEditors;
-using RALVIDOR.Bramelia.ActivityLibrary.VMware6x.Classes;
-using RALVIDOR.Bramelia.ActivityLibrary.VMware6x.Designers;
+using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
+using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
+using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
+using RALVIDOR.Flowster.ActivityLibrary.VMware6x.Classes;
+using RALVIDOR.Flowster.ActivityLibrary.VMware6x.Designers;
 
-namespace RALVIDOR.Bramelia.ActivityLibrary.VMware6x.Activities
+namespace RALVIDOR.Flowster.ActivityLibrary.VMware6x.Activities
 {
     [CustomDescription("Connects to a VMware Host." +
         "The Output of this activity should be used as Input for all Connection parameters used for all activities found under VMware directory")]
-    [ActivityTreePath("Bramelia Solutions/Server virtualization/VMware/VMware6x")]
+    [ActivityTreePath("Flowster Solutions/Server virtualization/VMware/VMware6x")]
     [ActivityTreeIcon("TalveNix.Common.Resources.Images.globe_up_16x16.png")]
     [ShowInToolbox(true)]
     [Designer(typeof(VMwareConnectDesigner))]
@@ -74,7 +74,7 @@ namespace RALVIDOR.Bramelia.ActivityLibrary.VMware6x.Activities
         [Editor(typeof(PasswordEditor), typeof(System.Activities.Presentation.PropertyEditing.DialogPropertyValueEditor))]
         public String Password { get; set; }
 
-        [Description("Bind to a variable containing the encrypted password for the remote computer. (This parameter is used only when the user wants to send an encripted password from outside the task, for example Bramelia Studio Portal)")]
+        [Description("Bind to a variable containing the encrypted password for the remote computer. (This parameter is used only when the user wants to send an encripted password from outside the task, for example Flowster Studio Portal)")]
         [Category("Parameters")]
         [Browsable(true)]
         [DisplayName("Password Binding")]

@@ -2,16 +2,16 @@ using System;
 using System.Activities;
 using System.ComponentModel;
 
-using RALVIDOR.Bramelia.Common.ActivityLibrary.Attributes;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.Classes;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.ParameterEditors;
-using RALVIDOR.Bramelia.ActivityLibrary.VMware6x.Designers;
-using RALVIDOR.Bramelia.ActivityLibrary.VMware6x.Classes;
+using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
+using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
+using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
+using RALVIDOR.Flowster.ActivityLibrary.VMware6x.Designers;
+using RALVIDOR.Flowster.ActivityLibrary.VMware6x.Classes;
 
-namespace RALVIDOR.Bramelia.ActivityLibrary.VMware6x.Activities
+namespace RALVIDOR.Flowster.ActivityLibrary.VMware6x.Activities
 {
     [CustomDescription("Disconnects from VMware Host")]
-    [ActivityTreePath("Bramelia Solutions/Server virtualization/VMware/VMware6x")]
+    [ActivityTreePath("Flowster Solutions/Server virtualization/VMware/VMware6x")]
     [ActivityTreeIcon("TalveNix.Common.Resources.Images.globe_down_16x16.png")]
     [ShowInToolbox(true)]
     [Designer(typeof(VMwareDisconnectDesigner))]

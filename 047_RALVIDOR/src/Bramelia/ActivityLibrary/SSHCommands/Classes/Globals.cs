@@ -2,7 +2,7 @@ using System;
 using System.Text;
 using System.Security;        
 
-namespace RALVIDOR.Bramelia.ActivityLibrary.SSHCommands.Classes
+namespace RALVIDOR.Flowster.ActivityLibrary.SSHCommands.Classes
 {
     internal static class Globals
     {

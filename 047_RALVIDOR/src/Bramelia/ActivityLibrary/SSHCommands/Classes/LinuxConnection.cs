@@ -3,7 +3,7 @@ using Renci.SshNet;
 using Renci.SshNet.Common;
 using System.ServiceModel;
 
-namespace RALVIDOR.Bramelia.ActivityLibrary.SSHCommands.Classes
+namespace RALVIDOR.Flowster.ActivityLibrary.SSHCommands.Classes
 {
     public class LinuxConnection
     {

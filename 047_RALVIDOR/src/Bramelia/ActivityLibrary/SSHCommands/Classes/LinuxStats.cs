@@ -1,6 +1,6 @@
 using Renci.SshNet;
 
-namespace RALVIDOR.Bramelia.ActivityLibrary.SSHCommands.Classes
+namespace RALVIDOR.Flowster.ActivityLibrary.SSHCommands.Classes
 {
     public class LinuxStats
     {

@@ -1,4 +1,4 @@
-namespace RALVIDOR.Bramelia.ActivityLibrary.SSHCommands.Classes
+namespace RALVIDOR.Flowster.ActivityLibrary.SSHCommands.Classes
 {
     public class PersistanceConnection
     {

@@ -1,7 +1,7 @@
 using Renci.SshNet;
 using System.IO;
 
-namespace RALVIDOR.Bramelia.ActivityLibrary.SSHCommands.Classes
+namespace RALVIDOR.Flowster.ActivityLibrary.SSHCommands.Classes
 {
     public class SSHInvoker
     {

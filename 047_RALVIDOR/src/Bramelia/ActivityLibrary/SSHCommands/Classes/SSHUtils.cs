@@ -6,7 +6,7 @@ using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
 
-namespace RALVIDOR.Bramelia.ActivityLibrary.SSHCommands.Classes
+namespace RALVIDOR.Flowster.ActivityLibrary.SSHCommands.Classes
 {
     public static class SSHUtils
     {
@@ -115,7 +115,7 @@ namespace RALVIDOR.Bramelia.ActivityLibrary.SSHCommands.Classes
         {
             get
             {
-                return Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "Bramelia Solutions", "Bramelia Studio", "Designer", "tmp_" + DateTime.Now.ToString("ddMMyyyyhhss") + ".sh");
+                return Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "Flowster Solutions", "Flowster Studio", "Designer", "tmp_" + DateTime.Now.ToString("ddMMyyyyhhss") + ".sh");
             }
         }
 

@@ -2,14 +2,14 @@ using System;
 using System.Activities;
 using System.ComponentModel;
 using System.Management;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.Attributes;
-using RALVIDOR.Bramelia.ActivityLibrary.HyperV.Designers;
-using RALVIDOR.Bramelia.ActivityLibrary.HyperV.Classes;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.ParameterEditors;
+using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
+using RALVIDOR.Flowster.ActivityLibrary.HyperV.Designers;
+using RALVIDOR.Flowster.ActivityLibrary.HyperV.Classes;
+using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
 using System.Activities.Presentation.PropertyEditing;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.Classes;
+using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
 
-namespace RALVIDOR.Bramelia.ActivityLibrary.HyperV.Activities
+namespace RALVIDOR.Flowster.ActivityLibrary.HyperV.Activities
 {
     /// <summary>
     /// Definition of the HyperV Clone Virtual Machine activity
@@ -17,7 +17,7 @@ namespace RALVIDOR.Bramelia.ActivityLibrary.HyperV.Activities
     [ActivityTreeIcon("TalveNix.Common.Resources.Images.vm_add_16x16.png")]
     [DisplayName("Clone VM")]
     [CustomDescription("Clones a vm on a HyperV host")]
-    [ActivityTreePath("Bramelia Solutions/Server virtualization/Microsoft HyperV/V2 V3")]
+    [ActivityTreePath("Flowster Solutions/Server virtualization/Microsoft HyperV/V2 V3")]
     [ShowInToolbox(true)]
     [Designer(typeof(CloneVMDesigner))]
     public sealed class CloneVMV2 : RALVIDORActivityBase

@@ -2,18 +2,18 @@ using System;
 using System.Activities;
 using System.Activities.Validation;
 using System.Management;
-using RALVIDOR.Bramelia.ActivityLibrary.HyperV.Classes;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.Attributes;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.Classes;
+using RALVIDOR.Flowster.ActivityLibrary.HyperV.Classes;
+using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
+using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
 
-namespace RALVIDOR.Bramelia.ActivityLibrary.HyperV.Activities
+namespace RALVIDOR.Flowster.ActivityLibrary.HyperV.Activities
 {
     // Activities should have [Designer] attributes to specify a particular
     // activity designer.  It is the Xaml file with the same as the Activity.
     [ActivityTreeIcon("TalveNix.Common.Resources.Images.vm_add_16x16.png")]
     [System.ComponentModel.DisplayName("Compact Virtual Hard Disk")]
     [CustomDescription("Compacts a dynamic virtual hard disk file. Compacting is the process of unallocating unused portions of the virtual hard disk")]
-    [ActivityTreePath("Bramelia Solutions/Server virtualization/Microsoft HyperV")]
+    [ActivityTreePath("Flowster Solutions/Server virtualization/Microsoft HyperV")]
     [ShowInToolbox(true)]
     [System.ComponentModel.Designer(
         typeof(Designers.CompactVirtualHardDiskDesigner))]
@@ -33,7 +33,7 @@ namespace RALVIDOR.Bramelia.ActivityLibrary.HyperV.Activities
         [System.ComponentModel.Description("Hyper-V Host connection. The Output from Connect to Hyper-V activity should be used as Input here")]
         [ShowDropDown(true)]
         [System.ComponentModel.Editor(
-        typeof(RALVIDOR.Bramelia.Common.ActivityLibrary.ParameterEditors.ComboArgsFromValueEditor),
+        typeof(RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.ComboArgsFromValueEditor),
         typeof(System.Activities.Presentation.PropertyEditing.DialogPropertyValueEditor))]
         public InArgument<object> connection { get; set; }
 
@@ -46,7 +46,7 @@ namespace RALVIDOR.Bramelia.ActivityLibrary.HyperV.Activities
         [System.ComponentModel.Description("A fully qualified path that specifies the location of the merging file")]
         [ShowDropDown(true)]
         [System.ComponentModel.Editor(
-        typeof(RALVIDOR.Bramelia.Common.ActivityLibrary.ParameterEditors.ComboArgsFromValueEditor),
+        typeof(RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.ComboArgsFromValueEditor),
         typeof(System.Activities.Presentation.PropertyEditing.DialogPropertyValueEditor))]
         public InArgument<string> ImagePath { get; set; }
 
@@ -56,7 +56,7 @@ namespace RALVIDOR.Bramelia.ActivityLibrary.HyperV.Activities
         [System.ComponentModel.Description("A bool value indicating if the compacting was successfully done")]
         [ShowDropDown(true)]
         [System.ComponentModel.Editor(
-        typeof(RALVIDOR.Bramelia.Common.ActivityLibrary.ParameterEditors.ComboArgsForOutArgumentEditor),
+        typeof(RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.ComboArgsForOutArgumentEditor),
         typeof(System.Activities.Presentation.PropertyEditing.DialogPropertyValueEditor))]
         public OutArgument<bool> OutputStatus { get; set; }
 
@@ -86,7 +86,7 @@ namespace RALVIDOR.Bramelia.ActivityLibrary.HyperV.Activities
         /// </summary>
         protected override void Execute(NativeActivityContext context)
         {
-            if (base.Enabled == RALVIDOR.Bramelia.Common.ActivityLibrary.ParameterEditors.YesNoEditor.YesNo.Yes.ToString())
+            if (base.Enabled == RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.YesNoEditor.YesNo.Yes.ToString())
             {
                 try
                 {
@@ -127,7 +127,7 @@ namespace RALVIDOR.Bramelia.ActivityLibrary.HyperV.Activities
                     outputs.Dispose();
                     service.Dispose();
                     OutputStatus.Set(context,StatusOut);
-                    if (base.TrackOutputs == RALVIDOR.Bramelia.Common.ActivityLibrary.ParameterEditors.YesNoEditor.YesNo.Yes.ToString()) { base.TrackData("", Result, context); }
+                    if (base.TrackOutputs == RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.YesNoEditor.YesNo.Yes.ToString()) { base.TrackData("", Result, context); }
                     // The connection is closed only after every object obtained through vmScope
                     // has been disposed.
                     Helper.CloseConnection(connection.Get(context), vmScope);
@@ -145,7 +145,7 @@ namespace RALVIDOR.Bramelia.ActivityLibrary.HyperV.Activities
                     // rethrown as a plain Exception that carries only this text. Otherwise the
                     // workflow continues with OutputStatus unset.
                     base.TrackData("", ErrorText, context);
-                    if (base.StopOnError == RALVIDOR.Bramelia.Common.ActivityLibrary.ParameterEditors.YesNoEditor.YesNo.Yes.ToString()) { throw new Exception(ErrorText); }
+                    if (base.StopOnError == RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.YesNoEditor.YesNo.Yes.ToString()) { throw new Exception(ErrorText); }
                 }  
             }
         }

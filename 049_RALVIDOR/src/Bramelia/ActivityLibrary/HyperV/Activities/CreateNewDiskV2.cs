@@ -3,14 +3,14 @@ using System.Activities;
 using System.ComponentModel;
 using System.Management;
 using System.IO;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.ParameterEditors;
+using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
 using System.Activities.Presentation.PropertyEditing;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.Attributes;
-using RALVIDOR.Bramelia.ActivityLibrary.HyperV.Designers;
-using RALVIDOR.Bramelia.ActivityLibrary.HyperV.Classes;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.Classes;
+using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
+using RALVIDOR.Flowster.ActivityLibrary.HyperV.Designers;
+using RALVIDOR.Flowster.ActivityLibrary.HyperV.Classes;
+using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
 
-namespace RALVIDOR.Bramelia.ActivityLibrary.HyperV.Activities
+namespace RALVIDOR.Flowster.ActivityLibrary.HyperV.Activities
 {
     /// <summary>
     /// This Activity creates a new virtual hard disk
@@ -18,7 +18,7 @@ namespace RALVIDOR.Bramelia.ActivityLibrary.HyperV.Activities
     [ActivityTreeIcon("TalveNix.Common.Resources.Images.vm_add_16x16.png")]
     [DisplayName("Create New Disk")]
     [CustomDescription("Create a new disk and add it to a virtual machine")]
-    [ActivityTreePath("Bramelia Solutions/Server virtualization/Microsoft HyperV/V2 V3")]
+    [ActivityTreePath("Flowster Solutions/Server virtualization/Microsoft HyperV/V2 V3")]
     [ShowInToolbox(true)]
     [Designer(typeof(CreateNewDiskDesigner))]
     public sealed class CreateNewDiskV2 : RALVIDORActivityBase

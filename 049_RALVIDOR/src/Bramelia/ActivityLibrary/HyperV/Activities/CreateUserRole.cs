@@ -1,15 +1,15 @@
-using RALVIDOR.Bramelia.Common.ActivityLibrary.Attributes;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.Classes;
+using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
+using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
 using System.Activities;
 using System.Activities.Presentation.PropertyEditing;
 using System;
 using System.ComponentModel;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.ParameterEditors;
+using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
 using System.Management;
-using RALVIDOR.Bramelia.ActivityLibrary.HyperV.Classes;
+using RALVIDOR.Flowster.ActivityLibrary.HyperV.Classes;
 using System.Threading;
 
-namespace RALVIDOR.Bramelia.ActivityLibrary.HyperV.Activities
+namespace RALVIDOR.Flowster.ActivityLibrary.HyperV.Activities
 {
     /// <summary>
     /// Sets ScopeOfResidence on a virtual machine's settings to VMScope through
@@ -19,9 +19,9 @@ namespace RALVIDOR.Bramelia.ActivityLibrary.HyperV.Activities
     [ActivityTreeIcon("TalveNix.Common.Resources.Images.vm_add_16x16.png")]
     [DisplayName("Create User Role")]
     [CustomDescription("Creates a user role on a HyperV virtual machine")]
-    [ActivityTreePath("Bramelia Solutions/Server virtualization/Microsoft HyperV")]
+    [ActivityTreePath("Flowster Solutions/Server virtualization/Microsoft HyperV")]
     [ShowInToolbox(true)]
-    [Designer(typeof(RALVIDOR.Bramelia.ActivityLibrary.HyperV.Designers.CreateUserRoleDesigner))]
+    [Designer(typeof(RALVIDOR.Flowster.ActivityLibrary.HyperV.Designers.CreateUserRoleDesigner))]
     public sealed class CreateUserRole : RALVIDORActivityBase
     {
         [DefaultValue("")]
@@ -74,9 +74,9 @@ namespace RALVIDOR.Bramelia.ActivityLibrary.HyperV.Activities
                 Boolean Status = false;
                 string output = string.Empty;
                 ManagementScope scope = Helper.PersistanceConnectionCheck(connection.Get(context));
-                ManagementObject vmms = RALVIDOR.Bramelia.ActivityLibrary.HyperV.Classes.Utility.GetServiceObject(scope, "Msvm_VirtualSystemManagementService");
+                ManagementObject vmms = RALVIDOR.Flowster.ActivityLibrary.HyperV.Classes.Utility.GetServiceObject(scope, "Msvm_VirtualSystemManagementService");
                 ManagementBaseObject input = vmms.GetMethodParameters("ModifyVirtualSystem");
-                ManagementObject vm = RALVIDOR.Bramelia.ActivityLibrary.HyperV.Classes.Utility.GetTargetComputer(VMName.Get(context), scope);
+                ManagementObject vm = RALVIDOR.Flowster.ActivityLibrary.HyperV.Classes.Utility.GetTargetComputer(VMName.Get(context), scope);
                 // An EnabledState of 2 is treated as running. The machine is asked to change to
                 // RequestedState 3, which stops it, before its settings are modified.
                 if ((UInt16)vm["EnabledState"] == 2)
@@ -89,7 +89,7 @@ namespace RALVIDOR.Bramelia.ActivityLibrary.HyperV.Activities
                     // is only tracked.
                     if ((uint)outParams["ReturnValue"] == 4096u)
                 {
-                        if (RALVIDOR.Bramelia.ActivityLibrary.HyperV.Classes.Utility.JobCompleted(outParams, scope))
+                        if (RALVIDOR.Flowster.ActivityLibrary.HyperV.Classes.Utility.JobCompleted(outParams, scope))
                         {
                             this.TrackData("", "VM stopped successfully", context);
                         }
@@ -129,7 +129,7 @@ namespace RALVIDOR.Bramelia.ActivityLibrary.HyperV.Activities
                 // finished. Every other outcome leaves OutputCreated false.
                 if ((uint)outParams2["ReturnValue"] == 4096u)
                 {
-                    if (RALVIDOR.Bramelia.ActivityLibrary.HyperV.Classes.Utility.JobCompleted(outParams2, scope))
+                    if (RALVIDOR.Flowster.ActivityLibrary.HyperV.Classes.Utility.JobCompleted(outParams2, scope))
                     {
                         output = "Scope has been deleted";
                         Status = true;

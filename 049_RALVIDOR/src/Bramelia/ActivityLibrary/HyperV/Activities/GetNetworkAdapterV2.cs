@@ -3,18 +3,18 @@ using System.Activities;
 using System.Activities.Validation;
 using System.Collections.ObjectModel;
 using System.Management;
-using RALVIDOR.Bramelia.ActivityLibrary.HyperV.Classes;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.Attributes;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.Classes;
+using RALVIDOR.Flowster.ActivityLibrary.HyperV.Classes;
+using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
+using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
 
-namespace RALVIDOR.Bramelia.ActivityLibrary.HyperV.Activities
+namespace RALVIDOR.Flowster.ActivityLibrary.HyperV.Activities
 {
     // Activities should have [Designer] attributes to specify a particular
     // activity designer.  It is the Xaml file with the same as the Activity.
     [ActivityTreeIcon("TalveNix.Common.Resources.Images.vm_16x16.png")]
     [System.ComponentModel.DisplayName("VM Get Network Adapter")]
     [CustomDescription("Retrieve an existing Virtual Network Adapter based on the filters you specify")]
-    [ActivityTreePath("Bramelia Solutions/Server virtualization/Microsoft HyperV/V2 V3")]
+    [ActivityTreePath("Flowster Solutions/Server virtualization/Microsoft HyperV/V2 V3")]
     [System.ComponentModel.Designer(
         typeof (Designers.GetNetworkAdapterDesigner))]
     [ShowInToolbox(true)]
@@ -34,7 +34,7 @@ namespace RALVIDOR.Bramelia.ActivityLibrary.HyperV.Activities
         [System.ComponentModel.Description("Hyper-V Host connection. The Output from Connect to Hyper-V activity should be used as Input here")]
         [ShowDropDown(true)]
         [System.ComponentModel.Editor(
-        typeof(RALVIDOR.Bramelia.Common.ActivityLibrary.ParameterEditors.ComboArgsFromValueEditor),
+        typeof(RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.ComboArgsFromValueEditor),
         typeof(System.Activities.Presentation.PropertyEditing.DialogPropertyValueEditor))]
         public InArgument<object> connection { get; set; }
 
@@ -48,7 +48,7 @@ namespace RALVIDOR.Bramelia.ActivityLibrary.HyperV.Activities
         [System.ComponentModel.Description("Enter the name of virtual machine")]
         [ShowDropDown(true)]
         [System.ComponentModel.Editor(
-        typeof(RALVIDOR.Bramelia.Common.ActivityLibrary.ParameterEditors.ComboArgsFromValueEditor),
+        typeof(RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.ComboArgsFromValueEditor),
         typeof(System.Activities.Presentation.PropertyEditing.DialogPropertyValueEditor))]
         public InArgument<string> vmName { get; set; }
 
@@ -57,7 +57,7 @@ namespace RALVIDOR.Bramelia.ActivityLibrary.HyperV.Activities
         [System.ComponentModel.Description("Outputs the address of the resource. For example, the MAC address of a Ethernet port")]
         [ShowDropDown(true)]
         [System.ComponentModel.Editor(
-        typeof(RALVIDOR.Bramelia.Common.ActivityLibrary.ParameterEditors.ComboArgsForOutArgumentEditor),
+        typeof(RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.ComboArgsForOutArgumentEditor),
         typeof(System.Activities.Presentation.PropertyEditing.DialogPropertyValueEditor))]
         public OutArgument<string> OutputMacAddress { get; set; }
 
@@ -66,7 +66,7 @@ namespace RALVIDOR.Bramelia.ActivityLibrary.HyperV.Activities
         [System.ComponentModel.Description("Outputs a collection of Properties and their corresponding values.To use the elements of the collection, use Get Element From Collection activity where the Input Collection parameter should be bind with this parameter")]
         [ShowDropDown(true)]
         [System.ComponentModel.Editor(
-        typeof(RALVIDOR.Bramelia.Common.ActivityLibrary.ParameterEditors.ComboArgsForOutArgumentEditor),
+        typeof(RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.ComboArgsForOutArgumentEditor),
         typeof(System.Activities.Presentation.PropertyEditing.DialogPropertyValueEditor))]
         public OutArgument<Collection<Collection<string>>> Output { get; set; }
                                
@@ -76,7 +76,7 @@ namespace RALVIDOR.Bramelia.ActivityLibrary.HyperV.Activities
         /// </summary>
         protected override void Execute(NativeActivityContext context)
         {
-            if (base.Enabled == RALVIDOR.Bramelia.Common.ActivityLibrary.ParameterEditors.YesNoEditor.YesNo.Yes.ToString())
+            if (base.Enabled == RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.YesNoEditor.YesNo.Yes.ToString())
             {
                 try
                 {
@@ -119,8 +119,8 @@ namespace RALVIDOR.Bramelia.ActivityLibrary.HyperV.Activities
                     Output.Set(context, listOfAllProperties);
                     // With tracking on, the MAC address is logged once before the full property
                     // list.
-                    if (base.TrackOutputs == RALVIDOR.Bramelia.Common.ActivityLibrary.ParameterEditors.YesNoEditor.YesNo.Yes.ToString()) { base.TrackData("Output Address", networkAddress, context); }
-                    if (base.TrackOutputs == RALVIDOR.Bramelia.Common.ActivityLibrary.ParameterEditors.YesNoEditor.YesNo.Yes.ToString())
+                    if (base.TrackOutputs == RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.YesNoEditor.YesNo.Yes.ToString()) { base.TrackData("Output Address", networkAddress, context); }
+                    if (base.TrackOutputs == RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.YesNoEditor.YesNo.Yes.ToString())
                     {
                         // Output.Get returns the collection set above, so i walks the pairs and j
                         // is 0 for the name and 1 for the value. A separator line is logged before
@@ -148,7 +148,7 @@ namespace RALVIDOR.Bramelia.ActivityLibrary.HyperV.Activities
                     // The error is logged whatever TrackOutputs says. It is rethrown as a plain
                     // Exception only when StopOnError is "Yes".
                     base.TrackData("", ErrorText, context);
-                    if (base.StopOnError == RALVIDOR.Bramelia.Common.ActivityLibrary.ParameterEditors.YesNoEditor.YesNo.Yes.ToString()) { throw new Exception(ErrorText); }
+                    if (base.StopOnError == RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.YesNoEditor.YesNo.Yes.ToString()) { throw new Exception(ErrorText); }
                 }
             }
         }

@@ -1,15 +1,15 @@
-using RALVIDOR.Bramelia.Common.ActivityLibrary.Attributes;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.Classes;
+using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
+using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
 using System.Activities;
 using System.Activities.Presentation.PropertyEditing;
 using System;
 using System.ComponentModel;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.ParameterEditors;
+using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
 using System.Management;
 
-using RALVIDOR.Bramelia.ActivityLibrary.HyperV.Classes;
+using RALVIDOR.Flowster.ActivityLibrary.HyperV.Classes;
 
-namespace RALVIDOR.Bramelia.ActivityLibrary.HyperV.Activities
+namespace RALVIDOR.Flowster.ActivityLibrary.HyperV.Activities
 {
     /// <summary>
     /// Reads ScopeOfResidence from the settings related to a virtual machine. If no related
@@ -18,9 +18,9 @@ namespace RALVIDOR.Bramelia.ActivityLibrary.HyperV.Activities
     [ActivityTreeIcon("TalveNix.Common.Resources.Images.vm_16x16.png")]
     [DisplayName("Get User Role")]
     [CustomDescription("Gets the user role of a HyperV virtual machine")]
-    [ActivityTreePath("Bramelia Solutions/Server virtualization/Microsoft HyperV")]
+    [ActivityTreePath("Flowster Solutions/Server virtualization/Microsoft HyperV")]
     [ShowInToolbox(true)]
-    [Designer(typeof(RALVIDOR.Bramelia.ActivityLibrary.HyperV.Designers.GetUserRoleDesigner))]
+    [Designer(typeof(RALVIDOR.Flowster.ActivityLibrary.HyperV.Designers.GetUserRoleDesigner))]
     public sealed class GetUserRole : RALVIDORActivityBase
     {
         [DefaultValue("")]
@@ -62,7 +62,7 @@ namespace RALVIDOR.Bramelia.ActivityLibrary.HyperV.Activities
             try
             {
                 ManagementScope scope = Helper.PersistanceConnectionCheck(connection.Get(context));
-                ManagementObject objVMOperationalStatus = RALVIDOR.Bramelia.ActivityLibrary.HyperV.Classes.Utility.GetTargetComputer(VMName.Get(context), scope);
+                ManagementObject objVMOperationalStatus = RALVIDOR.Flowster.ActivityLibrary.HyperV.Classes.Utility.GetTargetComputer(VMName.Get(context), scope);
                  // This lookup goes through the Msvm_ElementSettingData association, not the
                  // Msvm_SettingsDefineState one used by the create and delete steps. The loop
                  // allows for several settings objects.

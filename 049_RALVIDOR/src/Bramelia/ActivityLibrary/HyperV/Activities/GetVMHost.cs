@@ -1,16 +1,16 @@
-using RALVIDOR.Bramelia.Common.ActivityLibrary.Attributes;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.Classes;
+using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
+using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
 using System.Activities;
 using System;
 using System.Activities.Presentation.PropertyEditing;
 using System.ComponentModel;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.ParameterEditors;
+using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
 using System.Management;
-using RALVIDOR.Bramelia.ActivityLibrary.HyperV.Classes;
+using RALVIDOR.Flowster.ActivityLibrary.HyperV.Classes;
 using System.Xml.XPath;
 using System.IO;
 
-namespace RALVIDOR.Bramelia.ActivityLibrary.HyperV.Activities
+namespace RALVIDOR.Flowster.ActivityLibrary.HyperV.Activities
 {
     /// <summary>
     /// Reads the fully qualified domain name that the guest reports through its KVP exchange
@@ -20,9 +20,9 @@ namespace RALVIDOR.Bramelia.ActivityLibrary.HyperV.Activities
     [ActivityTreeIcon("TalveNix.Common.Resources.Images.vm_16x16.png")]
     [DisplayName("Get VM Host")]
     [CustomDescription("Gets the host of a HyperV virtual machine")]
-    [ActivityTreePath("Bramelia Solutions/Server virtualization/Microsoft HyperV")]
+    [ActivityTreePath("Flowster Solutions/Server virtualization/Microsoft HyperV")]
     [ShowInToolbox(true)]
-    [Designer(typeof(RALVIDOR.Bramelia.ActivityLibrary.HyperV.Designers.GetVMHostDesigner))]
+    [Designer(typeof(RALVIDOR.Flowster.ActivityLibrary.HyperV.Designers.GetVMHostDesigner))]
     public sealed class GetVMHost : RALVIDORActivityBase
     {
         [DefaultValue("")]
@@ -65,7 +65,7 @@ namespace RALVIDOR.Bramelia.ActivityLibrary.HyperV.Activities
             {
                 String Host = string.Empty;
                 ManagementScope scope = Helper.PersistanceConnectionCheck(connection.Get(context));
-                ManagementObject objVMOperationalStatus = RALVIDOR.Bramelia.ActivityLibrary.HyperV.Classes.Utility.GetTargetComputer(VMName.Get(context), scope);
+                ManagementObject objVMOperationalStatus = RALVIDOR.Flowster.ActivityLibrary.HyperV.Classes.Utility.GetTargetComputer(VMName.Get(context), scope);
                 ManagementObjectCollection nevr = objVMOperationalStatus.GetRelated("Msvm_KvpExchangeComponent");
                 // Exactly one exchange component is expected, and zero or several both fail here.
                 // So the outer loop runs once, and the break below ends the whole search.

@@ -1,16 +1,16 @@
 using System;
 using System.Activities;
 using System.ComponentModel;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.Attributes;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.Classes;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.ParameterEditors;
+using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
+using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
+using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
 using System.Activities.Presentation.PropertyEditing;
-using RALVIDOR.Bramelia.ActivityLibrary.HyperV.Classes;
-using RALVIDOR.Bramelia.ActivityLibrary.HyperV.Designers;
+using RALVIDOR.Flowster.ActivityLibrary.HyperV.Classes;
+using RALVIDOR.Flowster.ActivityLibrary.HyperV.Designers;
 using System.Management;
 using System.Xml;
 
-namespace RALVIDOR.Bramelia.ActivityLibrary.HyperV.Activities
+namespace RALVIDOR.Flowster.ActivityLibrary.HyperV.Activities
 {
 	/// <summary>
 	/// Calls Msvm_ImageManagementService.GetVirtualHardDiskInfo for a path and returns the disk's
@@ -19,7 +19,7 @@ namespace RALVIDOR.Bramelia.ActivityLibrary.HyperV.Activities
 	[ActivityTreeIcon("TalveNix.Common.Resources.Images.vm_16x16.png")]
 	[DisplayName("VM Get Virtual Hard Disk")]
 	[CustomDescriptionAttribute("Retrieves information about a virtual hard disk")]
-	[ActivityTreePathAttribute("Bramelia Solutions/Server virtualization/Microsoft HyperV")]
+	[ActivityTreePathAttribute("Flowster Solutions/Server virtualization/Microsoft HyperV")]
 	[DesignerAttribute(typeof(GetVirtualHardDiskDesigner))]
 	[ShowInToolboxAttribute(true)]
 	public sealed class GetVirtualHardDisk : RALVIDORActivityBase

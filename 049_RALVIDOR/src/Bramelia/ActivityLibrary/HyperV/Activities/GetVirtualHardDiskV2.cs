@@ -3,20 +3,20 @@ using System.Activities;
 using System.Activities.Validation;
 using System.Collections.ObjectModel;
 using System.Management;
-using RALVIDOR.Bramelia.ActivityLibrary.HyperV.Classes;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.Attributes;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.Classes;
+using RALVIDOR.Flowster.ActivityLibrary.HyperV.Classes;
+using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
+using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
 using Window = System.Windows.Window;
 using System.Xml;
 
-namespace RALVIDOR.Bramelia.ActivityLibrary.HyperV.Activities
+namespace RALVIDOR.Flowster.ActivityLibrary.HyperV.Activities
 {
     // Activities should have [Designer] attributes to specify a particular
     // activity designer.  It is the Xaml file with the same as the Activity.
     [ActivityTreeIcon("TalveNix.Common.Resources.Images.vm_16x16.png")]
     [System.ComponentModel.DisplayName("VM Get Virtual Hard Disk")]
     [CustomDescription("Retrieves information about a virtual hard disk")]
-    [ActivityTreePath("Bramelia Solutions/Server virtualization/Microsoft HyperV/V2 V3")]
+    [ActivityTreePath("Flowster Solutions/Server virtualization/Microsoft HyperV/V2 V3")]
     [System.ComponentModel.Designer(
         typeof(Designers.GetVirtualHardDiskDesigner))]
     [ShowInToolbox(true)]
@@ -36,7 +36,7 @@ namespace RALVIDOR.Bramelia.ActivityLibrary.HyperV.Activities
         [System.ComponentModel.Description("Hyper-V Host connection. The Output from Connect to Hyper-V activity should be used as Input here")]
         [ShowDropDown(true)]
         [System.ComponentModel.Editor(
-        typeof(RALVIDOR.Bramelia.Common.ActivityLibrary.ParameterEditors.ComboArgsFromValueEditor),
+        typeof(RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.ComboArgsFromValueEditor),
         typeof(System.Activities.Presentation.PropertyEditing.DialogPropertyValueEditor))]
         public InArgument<object> connection { get; set; }
 
@@ -50,7 +50,7 @@ namespace RALVIDOR.Bramelia.ActivityLibrary.HyperV.Activities
         [System.ComponentModel.Description("Specify A fully qualified path that specifies the location of the disk image file")]
         [ShowDropDown(true)]
         [System.ComponentModel.Editor(
-        typeof(RALVIDOR.Bramelia.Common.ActivityLibrary.ParameterEditors.ComboArgsFromValueEditor),
+        typeof(RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.ComboArgsFromValueEditor),
         typeof(System.Activities.Presentation.PropertyEditing.DialogPropertyValueEditor))]
         public InArgument<string> path { get; set; }
 
@@ -59,7 +59,7 @@ namespace RALVIDOR.Bramelia.ActivityLibrary.HyperV.Activities
         [System.ComponentModel.DisplayName("Output Details")]
         [System.ComponentModel.Description("Outputs all the information about the virtual hard disk")]
         [ShowDropDown(true)]
-        [System.ComponentModel.Editor(typeof(RALVIDOR.Bramelia.Common.ActivityLibrary.ParameterEditors.ComboArgsForOutArgumentEditor),
+        [System.ComponentModel.Editor(typeof(RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.ComboArgsForOutArgumentEditor),
          typeof(System.Activities.Presentation.PropertyEditing.DialogPropertyValueEditor))]
         public OutArgument<Collection<string>> OutputInfo { get; set; }
 
@@ -68,7 +68,7 @@ namespace RALVIDOR.Bramelia.ActivityLibrary.HyperV.Activities
         /// </summary>
         protected override void Execute(NativeActivityContext context)
         {
-            if (base.Enabled == RALVIDOR.Bramelia.Common.ActivityLibrary.ParameterEditors.YesNoEditor.YesNo.Yes.ToString())
+            if (base.Enabled == RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.YesNoEditor.YesNo.Yes.ToString())
             {
                 try
                 {                       
@@ -96,7 +96,7 @@ namespace RALVIDOR.Bramelia.ActivityLibrary.HyperV.Activities
                     inputs.Dispose(); 
                     outputs.Dispose();
                     service.Dispose();
-                    if (base.TrackOutputs == RALVIDOR.Bramelia.Common.ActivityLibrary.ParameterEditors.YesNoEditor.YesNo.Yes.ToString())
+                    if (base.TrackOutputs == RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.YesNoEditor.YesNo.Yes.ToString())
                     {
                         foreach (string s in cPropsList)
                         {
@@ -121,7 +121,7 @@ namespace RALVIDOR.Bramelia.ActivityLibrary.HyperV.Activities
                         ErrorText = ErrorText + "\nAdditional error info: \"" + ex1.InnerException.ToString() + "\"";
                     }
                     base.TrackData("", ErrorText, context);
-                    if (base.StopOnError == RALVIDOR.Bramelia.Common.ActivityLibrary.ParameterEditors.YesNoEditor.YesNo.Yes.ToString()) { throw new Exception(ErrorText); }
+                    if (base.StopOnError == RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.YesNoEditor.YesNo.Yes.ToString()) { throw new Exception(ErrorText); }
                 }  
             }
         }

@@ -1,15 +1,15 @@
 using System;
 using System.Activities;
 using System.ComponentModel;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.Attributes;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.Classes;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.ParameterEditors;
+using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
+using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
+using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
 using System.Activities.Presentation.PropertyEditing;
-using RALVIDOR.Bramelia.ActivityLibrary.HyperV.Classes;
-using RALVIDOR.Bramelia.ActivityLibrary.HyperV.Designers;
+using RALVIDOR.Flowster.ActivityLibrary.HyperV.Classes;
+using RALVIDOR.Flowster.ActivityLibrary.HyperV.Designers;
 using System.Management;
 
-namespace RALVIDOR.Bramelia.ActivityLibrary.HyperV.Activities
+namespace RALVIDOR.Flowster.ActivityLibrary.HyperV.Activities
 {
 	/// <summary>
 	/// Attaches an image through Msvm_ImageManagementService.AttachVirtualHardDisk. Execute always
@@ -18,7 +18,7 @@ namespace RALVIDOR.Bramelia.ActivityLibrary.HyperV.Activities
 	[ActivityTreeIcon("TalveNix.Common.Resources.Images.vm_add_16x16.png")]
 	[DisplayName("Mount Virtual Disk")]
 	[CustomDescriptionAttribute("Mounts a virtual disk image file")]
-	[ActivityTreePathAttribute("Bramelia Solutions/Server virtualization/Microsoft HyperV/V2 V3")]
+	[ActivityTreePathAttribute("Flowster Solutions/Server virtualization/Microsoft HyperV/V2 V3")]
 	[ShowInToolboxAttribute(true)]
 	[DesignerAttribute(typeof(MountVirtualDiskDesigner))]
 	public sealed class MountVirtualDiskV2 : RALVIDORActivityBase

@@ -1,15 +1,15 @@
 using System;
 using System.Activities;
 using System.ComponentModel;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.Attributes;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.Classes;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.ParameterEditors;
+using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
+using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
+using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
 using System.Activities.Presentation.PropertyEditing;
-using RALVIDOR.Bramelia.ActivityLibrary.HyperV.Classes;
-using RALVIDOR.Bramelia.ActivityLibrary.HyperV.Designers;
+using RALVIDOR.Flowster.ActivityLibrary.HyperV.Classes;
+using RALVIDOR.Flowster.ActivityLibrary.HyperV.Designers;
 using System.Management;
 
-namespace RALVIDOR.Bramelia.ActivityLibrary.HyperV.Activities
+namespace RALVIDOR.Flowster.ActivityLibrary.HyperV.Activities
 {
 	/// <summary>
 	/// Removes from the named VM the Msvm_SyntheticEthernetPortSettingData whose ElementName equals
@@ -18,7 +18,7 @@ namespace RALVIDOR.Bramelia.ActivityLibrary.HyperV.Activities
 	[ActivityTreeIcon("TalveNix.Common.Resources.Images.delete_16x16.png")]
 	[DisplayName("Remove Network Adapter")]
 	[CustomDescriptionAttribute("Removes the specified Network Adapter of the specified VM")]
-	[ActivityTreePathAttribute("Bramelia Solutions/Server virtualization/Microsoft HyperV/V2 V3")]
+	[ActivityTreePathAttribute("Flowster Solutions/Server virtualization/Microsoft HyperV/V2 V3")]
 	[ShowInToolboxAttribute(true)]
 	[DesignerAttribute(typeof(RemoveNetworkAdapterDesigner))]
 	public sealed class RemoveNetworkAdapterV2 : RALVIDORActivityBase

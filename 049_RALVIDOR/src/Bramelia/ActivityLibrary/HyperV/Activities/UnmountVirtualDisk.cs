@@ -1,15 +1,15 @@
 using System;
 using System.Activities;
 using System.ComponentModel;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.Attributes;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.Classes;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.ParameterEditors;
+using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
+using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
+using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
 using System.Activities.Presentation.PropertyEditing;
-using RALVIDOR.Bramelia.ActivityLibrary.HyperV.Classes;
-using RALVIDOR.Bramelia.ActivityLibrary.HyperV.Designers;
+using RALVIDOR.Flowster.ActivityLibrary.HyperV.Classes;
+using RALVIDOR.Flowster.ActivityLibrary.HyperV.Designers;
 using System.Management;
 
-namespace RALVIDOR.Bramelia.ActivityLibrary.HyperV.Activities
+namespace RALVIDOR.Flowster.ActivityLibrary.HyperV.Activities
 {
 	/// <summary>
 	/// Unmounts an image through Msvm_ImageManagementService.Unmount on the connected host.
@@ -17,7 +17,7 @@ namespace RALVIDOR.Bramelia.ActivityLibrary.HyperV.Activities
 	[ActivityTreeIcon("TalveNix.Common.Resources.Images.delete_16x16.png")]
 	[DisplayName("Unmount Virtual Disk")]
 	[CustomDescriptionAttribute("Unmounts a virtual disk image file")]
-	[ActivityTreePathAttribute("Bramelia Solutions/Server virtualization/Microsoft HyperV")]
+	[ActivityTreePathAttribute("Flowster Solutions/Server virtualization/Microsoft HyperV")]
 	[ShowInToolboxAttribute(true)]
 	[DesignerAttribute(typeof(UnmountVirtualDiskDesigner))]
 	public sealed class UnmountVirtualDisk : RALVIDORActivityBase

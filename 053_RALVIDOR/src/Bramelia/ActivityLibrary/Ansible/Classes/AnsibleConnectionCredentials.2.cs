@@ -1,6 +1,6 @@
 using System.Windows;
 
-namespace RALVIDOR.Bramelia.ActivityLibrary.Ansible.Classes
+namespace RALVIDOR.Flowster.ActivityLibrary.Ansible.Classes
 {
     /// <summary>
     /// Plain holder with no validation. Port and TimedOut are 0 unless set.

@@ -1,4 +1,4 @@
-namespace RALVIDOR.Bramelia.ActivityLibrary.Ansible.Classes
+namespace RALVIDOR.Flowster.ActivityLibrary.Ansible.Classes
 {
     public class AnsibleConnectionCredentials
     {

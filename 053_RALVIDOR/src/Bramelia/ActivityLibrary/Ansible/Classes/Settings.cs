@@ -1,9 +1,9 @@
-using RALVIDOR.Bramelia.Common.ActivityLibrary.Classes;
+using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
 using System;
 using System.IO;
 using System.Runtime.Serialization;
 
-namespace RALVIDOR.Bramelia.ActivityLibrary.Ansible.Classes
+namespace RALVIDOR.Flowster.ActivityLibrary.Ansible.Classes
 {
     public class Settings
     {
@@ -17,7 +17,7 @@ namespace RALVIDOR.Bramelia.ActivityLibrary.Ansible.Classes
         /// </summary>
         public static Common.ActivityLibrary.Classes.Settings GetCommonSettings()
         {
-            Bramelia.Common.ActivityLibrary.Classes.Settings settings = new Common.ActivityLibrary.Classes.Settings();
+            Flowster.Common.ActivityLibrary.Classes.Settings settings = new Common.ActivityLibrary.Classes.Settings();
             string settingsFile = null;
 
             try
@@ -44,7 +44,7 @@ namespace RALVIDOR.Bramelia.ActivityLibrary.Ansible.Classes
             // This is also used when App exists but SettingsPath is null or empty.
             if (string.IsNullOrEmpty(settingsFile))
             {
-                settingsFile = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "Bramelia Solutions", "Bramelia Studio", "Designer", "Settings.config");
+                settingsFile = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "Flowster Solutions", "Flowster Studio", "Designer", "Settings.config");
             }
 
 
@@ -58,8 +58,8 @@ namespace RALVIDOR.Bramelia.ActivityLibrary.Ansible.Classes
 
                     try
                     {
-                        DataContractSerializer serializer = new DataContractSerializer(typeof(Bramelia.Common.ActivityLibrary.Classes.Settings));
-                        settings = serializer.ReadObject(fs) as Bramelia.Common.ActivityLibrary.Classes.Settings;
+                        DataContractSerializer serializer = new DataContractSerializer(typeof(Flowster.Common.ActivityLibrary.Classes.Settings));
+                        settings = serializer.ReadObject(fs) as Flowster.Common.ActivityLibrary.Classes.Settings;
                     }
                     catch (Exception)
                     {

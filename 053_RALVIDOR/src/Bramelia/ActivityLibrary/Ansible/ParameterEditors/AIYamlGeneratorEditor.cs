@@ -1,4 +1,4 @@
-using RALVIDOR.Bramelia.ActivityLibrary.Ansible.Classes;
+using RALVIDOR.Flowster.ActivityLibrary.Ansible.Classes;
 using System;
 using System.Activities.Presentation;
 using System.Activities.Presentation.Converters;
@@ -6,7 +6,7 @@ using System.Activities.Presentation.Model;
 using System.Activities.Presentation.PropertyEditing;
 using System.Windows;
 
-namespace RALVIDOR.Bramelia.ActivityLibrary.Ansible.ParameterEditors
+namespace RALVIDOR.Flowster.ActivityLibrary.Ansible.ParameterEditors
 {
     /// <summary>
     /// Editor for the playbook property: the inline template shows the value, and the button opens

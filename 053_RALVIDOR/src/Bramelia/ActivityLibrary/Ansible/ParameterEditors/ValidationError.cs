@@ -1,6 +1,6 @@
 using System;
 
-namespace RALVIDOR.Bramelia.ActivityLibrary.Ansible.ParameterEditors
+namespace RALVIDOR.Flowster.ActivityLibrary.Ansible.ParameterEditors
 {
     public class ValidationError
     {

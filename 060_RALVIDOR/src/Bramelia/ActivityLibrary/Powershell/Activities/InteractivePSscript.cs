@@ -1,12 +1,12 @@
-using RALVIDOR.Bramelia.Common.ActivityLibrary.Attributes;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.Classes;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.ParameterEditors;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.ParameterEditors.Classes;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.ParameterEditors.WPFDialogs;
-using RALVIDOR.Bramelia.Common.DesignPool.ParameterEditors.Classes;
-using RALVIDOR.Bramelia.ActivityLibrary.Classes;
-using RALVIDOR.Bramelia.ActivityLibrary.Powershell.Classes;
-using RALVIDOR.Bramelia.ActivityLibrary.Powershell.Designers;
+using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
+using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
+using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
+using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.Classes;
+using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.WPFDialogs;
+using RALVIDOR.Flowster.Common.DesignPool.ParameterEditors.Classes;
+using RALVIDOR.Flowster.ActivityLibrary.Classes;
+using RALVIDOR.Flowster.ActivityLibrary.Powershell.Classes;
+using RALVIDOR.Flowster.ActivityLibrary.Powershell.Designers;
 using System;
 using System.Activities;
 using System.Collections.Generic;
@@ -19,7 +19,7 @@ using System.Management.Automation.Language;
 using System.ServiceProcess;
 using System.Threading;
 
-namespace RALVIDOR.Bramelia.ActivityLibrary.Powershell.Activities
+namespace RALVIDOR.Flowster.ActivityLibrary.Powershell.Activities
 {
     /// <summary>
     /// Workflow step that writes the compiled script to a temporary .ps1 file and hands its path,
@@ -30,7 +30,7 @@ namespace RALVIDOR.Bramelia.ActivityLibrary.Powershell.Activities
     [ActivityTreeIcon("TalveNix.Common.Resources.Images.psscript.png")]
     [DisplayName("Interactive PSscript")]
     [CustomDescription("Runs a powershell script under interactive session")]
-    [ActivityTreePath(("Bramelia Solutions/Powershell"))]
+    [ActivityTreePath(("Flowster Solutions/Powershell"))]
     [ShowInToolbox(true)]
     [Designer(typeof(PSscriptDesigner))]
     public sealed class InteractivePSscript : RALVIDORActivityBase
@@ -94,13 +94,13 @@ namespace RALVIDOR.Bramelia.ActivityLibrary.Powershell.Activities
 
         // Store the script code and the RestAPI settings as properties
         [DefaultValue(""), Category("Parameters"), DisplayName("Script code")
-        , Description("Enter the Powershell script code that you want to be executed. For example: mkdir 'C:\\\\Bramelia Solutions' (this command creates a folder with the specified path)")
+        , Description("Enter the Powershell script code that you want to be executed. For example: mkdir 'C:\\\\Flowster Solutions' (this command creates a folder with the specified path)")
         , Browsable(true), ShowDropDown(true)
         , Editor(typeof(ComboArgsFromValueEditor), typeof(System.Activities.Presentation.PropertyEditing.DialogPropertyValueEditor))]
         public InArgument<string> scriptCode { get; set; }
 
         [DefaultValue(""), Category("Parameters"), DisplayName("Include Administrator Scripts")
-        , Description("Specify whether to include the selected Scripts from the Bramelia Administrator")
+        , Description("Specify whether to include the selected Scripts from the Flowster Administrator")
         , Browsable(true), ShowDropDown(true)
         , Editor(typeof(YesNoEditor), typeof(System.Activities.Presentation.PropertyEditing.PropertyValueEditor))]
         public string IncludeAdministratorScripts { get; set; }
@@ -130,12 +130,12 @@ namespace RALVIDOR.Bramelia.ActivityLibrary.Powershell.Activities
         /// value.
         /// </summary>
         [DefaultValue(""), Category("Interactive Agent"), RequiredArgument, DisplayName("ClientHash")
-       , Description("Enter the client hash for the RestAPI. It can be copied from the Bramelia Administrator by selecting the clientApp for the RestAPI."), Browsable(true), ShowDropDown(true)
+       , Description("Enter the client hash for the RestAPI. It can be copied from the Flowster Administrator by selecting the clientApp for the RestAPI."), Browsable(true), ShowDropDown(true)
        , Editor(typeof(ComboArgsFromValueEditor), typeof(System.Activities.Presentation.PropertyEditing.DialogPropertyValueEditor))]
         public InArgument<string> clientHash { get; set; }
 
         [DefaultValue(""), Category("Interactive Agent"), RequiredArgument, DisplayName("Username")
-        , Description("Enter the security user for the RestAPI configured in Bramelia Administrator (example: \"domain\\\\user\")"), Browsable(true), ShowDropDown(true)
+        , Description("Enter the security user for the RestAPI configured in Flowster Administrator (example: \"domain\\\\user\")"), Browsable(true), ShowDropDown(true)
         , Editor(typeof(ComboArgsFromValueEditor), typeof(System.Activities.Presentation.PropertyEditing.DialogPropertyValueEditor))]
         public InArgument<string> username { get; set; }
 
@@ -154,7 +154,7 @@ namespace RALVIDOR.Bramelia.ActivityLibrary.Powershell.Activities
         /// with the same TripleDES key.
         /// </summary>
         [
-            Description("Bind to a variable containing the encrypted password for connection. (This parameter is used only when the user wants to send an encripted password from outside the task, for example Bramelia Studio Portal)")
+            Description("Bind to a variable containing the encrypted password for connection. (This parameter is used only when the user wants to send an encripted password from outside the task, for example Flowster Studio Portal)")
             , Category("Interactive Agent"), Browsable(true)
             , DisplayName("Password Binding")
             , ShowDropDown(true)
@@ -198,7 +198,7 @@ namespace RALVIDOR.Bramelia.ActivityLibrary.Powershell.Activities
                 try
                 {
                     //Path for InteractiveAgent Settings
-                    string interactiveSettings = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "Bramelia Solutions\\Bramelia Studio\\Execution Agent\\InteractiveAgentSettings.txt");
+                    string interactiveSettings = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "Flowster Solutions\\Flowster Studio\\Execution Agent\\InteractiveAgentSettings.txt");
                     // Only the first line of the settings file is used. The default address
                     // applies when the file is missing or has no lines at all.
                     string restAPIAddress;
@@ -422,15 +422,15 @@ namespace RALVIDOR.Bramelia.ActivityLibrary.Powershell.Activities
 
                     // Temporary scripts go under the current user's roaming application data
                     // folder, which is created on first use.
-                    if (Directory.Exists(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "BrameliaSolutions\\Temporary Files")) == false)
+                    if (Directory.Exists(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "FlowsterSolutions\\Temporary Files")) == false)
                     {
-                        Directory.CreateDirectory(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "BrameliaSolutions\\Temporary Files"));
+                        Directory.CreateDirectory(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "FlowsterSolutions\\Temporary Files"));
                     }
                     // The name is regenerated in the unlikely case that a file with that GUID
                     // already exists.
                     do
                     {
-                        filePath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "BrameliaSolutions\\Temporary Files",
+                        filePath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "FlowsterSolutions\\Temporary Files",
                             "File_" + Guid.NewGuid().ToString() + ".ps1");
                     }
                     while (File.Exists(filePath));

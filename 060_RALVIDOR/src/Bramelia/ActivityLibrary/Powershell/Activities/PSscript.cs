@@ -1,9 +1,9 @@
-using RALVIDOR.Bramelia.ActivityLibrary.Powershell.Designers;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.Attributes;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.Classes;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.ParameterEditors;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.ParameterEditors.Classes;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.ParameterEditors.YesNoEditor;
+using RALVIDOR.Flowster.ActivityLibrary.Powershell.Designers;
+using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
+using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
+using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
+using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.Classes;
+using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.YesNoEditor;
 using System;
 using System.Activities;
 using System.Activities.Presentation.PropertyEditing;
@@ -13,20 +13,20 @@ using System.ComponentModel;
 using System.Management.Automation;
 using System.Management.Automation.Language;
 using System.Reflection;
-using RALVIDOR.Bramelia.ActivityLibrary.Powershell.Classes;
-using RALVIDOR.Bramelia.Common;
+using RALVIDOR.Flowster.ActivityLibrary.Powershell.Classes;
+using RALVIDOR.Flowster.Common;
 using Cryptography;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.ParameterEditors.WPFDialogs;
+using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.WPFDialogs;
 using System.Linq;
 using System.IO;
 
-namespace RALVIDOR.Bramelia.ActivityLibrary.Powershell.Activities
+namespace RALVIDOR.Flowster.ActivityLibrary.Powershell.Activities
 {
     #region Attributes
     [ActivityTreeIcon("TalveNix.Common.Resources.Images.psscript.png")]
     [DisplayName("PSscript")]
     [CustomDescriptionAttribute("Runs a powershell script")]
-    [ActivityTreePath("Bramelia Solutions/Powershell")]
+    [ActivityTreePath("Flowster Solutions/Powershell")]
     [Designer(typeof(PSscriptDesigner))]
     [ShowInToolboxAttribute(false)]
     #endregion
@@ -91,7 +91,7 @@ namespace RALVIDOR.Bramelia.ActivityLibrary.Powershell.Activities
         [DefaultValue("")]
         [Category("Parameters")]
         [DisplayName("Script code")]
-        [Description("Enter the Powershell script code that you want to be executed. For example: mkdir 'C:\\\\Bramelia Solutions' (this command creates a folder with the specified path)")]
+        [Description("Enter the Powershell script code that you want to be executed. For example: mkdir 'C:\\\\Flowster Solutions' (this command creates a folder with the specified path)")]
         [Browsable(true)]
         [ShowDropDownAttribute(true)]
         [Editor(typeof(ComboArgsFromValueEditor), typeof(DialogPropertyValueEditor))]
@@ -103,7 +103,7 @@ namespace RALVIDOR.Bramelia.ActivityLibrary.Powershell.Activities
         [DefaultValue("")]
         [Category("Parameters")]
         [DisplayName("Include Administrator Scripts")]
-        [Description("Specify whether to include the selected Scripts from the Bramelia Administrator")]
+        [Description("Specify whether to include the selected Scripts from the Flowster Administrator")]
         [Browsable(true)]
         [ShowDropDownAttribute(true)]
         [Editor(typeof(YesNoEditor), typeof(PropertyValueEditor))]
@@ -165,7 +165,7 @@ namespace RALVIDOR.Bramelia.ActivityLibrary.Powershell.Activities
         /// <summary>
         /// Gets or sets the password binding for the remote connection
         /// </summary>
-        [Description("Bind to a variable containing the encrypted password for the PS machine host. (This parameter is used only when the user wants to send an encripted password from outside the task, for example Bramelia Studio Portal)")]
+        [Description("Bind to a variable containing the encrypted password for the PS machine host. (This parameter is used only when the user wants to send an encripted password from outside the task, for example Flowster Studio Portal)")]
         [Category("Parameters Remoting")]
         [Browsable(true)]
         [DisplayName("Remote Password Binding")]
@@ -198,7 +198,7 @@ namespace RALVIDOR.Bramelia.ActivityLibrary.Powershell.Activities
         /// <summary>
         /// Gets or sets the password binding for the script
         /// </summary>
-        [Description("Bind to a variable containing the encrypted password for the script. (This parameter is used only when the user wants to send an encripted password from outside the task, for example Bramelia Studio Portal)")]
+        [Description("Bind to a variable containing the encrypted password for the script. (This parameter is used only when the user wants to send an encripted password from outside the task, for example Flowster Studio Portal)")]
         [Category("Parameters")]
         [Browsable(true)]
         [DisplayName("Password Binding")]
@@ -260,7 +260,7 @@ namespace RALVIDOR.Bramelia.ActivityLibrary.Powershell.Activities
             {
                 string additionalScripts = string.Empty;
 
-                // add bramelia administrator scripts if requested by configuration
+                // add flowster administrator scripts if requested by configuration
                 if (IncludeAdministratorScripts == YesNo.Yes.ToString())
                 {
                     List<Tuple<string, string, object>> scripts = context.GetExtension<List<Tuple<string, string, object>>>();

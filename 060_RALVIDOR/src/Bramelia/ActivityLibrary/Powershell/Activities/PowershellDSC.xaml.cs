@@ -1,7 +1,7 @@
-using RALVIDOR.Bramelia.Common.ActivityLibrary;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.Attributes;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.Classes;
-using RALVIDOR.Bramelia.Common.SystemConstants;
+using RALVIDOR.Flowster.Common.ActivityLibrary;
+using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
+using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
+using RALVIDOR.Flowster.Common.SystemConstants;
 using System;
 using System.Activities;
 using System.Activities.Presentation.PropertyEditing;
@@ -10,19 +10,19 @@ using System.Linq;
 using System.Management.Automation;
 using System.Management.Automation.Runspaces;
 using System.Text;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.ParameterEditors;
-using RALVIDOR.Bramelia.ActivityLibrary.Powershell.Designers;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.Classes.DatabaseClasses;
+using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
+using RALVIDOR.Flowster.ActivityLibrary.Powershell.Designers;
+using RALVIDOR.Flowster.Common.ActivityLibrary.Classes.DatabaseClasses;
 using System.Linq.Expressions;
-using RALVIDOR.Bramelia.ActivityLibrary.Powershell.Classes;
+using RALVIDOR.Flowster.ActivityLibrary.Powershell.Classes;
 
-namespace RALVIDOR.Bramelia.ActivityLibrary.Powershell.Activities
+namespace RALVIDOR.Flowster.ActivityLibrary.Powershell.Activities
 {
     [ActivityTreeIcon("TalveNix.Common.Resources.Images.psscript.png")]
     [DesignerAttribute(typeof(PowershellDSCDesigner))]
     [CustomDescriptionAttribute("Sends the compiled configuration files (.mof) to the MS Configuration Service for execution")]
     [DisplayName("Powershell DSC")]
-    [ActivityTreePathAttribute("Bramelia Solutions/Powershell")]
+    [ActivityTreePathAttribute("Flowster Solutions/Powershell")]
     [ShowInToolboxAttribute(true)]
     public sealed class PowershellDSC : RALVIDORActivityBase
     {
@@ -57,7 +57,7 @@ namespace RALVIDOR.Bramelia.ActivityLibrary.Powershell.Activities
         public string PasswordRemote { get; set; }
 
         [DisplayName("Remote Password Binding")]
-        [Description("Bind to a variable containing the encrypted password for the PS machine host. (This parameter is used only when the user wants to send an encripted password from outside the task, for example Bramelia Studio Portal)")]
+        [Description("Bind to a variable containing the encrypted password for the PS machine host. (This parameter is used only when the user wants to send an encripted password from outside the task, for example Flowster Studio Portal)")]
         [Browsable(true)]
         [ShowDropDown(true)]
         [Category("Parameters")]

@@ -6,8 +6,8 @@ using System.Linq;
 using System.Management.Automation;
 using System.Management.Automation.Runspaces;
 using System.ServiceProcess;
-using DesignPool = RALVIDOR.Bramelia.Common.DesignPool.ParameterEditors.Classes;
-namespace RALVIDOR.Bramelia.ActivityLibrary.Powershell.Classes
+using DesignPool = RALVIDOR.Flowster.Common.DesignPool.ParameterEditors.Classes;
+namespace RALVIDOR.Flowster.ActivityLibrary.Powershell.Classes
 {
     public static class PowershellHelperOld
     {

@@ -5,7 +5,7 @@ using System.Diagnostics.Contracts;
 using System.Management.Automation;
 using System.Timers;
 
-namespace RALVIDOR.Bramelia.ActivityLibrary.Powershell.Classes
+namespace RALVIDOR.Flowster.ActivityLibrary.Powershell.Classes
 {
     [Serializable]
     public class PsResultOld

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 
-namespace RALVIDOR.Bramelia.ActivityLibrary.Powershell.Classes
+namespace RALVIDOR.Flowster.ActivityLibrary.Powershell.Classes
 {
     [Serializable]
     public class ScriptParameters

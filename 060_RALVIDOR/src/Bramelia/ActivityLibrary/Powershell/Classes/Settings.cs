@@ -3,7 +3,7 @@ using System.IO;
 using System.Reflection;
 using System.Runtime.Serialization;
 
-namespace RALVIDOR.Bramelia.ActivityLibrary.Powershell.Classes
+namespace RALVIDOR.Flowster.ActivityLibrary.Powershell.Classes
 {
     public class Settings
     {
@@ -12,9 +12,9 @@ namespace RALVIDOR.Bramelia.ActivityLibrary.Powershell.Classes
 
         public string AIConfiguration { get; set; }
 
-        public static RALVIDOR.Bramelia.Common.ActivityLibrary.Classes.Settings GetCommonSettings()
+        public static RALVIDOR.Flowster.Common.ActivityLibrary.Classes.Settings GetCommonSettings()
         {
-            RALVIDOR.Bramelia.Common.ActivityLibrary.Classes.Settings retVal = new RALVIDOR.Bramelia.Common.ActivityLibrary.Classes.Settings();
+            RALVIDOR.Flowster.Common.ActivityLibrary.Classes.Settings retVal = new RALVIDOR.Flowster.Common.ActivityLibrary.Classes.Settings();
             string configFilePath = null;
             try
             {
@@ -32,7 +32,7 @@ namespace RALVIDOR.Bramelia.ActivityLibrary.Powershell.Classes
             catch { }
             if(string.IsNullOrEmpty(configFilePath))
             {
-                configFilePath = System.IO.Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "Bramelia Solutions", "Bramelia Studio", "Designer", "Settings.config");
+                configFilePath = System.IO.Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "Flowster Solutions", "Flowster Studio", "Designer", "Settings.config");
             }
             if (File.Exists(configFilePath))
             {
@@ -40,7 +40,7 @@ namespace RALVIDOR.Bramelia.ActivityLibrary.Powershell.Classes
                 {
                     try
                     {
-                        retVal = new DataContractSerializer(typeof(RALVIDOR.Bramelia.Common.ActivityLibrary.Classes.Settings)).ReadObject(fs) as RALVIDOR.Bramelia.Common.ActivityLibrary.Classes.Settings;
+                        retVal = new DataContractSerializer(typeof(RALVIDOR.Flowster.Common.ActivityLibrary.Classes.Settings)).ReadObject(fs) as RALVIDOR.Flowster.Common.ActivityLibrary.Classes.Settings;
                     }
                     catch (Exception)
                     {

@@ -1,7 +1,7 @@
-using RALVIDOR.Bramelia.Common.DesignPool.ParameterEditors.Classes;
+using RALVIDOR.Flowster.Common.DesignPool.ParameterEditors.Classes;
 using System.Collections.Generic;
 
-namespace RALVIDOR.Bramelia.ActivityLibrary.Powershell.Classes
+namespace RALVIDOR.Flowster.ActivityLibrary.Powershell.Classes
 {
     public class WorkOld : System.MarshalByRefObject
     {

@@ -1,4 +1,4 @@
-namespace RALVIDOR.Bramelia.ActivityLibrary.Powershell.ParameterEditors
+namespace RALVIDOR.Flowster.ActivityLibrary.Powershell.ParameterEditors
 {
     public enum ValidationLevel
     {

@@ -1,9 +1,9 @@
-using RALVIDOR.Bramelia.Common.ActivityLibrary.Attributes;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.Classes;
+using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
+using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
 using System;
 
 
-namespace RALVIDOR.Bramelia.Common.ActivityLibrary.Attributes
+namespace RALVIDOR.Flowster.Common.ActivityLibrary.Attributes
 {
     public class ActivityTreeIcon : Attribute
     {

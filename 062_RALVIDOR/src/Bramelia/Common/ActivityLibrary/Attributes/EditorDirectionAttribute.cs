@@ -1,6 +1,6 @@
 using System;
 
-namespace RALVIDOR.Bramelia.Common.ActivityLibrary.Attributes
+namespace RALVIDOR.Flowster.Common.ActivityLibrary.Attributes
 {
     public class EditorDirectionAttribute : Attribute
     {

@@ -7,7 +7,7 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 
-namespace RALVIDOR.Bramelia.Common.ActivityLibrary.Classes
+namespace RALVIDOR.Flowster.Common.ActivityLibrary.Classes
 {
     public class AssemblyHelpers
     {

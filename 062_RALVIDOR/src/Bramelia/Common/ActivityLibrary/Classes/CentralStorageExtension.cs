@@ -1,6 +1,6 @@
 using System;
 
-namespace RALVIDOR.Bramelia.Common.ActivityLibrary.Classes
+namespace RALVIDOR.Flowster.Common.ActivityLibrary.Classes
 {
     /// <summary>
     /// Object to save parameter for an extension to organize the Workflows

@@ -1,6 +1,6 @@
 using System.ComponentModel;
 
-namespace RALVIDOR.Bramelia.Common.ActivityLibrary.Classes
+namespace RALVIDOR.Flowster.Common.ActivityLibrary.Classes
 {
     /// <summary>
     /// Bindable model. Each setter raises PropertyChanged with its property name, even when the

@@ -1,6 +1,6 @@
 using System;
 
-namespace RALVIDOR.Bramelia.Common.ActivityLibrary.Classes
+namespace RALVIDOR.Flowster.Common.ActivityLibrary.Classes
 {
     /// <summary>
     /// Represents the data that is send by the snippet

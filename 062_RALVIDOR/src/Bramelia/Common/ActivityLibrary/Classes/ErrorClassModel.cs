@@ -1,4 +1,4 @@
-namespace RALVIDOR.Bramelia.Common.ActivityLibrary.Classes
+namespace RALVIDOR.Flowster.Common.ActivityLibrary.Classes
 {
     /// <summary>
     /// Model with to save parameter for a given retry state

@@ -1,7 +1,7 @@
 using System;
 using System.Security.Policy;
 
-namespace RALVIDOR.Bramelia.Common.ActivityLibrary.Classes
+namespace RALVIDOR.Flowster.Common.ActivityLibrary.Classes
 {
     /// <summary>
     /// Object that whose methods are executed in a seperate App Domain, thus provising isolation.

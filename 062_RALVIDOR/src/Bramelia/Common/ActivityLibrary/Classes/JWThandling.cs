@@ -1,18 +1,18 @@
 using System;
 using System.IdentityModel.Tokens.Jwt;
 
-namespace RALVIDOR.Bramelia.Common.ActivityLibrary.Classes
+namespace RALVIDOR.Flowster.Common.ActivityLibrary.Classes
 {
     /// <summary>
     /// Carries a token, an exception message, or both exactly as given. The constructor checks
     /// neither, so either may be null.
     /// </summary>
-    public class BrameliaTokenResponse
+    public class FlowsterTokenResponse
     {
         public JWTToken Token { get; set; }
         public string Exception { get; set; }
 
-        public BrameliaTokenResponse(JWTToken token, string exc)
+        public FlowsterTokenResponse(JWTToken token, string exc)
         {
             Token = token;
             Exception = exc;

@@ -1,7 +1,7 @@
 using System;
 using System.ComponentModel;
 
-namespace RALVIDOR.Bramelia.Common.ActivityLibrary.Classes
+namespace RALVIDOR.Flowster.Common.ActivityLibrary.Classes
 {
     [AttributeUsage(AttributeTargets.All, AllowMultiple = false, Inherited = true)]
     public sealed class ParameterSpecificCategoryAttribute : CategoryAttribute

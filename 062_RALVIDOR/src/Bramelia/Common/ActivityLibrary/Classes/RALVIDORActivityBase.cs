@@ -6,25 +6,25 @@ using System.Diagnostics;
 using System.Linq;
 using System.Activities;
 using System.Runtime.CompilerServices;
-using RALVIDOR.Bramelia.Common.Utils;
+using RALVIDOR.Flowster.Common.Utils;
 using System.Collections.ObjectModel;
 using System.Reflection;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.ParameterEditors.Classes;
-using RALVIDOR.Bramelia.Common.DesignPool.ParameterEditors.Classes;
-using RALVIDOR.Bramelia.ActivityLibrary.Classes;
+using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.Classes;
+using RALVIDOR.Flowster.Common.DesignPool.ParameterEditors.Classes;
+using RALVIDOR.Flowster.ActivityLibrary.Classes;
 using Newtonsoft.Json;
 using System.Threading;
 using System.Threading.Tasks;
 using System.Activities.Tracking;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.Attributes;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.ParameterEditors;
+using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
+using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
 using System.Runtime.InteropServices;
 using System.IO;
 using System.Text;
 using System.Runtime.Serialization;
 using System.Windows;
 
-namespace RALVIDOR.Bramelia.Common.ActivityLibrary.Classes
+namespace RALVIDOR.Flowster.Common.ActivityLibrary.Classes
 {
     /// <summary>
     /// Base for the library's workflow activities; hidden from the toolbox. Enabled, StopOnError
@@ -290,7 +290,7 @@ namespace RALVIDOR.Bramelia.Common.ActivityLibrary.Classes
                 }
 
                 //Initialize settings file path
-                SettingsPath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "Bramelia Solutions", "Bramelia Studio", "Designer", "Settings.config");
+                SettingsPath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "Flowster Solutions", "Flowster Studio", "Designer", "Settings.config");
             }
 
             ValuesAreNeeded = false;

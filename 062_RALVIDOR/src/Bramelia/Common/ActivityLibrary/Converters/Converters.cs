@@ -11,12 +11,12 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Data;
 using Microsoft.VisualBasic.Activities;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.Classes;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.ParameterEditors;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.ParameterEditors.Classes;
-using RALVIDOR.Bramelia.Common.Utils;
+using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
+using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
+using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.Classes;
+using RALVIDOR.Flowster.Common.Utils;
 
-namespace RALVIDOR.Bramelia.Common.ActivityLibrary.Converters
+namespace RALVIDOR.Flowster.Common.ActivityLibrary.Converters
 {
     /// <summary>
     /// Multi-binding converter for a property editor. values[1] must be the PropertyEntry being

@@ -1,19 +1,19 @@
-using RALVIDOR.Bramelia.Common.ActivityLibrary.Attributes;
+using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
 using System;
 using System.Activities;
 using System.Activities.Presentation.PropertyEditing;
 using System.ComponentModel;
 using System.DirectoryServices;
 using System.Threading;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.ParameterEditors;
+using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
 using System.DirectoryServices.ActiveDirectory;
-using RALVIDOR.Bramelia.ActivityLibrary.ActiveDirectory.Helpers;
-using RALVIDOR.Bramelia.ActivityLibrary.ActiveDirectory.Designers;
-using RALVIDOR.Bramelia.ActivityLibrary.Classes.ADirectory;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.Classes;
-using RALVIDOR.Bramelia.Common.ActivityLibrary;
+using RALVIDOR.Flowster.ActivityLibrary.ActiveDirectory.Helpers;
+using RALVIDOR.Flowster.ActivityLibrary.ActiveDirectory.Designers;
+using RALVIDOR.Flowster.ActivityLibrary.Classes.ADirectory;
+using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
+using RALVIDOR.Flowster.Common.ActivityLibrary;
 
-namespace RALVIDOR.Bramelia.ActivityLibrary.ActiveDirectory.Activities
+namespace RALVIDOR.Flowster.ActivityLibrary.ActiveDirectory.Activities
 {
     /// <summary>
     /// One directory user is added to one group by appending the user's distinguished name to the
@@ -21,7 +21,7 @@ namespace RALVIDOR.Bramelia.ActivityLibrary.ActiveDirectory.Activities
     /// reported through the output arguments.
     /// </summary>
     [CustomDescription("Adds specified user to specified group")]
-    [ActivityTreePath("Bramelia Solutions/Directory/Active Directory")]
+    [ActivityTreePath("Flowster Solutions/Directory/Active Directory")]
     [ActivityTreeIcon("TalveNix.Common.Resources.Images.vm_add_16x16.png")]
     [ShowInToolbox(true)]
     [DisplayName("Add user to group extended")]

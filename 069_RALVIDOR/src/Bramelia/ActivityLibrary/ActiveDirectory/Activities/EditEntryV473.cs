@@ -8,25 +8,25 @@ using System.DirectoryServices;
 using System.Globalization;
 using System.Linq;
 using System.Reflection;
-using RALVIDOR.Bramelia.ActivityLibrary.Classes.ADirectory;
-using RALVIDOR.Bramelia.ActivityLibrary.ActiveDirectory.Designers;
-using RALVIDOR.Bramelia.ActivityLibrary.ActiveDirectory.Helpers;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.Attributes;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.Classes;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.ParameterEditors;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.ParameterEditors.Classes;
-using YesNoEditor = RALVIDOR.Bramelia.Common.ActivityLibrary.ParameterEditors.YesNoEditor;
-using UseExtendedValueEditor = RALVIDOR.Bramelia.Common.ActivityLibrary.ParameterEditors.UseExtendedValueEditor;
-using NamedValueCollectionEditor = RALVIDOR.Bramelia.Common.ActivityLibrary.ParameterEditors.NamedValueCollectionEditor;
-using ComboArgsFromValueEditor = RALVIDOR.Bramelia.Common.ActivityLibrary.ParameterEditors.ComboArgsFromValueEditor;
+using RALVIDOR.Flowster.ActivityLibrary.Classes.ADirectory;
+using RALVIDOR.Flowster.ActivityLibrary.ActiveDirectory.Designers;
+using RALVIDOR.Flowster.ActivityLibrary.ActiveDirectory.Helpers;
+using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
+using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
+using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
+using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.Classes;
+using YesNoEditor = RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.YesNoEditor;
+using UseExtendedValueEditor = RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.UseExtendedValueEditor;
+using NamedValueCollectionEditor = RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.NamedValueCollectionEditor;
+using ComboArgsFromValueEditor = RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.ComboArgsFromValueEditor;
 
-namespace RALVIDOR.Bramelia.ActivityLibrary.ActiveDirectory.Activities
+namespace RALVIDOR.Flowster.ActivityLibrary.ActiveDirectory.Activities
 {
 	/// <summary>
 	/// Edits specified attribute values of a specified input entry
 	/// </summary>
 	[CustomDescription("Edits specified attribute values of a specified input entry")]
-	[ActivityTreePath("Bramelia Solutions/Directory/Active Directory")]
+	[ActivityTreePath("Flowster Solutions/Directory/Active Directory")]
     [ActivityTreeIcon("TalveNix.Common.Resources.Images.vm_edit_16x16.png")]
 	[ShowInToolbox(true)]
 	[DisplayName("Edit Entry")]

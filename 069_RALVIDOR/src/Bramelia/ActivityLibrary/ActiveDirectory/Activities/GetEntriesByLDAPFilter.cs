@@ -1,8 +1,8 @@
-using RALVIDOR.Bramelia.ActivityLibrary.ActiveDirectory.Helpers;
-using RALVIDOR.Bramelia.ActivityLibrary.Classes.ADirectory;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.Attributes;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.Classes;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.ParameterEditors;
+using RALVIDOR.Flowster.ActivityLibrary.ActiveDirectory.Helpers;
+using RALVIDOR.Flowster.ActivityLibrary.Classes.ADirectory;
+using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
+using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
+using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
 using System;
 using System.Activities;
 using System.Activities.Presentation.PropertyEditing;
@@ -15,10 +15,10 @@ using System.DirectoryServices;
 using System.Linq;
 using System.Text;
 
-namespace RALVIDOR.Bramelia.ActivityLibrary.ActiveDirectory.Activities
+namespace RALVIDOR.Flowster.ActivityLibrary.ActiveDirectory.Activities
 {
     [CustomDescription("Retrieves a collection of Active Directory entries (paths) based on the input filters")]
-    [ActivityTreePath("Bramelia Solutions/Directory/Active Directory")]
+    [ActivityTreePath("Flowster Solutions/Directory/Active Directory")]
     [ActivityTreeIcon("TalveNix.Common.Resources.Images.vm_16x16.png")]
     [ShowInToolbox(true)]
     [DisplayName("Get Entries by LDAP Filter")]

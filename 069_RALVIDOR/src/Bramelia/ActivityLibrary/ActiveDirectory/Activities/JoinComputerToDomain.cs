@@ -1,17 +1,17 @@
-using RALVIDOR.Bramelia.ActivityLibrary.ActiveDirectory.Helpers;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.Attributes;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.Classes;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.ParameterEditors;
+using RALVIDOR.Flowster.ActivityLibrary.ActiveDirectory.Helpers;
+using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
+using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
+using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
 using System;
 using System.Activities;
 using System.Activities.Presentation.PropertyEditing;
 using System.ComponentModel;
 using System.Management;
 
-namespace RALVIDOR.Bramelia.ActivityLibrary.ActiveDirectory.Activities
+namespace RALVIDOR.Flowster.ActivityLibrary.ActiveDirectory.Activities
 {
     [CustomDescription("Joins a computer to the specified domain")]
-    [ActivityTreePath("Bramelia Solutions/Directory/Active Directory")]
+    [ActivityTreePath("Flowster Solutions/Directory/Active Directory")]
     [ActivityTreeIcon("TalveNix.Common.Resources.Images.vm_add_16x16.png")]
     [ShowInToolbox(true)]
     [DisplayName("Join computer to Domain")]
@@ -57,7 +57,7 @@ namespace RALVIDOR.Bramelia.ActivityLibrary.ActiveDirectory.Activities
         [DisplayName("Password Binding")]
         [Description("Bind to a variable containing the encrypted password for connection." +
             " (This parameter is used only when the user wants to send an encripted password" +
-            " from outside the task, for example Bramelia Studio Portal)")]
+            " from outside the task, for example Flowster Studio Portal)")]
         [Browsable(true)]
         [ShowDropDown(true)]
         [Editor(typeof(ComboArgsFromValueEditor), typeof(DialogPropertyValueEditor))]

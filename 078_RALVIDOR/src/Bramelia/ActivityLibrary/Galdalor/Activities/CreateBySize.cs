@@ -1,17 +1,17 @@
 using System;
 using System.ComponentModel;
 using System.Activities;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.Classes;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.Attributes;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.ParameterEditors;
-using RALVIDOR.Bramelia.ActivityLibrary.Galdalor.Designers;
+using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
+using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
+using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
+using RALVIDOR.Flowster.ActivityLibrary.Galdalor.Designers;
 using System.Activities.Presentation.PropertyEditing;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.Finders;
-using RALVIDOR.Bramelia.ActivityLibrary.Galdalor.Classes;
+using RALVIDOR.Flowster.Common.ActivityLibrary.Finders;
+using RALVIDOR.Flowster.ActivityLibrary.Galdalor.Classes;
 
 
 
-namespace RALVIDOR.Bramelia.ActivityLibrary.Galdalor.Activities
+namespace RALVIDOR.Flowster.ActivityLibrary.Galdalor.Activities
 {
     #region Properties
 
@@ -21,7 +21,7 @@ namespace RALVIDOR.Bramelia.ActivityLibrary.Galdalor.Activities
     [ActivityTreeIcon("TalveNix.Common.Resources.Images.vm_add_16x16.png")]
     [DisplayName("Create by size")]
     [CustomDescriptionAttribute("Creates LUN by specific parameters")]
-    [ActivityTreePathAttribute("Bramelia Solutions/Storage/Galdalor/LUN")]
+    [ActivityTreePathAttribute("Flowster Solutions/Storage/Galdalor/LUN")]
     [ShowInToolboxAttribute(true)]
     [Designer(typeof(CreateContactDesigner))]
 

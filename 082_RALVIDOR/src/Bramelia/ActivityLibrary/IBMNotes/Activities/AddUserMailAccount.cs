@@ -1,11 +1,11 @@
-namespace RALVIDOR.Bramelia.ActivityLibrary.IBMNotes.Activities
+namespace RALVIDOR.Flowster.ActivityLibrary.IBMNotes.Activities
 {
-    using RALVIDOR.Bramelia.ActivityLibrary.IBMNotes.Designers;
-    using RALVIDOR.Bramelia.Common.ActivityLibrary.Attributes;
-    using RALVIDOR.Bramelia.Common.ActivityLibrary.ParameterEditors;
-    using RALVIDOR.Bramelia.ActivityLibrary.IBMNotes.Classes;
-    using RALVIDOR.Bramelia.ActivityLibrary.LotusNotes.Classes;
-    using RALVIDOR.Bramelia.Common.ActivityLibrary.Classes;
+    using RALVIDOR.Flowster.ActivityLibrary.IBMNotes.Designers;
+    using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
+    using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
+    using RALVIDOR.Flowster.ActivityLibrary.IBMNotes.Classes;
+    using RALVIDOR.Flowster.ActivityLibrary.LotusNotes.Classes;
+    using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
     using System;
     using System.Activities;
     using System.ComponentModel;
@@ -19,7 +19,7 @@ namespace RALVIDOR.Bramelia.ActivityLibrary.IBMNotes.Activities
     [ActivityTreeIcon("TalveNix.Common.Resources.Images.vm_add_16x16.png")]
     [DisplayName("Add User Mail Account")]
     [CustomDescription("Creates a new user mail account. This activity can be executed only if the Lotus Domino is installed on machine")]
-    [ActivityTreePath("Bramelia Solutions/Mail/IBM Notes")]
+    [ActivityTreePath("Flowster Solutions/Mail/IBM Notes")]
     [ShowInToolbox(true)]
     [Designer(typeof(CreateContactDesigner))]
     public sealed class AddUserMailAccount : RALVIDORActivityBase
@@ -54,7 +54,7 @@ namespace RALVIDOR.Bramelia.ActivityLibrary.IBMNotes.Activities
 
         [Category("Parameters")]
         [DisplayName("Organisation Unit")]
-        [Description("Enter the organisation unit name e.g. Bramelia")]
+        [Description("Enter the organisation unit name e.g. Flowster")]
         [DefaultValue("")]
         [RequiredArgument]
         [Browsable(true)]
@@ -136,7 +136,7 @@ namespace RALVIDOR.Bramelia.ActivityLibrary.IBMNotes.Activities
         [Editor(typeof(PasswordEditor), typeof(DialogPropertyValueEditor))]
         public string CertPassword { get; set; }
 
-        [Description("Bind to a variable containing the encrypted password for the IBM Notes certifier provided. (This parameter is used only when the user wants to send an encripted password from outside the task, for example Bramelia Studio Portal)")]
+        [Description("Bind to a variable containing the encrypted password for the IBM Notes certifier provided. (This parameter is used only when the user wants to send an encripted password from outside the task, for example Flowster Studio Portal)")]
         [Category("Parameters")]
         [Browsable(true)]
         [DisplayName("Certifier Password Binding")]
@@ -187,7 +187,7 @@ namespace RALVIDOR.Bramelia.ActivityLibrary.IBMNotes.Activities
         [Editor(typeof(PasswordEditor), typeof(DialogPropertyValueEditor))]
         public string UserPassword { get; set; }
 
-        [Description("Bind to a variable containing the encrypted password for the IBM Notes user ID file provided. (This parameter is used only when the user wants to send an encripted password from outside the task, for example Bramelia Studio Portal)")]
+        [Description("Bind to a variable containing the encrypted password for the IBM Notes user ID file provided. (This parameter is used only when the user wants to send an encripted password from outside the task, for example Flowster Studio Portal)")]
         [Category("Parameters")]
         [Browsable(true)]
         [DisplayName("User Password Binding")]
@@ -239,8 +239,8 @@ namespace RALVIDOR.Bramelia.ActivityLibrary.IBMNotes.Activities
                 System.Threading.Thread.Sleep(1000);
                 return File.ReadAllText(Path.Combine(
                     Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData),
-                "Bramelia Solutions",
-                "Bramelia Studio",
+                "Flowster Solutions",
+                "Flowster Studio",
                 "Designer",
                 "LotusLog.txt"));
             }

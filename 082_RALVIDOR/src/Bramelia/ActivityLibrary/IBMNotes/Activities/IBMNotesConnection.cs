@@ -1,12 +1,12 @@
-using RALVIDOR.Bramelia.Common.ActivityLibrary.Attributes;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.Classes;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.ParameterEditors;
+using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
+using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
+using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
 using System;
 using System.Activities;
 using System.Activities.Presentation.PropertyEditing;
 using System.ComponentModel;
 
-namespace RALVIDOR.Bramelia.ActivityLibrary.IBMNotes.Activities
+namespace RALVIDOR.Flowster.ActivityLibrary.IBMNotes.Activities
 {
     /// <summary>
     /// A class that represents an activity which connects to IBM Notes server and create a session.
@@ -14,7 +14,7 @@ namespace RALVIDOR.Bramelia.ActivityLibrary.IBMNotes.Activities
     [ActivityTreeIcon("TalveNix.Common.Resources.Images.globe_up_16x16.png")]
     [DisplayName("Connect To IBM Notes")]
     [CustomDescription("Connects to the specified IBM Notes account and outputs a IBM Notes client connection")]
-    [ActivityTreePathAttribute("Bramelia Solutions/Mail/IBM Notes")]
+    [ActivityTreePathAttribute("Flowster Solutions/Mail/IBM Notes")]
     [ShowInToolbox(true)]
     [Designer(typeof(Designers.LotusNotesConnectionDesigner))]
     public sealed class IBMNotesConnection : RALVIDORActivityBase
@@ -39,7 +39,7 @@ namespace RALVIDOR.Bramelia.ActivityLibrary.IBMNotes.Activities
         [RequiredArgument]
         [Browsable(true)]
         [ShowDropDown(true)]
-        [Editor(typeof(RALVIDOR.Bramelia.Common.ActivityLibrary.ParameterEditors.ComboArgsFromValueEditor), typeof(DialogPropertyValueEditor))]
+        [Editor(typeof(RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.ComboArgsFromValueEditor), typeof(DialogPropertyValueEditor))]
         public InArgument<string> ServerName { get; set; }
 
         /// <summary>
@@ -52,7 +52,7 @@ namespace RALVIDOR.Bramelia.ActivityLibrary.IBMNotes.Activities
         [RequiredArgument]
         [Browsable(true)]
         [ShowDropDown(true)]
-        [Editor(typeof(RALVIDOR.Bramelia.Common.ActivityLibrary.ParameterEditors.ComboArgsFromValueEditor), typeof(DialogPropertyValueEditor))]
+        [Editor(typeof(RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.ComboArgsFromValueEditor), typeof(DialogPropertyValueEditor))]
         public InArgument<string> Username { get; set; }
 
         /// <summary>
@@ -68,12 +68,12 @@ namespace RALVIDOR.Bramelia.ActivityLibrary.IBMNotes.Activities
         /// <summary>
         /// Gets or sets the Password Binding parameter
         /// </summary>
-        [Description("Bind to a variable containing the encrypted password for the IBM Notes. (This parameter is used only when the user wants to send an encripted password from outside the task, for example Bramelia Studio Portal)")]
+        [Description("Bind to a variable containing the encrypted password for the IBM Notes. (This parameter is used only when the user wants to send an encripted password from outside the task, for example Flowster Studio Portal)")]
         [Category("Parameters")]
         [Browsable(true)]
         [DisplayName("Password Binding")]
         [ShowDropDown(true)]
-        [Editor(typeof(RALVIDOR.Bramelia.Common.ActivityLibrary.ParameterEditors.ComboArgsFromValueEditor), typeof(DialogPropertyValueEditor))]
+        [Editor(typeof(RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.ComboArgsFromValueEditor), typeof(DialogPropertyValueEditor))]
         public InArgument<string> PasswordBinding { get; set; }
 
         /// <summary>
@@ -83,7 +83,7 @@ namespace RALVIDOR.Bramelia.ActivityLibrary.IBMNotes.Activities
         [DisplayName("Connection")]
         [Description("Outputs a IBM Notes connection. The Ouput of this activity should be used as Input for all Connection parameters used for all activities placed under IBM Notes category.")]
         [ShowDropDown(true)]
-        [Editor(typeof(RALVIDOR.Bramelia.Common.ActivityLibrary.ParameterEditors.ComboArgsForOutArgumentEditor), typeof(DialogPropertyValueEditor))]
+        [Editor(typeof(RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.ComboArgsForOutArgumentEditor), typeof(DialogPropertyValueEditor))]
         public OutArgument<object> session { get; set; }
 
         #endregion

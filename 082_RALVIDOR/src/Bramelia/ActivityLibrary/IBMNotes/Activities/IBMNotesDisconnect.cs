@@ -2,11 +2,11 @@ using System;
 using System.Activities;
 using System.Activities.Presentation.PropertyEditing;
 using System.ComponentModel;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.Attributes;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.ParameterEditors;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.Classes;
+using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
+using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
+using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
 
-namespace RALVIDOR.Bramelia.ActivityLibrary.IBMNotes.Activities
+namespace RALVIDOR.Flowster.ActivityLibrary.IBMNotes.Activities
 {
     /// <summary>
     /// Ends use of a connection made by Connect To IBM Notes. No call to the server is made; the
@@ -15,7 +15,7 @@ namespace RALVIDOR.Bramelia.ActivityLibrary.IBMNotes.Activities
     [ActivityTreeIcon("TalveNix.Common.Resources.Images.globe_down_16x16.png")]
     [DisplayName("Disconnect from IBM Notes")]
     [CustomDescription("Disconnect from IBM Notes")]
-    [ActivityTreePathAttribute("Bramelia Solutions/Mail/IBM Notes")]
+    [ActivityTreePathAttribute("Flowster Solutions/Mail/IBM Notes")]
     [ShowInToolbox(true)]
     [Designer(typeof(Designers.LotusNotesConnectionDesigner))]
     public sealed class IBMNotesDisconnect : RALVIDORActivityBase
@@ -34,7 +34,7 @@ namespace RALVIDOR.Bramelia.ActivityLibrary.IBMNotes.Activities
         [RequiredArgument]
         [Browsable(true)]
         [ShowDropDown(true)]
-        [Editor(typeof(RALVIDOR.Bramelia.Common.ActivityLibrary.ParameterEditors.ComboArgsFromValueEditor), typeof(DialogPropertyValueEditor))]
+        [Editor(typeof(RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.ComboArgsFromValueEditor), typeof(DialogPropertyValueEditor))]
         public InArgument<Object> IBMNotesConnection { get; set; }
 
         protected override void Execute(NativeActivityContext context)

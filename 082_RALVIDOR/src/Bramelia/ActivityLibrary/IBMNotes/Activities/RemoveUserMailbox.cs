@@ -6,13 +6,13 @@ using System.Diagnostics;
 using System.IO;
 using System.Reflection;
 using System.Threading;
-using RALVIDOR.Bramelia.ActivityLibrary.LotusNotes.Classes;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.Attributes;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.ParameterEditors;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.Classes;
-using RALVIDOR.Bramelia.ActivityLibrary.IBMNotes.Classes;
+using RALVIDOR.Flowster.ActivityLibrary.LotusNotes.Classes;
+using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
+using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
+using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
+using RALVIDOR.Flowster.ActivityLibrary.IBMNotes.Classes;
 
-namespace RALVIDOR.Bramelia.ActivityLibrary.IBMNotes.Activities
+namespace RALVIDOR.Flowster.ActivityLibrary.IBMNotes.Activities
 {
     /// <summary>
     /// Removes a mailbox by running the bundled console tool and reading its log. Unlike
@@ -21,7 +21,7 @@ namespace RALVIDOR.Bramelia.ActivityLibrary.IBMNotes.Activities
     [ActivityTreeIcon("TalveNix.Common.Resources.Images.delete_16x16.png")]
     [DisplayName("Remove Mailbox")]
     [CustomDescription("Removes user mailbox")]
-    [ActivityTreePathAttribute("Bramelia Solutions/Mail/IBM Notes")]
+    [ActivityTreePathAttribute("Flowster Solutions/Mail/IBM Notes")]
     [ShowInToolbox(true)]
     [Designer(typeof(Designers.DeleteContactDesigner))]
     public sealed class RemoveUserMailbox : RALVIDORActivityBase
@@ -41,7 +41,7 @@ namespace RALVIDOR.Bramelia.ActivityLibrary.IBMNotes.Activities
         [RequiredArgument]
         [Browsable(true)]
         [ShowDropDown(true)]
-        [Editor(typeof(RALVIDOR.Bramelia.Common.ActivityLibrary.ParameterEditors.ComboArgsFromValueEditor), typeof(DialogPropertyValueEditor))]
+        [Editor(typeof(RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.ComboArgsFromValueEditor), typeof(DialogPropertyValueEditor))]
         public InArgument<Object> IBMNotesConnection { get; set; }
 
         /// <summary>
@@ -49,12 +49,12 @@ namespace RALVIDOR.Bramelia.ActivityLibrary.IBMNotes.Activities
         /// </summary>
         [Category("Parameters")]
         [DisplayName("Remove User")]
-        [Description("Enter the user name which you want to delete. The hierarchical name of the user in canonical or abbreviated form. The username might be composed by: First name, Middle Name, Last name / Organization / Vault ID Name. e.g. Joe John DOE/Bramelia/ExampleOrgNE")]
+        [Description("Enter the user name which you want to delete. The hierarchical name of the user in canonical or abbreviated form. The username might be composed by: First name, Middle Name, Last name / Organization / Vault ID Name. e.g. Joe John DOE/Flowster/ExampleOrgNE")]
         [DefaultValue("")]
         [RequiredArgument]
         [Browsable(true)]
         [ShowDropDown(true)]
-        [Editor(typeof(RALVIDOR.Bramelia.Common.ActivityLibrary.ParameterEditors.ComboArgsFromValueEditor), typeof(DialogPropertyValueEditor))]
+        [Editor(typeof(RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.ComboArgsFromValueEditor), typeof(DialogPropertyValueEditor))]
         public InArgument<string> User { get; set; }
 
 
@@ -67,7 +67,7 @@ namespace RALVIDOR.Bramelia.ActivityLibrary.IBMNotes.Activities
         [DefaultValue("")]
         [Browsable(true)]
         [ShowDropDown(true)]
-        [Editor(typeof(RALVIDOR.Bramelia.Common.ActivityLibrary.ParameterEditors.ComboArgsFromValueEditor), typeof(DialogPropertyValueEditor))]
+        [Editor(typeof(RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.ComboArgsFromValueEditor), typeof(DialogPropertyValueEditor))]
         public InArgument<string> DenyGroup { get; set; }
 
         /// <summary>
@@ -83,12 +83,12 @@ namespace RALVIDOR.Bramelia.ActivityLibrary.IBMNotes.Activities
         /// <summary>
         /// Gets or sets the Password Binding parameter
         /// </summary>
-        [Description("Bind to a variable containing the encrypted password for the IBM Server provided. (This parameter is used only when the user wants to send an encripted password from outside the task, for example Bramelia Studio Portal)")]
+        [Description("Bind to a variable containing the encrypted password for the IBM Server provided. (This parameter is used only when the user wants to send an encripted password from outside the task, for example Flowster Studio Portal)")]
         [Category("Parameters")]
         [Browsable(true)]
         [DisplayName("Server Password Binding")]
         [ShowDropDown(true)]
-        [Editor(typeof(RALVIDOR.Bramelia.Common.ActivityLibrary.ParameterEditors.ComboArgsFromValueEditor), typeof(DialogPropertyValueEditor))]
+        [Editor(typeof(RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.ComboArgsFromValueEditor), typeof(DialogPropertyValueEditor))]
         public InArgument<string> ServerPasswordBinding { get; set; }
 
         /// <summary>
@@ -98,7 +98,7 @@ namespace RALVIDOR.Bramelia.ActivityLibrary.IBMNotes.Activities
         [DisplayName("Result")]
         [Description("Outputs the operation result")]
         [ShowDropDown(true)]
-        [Editor(typeof(RALVIDOR.Bramelia.Common.ActivityLibrary.ParameterEditors.ComboArgsForOutArgumentEditor), typeof(DialogPropertyValueEditor))]
+        [Editor(typeof(RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.ComboArgsForOutArgumentEditor), typeof(DialogPropertyValueEditor))]
         public OutArgument<string> Operation { get; set; }
         
         /// <summary>
@@ -110,7 +110,7 @@ namespace RALVIDOR.Bramelia.ActivityLibrary.IBMNotes.Activities
             try
             {
                 System.Threading.Thread.Sleep(1000);
-                return System.IO.File.ReadAllText(System.IO.Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "Bramelia Solutions", "Bramelia Studio", "Designer", "LotusLog.txt"));
+                return System.IO.File.ReadAllText(System.IO.Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "Flowster Solutions", "Flowster Studio", "Designer", "LotusLog.txt"));
             }
             catch
             {

@@ -6,19 +6,19 @@ using System.Diagnostics;
 using System.IO;
 using System.Reflection;
 using System.Threading;
-using RALVIDOR.Bramelia.ActivityLibrary.LotusNotes.Classes;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.Attributes;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.ParameterEditors;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.Classes;
-using RALVIDOR.Bramelia.ActivityLibrary.IBMNotes.Classes;
+using RALVIDOR.Flowster.ActivityLibrary.LotusNotes.Classes;
+using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
+using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
+using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
+using RALVIDOR.Flowster.ActivityLibrary.IBMNotes.Classes;
 
 
-namespace RALVIDOR.Bramelia.ActivityLibrary.IBMNotes.Activities
+namespace RALVIDOR.Flowster.ActivityLibrary.IBMNotes.Activities
 {
     [ActivityTreeIcon("TalveNix.Common.Resources.Images.vm_add_16x16.png")]
     [DisplayName("Set Database Rights")]
     [CustomDescription("Sets database rights for a user")]
-    [ActivityTreePathAttribute("Bramelia Solutions/Mail/IBM Notes")]
+    [ActivityTreePathAttribute("Flowster Solutions/Mail/IBM Notes")]
     [ShowInToolbox(true)]
     [Designer(typeof(Designers.CreateContactDesigner))]
     public sealed class SetDBRights : RALVIDORActivityBase
@@ -40,7 +40,7 @@ namespace RALVIDOR.Bramelia.ActivityLibrary.IBMNotes.Activities
         [RequiredArgument]
         [Browsable(true)]
         [ShowDropDown(true)]
-        [Editor(typeof(RALVIDOR.Bramelia.Common.ActivityLibrary.ParameterEditors.ComboArgsFromValueEditor), typeof(DialogPropertyValueEditor))]
+        [Editor(typeof(RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.ComboArgsFromValueEditor), typeof(DialogPropertyValueEditor))]
         public InArgument<Object> IBMNotesConnection { get; set; }
 
         /// <summary>
@@ -65,7 +65,7 @@ namespace RALVIDOR.Bramelia.ActivityLibrary.IBMNotes.Activities
         [RequiredArgument]
         [Browsable(true)]
         [ShowDropDown(true)]
-        [Editor(typeof(RALVIDOR.Bramelia.Common.ActivityLibrary.ParameterEditors.ComboArgsFromValueEditor), typeof(DialogPropertyValueEditor))]
+        [Editor(typeof(RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.ComboArgsFromValueEditor), typeof(DialogPropertyValueEditor))]
         public InArgument<string> Database { get; set; }
 
         /// <summary>
@@ -81,12 +81,12 @@ namespace RALVIDOR.Bramelia.ActivityLibrary.IBMNotes.Activities
         /// <summary>
         /// Gets or sets the Password Binding parameter
         /// </summary>
-        [Description("Bind to a variable containing the encrypted password for the IBM Notes user. (This parameter is used only when the user wants to send an encripted password from outside the task, for example Bramelia Studio Portal)")]
+        [Description("Bind to a variable containing the encrypted password for the IBM Notes user. (This parameter is used only when the user wants to send an encripted password from outside the task, for example Flowster Studio Portal)")]
         [Category("Parameters")]
         [Browsable(true)]
         [DisplayName("User Password Binding")]
         [ShowDropDown(true)]
-        [Editor(typeof(RALVIDOR.Bramelia.Common.ActivityLibrary.ParameterEditors.ComboArgsFromValueEditor), typeof(DialogPropertyValueEditor))]
+        [Editor(typeof(RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.ComboArgsFromValueEditor), typeof(DialogPropertyValueEditor))]
         public InArgument<string> UserPasswordBinding { get; set; }
 
         /// <summary>
@@ -99,7 +99,7 @@ namespace RALVIDOR.Bramelia.ActivityLibrary.IBMNotes.Activities
         [RequiredArgument]
         [Browsable(true)]
         [ShowDropDown(true)]
-        [Editor(typeof(RALVIDOR.Bramelia.Common.ActivityLibrary.ParameterEditors.ComboArgsFromValueEditor), typeof(DialogPropertyValueEditor))]
+        [Editor(typeof(RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.ComboArgsFromValueEditor), typeof(DialogPropertyValueEditor))]
         public InArgument<string> User { get; set; }
 
         /// <summary>
@@ -109,7 +109,7 @@ namespace RALVIDOR.Bramelia.ActivityLibrary.IBMNotes.Activities
         [DisplayName("Result")]
         [Description("Outputs the operation result")]
         [ShowDropDown(true)]
-        [Editor(typeof(RALVIDOR.Bramelia.Common.ActivityLibrary.ParameterEditors.ComboArgsForOutArgumentEditor), typeof(DialogPropertyValueEditor))]
+        [Editor(typeof(RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.ComboArgsForOutArgumentEditor), typeof(DialogPropertyValueEditor))]
         public OutArgument<string> Operation { get; set; }
         
        
@@ -122,7 +122,7 @@ namespace RALVIDOR.Bramelia.ActivityLibrary.IBMNotes.Activities
             try
             {
                 System.Threading.Thread.Sleep(1000);
-                return System.IO.File.ReadAllText(System.IO.Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "Bramelia Solutions", "Bramelia Studio", "Designer", "LotusLog.txt"));
+                return System.IO.File.ReadAllText(System.IO.Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "Flowster Solutions", "Flowster Studio", "Designer", "LotusLog.txt"));
             }
             catch
             {

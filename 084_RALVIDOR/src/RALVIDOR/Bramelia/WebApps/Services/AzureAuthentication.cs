@@ -5,7 +5,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 
-namespace RALVIDOR.Bramelia.WebApps.Services
+namespace RALVIDOR.Flowster.WebApps.Services
 {
     public class AuthResult
     {
@@ -118,7 +118,7 @@ namespace RALVIDOR.Bramelia.WebApps.Services
 			return this._sessionService.GetValueForKey<string>("ExternalAccessToken") as string;
 		}
 
-		public async Task<RALVIDOR.Bramelia.WebApps.Models.BrameliaUser> GetUserProfileAsync()
+		public async Task<RALVIDOR.Flowster.WebApps.Models.FlowsterUser> GetUserProfileAsync()
 		{
 			try
           {
@@ -132,7 +132,7 @@ namespace RALVIDOR.Bramelia.WebApps.Services
 							await System.Threading.Tasks.Task.FromResult<object>(null);
 						}));
 					Microsoft.Graph.User me = await graphClient.Me.Request().GetAsync();
-					return new Models.BrameliaUser(me.Id, me.UserPrincipalName, me.UserPrincipalName, me.DisplayName);
+					return new Models.FlowsterUser(me.Id, me.UserPrincipalName, me.UserPrincipalName, me.DisplayName);
 				}
             }
             catch (Exception ex)

@@ -2,12 +2,12 @@ using System.Collections.Generic;
 using System.Net.Http;
 using System.Net.Http.Headers;
 using System.Threading.Tasks;
-using RALVIDOR.Bramelia.WebApps.Models;
+using RALVIDOR.Flowster.WebApps.Models;
 using Microsoft.Graph;
 using Microsoft.AspNetCore.Http;
 using Newtonsoft.Json;
 
-namespace RALVIDOR.Bramelia.WebApps.Services
+namespace RALVIDOR.Flowster.WebApps.Services
 {
     /// <summary>
     /// External directory sign-in, either by client id or app-only with a client secret, followed
@@ -18,7 +18,7 @@ namespace RALVIDOR.Bramelia.WebApps.Services
         Task<AuthResult> AuthenticateAsync(string clientId, string tenantId);
         Task<AuthResult> AuthenticateClientAsync(string clientId, string clientSecret, string tenantId); 
 
-        Task<BrameliaUser> GetUserProfileAsync();
+        Task<FlowsterUser> GetUserProfileAsync();
         Task<IEnumerable<string>> GetMemberGroups();
         string GetToken();
 

@@ -1,7 +1,7 @@
-using RALVIDOR.Bramelia.WebApps.Models;
+using RALVIDOR.Flowster.WebApps.Models;
 using System;
 
-namespace RALVIDOR.Bramelia.WebApps.Services
+namespace RALVIDOR.Flowster.WebApps.Services
 {
     /// <summary>
     /// Per-user session values keyed by string. Reads return object, so callers must cast.

@@ -1,7 +1,7 @@
 using RALVIDOR.WebApps.Extensions;
 using Microsoft.AspNetCore.Http;
 
-namespace RALVIDOR.Bramelia.WebApps.Services
+namespace RALVIDOR.Flowster.WebApps.Services
 {
     public class SessionService : ISessionService
     {

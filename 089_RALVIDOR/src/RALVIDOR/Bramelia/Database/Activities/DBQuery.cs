@@ -2,15 +2,15 @@ using System;
 using System.Activities;
 using System.Activities.Presentation.PropertyEditing;
 using System.ComponentModel;
-using RALVIDOR.Bramelia.ActivityLibrary.CustomActivity.Designers;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.Classes;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.Attributes;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.ParameterEditors;
+using RALVIDOR.Flowster.ActivityLibrary.CustomActivity.Designers;
+using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
+using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
+using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
 using SampleActivityLibrary.Helper.Persistence;
 using System.ServiceProcess;
 using System.Threading;
 
-namespace RALVIDOR.Bramelia.Database.Activities
+namespace RALVIDOR.Flowster.Database.Activities
 {
     /// <summary>
     /// Gets a connection from session, sets Output to true, and closes the connection only when it

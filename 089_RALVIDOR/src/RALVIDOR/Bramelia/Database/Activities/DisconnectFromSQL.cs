@@ -2,13 +2,13 @@ using System;
 using System.Activities;
 using System.Activities.Presentation.PropertyEditing;
 using System.ComponentModel;
-using RALVIDOR.Bramelia.ActivityLibrary.CustomActivity.Designers;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.Classes;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.Attributes;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.ParameterEditors;
+using RALVIDOR.Flowster.ActivityLibrary.CustomActivity.Designers;
+using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
+using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
+using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
 using Classes = SampleActivityLibrary.Helper.Persistence;
 
-namespace RALVIDOR.Bramelia.Database.Activities
+namespace RALVIDOR.Flowster.Database.Activities
 {
     /// <summary>
     /// Ends a session from ConnectToSQL. With stored details, a connection is opened and then

@@ -2,22 +2,22 @@ using System;
 using System.Activities;
 using System.Activities.Presentation.PropertyEditing;
 using System.ComponentModel;
-using RALVIDOR.Bramelia.ActivityLibrary.Azure.Designers;
+using RALVIDOR.Flowster.ActivityLibrary.Azure.Designers;
 using Microsoft.WindowsAzure.Management.Compute;
 using Microsoft.WindowsAzure.Management.Compute.Models;
 using Microsoft.WindowsAzure;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.Attributes;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.Classes;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.ParameterEditors;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.ParameterEditors.YesNoEditor;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.Types;
+using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
+using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
+using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
+using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.YesNoEditor;
+using RALVIDOR.Flowster.Common.ActivityLibrary.Types;
 
-namespace RALVIDOR.Bramelia.ActivityLibrary.Azure.Activities
+namespace RALVIDOR.Flowster.ActivityLibrary.Azure.Activities
 {
     [ActivityTreeIcon("TalveNix.Common.Resources.Images.vm_add_16x16.png")]
     [DisplayName("Create Deployment")]
     [CustomDescription("Uploads a new service package and creates a new deployment on staging or production.")]
-    [ActivityTreePath("Bramelia Solutions/Cloud/Infrastructure/Azure")]
+    [ActivityTreePath("Flowster Solutions/Cloud/Infrastructure/Azure")]
     [ShowInToolbox(false)]
     [Designer(typeof(CreateDeploymentDesigner))]
     public sealed class CreateDeployment : RALVIDORActivityBase

@@ -4,17 +4,17 @@ using System.Activities.Presentation.PropertyEditing;
 using System.ComponentModel;
 using System.Threading;
 using Newtonsoft.Json;
-using RALVIDOR.Bramelia.ActivityLibrary.Azure.Designers;
-using RALVIDOR.Bramelia.ActivityLibrary.Cloud.Azure.Classes;
-using RALVIDOR.Bramelia.ActivityLibrary.Cloud.Azure.Interfaces;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.Attributes;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.Classes;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.DataTypes;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.ParameterEditors;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.ParameterEditors.YesNoEditor;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.Types;
+using RALVIDOR.Flowster.ActivityLibrary.Azure.Designers;
+using RALVIDOR.Flowster.ActivityLibrary.Cloud.Azure.Classes;
+using RALVIDOR.Flowster.ActivityLibrary.Cloud.Azure.Interfaces;
+using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
+using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
+using RALVIDOR.Flowster.Common.ActivityLibrary.DataTypes;
+using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
+using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.YesNoEditor;
+using RALVIDOR.Flowster.Common.ActivityLibrary.Types;
 
-namespace RALVIDOR.Bramelia.ActivityLibrary.Azure.Activities
+namespace RALVIDOR.Flowster.ActivityLibrary.Azure.Activities
 {
     //Icon that shows up in activity tree. 16x16 icon if at all possible : Activity Displayed in Tree/Menu
     [ActivityTreeIcon("TalveNix.Common.Resources.Images.vm_delete_16x16.png")]
@@ -23,7 +23,7 @@ namespace RALVIDOR.Bramelia.ActivityLibrary.Azure.Activities
     //Custom Header Header that is shown when you hover your mouse over the activity in the tree
     [CustomDescription("Delete a storage account.")]
     //Where in the tree the activity shows up. Use "/" for subfolders
-    [ActivityTreePath("Bramelia Solutions/Cloud/Infrastructure/Azure/Storage")] 
+    [ActivityTreePath("Flowster Solutions/Cloud/Infrastructure/Azure/Storage")] 
     [ShowInToolbox(true)]
     [Designer(typeof(DeleteStorageAccountDesigner))]
     public sealed class DeleteStorageAccountV5 : RALVIDORActivityBase

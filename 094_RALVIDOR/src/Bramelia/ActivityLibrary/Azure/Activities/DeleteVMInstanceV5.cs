@@ -1,16 +1,16 @@
-using RALVIDOR.Bramelia.ActivityLibrary.Azure.Designers;
-using RALVIDOR.Bramelia.ActivityLibrary.Cloud.Azure.Classes;
-using RALVIDOR.Bramelia.ActivityLibrary.Cloud.Azure.Interfaces;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.Attributes;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.Classes;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.ParameterEditors;
+using RALVIDOR.Flowster.ActivityLibrary.Azure.Designers;
+using RALVIDOR.Flowster.ActivityLibrary.Cloud.Azure.Classes;
+using RALVIDOR.Flowster.ActivityLibrary.Cloud.Azure.Interfaces;
+using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
+using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
+using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
 using System;
 using System.Activities;
 using System.Activities.Presentation.PropertyEditing;
 using System.ComponentModel;
 using System.Net.Http;
 
-namespace RALVIDOR.Bramelia.ActivityLibrary.Azure.Activities
+namespace RALVIDOR.Flowster.ActivityLibrary.Azure.Activities
 {
     /// <summary>
     /// Deletes a virtual machine through the management REST endpoint on a background thread and
@@ -20,7 +20,7 @@ namespace RALVIDOR.Bramelia.ActivityLibrary.Azure.Activities
     [ShowInToolboxAttribute(true)]
     [DisplayName("Delete VM Instance")]
     [CustomDescription("Delete a vm instance.")]
-    [ActivityTreePath("Bramelia Solutions/Cloud/Infrastructure/Azure/VM")]
+    [ActivityTreePath("Flowster Solutions/Cloud/Infrastructure/Azure/VM")]
     [ActivityTreeIcon("TalveNix.Common.Resources.Images.vm_delete_16x16.png")]
     [Designer(typeof(DeleteVMInstanceDesigner))]
     public sealed class DeleteVMInstanceV5 : RALVIDORActivityBase

@@ -1,9 +1,9 @@
-using RALVIDOR.Bramelia.ActivityLibrary.Azure.Designers;
-using RALVIDOR.Bramelia.ActivityLibrary.Cloud.Azure.Classes;
-using RALVIDOR.Bramelia.ActivityLibrary.Cloud.Azure.Interfaces;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.Attributes;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.Classes;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.ParameterEditors;
+using RALVIDOR.Flowster.ActivityLibrary.Azure.Designers;
+using RALVIDOR.Flowster.ActivityLibrary.Cloud.Azure.Classes;
+using RALVIDOR.Flowster.ActivityLibrary.Cloud.Azure.Interfaces;
+using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
+using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
+using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
 using System;
 using System.Activities;
 using System.Activities.Presentation.PropertyEditing;
@@ -11,7 +11,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Text;
 
-namespace RALVIDOR.Bramelia.ActivityLibrary.Azure.Activities
+namespace RALVIDOR.Flowster.ActivityLibrary.Azure.Activities
 {
     /// <summary>
     /// Reads a deployment record through the management REST endpoint on a background thread and
@@ -21,7 +21,7 @@ namespace RALVIDOR.Bramelia.ActivityLibrary.Azure.Activities
     [ShowInToolboxAttribute(true)]
     [DisplayName("Get Deployment")]
     [CustomDescription("Returns configuration information, status, and system properties for a specific deployment.")]
-    [ActivityTreePath("Bramelia Solutions/Cloud/Infrastructure/Azure/Deployment")]
+    [ActivityTreePath("Flowster Solutions/Cloud/Infrastructure/Azure/Deployment")]
     [ActivityTreeIcon("TalveNix.Common.Resources.Images.vm_save_16x16.png")]
     [Designer(typeof(GetDeploymentDesigner))]
     public sealed class GetDeploymentV5 : RALVIDORActivityBase

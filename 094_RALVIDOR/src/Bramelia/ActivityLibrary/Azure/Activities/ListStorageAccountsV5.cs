@@ -5,16 +5,16 @@ using System.Activities.Presentation.PropertyEditing;
 using System.Collections.Generic;
 using System.Threading;
 using System.ComponentModel;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.Attributes;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.Classes;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.ParameterEditors;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.ParameterEditors.YesNoEditor;
+using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
+using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
+using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
+using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.YesNoEditor;
 using Newtonsoft.Json;
-using RALVIDOR.Bramelia.ActivityLibrary.Azure.Designers;
-using RALVIDOR.Bramelia.ActivityLibrary.Cloud.Azure.Interfaces;
-using RALVIDOR.Bramelia.ActivityLibrary.Cloud.Azure.Classes;
+using RALVIDOR.Flowster.ActivityLibrary.Azure.Designers;
+using RALVIDOR.Flowster.ActivityLibrary.Cloud.Azure.Interfaces;
+using RALVIDOR.Flowster.ActivityLibrary.Cloud.Azure.Classes;
 
-namespace RALVIDOR.Bramelia.ActivityLibrary.Azure.Activities
+namespace RALVIDOR.Flowster.ActivityLibrary.Azure.Activities
 {
     //Icon that shows up in activity tree. 16x16 icon if at all possible : Activity Displayed in Tree/Menu
     [ActivityTreeIcon("TalveNix.Common.Resources.Images.vm_16x16.png")]
@@ -23,7 +23,7 @@ namespace RALVIDOR.Bramelia.ActivityLibrary.Azure.Activities
     //Custom Header Header that is shown when you hover your mouse over the activity in the tree
     [CustomDescription("Lists all storage accounts under the specified subscription.")]
     //Where in the tree the activity shows up. Use "/" for subfolders
-    [ActivityTreePath("Bramelia Solutions/Cloud/Infrastructure/Azure/Storage")] 
+    [ActivityTreePath("Flowster Solutions/Cloud/Infrastructure/Azure/Storage")] 
     [ShowInToolbox(true)]
     [Designer(typeof(ListStorageAccountsDesigner))]
     public sealed class ListStorageAccountsV5 : RALVIDORActivityBase

@@ -1,7 +1,7 @@
-using RALVIDOR.Bramelia.ActivityLibrary.Azure.Designers;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.Attributes;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.Classes;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.ParameterEditors;
+using RALVIDOR.Flowster.ActivityLibrary.Azure.Designers;
+using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
+using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
+using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
 using Microsoft.WindowsAzure;
 using Microsoft.WindowsAzure.Management.Compute;
 using Microsoft.WindowsAzure.Management.Compute.Models;
@@ -11,7 +11,7 @@ using System.Activities.Presentation.PropertyEditing;
 using System.ComponentModel;
 using System.Net;
 
-namespace RALVIDOR.Bramelia.ActivityLibrary.Azure.Activities
+namespace RALVIDOR.Flowster.ActivityLibrary.Azure.Activities
 {
     /// <summary>
     /// Hidden from the toolbox. Unlike the other activities it runs synchronously on the workflow
@@ -20,7 +20,7 @@ namespace RALVIDOR.Bramelia.ActivityLibrary.Azure.Activities
     [ShowInToolboxAttribute(false)]
     [DisplayName("Swap Deployment")]
     [CustomDescription("Swaps between the staging and production deployment environments for a service.")]
-    [ActivityTreePath("Bramelia Solutions/Cloud/Infrastructure/Azure")]
+    [ActivityTreePath("Flowster Solutions/Cloud/Infrastructure/Azure")]
     [ActivityTreeIcon("TalveNix.Common.Resources.Images.refresh_16x16.png")]
     [Designer(typeof(SwapDeploymentDesigner))]
     public sealed class SwapDeployment : RALVIDORActivityBase

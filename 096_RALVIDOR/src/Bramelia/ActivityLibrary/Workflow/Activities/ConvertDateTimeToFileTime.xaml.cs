@@ -2,17 +2,17 @@ using System;
 using System.Activities;
 using System.Activities.Presentation.PropertyEditing;
 using System.Globalization;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.Attributes;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.Classes;
+using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
+using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
 using System.ComponentModel;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.ParameterEditors;
+using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
 
-namespace RALVIDOR.Bramelia.ActivityLibrary.Workflow.Activities
+namespace RALVIDOR.Flowster.ActivityLibrary.Workflow.Activities
 {
     [ActivityTreeIconAttribute("TalveNix.Common.Resources.Images.vm_16x16.png")]
     [DisplayName("Convert From DateTime To FileTime")]
     [CustomDescriptionAttribute("Converts the DateTime value to FileTime")]
-    [ActivityTreePathAttribute("Bramelia Solutions/Workflow")]
+    [ActivityTreePathAttribute("Flowster Solutions/Workflow")]
     [ShowInToolboxAttribute(true)]
     [Designer(typeof(Designers.ConvertDateTimeToFileTimeDesigner))]
     public sealed class ConvertDateTimeToFileTime : RALVIDORActivityBase

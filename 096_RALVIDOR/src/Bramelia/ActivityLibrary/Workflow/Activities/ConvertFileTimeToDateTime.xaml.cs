@@ -1,17 +1,17 @@
 using System;
 using System.Activities;
 using System.Activities.Presentation.PropertyEditing;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.Attributes;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.Classes;
+using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
+using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
 using System.ComponentModel;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.ParameterEditors;
+using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
 
-namespace RALVIDOR.Bramelia.ActivityLibrary.Workflow.Activities
+namespace RALVIDOR.Flowster.ActivityLibrary.Workflow.Activities
 {
     [ActivityTreeIconAttribute("TalveNix.Common.Resources.Images.vm_16x16.png")]
     [DisplayName("Convert From FileTime To DateTime")]
     [CustomDescriptionAttribute("Converts the FileTime value to DateTime")]
-    [ActivityTreePathAttribute("Bramelia Solutions/Workflow")]
+    [ActivityTreePathAttribute("Flowster Solutions/Workflow")]
     [ShowInToolboxAttribute(true)]
     [Designer(typeof(Designers.ConvertFileTimeToDateTimeDesigner))]
     public sealed class ConvertFileTimeToDateTime : RALVIDORActivityBase

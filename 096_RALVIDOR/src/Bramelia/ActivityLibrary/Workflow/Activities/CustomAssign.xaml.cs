@@ -6,16 +6,16 @@ using System.Activities.Presentation.PropertyEditing;
 using System.Collections.ObjectModel;
 using System.ComponentModel;
 using System.Reflection;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.Attributes;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.Classes;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.ParameterEditors;
+using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
+using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
+using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
 
-namespace RALVIDOR.Bramelia.ActivityLibrary.Workflow.Activities
+namespace RALVIDOR.Flowster.ActivityLibrary.Workflow.Activities
 {
     [ActivityTreeIconAttribute("TalveNix.Common.Resources.Images.search_16x16.png")]
     [DisplayName("Custom Assign")]
     [CustomDescriptionAttribute("Assigns a new value to the specified parameter")]
-    [ActivityTreePathAttribute("Bramelia Solutions/Workflow")]
+    [ActivityTreePathAttribute("Flowster Solutions/Workflow")]
     [ShowInToolboxAttribute(false)]
     [Designer(typeof(Designers.CustomAssignDesigner))]
     public sealed class CustomAssign : RALVIDORActivityBase

@@ -1,9 +1,9 @@
-using RALVIDOR.Bramelia.ActivityLibrary.Classes;
-using RALVIDOR.Bramelia.ActivityLibrary.Workflow.Classes;
-using RALVIDOR.Bramelia.ActivityLibrary.Workflow.Designers;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.Attributes;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.Classes;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.ParameterEditors;
+using RALVIDOR.Flowster.ActivityLibrary.Classes;
+using RALVIDOR.Flowster.ActivityLibrary.Workflow.Classes;
+using RALVIDOR.Flowster.ActivityLibrary.Workflow.Designers;
+using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
+using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
+using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
 using System;
 using System.Activities;
 using System.Activities.Presentation.PropertyEditing;
@@ -11,7 +11,7 @@ using System.Activities.Statements;
 using System.Activities.Validation;
 using System.ComponentModel;
 
-namespace RALVIDOR.Bramelia.ActivityLibrary.Workflow.Activities
+namespace RALVIDOR.Flowster.ActivityLibrary.Workflow.Activities
 {
     /// <summary>
     /// Pauses the workflow at this point by creating a bookmark. The bookmark name tells the
@@ -20,7 +20,7 @@ namespace RALVIDOR.Bramelia.ActivityLibrary.Workflow.Activities
     [ActivityTreeIcon("TalveNix.Common.Resources.Images.play_16x16.png")]
     [DisplayName("Persist Workflow State")]
     [CustomDescription("Persists the workflow state with the desired action")]
-    [ActivityTreePath("Bramelia Solutions/Workflow")]
+    [ActivityTreePath("Flowster Solutions/Workflow")]
     [ShowInToolbox(true)]
     [Designer(typeof(PersistWorkflowStateDesigner))]
     public sealed class PersistWorkflowState : RALVIDORActivityBase

@@ -1,11 +1,11 @@
-using RALVIDOR.Bramelia.Common.ActivityLibrary.Classes;
+using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
 using System;
 using System.Activities;
 using System.ComponentModel;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.Attributes;
-using RALVIDOR.Bramelia.ActivityLibrary.Workflow.DomainModel;
-using RALVIDOR.Bramelia.ActivityLibrary.Workflow.Designers;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.ParameterEditors;
+using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
+using RALVIDOR.Flowster.ActivityLibrary.Workflow.DomainModel;
+using RALVIDOR.Flowster.ActivityLibrary.Workflow.Designers;
+using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
 using System.Activities.Presentation.PropertyEditing;
 using RALVIDOR.Helpers.Logger.LogRepository;
 using System.IO;
@@ -15,7 +15,7 @@ using RALVIDOR.Base.ApiCommunication.Clients;
 using RALVIDOR.Base.ApiCommunication;
 using RALVIDOR.Base.ApiCommunication.Models;
 
-namespace RALVIDOR.Bramelia.ActivityLibrary.Workflow.Activities
+namespace RALVIDOR.Flowster.ActivityLibrary.Workflow.Activities
 {
     /// <summary>
     /// This activity stores a custom file in the central storage so that it can be downloaded
@@ -23,7 +23,7 @@ namespace RALVIDOR.Bramelia.ActivityLibrary.Workflow.Activities
     [ActivityTreeIcon("TalveNix.Common.Resources.Images.postit_16x16.png")]
     [DisplayName("Storage Custom File")]
     [CustomDescription("Choose a custom file to be downloaded from storage")]
-    [ActivityTreePath("Bramelia Solutions/Workflow")]
+    [ActivityTreePath("Flowster Solutions/Workflow")]
     [Designer(typeof(LogTrackDataDesigner))]
     [ShowInToolbox(showInToolbox: true)]
     public sealed class SetStorageCustomFile : RALVIDORActivityBase
@@ -68,7 +68,7 @@ namespace RALVIDOR.Bramelia.ActivityLibrary.Workflow.Activities
         public OutArgument<bool> Output { get; set; }
 
         /// <summary>
-        /// Resolves to "&lt;CommonApplicationData&gt;\Bramelia Solutions\Bramelia
+        /// Resolves to "&lt;CommonApplicationData&gt;\Flowster Solutions\Flowster
         /// Studio\Designer\CentralStorage". Returns "" if the folder cannot be resolved.
         /// </summary>
         private static string GetStorageProgramdata()
@@ -76,8 +76,8 @@ namespace RALVIDOR.Bramelia.ActivityLibrary.Workflow.Activities
             try
             {
                 return Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData),
-                                    "Bramelia Solutions",
-                                    "Bramelia Studio",
+                                    "Flowster Solutions",
+                                    "Flowster Studio",
                                     "Designer",
                                     "CentralStorage");
             }

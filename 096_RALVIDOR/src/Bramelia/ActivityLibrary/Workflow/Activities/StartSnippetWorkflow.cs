@@ -1,12 +1,12 @@
 using RALVIDOR.Base.ApiCommunication.Clients;
 using RALVIDOR.Base.ApiCommunication.Models;
 using RALVIDOR.DomainModel;
-using RALVIDOR.Bramelia.ActivityLibrary.Classes;
-using RALVIDOR.Bramelia.ActivityLibrary.Workflow.Designers;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.Attributes;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.Classes;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.ParameterEditors;
-using RALVIDOR.Bramelia.Common.DesignPool.ParameterEditors.Classes;
+using RALVIDOR.Flowster.ActivityLibrary.Classes;
+using RALVIDOR.Flowster.ActivityLibrary.Workflow.Designers;
+using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
+using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
+using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
+using RALVIDOR.Flowster.Common.DesignPool.ParameterEditors.Classes;
 using RALVIDOR.Helpers.Data.Mappers;
 using RALVIDOR.Helpers.Logger.LogRepository;
 using System;
@@ -22,12 +22,12 @@ using System.Web;
 using System.Windows;
 using System.Xaml;
 
-namespace RALVIDOR.Bramelia.ActivityLibrary.Workflow.Activities
+namespace RALVIDOR.Flowster.ActivityLibrary.Workflow.Activities
 {
     [ActivityTreeIcon("TalveNix.Common.Resources.Images.play_16x16.png")]
     [DisplayName("Start Snippet Workflow")]
     [CustomDescription("Starts the specified snippet workflow")]
-    [ActivityTreePath("Bramelia Solutions/Workflow")]
+    [ActivityTreePath("Flowster Solutions/Workflow")]
     [ShowInToolbox(showInToolbox: true)]
     [Designer(typeof(StartSnippetWorkflowDesigner))]
     public sealed class StartSnippetWorkflow : RALVIDORActivityBase

@@ -1,25 +1,25 @@
-namespace RALVIDOR.Bramelia.ActivityLibrary.Workflow.Activities
+namespace RALVIDOR.Flowster.ActivityLibrary.Workflow.Activities
 {
     using System;
     using System.Activities;
     using System.Collections.Generic;
     using System.ComponentModel;
     using System.Linq;
-    using RALVIDOR.Bramelia.Common.ActivityLibrary.Attributes;
-    using RALVIDOR.Bramelia.Common.ActivityLibrary.Classes;
-    using RALVIDOR.Bramelia.Common.ActivityLibrary.ParameterEditors;
-    using RALVIDOR.Bramelia.Common.ActivityLibrary.ParameterEditors.Classes;
-    using RALVIDOR.Bramelia.ActivityLibrary.Classes;
-    using RALVIDOR.Bramelia.ActivityLibrary.Workflow.Designers;
+    using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
+    using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
+    using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
+    using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.Classes;
+    using RALVIDOR.Flowster.ActivityLibrary.Classes;
+    using RALVIDOR.Flowster.ActivityLibrary.Workflow.Designers;
     using RALVIDOR.Helpers;
-    using static RALVIDOR.Bramelia.Common.ActivityLibrary.ParameterEditors.YesNoEditor;
+    using static RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.YesNoEditor;
 
     /// <summary>
     /// Pauses the workflow on a bookmark whose name carries every setting: a fresh GUID, the
     /// activity Id, the parameters or group, the assigned users, the days and the mail flag.
     /// Resuming delivers a serialized byte array.
     /// </summary>
-    [ActivityTreePath("Bramelia Solutions/Workflow")]
+    [ActivityTreePath("Flowster Solutions/Workflow")]
     [ActivityTreeIcon("TalveNix.Common.Resources.Images.play_16x16.png")]
     [DisplayName("Wait For More Input")]
     [CustomDescription("Waits for more user input")]
@@ -108,7 +108,7 @@ namespace RALVIDOR.Bramelia.ActivityLibrary.Workflow.Activities
         [DefaultValue("")]
         [Category("Parameters")]
         [DisplayName("Assigned User(s)")]
-        [Description("Specify the users that have to input new values for the bramelia workflow, by domain and samaccount separated by semicolon ';'. E.g. Domain\\Username;Domain\\Username2. For users from Azure please use the following format: 'demoUserEmail@azure.com', for Google Auth users: 'demoUserEmail@google.com' and for custom users please use the following format: 'CustomUser1;CustomUser2'. Please note that only one user will be able to resume from the ones that were specified.")]
+        [Description("Specify the users that have to input new values for the flowster workflow, by domain and samaccount separated by semicolon ';'. E.g. Domain\\Username;Domain\\Username2. For users from Azure please use the following format: 'demoUserEmail@azure.com', for Google Auth users: 'demoUserEmail@google.com' and for custom users please use the following format: 'CustomUser1;CustomUser2'. Please note that only one user will be able to resume from the ones that were specified.")]
         [Browsable(true)]
         [ShowDropDown(true)]
         [Editor(typeof(ComboArgsFromValueEditor), typeof(System.Activities.Presentation.PropertyEditing.DialogPropertyValueEditor))]

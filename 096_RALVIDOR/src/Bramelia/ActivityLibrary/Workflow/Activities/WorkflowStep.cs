@@ -1,8 +1,8 @@
-using RALVIDOR.Bramelia.ActivityLibrary.Workflow.Classes;
-using RALVIDOR.Bramelia.ActivityLibrary.Workflow.Designers;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.Attributes;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.Classes;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.ParameterEditors;
+using RALVIDOR.Flowster.ActivityLibrary.Workflow.Classes;
+using RALVIDOR.Flowster.ActivityLibrary.Workflow.Designers;
+using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
+using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
+using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
 using System;
 using System.Activities;
 using System.Activities.Presentation.PropertyEditing;
@@ -10,7 +10,7 @@ using System.Activities.Statements;
 using System.Activities.Validation;
 using System.ComponentModel;
 
-namespace RALVIDOR.Bramelia.ActivityLibrary.Workflow.Activities
+namespace RALVIDOR.Flowster.ActivityLibrary.Workflow.Activities
 {
     /// <summary>
     /// A checkpoint with no bookmark and no waiting. It only validates the description and records
@@ -19,7 +19,7 @@ namespace RALVIDOR.Bramelia.ActivityLibrary.Workflow.Activities
     [ActivityTreeIcon("TalveNix.Common.Resources.Images.play_16x16.png")]
     [DisplayName("Workflow Step")]
     [CustomDescription("Set a new workflow step that will act as a Checkpoint for all the activities before it")]
-    [ActivityTreePath("Bramelia Solutions/Workflow")]
+    [ActivityTreePath("Flowster Solutions/Workflow")]
     [ShowInToolbox(true)]
     [Designer(typeof(WorkflowStepDesigner))]
     public sealed class WorkflowStep : RALVIDORActivityBase

@@ -2,23 +2,23 @@ using System;
 using System.Activities;
 using System.ComponentModel;
 using System.IO;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.Attributes;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.Classes;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.ParameterEditors;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.ParameterEditors.Classes;
-using RALVIDOR.Bramelia.ActivityLibrary.Workflow.Designers;
-using static RALVIDOR.Bramelia.Common.ActivityLibrary.ParameterEditors.YesNoEditor;
+using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
+using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
+using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
+using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.Classes;
+using RALVIDOR.Flowster.ActivityLibrary.Workflow.Designers;
+using static RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.YesNoEditor;
 
-namespace RALVIDOR.Bramelia.ActivityLibrary.Workflow.Activities
+namespace RALVIDOR.Flowster.ActivityLibrary.Workflow.Activities
 {
     /// <summary>
     /// Appends one "&lt;WfExtension&gt;--&lt;url&gt;" line to a shared file under the common
     /// application data folder.
     /// </summary>
-    [ActivityTreePath("Bramelia Solutions/Workflow")]
+    [ActivityTreePath("Flowster Solutions/Workflow")]
     [ActivityTreeIcon("TalveNix.Common.Resources.Images.postit_16x16.png")]
     [DisplayName("Write URL To Log")]
-    [CustomDescription("Writes URL to Bramelia Studio History log")]
+    [CustomDescription("Writes URL to Flowster Studio History log")]
     [ShowInToolbox(true)]
     [Designer(typeof(LogTrackDataDesigner))]
     public sealed class WriteInputURL : RALVIDORActivityBase
@@ -52,7 +52,7 @@ namespace RALVIDOR.Bramelia.ActivityLibrary.Workflow.Activities
         {
             try
             {
-                return Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "Bramelia Solutions", "Bramelia Studio", "Designer", "CentralStorage");
+                return Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "Flowster Solutions", "Flowster Studio", "Designer", "CentralStorage");
             }
             catch { return ""; }
         }

@@ -2,7 +2,7 @@ using System;
 using System.Text;
 using System.Security;
 
-namespace RALVIDOR.Bramelia.ActivityLibrary.Workflow.Classes
+namespace RALVIDOR.Flowster.ActivityLibrary.Workflow.Classes
 {
     public class TrackingDataResponse
     {

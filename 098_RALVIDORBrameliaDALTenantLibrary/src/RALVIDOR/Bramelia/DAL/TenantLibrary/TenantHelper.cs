@@ -1,8 +1,8 @@
-using RALVIDOR.Bramelia.DAL.TenantLibrary.Contexts;
+using RALVIDOR.Flowster.DAL.TenantLibrary.Contexts;
 using Microsoft.EntityFrameworkCore;
 using System.Collections.Generic;
 
-namespace RALVIDOR.Bramelia.DAL.TenantLibrary
+namespace RALVIDOR.Flowster.DAL.TenantLibrary
 {
     public class TenantHelper
     {
@@ -14,7 +14,7 @@ namespace RALVIDOR.Bramelia.DAL.TenantLibrary
         /// </summary>
         public static Dictionary<int, string> GetTenantsConnectionStringsWithIds()
         {
-            using (var fmsm = new BrameliaMasterContext())
+            using (var fmsm = new FlowsterMasterContext())
             {
                 var result = new Dictionary<int, string>();
                 var db = fmsm.MappingTenantDatabase.AsNoTracking().Include(_ => _.Database).Include(_ => _.Tenant);

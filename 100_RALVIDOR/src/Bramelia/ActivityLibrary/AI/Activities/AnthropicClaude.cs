@@ -1,8 +1,8 @@
-using RALVIDOR.Bramelia.Common.ActivityLibrary.Attributes;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.Classes;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.ParameterEditors;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.ParameterEditors.WPFDialogs;
-using RALVIDOR.Bramelia.ActivityLibrary.AI.ParameterEditors;
+using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
+using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
+using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
+using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.WPFDialogs;
+using RALVIDOR.Flowster.ActivityLibrary.AI.ParameterEditors;
 using System;
 using System.Activities;
 using System.Collections.Generic;
@@ -13,13 +13,13 @@ using System.Net;
 using System.Text;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
-using RALVIDOR.Bramelia.ActivityLibrary.AI.Classes;
+using RALVIDOR.Flowster.ActivityLibrary.AI.Classes;
 using System.Activities.Presentation.PropertyEditing;
-using RALVIDOR.Bramelia.ActivityLibrary.AI.Designers;
+using RALVIDOR.Flowster.ActivityLibrary.AI.Designers;
 
-namespace RALVIDOR.Bramelia.ActivityLibrary.AI.Activities
+namespace RALVIDOR.Flowster.ActivityLibrary.AI.Activities
 {
-    [ActivityTreePath("Bramelia Solutions/AI/Anthropic")]
+    [ActivityTreePath("Flowster Solutions/AI/Anthropic")]
     [Designer(typeof(ClaudeDesigner))]
     [ShowInToolbox(true)]
     [CustomDescription("Enables the use of AI for transformations, processing, etc.")]

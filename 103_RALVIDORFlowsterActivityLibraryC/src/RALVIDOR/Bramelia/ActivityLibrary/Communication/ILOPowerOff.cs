@@ -3,21 +3,21 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Activities;
 using System.Activities.Presentation.PropertyEditing;
-using RALVIDOR.Bramelia.Common.ActivityLibrary;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.Attributes;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.ParameterEditors;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.Auth;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.Interfaces;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.Classes;
+using RALVIDOR.Flowster.Common.ActivityLibrary;
+using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
+using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
+using RALVIDOR.Flowster.Common.ActivityLibrary.Auth;
+using RALVIDOR.Flowster.Common.ActivityLibrary.Interfaces;
+using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
 using System.Linq;
 using System.ComponentModel.Design;
-using RALVIDOR.Bramelia.ActivityLibrary.Communication.Designers;
-using RALVIDOR.Bramelia.ActivityLibrary.Communication.Classes.ILO;
+using RALVIDOR.Flowster.ActivityLibrary.Communication.Designers;
+using RALVIDOR.Flowster.ActivityLibrary.Communication.Classes.ILO;
 
-namespace RALVIDOR.Bramelia.ActivityLibrary.Communication
+namespace RALVIDOR.Flowster.ActivityLibrary.Communication
 {
     [DisplayName("Power Off Server")]
-    [ActivityTreePath("Bramelia Solutions/Communication/ILO")]
+    [ActivityTreePath("Flowster Solutions/Communication/ILO")]
     [CustomDescription("Powers off HP server")]
     [ActivityTreeIcon("TalveNix.Common.Resources.Images.vm_16x16.png")]
     [ShowInToolbox(true)]

@@ -4,24 +4,24 @@ using System.Activities;
 using System.Activities.Presentation.PropertyEditing;
 using System.Windows.Data;
 using System.ComponentModel;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.Attributes;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.Classes;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.Constants;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.Extensions;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.ParameterEditors;
+using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
+using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
+using RALVIDOR.Flowster.Common.ActivityLibrary.Constants;
+using RALVIDOR.Flowster.Common.ActivityLibrary.Extensions;
+using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
 using System.ComponentModel.Design;
 
-namespace RALVIDOR.Bramelia.ActivityLibrary.IPA.Activities
+namespace RALVIDOR.Flowster.ActivityLibrary.IPA.Activities
 {
     /// <summary>
     /// Workflow step that logs in by posting the user name and password to
     /// {host}/session/login_password through curl.
     /// </summary>
-    [Designer(typeof(RALVIDOR.Bramelia.ActivityLibrary.IPA.Designers.ConnectToIPA))]
+    [Designer(typeof(RALVIDOR.Flowster.ActivityLibrary.IPA.Designers.ConnectToIPA))]
     [ActivityTreeIcon("TalveNix.Common.Resources.Images.globe_up_16x16.png")]
     [DisplayName("Connect To IPA")]
     [CustomDescriptionAttribute("Connects to IPA")]
-    [ActivityTreePath("Bramelia Solutions/IPA")]
+    [ActivityTreePath("Flowster Solutions/IPA")]
     [ShowInToolbox(true)]
 
     public sealed class ConnectToIPA : RALVIDORActivityBase
@@ -48,7 +48,7 @@ namespace RALVIDOR.Bramelia.ActivityLibrary.IPA.Activities
         /// <summary>
         /// An argument that defines the Password
         /// </summary>
-        [Description("Bind to a variable containing the encrypted password for the SSH host. (This parameter is used only when the user wants to send an encripted password from outside the task, for example Bramelia Studio Portal)")]
+        [Description("Bind to a variable containing the encrypted password for the SSH host. (This parameter is used only when the user wants to send an encripted password from outside the task, for example Flowster Studio Portal)")]
         [Category("Parameters")]
         [Browsable(true)]
         [DisplayName("Password Binding")]
@@ -163,7 +163,7 @@ namespace RALVIDOR.Bramelia.ActivityLibrary.IPA.Activities
             {
                 // CommonApplicationData is machine-wide, so every user and run on this machine
                 // shares one cookie file.
-                return System.IO.Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "Bramelia Solutions", "Bramelia Studio", "Designer", "IPACookie.cookie");
+                return System.IO.Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "Flowster Solutions", "Flowster Studio", "Designer", "IPACookie.cookie");
             }
             catch
             {
@@ -193,11 +193,11 @@ namespace RALVIDOR.Bramelia.ActivityLibrary.IPA.Activities
                     // are expected encrypted and are decrypted with the same key from Globals.
                     if (PasswordBinding.Get(context) == null)
                     {
-                        _Password = Cryptography.Decrypt.TripleDES(Password,RALVIDOR.Bramelia.ActivityLibrary.Windows.Classes.Globals.GetString(RALVIDOR.Bramelia.ActivityLibrary.Windows.Classes.Globals.lsb)); 
+                        _Password = Cryptography.Decrypt.TripleDES(Password,RALVIDOR.Flowster.ActivityLibrary.Windows.Classes.Globals.GetString(RALVIDOR.Flowster.ActivityLibrary.Windows.Classes.Globals.lsb)); 
                     }
                     else
                     {
-                        _Password = Cryptography.Decrypt.TripleDES(PasswordBinding.Get(context),RALVIDOR.Bramelia.ActivityLibrary.Windows.Classes.Globals.GetString(RALVIDOR.Bramelia.ActivityLibrary.Windows.Classes.Globals.lsb));
+                        _Password = Cryptography.Decrypt.TripleDES(PasswordBinding.Get(context),RALVIDOR.Flowster.ActivityLibrary.Windows.Classes.Globals.GetString(RALVIDOR.Flowster.ActivityLibrary.Windows.Classes.Globals.lsb));
                     }
 
                     // The host sits inside double quotes twice in the argument string, so embedded

@@ -1,20 +1,20 @@
-using RALVIDOR.Bramelia.Common.ActivityLibrary.Attributes;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.Classes;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.ParameterEditors;
+using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
+using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
+using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
 using System; 
 using System.Activities;
 using System.ComponentModel;
 using System.Management;
 
-namespace RALVIDOR.Bramelia.OperatingSystem.Activities 
+namespace RALVIDOR.Flowster.OperatingSystem.Activities 
 { 
 
 [ActivityTreeIcon("TalveNix.Common.Resources.Images.cmdline_16x16.png")]
 [DisplayName("Server Boot Operations ")]
 [CustomDescription("Server Boot Operations locally or remote")]
-[ActivityTreePath("Bramelia Solutions/Windows Server")]
+[ActivityTreePath("Flowster Solutions/Windows Server")]
 [ShowInToolbox(true)]
-[Designer(typeof(RALVIDOR.Bramelia.ActivityLibrary.OperatingSystem.Designers.serverBootOperationsDesigner))]
+[Designer(typeof(RALVIDOR.Flowster.ActivityLibrary.OperatingSystem.Designers.serverBootOperationsDesigner))]
 public sealed class serverBootOperations : RALVIDORActivityBase
 {
 	public serverBootOperations()
@@ -59,7 +59,7 @@ public sealed class serverBootOperations : RALVIDORActivityBase
 		public string Password
 		{ get; set; }
 		
-		[Description("Bind to a variable containing the encrypted password for connection. (This parameter is used only when the user wants to send an encripted password from outside the task, for example Bramelia Studio Portal)")]
+		[Description("Bind to a variable containing the encrypted password for connection. (This parameter is used only when the user wants to send an encripted password from outside the task, for example Flowster Studio Portal)")]
 		[Category("Parameters")]
 		[Browsable(true)]
 		[DisplayName("Password Binding")]
@@ -145,11 +145,11 @@ public string Restart(string computername, string username, string password, int
                 string password = "";
                 if (PasswordBinding.Get(context) == null)
                 {
-                    password = Cryptography.Decrypt.TripleDES(Password, RALVIDOR.Bramelia.ActivityLibrary.OperatingSystem.Classes.Globals.GetString(RALVIDOR.Bramelia.ActivityLibrary.OperatingSystem.Classes.Globals.lsb));
+                    password = Cryptography.Decrypt.TripleDES(Password, RALVIDOR.Flowster.ActivityLibrary.OperatingSystem.Classes.Globals.GetString(RALVIDOR.Flowster.ActivityLibrary.OperatingSystem.Classes.Globals.lsb));
                 }
                 else
                 {
-                    password = Cryptography.Decrypt.TripleDES(PasswordBinding.Get(context), RALVIDOR.Bramelia.ActivityLibrary.OperatingSystem.Classes.Globals.GetString(RALVIDOR.Bramelia.ActivityLibrary.OperatingSystem.Classes.Globals.lsb));
+                    password = Cryptography.Decrypt.TripleDES(PasswordBinding.Get(context), RALVIDOR.Flowster.ActivityLibrary.OperatingSystem.Classes.Globals.GetString(RALVIDOR.Flowster.ActivityLibrary.OperatingSystem.Classes.Globals.lsb));
                 } 
                 String operation = Operation;
 				String machine = Machine.Get(context);

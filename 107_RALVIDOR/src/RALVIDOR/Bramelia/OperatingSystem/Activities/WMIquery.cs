@@ -1,6 +1,6 @@
-using RALVIDOR.Bramelia.Common.ActivityLibrary.Attributes;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.Classes;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.ParameterEditors;
+using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
+using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
+using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
 using System;
 using System.Activities;
 using System.Collections.Generic;
@@ -9,15 +9,15 @@ using System.Management;
 using System.Collections.ObjectModel;
 
 
-namespace RALVIDOR.Bramelia.OperatingSystem.Activities
+namespace RALVIDOR.Flowster.OperatingSystem.Activities
 {
 
 [ActivityTreeIcon("TalveNix.Common.Resources.Images.cmdline_16x16.png")]
 [DisplayName("WMI Query")]
 [CustomDescription("Executes a WMI query locally or remote")]
-[ActivityTreePath("Bramelia Solutions/Windows Server")]
+[ActivityTreePath("Flowster Solutions/Windows Server")]
 [ShowInToolbox(true)]
-[Designer(typeof(RALVIDOR.Bramelia.ActivityLibrary.OperatingSystem.Designers.WMIqueryDesigner))]
+[Designer(typeof(RALVIDOR.Flowster.ActivityLibrary.OperatingSystem.Designers.WMIqueryDesigner))]
 public sealed class WMIquery : RALVIDORActivityBase
 {
 	public WMIquery()
@@ -58,7 +58,7 @@ public sealed class WMIquery : RALVIDORActivityBase
 		public string Password
 		{ get; set; }
 		
-		[Description("Bind to a variable containing the encrypted password for connection. (This parameter is used only when the user wants to send an encripted password from outside the task, for example Bramelia Studio Portal)")]
+		[Description("Bind to a variable containing the encrypted password for connection. (This parameter is used only when the user wants to send an encripted password from outside the task, for example Flowster Studio Portal)")]
 		[Category("Parameters")]
 		[Browsable(true)]
 		[DisplayName("Password Binding")]
@@ -98,11 +98,11 @@ public sealed class WMIquery : RALVIDORActivityBase
                 string password = "";
                 if (PasswordBinding.Get(context) == null)
                 {
-                    password = Cryptography.Decrypt.TripleDES(Password, RALVIDOR.Bramelia.ActivityLibrary.OperatingSystem.Classes.Globals.GetString(RALVIDOR.Bramelia.ActivityLibrary.OperatingSystem.Classes.Globals.lsb));
+                    password = Cryptography.Decrypt.TripleDES(Password, RALVIDOR.Flowster.ActivityLibrary.OperatingSystem.Classes.Globals.GetString(RALVIDOR.Flowster.ActivityLibrary.OperatingSystem.Classes.Globals.lsb));
                 }
                 else
                 {
-                    password = Cryptography.Decrypt.TripleDES(PasswordBinding.Get(context), RALVIDOR.Bramelia.ActivityLibrary.OperatingSystem.Classes.Globals.GetString(RALVIDOR.Bramelia.ActivityLibrary.OperatingSystem.Classes.Globals.lsb));
+                    password = Cryptography.Decrypt.TripleDES(PasswordBinding.Get(context), RALVIDOR.Flowster.ActivityLibrary.OperatingSystem.Classes.Globals.GetString(RALVIDOR.Flowster.ActivityLibrary.OperatingSystem.Classes.Globals.lsb));
                 }
                  
 

@@ -1,9 +1,9 @@
-namespace RALVIDOR.Bramelia.OperatingSystem.Activities
+namespace RALVIDOR.Flowster.OperatingSystem.Activities
 {
-    using RALVIDOR.Bramelia.ActivityLibrary.OperatingSystem.Designers;
-    using RALVIDOR.Bramelia.Common.ActivityLibrary.Attributes;
-    using RALVIDOR.Bramelia.Common.ActivityLibrary.Classes;
-    using RALVIDOR.Bramelia.Common.ActivityLibrary.ParameterEditors;
+    using RALVIDOR.Flowster.ActivityLibrary.OperatingSystem.Designers;
+    using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
+    using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
+    using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
     using System;
     using System.Activities;
     using System.Activities.Presentation.PropertyEditing;
@@ -14,7 +14,7 @@ namespace RALVIDOR.Bramelia.OperatingSystem.Activities
 
     [ActivityTreeIcon("TalveNix.Common.Resources.Images.cmdline_16x16.png"),
     DisplayName("Run Program"), CustomDescription("Runs a program locally or remote"),
-    ActivityTreePath("Bramelia Solutions/Windows Server"), Designer(typeof(runProgramDesigner)),
+    ActivityTreePath("Flowster Solutions/Windows Server"), Designer(typeof(runProgramDesigner)),
     ShowInToolbox(true)]
     public sealed class runProgram : RALVIDORActivityBase
     {
@@ -34,7 +34,7 @@ namespace RALVIDOR.Bramelia.OperatingSystem.Activities
         [DefaultValue(""), Category("Parameters"), DisplayName("Password"), Description("The username password if the process should be executed on a remote machine. Not required when process should be executed locally"), Browsable(true), Editor(typeof(PasswordEditor), typeof(DialogPropertyValueEditor))]
         public string Password { get; set; }
 
-        [Description("Bind to a variable containing the encrypted password for connection. (This parameter is used only when the user wants to send an encripted password from outside the task, for example Bramelia Studio Portal)"), Browsable(true), Category("Parameters"), DisplayName("Password Binding"), ShowDropDown(true), Editor(typeof(ComboArgsFromValueEditor), typeof(DialogPropertyValueEditor))]
+        [Description("Bind to a variable containing the encrypted password for connection. (This parameter is used only when the user wants to send an encripted password from outside the task, for example Flowster Studio Portal)"), Browsable(true), Category("Parameters"), DisplayName("Password Binding"), ShowDropDown(true), Editor(typeof(ComboArgsFromValueEditor), typeof(DialogPropertyValueEditor))]
         public InArgument<string> PasswordBinding { get; set; }
 
         [Category("Read-Only Output"), DisplayName("Output"), Description("Collection with WMI return value and PID"), ShowDropDown(true), Editor(typeof(ComboArgsForOutArgumentEditor), typeof(DialogPropertyValueEditor))]
@@ -121,9 +121,9 @@ namespace RALVIDOR.Bramelia.OperatingSystem.Activities
                     // A bound value takes precedence over the designer Password. Both are
                     // decrypted, so either must hold an encrypted string.
                     if (PasswordBinding.Get(context) == null)
-                        passwordvalue = Cryptography.Decrypt.TripleDES(Password, RALVIDOR.Bramelia.ActivityLibrary.OperatingSystem.Classes.Globals.GetString(RALVIDOR.Bramelia.ActivityLibrary.OperatingSystem.Classes.Globals.lsb));
+                        passwordvalue = Cryptography.Decrypt.TripleDES(Password, RALVIDOR.Flowster.ActivityLibrary.OperatingSystem.Classes.Globals.GetString(RALVIDOR.Flowster.ActivityLibrary.OperatingSystem.Classes.Globals.lsb));
                     else
-                        passwordvalue = Cryptography.Decrypt.TripleDES(PasswordBinding.Get(context), RALVIDOR.Bramelia.ActivityLibrary.OperatingSystem.Classes.Globals.GetString(RALVIDOR.Bramelia.ActivityLibrary.OperatingSystem.Classes.Globals.lsb));
+                        passwordvalue = Cryptography.Decrypt.TripleDES(PasswordBinding.Get(context), RALVIDOR.Flowster.ActivityLibrary.OperatingSystem.Classes.Globals.GetString(RALVIDOR.Flowster.ActivityLibrary.OperatingSystem.Classes.Globals.lsb));
 
                     string executable = Process.Get(context);
                     string machine = Machine.Get(context);

@@ -1,6 +1,6 @@
-using RALVIDOR.Bramelia.Common.ActivityLibrary.Attributes;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.Classes;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.ParameterEditors;
+using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
+using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
+using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
 using System; 
 using System.Activities;
 using System.ComponentModel;
@@ -8,15 +8,15 @@ using System.ServiceProcess;
 using System.Management.Automation;
 
 
-namespace RALVIDOR.Bramelia.OperatingSystem.Activities 
+namespace RALVIDOR.Flowster.OperatingSystem.Activities 
 { 
 
 [ActivityTreeIcon("TalveNix.Common.Resources.Images.cmdline_16x16.png")]
 [DisplayName("Windows Service Tasks")]
 [CustomDescription("Starts stops or restarts a windows service locally or remote")]
-[ActivityTreePath("Bramelia Solutions/Windows Server")]
+[ActivityTreePath("Flowster Solutions/Windows Server")]
 [ShowInToolbox(true)]
-[Designer(typeof(RALVIDOR.Bramelia.ActivityLibrary.OperatingSystem.Designers.windowsServiceTasksDesigner))]
+[Designer(typeof(RALVIDOR.Flowster.ActivityLibrary.OperatingSystem.Designers.windowsServiceTasksDesigner))]
 public sealed class windowsServiceTasks : RALVIDORActivityBase
 {
     
@@ -24,7 +24,7 @@ public sealed class windowsServiceTasks : RALVIDORActivityBase
     System.ServiceProcess.ServiceController service;   
     string logonType;
     string logonTypeProvider;
-    RALVIDOR.Bramelia.Common.Utils.Impersonation impers;
+    RALVIDOR.Flowster.Common.Utils.Impersonation impers;
 
 	public windowsServiceTasks()
 	{
@@ -37,7 +37,7 @@ public sealed class windowsServiceTasks : RALVIDORActivityBase
         [RequiredArgument]
         [Category("Parameters")]        
         [DisplayName("Service name")]
-		[Description("The service name. For example : 'Bramelia Email trigger' ")]
+		[Description("The service name. For example : 'Flowster Email trigger' ")]
 		[Browsable(true)]
 		[ShowDropDown(true)]
         [Editor(typeof(ComboArgsFromValueEditor), typeof(System.Activities.Presentation.PropertyEditing.DialogPropertyValueEditor))]		
@@ -86,7 +86,7 @@ public sealed class windowsServiceTasks : RALVIDORActivityBase
 		public string RemotePassword
 		{ get; set; }
 		
-		[Description("Bind to a variable containing the encrypted password for connection. (This parameter is used only when the user wants to send an encripted password from outside the task, for example Bramelia Studio Portal)")]
+		[Description("Bind to a variable containing the encrypted password for connection. (This parameter is used only when the user wants to send an encripted password from outside the task, for example Flowster Studio Portal)")]
 		[Category("Parameters")]
 		[Browsable(true)]
 		[DisplayName("Remote Password Binding")]
@@ -206,11 +206,11 @@ public sealed class windowsServiceTasks : RALVIDORActivityBase
                     string password = "";
                     if (string.IsNullOrWhiteSpace(RemotePasswordBinding.Get(context)))
                     {
-                        password = Cryptography.Decrypt.TripleDES(RemotePassword, RALVIDOR.Bramelia.ActivityLibrary.OperatingSystem.Classes.Globals.GetString(RALVIDOR.Bramelia.ActivityLibrary.OperatingSystem.Classes.Globals.lsb));
+                        password = Cryptography.Decrypt.TripleDES(RemotePassword, RALVIDOR.Flowster.ActivityLibrary.OperatingSystem.Classes.Globals.GetString(RALVIDOR.Flowster.ActivityLibrary.OperatingSystem.Classes.Globals.lsb));
                     }
                     else if (string.IsNullOrWhiteSpace(RemotePassword))
                     {
-                        password = Cryptography.Decrypt.TripleDES(RemotePasswordBinding.Get(context), RALVIDOR.Bramelia.ActivityLibrary.OperatingSystem.Classes.Globals.GetString(RALVIDOR.Bramelia.ActivityLibrary.OperatingSystem.Classes.Globals.lsb));
+                        password = Cryptography.Decrypt.TripleDES(RemotePasswordBinding.Get(context), RALVIDOR.Flowster.ActivityLibrary.OperatingSystem.Classes.Globals.GetString(RALVIDOR.Flowster.ActivityLibrary.OperatingSystem.Classes.Globals.lsb));
                     }
 
 
@@ -269,13 +269,13 @@ public sealed class windowsServiceTasks : RALVIDORActivityBase
             string membername = username.Substring(username.IndexOf(@"\") + 1);
             string domainname = username.Substring(0, username.IndexOf(@"\"));
 
-            logonType = RALVIDOR.Bramelia.Common.ActivityLibrary.ParameterEditors.ADLogonTypeEditor.ADLogonType.LOGON32_LOGON_INTERACTIVE.ToString();
-            logonTypeProvider = RALVIDOR.Bramelia.Common.ActivityLibrary.ParameterEditors.ADLogonProviderEditor.ADLogonProvider.LOGON32_PROVIDER_DEFAULT.ToString();
+            logonType = RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.ADLogonTypeEditor.ADLogonType.LOGON32_LOGON_INTERACTIVE.ToString();
+            logonTypeProvider = RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.ADLogonProviderEditor.ADLogonProvider.LOGON32_PROVIDER_DEFAULT.ToString();
 
 
-            impers = new RALVIDOR.Bramelia.Common.Utils.Impersonation();
-            int intLogonType = (int)Enum.Parse(typeof(RALVIDOR.Bramelia.Common.ActivityLibrary.ParameterEditors.ADLogonTypeEditor.ADLogonType), logonType);
-            int intLogonProvider = (int)Enum.Parse(typeof(RALVIDOR.Bramelia.Common.ActivityLibrary.ParameterEditors.ADLogonProviderEditor.ADLogonProvider), logonTypeProvider);
+            impers = new RALVIDOR.Flowster.Common.Utils.Impersonation();
+            int intLogonType = (int)Enum.Parse(typeof(RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.ADLogonTypeEditor.ADLogonType), logonType);
+            int intLogonProvider = (int)Enum.Parse(typeof(RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.ADLogonProviderEditor.ADLogonProvider), logonTypeProvider);
 
             return impers.start(membername, domainname, password, intLogonType, intLogonProvider, impers.accessToken);
         }

@@ -11,15 +11,15 @@ using System.Xml.Linq;
 using System.Text.RegularExpressions;
 using System.Collections.ObjectModel;
 
-using RALVIDOR.Bramelia.Common.ActivityLibrary.Classes;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.Attributes;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.ParameterEditors;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.ParameterEditors.Classes;
-using RALVIDOR.Bramelia.ActivityLibrary.CiscoCallManager.Designers;
-using RALVIDOR.Bramelia.ActivityLibrary.Classes.CiscoCallManager;
+using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
+using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
+using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
+using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.Classes;
+using RALVIDOR.Flowster.ActivityLibrary.CiscoCallManager.Designers;
+using RALVIDOR.Flowster.ActivityLibrary.Classes.CiscoCallManager;
 
 
-namespace RALVIDOR.Bramelia.ActivityLibrary.CiscoCallManager.Activities
+namespace RALVIDOR.Flowster.ActivityLibrary.CiscoCallManager.Activities
 {
     /// <summary>
     /// Workflow activity that sends an updatePhone request over an open Call Manager session. It
@@ -29,7 +29,7 @@ namespace RALVIDOR.Bramelia.ActivityLibrary.CiscoCallManager.Activities
     [ActivityTreeIcon("TalveNix.Common.Resources.Images.vm_16x16.png")]
     [DisplayName("Edit Phone")]
     [CustomDescriptionAttribute("Updates the specified phone's information")]
-    [ActivityTreePathAttribute("Bramelia Solutions/Cisco Call Manager")]
+    [ActivityTreePathAttribute("Flowster Solutions/Cisco Call Manager")]
     [ShowInToolboxAttribute(true)]
     [Designer(typeof(EditPhoneDesigner))]
     public sealed class EditPhone : RALVIDORActivityBase

@@ -1,18 +1,18 @@
-using RALVIDOR.Bramelia.ActivityLibrary.CiscoCallManager.Designers;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.Attributes;
+using RALVIDOR.Flowster.ActivityLibrary.CiscoCallManager.Designers;
+using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
 using System;
 using System.Activities;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Xml.Linq;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.Classes;
+using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
 using System.Collections.ObjectModel;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.ParameterEditors;
+using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
 using System.Activities.Presentation.PropertyEditing;
 using System.Xml;
 using System.Net;
 
-namespace RALVIDOR.Bramelia.ActivityLibrary.CiscoCallManager.Activities
+namespace RALVIDOR.Flowster.ActivityLibrary.CiscoCallManager.Activities
 {
     /// <summary>
     /// Workflow activity that asks the phone system's admin service for one call pickup group by
@@ -22,7 +22,7 @@ namespace RALVIDOR.Bramelia.ActivityLibrary.CiscoCallManager.Activities
     [ActivityTreeIcon("TalveNix.Common.Resources.Images.vm_16x16.png")]
     [DisplayName("Get Call Pickup Group")]
     [CustomDescription("Gets the specified Pickup Group")]
-    [ActivityTreePath("Bramelia Solutions/Cisco Call Manager")]
+    [ActivityTreePath("Flowster Solutions/Cisco Call Manager")]
     [ShowInToolbox(true)]
     [Designer(typeof(GetCallPickupGroupDesigner))]
     public sealed class GetCallPickupGroup : RALVIDORActivityBase

@@ -1,18 +1,18 @@
-using RALVIDOR.Bramelia.ActivityLibrary.CiscoCallManager.Designers;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.Attributes;
+using RALVIDOR.Flowster.ActivityLibrary.CiscoCallManager.Designers;
+using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
 using System;
 using System.Activities;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Xml.Linq;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.Classes;
+using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
 using System.Collections.ObjectModel;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.ParameterEditors;
+using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
 using System.Activities.Presentation.PropertyEditing;
 using System.Net;
 using System.Xml;
 
-namespace RALVIDOR.Bramelia.ActivityLibrary.CiscoCallManager.Activities
+namespace RALVIDOR.Flowster.ActivityLibrary.CiscoCallManager.Activities
 {
     /// <summary>
     /// Workflow activity that asks the admin service for one hunt pilot, filtered by whichever of
@@ -22,7 +22,7 @@ namespace RALVIDOR.Bramelia.ActivityLibrary.CiscoCallManager.Activities
     [ActivityTreeIcon("TalveNix.Common.Resources.Images.vm_16x16.png")]
     [DisplayName("Get Hunt Pilot")]
     [CustomDescription("Gets the specified hunt pilot's information")]
-    [ActivityTreePath("Bramelia Solutions/Cisco Call Manager")]
+    [ActivityTreePath("Flowster Solutions/Cisco Call Manager")]
     [ShowInToolbox(true)]
     [Designer(typeof(GetHuntPilotDesigner))]
     public sealed class GetHuntPilot : RALVIDORActivityBase

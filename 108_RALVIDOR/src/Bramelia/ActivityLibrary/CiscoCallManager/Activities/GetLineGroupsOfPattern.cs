@@ -1,8 +1,8 @@
-using RALVIDOR.Bramelia.ActivityLibrary.Classes.CiscoCallManager;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.Attributes;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.Classes;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.Editors;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.ParameterEditors;
+using RALVIDOR.Flowster.ActivityLibrary.Classes.CiscoCallManager;
+using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
+using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
+using RALVIDOR.Flowster.Common.ActivityLibrary.Editors;
+using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
 using System;
 using System.Activities;
 using System.Collections.Generic;
@@ -11,7 +11,7 @@ using System.Net;
 using System.Xml;
 using System.Xml.Linq;
 
-namespace RALVIDOR.Bramelia.ActivityLibrary.CiscoCallManager.Activities
+namespace RALVIDOR.Flowster.ActivityLibrary.CiscoCallManager.Activities
 {
     #region Designer
     // Issues one getLineGroup request per name in LineGroupNames. It collects the names whose
@@ -19,7 +19,7 @@ namespace RALVIDOR.Bramelia.ActivityLibrary.CiscoCallManager.Activities
     [ActivityTreeIcon("TalveNix.Common.Resources.Images.vm_16x16.png")]
     [DisplayName("Get Line Groups Of Pattern")]
     [CustomDescription("Gets all line groups where the specified pattern is included")]
-    [ActivityTreePath("Bramelia Solutions/Cisco Call Manager")]
+    [ActivityTreePath("Flowster Solutions/Cisco Call Manager")]
     [ShowInToolbox(true)]
     [System.ComponentModel.Designer(typeof(Designers.GetLineGroupDesigner))]
     #endregion

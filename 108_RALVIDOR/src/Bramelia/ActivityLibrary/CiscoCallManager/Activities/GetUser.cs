@@ -1,11 +1,11 @@
 using Cisco.CUCM.AXLAPI.AxlServiceSoapClient;
 
-using RALVIDOR.Bramelia.ActivityLibrary.Classes;
-using RALVIDOR.Bramelia.ActivityLibrary.Classes.CiscoCallManager;
-using RALVIDOR.Bramelia.ActivityLibrary.CiscoCallManager.Designers;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.Attributes;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.Classes;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.ParameterEditors;
+using RALVIDOR.Flowster.ActivityLibrary.Classes;
+using RALVIDOR.Flowster.ActivityLibrary.Classes.CiscoCallManager;
+using RALVIDOR.Flowster.ActivityLibrary.CiscoCallManager.Designers;
+using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
+using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
+using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
 
 using System;
 using System.Activities;
@@ -18,7 +18,7 @@ using System.Xml;
 using System.Xml.Linq;
 using System.Collections.ObjectModel;
 
-namespace RALVIDOR.Bramelia.ActivityLibrary.CiscoCallManager.Activities
+namespace RALVIDOR.Flowster.ActivityLibrary.CiscoCallManager.Activities
 {
     /// <summary>
     /// Fetches one end user with getUser and flattens the reply into two collections of string
@@ -27,7 +27,7 @@ namespace RALVIDOR.Bramelia.ActivityLibrary.CiscoCallManager.Activities
     [DisplayName("Get Enduser")]
     [CustomDescription("Gets the details for the specified user id")]
     [ActivityTreeIconAttribute("TalveNix.Common.Resources.Images.vm_16x16.png")]
-    [ActivityTreePathAttribute("Bramelia Solutions/Cisco Call Manager")]
+    [ActivityTreePathAttribute("Flowster Solutions/Cisco Call Manager")]
     [ShowInToolboxAttribute(true)]
     [Designer(typeof(GetHuntListDesigner))]
     public sealed class GetUser : RALVIDORActivityBase

@@ -1,11 +1,11 @@
 using Cisco.CUCM.AXLAPI.AxlServiceSoapClient;
 
-using RALVIDOR.Bramelia.ActivityLibrary.Classes;
-using RALVIDOR.Bramelia.ActivityLibrary.Classes.CiscoCallManager;
-using RALVIDOR.Bramelia.ActivityLibrary.CiscoCallManager.Designers;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.Attributes;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.Classes;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.ParameterEditors;
+using RALVIDOR.Flowster.ActivityLibrary.Classes;
+using RALVIDOR.Flowster.ActivityLibrary.Classes.CiscoCallManager;
+using RALVIDOR.Flowster.ActivityLibrary.CiscoCallManager.Designers;
+using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
+using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
+using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
 
 using System;
 using System.Activities;
@@ -16,7 +16,7 @@ using System.ServiceModel;
 using System.Xml;
 using System.Xml.Linq;
 
-namespace RALVIDOR.Bramelia.ActivityLibrary.CiscoCallManager.Activities
+namespace RALVIDOR.Flowster.ActivityLibrary.CiscoCallManager.Activities
 {
     /// <summary>
     /// Lists directory lines that match a pattern and returns each one as a dictionary with uuid,
@@ -25,7 +25,7 @@ namespace RALVIDOR.Bramelia.ActivityLibrary.CiscoCallManager.Activities
     [DisplayName("List Line Extended")]
     [CustomDescription("Lists the specified lines with additional return values")]
     [ActivityTreeIconAttribute("TalveNix.Common.Resources.Images.vm_16x16.png")]
-    [ActivityTreePathAttribute("Bramelia Solutions/Cisco Call Manager")]
+    [ActivityTreePathAttribute("Flowster Solutions/Cisco Call Manager")]
     [ShowInToolboxAttribute(true)]
     [Designer(typeof(ListLineDesigner))]
 

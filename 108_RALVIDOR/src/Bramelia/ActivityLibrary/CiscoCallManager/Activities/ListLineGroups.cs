@@ -1,11 +1,11 @@
 using Cisco.CUCM.AXLAPI.AxlServiceSoapClient;
 
-using RALVIDOR.Bramelia.ActivityLibrary.Classes;
-using RALVIDOR.Bramelia.ActivityLibrary.Classes.CiscoCallManager;
-using RALVIDOR.Bramelia.ActivityLibrary.CiscoCallManager.Designers;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.Attributes;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.Classes;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.ParameterEditors;
+using RALVIDOR.Flowster.ActivityLibrary.Classes;
+using RALVIDOR.Flowster.ActivityLibrary.Classes.CiscoCallManager;
+using RALVIDOR.Flowster.ActivityLibrary.CiscoCallManager.Designers;
+using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
+using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
+using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
 using System;
 using System.Xml;
 using System.Activities;
@@ -18,7 +18,7 @@ using System.ServiceModel;
 using System.Xml.Linq;
 using System.Collections.ObjectModel;
 
-namespace RALVIDOR.Bramelia.ActivityLibrary.CiscoCallManager.Activities
+namespace RALVIDOR.Flowster.ActivityLibrary.CiscoCallManager.Activities
 {
     /// <summary>
     /// Lists line groups whose name matches the search criteria, one flat dictionary per group.
@@ -26,7 +26,7 @@ namespace RALVIDOR.Bramelia.ActivityLibrary.CiscoCallManager.Activities
     [DisplayName("List Line Groups")]
     [CustomDescription("Lists the specified lines groups by a search criteria")]
     [ActivityTreeIconAttribute("TalveNix.Common.Resources.Images.vm_16x16.png")]
-    [ActivityTreePathAttribute("Bramelia Solutions/Cisco Call Manager")]
+    [ActivityTreePathAttribute("Flowster Solutions/Cisco Call Manager")]
     [ShowInToolboxAttribute(true)]
     [Designer(typeof(ListLineDesigner))]
 

@@ -1,4 +1,4 @@
-namespace RALVIDOR.Bramelia.ActivityLibrary.CiscoCallManager.Activities
+namespace RALVIDOR.Flowster.ActivityLibrary.CiscoCallManager.Activities
 {
     using System;
     using System.Activities;
@@ -9,13 +9,13 @@ namespace RALVIDOR.Bramelia.ActivityLibrary.CiscoCallManager.Activities
     using System.Net;
     using System.Xml;
     using System.Xml.Linq;
-    using RALVIDOR.Bramelia.ActivityLibrary.CiscoCallManager.Designers;
-    using RALVIDOR.Bramelia.ActivityLibrary.Classes.CiscoCallManager;
-    using RALVIDOR.Bramelia.Common.ActivityLibrary.Attributes;
-    using RALVIDOR.Bramelia.Common.ActivityLibrary.Classes;
-    using RALVIDOR.Bramelia.Common.ActivityLibrary.ParameterEditors;
-    using RALVIDOR.Bramelia.Common.ActivityLibrary.ParameterEditors.Classes;
-    using RALVIDOR.Bramelia.Common.ActivityLibrary.ParameterEditors.YesNoEditor;
+    using RALVIDOR.Flowster.ActivityLibrary.CiscoCallManager.Designers;
+    using RALVIDOR.Flowster.ActivityLibrary.Classes.CiscoCallManager;
+    using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
+    using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
+    using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
+    using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.Classes;
+    using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.YesNoEditor;
 
     /// <summary>
     /// Activity to Get Device Profile
@@ -23,7 +23,7 @@ namespace RALVIDOR.Bramelia.ActivityLibrary.CiscoCallManager.Activities
     [ActivityTreeIcon("TalveNix.Common.Resources.Images.vm_16x16.png")]
     [DisplayName("Get Device Profile")]
     [CustomDescription("Gets the specified device profile's information")]
-    [ActivityTreePath("Bramelia Solutions/Cisco Call Manager")]
+    [ActivityTreePath("Flowster Solutions/Cisco Call Manager")]
     [ShowInToolbox(true)]
     [Designer(typeof(GetDeviceProfileDesigner))]
     public sealed class GetDeviceProfile : RALVIDORActivityBase
@@ -97,7 +97,7 @@ namespace RALVIDOR.Bramelia.ActivityLibrary.CiscoCallManager.Activities
                 {
                     // get the connection
                     CallManagerSession session = (CallManagerSession)Connection.Get(context);
-                    XElement request = new XElement(RALVIDOR.Bramelia.ActivityLibrary.Classes.CiscoCallManager.CallManagerSession.ns + "getDeviceProfile");
+                    XElement request = new XElement(RALVIDOR.Flowster.ActivityLibrary.Classes.CiscoCallManager.CallManagerSession.ns + "getDeviceProfile");
                     request.Add(new XElement("name", DeviceProfileName.Get(context)));
 
                     KeyValuePair<HttpStatusCode, string> response = session.Invoke(CallManagerSession.InvokeMethod.Get, request);

@@ -1,4 +1,4 @@
-namespace RALVIDOR.Bramelia.ActivityLibrary.CiscoCallManager.Activities
+namespace RALVIDOR.Flowster.ActivityLibrary.CiscoCallManager.Activities
 {
     using System;
     using System.Activities;
@@ -9,15 +9,15 @@ namespace RALVIDOR.Bramelia.ActivityLibrary.CiscoCallManager.Activities
     using System.Net;
     using System.Xml;
     using System.Xml.Linq;
-    using RALVIDOR.Bramelia.ActivityLibrary.CiscoCallManager.Designers;
-    using RALVIDOR.Bramelia.Common.ActivityLibrary.Attributes;
-    using RALVIDOR.Bramelia.Common.ActivityLibrary.Classes;
-    using RALVIDOR.Bramelia.Common.ActivityLibrary.ParameterEditors;
-    using RALVIDOR.Bramelia.Common.ActivityLibrary.ParameterEditors.Classes;
-    using RALVIDOR.Bramelia.Common.ActivityLibrary.ParameterEditors.YesNoEditor;
-    using RALVIDOR.Bramelia.Common.ActivityLibrary.ParameterEditors.TrueFalseWithoutTextBoxEditor;
-    using RALVIDOR.Bramelia.ActivityLibrary.CiscoCallManager.ParameterEditors;
-    using RALVIDOR.Bramelia.ActivityLibrary.Classes.CiscoCallManager;
+    using RALVIDOR.Flowster.ActivityLibrary.CiscoCallManager.Designers;
+    using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
+    using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
+    using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
+    using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.Classes;
+    using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.YesNoEditor;
+    using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.TrueFalseWithoutTextBoxEditor;
+    using RALVIDOR.Flowster.ActivityLibrary.CiscoCallManager.ParameterEditors;
+    using RALVIDOR.Flowster.ActivityLibrary.Classes.CiscoCallManager;
 
     /// <summary>
     /// Activity to Edit Line Group
@@ -25,7 +25,7 @@ namespace RALVIDOR.Bramelia.ActivityLibrary.CiscoCallManager.Activities
     [ActivityTreeIcon("TalveNix.Common.Resources.Images.vm_16x16.png")]
     [DisplayName("Edit Line Group")]
     [CustomDescription("Updates the specified line group")]
-    [ActivityTreePath("Bramelia Solutions/Cisco Call Manager")]
+    [ActivityTreePath("Flowster Solutions/Cisco Call Manager")]
     [ShowInToolbox(true)]
     [Designer(typeof(EditLineGroupDesigner))]
     public sealed class EditLineGroup : RALVIDORActivityBase
@@ -223,7 +223,7 @@ namespace RALVIDOR.Bramelia.ActivityLibrary.CiscoCallManager.Activities
             int id = -1;
             try
             {
-                XElement request = new XElement(RALVIDOR.Bramelia.ActivityLibrary.Classes.CiscoCallManager.CallManagerSession.ns + "getLineGroup");
+                XElement request = new XElement(RALVIDOR.Flowster.ActivityLibrary.Classes.CiscoCallManager.CallManagerSession.ns + "getLineGroup");
                 request.Add(new XElement("name", LineGroupName.Get(context)));
                 KeyValuePair<HttpStatusCode, string> response = session.Invoke(CallManagerSession.InvokeMethod.Get, request);
                 if (response.Key == HttpStatusCode.OK)
@@ -289,7 +289,7 @@ namespace RALVIDOR.Bramelia.ActivityLibrary.CiscoCallManager.Activities
                 {
                     // get the connection
                     CallManagerSession session = (CallManagerSession)Connection.Get(context);
-                    XElement request = new XElement(RALVIDOR.Bramelia.ActivityLibrary.Classes.CiscoCallManager.CallManagerSession.ns + "updateLineGroup");
+                    XElement request = new XElement(RALVIDOR.Flowster.ActivityLibrary.Classes.CiscoCallManager.CallManagerSession.ns + "updateLineGroup");
                     request.Add(new XElement("name", LineGroupName.Get(context)));
                     // A null timeout is left out of the request; zero is a value and is sent.
                     if (RnaReversionTimeOut.Get(context) != null)

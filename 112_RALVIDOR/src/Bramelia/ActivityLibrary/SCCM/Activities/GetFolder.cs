@@ -1,4 +1,4 @@
-namespace RALVIDOR.Bramelia.ActivityLibrary.SCCM.Activities
+namespace RALVIDOR.Flowster.ActivityLibrary.SCCM.Activities
 {
     using System;
     using System.Activities;
@@ -6,17 +6,17 @@ namespace RALVIDOR.Bramelia.ActivityLibrary.SCCM.Activities
     using System.ComponentModel;
     using System.ServiceModel;
     using System.Windows;
-    using Bramelia.Common.ActivityLibrary.Attributes;
-    using Bramelia.Common.ActivityLibrary.Classes;
+    using Flowster.Common.ActivityLibrary.Attributes;
+    using Flowster.Common.ActivityLibrary.Classes;
     using Microsoft.ConfigurationManagement.ManagementProvider;
     using Microsoft.ConfigurationManagement.ManagementProvider.WqlQueryEngine;
 
     /// <summary>Folder activity</summary>
     [DisplayName("Get Folder")]
     [CustomDescription("Gets a list of folders by type")]
-    [ActivityTreePath("Bramelia Solutions/Deployment/SCCM")]
+    [ActivityTreePath("Flowster Solutions/Deployment/SCCM")]
     [ActivityTreeIcon("TalveNix.Common.Resources.Images.report_16x16.png")]
-    [System.ComponentModel.Designer(typeof(Bramelia.ActivityLibrary.ActivityLibrary.CISCOUCS.Designers.InfoDesigner))]
+    [System.ComponentModel.Designer(typeof(Flowster.ActivityLibrary.ActivityLibrary.CISCOUCS.Designers.InfoDesigner))]
     [ShowInToolbox(true)]
     public sealed class GetFolder : RALVIDORActivityBase
     {
@@ -58,7 +58,7 @@ namespace RALVIDOR.Bramelia.ActivityLibrary.SCCM.Activities
         [DisplayName("Connection")]
         [Description("SCCM connection. The Output from Connect to SCCM activity should be used as Input here")]
         [ShowDropDown(true)]
-        [System.ComponentModel.Editor(typeof(Bramelia.Common.ActivityLibrary.ParameterEditors.ComboArgsFromValueEditor), typeof(System.Activities.Presentation.PropertyEditing.DialogPropertyValueEditor))]
+        [System.ComponentModel.Editor(typeof(Flowster.Common.ActivityLibrary.ParameterEditors.ComboArgsFromValueEditor), typeof(System.Activities.Presentation.PropertyEditing.DialogPropertyValueEditor))]
         public InArgument<object> connection { get; set; }
 
         /// <summary>Gets or sets the folder name</summary>
@@ -68,7 +68,7 @@ namespace RALVIDOR.Bramelia.ActivityLibrary.SCCM.Activities
         [Description("Enter the name of the folder or use a filter if you want to output multiple folders with a name pattern. E.g input 'Folder' if multiple folders exist with this pattern, like 'Folder1', 'Folder2'")]
         [ShowDropDown(true)]
         [RequiredArgument]
-        [System.ComponentModel.Editor(typeof(Bramelia.Common.ActivityLibrary.ParameterEditors.ComboArgsFromValueEditor), typeof(System.Activities.Presentation.PropertyEditing.DialogPropertyValueEditor))]
+        [System.ComponentModel.Editor(typeof(Flowster.Common.ActivityLibrary.ParameterEditors.ComboArgsFromValueEditor), typeof(System.Activities.Presentation.PropertyEditing.DialogPropertyValueEditor))]
         public InArgument<string> FolderName { get; set; }
 
         /// <summary>Gets or sets folder type</summary>
@@ -79,7 +79,7 @@ namespace RALVIDOR.Bramelia.ActivityLibrary.SCCM.Activities
         [Description("Specify whether to use SMS_Package, SMS_Advertisement, SMS_Query, SMS_Report, SMS_MeteredProductRule, SMS_ConfigurationItem, SMS_OperatingSystemInstallPackage, SMS_StateMigration, SMS_ImagePackage, SMS_BootImagePackage, SMS_TaskSequencePackage, SMS_DeviceSettingPackage, SMS_DriverPackage, SMS_Driver, SMS_SoftwareUpdate for the folder")]
         [Browsable(true)]
         [ShowDropDown(true)]
-        [System.ComponentModel.Editor(typeof(Bramelia.ActivityLibrary.SCCM.Editors.FolderTypeEditor), typeof(System.Activities.Presentation.PropertyEditing.ExtendedPropertyValueEditor))]
+        [System.ComponentModel.Editor(typeof(Flowster.ActivityLibrary.SCCM.Editors.FolderTypeEditor), typeof(System.Activities.Presentation.PropertyEditing.ExtendedPropertyValueEditor))]
         public InArgument<string> FolderType { get; set; }
 
         /// <summary>Escapes a value for use inside a WQL string literal</summary>
@@ -140,7 +140,7 @@ namespace RALVIDOR.Bramelia.ActivityLibrary.SCCM.Activities
         [DisplayName("Output Result")]
         [Description("Outputs a Collection<KeyValuePair<string,string>> where key is ContainerNodeId and Name is value ")]
         [ShowDropDown(true)]
-        [System.ComponentModel.Editor(typeof(Bramelia.Common.ActivityLibrary.ParameterEditors.ComboArgsForOutArgumentEditor), typeof(System.Activities.Presentation.PropertyEditing.DialogPropertyValueEditor))]
+        [System.ComponentModel.Editor(typeof(Flowster.Common.ActivityLibrary.ParameterEditors.ComboArgsForOutArgumentEditor), typeof(System.Activities.Presentation.PropertyEditing.DialogPropertyValueEditor))]
         public OutArgument<Collection<System.Collections.Generic.KeyValuePair<string, string>>> Output { get; set; }
 
         /// <summary>Gets or sets the number of folders</summary>
@@ -148,7 +148,7 @@ namespace RALVIDOR.Bramelia.ActivityLibrary.SCCM.Activities
         [DisplayName("Output Count")]
         [Description("Outputs the number of folders")]
         [ShowDropDown(true)]
-        [System.ComponentModel.Editor(typeof(Bramelia.Common.ActivityLibrary.ParameterEditors.ComboArgsForOutArgumentEditor), typeof(System.Activities.Presentation.PropertyEditing.DialogPropertyValueEditor))]
+        [System.ComponentModel.Editor(typeof(Flowster.Common.ActivityLibrary.ParameterEditors.ComboArgsForOutArgumentEditor), typeof(System.Activities.Presentation.PropertyEditing.DialogPropertyValueEditor))]
         public OutArgument<int> OutputCount { get; set; }
 
         /// <inheritdoc />
@@ -157,7 +157,7 @@ namespace RALVIDOR.Bramelia.ActivityLibrary.SCCM.Activities
             // Enabled, TrackOutputs and StopOnError are compared with the text of YesNo.Yes. Any
             // other value counts as No, including one with different casing. A disabled activity
             // sets no outputs.
-            if (this.Enabled == Bramelia.Common.ActivityLibrary.ParameterEditors.YesNoEditor.YesNo.Yes.ToString())
+            if (this.Enabled == Flowster.Common.ActivityLibrary.ParameterEditors.YesNoEditor.YesNo.Yes.ToString())
             {
                 try
                 {
@@ -169,7 +169,7 @@ namespace RALVIDOR.Bramelia.ActivityLibrary.SCCM.Activities
                     Output.Set(context, folders);
                     OutputCount.Set(context, folders.Count);
 
-                    if (this.TrackOutputs == Bramelia.Common.ActivityLibrary.ParameterEditors.YesNoEditor.YesNo.Yes.ToString())
+                    if (this.TrackOutputs == Flowster.Common.ActivityLibrary.ParameterEditors.YesNoEditor.YesNo.Yes.ToString())
                     {
                         foreach (System.Collections.Generic.KeyValuePair<string, string> tmp in folders)
                         {
@@ -195,7 +195,7 @@ namespace RALVIDOR.Bramelia.ActivityLibrary.SCCM.Activities
 
                     // When StopOnError is not Yes, the error is only tracked and the workflow
                     // continues.
-                    if (this.StopOnError == Bramelia.Common.ActivityLibrary.ParameterEditors.YesNoEditor.YesNo.Yes.ToString())
+                    if (this.StopOnError == Flowster.Common.ActivityLibrary.ParameterEditors.YesNoEditor.YesNo.Yes.ToString())
                     {
                         // Callers receive a plain Exception that carries only the composed text,
                         // not the original exception type.

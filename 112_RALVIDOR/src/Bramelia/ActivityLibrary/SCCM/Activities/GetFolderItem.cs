@@ -1,4 +1,4 @@
-namespace RALVIDOR.Bramelia.ActivityLibrary.SCCM.Activities
+namespace RALVIDOR.Flowster.ActivityLibrary.SCCM.Activities
 {
     using System;
     using System.Activities;
@@ -6,18 +6,18 @@ namespace RALVIDOR.Bramelia.ActivityLibrary.SCCM.Activities
     using System.ComponentModel;
     using System.ServiceModel;
     using System.Windows;
-    using Bramelia.Common.ActivityLibrary.Attributes;
-    using Bramelia.Common.ActivityLibrary.Classes;
-    using RALVIDOR.Bramelia.ActivityLibrary.SCCM.Classes;
+    using Flowster.Common.ActivityLibrary.Attributes;
+    using Flowster.Common.ActivityLibrary.Classes;
+    using RALVIDOR.Flowster.ActivityLibrary.SCCM.Classes;
     using Microsoft.ConfigurationManagement.ManagementProvider;
     using Microsoft.ConfigurationManagement.ManagementProvider.WqlQueryEngine;
 
     /// <summary>Folder items activity</summary>
     [DisplayName("Get Folder Item")]
     [CustomDescription("Gets a list of folder items by type")]
-    [ActivityTreePath("Bramelia Solutions/Deployment/SCCM")]
+    [ActivityTreePath("Flowster Solutions/Deployment/SCCM")]
     [ActivityTreeIcon("TalveNix.Common.Resources.Images.report_16x16.png")]
-    [System.ComponentModel.Designer(typeof(Bramelia.ActivityLibrary.ActivityLibrary.CISCOUCS.Designers.InfoDesigner))]
+    [System.ComponentModel.Designer(typeof(Flowster.ActivityLibrary.ActivityLibrary.CISCOUCS.Designers.InfoDesigner))]
     [ShowInToolbox(true)]
     public sealed class GetFolderItem : RALVIDORActivityBase
     {
@@ -34,7 +34,7 @@ namespace RALVIDOR.Bramelia.ActivityLibrary.SCCM.Activities
         [DisplayName("Connection")]
         [Description("SCCM connection. The Output from Connect to SCCM activity should be used as Input here")]
         [ShowDropDown(true)]
-        [System.ComponentModel.Editor(typeof(Bramelia.Common.ActivityLibrary.ParameterEditors.ComboArgsFromValueEditor), typeof(System.Activities.Presentation.PropertyEditing.DialogPropertyValueEditor))]
+        [System.ComponentModel.Editor(typeof(Flowster.Common.ActivityLibrary.ParameterEditors.ComboArgsFromValueEditor), typeof(System.Activities.Presentation.PropertyEditing.DialogPropertyValueEditor))]
         public InArgument<object> connection { get; set; }
 
         /// <summary>Gets or sets the container node Id value</summary>
@@ -43,7 +43,7 @@ namespace RALVIDOR.Bramelia.ActivityLibrary.SCCM.Activities
         [DisplayName("Filter Container Node ID")]
         [Description("Enter the container node Id (In order to get a list of container node ids, use 'Get Folder' activity) or use a filter if you want to output multiple folder items with a name pattern. E.g. input '167' if multiple folder items exist with this pattern, like '1678', '1679'. If left empty, it will display all container nodes ids with matching items")]
         [ShowDropDown(true)]
-        [System.ComponentModel.Editor(typeof(Bramelia.Common.ActivityLibrary.ParameterEditors.ComboArgsFromValueEditor), typeof(System.Activities.Presentation.PropertyEditing.DialogPropertyValueEditor))]
+        [System.ComponentModel.Editor(typeof(Flowster.Common.ActivityLibrary.ParameterEditors.ComboArgsFromValueEditor), typeof(System.Activities.Presentation.PropertyEditing.DialogPropertyValueEditor))]
         public InArgument<string> ContainerNodeId { get; set; }
 
         /// <summary>Escapes a value for use inside a WQL string literal</summary>
@@ -118,7 +118,7 @@ namespace RALVIDOR.Bramelia.ActivityLibrary.SCCM.Activities
         [DisplayName("Output Result")]
         [Description("Outputs a Collection<KeyValuePair<string,string>> of folder items where key represents the ContainerNodeId and Value represents the Migration ID of the folder item")]
         [ShowDropDown(true)]
-        [System.ComponentModel.Editor(typeof(Bramelia.Common.ActivityLibrary.ParameterEditors.ComboArgsForOutArgumentEditor), typeof(System.Activities.Presentation.PropertyEditing.DialogPropertyValueEditor))]
+        [System.ComponentModel.Editor(typeof(Flowster.Common.ActivityLibrary.ParameterEditors.ComboArgsForOutArgumentEditor), typeof(System.Activities.Presentation.PropertyEditing.DialogPropertyValueEditor))]
         public OutArgument<Collection<System.Collections.Generic.KeyValuePair<string, string>>> Output { get; set; }
 
         /// <summary>Gets or sets the number of folder items returned</summary>
@@ -126,13 +126,13 @@ namespace RALVIDOR.Bramelia.ActivityLibrary.SCCM.Activities
         [DisplayName("Output Count")]
         [Description("Outputs the number of folder items")]
         [ShowDropDown(true)]
-        [System.ComponentModel.Editor(typeof(Bramelia.Common.ActivityLibrary.ParameterEditors.ComboArgsForOutArgumentEditor), typeof(System.Activities.Presentation.PropertyEditing.DialogPropertyValueEditor))]
+        [System.ComponentModel.Editor(typeof(Flowster.Common.ActivityLibrary.ParameterEditors.ComboArgsForOutArgumentEditor), typeof(System.Activities.Presentation.PropertyEditing.DialogPropertyValueEditor))]
         public OutArgument<int> OutputCount { get; set; }
 
         /// <inheritdoc />
         protected override void Execute(NativeActivityContext context)
         {
-            if (this.Enabled == Bramelia.Common.ActivityLibrary.ParameterEditors.YesNoEditor.YesNo.Yes.ToString())
+            if (this.Enabled == Flowster.Common.ActivityLibrary.ParameterEditors.YesNoEditor.YesNo.Yes.ToString())
             {
                 try
                 {
@@ -142,7 +142,7 @@ namespace RALVIDOR.Bramelia.ActivityLibrary.SCCM.Activities
                     Output.Set(context, folderItems);
                     OutputCount.Set(context, folderItems.Count);
 
-                    if (this.TrackOutputs == Bramelia.Common.ActivityLibrary.ParameterEditors.YesNoEditor.YesNo.Yes.ToString())
+                    if (this.TrackOutputs == Flowster.Common.ActivityLibrary.ParameterEditors.YesNoEditor.YesNo.Yes.ToString())
                     {
                         // The count is tracked before the individual items. GetImagePackages
                         // tracks it after them.
@@ -168,7 +168,7 @@ namespace RALVIDOR.Bramelia.ActivityLibrary.SCCM.Activities
 
                     TrackData("", errMsg, context);
 
-                    if (this.StopOnError == Bramelia.Common.ActivityLibrary.ParameterEditors.YesNoEditor.YesNo.Yes.ToString())
+                    if (this.StopOnError == Flowster.Common.ActivityLibrary.ParameterEditors.YesNoEditor.YesNo.Yes.ToString())
                     {
                         throw new System.Exception(errMsg);
                     }

@@ -1,4 +1,4 @@
-namespace RALVIDOR.Bramelia.ActivityLibrary.SCCM.Activities
+namespace RALVIDOR.Flowster.ActivityLibrary.SCCM.Activities
 {
     using System;
     using System.Activities;
@@ -6,17 +6,17 @@ namespace RALVIDOR.Bramelia.ActivityLibrary.SCCM.Activities
     using System.ComponentModel;
     using System.ServiceModel;
     using System.Windows;
-    using Bramelia.Common.ActivityLibrary.Attributes;
-    using Bramelia.Common.ActivityLibrary.Classes;
+    using Flowster.Common.ActivityLibrary.Attributes;
+    using Flowster.Common.ActivityLibrary.Classes;
     using Microsoft.ConfigurationManagement.ManagementProvider;
     using Microsoft.ConfigurationManagement.ManagementProvider.WqlQueryEngine;
 
     /// <summary>Image Packages activity</summary>
     [DisplayName("Get Image Packages")]
     [CustomDescription("Gets the packages list and count")]
-    [ActivityTreePath("Bramelia Solutions/Deployment/SCCM")]
+    [ActivityTreePath("Flowster Solutions/Deployment/SCCM")]
     [ActivityTreeIcon("TalveNix.Common.Resources.Images.report_16x16.png")]
-    [System.ComponentModel.Designer(typeof(Bramelia.ActivityLibrary.ActivityLibrary.CISCOUCS.Designers.InfoDesigner))]
+    [System.ComponentModel.Designer(typeof(Flowster.ActivityLibrary.ActivityLibrary.CISCOUCS.Designers.InfoDesigner))]
     [ShowInToolbox(true)]
     public sealed class GetImagePackages : RALVIDORActivityBase
     {
@@ -33,7 +33,7 @@ namespace RALVIDOR.Bramelia.ActivityLibrary.SCCM.Activities
         [DisplayName("Connection")]
         [Description("SCCM connection. The Output from Connect to SCCM activity should be used as Input here")]
         [ShowDropDown(true)]
-        [System.ComponentModel.Editor(typeof(Bramelia.Common.ActivityLibrary.ParameterEditors.ComboArgsFromValueEditor), typeof(System.Activities.Presentation.PropertyEditing.DialogPropertyValueEditor))]
+        [System.ComponentModel.Editor(typeof(Flowster.Common.ActivityLibrary.ParameterEditors.ComboArgsFromValueEditor), typeof(System.Activities.Presentation.PropertyEditing.DialogPropertyValueEditor))]
         public InArgument<object> connection { get; set; }
 
         /// <summary>Gets or sets the package Id value</summary>
@@ -42,7 +42,7 @@ namespace RALVIDOR.Bramelia.ActivityLibrary.SCCM.Activities
         [DisplayName("Package Id")]
         [Description("Enter the package Id or use a filter if you want to output multiple packages with a name pattern. E.g input 'Package' if multiple packages exist with this pattern, like 'Package1', 'Package2'. Takes precedence over the 'Package Name' parameter, if both parameters are empty it will return all packages")]
         [ShowDropDown(true)]
-        [System.ComponentModel.Editor(typeof(Bramelia.Common.ActivityLibrary.ParameterEditors.ComboArgsFromValueEditor), typeof(System.Activities.Presentation.PropertyEditing.DialogPropertyValueEditor))]
+        [System.ComponentModel.Editor(typeof(Flowster.Common.ActivityLibrary.ParameterEditors.ComboArgsFromValueEditor), typeof(System.Activities.Presentation.PropertyEditing.DialogPropertyValueEditor))]
         public InArgument<string> PackageId { get; set; }
 
         /// <summary>Gets or sets the package name</summary>
@@ -51,7 +51,7 @@ namespace RALVIDOR.Bramelia.ActivityLibrary.SCCM.Activities
         [DisplayName("Package Name")]
         [Description("Enter the package name.e.g. 'MyPackage'")]
         [ShowDropDown(true)]
-        [System.ComponentModel.Editor(typeof(Bramelia.Common.ActivityLibrary.ParameterEditors.ComboArgsFromValueEditor), typeof(System.Activities.Presentation.PropertyEditing.DialogPropertyValueEditor))]
+        [System.ComponentModel.Editor(typeof(Flowster.Common.ActivityLibrary.ParameterEditors.ComboArgsFromValueEditor), typeof(System.Activities.Presentation.PropertyEditing.DialogPropertyValueEditor))]
         public InArgument<string> PackageName { get; set; }
 
         /// <summary>Escapes a value for use inside a WQL string literal</summary>
@@ -133,7 +133,7 @@ namespace RALVIDOR.Bramelia.ActivityLibrary.SCCM.Activities
         [DisplayName("Output Result")]
         [Description("Outputs a Collection<KeyValuePair<string,string>> of packages where key represents the PackageId and Value represents the Name of the package")]
         [ShowDropDown(true)]
-        [System.ComponentModel.Editor(typeof(Bramelia.Common.ActivityLibrary.ParameterEditors.ComboArgsForOutArgumentEditor), typeof(System.Activities.Presentation.PropertyEditing.DialogPropertyValueEditor))]
+        [System.ComponentModel.Editor(typeof(Flowster.Common.ActivityLibrary.ParameterEditors.ComboArgsForOutArgumentEditor), typeof(System.Activities.Presentation.PropertyEditing.DialogPropertyValueEditor))]
         public OutArgument<Collection<System.Collections.Generic.KeyValuePair<string, string>>> Output { get; set; }
 
         /// <summary>Gets or sets the number of packages</summary>
@@ -141,13 +141,13 @@ namespace RALVIDOR.Bramelia.ActivityLibrary.SCCM.Activities
         [DisplayName("Output Count")]
         [Description("Outputs the number of packages")]
         [ShowDropDown(true)]
-        [System.ComponentModel.Editor(typeof(Bramelia.Common.ActivityLibrary.ParameterEditors.ComboArgsForOutArgumentEditor), typeof(System.Activities.Presentation.PropertyEditing.DialogPropertyValueEditor))]
+        [System.ComponentModel.Editor(typeof(Flowster.Common.ActivityLibrary.ParameterEditors.ComboArgsForOutArgumentEditor), typeof(System.Activities.Presentation.PropertyEditing.DialogPropertyValueEditor))]
         public OutArgument<int> OutputCount { get; set; }
 
         /// <inheritdoc />
         protected override void Execute(NativeActivityContext context)
         {
-            if (this.Enabled == Bramelia.Common.ActivityLibrary.ParameterEditors.YesNoEditor.YesNo.Yes.ToString())
+            if (this.Enabled == Flowster.Common.ActivityLibrary.ParameterEditors.YesNoEditor.YesNo.Yes.ToString())
             {
                 try
                 {
@@ -159,7 +159,7 @@ namespace RALVIDOR.Bramelia.ActivityLibrary.SCCM.Activities
                     Output.Set(context, packages);
                     OutputCount.Set(context, packages.Count);
 
-                    if (this.TrackOutputs == Bramelia.Common.ActivityLibrary.ParameterEditors.YesNoEditor.YesNo.Yes.ToString())
+                    if (this.TrackOutputs == Flowster.Common.ActivityLibrary.ParameterEditors.YesNoEditor.YesNo.Yes.ToString())
                     {
                         foreach (System.Collections.Generic.KeyValuePair<string, string> tmp in packages)
                         {
@@ -184,7 +184,7 @@ namespace RALVIDOR.Bramelia.ActivityLibrary.SCCM.Activities
 
                     TrackData("", errMsg, context);
 
-                    if (this.StopOnError == Bramelia.Common.ActivityLibrary.ParameterEditors.YesNoEditor.YesNo.Yes.ToString())
+                    if (this.StopOnError == Flowster.Common.ActivityLibrary.ParameterEditors.YesNoEditor.YesNo.Yes.ToString())
                     {
                         // Callers receive a plain Exception that carries only the composed text.
                         throw new System.Exception(errMsg);

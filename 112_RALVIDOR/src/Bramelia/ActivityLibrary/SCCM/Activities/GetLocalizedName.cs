@@ -1,21 +1,21 @@
-namespace RALVIDOR.Bramelia.ActivityLibrary.SCCM.Activities
+namespace RALVIDOR.Flowster.ActivityLibrary.SCCM.Activities
 {
     using System;
     using System.Activities;
     using System.ComponentModel;
     using System.ServiceModel;
     using System.Windows;
-    using Bramelia.Common.ActivityLibrary.Attributes;
-    using Bramelia.Common.ActivityLibrary.Classes;
+    using Flowster.Common.ActivityLibrary.Attributes;
+    using Flowster.Common.ActivityLibrary.Classes;
     using Microsoft.ConfigurationManagement.ManagementProvider;
     using Microsoft.ConfigurationManagement.ManagementProvider.WqlQueryEngine;
 
     /// <summary>Localized Name activity</summary>
     [DisplayName("Get Localized Name")]
     [CustomDescription("Gets application localized name property assigned from a content package")]
-    [ActivityTreePath("Bramelia Solutions/Deployment/SCCM")]
+    [ActivityTreePath("Flowster Solutions/Deployment/SCCM")]
     [ActivityTreeIcon("TalveNix.Common.Resources.Images.report_16x16.png")]
-    [System.ComponentModel.Designer(typeof(Bramelia.ActivityLibrary.ActivityLibrary.CISCOUCS.Designers.InfoDesigner))]
+    [System.ComponentModel.Designer(typeof(Flowster.ActivityLibrary.ActivityLibrary.CISCOUCS.Designers.InfoDesigner))]
     [ShowInToolbox(true)]
     public sealed class GetLocalizedName : RALVIDORActivityBase
     {
@@ -32,7 +32,7 @@ namespace RALVIDOR.Bramelia.ActivityLibrary.SCCM.Activities
         [DisplayName("Connection")]
         [Description("SCCM connection. The Output from Connect to SCCM activity should be used as Input here")]
         [ShowDropDown(true)]
-        [System.ComponentModel.Editor(typeof(Bramelia.Common.ActivityLibrary.ParameterEditors.ComboArgsFromValueEditor), typeof(System.Activities.Presentation.PropertyEditing.DialogPropertyValueEditor))]
+        [System.ComponentModel.Editor(typeof(Flowster.Common.ActivityLibrary.ParameterEditors.ComboArgsFromValueEditor), typeof(System.Activities.Presentation.PropertyEditing.DialogPropertyValueEditor))]
         public InArgument<object> connection { get; set; }
 
         /// <summary>Gets or sets application name</summary>
@@ -42,7 +42,7 @@ namespace RALVIDOR.Bramelia.ActivityLibrary.SCCM.Activities
         [Description("Enter the application name e.g. 'win10_install'")]
         [ShowDropDown(true)]
         [RequiredArgument]
-        [System.ComponentModel.Editor(typeof(Bramelia.Common.ActivityLibrary.ParameterEditors.ComboArgsFromValueEditor), typeof(System.Activities.Presentation.PropertyEditing.DialogPropertyValueEditor))]
+        [System.ComponentModel.Editor(typeof(Flowster.Common.ActivityLibrary.ParameterEditors.ComboArgsFromValueEditor), typeof(System.Activities.Presentation.PropertyEditing.DialogPropertyValueEditor))]
         public InArgument<string> ApplicationName { get; set; }
 
         /// <summary>Runs the query for the application</summary>
@@ -94,13 +94,13 @@ namespace RALVIDOR.Bramelia.ActivityLibrary.SCCM.Activities
         [DisplayName("Output Result")]
         [Description("Outputs the Application Localized Name property")]
         [ShowDropDown(true)]
-        [System.ComponentModel.Editor(typeof(Bramelia.Common.ActivityLibrary.ParameterEditors.ComboArgsForOutArgumentEditor), typeof(System.Activities.Presentation.PropertyEditing.DialogPropertyValueEditor))]
+        [System.ComponentModel.Editor(typeof(Flowster.Common.ActivityLibrary.ParameterEditors.ComboArgsForOutArgumentEditor), typeof(System.Activities.Presentation.PropertyEditing.DialogPropertyValueEditor))]
         public OutArgument<string> Output { get; set; }
 
         /// <inheritdoc />
         protected override void Execute(NativeActivityContext context)
         {
-            if (this.Enabled == Bramelia.Common.ActivityLibrary.ParameterEditors.YesNoEditor.YesNo.Yes.ToString())
+            if (this.Enabled == Flowster.Common.ActivityLibrary.ParameterEditors.YesNoEditor.YesNo.Yes.ToString())
             {
                 try
                 {
@@ -109,7 +109,7 @@ namespace RALVIDOR.Bramelia.ActivityLibrary.SCCM.Activities
                     string value = RunQuery(context, connection);
                     Output.Set(context, value);
 
-                    if (this.TrackOutputs == Bramelia.Common.ActivityLibrary.ParameterEditors.YesNoEditor.YesNo.Yes.ToString())
+                    if (this.TrackOutputs == Flowster.Common.ActivityLibrary.ParameterEditors.YesNoEditor.YesNo.Yes.ToString())
                     {
                         TrackData("Output", "Localized Name:" + value, context);
                     }
@@ -128,7 +128,7 @@ namespace RALVIDOR.Bramelia.ActivityLibrary.SCCM.Activities
 
                     TrackData("", errMsg, context);
 
-                    if (this.StopOnError == Bramelia.Common.ActivityLibrary.ParameterEditors.YesNoEditor.YesNo.Yes.ToString())
+                    if (this.StopOnError == Flowster.Common.ActivityLibrary.ParameterEditors.YesNoEditor.YesNo.Yes.ToString())
                     {
                         throw new System.Exception(errMsg);
                     }

@@ -1,16 +1,16 @@
-using RALVIDOR.Bramelia.ActivityLibrary.SCCM.Classes;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.Attributes;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.Classes;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.ParameterEditors;
+using RALVIDOR.Flowster.ActivityLibrary.SCCM.Classes;
+using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
+using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
+using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
 using Microsoft.ConfigurationManagement.ManagementProvider;
 using Microsoft.ConfigurationManagement.ManagementProvider.WqlQueryEngine;
 using System;
 using System.Activities;
 using System.Collections.Generic;
 using System.ComponentModel;
-using static RALVIDOR.Bramelia.Common.ActivityLibrary.ParameterEditors.YesNoEditor;
+using static RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.YesNoEditor;
 
-namespace RALVIDOR.Bramelia.ActivityLibrary.SCCM.Activities
+namespace RALVIDOR.Flowster.ActivityLibrary.SCCM.Activities
 {
     /// <summary>
     /// Activity that returns "ResourceID:Name" for each computer, optionally filtered by NetBIOS
@@ -18,8 +18,8 @@ namespace RALVIDOR.Bramelia.ActivityLibrary.SCCM.Activities
     /// </summary>
     [DisplayName("List Computers")]
     [CustomDescriptionAttribute("Lists computers")]
-    [ActivityTreePathAttribute("Bramelia Solutions/Deployment/SCCM")]
-    [RALVIDOR.Bramelia.Common.ActivityLibrary.Attributes.ActivityTreeIcon("TalveNix.Common.Resources.Images.report_16x16.png")]
+    [ActivityTreePathAttribute("Flowster Solutions/Deployment/SCCM")]
+    [RALVIDOR.Flowster.Common.ActivityLibrary.Attributes.ActivityTreeIcon("TalveNix.Common.Resources.Images.report_16x16.png")]
     [Designer(typeof(ActivityLibrary.CISCOUCS.Designers.InfoDesigner))]
     [ShowInToolboxAttribute(true)]
     public sealed class ListComputers : RALVIDORActivityBase

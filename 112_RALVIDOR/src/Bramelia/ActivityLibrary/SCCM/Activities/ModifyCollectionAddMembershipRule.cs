@@ -5,17 +5,17 @@ using System.Activities.Statements;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.Attributes;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.Classes;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.ParameterEditors;
-using RALVIDOR.Bramelia.ActivityLibrary.SCCM.Editors;
-using RALVIDOR.Bramelia.ActivityLibrary.SCCM.Classes;
+using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
+using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
+using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
+using RALVIDOR.Flowster.ActivityLibrary.SCCM.Editors;
+using RALVIDOR.Flowster.ActivityLibrary.SCCM.Classes;
 using Microsoft.ConfigurationManagement.ManagementProvider;
 using Microsoft.ConfigurationManagement.ManagementProvider.WqlQueryEngine;
 
-namespace RALVIDOR.Bramelia.ActivityLibrary.SCCM.Activities
+namespace RALVIDOR.Flowster.ActivityLibrary.SCCM.Activities
 {
-    [DisplayName("Modify Collection Add Membership"), CustomDescription("Modifies the specified collection by adding a membership rule"), ActivityTreePath("Bramelia Solutions/Deployment/SCCM"), ActivityTreeIcon("TalveNix.Common.Resources.Images.vm_edit_16x16.png"), Designer(typeof(RALVIDOR.Bramelia.ActivityLibrary.ActivityLibrary.CISCOUCS.Designers.InfoDesigner)), ShowInToolbox(true)]
+    [DisplayName("Modify Collection Add Membership"), CustomDescription("Modifies the specified collection by adding a membership rule"), ActivityTreePath("Flowster Solutions/Deployment/SCCM"), ActivityTreeIcon("TalveNix.Common.Resources.Images.vm_edit_16x16.png"), Designer(typeof(RALVIDOR.Flowster.ActivityLibrary.ActivityLibrary.CISCOUCS.Designers.InfoDesigner)), ShowInToolbox(true)]
     public sealed class ModifyCollectionAddMembershipRule : RALVIDORActivityBase
     {
         private Dictionary<string, string> _resourceTypes = new Dictionary<string, string>();

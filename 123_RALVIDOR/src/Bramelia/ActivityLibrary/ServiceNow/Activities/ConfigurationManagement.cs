@@ -1,21 +1,21 @@
-using RALVIDOR.Bramelia.ActivityLibrary.ServiceNow.Classes;
-using RALVIDOR.Bramelia.ActivityLibrary.ServiceNow.Designers;
-using RALVIDOR.Bramelia.ActivityLibrary.ServiceNow.ParameterEditors;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.Attributes;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.Classes;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.ParameterEditors;
+using RALVIDOR.Flowster.ActivityLibrary.ServiceNow.Classes;
+using RALVIDOR.Flowster.ActivityLibrary.ServiceNow.Designers;
+using RALVIDOR.Flowster.ActivityLibrary.ServiceNow.ParameterEditors;
+using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
+using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
+using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
 using System;
 using System.Activities;
 using System.Activities.Presentation.PropertyEditing;
 using System.ComponentModel;
 using System.Net.Http;
 
-namespace RALVIDOR.Bramelia.ActivityLibrary.ServiceNow.Activities
+namespace RALVIDOR.Flowster.ActivityLibrary.ServiceNow.Activities
 {
     [Designer(typeof(ServiceNowDesigner))]
     [DisplayName("Manage Configuration Item")]
     [CustomDescription("Create, update, or get a ServiceNow configuration item (CI).")]
-    [ActivityTreePath("Bramelia Solutions/ITSM/ServiceNow")]
+    [ActivityTreePath("Flowster Solutions/ITSM/ServiceNow")]
     [ActivityTreeIcon("TalveNix.Common.Resources.Images.servicenow.png")]
     [ShowInToolbox(true)]
     public class ConfigurationManagement : RALVIDORActivityBase
@@ -66,7 +66,7 @@ namespace RALVIDOR.Bramelia.ActivityLibrary.ServiceNow.Activities
 
         protected override void Execute(NativeActivityContext context)
         {
-            if (Enabled == RALVIDOR.Bramelia.Common.ActivityLibrary.ParameterEditors.YesNoEditor.YesNo.Yes.ToString())
+            if (Enabled == RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.YesNoEditor.YesNo.Yes.ToString())
             {
                 try
                 {
@@ -101,7 +101,7 @@ namespace RALVIDOR.Bramelia.ActivityLibrary.ServiceNow.Activities
                     Result.Set(context, result);
 
                     // Debug-Ausgabe
-                    if (TrackOutputs == RALVIDOR.Bramelia.Common.ActivityLibrary.ParameterEditors.YesNoEditor.YesNo.Yes.ToString())
+                    if (TrackOutputs == RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.YesNoEditor.YesNo.Yes.ToString())
                     {
                         TrackData("Result", result, context);
                     }
@@ -116,7 +116,7 @@ namespace RALVIDOR.Bramelia.ActivityLibrary.ServiceNow.Activities
 
                     TrackData("", errorMessage, context);
 
-                    if (StopOnError == RALVIDOR.Bramelia.Common.ActivityLibrary.ParameterEditors.YesNoEditor.YesNo.Yes.ToString())
+                    if (StopOnError == RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.YesNoEditor.YesNo.Yes.ToString())
                         throw new Exception(errorMessage);
                 }
             }

@@ -1,20 +1,20 @@
 using Cryptography;
-using RALVIDOR.Bramelia.ActivityLibrary.ServiceNow.Classes;
-using RALVIDOR.Bramelia.ActivityLibrary.ServiceNow.Designers;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.Attributes;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.Classes;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.ParameterEditors;
+using RALVIDOR.Flowster.ActivityLibrary.ServiceNow.Classes;
+using RALVIDOR.Flowster.ActivityLibrary.ServiceNow.Designers;
+using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
+using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
+using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
 using System;
 using System.Activities;
 using System.Activities.Presentation.PropertyEditing;
 using System.ComponentModel;
 
-namespace RALVIDOR.Bramelia.ActivityLibrary.ServiceNow.Activities
+namespace RALVIDOR.Flowster.ActivityLibrary.ServiceNow.Activities
 {
     [Designer(typeof(ServiceNowDesigner))]
     [DisplayName("Connect To ServiceNow")]
     [CustomDescription("Connects to the specified ServiceNow account.")]
-    [ActivityTreePath("Bramelia Solutions/ITSM/ServiceNow")]
+    [ActivityTreePath("Flowster Solutions/ITSM/ServiceNow")]
     [ActivityTreeIcon("TalveNix.Common.Resources.Images.servicenow.png")]
     [ShowInToolbox(true)]
     public class ConnectToServiceNow : RALVIDORActivityBase
@@ -108,7 +108,7 @@ namespace RALVIDOR.Bramelia.ActivityLibrary.ServiceNow.Activities
 
         protected override void Execute(NativeActivityContext context)
         {
-            if (Enabled == RALVIDOR.Bramelia.Common.ActivityLibrary.ParameterEditors.YesNoEditor.YesNo.Yes.ToString())
+            if (Enabled == RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.YesNoEditor.YesNo.Yes.ToString())
             {
                 try
                 {
@@ -130,7 +130,7 @@ namespace RALVIDOR.Bramelia.ActivityLibrary.ServiceNow.Activities
                     Connection.Set(context, serviceNowClient);
 
                     //Debug output
-                    if (TrackOutputs == RALVIDOR.Bramelia.Common.ActivityLibrary.ParameterEditors.YesNoEditor.YesNo.Yes.ToString())
+                    if (TrackOutputs == RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.YesNoEditor.YesNo.Yes.ToString())
                     {
                         TrackData("Connection to ServiceNow established successfully.", "Done", context);
                     }
@@ -142,7 +142,7 @@ namespace RALVIDOR.Bramelia.ActivityLibrary.ServiceNow.Activities
 
                     TrackData("", errorMessage, context);
 
-                    if (StopOnError == RALVIDOR.Bramelia.Common.ActivityLibrary.ParameterEditors.YesNoEditor.YesNo.Yes.ToString()) throw new Exception(errorMessage);
+                    if (StopOnError == RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.YesNoEditor.YesNo.Yes.ToString()) throw new Exception(errorMessage);
                 }
             }
         }

@@ -5,21 +5,21 @@ using System.ComponentModel;
 using System.Net.Http;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
-using RALVIDOR.Bramelia.ActivityLibrary.ServiceNow.Classes;
-using RALVIDOR.Bramelia.ActivityLibrary.ServiceNow.Designers;
-using RALVIDOR.Bramelia.ActivityLibrary.ServiceNow.ParameterEditors;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.Attributes;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.Classes;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.ParameterEditors;
+using RALVIDOR.Flowster.ActivityLibrary.ServiceNow.Classes;
+using RALVIDOR.Flowster.ActivityLibrary.ServiceNow.Designers;
+using RALVIDOR.Flowster.ActivityLibrary.ServiceNow.ParameterEditors;
+using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
+using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
+using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
 
-namespace RALVIDOR.Bramelia.ActivityLibrary.ServiceNow.Activities
+namespace RALVIDOR.Flowster.ActivityLibrary.ServiceNow.Activities
 {
     /// <summary>
     /// Manage incidents in ServiceNow - create, update, get, or delete incidents.
     /// </summary>
     [ActivityTreeIcon("TalveNix.Common.Resources.Images.servicenow.png"), Designer(typeof(ServiceNowDesigner)), DisplayName("Manage Incident")]
     [CustomDescription("Create, update, get, or delete a ServiceNow incident with user-friendly form interface.")]
-    [ActivityTreePath("Bramelia Solutions/ITSM/ServiceNow")]
+    [ActivityTreePath("Flowster Solutions/ITSM/ServiceNow")]
     [ShowInToolbox(true)]
     public class IncidentManagement : RALVIDORActivityBase
     {

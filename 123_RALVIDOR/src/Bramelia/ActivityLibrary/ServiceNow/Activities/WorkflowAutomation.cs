@@ -4,20 +4,20 @@ using System.ComponentModel;
 using System.Collections.Generic;
 using System.Net.Http;
 using Newtonsoft.Json;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.Classes;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.Attributes;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.ParameterEditors;
-using RALVIDOR.Bramelia.ActivityLibrary.ServiceNow.Classes;
-using RALVIDOR.Bramelia.ActivityLibrary.ServiceNow.Designers;
-using RALVIDOR.Bramelia.ActivityLibrary.ServiceNow.ParameterEditors;
+using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
+using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
+using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
+using RALVIDOR.Flowster.ActivityLibrary.ServiceNow.Classes;
+using RALVIDOR.Flowster.ActivityLibrary.ServiceNow.Designers;
+using RALVIDOR.Flowster.ActivityLibrary.ServiceNow.ParameterEditors;
 
-namespace RALVIDOR.Bramelia.ActivityLibrary.ServiceNow.Activities
+namespace RALVIDOR.Flowster.ActivityLibrary.ServiceNow.Activities
 {
     [ActivityTreeIcon("TalveNix.Common.Resources.Images.servicenow.png")]
     [Designer(typeof(ServiceNowDesigner))]
     [DisplayName("Execute Workflow Automation")]
     [CustomDescription("Executes a custom workflow or scripted REST API.")]
-    [ActivityTreePath("Bramelia Solutions/ITSM/ServiceNow")]
+    [ActivityTreePath("Flowster Solutions/ITSM/ServiceNow")]
     [ShowInToolbox(true)]
     public class WorkflowAutomation : RALVIDORActivityBase
     {

@@ -5,10 +5,10 @@ using System.Threading.Tasks;
 using System.Windows;
 using System.Windows.Controls;
 using Newtonsoft.Json;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.Classes;
+using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
 using System.Activities.Presentation.Model;
 
-namespace RALVIDOR.Bramelia.ActivityLibrary.ServiceNow.ParameterEditors
+namespace RALVIDOR.Flowster.ActivityLibrary.ServiceNow.ParameterEditors
 {
     public partial class AssetFormDialog : Window
     {

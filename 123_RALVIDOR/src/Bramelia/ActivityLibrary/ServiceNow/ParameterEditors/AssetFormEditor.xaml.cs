@@ -1,6 +1,6 @@
-using RALVIDOR.Bramelia.Common.ActivityLibrary.Classes;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.ParameterEditors.Classes;
-using RALVIDOR.Bramelia.Common.Utils;
+using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
+using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.Classes;
+using RALVIDOR.Flowster.Common.Utils;
 using System;
 using System.Activities.Presentation;
 using System.Activities.Presentation.Converters;
@@ -11,7 +11,7 @@ using System.Windows;
 using Microsoft.Win32;
 using System.Windows.Controls;
 
-namespace RALVIDOR.Bramelia.ActivityLibrary.ServiceNow.ParameterEditors
+namespace RALVIDOR.Flowster.ActivityLibrary.ServiceNow.ParameterEditors
 {
 	public class AssetFormEditor : DialogPropertyValueEditor
 	{

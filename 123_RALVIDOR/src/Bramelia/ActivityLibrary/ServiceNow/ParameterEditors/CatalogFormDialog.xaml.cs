@@ -3,11 +3,11 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.ParameterEditors.Classes;
+using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.Classes;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 
-namespace RALVIDOR.Bramelia.ActivityLibrary.ServiceNow.ParameterEditors
+namespace RALVIDOR.Flowster.ActivityLibrary.ServiceNow.ParameterEditors
 {
     public partial class CatalogFormDialog : Window
     {
@@ -31,7 +31,7 @@ namespace RALVIDOR.Bramelia.ActivityLibrary.ServiceNow.ParameterEditors
         public CatalogFormDialog(System.Activities.Presentation.Model.ModelItem activityModelItem) : this()
         {
             ActivityModelItem = activityModelItem;
-            if (activityModelItem?.GetCurrentValue() is RALVIDOR.Bramelia.Common.ActivityLibrary.Classes.RALVIDORActivityBase ralvidorBase)
+            if (activityModelItem?.GetCurrentValue() is RALVIDOR.Flowster.Common.ActivityLibrary.Classes.RALVIDORActivityBase ralvidorBase)
             {
                 if (ralvidorBase.DropdownValues != null)
                 {

@@ -1,6 +1,6 @@
-using RALVIDOR.Bramelia.Common.ActivityLibrary.Classes;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.ParameterEditors.Classes;
-using RALVIDOR.Bramelia.Common.Utils;
+using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
+using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.Classes;
+using RALVIDOR.Flowster.Common.Utils;
 using System;
 using System.Activities.Presentation;
 using System.Activities.Presentation.Converters;
@@ -11,7 +11,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows;
 
-namespace RALVIDOR.Bramelia.ActivityLibrary.ServiceNow.ParameterEditors
+namespace RALVIDOR.Flowster.ActivityLibrary.ServiceNow.ParameterEditors
 {
     public class CatalogFormEditor : DialogPropertyValueEditor
     {
@@ -45,7 +45,7 @@ namespace RALVIDOR.Bramelia.ActivityLibrary.ServiceNow.ParameterEditors
             
             if (activityModelItem != null)
             {
-                if (activityModelItem.GetCurrentValue() is RALVIDOR.Bramelia.Common.ActivityLibrary.Classes.RALVIDORActivityBase ralvidorBase)
+                if (activityModelItem.GetCurrentValue() is RALVIDOR.Flowster.Common.ActivityLibrary.Classes.RALVIDORActivityBase ralvidorBase)
                 {
                     // Clearing first keeps entries from an earlier opening, or from a workflow
                     // changed since, out of the list.
@@ -126,7 +126,7 @@ namespace RALVIDOR.Bramelia.ActivityLibrary.ServiceNow.ParameterEditors
         /// Collects variables from enclosing scopes and arguments of the workflow root. A
         /// reflection failure stops collection silently and keeps whatever was already added.
         /// </summary>
-        private void CollectWorkflowVariablesAndArguments(ModelItem activityModelItem, RALVIDOR.Bramelia.Common.ActivityLibrary.Classes.RALVIDORActivityBase ralvidorBase)
+        private void CollectWorkflowVariablesAndArguments(ModelItem activityModelItem, RALVIDOR.Flowster.Common.ActivityLibrary.Classes.RALVIDORActivityBase ralvidorBase)
         {
             try
             {
@@ -186,7 +186,7 @@ namespace RALVIDOR.Bramelia.ActivityLibrary.ServiceNow.ParameterEditors
         /// <summary>
         /// Recurses from the nearest scope outward, adding each scope's RuntimeVariables.
         /// </summary>
-        private void CollectVariablesFromParent(object parent, RALVIDOR.Bramelia.Common.ActivityLibrary.Classes.RALVIDORActivityBase ralvidorBase)
+        private void CollectVariablesFromParent(object parent, RALVIDOR.Flowster.Common.ActivityLibrary.Classes.RALVIDORActivityBase ralvidorBase)
         {
             if (parent == null) return;
 

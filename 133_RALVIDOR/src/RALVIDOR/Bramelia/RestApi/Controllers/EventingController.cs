@@ -9,21 +9,21 @@ using System.Text;
 using Microsoft.AspNetCore.Mvc;
 using Microsoft.AspNetCore.Http;
 using Microsoft.AspNetCore.Authorization;
-using RALVIDOR.Bramelia.AuthenticationService.Infrastructure.Models;
-using RALVIDOR.Bramelia.AuthenticationService.Interfaces;
-using RALVIDOR.Bramelia.DAL.DtoLibrary.Custom;
-using RALVIDOR.Bramelia.DAL.DtoLibrary.Database;
-using RALVIDOR.Bramelia.EventingManagementService.Interfaces;
-using RALVIDOR.Bramelia.ParametersManagementService.Interfaces;
-using RALVIDOR.Bramelia.RestApi.Infrastructure.Exceptions;
-using RALVIDOR.Bramelia.RestApi.Infrastructure.Models.Administration;
-using RALVIDOR.Bramelia.RestApi.Infrastructure.Models.Authentication;
-using RALVIDOR.Bramelia.RestApi.Infrastructure.Models.Dashboard;
-using RALVIDOR.Bramelia.RestApi.Infrastructure.Models.Event;
-using RALVIDOR.Bramelia.RestApi.Infrastructure.ViewModels;
-using RALVIDOR.Bramelia.RestApi.SwaggerConfig;
-using RALVIDOR.Bramelia.SwaggerService.Interfaces;
-using RALVIDOR.Bramelia.WFManagementService.Interfaces;
+using RALVIDOR.Flowster.AuthenticationService.Infrastructure.Models;
+using RALVIDOR.Flowster.AuthenticationService.Interfaces;
+using RALVIDOR.Flowster.DAL.DtoLibrary.Custom;
+using RALVIDOR.Flowster.DAL.DtoLibrary.Database;
+using RALVIDOR.Flowster.EventingManagementService.Interfaces;
+using RALVIDOR.Flowster.ParametersManagementService.Interfaces;
+using RALVIDOR.Flowster.RestApi.Infrastructure.Exceptions;
+using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Administration;
+using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Authentication;
+using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Dashboard;
+using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Event;
+using RALVIDOR.Flowster.RestApi.Infrastructure.ViewModels;
+using RALVIDOR.Flowster.RestApi.SwaggerConfig;
+using RALVIDOR.Flowster.SwaggerService.Interfaces;
+using RALVIDOR.Flowster.WFManagementService.Interfaces;
 using RALVIDOR.Helpers.Cryptography;
 using Microsoft.AspNetCore.Http.Extensions;
 using System.Web;
@@ -34,9 +34,9 @@ using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using System.Collections.ObjectModel;
 using System.IdentityModel.Tokens.Jwt;
-using RALVIDOR.Bramelia.UserManagementService.Interfaces;
+using RALVIDOR.Flowster.UserManagementService.Interfaces;
 
-namespace RALVIDOR.Bramelia.RestApi.Controllers
+namespace RALVIDOR.Flowster.RestApi.Controllers
 {
     /// <summary>
     /// To create Eventing related operations
@@ -82,7 +82,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
         /// <returns>Returns list of event types</returns>
         [HttpGet]
         [Route("GetAllEventingTypes")]
-        [DefaultBrameliaHeaders(genFlags: false, userFlags: false, passFlags: false)]
+        [DefaultFlowsterHeaders(genFlags: false, userFlags: false, passFlags: false)]
         [AllowAnonymous]
         public Task<List<EventListenerType>> GetAllEventingTypes()
         {
@@ -92,7 +92,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
             }
             catch (Exception e)
             {
-                throw (new BrameliaException(e.Message, e));
+                throw (new FlowsterException(e.Message, e));
             }
         }
 
@@ -104,7 +104,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
         [HttpGet]
         [Route("GetAuthentications/{ignoreTranslations}")]
         [ProducesResponseType(typeof(List<EventAuthentication>), 200)]
-        [DefaultBrameliaHeaders(genFlags: false, userFlags: false, passFlags: false)]
+        [DefaultFlowsterHeaders(genFlags: false, userFlags: false, passFlags: false)]
         public async Task<IActionResult> GetAuthentications(bool ignoreTranslations = false)
         {
             try
@@ -114,7 +114,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
             }
             catch (Exception e)
             {
-                throw (new BrameliaException(e.Message, e));
+                throw (new FlowsterException(e.Message, e));
             }
         }
 
@@ -124,7 +124,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
         /// <returns>Returns list of usernames </returns>
         [HttpGet]
         [Route("GetUsernames")]
-        [DefaultBrameliaHeaders(genFlags: false, userFlags: false, passFlags: false)]
+        [DefaultFlowsterHeaders(genFlags: false, userFlags: false, passFlags: false)]
         public async Task<IActionResult> GetUsernames()
         {
             try
@@ -134,7 +134,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
             }
             catch (Exception e)
             {
-                throw (new BrameliaException(e.Message, e));
+                throw (new FlowsterException(e.Message, e));
             }
         }
 
@@ -147,7 +147,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
         [Route("AddEvent")]
         [Authorize]
         [ProducesResponseType(typeof(bool), 200)]
-        [DefaultBrameliaHeaders(genFlags: false, userFlags: false, passFlags: false)]
+        [DefaultFlowsterHeaders(genFlags: false, userFlags: false, passFlags: false)]
         [ApiExplorerSettings(IgnoreApi = true)]
         public async Task<IActionResult> AddEvent([FromBody] EventVM eventVM)
         {
@@ -158,7 +158,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
             }
             catch (Exception e)
             {
-                throw (new BrameliaException(e.Message, e));
+                throw (new FlowsterException(e.Message, e));
             }
         }
 
@@ -172,7 +172,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
         [Authorize]
         [ProducesResponseType(typeof(bool), 200)]
         [ProducesResponseType(typeof(bool), 404)]
-        [DefaultBrameliaHeaders(genFlags: false, userFlags: false, passFlags: false)]
+        [DefaultFlowsterHeaders(genFlags: false, userFlags: false, passFlags: false)]
         [ApiExplorerSettings(IgnoreApi = true)]
         public async Task<IActionResult> EditEvent([FromBody] EventVM eventVM)
         {
@@ -190,7 +190,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
             }
             catch (Exception e)
             {
-                throw (new BrameliaException(e.Message, e));
+                throw (new FlowsterException(e.Message, e));
             }
         }
 
@@ -202,7 +202,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
         [HttpPost]
         [Route("GetAllEvents/{ignoreTranslations}")]
         [ProducesResponseType(typeof(List<EventingDto>), 200)]
-        [DefaultBrameliaHeaders(genFlags: false, userFlags: false, passFlags: false)]
+        [DefaultFlowsterHeaders(genFlags: false, userFlags: false, passFlags: false)]
         public async Task<IActionResult> GetAllEvents(bool ignoreTranslations = false)
         {
             try
@@ -213,7 +213,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
             }
             catch (Exception e)
             {
-                throw (new BrameliaException(e.Message, e));
+                throw (new FlowsterException(e.Message, e));
             }
         }
 
@@ -226,7 +226,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
         [Route("DeactivateEventing")]
         [Authorize]
         [ProducesResponseType(typeof(bool), 200)]
-        [DefaultBrameliaHeaders(genFlags: false, userFlags: false, passFlags: false)]
+        [DefaultFlowsterHeaders(genFlags: false, userFlags: false, passFlags: false)]
         [ApiExplorerSettings(IgnoreApi = true)]
         public async Task<IActionResult> DeactivateEventing([FromBody]KeyValuePair<int, bool> eventingData)
         {
@@ -343,7 +343,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
             }
             catch (Exception e)
             {
-                throw new BrameliaException($"EventingController -- parseOutputs() -- Unable to Parse Outputs Correctly!", e);
+                throw new FlowsterException($"EventingController -- parseOutputs() -- Unable to Parse Outputs Correctly!", e);
             }
         }
 
@@ -460,7 +460,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
                                                 catch (Exception e)
                                                 {
                                                     await _eventingManagementService.EventLogs(400, JsonConvert.SerializeObject(new { message = e.Message, stack = e.StackTrace }), timestamp, evt.Id, incommingRequest);
-                                                    throw new BrameliaException(e.Message, e);
+                                                    throw new FlowsterException(e.Message, e);
                                                 }
                                             }
                                             else
@@ -499,7 +499,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
                                                 catch (Exception e)
                                                 {
                                                     await _eventingManagementService.EventLogs(400, JsonConvert.SerializeObject(new { message = e.Message, stack = e.StackTrace }), timestamp, evt.Id, incommingRequest);
-                                                    throw new BrameliaException(e.Message, e);
+                                                    throw new FlowsterException(e.Message, e);
                                                 }
                                             }
                                         }
@@ -561,7 +561,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
                                                     catch (Exception e)
                                                     {
                                                         await _eventingManagementService.EventLogs(400, JsonConvert.SerializeObject(new { message = e.Message, stack = e.StackTrace }), timestamp, evt.Id, incommingRequest);
-                                                        throw new BrameliaException(e.Message, e);
+                                                        throw new FlowsterException(e.Message, e);
                                                     }
                                                 }
                                                 else
@@ -599,7 +599,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
                                                     catch (Exception e)
                                                     {
                                                         await _eventingManagementService.EventLogs(400, JsonConvert.SerializeObject(new { message = e.Message, stack = e.StackTrace }), timestamp, evt.Id, incommingRequest);
-                                                        throw new BrameliaException(e.Message, e);
+                                                        throw new FlowsterException(e.Message, e);
                                                     }
                                                 }
                                             }
@@ -640,7 +640,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
                                                         catch (Exception e)
                                                         {
                                                             await _eventingManagementService.EventLogs(400, JsonConvert.SerializeObject(new { message = e.Message, stack = e.StackTrace }), timestamp, evt.Id, incommingRequestLdap);
-                                                            throw new BrameliaException(e.Message, e);
+                                                            throw new FlowsterException(e.Message, e);
                                                         }
                                                     }
                                                     else
@@ -677,7 +677,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
                                                         catch (Exception e)
                                                         {
                                                             await _eventingManagementService.EventLogs(400, JsonConvert.SerializeObject(new { message = e.Message, stack = e.StackTrace }), timestamp, evt.Id, incommingRequestLdap);
-                                                            throw new BrameliaException(e.Message, e);
+                                                            throw new FlowsterException(e.Message, e);
                                                         }
                                                     }
                                                 }
@@ -722,7 +722,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
                                             catch (Exception e)
                                             {
                                                 await _eventingManagementService.EventLogs(400, JsonConvert.SerializeObject(new { message = e.Message, stack = e.StackTrace }), timestamp, evt.Id, incommingRequest);
-                                                throw new BrameliaException(e.Message, e);
+                                                throw new FlowsterException(e.Message, e);
                                             }
                                         }
                                         else
@@ -759,7 +759,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
                                             catch (Exception e)
                                             {
                                                 await _eventingManagementService.EventLogs(400, JsonConvert.SerializeObject(new { message = e.Message, stack = e.StackTrace }), timestamp, evt.Id, incommingRequest);
-                                                throw new BrameliaException(e.Message, e);
+                                                throw new FlowsterException(e.Message, e);
                                             }
                                         }
                                     }
@@ -964,7 +964,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
                                                 catch (Exception e)
                                                 {
                                                     await _eventingManagementService.EventLogs(400, JsonConvert.SerializeObject(new { message = e.Message, stack = e.StackTrace }), timestamp, evt.Id, incommingRequest);
-                                                    throw new BrameliaException(e.Message, e);
+                                                    throw new FlowsterException(e.Message, e);
                                                 }
                                             }
                                             else
@@ -1002,7 +1002,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
                                                 catch (Exception e)
                                                 {
                                                     await _eventingManagementService.EventLogs(400, JsonConvert.SerializeObject(new { message = e.Message, stack = e.StackTrace }), timestamp, evt.Id, incommingRequest);
-                                                    throw new BrameliaException(e.Message, e);
+                                                    throw new FlowsterException(e.Message, e);
                                                 }
                                             }
                                         }
@@ -1073,7 +1073,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
                                                     catch (Exception e)
                                                     {
                                                         await _eventingManagementService.EventLogs(400, JsonConvert.SerializeObject(new { message = e.Message, stack = e.StackTrace }), timestamp, evt.Id, incommingRequest);
-                                                        throw new BrameliaException(e.Message, e);
+                                                        throw new FlowsterException(e.Message, e);
                                                     }
                                                 }
                                                 else
@@ -1111,7 +1111,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
                                                     catch (Exception e)
                                                     {
                                                         await _eventingManagementService.EventLogs(400, JsonConvert.SerializeObject(new { message = e.Message, stack = e.StackTrace }), timestamp, evt.Id, incommingRequest);
-                                                        throw new BrameliaException(e.Message, e);
+                                                        throw new FlowsterException(e.Message, e);
                                                     }
                                                 }
                                             }
@@ -1163,7 +1163,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
                                                         catch (Exception e)
                                                         {
                                                             await _eventingManagementService.EventLogs(400, JsonConvert.SerializeObject(new { message = e.Message, stack = e.StackTrace }), timestamp, evt.Id, incommingRequestLdap);
-                                                            throw new BrameliaException(e.Message, e);
+                                                            throw new FlowsterException(e.Message, e);
                                                         }
                                                     }
                                                     else
@@ -1203,7 +1203,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
                                                         catch (Exception e)
                                                         {
                                                             await _eventingManagementService.EventLogs(400, JsonConvert.SerializeObject(new { message = e.Message, stack = e.StackTrace }), timestamp, evt.Id, incommingRequestLdap);
-                                                            throw new BrameliaException(e.Message, e);
+                                                            throw new FlowsterException(e.Message, e);
                                                         }
                                                     }
                                                 }
@@ -1261,7 +1261,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
                                             catch (Exception e)
                                             {
                                                 await _eventingManagementService.EventLogs(400, JsonConvert.SerializeObject(new { message = e.Message, stack = e.StackTrace }), timestamp, evt.Id, incommingRequest);
-                                                throw new BrameliaException(e.Message, e);
+                                                throw new FlowsterException(e.Message, e);
                                             }
                                         }
                                         else
@@ -1300,7 +1300,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
                                             catch (Exception e)
                                             {
                                                 await _eventingManagementService.EventLogs(400, JsonConvert.SerializeObject(new { message = e.Message, stack = e.StackTrace }), timestamp, evt.Id, incommingRequest);
-                                                throw new BrameliaException(e.Message, e);
+                                                throw new FlowsterException(e.Message, e);
                                             }
                                         }
 
@@ -1336,7 +1336,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
                     var incommingRequestOut = JsonConvert.SerializeObject(_incommingRequest);
                     eventID = _eventingManagementService.GetEventIdFromEventGuid(webhookGuid).Result;
                     await _eventingManagementService.EventLogs(400, JsonConvert.SerializeObject(new { message = e.Message, stack = e.StackTrace }), timestamp, eventID, incommingRequestOut);
-                    throw new BrameliaException(e.Message, e);
+                    throw new FlowsterException(e.Message, e);
                 }
             }
             else
@@ -1356,7 +1356,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
         [Route("DeleteEvent/{eventId}")]
         [Authorize]
         [ProducesResponseType(typeof(bool), 200)]
-        [DefaultBrameliaHeaders(genFlags: false, userFlags: false, passFlags: false)]
+        [DefaultFlowsterHeaders(genFlags: false, userFlags: false, passFlags: false)]
         public async Task<IActionResult> DeleteEvent(int eventId)
         {
             try
@@ -1366,7 +1366,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
             }
             catch (Exception e)
             {
-                throw (new BrameliaException(e.Message, e));
+                throw (new FlowsterException(e.Message, e));
             }
         }
 
@@ -1388,7 +1388,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
             }
             catch (Exception e)
             {
-                throw (new BrameliaException(e.Message, e));
+                throw (new FlowsterException(e.Message, e));
             }
         }
 
@@ -1396,7 +1396,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
         [Route("EventExecutionUsageInfoById")]
         [Authorize]
         [ProducesResponseType(typeof(DashboardWfExecutionUsageVM), 200)]
-        [DefaultBrameliaHeaders(genFlags: false, userFlags: false, passFlags: false)]
+        [DefaultFlowsterHeaders(genFlags: false, userFlags: false, passFlags: false)]
         public async Task<IActionResult> EventExecutionUsageInfoById([FromBody] DashboardWfExecutionUsageInfoDto model)
         {
             try
@@ -1406,7 +1406,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
             }
             catch (Exception e)
             {
-                throw (new BrameliaException(e.Message, e));
+                throw (new FlowsterException(e.Message, e));
             }
         }
 
@@ -1418,7 +1418,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
         [HttpPost]
         [Route("GetLogsFromEvent/{eventId}")]
         [ProducesResponseType(typeof(List<EventingDto>), 200)]
-        [DefaultBrameliaHeaders(genFlags: false, userFlags: false, passFlags: false)]
+        [DefaultFlowsterHeaders(genFlags: false, userFlags: false, passFlags: false)]
         public async Task<IActionResult> GetLogsFromEvent(int eventId)
         {
             try
@@ -1428,7 +1428,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
             }
             catch (Exception e)
             {
-                throw (new BrameliaException(e.Message, e));
+                throw (new FlowsterException(e.Message, e));
             }
         }
 
@@ -1442,7 +1442,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
         [Route("SaveServiceToken")]
         [Authorize]
         [ProducesResponseType(typeof(bool), 200)]
-        [DefaultBrameliaHeaders(genFlags: false, userFlags: false, passFlags: false)]
+        [DefaultFlowsterHeaders(genFlags: false, userFlags: false, passFlags: false)]
         [ApiExplorerSettings(IgnoreApi = true)]
         public async Task<IActionResult> SaveServiceToken([FromBody] string serviceToken)
         {
@@ -1453,7 +1453,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
             }
             catch (Exception e)
             {
-                throw (new BrameliaException(e.Message, e));
+                throw (new FlowsterException(e.Message, e));
             }
         }
 
@@ -1462,7 +1462,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
         /// </summary>
         [HttpGet]
         [Route("GetExistingServiceToken")]
-        [DefaultBrameliaHeaders(genFlags: false, userFlags: false, passFlags: false)]
+        [DefaultFlowsterHeaders(genFlags: false, userFlags: false, passFlags: false)]
         [ProducesResponseType(typeof(string), 200)]
         [ApiExplorerSettings(IgnoreApi = true)]
         [Authorize]
@@ -1475,7 +1475,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
             }
             catch (Exception e)
             {
-                throw (new BrameliaException(e.Message, e));
+                throw (new FlowsterException(e.Message, e));
             }
         }
     }

@@ -11,15 +11,15 @@ using System.Net.Http;
 using System.Net.Http.Headers;
 using System.Security.Claims;
 using System.Threading.Tasks;
-using RALVIDOR.Bramelia.DAL.DtoLibrary.Contexts;
-using RALVIDOR.Bramelia.DAL.TenantLibrary.Contexts;
-using RALVIDOR.Bramelia.RestApi.Infrastructure.Exceptions;
-using RALVIDOR.Bramelia.RestApi.Infrastructure.ViewModels;
-using RALVIDOR.Bramelia.RestApi.Options;
+using RALVIDOR.Flowster.DAL.DtoLibrary.Contexts;
+using RALVIDOR.Flowster.DAL.TenantLibrary.Contexts;
+using RALVIDOR.Flowster.RestApi.Infrastructure.Exceptions;
+using RALVIDOR.Flowster.RestApi.Infrastructure.ViewModels;
+using RALVIDOR.Flowster.RestApi.Options;
 using Microsoft.Extensions.Options;
 using Newtonsoft.Json;
 
-namespace RALVIDOR.Bramelia.RestApi.Controllers
+namespace RALVIDOR.Flowster.RestApi.Controllers
 {
     [Route("api/[controller]")]
     [ApiController]
@@ -27,12 +27,12 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
     [ApiExplorerSettings(IgnoreApi = true)]
     public class ExternalProviderController : ControllerBase
     {
-        private readonly BrameliaMasterContext _brameliaMaster;
+        private readonly FlowsterMasterContext _flowsterMaster;
         private readonly JwtIssuerOptions _jwtOptions;
 
-        public ExternalProviderController(BrameliaMasterContext brameliaMaster, IOptions<JwtIssuerOptions> jwtOptions)
+        public ExternalProviderController(FlowsterMasterContext flowsterMaster, IOptions<JwtIssuerOptions> jwtOptions)
         {
-            _brameliaMaster = brameliaMaster;
+            _flowsterMaster = flowsterMaster;
             _jwtOptions = jwtOptions.Value;
         }
         #region AZURE AD METHODS
@@ -49,11 +49,11 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
                     if (userData != null)
                     {
 
-                        var tenant = await _brameliaMaster.Tenant.FirstOrDefaultAsync(t => t.Name == viewModel.TenantName);
+                        var tenant = await _flowsterMaster.Tenant.FirstOrDefaultAsync(t => t.Name == viewModel.TenantName);
 
-                        var database = await _brameliaMaster.MappingTenantDatabase.Where(t => t.IdTenant == tenant.Id).Select(t => t.Database).FirstOrDefaultAsync();
+                        var database = await _flowsterMaster.MappingTenantDatabase.Where(t => t.IdTenant == tenant.Id).Select(t => t.Database).FirstOrDefaultAsync();
 
-                        using (var context = new BrameliaContext(database))
+                        using (var context = new FlowsterContext(database))
                         {
                             var groupChild = await context.GroupChild.FirstOrDefaultAsync(g => g.Identifier == userData.email);
 
@@ -90,11 +90,11 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
                     if (userData != null)
                     {
 
-                        var tenant = await _brameliaMaster.Tenant.FirstOrDefaultAsync(t => t.Name == viewModel.TenantName);
+                        var tenant = await _flowsterMaster.Tenant.FirstOrDefaultAsync(t => t.Name == viewModel.TenantName);
 
-                        var database = await _brameliaMaster.MappingTenantDatabase.Where(t => t.IdTenant == tenant.Id).Select(t => t.Database).FirstOrDefaultAsync();
+                        var database = await _flowsterMaster.MappingTenantDatabase.Where(t => t.IdTenant == tenant.Id).Select(t => t.Database).FirstOrDefaultAsync();
 
-                        using (var context = new BrameliaContext(database))
+                        using (var context = new FlowsterContext(database))
                         {
                             var groupChild = await context.GroupChild.FirstOrDefaultAsync(g => g.Identifier == userData);
 
@@ -135,11 +135,11 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
                             var userId = user.Id;
                             var username = user.UserPrincipalName;
 
-                            var tenant = await _brameliaMaster.Tenant.FirstOrDefaultAsync(t => t.Name == viewModel.TenantName);
+                            var tenant = await _flowsterMaster.Tenant.FirstOrDefaultAsync(t => t.Name == viewModel.TenantName);
 
-                            var database = await _brameliaMaster.MappingTenantDatabase.Where(t => t.IdTenant == tenant.Id).Select(t => t.Database).FirstOrDefaultAsync();
+                            var database = await _flowsterMaster.MappingTenantDatabase.Where(t => t.IdTenant == tenant.Id).Select(t => t.Database).FirstOrDefaultAsync();
 
-                            using (var context = new BrameliaContext(database))
+                            using (var context = new FlowsterContext(database))
                             {
                                 var groupChild = await context.GroupChild.FirstOrDefaultAsync(g => g.ExternalId == user.Id);
 
@@ -181,7 +181,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
                 }
                 catch (Exception ex)
                 {
-                    throw new BrameliaException(ex.Message, ex);
+                    throw new FlowsterException(ex.Message, ex);
                 }
 
             }

@@ -1,24 +1,24 @@
 using System;
 using System.Collections.Generic;
-using RALVIDOR.Bramelia.DAL.DtoLibrary.Contexts;
-using RALVIDOR.Bramelia.InstallerUtilsService.Interfaces;
-using RALVIDOR.Bramelia.InstallerUtilsService.ViewModels;
+using RALVIDOR.Flowster.DAL.DtoLibrary.Contexts;
+using RALVIDOR.Flowster.InstallerUtilsService.Interfaces;
+using RALVIDOR.Flowster.InstallerUtilsService.ViewModels;
 using Microsoft.AspNetCore.Authorization;
 using Microsoft.AspNetCore.Mvc;
 
-namespace RALVIDOR.Bramelia.RestApi.Controllers
+namespace RALVIDOR.Flowster.RestApi.Controllers
 {
     [Route("api/[controller]")]
     [AllowAnonymous]
     [ApiExplorerSettings(IgnoreApi = true)]
     public class InstallerController : ControllerBase
     {
-        private BrameliaContext _brameliaContext;
+        private FlowsterContext _flowsterContext;
         private IInstallerUtilsService _installerUtilsService;
 
-        public InstallerController(BrameliaContext brameliaContext, IInstallerUtilsService installerUtilsService)
+        public InstallerController(FlowsterContext flowsterContext, IInstallerUtilsService installerUtilsService)
         {
-            _brameliaContext = brameliaContext;
+            _flowsterContext = flowsterContext;
             _installerUtilsService = installerUtilsService;
         }
 
@@ -436,7 +436,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
         /// CMP_s the get service portal parameters for local machine.
         /// </summary>
         /// <param name="structure">The structure.</param>
-        /// <returns>RALVIDOR.Bramelia.InstallerUtilsService.ViewModels.WebPortalInstallerVM.</returns>
+        /// <returns>RALVIDOR.Flowster.InstallerUtilsService.ViewModels.WebPortalInstallerVM.</returns>
         /// <exception cref="Exception"></exception>
         [HttpPost]
         [Route("CMP_GetServicePortalParametersForLocalMachine")]
@@ -461,7 +461,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
         /// CMP_s the get execution agent parameters for local machine.
         /// </summary>
         /// <param name="structure">The structure.</param>
-        /// <returns>RALVIDOR.Bramelia.InstallerUtilsService.ViewModels.ExecutionAgentInstallerVM.</returns>
+        /// <returns>RALVIDOR.Flowster.InstallerUtilsService.ViewModels.ExecutionAgentInstallerVM.</returns>
         /// <exception cref="Exception"></exception>
         [HttpPost]
         [Route("CMP_GetExecutionAgentParametersForLocalMachine")]

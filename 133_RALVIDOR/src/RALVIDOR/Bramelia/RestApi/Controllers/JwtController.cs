@@ -9,21 +9,21 @@ using Microsoft.AspNetCore.Mvc;
 using Microsoft.Extensions.Configuration;
 using Microsoft.Extensions.Options;
 using Microsoft.IdentityModel.Tokens;
-using RALVIDOR.Bramelia.RestApi.Infrastructure.Models.Authentication;
-using RALVIDOR.Bramelia.RestApi.Infrastructure.ViewModels;
-using RALVIDOR.Bramelia.RestApi.Options;
-using RALVIDOR.Bramelia.RestApi.SwaggerConfig;
+using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Authentication;
+using RALVIDOR.Flowster.RestApi.Infrastructure.ViewModels;
+using RALVIDOR.Flowster.RestApi.Options;
+using RALVIDOR.Flowster.RestApi.SwaggerConfig;
 using RALVIDOR.Helpers;
-using RALVIDOR.Bramelia.AuthenticationService.Interfaces;
-using RALVIDOR.Bramelia.UserManagementService.Interfaces;
-using RALVIDOR.Bramelia.TenantsManagementService.Interfaces;
-using RALVIDOR.Bramelia.SettingService.Interfaces;
+using RALVIDOR.Flowster.AuthenticationService.Interfaces;
+using RALVIDOR.Flowster.UserManagementService.Interfaces;
+using RALVIDOR.Flowster.TenantsManagementService.Interfaces;
+using RALVIDOR.Flowster.SettingService.Interfaces;
 
-namespace RALVIDOR.Bramelia.RestApi.Controllers{
+namespace RALVIDOR.Flowster.RestApi.Controllers{
     [Route("api/[controller]")]
     public class JwtController : Controller
     {
-        private readonly  RALVIDOR.Bramelia.RestApi.Options.JwtIssuerOptions _jwtOptions;
+        private readonly  RALVIDOR.Flowster.RestApi.Options.JwtIssuerOptions _jwtOptions;
         private IUserService _userService;
         private ILdapUserService _ldapUserService;
         private IUserManagementService _userManagementService;
@@ -32,7 +32,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers{
         private IConfiguration _configuration ;
 
         
-        public JwtController(IOptions<RALVIDOR.Bramelia.RestApi.Options.JwtIssuerOptions> jwtOptions, IUserService userService, ILdapUserService ldapUserService, IUserManagementService userManagementService, ITenantsManagementService tenantsManagementService, ISettingsService settingsService, IConfiguration configuration)
+        public JwtController(IOptions<RALVIDOR.Flowster.RestApi.Options.JwtIssuerOptions> jwtOptions, IUserService userService, ILdapUserService ldapUserService, IUserManagementService userManagementService, ITenantsManagementService tenantsManagementService, ISettingsService settingsService, IConfiguration configuration)
         {
             _jwtOptions = jwtOptions.Value;
             ThrowIfInvalidOptions(_jwtOptions);
@@ -61,11 +61,11 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers{
             }
 
             //Search in custom user's data
-            Tuple<RALVIDOR.Bramelia.DAL.DtoLibrary.Database.GroupChild, RALVIDOR.Bramelia.DAL.DtoLibrary.Database.CustomUser> customUser = await _userService.FindCustomUser(credentials.UserName);
+            Tuple<RALVIDOR.Flowster.DAL.DtoLibrary.Database.GroupChild, RALVIDOR.Flowster.DAL.DtoLibrary.Database.CustomUser> customUser = await _userService.FindCustomUser(credentials.UserName);
 
             if (customUser != null)
             {
-                RALVIDOR.Bramelia.DAL.DtoLibrary.Database.CustomUser customUserDto = customUser.Item2;
+                RALVIDOR.Flowster.DAL.DtoLibrary.Database.CustomUser customUserDto = customUser.Item2;
 
                 if (customUserDto.Password.Equals(credentials.Password))
                 {
@@ -92,7 +92,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers{
                 {
                     new Claim("http://schemas.xmlsoap.org/ws/2005/05/identity/claims/name", credentials.UserName),
                     new Claim("http://schemas.xmlsoap.org/ws/2005/05/identity/claims/system", MachineName),
-                    new Claim("FromBramelia", credentials.From != null ? credentials.From : MachineName),
+                    new Claim("FromFlowster", credentials.From != null ? credentials.From : MachineName),
                     new Claim("http://schemas.microsoft.com/ws/2008/06/identity/claims/userdata", dom),
                     new Claim("Guid", _configuration["JwtIssuerOptions:GUID"]),
                 }, "Custom");
@@ -155,7 +155,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers{
             {
                 new Claim("http://schemas.xmlsoap.org/ws/2005/05/identity/claims/name", userInfo.SAMAccountName),
                 new Claim("http://schemas.xmlsoap.org/ws/2005/05/identity/claims/system", MachineName),
-                new Claim("FromBramelia", credentials.From != null ? credentials.From : MachineName),
+                new Claim("FromFlowster", credentials.From != null ? credentials.From : MachineName),
                 new Claim("http://schemas.microsoft.com/ws/2008/06/identity/claims/userdata", domain),
                 new Claim("Guid", _configuration["JwtIssuerOptions:GUID"]),
             }, "Custom");
@@ -222,7 +222,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers{
 
         [HttpPost]
         [Route("GenerateEventToken/{webhookID}")]
-        [DefaultBrameliaHeaders(requestToken: true, requestFormat: false, requestFile: false)]
+        [DefaultFlowsterHeaders(requestToken: true, requestFormat: false, requestFile: false)]
         [Authorize]
         public async Task<string> GenerateEventToken(string webhookID)
         {
@@ -271,7 +271,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers{
 
         [HttpPost]
         [Route("GenerateEventServiceToken")]
-        [DefaultBrameliaHeaders(requestToken: true, requestFormat: false, requestFile: false)]
+        [DefaultFlowsterHeaders(requestToken: true, requestFormat: false, requestFile: false)]
         [Authorize]
         public async Task<string> GenerateEventServiceToken()
         {

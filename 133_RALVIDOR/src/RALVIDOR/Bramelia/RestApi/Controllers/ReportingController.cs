@@ -3,27 +3,27 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
 using System.Threading.Tasks;
-using RALVIDOR.Bramelia.ApprovalManagementService.Interfaces;
-using RALVIDOR.Bramelia.DAL.DtoLibrary.Database;
-using RALVIDOR.Bramelia.LoggingService.Interfaces;
-using RALVIDOR.Bramelia.ReportingManagementService.Interfaces;
-using RALVIDOR.Bramelia.RestApi.Infrastructure.Enums;
-using RALVIDOR.Bramelia.RestApi.Infrastructure.Exceptions;
-using RALVIDOR.Bramelia.RestApi.Infrastructure.Models;
-using RALVIDOR.Bramelia.RestApi.Infrastructure.Models.Administration;
-using RALVIDOR.Bramelia.RestApi.Infrastructure.Models.Dashboard;
-using RALVIDOR.Bramelia.RestApi.Infrastructure.Models.Reporting;
-using RALVIDOR.Bramelia.RestApi.Infrastructure.ViewModels;
-using RALVIDOR.Bramelia.RestApi.SwaggerConfig;
-using RALVIDOR.Bramelia.UserSessionsManagementService.Interfaces;
-using RALVIDOR.Bramelia.UserManagementService.Interfaces;
-using RALVIDOR.Bramelia.WFManagementService.Interfaces;
+using RALVIDOR.Flowster.ApprovalManagementService.Interfaces;
+using RALVIDOR.Flowster.DAL.DtoLibrary.Database;
+using RALVIDOR.Flowster.LoggingService.Interfaces;
+using RALVIDOR.Flowster.ReportingManagementService.Interfaces;
+using RALVIDOR.Flowster.RestApi.Infrastructure.Enums;
+using RALVIDOR.Flowster.RestApi.Infrastructure.Exceptions;
+using RALVIDOR.Flowster.RestApi.Infrastructure.Models;
+using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Administration;
+using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Dashboard;
+using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Reporting;
+using RALVIDOR.Flowster.RestApi.Infrastructure.ViewModels;
+using RALVIDOR.Flowster.RestApi.SwaggerConfig;
+using RALVIDOR.Flowster.UserSessionsManagementService.Interfaces;
+using RALVIDOR.Flowster.UserManagementService.Interfaces;
+using RALVIDOR.Flowster.WFManagementService.Interfaces;
 using RALVIDOR.Helpers;
 using Microsoft.AspNetCore.Authorization;
 using Microsoft.AspNetCore.Cors;
 using Microsoft.AspNetCore.Mvc;
 
-namespace RALVIDOR.Bramelia.RestApi.Controllers
+namespace RALVIDOR.Flowster.RestApi.Controllers
 {
 	[Route("api/[controller]"), Authorize]
     public class ReportingController : Controller
@@ -52,7 +52,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
         }
 
         [HttpGet, Route("GetReportingDashboardData")]
-        [DefaultBrameliaHeaders(page: false, pageInside: false, noHeaders: false)]
+        [DefaultFlowsterHeaders(page: false, pageInside: false, noHeaders: false)]
         public async Task<DashboardDataDto> GetReportingDashboardData()
         {
             try
@@ -63,12 +63,12 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
             }
             catch (Exception ex)
             {
-                throw new BrameliaException(ex.Message, ex);
+                throw new FlowsterException(ex.Message, ex);
             }
         }
 
         [HttpPut, Route("WorkflowReportingSummaryFiltered")]
-        [DefaultBrameliaHeaders(page: false, pageInside: false, noHeaders: false)]
+        [DefaultFlowsterHeaders(page: false, pageInside: false, noHeaders: false)]
         public async Task<WorkflowReportingVM> WorkflowReportingSummaryFiltered([FromBody] WorkflowReportingSummaryFiltersVM options)
         {
             try
@@ -80,12 +80,12 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
             }
             catch (Exception ex)
             {
-                throw new BrameliaException(ex.Message, ex);
+                throw new FlowsterException(ex.Message, ex);
             }
         }
 
         [HttpPut, Route("PendingReportingSummaryFiltered")]
-        [DefaultBrameliaHeaders(page: false, pageInside: false, noHeaders: false)]
+        [DefaultFlowsterHeaders(page: false, pageInside: false, noHeaders: false)]
         public async Task<WorkflowPendingVM> PendingReportingSummaryFiltered([FromBody] WorkflowPendingFiltersVM options)
         {
             try
@@ -97,12 +97,12 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
             }
             catch (Exception ex)
             {
-                throw new BrameliaException(ex.Message, ex);
+                throw new FlowsterException(ex.Message, ex);
             }
         }
 
         [HttpGet, Route("GetTrackingDataById/{id}")]
-        [DefaultBrameliaHeaders(page: false, pageInside: false, noHeaders: false)]
+        [DefaultFlowsterHeaders(page: false, pageInside: false, noHeaders: false)]
         public async Task<string> GetTrackingDataById(int id)
         {
             try
@@ -111,12 +111,12 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
             }
             catch (Exception ex)
             {
-                throw new BrameliaException(ex.Message, ex);
+                throw new FlowsterException(ex.Message, ex);
             }
         }
 
         [HttpPost, Route("GetTrackingDataPaginatedById/{id}")]
-        [DefaultBrameliaHeaders(page: false, pageInside: false, noHeaders: false)]
+        [DefaultFlowsterHeaders(page: false, pageInside: false, noHeaders: false)]
         public async Task<PaginatedResponseVM> GetTrackingDataPaginatedByIdAsync(int id, [FromBody] TrackingDataPaginatedVM trackingData)
         {
             try
@@ -125,12 +125,12 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
             }
             catch (Exception ex)
             {
-                throw new BrameliaException(ex.Message, ex);
+                throw new FlowsterException(ex.Message, ex);
             }
         }
 
         [HttpGet, Route("GetReportingDataForHistory")]
-        [DefaultBrameliaHeaders(page: false, pageInside: false, noHeaders: false)]
+        [DefaultFlowsterHeaders(page: false, pageInside: false, noHeaders: false)]
         public async Task<IActionResult> GetReportingDataForHistory(string wfGuid, bool isApproval, int idWfTimestamp, bool skipTracking = false, bool skipHiddenCheck = false, bool skipVisibilityExpressionCheck = true)
         {
             try
@@ -148,7 +148,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
 
                 if (!skipTracking && string.IsNullOrWhiteSpace(data.TrackingData))
                 {
-                    if (data.WorkflowStatusId == RALVIDOR.Bramelia.DAL.DtoLibrary.Database.Enums.WorkflowStateEnum.Terminated || data.WorkflowStatusId == RALVIDOR.Bramelia.DAL.DtoLibrary.Database.Enums.WorkflowStateEnum.Completed)
+                    if (data.WorkflowStatusId == RALVIDOR.Flowster.DAL.DtoLibrary.Database.Enums.WorkflowStateEnum.Terminated || data.WorkflowStatusId == RALVIDOR.Flowster.DAL.DtoLibrary.Database.Enums.WorkflowStateEnum.Completed)
                     {
                         data.TrackingData = "No tracking data";
                     }
@@ -161,12 +161,12 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
             }
             catch (Exception ex)
             {
-                throw new BrameliaException(ex.Message, ex);
+                throw new FlowsterException(ex.Message, ex);
             }
         }
 
         [HttpGet, Route("GetTrackingDataId")]
-        [DefaultBrameliaHeaders(page: false, pageInside: false, noHeaders: false)]
+        [DefaultFlowsterHeaders(page: false, pageInside: false, noHeaders: false)]
         public async Task<IActionResult> GetTrackingDataId(string wfGuid)
         {
             try
@@ -176,12 +176,12 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
             }
             catch (Exception ex)
             {
-                throw new BrameliaException(ex.Message, ex);
+                throw new FlowsterException(ex.Message, ex);
             }
         }
 
         [HttpPost, Route("SaveDataTableConfiguration")]
-        [DefaultBrameliaHeaders(page: false, pageInside: false, noHeaders: false)]
+        [DefaultFlowsterHeaders(page: false, pageInside: false, noHeaders: false)]
         public async Task<IActionResult> SaveDataTableConfiguration([FromBody] (int id, DataTableSection section, DataTableType type, string config) dataTableConfig)
         {
             try
@@ -191,12 +191,12 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
             }
             catch (Exception ex)
             {
-                throw new BrameliaException(ex.Message, ex);
+                throw new FlowsterException(ex.Message, ex);
             }
         }
 
         [HttpPost, Route("UpdateReportingParameter/{timestampId}")]
-        [DefaultBrameliaHeaders(page: false, pageInside: false, noHeaders: false)]
+        [DefaultFlowsterHeaders(page: false, pageInside: false, noHeaders: false)]
         public async Task<IActionResult> UpdateReportingParameter(int timestampId, [FromBody] ReportingParameter reportingParameter)
         {
             try
@@ -206,12 +206,12 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
             }
             catch (Exception ex)
             {
-                throw new BrameliaException(ex.Message, ex);
+                throw new FlowsterException(ex.Message, ex);
             }
         }
 
         [HttpPost, Route("UpdateReportingParameterDN/{timestampId}")]
-        [DefaultBrameliaHeaders(page: false, pageInside: false, noHeaders: false)]
+        [DefaultFlowsterHeaders(page: false, pageInside: false, noHeaders: false)]
         public async Task<IActionResult> UpdateReportingParameterDN(int timestampId, [FromBody] (int paramId, string displayName) data)
         {
             try
@@ -221,12 +221,12 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
             }
             catch (Exception ex)
             {
-                throw new BrameliaException(ex.Message, ex);
+                throw new FlowsterException(ex.Message, ex);
             }
         }
 
         [HttpGet, Route("GetReportingParametersByTimestamp/{timestampId}")]
-        [DefaultBrameliaHeaders(page: false, pageInside: false, noHeaders: false)]
+        [DefaultFlowsterHeaders(page: false, pageInside: false, noHeaders: false)]
         public async Task<IActionResult> GetReportingParametersByTimestamp(int timestampId)
         {
             try
@@ -236,12 +236,12 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
             }
             catch (Exception ex)
             {
-                throw new BrameliaException(ex.Message, ex);
+                throw new FlowsterException(ex.Message, ex);
             }
         }
 
         [HttpGet, Route("GetDataTableConfiguration/{groupChildId}/{section}/{type}")]
-        [DefaultBrameliaHeaders(page: false, pageInside: false, noHeaders: false)]
+        [DefaultFlowsterHeaders(page: false, pageInside: false, noHeaders: false)]
         public async Task<IActionResult> GetDataTableConfiguration(int groupChildId, DataTableSection section, DataTableType type)
         {
             try
@@ -251,12 +251,12 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
             }
             catch (Exception ex)
             {
-                throw new BrameliaException(ex.Message, ex);
+                throw new FlowsterException(ex.Message, ex);
             }
         }
 
         [HttpGet, Route("TopStatisticsForUser")]
-        [DefaultBrameliaHeaders(page: false, pageInside: false, noHeaders: false)]
+        [DefaultFlowsterHeaders(page: false, pageInside: false, noHeaders: false)]
         public async Task<IActionResult> TopStatisticsForUser(int userId)
         {
             try
@@ -266,12 +266,12 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
             }
             catch (Exception ex)
             {
-                throw new BrameliaException(ex.Message, ex);
+                throw new FlowsterException(ex.Message, ex);
             }
         }
 
         [HttpPost, Route("GetExecutedWfChart")]
-        [DefaultBrameliaHeaders(page: false, pageInside: false, noHeaders: false)]
+        [DefaultFlowsterHeaders(page: false, pageInside: false, noHeaders: false)]
         public async Task<IActionResult> GetExecutedWfChart([FromBody] Tuple<DateTime?, DateTime?> startEnd)
         {
             try
@@ -281,12 +281,12 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
             }
             catch (Exception ex)
             {
-                throw new BrameliaException(ex.Message, ex);
+                throw new FlowsterException(ex.Message, ex);
             }
         }
 
         [HttpPost, Route("GetExecutedWfChartForUser")]
-        [DefaultBrameliaHeaders(page: false, pageInside: false, noHeaders: false)]
+        [DefaultFlowsterHeaders(page: false, pageInside: false, noHeaders: false)]
         public async Task<IActionResult> GetExecutedWfChartForUser([FromBody] Tuple<DateTime?, DateTime?, int> startEndUserId)
         {
             try
@@ -296,12 +296,12 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
             }
             catch (Exception ex)
             {
-                throw new BrameliaException(ex.Message, ex);
+                throw new FlowsterException(ex.Message, ex);
             }
         }
 
         [HttpPost, Route("GetDashboardWfTopInfoForUser")]
-        [DefaultBrameliaHeaders(page: false, pageInside: false, noHeaders: false)]
+        [DefaultFlowsterHeaders(page: false, pageInside: false, noHeaders: false)]
         public async Task<IActionResult> GetDashboardWfTopInfoForUser([FromBody] DashboardWfTopInfoDto model)
         {
             try
@@ -312,12 +312,12 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
             }
             catch (Exception ex)
             {
-                throw new BrameliaException(ex.Message, ex);
+                throw new FlowsterException(ex.Message, ex);
             }
         }
 
         [HttpPost, Route("GetDashboardWfExecutionUsageInfoForUser")]
-        [DefaultBrameliaHeaders(page: false, pageInside: false, noHeaders: false)]
+        [DefaultFlowsterHeaders(page: false, pageInside: false, noHeaders: false)]
         public async Task<IActionResult> GetDashboardWfExecutionUsageInfoForUser([FromBody] DashboardWfExecutionUsageInfoDto model)
         {
             try
@@ -328,12 +328,12 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
             }
             catch (Exception ex)
             {
-                throw new BrameliaException(ex.Message, ex);
+                throw new FlowsterException(ex.Message, ex);
             }
         }
 
         [HttpPost, Route("GetDashboardWfCounterInfoForUser")]
-        [DefaultBrameliaHeaders(page: false, pageInside: false, noHeaders: false)]
+        [DefaultFlowsterHeaders(page: false, pageInside: false, noHeaders: false)]
         public async Task<IActionResult> GetDashboardWfCounterInfoForUser([FromBody] DashboardWfCounterInfoDto model)
         {
             try
@@ -344,12 +344,12 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
             }
             catch (Exception ex)
             {
-                throw new BrameliaException(ex.Message, ex);
+                throw new FlowsterException(ex.Message, ex);
             }
         }
 
         [HttpPost, Route("GetDashboardWfStatusInfoForUser")]
-        [DefaultBrameliaHeaders(page: false, pageInside: false, noHeaders: false)]
+        [DefaultFlowsterHeaders(page: false, pageInside: false, noHeaders: false)]
         public async Task<IActionResult> GetDashboardWfStatusInfoForUser([FromBody] DashboardWfStatusInfoDto model)
         {
             try
@@ -360,12 +360,12 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
             }
             catch (Exception ex)
             {
-                throw new BrameliaException(ex.Message, ex);
+                throw new FlowsterException(ex.Message, ex);
             }
         }
 
         [HttpPost, Route("GetDashboardWfApprovalRequestsInfoForUser")]
-        [DefaultBrameliaHeaders(page: false, pageInside: false, noHeaders: false)]
+        [DefaultFlowsterHeaders(page: false, pageInside: false, noHeaders: false)]
         public async Task<IActionResult> GetDashboardWfApprovalRequestsInfoForUser([FromBody] DashboardWfApprovalRequestsInfoDto model)
         {
             try
@@ -376,12 +376,12 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
             }
             catch (Exception ex)
             {
-                throw new BrameliaException(ex.Message, ex);
+                throw new FlowsterException(ex.Message, ex);
             }
         }
 
         [HttpPost, Route("GetDashboardUsersCounterInfoForUser")]
-        [DefaultBrameliaHeaders(page: false, pageInside: false, noHeaders: false)]
+        [DefaultFlowsterHeaders(page: false, pageInside: false, noHeaders: false)]
         public async Task<IActionResult> GetDashboardUsersCounterInfoForUser([FromBody] DashboardUsersCounterInfoDto model)
         {
             try
@@ -392,12 +392,12 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
             }
             catch (Exception ex)
             {
-                throw new BrameliaException(ex.Message, ex);
+                throw new FlowsterException(ex.Message, ex);
             }
         }
 
         [HttpPost, Route("GetDashboardWfExecutionsInfoForUser")]
-        [DefaultBrameliaHeaders(page: false, pageInside: false, noHeaders: false)]
+        [DefaultFlowsterHeaders(page: false, pageInside: false, noHeaders: false)]
         public async Task<IActionResult> GetDashboardWfExecutionsInfoForUser([FromBody] DashboardWfExecutionsInfoDto model)
         {
             try
@@ -408,12 +408,12 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
             }
             catch (Exception ex)
             {
-                throw new BrameliaException(ex.Message, ex);
+                throw new FlowsterException(ex.Message, ex);
             }
         }
 
         [HttpPost, Route("GetDashboardWfExecutionsCategoriesInfoForUser")]
-        [DefaultBrameliaHeaders(page: false, pageInside: false, noHeaders: false)]
+        [DefaultFlowsterHeaders(page: false, pageInside: false, noHeaders: false)]
         public async Task<IActionResult> GetDashboardWfExecutionsCategoriesInfoForUser([FromBody] DashboardWfExecutionsCategoriesInfoDto model)
         {
             try
@@ -424,12 +424,12 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
             }
             catch (Exception ex)
             {
-                throw new BrameliaException(ex.Message, ex);
+                throw new FlowsterException(ex.Message, ex);
             }
         }
 
         [HttpGet, Route("GetStoragePath")]
-        [DefaultBrameliaHeaders(page: false, pageInside: false, noHeaders: false)]
+        [DefaultFlowsterHeaders(page: false, pageInside: false, noHeaders: false)]
         public async Task<string> GetStoragePath()
         {
             try
@@ -439,12 +439,12 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
             }
             catch (Exception ex)
             {
-                throw new BrameliaException(ex.Message, ex);
+                throw new FlowsterException(ex.Message, ex);
             }
         }
 
         [HttpGet, Route("GetWorkflowTrackingDataApprovals/{wfGuid}/{userId}")]
-        [DefaultBrameliaHeaders(page: false, pageInside: false, noHeaders: false)]
+        [DefaultFlowsterHeaders(page: false, pageInside: false, noHeaders: false)]
         public async Task<IActionResult> GetWorkflowTrackingDataApprovals(string wfGuid, int userId)
         {
             try
@@ -454,11 +454,11 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
             }
             catch (Exception ex)
             {
-                throw new BrameliaException(ex.Message, ex);
+                throw new FlowsterException(ex.Message, ex);
             }
         }
         [HttpPost, Route("GetLogs")]
-        [DefaultBrameliaHeaders(page: false, pageInside: false, noHeaders: false)]
+        [DefaultFlowsterHeaders(page: false, pageInside: false, noHeaders: false)]
         public async Task<List<Log>> GetLogs([FromBody] DateTime filterDate)
         {
             try
@@ -467,12 +467,12 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
             }
             catch (Exception ex)
             {
-                throw new BrameliaException(ex.Message, ex);
+                throw new FlowsterException(ex.Message, ex);
             }
         }
 
         [HttpPost, Route("GetLogsLL")]
-        [DefaultBrameliaHeaders(page: false, pageInside: false, noHeaders: false)]
+        [DefaultFlowsterHeaders(page: false, pageInside: false, noHeaders: false)]
         public async Task<Tuple<List<Log>,int>> GetLogsLL([FromBody] Tuple<DateTime,int,int> data)
         {
             var filterDate = data.Item1;
@@ -484,12 +484,12 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
             }
             catch (Exception ex)
             {
-                throw new BrameliaException(ex.Message, ex);
+                throw new FlowsterException(ex.Message, ex);
             }
         }
 
         [HttpPost, Route("GetComponentsStatusAndPing")]
-        [DefaultBrameliaHeaders(page: false, pageInside: false, noHeaders: false)]
+        [DefaultFlowsterHeaders(page: false, pageInside: false, noHeaders: false)]
         public async Task<List<Tuple<Components, int, bool>>> GetComponentsStatusAndPing()
         {
             try
@@ -498,12 +498,12 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
             }
             catch (Exception ex)
             {
-                throw new BrameliaException(ex.Message, ex);
+                throw new FlowsterException(ex.Message, ex);
             }
         }
 
         [HttpPost, Route("GetCertificateList")]
-        [DefaultBrameliaHeaders(page: false, pageInside: false, noHeaders: false)]
+        [DefaultFlowsterHeaders(page: false, pageInside: false, noHeaders: false)]
         public List<CertificateInfo> GetCertificateList([FromBody] Tuple<string, string, bool> data)
         {
             try
@@ -512,12 +512,12 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
             }
             catch (Exception ex)
             {
-                throw new BrameliaException(ex.Message, ex);
+                throw new FlowsterException(ex.Message, ex);
             }
         }
 
         [HttpPost, Route("BindCertificateToPort")]
-        [DefaultBrameliaHeaders(page: false, pageInside: false, noHeaders: false)]
+        [DefaultFlowsterHeaders(page: false, pageInside: false, noHeaders: false)]
         public string BindCertificateToPort([FromBody] Tuple<string, string, string, string> data)
         {
             try
@@ -526,12 +526,12 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
             }
             catch (Exception ex)
             {
-                throw new BrameliaException(ex.Message, ex);
+                throw new FlowsterException(ex.Message, ex);
             }
         }
 
         [HttpPost, Route("DeleteCertificateFromPort")]
-        [DefaultBrameliaHeaders(page: false, pageInside: false, noHeaders: false)]
+        [DefaultFlowsterHeaders(page: false, pageInside: false, noHeaders: false)]
         public string DeleteCertificateFromPort([FromBody] Tuple<string, string> data)
         {
             try
@@ -540,12 +540,12 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
             }
             catch (Exception ex)
             {
-                throw new BrameliaException(ex.Message, ex);
+                throw new FlowsterException(ex.Message, ex);
             }
         }
 
         [HttpPost, Route("GetNetshInfo")]
-        [DefaultBrameliaHeaders(page: false, pageInside: false, noHeaders: false)]
+        [DefaultFlowsterHeaders(page: false, pageInside: false, noHeaders: false)]
         public string GetNetshInfo([FromBody] Tuple<string, string, bool?> data)
         {
             try
@@ -554,19 +554,19 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
             }
             catch (Exception ex)
             {
-                throw new BrameliaException(ex.Message, ex);
+                throw new FlowsterException(ex.Message, ex);
             }
         }
 
         [HttpPost, Route("CreateGDPRReport")]
-        [DefaultBrameliaHeaders(page: false, pageInside: false, noHeaders: false)]
+        [DefaultFlowsterHeaders(page: false, pageInside: false, noHeaders: false)]
         public async Task<GDPRReport> CreateGDPRReport([FromBody] int idGroupChild)
         {
             var report = new GDPRReport();
             try
             {
                 //set title, date and id
-                report.Title = "Bramelia Studio Personal Report";
+                report.Title = "Flowster Studio Personal Report";
                 var dbUser = await _userManagementService.GetUserById(idGroupChild);
                 report.CreatedFor = dbUser.Domain + @"\" + dbUser.Identifier;
                 report.CreatedAt = DateTime.Now.ToString(Constants.DefaultFullDateFormat, CultureInfo.InvariantCulture);
@@ -633,14 +633,14 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
         }
 
         [HttpPost, Route("CreateGDPRReportSpecific")]
-        [DefaultBrameliaHeaders(page: false, pageInside: false, noHeaders: false)]
+        [DefaultFlowsterHeaders(page: false, pageInside: false, noHeaders: false)]
         public async Task<GDPRReport> CreateGDPRReportSpecific([FromBody] string domainUsername)
         {
             var report = new GDPRReport();
             try
             {
                 //set title, date and id
-                report.Title = "Bramelia Studio Personal Report";
+                report.Title = "Flowster Studio Personal Report";
                 var dbUser = await _userManagementService.GetUserForSamAccountAsync(domainUsername.Split(@"\").Last(),
                     domainUsername.Split(@"\").First());
                 if (dbUser != null)
@@ -790,7 +790,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
         
         [ApiExplorerSettings(IgnoreApi = true)] // hide this method from swagger
         [HttpPost, Route("ContainsApprovalActivity")]
-        [DefaultBrameliaHeaders(page: false, pageInside: false, noHeaders: false)]
+        [DefaultFlowsterHeaders(page: false, pageInside: false, noHeaders: false)]
         public async Task<bool> ContainsApprovalActivity([FromBody] string source)
         {
             try
@@ -799,12 +799,12 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
             }
             catch (Exception ex)
             {
-                throw new BrameliaException(ex.Message, ex);
+                throw new FlowsterException(ex.Message, ex);
             }
         }
 
         [HttpPost, Route("GetDownloadLinks")]
-        [DefaultBrameliaHeaders(page: false, pageInside: false, noHeaders: false)]
+        [DefaultFlowsterHeaders(page: false, pageInside: false, noHeaders: false)]
         public async Task<List<string>> GetDownloadLinks([FromBody] string workflowGuid)
         {
             try
@@ -813,12 +813,12 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
             }
             catch (Exception ex)
             {
-                throw new BrameliaException(ex.Message, ex);
+                throw new FlowsterException(ex.Message, ex);
             }
         }
 
         [HttpPut, Route("WorkflowReportingSummary")]
-        [DefaultBrameliaHeaders(page: false, pageInside: false, noHeaders: false)]
+        [DefaultFlowsterHeaders(page: false, pageInside: false, noHeaders: false)]
         public async Task<WorkflowReportingVM> WorkflowReportingSummary([FromBody] WorkflowReportingSummaryOptionsVM options)
         {
             try
@@ -845,12 +845,12 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
             }
             catch (Exception ex)
             {
-                throw new BrameliaException(ex.Message, ex);
+                throw new FlowsterException(ex.Message, ex);
             }
         }
 
         [HttpPut, Route("GetAllWorkflowReportingSummary")]
-        [DefaultBrameliaHeaders(page: false, pageInside: false, noHeaders: false)]
+        [DefaultFlowsterHeaders(page: false, pageInside: false, noHeaders: false)]
         public async Task<List<WorkflowReportingDto>> GetAllWorkflowReportingSummary([FromBody] WorkflowReportingSummaryOptionsVM options)
         {
             var status = EnumHelper.GetWorkflowStatusEnum(options.Status);

@@ -1,18 +1,18 @@
 using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;
-using RALVIDOR.Bramelia.RestApi.Infrastructure.Exceptions;
-using RALVIDOR.Bramelia.RestApi.Infrastructure.Models.Workflow;
-using RALVIDOR.Bramelia.RestApi.Infrastructure.ViewModels;
-using RALVIDOR.Bramelia.RestApi.SwaggerConfig;
-using RALVIDOR.Bramelia.SchedulerManagementService.Helper;
-using RALVIDOR.Bramelia.SchedulerManagementService.Interfaces;
+using RALVIDOR.Flowster.RestApi.Infrastructure.Exceptions;
+using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Workflow;
+using RALVIDOR.Flowster.RestApi.Infrastructure.ViewModels;
+using RALVIDOR.Flowster.RestApi.SwaggerConfig;
+using RALVIDOR.Flowster.SchedulerManagementService.Helper;
+using RALVIDOR.Flowster.SchedulerManagementService.Interfaces;
 using Microsoft.AspNetCore.Authorization;
 using Microsoft.AspNetCore.Mvc;
 using Microsoft.AspNetCore.Mvc.ApiExplorer;
-using RALVIDOR.Bramelia.RestApi.Infrastructure.Models.Scheduler;
+using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Scheduler;
 
-namespace RALVIDOR.Bramelia.RestApi.Controllers
+namespace RALVIDOR.Flowster.RestApi.Controllers
 {
     [Route("api/[controller]")]
     [Authorize]
@@ -30,7 +30,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
         }
 
         /// <summary>
-        /// Gets scheduled timestamps by from an BrameliaAdministration
+        /// Gets scheduled timestamps by from an FlowsterAdministration
         /// </summary>
         /// <param name="idGroupChild">service task's idGroup</param>
         /// <returns>Returns a IActionResult containing list of timestamps from the TimestampScheduleTable</returns>
@@ -39,7 +39,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
         [Authorize]
         [ProducesResponseType(typeof(List<WorkflowStartParametersDto>), 200)]
         [ProducesResponseType(typeof(List<WorkflowStartParametersDto>), 400)]
-        [DefaultBrameliaHeaders(isAdmin: false, needsGroup: false, needsUser: false)]
+        [DefaultFlowsterHeaders(isAdmin: false, needsGroup: false, needsUser: false)]
         public async Task<IActionResult> GetTimestampsScheduled(int idGroupChild)
         {
             try
@@ -53,12 +53,12 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
             }
             catch (System.Exception e)
             {
-                throw new BrameliaException(e.Message, e);
+                throw new FlowsterException(e.Message, e);
             }
         }
 
         /// <summary>
-        /// Gets scheduled only once timestamps by from an BrameliaAdministration
+        /// Gets scheduled only once timestamps by from an FlowsterAdministration
         /// </summary>
         /// <param name="idGroupChild">service task's idGroup</param>
         /// <returns>Returns a IActionResult containing list of once repetitive timestamps from the TimestampScheduleTable</returns>
@@ -66,7 +66,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
         [Route("GetTimestampsScheduledOnce/{idGroupChild}")]
         [Authorize]
         [ProducesResponseType(typeof(List<WorkflowStartParametersDto>), 200)]
-        [DefaultBrameliaHeaders(isAdmin: false, needsGroup: false, needsUser: false)]
+        [DefaultFlowsterHeaders(isAdmin: false, needsGroup: false, needsUser: false)]
         public async Task<IActionResult> GetTimestampsScheduledOnce(int idGroupChild)
         {
             try
@@ -76,7 +76,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
             }
             catch (System.Exception e)
             {
-                throw new BrameliaException(e.Message, e);
+                throw new FlowsterException(e.Message, e);
             }
         }
         
@@ -88,7 +88,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
         [Route("GetRepetitiveTimestampsScheduled")]
         [Authorize]
         [ProducesResponseType(typeof(List<WorkflowScheduleDto>), 200)]
-        [DefaultBrameliaHeaders(isAdmin: false, needsGroup: false, needsUser: false)]
+        [DefaultFlowsterHeaders(isAdmin: false, needsGroup: false, needsUser: false)]
         public async Task<IActionResult> GetRepetitiveTimestampsScheduled()
         {
             try
@@ -98,7 +98,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
             }
             catch (System.Exception e)
             {
-                throw new BrameliaException(e.Message, e);
+                throw new FlowsterException(e.Message, e);
             }
         }
 
@@ -110,7 +110,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
         [Route("GetRepetitiveTimestampsScheduledAll")]
         [Authorize]
         [ProducesResponseType(typeof(List<WorkflowScheduleDto>), 200)]
-        [DefaultBrameliaHeaders(isAdmin: false, needsGroup: false, needsUser: false)]
+        [DefaultFlowsterHeaders(isAdmin: false, needsGroup: false, needsUser: false)]
         public async Task<IActionResult> GetRepetitiveTimestampsScheduledAll()
         {
             try
@@ -120,7 +120,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
             }
             catch (System.Exception e)
             {
-                throw new BrameliaException(e.Message, e);
+                throw new FlowsterException(e.Message, e);
             }
         }
 
@@ -133,7 +133,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
         [Authorize]
         [ProducesResponseType(typeof(WorkflowScheduleDto), 200)]
         [ProducesResponseType(typeof(WorkflowScheduleDto), 400)]
-        [DefaultBrameliaHeaders(isAdmin: false, needsGroup: false, needsUser: false)]
+        [DefaultFlowsterHeaders(isAdmin: false, needsGroup: false, needsUser: false)]
         public async Task<IActionResult> GetRepetitiveTimestampScheduled(int scheduleId, int schedulerType)
         {
             try
@@ -148,7 +148,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
             }
             catch (System.Exception e)
             {
-                throw new BrameliaException(e.Message, e);
+                throw new FlowsterException(e.Message, e);
             }
         }
         
@@ -163,7 +163,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
         [Authorize]
         [ProducesResponseType(typeof(WorkflowStartParametersDto), 200)]
         [ProducesResponseType(typeof(WorkflowStartParametersDto), 400)]
-        [DefaultBrameliaHeaders(isAdmin: false, needsGroup: false, needsUser: false)]
+        [DefaultFlowsterHeaders(isAdmin: false, needsGroup: false, needsUser: false)]
         public async Task<IActionResult> GetTimestampScheduledOnce(int groupChild, int scheduleId)
         {
             try
@@ -177,12 +177,12 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
             }
             catch (System.Exception e)
             {
-                throw new BrameliaException(e.Message, e);
+                throw new FlowsterException(e.Message, e);
             }
         }
 
         /// <summary>
-        /// Gets all scheduled timestamps by from an BrameliaAdministration
+        /// Gets all scheduled timestamps by from an FlowsterAdministration
         /// </summary>
         /// <param name="filterTimestampId">group parent id</param>
         /// <returns>Returns a IActionResult containing list of all timestamps from the TimestampScheduleTable</returns>
@@ -190,7 +190,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
         [Route("GetTimestampsScheduledAll/{filterTimestampId?}")]
         [Authorize]
         [ProducesResponseType(typeof(List<WorkflowStartParametersDto>), 200)]
-        [DefaultBrameliaHeaders(isAdmin: false, needsGroup: false, needsUser: false)]
+        [DefaultFlowsterHeaders(isAdmin: false, needsGroup: false, needsUser: false)]
         public async Task<IActionResult> GetTimestampsScheduledAll(int? filterTimestampId)
         {
             try
@@ -200,7 +200,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
             }
             catch (System.Exception e)
             {
-                throw new BrameliaException(e.Message, e);
+                throw new FlowsterException(e.Message, e);
             }
         }
 
@@ -214,7 +214,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
         [Authorize]
         [ProducesResponseType(typeof(List<Tuple<string, string, string>>), 200)]
         [ProducesResponseType(typeof(List<Tuple<string, string, string>>), 400)]
-        [DefaultBrameliaHeaders(isAdmin: false, needsGroup: false, needsUser: false)]
+        [DefaultFlowsterHeaders(isAdmin: false, needsGroup: false, needsUser: false)]
         public async Task<IActionResult> GetScheduleParameters(int scheduledWfId)
         {
             try
@@ -228,7 +228,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
             }
             catch (System.Exception e)
             {
-                throw new BrameliaException(e.Message, e);
+                throw new FlowsterException(e.Message, e);
             }
         }
 
@@ -242,7 +242,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
         [Authorize]
         [ProducesResponseType(typeof(List<Tuple<string, string, string>>), 200)]
         [ProducesResponseType(typeof(List<Tuple<string, string, string>>), 400)]
-        [DefaultBrameliaHeaders(isAdmin: false, needsGroup: false, needsUser: false)]
+        [DefaultFlowsterHeaders(isAdmin: false, needsGroup: false, needsUser: false)]
         public async Task<IActionResult> GetVirtualScheduleParameters(int scheduledWfId)
         {
             try
@@ -256,7 +256,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
             }
             catch (System.Exception e)
             {
-                throw new BrameliaException(e.Message, e);
+                throw new FlowsterException(e.Message, e);
             }
         }
 
@@ -268,7 +268,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
         [Route("GetLastRepetitiveScheduled")]
         [Authorize]
         [ProducesResponseType(typeof(int), 200)]
-        [DefaultBrameliaHeaders(isAdmin: false, needsGroup: false, needsUser: false)]
+        [DefaultFlowsterHeaders(isAdmin: false, needsGroup: false, needsUser: false)]
         public async Task<IActionResult> GetLastRepetitiveScheduled()
         {
             try
@@ -278,7 +278,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
             }
             catch (System.Exception e)
             {
-                throw new BrameliaException(e.Message, e);
+                throw new FlowsterException(e.Message, e);
             }
         }
 
@@ -292,7 +292,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
         [Authorize]
         [ProducesResponseType(typeof(bool), 200)]
         [ProducesResponseType(typeof(bool), 400)]
-        [DefaultBrameliaHeaders(isAdmin: false, needsGroup: false, needsUser: false)]
+        [DefaultFlowsterHeaders(isAdmin: false, needsGroup: false, needsUser: false)]
         public async Task<IActionResult> GetScheduledWFUser(int tId)
         {
             try
@@ -306,7 +306,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
             }
             catch (System.Exception e)
             {
-                throw new BrameliaException(e.Message, e);
+                throw new FlowsterException(e.Message, e);
             }
         }
 
@@ -320,7 +320,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
         [Authorize]
         [ProducesResponseType(typeof(bool), 200)]
         [ProducesResponseType(typeof(bool), 400)]
-        [DefaultBrameliaHeaders(isAdmin: false, needsGroup: false, needsUser: false)]
+        [DefaultFlowsterHeaders(isAdmin: false, needsGroup: false, needsUser: false)]
         public async Task<IActionResult> SetScheduledWFUser([FromBody] ScheduledWFUserVM scheduleWFUserVM)
         {
             try
@@ -334,7 +334,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
             }
             catch (System.Exception e)
             {
-                throw new BrameliaException(e.Message, e);
+                throw new FlowsterException(e.Message, e);
             }
         }
 
@@ -348,7 +348,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
         [Authorize]
         [ProducesResponseType(typeof(bool), 200)]
         [ProducesResponseType(typeof(bool), 400)]
-        [DefaultBrameliaHeaders(isAdmin: false, needsGroup: false, needsUser: false)]
+        [DefaultFlowsterHeaders(isAdmin: false, needsGroup: false, needsUser: false)]
         public async Task<IActionResult> UpdateScheduleOnce([FromBody] ScheduleOnceVM scheduleOnceVM)
         {
             try
@@ -362,7 +362,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
             }
             catch (System.Exception e)
             {
-                throw new BrameliaException(e.Message, e);
+                throw new FlowsterException(e.Message, e);
             }
         }
         
@@ -376,7 +376,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
         [Authorize]
         [ProducesResponseType(typeof(bool), 200)]
         [ProducesResponseType(typeof(bool), 400)]
-        [DefaultBrameliaHeaders(isAdmin: false, needsGroup: false, needsUser: false)]
+        [DefaultFlowsterHeaders(isAdmin: false, needsGroup: false, needsUser: false)]
         public async Task<IActionResult> SetScheduledFallback([FromBody] ScheduledFallbackVM scheduleWFUserVM)
         {
             try
@@ -390,7 +390,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
             }
             catch (System.Exception e)
             {
-                throw new BrameliaException(e.Message, e);
+                throw new FlowsterException(e.Message, e);
             }
         }
 
@@ -404,7 +404,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
         [Authorize]
         [ProducesResponseType(typeof(bool), 200)]
         [ProducesResponseType(typeof(bool), 400)]
-        [DefaultBrameliaHeaders(isAdmin: false, needsGroup: false, needsUser: false)]
+        [DefaultFlowsterHeaders(isAdmin: false, needsGroup: false, needsUser: false)]
         public async Task<IActionResult> ScheduleMinutelyUpdate([FromBody] ScheduleUpdateVM scheduleUpdateVM)
         {
             try
@@ -418,7 +418,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
             }
             catch (System.Exception e)
             {
-                throw new BrameliaException(e.Message, e);
+                throw new FlowsterException(e.Message, e);
             }
         }
         
@@ -432,7 +432,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
         [Authorize]
         [ProducesResponseType(typeof(bool), 200)]
         [ProducesResponseType(typeof(bool), 400)]
-        [DefaultBrameliaHeaders(isAdmin: false, needsGroup: false, needsUser: false)]
+        [DefaultFlowsterHeaders(isAdmin: false, needsGroup: false, needsUser: false)]
         public async Task<IActionResult> ScheduleHourlyUpdate([FromBody] ScheduleUpdateVM scheduleUpdateVM)
         {
             try
@@ -446,7 +446,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
             }
             catch (System.Exception e)
             {
-                throw new BrameliaException(e.Message, e);
+                throw new FlowsterException(e.Message, e);
             }
         }
         
@@ -460,7 +460,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
         [Authorize]
         [ProducesResponseType(typeof(bool), 200)]
         [ProducesResponseType(typeof(bool), 400)]
-        [DefaultBrameliaHeaders(isAdmin: false, needsGroup: false, needsUser: false)]
+        [DefaultFlowsterHeaders(isAdmin: false, needsGroup: false, needsUser: false)]
         public async Task<IActionResult> ScheduleDailyUpdate([FromBody] ScheduleUpdateVM scheduleUpdateVM)
         {
             try
@@ -474,7 +474,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
             }
             catch (System.Exception e)
             {
-                throw new BrameliaException(e.Message, e);
+                throw new FlowsterException(e.Message, e);
             }
         }
         
@@ -488,7 +488,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
         [Authorize]
         [ProducesResponseType(typeof(bool), 200)]
         [ProducesResponseType(typeof(bool), 400)]
-        [DefaultBrameliaHeaders(isAdmin: false, needsGroup: false, needsUser: false)]
+        [DefaultFlowsterHeaders(isAdmin: false, needsGroup: false, needsUser: false)]
         public async Task<IActionResult> ScheduleWeeklyUpdate([FromBody] ScheduleUpdateWeeklyVM scheduleUpdateWeeklyVM)
         {
             try
@@ -502,7 +502,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
             }
             catch (System.Exception e)
             {
-                throw new BrameliaException(e.Message, e);
+                throw new FlowsterException(e.Message, e);
             }
         }
         
@@ -516,7 +516,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
         [Authorize]
         [ProducesResponseType(typeof(bool), 200)]
         [ProducesResponseType(typeof(bool), 400)]
-        [DefaultBrameliaHeaders(isAdmin: false, needsGroup: false, needsUser: false)]
+        [DefaultFlowsterHeaders(isAdmin: false, needsGroup: false, needsUser: false)]
         public async Task<IActionResult> ScheduleMonthlyUpdate([FromBody] ScheduleUpdateVM scheduleUpdateVM)
         {
             try
@@ -530,7 +530,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
             }
             catch (System.Exception e)
             {
-                throw new BrameliaException(e.Message, e);
+                throw new FlowsterException(e.Message, e);
             }
         }
         
@@ -544,7 +544,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
         [Authorize]
         [ProducesResponseType(typeof(bool), 200)]
         [ProducesResponseType(typeof(bool), 400)]
-        [DefaultBrameliaHeaders(isAdmin: false, needsGroup: false, needsUser: false)]
+        [DefaultFlowsterHeaders(isAdmin: false, needsGroup: false, needsUser: false)]
         public async Task<IActionResult> ScheduleYearlyUpdate([FromBody] ScheduleUpdateVM scheduleUpdateVM)
         {
             try
@@ -558,7 +558,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
             }
             catch (System.Exception e)
             {
-                throw new BrameliaException(e.Message, e);
+                throw new FlowsterException(e.Message, e);
             }
         }
 
@@ -572,7 +572,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
         [Authorize]
         [ProducesResponseType(typeof(bool), 200)]
         [ProducesResponseType(typeof(bool), 400)]
-        [DefaultBrameliaHeaders(isAdmin: false, needsGroup: false, needsUser: false)]
+        [DefaultFlowsterHeaders(isAdmin: false, needsGroup: false, needsUser: false)]
         public async Task<IActionResult> EditScheduledWorkflowFromAdministrator([FromBody] AdministratorUpdateScheduleVM administratorUpdateSchedule)
         {
             try
@@ -586,7 +586,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
             }
             catch (System.Exception e)
             {
-                throw new BrameliaException(e.Message, e);
+                throw new FlowsterException(e.Message, e);
             }
         }
 
@@ -600,7 +600,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
         [Authorize]
         [ProducesResponseType(typeof(bool), 200)]
         [ProducesResponseType(typeof(bool), 400)]
-        [DefaultBrameliaHeaders(isAdmin: false, needsGroup: false, needsUser: false)]
+        [DefaultFlowsterHeaders(isAdmin: false, needsGroup: false, needsUser: false)]
         public async Task<IActionResult> StopScheduled([FromBody] int id)
         {
             try
@@ -614,7 +614,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
             }
             catch (System.Exception e)
             {
-                throw new BrameliaException(e.Message, e);
+                throw new FlowsterException(e.Message, e);
             }
         }
 
@@ -628,7 +628,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
         [Authorize]
         [ProducesResponseType(typeof(int), 200)]
         [ProducesResponseType(typeof(int), 400)]
-        [DefaultBrameliaHeaders(isAdmin: false, needsGroup: false, needsUser: false)]
+        [DefaultFlowsterHeaders(isAdmin: false, needsGroup: false, needsUser: false)]
         public async Task<IActionResult> ScheduleWorkflow([FromBody] ScheduleWorkflowVM scheduleWorkflowVM)
         {
             try
@@ -642,7 +642,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
             }
             catch (System.Exception e)
             {
-                throw new BrameliaException(e.Message, e);
+                throw new FlowsterException(e.Message, e);
             }
         }
 
@@ -656,7 +656,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
         [Authorize]
         [ProducesResponseType(typeof(bool), 200)]
         [ProducesResponseType(typeof(bool), 400)]
-        [DefaultBrameliaHeaders(isAdmin: false, needsGroup: false, needsUser: false)]
+        [DefaultFlowsterHeaders(isAdmin: false, needsGroup: false, needsUser: false)]
         public async Task<IActionResult> UpdateScheduleWorkflow([FromBody] ScheduleWorkflowVM scheduleWorkflowVM)
         {
             try
@@ -670,7 +670,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
             }
             catch (System.Exception e)
             {
-                throw new BrameliaException(e.Message, e);
+                throw new FlowsterException(e.Message, e);
             }
         }
         
@@ -684,7 +684,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
         [Authorize]
         [ProducesResponseType(typeof(bool), 200)]
         [ProducesResponseType(typeof(bool), 400)]
-        [DefaultBrameliaHeaders(isAdmin: false, needsGroup: false, needsUser: false)]
+        [DefaultFlowsterHeaders(isAdmin: false, needsGroup: false, needsUser: false)]
         public async Task<IActionResult> AddScheduleParameters([FromBody] ScheduleParametersVM scheduleParametersVM)
         {
             try
@@ -698,7 +698,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
             }
             catch (System.Exception e)
             {
-                throw new BrameliaException(e.Message, e);
+                throw new FlowsterException(e.Message, e);
             }
         }
 
@@ -713,7 +713,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
         [Authorize]
         [ProducesResponseType(typeof(bool), 200)]
         [ProducesResponseType(typeof(bool), 400)]
-        [DefaultBrameliaHeaders(isAdmin: false, needsGroup: false, needsUser: false)]
+        [DefaultFlowsterHeaders(isAdmin: false, needsGroup: false, needsUser: false)]
         public async Task<IActionResult> AssignTimestampToSchedule(int timestampId, int scheduleId)
         {
             try
@@ -727,7 +727,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
             }
             catch (System.Exception e)
             {
-                throw new BrameliaException(e.Message, e);
+                throw new FlowsterException(e.Message, e);
             }
         }
 
@@ -741,7 +741,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
         [Authorize]
         [ProducesResponseType(typeof(bool), 200)]
         [ProducesResponseType(typeof(bool), 400)]
-        [DefaultBrameliaHeaders(isAdmin: false, needsGroup: false, needsUser: false)]
+        [DefaultFlowsterHeaders(isAdmin: false, needsGroup: false, needsUser: false)]
         public async Task<IActionResult> AddVirtualScheduleParameters([FromBody] ScheduleParametersVM scheduleParametersVM)
         {
             try
@@ -755,7 +755,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
             }
             catch (System.Exception e)
             {
-                throw new BrameliaException(e.Message, e);
+                throw new FlowsterException(e.Message, e);
             }
         }
 
@@ -769,7 +769,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
         [Authorize]
         [ProducesResponseType(typeof(bool), 200)]
         [ProducesResponseType(typeof(bool), 400)]
-        [DefaultBrameliaHeaders(isAdmin: false, needsGroup: false, needsUser: false)]
+        [DefaultFlowsterHeaders(isAdmin: false, needsGroup: false, needsUser: false)]
         public async Task<IActionResult> UpdateScheduleParameters([FromBody] ScheduleParametersVM scheduleParametersVM)
         {
             try
@@ -783,7 +783,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
             }
             catch (System.Exception e)
             {
-                throw new BrameliaException(e.Message, e);
+                throw new FlowsterException(e.Message, e);
             }
         }
 
@@ -796,7 +796,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
         [Authorize]
         [ProducesResponseType(typeof(DateTime), 200)]
         [ProducesResponseType(typeof(DateTime), 400)]
-        [DefaultBrameliaHeaders(isAdmin: false, needsGroup: false, needsUser: false)]
+        [DefaultFlowsterHeaders(isAdmin: false, needsGroup: false, needsUser: false)]
         public async Task<IActionResult> GetNextScheduleDateTime([FromBody] WorkflowScheduleDto schedule)
         {
             if (schedule == null)
@@ -817,7 +817,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
         [Authorize]
         [ProducesResponseType(typeof(List<ScheduleLogDto>), 200)]
         [ProducesResponseType(typeof(List<ScheduleLogDto>), 400)]
-        [DefaultBrameliaHeaders(isAdmin: false, needsGroup: false, needsUser: false)]
+        [DefaultFlowsterHeaders(isAdmin: false, needsGroup: false, needsUser: false)]
         public async Task<IActionResult> GetScheduleLogs(int scheduleId)
         {
             try
@@ -831,7 +831,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
             }
             catch (System.Exception e)
             {
-                throw new BrameliaException(e.Message, e);
+                throw new FlowsterException(e.Message, e);
             }
         }
 
@@ -845,7 +845,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
         [Authorize]
         [ProducesResponseType(typeof(List<ScheduleInfoVM>), 200)]
         [ProducesResponseType(typeof(List<ScheduleInfoVM>), 400)]
-        [DefaultBrameliaHeaders(isAdmin: false, needsGroup: false, needsUser: false)]
+        [DefaultFlowsterHeaders(isAdmin: false, needsGroup: false, needsUser: false)]
         public async Task<IActionResult> GetSchedulesInfoForTimestamp(int timestampId)
         {
             try
@@ -859,7 +859,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
             }
             catch (System.Exception e)
             {
-                throw new BrameliaException(e.Message, e);
+                throw new FlowsterException(e.Message, e);
             }
         }
 
@@ -878,7 +878,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
             }
             catch (System.Exception e)
             {
-                throw new BrameliaException(e.Message, e);
+                throw new FlowsterException(e.Message, e);
             }
         }
         

@@ -4,14 +4,14 @@ using System.IO;
 using System.Threading.Tasks;
 using Microsoft.AspNetCore.Mvc;
 using Microsoft.Extensions.Configuration;
-using RALVIDOR.Bramelia.RestApi.Infrastructure.ViewModels;
-using RALVIDOR.Bramelia.RestApi.Infrastructure.Models.Workflow;
-using RALVIDOR.Bramelia.RestApi.SwaggerConfig;
-using RALVIDOR.Bramelia.RestApi.Infrastructure.Models.Workflow.Parameters;
+using RALVIDOR.Flowster.RestApi.Infrastructure.ViewModels;
+using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Workflow;
+using RALVIDOR.Flowster.RestApi.SwaggerConfig;
+using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Workflow.Parameters;
 using Microsoft.AspNetCore.Authorization;
-using RALVIDOR.Bramelia.RestApi.Infrastructure.Exceptions;
+using RALVIDOR.Flowster.RestApi.Infrastructure.Exceptions;
 
-namespace RALVIDOR.Bramelia.RestApi.Controllers
+namespace RALVIDOR.Flowster.RestApi.Controllers
 {
     public partial class TasksController : Controller
     {
@@ -20,7 +20,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
         [Authorize]
         [ProducesResponseType(typeof(bool), 200)]
         [ProducesResponseType(typeof(bool), 400)]
-        [DefaultBrameliaHeaders(false, false, false)]
+        [DefaultFlowsterHeaders(false, false, false)]
         public async Task<IActionResult> DeleteProfileById(int profileId)
         {
             try
@@ -30,7 +30,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
             }
             catch (Exception e)
             {
-                throw new BrameliaException(e.Message, e);
+                throw new FlowsterException(e.Message, e);
             }
         }
 
@@ -39,7 +39,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
         [Authorize]
         [ProducesResponseType(typeof(bool), 200)]
         [ProducesResponseType(typeof(bool), 400)]
-        [DefaultBrameliaHeaders(false, false, false)]
+        [DefaultFlowsterHeaders(false, false, false)]
         public async Task<IActionResult> UpdateProfile([FromBody] WorkflowProfileDto profile)
         {
             try
@@ -53,7 +53,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
             }
             catch (Exception e)
             {
-                throw new BrameliaException(e.Message, e);
+                throw new FlowsterException(e.Message, e);
             }
         }
 
@@ -62,7 +62,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
         [Authorize]
         [ProducesResponseType(typeof(bool), 200)]
         [ProducesResponseType(typeof(bool), 400)]
-        [DefaultBrameliaHeaders(false, false, false)]
+        [DefaultFlowsterHeaders(false, false, false)]
         public async Task<IActionResult> SaveWorkflowProfile([FromBody] WorkflowProfileDto profile)
         {
             try
@@ -76,7 +76,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
             }
             catch (Exception e)
             {
-                throw new BrameliaException(e.Message, e);
+                throw new FlowsterException(e.Message, e);
             }
         }
 
@@ -85,7 +85,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
         [Authorize]
         [ProducesResponseType(typeof(List<WorkflowTimestampDto>), 200)]
         [ProducesResponseType(typeof(List<WorkflowTimestampDto>), 400)]
-        [DefaultBrameliaHeaders(false, false, false)]
+        [DefaultFlowsterHeaders(false, false, false)]
         public async Task<IActionResult> GetWorkflowTimestampsByVersionId(int versionId, bool hasSource,  bool hasScreenshot = false, bool skipForeignKeys = false, bool skipIcon = false)
         {
             try
@@ -99,7 +99,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
             }
             catch (Exception e)
             {
-                throw new BrameliaException(e.Message, e);
+                throw new FlowsterException(e.Message, e);
             }
         }
 
@@ -108,7 +108,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
         [Authorize]
         [ProducesResponseType(typeof(byte[]), 200)]
         [ProducesResponseType(typeof(byte[]), 400)]
-        [DefaultBrameliaHeaders(false, false, false)]
+        [DefaultFlowsterHeaders(false, false, false)]
         public async Task<IActionResult> GetWorkflowTimestampScreenshot(int timestampId)
         {
             try
@@ -122,7 +122,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
             }
             catch (Exception e)
             {
-                throw new BrameliaException(e.Message, e);
+                throw new FlowsterException(e.Message, e);
             }
         }
 
@@ -131,7 +131,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
         [Authorize]
         [ProducesResponseType(typeof(WorkflowTimestampDto), 200)]
         [ProducesResponseType(typeof(WorkflowTimestampDto), 400)]
-        [DefaultBrameliaHeaders(false, false, false)]
+        [DefaultFlowsterHeaders(false, false, false)]
         public async Task<IActionResult> GetWorkflowTimestamp(int idWfTimestamp)
         {
             try
@@ -145,7 +145,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
             }
             catch (Exception e)
             {
-                throw new BrameliaException(e.Message, e);
+                throw new FlowsterException(e.Message, e);
             }
         }
 
@@ -154,7 +154,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
         [Authorize]
         [ProducesResponseType(typeof(JavascriptVariableDto), 200)]
         [ProducesResponseType(typeof(JavascriptVariableDto), 400)]
-        [DefaultBrameliaHeaders(false, false, false)]
+        [DefaultFlowsterHeaders(false, false, false)]
         public async Task<IActionResult> GetJsVariableById(int outputVariable)
         {
             try
@@ -163,12 +163,12 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
                 {
                     return BadRequest();
                 }
-                RALVIDOR.Bramelia.DAL.DtoLibrary.Database.JavascriptVariable result = await _parametersManagementService.GetJsVariableById(outputVariable);
+                RALVIDOR.Flowster.DAL.DtoLibrary.Database.JavascriptVariable result = await _parametersManagementService.GetJsVariableById(outputVariable);
                 return new OkObjectResult(result);
             }
             catch (Exception e)
             {
-                throw new BrameliaException(e.Message, e);
+                throw new FlowsterException(e.Message, e);
             }
         }
 
@@ -177,7 +177,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
         [Authorize]
         [ProducesResponseType(typeof(string), 200)]
         [ProducesResponseType(typeof(string), 400)]
-        [DefaultBrameliaHeaders(false, false, false)]
+        [DefaultFlowsterHeaders(false, false, false)]
         public async Task<IActionResult> RunJSVarScript([FromBody]JSVarScriptVM jsScriptDetails)
         {
             try
@@ -191,7 +191,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
             }
             catch (Exception e)
             {
-                throw new BrameliaException(e.Message, e);
+                throw new FlowsterException(e.Message, e);
             }
         }
 
@@ -199,7 +199,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
         [Route("SaveActivityLibrary")]
         [Authorize]
         [ProducesResponseType(typeof(bool), 200)]
-        [DefaultBrameliaHeaders(false, false, false)]
+        [DefaultFlowsterHeaders(false, false, false)]
         public async Task<IActionResult> SaveActivityLibrary([FromBody]KeyValuePair<string, byte[]> data)
         {
             try
@@ -209,7 +209,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
             }
             catch (Exception e)
             {
-                throw new BrameliaException(e.Message, e);
+                throw new FlowsterException(e.Message, e);
             }
         }
 
@@ -217,7 +217,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
         [Route("SaveReferenceLibrary")]
         [Authorize]
         [ProducesResponseType(typeof(bool), 200)]
-        [DefaultBrameliaHeaders(false, false, false)]
+        [DefaultFlowsterHeaders(false, false, false)]
         public async Task<IActionResult> SaveReferenceLibrary([FromBody]KeyValuePair<string, byte[]> data)
         {
             try
@@ -227,7 +227,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
             }
             catch (Exception e)
             {
-                throw new BrameliaException(e.Message, e);
+                throw new FlowsterException(e.Message, e);
             }
         }
 
@@ -235,7 +235,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
         [Route("GetCentralizedRepositoryPath")]
         [Authorize]
         [ProducesResponseType(typeof(string), 200)]
-        [DefaultBrameliaHeaders(false, false, false)]
+        [DefaultFlowsterHeaders(false, false, false)]
         public async Task<IActionResult> GetCentralizedRepositoryPath()
         {
             try
@@ -245,7 +245,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
             }
             catch (Exception e)
             {
-                throw new BrameliaException(e.Message, e);
+                throw new FlowsterException(e.Message, e);
             }
         }
 
@@ -254,7 +254,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
         [Authorize]
         [ProducesResponseType(typeof(byte[]), 200)]
         [ProducesResponseType(typeof(byte[]), 400)]
-        [DefaultBrameliaHeaders(false, false, false)]
+        [DefaultFlowsterHeaders(false, false, false)]
         public async Task<IActionResult> GetCentralizedRepositoryFile([FromBody] string fullName)
         {
             try
@@ -273,7 +273,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
             }
             catch (Exception e)
             {
-                throw new BrameliaException(e.Message, e);
+                throw new FlowsterException(e.Message, e);
             }
         }
 
@@ -292,7 +292,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
         [Route("GetCentralizedRepositoryFiles")]
         [Authorize]
         [ProducesResponseType(typeof(List<Tuple<string, DateTime>>), 200)]
-        [DefaultBrameliaHeaders(false, false, false)]
+        [DefaultFlowsterHeaders(false, false, false)]
         public async Task<IActionResult> GetCentralizedRepositoryFiles()
         {
             try
@@ -302,7 +302,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
             }
             catch (Exception e)
             {
-                throw new BrameliaException(e.Message, e);
+                throw new FlowsterException(e.Message, e);
             }
         }
 
@@ -311,7 +311,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
         [Authorize]
         [ProducesResponseType(typeof(string), 200)]
         [ProducesResponseType(typeof(string), 400)]
-        [DefaultBrameliaHeaders(false, false, false)]
+        [DefaultFlowsterHeaders(false, false, false)]
         public async Task<IActionResult> ExecuteSSHDTSCertificate([FromBody]Object datasource)
         {
             try
@@ -325,7 +325,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
             }
             catch (Exception e)
             {
-                throw new BrameliaException(e.Message, e);
+                throw new FlowsterException(e.Message, e);
             }
         }
 
@@ -334,7 +334,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
         [Authorize]
         [ProducesResponseType(typeof(Dictionary<string, string>), 200)]
         [ProducesResponseType(typeof(Dictionary<string, string>), 400)]
-        [DefaultBrameliaHeaders(false, false, false)]
+        [DefaultFlowsterHeaders(false, false, false)]
         public async Task<IActionResult> SearchActiveDirectory([FromBody]ADSearchVM searchDetails)
         {
             try
@@ -348,7 +348,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
             }
             catch (Exception e)
             {
-                throw new BrameliaException(e.Message, e);
+                throw new FlowsterException(e.Message, e);
             }
         }
 
@@ -357,7 +357,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
         [Authorize]
         [ProducesResponseType(typeof(WorkflowInformation), 200)]
         [ProducesResponseType(typeof(WorkflowInformation), 400)]
-        [DefaultBrameliaHeaders(false, false, false)]
+        [DefaultFlowsterHeaders(false, false, false)]
         public async Task<IActionResult> GetWorkflowInfoWithDTSLoaded([FromBody]Tuple<int, int, string> workflowDetails)
         {
             try
@@ -371,7 +371,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
             }
             catch (Exception e)
             {
-                throw new BrameliaException(e.Message, e);
+                throw new FlowsterException(e.Message, e);
             }
         }
 
@@ -380,7 +380,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
         [Authorize]
         [ProducesResponseType(typeof(object), 200)]
         [ProducesResponseType(typeof(object), 400)]
-        [DefaultBrameliaHeaders(false, false, false)]
+        [DefaultFlowsterHeaders(false, false, false)]
         public async Task<IActionResult> GetPreselectedValues([FromBody]WorkflowParameterDto parameter)
         {
             try
@@ -394,7 +394,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
             }
             catch (Exception e)
             {
-                throw new BrameliaException(e.Message, e);
+                throw new FlowsterException(e.Message, e);
             }
         }
 
@@ -402,7 +402,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
         [Route("GetWindowsRuntimeGroups")]
         [Authorize]
         [ProducesResponseType(typeof(Dictionary<string, int>), 200)]
-        [DefaultBrameliaHeaders(false, false, false)]
+        [DefaultFlowsterHeaders(false, false, false)]
         public async Task<IActionResult> GetWindowsRuntimeGroups()
         {
             try
@@ -412,7 +412,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
             }
             catch (Exception e)
             {
-                throw new BrameliaException(e.Message, e);
+                throw new FlowsterException(e.Message, e);
             }
         }
 
@@ -420,7 +420,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
         [Route("GetAvailableWindowsRuntimeGroups")]
         [Authorize]
         [ProducesResponseType(typeof(Dictionary<string, int>), 200)]
-        [DefaultBrameliaHeaders(false, false, false)]
+        [DefaultFlowsterHeaders(false, false, false)]
         public async Task<IActionResult> GetAvailableWindowsRuntimeGroups()
         {
             try
@@ -430,7 +430,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
             }
             catch (Exception e)
             {
-                throw new BrameliaException(e.Message, e);
+                throw new FlowsterException(e.Message, e);
             }
         }
 
@@ -438,7 +438,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
         [Route("GetWindowsRuntimeGroupsForUser")]
         [Authorize]
         [ProducesResponseType(typeof(Dictionary<string, int>), 200)]
-        [DefaultBrameliaHeaders(false, false, false)]
+        [DefaultFlowsterHeaders(false, false, false)]
         public async Task<IActionResult> GetWindowsRuntimeGroupsForUser([FromBody](string, string) userDetails)
         {
             try
@@ -448,15 +448,15 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
             }
             catch (Exception e)
             {
-                throw new BrameliaException(e.Message, e);
+                throw new FlowsterException(e.Message, e);
             }
         }
 
         [HttpGet]
         [Route("GetWorkflowSnippets")]
         [Authorize]
-        [ProducesResponseType(typeof(List<RALVIDOR.Bramelia.RestApi.Infrastructure.Models.Workflow.WfSnippetDto>), 200)]
-        [DefaultBrameliaHeaders(false, false, false)]
+        [ProducesResponseType(typeof(List<RALVIDOR.Flowster.RestApi.Infrastructure.Models.Workflow.WfSnippetDto>), 200)]
+        [DefaultFlowsterHeaders(false, false, false)]
         public async Task<IActionResult> GetWorkflowSnippets()
         {
             try
@@ -466,7 +466,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
             }
             catch (Exception e)
             {
-                throw new BrameliaException(e.Message, e);
+                throw new FlowsterException(e.Message, e);
             }
         }
 
@@ -475,7 +475,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
         [Authorize]
         [ProducesResponseType(typeof(List<(string, string, string, string)>), 200)]
         [ProducesResponseType(typeof(List<(string, string, string, string)>), 400)]
-        [DefaultBrameliaHeaders(false, false, false)]
+        [DefaultFlowsterHeaders(false, false, false)]
         public async Task<IActionResult> GetMissingWorkflowSnippets(int timestmapId)
         {
             try
@@ -489,7 +489,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
             }
             catch (Exception e)
             {
-                throw new BrameliaException(e.Message, e);
+                throw new FlowsterException(e.Message, e);
             }
         }
 
@@ -497,7 +497,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
         [Route("GetLinuxRuntimeGroups")]
         [Authorize]
         [ProducesResponseType(typeof(Dictionary<string, int>), 200)]
-        [DefaultBrameliaHeaders(false, false, false)]
+        [DefaultFlowsterHeaders(false, false, false)]
         public async Task<IActionResult> GetLinuxRuntimeGroups()
         {
             try
@@ -507,15 +507,15 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
             }
             catch (Exception e)
             {
-                throw new BrameliaException(e.Message, e);
+                throw new FlowsterException(e.Message, e);
             }
         }
 
         [HttpGet]
         [Route("GetRuntimeGroups")]
         [Authorize]
-        [ProducesResponseType(typeof(List<RALVIDOR.Bramelia.RestApi.Infrastructure.Models.ExecutionController.RuntimeGroupDto>), 200)]
-        [DefaultBrameliaHeaders(false, false, false)]
+        [ProducesResponseType(typeof(List<RALVIDOR.Flowster.RestApi.Infrastructure.Models.ExecutionController.RuntimeGroupDto>), 200)]
+        [DefaultFlowsterHeaders(false, false, false)]
         public async Task<IActionResult> GetRuntimeGroups()
         {
             try
@@ -525,7 +525,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
             }
             catch (Exception e)
             {
-                throw new BrameliaException(e.Message, e);
+                throw new FlowsterException(e.Message, e);
             }
         }
     }

@@ -1,14 +1,14 @@
 using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;
-using RALVIDOR.Bramelia.AssetsManagementService.Interfaces;
-using RALVIDOR.Bramelia.RestApi.Helpers;
-using RALVIDOR.Bramelia.RestApi.Infrastructure.Exceptions;
-using RALVIDOR.Bramelia.RestApi.Infrastructure.Helpers;
-using RALVIDOR.Bramelia.RestApi.Infrastructure.Models;
-using RALVIDOR.Bramelia.RestApi.Infrastructure.ViewModels;
-using RALVIDOR.Bramelia.RestApi.SwaggerConfig;
-using RALVIDOR.Bramelia.UserManagementService.Interfaces;
+using RALVIDOR.Flowster.AssetsManagementService.Interfaces;
+using RALVIDOR.Flowster.RestApi.Helpers;
+using RALVIDOR.Flowster.RestApi.Infrastructure.Exceptions;
+using RALVIDOR.Flowster.RestApi.Infrastructure.Helpers;
+using RALVIDOR.Flowster.RestApi.Infrastructure.Models;
+using RALVIDOR.Flowster.RestApi.Infrastructure.ViewModels;
+using RALVIDOR.Flowster.RestApi.SwaggerConfig;
+using RALVIDOR.Flowster.UserManagementService.Interfaces;
 using Microsoft.AspNetCore.Authorization;
 using Microsoft.AspNetCore.Http;
 using Microsoft.AspNetCore.Mvc;
@@ -16,20 +16,20 @@ using Newtonsoft.Json.Linq;
 using AutoMapper;
 using System.Linq;
 using Microsoft.Extensions.Logging;
-using RALVIDOR.Bramelia.DAL.TenantLibrary.Entities;
+using RALVIDOR.Flowster.DAL.TenantLibrary.Entities;
 using System.IdentityModel.Tokens.Jwt;
-using RALVIDOR.Bramelia.DAL.DtoLibrary.ExecutionController;
-using RALVIDOR.Bramelia.Utility.Helpers;
-using RALVIDOR.Bramelia.RestApi.Infrastructure.Helpers.Log;
-using RALVIDOR.Bramelia.RestApi.Infrastructure.Models.ExecutionController;
-using RALVIDOR.Bramelia.ParametersManagementService.Interfaces;
-using RALVIDOR.Bramelia.RestApi.Infrastructure.Models.Administration;
-using FormDefinitionDto = RALVIDOR.Bramelia.RestApi.Infrastructure.Models.ActivityManagement.FormDefinitionDto;
+using RALVIDOR.Flowster.DAL.DtoLibrary.ExecutionController;
+using RALVIDOR.Flowster.Utility.Helpers;
+using RALVIDOR.Flowster.RestApi.Infrastructure.Helpers.Log;
+using RALVIDOR.Flowster.RestApi.Infrastructure.Models.ExecutionController;
+using RALVIDOR.Flowster.ParametersManagementService.Interfaces;
+using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Administration;
+using FormDefinitionDto = RALVIDOR.Flowster.RestApi.Infrastructure.Models.ActivityManagement.FormDefinitionDto;
 using Newtonsoft.Json;
-using RALVIDOR.Bramelia.CompatibilityManagementService.Interfaces;
-using RALVIDOR.Bramelia.RestApi.Infrastructure.Models.Workflow.Parameters;
+using RALVIDOR.Flowster.CompatibilityManagementService.Interfaces;
+using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Workflow.Parameters;
 
-namespace RALVIDOR.Bramelia.RestApi.Controllers
+namespace RALVIDOR.Flowster.RestApi.Controllers
 {
     /// <summary>
     /// Tasks management controller 
@@ -44,7 +44,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
         [HttpGet]
         [Authorize]
         [ProducesResponseType(typeof(List<KeyValuePair<int, String>>), 200)]
-        [DefaultBrameliaHeaders(false)]
+        [DefaultFlowsterHeaders(false)]
         public async Task<IActionResult> GetRuntimeGroupsPair()
         {
             try
@@ -56,7 +56,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
             }
             catch (Exception e)
             {
-                throw new BrameliaException(e.Message, e);
+                throw new FlowsterException(e.Message, e);
             }
         }
         /// <summary>
@@ -69,7 +69,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
         [Authorize]
         [ProducesResponseType(typeof(List<GroupUserBaseDto>), 200)]
         [ProducesResponseType(typeof(List<GroupUserBaseDto>), 400)]
-        [DefaultBrameliaHeaders(false)]
+        [DefaultFlowsterHeaders(false)]
         public async Task<IActionResult> GetGroupsForUser([FromBody] Tuple<string, bool, string> userDetails)
         {
             try
@@ -83,7 +83,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
             }
             catch (Exception e)
             {
-                throw new BrameliaException(e.Message, e);
+                throw new FlowsterException(e.Message, e);
             }
         }
         /// <summary>
@@ -96,7 +96,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
         [Authorize]
         [ProducesResponseType(typeof(List<Tuple<string, string>>), 200)]
         [ProducesResponseType(typeof(List<Tuple<string, string>>), 400)]
-        [DefaultBrameliaHeaders(false)]
+        [DefaultFlowsterHeaders(false)]
         public async Task<IActionResult> PreviewADValuesWithDisplay([FromBody] ADValuesVM adDetails)
         {
             try
@@ -110,7 +110,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
             }
             catch (Exception e)
             {
-                throw new BrameliaException(e.Message, e);
+                throw new FlowsterException(e.Message, e);
             }
         }
 
@@ -124,7 +124,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
         [Authorize]
         [ProducesResponseType(typeof(List<Tuple<string, string, string>>), 200)]
         [ProducesResponseType(typeof(List<Tuple<string, string, string>>), 400)]
-        [DefaultBrameliaHeaders(false)]
+        [DefaultFlowsterHeaders(false)]
         public async Task<IActionResult> PreviewADValuesWithDisplayType([FromBody] ADValuesVM adDetails)
         {
             try
@@ -138,7 +138,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
             }
             catch (Exception e)
             {
-                throw new BrameliaException(e.Message, e);
+                throw new FlowsterException(e.Message, e);
             }
         }
 
@@ -152,7 +152,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
         [Authorize]
         [ProducesResponseType(typeof(List<Tuple<string, string, string>>), 200)]
         [ProducesResponseType(typeof(List<Tuple<string, string, string>>), 400)]
-        [DefaultBrameliaHeaders(false)]
+        [DefaultFlowsterHeaders(false)]
         public async Task<IActionResult> PreviewADValuesBrowser([FromBody] ADValuesVM adDetails)
         {
             try
@@ -166,7 +166,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
             }
             catch (Exception e)
             {
-                throw new BrameliaException(e.Message, e);
+                throw new FlowsterException(e.Message, e);
             }
         }
         /// <summary>
@@ -179,7 +179,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
         [Authorize]
         [ProducesResponseType(typeof(List<string>), 200)]
         [ProducesResponseType(typeof(List<string>), 400)]
-        [DefaultBrameliaHeaders(false)]
+        [DefaultFlowsterHeaders(false)]
         public async Task<IActionResult> PreviewADValues([FromBody] ADValuesVM adDetails)
         {
             try
@@ -193,7 +193,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
             }
             catch (Exception e)
             {
-                throw new BrameliaException(e.Message, e);
+                throw new FlowsterException(e.Message, e);
             }
         }
         /// <summary>
@@ -206,7 +206,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
         [Authorize]
         [ProducesResponseType(typeof(string), 200)]
         [ProducesResponseType(typeof(string), 400)]
-        [DefaultBrameliaHeaders(false)]
+        [DefaultFlowsterHeaders(false)]
         public async Task<IActionResult> ExecuteParameterDefaultValueScript([FromBody] ParameterDefaultValueScriptVM dataVM)
         {
             try
@@ -220,7 +220,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
             }
             catch (Exception e)
             {
-                throw new BrameliaException(e.Message, e);
+                throw new FlowsterException(e.Message, e);
             }
         }
 
@@ -234,7 +234,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
         [Authorize]
         [ProducesResponseType(typeof(bool), 200)]
         [ProducesResponseType(typeof(bool), 400)]
-        [DefaultBrameliaHeaders(false)]
+        [DefaultFlowsterHeaders(false)]
         public async Task<IActionResult> TestVMConnection([FromBody] VirtualMachineDetailsVM vmDetails)
         {
             try
@@ -248,7 +248,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
             }
             catch (Exception e)
             {
-                throw new BrameliaException(e.Message, e);
+                throw new FlowsterException(e.Message, e);
             }
         }
         /// <summary>
@@ -261,7 +261,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
         [Authorize]
         [ProducesResponseType(typeof(bool), 200)]
         [ProducesResponseType(typeof(bool), 400)]
-        [DefaultBrameliaHeaders(false)]
+        [DefaultFlowsterHeaders(false)]
         public async Task<IActionResult> TestVMHVConnection([FromBody] VirtualMachineDetailsVM vmDetails)
         {
             try
@@ -275,7 +275,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
             }
             catch (Exception e)
             {
-                throw new BrameliaException(e.Message, e);
+                throw new FlowsterException(e.Message, e);
             }
         }
         /// <summary>
@@ -288,7 +288,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
         [Authorize]
         [ProducesResponseType(typeof(bool), 200)]
         [ProducesResponseType(typeof(bool), 400)]
-        [DefaultBrameliaHeaders(false)]
+        [DefaultFlowsterHeaders(false)]
         public async Task<IActionResult> TestVMXenConnection([FromBody] VirtualMachineDetailsVM vmDetails)
         {
             try
@@ -302,7 +302,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
             }
             catch (Exception e)
             {
-                throw new BrameliaException(e.Message, e);
+                throw new FlowsterException(e.Message, e);
             }
         }
         /// <summary>
@@ -315,7 +315,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
         [Authorize]
         [ProducesResponseType(typeof(List<string>), 200)]
         [ProducesResponseType(typeof(List<string>), 400)]
-        [DefaultBrameliaHeaders(false)]
+        [DefaultFlowsterHeaders(false)]
         public async Task<IActionResult> ExecuteSQLDTS([FromBody] WfParameterSQLDataSourceDto datasource)
         {
             try
@@ -329,7 +329,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
             }
             catch (Exception e)
             {
-                throw new BrameliaException(e.Message, e);
+                throw new FlowsterException(e.Message, e);
             }
         }
         /// <summary>
@@ -342,7 +342,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
         [Authorize]
         [ProducesResponseType(typeof(List<string>), 200)]
         [ProducesResponseType(typeof(List<string>), 400)]
-        [DefaultBrameliaHeaders(false)]
+        [DefaultFlowsterHeaders(false)]
         public async Task<IActionResult> ExecutePSDTSGrid([FromBody] GridDatasourceVM datasourceDetails)
         {
             try
@@ -356,7 +356,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
             }
             catch (Exception e)
             {
-                throw new BrameliaException(e.Message, e);
+                throw new FlowsterException(e.Message, e);
             }
         }
         /// <summary>
@@ -369,7 +369,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
         [Authorize]
         [ProducesResponseType(typeof(List<string>), 200)]
         [ProducesResponseType(typeof(List<string>), 400)]
-        [DefaultBrameliaHeaders(false)]
+        [DefaultFlowsterHeaders(false)]
         public async Task<IActionResult> ExecuteWMIDTS([FromBody] dynamic datasource)
         {
             try
@@ -383,7 +383,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
             }
             catch (Exception e)
             {
-                throw new BrameliaException(e.Message, e);
+                throw new FlowsterException(e.Message, e);
             }
         }
 
@@ -397,7 +397,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
         [Authorize]
         [ProducesResponseType(typeof(List<string>), 200)]
         [ProducesResponseType(typeof(List<string>), 400)]
-        [DefaultBrameliaHeaders(false)]
+        [DefaultFlowsterHeaders(false)]
         public async Task<IActionResult> ExecuteWMIDTSMultipleFields([FromBody] dynamic datasource)
         {
             try
@@ -411,7 +411,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
             }
             catch (Exception e)
             {
-                throw new BrameliaException(e.Message, e);
+                throw new FlowsterException(e.Message, e);
             }
         }
         /// <summary>
@@ -424,7 +424,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
         [Authorize]
         [ProducesResponseType(typeof(List<string>), 200)]
         [ProducesResponseType(typeof(List<string>), 400)]
-        [DefaultBrameliaHeaders(false)]
+        [DefaultFlowsterHeaders(false)]
         public async Task<IActionResult> ExecuteGridWMIDataSource([FromBody] GridDatasourceVM datasource)
         {
             try
@@ -438,7 +438,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
             }
             catch (Exception e)
             {
-                throw new BrameliaException(e.Message, e);
+                throw new FlowsterException(e.Message, e);
             }
         }
         /// <summary>
@@ -451,7 +451,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
         [Authorize]
         [ProducesResponseType(typeof(string), 200)]
         [ProducesResponseType(typeof(string), 400)]
-        [DefaultBrameliaHeaders(false)]
+        [DefaultFlowsterHeaders(false)]
         public async Task<IActionResult> ExecuteSSHDTS([FromBody] dynamic datasource)
         {
             try
@@ -465,7 +465,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
             }
             catch (Exception e)
             {
-                throw new BrameliaException(e.Message, e);
+                throw new FlowsterException(e.Message, e);
             }
         }
         /// <summary>
@@ -478,7 +478,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
         [Authorize]
         [ProducesResponseType(typeof(List<string>), 200)]
         [ProducesResponseType(typeof(List<string>), 400)]
-        [DefaultBrameliaHeaders(false)]
+        [DefaultFlowsterHeaders(false)]
         public async Task<IActionResult> ExecutePSDTS([FromBody] dynamic datasource)
         {
             try
@@ -492,7 +492,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
             }
             catch (Exception e)
             {
-                throw new BrameliaException(e.Message, e);
+                throw new FlowsterException(e.Message, e);
             }
         }
 
@@ -506,7 +506,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
         [Authorize]
         [ProducesResponseType(typeof(List<string>), 200)]
         [ProducesResponseType(typeof(List<string>), 400)]
-        [DefaultBrameliaHeaders(false)]
+        [DefaultFlowsterHeaders(false)]
         public async Task<IActionResult> ExecutePythonWidget([FromBody] dynamic datasource)
         {
             try
@@ -520,7 +520,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
             }
             catch (Exception e)
             {
-                throw new BrameliaException(e.Message, e);
+                throw new FlowsterException(e.Message, e);
             }
         }
         /// <summary>
@@ -533,7 +533,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
         [Authorize]
         [ProducesResponseType(typeof(List<string>), 200)]
         [ProducesResponseType(typeof(List<string>), 400)]
-        [DefaultBrameliaHeaders(false)]
+        [DefaultFlowsterHeaders(false)]
         public async Task<IActionResult> ExecuteADDTS([FromBody] dynamic datasource)
         {
             try
@@ -548,7 +548,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
             }
             catch (Exception e)
             {
-                throw new BrameliaException(e.Message, e);
+                throw new FlowsterException(e.Message, e);
             }
         }
 
@@ -561,7 +561,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
         [Authorize]
         [ProducesResponseType(typeof(KeyValuePair<int, string>), 200)]
         [ProducesResponseType(typeof(KeyValuePair<int, string>), 400)]
-        [DefaultBrameliaHeaders(false)]
+        [DefaultFlowsterHeaders(false)]
         public async Task<IActionResult> EvaluateJavaScript([FromBody] WfParameterJavaScriptDataSourceDto datasource)
         {
             try
@@ -575,7 +575,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
             }
             catch (Exception e)
             {
-                throw new BrameliaException(e.Message, e);
+                throw new FlowsterException(e.Message, e);
             }
         }
 
@@ -588,7 +588,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
         [Authorize]
         [ProducesResponseType(typeof(KeyValuePair<int, string>), 200)]
         [ProducesResponseType(typeof(KeyValuePair<int, string>), 400)]
-        [DefaultBrameliaHeaders(false)]
+        [DefaultFlowsterHeaders(false)]
         public async Task<IActionResult> ExecutePythonScript([FromBody] WfParameterPythonDataSourceDto datasource)
         {
             try
@@ -603,7 +603,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
             }
             catch (Exception e)
             {
-                throw new BrameliaException(e.Message, e);
+                throw new FlowsterException(e.Message, e);
             }
         }
         /// <summary>
@@ -615,7 +615,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
         [Authorize]
         [ProducesResponseType(typeof(string), 200)]
         [ProducesResponseType(typeof(string), 400)]
-        [DefaultBrameliaHeaders(false)]
+        [DefaultFlowsterHeaders(false)]
         public async Task<IActionResult> GetUserSystemInfo([FromBody] Tuple<string, string, int> userDetails)
         {
             try
@@ -630,7 +630,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
             }
             catch (Exception e)
             {
-                throw new BrameliaException(e.Message, e);
+                throw new FlowsterException(e.Message, e);
             }
         }
     }

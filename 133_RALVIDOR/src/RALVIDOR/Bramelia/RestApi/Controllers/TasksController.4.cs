@@ -5,23 +5,23 @@ using System.Threading.Tasks;
 using Microsoft.AspNetCore.Authorization;
 using Microsoft.AspNetCore.Http;
 using Microsoft.AspNetCore.Mvc;
-using RALVIDOR.Bramelia.CompatibilityManagementService.Interfaces;
-using RALVIDOR.Bramelia.ParametersManagementService.Interfaces;
-using RALVIDOR.Bramelia.RestApi.Infrastructure.ViewModels;
-using RALVIDOR.Bramelia.RestApi.SwaggerConfig;
-using RALVIDOR.Bramelia.UserManagementService.Interfaces;
-using RALVIDOR.Bramelia.WFManagementService.Interfaces;
-using RALVIDOR.Bramelia.RestApi.Infrastructure.Exceptions;
-using RALVIDOR.Bramelia.RestApi.Infrastructure.Models.Workflow;
-using RALVIDOR.Bramelia.RestApi.Infrastructure.Models.VMWare;
+using RALVIDOR.Flowster.CompatibilityManagementService.Interfaces;
+using RALVIDOR.Flowster.ParametersManagementService.Interfaces;
+using RALVIDOR.Flowster.RestApi.Infrastructure.ViewModels;
+using RALVIDOR.Flowster.RestApi.SwaggerConfig;
+using RALVIDOR.Flowster.UserManagementService.Interfaces;
+using RALVIDOR.Flowster.WFManagementService.Interfaces;
+using RALVIDOR.Flowster.RestApi.Infrastructure.Exceptions;
+using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Workflow;
+using RALVIDOR.Flowster.RestApi.Infrastructure.Models.VMWare;
 using System.Web;
-using RALVIDOR.Bramelia.SettingService.Interfaces;
-using RALVIDOR.Bramelia.RestApi.Infrastructure.Models.Settings;
-using RALVIDOR.Bramelia.RestApi.Infrastructure.Enums;
+using RALVIDOR.Flowster.SettingService.Interfaces;
+using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Settings;
+using RALVIDOR.Flowster.RestApi.Infrastructure.Enums;
 
 
 
-namespace RALVIDOR.Bramelia.RestApi.Controllers
+namespace RALVIDOR.Flowster.RestApi.Controllers
 {
     public partial class TasksController : Controller
     {
@@ -29,7 +29,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
         [Route("GetCatChildrenIdFirstLevel/{catID}")]
         [Authorize]
         [ProducesResponseType(typeof(List<int>), 200)]
-        [DefaultBrameliaHeaders(false, false, false)]
+        [DefaultFlowsterHeaders(false, false, false)]
 
         public async Task<IActionResult> GetCatChildrenIdFirstLevel(int catID)
         {
@@ -41,7 +41,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
             }
             catch (Exception e)
             {
-                throw new BrameliaException(e.Message, e);
+                throw new FlowsterException(e.Message, e);
 
             }
         }
@@ -50,7 +50,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
         [Route("GetCatChildrenId/{catID}")]
         [Authorize]
         [ProducesResponseType(typeof(List<int>), 200)]
-        [DefaultBrameliaHeaders(false, false, false)]
+        [DefaultFlowsterHeaders(false, false, false)]
 
         public async Task<IActionResult> GetCatChildrenId(int catID)
         {
@@ -62,7 +62,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
             }
             catch (Exception e)
             {
-                throw new BrameliaException(e.Message, e);
+                throw new FlowsterException(e.Message, e);
 
             }
         }
@@ -71,7 +71,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
         [Route("GetAgentsForGroup/{groupid}")]
         [Authorize]
         [ProducesResponseType(typeof(Dictionary<string, int>), 200)]
-        [DefaultBrameliaHeaders(false, false, false)]
+        [DefaultFlowsterHeaders(false, false, false)]
 
         public async Task<IActionResult> GetAgentsForGroup(int groupid)
         {
@@ -83,7 +83,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
             }
             catch (Exception e)
             {
-                throw new BrameliaException(e.Message, e);
+                throw new FlowsterException(e.Message, e);
 
             }
         }
@@ -93,7 +93,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
         [Authorize]
         [ProducesResponseType(typeof(List<string>), 200)]
         [ProducesResponseType(typeof(List<string>), 400)]
-        [DefaultBrameliaHeaders(false, false, false)]
+        [DefaultFlowsterHeaders(false, false, false)]
 
         public async Task<IActionResult> GetRoomsFromAD([FromBody]Tuple<int, string, string> adDetails)
         {
@@ -110,7 +110,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
             }
             catch (Exception e)
             {
-                throw new BrameliaException(e.Message, e);
+                throw new FlowsterException(e.Message, e);
 
             }
         }
@@ -119,7 +119,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
         [Route("LogVirtualParameters")]
         [Authorize]
         [ProducesResponseType(typeof(bool), 200)]
-        [DefaultBrameliaHeaders(false, false, false)]
+        [DefaultFlowsterHeaders(false, false, false)]
 
         public async Task<IActionResult> LogVirtualParameters([FromBody]KeyValuePair<string, List<ParameterLogVM>> virtualParameterDetails)
         {
@@ -131,7 +131,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
             }
             catch (Exception e)
             {
-                throw new BrameliaException(e.Message, e);
+                throw new FlowsterException(e.Message, e);
 
             }
         }
@@ -141,7 +141,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
         [Authorize]
         [ProducesResponseType(typeof(List<string>), 200)]
         [ProducesResponseType(typeof(List<string>), 400)]
-        [DefaultBrameliaHeaders(false, false, false)]
+        [DefaultFlowsterHeaders(false, false, false)]
 
         public async Task<IActionResult> GetDatacenters([FromBody]VirtualMachineDetailsVM vmDetails)
         {
@@ -158,7 +158,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
             }
             catch (Exception e)
             {
-                throw new BrameliaException(e.Message, e);
+                throw new FlowsterException(e.Message, e);
 
             }
         }
@@ -169,7 +169,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
         [Authorize]
         [ProducesResponseType(typeof(List<VMItemDto>), 200)]
         [ProducesResponseType(typeof(List<VMItemDto>), 400)]
-        [DefaultBrameliaHeaders(false, false, false)]
+        [DefaultFlowsterHeaders(false, false, false)]
 
         public async Task<IActionResult> GetXENVMList([FromBody]VirtualMachineDetailsVM vmDetails)
         {
@@ -186,7 +186,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
             }
             catch (Exception e)
             {
-                throw new BrameliaException(e.Message, e);
+                throw new FlowsterException(e.Message, e);
 
             }
         }
@@ -197,7 +197,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
         [Authorize]
         [ProducesResponseType(typeof(List<VMItemDto>), 200)]
         [ProducesResponseType(typeof(List<VMItemDto>), 400)]
-        [DefaultBrameliaHeaders(false, false, false)]
+        [DefaultFlowsterHeaders(false, false, false)]
 
         public async Task<IActionResult> GetHVVMList([FromBody]VirtualMachineDetailsVM vmDetails)
         {
@@ -214,7 +214,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
             }
             catch (Exception e)
             {
-                throw new BrameliaException(e.Message, e);
+                throw new FlowsterException(e.Message, e);
 
             }
         }
@@ -224,7 +224,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
         [Authorize]
         [ProducesResponseType(typeof(List<VMItemDto>), 200)]
         [ProducesResponseType(typeof(List<VMItemDto>), 400)]
-        [DefaultBrameliaHeaders(false, false, false)]
+        [DefaultFlowsterHeaders(false, false, false)]
 
         public async Task<IActionResult> GetVMList([FromBody]VirtualMachineDetailsVM vmDetails)
         {
@@ -241,7 +241,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
             }
             catch (Exception e)
             {
-                throw new BrameliaException(e.Message, e);
+                throw new FlowsterException(e.Message, e);
 
             }
         }
@@ -251,7 +251,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
         [Authorize]
         [ProducesResponseType(typeof(List<int>), 200)]
         [ProducesResponseType(typeof(List<int>), 400)]
-        [DefaultBrameliaHeaders(false, false, false)]
+        [DefaultFlowsterHeaders(false, false, false)]
 
         public async Task<IActionResult> HasRightsOnTimestamp([FromBody]TimestampRightsVM timestampDetails)
         {
@@ -268,7 +268,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
             }
             catch (Exception e)
             {
-                throw new BrameliaException(e.Message, e);
+                throw new FlowsterException(e.Message, e);
 
             }
         }
@@ -279,7 +279,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
         [Authorize]
         [ProducesResponseType(typeof(string), 200)]
         [ProducesResponseType(typeof(string), 400)]
-        [DefaultBrameliaHeaders(false, false, false)]
+        [DefaultFlowsterHeaders(false, false, false)]
 
         public async Task<IActionResult> EvaluateExpression([FromBody]string exprValue)
         {
@@ -296,7 +296,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
             }
             catch (Exception e)
             {
-                throw new BrameliaException(e.Message, e);
+                throw new FlowsterException(e.Message, e);
 
             }
         }
@@ -306,7 +306,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
         [Authorize]
         [ProducesResponseType(typeof(bool), 200)]
         [ProducesResponseType(typeof(bool), 400)]
-        [DefaultBrameliaHeaders(false, false, false)]
+        [DefaultFlowsterHeaders(false, false, false)]
 
         public async Task<IActionResult> CreateFileEntry([FromBody]string path)
         {
@@ -332,7 +332,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
         [Authorize]
         [ProducesResponseType(typeof(bool), 200)]
         [ProducesResponseType(typeof(bool), 400)]
-        [DefaultBrameliaHeaders(false, false, false)]
+        [DefaultFlowsterHeaders(false, false, false)]
         [ApiExplorerSettings(IgnoreApi = true)]
         public async Task<IActionResult> CheckDirectoryPathExistence([FromBody]string path)
         {
@@ -354,7 +354,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
             }
             catch (Exception e)
             {
-                throw new BrameliaException(e.Message, e);
+                throw new FlowsterException(e.Message, e);
             }
         }
 
@@ -363,7 +363,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
         [Authorize]
         [ProducesResponseType(typeof(bool), 200)]
         [ProducesResponseType(typeof(bool), 400)]
-        [DefaultBrameliaHeaders(false, false, false)]
+        [DefaultFlowsterHeaders(false, false, false)]
         [ApiExplorerSettings(IgnoreApi = true)]
         public async Task<IActionResult> CheckFilePathExistence([FromBody]string path)
         {
@@ -385,7 +385,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
             }
             catch (Exception e)
             {
-                throw new BrameliaException(e.Message, e);
+                throw new FlowsterException(e.Message, e);
             }
         }
         [HttpDelete]
@@ -393,7 +393,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
         [Authorize]
         [ProducesResponseType(typeof(bool), 200)]
         [ProducesResponseType(typeof(bool), 400)]
-        [DefaultBrameliaHeaders(false, false, false)]
+        [DefaultFlowsterHeaders(false, false, false)]
         [ApiExplorerSettings(IgnoreApi = true)]
         public async Task<IActionResult> DeleteFile( string fullPath)
         {
@@ -419,7 +419,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
             }
             catch (Exception e)
             {
-                throw new BrameliaException(e.Message, e);
+                throw new FlowsterException(e.Message, e);
             }
         }
 
@@ -429,7 +429,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
         [Route("UploadFile")]
         [Authorize]
         [ProducesResponseType(typeof(bool), 200)]
-        [DefaultBrameliaHeaders(false, false, false)]
+        [DefaultFlowsterHeaders(false, false, false)]
 
         public async Task<IActionResult> UploadFile([FromBody]KeyValuePair<string, byte[]> fileInfo)
         {
@@ -446,7 +446,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
             }
             catch (Exception e)
             {
-                throw new BrameliaException(e.Message, e);
+                throw new FlowsterException(e.Message, e);
 
             }
         }
@@ -456,7 +456,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
         [Route("GetSetting")]
         [Authorize]
         [ProducesResponseType(typeof(string), 200)]
-        [DefaultBrameliaHeaders(false, false, false)]
+        [DefaultFlowsterHeaders(false, false, false)]
 
         public async Task<IActionResult> GetSetting([FromBody]SettingEnum setting)
         {
@@ -469,7 +469,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
             }
             catch (Exception e)
             {
-                throw new BrameliaException(e.Message, e);
+                throw new FlowsterException(e.Message, e);
             }
         }
 
@@ -478,7 +478,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
         [Authorize]
         [ProducesResponseType(typeof(bool), 200)]
         [ProducesResponseType(typeof(bool), 400)]
-        [DefaultBrameliaHeaders(false, false, false)]
+        [DefaultFlowsterHeaders(false, false, false)]
 
         public async Task<IActionResult> SetSetting([FromBody]Tuple<SettingEnum,string> data)
         {
@@ -496,7 +496,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
             }
             catch (Exception e)
             {
-                throw new BrameliaException(e.Message, e);
+                throw new FlowsterException(e.Message, e);
             }
         }
 
@@ -507,7 +507,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
         [Authorize]
         [ProducesResponseType(typeof(Dictionary<string,string>), 200)]
         [ProducesResponseType(typeof(Dictionary<string, string>), 400)]
-        [DefaultBrameliaHeaders(false, false, false)]
+        [DefaultFlowsterHeaders(false, false, false)]
 
         public async Task<IActionResult> GetVMAttributes([FromBody]VirtualMachineAttributesVM vmAttributeDetails)
         {
@@ -524,7 +524,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
             }
             catch (Exception e)
             {
-                throw new BrameliaException(e.Message, e);
+                throw new FlowsterException(e.Message, e);
 
             }
         }
@@ -534,7 +534,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
         [Route("RunWorkflowWithLanguage")]
         [Authorize]
         [ProducesResponseType(typeof(Dictionary<int, string>), 200)]
-        [DefaultBrameliaHeaders(false, false, false)]
+        [DefaultFlowsterHeaders(false, false, false)]
 
         public async Task<IActionResult> RunWorkflowWithLanguage([FromBody]KeyValuePair<string, WorkflowStartParametersDto> workflowDetails)
         {
@@ -546,7 +546,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
             }
             catch (Exception e)
             {
-                throw new BrameliaException(e.Message, e);
+                throw new FlowsterException(e.Message, e);
 
             }
         }
@@ -556,7 +556,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
         [Authorize]
         [ProducesResponseType(typeof(int), 200)]
         [ProducesResponseType(typeof(int), 400)]
-        [DefaultBrameliaHeaders(false, false, false)]
+        [DefaultFlowsterHeaders(false, false, false)]
 
         public async Task<IActionResult> LogActionParams([FromBody]WorkflowStartParametersDto wfstart)
         {
@@ -573,7 +573,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
             }
             catch (Exception e)
             {
-                throw new BrameliaException(e.Message, e);
+                throw new FlowsterException(e.Message, e);
 
             }
         }
@@ -583,7 +583,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
         [Authorize]
         [ProducesResponseType(typeof(bool), 200)]
         [ProducesResponseType(typeof(bool), 400)]
-        [DefaultBrameliaHeaders(false, false, false)]
+        [DefaultFlowsterHeaders(false, false, false)]
 
         public async Task<IActionResult> LogActionParameters([FromBody]ActionParameterVM actionParameterDetails)
         {
@@ -604,7 +604,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
             }
             catch (Exception e)
             {
-                throw new BrameliaException(e.Message, e);
+                throw new FlowsterException(e.Message, e);
 
             }
         }
@@ -616,7 +616,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
         [Authorize]
         [ProducesResponseType(typeof(List<WorkflowParameterDto>), 200)]
         [ProducesResponseType(typeof(List<WorkflowParameterDto>), 400)]
-        [DefaultBrameliaHeaders(false, false, false)]
+        [DefaultFlowsterHeaders(false, false, false)]
 
         public async Task<IActionResult> GetWorkflowParameters([FromBody]string source)
         {
@@ -633,7 +633,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
             }
             catch (Exception e)
             {
-                throw new BrameliaException(e.Message, e);
+                throw new FlowsterException(e.Message, e);
 
             }
         }

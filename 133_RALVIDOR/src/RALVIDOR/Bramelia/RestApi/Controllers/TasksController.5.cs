@@ -4,30 +4,30 @@ using System.Linq;
 using System.Security.Claims;
 using System.Security.Cryptography.X509Certificates;
 using System.Threading.Tasks;
-using RALVIDOR.Bramelia.ApprovalManagementService.Interfaces;
-using RALVIDOR.Bramelia.ClientsManagementService.Interfaces;
-using RALVIDOR.Bramelia.CompatibilityManagementService.Interfaces;
-using RALVIDOR.Bramelia.DAL.DtoLibrary.Database.Enums;
-using RALVIDOR.Bramelia.ParametersManagementService.Interfaces;
-using RALVIDOR.Bramelia.ReportingManagementService.Interfaces;
-using RALVIDOR.Bramelia.RestApi.Classes;
-using RALVIDOR.Bramelia.RestApi.Infrastructure.Attributes;
-using RALVIDOR.Bramelia.RestApi.Infrastructure.Enums;
-using RALVIDOR.Bramelia.RestApi.Infrastructure.Exceptions;
-using RALVIDOR.Bramelia.RestApi.Infrastructure.Models.ApprovalRoles;
-using RALVIDOR.Bramelia.RestApi.Infrastructure.Models.Permissions;
-using RALVIDOR.Bramelia.RestApi.Infrastructure.Models.Reporting;
-using RALVIDOR.Bramelia.RestApi.Infrastructure.Models.Users;
-using RALVIDOR.Bramelia.RestApi.Infrastructure.Models.Workflow;
-using RALVIDOR.Bramelia.RestApi.Infrastructure.ViewModels;
-using RALVIDOR.Bramelia.RestApi.SwaggerConfig;
-using RALVIDOR.Bramelia.SchedulerManagementService.Interfaces;
-using RALVIDOR.Bramelia.WFManagementService.Interfaces;
+using RALVIDOR.Flowster.ApprovalManagementService.Interfaces;
+using RALVIDOR.Flowster.ClientsManagementService.Interfaces;
+using RALVIDOR.Flowster.CompatibilityManagementService.Interfaces;
+using RALVIDOR.Flowster.DAL.DtoLibrary.Database.Enums;
+using RALVIDOR.Flowster.ParametersManagementService.Interfaces;
+using RALVIDOR.Flowster.ReportingManagementService.Interfaces;
+using RALVIDOR.Flowster.RestApi.Classes;
+using RALVIDOR.Flowster.RestApi.Infrastructure.Attributes;
+using RALVIDOR.Flowster.RestApi.Infrastructure.Enums;
+using RALVIDOR.Flowster.RestApi.Infrastructure.Exceptions;
+using RALVIDOR.Flowster.RestApi.Infrastructure.Models.ApprovalRoles;
+using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Permissions;
+using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Reporting;
+using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Users;
+using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Workflow;
+using RALVIDOR.Flowster.RestApi.Infrastructure.ViewModels;
+using RALVIDOR.Flowster.RestApi.SwaggerConfig;
+using RALVIDOR.Flowster.SchedulerManagementService.Interfaces;
+using RALVIDOR.Flowster.WFManagementService.Interfaces;
 using Microsoft.AspNetCore.Authorization;
 using Microsoft.AspNetCore.Http;
 using Microsoft.AspNetCore.Mvc;
 
-namespace RALVIDOR.Bramelia.RestApi.Controllers
+namespace RALVIDOR.Flowster.RestApi.Controllers
 {
     public partial class TasksController : Controller
     {
@@ -36,7 +36,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
         [Authorize]
         [ProducesResponseType(typeof(List<ParameterLogVM>), 200)]
         [ProducesResponseType(typeof(List<ParameterLogVM>), 400)]
-        [DefaultBrameliaHeaders]
+        [DefaultFlowsterHeaders]
         public async Task<IActionResult> GetLogVirtualParameters(string guid)
         {
             try
@@ -51,7 +51,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
             }
             catch (Exception e)
             {
-                throw new BrameliaException(e.Message, e);
+                throw new FlowsterException(e.Message, e);
             }
         }
 
@@ -60,7 +60,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
         [Authorize]
         [ProducesResponseType(typeof(List<JSTreeVM>), 200)]
         [ProducesResponseType(typeof(List<JSTreeVM>), 400)]
-        [DefaultBrameliaHeaders]
+        [DefaultFlowsterHeaders]
         public async Task<IActionResult> GetVMwareItemsTree([FromBody] VMwareItemsInfoVM vmwareItemsDetails)
         {
             try
@@ -75,7 +75,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
             }
             catch (Exception e)
             {
-                throw new BrameliaException(e.Message, e);
+                throw new FlowsterException(e.Message, e);
             }
         }
 
@@ -83,7 +83,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
         [Route("MoveCategory")]
         [Authorize]
         [ProducesResponseType(typeof(int), 200)]
-        [DefaultBrameliaHeaders]
+        [DefaultFlowsterHeaders]
         public async Task<int> MoveCategory([FromBody] CategoryUpDownVM categoryUpDown)
         {
             try
@@ -93,7 +93,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
             }
             catch (Exception e)
             {
-                throw new BrameliaException(e.Message, e);
+                throw new FlowsterException(e.Message, e);
             }
         }
 
@@ -101,7 +101,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
         [Route("MoveUpDownGenericObject")]
         [Authorize]
         [ProducesResponseType(typeof(int), 200)]
-        [DefaultBrameliaHeaders]
+        [DefaultFlowsterHeaders]
         public async Task<int> MoveUpDownGenericObject([FromBody] GenericMoveUpDownObject moveObject)
         {
             try
@@ -111,7 +111,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
             }
             catch (Exception e)
             {
-                throw new BrameliaException(e.Message, e);
+                throw new FlowsterException(e.Message, e);
             }
         }
 
@@ -120,7 +120,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
         [Authorize]
         [ProducesResponseType(typeof(byte[]), 200)]
         [ProducesResponseType(typeof(byte[]), 400)]
-        [DefaultBrameliaHeaders]
+        [DefaultFlowsterHeaders]
         public async Task<IActionResult> GetRunParametersBinary(string wfGuid)
         {
             if (wfGuid == null)
@@ -137,7 +137,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
         [Authorize]
         [ProducesResponseType(typeof(int), 200)]
         [ProducesResponseType(typeof(int), 400)]
-        [DefaultBrameliaHeaders]
+        [DefaultFlowsterHeaders]
         public async Task<IActionResult> GetPendingNotifications([FromBody] NotificationInfoVM notifDetails)
         {
             try
@@ -279,7 +279,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
             }
             catch (Exception e)
             {
-                throw new BrameliaException(e.Message, e);
+                throw new FlowsterException(e.Message, e);
             }
         }
 
@@ -288,7 +288,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
         [Authorize]
         [ProducesResponseType(typeof(List<WorkflowTimestampDto>), 200)]
         [ProducesResponseType(typeof(List<WorkflowTimestampDto>), 400)]
-        [DefaultBrameliaHeaders]
+        [DefaultFlowsterHeaders]
         public async Task<IActionResult> GetTimestampsForCateg([FromBody] CategoryUserVM catInfo)
         {
             try
@@ -309,7 +309,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
             }
             catch (Exception e)
             {
-                throw new BrameliaException(e.Message, e);
+                throw new FlowsterException(e.Message, e);
             }
         }
 
@@ -318,7 +318,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
         [Authorize]
         [ProducesResponseType(typeof(DAL.DtoLibrary.Database.Category), 200)]
         [ProducesResponseType(typeof(DAL.DtoLibrary.Database.Category), 404)]
-        [DefaultBrameliaHeaders]
+        [DefaultFlowsterHeaders]
         public async Task<IActionResult> GetWorkflowCategoryByWfId(int wfId)
         {
             var category = await _wfManagementService.GetWorkflowCategoryByWfId(wfId);

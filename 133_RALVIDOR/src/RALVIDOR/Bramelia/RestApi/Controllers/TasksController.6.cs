@@ -1,21 +1,21 @@
-using RALVIDOR.Bramelia.RestApi.SwaggerConfig;
+using RALVIDOR.Flowster.RestApi.SwaggerConfig;
 using Microsoft.AspNetCore.Authorization;
 using Microsoft.AspNetCore.Mvc;
-using RALVIDOR.Bramelia.RestApi.Infrastructure.Exceptions;
-using RALVIDOR.Bramelia.RestApi.Infrastructure.ViewModels;
-using RALVIDOR.Bramelia.WFManagementService.Interfaces;
-using RALVIDOR.Bramelia.RestApi.Infrastructure.Models.Workflow;
+using RALVIDOR.Flowster.RestApi.Infrastructure.Exceptions;
+using RALVIDOR.Flowster.RestApi.Infrastructure.ViewModels;
+using RALVIDOR.Flowster.WFManagementService.Interfaces;
+using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Workflow;
 using System.Threading.Tasks;
-using RALVIDOR.Bramelia.RestApi.Infrastructure.Models.ExecutionController;
-using RALVIDOR.Bramelia.UserManagementService.Interfaces;
-using RALVIDOR.Bramelia.UserManagementService.Models;
+using RALVIDOR.Flowster.RestApi.Infrastructure.Models.ExecutionController;
+using RALVIDOR.Flowster.UserManagementService.Interfaces;
+using RALVIDOR.Flowster.UserManagementService.Models;
 using System;
 using System.Collections.Generic;
-using RALVIDOR.Bramelia.AssetsManagementService.Interfaces;
-using RALVIDOR.Bramelia.DAL.DtoLibrary.Database;
+using RALVIDOR.Flowster.AssetsManagementService.Interfaces;
+using RALVIDOR.Flowster.DAL.DtoLibrary.Database;
 using System.Linq;
 
-namespace RALVIDOR.Bramelia.RestApi.Controllers
+namespace RALVIDOR.Flowster.RestApi.Controllers
 {
     public partial class TasksController : Controller
     {
@@ -34,7 +34,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
         [HttpPost, Route("GetAllTimestampsForCateg"), Authorize]
         [ProducesResponseType(typeof(List<WorkflowTimestampDto>), 200)]
         [ProducesResponseType(typeof(List<WorkflowTimestampDto>), 400)]
-        [DefaultBrameliaHeaders(authorization: false, contentType: false, culture: false)]
+        [DefaultFlowsterHeaders(authorization: false, contentType: false, culture: false)]
         public async Task<IActionResult> GetAllTimestampsForCateg([FromBody] CategoryUserVM catInfo)
         {
             try
@@ -54,7 +54,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
             }
             catch (Exception e)
             {
-                throw new BrameliaException(e.Message, e);
+                throw new FlowsterException(e.Message, e);
             }
         }
 
@@ -64,7 +64,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
         [HttpPost, Route("GetTimestampsForCategoryCore"), Authorize]
         [ProducesResponseType(typeof(List<WorkflowTimestampDto>), 200)]
         [ProducesResponseType(typeof(List<WorkflowTimestampDto>), 400)]
-        [DefaultBrameliaHeaders(authorization: false, contentType: false, culture: false)]
+        [DefaultFlowsterHeaders(authorization: false, contentType: false, culture: false)]
         public async Task<IActionResult> GetTimestampsForCategoryCore([FromBody] CategoryUserVM catInfo)
         {
             try
@@ -83,7 +83,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
             }
             catch (Exception e)
             {
-                throw new BrameliaException(e.Message, e);
+                throw new FlowsterException(e.Message, e);
             }
         }
 
@@ -97,7 +97,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
         [HttpPost, Route("AddCheckout"), Authorize]
         [ProducesResponseType(typeof(int), 200)]
         [ProducesResponseType(typeof(int), 400)]
-        [DefaultBrameliaHeaders(authorization: false, contentType: false, culture: false)]
+        [DefaultFlowsterHeaders(authorization: false, contentType: false, culture: false)]
         public async Task<IActionResult> AddCheckout([FromBody] WorkflowCheckoutVM checkoutDetails)
         {
             try
@@ -112,7 +112,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
             }
             catch (Exception e)
             {
-                throw new BrameliaException(e.Message, e);
+                throw new FlowsterException(e.Message, e);
             }
         }
 
@@ -122,7 +122,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
         [HttpPost, Route("CheckinWorkflow"), Authorize]
         [ProducesResponseType(typeof(int), 200)]
         [ProducesResponseType(typeof(int), 400)]
-        [DefaultBrameliaHeaders(authorization: false, contentType: false, culture: false)]
+        [DefaultFlowsterHeaders(authorization: false, contentType: false, culture: false)]
         public async Task<IActionResult> CheckinWorkflow([FromBody] WorkflowCheckinVM checkinDetails)
         {
             try
@@ -139,7 +139,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
             }
             catch (Exception e)
             {
-                throw new BrameliaException(e.Message, e);
+                throw new FlowsterException(e.Message, e);
             }
         }
 
@@ -149,7 +149,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
         [HttpDelete, Route("RemoveCheckout/{id}"), Authorize]
         [ProducesResponseType(typeof(bool), 200)]
         [ProducesResponseType(typeof(bool), 400)]
-        [DefaultBrameliaHeaders(authorization: false, contentType: false, culture: false)]
+        [DefaultFlowsterHeaders(authorization: false, contentType: false, culture: false)]
         public async Task<IActionResult> RemoveCheckout(int id)
         {
             try
@@ -164,7 +164,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
             }
             catch (Exception e)
             {
-                throw new BrameliaException(e.Message, e);
+                throw new FlowsterException(e.Message, e);
             }
         }
 
@@ -175,7 +175,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
         [Authorize]
         [ProducesResponseType(typeof(Infrastructure.Models.GlobalVariables.CVariableDto), 200)]
         [ProducesResponseType(typeof(Infrastructure.Models.GlobalVariables.CVariableDto), 400)]
-        [DefaultBrameliaHeaders(authorization: false, contentType: false, culture: false)]
+        [DefaultFlowsterHeaders(authorization: false, contentType: false, culture: false)]
         public async Task<IActionResult> GetVariablesForFolder([FromBody] string folderName)
         {
             try
@@ -191,7 +191,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
             }
             catch (Exception e)
             {
-                throw new BrameliaException(e.Message, e);
+                throw new FlowsterException(e.Message, e);
             }
         }
 
@@ -200,7 +200,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
         [HttpPost, Route("AddWorkflowHistoryLog"), Authorize]
         [ProducesResponseType(typeof(bool), 200)]
         [ProducesResponseType(typeof(bool), 400)]
-        [DefaultBrameliaHeaders(authorization: false, contentType: false, culture: false)]
+        [DefaultFlowsterHeaders(authorization: false, contentType: false, culture: false)]
         public async Task<IActionResult> AddWorkflowHistoryLog([FromBody] Infrastructure.ViewModels.WorkflowHistoryLogVM log)
         {
             try
@@ -215,14 +215,14 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
             }
             catch (Exception e)
             {
-                throw new BrameliaException(e.Message, e);
+                throw new FlowsterException(e.Message, e);
             }
         }
 
         [HttpGet, Route("GetDurableInstances/{wfGuid}"), Authorize]
         [ProducesResponseType(typeof(SystemInstancesTable), 200)]
         [ProducesResponseType(typeof(SystemInstancesTable), 400)]
-        [DefaultBrameliaHeaders(authorization: false, contentType: false, culture: false)]
+        [DefaultFlowsterHeaders(authorization: false, contentType: false, culture: false)]
         public async Task<IActionResult> GetDurableInstances(string wfGuid)
         {
             if (wfGuid == null)
@@ -238,7 +238,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
         /// <returns>A list of System Instances</returns>
         [HttpGet, Route("GetAllDurableInstances/{wfGuid}"), Authorize]
         [ProducesResponseType(typeof(SystemInstancesTable), 200)]
-        [DefaultBrameliaHeaders(authorization: false, contentType: false, culture: false)]
+        [DefaultFlowsterHeaders(authorization: false, contentType: false, culture: false)]
         public async Task<IActionResult> GetAllDurableInstances(string wfGuid)
         {
             var instances = await _wfManagementService.GetAllDurableInstances(wfGuid);
@@ -255,7 +255,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
         [Obsolete]
         [HttpPost, Route("GetDisplayNamesForCategName"), Authorize]
         [ProducesResponseType(typeof(List<WorkflowDisplayNameDto>), 200)]
-        [DefaultBrameliaHeaders(authorization: false, contentType: false, culture: false)]
+        [DefaultFlowsterHeaders(authorization: false, contentType: false, culture: false)]
         public async Task<IActionResult> GetDisplayNamesForCategName([FromBody] KeyValuePair<string, int> category)
         {
             var response = await _wfManagementService.GetDisplayNamesForCategName(category.Key, category.Value);
@@ -268,7 +268,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
         /// <returns>Returns a list of WorkflowDisplayNames</returns>
         [HttpGet("GetDisplayNamesForCategory/{id}"), Authorize]
         [ProducesResponseType(typeof(List<WorkflowDisplayNameDto>), 200)]
-        [DefaultBrameliaHeaders(authorization: false, contentType: false, culture: false)]
+        [DefaultFlowsterHeaders(authorization: false, contentType: false, culture: false)]
         public async Task<IActionResult> GetDisplayNamesForCategory(int id)
         {
             var response = await _wfManagementService.GetDisplayNamesForCategory(id);
@@ -281,7 +281,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
         /// <returns>Returns a list of WorkflowCategories</returns>
         [HttpGet("GetSubCatsFirstLevel/{id}"), Authorize]
         [ProducesResponseType(typeof(List<WorkflowCategoryDto>), 200)]
-        [DefaultBrameliaHeaders(authorization: false, contentType: false, culture: false)]
+        [DefaultFlowsterHeaders(authorization: false, contentType: false, culture: false)]
         public async Task<IActionResult> GetSubCatsFirstLevel(int id)
         {
             var response = await _wfManagementService.GetSubCatsFirstLevel(id);
@@ -299,7 +299,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
         [HttpPost, Route("ResumeWorkflowInstance"), Authorize]
         [ProducesResponseType(typeof(bool), 200)]
         [ProducesResponseType(typeof(bool), 400)]
-        [DefaultBrameliaHeaders(authorization: false, contentType: false, culture: false)]
+        [DefaultFlowsterHeaders(authorization: false, contentType: false, culture: false)]
         public async Task<IActionResult> ResumeWorkflowInstance([FromBody] ResumeWorkflowVM workflowInstance)
         {
             if (workflowInstance == null)
@@ -319,7 +319,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
         [HttpPost, Route("SubmitPendingWorkflow"), Authorize]
         [ProducesResponseType(typeof(Int32), 200)]
         [ProducesResponseType(typeof(int), 400)]
-        [DefaultBrameliaHeaders(authorization: false, contentType: false, culture: false)]
+        [DefaultFlowsterHeaders(authorization: false, contentType: false, culture: false)]
         public async Task<IActionResult> SubmitPendingWorkflow([FromBody] WorkflowStartParametersDto wfStart)
         {
             if (wfStart == null)
@@ -340,7 +340,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
         [ProducesResponseType(typeof(Int32), 200)]
         [ProducesResponseType(typeof(int), 400)]
         [ApiExplorerSettings(IgnoreApi = true)]
-        [DefaultBrameliaHeaders(authorization: false, contentType: false, culture: false)]
+        [DefaultFlowsterHeaders(authorization: false, contentType: false, culture: false)]
         public async Task<IActionResult> DeletePendingWorkflow(int id)
         {
             if (id <= 0)
@@ -362,7 +362,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
         /// <summary>Prepares the Activity Approval Process</summary>
         [HttpPost, Route("SendApprovalUserNotifications")]
         [ProducesResponseType(typeof(bool), 200)]
-        [DefaultBrameliaHeaders(authorization: false, contentType: false, culture: false)]
+        [DefaultFlowsterHeaders(authorization: false, contentType: false, culture: false)]
         public async Task<IActionResult> SendApprovalUserNotifications()
         {
             try
@@ -389,7 +389,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
             }
             catch (Exception e)
             {
-                throw new BrameliaException(e.Message, e);
+                throw new FlowsterException(e.Message, e);
             }
         }
 
@@ -399,7 +399,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
         [HttpGet("GetPendingWorkflowGuid/{pendingWorkflowId}"), Authorize]
         [ProducesResponseType(typeof(string), 200)]
         [ProducesResponseType(typeof(string), 400)]
-        [DefaultBrameliaHeaders(authorization: false, contentType: false, culture: false)]
+        [DefaultFlowsterHeaders(authorization: false, contentType: false, culture: false)]
         public async Task<IActionResult> GetPendingWorkflowGuid(int pendingWorkflowId)
         {
             if (pendingWorkflowId < 0)
@@ -421,7 +421,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
         [HttpPost, Route("GetTracking"), Authorize]
         [ProducesResponseType(typeof(List<KeyValuePair<string, DateTime>>), 200)]
         [ProducesResponseType(typeof(List<KeyValuePair<string, DateTime>>), 400)]
-        [DefaultBrameliaHeaders(authorization: false, contentType: false, culture: false)]
+        [DefaultFlowsterHeaders(authorization: false, contentType: false, culture: false)]
         public async Task<IActionResult> GetTracking([FromBody] WorkflowTrackingVM details)
         {
             if (details == null)
@@ -441,7 +441,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
         [HttpDelete, Route("ClearTracking/{guid}"), Authorize]
         [ProducesResponseType(typeof(bool), 200)]
         [ProducesResponseType(typeof(bool), 400)]
-        [DefaultBrameliaHeaders(authorization: false, contentType: false, culture: false)]
+        [DefaultFlowsterHeaders(authorization: false, contentType: false, culture: false)]
         public async Task<IActionResult> ClearTracking(string guid)
         {
             if (guid == null)
@@ -464,7 +464,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
         [HttpPost, Route("GetVersionsForDisplayName"), Authorize]
         [ProducesResponseType(typeof(List<WorkflowVersionDto>), 200)]
         [ProducesResponseType(typeof(List<WorkflowVersionDto>), 400)]
-        [DefaultBrameliaHeaders(authorization: false, contentType: false, culture: false)]
+        [DefaultFlowsterHeaders(authorization: false, contentType: false, culture: false)]
         public async Task<IActionResult> GetVersionsForDisplayName([FromBody] Tuple<string, string, int> details)
         {
             if (details == null)
@@ -484,7 +484,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
         [HttpGet, Route("GetVersionsForDisplayNameId/{id}"), Authorize]
         [ProducesResponseType(typeof(List<WorkflowVersionDto>), 200)]
         [ProducesResponseType(typeof(List<WorkflowVersionDto>), 400)]
-        [DefaultBrameliaHeaders(authorization: false, contentType: false, culture: false)]
+        [DefaultFlowsterHeaders(authorization: false, contentType: false, culture: false)]
         public async Task<IActionResult> GetVersionsForDisplayNameId(int id)
         {
 
@@ -502,7 +502,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
         /// <returns>Returns a list of runtime bindings</returns>
         [HttpGet, Route("GetRuntimes"), Authorize]
         [ProducesResponseType(typeof(List<RuntimeBindingDto>), 200)]
-        [DefaultBrameliaHeaders(authorization: false, contentType: false, culture: false)]
+        [DefaultFlowsterHeaders(authorization: false, contentType: false, culture: false)]
         public async Task<IActionResult> GetRuntimes()
         {
             var res = await _wfManagementService.GetRuntimes();
@@ -516,7 +516,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
         [HttpPost, Route("AddRuntime"), Authorize]
         [ProducesResponseType(typeof(bool), 200)]
         [ProducesResponseType(typeof(bool), 400)]
-        [DefaultBrameliaHeaders(authorization: false, contentType: false, culture: false)]
+        [DefaultFlowsterHeaders(authorization: false, contentType: false, culture: false)]
         public async Task<IActionResult> AddRuntime([FromBody] RuntimeBindingDto runtime)
         {
             if (runtime == null)
@@ -534,7 +534,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
         [HttpPost, Route("AddRuntimeGroup"), Authorize]
         [ProducesResponseType(typeof(bool), 200)]
         [ProducesResponseType(typeof(bool), 400)]
-        [DefaultBrameliaHeaders(authorization: false, contentType: false, culture: false)]
+        [DefaultFlowsterHeaders(authorization: false, contentType: false, culture: false)]
         public async Task<IActionResult> AddRuntimeGroup([FromBody] RuntimeGroupDto group)
         {
             if (group == null)

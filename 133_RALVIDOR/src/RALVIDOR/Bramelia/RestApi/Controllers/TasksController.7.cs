@@ -1,18 +1,18 @@
 using AutoMapper;
-using RALVIDOR.Bramelia.ApprovalManagementService.Implementation;
-using RALVIDOR.Bramelia.ApprovalManagementService.Interfaces;
-using RALVIDOR.Bramelia.ApprovalRolesManagementService.Implementation;
-using RALVIDOR.Bramelia.AssetsManagementService.Interfaces;
-using RALVIDOR.Bramelia.ParametersManagementService.Implementation;
-using RALVIDOR.Bramelia.ParametersManagementService.Interfaces;
-using RALVIDOR.Bramelia.RestApi.Infrastructure;
-using RALVIDOR.Bramelia.RestApi.Infrastructure.Exceptions;
-using RALVIDOR.Bramelia.RestApi.Infrastructure.Models;
-using RALVIDOR.Bramelia.RestApi.Infrastructure.Models.Workflow;
-using RALVIDOR.Bramelia.RestApi.Infrastructure.ViewModels;
-using RALVIDOR.Bramelia.RestApi.SwaggerConfig;
-using RALVIDOR.Bramelia.SettingService.Interfaces;
-using RALVIDOR.Bramelia.WFManagementService.Interfaces;
+using RALVIDOR.Flowster.ApprovalManagementService.Implementation;
+using RALVIDOR.Flowster.ApprovalManagementService.Interfaces;
+using RALVIDOR.Flowster.ApprovalRolesManagementService.Implementation;
+using RALVIDOR.Flowster.AssetsManagementService.Interfaces;
+using RALVIDOR.Flowster.ParametersManagementService.Implementation;
+using RALVIDOR.Flowster.ParametersManagementService.Interfaces;
+using RALVIDOR.Flowster.RestApi.Infrastructure;
+using RALVIDOR.Flowster.RestApi.Infrastructure.Exceptions;
+using RALVIDOR.Flowster.RestApi.Infrastructure.Models;
+using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Workflow;
+using RALVIDOR.Flowster.RestApi.Infrastructure.ViewModels;
+using RALVIDOR.Flowster.RestApi.SwaggerConfig;
+using RALVIDOR.Flowster.SettingService.Interfaces;
+using RALVIDOR.Flowster.WFManagementService.Interfaces;
 using Microsoft.AspNetCore.Authorization;
 using Microsoft.AspNetCore.Http;
 using Microsoft.AspNetCore.Mvc;
@@ -22,7 +22,7 @@ using System.Linq;
 using System.Threading.Tasks;
 using WorkflowDesignerService.Implementation;
 
-namespace RALVIDOR.Bramelia.RestApi.Controllers
+namespace RALVIDOR.Flowster.RestApi.Controllers
 {
     public partial class TasksController : Controller
     {
@@ -30,7 +30,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
         [Route("GetWorkflowTimestampsByDisplayName/{id}/{filterActive}")]
         [Authorize]
         [ProducesResponseType(typeof(List<WorkflowTimestampDto>), 200)]
-        [DefaultBrameliaHeaders]
+        [DefaultFlowsterHeaders]
         public async Task<IActionResult> GetWorkflowTimestampsByDisplayName(int id, bool filterActive)
         {
             try
@@ -40,7 +40,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
             }
             catch (Exception e)
             {
-                throw new BrameliaException(e.Message, e);
+                throw new FlowsterException(e.Message, e);
             }
         }
 
@@ -50,7 +50,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
         [Route("GetAllTimestampsOfDisplayName")]
         [Authorize]
         [ProducesResponseType(typeof(List<WorkflowTimestampDto>), 200)]
-        [DefaultBrameliaHeaders]
+        [DefaultFlowsterHeaders]
         public async Task<IActionResult> GetAllTimestampsOfDisplayName([FromBody] WorkflowStartLinkRequestDto model)
         {
             try
@@ -60,7 +60,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
             }
             catch (Exception e)
             {
-                throw new BrameliaException(e.Message, e);
+                throw new FlowsterException(e.Message, e);
             }
         }
 
@@ -68,7 +68,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
         [Route("GetActiveTimestampByDisplayName")]
         [Authorize]
         [ProducesResponseType(typeof(WorkflowStartLinkResponseDto), 200)]
-        [DefaultBrameliaHeaders]
+        [DefaultFlowsterHeaders]
         public async Task<IActionResult> GetActiveTimestampByDisplayName([FromBody] WorkflowStartLinkRequestDto model)
         {
             try
@@ -78,7 +78,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
             }
             catch (Exception e)
             {
-                throw new BrameliaException(e.Message, e);
+                throw new FlowsterException(e.Message, e);
             }
         }
 
@@ -87,7 +87,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
         [Route("GetWorkflowDisplayName/{id}")]
         [Authorize]
         [ProducesResponseType(typeof(WorkflowDisplayNameDto), 200)]
-        [DefaultBrameliaHeaders]
+        [DefaultFlowsterHeaders]
         public async Task<IActionResult> GetWorkflowDisplayName(int id)
         {
             try
@@ -97,7 +97,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
             }
             catch (Exception e)
             {
-                throw new BrameliaException(e.Message, e);
+                throw new FlowsterException(e.Message, e);
             }
         }
 
@@ -105,7 +105,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
         [Route("GetWorkflowsForSnippet/{id}")]
         [Authorize]
         [ProducesResponseType(typeof(List<WorkflowTimestampDto>), 200)]
-        [DefaultBrameliaHeaders]
+        [DefaultFlowsterHeaders]
         public async Task<IActionResult> GetWorkflowsForSnippet(int id)
         {
             try
@@ -115,7 +115,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
             }
             catch (Exception e)
             {
-                throw new BrameliaException(e.Message, e);
+                throw new FlowsterException(e.Message, e);
             }
         }
 
@@ -123,7 +123,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
         [Route("HasBrokenLinksToSnippets/{timestampId}")]
         [Authorize]
         [ProducesResponseType(typeof(bool), 200)]
-        [DefaultBrameliaHeaders]
+        [DefaultFlowsterHeaders]
         public async Task<IActionResult> HasBrokenLinksToSnippets(int timestampId)
         {
             try
@@ -133,7 +133,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
             }
             catch (Exception e)
             {
-                throw new BrameliaException(e.Message, e);
+                throw new FlowsterException(e.Message, e);
             }
         }
 
@@ -142,7 +142,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
         [Authorize]
         [ProducesResponseType(typeof(bool), 200)]
         [ProducesResponseType(typeof(bool), 400)]
-        [DefaultBrameliaHeaders]
+        [DefaultFlowsterHeaders]
         public async Task<IActionResult> SaveClientConfiguration([FromBody] ClientConfigurationVM clientConfiguration)
         {
             var result = await _settingsService.SaveClientConfiguration(
@@ -158,7 +158,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
         [Route("DeleteWorkflowCategory/{id}")]
         [Authorize]
         [ProducesResponseType(typeof(bool), 200)]
-        [DefaultBrameliaHeaders]
+        [DefaultFlowsterHeaders]
         public async Task<IActionResult> DeleteWorkflowCategory(int id)
         {
             try
@@ -170,7 +170,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
             }
             catch (Exception e)
             {
-                throw new BrameliaException(e.Message, e);
+                throw new FlowsterException(e.Message, e);
             }
         }
 
@@ -179,7 +179,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
         [Authorize]
         [ProducesResponseType(typeof(int), 200)]
         [ProducesResponseType(typeof(int), 400)]
-        [DefaultBrameliaHeaders]
+        [DefaultFlowsterHeaders]
         public async Task<IActionResult> CreateWorkflowCategory([FromBody] WorkflowCategoryDto category)
         {
             try
@@ -196,7 +196,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
             }
             catch (Exception e)
             {
-                throw new BrameliaException(e.Message, e);
+                throw new FlowsterException(e.Message, e);
             }
         }
 
@@ -204,7 +204,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
         [Route("CategoryExists")]
         [Authorize]
         [ProducesResponseType(typeof(int), 200)]
-        [DefaultBrameliaHeaders]
+        [DefaultFlowsterHeaders]
         public async Task<IActionResult> CategoryExists([FromBody] KeyValuePair<string, int> category)
         {
             try
@@ -214,7 +214,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
             }
             catch (Exception e)
             {
-                throw new BrameliaException(e.Message, e);
+                throw new FlowsterException(e.Message, e);
             }
         }
 
@@ -229,7 +229,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
             }
             catch (Exception e)
             {
-                throw new BrameliaException(e.Message, e);
+                throw new FlowsterException(e.Message, e);
             }
         }
 
@@ -238,7 +238,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
         [Authorize]
         [ProducesResponseType(typeof(int), 200)]
         [ProducesResponseType(typeof(int), 400)]
-        [DefaultBrameliaHeaders]
+        [DefaultFlowsterHeaders]
         public async Task<IActionResult> CreateWorkflowTimestamp([FromBody] WorkflowCheckinVM wfDetails)
         {
             try
@@ -256,7 +256,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
             }
             catch (Exception e)
             {
-                throw new BrameliaException(e.Message, e);
+                throw new FlowsterException(e.Message, e);
             }
         }
 
@@ -265,7 +265,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
         [Authorize]
         [ProducesResponseType(typeof(int), 200)]
         [ProducesResponseType(typeof(int), 400)]
-        [DefaultBrameliaHeaders]
+        [DefaultFlowsterHeaders]
         public async Task<IActionResult> AssignGVsToTimestamp(int id)
         {
             try
@@ -282,7 +282,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
             }
             catch (Exception e)
             {
-                throw new BrameliaException(e.Message, e);
+                throw new FlowsterException(e.Message, e);
             }
         }
 
@@ -291,7 +291,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
         [Authorize]
         [ProducesResponseType(typeof(bool), 200)]
         [ProducesResponseType(typeof(int), 400)]
-        [DefaultBrameliaHeaders]
+        [DefaultFlowsterHeaders]
         public async Task<IActionResult> CleanSnippetSources([FromBody] List<int> timestampIds)
         {
             try
@@ -308,7 +308,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
             }
             catch (Exception e)
             {
-                throw new BrameliaException(e.Message, e);
+                throw new FlowsterException(e.Message, e);
             }
         }
 
@@ -317,7 +317,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
         [Authorize]
         [ProducesResponseType(typeof(bool), 200)]
         [ProducesResponseType(typeof(bool), 400)]
-        [DefaultBrameliaHeaders]
+        [DefaultFlowsterHeaders]
         public async Task<IActionResult> AssignGVsFromDataSourceToTimestamp(int id)
         {
             try
@@ -334,7 +334,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
             }
             catch (Exception e)
             {
-                throw new BrameliaException(e.Message, e);
+                throw new FlowsterException(e.Message, e);
             }
         }
 
@@ -342,7 +342,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
         [Route("GetPersistableState/{id}")]
         [Authorize]
         [ProducesResponseType(typeof(bool), 200)]
-        [DefaultBrameliaHeaders]
+        [DefaultFlowsterHeaders]
         public async Task<IActionResult> GetPersistableState(int id)
         {
             try
@@ -352,7 +352,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
             }
             catch (Exception e)
             {
-                throw new BrameliaException(e.Message, e);
+                throw new FlowsterException(e.Message, e);
             }
         }
 
@@ -361,7 +361,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
         [Authorize]
         [ProducesResponseType(typeof(int), 200)]
         [ProducesResponseType(typeof(int), 400)]
-        [DefaultBrameliaHeaders]
+        [DefaultFlowsterHeaders]
         public async Task<IActionResult> CreateWorkflowVersion([FromBody] WorkflowVersionDto workflowVersion)
         {
             try
@@ -379,7 +379,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
             }
             catch (Exception e)
             {
-                throw new BrameliaException(e.Message, e);
+                throw new FlowsterException(e.Message, e);
             }
         }
 
@@ -388,7 +388,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
         [Authorize]
         [ProducesResponseType(typeof(int), 200)]
         [ProducesResponseType(typeof(int), 400)]
-        [DefaultBrameliaHeaders]
+        [DefaultFlowsterHeaders]
         public async Task<IActionResult> CreateWorkflowDisplayName([FromBody] Tuple<WorkflowDisplayNameDto, string> workflowVersion)
         {
             try
@@ -406,7 +406,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
             }
             catch (Exception e)
             {
-                throw new BrameliaException(e.Message, e);
+                throw new FlowsterException(e.Message, e);
             }
         }
 
@@ -415,7 +415,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
         [Authorize]
         [ProducesResponseType(typeof(int), 200)]
         [ProducesResponseType(typeof(int), 400)]
-        [DefaultBrameliaHeaders]
+        [DefaultFlowsterHeaders]
         public async Task<IActionResult> EditWorkflowTimestamp([FromBody] WorkflowTimestampDto wfTimestamp)
         {
             try
@@ -435,7 +435,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
             }
             catch (Exception e)
             {
-                throw new BrameliaException(e.Message, e);
+                throw new FlowsterException(e.Message, e);
             }
         }
 
@@ -444,7 +444,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
         [Authorize]
         [ProducesResponseType(typeof(bool), 200)]
         [ProducesResponseType(typeof(bool), 400)]
-        [DefaultBrameliaHeaders]
+        [DefaultFlowsterHeaders]
         public async Task<IActionResult> EditWorkflowCategory([FromBody] WorkflowCategoryDto wfCategory)
         {
             try
@@ -458,7 +458,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
             }
             catch (Exception e)
             {
-                throw new BrameliaException(e.Message, e);
+                throw new FlowsterException(e.Message, e);
             }
         }
 
@@ -467,7 +467,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
         [Authorize]
         [ProducesResponseType(typeof(bool), 200)]
         [ProducesResponseType(typeof(bool), 400)]
-        [DefaultBrameliaHeaders]
+        [DefaultFlowsterHeaders]
         public async Task<IActionResult> SetCategoryIndex([FromBody] Tuple<int, int, int> categoryDetails)
         {
             try
@@ -477,7 +477,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
             }
             catch (Exception e)
             {
-                throw new BrameliaException(e.Message, e);
+                throw new FlowsterException(e.Message, e);
             }
         }
 
@@ -486,7 +486,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
         [Authorize]
         [ProducesResponseType(typeof(bool), 200)]
         [ProducesResponseType(typeof(bool), 400)]
-        [DefaultBrameliaHeaders]
+        [DefaultFlowsterHeaders]
         public async Task<IActionResult> MergeCategories([FromBody] Tuple<WorkflowCategoryDto, WorkflowCategoryDto> categories)
         {
             try
@@ -500,7 +500,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
             }
             catch (Exception e)
             {
-                throw new BrameliaException(e.Message, e);
+                throw new FlowsterException(e.Message, e);
             }
         }
 
@@ -508,7 +508,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
         [Route("GetSnippetsForWorkflow/{id}")]
         [Authorize]
         [ProducesResponseType(typeof(List<WfSnippetDto>), 200)]
-        [DefaultBrameliaHeaders]
+        [DefaultFlowsterHeaders]
         public async Task<IActionResult> GetSnippetsForWorkflow(int id)
         {
             try
@@ -518,7 +518,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
             }
             catch (Exception e)
             {
-                throw new BrameliaException(e.Message, e);
+                throw new FlowsterException(e.Message, e);
             }
         }
 
@@ -526,7 +526,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
         [Route("CheckWfCheckout/{id}")]
         [Authorize]
         [ProducesResponseType(typeof(int), 200)]
-        [DefaultBrameliaHeaders]
+        [DefaultFlowsterHeaders]
         public async Task<IActionResult> CheckWfCheckout(int id)
         {
             try
@@ -536,7 +536,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
             }
             catch (Exception e)
             {
-                throw new BrameliaException(e.Message, e);
+                throw new FlowsterException(e.Message, e);
             }
         }
 
@@ -544,7 +544,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
         [Route("CheckForScheduledLocked")]
         [Authorize]
         [ProducesResponseType(typeof(int), 200)]
-        [DefaultBrameliaHeaders]
+        [DefaultFlowsterHeaders]
         public async Task<IActionResult> CheckForScheduledLocked([FromBody] CheckForScheduledLockedVM model)
         {
             try
@@ -554,7 +554,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
             }
             catch (Exception e)
             {
-                throw new BrameliaException(e.Message, e);
+                throw new FlowsterException(e.Message, e);
             }
         }
     }

@@ -1,15 +1,15 @@
-using RALVIDOR.Bramelia.RestApi.Infrastructure.Exceptions;
-using RALVIDOR.Bramelia.RestApi.Infrastructure.ViewModels;
-using RALVIDOR.Bramelia.RestApi.SwaggerConfig;
-using RALVIDOR.Bramelia.WFManagementService.Interfaces;
+using RALVIDOR.Flowster.RestApi.Infrastructure.Exceptions;
+using RALVIDOR.Flowster.RestApi.Infrastructure.ViewModels;
+using RALVIDOR.Flowster.RestApi.SwaggerConfig;
+using RALVIDOR.Flowster.WFManagementService.Interfaces;
 using Microsoft.AspNetCore.Authorization;
 using Microsoft.AspNetCore.Http;
 using Microsoft.AspNetCore.Mvc;
 using System.Net;
 using System.Threading.Tasks;
-using RALVIDOR.Bramelia.ParametersManagementService.Interfaces;
+using RALVIDOR.Flowster.ParametersManagementService.Interfaces;
 
-namespace RALVIDOR.Bramelia.RestApi.Controllers
+namespace RALVIDOR.Flowster.RestApi.Controllers
 {
   public partial class TasksController : Controller
   {
@@ -18,7 +18,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
     [Authorize()]
     [ProducesResponseType(typeof(bool), (int)HttpStatusCode.OK)]
     [ProducesResponseType(typeof(bool), (int)HttpStatusCode.BadRequest)]
-    [DefaultBrameliaHeaders(returnBadRequest: false, hasPagination: false, requestVersion: false)]
+    [DefaultFlowsterHeaders(returnBadRequest: false, hasPagination: false, requestVersion: false)]
     public async Task<IActionResult> SetTestMode([FromBody] System.Tuple<int, string, bool> testMode)
     {
       try
@@ -34,7 +34,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
       }
       catch (System.Exception e)
       {
-        throw new BrameliaException(e.Message, e);
+        throw new FlowsterException(e.Message, e);
       }
     }
 
@@ -43,7 +43,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
     [Authorize()]
     [ProducesResponseType(typeof(bool), (int)HttpStatusCode.OK)]
     [ProducesResponseType(typeof(bool), (int)HttpStatusCode.BadRequest)]
-    [DefaultBrameliaHeaders(returnBadRequest: false, hasPagination: false, requestVersion: false)]
+    [DefaultFlowsterHeaders(returnBadRequest: false, hasPagination: false, requestVersion: false)]
     public async Task<IActionResult> ToggleTestModes(int timestampId)
     {
       try
@@ -59,7 +59,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
       }
       catch (System.Exception exception)
       {
-        throw new BrameliaException(exception.Message, exception);
+        throw new FlowsterException(exception.Message, exception);
       }
     }
 
@@ -68,7 +68,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
     [Authorize()]
     [ProducesResponseType(typeof(bool), (int)HttpStatusCode.OK)]
     [ProducesResponseType(typeof(bool), (int)HttpStatusCode.BadRequest)]
-    [DefaultBrameliaHeaders(returnBadRequest: false, hasPagination: false, requestVersion: false)]
+    [DefaultFlowsterHeaders(returnBadRequest: false, hasPagination: false, requestVersion: false)]
     public async Task<IActionResult> GetTestMode(int timestampId)
     {
       try
@@ -84,7 +84,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
       }
       catch (System.Exception e)
       {
-        throw new BrameliaException(e.Message, e);
+        throw new FlowsterException(e.Message, e);
       }
     }
 
@@ -93,7 +93,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
     [Authorize()]
     [ProducesResponseType(typeof(bool), (int)HttpStatusCode.OK)]
     [ProducesResponseType(typeof(bool), (int)HttpStatusCode.BadRequest)]
-    [DefaultBrameliaHeaders(returnBadRequest: false, hasPagination: false, requestVersion: false)]
+    [DefaultFlowsterHeaders(returnBadRequest: false, hasPagination: false, requestVersion: false)]
     public async Task<IActionResult> SaveWorkflowParameterDependencies([FromBody] ParameterDependencyVM dependency)
     {
       try
@@ -109,7 +109,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
       }
       catch (System.Exception e)
       {
-        throw new BrameliaException(e.Message, e);
+        throw new FlowsterException(e.Message, e);
       }
     }
 
@@ -118,7 +118,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
     [Authorize()]
     [ProducesResponseType(typeof(bool), (int)HttpStatusCode.OK)]
     [ProducesResponseType(typeof(bool), (int)HttpStatusCode.BadRequest)]
-    [DefaultBrameliaHeaders(returnBadRequest: false, hasPagination: false, requestVersion: false)]
+    [DefaultFlowsterHeaders(returnBadRequest: false, hasPagination: false, requestVersion: false)]
     public async Task<IActionResult> ChangeAutostartWorkflow(int displayId, int timestampId, bool isAutostart)
     {
       try
@@ -134,7 +134,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
       }
       catch (System.Exception e)
       {
-        throw new BrameliaException(e.Message, e);
+        throw new FlowsterException(e.Message, e);
       }
     }
 
@@ -143,7 +143,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
     [Authorize()]
     [ProducesResponseType(typeof(bool), (int)HttpStatusCode.OK)]
     [ProducesResponseType(typeof(bool), (int)HttpStatusCode.BadRequest)]
-    [DefaultBrameliaHeaders(returnBadRequest: false, hasPagination: false, requestVersion: false)]
+    [DefaultFlowsterHeaders(returnBadRequest: false, hasPagination: false, requestVersion: false)]
     public async Task<IActionResult> ToggleExclusiveMode(int timestampId, bool isExclusive)
     {
       try
@@ -159,7 +159,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
       }
       catch (System.Exception e)
       {
-        throw new BrameliaException(e.Message, e);
+        throw new FlowsterException(e.Message, e);
       }
     }
 
@@ -168,7 +168,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
     [Authorize()]
     [ProducesResponseType(typeof(bool), (int)HttpStatusCode.OK)]
     [ProducesResponseType(typeof(bool), (int)HttpStatusCode.BadRequest)]
-    [DefaultBrameliaHeaders(returnBadRequest: false, hasPagination: false, requestVersion: false)]
+    [DefaultFlowsterHeaders(returnBadRequest: false, hasPagination: false, requestVersion: false)]
     public async Task<IActionResult> ToggleIsPersistable(int timestampId, bool isPersistable)
     {
       try
@@ -184,7 +184,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
       }
       catch (System.Exception e)
       {
-        throw new BrameliaException(e.Message, e);
+        throw new FlowsterException(e.Message, e);
       }
     }
 
@@ -193,7 +193,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
     [Authorize()]
     [ProducesResponseType(typeof(bool), (int)HttpStatusCode.OK)]
     [ProducesResponseType(typeof(bool), (int)HttpStatusCode.BadRequest)]
-    [DefaultBrameliaHeaders(returnBadRequest: false, hasPagination: false, requestVersion: false)]
+    [DefaultFlowsterHeaders(returnBadRequest: false, hasPagination: false, requestVersion: false)]
     public async Task<IActionResult> ToggleDefaultFalback(int timestampId, bool defaultFalback)
     {
       try
@@ -209,7 +209,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
       }
       catch (System.Exception e)
       {
-        throw new BrameliaException(e.Message, e);
+        throw new FlowsterException(e.Message, e);
       }
     }
 
@@ -218,7 +218,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
     [Authorize()]
     [ProducesResponseType(typeof(bool), (int)HttpStatusCode.OK)]
     [ProducesResponseType(typeof(bool), (int)HttpStatusCode.BadRequest)]
-    [DefaultBrameliaHeaders(returnBadRequest: false, hasPagination: false, requestVersion: false)]
+    [DefaultFlowsterHeaders(returnBadRequest: false, hasPagination: false, requestVersion: false)]
     public async Task<IActionResult> ToggleIsFallback(int timestampId, bool isFallback)
     {
       try
@@ -234,7 +234,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
       }
       catch (System.Exception e)
       {
-        throw new BrameliaException(e.Message, e);
+        throw new FlowsterException(e.Message, e);
       }
     }
 
@@ -243,7 +243,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
     [Authorize()]
     [ProducesResponseType(typeof(bool), (int)HttpStatusCode.OK)]
     [ProducesResponseType(typeof(bool), (int)HttpStatusCode.BadRequest)]
-    [DefaultBrameliaHeaders(returnBadRequest: false, hasPagination: false, requestVersion: false)]
+    [DefaultFlowsterHeaders(returnBadRequest: false, hasPagination: false, requestVersion: false)]
     public async Task<IActionResult> ToggleIsCommentVisible(int timestampId, bool isCommentVisible)
     {
       try
@@ -259,7 +259,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
       }
       catch (System.Exception e)
       {
-        throw new BrameliaException(e.Message, e);
+        throw new FlowsterException(e.Message, e);
       }
     }
 
@@ -268,7 +268,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
     [Authorize()]
     [ProducesResponseType(typeof(bool), (int)HttpStatusCode.OK)]
     [ProducesResponseType(typeof(bool), (int)HttpStatusCode.BadRequest)]
-    [DefaultBrameliaHeaders(returnBadRequest: false, hasPagination: false, requestVersion: false)]
+    [DefaultFlowsterHeaders(returnBadRequest: false, hasPagination: false, requestVersion: false)]
     public async Task<IActionResult> ToggleViewAllUsers(int timestampId, bool isViewAllUsers)
     {
       try
@@ -284,7 +284,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
       }
       catch (System.Exception e)
       {
-        throw new BrameliaException(e.Message, e);
+        throw new FlowsterException(e.Message, e);
       }
     }
 
@@ -293,7 +293,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
     [Authorize()]
     [ProducesResponseType(typeof(bool), (int)HttpStatusCode.OK)]
     [ProducesResponseType(typeof(bool), (int)HttpStatusCode.BadRequest)]
-    [DefaultBrameliaHeaders(returnBadRequest: false, hasPagination: false, requestVersion: false)]
+    [DefaultFlowsterHeaders(returnBadRequest: false, hasPagination: false, requestVersion: false)]
     public async Task<IActionResult> ToggleDefaultViewAllUsers(int timestampId, bool defaultViewAllUsers)
     {
       try
@@ -309,7 +309,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
       }
       catch (System.Exception e)
       {
-        throw new BrameliaException(e.Message, e);
+        throw new FlowsterException(e.Message, e);
       }
     }
 
@@ -318,7 +318,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
     [Authorize()]
     [ProducesResponseType(typeof(bool), (int)HttpStatusCode.OK)]
     [ProducesResponseType(typeof(bool), (int)HttpStatusCode.BadRequest)]
-    [DefaultBrameliaHeaders(returnBadRequest: false, hasPagination: false, requestVersion: false)]
+    [DefaultFlowsterHeaders(returnBadRequest: false, hasPagination: false, requestVersion: false)]
     public async Task<IActionResult> ToggleViewSummary(int timestampId, bool value)
     {
       try
@@ -334,7 +334,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
       }
       catch (System.Exception e)
       {
-        throw new BrameliaException(e.Message, e);
+        throw new FlowsterException(e.Message, e);
       }
     }
 
@@ -343,7 +343,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
     [Authorize()]
     [ProducesResponseType(typeof(bool), (int)HttpStatusCode.OK)]
     [ProducesResponseType(typeof(bool), (int)HttpStatusCode.BadRequest)]
-    [DefaultBrameliaHeaders(returnBadRequest: false, hasPagination: false, requestVersion: false)]
+    [DefaultFlowsterHeaders(returnBadRequest: false, hasPagination: false, requestVersion: false)]
     public async Task<IActionResult> ToggleIsScheduledDisabled(int timestampId, bool isScheduled, int type)
     {
       try
@@ -359,7 +359,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
       }
       catch (System.Exception e)
       {
-        throw new BrameliaException(e.Message, e);
+        throw new FlowsterException(e.Message, e);
       }
     }
 
@@ -368,7 +368,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
     [Authorize()]
     [ProducesResponseType(typeof(bool), (int)HttpStatusCode.OK)]
     [ProducesResponseType(typeof(bool), (int)HttpStatusCode.BadRequest)]
-    [DefaultBrameliaHeaders(returnBadRequest: false, hasPagination: false, requestVersion: false)]
+    [DefaultFlowsterHeaders(returnBadRequest: false, hasPagination: false, requestVersion: false)]
     public async Task<IActionResult> ToggleIsTestMode(int timestampId, bool isTestMode)
     {
       try
@@ -384,7 +384,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
       }
       catch (System.Exception e)
       {
-        throw new BrameliaException(e.Message, e);
+        throw new FlowsterException(e.Message, e);
       }
     }
 
@@ -392,7 +392,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
     [Route("ChangeTrackingData")]
     [Authorize()]
     [ProducesResponseType(typeof(bool), (int)HttpStatusCode.OK)]
-    [DefaultBrameliaHeaders(returnBadRequest: false, hasPagination: false, requestVersion: false)]
+    [DefaultFlowsterHeaders(returnBadRequest: false, hasPagination: false, requestVersion: false)]
     public async Task<IActionResult> ChangeTrackingData([FromBody] WorkflowTrackingDataVM model)
     {
       try
@@ -402,7 +402,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
       }
       catch (System.Exception e)
       {
-        throw new BrameliaException(e.Message, e);
+        throw new FlowsterException(e.Message, e);
       }
     }
 
@@ -410,7 +410,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
     [Route("ChangeParameterVisibility")]
     [Authorize()]
     [ProducesResponseType(typeof(bool), (int)HttpStatusCode.OK)]
-    [DefaultBrameliaHeaders(returnBadRequest: false, hasPagination: false, requestVersion: false)]
+    [DefaultFlowsterHeaders(returnBadRequest: false, hasPagination: false, requestVersion: false)]
     public async Task<IActionResult> ChangeParameterVisibility([FromBody] WorkflowParameterVisibilityVM model)
     {
       try
@@ -420,7 +420,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
       }
       catch (System.Exception e)
       {
-        throw new BrameliaException(e.Message, e);
+        throw new FlowsterException(e.Message, e);
       }
     }
 
@@ -429,7 +429,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
     [Authorize()]
     [ProducesResponseType(typeof(System.Collections.Generic.List<Infrastructure.Models.Workflow.WorkflowTimestampDto>), (int)HttpStatusCode.OK)]
     [ProducesResponseType(typeof(System.Collections.Generic.List<Infrastructure.Models.Workflow.WorkflowTimestampDto>), (int)HttpStatusCode.BadRequest)]
-    [DefaultBrameliaHeaders(returnBadRequest: false, hasPagination: false, requestVersion: false)]
+    [DefaultFlowsterHeaders(returnBadRequest: false, hasPagination: false, requestVersion: false)]
     public async Task<IActionResult> GetWorkflowTimestampsFiltered([FromBody] WorkflowTimestampFilterVM filter)
     {
       try
@@ -444,7 +444,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
       }
       catch (System.Exception e)
       {
-        throw new BrameliaException(e.Message, e);
+        throw new FlowsterException(e.Message, e);
       }
     }
 
@@ -453,7 +453,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
     [Authorize()]
     [ProducesResponseType(typeof(System.Collections.Generic.List<Infrastructure.Models.Workflow.WorkflowTimestampDto>), (int)HttpStatusCode.OK)]
     [ProducesResponseType(typeof(System.Collections.Generic.List<Infrastructure.Models.Workflow.WorkflowTimestampDto>), (int)HttpStatusCode.BadRequest)]
-    [DefaultBrameliaHeaders(returnBadRequest: false, hasPagination: false, requestVersion: false)]
+    [DefaultFlowsterHeaders(returnBadRequest: false, hasPagination: false, requestVersion: false)]
     public async Task<IActionResult> GetActiveWorkflowTimestampsFiltered([FromBody] WorkflowTimestampFilterVM filter)
     {
       try
@@ -469,7 +469,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
       }
       catch (System.Exception e)
       {
-        throw new BrameliaException(e.Message, e);
+        throw new FlowsterException(e.Message, e);
       }
     }
 
@@ -477,7 +477,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
     [Route("RunAutoStartWorkflows")]
     [Authorize()]
     [ProducesResponseType(typeof(bool), (int)HttpStatusCode.OK)]
-    [DefaultBrameliaHeaders(returnBadRequest: false, hasPagination: false, requestVersion: false)]
+    [DefaultFlowsterHeaders(returnBadRequest: false, hasPagination: false, requestVersion: false)]
     public async Task<IActionResult> RunAutoStartWorkflows()
     {
       try
@@ -487,7 +487,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
       }
       catch (System.Exception e)
       {
-        throw new BrameliaException(e.Message, e);
+        throw new FlowsterException(e.Message, e);
       }
     }
 
@@ -495,7 +495,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
     [Route("GetProfilesForWorkflow")]
     [Authorize()]
     [ProducesResponseType(typeof(System.Collections.Generic.List<Infrastructure.Models.Workflow.WorkflowProfileDto>), (int)HttpStatusCode.OK)]
-    [DefaultBrameliaHeaders(returnBadRequest: false, hasPagination: false, requestVersion: false)]
+    [DefaultFlowsterHeaders(returnBadRequest: false, hasPagination: false, requestVersion: false)]
     public async Task<IActionResult> GetProfilesForWorkflow([FromBody] (string displayName, string categoryName, bool currentUserHaveUpDateAccess) filter)
     {
       try
@@ -506,7 +506,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
       }
       catch (System.Exception e)
       {
-        throw new BrameliaException(e.Message, e);
+        throw new FlowsterException(e.Message, e);
       }
     }
 
@@ -515,7 +515,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
     [Authorize()]
     [ProducesResponseType(typeof(Infrastructure.Models.Workflow.WorkflowProfileDto), (int)HttpStatusCode.OK)]
     [ProducesResponseType(typeof(Infrastructure.Models.Workflow.WorkflowProfileDto), (int)HttpStatusCode.BadRequest)]
-    [DefaultBrameliaHeaders(returnBadRequest: false, hasPagination: false, requestVersion: false)]
+    [DefaultFlowsterHeaders(returnBadRequest: false, hasPagination: false, requestVersion: false)]
     public async Task<IActionResult> GetProfileById(int id, bool cleanProfile = false)
     {
       try
@@ -530,7 +530,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
       }
       catch (System.Exception e)
       {
-        throw new BrameliaException(e.Message, e);
+        throw new FlowsterException(e.Message, e);
       }
     }
 
@@ -538,7 +538,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
     [Route("GetLastProfileForWorkflow")]
     [Authorize()]
     [ProducesResponseType(typeof(Infrastructure.Models.Workflow.WorkflowProfileDto), (int)HttpStatusCode.OK)]
-    [DefaultBrameliaHeaders(returnBadRequest: false, hasPagination: false, requestVersion: false)]
+    [DefaultFlowsterHeaders(returnBadRequest: false, hasPagination: false, requestVersion: false)]
     public async Task<IActionResult> GetLastProfileForWorkflow([FromBody] System.Tuple<string,string> info)
     {
       try
@@ -549,7 +549,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
       }
       catch (System.Exception e)
       {
-        throw new BrameliaException(e.Message, e);
+        throw new FlowsterException(e.Message, e);
       }
     }
 
@@ -558,7 +558,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
     [Authorize()]
     [ProducesResponseType(typeof(bool), (int)HttpStatusCode.OK)]
     [ProducesResponseType(typeof(bool), (int)HttpStatusCode.BadRequest)]
-    [DefaultBrameliaHeaders(returnBadRequest: false, hasPagination: false, requestVersion: false)]
+    [DefaultFlowsterHeaders(returnBadRequest: false, hasPagination: false, requestVersion: false)]
     public async Task<IActionResult> CreateTimestampsProfiles([FromBody] WorkflowProfileTimestampsVM profile)
     {
       try
@@ -574,7 +574,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
       }
       catch (System.Exception e)
       {
-        throw new BrameliaException(e.Message, e);
+        throw new FlowsterException(e.Message, e);
       }
     }
 
@@ -582,7 +582,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
     [Route("GetProfiles")]
     [Authorize()]
     [ProducesResponseType(typeof(System.Collections.Generic.List<Infrastructure.Models.Workflow.WorkflowProfileDto>), (int)HttpStatusCode.OK)]
-    [DefaultBrameliaHeaders(returnBadRequest: false, hasPagination: false, requestVersion: false)]
+    [DefaultFlowsterHeaders(returnBadRequest: false, hasPagination: false, requestVersion: false)]
     public async Task<IActionResult> GetAllProfiles()
     {
       try
@@ -593,7 +593,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
       }
       catch (System.Exception e)
       {
-        throw new BrameliaException(e.Message, e);
+        throw new FlowsterException(e.Message, e);
       }
     }
   }

@@ -2,37 +2,37 @@ using System;
 using System.IdentityModel.Tokens.Jwt;
 using System.Linq;
 using System.Threading.Tasks;
-using RALVIDOR.Bramelia.AuthenticationService.Interfaces;
-using RALVIDOR.Bramelia.DAL.DtoLibrary.Contexts;
-using RALVIDOR.Bramelia.DAL.TenantLibrary.Contexts;
-using RALVIDOR.Bramelia.DAL.TenantLibrary.Database;
-using RALVIDOR.Bramelia.RestApi.Options;
-using RALVIDOR.Bramelia.TenantsManagementService.Interfaces;
-using RALVIDOR.Bramelia.UserManagementService.Interfaces;
+using RALVIDOR.Flowster.AuthenticationService.Interfaces;
+using RALVIDOR.Flowster.DAL.DtoLibrary.Contexts;
+using RALVIDOR.Flowster.DAL.TenantLibrary.Contexts;
+using RALVIDOR.Flowster.DAL.TenantLibrary.Database;
+using RALVIDOR.Flowster.RestApi.Options;
+using RALVIDOR.Flowster.TenantsManagementService.Interfaces;
+using RALVIDOR.Flowster.UserManagementService.Interfaces;
 using Microsoft.AspNetCore.Authorization;
 using Microsoft.AspNetCore.Mvc;
 using Microsoft.Extensions.Options;
 
-namespace RALVIDOR.Bramelia.RestApi.Controllers
+namespace RALVIDOR.Flowster.RestApi.Controllers
 {
     [Route("token")]
     [Swashbuckle.AspNetCore.Annotations.SwaggerTag("Deprecated")]
     public class TokenController : Controller
     {
-        private BrameliaMasterContext _brameliaMasterContext;
+        private FlowsterMasterContext _flowsterMasterContext;
         private readonly JwtIssuerOptions _jwtOptions;
         private IUserService _userService;
         private ILdapUserService _ldapUserService;
         private IUserManagementService _userManagementService;
         private ITenantsManagementService _tenantsManagementService;
         private SettingService.Interfaces.ISettingsService _settingManagement;
-        public TokenController(IOptions<JwtIssuerOptions> jwtOptions, BrameliaMasterContext brameliaMasterContext,
+        public TokenController(IOptions<JwtIssuerOptions> jwtOptions, FlowsterMasterContext flowsterMasterContext,
             AuthenticationService.Interfaces.IUserService userService,AuthenticationService.Interfaces.ILdapUserService ldapUserService, IUserManagementService userManagementService, ITenantsManagementService tenantsManagementService,
             SettingService.Interfaces.ISettingsService settingsService)
         {
             _jwtOptions = jwtOptions.Value;
             ThrowIfInvalidOptions(_jwtOptions);
-            _brameliaMasterContext = brameliaMasterContext;
+            _flowsterMasterContext = flowsterMasterContext;
             _userService = userService;
             _ldapUserService = ldapUserService;
             _userManagementService = userManagementService;
@@ -71,9 +71,9 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
                     signingCredentials: _jwtOptions.SigningCredentials);
 
                     var tenantId = -1;
-                    foreach (Database db in _brameliaMasterContext.Database)
+                    foreach (Database db in _flowsterMasterContext.Database)
                     {
-                        using (BrameliaContext context = new DAL.DtoLibrary.Contexts.BrameliaContext(db))
+                        using (FlowsterContext context = new DAL.DtoLibrary.Contexts.FlowsterContext(db))
                         {
                             var portalService = context.ServicePortal.FirstOrDefault(x => x.Hash == clientHash);
                             var portalChild = context.GroupChild.FirstOrDefault(x => x.Identifier == username && x.Domain == domain);

@@ -4,15 +4,15 @@ using System.IdentityModel.Tokens.Jwt;
 using System.Linq;
 using System.Security.Claims;
 using System.Threading.Tasks;
-using RALVIDOR.Bramelia.ApprovalManagementService.Interfaces;
-using RALVIDOR.Bramelia.RestApi.Infrastructure.Exceptions;
-using RALVIDOR.Bramelia.RestApi.Infrastructure.ViewModels;
-using RALVIDOR.Bramelia.RestApi.SwaggerConfig;
-using RALVIDOR.Bramelia.WFManagementService.Interfaces;
-using RALVIDOR.Bramelia.UserManagementService.Interfaces;
+using RALVIDOR.Flowster.ApprovalManagementService.Interfaces;
+using RALVIDOR.Flowster.RestApi.Infrastructure.Exceptions;
+using RALVIDOR.Flowster.RestApi.Infrastructure.ViewModels;
+using RALVIDOR.Flowster.RestApi.SwaggerConfig;
+using RALVIDOR.Flowster.WFManagementService.Interfaces;
+using RALVIDOR.Flowster.UserManagementService.Interfaces;
 using Microsoft.AspNetCore.Mvc;
 
-namespace RALVIDOR.Bramelia.RestApi.Controllers
+namespace RALVIDOR.Flowster.RestApi.Controllers
 {
     /// <summary>
     /// Methods from this controller handle requests for starting or stoping a worklfow
@@ -44,7 +44,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
         /// <response code="400">Error occurred.</response>        
         [HttpPost]
         [Route("StartTask")]
-        [DefaultBrameliaHeaders(excludeAuthorization: false, excludeCors: false, excludeAccessTokenKey: false)]
+        [DefaultFlowsterHeaders(excludeAuthorization: false, excludeCors: false, excludeAccessTokenKey: false)]
         public async Task<IActionResult> StartTask([FromBody]WorkflowDataVM startWorkflow)
         {
             try
@@ -88,7 +88,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
         /// <response code="400">Error occurred.</response>        
         [HttpPut]
         [Route("StopApproval/{approvalDetailId}")]
-        [DefaultBrameliaHeaders(excludeAuthorization: false, excludeCors: false, excludeAccessTokenKey: false)]
+        [DefaultFlowsterHeaders(excludeAuthorization: false, excludeCors: false, excludeAccessTokenKey: false)]
         public async Task<IActionResult> StopApproval(int approvalDetailId)
         {
             try
@@ -102,7 +102,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
             }
             catch (Exception e)
             {
-                throw new BrameliaException(e.Message, e);
+                throw new FlowsterException(e.Message, e);
             }
         }
 
@@ -115,7 +115,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
         /// <response code="400">Error occurred.</response>        
         [HttpPut]
         [Route("StopScheduled/{wfId}")]
-        [DefaultBrameliaHeaders(excludeAuthorization: false, excludeCors: false, excludeAccessTokenKey: false)]
+        [DefaultFlowsterHeaders(excludeAuthorization: false, excludeCors: false, excludeAccessTokenKey: false)]
         public async Task<IActionResult> StopScheduled(int wfId)
         {
             var result = await _wfManagementService.StopScheduled(wfId);
@@ -131,7 +131,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
         /// <response code="400">Error occurred.</response>        
         [HttpPut]
         [Route("StopRunning/{wfGuid}")]
-        [DefaultBrameliaHeaders(excludeAuthorization: false, excludeCors: false, excludeAccessTokenKey: false)]
+        [DefaultFlowsterHeaders(excludeAuthorization: false, excludeCors: false, excludeAccessTokenKey: false)]
         public async Task<IActionResult> StopRunning(string wfGuid)
         {
             var result = await _wfManagementService.StopRunning(wfGuid);
@@ -150,7 +150,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
         /// <response code="400">Error occurred.</response>        
         [HttpPost]
         [Route("EditWorkflowStatus")]
-        [DefaultBrameliaHeaders(excludeAuthorization: false, excludeCors: false, excludeAccessTokenKey: false)]
+        [DefaultFlowsterHeaders(excludeAuthorization: false, excludeCors: false, excludeAccessTokenKey: false)]
         public async Task<IActionResult> EditWorkflowStatus(bool status, int? timestampId = null, int? workflowId = null)
         {
             try
@@ -216,7 +216,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
             }
             catch (Exception e)
             {
-                throw new BrameliaException(e.Message, e);
+                throw new FlowsterException(e.Message, e);
             }
         }
 
@@ -230,7 +230,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
         /// <response code="400">Error occurred.</response>     
         [HttpPost]
         [Route("GetParameters")]
-        [DefaultBrameliaHeaders(excludeAuthorization: false, excludeCors: false, excludeAccessTokenKey: false)]
+        [DefaultFlowsterHeaders(excludeAuthorization: false, excludeCors: false, excludeAccessTokenKey: false)]
         public async Task<IActionResult> GetParameters([FromBody]ParametersWorkflowDataVM workflowData)
         {
             var user = GlobalData.Instance.DecodeUser(HttpContext.Request.Headers.FirstOrDefault(h => h.Key == "UserName").Value);

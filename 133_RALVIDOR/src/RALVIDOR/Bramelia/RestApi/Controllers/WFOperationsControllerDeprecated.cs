@@ -1,9 +1,9 @@
-using RALVIDOR.Bramelia.ApprovalManagementService.Interfaces;
-using RALVIDOR.Bramelia.RestApi.Infrastructure.Exceptions;
-using RALVIDOR.Bramelia.RestApi.Infrastructure.Models.Workflow;
-using RALVIDOR.Bramelia.RestApi.Infrastructure.ViewModels;
-using RALVIDOR.Bramelia.RestApi.SwaggerConfig;
-using RALVIDOR.Bramelia.WFManagementService.Interfaces;
+using RALVIDOR.Flowster.ApprovalManagementService.Interfaces;
+using RALVIDOR.Flowster.RestApi.Infrastructure.Exceptions;
+using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Workflow;
+using RALVIDOR.Flowster.RestApi.Infrastructure.ViewModels;
+using RALVIDOR.Flowster.RestApi.SwaggerConfig;
+using RALVIDOR.Flowster.WFManagementService.Interfaces;
 using Microsoft.AspNetCore.Authorization;
 using Microsoft.AspNetCore.Mvc;
 using Microsoft.AspNetCore.Mvc.Formatters;
@@ -16,7 +16,7 @@ using System.Linq;
 using System.Text;
 using System.Threading.Tasks;
 
-namespace RALVIDOR.Bramelia.RestApi.Controllers
+namespace RALVIDOR.Flowster.RestApi.Controllers
 {
     [Route("WfOperations")]
     [Authorize]
@@ -39,7 +39,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
 
         [HttpPost]
         [Route("StartTask")]
-        [DefaultBrameliaHeaders(filteringNumber: true, canSupportEvent: true, isPost: true)]
+        [DefaultFlowsterHeaders(filteringNumber: true, canSupportEvent: true, isPost: true)]
         public async Task<IActionResult> StartTask(int? ID = null, int? WorkflowID = null, string Comments = null, string schedule_time = null
             , string executionAgent = null, string linuxExecutionGroup = null, string wfDisplayName = null, string wfCategory = null
             , bool? fallback = null)
@@ -108,7 +108,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
 
         [HttpPost]
         [Route("GetParameters")]
-        [DefaultBrameliaHeaders(filteringNumber: true, canSupportEvent: true, isPost: true)]
+        [DefaultFlowsterHeaders(filteringNumber: true, canSupportEvent: true, isPost: true)]
         public async Task<IActionResult> GetParameters(int? ID = null, int? WorkflowID = null, string wfDisplayName = null, string wfCategory = null)
         {
             string userDomain = "";
@@ -147,7 +147,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
 
         [HttpPost]
         [Route("StopApproval")]
-        [DefaultBrameliaHeaders(filteringNumber: true, canSupportEvent: true, isPost: true)]
+        [DefaultFlowsterHeaders(filteringNumber: true, canSupportEvent: true, isPost: true)]
         public async Task<IActionResult> StopApproval(int ID)
         {
             try
@@ -158,13 +158,13 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
             }
             catch (Exception e)
             {
-                throw new BrameliaException(e.Message, e);
+                throw new FlowsterException(e.Message, e);
             }
         }
 
         [HttpPost]
         [Route("StopScheduled")]
-        [DefaultBrameliaHeaders(filteringNumber: true, canSupportEvent: true, isPost: true)]
+        [DefaultFlowsterHeaders(filteringNumber: true, canSupportEvent: true, isPost: true)]
         public async Task<IActionResult> StopScheduled(int ID)
         {
             var result = await _wfManagementService.StopScheduled(ID);
@@ -176,7 +176,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
 
         [HttpPost]
         [Route("StopRunning")]
-        [DefaultBrameliaHeaders(filteringNumber: true, canSupportEvent: true, isPost: true)]
+        [DefaultFlowsterHeaders(filteringNumber: true, canSupportEvent: true, isPost: true)]
         public async Task<IActionResult> StopRunning(string GUID)
         {
             var result = await _wfManagementService.StopRunning(GUID);
@@ -188,7 +188,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
 
         [HttpPost]
         [Route("EditWorkflowStatus")]
-        [DefaultBrameliaHeaders(filteringNumber: true, canSupportEvent: true, isPost: true)]
+        [DefaultFlowsterHeaders(filteringNumber: true, canSupportEvent: true, isPost: true)]
         public async Task<IActionResult> EditWorkflowStatus(bool status, int? timestampId = null, int? workflowId = null)
         {
             try
@@ -231,7 +231,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers
             }
             catch (Exception e)
             {
-                throw new BrameliaException(e.Message, e);
+                throw new FlowsterException(e.Message, e);
             }
         }
     }

@@ -1,7 +1,7 @@
-using RALVIDOR.Bramelia.DAL.TenantLibrary.Contexts;
-using RALVIDOR.Bramelia.DAL.TenantLibrary.Database;
-using RALVIDOR.Bramelia.RestApi.Options;
-using RALVIDOR.Bramelia.RestApi.PlatformSafety;
+using RALVIDOR.Flowster.DAL.TenantLibrary.Contexts;
+using RALVIDOR.Flowster.DAL.TenantLibrary.Database;
+using RALVIDOR.Flowster.RestApi.Options;
+using RALVIDOR.Flowster.RestApi.PlatformSafety;
 using Microsoft.AspNetCore.Http;
 using Microsoft.AspNetCore.Http.Extensions;
 using Microsoft.Extensions.Options;
@@ -14,19 +14,19 @@ using System.Linq;
 using System.Security.Claims;
 using System.Threading.Tasks;
 
-namespace RALVIDOR.Bramelia.RestApi.Middlewares
+namespace RALVIDOR.Flowster.RestApi.Middlewares
 {
     using Microsoft.Extensions.Primitives;
 
     public class TenantResolver : ITenantResolver<Database>
     {
         readonly List<string> oldRestApiPaths = new List<string> { "/wflogs", "/WFOperations", "/GlobalVariables" };
-        private BrameliaMasterContext _brameliaMasterContext;
+        private FlowsterMasterContext _flowsterMasterContext;
         private readonly JwtIssuerOptions _jwtOptions;
 
-        public TenantResolver(BrameliaMasterContext brameliaMasterContext, IOptions<JwtIssuerOptions> jwtOptions)
+        public TenantResolver(FlowsterMasterContext flowsterMasterContext, IOptions<JwtIssuerOptions> jwtOptions)
         {
-            _brameliaMasterContext = brameliaMasterContext;
+            _flowsterMasterContext = flowsterMasterContext;
             _jwtOptions = jwtOptions.Value;
         }
 
@@ -44,7 +44,7 @@ namespace RALVIDOR.Bramelia.RestApi.Middlewares
                         var tenantId = int.Parse(readableToken.Header["TenantId"].ToString());
                         context.Request.Headers.Add("Username", readableToken.Header["Username"].ToString());
                         context.Request.Headers.Add("Domain", readableToken.Header["Domain"].ToString());
-                        var tentant = _brameliaMasterContext.Database.FirstOrDefault(x => x.Id == tenantId);
+                        var tentant = _flowsterMasterContext.Database.FirstOrDefault(x => x.Id == tenantId);
                         if (tentant != null)
                         {
                             return new TenantContext<Database>(tentant);
@@ -60,7 +60,7 @@ namespace RALVIDOR.Bramelia.RestApi.Middlewares
                 var result = new DigitalSignatureResult();
                 result.CipherText = context.Request.Headers["CipherText"].FirstOrDefault();
                 result.SignatureText = context.Request.Headers["SignatureText"].FirstOrDefault();
-                var message = new Receiver(_brameliaMasterContext).ExtractMessage(result);
+                var message = new Receiver(_flowsterMasterContext).ExtractMessage(result);
 
                 if (message == _jwtOptions.GUID)
                 {
@@ -98,12 +98,12 @@ namespace RALVIDOR.Bramelia.RestApi.Middlewares
                         clientHash = dictRes["scope"].ToString()
                     };
 
-                    foreach (var dbTenant in _brameliaMasterContext.Database)
+                    foreach (var dbTenant in _flowsterMasterContext.Database)
                     {
-                        using (var bramelia = new DAL.DtoLibrary.Contexts.BrameliaContext(dbTenant))
+                        using (var flowster = new DAL.DtoLibrary.Contexts.FlowsterContext(dbTenant))
                         {
-                            var portal = bramelia.ServicePortal.FirstOrDefault(x => x.Hash == opswrduserdomain.clientHash);
-                            var user = bramelia.GroupChild.FirstOrDefault(x => x.Identifier == opswrduserdomain.username && x.Domain == opswrduserdomain.domain);
+                            var portal = flowster.ServicePortal.FirstOrDefault(x => x.Hash == opswrduserdomain.clientHash);
+                            var user = flowster.GroupChild.FirstOrDefault(x => x.Identifier == opswrduserdomain.username && x.Domain == opswrduserdomain.domain);
                             if (portal != null && user != null)
                             {
                                 return new TenantContext<Database>(dbTenant);
@@ -123,13 +123,13 @@ namespace RALVIDOR.Bramelia.RestApi.Middlewares
             {
                 if (int.TryParse(tenantHeader, out var tenantId))
                 {
-                    var tenant = _brameliaMasterContext.Tenant.FirstOrDefault(t => t.Id == tenantId);
+                    var tenant = _flowsterMasterContext.Tenant.FirstOrDefault(t => t.Id == tenantId);
 
                     if (tenant != null)
                     {
-                        var mapping = _brameliaMasterContext.MappingTenantDatabase.FirstOrDefault(m => m.IdTenant == tenant.Id);
+                        var mapping = _flowsterMasterContext.MappingTenantDatabase.FirstOrDefault(m => m.IdTenant == tenant.Id);
 
-                        var database = _brameliaMasterContext.Database.FirstOrDefault(d => d.Id == mapping.IdDatabase);
+                        var database = _flowsterMasterContext.Database.FirstOrDefault(d => d.Id == mapping.IdDatabase);
 
                         if (database != null)
                         {
@@ -145,13 +145,13 @@ namespace RALVIDOR.Bramelia.RestApi.Middlewares
             {
                 if (int.TryParse(tenantHeader, out _))
                 {
-                    var tenant = _brameliaMasterContext.Tenant.FirstOrDefault();
+                    var tenant = _flowsterMasterContext.Tenant.FirstOrDefault();
 
                     if (tenant != null)
                     {
-                        var mapping = _brameliaMasterContext.MappingTenantDatabase.FirstOrDefault(m => m.IdTenant == tenant.Id);
+                        var mapping = _flowsterMasterContext.MappingTenantDatabase.FirstOrDefault(m => m.IdTenant == tenant.Id);
 
-                        var database = _brameliaMasterContext.Database.FirstOrDefault(d => d.Id == mapping.IdDatabase);
+                        var database = _flowsterMasterContext.Database.FirstOrDefault(d => d.Id == mapping.IdDatabase);
 
                         if (database != null)
                         {
@@ -169,7 +169,7 @@ namespace RALVIDOR.Bramelia.RestApi.Middlewares
 
                 int.TryParse(tenantE, out tenantID);
 
-                var database = _brameliaMasterContext.Database.FirstOrDefault(x => x.Id == tenantID);
+                var database = _flowsterMasterContext.Database.FirstOrDefault(x => x.Id == tenantID);
 
                 tenantContext = new TenantContext<Database>(database);
             }

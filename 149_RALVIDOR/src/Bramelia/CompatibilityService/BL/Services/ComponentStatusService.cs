@@ -1,6 +1,6 @@
-using RALVIDOR.Bramelia.CompatibilityService.BL.Helpers;
-using RALVIDOR.Bramelia.CompatibilityService.BL.Interfaces;
-using RALVIDOR.Bramelia.CompatibilityService.Models;
+using RALVIDOR.Flowster.CompatibilityService.BL.Helpers;
+using RALVIDOR.Flowster.CompatibilityService.BL.Interfaces;
+using RALVIDOR.Flowster.CompatibilityService.Models;
 using Microsoft.SqlServer.Management.Common;
 using Microsoft.SqlServer.Management.Smo;
 using NLog;
@@ -14,7 +14,7 @@ using System.Reflection;
 using System.Runtime.Serialization;
 using System.ServiceModel.Configuration;
 
-namespace RALVIDOR.Bramelia.CompatibilityService.BL.Services
+namespace RALVIDOR.Flowster.CompatibilityService.BL.Services
 {
     [KnownType(typeof(Assembly))]  
     [Serializable]
@@ -62,7 +62,7 @@ namespace RALVIDOR.Bramelia.CompatibilityService.BL.Services
         }
 
         public List<ComponentStatusService> Dependencies { get; set; }
-        public List<RALVIDOR.Bramelia.CompatibilityService.Models.DesignPoolLibrary> Libraries { get; set; }
+        public List<RALVIDOR.Flowster.CompatibilityService.Models.DesignPoolLibrary> Libraries { get; set; }
 
 
         #endregion CodeAdded
@@ -78,7 +78,7 @@ namespace RALVIDOR.Bramelia.CompatibilityService.BL.Services
 
             UpdateConnectionString();
             Dependencies = new List<ComponentStatusService>();
-            Libraries = new List<RALVIDOR.Bramelia.CompatibilityService.Models.DesignPoolLibrary>();
+            Libraries = new List<RALVIDOR.Flowster.CompatibilityService.Models.DesignPoolLibrary>();
         }
 
         /// <summary>
@@ -91,7 +91,7 @@ namespace RALVIDOR.Bramelia.CompatibilityService.BL.Services
             this.Name = name;
             UpdateConnectionString();
             Dependencies = new List<ComponentStatusService>();
-            Libraries = new List<RALVIDOR.Bramelia.CompatibilityService.Models.DesignPoolLibrary>();
+            Libraries = new List<RALVIDOR.Flowster.CompatibilityService.Models.DesignPoolLibrary>();
         }
         #endregion Constructors
 
@@ -104,12 +104,12 @@ namespace RALVIDOR.Bramelia.CompatibilityService.BL.Services
         {
             try
             {
-                // Only the first entry named BrameliaConnectionString is used. If there is none,
+                // Only the first entry named FlowsterConnectionString is used. If there is none,
                 // ConnectionString stays null, and configuration errors are logged rather than
                 // thrown.
                 foreach (ConnectionStringSettings connectionString in ConfigurationManager.ConnectionStrings)
                 {
-                    if (connectionString.Name == "BrameliaConnectionString")
+                    if (connectionString.Name == "FlowsterConnectionString")
                     {
                         if (connectionString.ConnectionString.Contains("Password") ||
                             connectionString.ConnectionString.Contains("password"))

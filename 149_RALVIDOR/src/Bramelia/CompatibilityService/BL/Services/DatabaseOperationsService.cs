@@ -1,8 +1,8 @@
-using RALVIDOR.Bramelia.CompatibilityService.BL.Interfaces;
-using RALVIDOR.Bramelia.CompatibilityService.Properties;
-using RALVIDOR.Bramelia.CompatibilityService.Utils;
-using RALVIDOR.Bramelia.RestApi.Infrastructure.Models.Administration;
-using RALVIDOR.Bramelia.RestApi.Infrastructure.Models.BrameliaInstances;
+using RALVIDOR.Flowster.CompatibilityService.BL.Interfaces;
+using RALVIDOR.Flowster.CompatibilityService.Properties;
+using RALVIDOR.Flowster.CompatibilityService.Utils;
+using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Administration;
+using RALVIDOR.Flowster.RestApi.Infrastructure.Models.FlowsterInstances;
 using RALVIDOR.Helpers.Cryptography;
 using Microsoft.SqlServer.Management.Common;
 using Microsoft.SqlServer.Management.Smo;
@@ -15,7 +15,7 @@ using System.Data.SqlClient;
 using System.IO;
 using System.Linq;
 
-namespace RALVIDOR.Bramelia.CompatibilityService.BL.Services
+namespace RALVIDOR.Flowster.CompatibilityService.BL.Services
 {
     public class DatabaseOperationsService : IDatabaseOperationsService
     {
@@ -241,8 +241,8 @@ namespace RALVIDOR.Bramelia.CompatibilityService.BL.Services
                 return true;
 
             string script = Resources.SqlDatabase;
-            script = script.Replace("BrameliaName", tenantDto.MappedDatabase.DbName);
-            script = script.Replace("PROGRAMDATA", Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "Bramelia Solutions"));
+            script = script.Replace("FlowsterName", tenantDto.MappedDatabase.DbName);
+            script = script.Replace("PROGRAMDATA", Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "Flowster Solutions"));
 
             ExecuteSqlScript(connectionStringCreate, script);
 

@@ -1,7 +1,7 @@
 using Administrator;
-using RALVIDOR.Bramelia.CompatibilityService.Interfaces;
+using RALVIDOR.Flowster.CompatibilityService.Interfaces;
 using RALVIDOR.Helpers.Cryptography;
-using RALVIDOR.Bramelia.RestApi.Infrastructure.Models.Mail;
+using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Mail;
 using NLog;
 using System;
 using System.Collections.Generic;
@@ -18,7 +18,7 @@ using System.Net.Mail;
 using System.Threading.Tasks;
 
 
-namespace RALVIDOR.Bramelia.CompatibilityService.BL.Services
+namespace RALVIDOR.Flowster.CompatibilityService.BL.Services
 {
     public class PowerShellScriptService : IPowershellScriptControllerService
     {

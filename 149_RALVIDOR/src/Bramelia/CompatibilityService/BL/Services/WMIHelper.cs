@@ -5,7 +5,7 @@ using System;
 using System.Collections.Generic;
 using System.Management;
 
-namespace RALVIDOR.Bramelia.CompatibilityService.BL.Services
+namespace RALVIDOR.Flowster.CompatibilityService.BL.Services
 {
     public class WMIHelper
     {

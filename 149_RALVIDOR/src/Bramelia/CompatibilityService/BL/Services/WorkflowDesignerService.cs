@@ -1,12 +1,12 @@
 using System;
 using System.Threading.Tasks;
-using RALVIDOR.Bramelia.CompatibilityService.BL.Interfaces;
-using RALVIDOR.Bramelia.CompatibilityService.Helper.WorkflowDesigner;
-using RALVIDOR.Bramelia.RestApi.Infrastructure.Models.WorkflowDesigner;
+using RALVIDOR.Flowster.CompatibilityService.BL.Interfaces;
+using RALVIDOR.Flowster.CompatibilityService.Helper.WorkflowDesigner;
+using RALVIDOR.Flowster.RestApi.Infrastructure.Models.WorkflowDesigner;
 using Newtonsoft.Json;
 using NLog;
 
-namespace RALVIDOR.Bramelia.CompatibilityService.BL.Services
+namespace RALVIDOR.Flowster.CompatibilityService.BL.Services
 {
     public class WorkflowDesignerService : IWorkflowDesignerService
     {

@@ -1,18 +1,18 @@
-using RALVIDOR.Bramelia.RestApi.Infrastructure.Models.WorkflowDesigner;
+using RALVIDOR.Flowster.RestApi.Infrastructure.Models.WorkflowDesigner;
 using System;
 using System.Linq;
 using System.Reflection;
 using Enumerable = System.Linq.Enumerable;
 using NLog;
 using System.Activities.Statements;
-using RALVIDOR.Bramelia.RestApi.Infrastructure.Models.WebDesigner;
+using RALVIDOR.Flowster.RestApi.Infrastructure.Models.WebDesigner;
 using System.IO;
 using System.Xaml;
 using System.Activities.XamlIntegration;
 using System.Activities;
 using System.Text;
 
-namespace RALVIDOR.Bramelia.CompatibilityService.Helper.WorkflowDesigner
+namespace RALVIDOR.Flowster.CompatibilityService.Helper.WorkflowDesigner
 {
     public class WorkflowActivityBuilder
     {

@@ -5,15 +5,15 @@ using System.Linq;
 using System.ComponentModel;
 using System.Activities.Presentation.PropertyEditing;
 using System.Activities;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.Attributes;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.ParameterEditors;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.Classes;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.ParameterEditors.Classes;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.ParameterEditors.YesNoEditor;
+using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
+using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
+using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
+using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.Classes;
+using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.YesNoEditor;
 
 using SikuliSharp;
 
-namespace RALVIDOR.Bramelia.ActivityLibrary.Sikuli.UIRecorder.Activities
+namespace RALVIDOR.Flowster.ActivityLibrary.Sikuli.UIRecorder.Activities
 {
     /// <summary>
     /// Waits until a pattern is gone from the screen and writes the reported outcome to Output. The
@@ -23,9 +23,9 @@ namespace RALVIDOR.Bramelia.ActivityLibrary.Sikuli.UIRecorder.Activities
     [ActivityTreeIcon("TalveNix.Common.Resources.Images.vm_16x16.png")]
     [DisplayName("WaitVanish")]
     [CustomDescriptionAttribute("Waits for the pattern to disappear from the screen")]
-    [ActivityTreePath("Bramelia Solutions/Sikuli/UIRecorder")]
+    [ActivityTreePath("Flowster Solutions/Sikuli/UIRecorder")]
     [ShowInToolbox(true)]
-    [Designer(typeof(RALVIDOR.Bramelia.ActivityLibrary.Sikuli.UIRecorder.Designers.WaitVanishDesigner))]
+    [Designer(typeof(RALVIDOR.Flowster.ActivityLibrary.Sikuli.UIRecorder.Designers.WaitVanishDesigner))]
     public sealed class WaitVanish : RALVIDORActivityBase
     {
         #region Properties
@@ -116,16 +116,16 @@ namespace RALVIDOR.Bramelia.ActivityLibrary.Sikuli.UIRecorder.Activities
                         if (string.IsNullOrWhiteSpace(this.FilePath.Get(context)))
                         { 
                             //create a dedicated folder in ApplicationData for the patterns, if it doesn't exist
-                            if (!Directory.Exists(System.IO.Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), @"BrameliaSolutions\Temporary Patterns")))
+                            if (!Directory.Exists(System.IO.Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), @"FlowsterSolutions\Temporary Patterns")))
                             {
-                                Directory.CreateDirectory(System.IO.Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), @"BrameliaSolutions\Temporary Patterns"));
+                                Directory.CreateDirectory(System.IO.Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), @"FlowsterSolutions\Temporary Patterns"));
                             }
 
                             // GUID names are drawn until one is not already taken, so an existing
                             // pattern file is never overwritten.
                             do
                             {
-                                patternFileName = System.IO.Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), @"BrameliaSolutions\Temporary Patterns", "Pattern_" + Guid.NewGuid().ToString() + ".PNG");
+                                patternFileName = System.IO.Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), @"FlowsterSolutions\Temporary Patterns", "Pattern_" + Guid.NewGuid().ToString() + ".PNG");
                             }
                             while (File.Exists(patternFileName));
 
@@ -137,7 +137,7 @@ namespace RALVIDOR.Bramelia.ActivityLibrary.Sikuli.UIRecorder.Activities
 
                         // The run mode comes from the install path: any base directory containing
                         // this text is treated as the Execution Agent.
-                        if (!AppDomain.CurrentDomain.BaseDirectory.Contains(@"Bramelia Studio\Execution Agent"))
+                        if (!AppDomain.CurrentDomain.BaseDirectory.Contains(@"Flowster Studio\Execution Agent"))
                         {
                             #region IDE
 
@@ -179,7 +179,7 @@ namespace RALVIDOR.Bramelia.ActivityLibrary.Sikuli.UIRecorder.Activities
 
                             // "as" yields null for any other session type, and the Invoke call
                             // below then throws into the outer catch.
-                            RALVIDOR.Bramelia.ActivityLibrary.Classes.SikuliSession sikuliSession = this.Session.Get(context) as RALVIDOR.Bramelia.ActivityLibrary.Classes.SikuliSession;
+                            RALVIDOR.Flowster.ActivityLibrary.Classes.SikuliSession sikuliSession = this.Session.Get(context) as RALVIDOR.Flowster.ActivityLibrary.Classes.SikuliSession;
 
                             Dictionary<String, String> parameters = new Dictionary<string, string>();
                             parameters.Add("PatternPath", patternFileName);

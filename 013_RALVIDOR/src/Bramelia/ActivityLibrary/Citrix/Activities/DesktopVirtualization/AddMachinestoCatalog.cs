@@ -1,9 +1,9 @@
 using Cryptography;
-using RALVIDOR.Bramelia.ActivityLibrary.Citrix.Classes;
-using RALVIDOR.Bramelia.ActivityLibrary.Citrix.Designers.DesktopVirtualization;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.Attributes;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.Classes;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.ParameterEditors;
+using RALVIDOR.Flowster.ActivityLibrary.Citrix.Classes;
+using RALVIDOR.Flowster.ActivityLibrary.Citrix.Designers.DesktopVirtualization;
+using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
+using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
+using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
 using System;
 using System.Activities;
 using System.Collections.ObjectModel;
@@ -13,14 +13,14 @@ using System.Resources;
 using System.Threading;
 using System.Windows;
 
-namespace RALVIDOR.Bramelia.ActivityLibrary.Citrix.Activities.DesktopVirtualization
+namespace RALVIDOR.Flowster.ActivityLibrary.Citrix.Activities.DesktopVirtualization
 {
     //Activity Properties Metadata
     [ActivityTreeIconAttribute(@"TalveNix.Common.Resources.Images.vm_add_16x16.png")]
     [Designer(typeof(AddMachinestoCatalogDesigner))]
     [DisplayName("Add Machine to Pooled Catalog")]
     [CustomDescription("Adds a random machine to a pooled catalag out of a specified identity pool")]
-    [ActivityTreePath(@"Bramelia Solutions/Desktop virtualization/Citrix XenDesktop 5.x")]
+    [ActivityTreePath(@"Flowster Solutions/Desktop virtualization/Citrix XenDesktop 5.x")]
     [ShowInToolbox(true)]    
 
     //Activity

@@ -8,26 +8,26 @@ using System.ComponentModel;
 using System.Management.Automation;
 using System.Management.Automation.Language;
 using Cryptography;
-using RALVIDOR.Bramelia.ActivityLibrary.Citrix.Classes;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.Attributes;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.Classes;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.ParameterEditors;
-using Designers = RALVIDOR.Bramelia.ActivityLibrary.Citrix.Designers.DesktopVirtualization;
+using RALVIDOR.Flowster.ActivityLibrary.Citrix.Classes;
+using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
+using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
+using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
+using Designers = RALVIDOR.Flowster.ActivityLibrary.Citrix.Designers.DesktopVirtualization;
 
-namespace RALVIDOR.Bramelia.ActivityLibrary.Citrix.Activities.DesktopVirtualization
+namespace RALVIDOR.Flowster.ActivityLibrary.Citrix.Activities.DesktopVirtualization
 {
     /// <summary>
-    /// Class creation under namespace RALVIDOR.Bramelia.ActivityLibrary.Citrix.Activities.DesktopVirtualization.
+    /// Class creation under namespace RALVIDOR.Flowster.ActivityLibrary.Citrix.Activities.DesktopVirtualization.
     /// Custom work flow activity ListAppDisks 
     /// </summary>
     /// <summary>
     /// <para>@brief This is the custom ListAppDisks activity class.</para>
     /// </summary> 
-    /// <remarks>Inherits from RALVIDOR::Bramelia::Common::ActivityLibrary:Classes::RALVIDORActivityBase </remarks>
+    /// <remarks>Inherits from RALVIDOR::Flowster::Common::ActivityLibrary:Classes::RALVIDORActivityBase </remarks>
     [ActivityTreeIcon("TalveNix.Common.Resources.Images.vm_16x16.png")]
     [DisplayName("List AppDisks")]
     [CustomDescription("Retrieves all the AppDisks found")]
-    [ActivityTreePath("Bramelia Solutions/Desktop virtualization/Citrix XenDesktop\\XenApp 7.x")]
+    [ActivityTreePath("Flowster Solutions/Desktop virtualization/Citrix XenDesktop\\XenApp 7.x")]
     [ShowInToolbox(true)]
     [Designer(typeof(Designers.ListAppDisksDesigner))]
     public sealed class ListAppDisks : RALVIDORActivityBase
@@ -241,4 +241,4 @@ namespace RALVIDOR.Bramelia.ActivityLibrary.Citrix.Activities.DesktopVirtualizat
         #endregion  // end of Methods     
 
     } //End of ListAppDisks activity class
-} //End of namespace RALVIDOR.Bramelia.ActivityLibrary.Citrix.Activities.DesktopVirtualization
+} //End of namespace RALVIDOR.Flowster.ActivityLibrary.Citrix.Activities.DesktopVirtualization

@@ -3,30 +3,30 @@ using System.Activities;
 using System.Activities.Presentation.PropertyEditing;
 using System.ComponentModel;
 using System.Management.Automation.Language;
-using RALVIDOR.Bramelia.ActivityLibrary.Citrix.Classes;
+using RALVIDOR.Flowster.ActivityLibrary.Citrix.Classes;
 
 
-using Designers=RALVIDOR.Bramelia.ActivityLibrary.Citrix.Designers.DesktopVirtualization;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.Attributes;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.Classes;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.ParameterEditors;
+using Designers=RALVIDOR.Flowster.ActivityLibrary.Citrix.Designers.DesktopVirtualization;
+using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
+using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
+using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
 using Cryptography;
 using System.Activities.Tracking;
 
-namespace RALVIDOR.Bramelia.ActivityLibrary.Citrix.Activities.DesktopVirtualization
+namespace RALVIDOR.Flowster.ActivityLibrary.Citrix.Activities.DesktopVirtualization
 {
     /// <summary>
-    /// Class creation under namespace RALVIDOR.Bramelia.ActivityLibrary.Citrix.Activities.DesktopVirtualization.
+    /// Class creation under namespace RALVIDOR.Flowster.ActivityLibrary.Citrix.Activities.DesktopVirtualization.
     /// Custom work flow activity RollbackMachineUpdate 
     /// </summary>
     /// <summary>
     /// <para>@brief This is the custom RollbackMachineUpdate activity class.</para>
     /// </summary> 
-    /// <remarks>Inherits from RALVIDOR::Bramelia::Common::ActivityLibrary:Classes::RALVIDORActivityBase </remarks>
+    /// <remarks>Inherits from RALVIDOR::Flowster::Common::ActivityLibrary:Classes::RALVIDORActivityBase </remarks>
     [ActivityTreeIcon("TalveNix.Common.Resources.Images.vm_edit_16x16.png")]
     [DisplayName("Rollback Machine Update")]
     [CustomDescription("Rollback Update for the specified Machine Catalog")]
-    [ActivityTreePath("Bramelia Solutions/Desktop virtualization/Citrix XenDesktop\\XenApp 7.x")]
+    [ActivityTreePath("Flowster Solutions/Desktop virtualization/Citrix XenDesktop\\XenApp 7.x")]
     [ShowInToolbox(true)]
     [Designer(typeof(Designers.RollbackMachineUpdateDesigner))]
     public sealed class RollbackMachineUpdate : RALVIDORActivityBase
@@ -171,4 +171,4 @@ namespace RALVIDOR.Bramelia.ActivityLibrary.Citrix.Activities.DesktopVirtualizat
         #endregion  // end of Methods     
 
     } //End of RollbackMachineUpdate activity class
-} //End of namespace RALVIDOR.Bramelia.ActivityLibrary.Citrix.Activities.DesktopVirtualization
+} //End of namespace RALVIDOR.Flowster.ActivityLibrary.Citrix.Activities.DesktopVirtualization

@@ -4,27 +4,27 @@ using System.Activities.Presentation.PropertyEditing;
 using System.Activities.Tracking;
 using System.ComponentModel;
 using System.Management.Automation.Language;
-using RALVIDOR.Bramelia.ActivityLibrary.Citrix.Classes;
+using RALVIDOR.Flowster.ActivityLibrary.Citrix.Classes;
 using Cryptography;
-using Designers = RALVIDOR.Bramelia.ActivityLibrary.Citrix.Designers.DesktopVirtualization;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.Attributes;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.Classes;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.ParameterEditors;
+using Designers = RALVIDOR.Flowster.ActivityLibrary.Citrix.Designers.DesktopVirtualization;
+using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
+using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
+using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
 
-namespace RALVIDOR.Bramelia.ActivityLibrary.Citrix.Activities.DesktopVirtualization
+namespace RALVIDOR.Flowster.ActivityLibrary.Citrix.Activities.DesktopVirtualization
 { 
     /// <summary>
-    /// Class edition for namespace RALVIDOR.Bramelia.ActivityLibrary.Citrix.Activities.DesktopVirtualization
+    /// Class edition for namespace RALVIDOR.Flowster.ActivityLibrary.Citrix.Activities.DesktopVirtualization
     /// Custom work flow activity EditDeliveryGroup 
     /// </summary> 
     /// <summary>
     /// <para>@brief This is the custom EditDeliveryGroup activity class.</para>
     /// </summary> 
-    /// <remarks>Inherits from RALVIDOR::Bramelia::Common::ActivityLibrary:Classes::RALVIDORActivityBase </remarks>
+    /// <remarks>Inherits from RALVIDOR::Flowster::Common::ActivityLibrary:Classes::RALVIDORActivityBase </remarks>
     [ActivityTreeIcon("TalveNix.Common.Resources.Images.vm_edit_16x16.png")]
     [DisplayName("Edit Delivery Group")]
     [CustomDescription("Edits the name or description for the specified Delivery Group")]
-    [ActivityTreePath("Bramelia Solutions/Desktop virtualization/Citrix XenDesktop\\XenApp 7.x")]
+    [ActivityTreePath("Flowster Solutions/Desktop virtualization/Citrix XenDesktop\\XenApp 7.x")]
     [ShowInToolbox(true)]
     [Designer(typeof(Designers.EditDeliveryGroupDesigner))]
     public sealed class EditDeliveryGroup : RALVIDORActivityBase
@@ -208,4 +208,4 @@ namespace RALVIDOR.Bramelia.ActivityLibrary.Citrix.Activities.DesktopVirtualizat
         #endregion  // end of Methods     
 
     } //End of EditDeliveryGroup activity class
-} //End of namespace RALVIDOR.Bramelia.ActivityLibrary.Citrix.Activities.DesktopVirtualization
+} //End of namespace RALVIDOR.Flowster.ActivityLibrary.Citrix.Activities.DesktopVirtualization

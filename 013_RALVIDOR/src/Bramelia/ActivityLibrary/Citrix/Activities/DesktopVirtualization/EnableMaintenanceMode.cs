@@ -1,23 +1,23 @@
 using Cryptography;
-using RALVIDOR.Bramelia.ActivityLibrary.Citrix.Classes;
-using RALVIDOR.Bramelia.ActivityLibrary.Citrix.Designers.DesktopVirtualization;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.Attributes;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.Classes;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.ParameterEditors;
+using RALVIDOR.Flowster.ActivityLibrary.Citrix.Classes;
+using RALVIDOR.Flowster.ActivityLibrary.Citrix.Designers.DesktopVirtualization;
+using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
+using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
+using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
 using System;
 using System.Activities;
 using System.ComponentModel;
 using System.Management.Automation;
 using System.Resources;
 
-namespace RALVIDOR.Bramelia.ActivityLibrary.Citrix.Activities.DesktopVirtualization
+namespace RALVIDOR.Flowster.ActivityLibrary.Citrix.Activities.DesktopVirtualization
 {
     //Activity Properties Metadata
     [ActivityTreeIconAttribute(@"TalveNix.Common.Resources.Images.vm_edit_16x16.png")]
     [Designer(typeof(EnableMaintenanceModeDesigner))]
     [DisplayName("Enable Maintenance Mode")]
     [CustomDescription("Puts the desktop into maintenance mode. A delivery group in maintenance mode will not allow users to connect or reconnect to their desktops")]
-    [ActivityTreePath(@"Bramelia Solutions/Desktop virtualization/Citrix XenDesktop\XenApp 7.x")]
+    [ActivityTreePath(@"Flowster Solutions/Desktop virtualization/Citrix XenDesktop\XenApp 7.x")]
     [ShowInToolbox(true)]    
 
     //Activity

@@ -1,20 +1,20 @@
-using RALVIDOR.Bramelia.ActivityLibrary.Citrix.Classes;
-using RALVIDOR.Bramelia.ActivityLibrary.Citrix.Designers;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.Attributes;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.Classes;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.ParameterEditors;
+using RALVIDOR.Flowster.ActivityLibrary.Citrix.Classes;
+using RALVIDOR.Flowster.ActivityLibrary.Citrix.Designers;
+using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
+using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
+using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
 using System;
 using System.Activities;
 using System.Activities.Presentation.PropertyEditing;
 using System.Linq;
 using ComponentModel = System.ComponentModel;
 
-namespace RALVIDOR.Bramelia.ActivityLibrary.Citrix.Activities.XenServer
+namespace RALVIDOR.Flowster.ActivityLibrary.Citrix.Activities.XenServer
 {
     [ActivityTreeIcon("TalveNix.Common.Resources.Images.setting_16x16.png")]
     [ComponentModel.DisplayName("Assign VM to VApp")]
     [CustomDescriptionAttribute("Assigns a VM to a VApp (VM Appliance)")]
-    [ActivityTreePath("Bramelia Solutions/Server virtualization/Citrix Xen Server")]
+    [ActivityTreePath("Flowster Solutions/Server virtualization/Citrix Xen Server")]
     [ShowInToolbox(true)]
     [ComponentModel.Designer(typeof(AssignVMToVAppDesigner))]
     public sealed class AssignVMToVApp : RALVIDORActivityBase

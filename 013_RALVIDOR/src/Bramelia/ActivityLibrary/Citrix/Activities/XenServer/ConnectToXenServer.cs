@@ -1,9 +1,9 @@
 using Cryptography;
-using RALVIDOR.Bramelia.ActivityLibrary.Citrix.Classes;
-using RALVIDOR.Bramelia.ActivityLibrary.Citrix.Designers;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.Attributes;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.Classes;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.ParameterEditors;
+using RALVIDOR.Flowster.ActivityLibrary.Citrix.Classes;
+using RALVIDOR.Flowster.ActivityLibrary.Citrix.Designers;
+using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
+using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
+using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
 using System;
 using System.Activities;
 using System.Activities.Presentation.PropertyEditing;
@@ -16,13 +16,13 @@ using XenAPI;
 using System.Management.Automation;
 using System.Threading;
 
-namespace RALVIDOR.Bramelia.ActivityLibrary.Citrix.Activities.XenServer
+namespace RALVIDOR.Flowster.ActivityLibrary.Citrix.Activities.XenServer
 {
     [ActivityTreeIcon("TalveNix.Common.Resources.Images.globe_up_16x16.png")]
     [ComponentModel.DisplayName("Connect to Citrix")]
     [CustomDescriptionAttribute("Connects to a Citrix Host." +
                                   "The Output of this activity should be used as Input for all Connection parameters used for all activities found under Citrix category")]
-    [ActivityTreePath("Bramelia Solutions/Server virtualization/Citrix Xen Server")]
+    [ActivityTreePath("Flowster Solutions/Server virtualization/Citrix Xen Server")]
     [ShowInToolbox(true)]
     [ComponentModel.Designer(typeof(ConnectToXenServerDesigner))]
 
@@ -107,7 +107,7 @@ namespace RALVIDOR.Bramelia.ActivityLibrary.Citrix.Activities.XenServer
 
         [ComponentModel.Description("Bind to a variable containing the encrypted password." +
                                       " (This parameter is used only when the user wants to send an encripted password from outside the task, " +
-                                       "for example Bramelia Studio Portal)")]
+                                       "for example Flowster Studio Portal)")]
         [ComponentModel.Category("Parameters")]
         [ComponentModel.Browsable(true)]
         [ComponentModel.DisplayName("Password Binding")]

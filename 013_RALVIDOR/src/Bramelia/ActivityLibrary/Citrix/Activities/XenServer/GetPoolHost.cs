@@ -1,4 +1,4 @@
-namespace RALVIDOR.Bramelia.ActivityLibrary.Citrix.Activities.XenServer
+namespace RALVIDOR.Flowster.ActivityLibrary.Citrix.Activities.XenServer
 {
 
     using System;
@@ -10,11 +10,11 @@ namespace RALVIDOR.Bramelia.ActivityLibrary.Citrix.Activities.XenServer
 
     using XenAPI;
 
-    using RALVIDOR.Bramelia.ActivityLibrary.Citrix.Classes;
-    using RALVIDOR.Bramelia.ActivityLibrary.Citrix.Designers;
-    using RALVIDOR.Bramelia.Common.ActivityLibrary.Attributes;
-    using RALVIDOR.Bramelia.Common.ActivityLibrary.Classes;
-    using RALVIDOR.Bramelia.Common.ActivityLibrary.ParameterEditors;
+    using RALVIDOR.Flowster.ActivityLibrary.Citrix.Classes;
+    using RALVIDOR.Flowster.ActivityLibrary.Citrix.Designers;
+    using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
+    using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
+    using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
 
     /// <summary>
     /// Workflow activity that finds one host among those the session returns. It gives the host's
@@ -24,7 +24,7 @@ namespace RALVIDOR.Bramelia.ActivityLibrary.Citrix.Activities.XenServer
     [ActivityTreeIcon(@"TalveNix.Common.Resources.Images.vm_16x16.png")]
     [DisplayName("Get Pool Host")]
     [CustomDescription("Returns information about Pool Host")]
-    [ActivityTreePath("Bramelia Solutions/Server virtualization/Citrix Xen Server/Pools")]
+    [ActivityTreePath("Flowster Solutions/Server virtualization/Citrix Xen Server/Pools")]
     [ShowInToolbox(true)]
     [Designer(typeof (GetVMStorageDesigner))]
     public sealed class GetPoolHost : RALVIDORActivityBase

@@ -3,17 +3,17 @@ using System.Activities;
 using System.Linq;
 
 using XenAPI;
-using RALVIDOR.Bramelia.ActivityLibrary.Citrix.Classes;
+using RALVIDOR.Flowster.ActivityLibrary.Citrix.Classes;
 
-using RALVIDOR.Bramelia.Common.ActivityLibrary.Classes;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.Attributes;
+using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
+using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
 using System.ComponentModel;
 
-using RALVIDOR.Bramelia.Common.ActivityLibrary.ParameterEditors;
+using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
 using System.Activities.Presentation.PropertyEditing;
-using RALVIDOR.Bramelia.ActivityLibrary.Citrix.Designers;
+using RALVIDOR.Flowster.ActivityLibrary.Citrix.Designers;
 
-namespace RALVIDOR.Bramelia.ActivityLibrary.Citrix.Activities.XenServer
+namespace RALVIDOR.Flowster.ActivityLibrary.Citrix.Activities.XenServer
 {
     /// <summary>
     /// Shuts down one pool host chosen by UUID, then hostname, then IP. Lookup and shutdown
@@ -23,7 +23,7 @@ namespace RALVIDOR.Bramelia.ActivityLibrary.Citrix.Activities.XenServer
     [ActivityTreeIcon("TalveNix.Common.Resources.Images.exit_16x16.png")]
     [DisplayName("ShutDown Host By IP")]
     [CustomDescription("Shuts down Citrix Host")]
-    [ActivityTreePath("Bramelia Solutions/Server virtualization/Citrix Xen Server/Pools")]
+    [ActivityTreePath("Flowster Solutions/Server virtualization/Citrix Xen Server/Pools")]
     [Designer(typeof(XenServerShutDownDesigner))]
     [ShowInToolbox(true)]
     public sealed class HostShutDownByIP : RALVIDORActivityBase

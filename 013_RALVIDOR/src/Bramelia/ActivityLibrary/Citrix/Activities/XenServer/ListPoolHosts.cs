@@ -1,4 +1,4 @@
-namespace RALVIDOR.Bramelia.ActivityLibrary.Citrix.Activities.XenServer
+namespace RALVIDOR.Flowster.ActivityLibrary.Citrix.Activities.XenServer
 {
 
     using System;
@@ -10,11 +10,11 @@ namespace RALVIDOR.Bramelia.ActivityLibrary.Citrix.Activities.XenServer
 
     using XenAPI;
 
-    using RALVIDOR.Bramelia.Common.ActivityLibrary.Classes;
-    using RALVIDOR.Bramelia.Common.ActivityLibrary.Attributes;
-    using RALVIDOR.Bramelia.ActivityLibrary.Citrix.Designers;
-    using RALVIDOR.Bramelia.Common.ActivityLibrary.ParameterEditors;
-    using RALVIDOR.Bramelia.ActivityLibrary.Citrix.Classes;
+    using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
+    using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
+    using RALVIDOR.Flowster.ActivityLibrary.Citrix.Designers;
+    using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
+    using RALVIDOR.Flowster.ActivityLibrary.Citrix.Classes;
 
     /// <summary>
     /// Workflow activity that lists every host the session returns as hostname/UUID pairs.
@@ -22,7 +22,7 @@ namespace RALVIDOR.Bramelia.ActivityLibrary.Citrix.Activities.XenServer
     [ActivityTreeIcon(@"TalveNix.Common.Resources.Images.vm_16x16.png")]
     [DisplayName("List Pool Hosts")]
     [CustomDescription("Returns a list of Pool Hosts")]
-    [ActivityTreePath("Bramelia Solutions/Server virtualization/Citrix Xen Server/Pools")]
+    [ActivityTreePath("Flowster Solutions/Server virtualization/Citrix Xen Server/Pools")]
     [ShowInToolbox(true)]
     [Designer(typeof(GetVMStorageDesigner))]
     public sealed class ListPoolHosts : RALVIDORActivityBase

@@ -1,8 +1,8 @@
-using RALVIDOR.Bramelia.ActivityLibrary.Citrix.Designers;
-using RALVIDOR.Bramelia.ActivityLibrary.Citrix.Classes;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.Attributes;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.Classes;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.ParameterEditors;
+using RALVIDOR.Flowster.ActivityLibrary.Citrix.Designers;
+using RALVIDOR.Flowster.ActivityLibrary.Citrix.Classes;
+using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
+using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
+using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
 using System;
 using System.Activities;
 using System.Activities.Presentation;
@@ -12,13 +12,13 @@ using System.ComponentModel;
 using System.Linq;
 using XenAPI;
 
-namespace RALVIDOR.Bramelia.ActivityLibrary.Citrix.Activities.XenServer
+namespace RALVIDOR.Flowster.ActivityLibrary.Citrix.Activities.XenServer
 {
     /// <summary>
     /// This activity is used to reboot a VM
     /// </summary>
     [ActivityTreeIcon("TalveNix.Common.Resources.Images.refresh_16x16.png")]
-    [DisplayName("VM Reboot"), CustomDescription("Reboots the specified VM"), ActivityTreePath("Bramelia Solutions/Server virtualization/Citrix Xen Server"), Designer(typeof(XenServerRebootVMDesigner)), ShowInToolboxAttribute(false)]
+    [DisplayName("VM Reboot"), CustomDescription("Reboots the specified VM"), ActivityTreePath("Flowster Solutions/Server virtualization/Citrix Xen Server"), Designer(typeof(XenServerRebootVMDesigner)), ShowInToolboxAttribute(false)]
     public sealed class VMReboot : RALVIDORActivityBase
     {
         /// <summary>

@@ -1,21 +1,21 @@
 using System;
 using System.Activities;
 
-using RALVIDOR.Bramelia.ActivityLibrary.Citrix.Classes;
+using RALVIDOR.Flowster.ActivityLibrary.Citrix.Classes;
 
-using RALVIDOR.Bramelia.Common.ActivityLibrary.Classes;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.Attributes;
+using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
+using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
 
 using System.ComponentModel;
 
 using XenAPI;
 
 using System.Activities.Presentation.PropertyEditing;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.ParameterEditors;
-using RALVIDOR.Bramelia.ActivityLibrary.Citrix.Designers;
+using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
+using RALVIDOR.Flowster.ActivityLibrary.Citrix.Designers;
 
 
-namespace RALVIDOR.Bramelia.ActivityLibrary.Citrix.Activities.XenServer
+namespace RALVIDOR.Flowster.ActivityLibrary.Citrix.Activities.XenServer
 {
     /// <summary>
     /// Reports the guest tools state of one VM: Optimized when a running VM matched and has guest
@@ -25,7 +25,7 @@ namespace RALVIDOR.Bramelia.ActivityLibrary.Citrix.Activities.XenServer
     [ActivityTreeIcon("TalveNix.Common.Resources.Images.vm_16x16.png")]
     [DisplayName("VM XenServer Tools")]
     [CustomDescription("Retrieves the xen tools information")]
-    [ActivityTreePath("Bramelia Solutions/Server virtualization/Citrix Xen Server")]
+    [ActivityTreePath("Flowster Solutions/Server virtualization/Citrix Xen Server")]
     [Designer(typeof(GetVMStorageDesigner))]
     [ShowInToolbox(true)]
     public sealed class VMXenTools : RALVIDORActivityBase

@@ -1,15 +1,15 @@
 using System;
 using System.Activities;
 using System.ComponentModel;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.Attributes;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.Classes;
+using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
+using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
 using VMware.Vim;
-using RALVIDOR.Bramelia.ActivityLibrary.VMware6x.Designers;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.ParameterEditors;
+using RALVIDOR.Flowster.ActivityLibrary.VMware6x.Designers;
+using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
 using System.Activities.Presentation.PropertyEditing;
-using RALVIDOR.Bramelia.ActivityLibrary.VMware6x.Classes;
+using RALVIDOR.Flowster.ActivityLibrary.VMware6x.Classes;
 
-namespace RALVIDOR.Bramelia.ActivityLibrary.VMware6x.Activities.Cluster
+namespace RALVIDOR.Flowster.ActivityLibrary.VMware6x.Activities.Cluster
 {
     /// <summary>
     /// Activity that saves a Linux guest customization spec through an existing vSphere session.
@@ -19,7 +19,7 @@ namespace RALVIDOR.Bramelia.ActivityLibrary.VMware6x.Activities.Cluster
     [ActivityTreeIcon("TalveNix.Common.Resources.Images.vm_16x16.png")]
     [DisplayName("CustomSpecificationCreate")]
     [CustomDescription("Create a Custom Specification")]
-    [ActivityTreePath("Bramelia Solutions/Server virtualization/VMware/VMware6x/CustomSpecification")]
+    [ActivityTreePath("Flowster Solutions/Server virtualization/VMware/VMware6x/CustomSpecification")]
     [ShowInToolbox(true)]
     [Designer(typeof(CustomSpecificationWindowsCreateDesigner))]
     public sealed class CustomSpecificationLinuxCreate : RALVIDORActivityBase

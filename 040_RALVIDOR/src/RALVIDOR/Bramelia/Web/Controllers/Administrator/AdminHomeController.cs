@@ -2,23 +2,23 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
-using RALVIDOR.Bramelia.RestApi.Infrastructure.Models;
-using RALVIDOR.Bramelia.RestApi.Infrastructure.Models.DictionaryItems;
-using RALVIDOR.Bramelia.RestApi.Infrastructure.Models.Workflow;
-using RALVIDOR.Bramelia.Web.Helper;
-using RALVIDOR.Bramelia.Web.Helpers;
-using RALVIDOR.Bramelia.Web.Models;
-using RALVIDOR.Bramelia.Web.Models.WorkflowTreeModels;
+using RALVIDOR.Flowster.RestApi.Infrastructure.Models;
+using RALVIDOR.Flowster.RestApi.Infrastructure.Models.DictionaryItems;
+using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Workflow;
+using RALVIDOR.Flowster.Web.Helper;
+using RALVIDOR.Flowster.Web.Helpers;
+using RALVIDOR.Flowster.Web.Models;
+using RALVIDOR.Flowster.Web.Models.WorkflowTreeModels;
 using Microsoft.AspNetCore.Http;
 using Microsoft.AspNetCore.Mvc;
-using RALVIDOR.Bramelia.Web.Helpers.Authorization;
-using RALVIDOR.Bramelia.Web.Services.Interfaces;
-using RALVIDOR.Bramelia.RestApi.Infrastructure.Models.Tasks;
+using RALVIDOR.Flowster.Web.Helpers.Authorization;
+using RALVIDOR.Flowster.Web.Services.Interfaces;
+using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Tasks;
 using Microsoft.Extensions.Configuration;
-using RALVIDOR.Bramelia.RestApi.Infrastructure.Models.Dashboards;
+using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Dashboards;
 using Microsoft.AspNetCore.Mvc.Rendering;
 
-namespace RALVIDOR.Bramelia.Web.Controllers.Administrator
+namespace RALVIDOR.Flowster.Web.Controllers.Administrator
 {
 	public partial class AdminHomeController : Controller
 	{

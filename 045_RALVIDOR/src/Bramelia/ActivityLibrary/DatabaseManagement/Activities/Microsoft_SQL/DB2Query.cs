@@ -8,22 +8,22 @@ using System.Collections.ObjectModel;
 using System.ComponentModel;
 using System.Linq;
 using System.Windows;
-using RALVIDOR.Bramelia.ActivityLibrary.DatabaseManagement.Classes;
-using RALVIDOR.Bramelia.ActivityLibrary.DatabaseManagement.Designers;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.Attributes;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.Classes;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.ParameterEditors;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.ParameterEditors.WPFDialogs;
+using RALVIDOR.Flowster.ActivityLibrary.DatabaseManagement.Classes;
+using RALVIDOR.Flowster.ActivityLibrary.DatabaseManagement.Designers;
+using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
+using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
+using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
+using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.WPFDialogs;
 using IBM.Data.DB2;
 
-namespace RALVIDOR.Bramelia.ActivityLibrary.DatabaseManagement.Activities.Microsoft_SQL
+namespace RALVIDOR.Flowster.ActivityLibrary.DatabaseManagement.Activities.Microsoft_SQL
 {
     /// <summary>
     /// DB2Query will allow a workflow to run any set of full query commands on a DB2 database
     /// </summary>
 
     [CustomDescriptionAttribute("Runs a query on a DB2 database")]
-    [ActivityTreePathAttribute("Bramelia Solutions/Database Management Systems/DB2")]
+    [ActivityTreePathAttribute("Flowster Solutions/Database Management Systems/DB2")]
     [ActivityTreeIcon("TalveNix.Common.Resources.Images.play_16x16.png")]
     [ShowInToolboxAttribute(true)]
     [Designer(typeof(MSSQLQueryDesigner))]

@@ -6,21 +6,21 @@ using System.Activities.Validation;
 using System.ComponentModel;
 using System.Linq;
 using System.Windows;
-using RALVIDOR.Bramelia.ActivityLibrary.DatabaseManagement.Classes;
-using RALVIDOR.Bramelia.ActivityLibrary.DatabaseManagement.Designers;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.Attributes;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.Classes;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.ParameterEditors;
+using RALVIDOR.Flowster.ActivityLibrary.DatabaseManagement.Classes;
+using RALVIDOR.Flowster.ActivityLibrary.DatabaseManagement.Designers;
+using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
+using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
+using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
 using IBM.Data.DB2;
 
-namespace RALVIDOR.Bramelia.ActivityLibrary.DatabaseManagement.Activities.Microsoft_SQL
+namespace RALVIDOR.Flowster.ActivityLibrary.DatabaseManagement.Activities.Microsoft_SQL
 {
     /// <summary>
     /// DB2QueryDelete activity will allow a workflow to detete rows from a table on SQL database
     /// </summary>
 
     [CustomDescriptionAttribute("Deletes Row(s) from a DB2 SQL database table")]
-    [ActivityTreePathAttribute("Bramelia Solutions/Database Management Systems/DB2")]
+    [ActivityTreePathAttribute("Flowster Solutions/Database Management Systems/DB2")]
     [ActivityTreeIcon("TalveNix.Common.Resources.Images.delete_16x16.png")]
     [ShowInToolboxAttribute(true)]
     [Designer(typeof(MSSQLQueryDeleteDesigner))]

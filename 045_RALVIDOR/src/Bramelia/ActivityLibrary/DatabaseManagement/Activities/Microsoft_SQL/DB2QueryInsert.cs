@@ -8,21 +8,21 @@ using System.ComponentModel;
 using System.Linq;
 using System.Text.RegularExpressions;
 using System.Windows;
-using RALVIDOR.Bramelia.ActivityLibrary.DatabaseManagement.Classes;
-using RALVIDOR.Bramelia.ActivityLibrary.DatabaseManagement.Designers;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.Attributes;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.Classes;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.ParameterEditors;
+using RALVIDOR.Flowster.ActivityLibrary.DatabaseManagement.Classes;
+using RALVIDOR.Flowster.ActivityLibrary.DatabaseManagement.Designers;
+using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
+using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
+using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
 using IBM.Data.DB2;
 
-namespace RALVIDOR.Bramelia.ActivityLibrary.DatabaseManagement.Activities.Microsoft_SQL
+namespace RALVIDOR.Flowster.ActivityLibrary.DatabaseManagement.Activities.Microsoft_SQL
 {
     /// <summary>
     /// QueryInsert activity will allow a workflow to insert values in a new row to table on SQL database
     /// </summary>
 
     [CustomDescriptionAttribute("Inserts Row(s) on a DB2 SQL database table")]
-    [ActivityTreePathAttribute("Bramelia Solutions/Database Management Systems/DB2")]
+    [ActivityTreePathAttribute("Flowster Solutions/Database Management Systems/DB2")]
     [ActivityTreeIcon("TalveNix.Common.Resources.Images.vm_add_16x16.png")]
     [ShowInToolboxAttribute(true)]
     [Designer(typeof(MSSQLQueryInsertDesigner))]

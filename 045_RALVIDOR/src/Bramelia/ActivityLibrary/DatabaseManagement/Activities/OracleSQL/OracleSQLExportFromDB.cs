@@ -1,8 +1,8 @@
-using RALVIDOR.Bramelia.ActivityLibrary.DatabaseManagement.Classes;
-using RALVIDOR.Bramelia.ActivityLibrary.DatabaseManagement.Designers;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.Attributes;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.Classes;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.ParameterEditors;
+using RALVIDOR.Flowster.ActivityLibrary.DatabaseManagement.Classes;
+using RALVIDOR.Flowster.ActivityLibrary.DatabaseManagement.Designers;
+using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
+using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
+using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
 using Oracle.ManagedDataAccess.Client;
 using System;
 using System.Activities;
@@ -14,11 +14,11 @@ using System.IO;
 using System.Linq;
 using System.Resources;
 
-namespace RALVIDOR.Bramelia.ActivityLibrary.DatabaseManagement.Activities.OracleSQL
+namespace RALVIDOR.Flowster.ActivityLibrary.DatabaseManagement.Activities.OracleSQL
 {
     [DisplayName("Export From Database")]
     [CustomDescription("Export data from a Database into an XML or a CSV file")]
-    [ActivityTreePath("Bramelia Solutions/Database Management Systems/OracleSQL")]
+    [ActivityTreePath("Flowster Solutions/Database Management Systems/OracleSQL")]
     [ActivityTreeIcon("TalveNix.Common.Resources.Images.save_16x16.png")]
     [ShowInToolbox(true)]
     [Designer(typeof(MySQLExportFromDBDesigner))]

@@ -5,19 +5,19 @@ using System.ComponentModel;
 using System.IO;
 using System.Data;
 using System.Xml;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.Classes;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.ParameterEditors;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.Attributes;
-using RALVIDOR.Bramelia.ActivityLibrary.DatabaseManagement.Designers;
+using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
+using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
+using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
+using RALVIDOR.Flowster.ActivityLibrary.DatabaseManagement.Designers;
 using Oracle.ManagedDataAccess.Client;
 using System.Globalization;
-using RALVIDOR.Bramelia.ActivityLibrary.DatabaseManagement.Classes;
+using RALVIDOR.Flowster.ActivityLibrary.DatabaseManagement.Classes;
 
-namespace RALVIDOR.Bramelia.ActivityLibrary.DatabaseManagement.Activities.OracleSQL
+namespace RALVIDOR.Flowster.ActivityLibrary.DatabaseManagement.Activities.OracleSQL
 {
     [DisplayName("Import into Database")]
     [CustomDescription("Import data into a Database from an XML or a CSV file")]
-    [ActivityTreePath("Bramelia Solutions/Database Management Systems/OracleSQL")]
+    [ActivityTreePath("Flowster Solutions/Database Management Systems/OracleSQL")]
     [ActivityTreeIcon("TalveNix.Common.Resources.Images.vm_add_16x16.png")]
     [ShowInToolbox(true)]
     [Designer(typeof(MySQLImportIntoDBDesigner))]

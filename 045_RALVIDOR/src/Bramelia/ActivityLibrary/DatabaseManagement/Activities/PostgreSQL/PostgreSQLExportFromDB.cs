@@ -1,9 +1,9 @@
 using Cryptography;
-using RALVIDOR.Bramelia.ActivityLibrary.DatabaseManagement.Classes;
-using RALVIDOR.Bramelia.ActivityLibrary.DatabaseManagement.Designers;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.Attributes;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.Classes;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.ParameterEditors;
+using RALVIDOR.Flowster.ActivityLibrary.DatabaseManagement.Classes;
+using RALVIDOR.Flowster.ActivityLibrary.DatabaseManagement.Designers;
+using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
+using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
+using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
 using Npgsql;
 using System;
 using System.Activities;
@@ -15,11 +15,11 @@ using System.Data.OleDb;
 using System.IO;
 using System.Linq;
 
-namespace RALVIDOR.Bramelia.ActivityLibrary.DatabaseManagement.Activities.PostgreSQL
+namespace RALVIDOR.Flowster.ActivityLibrary.DatabaseManagement.Activities.PostgreSQL
 {
     [DisplayName("Export From Database")]
     [CustomDescription("Export data from a Database into an XML or a CSV file")]
-    [ActivityTreePath("Bramelia Solutions/Database Management Systems/PostgreSQL")]
+    [ActivityTreePath("Flowster Solutions/Database Management Systems/PostgreSQL")]
     [ActivityTreeIcon("TalveNix.Common.Resources.Images.postgresql.png")]
     [ShowInToolbox(true)]
     [Designer(typeof(PostgresDesigner))]

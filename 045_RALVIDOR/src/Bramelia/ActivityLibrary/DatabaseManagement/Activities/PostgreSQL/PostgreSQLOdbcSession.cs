@@ -1,19 +1,19 @@
-using RALVIDOR.Bramelia.ActivityLibrary.DatabaseManagement.Classes;
-using RALVIDOR.Bramelia.ActivityLibrary.DatabaseManagement.Designers;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.Attributes;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.Classes;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.ParameterEditors;
+using RALVIDOR.Flowster.ActivityLibrary.DatabaseManagement.Classes;
+using RALVIDOR.Flowster.ActivityLibrary.DatabaseManagement.Designers;
+using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
+using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
+using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
 using System;
 using System.Activities;
 using System.ComponentModel;
 using System.Data;
 using System.Data.Odbc;
 
-namespace RALVIDOR.Bramelia.ActivityLibrary.DatabaseManagement.Activities.PostgreSQL
+namespace RALVIDOR.Flowster.ActivityLibrary.DatabaseManagement.Activities.PostgreSQL
 {
     [DisplayName("Connect to PostgreSQL (ODBC)")]
     [CustomDescription("Connects to PostgreSQL using ODBC driver")]
-    [ActivityTreePath("Bramelia Solutions/Database Management Systems/PostgreSQL")]
+    [ActivityTreePath("Flowster Solutions/Database Management Systems/PostgreSQL")]
     [ActivityTreeIcon("TalveNix.Common.Resources.Images.postgresql.png")]
     [ShowInToolbox(true)]
     [Designer(typeof(PostgresDesigner))]

@@ -1,7 +1,7 @@
-using RALVIDOR.Bramelia.ActivityLibrary.DatabaseManagement.Designers;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.Attributes;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.Classes;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.ParameterEditors;
+using RALVIDOR.Flowster.ActivityLibrary.DatabaseManagement.Designers;
+using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
+using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
+using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using System;
@@ -12,12 +12,12 @@ using System.Net.Http;
 using System.Net.Http.Headers;
 using System.Text;
 
-namespace RALVIDOR.Bramelia.ActivityLibrary.DatabaseManagement.Activities.PostgreSQL
+namespace RALVIDOR.Flowster.ActivityLibrary.DatabaseManagement.Activities.PostgreSQL
 {
     [Designer(typeof(PostgresDesigner))]
     [CustomDescription("Executes UPDATE queries against PostgreSQL via REST API")]
     [DisplayName("PostgreSQL REST Update")]
-    [ActivityTreePath("Bramelia Solutions/Database Management Systems/PostgreSQL REST")]
+    [ActivityTreePath("Flowster Solutions/Database Management Systems/PostgreSQL REST")]
     [ActivityTreeIcon("TalveNix.Common.Resources.Images.postgresql.png")]
     [ShowInToolbox(true)]
     public sealed class PostgreSQLRestUpdate : RALVIDORActivityBase

@@ -5,15 +5,15 @@ using System.Data;
 using System.Data.SqlClient;
 using System.Diagnostics;
 using System.IO;
-using RALVIDOR.Bramelia.ActivityLibrary.DatabaseManagement.Classes;
-using RALVIDOR.Bramelia.ActivityLibrary.DatabaseManagement.Designers;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.Attributes;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.Classes;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.NonObservableElements;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.ParameterEditors;
+using RALVIDOR.Flowster.ActivityLibrary.DatabaseManagement.Classes;
+using RALVIDOR.Flowster.ActivityLibrary.DatabaseManagement.Designers;
+using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
+using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
+using RALVIDOR.Flowster.Common.ActivityLibrary.NonObservableElements;
+using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
 using Npgsql;
 
- namespace RALVIDOR.Bramelia.ActivityLibrary.DatabaseManagement.Activities.PostgreSQL
+ namespace RALVIDOR.Flowster.ActivityLibrary.DatabaseManagement.Activities.PostgreSQL
 
 {
     /// <summary>
@@ -22,7 +22,7 @@ using Npgsql;
     [System.ComponentModel.Designer(typeof(PostgresDesigner))]
     [CustomDescription("Restores a Database from a backup .sql file")]
     [DisplayName("Restore Database")]
-    [ActivityTreePath("Bramelia Solutions/Database Management Systems/PostgreSQL")]
+    [ActivityTreePath("Flowster Solutions/Database Management Systems/PostgreSQL")]
     [ActivityTreeIcon("TalveNix.Common.Resources.Images.postgresql.png")]
     [ShowInToolbox(false)]
     public sealed class PostgreSQLRestoreDB : RALVIDORActivityBase
@@ -53,7 +53,7 @@ using Npgsql;
         [Editor(typeof(PasswordEditor), typeof(System.Activities.Presentation.PropertyEditing.DialogPropertyValueEditor))]
         public string Password { get; set; }
 
-        [Description("Bind to a variable containing the encrypted password for the sql server. (This parameter is used only when the user wants to send an encripted password from outside the task, for example Bramelia Studio Portal)")]
+        [Description("Bind to a variable containing the encrypted password for the sql server. (This parameter is used only when the user wants to send an encripted password from outside the task, for example Flowster Studio Portal)")]
         [Category("Parameters")]
         [Browsable(true)]
         [DisplayName("Password Binding")]

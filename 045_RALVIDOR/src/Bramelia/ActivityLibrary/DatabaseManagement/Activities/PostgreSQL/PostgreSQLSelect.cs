@@ -6,17 +6,17 @@ using System.ComponentModel.Design;
 using System.Data.SqlClient;
 using System.Linq;
 using System.Windows;
-using RALVIDOR.Bramelia.ActivityLibrary.DatabaseManagement.Classes;
-using RALVIDOR.Bramelia.ActivityLibrary.DatabaseManagement.Designers;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.Attributes;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.Classes;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.Common;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.NonObservableElements;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.ParameterEditors;
+using RALVIDOR.Flowster.ActivityLibrary.DatabaseManagement.Classes;
+using RALVIDOR.Flowster.ActivityLibrary.DatabaseManagement.Designers;
+using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
+using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
+using RALVIDOR.Flowster.Common.ActivityLibrary.Common;
+using RALVIDOR.Flowster.Common.ActivityLibrary.NonObservableElements;
+using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
 using MySql.Data.MySqlClient;
 using Npgsql;
 
- namespace RALVIDOR.Bramelia.ActivityLibrary.DatabaseManagement.Activities.PostgreSQL
+ namespace RALVIDOR.Flowster.ActivityLibrary.DatabaseManagement.Activities.PostgreSQL
 
 {
     /// <summary>
@@ -25,7 +25,7 @@ using Npgsql;
     [Designer(typeof(PostgresDesigner))]
     [CustomDescription("Selects and returns Row(s) from a SQL Server database table")]
     [DisplayName("Select Row(s) from Table")]
-    [ActivityTreePath("Bramelia Solutions/Database Management Systems/PostgreSQL")]
+    [ActivityTreePath("Flowster Solutions/Database Management Systems/PostgreSQL")]
     [ActivityTreeIcon("TalveNix.Common.Resources.Images.postgresql.png")]
     [ShowInToolbox(true)]
     public sealed class PostgreSQLSelect : RALVIDORActivityBase

@@ -1,6 +1,6 @@
 using System.ServiceModel;
 
-namespace RALVIDOR.Bramelia.ActivityLibrary.SSHCommands.Classes.LinuxExecutionAgent
+namespace RALVIDOR.Flowster.ActivityLibrary.SSHCommands.Classes.LinuxExecutionAgent
 {
         [ServiceContract]
         public interface IExecutionAgent

@@ -1,10 +1,10 @@
-using RALVIDOR.Bramelia.LinuxRuntimeExtension;
+using RALVIDOR.Flowster.LinuxRuntimeExtension;
 using System;
 using System.ServiceModel;
 using System.Text;
 using System.Activities;
 
-namespace RALVIDOR.Bramelia.ActivityLibrary.SSHCommands.Classes.LinuxExecutionAgent
+namespace RALVIDOR.Flowster.ActivityLibrary.SSHCommands.Classes.LinuxExecutionAgent
 {
         public static class LinuxExecutionAgentCall
         {
@@ -82,7 +82,7 @@ namespace RALVIDOR.Bramelia.ActivityLibrary.SSHCommands.Classes.LinuxExecutionAg
                 || client.State == CommunicationState.Opened
                 || client.State == CommunicationState.Opening))
                 {
-                    command = Cryptography.Encrypt.TripleDES(command, RALVIDOR.Bramelia.ActivityLibrary.SSHCommands.Classes.Globals.GetString(Classes.Globals.lsb));
+                    command = Cryptography.Encrypt.TripleDES(command, RALVIDOR.Flowster.ActivityLibrary.SSHCommands.Classes.Globals.GetString(Classes.Globals.lsb));
                     return client.RunOperation(command, user, password); 
 
                 }
@@ -111,7 +111,7 @@ namespace RALVIDOR.Bramelia.ActivityLibrary.SSHCommands.Classes.LinuxExecutionAg
                    || client.State == CommunicationState.Opened
                    || client.State == CommunicationState.Opening))
                 {
-                    line = Cryptography.Encrypt.TripleDES(line, RALVIDOR.Bramelia.ActivityLibrary.SSHCommands.Classes.Globals.GetString(Classes.Globals.lsb));
+                    line = Cryptography.Encrypt.TripleDES(line, RALVIDOR.Flowster.ActivityLibrary.SSHCommands.Classes.Globals.GetString(Classes.Globals.lsb));
                     client.Write(line);
                 }
 

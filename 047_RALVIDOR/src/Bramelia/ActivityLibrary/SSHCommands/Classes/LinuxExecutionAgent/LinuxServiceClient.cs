@@ -1,8 +1,8 @@
-using RALVIDOR.Bramelia.LinuxRuntimeExtension;
+using RALVIDOR.Flowster.LinuxRuntimeExtension;
 using System.ServiceModel;
 using System.ServiceModel.Channels;
 
-namespace RALVIDOR.Bramelia.ActivityLibrary.SSHCommands.Classes.LinuxExecutionAgent
+namespace RALVIDOR.Flowster.ActivityLibrary.SSHCommands.Classes.LinuxExecutionAgent
 {
         public class LinuxServiceClient  : ClientBase<IExecutionAgent>, IExecutionAgent
         {

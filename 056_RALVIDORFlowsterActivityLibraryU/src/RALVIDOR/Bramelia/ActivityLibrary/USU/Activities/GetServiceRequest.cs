@@ -1,9 +1,9 @@
-using RALVIDOR.Bramelia.ActivityLibrary.USU.Classes;
-using RALVIDOR.Bramelia.ActivityLibrary.USU.Designers;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.Attributes;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.Classes;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.ParameterEditors;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.ParameterEditors.Classes;
+using RALVIDOR.Flowster.ActivityLibrary.USU.Classes;
+using RALVIDOR.Flowster.ActivityLibrary.USU.Designers;
+using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
+using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
+using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
+using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.Classes;
 using System;
 using System.Activities;
 using System.Activities.Presentation.PropertyEditing;
@@ -15,15 +15,15 @@ using System.Net;
 using System.Net.Http;
 using System.Text;
 using System.Web.Script.Serialization;
-using static RALVIDOR.Bramelia.Common.ActivityLibrary.ParameterEditors.YesNoEditor;
+using static RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.YesNoEditor;
 
-namespace RALVIDOR.Bramelia.ActivityLibrary.USU.Activities
+namespace RALVIDOR.Flowster.ActivityLibrary.USU.Activities
 {
     /// <summary>
     /// Use the Workflow of USU valuemation to get an object.
     /// </summary>
     [CustomDescription("Get an object via the Valuemation REST-API")]
-    [ActivityTreePath("Bramelia Solutions/ITSM/USU Valuemation")]
+    [ActivityTreePath("Flowster Solutions/ITSM/USU Valuemation")]
     [ActivityTreeIcon("TalveNix.Common.Resources.Images.vm_16x16.png")]
     [ShowInToolbox(true)]
     [DisplayName("Get Service Request")]

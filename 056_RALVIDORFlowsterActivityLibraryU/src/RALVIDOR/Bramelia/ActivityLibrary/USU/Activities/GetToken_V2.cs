@@ -1,9 +1,9 @@
 using Cryptography;
-using RALVIDOR.Bramelia.ActivityLibrary.USU.Classes;
-using RALVIDOR.Bramelia.ActivityLibrary.USU.Designers;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.Attributes;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.Classes;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.ParameterEditors;
+using RALVIDOR.Flowster.ActivityLibrary.USU.Classes;
+using RALVIDOR.Flowster.ActivityLibrary.USU.Designers;
+using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
+using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
+using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
 using System;
 using System.Activities;
 using System.Activities.Presentation.PropertyEditing;
@@ -11,12 +11,12 @@ using System.ComponentModel;
 using System.Net;
 using System.Net.Http;
 using System.Text;
-using Activity = RALVIDOR.Bramelia.Common.ActivityLibrary.Classes.RALVIDORActivityBase;
+using Activity = RALVIDOR.Flowster.Common.ActivityLibrary.Classes.RALVIDORActivityBase;
 
-namespace RALVIDOR.Bramelia.ActivityLibrary.USU.Activities
+namespace RALVIDOR.Flowster.ActivityLibrary.USU.Activities
 {
     [CustomDescription("Get the token for authentication for the Valuemation REST-API")]
-    [ActivityTreePath("Bramelia Solutions/ITSM/USU Valuemation")]
+    [ActivityTreePath("Flowster Solutions/ITSM/USU Valuemation")]
     [ActivityTreeIcon("TalveNix.Common.Resources.Images.globe_up_16x16.png")]
     [ShowInToolbox(true)]
     [DisplayName("Get Token")]
@@ -94,7 +94,7 @@ namespace RALVIDOR.Bramelia.ActivityLibrary.USU.Activities
         [Editor(typeof(ComboArgsFromValueEditor), typeof(DialogPropertyValueEditor))]
         public InArgument<string> ClientId { get; set; }
 
-        [Description("Bind to a variable containing the encrypted password for the USU Username. (This parameter is used only when the user wants to send an encripted password from outside the task, for example Bramelia Studio Portal)")]
+        [Description("Bind to a variable containing the encrypted password for the USU Username. (This parameter is used only when the user wants to send an encripted password from outside the task, for example Flowster Studio Portal)")]
         [Category("Parameters")]
         [Browsable(true)]
         [DisplayName("Password Binding")]

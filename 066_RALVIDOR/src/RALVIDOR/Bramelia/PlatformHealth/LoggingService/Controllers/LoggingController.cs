@@ -1,10 +1,10 @@
 using RALVIDOR.Base;
-using RALVIDOR.Bramelia.PlatformHealth.LoggingService.Services.Interfaces;
-using RALVIDOR.Bramelia.PlatformHealth.LoggingService.ViewModels;
+using RALVIDOR.Flowster.PlatformHealth.LoggingService.Services.Interfaces;
+using RALVIDOR.Flowster.PlatformHealth.LoggingService.ViewModels;
 using Microsoft.AspNetCore.Mvc;
 using System.Threading.Tasks;
 
-namespace RALVIDOR.Bramelia.PlatformHealth.LoggingService.Controllers
+namespace RALVIDOR.Flowster.PlatformHealth.LoggingService.Controllers
 {
     [Route("api/[controller]")]
     public class LoggingController : ControllerBase

@@ -1,19 +1,19 @@
-using RALVIDOR.Bramelia.DAL.TenantLibrary.Contexts;
-using RALVIDOR.Bramelia.DAL.TenantLibrary.Database;
+using RALVIDOR.Flowster.DAL.TenantLibrary.Contexts;
+using RALVIDOR.Flowster.DAL.TenantLibrary.Database;
 using Microsoft.AspNetCore.Http;
 using SaasKit.Multitenancy;
 using System.Linq;
 using System.Threading.Tasks;
 
-namespace RALVIDOR.Bramelia.PlatformHealth.LoggingService.Middlewares
+namespace RALVIDOR.Flowster.PlatformHealth.LoggingService.Middlewares
 {
     public class TenantResolver : ITenantResolver<Database>
     {
-        private BrameliaMasterContext _brameliaMasterContext;
+        private FlowsterMasterContext _flowsterMasterContext;
 
-        public TenantResolver(BrameliaMasterContext brameliaMasterContext)
+        public TenantResolver(FlowsterMasterContext flowsterMasterContext)
         {
-            _brameliaMasterContext = brameliaMasterContext;
+            _flowsterMasterContext = flowsterMasterContext;
         }
 
         public Task<TenantContext<Database>> ResolveAsync(HttpContext context)
@@ -26,11 +26,11 @@ namespace RALVIDOR.Bramelia.PlatformHealth.LoggingService.Middlewares
             {
                 if (int.TryParse(tenantWhere, out int tenantId))
                 {
-                    var tenant = _brameliaMasterContext.Tenant.FirstOrDefault(t => t.Id == tenantId);
+                    var tenant = _flowsterMasterContext.Tenant.FirstOrDefault(t => t.Id == tenantId);
                     if (tenant != null)
                     {
-                        var mapping = _brameliaMasterContext.MappingTenantDatabase.FirstOrDefault(m => m.IdTenant == tenant.Id);
-                        var database = _brameliaMasterContext.Database.FirstOrDefault(d => d.Id == mapping.IdDatabase);
+                        var mapping = _flowsterMasterContext.MappingTenantDatabase.FirstOrDefault(m => m.IdTenant == tenant.Id);
+                        var database = _flowsterMasterContext.Database.FirstOrDefault(d => d.Id == mapping.IdDatabase);
                         if (database != null)
                         {
                             tenantContext = new TenantContext<Database>(database);
@@ -40,11 +40,11 @@ namespace RALVIDOR.Bramelia.PlatformHealth.LoggingService.Middlewares
             }
             else
             {
-                var tenant = _brameliaMasterContext.Tenant.FirstOrDefault();
+                var tenant = _flowsterMasterContext.Tenant.FirstOrDefault();
                 if (tenant != null)
                 {
-                    var mapping = _brameliaMasterContext.MappingTenantDatabase.FirstOrDefault(m => m.IdTenant == tenant.Id);
-                    var database = _brameliaMasterContext.Database.FirstOrDefault(d => d.Id == mapping.IdDatabase);
+                    var mapping = _flowsterMasterContext.MappingTenantDatabase.FirstOrDefault(m => m.IdTenant == tenant.Id);
+                    var database = _flowsterMasterContext.Database.FirstOrDefault(d => d.Id == mapping.IdDatabase);
                     if (database != null)
                     {
                         tenantContext = new TenantContext<Database>(database);

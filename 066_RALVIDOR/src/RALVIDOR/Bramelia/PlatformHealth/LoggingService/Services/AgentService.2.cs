@@ -1,8 +1,8 @@
 using RALVIDOR.Base;
 using RALVIDOR.Exceptions;
-using RALVIDOR.Bramelia.DAL.DtoLibrary.Database;
-using RALVIDOR.Bramelia.DAL.DtoLibrary.Database.Enums;
-using RALVIDOR.Bramelia.PlatformHealth.LoggingService.Services.Interfaces;
+using RALVIDOR.Flowster.DAL.DtoLibrary.Database;
+using RALVIDOR.Flowster.DAL.DtoLibrary.Database.Enums;
+using RALVIDOR.Flowster.PlatformHealth.LoggingService.Services.Interfaces;
 using Microsoft.EntityFrameworkCore;
 using System;
 using System.Collections.Generic;
@@ -10,7 +10,7 @@ using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
 
-namespace RALVIDOR.Bramelia.PlatformHealth.LoggingService.Services
+namespace RALVIDOR.Flowster.PlatformHealth.LoggingService.Services
 {
     public partial class AgentService : IAgentService
     {
@@ -19,7 +19,7 @@ namespace RALVIDOR.Bramelia.PlatformHealth.LoggingService.Services
             try
             {
                 var startedWfs = new List<string>();
-                var data = await _brameliaContext.WfLog
+                var data = await _flowsterContext.WfLog
                     .Where(x => x.WorkflowStatusId == WorkflowStateEnum.Running || x.WorkflowStatusId == WorkflowStateEnum.Finished)
                     .Select(x => x.WfGuid)
                     .AsNoTracking()
@@ -28,8 +28,8 @@ namespace RALVIDOR.Bramelia.PlatformHealth.LoggingService.Services
                 Thread.Sleep(1000);
                 foreach (var startedWf in data)
                 {
-                    var pendingWf = await _brameliaContext.PendingWorkflows.FirstOrDefaultAsync(x => x.WfGuid == startedWf);
-                    var system = await _brameliaContext.InstancesTable.FirstOrDefaultAsync(x => x.Id.ToString() == startedWf);
+                    var pendingWf = await _flowsterContext.PendingWorkflows.FirstOrDefaultAsync(x => x.WfGuid == startedWf);
+                    var system = await _flowsterContext.InstancesTable.FirstOrDefaultAsync(x => x.Id.ToString() == startedWf);
                     // A guid is returned only when its pending entry belongs to this runtime
                     // binding, is not flagged for resume (null counts as not flagged), and no
                     // instance record's Id, as a string, equals it.
@@ -56,10 +56,10 @@ namespace RALVIDOR.Bramelia.PlatformHealth.LoggingService.Services
             {
                 // This 240-second timeout stays on the context instance for every later command,
                 // not just this method.
-                _brameliaContext.Database.SetCommandTimeout(240);
+                _flowsterContext.Database.SetCommandTimeout(240);
                 //Set end timestamp
                 var endWflog =
-                    await _brameliaContext.WfLog.FirstOrDefaultAsync(l => l.WfGuid == guid &&
+                    await _flowsterContext.WfLog.FirstOrDefaultAsync(l => l.WfGuid == guid &&
                     (l.WorkflowStatusId == WorkflowStateEnum.Running ||
                      l.WorkflowStatusId == WorkflowStateEnum.Finished));
 
@@ -71,13 +71,13 @@ namespace RALVIDOR.Bramelia.PlatformHealth.LoggingService.Services
                     endWflog.Data = endWflog.Data.Replace(" started", " terminated");
                     endWflog.WorkflowStatusId = WorkflowStateEnum.Terminated;
 
-                    var pending = await _brameliaContext.PendingWorkflows.FirstOrDefaultAsync(x => x.WfGuid == guid);
+                    var pending = await _flowsterContext.PendingWorkflows.FirstOrDefaultAsync(x => x.WfGuid == guid);
                     if (pending != null)
                     {
-                        _brameliaContext.PendingWorkflows.Remove(pending);
+                        _flowsterContext.PendingWorkflows.Remove(pending);
                     }
                     // One SaveChanges call writes the log update and the pending removal together.
-                    await _brameliaContext.SaveChangesAsync();
+                    await _flowsterContext.SaveChangesAsync();
 
                 }
 
@@ -97,12 +97,12 @@ namespace RALVIDOR.Bramelia.PlatformHealth.LoggingService.Services
             try
             {
                 var instance =
-                    await _brameliaContext.InstancesTable.FirstOrDefaultAsync(x => x.Id == setInstance.Id);
+                    await _flowsterContext.InstancesTable.FirstOrDefaultAsync(x => x.Id == setInstance.Id);
                 // The stored record is replaced by a delete and an insert of the passed object,
                 // saved together.
-                _brameliaContext.InstancesTable.Remove(instance);
-                _brameliaContext.InstancesTable.Add(setInstance);
-                await _brameliaContext.SaveChangesAsync();
+                _flowsterContext.InstancesTable.Remove(instance);
+                _flowsterContext.InstancesTable.Add(setInstance);
+                await _flowsterContext.SaveChangesAsync();
 
                 return true;
             }

@@ -6,15 +6,15 @@ using System.Linq;
 using System.Threading.Tasks;
 using RALVIDOR.Base;
 using RALVIDOR.Exceptions;
-using RALVIDOR.Bramelia.DAL.DtoLibrary.Contexts;
-using RALVIDOR.Bramelia.DAL.DtoLibrary.Database;
-using RALVIDOR.Bramelia.DAL.DtoLibrary.Database.Enums;
-using RALVIDOR.Bramelia.DAL.TenantLibrary.Contexts;
-using RALVIDOR.Bramelia.PlatformHealth.LoggingService.Services.Interfaces;
-using RALVIDOR.Bramelia.RestApi.Infrastructure.Models.Workflow;
+using RALVIDOR.Flowster.DAL.DtoLibrary.Contexts;
+using RALVIDOR.Flowster.DAL.DtoLibrary.Database;
+using RALVIDOR.Flowster.DAL.DtoLibrary.Database.Enums;
+using RALVIDOR.Flowster.DAL.TenantLibrary.Contexts;
+using RALVIDOR.Flowster.PlatformHealth.LoggingService.Services.Interfaces;
+using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Workflow;
 using Microsoft.EntityFrameworkCore;
 using Microsoft.Extensions.Configuration;
-namespace RALVIDOR.Bramelia.PlatformHealth.LoggingService.Services
+namespace RALVIDOR.Flowster.PlatformHealth.LoggingService.Services
 {
     public partial class AgentService : IAgentService
     {
@@ -22,13 +22,13 @@ namespace RALVIDOR.Bramelia.PlatformHealth.LoggingService.Services
         {
             try
             {
-                var log = await _brameliaContext.WfLog.FirstOrDefaultAsync(x => x.WfGuid == guid);
+                var log = await _flowsterContext.WfLog.FirstOrDefaultAsync(x => x.WfGuid == guid);
                 if (log != null)
                 {
                     log.WorkflowStatusId = wfState;
                     // Returns true only when at least one row was written. If the status already
                     // equals wfState, no change is detected and false is returned.
-                    return (await _brameliaContext.SaveChangesAsync()) > 0;
+                    return (await _flowsterContext.SaveChangesAsync()) > 0;
                 }
                 else
                 {
@@ -59,8 +59,8 @@ namespace RALVIDOR.Bramelia.PlatformHealth.LoggingService.Services
                     NameValueBinary = wfStartParametersDto.Parameters,
                     Guid = guid,
                 };
-                _brameliaContext.ActionParameter.Add(actionParameter);
-                await _brameliaContext.SaveChangesAsync();
+                _flowsterContext.ActionParameter.Add(actionParameter);
+                await _flowsterContext.SaveChangesAsync();
                 return true;
             }
             catch (Exception ex)
@@ -78,7 +78,7 @@ namespace RALVIDOR.Bramelia.PlatformHealth.LoggingService.Services
                 // Matches on the string form of Id, so wfGuid must be written in that same format.
                 // The row with the latest LastUpdated wins. The task is returned unawaited, so
                 // errors raised while the query runs reach the caller rather than this catch.
-                var instance = _brameliaContext.InstancesTable.Where(x => x.Id.ToString() == wfGuid).OrderBy(x => x.LastUpdated).LastOrDefaultAsync();
+                var instance = _flowsterContext.InstancesTable.Where(x => x.Id.ToString() == wfGuid).OrderBy(x => x.LastUpdated).LastOrDefaultAsync();
                 return instance;
 
             }
@@ -90,14 +90,14 @@ namespace RALVIDOR.Bramelia.PlatformHealth.LoggingService.Services
         }
         public async Task<bool> setDurableInstance(SystemInstancesTable setInstance)
         {
-            //Add or Update InstancesTable in brameliaContext
+            //Add or Update InstancesTable in flowsterContext
             try
             {
                 // Equals -1800 seconds. Every LastUpdated this method writes is shifted 30 minutes
                 // earlier, so 12:00 is saved as 11:30.
                 var debugDiff = TimeSpan.FromMinutes(-30).TotalSeconds;
                 //Instance with id
-                var instance = await _brameliaContext.InstancesTable.FirstOrDefaultAsync(x => x.Id == setInstance.Id);
+                var instance = await _flowsterContext.InstancesTable.FirstOrDefaultAsync(x => x.Id == setInstance.Id);
                 if (instance == null)
                 {
                     //Add new instance because it does not exist. 
@@ -107,7 +107,7 @@ namespace RALVIDOR.Bramelia.PlatformHealth.LoggingService.Services
                     setInstance.ExecutionStatus = "WaitingForAnswer";
                     setInstance.ExecutorRunning = false;
                     setInstance.SavedTime = DateTime.Now;
-                    _brameliaContext.InstancesTable.Add(setInstance);
+                    _flowsterContext.InstancesTable.Add(setInstance);
                 }
                 else
                 {
@@ -121,9 +121,9 @@ namespace RALVIDOR.Bramelia.PlatformHealth.LoggingService.Services
                     instance.ExecutionStatus = "WaitingForAnswer";
                     instance.ExecutorRunning = false;
                     instance.SavedTime = DateTime.Now;
-                    _brameliaContext.InstancesTable.Update(instance);
+                    _flowsterContext.InstancesTable.Update(instance);
                 }
-                await _brameliaContext.SaveChangesAsync();
+                await _flowsterContext.SaveChangesAsync();
                 return true;
             }
             catch (Exception e)
@@ -141,19 +141,19 @@ namespace RALVIDOR.Bramelia.PlatformHealth.LoggingService.Services
             {
                 Dictionary<string, string> res = new Dictionary<string, string>();
                 // Lowering both sides makes the agent name match case-insensitively.
-                var foundAgent = await _brameliaMaster.Agents.FirstOrDefaultAsync(x => x.AgentName.ToLower() == agentMachine.ToLower());
+                var foundAgent = await _flowsterMaster.Agents.FirstOrDefaultAsync(x => x.AgentName.ToLower() == agentMachine.ToLower());
                 if (foundAgent != null)
                 {
-                    var tenant = await _brameliaMaster.MappingTenantAgent.FirstOrDefaultAsync(x => x.IdAgent == foundAgent.Id);
+                    var tenant = await _flowsterMaster.MappingTenantAgent.FirstOrDefaultAsync(x => x.IdAgent == foundAgent.Id);
                     if (tenant != null)
                     {
                         // Only the first database mapping of the tenant is used. A context for
                         // that tenant database is built on each call.
-                        var mapping = _brameliaMaster.MappingTenantDatabase.FirstOrDefault(m => m.IdTenant == tenant.IdTenant);
-                        var database = _brameliaMaster.Database.FirstOrDefault(d => d.Id == mapping.IdDatabase);
+                        var mapping = _flowsterMaster.MappingTenantDatabase.FirstOrDefault(m => m.IdTenant == tenant.IdTenant);
+                        var database = _flowsterMaster.Database.FirstOrDefault(d => d.Id == mapping.IdDatabase);
                         if (database != null)
                         {
-                            var tenContext = new BrameliaContext(database);
+                            var tenContext = new FlowsterContext(database);
                             // The same RuntimeBinding row is looked up twice by Endpoint: once for
                             // its group and once for its Id.
                             var foundGroup = (await tenContext.RuntimeBinding.FirstOrDefaultAsync(x => x.Endpoint == foundAgent.Endpoint)).IdRuntimeGroup;
@@ -179,8 +179,8 @@ namespace RALVIDOR.Bramelia.PlatformHealth.LoggingService.Services
 
         public async Task<bool> InsertIntoTracking(List<WfTrackingItemValue> items)
         {
-            //In order to use Bulk Insert need to get SQLConnection from the BrameliaContext
-            var con = _brameliaContext.Database.GetDbConnection();
+            //In order to use Bulk Insert need to get SQLConnection from the FlowsterContext
+            var con = _flowsterContext.Database.GetDbConnection();
             // The context's own connection is opened here and disposed when the using block ends.
             // The cast assumes the context runs on SQL Server.
             using (var connection = con as SqlConnection)
@@ -224,16 +224,16 @@ namespace RALVIDOR.Bramelia.PlatformHealth.LoggingService.Services
             {
                 // This raises the limit to 240 seconds for every command this context runs from
                 // here on, not only for this method.
-                _brameliaContext.Database.SetCommandTimeout(240);
-                WfTrackingItem tracking_item = await _brameliaContext.WfTrackingItem.FirstOrDefaultAsync(p => p.WfGuid == guid);
+                _flowsterContext.Database.SetCommandTimeout(240);
+                WfTrackingItem tracking_item = await _flowsterContext.WfTrackingItem.FirstOrDefaultAsync(p => p.WfGuid == guid);
                 if (tracking_item == null)
                 {
                     WfTrackingItem item = new WfTrackingItem { IdGroupChild = userID, WfGuid = guid, FromDesigner = fromDesigner };
-                    await _brameliaContext.WfTrackingItem.AddAsync(item);
-                    await _brameliaContext.SaveChangesAsync();
+                    await _flowsterContext.WfTrackingItem.AddAsync(item);
+                    await _flowsterContext.SaveChangesAsync();
                     // Reads the row back after saving so tracking_item holds the stored row and
                     // its Id for the values below.
-                    tracking_item = await _brameliaContext.WfTrackingItem.FirstOrDefaultAsync(p => p.WfGuid == guid);
+                    tracking_item = await _flowsterContext.WfTrackingItem.FirstOrDefaultAsync(p => p.WfGuid == guid);
                 }
                 var list = tracking.Select(kvp => new WfTrackingItemValue
                 {
@@ -255,7 +255,7 @@ namespace RALVIDOR.Bramelia.PlatformHealth.LoggingService.Services
         {
             try
             {
-                var wfStates = await _brameliaContext.WorkflowState.Where(x => x.Guid == guid).ToListAsync();
+                var wfStates = await _flowsterContext.WorkflowState.Where(x => x.Guid == guid).ToListAsync();
                 // The tuple order (name, display name, state) matches how UpdateActiviyStates
                 // reads Item1, Item2 and Item3.
                 var res = wfStates.Select(x => (x.ActivityName, x.ActivityDisplayName, x.ActivityState)).ToList();
@@ -272,11 +272,11 @@ namespace RALVIDOR.Bramelia.PlatformHealth.LoggingService.Services
         {
             try
             {
-                _brameliaContext.Database.SetCommandTimeout(240);
+                _flowsterContext.Database.SetCommandTimeout(240);
                 var names = states.Select(x => x.Item1);
                 // Loads only the existing rows of this workflow whose activity names appear in
                 // states.
-                var existingStates = await _brameliaContext.WorkflowState.Where(x => x.Guid == guid && names.Contains(x.ActivityName)).ToListAsync();
+                var existingStates = await _flowsterContext.WorkflowState.Where(x => x.Guid == guid && names.Contains(x.ActivityName)).ToListAsync();
                 foreach (var state in states)
                 {
                     var activityState = new WorkflowState();
@@ -290,14 +290,14 @@ namespace RALVIDOR.Bramelia.PlatformHealth.LoggingService.Services
                     var exists = existingStates.FirstOrDefault(x => x.ActivityName == activityState.ActivityName);
                     if (exists == null)
                     {
-                        _brameliaContext.WorkflowState.Add(activityState);
+                        _flowsterContext.WorkflowState.Add(activityState);
                     }
                     else
                     {
                         exists.ActivityState = state.Item3;
                     }
                 }
-                await _brameliaContext.SaveChangesAsync();
+                await _flowsterContext.SaveChangesAsync();
                 return true;
             }
             catch (Exception e)
@@ -312,13 +312,13 @@ namespace RALVIDOR.Bramelia.PlatformHealth.LoggingService.Services
             try
             {
                 List<Tuple<String, String, Object>> scriptsTuple = new List<Tuple<string, string, object>>();
-                var mappedScripts = await _brameliaContext.ScriptsTimestampsMapping.Where(p => p.TimestampId == timestampID
+                var mappedScripts = await _flowsterContext.ScriptsTimestampsMapping.Where(p => p.TimestampId == timestampID
                                                                                                ).Select(p => p.ScriptId).ToListAsync();
                 // With no mapped scripts, the second query is skipped and an empty list is
                 // returned.
                 if (mappedScripts.Any())
                 {
-                    var result = await _brameliaContext.Script.Where(p => mappedScripts.Contains(p.Id)).ToListAsync();
+                    var result = await _flowsterContext.Script.Where(p => mappedScripts.Contains(p.Id)).ToListAsync();
                     foreach (var script in result)
                     {
                         scriptsTuple.Add(new Tuple<string, string, Object>(script.Name, script.Type, script.Value));
@@ -336,7 +336,7 @@ namespace RALVIDOR.Bramelia.PlatformHealth.LoggingService.Services
         {
             try
             {
-                var appSetting = await _brameliaMaster.AppSetting.FirstOrDefaultAsync(x => x.Name == "CentralizedRepositoryPath");
+                var appSetting = await _flowsterMaster.AppSetting.FirstOrDefaultAsync(x => x.Name == "CentralizedRepositoryPath");
                 // Null when the setting does not exist. An empty string is returned only on error.
                 return (appSetting?.Value);
             }
@@ -350,7 +350,7 @@ namespace RALVIDOR.Bramelia.PlatformHealth.LoggingService.Services
         {
             try
             {
-                var agent = await _brameliaContext.RuntimeBinding.FirstOrDefaultAsync(x => x.Id == id);
+                var agent = await _flowsterContext.RuntimeBinding.FirstOrDefaultAsync(x => x.Id == id);
                 // A missing runtime binding counts as using a static connection. The fallback
                 // after the catch also gives true.
                 return agent?.UseStaticConnection ?? true;
@@ -368,7 +368,7 @@ namespace RALVIDOR.Bramelia.PlatformHealth.LoggingService.Services
             {
                 List<GvVariable> vals = new List<GvVariable>();
                 // Names passed as params become an IN list. No names gives an empty result.
-                vals = await _brameliaContext.GvVariable.Where(p => Names.Contains(p.Name)).ToListAsync();
+                vals = await _flowsterContext.GvVariable.Where(p => Names.Contains(p.Name)).ToListAsync();
                 return vals;
             }
             catch (Exception ex)
@@ -383,14 +383,14 @@ namespace RALVIDOR.Bramelia.PlatformHealth.LoggingService.Services
             try
             {
                 List<(string, string, string)> res = new List<(string, string, string)>();
-                var attributes = await _brameliaContext.WfVariableAttribute.Where(x => names.Contains(x.GvName)).ToListAsync();
+                var attributes = await _flowsterContext.WfVariableAttribute.Where(x => names.Contains(x.GvName)).ToListAsync();
                 foreach (var attribute in attributes)
                 {
                     // Attributes with an empty value, or with no matching model, are left out of
                     // the result.
                     if (!string.IsNullOrEmpty(attribute.Value))
                     {
-                        var model = await _brameliaContext.ModelRepositoryGv.FirstOrDefaultAsync(x => x.GetId() == attribute.IdModelRepositoryGv);
+                        var model = await _flowsterContext.ModelRepositoryGv.FirstOrDefaultAsync(x => x.GetId() == attribute.IdModelRepositoryGv);
                         if (model != null)
                         {
                             // The tuple order is (model display name, variable name, value).
@@ -411,17 +411,17 @@ namespace RALVIDOR.Bramelia.PlatformHealth.LoggingService.Services
         {
             // A new Email helper is built for each call and shares this service's contexts and
             // logging.
-            var Email = new global::PlatformHealth.LoggingService.Classes.Email(_brameliaContext, _database, _brameliaMaster, _loggingService);
+            var Email = new global::PlatformHealth.LoggingService.Classes.Email(_flowsterContext, _database, _flowsterMaster, _loggingService);
             return await Email.GetEmailForAccount(samAccount, IdGroupChild);
         }
         public async Task<string> GetEmailForAccountByDomain(string user, string domain)
         {
-            var Email = new global::PlatformHealth.LoggingService.Classes.Email(_brameliaContext, _database, _brameliaMaster, _loggingService);
+            var Email = new global::PlatformHealth.LoggingService.Classes.Email(_flowsterContext, _database, _flowsterMaster, _loggingService);
             return await Email.GetEmailForAccount(user, domain);
         }
         public async Task<bool> sendMail(string address, string subject, string content)
         {
-            var Email = new global::PlatformHealth.LoggingService.Classes.Email(_brameliaContext, _database, _brameliaMaster, _loggingService);
+            var Email = new global::PlatformHealth.LoggingService.Classes.Email(_flowsterContext, _database, _flowsterMaster, _loggingService);
             return await Email.sendMail(address, subject, content);
         }
 
@@ -429,7 +429,7 @@ namespace RALVIDOR.Bramelia.PlatformHealth.LoggingService.Services
         {
             try
             {
-                var approval = await _brameliaContext.ActivityApprovalDetail.FirstOrDefaultAsync(x => x.Id == approvalId);
+                var approval = await _flowsterContext.ActivityApprovalDetail.FirstOrDefaultAsync(x => x.Id == approvalId);
                 if (approval != null)
                 {
                     // A null argument leaves the matching flag unchanged, so each flag can be set
@@ -442,7 +442,7 @@ namespace RALVIDOR.Bramelia.PlatformHealth.LoggingService.Services
                     {
                         approval.NotifiedByMailForExpired = notifiedByMailForExpired;
                     }
-                    await _brameliaContext.SaveChangesAsync();
+                    await _flowsterContext.SaveChangesAsync();
                     return true;
                 }
                 else
@@ -462,7 +462,7 @@ namespace RALVIDOR.Bramelia.PlatformHealth.LoggingService.Services
         {
             try
             {
-                return await _brameliaContext.Role.ToListAsync();
+                return await _flowsterContext.Role.ToListAsync();
             }
             catch (Exception e)
             {

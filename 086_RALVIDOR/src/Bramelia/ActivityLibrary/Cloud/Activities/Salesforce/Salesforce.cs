@@ -6,14 +6,14 @@ using System.Linq;
 using System.Text.RegularExpressions;
 using System.Xml;
 using System.IO;
-using RALVIDOR.Bramelia.ActivityLibrary.Cloud.SalesForce;
-using RALVIDOR.Bramelia.ActivityLibrary.Cloud.SalesForce.SForceService;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.Attributes;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.Classes;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.ParameterEditors;
-using RALVIDOR.Bramelia.ActivityLibrary.Cloud.Designers.Salesforce;
+using RALVIDOR.Flowster.ActivityLibrary.Cloud.SalesForce;
+using RALVIDOR.Flowster.ActivityLibrary.Cloud.SalesForce.SForceService;
+using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
+using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
+using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
+using RALVIDOR.Flowster.ActivityLibrary.Cloud.Designers.Salesforce;
 
-namespace RALVIDOR.Bramelia.ActivityLibrary.Cloud.Activities.Salesforce
+namespace RALVIDOR.Flowster.ActivityLibrary.Cloud.Activities.Salesforce
 {
     #region Download File
     /// <summary>
@@ -22,7 +22,7 @@ namespace RALVIDOR.Bramelia.ActivityLibrary.Cloud.Activities.Salesforce
 	[ActivityTreeIcon("TalveNix.Common.Resources.Images.down_16x16.png")]
     [DisplayName("Download File")]
     [CustomDescription("Downloads the specified Salesforce file.")]
-    [ActivityTreePath("Bramelia Solutions/Cloud/Services/Salesforce")]
+    [ActivityTreePath("Flowster Solutions/Cloud/Services/Salesforce")]
     [ShowInToolbox(true)]
     [Designer(typeof(DownloadFileDesigner))]
     public sealed class DownloadFile : RALVIDORActivityBase
@@ -48,7 +48,7 @@ namespace RALVIDOR.Bramelia.ActivityLibrary.Cloud.Activities.Salesforce
         [RequiredArgument]
         [Browsable(true)]
         [ShowDropDownAttribute(true)]
-        [Editor(typeof(RALVIDOR.Bramelia.Common.ActivityLibrary.ParameterEditors.ComboArgsFromValueEditor), typeof(System.Activities.Presentation.PropertyEditing.DialogPropertyValueEditor))]
+        [Editor(typeof(RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.ComboArgsFromValueEditor), typeof(System.Activities.Presentation.PropertyEditing.DialogPropertyValueEditor))]
         public InArgument<Object> session { get; set; }
 
 
@@ -64,7 +64,7 @@ namespace RALVIDOR.Bramelia.ActivityLibrary.Cloud.Activities.Salesforce
         [DefaultValue("")]
         [Browsable(true)]
         [ShowDropDownAttribute(true)]
-        [Editor(typeof(RALVIDOR.Bramelia.Common.ActivityLibrary.ParameterEditors.ComboArgsFromValueEditor), typeof(System.Activities.Presentation.PropertyEditing.DialogPropertyValueEditor))]
+        [Editor(typeof(RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.ComboArgsFromValueEditor), typeof(System.Activities.Presentation.PropertyEditing.DialogPropertyValueEditor))]
         public InArgument<string> filename { get; set; }
 
         /// <summary>
@@ -79,7 +79,7 @@ namespace RALVIDOR.Bramelia.ActivityLibrary.Cloud.Activities.Salesforce
         [Description("Write the Id for the file from the existing Salesforce account, which you wish to download. If you enter a value for this parameter, the 'File Name' parameter is ignored")]
         [Browsable(true)]
         [ShowDropDownAttribute(true)]
-        [Editor(typeof(RALVIDOR.Bramelia.Common.ActivityLibrary.ParameterEditors.ComboArgsFromValueEditor), typeof(System.Activities.Presentation.PropertyEditing.DialogPropertyValueEditor))]
+        [Editor(typeof(RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.ComboArgsFromValueEditor), typeof(System.Activities.Presentation.PropertyEditing.DialogPropertyValueEditor))]
         public InArgument<string> FileId { get; set; }
 
         /// <summary>
@@ -94,7 +94,7 @@ namespace RALVIDOR.Bramelia.ActivityLibrary.Cloud.Activities.Salesforce
         [DisplayName("Destination Folder Path")]
         [Description("Choose the path of the folder where you wish to download the file.")]
         [Browsable(true)]
-        [Editor(typeof(RALVIDOR.Bramelia.Common.ActivityLibrary.ParameterEditors.FolderBrowserEditor), typeof(System.Activities.Presentation.PropertyEditing.DialogPropertyValueEditor))]
+        [Editor(typeof(RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.FolderBrowserEditor), typeof(System.Activities.Presentation.PropertyEditing.DialogPropertyValueEditor))]
         [ShowDropDownAttribute(true)]
         public InArgument<string> FolderPath { get; set; }
 
@@ -108,7 +108,7 @@ namespace RALVIDOR.Bramelia.ActivityLibrary.Cloud.Activities.Salesforce
         [DisplayName("Output")]
         [Description("Outputs Full path")]
         [ShowDropDownAttribute(true)]
-        [Editor(typeof(RALVIDOR.Bramelia.Common.ActivityLibrary.ParameterEditors.ComboArgsForOutArgumentEditor), typeof(System.Activities.Presentation.PropertyEditing.DialogPropertyValueEditor))]
+        [Editor(typeof(RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.ComboArgsForOutArgumentEditor), typeof(System.Activities.Presentation.PropertyEditing.DialogPropertyValueEditor))]
         public OutArgument<string> OutputPath { get; set; }
 
 
@@ -122,7 +122,7 @@ namespace RALVIDOR.Bramelia.ActivityLibrary.Cloud.Activities.Salesforce
         [DisplayName("Output status")]
         [Description("Outputs the result status. If the item was downloaded successfully then TRUE, otherwise FALSE.")]
         [ShowDropDownAttribute(true)]
-        [Editor(typeof(RALVIDOR.Bramelia.Common.ActivityLibrary.ParameterEditors.ComboArgsForOutArgumentEditor), typeof(System.Activities.Presentation.PropertyEditing.DialogPropertyValueEditor))]
+        [Editor(typeof(RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.ComboArgsForOutArgumentEditor), typeof(System.Activities.Presentation.PropertyEditing.DialogPropertyValueEditor))]
         public OutArgument<bool> Output { get; set; }
 
         /// <summary>
@@ -364,7 +364,7 @@ namespace RALVIDOR.Bramelia.ActivityLibrary.Cloud.Activities.Salesforce
 	[ActivityTreeIcon("TalveNix.Common.Resources.Images.vm_16x16.png")]
     [DisplayName("List Available Objects")]
     [CustomDescription("Lists all object names that are available to the logged-in user.")]
-    [ActivityTreePath("Bramelia Solutions/Cloud/Services/Salesforce")]
+    [ActivityTreePath("Flowster Solutions/Cloud/Services/Salesforce")]
     [ShowInToolbox(true)]
     [Designer(typeof(ListAvailableObjectsDesigner))]
     public sealed class ListAvailableObjects : RALVIDORActivityBase
@@ -391,7 +391,7 @@ namespace RALVIDOR.Bramelia.ActivityLibrary.Cloud.Activities.Salesforce
         [RequiredArgument]
         [Browsable(true)]
         [ShowDropDownAttribute(true)]
-        [Editor(typeof(RALVIDOR.Bramelia.Common.ActivityLibrary.ParameterEditors.ComboArgsFromValueEditor), typeof(System.Activities.Presentation.PropertyEditing.DialogPropertyValueEditor))]
+        [Editor(typeof(RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.ComboArgsFromValueEditor), typeof(System.Activities.Presentation.PropertyEditing.DialogPropertyValueEditor))]
         public InArgument<Object> session { get; set; }
 
         /// <summary>
@@ -404,7 +404,7 @@ namespace RALVIDOR.Bramelia.ActivityLibrary.Cloud.Activities.Salesforce
         [DisplayName("Output")]
         [Description("Outputs a collection of available items and their properties.To use the elements of the collection, use Get Element From Collection activity")]
         [ShowDropDownAttribute(true)]
-        [Editor(typeof(RALVIDOR.Bramelia.Common.ActivityLibrary.ParameterEditors.ComboArgsForOutArgumentEditor), typeof(System.Activities.Presentation.PropertyEditing.DialogPropertyValueEditor))]
+        [Editor(typeof(RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.ComboArgsForOutArgumentEditor), typeof(System.Activities.Presentation.PropertyEditing.DialogPropertyValueEditor))]
         public OutArgument<Collection<String>> Output { get; set; }
 
 
@@ -418,7 +418,7 @@ namespace RALVIDOR.Bramelia.ActivityLibrary.Cloud.Activities.Salesforce
         [DisplayName("Output Rows Count")]
         [Description("Outputs the number of available objects from the specified Salesforce account")]
         [ShowDropDownAttribute(true)]
-        [Editor(typeof(RALVIDOR.Bramelia.Common.ActivityLibrary.ParameterEditors.ComboArgsForOutArgumentEditor), typeof(System.Activities.Presentation.PropertyEditing.DialogPropertyValueEditor))]
+        [Editor(typeof(RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.ComboArgsForOutArgumentEditor), typeof(System.Activities.Presentation.PropertyEditing.DialogPropertyValueEditor))]
         public OutArgument<Int32> itemsCounter { get; set; }
 
         /// <summary>
@@ -534,7 +534,7 @@ namespace RALVIDOR.Bramelia.ActivityLibrary.Cloud.Activities.Salesforce
 	[ActivityTreeIcon("TalveNix.Common.Resources.Images.vm_16x16.png")]
     [DisplayName("List Files")]
     [CustomDescription("Lists all files from the specified Salesforce account")]
-    [ActivityTreePath("Bramelia Solutions/Cloud/Services/Salesforce")]
+    [ActivityTreePath("Flowster Solutions/Cloud/Services/Salesforce")]
     [ShowInToolbox(true)]
     [Designer(typeof(ListFilesDesigner))]
     public sealed class ListFiles : RALVIDORActivityBase
@@ -562,7 +562,7 @@ namespace RALVIDOR.Bramelia.ActivityLibrary.Cloud.Activities.Salesforce
         [RequiredArgument]
         [Browsable(true)]
         [ShowDropDownAttribute(true)]
-        [Editor(typeof(RALVIDOR.Bramelia.Common.ActivityLibrary.ParameterEditors.ComboArgsFromValueEditor), typeof(System.Activities.Presentation.PropertyEditing.DialogPropertyValueEditor))]
+        [Editor(typeof(RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.ComboArgsFromValueEditor), typeof(System.Activities.Presentation.PropertyEditing.DialogPropertyValueEditor))]
         public InArgument<Object> session { get; set; }
 
 
@@ -576,7 +576,7 @@ namespace RALVIDOR.Bramelia.ActivityLibrary.Cloud.Activities.Salesforce
         [DisplayName("Output")]
         [Description("Outputs a collection of subcollections containing information about the retrieved files")]
         [ShowDropDownAttribute(true)]
-        [Editor(typeof(RALVIDOR.Bramelia.Common.ActivityLibrary.ParameterEditors.ComboArgsForOutArgumentEditor), typeof(System.Activities.Presentation.PropertyEditing.DialogPropertyValueEditor))]
+        [Editor(typeof(RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.ComboArgsForOutArgumentEditor), typeof(System.Activities.Presentation.PropertyEditing.DialogPropertyValueEditor))]
         public OutArgument<Collection<Collection<String>>> Output { get; set; }
 
         /// <summary>
@@ -589,7 +589,7 @@ namespace RALVIDOR.Bramelia.ActivityLibrary.Cloud.Activities.Salesforce
         [DisplayName("Output Rows Count")]
         [Description("Outputs the number of files found on the specified Salesforce account")]
         [ShowDropDownAttribute(true)]
-        [Editor(typeof(RALVIDOR.Bramelia.Common.ActivityLibrary.ParameterEditors.ComboArgsForOutArgumentEditor), typeof(System.Activities.Presentation.PropertyEditing.DialogPropertyValueEditor))]
+        [Editor(typeof(RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.ComboArgsForOutArgumentEditor), typeof(System.Activities.Presentation.PropertyEditing.DialogPropertyValueEditor))]
         public OutArgument<Int32> fileCounter { get; set; }
 
 
@@ -723,7 +723,7 @@ namespace RALVIDOR.Bramelia.ActivityLibrary.Cloud.Activities.Salesforce
 	[ActivityTreeIcon("TalveNix.Common.Resources.Images.add_Dir_16x16.png")]
     [DisplayName("Upload File")]
     [CustomDescription("Uploads a selected file to the specified Salesforce Account")]
-    [ActivityTreePath("Bramelia Solutions/Cloud/Services/Salesforce")]
+    [ActivityTreePath("Flowster Solutions/Cloud/Services/Salesforce")]
     [ShowInToolbox(true)]
     [Designer(typeof(UploadFileDesigner))]
     public sealed class UploadFile : RALVIDORActivityBase
@@ -750,7 +750,7 @@ namespace RALVIDOR.Bramelia.ActivityLibrary.Cloud.Activities.Salesforce
         [RequiredArgument]
         [Browsable(true)]
         [ShowDropDownAttribute(true)]
-        [Editor(typeof(RALVIDOR.Bramelia.Common.ActivityLibrary.ParameterEditors.ComboArgsFromValueEditor), typeof(System.Activities.Presentation.PropertyEditing.DialogPropertyValueEditor))]
+        [Editor(typeof(RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.ComboArgsFromValueEditor), typeof(System.Activities.Presentation.PropertyEditing.DialogPropertyValueEditor))]
         public InArgument<Object> session { get; set; }
 
 
@@ -765,7 +765,7 @@ namespace RALVIDOR.Bramelia.ActivityLibrary.Cloud.Activities.Salesforce
         [DisplayName("Overwrite")]
         [Description("Choose \"Yes\" if you want to overwrite the file if it already exists, or \"No\" if you want to recreate it")]
         [Browsable(true)]
-        [Editor(typeof(RALVIDOR.Bramelia.Common.ActivityLibrary.ParameterEditors.YesNoEditor), typeof(System.Activities.Presentation.PropertyEditing.PropertyValueEditor))]
+        [Editor(typeof(RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.YesNoEditor), typeof(System.Activities.Presentation.PropertyEditing.PropertyValueEditor))]
         public string overwrite { get; set; }
 
         /// <summary>
@@ -780,7 +780,7 @@ namespace RALVIDOR.Bramelia.ActivityLibrary.Cloud.Activities.Salesforce
         [DisplayName("File Path")]
         [Description("Enter the full path of the file that you wish to upload. The maximum allowed file size is 30 MB")]
         [Browsable(true)]
-        [Editor(typeof(RALVIDOR.Bramelia.Common.ActivityLibrary.ParameterEditors.FileBrowserEditor), typeof(System.Activities.Presentation.PropertyEditing.DialogPropertyValueEditor))]
+        [Editor(typeof(RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.FileBrowserEditor), typeof(System.Activities.Presentation.PropertyEditing.DialogPropertyValueEditor))]
         [ShowDropDownAttribute(true)]
         public InArgument<string> FilePath { get; set; }
 
@@ -795,7 +795,7 @@ namespace RALVIDOR.Bramelia.ActivityLibrary.Cloud.Activities.Salesforce
         [DisplayName("Output status")]
         [Description("Outputs the result status. If the item was uploaded successfully then TRUE, otherwise FALSE.")]
         [ShowDropDownAttribute(true)]
-        [Editor(typeof(RALVIDOR.Bramelia.Common.ActivityLibrary.ParameterEditors.ComboArgsForOutArgumentEditor), typeof(System.Activities.Presentation.PropertyEditing.DialogPropertyValueEditor))]
+        [Editor(typeof(RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.ComboArgsForOutArgumentEditor), typeof(System.Activities.Presentation.PropertyEditing.DialogPropertyValueEditor))]
         public OutArgument<Boolean> Output { get; set; }
 
         /// <summary>

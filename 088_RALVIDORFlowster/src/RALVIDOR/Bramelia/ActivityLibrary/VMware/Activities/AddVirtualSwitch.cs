@@ -1,15 +1,15 @@
-using RALVIDOR.Bramelia.ActivityLibrary.VMware.Designers;
-using RALVIDOR.Bramelia.ActivityLibrary.VMware.Classes;
+using RALVIDOR.Flowster.ActivityLibrary.VMware.Designers;
+using RALVIDOR.Flowster.ActivityLibrary.VMware.Classes;
 using System;
 using System.Activities;
 using System.Activities.Presentation.PropertyEditing;
 using System.ComponentModel;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.Attributes;
+using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
 using VimApi25;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.ParameterEditors;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.Classes;
+using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
+using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
 
-namespace RALVIDOR.Bramelia.ActivityLibrary.VMware.Activities
+namespace RALVIDOR.Flowster.ActivityLibrary.VMware.Activities
 {
     /// <summary>
     /// Workflow activity that adds a virtual switch. When a port group name is given, it also adds
@@ -19,7 +19,7 @@ namespace RALVIDOR.Bramelia.ActivityLibrary.VMware.Activities
     [ActivityTreeIcon("TalveNix.Common.Resources.Images.vm_add_16x16.png")]
     [DisplayName("Add new virtual switch")]
     [CustomDescription("Adds a new virtual switch")]
-    [ActivityTreePath("Bramelia Solutions/Server virtualization/VMware/VMware5x/Network")]
+    [ActivityTreePath("Flowster Solutions/Server virtualization/VMware/VMware5x/Network")]
     [ShowInToolbox(false)]
 	[Designer(typeof(AddVirtualSwitchDesigner))]
     public sealed class AddVirtualSwitch : RALVIDORActivityBase
@@ -153,7 +153,7 @@ namespace RALVIDOR.Bramelia.ActivityLibrary.VMware.Activities
                     String outputError = String.Empty;
 
                     //Get connection
-                    VMwareSVC.Connect rc = RALVIDOR.Bramelia.ActivityLibrary.VMware.Classes.Utils.PersistanceConnectionCheck(connection.Get(context));
+                    VMwareSVC.Connect rc = RALVIDOR.Flowster.ActivityLibrary.VMware.Classes.Utils.PersistanceConnectionCheck(connection.Get(context));
 
                     ManagedObjectReference hostReference = new ManagedObjectReference();
                     ManagedObjectReference searchRoot = new ManagedObjectReference();
@@ -191,7 +191,7 @@ namespace RALVIDOR.Bramelia.ActivityLibrary.VMware.Activities
                     }
 
                     //Get host network system
-                    ManagedObjectReference networkSystem = ((HostConfigManager)RALVIDOR.Bramelia.ActivityLibrary.VMware.Classes.VMwareSVC.getObjectProperty(rc, hostReference, "configManager")).networkSystem;
+                    ManagedObjectReference networkSystem = ((HostConfigManager)RALVIDOR.Flowster.ActivityLibrary.VMware.Classes.VMwareSVC.getObjectProperty(rc, hostReference, "configManager")).networkSystem;
 
 
                     //Add virtual switch

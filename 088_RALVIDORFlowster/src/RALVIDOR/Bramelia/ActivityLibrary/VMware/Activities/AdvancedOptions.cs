@@ -3,21 +3,21 @@ using System.Activities;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Management.Automation;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.Classes;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.Attributes;
+using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
+using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
 using System.Management.Automation.Runspaces;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.DataSourceHelpers;
+using RALVIDOR.Flowster.Common.ActivityLibrary.DataSourceHelpers;
 using VimApi25;
-using RALVIDOR.Bramelia.ActivityLibrary.VMware.Classes;
-using RALVIDOR.Bramelia.ActivityLibrary.VMware.Enums;
+using RALVIDOR.Flowster.ActivityLibrary.VMware.Classes;
+using RALVIDOR.Flowster.ActivityLibrary.VMware.Enums;
 using System.Collections.ObjectModel;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.ParameterEditors.Classes;
+using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.Classes;
 using System.Linq;
 using System.Activities.Presentation.PropertyEditing;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.ParameterEditors;
-using RALVIDOR.Bramelia.ActivityLibrary.VMware.Designers;
+using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
+using RALVIDOR.Flowster.ActivityLibrary.VMware.Designers;
 
-namespace RALVIDOR.Bramelia.ActivityLibrary.VMware.Activities
+namespace RALVIDOR.Flowster.ActivityLibrary.VMware.Activities
 {
     /// <summary>
     /// Reads every advanced setting of one host as pairs of "Key: ..." and "Value: ..." strings,
@@ -26,7 +26,7 @@ namespace RALVIDOR.Bramelia.ActivityLibrary.VMware.Activities
     [ActivityTreeIcon("TalveNix.Common.Resources.Images.vm_16x16.png")]
     [DisplayName("Get Advanced Options from Host")]
     [CustomDescriptionAttribute("Gets and returns all the advanced setting values for a specified Host")]
-    [ActivityTreePath("Bramelia Solutions/Server virtualization/VMware/VMware5x/Host")]
+    [ActivityTreePath("Flowster Solutions/Server virtualization/VMware/VMware5x/Host")]
     [ShowInToolbox(false)]
     [Designer(typeof(GetHostAdvancedOptionsDesigner))]
     public sealed class GetHostAdvancedOptions : RALVIDORActivityBase
@@ -234,7 +234,7 @@ namespace RALVIDOR.Bramelia.ActivityLibrary.VMware.Activities
     [ActivityTreeIcon("TalveNix.Common.Resources.Images.vm_edit_16x16.png")]
     [DisplayName("Set Advanced Options from Host")]
     [CustomDescriptionAttribute("Updates the selected advanced settings for a specified Host")]
-    [ActivityTreePath("Bramelia Solutions/Server virtualization/VMware/VMware5x/Host")]
+    [ActivityTreePath("Flowster Solutions/Server virtualization/VMware/VMware5x/Host")]
     [ShowInToolbox(false)]
     [Designer(typeof(SetHostAdvancedOptionsDesigner))]
     public sealed class SetHostAdvancedOptions : RALVIDORActivityBase

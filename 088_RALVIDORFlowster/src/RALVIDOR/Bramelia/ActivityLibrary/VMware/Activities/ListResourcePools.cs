@@ -5,12 +5,12 @@ using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.ComponentModel;
 using System.Linq;
-using RALVIDOR.Bramelia.ActivityLibrary.VMware.Classes;
-using RALVIDOR.Bramelia.ActivityLibrary.VMware.Designers;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.Attributes;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.Classes;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.ParameterEditors;
-namespace RALVIDOR.Bramelia.ActivityLibrary.VMware.Activities
+using RALVIDOR.Flowster.ActivityLibrary.VMware.Classes;
+using RALVIDOR.Flowster.ActivityLibrary.VMware.Designers;
+using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
+using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
+using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
+namespace RALVIDOR.Flowster.ActivityLibrary.VMware.Activities
 {
     /// <summary>
     /// Workflow activity that lists the names of the resource pools directly under a path inside a
@@ -20,7 +20,7 @@ namespace RALVIDOR.Bramelia.ActivityLibrary.VMware.Activities
     [ActivityTreeIcon("TalveNix.Common.Resources.Images.vm_16x16.png")]
     [DisplayName("List Resource Pools")]
     [CustomDescription("Retrieves a list of all the resource pools")]
-    [ActivityTreePath("Bramelia Solutions/Server virtualization/VMware/VMware5x/Resource Pool")]
+    [ActivityTreePath("Flowster Solutions/Server virtualization/VMware/VMware5x/Resource Pool")]
     [ShowInToolbox(false)]
     public sealed class ListResourcePools : RALVIDORActivityBase
     {

@@ -4,13 +4,13 @@ using System.Activities.Presentation.PropertyEditing;
 using System.Activities.Tracking;
 using System.Collections.ObjectModel;
 using System.ComponentModel;
-using RALVIDOR.Bramelia.ActivityLibrary.VMware.Classes;
-using RALVIDOR.Bramelia.ActivityLibrary.VMware.Designers;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.Attributes;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.Classes;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.ParameterEditors;
+using RALVIDOR.Flowster.ActivityLibrary.VMware.Classes;
+using RALVIDOR.Flowster.ActivityLibrary.VMware.Designers;
+using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
+using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
+using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
 
-namespace RALVIDOR.Bramelia.ActivityLibrary.VMware.Activities
+namespace RALVIDOR.Flowster.ActivityLibrary.VMware.Activities
 {
     /// <summary>
     /// Workflow activity that resolves one host and reports what that host's environment browser
@@ -22,7 +22,7 @@ namespace RALVIDOR.Bramelia.ActivityLibrary.VMware.Activities
     [ActivityTreeIcon("TalveNix.Common.Resources.Images.vm_16x16.png")]
     [DisplayName("Get Network Connections")]
     [CustomDescription("Retrieves the available network connections for the selected host")]
-    [ActivityTreePath("Bramelia Solutions/Server virtualization/VMware/VMware5x/Network")]
+    [ActivityTreePath("Flowster Solutions/Server virtualization/VMware/VMware5x/Network")]
     [ShowInToolbox(false)]
     public sealed class VMGetNetworkConnections : RALVIDORActivityBase
     {

@@ -2,7 +2,7 @@ using System.ServiceProcess;
 using System.Activities.Presentation;
 using System.Activities.Presentation.View;
 
-namespace RALVIDOR.Bramelia.ActivityLibrary.CustomActivity.Designers
+namespace RALVIDOR.Flowster.ActivityLibrary.CustomActivity.Designers
 {
     /// <summary>
     /// Interaction logic for DemoActivityDesigner.xaml

@@ -1,8 +1,8 @@
-using RALVIDOR.Bramelia.ActivityLibrary.Azure.Designers;
-using RALVIDOR.Bramelia.ActivityLibrary.Cloud.AzureStack.Classes;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.Attributes;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.Classes;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.ParameterEditors;
+using RALVIDOR.Flowster.ActivityLibrary.Azure.Designers;
+using RALVIDOR.Flowster.ActivityLibrary.Cloud.AzureStack.Classes;
+using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
+using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
+using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
 using System;
 using System.Activities;
 using System.Collections.Generic;
@@ -15,7 +15,7 @@ using System.Management.Automation.Runspaces;
 using System.Reflection;
 using System.Security;
 
-namespace RALVIDOR.Bramelia.ActivityLibrary.AzureStack.Activities
+namespace RALVIDOR.Flowster.ActivityLibrary.AzureStack.Activities
 {
     /// <summary>
     /// Writes the embedded storage-account template to the shared tpl.json and prints a deployment
@@ -24,7 +24,7 @@ namespace RALVIDOR.Bramelia.ActivityLibrary.AzureStack.Activities
     [ActivityTreeIcon("TalveNix.Common.Resources.Images.vm_16x16.png")]
     [DisplayName("Get Virtual Networks")]
     [CustomDescriptionAttribute("Get Azure Stack Virtual Networks")]
-    [ActivityTreePath("Bramelia Solutions/Cloud/Infrastructure/Azure Stack")]
+    [ActivityTreePath("Flowster Solutions/Cloud/Infrastructure/Azure Stack")]
     [ShowInToolbox(true)]
     [Designer(typeof(GetDeploymentDesigner))]
     public sealed class GetVirtualNetworks : RALVIDORActivityBase
@@ -118,16 +118,16 @@ namespace RALVIDOR.Bramelia.ActivityLibrary.AzureStack.Activities
                     {
                         Assembly currentAssembly = Assembly.GetExecutingAssembly();
 
-                        string wsSrc = new StreamReader(currentAssembly.GetManifestResourceStream("RALVIDOR.Bramelia.ActivityLibrary.Cloud.AzureStack.Activities.Templates.storage-account.json")).ReadToEnd();
+                        string wsSrc = new StreamReader(currentAssembly.GetManifestResourceStream("RALVIDOR.Flowster.ActivityLibrary.Cloud.AzureStack.Activities.Templates.storage-account.json")).ReadToEnd();
 
-                        string templatefile = System.IO.Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "Bramelia Solutions", "Bramelia Studio", "Designer", "tpl.json");
+                        string templatefile = System.IO.Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "Flowster Solutions", "Flowster Studio", "Designer", "tpl.json");
                         // Both activities write this same tpl.json, so each run replaces the
                         // template the previous run left there. The Designer folder must already
                         // exist, because File.WriteAllText does not create directories.
                         if (File.Exists(templatefile)) { File.Delete(templatefile); }
                         File.WriteAllText(templatefile, wsSrc);
 
-                        wsSrc = new StreamReader(currentAssembly.GetManifestResourceStream("RALVIDOR.Bramelia.ActivityLibrary.Cloud.AzureStack.Activities.PSTemplates.PSTemplate.ps")).ReadToEnd();
+                        wsSrc = new StreamReader(currentAssembly.GetManifestResourceStream("RALVIDOR.Flowster.ActivityLibrary.Cloud.AzureStack.Activities.PSTemplates.PSTemplate.ps")).ReadToEnd();
                         // Each Replace works on the result of the one before it. A connection
                         // value that contains a later placeholder is therefore substituted too.
                         // Replace is ordinal and case-sensitive, changes every occurrence, and a

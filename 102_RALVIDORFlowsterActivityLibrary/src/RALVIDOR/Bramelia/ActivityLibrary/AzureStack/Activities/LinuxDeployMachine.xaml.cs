@@ -1,8 +1,8 @@
-using RALVIDOR.Bramelia.ActivityLibrary.Azure.Designers;
-using RALVIDOR.Bramelia.ActivityLibrary.Cloud.AzureStack.Classes;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.Attributes;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.Classes;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.ParameterEditors;
+using RALVIDOR.Flowster.ActivityLibrary.Azure.Designers;
+using RALVIDOR.Flowster.ActivityLibrary.Cloud.AzureStack.Classes;
+using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
+using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
+using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
 using System;
 using System.Activities;
 using System.Collections.ObjectModel;
@@ -14,7 +14,7 @@ using System.Management.Automation.Runspaces;
 using System.Reflection;
 using System.Security;
 
-namespace RALVIDOR.Bramelia.ActivityLibrary.AzureStack.Activities
+namespace RALVIDOR.Flowster.ActivityLibrary.AzureStack.Activities
 {
     /// <summary>
     /// Fills the embedded Linux VM template with the image, disk, network and size arguments, saves
@@ -23,7 +23,7 @@ namespace RALVIDOR.Bramelia.ActivityLibrary.AzureStack.Activities
     [ActivityTreeIcon("TalveNix.Common.Resources.Images.vm_add_16x16.png")]
     [DisplayName("Linux Deploy Virtual Machine")]
     [CustomDescriptionAttribute("Deploys a new linux virtual machine")]
-    [ActivityTreePath("Bramelia Solutions/Cloud/Infrastructure/Azure Stack")]
+    [ActivityTreePath("Flowster Solutions/Cloud/Infrastructure/Azure Stack")]
     [ShowInToolbox(true)]
     [Designer(typeof(AddManagementCertificateDesigner))]
     public sealed class LinuxDeployMachine : RALVIDORActivityBase
@@ -209,7 +209,7 @@ namespace RALVIDOR.Bramelia.ActivityLibrary.AzureStack.Activities
                     {
                         Assembly currentAssembly = Assembly.GetExecutingAssembly();
 
-                        string wsSrc = new StreamReader(currentAssembly.GetManifestResourceStream("RALVIDOR.Bramelia.ActivityLibrary.Cloud.AzureStack.Activities.Templates.azuredeploynsg.json")).ReadToEnd();
+                        string wsSrc = new StreamReader(currentAssembly.GetManifestResourceStream("RALVIDOR.Flowster.ActivityLibrary.Cloud.AzureStack.Activities.Templates.azuredeploynsg.json")).ReadToEnd();
                         // Each Replace runs on the previous result. An argument value that
                         // contains a later placeholder is replaced again: an OS disk name holding
                         // "<vmsize>" ends up with the VM size in it. Values go into the JSON text
@@ -227,13 +227,13 @@ namespace RALVIDOR.Bramelia.ActivityLibrary.AzureStack.Activities
                         // This is the same path the other activity writes, so the file holds only
                         // the template from the most recent run. The Designer folder must already
                         // exist, because File.WriteAllText does not create it.
-                        string templatefile = System.IO.Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "Bramelia Solutions", "Bramelia Studio", "Designer", "tpl.json");
+                        string templatefile = System.IO.Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "Flowster Solutions", "Flowster Studio", "Designer", "tpl.json");
                         if (File.Exists(templatefile)) { File.Delete(templatefile); }
                         // The filled template is written before the script is built, so the path
                         // substituted into the script points at this run's template.
                         File.WriteAllText(templatefile, wsSrc);
 
-                        wsSrc = new StreamReader(currentAssembly.GetManifestResourceStream("RALVIDOR.Bramelia.ActivityLibrary.Cloud.AzureStack.Activities.PSTemplates.PSTemplate.ps")).ReadToEnd();
+                        wsSrc = new StreamReader(currentAssembly.GetManifestResourceStream("RALVIDOR.Flowster.ActivityLibrary.Cloud.AzureStack.Activities.PSTemplates.PSTemplate.ps")).ReadToEnd();
                         // <num> gets a new GUID on every run, 36 characters in 8-4-4-4-12 hex
                         // groups, so each printed script carries a different value.
                         wsSrc = wsSrc.Replace("<num>", Guid.NewGuid().ToString())

@@ -1,13 +1,13 @@
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
-using RALVIDOR.Bramelia.ActivityLibrary.Communication.Classes;
-using RALVIDOR.Bramelia.ActivityLibrary.Communication.Designers;
-using RALVIDOR.Bramelia.Common.DesignPool.ParameterEditors.Classes;
+using RALVIDOR.Flowster.ActivityLibrary.Communication.Classes;
+using RALVIDOR.Flowster.ActivityLibrary.Communication.Designers;
+using RALVIDOR.Flowster.Common.DesignPool.ParameterEditors.Classes;
 using System.Activities;
 using System.Activities.Presentation.PropertyEditing;
 using System.Diagnostics;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.Attributes;
+using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
 using System.Activities.Expressions;
 using System.Activities.Validation;
 using System.ComponentModel;
@@ -16,24 +16,24 @@ using System.Windows;
 using Microsoft.VisualBasic.Activities;
 using System.IO.Compression;
 using System.Linq;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.Classes;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.ParameterEditors;
+using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
+using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
 using System.Net.Http.Headers;
 using System.Net.Http;
 using System.Net.Security;
 using Cryptography;
 using System.Threading.Tasks;
 using System.Net;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.ParameterEditors.Classes;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.ParameterEditors.WPFDialogs;
+using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.Classes;
+using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.WPFDialogs;
 
-namespace RALVIDOR.Bramelia.ActivityLibrary.Communication.Activities
+namespace RALVIDOR.Flowster.ActivityLibrary.Communication.Activities
 {
     /// <summary>
     /// C# Class - HTTP Activity
     /// </summary>
     [ActivityTreeIcon("TalveNix.Common.Resources.Images.next_16x16.png")]
-    [ActivityTreePath("Bramelia Solutions/Communication")]
+    [ActivityTreePath("Flowster Solutions/Communication")]
     [ShowInToolbox(true)]
     [DisplayName("Http Request V2")]
     [CustomDescriptionAttribute("Sends a Http request with either POST/GET/PUT/PATCH/DELETE/HEAD/OPTIONS methods and outputs the result")]
@@ -127,7 +127,7 @@ namespace RALVIDOR.Bramelia.ActivityLibrary.Communication.Activities
 
         [Category("Basic Authentication")]
         [Browsable(true)]
-        [Description("Bind to a variable containing the encrypted password. (This parameter is used only when the user wants to send an encripted password from outside the task, for example Bramelia Studio Portal)")]
+        [Description("Bind to a variable containing the encrypted password. (This parameter is used only when the user wants to send an encripted password from outside the task, for example Flowster Studio Portal)")]
         [DisplayName("Password Binding")]
         [ShowDropDown(true)]
         [Editor(typeof(ComboArgsFromValueEditor), typeof(DialogPropertyValueEditor))]

@@ -1,11 +1,11 @@
-using RALVIDOR.Bramelia.DAL.DtoLibrary.Database;
-using RALVIDOR.Bramelia.RestApi.Infrastructure.Enums;
-using RALVIDOR.Bramelia.RestApi.Infrastructure.Models;
-using RALVIDOR.Bramelia.RestApi.Infrastructure.Models.Dashboard;
-using RALVIDOR.Bramelia.RestApi.Infrastructure.Models.Reporting;
-using RALVIDOR.Bramelia.RestApi.Infrastructure.Models.Workflow;
-using RALVIDOR.Bramelia.RestApi.Infrastructure.ViewModels;
-using RALVIDOR.Bramelia.Web.Services.Interfaces;
+using RALVIDOR.Flowster.DAL.DtoLibrary.Database;
+using RALVIDOR.Flowster.RestApi.Infrastructure.Enums;
+using RALVIDOR.Flowster.RestApi.Infrastructure.Models;
+using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Dashboard;
+using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Reporting;
+using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Workflow;
+using RALVIDOR.Flowster.RestApi.Infrastructure.ViewModels;
+using RALVIDOR.Flowster.Web.Services.Interfaces;
 using Microsoft.AspNetCore.Http;
 using System;
 using System.Collections.Generic;
@@ -14,7 +14,7 @@ using System.Linq;
 using System.Net.Http;
 using System.Threading.Tasks;
 
-namespace RALVIDOR.Bramelia.Web.Services.Services
+namespace RALVIDOR.Flowster.Web.Services.Services
 {
     /// <summary>
     /// Client for the backend Reporting, UserSessions and TaskScheduled controllers. Most methods
@@ -283,7 +283,7 @@ namespace RALVIDOR.Bramelia.Web.Services.Services
             {
                 List<string> urls = new List<string>();
 
-                var folder = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "Bramelia Solutions", "Bramelia Studio", "Designer", "CentralStorage");
+                var folder = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "Flowster Solutions", "Flowster Studio", "Designer", "CentralStorage");
 
                 // Matches on the full path, so the first file whose path contains this name is
                 // used. With no match, urlsFile is null and File.ReadAllLines throws into the
@@ -318,7 +318,7 @@ namespace RALVIDOR.Bramelia.Web.Services.Services
 
             try
             {
-                var folder = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "Bramelia Solutions", "Bramelia Studio", "Designer", "CentralStorage");
+                var folder = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "Flowster Solutions", "Flowster Studio", "Designer", "CentralStorage");
 
                 string urlsFile = Directory.GetFiles(folder).FirstOrDefault(a => a.Contains("DownloadApps.bin"));
                 

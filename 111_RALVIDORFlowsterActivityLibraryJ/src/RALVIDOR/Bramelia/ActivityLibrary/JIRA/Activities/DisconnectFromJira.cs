@@ -4,17 +4,17 @@ using System.Activities.Presentation.PropertyEditing;
 using System.ComponentModel;
 using System.Dynamic;
 using System.Linq;
-using RALVIDOR.Bramelia.ActivityLibrary.JIRA.Classes;
-using RALVIDOR.Bramelia.ActivityLibrary.JIRA.Designers;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.Attributes;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.Classes;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.ParameterEditors;
+using RALVIDOR.Flowster.ActivityLibrary.JIRA.Classes;
+using RALVIDOR.Flowster.ActivityLibrary.JIRA.Designers;
+using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
+using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
+using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
 
-namespace RALVIDOR.Bramelia.ActivityLibrary.JIRA.Activities
+namespace RALVIDOR.Flowster.ActivityLibrary.JIRA.Activities
 {
     // Activity Attributes
     [ActivityTreeIcon("TalveNix.Common.Resources.Images.globe_down_16x16.png")]
-    [ActivityTreePath("Bramelia Solutions/ITSM/JIRA")]
+    [ActivityTreePath("Flowster Solutions/ITSM/JIRA")]
     
     // Activity Properties
     [DisplayName("Disconnect From JIRA")]

@@ -7,9 +7,9 @@ using System.Linq;
 using System.Net;
 using System.Security.Authentication;
 using System.Text;
-using static RALVIDOR.Bramelia.ActivityLibrary.Jira.Classes.Globals;
+using static RALVIDOR.Flowster.ActivityLibrary.Jira.Classes.Globals;
 
-namespace RALVIDOR.Bramelia.ActivityLibrary.JIRA.Classes
+namespace RALVIDOR.Flowster.ActivityLibrary.JIRA.Classes
 {
     public static class JIRA
     {

@@ -3,16 +3,16 @@ using System.Activities;
 using System.ComponentModel;
 using System.Activities.Statements;
 using System.Activities.Presentation.PropertyEditing;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.Classes;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.ParameterEditors;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.Attributes;
-using RALVIDOR.Bramelia.Common.ActivityLibrary;
-using RALVIDOR.Bramelia.ActivityLibrary.Cloud.Designers.Dropbox;
-using RALVIDOR.Bramelia.ActivityLibrary.Cloud.DropBox.Classes;
+using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
+using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
+using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
+using RALVIDOR.Flowster.Common.ActivityLibrary;
+using RALVIDOR.Flowster.ActivityLibrary.Cloud.Designers.Dropbox;
+using RALVIDOR.Flowster.ActivityLibrary.Cloud.DropBox.Classes;
 using Dropbox.Api;
 using Dropbox.Api.Files;
 
-namespace RALVIDOR.Bramelia.ActivityLibrary.Cloud.Activities.Dropbox
+namespace RALVIDOR.Flowster.ActivityLibrary.Cloud.Activities.Dropbox
 {	
 	/// <summary>
 	/// Deletes one Dropbox path through the session created by Connect To Dropbox, then closes that
@@ -21,7 +21,7 @@ namespace RALVIDOR.Bramelia.ActivityLibrary.Cloud.Activities.Dropbox
 	[ActivityTreeIcon("TalveNix.Common.Resources.Images.vm_delete_16x16.png")]
 	[DisplayName("Delete File or Folder")]
 	[CustomDescriptionAttribute("Deletes the specified file or folder from the specified Dropbox account")]
-	[ActivityTreePathAttribute("Bramelia Solutions/Cloud/Services/Dropbox")]
+	[ActivityTreePathAttribute("Flowster Solutions/Cloud/Services/Dropbox")]
 	[ShowInToolboxAttribute(true)]
 	[Designer(typeof(DeleteFileOrFolderDesigner))]
 	public sealed class DeleteFileOrFolder : RALVIDORActivityBase

@@ -1,10 +1,10 @@
 using System.Linq;
 using System.Threading.Tasks;
-using RALVIDOR.Bramelia.UserManagementService.Interfaces;
+using RALVIDOR.Flowster.UserManagementService.Interfaces;
 using Microsoft.AspNetCore.Authorization;
 using Microsoft.AspNetCore.Mvc.Filters;
 
-namespace RALVIDOR.Bramelia.RestApi.Authorization.HasWorkflowRights
+namespace RALVIDOR.Flowster.RestApi.Authorization.HasWorkflowRights
 {
     public class HasWorkflowRightsAuthorizationHandler : AuthorizationHandler<HasWorkflowRightsRequirement>
     {

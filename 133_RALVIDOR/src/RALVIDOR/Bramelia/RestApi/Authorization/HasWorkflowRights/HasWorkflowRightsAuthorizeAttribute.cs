@@ -1,6 +1,6 @@
 using Microsoft.AspNetCore.Authorization;
 
-namespace RALVIDOR.Bramelia.RestApi.Authorization.HasWorkflowRights
+namespace RALVIDOR.Flowster.RestApi.Authorization.HasWorkflowRights
 {
     public class HasWorkflowRightsAuthorizeAttribute : AuthorizeAttribute 
     {

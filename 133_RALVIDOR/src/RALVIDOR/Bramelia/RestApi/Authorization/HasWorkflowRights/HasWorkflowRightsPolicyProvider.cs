@@ -3,7 +3,7 @@ using System.Threading.Tasks;
 using Microsoft.AspNetCore.Authorization;
 using Microsoft.Extensions.Options;
 
-namespace RALVIDOR.Bramelia.RestApi.Authorization.HasWorkflowRights
+namespace RALVIDOR.Flowster.RestApi.Authorization.HasWorkflowRights
 {
     public class HasWorkflowRightsPolicyProvider : IAuthorizationPolicyProvider
     {

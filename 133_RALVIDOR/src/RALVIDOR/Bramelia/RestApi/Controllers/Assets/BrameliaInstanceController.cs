@@ -2,45 +2,45 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
-using RALVIDOR.Bramelia.AssetsManagementService.Interfaces;
-using RALVIDOR.Bramelia.AuthenticationService.Interfaces;
-using RALVIDOR.Bramelia.CompatibilityManagementService.Interfaces;
-using RALVIDOR.Bramelia.LicenseManagementService.Interfaces;
-using RALVIDOR.Bramelia.LoggingService.Interfaces;
-using RALVIDOR.Bramelia.ParametersManagementService.Interfaces;
-using RALVIDOR.Bramelia.ReportingManagementService.Interfaces;
-using RALVIDOR.Bramelia.RestApi.Infrastructure.Classes;
-using RALVIDOR.Bramelia.RestApi.Infrastructure.Enums;
-using RALVIDOR.Bramelia.RestApi.Infrastructure.Exceptions;
-using RALVIDOR.Bramelia.RestApi.Infrastructure.Extensions;
-using RALVIDOR.Bramelia.RestApi.Infrastructure.Models;
-using RALVIDOR.Bramelia.RestApi.Infrastructure.Models.Administration;
-using RALVIDOR.Bramelia.RestApi.Infrastructure.Models.Authentication;
-using RALVIDOR.Bramelia.RestApi.Infrastructure.Models.Authentication.Enums;
-using RALVIDOR.Bramelia.RestApi.Infrastructure.Models.BrameliaInstances;
-using RALVIDOR.Bramelia.RestApi.Infrastructure.Models.GlobalVariables;
-using RALVIDOR.Bramelia.RestApi.Infrastructure.Models.Licenses;
-using RALVIDOR.Bramelia.RestApi.Infrastructure.Models.Reporting;
-using RALVIDOR.Bramelia.RestApi.Infrastructure.Models.Workflow;
-using RALVIDOR.Bramelia.RestApi.Infrastructure.ViewModels;
-using RALVIDOR.Bramelia.RestApi.SwaggerConfig;
-using RALVIDOR.Bramelia.SchedulerManagementService.Interfaces;
-using RALVIDOR.Bramelia.SettingService.Interfaces;
-using RALVIDOR.Bramelia.TenantsManagementService.Interfaces;
-using RALVIDOR.Bramelia.UserManagementService.Interfaces;
-using RALVIDOR.Bramelia.UserSessionsManagementService.Interfaces;
-using RALVIDOR.Bramelia.WFManagementService.Interfaces;
+using RALVIDOR.Flowster.AssetsManagementService.Interfaces;
+using RALVIDOR.Flowster.AuthenticationService.Interfaces;
+using RALVIDOR.Flowster.CompatibilityManagementService.Interfaces;
+using RALVIDOR.Flowster.LicenseManagementService.Interfaces;
+using RALVIDOR.Flowster.LoggingService.Interfaces;
+using RALVIDOR.Flowster.ParametersManagementService.Interfaces;
+using RALVIDOR.Flowster.ReportingManagementService.Interfaces;
+using RALVIDOR.Flowster.RestApi.Infrastructure.Classes;
+using RALVIDOR.Flowster.RestApi.Infrastructure.Enums;
+using RALVIDOR.Flowster.RestApi.Infrastructure.Exceptions;
+using RALVIDOR.Flowster.RestApi.Infrastructure.Extensions;
+using RALVIDOR.Flowster.RestApi.Infrastructure.Models;
+using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Administration;
+using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Authentication;
+using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Authentication.Enums;
+using RALVIDOR.Flowster.RestApi.Infrastructure.Models.FlowsterInstances;
+using RALVIDOR.Flowster.RestApi.Infrastructure.Models.GlobalVariables;
+using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Licenses;
+using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Reporting;
+using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Workflow;
+using RALVIDOR.Flowster.RestApi.Infrastructure.ViewModels;
+using RALVIDOR.Flowster.RestApi.SwaggerConfig;
+using RALVIDOR.Flowster.SchedulerManagementService.Interfaces;
+using RALVIDOR.Flowster.SettingService.Interfaces;
+using RALVIDOR.Flowster.TenantsManagementService.Interfaces;
+using RALVIDOR.Flowster.UserManagementService.Interfaces;
+using RALVIDOR.Flowster.UserSessionsManagementService.Interfaces;
+using RALVIDOR.Flowster.WFManagementService.Interfaces;
 using RALVIDOR.Helpers;
 using Microsoft.AspNetCore.Authorization;
 using Microsoft.AspNetCore.Mvc;
-using RALVIDOR.Bramelia.DAL.TenantLibrary.Database;
-using RALVIDOR.Bramelia.DAL.DtoLibrary.Database;
+using RALVIDOR.Flowster.DAL.TenantLibrary.Database;
+using RALVIDOR.Flowster.DAL.DtoLibrary.Database;
 
-namespace RALVIDOR.Bramelia.RestApi.Controllers.Assets
+namespace RALVIDOR.Flowster.RestApi.Controllers.Assets
 {
     [Route("api/[controller]")]
     [Authorize]
-    public class BrameliaInstanceController : Controller
+    public class FlowsterInstanceController : Controller
     {
         private IUserManagementService _userManagementService;
         private IUserSessionsManagementService _userSessionsManagementService;
@@ -57,7 +57,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers.Assets
         private readonly IAuthProviderService _providerService;
         private readonly IReportingManagementService _reportingManagementService;
 
-        public BrameliaInstanceController(IUserManagementService userManagementService,
+        public FlowsterInstanceController(IUserManagementService userManagementService,
             IUserSessionsManagementService userSessionsManagementService,
             IWFManagementService wfManagementService,
             IProfilesManagementService profilesManagementService,
@@ -98,7 +98,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers.Assets
 
         [HttpGet]
         [Route("Tenants")]
-        [DefaultBrameliaHeaders]
+        [DefaultFlowsterHeaders]
         public async Task<IActionResult> TenantDtos()
         {
             string user = GlobalData.Instance.DecodeUser(Request.Headers["UserName"]);
@@ -110,13 +110,13 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers.Assets
             }
             catch (Exception e)
             {
-                throw new BrameliaException(e.Message, e);
+                throw new FlowsterException(e.Message, e);
             }
         }
 
         [HttpPost]
         [Route("LoginBasedTenantDtos")]
-        [DefaultBrameliaHeaders]
+        [DefaultFlowsterHeaders]
         public async Task<IActionResult> LoginBasedTenantDtos([FromBody] Tuple<string, string> clientInfo)
         {
             string user = GlobalData.Instance.DecodeUser(Request.Headers["UserName"]);
@@ -133,13 +133,13 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers.Assets
             }
             catch (Exception e)
             {
-                throw new BrameliaException(e.Message, e);
+                throw new FlowsterException(e.Message, e);
             }
         }
 
         [HttpPost]
         [Route("LoginBasedAdminTenantDtos")]
-        [DefaultBrameliaHeaders]
+        [DefaultFlowsterHeaders]
         public async Task<IActionResult> LoginBasedAdminTenantDtos([FromBody] Tuple<string, string> clientInfo)
         {
             string user = GlobalData.Instance.DecodeUser(Request.Headers["UserName"]);
@@ -156,13 +156,13 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers.Assets
             }
             catch (Exception e)
             {
-                throw new BrameliaException(e.Message, e);
+                throw new FlowsterException(e.Message, e);
             }
         }
 
         [HttpGet]
         [Route("GetAllTenants")]
-        [DefaultBrameliaHeaders]
+        [DefaultFlowsterHeaders]
         public async Task<IActionResult> GetAllTenants()
         {
             try
@@ -182,13 +182,13 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers.Assets
             }
             catch (Exception e)
             {
-                throw new BrameliaException(e.Message, e);
+                throw new FlowsterException(e.Message, e);
             }
         }
 
         [HttpGet]
         [Route("GetTenantIdByName/{name}")]
-        [DefaultBrameliaHeaders]
+        [DefaultFlowsterHeaders]
         public async Task<IActionResult> GetTenantIdByName(string name)
         {
             try
@@ -209,13 +209,13 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers.Assets
             }
             catch (Exception e)
             {
-                throw new BrameliaException(e.Message, e);
+                throw new FlowsterException(e.Message, e);
             }
         }
 
         [HttpGet]
         [Route("GetTenantNameById/{id}")]
-        [DefaultBrameliaHeaders]
+        [DefaultFlowsterHeaders]
         public async Task<IActionResult> GetTenantNameById(int id)
         {
             try
@@ -236,7 +236,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers.Assets
             }
             catch (Exception e)
             {
-                throw new BrameliaException(e.Message, e);
+                throw new FlowsterException(e.Message, e);
             }
         }
 
@@ -246,7 +246,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers.Assets
         /// <returns></returns>
         [HttpGet]
         [Route("Categories")]
-        [DefaultBrameliaHeaders(false)]
+        [DefaultFlowsterHeaders(false)]
         public async Task<IActionResult> GetWorkflowCategories()
         {
             string user = GlobalData.Instance.DecodeUser(Request.Headers["UserName"]);
@@ -263,7 +263,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers.Assets
             }
             catch (Exception e)
             {
-                throw new BrameliaException(e.Message, e);
+                throw new FlowsterException(e.Message, e);
             }
         }
 
@@ -273,7 +273,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers.Assets
         /// <returns></returns>
         [HttpPost]
         [Route("CheckMatchingWorkflowSnippets")]
-        [DefaultBrameliaHeaders(false)]
+        [DefaultFlowsterHeaders(false)]
         public async Task<IActionResult> GetMatchingWorkflowSnippets([FromBody] List<string> snippets)
         {
             if (!ModelState.IsValid)
@@ -290,7 +290,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers.Assets
             }
             catch (Exception e)
             {
-                throw new BrameliaException(e.Message, e);
+                throw new FlowsterException(e.Message, e);
             }
         }
 
@@ -303,7 +303,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers.Assets
         [Authorize]
         [ProducesResponseType(typeof(List<WorkflowCategoryDto>), 200)]
         [ApiExplorerSettings(IgnoreApi = true)]
-        [DefaultBrameliaHeaders(false)]
+        [DefaultFlowsterHeaders(false)]
         public async Task<IActionResult> GetStagingDestinationCategories([FromBody] string parentName = null)
         {
             string user = GlobalData.Instance.DecodeUser(Request.Headers["UserName"]);
@@ -320,7 +320,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers.Assets
             }
             catch (Exception e)
             {
-                throw new BrameliaException(e.Message, e);
+                throw new FlowsterException(e.Message, e);
             }
         }
 
@@ -333,7 +333,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers.Assets
         [Authorize]
         [ProducesResponseType(typeof(WorkflowCategoryDto), 200)]
         [ApiExplorerSettings(IgnoreApi = true)]
-        [DefaultBrameliaHeaders(false)]
+        [DefaultFlowsterHeaders(false)]
         public async Task<IActionResult> GetStagingCategoryByName([FromBody] string name)
         {
             try
@@ -344,7 +344,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers.Assets
             }
             catch (Exception e)
             {
-                throw new BrameliaException(e.Message, e);
+                throw new FlowsterException(e.Message, e);
             }
         }
 
@@ -357,7 +357,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers.Assets
         [Authorize]
         [ProducesResponseType(typeof(WorkflowCategoryDto), 200)]
         [ApiExplorerSettings(IgnoreApi = true)]
-        [DefaultBrameliaHeaders(false)]
+        [DefaultFlowsterHeaders(false)]
         public async Task<IActionResult> GetStagingCategoryById(int id)
         {
             try
@@ -371,7 +371,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers.Assets
             }
             catch (Exception e)
             {
-                throw new BrameliaException(e.Message, e);
+                throw new FlowsterException(e.Message, e);
             }
         }
 
@@ -381,7 +381,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers.Assets
         /// <returns></returns>
         [HttpPost]
         [Route("CheckMatchingGlobalVariables")]
-        [DefaultBrameliaHeaders(false)]
+        [DefaultFlowsterHeaders(false)]
         public async Task<IActionResult> CheckMatchingGlobalVariables([FromBody] List<string> gvs)
         {
             if (!ModelState.IsValid)
@@ -397,7 +397,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers.Assets
             }
             catch (Exception e)
             {
-                throw new BrameliaException(e.Message, e);
+                throw new FlowsterException(e.Message, e);
             }
         }
 
@@ -407,7 +407,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers.Assets
         /// <returns></returns>
         [HttpPost]
         [Route("GetMatchingGVAttributes")]
-        [DefaultBrameliaHeaders(false)]
+        [DefaultFlowsterHeaders(false)]
         public async Task<IActionResult> GetMatchingGVAttributes([FromBody] List<string> gvAttributes)
         {
             if (!ModelState.IsValid)
@@ -422,7 +422,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers.Assets
             }
             catch (Exception e)
             {
-                throw new BrameliaException(e.Message, e);
+                throw new FlowsterException(e.Message, e);
             }
         }
 
@@ -432,7 +432,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers.Assets
         /// <returns></returns>
         [HttpPost]
         [Route("CheckMatchingWorkflowScripts")]
-        [DefaultBrameliaHeaders(false)]
+        [DefaultFlowsterHeaders(false)]
         public async Task<IActionResult> GetMatchingWorkflowScripts([FromBody] List<string> scripts)
         {
             if (!ModelState.IsValid)
@@ -448,7 +448,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers.Assets
             }
             catch (Exception e)
             {
-                throw new BrameliaException(e.Message, e);
+                throw new FlowsterException(e.Message, e);
             }
         }
 
@@ -458,7 +458,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers.Assets
         /// <returns></returns>
         [HttpPost]
         [Route("CreateWorkflow")]
-        [DefaultBrameliaHeaders(false)]
+        [DefaultFlowsterHeaders(false)]
         public async Task<IActionResult> CreateWorkflow([FromBody] CreateWorkflowTimestampDto timestamp)
         {
             string user = GlobalData.Instance.DecodeUser(Request.Headers["UserName"]);
@@ -485,7 +485,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers.Assets
             }
             catch (Exception e)
             {
-                throw new BrameliaException(e.Message, e);
+                throw new FlowsterException(e.Message, e);
             }
         }
 
@@ -495,7 +495,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers.Assets
         /// <returns></returns>
         [HttpPost]
         [Route("EditWorkflow")]
-        [DefaultBrameliaHeaders(false)]
+        [DefaultFlowsterHeaders(false)]
         public async Task<IActionResult> EditWorkflow([FromBody] KeyValuePair<EditWorkflowTimestampDto, string> timestamp)
         {
             if (!ModelState.IsValid)
@@ -520,7 +520,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers.Assets
             }
             catch (Exception e)
             {
-                throw new BrameliaException(e.Message, e);
+                throw new FlowsterException(e.Message, e);
             }
         }
 
@@ -530,7 +530,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers.Assets
         /// <returns></returns>
         [HttpGet]
         [Route("GetTimestampGlobalVariablesById/{timestampId}")]
-        [DefaultBrameliaHeaders(false)]
+        [DefaultFlowsterHeaders(false)]
         public async Task<IActionResult> GetTimestampGlobalVariablesById(int timestampId)
         {
             try
@@ -550,7 +550,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers.Assets
             }
             catch (Exception e)
             {
-                throw new BrameliaException(e.Message, e);
+                throw new FlowsterException(e.Message, e);
             }
         }
 
@@ -560,7 +560,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers.Assets
         /// <returns></returns>
         [HttpPut]
         [Route("ChangeDefaultWorkflowTimestamp")]
-        [DefaultBrameliaHeaders(false)]
+        [DefaultFlowsterHeaders(false)]
         public async Task<IActionResult> ChangeDefaultWorkflowTimestampDto([FromBody] Tuple<int, bool> workflowDefault)
         {
             try
@@ -581,7 +581,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers.Assets
             }
             catch (Exception e)
             {
-                throw new BrameliaException(e.Message, e);
+                throw new FlowsterException(e.Message, e);
             }
         }
 
@@ -591,7 +591,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers.Assets
         /// <returns></returns>
         [HttpPost]
         [Route("ChangeActiveWorkflowTimestamp")]
-        [DefaultBrameliaHeaders(false)]
+        [DefaultFlowsterHeaders(false)]
         public async Task<IActionResult> ChangeActiveWorkflowTimestamp([FromBody] WorkflowActiveToggleVM workflowToggle)
         {
             try
@@ -614,7 +614,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers.Assets
             }
             catch (Exception e)
             {
-                throw new BrameliaException(e.Message, e);
+                throw new FlowsterException(e.Message, e);
             }
         }
 
@@ -624,7 +624,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers.Assets
         /// <returns></returns>
         [HttpPut]
         [Route("MakeTimestampActive/{timestampId}")]
-        [DefaultBrameliaHeaders(false)]
+        [DefaultFlowsterHeaders(false)]
         public async Task<IActionResult> MakeTimestampActive(int timestampId)
         {
             try
@@ -648,7 +648,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers.Assets
             }
             catch (Exception e)
             {
-                throw new BrameliaException(e.Message, e);
+                throw new FlowsterException(e.Message, e);
             }
         }
 
@@ -658,7 +658,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers.Assets
         /// <returns></returns>
         [HttpPost]
         [Route("InsertActiveVote")]
-        [DefaultBrameliaHeaders(false)]
+        [DefaultFlowsterHeaders(false)]
         public async Task<IActionResult> InsertActiveVote([FromBody] (int, string, DateTime) data)
         {
             try
@@ -669,7 +669,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers.Assets
             }
             catch (Exception e)
             {
-                throw new BrameliaException(e.Message, e);
+                throw new FlowsterException(e.Message, e);
             }
         }
 
@@ -679,7 +679,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers.Assets
         /// <returns></returns>
         [HttpPost]
         [Route("ClearActiveVotes")]
-        [DefaultBrameliaHeaders(false)]
+        [DefaultFlowsterHeaders(false)]
         public async Task<IActionResult> ClearActiveVotes([FromBody] int timestampId)
         {
             try
@@ -690,7 +690,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers.Assets
             }
             catch (Exception e)
             {
-                throw new BrameliaException(e.Message, e);
+                throw new FlowsterException(e.Message, e);
             }
         }
 
@@ -700,7 +700,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers.Assets
         /// <returns></returns>
         [HttpPost]
         [Route("GetActiveVotesCount")]
-        [DefaultBrameliaHeaders(false)]
+        [DefaultFlowsterHeaders(false)]
         public async Task<IActionResult> GetActiveVotesCount([FromBody] int timestampId)
         {
             try
@@ -711,7 +711,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers.Assets
             }
             catch (Exception e)
             {
-                throw new BrameliaException(e.Message, e);
+                throw new FlowsterException(e.Message, e);
             }
         }
 
@@ -721,7 +721,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers.Assets
         /// <returns></returns>
         [HttpPost]
         [Route("UserHasVote")]
-        [DefaultBrameliaHeaders(false)]
+        [DefaultFlowsterHeaders(false)]
         public async Task<IActionResult> UserHasVote([FromBody] (int, string) data)
         {
             try
@@ -732,7 +732,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers.Assets
             }
             catch (Exception e)
             {
-                throw new BrameliaException(e.Message, e);
+                throw new FlowsterException(e.Message, e);
             }
         }
 
@@ -742,7 +742,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers.Assets
         /// <returns></returns>
         [HttpPost]
         [Route("GetVotersForTimestamp")]
-        [DefaultBrameliaHeaders(false)]
+        [DefaultFlowsterHeaders(false)]
         public async Task<IActionResult> GetVotersForTimestamp([FromBody] int timestampId)
         {
             try
@@ -753,7 +753,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers.Assets
             }
             catch (Exception e)
             {
-                throw new BrameliaException(e.Message, e);
+                throw new FlowsterException(e.Message, e);
             }
         }
 
@@ -763,7 +763,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers.Assets
         /// <returns></returns>
         [HttpPost]
         [Route("RepairPersistableWorkflows/{timestampId}")]
-        [DefaultBrameliaHeaders(false)]
+        [DefaultFlowsterHeaders(false)]
         public async Task<IActionResult> RepairPersistableWorkflows(int timestampId)
         {
             try
@@ -774,7 +774,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers.Assets
             }
             catch (Exception e)
             {
-                throw new BrameliaException(e.Message, e);
+                throw new FlowsterException(e.Message, e);
             }
         }
 
@@ -784,7 +784,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers.Assets
         /// <returns></returns>
         [HttpPost]
         [Route("CreateCacheForUsers")]
-        [DefaultBrameliaHeaders(false)]
+        [DefaultFlowsterHeaders(false)]
         public async Task<IActionResult> CreateCacheForUsers()
         {
             try
@@ -795,7 +795,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers.Assets
             }
             catch (Exception e)
             {
-                throw new BrameliaException(e.Message, e);
+                throw new FlowsterException(e.Message, e);
             }
         }
 
@@ -805,7 +805,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers.Assets
         /// <returns></returns>
         [HttpPost]
         [Route("UpdateGroupChildNames")]
-        [DefaultBrameliaHeaders(false)]
+        [DefaultFlowsterHeaders(false)]
         public async Task<IActionResult> UpdateGroupChildNames()
         {
             try
@@ -816,7 +816,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers.Assets
             }
             catch (Exception e)
             {
-                throw new BrameliaException(e.Message, e);
+                throw new FlowsterException(e.Message, e);
             }
         }
 
@@ -827,7 +827,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers.Assets
         /// <returns></returns>
         [HttpPost]
         [Route("RepairBrokenLinksToSnippets")]
-        [DefaultBrameliaHeaders(false)]
+        [DefaultFlowsterHeaders(false)]
         public async Task<IActionResult> RepairBrokenLinksToSnippets([FromBody] List<int> timestamps)
         {
             if (!ModelState.IsValid)
@@ -846,7 +846,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers.Assets
 
             catch (Exception e)
             {
-                throw new BrameliaException(e.Message, e);
+                throw new FlowsterException(e.Message, e);
             }
         }
 
@@ -856,7 +856,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers.Assets
         /// <returns></returns>
         [HttpPost]
         [Route("SaveProfile")]
-        [DefaultBrameliaHeaders(false)]
+        [DefaultFlowsterHeaders(false)]
         public async Task<IActionResult> SaveProfile([FromBody] SaveWorkflowProfileDto profile)
         {
             if (!ModelState.IsValid)
@@ -880,7 +880,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers.Assets
             }
             catch (Exception e)
             {
-                throw new BrameliaException(e.Message, e);
+                throw new FlowsterException(e.Message, e);
             }
         }
 
@@ -890,7 +890,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers.Assets
         /// <returns></returns>
         [HttpPost]
         [Route("SaveLoggingView/{timestampId}")]
-        [DefaultBrameliaHeaders(false)]
+        [DefaultFlowsterHeaders(false)]
         public async Task<IActionResult> SaveLoggingView(int timestampId, [FromBody] List<ReportingParameter> reportingParameters)
         {
             if (!ModelState.IsValid)
@@ -906,7 +906,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers.Assets
             }
             catch (Exception e)
             {
-                throw new BrameliaException(e.Message, e);
+                throw new FlowsterException(e.Message, e);
             }
         }
 
@@ -916,7 +916,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers.Assets
         /// <returns></returns>
         [HttpPut]
         [Route("LoadProfileForWorkflow/{timestampId}")]
-        [DefaultBrameliaHeaders(false)]
+        [DefaultFlowsterHeaders(false)]
         public async Task<IActionResult> LoadProfileForWorkflow(int timestampId)
         {
             if (!ModelState.IsValid)
@@ -932,7 +932,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers.Assets
             }
             catch (Exception e)
             {
-                throw new BrameliaException(e.Message, e);
+                throw new FlowsterException(e.Message, e);
             }
         }
 
@@ -942,7 +942,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers.Assets
         /// <returns></returns>
         [HttpPut]
         [Route("LoadProfileForWorkflow/{profileId}/{timestampId}")]
-        [DefaultBrameliaHeaders(false)]
+        [DefaultFlowsterHeaders(false)]
         public async Task<IActionResult> LoadProfileForWorkflowById(int profileId, int timestampId)
         {
             if (!ModelState.IsValid)
@@ -958,7 +958,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers.Assets
             }
             catch (Exception e)
             {
-                throw new BrameliaException(e.Message, e);
+                throw new FlowsterException(e.Message, e);
             }
         }
 
@@ -968,7 +968,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers.Assets
         /// <returns></returns>
         [HttpPost]
         [Route("AddGlobalVariable")]
-        [DefaultBrameliaHeaders(false)]
+        [DefaultFlowsterHeaders(false)]
         public async Task<IActionResult> AddGlobalVariable([FromBody] KeyValuePair<AddCVariableDto, List<int>> variable)
         {
             if (!ModelState.IsValid)
@@ -1009,7 +1009,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers.Assets
             }
             catch (Exception e)
             {
-                throw new BrameliaException(e.Message, e);
+                throw new FlowsterException(e.Message, e);
             }
         }
 
@@ -1019,7 +1019,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers.Assets
         /// <returns></returns>
         [HttpPost]
         [Route("EditGlobalVariable")]
-        [DefaultBrameliaHeaders(false)]
+        [DefaultFlowsterHeaders(false)]
         public async Task<IActionResult> EditGlobalVariable([FromBody] EditCVariableDto variable)
         {
             if (!ModelState.IsValid)
@@ -1065,7 +1065,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers.Assets
             }
             catch (Exception e)
             {
-                throw new BrameliaException(e.Message, e);
+                throw new FlowsterException(e.Message, e);
             }
         }
 
@@ -1075,7 +1075,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers.Assets
         /// <returns></returns>
         [HttpPost]
         [Route("AddGlobalVariableFolder")]
-        [DefaultBrameliaHeaders(false)]
+        [DefaultFlowsterHeaders(false)]
         public async Task<IActionResult> AddGlobalVariableFolder([FromBody] AddCFolderDto folder)
         {
             if (!ModelState.IsValid)
@@ -1122,7 +1122,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers.Assets
             }
             catch (Exception e)
             {
-                throw new BrameliaException(e.Message, e);
+                throw new FlowsterException(e.Message, e);
             }
         }
 
@@ -1132,7 +1132,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers.Assets
         /// <returns></returns>
         [HttpPost]
         [Route("AddScheduledWf")]
-        [DefaultBrameliaHeaders(false)]
+        [DefaultFlowsterHeaders(false)]
         public async Task<IActionResult> AddScheduledWf([FromBody] ScheduledWfForStaging scheduledWf)
         {
             if (!ModelState.IsValid)
@@ -1159,7 +1159,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers.Assets
             }
             catch (Exception e)
             {
-                throw new BrameliaException(e.Message, e);
+                throw new FlowsterException(e.Message, e);
             }
         }
 
@@ -1169,7 +1169,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers.Assets
         /// <returns></returns>
         [HttpPost]
         [Route("SaveScheduledWorkflow")]
-        [DefaultBrameliaHeaders(false)]
+        [DefaultFlowsterHeaders(false)]
         public async Task<IActionResult> SaveScheduledWorkflow([FromBody] ScheduledWfForStaging scheduledWf)
         {
             if (!ModelState.IsValid)
@@ -1196,7 +1196,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers.Assets
             }
             catch (Exception e)
             {
-                throw new BrameliaException(e.Message, e);
+                throw new FlowsterException(e.Message, e);
             }
         }
 
@@ -1206,7 +1206,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers.Assets
         /// <returns></returns>
         [HttpGet]
         [Route("GetScheduledWf/{id}")]
-        [DefaultBrameliaHeaders(false)]
+        [DefaultFlowsterHeaders(false)]
         public async Task<IActionResult> GetScheduledWf(int id)
         {
             if (!ModelState.IsValid)
@@ -1221,7 +1221,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers.Assets
             }
             catch (Exception e)
             {
-                throw new BrameliaException(e.Message, e);
+                throw new FlowsterException(e.Message, e);
             }
         }
 
@@ -1231,7 +1231,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers.Assets
         /// <returns></returns>
         [HttpPost]
         [Route("CheckWorkflowLimit")]
-        [DefaultBrameliaHeaders(false)]
+        [DefaultFlowsterHeaders(false)]
         public async Task<IActionResult> CheckWorkflowLimit()
         {
             try
@@ -1249,7 +1249,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers.Assets
             }
             catch (Exception e)
             {
-                throw new BrameliaException(e.Message, e);
+                throw new FlowsterException(e.Message, e);
             }
         }
 
@@ -1259,7 +1259,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers.Assets
         /// <returns></returns>
         [HttpPost]
         [Route("GetWorkflowLimit")]
-        [DefaultBrameliaHeaders(false)]
+        [DefaultFlowsterHeaders(false)]
         public async Task<IActionResult> GetWorkflowLimit()
         {
             try
@@ -1279,7 +1279,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers.Assets
             }
             catch (Exception e)
             {
-                throw new BrameliaException(e.Message, e);
+                throw new FlowsterException(e.Message, e);
             }
         }
 
@@ -1289,7 +1289,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers.Assets
         /// <returns></returns>
         [HttpPost]
         [Route("GetExecutionAgentsLimit")]
-        [DefaultBrameliaHeaders(false)]
+        [DefaultFlowsterHeaders(false)]
         public async Task<IActionResult> GetExecutionAgentsLimit()
         {
             try
@@ -1309,7 +1309,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers.Assets
             }
             catch (Exception e)
             {
-                throw new BrameliaException(e.Message, e);
+                throw new FlowsterException(e.Message, e);
             }
         }
 
@@ -1319,7 +1319,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers.Assets
         /// <returns></returns>
         [HttpPost]
         [Route("GetTenantsLimit")]
-        [DefaultBrameliaHeaders(false)]
+        [DefaultFlowsterHeaders(false)]
         public async Task<IActionResult> GetTenantsLimit()
         {
             try
@@ -1338,138 +1338,138 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers.Assets
             }
             catch (Exception e)
             {
-                throw new BrameliaException(e.Message, e);
+                throw new FlowsterException(e.Message, e);
             }
         }
 
         /// <summary>
-        /// Gets all Bramelia instance folders and instances
+        /// Gets all Flowster instance folders and instances
         /// </summary>
         /// <returns></returns>
         [HttpPost]
-        [Route("GetBrameliaInstances")]
-        [DefaultBrameliaHeaders(false)]
-        public async Task<IActionResult> GetBrameliaInstances()
+        [Route("GetFlowsterInstances")]
+        [DefaultFlowsterHeaders(false)]
+        public async Task<IActionResult> GetFlowsterInstances()
         {
             try
             {
-                List<CInstanceFolder> res = await _wfManagementService.GetBrameliaInstances();
+                List<CInstanceFolder> res = await _wfManagementService.GetFlowsterInstances();
                 return new OkObjectResult(res);
             }
             catch (Exception e)
             {
-                throw new BrameliaException(e.Message, e);
+                throw new FlowsterException(e.Message, e);
             }
         }
 
         /// <summary>
-        /// Gets all Bramelia instances
+        /// Gets all Flowster instances
         /// </summary>
         /// <returns></returns>
         [HttpPost]
-        [Route("GetBrameliaInstancesList")]
-        [DefaultBrameliaHeaders(false)]
-        public async Task<IActionResult> GetBrameliaInstancesList()
+        [Route("GetFlowsterInstancesList")]
+        [DefaultFlowsterHeaders(false)]
+        public async Task<IActionResult> GetFlowsterInstancesList()
         {
             try
             {
-                List<CInstance> res = await _wfManagementService.GetBrameliaInstancesList();
+                List<CInstance> res = await _wfManagementService.GetFlowsterInstancesList();
                 return new OkObjectResult(res);
             }
             catch (Exception e)
             {
-                throw new BrameliaException(e.Message, e);
+                throw new FlowsterException(e.Message, e);
             }
         }
 
         /// <summary>
-        /// Gets a Bramelia instance by id
+        /// Gets a Flowster instance by id
         /// </summary>
         /// <returns></returns>
         [HttpGet]
-        [Route("GetBrameliaInstance/{id}")]
-        [DefaultBrameliaHeaders(false)]
-        public async Task<IActionResult> GetBrameliaInstance(int id)
+        [Route("GetFlowsterInstance/{id}")]
+        [DefaultFlowsterHeaders(false)]
+        public async Task<IActionResult> GetFlowsterInstance(int id)
         {
             try
             {
-                CInstance res = await _wfManagementService.GetBrameliaInstance(id);
+                CInstance res = await _wfManagementService.GetFlowsterInstance(id);
                 return new OkObjectResult(res);
             }
             catch (Exception e)
             {
-                throw new BrameliaException(e.Message, e);
+                throw new FlowsterException(e.Message, e);
             }
         }
 
         /// <summary>
-        /// Adds a bramelia instance
+        /// Adds a flowster instance
         /// </summary>
         /// <returns></returns>
         [HttpPost]
-        [Route("AddBrameliaInstance")]
-        [DefaultBrameliaHeaders(false)]
-        public async Task<IActionResult> AddBrameliaInstance(
+        [Route("AddFlowsterInstance")]
+        [DefaultFlowsterHeaders(false)]
+        public async Task<IActionResult> AddFlowsterInstance(
             [FromBody] Tuple<AddCInstance, AddInstanceCInstanceFolder> data)
         {
             try
             {
-                int res = await _wfManagementService.AddBrameliaInstance(data.Item1, data.Item2);
+                int res = await _wfManagementService.AddFlowsterInstance(data.Item1, data.Item2);
                 return new OkObjectResult(res);
             }
             catch (Exception e)
             {
-                throw new BrameliaException(e.Message, e);
+                throw new FlowsterException(e.Message, e);
             }
         }
 
         /// <summary>
-        /// Edits a bramelia instance
+        /// Edits a flowster instance
         /// </summary>
         /// <returns></returns>
         [HttpPost]
-        [Route("EditBrameliaInstance")]
-        [DefaultBrameliaHeaders(false)]
-        public async Task<IActionResult> EditBrameliaInstance([FromBody] EditCInstance data)
+        [Route("EditFlowsterInstance")]
+        [DefaultFlowsterHeaders(false)]
+        public async Task<IActionResult> EditFlowsterInstance([FromBody] EditCInstance data)
         {
             try
             {
-                bool res = await _wfManagementService.EditBrameliaInstance(data);
+                bool res = await _wfManagementService.EditFlowsterInstance(data);
                 return new OkObjectResult(res);
             }
             catch (Exception e)
             {
-                throw new BrameliaException(e.Message, e);
+                throw new FlowsterException(e.Message, e);
             }
         }
 
         /// <summary>
-        /// Deletes a bramelia instance
+        /// Deletes a flowster instance
         /// </summary>
         /// <returns></returns>
         [HttpPost]
-        [Route("DeleteBrameliaInstance")]
-        [DefaultBrameliaHeaders(false)]
-        public async Task<IActionResult> DeleteBrameliaInstance([FromBody] DeleteCInstance data)
+        [Route("DeleteFlowsterInstance")]
+        [DefaultFlowsterHeaders(false)]
+        public async Task<IActionResult> DeleteFlowsterInstance([FromBody] DeleteCInstance data)
         {
             try
             {
-                bool res = await _wfManagementService.DeleteBrameliaInstance(data);
+                bool res = await _wfManagementService.DeleteFlowsterInstance(data);
                 return new OkObjectResult(res);
             }
             catch (Exception e)
             {
-                throw new BrameliaException(e.Message, e);
+                throw new FlowsterException(e.Message, e);
             }
         }
 
         /// <summary>
-        /// Adds a new bramelia instance Folder
+        /// Adds a new flowster instance Folder
         /// </summary>
         /// <returns></returns>
         [HttpPost]
         [Route("AddFolderInstance")]
-        [DefaultBrameliaHeaders(false)]
+        [DefaultFlowsterHeaders(false)]
         public async Task<IActionResult> AddFolderInstance([FromBody] AddCInstanceFolder data)
         {
             try
@@ -1479,17 +1479,17 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers.Assets
             }
             catch (Exception e)
             {
-                throw new BrameliaException(e.Message, e);
+                throw new FlowsterException(e.Message, e);
             }
         }
 
         /// <summary>
-        /// Edits a bramelia instance folder
+        /// Edits a flowster instance folder
         /// </summary>
         /// <returns></returns>
         [HttpPost]
         [Route("EditFolderInstance")]
-        [DefaultBrameliaHeaders(false)]
+        [DefaultFlowsterHeaders(false)]
         public async Task<IActionResult> EditFolderInstance([FromBody] EditCInstanceFolder data)
         {
             try
@@ -1499,17 +1499,17 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers.Assets
             }
             catch (Exception e)
             {
-                throw new BrameliaException(e.Message, e);
+                throw new FlowsterException(e.Message, e);
             }
         }
 
         /// <summary>
-        /// Deletes a bramelia instance folder
+        /// Deletes a flowster instance folder
         /// </summary>
         /// <returns></returns>
         [HttpPost]
         [Route("DeleteFolderInstance")]
-        [DefaultBrameliaHeaders(false)]
+        [DefaultFlowsterHeaders(false)]
         public async Task<IActionResult> DeleteFolderInstance([FromBody] DeleteCInstanceFolder data)
         {
             try
@@ -1519,7 +1519,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers.Assets
             }
             catch (Exception e)
             {
-                throw new BrameliaException(e.Message, e);
+                throw new FlowsterException(e.Message, e);
             }
         }
 
@@ -1529,7 +1529,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers.Assets
         /// <returns></returns>
         [HttpPost]
         [Route("AddTenantUsersMapping")]
-        [DefaultBrameliaHeaders(false)]
+        [DefaultFlowsterHeaders(false)]
         public async Task<IActionResult> AddTenantUsersMapping([FromBody] Tuple<List<AddTenantMappingUser>, int> usersToTenant)
         {
             try
@@ -1541,7 +1541,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers.Assets
             }
             catch (Exception e)
             {
-                throw new BrameliaException(e.Message, e);
+                throw new FlowsterException(e.Message, e);
             }
         }
 
@@ -1551,7 +1551,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers.Assets
         /// <returns></returns>
         [HttpPost]
         [Route("AddTenantGroupsMapping")]
-        [DefaultBrameliaHeaders(false)]
+        [DefaultFlowsterHeaders(false)]
         public async Task<IActionResult> AddTenantGroupsMapping([FromBody] Tuple<List<Group>, int> groupsToTenant)
         {
             try
@@ -1561,7 +1561,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers.Assets
             }
             catch (Exception e)
             {
-                throw new BrameliaException(e.Message, e);
+                throw new FlowsterException(e.Message, e);
             }
         }
 
@@ -1571,7 +1571,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers.Assets
         /// <returns></returns>
         [HttpPut]
         [Route("ToggleIsMasterForTenantUser/{userId}")]
-        [DefaultBrameliaHeaders(false)]
+        [DefaultFlowsterHeaders(false)]
         [ApiExplorerSettings(IgnoreApi = true)]
         public async Task<IActionResult> ToggleIsMasterForTenantUser(int userId)
         {
@@ -1582,7 +1582,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers.Assets
             }
             catch (Exception e)
             {
-                throw new BrameliaException(e.Message, e);
+                throw new FlowsterException(e.Message, e);
             }
         }
 
@@ -1592,7 +1592,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers.Assets
         /// <returns></returns>
         [HttpPost]
         [Route("RemoveUserFromTenant")]
-        [DefaultBrameliaHeaders(false)]
+        [DefaultFlowsterHeaders(false)]
         public async Task<IActionResult> RemoveUserFromTenant([FromBody] Tuple<DeleteTenantMappingUser, int> userFromTenant)
         {
             try
@@ -1604,7 +1604,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers.Assets
             }
             catch (Exception e)
             {
-                throw new BrameliaException(e.Message, e);
+                throw new FlowsterException(e.Message, e);
             }
         }
 
@@ -1614,7 +1614,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers.Assets
         /// <returns></returns>
         [HttpPost]
         [Route("RemoveGroupFromTenant")]
-        [DefaultBrameliaHeaders(false)]
+        [DefaultFlowsterHeaders(false)]
         public async Task<IActionResult> RemoveGroupFromTenant([FromBody] Tuple<Group, int> groupFromTenant)
         {
             try
@@ -1626,7 +1626,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers.Assets
             }
             catch (Exception e)
             {
-                throw new BrameliaException(e.Message, e);
+                throw new FlowsterException(e.Message, e);
             }
         }
 
@@ -1636,7 +1636,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers.Assets
         /// <returns></returns>
         [HttpGet]
         [Route("GetUnassignedAgents")]
-        [DefaultBrameliaHeaders(false)]
+        [DefaultFlowsterHeaders(false)]
         public async Task<IActionResult> GetUnassignedAgents()
         {
             try
@@ -1646,7 +1646,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers.Assets
             }
             catch (Exception e)
             {
-                throw new BrameliaException(e.Message, e);
+                throw new FlowsterException(e.Message, e);
             }
         }
 
@@ -1656,7 +1656,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers.Assets
         /// <returns></returns>
         [HttpPost]
         [Route("AddTenantAgentMapping")]
-        [DefaultBrameliaHeaders(false)]
+        [DefaultFlowsterHeaders(false)]
         public async Task<IActionResult> AddTenantAgentMapping([FromBody] Tuple<AddTenantAgentMapping, int> agentToTenant)
         {
             try
@@ -1666,7 +1666,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers.Assets
             }
             catch (Exception e)
             {
-                throw new BrameliaException(e.Message, e);
+                throw new FlowsterException(e.Message, e);
             }
         }
 
@@ -1676,7 +1676,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers.Assets
         /// <returns></returns>
         [HttpPost]
         [Route("RemoveTenantAgentMapping")]
-        [DefaultBrameliaHeaders(false)]
+        [DefaultFlowsterHeaders(false)]
         public async Task<IActionResult> RemoveTenantAgentMapping([FromBody] Tuple<int, int> agentFromTenant)
         {
             try
@@ -1686,7 +1686,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers.Assets
             }
             catch (Exception e)
             {
-                throw new BrameliaException(e.Message, e);
+                throw new FlowsterException(e.Message, e);
             }
         }
 
@@ -1696,7 +1696,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers.Assets
         /// <returns></returns>
         [HttpGet]
         [Route("GetDataSources")]
-        [DefaultBrameliaHeaders(false)]
+        [DefaultFlowsterHeaders(false)]
         public async Task<IActionResult> GetDataSources()
         {
             try
@@ -1706,7 +1706,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers.Assets
             }
             catch (Exception e)
             {
-                throw new BrameliaException(e.Message, e);
+                throw new FlowsterException(e.Message, e);
             }
         }
 
@@ -1716,7 +1716,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers.Assets
         /// <returns></returns>
         [HttpPost]
         [Route("ValidateNewTenantDatabaseConnection")]
-        [DefaultBrameliaHeaders(false)]
+        [DefaultFlowsterHeaders(false)]
         public async Task<IActionResult> ValidateNewTenantDatabaseConnection([FromBody] ValidateNewTenantDatabaseConnectionVM newTenant)
         {
             try
@@ -1726,7 +1726,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers.Assets
             }
             catch (Exception e)
             {
-                throw new BrameliaException(e.Message, e);
+                throw new FlowsterException(e.Message, e);
             }
         }
 
@@ -1736,7 +1736,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers.Assets
         /// <returns></returns>
         [HttpPost]
         [Route("GetSQLDatabases")]
-        [DefaultBrameliaHeaders(false)]
+        [DefaultFlowsterHeaders(false)]
         public async Task<IActionResult> GetSQLDatabases([FromBody] SQLNewTenantDatabaseConnectionVM newTenant)
         {
             try
@@ -1746,7 +1746,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers.Assets
             }
             catch (Exception e)
             {
-                throw new BrameliaException(e.Message, e);
+                throw new FlowsterException(e.Message, e);
             }
         }
 
@@ -1756,7 +1756,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers.Assets
         /// <returns></returns>
         [HttpPost]
         [Route("TestLdapConnection")]
-        [DefaultBrameliaHeaders(false)]
+        [DefaultFlowsterHeaders(false)]
         public async Task<IActionResult> TestLdapConnection([FromBody] TestLdapConnectionVM ldapConnection)
         {
             try
@@ -1766,7 +1766,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers.Assets
             }
             catch (Exception e)
             {
-                throw new BrameliaException(e.Message, e);
+                throw new FlowsterException(e.Message, e);
             }
         }
 
@@ -1776,7 +1776,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers.Assets
         /// <returns></returns>
         [HttpPost]
         [Route("AddNewTenant")]
-        [DefaultBrameliaHeaders(false)]
+        [DefaultFlowsterHeaders(false)]
         public async Task<IActionResult> AddNewTenant([FromBody] (AddNewTenantDatabaseVM, int?) data)
         {
             try
@@ -1912,10 +1912,10 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers.Assets
                     if (!string.IsNullOrWhiteSpace(data.Item1.PortalName))
                     {
                         List<Client> clients = await _settingsService.GetClientsData();
-                        //find the bramelia portal
+                        //find the flowster portal
                         Client portalClient = clients.FirstOrDefault(x =>
                             x.ClientName.ToLower().Equals("web portal") ||
-                            x.ClientName.ToLower().Equals("brameliawebservice") ||
+                            x.ClientName.ToLower().Equals("flowsterwebservice") ||
                             x.ClientName.ToLower().Equals("portal"));
                         if (portalClient != null)
                         {
@@ -1947,7 +1947,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers.Assets
             }
             catch (Exception e)
             {
-                throw new BrameliaException(e.Message, e);
+                throw new FlowsterException(e.Message, e);
             }
         }
 
@@ -1957,7 +1957,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers.Assets
         /// <returns></returns>
         [HttpDelete]
         [Route("DeleteTenant")]
-        [DefaultBrameliaHeaders(false)]
+        [DefaultFlowsterHeaders(false)]
         public async Task<IActionResult> DeleteTenant(int tenantId)
         {
             try
@@ -1976,7 +1976,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers.Assets
             }
             catch (Exception e)
             {
-                throw new BrameliaException(e.Message, e);
+                throw new FlowsterException(e.Message, e);
             }
         }
 
@@ -1986,7 +1986,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers.Assets
         /// <returns></returns>
         [HttpPost]
         [Route("InformationSaveChanges")]
-        [DefaultBrameliaHeaders(false)]
+        [DefaultFlowsterHeaders(false)]
         public async Task<IActionResult> InformationSaveChanges([FromBody] InformationTenantDto tenantDto)
         {
             try
@@ -1996,7 +1996,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers.Assets
             }
             catch (Exception e)
             {
-                throw new BrameliaException(e.Message, e);
+                throw new FlowsterException(e.Message, e);
             }
 
         }
@@ -2007,7 +2007,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers.Assets
         /// <returns></returns>
         [HttpPost]
         [Route("TestTenantDbConnection")]
-        [DefaultBrameliaHeaders(false)]
+        [DefaultFlowsterHeaders(false)]
         public async Task<IActionResult> TestTenantDbConnection([FromBody] InformationTenantDto tenantDto)
         {
             try
@@ -2017,7 +2017,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers.Assets
             }
             catch (Exception e)
             {
-                throw new BrameliaException(e.Message, e);
+                throw new FlowsterException(e.Message, e);
             }
 
         }
@@ -2028,7 +2028,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers.Assets
         /// <returns></returns>
         [HttpPost]
         [Route("ApplyCentralStoragePath")]
-        [DefaultBrameliaHeaders(false)]
+        [DefaultFlowsterHeaders(false)]
         public async Task<IActionResult> ApplyCentralStoragePath([FromBody] CentralStorageTenantDto tenantDto)
         {
             try
@@ -2045,7 +2045,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers.Assets
             }
             catch (Exception e)
             {
-                throw new BrameliaException(e.Message, e);
+                throw new FlowsterException(e.Message, e);
             }
 
         }
@@ -2056,7 +2056,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers.Assets
         /// <returns></returns>
         [HttpPost]
         [Route("InsertRuntimeBinding")]
-        [DefaultBrameliaHeaders(false)]
+        [DefaultFlowsterHeaders(false)]
         public async Task<IActionResult> InsertRuntimeBinding([FromBody](int, string, string, string, string, string, string, int) data)
         {
             try
@@ -2066,7 +2066,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers.Assets
             }
             catch (Exception e)
             {
-                throw new BrameliaException(e.Message, e);
+                throw new FlowsterException(e.Message, e);
             }
         }
 
@@ -2076,7 +2076,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers.Assets
         /// <returns></returns>
         [HttpPost]
         [Route("RemoveRuntimeBinding")]
-        [DefaultBrameliaHeaders(false)]
+        [DefaultFlowsterHeaders(false)]
         public async Task<IActionResult> RemoveRuntimeBinding([FromBody](string, int) data)
         {
             try
@@ -2086,7 +2086,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers.Assets
             }
             catch (Exception e)
             {
-                throw new BrameliaException(e.Message, e);
+                throw new FlowsterException(e.Message, e);
             }
         }
     }

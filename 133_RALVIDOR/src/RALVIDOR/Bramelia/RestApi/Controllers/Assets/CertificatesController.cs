@@ -1,6 +1,6 @@
-using RALVIDOR.Bramelia.AssetsManagementService.Interfaces;
-using RALVIDOR.Bramelia.DAL.DtoLibrary.Database;
-using RALVIDOR.Bramelia.RestApi.Infrastructure.Exceptions;
+using RALVIDOR.Flowster.AssetsManagementService.Interfaces;
+using RALVIDOR.Flowster.DAL.DtoLibrary.Database;
+using RALVIDOR.Flowster.RestApi.Infrastructure.Exceptions;
 using Microsoft.AspNetCore.Mvc;
 using System;
 using System.Collections.Generic;
@@ -10,7 +10,7 @@ using System.Security.Cryptography.X509Certificates;
 using System.Threading.Tasks;
 using Encrypt = RALVIDOR.Helpers.Cryptography.Encrypt;
 
-namespace RALVIDOR.Bramelia.RestApi.Controllers.Assets
+namespace RALVIDOR.Flowster.RestApi.Controllers.Assets
 {
     [Route("api/[controller]")]
     [Microsoft.AspNetCore.Authorization.Authorize]
@@ -50,7 +50,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers.Assets
             }
             catch (Exception e)
             {
-                throw new BrameliaException(e.Message, e);
+                throw new FlowsterException(e.Message, e);
             }
         }
 
@@ -76,7 +76,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers.Assets
             }
             catch (Exception e)
             {
-                throw new BrameliaException(e.Message, e);
+                throw new FlowsterException(e.Message, e);
             }
         }
 
@@ -91,7 +91,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers.Assets
             }
             catch (Exception e)
             {
-                throw new BrameliaException(e.Message, e);
+                throw new FlowsterException(e.Message, e);
             }
         }
 
@@ -135,7 +135,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers.Assets
             }
             catch (Exception e)
             {
-                throw new BrameliaException(e.Message, e);
+                throw new FlowsterException(e.Message, e);
             }
         }
 
@@ -149,7 +149,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers.Assets
             }
             catch (Exception e)
             {
-                throw new BrameliaException(e.Message, e);
+                throw new FlowsterException(e.Message, e);
             }
         }
     }

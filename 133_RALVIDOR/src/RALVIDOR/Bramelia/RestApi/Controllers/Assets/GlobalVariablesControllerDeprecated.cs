@@ -1,10 +1,10 @@
-using RALVIDOR.Bramelia.AssetsManagementService.Interfaces;
-using RALVIDOR.Bramelia.RestApi.Infrastructure.Enums;
-using RALVIDOR.Bramelia.RestApi.Infrastructure.Exceptions;
-using RALVIDOR.Bramelia.RestApi.Infrastructure.Models.BackwardsCompatibility;
-using RALVIDOR.Bramelia.RestApi.Infrastructure.Models.GlobalVariables;
-using RALVIDOR.Bramelia.RestApi.Infrastructure.Security;
-using RALVIDOR.Bramelia.UserManagementService.Interfaces;
+using RALVIDOR.Flowster.AssetsManagementService.Interfaces;
+using RALVIDOR.Flowster.RestApi.Infrastructure.Enums;
+using RALVIDOR.Flowster.RestApi.Infrastructure.Exceptions;
+using RALVIDOR.Flowster.RestApi.Infrastructure.Models.BackwardsCompatibility;
+using RALVIDOR.Flowster.RestApi.Infrastructure.Models.GlobalVariables;
+using RALVIDOR.Flowster.RestApi.Infrastructure.Security;
+using RALVIDOR.Flowster.UserManagementService.Interfaces;
 using RALVIDOR.Helpers.Cryptography;
 using Microsoft.AspNetCore.Authorization;
 using Microsoft.AspNetCore.Http;
@@ -20,7 +20,7 @@ using System.Text.RegularExpressions;
 using System.Threading.Tasks;
 using Newtonsoft.Json;
 
-namespace RALVIDOR.Bramelia.RestApi.Controllers.Assets
+namespace RALVIDOR.Flowster.RestApi.Controllers.Assets
 {
     [SwaggerTag("Deprecated")]
     [Authorize]
@@ -95,7 +95,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers.Assets
             }
             catch (Exception e)
             {
-                throw new BrameliaException(e.Message, e);
+                throw new FlowsterException(e.Message, e);
             }
         }
 
@@ -156,7 +156,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers.Assets
             }
             catch (Exception e)
             {
-                throw new BrameliaException(e.Message, e);
+                throw new FlowsterException(e.Message, e);
             }
         }
 
@@ -215,7 +215,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers.Assets
             }
             catch (Exception e)
             {
-                throw new BrameliaException(e.Message, e);
+                throw new FlowsterException(e.Message, e);
             }
         }
 
@@ -246,7 +246,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers.Assets
             }
             catch (Exception e)
             {
-                throw new BrameliaException(e.Message, e);
+                throw new FlowsterException(e.Message, e);
             }
         }
 
@@ -295,7 +295,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers.Assets
             }
             catch (Exception e)
             {
-                throw new BrameliaException(e.Message, e);
+                throw new FlowsterException(e.Message, e);
             }
             return NoContent();
         }
@@ -325,7 +325,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers.Assets
             }
             catch (Exception e)
             {
-                throw new BrameliaException(e.Message, e);
+                throw new FlowsterException(e.Message, e);
             }
             return NoContent();
         }
@@ -354,7 +354,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers.Assets
             }
             catch (Exception e)
             {
-                throw new BrameliaException(e.Message, e);
+                throw new FlowsterException(e.Message, e);
             }
         }
         [HttpDelete, Route("{id}")]
@@ -381,7 +381,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers.Assets
             }
             catch (Exception e)
             {
-                throw new BrameliaException(e.Message, e);
+                throw new FlowsterException(e.Message, e);
             }
         }
 
@@ -408,7 +408,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers.Assets
             }
             catch (Exception e)
             {
-                throw new BrameliaException(e.Message, e);
+                throw new FlowsterException(e.Message, e);
             }
         }
 
@@ -494,7 +494,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers.Assets
             }
             catch (Exception e)
             {
-                throw new BrameliaException(e.Message, e);
+                throw new FlowsterException(e.Message, e);
             }
         }
 
@@ -598,7 +598,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers.Assets
             }
             catch (Exception e)
             {
-                throw new BrameliaException(e.Message, e);
+                throw new FlowsterException(e.Message, e);
             }
         }
 
@@ -665,7 +665,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers.Assets
             }
             catch (Exception e)
             {
-                throw new BrameliaException(e.Message, e);
+                throw new FlowsterException(e.Message, e);
             }
         }
 
@@ -695,7 +695,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers.Assets
             }
             catch (Exception e)
             {
-                throw new BrameliaException(e.Message, e);
+                throw new FlowsterException(e.Message, e);
             }
         }
 
@@ -740,7 +740,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers.Assets
             }
             catch (Exception e)
             {
-                throw new BrameliaException(e.Message, e);
+                throw new FlowsterException(e.Message, e);
             }
         }
         [HttpGet]
@@ -780,7 +780,7 @@ namespace RALVIDOR.Bramelia.RestApi.Controllers.Assets
             }
             catch (Exception e)
             {
-                throw new BrameliaException(e.Message, e);
+                throw new FlowsterException(e.Message, e);
             }
         }
 

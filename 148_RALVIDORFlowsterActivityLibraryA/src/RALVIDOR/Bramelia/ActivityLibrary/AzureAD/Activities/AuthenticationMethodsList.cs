@@ -1,7 +1,7 @@
-using RALVIDOR.Bramelia.ActivityLibrary.AzureAD.Classes;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.Attributes;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.Classes;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.ParameterEditors;
+using RALVIDOR.Flowster.ActivityLibrary.AzureAD.Classes;
+using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
+using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
+using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using System;
@@ -17,15 +17,15 @@ using System.Threading.Tasks;
 
 
 //Microsoft Graph API: https://docs.microsoft.com/en-us/graph/api/user-list-authenticationmethods
-namespace RALVIDOR.Bramelia.ActivityLibrary.AzureAD.Activities
+namespace RALVIDOR.Flowster.ActivityLibrary.AzureAD.Activities
 {
     [ActivityTreeIcon("TalveNix.Common.Resources.Images.vm_16x16.png")]
     [DisplayName("Authentication Methods List")]
-    [ActivityTreePath("Bramelia Solutions/Azure Active Directory/MFA")]
+    [ActivityTreePath("Flowster Solutions/Azure Active Directory/MFA")]
     [CustomDescription("Retrieve a list of authentication methods registered to a user. API Permissions: UserAuthenticationMethod.Read.All.")]
     [ShowInToolbox(true)]
     [Designer(typeof(Designers.GetAndUpdateDesigner))]
-    public class AuthenticationMethodsList : RALVIDOR.Bramelia.Common.ActivityLibrary.Classes.RALVIDORActivityBase
+    public class AuthenticationMethodsList : RALVIDOR.Flowster.Common.ActivityLibrary.Classes.RALVIDORActivityBase
 
     {
         #region Parameters
@@ -60,7 +60,7 @@ namespace RALVIDOR.Bramelia.ActivityLibrary.AzureAD.Activities
         // Client Secret Binding
         [Category("Connection")]
         [DisplayName("Client Secret Binding")]
-        [Description("Bind to a variable containing the encrypted Client Secret (This parameter is used only when the user wants to send an encrypted string from outside the task, for example Bramelia Studio Portal).")]
+        [Description("Bind to a variable containing the encrypted Client Secret (This parameter is used only when the user wants to send an encrypted string from outside the task, for example Flowster Studio Portal).")]
         [ShowDropDown(true)]
         [Editor(typeof(ComboArgsFromValueEditor), typeof(DialogPropertyValueEditor))]
         public InArgument<string> ClientSecretBinding { get; set; }

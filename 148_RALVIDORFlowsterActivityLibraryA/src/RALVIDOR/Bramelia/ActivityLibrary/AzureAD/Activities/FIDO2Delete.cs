@@ -9,22 +9,22 @@ using System.Net.Http;
 using System.Net.Http.Headers;
 using System.Text;
 using System.Threading.Tasks;
-using RALVIDOR.Bramelia.ActivityLibrary.AzureAD.Classes;
-using RALVIDOR.Bramelia.ActivityLibrary.AzureAD.Designers;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.Attributes;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.Classes;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.ParameterEditors;
+using RALVIDOR.Flowster.ActivityLibrary.AzureAD.Classes;
+using RALVIDOR.Flowster.ActivityLibrary.AzureAD.Designers;
+using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
+using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
+using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
 using Microsoft.Graph;
 using Microsoft.Identity.Client;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 
-namespace RALVIDOR.Bramelia.ActivityLibrary.AzureAD.Activities
+namespace RALVIDOR.Flowster.ActivityLibrary.AzureAD.Activities
 {
     [ActivityTreeIcon("TalveNix.Common.Resources.Images.vm_remove_16x16.png")]
     [DisplayName("FIDO2 Delete")]
     [CustomDescription("Delete the FIDO2 registration of the given user. API Permissions: UserAuthenticationMethod.ReadWrite.All.")]
-    [ActivityTreePath("Bramelia Solutions/Azure Active Directory/MFA")]
+    [ActivityTreePath("Flowster Solutions/Azure Active Directory/MFA")]
     [ShowInToolbox(true)]
     [Designer(typeof(DeleteDesigner))]
     public class FIDO2Delete : RALVIDORActivityBase
@@ -52,7 +52,7 @@ namespace RALVIDOR.Bramelia.ActivityLibrary.AzureAD.Activities
 
         [Category("Connection")]
         [DisplayName("Client Secret Binding")]
-        [Description("Bind to a variable containing the encrypted Client Secret (This parameter is used only when the user wants to send an encrypted string from outside the task, for example Bramelia Studio Portal).")]
+        [Description("Bind to a variable containing the encrypted Client Secret (This parameter is used only when the user wants to send an encrypted string from outside the task, for example Flowster Studio Portal).")]
         [ShowDropDown(true)]
         [Editor(typeof(ComboArgsFromValueEditor), typeof(DialogPropertyValueEditor))]
         public InArgument<string> ClientSecretBinding { get; set; }

@@ -2,19 +2,19 @@ using System;
 using System.Activities;
 using System.Activities.Presentation.PropertyEditing;
 using System.ComponentModel;
-using RALVIDOR.Bramelia.ActivityLibrary.AzureAD.Classes;
-using RALVIDOR.Bramelia.ActivityLibrary.AzureAD.Designers;
-using RALVIDOR.Bramelia.ActivityLibrary.AzureAD.Interfaces;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.Attributes;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.Classes;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.ParameterEditors;
+using RALVIDOR.Flowster.ActivityLibrary.AzureAD.Classes;
+using RALVIDOR.Flowster.ActivityLibrary.AzureAD.Designers;
+using RALVIDOR.Flowster.ActivityLibrary.AzureAD.Interfaces;
+using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
+using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
+using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
 
-namespace RALVIDOR.Bramelia.ActivityLibrary.AzureAD.Activities
+namespace RALVIDOR.Flowster.ActivityLibrary.AzureAD.Activities
 {
     [ActivityTreeIcon("TalveNix.Common.Resources.Images.vm_remove_16x16.png")]
     [DisplayName("Group Delete")]
     [CustomDescription("Deletes a specified group in Azure Active Directory")]
-    [ActivityTreePath("Bramelia Solutions/Azure Active Directory/Group Management")]
+    [ActivityTreePath("Flowster Solutions/Azure Active Directory/Group Management")]
     [ShowInToolbox(true)]
     [Designer(typeof(DeleteDesigner))]
     public class GroupDelete : RALVIDORActivityBase

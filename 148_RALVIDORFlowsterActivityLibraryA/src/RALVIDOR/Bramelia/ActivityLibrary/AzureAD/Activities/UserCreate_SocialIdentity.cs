@@ -1,9 +1,9 @@
-using RALVIDOR.Bramelia.ActivityLibrary.AzureAD.Classes;
-using RALVIDOR.Bramelia.ActivityLibrary.AzureAD.Designers;
-using RALVIDOR.Bramelia.ActivityLibrary.AzureAD.Interfaces;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.Attributes;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.Classes;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.ParameterEditors;
+using RALVIDOR.Flowster.ActivityLibrary.AzureAD.Classes;
+using RALVIDOR.Flowster.ActivityLibrary.AzureAD.Designers;
+using RALVIDOR.Flowster.ActivityLibrary.AzureAD.Interfaces;
+using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
+using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
+using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
 using Microsoft.Graph;
 using System;
 using System.Activities;
@@ -12,12 +12,12 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq;
 
-namespace RALVIDOR.Bramelia.ActivityLibrary.AzureAD.Activities
+namespace RALVIDOR.Flowster.ActivityLibrary.AzureAD.Activities
 {
     [ActivityTreeIcon("TalveNix.Common.Resources.Images.vm_add_16x16.png")]
     [DisplayName("User Create Social Identity")]
     [CustomDescription("Create a user with social identity and the specified parameters in Azure Active Directory")]
-    [ActivityTreePath("Bramelia Solutions/Azure Active Directory/User Management")]
+    [ActivityTreePath("Flowster Solutions/Azure Active Directory/User Management")]
     [ShowInToolbox(true)]
     [Designer(typeof(CreateDesigner))]
     public class UserCreate_SocialIdentity : RALVIDORActivityBase
@@ -49,7 +49,7 @@ namespace RALVIDOR.Bramelia.ActivityLibrary.AzureAD.Activities
 
         [Category("Parameters")]
         [DisplayName("User Password Binding")]
-        [Description("Bind to a variable containing the encrypted user password (This parameter is used only when the user wants to send an encrypted string from outside the task, for example Bramelia Studio Portal).")]
+        [Description("Bind to a variable containing the encrypted user password (This parameter is used only when the user wants to send an encrypted string from outside the task, for example Flowster Studio Portal).")]
         [Browsable(true)]
         [ShowDropDown(true)]
         [Editor(typeof(ComboArgsFromValueEditor), typeof(DialogPropertyValueEditor))]

@@ -1,8 +1,8 @@
 using Administrator;
-using RALVIDOR.Bramelia.CompatibilityService.BL.Interfaces;
-using RALVIDOR.Bramelia.CompatibilityService.Models;
-using RALVIDOR.Bramelia.RestApi.Infrastructure.Models.VMWare;
-using RALVIDOR.Bramelia.RestApi.Infrastructure.ViewModels;
+using RALVIDOR.Flowster.CompatibilityService.BL.Interfaces;
+using RALVIDOR.Flowster.CompatibilityService.Models;
+using RALVIDOR.Flowster.RestApi.Infrastructure.Models.VMWare;
+using RALVIDOR.Flowster.RestApi.Infrastructure.ViewModels;
 using RALVIDOR.Helpers.Cryptography;
 using NLog;
 using System;
@@ -12,7 +12,7 @@ using System.Management;
 using VimApi25;
 using XenAPI;
 
-namespace RALVIDOR.Bramelia.CompatibilityService.BL.Services.Virtualization
+namespace RALVIDOR.Flowster.CompatibilityService.BL.Services.Virtualization
 {
     /// <summary>
     /// Lists CynoTec on VMware, Hyper-V and Xen hosts and tests connections to them. Methods that take

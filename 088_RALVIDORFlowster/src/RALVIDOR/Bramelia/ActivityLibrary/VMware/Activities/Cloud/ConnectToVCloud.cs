@@ -2,12 +2,12 @@ using System;
 using System.Activities;
 using System.Activities.Presentation.PropertyEditing;
 using System.ComponentModel;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.Attributes;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.ParameterEditors;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.Classes;
-using RALVIDOR.Bramelia.ActivityLibrary.VMware.Classes;
+using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
+using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
+using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
+using RALVIDOR.Flowster.ActivityLibrary.VMware.Classes;
 
-namespace RALVIDOR.Bramelia.ActivityLibrary.VMware.Activities.Cloud
+namespace RALVIDOR.Flowster.ActivityLibrary.VMware.Activities.Cloud
 {
     /// <summary>
     /// Workflow step that builds a VCloudConnection from the inputs and hands it out through
@@ -16,9 +16,9 @@ namespace RALVIDOR.Bramelia.ActivityLibrary.VMware.Activities.Cloud
     [ActivityTreeIcon("TalveNix.Common.Resources.Images.globe_up_16x16.png")]
     [DisplayName("Connect To VCloud")]
     [CustomDescription("Connects to the specified vcloud account and outputs a vcloud client connection")]
-    [ActivityTreePath("Bramelia Solutions/Server virtualization/VMware/VMware5x/Cloud")]
+    [ActivityTreePath("Flowster Solutions/Server virtualization/VMware/VMware5x/Cloud")]
     [ShowInToolbox(false)]
-    [Designer(typeof(RALVIDOR.Bramelia.ActivityLibrary.VMware.Designers.VMwareConnectDesigner))]
+    [Designer(typeof(RALVIDOR.Flowster.ActivityLibrary.VMware.Designers.VMwareConnectDesigner))]
     public sealed class ConnectToVCloud : RALVIDORActivityBase
     {
         [Category("Parameters")]
@@ -63,7 +63,7 @@ namespace RALVIDOR.Bramelia.ActivityLibrary.VMware.Activities.Cloud
         [Editor(typeof(PasswordEditor), typeof(DialogPropertyValueEditor))]
         public string Password { get; set; }
 
-        [Description("Bind to a variable containing the encrypted password for the VCloud. (This parameter is used only when the user wants to send an encripted password from outside the task, for example Bramelia Studio Portal)")]
+        [Description("Bind to a variable containing the encrypted password for the VCloud. (This parameter is used only when the user wants to send an encripted password from outside the task, for example Flowster Studio Portal)")]
         [Category("Parameters")]
         [Browsable(true)]
         [DisplayName("Password Binding")]

@@ -1,14 +1,14 @@
 using System.Activities;
 using System.Activities.Presentation.PropertyEditing;
 using System.ComponentModel;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.Attributes;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.ParameterEditors;
-using RALVIDOR.Bramelia.ActivityLibrary.VMware.Classes;
-using RALVIDOR.Bramelia.ActivityLibrary.VMware.Designers;
-using RALVIDOR.Bramelia.Common.ActivityLibrary;
-using RALVIDOR.Bramelia.Common.ActivityLibrary.Classes;
+using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
+using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
+using RALVIDOR.Flowster.ActivityLibrary.VMware.Classes;
+using RALVIDOR.Flowster.ActivityLibrary.VMware.Designers;
+using RALVIDOR.Flowster.Common.ActivityLibrary;
+using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
 
-namespace RALVIDOR.Bramelia.ActivityLibrary.VMware.Activities.Cloud
+namespace RALVIDOR.Flowster.ActivityLibrary.VMware.Activities.Cloud
 {
     /// <summary>
     /// Workflow step that takes the connection object made by ConnectToVCloud and reports "true"
@@ -17,7 +17,7 @@ namespace RALVIDOR.Bramelia.ActivityLibrary.VMware.Activities.Cloud
     [ActivityTreeIcon("TalveNix.Common.Resources.Images.globe_down_16x16.png")]
     [DisplayName("VMCloudDisconnect")]
     [CustomDescription("VMCloudDisconnect")]
-    [ActivityTreePath("Bramelia Solutions/Server virtualization/VMware/VMware5x/Cloud")]
+    [ActivityTreePath("Flowster Solutions/Server virtualization/VMware/VMware5x/Cloud")]
     [ShowInToolbox(false)]
     [Designer(typeof(VMwareDisconnectDesigner))]
     public sealed class VMWareDisconnect : RALVIDORActivityBase
