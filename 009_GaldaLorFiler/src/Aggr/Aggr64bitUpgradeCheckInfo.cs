@@ -4,6 +4,14 @@ using GaldaLor;
 namespace GaldaLor.Filer.Aggr {
     [XmlRoot("aggr-64bit-upgrade-check-info")]
     public partial class Aggr64bitUpgradeCheckInfo : NaSerializable {
+        private decimal? AddedSpaceField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool AddedSpaceSpecified;
+        private decimal? CookieField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool CookieSpecified;
+        private long? LastErrnoField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool LastErrnoSpecified;
+        private bool? SpaceEstimateCompleteField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool SpaceEstimateCompleteSpecified;
         /// <summary>
         /// AddedSpace and Cookie are decimal?, which holds integers beyond long.MaxValue exactly,
         /// for example 18446744073709551615.

@@ -4,6 +4,9 @@ using GaldaLor;
 namespace GaldaLor.Filer.Aggr {
     [XmlRoot("aggr-64bit-upgrade-info")]
     public partial class Aggr64bitUpgradeInfo : NaSerializable {
+        private Aggr64bitUpgradeCheckInfo CheckField;
+        private Aggr64bitUpgradeStartInfo StartField;
+        private Aggr64bitUpgradeStatusInfo StatusField;
         /// <summary>
         /// Groups three independent parts. Any of Check, Start and Status may be null, and a null
         /// part is omitted when serialized.

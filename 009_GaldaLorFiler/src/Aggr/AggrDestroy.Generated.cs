@@ -5,10 +5,13 @@ namespace GaldaLor.Filer.Aggr
     using GaldaLor;
 	
 	
-    [System.Xml.Serialization.XmlRoot("aggr-destroy")]
+    [global::System.Xml.Serialization.XmlRoot("aggr-destroy")]
     public partial class AggrDestroy : NaApi<AggrDestroyResult>
     {
-        [System.Xml.Serialization.XmlElement("aggregate")]
+        private string AggregateField;
+        private bool? ForceField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ForceSpecified;
+        [global::System.Xml.Serialization.XmlElement("aggregate")]
         public string Aggregate
         {
             get
@@ -21,7 +24,7 @@ namespace GaldaLor.Filer.Aggr
             }
         }
         
-        [System.Xml.Serialization.XmlElement("force")]
+        [global::System.Xml.Serialization.XmlElement("force")]
         public bool? Force
         {
             get
@@ -42,7 +45,7 @@ namespace GaldaLor.Filer.Aggr
     ///<summary>
     ///  The result of executing aggr-destroy
     ///</summary>
-    [System.Xml.Serialization.XmlRoot("results")]
+    [global::System.Xml.Serialization.XmlRoot("results")]
     public partial class AggrDestroyResult : GaldaLor.ApiResult
     {
     }

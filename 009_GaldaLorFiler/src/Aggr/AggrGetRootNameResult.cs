@@ -4,6 +4,7 @@ using GaldaLor;
 namespace GaldaLor.Filer.Aggr {
     [XmlRoot("results")]
     public partial class AggrGetRootNameResult : ApiResult {
+        private string RootVolumeField;
         /// <summary>
         /// Uses the same root-volume element name as VserverInfo, but belongs to a separate type.
         /// </summary>

@@ -1,13 +1,14 @@
 namespace GaldaLor.Filer.Aggr
 {
     using GaldaLor;
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
 
     #pragma warning disable 1591 // Missing XML comment for publicly visible type
 
     [XmlRoot("aggr-list-info")]
     public partial class AggrListInfo : NaApi<AggrListInfoResult>
     {
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool VerboseSpecified;
         #region Fields
 
         #region Aggregate

@@ -1,7 +1,7 @@
 namespace GaldaLor.Filer.Aggr
 {
     using GaldaLor;
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
 
     /// <summary>
     /// Paired with AggrListInfo. Aggregates is null, not empty, when the reply has no aggregates

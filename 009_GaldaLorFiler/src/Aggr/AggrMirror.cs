@@ -1,6 +1,6 @@
 namespace GaldaLor.Filer.Aggr
 {
-	using System.Xml.Serialization;
+	using global::System.Xml.Serialization;
 	using GaldaLor;
 	
 	
@@ -55,6 +55,21 @@ namespace GaldaLor.Filer.Aggr
 	[XmlRoot("aggr-mirror")]
 	public partial class AggrMirror : NaApi<AggrMirrorResult>
 	{
+		private bool? ForceField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ForceSpecified;
+		private bool? IgnorePoolChecksField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IgnorePoolChecksSpecified;
+		private DiskInfo[] MirrorDisksField;
+		private bool? OverrideVfilerOwnershipField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool OverrideVfilerOwnershipSpecified;
+		private bool? PreCheckField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool PreCheckSpecified;
+		private string VictimAggregateField;
+		private string AggregateField;
+		private bool? AllowMixedRpmField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool AllowMixedRpmSpecified;
+		private bool? AllowSameCarrierField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool AllowSameCarrierSpecified;
 		#region Public Properties
 		/// <summary>
 		///Name of the aggregate.

@@ -1,6 +1,6 @@
 namespace GaldaLor.Filer.Aggr
 {
-	using System.Xml.Serialization;
+	using global::System.Xml.Serialization;
 	using GaldaLor;
 	
 	
@@ -55,6 +55,8 @@ namespace GaldaLor.Filer.Aggr
 	[XmlRoot("results")]
 	public partial class AggrMirrorResult : ApiResult
 	{
+		private DiskInfo[] BadDisksField;
+		private WarningCode[] PreCheckResultsField;
 		#region Public Properties
 		/// <summary>
 		///A list of bad disk names.

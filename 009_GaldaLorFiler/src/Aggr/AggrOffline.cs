@@ -1,6 +1,6 @@
 namespace GaldaLor.Filer.Aggr
 {
-	using System.Xml.Serialization;
+	using global::System.Xml.Serialization;
 	using GaldaLor;
 	
 	
@@ -28,6 +28,11 @@ namespace GaldaLor.Filer.Aggr
 	[XmlRoot("aggr-offline")]
 	public partial class AggrOffline : NaApi<AggrOfflineResult>
 	{
+		private string AggregateField;
+		private long? CifsDelaySecondsField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool CifsDelaySecondsSpecified;
+		private bool? UnmountVolumesField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool UnmountVolumesSpecified;
 		#region Public Properties
 		/// <summary>
 		///Name of the aggregate.

@@ -1,6 +1,6 @@
 namespace GaldaLor.Filer.Aggr
 {
-	using System.Xml.Serialization;
+	using global::System.Xml.Serialization;
 	using GaldaLor;
 	
 	

@@ -3,6 +3,8 @@ namespace GaldaLor.Filer.Aggr
     [global::System.Xml.Serialization.XmlRoot("aggr-rename")]
     public partial class AggrRename : global::GaldaLor.NaApi<global::GaldaLor.Filer.Aggr.AggrRenameResult>
     {
+        private string AggregateField;
+        private string NewAggregateNameField;
         /// <summary>
         /// Set this input tag to the name of the aggregate that needs to be
         /// renamed.

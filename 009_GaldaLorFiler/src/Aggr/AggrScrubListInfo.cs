@@ -1,6 +1,6 @@
 namespace GaldaLor.Filer.Aggr
 {
-	using System.Xml.Serialization;
+	using global::System.Xml.Serialization;
 	using GaldaLor;
 	
 	
@@ -29,6 +29,9 @@ namespace GaldaLor.Filer.Aggr
 	[XmlRoot("aggr-scrub-list-info")]
 	public partial class AggrScrubListInfo : NaApi<AggrScrubListInfoResult>
 	{
+		private string AggregateField;
+		private bool? VerboseField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool VerboseSpecified;
 		#region Public Properties
 		/// <summary>
 		///Possible options are: 1.aggregate-name: of the aggregate. 2.volume-name: of the volume.If volume-name option is used, then scrub operation will be performed on the aggregate to which the volume belongs.

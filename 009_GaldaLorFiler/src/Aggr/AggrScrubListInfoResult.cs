@@ -1,6 +1,6 @@
 namespace GaldaLor.Filer.Aggr
 {
-	using System.Xml.Serialization;
+	using global::System.Xml.Serialization;
 	using GaldaLor;
 	
 	
@@ -31,6 +31,7 @@ namespace GaldaLor.Filer.Aggr
 	[XmlRoot("results")]
 	public partial class AggrScrubListInfoResult : ApiResult
 	{
+		private GaldaLor.Filer.Volume.ScrubDetailInfo[] ScrubDetailsField;
 		#region Public Properties
 		/// <summary>
 		///List of detailed information about the scrub entries.

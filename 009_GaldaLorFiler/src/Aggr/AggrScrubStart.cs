@@ -8,6 +8,7 @@ namespace GaldaLor.Filer.Aggr {
 	/// </summary>
 	[XmlRoot("aggr-scrub-start")]
 	public partial class AggrScrubStart : NaApi<AggrScrubStartResult> {
+		private string AggregateField;
 	
 		/// <summary>
 		/// Name of the aggregate

@@ -5,14 +5,15 @@ namespace GaldaLor.Filer.Aggr
     using GaldaLor;
 	
 	
-    [System.Xml.Serialization.XmlRoot("aggr-scrub-suspend")]
+    [global::System.Xml.Serialization.XmlRoot("aggr-scrub-suspend")]
     public partial class AggrScrubSuspend : NaApi<AggrScrubSuspendResult>
     {
+        private string AggregateField;
         /// <summary>
         /// The aggregate name is the only element sent. AggrScrubSuspendResult adds no properties,
         /// so only base ApiResult members are read back.
         /// </summary>
-        [System.Xml.Serialization.XmlElement("aggregate")]
+        [global::System.Xml.Serialization.XmlElement("aggregate")]
         public string Aggregate
         {
             get
@@ -29,7 +30,7 @@ namespace GaldaLor.Filer.Aggr
     ///<summary>
     ///  The result of executing aggr-scrub-suspend
     ///</summary>
-    [System.Xml.Serialization.XmlRoot("results")]
+    [global::System.Xml.Serialization.XmlRoot("results")]
     public partial class AggrScrubSuspendResult : GaldaLor.ApiResult
     {
     }

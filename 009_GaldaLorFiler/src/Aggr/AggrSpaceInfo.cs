@@ -6,6 +6,8 @@ namespace GaldaLor.Filer.Aggr
     [XmlRoot("aggr-space-info")]
     public partial class AggrSpaceInfo : NaSerializable
     {
+        private global::System.Nullable<decimal> SizeBssmNvlogUsedField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool SizeBssmNvlogUsedSpecified;
         [XmlElement("aggregate-name")]
         public String AggregateName { get; set; }
 
@@ -13,13 +15,13 @@ namespace GaldaLor.Filer.Aggr
         /// Sizes are read as decimal. A size missing from the reply stays null.
         /// </summary>
         [XmlElement("size-asis-used")]
-        public System.Nullable<decimal> SizeAsisUsed { get; set; }
+        public global::System.Nullable<decimal> SizeAsisUsed { get; set; }
 
         /// <summary>
         /// Only this size has a Specified flag. Any assignment, including null, sets it.
         /// </summary>
         [XmlElement("size-bssm-nvlog-used")]
-        public System.Nullable<decimal> SizeBssmNvlogUsed
+        public global::System.Nullable<decimal> SizeBssmNvlogUsed
         {
             get { return SizeBssmNvlogUsedField; }
             set
@@ -30,34 +32,34 @@ namespace GaldaLor.Filer.Aggr
         }
 
         [XmlElement("size-free")]
-        public System.Nullable<decimal> SizeFree { get; set; }
+        public global::System.Nullable<decimal> SizeFree { get; set; }
 
         [XmlElement("size-image-backup-used")]
-        public System.Nullable<decimal> SizeImageBackupUsed { get; set; }
+        public global::System.Nullable<decimal> SizeImageBackupUsed { get; set; }
 
         [XmlElement("size-metadata")]
-        public System.Nullable<decimal> SizeMetadata { get; set; }
+        public global::System.Nullable<decimal> SizeMetadata { get; set; }
 
         [XmlElement("size-nominal")]
-        public System.Nullable<decimal> SizeNominal { get; set; }
+        public global::System.Nullable<decimal> SizeNominal { get; set; }
 
         [XmlElement("size-snap-used")]
-        public System.Nullable<decimal> SizeSnapUsed { get; set; }
+        public global::System.Nullable<decimal> SizeSnapUsed { get; set; }
 
         [XmlElement("size-used")]
-        public System.Nullable<decimal> SizeUsed { get; set; }
+        public global::System.Nullable<decimal> SizeUsed { get; set; }
 
         [XmlElement("size-volume-allocated")]
-        public System.Nullable<decimal> SizeVolumeAllocated { get; set; }
+        public global::System.Nullable<decimal> SizeVolumeAllocated { get; set; }
 
         [XmlElement("size-volume-used")]
-        public System.Nullable<decimal> SizeVolumeUsed { get; set; }
+        public global::System.Nullable<decimal> SizeVolumeUsed { get; set; }
 
         /// <summary>
         /// VolumeCount uses decimal, like the sizes.
         /// </summary>
         [XmlElement("volume-count")]
-        public System.Nullable<decimal> VolumeCount { get; set; }
+        public global::System.Nullable<decimal> VolumeCount { get; set; }
 
         /// <summary>
         /// Per-volume details are read from volume-space-info elements inside volumes.

@@ -5,10 +5,15 @@ namespace GaldaLor.Filer.Aggr
     using GaldaLor;
 	
 	
-    [System.Xml.Serialization.XmlRoot("aggr-verify-start")]
+    [global::System.Xml.Serialization.XmlRoot("aggr-verify-start")]
     public partial class AggrVerifyStart : NaApi<AggrVerifyStartResult>
     {
-        [System.Xml.Serialization.XmlElement("aggregate")]
+        private string AggregateField;
+        private long? FixPlexField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool FixPlexSpecified;
+        private bool? LogOnlyField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool LogOnlySpecified;
+        [global::System.Xml.Serialization.XmlElement("aggregate")]
         public string Aggregate
         {
             get
@@ -21,7 +26,7 @@ namespace GaldaLor.Filer.Aggr
             }
         }
         
-        [System.Xml.Serialization.XmlElement("fix-plex")]
+        [global::System.Xml.Serialization.XmlElement("fix-plex")]
         public long? FixPlex
         {
             get
@@ -37,7 +42,7 @@ namespace GaldaLor.Filer.Aggr
             }
         }
         
-        [System.Xml.Serialization.XmlElement("log-only")]
+        [global::System.Xml.Serialization.XmlElement("log-only")]
         public bool? LogOnly
         {
             get
@@ -57,7 +62,7 @@ namespace GaldaLor.Filer.Aggr
     ///<summary>
     ///  The result of executing aggr-verify-start
     ///</summary>
-    [System.Xml.Serialization.XmlRoot("results")]
+    [global::System.Xml.Serialization.XmlRoot("results")]
     public partial class AggrVerifyStartResult : GaldaLor.ApiResult
     {
     }

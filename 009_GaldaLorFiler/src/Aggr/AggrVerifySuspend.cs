@@ -4,6 +4,7 @@ using GaldaLor;
 namespace GaldaLor.Filer.Aggr {
     [XmlRoot("aggr-verify-suspend")]
     public partial class AggrVerifySuspend : NaApi<AggrVerifySuspendResult> {
+        private string AggregateField;
         /// <summary>
         /// Aggregate is the only parameter, and null leaves the element out of the request.
         /// </summary>

@@ -1,6 +1,6 @@
 namespace GaldaLor.Filer.Aggr
 {
-	using System.Xml.Serialization;
+	using global::System.Xml.Serialization;
 	using GaldaLor;
 	
 	
@@ -10,6 +10,8 @@ namespace GaldaLor.Filer.Aggr
 	[XmlRoot("aggregate-space-info")]
 	public partial class AggregateSpaceInfo : NaSerializable
 	{
+		private FsSpaceInfo AggregateSpaceField;
+		private SnapshotSpaceInfo SnapshotSpaceField;
 		#region Public Properties
 		/// <summary>
 		///Space info for active aggregate.

@@ -5,14 +5,15 @@ namespace GaldaLor.Filer.Aggr
     using GaldaLor;
 	
 	
-    [System.Xml.Serialization.XmlRoot("contained-volume-info")]
+    [global::System.Xml.Serialization.XmlRoot("contained-volume-info")]
     public partial class ContainedVolumeInfo : NaSerializable
     {
+        private string NameField;
         /// <summary>
         /// The record holds only the volume name, read from name. It is null when that element is
         /// missing.
         /// </summary>
-        [System.Xml.Serialization.XmlElement("name")]
+        [global::System.Xml.Serialization.XmlElement("name")]
         public string Name
         {
             get

@@ -6,6 +6,11 @@ namespace GaldaLor.Filer.Aggr
     [XmlRoot("disk-info")]
     public partial class DiskInfo : NaSerializable
     {
+        private string NameField;
+        private Nullable<decimal> VbnEndField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool VbnEndSpecified;
+        private Nullable<decimal> VbnStartField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool VbnStartSpecified;
         [XmlElement("name")]
         public string Name
         {

@@ -1,6 +1,6 @@
 namespace GaldaLor.Filer.Aggr
 {
-	using System.Xml.Serialization;
+	using global::System.Xml.Serialization;
 	using GaldaLor;
 	
 	
@@ -10,6 +10,37 @@ namespace GaldaLor.Filer.Aggr
 	[XmlRoot("fs-space-info")]
 	public partial class FsSpaceInfo : NaSerializable
 	{
+		private long? FsMaxfilesPossibleField;
+		private long? FsMaxfilesUsedField;
+		private int? FsPercentInodeUsedCapacityField;
+		private int? FsPercentUsedCapacityField;
+		private decimal? FsPhysicalUsedField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool FsPhysicalUsedSpecified;
+		private int? FsSisPercentSavedField;
+		private long? FsSisSavedSpaceField;
+		private long? FsSisSharedSpaceField;
+		private long? FsSizeAvailableField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool FsSizeAvailableSpecified;
+		private long? FsSizeTotalField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool FsSizeTotalSpecified;
+		private long? FsSizeUsedField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool FsSizeUsedSpecified;
+		private decimal? FsAggregateMetadataField;
+		private long? FsTotalReservedSpaceField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool FsTotalReservedSpaceSpecified;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool FsAggregateMetadataSpecified;
+		private decimal? FsUsedIncludingSnapshotReserveField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool FsUsedIncludingSnapshotReserveSpecified;
+		private decimal? FsVolumeFootprintsField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool FsVolumeFootprintsSpecified;
+		private long? FsFilesPrivateUsedField;
+		private long? FsFilesTotalField;
+		private long? FsFilesUsedField;
+		private long? FsHybridCacheSizeTotalField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool FsHybridCacheSizeTotalSpecified;
+		private long? FsInodefilePrivateCapacityField;
+		private long? FsInodefilePublicCapacityField;
+		private long? FsMaxfilesAvailableField;
 		#region Public Properties
 		/// <summary>
 		///Amount of total space in kilobytes reserved for file system metadata.

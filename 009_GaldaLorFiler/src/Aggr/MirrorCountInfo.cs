@@ -5,6 +5,10 @@ namespace GaldaLor.Filer.Aggr
     [XmlRootAttribute("mirror-count-info", Namespace="", IsNullable=false)]
     public partial class MirrorCountInfo : NaSerializable
     {
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool DpQtreeSnapmirrorDestinationsSpecified;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool DpSnapmirrorDestinationsSpecified;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool LsSnapmirrorDestinationsSpecified;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MoveSnapmirrorDestinationsSpecified;
     
         /// <summary>
         /// Nested element type, so its Orders start at 0, unlike the results types. Each count is

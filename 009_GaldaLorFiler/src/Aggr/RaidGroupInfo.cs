@@ -1,9 +1,26 @@
 namespace GaldaLor.Filer.Aggr
 {
-  [System.Xml.Serialization.XmlRootAttribute("raid-group-info")]
+  [global::System.Xml.Serialization.XmlRootAttribute("raid-group-info")]
   public partial class RaidGroupInfo : GaldaLor.NaSerializable 
   {
-    [System.Xml.Serialization.XmlElementAttribute("checksum-style")]
+    private bool? IsScrubSuspendedField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsScrubSuspendedSpecified;
+    private string ChecksumStyleField;
+    private int? LastScrubTimestampField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool LastScrubTimestampSpecified;
+    private string NameField;
+    private long? RecomputingParityPercentageField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool RecomputingParityPercentageSpecified;
+    private long? ReconstructionPercentageField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReconstructionPercentageSpecified;
+    private int? ScrubPercentageCompleteField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ScrubPercentageCompleteSpecified;
+    private DiskInfo[] ClusterDiskNamesField;
+    private DiskInfo[] DisksField;
+    private bool? IsCacheTierField;
+    private bool? IsRecomputingParityField;
+    private bool? IsReconstructingField;
+    [global::System.Xml.Serialization.XmlElementAttribute("checksum-style")]
     public string ChecksumStyle
     {
       get
@@ -20,8 +37,8 @@ namespace GaldaLor.Filer.Aggr
     /// ClusterDiskNames and Disks both hold disk-info items. Only the wrapper element,
     /// cluster-disk-names or disks, decides which array an item lands in.
     /// </summary>
-    [System.Xml.Serialization.XmlArrayItemAttribute("disk-info")]
-    [System.Xml.Serialization.XmlArray("cluster-disk-names")]
+    [global::System.Xml.Serialization.XmlArrayItemAttribute("disk-info")]
+    [global::System.Xml.Serialization.XmlArray("cluster-disk-names")]
     public DiskInfo[] ClusterDiskNames
     {
       get
@@ -34,8 +51,8 @@ namespace GaldaLor.Filer.Aggr
       }
     }
     
-    [System.Xml.Serialization.XmlArrayItemAttribute("disk-info")]
-    [System.Xml.Serialization.XmlArray("disks")]
+    [global::System.Xml.Serialization.XmlArrayItemAttribute("disk-info")]
+    [global::System.Xml.Serialization.XmlArray("disks")]
     public DiskInfo[] Disks
     {
       get
@@ -53,7 +70,7 @@ namespace GaldaLor.Filer.Aggr
     /// Specified flag. IsScrubSuspended and the nullable fields after it set their flag on every
     /// assignment, null included.
     /// </summary>
-    [System.Xml.Serialization.XmlElementAttribute("is-cache-tier")]
+    [global::System.Xml.Serialization.XmlElementAttribute("is-cache-tier")]
     public bool? IsCacheTier
     {
       get
@@ -66,7 +83,7 @@ namespace GaldaLor.Filer.Aggr
       }
     }
     
-    [System.Xml.Serialization.XmlElementAttribute("is-recomputing-parity")]
+    [global::System.Xml.Serialization.XmlElementAttribute("is-recomputing-parity")]
     public bool? IsRecomputingParity
     {
       get
@@ -79,7 +96,7 @@ namespace GaldaLor.Filer.Aggr
       }
     }
     
-    [System.Xml.Serialization.XmlElementAttribute("is-reconstructing")]
+    [global::System.Xml.Serialization.XmlElementAttribute("is-reconstructing")]
     public bool? IsReconstructing
     {
       get
@@ -92,7 +109,7 @@ namespace GaldaLor.Filer.Aggr
       }
     }
     
-    [System.Xml.Serialization.XmlElementAttribute("is-scrub-suspended")]
+    [global::System.Xml.Serialization.XmlElementAttribute("is-scrub-suspended")]
     public bool? IsScrubSuspended
     {
       get
@@ -109,7 +126,7 @@ namespace GaldaLor.Filer.Aggr
     /// <summary>
     /// This is held as int?, so a value outside the int range in the reply fails to deserialize.
     /// </summary>
-    [System.Xml.Serialization.XmlElementAttribute("last-scrub-timestamp")]
+    [global::System.Xml.Serialization.XmlElementAttribute("last-scrub-timestamp")]
     public int? LastScrubTimestamp
     {
       get
@@ -123,7 +140,7 @@ namespace GaldaLor.Filer.Aggr
       }
     }
     
-    [System.Xml.Serialization.XmlElementAttribute("name")]
+    [global::System.Xml.Serialization.XmlElementAttribute("name")]
     public string Name
     {
       get
@@ -140,7 +157,7 @@ namespace GaldaLor.Filer.Aggr
     /// RecomputingParityPercentage and ReconstructionPercentage are long?, while
     /// ScrubPercentageComplete is int?. No range such as 0 to 100 is checked here.
     /// </summary>
-    [System.Xml.Serialization.XmlElementAttribute("recomputing-parity-percentage")]
+    [global::System.Xml.Serialization.XmlElementAttribute("recomputing-parity-percentage")]
     public long? RecomputingParityPercentage
     {
       get
@@ -154,7 +171,7 @@ namespace GaldaLor.Filer.Aggr
       }
     }
     
-    [System.Xml.Serialization.XmlElementAttribute("reconstruction-percentage")]
+    [global::System.Xml.Serialization.XmlElementAttribute("reconstruction-percentage")]
     public long? ReconstructionPercentage
     {
       get
@@ -168,7 +185,7 @@ namespace GaldaLor.Filer.Aggr
       }
     }
     
-    [System.Xml.Serialization.XmlElementAttribute("scrub-percentage-complete")]
+    [global::System.Xml.Serialization.XmlElementAttribute("scrub-percentage-complete")]
     public int? ScrubPercentageComplete
     {
       get

@@ -4,6 +4,10 @@ using GaldaLor;
 namespace GaldaLor.Filer.Aggr {
     [XmlRoot("verify-detail-info")]
     public partial class VerifyDetailInfo : NaSerializable {
+        private bool? IsSuspendedField;
+        private string NameField;
+        private int? PercentageCompleteField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool PercentageCompleteSpecified;
         /// <summary>
         /// IsSuspended's setter raises no Specified flag, while PercentageComplete's does.
         /// </summary>

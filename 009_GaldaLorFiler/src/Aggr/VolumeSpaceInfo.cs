@@ -6,6 +6,10 @@ namespace GaldaLor.Filer.Aggr
     [XmlRoot("volume-space-info")]
     public partial class VolumeSpaceInfo : NaSerializable
     {
+        private string GuaranteeField;
+        private Nullable<decimal> VolumeAllocatedField;
+        private string VolumeNameField;
+        private Nullable<decimal> VolumeUsedField;
         /// <summary>
         /// Free text, not checked against any fixed set of values.
         /// </summary>

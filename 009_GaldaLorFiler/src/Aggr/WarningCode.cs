@@ -6,6 +6,7 @@ namespace GaldaLor.Filer.Aggr
     [XmlRoot("warning-code")]
     public partial class WarningCode : NaSerializable
     {
+        private Nullable<decimal> CodeField;
         /// <summary>
         /// Stored as decimal, so codes beyond long's range still parse.
         /// </summary>

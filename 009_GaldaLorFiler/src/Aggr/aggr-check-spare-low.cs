@@ -19,6 +19,7 @@ namespace GaldaLor.Filer.Aggr
 	[XmlRoot("results")]
 	public partial class AggrCheckSpareLowResult : ApiResult
 	{
+		private Nullable<bool> IsSpareLowField;
 		///
 		/// <summary>
 		/// True when there is low spare.

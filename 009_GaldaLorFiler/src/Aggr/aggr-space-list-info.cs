@@ -19,6 +19,7 @@ namespace GaldaLor.Filer.Aggr
 	[XmlRoot("aggr-space-list-info")]
 	public partial class AggrSpaceListInfo : NaApi<AggrSpaceListInfoResult>
 	{
+		private String AggregateField;
 		/// <summary>
 		/// Name of the aggregate whose free space for volumes is requested. It is sent as the
 		/// aggregate element.
@@ -34,6 +35,7 @@ namespace GaldaLor.Filer.Aggr
 	[XmlRoot("results")]
 	public partial class AggrSpaceListInfoResult : ApiResult
 	{
+		private AggrSpaceInfo[] AggregatesField;
 		/// <summary>
 		/// Each entry is read from an aggr-space-info item. The setter runs only when the reply has
 		/// an aggregates element, so check for null before iterating.

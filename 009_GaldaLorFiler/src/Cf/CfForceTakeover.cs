@@ -4,6 +4,8 @@ using GaldaLor;
 namespace GaldaLor.Filer.Cf {
     [XmlRoot("cf-force-takeover")]
     public partial class CfForceTakeover : NaApi<CfForceTakeoverResult> {
+        private bool? DisasterField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool DisasterSpecified;
         /// <summary>
         /// Assigning Disaster, even to null, sets DisasterSpecified. Leave it unassigned to keep
         /// the flag untouched.

@@ -2,7 +2,7 @@ namespace GaldaLor.Filer.Cf {
   /// <summary>
   /// Takes no parameters here; the NaApi argument pairs it with CfStatusResult.
   /// </summary>
-  [System.Xml.Serialization.XmlRootAttribute("cf-status")]
+  [global::System.Xml.Serialization.XmlRootAttribute("cf-status")]
   public class CfStatus : NaApi<CfStatusResult> {
   }
 }

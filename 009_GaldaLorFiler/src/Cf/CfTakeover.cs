@@ -1,13 +1,14 @@
 namespace GaldaLor.Filer.Cf
 {
     using GaldaLor;
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
 
     #pragma warning disable 1591 // Missing XML comment for publicly visible type
 
     [XmlRoot("cf-takeover")]
     public partial class CfTakeover : NaApi<CfTakeoverResult>
     {
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ForceSpecified;
         #region Fields
 
         #region Force

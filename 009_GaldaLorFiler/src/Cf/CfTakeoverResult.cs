@@ -1,7 +1,7 @@
 namespace GaldaLor.Filer.Cf
 {
     using GaldaLor;
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
 
     /// <summary>
     /// Adds no fields to ApiResult; a takeover returns no data.

@@ -3,20 +3,38 @@ namespace GaldaLor.Filer.Cf
   /// <summary>
   /// The request has no parameters, and everything comes back in the result below.
   /// </summary>
-  [System.Xml.Serialization.XmlRootAttribute("cf-hwassist-stats")]
+  [global::System.Xml.Serialization.XmlRootAttribute("cf-hwassist-stats")]
   public class CfHwassistStats : GaldaLor.NaApi<GaldaLor.Filer.Cf.CfHwassistStatsResult>
   {
   }
   
-  [System.Xml.Serialization.XmlRootAttribute("results")]
+  [global::System.Xml.Serialization.XmlRootAttribute("results")]
   public partial class CfHwassistStatsResult : GaldaLor.ApiResult
   {
+    private string HwassistStatsPowerCycleViaSpField;
+    private string HwassistStatsPowerLossField;
+    private string HwassistStatsPowerOffViaRlmField;
+    private string HwassistStatsPowerOffViaSpField;
+    private string HwassistStatsResetViaRlmField;
+    private string HwassistStatsResetViaSpField;
+    private string HwassistStatsSsMismatchField;
+    private string HwassistStatsTestField;
+    private string HwassistStatsTimesThrottledField;
+    private string HwassistStatsUnknownAlertsField;
+    private string HwassistStatsWatchdogResetField;
+    private string HwassistStatsAbnormalRebootField;
+    private string NoStatsField;
+    private string HwassistStatsBadNvramIdField;
+    private string HwassistStatsKeepAliveField;
+    private string HwassistStatsLossOfHeartbeatField;
+    private string HwassistStatsPostErrorField;
+    private string HwassistStatsPowerCycleViaRlmField;
     /// <summary>
     /// Every counter here is kept as a string, so no number parsing happens on read, and
     /// non-numeric text is accepted as is. A missing element leaves its property null, while an
     /// element present with no text gives an empty string.
     /// </summary>
-    [System.Xml.Serialization.XmlElementAttribute("hwassist-stats-abnormal-reboot")]
+    [global::System.Xml.Serialization.XmlElementAttribute("hwassist-stats-abnormal-reboot")]
     public string HwassistStatsAbnormalReboot
     {
       get
@@ -29,7 +47,7 @@ namespace GaldaLor.Filer.Cf
       }
     }
     
-    [System.Xml.Serialization.XmlElementAttribute("hwassist-stats-bad-nvram-id")]
+    [global::System.Xml.Serialization.XmlElementAttribute("hwassist-stats-bad-nvram-id")]
     public string HwassistStatsBadNvramId
     {
       get
@@ -42,7 +60,7 @@ namespace GaldaLor.Filer.Cf
       }
     }
     
-    [System.Xml.Serialization.XmlElementAttribute("hwassist-stats-keep-alive")]
+    [global::System.Xml.Serialization.XmlElementAttribute("hwassist-stats-keep-alive")]
     public string HwassistStatsKeepAlive
     {
       get
@@ -55,7 +73,7 @@ namespace GaldaLor.Filer.Cf
       }
     }
     
-    [System.Xml.Serialization.XmlElementAttribute("hwassist-stats-loss-of-heartbeat")]
+    [global::System.Xml.Serialization.XmlElementAttribute("hwassist-stats-loss-of-heartbeat")]
     public string HwassistStatsLossOfHeartbeat
     {
       get
@@ -68,7 +86,7 @@ namespace GaldaLor.Filer.Cf
       }
     }
     
-    [System.Xml.Serialization.XmlElementAttribute("hwassist-stats-post-error")]
+    [global::System.Xml.Serialization.XmlElementAttribute("hwassist-stats-post-error")]
     public string HwassistStatsPostError
     {
       get
@@ -85,7 +103,7 @@ namespace GaldaLor.Filer.Cf
     /// The via-rlm and via-sp variants are separate elements, and each property reads only its own
     /// exact name.
     /// </summary>
-    [System.Xml.Serialization.XmlElementAttribute("hwassist-stats-power-cycle-via-rlm")]
+    [global::System.Xml.Serialization.XmlElementAttribute("hwassist-stats-power-cycle-via-rlm")]
     public string HwassistStatsPowerCycleViaRlm
     {
       get
@@ -98,7 +116,7 @@ namespace GaldaLor.Filer.Cf
       }
     }
     
-    [System.Xml.Serialization.XmlElementAttribute("hwassist-stats-power-cycle-via-sp")]
+    [global::System.Xml.Serialization.XmlElementAttribute("hwassist-stats-power-cycle-via-sp")]
     public string HwassistStatsPowerCycleViaSp
     {
       get
@@ -111,7 +129,7 @@ namespace GaldaLor.Filer.Cf
       }
     }
     
-    [System.Xml.Serialization.XmlElementAttribute("hwassist-stats-power-loss")]
+    [global::System.Xml.Serialization.XmlElementAttribute("hwassist-stats-power-loss")]
     public string HwassistStatsPowerLoss
     {
       get
@@ -124,7 +142,7 @@ namespace GaldaLor.Filer.Cf
       }
     }
     
-    [System.Xml.Serialization.XmlElementAttribute("hwassist-stats-power-off-via-rlm")]
+    [global::System.Xml.Serialization.XmlElementAttribute("hwassist-stats-power-off-via-rlm")]
     public string HwassistStatsPowerOffViaRlm
     {
       get
@@ -137,7 +155,7 @@ namespace GaldaLor.Filer.Cf
       }
     }
     
-    [System.Xml.Serialization.XmlElementAttribute("hwassist-stats-power-off-via-sp")]
+    [global::System.Xml.Serialization.XmlElementAttribute("hwassist-stats-power-off-via-sp")]
     public string HwassistStatsPowerOffViaSp
     {
       get
@@ -150,7 +168,7 @@ namespace GaldaLor.Filer.Cf
       }
     }
     
-    [System.Xml.Serialization.XmlElementAttribute("hwassist-stats-reset-via-rlm")]
+    [global::System.Xml.Serialization.XmlElementAttribute("hwassist-stats-reset-via-rlm")]
     public string HwassistStatsResetViaRlm
     {
       get
@@ -163,7 +181,7 @@ namespace GaldaLor.Filer.Cf
       }
     }
     
-    [System.Xml.Serialization.XmlElementAttribute("hwassist-stats-reset-via-sp")]
+    [global::System.Xml.Serialization.XmlElementAttribute("hwassist-stats-reset-via-sp")]
     public string HwassistStatsResetViaSp
     {
       get
@@ -176,7 +194,7 @@ namespace GaldaLor.Filer.Cf
       }
     }
     
-    [System.Xml.Serialization.XmlElementAttribute("hwassist-stats-ss-mismatch")]
+    [global::System.Xml.Serialization.XmlElementAttribute("hwassist-stats-ss-mismatch")]
     public string HwassistStatsSsMismatch
     {
       get
@@ -189,7 +207,7 @@ namespace GaldaLor.Filer.Cf
       }
     }
     
-    [System.Xml.Serialization.XmlElementAttribute("hwassist-stats-test")]
+    [global::System.Xml.Serialization.XmlElementAttribute("hwassist-stats-test")]
     public string HwassistStatsTest
     {
       get
@@ -202,7 +220,7 @@ namespace GaldaLor.Filer.Cf
       }
     }
     
-    [System.Xml.Serialization.XmlElementAttribute("hwassist-stats-times-throttled")]
+    [global::System.Xml.Serialization.XmlElementAttribute("hwassist-stats-times-throttled")]
     public string HwassistStatsTimesThrottled
     {
       get
@@ -215,7 +233,7 @@ namespace GaldaLor.Filer.Cf
       }
     }
     
-    [System.Xml.Serialization.XmlElementAttribute("hwassist-stats-unknown-alerts")]
+    [global::System.Xml.Serialization.XmlElementAttribute("hwassist-stats-unknown-alerts")]
     public string HwassistStatsUnknownAlerts
     {
       get
@@ -228,7 +246,7 @@ namespace GaldaLor.Filer.Cf
       }
     }
     
-    [System.Xml.Serialization.XmlElementAttribute("hwassist-stats-watchdog-reset")]
+    [global::System.Xml.Serialization.XmlElementAttribute("hwassist-stats-watchdog-reset")]
     public string HwassistStatsWatchdogReset
     {
       get
@@ -245,7 +263,7 @@ namespace GaldaLor.Filer.Cf
     /// no-stats is read like the others, as a string. Nothing here ties it to the hwassist counters
     /// being absent.
     /// </summary>
-    [System.Xml.Serialization.XmlElementAttribute("no-stats")]
+    [global::System.Xml.Serialization.XmlElementAttribute("no-stats")]
     public string NoStats
     {
       get

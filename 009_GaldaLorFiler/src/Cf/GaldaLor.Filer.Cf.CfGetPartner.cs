@@ -1,6 +1,6 @@
 namespace GaldaLor.Filer.Cf
 {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
 
     /// <summary>
     /// Gets the storage partner of the local storage system.

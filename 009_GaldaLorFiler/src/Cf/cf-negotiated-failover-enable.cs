@@ -21,6 +21,7 @@ namespace GaldaLor.Filer.Cf
 	[XmlRoot("cf-negotiated-failover-enable")]
 	public partial class CfNegotiatedFailoverEnable : NaApi<CfNegotiatedFailoverEnableResult>
 	{
+		private String ModuleField;
 		/// <summary>
 		/// Sent as the module element. Only "vld", "disk" and "all" are listed as accepted values,
 		/// and this setter passes any string through unchecked.

@@ -1,6 +1,20 @@
 namespace GaldaLor.Filer.Cf {
     [global::System.Xml.Serialization.XmlRootAttribute("results")]
     public partial class CfHwassistStatusResult : global::GaldaLor.ApiResult {
+        private string PartnerHwassistInactiveReasonField;
+        private string PartnerHwassistIpaddrField;
+        private long? PartnerHwassistPortField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool PartnerHwassistPortSpecified;
+        private string KeepAliveStatusField;
+        private string PartnerHwassistStatusField;
+        private string LocalHwassistInactiveCorrectiveActionField;
+        private string LocalHwassistInactiveReasonField;
+        private string LocalHwassistIpaddrField;
+        private long? LocalHwassistPortField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool LocalHwassistPortSpecified;
+        private string LocalHwassistStatusField;
+        private string NoStatusField;
+        private string PartnerHwassistInactiveCorrectiveActionField;
         
         /// <summary>
         /// Every response class in this file has the root name "results", so the root tag cannot
@@ -142,6 +156,11 @@ namespace GaldaLor.Filer.Cf {
 namespace GaldaLor.Filer.Aggr {
     [global::System.Xml.Serialization.XmlRootAttribute("aggr-restrict")]
     public partial class AggrRestrict : global::GaldaLor.NaApi<global::GaldaLor.Filer.Aggr.AggrRestrictResult> {
+        private string AggregateField;
+        private long? CifsDelaySecondsField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool CifsDelaySecondsSpecified;
+        private bool? UnmountVolumesField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool UnmountVolumesSpecified;
         
         /// <summary>
         /// The root name "aggr-restrict" is the call name on the wire. Aggregate has no flag, so a
@@ -191,6 +210,9 @@ namespace GaldaLor.Filer.Aggr {
 namespace GaldaLor.Filer.Aggr {
     [global::System.Xml.Serialization.XmlRootAttribute("aggr-modify-raid-type")]
     public partial class AggrModifyRaidType : global::GaldaLor.NaApi<global::GaldaLor.Filer.Aggr.AggrModifyRaidTypeResult> {
+        private string AggregateField;
+        private string DiskTypeField;
+        private string RaidTypeField;
         
         /// <summary>
         /// The root "aggr-modify-raid-type" names the call. This class and AggrRestrict both use an
@@ -243,6 +265,7 @@ namespace GaldaLor.Filer.Vserver.Vserver {
 namespace GaldaLor.Filer.Vserver.Vserver {
     [global::System.Xml.Serialization.XmlRootAttribute("results")]
     public partial class VserverSanPurgeVerifyResult : global::GaldaLor.ApiResult {
+        private bool? StatusField;
         
         [global::System.Xml.Serialization.XmlElementAttribute("status")]
         public bool? Status {
@@ -258,6 +281,21 @@ namespace GaldaLor.Filer.Vserver.Vserver {
 namespace GaldaLor.Filer.Vserver.Vserver {
     [global::System.Xml.Serialization.XmlRootAttribute("vserver-motd-modify-iter")]
     public partial class VserverMotdModifyIter : global::GaldaLor.NaApi<global::GaldaLor.Filer.Vserver.Vserver.VserverMotdModifyIterResult> {
+        private bool? ContinueOnFailureField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ContinueOnFailureSpecified;
+        private bool? IsClusterMessageEnabledField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsClusterMessageEnabledSpecified;
+        private long? MaxFailureCountField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxFailureCountSpecified;
+        private long? MaxRecordsField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+        private string MessageField;
+        private global::GaldaLor.Filer.Vserver.Vserver.VserverMotdInfo QueryField;
+        private bool? ReturnFailureListField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReturnFailureListSpecified;
+        private bool? ReturnSuccessListField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReturnSuccessListSpecified;
+        private string TagField;
         
         [global::System.Xml.Serialization.XmlElementAttribute("continue-on-failure")]
         public bool? ContinueOnFailure {
@@ -373,6 +411,13 @@ namespace GaldaLor.Filer.Vserver.Vserver {
 
     [global::System.Xml.Serialization.XmlRootAttribute("results")]
     public partial class VserverMotdModifyIterResult : global::GaldaLor.ApiResult {
+        private global::GaldaLor.Filer.Vserver.Vserver.VserverMotdModifyIterInfo[] FailureListField;
+        private string NextTagField;
+        private long? NumFailedField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool NumFailedSpecified;
+        private long? NumSucceededField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool NumSucceededSpecified;
+        private global::GaldaLor.Filer.Vserver.Vserver.VserverMotdModifyIterInfo[] SuccessListField;
         
         /// <summary>
         /// XmlArray wraps the items. A reply with &lt;failure-list&gt; holding two
@@ -445,6 +490,10 @@ namespace GaldaLor.Filer.Vserver.Vserver {
 namespace GaldaLor.Filer.Vserver.Vserver {
     [global::System.Xml.Serialization.XmlRootAttribute("vserver-login-banner-modify-iter-info")]
     public partial class VserverLoginBannerModifyIterInfo : global::GaldaLor.NaSerializable {
+        private long? ErrorCodeField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ErrorCodeSpecified;
+        private string ErrorMessageField;
+        private global::GaldaLor.Filer.Vserver.Vserver.VserverLoginBannerInfo VserverLoginBannerKeyField;
         
         /// <summary>
         /// This is a nested record, not a call: it derives from NaSerializable rather than NaApi.
@@ -487,6 +536,13 @@ namespace GaldaLor.Filer.Vserver.Vserver {
 namespace GaldaLor.Filer.Vserver.Volume {
     [global::System.Xml.Serialization.XmlRootAttribute("storage-service-info")]
     public partial class StorageServiceInfo : global::GaldaLor.NaSerializable {
+        private long? ConstituentGroupIdField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ConstituentGroupIdSpecified;
+        private string StorageServiceField;
+        private long StorageServiceIdField;
+        private string StorageServiceTypeField;
+        private string VolumeField;
+        private string VserverField;
         
         /// <summary>
         /// Optional through ConstituentGroupIdSpecified, which is raised on any assignment.
@@ -560,6 +616,11 @@ namespace GaldaLor.Filer.Vserver.Volume {
 namespace GaldaLor.Filer.Vserver.Volume {
     [global::System.Xml.Serialization.XmlRootAttribute("volume-transition-attributes")]
     public partial class VolumeTransitionAttributes : global::GaldaLor.NaSerializable {
+        private bool? IsCopiedForTransitionField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsCopiedForTransitionSpecified;
+        private bool? IsTransitionedField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsTransitionedSpecified;
+        private string TransitionBehaviorField;
         
         /// <summary>
         /// Each bool? here raises its Specified flag on assignment, so false and "not sent" stay
@@ -601,6 +662,8 @@ namespace GaldaLor.Filer.Vserver.Volume {
 namespace GaldaLor.Filer.Vserver.Volume {
     [global::System.Xml.Serialization.XmlRootAttribute("volume-option-info")]
     public partial class VolumeOptionInfo : global::GaldaLor.NaSerializable {
+        private string NameField;
+        private string ValueField;
         
         /// <summary>
         /// A name/value pair carried as two strings. Values of any kind travel as text and are not
@@ -630,6 +693,7 @@ namespace GaldaLor.Filer.Vserver.Volume {
 namespace GaldaLor.Filer.Vserver.Volume {
     [global::System.Xml.Serialization.XmlRootAttribute("volume-offline-async")]
     public partial class VolumeOfflineAsync : global::GaldaLor.NaApi<global::GaldaLor.Filer.Vserver.Volume.VolumeOfflineAsyncResult> {
+        private string VolumeNameField;
         
         /// <summary>
         /// VolumeName is the only input element. With it left null, the request serializes as the
@@ -648,6 +712,12 @@ namespace GaldaLor.Filer.Vserver.Volume {
 
     [global::System.Xml.Serialization.XmlRootAttribute("results")]
     public partial class VolumeOfflineAsyncResult : global::GaldaLor.ApiResult {
+        private long? ResultErrorCodeField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ResultErrorCodeSpecified;
+        private string ResultErrorMessageField;
+        private decimal? ResultJobidField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ResultJobidSpecified;
+        private string ResultStatusField;
         
         [global::System.Xml.Serialization.XmlElementAttribute("result-error-code")]
         public long? ResultErrorCode {
@@ -700,6 +770,17 @@ namespace GaldaLor.Filer.Vserver.Volume {
 namespace GaldaLor.Filer.Vserver.Volume {
     [global::System.Xml.Serialization.XmlRootAttribute("volume-inode-attributes")]
     public partial class VolumeInodeAttributes : global::GaldaLor.NaSerializable {
+        private string BlockTypeField;
+        private decimal? FilesPrivateUsedField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool FilesPrivateUsedSpecified;
+        private decimal? FilesTotalField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool FilesTotalSpecified;
+        private decimal? FilesUsedField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool FilesUsedSpecified;
+        private decimal? InodefilePrivateCapacityField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool InodefilePrivateCapacitySpecified;
+        private decimal? InodefilePublicCapacityField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool InodefilePublicCapacitySpecified;
         
         [global::System.Xml.Serialization.XmlElementAttribute("block-type")]
         public string BlockType {
@@ -775,6 +856,11 @@ namespace GaldaLor.Filer.Vserver.Volume {
 namespace GaldaLor.Filer.Vserver.Volume {
     [global::System.Xml.Serialization.XmlRootAttribute("volume-autobalance-get-iter")]
     public partial class VolumeAutobalanceGetIter : global::GaldaLor.NaApi<global::GaldaLor.Filer.Vserver.Volume.VolumeAutobalanceGetIterResult> {
+        private global::GaldaLor.Filer.Vserver.Volume.VolumeAutobalanceInfo DesiredAttributesField;
+        private long? MaxRecordsField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+        private global::GaldaLor.Filer.Vserver.Volume.VolumeAutobalanceInfo QueryField;
+        private string TagField;
         
         /// <summary>
         /// DesiredAttributes and Query share the VolumeAutobalanceInfo type but go out as separate
@@ -825,6 +911,9 @@ namespace GaldaLor.Filer.Vserver.Volume {
 
     [global::System.Xml.Serialization.XmlRootAttribute("results")]
     public partial class VolumeAutobalanceGetIterResult : global::GaldaLor.ApiResult {
+        private global::GaldaLor.Filer.Vserver.Volume.VolumeAutobalanceInfo[] AttributesListField;
+        private string NextTagField;
+        private long? NumRecordsField;
         
         /// <summary>
         /// Items are read from volume-autobalance-info elements inside attributes-list. A reply
@@ -869,6 +958,11 @@ namespace GaldaLor.Filer.Vserver.Volume {
 namespace GaldaLor.Filer.Vserver.Vscan {
     [global::System.Xml.Serialization.XmlRootAttribute("vscan-status-get-iter")]
     public partial class VscanStatusGetIter : global::GaldaLor.NaApi<global::GaldaLor.Filer.Vserver.Vscan.VscanStatusGetIterResult> {
+        private global::GaldaLor.Filer.Vserver.Vscan.VscanStatusInfo DesiredAttributesField;
+        private long? MaxRecordsField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+        private global::GaldaLor.Filer.Vserver.Vscan.VscanStatusInfo QueryField;
+        private string TagField;
         
         /// <summary>
         /// Same request shape as VolumeAutobalanceGetIter: DesiredAttributes and Query are
@@ -918,6 +1012,9 @@ namespace GaldaLor.Filer.Vserver.Vscan {
 
     [global::System.Xml.Serialization.XmlRootAttribute("results")]
     public partial class VscanStatusGetIterResult : global::GaldaLor.ApiResult {
+        private global::GaldaLor.Filer.Vserver.Vscan.VscanStatusInfo[] AttributesListField;
+        private string NextTagField;
+        private long? NumRecordsField;
         
         /// <summary>
         /// Items are read from vscan-status-info elements inside attributes-list. If the wrapper is
@@ -961,6 +1058,13 @@ namespace GaldaLor.Filer.Vserver.Vscan {
 namespace GaldaLor.Filer.Vserver.Vscan {
     [global::System.Xml.Serialization.XmlRootAttribute("vscan-on-access-policy-modify")]
     public partial class VscanOnAccessPolicyModify : global::GaldaLor.NaApi<global::GaldaLor.Filer.Vserver.Vscan.VscanOnAccessPolicyModifyResult> {
+        private string[] FiltersField;
+        private decimal MaxFileSizeField;
+        private string[] PathsToExcludeField;
+        private string PolicyNameField;
+        private bool ScanFilesWithNoExtField;
+        private string[] FileExtToExcludeField;
+        private string[] FileExtToIncludeField;
         
         [global::System.Xml.Serialization.XmlArrayAttribute("file-ext-to-exclude")]
         [global::System.Xml.Serialization.XmlArrayItemAttribute("file-extension")]
@@ -1063,6 +1167,8 @@ namespace GaldaLor.Filer.Vserver.Vscan {
 namespace GaldaLor.Filer.Vserver.Snapshot {
     [global::System.Xml.Serialization.XmlRootAttribute("snapshot-policy-get")]
     public partial class SnapshotPolicyGet : global::GaldaLor.NaApi<global::GaldaLor.Filer.Vserver.Snapshot.SnapshotPolicyGetResult> {
+        private global::GaldaLor.Filer.Vserver.Snapshot.SnapshotPolicyInfo DesiredAttributesField;
+        private string PolicyField;
         
         /// <summary>
         /// This is a single-record get. Policy names one policy, and the reply's Attributes is a
@@ -1091,6 +1197,7 @@ namespace GaldaLor.Filer.Vserver.Snapshot {
 
     [global::System.Xml.Serialization.XmlRootAttribute("results")]
     public partial class SnapshotPolicyGetResult : global::GaldaLor.ApiResult {
+        private global::GaldaLor.Filer.Vserver.Snapshot.SnapshotPolicyInfo AttributesField;
         
         /// <summary>
         /// This is one element, not an array, unlike the attributes-list of the get-iter results.

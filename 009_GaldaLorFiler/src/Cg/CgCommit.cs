@@ -1,7 +1,7 @@
 namespace GaldaLor.Filer.Cg
 {
     using GaldaLor;
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
 
     #pragma warning disable 1591 // Missing XML comment for publicly visible type
 

@@ -1,7 +1,7 @@
 namespace GaldaLor.Filer.Cg
 {
     using GaldaLor;
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
 
     /// <summary>
     /// Adds no fields to ApiResult; a commit returns no data.

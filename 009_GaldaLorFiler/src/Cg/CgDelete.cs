@@ -1,6 +1,6 @@
 namespace GaldaLor.Filer.Cg
 {
-	using System.Xml.Serialization;
+	using global::System.Xml.Serialization;
 	using GaldaLor;
 	
 	
@@ -13,6 +13,8 @@ namespace GaldaLor.Filer.Cg
 	[XmlRoot("cg-delete")]
 	public partial class CgDelete : NaApi<CgDeleteResult>
 	{
+		private string SnapshotField;
+		private string[] VolumesField;
 		#region Public Properties
 		/// <summary>
 		///Name of the cg snapshot to delete

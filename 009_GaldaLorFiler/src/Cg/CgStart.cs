@@ -28,7 +28,7 @@ namespace GaldaLor.Filer.Cg
     public class CgStartResult : ApiResult
     {
         [XmlElement("cg-id")]
-        public System.Nullable<long> CgId { get; set; }
+        public global::System.Nullable<long> CgId { get; set; }
 
     }
 

@@ -4,6 +4,9 @@ using GaldaLor;
 namespace GaldaLor.Filer.Cifs {
     [XmlRoot("access-rights-info")]
     public partial class AccessRightsInfo : NaSerializable {
+        private string AccessRightsField;
+        private string UnixGroupNameField;
+        private string UserNameField;
         /// <summary>
         /// Three independent strings. Nothing ties UnixGroupName to UserName, and null ones are
         /// omitted when serialized.

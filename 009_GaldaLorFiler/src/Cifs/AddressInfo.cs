@@ -1,15 +1,25 @@
 using System;
 
 namespace GaldaLor.Filer.Cifs {
-  [System.Xml.Serialization.XmlRootAttribute("address-info")]
+  [global::System.Xml.Serialization.XmlRootAttribute("address-info")]
   public partial class AddressInfo : NaSerializable {
+	 private global::System.Nullable<bool> HasNosslField;
+	 [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool HasNosslSpecified;
+	 private global::System.String HostnameField;
+	 private global::System.String IpAddressField;
+	 private global::System.Nullable<bool> IsBrokenField;
+	 [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsBrokenSpecified;
+	 private global::System.Nullable<bool> IsMultihomedField;
+	 [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsMultihomedSpecified;
+	 private global::System.Nullable<bool> IsPrimaryField;
+	 [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsPrimarySpecified;
 
 	 /// <summary>
 	 /// Each boolean here sets its Specified flag on assignment, so deserializing a present element
 	 /// both fills the value and marks it for writing back.
 	 /// </summary>
-	 [System.Xml.Serialization.XmlElementAttribute("has-nossl")]
-        public System.Nullable<bool> HasNossl {
+	 [global::System.Xml.Serialization.XmlElementAttribute("has-nossl")]
+        public global::System.Nullable<bool> HasNossl {
             get {
               return this.HasNosslField;
             }
@@ -19,8 +29,8 @@ namespace GaldaLor.Filer.Cifs {
             }
         }
 
-	 [System.Xml.Serialization.XmlElementAttribute("hostname")]
-        public System.String Hostname {
+	 [global::System.Xml.Serialization.XmlElementAttribute("hostname")]
+        public global::System.String Hostname {
             get {
               return this.HostnameField;
             }
@@ -32,8 +42,8 @@ namespace GaldaLor.Filer.Cifs {
 	 /// <summary>
 	 /// The address is kept as text and not parsed, so IPv4 and IPv6 forms pass through unchanged.
 	 /// </summary>
-	 [System.Xml.Serialization.XmlElementAttribute("ip-address")]
-        public System.String IpAddress {
+	 [global::System.Xml.Serialization.XmlElementAttribute("ip-address")]
+        public global::System.String IpAddress {
             get {
               return this.IpAddressField;
             }
@@ -42,8 +52,8 @@ namespace GaldaLor.Filer.Cifs {
             }
         }
 
-	 [System.Xml.Serialization.XmlElementAttribute("is-broken")]
-        public System.Nullable<bool> IsBroken {
+	 [global::System.Xml.Serialization.XmlElementAttribute("is-broken")]
+        public global::System.Nullable<bool> IsBroken {
             get {
               return this.IsBrokenField;
             }
@@ -53,8 +63,8 @@ namespace GaldaLor.Filer.Cifs {
             }
         }
 
-	 [System.Xml.Serialization.XmlElementAttribute("is-multihomed")]
-        public System.Nullable<bool> IsMultihomed {
+	 [global::System.Xml.Serialization.XmlElementAttribute("is-multihomed")]
+        public global::System.Nullable<bool> IsMultihomed {
             get {
               return this.IsMultihomedField;
             }
@@ -64,8 +74,8 @@ namespace GaldaLor.Filer.Cifs {
             }
         }
 
-	 [System.Xml.Serialization.XmlElementAttribute("is-primary")]
-        public System.Nullable<bool> IsPrimary {
+	 [global::System.Xml.Serialization.XmlElementAttribute("is-primary")]
+        public global::System.Nullable<bool> IsPrimary {
             get {
               return this.IsPrimaryField;
             }

@@ -1,6 +1,6 @@
 namespace GaldaLor.Filer.Cifs
 {
-	using System.Xml.Serialization;
+	using global::System.Xml.Serialization;
 	using GaldaLor;
 	
 	
@@ -21,6 +21,7 @@ namespace GaldaLor.Filer.Cifs
 	[XmlRoot("results")]
 	public partial class CifsNbaliasNamesSetResult : ApiResult
 	{
+		private string[] NbaliasNamesField;
 		#region Public Properties
 		/// <summary>
 		///List of the cifs nbt aliases

@@ -1,6 +1,6 @@
 namespace GaldaLor.Filer.Cifs
 {
-	using System.Xml.Serialization;
+	using global::System.Xml.Serialization;
 	using GaldaLor;
 	
 	
@@ -14,6 +14,7 @@ namespace GaldaLor.Filer.Cifs
 	[XmlRoot("cifs-session-list-iter-end")]
 	public partial class CifsSessionListIterEnd : NaApi<CifsSessionListIterEndResult>
 	{
+		private string TagField;
 		#region Public Properties
 		/// <summary>
 		///Tag value received on first call to start

@@ -9,6 +9,9 @@ namespace GaldaLor.Filer.Cifs {
 	/// </summary>
 	[XmlRoot("cifs-setup-ou-list-iter-start")]
 	public partial class CifsSetupOuListIterStart : NaApi<CifsSetupOuListIterStartResult> {
+		private string DomainNameField;
+		private string LoginPasswordField;
+		private string LoginUserField;
 	
 		/// <summary>
 		/// Domain name

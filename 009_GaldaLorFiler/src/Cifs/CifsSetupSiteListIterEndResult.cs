@@ -1,6 +1,6 @@
 namespace GaldaLor.Filer.Cifs
 {
-	using System.Xml.Serialization;
+	using global::System.Xml.Serialization;
 	using GaldaLor;
 	
 	

@@ -1,6 +1,6 @@
 namespace GaldaLor.Filer.Cifs
 {
-	using System.Xml.Serialization;
+	using global::System.Xml.Serialization;
 	using GaldaLor;
 	
 	
@@ -55,6 +55,8 @@ namespace GaldaLor.Filer.Cifs
 	[XmlRoot("results")]
 	public partial class CifsSetupVerifyNameResult : ApiResult
 	{
+		private bool? IsInDomainField;
+		private bool? IsInUseField;
 		#region Public Properties
 		/// <summary>
 		///The field appears only if TYPE is "domain" and the specified name is a domain name. If the name is a domain, the value of this field specifies whether a server in that domain is reachable.

@@ -1,11 +1,16 @@
 using System;
 
 namespace GaldaLor.Filer.Cifs {
-  [System.Xml.Serialization.XmlRootAttribute("cifs-share-ace-delete")]
+  [global::System.Xml.Serialization.XmlRootAttribute("cifs-share-ace-delete")]
   public partial class CifsShareAceDelete : NaApi<CifsShareAceDeleteResult> {
+    private global::System.Nullable<bool> IsUnixgroupField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsUnixgroupSpecified;
+    private global::System.String ShareNameField;
+    private global::System.String UnixGroupNameField;
+    private global::System.String UserNameField;
     
-    [System.Xml.Serialization.XmlElementAttribute("is-unixgroup")]
-    public System.Nullable<bool> IsUnixgroup {
+    [global::System.Xml.Serialization.XmlElementAttribute("is-unixgroup")]
+    public global::System.Nullable<bool> IsUnixgroup {
       get {
 	return this.IsUnixgroupField;
       }
@@ -17,8 +22,8 @@ namespace GaldaLor.Filer.Cifs {
       }
     }
     
-    [System.Xml.Serialization.XmlElementAttribute("share-name")]
-    public System.String ShareName {
+    [global::System.Xml.Serialization.XmlElementAttribute("share-name")]
+    public global::System.String ShareName {
       get {
 	return this.ShareNameField;
       }
@@ -31,8 +36,8 @@ namespace GaldaLor.Filer.Cifs {
     /// unix-group-name and user-name are independent strings; each is written only when it is not
     /// null.
     /// </summary>
-    [System.Xml.Serialization.XmlElementAttribute("unix-group-name")]
-    public System.String UnixGroupName {
+    [global::System.Xml.Serialization.XmlElementAttribute("unix-group-name")]
+    public global::System.String UnixGroupName {
       get {
 	return this.UnixGroupNameField;
       }
@@ -41,8 +46,8 @@ namespace GaldaLor.Filer.Cifs {
       }
     }
     
-    [System.Xml.Serialization.XmlElementAttribute("user-name")]
-    public System.String UserName {
+    [global::System.Xml.Serialization.XmlElementAttribute("user-name")]
+    public global::System.String UserName {
       get {
 	return this.UserNameField;
       }

@@ -2,7 +2,7 @@ namespace GaldaLor.Filer.Cifs {
   /// <summary>
   /// No members; the CifsShareAceDelete request names this type as its result.
   /// </summary>
-  [System.Xml.Serialization.XmlRootAttribute("results")]
+  [global::System.Xml.Serialization.XmlRootAttribute("results")]
   public class CifsShareAceDeleteResult : ApiResult {
     
   }

@@ -6,6 +6,28 @@ namespace GaldaLor.Filer.Cifs
     [XmlRoot("cifs-share-add")]
     public partial class CifsShareAdd : NaApi<CifsShareAddResult>
     {
+        private global::System.Nullable<Boolean> IsVscanField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsVscanSpecified;
+        private global::System.Nullable<Boolean> IsVscanreadField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsVscanreadSpecified;
+        private global::System.Nullable<Boolean> IsWidelinkField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsWidelinkSpecified;
+        private global::System.Nullable<long> MaxusersField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxusersSpecified;
+        private global::System.Nullable<long> UmaskField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool UmaskSpecified;
+        private global::System.Nullable<long> DirUmaskField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool DirUmaskSpecified;
+        private global::System.Nullable<long> FileUmaskField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool FileUmaskSpecified;
+        private global::System.Nullable<Boolean> IsAccessBasedEnumField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsAccessBasedEnumSpecified;
+        private global::System.Nullable<Boolean> IsBrowseField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsBrowseSpecified;
+        private global::System.Nullable<Boolean> IsNamespaceCachingAllowedField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsNamespaceCachingAllowedSpecified;
+        private global::System.Nullable<Boolean> IsSymlinkStrictSecurityField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsSymlinkStrictSecuritySpecified;
         /// <summary>
         /// Caching and Comment are plain strings. A null value leaves the element out of the
         /// request.
@@ -22,7 +44,7 @@ namespace GaldaLor.Filer.Cifs
         /// null.
         /// </summary>
         [XmlElement("dir-umask")]
-        public System.Nullable<long> DirUmask
+        public global::System.Nullable<long> DirUmask
         {
             get { return DirUmaskField; }
             set
@@ -33,7 +55,7 @@ namespace GaldaLor.Filer.Cifs
         }
 
         [XmlElement("file-umask")]
-        public System.Nullable<long> FileUmask
+        public global::System.Nullable<long> FileUmask
         {
             get { return FileUmaskField; }
             set
@@ -51,7 +73,7 @@ namespace GaldaLor.Filer.Cifs
         /// others unmarked.
         /// </summary>
         [XmlElement("is-access-based-enum")]
-        public System.Nullable<Boolean> IsAccessBasedEnum
+        public global::System.Nullable<Boolean> IsAccessBasedEnum
         {
             get { return IsAccessBasedEnumField; }
             set
@@ -62,7 +84,7 @@ namespace GaldaLor.Filer.Cifs
         }
 
         [XmlElement("is-browse")]
-        public System.Nullable<Boolean> IsBrowse
+        public global::System.Nullable<Boolean> IsBrowse
         {
             get { return IsBrowseField; }
             set
@@ -73,7 +95,7 @@ namespace GaldaLor.Filer.Cifs
         }
 
         [XmlElement("is-namespace-caching-allowed")]
-        public System.Nullable<Boolean> IsNamespaceCachingAllowed
+        public global::System.Nullable<Boolean> IsNamespaceCachingAllowed
         {
             get { return IsNamespaceCachingAllowedField; }
             set
@@ -84,7 +106,7 @@ namespace GaldaLor.Filer.Cifs
         }
 
         [XmlElement("is-symlink-strict-security")]
-        public System.Nullable<Boolean> IsSymlinkStrictSecurity
+        public global::System.Nullable<Boolean> IsSymlinkStrictSecurity
         {
             get { return IsSymlinkStrictSecurityField; }
             set
@@ -95,7 +117,7 @@ namespace GaldaLor.Filer.Cifs
         }
 
         [XmlElement("is-vscan")]
-        public System.Nullable<Boolean> IsVscan
+        public global::System.Nullable<Boolean> IsVscan
         {
             get { return IsVscanField; }
             set
@@ -106,7 +128,7 @@ namespace GaldaLor.Filer.Cifs
         }
 
         [XmlElement("is-vscanread")]
-        public System.Nullable<Boolean> IsVscanread
+        public global::System.Nullable<Boolean> IsVscanread
         {
             get { return IsVscanreadField; }
             set
@@ -117,7 +139,7 @@ namespace GaldaLor.Filer.Cifs
         }
 
         [XmlElement("is-widelink")]
-        public System.Nullable<Boolean> IsWidelink
+        public global::System.Nullable<Boolean> IsWidelink
         {
             get { return IsWidelinkField; }
             set
@@ -131,7 +153,7 @@ namespace GaldaLor.Filer.Cifs
         /// Maxusers is passed through unchecked, so zero or negative values are not rejected here.
         /// </summary>
         [XmlElement("maxusers")]
-        public System.Nullable<long> Maxusers
+        public global::System.Nullable<long> Maxusers
         {
             get { return MaxusersField; }
             set
@@ -151,7 +173,7 @@ namespace GaldaLor.Filer.Cifs
         public String ShareName { get; set; }
 
         [XmlElement("umask")]
-        public System.Nullable<long> Umask
+        public global::System.Nullable<long> Umask
         {
             get { return UmaskField; }
             set

@@ -11,6 +11,32 @@ namespace GaldaLor.Filer.Cifs {
 	/// </summary>
 	[XmlRoot("cifs-share-change")]
 	public partial class CifsShareChange : NaApi<CifsShareChangeResult> {
+		private string ForcegroupField;
+		private bool? IsAccessBasedEnumField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsAccessBasedEnumSpecified;
+		private bool? IsBrowseField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsBrowseSpecified;
+		private bool? IsNamespaceCachingAllowedField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsNamespaceCachingAllowedSpecified;
+		private bool? IsSymlinkStrictSecurityField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsSymlinkStrictSecuritySpecified;
+		private bool? IsVscanField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsVscanSpecified;
+		private bool? IsVscanreadField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsVscanreadSpecified;
+		private bool? IsWidelinkField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsWidelinkSpecified;
+		private long? MaxusersField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxusersSpecified;
+		private string ShareNameField;
+		private long? UmaskField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool UmaskSpecified;
+		private string CachingField;
+		private string CommentField;
+		private long? DirUmaskField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool DirUmaskSpecified;
+		private long? FileUmaskField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool FileUmaskSpecified;
 	
 		/// <summary>
 		/// Client-side caching options. Supported caching options vary among

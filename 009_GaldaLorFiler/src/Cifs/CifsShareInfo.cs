@@ -9,6 +9,35 @@ namespace GaldaLor.Filer.Cifs {
 	/// </summary>
 	[XmlRoot("cifs-share-info")]
 	public partial class CifsShareInfo : NaSerializable {
+		private string ForcegroupField;
+		private bool? IsAccessBasedEnumField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsAccessBasedEnumSpecified;
+		private bool? IsBrowseField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsBrowseSpecified;
+		private bool? IsNamespaceCachingAllowedField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsNamespaceCachingAllowedSpecified;
+		private bool? IsSymlinkStrictSecurityField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsSymlinkStrictSecuritySpecified;
+		private bool? IsVolOfflineField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsVolOfflineSpecified;
+		private bool? IsVscanField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsVscanSpecified;
+		private bool? IsVscanreadField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsVscanreadSpecified;
+		private bool? IsWidelinkField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsWidelinkSpecified;
+		private long? MaxusersField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxusersSpecified;
+		private string MountPointField;
+		private string ShareNameField;
+		private long? UmaskField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool UmaskSpecified;
+		private string CachingField;
+		private string DescriptionField;
+		private long? DirUmaskField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool DirUmaskSpecified;
+		private long? FileUmaskField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool FileUmaskSpecified;
 	
 		/// <summary>
 		/// Client-side caching option for the share. <br>

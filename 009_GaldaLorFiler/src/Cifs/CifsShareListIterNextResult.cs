@@ -1,7 +1,7 @@
 namespace GaldaLor.Filer.Cifs
 {
     using GaldaLor;
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
 
     /// <summary>
     /// Records counts the shares in this reply, so it can be below the requested Maximum.

@@ -4,6 +4,7 @@ using GaldaLor;
 namespace GaldaLor.Filer.Cifs {
     [XmlRoot("cifs-share-list-iter-start")]
     public partial class CifsShareListIterStart : NaApi<CifsShareListIterStartResult> {
+        private string ShareNameField;
         /// <summary>
         /// ShareName is the only parameter, and when null the element is omitted.
         /// </summary>

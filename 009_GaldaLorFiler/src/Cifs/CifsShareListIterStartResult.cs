@@ -4,6 +4,8 @@ using GaldaLor;
 namespace GaldaLor.Filer.Cifs {
     [XmlRoot("results")]
     public partial class CifsShareListIterStartResult : ApiResult {
+        private long? RecordsField;
+        private string TagField;
         /// <summary>
         /// Records is a long? whose setter, unlike most here, raises no Specified flag.
         /// </summary>

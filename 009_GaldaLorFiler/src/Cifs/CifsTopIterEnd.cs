@@ -15,6 +15,7 @@ namespace GaldaLor.Filer.Cifs {
 	/// </summary>
 	[XmlRoot("cifs-top-iter-end")]
 	public partial class CifsTopIterEnd : NaApi<CifsTopIterEndResult> {
+		private string TagField;
 	
 		/// <summary>
 		/// Tag retrieved from initial iter-start call.

@@ -13,6 +13,10 @@ namespace GaldaLor.Filer.Cifs {
 	/// </summary>
 	[XmlRoot("cifs-top-iter-start")]
 	public partial class CifsTopIterStart : NaApi<CifsTopIterStartResult> {
+		private string AvgtypeField;
+		private long? MaxclientsField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxclientsSpecified;
+		private string SortgroupField;
 	
 		/// <summary>
 		/// The average type (options <code>current</code>,

@@ -7,6 +7,8 @@ namespace GaldaLor.Filer.Cifs {
 	/// </summary>
 	[XmlRoot("results")]
 	public partial class CifsTopIterStartResult : ApiResult {
+		private long? RecordsField;
+		private string TagField;
 	
 		/// <summary>
 		/// Total number of records. If the total number of records is

@@ -1,13 +1,14 @@
 namespace GaldaLor.Filer.Cifs
 {
-  [System.Xml.Serialization.XmlRootAttribute("cifs-branchcache-set-key")]
+  [global::System.Xml.Serialization.XmlRootAttribute("cifs-branchcache-set-key")]
   public partial class CifsBranchcacheSetKey : GaldaLor.NaApi<GaldaLor.Filer.Cifs.CifsBranchcacheSetKeyResult>
   {
+    private string ServerSecretField;
     /// <summary>
     /// The value is written as the plain text of the server-secret element, and nothing here
     /// encodes or checks it.
     /// </summary>
-    [System.Xml.Serialization.XmlElementAttribute("server-secret")]
+    [global::System.Xml.Serialization.XmlElementAttribute("server-secret")]
     public string ServerSecret
     {
       get
@@ -21,7 +22,7 @@ namespace GaldaLor.Filer.Cifs
     }
   }
   
-  [System.Xml.Serialization.XmlRootAttribute("results")]
+  [global::System.Xml.Serialization.XmlRootAttribute("results")]
   public class CifsBranchcacheSetKeyResult : GaldaLor.ApiResult
   {
   }

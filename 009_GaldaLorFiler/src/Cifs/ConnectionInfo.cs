@@ -5,6 +5,10 @@ namespace GaldaLor.Filer.Cifs
     [XmlRoot("connection-info")]
     public partial class ConnectionInfo : NaSerializable
     {
+        private AddressInfo[] ConnectedAddressField;
+        private AddressInfo[] FavoredAddressField;
+        private AddressInfo[] OtherAddressField;
+        private AddressInfo[] PreferredAddressField;
         /// <summary>
         /// All four lists use address-info items under different wrappers, so one AddressInfo type
         /// serves each. A missing wrapper leaves that array null.

@@ -1,19 +1,19 @@
 namespace GaldaLor.Filer.Cifs {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     using GaldaLor;
 
     /// <summary>
     /// Takes no parameters. The reply's Status is kept as the raw status text.
     /// </summary>
-    [System.Xml.Serialization.XmlRootAttribute("cifs-status")]
+    [global::System.Xml.Serialization.XmlRootAttribute("cifs-status")]
     public class CifsStatus : GaldaLor.NaApi<GaldaLor.Filer.Cifs.CifsStatusResult> {
     }
     
-    [System.Xml.Serialization.XmlRootAttribute("results")]
+    [global::System.Xml.Serialization.XmlRootAttribute("results")]
     public class CifsStatusResult : GaldaLor.ApiResult {
         private string statusField;
         
-        [System.Xml.Serialization.XmlElementAttribute("status")]
+        [global::System.Xml.Serialization.XmlElementAttribute("status")]
         public string Status {
             get {
                 return this.statusField;
@@ -28,7 +28,7 @@ namespace GaldaLor.Filer.Cifs {
     /// Checks a server name against the given domain and credentials. Null strings are left out of
     /// the request. LoginPassword is written as plain element text, the same as every other member.
     /// </summary>
-    [System.Xml.Serialization.XmlRootAttribute("cifs-setup-verify-name")]
+    [global::System.Xml.Serialization.XmlRootAttribute("cifs-setup-verify-name")]
     public class CifsSetupVerifyName : GaldaLor.NaApi<GaldaLor.Filer.Cifs.CifsSetupVerifyNameResult> {
         private string authTypeField;
 
@@ -42,7 +42,7 @@ namespace GaldaLor.Filer.Cifs {
 
         private string serverNameField;
         
-        [System.Xml.Serialization.XmlElementAttribute("auth-type")]
+        [global::System.Xml.Serialization.XmlElementAttribute("auth-type")]
         public string AuthType {
             get {
                 return this.authTypeField;
@@ -52,7 +52,7 @@ namespace GaldaLor.Filer.Cifs {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("domain-name")]
+        [global::System.Xml.Serialization.XmlElementAttribute("domain-name")]
         public string DomainName {
             get {
                 return this.domainNameField;
@@ -62,7 +62,7 @@ namespace GaldaLor.Filer.Cifs {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("login-password")]
+        [global::System.Xml.Serialization.XmlElementAttribute("login-password")]
         public string LoginPassword {
             get {
                 return this.loginPasswordField;
@@ -72,7 +72,7 @@ namespace GaldaLor.Filer.Cifs {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("login-user")]
+        [global::System.Xml.Serialization.XmlElementAttribute("login-user")]
         public string LoginUser {
             get {
                 return this.loginUserField;
@@ -82,7 +82,7 @@ namespace GaldaLor.Filer.Cifs {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("pdc-ip-address")]
+        [global::System.Xml.Serialization.XmlElementAttribute("pdc-ip-address")]
         public string PdcIpAddress {
             get {
                 return this.pdcIpAddressField;
@@ -92,7 +92,7 @@ namespace GaldaLor.Filer.Cifs {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("server-name")]
+        [global::System.Xml.Serialization.XmlElementAttribute("server-name")]
         public string ServerName {
             get {
                 return this.serverNameField;

@@ -1,15 +1,17 @@
 namespace GaldaLor.Filer.Cifs {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     
     
-    [System.Xml.Serialization.XmlRootAttribute("cifs-top-iter-next", Namespace="", IsNullable=false)]
+    [global::System.Xml.Serialization.XmlRootAttribute("cifs-top-iter-next", Namespace="", IsNullable=false)]
     public partial class CifsTopIterNext : global::GaldaLor.NaApi<global::GaldaLor.Filer.Cifs.CifsTopIterNextResult> {
+        private global::System.Nullable<long> MaximumField;
+        private string TagField;
         
         /// <summary>
         /// Maximum and Tag are sent as given. Maximum has no range check, and unlike the include-*
         /// switches below, its setter raises no Specified flag.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("maximum", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [global::System.Xml.Serialization.XmlElementAttribute("maximum", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public global::System.Nullable<long> Maximum {
             get {
                 return this.MaximumField;
@@ -19,7 +21,7 @@ namespace GaldaLor.Filer.Cifs {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("tag", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [global::System.Xml.Serialization.XmlElementAttribute("tag", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public string Tag {
             get {
                 return this.TagField;
@@ -30,15 +32,17 @@ namespace GaldaLor.Filer.Cifs {
         }
     }
     
-    [System.Xml.Serialization.XmlRootAttribute("results", Namespace="", IsNullable=false)]
+    [global::System.Xml.Serialization.XmlRootAttribute("results", Namespace="", IsNullable=false)]
     public partial class CifsTopIterNextResult : global::GaldaLor.ApiResult {
+        private global::GaldaLor.Filer.Cifs.CifsTopInfo[] CifsTopField;
+        private global::System.Nullable<long> RecordsField;
         
         /// <summary>
         /// Each cifs-top-info child becomes one CifsTopInfo. With no cifs-top wrapper in the reply
         /// the array stays null; an empty wrapper yields a zero-length array.
         /// </summary>
-        [System.Xml.Serialization.XmlArrayAttribute("cifs-top", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
-        [System.Xml.Serialization.XmlArrayItemAttribute("cifs-top-info", Form=System.Xml.Schema.XmlSchemaForm.Unqualified, IsNullable=false)]
+        [global::System.Xml.Serialization.XmlArrayAttribute("cifs-top", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [global::System.Xml.Serialization.XmlArrayItemAttribute("cifs-top-info", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified, IsNullable=false)]
         public global::GaldaLor.Filer.Cifs.CifsTopInfo[] CifsTop {
             get {
                 return this.CifsTopField;
@@ -52,7 +56,7 @@ namespace GaldaLor.Filer.Cifs {
         /// Records is read as the reply states it. Nothing here compares it with CifsTop's length,
         /// so index by the array's own length.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("records", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [global::System.Xml.Serialization.XmlElementAttribute("records", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public global::System.Nullable<long> Records {
             get {
                 return this.RecordsField;
@@ -63,15 +67,22 @@ namespace GaldaLor.Filer.Cifs {
         }
     }
 
-    [System.Xml.Serialization.XmlRootAttribute("cifs-top-info", Namespace="", IsNullable=false)]
+    [global::System.Xml.Serialization.XmlRootAttribute("cifs-top-info", Namespace="", IsNullable=false)]
     public partial class CifsTopInfo : global::GaldaLor.NaSerializable {
+        private global::System.Nullable<long> ReadSizeField;
+        private global::System.Nullable<long> SuspiciousPerSecField;
+        private string UserInfoField;
+        private global::System.Nullable<long> WriteOpsField;
+        private global::System.Nullable<long> WriteSizeField;
+        private global::System.Nullable<long> OpsPerSecField;
+        private global::System.Nullable<long> ReadOpsField;
         
         /// <summary>
         /// All counters are long, so values beyond the 32-bit range parse without overflow. A
         /// counter missing from the reply stays null rather than becoming zero, which keeps "not
         /// reported" distinct from a real 0.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("ops-per-sec", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [global::System.Xml.Serialization.XmlElementAttribute("ops-per-sec", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public global::System.Nullable<long> OpsPerSec {
             get {
                 return this.OpsPerSecField;
@@ -81,7 +92,7 @@ namespace GaldaLor.Filer.Cifs {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("read-ops", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [global::System.Xml.Serialization.XmlElementAttribute("read-ops", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public global::System.Nullable<long> ReadOps {
             get {
                 return this.ReadOpsField;
@@ -91,7 +102,7 @@ namespace GaldaLor.Filer.Cifs {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("read-size", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [global::System.Xml.Serialization.XmlElementAttribute("read-size", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public global::System.Nullable<long> ReadSize {
             get {
                 return this.ReadSizeField;
@@ -101,7 +112,7 @@ namespace GaldaLor.Filer.Cifs {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("suspicious-per-sec", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [global::System.Xml.Serialization.XmlElementAttribute("suspicious-per-sec", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public global::System.Nullable<long> SuspiciousPerSec {
             get {
                 return this.SuspiciousPerSecField;
@@ -114,7 +125,7 @@ namespace GaldaLor.Filer.Cifs {
         /// <summary>
         /// UserInfo is kept as the raw string from the reply; nothing here splits or parses it.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("user-info", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [global::System.Xml.Serialization.XmlElementAttribute("user-info", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public string UserInfo {
             get {
                 return this.UserInfoField;
@@ -124,7 +135,7 @@ namespace GaldaLor.Filer.Cifs {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("write-ops", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [global::System.Xml.Serialization.XmlElementAttribute("write-ops", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public global::System.Nullable<long> WriteOps {
             get {
                 return this.WriteOpsField;
@@ -134,7 +145,7 @@ namespace GaldaLor.Filer.Cifs {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("write-size", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [global::System.Xml.Serialization.XmlElementAttribute("write-size", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public global::System.Nullable<long> WriteSize {
             get {
                 return this.WriteSizeField;
@@ -145,13 +156,21 @@ namespace GaldaLor.Filer.Cifs {
         }
     }
 
-    [System.Xml.Serialization.XmlRootAttribute("cifs-session-info", Namespace="", IsNullable=false)]
+    [global::System.Xml.Serialization.XmlRootAttribute("cifs-session-info", Namespace="", IsNullable=false)]
     public partial class CifsSessionInfo : global::GaldaLor.NaSerializable {
+        private global::System.Nullable<long> ChangeNotifiesField;
+        private global::System.Nullable<long> DirsField;
+        private global::System.Nullable<long> FilesField;
+        private string HostIpField;
+        private string HostNameField;
+        private global::System.Nullable<long> SharesField;
+        private string UserField;
+        private global::GaldaLor.Filer.Cifs.VolumesListInfo[] VolumesListField;
         
         /// <summary>
         /// Per-session counts arrive as nullable longs. An omitted count stays null, not 0.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("change-notifies", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [global::System.Xml.Serialization.XmlElementAttribute("change-notifies", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public global::System.Nullable<long> ChangeNotifies {
             get {
                 return this.ChangeNotifiesField;
@@ -161,7 +180,7 @@ namespace GaldaLor.Filer.Cifs {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("dirs", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [global::System.Xml.Serialization.XmlElementAttribute("dirs", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public global::System.Nullable<long> Dirs {
             get {
                 return this.DirsField;
@@ -171,7 +190,7 @@ namespace GaldaLor.Filer.Cifs {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("files", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [global::System.Xml.Serialization.XmlElementAttribute("files", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public global::System.Nullable<long> Files {
             get {
                 return this.FilesField;
@@ -184,7 +203,7 @@ namespace GaldaLor.Filer.Cifs {
         /// <summary>
         /// HostIp is a string and is not parsed or validated as an address here.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("host-ip", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [global::System.Xml.Serialization.XmlElementAttribute("host-ip", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public string HostIp {
             get {
                 return this.HostIpField;
@@ -194,7 +213,7 @@ namespace GaldaLor.Filer.Cifs {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("host-name", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [global::System.Xml.Serialization.XmlElementAttribute("host-name", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public string HostName {
             get {
                 return this.HostNameField;
@@ -204,7 +223,7 @@ namespace GaldaLor.Filer.Cifs {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("shares", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [global::System.Xml.Serialization.XmlElementAttribute("shares", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public global::System.Nullable<long> Shares {
             get {
                 return this.SharesField;
@@ -214,7 +233,7 @@ namespace GaldaLor.Filer.Cifs {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("user", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [global::System.Xml.Serialization.XmlElementAttribute("user", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public string User {
             get {
                 return this.UserField;
@@ -228,8 +247,8 @@ namespace GaldaLor.Filer.Cifs {
         /// items, and each item is read into a VolumesListInfo. A missing wrapper leaves the
         /// property null.
         /// </summary>
-        [System.Xml.Serialization.XmlArrayAttribute("volumes-list", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
-        [System.Xml.Serialization.XmlArrayItemAttribute("volumes-list-info", Form=System.Xml.Schema.XmlSchemaForm.Unqualified, IsNullable=false)]
+        [global::System.Xml.Serialization.XmlArrayAttribute("volumes-list", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [global::System.Xml.Serialization.XmlArrayItemAttribute("volumes-list-info", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified, IsNullable=false)]
         public global::GaldaLor.Filer.Cifs.VolumesListInfo[] VolumesList {
             get {
                 return this.VolumesListField;
@@ -243,19 +262,20 @@ namespace GaldaLor.Filer.Cifs {
     /// <summary>
     /// Declares no members and is not partial, so this request carries no arguments of its own.
     /// </summary>
-    [System.Xml.Serialization.XmlRootAttribute("cifs-nbalias-names-get", Namespace="", IsNullable=false)]
+    [global::System.Xml.Serialization.XmlRootAttribute("cifs-nbalias-names-get", Namespace="", IsNullable=false)]
     public class CifsNbaliasNamesGet : global::GaldaLor.NaApi<global::GaldaLor.Filer.Cifs.CifsNbaliasNamesGetResult> {
     }
     
-    [System.Xml.Serialization.XmlRootAttribute("results", Namespace="", IsNullable=false)]
+    [global::System.Xml.Serialization.XmlRootAttribute("results", Namespace="", IsNullable=false)]
     public partial class CifsNbaliasNamesGetResult : global::GaldaLor.ApiResult {
+        private string[] NbaliasNamesField;
         
         /// <summary>
         /// The text of each nbalias-name-info element becomes one string. If the wrapper is absent,
         /// NbaliasNames is left null rather than empty.
         /// </summary>
-        [System.Xml.Serialization.XmlArrayAttribute("nbalias-names", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
-        [System.Xml.Serialization.XmlArrayItemAttribute("nbalias-name-info", Form=System.Xml.Schema.XmlSchemaForm.Unqualified, IsNullable=false)]
+        [global::System.Xml.Serialization.XmlArrayAttribute("nbalias-names", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [global::System.Xml.Serialization.XmlArrayItemAttribute("nbalias-name-info", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified, IsNullable=false)]
         public string[] NbaliasNames {
             get {
                 return this.NbaliasNamesField;
@@ -266,15 +286,19 @@ namespace GaldaLor.Filer.Cifs {
         }
     }
     
-    [System.Xml.Serialization.XmlRootAttribute("cifs-branchcache-hash-stat", Namespace="", IsNullable=false)]
+    [global::System.Xml.Serialization.XmlRootAttribute("cifs-branchcache-hash-stat", Namespace="", IsNullable=false)]
     public partial class CifsBranchcacheHashStat : global::GaldaLor.NaApi<global::GaldaLor.Filer.Cifs.CifsBranchcacheHashStatResult> {
+        private global::System.Nullable<bool> IncludeFilesizeStatsField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IncludeFilesizeStatsSpecified;
+        private global::System.Nullable<bool> IncludeFlushStatsField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IncludeFlushStatsSpecified;
         
         /// <summary>
         /// Both switches are optional. Each setter raises its Specified flag so the element is sent
         /// once assigned, and nothing here clears that flag, so assigning null later does not
         /// withdraw it.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("include-filesize-stats", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [global::System.Xml.Serialization.XmlElementAttribute("include-filesize-stats", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public global::System.Nullable<bool> IncludeFilesizeStats {
             get {
                 return this.IncludeFilesizeStatsField;
@@ -285,7 +309,7 @@ namespace GaldaLor.Filer.Cifs {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("include-flush-stats", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [global::System.Xml.Serialization.XmlElementAttribute("include-flush-stats", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public global::System.Nullable<bool> IncludeFlushStats {
             get {
                 return this.IncludeFlushStatsField;
@@ -297,15 +321,39 @@ namespace GaldaLor.Filer.Cifs {
         }
     }
     
-    [System.Xml.Serialization.XmlRootAttribute("results", Namespace="", IsNullable=false)]
+    [global::System.Xml.Serialization.XmlRootAttribute("results", Namespace="", IsNullable=false)]
     public partial class CifsBranchcacheHashStatResult : global::GaldaLor.ApiResult {
+        private global::System.Nullable<long> FilesizeMoreThan100mbField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool FilesizeMoreThan100mbSpecified;
+        private global::System.Nullable<long> FilesizeRange0kbTo10kbField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool FilesizeRange0kbTo10kbSpecified;
+        private global::System.Nullable<long> FilesizeRange100kbTo250kbField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool FilesizeRange100kbTo250kbSpecified;
+        private global::System.Nullable<long> FilesizeRange10kbTo100kbField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool FilesizeRange10kbTo100kbSpecified;
+        private global::System.Nullable<long> FilesizeRange10mbTo100mbField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool FilesizeRange10mbTo100mbSpecified;
+        private global::System.Nullable<long> FilesizeRange1mbTo10mbField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool FilesizeRange1mbTo10mbSpecified;
+        private global::System.Nullable<long> FilesizeRange250kbTo1mbField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool FilesizeRange250kbTo1mbSpecified;
+        private global::System.Nullable<long> HashesFlashedPostFifthTimeoutField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool HashesFlashedPostFifthTimeoutSpecified;
+        private global::System.Nullable<long> HashesFlashedPostFirstTimeoutField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool HashesFlashedPostFirstTimeoutSpecified;
+        private global::System.Nullable<long> HashesFlashedPostFourthTimeoutField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool HashesFlashedPostFourthTimeoutSpecified;
+        private global::System.Nullable<long> HashesFlashedPostSecondTimeoutField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool HashesFlashedPostSecondTimeoutSpecified;
+        private global::System.Nullable<long> HashesFlashedPostThirdTimeoutField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool HashesFlashedPostThirdTimeoutSpecified;
         
         /// <summary>
         /// During reading, the setter runs only for elements present in the reply, so each
         /// Specified flag ends true only for the counters the reply carried. A missing bucket stays
         /// null.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("filesize-more-than-100mb", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [global::System.Xml.Serialization.XmlElementAttribute("filesize-more-than-100mb", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public global::System.Nullable<long> FilesizeMoreThan100mb {
             get {
                 return this.FilesizeMoreThan100mbField;
@@ -316,7 +364,7 @@ namespace GaldaLor.Filer.Cifs {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("filesize-range-0kb-to-10kb", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [global::System.Xml.Serialization.XmlElementAttribute("filesize-range-0kb-to-10kb", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public global::System.Nullable<long> FilesizeRange0kbTo10kb {
             get {
                 return this.FilesizeRange0kbTo10kbField;
@@ -332,7 +380,7 @@ namespace GaldaLor.Filer.Cifs {
         /// 10kb-to-100kb. A bucket's bounds come from its name, never its position, and a new
         /// bucket needs its own property with the exact element name.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("filesize-range-100kb-to-250kb", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [global::System.Xml.Serialization.XmlElementAttribute("filesize-range-100kb-to-250kb", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public global::System.Nullable<long> FilesizeRange100kbTo250kb {
             get {
                 return this.FilesizeRange100kbTo250kbField;
@@ -343,7 +391,7 @@ namespace GaldaLor.Filer.Cifs {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("filesize-range-10kb-to-100kb", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [global::System.Xml.Serialization.XmlElementAttribute("filesize-range-10kb-to-100kb", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public global::System.Nullable<long> FilesizeRange10kbTo100kb {
             get {
                 return this.FilesizeRange10kbTo100kbField;
@@ -354,7 +402,7 @@ namespace GaldaLor.Filer.Cifs {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("filesize-range-10mb-to-100mb", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [global::System.Xml.Serialization.XmlElementAttribute("filesize-range-10mb-to-100mb", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public global::System.Nullable<long> FilesizeRange10mbTo100mb {
             get {
                 return this.FilesizeRange10mbTo100mbField;
@@ -365,7 +413,7 @@ namespace GaldaLor.Filer.Cifs {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("filesize-range-1mb-to-10mb", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [global::System.Xml.Serialization.XmlElementAttribute("filesize-range-1mb-to-10mb", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public global::System.Nullable<long> FilesizeRange1mbTo10mb {
             get {
                 return this.FilesizeRange1mbTo10mbField;
@@ -376,7 +424,7 @@ namespace GaldaLor.Filer.Cifs {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("filesize-range-250kb-to-1mb", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [global::System.Xml.Serialization.XmlElementAttribute("filesize-range-250kb-to-1mb", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public global::System.Nullable<long> FilesizeRange250kbTo1mb {
             get {
                 return this.FilesizeRange250kbTo1mbField;
@@ -391,7 +439,7 @@ namespace GaldaLor.Filer.Cifs {
         /// The five hashes-flashed-post-*-timeout counters are also declared alphabetically (fifth,
         /// first, fourth, second, third), not in timeout order.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("hashes-flashed-post-fifth-timeout", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [global::System.Xml.Serialization.XmlElementAttribute("hashes-flashed-post-fifth-timeout", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public global::System.Nullable<long> HashesFlashedPostFifthTimeout {
             get {
                 return this.HashesFlashedPostFifthTimeoutField;
@@ -402,7 +450,7 @@ namespace GaldaLor.Filer.Cifs {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("hashes-flashed-post-first-timeout", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [global::System.Xml.Serialization.XmlElementAttribute("hashes-flashed-post-first-timeout", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public global::System.Nullable<long> HashesFlashedPostFirstTimeout {
             get {
                 return this.HashesFlashedPostFirstTimeoutField;
@@ -413,7 +461,7 @@ namespace GaldaLor.Filer.Cifs {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("hashes-flashed-post-fourth-timeout", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [global::System.Xml.Serialization.XmlElementAttribute("hashes-flashed-post-fourth-timeout", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public global::System.Nullable<long> HashesFlashedPostFourthTimeout {
             get {
                 return this.HashesFlashedPostFourthTimeoutField;
@@ -424,7 +472,7 @@ namespace GaldaLor.Filer.Cifs {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("hashes-flashed-post-second-timeout", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [global::System.Xml.Serialization.XmlElementAttribute("hashes-flashed-post-second-timeout", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public global::System.Nullable<long> HashesFlashedPostSecondTimeout {
             get {
                 return this.HashesFlashedPostSecondTimeoutField;
@@ -435,7 +483,7 @@ namespace GaldaLor.Filer.Cifs {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("hashes-flashed-post-third-timeout", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [global::System.Xml.Serialization.XmlElementAttribute("hashes-flashed-post-third-timeout", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public global::System.Nullable<long> HashesFlashedPostThirdTimeout {
             get {
                 return this.HashesFlashedPostThirdTimeoutField;

@@ -1,16 +1,17 @@
 namespace GaldaLor.Filer.Cifs {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     using System;
     
     /// <remarks/>
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "2.0.50727.3038")]
-    [System.SerializableAttribute()]
-    [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Xml.Serialization.XmlRootAttribute("volumes-list-info", Namespace="", IsNullable=false)]
+    [global::System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "2.0.50727.3038")]
+    [global::System.SerializableAttribute()]
+    [global::System.ComponentModel.DesignerCategoryAttribute("code")]
+    [global::System.Xml.Serialization.XmlRootAttribute("volumes-list-info", Namespace="", IsNullable=false)]
     public partial class VolumesListInfo : GaldaLor.NaSerializable {
+        private string VolumeField;
         
         /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute("volume")]
+        [global::System.Xml.Serialization.XmlElementAttribute("volume")]
         public string Volume {
             get {
                 return this.VolumeField;
@@ -22,14 +23,15 @@ namespace GaldaLor.Filer.Cifs {
     }
 
     /// <remarks/>
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "2.0.50727.3038")]
-    [System.SerializableAttribute()]
-    [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Xml.Serialization.XmlRootAttribute("cifs-share-delete", Namespace="", IsNullable=false)]
+    [global::System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "2.0.50727.3038")]
+    [global::System.SerializableAttribute()]
+    [global::System.ComponentModel.DesignerCategoryAttribute("code")]
+    [global::System.Xml.Serialization.XmlRootAttribute("cifs-share-delete", Namespace="", IsNullable=false)]
     public partial class CifsShareDelete : GaldaLor.NaApi<GaldaLor.Filer.Cifs.CifsShareDeleteResult> {
+        private string ShareNameField;
         
         /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute("share-name")]
+        [global::System.Xml.Serialization.XmlElementAttribute("share-name")]
         public string ShareName {
             get {
                 return this.ShareNameField;
@@ -41,23 +43,25 @@ namespace GaldaLor.Filer.Cifs {
     }
 
     /// <remarks/>
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "2.0.50727.3038")]
-    [System.SerializableAttribute()]
-    [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Xml.Serialization.XmlRootAttribute("results", Namespace="", IsNullable=false)]
+    [global::System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "2.0.50727.3038")]
+    [global::System.SerializableAttribute()]
+    [global::System.ComponentModel.DesignerCategoryAttribute("code")]
+    [global::System.Xml.Serialization.XmlRootAttribute("results", Namespace="", IsNullable=false)]
     public partial class CifsShareDeleteResult : GaldaLor.ApiResult {
     }
 
     /// <remarks/>
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "2.0.50727.3038")]
-    [System.SerializableAttribute()]
-    [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Xml.Serialization.XmlRootAttribute("cifs-share-acl-list-iter-next", Namespace="", IsNullable=false)]
+    [global::System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "2.0.50727.3038")]
+    [global::System.SerializableAttribute()]
+    [global::System.ComponentModel.DesignerCategoryAttribute("code")]
+    [global::System.Xml.Serialization.XmlRootAttribute("cifs-share-acl-list-iter-next", Namespace="", IsNullable=false)]
     public partial class CifsShareAclListIterNext : GaldaLor.NaApi<GaldaLor.Filer.Cifs.CifsShareAclListIterNextResult> {
+        private global::System.Nullable<long> MaximumField;
+        private string TagField;
         
         /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute("maximum")]
-        public System.Nullable<long> Maximum {
+        [global::System.Xml.Serialization.XmlElementAttribute("maximum")]
+        public global::System.Nullable<long> Maximum {
             get {
                 return this.MaximumField;
             }
@@ -67,7 +71,7 @@ namespace GaldaLor.Filer.Cifs {
         }
         
         /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute("tag")]
+        [global::System.Xml.Serialization.XmlElementAttribute("tag")]
         public string Tag {
             get {
                 return this.TagField;
@@ -79,15 +83,17 @@ namespace GaldaLor.Filer.Cifs {
     }
 
     /// <remarks/>
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "2.0.50727.3038")]
-    [System.SerializableAttribute()]
-    [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Xml.Serialization.XmlRootAttribute("results", Namespace="", IsNullable=false)]
+    [global::System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "2.0.50727.3038")]
+    [global::System.SerializableAttribute()]
+    [global::System.ComponentModel.DesignerCategoryAttribute("code")]
+    [global::System.Xml.Serialization.XmlRootAttribute("results", Namespace="", IsNullable=false)]
     public partial class CifsShareAclListIterNextResult : GaldaLor.ApiResult {
+        private global::System.Nullable<long> RecordsField;
+        private GaldaLor.Filer.Cifs.CifsShareAclInfo[] CifsShareAclsField;
         
         /// <remarks/>
-        [System.Xml.Serialization.XmlArrayAttribute("cifs-share-acls")]
-        [System.Xml.Serialization.XmlArrayItemAttribute("cifs-share-acl-info")]
+        [global::System.Xml.Serialization.XmlArrayAttribute("cifs-share-acls")]
+        [global::System.Xml.Serialization.XmlArrayItemAttribute("cifs-share-acl-info")]
         public GaldaLor.Filer.Cifs.CifsShareAclInfo[] CifsShareAcls {
             get {
                 return this.CifsShareAclsField;
@@ -98,8 +104,8 @@ namespace GaldaLor.Filer.Cifs {
         }
         
         /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute("records")]
-        public System.Nullable<long> Records {
+        [global::System.Xml.Serialization.XmlElementAttribute("records")]
+        public global::System.Nullable<long> Records {
             get {
                 return this.RecordsField;
             }
@@ -110,14 +116,20 @@ namespace GaldaLor.Filer.Cifs {
     }
 
     /// <remarks/>
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "2.0.50727.3038")]
-    [System.SerializableAttribute()]
-    [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Xml.Serialization.XmlRootAttribute("cifs-share-ace-set", Namespace="", IsNullable=false)]
+    [global::System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "2.0.50727.3038")]
+    [global::System.SerializableAttribute()]
+    [global::System.ComponentModel.DesignerCategoryAttribute("code")]
+    [global::System.Xml.Serialization.XmlRootAttribute("cifs-share-ace-set", Namespace="", IsNullable=false)]
     public partial class CifsShareAceSet : GaldaLor.NaApi<GaldaLor.Filer.Cifs.CifsShareAceSetResult> {
+        private string AccessRightsField;
+        private global::System.Nullable<bool> IsUnixgroupField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsUnixgroupSpecified;
+        private string ShareNameField;
+        private string UnixGroupNameField;
+        private string UserNameField;
         
         /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute("access-rights")]
+        [global::System.Xml.Serialization.XmlElementAttribute("access-rights")]
         public string AccessRights {
             get {
                 return this.AccessRightsField;
@@ -128,8 +140,8 @@ namespace GaldaLor.Filer.Cifs {
         }
         
         /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute("is-unixgroup")]
-        public System.Nullable<bool> IsUnixgroup {
+        [global::System.Xml.Serialization.XmlElementAttribute("is-unixgroup")]
+        public global::System.Nullable<bool> IsUnixgroup {
             get {
                 return this.IsUnixgroupField;
             }
@@ -140,7 +152,7 @@ namespace GaldaLor.Filer.Cifs {
         }
         
         /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute("share-name")]
+        [global::System.Xml.Serialization.XmlElementAttribute("share-name")]
         public string ShareName {
             get {
                 return this.ShareNameField;
@@ -151,7 +163,7 @@ namespace GaldaLor.Filer.Cifs {
         }
         
         /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute("unix-group-name")]
+        [global::System.Xml.Serialization.XmlElementAttribute("unix-group-name")]
         public string UnixGroupName {
             get {
                 return this.UnixGroupNameField;
@@ -162,7 +174,7 @@ namespace GaldaLor.Filer.Cifs {
         }
         
         /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute("user-name")]
+        [global::System.Xml.Serialization.XmlElementAttribute("user-name")]
         public string UserName {
             get {
                 return this.UserNameField;
@@ -174,23 +186,25 @@ namespace GaldaLor.Filer.Cifs {
     }
 
     /// <remarks/>
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "2.0.50727.3038")]
-    [System.SerializableAttribute()]
-    [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Xml.Serialization.XmlRootAttribute("results", Namespace="", IsNullable=false)]
+    [global::System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "2.0.50727.3038")]
+    [global::System.SerializableAttribute()]
+    [global::System.ComponentModel.DesignerCategoryAttribute("code")]
+    [global::System.Xml.Serialization.XmlRootAttribute("results", Namespace="", IsNullable=false)]
     public partial class CifsShareAceSetResult : GaldaLor.ApiResult {
     }
 
     /// <remarks/>
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "2.0.50727.3038")]
-    [System.SerializableAttribute()]
-    [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Xml.Serialization.XmlRootAttribute("cifs-session-list-iter-next", Namespace="", IsNullable=false)]
+    [global::System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "2.0.50727.3038")]
+    [global::System.SerializableAttribute()]
+    [global::System.ComponentModel.DesignerCategoryAttribute("code")]
+    [global::System.Xml.Serialization.XmlRootAttribute("cifs-session-list-iter-next", Namespace="", IsNullable=false)]
     public partial class CifsSessionListIterNext : GaldaLor.NaApi<GaldaLor.Filer.Cifs.CifsSessionListIterNextResult> {
+        private global::System.Nullable<long> MaximumField;
+        private string TagField;
         
         /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute("maximum")]
-        public System.Nullable<long> Maximum {
+        [global::System.Xml.Serialization.XmlElementAttribute("maximum")]
+        public global::System.Nullable<long> Maximum {
             get {
                 return this.MaximumField;
             }
@@ -200,7 +214,7 @@ namespace GaldaLor.Filer.Cifs {
         }
         
         /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute("tag")]
+        [global::System.Xml.Serialization.XmlElementAttribute("tag")]
         public string Tag {
             get {
                 return this.TagField;
@@ -212,15 +226,17 @@ namespace GaldaLor.Filer.Cifs {
     }
 
     /// <remarks/>
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "2.0.50727.3038")]
-    [System.SerializableAttribute()]
-    [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Xml.Serialization.XmlRootAttribute("results", Namespace="", IsNullable=false)]
+    [global::System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "2.0.50727.3038")]
+    [global::System.SerializableAttribute()]
+    [global::System.ComponentModel.DesignerCategoryAttribute("code")]
+    [global::System.Xml.Serialization.XmlRootAttribute("results", Namespace="", IsNullable=false)]
     public partial class CifsSessionListIterNextResult : GaldaLor.ApiResult {
+        private GaldaLor.Filer.Cifs.CifsSessionInfo[] CifsSessionsField;
+        private global::System.Nullable<long> RecordsField;
         
         /// <remarks/>
-        [System.Xml.Serialization.XmlArrayAttribute("cifs-sessions")]
-        [System.Xml.Serialization.XmlArrayItemAttribute("cifs-session-info")]
+        [global::System.Xml.Serialization.XmlArrayAttribute("cifs-sessions")]
+        [global::System.Xml.Serialization.XmlArrayItemAttribute("cifs-session-info")]
         public GaldaLor.Filer.Cifs.CifsSessionInfo[] CifsSessions {
             get {
                 return this.CifsSessionsField;
@@ -231,8 +247,8 @@ namespace GaldaLor.Filer.Cifs {
         }
         
         /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute("records")]
-        public System.Nullable<long> Records {
+        [global::System.Xml.Serialization.XmlElementAttribute("records")]
+        public global::System.Nullable<long> Records {
             get {
                 return this.RecordsField;
             }

@@ -1,7 +1,7 @@
 namespace GaldaLor.Filer.Clone
 {
     using GaldaLor;
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
 
     [XmlRoot("block-range")]
     public class BlockRange : NaSerializable

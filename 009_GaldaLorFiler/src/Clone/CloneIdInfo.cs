@@ -8,6 +8,8 @@ namespace GaldaLor.Filer.Clone {
 	/// </summary>
 	[XmlRoot("clone-id-info")]
 	public partial class CloneIdInfo : NaSerializable {
+		private decimal? CloneOpIdField;
+		private string VolumeUuidField;
 	
 		/// <summary>
 		/// Clone operation id

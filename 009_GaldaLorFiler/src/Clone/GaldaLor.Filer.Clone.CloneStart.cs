@@ -1,7 +1,7 @@
 namespace GaldaLor.Filer.Clone
 {
-    using System.Xml.Serialization;
-    using System.ComponentModel;
+    using global::System.Xml.Serialization;
+    using global::System.ComponentModel;
 
     /// <summary>
     /// The source clone name may be a path to a flexible volume, LUN, or file.

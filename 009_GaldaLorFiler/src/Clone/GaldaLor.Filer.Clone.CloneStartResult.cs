@@ -1,6 +1,6 @@
 namespace GaldaLor.Filer.Clone
 {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
 
     /// <summary>
     /// The source clone name may be a path to a flexible volume, LUN, or file.

@@ -5,6 +5,7 @@ namespace GaldaLor.Filer.Copyoffload
     [XmlRoot("copyoffload-copy-abort")]
     public partial class CopyoffloadCopyAbort : NaApi<CopyoffloadCopyAbortResult>
     {
+        private string CopyIdField;
         /// <summary>
         /// A null id leaves the element out of the request.
         /// </summary>

@@ -6,6 +6,7 @@ namespace GaldaLor.Filer.Copyoffload
     [XmlRoot("results")]
     public partial class CopyoffloadCopyAbortResult : ApiResult
     {
+        private Nullable<decimal> BytesCopiedField;
         /// <summary>
         /// Stored as decimal, so counts beyond long's range still parse. It is null when absent.
         /// </summary>

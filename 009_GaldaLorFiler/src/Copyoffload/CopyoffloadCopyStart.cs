@@ -6,6 +6,14 @@ namespace GaldaLor.Filer.Copyoffload
     [XmlRoot("copyoffload-copy-start")]
     public partial class CopyoffloadCopyStart : NaApi<CopyoffloadCopyStartResult>
     {
+        private Nullable<decimal> DestinationOffsetField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool DestinationOffsetSpecified;
+        private string DestinationPathField;
+        private Nullable<decimal> LengthField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool LengthSpecified;
+        private Nullable<decimal> SourceOffsetField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool SourceOffsetSpecified;
+        private string SourcePathField;
         /// <summary>
         /// The offsets and length set their Specified flags on assignment, null included. The two
         /// paths are left out when null.

@@ -5,6 +5,7 @@ namespace GaldaLor.Filer.Copyoffload
     [XmlRoot("results")]
     public partial class CopyoffloadCopyStartResult : ApiResult
     {
+        private string CopyIdField;
         /// <summary>
         /// Uses the same copy-id element name as CopyoffloadCopyAbort and the status record.
         /// </summary>

@@ -1,14 +1,15 @@
 using System;
 
 namespace GaldaLor.Filer.Copyoffload {
-  [System.Xml.Serialization.XmlRootAttribute("copyoffload-copy-status")]
+  [global::System.Xml.Serialization.XmlRootAttribute("copyoffload-copy-status")]
   public partial class CopyoffloadCopyStatus : NaApi<CopyoffloadCopyStatusResult> {
+    private global::System.String CopyIdField;
     
     /// <summary>
     /// The only parameter, sent as the copy-id element exactly as assigned.
     /// </summary>
-    [System.Xml.Serialization.XmlElementAttribute("copy-id")]
-    public System.String CopyId {
+    [global::System.Xml.Serialization.XmlElementAttribute("copy-id")]
+    public global::System.String CopyId {
       get {
 	return this.CopyIdField;
       }

@@ -6,6 +6,14 @@ namespace GaldaLor.Filer.Copyoffload
     [XmlRoot("copyoffload-status-info")]
     public partial class CopyoffloadStatusInfo : NaSerializable
     {
+        private Nullable<decimal> BytesCopiedField;
+        private string CopyIdField;
+        private Nullable<int> CopyoffloadErrorField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool CopyoffloadErrorSpecified;
+        private string CopyoffloadStateField;
+        private string DestinationPathField;
+        private Nullable<decimal> LengthField;
+        private string SourcePathField;
         /// <summary>
         /// Stored as decimal, so counts beyond long's range still parse. It is null when the
         /// element is absent.

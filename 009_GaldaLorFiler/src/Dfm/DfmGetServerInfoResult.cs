@@ -6,6 +6,11 @@ namespace GaldaLor.Filer.Dfm
     [XmlRoot("results")]
     public partial class DfmGetServerInfoResult : ApiResult
     {
+        private string DfmServerField;
+        private Nullable<bool> IsDfmCrossLinkedField;
+        private Nullable<int> PortField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool PortSpecified;
+        private string ProtocolField;
         [XmlElement("dfm-server")]
         public string DfmServer
         {

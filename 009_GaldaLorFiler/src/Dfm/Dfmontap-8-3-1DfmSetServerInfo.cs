@@ -1,9 +1,17 @@
 namespace GaldaLor.Filer.Dfm
 {
-  [System.Xml.Serialization.XmlRootAttribute("dfm-set-server-info")]
+  [global::System.Xml.Serialization.XmlRootAttribute("dfm-set-server-info")]
   public partial class DfmSetServerInfo : GaldaLor.NaApi<GaldaLor.Filer.Dfm.DfmSetServerInfoResult>
   {
-    [System.Xml.Serialization.XmlElementAttribute("dfm-server")]
+    private string DfmServerField;
+    private bool? ForceField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ForceSpecified;
+    private bool? IsDfmCrossLinkedField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsDfmCrossLinkedSpecified;
+    private int? PortField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool PortSpecified;
+    private string ProtocolField;
+    [global::System.Xml.Serialization.XmlElementAttribute("dfm-server")]
     public string DfmServer
     {
       get
@@ -20,7 +28,7 @@ namespace GaldaLor.Filer.Dfm
     /// Assigning Force sets ForceSpecified to true, null included. The same holds for
     /// IsDfmCrossLinked and Port below.
     /// </summary>
-    [System.Xml.Serialization.XmlElementAttribute("force")]
+    [global::System.Xml.Serialization.XmlElementAttribute("force")]
     public bool? Force
     {
       get
@@ -34,7 +42,7 @@ namespace GaldaLor.Filer.Dfm
       }
     }
     
-    [System.Xml.Serialization.XmlElementAttribute("is-dfm-cross-linked")]
+    [global::System.Xml.Serialization.XmlElementAttribute("is-dfm-cross-linked")]
     public bool? IsDfmCrossLinked
     {
       get
@@ -51,7 +59,7 @@ namespace GaldaLor.Filer.Dfm
     /// <summary>
     /// Port is an int?, so values beyond the int range cannot be stored here.
     /// </summary>
-    [System.Xml.Serialization.XmlElementAttribute("port")]
+    [global::System.Xml.Serialization.XmlElementAttribute("port")]
     public int? Port
     {
       get
@@ -65,7 +73,7 @@ namespace GaldaLor.Filer.Dfm
       }
     }
     
-    [System.Xml.Serialization.XmlElementAttribute("protocol")]
+    [global::System.Xml.Serialization.XmlElementAttribute("protocol")]
     public string Protocol
     {
       get
@@ -82,7 +90,7 @@ namespace GaldaLor.Filer.Dfm
   /// <summary>
   /// The reply carries no fields beyond what ApiResult holds.
   /// </summary>
-  [System.Xml.Serialization.XmlRootAttribute("results")]
+  [global::System.Xml.Serialization.XmlRootAttribute("results")]
   public class DfmSetServerInfoResult : GaldaLor.ApiResult
   {
   }

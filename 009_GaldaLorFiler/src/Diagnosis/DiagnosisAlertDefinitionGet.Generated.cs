@@ -5,13 +5,17 @@ namespace GaldaLor.Filer.Diagnosis
     using GaldaLor;
 	
 	
-    [System.Xml.Serialization.XmlRoot("diagnosis-alert-definition-get")]
+    [global::System.Xml.Serialization.XmlRoot("diagnosis-alert-definition-get")]
     public partial class DiagnosisAlertDefinitionGet : NaApi<DiagnosisAlertDefinitionGetResult>
     {
+        private string AlertIdField;
+        private DiagnosisAlertDefinitionInfo DesiredAttributesField;
+        private string MonitorField;
+        private string NodeField;
         /// <summary>
         /// alert-id, monitor and node are sent as separate strings. Each is omitted when null.
         /// </summary>
-        [System.Xml.Serialization.XmlElement("alert-id")]
+        [global::System.Xml.Serialization.XmlElement("alert-id")]
         public string AlertId
         {
             get
@@ -29,7 +33,7 @@ namespace GaldaLor.Filer.Diagnosis
         /// DiagnosisAlertDefinitionInfo. The request sends it under desired-attributes; the reply
         /// returns it under attributes.
         /// </summary>
-        [System.Xml.Serialization.XmlElement("desired-attributes")]
+        [global::System.Xml.Serialization.XmlElement("desired-attributes")]
         public DiagnosisAlertDefinitionInfo DesiredAttributes
         {
             get
@@ -42,7 +46,7 @@ namespace GaldaLor.Filer.Diagnosis
             }
         }
         
-        [System.Xml.Serialization.XmlElement("monitor")]
+        [global::System.Xml.Serialization.XmlElement("monitor")]
         public string Monitor
         {
             get
@@ -55,7 +59,7 @@ namespace GaldaLor.Filer.Diagnosis
             }
         }
         
-        [System.Xml.Serialization.XmlElement("node")]
+        [global::System.Xml.Serialization.XmlElement("node")]
         public string Node
         {
             get
@@ -72,14 +76,15 @@ namespace GaldaLor.Filer.Diagnosis
     ///<summary>
     ///  The result of executing diagnosis-alert-definition-get
     ///</summary>
-    [System.Xml.Serialization.XmlRoot("results")]
+    [global::System.Xml.Serialization.XmlRoot("results")]
     public partial class DiagnosisAlertDefinitionGetResult : GaldaLor.ApiResult
     {
+        private DiagnosisAlertDefinitionInfo AttributesField;
         /// <summary>
         /// Null when the reply has no attributes element. The root is the shared results element,
         /// so the type argument of NaApi selects this class.
         /// </summary>
-        [System.Xml.Serialization.XmlElement("attributes")]
+        [global::System.Xml.Serialization.XmlElement("attributes")]
         public DiagnosisAlertDefinitionInfo Attributes
         {
             get

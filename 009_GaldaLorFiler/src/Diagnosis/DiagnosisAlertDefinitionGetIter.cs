@@ -1,13 +1,14 @@
 namespace GaldaLor.Filer.Diagnosis
 {
     using GaldaLor;
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
 
     #pragma warning disable 1591 // Missing XML comment for publicly visible type
 
     [XmlRoot("diagnosis-alert-definition-get-iter")]
     public partial class DiagnosisAlertDefinitionGetIter : NaApi<DiagnosisAlertDefinitionGetIterResult>
     {
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
         #region Fields
 
         #region DesiredAttributes

@@ -1,7 +1,7 @@
 namespace GaldaLor.Filer.Diagnosis
 {
     using GaldaLor;
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
 
     /// <summary>
     /// One page of an iteration. Feed NextTag into the next request's Tag; NumRecords counts the

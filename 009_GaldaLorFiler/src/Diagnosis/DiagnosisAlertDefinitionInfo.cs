@@ -5,6 +5,17 @@ namespace GaldaLor.Filer.Diagnosis
     [XmlRoot("diagnosis-alert-definition-info")]
     public partial class DiagnosisAlertDefinitionInfo : NaSerializable
     {
+        private string AdditionalInformationField;
+        private string AlertIdField;
+        private string AlertTypeField;
+        private string CorrectiveActionsField;
+        private string MonitorField;
+        private string NodeField;
+        private string PerceivedSeverityField;
+        private string PossibleEffectField;
+        private string ProbableCauseField;
+        private string ProbableCauseDescriptionField;
+        private string SubsystemField;
         /// <summary>
         /// Every field is a plain string, so ids, types and severity are not parsed or checked
         /// here. Unknown text passes through unchanged, and absent elements stay null.

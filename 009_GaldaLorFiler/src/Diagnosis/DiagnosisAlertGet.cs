@@ -4,6 +4,11 @@ using GaldaLor;
 namespace GaldaLor.Filer.Diagnosis {
     [XmlRoot("diagnosis-alert-get")]
     public partial class DiagnosisAlertGet : NaApi<DiagnosisAlertGetResult> {
+        private string AlertIdField;
+        private string AlertingResourceField;
+        private DiagnosisAlertInfo DesiredAttributesField;
+        private string MonitorField;
+        private string NodeField;
         /// <summary>
         /// The string filters in this request are omitted from the XML when null.
         /// </summary>

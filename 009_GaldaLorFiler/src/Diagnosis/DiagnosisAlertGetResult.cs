@@ -4,6 +4,7 @@ using GaldaLor;
 namespace GaldaLor.Filer.Diagnosis {
     [XmlRoot("results")]
     public partial class DiagnosisAlertGetResult : ApiResult {
+        private DiagnosisAlertInfo AttributesField;
         /// <summary>
         /// Same DiagnosisAlertInfo type that the request passes as DesiredAttributes.
         /// </summary>

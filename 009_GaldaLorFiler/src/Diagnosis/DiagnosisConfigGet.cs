@@ -7,6 +7,9 @@ namespace GaldaLor.Filer.Diagnosis {
 	/// </summary>
 	[XmlRoot("diagnosis-config-get")]
 	public partial class DiagnosisConfigGet : NaApi<DiagnosisConfigGetResult> {
+		private DiagnosisConfigInfo DesiredAttributesField;
+		private string MonitorField;
+		private string NodeField;
 	
 		/// <summary>
 		/// If specified, the API will return only the specified attributes

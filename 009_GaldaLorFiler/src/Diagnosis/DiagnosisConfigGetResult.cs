@@ -7,6 +7,7 @@ namespace GaldaLor.Filer.Diagnosis {
 	/// </summary>
 	[XmlRoot("results")]
 	public partial class DiagnosisConfigGetResult : ApiResult {
+		private DiagnosisConfigInfo AttributesField;
 	
 		/// <summary>
 		/// Diagnostic configuration

@@ -1,11 +1,22 @@
 using System;
 
 namespace GaldaLor.Filer.Diagnosis {
-  [System.Xml.Serialization.XmlRootAttribute("diagnosis-config-info")]
+  [global::System.Xml.Serialization.XmlRootAttribute("diagnosis-config-info")]
   public partial class DiagnosisConfigInfo : NaSerializable {
+	 private global::System.String AggregatorField;
+	 private global::System.String[] ResourcesField;
+	 private global::System.String SubPolVersionsField;
+	 private global::System.String[] SubsystemField;
+	 private global::System.String ContextField;
+	 private global::System.String HealthField;
+	 private global::System.String InitStateField;
+	 private global::System.String MonVersionField;
+	 private global::System.String MonitorField;
+	 private global::System.String NodeField;
+	 private global::System.String PolVersionField;
 
-	 [System.Xml.Serialization.XmlElementAttribute("aggregator")]
-        public System.String Aggregator {
+	 [global::System.Xml.Serialization.XmlElementAttribute("aggregator")]
+        public global::System.String Aggregator {
             get {
               return this.AggregatorField;
             }
@@ -14,8 +25,8 @@ namespace GaldaLor.Filer.Diagnosis {
             }
         }
 
-	 [System.Xml.Serialization.XmlElementAttribute("context")]
-        public System.String Context {
+	 [global::System.Xml.Serialization.XmlElementAttribute("context")]
+        public global::System.String Context {
             get {
               return this.ContextField;
             }
@@ -24,8 +35,8 @@ namespace GaldaLor.Filer.Diagnosis {
             }
         }
 
-	 [System.Xml.Serialization.XmlElementAttribute("health")]
-        public System.String Health {
+	 [global::System.Xml.Serialization.XmlElementAttribute("health")]
+        public global::System.String Health {
             get {
               return this.HealthField;
             }
@@ -34,8 +45,8 @@ namespace GaldaLor.Filer.Diagnosis {
             }
         }
 
-	 [System.Xml.Serialization.XmlElementAttribute("init-state")]
-        public System.String InitState {
+	 [global::System.Xml.Serialization.XmlElementAttribute("init-state")]
+        public global::System.String InitState {
             get {
               return this.InitStateField;
             }
@@ -47,8 +58,8 @@ namespace GaldaLor.Filer.Diagnosis {
 	 /// <summary>
 	 /// The monitor and policy versions stay strings; nothing here compares or parses them.
 	 /// </summary>
-	 [System.Xml.Serialization.XmlElementAttribute("mon-version")]
-        public System.String MonVersion {
+	 [global::System.Xml.Serialization.XmlElementAttribute("mon-version")]
+        public global::System.String MonVersion {
             get {
               return this.MonVersionField;
             }
@@ -57,8 +68,8 @@ namespace GaldaLor.Filer.Diagnosis {
             }
         }
 
-	 [System.Xml.Serialization.XmlElementAttribute("monitor")]
-        public System.String Monitor {
+	 [global::System.Xml.Serialization.XmlElementAttribute("monitor")]
+        public global::System.String Monitor {
             get {
               return this.MonitorField;
             }
@@ -67,8 +78,8 @@ namespace GaldaLor.Filer.Diagnosis {
             }
         }
 
-	 [System.Xml.Serialization.XmlElementAttribute("node")]
-        public System.String Node {
+	 [global::System.Xml.Serialization.XmlElementAttribute("node")]
+        public global::System.String Node {
             get {
               return this.NodeField;
             }
@@ -77,8 +88,8 @@ namespace GaldaLor.Filer.Diagnosis {
             }
         }
 
-	 [System.Xml.Serialization.XmlElementAttribute("pol-version")]
-        public System.String PolVersion {
+	 [global::System.Xml.Serialization.XmlElementAttribute("pol-version")]
+        public global::System.String PolVersion {
             get {
               return this.PolVersionField;
             }
@@ -91,9 +102,9 @@ namespace GaldaLor.Filer.Diagnosis {
 	 /// Each resource is written as an element named string inside resources; an absent wrapper
 	 /// leaves null, and an empty one gives a zero-length array.
 	 /// </summary>
-	 [System.Xml.Serialization.XmlArrayAttribute("resources")]
-	 [System.Xml.Serialization.XmlArrayItemAttribute("string")]
-        public System.String[] Resources {
+	 [global::System.Xml.Serialization.XmlArrayAttribute("resources")]
+	 [global::System.Xml.Serialization.XmlArrayItemAttribute("string")]
+        public global::System.String[] Resources {
             get {
               return this.ResourcesField;
             }
@@ -105,8 +116,8 @@ namespace GaldaLor.Filer.Diagnosis {
 	 /// <summary>
 	 /// A single string element, not an array, despite the plural name.
 	 /// </summary>
-	 [System.Xml.Serialization.XmlElementAttribute("sub-pol-versions")]
-        public System.String SubPolVersions {
+	 [global::System.Xml.Serialization.XmlElementAttribute("sub-pol-versions")]
+        public global::System.String SubPolVersions {
             get {
               return this.SubPolVersionsField;
             }
@@ -118,9 +129,9 @@ namespace GaldaLor.Filer.Diagnosis {
 	 /// <summary>
 	 /// The singular wrapper subsystem holds hm-subsystem items, each read as a plain string.
 	 /// </summary>
-	 [System.Xml.Serialization.XmlArrayAttribute("subsystem")]
-	 [System.Xml.Serialization.XmlArrayItemAttribute("hm-subsystem")]
-        public System.String[] Subsystem {
+	 [global::System.Xml.Serialization.XmlArrayAttribute("subsystem")]
+	 [global::System.Xml.Serialization.XmlArrayItemAttribute("hm-subsystem")]
+        public global::System.String[] Subsystem {
             get {
               return this.SubsystemField;
             }

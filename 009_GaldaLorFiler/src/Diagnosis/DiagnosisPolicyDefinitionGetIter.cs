@@ -6,6 +6,8 @@ namespace GaldaLor.Filer.Diagnosis
     [XmlRoot("diagnosis-policy-definition-get-iter")]
     public partial class DiagnosisPolicyDefinitionGetIter : NaApi<DiagnosisPolicyDefinitionGetIterResult>
     {
+        private global::System.Nullable<long> MaxRecordsField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
         /// <summary>
         /// Query and DesiredAttributes use the same record type the reply returns in
         /// AttributesList.
@@ -17,7 +19,7 @@ namespace GaldaLor.Filer.Diagnosis
         /// Assigning MaxRecords, even null, sets MaxRecordsSpecified.
         /// </summary>
         [XmlElement("max-records")]
-        public System.Nullable<long> MaxRecords
+        public global::System.Nullable<long> MaxRecords
         {
             get { return MaxRecordsField; }
             set
@@ -50,7 +52,7 @@ namespace GaldaLor.Filer.Diagnosis
         public String NextTag { get; set; }
 
         [XmlElement("num-records")]
-        public System.Nullable<long> NumRecords { get; set; }
+        public global::System.Nullable<long> NumRecords { get; set; }
 
     }
 

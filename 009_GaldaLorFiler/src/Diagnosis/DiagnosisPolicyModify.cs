@@ -4,6 +4,13 @@ using GaldaLor;
 namespace GaldaLor.Filer.Diagnosis {
     [XmlRoot("diagnosis-policy-modify")]
     public partial class DiagnosisPolicyModify : NaApi<DiagnosisPolicyModifyResult> {
+        private bool? EnableField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool EnableSpecified;
+        private bool? IsAutosupportEnabledField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsAutosupportEnabledSpecified;
+        private string MonitorField;
+        private string NodeField;
+        private string PolicyIdField;
         /// <summary>
         /// Assigning Enable or IsAutosupportEnabled, null included, sets its Specified flag. Leave
         /// a property unassigned to keep its flag untouched.

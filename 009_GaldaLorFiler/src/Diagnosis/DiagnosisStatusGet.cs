@@ -7,6 +7,7 @@ namespace GaldaLor.Filer.Diagnosis {
 	/// </summary>
 	[XmlRoot("diagnosis-status-get")]
 	public partial class DiagnosisStatusGet : NaApi<DiagnosisStatusGetResult> {
+		private DiagnosisStatus DesiredAttributesField;
 	
 		/// <summary>
 		/// If specified, the API will return only the specified attributes

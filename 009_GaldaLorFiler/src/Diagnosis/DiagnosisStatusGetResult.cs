@@ -7,6 +7,7 @@ namespace GaldaLor.Filer.Diagnosis {
 	/// </summary>
 	[XmlRoot("results")]
 	public partial class DiagnosisStatusGetResult : ApiResult {
+		private DiagnosisStatus AttributesField;
 	
 		/// <summary>
 		/// Diagnostic status

@@ -1,7 +1,7 @@
 namespace GaldaLor.Filer.Diagnosis
 {
     using GaldaLor;
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
 
     [XmlRoot("results")]
     public class DiagnosisSubsystemConfigGetResult : ApiResult

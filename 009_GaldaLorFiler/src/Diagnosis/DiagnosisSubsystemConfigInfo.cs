@@ -1,12 +1,22 @@
 namespace GaldaLor.Filer.Diagnosis
 {
-  [System.Xml.Serialization.XmlRootAttribute("diagnosis-subsystem-config-info")]
+  [global::System.Xml.Serialization.XmlRootAttribute("diagnosis-subsystem-config-info")]
   public partial class DiagnosisSubsystemConfigInfo : GaldaLor.NaSerializable 
   {
+    private long? SuppressedAlertCountField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool SuppressedAlertCountSpecified;
+    private string HealthField;
+    private string InitStateField;
+    private string[] NodeField;
+    private long? OutstandingAlertCountField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool OutstandingAlertCountSpecified;
+    private long? RefreshIntervalField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool RefreshIntervalSpecified;
+    private string SubsystemField;
     /// <summary>
     /// Health and InitState are kept as raw strings, and no set of allowed values is checked here.
     /// </summary>
-    [System.Xml.Serialization.XmlElementAttribute("health")]
+    [global::System.Xml.Serialization.XmlElementAttribute("health")]
     public string Health
     {
       get
@@ -19,7 +29,7 @@ namespace GaldaLor.Filer.Diagnosis
       }
     }
     
-    [System.Xml.Serialization.XmlElementAttribute("init-state")]
+    [global::System.Xml.Serialization.XmlElementAttribute("init-state")]
     public string InitState
     {
       get
@@ -36,8 +46,8 @@ namespace GaldaLor.Filer.Diagnosis
     /// Each node arrives as a string item inside the node wrapper. An empty wrapper gives a
     /// zero-length array, and a missing one leaves it null.
     /// </summary>
-    [System.Xml.Serialization.XmlArrayItemAttribute("string")]
-    [System.Xml.Serialization.XmlArray("node")]
+    [global::System.Xml.Serialization.XmlArrayItemAttribute("string")]
+    [global::System.Xml.Serialization.XmlArray("node")]
     public string[] Node
     {
       get
@@ -54,7 +64,7 @@ namespace GaldaLor.Filer.Diagnosis
     /// Every assignment, null included, sets OutstandingAlertCountSpecified to true, and nothing
     /// shown clears it.
     /// </summary>
-    [System.Xml.Serialization.XmlElementAttribute("outstanding-alert-count")]
+    [global::System.Xml.Serialization.XmlElementAttribute("outstanding-alert-count")]
     public long? OutstandingAlertCount
     {
       get
@@ -68,8 +78,8 @@ namespace GaldaLor.Filer.Diagnosis
       }
     }
     
-    [System.Xml.Serialization.XmlArrayItemAttribute("integer")]
-    [System.Xml.Serialization.XmlArray("refresh-interval")]
+    [global::System.Xml.Serialization.XmlArrayItemAttribute("integer")]
+    [global::System.Xml.Serialization.XmlArray("refresh-interval")]
     public long? RefreshInterval
     {
       get
@@ -83,7 +93,7 @@ namespace GaldaLor.Filer.Diagnosis
       }
     }
     
-    [System.Xml.Serialization.XmlElementAttribute("subsystem")]
+    [global::System.Xml.Serialization.XmlElementAttribute("subsystem")]
     public string Subsystem
     {
       get
@@ -100,7 +110,7 @@ namespace GaldaLor.Filer.Diagnosis
     /// As with OutstandingAlertCount, assigning null still leaves SuppressedAlertCountSpecified
     /// true.
     /// </summary>
-    [System.Xml.Serialization.XmlElementAttribute("suppressed-alert-count")]
+    [global::System.Xml.Serialization.XmlElementAttribute("suppressed-alert-count")]
     public long? SuppressedAlertCount
     {
       get

@@ -1,13 +1,18 @@
 namespace GaldaLor.Filer.Diagnosis
 {
-  [System.Xml.Serialization.XmlRootAttribute("diagnosis-alert-get-iter")]
+  [global::System.Xml.Serialization.XmlRootAttribute("diagnosis-alert-get-iter")]
   public partial class DiagnosisAlertGetIter : GaldaLor.NaApi<GaldaLor.Filer.Diagnosis.DiagnosisAlertGetIterResult>
   {
+    private DiagnosisAlertInfo DesiredAttributesField;
+    private long? MaxRecordsField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+    private DiagnosisAlertInfo QueryField;
+    private string TagField;
     /// <summary>
     /// Query and DesiredAttributes take the same DiagnosisAlertInfo shape that the reply returns in
     /// AttributesList.
     /// </summary>
-    [System.Xml.Serialization.XmlElementAttribute("desired-attributes")]
+    [global::System.Xml.Serialization.XmlElementAttribute("desired-attributes")]
     public DiagnosisAlertInfo DesiredAttributes
     {
       get
@@ -24,7 +29,7 @@ namespace GaldaLor.Filer.Diagnosis
     /// Setting MaxRecords, even to null, sets MaxRecordsSpecified to true. Leave it unassigned to
     /// keep that flag untouched.
     /// </summary>
-    [System.Xml.Serialization.XmlElementAttribute("max-records")]
+    [global::System.Xml.Serialization.XmlElementAttribute("max-records")]
     public long? MaxRecords
     {
       get
@@ -38,7 +43,7 @@ namespace GaldaLor.Filer.Diagnosis
       }
     }
     
-    [System.Xml.Serialization.XmlElementAttribute("query")]
+    [global::System.Xml.Serialization.XmlElementAttribute("query")]
     public DiagnosisAlertInfo Query
     {
       get
@@ -51,7 +56,7 @@ namespace GaldaLor.Filer.Diagnosis
       }
     }
     
-    [System.Xml.Serialization.XmlElementAttribute("tag")]
+    [global::System.Xml.Serialization.XmlElementAttribute("tag")]
     public string Tag
     {
       get
@@ -65,15 +70,18 @@ namespace GaldaLor.Filer.Diagnosis
     }
   }
   
-  [System.Xml.Serialization.XmlRootAttribute("results")]
+  [global::System.Xml.Serialization.XmlRootAttribute("results")]
   public partial class DiagnosisAlertGetIterResult : GaldaLor.ApiResult
   {
+    private long? NumRecordsField;
+    private DiagnosisAlertInfo[] AttributesListField;
+    private string NextTagField;
     /// <summary>
     /// An empty attributes-list wrapper gives a zero-length array. When the element is absent, the
     /// array stays null.
     /// </summary>
-    [System.Xml.Serialization.XmlArrayItemAttribute("diagnosis-alert-info")]
-    [System.Xml.Serialization.XmlArray("attributes-list")]
+    [global::System.Xml.Serialization.XmlArrayItemAttribute("diagnosis-alert-info")]
+    [global::System.Xml.Serialization.XmlArray("attributes-list")]
     public DiagnosisAlertInfo[] AttributesList
     {
       get
@@ -86,7 +94,7 @@ namespace GaldaLor.Filer.Diagnosis
       }
     }
     
-    [System.Xml.Serialization.XmlElementAttribute("next-tag")]
+    [global::System.Xml.Serialization.XmlElementAttribute("next-tag")]
     public string NextTag
     {
       get
@@ -103,7 +111,7 @@ namespace GaldaLor.Filer.Diagnosis
     /// This setter touches no Specified flag, and the value stays null when the reply omits
     /// num-records.
     /// </summary>
-    [System.Xml.Serialization.XmlElementAttribute("num-records")]
+    [global::System.Xml.Serialization.XmlElementAttribute("num-records")]
     public long? NumRecords
     {
       get

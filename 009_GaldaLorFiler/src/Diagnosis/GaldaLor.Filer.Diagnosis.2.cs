@@ -1,15 +1,15 @@
 namespace GaldaLor.Filer.Diagnosis {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     using GaldaLor;
 
     /// <summary>
     /// Wraps a single status string, which stays null when the status element is missing.
     /// </summary>
-    [System.Xml.Serialization.XmlRootAttribute("diagnosis-status")]
+    [global::System.Xml.Serialization.XmlRootAttribute("diagnosis-status")]
     public class DiagnosisStatus : GaldaLor.NaSerializable {
         private string statusField;
         
-        [System.Xml.Serialization.XmlElementAttribute("status")]
+        [global::System.Xml.Serialization.XmlElementAttribute("status")]
         public string Status {
             get {
                 return this.statusField;
@@ -20,14 +20,17 @@ namespace GaldaLor.Filer.Diagnosis {
         }
     }
 
-    [System.Xml.Serialization.XmlRootAttribute("diagnosis-policy-definition-info")]
+    [global::System.Xml.Serialization.XmlRootAttribute("diagnosis-policy-definition-info")]
     public partial class DiagnosisPolicyDefinitionInfo : GaldaLor.NaSerializable {
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsAutosupportEnabledSpecified;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool AlertCountSpecified;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool EnableSpecified;
         /// <summary>
         /// One policy definition. AlertCount, Enable and IsAutosupportEnabled record that they were
         /// assigned through specified flags. The string members are null when their element is
         /// missing.
         /// </summary>
-        private System.Nullable<long> alertCountField;
+        private global::System.Nullable<long> alertCountField;
 
         private string alertIdField;
 
@@ -38,9 +41,9 @@ namespace GaldaLor.Filer.Diagnosis {
         /// </summary>
         private int creationTimeField;
 
-        private System.Nullable<bool> enableField;
+        private global::System.Nullable<bool> enableField;
 
-        private System.Nullable<bool> isAutosupportEnabledField;
+        private global::System.Nullable<bool> isAutosupportEnabledField;
 
         private string monitorField;
 
@@ -54,8 +57,8 @@ namespace GaldaLor.Filer.Diagnosis {
 
         private string whereField;
         
-        [System.Xml.Serialization.XmlElementAttribute("alert-count")]
-        public System.Nullable<long> AlertCount {
+        [global::System.Xml.Serialization.XmlElementAttribute("alert-count")]
+        public global::System.Nullable<long> AlertCount {
             get {
                 return this.alertCountField;
             }
@@ -65,7 +68,7 @@ namespace GaldaLor.Filer.Diagnosis {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("alert-id")]
+        [global::System.Xml.Serialization.XmlElementAttribute("alert-id")]
         public string AlertId {
             get {
                 return this.alertIdField;
@@ -75,7 +78,7 @@ namespace GaldaLor.Filer.Diagnosis {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("creation-time")]
+        [global::System.Xml.Serialization.XmlElementAttribute("creation-time")]
         public int CreationTime {
             get {
                 return this.creationTimeField;
@@ -85,8 +88,8 @@ namespace GaldaLor.Filer.Diagnosis {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("enable")]
-        public System.Nullable<bool> Enable {
+        [global::System.Xml.Serialization.XmlElementAttribute("enable")]
+        public global::System.Nullable<bool> Enable {
             get {
                 return this.enableField;
             }
@@ -98,8 +101,8 @@ namespace GaldaLor.Filer.Diagnosis {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("is-autosupport-enabled")]
-        public System.Nullable<bool> IsAutosupportEnabled {
+        [global::System.Xml.Serialization.XmlElementAttribute("is-autosupport-enabled")]
+        public global::System.Nullable<bool> IsAutosupportEnabled {
             get {
                 return this.isAutosupportEnabledField;
             }
@@ -109,7 +112,7 @@ namespace GaldaLor.Filer.Diagnosis {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("monitor")]
+        [global::System.Xml.Serialization.XmlElementAttribute("monitor")]
         public string Monitor {
             get {
                 return this.monitorField;
@@ -119,7 +122,7 @@ namespace GaldaLor.Filer.Diagnosis {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("node")]
+        [global::System.Xml.Serialization.XmlElementAttribute("node")]
         public string Node {
             get {
                 return this.nodeField;
@@ -129,7 +132,7 @@ namespace GaldaLor.Filer.Diagnosis {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("policy-id")]
+        [global::System.Xml.Serialization.XmlElementAttribute("policy-id")]
         public string PolicyId {
             get {
                 return this.policyIdField;
@@ -139,7 +142,7 @@ namespace GaldaLor.Filer.Diagnosis {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("responsible-resource-info")]
+        [global::System.Xml.Serialization.XmlElementAttribute("responsible-resource-info")]
         public string ResponsibleResourceInfo {
             get {
                 return this.responsibleResourceInfoField;
@@ -149,7 +152,7 @@ namespace GaldaLor.Filer.Diagnosis {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("rule-expression")]
+        [global::System.Xml.Serialization.XmlElementAttribute("rule-expression")]
         public string RuleExpression {
             get {
                 return this.ruleExpressionField;
@@ -159,7 +162,7 @@ namespace GaldaLor.Filer.Diagnosis {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("where")]
+        [global::System.Xml.Serialization.XmlElementAttribute("where")]
         public string Where {
             get {
                 return this.whereField;

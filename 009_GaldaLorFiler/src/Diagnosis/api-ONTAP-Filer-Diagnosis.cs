@@ -1,15 +1,19 @@
 namespace GaldaLor.Filer.Diagnosis {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     
     /// <remarks/>
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "2.0.50727.3038")]
-    [System.SerializableAttribute()]
-    [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Xml.Serialization.XmlRootAttribute("diagnosis-delete-alert", Namespace="", IsNullable=false)]
+    [global::System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "2.0.50727.3038")]
+    [global::System.SerializableAttribute()]
+    [global::System.ComponentModel.DesignerCategoryAttribute("code")]
+    [global::System.Xml.Serialization.XmlRootAttribute("diagnosis-delete-alert", Namespace="", IsNullable=false)]
     public partial class DiagnosisDeleteAlert : GaldaLor.NaApi<GaldaLor.Filer.Diagnosis.DiagnosisDeleteAlertResult> {
+        private string AlertIdField;
+        private string AlertingResourceField;
+        private string MonitorField;
+        private string NodeField;
         
         /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute("alert-id")]
+        [global::System.Xml.Serialization.XmlElementAttribute("alert-id")]
         public string AlertId {
             get {
                 return this.AlertIdField;
@@ -20,7 +24,7 @@ namespace GaldaLor.Filer.Diagnosis {
         }
         
         /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute("alerting-resource")]
+        [global::System.Xml.Serialization.XmlElementAttribute("alerting-resource")]
         public string AlertingResource {
             get {
                 return this.AlertingResourceField;
@@ -31,7 +35,7 @@ namespace GaldaLor.Filer.Diagnosis {
         }
         
         /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute("monitor")]
+        [global::System.Xml.Serialization.XmlElementAttribute("monitor")]
         public string Monitor {
             get {
                 return this.MonitorField;
@@ -42,7 +46,7 @@ namespace GaldaLor.Filer.Diagnosis {
         }
         
         /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute("node")]
+        [global::System.Xml.Serialization.XmlElementAttribute("node")]
         public string Node {
             get {
                 return this.NodeField;
@@ -54,10 +58,10 @@ namespace GaldaLor.Filer.Diagnosis {
     }
 
     /// <remarks/>
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "2.0.50727.3038")]
-    [System.SerializableAttribute()]
-    [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Xml.Serialization.XmlRootAttribute("results", Namespace="", IsNullable=false)]
+    [global::System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "2.0.50727.3038")]
+    [global::System.SerializableAttribute()]
+    [global::System.ComponentModel.DesignerCategoryAttribute("code")]
+    [global::System.Xml.Serialization.XmlRootAttribute("results", Namespace="", IsNullable=false)]
     public partial class DiagnosisDeleteAlertResult : GaldaLor.ApiResult {
     }
 }

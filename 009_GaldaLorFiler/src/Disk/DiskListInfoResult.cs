@@ -1,7 +1,7 @@
 namespace GaldaLor.Filer.Disk
 {
     using GaldaLor;
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
 
     /// <summary>
     /// Paired with DiskListInfo. DiskDetails is null, not empty, when the reply has no disk-details

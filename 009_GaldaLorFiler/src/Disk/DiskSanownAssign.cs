@@ -2,16 +2,38 @@ using System;
 using System.Linq;
 
 namespace GaldaLor.Filer.Disk {
-  [System.Xml.Serialization.XmlRootAttribute("disk-sanown-assign")]
+  [global::System.Xml.Serialization.XmlRootAttribute("disk-sanown-assign")]
   public partial class DiskSanownAssign : NaApi<DiskSanownAssignResult> {
+    private global::System.Nullable<bool> ForceField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ForceSpecified;
+    private global::System.Nullable<bool> IsDataPartitionField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsDataPartitionSpecified;
+    private global::System.Nullable<bool> IsRootPartitionField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsRootPartitionSpecified;
+    private global::System.String NodeNameField;
+    private global::System.String OwnerField;
+    private global::System.Nullable<long> OwnerIdField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool OwnerIdSpecified;
+    private global::System.Nullable<bool> AllField;
+    private global::System.Nullable<long> PoolField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool PoolSpecified;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool AllSpecified;
+    private global::System.Nullable<bool> AutoField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool AutoSpecified;
+    private global::System.String ChecksumField;
+    private global::System.String CopyOwnerFromField;
+    private global::System.String DiskField;
+    private global::System.Nullable<long> DiskCountField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool DiskCountSpecified;
+    private global::System.String DiskTypeField;
     
     /// <summary>
     /// Every value-type option here sets its Specified flag on assignment, null included, so only
     /// options whose setters ran are sent. For example, All = true alone sends all as true and
     /// sends no force, pool or disk-count.
     /// </summary>
-    [System.Xml.Serialization.XmlElementAttribute("all")]
-    public System.Nullable<bool> All {
+    [global::System.Xml.Serialization.XmlElementAttribute("all")]
+    public global::System.Nullable<bool> All {
       get {
 	return this.AllField;
       }
@@ -21,8 +43,8 @@ namespace GaldaLor.Filer.Disk {
       }
     }
     
-    [System.Xml.Serialization.XmlElementAttribute("auto")]
-    public System.Nullable<bool> Auto {
+    [global::System.Xml.Serialization.XmlElementAttribute("auto")]
+    public global::System.Nullable<bool> Auto {
       get {
 	return this.AutoField;
       }
@@ -36,8 +58,8 @@ namespace GaldaLor.Filer.Disk {
     /// String options such as checksum, disk and owner carry no flag; they are left out only while
     /// null.
     /// </summary>
-    [System.Xml.Serialization.XmlElementAttribute("checksum")]
-    public System.String Checksum {
+    [global::System.Xml.Serialization.XmlElementAttribute("checksum")]
+    public global::System.String Checksum {
       get {
 	return this.ChecksumField;
       }
@@ -46,8 +68,8 @@ namespace GaldaLor.Filer.Disk {
       }
     }
     
-    [System.Xml.Serialization.XmlElementAttribute("copy-owner-from")]
-    public System.String CopyOwnerFrom {
+    [global::System.Xml.Serialization.XmlElementAttribute("copy-owner-from")]
+    public global::System.String CopyOwnerFrom {
       get {
 	return this.CopyOwnerFromField;
       }
@@ -56,8 +78,8 @@ namespace GaldaLor.Filer.Disk {
       }
     }
     
-    [System.Xml.Serialization.XmlElementAttribute("disk")]
-    public System.String Disk {
+    [global::System.Xml.Serialization.XmlElementAttribute("disk")]
+    public global::System.String Disk {
       get {
 	return this.DiskField;
       }
@@ -70,8 +92,8 @@ namespace GaldaLor.Filer.Disk {
     /// disk-count is a long; setting it, even to null, marks it for output through
     /// DiskCountSpecified.
     /// </summary>
-    [System.Xml.Serialization.XmlElementAttribute("disk-count")]
-    public System.Nullable<long> DiskCount {
+    [global::System.Xml.Serialization.XmlElementAttribute("disk-count")]
+    public global::System.Nullable<long> DiskCount {
       get {
 	return this.DiskCountField;
       }
@@ -81,8 +103,8 @@ namespace GaldaLor.Filer.Disk {
       }
     }
     
-    [System.Xml.Serialization.XmlElementAttribute("disk-type")]
-    public System.String DiskType {
+    [global::System.Xml.Serialization.XmlElementAttribute("disk-type")]
+    public global::System.String DiskType {
       get {
 	return this.DiskTypeField;
       }
@@ -91,8 +113,8 @@ namespace GaldaLor.Filer.Disk {
       }
     }
     
-    [System.Xml.Serialization.XmlElementAttribute("force")]
-    public System.Nullable<bool> Force {
+    [global::System.Xml.Serialization.XmlElementAttribute("force")]
+    public global::System.Nullable<bool> Force {
       get {
 	return this.ForceField;
       }
@@ -102,8 +124,8 @@ namespace GaldaLor.Filer.Disk {
       }
     }
     
-    [System.Xml.Serialization.XmlElementAttribute("is-data-partition")]
-    public System.Nullable<bool> IsDataPartition {
+    [global::System.Xml.Serialization.XmlElementAttribute("is-data-partition")]
+    public global::System.Nullable<bool> IsDataPartition {
       get {
 	return this.IsDataPartitionField;
       }
@@ -113,8 +135,8 @@ namespace GaldaLor.Filer.Disk {
       }
     }
     
-    [System.Xml.Serialization.XmlElementAttribute("is-root-partition")]
-    public System.Nullable<bool> IsRootPartition {
+    [global::System.Xml.Serialization.XmlElementAttribute("is-root-partition")]
+    public global::System.Nullable<bool> IsRootPartition {
       get {
 	return this.IsRootPartitionField;
       }
@@ -124,8 +146,8 @@ namespace GaldaLor.Filer.Disk {
       }
     }
     
-    [System.Xml.Serialization.XmlElementAttribute("node-name")]
-    public System.String NodeName {
+    [global::System.Xml.Serialization.XmlElementAttribute("node-name")]
+    public global::System.String NodeName {
       get {
 	return this.NodeNameField;
       }
@@ -134,8 +156,8 @@ namespace GaldaLor.Filer.Disk {
       }
     }
     
-    [System.Xml.Serialization.XmlElementAttribute("owner")]
-    public System.String Owner {
+    [global::System.Xml.Serialization.XmlElementAttribute("owner")]
+    public global::System.String Owner {
       get {
 	return this.OwnerField;
       }
@@ -148,8 +170,8 @@ namespace GaldaLor.Filer.Disk {
     /// owner-id is a number while owner is a name; they are separate elements, and setting one does
     /// not clear the other.
     /// </summary>
-    [System.Xml.Serialization.XmlElementAttribute("owner-id")]
-    public System.Nullable<long> OwnerId {
+    [global::System.Xml.Serialization.XmlElementAttribute("owner-id")]
+    public global::System.Nullable<long> OwnerId {
       get {
 	return this.OwnerIdField;
       }
@@ -159,8 +181,8 @@ namespace GaldaLor.Filer.Disk {
       }
     }
     
-    [System.Xml.Serialization.XmlElementAttribute("pool")]
-    public System.Nullable<long> Pool {
+    [global::System.Xml.Serialization.XmlElementAttribute("pool")]
+    public global::System.Nullable<long> Pool {
       get {
 	return this.PoolField;
       }

@@ -6,6 +6,13 @@ namespace GaldaLor.Filer.Disk
     [XmlRoot("disk-sanown-remove-ownership")]
     public partial class DiskSanownRemoveOwnership : NaApi<DiskSanownRemoveOwnershipResult>
     {
+        private string[] DiskListField;
+        private Nullable<bool> ForceField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ForceSpecified;
+        private Nullable<bool> IsDataPartitionField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsDataPartitionSpecified;
+        private Nullable<bool> IsRootPartitionField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsRootPartitionSpecified;
         /// <summary>
         /// Each name becomes a disk-name element inside disk-list. A null array leaves the list
         /// out.

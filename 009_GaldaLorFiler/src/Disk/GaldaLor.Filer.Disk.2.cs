@@ -1,9 +1,12 @@
 namespace GaldaLor.Filer.Disk {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     using GaldaLor;
 
-    [System.Xml.Serialization.XmlRootAttribute("disk-sanown-detail-info")]
+    [global::System.Xml.Serialization.XmlRootAttribute("disk-sanown-detail-info")]
     public partial class DiskSanownDetailInfo : GaldaLor.NaSerializable {
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool OwnerIdSpecified;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool PoolSpecified;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool HomeIdSpecified;
         /// <summary>
         /// Ownership detail for one disk. Home and Owner are text, while HomeId and OwnerId are
         /// separate numeric elements. Nothing here keeps the names and the ids consistent with each
@@ -13,25 +16,25 @@ namespace GaldaLor.Filer.Disk {
 
         private string homeField;
 
-        private System.Nullable<long> homeIdField;
+        private global::System.Nullable<long> homeIdField;
 
-        private System.Nullable<bool> isFailedField;
+        private global::System.Nullable<bool> isFailedField;
 
         private string nameField;
 
         private string ownerField;
 
-        private System.Nullable<long> ownerIdField;
+        private global::System.Nullable<long> ownerIdField;
 
-        private System.Nullable<long> poolField;
+        private global::System.Nullable<long> poolField;
 
-        private System.Nullable<long> reservedByField;
+        private global::System.Nullable<long> reservedByField;
 
         private string serialNoField;
 
         private string typeField;
         
-        [System.Xml.Serialization.XmlElementAttribute("checksum")]
+        [global::System.Xml.Serialization.XmlElementAttribute("checksum")]
         public string Checksum {
             get {
                 return this.checksumField;
@@ -41,7 +44,7 @@ namespace GaldaLor.Filer.Disk {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("home")]
+        [global::System.Xml.Serialization.XmlElementAttribute("home")]
         public string Home {
             get {
                 return this.homeField;
@@ -51,8 +54,8 @@ namespace GaldaLor.Filer.Disk {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("home-id")]
-        public System.Nullable<long> HomeId {
+        [global::System.Xml.Serialization.XmlElementAttribute("home-id")]
+        public global::System.Nullable<long> HomeId {
             get {
                 return this.homeIdField;
             }
@@ -65,8 +68,8 @@ namespace GaldaLor.Filer.Disk {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("is-failed")]
-        public System.Nullable<bool> IsFailed {
+        [global::System.Xml.Serialization.XmlElementAttribute("is-failed")]
+        public global::System.Nullable<bool> IsFailed {
             get {
                 return this.isFailedField;
             }
@@ -75,7 +78,7 @@ namespace GaldaLor.Filer.Disk {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("name")]
+        [global::System.Xml.Serialization.XmlElementAttribute("name")]
         public string Name {
             get {
                 return this.nameField;
@@ -85,7 +88,7 @@ namespace GaldaLor.Filer.Disk {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("owner")]
+        [global::System.Xml.Serialization.XmlElementAttribute("owner")]
         public string Owner {
             get {
                 return this.ownerField;
@@ -95,8 +98,8 @@ namespace GaldaLor.Filer.Disk {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("owner-id")]
-        public System.Nullable<long> OwnerId {
+        [global::System.Xml.Serialization.XmlElementAttribute("owner-id")]
+        public global::System.Nullable<long> OwnerId {
             get {
                 return this.ownerIdField;
             }
@@ -106,8 +109,8 @@ namespace GaldaLor.Filer.Disk {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("pool")]
-        public System.Nullable<long> Pool {
+        [global::System.Xml.Serialization.XmlElementAttribute("pool")]
+        public global::System.Nullable<long> Pool {
             get {
                 return this.poolField;
             }
@@ -120,8 +123,8 @@ namespace GaldaLor.Filer.Disk {
         /// <summary>
         /// Numeric, unlike Owner and Home. Null when reserved-by is missing from the reply.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("reserved-by")]
-        public System.Nullable<long> ReservedBy {
+        [global::System.Xml.Serialization.XmlElementAttribute("reserved-by")]
+        public global::System.Nullable<long> ReservedBy {
             get {
                 return this.reservedByField;
             }
@@ -130,7 +133,7 @@ namespace GaldaLor.Filer.Disk {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("serial-no")]
+        [global::System.Xml.Serialization.XmlElementAttribute("serial-no")]
         public string SerialNo {
             get {
                 return this.serialNoField;
@@ -140,7 +143,7 @@ namespace GaldaLor.Filer.Disk {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("type")]
+        [global::System.Xml.Serialization.XmlElementAttribute("type")]
         public string Type {
             get {
                 return this.typeField;
@@ -151,22 +154,24 @@ namespace GaldaLor.Filer.Disk {
         }
     }
 
-    [System.Xml.Serialization.XmlRootAttribute("disk-replace-start")]
+    [global::System.Xml.Serialization.XmlRootAttribute("disk-replace-start")]
     public partial class DiskReplaceStart : GaldaLor.NaApi<GaldaLor.Filer.Disk.DiskReplaceStartResult> {
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool AllowSameCarrierSpecified;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ForceSpecified;
         /// <summary>
         /// Starts replacing Disk with ReplacementDisk. AllowSameCarrier and Force are written only
         /// after being assigned. Disk and ReplacementDisk are left out of the request when null.
         /// </summary>
-        private System.Nullable<bool> allowSameCarrierField;
+        private global::System.Nullable<bool> allowSameCarrierField;
 
         private string diskField;
 
-        private System.Nullable<bool> forceField;
+        private global::System.Nullable<bool> forceField;
 
         private string replacementDiskField;
         
-        [System.Xml.Serialization.XmlElementAttribute("allow-same-carrier")]
-        public System.Nullable<bool> AllowSameCarrier {
+        [global::System.Xml.Serialization.XmlElementAttribute("allow-same-carrier")]
+        public global::System.Nullable<bool> AllowSameCarrier {
             get {
                 return this.allowSameCarrierField;
             }
@@ -178,7 +183,7 @@ namespace GaldaLor.Filer.Disk {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("disk")]
+        [global::System.Xml.Serialization.XmlElementAttribute("disk")]
         public string Disk {
             get {
                 return this.diskField;
@@ -188,8 +193,8 @@ namespace GaldaLor.Filer.Disk {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("force")]
-        public System.Nullable<bool> Force {
+        [global::System.Xml.Serialization.XmlElementAttribute("force")]
+        public global::System.Nullable<bool> Force {
             get {
                 return this.forceField;
             }
@@ -199,7 +204,7 @@ namespace GaldaLor.Filer.Disk {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("replacement-disk")]
+        [global::System.Xml.Serialization.XmlElementAttribute("replacement-disk")]
         public string ReplacementDisk {
             get {
                 return this.replacementDiskField;
@@ -210,7 +215,7 @@ namespace GaldaLor.Filer.Disk {
         }
     }
     
-    [System.Xml.Serialization.XmlRootAttribute("results")]
+    [global::System.Xml.Serialization.XmlRootAttribute("results")]
     public class DiskReplaceStartResult : GaldaLor.ApiResult {
     }
 }

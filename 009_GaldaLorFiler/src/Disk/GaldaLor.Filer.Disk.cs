@@ -1,15 +1,16 @@
 namespace GaldaLor.Filer.Disk {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
 
     // API Class
-    [System.Xml.Serialization.XmlRootAttribute("disk-replace-stop", Namespace="", IsNullable=false)]
+    [global::System.Xml.Serialization.XmlRootAttribute("disk-replace-stop", Namespace="", IsNullable=false)]
     public partial class DiskReplaceStop : global::GaldaLor.NaApi<global::GaldaLor.Filer.Disk.DiskReplaceStopResult> {
+        private string DiskField;
         
         /// <summary>
         /// The disk name is sent as given. A null leaves the disk element out entirely rather than
         /// sending it empty.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("disk", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [global::System.Xml.Serialization.XmlElementAttribute("disk", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public string Disk {
             get {
                 return this.DiskField;
@@ -20,7 +21,7 @@ namespace GaldaLor.Filer.Disk {
         }
     }
     
-    [System.Xml.Serialization.XmlRootAttribute("results", Namespace="", IsNullable=false)]
+    [global::System.Xml.Serialization.XmlRootAttribute("results", Namespace="", IsNullable=false)]
     public class DiskReplaceStopResult : global::GaldaLor.ApiResult {
     }
 }

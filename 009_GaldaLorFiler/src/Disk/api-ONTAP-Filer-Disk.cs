@@ -1,16 +1,20 @@
 namespace GaldaLor.Filer.Disk {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     
     /// <remarks/>
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "2.0.50727.3038")]
-    [System.SerializableAttribute()]
-    [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Xml.Serialization.XmlRootAttribute("disk-sanown-reassign", Namespace="", IsNullable=false)]
+    [global::System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "2.0.50727.3038")]
+    [global::System.SerializableAttribute()]
+    [global::System.ComponentModel.DesignerCategoryAttribute("code")]
+    [global::System.Xml.Serialization.XmlRootAttribute("disk-sanown-reassign", Namespace="", IsNullable=false)]
     public partial class DiskSanownReassign : GaldaLor.NaApi<GaldaLor.Filer.Disk.DiskSanownReassignResult> {
+        private global::System.Nullable<bool> ForceField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ForceSpecified;
+        private global::System.Nullable<long> NewOwnerIdField;
+        private global::System.Nullable<long> OldOwnerIdField;
         
         /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute("force")]
-        public System.Nullable<bool> Force {
+        [global::System.Xml.Serialization.XmlElementAttribute("force")]
+        public global::System.Nullable<bool> Force {
             get {
                 return this.ForceField;
             }
@@ -21,8 +25,8 @@ namespace GaldaLor.Filer.Disk {
         }
         
         /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute("new-owner-id")]
-        public System.Nullable<long> NewOwnerId {
+        [global::System.Xml.Serialization.XmlElementAttribute("new-owner-id")]
+        public global::System.Nullable<long> NewOwnerId {
             get {
                 return this.NewOwnerIdField;
             }
@@ -32,8 +36,8 @@ namespace GaldaLor.Filer.Disk {
         }
         
         /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute("old-owner-id")]
-        public System.Nullable<long> OldOwnerId {
+        [global::System.Xml.Serialization.XmlElementAttribute("old-owner-id")]
+        public global::System.Nullable<long> OldOwnerId {
             get {
                 return this.OldOwnerIdField;
             }
@@ -44,22 +48,25 @@ namespace GaldaLor.Filer.Disk {
     }
 
     /// <remarks/>
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "2.0.50727.3038")]
-    [System.SerializableAttribute()]
-    [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Xml.Serialization.XmlRootAttribute("results", Namespace="", IsNullable=false)]
+    [global::System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "2.0.50727.3038")]
+    [global::System.SerializableAttribute()]
+    [global::System.ComponentModel.DesignerCategoryAttribute("code")]
+    [global::System.Xml.Serialization.XmlRootAttribute("results", Namespace="", IsNullable=false)]
     public partial class DiskSanownReassignResult : GaldaLor.ApiResult {
     }
 
     /// <remarks/>
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "2.0.50727.3038")]
-    [System.SerializableAttribute()]
-    [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Xml.Serialization.XmlRootAttribute("disk-fail", Namespace="", IsNullable=false)]
+    [global::System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "2.0.50727.3038")]
+    [global::System.SerializableAttribute()]
+    [global::System.ComponentModel.DesignerCategoryAttribute("code")]
+    [global::System.Xml.Serialization.XmlRootAttribute("disk-fail", Namespace="", IsNullable=false)]
     public partial class DiskFail : GaldaLor.NaApi<GaldaLor.Filer.Disk.DiskFailResult> {
+        private string DiskField;
+        private global::System.Nullable<bool> IsImmediateField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsImmediateSpecified;
         
         /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute("disk")]
+        [global::System.Xml.Serialization.XmlElementAttribute("disk")]
         public string Disk {
             get {
                 return this.DiskField;
@@ -70,8 +77,8 @@ namespace GaldaLor.Filer.Disk {
         }
         
         /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute("is-immediate")]
-        public System.Nullable<bool> IsImmediate {
+        [global::System.Xml.Serialization.XmlElementAttribute("is-immediate")]
+        public global::System.Nullable<bool> IsImmediate {
             get {
                 return this.IsImmediateField;
             }
@@ -83,10 +90,10 @@ namespace GaldaLor.Filer.Disk {
     }
 
     /// <remarks/>
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "2.0.50727.3038")]
-    [System.SerializableAttribute()]
-    [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Xml.Serialization.XmlRootAttribute("results", Namespace="", IsNullable=false)]
+    [global::System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "2.0.50727.3038")]
+    [global::System.SerializableAttribute()]
+    [global::System.ComponentModel.DesignerCategoryAttribute("code")]
+    [global::System.Xml.Serialization.XmlRootAttribute("results", Namespace="", IsNullable=false)]
     public partial class DiskFailResult : GaldaLor.ApiResult {
     }
 }

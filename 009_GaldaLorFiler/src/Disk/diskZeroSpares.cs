@@ -6,11 +6,11 @@ namespace GaldaLor.Filer.Disk {
     /// <summary>
     /// Declares no parameters; the root element name alone selects the call.
     /// </summary>
-    [System.Xml.Serialization.XmlRootAttribute("disk-zero-spares", Namespace="", IsNullable=false)]
+    [global::System.Xml.Serialization.XmlRootAttribute("disk-zero-spares", Namespace="", IsNullable=false)]
     public class DiskZeroSpares : NaApi<DiskZeroSparesResult> {
     }
 
-    [System.Xml.Serialization.XmlRootAttribute("results", Namespace="", IsNullable=false)]
+    [global::System.Xml.Serialization.XmlRootAttribute("results", Namespace="", IsNullable=false)]
     public class DiskZeroSparesResult : ApiResult {
     }
 }

@@ -6,6 +6,12 @@ namespace GaldaLor.Filer.Ems
     [XmlRoot("ems-invoke")]
     public partial class EmsInvoke : NaApi<EmsInvokeResult>
     {
+        private global::System.Int64? EventVersionField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool EventVersionSpecified;
+        private global::System.Nullable<Boolean> SnmpField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool SnmpSpecified;
+        private global::System.Nullable<Boolean> SyslogField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool SyslogSpecified;
         /// <summary>
         /// EventId and Severity are plain strings. A null value leaves the element out of the
         /// request.
@@ -18,7 +24,7 @@ namespace GaldaLor.Filer.Ems
         /// clears it.
         /// </summary>
         [XmlElement("event-version")]
-        public System.Int64? EventVersion
+        public global::System.Int64? EventVersion
         {
             get { return EventVersionField; }
             set
@@ -43,7 +49,7 @@ namespace GaldaLor.Filer.Ems
         /// Snmp and Syslog follow the same rule: setting either one marks it specified.
         /// </summary>
         [XmlElement("snmp")]
-        public System.Nullable<Boolean> Snmp
+        public global::System.Nullable<Boolean> Snmp
         {
             get { return SnmpField; }
             set
@@ -54,7 +60,7 @@ namespace GaldaLor.Filer.Ems
         }
 
         [XmlElement("syslog")]
-        public System.Nullable<Boolean> Syslog
+        public global::System.Nullable<Boolean> Syslog
         {
             get { return SyslogField; }
             set

@@ -1,15 +1,23 @@
 namespace GaldaLor.Filer.Ems {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
 
     // API Class
-    [System.Xml.Serialization.XmlRootAttribute("ems-autosupport-log", Namespace="", IsNullable=false)]
+    [global::System.Xml.Serialization.XmlRootAttribute("ems-autosupport-log", Namespace="", IsNullable=false)]
     public partial class EmsAutosupportLog : global::GaldaLor.NaApi<global::GaldaLor.Filer.Ems.EmsAutosupportLogResult> { 
+        private string AppVersionField;
+        private global::System.Nullable<bool> AutoSupportField;
+        private string CategoryField;
+        private string ComputerNameField;
+        private string EventDescriptionField;
+        private global::System.Nullable<long> EventIdField;
+        private string EventSourceField;
+        private global::System.Nullable<long> LogLevelField;
         
         /// <summary>
         /// The generic argument pairs this request with EmsAutosupportLogResult. Null strings such
         /// as AppVersion or Category are left out of the request rather than sent empty.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("app-version", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [global::System.Xml.Serialization.XmlElementAttribute("app-version", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public string AppVersion {
             get {
                 return this.AppVersionField;
@@ -24,7 +32,7 @@ namespace GaldaLor.Filer.Ems {
         /// Specified flag. Whether auto-support, event-id and log-level appear depends only on how
         /// the serializer treats the nullable value.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("auto-support", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [global::System.Xml.Serialization.XmlElementAttribute("auto-support", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public global::System.Nullable<bool> AutoSupport {
             get {
                 return this.AutoSupportField;
@@ -34,7 +42,7 @@ namespace GaldaLor.Filer.Ems {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("category", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [global::System.Xml.Serialization.XmlElementAttribute("category", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public string Category {
             get {
                 return this.CategoryField;
@@ -44,7 +52,7 @@ namespace GaldaLor.Filer.Ems {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("computer-name", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [global::System.Xml.Serialization.XmlElementAttribute("computer-name", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public string ComputerName {
             get {
                 return this.ComputerNameField;
@@ -54,7 +62,7 @@ namespace GaldaLor.Filer.Ems {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("event-description", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [global::System.Xml.Serialization.XmlElementAttribute("event-description", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public string EventDescription {
             get {
                 return this.EventDescriptionField;
@@ -64,7 +72,7 @@ namespace GaldaLor.Filer.Ems {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("event-id", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [global::System.Xml.Serialization.XmlElementAttribute("event-id", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public global::System.Nullable<long> EventId {
             get {
                 return this.EventIdField;
@@ -74,7 +82,7 @@ namespace GaldaLor.Filer.Ems {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("event-source", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [global::System.Xml.Serialization.XmlElementAttribute("event-source", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public string EventSource {
             get {
                 return this.EventSourceField;
@@ -84,7 +92,7 @@ namespace GaldaLor.Filer.Ems {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("log-level", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [global::System.Xml.Serialization.XmlElementAttribute("log-level", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public global::System.Nullable<long> LogLevel {
             get {
                 return this.LogLevelField;
@@ -100,7 +108,7 @@ namespace GaldaLor.Filer.Ems {
     /// reply. Every reply type here shares the root name results, so the root element alone cannot
     /// tell them apart.
     /// </summary>
-    [System.Xml.Serialization.XmlRootAttribute("results", Namespace="", IsNullable=false)]
+    [global::System.Xml.Serialization.XmlRootAttribute("results", Namespace="", IsNullable=false)]
     public class EmsAutosupportLogResult : global::GaldaLor.ApiResult {
 
     }

@@ -16,6 +16,8 @@ namespace GaldaLor.Filer.Fc
     [XmlRootAttribute("fc-config-list-iter-next")]
     public partial class FcConfigListIterNext : NaApi<FcConfigListIterNextResult>
     {
+        private global::System.Nullable<long> MaximumField;
+        private string TagField;
         #region Properties
         /// <summary>
         /// <para>The maximum number of information entries from this
@@ -26,7 +28,7 @@ namespace GaldaLor.Filer.Fc
         /// </para>
         /// </summary>
         [XmlElement("maximum")]
-        public System.Nullable<long> Maximum 
+        public global::System.Nullable<long> Maximum 
         { 
             get { return this.MaximumField; }
             set 

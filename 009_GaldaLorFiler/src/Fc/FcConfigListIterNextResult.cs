@@ -11,6 +11,8 @@ namespace GaldaLor.Filer.Fc
     [XmlRootAttribute("results")]
     public partial class FcConfigListIterNextResult : ApiResult
     {
+        private FcConfigInfo[] AdapterInfoField;
+        private global::System.Nullable<long> RecordsField;
         #region Properties
         /// <summary>
         /// <para>information about the Configurable FC adapters</para>
@@ -32,7 +34,7 @@ namespace GaldaLor.Filer.Fc
         /// returned in this call.</para>
         /// </summary>
         [XmlElement("records")]
-        public System.Nullable<long> Records 
+        public global::System.Nullable<long> Records 
         { 
             get { return this.RecordsField; }
             set 

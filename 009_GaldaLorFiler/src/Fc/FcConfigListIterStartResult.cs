@@ -7,6 +7,8 @@ namespace GaldaLor.Filer.Fc {
 	/// </summary>
 	[XmlRoot("results")]
 	public partial class FcConfigListIterStartResult : ApiResult {
+		private long? RecordsField;
+		private string TagField;
 	
 		/// <summary>
 		/// Total number of records. If the total number of records is

@@ -1,15 +1,15 @@
 namespace GaldaLor.Filer.Fc {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     using GaldaLor;
 
     /// <summary>
     /// Ends the fc-config list iteration named by Tag. The reply carries nothing beyond ApiResult.
     /// </summary>
-    [System.Xml.Serialization.XmlRootAttribute("fc-config-list-iter-end")]
+    [global::System.Xml.Serialization.XmlRootAttribute("fc-config-list-iter-end")]
     public class FcConfigListIterEnd : GaldaLor.NaApi<GaldaLor.Filer.Fc.FcConfigListIterEndResult> {
         private string tagField;
         
-        [System.Xml.Serialization.XmlElementAttribute("tag")]
+        [global::System.Xml.Serialization.XmlElementAttribute("tag")]
         public string Tag {
             get {
                 return this.tagField;
@@ -20,7 +20,7 @@ namespace GaldaLor.Filer.Fc {
         }
     }
     
-    [System.Xml.Serialization.XmlRootAttribute("results")]
+    [global::System.Xml.Serialization.XmlRootAttribute("results")]
     public class FcConfigListIterEndResult : GaldaLor.ApiResult {
     }
 }

@@ -1,6 +1,8 @@
 namespace GaldaLor.Filer.Fc {
     [global::System.Xml.Serialization.XmlRootAttribute("fc-config-set-adapter-fc-type")]
     public partial class FcConfigSetAdapterFcType : global::GaldaLor.NaApi<FcConfigSetAdapterFcTypeResult> {
+        private string AdapterNameField;
+        private string FcTypeField;
         /// <summary>
         /// Adapter and fc-type are plain strings sent as given. FcConfigSetAdapterFcTypeResult adds
         /// no members to ApiResult.

@@ -8,6 +8,8 @@ namespace GaldaLor.Filer.Fcp
     [XmlRootAttribute("aliases-info")]
     public partial class AliasesInfo : NaSerializable
     {
+        private string AliasesAliasField;
+        private string AliasesWwpnField;
         #region Properties
         /// <summary>
         /// <para>Alias name.</para>

@@ -8,6 +8,8 @@ namespace GaldaLor.Filer.Fcp
     [XmlRootAttribute("fcp-adapter-initiators-info")]
     public partial class FcpAdapterInitiatorsInfo : NaSerializable
     {
+        private string AdapterField;
+        private FcpConnectedInitiatorInfo[] FcpConnectedInitiatorsField;
         #region Properties
         /// <summary>
         /// <para>Adapter where initiators are logged in.</para>

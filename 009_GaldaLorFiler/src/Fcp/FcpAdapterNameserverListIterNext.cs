@@ -1,14 +1,16 @@
 using System;
 
 namespace GaldaLor.Filer.Fcp {
-  [System.Xml.Serialization.XmlRootAttribute("fcp-adapter-nameserver-list-iter-next")]
+  [global::System.Xml.Serialization.XmlRootAttribute("fcp-adapter-nameserver-list-iter-next")]
   public partial class FcpAdapterNameserverListIterNext : NaApi<FcpAdapterNameserverListIterNextResult> {
+    private global::System.Nullable<long> MaximumField;
+    private global::System.String TagField;
     
     /// <summary>
     /// Maximum is a nullable long and tag a string; neither setter touches a Specified flag.
     /// </summary>
-    [System.Xml.Serialization.XmlElementAttribute("maximum")]
-    public System.Nullable<long> Maximum {
+    [global::System.Xml.Serialization.XmlElementAttribute("maximum")]
+    public global::System.Nullable<long> Maximum {
       get {
 	return this.MaximumField;
       }
@@ -17,8 +19,8 @@ namespace GaldaLor.Filer.Fcp {
       }
     }
     
-    [System.Xml.Serialization.XmlElementAttribute("tag")]
-    public System.String Tag {
+    [global::System.Xml.Serialization.XmlElementAttribute("tag")]
+    public global::System.String Tag {
       get {
 	return this.TagField;
       }

@@ -5,6 +5,7 @@ namespace GaldaLor.Filer.Fcp
     [XmlRoot("fcp-adapter-reset-stats")]
     public partial class FcpAdapterResetStats : NaApi<FcpAdapterResetStatsResult>
     {
+        private string FcpAdapterField;
         /// <summary>
         /// A null adapter leaves the fcp-adapter element out of the request.
         /// </summary>

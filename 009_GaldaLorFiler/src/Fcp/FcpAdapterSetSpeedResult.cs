@@ -1,7 +1,7 @@
 namespace GaldaLor.Filer.Fcp
 {
     using GaldaLor;
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
 
     /// <summary>
     /// Adds no fields to ApiResult; setting the speed returns no data.

@@ -1,7 +1,7 @@
 namespace GaldaLor.Filer.Fcp
 {
     using GaldaLor;
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
 
     /// <summary>
     /// Paired with FcpAdapterStatsListInfo. FcpAdapterStats is null when the reply has no

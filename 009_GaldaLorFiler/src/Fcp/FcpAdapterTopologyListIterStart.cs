@@ -1,7 +1,7 @@
 namespace GaldaLor.Filer.Fcp {
-    using System.Xml;
-    using System.Xml.Serialization;
-    using System.Collections.Generic;
+    using global::System.Xml;
+    using global::System.Xml.Serialization;
+    using global::System.Collections.Generic;
     using GaldaLor;
 
     /// <summary>

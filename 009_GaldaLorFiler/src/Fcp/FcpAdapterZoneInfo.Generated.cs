@@ -5,14 +5,18 @@ namespace GaldaLor.Filer.Fcp
     using GaldaLor;
 	
 	
-    [System.Xml.Serialization.XmlRoot("fcp-adapter-zone-info")]
+    [global::System.Xml.Serialization.XmlRoot("fcp-adapter-zone-info")]
     public partial class FcpAdapterZoneInfo : NaSerializable
     {
+        private string AdapterField;
+        private FcpAdapterZoneMemberInfo FcpAdapterZoneMembersField;
+        private string ZoneNameField;
+        private string ZoneSetNameField;
         /// <summary>
         /// Zone record read from replies. Every member is a reference type, so each is null when
         /// its element is absent.
         /// </summary>
-        [System.Xml.Serialization.XmlElement("adapter")]
+        [global::System.Xml.Serialization.XmlElement("adapter")]
         public string Adapter
         {
             get
@@ -28,7 +32,7 @@ namespace GaldaLor.Filer.Fcp
         /// <summary>
         /// This maps a single FcpAdapterZoneMemberInfo through XmlElement, not an array.
         /// </summary>
-        [System.Xml.Serialization.XmlElement("fcp-adapter-zone-members")]
+        [global::System.Xml.Serialization.XmlElement("fcp-adapter-zone-members")]
         public FcpAdapterZoneMemberInfo FcpAdapterZoneMembers
         {
             get
@@ -41,7 +45,7 @@ namespace GaldaLor.Filer.Fcp
             }
         }
         
-        [System.Xml.Serialization.XmlElement("zone-name")]
+        [global::System.Xml.Serialization.XmlElement("zone-name")]
         public string ZoneName
         {
             get
@@ -54,7 +58,7 @@ namespace GaldaLor.Filer.Fcp
             }
         }
         
-        [System.Xml.Serialization.XmlElement("zone-set-name")]
+        [global::System.Xml.Serialization.XmlElement("zone-set-name")]
         public string ZoneSetName
         {
             get

@@ -7,6 +7,8 @@ namespace GaldaLor.Filer.Fcp {
 	/// </summary>
 	[XmlRoot("fcp-adapter-zone-list-iter-next")]
 	public partial class FcpAdapterZoneListIterNext : NaApi<FcpAdapterZoneListIterNextResult> {
+		private long? MaximumField;
+		private string TagField;
 	
 		/// <summary>
 		/// Maximum number of records to retrieve, used in conjunction

@@ -7,6 +7,8 @@ namespace GaldaLor.Filer.Fcp {
 	/// </summary>
 	[XmlRoot("results")]
 	public partial class FcpAdapterZoneListIterNextResult : ApiResult {
+		private FcpAdapterZoneInfo[] FcpAdapterZonesField;
+		private long? RecordsField;
 	
 		/// <summary>
 		/// List of adapter zones

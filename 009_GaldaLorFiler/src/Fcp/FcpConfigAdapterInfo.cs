@@ -4,6 +4,52 @@ using GaldaLor;
 namespace GaldaLor.Filer.Fcp {
     [XmlRoot("fcp-config-adapter-info")]
     public partial class FcpConfigAdapterInfo : NaSerializable {
+        private bool? FabricEstablishedField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool FabricEstablishedSpecified;
+        private string FirmwareRevField;
+        private string HardwareRevField;
+        private string InfoNameField;
+        private long? LoopIdField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool LoopIdSpecified;
+        private string AdapterField;
+        private string MediaTypeField;
+        private string MpiFirmwareRevField;
+        private string NodeNameField;
+        private long? PacketSizeField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool PacketSizeSpecified;
+        private string PartnerAdapterField;
+        private long? PciBusWidthField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool PciBusWidthSpecified;
+        private long? PciClockSpeedField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool PciClockSpeedSpecified;
+        private string PhyFirmwareRevField;
+        private long? PhysicalDataLinkRateField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool PhysicalDataLinkRateSpecified;
+        private string AdapterTypeField;
+        private string PhysicalLinkStateField;
+        private long? PortAddressField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool PortAddressSpecified;
+        private long? PortIdField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool PortIdSpecified;
+        private string PortNameField;
+        private string PreloadTableRevField;
+        private string SpeedField;
+        private bool? SramParityEnabledField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool SramParityEnabledSpecified;
+        private bool? StandbyField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool StandbySpecified;
+        private string StateField;
+        private string SwitchPortField;
+        private long? VlanIdField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool VlanIdSpecified;
+        private long? CacheLineSizeField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool CacheLineSizeSpecified;
+        private string ConnectionEstablishedField;
+        private long? DataLinkRateField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool DataLinkRateSpecified;
+        private string ErrorMsgField;
+        private bool? ExternalGbicEnabledField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ExternalGbicEnabledSpecified;
         /// <summary>
         /// Adapter record read from replies. XmlRoot names the element only when this type is the
         /// document root. When nested, the enclosing member's element name applies. Strings left

@@ -9,6 +9,7 @@ namespace GaldaLor.Filer.Fcp {
 	/// </summary>
 	[XmlRoot("results")]
 	public partial class FcpGetCfmodeResult : ApiResult {
+		private string FcpCfmodeField;
 	
 		/// <summary>
 		/// This is the retrieved fcp config mode.

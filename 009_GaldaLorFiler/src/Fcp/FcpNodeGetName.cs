@@ -1,7 +1,7 @@
 namespace GaldaLor.Filer.Fcp
 {
     using GaldaLor;
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
 
     /// <summary>
     /// Takes no inputs; the request is only its root element.

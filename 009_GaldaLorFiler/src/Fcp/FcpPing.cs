@@ -5,6 +5,9 @@ namespace GaldaLor.Filer.Fcp
     [XmlRoot("fcp-ping")]
     public partial class FcpPing : NaApi<FcpPingResult>
     {
+        private string FcpAdapterField;
+        private string PayloadField;
+        private string PortIdOrWwpnField;
         [XmlElement("fcp-adapter")]
         public string FcpAdapter
         {

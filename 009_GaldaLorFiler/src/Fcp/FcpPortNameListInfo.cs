@@ -1,13 +1,14 @@
 namespace GaldaLor.Filer.Fcp
 {
     using GaldaLor;
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
 
     #pragma warning disable 1591 // Missing XML comment for publicly visible type
 
     [XmlRoot("fcp-port-name-list-info")]
     public partial class FcpPortNameListInfo : NaApi<FcpPortNameListInfoResult>
     {
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool VerboseSpecified;
         #region Fields
 
         #region Verbose

@@ -1,7 +1,7 @@
 namespace GaldaLor.Filer.Fcp
 {
     using GaldaLor;
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
 
     /// <summary>
     /// Paired with FcpPortNameListInfo. FcpPortNames is null, not empty, when the reply has no

@@ -1,14 +1,16 @@
 using System;
 
 namespace GaldaLor.Filer.Fcp {
-  [System.Xml.Serialization.XmlRootAttribute("fcp-port-name-set")]
+  [global::System.Xml.Serialization.XmlRootAttribute("fcp-port-name-set")]
   public partial class FcpPortNameSet : NaApi<FcpPortNameSetResult> {
+    private global::System.String FcpAdapterField;
+    private global::System.String PortNameField;
     
     /// <summary>
     /// Both values travel as strings, sent exactly as assigned, with no parsing or checking here.
     /// </summary>
-    [System.Xml.Serialization.XmlElementAttribute("fcp-adapter")]
-    public System.String FcpAdapter {
+    [global::System.Xml.Serialization.XmlElementAttribute("fcp-adapter")]
+    public global::System.String FcpAdapter {
       get {
 	return this.FcpAdapterField;
       }
@@ -17,8 +19,8 @@ namespace GaldaLor.Filer.Fcp {
       }
     }
     
-    [System.Xml.Serialization.XmlElementAttribute("port-name")]
-    public System.String PortName {
+    [global::System.Xml.Serialization.XmlElementAttribute("port-name")]
+    public global::System.String PortName {
       get {
 	return this.PortNameField;
       }

@@ -2,7 +2,7 @@ namespace GaldaLor.Filer.Fcp {
   /// <summary>
   /// No members; the FcpPortNameSet request names this type as its result.
   /// </summary>
-  [System.Xml.Serialization.XmlRootAttribute("results")]
+  [global::System.Xml.Serialization.XmlRootAttribute("results")]
   public class FcpPortNameSetResult : ApiResult {
     
   }

@@ -1,14 +1,16 @@
 using System;
 
 namespace GaldaLor.Filer.Fcp {
-  [System.Xml.Serialization.XmlRootAttribute("fcp-wwpnalias-remove")]
+  [global::System.Xml.Serialization.XmlRootAttribute("fcp-wwpnalias-remove")]
   public partial class FcpWwpnaliasRemove : NaApi<FcpWwpnaliasRemoveResult> {
+    private global::System.String AliasField;
+    private global::System.String WwpnField;
     
     /// <summary>
     /// Alias and wwpn are separate strings; each is written only when it is not null.
     /// </summary>
-    [System.Xml.Serialization.XmlElementAttribute("alias")]
-    public System.String Alias {
+    [global::System.Xml.Serialization.XmlElementAttribute("alias")]
+    public global::System.String Alias {
       get {
 	return this.AliasField;
       }
@@ -17,8 +19,8 @@ namespace GaldaLor.Filer.Fcp {
       }
     }
     
-    [System.Xml.Serialization.XmlElementAttribute("wwpn")]
-    public System.String Wwpn {
+    [global::System.Xml.Serialization.XmlElementAttribute("wwpn")]
+    public global::System.String Wwpn {
       get {
 	return this.WwpnField;
       }

@@ -1,5 +1,5 @@
 namespace GaldaLor.Filer.Fcp {
-    using System.Xml;
+    using global::System.Xml;
     using GaldaLor;
     
     /// <summary>
@@ -39,14 +39,24 @@ namespace GaldaLor.Filer.Fcp {
     /// "symbolic-port-name": Symbolic Port Name
     /// </para>
     /// </summary>
-    [System.Xml.Serialization.XmlRootAttribute("fcp-adapter-nameserver-object-info")]
+    [global::System.Xml.Serialization.XmlRootAttribute("fcp-adapter-nameserver-object-info")]
     public partial class  FcpAdapterNameserverObjectInfo : GaldaLor.NaSerializable {
+        private string Fc4TypeField;
+        private string NodeNameField;
+        private global::System.Nullable<int> PortIdField;
+        private string PortNameField;
+        private string PortTypeField;
+        private string SymbolicNodeNameField;
+        private string SymbolicPortNameField;
+        private string AdapterField;
+        private string ClassServiceField;
+        private string FabricPortNameField;
         #region Properties
         #region Adapter
         ///<summary>
         ///Gets/Sets Adapter
         ///</summary>
-        [System.Xml.Serialization.XmlElement("adapter")]
+        [global::System.Xml.Serialization.XmlElement("adapter")]
         public string Adapter  {
             // The adapter is held as text rather than a number, so its exact form is kept and
             // never parsed.
@@ -62,7 +72,7 @@ namespace GaldaLor.Filer.Fcp {
         ///<summary>
         ///Gets/Sets ClassService
         ///</summary>
-        [System.Xml.Serialization.XmlElement("class-service")]
+        [global::System.Xml.Serialization.XmlElement("class-service")]
         public string ClassService  {
             get {
                 return this.ClassServiceField;
@@ -76,7 +86,7 @@ namespace GaldaLor.Filer.Fcp {
         ///<summary>
         ///Gets/Sets FabricPortName
         ///</summary>
-        [System.Xml.Serialization.XmlElement("fabric-port-name")]
+        [global::System.Xml.Serialization.XmlElement("fabric-port-name")]
         public string FabricPortName  {
             // The fabric port name uses the same element name as in FcpAdapterZoneMemberInfo, so
             // the two can be matched as strings.
@@ -92,7 +102,7 @@ namespace GaldaLor.Filer.Fcp {
         ///<summary>
         ///Gets/Sets Fc4Type
         ///</summary>
-        [System.Xml.Serialization.XmlElement("fc4-type")]
+        [global::System.Xml.Serialization.XmlElement("fc4-type")]
         public string Fc4Type  {
             // FC4 type and class of service are strings, so combined values stay in the form sent.
             // Nothing here splits them.
@@ -108,7 +118,7 @@ namespace GaldaLor.Filer.Fcp {
         ///<summary>
         ///Gets/Sets NodeName
         ///</summary>
-        [System.Xml.Serialization.XmlElement("node-name")]
+        [global::System.Xml.Serialization.XmlElement("node-name")]
         public string NodeName  {
             get {
                 return this.NodeNameField;
@@ -122,8 +132,8 @@ namespace GaldaLor.Filer.Fcp {
         ///<summary>
         ///Gets/Sets PortId
         ///</summary>
-        [System.Xml.Serialization.XmlElement("port-id")]
-        public System.Nullable<int> PortId  {
+        [global::System.Xml.Serialization.XmlElement("port-id")]
+        public global::System.Nullable<int> PortId  {
             // PortId is a nullable int with no Specified flag, unlike the same-named member of
             // FcpAdapterZoneMemberInfo. Values above 2147483647 make deserialization fail with an
             // overflow.
@@ -139,7 +149,7 @@ namespace GaldaLor.Filer.Fcp {
         ///<summary>
         ///Gets/Sets PortName
         ///</summary>
-        [System.Xml.Serialization.XmlElement("port-name")]
+        [global::System.Xml.Serialization.XmlElement("port-name")]
         public string PortName  {
             get {
                 return this.PortNameField;
@@ -153,7 +163,7 @@ namespace GaldaLor.Filer.Fcp {
         ///<summary>
         ///Gets/Sets PortType
         ///</summary>
-        [System.Xml.Serialization.XmlElement("port-type")]
+        [global::System.Xml.Serialization.XmlElement("port-type")]
         public string PortType  {
             // Port type is free text, and no check limits it to known port kinds.
             get {
@@ -168,7 +178,7 @@ namespace GaldaLor.Filer.Fcp {
         ///<summary>
         ///Gets/Sets SymbolicNodeName
         ///</summary>
-        [System.Xml.Serialization.XmlElement("symbolic-node-name")]
+        [global::System.Xml.Serialization.XmlElement("symbolic-node-name")]
         public string SymbolicNodeName  {
             // Symbolic names are separate elements from NodeName and PortName and can differ from
             // them. Neither is derived from the other here.
@@ -184,7 +194,7 @@ namespace GaldaLor.Filer.Fcp {
         ///<summary>
         ///Gets/Sets SymbolicPortName
         ///</summary>
-        [System.Xml.Serialization.XmlElement("symbolic-port-name")]
+        [global::System.Xml.Serialization.XmlElement("symbolic-port-name")]
         public string SymbolicPortName  {
             get {
                 return this.SymbolicPortNameField;

@@ -1,5 +1,5 @@
 namespace GaldaLor.Filer.Fcp {
-    using System.Xml;
+    using global::System.Xml;
     using GaldaLor;
     
     /// <summary>
@@ -33,15 +33,27 @@ namespace GaldaLor.Filer.Fcp {
     /// "zone-member-value": Zone member value
     /// </para>
     /// </summary>
-    [System.Xml.Serialization.XmlRootAttribute("fcp-adapter-zone-member-info")]
+    [global::System.Xml.Serialization.XmlRootAttribute("fcp-adapter-zone-member-info")]
     public partial class  FcpAdapterZoneMemberInfo : GaldaLor.NaSerializable {
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool PortSpecified;
+        private global::System.Nullable<int> PortIdField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool PortIdSpecified;
+        private string PortNameField;
+        private string ZoneMemberTypeField;
+        private global::System.Nullable<long> ZoneMemberValueField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ZoneMemberValueSpecified;
+        private global::System.Nullable<long> DomainIdField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool DomainIdSpecified;
+        private string FabricPortNameField;
+        private string NodeNameField;
+        private global::System.Nullable<long> PortField;
         #region Properties
         #region DomainId
         ///<summary>
         ///Gets/Sets DomainId
         ///</summary>
-        [System.Xml.Serialization.XmlElement("domain-id")]
-        public System.Nullable<long> DomainId  {
+        [global::System.Xml.Serialization.XmlElement("domain-id")]
+        public global::System.Nullable<long> DomainId  {
             get {
                 return this.DomainIdField;
             }
@@ -58,7 +70,7 @@ namespace GaldaLor.Filer.Fcp {
         ///<summary>
         ///Gets/Sets FabricPortName
         ///</summary>
-        [System.Xml.Serialization.XmlElement("fabric-port-name")]
+        [global::System.Xml.Serialization.XmlElement("fabric-port-name")]
         public string FabricPortName  {
             // The fabric port name is text, and no format check is applied.
             get {
@@ -74,7 +86,7 @@ namespace GaldaLor.Filer.Fcp {
         ///<summary>
         ///Gets/Sets NodeName
         ///</summary>
-        [System.Xml.Serialization.XmlElement("node-name")]
+        [global::System.Xml.Serialization.XmlElement("node-name")]
         public string NodeName  {
             get {
                 return this.NodeNameField;
@@ -89,8 +101,8 @@ namespace GaldaLor.Filer.Fcp {
         ///<summary>
         ///Gets/Sets Port
         ///</summary>
-        [System.Xml.Serialization.XmlElement("port")]
-        public System.Nullable<long> Port  {
+        [global::System.Xml.Serialization.XmlElement("port")]
+        public global::System.Nullable<long> Port  {
             get {
                 return this.PortField;
             }
@@ -106,8 +118,8 @@ namespace GaldaLor.Filer.Fcp {
         ///<summary>
         ///Gets/Sets PortId
         ///</summary>
-        [System.Xml.Serialization.XmlElement("port-id")]
-        public System.Nullable<int> PortId  {
+        [global::System.Xml.Serialization.XmlElement("port-id")]
+        public global::System.Nullable<int> PortId  {
             // PortId holds an int, so a reply value above 2147483647 makes deserialization fail
             // with an overflow, unlike the long-typed Port.
             get {
@@ -124,7 +136,7 @@ namespace GaldaLor.Filer.Fcp {
         ///<summary>
         ///Gets/Sets PortName
         ///</summary>
-        [System.Xml.Serialization.XmlElement("port-name")]
+        [global::System.Xml.Serialization.XmlElement("port-name")]
         public string PortName  {
             get {
                 return this.PortNameField;
@@ -139,7 +151,7 @@ namespace GaldaLor.Filer.Fcp {
         ///<summary>
         ///Gets/Sets ZoneMemberType
         ///</summary>
-        [System.Xml.Serialization.XmlElement("zone-member-type")]
+        [global::System.Xml.Serialization.XmlElement("zone-member-type")]
         public string ZoneMemberType  {
             get {
                 return this.ZoneMemberTypeField;
@@ -154,8 +166,8 @@ namespace GaldaLor.Filer.Fcp {
         ///<summary>
         ///Gets/Sets ZoneMemberValue
         ///</summary>
-        [System.Xml.Serialization.XmlElement("zone-member-value")]
-        public System.Nullable<long> ZoneMemberValue  {
+        [global::System.Xml.Serialization.XmlElement("zone-member-value")]
+        public global::System.Nullable<long> ZoneMemberValue  {
             get {
                 return this.ZoneMemberValueField;
             }

@@ -1,20 +1,21 @@
 namespace GaldaLor.Filer.Fcp {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     using GaldaLor;
 
-    [System.Xml.Serialization.XmlRootAttribute("fcp-wwpnalias-set")]
+    [global::System.Xml.Serialization.XmlRootAttribute("fcp-wwpnalias-set")]
     public partial class FcpWwpnaliasSet : GaldaLor.NaApi<GaldaLor.Filer.Fcp.FcpWwpnaliasSetResult> {
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ForceSpecified;
         /// <summary>
         /// Sets Alias for Wwpn. Only Force tracks assignment. Alias and Wwpn are left out of the
         /// request when null.
         /// </summary>
         private string aliasField;
 
-        private System.Nullable<bool> forceField;
+        private global::System.Nullable<bool> forceField;
 
         private string wwpnField;
         
-        [System.Xml.Serialization.XmlElementAttribute("alias")]
+        [global::System.Xml.Serialization.XmlElementAttribute("alias")]
         public string Alias {
             get {
                 return this.aliasField;
@@ -24,8 +25,8 @@ namespace GaldaLor.Filer.Fcp {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("force")]
-        public System.Nullable<bool> Force {
+        [global::System.Xml.Serialization.XmlElementAttribute("force")]
+        public global::System.Nullable<bool> Force {
             get {
                 return this.forceField;
             }
@@ -37,7 +38,7 @@ namespace GaldaLor.Filer.Fcp {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("wwpn")]
+        [global::System.Xml.Serialization.XmlElementAttribute("wwpn")]
         public string Wwpn {
             get {
                 return this.wwpnField;
@@ -48,7 +49,7 @@ namespace GaldaLor.Filer.Fcp {
         }
     }
     
-    [System.Xml.Serialization.XmlRootAttribute("results")]
+    [global::System.Xml.Serialization.XmlRootAttribute("results")]
     public class FcpWwpnaliasSetResult : GaldaLor.ApiResult {
     }
 
@@ -56,15 +57,15 @@ namespace GaldaLor.Filer.Fcp {
     /// One port name with its adapter. IsUsed has no specified flag and is simply null when is-used
     /// is missing from the reply.
     /// </summary>
-    [System.Xml.Serialization.XmlRootAttribute("fcp-port-name-info")]
+    [global::System.Xml.Serialization.XmlRootAttribute("fcp-port-name-info")]
     public class FcpPortNameInfo : GaldaLor.NaSerializable {
         private string fcpAdapterField;
 
-        private System.Nullable<bool> isUsedField;
+        private global::System.Nullable<bool> isUsedField;
 
         private string portNameField;
         
-        [System.Xml.Serialization.XmlElementAttribute("fcp-adapter")]
+        [global::System.Xml.Serialization.XmlElementAttribute("fcp-adapter")]
         public string FcpAdapter {
             get {
                 return this.fcpAdapterField;
@@ -74,8 +75,8 @@ namespace GaldaLor.Filer.Fcp {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("is-used")]
-        public System.Nullable<bool> IsUsed {
+        [global::System.Xml.Serialization.XmlElementAttribute("is-used")]
+        public global::System.Nullable<bool> IsUsed {
             get {
                 return this.isUsedField;
             }
@@ -84,7 +85,7 @@ namespace GaldaLor.Filer.Fcp {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("port-name")]
+        [global::System.Xml.Serialization.XmlElementAttribute("port-name")]
         public string PortName {
             get {
                 return this.portNameField;
@@ -99,11 +100,11 @@ namespace GaldaLor.Filer.Fcp {
     /// Ends the adapter topology list iteration named by Tag. The reply carries nothing beyond
     /// ApiResult.
     /// </summary>
-    [System.Xml.Serialization.XmlRootAttribute("fcp-adapter-topology-list-iter-end")]
+    [global::System.Xml.Serialization.XmlRootAttribute("fcp-adapter-topology-list-iter-end")]
     public class FcpAdapterTopologyListIterEnd : GaldaLor.NaApi<GaldaLor.Filer.Fcp.FcpAdapterTopologyListIterEndResult> {
         private string tagField;
         
-        [System.Xml.Serialization.XmlElementAttribute("tag")]
+        [global::System.Xml.Serialization.XmlElementAttribute("tag")]
         public string Tag {
             get {
                 return this.tagField;
@@ -114,7 +115,7 @@ namespace GaldaLor.Filer.Fcp {
         }
     }
     
-    [System.Xml.Serialization.XmlRootAttribute("results")]
+    [global::System.Xml.Serialization.XmlRootAttribute("results")]
     public class FcpAdapterTopologyListIterEndResult : GaldaLor.ApiResult {
     }
 }

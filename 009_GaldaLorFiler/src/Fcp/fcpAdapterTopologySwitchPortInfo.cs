@@ -3,21 +3,26 @@ using System.Xml;
 using System.Xml.Serialization;
 
 namespace GaldaLor.Filer.Fcp {
-    [System.Xml.Serialization.XmlRootAttribute("fcp-adapter-topology-switch-port-info", Namespace="", IsNullable=false)]
+    [global::System.Xml.Serialization.XmlRootAttribute("fcp-adapter-topology-switch-port-info", Namespace="", IsNullable=false)]
     public partial class FcpAdapterTopologySwitchPortInfo : NaSerializable {
+        private FcpAdapterTopologyAttachedPortInfo[] FcpAdapterTopologyAttachedPortsField;
+        private string PortNameField;
+        private long? PortNumberField;
+        private string PortStateField;
+        private string PortTypeField;
         /// <summary>
         /// Attached ports nest under fcp-adapter-topology-attached-ports; null when that wrapper is
         /// absent.
         /// </summary>
-        [System.Xml.Serialization.XmlArrayAttribute("fcp-adapter-topology-attached-ports", Namespace="")]
-        [System.Xml.Serialization.XmlArrayItemAttribute("fcp-adapter-topology-attached-port-info", Namespace="")]
+        [global::System.Xml.Serialization.XmlArrayAttribute("fcp-adapter-topology-attached-ports", Namespace="")]
+        [global::System.Xml.Serialization.XmlArrayItemAttribute("fcp-adapter-topology-attached-port-info", Namespace="")]
         public FcpAdapterTopologyAttachedPortInfo[] FcpAdapterTopologyAttachedPorts
         {
             get { return FcpAdapterTopologyAttachedPortsField; }
             set { FcpAdapterTopologyAttachedPortsField = value; }
         }
     
-        [System.Xml.Serialization.XmlElement("port-name", typeof(string))]
+        [global::System.Xml.Serialization.XmlElement("port-name", typeof(string))]
         public string PortName
         {
             get { return PortNameField; }
@@ -27,7 +32,7 @@ namespace GaldaLor.Filer.Fcp {
         /// <summary>
         /// Port number is long?, so values beyond int range still read back.
         /// </summary>
-        [System.Xml.Serialization.XmlElement("port-number")]
+        [global::System.Xml.Serialization.XmlElement("port-number")]
         public long? PortNumber
         {
             get { return PortNumberField; }
@@ -37,14 +42,14 @@ namespace GaldaLor.Filer.Fcp {
         /// <summary>
         /// State and type stay text with no enum mapping, so unknown values are kept as received.
         /// </summary>
-        [System.Xml.Serialization.XmlElement("port-state", typeof(string))]
+        [global::System.Xml.Serialization.XmlElement("port-state", typeof(string))]
         public string PortState
         {
             get { return PortStateField; }
             set { PortStateField = value; }
         }
     
-        [System.Xml.Serialization.XmlElement("port-type", typeof(string))]
+        [global::System.Xml.Serialization.XmlElement("port-type", typeof(string))]
         public string PortType
         {
             get { return PortTypeField; }

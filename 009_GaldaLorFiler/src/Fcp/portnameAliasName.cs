@@ -3,12 +3,13 @@ using System.Xml;
 using System.Xml.Serialization;
 
 namespace GaldaLor.Filer.Fcp {
-    [System.Xml.Serialization.XmlRootAttribute("portname-alias-name", Namespace="", IsNullable=false)]
+    [global::System.Xml.Serialization.XmlRootAttribute("portname-alias-name", Namespace="", IsNullable=false)]
     public partial class PortnameAliasName : NaSerializable {
+        private string PortnameAliasField;
         /// <summary>
         /// Single alias held as text; null omits the portname-alias element.
         /// </summary>
-        [System.Xml.Serialization.XmlElement("portname-alias", typeof(string))]
+        [global::System.Xml.Serialization.XmlElement("portname-alias", typeof(string))]
         public string PortnameAlias
         {
             get { return PortnameAliasField; }

@@ -1,16 +1,20 @@
 namespace GaldaLor.Filer.Fcport {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     
     
-    [System.Xml.Serialization.XmlRootAttribute("fc-ports", Namespace="", IsNullable=false)]
+    [global::System.Xml.Serialization.XmlRootAttribute("fc-ports", Namespace="", IsNullable=false)]
     public partial class FcPorts : global::GaldaLor.NaSerializable {
+        private string PortNumberField;
+        private string PortTypeField;
+        private string SwitchNameField;
+        private string SwitchWwnField;
         
         /// <summary>
         /// Each property maps to one unqualified child element of fc-ports. All four are plain
         /// strings with no checks: a null leaves its element out of the XML, while an empty string
         /// still writes an empty element.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("port-number", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [global::System.Xml.Serialization.XmlElementAttribute("port-number", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public string PortNumber {
             get {
                 return this.PortNumberField;
@@ -20,7 +24,7 @@ namespace GaldaLor.Filer.Fcport {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("port-type", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [global::System.Xml.Serialization.XmlElementAttribute("port-type", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public string PortType {
             get {
                 return this.PortTypeField;
@@ -30,7 +34,7 @@ namespace GaldaLor.Filer.Fcport {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("switch-name", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [global::System.Xml.Serialization.XmlElementAttribute("switch-name", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public string SwitchName {
             get {
                 return this.SwitchNameField;
@@ -40,7 +44,7 @@ namespace GaldaLor.Filer.Fcport {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("switch-wwn", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [global::System.Xml.Serialization.XmlElementAttribute("switch-wwn", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public string SwitchWwn {
             get {
                 return this.SwitchWwnField;

@@ -1,7 +1,7 @@
 namespace GaldaLor.Filer.Fcport
 {
     using GaldaLor;
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
 
     /// <summary>
     /// Both members describe the adapter that was queried. AdapterLinkState is an array of

@@ -1,14 +1,15 @@
 using System;
 
 namespace GaldaLor.Filer.Fcport {
-  [System.Xml.Serialization.XmlRootAttribute("fcport-reset-dev")]
+  [global::System.Xml.Serialization.XmlRootAttribute("fcport-reset-dev")]
   public partial class FcportResetDev : NaApi<FcportResetDevResult> {
+    private global::System.String DeviceIdField;
     
     /// <summary>
     /// The sole parameter; the device id is sent as text exactly as assigned.
     /// </summary>
-    [System.Xml.Serialization.XmlElementAttribute("device-id")]
-    public System.String DeviceId {
+    [global::System.Xml.Serialization.XmlElementAttribute("device-id")]
+    public global::System.String DeviceId {
       get {
 	return this.DeviceIdField;
       }

@@ -2,7 +2,7 @@ namespace GaldaLor.Filer.Fcport {
   /// <summary>
   /// No members; the FcportResetDev request names this type as its result.
   /// </summary>
-  [System.Xml.Serialization.XmlRootAttribute("results")]
+  [global::System.Xml.Serialization.XmlRootAttribute("results")]
   public class FcportResetDevResult : ApiResult {
     
   }

@@ -9,6 +9,7 @@ namespace GaldaLor.Filer.Fcport {
 	/// </summary>
 	[XmlRoot("fcport-send-lip")]
 	public partial class FcportSendLip : NaApi<FcportSendLipResult> {
+		private string LoopIdField;
 	
 		/// <summary>
 		/// The loop id of the fc port in hex, including leading 0x, or a comma

@@ -1,6 +1,7 @@
 namespace GaldaLor.Filer.Fcport {
     [global::System.Xml.Serialization.XmlRootAttribute("fcport-set-offline")]
     public partial class FcportSetOffline : global::GaldaLor.NaApi<FcportSetOfflineResult> {
+        private string AdapterNameField;
         /// <summary>
         /// The adapter is named only by this string. FcportSetOfflineResult adds no members to
         /// ApiResult.

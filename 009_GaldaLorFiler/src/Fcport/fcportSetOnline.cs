@@ -3,12 +3,13 @@ using System.Xml;
 using System.Xml.Serialization;
 
 namespace GaldaLor.Filer.Fcport {
-    [System.Xml.Serialization.XmlRootAttribute("fcport-set-online", Namespace="", IsNullable=false)]
+    [global::System.Xml.Serialization.XmlRootAttribute("fcport-set-online", Namespace="", IsNullable=false)]
     public partial class FcportSetOnline : NaApi<FcportSetOnlineResult> {
+        private string AdapterNameField;
         /// <summary>
         /// Adapter name is sent as given; nothing here rejects null or empty values.
         /// </summary>
-        [System.Xml.Serialization.XmlElement("adapter-name", typeof(string))]
+        [global::System.Xml.Serialization.XmlElement("adapter-name", typeof(string))]
         public string AdapterName
         {
             get { return AdapterNameField; }
@@ -16,7 +17,7 @@ namespace GaldaLor.Filer.Fcport {
         }
     }
 
-    [System.Xml.Serialization.XmlRootAttribute("results", Namespace="", IsNullable=false)]
+    [global::System.Xml.Serialization.XmlRootAttribute("results", Namespace="", IsNullable=false)]
     public class FcportSetOnlineResult : ApiResult {
     }
 }

@@ -1,6 +1,9 @@
 namespace GaldaLor.Filer.Feature {
     [global::System.Xml.Serialization.XmlRootAttribute("managed-feature-status-info")]
     public partial class ManagedFeatureStatusInfo : global::GaldaLor.NaSerializable {
+        private string FeatureNameField;
+        private string NotesField;
+        private string StatusField;
         /// <summary>
         /// All three fields are strings. status is not an enum, so any comparison is on text.
         /// </summary>

@@ -5,6 +5,8 @@ namespace GaldaLor.Filer.File
     [XmlRoot("file-create-directory")]
     public partial class FileCreateDirectory : NaApi<FileCreateDirectoryResult>
     {
+        private string PathField;
+        private string PermField;
         [XmlElement("path")]
         public string Path
         {

@@ -1,7 +1,7 @@
 namespace GaldaLor.Filer.File
 {
     using GaldaLor;
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
 
     /// <summary>
     /// Adds no fields to ApiResult; this call returns no data of its own.

@@ -5,6 +5,7 @@ namespace GaldaLor.Filer.File
     [XmlRoot("file-delete-directory")]
     public partial class FileDeleteDirectory : NaApi<FileDeleteDirectoryResult>
     {
+        private string PathField;
         /// <summary>
         /// A null path leaves the element out of the request.
         /// </summary>

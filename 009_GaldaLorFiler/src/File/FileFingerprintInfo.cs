@@ -1,13 +1,17 @@
 namespace GaldaLor.Filer.File
 {
     using GaldaLor;
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
 
     #pragma warning disable 1591 // Missing XML comment for publicly visible type
 
     [XmlRoot("file-fingerprint-info")]
     public partial class FileFingerprintInfo : NaSerializable
     {
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsChangedTimeWraparoundSpecified;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool AccessTimeSpecified;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsWraparoundSpecified;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool RetentionTimeSpecified;
         #region Fields
 
         #region AccessTime

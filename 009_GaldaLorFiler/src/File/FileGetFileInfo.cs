@@ -13,6 +13,7 @@ namespace GaldaLor.Filer.File
     [XmlRootAttribute("file-get-file-info")]
     public partial class FileGetFileInfo : NaApi<FileGetFileInfoResult>
     {
+        private string PathField;
         #region Properties
         /// <summary>
         /// The file path to query on the virtual server.

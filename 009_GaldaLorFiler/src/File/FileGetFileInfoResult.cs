@@ -10,6 +10,7 @@ namespace GaldaLor.Filer.File
     [XmlRootAttribute("results")]
     public partial class FileGetFileInfoResult : ApiResult
     {
+        private FileInfo FileInfoField;
         #region Properties
         /// <summary>
         /// <para>The file info object </para>

@@ -5,14 +5,17 @@ namespace GaldaLor.Filer.File
     using GaldaLor;
 	
 	
-    [System.Xml.Serialization.XmlRoot("file-get-fingerprint")]
+    [global::System.Xml.Serialization.XmlRoot("file-get-fingerprint")]
     public partial class FileGetFingerprint : NaApi<FileGetFingerprintResult>
     {
+        private string FingerprintAlgorithmField;
+        private string FingerprintScopeField;
+        private string PathField;
         /// <summary>
         /// Algorithm, scope and path are free strings, and none is checked here. Any that is null
         /// is omitted from the request.
         /// </summary>
-        [System.Xml.Serialization.XmlElement("fingerprint-algorithm")]
+        [global::System.Xml.Serialization.XmlElement("fingerprint-algorithm")]
         public string FingerprintAlgorithm
         {
             get
@@ -25,7 +28,7 @@ namespace GaldaLor.Filer.File
             }
         }
         
-        [System.Xml.Serialization.XmlElement("fingerprint-scope")]
+        [global::System.Xml.Serialization.XmlElement("fingerprint-scope")]
         public string FingerprintScope
         {
             get
@@ -38,7 +41,7 @@ namespace GaldaLor.Filer.File
             }
         }
         
-        [System.Xml.Serialization.XmlElement("path")]
+        [global::System.Xml.Serialization.XmlElement("path")]
         public string Path
         {
             get
@@ -55,14 +58,15 @@ namespace GaldaLor.Filer.File
     ///<summary>
     ///  The result of executing file-get-fingerprint
     ///</summary>
-    [System.Xml.Serialization.XmlRoot("results")]
+    [global::System.Xml.Serialization.XmlRoot("results")]
     public partial class FileGetFingerprintResult : GaldaLor.ApiResult
     {
+        private FingerprintInfo FingerprintField;
         /// <summary>
         /// A single nested fingerprint element becomes one FingerprintInfo. If the reply lacks it,
         /// Fingerprint is null, so check before reading its members.
         /// </summary>
-        [System.Xml.Serialization.XmlElement("fingerprint")]
+        [global::System.Xml.Serialization.XmlElement("fingerprint")]
         public FingerprintInfo Fingerprint
         {
             get

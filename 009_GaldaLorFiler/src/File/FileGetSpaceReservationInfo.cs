@@ -22,7 +22,7 @@ namespace GaldaLor.Filer.File {
         /// are relative paths in ZAPI unless specifically mentioned. Note: Special
         /// characters specific to XML must be escaped using XML rules.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("path")]
+        [global::System.Xml.Serialization.XmlElementAttribute("path")]
         public string Path {
             get {
                 return this.PathField;

@@ -13,11 +13,11 @@ namespace GaldaLor.Filer.File {
         /// Both flags are nullable with no Specified pair. Null means the element was absent, which
         /// differs from false.
         /// </summary>
-        private System.Nullable<bool> IsFillEnabledField;
+        private global::System.Nullable<bool> IsFillEnabledField;
         
         /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute("is-fill-enabled")]
-        public System.Nullable<bool> IsFillEnabled {
+        [global::System.Xml.Serialization.XmlElementAttribute("is-fill-enabled")]
+        public global::System.Nullable<bool> IsFillEnabled {
             get {
                 return this.IsFillEnabledField;
             }
@@ -26,11 +26,11 @@ namespace GaldaLor.Filer.File {
             }
         }
         
-        private System.Nullable<bool> IsOverwriteEnabledField;
+        private global::System.Nullable<bool> IsOverwriteEnabledField;
         
         /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute("is-overwrite-enabled")]
-        public System.Nullable<bool> IsOverwriteEnabled {
+        [global::System.Xml.Serialization.XmlElementAttribute("is-overwrite-enabled")]
+        public global::System.Nullable<bool> IsOverwriteEnabled {
             get {
                 return this.IsOverwriteEnabledField;
             }

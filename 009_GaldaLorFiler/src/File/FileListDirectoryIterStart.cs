@@ -5,6 +5,8 @@ namespace GaldaLor.Filer.File
   [XmlRoot("file-list-directory-iter-start")]
   public partial class FileListDirectoryIterStart : NaApi<GaldaLor.Filer.File.FileListDirectoryIterStartResult> 
   {
+    private bool? EncodedField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool EncodedSpecified;
     /// <summary>
     /// Encoded is sent only once assigned, even to false.
     /// </summary>

@@ -6,6 +6,8 @@ namespace GaldaLor.Filer.File
     [XmlRoot("results")]
     public partial class FileUsageResultGetResult : ApiResult
     {
+        private decimal? TotalBytesField;
+        private decimal? UniqueBytesField;
         /// <summary>
         /// <para>Total number of bytes used by the file, i.e., sum of the unique-bytes, and the space needed to store
         /// the cloned blocks the file shares.</para>

@@ -1,15 +1,20 @@
 using System;
 
 namespace GaldaLor.Filer.File {
-  [System.Xml.Serialization.XmlRootAttribute("file-usage-start")]
+  [global::System.Xml.Serialization.XmlRootAttribute("file-usage-start")]
   public partial class FileUsageStart : NaApi<FileUsageStartResult> {
+    private global::System.Nullable<decimal> LengthField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool LengthSpecified;
+    private global::System.String PathField;
+    private global::System.Nullable<decimal> StartOffsetField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool StartOffsetSpecified;
     
     /// <summary>
     /// Decimal allows offsets and lengths beyond the long range; assigning either one, null
     /// included, sets its Specified flag so the element is written.
     /// </summary>
-    [System.Xml.Serialization.XmlElementAttribute("length")]
-    public System.Nullable<decimal> Length {
+    [global::System.Xml.Serialization.XmlElementAttribute("length")]
+    public global::System.Nullable<decimal> Length {
       get {
 	return this.LengthField;
       }
@@ -19,8 +24,8 @@ namespace GaldaLor.Filer.File {
       }
     }
     
-    [System.Xml.Serialization.XmlElementAttribute("path")]
-    public System.String Path {
+    [global::System.Xml.Serialization.XmlElementAttribute("path")]
+    public global::System.String Path {
       get {
 	return this.PathField;
       }
@@ -29,8 +34,8 @@ namespace GaldaLor.Filer.File {
       }
     }
     
-    [System.Xml.Serialization.XmlElementAttribute("start-offset")]
-    public System.Nullable<decimal> StartOffset {
+    [global::System.Xml.Serialization.XmlElementAttribute("start-offset")]
+    public global::System.Nullable<decimal> StartOffset {
       get {
 	return this.StartOffsetField;
       }

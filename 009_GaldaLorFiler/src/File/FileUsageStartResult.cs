@@ -1,14 +1,15 @@
 using System;
 
 namespace GaldaLor.Filer.File {
-  [System.Xml.Serialization.XmlRootAttribute("results")]
+  [global::System.Xml.Serialization.XmlRootAttribute("results")]
   public partial class FileUsageStartResult : ApiResult {
+	 private global::System.String CookieField;
 
 	 /// <summary>
 	 /// Kept as a string; nothing in this type parses or checks it.
 	 /// </summary>
-	 [System.Xml.Serialization.XmlElementAttribute("cookie")]
-        public System.String Cookie {
+	 [global::System.Xml.Serialization.XmlElementAttribute("cookie")]
+        public global::System.String Cookie {
             get {
               return this.CookieField;
             }

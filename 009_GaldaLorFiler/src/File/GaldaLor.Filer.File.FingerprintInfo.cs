@@ -1,5 +1,5 @@
 namespace GaldaLor.Filer.File {
-    using System.Xml;
+    using global::System.Xml;
     using GaldaLor;
     
     /// <summary>
@@ -129,14 +129,43 @@ namespace GaldaLor.Filer.File {
     /// "volume-uuid": Has the UUID of the volume.
     /// </para>
     /// </summary>
-    [System.Xml.Serialization.XmlRootAttribute("fingerprint-info")]
+    [global::System.Xml.Serialization.XmlRootAttribute("fingerprint-info")]
     public partial class  FingerprintInfo : GaldaLor.NaSerializable {
+        private string AggregateUuidField;
+        private string FilerIdField;
+        private string FilerNameField;
+        private string FingerprintAlgorithmField;
+        private global::System.Nullable<decimal> FingerprintEndTimeField;
+        private string FingerprintInputPathField;
+        private string FingerprintScopeField;
+        private global::System.Nullable<decimal> FingerprintStartTimeField;
+        private string FingerprintVersionField;
+        private string FormattedFingerprintEndTimeField;
+        private string FormattedFingerprintStartTimeField;
+        private string FormattedSnaplockSystemComplianceClockField;
+        private string FormattedSnaplockVolumeComplianceClockField;
+        private string FormattedVolumeExpiryDateField;
+        private global::System.Nullable<bool> IsVolumeExpiryDateWraparoundField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsVolumeExpiryDateWraparoundSpecified;
+        private GaldaLor.Filer.File.FileFingerprintInfo[] MetadataFilesField;
+        private string SnaplockLicenseField;
+        private global::System.Nullable<decimal> SnaplockSystemComplianceClockField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool SnaplockSystemComplianceClockSpecified;
+        private global::System.Nullable<decimal> SnaplockVolumeComplianceClockField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool SnaplockVolumeComplianceClockSpecified;
+        private string VolumeContainingAggregateField;
+        private global::System.Nullable<decimal> VolumeExpiryDateField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool VolumeExpiryDateSpecified;
+        private string VolumeNameField;
+        private string VolumeSnaplockTypeField;
+        private string VolumeTypeField;
+        private string VolumeUuidField;
         #region Properties
         #region AggregateUuid
         ///<summary>
         ///Gets/Sets AggregateUuid
         ///</summary>
-        [System.Xml.Serialization.XmlElement("aggregate-uuid")]
+        [global::System.Xml.Serialization.XmlElement("aggregate-uuid")]
         public string AggregateUuid  {
             // UUIDs are kept as strings, so letter case and dash layout are preserved as sent.
             // Compare them as text, not as Guid values.
@@ -152,7 +181,7 @@ namespace GaldaLor.Filer.File {
         ///<summary>
         ///Gets/Sets FilerId
         ///</summary>
-        [System.Xml.Serialization.XmlElement("filer-id")]
+        [global::System.Xml.Serialization.XmlElement("filer-id")]
         public string FilerId  {
             // The filer id is a string, not a number, so ids with leading zeros or non-digit
             // characters survive a round trip.
@@ -168,7 +197,7 @@ namespace GaldaLor.Filer.File {
         ///<summary>
         ///Gets/Sets FilerName
         ///</summary>
-        [System.Xml.Serialization.XmlElement("filer-name")]
+        [global::System.Xml.Serialization.XmlElement("filer-name")]
         public string FilerName  {
             get {
                 return this.FilerNameField;
@@ -182,7 +211,7 @@ namespace GaldaLor.Filer.File {
         ///<summary>
         ///Gets/Sets FingerprintAlgorithm
         ///</summary>
-        [System.Xml.Serialization.XmlElement("fingerprint-algorithm")]
+        [global::System.Xml.Serialization.XmlElement("fingerprint-algorithm")]
         public string FingerprintAlgorithm  {
             // The algorithm name is free text. Nothing here limits it to a known set of values.
             get {
@@ -197,8 +226,8 @@ namespace GaldaLor.Filer.File {
         ///<summary>
         ///Gets/Sets FingerprintEndTime
         ///</summary>
-        [System.Xml.Serialization.XmlElement("fingerprint-end-time")]
-        public System.Nullable<decimal> FingerprintEndTime  {
+        [global::System.Xml.Serialization.XmlElement("fingerprint-end-time")]
+        public global::System.Nullable<decimal> FingerprintEndTime  {
             // Raw times are decimal rather than long, so fractional values and values past the
             // 32-bit range, such as 4294967296, parse without overflow. The formatted string twins
             // are separate elements and are not derived from these numbers.
@@ -214,7 +243,7 @@ namespace GaldaLor.Filer.File {
         ///<summary>
         ///Gets/Sets FingerprintInputPath
         ///</summary>
-        [System.Xml.Serialization.XmlElement("fingerprint-input-path")]
+        [global::System.Xml.Serialization.XmlElement("fingerprint-input-path")]
         public string FingerprintInputPath  {
             get {
                 return this.FingerprintInputPathField;
@@ -228,7 +257,7 @@ namespace GaldaLor.Filer.File {
         ///<summary>
         ///Gets/Sets FingerprintScope
         ///</summary>
-        [System.Xml.Serialization.XmlElement("fingerprint-scope")]
+        [global::System.Xml.Serialization.XmlElement("fingerprint-scope")]
         public string FingerprintScope  {
             // Scope is plain text. No enum constrains it, so unexpected values pass through.
             get {
@@ -243,8 +272,8 @@ namespace GaldaLor.Filer.File {
         ///<summary>
         ///Gets/Sets FingerprintStartTime
         ///</summary>
-        [System.Xml.Serialization.XmlElement("fingerprint-start-time")]
-        public System.Nullable<decimal> FingerprintStartTime  {
+        [global::System.Xml.Serialization.XmlElement("fingerprint-start-time")]
+        public global::System.Nullable<decimal> FingerprintStartTime  {
             // Start and end times are independent fields. Nothing here checks that the start is
             // not after the end.
             get {
@@ -259,7 +288,7 @@ namespace GaldaLor.Filer.File {
         ///<summary>
         ///Gets/Sets FingerprintVersion
         ///</summary>
-        [System.Xml.Serialization.XmlElement("fingerprint-version")]
+        [global::System.Xml.Serialization.XmlElement("fingerprint-version")]
         public string FingerprintVersion  {
             // The version is text, so plain string comparison does not give numeric order: "10"
             // sorts before "9".
@@ -275,7 +304,7 @@ namespace GaldaLor.Filer.File {
         ///<summary>
         ///Gets/Sets FormattedFingerprintEndTime
         ///</summary>
-        [System.Xml.Serialization.XmlElement("formatted-fingerprint-end-time")]
+        [global::System.Xml.Serialization.XmlElement("formatted-fingerprint-end-time")]
         public string FormattedFingerprintEndTime  {
             // Formatted times are display strings and are never parsed into DateTime, so the
             // time-zone suffix stays as received.
@@ -291,7 +320,7 @@ namespace GaldaLor.Filer.File {
         ///<summary>
         ///Gets/Sets FormattedFingerprintStartTime
         ///</summary>
-        [System.Xml.Serialization.XmlElement("formatted-fingerprint-start-time")]
+        [global::System.Xml.Serialization.XmlElement("formatted-fingerprint-start-time")]
         public string FormattedFingerprintStartTime  {
             get {
                 return this.FormattedFingerprintStartTimeField;
@@ -305,7 +334,7 @@ namespace GaldaLor.Filer.File {
         ///<summary>
         ///Gets/Sets FormattedSnaplockSystemComplianceClock
         ///</summary>
-        [System.Xml.Serialization.XmlElement("formatted-snaplock-system-compliance-clock")]
+        [global::System.Xml.Serialization.XmlElement("formatted-snaplock-system-compliance-clock")]
         public string FormattedSnaplockSystemComplianceClock  {
             // The formatted system and volume clocks are separate strings, and neither is computed
             // from the decimal clock members here.
@@ -321,7 +350,7 @@ namespace GaldaLor.Filer.File {
         ///<summary>
         ///Gets/Sets FormattedSnaplockVolumeComplianceClock
         ///</summary>
-        [System.Xml.Serialization.XmlElement("formatted-snaplock-volume-compliance-clock")]
+        [global::System.Xml.Serialization.XmlElement("formatted-snaplock-volume-compliance-clock")]
         public string FormattedSnaplockVolumeComplianceClock  {
             get {
                 return this.FormattedSnaplockVolumeComplianceClockField;
@@ -335,7 +364,7 @@ namespace GaldaLor.Filer.File {
         ///<summary>
         ///Gets/Sets FormattedVolumeExpiryDate
         ///</summary>
-        [System.Xml.Serialization.XmlElement("formatted-volume-expiry-date")]
+        [global::System.Xml.Serialization.XmlElement("formatted-volume-expiry-date")]
         public string FormattedVolumeExpiryDate  {
             // This formatted date sorts correctly as plain text because its fields run from year
             // down to day in fixed widths.
@@ -351,8 +380,8 @@ namespace GaldaLor.Filer.File {
         ///<summary>
         ///Gets/Sets IsVolumeExpiryDateWraparound
         ///</summary>
-        [System.Xml.Serialization.XmlElement("is-volume-expiry-date-wraparound")]
-        public System.Nullable<bool> IsVolumeExpiryDateWraparound  {
+        [global::System.Xml.Serialization.XmlElement("is-volume-expiry-date-wraparound")]
+        public global::System.Nullable<bool> IsVolumeExpiryDateWraparound  {
             get {
                 return this.IsVolumeExpiryDateWraparoundField;
             }
@@ -368,8 +397,8 @@ namespace GaldaLor.Filer.File {
         ///<summary>
         ///Gets/Sets MetadataFiles
         ///</summary>
-        [System.Xml.Serialization.XmlArray("metadata-files")]
-        [System.Xml.Serialization.XmlArrayItem("file-fingerprint-info")]
+        [global::System.Xml.Serialization.XmlArray("metadata-files")]
+        [global::System.Xml.Serialization.XmlArrayItem("file-fingerprint-info")]
         public GaldaLor.Filer.File.FileFingerprintInfo[] MetadataFiles  {
             // Per-file fingerprints arrive as file-fingerprint-info items inside metadata-files.
             // Check for null before iterating.
@@ -385,7 +414,7 @@ namespace GaldaLor.Filer.File {
         ///<summary>
         ///Gets/Sets SnaplockLicense
         ///</summary>
-        [System.Xml.Serialization.XmlElement("snaplock-license")]
+        [global::System.Xml.Serialization.XmlElement("snaplock-license")]
         public string SnaplockLicense  {
             // License presence is a string rather than a bool, so the exact token sent must be
             // compared instead of parsed.
@@ -401,8 +430,8 @@ namespace GaldaLor.Filer.File {
         ///<summary>
         ///Gets/Sets SnaplockSystemComplianceClock
         ///</summary>
-        [System.Xml.Serialization.XmlElement("snaplock-system-compliance-clock")]
-        public System.Nullable<decimal> SnaplockSystemComplianceClock  {
+        [global::System.Xml.Serialization.XmlElement("snaplock-system-compliance-clock")]
+        public global::System.Nullable<decimal> SnaplockSystemComplianceClock  {
             get {
                 return this.SnaplockSystemComplianceClockField;
             }
@@ -419,8 +448,8 @@ namespace GaldaLor.Filer.File {
         ///<summary>
         ///Gets/Sets SnaplockVolumeComplianceClock
         ///</summary>
-        [System.Xml.Serialization.XmlElement("snaplock-volume-compliance-clock")]
-        public System.Nullable<decimal> SnaplockVolumeComplianceClock  {
+        [global::System.Xml.Serialization.XmlElement("snaplock-volume-compliance-clock")]
+        public global::System.Nullable<decimal> SnaplockVolumeComplianceClock  {
             get {
                 return this.SnaplockVolumeComplianceClockField;
             }
@@ -436,7 +465,7 @@ namespace GaldaLor.Filer.File {
         ///<summary>
         ///Gets/Sets VolumeContainingAggregate
         ///</summary>
-        [System.Xml.Serialization.XmlElement("volume-containing-aggregate")]
+        [global::System.Xml.Serialization.XmlElement("volume-containing-aggregate")]
         public string VolumeContainingAggregate  {
             // Read from volume-containing-aggregate, independent of VolumeName. The two are never
             // cross-checked here.
@@ -452,8 +481,8 @@ namespace GaldaLor.Filer.File {
         ///<summary>
         ///Gets/Sets VolumeExpiryDate
         ///</summary>
-        [System.Xml.Serialization.XmlElement("volume-expiry-date")]
-        public System.Nullable<decimal> VolumeExpiryDate  {
+        [global::System.Xml.Serialization.XmlElement("volume-expiry-date")]
+        public global::System.Nullable<decimal> VolumeExpiryDate  {
             // A value of 0 and an absent element stay distinct. A 0 is stored as 0, while absence
             // leaves the nullable untouched.
             get {
@@ -471,7 +500,7 @@ namespace GaldaLor.Filer.File {
         ///<summary>
         ///Gets/Sets VolumeName
         ///</summary>
-        [System.Xml.Serialization.XmlElement("volume-name")]
+        [global::System.Xml.Serialization.XmlElement("volume-name")]
         public string VolumeName  {
             get {
                 return this.VolumeNameField;
@@ -485,7 +514,7 @@ namespace GaldaLor.Filer.File {
         ///<summary>
         ///Gets/Sets VolumeSnaplockType
         ///</summary>
-        [System.Xml.Serialization.XmlElement("volume-snaplock-type")]
+        [global::System.Xml.Serialization.XmlElement("volume-snaplock-type")]
         public string VolumeSnaplockType  {
             // SnapLock type and volume type are separate strings, and neither is validated against
             // the other.
@@ -501,7 +530,7 @@ namespace GaldaLor.Filer.File {
         ///<summary>
         ///Gets/Sets VolumeType
         ///</summary>
-        [System.Xml.Serialization.XmlElement("volume-type")]
+        [global::System.Xml.Serialization.XmlElement("volume-type")]
         public string VolumeType  {
             get {
                 return this.VolumeTypeField;
@@ -515,7 +544,7 @@ namespace GaldaLor.Filer.File {
         ///<summary>
         ///Gets/Sets VolumeUuid
         ///</summary>
-        [System.Xml.Serialization.XmlElement("volume-uuid")]
+        [global::System.Xml.Serialization.XmlElement("volume-uuid")]
         public string VolumeUuid  {
             // The volume UUID is text, like AggregateUuid. Compare with ordinal string rules to
             // avoid culture effects.

@@ -1,6 +1,8 @@
 namespace GaldaLor.Filer.File {
     [global::System.Xml.Serialization.XmlRootAttribute("file-rename-directory")]
     public partial class FileRenameDirectory : global::GaldaLor.NaApi<FileRenameDirectoryResult> {
+        private string FromPathField;
+        private string ToPathField;
         /// <summary>
         /// Both paths go out exactly as given. FileRenameDirectoryResult carries nothing beyond
         /// ApiResult.

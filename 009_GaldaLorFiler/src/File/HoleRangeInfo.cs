@@ -7,10 +7,12 @@ namespace GaldaLor.Filer.File {
     /// <remarks/>
     [XmlRoot("hole-range-info")]
     public partial class HoleRangeInfo : NaSerializable {
+        private global::System.Nullable<decimal> HoleSizeField;
+        private global::System.Nullable<decimal> HoleStartField;
         
         /// <remarks/>
         [XmlElement("hole-size")]
-        public System.Nullable<decimal> HoleSize {
+        public global::System.Nullable<decimal> HoleSize {
             // Read as an offset and length, a hole starting at 4096 with size 8192 ends just
             // before 12288.
             get {
@@ -23,7 +25,7 @@ namespace GaldaLor.Filer.File {
         
         /// <remarks/>
         [XmlElement("hole-start")]
-        public System.Nullable<decimal> HoleStart {
+        public global::System.Nullable<decimal> HoleStart {
             get {
                 return this.HoleStartField;
             }

@@ -5,6 +5,10 @@ namespace GaldaLor.Filer.File
   [XmlRoot("inode-parent-info")]
   public partial class InodeParentInfo : NaSerializable
   {
+    private long? InodeParentCookieField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool InodeParentCookieSpecified;
+    private long? InodeParentInodeNumberField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool InodeParentInodeNumberSpecified;
     [XmlElement("inode-name")]
     public string InodeName { get; set; }
     /// <summary>

@@ -1,15 +1,18 @@
 namespace GaldaLor.Filer.File {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     
     /// <remarks/>
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "2.0.50727.3038")]
-    [System.SerializableAttribute()]
-    [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Xml.Serialization.XmlRootAttribute("file-truncate-file", Namespace="", IsNullable=false)]
+    [global::System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "2.0.50727.3038")]
+    [global::System.SerializableAttribute()]
+    [global::System.ComponentModel.DesignerCategoryAttribute("code")]
+    [global::System.Xml.Serialization.XmlRootAttribute("file-truncate-file", Namespace="", IsNullable=false)]
     public partial class FileTruncateFile : GaldaLor.NaApi<GaldaLor.Filer.File.FileTruncateFileResult> {
+        private string PathField;
+        private global::System.Nullable<decimal> SizeField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool SizeSpecified;
         
         /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute("path")]
+        [global::System.Xml.Serialization.XmlElementAttribute("path")]
         public string Path {
             get {
                 return this.PathField;
@@ -20,8 +23,8 @@ namespace GaldaLor.Filer.File {
         }
 
         /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute("size")]
-        public System.Nullable<decimal> Size {
+        [global::System.Xml.Serialization.XmlElementAttribute("size")]
+        public global::System.Nullable<decimal> Size {
             get {
                 return this.SizeField;
             }
@@ -33,22 +36,23 @@ namespace GaldaLor.Filer.File {
     }
 
     /// <remarks/>
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "2.0.50727.3038")]
-    [System.SerializableAttribute()]
-    [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Xml.Serialization.XmlRootAttribute("results", Namespace="", IsNullable=false)]
+    [global::System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "2.0.50727.3038")]
+    [global::System.SerializableAttribute()]
+    [global::System.ComponentModel.DesignerCategoryAttribute("code")]
+    [global::System.Xml.Serialization.XmlRootAttribute("results", Namespace="", IsNullable=false)]
     public partial class FileTruncateFileResult : GaldaLor.ApiResult {
     }
 
     /// <remarks/>
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "2.0.50727.3038")]
-    [System.SerializableAttribute()]
-    [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Xml.Serialization.XmlRootAttribute("file-read-symlink", Namespace="", IsNullable=false)]
+    [global::System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "2.0.50727.3038")]
+    [global::System.SerializableAttribute()]
+    [global::System.ComponentModel.DesignerCategoryAttribute("code")]
+    [global::System.Xml.Serialization.XmlRootAttribute("file-read-symlink", Namespace="", IsNullable=false)]
     public partial class FileReadSymlink : GaldaLor.NaApi<GaldaLor.Filer.File.FileReadSymlinkResult> {
+        private string PathField;
         
         /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute("path")]
+        [global::System.Xml.Serialization.XmlElementAttribute("path")]
         public string Path {
             get {
                 return this.PathField;
@@ -60,14 +64,15 @@ namespace GaldaLor.Filer.File {
     }
 
     /// <remarks/>
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "2.0.50727.3038")]
-    [System.SerializableAttribute()]
-    [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Xml.Serialization.XmlRootAttribute("results", Namespace="", IsNullable=false)]
+    [global::System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "2.0.50727.3038")]
+    [global::System.SerializableAttribute()]
+    [global::System.ComponentModel.DesignerCategoryAttribute("code")]
+    [global::System.Xml.Serialization.XmlRootAttribute("results", Namespace="", IsNullable=false)]
     public partial class FileReadSymlinkResult : GaldaLor.ApiResult {
+        private string SymlinkField;
         
         /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute("symlink")]
+        [global::System.Xml.Serialization.XmlElementAttribute("symlink")]
         public string Symlink {
             get {
                 return this.SymlinkField;
@@ -79,15 +84,17 @@ namespace GaldaLor.Filer.File {
     }
 
     /// <remarks/>
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "2.0.50727.3038")]
-    [System.SerializableAttribute()]
-    [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Xml.Serialization.XmlRootAttribute("file-punch-hole", Namespace="", IsNullable=false)]
+    [global::System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "2.0.50727.3038")]
+    [global::System.SerializableAttribute()]
+    [global::System.ComponentModel.DesignerCategoryAttribute("code")]
+    [global::System.Xml.Serialization.XmlRootAttribute("file-punch-hole", Namespace="", IsNullable=false)]
     public partial class FilePunchHole : GaldaLor.NaApi<GaldaLor.Filer.File.FilePunchHoleResult> {
+        private string PathField;
+        private GaldaLor.Filer.File.HoleRangeInfo[] HoleInfoField;
         
         /// <remarks/>
-        [System.Xml.Serialization.XmlArrayAttribute("hole-info")]
-        [System.Xml.Serialization.XmlArrayItemAttribute("hole-range-info")]
+        [global::System.Xml.Serialization.XmlArrayAttribute("hole-info")]
+        [global::System.Xml.Serialization.XmlArrayItemAttribute("hole-range-info")]
         public GaldaLor.Filer.File.HoleRangeInfo[] HoleInfo {
             get {
                 return this.HoleInfoField;
@@ -98,7 +105,7 @@ namespace GaldaLor.Filer.File {
         }
         
         /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute("path")]
+        [global::System.Xml.Serialization.XmlElementAttribute("path")]
         public string Path {
             get {
                 return this.PathField;
@@ -110,10 +117,10 @@ namespace GaldaLor.Filer.File {
     }
 
     /// <remarks/>
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "2.0.50727.3038")]
-    [System.SerializableAttribute()]
-    [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Xml.Serialization.XmlRootAttribute("results", Namespace="", IsNullable=false)]
+    [global::System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "2.0.50727.3038")]
+    [global::System.SerializableAttribute()]
+    [global::System.ComponentModel.DesignerCategoryAttribute("code")]
+    [global::System.Xml.Serialization.XmlRootAttribute("results", Namespace="", IsNullable=false)]
     public partial class FilePunchHoleResult : GaldaLor.ApiResult {
     }
 }

@@ -3,12 +3,13 @@ using System.Xml;
 using System.Xml.Serialization;
 
 namespace GaldaLor.Filer.File {
-    [System.Xml.Serialization.XmlRootAttribute("file-list-directory-iter-end", Namespace="", IsNullable=false)]
+    [global::System.Xml.Serialization.XmlRootAttribute("file-list-directory-iter-end", Namespace="", IsNullable=false)]
     public partial class FileListDirectoryIterEnd : NaApi<FileListDirectoryIterEndResult> {
+        private string TagField;
         /// <summary>
         /// Tag is sent as given; nothing here rejects null or empty values.
         /// </summary>
-        [System.Xml.Serialization.XmlElement("tag", typeof(string))]
+        [global::System.Xml.Serialization.XmlElement("tag", typeof(string))]
         public string Tag
         {
             get { return TagField; }
@@ -16,7 +17,7 @@ namespace GaldaLor.Filer.File {
         }
     }
 
-    [System.Xml.Serialization.XmlRootAttribute("results", Namespace="", IsNullable=false)]
+    [global::System.Xml.Serialization.XmlRootAttribute("results", Namespace="", IsNullable=false)]
     public class FileListDirectoryIterEndResult : ApiResult {
     }
 }

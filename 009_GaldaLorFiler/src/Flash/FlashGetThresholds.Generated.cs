@@ -5,10 +5,11 @@ namespace GaldaLor.Filer.Flash
     using GaldaLor;
 	
 	
-    [System.Xml.Serialization.XmlRoot("flash-get-thresholds")]
+    [global::System.Xml.Serialization.XmlRoot("flash-get-thresholds")]
     public partial class FlashGetThresholds : NaApi<FlashGetThresholdsResult>
     {
-        [System.Xml.Serialization.XmlElement("profile")]
+        private string ProfileField;
+        [global::System.Xml.Serialization.XmlElement("profile")]
         public string Profile
         {
             get
@@ -25,15 +26,16 @@ namespace GaldaLor.Filer.Flash
     ///<summary>
     ///  The result of executing flash-get-thresholds
     ///</summary>
-    [System.Xml.Serialization.XmlRoot("results")]
+    [global::System.Xml.Serialization.XmlRoot("results")]
     public partial class FlashGetThresholdsResult : GaldaLor.ApiResult
     {
+        private FlashThresholdProfile[] FlashThresholdProfileField;
         /// <summary>
         /// The wrapper and the item share the name flash-threshold-profile, so the reply nests it
         /// twice. Each inner flash-threshold-profile becomes one array item.
         /// </summary>
-        [System.Xml.Serialization.XmlArrayItem("flash-threshold-profile")]
-        [System.Xml.Serialization.XmlArray("flash-threshold-profile")]
+        [global::System.Xml.Serialization.XmlArrayItem("flash-threshold-profile")]
+        [global::System.Xml.Serialization.XmlArray("flash-threshold-profile")]
         public FlashThresholdProfile[] FlashThresholdProfile
         {
             get

@@ -1,7 +1,7 @@
 namespace GaldaLor.Filer.Flash {
     using System;
-    using System.Xml;
-    using System.Xml.Serialization;
+    using global::System.Xml;
+    using global::System.Xml.Serialization;
     using GaldaLor;
 
     /// <summary>

@@ -2,15 +2,17 @@ using System;
 
 namespace GaldaLor.Filer.Flash {
     using GaldaLor.Filer.Flash;
-  [System.Xml.Serialization.XmlRootAttribute("flash-threshold-profile")]
+  [global::System.Xml.Serialization.XmlRootAttribute("flash-threshold-profile")]
   public partial class FlashThresholdProfile : NaSerializable {
+	 private GaldaLor.Filer.Flash.FlashThreshold[] FlashThresholdField;
+	 private global::System.String ProfileField;
 
 	 /// <summary>
 	 /// The wrapper and the items are both named flash-threshold, which gives nested
 	 /// flash-threshold elements; renaming either side stops the XML from matching.
 	 /// </summary>
-	 [System.Xml.Serialization.XmlArrayAttribute("flash-threshold")]
-	 [System.Xml.Serialization.XmlArrayItemAttribute("flash-threshold")]
+	 [global::System.Xml.Serialization.XmlArrayAttribute("flash-threshold")]
+	 [global::System.Xml.Serialization.XmlArrayItemAttribute("flash-threshold")]
         public GaldaLor.Filer.Flash.FlashThreshold[] FlashThreshold {
             get {
               return this.FlashThresholdField;
@@ -20,8 +22,8 @@ namespace GaldaLor.Filer.Flash {
             }
         }
 
-	 [System.Xml.Serialization.XmlElementAttribute("profile")]
-        public System.String Profile {
+	 [global::System.Xml.Serialization.XmlElementAttribute("profile")]
+        public global::System.String Profile {
             get {
               return this.ProfileField;
             }

@@ -16,6 +16,8 @@ namespace GaldaLor.Filer.Fpolicy
     [XmlRootAttribute("fpolicy-create-policy")]
     public partial class FpolicyCreatePolicy : NaApi<FpolicyCreatePolicyResult>
     {
+        private string PolicyNameField;
+        private string PolicyTypeField;
         #region Properties
         /// <summary>
         /// <para>Name of the policy to be created.</para>

@@ -7,6 +7,7 @@ namespace GaldaLor.Filer.Fpolicy {
 	/// </summary>
 	[XmlRoot("fpolicy-destroy-policy")]
 	public partial class FpolicyDestroyPolicy : NaApi<FpolicyDestroyPolicyResult> {
+		private string PolicyNameField;
 	
 		/// <summary>
 		/// Name of the policy. The API will report an error if you try to

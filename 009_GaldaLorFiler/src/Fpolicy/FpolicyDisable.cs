@@ -2,7 +2,7 @@ namespace GaldaLor.Filer.Fpolicy {
   /// <summary>
   /// Takes no parameters here; the NaApi argument pairs it with FpolicyDisableResult.
   /// </summary>
-  [System.Xml.Serialization.XmlRootAttribute("fpolicy-disable")]
+  [global::System.Xml.Serialization.XmlRootAttribute("fpolicy-disable")]
   public class FpolicyDisable : NaApi<FpolicyDisableResult> {
     
   }

@@ -11,6 +11,7 @@ namespace GaldaLor.Filer.Fpolicy
     [XmlRoot("fpolicy-extensions-list-info")]
     public partial class FpolicyExtensionsListInfo : NaApi<FpolicyExtensionsListInfoResult>
     {
+        private string PolicyNameField;
         /// <summary>
         /// <para>Policy name</para>
         /// </summary>

@@ -6,6 +6,8 @@ namespace GaldaLor.Filer.Fpolicy
     [XmlRoot("results")]
     public partial class FpolicyExtensionsListInfoResult : ApiResult
     {
+        private ExtensionListInfo[] ExcludeExtensionsField;
+        private ExtensionListInfo[] IncludeExtensionsField;
         /// <summary>
         /// <para>Contains extensions configured for exclude list.</para>
         /// </summary>

@@ -11,6 +11,7 @@ namespace GaldaLor.Filer.Fpolicy
     [XmlRoot("fpolicy-get-secondary-servers-info")]
     public partial class FpolicyGetSecondaryServersInfo : NaApi<FpolicyGetSecondaryServersInfoResult>
     {
+        private string PolicyNameField;
         /// <summary>
         /// <para>Policy name</para>
         /// </summary>

@@ -6,6 +6,7 @@ namespace GaldaLor.Filer.Fpolicy
     [XmlRoot("results")]
     public partial class FpolicyGetSecondaryServersInfoResult : ApiResult
     {
+        private SecondaryServerInfo[] SecondaryServersField;
         /// <summary>
         /// <para>Contains the secondary server information.</para>
         /// </summary>

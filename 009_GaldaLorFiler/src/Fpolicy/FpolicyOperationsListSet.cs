@@ -11,11 +11,11 @@ namespace GaldaLor.Filer.Fpolicy {
     public partial class FpolicyOperationsListSet : NaApi<FpolicyOperationsListSetResult> {
         
         
-        private System.Nullable<bool> ForceField;
+        private global::System.Nullable<bool> ForceField;
         
         /// <remarks/>
         [XmlElement("force")]
-        public System.Nullable<bool> Force {
+        public global::System.Nullable<bool> Force {
             get {
                 return this.ForceField;
             }
@@ -69,11 +69,11 @@ namespace GaldaLor.Filer.Fpolicy {
             }
         }
         
-        private System.Nullable<bool> OfflineOnlyField;
+        private global::System.Nullable<bool> OfflineOnlyField;
         
         /// <remarks/>
         [XmlElement("offline-only")]
-        public System.Nullable<bool> OfflineOnly {
+        public global::System.Nullable<bool> OfflineOnly {
             get {
                 return this.OfflineOnlyField;
             }

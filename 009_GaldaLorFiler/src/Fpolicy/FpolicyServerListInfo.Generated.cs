@@ -5,13 +5,14 @@ namespace GaldaLor.Filer.Fpolicy
     using GaldaLor;
 	
 	
-    [System.Xml.Serialization.XmlRoot("fpolicy-server-list-info")]
+    [global::System.Xml.Serialization.XmlRoot("fpolicy-server-list-info")]
     public partial class FpolicyServerListInfo : NaApi<FpolicyServerListInfoResult>
     {
+        private string PolicyNameField;
         /// <summary>
         /// Sent as policy-name. A null value leaves the element out.
         /// </summary>
-        [System.Xml.Serialization.XmlElement("policy-name")]
+        [global::System.Xml.Serialization.XmlElement("policy-name")]
         public string PolicyName
         {
             get
@@ -28,15 +29,16 @@ namespace GaldaLor.Filer.Fpolicy
     ///<summary>
     ///  The result of executing fpolicy-server-list-info
     ///</summary>
-    [System.Xml.Serialization.XmlRoot("results")]
+    [global::System.Xml.Serialization.XmlRoot("results")]
     public partial class FpolicyServerListInfoResult : GaldaLor.ApiResult
     {
+        private ServerInfo[] ServersField;
         /// <summary>
         /// Each server-info child inside the servers wrapper becomes one ServerInfo, in document
         /// order. If the reply has no servers element, Servers is null rather than empty.
         /// </summary>
-        [System.Xml.Serialization.XmlArrayItem("server-info")]
-        [System.Xml.Serialization.XmlArray("servers")]
+        [global::System.Xml.Serialization.XmlArrayItem("server-info")]
+        [global::System.Xml.Serialization.XmlArray("servers")]
         public ServerInfo[] Servers
         {
             get

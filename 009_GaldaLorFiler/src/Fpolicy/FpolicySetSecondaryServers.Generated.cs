@@ -5,10 +5,12 @@ namespace GaldaLor.Filer.Fpolicy
     using GaldaLor;
 	
 	
-    [System.Xml.Serialization.XmlRoot("fpolicy-set-secondary-servers")]
+    [global::System.Xml.Serialization.XmlRoot("fpolicy-set-secondary-servers")]
     public partial class FpolicySetSecondaryServers : NaApi<FpolicySetSecondaryServersResult>
     {
-        [System.Xml.Serialization.XmlElement("policy-name")]
+        private string PolicyNameField;
+        private SecondaryServerInfo[] SecondaryServersField;
+        [global::System.Xml.Serialization.XmlElement("policy-name")]
         public string PolicyName
         {
             get
@@ -25,8 +27,8 @@ namespace GaldaLor.Filer.Fpolicy
         /// Written as a secondary-servers wrapper with one secondary-server-info child per item, in
         /// array order. A null array writes no wrapper, and an empty array writes an empty wrapper.
         /// </summary>
-        [System.Xml.Serialization.XmlArrayItem("secondary-server-info")]
-        [System.Xml.Serialization.XmlArray("secondary-servers")]
+        [global::System.Xml.Serialization.XmlArrayItem("secondary-server-info")]
+        [global::System.Xml.Serialization.XmlArray("secondary-servers")]
         public SecondaryServerInfo[] SecondaryServers
         {
             get
@@ -43,7 +45,7 @@ namespace GaldaLor.Filer.Fpolicy
     ///<summary>
     ///  The result of executing fpolicy-set-secondary-servers
     ///</summary>
-    [System.Xml.Serialization.XmlRoot("results")]
+    [global::System.Xml.Serialization.XmlRoot("results")]
     public partial class FpolicySetSecondaryServersResult : GaldaLor.ApiResult
     {
     }

@@ -1,5 +1,5 @@
 namespace GaldaLor.Filer.Fpolicy {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     using GaldaLor;
 
     /// <summary>

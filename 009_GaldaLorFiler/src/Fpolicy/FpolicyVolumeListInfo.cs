@@ -20,7 +20,7 @@ namespace GaldaLor.Filer.Fpolicy {
         /// This element specifies the name of the policy on which volumes are
         /// configured.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("policy-name")]
+        [global::System.Xml.Serialization.XmlElementAttribute("policy-name")]
         public string PolicyName {
             get {
                 return this.PolicyNameField;

@@ -2,11 +2,14 @@ using System;
 
 namespace GaldaLor.Filer.Fpolicy {
     using GaldaLor.Filer.Fpolicy;
-  [System.Xml.Serialization.XmlRootAttribute("fpolicy-volume-list-set")]
+  [global::System.Xml.Serialization.XmlRootAttribute("fpolicy-volume-list-set")]
   public partial class FpolicyVolumeListSet : NaApi<FpolicyVolumeListSetResult> {
+    private global::System.String ListTypeField;
+    private global::System.String PolicyNameField;
+    private GaldaLor.Filer.Fpolicy.FpolicyVolumesListInfo[] VolumesField;
 
-    [System.Xml.Serialization.XmlElementAttribute("list-type")]
-    public System.String ListType {
+    [global::System.Xml.Serialization.XmlElementAttribute("list-type")]
+    public global::System.String ListType {
       get {
 	return this.ListTypeField;
       }
@@ -15,8 +18,8 @@ namespace GaldaLor.Filer.Fpolicy {
       }
     }
 
-    [System.Xml.Serialization.XmlElementAttribute("policy-name")]
-    public System.String PolicyName {
+    [global::System.Xml.Serialization.XmlElementAttribute("policy-name")]
+    public global::System.String PolicyName {
       get {
 	return this.PolicyNameField;
       }
@@ -29,8 +32,8 @@ namespace GaldaLor.Filer.Fpolicy {
     /// Items are fpolicy-volumes-list-info inside the volumes wrapper; a null array omits the
     /// wrapper, and an empty one sends it without items.
     /// </summary>
-    [System.Xml.Serialization.XmlArrayAttribute("volumes")]
-    [System.Xml.Serialization.XmlArrayItemAttribute("fpolicy-volumes-list-info")]
+    [global::System.Xml.Serialization.XmlArrayAttribute("volumes")]
+    [global::System.Xml.Serialization.XmlArrayItemAttribute("fpolicy-volumes-list-info")]
     public GaldaLor.Filer.Fpolicy.FpolicyVolumesListInfo[] Volumes {
       get {
 	return this.VolumesField;

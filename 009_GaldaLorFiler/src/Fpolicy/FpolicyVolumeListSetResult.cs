@@ -2,7 +2,7 @@ namespace GaldaLor.Filer.Fpolicy {
   /// <summary>
   /// No members of its own; with the shared results root, only the request pairing names it.
   /// </summary>
-  [System.Xml.Serialization.XmlRootAttribute("results")]
+  [global::System.Xml.Serialization.XmlRootAttribute("results")]
   public class FpolicyVolumeListSetResult : ApiResult {
     
   }

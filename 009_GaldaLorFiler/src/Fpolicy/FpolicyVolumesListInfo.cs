@@ -7,6 +7,7 @@ namespace GaldaLor.Filer.Fpolicy {
 	/// </summary>
 	[XmlRoot("fpolicy-volumes-list-info")]
 	public partial class FpolicyVolumesListInfo : NaSerializable {
+		private string VolumeSpecField;
 	
 		/// <summary>
 		/// This is without minor number qualifier. e.g. /vol/vol1; Where

@@ -3,14 +3,16 @@ namespace GaldaLor.Filer.Fpolicy {
     
     /// <summary>Request class for fpolicy-server-stop</summary>
     /// <seealso cref="FpolicyServerStopResult"/>
-    [System.Xml.Serialization.XmlRootAttribute("fpolicy-server-stop")]
+    [global::System.Xml.Serialization.XmlRootAttribute("fpolicy-server-stop")]
     public partial class FpolicyServerStop : GaldaLor.NaApi<GaldaLor.Filer.Fpolicy.FpolicyServerStopResult> {
+        private string PolicyNameField;
+        private string ServerIpField;
         
         /// <summary>
         /// Policy name and server address together pick the connection to stop. A null value omits
         /// its element from the request.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("policy-name")]
+        [global::System.Xml.Serialization.XmlElementAttribute("policy-name")]
         public string PolicyName {
             get {
                 return this.PolicyNameField;
@@ -24,7 +26,7 @@ namespace GaldaLor.Filer.Fpolicy {
         /// The server address is a string, the same type as SecondaryServerInfo.ServerIp, so a
         /// listed secondary server can be passed in directly.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("server-ip")]
+        [global::System.Xml.Serialization.XmlElementAttribute("server-ip")]
         public string ServerIp {
             get {
                 return this.ServerIpField;
@@ -42,7 +44,7 @@ namespace GaldaLor.Filer.Fpolicy {
     }
     
     /* Response class for fpolicy-server-stop */
-    [System.Xml.Serialization.XmlRootAttribute("results")]
+    [global::System.Xml.Serialization.XmlRootAttribute("results")]
     public class FpolicyServerStopResult : GaldaLor.ApiResult {
    
         /// <summary>

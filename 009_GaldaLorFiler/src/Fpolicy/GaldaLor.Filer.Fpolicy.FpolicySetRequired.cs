@@ -3,14 +3,16 @@ namespace GaldaLor.Filer.Fpolicy {
     
     /// <summary>Request class for fpolicy-set-required</summary>
     /// <seealso cref="FpolicySetRequiredResult"/>
-    [System.Xml.Serialization.XmlRootAttribute("fpolicy-set-required")]
+    [global::System.Xml.Serialization.XmlRootAttribute("fpolicy-set-required")]
     public partial class FpolicySetRequired : GaldaLor.NaApi<GaldaLor.Filer.Fpolicy.FpolicySetRequiredResult> {
+        private string PolicyNameField;
+        private global::System.Nullable<bool> RequiredField;
         
         /// <summary>
         /// The policy name selects which policy the required setting applies to. A null name omits
         /// the element.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("policy-name")]
+        [global::System.Xml.Serialization.XmlElementAttribute("policy-name")]
         public string PolicyName {
             get {
                 return this.PolicyNameField;
@@ -23,8 +25,8 @@ namespace GaldaLor.Filer.Fpolicy {
         /// <summary>
         /// Required has no Specified flag, so it carries three states: true, false or null.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("required")]
-        public System.Nullable<bool> Required {
+        [global::System.Xml.Serialization.XmlElementAttribute("required")]
+        public global::System.Nullable<bool> Required {
             get {
                 return this.RequiredField;
             }
@@ -41,7 +43,7 @@ namespace GaldaLor.Filer.Fpolicy {
     }
     
     /* Response class for fpolicy-set-required */
-    [System.Xml.Serialization.XmlRootAttribute("results")]
+    [global::System.Xml.Serialization.XmlRootAttribute("results")]
     public class FpolicySetRequiredResult : GaldaLor.ApiResult {
    
         /// <summary>

@@ -1,5 +1,5 @@
 namespace GaldaLor.Filer.Fpolicy {
-    using System.Xml;
+    using global::System.Xml;
     using GaldaLor;
     
     /// <summary>
@@ -12,14 +12,15 @@ namespace GaldaLor.Filer.Fpolicy {
     /// "server-ip": IP address of the secondary server.
     /// </para>
     /// </summary>
-    [System.Xml.Serialization.XmlRootAttribute("secondary-server-info")]
+    [global::System.Xml.Serialization.XmlRootAttribute("secondary-server-info")]
     public partial class  SecondaryServerInfo : GaldaLor.NaSerializable {
+        private string ServerIpField;
         #region Properties
         #region ServerIp
         ///<summary>
         ///Gets/Sets ServerIp
         ///</summary>
-        [System.Xml.Serialization.XmlElement("server-ip")]
+        [global::System.Xml.Serialization.XmlElement("server-ip")]
         public string ServerIp  {
             // The server address is plain text. FpolicyServerStop uses the same server-ip element
             // name, so a value passes between them unchanged.

@@ -1,6 +1,7 @@
 namespace GaldaLor.Filer.Fpolicy {
     [global::System.Xml.Serialization.XmlRootAttribute("fpolicy-get-policy-options")]
     public partial class FpolicyGetPolicyOptions : global::GaldaLor.NaApi<FpolicyGetPolicyOptionsResult> {
+        private string PolicyNameField;
         /// <summary>
         /// The policy is chosen only by this name string.
         /// </summary>
@@ -17,6 +18,14 @@ namespace GaldaLor.Filer.Fpolicy {
 
     [global::System.Xml.Serialization.XmlRootAttribute("results")]
     public partial class FpolicyGetPolicyOptionsResult : global::GaldaLor.ApiResult {
+        private global::System.Nullable<int> ServerprogressTimeoutField;
+        private global::System.Nullable<bool> IsAdsMonitoredField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsAdsMonitoredSpecified;
+        private global::System.Nullable<bool> IsCifsDisconnectCheckEnabledField;
+        private global::System.Nullable<bool> IsCifsSetattrEnabledField;
+        private global::System.Nullable<bool> IsRequiredField;
+        private global::System.Nullable<int> ReqcancelTimeoutField;
+        private SecondaryServerInfo[] SecondaryServersField;
         /// <summary>
         /// Only this option raises a Specified flag when set, and it does so even for null. The
         /// other nullable options do not.
@@ -104,6 +113,10 @@ namespace GaldaLor.Filer.Fpolicy {
 
     [global::System.Xml.Serialization.XmlRootAttribute("fpolicy-extensions")]
     public partial class FpolicyExtensions : global::GaldaLor.NaApi<FpolicyExtensionsResult> {
+        private string CommandField;
+        private ExtensionListInfo[] ExtensionsField;
+        private string PolicyNameField;
+        private string SetNameField;
         /// <summary>
         /// The command string is sent as given and is not validated against any list here.
         /// </summary>
@@ -163,6 +176,7 @@ namespace GaldaLor.Filer.Fpolicy {
 
     [global::System.Xml.Serialization.XmlRootAttribute("extension-list-info")]
     public partial class ExtensionListInfo : global::GaldaLor.NaSerializable {
+        private string NameSpecField;
         [global::System.Xml.Serialization.XmlElementAttribute("name-spec")]
         public string NameSpec {
             get {

@@ -1,16 +1,27 @@
 namespace GaldaLor.Filer.Fpolicy {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     
     /// <remarks/>
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "2.0.50727.3038")]
-    [System.SerializableAttribute()]
-    [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Xml.Serialization.XmlRootAttribute("policy-info", Namespace="", IsNullable=false)]
+    [global::System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "2.0.50727.3038")]
+    [global::System.SerializableAttribute()]
+    [global::System.ComponentModel.DesignerCategoryAttribute("code")]
+    [global::System.Xml.Serialization.XmlRootAttribute("policy-info", Namespace="", IsNullable=false)]
     public partial class PolicyInfo : GaldaLor.NaSerializable {
+        private global::System.Nullable<long> NumberOfScreenFailuresField;
+        private global::System.Nullable<long> NumberOfScreenedFilesField;
+        private global::System.Nullable<bool> IsAdsMonitoredField;
+        private global::System.Nullable<bool> IsEnabledField;
+        private global::System.Nullable<bool> IsI2pEnabledField;
+        private global::System.Nullable<bool> IsOfflineFilesOnlyField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsOfflineFilesOnlySpecified;
+        private GaldaLor.Filer.Fpolicy.MonitoredOperationInfo[] MonitoredOperationsField;
+        private GaldaLor.Filer.Fpolicy.MonitoredProtocolInfo[] MonitoredProtocolsField;
+        private string NameField;
+        private global::System.Nullable<long> NumberOfRequestsBlockedLocallyField;
         
         /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute("is-ads-monitored")]
-        public System.Nullable<bool> IsAdsMonitored {
+        [global::System.Xml.Serialization.XmlElementAttribute("is-ads-monitored")]
+        public global::System.Nullable<bool> IsAdsMonitored {
             get {
                 return this.IsAdsMonitoredField;
             }
@@ -20,8 +31,8 @@ namespace GaldaLor.Filer.Fpolicy {
         }
         
         /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute("is-enabled")]
-        public System.Nullable<bool> IsEnabled {
+        [global::System.Xml.Serialization.XmlElementAttribute("is-enabled")]
+        public global::System.Nullable<bool> IsEnabled {
             get {
                 return this.IsEnabledField;
             }
@@ -31,8 +42,8 @@ namespace GaldaLor.Filer.Fpolicy {
         }
         
         /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute("is-i2p-enabled")]
-        public System.Nullable<bool> IsI2pEnabled {
+        [global::System.Xml.Serialization.XmlElementAttribute("is-i2p-enabled")]
+        public global::System.Nullable<bool> IsI2pEnabled {
             get {
                 return this.IsI2pEnabledField;
             }
@@ -42,8 +53,8 @@ namespace GaldaLor.Filer.Fpolicy {
         }
 
         /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute("is-offline-files-only")]
-        public System.Nullable<bool> IsOfflineFilesOnly {
+        [global::System.Xml.Serialization.XmlElementAttribute("is-offline-files-only")]
+        public global::System.Nullable<bool> IsOfflineFilesOnly {
             get {
                 return this.IsOfflineFilesOnlyField;
             }
@@ -54,8 +65,8 @@ namespace GaldaLor.Filer.Fpolicy {
         }
         
         /// <remarks/>
-        [System.Xml.Serialization.XmlArrayAttribute("monitored-operations")]
-        [System.Xml.Serialization.XmlArrayItemAttribute("monitored-operation-info")]
+        [global::System.Xml.Serialization.XmlArrayAttribute("monitored-operations")]
+        [global::System.Xml.Serialization.XmlArrayItemAttribute("monitored-operation-info")]
         public GaldaLor.Filer.Fpolicy.MonitoredOperationInfo[] MonitoredOperations {
             get {
                 return this.MonitoredOperationsField;
@@ -66,8 +77,8 @@ namespace GaldaLor.Filer.Fpolicy {
         }
         
         /// <remarks/>
-        [System.Xml.Serialization.XmlArrayAttribute("monitored-protocols")]
-        [System.Xml.Serialization.XmlArrayItemAttribute("monitored-protocol-info")]
+        [global::System.Xml.Serialization.XmlArrayAttribute("monitored-protocols")]
+        [global::System.Xml.Serialization.XmlArrayItemAttribute("monitored-protocol-info")]
         public GaldaLor.Filer.Fpolicy.MonitoredProtocolInfo[] MonitoredProtocols {
             get {
                 return this.MonitoredProtocolsField;
@@ -78,7 +89,7 @@ namespace GaldaLor.Filer.Fpolicy {
         }
         
         /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute("name")]
+        [global::System.Xml.Serialization.XmlElementAttribute("name")]
         public string Name {
             get {
                 return this.NameField;
@@ -89,8 +100,8 @@ namespace GaldaLor.Filer.Fpolicy {
         }
         
         /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute("number-of-requests-blocked-locally")]
-        public System.Nullable<long> NumberOfRequestsBlockedLocally {
+        [global::System.Xml.Serialization.XmlElementAttribute("number-of-requests-blocked-locally")]
+        public global::System.Nullable<long> NumberOfRequestsBlockedLocally {
             get {
                 return this.NumberOfRequestsBlockedLocallyField;
             }
@@ -100,8 +111,8 @@ namespace GaldaLor.Filer.Fpolicy {
         }
         
         /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute("number-of-screen-failures")]
-        public System.Nullable<long> NumberOfScreenFailures {
+        [global::System.Xml.Serialization.XmlElementAttribute("number-of-screen-failures")]
+        public global::System.Nullable<long> NumberOfScreenFailures {
             get {
                 return this.NumberOfScreenFailuresField;
             }
@@ -111,8 +122,8 @@ namespace GaldaLor.Filer.Fpolicy {
         }
         
         /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute("number-of-screened-files")]
-        public System.Nullable<long> NumberOfScreenedFiles {
+        [global::System.Xml.Serialization.XmlElementAttribute("number-of-screened-files")]
+        public global::System.Nullable<long> NumberOfScreenedFiles {
             get {
                 return this.NumberOfScreenedFilesField;
             }

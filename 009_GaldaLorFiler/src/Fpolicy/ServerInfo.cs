@@ -6,6 +6,21 @@ namespace GaldaLor.Filer.Fpolicy
     [XmlRoot("server-info")]
     public partial class ServerInfo : NaSerializable
     {
+        private string SmbReqPipeNameField;
+        private Nullable<long> IdlVersionField;
+        private Nullable<bool> IsAsynchronousField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsAsynchronousSpecified;
+        private Nullable<bool> IsSizeAndOwnerRequiredField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsSizeAndOwnerRequiredSpecified;
+        private Nullable<bool> IsSnapidRequiredField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsSnapidRequiredSpecified;
+        private Nullable<bool> IsVersion2Field;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsVersion2Specified;
+        private Nullable<long> NumberOfScreenFailuresField;
+        private Nullable<long> NumberOfScreenedFilesField;
+        private string OfflineFilterBitField;
+        private Nullable<long> ServerIdField;
+        private string ServerIpField;
         /// <summary>
         /// The counters and ids here are long, so element text beyond long range fails
         /// deserialization.

@@ -3,12 +3,13 @@ using System.Xml;
 using System.Xml.Serialization;
 
 namespace GaldaLor.Filer.Fpolicy {
-    [System.Xml.Serialization.XmlRootAttribute("fpolicy-enable-policy", Namespace="", IsNullable=false)]
+    [global::System.Xml.Serialization.XmlRootAttribute("fpolicy-enable-policy", Namespace="", IsNullable=false)]
     public partial class FpolicyEnablePolicy : NaApi<FpolicyEnablePolicyResult> {
+        private string PolicyNameField;
         /// <summary>
         /// Policy name is sent as given; nothing here rejects null or empty values.
         /// </summary>
-        [System.Xml.Serialization.XmlElement("policy-name", typeof(string))]
+        [global::System.Xml.Serialization.XmlElement("policy-name", typeof(string))]
         public string PolicyName
         {
             get { return PolicyNameField; }
@@ -16,7 +17,7 @@ namespace GaldaLor.Filer.Fpolicy {
         }
     }
 
-    [System.Xml.Serialization.XmlRootAttribute("results", Namespace="", IsNullable=false)]
+    [global::System.Xml.Serialization.XmlRootAttribute("results", Namespace="", IsNullable=false)]
     public class FpolicyEnablePolicyResult : ApiResult {
     }
 }

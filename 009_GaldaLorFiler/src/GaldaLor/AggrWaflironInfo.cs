@@ -10,6 +10,9 @@ namespace GaldaLor
 	        [XmlRoot("aggr-wafliron-info")]
 	        public partial class AggrWaflironInfo : NaSerializable
 	        {
+	    		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool LastStartErrnoSpecified;
+	    		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ScanPercentageSpecified;
+	    		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool SummaryScanPercentageSpecified;
 	    		/// <summary>
 	    		/// Status record for a wafliron run. LastStartErrno and LastStartErrorInfo give the
 	    		/// last start error as a number and as text. Only the number has a specified flag.

@@ -10,6 +10,15 @@ namespace GaldaLor
 	        [XmlRoot("disk-detail-info")]
 	        public partial class DiskDetailInfo : NaSerializable
 	        {
+	    		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool CopyPercentSpecified;
+	    		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsOfflineSpecified;
+	    		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsPrefailedSpecified;
+	    		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsReplacingSpecified;
+	    		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsZeroedSpecified;
+	    		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool PoweronHoursSpecified;
+	    		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReconstructionPercentSpecified;
+	    		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool RpmSpecified;
+	    		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ZeroingPercentSpecified;
 	    		/// <summary>
 	    		/// Record for a single disk as the appliance reports it. Every member is optional.
 	    		/// Strings, nested objects and nullable numbers all stay null when their element is

@@ -10,6 +10,7 @@ namespace GaldaLor
 	        [XmlRoot("diagnosis-subsystem-config-get-iter")]
 	        public partial class DiagnosisSubsystemConfigGetIter : NaApi<DiagnosisSubsystemConfigGetIterResult>
 	        {
+	    		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
 	    		/// <summary>
 	    		/// Paged listing request. Query and DesiredAttributes use the same type as each
 	    		/// returned record, so a record taken from AttributesList can be assigned straight

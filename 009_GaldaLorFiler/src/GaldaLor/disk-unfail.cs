@@ -10,6 +10,7 @@ namespace GaldaLor
 	        [XmlRoot("disk-unfail")]
 	        public partial class DiskUnfail : NaApi<DiskUnfailResult>
 	        {
+	    		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MakeSpareSpecified;
 	    		/// <summary>
 	    		/// Request that unfails the disk named by Disk. A null Disk leaves the disk element
 	    		/// out of the request.

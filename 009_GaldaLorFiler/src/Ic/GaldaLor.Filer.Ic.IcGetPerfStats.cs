@@ -3,7 +3,7 @@ namespace GaldaLor.Filer.Ic {
     
     /// <summary>Request class for ic-get-perf-stats</summary>
     /// <seealso cref="IcGetPerfStatsResult"/>
-    [System.Xml.Serialization.XmlRootAttribute("ic-get-perf-stats")]
+    [global::System.Xml.Serialization.XmlRootAttribute("ic-get-perf-stats")]
     public class IcGetPerfStats : GaldaLor.NaApi<GaldaLor.Filer.Ic.IcGetPerfStatsResult> {
         
         /// <summary>
@@ -23,14 +23,16 @@ namespace GaldaLor.Filer.Ic {
     /// "virtual-interface-socket-stats": List of Virtual Interface Socket
     /// Stats for all ports.
     /// </para></summary>
-    [System.Xml.Serialization.XmlRootAttribute("results")]
+    [global::System.Xml.Serialization.XmlRootAttribute("results")]
     public partial class IcGetPerfStatsResult : GaldaLor.ApiResult {
+        private GaldaLor.Filer.Ic.IcCounter[] IcPerfDetailsField;
+        private GaldaLor.Filer.Ic.VirtualInterfaceSocketStatInfo[] VirtualInterfaceSocketStatsField;
         
         ///<summary>
         /// Gets/Sets IcPerfDetails
         ///</summary>
-        [System.Xml.Serialization.XmlArray("ic-perf-details")]
-        [System.Xml.Serialization.XmlArrayItem("ic-counter")]
+        [global::System.Xml.Serialization.XmlArray("ic-perf-details")]
+        [global::System.Xml.Serialization.XmlArrayItem("ic-counter")]
         public GaldaLor.Filer.Ic.IcCounter[] IcPerfDetails {
             // Overall counters arrive as ic-counter items under ic-perf-details. The request type
             // has no members, so nothing narrows the call.
@@ -45,8 +47,8 @@ namespace GaldaLor.Filer.Ic {
         ///<summary>
         /// Gets/Sets VirtualInterfaceSocketStats
         ///</summary>
-        [System.Xml.Serialization.XmlArray("virtual-interface-socket-stats")]
-        [System.Xml.Serialization.XmlArrayItem("virtual-interface-socket-stat-info")]
+        [global::System.Xml.Serialization.XmlArray("virtual-interface-socket-stats")]
+        [global::System.Xml.Serialization.XmlArrayItem("virtual-interface-socket-stat-info")]
         public GaldaLor.Filer.Ic.VirtualInterfaceSocketStatInfo[] VirtualInterfaceSocketStats {
             // Socket stats are virtual-interface-socket-stat-info items, one list for all ports.
             // Either array may be null, so check before iterating.

@@ -1,5 +1,5 @@
 namespace GaldaLor.Filer.Ic {
-    using System.Xml;
+    using global::System.Xml;
     using GaldaLor;
     
     /// <summary>
@@ -15,15 +15,17 @@ namespace GaldaLor.Filer.Ic {
     /// "port-number": Port Id. Optional field.
     /// </para>
     /// </summary>
-    [System.Xml.Serialization.XmlRootAttribute("nvram-per-port-counters-info")]
+    [global::System.Xml.Serialization.XmlRootAttribute("nvram-per-port-counters-info")]
     public partial class  NvramPerPortCountersInfo : GaldaLor.NaSerializable {
+        private GaldaLor.Filer.Ic.IcCounter[] CounterListField;
+        private global::System.Nullable<long> PortNumberField;
         #region Properties
         #region CounterList
         ///<summary>
         ///Gets/Sets CounterList
         ///</summary>
-        [System.Xml.Serialization.XmlArray("counter-list")]
-        [System.Xml.Serialization.XmlArrayItem("ic-counter")]
+        [global::System.Xml.Serialization.XmlArray("counter-list")]
+        [global::System.Xml.Serialization.XmlArrayItem("ic-counter")]
         public GaldaLor.Filer.Ic.IcCounter[] CounterList  {
             // Counters use the ic-counter item type also used by
             // IcGetPerfStatsResult.IcPerfDetails, so one routine can handle both per-port and
@@ -40,8 +42,8 @@ namespace GaldaLor.Filer.Ic {
         ///<summary>
         ///Gets/Sets PortNumber
         ///</summary>
-        [System.Xml.Serialization.XmlElement("port-number")]
-        public System.Nullable<long> PortNumber  {
+        [global::System.Xml.Serialization.XmlElement("port-number")]
+        public global::System.Nullable<long> PortNumber  {
             // The port number is a nullable long. Null means no port-number value has been set.
             get {
                 return this.PortNumberField;

@@ -1,6 +1,6 @@
 namespace GaldaLor.Filer.Ic
 {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
  
 
     /// <summary>
@@ -16,6 +16,10 @@ namespace GaldaLor.Filer.Ic
     [XmlRoot("ic-config-details")]
     public partial class IcConfigDetails: NaSerializable
     {
+        private IcRlibIfInfo[] IcRlibIfField;
+        private IcSystemIdInfo[] IcSystemIdField;
+        private string InterconnectTypeField;
+        private GaldaLor.Filer.Net.InterfaceConfigInfo[] InterfaceConfigField;
         /// <summary>
         /// The three arrays are each wrapped in their own element, and each stays null when that
         /// wrapper is missing from the reply.

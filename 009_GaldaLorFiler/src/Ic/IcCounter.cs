@@ -1,6 +1,6 @@
 namespace GaldaLor.Filer.Ic
 {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
  
 
     /// <summary>
@@ -14,6 +14,8 @@ namespace GaldaLor.Filer.Ic
     [XmlRoot("ic-counter")]
     public partial class IcCounter: NaSerializable
     {
+        private string CounterNameField;
+        private decimal? CounterValueField;
         [XmlElement("counter-name")]
         public string CounterName
         {

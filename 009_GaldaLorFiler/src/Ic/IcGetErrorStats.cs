@@ -1,11 +1,13 @@
 using System;
 
 namespace GaldaLor.Filer.Ic {
-  [System.Xml.Serialization.XmlRootAttribute("ic-get-error-stats")]
+  [global::System.Xml.Serialization.XmlRootAttribute("ic-get-error-stats")]
   public partial class IcGetErrorStats : NaApi<IcGetErrorStatsResult> {
+    private global::System.Nullable<bool> VerboseField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool VerboseSpecified;
     
-    [System.Xml.Serialization.XmlElementAttribute("verbose")]
-    public System.Nullable<bool> Verbose {
+    [global::System.Xml.Serialization.XmlElementAttribute("verbose")]
+    public global::System.Nullable<bool> Verbose {
       get {
 	return this.VerboseField;
       }

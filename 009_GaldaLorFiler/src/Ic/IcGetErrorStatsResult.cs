@@ -2,11 +2,21 @@ using System;
 
 namespace GaldaLor.Filer.Ic {
     using GaldaLor.Filer.Ic;
-  [System.Xml.Serialization.XmlRootAttribute("results")]
+  [global::System.Xml.Serialization.XmlRootAttribute("results")]
   public partial class IcGetErrorStatsResult : ApiResult {
+	 private global::System.String SfoConnectionStateField;
+	 private global::System.Nullable<long> ActiveLogicalLinkField;
+	 private global::System.Nullable<long> SfoNicUsedField;
+	 [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ActiveLogicalLinkSpecified;
+	 private GaldaLor.Filer.Ic.IcCounter[] NvramHardwareErrorStatsField;
+	 private GaldaLor.Filer.Ic.IcCounter[] NvramHardwarePerfStatsField;
+	 private GaldaLor.Filer.Ic.NvramPerPortCountersInfo[] NvramPerPortCountersField;
+	 private GaldaLor.Filer.Ic.IcCounter[] NvramSoftwareCountersField;
+	 private GaldaLor.Filer.Ic.IcCounter[] PeerConnectStatsField;
+	 private GaldaLor.Filer.Ic.PerLinkParametersInfo[] PerLinkParametersField;
 
-	 [System.Xml.Serialization.XmlElementAttribute("active-logical-link")]
-        public System.Nullable<long> ActiveLogicalLink {
+	 [global::System.Xml.Serialization.XmlElementAttribute("active-logical-link")]
+        public global::System.Nullable<long> ActiveLogicalLink {
             get {
               return this.ActiveLogicalLinkField;
             }
@@ -22,8 +32,8 @@ namespace GaldaLor.Filer.Ic {
 	 /// Four arrays share the item name ic-counter, and only the wrapper name tells which set a
 	 /// counter belongs to, so read counters per wrapper rather than pooling them by item name.
 	 /// </summary>
-	 [System.Xml.Serialization.XmlArrayAttribute("nvram-hardware-error-stats")]
-	 [System.Xml.Serialization.XmlArrayItemAttribute("ic-counter")]
+	 [global::System.Xml.Serialization.XmlArrayAttribute("nvram-hardware-error-stats")]
+	 [global::System.Xml.Serialization.XmlArrayItemAttribute("ic-counter")]
         public GaldaLor.Filer.Ic.IcCounter[] NvramHardwareErrorStats {
             get {
               return this.NvramHardwareErrorStatsField;
@@ -33,8 +43,8 @@ namespace GaldaLor.Filer.Ic {
             }
         }
 
-	 [System.Xml.Serialization.XmlArrayAttribute("nvram-hardware-perf-stats")]
-	 [System.Xml.Serialization.XmlArrayItemAttribute("ic-counter")]
+	 [global::System.Xml.Serialization.XmlArrayAttribute("nvram-hardware-perf-stats")]
+	 [global::System.Xml.Serialization.XmlArrayItemAttribute("ic-counter")]
         public GaldaLor.Filer.Ic.IcCounter[] NvramHardwarePerfStats {
             get {
               return this.NvramHardwarePerfStatsField;
@@ -47,8 +57,8 @@ namespace GaldaLor.Filer.Ic {
 	 /// <summary>
 	 /// Per-port counters use their own item type, nvram-per-port-counters-info, not ic-counter.
 	 /// </summary>
-	 [System.Xml.Serialization.XmlArrayAttribute("nvram-per-port-counters")]
-	 [System.Xml.Serialization.XmlArrayItemAttribute("nvram-per-port-counters-info")]
+	 [global::System.Xml.Serialization.XmlArrayAttribute("nvram-per-port-counters")]
+	 [global::System.Xml.Serialization.XmlArrayItemAttribute("nvram-per-port-counters-info")]
         public GaldaLor.Filer.Ic.NvramPerPortCountersInfo[] NvramPerPortCounters {
             get {
               return this.NvramPerPortCountersField;
@@ -58,8 +68,8 @@ namespace GaldaLor.Filer.Ic {
             }
         }
 
-	 [System.Xml.Serialization.XmlArrayAttribute("nvram-software-counters")]
-	 [System.Xml.Serialization.XmlArrayItemAttribute("ic-counter")]
+	 [global::System.Xml.Serialization.XmlArrayAttribute("nvram-software-counters")]
+	 [global::System.Xml.Serialization.XmlArrayItemAttribute("ic-counter")]
         public GaldaLor.Filer.Ic.IcCounter[] NvramSoftwareCounters {
             get {
               return this.NvramSoftwareCountersField;
@@ -69,8 +79,8 @@ namespace GaldaLor.Filer.Ic {
             }
         }
 
-	 [System.Xml.Serialization.XmlArrayAttribute("peer-connect-stats")]
-	 [System.Xml.Serialization.XmlArrayItemAttribute("ic-counter")]
+	 [global::System.Xml.Serialization.XmlArrayAttribute("peer-connect-stats")]
+	 [global::System.Xml.Serialization.XmlArrayItemAttribute("ic-counter")]
         public GaldaLor.Filer.Ic.IcCounter[] PeerConnectStats {
             get {
               return this.PeerConnectStatsField;
@@ -84,8 +94,8 @@ namespace GaldaLor.Filer.Ic {
 	 /// Per-link parameters use PerLinkParametersInfo items; null when the wrapper is missing,
 	 /// empty when it has none.
 	 /// </summary>
-	 [System.Xml.Serialization.XmlArrayAttribute("per-link-parameters")]
-	 [System.Xml.Serialization.XmlArrayItemAttribute("per-link-parameters-info")]
+	 [global::System.Xml.Serialization.XmlArrayAttribute("per-link-parameters")]
+	 [global::System.Xml.Serialization.XmlArrayItemAttribute("per-link-parameters-info")]
         public GaldaLor.Filer.Ic.PerLinkParametersInfo[] PerLinkParameters {
             get {
               return this.PerLinkParametersField;
@@ -95,8 +105,8 @@ namespace GaldaLor.Filer.Ic {
             }
         }
 
-	 [System.Xml.Serialization.XmlElementAttribute("sfo-connection-state")]
-        public System.String SfoConnectionState {
+	 [global::System.Xml.Serialization.XmlElementAttribute("sfo-connection-state")]
+        public global::System.String SfoConnectionState {
             get {
               return this.SfoConnectionStateField;
             }
@@ -108,8 +118,8 @@ namespace GaldaLor.Filer.Ic {
 	 /// <summary>
 	 /// A long, although the sibling SfoConnectionState is text; null means the element was absent.
 	 /// </summary>
-	 [System.Xml.Serialization.XmlElementAttribute("sfo-nic-used")]
-        public System.Nullable<long> SfoNicUsed {
+	 [global::System.Xml.Serialization.XmlElementAttribute("sfo-nic-used")]
+        public global::System.Nullable<long> SfoNicUsed {
             get {
               return this.SfoNicUsedField;
             }

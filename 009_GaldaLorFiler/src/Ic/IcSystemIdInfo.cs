@@ -9,6 +9,9 @@ namespace GaldaLor.Filer.Ic
     [XmlRootAttribute("ic-system-id-info")]
     public partial class IcSystemIdInfo : NaSerializable
     {
+        private global::System.Nullable<bool> IsConnectionInitiatorField;
+        private string NodeField;
+        private global::System.Nullable<decimal> SystemIdField;
         #region Properties
         /// <summary>
         /// <para>Set to true if the local node is a connection initiator. This parameter is
@@ -18,7 +21,7 @@ namespace GaldaLor.Filer.Ic
         /// </para>
         /// </summary>
         [XmlElement("is-connection-initiator")]
-        public System.Nullable<bool> IsConnectionInitiator 
+        public global::System.Nullable<bool> IsConnectionInitiator 
         { 
             get { return this.IsConnectionInitiatorField; }
             set 
@@ -43,7 +46,7 @@ namespace GaldaLor.Filer.Ic
         /// <para>Checksum identifying the remote filer system.</para>
         /// </summary>
         [XmlElement("system-id")]
-        public System.Nullable<decimal> SystemId 
+        public global::System.Nullable<decimal> SystemId 
         { 
             get { return this.SystemIdField; }
             set 

@@ -1,6 +1,22 @@
 namespace GaldaLor.Filer.Igroup {
     [global::System.Xml.Serialization.XmlRootAttribute("initiator-group-info")]
     public partial class InitiatorGroupInfo : global::GaldaLor.NaSerializable {
+        private global::System.Nullable<bool> InitiatorGroupUsePartnerField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool InitiatorGroupUsePartnerSpecified;
+        private string InitiatorGroupUuidField;
+        private global::System.Nullable<bool> InitiatorGroupAluaEnabledField;
+        private global::System.Nullable<bool> InitiatorGroupVsaEnabledField;
+        private InitiatorInfo[] InitiatorsField;
+        private global::System.Nullable<int> LunIdField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool LunIdSpecified;
+        private string InitiatorGroupNameField;
+        private string InitiatorGroupOsTypeField;
+        private string InitiatorGroupPortsetNameField;
+        private global::System.Nullable<bool> InitiatorGroupReportScsiNameEnabledField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool InitiatorGroupReportScsiNameEnabledSpecified;
+        private global::System.Nullable<bool> InitiatorGroupThrottleBorrowField;
+        private global::System.Nullable<long> InitiatorGroupThrottleReserveField;
+        private string InitiatorGroupTypeField;
         /// <summary>
         /// Of the nullable members, only report-scsi-name-enabled, use-partner and lun-id raise a
         /// Specified flag when set. alua-enabled, throttle-borrow, throttle-reserve and vsa-enabled
@@ -160,6 +176,10 @@ namespace GaldaLor.Filer.Igroup {
 
     [global::System.Xml.Serialization.XmlRootAttribute("igroup-create")]
     public partial class IgroupCreate : global::GaldaLor.NaApi<IgroupCreateResult> {
+        private string BindPortsetField;
+        private string InitiatorGroupNameField;
+        private string InitiatorGroupTypeField;
+        private string OsTypeField;
         /// <summary>
         /// Every parameter of this request is a plain string. Any left null is omitted from the
         /// request XML. IgroupCreateResult adds no members to ApiResult.

@@ -9,6 +9,9 @@ namespace GaldaLor.Filer.Igroup {
 	/// </summary>
 	[XmlRoot("igroup-destroy")]
 	public partial class IgroupDestroy : NaApi<IgroupDestroyResult> {
+		private bool? ForceField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ForceSpecified;
+		private string InitiatorGroupNameField;
 	
 		/// <summary>
 		/// Override errors returned when iGroup is a member of another

@@ -17,6 +17,7 @@ namespace GaldaLor.Filer.Igroup {
 	/// </summary>
 	[XmlRoot("igroup-list-info")]
 	public partial class IgroupListInfo : NaApi<IgroupListInfoResult> {
+		private string InitiatorGroupNameField;
 	
 		/// <summary>
 		/// The name of the initiator group

@@ -7,6 +7,7 @@ namespace GaldaLor.Filer.Igroup {
 	/// </summary>
 	[XmlRoot("results")]
 	public partial class IgroupListInfoResult : ApiResult {
+		private InitiatorGroupInfo[] InitiatorGroupsField;
 	
 		/// <summary>
 		/// List of the initiator groups

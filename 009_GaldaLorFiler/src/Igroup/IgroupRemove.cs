@@ -1,6 +1,6 @@
 namespace GaldaLor.Filer.Igroup
 {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
  
 
     /// <summary>
@@ -10,6 +10,10 @@ namespace GaldaLor.Filer.Igroup
     [XmlRoot("igroup-remove")]
     public partial class IgroupRemove: NaApi<IgroupRemoveResult>
     {
+        private bool? ForceField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ForceSpecified;
+        private string InitiatorField;
+        private string InitiatorGroupNameField;
         /// <summary>
         ///Force unmapping for LUNs in group.
         ///</summary>

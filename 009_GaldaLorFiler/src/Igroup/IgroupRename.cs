@@ -5,6 +5,8 @@ namespace GaldaLor.Filer.Igroup
     [XmlRoot("igroup-rename")]
     public partial class IgroupRename : NaApi<IgroupRenameResult>
     {
+        private string InitiatorGroupNameField;
+        private string InitiatorGroupNewNameField;
         /// <summary>
         /// The current name comes first, then the new one. XmlSerializer writes elements in
         /// declaration order.

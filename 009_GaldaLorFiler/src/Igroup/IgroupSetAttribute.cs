@@ -6,6 +6,11 @@ namespace GaldaLor.Filer.Igroup
     [XmlRoot("igroup-set-attribute")]
     public partial class IgroupSetAttribute : NaApi<IgroupSetAttributeResult>
     {
+        private string AttributeField;
+        private Nullable<bool> ForceField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ForceSpecified;
+        private string InitiatorGroupNameField;
+        private string ValueField;
         [XmlElement("attribute")]
         public string Attribute
         {

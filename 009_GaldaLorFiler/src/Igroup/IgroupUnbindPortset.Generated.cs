@@ -5,14 +5,15 @@ namespace GaldaLor.Filer.Igroup
     using GaldaLor;
 	
 	
-    [System.Xml.Serialization.XmlRoot("igroup-unbind-portset")]
+    [global::System.Xml.Serialization.XmlRoot("igroup-unbind-portset")]
     public partial class IgroupUnbindPortset : NaApi<IgroupUnbindPortsetResult>
     {
+        private string InitiatorGroupNameField;
         /// <summary>
         /// Only the initiator group name is sent; no portset element is mapped.
         /// IgroupUnbindPortsetResult adds no properties to ApiResult.
         /// </summary>
-        [System.Xml.Serialization.XmlElement("initiator-group-name")]
+        [global::System.Xml.Serialization.XmlElement("initiator-group-name")]
         public string InitiatorGroupName
         {
             get
@@ -29,7 +30,7 @@ namespace GaldaLor.Filer.Igroup
     ///<summary>
     ///  The result of executing igroup-unbind-portset
     ///</summary>
-    [System.Xml.Serialization.XmlRoot("results")]
+    [global::System.Xml.Serialization.XmlRoot("results")]
     public partial class IgroupUnbindPortsetResult : GaldaLor.ApiResult
     {
     }

@@ -1,14 +1,15 @@
 using System;
 
 namespace GaldaLor.Filer.Igroup {
-  [System.Xml.Serialization.XmlRootAttribute("initiator-group-list-info")]
+  [global::System.Xml.Serialization.XmlRootAttribute("initiator-group-list-info")]
   public partial class InitiatorGroupListInfo : NaSerializable {
+	 private global::System.String InitiatorGroupNameField;
 
 	 /// <summary>
 	 /// Sole member; each entry in an initiator's group list carries just the group name.
 	 /// </summary>
-	 [System.Xml.Serialization.XmlElementAttribute("initiator-group-name")]
-        public System.String InitiatorGroupName {
+	 [global::System.Xml.Serialization.XmlElementAttribute("initiator-group-name")]
+        public global::System.String InitiatorGroupName {
             get {
               return this.InitiatorGroupNameField;
             }

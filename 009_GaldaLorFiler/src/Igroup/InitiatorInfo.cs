@@ -5,6 +5,7 @@ namespace GaldaLor.Filer.Igroup
     [XmlRoot("initiator-info")]
     public partial class InitiatorInfo : NaSerializable
     {
+        private string InitiatorNameField;
         /// <summary>
         /// <para>An iSCSI/FCP initiator node name.</para>
         ///

@@ -1,15 +1,17 @@
 namespace GaldaLor.Filer.Igroup {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     
     /// <remarks/>
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "2.0.50727.3038")]
-    [System.SerializableAttribute()]
-    [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Xml.Serialization.XmlRootAttribute("igroup-lookup-lun", Namespace="", IsNullable=false)]
+    [global::System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "2.0.50727.3038")]
+    [global::System.SerializableAttribute()]
+    [global::System.ComponentModel.DesignerCategoryAttribute("code")]
+    [global::System.Xml.Serialization.XmlRootAttribute("igroup-lookup-lun", Namespace="", IsNullable=false)]
     public partial class IgroupLookupLun : GaldaLor.NaApi<GaldaLor.Filer.Igroup.IgroupLookupLunResult> {
+        private string InitiatorGroupNameField;
+        private global::System.Nullable<int> LunIdField;
         
         /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute("initiator-group-name")]
+        [global::System.Xml.Serialization.XmlElementAttribute("initiator-group-name")]
         public string InitiatorGroupName {
             get {
                 return this.InitiatorGroupNameField;
@@ -20,8 +22,8 @@ namespace GaldaLor.Filer.Igroup {
         }
         
         /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute("lun-id")]
-        public System.Nullable<int> LunId {
+        [global::System.Xml.Serialization.XmlElementAttribute("lun-id")]
+        public global::System.Nullable<int> LunId {
             get {
                 return this.LunIdField;
             }
@@ -32,14 +34,15 @@ namespace GaldaLor.Filer.Igroup {
     }
 
     /// <remarks/>
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "2.0.50727.3038")]
-    [System.SerializableAttribute()]
-    [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Xml.Serialization.XmlRootAttribute("results", Namespace="", IsNullable=false)]
+    [global::System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "2.0.50727.3038")]
+    [global::System.SerializableAttribute()]
+    [global::System.ComponentModel.DesignerCategoryAttribute("code")]
+    [global::System.Xml.Serialization.XmlRootAttribute("results", Namespace="", IsNullable=false)]
     public partial class IgroupLookupLunResult : GaldaLor.ApiResult {
+        private string PathField;
         
         /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute("path")]
+        [global::System.Xml.Serialization.XmlElementAttribute("path")]
         public string Path {
             get {
                 return this.PathField;

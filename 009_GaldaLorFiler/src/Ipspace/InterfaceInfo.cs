@@ -8,6 +8,7 @@ namespace GaldaLor.Filer.Ipspace
     [XmlRootAttribute("interface-info")]
     public partial class InterfaceInfo : NaSerializable
     {
+        private string InterfaceField;
         #region Properties
         /// <summary>
         /// <para>Name of the interface.</para>

@@ -5,6 +5,7 @@ namespace GaldaLor.Filer.Ipspace
     [XmlRoot("results")]
     public partial class IpspaceListInfoResult : ApiResult
     {
+        private IpspaceInfo[] IpspacesField;
         /// <summary>
         /// The ipspaces wrapper holds ipspace-info items. A missing wrapper leaves the array null.
         /// </summary>

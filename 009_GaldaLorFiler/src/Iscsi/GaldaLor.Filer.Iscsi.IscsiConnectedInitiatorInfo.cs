@@ -1,5 +1,5 @@
 namespace GaldaLor.Filer.Iscsi {
-    using System.Xml;
+    using global::System.Xml;
     using GaldaLor;
     
     /// <summary>
@@ -18,14 +18,17 @@ namespace GaldaLor.Filer.Iscsi {
     /// "portal-group-id": Portal group id. Optional field.
     /// </para>
     /// </summary>
-    [System.Xml.Serialization.XmlRootAttribute("iscsi-connected-initiator-info")]
+    [global::System.Xml.Serialization.XmlRootAttribute("iscsi-connected-initiator-info")]
     public partial class  IscsiConnectedInitiatorInfo : GaldaLor.NaSerializable {
+        private string InitiatorNameField;
+        private string IsidField;
+        private global::System.Nullable<long> PortalGroupIdField;
         #region Properties
         #region InitiatorName
         ///<summary>
         ///Gets/Sets InitiatorName
         ///</summary>
-        [System.Xml.Serialization.XmlElement("initiator-name")]
+        [global::System.Xml.Serialization.XmlElement("initiator-name")]
         public string InitiatorName  {
             get {
                 return this.InitiatorNameField;
@@ -40,7 +43,7 @@ namespace GaldaLor.Filer.Iscsi {
         ///<summary>
         ///Gets/Sets Isid
         ///</summary>
-        [System.Xml.Serialization.XmlElement("isid")]
+        [global::System.Xml.Serialization.XmlElement("isid")]
         public string Isid  {
             // The ISID is kept as a string, so its text form is preserved exactly and never parsed
             // into a number.
@@ -57,8 +60,8 @@ namespace GaldaLor.Filer.Iscsi {
         ///<summary>
         ///Gets/Sets PortalGroupId
         ///</summary>
-        [System.Xml.Serialization.XmlElement("portal-group-id")]
-        public System.Nullable<long> PortalGroupId  {
+        [global::System.Xml.Serialization.XmlElement("portal-group-id")]
+        public global::System.Nullable<long> PortalGroupId  {
             // The portal group id is a nullable long, the same type as IscsiPortalAddressInfo.Id,
             // so the two compare without conversion.
             get {

@@ -1,5 +1,5 @@
 namespace GaldaLor.Filer.Iscsi {
-    using System.Xml;
+    using global::System.Xml;
     using GaldaLor;
     
     /// <summary>
@@ -18,15 +18,18 @@ namespace GaldaLor.Filer.Iscsi {
     /// "port": Port. Optional field.
     /// </para>
     /// </summary>
-    [System.Xml.Serialization.XmlRootAttribute("iscsi-portal-address-info")]
+    [global::System.Xml.Serialization.XmlRootAttribute("iscsi-portal-address-info")]
     public partial class  IscsiPortalAddressInfo : GaldaLor.NaSerializable {
+        private global::System.Nullable<long> IdField;
+        private string InetAddressField;
+        private global::System.Nullable<long> PortField;
         #region Properties
         #region Id
         ///<summary>
         ///Gets/Sets Id
         ///</summary>
-        [System.Xml.Serialization.XmlElementAttribute("id")]
-        public System.Nullable<long> Id  {
+        [global::System.Xml.Serialization.XmlElementAttribute("id")]
+        public global::System.Nullable<long> Id  {
             // Id is the portal group tag, held as a nullable long. A reply without the element
             // leaves it untouched.
             get {
@@ -42,7 +45,7 @@ namespace GaldaLor.Filer.Iscsi {
         ///<summary>
         ///Gets/Sets InetAddress
         ///</summary>
-        [System.Xml.Serialization.XmlElementAttribute("inet-address")]
+        [global::System.Xml.Serialization.XmlElementAttribute("inet-address")]
         public string InetAddress  {
             get {
                 return this.InetAddressField;
@@ -57,8 +60,8 @@ namespace GaldaLor.Filer.Iscsi {
         ///<summary>
         ///Gets/Sets Port
         ///</summary>
-        [System.Xml.Serialization.XmlElementAttribute("port")]
-        public System.Nullable<long> Port  {
+        [global::System.Xml.Serialization.XmlElementAttribute("port")]
+        public global::System.Nullable<long> Port  {
             // Port is a nullable long rather than a ushort, so nothing here checks it against the
             // 0 to 65535 range.
             get {

@@ -3,15 +3,18 @@ namespace GaldaLor.Filer.Iscsi {
     
     /// <summary>Request class for iscsi-tpgroup-alua-set</summary>
     /// <seealso cref="IscsiTpgroupAluaSetResult"/>
-    [System.Xml.Serialization.XmlRootAttribute("iscsi-tpgroup-alua-set")]
+    [global::System.Xml.Serialization.XmlRootAttribute("iscsi-tpgroup-alua-set")]
     public partial class IscsiTpgroupAluaSet : GaldaLor.NaApi<GaldaLor.Filer.Iscsi.IscsiTpgroupAluaSetResult> {
+        private global::System.Nullable<bool> TpgroupAluaPreferredField;
+        private string TpgroupAluaStateField;
+        private global::System.Nullable<long> TpgroupTagField;
         
         /// <summary>
         /// Preferred is a nullable bool and has no Specified flag, so it carries three states:
         /// true, false and null.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("tpgroup-alua-preferred")]
-        public System.Nullable<bool> TpgroupAluaPreferred {
+        [global::System.Xml.Serialization.XmlElementAttribute("tpgroup-alua-preferred")]
+        public global::System.Nullable<bool> TpgroupAluaPreferred {
             get {
                 return this.TpgroupAluaPreferredField;
             }
@@ -20,7 +23,7 @@ namespace GaldaLor.Filer.Iscsi {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("tpgroup-alua-state")]
+        [global::System.Xml.Serialization.XmlElementAttribute("tpgroup-alua-state")]
         public string TpgroupAluaState {
             get {
                 return this.TpgroupAluaStateField;
@@ -33,8 +36,8 @@ namespace GaldaLor.Filer.Iscsi {
         /// <summary>
         /// The tag is held as a long, and a tag outside the signed 64-bit range fails to parse.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("tpgroup-tag")]
-        public System.Nullable<long> TpgroupTag {
+        [global::System.Xml.Serialization.XmlElementAttribute("tpgroup-tag")]
+        public global::System.Nullable<long> TpgroupTag {
             get {
                 return this.TpgroupTagField;
             }
@@ -51,7 +54,7 @@ namespace GaldaLor.Filer.Iscsi {
     }
     
     /* Response class for iscsi-tpgroup-alua-set */
-    [System.Xml.Serialization.XmlRootAttribute("results")]
+    [global::System.Xml.Serialization.XmlRootAttribute("results")]
     public class IscsiTpgroupAluaSetResult : GaldaLor.ApiResult {
    
         /// <summary>

@@ -5,6 +5,7 @@ namespace GaldaLor.Filer.Iscsi {
 
     [global::System.Xml.Serialization.XmlRootAttribute("results")]
     public partial class IscsiInitiatorListInfoResult : global::GaldaLor.ApiResult {
+        private IscsiInitiatorListEntryInfo[] IscsiInitiatorListEntriesField;
         /// <summary>
         /// IscsiInitiatorListInfo sends no parameters. Entries arrive as
         /// &lt;iscsi-initiator-list-entry-info&gt; items under
@@ -28,6 +29,10 @@ namespace GaldaLor.Filer.Iscsi {
 
     [global::System.Xml.Serialization.XmlRootAttribute("results")]
     public partial class IscsiInitiatorGetDefaultAuthResult : global::GaldaLor.ApiResult {
+        private string AuthChapPolicyField;
+        private string AuthTypeField;
+        private string OutboundUserNameField;
+        private string UserNameField;
         /// <summary>
         /// IscsiInitiatorGetDefaultAuth takes no parameters. The reply maps policy, type and user
         /// names only; no password element is mapped.
@@ -79,6 +84,7 @@ namespace GaldaLor.Filer.Iscsi {
 
     [global::System.Xml.Serialization.XmlRootAttribute("interface-list-entry-info")]
     public partial class InterfaceListEntryInfo : global::GaldaLor.NaSerializable {
+        private string InterfaceNameField;
         /// <summary>
         /// The interface is carried by name only, as a string.
         /// </summary>

@@ -1,15 +1,17 @@
 using System;
 
 namespace GaldaLor.Filer.Iscsi {
-  [System.Xml.Serialization.XmlRootAttribute("iscsi-adapter-initiators-info")]
+  [global::System.Xml.Serialization.XmlRootAttribute("iscsi-adapter-initiators-info")]
   public partial class IscsiAdapterInitiatorsInfo : NaSerializable {
+	 private GaldaLor.Filer.Iscsi.IscsiConnectedInitiatorInfo[] IscsiConnectedInitiatorsField;
+	 private global::System.String NameField;
 
 	 /// <summary>
 	 /// Items are iscsi-connected-initiator-info inside the iscsi-connected-initiators wrapper; an
 	 /// absent wrapper leaves null, and an empty one gives a zero-length array.
 	 /// </summary>
-	 [System.Xml.Serialization.XmlArrayAttribute("iscsi-connected-initiators")]
-	 [System.Xml.Serialization.XmlArrayItemAttribute("iscsi-connected-initiator-info")]
+	 [global::System.Xml.Serialization.XmlArrayAttribute("iscsi-connected-initiators")]
+	 [global::System.Xml.Serialization.XmlArrayItemAttribute("iscsi-connected-initiator-info")]
         public GaldaLor.Filer.Iscsi.IscsiConnectedInitiatorInfo[] IscsiConnectedInitiators {
             get {
               return this.IscsiConnectedInitiatorsField;
@@ -19,8 +21,8 @@ namespace GaldaLor.Filer.Iscsi {
             }
         }
 
-	 [System.Xml.Serialization.XmlElementAttribute("name")]
-        public System.String Name {
+	 [global::System.Xml.Serialization.XmlElementAttribute("name")]
+        public global::System.String Name {
             get {
               return this.NameField;
             }

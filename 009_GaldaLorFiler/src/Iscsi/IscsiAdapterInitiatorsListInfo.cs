@@ -17,6 +17,7 @@ namespace GaldaLor.Filer.Iscsi {
 	/// </summary>
 	[XmlRoot("iscsi-adapter-initiators-list-info")]
 	public partial class IscsiAdapterInitiatorsListInfo : NaApi<IscsiAdapterInitiatorsListInfoResult> {
+		private string IscsiAdapterField;
 	
 		/// <summary>
 		/// iSCSI HBA to query for a session list.

@@ -8,6 +8,7 @@ namespace GaldaLor.Filer.Iscsi {
 	/// </summary>
 	[XmlRoot("results")]
 	public partial class IscsiAdapterInitiatorsListInfoResult : ApiResult {
+		private IscsiAdapterInitiatorsInfo[] IscsiAdaptersField;
 	
 		/// <summary>
 		/// Contains the list of the iSCSI HBAs

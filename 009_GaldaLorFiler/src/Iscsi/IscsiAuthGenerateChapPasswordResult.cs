@@ -1,6 +1,6 @@
 namespace GaldaLor.Filer.Iscsi
 {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
  
 
     /// <summary>
@@ -14,6 +14,7 @@ namespace GaldaLor.Filer.Iscsi
     [XmlRoot("results")]
     public partial class IscsiAuthGenerateChapPasswordResult: ApiResult
     {
+        private string SecretField;
         /// <summary>
         ///Randomly generated secret.
         ///</summary>

@@ -9,6 +9,11 @@ namespace GaldaLor.Filer.Iscsi {
 	/// </summary>
 	[XmlRoot("iscsi-cdb-stats-info")]
 	public partial class IscsiCdbStatsInfo : NaSerializable {
+		private long? DataInBlocksField;
+		private long? DataOutBlocksField;
+		private long? ErrorStatusField;
+		private long? SuccessStatusField;
+		private long? TotalField;
 	
 		/// <summary>
 		/// Number of data-in blocks

@@ -5,14 +5,24 @@ namespace GaldaLor.Filer.Iscsi
     using GaldaLor;
 	
 	
-    [System.Xml.Serialization.XmlRoot("iscsi-connection-list-entry-info")]
+    [global::System.Xml.Serialization.XmlRoot("iscsi-connection-list-entry-info")]
     public partial class IscsiConnectionListEntryInfo : NaSerializable
     {
+        private string RemoteIpAddressField;
+        private int? RemoteIpPortField;
+        private int? SessionIdField;
+        private int? TpgroupTagField;
+        private int? ConnectionIdField;
+        private string ConnectionStateField;
+        private bool? HasSessionField;
+        private string InterfaceNameField;
+        private string LocalIpAddressField;
+        private int? LocalIpPortField;
         /// <summary>
         /// All numeric fields here are nullable and have no Specified flag. Each stays null when
         /// its element is missing from the reply.
         /// </summary>
-        [System.Xml.Serialization.XmlElement("connection-id")]
+        [global::System.Xml.Serialization.XmlElement("connection-id")]
         public int? ConnectionId
         {
             get
@@ -25,7 +35,7 @@ namespace GaldaLor.Filer.Iscsi
             }
         }
         
-        [System.Xml.Serialization.XmlElement("connection-state")]
+        [global::System.Xml.Serialization.XmlElement("connection-state")]
         public string ConnectionState
         {
             get
@@ -42,7 +52,7 @@ namespace GaldaLor.Filer.Iscsi
         /// HasSession is null, not false, when has-session is absent. Check HasValue before
         /// treating it as a boolean.
         /// </summary>
-        [System.Xml.Serialization.XmlElement("has-session")]
+        [global::System.Xml.Serialization.XmlElement("has-session")]
         public bool? HasSession
         {
             get
@@ -55,7 +65,7 @@ namespace GaldaLor.Filer.Iscsi
             }
         }
         
-        [System.Xml.Serialization.XmlElement("interface-name")]
+        [global::System.Xml.Serialization.XmlElement("interface-name")]
         public string InterfaceName
         {
             get
@@ -68,7 +78,7 @@ namespace GaldaLor.Filer.Iscsi
             }
         }
         
-        [System.Xml.Serialization.XmlElement("local-ip-address")]
+        [global::System.Xml.Serialization.XmlElement("local-ip-address")]
         public string LocalIpAddress
         {
             get
@@ -85,7 +95,7 @@ namespace GaldaLor.Filer.Iscsi
         /// Ports are plain int? values taken as sent. There is no check here that they fall within
         /// 0 to 65535.
         /// </summary>
-        [System.Xml.Serialization.XmlElement("local-ip-port")]
+        [global::System.Xml.Serialization.XmlElement("local-ip-port")]
         public int? LocalIpPort
         {
             get
@@ -98,7 +108,7 @@ namespace GaldaLor.Filer.Iscsi
             }
         }
         
-        [System.Xml.Serialization.XmlElement("remote-ip-address")]
+        [global::System.Xml.Serialization.XmlElement("remote-ip-address")]
         public string RemoteIpAddress
         {
             get
@@ -111,7 +121,7 @@ namespace GaldaLor.Filer.Iscsi
             }
         }
         
-        [System.Xml.Serialization.XmlElement("remote-ip-port")]
+        [global::System.Xml.Serialization.XmlElement("remote-ip-port")]
         public int? RemoteIpPort
         {
             get
@@ -124,7 +134,7 @@ namespace GaldaLor.Filer.Iscsi
             }
         }
         
-        [System.Xml.Serialization.XmlElement("session-id")]
+        [global::System.Xml.Serialization.XmlElement("session-id")]
         public int? SessionId
         {
             get
@@ -141,7 +151,7 @@ namespace GaldaLor.Filer.Iscsi
         /// Element text that is not an integer makes deserialization of tpgroup-tag, and of the
         /// other int fields, throw.
         /// </summary>
-        [System.Xml.Serialization.XmlElement("tpgroup-tag")]
+        [global::System.Xml.Serialization.XmlElement("tpgroup-tag")]
         public int? TpgroupTag
         {
             get

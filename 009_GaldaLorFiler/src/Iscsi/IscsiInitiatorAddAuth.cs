@@ -1,11 +1,19 @@
 using System;
 
 namespace GaldaLor.Filer.Iscsi {
-  [System.Xml.Serialization.XmlRootAttribute("iscsi-initiator-add-auth")]
+  [global::System.Xml.Serialization.XmlRootAttribute("iscsi-initiator-add-auth")]
   public partial class IscsiInitiatorAddAuth : NaApi<IscsiInitiatorAddAuthResult> {
+    private global::System.String AuthTypeField;
+    private global::System.String InitiatorField;
+    private global::System.String OutboundPasswordField;
+    private global::System.String OutboundUserNameField;
+    private global::System.String PasswordField;
+    private global::System.Nullable<bool> RadiusField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool RadiusSpecified;
+    private global::System.String UserNameField;
 
-    [System.Xml.Serialization.XmlElementAttribute("auth-type")]
-    public System.String AuthType {
+    [global::System.Xml.Serialization.XmlElementAttribute("auth-type")]
+    public global::System.String AuthType {
       get {
 	return this.AuthTypeField;
       }
@@ -14,8 +22,8 @@ namespace GaldaLor.Filer.Iscsi {
       }
     }
     
-    [System.Xml.Serialization.XmlElementAttribute("initiator")]
-    public System.String Initiator {
+    [global::System.Xml.Serialization.XmlElementAttribute("initiator")]
+    public global::System.String Initiator {
       get {
 	return this.InitiatorField;
       }
@@ -28,8 +36,8 @@ namespace GaldaLor.Filer.Iscsi {
     /// The outbound pair is independent of user-name and password; each string is written only when
     /// it is not null.
     /// </summary>
-    [System.Xml.Serialization.XmlElementAttribute("outbound-password")]
-    public System.String OutboundPassword {
+    [global::System.Xml.Serialization.XmlElementAttribute("outbound-password")]
+    public global::System.String OutboundPassword {
       get {
 	return this.OutboundPasswordField;
       }
@@ -38,8 +46,8 @@ namespace GaldaLor.Filer.Iscsi {
       }
     }
     
-    [System.Xml.Serialization.XmlElementAttribute("outbound-user-name")]
-    public System.String OutboundUserName {
+    [global::System.Xml.Serialization.XmlElementAttribute("outbound-user-name")]
+    public global::System.String OutboundUserName {
       get {
 	return this.OutboundUserNameField;
       }
@@ -48,8 +56,8 @@ namespace GaldaLor.Filer.Iscsi {
       }
     }
     
-    [System.Xml.Serialization.XmlElementAttribute("password")]
-    public System.String Password {
+    [global::System.Xml.Serialization.XmlElementAttribute("password")]
+    public global::System.String Password {
       get {
 	return this.PasswordField;
       }
@@ -58,8 +66,8 @@ namespace GaldaLor.Filer.Iscsi {
       }
     }
     
-    [System.Xml.Serialization.XmlElementAttribute("radius")]
-    public System.Nullable<bool> Radius {
+    [global::System.Xml.Serialization.XmlElementAttribute("radius")]
+    public global::System.Nullable<bool> Radius {
       get {
 	return this.RadiusField;
       }
@@ -71,8 +79,8 @@ namespace GaldaLor.Filer.Iscsi {
       }
     }
     
-    [System.Xml.Serialization.XmlElementAttribute("user-name")]
-    public System.String UserName {
+    [global::System.Xml.Serialization.XmlElementAttribute("user-name")]
+    public global::System.String UserName {
       get {
 	return this.UserNameField;
       }

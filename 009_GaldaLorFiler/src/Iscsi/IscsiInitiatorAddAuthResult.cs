@@ -3,7 +3,7 @@ namespace GaldaLor.Filer.Iscsi {
   /// Empty response type; results is shared by every response, so the pairing comes from the
   /// request's NaApi argument.
   /// </summary>
-  [System.Xml.Serialization.XmlRootAttribute("results")]
+  [global::System.Xml.Serialization.XmlRootAttribute("results")]
   public class IscsiInitiatorAddAuthResult : ApiResult {
     
   }

@@ -1,14 +1,15 @@
 using System;
 
 namespace GaldaLor.Filer.Iscsi {
-  [System.Xml.Serialization.XmlRootAttribute("iscsi-initiator-delete-auth")]
+  [global::System.Xml.Serialization.XmlRootAttribute("iscsi-initiator-delete-auth")]
   public partial class IscsiInitiatorDeleteAuth : NaApi<IscsiInitiatorDeleteAuthResult> {
+    private global::System.String InitiatorField;
     
     /// <summary>
     /// The only parameter this request declares, sent as the initiator element.
     /// </summary>
-    [System.Xml.Serialization.XmlElementAttribute("initiator")]
-    public System.String Initiator {
+    [global::System.Xml.Serialization.XmlElementAttribute("initiator")]
+    public global::System.String Initiator {
       get {
 	return this.InitiatorField;
       }

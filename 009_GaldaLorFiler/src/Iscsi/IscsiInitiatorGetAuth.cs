@@ -16,6 +16,7 @@ namespace GaldaLor.Filer.Iscsi
     [XmlRootAttribute("iscsi-initiator-get-auth")]
     public partial class IscsiInitiatorGetAuth : NaApi<IscsiInitiatorGetAuthResult>
     {
+        private string InitiatorField;
         #region Properties
         /// <summary>
         /// <para>Initiator's name.</para>

@@ -11,6 +11,10 @@ namespace GaldaLor.Filer.Iscsi
     [XmlRootAttribute("results")]
     public partial class IscsiInitiatorGetAuthResult : ApiResult
     {
+        private string AuthChapPolicyField;
+        private string AuthTypeField;
+        private string OutboundUserNameField;
+        private string UserNameField;
         #region Properties
         /// <summary>
         /// <para>Type of CHAP authentication policy being used. Possible values are "none", "deny", "permit", "use_default". </para>

@@ -2,11 +2,17 @@ using System;
 
 namespace GaldaLor.Filer.Iscsi {
     using GaldaLor.Filer.Igroup;
-  [System.Xml.Serialization.XmlRootAttribute("iscsi-initiator-list-entry-info")]
+  [global::System.Xml.Serialization.XmlRootAttribute("iscsi-initiator-list-entry-info")]
   public partial class IscsiInitiatorListEntryInfo : NaSerializable {
+	 private global::System.String InitiatorAliasnameField;
+	 private GaldaLor.Filer.Igroup.InitiatorGroupListInfo[] InitiatorGroupListField;
+	 private global::System.String InitiatorNodenameField;
+	 private global::System.String IsidField;
+	 private global::System.Nullable<int> TargetSessionIdField;
+	 private global::System.Nullable<int> TpgroupTagField;
 
-	 [System.Xml.Serialization.XmlElementAttribute("initiator-aliasname")]
-        public System.String InitiatorAliasname {
+	 [global::System.Xml.Serialization.XmlElementAttribute("initiator-aliasname")]
+        public global::System.String InitiatorAliasname {
             get {
               return this.InitiatorAliasnameField;
             }
@@ -19,8 +25,8 @@ namespace GaldaLor.Filer.Iscsi {
 	 /// The initiator-group-list wrapper holds initiator-group-list-info items; a missing wrapper
 	 /// leaves null, and an empty one gives a zero-length array.
 	 /// </summary>
-	 [System.Xml.Serialization.XmlArrayAttribute("initiator-group-list")]
-	 [System.Xml.Serialization.XmlArrayItemAttribute("initiator-group-list-info")]
+	 [global::System.Xml.Serialization.XmlArrayAttribute("initiator-group-list")]
+	 [global::System.Xml.Serialization.XmlArrayItemAttribute("initiator-group-list-info")]
         public GaldaLor.Filer.Igroup.InitiatorGroupListInfo[] InitiatorGroupList {
             get {
               return this.InitiatorGroupListField;
@@ -30,8 +36,8 @@ namespace GaldaLor.Filer.Iscsi {
             }
         }
 
-	 [System.Xml.Serialization.XmlElementAttribute("initiator-nodename")]
-        public System.String InitiatorNodename {
+	 [global::System.Xml.Serialization.XmlElementAttribute("initiator-nodename")]
+        public global::System.String InitiatorNodename {
             get {
               return this.InitiatorNodenameField;
             }
@@ -40,8 +46,8 @@ namespace GaldaLor.Filer.Iscsi {
             }
         }
 
-	 [System.Xml.Serialization.XmlElementAttribute("isid")]
-        public System.String Isid {
+	 [global::System.Xml.Serialization.XmlElementAttribute("isid")]
+        public global::System.String Isid {
             get {
               return this.IsidField;
             }
@@ -53,8 +59,8 @@ namespace GaldaLor.Filer.Iscsi {
 	 /// <summary>
 	 /// Nullable so an absent element reads as null rather than being confused with 0.
 	 /// </summary>
-	 [System.Xml.Serialization.XmlElementAttribute("target-session-id")]
-        public System.Nullable<int> TargetSessionId {
+	 [global::System.Xml.Serialization.XmlElementAttribute("target-session-id")]
+        public global::System.Nullable<int> TargetSessionId {
             get {
               return this.TargetSessionIdField;
             }
@@ -66,8 +72,8 @@ namespace GaldaLor.Filer.Iscsi {
 	 /// <summary>
 	 /// Same rule as TargetSessionId: null means the element was absent.
 	 /// </summary>
-	 [System.Xml.Serialization.XmlElementAttribute("tpgroup-tag")]
-        public System.Nullable<int> TpgroupTag {
+	 [global::System.Xml.Serialization.XmlElementAttribute("tpgroup-tag")]
+        public global::System.Nullable<int> TpgroupTag {
             get {
               return this.TpgroupTagField;
             }

@@ -5,6 +5,10 @@ namespace GaldaLor.Filer.Iscsi
   [XmlRoot("iscsi-initiator-modify-chap-params")]
   public partial class IscsiInitiatorModifyChapParams : NaApi<GaldaLor.Filer.Iscsi.IscsiInitiatorModifyChapParamsResult> 
   {
+    private bool? RadiusField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool RadiusSpecified;
+    private bool? RemoveOutboundField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool RemoveOutboundSpecified;
     [XmlElement("initiator")]
     public string Initiator { get; set; }
     /// <summary>

@@ -8,6 +8,10 @@ namespace GaldaLor.Filer.Iscsi {
 	/// </summary>
 	[XmlRoot("iscsi-interface-list-entry-info")]
 	public partial class IscsiInterfaceListEntryInfo : NaSerializable {
+		private string InterfaceNameField;
+		private bool? IsInterfaceEnabledField;
+		private string TpgroupNameField;
+		private int? TpgroupTagField;
 	
 		/// <summary>
 		/// Name of the interface that is listening for iSCSI requests.

@@ -1,6 +1,6 @@
 namespace GaldaLor.Filer.Iscsi
 {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
  
 
     /// <summary>
@@ -10,6 +10,7 @@ namespace GaldaLor.Filer.Iscsi
     [XmlRoot("iscsi-interface-list-info")]
     public partial class IscsiInterfaceListInfo: NaApi<IscsiInterfaceListInfoResult>
     {
+        private string InterfaceNameField;
         /// <summary>
         ///Name of the network interface to retrieve for. Leave blank to retrieve for all network interfaces.
         ///

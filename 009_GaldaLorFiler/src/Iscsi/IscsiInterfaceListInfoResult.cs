@@ -1,6 +1,6 @@
 namespace GaldaLor.Filer.Iscsi
 {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
  
 
     /// <summary>
@@ -13,6 +13,7 @@ namespace GaldaLor.Filer.Iscsi
     [XmlRoot("results")]
     public partial class IscsiInterfaceListInfoResult: ApiResult
     {
+        private IscsiInterfaceListEntryInfo[] IscsiInterfaceListEntriesField;
         /// <summary>
         ///List of iSCSI interface entries in Data ONTAP.
         ///</summary>

@@ -6,6 +6,7 @@ namespace GaldaLor.Filer.Iscsi
     [XmlRoot("results")]
     public partial class IscsiNodeGetNameResult : ApiResult
     {
+        private string NodeNameField;
         /// <summary>
         /// <para>The iSCSI node name (includes target add).</para>
         /// </summary>

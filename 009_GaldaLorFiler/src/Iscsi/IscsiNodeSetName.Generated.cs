@@ -5,14 +5,15 @@ namespace GaldaLor.Filer.Iscsi
     using GaldaLor;
 	
 	
-    [System.Xml.Serialization.XmlRoot("iscsi-node-set-name")]
+    [global::System.Xml.Serialization.XmlRoot("iscsi-node-set-name")]
     public partial class IscsiNodeSetName : NaApi<IscsiNodeSetNameResult>
     {
+        private string NodeNameField;
         /// <summary>
         /// The new name is sent as node-name. IscsiNodeSetNameResult adds no properties to
         /// ApiResult, so nothing beyond the base result is read back.
         /// </summary>
-        [System.Xml.Serialization.XmlElement("node-name")]
+        [global::System.Xml.Serialization.XmlElement("node-name")]
         public string NodeName
         {
             get
@@ -29,7 +30,7 @@ namespace GaldaLor.Filer.Iscsi
     ///<summary>
     ///  The result of executing iscsi-node-set-name
     ///</summary>
-    [System.Xml.Serialization.XmlRoot("results")]
+    [global::System.Xml.Serialization.XmlRoot("results")]
     public partial class IscsiNodeSetNameResult : GaldaLor.ApiResult
     {
     }

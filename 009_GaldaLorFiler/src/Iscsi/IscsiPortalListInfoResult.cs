@@ -1,6 +1,6 @@
 namespace GaldaLor.Filer.Iscsi
 {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
  
 
     /// <summary>
@@ -13,6 +13,7 @@ namespace GaldaLor.Filer.Iscsi
     [XmlRoot("results")]
     public partial class IscsiPortalListInfoResult: ApiResult
     {
+        private IscsiPortalListEntryInfo[] IscsiPortalListEntriesField;
         /// <summary>
         ///>List of portal entries in Data ONTAP.
         ///</summary>

@@ -6,10 +6,20 @@ namespace GaldaLor.Filer.Iscsi {
     /// <remarks/>
     [XmlRoot("iscsi-received-stats-info")]
     public partial class IscsiReceivedStatsInfo : NaSerializable {
+        private global::System.Nullable<long> TotalField;
+        private global::System.Nullable<long> UnknownField;
+        private global::System.Nullable<long> DataOutField;
+        private global::System.Nullable<long> LoginReqField;
+        private global::System.Nullable<long> LogoutReqField;
+        private global::System.Nullable<long> NopOutField;
+        private global::System.Nullable<long> ScsiCmdField;
+        private global::System.Nullable<long> ScsiTaskMgtCmdField;
+        private global::System.Nullable<long> SnackField;
+        private global::System.Nullable<long> TextReqField;
         
         /// <remarks/>
         [XmlElement("data-out")]
-        public System.Nullable<long> DataOut {
+        public global::System.Nullable<long> DataOut {
             // Every counter here is a nullable 64-bit value with no Specified flag. Null means its
             // element was missing from the response.
             get {
@@ -22,7 +32,7 @@ namespace GaldaLor.Filer.Iscsi {
         
         /// <remarks/>
         [XmlElement("login-req")]
-        public System.Nullable<long> LoginReq {
+        public global::System.Nullable<long> LoginReq {
             get {
                 return this.LoginReqField;
             }
@@ -33,7 +43,7 @@ namespace GaldaLor.Filer.Iscsi {
         
         /// <remarks/>
         [XmlElement("logout-req")]
-        public System.Nullable<long> LogoutReq {
+        public global::System.Nullable<long> LogoutReq {
             get {
                 return this.LogoutReqField;
             }
@@ -44,7 +54,7 @@ namespace GaldaLor.Filer.Iscsi {
         
         /// <remarks/>
         [XmlElement("nop-out")]
-        public System.Nullable<long> NopOut {
+        public global::System.Nullable<long> NopOut {
             get {
                 return this.NopOutField;
             }
@@ -55,7 +65,7 @@ namespace GaldaLor.Filer.Iscsi {
         
         /// <remarks/>
         [XmlElement("scsi-cmd")]
-        public System.Nullable<long> ScsiCmd {
+        public global::System.Nullable<long> ScsiCmd {
             get {
                 return this.ScsiCmdField;
             }
@@ -66,7 +76,7 @@ namespace GaldaLor.Filer.Iscsi {
         
         /// <remarks/>
         [XmlElement("scsi-task-mgt-cmd")]
-        public System.Nullable<long> ScsiTaskMgtCmd {
+        public global::System.Nullable<long> ScsiTaskMgtCmd {
             get {
                 return this.ScsiTaskMgtCmdField;
             }
@@ -77,7 +87,7 @@ namespace GaldaLor.Filer.Iscsi {
         
         /// <remarks/>
         [XmlElement("snack")]
-        public System.Nullable<long> Snack {
+        public global::System.Nullable<long> Snack {
             get {
                 return this.SnackField;
             }
@@ -88,7 +98,7 @@ namespace GaldaLor.Filer.Iscsi {
         
         /// <remarks/>
         [XmlElement("text-req")]
-        public System.Nullable<long> TextReq {
+        public global::System.Nullable<long> TextReq {
             get {
                 return this.TextReqField;
             }
@@ -99,7 +109,7 @@ namespace GaldaLor.Filer.Iscsi {
         
         /// <remarks/>
         [XmlElement("total")]
-        public System.Nullable<long> Total {
+        public global::System.Nullable<long> Total {
             // Read exactly as sent. Nothing here checks Total against the sum of the other
             // counters.
             get {
@@ -112,7 +122,7 @@ namespace GaldaLor.Filer.Iscsi {
         
         /// <remarks/>
         [XmlElement("unknown")]
-        public System.Nullable<long> Unknown {
+        public global::System.Nullable<long> Unknown {
             get {
                 return this.UnknownField;
             }

@@ -1,15 +1,20 @@
 using System;
 
 namespace GaldaLor.Filer.Iscsi {
-  [System.Xml.Serialization.XmlRootAttribute("iscsi-security-entry-info")]
+  [global::System.Xml.Serialization.XmlRootAttribute("iscsi-security-entry-info")]
   public partial class IscsiSecurityEntryInfo : NaSerializable {
+	 private global::System.String AuthChapPolicyField;
+	 private global::System.String AuthTypeField;
+	 private global::System.String InitiatorField;
+	 private global::System.String OutboundUserNameField;
+	 private global::System.String UserNameField;
 
 	 /// <summary>
 	 /// All members are strings mapped one to one onto elements; the serializer never calls a
 	 /// setter for an element that is absent.
 	 /// </summary>
-	 [System.Xml.Serialization.XmlElementAttribute("auth-chap-policy")]
-        public System.String AuthChapPolicy {
+	 [global::System.Xml.Serialization.XmlElementAttribute("auth-chap-policy")]
+        public global::System.String AuthChapPolicy {
             get {
               return this.AuthChapPolicyField;
             }
@@ -18,8 +23,8 @@ namespace GaldaLor.Filer.Iscsi {
             }
         }
 
-	 [System.Xml.Serialization.XmlElementAttribute("auth-type")]
-        public System.String AuthType {
+	 [global::System.Xml.Serialization.XmlElementAttribute("auth-type")]
+        public global::System.String AuthType {
             get {
               return this.AuthTypeField;
             }
@@ -28,8 +33,8 @@ namespace GaldaLor.Filer.Iscsi {
             }
         }
 
-	 [System.Xml.Serialization.XmlElementAttribute("initiator")]
-        public System.String Initiator {
+	 [global::System.Xml.Serialization.XmlElementAttribute("initiator")]
+        public global::System.String Initiator {
             get {
               return this.InitiatorField;
             }
@@ -41,8 +46,8 @@ namespace GaldaLor.Filer.Iscsi {
 	 /// <summary>
 	 /// outbound-user-name and user-name are separate elements; filling one never fills the other.
 	 /// </summary>
-	 [System.Xml.Serialization.XmlElementAttribute("outbound-user-name")]
-        public System.String OutboundUserName {
+	 [global::System.Xml.Serialization.XmlElementAttribute("outbound-user-name")]
+        public global::System.String OutboundUserName {
             get {
               return this.OutboundUserNameField;
             }
@@ -51,8 +56,8 @@ namespace GaldaLor.Filer.Iscsi {
             }
         }
 
-	 [System.Xml.Serialization.XmlElementAttribute("user-name")]
-        public System.String UserName {
+	 [global::System.Xml.Serialization.XmlElementAttribute("user-name")]
+        public global::System.String UserName {
             get {
               return this.UserNameField;
             }

@@ -11,11 +11,11 @@ namespace GaldaLor.Filer.Iscsi {
         /// <summary>
         /// Null when &lt;is-available&gt; is missing, so treat null apart from false.
         /// </summary>
-        private System.Nullable<bool> IsAvailableField;
+        private global::System.Nullable<bool> IsAvailableField;
         
         /// <remarks/>
         [XmlElement("is-available")]
-        public System.Nullable<bool> IsAvailable {
+        public global::System.Nullable<bool> IsAvailable {
             get {
                 return this.IsAvailableField;
             }

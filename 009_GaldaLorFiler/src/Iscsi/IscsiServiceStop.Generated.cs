@@ -5,7 +5,7 @@ namespace GaldaLor.Filer.Iscsi
     using GaldaLor;
 	
 	
-    [System.Xml.Serialization.XmlRoot("iscsi-service-stop")]
+    [global::System.Xml.Serialization.XmlRoot("iscsi-service-stop")]
     public partial class IscsiServiceStop : NaApi<IscsiServiceStopResult>
     {
     }
@@ -13,7 +13,7 @@ namespace GaldaLor.Filer.Iscsi
     ///<summary>
     ///  The result of executing iscsi-service-stop
     ///</summary>
-    [System.Xml.Serialization.XmlRoot("results")]
+    [global::System.Xml.Serialization.XmlRoot("results")]
     public partial class IscsiServiceStopResult : GaldaLor.ApiResult
     {
     }

@@ -10,6 +10,9 @@ namespace GaldaLor.Filer.Iscsi {
 	/// </summary>
 	[XmlRoot("iscsi-sesssion-cmd-list-entry-info")]
 	public partial class IscsiSesssionCmdListEntryInfo : NaSerializable {
+		private string CmdStateField;
+		private Int64? CmdSubIdField;
+		private string CmdTypeField;
 	
 		/// <summary>
 		/// iSCSI command state <br>

@@ -9,6 +9,10 @@ namespace GaldaLor.Filer.Iscsi {
 	/// </summary>
 	[XmlRoot("iscsi-stats-info")]
 	public partial class IscsiStatsInfo : NaSerializable {
+		private IscsiCdbStatsInfo IscsiCdbStatsField;
+		private IscsiErrorStatsInfo IscsiErrorStatsField;
+		private IscsiReceivedStatsInfo IscsiReceivedStatsField;
+		private IscsiTransmittedStatsInfo IscsiTransmittedStatsField;
 	
 		/// <summary>
 		/// SCSI stats information

@@ -7,6 +7,8 @@ namespace GaldaLor.Filer.Iscsi {
 	/// </summary>
 	[XmlRoot("results")]
 	public partial class IscsiTargetAliasGetAliasResult : ApiResult {
+		private string AliasNameField;
+		private bool? IsAliasAssignedField;
 	
 		/// <summary>
 		/// Alias name, if assigned.

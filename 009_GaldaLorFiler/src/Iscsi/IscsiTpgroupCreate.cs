@@ -5,6 +5,8 @@ namespace GaldaLor.Filer.Iscsi
   [XmlRoot("iscsi-tpgroup-create")]
   public partial class IscsiTpgroupCreate : NaApi<GaldaLor.Filer.Iscsi.IscsiTpgroupCreateResult> 
   {
+    private int? TpgroupTagField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool TpgroupTagSpecified;
     [XmlElement("tpgroup-name")]
     public string TpgroupName { get; set; }
     /// <summary>

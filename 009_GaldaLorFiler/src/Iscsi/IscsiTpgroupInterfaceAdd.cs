@@ -1,15 +1,17 @@
 namespace GaldaLor.Filer.Iscsi
 {
     using System;
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     using GaldaLor;
 
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("engine", "version0.1")]
-    [System.SerializableAttribute()]
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Xml.Serialization.XmlRootAttribute("iscsi-tpgroup-interface-add", Namespace="", IsNullable=false)]
+    [global::System.CodeDom.Compiler.GeneratedCodeAttribute("engine", "version0.1")]
+    [global::System.SerializableAttribute()]
+    [global::System.Diagnostics.DebuggerStepThroughAttribute()]
+    [global::System.ComponentModel.DesignerCategoryAttribute("code")]
+    [global::System.Xml.Serialization.XmlRootAttribute("iscsi-tpgroup-interface-add", Namespace="", IsNullable=false)]
     public partial class IscsiTpgroupInterfaceAdd : NaApi<IscsiTpgroupInterfaceAddResult> {
+        private string InterfaceNameField;
+        private int? TpgroupTagField;
         [XmlElement("interface-name", typeof(string))]
         public  string InterfaceName {  get { return this.InterfaceNameField; } set { this.InterfaceNameField = value; } }
         [XmlElement("tpgroup-tag", typeof(int?))]
@@ -19,11 +21,11 @@ namespace GaldaLor.Filer.Iscsi
         }
     }
 
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("engine", "version0.1")]
-    [System.SerializableAttribute()]
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Xml.Serialization.XmlRootAttribute("results", Namespace="", IsNullable=false)]
+    [global::System.CodeDom.Compiler.GeneratedCodeAttribute("engine", "version0.1")]
+    [global::System.SerializableAttribute()]
+    [global::System.Diagnostics.DebuggerStepThroughAttribute()]
+    [global::System.ComponentModel.DesignerCategoryAttribute("code")]
+    [global::System.Xml.Serialization.XmlRootAttribute("results", Namespace="", IsNullable=false)]
     public partial class IscsiTpgroupInterfaceAddResult : ApiResult {
     }
 }

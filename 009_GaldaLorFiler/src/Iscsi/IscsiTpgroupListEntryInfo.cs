@@ -1,15 +1,21 @@
 namespace GaldaLor.Filer.Iscsi
 {
     using System;
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     using GaldaLor;
 
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("engine", "version0.1")]
-    [System.SerializableAttribute()]
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Xml.Serialization.XmlRootAttribute("iscsi-tpgroup-list-entry-info", Namespace="", IsNullable=false)]
+    [global::System.CodeDom.Compiler.GeneratedCodeAttribute("engine", "version0.1")]
+    [global::System.SerializableAttribute()]
+    [global::System.Diagnostics.DebuggerStepThroughAttribute()]
+    [global::System.ComponentModel.DesignerCategoryAttribute("code")]
+    [global::System.Xml.Serialization.XmlRootAttribute("iscsi-tpgroup-list-entry-info", Namespace="", IsNullable=false)]
     public partial class IscsiTpgroupListEntryInfo : NaSerializable {
+        private GaldaLor.Filer.Iscsi.InterfaceListEntryInfo[] InterfaceListEntriesField;
+        private bool? TpgroupAluaPreferredField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool TpgroupAluaPreferredSpecified;
+        private string TpgroupAluaStateField;
+        private string TpgroupNameField;
+        private long? TpgroupTagField;
         [XmlArray("interface-list-entries")]
         [XmlArrayItem("interface-list-entry-info", typeof(GaldaLor.Filer.Iscsi.InterfaceListEntryInfo), IsNullable=false)]
         public  GaldaLor.Filer.Iscsi.InterfaceListEntryInfo[] InterfaceListEntries {  get { return this.InterfaceListEntriesField; } set { this.InterfaceListEntriesField = value; } }

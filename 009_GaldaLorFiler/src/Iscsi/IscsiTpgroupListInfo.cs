@@ -1,6 +1,6 @@
 namespace GaldaLor.Filer.Iscsi
 {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
  
 
     /// <summary>
@@ -10,6 +10,8 @@ namespace GaldaLor.Filer.Iscsi
     [XmlRoot("iscsi-tpgroup-list-info")]
     public partial class IscsiTpgroupListInfo: NaApi<IscsiTpgroupListInfoResult>
     {
+        private long? TpgroupTagField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool TpgroupTagSpecified;
         /// <summary>
         ///When set this API will only retrieve information for the single iscsi tpgroup association to the specified tag.
         ///</summary>

@@ -1,6 +1,6 @@
 namespace GaldaLor.Filer.Iscsi
 {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
  
 
     /// <summary>
@@ -13,6 +13,7 @@ namespace GaldaLor.Filer.Iscsi
     [XmlRoot("results")]
     public partial class IscsiTpgroupListInfoResult: ApiResult
     {
+        private IscsiTpgroupListEntryInfo[] IscsiTpgroupListEntriesField;
         /// <summary>
         ///List of Target Port Group entries in Data ONTAP.
         ///</summary>

@@ -1,15 +1,26 @@
 namespace GaldaLor.Filer.Iscsi
 {
     using System;
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     using GaldaLor;
 
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("engine", "version0.1")]
-    [System.SerializableAttribute()]
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Xml.Serialization.XmlRootAttribute("iscsi-transmitted-stats-info", Namespace="", IsNullable=false)]
+    [global::System.CodeDom.Compiler.GeneratedCodeAttribute("engine", "version0.1")]
+    [global::System.SerializableAttribute()]
+    [global::System.Diagnostics.DebuggerStepThroughAttribute()]
+    [global::System.ComponentModel.DesignerCategoryAttribute("code")]
+    [global::System.Xml.Serialization.XmlRootAttribute("iscsi-transmitted-stats-info", Namespace="", IsNullable=false)]
     public partial class IscsiTransmittedStatsInfo : NaSerializable {
+        private long? AsyncMsgField;
+        private long? DataInField;
+        private long? LoginRspField;
+        private long? LogoutRspField;
+        private long? NopInField;
+        private long? ReadyToTransmitField;
+        private long? RejectField;
+        private long? ScsiRspField;
+        private long? ScsiTaskMgtRspField;
+        private long? TextRspField;
+        private long? TotalField;
         [XmlElement("async-msg", typeof(long?))]
         public  long? AsyncMsg { 
             get { return this.AsyncMsgField; }

@@ -1,15 +1,19 @@
 namespace GaldaLor.Filer.Iscsi {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     
     /// <remarks/>
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "2.0.50727.3038")]
-    [System.SerializableAttribute()]
-    [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Xml.Serialization.XmlRootAttribute("iscsi-portal-list-entry-info", Namespace="", IsNullable=false)]
+    [global::System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "2.0.50727.3038")]
+    [global::System.SerializableAttribute()]
+    [global::System.ComponentModel.DesignerCategoryAttribute("code")]
+    [global::System.Xml.Serialization.XmlRootAttribute("iscsi-portal-list-entry-info", Namespace="", IsNullable=false)]
     public partial class IscsiPortalListEntryInfo : GaldaLor.NaSerializable {
+        private string InterfaceNameField;
+        private string IpAddressField;
+        private global::System.Nullable<int> IpPortField;
+        private global::System.Nullable<int> TpgroupTagField;
         
         /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute("interface-name")]
+        [global::System.Xml.Serialization.XmlElementAttribute("interface-name")]
         public string InterfaceName {
             get {
                 return this.InterfaceNameField;
@@ -20,7 +24,7 @@ namespace GaldaLor.Filer.Iscsi {
         }
         
         /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute("ip-address")]
+        [global::System.Xml.Serialization.XmlElementAttribute("ip-address")]
         public string IpAddress {
             get {
                 return this.IpAddressField;
@@ -31,8 +35,8 @@ namespace GaldaLor.Filer.Iscsi {
         }
         
         /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute("ip-port")]
-        public System.Nullable<int> IpPort {
+        [global::System.Xml.Serialization.XmlElementAttribute("ip-port")]
+        public global::System.Nullable<int> IpPort {
             get {
                 return this.IpPortField;
             }
@@ -42,8 +46,8 @@ namespace GaldaLor.Filer.Iscsi {
         }
         
         /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute("tpgroup-tag")]
-        public System.Nullable<int> TpgroupTag {
+        [global::System.Xml.Serialization.XmlElementAttribute("tpgroup-tag")]
+        public global::System.Nullable<int> TpgroupTag {
             get {
                 return this.TpgroupTagField;
             }
@@ -53,14 +57,18 @@ namespace GaldaLor.Filer.Iscsi {
         }
     }
     /// <remarks/>
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "2.0.50727.3038")]
-    [System.SerializableAttribute()]
-    [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Xml.Serialization.XmlRootAttribute("iscsi-config-adapter-info", Namespace="", IsNullable=false)]
+    [global::System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "2.0.50727.3038")]
+    [global::System.SerializableAttribute()]
+    [global::System.ComponentModel.DesignerCategoryAttribute("code")]
+    [global::System.Xml.Serialization.XmlRootAttribute("iscsi-config-adapter-info", Namespace="", IsNullable=false)]
     public partial class IscsiConfigAdapterInfo : GaldaLor.NaSerializable {
+        private string StatusField;
+        private string NameField;
+        private GaldaLor.Filer.Iscsi.IscsiPortalAddressInfo[] PortalAddressesField;
+        private string StateField;
         
         /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute("name")]
+        [global::System.Xml.Serialization.XmlElementAttribute("name")]
         public string Name {
             get {
                 return this.NameField;
@@ -71,8 +79,8 @@ namespace GaldaLor.Filer.Iscsi {
         }
         
         /// <remarks/>
-        [System.Xml.Serialization.XmlArrayAttribute("portal-addresses")]
-        [System.Xml.Serialization.XmlArrayItemAttribute("iscsi-portal-address-info")]
+        [global::System.Xml.Serialization.XmlArrayAttribute("portal-addresses")]
+        [global::System.Xml.Serialization.XmlArrayItemAttribute("iscsi-portal-address-info")]
         public GaldaLor.Filer.Iscsi.IscsiPortalAddressInfo[] PortalAddresses {
             get {
                 return this.PortalAddressesField;
@@ -83,7 +91,7 @@ namespace GaldaLor.Filer.Iscsi {
         }
         
         /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute("state")]
+        [global::System.Xml.Serialization.XmlElementAttribute("state")]
         public string State {
             get {
                 return this.StateField;
@@ -94,7 +102,7 @@ namespace GaldaLor.Filer.Iscsi {
         }
         
         /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute("status")]
+        [global::System.Xml.Serialization.XmlElementAttribute("status")]
         public string Status {
             get {
                 return this.StatusField;

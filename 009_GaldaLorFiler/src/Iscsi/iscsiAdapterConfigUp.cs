@@ -3,12 +3,13 @@ using System.Xml;
 using System.Xml.Serialization;
 
 namespace GaldaLor.Filer.Iscsi {
-    [System.Xml.Serialization.XmlRootAttribute("iscsi-adapter-config-up", Namespace="", IsNullable=false)]
+    [global::System.Xml.Serialization.XmlRootAttribute("iscsi-adapter-config-up", Namespace="", IsNullable=false)]
     public partial class IscsiAdapterConfigUp : NaApi<IscsiAdapterConfigUpResult> {
+        private string IscsiAdapterField;
         /// <summary>
         /// Adapter name is sent as given; nothing here rejects null or empty values.
         /// </summary>
-        [System.Xml.Serialization.XmlElement("iscsi-adapter", typeof(string))]
+        [global::System.Xml.Serialization.XmlElement("iscsi-adapter", typeof(string))]
         public string IscsiAdapter
         {
             get { return IscsiAdapterField; }
@@ -16,7 +17,7 @@ namespace GaldaLor.Filer.Iscsi {
         }
     }
 
-    [System.Xml.Serialization.XmlRootAttribute("results", Namespace="", IsNullable=false)]
+    [global::System.Xml.Serialization.XmlRootAttribute("results", Namespace="", IsNullable=false)]
     public class IscsiAdapterConfigUpResult : ApiResult {
     }
 }

@@ -3,23 +3,26 @@ using System.Xml;
 using System.Xml.Serialization;
 
 namespace GaldaLor.Filer.Iscsi {
-    [System.Xml.Serialization.XmlRootAttribute("iscsi-isns-get-info", Namespace="", IsNullable=false)]
+    [global::System.Xml.Serialization.XmlRootAttribute("iscsi-isns-get-info", Namespace="", IsNullable=false)]
     public class IscsiIsnsGetInfo : NaApi<IscsiIsnsGetInfoResult> {
     }
 
-    [System.Xml.Serialization.XmlRootAttribute("results", Namespace="", IsNullable=false)]
+    [global::System.Xml.Serialization.XmlRootAttribute("results", Namespace="", IsNullable=false)]
     public partial class IscsiIsnsGetInfoResult : ApiResult {
+        private bool? IsIsnsEnabledField;
+        private string IsnsEntityIdField;
+        private string IsnsIpAddrField;
         /// <summary>
         /// Null here means the element was missing, which differs from false.
         /// </summary>
-        [System.Xml.Serialization.XmlElement("is-isns-enabled")]
+        [global::System.Xml.Serialization.XmlElement("is-isns-enabled")]
         public bool? IsIsnsEnabled
         {
             get { return IsIsnsEnabledField; }
             set { IsIsnsEnabledField = value; }
         }
     
-        [System.Xml.Serialization.XmlElement("isns-entity-id", typeof(string))]
+        [global::System.Xml.Serialization.XmlElement("isns-entity-id", typeof(string))]
         public string IsnsEntityId
         {
             get { return IsnsEntityIdField; }
@@ -30,7 +33,7 @@ namespace GaldaLor.Filer.Iscsi {
         /// Address kept as text and not parsed into an IP type, so any format passes through
         /// unchanged.
         /// </summary>
-        [System.Xml.Serialization.XmlElement("isns-ip-addr", typeof(string))]
+        [global::System.Xml.Serialization.XmlElement("isns-ip-addr", typeof(string))]
         public string IsnsIpAddr
         {
             get { return IsnsIpAddrField; }

@@ -3,12 +3,13 @@ using System.Xml;
 using System.Xml.Serialization;
 
 namespace GaldaLor.Filer.Iscsi {
-    [System.Xml.Serialization.XmlRootAttribute("iscsi-tpgroup-destroy", Namespace="", IsNullable=false)]
+    [global::System.Xml.Serialization.XmlRootAttribute("iscsi-tpgroup-destroy", Namespace="", IsNullable=false)]
     public partial class IscsiTpgroupDestroy : NaApi<IscsiTpgroupDestroyResult> {
+        private int? TpgroupTagField;
         /// <summary>
         /// Nullable int; the setter only stores the value and raises no Specified flag.
         /// </summary>
-        [System.Xml.Serialization.XmlElement("tpgroup-tag")]
+        [global::System.Xml.Serialization.XmlElement("tpgroup-tag")]
         public int? TpgroupTag
         {
             get { return TpgroupTagField; }
@@ -16,7 +17,7 @@ namespace GaldaLor.Filer.Iscsi {
         }
     }
 
-    [System.Xml.Serialization.XmlRootAttribute("results", Namespace="", IsNullable=false)]
+    [global::System.Xml.Serialization.XmlRootAttribute("results", Namespace="", IsNullable=false)]
     public class IscsiTpgroupDestroyResult : ApiResult {
     }
 }

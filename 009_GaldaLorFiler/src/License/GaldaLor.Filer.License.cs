@@ -1,6 +1,8 @@
 namespace GaldaLor.Filer.License {
     [global::System.Xml.Serialization.XmlRootAttribute("license-list-info")]
     public partial class LicenseListInfo : global::GaldaLor.NaApi<LicenseListInfoResult> {
+        private global::System.Nullable<bool> HideCodeField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool HideCodeSpecified;
         /// <summary>
         /// Assigning HideCode, even to null, sets HideCodeSpecified to true. Nothing here sets it
         /// back.
@@ -19,6 +21,7 @@ namespace GaldaLor.Filer.License {
 
     [global::System.Xml.Serialization.XmlRootAttribute("results")]
     public partial class LicenseListInfoResult : global::GaldaLor.ApiResult {
+        private LicenseInfo[] LicensesField;
         /// <summary>
         /// Licences arrive as &lt;license-info&gt; items inside &lt;licenses&gt;. Expect null when
         /// the wrapper is absent.
@@ -37,6 +40,7 @@ namespace GaldaLor.Filer.License {
 
     [global::System.Xml.Serialization.XmlRootAttribute("license-add")]
     public partial class LicenseAdd : global::GaldaLor.NaApi<LicenseAddResult> {
+        private string CodeField;
         /// <summary>
         /// The code travels as plain element text in the request. LicenseAddResult adds no members
         /// to ApiResult.

@@ -1,15 +1,35 @@
 namespace GaldaLor.Filer.License
 {
     using System;
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     using GaldaLor;
 
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("engine", "version0.1")]
-    [System.SerializableAttribute()]
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Xml.Serialization.XmlRootAttribute("license-info", Namespace="", IsNullable=false)]
+    [global::System.CodeDom.Compiler.GeneratedCodeAttribute("engine", "version0.1")]
+    [global::System.SerializableAttribute()]
+    [global::System.Diagnostics.DebuggerStepThroughAttribute()]
+    [global::System.ComponentModel.DesignerCategoryAttribute("code")]
+    [global::System.Xml.Serialization.XmlRootAttribute("license-info", Namespace="", IsNullable=false)]
     public partial class LicenseInfo : NaSerializable {
+        private string CodeField;
+        private long? CountField;
+        private long? ExpirationTimestampField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ExpirationTimestampSpecified;
+        private long? InstallationTimestampField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool InstallationTimestampSpecified;
+        private bool? IsAutoEnabledField;
+        private bool? IsDemoField;
+        private bool? IsExpiredField;
+        private bool? IsLicensedField;
+        private bool? IsSiteField;
+        private long? LengthField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool LengthSpecified;
+        private long? NodeCountField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool NodeCountSpecified;
+        private string[] PackageListField;
+        private string PlatformField;
+        private string ServiceField;
+        private long? StorageCountField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool StorageCountSpecified;
         [XmlElement("code", typeof(string))]
         public  string Code {  get { return this.CodeField; } set { this.CodeField = value; } }
         [XmlElement("count", typeof(long?))]

@@ -3,12 +3,13 @@ using System.Xml;
 using System.Xml.Serialization;
 
 namespace GaldaLor.Filer.License {
-    [System.Xml.Serialization.XmlRootAttribute("license-delete", Namespace="", IsNullable=false)]
+    [global::System.Xml.Serialization.XmlRootAttribute("license-delete", Namespace="", IsNullable=false)]
     public partial class LicenseDelete : NaApi<LicenseDeleteResult> {
+        private string ServiceField;
         /// <summary>
         /// Service name is sent as given; nothing here rejects null or empty values.
         /// </summary>
-        [System.Xml.Serialization.XmlElement("service", typeof(string))]
+        [global::System.Xml.Serialization.XmlElement("service", typeof(string))]
         public string Service
         {
             get { return ServiceField; }
@@ -16,7 +17,7 @@ namespace GaldaLor.Filer.License {
         }
     }
 
-    [System.Xml.Serialization.XmlRootAttribute("results", Namespace="", IsNullable=false)]
+    [global::System.Xml.Serialization.XmlRootAttribute("results", Namespace="", IsNullable=false)]
     public class LicenseDeleteResult : ApiResult {
     }
 }

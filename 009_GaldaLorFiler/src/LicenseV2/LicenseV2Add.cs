@@ -5,6 +5,7 @@ namespace GaldaLor.Filer.LicenseV2
     [XmlRoot("license-v2-add")]
     public partial class LicenseV2Add : NaApi<LicenseV2AddResult>
     {
+        private string[] CodesField;
         /// <summary>
         /// Each code becomes its own license-code-v2 element inside codes.
         /// </summary>

@@ -5,6 +5,8 @@ namespace GaldaLor.Filer.LicenseV2
     [XmlRoot("results")]
     public partial class LicenseV2AddResult : ApiResult
     {
+        private LicenseV2Result[] LicenseV2FailureListField;
+        private LicenseV2Added[] LicenseV2SuccessListField;
         /// <summary>
         /// Failures and successes arrive in separate lists. Either stays null when its wrapper
         /// element is absent, so check both.

@@ -5,6 +5,7 @@ namespace GaldaLor.Filer.LicenseV2
     [XmlRoot("license-v2-delete")]
     public partial class LicenseV2Delete : NaApi<LicenseV2DeleteResult>
     {
+        private string PackageField;
         /// <summary>
         /// A null package leaves the element out of the request.
         /// </summary>

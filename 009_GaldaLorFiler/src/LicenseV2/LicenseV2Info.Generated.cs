@@ -5,14 +5,23 @@ namespace GaldaLor.Filer.LicenseV2
     using GaldaLor;
 	
 	
-    [System.Xml.Serialization.XmlRoot("license-v2-info")]
+    [global::System.Xml.Serialization.XmlRoot("license-v2-info")]
     public partial class LicenseV2Info : NaSerializable
     {
+        private string SerialNumberField;
+        private string TypeField;
+        private string CustomerIdField;
+        private string DescriptionField;
+        private int ExpirationTimeField;
+        private bool? LegacyField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool LegacySpecified;
+        private string OwnerField;
+        private string PackageField;
         /// <summary>
         /// A license record that derives from NaSerializable rather than NaApi, so it has no result
         /// type of its own.
         /// </summary>
-        [System.Xml.Serialization.XmlElement("customer-id")]
+        [global::System.Xml.Serialization.XmlElement("customer-id")]
         public string CustomerId
         {
             get
@@ -25,7 +34,7 @@ namespace GaldaLor.Filer.LicenseV2
             }
         }
         
-        [System.Xml.Serialization.XmlElement("description")]
+        [global::System.Xml.Serialization.XmlElement("description")]
         public string Description
         {
             get
@@ -42,7 +51,7 @@ namespace GaldaLor.Filer.LicenseV2
         /// ExpirationTime is a non-nullable int. A missing expiration-time element leaves it at 0,
         /// so 0 cannot be told apart from a missing value.
         /// </summary>
-        [System.Xml.Serialization.XmlElement("expiration-time")]
+        [global::System.Xml.Serialization.XmlElement("expiration-time")]
         public int ExpirationTime
         {
             get
@@ -55,7 +64,7 @@ namespace GaldaLor.Filer.LicenseV2
             }
         }
         
-        [System.Xml.Serialization.XmlElement("legacy")]
+        [global::System.Xml.Serialization.XmlElement("legacy")]
         public bool? Legacy
         {
             get
@@ -71,7 +80,7 @@ namespace GaldaLor.Filer.LicenseV2
             }
         }
         
-        [System.Xml.Serialization.XmlElement("owner")]
+        [global::System.Xml.Serialization.XmlElement("owner")]
         public string Owner
         {
             get
@@ -84,7 +93,7 @@ namespace GaldaLor.Filer.LicenseV2
             }
         }
         
-        [System.Xml.Serialization.XmlElement("package")]
+        [global::System.Xml.Serialization.XmlElement("package")]
         public string Package
         {
             get
@@ -97,7 +106,7 @@ namespace GaldaLor.Filer.LicenseV2
             }
         }
         
-        [System.Xml.Serialization.XmlElement("serial-number")]
+        [global::System.Xml.Serialization.XmlElement("serial-number")]
         public string SerialNumber
         {
             get
@@ -110,7 +119,7 @@ namespace GaldaLor.Filer.LicenseV2
             }
         }
         
-        [System.Xml.Serialization.XmlElement("type")]
+        [global::System.Xml.Serialization.XmlElement("type")]
         public string Type
         {
             get

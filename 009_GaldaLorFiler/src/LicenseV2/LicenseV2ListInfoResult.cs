@@ -9,6 +9,7 @@ namespace GaldaLor.Filer.LicenseV2
     [XmlRootAttribute("results")]
     public partial class LicenseV2ListInfoResult : ApiResult
     {
+        private LicenseV2Info[] LicensesField;
         #region Properties
         /// <summary>
         /// <para>The list of license information.</para>

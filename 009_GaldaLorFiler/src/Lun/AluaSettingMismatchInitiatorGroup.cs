@@ -1,7 +1,6 @@
 namespace GaldaLor.Filer.Lun {
 using System;
-using System.Xml.Serialization;
-using GaldaLor.Filer.NaServer;
+using global::System.Xml.Serialization;
 using GaldaLor;
 
 /// <summary>
@@ -26,12 +25,12 @@ public class AluaSettingMismatchInitiatorGroup: NaSerializable {
     /// &lt;&sol;b&gt;
     /// </summary>
   [XmlElement("local-alua-is-enabled")]
-    public System.Nullable<bool> LocalAluaIsEnabled { get; set; }
+    public global::System.Nullable<bool> LocalAluaIsEnabled { get; set; }
 
     /// <summary>
     /// &lt;b&gt;Obsolete: This output element is no longer supported.
     /// &lt;&sol;b&gt;
     /// </summary>
   [XmlElement("partner-alua-is-enabled")]
-    public System.Nullable<bool> PartnerAluaIsEnabled { get; set; }
+    public global::System.Nullable<bool> PartnerAluaIsEnabled { get; set; }
 } }

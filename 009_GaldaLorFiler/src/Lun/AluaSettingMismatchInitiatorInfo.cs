@@ -6,6 +6,9 @@ namespace GaldaLor.Filer.Lun
     [XmlRoot("alua-setting-mismatch-initiator-info")]
     public partial class AluaSettingMismatchInitiatorInfo : NaSerializable
     {
+        private Nullable<bool> AluaIsEnabledField;
+        private string InitiatorGroupNameField;
+        private string InitiatorNameField;
         /// <summary>
         /// Element text must be an XML boolean (true, false, 1 or 0). Any other text fails
         /// deserialization.

@@ -9,6 +9,8 @@ namespace GaldaLor.Filer.Lun
     [XmlRootAttribute("conflicting-map-info")]
     public partial class ConflictingMapInfo : NaSerializable
     {
+        private string InitiatorNameField;
+        private global::System.Nullable<long> LunIdField;
         #region Properties
         /// <summary>
         /// <para>An igroup that other igroups conflicted with.</para>
@@ -28,7 +30,7 @@ namespace GaldaLor.Filer.Lun
         /// <para>The igroup and LUN mapping identifier that conflicted with another.</para>
         /// </summary>
         [XmlElement("lun-id")]
-        public System.Nullable<long> LunId 
+        public global::System.Nullable<long> LunId 
         { 
             get { return this.LunIdField; }
             set 

@@ -1,18 +1,18 @@
 namespace GaldaLor.Filer.Lun {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     using GaldaLor;
 
     /// <summary>
     /// Sets the serial number of the LUN at Path. The reply class holds nothing beyond ApiResult,
     /// so success or failure is read from there.
     /// </summary>
-    [System.Xml.Serialization.XmlRootAttribute("lun-set-serial-number")]
+    [global::System.Xml.Serialization.XmlRootAttribute("lun-set-serial-number")]
     public class LunSetSerialNumber : GaldaLor.NaApi<GaldaLor.Filer.Lun.LunSetSerialNumberResult> {
         private string pathField;
 
         private string serialNumberField;
         
-        [System.Xml.Serialization.XmlElementAttribute("path")]
+        [global::System.Xml.Serialization.XmlElementAttribute("path")]
         public string Path {
             get {
                 return this.pathField;
@@ -22,7 +22,7 @@ namespace GaldaLor.Filer.Lun {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("serial-number")]
+        [global::System.Xml.Serialization.XmlElementAttribute("serial-number")]
         public string SerialNumber {
             get {
                 return this.serialNumberField;
@@ -33,18 +33,18 @@ namespace GaldaLor.Filer.Lun {
         }
     }
     
-    [System.Xml.Serialization.XmlRootAttribute("results")]
+    [global::System.Xml.Serialization.XmlRootAttribute("results")]
     public class LunSetSerialNumberResult : GaldaLor.ApiResult {
     }
     
     /// <summary>
     /// Asks for the occupied size of the LUN at Path. A null Path is left out of the request.
     /// </summary>
-    [System.Xml.Serialization.XmlRootAttribute("lun-get-occupied-size")]
+    [global::System.Xml.Serialization.XmlRootAttribute("lun-get-occupied-size")]
     public class LunGetOccupiedSize : GaldaLor.NaApi<GaldaLor.Filer.Lun.LunGetOccupiedSizeResult> {
         private string pathField;
         
-        [System.Xml.Serialization.XmlElementAttribute("path")]
+        [global::System.Xml.Serialization.XmlElementAttribute("path")]
         public string Path {
             get {
                 return this.pathField;
@@ -55,16 +55,16 @@ namespace GaldaLor.Filer.Lun {
         }
     }
     
-    [System.Xml.Serialization.XmlRootAttribute("results")]
+    [global::System.Xml.Serialization.XmlRootAttribute("results")]
     public class LunGetOccupiedSizeResult : GaldaLor.ApiResult {
         /// <summary>
         /// Read as an xs:decimal, which holds whole numbers far past the range of long. Null when
         /// the reply has no occupied-size element.
         /// </summary>
-        private System.Nullable<decimal> occupiedSizeField;
+        private global::System.Nullable<decimal> occupiedSizeField;
         
-        [System.Xml.Serialization.XmlElementAttribute("occupied-size")]
-        public System.Nullable<decimal> OccupiedSize {
+        [global::System.Xml.Serialization.XmlElementAttribute("occupied-size")]
+        public global::System.Nullable<decimal> OccupiedSize {
             get {
                 return this.occupiedSizeField;
             }
@@ -77,11 +77,11 @@ namespace GaldaLor.Filer.Lun {
     /// <summary>
     /// Reads the comment on the LUN at Path.
     /// </summary>
-    [System.Xml.Serialization.XmlRootAttribute("lun-get-comment")]
+    [global::System.Xml.Serialization.XmlRootAttribute("lun-get-comment")]
     public class LunGetComment : GaldaLor.NaApi<GaldaLor.Filer.Lun.LunGetCommentResult> {
         private string pathField;
         
-        [System.Xml.Serialization.XmlElementAttribute("path")]
+        [global::System.Xml.Serialization.XmlElementAttribute("path")]
         public string Path {
             get {
                 return this.pathField;
@@ -92,14 +92,14 @@ namespace GaldaLor.Filer.Lun {
         }
     }
     
-    [System.Xml.Serialization.XmlRootAttribute("results")]
+    [global::System.Xml.Serialization.XmlRootAttribute("results")]
     public class LunGetCommentResult : GaldaLor.ApiResult {
         /// <summary>
         /// Null means the comment element was missing. An empty element reads as an empty string.
         /// </summary>
         private string commentField;
         
-        [System.Xml.Serialization.XmlElementAttribute("comment")]
+        [global::System.Xml.Serialization.XmlElementAttribute("comment")]
         public string Comment {
             get {
                 return this.commentField;
@@ -113,11 +113,11 @@ namespace GaldaLor.Filer.Lun {
     /// <summary>
     /// Holds a single path. A null Path serializes as an empty lun-clone-lists-info element.
     /// </summary>
-    [System.Xml.Serialization.XmlRootAttribute("lun-clone-lists-info")]
+    [global::System.Xml.Serialization.XmlRootAttribute("lun-clone-lists-info")]
     public class LunCloneListsInfo : GaldaLor.NaSerializable {
         private string pathField;
         
-        [System.Xml.Serialization.XmlElementAttribute("path")]
+        [global::System.Xml.Serialization.XmlElementAttribute("path")]
         public string Path {
             get {
                 return this.pathField;
@@ -132,7 +132,7 @@ namespace GaldaLor.Filer.Lun {
     /// All three parts are strings, so Isid and Tpgtag keep whatever formatting the reply used.
     /// Compare them as text, not as numbers.
     /// </summary>
-    [System.Xml.Serialization.XmlRootAttribute("iscsi-pr-nexus")]
+    [global::System.Xml.Serialization.XmlRootAttribute("iscsi-pr-nexus")]
     public class IscsiPrNexus : GaldaLor.NaSerializable {
         private string initiatorField;
 
@@ -140,7 +140,7 @@ namespace GaldaLor.Filer.Lun {
 
         private string tpgtagField;
         
-        [System.Xml.Serialization.XmlElementAttribute("initiator")]
+        [global::System.Xml.Serialization.XmlElementAttribute("initiator")]
         public string Initiator {
             get {
                 return this.initiatorField;
@@ -150,7 +150,7 @@ namespace GaldaLor.Filer.Lun {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("isid")]
+        [global::System.Xml.Serialization.XmlElementAttribute("isid")]
         public string Isid {
             get {
                 return this.isidField;
@@ -160,7 +160,7 @@ namespace GaldaLor.Filer.Lun {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("tpgtag")]
+        [global::System.Xml.Serialization.XmlElementAttribute("tpgtag")]
         public string Tpgtag {
             get {
                 return this.tpgtagField;
@@ -175,7 +175,7 @@ namespace GaldaLor.Filer.Lun {
     /// The local and partner OS types are separate elements. Either can be null without the other,
     /// and they need not match.
     /// </summary>
-    [System.Xml.Serialization.XmlRootAttribute("conflicting-initiator-info")]
+    [global::System.Xml.Serialization.XmlRootAttribute("conflicting-initiator-info")]
     public class ConflictingInitiatorInfo : GaldaLor.NaSerializable {
         private string initiatorLocalOsTypeField;
 
@@ -183,7 +183,7 @@ namespace GaldaLor.Filer.Lun {
 
         private string initiatorPartnerOsTypeField;
         
-        [System.Xml.Serialization.XmlElementAttribute("initiator-local-os-type")]
+        [global::System.Xml.Serialization.XmlElementAttribute("initiator-local-os-type")]
         public string InitiatorLocalOsType {
             get {
                 return this.initiatorLocalOsTypeField;
@@ -193,7 +193,7 @@ namespace GaldaLor.Filer.Lun {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("initiator-name")]
+        [global::System.Xml.Serialization.XmlElementAttribute("initiator-name")]
         public string InitiatorName {
             get {
                 return this.initiatorNameField;
@@ -203,7 +203,7 @@ namespace GaldaLor.Filer.Lun {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("initiator-partner-os-type")]
+        [global::System.Xml.Serialization.XmlElementAttribute("initiator-partner-os-type")]
         public string InitiatorPartnerOsType {
             get {
                 return this.initiatorPartnerOsTypeField;

@@ -3,14 +3,15 @@ namespace GaldaLor.Filer.Lun {
     
     /// <summary>Request class for lun-get-vdisk-attributes</summary>
     /// <seealso cref="LunGetVdiskAttributesResult"/>
-    [System.Xml.Serialization.XmlRootAttribute("lun-get-vdisk-attributes")]
+    [global::System.Xml.Serialization.XmlRootAttribute("lun-get-vdisk-attributes")]
     public partial class LunGetVdiskAttributes : GaldaLor.NaApi<GaldaLor.Filer.Lun.LunGetVdiskAttributesResult> {
+        private string SerialNumberField;
         
         /// <summary>
         /// The serial number is the only input. A null value leaves the request root with no
         /// children.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("serial-number")]
+        [global::System.Xml.Serialization.XmlElementAttribute("serial-number")]
         public string SerialNumber {
             get {
                 return this.SerialNumberField;
@@ -39,13 +40,16 @@ namespace GaldaLor.Filer.Lun {
     /// <para>
     /// "vdisk-snapshot-name": The name of the associated Data ONTAP snapshot.
     /// </para></summary>
-    [System.Xml.Serialization.XmlRootAttribute("results")]
+    [global::System.Xml.Serialization.XmlRootAttribute("results")]
     public partial class LunGetVdiskAttributesResult : GaldaLor.ApiResult {
+        private string FilerNameField;
+        private string PathField;
+        private string VdiskSnapshotNameField;
         
         ///<summary>
         /// Gets/Sets FilerName
         ///</summary>
-        [System.Xml.Serialization.XmlElementAttribute("filer-name")]
+        [global::System.Xml.Serialization.XmlElementAttribute("filer-name")]
         public string FilerName {
             // Each reply value is a string read by element name. An absent element leaves its
             // property untouched.
@@ -60,7 +64,7 @@ namespace GaldaLor.Filer.Lun {
         ///<summary>
         /// Gets/Sets Path
         ///</summary>
-        [System.Xml.Serialization.XmlElementAttribute("path")]
+        [global::System.Xml.Serialization.XmlElementAttribute("path")]
         public string Path {
             get {
                 return this.PathField;
@@ -73,7 +77,7 @@ namespace GaldaLor.Filer.Lun {
         ///<summary>
         /// Gets/Sets VdiskSnapshotName
         ///</summary>
-        [System.Xml.Serialization.XmlElementAttribute("vdisk-snapshot-name")]
+        [global::System.Xml.Serialization.XmlElementAttribute("vdisk-snapshot-name")]
         public string VdiskSnapshotName {
             get {
                 return this.VdiskSnapshotNameField;

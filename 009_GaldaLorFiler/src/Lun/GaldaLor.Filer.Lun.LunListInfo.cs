@@ -3,15 +3,19 @@ namespace GaldaLor.Filer.Lun {
     
     /// <summary>Request class for lun-list-info</summary>
     /// <seealso cref="LunListInfoResult"/>
-    [System.Xml.Serialization.XmlRootAttribute("lun-list-info")]
+    [global::System.Xml.Serialization.XmlRootAttribute("lun-list-info")]
     public partial class LunListInfo : GaldaLor.NaApi<GaldaLor.Filer.Lun.LunListInfoResult> {
+        private global::System.Nullable<bool> GetCloneBackingSnapshotField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool GetCloneBackingSnapshotSpecified;
+        private string PathField;
+        private string VolumeNameField;
         
         /// <summary>
         /// Unlike Path and VolumeName, this member records that it was assigned, through the
         /// Specified flag set in its setter.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("get-clone-backing-snapshot")]
-        public System.Nullable<bool> GetCloneBackingSnapshot {
+        [global::System.Xml.Serialization.XmlElementAttribute("get-clone-backing-snapshot")]
+        public global::System.Nullable<bool> GetCloneBackingSnapshot {
             get {
                 return this.GetCloneBackingSnapshotField;
             }
@@ -26,7 +30,7 @@ namespace GaldaLor.Filer.Lun {
         /// <summary>
         /// Path and volume-name narrow the listing. Left null, they are omitted from the request.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("path")]
+        [global::System.Xml.Serialization.XmlElementAttribute("path")]
         public string Path {
             get {
                 return this.PathField;
@@ -36,7 +40,7 @@ namespace GaldaLor.Filer.Lun {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("volume-name")]
+        [global::System.Xml.Serialization.XmlElementAttribute("volume-name")]
         public string VolumeName {
             get {
                 return this.VolumeNameField;
@@ -65,14 +69,17 @@ namespace GaldaLor.Filer.Lun {
     /// <para>
     /// "luns": List of LUNs that match the specified attributes.
     /// </para></summary>
-    [System.Xml.Serialization.XmlRootAttribute("results")]
+    [global::System.Xml.Serialization.XmlRootAttribute("results")]
     public partial class LunListInfoResult : GaldaLor.ApiResult {
+        private GaldaLor.Filer.Lun.LunInfo[] LunsField;
+        private global::System.Nullable<bool> AreVolsBusyField;
+        private global::System.Nullable<bool> AreVolsOnliningField;
         
         ///<summary>
         /// Gets/Sets AreVolsBusy
         ///</summary>
-        [System.Xml.Serialization.XmlElementAttribute("are-vols-busy")]
-        public System.Nullable<bool> AreVolsBusy {
+        [global::System.Xml.Serialization.XmlElementAttribute("are-vols-busy")]
+        public global::System.Nullable<bool> AreVolsBusy {
             get {
                 return this.AreVolsBusyField;
             }
@@ -84,8 +91,8 @@ namespace GaldaLor.Filer.Lun {
         ///<summary>
         /// Gets/Sets AreVolsOnlining
         ///</summary>
-        [System.Xml.Serialization.XmlElementAttribute("are-vols-onlining")]
-        public System.Nullable<bool> AreVolsOnlining {
+        [global::System.Xml.Serialization.XmlElementAttribute("are-vols-onlining")]
+        public global::System.Nullable<bool> AreVolsOnlining {
             get {
                 return this.AreVolsOnliningField;
             }
@@ -97,8 +104,8 @@ namespace GaldaLor.Filer.Lun {
         ///<summary>
         /// Gets/Sets Luns
         ///</summary>
-        [System.Xml.Serialization.XmlArray("luns")]
-        [System.Xml.Serialization.XmlArrayItem("lun-info")]
+        [global::System.Xml.Serialization.XmlArray("luns")]
+        [global::System.Xml.Serialization.XmlArrayItem("lun-info")]
         public GaldaLor.Filer.Lun.LunInfo[] Luns {
             // Matching LUNs are lun-info items under a luns wrapper. Check for null before
             // iterating.

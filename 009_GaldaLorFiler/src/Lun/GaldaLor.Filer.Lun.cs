@@ -1,6 +1,18 @@
 namespace GaldaLor.Filer.Lun {
     [global::System.Xml.Serialization.XmlRootAttribute("lun-stats-info")]
     public partial class LunStatsInfo : global::GaldaLor.NaSerializable {
+        private global::System.Nullable<long> BlockSizeField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool BlockSizeSpecified;
+        private global::System.Nullable<decimal> LastZeroedField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool LastZeroedSpecified;
+        private global::System.Nullable<decimal> OtherOpsField;
+        private string PathField;
+        private global::System.Nullable<decimal> ReadBlocksField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReadBlocksSpecified;
+        private global::System.Nullable<decimal> ReadOpsField;
+        private global::System.Nullable<decimal> WriteBlocksField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool WriteBlocksSpecified;
+        private global::System.Nullable<decimal> WriteOpsField;
         /// <summary>
         /// block-size, last-zeroed, read-blocks and write-blocks raise their Specified flag on
         /// every assignment, including null. other-ops, read-ops, write-ops and path have no such
@@ -96,6 +108,7 @@ namespace GaldaLor.Filer.Lun {
 
     [global::System.Xml.Serialization.XmlRootAttribute("lun-get-persistent-reservation-info")]
     public partial class LunGetPersistentReservationInfo : global::GaldaLor.NaApi<LunGetPersistentReservationInfoResult> {
+        private string PathField;
         /// <summary>
         /// The LUN is identified only by this path string, sent as given.
         /// </summary>
@@ -112,6 +125,7 @@ namespace GaldaLor.Filer.Lun {
 
     [global::System.Xml.Serialization.XmlRootAttribute("results")]
     public partial class LunGetPersistentReservationInfoResult : global::GaldaLor.ApiResult {
+        private PersistentReservationInfo[] PersistentReservationField;
         /// <summary>
         /// Reservations come back as &lt;persistent-reservation-info&gt; items under
         /// &lt;persistent-reservation&gt;. An absent wrapper can leave this null.
@@ -130,6 +144,8 @@ namespace GaldaLor.Filer.Lun {
 
     [global::System.Xml.Serialization.XmlRootAttribute("invalid-ostype-cfmode-setting-info")]
     public partial class InvalidOstypeCfmodeSettingInfo : global::GaldaLor.NaSerializable {
+        private string InitiatorGroupNameField;
+        private string InitiatorGroupOsTypeField;
         /// <summary>
         /// Pairs an initiator group name with the os-type reported for it. Both are plain strings.
         /// </summary>

@@ -1,15 +1,17 @@
 namespace GaldaLor.Filer.Lun
 {
     using System;
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     using GaldaLor;
 
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("engine", "version0.1")]
-    [System.SerializableAttribute()]
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Xml.Serialization.XmlRootAttribute("invalid-cfmode-setting-info", Namespace="", IsNullable=false)]
+    [global::System.CodeDom.Compiler.GeneratedCodeAttribute("engine", "version0.1")]
+    [global::System.SerializableAttribute()]
+    [global::System.Diagnostics.DebuggerStepThroughAttribute()]
+    [global::System.ComponentModel.DesignerCategoryAttribute("code")]
+    [global::System.Xml.Serialization.XmlRootAttribute("invalid-cfmode-setting-info", Namespace="", IsNullable=false)]
     public partial class InvalidCfmodeSettingInfo : NaSerializable {
+        private string LocalFcpCfmodeField;
+        private string PartnerFcpCfmodeField;
         [XmlElement("local-fcp-cfmode", typeof(string))]
         public  string LocalFcpCfmode {  get { return this.LocalFcpCfmodeField; } set { this.LocalFcpCfmodeField = value; } }
         [XmlElement("partner-fcp-cfmode", typeof(string))]

@@ -1,7 +1,6 @@
 namespace GaldaLor.Filer.Lun {
 using System;
-using System.Xml.Serialization;
-using GaldaLor.Filer.NaServer;
+using global::System.Xml.Serialization;
 using GaldaLor;
 
 /// <summary>Invalid Use Partner Cfmode setting on Initiator Group.</summary>
@@ -16,5 +15,5 @@ public class InvalidUsePartnerCfmodeSettingInfo: NaSerializable {
     /// If the option is false, this element is not returned.
     /// </summary>
   [XmlElement("is-use-partner-enabled")]
-    public System.Nullable<bool> IsUsePartnerEnabled { get; set; }
+    public global::System.Nullable<bool> IsUsePartnerEnabled { get; set; }
 } }

@@ -22,6 +22,9 @@ namespace GaldaLor.Filer.Lun {
 	/// </summary>
 	[XmlRoot("invalid-use-partner-ostype-setting-info")]
 	public partial class InvalidUsePartnerOstypeSettingInfo : NaSerializable {
+		private string InitiatorGroupNameField;
+		private string InitiatorGroupOsTypeField;
+		private bool? IsUsePartnerEnabledField;
 	
 		/// <summary>
 		/// The name of initiator group whose

@@ -1,10 +1,10 @@
 namespace GaldaLor.Filer.Lun
 {
-    using System;
-    using System.Xml;
-    using System.Xml.Serialization;
-    using System.IO;
-    using System.Net.Security;
+    using global::System;
+    using global::System.Xml;
+    using global::System.Xml.Serialization;
+    using global::System.IO;
+    using global::System.Net.Security;
 
     /// <summary>
     ///Deletes an attribute from a specified LUN.
@@ -26,6 +26,8 @@ namespace GaldaLor.Filer.Lun
     ///</remarks>
     [XmlRoot("lun-unset-attribute")]
     public partial class LunUnsetAttribute : NaApi<Filer.Lun.LunUnsetAttributeResult> {
+        private string NameField;
+        private string PathField;
     
         ///<summary>
         ///<para>
@@ -110,6 +112,9 @@ namespace GaldaLor.Filer.Lun
     ///</remarks>
     [XmlRoot("lun-online")]
     public partial class LunOnline : NaApi<LunOnlineResult> {
+        private Nullable<bool> ForceField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ForceSpecified;
+        private string PathField;
     
         ///<summary>
         ///<para>

@@ -9,6 +9,7 @@ namespace GaldaLor.Filer.Lun {
 	/// </summary>
 	[XmlRoot("lun-clear-persistent-reservation-info")]
 	public partial class LunClearPersistentReservationInfo : NaApi<LunClearPersistentReservationInfoResult> {
+		private string PathField;
 	
 		/// <summary>
 		/// Path to the LUN.

@@ -1,6 +1,6 @@
 namespace GaldaLor.Filer.Lun
 {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
  
 
     /// <summary>
@@ -14,6 +14,8 @@ namespace GaldaLor.Filer.Lun
     [XmlRoot("lun-clone-list-info")]
     public partial class LunCloneListInfo: NaApi<LunCloneListInfoResult>
     {
+        private string SnapshotField;
+        private string VolumeField;
         /// <summary>
         ///The snapshot to search for LUN clones.
         ///</summary>

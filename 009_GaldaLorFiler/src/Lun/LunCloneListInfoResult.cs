@@ -1,6 +1,6 @@
 namespace GaldaLor.Filer.Lun
 {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
  
 
     /// <summary>
@@ -17,6 +17,7 @@ namespace GaldaLor.Filer.Lun
     [XmlRoot("results")]
     public partial class LunCloneListInfoResult: ApiResult
     {
+        private LunCloneListsInfo[] LunCloneListField;
         /// <summary>
         ///A detailed status information list. Each entry represents one LUN clone.
         ///</summary>

@@ -5,6 +5,8 @@ namespace GaldaLor.Filer.Lun
   [XmlRoot("lun-clone-split-start")]
   public partial class LunCloneSplitStart : NaApi<GaldaLor.Filer.Lun.LunCloneSplitStartResult> 
   {
+    private bool? SpaceEfficientSplitDisabledField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool SpaceEfficientSplitDisabledSpecified;
     [XmlElement("path")]
     public string Path { get; set; }
     /// <summary>

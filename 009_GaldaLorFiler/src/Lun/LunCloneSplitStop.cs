@@ -5,6 +5,7 @@ namespace GaldaLor.Filer.Lun
     [XmlRoot("lun-clone-split-stop")]
     public partial class LunCloneSplitStop : NaApi<LunCloneSplitStopResult>
     {
+        private string PathField;
         /// <summary>
         /// <para>LUN pathname.</para>
         /// </summary>

@@ -3,6 +3,7 @@ using System.Xml.Serialization;
 namespace GaldaLor.Filer.Lun {
     [XmlRoot("lun-clone-start")]
     public partial class LunCloneStart : NaApi<LunCloneStartResult> {
+        private string PathField;
         /// <summary>
         /// This is the single argument. A null Path leaves the request element with no children.
         /// </summary>

@@ -5,6 +5,7 @@ namespace GaldaLor.Filer.Lun
     [XmlRoot("results")]
     public partial class LunCloneStatusListInfoResult : ApiResult
     {
+        private CloneStatusInfo[] CloneStatusField;
         /// <summary>
         /// The wrapper is clone-status and its items are clone-status-info. A missing wrapper gives
         /// null.

@@ -1,6 +1,6 @@
 namespace GaldaLor.Filer.Lun
 {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
  
 
     /// <summary>
@@ -19,6 +19,7 @@ namespace GaldaLor.Filer.Lun
     [XmlRoot("lun-clone-stop")]
     public partial class LunCloneStop: NaApi<LunCloneStopResult>
     {
+        private string PathField;
         /// <summary>
         ///The stream path on which to operate.
         ///</summary>

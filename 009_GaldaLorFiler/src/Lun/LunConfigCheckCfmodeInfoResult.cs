@@ -11,6 +11,11 @@ namespace GaldaLor.Filer.Lun
     [XmlRootAttribute("results")]
     public partial class LunConfigCheckCfmodeInfoResult : ApiResult
     {
+        private string FcpCfmodeField;
+        private InvalidCfmodeSettingInfo InvalidCfmodeSettingsField;
+        private InvalidOstypeCfmodeSettingInfo[] InvalidOstypeCfmodeSettingsField;
+        private InvalidUsePartnerCfmodeSettingInfo[] InvalidUsePartnerCfmodeSettingsField;
+        private InvalidUsePartnerOstypeSettingInfo[] InvalidUsePartnerOstypeSettingsField;
         #region Properties
         /// <summary>
         /// <para>FCP cfmode setting on target. Value will be one of partner,standby,dual_fabric,single_image, or non_cfmode. This element is set only when invalid-cfmode-settings is set to 'true'.</para>

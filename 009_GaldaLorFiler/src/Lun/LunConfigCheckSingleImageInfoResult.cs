@@ -5,6 +5,9 @@ namespace GaldaLor.Filer.Lun
     [XmlRoot("results")]
     public partial class LunConfigCheckSingleImageInfoResult : ApiResult
     {
+        private ConflictingInitiatorInfo[] ConflictingInitiatorsField;
+        private ConflictingMapInfo[] ConflictingMapsField;
+        private InvalidNodenameSettingInfo InvalidNodenameSettingsField;
         /// <summary>
         /// Each list is a wrapper holding repeated items, e.g. conflicting-maps containing
         /// conflicting-map-info elements. A missing wrapper leaves that array null.

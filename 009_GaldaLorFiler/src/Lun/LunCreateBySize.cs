@@ -73,13 +73,13 @@ namespace GaldaLor.Filer.Lun {
         /// <summary>
         /// Prefix stream size in bytes, held as a decimal so large 64-bit unsigned values fit.
         /// </summary>
-        private System.Nullable<decimal> PrefixSizeField;
+        private global::System.Nullable<decimal> PrefixSizeField;
         
         /// <summary>
         /// Prefix stream size (in bytes) of the LUN.
         /// </summary>
         [XmlElement("prefix-size")]
-        public System.Nullable<decimal> PrefixSize {
+        public global::System.Nullable<decimal> PrefixSize {
             get {
                 return this.PrefixSizeField;
             }
@@ -103,13 +103,13 @@ namespace GaldaLor.Filer.Lun {
         /// LUN size in bytes. Until it is assigned, SizeSpecified stays false and &lt;size&gt; is
         /// not sent at all.
         /// </summary>
-        private System.Nullable<decimal> SizeField;
+        private global::System.Nullable<decimal> SizeField;
         
         /// <summary>
         /// Size (in bytes) of the LUN.
         /// </summary>
         [XmlElement("size")]
-        public System.Nullable<decimal> Size {
+        public global::System.Nullable<decimal> Size {
             get {
                 return this.SizeField;
             }
@@ -128,7 +128,7 @@ namespace GaldaLor.Filer.Lun {
             set;
         }
 
-        private System.Nullable<bool> SpaceAllocationEnabledField;
+        private global::System.Nullable<bool> SpaceAllocationEnabledField;
         
         /// <summary>
         /// If &lt;is-space-allocation-enabled&gt; is specified as &quot;true&quot;
@@ -139,7 +139,7 @@ namespace GaldaLor.Filer.Lun {
         /// recommended.
         /// </summary>
         [XmlElement("space-allocation-enabled")]
-        public System.Nullable<bool> SpaceAllocationEnabled {
+        public global::System.Nullable<bool> SpaceAllocationEnabled {
             get {
                 return this.SpaceAllocationEnabledField;
             }
@@ -158,7 +158,7 @@ namespace GaldaLor.Filer.Lun {
             set;
         }
 
-        private System.Nullable<bool> SpaceReservationEnabledField;
+        private global::System.Nullable<bool> SpaceReservationEnabledField;
         
         /// <summary>
         /// If &lt;is-space-reservation-enabled&gt; is specified as
@@ -171,7 +171,7 @@ namespace GaldaLor.Filer.Lun {
         /// otherwise, the default is &quot;true&quot;.
         /// </summary>
         [XmlElement("space-reservation-enabled")]
-        public System.Nullable<bool> SpaceReservationEnabled {
+        public global::System.Nullable<bool> SpaceReservationEnabled {
             get {
                 return this.SpaceReservationEnabledField;
             }

@@ -11,11 +11,11 @@ namespace GaldaLor.Filer.Lun {
         /// <summary>
         /// Size the server reports for the created LUN. Null when &lt;actual-size&gt; is absent.
         /// </summary>
-        private System.Nullable<decimal> ActualSizeField;
+        private global::System.Nullable<decimal> ActualSizeField;
         
         /// <remarks/>
         [XmlElement("actual-size")]
-        public System.Nullable<decimal> ActualSize {
+        public global::System.Nullable<decimal> ActualSize {
             get {
                 return this.ActualSizeField;
             }

@@ -3,6 +3,11 @@ using System.Xml.Serialization;
 namespace GaldaLor.Filer.Lun {
     [XmlRoot("lun-create-clone")]
     public partial class LunCreateClone : NaApi<LunCreateCloneResult> {
+        private string ParentLunPathField;
+        private string ParentSnapField;
+        private string PathField;
+        private bool? SpaceReservationEnabledField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool SpaceReservationEnabledSpecified;
         /// <summary>
         /// Parent path and snapshot name together name the source. Neither is checked here, and a
         /// null one is omitted.

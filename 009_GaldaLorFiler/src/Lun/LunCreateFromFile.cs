@@ -93,7 +93,7 @@ namespace GaldaLor.Filer.Lun {
             }
         }
         
-        private System.Nullable<bool> SpaceAllocationEnabledField;
+        private global::System.Nullable<bool> SpaceAllocationEnabledField;
         
         /// <summary>
         /// If &lt;is-space-allocation-enabled&gt; is specified as &quot;true&quot;
@@ -104,7 +104,7 @@ namespace GaldaLor.Filer.Lun {
         /// recommended.
         /// </summary>
         [XmlElement("space-allocation-enabled")]
-        public System.Nullable<bool> SpaceAllocationEnabled {
+        public global::System.Nullable<bool> SpaceAllocationEnabled {
             get {
                 return this.SpaceAllocationEnabledField;
             }
@@ -124,7 +124,7 @@ namespace GaldaLor.Filer.Lun {
             set;
         }
 
-        private System.Nullable<bool> SpaceReservationEnabledField;
+        private global::System.Nullable<bool> SpaceReservationEnabledField;
         
         /// <summary>
         /// If &lt;is-space-reservation-enabled&gt; is specified as
@@ -137,7 +137,7 @@ namespace GaldaLor.Filer.Lun {
         /// otherwise, the default is &quot;true&quot;.
         /// </summary>
         [XmlElement("space-reservation-enabled")]
-        public System.Nullable<bool> SpaceReservationEnabled {
+        public global::System.Nullable<bool> SpaceReservationEnabled {
             get {
                 return this.SpaceReservationEnabledField;
             }

@@ -12,11 +12,11 @@ namespace GaldaLor.Filer.Lun {
         /// Size reported back after creation. Null when &lt;actual-size&gt; is absent from the
         /// response.
         /// </summary>
-        private System.Nullable<decimal> ActualSizeField;
+        private global::System.Nullable<decimal> ActualSizeField;
         
         /// <remarks/>
         [XmlElement("actual-size")]
-        public System.Nullable<decimal> ActualSize {
+        public global::System.Nullable<decimal> ActualSize {
             get {
                 return this.ActualSizeField;
             }

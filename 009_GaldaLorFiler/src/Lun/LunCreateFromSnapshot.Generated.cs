@@ -2,15 +2,20 @@
 
 namespace GaldaLor.Filer.Lun
 {
-    using System.Linq;
+    using global::System.Linq;
 
     using GaldaLor;
 	
 	
-    [System.Xml.Serialization.XmlRoot("lun-create-from-snapshot")]
+    [global::System.Xml.Serialization.XmlRoot("lun-create-from-snapshot")]
     public partial class LunCreateFromSnapshot : NaApi<LunCreateFromSnapshotResult>
     {
-        [System.Xml.Serialization.XmlElement("path")]
+        private string PathField;
+        private string SnapshotLunPathField;
+        private bool? SpaceReservationEnabledField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool SpaceReservationEnabledSpecified;
+        private string TypeField;
+        [global::System.Xml.Serialization.XmlElement("path")]
         public string Path
         {
             get
@@ -23,7 +28,7 @@ namespace GaldaLor.Filer.Lun
             }
         }
         
-        [System.Xml.Serialization.XmlElement("snapshot-lun-path")]
+        [global::System.Xml.Serialization.XmlElement("snapshot-lun-path")]
         public string SnapshotLunPath
         {
             get
@@ -36,7 +41,7 @@ namespace GaldaLor.Filer.Lun
             }
         }
         
-        [System.Xml.Serialization.XmlElement("space-reservation-enabled")]
+        [global::System.Xml.Serialization.XmlElement("space-reservation-enabled")]
         public bool? SpaceReservationEnabled
         {
             get
@@ -53,7 +58,7 @@ namespace GaldaLor.Filer.Lun
             }
         }
         
-        [System.Xml.Serialization.XmlElement("type")]
+        [global::System.Xml.Serialization.XmlElement("type")]
         public string Type
         {
             get
@@ -70,14 +75,15 @@ namespace GaldaLor.Filer.Lun
     ///<summary>
     ///  The result of executing lun-create-from-snapshot
     ///</summary>
-    [System.Xml.Serialization.XmlRoot("results")]
+    [global::System.Xml.Serialization.XmlRoot("results")]
     public partial class LunCreateFromSnapshotResult : GaldaLor.ApiResult
     {
+        private decimal? ActualSizeField;
         /// <summary>
         /// Every result class uses the same root element, results, so the type argument of NaApi
         /// picks this class. ActualSize stays null if the reply has no actual-size element.
         /// </summary>
-        [System.Xml.Serialization.XmlElement("actual-size")]
+        [global::System.Xml.Serialization.XmlElement("actual-size")]
         public decimal? ActualSize
         {
             get

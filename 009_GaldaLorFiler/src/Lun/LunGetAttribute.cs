@@ -1,6 +1,6 @@
 namespace GaldaLor.Filer.Lun
 {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
  
 
     /// <summary>
@@ -12,6 +12,8 @@ namespace GaldaLor.Filer.Lun
     [XmlRoot("lun-get-attribute")]
     public partial class LunGetAttribute: NaApi<LunGetAttributeResult>
     {
+        private string NameField;
+        private string PathField;
         /// <summary>
         ///Name of attribute
         ///</summary>

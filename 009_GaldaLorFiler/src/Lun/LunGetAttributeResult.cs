@@ -1,6 +1,6 @@
 namespace GaldaLor.Filer.Lun
 {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
  
 
     /// <summary>
@@ -15,6 +15,7 @@ namespace GaldaLor.Filer.Lun
     [XmlRoot("results")]
     public partial class LunGetAttributeResult: ApiResult
     {
+        private string ValueField;
         /// <summary>
         ///Value of attribute
         ///</summary>

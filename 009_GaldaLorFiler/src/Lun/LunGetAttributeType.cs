@@ -1,6 +1,5 @@
 namespace GaldaLor.Filer.Lun
 {
     using GaldaLor;
-    using System.Xml.Serialization;
-    using GaldaLor.Generator;
+    using global::System.Xml.Serialization;
 }

@@ -3,6 +3,7 @@ using System.Xml.Serialization;
 namespace GaldaLor.Filer.Lun {
     [XmlRoot("lun-get-inquiry-info")]
     public partial class LunGetInquiryInfo : NaApi<LunGetInquiryInfoResult> {
+        private string InitiatorGroupNameField;
         /// <summary>
         /// The only input is an initiator group name. The reply's three fields are plain strings.
         /// </summary>
@@ -19,6 +20,9 @@ namespace GaldaLor.Filer.Lun {
 
     [XmlRoot("results")]
     public partial class LunGetInquiryInfoResult : ApiResult {
+        private string FirmwareRevisionField;
+        private string ProductIdField;
+        private string VendorIdField;
         /// <summary>
         /// Firmware revision, product id and vendor id come back as raw strings, with no trimming
         /// or parsing here.

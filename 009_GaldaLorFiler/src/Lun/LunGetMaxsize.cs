@@ -1,8 +1,7 @@
 namespace GaldaLor.Filer.Lun {
 using System;
-using System.IO;
-using System.Xml.Serialization;
-using GaldaLor.Filer.NaServer;
+using global::System.IO;
+using global::System.Xml.Serialization;
 using GaldaLor;
 
 /// <summary>
@@ -42,7 +41,7 @@ public class LunGetMaxsizeResult: ApiResult {
     /// snapshots and LUN clones.
     /// </summary>
   [XmlElement("with-complete-snapshot-reserve")]
-    public System.Nullable<decimal> WithCompleteSnapshotReserve { get; set; }
+    public global::System.Nullable<decimal> WithCompleteSnapshotReserve { get; set; }
 
     /// <summary>
     /// Specifies the maximum LUN size achievable when all free space from the
@@ -50,7 +49,7 @@ public class LunGetMaxsizeResult: ApiResult {
     /// the LUN's snapshots.
     /// </summary>
   [XmlElement("with-snapshot-reserve")]
-    public System.Nullable<decimal> WithSnapshotReserve { get; set; }
+    public global::System.Nullable<decimal> WithSnapshotReserve { get; set; }
 
     /// <summary>
     /// Specifies the maximum LUN size achievable when all free space from the
@@ -58,5 +57,5 @@ public class LunGetMaxsizeResult: ApiResult {
     /// snapshots remains unavailable to the LUN.
     /// </summary>
   [XmlElement("without-snapshot-reserve")]
-    public System.Nullable<decimal> WithoutSnapshotReserve { get; set; }
+    public global::System.Nullable<decimal> WithoutSnapshotReserve { get; set; }
 } }

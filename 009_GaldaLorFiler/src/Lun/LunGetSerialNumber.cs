@@ -5,6 +5,7 @@ namespace GaldaLor.Filer.Lun
     [XmlRoot("lun-get-serial-number")]
     public partial class LunGetSerialNumber : NaApi<LunGetSerialNumberResult>
     {
+        private string PathField;
         /// <summary>
         /// <para>LUN pathname.</para>
         /// </summary>

@@ -6,6 +6,7 @@ namespace GaldaLor.Filer.Lun
     [XmlRoot("results")]
     public partial class LunGetSerialNumberResult : ApiResult
     {
+        private string SerialNumberField;
         /// <summary>
         /// <para>LUN serial number.</para>
         ///

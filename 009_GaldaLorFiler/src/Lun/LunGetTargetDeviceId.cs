@@ -5,6 +5,7 @@ namespace GaldaLor.Filer.Lun
     [XmlRoot("lun-get-target-device-id")]
     public partial class LunGetTargetDeviceId : NaApi<LunGetTargetDeviceIdResult>
     {
+        private string LunSerialIdField;
         /// <summary>
         /// <para>Serial id (from metafile) of the LUN to look for.</para>
         /// </summary>

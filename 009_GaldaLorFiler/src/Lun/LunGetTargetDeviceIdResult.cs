@@ -6,6 +6,7 @@ namespace GaldaLor.Filer.Lun
     [XmlRoot("results")]
     public partial class LunGetTargetDeviceIdResult : ApiResult
     {
+        private string TargetDeviceIdField;
         /// <summary>
         /// <para>If found, mapped iSCSI target id, otherwise
         /// none.</para>

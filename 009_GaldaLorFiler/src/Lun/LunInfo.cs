@@ -7,6 +7,25 @@ namespace GaldaLor.Filer.Lun {
     /// <remarks/>
     [XmlRoot("lun-info")]
     public partial class LunInfo : NaSerializable {
+        private global::System.Nullable<bool> MappedField;
+        private string MultiprotocolTypeField;
+        private global::System.Nullable<bool> OnlineField;
+        private string AlignmentField;
+        private string PathField;
+        private global::System.Nullable<decimal> PrefixSizeField;
+        private global::System.Nullable<bool> ReadOnlyField;
+        private string SerialNumberField;
+        private string ShareStateField;
+        private global::System.Nullable<decimal> SizeField;
+        private global::System.Nullable<decimal> SizeUsedField;
+        private string BackingSnapshotField;
+        private global::System.Nullable<bool> StagingField;
+        private global::System.Nullable<decimal> SuffixSizeField;
+        private string UuidField;
+        private global::System.Nullable<int> BlockSizeField;
+        private string CloneBackingSnapshotField;
+        private global::System.Nullable<int> DeviceIdField;
+        private global::System.Nullable<bool> IsSpaceReservationEnabledField;
         
         /// <remarks/>
         [XmlElement("alignment")]
@@ -32,7 +51,7 @@ namespace GaldaLor.Filer.Lun {
         
         /// <remarks/>
         [XmlElement("block-size")]
-        public System.Nullable<int> BlockSize {
+        public global::System.Nullable<int> BlockSize {
             get {
                 return this.BlockSizeField;
             }
@@ -66,7 +85,7 @@ namespace GaldaLor.Filer.Lun {
         
         /// <remarks/>
         [XmlElement("device-id")]
-        public System.Nullable<int> DeviceId {
+        public global::System.Nullable<int> DeviceId {
             get {
                 return this.DeviceIdField;
             }
@@ -87,7 +106,7 @@ namespace GaldaLor.Filer.Lun {
 
         /// <remarks/>
         [XmlElement("is-space-reservation-enabled")]
-        public System.Nullable<bool> IsSpaceReservationEnabled {
+        public global::System.Nullable<bool> IsSpaceReservationEnabled {
             get {
                 return this.IsSpaceReservationEnabledField;
             }
@@ -108,7 +127,7 @@ namespace GaldaLor.Filer.Lun {
 
         /// <remarks/>
         [XmlElement("mapped")]
-        public System.Nullable<bool> Mapped {
+        public global::System.Nullable<bool> Mapped {
             get {
                 return this.MappedField;
             }
@@ -138,7 +157,7 @@ namespace GaldaLor.Filer.Lun {
         
         /// <remarks/>
         [XmlElement("online")]
-        public System.Nullable<bool> Online {
+        public global::System.Nullable<bool> Online {
             // Online has no matching Specified flag, so nothing but the value itself governs
             // whether <online> is written.
             get {
@@ -162,7 +181,7 @@ namespace GaldaLor.Filer.Lun {
         
         /// <remarks/>
         [XmlElement("prefix-size")]
-        public System.Nullable<decimal> PrefixSize {
+        public global::System.Nullable<decimal> PrefixSize {
             // Byte counts use decimal, so any 64-bit unsigned size fits without overflow, which
             // long could not guarantee.
             get {
@@ -183,7 +202,7 @@ namespace GaldaLor.Filer.Lun {
 
         /// <remarks/>
         [XmlElement("read-only")]
-        public System.Nullable<bool> ReadOnly {
+        public global::System.Nullable<bool> ReadOnly {
             get {
                 return this.ReadOnlyField;
             }
@@ -226,7 +245,7 @@ namespace GaldaLor.Filer.Lun {
         
         /// <remarks/>
         [XmlElement("size")]
-        public System.Nullable<decimal> Size {
+        public global::System.Nullable<decimal> Size {
             get {
                 return this.SizeField;
             }
@@ -247,7 +266,7 @@ namespace GaldaLor.Filer.Lun {
 
         /// <remarks/>
         [XmlElement("size-used")]
-        public System.Nullable<decimal> SizeUsed {
+        public global::System.Nullable<decimal> SizeUsed {
             get {
                 return this.SizeUsedField;
             }
@@ -266,7 +285,7 @@ namespace GaldaLor.Filer.Lun {
 
         /// <remarks/>
         [XmlElement("staging")]
-        public System.Nullable<bool> Staging {
+        public global::System.Nullable<bool> Staging {
             get {
                 return this.StagingField;
             }
@@ -278,7 +297,7 @@ namespace GaldaLor.Filer.Lun {
         
         /// <remarks/>
         [XmlElement("suffix-size")]
-        public System.Nullable<decimal> SuffixSize {
+        public global::System.Nullable<decimal> SuffixSize {
             get {
                 return this.SuffixSizeField;
             }

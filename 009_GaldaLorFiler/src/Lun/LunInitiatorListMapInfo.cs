@@ -5,6 +5,7 @@ namespace GaldaLor.Filer.Lun
     [XmlRoot("lun-initiator-list-map-info")]
     public partial class LunInitiatorListMapInfo : NaApi<LunInitiatorListMapInfoResult>
     {
+        private string InitiatorField;
         /// <summary>
         /// A null initiator leaves this element out of the request entirely.
         /// </summary>

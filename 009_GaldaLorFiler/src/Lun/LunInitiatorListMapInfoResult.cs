@@ -5,6 +5,7 @@ namespace GaldaLor.Filer.Lun
     [XmlRoot("results")]
     public partial class LunInitiatorListMapInfoResult : ApiResult
     {
+        private LunMapInfo[] LunMapsField;
         /// <summary>
         /// Stays null, not empty, when the reply has no lun-maps element.
         /// </summary>

@@ -23,6 +23,7 @@ namespace GaldaLor.Filer.Lun
     [XmlRootAttribute("lun-initiator-logged-in")]
     public partial class LunInitiatorLoggedIn : NaApi<LunInitiatorLoggedInResult>
     {
+        private string InitiatorField;
         #region Properties
         /// <summary>
         /// <para>The local igroup or initiator group name.</para>

@@ -11,13 +11,14 @@ namespace GaldaLor.Filer.Lun
     [XmlRootAttribute("results")]
     public partial class LunInitiatorLoggedInResult : ApiResult
     {
+        private global::System.Nullable<bool> IsLoggedInField;
         #region Properties
         /// <summary>
         /// <para>Indicates whether the initiator or igroup is logged onto a LUN when
         /// true. </para>
         /// </summary>
         [XmlElement("is-logged-in")]
-        public System.Nullable<bool> IsLoggedIn 
+        public global::System.Nullable<bool> IsLoggedIn 
         { 
             get { return this.IsLoggedInField; }
             set 

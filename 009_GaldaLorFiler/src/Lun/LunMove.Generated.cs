@@ -5,14 +5,16 @@ namespace GaldaLor.Filer.Lun
     using GaldaLor;
 	
 	
-    [System.Xml.Serialization.XmlRoot("lun-move")]
+    [global::System.Xml.Serialization.XmlRoot("lun-move")]
     public partial class LunMove : NaApi<LunMoveResult>
     {
+        private string NewPathField;
+        private string PathField;
         /// <summary>
         /// The element names fix the wire format: new-path and path, not the property names. A null
         /// string is left out of the request rather than sent empty.
         /// </summary>
-        [System.Xml.Serialization.XmlElement("new-path")]
+        [global::System.Xml.Serialization.XmlElement("new-path")]
         public string NewPath
         {
             get
@@ -25,7 +27,7 @@ namespace GaldaLor.Filer.Lun
             }
         }
         
-        [System.Xml.Serialization.XmlElement("path")]
+        [global::System.Xml.Serialization.XmlElement("path")]
         public string Path
         {
             get
@@ -42,7 +44,7 @@ namespace GaldaLor.Filer.Lun
     ///<summary>
     ///  The result of executing lun-move
     ///</summary>
-    [System.Xml.Serialization.XmlRoot("results")]
+    [global::System.Xml.Serialization.XmlRoot("results")]
     public partial class LunMoveResult : GaldaLor.ApiResult
     {
     }

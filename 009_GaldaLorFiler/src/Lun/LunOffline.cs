@@ -21,6 +21,7 @@ namespace GaldaLor.Filer.Lun
     [XmlRootAttribute("lun-offline")]
     public partial class LunOffline : NaApi<LunOfflineResult>
     {
+        private string PathField;
         #region Properties
         /// <summary>
         /// <para>LUN file path.</para>

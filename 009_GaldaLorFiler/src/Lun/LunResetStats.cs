@@ -1,6 +1,6 @@
 namespace GaldaLor.Filer.Lun
 {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
  
 
     /// <summary>
@@ -10,6 +10,7 @@ namespace GaldaLor.Filer.Lun
     [XmlRoot("lun-reset-stats")]
     public partial class LunResetStats: NaApi<LunResetStatsResult>
     {
+        private string PathField;
         /// <summary>
         ///Full path name of LUN.
         ///</summary>

@@ -3,6 +3,10 @@ using System.Xml.Serialization;
 namespace GaldaLor.Filer.Lun {
     [XmlRoot("lun-resize")]
     public partial class LunResize : NaApi<LunResizeResult> {
+        private bool? ForceField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ForceSpecified;
+        private string PathField;
+        private decimal? SizeField;
         [XmlElement("force")]
         public bool? Force {
             get {
@@ -37,6 +41,7 @@ namespace GaldaLor.Filer.Lun {
 
     [XmlRoot("results")]
     public partial class LunResizeResult : ApiResult {
+        private decimal? ActualSizeField;
         /// <summary>
         /// This is reported separately from the requested Size. Read the outcome from this value,
         /// not from the request.

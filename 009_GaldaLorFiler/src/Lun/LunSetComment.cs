@@ -5,6 +5,8 @@ namespace GaldaLor.Filer.Lun
     [XmlRoot("lun-set-comment")]
     public partial class LunSetComment : NaApi<LunSetCommentResult>
     {
+        private string CommentField;
+        private string PathField;
         /// <summary>
         /// A null string is left out of the request rather than sent as an empty element.
         /// </summary>

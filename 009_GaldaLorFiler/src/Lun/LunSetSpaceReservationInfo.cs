@@ -5,6 +5,8 @@ namespace GaldaLor.Filer.Lun
     [XmlRoot("lun-set-space-reservation-info")]
     public partial class LunSetSpaceReservationInfo : NaApi<LunSetSpaceReservationInfoResult>
     {
+        private bool? EnableField;
+        private string PathField;
         /// <summary>
         /// True turns space reservation on for the LUN at Path, and false turns it off. No
         /// Specified partner is set here.

@@ -1,15 +1,18 @@
 namespace GaldaLor.Filer.Lun
 {
     using System;
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     using GaldaLor;
 
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("engine", "version0.1")]
-    [System.SerializableAttribute()]
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Xml.Serialization.XmlRootAttribute("lun-snap-usage-lun-info", Namespace="", IsNullable=false)]
+    [global::System.CodeDom.Compiler.GeneratedCodeAttribute("engine", "version0.1")]
+    [global::System.SerializableAttribute()]
+    [global::System.Diagnostics.DebuggerStepThroughAttribute()]
+    [global::System.ComponentModel.DesignerCategoryAttribute("code")]
+    [global::System.Xml.Serialization.XmlRootAttribute("lun-snap-usage-lun-info", Namespace="", IsNullable=false)]
     public partial class LunSnapUsageLunInfo : NaSerializable {
+        private string BackingStoreField;
+        private string PathField;
+        private string SnapshotField;
         [XmlElement("backing-store", typeof(string))]
         public  string BackingStore {  get { return this.BackingStoreField; } set { this.BackingStoreField = value; } }
         [XmlElement("path", typeof(string))]

@@ -5,6 +5,7 @@ namespace GaldaLor.Filer.Lun
     [XmlRoot("lun-start", Namespace = "")]
     public partial class LunStart : NaApi<LunStartResult>
     {
+        private string PathField;
         /// <summary>
         /// The only parameter. Null omits it from the request.
         /// </summary>

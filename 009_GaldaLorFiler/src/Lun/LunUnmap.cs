@@ -5,6 +5,8 @@ namespace GaldaLor.Filer.Lun
     [XmlRoot("lun-unmap", Namespace = "")]
     public partial class LunUnmap : NaApi<LunUnmapResult>
     {
+        private string InitiatorGroupField;
+        private string PathField;
         /// <summary>
         /// Both values are sent as given. Either one may be null, and it is then omitted.
         /// </summary>

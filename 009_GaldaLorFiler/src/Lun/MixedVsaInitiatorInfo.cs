@@ -5,6 +5,11 @@ namespace GaldaLor.Filer.Lun
     [XmlRoot("mixed-vsa-initiator-info", Namespace = "")]
     public partial class MixedVsaInitiatorInfo : NaSerializable
     {
+        private string InitiatorGroupName1Field;
+        private string InitiatorGroupName2Field;
+        private string InitiatorNameField;
+        private bool? IsVsaEnabled1Field;
+        private bool? IsVsaEnabled2Field;
         /// <summary>
         /// The paired "-1"/"-2" members hold two values side by side, each group name with its
         /// matching flag.

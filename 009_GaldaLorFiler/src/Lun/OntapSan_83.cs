@@ -16,6 +16,8 @@ using GaldaLor.Filer.Vserver.Vscan;
 namespace GaldaLor.Filer.Lun {
 	[XmlRootAttribute("lun-set-select-attribute")]
 	public partial class LunSetSelectAttribute : NaApi<LunSetSelectAttributeResult> {
+		private string PathField;
+		private string SelectValueField;
 		/// <summary>
 		/// The XmlSerializer leaves a null string property out of the request entirely, so an unset
 		/// Path sends no path element.
@@ -52,6 +54,12 @@ namespace GaldaLor.Filer.Lun {
 
 	[XmlRootAttribute("lun-map")]
 	public partial class LunMap : NaApi<LunMapResult> {
+		private bool? ForceField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ForceSpecified;
+		private string InitiatorGroupField;
+		private int? LunIdField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool LunIdSpecified;
+		private string PathField;
 		[XmlElementAttribute("force")]
 		public bool? Force {
 			get {
@@ -99,6 +107,7 @@ namespace GaldaLor.Filer.Lun {
 
 	[XmlRootAttribute("results")]
 	public partial class LunMapResult : ApiResult {
+		private int? LunIdAssignedField;
 		/// <summary>
 		/// This is the number the reply reports. Unlike LunId on the request, assigning it sets no
 		/// Specified flag.
@@ -116,6 +125,7 @@ namespace GaldaLor.Filer.Lun {
 
 	[XmlRootAttribute("lun-get-select-attribute")]
 	public partial class LunGetSelectAttribute : NaApi<LunGetSelectAttributeResult> {
+		private string PathField;
 		[XmlElementAttribute("path")]
 		public string Path {
 			get {
@@ -129,6 +139,10 @@ namespace GaldaLor.Filer.Lun {
 
 	[XmlRootAttribute("results")]
 	public partial class LunGetSelectAttributeResult : ApiResult {
+		private string CreationTimeField;
+		private int? CreationTimestampField;
+		private string PreviousSerialField;
+		private string SelectAttributeField;
 		[XmlElementAttribute("creation-time")]
 		public string CreationTime {
 			get {
@@ -169,6 +183,9 @@ namespace GaldaLor.Filer.Lun {
 
 	[XmlRootAttribute("lun-destroy")]
 	public partial class LunDestroy : NaApi<LunDestroyResult> {
+		private bool? ForceField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ForceSpecified;
+		private string PathField;
 		[XmlElementAttribute("force")]
 		public bool? Force {
 			get {
@@ -196,6 +213,9 @@ namespace GaldaLor.Filer.Lun {
 
 	[XmlRootAttribute("clone-status-info")]
 	public partial class CloneStatusInfo : NaSerializable {
+		private long? BlocksCompletedField;
+		private long? BlocksTotalField;
+		private string PathField;
 		/// <summary>
 		/// Both counts are nullable and arrive independently. A fraction such as 250 of 1000 (25%)
 		/// needs both values present and BlocksTotal non-zero before dividing.
@@ -233,6 +253,9 @@ namespace GaldaLor.Filer.Lun {
 namespace GaldaLor.Filer.LicenseV2 {
 	[XmlRootAttribute("license-v2-result")]
 	public partial class LicenseV2Result : NaSerializable {
+		private string DescriptionField;
+		private string EntryField;
+		private string ErrcodeField;
 		[XmlElementAttribute("description")]
 		public string Description {
 			get {
@@ -283,6 +306,18 @@ namespace GaldaLor.Filer.Ic {
 namespace GaldaLor.Filer.Flash {
 	[XmlRootAttribute("flash-device-info")]
 	public partial class FlashDeviceInfo : NaSerializable {
+		private decimal? AverageEraseCycleCountField;
+		private int? CapacityField;
+		private string FirmwareRevisionField;
+		private int? LastChangeTimeField;
+		private string ModelNameField;
+		private string PartNumberField;
+		private int? PercentOnlineField;
+		private string SerialNumberField;
+		private int? ServiceTimeField;
+		private int? SlotNumberField;
+		private string StatusField;
+		private string ThresholdProfileField;
 		/// <summary>
 		/// The average is a decimal, so a fractional count such as 12.5 is kept without rounding.
 		/// </summary>
@@ -400,6 +435,11 @@ namespace GaldaLor.Filer.Flash {
 namespace GaldaLor.Filer.File {
 	[XmlRootAttribute("file-write-file")]
 	public partial class FileWriteFile : NaApi<FileWriteFileResult> {
+		private string DataField;
+		private decimal? OffsetField;
+		private bool? OverwriteField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool OverwriteSpecified;
+		private string PathField;
 		[XmlElementAttribute("data")]
 		public string Data {
 			get {
@@ -446,6 +486,7 @@ namespace GaldaLor.Filer.File {
 
 	[XmlRootAttribute("results")]
 	public partial class FileWriteFileResult : ApiResult {
+		private int? LengthField;
 		/// <summary>
 		/// The reply's length is nullable, so a missing element is left as null rather than 0.
 		/// </summary>
@@ -464,6 +505,7 @@ namespace GaldaLor.Filer.File {
 namespace GaldaLor.Filer.Fc {
 	[XmlRootAttribute("fc-config-adapter-disable")]
 	public partial class FcConfigAdapterDisable : NaApi<FcConfigAdapterDisableResult> {
+		private string AdapterNameField;
 		[XmlElementAttribute("adapter-name")]
 		public string AdapterName {
 			get {
@@ -483,6 +525,11 @@ namespace GaldaLor.Filer.Fc {
 namespace GaldaLor.Filer.Fcp {
 	[XmlRootAttribute("fcp-ping-info")]
 	public partial class FcpPingInfo : NaApi<FcpPingInfoResult> {
+		private string FcpAdapterField;
+		private string PayloadField;
+		private int? PingCountField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool PingCountSpecified;
+		private string PortIdOrWwpnField;
 		[XmlElementAttribute("fcp-adapter")]
 		public string FcpAdapter {
 			get {
@@ -526,6 +573,16 @@ namespace GaldaLor.Filer.Fcp {
 
 	[XmlRootAttribute("results")]
 	public partial class FcpPingInfoResult : ApiResult {
+		private int? FramesReceivedField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool FramesReceivedSpecified;
+		private int? FramesTransmittedField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool FramesTransmittedSpecified;
+		private int? RoundTripMaximumTimeField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool RoundTripMaximumTimeSpecified;
+		private int? RoundTripMeanTimeField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool RoundTripMeanTimeSpecified;
+		private int? RoundTripMinimumTimeField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool RoundTripMinimumTimeSpecified;
 		[XmlElementAttribute("frames-received")]
 		public int? FramesReceived {
 			get {
@@ -587,6 +644,9 @@ namespace GaldaLor.Filer.Fcp {
 
 	[XmlRootAttribute("fcp-adapter-topology-attached-port-info")]
 	public partial class FcpAdapterTopologyAttachedPortInfo : NaSerializable {
+		private bool? IsVisibleField;
+		private int? PortIdField;
+		private string PortNameField;
 		[XmlElementAttribute("is-visible")]
 		public bool? IsVisible {
 			get {
@@ -621,6 +681,8 @@ namespace GaldaLor.Filer.Fcp {
 
 	[XmlRootAttribute("fcp-adapter-set-partner")]
 	public partial class FcpAdapterSetPartner : NaApi<FcpAdapterSetPartnerResult> {
+		private string FcpAdapterField;
+		private string PartnerAdapterField;
 		[XmlElementAttribute("fcp-adapter")]
 		public string FcpAdapter {
 			get {
@@ -647,6 +709,7 @@ namespace GaldaLor.Filer.Fcp {
 
 	[XmlRootAttribute("fcp-adapter-initiators-list-info")]
 	public partial class FcpAdapterInitiatorsListInfo : NaApi<FcpAdapterInitiatorsListInfoResult> {
+		private string FcpAdapterField;
 		[XmlElementAttribute("fcp-adapter")]
 		public string FcpAdapter {
 			get {
@@ -660,6 +723,7 @@ namespace GaldaLor.Filer.Fcp {
 
 	[XmlRootAttribute("results")]
 	public partial class FcpAdapterInitiatorsListInfoResult : ApiResult {
+		private FcpAdapterInitiatorsInfo[] FcpAdaptersField;
 		/// <summary>
 		/// With a wrapped array, a reply holding an empty "fcp-adapters" element gives an empty
 		/// array. A reply without that element leaves the property null, so callers must handle
@@ -681,6 +745,10 @@ namespace GaldaLor.Filer.Fcp {
 namespace GaldaLor.Filer.Diagnosis {
 	[XmlRootAttribute("diagnosis-policy-definition-get")]
 	public partial class DiagnosisPolicyDefinitionGet : NaApi<DiagnosisPolicyDefinitionGetResult> {
+		private DiagnosisPolicyDefinitionInfo DesiredAttributesField;
+		private string MonitorField;
+		private string NodeField;
+		private string PolicyIdField;
 		/// <summary>
 		/// The request and its result both use DiagnosisPolicyDefinitionInfo, so a change to that
 		/// type affects what is sent and what is read.
@@ -725,6 +793,7 @@ namespace GaldaLor.Filer.Diagnosis {
 
 	[XmlRootAttribute("results")]
 	public partial class DiagnosisPolicyDefinitionGetResult : ApiResult {
+		private DiagnosisPolicyDefinitionInfo AttributesField;
 		[XmlElementAttribute("attributes")]
 		public DiagnosisPolicyDefinitionInfo Attributes {
 			get {
@@ -740,6 +809,7 @@ namespace GaldaLor.Filer.Diagnosis {
 namespace GaldaLor.Filer.Cifs {
 	[XmlRootAttribute("cifs-stop")]
 	public partial class CifsStop : NaApi<CifsStopResult> {
+		private string WorkstationField;
 		[XmlElementAttribute("workstation")]
 		public string Workstation {
 			get {
@@ -757,6 +827,7 @@ namespace GaldaLor.Filer.Cifs {
 
 	[XmlRootAttribute("cifs-share-acl-list-iter-end")]
 	public partial class CifsShareAclListIterEnd : NaApi<CifsShareAclListIterEndResult> {
+		private string TagField;
 		/// <summary>
 		/// A null tag is omitted from the request.
 		/// </summary>
@@ -777,6 +848,9 @@ namespace GaldaLor.Filer.Cifs {
 
 	[XmlRootAttribute("cifs-homedir-paths-set")]
 	public partial class CifsHomedirPathsSet : NaApi<CifsHomedirPathsSetResult> {
+		private bool? ForceField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ForceSpecified;
+		private string[] HomedirPathsField;
 		[XmlElementAttribute("force")]
 		public bool? Force {
 			get {
@@ -808,6 +882,7 @@ namespace GaldaLor.Filer.Cifs {
 
 	[XmlRootAttribute("results")]
 	public partial class CifsHomedirPathsSetResult : ApiResult {
+		private PathErrorInfo[] PathErrorField;
 		/// <summary>
 		/// Null here means the reply had no "path-error" element. An empty array means the element
 		/// was present with no entries.
@@ -839,6 +914,8 @@ namespace GaldaLor.Filer.Cf {
 
 	[XmlRootAttribute("cf-giveback")]
 	public partial class CfGiveback : NaApi<CfGivebackResult> {
+		private bool? ForceField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ForceSpecified;
 		[XmlElementAttribute("force")]
 		public bool? Force {
 			get {
@@ -860,6 +937,22 @@ namespace GaldaLor.Filer.Cf {
 namespace GaldaLor.Filer.Aggr {
 	[XmlRootAttribute("snapshot-space-info")]
 	public partial class SnapshotSpaceInfo : NaSerializable {
+		private long? SnapshotFilesTotalField;
+		private long? SnapshotFilesUsedField;
+		private long? SnapshotMaxfilesAvailableField;
+		private long? SnapshotMaxfilesPossibleField;
+		private long? SnapshotMaxfilesUsedField;
+		private int? SnapshotPercentInodeUsedCapacityField;
+		private int? SnapshotPercentUsedCapacityField;
+		private int? SnapshotSisPercentSavedField;
+		private long? SnapshotSisSavedSpaceField;
+		private long? SnapshotSisSharedSpaceField;
+		private long? SnapshotSizeAvailableField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool SnapshotSizeAvailableSpecified;
+		private long? SnapshotSizeTotalField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool SnapshotSizeTotalSpecified;
+		private long? SnapshotSizeUsedField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool SnapshotSizeUsedSpecified;
 		/// <summary>
 		/// None of the file-count, percentage or SIS properties from here down to the size fields
 		/// set a Specified flag. Only the three snapshot-size properties below do.
@@ -990,6 +1083,7 @@ namespace GaldaLor.Filer.Aggr {
 
 	[XmlRootAttribute("aggr-scrub-resume")]
 	public partial class AggrScrubResume : NaApi<AggrScrubResumeResult> {
+		private string AggregateField;
 		[XmlElementAttribute("aggregate")]
 		public string Aggregate {
 			get {
@@ -1022,6 +1116,11 @@ namespace GaldaLor.Filer.Vserver.Vserver {
 namespace GaldaLor.Filer.Vserver.Vscan {
 	[XmlRootAttribute("vscan-on-access-policy-get-iter")]
 	public partial class VscanOnAccessPolicyGetIter : NaApi<VscanOnAccessPolicyGetIterResult> {
+		private VscanOnAccessPolicyInfo DesiredAttributesField;
+		private long? MaxRecordsField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+		private VscanOnAccessPolicyInfo QueryField;
+		private string TagField;
 		[XmlElementAttribute("desired-attributes")]
 		public VscanOnAccessPolicyInfo DesiredAttributes {
 			get {
@@ -1069,6 +1168,9 @@ namespace GaldaLor.Filer.Vserver.Vscan {
 
 	[XmlRootAttribute("results")]
 	public partial class VscanOnAccessPolicyGetIterResult : ApiResult {
+		private VscanOnAccessPolicyInfo[] AttributesListField;
+		private string NextTagField;
+		private long? NumRecordsField;
 		/// <summary>
 		/// The null-versus-empty rule from the other wrapped arrays applies: a missing
 		/// "attributes-list" leaves this null.

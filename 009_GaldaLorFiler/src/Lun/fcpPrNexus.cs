@@ -3,20 +3,22 @@ using System.Xml;
 using System.Xml.Serialization;
 
 namespace GaldaLor.Filer.Lun {
-    [System.Xml.Serialization.XmlRootAttribute("fcp-pr-nexus", Namespace="", IsNullable=false)]
+    [global::System.Xml.Serialization.XmlRootAttribute("fcp-pr-nexus", Namespace="", IsNullable=false)]
     public partial class FcpPrNexus : NaSerializable {
+        private string InitiatorPortField;
+        private string TargetPortField;
         /// <summary>
         /// Initiator and target ports are separate text elements; neither is parsed or validated
         /// here.
         /// </summary>
-        [System.Xml.Serialization.XmlElement("initiator-port", typeof(string))]
+        [global::System.Xml.Serialization.XmlElement("initiator-port", typeof(string))]
         public string InitiatorPort
         {
             get { return InitiatorPortField; }
             set { InitiatorPortField = value; }
         }
     
-        [System.Xml.Serialization.XmlElement("target-port", typeof(string))]
+        [global::System.Xml.Serialization.XmlElement("target-port", typeof(string))]
         public string TargetPort
         {
             get { return TargetPortField; }

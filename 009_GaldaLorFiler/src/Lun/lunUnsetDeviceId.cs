@@ -3,12 +3,13 @@ using System.Xml;
 using System.Xml.Serialization;
 
 namespace GaldaLor.Filer.Lun {
-    [System.Xml.Serialization.XmlRootAttribute("lun-unset-device-id", Namespace="", IsNullable=false)]
+    [global::System.Xml.Serialization.XmlRootAttribute("lun-unset-device-id", Namespace="", IsNullable=false)]
     public partial class LunUnsetDeviceId : NaApi<LunUnsetDeviceIdResult> {
+        private string PathField;
         /// <summary>
         /// Path goes out as plain text; nothing here rejects null or empty values.
         /// </summary>
-        [System.Xml.Serialization.XmlElement("path", typeof(string))]
+        [global::System.Xml.Serialization.XmlElement("path", typeof(string))]
         public string Path
         {
             get { return PathField; }
@@ -16,7 +17,7 @@ namespace GaldaLor.Filer.Lun {
         }
     }
 
-    [System.Xml.Serialization.XmlRootAttribute("results", Namespace="", IsNullable=false)]
+    [global::System.Xml.Serialization.XmlRootAttribute("results", Namespace="", IsNullable=false)]
     public class LunUnsetDeviceIdResult : ApiResult {
     }
 }

@@ -3,15 +3,16 @@ namespace GaldaLor.Filer.Nameservice {
     
     /// <summary>Request class for nameservice-map-gid-to-group-name</summary>
     /// <seealso cref="NameserviceMapGidToGroupNameResult"/>
-    [System.Xml.Serialization.XmlRootAttribute("nameservice-map-gid-to-group-name")]
+    [global::System.Xml.Serialization.XmlRootAttribute("nameservice-map-gid-to-group-name")]
     public partial class NameserviceMapGidToGroupName : GaldaLor.NaApi<GaldaLor.Filer.Nameservice.NameserviceMapGidToGroupNameResult> {
+        private global::System.Nullable<long> GidField;
         
         /// <summary>
         /// The gid is sent as a long, so ids above 2147483647, which are beyond int range, still
         /// serialize without overflow.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("gid")]
-        public System.Nullable<long> Gid {
+        [global::System.Xml.Serialization.XmlElementAttribute("gid")]
+        public global::System.Nullable<long> Gid {
             get {
                 return this.GidField;
             }
@@ -33,13 +34,14 @@ namespace GaldaLor.Filer.Nameservice {
     /// <para>
     /// "group": Group name.
     /// </para></summary>
-    [System.Xml.Serialization.XmlRootAttribute("results")]
+    [global::System.Xml.Serialization.XmlRootAttribute("results")]
     public partial class NameserviceMapGidToGroupNameResult : GaldaLor.ApiResult {
+        private string GroupField;
         
         ///<summary>
         /// Gets/Sets Group
         ///</summary>
-        [System.Xml.Serialization.XmlElementAttribute("group")]
+        [global::System.Xml.Serialization.XmlElementAttribute("group")]
         public string Group {
             // The group name comes back as plain text. This accessor does no trimming or case
             // change.

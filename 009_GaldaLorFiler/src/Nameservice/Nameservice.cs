@@ -1,8 +1,8 @@
 namespace GaldaLor.Filer.Nameservice
 {
-    using System.Xml;
-    using System.Xml.Serialization;
-    using System.Net.Security;
+    using global::System.Xml;
+    using global::System.Xml.Serialization;
+    using global::System.Net.Security;
 
     /// <summary>
     ///Map Unix User to Windows User.
@@ -17,6 +17,7 @@ namespace GaldaLor.Filer.Nameservice
     ///</remarks>
     [XmlRoot("nameservice-map-unix-to-windows")]
     public partial class NameserviceMapUnixToWindows : NaApi<NameserviceMapUnixToWindowsResult> {
+        private string UserField;
     
         ///<summary>
         ///<para>
@@ -66,6 +67,8 @@ namespace GaldaLor.Filer.Nameservice
     ///</field>
     [XmlRoot("results")]
     public partial class NameserviceMapUnixToWindowsResult : ApiResult {
+        private string DomainField;
+        private string UserField;
     
         ///<summary>
         ///<para>Domain of the user if mapped</para>

@@ -1,7 +1,6 @@
 namespace GaldaLor.Filer.Nameservice {
 using System;
-using System.Xml.Serialization;
-using GaldaLor.Filer.NaServer;
+using global::System.Xml.Serialization;
 using GaldaLor;
 
 /// <summary>
@@ -27,5 +26,5 @@ public class NameserviceMapSidToUid: NaApi<NameserviceMapSidToUidResult> {
 public class NameserviceMapSidToUidResult: ApiResult {
     /// <summary>UID, if &lt;literal&gt;SID&lt;&sol;literal&gt; could be mapped</summary>
   [XmlElement("uid")]
-    public System.Nullable<long> Uid { get; set; }
+    public global::System.Nullable<long> Uid { get; set; }
 } }

@@ -3,6 +3,7 @@ using System.Xml.Serialization;
 namespace GaldaLor.Filer.Nameservice {
     [XmlRoot("nameservice-map-uid-to-user-name")]
     public partial class NameserviceMapUidToUserName : NaApi<NameserviceMapUidToUserNameResult> {
+        private long? UidField;
         /// <summary>
         /// A long covers every unsigned 32-bit uid, up to 4294967295.
         /// </summary>
@@ -19,6 +20,7 @@ namespace GaldaLor.Filer.Nameservice {
 
     [XmlRoot("results")]
     public partial class NameserviceMapUidToUserNameResult : ApiResult {
+        private string UserField;
         /// <summary>
         /// Null when the reply carries no user element.
         /// </summary>

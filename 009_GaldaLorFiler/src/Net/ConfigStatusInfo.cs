@@ -1,8 +1,8 @@
 namespace GaldaLor.Filer.Net
 {
-    using System.Xml;
-    using System.Xml.Serialization;
-    using System.Net.Security;
+    using global::System.Xml;
+    using global::System.Xml.Serialization;
+    using global::System.Net.Security;
     /// <summary>
     ///I18N STRINGS
     /// <field name="Operation">
@@ -15,13 +15,15 @@ namespace GaldaLor.Filer.Net
     ///<para>I18N STRINGS</para>
     ///</para>
     ///</field>
-    [System.Xml.Serialization.XmlRootAttribute("config-status-info")]
+    [global::System.Xml.Serialization.XmlRootAttribute("config-status-info")]
     public partial class ConfigStatusInfo : NaSerializable {
+        private string OperationField;
+        private string StatusField;
         
         /// <summary>
         ///I18N STRINGS
         ///</summary>
-        [System.Xml.Serialization.XmlElementAttribute("operation")]
+        [global::System.Xml.Serialization.XmlElementAttribute("operation")]
         public string Operation {
             // The operation is kept as text. No fixed set of values is enforced here.
             get {
@@ -35,7 +37,7 @@ namespace GaldaLor.Filer.Net
         /// <summary>
         ///I18N STRINGS
         ///</summary>
-        [System.Xml.Serialization.XmlElementAttribute("status")]
+        [global::System.Xml.Serialization.XmlElementAttribute("status")]
         public string Status {
             // The status is a plain string. Compare against the exact text the reply uses.
             get {

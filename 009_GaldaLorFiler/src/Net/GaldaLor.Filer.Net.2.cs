@@ -1,18 +1,19 @@
 namespace GaldaLor.Filer.Net {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     using GaldaLor;
 
-    [System.Xml.Serialization.XmlRootAttribute("net-dcb-priority-list-info")]
+    [global::System.Xml.Serialization.XmlRootAttribute("net-dcb-priority-list-info")]
     public partial class NetDcbPriorityListInfo : GaldaLor.NaApi<GaldaLor.Filer.Net.NetDcbPriorityListInfoResult> {
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool PrioritySpecified;
         /// <summary>
         /// Asks for DCB priority entries. InterfaceName is a string, so it is left out of the
         /// request when null.
         /// </summary>
         private string interfaceNameField;
 
-        private System.Nullable<int> priorityField;
+        private global::System.Nullable<int> priorityField;
         
-        [System.Xml.Serialization.XmlElementAttribute("interface-name")]
+        [global::System.Xml.Serialization.XmlElementAttribute("interface-name")]
         public string InterfaceName {
             get {
                 return this.interfaceNameField;
@@ -22,8 +23,8 @@ namespace GaldaLor.Filer.Net {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("priority")]
-        public System.Nullable<int> Priority {
+        [global::System.Xml.Serialization.XmlElementAttribute("priority")]
+        public global::System.Nullable<int> Priority {
             get {
                 return this.priorityField;
             }
@@ -36,7 +37,7 @@ namespace GaldaLor.Filer.Net {
         }
     }
     
-    [System.Xml.Serialization.XmlRootAttribute("results")]
+    [global::System.Xml.Serialization.XmlRootAttribute("results")]
     public class NetDcbPriorityListInfoResult : GaldaLor.ApiResult {
         /// <summary>
         /// Null when the reply has no net-dcb-priority-entries element. Zero-length when the
@@ -44,8 +45,8 @@ namespace GaldaLor.Filer.Net {
         /// </summary>
         private GaldaLor.Filer.Net.NetDcbPriorityEntryInfo[] netDcbPriorityEntriesField;
         
-        [System.Xml.Serialization.XmlArrayAttribute("net-dcb-priority-entries")]
-        [System.Xml.Serialization.XmlArrayItemAttribute("net-dcb-priority-entry-info", typeof(GaldaLor.Filer.Net.NetDcbPriorityEntryInfo))]
+        [global::System.Xml.Serialization.XmlArrayAttribute("net-dcb-priority-entries")]
+        [global::System.Xml.Serialization.XmlArrayItemAttribute("net-dcb-priority-entry-info", typeof(GaldaLor.Filer.Net.NetDcbPriorityEntryInfo))]
         public GaldaLor.Filer.Net.NetDcbPriorityEntryInfo[] NetDcbPriorityEntries {
             get {
                 return this.netDcbPriorityEntriesField;

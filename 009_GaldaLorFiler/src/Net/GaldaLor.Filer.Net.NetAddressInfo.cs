@@ -1,5 +1,5 @@
 namespace GaldaLor.Filer.Net {
-    using System.Xml;
+    using global::System.Xml;
     using GaldaLor;
     
     /// <summary>
@@ -27,14 +27,20 @@ namespace GaldaLor.Filer.Net {
     /// "ip-address": IP Address returned by <a href='GaldaLor.Filer.Net.NetResolveHost.html'>NetResolveHost</a> API.* Required field.
     /// </para>
     /// </summary>
-    [System.Xml.Serialization.XmlRootAttribute("net-address-info")]
+    [global::System.Xml.Serialization.XmlRootAttribute("net-address-info")]
     public partial class  NetAddressInfo : GaldaLor.NaSerializable {
+        private string CanonicalNameField;
+        private string IpAddressField;
+        private string AddressInfoFamilyField;
+        private string[] AddressInfoFlagsField;
+        private string AddressInfoSocketTypeField;
+        private string AddressInfoTransportProtocolField;
         #region Properties
         #region AddressInfoFamily
         ///<summary>
         ///Gets/Sets AddressInfoFamily
         ///</summary>
-        [System.Xml.Serialization.XmlElement("address-info-family")]
+        [global::System.Xml.Serialization.XmlElement("address-info-family")]
         public string AddressInfoFamily  {
             // Held as a string, so the family arrives exactly as the system spells it. Neither
             // accessor parses it or checks its range.
@@ -50,8 +56,8 @@ namespace GaldaLor.Filer.Net {
         ///<summary>
         ///Gets/Sets AddressInfoFlags
         ///</summary>
-        [System.Xml.Serialization.XmlArray("address-info-flags")]
-        [System.Xml.Serialization.XmlArrayItem("address-info-flag")]
+        [global::System.Xml.Serialization.XmlArray("address-info-flags")]
+        [global::System.Xml.Serialization.XmlArrayItem("address-info-flag")]
         public string[] AddressInfoFlags  {
             // Flags arrive as an address-info-flags wrapper with one address-info-flag element per
             // entry, each kept as one string. A null array leaves the wrapper out when serialized,
@@ -68,7 +74,7 @@ namespace GaldaLor.Filer.Net {
         ///<summary>
         ///Gets/Sets AddressInfoSocketType
         ///</summary>
-        [System.Xml.Serialization.XmlElement("address-info-socket-type")]
+        [global::System.Xml.Serialization.XmlElement("address-info-socket-type")]
         public string AddressInfoSocketType  {
             get {
                 return this.AddressInfoSocketTypeField;
@@ -82,7 +88,7 @@ namespace GaldaLor.Filer.Net {
         ///<summary>
         ///Gets/Sets AddressInfoTransportProtocol
         ///</summary>
-        [System.Xml.Serialization.XmlElement("address-info-transport-protocol")]
+        [global::System.Xml.Serialization.XmlElement("address-info-transport-protocol")]
         public string AddressInfoTransportProtocol  {
             // Socket type and transport protocol are kept as plain text, so no mapping to numeric
             // protocol codes happens in this type.
@@ -98,7 +104,7 @@ namespace GaldaLor.Filer.Net {
         ///<summary>
         ///Gets/Sets CanonicalName
         ///</summary>
-        [System.Xml.Serialization.XmlElement("canonical-name")]
+        [global::System.Xml.Serialization.XmlElement("canonical-name")]
         public string CanonicalName  {
             get {
                 return this.CanonicalNameField;
@@ -112,7 +118,7 @@ namespace GaldaLor.Filer.Net {
         ///<summary>
         ///Gets/Sets IpAddress
         ///</summary>
-        [System.Xml.Serialization.XmlElement("ip-address")]
+        [global::System.Xml.Serialization.XmlElement("ip-address")]
         public string IpAddress  {
             // The address is kept as text, so IPv4 and IPv6 forms pass through unchanged. Nothing
             // here validates the format.

@@ -2,7 +2,7 @@ namespace GaldaLor.Filer.Net {
     
     
     /// <summary>Response class for net-route-add</summary>
-    [System.Xml.Serialization.XmlRootAttribute("results")]
+    [global::System.Xml.Serialization.XmlRootAttribute("results")]
     public partial class NetRouteAddResult : GaldaLor.ApiResult {
    
         

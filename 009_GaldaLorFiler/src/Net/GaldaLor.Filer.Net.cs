@@ -1,6 +1,11 @@
 namespace GaldaLor.Filer.Net {
     [global::System.Xml.Serialization.XmlRootAttribute("vlan-info")]
     public partial class VlanInfo : global::GaldaLor.NaSerializable {
+        private global::System.Nullable<bool> GvrpEnabledField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool GvrpEnabledSpecified;
+        private string InterfaceNameField;
+        private string ParentInterfaceField;
+        private global::System.Nullable<long> VlanidField;
         /// <summary>
         /// Any assignment, including null, also sets GvrpEnabledSpecified to true. This setter only
         /// ever raises the flag and never lowers it.
@@ -52,6 +57,7 @@ namespace GaldaLor.Filer.Net {
 
     [global::System.Xml.Serialization.XmlRootAttribute("net-reverse-resolve")]
     public partial class NetReverseResolve : global::GaldaLor.NaApi<NetReverseResolveResult> {
+        private string IpAddressField;
         [global::System.Xml.Serialization.XmlElementAttribute("ip-address")]
         public string IpAddress {
             get {
@@ -65,6 +71,8 @@ namespace GaldaLor.Filer.Net {
 
     [global::System.Xml.Serialization.XmlRootAttribute("results")]
     public partial class NetReverseResolveResult : global::GaldaLor.ApiResult {
+        private string[] AliasNamesField;
+        private string CanonicalNameField;
         /// <summary>
         /// Each alias is a &lt;host-name&gt; item inside &lt;alias-names&gt;. A reply without that
         /// wrapper can leave this null instead of empty, so check for both.
@@ -100,6 +108,7 @@ namespace GaldaLor.Filer.Net {
 
     [global::System.Xml.Serialization.XmlRootAttribute("results")]
     public partial class NetIpspaceListResult : global::GaldaLor.ApiResult {
+        private IpspaceConfigInfo[] IpspaceListField;
         /// <summary>
         /// NetIpspaceList sends no parameters, so this list is whatever the appliance returns for
         /// the bare call. The order of the two attributes has no effect: the wrapper is
@@ -119,6 +128,14 @@ namespace GaldaLor.Filer.Net {
 
     [global::System.Xml.Serialization.XmlRootAttribute("ip-address-info")]
     public partial class IpAddressInfo : global::GaldaLor.NaSerializable {
+        private string AddrFamilyField;
+        private string AddressField;
+        private string BroadcastField;
+        private string CreatorField;
+        private string LifTypeField;
+        private string NetmaskOrPrefixField;
+        private global::System.Nullable<bool> NoDdnsField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool NoDdnsSpecified;
         /// <summary>
         /// Every address field is a string, so each address form passes through unchanged.
         /// addr-family is carried alongside and is not checked against the other fields.
@@ -200,6 +217,10 @@ namespace GaldaLor.Filer.Net {
 
     [global::System.Xml.Serialization.XmlRootAttribute("interface-dcb-priority-entry-info")]
     public partial class InterfaceDcbPriorityEntryInfo : global::GaldaLor.NaSerializable {
+        private string ApplicationField;
+        private global::System.Nullable<bool> IsFlowControlEnabledField;
+        private global::System.Nullable<int> PriorityField;
+        private global::System.Nullable<int> PriorityGroupIdField;
         [global::System.Xml.Serialization.XmlElementAttribute("application")]
         public string Application {
             get {
@@ -247,6 +268,12 @@ namespace GaldaLor.Filer.Net {
 
     [global::System.Xml.Serialization.XmlRootAttribute("ifgrp-info")]
     public partial class IfgrpInfo : global::GaldaLor.NaSerializable {
+        private string FavoredField;
+        private string IfgrpPolicyField;
+        private string IfgrpTypeField;
+        private string InterfaceNameField;
+        private string[] LinksField;
+        private string NofavoredField;
         /// <summary>
         /// favored and nofavored are separate string elements. Nothing here keeps them consistent
         /// with each other.

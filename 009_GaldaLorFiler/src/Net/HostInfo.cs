@@ -1,6 +1,6 @@
 namespace GaldaLor.Filer.Net
 {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
  
 
     /// <summary>
@@ -15,6 +15,10 @@ namespace GaldaLor.Filer.Net
     [XmlRoot("host-info")]
     public partial class HostInfo: NaSerializable
     {
+        private NetAddressInfo HintsField;
+        private string HostNameField;
+        private long? ServicePortField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ServicePortSpecified;
         /// <summary>
         /// Hints is an optional address structure sent beside the host name and the service port.
         /// </summary>

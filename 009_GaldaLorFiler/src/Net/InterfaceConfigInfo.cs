@@ -1,15 +1,37 @@
 namespace GaldaLor.Filer.Net
 {
     using System;
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     using GaldaLor;
 
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("engine", "version0.1")]
-    [System.SerializableAttribute()]
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Xml.Serialization.XmlRootAttribute("interface-config-info", Namespace="", IsNullable=false)]
+    [global::System.CodeDom.Compiler.GeneratedCodeAttribute("engine", "version0.1")]
+    [global::System.SerializableAttribute()]
+    [global::System.Diagnostics.DebuggerStepThroughAttribute()]
+    [global::System.ComponentModel.DesignerCategoryAttribute("code")]
+    [global::System.Xml.Serialization.XmlRootAttribute("interface-config-info", Namespace="", IsNullable=false)]
     public partial class InterfaceConfigInfo : NaSerializable {
+        private GaldaLor.Filer.Net.IpAddressInfo[] AliasesField;
+        private long? DadAttemptsField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool DadAttemptsSpecified;
+        private string FlowcontrolField;
+        private string InterfaceNameField;
+        private string IpspaceNameField;
+        private bool? IsEnabledField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsEnabledSpecified;
+        private bool? IsNfoEnabledField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsNfoEnabledSpecified;
+        private bool? IsTrustedField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsTrustedSpecified;
+        private bool? IsWinsEnabledField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsWinsEnabledSpecified;
+        private string MacAddressField;
+        private string MediatypeField;
+        private long? MtusizeField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MtusizeSpecified;
+        private string PartnerField;
+        private string PortRoleField;
+        private GaldaLor.Filer.Net.IpAddressInfo V4PrimaryAddressField;
+        private GaldaLor.Filer.Net.IpAddressInfo V6PrimaryAddressField;
         [XmlArray("aliases")]
         [XmlArrayItem("ip-address-info", typeof(GaldaLor.Filer.Net.IpAddressInfo), IsNullable=false)]
         public  GaldaLor.Filer.Net.IpAddressInfo[] Aliases {  get { return this.AliasesField; } set { this.AliasesField = value; } }

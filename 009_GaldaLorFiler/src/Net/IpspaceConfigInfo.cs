@@ -1,15 +1,17 @@
 namespace GaldaLor.Filer.Net
 {
     using System;
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     using GaldaLor;
 
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("engine", "version0.1")]
-    [System.SerializableAttribute()]
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Xml.Serialization.XmlRootAttribute("ipspace-config-info", Namespace="", IsNullable=false)]
+    [global::System.CodeDom.Compiler.GeneratedCodeAttribute("engine", "version0.1")]
+    [global::System.SerializableAttribute()]
+    [global::System.Diagnostics.DebuggerStepThroughAttribute()]
+    [global::System.ComponentModel.DesignerCategoryAttribute("code")]
+    [global::System.Xml.Serialization.XmlRootAttribute("ipspace-config-info", Namespace="", IsNullable=false)]
     public partial class IpspaceConfigInfo : NaSerializable {
+        private string[] InterfaceListField;
+        private string IpspaceNameField;
         [XmlArray("interface-list")]
         [XmlArrayItem("string", typeof(string), IsNullable=false)]
         public  string[] InterfaceList {  get { return this.InterfaceListField; } set { this.InterfaceListField = value; } }

@@ -1,6 +1,6 @@
 namespace GaldaLor.Filer.Net
 {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
  
 
     /// <summary>
@@ -13,6 +13,7 @@ namespace GaldaLor.Filer.Net
     [XmlRoot("results")]
     public partial class NetConfigGetPersistentResult: ApiResult
     {
+        private NetConfigInfo NetConfigInfoField;
         /// <summary>
         ///Network info struct
         ///</summary>

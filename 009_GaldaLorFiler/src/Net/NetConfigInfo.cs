@@ -3,6 +3,11 @@ using System.Xml.Serialization;
 namespace GaldaLor.Filer.Net {
     [XmlRoot("net-config-info")]
     public partial class NetConfigInfo : NaSerializable {
+        private ConfigStatusInfo[] ConfigStatusField;
+        private IfgrpInfo[] IfgrpsField;
+        private InterfaceConfigInfo[] InterfacesField;
+        private RouteInfo[] RoutesField;
+        private VlanInfo[] VlansField;
         /// <summary>
         /// These are five independent lists, each with its own wrapper and item name. Item names
         /// such as ifgrp-info under ifgrps must match the reply exactly, because XmlSerializer

@@ -3,6 +3,7 @@ using System.Xml.Serialization;
 namespace GaldaLor.Filer.Net {
     [XmlRoot("net-get-address-info")]
     public partial class NetGetAddressInfo : NaApi<NetGetAddressInfoResult> {
+        private HostInfo HostInfoField;
         [XmlElement("host-info")]
         public HostInfo HostInfo {
             get {
@@ -16,6 +17,7 @@ namespace GaldaLor.Filer.Net {
 
     [XmlRoot("results")]
     public partial class NetGetAddressInfoResult : ApiResult {
+        private NetAddressInfo[] HostResultField;
         /// <summary>
         /// Each match comes back as a net-address-info item under host-result. The array is null
         /// when that wrapper is missing.

@@ -1,15 +1,18 @@
 namespace GaldaLor.Filer.Net
 {
     using System;
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     using GaldaLor;
 
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("engine", "version0.1")]
-    [System.SerializableAttribute()]
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Xml.Serialization.XmlRootAttribute("net-ping", Namespace="", IsNullable=false)]
+    [global::System.CodeDom.Compiler.GeneratedCodeAttribute("engine", "version0.1")]
+    [global::System.SerializableAttribute()]
+    [global::System.Diagnostics.DebuggerStepThroughAttribute()]
+    [global::System.ComponentModel.DesignerCategoryAttribute("code")]
+    [global::System.Xml.Serialization.XmlRootAttribute("net-ping", Namespace="", IsNullable=false)]
     public partial class NetPing : NaApi<NetPingResult> {
+        private string HostNameOrIpAddressField;
+        private int? RetryCountField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool RetryCountSpecified;
         [XmlElement("host-name-or-ip-address", typeof(string))]
         public  string HostNameOrIpAddress {  get { return this.HostNameOrIpAddressField; } set { this.HostNameOrIpAddressField = value; } }
         [XmlElement("retry-count", typeof(int?))]
@@ -19,11 +22,11 @@ namespace GaldaLor.Filer.Net
         }
     }
 
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("engine", "version0.1")]
-    [System.SerializableAttribute()]
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Xml.Serialization.XmlRootAttribute("results", Namespace="", IsNullable=false)]
+    [global::System.CodeDom.Compiler.GeneratedCodeAttribute("engine", "version0.1")]
+    [global::System.SerializableAttribute()]
+    [global::System.Diagnostics.DebuggerStepThroughAttribute()]
+    [global::System.ComponentModel.DesignerCategoryAttribute("code")]
+    [global::System.Xml.Serialization.XmlRootAttribute("results", Namespace="", IsNullable=false)]
     public partial class NetPingResult : ApiResult {
     }
 }

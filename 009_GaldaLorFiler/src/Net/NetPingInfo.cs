@@ -19,6 +19,9 @@ namespace GaldaLor.Filer.Net {
     /// </param>
     [global::System.Xml.Serialization.XmlRootAttribute("net-ping-info")]
     public partial class NetPingInfo : global::GaldaLor.NaApi<global::GaldaLor.Filer.Net.NetPingInfoResult> {
+        private string HostNameOrIpAddressField;
+        private int? PingCountField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool PingCountSpecified;
         /// <summary>
         /// Host name or IP address that the ICMP requests are sent to.
         /// </summary>

@@ -6,6 +6,16 @@ namespace GaldaLor.Filer.Net
     [XmlRoot("results")]
     public partial class NetPingInfoResult : ApiResult
     {
+        private Nullable<int> PacketsReceivedField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool PacketsReceivedSpecified;
+        private Nullable<int> PacketsTransmittedField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool PacketsTransmittedSpecified;
+        private Nullable<int> RoundTripMaximumTimeField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool RoundTripMaximumTimeSpecified;
+        private Nullable<int> RoundTripMeanTimeField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool RoundTripMeanTimeSpecified;
+        private Nullable<int> RoundTripMinimumTimeField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool RoundTripMinimumTimeSpecified;
         /// <summary>
         /// Each setter in this class also sets its matching Specified flag, even when the value is
         /// null, so any assignment marks that element as present.

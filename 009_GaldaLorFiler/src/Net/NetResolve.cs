@@ -5,6 +5,7 @@ namespace GaldaLor.Filer.Net
     [XmlRoot("net-resolve")]
     public partial class NetResolve : NaApi<NetResolveResult>
     {
+        private string HostNameField;
         /// <summary>
         /// This is the name to resolve. The reply can carry several addresses for it.
         /// </summary>

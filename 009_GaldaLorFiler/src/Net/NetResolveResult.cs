@@ -6,6 +6,7 @@ namespace GaldaLor.Filer.Net
     [XmlRoot("results")]
     public partial class NetResolveResult : ApiResult
     {
+        private string[] IpAddressesField;
         /// <summary>
         /// <para>The IPv4/IPv6 addresses corresponding to the hostname</para>
         /// 

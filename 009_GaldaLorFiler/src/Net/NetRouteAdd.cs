@@ -1,8 +1,8 @@
 namespace GaldaLor.Filer.Net {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     
     
-    [System.Xml.Serialization.XmlRootAttribute("net-route-add")]
+    [global::System.Xml.Serialization.XmlRootAttribute("net-route-add")]
     public class NetRouteAdd : NaApi<NetRouteAddResult> {
         
         /// <summary>
@@ -10,7 +10,7 @@ namespace GaldaLor.Filer.Net {
         /// </summary>
         private RouteInfo routeInfoField;
 
-        [System.Xml.Serialization.XmlElementAttribute("route-info")]
+        [global::System.Xml.Serialization.XmlElementAttribute("route-info")]
         public RouteInfo RouteInfo {
             get {
                 return this.routeInfoField;

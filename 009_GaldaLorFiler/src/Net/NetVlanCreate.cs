@@ -1,6 +1,6 @@
 namespace GaldaLor.Filer.Net
 {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
  
 
     /// <summary>
@@ -12,6 +12,7 @@ namespace GaldaLor.Filer.Net
     [XmlRoot("net-vlan-create")]
     public partial class NetVlanCreate: NaApi<NetVlanCreateResult>
     {
+        private VlanInfo VlanInfoField;
         /// <summary>
         ///VLAN info structure which describes the interface and associated VLAN identifier.
         ///</summary>

@@ -15,6 +15,7 @@ namespace GaldaLor.Filer.Net
     [XmlRootAttribute("net-vlan-delete")]
     public partial class NetVlanDelete : NaApi<NetVlanDeleteResult>
     {
+        private VlanInfo VlanInfoField;
         #region Properties
         /// <summary>
         /// <para>VLAN info to delete</para>

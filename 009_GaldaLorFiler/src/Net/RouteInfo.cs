@@ -5,6 +5,15 @@ namespace GaldaLor.Filer.Net
     [XmlRoot("route-info", Namespace = "")]
     public partial class RouteInfo : NaSerializable
     {
+        private string AddrFamilyField;
+        private string CreatorField;
+        private string DestinationField;
+        private string IpspaceNameField;
+        private long? MetricField;
+        private string NextHopField;
+        private long? PrefixlenField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool PrefixlenSpecified;
+        private string RouteTypeField;
         /// <summary>
         /// Address family is kept as text, with no enum mapping.
         /// </summary>

@@ -3,9 +3,12 @@ using System.Xml;
 using System.Xml.Serialization;
 
 namespace GaldaLor.Filer.Net {
-    [System.Xml.Serialization.XmlRootAttribute("net-dcb-list-info", Namespace="", IsNullable=false)]
+    [global::System.Xml.Serialization.XmlRootAttribute("net-dcb-list-info", Namespace="", IsNullable=false)]
     public partial class NetDcbListInfo : NaApi<NetDcbListInfoResult> {
-        [System.Xml.Serialization.XmlElement("interface-name", typeof(string))]
+        private string InterfaceNameField;
+        private int? PriorityGroupIdField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool PriorityGroupIdSpecified;
+        [global::System.Xml.Serialization.XmlElement("interface-name", typeof(string))]
         public string InterfaceName
         {
             get { return InterfaceNameField; }
@@ -16,7 +19,7 @@ namespace GaldaLor.Filer.Net {
         /// Only this filter raises a Specified flag; any assignment, null included, sets
         /// PriorityGroupIdSpecified.
         /// </summary>
-        [System.Xml.Serialization.XmlElement("priority-group-id")]
+        [global::System.Xml.Serialization.XmlElement("priority-group-id")]
         public int? PriorityGroupId
         {
             get { return PriorityGroupIdField; }
@@ -27,13 +30,14 @@ namespace GaldaLor.Filer.Net {
         }
     }
 
-    [System.Xml.Serialization.XmlRootAttribute("results", Namespace="", IsNullable=false)]
+    [global::System.Xml.Serialization.XmlRootAttribute("results", Namespace="", IsNullable=false)]
     public partial class NetDcbListInfoResult : ApiResult {
+        private NetDcbEntryInfo[] NetDcbEntriesField;
         /// <summary>
         /// Entries come as net-dcb-entry-info items under net-dcb-entries.
         /// </summary>
-        [System.Xml.Serialization.XmlArrayAttribute("net-dcb-entries", Namespace="")]
-        [System.Xml.Serialization.XmlArrayItemAttribute("net-dcb-entry-info", Namespace="")]
+        [global::System.Xml.Serialization.XmlArrayAttribute("net-dcb-entries", Namespace="")]
+        [global::System.Xml.Serialization.XmlArrayItemAttribute("net-dcb-entry-info", Namespace="")]
         public NetDcbEntryInfo[] NetDcbEntries
         {
             get { return NetDcbEntriesField; }

@@ -3,13 +3,14 @@ using System.Xml;
 using System.Xml.Serialization;
 
 namespace GaldaLor.Filer.Net {
-    [System.Xml.Serialization.XmlRootAttribute("net-ifconfig-set", Namespace="", IsNullable=false)]
+    [global::System.Xml.Serialization.XmlRootAttribute("net-ifconfig-set", Namespace="", IsNullable=false)]
     public partial class NetIfconfigSet : NaApi<NetIfconfigSetResult> {
+        private InterfaceConfigInfo InterfaceConfigInfoField;
         /// <summary>
         /// The nested object becomes one interface-config-info child; a null value writes no
         /// element.
         /// </summary>
-        [System.Xml.Serialization.XmlElement("interface-config-info")]
+        [global::System.Xml.Serialization.XmlElement("interface-config-info")]
         public InterfaceConfigInfo InterfaceConfigInfo
         {
             get { return InterfaceConfigInfoField; }
@@ -17,7 +18,7 @@ namespace GaldaLor.Filer.Net {
         }
     }
 
-    [System.Xml.Serialization.XmlRootAttribute("results", Namespace="", IsNullable=false)]
+    [global::System.Xml.Serialization.XmlRootAttribute("results", Namespace="", IsNullable=false)]
     public class NetIfconfigSetResult : ApiResult {
     }
 }

@@ -3,12 +3,13 @@ using System.Xml;
 using System.Xml.Serialization;
 
 namespace GaldaLor.Filer.Net {
-    [System.Xml.Serialization.XmlRootAttribute("net-ipspace-assign", Namespace="", IsNullable=false)]
+    [global::System.Xml.Serialization.XmlRootAttribute("net-ipspace-assign", Namespace="", IsNullable=false)]
     public partial class NetIpspaceAssign : NaApi<NetIpspaceAssignResult> {
+        private IpspaceConfigInfo IpspaceConfigInfoField;
         /// <summary>
         /// The nested object becomes one ipspace-config-info child; a null value writes no element.
         /// </summary>
-        [System.Xml.Serialization.XmlElement("ipspace-config-info")]
+        [global::System.Xml.Serialization.XmlElement("ipspace-config-info")]
         public IpspaceConfigInfo IpspaceConfigInfo
         {
             get { return IpspaceConfigInfoField; }
@@ -16,7 +17,7 @@ namespace GaldaLor.Filer.Net {
         }
     }
 
-    [System.Xml.Serialization.XmlRootAttribute("results", Namespace="", IsNullable=false)]
+    [global::System.Xml.Serialization.XmlRootAttribute("results", Namespace="", IsNullable=false)]
     public class NetIpspaceAssignResult : ApiResult {
     }
 }

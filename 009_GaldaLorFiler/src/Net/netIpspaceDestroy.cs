@@ -3,12 +3,13 @@ using System.Xml;
 using System.Xml.Serialization;
 
 namespace GaldaLor.Filer.Net {
-    [System.Xml.Serialization.XmlRootAttribute("net-ipspace-destroy", Namespace="", IsNullable=false)]
+    [global::System.Xml.Serialization.XmlRootAttribute("net-ipspace-destroy", Namespace="", IsNullable=false)]
     public partial class NetIpspaceDestroy : NaApi<NetIpspaceDestroyResult> {
+        private string IpspaceNameField;
         /// <summary>
         /// Name sent as plain text; nothing here checks that it is set before sending.
         /// </summary>
-        [System.Xml.Serialization.XmlElement("ipspace-name", typeof(string))]
+        [global::System.Xml.Serialization.XmlElement("ipspace-name", typeof(string))]
         public string IpspaceName
         {
             get { return IpspaceNameField; }
@@ -16,7 +17,7 @@ namespace GaldaLor.Filer.Net {
         }
     }
 
-    [System.Xml.Serialization.XmlRootAttribute("results", Namespace="", IsNullable=false)]
+    [global::System.Xml.Serialization.XmlRootAttribute("results", Namespace="", IsNullable=false)]
     public class NetIpspaceDestroyResult : ApiResult {
     }
 }

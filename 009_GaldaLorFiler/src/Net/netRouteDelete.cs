@@ -3,12 +3,13 @@ using System.Xml;
 using System.Xml.Serialization;
 
 namespace GaldaLor.Filer.Net {
-    [System.Xml.Serialization.XmlRootAttribute("net-route-delete", Namespace="", IsNullable=false)]
+    [global::System.Xml.Serialization.XmlRootAttribute("net-route-delete", Namespace="", IsNullable=false)]
     public partial class NetRouteDelete : NaApi<NetRouteDeleteResult> {
+        private RouteInfo RouteInfoField;
         /// <summary>
         /// The whole RouteInfo is nested as one route-info child element; null leaves it out.
         /// </summary>
-        [System.Xml.Serialization.XmlElement("route-info")]
+        [global::System.Xml.Serialization.XmlElement("route-info")]
         public RouteInfo RouteInfo
         {
             get { return RouteInfoField; }
@@ -16,7 +17,7 @@ namespace GaldaLor.Filer.Net {
         }
     }
 
-    [System.Xml.Serialization.XmlRootAttribute("results", Namespace="", IsNullable=false)]
+    [global::System.Xml.Serialization.XmlRootAttribute("results", Namespace="", IsNullable=false)]
     public class NetRouteDeleteResult : ApiResult {
     }
 }

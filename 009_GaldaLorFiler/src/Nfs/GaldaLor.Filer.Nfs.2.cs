@@ -1,17 +1,18 @@
 namespace GaldaLor.Filer.Nfs {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     using GaldaLor;
 
-    [System.Xml.Serialization.XmlRootAttribute("nfs-stats-top-clients-list-iter-start")]
+    [global::System.Xml.Serialization.XmlRootAttribute("nfs-stats-top-clients-list-iter-start")]
     public partial class NfsStatsTopClientsListIterStart : GaldaLor.NaApi<GaldaLor.Filer.Nfs.NfsStatsTopClientsListIterStartResult> {
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxclientsSpecified;
         /// <summary>
         /// Opens an iteration over the top NFS clients. The reply's Tag is the handle for that
         /// iteration.
         /// </summary>
-        private System.Nullable<long> maxclientsField;
+        private global::System.Nullable<long> maxclientsField;
 
-        [System.Xml.Serialization.XmlElementAttribute("maxclients")]
-        public System.Nullable<long> Maxclients {
+        [global::System.Xml.Serialization.XmlElementAttribute("maxclients")]
+        public global::System.Nullable<long> Maxclients {
             get {
                 return this.maxclientsField;
             }
@@ -24,18 +25,18 @@ namespace GaldaLor.Filer.Nfs {
         }
     }
     
-    [System.Xml.Serialization.XmlRootAttribute("results")]
+    [global::System.Xml.Serialization.XmlRootAttribute("results")]
     public class NfsStatsTopClientsListIterStartResult : GaldaLor.ApiResult {
         /// <summary>
         /// Neither member has a specified flag. Records stays null when the reply has no records
         /// element.
         /// </summary>
-        private System.Nullable<long> recordsField;
+        private global::System.Nullable<long> recordsField;
 
         private string tagField;
         
-        [System.Xml.Serialization.XmlElementAttribute("records")]
-        public System.Nullable<long> Records {
+        [global::System.Xml.Serialization.XmlElementAttribute("records")]
+        public global::System.Nullable<long> Records {
             get {
                 return this.recordsField;
             }
@@ -44,7 +45,7 @@ namespace GaldaLor.Filer.Nfs {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("tag")]
+        [global::System.Xml.Serialization.XmlElementAttribute("tag")]
         public string Tag {
             get {
                 return this.tagField;
@@ -55,21 +56,23 @@ namespace GaldaLor.Filer.Nfs {
         }
     }
 
-    [System.Xml.Serialization.XmlRootAttribute("nfs-exportfs-append-rules")]
+    [global::System.Xml.Serialization.XmlRootAttribute("nfs-exportfs-append-rules")]
     public partial class NfsExportfsAppendRules : GaldaLor.NaApi<GaldaLor.Filer.Nfs.NfsExportfsAppendRulesResult> {
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool VerboseSpecified;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool PersistentSpecified;
         /// <summary>
         /// Appends export rules. Persistent and Verbose set their specified flags only when
         /// assigned. Rules is written as a "rules" wrapper with one exports-rule-info element per
         /// array entry.
         /// </summary>
-        private System.Nullable<bool> persistentField;
+        private global::System.Nullable<bool> persistentField;
 
         private GaldaLor.Filer.Nfs.ExportsRuleInfo[] rulesField;
 
-        private System.Nullable<bool> verboseField;
+        private global::System.Nullable<bool> verboseField;
         
-        [System.Xml.Serialization.XmlElementAttribute("persistent")]
-        public System.Nullable<bool> Persistent {
+        [global::System.Xml.Serialization.XmlElementAttribute("persistent")]
+        public global::System.Nullable<bool> Persistent {
             get {
                 return this.persistentField;
             }
@@ -82,8 +85,8 @@ namespace GaldaLor.Filer.Nfs {
         /// <summary>
         /// A null array writes no rules element at all. An empty array writes an empty wrapper.
         /// </summary>
-        [System.Xml.Serialization.XmlArrayAttribute("rules")]
-        [System.Xml.Serialization.XmlArrayItemAttribute("exports-rule-info", typeof(GaldaLor.Filer.Nfs.ExportsRuleInfo))]
+        [global::System.Xml.Serialization.XmlArrayAttribute("rules")]
+        [global::System.Xml.Serialization.XmlArrayItemAttribute("exports-rule-info", typeof(GaldaLor.Filer.Nfs.ExportsRuleInfo))]
         public GaldaLor.Filer.Nfs.ExportsRuleInfo[] Rules {
             get {
                 return this.rulesField;
@@ -93,8 +96,8 @@ namespace GaldaLor.Filer.Nfs {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("verbose")]
-        public System.Nullable<bool> Verbose {
+        [global::System.Xml.Serialization.XmlElementAttribute("verbose")]
+        public global::System.Nullable<bool> Verbose {
             get {
                 return this.verboseField;
             }
@@ -105,7 +108,7 @@ namespace GaldaLor.Filer.Nfs {
         }
     }
     
-    [System.Xml.Serialization.XmlRootAttribute("results")]
+    [global::System.Xml.Serialization.XmlRootAttribute("results")]
     public class NfsExportfsAppendRulesResult : GaldaLor.ApiResult {
         /// <summary>
         /// Both lists reuse the Snaplock PathnameInfo type under pathname-info items. On read, a
@@ -116,8 +119,8 @@ namespace GaldaLor.Filer.Nfs {
 
         private GaldaLor.Filer.Snaplock.PathnameInfo[] loadedPathnamesField;
         
-        [System.Xml.Serialization.XmlArrayAttribute("exported-pathnames")]
-        [System.Xml.Serialization.XmlArrayItemAttribute("pathname-info", typeof(GaldaLor.Filer.Snaplock.PathnameInfo))]
+        [global::System.Xml.Serialization.XmlArrayAttribute("exported-pathnames")]
+        [global::System.Xml.Serialization.XmlArrayItemAttribute("pathname-info", typeof(GaldaLor.Filer.Snaplock.PathnameInfo))]
         public GaldaLor.Filer.Snaplock.PathnameInfo[] ExportedPathnames {
             get {
                 return this.exportedPathnamesField;
@@ -127,8 +130,8 @@ namespace GaldaLor.Filer.Nfs {
             }
         }
         
-        [System.Xml.Serialization.XmlArrayAttribute("loaded-pathnames")]
-        [System.Xml.Serialization.XmlArrayItemAttribute("pathname-info", typeof(GaldaLor.Filer.Snaplock.PathnameInfo))]
+        [global::System.Xml.Serialization.XmlArrayAttribute("loaded-pathnames")]
+        [global::System.Xml.Serialization.XmlArrayItemAttribute("pathname-info", typeof(GaldaLor.Filer.Snaplock.PathnameInfo))]
         public GaldaLor.Filer.Snaplock.PathnameInfo[] LoadedPathnames {
             get {
                 return this.loadedPathnamesField;

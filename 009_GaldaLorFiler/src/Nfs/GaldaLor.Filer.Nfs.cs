@@ -1,6 +1,11 @@
 namespace GaldaLor.Filer.Nfs {
     [global::System.Xml.Serialization.XmlRootAttribute("rpc-data-info")]
     public partial class RpcDataInfo : global::GaldaLor.NaSerializable {
+        private global::System.Nullable<long> BadcallsTotalField;
+        private global::System.Nullable<long> BadlenTotalField;
+        private global::System.Nullable<decimal> CallsTotalField;
+        private global::System.Nullable<long> NullrecvTotalField;
+        private global::System.Nullable<long> XdrcallTotalField;
         /// <summary>
         /// Counters the appliance reports for RPC traffic. Each is nullable, so a missing value
         /// stays distinct from a count of zero.
@@ -62,6 +67,8 @@ namespace GaldaLor.Filer.Nfs {
 
     [global::System.Xml.Serialization.XmlRootAttribute("owner-info")]
     public partial class OwnerInfo : global::GaldaLor.NaSerializable {
+        private string ClientHostField;
+        private string ClientHostPidField;
         /// <summary>
         /// Names a lock owner by client host and process. Both are kept as strings, so the pid is
         /// never parsed as a number here.
@@ -89,6 +96,16 @@ namespace GaldaLor.Filer.Nfs {
 
     [global::System.Xml.Serialization.XmlRootAttribute("nfs-top-info")]
     public partial class NfsTopInfo : global::GaldaLor.NaSerializable {
+        private string ClientInfoField;
+        private global::System.Nullable<decimal> CreateOpsField;
+        private global::System.Nullable<decimal> GetattrOpsField;
+        private global::System.Nullable<decimal> LookupOpsField;
+        private global::System.Nullable<decimal> ReadOpsField;
+        private global::System.Nullable<decimal> ReaddirOpsField;
+        private global::System.Nullable<decimal> ReadlinkOpsField;
+        private global::System.Nullable<decimal> RemoveOpsField;
+        private global::System.Nullable<decimal> TotalOpsField;
+        private global::System.Nullable<decimal> WriteOpsField;
         /// <summary>
         /// Per-client operation counts. All are decimal, wide enough for values such as
         /// 18446744073709551615 that long cannot hold.
@@ -200,6 +217,7 @@ namespace GaldaLor.Filer.Nfs {
 
     [global::System.Xml.Serialization.XmlRootAttribute("nfs-monitor-remove-locks")]
     public partial class NfsMonitorRemoveLocks : global::GaldaLor.NaApi<NfsMonitorRemoveLocksResult> {
+        private OwnerInfo[] OwnersField;
         /// <summary>
         /// Written as an &lt;owners&gt; wrapper holding one &lt;owner-info&gt; per entry. A null
         /// array writes no wrapper and an empty one writes an empty &lt;owners/&gt;.

@@ -1,9 +1,9 @@
 namespace GaldaLor.Filer.Nfs
 {
-    using System;
-    using System.Xml;
-    using System.Xml.Serialization;
-    using System.Net.Security;
+    using global::System;
+    using global::System.Xml;
+    using global::System.Xml.Serialization;
+    using global::System.Net.Security;
 
     /// <summary>
     ///Performance statistics for an NFSv4 Client.
@@ -493,6 +493,94 @@ namespace GaldaLor.Filer.Nfs
     ///</field>
     [XmlRoot("nfsv4-client-stats-info")]
     public partial class Nfsv4ClientStatsInfo : NaSerializable {
+        private Nullable<decimal> RemoveOpsField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool RemoveOpsSpecified;
+        private Nullable<decimal> RenameOpsField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool RenameOpsSpecified;
+        private Nullable<decimal> RenewOpsField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool RenewOpsSpecified;
+        private Nullable<decimal> RestorefhOpsField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool RestorefhOpsSpecified;
+        private Nullable<decimal> RlsownerOpsField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool RlsownerOpsSpecified;
+        private Nullable<decimal> SavefhOpsField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool SavefhOpsSpecified;
+        private Nullable<decimal> SecinfoOpsField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool SecinfoOpsSpecified;
+        private Nullable<decimal> SetattrOpsField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool SetattrOpsSpecified;
+        private Nullable<decimal> SetclntidCfmOpsField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool SetclntidCfmOpsSpecified;
+        private Nullable<decimal> SetclntidOpsField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool SetclntidOpsSpecified;
+        private Nullable<decimal> VerifyOpsField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool VerifyOpsSpecified;
+        private Nullable<long> WriteDelegationTotalField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool WriteDelegationTotalSpecified;
+        private Nullable<decimal> WriteOpsField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool WriteOpsSpecified;
+        private Nullable<decimal> AccessOpsField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool AccessOpsSpecified;
+        private Nullable<long> AclsSetTotalField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool AclsSetTotalSpecified;
+        private Nullable<decimal> Badproc2OpsField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool Badproc2OpsSpecified;
+        private Nullable<decimal> CloseOpsField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool CloseOpsSpecified;
+        private Nullable<decimal> CommitOpsField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool CommitOpsSpecified;
+        private Nullable<decimal> CompoundOpsField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool CompoundOpsSpecified;
+        private Nullable<decimal> CreateOpsField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool CreateOpsSpecified;
+        private Nullable<decimal> DelegpurgeField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool DelegpurgeSpecified;
+        private Nullable<decimal> DelegretOpsField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool DelegretOpsSpecified;
+        private Nullable<decimal> GetattrOpsField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool GetattrOpsSpecified;
+        private Nullable<decimal> GetfhOpsField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool GetfhOpsSpecified;
+        private Nullable<decimal> LinkOpsField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool LinkOpsSpecified;
+        private Nullable<decimal> LockOpsField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool LockOpsSpecified;
+        private Nullable<decimal> LocktOpsField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool LocktOpsSpecified;
+        private Nullable<decimal> LockuOpsField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool LockuOpsSpecified;
+        private Nullable<decimal> LookupOpsField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool LookupOpsSpecified;
+        private Nullable<decimal> LookuppOpsField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool LookuppOpsSpecified;
+        private Nullable<long> NoDelegationTotalField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool NoDelegationTotalSpecified;
+        private Nullable<decimal> NullOpsField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool NullOpsSpecified;
+        private Nullable<decimal> NverifyOpsField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool NverifyOpsSpecified;
+        private Nullable<decimal> OpenConfirmOpsField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool OpenConfirmOpsSpecified;
+        private Nullable<decimal> OpenDowngradeOpsField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool OpenDowngradeOpsSpecified;
+        private Nullable<decimal> OpenOpsField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool OpenOpsSpecified;
+        private Nullable<decimal> OpenattrOpsField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool OpenattrOpsSpecified;
+        private Nullable<decimal> PutfhOpsField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool PutfhOpsSpecified;
+        private Nullable<decimal> PutpubfhOpsField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool PutpubfhOpsSpecified;
+        private Nullable<decimal> PutrootfhOpsField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool PutrootfhOpsSpecified;
+        private Nullable<long> ReadDelegationTotalField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReadDelegationTotalSpecified;
+        private Nullable<decimal> ReadOpsField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReadOpsSpecified;
+        private Nullable<decimal> ReaddirOpsField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReaddirOpsSpecified;
+        private Nullable<decimal> ReadlinkOpsField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReadlinkOpsSpecified;
     
         ///<summary>
         ///<para>Number of NFSv4 'access' operations.</para>
@@ -1437,6 +1525,28 @@ namespace GaldaLor.Filer.Nfs
     ///</field>
     [XmlRoot("nfsv3-client-stats-info")]
     public partial class Nfsv3ClientStatsInfo : NaSerializable {
+        private Nullable<decimal> AccessOpsField;
+        private Nullable<decimal> CommitOpsField;
+        private Nullable<decimal> CreateOpsField;
+        private Nullable<decimal> FsinfoOpsField;
+        private Nullable<decimal> FsstatOpsField;
+        private Nullable<decimal> GetattrOpsField;
+        private Nullable<decimal> LinkOpsField;
+        private Nullable<decimal> LookupOpsField;
+        private Nullable<decimal> MkdirOpsField;
+        private Nullable<decimal> MknodOpsField;
+        private Nullable<decimal> NullOpsField;
+        private Nullable<decimal> PathconfOpsField;
+        private Nullable<decimal> ReadOpsField;
+        private Nullable<decimal> ReaddirOpsField;
+        private Nullable<decimal> ReaddirplusOpsField;
+        private Nullable<decimal> ReadlinkOpsField;
+        private Nullable<decimal> RemoveOpsField;
+        private Nullable<decimal> RenameOpsField;
+        private Nullable<decimal> RmdirOpsField;
+        private Nullable<decimal> SetattrOpsField;
+        private Nullable<decimal> SymlinkOpsField;
+        private Nullable<decimal> WriteOpsField;
     
         ///<summary>
         ///<para>Number of NFSv3 'access' operations.</para>
@@ -1817,6 +1927,11 @@ namespace GaldaLor.Filer.Nfs
     ///</field>
     [XmlRoot("nfs-stats-info")]
     public partial class NfsStatsInfo : NaSerializable {
+        private Nullable<long> BadcallsTotalField;
+        private Nullable<decimal> CallsTotalField;
+        private GaldaLor.Filer.Nfs.Nfsv2ClientStatsInfo Nfsv2ClientStatsField;
+        private GaldaLor.Filer.Nfs.Nfsv3ClientStatsInfo Nfsv3ClientStatsField;
+        private GaldaLor.Filer.Nfs.Nfsv4ClientStatsInfo Nfsv4ClientStatsField;
     
         ///<summary>
         ///<para>Total number of NFS 'bad call' operations. That is, calls that have been rejected by the protocol.</para>
@@ -1933,6 +2048,7 @@ namespace GaldaLor.Filer.Nfs
     ///</field>
     [XmlRoot("results")]
     public partial class NfsGetSupportedSecFlavorsResult : ApiResult {
+        private SecFlavorInfo[] SecFlavorField;
     
         ///<summary>
         ///<para>NFS security flavors</para>
@@ -1975,6 +2091,9 @@ namespace GaldaLor.Filer.Nfs
     ///</remarks>
     [XmlRoot("nfs-exportfs-list-rules")]
     public partial class NfsExportfsListRules : NaApi<NfsExportfsListRulesResult> {
+        private string PathnameField;
+        private Nullable<bool> PersistentField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool PersistentSpecified;
     
         ///<summary>
         ///<para>
@@ -2038,6 +2157,7 @@ namespace GaldaLor.Filer.Nfs
     ///</field>
     [XmlRoot("results")]
     public partial class NfsExportfsListRulesResult : ApiResult {
+        private ExportsRuleInfo[] RulesField;
     
         ///<summary>
         ///<para>All lines in /etc/exports.</para>
@@ -2084,6 +2204,9 @@ namespace GaldaLor.Filer.Nfs
     ///</remarks>
     [XmlRoot("nfs-exportfs-check-permission")]
     public partial class NfsExportfsCheckPermission : NaApi<NfsExportfsCheckPermissionResult> {
+        private string HostField;
+        private string PathnameField;
+        private string PermissionField;
     
         ///<summary>
         ///<para>
@@ -2166,6 +2289,7 @@ namespace GaldaLor.Filer.Nfs
     ///</field>
     [XmlRoot("results")]
     public partial class NfsExportfsCheckPermissionResult : ApiResult {
+        private Nullable<bool> IsPermissibleField;
     
         ///<summary>
         ///<para>
@@ -2189,6 +2313,11 @@ namespace GaldaLor.Filer.Nfs
     ///<remarks/>
     [XmlRoot("exports-hostname-info")]
     public partial class ExportsHostnameInfo : NaSerializable {
+        private Nullable<bool> AllHostsField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool AllHostsSpecified;
+        private string NameField;
+        private Nullable<bool> NegateField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool NegateSpecified;
     
         ///<summary>
         ///I18N STRINGS

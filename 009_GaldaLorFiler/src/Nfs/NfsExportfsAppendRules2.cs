@@ -5,6 +5,10 @@ namespace GaldaLor.Filer.Nfs
   [XmlRoot("nfs-exportfs-append-rules-2")]
   public partial class NfsExportfsAppendRules2 : NaApi<GaldaLor.Filer.Nfs.NfsExportfsAppendRules2Result> 
   {
+    private bool? PersistentField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool PersistentSpecified;
+    private bool? VerboseField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool VerboseSpecified;
     /// <summary>
     /// Persistent and Verbose follow the same rule: once assigned, even to false, they are sent,
     /// and until then they are omitted.

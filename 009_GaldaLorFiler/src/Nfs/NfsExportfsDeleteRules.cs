@@ -25,13 +25,20 @@ namespace GaldaLor.Filer.Nfs
     [XmlRootAttribute("nfs-exportfs-delete-rules")]
     public partial class NfsExportfsDeleteRules : NaApi<NfsExportfsDeleteRulesResult>
     {
+        private global::System.Nullable<bool> AllPathnamesField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool AllPathnamesSpecified;
+        private GaldaLor.Filer.Snaplock.PathnameInfo[] PathnamesField;
+        private global::System.Nullable<bool> PersistentField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool PersistentSpecified;
+        private global::System.Nullable<bool> VerboseField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool VerboseSpecified;
         #region Properties
         /// <summary>
         /// <para>Delete all exports in the current vserver.</para>
         ///  <para>Default: false</para>
         /// </summary>
         [XmlElement("all-pathnames")]
-        public System.Nullable<bool> AllPathnames 
+        public global::System.Nullable<bool> AllPathnames 
         { 
             get { return this.AllPathnamesField; }
             set 
@@ -65,7 +72,7 @@ namespace GaldaLor.Filer.Nfs
         ///  <para>Default: false</para>
         /// </summary>
         [XmlElement("persistent")]
-        public System.Nullable<bool> Persistent 
+        public global::System.Nullable<bool> Persistent 
         { 
             get { return this.PersistentField; }
             set 
@@ -82,7 +89,7 @@ namespace GaldaLor.Filer.Nfs
         ///  <para>Default: false</para>
         /// </summary>
         [XmlElement("verbose")]
-        public System.Nullable<bool> Verbose 
+        public global::System.Nullable<bool> Verbose 
         { 
             get { return this.VerboseField; }
             set 

@@ -10,6 +10,8 @@ namespace GaldaLor.Filer.Nfs
     [XmlRootAttribute("results")]
     public partial class NfsExportfsDeleteRulesResult : ApiResult
     {
+        private GaldaLor.Filer.Snaplock.PathnameInfo[] DeletedPathnamesField;
+        private GaldaLor.Filer.Snaplock.PathnameInfo[] UnexportedPathnamesField;
         #region Properties
         /// <summary>
         /// <para>Pathnames that were successfully deleted from the cluster configuration.</para>

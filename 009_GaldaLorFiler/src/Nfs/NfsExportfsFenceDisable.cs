@@ -6,6 +6,14 @@ namespace GaldaLor.Filer.Nfs
     [XmlRoot("nfs-exportfs-fence-disable", Namespace = "")]
     public partial class NfsExportfsFenceDisable : NaApi<NfsExportfsFenceDisableResult>
     {
+        private bool? AllPathnamesField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool AllPathnamesSpecified;
+        private ExportsHostnameInfo[] FencedHostsField;
+        private PathnameInfo[] FencedPathsField;
+        private bool? PersistentField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool PersistentSpecified;
+        private bool? RemoveLocksField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool RemoveLocksSpecified;
         /// <summary>
         /// Assigning, even false or null, sets AllPathnamesSpecified, so the element is written.
         /// </summary>

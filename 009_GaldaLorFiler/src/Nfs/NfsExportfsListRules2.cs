@@ -36,7 +36,7 @@ namespace GaldaLor.Filer.Nfs {
             }
         }
         
-        private System.Nullable<bool> PersistentField;
+        private global::System.Nullable<bool> PersistentField;
         
         /// <summary>
         /// If set to &quot;true&quot;, only exports specified in NFS persistent
@@ -44,7 +44,7 @@ namespace GaldaLor.Filer.Nfs {
         /// if [pathname] is specified.
         /// </summary>
         [XmlElement("persistent")]
-        public System.Nullable<bool> Persistent {
+        public global::System.Nullable<bool> Persistent {
             get {
                 return this.PersistentField;
             }

@@ -41,6 +41,8 @@ namespace GaldaLor.Filer.Nfs {
     /// </param>
     [global::System.Xml.Serialization.XmlRootAttribute("nfs-exportfs-modify-rule")]
     public partial class NfsExportfsModifyRule : global::GaldaLor.NaApi<global::GaldaLor.Filer.Nfs.NfsExportfsModifyRuleResult> {
+        private bool? PersistentField;
+        private ExportsRuleInfo RuleField;
         /// <summary>
         /// True also writes the change to /etc/exports, so it survives reboots. False is the
         /// default and leaves the file alone, except that the root filesystem directory is still

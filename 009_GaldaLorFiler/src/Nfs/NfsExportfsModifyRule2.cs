@@ -1,6 +1,6 @@
 namespace GaldaLor.Filer.Nfs
 {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
  
 
     /// <summary>
@@ -10,6 +10,8 @@ namespace GaldaLor.Filer.Nfs
     [XmlRoot("nfs-exportfs-modify-rule-2")]
     public partial class NfsExportfsModifyRule2: NaApi<NfsExportfsModifyRule2Result>
     {
+        private bool? PersistentField;
+        private ExportsRuleInfo2 RuleField;
         /// <summary>
         ///Specifies that the rule should be made persistent (e.g. written to /etc/exports) if true. Not-specified means the API will use the least persistent storage available - e.g. not /etc/exports.
         ///</summary>

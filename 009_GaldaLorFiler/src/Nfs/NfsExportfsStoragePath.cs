@@ -1,17 +1,17 @@
 namespace GaldaLor.Filer.Nfs {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     
     
     /// <summary>
     /// The reply's ActualPathname is a separate field and does not have to match the Pathname that
     /// was sent.
     /// </summary>
-    [System.Xml.Serialization.XmlRootAttribute("nfs-exportfs-storage-path")]
+    [global::System.Xml.Serialization.XmlRootAttribute("nfs-exportfs-storage-path")]
     public class NfsExportfsStoragePath : NaApi<NfsExportfsStoragePathResult> {
         
         private string pathnameField;
 
-        [System.Xml.Serialization.XmlElementAttribute("pathname")]
+        [global::System.Xml.Serialization.XmlElementAttribute("pathname")]
         public string Pathname {
             get {
                 return this.pathnameField;
@@ -22,12 +22,12 @@ namespace GaldaLor.Filer.Nfs {
         }
     }
 
-    [System.Xml.Serialization.XmlRootAttribute("results")]
+    [global::System.Xml.Serialization.XmlRootAttribute("results")]
     public class NfsExportfsStoragePathResult : ApiResult {
         
         private string actualPathnameField;
 
-        [System.Xml.Serialization.XmlElementAttribute("actual-pathname")]
+        [global::System.Xml.Serialization.XmlElementAttribute("actual-pathname")]
         public string ActualPathname {
             get {
                 return this.actualPathnameField;

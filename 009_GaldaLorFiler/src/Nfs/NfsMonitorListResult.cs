@@ -1,6 +1,6 @@
 namespace GaldaLor.Filer.Nfs
 {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
  
 
     /// <summary>
@@ -13,6 +13,7 @@ namespace GaldaLor.Filer.Nfs
     [XmlRoot("results")]
     public partial class NfsMonitorListResult: ApiResult
     {
+        private string[] HostsField;
         /// <summary>
         ///NFS requests for all clients.
         ///</summary>

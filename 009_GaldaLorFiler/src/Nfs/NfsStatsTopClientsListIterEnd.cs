@@ -1,16 +1,16 @@
 namespace GaldaLor.Filer.Nfs {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     
     
     /// <summary>
     /// Closes the iteration named by Tag. The result declares no members of its own.
     /// </summary>
-    [System.Xml.Serialization.XmlRootAttribute("nfs-stats-top-clients-list-iter-end")]
+    [global::System.Xml.Serialization.XmlRootAttribute("nfs-stats-top-clients-list-iter-end")]
     public class NfsStatsTopClientsListIterEnd : NaApi<NfsStatsTopClientsListIterEndResult> {
         
         private string tagField;
 
-        [System.Xml.Serialization.XmlElementAttribute("tag")]
+        [global::System.Xml.Serialization.XmlElementAttribute("tag")]
         public string Tag {
             get {
                 return this.tagField;
@@ -21,7 +21,7 @@ namespace GaldaLor.Filer.Nfs {
         }
     }
 
-    [System.Xml.Serialization.XmlRootAttribute("results")]
+    [global::System.Xml.Serialization.XmlRootAttribute("results")]
     public class NfsStatsTopClientsListIterEndResult : ApiResult {
     }
 }

@@ -12,12 +12,14 @@ namespace GaldaLor.Filer.Nfs
     [XmlRootAttribute("nfs-stats-top-clients-list-iter-next")]
     public partial class NfsStatsTopClientsListIterNext : NaApi<NfsStatsTopClientsListIterNextResult>
     {
+        private global::System.Nullable<long> MaximumField;
+        private string TagField;
         #region Properties
         /// <summary>
         /// <para>The maximum number of top clients to return.</para>
         /// </summary>
         [XmlElement("maximum")]
-        public System.Nullable<long> Maximum 
+        public global::System.Nullable<long> Maximum 
         { 
             get { return this.MaximumField; }
             set 

@@ -11,6 +11,8 @@ namespace GaldaLor.Filer.Nfs
     [XmlRootAttribute("results")]
     public partial class NfsStatsTopClientsListIterNextResult : ApiResult
     {
+        private NfsTopInfo[] NfsTopField;
+        private global::System.Nullable<long> RecordsField;
         #region Properties
         /// <summary>
         /// <para>A table of top clients stats objects.</para>
@@ -32,7 +34,7 @@ namespace GaldaLor.Filer.Nfs
         /// <para>The number of records returned in this call.</para>
         /// </summary>
         [XmlElement("records")]
-        public System.Nullable<long> Records 
+        public global::System.Nullable<long> Records 
         { 
             get { return this.RecordsField; }
             set 

@@ -1,7 +1,6 @@
 namespace GaldaLor.Filer.Nfs {
 using System;
-using System.Xml.Serialization;
-using GaldaLor.Filer.NaServer;
+using global::System.Xml.Serialization;
 using GaldaLor;
 
 /// <summary>
@@ -24,12 +23,12 @@ public class NfsStatusResult: ApiResult {
   /// This is nullable, so results without is-drained read as null rather than false.
   /// </summary>
   [XmlElement("is-drained")]
-    public System.Nullable<bool> IsDrained { get; set; }
+    public global::System.Nullable<bool> IsDrained { get; set; }
 
   /// <summary>
   /// False does not prove NFS is off. Per-interface disabling can leave it running on other
   /// interfaces.
   /// </summary>
   [XmlElement("is-enabled")]
-    public System.Nullable<bool> IsEnabled { get; set; }
+    public global::System.Nullable<bool> IsEnabled { get; set; }
 } }

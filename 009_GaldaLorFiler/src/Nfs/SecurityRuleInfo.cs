@@ -6,6 +6,12 @@ namespace GaldaLor.Filer.Nfs {
     /// <remarks/>
     [XmlRoot("security-rule-info")]
     public partial class SecurityRuleInfo : NaSerializable {
+        private SecFlavorInfo[] SecFlavorField;
+        private ExportsHostnameInfo[] RootField;
+        private global::System.Nullable<bool> NosuidField;
+        private ExportsHostnameInfo[] ReadOnlyField;
+        private ExportsHostnameInfo[] ReadWriteField;
+        private string AnonField;
         
         /// <remarks/>
         [XmlArray("sec-flavor")]
@@ -35,7 +41,7 @@ namespace GaldaLor.Filer.Nfs {
         
         /// <remarks/>
         [XmlElement("nosuid")]
-        public System.Nullable<bool> Nosuid {
+        public global::System.Nullable<bool> Nosuid {
             get {
                 return this.NosuidField;
             }

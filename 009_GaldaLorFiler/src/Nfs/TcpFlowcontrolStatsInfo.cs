@@ -5,6 +5,10 @@ namespace GaldaLor.Filer.Nfs
     [XmlRoot("tcp-flowcontrol-stats-info", Namespace = "")]
     public partial class TcpFlowcontrolStatsInfo : NaSerializable
     {
+        private long? ReceiveOutTotalField;
+        private long? ReceiveTotalField;
+        private long? TransmitOutTotalField;
+        private long? TransmitTotalField;
         /// <summary>
         /// Nullable totals with no Specified flag. A missing element reads as null, not 0.
         /// </summary>

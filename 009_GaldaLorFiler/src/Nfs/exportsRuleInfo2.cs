@@ -3,20 +3,23 @@ using System.Xml;
 using System.Xml.Serialization;
 
 namespace GaldaLor.Filer.Nfs {
-    [System.Xml.Serialization.XmlRootAttribute("exports-rule-info-2", Namespace="", IsNullable=false)]
+    [global::System.Xml.Serialization.XmlRootAttribute("exports-rule-info-2", Namespace="", IsNullable=false)]
     public partial class ExportsRuleInfo2 : NaSerializable {
+        private string ActualPathnameField;
+        private string PathnameField;
+        private SecurityRuleInfo[] SecurityRulesField;
         /// <summary>
         /// Kept apart from Pathname; they are separate elements and nothing here keeps them in
         /// step.
         /// </summary>
-        [System.Xml.Serialization.XmlElement("actual-pathname", typeof(string))]
+        [global::System.Xml.Serialization.XmlElement("actual-pathname", typeof(string))]
         public string ActualPathname
         {
             get { return ActualPathnameField; }
             set { ActualPathnameField = value; }
         }
     
-        [System.Xml.Serialization.XmlElement("pathname", typeof(string))]
+        [global::System.Xml.Serialization.XmlElement("pathname", typeof(string))]
         public string Pathname
         {
             get { return PathnameField; }
@@ -26,8 +29,8 @@ namespace GaldaLor.Filer.Nfs {
         /// <summary>
         /// Read from security-rule-info items inside security-rules; document order is kept.
         /// </summary>
-        [System.Xml.Serialization.XmlArrayAttribute("security-rules", Namespace="")]
-        [System.Xml.Serialization.XmlArrayItemAttribute("security-rule-info", Namespace="")]
+        [global::System.Xml.Serialization.XmlArrayAttribute("security-rules", Namespace="")]
+        [global::System.Xml.Serialization.XmlArrayItemAttribute("security-rule-info", Namespace="")]
         public SecurityRuleInfo[] SecurityRules
         {
             get { return SecurityRulesField; }

@@ -1,15 +1,15 @@
 namespace GaldaLor.Filer.Options {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     using GaldaLor;
 
     /// <summary>
     /// Reads one option, named by Name.
     /// </summary>
-    [System.Xml.Serialization.XmlRootAttribute("options-get")]
+    [global::System.Xml.Serialization.XmlRootAttribute("options-get")]
     public class OptionsGet : GaldaLor.NaApi<GaldaLor.Filer.Options.OptionsGetResult> {
         private string nameField;
         
-        [System.Xml.Serialization.XmlElementAttribute("name")]
+        [global::System.Xml.Serialization.XmlElementAttribute("name")]
         public string Name {
             get {
                 return this.nameField;
@@ -25,13 +25,13 @@ namespace GaldaLor.Filer.Options {
     /// into therefore comes from the request's generic argument, not from the XML. Value is raw
     /// text, whatever kind of setting the option holds.
     /// </summary>
-    [System.Xml.Serialization.XmlRootAttribute("results")]
+    [global::System.Xml.Serialization.XmlRootAttribute("results")]
     public class OptionsGetResult : GaldaLor.ApiResult {
         private string clusterConstraintField;
 
         private string valueField;
         
-        [System.Xml.Serialization.XmlElementAttribute("cluster-constraint")]
+        [global::System.Xml.Serialization.XmlElementAttribute("cluster-constraint")]
         public string ClusterConstraint {
             get {
                 return this.clusterConstraintField;
@@ -41,7 +41,7 @@ namespace GaldaLor.Filer.Options {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("value")]
+        [global::System.Xml.Serialization.XmlElementAttribute("value")]
         public string Value {
             get {
                 return this.valueField;

@@ -1,12 +1,12 @@
 namespace GaldaLor.Filer.Options {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     
     
     /// <summary>
     /// Value is always a string whatever the option's type, so callers parse it themselves.
     /// ClusterConstraint is also free text.
     /// </summary>
-    [System.Xml.Serialization.XmlRootAttribute("option-info")]
+    [global::System.Xml.Serialization.XmlRootAttribute("option-info")]
     public class OptionInfo : NaSerializable {
         
         private string clusterConstraintField;
@@ -15,7 +15,7 @@ namespace GaldaLor.Filer.Options {
 
         private string valueField;
 
-        [System.Xml.Serialization.XmlElementAttribute("cluster-constraint")]
+        [global::System.Xml.Serialization.XmlElementAttribute("cluster-constraint")]
         public string ClusterConstraint {
             get {
                 return this.clusterConstraintField;
@@ -25,7 +25,7 @@ namespace GaldaLor.Filer.Options {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("name")]
+        [global::System.Xml.Serialization.XmlElementAttribute("name")]
         public string Name {
             get {
                 return this.nameField;
@@ -35,7 +35,7 @@ namespace GaldaLor.Filer.Options {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("value")]
+        [global::System.Xml.Serialization.XmlElementAttribute("value")]
         public string Value {
             get {
                 return this.valueField;

@@ -1,8 +1,8 @@
 namespace GaldaLor.Filer.Options
 {
-    using System.Xml;
-    using System.Xml.Serialization;
-    using System.Net.Security;
+    using global::System.Xml;
+    using global::System.Xml.Serialization;
+    using global::System.Net.Security;
 
     /// <summary>
     ///Modify a Data ONTAP option. The specified option is available for modification, and its new name value pair was assigned successfully.
@@ -23,6 +23,8 @@ namespace GaldaLor.Filer.Options
     ///</remarks>
     [XmlRoot("options-set")]
     public partial class OptionsSet : NaApi<OptionsSetResult> {
+        private string NameField;
+        private string ValueField;
     
         ///<summary>
         ///<para>
@@ -91,6 +93,8 @@ namespace GaldaLor.Filer.Options
     ///</field>
     [XmlRoot("results")]
     public partial class OptionsSetResult : ApiResult {
+        private string ClusterConstraintField;
+        private string MessageField;
     
         ///<summary>
         ///<para>

@@ -6,17 +6,18 @@ namespace GaldaLor.Filer.Options {
     /// <summary>
     /// No parameters of its own; the element name alone selects the call.
     /// </summary>
-    [System.Xml.Serialization.XmlRootAttribute("options-list-info", Namespace="", IsNullable=false)]
+    [global::System.Xml.Serialization.XmlRootAttribute("options-list-info", Namespace="", IsNullable=false)]
     public class OptionsListInfo : NaApi<OptionsListInfoResult> {
     }
 
-    [System.Xml.Serialization.XmlRootAttribute("results", Namespace="", IsNullable=false)]
+    [global::System.Xml.Serialization.XmlRootAttribute("results", Namespace="", IsNullable=false)]
     public partial class OptionsListInfoResult : ApiResult {
+        private OptionInfo[] OptionsField;
         /// <summary>
         /// Read from option-info items inside an options wrapper.
         /// </summary>
-        [System.Xml.Serialization.XmlArrayAttribute("options", Namespace="")]
-        [System.Xml.Serialization.XmlArrayItemAttribute("option-info", Namespace="")]
+        [global::System.Xml.Serialization.XmlArrayAttribute("options", Namespace="")]
+        [global::System.Xml.Serialization.XmlArrayItemAttribute("option-info", Namespace="")]
         public OptionInfo[] Options
         {
             get { return OptionsField; }

@@ -1,6 +1,5 @@
 namespace GaldaLor.Filer.Perf {
-using System.Xml.Serialization;
-using GaldaLor.Filer.NaServer;
+using global::System.Xml.Serialization;
 using GaldaLor;
 
 /// <summary>Returns the service name and count</summary>

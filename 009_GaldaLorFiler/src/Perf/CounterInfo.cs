@@ -6,6 +6,19 @@ namespace GaldaLor.Filer.Perf
     [XmlRoot("counter-info", Namespace = "")]
     public partial class CounterInfo : NaSerializable
     {
+        private string BaseCounterField;
+        private string DescField;
+        private bool? IsDeprecatedField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsDeprecatedSpecified;
+        private bool? IsKeyField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsKeySpecified;
+        private string[] LabelsField;
+        private string NameField;
+        private string PrivilegeLevelField;
+        private string PropertiesField;
+        private string ReplacedByField;
+        private string TypeField;
+        private string UnitField;
         /// <summary>
         /// Name of another counter, kept as text. It is not resolved to a CounterInfo here.
         /// </summary>

@@ -1,9 +1,10 @@
 namespace GaldaLor.Filer.Perf {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     using GaldaLor;
 
-    [System.Xml.Serialization.XmlRootAttribute("object-info")]
+    [global::System.Xml.Serialization.XmlRootAttribute("object-info")]
     public partial class ObjectInfo : GaldaLor.NaSerializable {
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsDeprecatedSpecified;
         /// <summary>
         /// Describes one performance object. Only IsDeprecated tracks presence through a specified
         /// flag. The string members are simply null when their element is missing from a reply.
@@ -12,7 +13,7 @@ namespace GaldaLor.Filer.Perf {
 
         private string getInstancesPreferredCounterField;
 
-        private System.Nullable<bool> isDeprecatedField;
+        private global::System.Nullable<bool> isDeprecatedField;
 
         private string nameField;
 
@@ -20,7 +21,7 @@ namespace GaldaLor.Filer.Perf {
         
         private string replacedByField;
         
-        [System.Xml.Serialization.XmlElementAttribute("description")]
+        [global::System.Xml.Serialization.XmlElementAttribute("description")]
         public string Description {
             get {
                 return this.descriptionField;
@@ -30,7 +31,7 @@ namespace GaldaLor.Filer.Perf {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("get-instances-preferred-counter")]
+        [global::System.Xml.Serialization.XmlElementAttribute("get-instances-preferred-counter")]
         public string GetInstancesPreferredCounter {
             get {
                 return this.getInstancesPreferredCounterField;
@@ -40,8 +41,8 @@ namespace GaldaLor.Filer.Perf {
             }
         }
 
-        [System.Xml.Serialization.XmlElementAttribute("is-deprecated")]
-        public System.Nullable<bool> IsDeprecated {
+        [global::System.Xml.Serialization.XmlElementAttribute("is-deprecated")]
+        public global::System.Nullable<bool> IsDeprecated {
             get {
                 return this.isDeprecatedField;
             }
@@ -54,7 +55,7 @@ namespace GaldaLor.Filer.Perf {
             }
         }
 
-        [System.Xml.Serialization.XmlElementAttribute("name")]
+        [global::System.Xml.Serialization.XmlElementAttribute("name")]
         public string Name {
             get {
                 return this.nameField;
@@ -64,7 +65,7 @@ namespace GaldaLor.Filer.Perf {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("privilege-level")]
+        [global::System.Xml.Serialization.XmlElementAttribute("privilege-level")]
         public string PrivilegeLevel {
             get {
                 return this.privilegeLevelField;
@@ -74,7 +75,7 @@ namespace GaldaLor.Filer.Perf {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("replaced-by")]
+        [global::System.Xml.Serialization.XmlElementAttribute("replaced-by")]
         public string ReplacedBy {
             get {
                 return this.replacedByField;

@@ -1,6 +1,6 @@
 namespace GaldaLor.Filer.Perf
 {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
  
 
     /// <summary>
@@ -14,6 +14,8 @@ namespace GaldaLor.Filer.Perf
     [XmlRoot("instance-data")]
     public partial class InstanceData: NaSerializable
     {
+        private CounterData[] CountersField;
+        private string NameField;
         /// <summary>
         /// Each counter-data child becomes one CounterData, and Name identifies the instance those
         /// counters belong to.

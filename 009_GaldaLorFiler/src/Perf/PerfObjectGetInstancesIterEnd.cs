@@ -1,6 +1,6 @@
 namespace GaldaLor.Filer.Perf
 {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
  
 
     /// <summary>
@@ -15,6 +15,7 @@ namespace GaldaLor.Filer.Perf
     [XmlRoot("perf-object-get-instances-iter-end")]
     public partial class PerfObjectGetInstancesIterEnd: NaApi<PerfObjectGetInstancesIterEndResult>
     {
+        private string TagField;
         /// <summary>
         ///When set to the tag string that was returned by an iter-start, this will terminate all instances captured for this iterator.
         ///</summary>

@@ -1,6 +1,6 @@
 namespace GaldaLor.Filer.Perf
 {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
  
 
     /// <summary>

@@ -7,6 +7,8 @@ namespace GaldaLor.Filer.Perf
 	[global::System.Xml.Serialization.XmlRootAttribute("perf-object-get-instances-iter-next")]
 	public partial class PerfObjectGetInstancesIterNext : NaApi <GaldaLor.Filer.Perf.PerfObjectGetInstancesIterNextResult >
 	{
+		private Nullable<int> MaximumField;
+		private string TagField;
 		
 		/// <summary>
 		/// Maximum is int here, unlike the long used by quota-list-entries-iter-next, so values

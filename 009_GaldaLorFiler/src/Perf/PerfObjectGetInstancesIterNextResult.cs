@@ -7,6 +7,8 @@ namespace GaldaLor.Filer.Perf
 	[global::System.Xml.Serialization.XmlRootAttribute("results")]
 	public partial class PerfObjectGetInstancesIterNextResult : ApiResult
 	{
+		private GaldaLor.Filer.Perf.InstanceData[] InstancesField;
+		private Nullable<int> RecordsField;
 		
 		[global::System.Xml.Serialization.XmlArrayAttribute("instances")]
 		[global::System.Xml.Serialization.XmlArrayItemAttribute("instance-data")]

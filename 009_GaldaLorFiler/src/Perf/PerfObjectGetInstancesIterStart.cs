@@ -1,6 +1,6 @@
 namespace GaldaLor.Filer.Perf
 {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
  
 
     /// <summary>
@@ -10,6 +10,9 @@ namespace GaldaLor.Filer.Perf
     [XmlRoot("perf-object-get-instances-iter-start")]
     public partial class PerfObjectGetInstancesIterStart: NaApi<PerfObjectGetInstancesIterStartResult>
     {
+        private string[] CountersField;
+        private string[] InstancesField;
+        private string ObjectnameField;
         /// <summary>
         ///Performance Counters to be retrieved in this context. If left unset, all counters will be returned.
         /// the property is bounded by the object&apos;s 

@@ -1,6 +1,6 @@
 namespace GaldaLor.Filer.Perf
 {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
  
 
     /// <summary>
@@ -15,6 +15,9 @@ namespace GaldaLor.Filer.Perf
     [XmlRoot("results")]
     public partial class PerfObjectGetInstancesIterStartResult: ApiResult
     {
+        private int? RecordsField;
+        private string TagField;
+        private string TimestampField;
         /// <summary>
         ///Indicates the total number of records to be fetched 
         ///</summary>

@@ -19,6 +19,7 @@ namespace GaldaLor.Filer.Perf
     [XmlRootAttribute("perf-object-instance-list-info")]
     public partial class PerfObjectInstanceListInfo : NaApi<PerfObjectInstanceListInfoResult>
     {
+        private string ObjectnameField;
         #region Properties
         /// <summary>
         /// <para>Name of the object to collect instance.

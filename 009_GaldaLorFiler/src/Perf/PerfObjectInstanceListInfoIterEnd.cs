@@ -14,6 +14,7 @@ namespace GaldaLor.Filer.Perf {
     /// </param>
     [global::System.Xml.Serialization.XmlRootAttribute("perf-object-instance-list-info-iter-end")]
     public partial class PerfObjectInstanceListInfoIterEnd : global::GaldaLor.NaApi<global::GaldaLor.Filer.Perf.PerfObjectInstanceListInfoIterEndResult> {
+        private string TagField;
         /// <summary>
         /// Must be the tag returned by perf-object-instance-list-info-iter-start. Ending the series
         /// with it closes that iteration.

@@ -1,19 +1,19 @@
 namespace GaldaLor.Filer.Perf {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     
     
     /// <summary>
     /// Continues an iteration identified by Tag. Maximum is int? and is left out of the request
     /// when null.
     /// </summary>
-    [System.Xml.Serialization.XmlRootAttribute("perf-object-instance-list-info-iter-next")]
+    [global::System.Xml.Serialization.XmlRootAttribute("perf-object-instance-list-info-iter-next")]
     public class PerfObjectInstanceListInfoIterNext : NaApi<PerfObjectInstanceListInfoIterNextResult> {
         
         private int? maximumField;
 
         private string tagField;
 
-        [System.Xml.Serialization.XmlElementAttribute("maximum")]
+        [global::System.Xml.Serialization.XmlElementAttribute("maximum")]
         public int? Maximum {
             get {
                 return this.maximumField;
@@ -23,7 +23,7 @@ namespace GaldaLor.Filer.Perf {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("tag")]
+        [global::System.Xml.Serialization.XmlElementAttribute("tag")]
         public string Tag {
             get {
                 return this.tagField;
@@ -34,7 +34,7 @@ namespace GaldaLor.Filer.Perf {
         }
     }
 
-    [System.Xml.Serialization.XmlRootAttribute("results")]
+    [global::System.Xml.Serialization.XmlRootAttribute("results")]
     public class PerfObjectInstanceListInfoIterNextResult : ApiResult {
         
         private InstanceInfo[] instancesField;
@@ -45,8 +45,8 @@ namespace GaldaLor.Filer.Perf {
         /// Null when the instances wrapper is absent, so check it before reading Length, even when
         /// Records is 0.
         /// </summary>
-        [System.Xml.Serialization.XmlArrayItemAttribute("instance-info")]
-        [System.Xml.Serialization.XmlArrayAttribute("instances")]
+        [global::System.Xml.Serialization.XmlArrayItemAttribute("instance-info")]
+        [global::System.Xml.Serialization.XmlArrayAttribute("instances")]
         public InstanceInfo[] Instances {
             get {
                 return this.instancesField;
@@ -59,7 +59,7 @@ namespace GaldaLor.Filer.Perf {
         /// <summary>
         /// Read separately from Instances; the two are not reconciled here.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("records")]
+        [global::System.Xml.Serialization.XmlElementAttribute("records")]
         public int? Records {
             get {
                 return this.recordsField;

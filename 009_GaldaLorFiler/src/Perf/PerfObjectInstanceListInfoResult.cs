@@ -9,6 +9,7 @@ namespace GaldaLor.Filer.Perf
     [XmlRootAttribute("results")]
     public partial class PerfObjectInstanceListInfoResult : ApiResult
     {
+        private InstanceInfo[] InstancesField;
         #region Properties
         /// <summary>
         /// <para>collected object instances</para>

@@ -1,10 +1,10 @@
 #pragma warning disable 1591
 
 namespace GaldaLor.Filer.Portset {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     
     
-    [System.Xml.Serialization.XmlRootAttribute("portset-list-info")]
+    [global::System.Xml.Serialization.XmlRootAttribute("portset-list-info")]
     public partial class PortsetListInfo : GaldaLor.NaApi<PortsetListInfoResult> {
         
         /// <summary>
@@ -12,7 +12,7 @@ namespace GaldaLor.Filer.Portset {
         /// </summary>
         private string PortsetNameField;
 
-        [System.Xml.Serialization.XmlElementAttribute("portset-name")]
+        [global::System.Xml.Serialization.XmlElementAttribute("portset-name")]
         public string PortsetName {
             get {
                 return this.PortsetNameField;
@@ -23,7 +23,7 @@ namespace GaldaLor.Filer.Portset {
         }
     }
     
-    [System.Xml.Serialization.XmlRootAttribute("results")]
+    [global::System.Xml.Serialization.XmlRootAttribute("results")]
     public partial class PortsetListInfoResult : GaldaLor.ApiResult {
         
         /// <summary>
@@ -32,8 +32,8 @@ namespace GaldaLor.Filer.Portset {
         /// </summary>
         private PortsetInfo[] PortsetSetsField;
 
-        [System.Xml.Serialization.XmlArrayItemAttribute("portset-info")]
-        [System.Xml.Serialization.XmlArrayAttribute("portset-sets")]
+        [global::System.Xml.Serialization.XmlArrayItemAttribute("portset-info")]
+        [global::System.Xml.Serialization.XmlArrayAttribute("portset-sets")]
         public PortsetInfo[] PortsetSets {
             get {
                 return this.PortsetSetsField;
@@ -44,7 +44,7 @@ namespace GaldaLor.Filer.Portset {
         }
     }
     
-    [System.Xml.Serialization.XmlRootAttribute("portset-create")]
+    [global::System.Xml.Serialization.XmlRootAttribute("portset-create")]
     public partial class PortsetCreate : GaldaLor.NaApi<PortsetCreateResult> {
         
         private string PortsetNameField;
@@ -55,7 +55,7 @@ namespace GaldaLor.Filer.Portset {
         /// </summary>
         private string PortsetTypeField;
 
-        [System.Xml.Serialization.XmlElementAttribute("portset-name")]
+        [global::System.Xml.Serialization.XmlElementAttribute("portset-name")]
         public string PortsetName {
             get {
                 return this.PortsetNameField;
@@ -65,7 +65,7 @@ namespace GaldaLor.Filer.Portset {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("portset-type")]
+        [global::System.Xml.Serialization.XmlElementAttribute("portset-type")]
         public string PortsetType {
             get {
                 return this.PortsetTypeField;
@@ -79,7 +79,7 @@ namespace GaldaLor.Filer.Portset {
     /// <summary>
     /// Empty reply. It is not partial, so reply fields belong in this declaration.
     /// </summary>
-    [System.Xml.Serialization.XmlRootAttribute("results")]
+    [global::System.Xml.Serialization.XmlRootAttribute("results")]
     public class PortsetCreateResult : GaldaLor.ApiResult {
     }
 }

@@ -16,6 +16,9 @@ namespace GaldaLor.Filer.Portset
     [XmlRootAttribute("portset-destroy")]
     public partial class PortsetDestroy : NaApi<PortsetDestroyResult>
     {
+        private global::System.Nullable<bool> ForceField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ForceSpecified;
+        private string PortsetNameField;
         #region Properties
         /// <summary>
         /// <para>Detach the LUN and destroy the portset.
@@ -25,7 +28,7 @@ namespace GaldaLor.Filer.Portset
         ///  <para>Default: false</para>
         /// </summary>
         [XmlElement("force")]
-        public System.Nullable<bool> Force 
+        public global::System.Nullable<bool> Force 
         { 
             get { return this.ForceField; }
             set 

@@ -6,6 +6,11 @@ namespace GaldaLor.Filer.Portset {
     /// </summary>
     [global::System.Xml.Serialization.XmlRootAttribute("portset-info")]
     public partial class PortsetInfo : global::GaldaLor.NaSerializable {
+        private string[] InitiatorGroupInfoField;
+        private string PortsetNameField;
+        private string[] PortsetPortInfoField;
+        private int? PortsetPortTotalField;
+        private string PortsetTypeField;
         /// <summary>
         /// Plain strings read from the initiator-group-info wrapper, one initiator-group-name each.
         /// The array is null when the wrapper is missing.

@@ -1,6 +1,6 @@
 namespace GaldaLor.Filer.Portset
 {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
  
 
     /// <summary>
@@ -10,6 +10,8 @@ namespace GaldaLor.Filer.Portset
     [XmlRoot("portset-remove")]
     public partial class PortsetRemove: NaApi<PortsetRemoveResult>
     {
+        private string PortsetNameField;
+        private string PortsetPortNameField;
         /// <summary>
         ///Name of an existing portset.
         ///</summary>

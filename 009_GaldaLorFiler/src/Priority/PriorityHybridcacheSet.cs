@@ -1,6 +1,6 @@
 namespace GaldaLor.Filer.Priority
 {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
  
 
     /// <summary>
@@ -10,6 +10,9 @@ namespace GaldaLor.Filer.Priority
     [XmlRoot("priority-hybridcache-set")]
     public partial class PriorityHybridcacheSet: NaApi<PriorityHybridcacheSetResult>
     {
+        private string ReadCacheField;
+        private string VolumeField;
+        private string WriteCacheField;
         /// <summary>
         ///Specifies the hybrid caching mode for a volume, controlling the how reads are cached on the cache device. The default value is <i>reuse_only</i>. Possible values:
         ///<list type="bullet">

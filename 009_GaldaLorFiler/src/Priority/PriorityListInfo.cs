@@ -12,6 +12,11 @@ namespace GaldaLor.Filer.Priority
     [XmlRoot("results", Namespace = "")]
     public partial class PriorityListInfoResult : ApiResult
     {
+        private string EnabledComponentsField;
+        private long? IoConcurrencyField;
+        private string NvlogCpCompletionField;
+        private int? NvlogCpThresholdField;
+        private string StatusField;
         [XmlElement("enabled-components", Namespace = "")]
         public string EnabledComponents
         {

@@ -2,6 +2,12 @@ namespace GaldaLor.Filer.Priority {
     
     [global::System.Xml.Serialization.XmlRootAttribute("results")]
     public partial class PriorityListInfoDefaultResult : global::GaldaLor.ApiResult {
+        private long? LevelField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool LevelSpecified;
+        private long? NvlogLimitField;
+        private long? SystemField;
+        private long? SystemReadLimitField;
+        private long? UserReadLimitField;
         /// <summary>
         /// Specifies the protection level of the priority volume.
         /// The normally visible setting will be PROTECTION_DEFAULT.

@@ -7,6 +7,11 @@ namespace GaldaLor.Filer.Priority
 	[global::System.Xml.Serialization.XmlRootAttribute("priority-set")]
 	public partial class PrioritySet : NaApi <GaldaLor.Filer.Priority.PrioritySetResult >
 	{
+		private Nullable<long> IoConcurrencyField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IoConcurrencySpecified;
+		private string NvlogCpCompletionField;
+		private Nullable<int> NvlogCpThresholdField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool NvlogCpThresholdSpecified;
 		
 		/// <summary>
 		/// IoConcurrency (long) and NvlogCpThreshold (int) raise Specified flags on assignment.

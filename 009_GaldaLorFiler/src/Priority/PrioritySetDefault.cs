@@ -3,6 +3,16 @@ using System.Xml.Serialization;
 namespace GaldaLor.Filer.Priority {
     [XmlRoot("priority-set-default")]
     public partial class PrioritySetDefault : NaApi<PrioritySetDefaultResult> {
+        private long? LevelField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool LevelSpecified;
+        private long? NvlogLimitField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool NvlogLimitSpecified;
+        private long? SystemField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool SystemSpecified;
+        private long? SystemReadLimitField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool SystemReadLimitSpecified;
+        private long? UserReadLimitField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool UserReadLimitSpecified;
         /// <summary>
         /// Every setter raises its Specified flag, so only the settings a caller assigns go into
         /// the request. Untouched settings are absent, not zero.

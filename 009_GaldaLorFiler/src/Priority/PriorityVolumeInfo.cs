@@ -1,15 +1,23 @@
 namespace GaldaLor.Filer.Priority
 {
     using System;
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     using GaldaLor;
 
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("engine", "version0.1")]
-    [System.SerializableAttribute()]
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Xml.Serialization.XmlRootAttribute("priority-volume-info", Namespace="", IsNullable=false)]
+    [global::System.CodeDom.Compiler.GeneratedCodeAttribute("engine", "version0.1")]
+    [global::System.SerializableAttribute()]
+    [global::System.Diagnostics.DebuggerStepThroughAttribute()]
+    [global::System.ComponentModel.DesignerCategoryAttribute("code")]
+    [global::System.Xml.Serialization.XmlRootAttribute("priority-volume-info", Namespace="", IsNullable=false)]
     public partial class PriorityVolumeInfo : NaSerializable {
+        private string CachePolicyField;
+        private long? LevelField;
+        private long? NvlogLimitField;
+        private string ServiceField;
+        private long? SystemField;
+        private long? SystemReadLimitField;
+        private long? UserReadLimitField;
+        private string VolumeField;
         [XmlElement("cache-policy", typeof(string))]
         public  string CachePolicy {  get { return this.CachePolicyField; } set { this.CachePolicyField = value; } }
         [XmlElement("level", typeof(long?))]

@@ -1,16 +1,16 @@
 namespace GaldaLor.Filer.Qtree {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     using GaldaLor;
 
     /// <summary>
     /// Closes the list iteration named by Tag. The reply class adds nothing beyond what ApiResult
     /// carries.
     /// </summary>
-    [System.Xml.Serialization.XmlRootAttribute("qtree-list-iter-end")]
+    [global::System.Xml.Serialization.XmlRootAttribute("qtree-list-iter-end")]
     public class QtreeListIterEnd : GaldaLor.NaApi<GaldaLor.Filer.Qtree.QtreeListIterEndResult> {
         private string tagField;
         
-        [System.Xml.Serialization.XmlElementAttribute("tag")]
+        [global::System.Xml.Serialization.XmlElementAttribute("tag")]
         public string Tag {
             get {
                 return this.tagField;
@@ -21,7 +21,7 @@ namespace GaldaLor.Filer.Qtree {
         }
     }
     
-    [System.Xml.Serialization.XmlRootAttribute("results")]
+    [global::System.Xml.Serialization.XmlRootAttribute("results")]
     public class QtreeListIterEndResult : GaldaLor.ApiResult {
     }
 }

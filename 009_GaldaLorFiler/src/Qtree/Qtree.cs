@@ -1,9 +1,9 @@
 namespace GaldaLor.Filer.Qtree
 {
-    using System;
-    using System.Xml;
-    using System.Xml.Serialization;
-    using System.Net.Security;
+    using global::System;
+    using global::System.Xml;
+    using global::System.Xml.Serialization;
+    using global::System.Net.Security;
 
     /// <summary>
     ///List the qtrees on a Vserver or volume. This API can be used to fully or partially iterate over the qtrees owned by an admin Vserver or a data Vserver. A fully iterated view is returned in the form of a list of qtree attributes. The records returned optionally include a summary of the records. This summary's contents depend on the information queried, and this API populates the summary for achieving optimizations in the underlying implementation.
@@ -42,6 +42,8 @@ namespace GaldaLor.Filer.Qtree
     ///</remarks>
     [XmlRoot("qtree-list-iter-next")]
     public partial class QtreeListIterNext : NaApi<QtreeListIterNextResult> {
+        private Nullable<long> MaximumField;
+        private string TagField;
     
         ///<summary>
         ///<para>
@@ -115,6 +117,8 @@ namespace GaldaLor.Filer.Qtree
     ///</field>
     [XmlRoot("results")]
     public partial class QtreeListIterNextResult : ApiResult {
+        private QtreeInfo[] QtreesField;
+        private Nullable<long> RecordsField;
     
         ///<summary>
         ///<para>List of Attributes for a qtrees being returned by the iterator.</para>

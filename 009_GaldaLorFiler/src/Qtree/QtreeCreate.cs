@@ -5,6 +5,9 @@ namespace GaldaLor.Filer.Qtree
     [XmlRoot("qtree-create", Namespace = "")]
     public partial class QtreeCreate : NaApi<QtreeCreateResult>
     {
+        private string ModeField;
+        private string QtreeField;
+        private string VolumeField;
         /// <summary>
         /// Passed through as text. No format is checked here.
         /// </summary>

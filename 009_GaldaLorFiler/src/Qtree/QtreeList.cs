@@ -1,6 +1,6 @@
 namespace GaldaLor.Filer.Qtree
 {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
  
 
     /// <summary>
@@ -10,6 +10,7 @@ namespace GaldaLor.Filer.Qtree
     [XmlRoot("qtree-list")]
     public partial class QtreeList: NaApi<QtreeListResult>
     {
+        private string VolumeField;
         /// <summary>
         ///When specified, limits the QtreeList to qtrees
         ///                        contained in the specified volume.

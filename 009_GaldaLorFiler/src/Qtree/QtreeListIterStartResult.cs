@@ -6,6 +6,8 @@ namespace GaldaLor.Filer.Qtree
     [XmlRoot("results")]
     public partial class QtreeListIterStartResult : ApiResult
     {
+        private long? RecordsField;
+        private string TagField;
         /// <summary>
         /// Being nullable, an absent records element can be told apart from a count of zero.
         /// </summary>

@@ -1,6 +1,6 @@
 namespace GaldaLor.Filer.Qtree
 {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
  
 
     /// <summary>
@@ -13,6 +13,7 @@ namespace GaldaLor.Filer.Qtree
     [XmlRoot("results")]
     public partial class QtreeListResult: ApiResult
     {
+        private QtreeInfo[] QtreesField;
         /// <summary>
         ///List of qtrees.
         ///</summary>

@@ -3,6 +3,8 @@ using System.Xml.Serialization;
 namespace GaldaLor.Filer.Qtree {
     [XmlRoot("qtree-rename")]
     public partial class QtreeRename : NaApi<QtreeRenameResult> {
+        private string NewQtreeNameField;
+        private string QtreeField;
         /// <summary>
         /// Nothing here checks either name. A null value is left out of the request rather than
         /// sent empty.

@@ -3,6 +3,9 @@ using System.Xml.Serialization;
 namespace GaldaLor.Filer.Quota {
     [XmlRoot("error")]
     public partial class Error : NaSerializable {
+        private long? ErrnoField;
+        private string ReasonField;
+        private string StatusField;
         /// <summary>
         /// The numeric code is a long?, and reason and status are free text. Each is null when its
         /// element is absent.

@@ -1,9 +1,10 @@
 namespace GaldaLor.Filer.Quota {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     using GaldaLor;
 
-    [System.Xml.Serialization.XmlRootAttribute("results")]
+    [global::System.Xml.Serialization.XmlRootAttribute("results")]
     public partial class QuotaGetEntryResult : GaldaLor.ApiResult {
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool PerformUserMappingSpecified;
         /// <summary>
         /// Reply to a quota entry lookup. The limit and threshold values stay as the raw element
         /// text and nothing here parses them, so callers convert them and handle any non-numeric
@@ -13,7 +14,7 @@ namespace GaldaLor.Filer.Quota {
 
         private string fileLimitField;
 
-        private System.Nullable<bool> performUserMappingField;
+        private global::System.Nullable<bool> performUserMappingField;
 
         /// <summary>
         /// A nested element that stays null when the reply has no quota-error element.
@@ -26,7 +27,7 @@ namespace GaldaLor.Filer.Quota {
 
         private string thresholdField;
         
-        [System.Xml.Serialization.XmlElementAttribute("disk-limit")]
+        [global::System.Xml.Serialization.XmlElementAttribute("disk-limit")]
         public string DiskLimit {
             get {
                 return this.diskLimitField;
@@ -36,7 +37,7 @@ namespace GaldaLor.Filer.Quota {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("file-limit")]
+        [global::System.Xml.Serialization.XmlElementAttribute("file-limit")]
         public string FileLimit {
             get {
                 return this.fileLimitField;
@@ -46,8 +47,8 @@ namespace GaldaLor.Filer.Quota {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("perform-user-mapping")]
-        public System.Nullable<bool> PerformUserMapping {
+        [global::System.Xml.Serialization.XmlElementAttribute("perform-user-mapping")]
+        public global::System.Nullable<bool> PerformUserMapping {
             get {
                 return this.performUserMappingField;
             }
@@ -60,7 +61,7 @@ namespace GaldaLor.Filer.Quota {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("quota-error")]
+        [global::System.Xml.Serialization.XmlElementAttribute("quota-error")]
         public GaldaLor.Filer.Quota.QuotaError QuotaError {
             get {
                 return this.quotaErrorField;
@@ -70,7 +71,7 @@ namespace GaldaLor.Filer.Quota {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("soft-disk-limit")]
+        [global::System.Xml.Serialization.XmlElementAttribute("soft-disk-limit")]
         public string SoftDiskLimit {
             get {
                 return this.softDiskLimitField;
@@ -80,7 +81,7 @@ namespace GaldaLor.Filer.Quota {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("soft-file-limit")]
+        [global::System.Xml.Serialization.XmlElementAttribute("soft-file-limit")]
         public string SoftFileLimit {
             get {
                 return this.softFileLimitField;
@@ -90,7 +91,7 @@ namespace GaldaLor.Filer.Quota {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("threshold")]
+        [global::System.Xml.Serialization.XmlElementAttribute("threshold")]
         public string Threshold {
             get {
                 return this.thresholdField;

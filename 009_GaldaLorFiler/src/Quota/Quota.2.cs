@@ -1,7 +1,6 @@
 namespace GaldaLor.Filer.Quota {
 using System;
-using System.Xml.Serialization;
-using GaldaLor.Filer.NaServer;
+using global::System.Xml.Serialization;
 using GaldaLor;
 
 /// <summary>Contains quota information</summary>

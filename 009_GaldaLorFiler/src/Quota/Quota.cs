@@ -1,14 +1,17 @@
 namespace GaldaLor.Filer.Quota
 {
-    using System.Xml;
-    using System.Xml.Serialization;
-    using System.Net.Security;
+    using global::System.Xml;
+    using global::System.Xml.Serialization;
+    using global::System.Net.Security;
 
     /// <summary>
     ///I18N STRINGS
     ///</summary>
     [XmlRoot("quota-user")]
     public partial class QuotaUser : NaSerializable {
+        private string QuotaUserIdField;
+        private string QuotaUserNameField;
+        private string QuotaUserTypeField;
     
         ///<summary>
         ///I18N STRINGS
@@ -56,6 +59,19 @@ namespace GaldaLor.Filer.Quota
 
     [XmlRoot("quota-info")]
     public partial class QuotaInfo : NaSerializable {
+        private string FilesUsedField;
+        private string QtreeField;
+        private string QuotaTargetField;
+        private string QuotaTypeField;
+        private QuotaUser[] QuotaUsersField;
+        private string SoftDiskLimitField;
+        private string SoftFileLimitField;
+        private string ThresholdField;
+        private string VfilerField;
+        private string VolumeField;
+        private string DiskLimitField;
+        private string DiskUsedField;
+        private string FileLimitField;
     
         /// <summary>
         /// Limits and usage are carried as strings, so nothing here parses them or checks a range.

@@ -15,6 +15,10 @@ namespace GaldaLor.Filer.Quota
     [XmlRootAttribute("quota-delete-entry")]
     public partial class QuotaDeleteEntry : NaApi<QuotaDeleteEntryResult>
     {
+        private string QtreeField;
+        private string QuotaTargetField;
+        private string QuotaTypeField;
+        private string VolumeField;
         #region Properties
         /// <summary>
         /// <para>The qtree in which the entry should be deleted. If no value is specified,

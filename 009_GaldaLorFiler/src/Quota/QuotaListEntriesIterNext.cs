@@ -7,6 +7,8 @@ namespace GaldaLor.Filer.Quota
 	[global::System.Xml.Serialization.XmlRootAttribute("quota-list-entries-iter-next")]
 	public partial class QuotaListEntriesIterNext : NaApi <GaldaLor.Filer.Quota.QuotaListEntriesIterNextResult >
 	{
+		private Nullable<long> MaximumField;
+		private string TagField;
 		
 		/// <summary>
 		/// Maximum is long and its setter raises no Specified flag. The tag string is passed

@@ -7,6 +7,8 @@ namespace GaldaLor.Filer.Quota
 	[global::System.Xml.Serialization.XmlRootAttribute("results")]
 	public partial class QuotaListEntriesIterNextResult : ApiResult
 	{
+		private GaldaLor.Filer.Quota.QuotaEntry[] QuotaEntriesField;
+		private Nullable<long> RecordsField;
 		
 		[global::System.Xml.Serialization.XmlArrayAttribute("quota-entries")]
 		[global::System.Xml.Serialization.XmlArrayItemAttribute("quota-entry")]

@@ -1,6 +1,6 @@
 namespace GaldaLor.Filer.Quota
 {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
  
 
     /// <summary>
@@ -17,6 +17,7 @@ namespace GaldaLor.Filer.Quota
     [XmlRoot("quota-off")]
     public partial class QuotaOff: NaApi<QuotaOffResult>
     {
+        private string VolumeField;
         /// <summary>
         ///Name of the volume that needs its quotas deactivated.
         ///</summary>

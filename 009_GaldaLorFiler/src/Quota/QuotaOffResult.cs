@@ -1,6 +1,6 @@
 namespace GaldaLor.Filer.Quota
 {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
  
 
     /// <summary>
@@ -20,6 +20,7 @@ namespace GaldaLor.Filer.Quota
     [XmlRoot("results")]
     public partial class QuotaOffResult: ApiResult
     {
+        private string ResultStatusField;
         /// <summary>
         ///Indicates success with a status of <i><code>in_progress
         ///                        </code></i>, or failure.

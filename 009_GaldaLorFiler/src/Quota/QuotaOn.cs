@@ -17,6 +17,7 @@ namespace GaldaLor.Filer.Quota
     [XmlRootAttribute("quota-on")]
     public partial class QuotaOn : NaApi<QuotaOnResult>
     {
+        private string VolumeField;
         #region Properties
         /// <summary>
         /// <para>The volume on which quotas should be turned on.</para>

@@ -19,6 +19,8 @@ namespace GaldaLor.Filer.Quota {
     /// </param>
     [global::System.Xml.Serialization.XmlRootAttribute("quota-report-iter-next")]
     public partial class QuotaReportIterNext : global::GaldaLor.NaApi<global::GaldaLor.Filer.Quota.QuotaReportIterNextResult> {
+        private long? MaximumField;
+        private string TagField;
         /// <summary>
         /// A value of 0 asks for the default batch of 100 entries. This setter raises no Specified
         /// flag.

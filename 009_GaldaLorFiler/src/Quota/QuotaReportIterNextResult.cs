@@ -2,6 +2,8 @@ namespace GaldaLor.Filer.Quota {
     
     [global::System.Xml.Serialization.XmlRootAttribute("results")]
     public partial class QuotaReportIterNextResult : global::GaldaLor.ApiResult {
+        private QuotaInfo[] QuotasField;
+        private long? RecordsField;
         [global::System.Xml.Serialization.XmlArrayAttribute("quotas")]
         [global::System.Xml.Serialization.XmlArrayItemAttribute("quota-info")]
         public QuotaInfo[] Quotas {

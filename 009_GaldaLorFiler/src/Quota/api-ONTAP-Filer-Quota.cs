@@ -1,15 +1,16 @@
 namespace GaldaLor.Filer.Quota {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     
     /// <remarks/>
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "2.0.50727.3038")]
-    [System.SerializableAttribute()]
-    [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Xml.Serialization.XmlRootAttribute("quota-resize", Namespace="", IsNullable=false)]
+    [global::System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "2.0.50727.3038")]
+    [global::System.SerializableAttribute()]
+    [global::System.ComponentModel.DesignerCategoryAttribute("code")]
+    [global::System.Xml.Serialization.XmlRootAttribute("quota-resize", Namespace="", IsNullable=false)]
     public partial class QuotaResize : GaldaLor.NaApi<GaldaLor.Filer.Quota.QuotaResizeResult> {
+        private string VolumeField;
         
         /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute("volume")]
+        [global::System.Xml.Serialization.XmlElementAttribute("volume")]
         public string Volume {
             get {
                 return this.VolumeField;
@@ -21,22 +22,31 @@ namespace GaldaLor.Filer.Quota {
     }
 
     /// <remarks/>
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "2.0.50727.3038")]
-    [System.SerializableAttribute()]
-    [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Xml.Serialization.XmlRootAttribute("results", Namespace="", IsNullable=false)]
+    [global::System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "2.0.50727.3038")]
+    [global::System.SerializableAttribute()]
+    [global::System.ComponentModel.DesignerCategoryAttribute("code")]
+    [global::System.Xml.Serialization.XmlRootAttribute("results", Namespace="", IsNullable=false)]
     public partial class QuotaResizeResult : GaldaLor.ApiResult {
     }
 
     /// <remarks/>
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "2.0.50727.3038")]
-    [System.SerializableAttribute()]
-    [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Xml.Serialization.XmlRootAttribute("quota-modify-entry", Namespace="", IsNullable=false)]
+    [global::System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "2.0.50727.3038")]
+    [global::System.SerializableAttribute()]
+    [global::System.ComponentModel.DesignerCategoryAttribute("code")]
+    [global::System.Xml.Serialization.XmlRootAttribute("quota-modify-entry", Namespace="", IsNullable=false)]
     public partial class QuotaModifyEntry : GaldaLor.NaApi<GaldaLor.Filer.Quota.QuotaModifyEntryResult> {
+        private string SoftDiskLimitField;
+        private string SoftFileLimitField;
+        private string ThresholdField;
+        private string VolumeField;
+        private string DiskLimitField;
+        private string FileLimitField;
+        private string QtreeField;
+        private string QuotaTargetField;
+        private string QuotaTypeField;
         
         /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute("disk-limit")]
+        [global::System.Xml.Serialization.XmlElementAttribute("disk-limit")]
         public string DiskLimit {
             get {
                 return this.DiskLimitField;
@@ -47,7 +57,7 @@ namespace GaldaLor.Filer.Quota {
         }
         
         /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute("file-limit")]
+        [global::System.Xml.Serialization.XmlElementAttribute("file-limit")]
         public string FileLimit {
             get {
                 return this.FileLimitField;
@@ -58,7 +68,7 @@ namespace GaldaLor.Filer.Quota {
         }
         
         /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute("qtree")]
+        [global::System.Xml.Serialization.XmlElementAttribute("qtree")]
         public string Qtree {
             get {
                 return this.QtreeField;
@@ -69,7 +79,7 @@ namespace GaldaLor.Filer.Quota {
         }
         
         /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute("quota-target")]
+        [global::System.Xml.Serialization.XmlElementAttribute("quota-target")]
         public string QuotaTarget {
             get {
                 return this.QuotaTargetField;
@@ -80,7 +90,7 @@ namespace GaldaLor.Filer.Quota {
         }
         
         /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute("quota-type")]
+        [global::System.Xml.Serialization.XmlElementAttribute("quota-type")]
         public string QuotaType {
             get {
                 return this.QuotaTypeField;
@@ -91,7 +101,7 @@ namespace GaldaLor.Filer.Quota {
         }
         
         /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute("soft-disk-limit")]
+        [global::System.Xml.Serialization.XmlElementAttribute("soft-disk-limit")]
         public string SoftDiskLimit {
             get {
                 return this.SoftDiskLimitField;
@@ -102,7 +112,7 @@ namespace GaldaLor.Filer.Quota {
         }
         
         /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute("soft-file-limit")]
+        [global::System.Xml.Serialization.XmlElementAttribute("soft-file-limit")]
         public string SoftFileLimit {
             get {
                 return this.SoftFileLimitField;
@@ -113,7 +123,7 @@ namespace GaldaLor.Filer.Quota {
         }
         
         /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute("threshold")]
+        [global::System.Xml.Serialization.XmlElementAttribute("threshold")]
         public string Threshold {
             get {
                 return this.ThresholdField;
@@ -124,7 +134,7 @@ namespace GaldaLor.Filer.Quota {
         }
         
         /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute("volume")]
+        [global::System.Xml.Serialization.XmlElementAttribute("volume")]
         public string Volume {
             get {
                 return this.VolumeField;
@@ -136,10 +146,10 @@ namespace GaldaLor.Filer.Quota {
     }
 
     /// <remarks/>
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "2.0.50727.3038")]
-    [System.SerializableAttribute()]
-    [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Xml.Serialization.XmlRootAttribute("results", Namespace="", IsNullable=false)]
+    [global::System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "2.0.50727.3038")]
+    [global::System.SerializableAttribute()]
+    [global::System.ComponentModel.DesignerCategoryAttribute("code")]
+    [global::System.Xml.Serialization.XmlRootAttribute("results", Namespace="", IsNullable=false)]
     public partial class QuotaModifyEntryResult : GaldaLor.ApiResult {
     }
 }

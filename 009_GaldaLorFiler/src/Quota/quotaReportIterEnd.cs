@@ -3,12 +3,13 @@ using System.Xml;
 using System.Xml.Serialization;
 
 namespace GaldaLor.Filer.Quota {
-    [System.Xml.Serialization.XmlRootAttribute("quota-report-iter-end", Namespace="", IsNullable=false)]
+    [global::System.Xml.Serialization.XmlRootAttribute("quota-report-iter-end", Namespace="", IsNullable=false)]
     public partial class QuotaReportIterEnd : NaApi<QuotaReportIterEndResult> {
+        private string TagField;
         /// <summary>
         /// Sent as given, without checks; null or empty input is not rejected here.
         /// </summary>
-        [System.Xml.Serialization.XmlElement("tag", typeof(string))]
+        [global::System.Xml.Serialization.XmlElement("tag", typeof(string))]
         public string Tag
         {
             get { return TagField; }
@@ -16,7 +17,7 @@ namespace GaldaLor.Filer.Quota {
         }
     }
 
-    [System.Xml.Serialization.XmlRootAttribute("results", Namespace="", IsNullable=false)]
+    [global::System.Xml.Serialization.XmlRootAttribute("results", Namespace="", IsNullable=false)]
     public class QuotaReportIterEndResult : ApiResult {
     }
 }

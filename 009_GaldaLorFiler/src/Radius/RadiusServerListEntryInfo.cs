@@ -5,6 +5,9 @@ namespace GaldaLor.Filer.Radius
     [XmlRoot("radius-server-list-entry-info")]
     public partial class RadiusServerListEntryInfo : NaSerializable
     {
+        private string RadiusServerInfoField;
+        private string RadiusServerIpField;
+        private long? RadiusServerPortField;
         [XmlElement("radius-server-info")]
         public string RadiusServerInfo
         {

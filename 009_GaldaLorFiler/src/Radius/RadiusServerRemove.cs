@@ -7,6 +7,9 @@ namespace GaldaLor.Filer.Radius {
     /// </summary>
     [XmlRoot("radius-server-remove")]
     public partial class RadiusServerRemove : NaApi<RadiusServerRemoveResult> {
+        private Nullable<Int32> PortField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool PortSpecified;
+        private String RadiusIpAddrField;
 
         /// <summary>
         /// Initializes a new instance of the RadiusServerRemove class.

@@ -1,15 +1,15 @@
 namespace GaldaLor.Filer.Radius {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     
     
     /// <summary>
     /// Takes no parameters, so the request body is only the root element.
     /// </summary>
-    [System.Xml.Serialization.XmlRootAttribute("radius-show-info")]
+    [global::System.Xml.Serialization.XmlRootAttribute("radius-show-info")]
     public class RadiusShowInfo : NaApi<RadiusShowInfoResult> {
     }
 
-    [System.Xml.Serialization.XmlRootAttribute("results")]
+    [global::System.Xml.Serialization.XmlRootAttribute("results")]
     public class RadiusShowInfoResult : ApiResult {
         
         private bool? isAvailableField;
@@ -19,7 +19,7 @@ namespace GaldaLor.Filer.Radius {
         /// <summary>
         /// Null when absent, which is distinct from false.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("is-available")]
+        [global::System.Xml.Serialization.XmlElementAttribute("is-available")]
         public bool? IsAvailable {
             get {
                 return this.isAvailableField;
@@ -32,8 +32,8 @@ namespace GaldaLor.Filer.Radius {
         /// <summary>
         /// Null when the wrapper is missing, and zero-length when it is empty.
         /// </summary>
-        [System.Xml.Serialization.XmlArrayAttribute("radius-server-list-entries")]
-        [System.Xml.Serialization.XmlArrayItemAttribute("radius-server-list-entry-info")]
+        [global::System.Xml.Serialization.XmlArrayAttribute("radius-server-list-entries")]
+        [global::System.Xml.Serialization.XmlArrayItemAttribute("radius-server-list-entry-info")]
         public RadiusServerListEntryInfo[] RadiusServerListEntries {
             get {
                 return this.radiusServerListEntriesField;

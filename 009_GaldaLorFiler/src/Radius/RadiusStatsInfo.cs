@@ -7,6 +7,17 @@ namespace GaldaLor.Filer.Radius {
     /// </summary>
     [XmlRoot("radius-stats-info")]
     public partial class RadiusStatsInfo : NaSerializable {
+        private Nullable<Int64> UnknownPacketsField;
+        private Nullable<Int64> UnknownServerPacketsField;
+        private Nullable<Int64> AccessAcceptedPacketsField;
+        private Nullable<Int64> AccessChallengedPacketsField;
+        private Nullable<Int64> AccessRejectedPacketsField;
+        private Nullable<Int64> AuthenticationRequestsField;
+        private Nullable<Int64> DeniedPacketsField;
+        private Nullable<Int64> LatePacketsField;
+        private Nullable<Int64> RetransmittedPacketsField;
+        private Nullable<Int64> ShortPacketsField;
+        private Nullable<Int64> TimedOutPacketsField;
 
         /// <summary>
         /// Initializes a new instance of the RadiusStatsInfo class.

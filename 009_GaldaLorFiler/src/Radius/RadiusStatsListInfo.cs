@@ -11,6 +11,7 @@ namespace GaldaLor.Filer.Radius {
 
     [XmlRoot("results")]
     public partial class RadiusStatsListInfoResult : ApiResult {
+        private RadiusStatsInfo[] RadiusStatsField;
         [XmlArray("radius-stats")]
         [XmlArrayItem("radius-stats-info")]
         public RadiusStatsInfo[] RadiusStats {

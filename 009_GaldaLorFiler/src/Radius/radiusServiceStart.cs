@@ -6,11 +6,11 @@ namespace GaldaLor.Filer.Radius {
     /// <summary>
     /// Declares no parameters of its own; the root element name alone selects the call.
     /// </summary>
-    [System.Xml.Serialization.XmlRootAttribute("radius-service-start", Namespace="", IsNullable=false)]
+    [global::System.Xml.Serialization.XmlRootAttribute("radius-service-start", Namespace="", IsNullable=false)]
     public class RadiusServiceStart : NaApi<RadiusServiceStartResult> {
     }
 
-    [System.Xml.Serialization.XmlRootAttribute("results", Namespace="", IsNullable=false)]
+    [global::System.Xml.Serialization.XmlRootAttribute("results", Namespace="", IsNullable=false)]
     public class RadiusServiceStartResult : ApiResult {
     }
 }

@@ -1,10 +1,10 @@
 #pragma warning disable 1591
 
 namespace GaldaLor.Filer.Reallocate {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     
     
-    [System.Xml.Serialization.XmlRootAttribute("reallocate-set-schedule")]
+    [global::System.Xml.Serialization.XmlRootAttribute("reallocate-set-schedule")]
     public partial class ReallocateSetSchedule : GaldaLor.NaApi<ReallocateSetScheduleResult> {
         
         /// <summary>
@@ -15,7 +15,7 @@ namespace GaldaLor.Filer.Reallocate {
         
         private string ScheduleField;
 
-        [System.Xml.Serialization.XmlElementAttribute("path")]
+        [global::System.Xml.Serialization.XmlElementAttribute("path")]
         public string Path {
             get {
                 return this.PathField;
@@ -25,7 +25,7 @@ namespace GaldaLor.Filer.Reallocate {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("schedule")]
+        [global::System.Xml.Serialization.XmlElementAttribute("schedule")]
         public string Schedule {
             get {
                 return this.ScheduleField;
@@ -39,7 +39,7 @@ namespace GaldaLor.Filer.Reallocate {
     /// <summary>
     /// Empty reply. It is not partial, so reply fields belong in this declaration.
     /// </summary>
-    [System.Xml.Serialization.XmlRootAttribute("results")]
+    [global::System.Xml.Serialization.XmlRootAttribute("results")]
     public class ReallocateSetScheduleResult : GaldaLor.ApiResult {
     }
 }

@@ -7,6 +7,9 @@ namespace GaldaLor.Filer.Reallocate
 	[global::System.Xml.Serialization.XmlRootAttribute("reallocate-list-info")]
 	public partial class ReallocateListInfo : NaApi <GaldaLor.Filer.Reallocate.ReallocateListInfoResult >
 	{
+		private string PathField;
+		private Nullable<bool> VerboseField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool VerboseSpecified;
 		
 		[global::System.Xml.Serialization.XmlElementAttribute("path")]
 		public string Path

@@ -6,6 +6,8 @@ namespace GaldaLor.Filer.Reallocate
 	[global::System.Xml.Serialization.XmlRootAttribute("results")]
 	public partial class ReallocateListInfoResult : ApiResult
 	{
+		private string GlobalStatusField;
+		private GaldaLor.Filer.Reallocate.ReallocateJobInfo[] ReallocateJobsField;
 		
 		[global::System.Xml.Serialization.XmlElementAttribute("global-status")]
 		public string GlobalStatus

@@ -6,6 +6,7 @@ namespace GaldaLor.Filer.Reallocate
 	[global::System.Xml.Serialization.XmlRootAttribute("reallocate-quiesce")]
 	public partial class ReallocateQuiesce : NaApi <GaldaLor.Filer.Reallocate.ReallocateQuiesceResult >
 	{
+		private string PathField;
 		
 		/// <summary>
 		/// The target path is sent as the path element. The reply type ReallocateQuiesceResult has

@@ -3,6 +3,9 @@ using System.Xml.Serialization;
 namespace GaldaLor.Filer.Reallocate {
     [XmlRoot("reallocate-restart")]
     public partial class ReallocateRestart : NaApi<ReallocateRestartResult> {
+        private bool? IgnoreCheckpointField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IgnoreCheckpointSpecified;
+        private string PathField;
         [XmlElement("ignore-checkpoint")]
         public bool? IgnoreCheckpoint {
             get {

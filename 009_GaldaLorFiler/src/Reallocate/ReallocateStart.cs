@@ -7,6 +7,22 @@ namespace GaldaLor.Filer.Reallocate {
     /// </summary>
     [XmlRoot("reallocate-start")]
     public partial class ReallocateStart : NaApi<ReallocateStartResult> {
+        private Nullable<Int32> ThresholdField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ThresholdSpecified;
+        private Nullable<Boolean> UnshareField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool UnshareSpecified;
+        private Nullable<Boolean> FullField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool FullSpecified;
+        private String IntervalField;
+        private Nullable<Boolean> IsAggregateField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsAggregateSpecified;
+        private Nullable<Boolean> NoCheckField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool NoCheckSpecified;
+        private String PathField;
+        private Nullable<Boolean> PreserveLogicalBnoField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool PreserveLogicalBnoSpecified;
+        private Nullable<Boolean> RunOnceField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool RunOnceSpecified;
 
         /// <summary>
         /// Initializes a new instance of the ReallocateStart class.

@@ -5,6 +5,7 @@ namespace GaldaLor.Filer.Reallocate
     [XmlRoot("reallocate-stop", Namespace = "")]
     public partial class ReallocateStop : NaApi<ReallocateStopResult>
     {
+        private string PathField;
         /// <summary>
         /// Sent unchanged. Null omits the element.
         /// </summary>

@@ -3,23 +3,30 @@ using System.Xml;
 using System.Xml.Serialization;
 
 namespace GaldaLor.Filer.Reallocate {
-    [System.Xml.Serialization.XmlRootAttribute("reallocate-measure", Namespace="", IsNullable=false)]
+    [global::System.Xml.Serialization.XmlRootAttribute("reallocate-measure", Namespace="", IsNullable=false)]
     public partial class ReallocateMeasure : NaApi<ReallocateMeasureResult> {
-        [System.Xml.Serialization.XmlElement("interval", typeof(string))]
+        private string IntervalField;
+        private string MeasureLogfileField;
+        private string PathField;
+        private bool? RunOnceField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool RunOnceSpecified;
+        private int? ThresholdField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ThresholdSpecified;
+        [global::System.Xml.Serialization.XmlElement("interval", typeof(string))]
         public string Interval
         {
             get { return IntervalField; }
             set { IntervalField = value; }
         }
     
-        [System.Xml.Serialization.XmlElement("measure-logfile", typeof(string))]
+        [global::System.Xml.Serialization.XmlElement("measure-logfile", typeof(string))]
         public string MeasureLogfile
         {
             get { return MeasureLogfileField; }
             set { MeasureLogfileField = value; }
         }
     
-        [System.Xml.Serialization.XmlElement("path", typeof(string))]
+        [global::System.Xml.Serialization.XmlElement("path", typeof(string))]
         public string Path
         {
             get { return PathField; }
@@ -30,7 +37,7 @@ namespace GaldaLor.Filer.Reallocate {
         /// Setting this, even to null, also sets RunOnceSpecified, which XmlSerializer checks to
         /// decide whether run-once is written.
         /// </summary>
-        [System.Xml.Serialization.XmlElement("run-once")]
+        [global::System.Xml.Serialization.XmlElement("run-once")]
         public bool? RunOnce
         {
             get { return RunOnceField; }
@@ -43,7 +50,7 @@ namespace GaldaLor.Filer.Reallocate {
         /// <summary>
         /// Same pattern as RunOnce: any assignment, null included, sets ThresholdSpecified.
         /// </summary>
-        [System.Xml.Serialization.XmlElement("threshold")]
+        [global::System.Xml.Serialization.XmlElement("threshold")]
         public int? Threshold
         {
             get { return ThresholdField; }
@@ -54,7 +61,7 @@ namespace GaldaLor.Filer.Reallocate {
         }
     }
 
-    [System.Xml.Serialization.XmlRootAttribute("results", Namespace="", IsNullable=false)]
+    [global::System.Xml.Serialization.XmlRootAttribute("results", Namespace="", IsNullable=false)]
     public class ReallocateMeasureResult : ApiResult {
     }
 }

@@ -1,11 +1,11 @@
 namespace GaldaLor.Filer.Rsh {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     
     
     /// <summary>
     /// Takes no parameters, so the request body is only the root element.
     /// </summary>
-    [System.Xml.Serialization.XmlRootAttribute("rsh-get-stats")]
+    [global::System.Xml.Serialization.XmlRootAttribute("rsh-get-stats")]
     public class RshGetStats : NaApi<RshGetStatsResult> {
     }
 
@@ -13,7 +13,7 @@ namespace GaldaLor.Filer.Rsh {
     /// The counters are long? and stay null when absent. Nothing here relates them to each other or
     /// to the length of RshSessions.
     /// </summary>
-    [System.Xml.Serialization.XmlRootAttribute("results")]
+    [global::System.Xml.Serialization.XmlRootAttribute("results")]
     public class RshGetStatsResult : ApiResult {
         
         private long? activeHighSessionsField;
@@ -26,7 +26,7 @@ namespace GaldaLor.Filer.Rsh {
 
         private long? sessionInvocationsField;
 
-        [System.Xml.Serialization.XmlElementAttribute("active-high-sessions")]
+        [global::System.Xml.Serialization.XmlElementAttribute("active-high-sessions")]
         public long? ActiveHighSessions {
             get {
                 return this.activeHighSessionsField;
@@ -36,7 +36,7 @@ namespace GaldaLor.Filer.Rsh {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("current-active-sessions")]
+        [global::System.Xml.Serialization.XmlElementAttribute("current-active-sessions")]
         public long? CurrentActiveSessions {
             get {
                 return this.currentActiveSessionsField;
@@ -46,7 +46,7 @@ namespace GaldaLor.Filer.Rsh {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("max-available-sessions")]
+        [global::System.Xml.Serialization.XmlElementAttribute("max-available-sessions")]
         public long? MaxAvailableSessions {
             get {
                 return this.maxAvailableSessionsField;
@@ -60,8 +60,8 @@ namespace GaldaLor.Filer.Rsh {
         /// Null when the rsh-sessions wrapper is missing, and zero-length when it is present but
         /// empty. Check for null before iterating.
         /// </summary>
-        [System.Xml.Serialization.XmlArrayAttribute("rsh-sessions")]
-        [System.Xml.Serialization.XmlArrayItemAttribute("rsh-session-info")]
+        [global::System.Xml.Serialization.XmlArrayAttribute("rsh-sessions")]
+        [global::System.Xml.Serialization.XmlArrayItemAttribute("rsh-session-info")]
         public RshSessionInfo[] RshSessions {
             get {
                 return this.rshSessionsField;
@@ -71,7 +71,7 @@ namespace GaldaLor.Filer.Rsh {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("session-invocations")]
+        [global::System.Xml.Serialization.XmlElementAttribute("session-invocations")]
         public long? SessionInvocations {
             get {
                 return this.sessionInvocationsField;

@@ -3,6 +3,7 @@ using System.Xml.Serialization;
 namespace GaldaLor.Filer.Rsh {
     [XmlRoot("rsh-kill")]
     public partial class RshKill : NaApi<RshKillResult> {
+        private int? SessionNumberField;
         /// <summary>
         /// A nullable int keeps an unset number distinct from session 0.
         /// </summary>

@@ -1,12 +1,12 @@
 namespace GaldaLor.Filer.Rsh {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     
     
     /// <summary>
     /// This class is not partial and declares no ...Specified members, so none of its setters sets
     /// a presence flag.
     /// </summary>
-    [System.Xml.Serialization.XmlRootAttribute("rsh-session-info")]
+    [global::System.Xml.Serialization.XmlRootAttribute("rsh-session-info")]
     public class RshSessionInfo : NaSerializable {
         
         private string auditLogField;
@@ -37,7 +37,7 @@ namespace GaldaLor.Filer.Rsh {
 
         private string vfilerField;
 
-        [System.Xml.Serialization.XmlElementAttribute("audit-log")]
+        [global::System.Xml.Serialization.XmlElementAttribute("audit-log")]
         public string AuditLog {
             get {
                 return this.auditLogField;
@@ -47,7 +47,7 @@ namespace GaldaLor.Filer.Rsh {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("audit-shell")]
+        [global::System.Xml.Serialization.XmlElementAttribute("audit-shell")]
         public string AuditShell {
             get {
                 return this.auditShellField;
@@ -57,7 +57,7 @@ namespace GaldaLor.Filer.Rsh {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("command")]
+        [global::System.Xml.Serialization.XmlElementAttribute("command")]
         public string Command {
             get {
                 return this.commandField;
@@ -67,7 +67,7 @@ namespace GaldaLor.Filer.Rsh {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("command-time")]
+        [global::System.Xml.Serialization.XmlElementAttribute("command-time")]
         public long? CommandTime {
             get {
                 return this.commandTimeField;
@@ -77,7 +77,7 @@ namespace GaldaLor.Filer.Rsh {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("connection-time")]
+        [global::System.Xml.Serialization.XmlElementAttribute("connection-time")]
         public long? ConnectionTime {
             get {
                 return this.connectionTimeField;
@@ -87,7 +87,7 @@ namespace GaldaLor.Filer.Rsh {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("get-host-time")]
+        [global::System.Xml.Serialization.XmlElementAttribute("get-host-time")]
         public long? GetHostTime {
             get {
                 return this.getHostTimeField;
@@ -97,7 +97,7 @@ namespace GaldaLor.Filer.Rsh {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("ip-addr")]
+        [global::System.Xml.Serialization.XmlElementAttribute("ip-addr")]
         public string IpAddr {
             get {
                 return this.ipAddrField;
@@ -107,7 +107,7 @@ namespace GaldaLor.Filer.Rsh {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("session-id")]
+        [global::System.Xml.Serialization.XmlElementAttribute("session-id")]
         public long? SessionId {
             get {
                 return this.sessionIdField;
@@ -117,7 +117,7 @@ namespace GaldaLor.Filer.Rsh {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("vfiler")]
+        [global::System.Xml.Serialization.XmlElementAttribute("vfiler")]
         public string Vfiler {
             get {
                 return this.vfilerField;

@@ -8,6 +8,9 @@ namespace GaldaLor.Filer.Ses {
     /// </summary>
     [global::System.Xml.Serialization.XmlRootAttribute("bay-info")]
     public partial class BayInfo : global::GaldaLor.NaSerializable {
+        private int? LunField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool LunSpecified;
+        private int? ShelfBayField;
         /// <summary>
         /// Each bay-info is meant to hold exactly one lun and shelf-bay pair. Assigning Lun raises
         /// LunSpecified, even for null.

@@ -9,6 +9,7 @@ namespace GaldaLor.Filer.Ses
     [XmlRootAttribute("connector-info")]
     public partial class ConnectorInfo : NaSerializable
     {
+        private SasConnectorInfo[] SasConnectorListField;
         #region Properties
         /// <summary>
         /// <para>List of SAS connectors to which the dongle is connected.</para>

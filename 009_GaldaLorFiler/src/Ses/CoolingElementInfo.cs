@@ -1,9 +1,12 @@
 namespace GaldaLor.Filer.Ses {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     
     
-    [System.Xml.Serialization.XmlRootAttribute("cooling-element-info")]
+    [global::System.Xml.Serialization.XmlRootAttribute("cooling-element-info")]
     public partial class CoolingElementInfo : NaSerializable {
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool CoolingElementIsErrorSpecified;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool CoolingElementIsNotInstalledSpecified;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool RpmSpecified;
         
         /// <summary>
         /// Both flags read xs:boolean text. Null means the element was absent, which is not the
@@ -17,7 +20,7 @@ namespace GaldaLor.Filer.Ses {
 
         private int? rpmField;
 
-        [System.Xml.Serialization.XmlElementAttribute("cooling-element-is-error")]
+        [global::System.Xml.Serialization.XmlElementAttribute("cooling-element-is-error")]
         public bool? CoolingElementIsError {
             get {
                 return this.coolingElementIsErrorField;
@@ -28,7 +31,7 @@ namespace GaldaLor.Filer.Ses {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("cooling-element-is-not-installed")]
+        [global::System.Xml.Serialization.XmlElementAttribute("cooling-element-is-not-installed")]
         public bool? CoolingElementIsNotInstalled {
             get {
                 return this.coolingElementIsNotInstalledField;
@@ -43,7 +46,7 @@ namespace GaldaLor.Filer.Ses {
         /// Unlike the other three nullable members of this class, this setter sets no ...Specified
         /// flag.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("cooling-element-number")]
+        [global::System.Xml.Serialization.XmlElementAttribute("cooling-element-number")]
         public int? CoolingElementNumber {
             get {
                 return this.coolingElementNumberField;
@@ -56,7 +59,7 @@ namespace GaldaLor.Filer.Ses {
         /// <summary>
         /// This Rpm is int, while DiskInventoryInfo.Rpm is long.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("rpm")]
+        [global::System.Xml.Serialization.XmlElementAttribute("rpm")]
         public int? Rpm {
             get {
                 return this.rpmField;

@@ -5,6 +5,13 @@ namespace GaldaLor.Filer.Ses
     [XmlRoot("current-sensor-info")]
     public partial class CurrentSensorInfo : NaSerializable
     {
+        private int? CurrentSensorNoField;
+        private bool? IsSensorErrorField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsSensorErrorSpecified;
+        private bool? IsSensorNotInstalledField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsSensorNotInstalledSpecified;
+        private string SensorConditionField;
+        private string SensorReadingField;
         /// <summary>
         /// Apart from the name of the number element, this has the same shape as VoltageSensorInfo.
         /// </summary>

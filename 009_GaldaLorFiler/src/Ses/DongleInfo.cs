@@ -1,12 +1,12 @@
 namespace GaldaLor.Filer.Ses {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     
     
     /// <summary>
     /// Record read from a reply. All three members are strings: null when their element is absent,
     /// and "" when it is present but empty.
     /// </summary>
-    [System.Xml.Serialization.XmlRootAttribute("dongle-info")]
+    [global::System.Xml.Serialization.XmlRootAttribute("dongle-info")]
     public class DongleInfo : NaSerializable {
         
         private string disableReasonField;
@@ -15,7 +15,7 @@ namespace GaldaLor.Filer.Ses {
 
         private string dongleTypeField;
 
-        [System.Xml.Serialization.XmlElementAttribute("disable-reason")]
+        [global::System.Xml.Serialization.XmlElementAttribute("disable-reason")]
         public string DisableReason {
             get {
                 return this.disableReasonField;
@@ -28,7 +28,7 @@ namespace GaldaLor.Filer.Ses {
         /// <summary>
         /// Kept as text, so no numeric ordering of revisions is implied here.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("dongle-firmware-revision")]
+        [global::System.Xml.Serialization.XmlElementAttribute("dongle-firmware-revision")]
         public string DongleFirmwareRevision {
             get {
                 return this.dongleFirmwareRevisionField;
@@ -38,7 +38,7 @@ namespace GaldaLor.Filer.Ses {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("dongle-type")]
+        [global::System.Xml.Serialization.XmlElementAttribute("dongle-type")]
         public string DongleType {
             get {
                 return this.dongleTypeField;

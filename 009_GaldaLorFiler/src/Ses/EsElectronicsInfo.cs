@@ -6,6 +6,18 @@ namespace GaldaLor.Filer.Ses
     [XmlRoot("es-electronics-info")]
     public partial class EsElectronicsInfo : NaSerializable
     {
+        private string EsRevisionField;
+        private int? EsSwapCountField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool EsSwapCountSpecified;
+        private EshInfo[] EshListField;
+        private int? EsElectronicsElementNoField;
+        private bool? EsElectronicsIsErrorField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool EsElectronicsIsErrorSpecified;
+        private string EsElectronicsIsNotInstalledField;
+        private bool? EsElectronicsIsReportingElementField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool EsElectronicsIsReportingElementSpecified;
+        private string EsElectronicsSerialNoField;
+        private string EsPartNumberField;
         [XmlElement("es-electronics-element-no")]
         public int? EsElectronicsElementNo
         {

@@ -1,7 +1,6 @@
 namespace GaldaLor.Filer.Ses {
 using System;
-using System.Xml.Serialization;
-using GaldaLor.Filer.NaServer;
+using global::System.Xml.Serialization;
 using GaldaLor;
 
 /// <summary>Specific info for Eurologic enclosures</summary>

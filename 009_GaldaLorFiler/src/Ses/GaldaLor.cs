@@ -1,6 +1,8 @@
 namespace GaldaLor.Filer.Ses {
     [global::System.Xml.Serialization.XmlRootAttribute("enclosure-info")]
     public partial class EnclosureInfo : global::GaldaLor.NaSerializable {
+        private string EnclosureTypeField;
+        private global::GaldaLor.Filer.Ses.ModuleInfo[] ModuleListField;
         
         /// <summary>
         /// Sent and read as the "enclosure-type" child of "enclosure-info". A null string is left
@@ -36,6 +38,17 @@ namespace GaldaLor.Filer.Ses {
 namespace GaldaLor.Filer.Reallocate {
     [global::System.Xml.Serialization.XmlRootAttribute("reallocate-job-info")]
     public partial class ReallocateJobInfo : global::GaldaLor.NaSerializable {
+        private string PathField;
+        private string ScanDetailField;
+        private string ScheduleField;
+        private string StateField;
+        private global::System.Nullable<long> ThresholdField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ThresholdSpecified;
+        private string FlagsField;
+        private string IntervalField;
+        private global::System.Nullable<long> LayoutFactorField;
+        private string MeasureLogfileField;
+        private global::System.Nullable<bool> MeasureOnlyField;
         
         /// <summary>
         /// Flags, interval, path, schedule and state all travel as raw text. This class does no
@@ -159,6 +172,7 @@ namespace GaldaLor.Filer.Reallocate {
     
     [global::System.Xml.Serialization.XmlRootAttribute("reallocate-delete-schedule")]
     public partial class ReallocateDeleteSchedule : global::GaldaLor.NaApi<global::GaldaLor.Filer.Reallocate.ReallocateDeleteScheduleResult> {
+        private string PathField;
         
         /// <summary>
         /// This is the call's only parameter. A null path is simply not written, so the request
@@ -186,6 +200,7 @@ namespace GaldaLor.Filer.Radius {
     
     [global::System.Xml.Serialization.XmlRootAttribute("results")]
     public partial class RadiusServiceStatusResult : global::GaldaLor.ApiResult {
+        private global::System.Nullable<bool> IsAvailableField;
         
         /// <summary>
         /// Reply to a call that sends no parameters. Null means the reply had no "is-available"
@@ -204,6 +219,11 @@ namespace GaldaLor.Filer.Radius {
     
     [global::System.Xml.Serialization.XmlRootAttribute("radius-server-add")]
     public partial class RadiusServerAdd : global::GaldaLor.NaApi<global::GaldaLor.Filer.Radius.RadiusServerAddResult> {
+        private global::System.Nullable<bool> IsDefaultServerField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsDefaultServerSpecified;
+        private global::System.Nullable<int> PortField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool PortSpecified;
+        private string RadiusIpAddrField;
         
         /// <summary>
         /// Both optional inputs of this call are guarded by Specified flags. The address is not
@@ -256,6 +276,8 @@ namespace GaldaLor.Filer.Radius {
 namespace GaldaLor.Filer.Quota {
     [global::System.Xml.Serialization.XmlRootAttribute("quota-list-entries-iter-start")]
     public partial class QuotaListEntriesIterStart : global::GaldaLor.NaApi<global::GaldaLor.Filer.Quota.QuotaListEntriesIterStartResult> {
+        private global::System.Nullable<bool> IncludeOutputEntryField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IncludeOutputEntrySpecified;
         
         /// <summary>
         /// Leaving this unassigned keeps "include-output-entry" out of the request, because the
@@ -277,6 +299,8 @@ namespace GaldaLor.Filer.Quota {
     
     [global::System.Xml.Serialization.XmlRootAttribute("results")]
     public partial class QuotaListEntriesIterStartResult : global::GaldaLor.ApiResult {
+        private global::System.Nullable<long> RecordsField;
+        private string TagField;
         
         /// <summary>
         /// A long, so counts beyond the int range still fit. Null means the reply had no "records"
@@ -308,6 +332,9 @@ namespace GaldaLor.Filer.Quota {
     
     [global::System.Xml.Serialization.XmlRootAttribute("quota-error")]
     public partial class QuotaError : global::GaldaLor.NaSerializable {
+        private string DetailField;
+        private global::System.Nullable<long> ErrnoField;
+        private string ReasonField;
         
         /// <summary>
         /// A data element carried inside other messages, not a call of its own. Any of its three
@@ -350,6 +377,9 @@ namespace GaldaLor.Filer.Quota {
 namespace GaldaLor.Filer.Qtree {
     [global::System.Xml.Serialization.XmlRootAttribute("qtree-delete")]
     public partial class QtreeDelete : global::GaldaLor.NaApi<global::GaldaLor.Filer.Qtree.QtreeDeleteResult> {
+        private global::System.Nullable<bool> ForceField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ForceSpecified;
+        private string QtreeField;
         
         /// <summary>
         /// "force" is only written once assigned. Until then, the request carries no such element.
@@ -387,6 +417,7 @@ namespace GaldaLor.Filer.Qtree {
 namespace GaldaLor.Filer.Priority {
     [global::System.Xml.Serialization.XmlRootAttribute("priority-hybridcache-get")]
     public partial class PriorityHybridcacheGet : global::GaldaLor.NaApi<global::GaldaLor.Filer.Priority.PriorityHybridcacheGetResult> {
+        private string VolumeField;
         
         /// <summary>
         /// The volume is given by name as plain text. A null value is not written.
@@ -404,6 +435,9 @@ namespace GaldaLor.Filer.Priority {
     
     [global::System.Xml.Serialization.XmlRootAttribute("results")]
     public partial class PriorityHybridcacheGetResult : global::GaldaLor.ApiResult {
+        private global::System.Nullable<bool> IsHybridCacheEnabledField;
+        private string ReadCacheField;
+        private string WriteCacheField;
         
         /// <summary>
         /// Null means the reply did not report this setting.
@@ -446,6 +480,8 @@ namespace GaldaLor.Filer.Priority {
 namespace GaldaLor.Filer.Portset {
     [global::System.Xml.Serialization.XmlRootAttribute("portset-add")]
     public partial class PortsetAdd : global::GaldaLor.NaApi<global::GaldaLor.Filer.Portset.PortsetAddResult> {
+        private string PortsetNameField;
+        private string PortsetPortNameField;
         
         /// <summary>
         /// Both members are plain strings, and each is left out when null. Neither is guarded by a
@@ -479,6 +515,7 @@ namespace GaldaLor.Filer.Portset {
 namespace GaldaLor.Filer.Nfs {
     [global::System.Xml.Serialization.XmlRootAttribute("sec-flavor-info")]
     public partial class SecFlavorInfo : global::GaldaLor.NaSerializable {
+        private string FlavorField;
         
         /// <summary>
         /// Single text member. Null when the element is missing.
@@ -496,6 +533,8 @@ namespace GaldaLor.Filer.Nfs {
     
     [global::System.Xml.Serialization.XmlRootAttribute("rpc-stats-info")]
     public partial class RpcStatsInfo : global::GaldaLor.NaSerializable {
+        private global::GaldaLor.Filer.Nfs.RpcDataInfo TcpInfoField;
+        private global::GaldaLor.Filer.Nfs.RpcDataInfo UdpInfoField;
         
         /// <summary>
         /// Nested objects. Either may be null on its own when the reply leaves out that transport,
@@ -533,6 +572,10 @@ namespace GaldaLor.Filer.Nfs {
 namespace GaldaLor.Filer.Net {
     [global::System.Xml.Serialization.XmlRootAttribute("interface-dcb-entry-info")]
     public partial class InterfaceDcbEntryInfo : global::GaldaLor.NaSerializable {
+        private string ApplicationField;
+        private global::System.Nullable<int> BandwidthPercentageField;
+        private global::GaldaLor.Filer.Net.PriorityEntryInfo[] PriorityEntriesField;
+        private global::System.Nullable<int> PriorityGroupIdField;
         
         /// <summary>
         /// Text label. No set of allowed values is enforced here.
@@ -592,6 +635,8 @@ namespace GaldaLor.Filer.Net {
 namespace GaldaLor.Filer.Nameservice {
     [global::System.Xml.Serialization.XmlRootAttribute("nameservice-map-windows-to-unix")]
     public partial class NameserviceMapWindowsToUnix : global::GaldaLor.NaApi<global::GaldaLor.Filer.Nameservice.NameserviceMapWindowsToUnixResult> {
+        private string DomainField;
+        private string UserField;
         
         /// <summary>
         /// Domain and user are sent as separate elements. Either one is left out when null.
@@ -619,6 +664,7 @@ namespace GaldaLor.Filer.Nameservice {
     
     [global::System.Xml.Serialization.XmlRootAttribute("results")]
     public partial class NameserviceMapWindowsToUnixResult : global::GaldaLor.ApiResult {
+        private string UserField;
         
         /// <summary>
         /// Shares the "user" element name with the request, but it is a separate type read from the
@@ -638,6 +684,8 @@ namespace GaldaLor.Filer.Nameservice {
 namespace GaldaLor.Filer.Lun {
     [global::System.Xml.Serialization.XmlRootAttribute("lun-set-device-id")]
     public partial class LunSetDeviceId : global::GaldaLor.NaApi<global::GaldaLor.Filer.Lun.LunSetDeviceIdResult> {
+        private string DeviceIdField;
+        private string PathField;
         
         /// <summary>
         /// The device id is passed as free text, and the path is not checked for format.
@@ -669,6 +717,9 @@ namespace GaldaLor.Filer.Lun {
     
     [global::System.Xml.Serialization.XmlRootAttribute("lun-map-info")]
     public partial class LunMapInfo : global::GaldaLor.NaSerializable {
+        private string InitiatorGroupField;
+        private global::System.Nullable<int> LunIdField;
+        private string PathField;
         
         /// <summary>
         /// A data element, not a call. Each member may be null independently.
@@ -713,6 +764,7 @@ namespace GaldaLor.Filer.Lun {
     
     [global::System.Xml.Serialization.XmlRootAttribute("results")]
     public partial class LunConfigCheckAluaConflictsInfoResult : global::GaldaLor.ApiResult {
+        private global::GaldaLor.Filer.Lun.ConflictingLunsList[] ConflictingLunsField;
         
         /// <summary>
         /// The wrapper is "conflicting-luns" and each item is "conflicting-luns-list". The
@@ -732,6 +784,8 @@ namespace GaldaLor.Filer.Lun {
     
     [global::System.Xml.Serialization.XmlRootAttribute("fcp-down-hba-info")]
     public partial class FcpDownHbaInfo : global::GaldaLor.NaSerializable {
+        private string AdapterField;
+        private string StateField;
         
         /// <summary>
         /// Adapter name and state are both raw text.
@@ -769,6 +823,8 @@ namespace GaldaLor.Filer.Iscsi {
 namespace GaldaLor.Filer.Ic {
     [global::System.Xml.Serialization.XmlRootAttribute("virtual-interface-socket-stat-info")]
     public partial class VirtualInterfaceSocketStatInfo : global::GaldaLor.NaSerializable {
+        private global::System.Nullable<long> ChannelNumberField;
+        private global::GaldaLor.Filer.Ic.IcCounter[] PerChannelCountersField;
         
         /// <summary>
         /// A long channel number. Null when it is absent.
@@ -801,6 +857,7 @@ namespace GaldaLor.Filer.Ic {
 namespace GaldaLor.Filer.Fpolicy {
     [global::System.Xml.Serialization.XmlRootAttribute("monitored-protocol-info")]
     public partial class MonitoredProtocolInfo : global::GaldaLor.NaSerializable {
+        private string ProtocolField;
         
         /// <summary>
         /// Single text member, null when absent.
@@ -818,6 +875,7 @@ namespace GaldaLor.Filer.Fpolicy {
     
     [global::System.Xml.Serialization.XmlRootAttribute("fpolicy-get-required-info")]
     public partial class FpolicyGetRequiredInfo : global::GaldaLor.NaApi<global::GaldaLor.Filer.Fpolicy.FpolicyGetRequiredInfoResult> {
+        private string PolicyNameField;
         
         /// <summary>
         /// The policy is named by free text. A null value is not written.
@@ -835,6 +893,7 @@ namespace GaldaLor.Filer.Fpolicy {
     
     [global::System.Xml.Serialization.XmlRootAttribute("results")]
     public partial class FpolicyGetRequiredInfoResult : global::GaldaLor.ApiResult {
+        private global::System.Nullable<bool> IsRequiredField;
         
         /// <summary>
         /// Null means the element was missing, not false.
@@ -861,6 +920,31 @@ namespace GaldaLor.Filer.Fpolicy {
 namespace GaldaLor.Filer.File {
     [global::System.Xml.Serialization.XmlRootAttribute("file-inode-info")]
     public partial class FileInodeInfo : global::GaldaLor.NaApi<global::GaldaLor.Filer.File.FileInodeInfoResult> {
+        private string SnapNameField;
+        private string VolumeDsidField;
+        private global::System.Nullable<long> VolumeFsidField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool VolumeFsidSpecified;
+        private string VolumeNameField;
+        private string VolumeUuidField;
+        private global::System.Nullable<bool> EncodedField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool EncodedSpecified;
+        private global::System.Nullable<long> GenerationField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool GenerationSpecified;
+        private global::System.Nullable<long> InodeNumberField;
+        private global::System.Nullable<int> LogicalSnapIdField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool LogicalSnapIdSpecified;
+        private global::System.Nullable<bool> ReportCifsPathsField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReportCifsPathsSpecified;
+        private global::System.Nullable<bool> ReportLeafNameField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReportLeafNameSpecified;
+        private global::System.Nullable<bool> ReportNoPathnameField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReportNoPathnameSpecified;
+        private global::System.Nullable<bool> ReportOtherParentsField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReportOtherParentsSpecified;
+        private global::System.Nullable<bool> ReportParentDataField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReportParentDataSpecified;
+        private global::System.Nullable<long> SnapIdField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool SnapIdSpecified;
         
         /// <summary>
         /// Every optional input of this call raises its own Specified flag when assigned.
@@ -1052,6 +1136,18 @@ namespace GaldaLor.Filer.File {
     
     [global::System.Xml.Serialization.XmlRootAttribute("results")]
     public partial class FileInodeInfoResult : global::GaldaLor.ApiResult {
+        private global::System.Nullable<long> InodeNumberField;
+        private global::GaldaLor.Filer.File.InodeParentInfo[] InodePathsField;
+        private global::System.Nullable<int> LogicalSnapIdField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool LogicalSnapIdSpecified;
+        private global::System.Nullable<long> NumberOfParentsField;
+        private global::System.Nullable<long> SnapshotIdField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool SnapshotIdSpecified;
+        private string SnapshotNameField;
+        private string VolumeDsidField;
+        private global::System.Nullable<long> VolumeFsidField;
+        private string VolumeNameField;
+        private string VolumeUuidField;
         
         /// <summary>
         /// Echoes the inode number in the reply. Null when it is absent.
@@ -1177,6 +1273,11 @@ namespace GaldaLor.Filer.File {
 namespace GaldaLor.Filer.Fcp {
     [global::System.Xml.Serialization.XmlRootAttribute("fcp-adapter-list-info")]
     public partial class FcpAdapterListInfo : global::GaldaLor.NaApi<global::GaldaLor.Filer.Fcp.FcpAdapterListInfoResult> {
+        private string FcpAdapterField;
+        private global::System.Nullable<bool> PartnerOnlyField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool PartnerOnlySpecified;
+        private global::System.Nullable<bool> VerboseField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool VerboseSpecified;
         
         /// <summary>
         /// A null adapter name leaves "fcp-adapter" out of the request.
@@ -1218,6 +1319,7 @@ namespace GaldaLor.Filer.Fcp {
     
     [global::System.Xml.Serialization.XmlRootAttribute("results")]
     public partial class FcpAdapterListInfoResult : global::GaldaLor.ApiResult {
+        private global::GaldaLor.Filer.Fcp.FcpConfigAdapterInfo[] FcpConfigAdaptersField;
         
         /// <summary>
         /// Items are "fcp-config-adapter-info" elements inside "fcp-config-adapters". Null when the
@@ -1238,6 +1340,8 @@ namespace GaldaLor.Filer.Fcp {
 namespace GaldaLor.Filer.Disk {
     [global::System.Xml.Serialization.XmlRootAttribute("disk-sanown-filer-detail-info")]
     public partial class DiskSanownFilerDetailInfo : global::GaldaLor.NaSerializable {
+        private global::System.Nullable<long> FilerIdField;
+        private string FilerNameField;
         
         /// <summary>
         /// A long id. Null means the reply did not include one.
@@ -1270,6 +1374,9 @@ namespace GaldaLor.Filer.Cifs {
     
     [global::System.Xml.Serialization.XmlRootAttribute("results")]
     public partial class CifsSetupVerifyPasswdAndGroupResult : global::GaldaLor.ApiResult {
+        private global::System.Nullable<bool> GroupFileExistsField;
+        private global::System.Nullable<bool> PasswdFileExistsField;
+        private global::System.Nullable<bool> RequiredField;
         
         /// <summary>
         /// A reply to a call with no parameters. Each flag is null when its element is absent.
@@ -1307,6 +1414,8 @@ namespace GaldaLor.Filer.Cifs {
     
     [global::System.Xml.Serialization.XmlRootAttribute("cifs-setup-ou-list-iter-next")]
     public partial class CifsSetupOuListIterNext : global::GaldaLor.NaApi<global::GaldaLor.Filer.Cifs.CifsSetupOuListIterNextResult> {
+        private global::System.Nullable<long> MaximumField;
+        private string TagField;
         
         /// <summary>
         /// No Specified flag here, so a null Maximum is simply not written.
@@ -1337,6 +1446,8 @@ namespace GaldaLor.Filer.Cifs {
     
     [global::System.Xml.Serialization.XmlRootAttribute("results")]
     public partial class CifsSetupOuListIterNextResult : global::GaldaLor.ApiResult {
+        private string[] CifsSetupOusField;
+        private global::System.Nullable<long> RecordsField;
         
         /// <summary>
         /// Each string is the text of one "cifs-setup-ou" item inside the "cifs-setup-ous" wrapper.
@@ -1368,6 +1479,7 @@ namespace GaldaLor.Filer.Cifs {
     
     [global::System.Xml.Serialization.XmlRootAttribute("cifs-setup-ou-list-iter-end")]
     public partial class CifsSetupOuListIterEnd : global::GaldaLor.NaApi<global::GaldaLor.Filer.Cifs.CifsSetupOuListIterEndResult> {
+        private string TagField;
         
         /// <summary>
         /// The tag is the only element of this request.
@@ -1389,6 +1501,7 @@ namespace GaldaLor.Filer.Cifs {
     
     [global::System.Xml.Serialization.XmlRootAttribute("cifs-setup-create-passwd-file")]
     public partial class CifsSetupCreatePasswdFile : global::GaldaLor.NaApi<global::GaldaLor.Filer.Cifs.CifsSetupCreatePasswdFileResult> {
+        private string DefaultRootPasswordField;
         
         /// <summary>
         /// Serialized verbatim as the text of "default-root-password", like any other string

@@ -8,6 +8,30 @@ namespace GaldaLor.Filer.Ses
     [XmlRootAttribute("phy-expander-info")]
     public partial class PhyExpanderInfo : NaSerializable
     {
+        private long? LossDwordCountField;
+        private long? PathwayTimeoutField;
+        private long? PhyChangeCountField;
+        private int? PhyNumberField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool PhyNumberSpecified;
+        private string PhyPowerStatusField;
+        private int? BayNumberField;
+        private long? PhyResetProblemField;
+        private string PhyStateField;
+        private string PhyTypeField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool BayNumberSpecified;
+        private string PortIdField;
+        private string PortStateField;
+        private int? PowerCycleCountField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool PowerCycleCountSpecified;
+        private int? ReleaseCountField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReleaseCountSpecified;
+        private int? ReserveCountField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReserveCountSpecified;
+        private long? RunningDisparityCountField;
+        private long? CrcErrorCountField;
+        private DongleInfo DongleDataField;
+        private long? InvalidDwordCountField;
+        private string LinkRateField;
         #region Properties
         /// <summary>
         /// <para>Bay location of the shelf module in which the phy expander exists.</para>

@@ -5,6 +5,19 @@ namespace GaldaLor.Filer.Ses
     [XmlRoot("port-hub-info")]
     public partial class PortHubInfo : NaSerializable
     {
+        private long? LoopUpCountField;
+        private string PortIdField;
+        private string PortStateField;
+        private int? ClockDeltaField;
+        private long? StallCountField;
+        private int? UtilizationPercentageField;
+        private int? DiskBayField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool DiskBaySpecified;
+        private long? InsertCountField;
+        private long? InvalidCrcCountField;
+        private long? InvalidWordCountField;
+        private long? LipCountField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool LipCountSpecified;
         [XmlElement("clock-delta")]
         public int? ClockDelta
         {

@@ -1,18 +1,23 @@
 namespace GaldaLor.Filer.Ses {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     using System;
     using GaldaLor;
     
     
-    [System.Xml.Serialization.XmlRootAttribute("processor-complex-info")]
+    [global::System.Xml.Serialization.XmlRootAttribute("processor-complex-info")]
     public partial class ProcessorComplexInfo : NaSerializable {
+        private global::System.Nullable<bool> IsPcmElementErrorField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsPcmElementErrorSpecified;
+        private global::System.Nullable<bool> IsPcmElementNotInstalledField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsPcmElementNotInstalledSpecified;
+        private global::System.Nullable<int> PcmElementNoField;
         
         /// <summary>
         /// Error and not-installed are separate optional booleans. Null means the reply omitted
         /// that element.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("is-pcm-element-error")]
-        public System.Nullable<bool> IsPcmElementError {
+        [global::System.Xml.Serialization.XmlElementAttribute("is-pcm-element-error")]
+        public global::System.Nullable<bool> IsPcmElementError {
             get {
                 return this.IsPcmElementErrorField;
             }
@@ -22,8 +27,8 @@ namespace GaldaLor.Filer.Ses {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("is-pcm-element-not-installed")]
-        public System.Nullable<bool> IsPcmElementNotInstalled {
+        [global::System.Xml.Serialization.XmlElementAttribute("is-pcm-element-not-installed")]
+        public global::System.Nullable<bool> IsPcmElementNotInstalled {
             get {
                 return this.IsPcmElementNotInstalledField;
             }
@@ -37,8 +42,8 @@ namespace GaldaLor.Filer.Ses {
         /// Unlike the two booleans above, PcmElementNo sets no Specified flag. Assigning it does
         /// not change whether the element is written.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("pcm-element-no")]
-        public System.Nullable<int> PcmElementNo {
+        [global::System.Xml.Serialization.XmlElementAttribute("pcm-element-no")]
+        public global::System.Nullable<int> PcmElementNo {
             get {
                 return this.PcmElementNoField;
             }

@@ -21,6 +21,10 @@ namespace GaldaLor.Filer.Ses {
     ///
     [XmlRoot("sas-connector-info")]
     public partial class SasConnectorInfo : NaSerializable {
+        private bool? IsConnectorErrorField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsConnectorErrorSpecified;
+        private int? SwapCountField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool SwapCountSpecified;
         /// attached-serial-no info
         [XmlElement("attached-serial-no")]
         public string AttachedSerialNo { get; set; }
@@ -93,6 +97,16 @@ namespace GaldaLor.Filer.Ses {
     ///
     [XmlRoot("alternate-control-path-info")]
     public partial class AlternateControlPathInfo : NaSerializable {
+        private bool? IsAcpElementErrorField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsAcpElementErrorSpecified;
+        private bool? IsAcpElementNotInstalledField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsAcpElementNotInstalledSpecified;
+        private bool? IsControllerAcpActiveField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsControllerAcpActiveSpecified;
+        private bool? IsControllerAcpEnabledField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsControllerAcpEnabledSpecified;
+        private long? ModuleResetCountField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ModuleResetCountSpecified;
         /// acp-element-no info
         [XmlElement("acp-element-no")]
         public int? AcpElementNo { get; set; }

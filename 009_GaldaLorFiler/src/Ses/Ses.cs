@@ -1,11 +1,11 @@
 #pragma warning disable 1591
 
 namespace GaldaLor.Filer.Ses {
-    using System.Xml.Serialization;
-    using System;
+    using global::System.Xml.Serialization;
+    using global::System;
     
     
-    [System.Xml.Serialization.XmlRootAttribute("storage-shelf-environment-list-info")]
+    [global::System.Xml.Serialization.XmlRootAttribute("storage-shelf-environment-list-info")]
     public partial class StorageShelfEnvironmentListInfo : GaldaLor.NaApi<StorageShelfEnvironmentListInfoResult> {
         
         /// <summary>
@@ -21,7 +21,7 @@ namespace GaldaLor.Filer.Ses {
         
         private bool ShelfIdSpecified;
 
-        [System.Xml.Serialization.XmlElementAttribute("channel-name")]
+        [global::System.Xml.Serialization.XmlElementAttribute("channel-name")]
         public string ChannelName {
             get {
                 return this.ChannelNameField;
@@ -31,7 +31,7 @@ namespace GaldaLor.Filer.Ses {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("shelf-id")]
+        [global::System.Xml.Serialization.XmlElementAttribute("shelf-id")]
         public Nullable<int> ShelfId {
             get {
                 return this.ShelfIdField;
@@ -43,7 +43,7 @@ namespace GaldaLor.Filer.Ses {
         }
     }
     
-    [System.Xml.Serialization.XmlRootAttribute("results")]
+    [global::System.Xml.Serialization.XmlRootAttribute("results")]
     public partial class StorageShelfEnvironmentListInfoResult : GaldaLor.ApiResult {
         
         /// <summary>
@@ -52,8 +52,8 @@ namespace GaldaLor.Filer.Ses {
         /// </summary>
         private ShelfEnvironChannelInfo[] ShelfEnvironChannelListField;
 
-        [System.Xml.Serialization.XmlArrayAttribute("shelf-environ-channel-list")]
-        [System.Xml.Serialization.XmlArrayItemAttribute("shelf-environ-channel-info")]
+        [global::System.Xml.Serialization.XmlArrayAttribute("shelf-environ-channel-list")]
+        [global::System.Xml.Serialization.XmlArrayItemAttribute("shelf-environ-channel-info")]
         public ShelfEnvironChannelInfo[] ShelfEnvironChannelList {
             get {
                 return this.ShelfEnvironChannelListField;
@@ -64,7 +64,7 @@ namespace GaldaLor.Filer.Ses {
         }
     }
     
-    [System.Xml.Serialization.XmlRootAttribute("sas-specific-info")]
+    [global::System.Xml.Serialization.XmlRootAttribute("sas-specific-info")]
     public partial class SasSpecificInfo : GaldaLor.NaSerializable {
         
         /// <summary>
@@ -72,7 +72,7 @@ namespace GaldaLor.Filer.Ses {
         /// </summary>
         private string SerialNoField;
 
-        [System.Xml.Serialization.XmlElementAttribute("serial-no")]
+        [global::System.Xml.Serialization.XmlElementAttribute("serial-no")]
         public string SerialNo {
             get {
                 return this.SerialNoField;

@@ -7,6 +7,9 @@ namespace GaldaLor.Filer.Ses
 	[global::System.Xml.Serialization.XmlRootAttribute("shelf-bay-info")]
 	public partial class ShelfBayInfo : NaSerializable
 	{
+		private Nullable<int> BayCountField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool BayCountSpecified;
+		private GaldaLor.Filer.Ses.BayInfo[] BayListField;
 		
 		/// <summary>
 		/// BayCount is read from its own element, not counted from BayList, so the two can disagree

@@ -7,6 +7,14 @@ namespace GaldaLor.Filer.Ses {
     /// </summary>
     [global::System.Xml.Serialization.XmlRootAttribute("shelf-bay-list-info")]
     public partial class ShelfBayListInfo : global::GaldaLor.NaSerializable {
+        private string ShelfUidField;
+        private string ChannelNameField;
+        private string ModuleField;
+        private ShelfBayPortInfo[] PortListField;
+        private int? ShelfIdField;
+        private string ShelfNameField;
+        private string ShelfStateField;
+        private string ShelfTypeField;
         /// <summary>
         /// Name of the FC-AL adapter or dual channel HBA.
         /// channel-name is formatted as "data-link,shelf_adapter"

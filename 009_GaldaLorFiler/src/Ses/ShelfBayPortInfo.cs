@@ -1,6 +1,6 @@
 namespace GaldaLor.Filer.Ses
 {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
  
 
     /// <summary>
@@ -17,6 +17,12 @@ namespace GaldaLor.Filer.Ses
     [XmlRoot("shelf-bay-port-info")]
     public partial class ShelfBayPortInfo: NaSerializable
     {
+        private int? BayNoField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool BayNoSpecified;
+        private string DiskNameField;
+        private string DiskUidField;
+        private string PortDesignatorField;
+        private string PortStateField;
         /// <summary>
         /// Only the bay number carries a Specified flag. Assigning it, even to null, sets that flag
         /// to true.

@@ -7,6 +7,8 @@ namespace GaldaLor.Filer.Ses {
     /// </summary>
     [XmlRoot("shelf-environ-channel-address-map")]
     public partial class ShelfEnvironChannelAddressMap : NaSerializable {
+        private String AddressMapField;
+        private Nullable<Int32> ShelfIdField;
 
         /// <summary>
         /// Initializes a new instance of the ShelfEnvironChannelAddressMap class.

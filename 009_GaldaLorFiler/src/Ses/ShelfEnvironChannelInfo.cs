@@ -6,6 +6,12 @@ namespace GaldaLor.Filer.Ses
     [XmlRoot("shelf-environ-channel-info")]
     public partial class ShelfEnvironChannelInfo : NaSerializable
     {
+        private string ChannelNameField;
+        private bool? IsChannelMonitorEnabledField;
+        private bool? IsShelfChannelFailureField;
+        private ShelfEnvironChannelAddressMap[] ShelfEnvironChannelAddressField;
+        private ShelfEnvironShelfInfo[] ShelfEnvironShelfListField;
+        private int? ShelvesPresentField;
         [XmlElement("channel-name")]
         public string ChannelName
         {

@@ -3,6 +3,35 @@ using System.Xml.Serialization;
 namespace GaldaLor.Filer.Ses {
     [XmlRoot("shelf-environ-shelf-info")]
     public partial class ShelfEnvironShelfInfo : NaSerializable {
+        private string ControllerDevicePathField;
+        private string ControllerDevicePathPortField;
+        private CoolingElementInfo[] CoolingElementListField;
+        private CurrentSensorInfo[] CurrentSensorListField;
+        private EnclosureInfo EnclosureInformationField;
+        private EsElectronicsInfo[] EsElectronicsListField;
+        private AlternateControlPathInfo[] AlternateControlPathInformationField;
+        private EurologicSpecificInfo EurologicSpecificInfoField;
+        private bool? IsShelfMonitorEnabledField;
+        private string PowerControlFailureStateField;
+        private string PowerControlStatusField;
+        private PowerSupplyInfo[] PowerSupplyListField;
+        private ProcessorComplexInfo[] ProcessorComplexInformationField;
+        private SasSpecificInfo SasSpecificInfoField;
+        private SesGenericInfo SesGenericInfoField;
+        private int? ShelfIdField;
+        private string ShelfStatusField;
+        private string ShelfTypeField;
+        private long? StatusReadsAttemptedField;
+        private AriodataSpecificInfo AriodataSpecificInfoField;
+        private long? StatusReadsFailedField;
+        private TempSensorInfo[] TempSensorListField;
+        private VoltageSensorInfo[] VoltageSensorListField;
+        private XyratexSpecificInfo XyratexSpecificInfoField;
+        private string AttachedShelfBayErrorListField;
+        private string AttachedShelfBayListField;
+        private ConnectorInfo[] ConnectorInformationField;
+        private long? ControlWritesAttemptedField;
+        private long? ControlWritesFailedField;
         /// <summary>
         /// Array properties read a wrapper element that holds repeated items, such as
         /// alternate-control-path-information around alternate-control-path-info entries. A missing

@@ -16,6 +16,9 @@ namespace GaldaLor.Filer.Ses {
     /// </param>
     [global::System.Xml.Serialization.XmlRootAttribute("storage-shelf-bay-list-info")]
     public partial class StorageShelfBayListInfo : global::GaldaLor.NaApi<global::GaldaLor.Filer.Ses.StorageShelfBayListInfoResult> {
+        private string ChannelNameField;
+        private int? ShelfIdField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ShelfIdSpecified;
         /// <summary>
         /// Adapter name, in the same form as ShelfBayListInfo.ChannelName.
         /// </summary>

@@ -2,6 +2,7 @@ namespace GaldaLor.Filer.Ses {
     
     [global::System.Xml.Serialization.XmlRootAttribute("results")]
     public partial class StorageShelfBayListInfoResult : global::GaldaLor.ApiResult {
+        private ShelfBayListInfo[] ShelfBayListField;
         /// <summary>
         /// This element contains information for all shelves on the
         /// filer.

@@ -1,13 +1,15 @@
 namespace GaldaLor.Filer.Ses {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     using System;
     using GaldaLor;
     
     
-    [System.Xml.Serialization.XmlRootAttribute("storage-shelf-get-shelf-info")]
+    [global::System.Xml.Serialization.XmlRootAttribute("storage-shelf-get-shelf-info")]
     public partial class StorageShelfGetShelfInfo : NaApi<StorageShelfGetShelfInfoResult> {
+        private string ChannelNameField;
+        private global::System.Nullable<int> ShelfIdField;
         
-        [System.Xml.Serialization.XmlElementAttribute("channel-name")]
+        [global::System.Xml.Serialization.XmlElementAttribute("channel-name")]
         public string ChannelName {
             get {
                 return this.ChannelNameField;
@@ -21,8 +23,8 @@ namespace GaldaLor.Filer.Ses {
         /// ShelfId has no Specified flag, while BayCount and DiskCount in the result do. Only those
         /// two mark themselves present when assigned.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("shelf-id")]
-        public System.Nullable<int> ShelfId {
+        [global::System.Xml.Serialization.XmlElementAttribute("shelf-id")]
+        public global::System.Nullable<int> ShelfId {
             get {
                 return this.ShelfIdField;
             }
@@ -32,15 +34,24 @@ namespace GaldaLor.Filer.Ses {
         }
     }
     
-    [System.Xml.Serialization.XmlRootAttribute("results")]
+    [global::System.Xml.Serialization.XmlRootAttribute("results")]
     public partial class StorageShelfGetShelfInfoResult : ApiResult {
+        private string FirmwareRevisionField;
+        private string ShelfTypeField;
+        private global::System.Nullable<int> BayCountField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool BayCountSpecified;
+        private BayInfo[] BayListField;
+        private global::System.Nullable<int> DiskCountField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool DiskCountSpecified;
+        private string FirmwareRevAField;
+        private string FirmwareRevBField;
         
         /// <summary>
         /// Bay-count is reported separately from bay-list. Nothing ties it to the length of
         /// BayList, and either one can be missing.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("bay-count")]
-        public System.Nullable<int> BayCount {
+        [global::System.Xml.Serialization.XmlElementAttribute("bay-count")]
+        public global::System.Nullable<int> BayCount {
             get {
                 return this.BayCountField;
             }
@@ -50,8 +61,8 @@ namespace GaldaLor.Filer.Ses {
             }
         }
         
-        [System.Xml.Serialization.XmlArrayAttribute("bay-list")]
-        [System.Xml.Serialization.XmlArrayItemAttribute("bay-info")]
+        [global::System.Xml.Serialization.XmlArrayAttribute("bay-list")]
+        [global::System.Xml.Serialization.XmlArrayItemAttribute("bay-info")]
         public BayInfo[] BayList {
             get {
                 return this.BayListField;
@@ -64,8 +75,8 @@ namespace GaldaLor.Filer.Ses {
         /// <summary>
         /// Disk count is independent of bay count, and neither is checked against the other.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("disk-count")]
-        public System.Nullable<int> DiskCount {
+        [global::System.Xml.Serialization.XmlElementAttribute("disk-count")]
+        public global::System.Nullable<int> DiskCount {
             get {
                 return this.DiskCountField;
             }
@@ -80,7 +91,7 @@ namespace GaldaLor.Filer.Ses {
         /// firmware-revision. Element names are case-sensitive, so the capital A and B must match
         /// the reply exactly.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("firmware-rev-A")]
+        [global::System.Xml.Serialization.XmlElementAttribute("firmware-rev-A")]
         public string FirmwareRevA {
             get {
                 return this.FirmwareRevAField;
@@ -90,7 +101,7 @@ namespace GaldaLor.Filer.Ses {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("firmware-rev-B")]
+        [global::System.Xml.Serialization.XmlElementAttribute("firmware-rev-B")]
         public string FirmwareRevB {
             get {
                 return this.FirmwareRevBField;
@@ -100,7 +111,7 @@ namespace GaldaLor.Filer.Ses {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("firmware-revision")]
+        [global::System.Xml.Serialization.XmlElementAttribute("firmware-revision")]
         public string FirmwareRevision {
             get {
                 return this.FirmwareRevisionField;
@@ -110,7 +121,7 @@ namespace GaldaLor.Filer.Ses {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("shelf-type")]
+        [global::System.Xml.Serialization.XmlElementAttribute("shelf-type")]
         public string ShelfType {
             get {
                 return this.ShelfTypeField;

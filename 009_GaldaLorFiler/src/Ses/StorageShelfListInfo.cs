@@ -7,6 +7,9 @@ namespace GaldaLor.Filer.Ses {
     /// </summary>
     [XmlRoot("storage-shelf-list-info")]
     public partial class StorageShelfListInfo : NaApi<StorageShelfListInfoResult> {
+        private String ChannelNameField;
+        private Nullable<Int32> ShelfIdField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ShelfIdSpecified;
 
         /// <summary>
         /// Initializes a new instance of the StorageShelfListInfo class.
@@ -43,6 +46,7 @@ namespace GaldaLor.Filer.Ses {
     /// </summary>
     [XmlRoot("results")]
     public partial class StorageShelfListInfoResult : ApiResult {
+        private ShelfInfo[] ShelfListField;
 
         /// <summary>
         /// Initializes a new instance of the StorageShelfListInfoResult class.

@@ -5,6 +5,8 @@ namespace GaldaLor.Filer.Ses
     [XmlRoot("storage-shelf-update-fw", Namespace = "")]
     public partial class StorageShelfUpdateFw : NaApi<StorageShelfUpdateFwResult>
     {
+        private string ChannelNameField;
+        private string ShelfIdField;
         /// <summary>
         /// Both identifiers are strings sent unchanged. Either may be null, and it is then left
         /// out.

@@ -1,6 +1,6 @@
 namespace GaldaLor.Filer.Ses
 {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
  
 
     /// <summary>
@@ -22,6 +22,24 @@ namespace GaldaLor.Filer.Ses
     [XmlRoot("temp-sensor-info")]
     public partial class TempSensorInfo: NaSerializable
     {
+        private bool? TempSensorIsErrorField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool TempSensorIsErrorSpecified;
+        private bool? TempSensorIsNotInstalledField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool TempSensorIsNotInstalledSpecified;
+        private int? TempSensorLowCriticalField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool TempSensorLowCriticalSpecified;
+        private int? TempSensorLowWarningField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool TempSensorLowWarningSpecified;
+        private string TempSensorCurrentConditionField;
+        private int? TempSensorCurrentTemperatureField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool TempSensorCurrentTemperatureSpecified;
+        private int? TempSensorElementNoField;
+        private int? TempSensorHiCriticalField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool TempSensorHiCriticalSpecified;
+        private int? TempSensorHiWarningField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool TempSensorHiWarningSpecified;
+        private bool? TempSensorIsAmbientField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool TempSensorIsAmbientSpecified;
         /// <summary>
         /// The XmlElement name, not the property name, is what the controller matches, so keep it
         /// unchanged when renaming the property.

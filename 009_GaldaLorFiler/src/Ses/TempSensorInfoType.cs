@@ -1,6 +1,5 @@
 namespace GaldaLor.Filer.Ses
 {
     using GaldaLor;
-    using System.Xml.Serialization;
-    using GaldaLor.Generator;
+    using global::System.Xml.Serialization;
 }

@@ -5,6 +5,13 @@ namespace GaldaLor.Filer.Ses
     [XmlRoot("voltage-sensor-info")]
     public partial class VoltageSensorInfo : NaSerializable
     {
+        private bool? IsSensorErrorField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsSensorErrorSpecified;
+        private bool? IsSensorNotInstalledField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsSensorNotInstalledSpecified;
+        private string SensorConditionField;
+        private string SensorReadingField;
+        private int? VoltageSensorNoField;
         /// <summary>
         /// The two flags set their Specified partner on assignment. The condition, reading and
         /// sensor number do not.

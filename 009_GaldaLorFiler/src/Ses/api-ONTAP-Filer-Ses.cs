@@ -1,22 +1,35 @@
 namespace GaldaLor.Filer.Ses {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     
     /// <remarks/>
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "2.0.50727.3038")]
-    [System.SerializableAttribute()]
-    [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Xml.Serialization.XmlRootAttribute("results", Namespace="", IsNullable=false)]
+    [global::System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "2.0.50727.3038")]
+    [global::System.SerializableAttribute()]
+    [global::System.ComponentModel.DesignerCategoryAttribute("code")]
+    [global::System.Xml.Serialization.XmlRootAttribute("results", Namespace="", IsNullable=false)]
     public partial class StorageShelfSetLedStateResult : GaldaLor.ApiResult {
     }
     /// <remarks/>
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "2.0.50727.3038")]
-    [System.SerializableAttribute()]
-    [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Xml.Serialization.XmlRootAttribute("ses-generic-info", Namespace="", IsNullable=false)]
+    [global::System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "2.0.50727.3038")]
+    [global::System.SerializableAttribute()]
+    [global::System.ComponentModel.DesignerCategoryAttribute("code")]
+    [global::System.Xml.Serialization.XmlRootAttribute("ses-generic-info", Namespace="", IsNullable=false)]
     public partial class SesGenericInfo : GaldaLor.NaSerializable {
+        private string SesMidplanePartNumberField;
+        private string SesMidplaneSerialNumberField;
+        private string SesProductIdField;
+        private string SesProductRevisionField;
+        private string SesVendorIdField;
+        private string SesChassisPartNumberField;
+        private string SesConfigAccessField;
+        private string SesConfigAccessControllerNameField;
+        private string SesConfigAccessShelfIdField;
+        private global::System.Nullable<long> SesConfigAccessSourceIdField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool SesConfigAccessSourceIdSpecified;
+        private string SesContactStateField;
+        private string SesLogicalIdField;
         
         /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute("ses-chassis-part-number")]
+        [global::System.Xml.Serialization.XmlElementAttribute("ses-chassis-part-number")]
         public string SesChassisPartNumber {
             get {
                 return this.SesChassisPartNumberField;
@@ -27,7 +40,7 @@ namespace GaldaLor.Filer.Ses {
         }
         
         /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute("ses-config-access")]
+        [global::System.Xml.Serialization.XmlElementAttribute("ses-config-access")]
         public string SesConfigAccess {
             get {
                 return this.SesConfigAccessField;
@@ -38,7 +51,7 @@ namespace GaldaLor.Filer.Ses {
         }
         
         /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute("ses-config-access-controller-name")]
+        [global::System.Xml.Serialization.XmlElementAttribute("ses-config-access-controller-name")]
         public string SesConfigAccessControllerName {
             get {
                 return this.SesConfigAccessControllerNameField;
@@ -49,7 +62,7 @@ namespace GaldaLor.Filer.Ses {
         }
         
         /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute("ses-config-access-shelf-id")]
+        [global::System.Xml.Serialization.XmlElementAttribute("ses-config-access-shelf-id")]
         public string SesConfigAccessShelfId {
             get {
                 return this.SesConfigAccessShelfIdField;
@@ -60,8 +73,8 @@ namespace GaldaLor.Filer.Ses {
         }
         
         /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute("ses-config-access-source-id")]
-        public System.Nullable<long> SesConfigAccessSourceId {
+        [global::System.Xml.Serialization.XmlElementAttribute("ses-config-access-source-id")]
+        public global::System.Nullable<long> SesConfigAccessSourceId {
             get {
                 return this.SesConfigAccessSourceIdField;
             }
@@ -72,7 +85,7 @@ namespace GaldaLor.Filer.Ses {
         }
         
         /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute("ses-contact-state")]
+        [global::System.Xml.Serialization.XmlElementAttribute("ses-contact-state")]
         public string SesContactState {
             get {
                 return this.SesContactStateField;
@@ -83,7 +96,7 @@ namespace GaldaLor.Filer.Ses {
         }
         
         /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute("ses-logical-id")]
+        [global::System.Xml.Serialization.XmlElementAttribute("ses-logical-id")]
         public string SesLogicalId {
             get {
                 return this.SesLogicalIdField;
@@ -94,7 +107,7 @@ namespace GaldaLor.Filer.Ses {
         }
         
         /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute("ses-midplane-part-number")]
+        [global::System.Xml.Serialization.XmlElementAttribute("ses-midplane-part-number")]
         public string SesMidplanePartNumber {
             get {
                 return this.SesMidplanePartNumberField;
@@ -105,7 +118,7 @@ namespace GaldaLor.Filer.Ses {
         }
         
         /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute("ses-midplane-serial-number")]
+        [global::System.Xml.Serialization.XmlElementAttribute("ses-midplane-serial-number")]
         public string SesMidplaneSerialNumber {
             get {
                 return this.SesMidplaneSerialNumberField;
@@ -116,7 +129,7 @@ namespace GaldaLor.Filer.Ses {
         }
         
         /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute("ses-product-id")]
+        [global::System.Xml.Serialization.XmlElementAttribute("ses-product-id")]
         public string SesProductId {
             get {
                 return this.SesProductIdField;
@@ -127,7 +140,7 @@ namespace GaldaLor.Filer.Ses {
         }
         
         /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute("ses-product-revision")]
+        [global::System.Xml.Serialization.XmlElementAttribute("ses-product-revision")]
         public string SesProductRevision {
             get {
                 return this.SesProductRevisionField;
@@ -138,7 +151,7 @@ namespace GaldaLor.Filer.Ses {
         }
         
         /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute("ses-vendor-id")]
+        [global::System.Xml.Serialization.XmlElementAttribute("ses-vendor-id")]
         public string SesVendorId {
             get {
                 return this.SesVendorIdField;
@@ -149,15 +162,19 @@ namespace GaldaLor.Filer.Ses {
         }
     }
     /// <remarks/>
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "2.0.50727.3038")]
-    [System.SerializableAttribute()]
-    [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Xml.Serialization.XmlRootAttribute("module-info", Namespace="", IsNullable=false)]
+    [global::System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "2.0.50727.3038")]
+    [global::System.SerializableAttribute()]
+    [global::System.ComponentModel.DesignerCategoryAttribute("code")]
+    [global::System.Xml.Serialization.XmlRootAttribute("module-info", Namespace="", IsNullable=false)]
     public partial class ModuleInfo : GaldaLor.NaSerializable {
+        private global::System.Nullable<bool> IsModuleErrorField;
+        private global::System.Nullable<bool> IsSasExpanderMasterModuleField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsSasExpanderMasterModuleSpecified;
+        private global::System.Nullable<int> ModuleNumberField;
         
         /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute("is-module-error")]
-        public System.Nullable<bool> IsModuleError {
+        [global::System.Xml.Serialization.XmlElementAttribute("is-module-error")]
+        public global::System.Nullable<bool> IsModuleError {
             get {
                 return this.IsModuleErrorField;
             }
@@ -167,8 +184,8 @@ namespace GaldaLor.Filer.Ses {
         }
         
         /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute("is-sas-expander-master-module")]
-        public System.Nullable<bool> IsSasExpanderMasterModule {
+        [global::System.Xml.Serialization.XmlElementAttribute("is-sas-expander-master-module")]
+        public global::System.Nullable<bool> IsSasExpanderMasterModule {
             get {
                 return this.IsSasExpanderMasterModuleField;
             }
@@ -179,8 +196,8 @@ namespace GaldaLor.Filer.Ses {
         }
         
         /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute("module-number")]
-        public System.Nullable<int> ModuleNumber {
+        [global::System.Xml.Serialization.XmlElementAttribute("module-number")]
+        public global::System.Nullable<int> ModuleNumber {
             get {
                 return this.ModuleNumberField;
             }

@@ -6,7 +6,7 @@ namespace GaldaLor.Filer.Sis {
     /// <summary>
     /// Reply root is the shared results element; this type adds no fields of its own.
     /// </summary>
-    [System.Xml.Serialization.XmlRootAttribute("results", Namespace="", IsNullable=false)]
+    [global::System.Xml.Serialization.XmlRootAttribute("results", Namespace="", IsNullable=false)]
     public class SisDisableResult : ApiResult {
     }
 }

@@ -3,6 +3,7 @@ using System.Xml.Serialization;
 namespace GaldaLor.Filer.Sis {
     [XmlRoot("sis-enable")]
     public partial class SisEnable : NaApi<SisEnableResult> {
+        private string PathField;
         /// <summary>
         /// This is the only argument. A null Path is left out of the request rather than sent
         /// empty.

@@ -3,6 +3,8 @@ using System.Xml.Serialization;
 namespace GaldaLor.Filer.Sis {
     [XmlRoot("sis-logical-data")]
     public partial class SisLogicalData : NaSerializable {
+        private decimal? LogicalDataLimitField;
+        private decimal? LogicalDataSizeField;
         /// <summary>
         /// Both values are decimal, which holds whole numbers beyond long's limit of about 9.2e18.
         /// Null means the element was absent.

@@ -8,6 +8,8 @@ namespace GaldaLor.Filer.Sis
     [XmlRoot("sis-status")]
     public partial class SisStatus : NaApi<SisStatusResult>
     {
+        private bool? VerboseField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool VerboseSpecified;
         /// <summary>
         /// Pathname to (a) file(s).
         /// </summary>

@@ -5,6 +5,9 @@ namespace GaldaLor.Filer.Sis
     [XmlRoot("sis-stop", Namespace = "")]
     public partial class SisStop : NaApi<SisStopResult>
     {
+        private bool? AllOperationsField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool AllOperationsSpecified;
+        private string PathField;
         /// <summary>
         /// Assigning sets AllOperationsSpecified, so even false is sent explicitly.
         /// </summary>

@@ -7,6 +7,9 @@ namespace GaldaLor.Filer.Snaplock
 	[global::System.Xml.Serialization.XmlRootAttribute("compliance-clock-info")]
 	public partial class ComplianceClockInfo : NaSerializable
 	{
+		private string FormattedSnaplockComplianceClockField;
+		private Nullable<decimal> SnaplockComplianceClockField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool SnaplockComplianceClockSpecified;
 		
 		[global::System.Xml.Serialization.XmlElementAttribute("formatted-snaplock-compliance-clock")]
 		public string FormattedSnaplockComplianceClock

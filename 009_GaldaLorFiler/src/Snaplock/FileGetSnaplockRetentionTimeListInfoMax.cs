@@ -1,7 +1,6 @@
 namespace GaldaLor.Filer.Snaplock {
 using System;
-using System.Xml.Serialization;
-using GaldaLor.Filer.NaServer;
+using global::System.Xml.Serialization;
 using GaldaLor;
 
 /// <summary>
@@ -20,5 +19,5 @@ public class FileGetSnaplockRetentionTimeListInfoMax: NaApi<FileGetSnaplockReten
 public class FileGetSnaplockRetentionTimeListInfoMaxResult: ApiResult {
     /// <summary>Retention change entries count</summary>
   [XmlElement("max-list-entries")]
-    public System.Nullable<decimal> MaxListEntries { get; set; }
+    public global::System.Nullable<decimal> MaxListEntries { get; set; }
 } }

@@ -1,13 +1,21 @@
 namespace GaldaLor.Filer.Snaplock {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     using System;
     using GaldaLor;
     
     
-    [System.Xml.Serialization.XmlRootAttribute("file-retention-info")]
+    [global::System.Xml.Serialization.XmlRootAttribute("file-retention-info")]
     public partial class FileRetentionInfo : NaSerializable {
+        private string FormattedRetentionTimeField;
+        private global::System.Nullable<bool> IsWraparoundField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsWraparoundSpecified;
+        private string PathnameField;
+        private global::System.Nullable<decimal> RetentionTimeField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool RetentionTimeSpecified;
+        private SnaplockError SnaplockErrorField;
+        private string SnaplockTypeField;
         
-        [System.Xml.Serialization.XmlElementAttribute("formatted-retention-time")]
+        [global::System.Xml.Serialization.XmlElementAttribute("formatted-retention-time")]
         public string FormattedRetentionTime {
             get {
                 return this.FormattedRetentionTimeField;
@@ -21,8 +29,8 @@ namespace GaldaLor.Filer.Snaplock {
         /// IsWraparound and RetentionTime set their Specified flags on assignment. The string
         /// fields carry no such flag.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("is-wraparound")]
-        public System.Nullable<bool> IsWraparound {
+        [global::System.Xml.Serialization.XmlElementAttribute("is-wraparound")]
+        public global::System.Nullable<bool> IsWraparound {
             get {
                 return this.IsWraparoundField;
             }
@@ -32,7 +40,7 @@ namespace GaldaLor.Filer.Snaplock {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("pathname")]
+        [global::System.Xml.Serialization.XmlElementAttribute("pathname")]
         public string Pathname {
             get {
                 return this.PathnameField;
@@ -47,8 +55,8 @@ namespace GaldaLor.Filer.Snaplock {
         /// formatted-retention-time text. These are separate elements, and nothing here derives one
         /// from the other.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("retention-time")]
-        public System.Nullable<decimal> RetentionTime {
+        [global::System.Xml.Serialization.XmlElementAttribute("retention-time")]
+        public global::System.Nullable<decimal> RetentionTime {
             get {
                 return this.RetentionTimeField;
             }
@@ -61,7 +69,7 @@ namespace GaldaLor.Filer.Snaplock {
         /// <summary>
         /// This is a nested snaplock-error element, and it is null when the reply has none.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("snaplock-error")]
+        [global::System.Xml.Serialization.XmlElementAttribute("snaplock-error")]
         public SnaplockError SnaplockError {
             get {
                 return this.SnaplockErrorField;
@@ -71,7 +79,7 @@ namespace GaldaLor.Filer.Snaplock {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("snaplock-type")]
+        [global::System.Xml.Serialization.XmlElementAttribute("snaplock-type")]
         public string SnaplockType {
             get {
                 return this.SnaplockTypeField;

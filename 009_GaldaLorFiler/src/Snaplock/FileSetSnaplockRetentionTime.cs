@@ -5,6 +5,11 @@ namespace GaldaLor.Filer.Snaplock
     [XmlRoot("file-set-snaplock-retention-time")]
     public partial class FileSetSnaplockRetentionTime : NaApi<FileSetSnaplockRetentionTimeResult>
     {
+        private string PathField;
+        private decimal? RetentionTimeField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool RetentionTimeSpecified;
+        private bool? SetInfiniteRetentionField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool SetInfiniteRetentionSpecified;
         /// <summary>
         /// <para>Specifies the path to the file inode/dos file.</para>
         ///

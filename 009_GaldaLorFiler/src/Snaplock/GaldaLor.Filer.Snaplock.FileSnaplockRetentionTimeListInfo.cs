@@ -1,21 +1,22 @@
 namespace GaldaLor.Filer.Snaplock {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     using GaldaLor;
     
     
     /// <summary>
     /// <para>Required input: <param name="pathnames"></para>
     /// </summary>
-    [System.Xml.Serialization.XmlRoot("file-snaplock-retention-time-list-info")]
+    [global::System.Xml.Serialization.XmlRoot("file-snaplock-retention-time-list-info")]
     public partial class FileSnaplockRetentionTimeListInfo : GaldaLor.NaApi<GaldaLor.Filer.Snaplock.FileSnaplockRetentionTimeListInfoResult> {
+        private GaldaLor.Filer.Snaplock.PathnameInfo[] PathnamesField;
         
         
         /// <summary>
         /// Despite the Info suffix, this is a request type. Its one required input is wrapped in
         /// &lt;pathnames&gt;, with one &lt;pathname-info&gt; per entry.
         /// </summary>
-        [System.Xml.Serialization.XmlArray("pathnames")]
-        [System.Xml.Serialization.XmlArrayItem("pathname-info")]
+        [global::System.Xml.Serialization.XmlArray("pathnames")]
+        [global::System.Xml.Serialization.XmlArrayItem("pathname-info")]
         public GaldaLor.Filer.Snaplock.PathnameInfo[] Pathnames {
             get {
                 return this.PathnamesField;
@@ -26,12 +27,13 @@ namespace GaldaLor.Filer.Snaplock {
         }
     }
     
-    [System.Xml.Serialization.XmlRoot("results")]
+    [global::System.Xml.Serialization.XmlRoot("results")]
     public partial class FileSnaplockRetentionTimeListInfoResult : GaldaLor.ApiResult {
+        private GaldaLor.Filer.Snaplock.FileRetentionInfo[] FileRetentionDetailsField;
         
         
-        [System.Xml.Serialization.XmlArray("file-retention-details")]
-        [System.Xml.Serialization.XmlArrayItem("file-retention-info")]
+        [global::System.Xml.Serialization.XmlArray("file-retention-details")]
+        [global::System.Xml.Serialization.XmlArrayItem("file-retention-info")]
         public GaldaLor.Filer.Snaplock.FileRetentionInfo[] FileRetentionDetails {
             get {
                 return this.FileRetentionDetailsField;

@@ -3,6 +3,11 @@ using System.Xml.Serialization;
 namespace GaldaLor.Filer.Snaplock {
     [XmlRoot("log-file-info")]
     public partial class LogFileInfo : NaSerializable {
+        private string FileSizeField;
+        private string FormattedRetentionDateField;
+        private string LogBasenameField;
+        private string LogCompletePathField;
+        private SnaplockError SnaplockErrorField;
         /// <summary>
         /// The size arrives as text and stays a string. Nothing here parses it, so callers convert
         /// it themselves.

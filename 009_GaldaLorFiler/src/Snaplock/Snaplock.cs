@@ -1,17 +1,17 @@
 #pragma warning disable 1591
 
 namespace GaldaLor.Filer.Snaplock {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     
     
     /// <summary>
     /// Request without members, so only the root element is sent.
     /// </summary>
-    [System.Xml.Serialization.XmlRootAttribute("snaplock-get-system-compliance-clock")]
+    [global::System.Xml.Serialization.XmlRootAttribute("snaplock-get-system-compliance-clock")]
     public class SnaplockGetSystemComplianceClock : GaldaLor.NaApi<SnaplockGetSystemComplianceClockResult> {
     }
     
-    [System.Xml.Serialization.XmlRootAttribute("results")]
+    [global::System.Xml.Serialization.XmlRootAttribute("results")]
     public partial class SnaplockGetSystemComplianceClockResult : GaldaLor.ApiResult {
         
         /// <summary>
@@ -19,7 +19,7 @@ namespace GaldaLor.Filer.Snaplock {
         /// </summary>
         private ComplianceClockInfo SystemComplianceClockField;
 
-        [System.Xml.Serialization.XmlElementAttribute("system-compliance-clock")]
+        [global::System.Xml.Serialization.XmlElementAttribute("system-compliance-clock")]
         public ComplianceClockInfo SystemComplianceClock {
             get {
                 return this.SystemComplianceClockField;

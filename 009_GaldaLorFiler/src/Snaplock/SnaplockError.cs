@@ -1,7 +1,6 @@
 namespace GaldaLor.Filer.Snaplock {
 using System;
-using System.Xml.Serialization;
-using GaldaLor.Filer.NaServer;
+using global::System.Xml.Serialization;
 using GaldaLor;
 
 /// <summary>SnapLock error information</summary>
@@ -9,7 +8,7 @@ using GaldaLor;
 public class SnaplockError: NaSerializable {
     /// <summary>Error number</summary>
   [XmlElement("errno")]
-    public System.Nullable<decimal> Errno { get; set; }
+    public global::System.Nullable<decimal> Errno { get; set; }
 
     /// <summary>Error description</summary>
   [XmlElement("reason")]

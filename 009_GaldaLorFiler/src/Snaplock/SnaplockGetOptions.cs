@@ -5,6 +5,8 @@ namespace GaldaLor.Filer.Snaplock
     [XmlRoot("snaplock-get-options", Namespace = "")]
     public partial class SnaplockGetOptions : NaApi<SnaplockGetOptionsResult>
     {
+        private string OptionField;
+        private string VolumeField;
         /// <summary>
         /// Option name is sent as given. Null drops the element.
         /// </summary>
@@ -24,6 +26,7 @@ namespace GaldaLor.Filer.Snaplock
     [XmlRoot("results", Namespace = "")]
     public partial class SnaplockGetOptionsResult : ApiResult
     {
+        private string OptionValueField;
         /// <summary>
         /// Always text, whatever the option's kind. Callers convert it themselves.
         /// </summary>

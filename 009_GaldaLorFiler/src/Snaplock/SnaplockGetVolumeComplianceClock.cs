@@ -5,6 +5,7 @@ namespace GaldaLor.Filer.Snaplock
     [XmlRoot("snaplock-get-volume-compliance-clock")]
     public partial class SnaplockGetVolumeComplianceClock : NaApi<SnaplockGetVolumeComplianceClockResult>
     {
+        private string VolumeField;
         /// <summary>
         /// <para>The flexible volume for which SnapLock compliance clock
         /// attributes are needed. If 'all' is specified, for all the available

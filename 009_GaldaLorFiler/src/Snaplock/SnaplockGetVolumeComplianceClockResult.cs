@@ -6,6 +6,8 @@ namespace GaldaLor.Filer.Snaplock
     [XmlRoot("results")]
     public partial class SnaplockGetVolumeComplianceClockResult : ApiResult
     {
+        private ComplianceClockInfo SystemComplianceClockField;
+        private ComplianceClockInfo VolumeComplianceClockField;
         /// <summary>
         /// <para>The system compliance clock attributes of the filer.</para>
         ///

@@ -9,6 +9,8 @@ namespace GaldaLor.Filer.Snaplock
     [XmlRoot("snaplock-privileged-delete-file")]
     public partial class SnaplockPrivilegedDeleteFile : NaApi<SnaplockPrivilegedDeleteFileResult>
     {
+        private bool? DoItField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool DoItSpecified;
         /// <summary>
         /// Deletes the file if set to true.
         /// </summary>

@@ -5,6 +5,8 @@ namespace GaldaLor.Filer.Snaplock
   [XmlRoot("snaplock-set-log-volume")]
   public partial class SnaplockSetLogVolume : NaApi<GaldaLor.Filer.Snaplock.SnaplockSetLogVolumeResult> 
   {
+    private bool? IsForceField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsForceSpecified;
     /// <summary>
     /// Assigning IsForce, even to false, marks it as specified so it is sent; left unassigned, it
     /// is omitted.

@@ -5,6 +5,11 @@ namespace GaldaLor.Filer.Snaplock
     [XmlRoot("snaplock-set-options", Namespace = "")]
     public partial class SnaplockSetOptions : NaApi<SnaplockSetOptionsResult>
     {
+        private bool? DoItField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool DoItSpecified;
+        private string OptionField;
+        private string OptionValueField;
+        private string VolumeField;
         /// <summary>
         /// Assigning, even null, sets DoItSpecified, so the element is written.
         /// </summary>

@@ -8,6 +8,10 @@ namespace GaldaLor.Filer.Snapmirror {
     ///
     [XmlRoot("snapmirror-set-sync-schedule")]
     public partial class SnapmirrorSetSyncSchedule : NaApi<SnapmirrorSetSyncScheduleResult> {
+        private bool? IsCompressedField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsCompressedSpecified;
+        private long? TcpWindowSizeField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool TcpWindowSizeSpecified;
         /// connection-mode element
         [XmlElement("connection-mode")]
         public string ConnectionMode { get; set; }

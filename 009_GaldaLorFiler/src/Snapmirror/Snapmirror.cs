@@ -1,11 +1,11 @@
 #pragma warning disable 1591
 
 namespace GaldaLor.Filer.Snapmirror {
-    using System.Xml.Serialization;
-    using System;
+    using global::System.Xml.Serialization;
+    using global::System;
     
     
-    [System.Xml.Serialization.XmlRootAttribute("snapmirror-sync-schedule-info")]
+    [global::System.Xml.Serialization.XmlRootAttribute("snapmirror-sync-schedule-info")]
     public partial class SnapmirrorSyncScheduleInfo : GaldaLor.NaSerializable {
         
         /// <summary>
@@ -45,7 +45,7 @@ namespace GaldaLor.Filer.Snapmirror {
         
         private bool VisibilityFrequencySpecified;
 
-        [System.Xml.Serialization.XmlElementAttribute("destination-location")]
+        [global::System.Xml.Serialization.XmlElementAttribute("destination-location")]
         public string DestinationLocation {
             get {
                 return this.DestinationLocationField;
@@ -55,7 +55,7 @@ namespace GaldaLor.Filer.Snapmirror {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("is-compressed")]
+        [global::System.Xml.Serialization.XmlElementAttribute("is-compressed")]
         public bool? IsCompressed {
             get {
                 return this.IsCompressedField;
@@ -68,7 +68,7 @@ namespace GaldaLor.Filer.Snapmirror {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("max-transfer-rate")]
+        [global::System.Xml.Serialization.XmlElementAttribute("max-transfer-rate")]
         public Nullable<long> MaxTransferRate {
             get {
                 return this.MaxTransferRateField;
@@ -79,7 +79,7 @@ namespace GaldaLor.Filer.Snapmirror {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("ops-throttle")]
+        [global::System.Xml.Serialization.XmlElementAttribute("ops-throttle")]
         public string OpsThrottle {
             get {
                 return this.OpsThrottleField;
@@ -89,7 +89,7 @@ namespace GaldaLor.Filer.Snapmirror {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("snapmirror-error")]
+        [global::System.Xml.Serialization.XmlElementAttribute("snapmirror-error")]
         public SnapmirrorError SnapmirrorError {
             get {
                 return this.SnapmirrorErrorField;
@@ -99,7 +99,7 @@ namespace GaldaLor.Filer.Snapmirror {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("source-location")]
+        [global::System.Xml.Serialization.XmlElementAttribute("source-location")]
         public string SourceLocation {
             get {
                 return this.SourceLocationField;
@@ -109,7 +109,7 @@ namespace GaldaLor.Filer.Snapmirror {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("sync-mode")]
+        [global::System.Xml.Serialization.XmlElementAttribute("sync-mode")]
         public string SyncMode {
             get {
                 return this.SyncModeField;
@@ -119,7 +119,7 @@ namespace GaldaLor.Filer.Snapmirror {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("tcp-window-size")]
+        [global::System.Xml.Serialization.XmlElementAttribute("tcp-window-size")]
         public Nullable<long> TcpWindowSize {
             get {
                 return this.TcpWindowSizeField;
@@ -131,7 +131,7 @@ namespace GaldaLor.Filer.Snapmirror {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("visibility-frequency")]
+        [global::System.Xml.Serialization.XmlElementAttribute("visibility-frequency")]
         public Nullable<long> VisibilityFrequency {
             get {
                 return this.VisibilityFrequencyField;
@@ -143,7 +143,7 @@ namespace GaldaLor.Filer.Snapmirror {
         }
     }
     
-    [System.Xml.Serialization.XmlRootAttribute("snapmirror-error")]
+    [global::System.Xml.Serialization.XmlRootAttribute("snapmirror-error")]
     public partial class SnapmirrorError : GaldaLor.NaSerializable {
         
         /// <summary>
@@ -154,7 +154,7 @@ namespace GaldaLor.Filer.Snapmirror {
         
         private string ReasonField;
 
-        [System.Xml.Serialization.XmlElementAttribute("errno")]
+        [global::System.Xml.Serialization.XmlElementAttribute("errno")]
         public Nullable<long> Errno {
             get {
                 return this.ErrnoField;
@@ -164,7 +164,7 @@ namespace GaldaLor.Filer.Snapmirror {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("reason")]
+        [global::System.Xml.Serialization.XmlElementAttribute("reason")]
         public string Reason {
             get {
                 return this.ReasonField;
@@ -175,7 +175,7 @@ namespace GaldaLor.Filer.Snapmirror {
         }
     }
     
-    [System.Xml.Serialization.XmlRootAttribute("destination-info")]
+    [global::System.Xml.Serialization.XmlRootAttribute("destination-info")]
     public partial class DestinationInfo : GaldaLor.NaSerializable {
         
         /// <summary>
@@ -188,7 +188,7 @@ namespace GaldaLor.Filer.Snapmirror {
         
         private string SourceSnapshotField;
 
-        [System.Xml.Serialization.XmlElementAttribute("destination-location")]
+        [global::System.Xml.Serialization.XmlElementAttribute("destination-location")]
         public string DestinationLocation {
             get {
                 return this.DestinationLocationField;
@@ -198,7 +198,7 @@ namespace GaldaLor.Filer.Snapmirror {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("source-location")]
+        [global::System.Xml.Serialization.XmlElementAttribute("source-location")]
         public string SourceLocation {
             get {
                 return this.SourceLocationField;
@@ -208,7 +208,7 @@ namespace GaldaLor.Filer.Snapmirror {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("source-snapshot")]
+        [global::System.Xml.Serialization.XmlElementAttribute("source-snapshot")]
         public string SourceSnapshot {
             get {
                 return this.SourceSnapshotField;
@@ -219,7 +219,7 @@ namespace GaldaLor.Filer.Snapmirror {
         }
     }
     
-    [System.Xml.Serialization.XmlRootAttribute("address-pair")]
+    [global::System.Xml.Serialization.XmlRootAttribute("address-pair")]
     public partial class AddressPair : GaldaLor.NaSerializable {
         
         /// <summary>
@@ -229,7 +229,7 @@ namespace GaldaLor.Filer.Snapmirror {
         
         private string SourceAddrField;
 
-        [System.Xml.Serialization.XmlElementAttribute("destination-addr")]
+        [global::System.Xml.Serialization.XmlElementAttribute("destination-addr")]
         public string DestinationAddr {
             get {
                 return this.DestinationAddrField;
@@ -239,7 +239,7 @@ namespace GaldaLor.Filer.Snapmirror {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("source-addr")]
+        [global::System.Xml.Serialization.XmlElementAttribute("source-addr")]
         public string SourceAddr {
             get {
                 return this.SourceAddrField;

@@ -22,6 +22,8 @@ namespace GaldaLor.Filer.Snapmirror {
     /// </param>
     [global::System.Xml.Serialization.XmlRootAttribute("snapmirror-break")]
     public partial class SnapmirrorBreak : global::GaldaLor.NaApi<global::GaldaLor.Filer.Snapmirror.SnapmirrorBreakResult> {
+        private string DestinationLocationField;
+        private string RestoreDestinationToSnapshotField;
         /// <summary>
         /// Format is [filer:]/vol/volname[/qtreename], for example "/vol/vol1/q1" for one qtree.
         /// The call returns without waiting for every qtree in the destination volume to break.

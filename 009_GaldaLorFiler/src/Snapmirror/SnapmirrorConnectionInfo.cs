@@ -7,6 +7,11 @@ namespace GaldaLor.Filer.Snapmirror {
     /// </summary>
     [XmlRoot("snapmirror-connection-info")]
     public partial class SnapmirrorConnectionInfo : NaSerializable {
+        private AddressPair AddressPair1Field;
+        private AddressPair AddressPair2Field;
+        private String ModeField;
+        private String NameField;
+        private SnapmirrorError SnapmirrorErrorField;
 
         /// <summary>
         /// Initializes a new instance of the SnapmirrorConnectionInfo class.

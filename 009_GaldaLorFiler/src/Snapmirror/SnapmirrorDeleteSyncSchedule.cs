@@ -3,6 +3,7 @@ using System.Xml.Serialization;
 namespace GaldaLor.Filer.Snapmirror {
     [XmlRoot("snapmirror-delete-sync-schedule")]
     public partial class SnapmirrorDeleteSyncSchedule : NaApi<SnapmirrorDeleteSyncScheduleResult> {
+        private string DestinationLocationField;
         /// <summary>
         /// This is the only input. XmlSerializer leaves a null string out of the request rather
         /// than sending it empty.

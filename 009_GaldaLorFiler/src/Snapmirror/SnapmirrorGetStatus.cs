@@ -7,6 +7,7 @@ namespace GaldaLor.Filer.Snapmirror
     [XmlRoot("snapmirror-get-status")]
     public partial class SnapmirrorGetStatus : NaApi<SnapmirrorGetStatusResult>
     {
+        private string LocationField;
         /// <summary>
         /// Specifies the destination location in extended format; 
         /// "system:/vol/volume name/qtree path"
@@ -33,6 +34,8 @@ namespace GaldaLor.Filer.Snapmirror
     [XmlRoot("results")]
     public partial class SnapmirrorGetStatusResult : ApiResult
     {
+        private bool? IsAvailableField;
+        private SnapmirrorStatusInfo[] SnapmirrorStatusField;
         /// <summary>
         /// Specifies whether or not this destination location is present in the /etc/snapmirror.conf file on the system.
         /// </summary>

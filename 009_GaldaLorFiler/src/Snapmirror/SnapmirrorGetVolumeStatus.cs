@@ -1,25 +1,34 @@
 namespace GaldaLor.Filer.Snapmirror
 {
     using System;
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     using GaldaLor;
 
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("engine", "version0.1")]
-    [System.SerializableAttribute()]
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Xml.Serialization.XmlRootAttribute("snapmirror-get-volume-status", Namespace="", IsNullable=false)]
+    [global::System.CodeDom.Compiler.GeneratedCodeAttribute("engine", "version0.1")]
+    [global::System.SerializableAttribute()]
+    [global::System.Diagnostics.DebuggerStepThroughAttribute()]
+    [global::System.ComponentModel.DesignerCategoryAttribute("code")]
+    [global::System.Xml.Serialization.XmlRootAttribute("snapmirror-get-volume-status", Namespace="", IsNullable=false)]
     public partial class SnapmirrorGetVolumeStatus : NaApi<SnapmirrorGetVolumeStatusResult> {
+        private string VolumeField;
         [XmlElement("volume", typeof(string))]
         public  string Volume {  get { return this.VolumeField; } set { this.VolumeField = value; } }
     }
 
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("engine", "version0.1")]
-    [System.SerializableAttribute()]
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Xml.Serialization.XmlRootAttribute("results", Namespace="", IsNullable=false)]
+    [global::System.CodeDom.Compiler.GeneratedCodeAttribute("engine", "version0.1")]
+    [global::System.SerializableAttribute()]
+    [global::System.Diagnostics.DebuggerStepThroughAttribute()]
+    [global::System.ComponentModel.DesignerCategoryAttribute("code")]
+    [global::System.Xml.Serialization.XmlRootAttribute("results", Namespace="", IsNullable=false)]
     public partial class SnapmirrorGetVolumeStatusResult : ApiResult {
+        private bool? IsDestinationField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsDestinationSpecified;
+        private bool? IsSourceField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsSourceSpecified;
+        private bool? IsTransferBrokenField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsTransferBrokenSpecified;
+        private bool? IsTransferInProgressField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsTransferInProgressSpecified;
         [XmlElement("is-destination", typeof(bool?))]
         public  bool? IsDestination { 
             get { return this.IsDestinationField; }

@@ -7,6 +7,12 @@ namespace GaldaLor.Filer.Snapmirror
     [XmlRoot("snapmirror-initialize")]
     public partial class SnapmirrorInitialize : NaApi<SnapmirrorInitializeResult>
     {
+        private string DestinationLocationField;
+        private string DestinationSnapshotField;
+        private long? MaxTransferRateField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxTransferRateSpecified;
+        private string SourceLocationField;
+        private string SourceSnapshotField;
         /// <summary>
         /// Specifies the location of the destination in extended format:
         /// "system:/vol/volume name/qtree path"

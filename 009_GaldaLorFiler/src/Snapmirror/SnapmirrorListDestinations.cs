@@ -5,6 +5,7 @@ namespace GaldaLor.Filer.Snapmirror
     [XmlRoot("snapmirror-list-destinations", Namespace = "")]
     public partial class SnapmirrorListDestinations : NaApi<SnapmirrorListDestinationsResult>
     {
+        private string SourceLocationField;
         /// <summary>
         /// Null is omitted from the request. The appliance then decides what scope the listing
         /// covers.
@@ -19,6 +20,7 @@ namespace GaldaLor.Filer.Snapmirror
     [XmlRoot("results", Namespace = "")]
     public partial class SnapmirrorListDestinationsResult : ApiResult
     {
+        private DestinationInfo[] DestinationsField;
         /// <summary>
         /// One &lt;destination-info&gt; per entry inside &lt;destinations&gt;. Null when the
         /// element is absent.

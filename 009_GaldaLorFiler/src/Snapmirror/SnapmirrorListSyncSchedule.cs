@@ -1,15 +1,16 @@
 namespace GaldaLor.Filer.Snapmirror {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     using GaldaLor;
     
     
-    [System.Xml.Serialization.XmlRootAttribute("snapmirror-list-sync-schedule")]
+    [global::System.Xml.Serialization.XmlRootAttribute("snapmirror-list-sync-schedule")]
     public partial class SnapmirrorListSyncSchedule : NaApi<SnapmirrorListSyncScheduleResult> {
+        private string DestinationLocationField;
         
         /// <summary>
         /// The destination location is plain text and is omitted when null.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("destination-location")]
+        [global::System.Xml.Serialization.XmlElementAttribute("destination-location")]
         public string DestinationLocation {
             get {
                 return this.DestinationLocationField;
@@ -20,15 +21,16 @@ namespace GaldaLor.Filer.Snapmirror {
         }
     }
     
-    [System.Xml.Serialization.XmlRootAttribute("results")]
+    [global::System.Xml.Serialization.XmlRootAttribute("results")]
     public partial class SnapmirrorListSyncScheduleResult : ApiResult {
+        private SnapmirrorSyncScheduleInfo[] SnapmirrorSyncSchedulesField;
         
         /// <summary>
         /// Schedules come as snapmirror-sync-schedule-info items inside snapmirror-sync-schedules.
         /// An absent wrapper leaves the array null; an empty wrapper gives an empty array.
         /// </summary>
-        [System.Xml.Serialization.XmlArrayAttribute("snapmirror-sync-schedules")]
-        [System.Xml.Serialization.XmlArrayItemAttribute("snapmirror-sync-schedule-info")]
+        [global::System.Xml.Serialization.XmlArrayAttribute("snapmirror-sync-schedules")]
+        [global::System.Xml.Serialization.XmlArrayItemAttribute("snapmirror-sync-schedule-info")]
         public SnapmirrorSyncScheduleInfo[] SnapmirrorSyncSchedules {
             get {
                 return this.SnapmirrorSyncSchedulesField;

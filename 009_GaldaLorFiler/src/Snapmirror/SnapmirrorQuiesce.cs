@@ -1,15 +1,16 @@
 namespace GaldaLor.Filer.Snapmirror {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     using GaldaLor;
     
     
-    [System.Xml.Serialization.XmlRootAttribute("snapmirror-quiesce")]
+    [global::System.Xml.Serialization.XmlRootAttribute("snapmirror-quiesce")]
     public partial class SnapmirrorQuiesce : NaApi<SnapmirrorQuiesceResult> {
+        private string DestinationLocationField;
         
         /// <summary>
         /// The destination location is the only input, sent as plain text. A null value omits it.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("destination-location")]
+        [global::System.Xml.Serialization.XmlElementAttribute("destination-location")]
         public string DestinationLocation {
             get {
                 return this.DestinationLocationField;
@@ -20,7 +21,7 @@ namespace GaldaLor.Filer.Snapmirror {
         }
     }
     
-    [System.Xml.Serialization.XmlRootAttribute("results")]
+    [global::System.Xml.Serialization.XmlRootAttribute("results")]
     public class SnapmirrorQuiesceResult : ApiResult {
     }
 }

@@ -1,18 +1,18 @@
 namespace GaldaLor.Filer.Snapmirror {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     
     
     /// <summary>
     /// Both locations are sent verbatim, and a null one leaves its element out.
     /// </summary>
-    [System.Xml.Serialization.XmlRootAttribute("snapmirror-release")]
+    [global::System.Xml.Serialization.XmlRootAttribute("snapmirror-release")]
     public class SnapmirrorRelease : NaApi<SnapmirrorReleaseResult> {
         
         private string destinationLocationField;
 
         private string sourceLocationField;
 
-        [System.Xml.Serialization.XmlElementAttribute("destination-location")]
+        [global::System.Xml.Serialization.XmlElementAttribute("destination-location")]
         public string DestinationLocation {
             get {
                 return this.destinationLocationField;
@@ -22,7 +22,7 @@ namespace GaldaLor.Filer.Snapmirror {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("source-location")]
+        [global::System.Xml.Serialization.XmlElementAttribute("source-location")]
         public string SourceLocation {
             get {
                 return this.sourceLocationField;
@@ -35,7 +35,7 @@ namespace GaldaLor.Filer.Snapmirror {
     /// <summary>
     /// Declares no members, so only what ApiResult maps is read.
     /// </summary>
-    [System.Xml.Serialization.XmlRootAttribute("results")]
+    [global::System.Xml.Serialization.XmlRootAttribute("results")]
     public class SnapmirrorReleaseResult : ApiResult {
     }
 }

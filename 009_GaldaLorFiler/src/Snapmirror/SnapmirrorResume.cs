@@ -5,6 +5,7 @@ namespace GaldaLor.Filer.Snapmirror
     [XmlRoot("snapmirror-resume", Namespace = "")]
     public partial class SnapmirrorResume : NaApi<SnapmirrorResumeResult>
     {
+        private string DestinationLocationField;
         /// <summary>
         /// The only parameter. Null leaves it out of the request entirely.
         /// </summary>

@@ -5,6 +5,8 @@ namespace GaldaLor.Filer.Snapmirror
   [XmlRoot("snapmirror-resync")]
   public partial class SnapmirrorResync : NaApi<GaldaLor.Filer.Snapmirror.SnapmirrorResyncResult> 
   {
+    private long? MaxTransferRateField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxTransferRateSpecified;
     [XmlElement("destination-location")]
     public string DestinationLocation { get; set; }
     [XmlElement("destination-snapshot")]

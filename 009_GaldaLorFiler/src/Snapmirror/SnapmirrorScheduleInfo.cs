@@ -7,6 +7,19 @@ namespace GaldaLor.Filer.Snapmirror
 	[global::System.Xml.Serialization.XmlRootAttribute("snapmirror-schedule-info")]
 	public partial class SnapmirrorScheduleInfo : NaSerializable
 	{
+		private string DaysOfMonthField;
+		private string DaysOfWeekField;
+		private string DestinationLocationField;
+		private string HoursField;
+		private Nullable<bool> IsCompressedField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsCompressedSpecified;
+		private Nullable<long> MaxTransferRateField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxTransferRateSpecified;
+		private string MinutesField;
+		private GaldaLor.Filer.Snapmirror.SnapmirrorError SnapmirrorErrorField;
+		private string SourceLocationField;
+		private Nullable<long> TcpWindowSizeField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool TcpWindowSizeSpecified;
 		
 		/// <summary>
 		/// The days, hours and minutes fields are strings here, unlike the long counts in

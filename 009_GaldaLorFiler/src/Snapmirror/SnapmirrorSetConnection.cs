@@ -1,12 +1,12 @@
 namespace GaldaLor.Filer.Snapmirror {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     
     
     /// <summary>
     /// Each AddressPair goes out as its own nested element, and a null one is left out. Connection
     /// and Mode are plain strings sent unchecked.
     /// </summary>
-    [System.Xml.Serialization.XmlRootAttribute("snapmirror-set-connection")]
+    [global::System.Xml.Serialization.XmlRootAttribute("snapmirror-set-connection")]
     public class SnapmirrorSetConnection : NaApi<SnapmirrorSetConnectionResult> {
         
         private AddressPair addressPair1Field;
@@ -17,7 +17,7 @@ namespace GaldaLor.Filer.Snapmirror {
 
         private string modeField;
 
-        [System.Xml.Serialization.XmlElementAttribute("address-pair1")]
+        [global::System.Xml.Serialization.XmlElementAttribute("address-pair1")]
         public AddressPair AddressPair1 {
             get {
                 return this.addressPair1Field;
@@ -27,7 +27,7 @@ namespace GaldaLor.Filer.Snapmirror {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("address-pair2")]
+        [global::System.Xml.Serialization.XmlElementAttribute("address-pair2")]
         public AddressPair AddressPair2 {
             get {
                 return this.addressPair2Field;
@@ -37,7 +37,7 @@ namespace GaldaLor.Filer.Snapmirror {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("connection")]
+        [global::System.Xml.Serialization.XmlElementAttribute("connection")]
         public string Connection {
             get {
                 return this.connectionField;
@@ -47,7 +47,7 @@ namespace GaldaLor.Filer.Snapmirror {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("mode")]
+        [global::System.Xml.Serialization.XmlElementAttribute("mode")]
         public string Mode {
             get {
                 return this.modeField;
@@ -60,7 +60,7 @@ namespace GaldaLor.Filer.Snapmirror {
     /// <summary>
     /// Declares no members, so only what ApiResult maps is read.
     /// </summary>
-    [System.Xml.Serialization.XmlRootAttribute("results")]
+    [global::System.Xml.Serialization.XmlRootAttribute("results")]
     public class SnapmirrorSetConnectionResult : ApiResult {
     }
 }

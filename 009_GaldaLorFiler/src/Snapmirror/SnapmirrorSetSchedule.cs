@@ -1,9 +1,12 @@
 namespace GaldaLor.Filer.Snapmirror {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     
     
-    [System.Xml.Serialization.XmlRootAttribute("snapmirror-set-schedule")]
+    [global::System.Xml.Serialization.XmlRootAttribute("snapmirror-set-schedule")]
     public partial class SnapmirrorSetSchedule : NaApi<SnapmirrorSetScheduleResult> {
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxTransferRateSpecified;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool TcpWindowSizeSpecified;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsCompressedSpecified;
         
         /// <summary>
         /// The schedule fields (minutes, hours, days of month, days of week) are strings, so any
@@ -35,7 +38,7 @@ namespace GaldaLor.Filer.Snapmirror {
 
         private long? tcpWindowSizeField;
 
-        [System.Xml.Serialization.XmlElementAttribute("connection-mode")]
+        [global::System.Xml.Serialization.XmlElementAttribute("connection-mode")]
         public string ConnectionMode {
             get {
                 return this.connectionModeField;
@@ -45,7 +48,7 @@ namespace GaldaLor.Filer.Snapmirror {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("days-of-month")]
+        [global::System.Xml.Serialization.XmlElementAttribute("days-of-month")]
         public string DaysOfMonth {
             get {
                 return this.daysOfMonthField;
@@ -55,7 +58,7 @@ namespace GaldaLor.Filer.Snapmirror {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("days-of-week")]
+        [global::System.Xml.Serialization.XmlElementAttribute("days-of-week")]
         public string DaysOfWeek {
             get {
                 return this.daysOfWeekField;
@@ -65,7 +68,7 @@ namespace GaldaLor.Filer.Snapmirror {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("destination-location")]
+        [global::System.Xml.Serialization.XmlElementAttribute("destination-location")]
         public string DestinationLocation {
             get {
                 return this.destinationLocationField;
@@ -75,7 +78,7 @@ namespace GaldaLor.Filer.Snapmirror {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("hours")]
+        [global::System.Xml.Serialization.XmlElementAttribute("hours")]
         public string Hours {
             get {
                 return this.hoursField;
@@ -89,7 +92,7 @@ namespace GaldaLor.Filer.Snapmirror {
         /// The flag set here controls, by the XmlSerializer convention, whether is-compressed is
         /// written.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("is-compressed")]
+        [global::System.Xml.Serialization.XmlElementAttribute("is-compressed")]
         public bool? IsCompressed {
             get {
                 return this.isCompressedField;
@@ -103,7 +106,7 @@ namespace GaldaLor.Filer.Snapmirror {
         /// <summary>
         /// Held as long. This class fixes no unit or upper bound, so the value is sent as given.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("max-transfer-rate")]
+        [global::System.Xml.Serialization.XmlElementAttribute("max-transfer-rate")]
         public long? MaxTransferRate {
             get {
                 return this.maxTransferRateField;
@@ -114,7 +117,7 @@ namespace GaldaLor.Filer.Snapmirror {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("minutes")]
+        [global::System.Xml.Serialization.XmlElementAttribute("minutes")]
         public string Minutes {
             get {
                 return this.minutesField;
@@ -127,7 +130,7 @@ namespace GaldaLor.Filer.Snapmirror {
         /// <summary>
         /// Free text, passed through unchanged.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("restart")]
+        [global::System.Xml.Serialization.XmlElementAttribute("restart")]
         public string Restart {
             get {
                 return this.restartField;
@@ -137,7 +140,7 @@ namespace GaldaLor.Filer.Snapmirror {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("source-location")]
+        [global::System.Xml.Serialization.XmlElementAttribute("source-location")]
         public string SourceLocation {
             get {
                 return this.sourceLocationField;
@@ -147,7 +150,7 @@ namespace GaldaLor.Filer.Snapmirror {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("tcp-window-size")]
+        [global::System.Xml.Serialization.XmlElementAttribute("tcp-window-size")]
         public long? TcpWindowSize {
             get {
                 return this.tcpWindowSizeField;
@@ -161,7 +164,7 @@ namespace GaldaLor.Filer.Snapmirror {
     /// <summary>
     /// Declares no members, so only what ApiResult maps is read.
     /// </summary>
-    [System.Xml.Serialization.XmlRootAttribute("results")]
+    [global::System.Xml.Serialization.XmlRootAttribute("results")]
     public class SnapmirrorSetScheduleResult : ApiResult {
     }
 }

@@ -5,6 +5,25 @@ namespace GaldaLor.Filer.Snapmirror
     [XmlRoot("snapmirror-status-info", Namespace = "")]
     public partial class SnapmirrorStatusInfo : NaSerializable
     {
+        private decimal? ReplicationOpsField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReplicationOpsSpecified;
+        private string SourceLocationField;
+        private string StateField;
+        private string StatusField;
+        private long? TransferProgressField;
+        private string BaseSnapshotField;
+        private string ContentsField;
+        private string CurrentTransferErrorField;
+        private string CurrentTransferTypeField;
+        private string DestinationLocationField;
+        private decimal? InodesReplicatedField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool InodesReplicatedSpecified;
+        private long? LagTimeField;
+        private long? LastTransferDurationField;
+        private string LastTransferFromField;
+        private long? LastTransferSizeField;
+        private string LastTransferTypeField;
+        private long? MirrorTimestampField;
         /// <summary>
         /// Only InodesReplicated and ReplicationOps set a Specified flag. The other members rely on
         /// null to mean absent.

@@ -1,13 +1,15 @@
 namespace GaldaLor.Filer.Snapmirror {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     using System;
     using GaldaLor;
     
     
-    [System.Xml.Serialization.XmlRootAttribute("snapmirror-throttle")]
+    [global::System.Xml.Serialization.XmlRootAttribute("snapmirror-throttle")]
     public partial class SnapmirrorThrottle : NaApi<SnapmirrorThrottleResult> {
+        private string DestinationLocationField;
+        private global::System.Nullable<long> MaxTransferRateField;
         
-        [System.Xml.Serialization.XmlElementAttribute("destination-location")]
+        [global::System.Xml.Serialization.XmlElementAttribute("destination-location")]
         public string DestinationLocation {
             get {
                 return this.DestinationLocationField;
@@ -21,8 +23,8 @@ namespace GaldaLor.Filer.Snapmirror {
         /// This is a long with no Specified flag. Nothing in this class fixes its unit or range, so
         /// the value goes through unchanged.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("max-transfer-rate")]
-        public System.Nullable<long> MaxTransferRate {
+        [global::System.Xml.Serialization.XmlElementAttribute("max-transfer-rate")]
+        public global::System.Nullable<long> MaxTransferRate {
             get {
                 return this.MaxTransferRateField;
             }
@@ -32,7 +34,7 @@ namespace GaldaLor.Filer.Snapmirror {
         }
     }
     
-    [System.Xml.Serialization.XmlRootAttribute("results")]
+    [global::System.Xml.Serialization.XmlRootAttribute("results")]
     public class SnapmirrorThrottleResult : ApiResult {
     }
 }

@@ -3,6 +3,14 @@ using System.Xml.Serialization;
 namespace GaldaLor.Filer.Snapmirror {
     [XmlRoot("snapmirror-update")]
     public partial class SnapmirrorUpdate : NaApi<SnapmirrorUpdateResult> {
+        private string DestinationLocationField;
+        private string DestinationSnapshotField;
+        private bool? EnableStorageEfficiencyField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool EnableStorageEfficiencySpecified;
+        private long? MaxTransferRateField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxTransferRateSpecified;
+        private string SourceLocationField;
+        private string SourceSnapshotField;
         /// <summary>
         /// Request for snapmirror-update. The type argument of NaApi ties it to the result class
         /// its reply is read into.

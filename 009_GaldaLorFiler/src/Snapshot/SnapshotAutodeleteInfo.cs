@@ -7,6 +7,8 @@ namespace GaldaLor.Filer.Snapshot {
     /// </summary>
     [XmlRoot("snapshot-autodelete-info")]
     public partial class SnapshotAutodeleteInfo : NaSerializable {
+        private String OptionNameField;
+        private String OptionValueField;
 
         /// <summary>
         /// Initializes a new instance of the SnapshotAutodeleteInfo class.

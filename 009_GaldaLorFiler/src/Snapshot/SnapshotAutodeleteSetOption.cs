@@ -7,6 +7,9 @@ namespace GaldaLor.Filer.Snapshot {
     /// </summary>
     [XmlRoot("snapshot-autodelete-set-option")]
     public partial class SnapshotAutodeleteSetOption : NaApi<SnapshotAutodeleteSetOptionResult> {
+        private String OptionNameField;
+        private String OptionValueField;
+        private String VolumeField;
 
         /// <summary>
         /// Initializes a new instance of the SnapshotAutodeleteSetOption class.

@@ -1,15 +1,21 @@
 namespace GaldaLor.Filer.Snapshot
 {
     using System;
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     using GaldaLor;
 
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("engine", "version0.1")]
-    [System.SerializableAttribute()]
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Xml.Serialization.XmlRootAttribute("snapshot-create", Namespace="", IsNullable=false)]
+    [global::System.CodeDom.Compiler.GeneratedCodeAttribute("engine", "version0.1")]
+    [global::System.SerializableAttribute()]
+    [global::System.Diagnostics.DebuggerStepThroughAttribute()]
+    [global::System.ComponentModel.DesignerCategoryAttribute("code")]
+    [global::System.Xml.Serialization.XmlRootAttribute("snapshot-create", Namespace="", IsNullable=false)]
     public partial class SnapshotCreate : NaApi<SnapshotCreateResult> {
+        private bool? AsyncField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool AsyncSpecified;
+        private bool? IsValidLunCloneSnapshotField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsValidLunCloneSnapshotSpecified;
+        private string SnapshotField;
+        private string VolumeField;
         [XmlElement("async", typeof(bool?))]
         public  bool? Async { 
             get { return this.AsyncField; }
@@ -26,11 +32,11 @@ namespace GaldaLor.Filer.Snapshot
         public  string Volume {  get { return this.VolumeField; } set { this.VolumeField = value; } }
     }
 
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("engine", "version0.1")]
-    [System.SerializableAttribute()]
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Xml.Serialization.XmlRootAttribute("results", Namespace="", IsNullable=false)]
+    [global::System.CodeDom.Compiler.GeneratedCodeAttribute("engine", "version0.1")]
+    [global::System.SerializableAttribute()]
+    [global::System.Diagnostics.DebuggerStepThroughAttribute()]
+    [global::System.ComponentModel.DesignerCategoryAttribute("code")]
+    [global::System.Xml.Serialization.XmlRootAttribute("results", Namespace="", IsNullable=false)]
     public partial class SnapshotCreateResult : ApiResult {
     }
 }

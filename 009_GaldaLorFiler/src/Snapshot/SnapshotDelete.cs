@@ -7,6 +7,9 @@ namespace GaldaLor.Filer.Snapshot {
     /// </summary>
     [XmlRoot("snapshot-delete")]
     public partial class SnapshotDelete : NaApi<SnapshotDeleteResult> {
+        private string SnapshotField;
+        private string SnapshotInstanceUuidField;
+        private string VolumeField;
         
         /// <summary>
         /// The name of the snapshot being deleted. If the 'snapshot-name' is

@@ -4,6 +4,9 @@ namespace GaldaLor.Filer.Snapshot {
 
 	[XmlRoot("snapshot-delta-info")]
 	public partial class SnapshotDeltaInfo : NaApi<SnapshotDeltaInfoResult> {
+		private string Snapshot1Field;
+		private string Snapshot2Field;
+		private string VolumeField;
 		/// <summary>
 		/// Two snapshot names on one volume; nothing here checks that they differ.
 		/// </summary>

@@ -4,6 +4,7 @@ namespace GaldaLor.Filer.Snapshot {
 
 	[XmlRoot("snapshot-get-schedule")]
 	public partial class SnapshotGetSchedule : NaApi<SnapshotGetScheduleResult> {
+		private string VolumeField;
 		[XmlElement("volume")]
 		public string Volume {
 			get { return VolumeField; }
@@ -13,6 +14,12 @@ namespace GaldaLor.Filer.Snapshot {
 
 	[XmlRoot("results")]
 	public partial class SnapshotGetScheduleResult : ApiResult {
+		private Nullable<long> DaysField;
+		private Nullable<long> HoursField;
+		private Nullable<long> MinutesField;
+		private Nullable<long> WeeksField;
+		private string WhichHoursField;
+		private string WhichMinutesField;
 		/// <summary>
 		/// Each count is nullable, so an absent element reads as null rather than zero.
 		/// </summary>

@@ -7,6 +7,10 @@ namespace GaldaLor.Filer.Snapshot {
     /// </summary>
     [XmlRoot("snapshot-multicreate")]
     public partial class SnapshotMulticreate : NaApi<SnapshotMulticreateResult> {
+        private Nullable<Boolean> CleanupField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool CleanupSpecified;
+        private String SnapshotField;
+        private String[] VolumeNamesField;
 
         /// <summary>
         /// Initializes a new instance of the SnapshotMulticreate class.
@@ -53,6 +57,7 @@ namespace GaldaLor.Filer.Snapshot {
     /// </summary>
     [XmlRoot("results")]
     public partial class SnapshotMulticreateResult : ApiResult {
+        private VolumeIsSnapcreated[] VolumeIsSnapcreatedListField;
 
         /// <summary>
         /// Initializes a new instance of the SnapshotMulticreateResult class.

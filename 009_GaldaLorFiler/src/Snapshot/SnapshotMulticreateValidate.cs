@@ -4,6 +4,8 @@ namespace GaldaLor.Filer.Snapshot {
 
 	[XmlRoot("snapshot-multicreate-validate")]
 	public partial class SnapshotMulticreateValidate : NaApi<SnapshotMulticreateValidateResult> {
+		private string SnapshotField;
+		private string[] VolumeNamesField;
 		[XmlElement("snapshot")]
 		public string Snapshot {
 			get { return SnapshotField; }
@@ -23,6 +25,7 @@ namespace GaldaLor.Filer.Snapshot {
 
 	[XmlRoot("results")]
 	public partial class SnapshotMulticreateValidateResult : ApiResult {
+		private VolumeError[] VolumeErrorsField;
 		/// <summary>
 		/// One entry per volume-error child; null when the reply has no volume-errors element.
 		/// </summary>

@@ -7,6 +7,8 @@ namespace GaldaLor.Filer.Snapshot
     [XmlRoot("snapshot-reclaimable-info")]
     public partial class SnapshotReclaimableInfo : NaApi<SnapshotReclaimableInfoResult>
     {
+        private string[] SnapshotsField;
+        private string VolumeField;
         /// <summary>
         /// Names of the snapshots whose combined reclaimable size is requested.
         /// </summary>
@@ -36,6 +38,7 @@ namespace GaldaLor.Filer.Snapshot
     [XmlRoot("results")]
     public partial class SnapshotReclaimableInfoResult : ApiResult
     {
+        private long? ReclaimableSizeField;
         /// <summary>
         /// Reclaimable size in the volume (in bytes), if specified set of snapshot are deleted.
         /// </summary>

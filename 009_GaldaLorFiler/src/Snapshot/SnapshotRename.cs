@@ -1,16 +1,19 @@
 namespace GaldaLor.Filer.Snapshot {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     using GaldaLor;
     
     
-    [System.Xml.Serialization.XmlRootAttribute("snapshot-rename")]
+    [global::System.Xml.Serialization.XmlRootAttribute("snapshot-rename")]
     public partial class SnapshotRename : NaApi<SnapshotRenameResult> {
+        private string CurrentNameField;
+        private string NewNameField;
+        private string VolumeField;
         
         /// <summary>
         /// These are three separate strings: the snapshot's current-name, its new-name, and the
         /// volume holding it. Any one left null is omitted from the request rather than sent empty.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("current-name")]
+        [global::System.Xml.Serialization.XmlElementAttribute("current-name")]
         public string CurrentName {
             get {
                 return this.CurrentNameField;
@@ -20,7 +23,7 @@ namespace GaldaLor.Filer.Snapshot {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("new-name")]
+        [global::System.Xml.Serialization.XmlElementAttribute("new-name")]
         public string NewName {
             get {
                 return this.NewNameField;
@@ -30,7 +33,7 @@ namespace GaldaLor.Filer.Snapshot {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("volume")]
+        [global::System.Xml.Serialization.XmlElementAttribute("volume")]
         public string Volume {
             get {
                 return this.VolumeField;
@@ -41,7 +44,7 @@ namespace GaldaLor.Filer.Snapshot {
         }
     }
     
-    [System.Xml.Serialization.XmlRootAttribute("results")]
+    [global::System.Xml.Serialization.XmlRootAttribute("results")]
     public class SnapshotRenameResult : ApiResult {
     }
 }

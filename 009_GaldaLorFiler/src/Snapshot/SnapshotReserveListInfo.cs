@@ -7,6 +7,7 @@ namespace GaldaLor.Filer.Snapshot {
     /// </summary>
     [XmlRoot("snapshot-reserve-list-info")]
     public partial class SnapshotReserveListInfo : NaApi<SnapshotReserveListInfoResult> {
+        private String VolumeField;
 
         /// <summary>
         /// Initializes a new instance of the SnapshotReserveListInfo class.
@@ -30,6 +31,7 @@ namespace GaldaLor.Filer.Snapshot {
     /// </summary>
     [XmlRoot("results")]
     public partial class SnapshotReserveListInfoResult : ApiResult {
+        private SnapshotReserveDetailInfo[] SnapshotReserveDetailsField;
 
         /// <summary>
         /// Initializes a new instance of the SnapshotReserveListInfoResult class.

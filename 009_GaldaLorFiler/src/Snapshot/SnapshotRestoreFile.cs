@@ -7,6 +7,12 @@ namespace GaldaLor.Filer.Snapshot {
     /// </summary>
     [XmlRoot("snapshot-restore-file")]
     public partial class SnapshotRestoreFile : NaApi<SnapshotRestoreFileResult> {
+        private String PathField;
+        private String RestorePathField;
+        private String SnapshotField;
+        private String SnapshotInstanceUuidField;
+        private Nullable<Boolean> SpaceEfficientSplitDisabledField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool SpaceEfficientSplitDisabledSpecified;
 
         /// <summary>
         /// Initializes a new instance of the SnapshotRestoreFile class.

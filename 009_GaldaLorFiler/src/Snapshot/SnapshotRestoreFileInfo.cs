@@ -12,6 +12,8 @@ namespace GaldaLor.Filer.Snapshot
     [XmlRoot("results", Namespace = "")]
     public partial class SnapshotRestoreFileInfoResult : ApiResult
     {
+        private long? MaxSfsrLimitField;
+        private long? SfsrInProgressField;
         /// <summary>
         /// Both counts are nullable. Null means the element was absent, not zero.
         /// </summary>

@@ -7,6 +7,8 @@ namespace GaldaLor.Filer.Snapshot
 	[global::System.Xml.Serialization.XmlRootAttribute("snapshot-set-reserve")]
 	public partial class SnapshotSetReserve : NaApi <GaldaLor.Filer.Snapshot.SnapshotSetReserveResult >
 	{
+		private Nullable<long> PercentageField;
+		private string VolumeField;
 		
 		/// <summary>
 		/// Percentage is long and its setter raises no Specified flag. No range is enforced here.

@@ -7,6 +7,17 @@ namespace GaldaLor.Filer.Snapshot
 	[global::System.Xml.Serialization.XmlRootAttribute("snapshot-set-schedule")]
 	public partial class SnapshotSetSchedule : NaApi <GaldaLor.Filer.Snapshot.SnapshotSetScheduleResult >
 	{
+		private Nullable<long> DaysField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool DaysSpecified;
+		private Nullable<long> HoursField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool HoursSpecified;
+		private Nullable<long> MinutesField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MinutesSpecified;
+		private string VolumeField;
+		private Nullable<long> WeeksField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool WeeksSpecified;
+		private string WhichHoursField;
+		private string WhichMinutesField;
 		
 		/// <summary>
 		/// Days, hours, minutes and weeks set their Specified flags on any assignment, null

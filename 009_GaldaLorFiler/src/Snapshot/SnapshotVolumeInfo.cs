@@ -5,6 +5,7 @@ namespace GaldaLor.Filer.Snapshot
     [XmlRoot("snapshot-volume-info", Namespace = "")]
     public partial class SnapshotVolumeInfo : NaApi<SnapshotVolumeInfoResult>
     {
+        private string VolumeField;
         [XmlElement("volume", Namespace = "")]
         public string Volume
         {
@@ -15,6 +16,7 @@ namespace GaldaLor.Filer.Snapshot
     [XmlRoot("results", Namespace = "")]
     public partial class SnapshotVolumeInfoResult : ApiResult
     {
+        private decimal? SizeAvailableField;
         /// <summary>
         /// Decimal rather than long, so values above Int64.MaxValue still parse.
         /// </summary>

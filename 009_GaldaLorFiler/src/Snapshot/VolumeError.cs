@@ -5,6 +5,11 @@ namespace GaldaLor.Filer.Snapshot
     [XmlRoot("volume-error", Namespace = "")]
     public partial class VolumeError : NaSerializable
     {
+        private long? ErrnoField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ErrnoSpecified;
+        private string NameField;
+        private string ReasonField;
+        private string VserverField;
         /// <summary>
         /// Setting Errno also sets ErrnoSpecified, including on deserialization. So a read error
         /// entry reports errno as present whenever the element appeared.

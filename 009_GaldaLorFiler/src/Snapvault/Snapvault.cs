@@ -1,11 +1,11 @@
 #pragma warning disable 1591
 
 namespace GaldaLor.Filer.Snapvault {
-    using System.Xml.Serialization;
-    using System;
+    using global::System.Xml.Serialization;
+    using global::System;
     
     
-    [System.Xml.Serialization.XmlRootAttribute("snapvault-secondary-set-snapshot-schedule")]
+    [global::System.Xml.Serialization.XmlRootAttribute("snapvault-secondary-set-snapshot-schedule")]
     public partial class SnapvaultSecondarySetSnapshotSchedule : GaldaLor.NaApi<SnapvaultSecondarySetSnapshotScheduleResult> {
         
         /// <summary>
@@ -14,7 +14,7 @@ namespace GaldaLor.Filer.Snapvault {
         /// </summary>
         private SnapvaultSecondarySnapshotScheduleInfo SnapshotScheduleField;
 
-        [System.Xml.Serialization.XmlElementAttribute("snapshot-schedule")]
+        [global::System.Xml.Serialization.XmlElementAttribute("snapshot-schedule")]
         public SnapvaultSecondarySnapshotScheduleInfo SnapshotSchedule {
             get {
                 return this.SnapshotScheduleField;
@@ -28,11 +28,11 @@ namespace GaldaLor.Filer.Snapvault {
     /// <summary>
     /// Empty reply. It is not partial, so reply fields belong in this declaration.
     /// </summary>
-    [System.Xml.Serialization.XmlRootAttribute("results")]
+    [global::System.Xml.Serialization.XmlRootAttribute("results")]
     public class SnapvaultSecondarySetSnapshotScheduleResult : GaldaLor.ApiResult {
     }
     
-    [System.Xml.Serialization.XmlRootAttribute("snapvault-primary-initiate-restore-transfer")]
+    [global::System.Xml.Serialization.XmlRootAttribute("snapvault-primary-initiate-restore-transfer")]
     public partial class SnapvaultPrimaryInitiateRestoreTransfer : GaldaLor.NaApi<SnapvaultPrimaryInitiateRestoreTransferResult> {
         
         /// <summary>
@@ -68,7 +68,7 @@ namespace GaldaLor.Filer.Snapvault {
         
         private string SecondarySystemField;
 
-        [System.Xml.Serialization.XmlElementAttribute("connection-mode")]
+        [global::System.Xml.Serialization.XmlElementAttribute("connection-mode")]
         public string ConnectionMode {
             get {
                 return this.ConnectionModeField;
@@ -78,7 +78,7 @@ namespace GaldaLor.Filer.Snapvault {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("max-transfer-rate")]
+        [global::System.Xml.Serialization.XmlElementAttribute("max-transfer-rate")]
         public Nullable<int> MaxTransferRate {
             get {
                 return this.MaxTransferRateField;
@@ -90,7 +90,7 @@ namespace GaldaLor.Filer.Snapvault {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("no-lun-clone-expansion")]
+        [global::System.Xml.Serialization.XmlElementAttribute("no-lun-clone-expansion")]
         public bool? NoLunCloneExpansion {
             get {
                 return this.NoLunCloneExpansionField;
@@ -101,7 +101,7 @@ namespace GaldaLor.Filer.Snapvault {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("overwrite-existing-content")]
+        [global::System.Xml.Serialization.XmlElementAttribute("overwrite-existing-content")]
         public bool? OverwriteExistingContent {
             get {
                 return this.OverwriteExistingContentField;
@@ -112,7 +112,7 @@ namespace GaldaLor.Filer.Snapvault {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("primary-path")]
+        [global::System.Xml.Serialization.XmlElementAttribute("primary-path")]
         public string PrimaryPath {
             get {
                 return this.PrimaryPathField;
@@ -122,7 +122,7 @@ namespace GaldaLor.Filer.Snapvault {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("secondary-path")]
+        [global::System.Xml.Serialization.XmlElementAttribute("secondary-path")]
         public string SecondaryPath {
             get {
                 return this.SecondaryPathField;
@@ -132,7 +132,7 @@ namespace GaldaLor.Filer.Snapvault {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("secondary-snapshot")]
+        [global::System.Xml.Serialization.XmlElementAttribute("secondary-snapshot")]
         public string SecondarySnapshot {
             get {
                 return this.SecondarySnapshotField;
@@ -142,7 +142,7 @@ namespace GaldaLor.Filer.Snapvault {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("secondary-system")]
+        [global::System.Xml.Serialization.XmlElementAttribute("secondary-system")]
         public string SecondarySystem {
             get {
                 return this.SecondarySystemField;
@@ -156,7 +156,7 @@ namespace GaldaLor.Filer.Snapvault {
     /// <summary>
     /// Empty reply type, and not partial.
     /// </summary>
-    [System.Xml.Serialization.XmlRootAttribute("results")]
+    [global::System.Xml.Serialization.XmlRootAttribute("results")]
     public class SnapvaultPrimaryInitiateRestoreTransferResult : GaldaLor.ApiResult {
     }
 }

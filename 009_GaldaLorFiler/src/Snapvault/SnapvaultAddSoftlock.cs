@@ -5,6 +5,9 @@ namespace GaldaLor.Filer.Snapvault
     [XmlRoot("snapvault-add-softlock", Namespace = "")]
     public partial class SnapvaultAddSoftlock : NaApi<SnapvaultAddSoftlockResult>
     {
+        private string SnapshotField;
+        private string SoftlockNameField;
+        private string VolumeField;
         /// <summary>
         /// None of the three parameters is checked here. A null one is just dropped from the
         /// request, and the appliance decides whether that is an error.

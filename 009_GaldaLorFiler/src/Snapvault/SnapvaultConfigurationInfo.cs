@@ -4,6 +4,21 @@ namespace GaldaLor.Filer.Snapvault {
 
 	[XmlRoot("snapvault-configuration-info")]
 	public partial class SnapvaultConfigurationInfo : NaSerializable {
+		private string ConnectionModeField;
+		private Nullable<bool> IsAccessTimeChangeIgnoredField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsAccessTimeChangeIgnoredSpecified;
+		private Nullable<bool> IsOpenFileBackupAllowedField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsOpenFileBackupAllowedSpecified;
+		private Nullable<bool> IsPrimaryPathUtf8EncodedField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsPrimaryPathUtf8EncodedSpecified;
+		private Nullable<int> MaxTransferRateField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxTransferRateSpecified;
+		private string PrimaryPathField;
+		private string PrimarySystemField;
+		private string SecondaryPathField;
+		private Nullable<int> TriesCountField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool TriesCountSpecified;
+		private string UseCompressionField;
 		[XmlElement("connection-mode")]
 		public string ConnectionMode {
 			get { return ConnectionModeField; }

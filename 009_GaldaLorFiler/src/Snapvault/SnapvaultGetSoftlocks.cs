@@ -6,6 +6,8 @@ namespace GaldaLor.Filer.Snapvault
 	[global::System.Xml.Serialization.XmlRootAttribute("snapvault-get-softlocks")]
 	public partial class SnapvaultGetSoftlocks : NaApi <GaldaLor.Filer.Snapvault.SnapvaultGetSoftlocksResult >
 	{
+		private string SnapshotField;
+		private string VolumeField;
 		
 		/// <summary>
 		/// Snapshot and volume are separate elements. Nothing in this class checks that either is

@@ -6,6 +6,7 @@ namespace GaldaLor.Filer.Snapvault
 	[global::System.Xml.Serialization.XmlRootAttribute("results")]
 	public partial class SnapvaultGetSoftlocksResult : ApiResult
 	{
+		private GaldaLor.Filer.Snapvault.SnapvaultSoftlockInfo SnapvaultSoftlocksField;
 		
 		/// <summary>
 		/// This is a single SnapvaultSoftlockInfo, not an array, and it stays null when the element

@@ -12,6 +12,8 @@ namespace GaldaLor.Filer.Snapvault
     [XmlRoot("snapvault-primary-delete-snapshot-schedule")]
     public partial class SnapvaultPrimaryDeleteSnapshotSchedule : NaApi<SnapvaultPrimaryDeleteSnapshotScheduleResult>
     {
+        private string ScheduleNameField;
+        private string VolumeNameField;
         /// <summary>
         /// Name of schedule to be deleted.
         /// </summary>

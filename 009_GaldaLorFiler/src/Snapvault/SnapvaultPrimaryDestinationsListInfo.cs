@@ -6,6 +6,7 @@ namespace GaldaLor.Filer.Snapvault
 	[global::System.Xml.Serialization.XmlRootAttribute("snapvault-primary-destinations-list-info")]
 	public partial class SnapvaultPrimaryDestinationsListInfo : NaApi <GaldaLor.Filer.Snapvault.SnapvaultPrimaryDestinationsListInfoResult >
 	{
+		private string SourcePathField;
 		
 		/// <summary>
 		/// Sent as source-path. The string is passed through without parsing.

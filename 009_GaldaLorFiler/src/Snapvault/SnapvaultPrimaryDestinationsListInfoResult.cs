@@ -6,6 +6,7 @@ namespace GaldaLor.Filer.Snapvault
 	[global::System.Xml.Serialization.XmlRootAttribute("results")]
 	public partial class SnapvaultPrimaryDestinationsListInfoResult : ApiResult
 	{
+		private GaldaLor.Filer.Snapvault.SnapvaultDestinationInfo[] DestinationsField;
 		
 		/// <summary>
 		/// Each destination is a snapvault-destination-info element inside the destinations

@@ -1,15 +1,24 @@
 namespace GaldaLor.Filer.Snapvault
 {
     using System;
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     using GaldaLor;
 
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("engine", "version0.1")]
-    [System.SerializableAttribute()]
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Xml.Serialization.XmlRootAttribute("snapvault-primary-initiate-incremental-restore-transfer", Namespace="", IsNullable=false)]
+    [global::System.CodeDom.Compiler.GeneratedCodeAttribute("engine", "version0.1")]
+    [global::System.SerializableAttribute()]
+    [global::System.Diagnostics.DebuggerStepThroughAttribute()]
+    [global::System.ComponentModel.DesignerCategoryAttribute("code")]
+    [global::System.Xml.Serialization.XmlRootAttribute("snapvault-primary-initiate-incremental-restore-transfer", Namespace="", IsNullable=false)]
     public partial class SnapvaultPrimaryInitiateIncrementalRestoreTransfer : NaApi<SnapvaultPrimaryInitiateIncrementalRestoreTransferResult> {
+        private string ConnectionModeField;
+        private long? MaxTransferRateField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxTransferRateSpecified;
+        private bool? NoLunCloneExpansionField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool NoLunCloneExpansionSpecified;
+        private string PrimaryPathField;
+        private string SecondaryPathField;
+        private string SecondarySnapshotField;
+        private string SecondarySystemField;
         [XmlElement("connection-mode", typeof(string))]
         public  string ConnectionMode {  get { return this.ConnectionModeField; } set { this.ConnectionModeField = value; } }
         [XmlElement("max-transfer-rate", typeof(long?))]
@@ -32,20 +41,22 @@ namespace GaldaLor.Filer.Snapvault
         public  string SecondarySystem {  get { return this.SecondarySystemField; } set { this.SecondarySystemField = value; } }
     }
 
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("engine", "version0.1")]
-    [System.SerializableAttribute()]
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Xml.Serialization.XmlRootAttribute("results", Namespace="", IsNullable=false)]
+    [global::System.CodeDom.Compiler.GeneratedCodeAttribute("engine", "version0.1")]
+    [global::System.SerializableAttribute()]
+    [global::System.Diagnostics.DebuggerStepThroughAttribute()]
+    [global::System.ComponentModel.DesignerCategoryAttribute("code")]
+    [global::System.Xml.Serialization.XmlRootAttribute("results", Namespace="", IsNullable=false)]
     public partial class SnapvaultPrimaryInitiateIncrementalRestoreTransferResult : ApiResult {
     }
 
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("engine", "version0.1")]
-    [System.SerializableAttribute()]
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Xml.Serialization.XmlRootAttribute("snapvault-chained-destination-info", Namespace="", IsNullable=false)]
+    [global::System.CodeDom.Compiler.GeneratedCodeAttribute("engine", "version0.1")]
+    [global::System.SerializableAttribute()]
+    [global::System.Diagnostics.DebuggerStepThroughAttribute()]
+    [global::System.ComponentModel.DesignerCategoryAttribute("code")]
+    [global::System.Xml.Serialization.XmlRootAttribute("snapvault-chained-destination-info", Namespace="", IsNullable=false)]
     public partial class SnapvaultChainedDestinationInfo : NaSerializable {
+        private string DestinationPathField;
+        private string DestinationSystemField;
         [XmlElement("destination-path", typeof(string))]
         public  string DestinationPath {  get { return this.DestinationPathField; } set { this.DestinationPathField = value; } }
         [XmlElement("destination-system", typeof(string))]

@@ -1,8 +1,8 @@
 namespace GaldaLor.Filer.Snapvault {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     
     
-    [System.Xml.Serialization.XmlRootAttribute("snapvault-primary-initiate-snapshot-create")]
+    [global::System.Xml.Serialization.XmlRootAttribute("snapvault-primary-initiate-snapshot-create")]
     public class SnapvaultPrimaryInitiateSnapshotCreate : NaApi<SnapvaultPrimaryInitiateSnapshotCreateResult> {
         
         private SnapvaultSnapcreateOptions optionsField;
@@ -15,7 +15,7 @@ namespace GaldaLor.Filer.Snapvault {
         /// Nested options element. Leaving it null sends the request without one, and the two
         /// strings are sent unchecked.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("options")]
+        [global::System.Xml.Serialization.XmlElementAttribute("options")]
         public SnapvaultSnapcreateOptions Options {
             get {
                 return this.optionsField;
@@ -25,7 +25,7 @@ namespace GaldaLor.Filer.Snapvault {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("schedule-name")]
+        [global::System.Xml.Serialization.XmlElementAttribute("schedule-name")]
         public string ScheduleName {
             get {
                 return this.scheduleNameField;
@@ -35,7 +35,7 @@ namespace GaldaLor.Filer.Snapvault {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("volume-name")]
+        [global::System.Xml.Serialization.XmlElementAttribute("volume-name")]
         public string VolumeName {
             get {
                 return this.volumeNameField;
@@ -48,7 +48,7 @@ namespace GaldaLor.Filer.Snapvault {
     /// <summary>
     /// Declares no members, so only what ApiResult maps is read.
     /// </summary>
-    [System.Xml.Serialization.XmlRootAttribute("results")]
+    [global::System.Xml.Serialization.XmlRootAttribute("results")]
     public class SnapvaultPrimaryInitiateSnapshotCreateResult : ApiResult {
     }
 }

@@ -12,6 +12,7 @@ namespace GaldaLor.Filer.Snapvault
     [XmlRoot("snapvault-primary-relationship-status-list-iter-end")]
     public partial class SnapvaultPrimaryRelationshipStatusListIterEnd : NaApi<SnapvaultPrimaryRelationshipStatusListIterEndResult>
     {
+        private string TagField;
         /// <summary>
         /// Tag returned by an earlier call to snapvault-primary-relationship-status-list-iter-start.
         /// </summary>

@@ -7,6 +7,8 @@ namespace GaldaLor.Filer.Snapvault
 	[global::System.Xml.Serialization.XmlRootAttribute("results")]
 	public partial class SnapvaultPrimaryRelationshipStatusListIterStartResult : ApiResult
 	{
+		private Nullable<long> RecordsField;
+		private string TagField;
 		
 		/// <summary>
 		/// Records stays null when the reply omits the element, so check HasValue before using it

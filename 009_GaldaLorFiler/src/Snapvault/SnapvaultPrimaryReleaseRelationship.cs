@@ -1,12 +1,12 @@
 namespace GaldaLor.Filer.Snapvault {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     
     
     /// <summary>
     /// All three values are plain strings sent verbatim. None is checked or normalized here, and a
     /// null one leaves its element out.
     /// </summary>
-    [System.Xml.Serialization.XmlRootAttribute("snapvault-primary-release-relationship")]
+    [global::System.Xml.Serialization.XmlRootAttribute("snapvault-primary-release-relationship")]
     public class SnapvaultPrimaryReleaseRelationship : NaApi<SnapvaultPrimaryReleaseRelationshipResult> {
         
         private string primaryPathField;
@@ -15,7 +15,7 @@ namespace GaldaLor.Filer.Snapvault {
 
         private string secondarySystemField;
 
-        [System.Xml.Serialization.XmlElementAttribute("primary-path")]
+        [global::System.Xml.Serialization.XmlElementAttribute("primary-path")]
         public string PrimaryPath {
             get {
                 return this.primaryPathField;
@@ -25,7 +25,7 @@ namespace GaldaLor.Filer.Snapvault {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("secondary-path")]
+        [global::System.Xml.Serialization.XmlElementAttribute("secondary-path")]
         public string SecondaryPath {
             get {
                 return this.secondaryPathField;
@@ -35,7 +35,7 @@ namespace GaldaLor.Filer.Snapvault {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("secondary-system")]
+        [global::System.Xml.Serialization.XmlElementAttribute("secondary-system")]
         public string SecondarySystem {
             get {
                 return this.secondarySystemField;
@@ -48,7 +48,7 @@ namespace GaldaLor.Filer.Snapvault {
     /// <summary>
     /// Declares no members, so only what ApiResult maps is read.
     /// </summary>
-    [System.Xml.Serialization.XmlRootAttribute("results")]
+    [global::System.Xml.Serialization.XmlRootAttribute("results")]
     public class SnapvaultPrimaryReleaseRelationshipResult : ApiResult {
     }
 }

@@ -7,6 +7,7 @@ namespace GaldaLor.Filer.Snapvault {
     /// </summary>
     [XmlRoot("snapvault-primary-set-snapshot-schedule")]
     public partial class SnapvaultPrimarySetSnapshotSchedule : NaApi<SnapvaultPrimarySetSnapshotScheduleResult> {
+        private SnapvaultPrimarySnapshotScheduleInfo SnapshotScheduleField;
         
         /// <summary>
         /// Defines the schedule that the snapshots will follow.

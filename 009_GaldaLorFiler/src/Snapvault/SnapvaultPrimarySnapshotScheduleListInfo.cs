@@ -6,6 +6,7 @@ namespace GaldaLor.Filer.Snapvault
 	[global::System.Xml.Serialization.XmlRootAttribute("snapvault-primary-snapshot-schedule-list-info")]
 	public partial class SnapvaultPrimarySnapshotScheduleListInfo : NaApi <GaldaLor.Filer.Snapvault.SnapvaultPrimarySnapshotScheduleListInfoResult >
 	{
+		private string VolumeNameField;
 		
 		/// <summary>
 		/// Sent as volume-name, unlike the volume element used by the snapshot requests.

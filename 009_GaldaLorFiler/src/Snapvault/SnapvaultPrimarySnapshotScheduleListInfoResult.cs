@@ -6,6 +6,7 @@ namespace GaldaLor.Filer.Snapvault
 	[global::System.Xml.Serialization.XmlRootAttribute("results")]
 	public partial class SnapvaultPrimarySnapshotScheduleListInfoResult : ApiResult
 	{
+		private GaldaLor.Filer.Snapvault.SnapvaultPrimarySnapshotScheduleInfo[] SnapshotSchedulesField;
 		
 		/// <summary>
 		/// The wrapper is snapshot-schedules and the items are

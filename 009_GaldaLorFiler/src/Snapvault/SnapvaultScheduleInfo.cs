@@ -9,6 +9,8 @@ namespace GaldaLor.Filer.Snapvault
 	[XmlRoot("snapvault-schedule-info")]
 	public partial class SnapvaultScheduleInfo : NaSerializable
 	{
+		private string DaysOfWeekField;
+		private string HoursOfDayField;
 	
 		/// <summary>
 		///   Comma-separated list of day numbers selected for snapvault. Type: int31

@@ -7,6 +7,9 @@ namespace GaldaLor.Filer.Snapvault {
     /// </summary>
     [XmlRoot("snapvault-schedule-options")]
     public partial class SnapvaultScheduleOptions : NaSerializable {
+        private string RetentionPeriodField;
+        private int? TriesCountField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool TriesCountSpecified;
         
         /// <summary>
         /// How long to retain a scheduled snapshot.

@@ -13,6 +13,10 @@ namespace GaldaLor.Filer.Snapvault {
     /// </summary>
     [XmlRoot("snapvault-secondary-abort-transfer")]
     public partial class SnapvaultSecondaryAbortTransfer : NaApi<SnapvaultSecondaryAbortTransferResult> {
+        private bool? IsHardAbortField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsHardAbortSpecified;
+        private string SystemPathField;
+        private string TargetSystemField;
         
         /// <summary>
         /// Is present and equal to <i>'true'</i> if the transfer is to be

@@ -2,6 +2,7 @@ namespace GaldaLor.Filer.Snapvault {
     
     [global::System.Xml.Serialization.XmlRootAttribute("results")]
     public partial class SnapvaultSecondaryConfigurationListInfoResult : global::GaldaLor.ApiResult {
+        private SnapvaultConfigurationInfo[] ConfigurationsField;
         [global::System.Xml.Serialization.XmlArrayAttribute("configurations")]
         [global::System.Xml.Serialization.XmlArrayItemAttribute("snapvault-configuration-info")]
         public SnapvaultConfigurationInfo[] Configurations {

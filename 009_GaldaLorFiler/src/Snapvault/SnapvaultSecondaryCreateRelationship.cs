@@ -8,6 +8,8 @@ namespace GaldaLor.Filer.Snapvault
     [XmlRoot("snapvault-secondary-create-relationship")]
     public partial class SnapvaultSecondaryCreateRelationship : NaApi<SnapvaultSecondaryCreateRelationshipResult>
     {
+        private bool? NoLunCloneExpansionField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool NoLunCloneExpansionSpecified;
         /// <summary>
         /// SnapVault configuration information.
         /// </summary>

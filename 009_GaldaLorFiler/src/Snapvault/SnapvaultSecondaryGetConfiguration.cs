@@ -1,16 +1,16 @@
 namespace GaldaLor.Filer.Snapvault {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     
     
     /// <summary>
     /// A null SecondaryPath leaves its element out of the request.
     /// </summary>
-    [System.Xml.Serialization.XmlRootAttribute("snapvault-secondary-get-configuration")]
+    [global::System.Xml.Serialization.XmlRootAttribute("snapvault-secondary-get-configuration")]
     public class SnapvaultSecondaryGetConfiguration : NaApi<SnapvaultSecondaryGetConfigurationResult> {
         
         private string secondaryPathField;
 
-        [System.Xml.Serialization.XmlElementAttribute("secondary-path")]
+        [global::System.Xml.Serialization.XmlElementAttribute("secondary-path")]
         public string SecondaryPath {
             get {
                 return this.secondaryPathField;
@@ -21,7 +21,7 @@ namespace GaldaLor.Filer.Snapvault {
         }
     }
 
-    [System.Xml.Serialization.XmlRootAttribute("results")]
+    [global::System.Xml.Serialization.XmlRootAttribute("results")]
     public class SnapvaultSecondaryGetConfigurationResult : ApiResult {
         
         private SnapvaultConfigurationInfo configurationField;
@@ -30,7 +30,7 @@ namespace GaldaLor.Filer.Snapvault {
         /// Null when the reply carries no configuration element, so check it before reading its
         /// members.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("configuration")]
+        [global::System.Xml.Serialization.XmlElementAttribute("configuration")]
         public SnapvaultConfigurationInfo Configuration {
             get {
                 return this.configurationField;

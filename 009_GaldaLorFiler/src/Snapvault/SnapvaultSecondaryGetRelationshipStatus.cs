@@ -7,6 +7,7 @@ namespace GaldaLor.Filer.Snapvault {
     /// </summary>
     [XmlRoot("snapvault-secondary-get-relationship-status")]
     public partial class SnapvaultSecondaryGetRelationshipStatus : NaApi<SnapvaultSecondaryGetRelationshipStatusResult> {
+        private string SystemPathField;
         
         /// <summary>
         /// The path to a qtree. If empty, all qtrees on the system are
@@ -30,6 +31,7 @@ namespace GaldaLor.Filer.Snapvault {
     /// </summary>
     [XmlRoot("results")]
     public partial class SnapvaultSecondaryGetRelationshipStatusResult : ApiResult {
+        private SnapvaultStatusInfo[] StatusField;
         
         /// <summary>
         /// Qtree status information.

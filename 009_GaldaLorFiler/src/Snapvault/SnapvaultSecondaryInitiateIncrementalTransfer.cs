@@ -8,6 +8,12 @@ namespace GaldaLor.Filer.Snapvault {
     /// </summary>
     [XmlRoot("snapvault-secondary-initiate-incremental-transfer")]
     public partial class SnapvaultSecondaryInitiateIncrementalTransfer : NaApi<SnapvaultSecondaryInitiateIncrementalTransferResult> {
+        private int? MaxTransferRateField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxTransferRateSpecified;
+        private bool? NoLunCloneExpansionField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool NoLunCloneExpansionSpecified;
+        private string PrimarySnapshotField;
+        private string SecondaryPathField;
         
         /// <summary>
         /// Maximum data transfer speed, in kilobytes per second. An input value

@@ -7,6 +7,11 @@ namespace GaldaLor.Filer.Snapvault {
     /// </summary>
     [XmlRoot("snapvault-secondary-initiate-snapshot-create")]
     public partial class SnapvaultSecondaryInitiateSnapshotCreate : NaApi<SnapvaultSecondaryInitiateSnapshotCreateResult> {
+        private Nullable<Boolean> LockBackingSnapshotField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool LockBackingSnapshotSpecified;
+        private SnapvaultSnapcreateOptions OptionsField;
+        private String ScheduleNameField;
+        private String VolumeNameField;
 
         /// <summary>
         /// Initializes a new instance of the SnapvaultSecondaryInitiateSnapshotCreate class.

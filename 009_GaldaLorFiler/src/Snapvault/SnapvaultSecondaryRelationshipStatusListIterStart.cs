@@ -11,6 +11,8 @@ namespace GaldaLor.Filer.Snapvault {
 
 	[XmlRoot("results")]
 	public partial class SnapvaultSecondaryRelationshipStatusListIterStartResult : ApiResult {
+		private Nullable<long> RecordsField;
+		private string TagField;
 		[XmlElement("records")]
 		public Nullable<long> Records {
 			get { return RecordsField; }

@@ -7,6 +7,9 @@ namespace GaldaLor.Filer.Snapvault {
     /// </summary>
     [XmlRoot("snapvault-secondary-resync-relationship")]
     public partial class SnapvaultSecondaryResyncRelationship : NaApi<SnapvaultSecondaryResyncRelationshipResult> {
+        private SnapvaultConfigurationInfo ConfigurationField;
+        private Nullable<Boolean> NoLunCloneExpansionField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool NoLunCloneExpansionSpecified;
 
         /// <summary>
         /// Initializes a new instance of the SnapvaultSecondaryResyncRelationship class.

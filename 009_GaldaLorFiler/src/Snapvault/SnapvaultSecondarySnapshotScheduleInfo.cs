@@ -7,6 +7,15 @@ namespace GaldaLor.Filer.Snapvault {
     /// </summary>
     [XmlRoot("snapvault-secondary-snapshot-schedule-info")]
     public partial class SnapvaultSecondarySnapshotScheduleInfo : NaSerializable {
+        private Nullable<Boolean> IsAutoUpdateField;
+        private SnapvaultScheduleOptions OptionsField;
+        private String PreserveSnapshotsField;
+        private Nullable<Int32> RetentionCountField;
+        private SnapvaultScheduleInfo ScheduleField;
+        private String ScheduleNameField;
+        private String VolumeNameField;
+        private Nullable<Int32> WarnAtCountField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool WarnAtCountSpecified;
 
         /// <summary>
         /// Initializes a new instance of the SnapvaultSecondarySnapshotScheduleInfo class.

@@ -1,15 +1,16 @@
 namespace GaldaLor.Filer.Snapvault {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     using GaldaLor;
     
     
-    [System.Xml.Serialization.XmlRootAttribute("snapvault-secondary-snapshot-schedule-list-info")]
+    [global::System.Xml.Serialization.XmlRootAttribute("snapvault-secondary-snapshot-schedule-list-info")]
     public partial class SnapvaultSecondarySnapshotScheduleListInfo : NaApi<SnapvaultSecondarySnapshotScheduleListInfoResult> {
+        private string VolumeNameField;
         
         /// <summary>
         /// A null volume name omits the element from the request.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("volume-name")]
+        [global::System.Xml.Serialization.XmlElementAttribute("volume-name")]
         public string VolumeName {
             get {
                 return this.VolumeNameField;
@@ -20,15 +21,16 @@ namespace GaldaLor.Filer.Snapvault {
         }
     }
     
-    [System.Xml.Serialization.XmlRootAttribute("results")]
+    [global::System.Xml.Serialization.XmlRootAttribute("results")]
     public partial class SnapvaultSecondarySnapshotScheduleListInfoResult : ApiResult {
+        private SnapvaultSecondarySnapshotScheduleInfo[] SnapshotSchedulesField;
         
         /// <summary>
         /// Schedules arrive as snapvault-secondary-snapshot-schedule-info items inside
         /// snapshot-schedules. If the wrapper is missing, the array is null.
         /// </summary>
-        [System.Xml.Serialization.XmlArrayAttribute("snapshot-schedules")]
-        [System.Xml.Serialization.XmlArrayItemAttribute("snapvault-secondary-snapshot-schedule-info")]
+        [global::System.Xml.Serialization.XmlArrayAttribute("snapshot-schedules")]
+        [global::System.Xml.Serialization.XmlArrayItemAttribute("snapvault-secondary-snapshot-schedule-info")]
         public SnapvaultSecondarySnapshotScheduleInfo[] SnapshotSchedules {
             get {
                 return this.SnapshotSchedulesField;

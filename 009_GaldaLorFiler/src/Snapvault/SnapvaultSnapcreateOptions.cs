@@ -7,6 +7,7 @@ namespace GaldaLor.Filer.Snapvault {
     /// </summary>
     [XmlRoot("snapvault-snapcreate-options")]
     public partial class SnapvaultSnapcreateOptions : NaSerializable {
+        private int? TriesCountField;
         
         /// <summary>
         /// Number of times to retry snapshot creation. If zero, creation is

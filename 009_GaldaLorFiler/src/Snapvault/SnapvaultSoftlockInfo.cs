@@ -1,7 +1,6 @@
 namespace GaldaLor.Filer.Snapvault {
 using System;
-using System.Xml.Serialization;
-using GaldaLor.Filer.NaServer;
+using global::System.Xml.Serialization;
 using GaldaLor;
 
 /// <summary>A snapshot locked by the snapvault softlock facility</summary>

@@ -7,6 +7,8 @@ namespace GaldaLor.Filer.Snmp {
     /// </summary>
     [XmlRoot("community-info")]
     public partial class CommunityInfo : NaSerializable {
+        private string AccessControlField;
+        private string CommunityField;
         
         /// <summary>
         /// The access control informatione.g., ro for read only, rw for read

@@ -1,5 +1,5 @@
 namespace GaldaLor.Filer.Snmp {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     using GaldaLor;
     
     
@@ -7,11 +7,11 @@ namespace GaldaLor.Filer.Snmp {
     /// <para>Deletes all SNMP community entries.
     /// </para>
     /// </summary>
-    [System.Xml.Serialization.XmlRoot("snmp-community-delete-all")]
+    [global::System.Xml.Serialization.XmlRoot("snmp-community-delete-all")]
     public partial class SnmpCommunityDeleteAll : GaldaLor.NaApi<GaldaLor.Filer.Snmp.SnmpCommunityDeleteAllResult> {
     }
     
-    [System.Xml.Serialization.XmlRoot("results")]
+    [global::System.Xml.Serialization.XmlRoot("results")]
     public partial class SnmpCommunityDeleteAllResult : GaldaLor.ApiResult {
     }
 }

@@ -1,10 +1,10 @@
 #pragma warning disable 1591
 
 namespace GaldaLor.Filer.Snmp {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     
     
-    [System.Xml.Serialization.XmlRootAttribute("snmp-traphost-add")]
+    [global::System.Xml.Serialization.XmlRootAttribute("snmp-traphost-add")]
     public partial class SnmpTraphostAdd : GaldaLor.NaApi<SnmpTraphostAddResult> {
         
         /// <summary>
@@ -13,7 +13,7 @@ namespace GaldaLor.Filer.Snmp {
         /// </summary>
         private string HostField;
 
-        [System.Xml.Serialization.XmlElementAttribute("host")]
+        [global::System.Xml.Serialization.XmlElementAttribute("host")]
         public string Host {
             get {
                 return this.HostField;
@@ -27,7 +27,7 @@ namespace GaldaLor.Filer.Snmp {
     /// <summary>
     /// Empty reply type, and not partial.
     /// </summary>
-    [System.Xml.Serialization.XmlRootAttribute("results")]
+    [global::System.Xml.Serialization.XmlRootAttribute("results")]
     public class SnmpTraphostAddResult : GaldaLor.ApiResult {
     }
 }

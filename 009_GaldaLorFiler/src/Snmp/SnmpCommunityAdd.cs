@@ -4,6 +4,8 @@ namespace GaldaLor.Filer.Snmp {
 
 	[XmlRoot("snmp-community-add")]
 	public partial class SnmpCommunityAdd : NaApi<SnmpCommunityAddResult> {
+		private string AccessControlField;
+		private string CommunityField;
 		/// <summary>
 		/// Free text passed through as is; no allowed values are checked here.
 		/// </summary>

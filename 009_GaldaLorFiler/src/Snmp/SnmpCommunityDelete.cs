@@ -1,19 +1,19 @@
 namespace GaldaLor.Filer.Snmp {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     
     
     /// <summary>
     /// Both fields are sent as given, with no checks. A null one leaves its element out of the
     /// request.
     /// </summary>
-    [System.Xml.Serialization.XmlRootAttribute("snmp-community-delete")]
+    [global::System.Xml.Serialization.XmlRootAttribute("snmp-community-delete")]
     public class SnmpCommunityDelete : NaApi<SnmpCommunityDeleteResult> {
         
         private string accessControlField;
 
         private string communityField;
 
-        [System.Xml.Serialization.XmlElementAttribute("access-control")]
+        [global::System.Xml.Serialization.XmlElementAttribute("access-control")]
         public string AccessControl {
             get {
                 return this.accessControlField;
@@ -23,7 +23,7 @@ namespace GaldaLor.Filer.Snmp {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("community")]
+        [global::System.Xml.Serialization.XmlElementAttribute("community")]
         public string Community {
             get {
                 return this.communityField;
@@ -36,7 +36,7 @@ namespace GaldaLor.Filer.Snmp {
     /// <summary>
     /// Declares no members, so only what ApiResult maps is read from the reply.
     /// </summary>
-    [System.Xml.Serialization.XmlRootAttribute("results")]
+    [global::System.Xml.Serialization.XmlRootAttribute("results")]
     public class SnmpCommunityDeleteResult : ApiResult {
     }
 }

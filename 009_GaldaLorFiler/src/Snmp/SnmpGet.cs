@@ -7,6 +7,7 @@ namespace GaldaLor.Filer.Snmp {
     /// </summary>
     [XmlRoot("snmp-get")]
     public partial class SnmpGet : NaApi<SnmpGetResult> {
+        private string ObjectIdField;
         
         /// <summary>
         /// The object identifier for which to get the value.
@@ -29,6 +30,9 @@ namespace GaldaLor.Filer.Snmp {
     /// </summary>
     [XmlRoot("results")]
     public partial class SnmpGetResult : ApiResult {
+        private bool? IsValueHexadecimalField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsValueHexadecimalSpecified;
+        private string ValueField;
         
         /// <summary>
         /// True if the value field is a binary value.

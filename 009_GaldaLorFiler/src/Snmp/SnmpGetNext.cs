@@ -1,17 +1,17 @@
 namespace GaldaLor.Filer.Snmp {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     
     
     /// <summary>
     /// SNMP GETNEXT request: the reply names the object that follows ObjectId. Passing NextObjectId
     /// back in as ObjectId steps through the tree one object per call.
     /// </summary>
-    [System.Xml.Serialization.XmlRootAttribute("snmp-get-next")]
+    [global::System.Xml.Serialization.XmlRootAttribute("snmp-get-next")]
     public class SnmpGetNext : NaApi<SnmpGetNextResult> {
         
         private string objectIdField;
 
-        [System.Xml.Serialization.XmlElementAttribute("object-id")]
+        [global::System.Xml.Serialization.XmlElementAttribute("object-id")]
         public string ObjectId {
             get {
                 return this.objectIdField;
@@ -22,8 +22,9 @@ namespace GaldaLor.Filer.Snmp {
         }
     }
 
-    [System.Xml.Serialization.XmlRootAttribute("results")]
+    [global::System.Xml.Serialization.XmlRootAttribute("results")]
     public partial class SnmpGetNextResult : ApiResult {
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsValueHexadecimalSpecified;
         
         private bool? isValueHexadecimalField;
         
@@ -34,7 +35,7 @@ namespace GaldaLor.Filer.Snmp {
         /// <summary>
         /// Read Value according to this flag. Value itself is always held as a string.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("is-value-hexadecimal")]
+        [global::System.Xml.Serialization.XmlElementAttribute("is-value-hexadecimal")]
         public bool? IsValueHexadecimal {
             get {
                 return this.isValueHexadecimalField;
@@ -45,7 +46,7 @@ namespace GaldaLor.Filer.Snmp {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("next-object-id")]
+        [global::System.Xml.Serialization.XmlElementAttribute("next-object-id")]
         public string NextObjectId {
             get {
                 return this.nextObjectIdField;
@@ -58,7 +59,7 @@ namespace GaldaLor.Filer.Snmp {
         /// <summary>
         /// Null when the element is absent, which is distinct from an empty value ("").
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("value")]
+        [global::System.Xml.Serialization.XmlElementAttribute("value")]
         public string Value {
             get {
                 return this.valueField;

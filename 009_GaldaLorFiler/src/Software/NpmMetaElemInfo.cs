@@ -7,6 +7,8 @@ namespace GaldaLor.Filer.Software {
     /// </summary>
     [XmlRoot("npm-meta-elem-info")]
     public partial class NpmMetaElemInfo : NaSerializable {
+        private String NpmMetaNameField;
+        private String NpmMetaValueField;
 
         /// <summary>
         /// Initializes a new instance of the NpmMetaElemInfo class.

@@ -1,6 +1,5 @@
 namespace GaldaLor.Filer.Software {
-using System.Xml.Serialization;
-using GaldaLor.Filer.NaServer;
+using global::System.Xml.Serialization;
 using GaldaLor;
 
 /// <summary>

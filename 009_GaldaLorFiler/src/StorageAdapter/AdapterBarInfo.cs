@@ -7,6 +7,9 @@ namespace GaldaLor.Filer.StorageAdapter
 	[global::System.Xml.Serialization.XmlRootAttribute("adapter-bar-info")]
 	public partial class AdapterBarInfo : NaSerializable
 	{
+		private Nullable<long> BarBaseField;
+		private Nullable<long> BarSizeField;
+		private string BarTypeField;
 		
 		/// <summary>
 		/// bar-base and bar-size are long and stay null when absent. bar-type is a free string that

@@ -1,12 +1,12 @@
 namespace GaldaLor.Filer.StorageAdapter {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     
     
     /// <summary>
     /// Detail for one adapter. The fc, parallel-scsi and sas blocks are separate nullable members.
     /// Each stays null when its element is missing, so test it before use.
     /// </summary>
-    [System.Xml.Serialization.XmlRootAttribute("adapter-detail-info")]
+    [global::System.Xml.Serialization.XmlRootAttribute("adapter-detail-info")]
     public class AdapterDetailInfo : NaSerializable {
         
         private GaldaLor.Filer.StorageAdapter.AdapterFcInfo adapterFcField;
@@ -19,7 +19,7 @@ namespace GaldaLor.Filer.StorageAdapter {
 
         private string adapterTypeField;
 
-        [System.Xml.Serialization.XmlElementAttribute("adapter-fc")]
+        [global::System.Xml.Serialization.XmlElementAttribute("adapter-fc")]
         public GaldaLor.Filer.StorageAdapter.AdapterFcInfo AdapterFc {
             get {
                 return this.adapterFcField;
@@ -29,7 +29,7 @@ namespace GaldaLor.Filer.StorageAdapter {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("adapter-name")]
+        [global::System.Xml.Serialization.XmlElementAttribute("adapter-name")]
         public string AdapterName {
             get {
                 return this.adapterNameField;
@@ -39,7 +39,7 @@ namespace GaldaLor.Filer.StorageAdapter {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("adapter-parallel-scsi")]
+        [global::System.Xml.Serialization.XmlElementAttribute("adapter-parallel-scsi")]
         public GaldaLor.Filer.StorageAdapter.AdapterParallelScsiInfo AdapterParallelScsi {
             get {
                 return this.adapterParallelScsiField;
@@ -49,7 +49,7 @@ namespace GaldaLor.Filer.StorageAdapter {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("adapter-sas")]
+        [global::System.Xml.Serialization.XmlElementAttribute("adapter-sas")]
         public GaldaLor.Filer.StorageAdapter.AdapterSasInfo AdapterSas {
             get {
                 return this.adapterSasField;
@@ -63,7 +63,7 @@ namespace GaldaLor.Filer.StorageAdapter {
         /// A plain string. Nothing in this class ties its value to which of the three blocks is
         /// filled.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("adapter-type")]
+        [global::System.Xml.Serialization.XmlElementAttribute("adapter-type")]
         public string AdapterType {
             get {
                 return this.adapterTypeField;

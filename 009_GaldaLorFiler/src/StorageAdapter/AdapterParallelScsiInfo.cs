@@ -7,6 +7,11 @@ namespace GaldaLor.Filer.StorageAdapter {
     /// </summary>
     [XmlRoot("adapter-parallel-scsi-info")]
     public partial class AdapterParallelScsiInfo : NaSerializable {
+        private String AdapterModelField;
+        private String BusWidthField;
+        private String FirmwareRevField;
+        private String HardwareRevField;
+        private Nullable<Boolean> IsEnabledField;
 
         /// <summary>
         /// Initializes a new instance of the AdapterParallelScsiInfo class.

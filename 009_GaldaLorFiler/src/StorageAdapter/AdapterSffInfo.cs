@@ -1,6 +1,5 @@
 namespace GaldaLor.Filer.StorageAdapter {
-using System.Xml.Serialization;
-using GaldaLor.Filer.NaServer;
+using global::System.Xml.Serialization;
 using GaldaLor;
 
 /// <summary>FCVI adapter SFF specific information</summary>

@@ -1,16 +1,20 @@
 namespace GaldaLor.Filer.StorageAdapter {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     using GaldaLor;
     
     
-    [System.Xml.Serialization.XmlRootAttribute("adapter-sfp-info")]
+    [global::System.Xml.Serialization.XmlRootAttribute("adapter-sfp-info")]
     public partial class AdapterSfpInfo : NaSerializable {
+        private string PartNumberField;
+        private string SerialNumberField;
+        private string SpeedCapabilitiesField;
+        private string VendorField;
         
         /// <summary>
         /// These members are strings only, with no Specified flags. Absent elements read back as
         /// null.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("part-number")]
+        [global::System.Xml.Serialization.XmlElementAttribute("part-number")]
         public string PartNumber {
             get {
                 return this.PartNumberField;
@@ -20,7 +24,7 @@ namespace GaldaLor.Filer.StorageAdapter {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("serial-number")]
+        [global::System.Xml.Serialization.XmlElementAttribute("serial-number")]
         public string SerialNumber {
             get {
                 return this.SerialNumberField;
@@ -34,7 +38,7 @@ namespace GaldaLor.Filer.StorageAdapter {
         /// Speed capabilities arrive as a single string, not a list, so any multiple speeds stay
         /// packed in that text.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("speed-capabilities")]
+        [global::System.Xml.Serialization.XmlElementAttribute("speed-capabilities")]
         public string SpeedCapabilities {
             get {
                 return this.SpeedCapabilitiesField;
@@ -44,7 +48,7 @@ namespace GaldaLor.Filer.StorageAdapter {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("vendor")]
+        [global::System.Xml.Serialization.XmlElementAttribute("vendor")]
         public string Vendor {
             get {
                 return this.VendorField;

@@ -6,6 +6,9 @@ namespace GaldaLor.Filer.StorageAdapter {
     /// </summary>
     [global::System.Xml.Serialization.XmlRootAttribute("phy-state-info")]
     public partial class PhyStateInfo : global::GaldaLor.NaSerializable {
+        private int? PhyField;
+        private string PhyStateField;
+        private string PhyWwnField;
         /// <summary>
         /// Unlike many nullable members in this library, assigning this raises no Specified flag.
         /// </summary>

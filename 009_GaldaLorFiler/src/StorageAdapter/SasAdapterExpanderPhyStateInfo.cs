@@ -4,6 +4,8 @@ namespace GaldaLor.Filer.StorageAdapter {
 
 	[XmlRoot("sas-adapter-expander-phy-state-info")]
 	public partial class SasAdapterExpanderPhyStateInfo : NaSerializable {
+		private Nullable<int> AdapterPhyField;
+		private ExpanderPhyStateInfo[] ExpanderPhyStatesField;
 		[XmlElement("adapter-phy")]
 		public Nullable<int> AdapterPhy {
 			get { return AdapterPhyField; }

@@ -1,16 +1,23 @@
 namespace GaldaLor.Filer.StorageAdapter {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     using GaldaLor;
     
     
-    [System.Xml.Serialization.XmlRootAttribute("sas-qsfp-cable-info")]
+    [global::System.Xml.Serialization.XmlRootAttribute("sas-qsfp-cable-info")]
     public partial class SasQsfpCableInfo : NaSerializable {
+        private string AttachedSerialNumberField;
+        private string CableEndIdentifierField;
+        private string CableLengthField;
+        private string CableManufacturerField;
+        private string CablePartNumberField;
+        private string CableSerialNumberField;
+        private string CableTechnologyField;
         
         /// <summary>
         /// All seven members are strings with no Specified flags. An element missing from the reply
         /// leaves its property null, and a null property is omitted when written.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("attached-serial-number")]
+        [global::System.Xml.Serialization.XmlElementAttribute("attached-serial-number")]
         public string AttachedSerialNumber {
             get {
                 return this.AttachedSerialNumberField;
@@ -20,7 +27,7 @@ namespace GaldaLor.Filer.StorageAdapter {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("cable-end-identifier")]
+        [global::System.Xml.Serialization.XmlElementAttribute("cable-end-identifier")]
         public string CableEndIdentifier {
             get {
                 return this.CableEndIdentifierField;
@@ -34,7 +41,7 @@ namespace GaldaLor.Filer.StorageAdapter {
         /// Length is kept as text, so any unit suffix survives. Sorting or comparing lengths needs
         /// parsing first.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("cable-length")]
+        [global::System.Xml.Serialization.XmlElementAttribute("cable-length")]
         public string CableLength {
             get {
                 return this.CableLengthField;
@@ -44,7 +51,7 @@ namespace GaldaLor.Filer.StorageAdapter {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("cable-manufacturer")]
+        [global::System.Xml.Serialization.XmlElementAttribute("cable-manufacturer")]
         public string CableManufacturer {
             get {
                 return this.CableManufacturerField;
@@ -54,7 +61,7 @@ namespace GaldaLor.Filer.StorageAdapter {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("cable-part-number")]
+        [global::System.Xml.Serialization.XmlElementAttribute("cable-part-number")]
         public string CablePartNumber {
             get {
                 return this.CablePartNumberField;
@@ -64,7 +71,7 @@ namespace GaldaLor.Filer.StorageAdapter {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("cable-serial-number")]
+        [global::System.Xml.Serialization.XmlElementAttribute("cable-serial-number")]
         public string CableSerialNumber {
             get {
                 return this.CableSerialNumberField;
@@ -74,7 +81,7 @@ namespace GaldaLor.Filer.StorageAdapter {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("cable-technology")]
+        [global::System.Xml.Serialization.XmlElementAttribute("cable-technology")]
         public string CableTechnology {
             get {
                 return this.CableTechnologyField;

@@ -1,17 +1,17 @@
 #pragma warning disable 1591
 
 namespace GaldaLor.Filer.StorageAdapter {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     
     
     /// <summary>
     /// No members and not partial, so the request consists of its root element only.
     /// </summary>
-    [System.Xml.Serialization.XmlRootAttribute("storage-adapter-get-adapter-list")]
+    [global::System.Xml.Serialization.XmlRootAttribute("storage-adapter-get-adapter-list")]
     public class StorageAdapterGetAdapterList : GaldaLor.NaApi<StorageAdapterGetAdapterListResult> {
     }
     
-    [System.Xml.Serialization.XmlRootAttribute("results")]
+    [global::System.Xml.Serialization.XmlRootAttribute("results")]
     public partial class StorageAdapterGetAdapterListResult : GaldaLor.ApiResult {
         
         /// <summary>
@@ -19,8 +19,8 @@ namespace GaldaLor.Filer.StorageAdapter {
         /// </summary>
         private AdapterNameElem[] AdapterListField;
 
-        [System.Xml.Serialization.XmlArrayAttribute("adapter-list")]
-        [System.Xml.Serialization.XmlArrayItemAttribute("adapter-name-elem")]
+        [global::System.Xml.Serialization.XmlArrayAttribute("adapter-list")]
+        [global::System.Xml.Serialization.XmlArrayItemAttribute("adapter-name-elem")]
         public AdapterNameElem[] AdapterList {
             get {
                 return this.AdapterListField;

@@ -8,6 +8,7 @@ namespace GaldaLor.Filer.StorageAdapter {
     /// </summary>
     [XmlRoot("storage-adapter-get-adapter-info")]
     public partial class StorageAdapterGetAdapterInfo : NaApi<StorageAdapterGetAdapterInfoResult> {
+        private string AdapterNameField;
         
         /// <summary>
         /// Name of the adapter.
@@ -29,6 +30,7 @@ namespace GaldaLor.Filer.StorageAdapter {
     /// </summary>
     [XmlRoot("results")]
     public partial class StorageAdapterGetAdapterInfoResult : ApiResult {
+        private AdapterDetailInfo[] AdapterDetailsField;
         
         /// <summary>
         /// Raid. This contains device specific information.

@@ -1,10 +1,10 @@
 #pragma warning disable 1591
 
 namespace GaldaLor.Filer.StorageArray {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     
     
-    [System.Xml.Serialization.XmlRootAttribute("storage-array-list-info")]
+    [global::System.Xml.Serialization.XmlRootAttribute("storage-array-list-info")]
     public partial class StorageArrayListInfo : GaldaLor.NaApi<StorageArrayListInfoResult> {
         
         /// <summary>
@@ -12,7 +12,7 @@ namespace GaldaLor.Filer.StorageArray {
         /// </summary>
         private string ArrayNameField;
 
-        [System.Xml.Serialization.XmlElementAttribute("array-name")]
+        [global::System.Xml.Serialization.XmlElementAttribute("array-name")]
         public string ArrayName {
             get {
                 return this.ArrayNameField;
@@ -23,7 +23,7 @@ namespace GaldaLor.Filer.StorageArray {
         }
     }
     
-    [System.Xml.Serialization.XmlRootAttribute("results")]
+    [global::System.Xml.Serialization.XmlRootAttribute("results")]
     public partial class StorageArrayListInfoResult : GaldaLor.ApiResult {
         
         /// <summary>
@@ -32,8 +32,8 @@ namespace GaldaLor.Filer.StorageArray {
         /// </summary>
         private StorageArrayProfile[] ArrayProfilesField;
 
-        [System.Xml.Serialization.XmlArrayAttribute("array-profiles")]
-        [System.Xml.Serialization.XmlArrayItemAttribute("storage-array-profile")]
+        [global::System.Xml.Serialization.XmlArrayAttribute("array-profiles")]
+        [global::System.Xml.Serialization.XmlArrayItemAttribute("storage-array-profile")]
         public StorageArrayProfile[] ArrayProfiles {
             get {
                 return this.ArrayProfilesField;

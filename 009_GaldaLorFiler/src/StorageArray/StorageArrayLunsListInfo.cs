@@ -10,6 +10,8 @@ namespace GaldaLor.Filer.StorageArray
 	[XmlRoot("storage-array-luns-list-info")]
 	public partial class StorageArrayLunsListInfo : NaApi<StorageArrayLunsListInfoResult>
 	{
+		private string ArrayNameField;
+		private string OwnershipTypeField;
 	
 		/// <summary>
 		///   Name of the storage array. Type: String <br />
@@ -51,6 +53,7 @@ namespace GaldaLor.Filer.StorageArray
 	[XmlRoot("results")]
 	public partial class StorageArrayLunsListInfoResult : ApiResult
 	{
+		private Disk.DiskDetailInfo[] ArrayLunsField;
 
 		/// <summary>
 		///  Will contain the lun(s) of one or more arrays.

@@ -1,12 +1,13 @@
 namespace GaldaLor.Filer.StorageArray {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     using GaldaLor;
     
     
-    [System.Xml.Serialization.XmlRootAttribute("storage-array-ports-list-info")]
+    [global::System.Xml.Serialization.XmlRootAttribute("storage-array-ports-list-info")]
     public partial class StorageArrayPortsListInfo : NaApi<StorageArrayPortsListInfoResult> {
+        private string ArrayNameField;
         
-        [System.Xml.Serialization.XmlElementAttribute("array-name")]
+        [global::System.Xml.Serialization.XmlElementAttribute("array-name")]
         public string ArrayName {
             get {
                 return this.ArrayNameField;
@@ -17,15 +18,16 @@ namespace GaldaLor.Filer.StorageArray {
         }
     }
     
-    [System.Xml.Serialization.XmlRootAttribute("results")]
+    [global::System.Xml.Serialization.XmlRootAttribute("results")]
     public partial class StorageArrayPortsListInfoResult : ApiResult {
+        private StorageArrayPort[] ArrayPortsField;
         
         /// <summary>
         /// Ports come as storage-array-port items under array-ports. Callers must handle a null
         /// array when the wrapper is missing from the reply.
         /// </summary>
-        [System.Xml.Serialization.XmlArrayAttribute("array-ports")]
-        [System.Xml.Serialization.XmlArrayItemAttribute("storage-array-port")]
+        [global::System.Xml.Serialization.XmlArrayAttribute("array-ports")]
+        [global::System.Xml.Serialization.XmlArrayItemAttribute("storage-array-port")]
         public StorageArrayPort[] ArrayPorts {
             get {
                 return this.ArrayPortsField;

@@ -1,7 +1,6 @@
 namespace GaldaLor.Filer.StorageArray {
 using System;
-using System.Xml.Serialization;
-using GaldaLor.Filer.NaServer;
+using global::System.Xml.Serialization;
 using GaldaLor;
 
 /// <summary>
@@ -15,7 +14,7 @@ public class StorageArrayProfile: NaSerializable {
     /// filer's disks.
     /// </summary>
   [XmlElement("array-id")]
-    public System.Nullable<decimal> ArrayId { get; set; }
+    public global::System.Nullable<decimal> ArrayId { get; set; }
 
     /// <summary>
     /// Firmware version reported by the array or gateway

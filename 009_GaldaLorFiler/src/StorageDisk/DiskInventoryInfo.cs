@@ -1,9 +1,22 @@
 namespace GaldaLor.Filer.StorageDisk {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     
     
-    [System.Xml.Serialization.XmlRootAttribute("disk-inventory-info")]
+    [global::System.Xml.Serialization.XmlRootAttribute("disk-inventory-info")]
     public partial class DiskInventoryInfo : NaSerializable {
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool CapacitySectorsSpecified;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool GrownDefectListCountSpecified;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool HealthMonitorTimeIntervalSpecified;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsDynamicallyQualifiedSpecified;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsForeignSpecified;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsMultidiskCarrierSpecified;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsSharedSpecified;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MediaScrubCountSpecified;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MediaScrubLastDoneTimeIntervalSpecified;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool RightSizeSectorsSpecified;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool RpmSpecified;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool StackIdSpecified;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool BytesPerSectorSpecified;
         
         /// <summary>
         /// Backing fields for the disk-inventory-info element. Each reference-type member stays
@@ -82,7 +95,7 @@ namespace GaldaLor.Filer.StorageDisk {
         /// This value has Int32 range, so a reply value above 2147483647 makes deserialization
         /// throw instead of wrapping.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("bytes-per-sector")]
+        [global::System.Xml.Serialization.XmlElementAttribute("bytes-per-sector")]
         public int? BytesPerSector {
             get {
                 return this.bytesPerSectorField;
@@ -96,7 +109,7 @@ namespace GaldaLor.Filer.StorageDisk {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("capacity-sectors")]
+        [global::System.Xml.Serialization.XmlElementAttribute("capacity-sectors")]
         public decimal? CapacitySectors {
             get {
                 return this.capacitySectorsField;
@@ -109,7 +122,7 @@ namespace GaldaLor.Filer.StorageDisk {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("carrier-id")]
+        [global::System.Xml.Serialization.XmlElementAttribute("carrier-id")]
         public string CarrierId {
             get {
                 return this.carrierIdField;
@@ -119,7 +132,7 @@ namespace GaldaLor.Filer.StorageDisk {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("carrier-serialno")]
+        [global::System.Xml.Serialization.XmlElementAttribute("carrier-serialno")]
         public string CarrierSerialno {
             get {
                 return this.carrierSerialnoField;
@@ -129,7 +142,7 @@ namespace GaldaLor.Filer.StorageDisk {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("checksum-compatibility")]
+        [global::System.Xml.Serialization.XmlElementAttribute("checksum-compatibility")]
         public string ChecksumCompatibility {
             get {
                 return this.checksumCompatibilityField;
@@ -139,7 +152,7 @@ namespace GaldaLor.Filer.StorageDisk {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("disk-cluster-name")]
+        [global::System.Xml.Serialization.XmlElementAttribute("disk-cluster-name")]
         public string DiskClusterName {
             get {
                 return this.diskClusterNameField;
@@ -149,7 +162,7 @@ namespace GaldaLor.Filer.StorageDisk {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("disk-type")]
+        [global::System.Xml.Serialization.XmlElementAttribute("disk-type")]
         public string DiskType {
             get {
                 return this.diskTypeField;
@@ -159,7 +172,7 @@ namespace GaldaLor.Filer.StorageDisk {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("disk-uid")]
+        [global::System.Xml.Serialization.XmlElementAttribute("disk-uid")]
         public string DiskUid {
             get {
                 return this.diskUidField;
@@ -169,7 +182,7 @@ namespace GaldaLor.Filer.StorageDisk {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("firmware-revision")]
+        [global::System.Xml.Serialization.XmlElementAttribute("firmware-revision")]
         public string FirmwareRevision {
             get {
                 return this.firmwareRevisionField;
@@ -183,7 +196,7 @@ namespace GaldaLor.Filer.StorageDisk {
         /// Held as decimal like the sector counts. Any xs:decimal text is accepted, so a fractional
         /// reply value would also parse.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("grown-defect-list-count")]
+        [global::System.Xml.Serialization.XmlElementAttribute("grown-defect-list-count")]
         public decimal? GrownDefectListCount {
             get {
                 return this.grownDefectListCountField;
@@ -197,7 +210,7 @@ namespace GaldaLor.Filer.StorageDisk {
         /// <summary>
         /// Held as decimal. This class does not fix the unit of the interval.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("health-monitor-time-interval")]
+        [global::System.Xml.Serialization.XmlElementAttribute("health-monitor-time-interval")]
         public decimal? HealthMonitorTimeInterval {
             get {
                 return this.healthMonitorTimeIntervalField;
@@ -212,7 +225,7 @@ namespace GaldaLor.Filer.StorageDisk {
         /// The bool? members read xs:boolean text, which is "true", "false", "1" or "0". Any other
         /// text makes deserialization throw.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("is-dynamically-qualified")]
+        [global::System.Xml.Serialization.XmlElementAttribute("is-dynamically-qualified")]
         public bool? IsDynamicallyQualified {
             get {
                 return this.isDynamicallyQualifiedField;
@@ -223,7 +236,7 @@ namespace GaldaLor.Filer.StorageDisk {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("is-foreign")]
+        [global::System.Xml.Serialization.XmlElementAttribute("is-foreign")]
         public bool? IsForeign {
             get {
                 return this.isForeignField;
@@ -234,7 +247,7 @@ namespace GaldaLor.Filer.StorageDisk {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("is-multidisk-carrier")]
+        [global::System.Xml.Serialization.XmlElementAttribute("is-multidisk-carrier")]
         public bool? IsMultidiskCarrier {
             get {
                 return this.isMultidiskCarrierField;
@@ -245,7 +258,7 @@ namespace GaldaLor.Filer.StorageDisk {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("is-shared")]
+        [global::System.Xml.Serialization.XmlElementAttribute("is-shared")]
         public bool? IsShared {
             get {
                 return this.isSharedField;
@@ -256,7 +269,7 @@ namespace GaldaLor.Filer.StorageDisk {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("media-scrub-count")]
+        [global::System.Xml.Serialization.XmlElementAttribute("media-scrub-count")]
         public decimal? MediaScrubCount {
             get {
                 return this.mediaScrubCountField;
@@ -267,7 +280,7 @@ namespace GaldaLor.Filer.StorageDisk {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("media-scrub-last-done-time-interval")]
+        [global::System.Xml.Serialization.XmlElementAttribute("media-scrub-last-done-time-interval")]
         public decimal? MediaScrubLastDoneTimeInterval {
             get {
                 return this.mediaScrubLastDoneTimeIntervalField;
@@ -278,7 +291,7 @@ namespace GaldaLor.Filer.StorageDisk {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("model")]
+        [global::System.Xml.Serialization.XmlElementAttribute("model")]
         public string Model {
             get {
                 return this.modelField;
@@ -291,7 +304,7 @@ namespace GaldaLor.Filer.StorageDisk {
         /// <summary>
         /// Kept as raw text; no format is checked here.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("reservation-key")]
+        [global::System.Xml.Serialization.XmlElementAttribute("reservation-key")]
         public string ReservationKey {
             get {
                 return this.reservationKeyField;
@@ -301,7 +314,7 @@ namespace GaldaLor.Filer.StorageDisk {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("reservation-type")]
+        [global::System.Xml.Serialization.XmlElementAttribute("reservation-type")]
         public string ReservationType {
             get {
                 return this.reservationTypeField;
@@ -311,7 +324,7 @@ namespace GaldaLor.Filer.StorageDisk {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("right-size-sectors")]
+        [global::System.Xml.Serialization.XmlElementAttribute("right-size-sectors")]
         public decimal? RightSizeSectors {
             get {
                 return this.rightSizeSectorsField;
@@ -326,7 +339,7 @@ namespace GaldaLor.Filer.StorageDisk {
         /// This Rpm is long, while CoolingElementInfo.Rpm is int. Copying a value from here to
         /// there needs a range check above 2147483647.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("rpm")]
+        [global::System.Xml.Serialization.XmlElementAttribute("rpm")]
         public long? Rpm {
             get {
                 return this.rpmField;
@@ -337,7 +350,7 @@ namespace GaldaLor.Filer.StorageDisk {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("serial-number")]
+        [global::System.Xml.Serialization.XmlElementAttribute("serial-number")]
         public string SerialNumber {
             get {
                 return this.serialNumberField;
@@ -347,7 +360,7 @@ namespace GaldaLor.Filer.StorageDisk {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("shelf")]
+        [global::System.Xml.Serialization.XmlElementAttribute("shelf")]
         public string Shelf {
             get {
                 return this.shelfField;
@@ -357,7 +370,7 @@ namespace GaldaLor.Filer.StorageDisk {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("shelf-bay")]
+        [global::System.Xml.Serialization.XmlElementAttribute("shelf-bay")]
         public string ShelfBay {
             get {
                 return this.shelfBayField;
@@ -367,7 +380,7 @@ namespace GaldaLor.Filer.StorageDisk {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("shelf-uid")]
+        [global::System.Xml.Serialization.XmlElementAttribute("shelf-uid")]
         public string ShelfUid {
             get {
                 return this.shelfUidField;
@@ -377,7 +390,7 @@ namespace GaldaLor.Filer.StorageDisk {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("stack-id")]
+        [global::System.Xml.Serialization.XmlElementAttribute("stack-id")]
         public long? StackId {
             get {
                 return this.stackIdField;
@@ -392,7 +405,7 @@ namespace GaldaLor.Filer.StorageDisk {
         /// Nested objects stay null when their element is absent, so check them before reading
         /// their members.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("storage-sed-info")]
+        [global::System.Xml.Serialization.XmlElementAttribute("storage-sed-info")]
         public GaldaLor.Filer.StorageDisk.StorageSedInfo StorageSedInfo {
             get {
                 return this.storageSedInfoField;
@@ -406,7 +419,7 @@ namespace GaldaLor.Filer.StorageDisk {
         /// This type comes from GaldaLor.Filer.Disk, unlike the sibling nested types, which come from
         /// GaldaLor.Filer.StorageDisk.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("storage-ssd-info")]
+        [global::System.Xml.Serialization.XmlElementAttribute("storage-ssd-info")]
         public GaldaLor.Filer.Disk.StorageSsdInfo StorageSsdInfo {
             get {
                 return this.storageSsdInfoField;
@@ -416,7 +429,7 @@ namespace GaldaLor.Filer.StorageDisk {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("vendor")]
+        [global::System.Xml.Serialization.XmlElementAttribute("vendor")]
         public string Vendor {
             get {
                 return this.vendorField;
@@ -426,7 +439,7 @@ namespace GaldaLor.Filer.StorageDisk {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("virtual-machine-disk-info")]
+        [global::System.Xml.Serialization.XmlElementAttribute("virtual-machine-disk-info")]
         public GaldaLor.Filer.StorageDisk.VirtualMachineDiskInfo VirtualMachineDiskInfo {
             get {
                 return this.virtualMachineDiskInfoField;
@@ -436,7 +449,7 @@ namespace GaldaLor.Filer.StorageDisk {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("vmdisk-backing-info")]
+        [global::System.Xml.Serialization.XmlElementAttribute("vmdisk-backing-info")]
         public GaldaLor.Filer.StorageDisk.VmdiskBackingInfo VmdiskBackingInfo {
             get {
                 return this.vmdiskBackingInfoField;

@@ -7,6 +7,9 @@ namespace GaldaLor.Filer.StorageDisk {
     /// </summary>
     [XmlRoot("disk-outage-info")]
     public partial class DiskOutageInfo : NaSerializable {
+        private Nullable<Boolean> IsInFdrField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsInFdrSpecified;
+        private String ReasonField;
 
         /// <summary>
         /// Initializes a new instance of the DiskOutageInfo class.

@@ -5,6 +5,27 @@ namespace GaldaLor.Filer.StorageDisk
     [XmlRoot("disk-shared-info", Namespace = "")]
     public partial class DiskSharedInfo : NaSerializable
     {
+        private bool? IsSparecoreField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsSparecoreSpecified;
+        private bool? IsZeroedField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsZeroedSpecified;
+        private bool? IsZeroingField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsZeroingSpecified;
+        private string PartitioningTypeField;
+        private SharedAggregateInfo[] AggregateListField;
+        private string ChecksumTypeField;
+        private string CopyDestinationClusterNameField;
+        private string CopyDestinationNameField;
+        private bool? IsMediaScrubbingField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsMediaScrubbingSpecified;
+        private bool? IsOfflineField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsOfflineSpecified;
+        private bool? IsPrefailedField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsPrefailedSpecified;
+        private bool? IsReconstructingField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsReconstructingSpecified;
+        private bool? IsReplacingField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsReplacingSpecified;
         /// <summary>
         /// Wraps items as
         /// &lt;aggregate-list&gt;&lt;shared-aggregate-info/&gt;…&lt;/aggregate-list&gt;. A null

@@ -5,6 +5,18 @@ namespace GaldaLor.Filer.StorageDisk
     [XmlRoot("disk-spare-info", Namespace = "")]
     public partial class DiskSpareInfo : NaSerializable
     {
+        private bool? IsMediaScrubbingField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsMediaScrubbingSpecified;
+        private bool? IsOfflineField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsOfflineSpecified;
+        private bool? IsSparecoreField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsSparecoreSpecified;
+        private bool? IsZeroedField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsZeroedSpecified;
+        private bool? IsZeroingField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsZeroingSpecified;
+        private int? ZeroingPercentCompleteField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ZeroingPercentCompleteSpecified;
         /// <summary>
         /// Each nullable setter here also sets its Specified flag, even when assigning null. That
         /// flag decides whether the element is written. The serializer goes through these setters

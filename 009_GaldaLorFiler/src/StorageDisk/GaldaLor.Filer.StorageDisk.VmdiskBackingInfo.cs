@@ -1,9 +1,13 @@
 namespace GaldaLor.Filer.StorageDisk {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     
     
-    [System.Xml.Serialization.XmlRoot("vmdisk-backing-info")]
+    [global::System.Xml.Serialization.XmlRoot("vmdisk-backing-info")]
     public partial class VmdiskBackingInfo : GaldaLor.NaSerializable {
+        private string VmdiskBackingDeviceIdField;
+        private string VmdiskBackingDiskModelField;
+        private string VmdiskBackingSerialNumberField;
+        private string VmdiskBackingVendorIdField;
         
         
         /// <summary>
@@ -11,7 +15,7 @@ namespace GaldaLor.Filer.StorageDisk {
         /// StorageInitiatorPathInfo.VmdiskDeviceId is long?. Going between the two needs an
         /// explicit parse.
         /// </summary>
-        [System.Xml.Serialization.XmlElement("vmdisk-backing-device-id")]
+        [global::System.Xml.Serialization.XmlElement("vmdisk-backing-device-id")]
         public string VmdiskBackingDeviceId {
             get {
                 return this.VmdiskBackingDeviceIdField;
@@ -21,7 +25,7 @@ namespace GaldaLor.Filer.StorageDisk {
             }
         }
         
-        [System.Xml.Serialization.XmlElement("vmdisk-backing-disk-model")]
+        [global::System.Xml.Serialization.XmlElement("vmdisk-backing-disk-model")]
         public string VmdiskBackingDiskModel {
             get {
                 return this.VmdiskBackingDiskModelField;
@@ -34,7 +38,7 @@ namespace GaldaLor.Filer.StorageDisk {
         /// <summary>
         /// The serial number is kept as text, so leading zeros and letters survive.
         /// </summary>
-        [System.Xml.Serialization.XmlElement("vmdisk-backing-serial-number")]
+        [global::System.Xml.Serialization.XmlElement("vmdisk-backing-serial-number")]
         public string VmdiskBackingSerialNumber {
             get {
                 return this.VmdiskBackingSerialNumberField;
@@ -44,7 +48,7 @@ namespace GaldaLor.Filer.StorageDisk {
             }
         }
         
-        [System.Xml.Serialization.XmlElement("vmdisk-backing-vendor-id")]
+        [global::System.Xml.Serialization.XmlElement("vmdisk-backing-vendor-id")]
         public string VmdiskBackingVendorId {
             get {
                 return this.VmdiskBackingVendorIdField;

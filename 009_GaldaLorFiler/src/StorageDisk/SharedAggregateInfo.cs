@@ -6,6 +6,7 @@ namespace GaldaLor.Filer.StorageDisk
 	[global::System.Xml.Serialization.XmlRootAttribute("shared-aggregate-info")]
 	public partial class SharedAggregateInfo : NaSerializable
 	{
+		private string AggregateNameField;
 		
 		/// <summary>
 		/// Only the aggregate name is mapped, so other child elements are skipped on read.

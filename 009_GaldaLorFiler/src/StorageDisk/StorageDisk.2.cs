@@ -7,6 +7,12 @@ namespace GaldaLor.Filer.StorageDisk {
     ///
     [global::System.Xml.Serialization.XmlRoot("fw-update-status-info")]
     public partial class FwUpdateStatusInfo : global::GaldaLor.NaSerializable {
+        private long? AvgDurationField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool AvgDurationSpecified;
+        private long? UpdateCompletionField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool UpdateCompletionSpecified;
+        private long? WaitingDisksField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool WaitingDisksSpecified;
         /// avg-duration info
         [global::System.Xml.Serialization.XmlElement("avg-duration")]
         public long? AvgDuration {
@@ -40,6 +46,20 @@ namespace GaldaLor.Filer.StorageDisk {
     ///
     [global::System.Xml.Serialization.XmlRoot("disk-ownership-info")]
     public partial class DiskOwnershipInfo : global::GaldaLor.NaSerializable {
+        private long? ReservedByNodeIdField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReservedByNodeIdSpecified;
+        private long? RootOwnerIdField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool RootOwnerIdSpecified;
+        private long? DataOwnerIdField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool DataOwnerIdSpecified;
+        private long? HomeNodeIdField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool HomeNodeIdSpecified;
+        private bool? IsFailedField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsFailedSpecified;
+        private long? OwnerNodeIdField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool OwnerNodeIdSpecified;
+        private long? PoolField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool PoolSpecified;
         /// data-owner info
         [global::System.Xml.Serialization.XmlElement("data-owner")]
         public string DataOwner { get; set; }

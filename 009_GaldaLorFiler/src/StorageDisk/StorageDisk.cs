@@ -9,6 +9,7 @@ namespace GaldaLor.Filer.StorageDisk {
   /// </summary>
   [XmlRoot("storage-disk-fw-status")]
   public partial class StorageDiskFwStatus : NaApi<StorageDiskFwStatusResult> {
+    private string StatusTypeField;
     /// <summary>
     /// Specifies the type of firmware status. The default value is "disk".
     /// Possible values:
@@ -34,6 +35,7 @@ namespace GaldaLor.Filer.StorageDisk {
   /// </summary>
   [XmlRoot("results")]
   public partial class StorageDiskFwStatusResult : ApiResult {
+    private FwUpdateStatusInfo[] FwUpdateStatusField;
     /// <summary>
     /// Specifies the percent completion of firmware updates on all
     /// disks currently being updated.

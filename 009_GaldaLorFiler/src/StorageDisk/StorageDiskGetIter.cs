@@ -7,6 +7,9 @@ namespace GaldaLor.Filer.StorageDisk
 	[global::System.Xml.Serialization.XmlRootAttribute("storage-disk-get-iter")]
 	public partial class StorageDiskGetIter : NaApi <GaldaLor.Filer.StorageDisk.StorageDiskGetIterResult >
 	{
+		private Nullable<long> MaxRecordsField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+		private string TagField;
 		
 		/// <summary>
 		/// Any assignment, null included, raises MaxRecordsSpecified. By the XmlSerializer

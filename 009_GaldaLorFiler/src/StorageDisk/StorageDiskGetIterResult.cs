@@ -7,6 +7,9 @@ namespace GaldaLor.Filer.StorageDisk
 	[global::System.Xml.Serialization.XmlRootAttribute("results")]
 	public partial class StorageDiskGetIterResult : ApiResult
 	{
+		private GaldaLor.Filer.StorageDisk.StorageDiskInfo[] AttributesListField;
+		private string NextTagField;
+		private Nullable<int> NumRecordsField;
 		
 		/// <summary>
 		/// Disk records come as storage-disk-info items under attributes-list.

@@ -10,6 +10,14 @@ namespace GaldaLor.Filer.StorageDisk
 	[XmlRoot("storage-disk-info")]
 	public partial class StorageDiskInfo : NaSerializable
 	{
+		private DiskRaidInfo DiskRaidInfoField;
+		private DiskStatsInfo DiskStatsInfoField;
+		private string DiskUidField;
+		private DiskInventoryInfo DiskInventoryInfoField;
+		private DiskMetroclusterInfo DiskMetroclusterInfoField;
+		private string DiskNameField;
+		private DiskOwnershipInfo DiskOwnershipInfoField;
+		private DiskPathInfo[] DiskPathsField;
 	
 		/// <summary>
 		///  Basic disk inventory info like is it a plex or spare disk etc.

@@ -1,9 +1,31 @@
 namespace GaldaLor.Filer.StorageInitiator {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     
     
-    [System.Xml.Serialization.XmlRoot("storage-initiator-path-info")]
+    [global::System.Xml.Serialization.XmlRoot("storage-initiator-path-info")]
     public partial class StorageInitiatorPathInfo : GaldaLor.NaSerializable {
+        private string NodeField;
+        private global::System.Nullable<decimal> PathIoKbpsField;
+        private global::System.Nullable<decimal> PathIopsField;
+        private global::System.Nullable<long> PathLinkErrorsField;
+        private global::System.Nullable<decimal> PathLunInUseCountField;
+        private global::System.Nullable<long> PathQualityField;
+        private string ArrayNameField;
+        private global::System.Nullable<decimal> TargetIoKbpsField;
+        private global::System.Nullable<decimal> TargetIopsField;
+        private global::System.Nullable<decimal> TargetLunInUseCountField;
+        private string TargetSideSwitchPortField;
+        private string TargetWwpnField;
+        private global::System.Nullable<decimal> TpgnField;
+        private global::System.Nullable<long> VmdiskDeviceIdField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool VmdiskDeviceIdSpecified;
+        private string DeviceTypeField;
+        private global::System.Nullable<decimal> InitiatorIoKbpsField;
+        private global::System.Nullable<decimal> InitiatorIopsField;
+        private global::System.Nullable<decimal> InitiatorLunInUseCountField;
+        private string InitiatorPortField;
+        private string InitiatorPortSpeedField;
+        private string InitiatorSideSwitchPortField;
         
         
         /// <summary>
@@ -11,7 +33,7 @@ namespace GaldaLor.Filer.StorageInitiator {
         /// decimal?, PathLinkErrors and PathQuality are long?, and only VmdiskDeviceId sets a
         /// Specified flag when assigned.
         /// </summary>
-        [System.Xml.Serialization.XmlElement("array-name")]
+        [global::System.Xml.Serialization.XmlElement("array-name")]
         public string ArrayName {
             get {
                 return this.ArrayNameField;
@@ -21,7 +43,7 @@ namespace GaldaLor.Filer.StorageInitiator {
             }
         }
         
-        [System.Xml.Serialization.XmlElement("device-type")]
+        [global::System.Xml.Serialization.XmlElement("device-type")]
         public string DeviceType {
             get {
                 return this.DeviceTypeField;
@@ -35,8 +57,8 @@ namespace GaldaLor.Filer.StorageInitiator {
         /// The initiator, the path and the target each have their own KB/s, IOPS and LUN-in-use
         /// figures. None of them is summed or derived from the others in this class.
         /// </summary>
-        [System.Xml.Serialization.XmlElement("initiator-io-kbps")]
-        public System.Nullable<decimal> InitiatorIoKbps {
+        [global::System.Xml.Serialization.XmlElement("initiator-io-kbps")]
+        public global::System.Nullable<decimal> InitiatorIoKbps {
             get {
                 return this.InitiatorIoKbpsField;
             }
@@ -45,8 +67,8 @@ namespace GaldaLor.Filer.StorageInitiator {
             }
         }
         
-        [System.Xml.Serialization.XmlElement("initiator-iops")]
-        public System.Nullable<decimal> InitiatorIops {
+        [global::System.Xml.Serialization.XmlElement("initiator-iops")]
+        public global::System.Nullable<decimal> InitiatorIops {
             get {
                 return this.InitiatorIopsField;
             }
@@ -55,8 +77,8 @@ namespace GaldaLor.Filer.StorageInitiator {
             }
         }
         
-        [System.Xml.Serialization.XmlElement("initiator-lun-in-use-count")]
-        public System.Nullable<decimal> InitiatorLunInUseCount {
+        [global::System.Xml.Serialization.XmlElement("initiator-lun-in-use-count")]
+        public global::System.Nullable<decimal> InitiatorLunInUseCount {
             get {
                 return this.InitiatorLunInUseCountField;
             }
@@ -65,7 +87,7 @@ namespace GaldaLor.Filer.StorageInitiator {
             }
         }
         
-        [System.Xml.Serialization.XmlElement("initiator-port")]
+        [global::System.Xml.Serialization.XmlElement("initiator-port")]
         public string InitiatorPort {
             get {
                 return this.InitiatorPortField;
@@ -78,7 +100,7 @@ namespace GaldaLor.Filer.StorageInitiator {
         /// <summary>
         /// Port speed is a string, unlike the numeric rates, and it is not parsed here.
         /// </summary>
-        [System.Xml.Serialization.XmlElement("initiator-port-speed")]
+        [global::System.Xml.Serialization.XmlElement("initiator-port-speed")]
         public string InitiatorPortSpeed {
             get {
                 return this.InitiatorPortSpeedField;
@@ -88,7 +110,7 @@ namespace GaldaLor.Filer.StorageInitiator {
             }
         }
         
-        [System.Xml.Serialization.XmlElement("initiator-side-switch-port")]
+        [global::System.Xml.Serialization.XmlElement("initiator-side-switch-port")]
         public string InitiatorSideSwitchPort {
             get {
                 return this.InitiatorSideSwitchPortField;
@@ -98,7 +120,7 @@ namespace GaldaLor.Filer.StorageInitiator {
             }
         }
         
-        [System.Xml.Serialization.XmlElement("node")]
+        [global::System.Xml.Serialization.XmlElement("node")]
         public string Node {
             get {
                 return this.NodeField;
@@ -108,8 +130,8 @@ namespace GaldaLor.Filer.StorageInitiator {
             }
         }
         
-        [System.Xml.Serialization.XmlElement("path-io-kbps")]
-        public System.Nullable<decimal> PathIoKbps {
+        [global::System.Xml.Serialization.XmlElement("path-io-kbps")]
+        public global::System.Nullable<decimal> PathIoKbps {
             get {
                 return this.PathIoKbpsField;
             }
@@ -118,8 +140,8 @@ namespace GaldaLor.Filer.StorageInitiator {
             }
         }
         
-        [System.Xml.Serialization.XmlElement("path-iops")]
-        public System.Nullable<decimal> PathIops {
+        [global::System.Xml.Serialization.XmlElement("path-iops")]
+        public global::System.Nullable<decimal> PathIops {
             get {
                 return this.PathIopsField;
             }
@@ -132,8 +154,8 @@ namespace GaldaLor.Filer.StorageInitiator {
         /// This is long? rather than decimal?, so unlike the neighbouring rates it cannot hold a
         /// fraction or a value beyond 9,223,372,036,854,775,807.
         /// </summary>
-        [System.Xml.Serialization.XmlElement("path-link-errors")]
-        public System.Nullable<long> PathLinkErrors {
+        [global::System.Xml.Serialization.XmlElement("path-link-errors")]
+        public global::System.Nullable<long> PathLinkErrors {
             get {
                 return this.PathLinkErrorsField;
             }
@@ -142,8 +164,8 @@ namespace GaldaLor.Filer.StorageInitiator {
             }
         }
         
-        [System.Xml.Serialization.XmlElement("path-lun-in-use-count")]
-        public System.Nullable<decimal> PathLunInUseCount {
+        [global::System.Xml.Serialization.XmlElement("path-lun-in-use-count")]
+        public global::System.Nullable<decimal> PathLunInUseCount {
             get {
                 return this.PathLunInUseCountField;
             }
@@ -155,8 +177,8 @@ namespace GaldaLor.Filer.StorageInitiator {
         /// <summary>
         /// Also long?, kept as a raw number with no range check.
         /// </summary>
-        [System.Xml.Serialization.XmlElement("path-quality")]
-        public System.Nullable<long> PathQuality {
+        [global::System.Xml.Serialization.XmlElement("path-quality")]
+        public global::System.Nullable<long> PathQuality {
             get {
                 return this.PathQualityField;
             }
@@ -165,8 +187,8 @@ namespace GaldaLor.Filer.StorageInitiator {
             }
         }
         
-        [System.Xml.Serialization.XmlElement("target-io-kbps")]
-        public System.Nullable<decimal> TargetIoKbps {
+        [global::System.Xml.Serialization.XmlElement("target-io-kbps")]
+        public global::System.Nullable<decimal> TargetIoKbps {
             get {
                 return this.TargetIoKbpsField;
             }
@@ -175,8 +197,8 @@ namespace GaldaLor.Filer.StorageInitiator {
             }
         }
         
-        [System.Xml.Serialization.XmlElement("target-iops")]
-        public System.Nullable<decimal> TargetIops {
+        [global::System.Xml.Serialization.XmlElement("target-iops")]
+        public global::System.Nullable<decimal> TargetIops {
             get {
                 return this.TargetIopsField;
             }
@@ -185,8 +207,8 @@ namespace GaldaLor.Filer.StorageInitiator {
             }
         }
         
-        [System.Xml.Serialization.XmlElement("target-lun-in-use-count")]
-        public System.Nullable<decimal> TargetLunInUseCount {
+        [global::System.Xml.Serialization.XmlElement("target-lun-in-use-count")]
+        public global::System.Nullable<decimal> TargetLunInUseCount {
             get {
                 return this.TargetLunInUseCountField;
             }
@@ -195,7 +217,7 @@ namespace GaldaLor.Filer.StorageInitiator {
             }
         }
         
-        [System.Xml.Serialization.XmlElement("target-side-switch-port")]
+        [global::System.Xml.Serialization.XmlElement("target-side-switch-port")]
         public string TargetSideSwitchPort {
             get {
                 return this.TargetSideSwitchPortField;
@@ -208,7 +230,7 @@ namespace GaldaLor.Filer.StorageInitiator {
         /// <summary>
         /// TargetWwpn and InitiatorPort are kept as text with no format check.
         /// </summary>
-        [System.Xml.Serialization.XmlElement("target-wwpn")]
+        [global::System.Xml.Serialization.XmlElement("target-wwpn")]
         public string TargetWwpn {
             get {
                 return this.TargetWwpnField;
@@ -221,8 +243,8 @@ namespace GaldaLor.Filer.StorageInitiator {
         /// <summary>
         /// Tpgn is decimal?, like the rate counters. Nothing here narrows it to an integer.
         /// </summary>
-        [System.Xml.Serialization.XmlElement("tpgn")]
-        public System.Nullable<decimal> Tpgn {
+        [global::System.Xml.Serialization.XmlElement("tpgn")]
+        public global::System.Nullable<decimal> Tpgn {
             get {
                 return this.TpgnField;
             }
@@ -235,8 +257,8 @@ namespace GaldaLor.Filer.StorageInitiator {
         /// The only setter in this class that also sets a Specified flag. Assigning null still
         /// leaves VmdiskDeviceIdSpecified true.
         /// </summary>
-        [System.Xml.Serialization.XmlElement("vmdisk-device-id")]
-        public System.Nullable<long> VmdiskDeviceId {
+        [global::System.Xml.Serialization.XmlElement("vmdisk-device-id")]
+        public global::System.Nullable<long> VmdiskDeviceId {
             get {
                 return this.VmdiskDeviceIdField;
             }

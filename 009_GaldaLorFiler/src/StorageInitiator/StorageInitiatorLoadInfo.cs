@@ -4,6 +4,15 @@ namespace GaldaLor.Filer.StorageInitiator {
 
 	[XmlRoot("storage-initiator-load-info")]
 	public partial class StorageInitiatorLoadInfo : NaSerializable {
+		private string InitiatorPortField;
+		private Nullable<long> IoCountField;
+		private Nullable<int> LunNumberField;
+		private string NodenameField;
+		private string PercentIoField;
+		private string SerialNumberField;
+		private string SwitchNameField;
+		private string TargetSideSwitchPortField;
+		private string TargetWwpnField;
 		[XmlElement("initiator-port")]
 		public string InitiatorPort {
 			get { return InitiatorPortField; }

@@ -1,13 +1,16 @@
 namespace GaldaLor.Filer.StorageInitiator {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     using System;
     using GaldaLor;
     
     
-    [System.Xml.Serialization.XmlRootAttribute("storage-initiator-path-quiesce")]
+    [global::System.Xml.Serialization.XmlRootAttribute("storage-initiator-path-quiesce")]
     public partial class StorageInitiatorPathQuiesce : NaApi<StorageInitiatorPathQuiesceResult> {
+        private string InitiatorField;
+        private global::System.Nullable<int> LunNumberField;
+        private string TargetWwpnField;
         
-        [System.Xml.Serialization.XmlElementAttribute("initiator")]
+        [global::System.Xml.Serialization.XmlElementAttribute("initiator")]
         public string Initiator {
             get {
                 return this.InitiatorField;
@@ -21,8 +24,8 @@ namespace GaldaLor.Filer.StorageInitiator {
         /// Unlike the flagged nullables elsewhere, this setter sets no Specified flag. Whether
         /// lun-number is written therefore does not depend on this assignment.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("lun-number")]
-        public System.Nullable<int> LunNumber {
+        [global::System.Xml.Serialization.XmlElementAttribute("lun-number")]
+        public global::System.Nullable<int> LunNumber {
             get {
                 return this.LunNumberField;
             }
@@ -34,7 +37,7 @@ namespace GaldaLor.Filer.StorageInitiator {
         /// <summary>
         /// The target WWPN is carried as text. No format check is made here.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("target-wwpn")]
+        [global::System.Xml.Serialization.XmlElementAttribute("target-wwpn")]
         public string TargetWwpn {
             get {
                 return this.TargetWwpnField;
@@ -45,7 +48,7 @@ namespace GaldaLor.Filer.StorageInitiator {
         }
     }
     
-    [System.Xml.Serialization.XmlRootAttribute("results")]
+    [global::System.Xml.Serialization.XmlRootAttribute("results")]
     public class StorageInitiatorPathQuiesceResult : ApiResult {
     }
 }

@@ -1,6 +1,6 @@
 namespace GaldaLor.Filer.StorageInitiator
 {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     
     
     /// <summary>
@@ -9,6 +9,9 @@ namespace GaldaLor.Filer.StorageInitiator
     [XmlRoot("storage-initiator-path-resume")]
     public partial class StorageInitiatorPathResume : GaldaLor.NaApi<GaldaLor.Filer.StorageInitiator.StorageInitiatorPathResumeResult>
     {
+        private string InitiatorField;
+        private int? LunNumberField;
+        private string TargetWwpnField;
         /// <summary>
         /// Resume I/O on the paths of the initiator with adapter name.
         /// </summary>

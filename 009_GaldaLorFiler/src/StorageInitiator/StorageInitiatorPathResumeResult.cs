@@ -1,6 +1,6 @@
 namespace GaldaLor.Filer.StorageInitiator
 {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     
     
     /// <remarks/>

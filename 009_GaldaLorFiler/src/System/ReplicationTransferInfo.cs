@@ -4,6 +4,9 @@ namespace GaldaLor.Filer.System {
 
 	[XmlRoot("replication-transfer-info")]
 	public partial class ReplicationTransferInfo : NaSerializable {
+		private Nullable<long> ReplicationAvailableTransfersField;
+		private Nullable<long> ReplicationMaximumTransfersField;
+		private string ReplicationTypeField;
 		/// <summary>
 		/// Nullable, so absent counts stay null; nothing here compares available with maximum.
 		/// </summary>

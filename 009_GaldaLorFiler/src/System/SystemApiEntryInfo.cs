@@ -7,6 +7,8 @@ namespace GaldaLor.Filer.System {
     /// </summary>
     [XmlRoot("system-api-entry-info")]
     public partial class SystemApiEntryInfo : NaSerializable {
+        private SystemApiElementInfo[] ApiElementsField;
+        private String NameField;
 
         /// <summary>
         /// Initializes a new instance of the SystemApiEntryInfo class.

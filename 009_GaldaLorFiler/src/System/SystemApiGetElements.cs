@@ -10,6 +10,7 @@ namespace GaldaLor.Filer.System {
     /// </summary>
     [XmlRoot("system-api-get-elements")]
     public partial class SystemApiGetElements : NaApi<SystemApiGetElementsResult> {
+        private string[] ApiListField;
         
         /// <summary>
         /// The list of API names. A name that does not exist in our API list
@@ -35,6 +36,7 @@ namespace GaldaLor.Filer.System {
     /// </summary>
     [XmlRoot("results")]
     public partial class SystemApiGetElementsResult : ApiResult {
+        private SystemApiEntryInfo[] ApiEntriesField;
         
         /// <summary>
         /// Returned detailed information for individual API names.

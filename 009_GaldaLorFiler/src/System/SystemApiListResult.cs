@@ -2,6 +2,7 @@ namespace GaldaLor.Filer.System {
     
     [global::System.Xml.Serialization.XmlRootAttribute("results")]
     public partial class SystemApiListResult : global::GaldaLor.ApiResult {
+        private SystemApiInfo[] ApisField;
         [global::System.Xml.Serialization.XmlArrayAttribute("apis")]
         [global::System.Xml.Serialization.XmlArrayItemAttribute("system-api-info")]
         public SystemApiInfo[] Apis {

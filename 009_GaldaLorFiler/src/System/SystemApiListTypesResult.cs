@@ -6,6 +6,7 @@ namespace GaldaLor.Filer.System
 	[global::System.Xml.Serialization.XmlRootAttribute("results")]
 	public partial class SystemApiListTypesResult : ApiResult
 	{
+		private GaldaLor.Filer.System.SystemApiTypeEntryInfo[] TypeEntriesField;
 		
 		/// <summary>
 		/// Items are read from system-api-type-entry-info elements inside type-entries. The array

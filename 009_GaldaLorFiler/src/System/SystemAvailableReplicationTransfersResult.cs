@@ -2,6 +2,7 @@ namespace GaldaLor.Filer.System {
     
     [global::System.Xml.Serialization.XmlRootAttribute("results")]
     public partial class SystemAvailableReplicationTransfersResult : global::GaldaLor.ApiResult {
+        private ReplicationTransferInfo[] ReplicationTransferTableField;
         [global::System.Xml.Serialization.XmlArrayAttribute("replication-transfer-table")]
         [global::System.Xml.Serialization.XmlArrayItemAttribute("replication-transfer-info")]
         public ReplicationTransferInfo[] ReplicationTransferTable {

@@ -2,6 +2,7 @@ namespace GaldaLor.Filer.System {
     
     [global::System.Xml.Serialization.XmlRootAttribute("results")]
     public partial class SystemGetInfoResult : global::GaldaLor.ApiResult {
+        private SystemInfo SystemInfoField;
         /// <summary>
         /// system-info contains information about the system.
         /// 

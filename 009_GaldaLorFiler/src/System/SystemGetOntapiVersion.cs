@@ -11,6 +11,8 @@ namespace GaldaLor.Filer.System {
 
 	[XmlRoot("results")]
 	public partial class SystemGetOntapiVersionResult : ApiResult {
+		private Nullable<long> MajorVersionField;
+		private Nullable<long> MinorVersionField;
 		/// <summary>
 		/// Nullable, so a missing version part reads as null.
 		/// </summary>

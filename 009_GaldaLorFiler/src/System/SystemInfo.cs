@@ -7,6 +7,42 @@ namespace GaldaLor.Filer.System {
     /// </summary>
     [XmlRoot("system-info")]
     public partial class SystemInfo : NaSerializable {
+        private String CpuProcessorTypeField;
+        private String CpuRevisionField;
+        private String CpuSerialNumberField;
+        private Nullable<Decimal> MaximumAggregateSizeField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaximumAggregateSizeSpecified;
+        private Nullable<Int64> MaximumFlexibleVolumeCountField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaximumFlexibleVolumeCountSpecified;
+        private Nullable<Decimal> MaximumFlexibleVolumeSizeField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaximumFlexibleVolumeSizeSpecified;
+        private Nullable<Int64> MemorySizeField;
+        private Nullable<Int64> NumberOfProcessorsField;
+        private String PartnerSystemIdField;
+        private String PartnerSystemNameField;
+        private String PartnerSystemSerialNumberField;
+        private String ProdTypeField;
+        private String StorageConfigurationField;
+        private Nullable<Boolean> SupportsRaidArrayField;
+        private String BackplanePartNumberField;
+        private String SystemIdField;
+        private String SystemMachineTypeField;
+        private String SystemModelField;
+        private String SystemNameField;
+        private String SystemRevisionField;
+        private String SystemSerialNumberField;
+        private String VendorIdField;
+        private VmSystemDisks VmSystemDisksField;
+        private VmhostInfo VmhostInfoField;
+        private String BackplaneRevisionField;
+        private String BackplaneSerialNumberField;
+        private Nullable<Int64> BoardSpeedField;
+        private String BoardTypeField;
+        private String ControllerAddressField;
+        private String CpuFirmwareReleaseField;
+        private String CpuMicrocodeVersionField;
+        private String CpuPartNumberField;
+        private String CpuProcessorIdField;
 
         /// <summary>
         /// Initializes a new instance of the SystemInfo class.

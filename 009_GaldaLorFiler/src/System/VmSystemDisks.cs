@@ -7,6 +7,12 @@ namespace GaldaLor.Filer.System {
     /// </summary>
     [global::System.Xml.Serialization.XmlRootAttribute("vm-system-disks")]
     public partial class VmSystemDisks : global::GaldaLor.NaSerializable {
+        private string VmBootdiskAreaNameField;
+        private string VmBootdiskFileNameField;
+        private string VmCorediskAreaNameField;
+        private string VmCorediskFileNameField;
+        private string VmLogdiskAreaNameField;
+        private string VmLogdiskFileNameField;
         /// <summary>
         /// The boot, core and log disks each come as an area name and a file name pair. Inside
         /// GaldaLor.Filer, a bare System resolves to the GaldaLor.Filer.System namespace, which is

@@ -7,6 +7,32 @@ namespace GaldaLor.Filer.System
 	[global::System.Xml.Serialization.XmlRootAttribute("vmhost-info")]
 	public partial class VmhostInfo : NaSerializable
 	{
+		private string VmhostHardwareVendorField;
+		private string VmhostHypervisorField;
+		private string VmhostIpAddressField;
+		private Nullable<decimal> VmhostMemoryField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool VmhostMemorySpecified;
+		private string VmhostModelField;
+		private string VmhostNameField;
+		private string VmhostNetmaskField;
+		private string VmhostProcessorIdField;
+		private string VmhostProcessorTypeField;
+		private string VmhostSoftwareVendorField;
+		private string VmUuidField;
+		private string VmhostUuidField;
+		private string VmhostBiosReleaseDateField;
+		private string VmhostBiosVersionField;
+		private string VmhostBootTimeField;
+		private Nullable<long> VmhostCpuClockRateField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool VmhostCpuClockRateSpecified;
+		private Nullable<long> VmhostCpuCoreCountField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool VmhostCpuCoreCountSpecified;
+		private Nullable<long> VmhostCpuSocketCountField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool VmhostCpuSocketCountSpecified;
+		private Nullable<long> VmhostCpuThreadCountField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool VmhostCpuThreadCountSpecified;
+		private string VmhostErrorField;
+		private string VmhostGatewayField;
 		
 		/// <summary>
 		/// vm-uuid and vmhost-uuid are distinct elements. Keep them in separate properties.

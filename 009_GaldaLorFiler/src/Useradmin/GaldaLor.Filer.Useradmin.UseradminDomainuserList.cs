@@ -1,5 +1,5 @@
 namespace GaldaLor.Filer.Useradmin {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     using GaldaLor;
     
     
@@ -8,15 +8,16 @@ namespace GaldaLor.Filer.Useradmin {
     /// </para>
     /// <para>Required input: <param name="group-name"></para>
     /// </summary>
-    [System.Xml.Serialization.XmlRoot("useradmin-domainuser-list")]
+    [global::System.Xml.Serialization.XmlRoot("useradmin-domainuser-list")]
     public partial class UseradminDomainuserList : GaldaLor.NaApi<GaldaLor.Filer.Useradmin.UseradminDomainuserListResult> {
+        private string GroupNameField;
         
         
         /// <summary>
         /// The only input, required per the summary. The class does not validate it, so a null or
         /// empty group name is accepted as is.
         /// </summary>
-        [System.Xml.Serialization.XmlElement("group-name")]
+        [global::System.Xml.Serialization.XmlElement("group-name")]
         public string GroupName {
             get {
                 return this.GroupNameField;
@@ -27,16 +28,17 @@ namespace GaldaLor.Filer.Useradmin {
         }
     }
     
-    [System.Xml.Serialization.XmlRoot("results")]
+    [global::System.Xml.Serialization.XmlRoot("results")]
     public partial class UseradminDomainuserListResult : GaldaLor.ApiResult {
+        private string[] UserIdentifiersField;
         
         
         /// <summary>
         /// Each string is the text of one &lt;sid&gt; element inside &lt;user-identifiers&gt;, and
         /// the array keeps reply order.
         /// </summary>
-        [System.Xml.Serialization.XmlArray("user-identifiers")]
-        [System.Xml.Serialization.XmlArrayItem("sid")]
+        [global::System.Xml.Serialization.XmlArray("user-identifiers")]
+        [global::System.Xml.Serialization.XmlArrayItem("sid")]
         public string[] UserIdentifiers {
             get {
                 return this.UserIdentifiersField;

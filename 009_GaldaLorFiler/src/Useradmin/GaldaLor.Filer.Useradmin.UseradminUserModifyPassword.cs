@@ -1,5 +1,5 @@
 namespace GaldaLor.Filer.Useradmin {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     using GaldaLor;
     
     
@@ -7,15 +7,18 @@ namespace GaldaLor.Filer.Useradmin {
     /// <para>Required input: <param name="user-name"></para>
     /// <para>Possible input: <param name="old-password">, <param name="new-password"></para>
     /// </summary>
-    [System.Xml.Serialization.XmlRoot("useradmin-user-modify-password")]
+    [global::System.Xml.Serialization.XmlRoot("useradmin-user-modify-password")]
     public partial class UseradminUserModifyPassword : GaldaLor.NaApi<GaldaLor.Filer.Useradmin.UseradminUserModifyPasswordResult> {
+        private string NewPasswordField;
+        private string OldPasswordField;
+        private string UserNameField;
         
         
         /// <summary>
         /// NewPassword and OldPassword are optional per the summary and are stored as plain
         /// strings. The setters keep whatever is assigned, including null or empty.
         /// </summary>
-        [System.Xml.Serialization.XmlElement("new-password")]
+        [global::System.Xml.Serialization.XmlElement("new-password")]
         public string NewPassword {
             get {
                 return this.NewPasswordField;
@@ -25,7 +28,7 @@ namespace GaldaLor.Filer.Useradmin {
             }
         }
         
-        [System.Xml.Serialization.XmlElement("old-password")]
+        [global::System.Xml.Serialization.XmlElement("old-password")]
         public string OldPassword {
             get {
                 return this.OldPasswordField;
@@ -38,7 +41,7 @@ namespace GaldaLor.Filer.Useradmin {
         /// <summary>
         /// The one required input. No check in this class rejects a null or empty name.
         /// </summary>
-        [System.Xml.Serialization.XmlElement("user-name")]
+        [global::System.Xml.Serialization.XmlElement("user-name")]
         public string UserName {
             get {
                 return this.UserNameField;
@@ -49,7 +52,7 @@ namespace GaldaLor.Filer.Useradmin {
         }
     }
     
-    [System.Xml.Serialization.XmlRoot("results")]
+    [global::System.Xml.Serialization.XmlRoot("results")]
     public partial class UseradminUserModifyPasswordResult : GaldaLor.ApiResult {
     }
 }

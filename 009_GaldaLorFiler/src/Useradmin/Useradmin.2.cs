@@ -1,11 +1,11 @@
 #pragma warning disable 1591
 
 namespace GaldaLor.Filer.Useradmin {
-    using System.Xml.Serialization;
-    using System;
+    using global::System.Xml.Serialization;
+    using global::System;
     
     
-    [System.Xml.Serialization.XmlRootAttribute("useradmin-role-info")]
+    [global::System.Xml.Serialization.XmlRootAttribute("useradmin-role-info")]
     public partial class UseradminRoleInfo : GaldaLor.NaSerializable {
         
         /// <summary>
@@ -21,8 +21,8 @@ namespace GaldaLor.Filer.Useradmin {
         /// Wrapper &lt;allowed-capabilities&gt; holds one &lt;useradmin-capability-info&gt; per
         /// capability. A role without the wrapper leaves this null.
         /// </summary>
-        [System.Xml.Serialization.XmlArrayItemAttribute("useradmin-capability-info")]
-        [System.Xml.Serialization.XmlArrayAttribute("allowed-capabilities")]
+        [global::System.Xml.Serialization.XmlArrayItemAttribute("useradmin-capability-info")]
+        [global::System.Xml.Serialization.XmlArrayAttribute("allowed-capabilities")]
         public UseradminCapabilityInfo[] AllowedCapabilities {
             get {
                 return this.AllowedCapabilitiesField;
@@ -32,7 +32,7 @@ namespace GaldaLor.Filer.Useradmin {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("comment")]
+        [global::System.Xml.Serialization.XmlElementAttribute("comment")]
         public string Comment {
             get {
                 return this.CommentField;
@@ -42,7 +42,7 @@ namespace GaldaLor.Filer.Useradmin {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("name")]
+        [global::System.Xml.Serialization.XmlElementAttribute("name")]
         public string Name {
             get {
                 return this.NameField;
@@ -53,7 +53,7 @@ namespace GaldaLor.Filer.Useradmin {
         }
     }
     
-    [System.Xml.Serialization.XmlRootAttribute("useradmin-role-add")]
+    [global::System.Xml.Serialization.XmlRootAttribute("useradmin-role-add")]
     public partial class UseradminRoleAdd : GaldaLor.NaApi<UseradminRoleAddResult> {
         
         /// <summary>
@@ -62,7 +62,7 @@ namespace GaldaLor.Filer.Useradmin {
         /// </summary>
         private UseradminRoleInfo UseradminRoleField;
 
-        [System.Xml.Serialization.XmlElementAttribute("useradmin-role")]
+        [global::System.Xml.Serialization.XmlElementAttribute("useradmin-role")]
         public UseradminRoleInfo UseradminRole {
             get {
                 return this.UseradminRoleField;
@@ -76,11 +76,11 @@ namespace GaldaLor.Filer.Useradmin {
     /// <summary>
     /// Empty reply. It is not partial, so fields must be added here.
     /// </summary>
-    [System.Xml.Serialization.XmlRootAttribute("results")]
+    [global::System.Xml.Serialization.XmlRootAttribute("results")]
     public class UseradminRoleAddResult : GaldaLor.ApiResult {
     }
     
-    [System.Xml.Serialization.XmlRootAttribute("useradmin-group-list")]
+    [global::System.Xml.Serialization.XmlRootAttribute("useradmin-group-list")]
     public partial class UseradminGroupList : GaldaLor.NaApi<UseradminGroupListResult> {
         
         /// <summary>
@@ -92,7 +92,7 @@ namespace GaldaLor.Filer.Useradmin {
         
         private bool VerboseSpecified;
 
-        [System.Xml.Serialization.XmlElementAttribute("group-name")]
+        [global::System.Xml.Serialization.XmlElementAttribute("group-name")]
         public string GroupName {
             get {
                 return this.GroupNameField;
@@ -102,7 +102,7 @@ namespace GaldaLor.Filer.Useradmin {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("verbose")]
+        [global::System.Xml.Serialization.XmlElementAttribute("verbose")]
         public bool? Verbose {
             get {
                 return this.VerboseField;
@@ -115,7 +115,7 @@ namespace GaldaLor.Filer.Useradmin {
         }
     }
     
-    [System.Xml.Serialization.XmlRootAttribute("results")]
+    [global::System.Xml.Serialization.XmlRootAttribute("results")]
     public partial class UseradminGroupListResult : GaldaLor.ApiResult {
         
         /// <summary>
@@ -123,8 +123,8 @@ namespace GaldaLor.Filer.Useradmin {
         /// </summary>
         private UseradminGroupInfo[] UseradminGroupsField;
 
-        [System.Xml.Serialization.XmlArrayAttribute("useradmin-groups")]
-        [System.Xml.Serialization.XmlArrayItemAttribute("useradmin-group-info")]
+        [global::System.Xml.Serialization.XmlArrayAttribute("useradmin-groups")]
+        [global::System.Xml.Serialization.XmlArrayItemAttribute("useradmin-group-info")]
         public UseradminGroupInfo[] UseradminGroups {
             get {
                 return this.UseradminGroupsField;

@@ -7,6 +7,8 @@ namespace GaldaLor.Filer.Useradmin
 	[XmlRoot("useradmin-group-modify")]
 	public partial class UseradminGroupModify : NaApi<UseradminGroupModifyResult>
 	{
+		private string NewGroupNameField;
+		private UseradminGroupInfo UseradminGroupField;
 		/// <summary>
 		/// Sent as its own element beside the useradmin-group description.
 		/// </summary>

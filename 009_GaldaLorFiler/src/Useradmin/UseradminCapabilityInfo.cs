@@ -9,6 +9,7 @@ namespace GaldaLor.Filer.Useradmin
 	[XmlRoot("useradmin-capability-info")]
 	public partial class UseradminCapabilityInfo : NaSerializable
 	{
+		private string NameField;
 	
 		/// <summary>
 		///   Capability name Type: String <br />

@@ -1,6 +1,6 @@
 namespace GaldaLor.Filer.Useradmin
 {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     
     
     /// <summary>
@@ -9,6 +9,8 @@ namespace GaldaLor.Filer.Useradmin
     [XmlRoot("useradmin-domainuser-delete")]
     public partial class UseradminDomainuserDelete : GaldaLor.NaApi<GaldaLor.Filer.Useradmin.UseradminDomainuserDeleteResult>
     {
+        private string UserIdentifierField;
+        private GaldaLor.Filer.Useradmin.UseradminGroupInfo[] UseradminGroupsField;
         /// <summary>
         /// The name of the user.
         /// </summary>

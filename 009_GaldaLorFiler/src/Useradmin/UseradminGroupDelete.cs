@@ -1,6 +1,6 @@
 namespace GaldaLor.Filer.Useradmin
 {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     
     
     /// <summary>
@@ -9,6 +9,7 @@ namespace GaldaLor.Filer.Useradmin
     [XmlRoot("useradmin-group-delete")]
     public partial class UseradminGroupDelete : GaldaLor.NaApi<GaldaLor.Filer.Useradmin.UseradminGroupDeleteResult>
     {
+        private string GroupNameField;
         /// <summary>
         /// The name of the group
         /// </summary>

@@ -1,18 +1,23 @@
 namespace GaldaLor.Filer.Useradmin {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     using GaldaLor;
     
     
-    [System.Xml.Serialization.XmlRootAttribute("useradmin-group-info")]
+    [global::System.Xml.Serialization.XmlRootAttribute("useradmin-group-info")]
     public partial class UseradminGroupInfo : NaSerializable {
+        private UseradminCapabilityInfo[] AllowedCapabilitiesField;
+        private string CommentField;
+        private string NameField;
+        private string RidField;
+        private UseradminRoleInfo[] UseradminRolesField;
         
         /// <summary>
         /// Capabilities and roles are wrapped lists: allowed-capabilities holds
         /// useradmin-capability-info items, and useradmin-roles holds useradmin-role-info items. An
         /// absent wrapper leaves the array null, not empty.
         /// </summary>
-        [System.Xml.Serialization.XmlArrayAttribute("allowed-capabilities")]
-        [System.Xml.Serialization.XmlArrayItemAttribute("useradmin-capability-info")]
+        [global::System.Xml.Serialization.XmlArrayAttribute("allowed-capabilities")]
+        [global::System.Xml.Serialization.XmlArrayItemAttribute("useradmin-capability-info")]
         public UseradminCapabilityInfo[] AllowedCapabilities {
             get {
                 return this.AllowedCapabilitiesField;
@@ -22,7 +27,7 @@ namespace GaldaLor.Filer.Useradmin {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("comment")]
+        [global::System.Xml.Serialization.XmlElementAttribute("comment")]
         public string Comment {
             get {
                 return this.CommentField;
@@ -32,7 +37,7 @@ namespace GaldaLor.Filer.Useradmin {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("name")]
+        [global::System.Xml.Serialization.XmlElementAttribute("name")]
         public string Name {
             get {
                 return this.NameField;
@@ -45,7 +50,7 @@ namespace GaldaLor.Filer.Useradmin {
         /// <summary>
         /// Rid is kept as a string, so it is passed through as text with no numeric parsing.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("rid")]
+        [global::System.Xml.Serialization.XmlElementAttribute("rid")]
         public string Rid {
             get {
                 return this.RidField;
@@ -55,8 +60,8 @@ namespace GaldaLor.Filer.Useradmin {
             }
         }
         
-        [System.Xml.Serialization.XmlArrayAttribute("useradmin-roles")]
-        [System.Xml.Serialization.XmlArrayItemAttribute("useradmin-role-info")]
+        [global::System.Xml.Serialization.XmlArrayAttribute("useradmin-roles")]
+        [global::System.Xml.Serialization.XmlArrayItemAttribute("useradmin-role-info")]
         public UseradminRoleInfo[] UseradminRoles {
             get {
                 return this.UseradminRolesField;

@@ -12,6 +12,7 @@ namespace GaldaLor.Filer.Useradmin
     [XmlRoot("useradmin-role-list")]
     public partial class UseradminRoleList : NaApi<UseradminRoleListResult>
     {
+        private string RoleNameField;
         /// <summary>
         /// The role name that is used to filter the role information that should be returned.
         /// </summary>
@@ -29,6 +30,7 @@ namespace GaldaLor.Filer.Useradmin
     [XmlRoot("results")]
     public partial class UseradminRoleListResult : ApiResult
     {
+        private UseradminRoleInfo[] UseradminRolesField;
         /// <summary>
         /// The list of roles matching the given role name.
         /// </summary>

@@ -1,16 +1,17 @@
 namespace GaldaLor.Filer.Useradmin {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     using GaldaLor;
     
     
-    [System.Xml.Serialization.XmlRootAttribute("useradmin-role-modify")]
+    [global::System.Xml.Serialization.XmlRootAttribute("useradmin-role-modify")]
     public partial class UseradminRoleModify : NaApi<UseradminRoleModifyResult> {
+        private UseradminRoleInfo UseradminRoleField;
         
         /// <summary>
         /// The whole role record is sent as one nested useradmin-role element. A null role omits it
         /// entirely.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("useradmin-role")]
+        [global::System.Xml.Serialization.XmlElementAttribute("useradmin-role")]
         public UseradminRoleInfo UseradminRole {
             get {
                 return this.UseradminRoleField;
@@ -21,7 +22,7 @@ namespace GaldaLor.Filer.Useradmin {
         }
     }
     
-    [System.Xml.Serialization.XmlRootAttribute("results")]
+    [global::System.Xml.Serialization.XmlRootAttribute("results")]
     public class UseradminRoleModifyResult : ApiResult {
     }
 }

@@ -1,16 +1,18 @@
 namespace GaldaLor.Filer.Useradmin {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     using GaldaLor;
     
     
-    [System.Xml.Serialization.XmlRootAttribute("useradmin-user-add")]
+    [global::System.Xml.Serialization.XmlRootAttribute("useradmin-user-add")]
     public partial class UseradminUserAdd : NaApi<UseradminUserAddResult> {
+        private string PasswordField;
+        private UseradminUserInfo UseradminUserField;
         
         /// <summary>
         /// The password travels as its own plain-text element beside useradmin-user, not nested
         /// inside it.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("password")]
+        [global::System.Xml.Serialization.XmlElementAttribute("password")]
         public string Password {
             get {
                 return this.PasswordField;
@@ -20,7 +22,7 @@ namespace GaldaLor.Filer.Useradmin {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("useradmin-user")]
+        [global::System.Xml.Serialization.XmlElementAttribute("useradmin-user")]
         public UseradminUserInfo UseradminUser {
             get {
                 return this.UseradminUserField;
@@ -31,7 +33,7 @@ namespace GaldaLor.Filer.Useradmin {
         }
     }
     
-    [System.Xml.Serialization.XmlRootAttribute("results")]
+    [global::System.Xml.Serialization.XmlRootAttribute("results")]
     public class UseradminUserAddResult : ApiResult {
     }
 }

@@ -1,16 +1,17 @@
 namespace GaldaLor.Filer.Useradmin {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     using GaldaLor;
     
     
-    [System.Xml.Serialization.XmlRootAttribute("useradmin-user-delete")]
+    [global::System.Xml.Serialization.XmlRootAttribute("useradmin-user-delete")]
     public partial class UseradminUserDelete : NaApi<UseradminUserDeleteResult> {
+        private string UserNameField;
         
         /// <summary>
         /// Only user-name is sent. A null name drops the element, so the request then names no
         /// user.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("user-name")]
+        [global::System.Xml.Serialization.XmlElementAttribute("user-name")]
         public string UserName {
             get {
                 return this.UserNameField;
@@ -21,7 +22,7 @@ namespace GaldaLor.Filer.Useradmin {
         }
     }
     
-    [System.Xml.Serialization.XmlRootAttribute("results")]
+    [global::System.Xml.Serialization.XmlRootAttribute("results")]
     public class UseradminUserDeleteResult : ApiResult {
     }
 }

@@ -8,6 +8,17 @@ namespace GaldaLor.Filer.Useradmin {
     /// </summary>
     [global::System.Xml.Serialization.XmlRootAttribute("useradmin-user-info")]
     public partial class UseradminUserInfo : global::GaldaLor.NaSerializable {
+        private string StatusField;
+        private UseradminGroupInfo[] UseradminGroupsField;
+        private UseradminCapabilityInfo[] AllowedCapabilitiesField;
+        private string CommentField;
+        private string FullNameField;
+        private string NameField;
+        private long? PasswordMaximumAgeField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool PasswordMaximumAgeSpecified;
+        private long? PasswordMinimumAgeField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool PasswordMinimumAgeSpecified;
+        private string RidField;
         /// <summary>
         /// Capability entries are read from the allowed-capabilities wrapper, one
         /// useradmin-capability-info each. The array is null when the wrapper is missing.

@@ -15,6 +15,7 @@ namespace GaldaLor.Filer.Useradmin {
     /// </summary>
     [global::System.Xml.Serialization.XmlRootAttribute("useradmin-user-modify")]
     public partial class UseradminUserModify : global::GaldaLor.NaApi<global::GaldaLor.Filer.Useradmin.UseradminUserModifyResult> {
+        private UseradminUserInfo UseradminUserField;
         /// <summary>
         /// Serialized under the element name useradmin-user but typed as the full
         /// UseradminUserInfo. The result type declares no fields, so the modified user is not

@@ -1,6 +1,6 @@
 namespace GaldaLor.Filer.Vfiler
 {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     
     
     /// <summary>
@@ -9,6 +9,8 @@ namespace GaldaLor.Filer.Vfiler
     [XmlRoot("dns-info")]
     public partial class DnsInfo : GaldaLor.NaSerializable
     {
+        private string DnsDomainNameField;
+        private GaldaLor.Filer.Vfiler.ServerAddress[] DnsServersField;
         /// <summary>
         /// The name of the Domain in which this filer exists.
         /// </summary>

@@ -4,6 +4,7 @@ namespace GaldaLor.Filer.Vfiler
     [XmlRoot("dnsserver-info")]
     public partial class DnsserverInfo : NaSerializable
     {
+        private string IpaddressField;
         /// <summary>
         /// IP address of DNS Service.
         /// </summary>

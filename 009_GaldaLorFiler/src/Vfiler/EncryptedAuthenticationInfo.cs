@@ -7,6 +7,8 @@ namespace GaldaLor.Filer.Vfiler {
     /// </summary>
     [XmlRoot("encrypted-authentication-info")]
     public partial class EncryptedAuthenticationInfo : NaSerializable {
+        private string PasswordField;
+        private string UsernameField;
         
         /// <summary>
         /// The 

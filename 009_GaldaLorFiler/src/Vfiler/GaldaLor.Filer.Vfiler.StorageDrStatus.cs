@@ -1,16 +1,18 @@
 namespace GaldaLor.Filer.Vfiler {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     
     
-    [System.Xml.Serialization.XmlRoot("storage-dr-status")]
+    [global::System.Xml.Serialization.XmlRoot("storage-dr-status")]
     public partial class StorageDrStatus : GaldaLor.NaSerializable {
+        private string StatusField;
+        private string StoragePathField;
         
         
         /// <summary>
         /// Status and StoragePath are both free strings. Nothing here ties a status value to a
         /// fixed set.
         /// </summary>
-        [System.Xml.Serialization.XmlElement("status")]
+        [global::System.Xml.Serialization.XmlElement("status")]
         public string Status {
             get {
                 return this.StatusField;
@@ -20,7 +22,7 @@ namespace GaldaLor.Filer.Vfiler {
             }
         }
         
-        [System.Xml.Serialization.XmlElement("storage-path")]
+        [global::System.Xml.Serialization.XmlElement("storage-path")]
         public string StoragePath {
             get {
                 return this.StoragePathField;

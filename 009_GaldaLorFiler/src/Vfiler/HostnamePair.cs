@@ -6,6 +6,8 @@ namespace GaldaLor.Filer.Vfiler
 	[XmlRoot("hostname-pair")]
 	public partial class HostnamePair : NaSerializable
 	{
+		private string AlternateDestinationField;
+		private string AlternateSourceField;
 	
 		/// <summary>
 		///   Changed to a new name if there is a conflict. Type: HostName <br />

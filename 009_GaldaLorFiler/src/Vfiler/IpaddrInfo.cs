@@ -7,6 +7,9 @@ namespace GaldaLor.Filer.Vfiler
 	[XmlRoot("ipaddr-info")]
 	public partial class IpaddrInfo : NaSerializable
 	{
+		private string InterfaceField;
+		private string IpAddressField;
+		private string NetmaskField;
 		/// <summary>
 		/// Interface, address and netmask are plain strings. Nothing here parses or checks their
 		/// format.

@@ -7,6 +7,9 @@ namespace GaldaLor.Filer.Vfiler {
     /// </summary>
     [XmlRoot("ipbinding-info")]
     public partial class IpbindingInfo : NaSerializable {
+        private String InterfaceField;
+        private String IpaddressField;
+        private String NetmaskField;
 
         /// <summary>
         /// Initializes a new instance of the IpbindingInfo class.

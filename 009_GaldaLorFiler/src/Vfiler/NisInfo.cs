@@ -7,6 +7,8 @@ namespace GaldaLor.Filer.Vfiler {
     /// </summary>
     [XmlRoot("nis-info")]
     public partial class NisInfo : NaSerializable {
+        private String NisDomainNameField;
+        private ServerAddress[] NisServersField;
 
         /// <summary>
         /// Initializes a new instance of the NisInfo class.

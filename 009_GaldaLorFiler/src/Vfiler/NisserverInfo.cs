@@ -7,6 +7,7 @@ namespace GaldaLor.Filer.Vfiler
 	[XmlRoot("nisserver-info")]
 	public partial class NisserverInfo : NaSerializable
 	{
+		private string IpaddressField;
 	
 		/// <summary>
 		///   ipaddress of the IPv4 or IPv6 nis servers. Type: IpAddress <br />

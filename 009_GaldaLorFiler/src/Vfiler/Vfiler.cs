@@ -1,11 +1,11 @@
 #pragma warning disable 1591
 
 namespace GaldaLor.Filer.Vfiler {
-    using System.Xml.Serialization;
-    using System;
+    using global::System.Xml.Serialization;
+    using global::System;
     
     
-    [System.Xml.Serialization.XmlRootAttribute("vfiler-remove-ipaddress")]
+    [global::System.Xml.Serialization.XmlRootAttribute("vfiler-remove-ipaddress")]
     public partial class VfilerRemoveIpaddress : GaldaLor.NaApi<VfilerRemoveIpaddressResult> {
         
         /// <summary>
@@ -16,7 +16,7 @@ namespace GaldaLor.Filer.Vfiler {
         
         private string VfilerField;
 
-        [System.Xml.Serialization.XmlElementAttribute("ipaddress")]
+        [global::System.Xml.Serialization.XmlElementAttribute("ipaddress")]
         public string Ipaddress {
             get {
                 return this.IpaddressField;
@@ -26,7 +26,7 @@ namespace GaldaLor.Filer.Vfiler {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("vfiler")]
+        [global::System.Xml.Serialization.XmlElementAttribute("vfiler")]
         public string Vfiler {
             get {
                 return this.VfilerField;
@@ -41,11 +41,11 @@ namespace GaldaLor.Filer.Vfiler {
     /// Not partial and empty, so the reply carries nothing beyond ApiResult. Any reply field must
     /// be added in this declaration.
     /// </summary>
-    [System.Xml.Serialization.XmlRootAttribute("results")]
+    [global::System.Xml.Serialization.XmlRootAttribute("results")]
     public class VfilerRemoveIpaddressResult : GaldaLor.ApiResult {
     }
     
-    [System.Xml.Serialization.XmlRootAttribute("vfiler-dr-configure")]
+    [global::System.Xml.Serialization.XmlRootAttribute("vfiler-dr-configure")]
     public partial class VfilerDrConfigure : GaldaLor.NaApi<VfilerDrConfigureResult> {
         
         /// <summary>
@@ -88,8 +88,8 @@ namespace GaldaLor.Filer.Vfiler {
         /// XML names are case-sensitive, so the upper-case "DNS" prefix must stay as written to
         /// match.
         /// </summary>
-        [System.Xml.Serialization.XmlArrayItemAttribute("ip-address")]
-        [System.Xml.Serialization.XmlArrayAttribute("DNS-server-ipaddrs")]
+        [global::System.Xml.Serialization.XmlArrayItemAttribute("ip-address")]
+        [global::System.Xml.Serialization.XmlArrayAttribute("DNS-server-ipaddrs")]
         public string[] DNSServerIpaddrs {
             get {
                 return this.DNSServerIpaddrsField;
@@ -102,8 +102,8 @@ namespace GaldaLor.Filer.Vfiler {
         /// <summary>
         /// The upper-case "NIS" prefix is likewise part of the exact element name.
         /// </summary>
-        [System.Xml.Serialization.XmlArrayItemAttribute("ip-address")]
-        [System.Xml.Serialization.XmlArrayAttribute("NIS-server-ipaddrs")]
+        [global::System.Xml.Serialization.XmlArrayItemAttribute("ip-address")]
+        [global::System.Xml.Serialization.XmlArrayAttribute("NIS-server-ipaddrs")]
         public string[] NISServerIpaddrs {
             get {
                 return this.NISServerIpaddrsField;
@@ -113,7 +113,7 @@ namespace GaldaLor.Filer.Vfiler {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("alternate-src-dst")]
+        [global::System.Xml.Serialization.XmlElementAttribute("alternate-src-dst")]
         public HostnamePair AlternateSrcDst {
             get {
                 return this.AlternateSrcDstField;
@@ -127,8 +127,8 @@ namespace GaldaLor.Filer.Vfiler {
         /// Entries are written as
         /// &lt;ipaddrs&gt;&lt;ipaddr-info&gt;…&lt;/ipaddr-info&gt;&lt;/ipaddrs&gt; in array order.
         /// </summary>
-        [System.Xml.Serialization.XmlArrayAttribute("ipaddrs")]
-        [System.Xml.Serialization.XmlArrayItemAttribute("ipaddr-info")]
+        [global::System.Xml.Serialization.XmlArrayAttribute("ipaddrs")]
+        [global::System.Xml.Serialization.XmlArrayItemAttribute("ipaddr-info")]
         public IpaddrInfo[] Ipaddrs {
             get {
                 return this.IpaddrsField;
@@ -138,7 +138,7 @@ namespace GaldaLor.Filer.Vfiler {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("is-synchronous")]
+        [global::System.Xml.Serialization.XmlElementAttribute("is-synchronous")]
         public bool? IsSynchronous {
             get {
                 return this.IsSynchronousField;
@@ -148,7 +148,7 @@ namespace GaldaLor.Filer.Vfiler {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("remote-authentication-info")]
+        [global::System.Xml.Serialization.XmlElementAttribute("remote-authentication-info")]
         public AuthenticationInfo RemoteAuthenticationInfo {
             get {
                 return this.RemoteAuthenticationInfoField;
@@ -158,7 +158,7 @@ namespace GaldaLor.Filer.Vfiler {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("remote-encrypted-authentication-info")]
+        [global::System.Xml.Serialization.XmlElementAttribute("remote-encrypted-authentication-info")]
         public EncryptedAuthenticationInfo RemoteEncryptedAuthenticationInfo {
             get {
                 return this.RemoteEncryptedAuthenticationInfoField;
@@ -168,7 +168,7 @@ namespace GaldaLor.Filer.Vfiler {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("remote-vfiler-location")]
+        [global::System.Xml.Serialization.XmlElementAttribute("remote-vfiler-location")]
         public VfilerLocation RemoteVfilerLocation {
             get {
                 return this.RemoteVfilerLocationField;
@@ -178,7 +178,7 @@ namespace GaldaLor.Filer.Vfiler {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("snapmirror-not-initialize")]
+        [global::System.Xml.Serialization.XmlElementAttribute("snapmirror-not-initialize")]
         public bool? SnapmirrorNotInitialize {
             get {
                 return this.SnapmirrorNotInitializeField;
@@ -190,7 +190,7 @@ namespace GaldaLor.Filer.Vfiler {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("use-secure-command-channel")]
+        [global::System.Xml.Serialization.XmlElementAttribute("use-secure-command-channel")]
         public bool? UseSecureCommandChannel {
             get {
                 return this.UseSecureCommandChannelField;
@@ -205,11 +205,11 @@ namespace GaldaLor.Filer.Vfiler {
     /// <summary>
     /// Empty reply type. It is not partial, so new reply fields go in this declaration.
     /// </summary>
-    [System.Xml.Serialization.XmlRootAttribute("results")]
+    [global::System.Xml.Serialization.XmlRootAttribute("results")]
     public class VfilerDrConfigureResult : GaldaLor.ApiResult {
     }
     
-    [System.Xml.Serialization.XmlRootAttribute("vfiler-dr-activate")]
+    [global::System.Xml.Serialization.XmlRootAttribute("vfiler-dr-activate")]
     public partial class VfilerDrActivate : GaldaLor.NaApi<VfilerDrActivateResult> {
         
         /// <summary>
@@ -217,7 +217,7 @@ namespace GaldaLor.Filer.Vfiler {
         /// </summary>
         private VfilerLocation RemoteVfilerLocationField;
 
-        [System.Xml.Serialization.XmlElementAttribute("remote-vfiler-location")]
+        [global::System.Xml.Serialization.XmlElementAttribute("remote-vfiler-location")]
         public VfilerLocation RemoteVfilerLocation {
             get {
                 return this.RemoteVfilerLocationField;
@@ -228,7 +228,7 @@ namespace GaldaLor.Filer.Vfiler {
         }
     }
     
-    [System.Xml.Serialization.XmlRootAttribute("results")]
+    [global::System.Xml.Serialization.XmlRootAttribute("results")]
     public class VfilerDrActivateResult : GaldaLor.ApiResult {
     }
 }

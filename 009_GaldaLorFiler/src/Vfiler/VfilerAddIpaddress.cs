@@ -1,16 +1,18 @@
 namespace GaldaLor.Filer.Vfiler {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     using GaldaLor;
     
     
-    [System.Xml.Serialization.XmlRootAttribute("vfiler-add-ipaddress")]
+    [global::System.Xml.Serialization.XmlRootAttribute("vfiler-add-ipaddress")]
     public partial class VfilerAddIpaddress : NaApi<VfilerAddIpaddressResult> {
+        private string IpaddressField;
+        private string VfilerField;
         
         /// <summary>
         /// Both values are plain strings. This setter passes the address text through as given,
         /// with no parsing or validation.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("ipaddress")]
+        [global::System.Xml.Serialization.XmlElementAttribute("ipaddress")]
         public string Ipaddress {
             get {
                 return this.IpaddressField;
@@ -20,7 +22,7 @@ namespace GaldaLor.Filer.Vfiler {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("vfiler")]
+        [global::System.Xml.Serialization.XmlElementAttribute("vfiler")]
         public string Vfiler {
             get {
                 return this.VfilerField;
@@ -31,7 +33,7 @@ namespace GaldaLor.Filer.Vfiler {
         }
     }
     
-    [System.Xml.Serialization.XmlRootAttribute("results")]
+    [global::System.Xml.Serialization.XmlRootAttribute("results")]
     public class VfilerAddIpaddressResult : ApiResult {
     }
 }

@@ -12,6 +12,8 @@ namespace GaldaLor.Filer.Vfiler
     [XmlRoot("vfiler-add-storage")]
     public partial class VfilerAddStorage : NaApi<VfilerAddStorageResult>
     {
+        private string StoragePathField;
+        private string VfilerField;
         /// <summary>
         /// Full path of the storage resource (at the vFiler context) to be added to the vFiler unit. This includes all files and directories of the storage resource. 
         /// </summary>

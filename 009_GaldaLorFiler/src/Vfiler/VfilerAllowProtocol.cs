@@ -4,6 +4,8 @@ namespace GaldaLor.Filer.Vfiler {
 
 	[XmlRoot("vfiler-allow-protocol")]
 	public partial class VfilerAllowProtocol : NaApi<VfilerAllowProtocolResult> {
+		private string ProtocolField;
+		private string VfilerField;
 		/// <summary>
 		/// Free text; no check against a list of protocol names is made here.
 		/// </summary>

@@ -88,6 +88,10 @@ namespace GaldaLor.Filer.Vfiler {
     /// </param>
     [global::System.Xml.Serialization.XmlRootAttribute("vfiler-dr-delete")]
     public partial class VfilerDrDelete : global::GaldaLor.NaApi<global::GaldaLor.Filer.Vfiler.VfilerDrDeleteResult> {
+        private bool? IsForcedField;
+        private VfilerLocation RemoteVfilerLocationField;
+        private bool? UseSecureCommandChannelField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool UseSecureCommandChannelSpecified;
         /// <summary>
         /// When true, the remote filer is not contacted. The operator then has to clean up the
         /// remote vfiler by hand. A forced delete must not be started from both the source and the

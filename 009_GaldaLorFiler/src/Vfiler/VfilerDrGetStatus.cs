@@ -1,6 +1,6 @@
 namespace GaldaLor.Filer.Vfiler
 {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     
     
     /// <summary>
@@ -9,6 +9,7 @@ namespace GaldaLor.Filer.Vfiler
     [XmlRoot("vfiler-dr-get-status")]
     public partial class VfilerDrGetStatus : GaldaLor.NaApi<GaldaLor.Filer.Vfiler.VfilerDrGetStatusResult>
     {
+        private GaldaLor.Filer.Vfiler.VfilerLocation RemoteVfilerLocationField;
         /// <summary>
         /// The location of the remote vFiler unit.
         /// </summary>

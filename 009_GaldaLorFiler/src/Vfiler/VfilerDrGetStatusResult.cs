@@ -1,12 +1,13 @@
 namespace GaldaLor.Filer.Vfiler
 {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     
     
     /// <remarks/>
     [XmlRoot("results")]
     public partial class VfilerDrGetStatusResult : GaldaLor.ApiResult
     {
+        private GaldaLor.Filer.Vfiler.StorageDrStatus[] DrStatusField;
         /// <summary>
         /// DR relationship status for the vFiler unit
         /// </summary>

@@ -4,6 +4,13 @@ namespace GaldaLor.Filer.Vfiler {
 
 	[XmlRoot("vfiler-dr-resync")]
 	public partial class VfilerDrResync : NaApi<VfilerDrResyncResult> {
+		private HostnamePair AlternateSrcDstField;
+		private Nullable<bool> IsSynchronousField;
+		private AuthenticationInfo RemoteAuthenticationInfoField;
+		private EncryptedAuthenticationInfo RemoteEncryptedAuthenticationInfoField;
+		private VfilerLocation RemoteVfilerLocationField;
+		private Nullable<bool> UseSecureCommandChannelField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool UseSecureCommandChannelSpecified;
 		/// <summary>
 		/// Nested pair of host names, written as one alternate-src-dst element when not null.
 		/// </summary>

@@ -11,6 +11,7 @@ namespace GaldaLor.Filer.Vfiler
 	[XmlRoot("vfiler-get-allowed-protocols")]
 	public partial class VfilerGetAllowedProtocols : NaApi<VfilerGetAllowedProtocolsResult>
 	{
+		private string VfilerField;
 	
 		/// <summary>
 		///   Name of the vFiler unit Type: VfilerName <br />
@@ -34,6 +35,7 @@ namespace GaldaLor.Filer.Vfiler
 	[XmlRoot("results")]
 	public partial class VfilerGetAllowedProtocolsResult : ApiResult
 	{
+		private ProtocolInfo[] AllowedProtocolsField;
 	
 		/// <summary>
 		///   List of allowed protocols Type: ProtocolInfo <br />

@@ -7,6 +7,7 @@ namespace GaldaLor.Filer.Vfiler
     [XmlRoot("vfiler-get-status")]
     public partial class VfilerGetStatus : NaApi<VfilerGetStatusResult>
     {
+        private string VfilerField;
         /// <summary>
         /// Name of the vFiler whose status will be returned.
         /// </summary>
@@ -24,6 +25,7 @@ namespace GaldaLor.Filer.Vfiler
     [XmlRoot("results")]
     public partial class VfilerGetStatusResult : ApiResult
     {
+        private string StatusField;
         /// <summary>
         /// vFiler unit status.
         /// </summary>

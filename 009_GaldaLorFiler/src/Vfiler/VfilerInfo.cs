@@ -6,6 +6,14 @@ namespace GaldaLor.Filer.Vfiler
 	[global::System.Xml.Serialization.XmlRootAttribute("vfiler-info")]
 	public partial class VfilerInfo : NaSerializable
 	{
+		private GaldaLor.Filer.Vfiler.Adminhost AdminHostField;
+		private GaldaLor.Filer.Vfiler.DnsInfo[] DnsInfoField;
+		private string IpspaceField;
+		private string NameField;
+		private GaldaLor.Filer.Vfiler.NisInfo[] NisInfoField;
+		private string UuidField;
+		private GaldaLor.Filer.Vfiler.VfnetInfo[] VfnetsField;
+		private GaldaLor.Filer.Vfiler.VfstoreInfo[] VfstoresField;
 		
 		[global::System.Xml.Serialization.XmlElementAttribute("admin-host")]
 		public GaldaLor.Filer.Vfiler.Adminhost AdminHost

@@ -12,6 +12,7 @@ namespace GaldaLor.Filer.Vfiler {
     /// </param>
     [global::System.Xml.Serialization.XmlRootAttribute("vfiler-list-info")]
     public partial class VfilerListInfo : global::GaldaLor.NaApi<global::GaldaLor.Filer.Vfiler.VfilerListInfoResult> {
+        private string VfilerField;
         /// <summary>
         /// Restricts the listing to the named vfiler. The answer still comes back as an array in
         /// VfilerListInfoResult.Vfilers.

@@ -6,6 +6,8 @@ namespace GaldaLor.Filer.Vfiler
 	[global::System.Xml.Serialization.XmlRootAttribute("vfiler-location")]
 	public partial class VfilerLocation : NaSerializable
 	{
+		private string FilerField;
+		private string VfilerField;
 		
 		/// <summary>
 		/// Holds the filer and vfiler element strings. Neither is checked here, and either stays

@@ -8,6 +8,8 @@ namespace GaldaLor.Filer.Vfiler
     [XmlRoot("vfiler-migrate-start")]
     public partial class VfilerMigrateStart : NaApi<VfilerMigrateStartResult>
     {
+        private bool? SnapmirrorNotInitializeField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool SnapmirrorNotInitializeSpecified;
         /// <summary>
         /// The list of ipaddrs to use
         /// while migrating the remote vfiler.

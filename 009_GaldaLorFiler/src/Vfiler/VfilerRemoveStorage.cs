@@ -9,6 +9,8 @@ namespace GaldaLor.Filer.Vfiler
 	[XmlRoot("vfiler-remove-storage")]
 	public partial class VfilerRemoveStorage : NaApi<VfilerRemoveStorageResult>
 	{
+		private string StoragePathField;
+		private string VfilerField;
 	
 		/// <summary>
 		///   Path of the storage to be removed Type: String <br />

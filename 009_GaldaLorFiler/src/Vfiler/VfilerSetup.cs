@@ -4,6 +4,14 @@ namespace GaldaLor.Filer.Vfiler {
 
 	[XmlRoot("vfiler-setup")]
 	public partial class VfilerSetup : NaApi<VfilerSetupResult> {
+		private Adminhost AdminhostField;
+		private string DnsdomainField;
+		private DnsserverInfo[] DnsserversField;
+		private IpbindingInfo[] IpbindingsField;
+		private string NisdomainField;
+		private NisserverInfo[] NisserversField;
+		private string PasswordField;
+		private string VfilerField;
 		/// <summary>
 		/// A single nested element, unlike the three wrapped lists below.
 		/// </summary>

@@ -4,6 +4,7 @@ namespace GaldaLor.Filer.Vfiler {
 
 	[XmlRoot("vfiler-stop")]
 	public partial class VfilerStop : NaApi<VfilerStopResult> {
+		private string VfilerField;
 		/// <summary>
 		/// The only input; a null name writes no vfiler element.
 		/// </summary>

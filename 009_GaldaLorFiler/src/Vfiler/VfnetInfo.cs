@@ -4,6 +4,9 @@ using System.Xml.Serialization;
 namespace GaldaLor.Filer.Vfiler {
   [XmlRoot("vfnet-info")]
   public partial class VfnetInfo : NaSerializable {
+    private string InterfaceField;
+    private string IpaddressField;
+    private string NetmaskField;
     /// <summary>
     /// The name of the network interface.
     /// </summary>

@@ -6,6 +6,9 @@ using System.IO;
 namespace GaldaLor.Filer.Vfiler {
   [XmlRoot("vfstore-info")]
   public partial class VfstoreInfo : NaSerializable {
+    private Nullable<bool> IsEtcField;
+    private string PathField;
+    private string StatusField;
     /// <summary>
     /// Indicates whether it is a vfiler /etc file store.
     /// Possible values:

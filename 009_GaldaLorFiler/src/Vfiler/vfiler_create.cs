@@ -10,6 +10,10 @@ namespace GaldaLor.Filer.Vfiler {
   /// </summary>
   [XmlRoot("vfiler-create")]
   public partial class VfilerCreate : NaApi<VfilerCreateResult> {
+    private string[] IpAddressesField;
+    private string IpspaceField;
+    private string[] StorageUnitsField;
+    private string VfilerField;
     /// <summary>
     /// List of IP addresses.
     /// </summary>

@@ -6,6 +6,12 @@ using GaldaLor;
 namespace GaldaLor.Filer.Vfiler {
   [XmlRoot("vfiler-migrate-complete")]
   public partial class VfilerMigrateComplete : NaApi<VfilerMigrateCompleteResult> {
+    private Nullable<bool> MigrateTransparentField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MigrateTransparentSpecified;
+    private AuthenticationInfo RemoteAuthenticationInfoField;
+    private VfilerLocation RemoteVfilerLocationField;
+    private Nullable<bool> UseSecureCommandChannelField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool UseSecureCommandChannelSpecified;
     /// <summary>
     /// Specifies whether the volumes should be migrated along with
     /// the vfiler to the disaster site. This element is supported

@@ -8,6 +8,9 @@ namespace GaldaLor.Filer.Vmservices {
   /// </summary>
   [XmlRoot("vmservices-vsphere-credential-modify")]
   public partial class VmservicesVsphereCredentialModify : NaApi<VmservicesVsphereCredentialModifyResult> {
+    private string PasswordField;
+    private string ServerField;
+    private string UsernameField;
     /// <summary>
     /// The user's password.
     /// </summary>

@@ -8,6 +8,18 @@ namespace GaldaLor.Filer.Volume
     [XmlRoot("autosize-info")]
     public partial class AutosizeInfo : NaSerializable
     {
+        private int? ShrinkThresholdPercentField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ShrinkThresholdPercentSpecified;
+        private int? GrowThresholdPercentField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool GrowThresholdPercentSpecified;
+        private decimal? IncrementSizeField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IncrementSizeSpecified;
+        private bool? IsEnabledField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsEnabledSpecified;
+        private decimal? MaximumSizeField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaximumSizeSpecified;
+        private decimal? MinimumSizeField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MinimumSizeSpecified;
         /// <summary>
         /// Threshold percentage where grow is triggered
         /// </summary>

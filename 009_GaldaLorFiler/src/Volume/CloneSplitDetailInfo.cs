@@ -14,34 +14,34 @@ namespace GaldaLor.Filer.Volume {
         /// Total number of blocks scanned.
         /// </summary>
         [XmlElement("blocks-scanned")]
-        public System.Nullable<long> BlocksScanned { get; set; }
+        public global::System.Nullable<long> BlocksScanned { get; set; }
         
         /// <summary>
         /// Total number of blocks updated.
         /// </summary>
         [XmlElement("blocks-updated")]
-        public System.Nullable<long> BlocksUpdated { get; set; }
+        public global::System.Nullable<long> BlocksUpdated { get; set; }
         
         /// <summary>
         /// 
         /// Completed percentage of inodes.
         /// </summary>
         [XmlElement("inode-percentage-complete")]
-        public System.Nullable<long> InodePercentageComplete { get; set; }
+        public global::System.Nullable<long> InodePercentageComplete { get; set; }
         
         /// <summary>
         /// 
         /// Number of inodes processed.
         /// </summary>
         [XmlElement("inodes-processed")]
-        public System.Nullable<long> InodesProcessed { get; set; }
+        public global::System.Nullable<long> InodesProcessed { get; set; }
         
         /// <summary>
         /// 
         /// Total number of inodes to be cloned.
         /// </summary>
         [XmlElement("inodes-total")]
-        public System.Nullable<long> InodesTotal { get; set; }
+        public global::System.Nullable<long> InodesTotal { get; set; }
         
         /// <summary>
         /// 

@@ -7,6 +7,7 @@ namespace GaldaLor.Filer.Volume
 	[global::System.Xml.Serialization.XmlRootAttribute("clone-split-estimate-info")]
 	public partial class CloneSplitEstimateInfo : NaSerializable
 	{
+		private Nullable<long> EstimateBlocksField;
 		
 		/// <summary>
 		/// Nullable, so a missing estimate-blocks element stays null instead of reading as zero

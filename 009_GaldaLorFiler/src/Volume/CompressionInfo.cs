@@ -7,6 +7,7 @@ namespace GaldaLor.Filer.Volume {
     /// </summary>
     [XmlRoot("compression-info")]
     public partial class CompressionInfo : NaSerializable {
+        private string IsCompressionEnabledField;
         
         /// <summary>
         /// Compression on flexible volumes is enabled. For example:

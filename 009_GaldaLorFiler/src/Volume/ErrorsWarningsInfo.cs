@@ -4,6 +4,7 @@ using System.Xml.Serialization;
 namespace GaldaLor.Filer.Volume {
   [XmlRoot("errors-warnings-info")]
   public partial class ErrorsWarningsInfo : NaSerializable {
+    private string ErrorWarningField;
     /// <summary>
     /// Error or warning message.
     /// </summary>

@@ -1,9 +1,75 @@
 namespace GaldaLor.Filer.Volume {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     
     
-    [System.Xml.Serialization.XmlRoot("volume-info")]
+    [global::System.Xml.Serialization.XmlRoot("volume-info")]
     public partial class VolumeInfo : GaldaLor.NaSerializable {
+        private global::System.Nullable<int> DiskCountField;
+        private global::System.Nullable<decimal> ExpiryDateField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ExpiryDateSpecified;
+        private global::System.Nullable<decimal> FilesPrivateUsedField;
+        private global::System.Nullable<decimal> FilesTotalField;
+        private global::System.Nullable<decimal> FilesUsedField;
+        private global::System.Nullable<decimal> FilesystemSizeField;
+        private GaldaLor.Filer.Volume.AutosizeInfo AutosizeField;
+        private string FormattedExpiryDateField;
+        private string FormattedSnaplockVolumeComplianceClockField;
+        private string HybridCacheEligibilityField;
+        private string HybridCacheWriteCachingIneligibilityReasonField;
+        private global::System.Nullable<decimal> InodefilePrivateCapacityField;
+        private global::System.Nullable<decimal> InodefilePublicCapacityField;
+        private global::System.Nullable<bool> IsChecksumEnabledField;
+        private global::System.Nullable<bool> IsInSnapmirrorJumpaheadField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsInSnapmirrorJumpaheadSpecified;
+        private global::System.Nullable<bool> IsInconsistentField;
+        private string BlockTypeField;
+        private global::System.Nullable<bool> IsInvalidField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsInvalidSpecified;
+        private global::System.Nullable<bool> IsSnaplockField;
+        private global::System.Nullable<bool> IsUnrecoverableField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsUnrecoverableSpecified;
+        private global::System.Nullable<bool> IsWraparoundField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsWraparoundSpecified;
+        private string MirrorStatusField;
+        private string NameField;
+        private string OwningVfilerField;
+        private global::System.Nullable<int> PercentageUsedField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool PercentageUsedSpecified;
+        private global::System.Nullable<int> PlexCountField;
+        private string ChecksumStyleField;
+        private GaldaLor.Filer.Aggr.PlexInfo[] PlexesField;
+        private global::System.Nullable<int> QuotaInitField;
+        private global::System.Nullable<int> RaidSizeField;
+        private string RaidStatusField;
+        private string RemoteLocationField;
+        private global::System.Nullable<decimal> ReserveField;
+        private global::System.Nullable<decimal> ReserveRequiredField;
+        private global::System.Nullable<decimal> ReserveUsedField;
+        private global::System.Nullable<decimal> ReserveUsedActualField;
+        private GaldaLor.Filer.Volume.SisInfo SisField;
+        private global::System.Nullable<decimal> SizeAvailableField;
+        private global::System.Nullable<decimal> SizePhysicalUsedField;
+        private global::System.Nullable<decimal> SizeTotalField;
+        private GaldaLor.Filer.Volume.CloneChildInfo[] CloneChildrenField;
+        private global::System.Nullable<decimal> SizeUsedField;
+        private GaldaLor.Filer.Volume.SnapAutodeleteInfo SnapAutodeleteField;
+        private string SnaplockTypeField;
+        private global::System.Nullable<decimal> SnaplockVolumeComplianceClockField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool SnaplockVolumeComplianceClockSpecified;
+        private global::System.Nullable<decimal> SnapshotBlocksReservedField;
+        private global::System.Nullable<int> SnapshotPercentReservedField;
+        private string SpaceReserveField;
+        private global::System.Nullable<bool> SpaceReserveEnabledField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool SpaceReserveEnabledSpecified;
+        private string StateField;
+        private GaldaLor.Filer.Volume.TransitionInfo TransitionField;
+        private string TypeField;
+        private string UuidField;
+        private GaldaLor.Filer.Volume.VmAlignInfo VmAlignField;
+        private GaldaLor.Filer.Volume.Volume64bitUpgradeInfo Volume64bitUpgradeField;
+        private GaldaLor.Filer.Volume.CloneParentInfo[] CloneParentField;
+        private GaldaLor.Filer.Volume.CompressionInfo CompressionField;
+        private string ContainingAggregateField;
         
         
         /// <summary>
@@ -11,7 +77,7 @@ namespace GaldaLor.Filer.Volume {
         /// XmlArray attribute. Renaming a C# property leaves the XML unchanged, but editing an
         /// attribute string changes which element is read and written.
         /// </summary>
-        [System.Xml.Serialization.XmlElement("autosize")]
+        [global::System.Xml.Serialization.XmlElement("autosize")]
         public GaldaLor.Filer.Volume.AutosizeInfo Autosize {
             get {
                 return this.AutosizeField;
@@ -21,7 +87,7 @@ namespace GaldaLor.Filer.Volume {
             }
         }
         
-        [System.Xml.Serialization.XmlElement("block-type")]
+        [global::System.Xml.Serialization.XmlElement("block-type")]
         public string BlockType {
             get {
                 return this.BlockTypeField;
@@ -31,7 +97,7 @@ namespace GaldaLor.Filer.Volume {
             }
         }
         
-        [System.Xml.Serialization.XmlElement("checksum-style")]
+        [global::System.Xml.Serialization.XmlElement("checksum-style")]
         public string ChecksumStyle {
             get {
                 return this.ChecksumStyleField;
@@ -45,8 +111,8 @@ namespace GaldaLor.Filer.Volume {
         /// Read from a wrapper &lt;clone-children&gt; element that holds one
         /// &lt;clone-child-info&gt; per child. The array keeps document order.
         /// </summary>
-        [System.Xml.Serialization.XmlArray("clone-children")]
-        [System.Xml.Serialization.XmlArrayItem("clone-child-info")]
+        [global::System.Xml.Serialization.XmlArray("clone-children")]
+        [global::System.Xml.Serialization.XmlArrayItem("clone-child-info")]
         public GaldaLor.Filer.Volume.CloneChildInfo[] CloneChildren {
             get {
                 return this.CloneChildrenField;
@@ -61,8 +127,8 @@ namespace GaldaLor.Filer.Volume {
         /// &lt;clone-parent-info&gt; items. Callers index into it rather than reading a single
         /// object.
         /// </summary>
-        [System.Xml.Serialization.XmlArray("clone-parent")]
-        [System.Xml.Serialization.XmlArrayItem("clone-parent-info")]
+        [global::System.Xml.Serialization.XmlArray("clone-parent")]
+        [global::System.Xml.Serialization.XmlArrayItem("clone-parent-info")]
         public GaldaLor.Filer.Volume.CloneParentInfo[] CloneParent {
             get {
                 return this.CloneParentField;
@@ -72,7 +138,7 @@ namespace GaldaLor.Filer.Volume {
             }
         }
         
-        [System.Xml.Serialization.XmlElement("compression")]
+        [global::System.Xml.Serialization.XmlElement("compression")]
         public GaldaLor.Filer.Volume.CompressionInfo Compression {
             get {
                 return this.CompressionField;
@@ -82,7 +148,7 @@ namespace GaldaLor.Filer.Volume {
             }
         }
         
-        [System.Xml.Serialization.XmlElement("containing-aggregate")]
+        [global::System.Xml.Serialization.XmlElement("containing-aggregate")]
         public string ContainingAggregate {
             get {
                 return this.ContainingAggregateField;
@@ -97,8 +163,8 @@ namespace GaldaLor.Filer.Volume {
         /// below are decimal?. Keep each type as it is, since switching a counter to int would cap
         /// it at 2,147,483,647.
         /// </summary>
-        [System.Xml.Serialization.XmlElement("disk-count")]
-        public System.Nullable<int> DiskCount {
+        [global::System.Xml.Serialization.XmlElement("disk-count")]
+        public global::System.Nullable<int> DiskCount {
             get {
                 return this.DiskCountField;
             }
@@ -112,8 +178,8 @@ namespace GaldaLor.Filer.Volume {
         /// never clears the flag, so assigning null still leaves it true. FormattedExpiryDate is a
         /// separate element and is not updated from this value.
         /// </summary>
-        [System.Xml.Serialization.XmlElement("expiry-date")]
-        public System.Nullable<decimal> ExpiryDate {
+        [global::System.Xml.Serialization.XmlElement("expiry-date")]
+        public global::System.Nullable<decimal> ExpiryDate {
             get {
                 return this.ExpiryDateField;
             }
@@ -123,8 +189,8 @@ namespace GaldaLor.Filer.Volume {
             }
         }
         
-        [System.Xml.Serialization.XmlElement("files-private-used")]
-        public System.Nullable<decimal> FilesPrivateUsed {
+        [global::System.Xml.Serialization.XmlElement("files-private-used")]
+        public global::System.Nullable<decimal> FilesPrivateUsed {
             get {
                 return this.FilesPrivateUsedField;
             }
@@ -133,8 +199,8 @@ namespace GaldaLor.Filer.Volume {
             }
         }
         
-        [System.Xml.Serialization.XmlElement("files-total")]
-        public System.Nullable<decimal> FilesTotal {
+        [global::System.Xml.Serialization.XmlElement("files-total")]
+        public global::System.Nullable<decimal> FilesTotal {
             get {
                 return this.FilesTotalField;
             }
@@ -143,8 +209,8 @@ namespace GaldaLor.Filer.Volume {
             }
         }
         
-        [System.Xml.Serialization.XmlElement("files-used")]
-        public System.Nullable<decimal> FilesUsed {
+        [global::System.Xml.Serialization.XmlElement("files-used")]
+        public global::System.Nullable<decimal> FilesUsed {
             get {
                 return this.FilesUsedField;
             }
@@ -153,8 +219,8 @@ namespace GaldaLor.Filer.Volume {
             }
         }
         
-        [System.Xml.Serialization.XmlElement("filesystem-size")]
-        public System.Nullable<decimal> FilesystemSize {
+        [global::System.Xml.Serialization.XmlElement("filesystem-size")]
+        public global::System.Nullable<decimal> FilesystemSize {
             get {
                 return this.FilesystemSizeField;
             }
@@ -167,7 +233,7 @@ namespace GaldaLor.Filer.Volume {
         /// Held independently of ExpiryDate, so setting one does not change the other. A caller
         /// that edits both has to keep them consistent itself.
         /// </summary>
-        [System.Xml.Serialization.XmlElement("formatted-expiry-date")]
+        [global::System.Xml.Serialization.XmlElement("formatted-expiry-date")]
         public string FormattedExpiryDate {
             get {
                 return this.FormattedExpiryDateField;
@@ -177,7 +243,7 @@ namespace GaldaLor.Filer.Volume {
             }
         }
         
-        [System.Xml.Serialization.XmlElement("formatted-snaplock-volume-compliance-clock")]
+        [global::System.Xml.Serialization.XmlElement("formatted-snaplock-volume-compliance-clock")]
         public string FormattedSnaplockVolumeComplianceClock {
             get {
                 return this.FormattedSnaplockVolumeComplianceClockField;
@@ -187,7 +253,7 @@ namespace GaldaLor.Filer.Volume {
             }
         }
         
-        [System.Xml.Serialization.XmlElement("hybrid-cache-eligibility")]
+        [global::System.Xml.Serialization.XmlElement("hybrid-cache-eligibility")]
         public string HybridCacheEligibility {
             get {
                 return this.HybridCacheEligibilityField;
@@ -197,7 +263,7 @@ namespace GaldaLor.Filer.Volume {
             }
         }
         
-        [System.Xml.Serialization.XmlElement("hybrid-cache-write-caching-ineligibility-reason")]
+        [global::System.Xml.Serialization.XmlElement("hybrid-cache-write-caching-ineligibility-reason")]
         public string HybridCacheWriteCachingIneligibilityReason {
             get {
                 return this.HybridCacheWriteCachingIneligibilityReasonField;
@@ -207,8 +273,8 @@ namespace GaldaLor.Filer.Volume {
             }
         }
         
-        [System.Xml.Serialization.XmlElement("inodefile-private-capacity")]
-        public System.Nullable<decimal> InodefilePrivateCapacity {
+        [global::System.Xml.Serialization.XmlElement("inodefile-private-capacity")]
+        public global::System.Nullable<decimal> InodefilePrivateCapacity {
             get {
                 return this.InodefilePrivateCapacityField;
             }
@@ -217,8 +283,8 @@ namespace GaldaLor.Filer.Volume {
             }
         }
         
-        [System.Xml.Serialization.XmlElement("inodefile-public-capacity")]
-        public System.Nullable<decimal> InodefilePublicCapacity {
+        [global::System.Xml.Serialization.XmlElement("inodefile-public-capacity")]
+        public global::System.Nullable<decimal> InodefilePublicCapacity {
             get {
                 return this.InodefilePublicCapacityField;
             }
@@ -227,8 +293,8 @@ namespace GaldaLor.Filer.Volume {
             }
         }
         
-        [System.Xml.Serialization.XmlElement("is-checksum-enabled")]
-        public System.Nullable<bool> IsChecksumEnabled {
+        [global::System.Xml.Serialization.XmlElement("is-checksum-enabled")]
+        public global::System.Nullable<bool> IsChecksumEnabled {
             get {
                 return this.IsChecksumEnabledField;
             }
@@ -242,8 +308,8 @@ namespace GaldaLor.Filer.Volume {
         /// and IsWraparound do for their own flags. IsChecksumEnabled, IsInconsistent and
         /// IsSnaplock have no such flag.
         /// </summary>
-        [System.Xml.Serialization.XmlElement("is-in-snapmirror-jumpahead")]
-        public System.Nullable<bool> IsInSnapmirrorJumpahead {
+        [global::System.Xml.Serialization.XmlElement("is-in-snapmirror-jumpahead")]
+        public global::System.Nullable<bool> IsInSnapmirrorJumpahead {
             get {
                 return this.IsInSnapmirrorJumpaheadField;
             }
@@ -257,8 +323,8 @@ namespace GaldaLor.Filer.Volume {
         /// IsInconsistent and IsInvalid are separate elements, so a reply can set either one
         /// without the other.
         /// </summary>
-        [System.Xml.Serialization.XmlElement("is-inconsistent")]
-        public System.Nullable<bool> IsInconsistent {
+        [global::System.Xml.Serialization.XmlElement("is-inconsistent")]
+        public global::System.Nullable<bool> IsInconsistent {
             get {
                 return this.IsInconsistentField;
             }
@@ -267,8 +333,8 @@ namespace GaldaLor.Filer.Volume {
             }
         }
         
-        [System.Xml.Serialization.XmlElement("is-invalid")]
-        public System.Nullable<bool> IsInvalid {
+        [global::System.Xml.Serialization.XmlElement("is-invalid")]
+        public global::System.Nullable<bool> IsInvalid {
             get {
                 return this.IsInvalidField;
             }
@@ -278,8 +344,8 @@ namespace GaldaLor.Filer.Volume {
             }
         }
         
-        [System.Xml.Serialization.XmlElement("is-snaplock")]
-        public System.Nullable<bool> IsSnaplock {
+        [global::System.Xml.Serialization.XmlElement("is-snaplock")]
+        public global::System.Nullable<bool> IsSnaplock {
             get {
                 return this.IsSnaplockField;
             }
@@ -288,8 +354,8 @@ namespace GaldaLor.Filer.Volume {
             }
         }
         
-        [System.Xml.Serialization.XmlElement("is-unrecoverable")]
-        public System.Nullable<bool> IsUnrecoverable {
+        [global::System.Xml.Serialization.XmlElement("is-unrecoverable")]
+        public global::System.Nullable<bool> IsUnrecoverable {
             get {
                 return this.IsUnrecoverableField;
             }
@@ -299,8 +365,8 @@ namespace GaldaLor.Filer.Volume {
             }
         }
         
-        [System.Xml.Serialization.XmlElement("is-wraparound")]
-        public System.Nullable<bool> IsWraparound {
+        [global::System.Xml.Serialization.XmlElement("is-wraparound")]
+        public global::System.Nullable<bool> IsWraparound {
             get {
                 return this.IsWraparoundField;
             }
@@ -314,7 +380,7 @@ namespace GaldaLor.Filer.Volume {
         /// MirrorStatus, RaidStatus and State are free strings. No enum or value check restricts
         /// them in this class.
         /// </summary>
-        [System.Xml.Serialization.XmlElement("mirror-status")]
+        [global::System.Xml.Serialization.XmlElement("mirror-status")]
         public string MirrorStatus {
             get {
                 return this.MirrorStatusField;
@@ -324,7 +390,7 @@ namespace GaldaLor.Filer.Volume {
             }
         }
         
-        [System.Xml.Serialization.XmlElement("name")]
+        [global::System.Xml.Serialization.XmlElement("name")]
         public string Name {
             get {
                 return this.NameField;
@@ -334,7 +400,7 @@ namespace GaldaLor.Filer.Volume {
             }
         }
         
-        [System.Xml.Serialization.XmlElement("owning-vfiler")]
+        [global::System.Xml.Serialization.XmlElement("owning-vfiler")]
         public string OwningVfiler {
             get {
                 return this.OwningVfilerField;
@@ -348,8 +414,8 @@ namespace GaldaLor.Filer.Volume {
         /// Setting this also sets PercentageUsedSpecified. SnapshotPercentReserved below has no
         /// such flag, even though both are int?.
         /// </summary>
-        [System.Xml.Serialization.XmlElement("percentage-used")]
-        public System.Nullable<int> PercentageUsed {
+        [global::System.Xml.Serialization.XmlElement("percentage-used")]
+        public global::System.Nullable<int> PercentageUsed {
             get {
                 return this.PercentageUsedField;
             }
@@ -359,8 +425,8 @@ namespace GaldaLor.Filer.Volume {
             }
         }
         
-        [System.Xml.Serialization.XmlElement("plex-count")]
-        public System.Nullable<int> PlexCount {
+        [global::System.Xml.Serialization.XmlElement("plex-count")]
+        public global::System.Nullable<int> PlexCount {
             get {
                 return this.PlexCountField;
             }
@@ -373,8 +439,8 @@ namespace GaldaLor.Filer.Volume {
         /// Items are GaldaLor.Filer.Aggr.PlexInfo, one per &lt;plex-info&gt; element. PlexCount is a
         /// separate element and is not derived from this array's length.
         /// </summary>
-        [System.Xml.Serialization.XmlArray("plexes")]
-        [System.Xml.Serialization.XmlArrayItem("plex-info")]
+        [global::System.Xml.Serialization.XmlArray("plexes")]
+        [global::System.Xml.Serialization.XmlArrayItem("plex-info")]
         public GaldaLor.Filer.Aggr.PlexInfo[] Plexes {
             get {
                 return this.PlexesField;
@@ -384,8 +450,8 @@ namespace GaldaLor.Filer.Volume {
             }
         }
         
-        [System.Xml.Serialization.XmlElement("quota-init")]
-        public System.Nullable<int> QuotaInit {
+        [global::System.Xml.Serialization.XmlElement("quota-init")]
+        public global::System.Nullable<int> QuotaInit {
             get {
                 return this.QuotaInitField;
             }
@@ -394,8 +460,8 @@ namespace GaldaLor.Filer.Volume {
             }
         }
         
-        [System.Xml.Serialization.XmlElement("raid-size")]
-        public System.Nullable<int> RaidSize {
+        [global::System.Xml.Serialization.XmlElement("raid-size")]
+        public global::System.Nullable<int> RaidSize {
             get {
                 return this.RaidSizeField;
             }
@@ -404,7 +470,7 @@ namespace GaldaLor.Filer.Volume {
             }
         }
         
-        [System.Xml.Serialization.XmlElement("raid-status")]
+        [global::System.Xml.Serialization.XmlElement("raid-status")]
         public string RaidStatus {
             get {
                 return this.RaidStatusField;
@@ -414,7 +480,7 @@ namespace GaldaLor.Filer.Volume {
             }
         }
         
-        [System.Xml.Serialization.XmlElement("remote-location")]
+        [global::System.Xml.Serialization.XmlElement("remote-location")]
         public string RemoteLocation {
             get {
                 return this.RemoteLocationField;
@@ -428,8 +494,8 @@ namespace GaldaLor.Filer.Volume {
         /// Reserve, ReserveRequired, ReserveUsed and ReserveUsedActual are four distinct elements.
         /// None of them is computed from the others here.
         /// </summary>
-        [System.Xml.Serialization.XmlElement("reserve")]
-        public System.Nullable<decimal> Reserve {
+        [global::System.Xml.Serialization.XmlElement("reserve")]
+        public global::System.Nullable<decimal> Reserve {
             get {
                 return this.ReserveField;
             }
@@ -438,8 +504,8 @@ namespace GaldaLor.Filer.Volume {
             }
         }
         
-        [System.Xml.Serialization.XmlElement("reserve-required")]
-        public System.Nullable<decimal> ReserveRequired {
+        [global::System.Xml.Serialization.XmlElement("reserve-required")]
+        public global::System.Nullable<decimal> ReserveRequired {
             get {
                 return this.ReserveRequiredField;
             }
@@ -448,8 +514,8 @@ namespace GaldaLor.Filer.Volume {
             }
         }
         
-        [System.Xml.Serialization.XmlElement("reserve-used")]
-        public System.Nullable<decimal> ReserveUsed {
+        [global::System.Xml.Serialization.XmlElement("reserve-used")]
+        public global::System.Nullable<decimal> ReserveUsed {
             get {
                 return this.ReserveUsedField;
             }
@@ -458,8 +524,8 @@ namespace GaldaLor.Filer.Volume {
             }
         }
         
-        [System.Xml.Serialization.XmlElement("reserve-used-actual")]
-        public System.Nullable<decimal> ReserveUsedActual {
+        [global::System.Xml.Serialization.XmlElement("reserve-used-actual")]
+        public global::System.Nullable<decimal> ReserveUsedActual {
             get {
                 return this.ReserveUsedActualField;
             }
@@ -472,7 +538,7 @@ namespace GaldaLor.Filer.Volume {
         /// Sis, Compression, SnapAutodelete, Transition, VmAlign and Volume64bitUpgrade are nested
         /// objects of types in this namespace. Each maps a single child element, not an array.
         /// </summary>
-        [System.Xml.Serialization.XmlElement("sis")]
+        [global::System.Xml.Serialization.XmlElement("sis")]
         public GaldaLor.Filer.Volume.SisInfo Sis {
             get {
                 return this.SisField;
@@ -486,8 +552,8 @@ namespace GaldaLor.Filer.Volume {
         /// SizeAvailable, SizeUsed and SizeTotal are stored as read. The class does not check that
         /// used plus available equals total.
         /// </summary>
-        [System.Xml.Serialization.XmlElement("size-available")]
-        public System.Nullable<decimal> SizeAvailable {
+        [global::System.Xml.Serialization.XmlElement("size-available")]
+        public global::System.Nullable<decimal> SizeAvailable {
             get {
                 return this.SizeAvailableField;
             }
@@ -496,8 +562,8 @@ namespace GaldaLor.Filer.Volume {
             }
         }
         
-        [System.Xml.Serialization.XmlElement("size-physical-used")]
-        public System.Nullable<decimal> SizePhysicalUsed {
+        [global::System.Xml.Serialization.XmlElement("size-physical-used")]
+        public global::System.Nullable<decimal> SizePhysicalUsed {
             get {
                 return this.SizePhysicalUsedField;
             }
@@ -506,8 +572,8 @@ namespace GaldaLor.Filer.Volume {
             }
         }
         
-        [System.Xml.Serialization.XmlElement("size-total")]
-        public System.Nullable<decimal> SizeTotal {
+        [global::System.Xml.Serialization.XmlElement("size-total")]
+        public global::System.Nullable<decimal> SizeTotal {
             get {
                 return this.SizeTotalField;
             }
@@ -516,8 +582,8 @@ namespace GaldaLor.Filer.Volume {
             }
         }
         
-        [System.Xml.Serialization.XmlElement("size-used")]
-        public System.Nullable<decimal> SizeUsed {
+        [global::System.Xml.Serialization.XmlElement("size-used")]
+        public global::System.Nullable<decimal> SizeUsed {
             get {
                 return this.SizeUsedField;
             }
@@ -526,7 +592,7 @@ namespace GaldaLor.Filer.Volume {
             }
         }
         
-        [System.Xml.Serialization.XmlElement("snap-autodelete")]
+        [global::System.Xml.Serialization.XmlElement("snap-autodelete")]
         public GaldaLor.Filer.Volume.SnapAutodeleteInfo SnapAutodelete {
             get {
                 return this.SnapAutodeleteField;
@@ -536,7 +602,7 @@ namespace GaldaLor.Filer.Volume {
             }
         }
         
-        [System.Xml.Serialization.XmlElement("snaplock-type")]
+        [global::System.Xml.Serialization.XmlElement("snaplock-type")]
         public string SnaplockType {
             get {
                 return this.SnaplockTypeField;
@@ -551,8 +617,8 @@ namespace GaldaLor.Filer.Volume {
         /// FormattedSnaplockVolumeComplianceClock is a separate string element and is not derived
         /// from this value.
         /// </summary>
-        [System.Xml.Serialization.XmlElement("snaplock-volume-compliance-clock")]
-        public System.Nullable<decimal> SnaplockVolumeComplianceClock {
+        [global::System.Xml.Serialization.XmlElement("snaplock-volume-compliance-clock")]
+        public global::System.Nullable<decimal> SnaplockVolumeComplianceClock {
             get {
                 return this.SnaplockVolumeComplianceClockField;
             }
@@ -566,8 +632,8 @@ namespace GaldaLor.Filer.Volume {
         /// SnapshotBlocksReserved is decimal? while SnapshotPercentReserved is int?. They are
         /// separate elements, and neither is converted into the other.
         /// </summary>
-        [System.Xml.Serialization.XmlElement("snapshot-blocks-reserved")]
-        public System.Nullable<decimal> SnapshotBlocksReserved {
+        [global::System.Xml.Serialization.XmlElement("snapshot-blocks-reserved")]
+        public global::System.Nullable<decimal> SnapshotBlocksReserved {
             get {
                 return this.SnapshotBlocksReservedField;
             }
@@ -576,8 +642,8 @@ namespace GaldaLor.Filer.Volume {
             }
         }
         
-        [System.Xml.Serialization.XmlElement("snapshot-percent-reserved")]
-        public System.Nullable<int> SnapshotPercentReserved {
+        [global::System.Xml.Serialization.XmlElement("snapshot-percent-reserved")]
+        public global::System.Nullable<int> SnapshotPercentReserved {
             get {
                 return this.SnapshotPercentReservedField;
             }
@@ -590,7 +656,7 @@ namespace GaldaLor.Filer.Volume {
         /// SpaceReserve, a string, and SpaceReserveEnabled, a bool?, are separate elements. Writing
         /// one leaves the other untouched.
         /// </summary>
-        [System.Xml.Serialization.XmlElement("space-reserve")]
+        [global::System.Xml.Serialization.XmlElement("space-reserve")]
         public string SpaceReserve {
             get {
                 return this.SpaceReserveField;
@@ -603,8 +669,8 @@ namespace GaldaLor.Filer.Volume {
         /// <summary>
         /// Setting this, even to null, also sets SpaceReserveEnabledSpecified.
         /// </summary>
-        [System.Xml.Serialization.XmlElement("space-reserve-enabled")]
-        public System.Nullable<bool> SpaceReserveEnabled {
+        [global::System.Xml.Serialization.XmlElement("space-reserve-enabled")]
+        public global::System.Nullable<bool> SpaceReserveEnabled {
             get {
                 return this.SpaceReserveEnabledField;
             }
@@ -614,7 +680,7 @@ namespace GaldaLor.Filer.Volume {
             }
         }
         
-        [System.Xml.Serialization.XmlElement("state")]
+        [global::System.Xml.Serialization.XmlElement("state")]
         public string State {
             get {
                 return this.StateField;
@@ -624,7 +690,7 @@ namespace GaldaLor.Filer.Volume {
             }
         }
         
-        [System.Xml.Serialization.XmlElement("transition")]
+        [global::System.Xml.Serialization.XmlElement("transition")]
         public GaldaLor.Filer.Volume.TransitionInfo Transition {
             get {
                 return this.TransitionField;
@@ -634,7 +700,7 @@ namespace GaldaLor.Filer.Volume {
             }
         }
         
-        [System.Xml.Serialization.XmlElement("type")]
+        [global::System.Xml.Serialization.XmlElement("type")]
         public string Type {
             get {
                 return this.TypeField;
@@ -644,7 +710,7 @@ namespace GaldaLor.Filer.Volume {
             }
         }
         
-        [System.Xml.Serialization.XmlElement("uuid")]
+        [global::System.Xml.Serialization.XmlElement("uuid")]
         public string Uuid {
             get {
                 return this.UuidField;
@@ -654,7 +720,7 @@ namespace GaldaLor.Filer.Volume {
             }
         }
         
-        [System.Xml.Serialization.XmlElement("vm-align")]
+        [global::System.Xml.Serialization.XmlElement("vm-align")]
         public GaldaLor.Filer.Volume.VmAlignInfo VmAlign {
             get {
                 return this.VmAlignField;
@@ -664,7 +730,7 @@ namespace GaldaLor.Filer.Volume {
             }
         }
         
-        [System.Xml.Serialization.XmlElement("volume-64bit-upgrade")]
+        [global::System.Xml.Serialization.XmlElement("volume-64bit-upgrade")]
         public GaldaLor.Filer.Volume.Volume64bitUpgradeInfo Volume64bitUpgrade {
             get {
                 return this.Volume64bitUpgradeField;

@@ -1,16 +1,17 @@
 namespace GaldaLor.Filer.Volume {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     
     
-    [System.Xml.Serialization.XmlRoot("clone-child-info")]
+    [global::System.Xml.Serialization.XmlRoot("clone-child-info")]
     public partial class CloneChildInfo : GaldaLor.NaSerializable {
+        private string CloneChildNameField;
         
         
         /// <summary>
         /// One entry of VolumeInfo.CloneChildren, read from &lt;clone-child-info&gt;. It holds only
         /// the child's name.
         /// </summary>
-        [System.Xml.Serialization.XmlElement("clone-child-name")]
+        [global::System.Xml.Serialization.XmlElement("clone-child-name")]
         public string CloneChildName {
             get {
                 return this.CloneChildNameField;

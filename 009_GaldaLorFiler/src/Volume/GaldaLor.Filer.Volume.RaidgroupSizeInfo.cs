@@ -1,13 +1,20 @@
 namespace GaldaLor.Filer.Volume {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     
     
-    [System.Xml.Serialization.XmlRoot("raidgroup-size-info")]
+    [global::System.Xml.Serialization.XmlRoot("raidgroup-size-info")]
     public partial class RaidgroupSizeInfo : GaldaLor.NaSerializable {
+        private global::System.Nullable<int> DefaultSizeField;
+        private string DisktypeField;
+        private decimal MaximumDiskCapacityField;
+        private global::System.Nullable<int> MaximumSizeField;
+        private decimal MinimumDiskCapacityField;
+        private global::System.Nullable<long> MinimumSizeField;
+        private string RaidtypeField;
         
         
-        [System.Xml.Serialization.XmlElement("default-size")]
-        public System.Nullable<int> DefaultSize {
+        [global::System.Xml.Serialization.XmlElement("default-size")]
+        public global::System.Nullable<int> DefaultSize {
             get {
                 return this.DefaultSizeField;
             }
@@ -16,7 +23,7 @@ namespace GaldaLor.Filer.Volume {
             }
         }
         
-        [System.Xml.Serialization.XmlElement("disktype")]
+        [global::System.Xml.Serialization.XmlElement("disktype")]
         public string Disktype {
             get {
                 return this.DisktypeField;
@@ -30,7 +37,7 @@ namespace GaldaLor.Filer.Volume {
         /// This is a non-nullable decimal, unlike the other numbers here, so an absent value cannot
         /// be told apart from 0. The same holds for MinimumDiskCapacity.
         /// </summary>
-        [System.Xml.Serialization.XmlElement("maximum-disk-capacity")]
+        [global::System.Xml.Serialization.XmlElement("maximum-disk-capacity")]
         public decimal MaximumDiskCapacity {
             get {
                 return this.MaximumDiskCapacityField;
@@ -40,8 +47,8 @@ namespace GaldaLor.Filer.Volume {
             }
         }
         
-        [System.Xml.Serialization.XmlElement("maximum-size")]
-        public System.Nullable<int> MaximumSize {
+        [global::System.Xml.Serialization.XmlElement("maximum-size")]
+        public global::System.Nullable<int> MaximumSize {
             get {
                 return this.MaximumSizeField;
             }
@@ -50,7 +57,7 @@ namespace GaldaLor.Filer.Volume {
             }
         }
         
-        [System.Xml.Serialization.XmlElement("minimum-disk-capacity")]
+        [global::System.Xml.Serialization.XmlElement("minimum-disk-capacity")]
         public decimal MinimumDiskCapacity {
             get {
                 return this.MinimumDiskCapacityField;
@@ -64,8 +71,8 @@ namespace GaldaLor.Filer.Volume {
         /// MinimumSize is long? while DefaultSize and MaximumSize are int?. Narrowing MinimumSize
         /// to int would reject values above 2,147,483,647.
         /// </summary>
-        [System.Xml.Serialization.XmlElement("minimum-size")]
-        public System.Nullable<long> MinimumSize {
+        [global::System.Xml.Serialization.XmlElement("minimum-size")]
+        public global::System.Nullable<long> MinimumSize {
             get {
                 return this.MinimumSizeField;
             }
@@ -74,7 +81,7 @@ namespace GaldaLor.Filer.Volume {
             }
         }
         
-        [System.Xml.Serialization.XmlElement("raidtype")]
+        [global::System.Xml.Serialization.XmlElement("raidtype")]
         public string Raidtype {
             get {
                 return this.RaidtypeField;

@@ -1,5 +1,5 @@
 namespace GaldaLor.Filer.Volume {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     using System;
     using GaldaLor;
     
@@ -9,16 +9,24 @@ namespace GaldaLor.Filer.Volume {
     /// <para>Required input: <param name="parent-volume">, <param name="volume"></para>
     /// <para>Possible input: <param name="parent-snapshot">, <param name="space-reserve">, <param name="volume-type">, <param name="qos-policy-group-name">, <param name="force-worm-clone"></para>
     /// </summary>
-    [System.Xml.Serialization.XmlRoot("volume-clone-create")]
+    [global::System.Xml.Serialization.XmlRoot("volume-clone-create")]
     public partial class VolumeCloneCreate : GaldaLor.NaApi<GaldaLor.Filer.Volume.VolumeCloneCreateResult> {
+        private global::System.Nullable<bool> ForceWormCloneField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ForceWormCloneSpecified;
+        private string ParentSnapshotField;
+        private string ParentVolumeField;
+        private string QosPolicyGroupNameField;
+        private string SpaceReserveField;
+        private string VolumeField;
+        private string VolumeTypeField;
         
         
         /// <summary>
         /// This is the only property in the request that also sets a Specified flag when assigned.
         /// Assigning null still leaves ForceWormCloneSpecified true.
         /// </summary>
-        [System.Xml.Serialization.XmlElement("force-worm-clone")]
-        public System.Nullable<bool> ForceWormClone {
+        [global::System.Xml.Serialization.XmlElement("force-worm-clone")]
+        public global::System.Nullable<bool> ForceWormClone {
             get {
                 return this.ForceWormCloneField;
             }
@@ -28,7 +36,7 @@ namespace GaldaLor.Filer.Volume {
             }
         }
         
-        [System.Xml.Serialization.XmlElement("parent-snapshot")]
+        [global::System.Xml.Serialization.XmlElement("parent-snapshot")]
         public string ParentSnapshot {
             get {
                 return this.ParentSnapshotField;
@@ -42,7 +50,7 @@ namespace GaldaLor.Filer.Volume {
         /// The summary marks this as required together with Volume. Neither setter checks for null
         /// or empty, so this class accepts missing values.
         /// </summary>
-        [System.Xml.Serialization.XmlElement("parent-volume")]
+        [global::System.Xml.Serialization.XmlElement("parent-volume")]
         public string ParentVolume {
             get {
                 return this.ParentVolumeField;
@@ -52,7 +60,7 @@ namespace GaldaLor.Filer.Volume {
             }
         }
         
-        [System.Xml.Serialization.XmlElement("qos-policy-group-name")]
+        [global::System.Xml.Serialization.XmlElement("qos-policy-group-name")]
         public string QosPolicyGroupName {
             get {
                 return this.QosPolicyGroupNameField;
@@ -66,7 +74,7 @@ namespace GaldaLor.Filer.Volume {
         /// SpaceReserve and VolumeType are free strings, and no allowed-value list is enforced in
         /// this class.
         /// </summary>
-        [System.Xml.Serialization.XmlElement("space-reserve")]
+        [global::System.Xml.Serialization.XmlElement("space-reserve")]
         public string SpaceReserve {
             get {
                 return this.SpaceReserveField;
@@ -79,7 +87,7 @@ namespace GaldaLor.Filer.Volume {
         /// <summary>
         /// Required alongside ParentVolume. Nothing here checks that the two names differ.
         /// </summary>
-        [System.Xml.Serialization.XmlElement("volume")]
+        [global::System.Xml.Serialization.XmlElement("volume")]
         public string Volume {
             get {
                 return this.VolumeField;
@@ -89,7 +97,7 @@ namespace GaldaLor.Filer.Volume {
             }
         }
         
-        [System.Xml.Serialization.XmlElement("volume-type")]
+        [global::System.Xml.Serialization.XmlElement("volume-type")]
         public string VolumeType {
             get {
                 return this.VolumeTypeField;
@@ -100,7 +108,7 @@ namespace GaldaLor.Filer.Volume {
         }
     }
     
-    [System.Xml.Serialization.XmlRoot("results")]
+    [global::System.Xml.Serialization.XmlRoot("results")]
     public partial class VolumeCloneCreateResult : GaldaLor.ApiResult {
     }
 }

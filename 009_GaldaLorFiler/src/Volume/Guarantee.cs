@@ -4,6 +4,7 @@ namespace GaldaLor.Filer.Volume {
 
 	[XmlRoot("guarantee")]
 	public partial class Guarantee : NaSerializable {
+		private string TypeField;
 		/// <summary>
 		/// Raw string from the reply; no allowed values are enforced here.
 		/// </summary>

@@ -6,6 +6,12 @@ namespace GaldaLor.Filer.Volume {
     /// </summary>
     [global::System.Xml.Serialization.XmlRootAttribute("scrub-detail-info")]
     public partial class ScrubDetailInfo : global::GaldaLor.NaSerializable {
+        private bool? IsSuspendedField;
+        private int? LastScrubTimestampField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool LastScrubTimestampSpecified;
+        private int? PercentageCompleteField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool PercentageCompleteSpecified;
+        private string RaidGroupField;
         [global::System.Xml.Serialization.XmlElementAttribute("is-suspended")]
         public bool? IsSuspended {
             get {

@@ -8,6 +8,9 @@ namespace GaldaLor.Filer.Volume
 	[XmlRoot("transition-info")]
 	public partial class TransitionInfo : NaSerializable
 	{
+		private string TransitionStateField;
+		private bool? TransitionedField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool TransitionedSpecified;
 	
 		/// <summary>
 		///  The transition mode of a volume being taken offline.

@@ -1,6 +1,6 @@
 namespace GaldaLor.Filer.Volume
 {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     
     
     /// <summary>
@@ -9,6 +9,9 @@ namespace GaldaLor.Filer.Volume
     [XmlRoot("vm-align-info")]
     public partial class VmAlignInfo : GaldaLor.NaSerializable
     {
+        private int? VmAlignSectorField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool VmAlignSectorSpecified;
+        private string VmAlignSuffixField;
         /// <summary>
         /// Sector alignment of the volume writes.
         /// </summary>

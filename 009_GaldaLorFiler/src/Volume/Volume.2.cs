@@ -1,11 +1,11 @@
 #pragma warning disable 1591
 
 namespace GaldaLor.Filer.Volume {
-    using System.Xml.Serialization;
-    using System;
+    using global::System.Xml.Serialization;
+    using global::System;
     
     
-    [System.Xml.Serialization.XmlRootAttribute("volume-scrub-list-info")]
+    [global::System.Xml.Serialization.XmlRootAttribute("volume-scrub-list-info")]
     public partial class VolumeScrubListInfo : GaldaLor.NaApi<VolumeScrubListInfoResult> {
         
         /// <summary>
@@ -22,7 +22,7 @@ namespace GaldaLor.Filer.Volume {
         
         private bool VerboseSpecified;
 
-        [System.Xml.Serialization.XmlElementAttribute("name")]
+        [global::System.Xml.Serialization.XmlElementAttribute("name")]
         public string Name {
             get {
                 return this.NameField;
@@ -32,7 +32,7 @@ namespace GaldaLor.Filer.Volume {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("verbose")]
+        [global::System.Xml.Serialization.XmlElementAttribute("verbose")]
         public bool? Verbose {
             get {
                 return this.VerboseField;
@@ -46,7 +46,7 @@ namespace GaldaLor.Filer.Volume {
         }
     }
     
-    [System.Xml.Serialization.XmlRootAttribute("results")]
+    [global::System.Xml.Serialization.XmlRootAttribute("results")]
     public partial class VolumeScrubListInfoResult : GaldaLor.ApiResult {
         
         /// <summary>
@@ -60,8 +60,8 @@ namespace GaldaLor.Filer.Volume {
         /// children becomes an array of length 2. Without the wrapper the property stays null, so
         /// check for null as well as for zero length.
         /// </summary>
-        [System.Xml.Serialization.XmlArrayItemAttribute("scrub-detail-info")]
-        [System.Xml.Serialization.XmlArrayAttribute("scrub-details")]
+        [global::System.Xml.Serialization.XmlArrayItemAttribute("scrub-detail-info")]
+        [global::System.Xml.Serialization.XmlArrayAttribute("scrub-details")]
         public ScrubDetailInfo[] ScrubDetails {
             get {
                 return this.ScrubDetailsField;
@@ -72,7 +72,7 @@ namespace GaldaLor.Filer.Volume {
         }
     }
     
-    [System.Xml.Serialization.XmlRootAttribute("volume-list-info")]
+    [global::System.Xml.Serialization.XmlRootAttribute("volume-list-info")]
     public partial class VolumeListInfo : GaldaLor.NaApi<VolumeListInfoResult> {
         
         /// <summary>
@@ -84,7 +84,7 @@ namespace GaldaLor.Filer.Volume {
         
         private string VolumeField;
 
-        [System.Xml.Serialization.XmlElementAttribute("verbose")]
+        [global::System.Xml.Serialization.XmlElementAttribute("verbose")]
         public bool? Verbose {
             get {
                 return this.VerboseField;
@@ -98,7 +98,7 @@ namespace GaldaLor.Filer.Volume {
         /// <summary>
         /// Left out of the request when null.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("volume")]
+        [global::System.Xml.Serialization.XmlElementAttribute("volume")]
         public string Volume {
             get {
                 return this.VolumeField;
@@ -109,7 +109,7 @@ namespace GaldaLor.Filer.Volume {
         }
     }
     
-    [System.Xml.Serialization.XmlRootAttribute("results")]
+    [global::System.Xml.Serialization.XmlRootAttribute("results")]
     public partial class VolumeListInfoResult : GaldaLor.ApiResult {
         
         /// <summary>
@@ -118,8 +118,8 @@ namespace GaldaLor.Filer.Volume {
         /// </summary>
         private VolumeInfo[] VolumesField;
 
-        [System.Xml.Serialization.XmlArrayAttribute("volumes")]
-        [System.Xml.Serialization.XmlArrayItemAttribute("volume-info")]
+        [global::System.Xml.Serialization.XmlArrayAttribute("volumes")]
+        [global::System.Xml.Serialization.XmlArrayItemAttribute("volume-info")]
         public VolumeInfo[] Volumes {
             get {
                 return this.VolumesField;
@@ -130,7 +130,7 @@ namespace GaldaLor.Filer.Volume {
         }
     }
 
-    [System.Xml.Serialization.XmlRootAttribute("volume-64bit-upgrade-check-info")]
+    [global::System.Xml.Serialization.XmlRootAttribute("volume-64bit-upgrade-check-info")]
     public partial class Volume64bitUpgradeCheckInfo : GaldaLor.NaSerializable {
         
         /// <summary>
@@ -169,7 +169,7 @@ namespace GaldaLor.Filer.Volume {
         
         private bool UsedSpaceSpecified;
 
-        [System.Xml.Serialization.XmlElementAttribute("age")]
+        [global::System.Xml.Serialization.XmlElementAttribute("age")]
         public decimal? Age {
             get {
                 return this.AgeField;
@@ -180,7 +180,7 @@ namespace GaldaLor.Filer.Volume {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("available-space")]
+        [global::System.Xml.Serialization.XmlElementAttribute("available-space")]
         public decimal? AvailableSpace {
             get {
                 return this.AvailableSpaceField;
@@ -191,7 +191,7 @@ namespace GaldaLor.Filer.Volume {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("capacity")]
+        [global::System.Xml.Serialization.XmlElementAttribute("capacity")]
         public int? Capacity {
             get {
                 return this.CapacityField;
@@ -202,7 +202,7 @@ namespace GaldaLor.Filer.Volume {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("grow-space")]
+        [global::System.Xml.Serialization.XmlElementAttribute("grow-space")]
         public decimal? GrowSpace {
             get {
                 return this.GrowSpaceField;
@@ -213,7 +213,7 @@ namespace GaldaLor.Filer.Volume {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("last-errno")]
+        [global::System.Xml.Serialization.XmlElementAttribute("last-errno")]
         public long? LastErrno {
             get {
                 return this.LastErrnoField;
@@ -224,7 +224,7 @@ namespace GaldaLor.Filer.Volume {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("used-space")]
+        [global::System.Xml.Serialization.XmlElementAttribute("used-space")]
         public decimal? UsedSpace {
             get {
                 return this.UsedSpaceField;
@@ -236,7 +236,7 @@ namespace GaldaLor.Filer.Volume {
         }
     }
     
-    [System.Xml.Serialization.XmlRootAttribute("sis-info")]
+    [global::System.Xml.Serialization.XmlRootAttribute("sis-info")]
     public partial class SisInfo : GaldaLor.NaSerializable {
         
         /// <summary>
@@ -286,7 +286,7 @@ namespace GaldaLor.Filer.Volume {
 
         private string TypeField;
 
-        [System.Xml.Serialization.XmlElementAttribute("compress-saved")]
+        [global::System.Xml.Serialization.XmlElementAttribute("compress-saved")]
         public Nullable<long> CompressSaved {
             get {
                 return this.CompressSavedField;
@@ -296,7 +296,7 @@ namespace GaldaLor.Filer.Volume {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("dedup-saved")]
+        [global::System.Xml.Serialization.XmlElementAttribute("dedup-saved")]
         public Nullable<long> DedupSaved {
             get {
                 return this.DedupSavedField;
@@ -306,7 +306,7 @@ namespace GaldaLor.Filer.Volume {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("last-operation-begin")]
+        [global::System.Xml.Serialization.XmlElementAttribute("last-operation-begin")]
         public string LastOperationBegin {
             get {
                 return this.LastOperationBeginField;
@@ -316,7 +316,7 @@ namespace GaldaLor.Filer.Volume {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("last-operation-end")]
+        [global::System.Xml.Serialization.XmlElementAttribute("last-operation-end")]
         public string LastOperationEnd {
             get {
                 return this.LastOperationEndField;
@@ -326,7 +326,7 @@ namespace GaldaLor.Filer.Volume {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("last-operation-error")]
+        [global::System.Xml.Serialization.XmlElementAttribute("last-operation-error")]
         public string LastOperationError {
             get {
                 return this.LastOperationErrorField;
@@ -336,7 +336,7 @@ namespace GaldaLor.Filer.Volume {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("last-operation-size")]
+        [global::System.Xml.Serialization.XmlElementAttribute("last-operation-size")]
         public Nullable<decimal> LastOperationSize {
             get {
                 return this.LastOperationSizeField;
@@ -346,7 +346,7 @@ namespace GaldaLor.Filer.Volume {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("percent-compress-saved")]
+        [global::System.Xml.Serialization.XmlElementAttribute("percent-compress-saved")]
         public Nullable<long> PercentCompressSaved {
             get {
                 return this.PercentCompressSavedField;
@@ -356,7 +356,7 @@ namespace GaldaLor.Filer.Volume {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("percent-dedup-saved")]
+        [global::System.Xml.Serialization.XmlElementAttribute("percent-dedup-saved")]
         public Nullable<long> PercentDedupSaved {
             get {
                 return this.PercentDedupSavedField;
@@ -366,7 +366,7 @@ namespace GaldaLor.Filer.Volume {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("percent-total-saved")]
+        [global::System.Xml.Serialization.XmlElementAttribute("percent-total-saved")]
         public Nullable<long> PercentTotalSaved {
             get {
                 return this.PercentTotalSavedField;
@@ -376,7 +376,7 @@ namespace GaldaLor.Filer.Volume {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("percentage-saved")]
+        [global::System.Xml.Serialization.XmlElementAttribute("percentage-saved")]
         public Nullable<int> PercentageSaved {
             get {
                 return this.PercentageSavedField;
@@ -386,7 +386,7 @@ namespace GaldaLor.Filer.Volume {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("progress")]
+        [global::System.Xml.Serialization.XmlElementAttribute("progress")]
         public string Progress {
             get {
                 return this.ProgressField;
@@ -396,7 +396,7 @@ namespace GaldaLor.Filer.Volume {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("schedule")]
+        [global::System.Xml.Serialization.XmlElementAttribute("schedule")]
         public string Schedule {
             get {
                 return this.ScheduleField;
@@ -406,7 +406,7 @@ namespace GaldaLor.Filer.Volume {
             }
         }
 
-        [System.Xml.Serialization.XmlElementAttribute("size-saved")]
+        [global::System.Xml.Serialization.XmlElementAttribute("size-saved")]
         public Nullable<decimal> SizeSaved {
             get {
                 return this.SizeSavedField;
@@ -416,7 +416,7 @@ namespace GaldaLor.Filer.Volume {
             }
         }
 
-        [System.Xml.Serialization.XmlElementAttribute("size-shared")]
+        [global::System.Xml.Serialization.XmlElementAttribute("size-shared")]
         public Nullable<decimal> SizeShared {
             get {
                 return this.SizeSharedField;
@@ -426,7 +426,7 @@ namespace GaldaLor.Filer.Volume {
             }
         }
 
-        [System.Xml.Serialization.XmlElementAttribute("state")]
+        [global::System.Xml.Serialization.XmlElementAttribute("state")]
         public string State {
             get {
                 return this.StateField;
@@ -436,7 +436,7 @@ namespace GaldaLor.Filer.Volume {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("status")]
+        [global::System.Xml.Serialization.XmlElementAttribute("status")]
         public string Status {
             get {
                 return this.StatusField;
@@ -446,7 +446,7 @@ namespace GaldaLor.Filer.Volume {
             }
         }
 
-        [System.Xml.Serialization.XmlElementAttribute("total-saved")]
+        [global::System.Xml.Serialization.XmlElementAttribute("total-saved")]
         public Nullable<long> TotalSaved {
             get {
                 return this.TotalSavedField;
@@ -456,7 +456,7 @@ namespace GaldaLor.Filer.Volume {
             }
         }
 
-        [System.Xml.Serialization.XmlElementAttribute("type")]
+        [global::System.Xml.Serialization.XmlElementAttribute("type")]
         public string Type {
             get {
                 return this.TypeField;
@@ -467,7 +467,7 @@ namespace GaldaLor.Filer.Volume {
         }
     }
     
-    [System.Xml.Serialization.XmlRootAttribute("clone-parent-info")]
+    [global::System.Xml.Serialization.XmlRootAttribute("clone-parent-info")]
     public partial class CloneParentInfo : GaldaLor.NaSerializable {
         
         /// <summary>
@@ -478,7 +478,7 @@ namespace GaldaLor.Filer.Volume {
         
         private string ParentVolumeNameField;
 
-        [System.Xml.Serialization.XmlElementAttribute("parent-snapshot-name")]
+        [global::System.Xml.Serialization.XmlElementAttribute("parent-snapshot-name")]
         public string ParentSnapshotName {
             get {
                 return this.ParentSnapshotNameField;
@@ -488,7 +488,7 @@ namespace GaldaLor.Filer.Volume {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("parent-volume-name")]
+        [global::System.Xml.Serialization.XmlElementAttribute("parent-volume-name")]
         public string ParentVolumeName {
             get {
                 return this.ParentVolumeNameField;

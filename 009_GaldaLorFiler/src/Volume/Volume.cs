@@ -7,6 +7,9 @@ namespace GaldaLor.Filer.Volume
 	[XmlRoot("volume-move-status")]
 	public partial class VolumeMoveStatus : NaApi<VolumeMoveStatusResult>
 	{
+		private bool? IsVerboseField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsVerboseSpecified;
+		private string SourceVolumeField;
 		/// <summary>
 		/// Assigning also raises IsVerboseSpecified, even for null.
 		/// </summary>
@@ -28,6 +31,7 @@ namespace GaldaLor.Filer.Volume
 	[XmlRoot("results")]
 	public partial class VolumeMoveStatusResult : ApiResult
 	{
+		private VolMoveStatusInfo[] StatusField;
 		/// <summary>
 		/// Rows come as vol-move-status-info items inside a status wrapper.
 		/// </summary>

@@ -7,6 +7,7 @@ namespace GaldaLor.Filer.Volume {
     /// </summary>
     [XmlRoot("volume-autosize-get")]
     public partial class VolumeAutosizeGet : NaApi<VolumeAutosizeGetResult> {
+        private string VolumeField;
         
         /// <summary>
         /// The name of the volume for which the options are to be retrieved.
@@ -29,6 +30,15 @@ namespace GaldaLor.Filer.Volume {
     /// </summary>
     [XmlRoot("results")]
     public partial class VolumeAutosizeGetResult : ApiResult {
+        private string MinimumSizeField;
+        private string ModeField;
+        private int? ShrinkThresholdPercentField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ShrinkThresholdPercentSpecified;
+        private int? GrowThresholdPercentField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool GrowThresholdPercentSpecified;
+        private string IncrementSizeField;
+        private bool? IsEnabledField;
+        private string MaximumSizeField;
         
         /// <summary>
         /// Usage percent of a volume at which the volume grows.

@@ -4,6 +4,19 @@ namespace GaldaLor.Filer.Volume {
 
 	[XmlRoot("volume-autosize-set")]
 	public partial class VolumeAutosizeSet : NaApi<VolumeAutosizeSetResult> {
+		private Nullable<int> GrowThresholdPercentField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool GrowThresholdPercentSpecified;
+		private string IncrementSizeField;
+		private Nullable<bool> IsEnabledField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsEnabledSpecified;
+		private string MaximumSizeField;
+		private string MinimumSizeField;
+		private string ModeField;
+		private Nullable<bool> ResetField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ResetSpecified;
+		private Nullable<int> ShrinkThresholdPercentField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ShrinkThresholdPercentSpecified;
+		private string VolumeField;
 		/// <summary>
 		/// The percent thresholds are plain ints; no range check, such as 0 to 100, is done here.
 		/// </summary>

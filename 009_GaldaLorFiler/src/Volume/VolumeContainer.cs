@@ -9,6 +9,7 @@ namespace GaldaLor.Filer.Volume
 	[XmlRoot("volume-container")]
 	public partial class VolumeContainer : NaApi<VolumeContainerResult>
 	{
+		private string VolumeField;
 	
 		/// <summary>
 		///   Name of the volume. Type: VolumeNameType <br />
@@ -32,6 +33,7 @@ namespace GaldaLor.Filer.Volume
 	[XmlRoot("results")]
 	public partial class VolumeContainerResult : ApiResult
 	{
+		private string ContainingAggregateField;
 	
 		/// <summary>
 		///   Name of the containing aggregate of the volume. Type: AggrName <br />

@@ -9,6 +9,36 @@ namespace GaldaLor.Filer.Volume
 	[XmlRoot("volume-create")]
 	public partial class VolumeCreate : NaApi<VolumeCreateResult>
 	{
+		private long? DiskSizeField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool DiskSizeSpecified;
+		private string DiskSizeWithUnitField;
+		private Aggr.DiskInfo[] DisksField;
+		private bool? ForceField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ForceSpecified;
+		private bool? IsMirroredField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsMirroredSpecified;
+		private bool? IsSnaplockField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsSnaplockSpecified;
+		private string LanguageCodeField;
+		private Aggr.DiskInfo[] MirrorDisksField;
+		private string CachingPolicyField;
+		private string QosPolicyGroupNameField;
+		private long? RaidSizeField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool RaidSizeSpecified;
+		private string RemoteLocationField;
+		private string SizeField;
+		private string SnaplockTypeField;
+		private string SpaceReserveField;
+		private string StorageServiceField;
+		private int? VmAlignSectorField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool VmAlignSectorSpecified;
+		private string VmAlignSuffixField;
+		private string VolumeField;
+		private string ConstituentRoleField;
+		private string VolumeRaidTypeField;
+		private string ContainingAggrNameField;
+		private long? DiskCountField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool DiskCountSpecified;
 	
 		/// <summary>
 		///   Cache policy that determines what blocks are kept in flash cache. Possible
@@ -453,6 +483,7 @@ namespace GaldaLor.Filer.Volume
 	[XmlRoot("results")]
 	public partial class VolumeCreateResult : ApiResult
 	{
+		private Aggr.DiskInfo[] BadDisksField;
 	
 		/// <summary>
 		///   If volume creation with a specified disk list failed because one or more

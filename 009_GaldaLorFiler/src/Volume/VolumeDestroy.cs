@@ -9,6 +9,9 @@ namespace GaldaLor.Filer.Volume
 	[XmlRoot("volume-destroy")]
 	public partial class VolumeDestroy : NaApi<VolumeDestroyResult>
 	{
+		private bool? ForceField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ForceSpecified;
+		private string NameField;
 	
 		/// <summary>
 		///   Force the destruction of the volume even if it is a non-root volume

@@ -6,6 +6,7 @@ namespace GaldaLor.Filer.Volume
 	[global::System.Xml.Serialization.XmlRootAttribute("volume-get-language")]
 	public partial class VolumeGetLanguage : NaApi <GaldaLor.Filer.Volume.VolumeGetLanguageResult >
 	{
+		private string VolumeField;
 		
 		/// <summary>
 		/// This is the only request element. The reply is read as VolumeGetLanguageResult under a

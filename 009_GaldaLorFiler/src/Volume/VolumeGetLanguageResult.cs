@@ -6,6 +6,10 @@ namespace GaldaLor.Filer.Volume
 	[global::System.Xml.Serialization.XmlRootAttribute("results")]
 	public partial class VolumeGetLanguageResult : ApiResult
 	{
+		private string LanguageField;
+		private string LanguageCodeField;
+		private string NfsCharacterSetField;
+		private string OemCharacterSetField;
 		
 		/// <summary>
 		/// All four fields are plain strings taken from the reply. Nothing here parses them, and

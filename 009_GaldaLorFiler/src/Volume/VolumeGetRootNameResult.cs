@@ -1,12 +1,13 @@
 namespace GaldaLor.Filer.Volume
 {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     
     
     /// <remarks/>
     [XmlRoot("results")]
     public partial class VolumeGetRootNameResult : GaldaLor.ApiResult
     {
+        private string VolumeField;
         /// <summary>
         /// The volume name in the filer.
         /// </summary>

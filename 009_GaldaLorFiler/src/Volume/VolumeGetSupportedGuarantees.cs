@@ -1,12 +1,13 @@
 namespace GaldaLor.Filer.Volume {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     using GaldaLor;
     
     
-    [System.Xml.Serialization.XmlRootAttribute("volume-get-supported-guarantees")]
+    [global::System.Xml.Serialization.XmlRootAttribute("volume-get-supported-guarantees")]
     public partial class VolumeGetSupportedGuarantees : NaApi<VolumeGetSupportedGuaranteesResult> {
+        private string VolumeField;
         
-        [System.Xml.Serialization.XmlElementAttribute("volume")]
+        [global::System.Xml.Serialization.XmlElementAttribute("volume")]
         public string Volume {
             get {
                 return this.VolumeField;
@@ -17,15 +18,16 @@ namespace GaldaLor.Filer.Volume {
         }
     }
     
-    [System.Xml.Serialization.XmlRootAttribute("results")]
+    [global::System.Xml.Serialization.XmlRootAttribute("results")]
     public partial class VolumeGetSupportedGuaranteesResult : ApiResult {
+        private Guarantee[] GuaranteeTypesField;
         
         /// <summary>
         /// Items arrive as guarantee elements inside guarantee-types. If the wrapper is absent the
         /// property stays null; if it is present but empty, the property becomes an empty array.
         /// </summary>
-        [System.Xml.Serialization.XmlArrayAttribute("guarantee-types")]
-        [System.Xml.Serialization.XmlArrayItemAttribute("guarantee")]
+        [global::System.Xml.Serialization.XmlArrayAttribute("guarantee-types")]
+        [global::System.Xml.Serialization.XmlArrayItemAttribute("guarantee")]
         public Guarantee[] GuaranteeTypes {
             get {
                 return this.GuaranteeTypesField;

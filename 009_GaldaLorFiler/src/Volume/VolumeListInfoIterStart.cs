@@ -4,6 +4,9 @@ namespace GaldaLor.Filer.Volume {
 
 	[XmlRoot("volume-list-info-iter-start")]
 	public partial class VolumeListInfoIterStart : NaApi<VolumeListInfoIterStartResult> {
+		private Nullable<bool> VerboseField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool VerboseSpecified;
+		private string VolumeField;
 		[XmlElement("verbose")]
 		public Nullable<bool> Verbose {
 			get { return VerboseField; }
@@ -22,6 +25,8 @@ namespace GaldaLor.Filer.Volume {
 
 	[XmlRoot("results")]
 	public partial class VolumeListInfoIterStartResult : ApiResult {
+		private Nullable<long> RecordsField;
+		private string TagField;
 		/// <summary>
 		/// Nullable long, so an absent count reads as null rather than zero.
 		/// </summary>

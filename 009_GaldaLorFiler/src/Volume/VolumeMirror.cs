@@ -7,6 +7,11 @@ namespace GaldaLor.Filer.Volume {
     /// </summary>
     [XmlRoot("volume-mirror")]
     public partial class VolumeMirror : NaApi<VolumeMirrorResult> {
+        private bool? ForceField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ForceSpecified;
+        private Aggr.DiskInfo[] MirrorDisksField;
+        private string VictimVolumeField;
+        private string VolumeField;
         
         /// <summary>
         /// When <i>'true'</i>, this flag indicates that ONTAP should bypass some
@@ -82,6 +87,7 @@ namespace GaldaLor.Filer.Volume {
     /// </summary>
     [XmlRoot("results")]
     public partial class VolumeMirrorResult : ApiResult {
+        private Aggr.DiskInfo[] BadDisksField;
         
         /// <summary>
         /// A list of disks that cannot be used as the mirror disks.

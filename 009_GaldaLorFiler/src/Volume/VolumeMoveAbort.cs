@@ -4,6 +4,7 @@ namespace GaldaLor.Filer.Volume {
 
 	[XmlRoot("volume-move-abort")]
 	public partial class VolumeMoveAbort : NaApi<VolumeMoveAbortResult> {
+		private string SourceVolumeField;
 		/// <summary>
 		/// The only input; it uses the same element name as VolumeMoveStart.SourceVolume.
 		/// </summary>

@@ -10,6 +10,9 @@ namespace GaldaLor.Filer.Volume
 	[XmlRoot("volume-move-cutover")]
 	public partial class VolumeMoveCutover : NaApi<VolumeMoveCutoverResult>
 	{
+		private int? CutoverWindowField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool CutoverWindowSpecified;
+		private string SourceVolumeField;
 	
 		/// <summary>
 		///   Time in seconds for which the WAFL volume will remain frozen and clients

@@ -9,6 +9,16 @@ namespace GaldaLor.Filer.Volume
     [XmlRoot("volume-move-resume")]
     public partial class VolumeMoveResume : NaApi<VolumeMoveResumeResult>
     {
+        private int? CutoverAttemptsField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool CutoverAttemptsSpecified;
+        private int? CutoverWindowField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool CutoverWindowSpecified;
+        private bool? IsKeepSourceField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsKeepSourceSpecified;
+        private bool? IsManualCutoverField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsManualCutoverSpecified;
+        private bool? IsOverrideWarningsField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsOverrideWarningsSpecified;
         /// <summary>
         /// Number of cutover attempts
         /// </summary>

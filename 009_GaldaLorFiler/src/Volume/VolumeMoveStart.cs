@@ -4,6 +4,20 @@ namespace GaldaLor.Filer.Volume {
 
 	[XmlRoot("volume-move-start")]
 	public partial class VolumeMoveStart : NaApi<VolumeMoveStartResult> {
+		private Nullable<int> CutoverAttemptsField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool CutoverAttemptsSpecified;
+		private Nullable<int> CutoverWindowField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool CutoverWindowSpecified;
+		private string DestAggrField;
+		private Nullable<bool> IsKeepSourceField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsKeepSourceSpecified;
+		private Nullable<bool> IsManualCutoverField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsManualCutoverSpecified;
+		private Nullable<bool> IsOverrideWarningsField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsOverrideWarningsSpecified;
+		private Nullable<bool> PerformValidationOnlyField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool PerformValidationOnlySpecified;
+		private string SourceVolumeField;
 		/// <summary>
 		/// Each Nullable setter in this class also sets its matching Specified flag, even for null,
 		/// so only touched options are marked.
@@ -83,6 +97,7 @@ namespace GaldaLor.Filer.Volume {
 
 	[XmlRoot("results")]
 	public partial class VolumeMoveStartResult : ApiResult {
+		private ErrorsWarningsInfo[] ErrorsWarningsField;
 		/// <summary>
 		/// One entry per errors-warnings-info child; stays null when the reply has no
 		/// errors-warnings element.

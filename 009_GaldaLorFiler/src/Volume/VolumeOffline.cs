@@ -8,6 +8,9 @@ namespace GaldaLor.Filer.Volume
     [XmlRootAttribute("volume-offline")]
     public partial class VolumeOffline : NaApi<VolumeOfflineResult>
     {
+        private global::System.Nullable<long> CifsDelayField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool CifsDelaySpecified;
+        private string NameField;
 
         #region Properties
 
@@ -21,7 +24,7 @@ namespace GaldaLor.Filer.Volume
         /// Valid range: 0..60
         /// </summary>
         [XmlElementAttribute("cifs-delay")]
-        public System.Nullable<long> CifsDelay {
+        public global::System.Nullable<long> CifsDelay {
             // The 0..60 range is not checked by this setter. Any long is sent as given.
             get { return CifsDelayField; }
             // Assigning, even null, marks cifs-delay to be written.

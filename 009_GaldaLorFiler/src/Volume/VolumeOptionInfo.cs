@@ -4,6 +4,8 @@ using System.Xml.Serialization;
 namespace GaldaLor.Filer.Volume {
   [XmlRoot("volume-option-info")]
   public partial class VolumeOptionInfo : NaSerializable {
+    private string NameField;
+    private string ValueField;
     /// <summary>
     /// Name of volume.  Matches with volume-info volume-id-attributes name
     /// </summary>

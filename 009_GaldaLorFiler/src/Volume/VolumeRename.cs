@@ -1,16 +1,18 @@
 namespace GaldaLor.Filer.Volume {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     using GaldaLor;
     
     
-    [System.Xml.Serialization.XmlRootAttribute("volume-rename")]
+    [global::System.Xml.Serialization.XmlRootAttribute("volume-rename")]
     public partial class VolumeRename : NaApi<VolumeRenameResult> {
+        private string NewVolumeNameField;
+        private string VolumeField;
         
         /// <summary>
         /// The current volume goes in volume and the target in new-volume-name. Swapping these two
         /// renames in the wrong direction.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("new-volume-name")]
+        [global::System.Xml.Serialization.XmlElementAttribute("new-volume-name")]
         public string NewVolumeName {
             get {
                 return this.NewVolumeNameField;
@@ -20,7 +22,7 @@ namespace GaldaLor.Filer.Volume {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("volume")]
+        [global::System.Xml.Serialization.XmlElementAttribute("volume")]
         public string Volume {
             get {
                 return this.VolumeField;
@@ -31,7 +33,7 @@ namespace GaldaLor.Filer.Volume {
         }
     }
     
-    [System.Xml.Serialization.XmlRootAttribute("results")]
+    [global::System.Xml.Serialization.XmlRootAttribute("results")]
     public class VolumeRenameResult : ApiResult {
     }
 }

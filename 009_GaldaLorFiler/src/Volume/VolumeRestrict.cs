@@ -1,18 +1,21 @@
 namespace GaldaLor.Filer.Volume {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     using System;
     using GaldaLor;
     
     
-    [System.Xml.Serialization.XmlRootAttribute("volume-restrict")]
+    [global::System.Xml.Serialization.XmlRootAttribute("volume-restrict")]
     public partial class VolumeRestrict : NaApi<VolumeRestrictResult> {
+        private global::System.Nullable<long> CifsDelayField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool CifsDelaySpecified;
+        private string NameField;
         
         /// <summary>
         /// Assigning CifsDelay sets CifsDelaySpecified, and that flag is what marks cifs-delay for
         /// sending. Name has no such flag.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("cifs-delay")]
-        public System.Nullable<long> CifsDelay {
+        [global::System.Xml.Serialization.XmlElementAttribute("cifs-delay")]
+        public global::System.Nullable<long> CifsDelay {
             get {
                 return this.CifsDelayField;
             }
@@ -22,7 +25,7 @@ namespace GaldaLor.Filer.Volume {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("name")]
+        [global::System.Xml.Serialization.XmlElementAttribute("name")]
         public string Name {
             get {
                 return this.NameField;
@@ -33,7 +36,7 @@ namespace GaldaLor.Filer.Volume {
         }
     }
     
-    [System.Xml.Serialization.XmlRootAttribute("results")]
+    [global::System.Xml.Serialization.XmlRootAttribute("results")]
     public class VolumeRestrictResult : ApiResult {
     }
 }

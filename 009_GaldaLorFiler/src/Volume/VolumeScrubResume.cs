@@ -1,12 +1,13 @@
 namespace GaldaLor.Filer.Volume {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     using GaldaLor;
     
     
-    [System.Xml.Serialization.XmlRootAttribute("volume-scrub-resume")]
+    [global::System.Xml.Serialization.XmlRootAttribute("volume-scrub-resume")]
     public partial class VolumeScrubResume : NaApi<VolumeScrubResumeResult> {
+        private string NameField;
         
-        [System.Xml.Serialization.XmlElementAttribute("name")]
+        [global::System.Xml.Serialization.XmlElementAttribute("name")]
         public string Name {
             get {
                 return this.NameField;
@@ -20,7 +21,7 @@ namespace GaldaLor.Filer.Volume {
     /// <summary>
     /// This class declares no members, so reply content beyond what ApiResult maps is ignored.
     /// </summary>
-    [System.Xml.Serialization.XmlRootAttribute("results")]
+    [global::System.Xml.Serialization.XmlRootAttribute("results")]
     public class VolumeScrubResumeResult : ApiResult {
     }
 }

@@ -1,12 +1,13 @@
 namespace GaldaLor.Filer.Volume {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     using GaldaLor;
     
     
-    [System.Xml.Serialization.XmlRootAttribute("volume-scrub-start")]
+    [global::System.Xml.Serialization.XmlRootAttribute("volume-scrub-start")]
     public partial class VolumeScrubStart : NaApi<VolumeScrubStartResult> {
+        private string NameField;
         
-        [System.Xml.Serialization.XmlElementAttribute("name")]
+        [global::System.Xml.Serialization.XmlElementAttribute("name")]
         public string Name {
             get {
                 return this.NameField;
@@ -21,7 +22,7 @@ namespace GaldaLor.Filer.Volume {
     /// Every response type here has the root name results. The request's NaApi type argument is
     /// what pairs this empty class with that reply.
     /// </summary>
-    [System.Xml.Serialization.XmlRootAttribute("results")]
+    [global::System.Xml.Serialization.XmlRootAttribute("results")]
     public class VolumeScrubStartResult : ApiResult {
     }
 }

@@ -4,6 +4,7 @@ namespace GaldaLor.Filer.Volume {
 
 	[XmlRoot("volume-scrub-stop")]
 	public partial class VolumeScrubStop : NaApi<VolumeScrubStopResult> {
+		private string NameField;
 		/// <summary>
 		/// The only input; left null, no name element is written.
 		/// </summary>

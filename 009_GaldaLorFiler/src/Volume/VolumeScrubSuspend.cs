@@ -1,6 +1,6 @@
 namespace GaldaLor.Filer.Volume
 {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     
     
     /// <summary>
@@ -9,6 +9,7 @@ namespace GaldaLor.Filer.Volume
     [XmlRoot("volume-scrub-suspend")]
     public partial class VolumeScrubSuspend : GaldaLor.NaApi<GaldaLor.Filer.Volume.VolumeScrubSuspendResult>
     {
+        private string NameField;
         /// <summary>
         /// Name of the Volume to suspend WAFL scrub on.
         /// </summary>

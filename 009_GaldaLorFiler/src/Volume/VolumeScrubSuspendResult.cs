@@ -1,6 +1,6 @@
 namespace GaldaLor.Filer.Volume
 {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     
     
     /// <remarks/>

@@ -7,6 +7,8 @@ namespace GaldaLor.Filer.Volume
     [XmlRootAttribute("volume-set-language")]
     public partial class VolumeSetLanguage : NaApi<VolumeSetLanguageResult>
     {
+        private string LanguageCodeField;
+        private string VolumeField;
 
         #region Properties
 

@@ -210,6 +210,9 @@ namespace GaldaLor.Filer.Volume {
     /// </param>
     [global::System.Xml.Serialization.XmlRootAttribute("volume-set-option")]
     public partial class VolumeSetOption : global::GaldaLor.NaApi<global::GaldaLor.Filer.Volume.VolumeSetOptionResult> {
+        private string OptionNameField;
+        private string OptionValueField;
+        private string VolumeField;
         /// <summary>
         /// Passed through as a free string with no check here. It should be one of the names listed
         /// in the summary, because the accepted format of OptionValue depends on which option is

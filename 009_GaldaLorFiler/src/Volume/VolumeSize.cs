@@ -9,6 +9,8 @@ namespace GaldaLor.Filer.Volume
     [XmlRoot("volume-size")]
     public partial class VolumeSize : NaApi<VolumeSizeResult>
     {
+        private string NewSizeField;
+        private string VolumeField;
         /// <summary>
         /// New total size of the FlexVol volume or infinite volume.
         /// </summary>
@@ -36,6 +38,13 @@ namespace GaldaLor.Filer.Volume
     [XmlRoot("results")]
     public partial class VolumeSizeResult : ApiResult
     {
+        private bool? IsFixedSizeFlexVolumeField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsFixedSizeFlexVolumeSpecified;
+        private bool? IsReadonlyFlexVolumeField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsReadonlyFlexVolumeSpecified;
+        private bool? IsReplicaFlexVolumeField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsReplicaFlexVolumeSpecified;
+        private string VolumeSizeField;
         /// <summary>
         /// Specifies whether the specified FlexVol volume is a fixed size FlexVol volume.
         /// </summary>

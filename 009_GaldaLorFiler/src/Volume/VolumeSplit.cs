@@ -1,5 +1,5 @@
 namespace GaldaLor.Filer.Volume {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
 
     /// <summary>
     /// Additional details on the split operation can be obtained from the volume's infier logs.
@@ -8,6 +8,8 @@ namespace GaldaLor.Filer.Volume {
     [XmlRoot("volume-split")]
     public partial class VolumeSplit : global::GaldaLor.NaApi<VolumeSplitResult>
     {
+        private string NewVolumeNameField;
+        private string PlexField;
 
         /// <summary>
         /// The desired name for the new volume. If this option is not specified then a default prefix of 'split-volume-' will be used along with a random string.

@@ -6,6 +6,7 @@ namespace GaldaLor.Filer.Volume
 	[global::System.Xml.Serialization.XmlRootAttribute("volume-verify-resume")]
 	public partial class VolumeVerifyResume : NaApi <GaldaLor.Filer.Volume.VolumeVerifyResumeResult >
 	{
+		private string VolumeField;
 		
 		/// <summary>
 		/// Name of the volume whose verification is resumed, sent as the volume element.

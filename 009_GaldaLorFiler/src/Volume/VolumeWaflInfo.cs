@@ -1,6 +1,6 @@
 namespace GaldaLor.Filer.Volume
 {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
 
     /// <summary>
     /// This API reports the optional current value and default value of WAFL options
@@ -18,6 +18,10 @@ namespace GaldaLor.Filer.Volume
     [XmlRoot("results")]
     public partial class VolumeWaflInfoResult : ApiResult
     {
+        private string ChecksumTypesField;
+        private string DiskTypesField;
+        private string RootVolumeField;
+        private int? SnapshotsMaxField;
         /// <summary>
         /// The ChecksumTypes property
         /// </summary>

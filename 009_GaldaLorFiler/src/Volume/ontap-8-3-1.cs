@@ -13,6 +13,10 @@ namespace GaldaLor.Filer.Volume {
 /// </summary>
 [XmlRoot("volume-set-total-files")]
 public partial class VolumeSetTotalFiles : NaApi<VolumeSetTotalFilesResult> {
+    private global::System.Nullable<global::System.Boolean> ForceField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ForceSpecified;
+    private global::System.Nullable<global::System.Int32> RequestedTotalFilesField;
+    private String VolumeField;
     
     /// <summary>
     /// <para>If this optional element is specified as true, then the
@@ -97,6 +101,7 @@ public partial class VolumeSetTotalFiles : NaApi<VolumeSetTotalFilesResult> {
 /// </summary>
 [XmlRoot("results")]
 public partial class VolumeSetTotalFilesResult : ApiResult {
+    private global::System.Nullable<global::System.Int32> ResultingTotalFilesField;
     
     /// <summary>
     /// <para>The total number of available files on the root aggregate
@@ -121,6 +126,7 @@ public partial class VolumeSetTotalFilesResult : ApiResult {
 /// </summary>
 [XmlRoot("volume-mediascrub-list-info")]
 public partial class VolumeMediascrubListInfo : NaApi<VolumeMediascrubListInfoResult> {
+    private String VolumeField;
     
     /// <summary>
     /// <para>This element specifies the name of the volume for which
@@ -146,6 +152,7 @@ public partial class VolumeMediascrubListInfo : NaApi<VolumeMediascrubListInfoRe
 /// </summary>
 [XmlRoot("results")]
 public partial class VolumeMediascrubListInfoResult : ApiResult {
+    private MediascrubDetailInfo[] MediascrubDetailsField;
     
     /// <summary>
     /// <para>This element contains mediascrub details for each RAID group
@@ -173,6 +180,8 @@ public partial class VolumeMediascrubListInfoResult : ApiResult {
 /// </summary>
 [XmlRoot("volume-list-info-iter-next")]
 public partial class VolumeListInfoIterNext : NaApi<VolumeListInfoIterNextResult> {
+    private global::System.Nullable<global::System.Int64> MaximumField;
+    private String TagField;
     
     /// <summary>
     /// <para>The maximum number of records to return in this call.
@@ -215,6 +224,8 @@ public partial class VolumeListInfoIterNext : NaApi<VolumeListInfoIterNextResult
 /// </summary>
 [XmlRoot("results")]
 public partial class VolumeListInfoIterNextResult : ApiResult {
+    private global::System.Nullable<global::System.Int64> RecordsField;
+    private VolumeInfo[] VolumesField;
     
     /// <summary>
     /// <para>The number of records returned on the current iteration.</para>
@@ -250,6 +261,7 @@ public partial class VolumeListInfoIterNextResult : ApiResult {
 /// </summary>
 [XmlRoot("volume-64bit-upgrade-info")]
 public partial class Volume64bitUpgradeInfo : NaSerializable {
+    private Volume64bitUpgradeCheckInfo CheckField;
     
     /// <summary>
     /// <para>Status information on check if the volume can be upgraded
@@ -271,6 +283,7 @@ public partial class Volume64bitUpgradeInfo : NaSerializable {
 /// </summary>
 [XmlRoot("raidtype-info")]
 public partial class RaidtypeInfo : NaSerializable {
+    private String RaidtypeField;
     
     /// <summary>
     /// <para>RAID type for the volume.</para>
@@ -292,6 +305,7 @@ namespace GaldaLor.Filer.Vfiler {
 /// </summary>
 [XmlRoot("vfiler-start")]
 public partial class VfilerStart : NaApi<VfilerStartResult> {
+    private String VfilerField;
     
     /// <summary>
     /// Name of the vFiler(TM) unit that needs to be started.
@@ -326,6 +340,17 @@ namespace GaldaLor.Filer.System {
 /// </summary>
 [XmlRoot("system-api-element-info")]
 public partial class SystemApiElementInfo : NaSerializable {
+    private String EncryptedField;
+    private global::System.Nullable<global::System.Boolean> IsNonemptyField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsNonemptySpecified;
+    private global::System.Nullable<global::System.Boolean> IsOptionalField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsOptionalSpecified;
+    private global::System.Nullable<global::System.Boolean> IsOutputField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsOutputSpecified;
+    private global::System.Nullable<global::System.Boolean> IsValidatedField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsValidatedSpecified;
+    private String NameField;
+    private String TypeField;
     
     /// <summary>
     /// <para>Encrypted data (only allowed in or out if type is "string"); when
@@ -461,6 +486,41 @@ namespace GaldaLor.Filer.StorageInitiator {
 /// </summary>
 [XmlRoot("disk-path-info")]
 public partial class DiskPathInfo : NaSerializable {
+    private String ArrayNameField;
+    private String DiskNameField;
+    private String DiskPortField;
+    private String DiskPortNameField;
+    private String DiskUidField;
+    private global::System.Nullable<global::System.Decimal> InitiatorIoKbpsField;
+    private global::System.Nullable<global::System.Decimal> InitiatorIopsField;
+    private global::System.Nullable<global::System.Decimal> InitiatorLunInUseCountField;
+    private String InitiatorPortField;
+    private String InitiatorPortSpeedField;
+    private String InitiatorSideSwitchPortField;
+    private global::System.Nullable<global::System.Decimal> LunIoKbpsField;
+    private global::System.Nullable<global::System.Decimal> LunIopsField;
+    private global::System.Nullable<global::System.Int32> LunNumberField;
+    private String LunPathUseStateField;
+    private String NodeField;
+    private global::System.Nullable<global::System.Decimal> PathIoKbpsField;
+    private global::System.Nullable<global::System.Decimal> PathIopsField;
+    private global::System.Nullable<global::System.Int64> PathLinkErrorsField;
+    private global::System.Nullable<global::System.Decimal> PathLunInUseCountField;
+    private global::System.Nullable<global::System.Int64> PathQualityField;
+    private global::System.Nullable<global::System.Boolean> PreferredTargetPortField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool PreferredTargetPortSpecified;
+    private global::System.Nullable<global::System.Decimal> TargetIoKbpsField;
+    private global::System.Nullable<global::System.Decimal> TargetIopsField;
+    private global::System.Nullable<global::System.Decimal> TargetLunInUseCountField;
+    private String TargetPortAccessStateField;
+    private String TargetSideSwitchPortField;
+    private String TargetWwnnField;
+    private String TargetWwpnField;
+    private global::System.Nullable<global::System.Decimal> TpgnField;
+    private global::System.Nullable<global::System.Int64> VmdiskDeviceIdField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool VmdiskDeviceIdSpecified;
+    private String VmdiskHypervisorAreaNameField;
+    private String VmdiskHypervisorFileNameField;
     
     /// <summary>
     /// <para>Disk back-end array name.</para>
@@ -909,6 +969,25 @@ namespace GaldaLor.Filer.StorageDisk {
 /// </summary>
 [XmlRoot("disk-stats-info")]
 public partial class DiskStatsInfo : NaSerializable {
+    private global::System.Nullable<global::System.Int64> PathErrorCountField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool PathErrorCountSpecified;
+    private global::System.Nullable<global::System.Decimal> PowerOnTimeIntervalField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool PowerOnTimeIntervalSpecified;
+    private global::System.Nullable<global::System.Decimal> SectorsReadField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool SectorsReadSpecified;
+    private global::System.Nullable<global::System.Decimal> SectorsWrittenField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool SectorsWrittenSpecified;
+    private global::System.Nullable<global::System.Int64> AverageLatencyField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool AverageLatencySpecified;
+    private global::System.Nullable<global::System.Int32> BytesPerSectorField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool BytesPerSectorSpecified;
+    private global::System.Nullable<global::System.Decimal> DiskIoKbpsField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool DiskIoKbpsSpecified;
+    private global::System.Nullable<global::System.Decimal> DiskIopsField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool DiskIopsSpecified;
+    private String DiskUidField;
+    private global::System.Nullable<global::System.Boolean> ImportInProgressField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ImportInProgressSpecified;
     
     /// <summary>
     /// <para>Average latency for completion of disk IO in milli-seconds.</para>
@@ -1051,6 +1130,8 @@ public partial class DiskStatsInfo : NaSerializable {
 /// </summary>
 [XmlRoot("disk-metrocluster-info")]
 public partial class DiskMetroclusterInfo : NaSerializable {
+    private global::System.Nullable<global::System.Boolean> IsLocalAttachField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsLocalAttachSpecified;
     
     /// <summary>
     /// <para>This value is set to true for the MetroCluster local
@@ -1075,6 +1156,8 @@ namespace GaldaLor.Filer.Snmp {
 /// </summary>
 [XmlRoot("traphost-info")]
 public partial class TraphostInfo : NaSerializable {
+    private String HostNameField;
+    private String IpAddressField;
     
     /// <summary>
     /// <para> Name of the host receiving the snmp trap.</para>
@@ -1109,6 +1192,37 @@ namespace GaldaLor.Filer.Snapvault {
 /// </summary>
 [XmlRoot("snapvault-status-info")]
 public partial class SnapvaultStatusInfo : NaSerializable {
+    private String BaseSnapshotField;
+    private global::System.Nullable<global::System.Decimal> CompressedBytesField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool CompressedBytesSpecified;
+    private String ContentsField;
+    private String CurrentTransferErrorField;
+    private String CurrentTransferTypeField;
+    private String DestinationPathField;
+    private String DestinationSystemField;
+    private global::System.Nullable<global::System.Decimal> InodesReplicatedField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool InodesReplicatedSpecified;
+    private global::System.Nullable<global::System.Int64> LagTimeField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool LagTimeSpecified;
+    private global::System.Nullable<global::System.Int64> LastTransferDurationField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool LastTransferDurationSpecified;
+    private String LastTransferFromPathField;
+    private String LastTransferFromSystemField;
+    private global::System.Nullable<global::System.Int64> LastTransferSizeField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool LastTransferSizeSpecified;
+    private String LastTransferTypeField;
+    private global::System.Nullable<global::System.Int64> MirrorTimestampField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MirrorTimestampSpecified;
+    private global::System.Nullable<global::System.Decimal> ReplicationOpsField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReplicationOpsSpecified;
+    private String SourcePathField;
+    private String SourceSystemField;
+    private String StateField;
+    private String StatusField;
+    private global::System.Nullable<global::System.Int64> TransferProgressField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool TransferProgressSpecified;
+    private global::System.Nullable<global::System.Decimal> UncompressedBytesField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool UncompressedBytesSpecified;
     
     /// <summary>
     /// <para>Base snapshot for the snapvault transfer</para>
@@ -1419,6 +1533,10 @@ public partial class SnapvaultStatusInfo : NaSerializable {
 /// </summary>
 [XmlRoot("snapvault-secondary-delete-snapshot-schedule")]
 public partial class SnapvaultSecondaryDeleteSnapshotSchedule : NaApi<SnapvaultSecondaryDeleteSnapshotScheduleResult> {
+    private global::System.Nullable<global::System.Boolean> DeleteScheduleSoftlockField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool DeleteScheduleSoftlockSpecified;
+    private String ScheduleNameField;
+    private String VolumeNameField;
     
     /// <summary>
     /// <para>If set to "false", an existing soft lock on the secondary
@@ -1486,6 +1604,10 @@ public class SnapvaultSecondaryDeleteSnapshotScheduleResult : ApiResult {
 /// </summary>
 [XmlRoot("snapvault-primary-abort-transfer")]
 public partial class SnapvaultPrimaryAbortTransfer : NaApi<SnapvaultPrimaryAbortTransferResult> {
+    private global::System.Nullable<global::System.Boolean> IsHardAbortField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsHardAbortSpecified;
+    private String SystemPathField;
+    private String TargetSystemField;
     
     /// <summary>
     /// <para>If true, the transfer will be forcefully aborted</para>
@@ -1548,6 +1670,8 @@ namespace GaldaLor.Filer.Snapshot {
 /// </summary>
 [XmlRoot("volume-is-snapcreated")]
 public partial class VolumeIsSnapcreated : NaSerializable {
+    private global::System.Nullable<global::System.Boolean> IsSnapcreatedField;
+    private String NameField;
     
     /// <summary>
     /// <para>Whether the volume snapshot reserve has been created.</para>
@@ -1580,6 +1704,9 @@ public partial class VolumeIsSnapcreated : NaSerializable {
 /// </summary>
 [XmlRoot("snapshot-reserve-detail-info")]
 public partial class SnapshotReserveDetailInfo : NaSerializable {
+    private global::System.Nullable<global::System.Int64> PercentageField;
+    private global::System.Nullable<global::System.Int64> SizeField;
+    private String VolumeField;
     
     /// <summary>
     /// <para>volumes snapshot reserve percentage.</para>
@@ -1633,6 +1760,7 @@ public class SnapshotPartialRestoreFileListInfo : NaApi<SnapshotPartialRestoreFi
 }
 [XmlRoot("results")]
 public partial class SnapshotPartialRestoreFileListInfoResult : ApiResult {
+    private global::System.Nullable<global::System.Int64> MaxByteCountField;
     
     /// <summary>
     /// <para>Max byte count for filer partial file restore request.</para>
@@ -1652,6 +1780,7 @@ public partial class SnapshotPartialRestoreFileListInfoResult : ApiResult {
 /// </summary>
 [XmlRoot("snapshot-owner")]
 public partial class SnapshotOwner : NaSerializable {
+    private String OwnerField;
     
     /// <summary>
     /// <para>Name of an application that has an interest in snapshot.</para>
@@ -1672,6 +1801,8 @@ public partial class SnapshotOwner : NaSerializable {
 /// </summary>
 [XmlRoot("snapshot-multidelete")]
 public partial class SnapshotMultidelete : NaApi<SnapshotMultideleteResult> {
+    private String SnapshotField;
+    private String[] VolumeNamesField;
     
     /// <summary>
     /// <para>Snapshot name</para>
@@ -1707,6 +1838,7 @@ public partial class SnapshotMultidelete : NaApi<SnapshotMultideleteResult> {
 }
 [XmlRoot("results")]
 public partial class SnapshotMultideleteResult : ApiResult {
+    private VolumeError[] VolumeErrorsField;
     
     /// <summary>
     /// <para>A list of volume and error codes. If no errors were
@@ -1734,6 +1866,17 @@ public partial class SnapshotMultideleteResult : ApiResult {
 /// </summary>
 [XmlRoot("snapshot-list-info")]
 public partial class SnapshotListInfo : NaApi<SnapshotListInfoResult> {
+    private global::System.Nullable<global::System.Boolean> Is7ModeSnapshotField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool Is7ModeSnapshotSpecified;
+    private global::System.Nullable<global::System.Boolean> LunCloneSnapshotField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool LunCloneSnapshotSpecified;
+    private global::System.Nullable<global::System.Boolean> SnapownersField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool SnapownersSpecified;
+    private String TargetNameField;
+    private String TargetTypeField;
+    private global::System.Nullable<global::System.Boolean> TerseField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool TerseSpecified;
+    private String VolumeField;
     
     /// <summary>
     /// <para>This flag indicates that the user is interested to
@@ -1848,6 +1991,7 @@ public partial class SnapshotListInfo : NaApi<SnapshotListInfoResult> {
 }
 [XmlRoot("results")]
 public partial class SnapshotListInfoResult : ApiResult {
+    private SnapshotInfo[] SnapshotsField;
     
     /// <summary>
     /// <para>Result of a snapshot-list for a specified volume.</para>

@@ -6,6 +6,17 @@ using GaldaLor;
 namespace GaldaLor.Filer.Volume {
   [XmlRoot("volume-add")]
   public partial class VolumeAdd : NaApi<VolumeAddResult> {
+    private GaldaLor.Filer.Aggr.DiskInfo[] MirrorDisksField;
+    private string RaidGroupField;
+    private string VolumeField;
+    private Nullable<int> DiskCountField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool DiskCountSpecified;
+    private Nullable<int> DiskSizeField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool DiskSizeSpecified;
+    private string DiskSizeWithUnitField;
+    private GaldaLor.Filer.Aggr.DiskInfo[] DisksField;
+    private Nullable<bool> ForceField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ForceSpecified;
     /// <summary>
     /// Number of disks to add.
     /// </summary>
@@ -141,6 +152,7 @@ namespace GaldaLor.Filer.Volume {
   /// </summary>
   [XmlRoot("results")]
   public partial class VolumeAddResult : ApiResult {
+    private GaldaLor.Filer.Aggr.DiskInfo[] BadDisksField;
     /// <summary>
     /// Bad disk(s) that could not be added to the aggregate. The disks
     /// that could not be added are returned in the results packet

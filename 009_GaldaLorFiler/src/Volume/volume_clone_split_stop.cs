@@ -8,6 +8,7 @@ namespace GaldaLor.Filer.Volume {
   /// </summary>
   [XmlRoot("volume-clone-split-stop")]
   public partial class VolumeCloneSplitStop : NaApi<VolumeCloneSplitStopResult> {
+    private string VolumeField;
     /// <summary>
     /// Name of the clone volume.
     /// </summary>

@@ -9,6 +9,7 @@ namespace GaldaLor.Filer.Volume {
   /// </summary>
   [XmlRoot("volume-move-pause")]
   public partial class VolumeMovePause : NaApi<VolumeMovePauseResult> {
+    private string SourceVolumeField;
     /// <summary>
     /// Name of the volume to be paused.
     /// </summary>

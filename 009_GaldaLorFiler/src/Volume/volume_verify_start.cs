@@ -9,6 +9,11 @@ namespace GaldaLor.Filer.Volume {
   /// </summary>
   [XmlRoot("volume-verify-start")]
   public partial class VolumeVerifyStart : NaApi<VolumeVerifyStartResult> {
+    private Nullable<long> FixPlexField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool FixPlexSpecified;
+    private Nullable<bool> LogOnlyField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool LogOnlySpecified;
+    private string VolumeField;
     /// <summary>
     /// Specifies the plex to be the source of data to fix any checksum
     /// errors encountered during verification. Valid values are 0 and

@@ -10,6 +10,11 @@ namespace NameMapping
 
 	[XmlRoot("name-mapping-unix-user-get-iter")]
 	public partial class NameMappingUnixUserGetIter : NaApi<NameMappingUnixUserGetIterResult> {
+		private UnixUserInfo DesiredAttributesField;
+		private Nullable<long> MaxRecordsField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+		private UnixUserInfo QueryField;
+		private string TagField;
 
 		/// <summary>
 		/// A paged listing over UnixUserInfo: DesiredAttributes shapes each record returned and
@@ -62,6 +67,9 @@ namespace NameMapping
 
 	[XmlRoot("results")]
 	public partial class NameMappingUnixUserGetIterResult : ApiResult {
+		private UnixUserInfo[] AttributesListField;
+		private string NextTagField;
+		private Nullable<long> NumRecordsField;
 		
 		[XmlArrayItem("unix-user-info")]
 		[XmlArray("attributes-list")]

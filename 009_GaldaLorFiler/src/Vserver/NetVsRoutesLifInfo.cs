@@ -10,6 +10,11 @@ namespace Net
 
 	[XmlRoot("net-vs-routes-lif-info")]
 	public partial class NetVsRoutesLifInfo : NaSerializable {
+		private string AddressFamilyField;
+		private string DestinationField;
+		private string GatewayField;
+		private string[] LifNamesField;
+		private string VserverField;
 
 		/// <summary>
 		/// Describes one route together with the LIFs that use it. This is a nested element, not a
@@ -76,6 +81,11 @@ namespace Net
 
 	[XmlRoot("net-routing-group-route-get-iter")]
 	public partial class NetRoutingGroupRouteGetIter : NaApi<NetRoutingGroupRouteGetIterResult> {
+		private Nullable<long> MaxRecordsField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+		private RoutingGroupRouteInfo QueryField;
+		private string TagField;
+		private RoutingGroupRouteInfo DesiredAttributesField;
 
 		/// <summary>
 		/// DesiredAttributes and Query share the RoutingGroupRouteInfo shape. One selects the
@@ -135,6 +145,9 @@ namespace Net
 
 	[XmlRoot("results")]
 	public partial class NetRoutingGroupRouteGetIterResult : ApiResult {
+		private RoutingGroupRouteInfo[] AttributesListField;
+		private string NextTagField;
+		private Nullable<long> NumRecordsField;
 		
 		/// <summary>
 		/// Each record is a &lt;routing-group-route-info&gt; item inside &lt;attributes-list&gt;.
@@ -177,6 +190,8 @@ namespace Net
 
 	[XmlRoot("net-routes-destroy")]
 	public partial class NetRoutesDestroy : NaApi<NetRoutesDestroyResult> {
+		private string DestinationField;
+		private string GatewayField;
 
 		/// <summary>
 		/// Destination and Gateway together select the route to remove. Either one left null is
@@ -218,6 +233,9 @@ namespace Net
 
 	[XmlRoot("net-port-get")]
 	public partial class NetPortGet : NaApi<NetPortGetResult> {
+		private NetPortInfo DesiredAttributesField;
+		private string NodeField;
+		private string PortField;
 
 		/// <summary>
 		/// Node and Port name a single port, and the reply carries one NetPortInfo, not a list.
@@ -258,6 +276,7 @@ namespace Net
 
 	[XmlRoot("results")]
 	public partial class NetPortGetResult : ApiResult {
+		private NetPortInfo AttributesField;
 		
 		[XmlElement("attributes")]
 		public NetPortInfo Attributes {
@@ -275,6 +294,11 @@ namespace Net
 
 	[XmlRoot("net-interface-get-iter")]
 	public partial class NetInterfaceGetIter : NaApi<NetInterfaceGetIterResult> {
+		private NetInterfaceInfo DesiredAttributesField;
+		private Nullable<long> MaxRecordsField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+		private NetInterfaceInfo QueryField;
+		private string TagField;
 
 		/// <summary>
 		/// Follows the same paging pattern as NetRoutingGroupRouteGetIter, over NetInterfaceInfo
@@ -327,6 +351,9 @@ namespace Net
 
 	[XmlRoot("results")]
 	public partial class NetInterfaceGetIterResult : ApiResult {
+		private NetInterfaceInfo[] AttributesListField;
+		private string NextTagField;
+		private Nullable<long> NumRecordsField;
 		
 		/// <summary>
 		/// Each record is a &lt;net-interface-info&gt; item inside &lt;attributes-list&gt;.
@@ -368,6 +395,7 @@ namespace Net
 
 	[XmlRoot("net-hosts-destroy")]
 	public partial class NetHostsDestroy : NaApi<NetHostsDestroyResult> {
+		private string HostIpAddressField;
 
 		/// <summary>
 		/// The address is sent as text, exactly as given, without being parsed here.
@@ -395,6 +423,11 @@ namespace Net
 
 	[XmlRoot("net-active-routes-get-iter")]
 	public partial class NetActiveRoutesGetIter : NaApi<NetActiveRoutesGetIterResult> {
+		private NetActiveRoutesInfo DesiredAttributesField;
+		private Nullable<long> MaxRecordsField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+		private NetActiveRoutesInfo QueryField;
+		private string TagField;
 
 		/// <summary>
 		/// Follows the same paging pattern, over NetActiveRoutesInfo records.
@@ -446,6 +479,9 @@ namespace Net
 
 	[XmlRoot("results")]
 	public partial class NetActiveRoutesGetIterResult : ApiResult {
+		private NetActiveRoutesInfo[] AttributesListField;
+		private string NextTagField;
+		private Nullable<long> NumRecordsField;
 		
 		[XmlArrayItem("net-active-routes-info")]
 		[XmlArray("attributes-list")]

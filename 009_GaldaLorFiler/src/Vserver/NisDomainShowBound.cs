@@ -9,6 +9,9 @@ namespace Nameservice
 
 	[XmlRoot("nis-domain-show-bound")]
 	public partial class NisDomainShowBound : NaSerializable {
+		private string[] BoundServersField;
+		private string NisDomainField;
+		private string VserverField;
 
 		/// <summary>
 		/// Each bound server is an &lt;ip-address&gt; item within &lt;bound-servers&gt;, kept as

@@ -9,6 +9,7 @@ namespace Options
 
 	[XmlRoot("options-get")]
 	public partial class OptionsGet : NaApi<OptionsGetResult> {
+		private string NameField;
 
 		[XmlElement("name")]
 		public string Name {
@@ -26,6 +27,8 @@ namespace Options
 
 	[XmlRoot("results")]
 	public partial class OptionsGetResult : ApiResult {
+		private string ClusterConstraintField;
+		private string ValueField;
 		
 		/// <summary>
 		/// Value comes back as text whatever the option's type, so callers must parse it. Each

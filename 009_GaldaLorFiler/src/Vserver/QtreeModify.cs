@@ -9,6 +9,12 @@ namespace Qtree
 
 	[XmlRoot("qtree-modify")]
 	public partial class QtreeModify : NaApi<QtreeModifyResult> {
+		private string ExportPolicyField;
+		private string ModeField;
+		private string OplocksField;
+		private string QtreeField;
+		private string SecurityStyleField;
+		private string VolumeField;
 
 		/// <summary>
 		/// Every setting is a string, and null ones are not serialized, so only assigned settings

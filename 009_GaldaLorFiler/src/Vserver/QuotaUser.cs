@@ -9,6 +9,9 @@ namespace Quota
 
 	[XmlRoot("quota-user")]
 	public partial class QuotaUser : NaSerializable {
+		private string QuotaUserIdField;
+		private string QuotaUserNameField;
+		private string QuotaUserTypeField;
 
 		/// <summary>
 		/// This is a nested element, not a call; it derives from NaSerializable rather than NaApi.

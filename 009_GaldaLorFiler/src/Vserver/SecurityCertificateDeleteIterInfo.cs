@@ -10,6 +10,10 @@ namespace SecurityCertificate
 
 	[XmlRoot("security-certificate-delete-iter-info")]
 	public partial class SecurityCertificateDeleteIterInfo : NaSerializable {
+		private Nullable<long> ErrorCodeField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ErrorCodeSpecified;
+		private string ErrorMessageField;
+		private CertificateInfo SecurityCertificateKeyField;
 
 		/// <summary>
 		/// One entry per certificate from a delete iteration. SecurityCertificateKey says which

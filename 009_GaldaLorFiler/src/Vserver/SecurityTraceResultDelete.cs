@@ -10,6 +10,8 @@ namespace Sectrace
 
 	[XmlRoot("security-trace-result-delete")]
 	public partial class SecurityTraceResultDelete : NaApi<SecurityTraceResultDeleteResult> {
+		private string NodeField;
+		private Nullable<decimal> SeqnumField;
 
 		/// <summary>
 		/// Node and Seqnum together pick the trace result to delete. Seqnum is decimal, so values

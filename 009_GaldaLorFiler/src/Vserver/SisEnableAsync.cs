@@ -10,6 +10,7 @@ namespace Sis
 
 	[XmlRoot("sis-enable-async")]
 	public partial class SisEnableAsync : NaApi<SisEnableAsyncResult> {
+		private string VolumeNameField;
 
 		/// <summary>
 		/// This is the only input. While null, volume-name is left out of the request.
@@ -30,6 +31,12 @@ namespace Sis
 
 	[XmlRoot("results")]
 	public partial class SisEnableAsyncResult : ApiResult {
+		private Nullable<long> ResultErrorCodeField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ResultErrorCodeSpecified;
+		private string ResultErrorMessageField;
+		private Nullable<decimal> ResultJobidField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ResultJobidSpecified;
+		private string ResultStatusField;
 		
 		/// <summary>
 		/// The result has the same shape as SisStartAsyncResult. Each field is null when the reply

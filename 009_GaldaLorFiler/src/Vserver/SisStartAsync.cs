@@ -10,6 +10,20 @@ namespace Sis
 
 	[XmlRoot("sis-start-async")]
 	public partial class SisStartAsync : NaApi<SisStartAsyncResult> {
+		private string VolumeNameField;
+		private Nullable<bool> BuildMetadataField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool BuildMetadataSpecified;
+		private Nullable<bool> DeleteCheckpointField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool DeleteCheckpointSpecified;
+		private string QosPolicyField;
+		private Nullable<bool> QueueOperationField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool QueueOperationSpecified;
+		private Nullable<bool> RestartCheckpointField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool RestartCheckpointSpecified;
+		private Nullable<bool> ScanField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ScanSpecified;
+		private Nullable<bool> ScanAllField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ScanAllSpecified;
 
 		/// <summary>
 		/// Each flag's setter marks it specified, so only the options that were assigned reach the
@@ -110,6 +124,12 @@ namespace Sis
 
 	[XmlRoot("results")]
 	public partial class SisStartAsyncResult : ApiResult {
+		private Nullable<long> ResultErrorCodeField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ResultErrorCodeSpecified;
+		private string ResultErrorMessageField;
+		private Nullable<decimal> ResultJobidField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ResultJobidSpecified;
+		private string ResultStatusField;
 		
 		/// <summary>
 		/// Read this together with ResultStatus and ResultErrorMessage. It stays null when the

@@ -10,6 +10,16 @@ namespace SnapmirrorPolicy
 
 	[XmlRoot("snapmirror-policy-modify")]
 	public partial class SnapmirrorPolicyModify : NaApi<SnapmirrorPolicyModifyResult> {
+		private decimal WindowSizeForTdpMirrorField;
+		private string CommentField;
+		private Nullable<bool> IgnoreAtimeField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IgnoreAtimeSpecified;
+		private Nullable<bool> IsNetworkCompressionEnabledField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsNetworkCompressionEnabledSpecified;
+		private string PolicyNameField;
+		private string RestartField;
+		private string TransferPriorityField;
+		private string TriesField;
 
 		[XmlElement("comment")]
 		public string Comment {

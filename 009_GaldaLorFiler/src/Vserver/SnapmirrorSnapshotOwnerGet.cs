@@ -9,6 +9,9 @@ namespace Snapmirror
 
 	[XmlRoot("snapmirror-snapshot-owner-get")]
 	public partial class SnapmirrorSnapshotOwnerGet : NaApi<SnapmirrorSnapshotOwnerGetResult> {
+		private string SnapshotField;
+		private string VolumeField;
+		private string VserverField;
 
 		/// <summary>
 		/// Snapshot, Volume and Vserver together name one snapshot. Any of them left null is
@@ -50,6 +53,7 @@ namespace Snapmirror
 
 	[XmlRoot("results")]
 	public partial class SnapmirrorSnapshotOwnerGetResult : ApiResult {
+		private string[] SnapshotOwnerNamesField;
 		
 		/// <summary>
 		/// Each owner arrives as a &lt;snapshot-owner-name&gt; item inside

@@ -9,6 +9,9 @@ namespace Snapshot
 
 	[XmlRoot("snapshot-autodelete-set-option")]
 	public partial class SnapshotAutodeleteSetOption : NaApi<SnapshotAutodeleteSetOptionResult> {
+		private string OptionNameField;
+		private string OptionValueField;
+		private string VolumeField;
 
 		/// <summary>
 		/// Name and value are sent exactly as given, with no check here. Any number or flag must

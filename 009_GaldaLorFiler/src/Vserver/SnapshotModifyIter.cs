@@ -10,6 +10,19 @@ namespace Snapshot
 
 	[XmlRoot("snapshot-modify-iter")]
 	public partial class SnapshotModifyIter : NaApi<SnapshotModifyIterResult> {
+		private string TagField;
+		private SnapshotInfo AttributesField;
+		private Nullable<bool> ContinueOnFailureField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ContinueOnFailureSpecified;
+		private Nullable<long> MaxFailureCountField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxFailureCountSpecified;
+		private Nullable<long> MaxRecordsField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+		private SnapshotInfo QueryField;
+		private Nullable<bool> ReturnFailureListField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReturnFailureListSpecified;
+		private Nullable<bool> ReturnSuccessListField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReturnSuccessListSpecified;
 
 		/// <summary>
 		/// These are the values applied to each snapshot that Query matches. Both use the
@@ -118,6 +131,13 @@ namespace Snapshot
 
 	[XmlRoot("results")]
 	public partial class SnapshotModifyIterResult : ApiResult {
+		private SnapshotModifyIterInfo[] FailureListField;
+		private string NextTagField;
+		private Nullable<long> NumFailedField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool NumFailedSpecified;
+		private Nullable<long> NumSucceededField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool NumSucceededSpecified;
+		private SnapshotModifyIterInfo[] SuccessListField;
 		
 		/// <summary>
 		/// Items are wrapped as

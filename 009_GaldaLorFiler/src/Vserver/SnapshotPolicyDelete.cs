@@ -9,6 +9,7 @@ namespace Snapshot
 
 	[XmlRoot("snapshot-policy-delete")]
 	public partial class SnapshotPolicyDelete : NaApi<SnapshotPolicyDeleteResult> {
+		private string PolicyField;
 
 		/// <summary>
 		/// The policy to delete is the only input. While null it is left out of the request,

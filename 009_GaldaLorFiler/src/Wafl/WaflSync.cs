@@ -11,6 +11,7 @@ namespace GaldaLor.Filer.Wafl
 	[XmlRoot("wafl-sync")]
 	public partial class WaflSync : NaApi<WaflSyncResult>
 	{
+		private string[] VolumesField;
 	
 		/// <summary>
 		///   Volume names. Type: String <br />

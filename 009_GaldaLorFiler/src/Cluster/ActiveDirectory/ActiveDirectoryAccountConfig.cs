@@ -1,5 +1,5 @@
 namespace GaldaLor.Filer.Cluster.ActiveDirectory {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
 
     /// <summary>
     /// Active Directory account information
@@ -8,6 +8,11 @@ namespace GaldaLor.Filer.Cluster.ActiveDirectory {
     [XmlRoot("active-directory-account-config")]
     public partial class ActiveDirectoryAccountConfig : global::GaldaLor.NaSerializable
     {
+        private string AccountNameField;
+        private string DomainField;
+        private string DomainWorkgroupField;
+        private string OrganizationalUnitField;
+        private string VserverField;
 
         /// <summary>
         /// Account name

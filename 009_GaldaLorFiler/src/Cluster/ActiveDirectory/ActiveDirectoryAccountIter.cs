@@ -10,6 +10,11 @@ namespace GaldaLor.Filer.Cluster.ActiveDirectory
 	[XmlRoot("active-directory-account-get-iter")]
 	public partial class ActiveDirectoryAccountGetIter : NaApi<ActiveDirectoryAccountGetIterResult>
 	{
+		private ActiveDirectoryAccountConfig DesiredAttributesField;
+		private long? MaxRecordsField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+		private ActiveDirectoryAccountConfig QueryField;
+		private string TagField;
 		/// <summary>Specifies the attributes that should be returned in the output.
 		/// </summary>
 		[XmlElement("desired-attributes")]
@@ -83,6 +88,9 @@ namespace GaldaLor.Filer.Cluster.ActiveDirectory
 	[XmlRoot("results")]
 	public partial class ActiveDirectoryAccountGetIterResult : ApiResult
 	{
+		private ActiveDirectoryAccountConfig[] AttributesListField;
+		private string NextTagField;
+		private long? NumRecordsField;
 
 		/// <summary>
 		///  Contains information about Active Directory configuration accounts.

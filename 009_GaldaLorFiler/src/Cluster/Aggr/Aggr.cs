@@ -7,6 +7,7 @@ namespace GaldaLor.Filer.Cluster.Aggr
 	[XmlRoot("aggr-verify-list-info")]
 	public partial class AggrVerifyListInfo : NaApi<AggrVerifyListInfoResult>
 	{
+		private string AggregateField;
 		[XmlElement("aggregate")]
 		public string Aggregate
 		{
@@ -18,6 +19,7 @@ namespace GaldaLor.Filer.Cluster.Aggr
 	[XmlRoot("results")]
 	public partial class AggrVerifyListInfoResult : ApiResult
 	{
+		private VerifyDetailInfo[] VerifyDetailsField;
 		/// <summary>
 		/// Rows come as verify-detail-info items inside a verify-details wrapper. If the wrapper is
 		/// missing, the array stays null.
@@ -34,6 +36,8 @@ namespace GaldaLor.Filer.Cluster.Aggr
 	[XmlRoot("aggr-striping-attributes")]
 	public partial class AggrStripingAttributes : NaSerializable
 	{
+		private long? MemberCountField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MemberCountSpecified;
 		/// <summary>
 		/// Assigning also raises MemberCountSpecified, even for null.
 		/// </summary>
@@ -48,6 +52,8 @@ namespace GaldaLor.Filer.Cluster.Aggr
 	[XmlRoot("aggr-status-attributes")]
 	public partial class AggrStatusAttributes : NaSerializable
 	{
+		private bool? Is64BitUpgradeInProgressField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool Is64BitUpgradeInProgressSpecified;
 		/// <summary>
 		/// Assigning also raises Is64BitUpgradeInProgressSpecified, even for null.
 		/// </summary>
@@ -62,6 +68,9 @@ namespace GaldaLor.Filer.Cluster.Aggr
 	[XmlRoot("aggr-scrub-suspend")]
 	public partial class AggrScrubSuspend : NaApi<AggrScrubSuspendResult>
 	{
+		private string AggregateField;
+		private string PlexField;
+		private string RaidgroupField;
 		[XmlElement("aggregate")]
 		public string Aggregate
 		{
@@ -95,6 +104,9 @@ namespace GaldaLor.Filer.Cluster.Aggr
 	[XmlRoot("aggr-performance-attributes")]
 	public partial class AggrPerformanceAttributes : NaSerializable
 	{
+		private string FreeSpaceReallocField;
+		private int? MaxWriteAllocBlocksField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxWriteAllocBlocksSpecified;
 		[XmlElement("free-space-realloc")]
 		public string FreeSpaceRealloc
 		{
@@ -117,6 +129,18 @@ namespace GaldaLor.Filer.Cluster.Aggr
 	[XmlRoot("aggr-autobalance-config-modify")]
 	public partial class AggrAutobalanceConfigModify : NaApi<AggrAutobalanceConfigModifyResult>
 	{
+		private long? AvailableThresholdPercentField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool AvailableThresholdPercentSpecified;
+		private long HoldDurationAfterMoveField;
+		private bool? IsEnabledField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsEnabledSpecified;
+		private string MoveModeField;
+		private long StatePollingIntervalField;
+		private long? UnbalancedThresholdPercentField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool UnbalancedThresholdPercentSpecified;
+		private long? VolumeActivityThresholdField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool VolumeActivityThresholdSpecified;
+		private long VolumeInactiveDelayThresholdField;
 		/// <summary>
 		/// No range check on the percent here. The setter raises the Specified flag for any value,
 		/// null included, and the same holds for the unbalanced threshold.
@@ -196,6 +220,11 @@ namespace GaldaLor.Filer.Cluster.Aggr
 	[XmlRoot("aggr-autobalance-aggregate-state-get-iter")]
 	public partial class AggrAutobalanceAggregateStateGetIter : NaApi<AggrAutobalanceAggregateStateGetIterResult>
 	{
+		private AggrAutobalanceAggregateState DesiredAttributesField;
+		private long? MaxRecordsField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+		private AggrAutobalanceAggregateState QueryField;
+		private string TagField;
 		/// <summary>
 		/// Same paging shape as the other iter requests, keyed on AggrAutobalanceAggregateState.
 		/// </summary>
@@ -232,6 +261,9 @@ namespace GaldaLor.Filer.Cluster.Aggr
 	[XmlRoot("results")]
 	public partial class AggrAutobalanceAggregateStateGetIterResult : ApiResult
 	{
+		private AggrAutobalanceAggregateState[] AttributesListField;
+		private string NextTagField;
+		private long? NumRecordsField;
 		[XmlArray("attributes-list")]
 		[XmlArrayItem("aggr-autobalance-aggregate-state")]
 		public AggrAutobalanceAggregateState[] AttributesList

@@ -1,6 +1,6 @@
 namespace GaldaLor.Filer.Cluster.Aggr
 {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
 
     /// <summary>
     /// Summary for Aggr64bitUpgradeAttributes
@@ -10,6 +10,9 @@ namespace GaldaLor.Filer.Cluster.Aggr
     [XmlRoot("aggr-64bit-upgrade-attributes")]
     public partial class Aggr64bitUpgradeAttributes : NaSerializable
     {
+        private AggrCheckAttributes AggrCheckAttributesField;
+        private AggrStartAttributes AggrStartAttributesField;
+        private AggrStatusAttributes AggrStatusAttributesField;
         /// <summary>
         /// The AggrCheckAttributes property
         /// </summary>

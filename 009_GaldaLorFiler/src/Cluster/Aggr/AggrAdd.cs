@@ -1,6 +1,6 @@
 namespace GaldaLor.Filer.Cluster.Aggr
 {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     
     
     /// <summary>
@@ -9,6 +9,37 @@ namespace GaldaLor.Filer.Cluster.Aggr
     [XmlRoot("aggr-add")]
     public partial class AggrAdd : GaldaLor.NaApi<GaldaLor.Filer.Cluster.Aggr.AggrAddResult>
     {
+        private int? CacheRaidGroupSizeField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool CacheRaidGroupSizeSpecified;
+        private string CacheRaidTypeField;
+        private string ChecksumStyleField;
+        private int? DiskCountField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool DiskCountSpecified;
+        private int? DiskSizeField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool DiskSizeSpecified;
+        private string DiskSizeWithUnitField;
+        private string DiskTypeField;
+        private string AggregateField;
+        private GaldaLor.Filer.Cluster.Aggr.DiskInfo[] DisksField;
+        private bool? ForceCacheSizeField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ForceCacheSizeSpecified;
+        private bool? ForceSparePoolField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ForceSparePoolSpecified;
+        private string GroupSelectionModeField;
+        private bool? IgnorePoolChecksField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IgnorePoolChecksSpecified;
+        private GaldaLor.Filer.Cluster.Aggr.DiskInfo[] MirrorDisksField;
+        private bool? PreCheckField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool PreCheckSpecified;
+        private string RaidGroupField;
+        private string StoragePoolField;
+        private string Upgrade64bitModeField;
+        private long? AllocationUnitsField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool AllocationUnitsSpecified;
+        private bool? AllowMixedRpmField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool AllowMixedRpmSpecified;
+        private bool? AllowSameCarrierField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool AllowSameCarrierSpecified;
         /// <summary>
         /// Name of the aggregate.
         /// </summary>

@@ -1,12 +1,22 @@
 namespace GaldaLor.Filer.Cluster.Aggr
 {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     
     
     /// <remarks/>
     [XmlRoot("results")]
     public partial class AggrAddResult : GaldaLor.ApiResult
     {
+        private string ResultStatusField;
+        private decimal? Upgrade64bitCookieField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool Upgrade64bitCookieSpecified;
+        private GaldaLor.Filer.Cluster.Aggr.DiskInfo[] BadDisksField;
+        private global::GaldaLor.Filer.Aggr.WarningCode[] PreCheckResultsField;
+        private long? ResultErrorCodeField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ResultErrorCodeSpecified;
+        private string ResultErrorMessageField;
+        private decimal? ResultJobidField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ResultJobidSpecified;
         /// <summary>
         /// The set of disks supplied by the user which weren't added to the selected aggregate.
         /// </summary>
@@ -31,7 +41,7 @@ namespace GaldaLor.Filer.Cluster.Aggr
         /// </summary>
         [XmlArrayItem("warning-code")]
         [XmlArray("pre-check-results")]
-        public GaldaLor.Filer.Cluster.Aggr.WarningCode[] PreCheckResults
+        public global::GaldaLor.Filer.Aggr.WarningCode[] PreCheckResults
         {
             get
             {

@@ -6,6 +6,25 @@ using System.Xml.Serialization;
 namespace GaldaLor.Filer.Cluster.Aggr {
     [XmlRoot("aggr-attributes")]
     public partial class AggrAttributes : NaSerializable {
+        private AggrSnaplockAttributes AggrSnaplockAttributesField;
+        private AggrSnapmirrorAttributes AggrSnapmirrorAttributesField;
+        private AggrSnapshotAttributes AggrSnapshotAttributesField;
+        private AggrSpaceAttributes AggrSpaceAttributesField;
+        private AggrStripingAttributes AggrStripingAttributesField;
+        private AggrVolumeCountAttributes AggrVolumeCountAttributesField;
+        private AggrWaflironAttributes AggrWaflironAttributesField;
+        private string AggregateNameField;
+        private string AggregateUuidField;
+        private Aggr64bitUpgradeAttributes Aggr64bitUpgradeAttributesField;
+        private string AutobalanceStateField;
+        private bool? ExcludedFromAutobalanceField;
+        private string[] NodesField;
+        private string StripingTypeField;
+        private AggrFsAttributes AggrFsAttributesField;
+        private AggrInodeAttributes AggrInodeAttributesField;
+        private AggrOwnershipAttributes AggrOwnershipAttributesField;
+        private AggrPerformanceAttributes AggrPerformanceAttributesField;
+        private AggrRaidAttributes AggrRaidAttributesField;
 
 
         /// <summary>

@@ -8,6 +8,12 @@ namespace GaldaLor.Filer.Cluster.Aggr
     [XmlRoot("aggr-autobalance-aggregate-state")]
     public partial class AggrAutobalanceAggregateState : NaSerializable
     {
+        private bool? IsBalanceableField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsBalanceableSpecified;
+        private bool? IsConsideredForBalanceField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsConsideredForBalanceSpecified;
+        private bool? IsHybridField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsHybridSpecified;
         /// <summary>
         /// Aggregate name
         /// </summary>

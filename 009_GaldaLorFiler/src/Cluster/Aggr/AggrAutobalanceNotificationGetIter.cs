@@ -7,6 +7,11 @@ namespace GaldaLor.Filer.Cluster.Aggr
     [XmlRoot("aggr-autobalance-notification-get-iter")]
     public partial class AggrAutobalanceNotificationGetIter : NaApi<AggrAutobalanceNotificationGetIterResult>
     {
+        private AggrAutobalanceNotification DesiredAttributesField;
+        private long? MaxRecordsField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+        private AggrAutobalanceNotification QueryField;
+        private string TagField;
         /// <summary>
         /// Attributes to use in lieu of the default list. The list of default attributes is: aggr-name num-total-volumes num-balanced-volumes num-candidate-volumes.
         /// Attributes: aggr-name num-total-volumes num-balanced-volumes num-candidate-volumes.
@@ -62,6 +67,9 @@ namespace GaldaLor.Filer.Cluster.Aggr
     [XmlRoot("results")]
     public partial class AggrAutobalanceNotificationGetIterResult : ApiResult
     {
+        private AggrAutobalanceNotification[] AttributesListField;
+        private string NextTagField;
+        private long? NumRecordsField;
         /// <summary>
         /// Information about the autobalance statistics for each aggregate on the system.
         /// Attributes: aggr-name num-total-volumes num-balanced-volumes num-candidate-volumes.

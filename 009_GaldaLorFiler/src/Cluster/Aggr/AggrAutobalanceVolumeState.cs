@@ -1,6 +1,6 @@
 namespace GaldaLor.Filer.Cluster.Aggr
 {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     
     
     /// <summary>
@@ -9,6 +9,18 @@ namespace GaldaLor.Filer.Cluster.Aggr
     [XmlRoot("aggr-autobalance-volume-state")]
     public partial class AggrAutobalanceVolumeState : GaldaLor.NaSerializable
     {
+        private int LastTimeWasPlacedField;
+        private string NodeField;
+        private string VolumeNameField;
+        private decimal VolumeTotalSizeField;
+        private string AggregateField;
+        private decimal? DsidField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool DsidSpecified;
+        private bool? IsVolumeMovingField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsVolumeMovingSpecified;
+        private bool? IsVolumeQuiescedField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsVolumeQuiescedSpecified;
+        private int LastTimeThresholdExceededField;
         /// <summary>
         /// Aggregate name
         /// </summary>

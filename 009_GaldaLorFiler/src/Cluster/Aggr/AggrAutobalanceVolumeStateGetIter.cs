@@ -9,6 +9,10 @@ namespace GaldaLor.Filer.Cluster.Aggr {
     /// </summary>
     [XmlRoot("aggr-autobalance-volume-state-get-iter")]
     public partial class AggrAutobalanceVolumeStateGetIter : NaApi<AggrAutobalanceVolumeStateGetIterResult>{
+        private AggrAutobalanceVolumeState DesiredAttributesField;
+        private long? MaxRecordsField;
+        private AggrAutobalanceVolumeState QueryField;
+        private string TagField;
 
 
         /// <summary>
@@ -60,6 +64,9 @@ namespace GaldaLor.Filer.Cluster.Aggr {
 
     [XmlRoot("results")]
     public partial class AggrAutobalanceVolumeStateGetIterResult : ApiResult {
+        private AggrAutobalanceVolumeState[] AttributesListField;
+        private string NextTagField;
+        private long? NumRecordsField;
 
 
         /// <summary>

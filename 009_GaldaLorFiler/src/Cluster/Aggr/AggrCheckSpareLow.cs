@@ -1,6 +1,6 @@
 namespace GaldaLor.Filer.Cluster.Aggr
 {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     
     
     /// <summary>
@@ -9,6 +9,7 @@ namespace GaldaLor.Filer.Cluster.Aggr
     [XmlRoot("aggr-check-spare-low")]
     public partial class AggrCheckSpareLow : GaldaLor.NaApi<GaldaLor.Filer.Cluster.Aggr.AggrCheckSpareLowResult>
     {
+        private string NodeNameField;
         /// <summary>
         /// Node
         /// </summary>

@@ -1,12 +1,13 @@
 namespace GaldaLor.Filer.Cluster.Aggr
 {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     
     
     /// <remarks/>
     [XmlRoot("results")]
     public partial class AggrCheckSpareLowResult : GaldaLor.ApiResult
     {
+        private bool? IsSpareLowField;
         /// <summary>
         /// Indicates if spares are missing
         /// </summary>

@@ -11,6 +11,44 @@ namespace GaldaLor.Filer.Cluster.Aggr
 	[XmlRoot("aggr-create")]
 	public partial class AggrCreate : NaApi<AggrCreateResult>
 	{
+		private string BlockTypeField;
+		private string ChecksumStyleField;
+		private long? DiskCountField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool DiskCountSpecified;
+		private long? DiskSizeField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool DiskSizeSpecified;
+		private string DiskSizeWithUnitField;
+		private string DiskTypeField;
+		private DiskInfo[] DisksField;
+		private bool? EncryptField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool EncryptSpecified;
+		private bool? ExcludedFromAutobalanceField;
+		private string AggregateField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ExcludedFromAutobalanceSpecified;
+		private bool? ForceSmallAggregateField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ForceSmallAggregateSpecified;
+		private bool? ForceSparePoolField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ForceSparePoolSpecified;
+		private bool? IgnorePoolChecksField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IgnorePoolChecksSpecified;
+		private bool? IsMirroredField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsMirroredSpecified;
+		private DiskInfo[] MirrorDisksField;
+		private string[] NodesField;
+		private bool? PreCheckField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool PreCheckSpecified;
+		private long? RaidSizeField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool RaidSizeSpecified;
+		private string RaidTypeField;
+		private bool? AllowMixedRpmField;
+		private long? RpmField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool RpmSpecified;
+		private string SparePoolField;
+		private string StripingField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool AllowMixedRpmSpecified;
+		private bool? AllowSameCarrierField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool AllowSameCarrierSpecified;
+		private string AutobalanceStateField;
 	
 		/// <summary>
 		///   Aggregate name Type: String <br />
@@ -492,6 +530,8 @@ namespace GaldaLor.Filer.Cluster.Aggr
 	[XmlRoot("results")]
 	public partial class AggrCreateResult : ApiResult
 	{
+		private DiskInfo[] BadDisksField;
+		private global::GaldaLor.Filer.Aggr.WarningCode[] PreCheckResultsField;
 	
 		/// <summary>
 		///   If aggregate creation failed because one or more disks has been detected
@@ -523,7 +563,7 @@ namespace GaldaLor.Filer.Cluster.Aggr
 		/// </summary>
 		[XmlArrayItem("warning-code")]
 		[XmlArray("pre-check-results")]
-		public WarningCode[] PreCheckResults
+		public global::GaldaLor.Filer.Aggr.WarningCode[] PreCheckResults
 		{
 			get
 			{
@@ -540,6 +580,18 @@ namespace GaldaLor.Filer.Cluster.Aggr
 	[XmlRoot("aggr-autobalance-config")]
 	public partial class AggrAutobalanceConfig : NaSerializable
 	{
+		private int? AvailableThresholdPercentField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool AvailableThresholdPercentSpecified;
+		private long HoldDurationAfterMoveField;
+		private bool? IsEnabledField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsEnabledSpecified;
+		private string MoveModeField;
+		private long StatePollingIntervalField;
+		private int? UnbalancedThresholdPercentField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool UnbalancedThresholdPercentSpecified;
+		private long? VolumeActivityThresholdField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool VolumeActivityThresholdSpecified;
+		private long VolumeInactiveDelayThresholdField;
 	
 		/// <summary>
 		///   The available threshold percentage beyond which further aggregate relocation

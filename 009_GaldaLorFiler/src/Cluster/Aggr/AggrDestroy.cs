@@ -7,6 +7,8 @@ namespace GaldaLor.Filer.Cluster.Aggr
     [XmlRoot("aggr-destroy")]
     public partial class AggrDestroy : NaApi<AggrDestroyResult>
     {
+        private string AggregateField;
+        private string PlexField;
         /// <summary>
         /// Name of the aggregate being destroyed.
         /// </summary>

@@ -5,6 +5,10 @@ using System.Xml.Serialization;
 namespace GaldaLor.Filer.Cluster.Aggr {
   [XmlRoot("aggr-fs-attributes")]
   public partial class AggrFsAttributes : NaSerializable {
+    private string BlockTypeField;
+    private Nullable<long> FsidField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool FsidSpecified;
+    private string TypeField;
     /// <summary>
     /// Type of blocks in the aggregate.
     /// </summary>

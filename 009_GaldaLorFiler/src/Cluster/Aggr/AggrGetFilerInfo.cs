@@ -10,6 +10,7 @@ namespace GaldaLor.Filer.Cluster.Aggr {
     /// </summary>
     [XmlRoot("aggr-get-filer-info")]
     public partial class AggrGetFilerInfo : NaApi<AggrGetFilerInfoResult>{
+        private string NodeNameField;
 
 
         /// <summary>
@@ -25,6 +26,15 @@ namespace GaldaLor.Filer.Cluster.Aggr {
 
     [XmlRoot("results")]
     public partial class AggrGetFilerInfoResult : ApiResult {
+        private MinAggrDiskCountInfo[] MinAggrDiskCountField;
+        private GaldaLor.Filer.Cluster.Volume.RaidgroupSizeInfo[] RaidgroupSizeField;
+        private string RootVolumeField;
+        private int? SnapshotsMaxField;
+        private GaldaLor.Filer.Cluster.Volume.RaidtypeInfo[] AllowedRaidtypesField;
+        private string ChecksumTypesField;
+        private string DefaultRaidtypeField;
+        private string DiskTypesField;
+        private int? MaxNamedDisksPerRequestField;
 
 
         /// <summary>

@@ -1,19 +1,37 @@
 namespace GaldaLor.Filer.Cluster.Aggr {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     using System;
     using GaldaLor;
     
     
-    [System.Xml.Serialization.XmlRootAttribute("aggr-inode-attributes")]
+    [global::System.Xml.Serialization.XmlRootAttribute("aggr-inode-attributes")]
     public partial class AggrInodeAttributes : NaSerializable {
+        private global::System.Nullable<decimal> MaxfilesUsedField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxfilesUsedSpecified;
+        private global::System.Nullable<int> PercentInodeUsedCapacityField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool PercentInodeUsedCapacitySpecified;
+        private global::System.Nullable<decimal> FilesPrivateUsedField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool FilesPrivateUsedSpecified;
+        private global::System.Nullable<decimal> FilesTotalField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool FilesTotalSpecified;
+        private global::System.Nullable<decimal> FilesUsedField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool FilesUsedSpecified;
+        private global::System.Nullable<decimal> InodefilePrivateCapacityField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool InodefilePrivateCapacitySpecified;
+        private global::System.Nullable<decimal> InodefilePublicCapacityField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool InodefilePublicCapacitySpecified;
+        private global::System.Nullable<decimal> MaxfilesAvailableField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxfilesAvailableSpecified;
+        private global::System.Nullable<decimal> MaxfilesPossibleField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxfilesPossibleSpecified;
         
         /// <summary>
         /// Every setter in this class also sets its matching ...Specified flag. Under the
         /// XmlSerializer convention that flag decides whether the element is written, so any
         /// assignment, null included, turns it on, and nothing here turns it back off.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("files-private-used")]
-        public System.Nullable<decimal> FilesPrivateUsed {
+        [global::System.Xml.Serialization.XmlElementAttribute("files-private-used")]
+        public global::System.Nullable<decimal> FilesPrivateUsed {
             get {
                 return this.FilesPrivateUsedField;
             }
@@ -27,8 +45,8 @@ namespace GaldaLor.Filer.Cluster.Aggr {
         /// The file counters are decimal rather than long, so a count above the long maximum of
         /// about 9.2e18 still parses instead of failing.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("files-total")]
-        public System.Nullable<decimal> FilesTotal {
+        [global::System.Xml.Serialization.XmlElementAttribute("files-total")]
+        public global::System.Nullable<decimal> FilesTotal {
             get {
                 return this.FilesTotalField;
             }
@@ -38,8 +56,8 @@ namespace GaldaLor.Filer.Cluster.Aggr {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("files-used")]
-        public System.Nullable<decimal> FilesUsed {
+        [global::System.Xml.Serialization.XmlElementAttribute("files-used")]
+        public global::System.Nullable<decimal> FilesUsed {
             get {
                 return this.FilesUsedField;
             }
@@ -49,8 +67,8 @@ namespace GaldaLor.Filer.Cluster.Aggr {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("inodefile-private-capacity")]
-        public System.Nullable<decimal> InodefilePrivateCapacity {
+        [global::System.Xml.Serialization.XmlElementAttribute("inodefile-private-capacity")]
+        public global::System.Nullable<decimal> InodefilePrivateCapacity {
             get {
                 return this.InodefilePrivateCapacityField;
             }
@@ -60,8 +78,8 @@ namespace GaldaLor.Filer.Cluster.Aggr {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("inodefile-public-capacity")]
-        public System.Nullable<decimal> InodefilePublicCapacity {
+        [global::System.Xml.Serialization.XmlElementAttribute("inodefile-public-capacity")]
+        public global::System.Nullable<decimal> InodefilePublicCapacity {
             get {
                 return this.InodefilePublicCapacityField;
             }
@@ -71,8 +89,8 @@ namespace GaldaLor.Filer.Cluster.Aggr {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("maxfiles-available")]
-        public System.Nullable<decimal> MaxfilesAvailable {
+        [global::System.Xml.Serialization.XmlElementAttribute("maxfiles-available")]
+        public global::System.Nullable<decimal> MaxfilesAvailable {
             get {
                 return this.MaxfilesAvailableField;
             }
@@ -82,8 +100,8 @@ namespace GaldaLor.Filer.Cluster.Aggr {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("maxfiles-possible")]
-        public System.Nullable<decimal> MaxfilesPossible {
+        [global::System.Xml.Serialization.XmlElementAttribute("maxfiles-possible")]
+        public global::System.Nullable<decimal> MaxfilesPossible {
             get {
                 return this.MaxfilesPossibleField;
             }
@@ -93,8 +111,8 @@ namespace GaldaLor.Filer.Cluster.Aggr {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("maxfiles-used")]
-        public System.Nullable<decimal> MaxfilesUsed {
+        [global::System.Xml.Serialization.XmlElementAttribute("maxfiles-used")]
+        public global::System.Nullable<decimal> MaxfilesUsed {
             get {
                 return this.MaxfilesUsedField;
             }
@@ -108,8 +126,8 @@ namespace GaldaLor.Filer.Cluster.Aggr {
         /// This is the only int member. A fractional or out-of-range value makes deserialization
         /// fail rather than being truncated.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("percent-inode-used-capacity")]
-        public System.Nullable<int> PercentInodeUsedCapacity {
+        [global::System.Xml.Serialization.XmlElementAttribute("percent-inode-used-capacity")]
+        public global::System.Nullable<int> PercentInodeUsedCapacity {
             get {
                 return this.PercentInodeUsedCapacityField;
             }

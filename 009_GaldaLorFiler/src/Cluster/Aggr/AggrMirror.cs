@@ -17,6 +17,14 @@ namespace GaldaLor.Filer.Cluster.Aggr {
     /// </summary>
     [XmlRoot("aggr-mirror")]
     public partial class AggrMirror : NaApi<AggrMirrorResult>{
+        private DiskInfo[] MirrorDisksField;
+        private bool? OverrideVfilerOwnershipField;
+        private bool? PreCheckField;
+        private string AggregateField;
+        private bool? AllowMixedRpmField;
+        private bool? AllowSameCarrierField;
+        private bool? ForceField;
+        private bool? IgnorePoolChecksField;
 
 
         /// <summary>
@@ -139,6 +147,8 @@ namespace GaldaLor.Filer.Cluster.Aggr {
 
     [XmlRoot("results")]
     public partial class AggrMirrorResult : ApiResult {
+        private DiskInfo[] BadDisksField;
+        private global::GaldaLor.Filer.Aggr.WarningCode[] PreCheckResultsField;
 
 
         /// <summary>
@@ -159,7 +169,7 @@ namespace GaldaLor.Filer.Cluster.Aggr {
             ///             set to true.
         /// </summary>
         [XmlArray("pre-check-results"), XmlArrayItem("warning-code")]
-        public WarningCode[] PreCheckResults { 
+        public global::GaldaLor.Filer.Aggr.WarningCode[] PreCheckResults { 
             // Only meaningful for pre-check runs. Items are read from <warning-code> elements.
             get { return this.PreCheckResultsField; }
             set { this.PreCheckResultsField = value; }

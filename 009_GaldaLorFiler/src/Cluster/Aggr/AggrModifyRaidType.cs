@@ -1,5 +1,5 @@
 namespace GaldaLor.Filer.Cluster.Aggr {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     
     
     /// <summary>
@@ -7,6 +7,9 @@ namespace GaldaLor.Filer.Cluster.Aggr {
     /// </summary>
     [XmlRoot("aggr-modify-raid-type")]
     public partial class AggrModifyRaidType : NaApi<AggrModifyRaidTypeResult> {
+        private string AggregateField;
+        private string DiskTypeField;
+        private string RaidTypeField;
         
         /// <summary>
         /// Name of aggregate

@@ -1,5 +1,5 @@
 namespace GaldaLor.Filer.Cluster.Aggr {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     
     
     /// <summary>
@@ -7,6 +7,8 @@ namespace GaldaLor.Filer.Cluster.Aggr {
     /// </summary>
     [XmlRoot("aggr-option-info")]
     public partial class AggrOptionInfo : NaSerializable {
+        private string NameField;
+        private string ValueField;
         
         /// <summary>
         /// Name of the aggr option.

@@ -1,5 +1,5 @@
 namespace GaldaLor.Filer.Cluster.Aggr {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     
     
     /// <summary>
@@ -7,6 +7,19 @@ namespace GaldaLor.Filer.Cluster.Aggr {
     /// </summary>
     [XmlRoot("aggr-plex-info")]
     public partial class AggrPlexInfo : NaSerializable {
+        private global::System.Nullable<int> PlexResyncPercentField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool PlexResyncPercentSpecified;
+        private string PlexStatusField;
+        private AggrRaidgroupInfo[] AggrRaidgroupListField;
+        private global::System.Nullable<bool> PlexIsOnlineField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool PlexIsOnlineSpecified;
+        private global::System.Nullable<bool> PlexIsResyncingField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool PlexIsResyncingSpecified;
+        private string PlexNameField;
+        private global::System.Nullable<int> PlexPoolField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool PlexPoolSpecified;
+        private global::System.Nullable<int> PlexResyncLevelField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool PlexResyncLevelSpecified;
         
         /// <summary>
         /// RAID groups and their disks.
@@ -28,7 +41,7 @@ namespace GaldaLor.Filer.Cluster.Aggr {
         /// The plex is operational.
         /// </summary>
         [XmlElement("plex-is-online")]
-        public System.Nullable<bool> PlexIsOnline {
+        public global::System.Nullable<bool> PlexIsOnline {
             get {
                 return this.PlexIsOnlineField;
             }
@@ -44,7 +57,7 @@ namespace GaldaLor.Filer.Cluster.Aggr {
         /// A resync of the plex is ongoing.
         /// </summary>
         [XmlElement("plex-is-resyncing")]
-        public System.Nullable<bool> PlexIsResyncing {
+        public global::System.Nullable<bool> PlexIsResyncing {
             get {
                 return this.PlexIsResyncingField;
             }
@@ -72,7 +85,7 @@ namespace GaldaLor.Filer.Cluster.Aggr {
         /// carriers, each pool serves a different failure domian (isolation zone).
         /// </summary>
         [XmlElement("plex-pool")]
-        public System.Nullable<int> PlexPool {
+        public global::System.Nullable<int> PlexPool {
             // Pool 0 is the discrete-disk case. Multi-disk carriers can report other pools, one
             // per failure domain.
             get {
@@ -88,7 +101,7 @@ namespace GaldaLor.Filer.Cluster.Aggr {
         /// Level of resync of the plex.
         /// </summary>
         [XmlElement("plex-resync-level")]
-        public System.Nullable<int> PlexResyncLevel {
+        public global::System.Nullable<int> PlexResyncLevel {
             get {
                 return this.PlexResyncLevelField;
             }
@@ -102,7 +115,7 @@ namespace GaldaLor.Filer.Cluster.Aggr {
         /// Percentage of resync of the plex.
         /// </summary>
         [XmlElement("plex-resync-percent")]
-        public System.Nullable<int> PlexResyncPercent {
+        public global::System.Nullable<int> PlexResyncPercent {
             // An integer percent, so 75 means three quarters of the resync is done.
             get {
                 return this.PlexResyncPercentField;

@@ -1,6 +1,6 @@
 namespace GaldaLor.Filer.Cluster.Aggr
 {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
 
     /// <summary>
     /// Summary for AggrRaidAttributes
@@ -10,6 +10,46 @@ namespace GaldaLor.Filer.Cluster.Aggr
     [XmlRoot("aggr-raid-attributes")]
     public partial class AggrRaidAttributes : NaSerializable
     {
+        private bool? HasLocalRootField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool HasLocalRootSpecified;
+        private bool? HasPartnerRootField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool HasPartnerRootSpecified;
+        private bool? IsChecksumEnabledField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsChecksumEnabledSpecified;
+        private bool? IsEncryptedField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsEncryptedSpecified;
+        private bool? IsHybridField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsHybridSpecified;
+        private bool? IsHybridEnabledField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsHybridEnabledSpecified;
+        private bool? IsInconsistentField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsInconsistentSpecified;
+        private bool? IsMirroredField;
+        private string AggregateTypeField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsMirroredSpecified;
+        private bool? IsRootAggregateField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsRootAggregateSpecified;
+        private string MirrorStatusField;
+        private string MountStateField;
+        private long? PlexCountField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool PlexCountSpecified;
+        private PlexAttributes[] PlexesField;
+        private string RaidLostWriteStateField;
+        private long? RaidSizeField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool RaidSizeSpecified;
+        private string RaidStatusField;
+        private string RaidTypeField;
+        private int? CacheRaidGroupSizeField;
+        private string StateField;
+        private bool? UsesSharedDisksField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool UsesSharedDisksSpecified;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool CacheRaidGroupSizeSpecified;
+        private string ChecksumStatusField;
+        private string ChecksumStyleField;
+        private long? DiskCountField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool DiskCountSpecified;
+        private string EncryptionKeyIdField;
+        private string HaPolicyField;
         /// <summary>
         /// The AggregateType property
         /// </summary>

@@ -5,6 +5,9 @@ using System.Xml.Serialization;
 namespace GaldaLor.Filer.Cluster.Aggr {
   [XmlRoot("aggr-raidgroup-info")]
   public partial class AggrRaidgroupInfo : NaSerializable {
+    private AggrDiskInfo[] AggrDiskListField;
+    private AggrRaidgroupEntityInfo[] AggrRaidgroupEntityListField;
+    private string StoragePoolField;
     /// <summary>
     /// Information on the disks in this aggregate.
     /// </summary>

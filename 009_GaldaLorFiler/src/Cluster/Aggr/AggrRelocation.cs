@@ -18,25 +18,25 @@ namespace GaldaLor.Filer.Cluster.Aggr {
         /// it unassigned therefore behaves like true, and only an explicit false relocates them
         /// along with all aggregates.
         /// </summary>
-        private System.Nullable<bool> isNdoControllerUpgrade;
+        private global::System.Nullable<bool> isNdoControllerUpgrade;
         
         /// <summary>
         /// Unset sends nothing and the server applies false. When relocating from a node taken over
         /// by its partner, the destination check is enforced unless this is explicitly true.
         /// </summary>
-        private System.Nullable<bool> isOverrideDestinationChecks;
+        private global::System.Nullable<bool> isOverrideDestinationChecks;
         
         /// <summary>
         /// An explicit false has the same effect as leaving it unset, but still writes the element
         /// into the request.
         /// </summary>
-        private System.Nullable<bool> isOverrideVetoes;
+        private global::System.Nullable<bool> isOverrideVetoes;
         
         /// <summary>
         /// The default is false. Setting true only helps when the relocation would not be vetoed
         /// for version incompatibility.
         /// </summary>
-        private System.Nullable<bool> isRelocateToHigherVersion;
+        private global::System.Nullable<bool> isRelocateToHigherVersion;
         
         /// <summary>
         /// An aggregate name list.
@@ -59,7 +59,7 @@ namespace GaldaLor.Filer.Cluster.Aggr {
         /// valid when source and destination nodes are in an HA pair.
         /// </summary>
         [XmlElement("is-ndo-controller-upgrade")]
-        public System.Nullable<bool> IsNdoControllerUpgrade {
+        public global::System.Nullable<bool> IsNdoControllerUpgrade {
             get { return isNdoControllerUpgrade; }
             // Null string members need no flag: a null SourceNodeName or DestinationNodeName is
             // left out, and the server picks the local node and its partner respectively.
@@ -79,7 +79,7 @@ namespace GaldaLor.Filer.Cluster.Aggr {
         /// matching. The default behavior is "false".
         /// </summary>
         [XmlElement("is-override-destination-checks")]
-        public System.Nullable<bool> IsOverrideDestinationChecks {
+        public global::System.Nullable<bool> IsOverrideDestinationChecks {
             get { return isOverrideDestinationChecks; }
             // Assigning null still marks the element for serialization. Clear
             // IsOverrideDestinationChecksSpecified to drop it.
@@ -92,7 +92,7 @@ namespace GaldaLor.Filer.Cluster.Aggr {
         /// when relocating aggregates.  Default value is 'false'.
         /// </summary>
         [XmlElement("is-override-vetoes")]
-        public System.Nullable<bool> IsOverrideVetoes {
+        public global::System.Nullable<bool> IsOverrideVetoes {
             get { return isOverrideVetoes; }
             // Accepting vetoes also covers the destination veto when DestinationNodeName is set.
             set { isOverrideVetoes = value; IsOverrideVetoesSpecified = true; }
@@ -104,7 +104,7 @@ namespace GaldaLor.Filer.Cluster.Aggr {
         /// aggregate relocation will not be vetoed for ARL version incompatibility.
         /// </summary>
         [XmlElement("is-relocate-to-higher-version")]
-        public System.Nullable<bool> IsRelocateToHigherVersion {
+        public global::System.Nullable<bool> IsRelocateToHigherVersion {
             get { return isRelocateToHigherVersion; }
             // Same flag rule as the other relocation options: assignment sets it, and only
             // clearing the field resets it.

@@ -1,6 +1,6 @@
 namespace GaldaLor.Filer.Cluster.Aggr
 {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
 
     /// <summary>
     /// Get status information about in-progress aggregate relocations.
@@ -8,6 +8,11 @@ namespace GaldaLor.Filer.Cluster.Aggr
     [XmlRoot("aggr-relocation-status")]
     public partial class AggrRelocationStatus : NaApi<AggrRelocationStatusResult>
     {
+        private AggrRelocationInfo DesiredAttributesField;
+        private long? MaxRecordsField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+        private AggrRelocationInfo QueryField;
+        private string TagField;
         /// <summary>
         /// The DesiredAttributes property
         /// </summary>
@@ -63,6 +68,9 @@ namespace GaldaLor.Filer.Cluster.Aggr
     [XmlRoot("results")]
     public partial class AggrRelocationStatusResult : ApiResult
     {
+        private AggrRelocationInfo[] AttributesListField;
+        private string NextTagField;
+        private long? NumRecordsField;
         /// <summary>
         /// The AttributesList property
         /// </summary>

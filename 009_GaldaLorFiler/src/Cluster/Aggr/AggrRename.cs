@@ -1,5 +1,5 @@
 namespace GaldaLor.Filer.Cluster.Aggr {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
 
     /// <summary>
     /// Use this API to rename an aggregate. This operation generates new file handles for every file living on this aggregate. Therefore use this API with care - as this could adversely impact the workload. When you rename an aggregate, it is good practice to rename volumes that have the aggregate name as part of the volume name - so that everything is in sync. <br><br><b>Note:</b> The name can be specified using the fields <code>aggregate</code> or <code>uuid</code>.
@@ -8,6 +8,8 @@ namespace GaldaLor.Filer.Cluster.Aggr {
     [XmlRoot("aggr-rename")]
     public partial class AggrRename : global::GaldaLor.NaApi<AggrRenameResult>
     {
+        private string AggregateField;
+        private string NewAggregateNameField;
 
         /// <summary>
         /// Name of the aggregate to rename

@@ -4,6 +4,9 @@ namespace GaldaLor.Filer.Cluster.Aggr {
 
 	[XmlRoot("aggr-restrict")]
 	public partial class AggrRestrict : NaApi<AggrRestrictResult> {
+		private string AggregateField;
+		private Nullable<bool> UnmountVolumesField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool UnmountVolumesSpecified;
 		[XmlElement("aggregate")]
 		public string Aggregate {
 			get { return AggregateField; }

@@ -11,6 +11,9 @@ namespace GaldaLor.Filer.Cluster.Aggr {
 	///</summary>
 	[XmlRoot("aggr-scrub-list-info")]
 	public partial class AggrScrubListInfo : NaApi<AggrScrubListInfoResult> {
+		private string AggregateField;
+		private Nullable<bool> VerboseField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool VerboseSpecified;
 		/// <summary>
 		///The name of the aggregate to list the scrubs on.
 		///</summary>

@@ -1,5 +1,5 @@
 namespace GaldaLor.Filer.Cluster.Aggr {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
 
     /// <summary>
     /// Scrubbing an aggregate verifies the contents of all blocks and corrects any media errors encountered. This API starts scrubbing of all plexes and RAID groups unless plex and Raid Group are specified. When scrubbing an aggregate where RAID SyncMirror is enabled, if plex is not specified, scrubbing happens on all plexes. On an aggregate where RAID SyncMirror is not enabled, scrubbing of the specified plex will not happen. If plex is specified, only that plex will be scrubbed. If no raid groups are specified, the entire plex will be scrubbed.
@@ -8,6 +8,9 @@ namespace GaldaLor.Filer.Cluster.Aggr {
     [XmlRoot("aggr-scrub-start")]
     public partial class AggrScrubStart : global::GaldaLor.NaApi<AggrScrubStartResult>
     {
+        private string AggregateField;
+        private string PlexField;
+        private string RaidgroupField;
 
         /// <summary>
         /// Name of the aggregate which is to be scrubbed.

@@ -1,5 +1,5 @@
 namespace GaldaLor.Filer.Cluster.Aggr {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     
     
     /// <summary>
@@ -9,6 +9,9 @@ namespace GaldaLor.Filer.Cluster.Aggr {
     /// </summary>
     [XmlRoot("aggr-scrub-stop")]
     public partial class AggrScrubStop : NaApi<AggrScrubStopResult> {
+        private string AggregateField;
+        private string PlexField;
+        private string RaidgroupField;
         
         /// <summary>
         /// Name of the Aggregate to be stopped for the scrubbing. The system-wide scrub is

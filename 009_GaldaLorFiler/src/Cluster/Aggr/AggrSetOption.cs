@@ -1,5 +1,5 @@
 namespace GaldaLor.Filer.Cluster.Aggr {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     
     
     /// <summary>
@@ -7,6 +7,9 @@ namespace GaldaLor.Filer.Cluster.Aggr {
     /// </summary>
     [XmlRoot("aggr-set-option")]
     public partial class AggrSetOption : NaApi<AggrSetOptionResult> {
+        private string AggregateField;
+        private string OptionNameField;
+        private string OptionValueField;
         
         /// <summary>
         /// Name of aggregate on which to set an option

@@ -5,6 +5,9 @@ using System.Xml.Serialization;
 namespace GaldaLor.Filer.Cluster.Aggr {
   [XmlRoot("aggr-snaplock-attributes")]
   public partial class AggrSnaplockAttributes : NaSerializable {
+    private Nullable<bool> IsSnaplockField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsSnaplockSpecified;
+    private string SnaplockTypeField;
     /// <summary>
     /// Indicates whether an aggregate is SnapLock Enterprise or
     /// SnapLock Compliance. This field is TRUE if the aggregate is

@@ -1,6 +1,6 @@
 namespace GaldaLor.Filer.Cluster.Aggr
 {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     
     
     /// <summary>
@@ -9,6 +9,32 @@ namespace GaldaLor.Filer.Cluster.Aggr
     [XmlRoot("aggr-snapshot-attributes")]
     public partial class AggrSnapshotAttributes : GaldaLor.NaSerializable
     {
+        private decimal? MaxfilesPossibleField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxfilesPossibleSpecified;
+        private decimal? MaxfilesUsedField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxfilesUsedSpecified;
+        private int? PercentInodeUsedCapacityField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool PercentInodeUsedCapacitySpecified;
+        private int? PercentUsedCapacityField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool PercentUsedCapacitySpecified;
+        private decimal? SizeAvailableField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool SizeAvailableSpecified;
+        private decimal? SizeTotalField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool SizeTotalSpecified;
+        private decimal? SizeUsedField;
+        private decimal? FilesTotalField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool SizeUsedSpecified;
+        private int? SnapshotReservePercentField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool SnapshotReservePercentSpecified;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool FilesTotalSpecified;
+        private decimal? FilesUsedField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool FilesUsedSpecified;
+        private bool? IsSnapshotAutoCreateEnabledField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsSnapshotAutoCreateEnabledSpecified;
+        private bool? IsSnapshotAutoDeleteEnabledField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsSnapshotAutoDeleteEnabledSpecified;
+        private decimal? MaxfilesAvailableField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxfilesAvailableSpecified;
         /// <summary>
         /// Total number of files in the file system.
         /// </summary>

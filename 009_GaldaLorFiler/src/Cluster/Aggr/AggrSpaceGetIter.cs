@@ -11,6 +11,11 @@ namespace GaldaLor.Filer.Cluster.Aggr {
 	///</summary>
 	[XmlRoot("aggr-space-get-iter")]
 	public partial class AggrSpaceGetIter : NaApi<AggrSpaceGetIterResult> {
+		private global::GaldaLor.Filer.Cluster.Aggr.SpaceInformation DesiredAttributesField;
+		private Nullable<long> MaxRecordsField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+		private global::GaldaLor.Filer.Cluster.Aggr.SpaceInformation QueryField;
+		private string TagField;
 		/// <summary>
 		///The fields to return.
 		///</summary>
@@ -75,6 +80,9 @@ namespace GaldaLor.Filer.Cluster.Aggr {
 	///</summary>
 	[XmlRoot("results")]
 	public partial class AggrSpaceGetIterResult : ApiResult {
+		private string NextTagField;
+		private Nullable<long> NumRecordsField;
+		private global::GaldaLor.Filer.Cluster.Aggr.SpaceInformation[] AttributesListField;
 		/// <summary>
 		///Attributes list of the matched aggregates.
 		///

@@ -5,6 +5,27 @@ using System.Xml.Serialization;
 namespace GaldaLor.Filer.Cluster.Aggr {
     [XmlRoot("aggr-spare-disk-info")]
     public partial class AggrSpareDiskInfo : NaSerializable {
+        private bool? IsDiskSharedField;
+        private bool? IsDiskZeroedField;
+        private bool? IsDiskZeroingField;
+        private bool? IsSparecoreField;
+        private string ChecksumStyleField;
+        private decimal? LocalUsableDataSizeField;
+        private decimal? LocalUsableDataSizeBlksField;
+        private decimal? LocalUsableRootSizeField;
+        private decimal? LocalUsableRootSizeBlksField;
+        private string OriginalOwnerField;
+        private string SyncmirrorPoolField;
+        private decimal? TotalSizeField;
+        private decimal? UsableSizeField;
+        private decimal? UsableSizeBlksField;
+        private string DiskField;
+        private int? ZeroingPercentField;
+        private long? DiskRpmField;
+        private string DiskTypeField;
+        private long? EffectiveDiskRpmField;
+        private string EffectiveDiskTypeField;
+        private bool? IsDiskLeftBehindField;
 
 
         /// <summary>

@@ -5,6 +5,10 @@ using System.Xml.Serialization;
 namespace GaldaLor.Filer.Cluster.Aggr {
   [XmlRoot("aggr-start-attributes")]
   public partial class AggrStartAttributes : NaSerializable {
+    private Nullable<decimal> MinSpaceForUpgradeField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MinSpaceForUpgradeSpecified;
+    private Nullable<long> StartLastErrnoField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool StartLastErrnoSpecified;
     /// <summary>
     /// Minimum amount of available space in the aggregate
     /// for upgrade to succeed.

@@ -13,6 +13,11 @@ namespace GaldaLor.Filer.Cluster.Aggr {
 	///</summary>
 	[XmlRoot("aggr-status-get-iter")]
 	public partial class AggrStatusGetIter : NaApi<AggrStatusGetIterResult> {
+		private global::GaldaLor.Filer.Cluster.Aggr.AggrStatusInfo DesiredAttributesField;
+		private Nullable<long> MaxRecordsField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+		private global::GaldaLor.Filer.Cluster.Aggr.AggrStatusInfo QueryField;
+		private string TagField;
 		/// <summary>
 		///The fields to return.
 		///</summary>
@@ -75,6 +80,9 @@ namespace GaldaLor.Filer.Cluster.Aggr {
 	///</summary>
 	[XmlRoot("results")]
 	public partial class AggrStatusGetIterResult : ApiResult {
+		private string NextTagField;
+		private Nullable<long> NumRecordsField;
+		private global::GaldaLor.Filer.Cluster.Aggr.AggrStatusInfo[] AttributesListField;
 		/// <summary>
 		///Attributes list of the matched aggregate's status.
 		///

@@ -1,6 +1,6 @@
 namespace GaldaLor.Filer.Cluster.Aggr
 {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     
     
     /// <summary>
@@ -9,6 +9,14 @@ namespace GaldaLor.Filer.Cluster.Aggr
     [XmlRoot("aggr-status-info")]
     public partial class AggrStatusInfo : GaldaLor.NaSerializable
     {
+        private string AggregateField;
+        private string AggregateUuidField;
+        private string NodeField;
+        private string AggrCksumstyleField;
+        private GaldaLor.Filer.Cluster.Aggr.AggrPlexInfo[] AggrPlexListField;
+        private string AggrRaidStatusField;
+        private string AggrRaidTypeField;
+        private string AggrWaflStatusField;
         /// <summary>
         /// Aggregate checksum status.
         /// </summary>

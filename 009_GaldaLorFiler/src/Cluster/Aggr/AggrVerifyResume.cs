@@ -1,5 +1,5 @@
 namespace GaldaLor.Filer.Cluster.Aggr {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
 
     /// <summary>
     /// Resumes the process of scanning a mirrored aggregate for block-by-block discrepancies between the two plexes in the mirror. The process continues from the point that it was last stopped by a <code>aggr-verify-undo</code> request.
@@ -8,6 +8,7 @@ namespace GaldaLor.Filer.Cluster.Aggr {
     [XmlRoot("aggr-verify-resume")]
     public partial class AggrVerifyResume : global::GaldaLor.NaApi<AggrVerifyResumeResult>
     {
+        private string AggregateField;
 
         /// <summary>
         /// Name of aggregate whose mirror verification is to be resumed.

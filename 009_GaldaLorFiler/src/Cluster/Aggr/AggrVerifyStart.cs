@@ -4,6 +4,11 @@ namespace GaldaLor.Filer.Cluster.Aggr {
 
 	[XmlRoot("aggr-verify-start")]
 	public partial class AggrVerifyStart : NaApi<AggrVerifyStartResult> {
+		private string AggregateField;
+		private Nullable<long> FixPlexField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool FixPlexSpecified;
+		private Nullable<bool> LogOnlyField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool LogOnlySpecified;
 		[XmlElement("aggregate")]
 		public string Aggregate {
 			get { return AggregateField; }

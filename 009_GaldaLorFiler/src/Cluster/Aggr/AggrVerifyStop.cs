@@ -10,6 +10,7 @@ namespace GaldaLor.Filer.Cluster.Aggr {
     /// </param>
     [global::System.Xml.Serialization.XmlRootAttribute("aggr-verify-stop")]
     public partial class AggrVerifyStop : global::GaldaLor.NaApi<global::GaldaLor.Filer.Cluster.Aggr.AggrVerifyStopResult> {
+        private string AggregateField;
         /// <summary>
         /// Names the aggregate whose running verification is to be stopped. The matching result
         /// type declares no fields, so success carries no data back.

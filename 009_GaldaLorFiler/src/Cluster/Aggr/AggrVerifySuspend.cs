@@ -1,6 +1,6 @@
 namespace GaldaLor.Filer.Cluster.Aggr {
-using System.Xml;
-using System.Xml.Serialization;
+using global::System.Xml;
+using global::System.Xml.Serialization;
 
 
 /// <summary>
@@ -33,6 +33,7 @@ using System.Xml.Serialization;
 [XmlRoot("aggr-verify-suspend") ]
 ///ONTAPI version 1.0
 public partial class AggrVerifySuspend : NaApi<AggrVerifySuspendResult>  {
+	private string AggregateField;
 
 
 

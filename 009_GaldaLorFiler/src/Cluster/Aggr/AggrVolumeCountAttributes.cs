@@ -4,6 +4,15 @@ using GaldaLor;
 namespace GaldaLor.Filer.Cluster.Aggr {
 	[XmlRoot("aggr-volume-count-attributes")]
 	public partial class AggrVolumeCountAttributes : NaSerializable {
+		private int? FlexvolCountField;
+		private int? FlexvolCountCollectiveField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool FlexvolCountCollectiveSpecified;
+		private int? FlexvolCountNotOnlineField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool FlexvolCountNotOnlineSpecified;
+		private int? FlexvolCountQuiescedField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool FlexvolCountQuiescedSpecified;
+		private int? FlexvolCountStripedField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool FlexvolCountStripedSpecified;
 
 		/// <summary>
 		/// All the counts are int?, and a value beyond int range makes deserialization throw.

@@ -1,5 +1,5 @@
 namespace GaldaLor.Filer.Cluster.Aggr {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     
     
     /// <summary>
@@ -7,6 +7,11 @@ namespace GaldaLor.Filer.Cluster.Aggr {
     /// </summary>
     [XmlRoot("disk-info")]
     public partial class DiskInfo : NaSerializable {
+        private string NameField;
+        private global::System.Nullable<decimal> VbnEndField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool VbnEndSpecified;
+        private global::System.Nullable<decimal> VbnStartField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool VbnStartSpecified;
         
         /// <summary>
         /// Name of the disk to be added to the existing aggregate.
@@ -26,7 +31,7 @@ namespace GaldaLor.Filer.Cluster.Aggr {
         /// Volume block number at which reconstruction of this disk should end. Optional.
         /// </summary>
         [XmlElement("vbn-end")]
-        public System.Nullable<decimal> VbnEnd {
+        public global::System.Nullable<decimal> VbnEnd {
             // Both bounds are optional and are marked specified only once assigned. A DiskInfo
             // with just a name sends neither.
             get {
@@ -42,7 +47,7 @@ namespace GaldaLor.Filer.Cluster.Aggr {
         /// Volume block number at which reconstruction of this disk should start. Optional.
         /// </summary>
         [XmlElement("vbn-start")]
-        public System.Nullable<decimal> VbnStart {
+        public global::System.Nullable<decimal> VbnStart {
             get {
                 return this.VbnStartField;
             }

@@ -5,13 +5,17 @@ namespace GaldaLor.Filer.Cluster.Aggr
 {
     // aggr-relocation-info
     // Aggregate Relocation Status
-    [System.Xml.Serialization.XmlRootAttribute("aggr-relocation-info")]
+    [global::System.Xml.Serialization.XmlRootAttribute("aggr-relocation-info")]
     public partial class AggrRelocationInfo : global::GaldaLor.NaSerializable {
+        private string AggregateField;
+        private string DestinationField;
+        private string RelocationStatusField;
+        private string SourceNodeField;
         /// <summary>
         /// All relocation fields are plain strings. The status text is stored as received, with no
         /// set of values checked.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("aggregate")]
+        [global::System.Xml.Serialization.XmlElementAttribute("aggregate")]
         public string Aggregate {
             get {
                 return this.AggregateField;
@@ -21,7 +25,7 @@ namespace GaldaLor.Filer.Cluster.Aggr
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("destination")]
+        [global::System.Xml.Serialization.XmlElementAttribute("destination")]
         public string Destination {
             get {
                 return this.DestinationField;
@@ -31,7 +35,7 @@ namespace GaldaLor.Filer.Cluster.Aggr
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("relocation-status")]
+        [global::System.Xml.Serialization.XmlElementAttribute("relocation-status")]
         public string RelocationStatus {
             get {
                 return this.RelocationStatusField;
@@ -41,7 +45,7 @@ namespace GaldaLor.Filer.Cluster.Aggr
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("source-node")]
+        [global::System.Xml.Serialization.XmlElementAttribute("source-node")]
         public string SourceNode {
             get {
                 return this.SourceNodeField;
@@ -53,13 +57,29 @@ namespace GaldaLor.Filer.Cluster.Aggr
     }
 
     // aggr-raidgroup-entity-info
-    [System.Xml.Serialization.XmlRootAttribute("aggr-raidgroup-entity-info")]
+    [global::System.Xml.Serialization.XmlRootAttribute("aggr-raidgroup-entity-info")]
     public partial class AggrRaidgroupEntityInfo : global::GaldaLor.NaSerializable {
+        private string RaidgroupField;
+        private string RgCksumstyleField;
+        private string RgRaidtypeField;
+        private Nullable<int> RgReconsPercentField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool RgReconsPercentSpecified;
+        private Nullable<int> RgReparityPercentField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool RgReparityPercentSpecified;
+        private string RgStatusField;
+        private Nullable<int> ScrubPercentCompleteField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ScrubPercentCompleteSpecified;
+        private Nullable<bool> IsRgRecomputingParityField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsRgRecomputingParitySpecified;
+        private Nullable<bool> IsRgReconstructingField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsRgReconstructingSpecified;
+        private Nullable<bool> IsScrubActiveField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsScrubActiveSpecified;
         /// <summary>
         /// The booleans and percentages here flag themselves as supplied when assigned. The string
         /// members rely on null alone to be left out.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("is-rg-recomputing-parity")]
+        [global::System.Xml.Serialization.XmlElementAttribute("is-rg-recomputing-parity")]
         public Nullable<bool> IsRgRecomputingParity {
             get {
                 return this.IsRgRecomputingParityField;
@@ -70,7 +90,7 @@ namespace GaldaLor.Filer.Cluster.Aggr
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("is-rg-reconstructing")]
+        [global::System.Xml.Serialization.XmlElementAttribute("is-rg-reconstructing")]
         public Nullable<bool> IsRgReconstructing {
             get {
                 return this.IsRgReconstructingField;
@@ -81,7 +101,7 @@ namespace GaldaLor.Filer.Cluster.Aggr
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("is-scrub-active")]
+        [global::System.Xml.Serialization.XmlElementAttribute("is-scrub-active")]
         public Nullable<bool> IsScrubActive {
             get {
                 return this.IsScrubActiveField;
@@ -92,7 +112,7 @@ namespace GaldaLor.Filer.Cluster.Aggr
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("raidgroup")]
+        [global::System.Xml.Serialization.XmlElementAttribute("raidgroup")]
         public string Raidgroup {
             get {
                 return this.RaidgroupField;
@@ -102,7 +122,7 @@ namespace GaldaLor.Filer.Cluster.Aggr
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("rg-cksumstyle")]
+        [global::System.Xml.Serialization.XmlElementAttribute("rg-cksumstyle")]
         public string RgCksumstyle {
             get {
                 return this.RgCksumstyleField;
@@ -112,7 +132,7 @@ namespace GaldaLor.Filer.Cluster.Aggr
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("rg-raidtype")]
+        [global::System.Xml.Serialization.XmlElementAttribute("rg-raidtype")]
         public string RgRaidtype {
             get {
                 return this.RgRaidtypeField;
@@ -126,7 +146,7 @@ namespace GaldaLor.Filer.Cluster.Aggr
         /// A percentage as received. Nothing here limits it to a range or links it to
         /// IsRgReconstructing.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("rg-recons-percent")]
+        [global::System.Xml.Serialization.XmlElementAttribute("rg-recons-percent")]
         public Nullable<int> RgReconsPercent {
             get {
                 return this.RgReconsPercentField;
@@ -140,7 +160,7 @@ namespace GaldaLor.Filer.Cluster.Aggr
         /// <summary>
         /// Stored independently of IsRgRecomputingParity. Both can be set in any combination.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("rg-reparity-percent")]
+        [global::System.Xml.Serialization.XmlElementAttribute("rg-reparity-percent")]
         public Nullable<int> RgReparityPercent {
             get {
                 return this.RgReparityPercentField;
@@ -151,7 +171,7 @@ namespace GaldaLor.Filer.Cluster.Aggr
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("rg-status")]
+        [global::System.Xml.Serialization.XmlElementAttribute("rg-status")]
         public string RgStatus {
             get {
                 return this.RgStatusField;
@@ -164,7 +184,7 @@ namespace GaldaLor.Filer.Cluster.Aggr
         /// <summary>
         /// Stored independently of IsScrubActive, with no range check.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("scrub-percent-complete")]
+        [global::System.Xml.Serialization.XmlElementAttribute("scrub-percent-complete")]
         public Nullable<int> ScrubPercentComplete {
             get {
                 return this.ScrubPercentCompleteField;
@@ -177,12 +197,18 @@ namespace GaldaLor.Filer.Cluster.Aggr
     }
 
     // aggr-offline
-    [System.Xml.Serialization.XmlRootAttribute("aggr-offline")]
+    [global::System.Xml.Serialization.XmlRootAttribute("aggr-offline")]
     public partial class AggrOffline : global::GaldaLor.NaApi<AggrOfflineResult> {
+        private string AggregateField;
+        private Nullable<bool> ForceOfflineField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ForceOfflineSpecified;
+        private string PlexField;
+        private Nullable<bool> UnmountVolumesField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool UnmountVolumesSpecified;
         /// <summary>
         /// Null leaves the aggregate element out of the aggr-offline request.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("aggregate")]
+        [global::System.Xml.Serialization.XmlElementAttribute("aggregate")]
         public string Aggregate {
             get {
                 return this.AggregateField;
@@ -196,7 +222,7 @@ namespace GaldaLor.Filer.Cluster.Aggr
         /// Flagged as supplied on any assignment, so setting it to false still sends an explicit
         /// false.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("force-offline")]
+        [global::System.Xml.Serialization.XmlElementAttribute("force-offline")]
         public Nullable<bool> ForceOffline {
             get {
                 return this.ForceOfflineField;
@@ -210,7 +236,7 @@ namespace GaldaLor.Filer.Cluster.Aggr
         /// <summary>
         /// Optional plex name. Null leaves it out.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("plex")]
+        [global::System.Xml.Serialization.XmlElementAttribute("plex")]
         public string Plex {
             get {
                 return this.PlexField;
@@ -220,7 +246,7 @@ namespace GaldaLor.Filer.Cluster.Aggr
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("unmount-volumes")]
+        [global::System.Xml.Serialization.XmlElementAttribute("unmount-volumes")]
         public Nullable<bool> UnmountVolumes {
             get {
                 return this.UnmountVolumesField;
@@ -236,19 +262,48 @@ namespace GaldaLor.Filer.Cluster.Aggr
     /// Empty reply type under the shared results root name. Extra child elements are skipped when
     /// read.
     /// </summary>
-    [System.Xml.Serialization.XmlRootAttribute("results")]
+    [global::System.Xml.Serialization.XmlRootAttribute("results")]
     public class AggrOfflineResult : global::GaldaLor.ApiResult
     {
     }
 
     // aggr-disk-info
-    [System.Xml.Serialization.XmlRootAttribute("aggr-disk-info")]
+    [global::System.Xml.Serialization.XmlRootAttribute("aggr-disk-info")]
     public partial class AggrDiskInfo : global::GaldaLor.NaSerializable {
+        private Nullable<int> CopyPercentField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool CopyPercentSpecified;
+        private string DiskField;
+        private Nullable<long> DiskRpmField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool DiskRpmSpecified;
+        private string DiskTypeField;
+        private Nullable<long> EffectiveDiskRpmField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool EffectiveDiskRpmSpecified;
+        private string EffectiveDiskTypeField;
+        private Nullable<bool> IsCacheField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsCacheSpecified;
+        private Nullable<bool> IsEvacuatingField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsEvacuatingSpecified;
+        private Nullable<bool> IsOfflineField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsOfflineSpecified;
+        private Nullable<bool> IsReconsActiveField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsReconsActiveSpecified;
+        private Nullable<bool> IsReplacingField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsReplacingSpecified;
+        private Nullable<bool> IsSdcActiveField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsSdcActiveSpecified;
+        private Nullable<bool> IsSickField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsSickSpecified;
+        private decimal PhysicalSizeField;
+        private string PositionField;
+        private Nullable<int> ReconstructionPercentField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReconstructionPercentSpecified;
+        private string SyncmirrorPoolField;
+        private decimal UsableSizeField;
         /// <summary>
         /// Nullable ints, longs and bools flag themselves as supplied when set. The two decimal
         /// sizes have no flag and are always written.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("copy-percent")]
+        [global::System.Xml.Serialization.XmlElementAttribute("copy-percent")]
         public Nullable<int> CopyPercent {
             get {
                 return this.CopyPercentField;
@@ -259,7 +314,7 @@ namespace GaldaLor.Filer.Cluster.Aggr
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("disk")]
+        [global::System.Xml.Serialization.XmlElementAttribute("disk")]
         public string Disk {
             get {
                 return this.DiskField;
@@ -269,7 +324,7 @@ namespace GaldaLor.Filer.Cluster.Aggr
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("disk-rpm")]
+        [global::System.Xml.Serialization.XmlElementAttribute("disk-rpm")]
         public Nullable<long> DiskRpm {
             get {
                 return this.DiskRpmField;
@@ -280,7 +335,7 @@ namespace GaldaLor.Filer.Cluster.Aggr
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("disk-type")]
+        [global::System.Xml.Serialization.XmlElementAttribute("disk-type")]
         public string DiskType {
             get {
                 return this.DiskTypeField;
@@ -293,7 +348,7 @@ namespace GaldaLor.Filer.Cluster.Aggr
         /// <summary>
         /// Kept separate from DiskRpm. Nothing here derives one from the other.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("effective-disk-rpm")]
+        [global::System.Xml.Serialization.XmlElementAttribute("effective-disk-rpm")]
         public Nullable<long> EffectiveDiskRpm {
             get {
                 return this.EffectiveDiskRpmField;
@@ -304,7 +359,7 @@ namespace GaldaLor.Filer.Cluster.Aggr
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("effective-disk-type")]
+        [global::System.Xml.Serialization.XmlElementAttribute("effective-disk-type")]
         public string EffectiveDiskType {
             get {
                 return this.EffectiveDiskTypeField;
@@ -314,7 +369,7 @@ namespace GaldaLor.Filer.Cluster.Aggr
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("is-cache")]
+        [global::System.Xml.Serialization.XmlElementAttribute("is-cache")]
         public Nullable<bool> IsCache {
             get {
                 return this.IsCacheField;
@@ -325,7 +380,7 @@ namespace GaldaLor.Filer.Cluster.Aggr
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("is-evacuating")]
+        [global::System.Xml.Serialization.XmlElementAttribute("is-evacuating")]
         public Nullable<bool> IsEvacuating {
             get {
                 return this.IsEvacuatingField;
@@ -336,7 +391,7 @@ namespace GaldaLor.Filer.Cluster.Aggr
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("is-offline")]
+        [global::System.Xml.Serialization.XmlElementAttribute("is-offline")]
         public Nullable<bool> IsOffline {
             get {
                 return this.IsOfflineField;
@@ -347,7 +402,7 @@ namespace GaldaLor.Filer.Cluster.Aggr
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("is-recons-active")]
+        [global::System.Xml.Serialization.XmlElementAttribute("is-recons-active")]
         public Nullable<bool> IsReconsActive {
             get {
                 return this.IsReconsActiveField;
@@ -358,7 +413,7 @@ namespace GaldaLor.Filer.Cluster.Aggr
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("is-replacing")]
+        [global::System.Xml.Serialization.XmlElementAttribute("is-replacing")]
         public Nullable<bool> IsReplacing {
             get {
                 return this.IsReplacingField;
@@ -369,7 +424,7 @@ namespace GaldaLor.Filer.Cluster.Aggr
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("is-sdc-active")]
+        [global::System.Xml.Serialization.XmlElementAttribute("is-sdc-active")]
         public Nullable<bool> IsSdcActive {
             get {
                 return this.IsSdcActiveField;
@@ -380,7 +435,7 @@ namespace GaldaLor.Filer.Cluster.Aggr
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("is-sick")]
+        [global::System.Xml.Serialization.XmlElementAttribute("is-sick")]
         public Nullable<bool> IsSick {
             get {
                 return this.IsSickField;
@@ -395,7 +450,7 @@ namespace GaldaLor.Filer.Cluster.Aggr
         /// A non-nullable decimal, so it is always written and defaults to 0. On read, a missing
         /// element also leaves 0, so a missing value cannot be told apart from a reported zero.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("physical-size")]
+        [global::System.Xml.Serialization.XmlElementAttribute("physical-size")]
         public decimal PhysicalSize {
             get {
                 return this.PhysicalSizeField;
@@ -408,7 +463,7 @@ namespace GaldaLor.Filer.Cluster.Aggr
         /// <summary>
         /// A string here, unlike the int position of the home-directory search path.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("position")]
+        [global::System.Xml.Serialization.XmlElementAttribute("position")]
         public string Position {
             get {
                 return this.PositionField;
@@ -418,7 +473,7 @@ namespace GaldaLor.Filer.Cluster.Aggr
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("reconstruction-percent")]
+        [global::System.Xml.Serialization.XmlElementAttribute("reconstruction-percent")]
         public Nullable<int> ReconstructionPercent {
             get {
                 return this.ReconstructionPercentField;
@@ -429,7 +484,7 @@ namespace GaldaLor.Filer.Cluster.Aggr
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("syncmirror-pool")]
+        [global::System.Xml.Serialization.XmlElementAttribute("syncmirror-pool")]
         public string SyncmirrorPool {
             get {
                 return this.SyncmirrorPoolField;
@@ -443,7 +498,7 @@ namespace GaldaLor.Filer.Cluster.Aggr
         /// Same rules as PhysicalSize: always written and 0 when missing. No relation between the
         /// two sizes is enforced.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("usable-size")]
+        [global::System.Xml.Serialization.XmlElementAttribute("usable-size")]
         public decimal UsableSize {
             get {
                 return this.UsableSizeField;

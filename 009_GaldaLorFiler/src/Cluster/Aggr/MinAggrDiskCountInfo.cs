@@ -4,6 +4,8 @@ namespace GaldaLor.Filer.Cluster.Aggr {
 
 	[XmlRoot("min-aggr-disk-count-info")]
 	public partial class MinAggrDiskCountInfo : NaSerializable {
+		private Nullable<int> MinimumDiskCountField;
+		private string RaidTypeField;
 		/// <summary>
 		/// Null when the reply omits it, so a count of zero is never assumed.
 		/// </summary>

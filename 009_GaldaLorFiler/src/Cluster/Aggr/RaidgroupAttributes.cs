@@ -5,6 +5,18 @@ using System.Xml.Serialization;
 namespace GaldaLor.Filer.Cluster.Aggr {
   [XmlRoot("raidgroup-attributes")]
   public partial class RaidgroupAttributes : NaSerializable {
+    private Nullable<int> ReconstructionPercentageField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReconstructionPercentageSpecified;
+    private string ChecksumStyleField;
+    private Nullable<bool> IsCacheTierField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsCacheTierSpecified;
+    private Nullable<bool> IsRecomputingParityField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsRecomputingParitySpecified;
+    private Nullable<bool> IsReconstructingField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsReconstructingSpecified;
+    private string RaidgroupNameField;
+    private Nullable<long> RecomputingParityPercentageField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool RecomputingParityPercentageSpecified;
     /// <summary>
     /// Specifies if the raidgroup has block checksums (BCS) or advanced zoned
     /// checksums (AZCS)

@@ -1,5 +1,5 @@
 namespace GaldaLor.Filer.Cluster.Aggr {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     
     
     /// <summary>
@@ -7,12 +7,16 @@ namespace GaldaLor.Filer.Cluster.Aggr {
     /// </summary>
     [XmlRoot("verify-detail-info")]
     public partial class VerifyDetailInfo : NaSerializable {
+        private global::System.Nullable<bool> IsSuspendedField;
+        private string NameField;
+        private global::System.Nullable<int> PercentageCompleteField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool PercentageCompleteSpecified;
         
         /// <summary>
         /// Whether verify is suspended by user
         /// </summary>
         [XmlElement("is-suspended")]
-        public System.Nullable<bool> IsSuspended {
+        public global::System.Nullable<bool> IsSuspended {
             // Three states: null means not reported and differs from false.
             get {
                 return this.IsSuspendedField;
@@ -39,7 +43,7 @@ namespace GaldaLor.Filer.Cluster.Aggr {
         /// Completion percentage: Integer from 0 to 100
         /// </summary>
         [XmlElement("percentage-complete")]
-        public System.Nullable<int> PercentageComplete {
+        public global::System.Nullable<int> PercentageComplete {
             // Range is 0 to 100, so a verify halfway through reads 50. This setter raises its
             // Specified flag.
             get {

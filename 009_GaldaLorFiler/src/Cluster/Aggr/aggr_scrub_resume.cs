@@ -8,6 +8,9 @@ namespace GaldaLor.Filer.Cluster.Aggr {
   /// </summary>
   [XmlRoot("aggr-scrub-resume")]
   public partial class AggrScrubResume : NaApi<AggrScrubResumeResult> {
+    private string AggregateField;
+    private string PlexField;
+    private string RaidgroupField;
     /// <summary>
     /// Name of the aggregate whose scrub is to be resumed.
     /// </summary>

@@ -13,6 +13,7 @@ namespace GaldaLor.Filer.Cluster.Audit {
 	///</summary>
 	[XmlRoot("audit-get")]
 	public partial class AuditGet : NaApi<AuditGetResult> {
+		private global::GaldaLor.Filer.Cluster.Audit.AuditInfo DesiredAttributesField;
 		/// <summary>
 		///
 		///The information about the auditing
@@ -38,6 +39,7 @@ namespace GaldaLor.Filer.Cluster.Audit {
 	/// </summary>
 	[XmlRoot("results")]
 	public partial class AuditGetResult : ApiResult {
+		private global::GaldaLor.Filer.Cluster.Audit.AuditInfo AttributesField;
 		/// <summary>
 		/// The cluster audit configuration.
 		/// </summary>

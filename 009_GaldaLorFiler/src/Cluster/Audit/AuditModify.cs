@@ -1,7 +1,7 @@
 namespace GaldaLor.Filer.Cluster.Audit {
 using System;
-using System.Xml;
-using System.Xml.Serialization;
+using global::System.Xml;
+using global::System.Xml.Serialization;
 
 
 /// <summary>
@@ -13,6 +13,22 @@ using System.Xml.Serialization;
 [XmlRoot("audit-modify") ]
 ///ONTAPI version 1.16
 public partial class AuditModify : NaApi<AuditModifyResult>  {
+	private bool? OntapiGetField;
+	[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool OntapiGetSpecified;
+	private bool? OntapiSetField;
+	[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool OntapiSetSpecified;
+	private bool? SnmpGetField;
+	[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool SnmpGetSpecified;
+	private bool? SnmpSetField;
+	[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool SnmpSetSpecified;
+	private bool? CliGetField;
+	[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool CliGetSpecified;
+	private bool? CliSetField;
+	[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool CliSetSpecified;
+	private bool? HttpGetField;
+	[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool HttpGetSpecified;
+	private bool? HttpSetField;
+	[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool HttpSetSpecified;
 
 
 

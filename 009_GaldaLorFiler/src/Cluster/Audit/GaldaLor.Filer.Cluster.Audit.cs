@@ -5,14 +5,30 @@ namespace GaldaLor.Filer.Cluster.Audit
 {
     // audit-info
     // Indicates the logging options that are currently turned on or off.
-    [System.Xml.Serialization.XmlRootAttribute("audit-info")]
+    [global::System.Xml.Serialization.XmlRootAttribute("audit-info")]
     public partial class AuditInfo : global::GaldaLor.NaSerializable {
+        private Nullable<bool> SnmpSetField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool SnmpSetSpecified;
+        private Nullable<bool> CliGetField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool CliGetSpecified;
+        private Nullable<bool> CliSetField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool CliSetSpecified;
+        private Nullable<bool> HttpGetField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool HttpGetSpecified;
+        private Nullable<bool> HttpSetField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool HttpSetSpecified;
+        private Nullable<bool> OntapiGetField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool OntapiGetSpecified;
+        private Nullable<bool> OntapiSetField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool OntapiSetSpecified;
+        private Nullable<bool> SnmpGetField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool SnmpGetSpecified;
         /// <summary>
         /// Each logging option is a nullable bool that flags itself as supplied when assigned. A
         /// written instance carries only the options that were set. On read, null means the element
         /// was missing, not that logging is off.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("cli-get")]
+        [global::System.Xml.Serialization.XmlElementAttribute("cli-get")]
         public Nullable<bool> CliGet {
             get {
                 return this.CliGetField;
@@ -23,7 +39,7 @@ namespace GaldaLor.Filer.Cluster.Audit
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("cli-set")]
+        [global::System.Xml.Serialization.XmlElementAttribute("cli-set")]
         public Nullable<bool> CliSet {
             get {
                 return this.CliSetField;
@@ -34,7 +50,7 @@ namespace GaldaLor.Filer.Cluster.Audit
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("http-get")]
+        [global::System.Xml.Serialization.XmlElementAttribute("http-get")]
         public Nullable<bool> HttpGet {
             get {
                 return this.HttpGetField;
@@ -45,7 +61,7 @@ namespace GaldaLor.Filer.Cluster.Audit
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("http-set")]
+        [global::System.Xml.Serialization.XmlElementAttribute("http-set")]
         public Nullable<bool> HttpSet {
             get {
                 return this.HttpSetField;
@@ -59,7 +75,7 @@ namespace GaldaLor.Filer.Cluster.Audit
         /// <summary>
         /// The get and set options are independent. Nothing here ties one to the other.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("ontapi-get")]
+        [global::System.Xml.Serialization.XmlElementAttribute("ontapi-get")]
         public Nullable<bool> OntapiGet {
             get {
                 return this.OntapiGetField;
@@ -70,7 +86,7 @@ namespace GaldaLor.Filer.Cluster.Audit
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("ontapi-set")]
+        [global::System.Xml.Serialization.XmlElementAttribute("ontapi-set")]
         public Nullable<bool> OntapiSet {
             get {
                 return this.OntapiSetField;
@@ -81,7 +97,7 @@ namespace GaldaLor.Filer.Cluster.Audit
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("snmp-get")]
+        [global::System.Xml.Serialization.XmlElementAttribute("snmp-get")]
         public Nullable<bool> SnmpGet {
             get {
                 return this.SnmpGetField;
@@ -92,7 +108,7 @@ namespace GaldaLor.Filer.Cluster.Audit
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("snmp-set")]
+        [global::System.Xml.Serialization.XmlElementAttribute("snmp-set")]
         public Nullable<bool> SnmpSet {
             get {
                 return this.SnmpSetField;

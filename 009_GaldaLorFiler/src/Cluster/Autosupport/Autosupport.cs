@@ -7,6 +7,13 @@ namespace GaldaLor.Filer.Cluster.Autosupport
 	[XmlRoot("autosupport-trigger-modify")]
 	public partial class AutosupportTriggerModify : NaApi<AutosupportTriggerModifyResult>
 	{
+		private string[] BasicAdditionalField;
+		private string NodeNameField;
+		private string NotetoEnabledField;
+		private string TimeLimitField;
+		private string ToEnabledField;
+		private string TriggerField;
+		private string[] TroubleshootingAdditionalField;
 		/// <summary>
 		/// Both lists use the item name asup-subsystems. Only the wrapper element tells basic
 		/// entries from troubleshooting ones.
@@ -86,6 +93,7 @@ namespace GaldaLor.Filer.Cluster.Autosupport
 	[XmlRoot("results")]
 	public partial class AutosupportDestinationsGetTotalRecordsResult : ApiResult
 	{
+		private decimal? CountField;
 		/// <summary>
 		/// Decimal, and stays null when the reply holds no count element.
 		/// </summary>
@@ -100,6 +108,9 @@ namespace GaldaLor.Filer.Cluster.Autosupport
 	[XmlRoot("autosupport-compliant-get")]
 	public partial class AutosupportCompliantGet : NaApi<AutosupportCompliantGetResult>
 	{
+		private AutosupportCompliantInfo DesiredAttributesField;
+		private string NodeField;
+		private string PlaintextField;
 		[XmlElement("desired-attributes")]
 		public AutosupportCompliantInfo DesiredAttributes
 		{
@@ -125,6 +136,7 @@ namespace GaldaLor.Filer.Cluster.Autosupport
 	[XmlRoot("results")]
 	public partial class AutosupportCompliantGetResult : ApiResult
 	{
+		private AutosupportCompliantInfo AttributesField;
 		[XmlElement("attributes")]
 		public AutosupportCompliantInfo Attributes
 		{

@@ -1,7 +1,7 @@
 namespace GaldaLor.Filer.Cluster.Autosupport {
 using System;
-using System.Xml;
-using System.Xml.Serialization;
+using global::System.Xml;
+using global::System.Xml.Serialization;
 
 
 /// <summary>
@@ -13,6 +13,9 @@ using System.Xml.Serialization;
 [XmlRoot("autosupport-budget-get") ]
 ///ONTAPI version 1.16
 public partial class AutosupportBudgetGet : NaApi<AutosupportBudgetGetResult>  {
+	private string NodeNameField;
+	private string SubsystemField;
+	private AutosupportBudgetInfo DesiredAttributesField;
 
 
 
@@ -89,6 +92,7 @@ public partial class AutosupportBudgetGet : NaApi<AutosupportBudgetGetResult>  {
 ///To resolve the issue, please look for a later 8.3.1 build or later release of DOT.
 [XmlRoot("results")]
 public partial class AutosupportBudgetGetResult : ApiResult{
+	private AutosupportBudgetInfo AttributesField;
 
 
 

@@ -8,6 +8,11 @@ namespace GaldaLor.Filer.Cluster.Autosupport
     [XmlRootAttribute("autosupport-budget-get-iter")]
     public partial class AutosupportBudgetGetIter : NaApi<AutosupportBudgetGetIterResult>
     {
+        private AutosupportBudgetInfo DesiredAttributesField;
+        private global::System.Nullable<long> MaxRecordsField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+        private AutosupportBudgetInfo QueryField;
+        private string TagField;
 
         #region Properties
 
@@ -25,7 +30,7 @@ namespace GaldaLor.Filer.Cluster.Autosupport
         /// at least three calls.
         /// </summary>
         [XmlElementAttribute("max-records")]
-        public System.Nullable<long> MaxRecords {
+        public global::System.Nullable<long> MaxRecords {
             get { return MaxRecordsField; }
             set { MaxRecordsField = value; MaxRecordsSpecified = true; }
         }
@@ -54,6 +59,9 @@ namespace GaldaLor.Filer.Cluster.Autosupport
     [XmlRootAttribute("results")]
     public partial class AutosupportBudgetGetIterResult : ApiResult
     {
+        private AutosupportBudgetInfo[] AttributesListField;
+        private string NextTagField;
+        private global::System.Nullable<long> NumRecordsField;
 
         #region Properties
 
@@ -81,7 +89,7 @@ namespace GaldaLor.Filer.Cluster.Autosupport
         }
         
         [XmlElementAttribute("num-records")]
-        public System.Nullable<long> NumRecords {
+        public global::System.Nullable<long> NumRecords {
             get { return NumRecordsField; }
             set { NumRecordsField = value; }
         }

@@ -13,6 +13,7 @@ namespace GaldaLor.Filer.Cluster.Autosupport {
 
     [XmlRoot("results")]
     public partial class AutosupportBudgetGetTotalRecordsResult : ApiResult {
+        private decimal? CountField;
 
 
         /// <summary>

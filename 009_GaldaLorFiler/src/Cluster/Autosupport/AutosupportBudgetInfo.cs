@@ -8,6 +8,11 @@ namespace GaldaLor.Filer.Cluster.Autosupport
     [XmlRootAttribute("autosupport-budget-info")]
     public partial class AutosupportBudgetInfo : NaSerializable
     {
+        private string NodeNameField;
+        private global::System.Nullable<decimal> SizeLimitField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool SizeLimitSpecified;
+        private string SubsystemField;
+        private string TimeLimitField;
 
         #region Properties
 
@@ -26,7 +31,7 @@ namespace GaldaLor.Filer.Cluster.Autosupport
         /// Size limit for this budget item
         /// </summary>
         [XmlElementAttribute("size-limit")]
-        public System.Nullable<decimal> SizeLimit {
+        public global::System.Nullable<decimal> SizeLimit {
             // Assigning, even null, marks size-limit for output. The value is kept as the server
             // sends it, with no unit conversion.
             get { return SizeLimitField; }

@@ -4,6 +4,11 @@ namespace GaldaLor.Filer.Cluster.Autosupport {
 
 	[XmlRoot("autosupport-budget-modify")]
 	public partial class AutosupportBudgetModify : NaApi<AutosupportBudgetModifyResult> {
+		private string NodeNameField;
+		private Nullable<decimal> SizeLimitField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool SizeLimitSpecified;
+		private string SubsystemField;
+		private string TimeLimitField;
 		[XmlElement("node-name")]
 		public string NodeName {
 			get { return NodeNameField; }

@@ -11,6 +11,8 @@ namespace GaldaLor.Filer.Cluster.Autosupport {
     /// </summary>
     [XmlRoot("autosupport-check-connectivity")]
     public partial class AutosupportCheckConnectivity : NaApi<AutosupportCheckConnectivityResult>{
+        private bool? ForceField;
+        private string NodeNameField;
 
 
         /// <summary>
@@ -45,6 +47,9 @@ namespace GaldaLor.Filer.Cluster.Autosupport {
 
     [XmlRoot("results")]
     public partial class AutosupportCheckConnectivityResult : ApiResult {
+        private string AodStatusField;
+        private string PostUrlStatusField;
+        private string PutUrlStatusField;
 
 
         /// <summary>

@@ -1,5 +1,5 @@
 namespace GaldaLor.Filer.Cluster.Autosupport {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
 
     /// <summary>
     /// This API returns the iterated list of autosupport connectivity check status information including the check category, type, status, and error message (if any).
@@ -8,6 +8,13 @@ namespace GaldaLor.Filer.Cluster.Autosupport {
     [XmlRoot("autosupport-check-connectivity-iter")]
     public partial class AutosupportCheckConnectivityIter : global::GaldaLor.NaApi<AutosupportCheckConnectivityIterResult>
     {
+        private AutosupportConnectivityCheckInfo DesiredAttributesField;
+        private bool? ForceField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ForceSpecified;
+        private long? MaxRecordsField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+        private AutosupportConnectivityCheckInfo QueryField;
+        private string TagField;
 
         [XmlElement("desired-attributes")]
         public AutosupportConnectivityCheckInfo DesiredAttributes {
@@ -63,6 +70,9 @@ namespace GaldaLor.Filer.Cluster.Autosupport {
     [XmlRoot("results")]
     public partial class AutosupportCheckConnectivityIterResult : global::GaldaLor.ApiResult
     {
+        private AutosupportConnectivityCheckInfo[] AttributesListField;
+        private string NextTagField;
+        private long? NumRecordsField;
 
         [XmlArray("attributes-list")]
         [XmlArrayItem("autosupport-connectivity-check-info")]

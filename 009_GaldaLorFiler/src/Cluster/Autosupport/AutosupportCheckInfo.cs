@@ -1,5 +1,5 @@
 namespace GaldaLor.Filer.Cluster.Autosupport {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
 
     /// <summary>
     /// All-inclusive autosupport check status info
@@ -8,6 +8,12 @@ namespace GaldaLor.Filer.Cluster.Autosupport {
     [XmlRoot("autosupport-check-info")]
     public partial class AutosupportCheckInfo : global::GaldaLor.NaSerializable
     {
+        private string CheckCategoryField;
+        private string CheckTypeField;
+        private string CorrectiveActionField;
+        private string ErrorDetailField;
+        private string NodeNameField;
+        private string StatusField;
 
         /// <summary>
         /// Autosupport connectivity check category.

@@ -1,5 +1,5 @@
 namespace GaldaLor.Filer.Cluster.Autosupport {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
 
     /// <summary>
     /// Obtains general configuration information.
@@ -8,6 +8,8 @@ namespace GaldaLor.Filer.Cluster.Autosupport {
     [XmlRoot("autosupport-config-get")]
     public partial class AutosupportConfigGet : global::GaldaLor.NaApi<AutosupportConfigGetResult>
     {
+        private AutosupportConfigInfo DesiredAttributesField;
+        private string NodeNameField;
 
         [XmlElement("desired-attributes")]
         public AutosupportConfigInfo DesiredAttributes {
@@ -35,6 +37,7 @@ namespace GaldaLor.Filer.Cluster.Autosupport {
     [XmlRoot("results")]
     public partial class AutosupportConfigGetResult : global::GaldaLor.ApiResult
     {
+        private AutosupportConfigInfo AttributesField;
 
         [XmlElement("attributes")]
         public AutosupportConfigInfo Attributes {

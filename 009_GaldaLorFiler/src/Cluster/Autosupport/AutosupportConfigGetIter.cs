@@ -7,6 +7,11 @@ using GaldaLor;
 namespace GaldaLor.Filer.Cluster.Autosupport {
   [XmlRoot("autosupport-config-get-iter")]
   public partial class AutosupportConfigGetIter : NaApi<AutosupportConfigGetIterResult> {
+    private AutosupportConfigInfo DesiredAttributesField;
+    private Nullable<long> MaxRecordsField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+    private AutosupportConfigInfo QueryField;
+    private string TagField;
     /// <summary>
     /// The autoSupport Configuration state information desired from the list
     /// operation.
@@ -80,6 +85,9 @@ namespace GaldaLor.Filer.Cluster.Autosupport {
   }
   [XmlRoot("results")]
   public partial class AutosupportConfigGetIterResult : ApiResult {
+    private string NextTagField;
+    private Nullable<long> NumRecordsField;
+    private AutosupportConfigInfo[] AttributesListField;
     /// <summary>
     /// List of autoSupport Configuration information elements which matched the
     /// query.

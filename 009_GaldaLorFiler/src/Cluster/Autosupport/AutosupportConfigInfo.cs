@@ -1,5 +1,5 @@
 namespace GaldaLor.Filer.Cluster.Autosupport {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     
     
     /// <summary>
@@ -7,6 +7,62 @@ namespace GaldaLor.Filer.Cluster.Autosupport {
     /// </summary>
     [XmlRoot("autosupport-config-info")]
     public partial class AutosupportConfigInfo : NaSerializable {
+        private global::System.Nullable<bool> IsOndemandEnabledField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsOndemandEnabledSpecified;
+        private global::System.Nullable<bool> IsOndemandRemoteDiagEnabledField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsOndemandRemoteDiagEnabledSpecified;
+        private global::System.Nullable<bool> IsPerfDataEnabledField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsPerfDataEnabledSpecified;
+        private global::System.Nullable<bool> IsPrivateDataRemovedField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsPrivateDataRemovedSpecified;
+        private global::System.Nullable<bool> IsReminderEnabledField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsReminderEnabledSpecified;
+        private global::System.Nullable<bool> IsSupportEnabledField;
+        private string FromField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsSupportEnabledSpecified;
+        private global::System.Nullable<bool> IsThrottleEnabledField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsThrottleEnabledSpecified;
+        private string LastSubjectField;
+        private global::System.Nullable<int> LastTimestampField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool LastTimestampSpecified;
+        private string[] MailHostsField;
+        private global::System.Nullable<decimal> MaxDownloadRateField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxDownloadRateSpecified;
+        private global::System.Nullable<decimal> MaxHttpSizeField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxHttpSizeSpecified;
+        private global::System.Nullable<decimal> MaxSmtpSizeField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxSmtpSizeSpecified;
+        private global::System.Nullable<decimal> MaxUploadRateField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxUploadRateSpecified;
+        private global::System.Nullable<int> MinimumPrivateDataLengthField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MinimumPrivateDataLengthSpecified;
+        private string NodeNameField;
+        private global::System.Nullable<bool> IsEnabledField;
+        private string[] NotetoField;
+        private global::System.Nullable<long> OndemandPollingIntervalField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool OndemandPollingIntervalSpecified;
+        private string OndemandServerUrlField;
+        private string[] PartnerAddressField;
+        private string PayloadFormatField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsEnabledSpecified;
+        private string PeriodicTxWindowField;
+        private string PostUrlField;
+        private string ProxyUrlField;
+        private string PutUrlField;
+        private global::System.Nullable<long> RetryCountField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool RetryCountSpecified;
+        private string RetryIntervalField;
+        private string[] SupportAddressField;
+        private global::System.Nullable<bool> IsLocalCollectionEnabledField;
+        private string[] ToField;
+        private string TransportField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsLocalCollectionEnabledSpecified;
+        private global::System.Nullable<bool> IsNhtDataEnabledField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsNhtDataEnabledSpecified;
+        private global::System.Nullable<bool> IsNodeInSubjectField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsNodeInSubjectSpecified;
+        private global::System.Nullable<bool> IsOndemandDownloadEnabledField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsOndemandDownloadEnabledSpecified;
         
         /// <summary>
         /// From address for outbound AutoSupport messages
@@ -26,7 +82,7 @@ namespace GaldaLor.Filer.Cluster.Autosupport {
         /// AutoSupport enabled if true
         /// </summary>
         [XmlElement("is-enabled")]
-        public System.Nullable<bool> IsEnabled {
+        public global::System.Nullable<bool> IsEnabled {
             // Treat null as not reported, which is distinct from false. The same holds for every
             // bool option below.
             get {
@@ -45,7 +101,7 @@ namespace GaldaLor.Filer.Cluster.Autosupport {
         /// AutoSupport local collection enabled if true
         /// </summary>
         [XmlElement("is-local-collection-enabled")]
-        public System.Nullable<bool> IsLocalCollectionEnabled {
+        public global::System.Nullable<bool> IsLocalCollectionEnabled {
             get {
                 return this.IsLocalCollectionEnabledField;
             }
@@ -59,7 +115,7 @@ namespace GaldaLor.Filer.Cluster.Autosupport {
         /// NHT data collection enabled if true
         /// </summary>
         [XmlElement("is-nht-data-enabled")]
-        public System.Nullable<bool> IsNhtDataEnabled {
+        public global::System.Nullable<bool> IsNhtDataEnabled {
             get {
                 return this.IsNhtDataEnabledField;
             }
@@ -73,7 +129,7 @@ namespace GaldaLor.Filer.Cluster.Autosupport {
         /// If true, hostname in AutoSupport subject is same as the nodename
         /// </summary>
         [XmlElement("is-node-in-subject")]
-        public System.Nullable<bool> IsNodeInSubject {
+        public global::System.Nullable<bool> IsNodeInSubject {
             get {
                 return this.IsNodeInSubjectField;
             }
@@ -87,7 +143,7 @@ namespace GaldaLor.Filer.Cluster.Autosupport {
         /// True if on-demand download is enabled.
         /// </summary>
         [XmlElement("is-ondemand-download-enabled")]
-        public System.Nullable<bool> IsOndemandDownloadEnabled {
+        public global::System.Nullable<bool> IsOndemandDownloadEnabled {
             get {
                 return this.IsOndemandDownloadEnabledField;
             }
@@ -101,7 +157,7 @@ namespace GaldaLor.Filer.Cluster.Autosupport {
         /// True if on-demand is enabled.
         /// </summary>
         [XmlElement("is-ondemand-enabled")]
-        public System.Nullable<bool> IsOndemandEnabled {
+        public global::System.Nullable<bool> IsOndemandEnabled {
             get {
                 return this.IsOndemandEnabledField;
             }
@@ -115,7 +171,7 @@ namespace GaldaLor.Filer.Cluster.Autosupport {
         /// True if remote diagnostic is enabled in on-demand.
         /// </summary>
         [XmlElement("is-ondemand-remote-diag-enabled")]
-        public System.Nullable<bool> IsOndemandRemoteDiagEnabled {
+        public global::System.Nullable<bool> IsOndemandRemoteDiagEnabled {
             get {
                 return this.IsOndemandRemoteDiagEnabledField;
             }
@@ -129,7 +185,7 @@ namespace GaldaLor.Filer.Cluster.Autosupport {
         /// Performance data collection enabled if true
         /// </summary>
         [XmlElement("is-perf-data-enabled")]
-        public System.Nullable<bool> IsPerfDataEnabled {
+        public global::System.Nullable<bool> IsPerfDataEnabled {
             get {
                 return this.IsPerfDataEnabledField;
             }
@@ -143,7 +199,7 @@ namespace GaldaLor.Filer.Cluster.Autosupport {
         /// Private data removal if true
         /// </summary>
         [XmlElement("is-private-data-removed")]
-        public System.Nullable<bool> IsPrivateDataRemoved {
+        public global::System.Nullable<bool> IsPrivateDataRemoved {
             get {
                 return this.IsPrivateDataRemovedField;
             }
@@ -157,7 +213,7 @@ namespace GaldaLor.Filer.Cluster.Autosupport {
         /// Reminder enabled if true
         /// </summary>
         [XmlElement("is-reminder-enabled")]
-        public System.Nullable<bool> IsReminderEnabled {
+        public global::System.Nullable<bool> IsReminderEnabled {
             get {
                 return this.IsReminderEnabledField;
             }
@@ -171,7 +227,7 @@ namespace GaldaLor.Filer.Cluster.Autosupport {
         /// AutoSupport Case creation enabled if true
         /// </summary>
         [XmlElement("is-support-enabled")]
-        public System.Nullable<bool> IsSupportEnabled {
+        public global::System.Nullable<bool> IsSupportEnabled {
             get {
                 return this.IsSupportEnabledField;
             }
@@ -185,7 +241,7 @@ namespace GaldaLor.Filer.Cluster.Autosupport {
         /// Throttle enabled if true
         /// </summary>
         [XmlElement("is-throttle-enabled")]
-        public System.Nullable<bool> IsThrottleEnabled {
+        public global::System.Nullable<bool> IsThrottleEnabled {
             get {
                 return this.IsThrottleEnabledField;
             }
@@ -212,7 +268,7 @@ namespace GaldaLor.Filer.Cluster.Autosupport {
         /// Timestamp when the last AutoSupport mail was sent
         /// </summary>
         [XmlElement("last-timestamp")]
-        public System.Nullable<int> LastTimestamp {
+        public global::System.Nullable<int> LastTimestamp {
             // Typed int, unlike the long count and interval fields in this class. Keep the type
             // when copying values around.
             get {
@@ -244,7 +300,7 @@ namespace GaldaLor.Filer.Cluster.Autosupport {
         /// Maximum download rate in kb/sec
         /// </summary>
         [XmlElement("max-download-rate")]
-        public System.Nullable<decimal> MaxDownloadRate {
+        public global::System.Nullable<decimal> MaxDownloadRate {
             get {
                 return this.MaxDownloadRateField;
             }
@@ -260,7 +316,7 @@ namespace GaldaLor.Filer.Cluster.Autosupport {
         /// Maximum size of email using HTTP in kb
         /// </summary>
         [XmlElement("max-http-size")]
-        public System.Nullable<decimal> MaxHttpSize {
+        public global::System.Nullable<decimal> MaxHttpSize {
             get {
                 return this.MaxHttpSizeField;
             }
@@ -275,7 +331,7 @@ namespace GaldaLor.Filer.Cluster.Autosupport {
         /// Max Smtp size in Kbytes
         /// </summary>
         [XmlElement("max-smtp-size")]
-        public System.Nullable<decimal> MaxSmtpSize {
+        public global::System.Nullable<decimal> MaxSmtpSize {
             get {
                 return this.MaxSmtpSizeField;
             }
@@ -290,7 +346,7 @@ namespace GaldaLor.Filer.Cluster.Autosupport {
         /// Maximum upload rate in kb/sec
         /// </summary>
         [XmlElement("max-upload-rate")]
-        public System.Nullable<decimal> MaxUploadRate {
+        public global::System.Nullable<decimal> MaxUploadRate {
             get {
                 return this.MaxUploadRateField;
             }
@@ -304,7 +360,7 @@ namespace GaldaLor.Filer.Cluster.Autosupport {
         /// Minimum data length to do removal
         /// </summary>
         [XmlElement("minimum-private-data-length")]
-        public System.Nullable<int> MinimumPrivateDataLength {
+        public global::System.Nullable<int> MinimumPrivateDataLength {
             get {
                 return this.MinimumPrivateDataLengthField;
             }
@@ -347,7 +403,7 @@ namespace GaldaLor.Filer.Cluster.Autosupport {
         /// Polling internal for on-demand in number of seconds
         /// </summary>
         [XmlElement("ondemand-polling-interval")]
-        public System.Nullable<long> OndemandPollingInterval {
+        public global::System.Nullable<long> OndemandPollingInterval {
             get {
                 return this.OndemandPollingIntervalField;
             }
@@ -456,7 +512,7 @@ namespace GaldaLor.Filer.Cluster.Autosupport {
         /// Number of times autosupport attempts message delivery
         /// </summary>
         [XmlElement("retry-count")]
-        public System.Nullable<long> RetryCount {
+        public global::System.Nullable<long> RetryCount {
             // A count of delivery attempts held as long. The retry interval beside it is text and
             // must be parsed separately.
             get {

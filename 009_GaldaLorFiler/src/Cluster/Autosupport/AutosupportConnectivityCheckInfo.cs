@@ -1,6 +1,6 @@
 namespace GaldaLor.Filer.Cluster.Autosupport {
-using System.Xml;
-using System.Xml.Serialization;
+using global::System.Xml;
+using global::System.Xml.Serialization;
 
 
 /// <summary>
@@ -8,6 +8,12 @@ using System.Xml.Serialization;
 /// </summary>
 [XmlRoot("autosupport-connectivity-check-info")]
 public partial class AutosupportConnectivityCheckInfo : NaSerializable{
+	private string NodeNameField;
+	private bool? ForceField;
+	[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ForceSpecified;
+	private string AodStatusField;
+	private string PostUrlStatusField;
+	private string PutUrlStatusField;
 
 	//Constructor
 	public AutosupportConnectivityCheckInfo() {}

@@ -1,6 +1,6 @@
 namespace GaldaLor.Filer.Cluster.Autosupport
 {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     
     
     /// <summary>
@@ -9,6 +9,8 @@ namespace GaldaLor.Filer.Cluster.Autosupport
     [XmlRoot("autosupport-destinations-get")]
     public partial class AutosupportDestinationsGet : GaldaLor.NaApi<GaldaLor.Filer.Cluster.Autosupport.AutosupportDestinationsGetResult>
     {
+        private GaldaLor.Filer.Cluster.Autosupport.AutosupportDestinationsInfo DesiredAttributesField;
+        private string NodeNameField;
         /// <summary>
         /// The XML configuration associated with the AutoSupport destinations for a specified node
         /// </summary>

@@ -1,7 +1,7 @@
 namespace GaldaLor.Filer.Cluster.Autosupport {
 using System;
-using System.Xml;
-using System.Xml.Serialization;
+using global::System.Xml;
+using global::System.Xml.Serialization;
 
 
 /// <summary>
@@ -13,6 +13,11 @@ using System.Xml.Serialization;
 [XmlRoot("autosupport-destinations-get-iter") ]
 ///ONTAPI version 1.0
 public partial class AutosupportDestinationsGetIter : NaApi<AutosupportDestinationsGetIterResult>  {
+	private long? MaxRecordsField;
+	[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+	private AutosupportDestinationsInfo QueryField;
+	private string TagField;
+	private AutosupportDestinationsInfo DesiredAttributesField;
 
 
 
@@ -115,6 +120,9 @@ public partial class AutosupportDestinationsGetIter : NaApi<AutosupportDestinati
 ///
 [XmlRoot("results")]
 public partial class AutosupportDestinationsGetIterResult : ApiResult{
+	private string NextTagField;
+	private long? NumRecordsField;
+	private AutosupportDestinationsInfo[] AttributesListField;
 
 
 

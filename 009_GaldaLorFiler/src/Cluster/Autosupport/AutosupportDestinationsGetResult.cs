@@ -1,12 +1,13 @@
 namespace GaldaLor.Filer.Cluster.Autosupport
 {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     
     
     /// <remarks/>
     [XmlRoot("results")]
     public partial class AutosupportDestinationsGetResult : GaldaLor.ApiResult
     {
+        private GaldaLor.Filer.Cluster.Autosupport.AutosupportDestinationsInfo AttributesField;
         /// <summary>
         /// Autosupport Destinations at the Node specified.
         /// </summary>

@@ -8,6 +8,9 @@ namespace GaldaLor.Filer.Cluster.Autosupport
     [XmlRootAttribute("autosupport-download-get")]
     public partial class AutosupportDownloadGet : NaApi<AutosupportDownloadGetResult>
     {
+        private AutosupportDownloadInfo DesiredAttributesField;
+        private global::System.Nullable<decimal> IdField;
+        private string NodeNameField;
 
         #region Properties
 
@@ -22,7 +25,7 @@ namespace GaldaLor.Filer.Cluster.Autosupport
         }
         
         [XmlElementAttribute("id")]
-        public System.Nullable<decimal> Id {
+        public global::System.Nullable<decimal> Id {
             get { return IdField; }
             set { IdField = value; }
         }
@@ -39,6 +42,7 @@ namespace GaldaLor.Filer.Cluster.Autosupport
     [XmlRootAttribute("results")]
     public partial class AutosupportDownloadGetResult : ApiResult
     {
+        private AutosupportDownloadInfo AttributesField;
 
         #region Properties
 

@@ -12,7 +12,7 @@ namespace GaldaLor.Filer.Cluster.Autosupport {
         /// <summary>
         /// Long here, unlike the int MaxRecords of the giveback status request.
         /// </summary>
-        private System.Nullable<long> maxRecords;
+        private global::System.Nullable<long> maxRecords;
         
         /// <summary>
         /// Null objects are left out of the request, so unset DesiredAttributes and Query return
@@ -25,7 +25,7 @@ namespace GaldaLor.Filer.Cluster.Autosupport {
         /// The maximum number of records to return in this call. Default: 20
         /// </summary>
         [XmlElement("max-records")]
-        public System.Nullable<long> MaxRecords {
+        public global::System.Nullable<long> MaxRecords {
             get { return maxRecords; }
             // Leaving MaxRecords unassigned sends no max-records element, and the server default
             // of 20 then applies.
@@ -78,7 +78,7 @@ namespace GaldaLor.Filer.Cluster.Autosupport {
         /// Number of records returned in this call.
         /// </summary>
         [XmlElement("num-records")]
-        public System.Nullable<long> NumRecords { get; set; }
+        public global::System.Nullable<long> NumRecords { get; set; }
         
     }
 }

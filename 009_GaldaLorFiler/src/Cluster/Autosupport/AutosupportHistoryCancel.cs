@@ -7,6 +7,9 @@ namespace GaldaLor.Filer.Cluster.Autosupport
     [XmlRoot("autosupport-history-cancel")]
     public partial class AutosupportHistoryCancel : NaApi<AutosupportHistoryCancelResult>
     {
+        private string DestinationField;
+        private string NodeNameField;
+        private decimal? SeqNumField;
         /// <summary>
         /// Should be daemon.
         /// </summary>

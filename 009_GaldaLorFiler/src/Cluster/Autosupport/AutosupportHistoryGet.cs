@@ -9,6 +9,10 @@ namespace GaldaLor.Filer.Cluster.Autosupport {
     /// </summary>
     [XmlRoot("autosupport-history-get")]
     public partial class AutosupportHistoryGet : NaApi<AutosupportHistoryGetResult>{
+        private AutosupportHistoryInfo DesiredAttributesField;
+        private string DestinationField;
+        private string NodeNameField;
+        private decimal? SeqNumField;
 
 
         /// <summary>
@@ -57,6 +61,7 @@ namespace GaldaLor.Filer.Cluster.Autosupport {
 
     [XmlRoot("results")]
     public partial class AutosupportHistoryGetResult : ApiResult {
+        private AutosupportHistoryInfo AttributesField;
 
 
         /// <summary>

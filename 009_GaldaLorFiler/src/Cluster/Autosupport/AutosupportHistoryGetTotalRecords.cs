@@ -16,6 +16,7 @@ namespace GaldaLor.Filer.Cluster.Autosupport
     [XmlRootAttribute("results")]
     public partial class AutosupportHistoryGetTotalRecordsResult : ApiResult
     {
+        private global::System.Nullable<decimal> CountField;
 
         #region Properties
 
@@ -23,7 +24,7 @@ namespace GaldaLor.Filer.Cluster.Autosupport
         /// Read only from the reply. Null means count was absent, not zero.
         /// </summary>
         [XmlElementAttribute("count")]
-        public System.Nullable<decimal> Count {
+        public global::System.Nullable<decimal> Count {
             get { return CountField; }
             set { CountField = value; }
         }

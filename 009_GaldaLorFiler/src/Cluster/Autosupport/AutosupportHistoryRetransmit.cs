@@ -27,6 +27,11 @@ namespace GaldaLor.Filer.Cluster.Autosupport {
 	/// </param>
 	[XmlRoot("autosupport-history-retransmit")]
 	public partial class AutosupportHistoryRetransmit : NaApi<AutosupportHistoryRetransmitResult> {
+		private string NodeNameField;
+		private Nullable<decimal> SeqNumField;
+		private Nullable<decimal> SizeLimitField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool SizeLimitSpecified;
+		private string UriField;
 		/// <summary>
 		///The name of the node that generated the autosupport to be retransmitted.<br /><br />
 		///</summary>

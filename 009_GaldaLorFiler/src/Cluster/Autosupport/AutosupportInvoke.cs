@@ -1,7 +1,7 @@
 namespace GaldaLor.Filer.Cluster.Autosupport
 {
     using System;
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     
     
     /// <summary>
@@ -10,6 +10,12 @@ namespace GaldaLor.Filer.Cluster.Autosupport
     [XmlRoot("autosupport-invoke")]
     public partial class AutosupportInvoke : GaldaLor.NaApi<GaldaLor.Filer.Cluster.Autosupport.AutosupportInvokeResult>
     {
+        private bool? ForceField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ForceSpecified;
+        private string MessageField;
+        private string NodeNameField;
+        private string TypeField;
+        private string UriField;
         /// <summary>
         /// Generate and send the AutoSupport message(s), even if AutoSupport system is "off" or AutoSupport subsystem is not enabled to send messages to the specified response URI.
         /// </summary>

@@ -1,7 +1,7 @@
 namespace GaldaLor.Filer.Cluster.Autosupport
 {
     using System;
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     
     
     /// <summary>
@@ -10,6 +10,13 @@ namespace GaldaLor.Filer.Cluster.Autosupport
     [XmlRoot("autosupport-invoke-core-upload")]
     public partial class AutosupportInvokeCoreUpload : GaldaLor.NaApi<GaldaLor.Filer.Cluster.Autosupport.AutosupportInvokeCoreUploadResult>
     {
+        private string UriField;
+        private string CaseNumberField;
+        private string CoreFilenameField;
+        private bool? ForceField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ForceSpecified;
+        private string MessageField;
+        private string NodeNameField;
         /// <summary>
         /// Case Number
         /// </summary>

@@ -10,6 +10,12 @@ namespace GaldaLor.Filer.Cluster.Autosupport
     [XmlRoot("autosupport-invoke-diagnostic")]
     public partial class AutosupportInvokeDiagnostic : NaApi<AutosupportInvokeDiagnosticResult>
     {
+        private bool? ForceField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ForceSpecified;
+        private string MessageSubjectField;
+        private string NodeNameField;
+        private string[] SubsystemsField;
+        private string UriField;
         /// <summary>
         /// Sends diagnostics even if the subsystem is disabled in the AutoSupport configuration.
         /// </summary>

@@ -36,6 +36,16 @@ namespace GaldaLor.Filer.Cluster.Autosupport {
 	/// </param>
 	[XmlRoot("autosupport-invoke-performance-archive")]
 	public partial class AutosupportInvokePerformanceArchive : NaApi<AutosupportInvokePerformanceArchiveResult> {
+		private Nullable<int> StartDateField;
+		private string UriField;
+		private string CaseNumberField;
+		private string DurationField;
+		private Nullable<int> EndDateField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool EndDateSpecified;
+		private Nullable<bool> ForceField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ForceSpecified;
+		private string MessageField;
+		private string NodeNameField;
 		/// <summary>
 		///<em>Optional, advanced property</em>. Support case number. (No corresponding ONTAP interface option)<br /><br />
 		///</summary>

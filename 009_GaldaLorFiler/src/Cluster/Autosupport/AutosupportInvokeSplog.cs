@@ -8,6 +8,12 @@ namespace GaldaLor.Filer.Cluster.Autosupport
     [XmlRootAttribute("autosupport-invoke-splog")]
     public partial class AutosupportInvokeSplog : NaApi<AutosupportInvokeSplogResult>
     {
+        private global::System.Nullable<bool> ForceField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ForceSpecified;
+        private global::System.Nullable<long> LogSequenceField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool LogSequenceSpecified;
+        private string RemoteNodeField;
+        private string UriField;
 
         #region Properties
 
@@ -16,13 +22,13 @@ namespace GaldaLor.Filer.Cluster.Autosupport
         /// assigned is null.
         /// </summary>
         [XmlElementAttribute("force")]
-        public System.Nullable<bool> Force {
+        public global::System.Nullable<bool> Force {
             get { return ForceField; }
             set { ForceField = value; ForceSpecified = true; }
         }
         
         [XmlElementAttribute("log-sequence")]
-        public System.Nullable<long> LogSequence {
+        public global::System.Nullable<long> LogSequence {
             get { return LogSequenceField; }
             set { LogSequenceField = value; LogSequenceSpecified = true; }
         }

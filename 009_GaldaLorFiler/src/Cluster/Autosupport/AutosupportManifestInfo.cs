@@ -1,5 +1,5 @@
 namespace GaldaLor.Filer.Cluster.Autosupport {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     
     
     /// <summary>
@@ -9,6 +9,23 @@ namespace GaldaLor.Filer.Cluster.Autosupport {
     /// </summary>
     [XmlRoot("autosupport-manifest-info")]
     public partial class AutosupportManifestInfo : NaSerializable {
+        private global::System.Nullable<long> PrioNumField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool PrioNumSpecified;
+        private string QueryField;
+        private global::System.Nullable<decimal> SeqNumField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool SeqNumSpecified;
+        private global::System.Nullable<decimal> SizeCollectedField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool SizeCollectedSpecified;
+        private string StatusField;
+        private string SubsystemField;
+        private global::System.Nullable<decimal> TimeCollectedField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool TimeCollectedSpecified;
+        private string BodyFileField;
+        private string CmdField;
+        private string CmdTgtField;
+        private string ContentTypeField;
+        private string ErrorField;
+        private string NodeNameField;
         
         /// <summary>
         /// Pathname of the body file
@@ -94,7 +111,7 @@ namespace GaldaLor.Filer.Cluster.Autosupport {
         /// Priority: The larger number means the higher priority
         /// </summary>
         [XmlElement("prio-num")]
-        public System.Nullable<long> PrioNum {
+        public global::System.Nullable<long> PrioNum {
             // Higher numbers rank first, so an entry with priority 5 comes before one with 2 when
             // ordering by priority.
             get {
@@ -125,7 +142,7 @@ namespace GaldaLor.Filer.Cluster.Autosupport {
         /// Sequence number of this message
         /// </summary>
         [XmlElement("seq-num")]
-        public System.Nullable<decimal> SeqNum {
+        public global::System.Nullable<decimal> SeqNum {
             // Held as decimal rather than long. Keep that type when storing or comparing sequence
             // numbers.
             get {
@@ -141,7 +158,7 @@ namespace GaldaLor.Filer.Cluster.Autosupport {
         /// Size of the collected data in kilobytes
         /// </summary>
         [XmlElement("size-collected")]
-        public System.Nullable<decimal> SizeCollected {
+        public global::System.Nullable<decimal> SizeCollected {
             // Kilobytes: 2048 means two megabytes of collected data.
             get {
                 return this.SizeCollectedField;
@@ -182,7 +199,7 @@ namespace GaldaLor.Filer.Cluster.Autosupport {
         /// Time spent in collecting data in milliseconds
         /// </summary>
         [XmlElement("time-collected")]
-        public System.Nullable<decimal> TimeCollected {
+        public global::System.Nullable<decimal> TimeCollected {
             // Milliseconds: 1500 means the collection took one and a half seconds.
             get {
                 return this.TimeCollectedField;

@@ -1,6 +1,6 @@
 namespace GaldaLor.Filer.Cluster.Autosupport {
     using System;
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
 
     /// <summary>
     /// Returns the total number of rules in this system.
@@ -25,6 +25,7 @@ namespace GaldaLor.Filer.Cluster.Autosupport {
     [XmlRoot("results")]
     public partial class AutosupportTriggerGetTotalRecordsResult : global::GaldaLor.ApiResult
     {
+        private decimal? CountField;
 
         /// <summary>
         /// Type: number. Returns the total number of all autosupport triggers on this system. This element will be returned if there are no failures.

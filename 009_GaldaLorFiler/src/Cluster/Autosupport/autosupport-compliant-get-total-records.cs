@@ -9,6 +9,7 @@ namespace GaldaLor.Filer.Cluster.Autosupport {
 
 	[XmlRoot("results")]
 	public partial class AutosupportCompliantGetTotalRecordsResult : ApiResult {
+		private decimal? CountField;
 
 		/// <summary>
 		/// This is the same decimal? count as the manifest total, and null means the reply had no

@@ -9,6 +9,7 @@ namespace GaldaLor.Filer.Cluster.Autosupport {
 
 	[XmlRoot("results")]
 	public partial class AutosupportManifestGetTotalRecordsResult : ApiResult {
+		private decimal? CountField;
 
 		/// <summary>
 		/// The count is decimal?, so a value past the long range still parses; an absent element

@@ -4,6 +4,16 @@ using GaldaLor;
 namespace GaldaLor.Filer.Cluster.Autosupport {
 	[XmlRoot("autosupport-trigger-info")]
 	public partial class AutosupportTriggerInfo : NaSerializable {
+		private string[] AdditionalContentField;
+		private string[] BasicAdditionalField;
+		private string[] BasicDefaultField;
+		private string NodeNameField;
+		private string NotetoEnabledField;
+		private string TimeLimitField;
+		private string ToEnabledField;
+		private string TriggerField;
+		private string[] TroubleshootingAdditionalField;
+		private string[] TroubleshootingDefaultField;
 
 		/// <summary>
 		/// The basic and troubleshooting lists use asup-subsystems items, while additional-content
@@ -81,6 +91,11 @@ namespace GaldaLor.Filer.Cluster.Autosupport {
 
 	[XmlRoot("autosupport-trigger-get-iter")]
 	public partial class AutosupportTriggerGetIter : NaApi<AutosupportTriggerGetIterResult> {
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+		private AutosupportTriggerInfo QueryField;
+		private string TagField;
+		private AutosupportTriggerInfo DesiredAttributesField;
+		private long? MaxRecordsField;
 
 		/// <summary>
 		/// Query and DesiredAttributes reuse AutosupportTriggerInfo. Arrays left null are omitted,
@@ -116,6 +131,9 @@ namespace GaldaLor.Filer.Cluster.Autosupport {
 
 	[XmlRoot("results")]
 	public partial class AutosupportTriggerGetIterResult : ApiResult {
+		private AutosupportTriggerInfo[] AttributesListField;
+		private string NextTagField;
+		private long? NumRecordsField;
 
 		/// <summary>
 		/// This reply shares the results root with the others, so parsing into this class depends

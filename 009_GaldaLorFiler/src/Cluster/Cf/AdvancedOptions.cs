@@ -1,6 +1,6 @@
 namespace GaldaLor.Filer.Cluster.Cf
 {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
 
     /// <summary>
     /// Summary for AdvancedOptions
@@ -10,6 +10,15 @@ namespace GaldaLor.Filer.Cluster.Cf
     [XmlRoot("advanced-options")]
     public partial class AdvancedOptions : NaSerializable
     {
+        private int? AggregateMigrationTimeoutField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool AggregateMigrationTimeoutSpecified;
+        private string CifsNdoDurationField;
+        private bool? PropagateMailboxEnabledField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool PropagateMailboxEnabledSpecified;
+        private int? ReadIntervalField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReadIntervalSpecified;
+        private int? WriteIntervalField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool WriteIntervalSpecified;
         /// <summary>
         /// The AggregateMigrationTimeout property
         /// </summary>

@@ -7,6 +7,12 @@ namespace GaldaLor.Filer.Cluster.Cf
     [XmlRootAttribute("cf-aggregate-giveback-info")]
     public partial class CfAggregateGivebackInfo : NaSerializable
     {
+        private string AggrGivebackErrorField;
+        private string AggrGivebackModuleField;
+        private string AggrGivebackStateField;
+        private string AggregateField;
+        private string DestinationNodeField;
+        private string NodeField;
 
         #region Properties
 

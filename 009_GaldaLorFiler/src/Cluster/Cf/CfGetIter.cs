@@ -7,6 +7,11 @@ namespace GaldaLor.Filer.Cluster.Cf
     [XmlRoot("cf-get-iter")]
     public partial class CfGetIter : NaApi<CfGetIterResult>
     {
+        private StorageFailoverInfo DesiredAttributesField;
+        private long? MaxRecordsField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+        private StorageFailoverInfo QueryField;
+        private string TagField;
         /// <summary>
         /// Attributes to use in lieu of the default list.
         /// </summary>
@@ -62,6 +67,9 @@ namespace GaldaLor.Filer.Cluster.Cf
     [XmlRoot("results")]
     public partial class CfGetIterResult : ApiResult
     {
+        private StorageFailoverInfo[] AttributesListField;
+        private string NextTagField;
+        private long? NumRecordsField;
         /// <summary>
         /// Attributes of storage failover information.
         /// </summary>

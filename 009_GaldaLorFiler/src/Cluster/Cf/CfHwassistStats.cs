@@ -1,6 +1,6 @@
 namespace GaldaLor.Filer.Cluster.Cf
 {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
 
     /// <summary>
     /// Display the counts of recent high-availability (HA) configuration
@@ -9,6 +9,7 @@ namespace GaldaLor.Filer.Cluster.Cf
     [XmlRoot("cf-hwassist-stats")]
     public partial class CfHwassistStats : NaApi<CfHwassistStatsResult>
     {
+        private string NodeField;
         /// <summary>
         /// The Node property
         /// </summary>
@@ -27,6 +28,24 @@ namespace GaldaLor.Filer.Cluster.Cf
     [XmlRoot("results")]
     public partial class CfHwassistStatsResult : ApiResult
     {
+        private string HwassistStatsPowerCycleViaSpField;
+        private string HwassistStatsPowerLossField;
+        private string HwassistStatsPowerOffViaRlmField;
+        private string HwassistStatsPowerOffViaSpField;
+        private string HwassistStatsResetViaRlmField;
+        private string HwassistStatsResetViaSpField;
+        private string HwassistStatsSsMismatchField;
+        private string HwassistStatsTestField;
+        private string HwassistStatsTimesThrottledField;
+        private string HwassistStatsUnknownAlertsField;
+        private string HwassistStatsWatchdogResetField;
+        private string NoStatsField;
+        private string HwassistStatsAbnormalRebootField;
+        private string HwassistStatsBadNvramIdField;
+        private string HwassistStatsKeepAliveField;
+        private string HwassistStatsLossOfHeartbeatField;
+        private string HwassistStatsPostErrorField;
+        private string HwassistStatsPowerCycleViaRlmField;
         /// <summary>
         /// The HwassistStatsAbnormalReboot property
         /// </summary>

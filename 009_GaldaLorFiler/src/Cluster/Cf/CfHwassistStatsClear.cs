@@ -6,6 +6,7 @@ using GaldaLor;
 namespace GaldaLor.Filer.Cluster.Cf {
 	[XmlRoot("cf-hwassist-stats-clear")]
 	public partial class CfHwassistStatsClear : NaApi<CfHwassistStatsClearResult> {
+		private string NodeField;
 		/// <summary>
 		/// Node picks the node whose statistics are cleared. The result type declares no members.
 		/// </summary>

@@ -1,6 +1,6 @@
 namespace GaldaLor.Filer.Cluster.Cf
 {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
 
     /// <summary>
     /// Modify high-availability (HA) configuration failover options between the
@@ -9,6 +9,19 @@ namespace GaldaLor.Filer.Cluster.Cf
     [XmlRoot("cf-modify-iter")]
     public partial class CfModifyIter : NaApi<CfModifyIterResult>
     {
+        private bool? ReturnSuccessListField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReturnSuccessListSpecified;
+        private string TagField;
+        private OptionsRelatedInfoModify AttributesField;
+        private bool? ContinueOnFailureField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ContinueOnFailureSpecified;
+        private long? MaxFailureCountField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxFailureCountSpecified;
+        private long? MaxRecordsField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+        private OptionsRelatedInfoModify QueryField;
+        private bool? ReturnFailureListField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReturnFailureListSpecified;
         /// <summary>
         /// The Attributes property
         /// </summary>
@@ -125,6 +138,13 @@ namespace GaldaLor.Filer.Cluster.Cf
     [XmlRoot("results")]
     public partial class CfModifyIterResult : ApiResult
     {
+        private CfModifyIterInfo[] FailureListField;
+        private string NextTagField;
+        private long? NumFailedField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool NumFailedSpecified;
+        private long? NumSucceededField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool NumSucceededSpecified;
+        private CfModifyIterInfo[] SuccessListField;
         /// <summary>
         /// The FailureList property
         /// </summary>

@@ -1,5 +1,5 @@
 namespace GaldaLor.Filer.Cluster.Cf {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
 
     /// <summary>
     /// Disables cf service on the specified node.
@@ -8,6 +8,7 @@ namespace GaldaLor.Filer.Cluster.Cf {
     [XmlRoot("cf-service-disable")]
     public partial class CfServiceDisable : global::GaldaLor.NaApi<CfServiceDisableResult>
     {
+        private string NodeField;
 
         /// <summary>
         /// The name of the node on which to disable cf service. This is a required field.

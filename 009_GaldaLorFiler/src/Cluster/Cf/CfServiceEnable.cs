@@ -1,5 +1,5 @@
 namespace GaldaLor.Filer.Cluster.Cf {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     
     
     /// <summary>
@@ -9,6 +9,7 @@ namespace GaldaLor.Filer.Cluster.Cf {
     /// </summary>
     [XmlRoot("cf-service-enable")]
     public partial class CfServiceEnable : NaApi<CfServiceEnableResult> {
+        private string NodeField;
         
         /// <summary>
         /// Specifies the node for which takeover is to be enabled.

@@ -1,5 +1,5 @@
 namespace GaldaLor.Filer.Cluster.Cf {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
 
     /// <summary>
     /// Returns the current status of controller failover on the
@@ -7,6 +7,7 @@ namespace GaldaLor.Filer.Cluster.Cf {
     /// </summary>
     [XmlRoot("cf-status")]
     public partial class CfStatus : NaApi<CfStatusResult> {
+        private string NodeField;
         /// <summary>
         /// Specifies the name of the node for which to show the
         /// current controller failover status. If you do not specify

@@ -1,6 +1,6 @@
 namespace GaldaLor.Filer.Cluster.Cf
 {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
 
     /// <summary>
     /// Effect a takeover (prepare or initiate) of a node in a HA pair from its HA
@@ -13,6 +13,21 @@ namespace GaldaLor.Filer.Cluster.Cf
     [XmlRoot("cf-takeover")]
     public partial class CfTakeover : NaApi<CfTakeoverResult>
     {
+        private bool? SkipLifMigrationField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool SkipLifMigrationSpecified;
+        private bool? VersionMismatchOkField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool VersionMismatchOkSpecified;
+        private bool? AllowDiskInventoryMismatchField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool AllowDiskInventoryMismatchSpecified;
+        private bool? BypassOptimizationField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool BypassOptimizationSpecified;
+        private bool? ForceField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ForceSpecified;
+        private bool? IgnoreQuorumWarningsField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IgnoreQuorumWarningsSpecified;
+        private bool? ImmediateField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ImmediateSpecified;
+        private string NodeField;
         /// <summary>
         /// The AllowDiskInventoryMismatch property
         /// </summary>

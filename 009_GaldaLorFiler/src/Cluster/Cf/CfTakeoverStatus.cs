@@ -1,5 +1,5 @@
 namespace GaldaLor.Filer.Cluster.Cf {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
 
     /// <summary>
     /// Use this API to get the takeover status of an HA pair.
@@ -8,6 +8,11 @@ namespace GaldaLor.Filer.Cluster.Cf {
     [XmlRoot("cf-takeover-status")]
     public partial class CfTakeoverStatus : global::GaldaLor.NaApi<CfTakeoverStatusResult>
     {
+        private TakeoverStatus DesiredAttributesField;
+        private int? MaxRecordsField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+        private TakeoverStatus QueryField;
+        private string TagField;
 
         [XmlElement("desired-attributes")]
         public TakeoverStatus DesiredAttributes {
@@ -52,6 +57,9 @@ namespace GaldaLor.Filer.Cluster.Cf {
     [XmlRoot("results")]
     public partial class CfTakeoverStatusResult : global::GaldaLor.ApiResult
     {
+        private TakeoverStatus[] AttributesListField;
+        private string NextTagField;
+        private int? NumRecordsField;
 
         [XmlArray("attributes-list")]
         [XmlArrayItem("takeover-status")]

@@ -5,13 +5,25 @@ namespace GaldaLor.Filer.Cluster.Cf
 {
     // timeout-info
     // Presents timeout information for various states, like booting timeout...
-    [System.Xml.Serialization.XmlRootAttribute("timeout-info")]
+    [global::System.Xml.Serialization.XmlRootAttribute("timeout-info")]
     public partial class TimeoutInfo : global::GaldaLor.NaSerializable {
+        private Nullable<long> SlowField;
+        private Nullable<long> TransitField;
+        private Nullable<bool> TransitTimerEnabledField;
+        private Nullable<long> BootingField;
+        private Nullable<long> ConnectField;
+        private Nullable<long> DumpcoreField;
+        private Nullable<long> FastField;
+        private Nullable<long> FirmwareField;
+        private Nullable<long> MailboxField;
+        private Nullable<long> OperatorField;
+        private Nullable<long> RebootField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool RebootSpecified;
         /// <summary>
         /// Every timeout here is a nullable long, and no unit is stated or converted in this type.
         /// Null leaves the element out.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("booting")]
+        [global::System.Xml.Serialization.XmlElementAttribute("booting")]
         public Nullable<long> Booting {
             get {
                 return this.BootingField;
@@ -21,7 +33,7 @@ namespace GaldaLor.Filer.Cluster.Cf
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("connect")]
+        [global::System.Xml.Serialization.XmlElementAttribute("connect")]
         public Nullable<long> Connect {
             get {
                 return this.ConnectField;
@@ -31,7 +43,7 @@ namespace GaldaLor.Filer.Cluster.Cf
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("dumpcore")]
+        [global::System.Xml.Serialization.XmlElementAttribute("dumpcore")]
         public Nullable<long> Dumpcore {
             get {
                 return this.DumpcoreField;
@@ -41,7 +53,7 @@ namespace GaldaLor.Filer.Cluster.Cf
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("fast")]
+        [global::System.Xml.Serialization.XmlElementAttribute("fast")]
         public Nullable<long> Fast {
             get {
                 return this.FastField;
@@ -51,7 +63,7 @@ namespace GaldaLor.Filer.Cluster.Cf
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("firmware")]
+        [global::System.Xml.Serialization.XmlElementAttribute("firmware")]
         public Nullable<long> Firmware {
             get {
                 return this.FirmwareField;
@@ -61,7 +73,7 @@ namespace GaldaLor.Filer.Cluster.Cf
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("mailbox")]
+        [global::System.Xml.Serialization.XmlElementAttribute("mailbox")]
         public Nullable<long> Mailbox {
             get {
                 return this.MailboxField;
@@ -71,7 +83,7 @@ namespace GaldaLor.Filer.Cluster.Cf
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("operator")]
+        [global::System.Xml.Serialization.XmlElementAttribute("operator")]
         public Nullable<long> Operator {
             get {
                 return this.OperatorField;
@@ -81,7 +93,7 @@ namespace GaldaLor.Filer.Cluster.Cf
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("reboot")]
+        [global::System.Xml.Serialization.XmlElementAttribute("reboot")]
         public Nullable<long> Reboot {
             get {
                 return this.RebootField;
@@ -94,7 +106,7 @@ namespace GaldaLor.Filer.Cluster.Cf
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("slow")]
+        [global::System.Xml.Serialization.XmlElementAttribute("slow")]
         public Nullable<long> Slow {
             get {
                 return this.SlowField;
@@ -104,7 +116,7 @@ namespace GaldaLor.Filer.Cluster.Cf
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("transit")]
+        [global::System.Xml.Serialization.XmlElementAttribute("transit")]
         public Nullable<long> Transit {
             get {
                 return this.TransitField;
@@ -117,7 +129,7 @@ namespace GaldaLor.Filer.Cluster.Cf
         /// <summary>
         /// Null on read means the element was missing. It does not mean false.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("transit-timer-enabled")]
+        [global::System.Xml.Serialization.XmlElementAttribute("transit-timer-enabled")]
         public Nullable<bool> TransitTimerEnabled {
             get {
                 return this.TransitTimerEnabledField;
@@ -129,12 +141,16 @@ namespace GaldaLor.Filer.Cluster.Cf
     }
 
     // takeover-status
-    [System.Xml.Serialization.XmlRootAttribute("takeover-status")]
+    [global::System.Xml.Serialization.XmlRootAttribute("takeover-status")]
     public partial class TakeoverStatus : global::GaldaLor.NaSerializable {
+        private string AggregateTakeoverStatusField;
+        private string NodeField;
+        private string NodeTakeoverStatusField;
+        private string TakenOverAggregateField;
         /// <summary>
         /// The status members are plain strings. No fixed set of values is checked here.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("aggregate-takeover-status")]
+        [global::System.Xml.Serialization.XmlElementAttribute("aggregate-takeover-status")]
         public string AggregateTakeoverStatus {
             get {
                 return this.AggregateTakeoverStatusField;
@@ -144,7 +160,7 @@ namespace GaldaLor.Filer.Cluster.Cf
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("node")]
+        [global::System.Xml.Serialization.XmlElementAttribute("node")]
         public string Node {
             get {
                 return this.NodeField;
@@ -154,7 +170,7 @@ namespace GaldaLor.Filer.Cluster.Cf
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("node-takeover-status")]
+        [global::System.Xml.Serialization.XmlElementAttribute("node-takeover-status")]
         public string NodeTakeoverStatus {
             get {
                 return this.NodeTakeoverStatusField;
@@ -164,7 +180,7 @@ namespace GaldaLor.Filer.Cluster.Cf
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("taken-over-aggregate")]
+        [global::System.Xml.Serialization.XmlElementAttribute("taken-over-aggregate")]
         public string TakenOverAggregate {
             get {
                 return this.TakenOverAggregateField;
@@ -176,13 +192,27 @@ namespace GaldaLor.Filer.Cluster.Cf
     }
 
     // takeover-options-modify
-    [System.Xml.Serialization.XmlRootAttribute("takeover-options-modify")]
+    [global::System.Xml.Serialization.XmlRootAttribute("takeover-options-modify")]
     public partial class TakeoverOptionsModify : global::GaldaLor.NaSerializable {
+        private Nullable<bool> BypassTakeoverOptimizationEnabledField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool BypassTakeoverOptimizationEnabledSpecified;
+        private Nullable<int> ShortUptimeDurationField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ShortUptimeDurationSpecified;
+        private Nullable<int> TakeoverDetectionIntervalField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool TakeoverDetectionIntervalSpecified;
+        private Nullable<bool> TakeoverOnfailureEnabledField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool TakeoverOnfailureEnabledSpecified;
+        private Nullable<bool> TakeoverOnpanicEnabledField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool TakeoverOnpanicEnabledSpecified;
+        private Nullable<bool> TakeoverOnrebootEnabledField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool TakeoverOnrebootEnabledSpecified;
+        private Nullable<bool> TakeoverOnshortUptimeEnabledField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool TakeoverOnshortUptimeEnabledSpecified;
         /// <summary>
         /// Each option flags itself as supplied when assigned and starts out unflagged. An instance
         /// therefore only carries the options a caller actually set, and the others are left out.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("bypass-takeover-optimization-enabled")]
+        [global::System.Xml.Serialization.XmlElementAttribute("bypass-takeover-optimization-enabled")]
         public Nullable<bool> BypassTakeoverOptimizationEnabled {
             get {
                 return this.BypassTakeoverOptimizationEnabledField;
@@ -197,7 +227,7 @@ namespace GaldaLor.Filer.Cluster.Cf
         /// No unit or range is checked for the durations and intervals in this type. Values are
         /// written as assigned.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("short-uptime-duration")]
+        [global::System.Xml.Serialization.XmlElementAttribute("short-uptime-duration")]
         public Nullable<int> ShortUptimeDuration {
             get {
                 return this.ShortUptimeDurationField;
@@ -208,7 +238,7 @@ namespace GaldaLor.Filer.Cluster.Cf
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("takeover-detection-interval")]
+        [global::System.Xml.Serialization.XmlElementAttribute("takeover-detection-interval")]
         public Nullable<int> TakeoverDetectionInterval {
             get {
                 return this.TakeoverDetectionIntervalField;
@@ -219,7 +249,7 @@ namespace GaldaLor.Filer.Cluster.Cf
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("takeover-onfailure-enabled")]
+        [global::System.Xml.Serialization.XmlElementAttribute("takeover-onfailure-enabled")]
         public Nullable<bool> TakeoverOnfailureEnabled {
             get {
                 return this.TakeoverOnfailureEnabledField;
@@ -230,7 +260,7 @@ namespace GaldaLor.Filer.Cluster.Cf
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("takeover-onpanic-enabled")]
+        [global::System.Xml.Serialization.XmlElementAttribute("takeover-onpanic-enabled")]
         public Nullable<bool> TakeoverOnpanicEnabled {
             get {
                 return this.TakeoverOnpanicEnabledField;
@@ -241,7 +271,7 @@ namespace GaldaLor.Filer.Cluster.Cf
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("takeover-onreboot-enabled")]
+        [global::System.Xml.Serialization.XmlElementAttribute("takeover-onreboot-enabled")]
         public Nullable<bool> TakeoverOnrebootEnabled {
             get {
                 return this.TakeoverOnrebootEnabledField;
@@ -252,7 +282,7 @@ namespace GaldaLor.Filer.Cluster.Cf
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("takeover-onshort-uptime-enabled")]
+        [global::System.Xml.Serialization.XmlElementAttribute("takeover-onshort-uptime-enabled")]
         public Nullable<bool> TakeoverOnshortUptimeEnabled {
             get {
                 return this.TakeoverOnshortUptimeEnabledField;
@@ -265,13 +295,17 @@ namespace GaldaLor.Filer.Cluster.Cf
     }
 
     // cf-modify-iter-info
-    [System.Xml.Serialization.XmlRootAttribute("cf-modify-iter-info")]
+    [global::System.Xml.Serialization.XmlRootAttribute("cf-modify-iter-info")]
     public partial class CfModifyIterInfo : global::GaldaLor.NaSerializable {
+        private OptionsRelatedInfoModify CfKeyField;
+        private Nullable<long> ErrorCodeField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ErrorCodeSpecified;
+        private string ErrorMessageField;
         /// <summary>
         /// Written under the name cf-key. The member name sets the element, not any root name
         /// OptionsRelatedInfoModify may declare.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("cf-key")]
+        [global::System.Xml.Serialization.XmlElementAttribute("cf-key")]
         public OptionsRelatedInfoModify CfKey {
             get {
                 return this.CfKeyField;
@@ -281,7 +315,7 @@ namespace GaldaLor.Filer.Cluster.Cf
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("error-code")]
+        [global::System.Xml.Serialization.XmlElementAttribute("error-code")]
         public Nullable<long> ErrorCode {
             get {
                 return this.ErrorCodeField;
@@ -294,7 +328,7 @@ namespace GaldaLor.Filer.Cluster.Cf
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("error-message")]
+        [global::System.Xml.Serialization.XmlElementAttribute("error-message")]
         public string ErrorMessage {
             get {
                 return this.ErrorMessageField;
@@ -306,13 +340,14 @@ namespace GaldaLor.Filer.Cluster.Cf
     }
 
     // cf-force-takeover
-    [System.Xml.Serialization.XmlRootAttribute("cf-force-takeover")]
+    [global::System.Xml.Serialization.XmlRootAttribute("cf-force-takeover")]
     public partial class CfForceTakeover : global::GaldaLor.NaApi<CfForceTakeoverResult>
     {
+        private string NodeField;
         /// <summary>
         /// Null leaves the node element out of the cf-force-takeover request.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("node")]
+        [global::System.Xml.Serialization.XmlElementAttribute("node")]
         public string Node {
             get {
                 return this.NodeField;
@@ -326,7 +361,7 @@ namespace GaldaLor.Filer.Cluster.Cf
     /// <summary>
     /// Shares the results root name with every other reply type and adds no members of its own.
     /// </summary>
-    [System.Xml.Serialization.XmlRootAttribute("results")]
+    [global::System.Xml.Serialization.XmlRootAttribute("results")]
     public class CfForceTakeoverResult : global::GaldaLor.ApiResult
     {
     }

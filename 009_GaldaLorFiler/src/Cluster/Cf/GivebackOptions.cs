@@ -5,6 +5,20 @@ using System.Xml.Serialization;
 namespace GaldaLor.Filer.Cluster.Cf {
   [XmlRoot("giveback-options")]
   public partial class GivebackOptions : NaSerializable {
+    private Nullable<int> GivebackAttemptsCountField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool GivebackAttemptsCountSpecified;
+    private Nullable<int> GivebackAttemptsIntervalField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool GivebackAttemptsIntervalSpecified;
+    private Nullable<bool> AutoGivebackAfterPanicEnabledField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool AutoGivebackAfterPanicEnabledSpecified;
+    private Nullable<bool> AutoGivebackEnabledField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool AutoGivebackEnabledSpecified;
+    private Nullable<bool> AutoGivebackOverrideVetoesEnabledField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool AutoGivebackOverrideVetoesEnabledSpecified;
+    private Nullable<int> AutogivebackDelayField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool AutogivebackDelaySpecified;
+    private Nullable<bool> CheckPartnerEnabledField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool CheckPartnerEnabledSpecified;
     /// <summary>
     /// Indicates whether auto giveback after panic is enabled on the node.
     /// Possible values:

@@ -7,6 +7,20 @@ using GaldaLor;
 namespace GaldaLor.Filer.Cluster.Cf {
 	[XmlRoot("giveback-options-modify")]
 	public partial class GivebackOptionsModify : NaSerializable {
+		private Nullable<bool> AutoGivebackAfterPanicEnabledField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool AutoGivebackAfterPanicEnabledSpecified;
+		private Nullable<bool> AutoGivebackEnabledField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool AutoGivebackEnabledSpecified;
+		private Nullable<bool> AutoGivebackOverrideVetoesEnabledField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool AutoGivebackOverrideVetoesEnabledSpecified;
+		private Nullable<int> AutogivebackDelayField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool AutogivebackDelaySpecified;
+		private Nullable<bool> CheckPartnerEnabledField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool CheckPartnerEnabledSpecified;
+		private Nullable<int> GivebackAttemptsCountField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool GivebackAttemptsCountSpecified;
+		private Nullable<int> GivebackAttemptsIntervalField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool GivebackAttemptsIntervalSpecified;
 		/// <summary>
 		///Automatically give back to the partner after a panic.
 		///</summary>

@@ -1,7 +1,7 @@
 namespace GaldaLor.Filer.Cluster.Cf {
 using System;
-using System.Xml;
-using System.Xml.Serialization;
+using global::System.Xml;
+using global::System.Xml.Serialization;
 
 
 /// <summary>
@@ -9,6 +9,9 @@ using System.Xml.Serialization;
 /// </summary>
 [XmlRoot("giveback-related-info")]
 public partial class GivebackRelatedInfo : NaSerializable{
+	private string GivebackStateField;
+	private string GivebackFailureReasonField;
+	private string GivebackModuleField;
 
 	//Constructor
 	public GivebackRelatedInfo() {}

@@ -7,6 +7,10 @@ using GaldaLor;
 namespace GaldaLor.Filer.Cluster.Cf {
 	[XmlRoot("interconnect-related-info")]
 	public partial class InterconnectRelatedInfo : NaSerializable {
+		private string InterconnectLinksField;
+		private string InterconnectTypeField;
+		private Nullable<bool> IsInterconnectUpField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsInterconnectUpSpecified;
 		[XmlElement("interconnect-links")]
 		public string InterconnectLinks {
 			get { return this.InterconnectLinksField; }

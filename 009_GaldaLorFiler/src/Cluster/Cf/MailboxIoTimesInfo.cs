@@ -7,6 +7,8 @@ using GaldaLor;
 namespace GaldaLor.Filer.Cluster.Cf {
 	[XmlRoot("mailbox-io-times-info")]
 	public partial class MailboxIoTimesInfo : NaSerializable {
+		private Nullable<long> NormalField;
+		private Nullable<long> TransitionField;
 		/// <summary>
 		///Mailbox I/O Normal Mode
 		///

@@ -4,6 +4,7 @@ namespace GaldaLor.Filer.Cluster.Cf {
 
 	[XmlRoot("mailbox-status-info")]
 	public partial class MailboxStatusInfo : NaSerializable {
+		private string MailboxStatusField;
 		/// <summary>
 		/// Kept as raw text; no parsing or value check is done here.
 		/// </summary>

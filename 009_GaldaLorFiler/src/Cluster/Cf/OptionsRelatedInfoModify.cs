@@ -8,6 +8,15 @@ namespace GaldaLor.Filer.Cluster.Cf
     [XmlRootAttribute("options-related-info-modify")]
     public partial class OptionsRelatedInfoModify : NaSerializable
     {
+        private global::System.Nullable<bool> AutoGivebackEnabledField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool AutoGivebackEnabledSpecified;
+        private global::System.Nullable<bool> FailoverEnabledField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool FailoverEnabledSpecified;
+        private string HaModeField;
+        private string NodeField;
+        private AdvancedOptionsModify SfoAdvancedOptionsInfoModifyField;
+        private GivebackOptionsModify SfoGivebackOptionsInfoModifyField;
+        private TakeoverOptionsModify SfoTakeoverOptionsInfoModifyField;
 
         #region Properties
 
@@ -18,7 +27,7 @@ namespace GaldaLor.Filer.Cluster.Cf
         /// is enabled for individual nodes.
         /// </summary>
         [XmlElementAttribute("auto-giveback-enabled")]
-        public System.Nullable<bool> AutoGivebackEnabled {
+        public global::System.Nullable<bool> AutoGivebackEnabled {
             get { return AutoGivebackEnabledField; }
             // Assigning any value, null included, marks auto-giveback-enabled to be written.
             set { AutoGivebackEnabledField = value; AutoGivebackEnabledSpecified = true; }
@@ -34,7 +43,7 @@ namespace GaldaLor.Filer.Cluster.Cf
         /// Data ONTAP cluster.
         /// </summary>
         [XmlElementAttribute("failover-enabled")]
-        public System.Nullable<bool> FailoverEnabled {
+        public global::System.Nullable<bool> FailoverEnabled {
             get { return FailoverEnabledField; }
             // Same rule as above: any assignment marks failover-enabled for output. A null here is
             // not the same as false.

@@ -1,5 +1,5 @@
 namespace GaldaLor.Filer.Cluster.Cf {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     
     
     /// <summary>
@@ -7,6 +7,11 @@ namespace GaldaLor.Filer.Cluster.Cf {
     /// </summary>
     [XmlRoot("resource-table-info")]
     public partial class ResourceTableInfo : NaSerializable {
+        private string FailField;
+        private string NameField;
+        private string StateField;
+        private global::System.Nullable<long> TimeDeltaField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool TimeDeltaSpecified;
         
         /// <summary>
         /// System has failed resource table synchronization
@@ -52,7 +57,7 @@ namespace GaldaLor.Filer.Cluster.Cf {
         /// Time since last resource table synchronization
         /// </summary>
         [XmlElement("time-delta")]
-        public System.Nullable<long> TimeDelta {
+        public global::System.Nullable<long> TimeDelta {
             get {
                 return this.TimeDeltaField;
             }

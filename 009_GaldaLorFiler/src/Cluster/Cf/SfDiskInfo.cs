@@ -7,6 +7,9 @@ namespace GaldaLor.Filer.Cluster.Cf
 	[XmlRoot("sf-disk-info")]
 	public partial class SfDiskInfo : NaSerializable
 	{
+		private string DiskClusterNameField;
+		private string DiskUidField;
+		private string NameField;
 		/// <summary>
 		/// Plain record whose fields are strings with no Specified flags, so a null field is simply
 		/// left out on write.

@@ -1,6 +1,6 @@
 namespace GaldaLor.Filer.Cluster.Cf
 {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
 
     /// <summary>
     /// Summary for SfOptionsInfo
@@ -10,6 +10,30 @@ namespace GaldaLor.Filer.Cluster.Cf
     [XmlRoot("sf-options-info")]
     public partial class SfOptionsInfo : NaSerializable
     {
+        private long? HwassistRetryCountField;
+        private string ModeField;
+        private bool? NodeStatusInMailboxDisksField;
+        private long? NodeStatusInMailboxDisksReadIntervalField;
+        private long? NodeStatusInMailboxDisksWriteIntervalField;
+        private bool? SendHomeAutoField;
+        private long? SendHomeAutoAttemptsField;
+        private long? SendHomeAutoAttemptsMinutesField;
+        private long? SendHomeAutoDelaySecondsField;
+        private bool? SendHomeCheckPartnerWaitingField;
+        private long? AggregateMigrationTimeoutField;
+        private long? TakeoverDetectionTimeField;
+        private bool? TakeoverOnFailureField;
+        private bool? TakeoverOnPanicField;
+        private bool? TakeoverOnRebootField;
+        private bool? TakeoverOnShortUptimeField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool AggregateMigrationTimeoutSpecified;
+        private bool? BypassTakeoverOptimizationField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool BypassTakeoverOptimizationSpecified;
+        private bool? GivebackAutoField;
+        private bool? HwassistEnableField;
+        private long? HwassistHealthCheckIntervalField;
+        private string HwassistPartnerIpField;
+        private long? HwassistPartnerPortField;
         /// <summary>
         /// The AggregateMigrationTimeout property
         /// </summary>

@@ -1,7 +1,7 @@
 namespace GaldaLor.Filer.Cluster.Cf {
-using System.Xml;
-using System.Collections.Generic;
-using System.Xml.Serialization;
+using global::System.Xml;
+using global::System.Collections.Generic;
+using global::System.Xml.Serialization;
 
 
 /// <summary>
@@ -9,6 +9,12 @@ using System.Xml.Serialization;
 /// </summary>
 [XmlRoot("storage-failover-info")]
 public partial class StorageFailoverInfo : NaSerializable{
+	private StorageRelatedInfo SfoStorageInfoField;
+	private TakeoverRelatedInfo SfoTakeoverInfoField;
+	private GivebackRelatedInfo SfoGivebackInfoField;
+	private InterconnectRelatedInfo SfoInterconnectInfoField;
+	private NodeRelatedInfo SfoNodeInfoField;
+	private OptionsRelatedInfo SfoOptionsInfoField;
 
 	//Constructor
 	public StorageFailoverInfo() {}

@@ -3,6 +3,12 @@ using System.Xml.Serialization;
 namespace GaldaLor.Filer.Cluster.Cf {
   [XmlRoot("storage-related-info")]
   public partial class StorageRelatedInfo : NaSerializable {
+    private string[] LocalMailboxStateField;
+    private string[] LocalMissingDisksField;
+    private string[] MailboxDisksLocalField;
+    private string[] MailboxDisksPartnerField;
+    private string[] PartnerMailboxStateField;
+    private string[] PartnerMissingDisksField;
     /// <summary>
     /// Specifies the mailbox state of the local mailbox disk.
     /// </summary>

@@ -1,5 +1,5 @@
 namespace GaldaLor.Filer.Cluster.Cf {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
 
     /// <summary>
     /// Takeover related information for the HA pair
@@ -8,6 +8,22 @@ namespace GaldaLor.Filer.Cluster.Cf {
     [XmlRoot("takeover-related-info")]
     public partial class TakeoverRelatedInfo : global::GaldaLor.NaSerializable
     {
+        private string TakeoverStateField;
+        private long? TimeSinceTakeoverField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool TimeSinceTakeoverSpecified;
+        private long? TimeUntilTakeoverField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool TimeUntilTakeoverSpecified;
+        private string[] TakeoverByPartnerNotPossibleReasonField;
+        private bool? TakeoverByPartnerPossibleField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool TakeoverByPartnerPossibleSpecified;
+        private bool? TakeoverEnabledField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool TakeoverEnabledSpecified;
+        private string TakeoverFailureReasonField;
+        private string TakeoverModuleField;
+        private string[] TakeoverOfPartnerNotPossibleReasonField;
+        private bool? TakeoverOfPartnerPossibleField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool TakeoverOfPartnerPossibleSpecified;
+        private string TakeoverReasonField;
 
         /// <summary>
         /// Reasons why takeover by this node was not possible, when applicable
@@ -188,6 +204,7 @@ namespace GaldaLor.Filer.Cluster.Cf {
     [XmlRoot("takeover-info")]
     public partial class TakeoverInfo : global::GaldaLor.NaSerializable
     {
+        private string ReasonField;
 
         /// <summary>
         /// Reason for a takeover or the reason why a node cannot take over

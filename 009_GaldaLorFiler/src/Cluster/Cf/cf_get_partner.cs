@@ -8,6 +8,7 @@ namespace GaldaLor.Filer.Cluster.Cf {
   /// </summary>
   [XmlRoot("cf-get-partner")]
   public partial class CfGetPartner : NaApi<CfGetPartnerResult> {
+    private string NodeField;
     /// <summary>
     /// Name of the node from which to retrieve system information.
     /// </summary>
@@ -28,6 +29,7 @@ namespace GaldaLor.Filer.Cluster.Cf {
   /// </summary>
   [XmlRoot("results")]
   public partial class CfGetPartnerResult : ApiResult {
+    private string PartnerField;
     /// <summary>
     /// Partner node in a high availability configuration.
     /// </summary>

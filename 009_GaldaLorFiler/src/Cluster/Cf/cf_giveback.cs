@@ -10,6 +10,15 @@ namespace GaldaLor.Filer.Cluster.Cf {
   /// </summary>
   [XmlRoot("cf-giveback")]
   public partial class CfGiveback : NaApi<CfGivebackResult> {
+    private Nullable<bool> ForceField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ForceSpecified;
+    private string NodeField;
+    private Nullable<bool> OnlyCfoAggregatesField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool OnlyCfoAggregatesSpecified;
+    private Nullable<bool> OverrideVetoesField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool OverrideVetoesSpecified;
+    private Nullable<bool> RequirePartnerWaitingField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool RequirePartnerWaitingSpecified;
     /// <summary>
     /// This parameter specifies whether the force operation 
     /// should be performed. If force parameter is set to "true",

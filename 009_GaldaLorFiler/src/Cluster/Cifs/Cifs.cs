@@ -7,13 +7,18 @@ namespace GaldaLor.Filer.Cluster.Cifs
 	[XmlRoot("cifs-local-user-membership-get-iter")]
 	public partial class CifsLocalUserMembershipGetIter : NaApi<CifsLocalUserMembershipGetIterResult>
 	{
+		private global::GaldaLor.Filer.Vserver.Cifs.CifsLocalUserMembership DesiredAttributesField;
+		private long? MaxRecordsField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+		private global::GaldaLor.Filer.Vserver.Cifs.CifsLocalUserMembership QueryField;
+		private string TagField;
 		/// <summary>
 		/// Request for one page of local user memberships. DesiredAttributes and Query share one
 		/// type: Query holds the values to match, and DesiredAttributes selects which fields come
 		/// back.
 		/// </summary>
 		[XmlElement("desired-attributes")]
-		public CifsLocalUserMembership DesiredAttributes
+		public global::GaldaLor.Filer.Vserver.Cifs.CifsLocalUserMembership DesiredAttributes
 		{
 			get { return this.DesiredAttributesField; }
 			set { this.DesiredAttributesField = value; }
@@ -29,7 +34,7 @@ namespace GaldaLor.Filer.Cluster.Cifs
 		}
 
 		[XmlElement("query")]
-		public CifsLocalUserMembership Query
+		public global::GaldaLor.Filer.Vserver.Cifs.CifsLocalUserMembership Query
 		{
 			get { return this.QueryField; }
 			set { this.QueryField = value; }
@@ -50,6 +55,9 @@ namespace GaldaLor.Filer.Cluster.Cifs
 	[XmlRoot("results")]
 	public partial class CifsLocalUserMembershipGetIterResult : ApiResult
 	{
+		private global::GaldaLor.Filer.Vserver.Cifs.CifsLocalUserMembership[] AttributesListField;
+		private string NextTagField;
+		private long? NumRecordsField;
 		/// <summary>
 		/// Every result type uses the root name "results", so the root alone never shows which call
 		/// produced it. The request's generic argument picks this type. A missing attributes-list
@@ -57,7 +65,7 @@ namespace GaldaLor.Filer.Cluster.Cifs
 		/// </summary>
 		[XmlArray("attributes-list")]
 		[XmlArrayItem("cifs-local-user-membership")]
-		public CifsLocalUserMembership[] AttributesList
+		public global::GaldaLor.Filer.Vserver.Cifs.CifsLocalUserMembership[] AttributesList
 		{
 			get { return this.AttributesListField; }
 			set { this.AttributesListField = value; }
@@ -84,12 +92,17 @@ namespace GaldaLor.Filer.Cluster.Cifs
 	[XmlRoot("cifs-local-user-get-iter")]
 	public partial class CifsLocalUserGetIter : NaApi<CifsLocalUserGetIterResult>
 	{
+		private long? MaxRecordsField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+		private global::GaldaLor.Filer.Vserver.Cifs.CifsLocalUser QueryField;
+		private string TagField;
+		private global::GaldaLor.Filer.Vserver.Cifs.CifsLocalUser DesiredAttributesField;
 		/// <summary>
 		/// Same paging shape as the membership request, with CifsLocalUser as both match template
 		/// and field selection.
 		/// </summary>
 		[XmlElement("desired-attributes")]
-		public CifsLocalUser DesiredAttributes
+		public global::GaldaLor.Filer.Vserver.Cifs.CifsLocalUser DesiredAttributes
 		{
 			get { return this.DesiredAttributesField; }
 			set { this.DesiredAttributesField = value; }
@@ -104,7 +117,7 @@ namespace GaldaLor.Filer.Cluster.Cifs
 		}
 
 		[XmlElement("query")]
-		public CifsLocalUser Query
+		public global::GaldaLor.Filer.Vserver.Cifs.CifsLocalUser Query
 		{
 			get { return this.QueryField; }
 			set { this.QueryField = value; }
@@ -121,12 +134,15 @@ namespace GaldaLor.Filer.Cluster.Cifs
 	[XmlRoot("results")]
 	public partial class CifsLocalUserGetIterResult : ApiResult
 	{
+		private global::GaldaLor.Filer.Vserver.Cifs.CifsLocalUser[] AttributesListField;
+		private string NextTagField;
+		private long? NumRecordsField;
 		/// <summary>
 		/// Items are read from cifs-local-user elements inside the attributes-list wrapper.
 		/// </summary>
 		[XmlArray("attributes-list")]
 		[XmlArrayItem("cifs-local-user")]
-		public CifsLocalUser[] AttributesList
+		public global::GaldaLor.Filer.Vserver.Cifs.CifsLocalUser[] AttributesList
 		{
 			get { return this.AttributesListField; }
 			set { this.AttributesListField = value; }
@@ -150,6 +166,11 @@ namespace GaldaLor.Filer.Cluster.Cifs
 	[XmlRoot("cifs-domain-preferred-dc-get-iter")]
 	public partial class CifsDomainPreferredDcGetIter : NaApi<CifsDomainPreferredDcGetIterResult>
 	{
+		private CifsDomainPreferredDc DesiredAttributesField;
+		private long? MaxRecordsField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+		private CifsDomainPreferredDc QueryField;
+		private string TagField;
 		/// <summary>
 		/// Same paging shape, keyed on CifsDomainPreferredDc.
 		/// </summary>
@@ -186,6 +207,9 @@ namespace GaldaLor.Filer.Cluster.Cifs
 	[XmlRoot("results")]
 	public partial class CifsDomainPreferredDcGetIterResult : ApiResult
 	{
+		private CifsDomainPreferredDc[] AttributesListField;
+		private string NextTagField;
+		private long? NumRecordsField;
 		[XmlArray("attributes-list")]
 		[XmlArrayItem("cifs-domain-preferred-dc")]
 		public CifsDomainPreferredDc[] AttributesList
@@ -212,6 +236,11 @@ namespace GaldaLor.Filer.Cluster.Cifs
 	[XmlRoot("cifs-character-mapping-get-iter")]
 	public partial class CifsCharacterMappingGetIter : NaApi<CifsCharacterMappingGetIterResult>
 	{
+		private CifsCharacterMapping DesiredAttributesField;
+		private long? MaxRecordsField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+		private CifsCharacterMapping QueryField;
+		private string TagField;
 		/// <summary>
 		/// Same paging shape, keyed on CifsCharacterMapping.
 		/// </summary>
@@ -248,6 +277,9 @@ namespace GaldaLor.Filer.Cluster.Cifs
 	[XmlRoot("results")]
 	public partial class CifsCharacterMappingGetIterResult : ApiResult
 	{
+		private CifsCharacterMapping[] AttributesListField;
+		private string NextTagField;
+		private long? NumRecordsField;
 		[XmlArray("attributes-list")]
 		[XmlArrayItem("cifs-character-mapping")]
 		public CifsCharacterMapping[] AttributesList

@@ -7,11 +7,16 @@ namespace GaldaLor.Filer.Cluster.Cifs
     [XmlRoot("cifs-branchcache-get-iter")]
     public partial class CifsBranchcacheGetIter : NaApi<CifsBranchcacheGetIterResult>
     {
+        private global::GaldaLor.Filer.Vserver.Cifs.CifsBranchcache DesiredAttributesField;
+        private long? MaxRecordsField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+        private global::GaldaLor.Filer.Vserver.Cifs.CifsBranchcache QueryField;
+        private string TagField;
         /// <summary>
         /// Attributes to use in lieu of the default list.
         /// </summary>
         [XmlElement("desired-attributes")]
-        public CifsBranchcache DesiredAttributes
+        public global::GaldaLor.Filer.Vserver.Cifs.CifsBranchcache DesiredAttributes
         {
             get { return this.DesiredAttributesField;}
             set { this.DesiredAttributesField = value;}
@@ -34,7 +39,7 @@ namespace GaldaLor.Filer.Cluster.Cifs
         /// A query is specified in the form of a "where" clause consisting of a list of "element operator value" filters.
         /// </summary>
         [XmlElement("query")]
-        public CifsBranchcache Query
+        public global::GaldaLor.Filer.Vserver.Cifs.CifsBranchcache Query
         {
             get { return this.QueryField;}
             set { this.QueryField = value;}
@@ -58,12 +63,15 @@ namespace GaldaLor.Filer.Cluster.Cifs
     [XmlRoot("results")]
     public partial class CifsBranchcacheGetIterResult : ApiResult
     {
+        private global::GaldaLor.Filer.Vserver.Cifs.CifsBranchcache[] AttributesListField;
+        private string NextTagField;
+        private long? NumRecordsField;
         /// <summary>
         /// Information about a CIFS BranchCache configuration for a storage virtual machine. 
         /// </summary>
         [XmlArray("attributes-list")]
         [XmlArrayItem("cifs-branchcache")]
-        public CifsBranchcache[] AttributesList
+        public global::GaldaLor.Filer.Vserver.Cifs.CifsBranchcache[] AttributesList
         {
             // Every result class here has the root name results, so the root element alone does
             // not tell them apart. The NaApi type argument on the request pairs it with this

@@ -1,7 +1,7 @@
 namespace GaldaLor.Filer.Cluster.Cifs {
-using System.Xml;
-using System.Collections.Generic;
-using System.Xml.Serialization;
+using global::System.Xml;
+using global::System.Collections.Generic;
+using global::System.Xml.Serialization;
 
 
 /// <summary>
@@ -9,6 +9,9 @@ using System.Xml.Serialization;
 /// </summary>
 [XmlRoot("cifs-character-mapping")]
 public partial class CifsCharacterMapping : NaSerializable{
+	private string VolumeField;
+	private string VserverField;
+	private string[] MappingField;
 
 	//Constructor
 	public CifsCharacterMapping() {}

@@ -1,5 +1,5 @@
 namespace GaldaLor.Filer.Cluster.Cifs {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
 
     /// <summary>
     /// Server trusts with domain name mappings represented as
@@ -7,6 +7,8 @@ namespace GaldaLor.Filer.Cluster.Cifs {
     /// </summary>
     [XmlRoot("cifs-domain-name-mapping-search")]
     public partial class CifsDomainNameMappingSearch : NaSerializable {
+        private string[] TrustedDomainsField;
+        private string VserverField;
         /// <summary>
         /// List of all trusted domains
         /// </summary>

@@ -7,6 +7,11 @@ namespace GaldaLor.Filer.Cluster.Cifs
     [XmlRoot("cifs-domain-name-mapping-search-get-iter")]
     public partial class CifsDomainNameMappingSearchGetIter : NaApi<CifsDomainNameMappingSearchGetIterResult>
     {
+        private CifsDomainNameMappingSearch DesiredAttributesField;
+        private long? MaxRecordsField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+        private CifsDomainNameMappingSearch QueryField;
+        private string TagField;
         /// <summary>
         /// Attributes to use in lieu of the default list.
         /// </summary>
@@ -60,6 +65,9 @@ namespace GaldaLor.Filer.Cluster.Cifs
     [XmlRoot("results")]
     public partial class CifsDomainNameMappingSearchGetIterResult : ApiResult
     {
+        private CifsDomainNameMappingSearch[] AttributesListField;
+        private string NextTagField;
+        private long? NumRecordsField;
         /// <summary>
         /// CIFS domain name mapping objects matching the query.
         /// </summary>

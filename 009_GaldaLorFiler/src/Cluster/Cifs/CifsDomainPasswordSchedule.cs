@@ -8,6 +8,12 @@ namespace GaldaLor.Filer.Cluster.Cifs {
     /// </summary>
     [XmlRoot("cifs-domain-password-schedule")]
     public partial class CifsDomainPasswordSchedule : NaSerializable {
+        private bool? IsScheduleEnabledField;
+        private int ScheduleDayOfWeekField;
+        private int? ScheduleRandomizedMinuteField;
+        private string ScheduleTimeOfDayField;
+        private int? ScheduleWeeklyIntervalField;
+        private string VserverField;
 
 
         /// <summary>

@@ -1,6 +1,6 @@
 namespace GaldaLor.Filer.Cluster.Cifs
 {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
 
     /// <summary>
     /// Obtain the schedule that each Vserver uses to periodically change its
@@ -9,6 +9,11 @@ namespace GaldaLor.Filer.Cluster.Cifs
     [XmlRoot("cifs-domain-password-schedule-get-iter")]
     public partial class CifsDomainPasswordScheduleGetIter : NaApi<CifsDomainPasswordScheduleGetIterResult>
     {
+        private CifsDomainPasswordSchedule DesiredAttributesField;
+        private long? MaxRecordsField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+        private CifsDomainPasswordSchedule QueryField;
+        private string TagField;
         /// <summary>
         /// The DesiredAttributes property
         /// </summary>
@@ -67,6 +72,9 @@ namespace GaldaLor.Filer.Cluster.Cifs
     [XmlRoot("results")]
     public partial class CifsDomainPasswordScheduleGetIterResult : ApiResult
     {
+        private long? NumRecordsField;
+        private CifsDomainPasswordSchedule[] AttributesListField;
+        private string NextTagField;
         /// <summary>
         /// The AttributesList property
         /// </summary>

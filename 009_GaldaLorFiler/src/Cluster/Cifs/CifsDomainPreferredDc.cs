@@ -5,6 +5,9 @@ using System.Xml.Serialization;
 namespace GaldaLor.Filer.Cluster.Cifs {
   [XmlRoot("cifs-domain-preferred-dc")]
   public partial class CifsDomainPreferredDc : NaSerializable {
+    private string DomainField;
+    private string[] PreferredDcField;
+    private string VserverField;
     /// <summary>
     /// Name of the domain.
     /// </summary>

@@ -1,5 +1,5 @@
 namespace GaldaLor.Filer.Cluster.Cifs {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
 
     /// <summary>
     /// List of trusts with SID mappings (including SIDs)
@@ -9,6 +9,10 @@ namespace GaldaLor.Filer.Cluster.Cifs {
     /// </summary>
     [XmlRoot("cifs-domain-trusts")]
     public partial class CifsDomainTrusts : NaSerializable {
+        private string HomeDomainField;
+        private string NodeField;
+        private string[] TrustedDomainField;
+        private string VserverField;
         /// <summary>
         /// Name of the home domain where server belongs to
         /// </summary>

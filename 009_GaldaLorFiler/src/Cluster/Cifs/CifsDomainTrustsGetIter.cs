@@ -1,9 +1,9 @@
 namespace GaldaLor.Filer.Cluster.Cifs
 {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     
     
-    [System.Xml.Serialization.XmlRootAttribute("cifs-domain-trusts-get-iter")]
+    [global::System.Xml.Serialization.XmlRootAttribute("cifs-domain-trusts-get-iter")]
     public partial class CifsDomainTrustsGetIter : global::GaldaLor.NaApi<global::GaldaLor.Filer.Cluster.Cifs.CifsDomainTrustsGetIterResult>
     {
         /// <summary>
@@ -24,7 +24,7 @@ namespace GaldaLor.Filer.Cluster.Cifs
 
         private string TagField;
 
-        [System.Xml.Serialization.XmlElementAttribute("desired-attributes")]
+        [global::System.Xml.Serialization.XmlElementAttribute("desired-attributes")]
         public global::GaldaLor.Filer.Cluster.Cifs.CifsDomainTrusts DesiredAttributes
         {
             get
@@ -37,7 +37,7 @@ namespace GaldaLor.Filer.Cluster.Cifs
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("max-records")]
+        [global::System.Xml.Serialization.XmlElementAttribute("max-records")]
         public global::System.Nullable<long> MaxRecords
         {
             get
@@ -51,7 +51,7 @@ namespace GaldaLor.Filer.Cluster.Cifs
             }
         }
         
-        [System.Xml.Serialization.XmlIgnoreAttribute()]
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()]
         public bool MaxRecordsSpecified
         {
             get
@@ -64,7 +64,7 @@ namespace GaldaLor.Filer.Cluster.Cifs
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("query")]
+        [global::System.Xml.Serialization.XmlElementAttribute("query")]
         public global::GaldaLor.Filer.Cluster.Cifs.CifsDomainTrusts Query
         {
             get
@@ -80,7 +80,7 @@ namespace GaldaLor.Filer.Cluster.Cifs
         /// <summary>
         /// Tag has no Specified flag, so its presence depends only on whether it is null.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("tag")]
+        [global::System.Xml.Serialization.XmlElementAttribute("tag")]
         public string Tag
         {
             get
@@ -94,7 +94,7 @@ namespace GaldaLor.Filer.Cluster.Cifs
         }
     }
     
-    [System.Xml.Serialization.XmlRootAttribute("results")]
+    [global::System.Xml.Serialization.XmlRootAttribute("results")]
     public partial class CifsDomainTrustsGetIterResult : global::GaldaLor.ApiResult
     {
         /// <summary>
@@ -107,8 +107,8 @@ namespace GaldaLor.Filer.Cluster.Cifs
 
         private global::System.Nullable<long> NumRecordsField;
 
-        [System.Xml.Serialization.XmlArrayAttribute("attributes-list")]
-        [System.Xml.Serialization.XmlArrayItemAttribute("cifs-domain-trusts")]
+        [global::System.Xml.Serialization.XmlArrayAttribute("attributes-list")]
+        [global::System.Xml.Serialization.XmlArrayItemAttribute("cifs-domain-trusts")]
         public global::GaldaLor.Filer.Cluster.Cifs.CifsDomainTrusts[] AttributesList
         {
             get
@@ -124,7 +124,7 @@ namespace GaldaLor.Filer.Cluster.Cifs
         /// <summary>
         /// Stored verbatim with no interpretation. It is null when next-tag is absent.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("next-tag")]
+        [global::System.Xml.Serialization.XmlElementAttribute("next-tag")]
         public string NextTag
         {
             get
@@ -137,7 +137,7 @@ namespace GaldaLor.Filer.Cluster.Cifs
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("num-records")]
+        [global::System.Xml.Serialization.XmlElementAttribute("num-records")]
         public global::System.Nullable<long> NumRecords
         {
             get

@@ -2,15 +2,20 @@ using System.Xml;
 using System.Xml.Serialization;
 
 namespace GaldaLor.Filer.Cluster.Cifs {
-    [System.Xml.Serialization.XmlRootAttribute("cifs-home-directory")]
+    [global::System.Xml.Serialization.XmlRootAttribute("cifs-home-directory")]
     public partial class CifsHomeDirectory : GaldaLor.NaSerializable
     {
+        private bool? IsHomeDirsAccessForAdminEnabledField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsHomeDirsAccessForAdminEnabledSpecified;
+        private bool? IsHomeDirsAccessForPublicEnabledField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsHomeDirsAccessForPublicEnabledSpecified;
+        private string VserverField;
 
         /// <summary>
         /// Admin access and public access are separate flags. Setting one leaves the other
         /// unchanged.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("is-home-dirs-access-for-admin-enabled")]
+        [global::System.Xml.Serialization.XmlElementAttribute("is-home-dirs-access-for-admin-enabled")]
         public bool? IsHomeDirsAccessForAdminEnabled {
             get {
                 return this.IsHomeDirsAccessForAdminEnabledField;
@@ -23,7 +28,7 @@ namespace GaldaLor.Filer.Cluster.Cifs {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("is-home-dirs-access-for-public-enabled")]
+        [global::System.Xml.Serialization.XmlElementAttribute("is-home-dirs-access-for-public-enabled")]
         public bool? IsHomeDirsAccessForPublicEnabled {
             get {
                 return this.IsHomeDirsAccessForPublicEnabledField;
@@ -37,7 +42,7 @@ namespace GaldaLor.Filer.Cluster.Cifs {
         /// <summary>
         /// Null omits the vserver element.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("vserver")]
+        [global::System.Xml.Serialization.XmlElementAttribute("vserver")]
         public string Vserver {
             get {
                 return this.VserverField;

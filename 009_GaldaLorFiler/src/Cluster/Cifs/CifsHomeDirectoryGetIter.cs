@@ -1,11 +1,16 @@
 namespace GaldaLor.Filer.Cluster.Cifs {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
 
     /// <summary>
     /// Get the iterator of home directories
     /// </summary>
     [XmlRoot("cifs-home-directory-get-iter")]
     public partial class CifsHomeDirectoryGetIter : NaApi<CifsHomeDirectoryGetIterResult> {
+        private CifsHomeDirectory DesiredAttributesField;
+        private long? MaxRecordsField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+        private CifsHomeDirectory QueryField;
+        private string TagField;
         /// <summary>
         /// Specify the desired attributes of the objects to be
         /// returned.
@@ -74,6 +79,9 @@ namespace GaldaLor.Filer.Cluster.Cifs {
 
     [XmlRoot("results")]
     public partial class CifsHomeDirectoryGetIterResult : ApiResult {
+        private string NextTagField;
+        private long? NumRecordsField;
+        private CifsHomeDirectory[] AttributesListField;
         /// <summary>
         /// Information on all homedirs
         /// </summary>

@@ -10,6 +10,11 @@ namespace GaldaLor.Filer.Cluster.Cifs {
     [XmlRoot("cifs-home-directory-search-path-get-iter")]
     public partial class CifsHomeDirectorySearchPathGetIter : NaApi<CifsHomeDirectorySearchPathGetIterResult>
     {
+        private CifsHomeDirectorySearchPath DesiredAttributesField;
+        private global::System.Nullable<long> MaxRecordsField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+        private CifsHomeDirectorySearchPath QueryField;
+        private string TagField;
 
         #region Properties
         /// <summary>
@@ -32,7 +37,7 @@ namespace GaldaLor.Filer.Cluster.Cifs {
         /// </para>
         /// </summary>
         [XmlElement("max-records")]
-        public System.Nullable<long> MaxRecords
+        public global::System.Nullable<long> MaxRecords
         {
             get { return MaxRecordsField; }
             set
@@ -76,6 +81,9 @@ namespace GaldaLor.Filer.Cluster.Cifs {
     [XmlRoot("results")]
     public partial class CifsHomeDirectorySearchPathGetIterResult : ApiResult
     {
+        private string NextTagField;
+        private global::System.Nullable<long> NumRecordsField;
+        private CifsHomeDirectorySearchPath[] AttributesListField;
 
         #region Properties
         /// <summary>
@@ -110,7 +118,7 @@ namespace GaldaLor.Filer.Cluster.Cifs {
         /// </para>
         /// </summary>
         [XmlElement("num-records")]
-        public System.Nullable<long> NumRecords
+        public global::System.Nullable<long> NumRecords
         {
             // Counts the records in this response only, not all search paths.
             get { return NumRecordsField; }

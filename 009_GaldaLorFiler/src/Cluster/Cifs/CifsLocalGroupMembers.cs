@@ -4,6 +4,9 @@ using System.Xml.Serialization;
 namespace GaldaLor.Filer.Cluster.Cifs {
   [XmlRoot("cifs-local-group-members")]
   public partial class CifsLocalGroupMembers : NaSerializable {
+    private string GroupNameField;
+    private string MemberField;
+    private string VserverField;
     /// <summary>
     /// Name of the local group.
     /// </summary>

@@ -1,5 +1,5 @@
 namespace GaldaLor.Filer.Cluster.Cifs {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     
     
     /// <summary>
@@ -9,8 +9,13 @@ namespace GaldaLor.Filer.Cluster.Cifs {
     /// You can specify the offset of which record to start at and how much to retrieve at a time.
     /// See the cifs-local-group-members-get-iter for more information
     /// </summary>
-    [System.Xml.Serialization.XmlRootAttribute("cifs-local-group-members-get-iter")]
+    [global::System.Xml.Serialization.XmlRootAttribute("cifs-local-group-members-get-iter")]
     public partial class CifsLocalGroupMembersGetIter : GaldaLor.NaApi<CifsLocalGroupMembersGetIterResult> {
+        private CifsLocalGroupMembers DesiredAttributesField;
+        private global::System.Nullable<long> MaxRecordsField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+        private CifsLocalGroupMembers QueryField;
+        private string TagField;
         /// <summary>
         /// The desired-attributes element is an optional parameter.
         /// If provided it must contain the member elements you wish
@@ -20,7 +25,7 @@ namespace GaldaLor.Filer.Cluster.Cifs {
         ///
         /// If not provided then all objects are returned, and all fields are returned for each.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("desired-attributes")]
+        [global::System.Xml.Serialization.XmlElementAttribute("desired-attributes")]
         public CifsLocalGroupMembers DesiredAttributes {
             get {
                 // Per the summary, its member elements also select which objects are returned, not
@@ -35,8 +40,8 @@ namespace GaldaLor.Filer.Cluster.Cifs {
         /// <summary>
         /// Maximum number of records to retrieve per call. Default: 20
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("max-records")]
-        public System.Nullable<long> MaxRecords {
+        [global::System.Xml.Serialization.XmlElementAttribute("max-records")]
+        public global::System.Nullable<long> MaxRecords {
             get {
                 return this.MaxRecordsField;
             }
@@ -54,7 +59,7 @@ namespace GaldaLor.Filer.Cluster.Cifs {
         /// This is useful for example to retrieve information about a  specific member
         /// by specifying its member-sid.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("query")]
+        [global::System.Xml.Serialization.XmlElementAttribute("query")]
         public CifsLocalGroupMembers Query {
             get {
                 // Both this and DesiredAttributes take CifsLocalGroupMembers. Use separate
@@ -73,7 +78,7 @@ namespace GaldaLor.Filer.Cluster.Cifs {
         /// cifs-local-group-members-get-iter. Pass an empty string to start
         /// retrieving the first records.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("tag")]
+        [global::System.Xml.Serialization.XmlElementAttribute("tag")]
         public string Tag {
             get {
                 // An empty string starts from the first record; after that, pass back each reply's

@@ -4,6 +4,9 @@ namespace GaldaLor.Filer.Cluster.Cifs {
 
 	[XmlRoot("results")]
 	public partial class CifsLocalGroupMembersGetIterResult : ApiResult {
+		private CifsLocalGroupMembers[] AttributesListField;
+		private string NextTagField;
+		private Nullable<long> NumRecordsField;
 		/// <summary>
 		/// Stays null when the reply carries no attributes-list element.
 		/// </summary>

@@ -1,5 +1,5 @@
 namespace GaldaLor.Filer.Cluster.Cifs {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     
     
     /// <summary>
@@ -8,6 +8,18 @@ namespace GaldaLor.Filer.Cluster.Cifs {
     /// </summary>
     [XmlRoot("cifs-nbtstat")]
     public partial class CifsNbtstat : NaSerializable {
+        private string[] RegisteredAddressesField;
+        private string RegisteredTypeField;
+        private global::System.Nullable<long> RegistrationTimeLeftMinutesField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool RegistrationTimeLeftMinutesSpecified;
+        private string VserverField;
+        private WinsEntryInfo[] WinsEntriesField;
+        private string NbtModeField;
+        private string NbtNameStateField;
+        private string NbtScopeField;
+        private string NetbiosNameField;
+        private string NetbiosSuffixField;
+        private string NodeField;
         
         /// <summary>
         /// NBT operation mode of storage system
@@ -122,7 +134,7 @@ namespace GaldaLor.Filer.Cluster.Cifs {
         /// minutes left to refresh registration
         /// </summary>
         [XmlElement("registration-time-left-minutes")]
-        public System.Nullable<long> RegistrationTimeLeftMinutes {
+        public global::System.Nullable<long> RegistrationTimeLeftMinutes {
             get {
                 return this.RegistrationTimeLeftMinutesField;
             }

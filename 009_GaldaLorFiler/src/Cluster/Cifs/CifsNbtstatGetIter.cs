@@ -20,6 +20,11 @@ namespace GaldaLor.Filer.Cluster.Cifs {
     [XmlRoot("cifs-nbtstat-get-iter")]
     public partial class CifsNbtstatGetIter : NaApi<CifsNbtstatGetIterResult>
     {
+        private CifsNbtstat DesiredAttributesField;
+        private global::System.Nullable<long> MaxRecordsField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+        private CifsNbtstat QueryField;
+        private string TagField;
 
         #region Properties
         /// <summary>
@@ -43,7 +48,7 @@ namespace GaldaLor.Filer.Cluster.Cifs {
         /// </para>
         /// </summary>
         [XmlElement("max-records")]
-        public System.Nullable<long> MaxRecords
+        public global::System.Nullable<long> MaxRecords
         {
             get { return MaxRecordsField; }
             set
@@ -88,6 +93,9 @@ namespace GaldaLor.Filer.Cluster.Cifs {
     [XmlRoot("results")]
     public partial class CifsNbtstatGetIterResult : ApiResult
     {
+        private CifsNbtstat[] AttributesListField;
+        private string NextTagField;
+        private global::System.Nullable<long> NumRecordsField;
 
         #region Properties
         /// <summary>
@@ -122,7 +130,7 @@ namespace GaldaLor.Filer.Cluster.Cifs {
         /// </para>
         /// </summary>
         [XmlElement("num-records")]
-        public System.Nullable<long> NumRecords
+        public global::System.Nullable<long> NumRecords
         {
             get { return NumRecordsField; }
             set { NumRecordsField = value; }

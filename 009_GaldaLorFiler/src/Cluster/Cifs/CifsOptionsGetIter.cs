@@ -5,6 +5,8 @@ namespace GaldaLor.Filer.Cluster.Cifs
     [XmlRoot(ElementName = "cifs-options-get-iter")]
     public partial class CifsOptionsGetIter : NaApi<CifsOptionsGetIterResult>
     {
+        private long? MaxRecordsField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
         [XmlElement(ElementName = "desired-attributes")]
         public CifsOptions DesiredAttributes { get; set; }
 

@@ -1,6 +1,6 @@
 namespace GaldaLor.Filer.Cluster.Cifs
 {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     
     
     /// <summary>
@@ -9,6 +9,9 @@ namespace GaldaLor.Filer.Cluster.Cifs
     [XmlRoot("cifs-privilege")]
     public partial class CifsPrivilege : GaldaLor.NaSerializable
     {
+        private string[] PrivilegesField;
+        private string UserOrGroupNameField;
+        private string VserverField;
         /// <summary>
         /// List of Privileges assigned to the user or group
         /// </summary>

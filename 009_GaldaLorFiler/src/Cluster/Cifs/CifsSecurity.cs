@@ -1,5 +1,5 @@
 namespace GaldaLor.Filer.Cluster.Cifs {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     
     
     /// <summary>
@@ -7,13 +7,33 @@ namespace GaldaLor.Filer.Cluster.Cifs {
     /// </summary>
     [XmlRoot("cifs-security")]
     public partial class CifsSecurity : NaSerializable {
+        private global::System.Nullable<int> KerberosKdcTimeoutField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool KerberosKdcTimeoutSpecified;
+        private global::System.Nullable<long> KerberosRenewAgeField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool KerberosRenewAgeSpecified;
+        private global::System.Nullable<long> KerberosTicketAgeField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool KerberosTicketAgeSpecified;
+        private string LmCompatibilityLevelField;
+        private global::System.Nullable<bool> UseStartTlsForAdLdapField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool UseStartTlsForAdLdapSpecified;
+        private string VserverField;
+        private global::System.Nullable<bool> IsAesEncryptionEnabledField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsAesEncryptionEnabledSpecified;
+        private global::System.Nullable<bool> IsPasswordComplexityRequiredField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsPasswordComplexityRequiredSpecified;
+        private global::System.Nullable<bool> IsSigningRequiredField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsSigningRequiredSpecified;
+        private global::System.Nullable<bool> IsSmbEncryptionRequiredField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsSmbEncryptionRequiredSpecified;
+        private global::System.Nullable<long> KerberosClockSkewField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool KerberosClockSkewSpecified;
         
         /// <summary>
         /// Enables or disables AES encryption for CIFS-specific Kerberos protocols in Active
         /// Directory with this SVM.
         /// </summary>
         [XmlElement("is-aes-encryption-enabled")]
-        public System.Nullable<bool> IsAesEncryptionEnabled {
+        public global::System.Nullable<bool> IsAesEncryptionEnabled {
             // Each nullable setting here has three states. Null means not reported or not being
             // changed, which is distinct from false.
             get {
@@ -32,7 +52,7 @@ namespace GaldaLor.Filer.Cluster.Cifs {
         /// Enables or disables password complexity for local CIFS users created on this SVM.
         /// </summary>
         [XmlElement("is-password-complexity-required")]
-        public System.Nullable<bool> IsPasswordComplexityRequired {
+        public global::System.Nullable<bool> IsPasswordComplexityRequired {
             get {
                 return this.IsPasswordComplexityRequiredField;
             }
@@ -46,7 +66,7 @@ namespace GaldaLor.Filer.Cluster.Cifs {
         /// Enables or disables signing for Active Directory LDAP and CIFS traffic.
         /// </summary>
         [XmlElement("is-signing-required")]
-        public System.Nullable<bool> IsSigningRequired {
+        public global::System.Nullable<bool> IsSigningRequired {
             get {
                 return this.IsSigningRequiredField;
             }
@@ -60,7 +80,7 @@ namespace GaldaLor.Filer.Cluster.Cifs {
         /// Enables or disables requiring SMB encryption for CIFS connections to the SVM.
         /// </summary>
         [XmlElement("is-smb-encryption-required")]
-        public System.Nullable<bool> IsSmbEncryptionRequired {
+        public global::System.Nullable<bool> IsSmbEncryptionRequired {
             get {
                 return this.IsSmbEncryptionRequiredField;
             }
@@ -76,7 +96,7 @@ namespace GaldaLor.Filer.Cluster.Cifs {
         /// value is in minutes.
         /// </summary>
         [XmlElement("kerberos-clock-skew")]
-        public System.Nullable<long> KerberosClockSkew {
+        public global::System.Nullable<long> KerberosClockSkew {
             // Carried as long. The summary gives minutes, so 5 allows client and domain controller
             // clocks to be up to five minutes apart.
             get {
@@ -94,7 +114,7 @@ namespace GaldaLor.Filer.Cluster.Cifs {
         /// trying.
         /// </summary>
         [XmlElement("kerberos-kdc-timeout")]
-        public System.Nullable<int> KerberosKdcTimeout {
+        public global::System.Nullable<int> KerberosKdcTimeout {
             // Typed int, unlike the long Kerberos age and skew values around it. Keep the type
             // when copying values between these properties.
             get {
@@ -111,7 +131,7 @@ namespace GaldaLor.Filer.Cluster.Cifs {
         /// during that period. The default value is in minutes.
         /// </summary>
         [XmlElement("kerberos-renew-age")]
-        public System.Nullable<long> KerberosRenewAge {
+        public global::System.Nullable<long> KerberosRenewAge {
             // Also in minutes per the summary: 600 gives a ten-hour renewal period.
             get {
                 return this.KerberosRenewAgeField;
@@ -128,7 +148,7 @@ namespace GaldaLor.Filer.Cluster.Cifs {
         /// must request new tickets. The default value is in minutes.
         /// </summary>
         [XmlElement("kerberos-ticket-age")]
-        public System.Nullable<long> KerberosTicketAge {
+        public global::System.Nullable<long> KerberosTicketAge {
             get {
                 return this.KerberosTicketAgeField;
             }
@@ -158,7 +178,7 @@ namespace GaldaLor.Filer.Cluster.Cifs {
         /// Enables/disables the use of Start_TLS for AD LDAP traffic.
         /// </summary>
         [XmlElement("use-start-tls-for-ad-ldap")]
-        public System.Nullable<bool> UseStartTlsForAdLdap {
+        public global::System.Nullable<bool> UseStartTlsForAdLdap {
             get {
                 return this.UseStartTlsForAdLdapField;
             }

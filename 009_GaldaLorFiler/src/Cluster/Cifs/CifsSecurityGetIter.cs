@@ -8,6 +8,11 @@ namespace GaldaLor.Filer.Cluster.Cifs
     [XmlRootAttribute("cifs-security-get-iter")]
     public partial class CifsSecurityGetIter : NaApi<CifsSecurityGetIterResult>
     {
+        private CifsSecurity DesiredAttributesField;
+        private global::System.Nullable<long> MaxRecordsField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+        private CifsSecurity QueryField;
+        private string TagField;
 
         #region Properties
 
@@ -26,7 +31,7 @@ namespace GaldaLor.Filer.Cluster.Cifs
         /// when more remain.
         /// </summary>
         [XmlElementAttribute("max-records")]
-        public System.Nullable<long> MaxRecords {
+        public global::System.Nullable<long> MaxRecords {
             get { return MaxRecordsField; }
             set { MaxRecordsField = value; MaxRecordsSpecified = true; }
         }
@@ -56,6 +61,9 @@ namespace GaldaLor.Filer.Cluster.Cifs
     [XmlRootAttribute("results")]
     public partial class CifsSecurityGetIterResult : ApiResult
     {
+        private CifsSecurity[] AttributesListField;
+        private string NextTagField;
+        private global::System.Nullable<long> NumRecordsField;
 
         #region Properties
 
@@ -86,7 +94,7 @@ namespace GaldaLor.Filer.Cluster.Cifs
         /// There is no Specified flag because this value is only read from replies.
         /// </summary>
         [XmlElementAttribute("num-records")]
-        public System.Nullable<long> NumRecords {
+        public global::System.Nullable<long> NumRecords {
             get { return NumRecordsField; }
             set { NumRecordsField = value; }
         }

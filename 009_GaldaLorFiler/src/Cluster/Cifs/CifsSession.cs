@@ -8,6 +8,32 @@ namespace GaldaLor.Filer.Cluster.Cifs
     [XmlRootAttribute("cifs-session")]
     public partial class CifsSession : NaSerializable
     {
+        private global::System.Nullable<decimal> OtherField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool OtherSpecified;
+        private string ProtocolVersionField;
+        private global::System.Nullable<decimal> SessionIdField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool SessionIdSpecified;
+        private global::System.Nullable<long> SharesField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool SharesSpecified;
+        private string SmbEncryptionStatusField;
+        private string UnixUserField;
+        private string UserTypeField;
+        private string VserverField;
+        private string WindowsUserField;
+        private string AddressField;
+        private string AuthMechanismField;
+        private string ConnectedTimeField;
+        private global::System.Nullable<long> ConnectionIdField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ConnectionIdSpecified;
+        private string ContinuouslyAvailableField;
+        private global::System.Nullable<decimal> FilesField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool FilesSpecified;
+        private string IdleTimeField;
+        private global::System.Nullable<bool> IsSessionSignedField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsSessionSignedSpecified;
+        private string LifAddressField;
+        private string NetbiosNameField;
+        private string NodeField;
 
         #region Properties
 
@@ -42,7 +68,7 @@ namespace GaldaLor.Filer.Cluster.Cifs
         /// checks that flag before writing connection-id.
         /// </summary>
         [XmlElementAttribute("connection-id")]
-        public System.Nullable<long> ConnectionId {
+        public global::System.Nullable<long> ConnectionId {
             get { return ConnectionIdField; }
             set { ConnectionIdField = value; ConnectionIdSpecified = true; }
         }
@@ -59,7 +85,7 @@ namespace GaldaLor.Filer.Cluster.Cifs
         /// deserialize.
         /// </summary>
         [XmlElementAttribute("files")]
-        public System.Nullable<decimal> Files {
+        public global::System.Nullable<decimal> Files {
             get { return FilesField; }
             set { FilesField = value; FilesSpecified = true; }
         }
@@ -74,7 +100,7 @@ namespace GaldaLor.Filer.Cluster.Cifs
         /// null means the reply omitted is-session-signed. It does not mean false.
         /// </summary>
         [XmlElementAttribute("is-session-signed")]
-        public System.Nullable<bool> IsSessionSigned {
+        public global::System.Nullable<bool> IsSessionSigned {
             get { return IsSessionSignedField; }
             set { IsSessionSignedField = value; IsSessionSignedSpecified = true; }
         }
@@ -98,7 +124,7 @@ namespace GaldaLor.Filer.Cluster.Cifs
         }
         
         [XmlElementAttribute("other")]
-        public System.Nullable<decimal> Other {
+        public global::System.Nullable<decimal> Other {
             get { return OtherField; }
             set { OtherField = value; OtherSpecified = true; }
         }
@@ -110,13 +136,13 @@ namespace GaldaLor.Filer.Cluster.Cifs
         }
         
         [XmlElementAttribute("session-id")]
-        public System.Nullable<decimal> SessionId {
+        public global::System.Nullable<decimal> SessionId {
             get { return SessionIdField; }
             set { SessionIdField = value; SessionIdSpecified = true; }
         }
         
         [XmlElementAttribute("shares")]
-        public System.Nullable<long> Shares {
+        public global::System.Nullable<long> Shares {
             get { return SharesField; }
             set { SharesField = value; SharesSpecified = true; }
         }

@@ -9,6 +9,25 @@ namespace GaldaLor.Filer.Cluster.Cifs {
     [XmlRoot("cifs-session-file")]
     public partial class CifsSessionFile : NaSerializable
     {
+        private string NodeField;
+        private string OpenModeField;
+        private string PathField;
+        private global::System.Nullable<long> RangeLocksField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool RangeLocksSpecified;
+        private string ReconnectedField;
+        private global::System.Nullable<decimal> SessionIdField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool SessionIdSpecified;
+        private string ShareField;
+        private string ShareModeField;
+        private string VserverField;
+        private global::System.Nullable<long> ConnectionIdField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ConnectionIdSpecified;
+        private string ContinuouslyAvailableField;
+        private global::System.Nullable<decimal> FileIdField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool FileIdSpecified;
+        private string FileTypeField;
+        private string HostingAggregateField;
+        private string HostingVolumeField;
 
         #region Properties
         /// <summary>
@@ -17,7 +36,7 @@ namespace GaldaLor.Filer.Cluster.Cifs {
         /// </para>
         /// </summary>
         [XmlElement("connection-id")]
-        public System.Nullable<long> ConnectionId
+        public global::System.Nullable<long> ConnectionId
         {
             // ConnectionId and RangeLocks are nullable longs, while FileId and SessionId are
             // nullable decimals. Mind these types when comparing ids across records.
@@ -51,7 +70,7 @@ namespace GaldaLor.Filer.Cluster.Cifs {
         /// </para>
         /// </summary>
         [XmlElement("file-id")]
-        public System.Nullable<decimal> FileId
+        public global::System.Nullable<decimal> FileId
         {
             // A decimal holds integers well past the range of long, so large ids are not cut short
             // on read.
@@ -142,7 +161,7 @@ namespace GaldaLor.Filer.Cluster.Cifs {
         /// </para>
         /// </summary>
         [XmlElement("range-locks")]
-        public System.Nullable<long> RangeLocks
+        public global::System.Nullable<long> RangeLocks
         {
             // This is a count held as a nullable long, not a list of the locks themselves.
             get { return RangeLocksField; }
@@ -172,7 +191,7 @@ namespace GaldaLor.Filer.Cluster.Cifs {
         /// </para>
         /// </summary>
         [XmlElement("session-id")]
-        public System.Nullable<decimal> SessionId
+        public global::System.Nullable<decimal> SessionId
         {
             // This is a decimal like FileId. Converting it to long overflows for values above
             // long.MaxValue.

@@ -9,6 +9,26 @@ using GaldaLor;
 namespace GaldaLor.Filer.Cluster.Cifs {
 	[XmlRoot("cifs-share")]
 	public partial class CifsShare : NaSerializable {
+		private Nullable<long> MaxConnectionsPerShareField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxConnectionsPerShareSpecified;
+		private string OfflineFilesModeField;
+		private string PathField;
+		private string ShareNameField;
+		private string[] AclField;
+		private string[] SharePropertiesField;
+		private string[] SymlinkPropertiesField;
+		private string VolumeField;
+		private Nullable<long> AttributeCacheTtlField;
+		private string VscanFileopProfileField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool AttributeCacheTtlSpecified;
+		private string VserverField;
+		private string CifsServerField;
+		private string CommentField;
+		private Nullable<int> DirUmaskField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool DirUmaskSpecified;
+		private Nullable<int> FileUmaskField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool FileUmaskSpecified;
+		private string ForceGroupForCreateField;
 		/// <summary>
 		///ACL for this CIFS share.
 		///</summary>
@@ -342,6 +362,14 @@ namespace GaldaLor.Filer.Cluster.Cifs {
 
 	[XmlRoot("cifs-domain-discovered-servers")]
 	public partial class CifsDomainDiscoveredServers : NaSerializable {
+		private string AddressField;
+		private string DomainField;
+		private string NameField;
+		private string NodeField;
+		private string PreferTypeField;
+		private string ServerTypeField;
+		private string StatusField;
+		private string VserverField;
 		/// <summary>
 		///Address of the domain controller
 		///</summary>

@@ -12,6 +12,12 @@ namespace GaldaLor.Filer.Cluster.Cifs {
     [XmlRoot("cifs-share-access-control")]
     public partial class CifsShareAccessControl : NaSerializable
     {
+        private string PermissionField;
+        private string ShareField;
+        private string UserGroupTypeField;
+        private string UserOrGroupField;
+        private string VserverField;
+        private string WinsidField;
 
         #region Properties
         /// <summary>

@@ -1,5 +1,5 @@
 namespace GaldaLor.Filer.Cluster.Cifs {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     
     
     /// <summary>
@@ -8,6 +8,11 @@ namespace GaldaLor.Filer.Cluster.Cifs {
     /// </summary>
     [XmlRoot("cifs-share-access-control-get-iter")]
     public partial class CifsShareAccessControlGetIter : NaApi<CifsShareAccessControlGetIterResult> {
+        private CifsShareAccessControl DesiredAttributesField;
+        private global::System.Nullable<long> MaxRecordsField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+        private CifsShareAccessControl QueryField;
+        private string TagField;
         
         /// <summary>
         /// If specified, only those matching variables will be returned as part of the output.
@@ -28,7 +33,7 @@ namespace GaldaLor.Filer.Cluster.Cifs {
         /// The maximum number of records to return in this call. Default: 20
         /// </summary>
         [XmlElement("max-records")]
-        public System.Nullable<long> MaxRecords {
+        public global::System.Nullable<long> MaxRecords {
             get {
                 return this.MaxRecordsField;
             }

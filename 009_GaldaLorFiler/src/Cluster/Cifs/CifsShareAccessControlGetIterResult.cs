@@ -1,9 +1,12 @@
 namespace GaldaLor.Filer.Cluster.Cifs {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     
     
     [XmlRoot("results")]
     public partial class CifsShareAccessControlGetIterResult : ApiResult {
+        private CifsShareAccessControl[] AttributesListField;
+        private string NextTagField;
+        private global::System.Nullable<long> NumRecordsField;
         [XmlArrayItem("cifs-share-access-control")]
         [XmlArray("attributes-list")]
         public CifsShareAccessControl[] AttributesList {
@@ -36,7 +39,7 @@ namespace GaldaLor.Filer.Cluster.Cifs {
         /// The number of records returned in this call.
         /// </summary>
         [XmlElement("num-records")]
-        public System.Nullable<long> NumRecords {
+        public global::System.Nullable<long> NumRecords {
             // This counts only this call's entries, not the running total. At max-records 20, 45
             // entries report 20, 20, then 5.
             get {

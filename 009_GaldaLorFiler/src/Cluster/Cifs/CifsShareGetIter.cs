@@ -1,9 +1,9 @@
 namespace GaldaLor.Filer.Cluster.Cifs
 {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     
     
-    [System.Xml.Serialization.XmlRootAttribute("cifs-share-get-iter")]
+    [global::System.Xml.Serialization.XmlRootAttribute("cifs-share-get-iter")]
     public partial class CifsShareGetIter : global::GaldaLor.NaApi<global::GaldaLor.Filer.Cluster.Cifs.CifsShareGetIterResult>
     {
         /// <summary>
@@ -25,7 +25,7 @@ namespace GaldaLor.Filer.Cluster.Cifs
 
         private string TagField;
 
-        [System.Xml.Serialization.XmlElementAttribute("desired-attributes")]
+        [global::System.Xml.Serialization.XmlElementAttribute("desired-attributes")]
         public global::GaldaLor.Filer.Cluster.Cifs.CifsShare DesiredAttributes
         {
             get
@@ -38,7 +38,7 @@ namespace GaldaLor.Filer.Cluster.Cifs
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("max-records")]
+        [global::System.Xml.Serialization.XmlElementAttribute("max-records")]
         public global::System.Nullable<long> MaxRecords
         {
             get
@@ -52,7 +52,7 @@ namespace GaldaLor.Filer.Cluster.Cifs
             }
         }
         
-        [System.Xml.Serialization.XmlIgnoreAttribute()]
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()]
         public bool MaxRecordsSpecified
         {
             get
@@ -65,7 +65,7 @@ namespace GaldaLor.Filer.Cluster.Cifs
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("query")]
+        [global::System.Xml.Serialization.XmlElementAttribute("query")]
         public global::GaldaLor.Filer.Cluster.Cifs.CifsShare Query
         {
             get
@@ -81,7 +81,7 @@ namespace GaldaLor.Filer.Cluster.Cifs
         /// <summary>
         /// A plain string with no Specified flag. When null, the tag element is not written.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("tag")]
+        [global::System.Xml.Serialization.XmlElementAttribute("tag")]
         public string Tag
         {
             get
@@ -95,7 +95,7 @@ namespace GaldaLor.Filer.Cluster.Cifs
         }
     }
     
-    [System.Xml.Serialization.XmlRootAttribute("results")]
+    [global::System.Xml.Serialization.XmlRootAttribute("results")]
     public partial class CifsShareGetIterResult : global::GaldaLor.ApiResult
     {
         /// <summary>
@@ -108,8 +108,8 @@ namespace GaldaLor.Filer.Cluster.Cifs
 
         private global::System.Nullable<long> NumRecordsField;
 
-        [System.Xml.Serialization.XmlArrayItemAttribute("cifs-share")]
-        [System.Xml.Serialization.XmlArrayAttribute("attributes-list")]
+        [global::System.Xml.Serialization.XmlArrayItemAttribute("cifs-share")]
+        [global::System.Xml.Serialization.XmlArrayAttribute("attributes-list")]
         public global::GaldaLor.Filer.Cluster.Cifs.CifsShare[] AttributesList
         {
             get
@@ -125,7 +125,7 @@ namespace GaldaLor.Filer.Cluster.Cifs
         /// <summary>
         /// Kept as received, and null when the reply has no next-tag.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("next-tag")]
+        [global::System.Xml.Serialization.XmlElementAttribute("next-tag")]
         public string NextTag
         {
             get
@@ -138,7 +138,7 @@ namespace GaldaLor.Filer.Cluster.Cifs
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("num-records")]
+        [global::System.Xml.Serialization.XmlElementAttribute("num-records")]
         public global::System.Nullable<long> NumRecords
         {
             get

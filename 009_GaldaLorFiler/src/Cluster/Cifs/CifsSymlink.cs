@@ -1,5 +1,5 @@
 namespace GaldaLor.Filer.Cluster.Cifs {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
 
     /// <summary>
     /// Information pertaining to the symlink mapping of a Cifs server.
@@ -8,6 +8,12 @@ namespace GaldaLor.Filer.Cluster.Cifs {
     [XmlRoot("cifs-symlink")]
     public partial class CifsSymlink : global::GaldaLor.NaSerializable
     {
+        private string CifsPathField;
+        private string CifsServerField;
+        private string LocalityField;
+        private string ShareNameField;
+        private string UnixPathField;
+        private string VserverField;
 
         /// <summary>
         /// Path to the share

@@ -1,7 +1,7 @@
 namespace GaldaLor.Filer.Cluster.Cifs {
 using System;
-using System.Xml;
-using System.Xml.Serialization;
+using global::System.Xml;
+using global::System.Xml.Serialization;
 
 
 /// <summary>
@@ -14,6 +14,11 @@ using System.Xml.Serialization;
 [XmlRoot("cifs-symlink-get-iter") ]
 ///ONTAPI version 1.0
 public partial class CifsSymlinkGetIter : NaApi<CifsSymlinkGetIterResult>  {
+	private long? MaxRecordsField;
+	[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+	private CifsSymlink QueryField;
+	private string TagField;
+	private CifsSymlink DesiredAttributesField;
 
 
 
@@ -99,6 +104,9 @@ public partial class CifsSymlinkGetIter : NaApi<CifsSymlinkGetIterResult>  {
 ///
 [XmlRoot("results")]
 public partial class CifsSymlinkGetIterResult : ApiResult{
+	private string NextTagField;
+	private long? NumRecordsField;
+	private CifsSymlink[] AttributesListField;
 
 
 

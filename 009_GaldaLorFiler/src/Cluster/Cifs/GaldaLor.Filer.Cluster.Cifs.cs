@@ -4,13 +4,18 @@ using System.Xml.Serialization;
 namespace GaldaLor.Filer.Cluster.Cifs
 {
     // cifs-session-file-get-iter
-    [System.Xml.Serialization.XmlRootAttribute("cifs-session-file-get-iter")]
+    [global::System.Xml.Serialization.XmlRootAttribute("cifs-session-file-get-iter")]
     public partial class CifsSessionFileGetIter : global::GaldaLor.NaApi<CifsSessionFileGetIterResult> {
+        private CifsSessionFile DesiredAttributesField;
+        private Nullable<long> MaxRecordsField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+        private CifsSessionFile QueryField;
+        private string TagField;
         /// <summary>
         /// Written as desired-attributes no matter what root name CifsSessionFile declares. That
         /// root name only applies when the type is serialized on its own.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("desired-attributes")]
+        [global::System.Xml.Serialization.XmlElementAttribute("desired-attributes")]
         public CifsSessionFile DesiredAttributes {
             get {
                 return this.DesiredAttributesField;
@@ -20,7 +25,7 @@ namespace GaldaLor.Filer.Cluster.Cifs
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("max-records")]
+        [global::System.Xml.Serialization.XmlElementAttribute("max-records")]
         public Nullable<long> MaxRecords {
             get {
                 return this.MaxRecordsField;
@@ -33,7 +38,7 @@ namespace GaldaLor.Filer.Cluster.Cifs
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("query")]
+        [global::System.Xml.Serialization.XmlElementAttribute("query")]
         public CifsSessionFile Query {
             get {
                 return this.QueryField;
@@ -46,7 +51,7 @@ namespace GaldaLor.Filer.Cluster.Cifs
         /// <summary>
         /// Null leaves the element out. The name matches next-tag on CifsSessionFileGetIterResult.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("tag")]
+        [global::System.Xml.Serialization.XmlElementAttribute("tag")]
         public string Tag {
             get {
                 return this.TagField;
@@ -57,15 +62,18 @@ namespace GaldaLor.Filer.Cluster.Cifs
         }
     }
 
-    [System.Xml.Serialization.XmlRootAttribute("results")]
+    [global::System.Xml.Serialization.XmlRootAttribute("results")]
     public partial class CifsSessionFileGetIterResult : global::GaldaLor.ApiResult
     {
+        private CifsSessionFile[] AttributesListField;
+        private string NextTagField;
+        private Nullable<long> NumRecordsField;
         /// <summary>
         /// Wrapper attributes-list with one cifs-session-file child per entry. On read it is null
         /// if the wrapper is missing and empty if the wrapper has no children.
         /// </summary>
-        [System.Xml.Serialization.XmlArrayAttribute("attributes-list")]
-        [System.Xml.Serialization.XmlArrayItemAttribute("cifs-session-file")]
+        [global::System.Xml.Serialization.XmlArrayAttribute("attributes-list")]
+        [global::System.Xml.Serialization.XmlArrayItemAttribute("cifs-session-file")]
         public CifsSessionFile[] AttributesList {
             get {
                 return this.AttributesListField;
@@ -75,7 +83,7 @@ namespace GaldaLor.Filer.Cluster.Cifs
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("next-tag")]
+        [global::System.Xml.Serialization.XmlElementAttribute("next-tag")]
         public string NextTag {
             get {
                 return this.NextTagField;
@@ -88,7 +96,7 @@ namespace GaldaLor.Filer.Cluster.Cifs
         /// <summary>
         /// Null when num-records is missing, which is different from a reported count of zero.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("num-records")]
+        [global::System.Xml.Serialization.XmlElementAttribute("num-records")]
         public Nullable<long> NumRecords {
             get {
                 return this.NumRecordsField;
@@ -100,13 +108,18 @@ namespace GaldaLor.Filer.Cluster.Cifs
     }
 
     // cifs-local-group-get-iter
-    [System.Xml.Serialization.XmlRootAttribute("cifs-local-group-get-iter")]
+    [global::System.Xml.Serialization.XmlRootAttribute("cifs-local-group-get-iter")]
     public partial class CifsLocalGroupGetIter : global::GaldaLor.NaApi<CifsLocalGroupGetIterResult> {
+        private CifsLocalGroup DesiredAttributesField;
+        private Nullable<long> MaxRecordsField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+        private CifsLocalGroup QueryField;
+        private string TagField;
         /// <summary>
         /// Same layout as the session-file request: the template is written under
         /// desired-attributes, and query below uses the same type.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("desired-attributes")]
+        [global::System.Xml.Serialization.XmlElementAttribute("desired-attributes")]
         public CifsLocalGroup DesiredAttributes {
             get {
                 return this.DesiredAttributesField;
@@ -116,7 +129,7 @@ namespace GaldaLor.Filer.Cluster.Cifs
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("max-records")]
+        [global::System.Xml.Serialization.XmlElementAttribute("max-records")]
         public Nullable<long> MaxRecords {
             get {
                 return this.MaxRecordsField;
@@ -127,7 +140,7 @@ namespace GaldaLor.Filer.Cluster.Cifs
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("query")]
+        [global::System.Xml.Serialization.XmlElementAttribute("query")]
         public CifsLocalGroup Query {
             get {
                 return this.QueryField;
@@ -137,7 +150,7 @@ namespace GaldaLor.Filer.Cluster.Cifs
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("tag")]
+        [global::System.Xml.Serialization.XmlElementAttribute("tag")]
         public string Tag {
             get {
                 return this.TagField;
@@ -148,14 +161,17 @@ namespace GaldaLor.Filer.Cluster.Cifs
         }
     }
 
-    [System.Xml.Serialization.XmlRootAttribute("results")]
+    [global::System.Xml.Serialization.XmlRootAttribute("results")]
     public partial class CifsLocalGroupGetIterResult : global::GaldaLor.ApiResult
     {
+        private CifsLocalGroup[] AttributesListField;
+        private string NextTagField;
+        private Nullable<long> NumRecordsField;
         /// <summary>
         /// One cifs-local-group child per entry inside the attributes-list wrapper.
         /// </summary>
-        [System.Xml.Serialization.XmlArrayAttribute("attributes-list")]
-        [System.Xml.Serialization.XmlArrayItemAttribute("cifs-local-group")]
+        [global::System.Xml.Serialization.XmlArrayAttribute("attributes-list")]
+        [global::System.Xml.Serialization.XmlArrayItemAttribute("cifs-local-group")]
         public CifsLocalGroup[] AttributesList {
             get {
                 return this.AttributesListField;
@@ -165,7 +181,7 @@ namespace GaldaLor.Filer.Cluster.Cifs
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("next-tag")]
+        [global::System.Xml.Serialization.XmlElementAttribute("next-tag")]
         public string NextTag {
             get {
                 return this.NextTagField;
@@ -175,7 +191,7 @@ namespace GaldaLor.Filer.Cluster.Cifs
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("num-records")]
+        [global::System.Xml.Serialization.XmlElementAttribute("num-records")]
         public Nullable<long> NumRecords {
             get {
                 return this.NumRecordsField;
@@ -187,14 +203,17 @@ namespace GaldaLor.Filer.Cluster.Cifs
     }
 
     // cifs-local-group
-    [System.Xml.Serialization.XmlRootAttribute("cifs-local-group")]
+    [global::System.Xml.Serialization.XmlRootAttribute("cifs-local-group")]
     public partial class CifsLocalGroup : global::GaldaLor.NaSerializable {
+        private string DescriptionField;
+        private string GroupNameField;
+        private string VserverField;
         /// <summary>
         /// Used both as a list item and as the query and desired-attributes template of
         /// CifsLocalGroupGetIter. Its cifs-local-group root name only applies when it is serialized
         /// on its own.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("description")]
+        [global::System.Xml.Serialization.XmlElementAttribute("description")]
         public string Description {
             get {
                 return this.DescriptionField;
@@ -204,7 +223,7 @@ namespace GaldaLor.Filer.Cluster.Cifs
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("group-name")]
+        [global::System.Xml.Serialization.XmlElementAttribute("group-name")]
         public string GroupName {
             get {
                 return this.GroupNameField;
@@ -214,7 +233,7 @@ namespace GaldaLor.Filer.Cluster.Cifs
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("vserver")]
+        [global::System.Xml.Serialization.XmlElementAttribute("vserver")]
         public string Vserver {
             get {
                 return this.VserverField;
@@ -226,12 +245,16 @@ namespace GaldaLor.Filer.Cluster.Cifs
     }
 
     // cifs-home-directory-search-path
-    [System.Xml.Serialization.XmlRootAttribute("cifs-home-directory-search-path")]
+    [global::System.Xml.Serialization.XmlRootAttribute("cifs-home-directory-search-path")]
     public partial class CifsHomeDirectorySearchPath : global::GaldaLor.NaSerializable {
+        private string PathField;
+        private Nullable<int> PositionField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool PositionSpecified;
+        private string VserverField;
         /// <summary>
         /// Null leaves the path element out. The value is sent as given.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("path")]
+        [global::System.Xml.Serialization.XmlElementAttribute("path")]
         public string Path {
             get {
                 return this.PathField;
@@ -241,7 +264,7 @@ namespace GaldaLor.Filer.Cluster.Cifs
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("position")]
+        [global::System.Xml.Serialization.XmlElementAttribute("position")]
         public Nullable<int> Position {
             get {
                 return this.PositionField;
@@ -254,7 +277,7 @@ namespace GaldaLor.Filer.Cluster.Cifs
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("vserver")]
+        [global::System.Xml.Serialization.XmlElementAttribute("vserver")]
         public string Vserver {
             get {
                 return this.VserverField;

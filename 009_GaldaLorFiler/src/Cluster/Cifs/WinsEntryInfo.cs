@@ -4,6 +4,8 @@ using System.Xml.Serialization;
 namespace GaldaLor.Filer.Cluster.Cifs {
   [XmlRoot("wins-entry-info")]
   public partial class WinsEntryInfo : NaSerializable {
+    private string WinsAddressField;
+    private string WinsStateField;
     /// <summary>
     /// Specifies the address of primary WINS server.
     /// Possible values:

@@ -4,6 +4,16 @@ using GaldaLor;
 namespace GaldaLor.Filer.Cluster.Cifs {
 	[XmlRoot("cifs-server-config")]
 	public partial class CifsServerConfig : NaSerializable {
+		private string AdministrativeStatusField;
+		private string AuthStyleField;
+		private string CifsServerField;
+		private string CommentField;
+		private string DefaultSiteField;
+		private string DomainField;
+		private string DomainWorkgroupField;
+		private string[] NetbiosAliasesField;
+		private string OrganizationalUnitField;
+		private string VserverField;
 
 		/// <summary>
 		/// Status, auth style and the other settings are plain strings, so values pass through
@@ -77,6 +87,11 @@ namespace GaldaLor.Filer.Cluster.Cifs {
 
 	[XmlRoot("cifs-privilege-get-iter")]
 	public partial class CifsPrivilegeGetIter : NaApi<CifsPrivilegeGetIterResult> {
+		private CifsPrivilege QueryField;
+		private string TagField;
+		private CifsPrivilege DesiredAttributesField;
+		private long? MaxRecordsField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
 
 		/// <summary>
 		/// This uses the same type as Query, a partial record acting as a template. Only members
@@ -119,6 +134,9 @@ namespace GaldaLor.Filer.Cluster.Cifs {
 
 	[XmlRoot("results")]
 	public partial class CifsPrivilegeGetIterResult : ApiResult {
+		private CifsPrivilege[] AttributesListField;
+		private string NextTagField;
+		private long? NumRecordsField;
 
 		/// <summary>
 		/// Every reply here shares the results root, so the generic argument of NaApi, not the XML,
@@ -146,6 +164,71 @@ namespace GaldaLor.Filer.Cluster.Cifs {
 
 	[XmlRoot("cifs-options")]
 	public partial class CifsOptions : NaSerializable {
+		private long? ClientSessionTimeoutField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ClientSessionTimeoutSpecified;
+		private string DefaultUnixGroupField;
+		private string DefaultUnixUserField;
+		private string FileSystemSectorSizeField;
+		private string GuestUnixUserField;
+		private bool? IsAdminUsersMappedToRootEnabledField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsAdminUsersMappedToRootEnabledSpecified;
+		private bool? IsAdvancedSparseFileSupportEnabledField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsAdvancedSparseFileSupportEnabledSpecified;
+		private bool? IsAdvertiseDfsEnabledField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsAdvertiseDfsEnabledSpecified;
+		private bool? IsCopyOffloadDirectCopyEnabledField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsCopyOffloadDirectCopyEnabledSpecified;
+		private bool? IsCopyOffloadEnabledField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsCopyOffloadEnabledSpecified;
+		private bool? IsDacEnabledField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsDacEnabledSpecified;
+		private bool? IsExportpolicyEnabledField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsExportpolicyEnabledSpecified;
+		private bool? IsFakeOpenEnabledField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsFakeOpenEnabledSpecified;
+		private bool? IsLocalAuthEnabledField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsLocalAuthEnabledSpecified;
+		private bool? IsLocalUsersAndGroupsEnabledField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsLocalUsersAndGroupsEnabledSpecified;
+		private string IsReadOnlyDeleteEnabledField;
+		private bool? IsReferralEnabledField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsReferralEnabledSpecified;
+		private bool? IsSearchShortNamesEnabledField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsSearchShortNamesEnabledSpecified;
+		private bool? IsShadowcopyEnabledField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsShadowcopyEnabledSpecified;
+		private bool? IsSmb2EnabledField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsSmb2EnabledSpecified;
+		private bool? IsSmb3EnabledField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsSmb3EnabledSpecified;
+		private bool? IsTrustedDomainEnumSearchEnabledField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsTrustedDomainEnumSearchEnabledSpecified;
+		private bool? IsUnixExtensionsEnabledField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsUnixExtensionsEnabledSpecified;
+		private bool? IsUnixNtAclEnabledField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsUnixNtAclEnabledSpecified;
+		private bool? IsUseJunctionsAsReparsePointsEnabledField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsUseJunctionsAsReparsePointsEnabledSpecified;
+		private int? MaxFileWriteZeroLengthField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxFileWriteZeroLengthSpecified;
+		private int? MaxMpxField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxMpxSpecified;
+		private long? MaxOpensSameFilePerTreeField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxOpensSameFilePerTreeSpecified;
+		private long? MaxSameTreeConnectPerSessionField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxSameTreeConnectPerSessionSpecified;
+		private long? MaxSameUserSessionsPerConnectionField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxSameUserSessionsPerConnectionSpecified;
+		private long? MaxWatchesSetPerTreeField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxWatchesSetPerTreeSpecified;
+		private string ReadGrantsExecuteField;
+		private string RestrictAnonymousField;
+		private long? ShadowcopyDirDepthField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ShadowcopyDirDepthSpecified;
+		private int? Smb1MaxBufferSizeField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool Smb1MaxBufferSizeSpecified;
+		private string VserverField;
+		private string[] WinsServersField;
 
 		/// <summary>
 		/// Value members are nullable and carry Specified flags, so a record with only some members
@@ -487,6 +570,11 @@ namespace GaldaLor.Filer.Cluster.Cifs {
 
 	[XmlRoot("cifs-domain-discovered-servers-get-iter")]
 	public partial class CifsDomainDiscoveredServersGetIter : NaApi<CifsDomainDiscoveredServersGetIterResult> {
+		private CifsDomainDiscoveredServers DesiredAttributesField;
+		private long? MaxRecordsField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+		private CifsDomainDiscoveredServers QueryField;
+		private string TagField;
 
 		/// <summary>
 		/// This has the same query shape as CifsPrivilegeGetIter: DesiredAttributes and Query are
@@ -523,6 +611,9 @@ namespace GaldaLor.Filer.Cluster.Cifs {
 
 	[XmlRoot("results")]
 	public partial class CifsDomainDiscoveredServersGetIterResult : ApiResult {
+		private CifsDomainDiscoveredServers[] AttributesListField;
+		private string NextTagField;
+		private long? NumRecordsField;
 
 		/// <summary>
 		/// The item element name must match the one the reply uses. Otherwise XmlSerializer skips

@@ -6,6 +6,7 @@ namespace GaldaLor.Filer.Cluster.Clock
     [global::System.Xml.Serialization.XmlRootAttribute("clock-get-clock")]
     public partial class ClockGetClock : GaldaLor.NaApi<ClockGetClockResult>
     {
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsComplianceClockSpecified;
 
         private bool? IsComplianceClockField;
 

@@ -6,6 +6,11 @@ using GaldaLor;
 namespace GaldaLor.Filer.Cluster.Clone {
   [XmlRoot("clone-deletion-get-iter")]
   public partial class CloneDeletionGetIter : NaApi<CloneDeletionGetIterResult> {
+    private CloneDeletionInfo DesiredAttributesField;
+    private Nullable<long> MaxRecordsField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+    private CloneDeletionInfo QueryField;
+    private string TagField;
     /// <summary>
     /// Clone deletion information desired from the list
     /// operation.
@@ -80,6 +85,9 @@ namespace GaldaLor.Filer.Cluster.Clone {
   }
   [XmlRoot("results")]
   public partial class CloneDeletionGetIterResult : ApiResult {
+    private string NextTagField;
+    private Nullable<long> NumRecordsField;
+    private CloneDeletionInfo[] AttributesListField;
     /// <summary>
     /// Attributes of the clone deletion job
     /// </summary>

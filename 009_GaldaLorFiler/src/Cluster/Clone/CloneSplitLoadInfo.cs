@@ -1,11 +1,16 @@
 namespace GaldaLor.Filer.Cluster.Clone
 {
 
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
 
     [XmlRoot( "clone-split-load-info" )]
     public partial class CloneSplitLoadInfo : GaldaLor.NaSerializable
     {
+        private decimal AvailableSplitLoadField;
+        private decimal CurrentSplitLoadField;
+        private decimal MaxSplitLoadField;
+        private string NodeField;
+        private decimal TokenReservedLoadField;
         /// <summary>
         /// Load members are non-nullable decimals whose setters set no Specified flag.
         /// </summary>

@@ -1,6 +1,6 @@
 namespace GaldaLor.Filer.Cluster.Clone
 {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     
     
     /// <summary>
@@ -9,6 +9,8 @@ namespace GaldaLor.Filer.Cluster.Clone
     [XmlRoot("clone-token-delete")]
     public partial class CloneTokenDelete : GaldaLor.NaApi<GaldaLor.Filer.Cluster.Clone.CloneTokenDeleteResult>
     {
+        private string NodeField;
+        private string TokenUuidField;
         /// <summary>
         /// Name of the node.
         /// </summary>

@@ -1,6 +1,6 @@
 namespace GaldaLor.Filer.Cluster.Clone
 {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     
     
     /// <remarks/>

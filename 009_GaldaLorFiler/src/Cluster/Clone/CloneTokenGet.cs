@@ -1,16 +1,18 @@
 namespace GaldaLor.Filer.Cluster.Clone {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     
     
     /// <summary>
     /// Returns all available clone token attributes.
     /// </summary>
-    [System.Xml.Serialization.XmlRootAttribute("clone-token-get")]
+    [global::System.Xml.Serialization.XmlRootAttribute("clone-token-get")]
     public partial class CloneTokenGet : GaldaLor.NaApi<CloneTokenGetResult> {
+        private string NodeField;
+        private string TokenUuidField;
         /// <summary>
         /// Specifies the name of the node.  See cluster-nodes for further details.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("node")]
+        [global::System.Xml.Serialization.XmlElementAttribute("node")]
         public string Node {
             get {
                 // Node names follow the cluster node APIs, and CloneTokenCreate takes the same
@@ -25,7 +27,7 @@ namespace GaldaLor.Filer.Cluster.Clone {
         /// <summary>
         /// The token id for the clone token.<p>Attributes: required-for-get</p>
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("token-uuid")]
+        [global::System.Xml.Serialization.XmlElementAttribute("token-uuid")]
         public string TokenUuid {
             get {
                 // Required for the get. Use the TokenUuid returned in CloneTokenCreateResult,
@@ -38,12 +40,13 @@ namespace GaldaLor.Filer.Cluster.Clone {
         }
     }
     
-    [System.Xml.Serialization.XmlRootAttribute(ElementName="results")]
+    [global::System.Xml.Serialization.XmlRootAttribute(ElementName="results")]
     public partial class CloneTokenGetResult : ApiResult {
+        private CloneTokenInfo CloneTokenInfoField;
         /// <summary>
         /// Attributes for obtained clone token.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("clone-token-info")]
+        [global::System.Xml.Serialization.XmlElementAttribute("clone-token-info")]
         public CloneTokenInfo CloneTokenInfo {
             get {
                 // Null when the reply has no clone-token-info element.

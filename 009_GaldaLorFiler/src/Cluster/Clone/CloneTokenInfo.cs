@@ -1,6 +1,6 @@
 namespace GaldaLor.Filer.Cluster.Clone {
-using System.Xml;
-using System.Xml.Serialization;
+using global::System.Xml;
+using global::System.Xml.Serialization;
 
 
 /// <summary>
@@ -9,6 +9,13 @@ using System.Xml.Serialization;
 /// </summary>
 [XmlRoot("clone-token-info")]
 public partial class CloneTokenInfo : NaSerializable{
+	private long? ReservationDurationRemainingField;
+	[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReservationDurationRemainingSpecified;
+	private decimal ReserveSizeField;
+	private string NodeField;
+	private string TokenUuidField;
+	private long? ReservationDurationLimitField;
+	[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReservationDurationLimitSpecified;
 
 	//Constructor
 	public CloneTokenInfo() {}

@@ -1,5 +1,5 @@
 namespace GaldaLor.Filer.Cluster.Clone {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     
     
     /// <summary>
@@ -24,6 +24,8 @@ namespace GaldaLor.Filer.Cluster.Clone {
     /// </summary>
     [XmlRoot("clone-token-modify-expiry-limit")]
     public partial class CloneTokenModifyExpiryLimit : NaApi<CloneTokenModifyExpiryLimitResult> {
+        private string NodeField;
+        private global::System.Nullable<long> ReservationDurationLimitField;
         
         /// <summary>
         /// Name of the node for which we are interested to modify the existing token. This
@@ -45,7 +47,7 @@ namespace GaldaLor.Filer.Cluster.Clone {
         /// Maximum lifetime in hours for an unused or in-use clone.
         /// </summary>
         [XmlElement("reservation-duration-limit")]
-        public System.Nullable<long> ReservationDurationLimit {
+        public global::System.Nullable<long> ReservationDurationLimit {
             // This is the new total lifetime in hours, not an increment. To extend a token
             // reserved for 1 hour by one more hour, send 2. For a 2-hour token, send 3.
             get {

@@ -1,11 +1,12 @@
 namespace GaldaLor.Filer.Cluster.Clone
 {
 
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
 
     [XmlRoot( "extension-info" )]
     public partial class ExtensionInfo : GaldaLor.NaSerializable
     {
+        private string ExtensionsField;
         /// <summary>
         /// A single string element, not an array.
         /// </summary>

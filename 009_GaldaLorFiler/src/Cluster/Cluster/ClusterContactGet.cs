@@ -1,9 +1,9 @@
 namespace GaldaLor.Filer.Cluster.Cluster
 {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     
     
-    [System.Xml.Serialization.XmlRootAttribute("cluster-contact-get")]
+    [global::System.Xml.Serialization.XmlRootAttribute("cluster-contact-get")]
     public partial class ClusterContactGet : global::GaldaLor.NaApi<global::GaldaLor.Filer.Cluster.Cluster.ClusterContactGetResult>
     {
         /// <summary>
@@ -12,7 +12,7 @@ namespace GaldaLor.Filer.Cluster.Cluster
         /// </summary>
         private global::GaldaLor.Filer.Cluster.Cluster.ClusterContact DesiredAttributesField;
 
-        [System.Xml.Serialization.XmlElementAttribute("desired-attributes")]
+        [global::System.Xml.Serialization.XmlElementAttribute("desired-attributes")]
         public global::GaldaLor.Filer.Cluster.Cluster.ClusterContact DesiredAttributes
         {
             get
@@ -26,7 +26,7 @@ namespace GaldaLor.Filer.Cluster.Cluster
         }
     }
     
-    [System.Xml.Serialization.XmlRootAttribute("results")]
+    [global::System.Xml.Serialization.XmlRootAttribute("results")]
     public partial class ClusterContactGetResult : global::GaldaLor.ApiResult
     {
         /// <summary>
@@ -34,7 +34,7 @@ namespace GaldaLor.Filer.Cluster.Cluster
         /// </summary>
         private global::GaldaLor.Filer.Cluster.Cluster.ClusterContact AttributesField;
 
-        [System.Xml.Serialization.XmlElementAttribute("attributes")]
+        [global::System.Xml.Serialization.XmlElementAttribute("attributes")]
         public global::GaldaLor.Filer.Cluster.Cluster.ClusterContact Attributes
         {
             get

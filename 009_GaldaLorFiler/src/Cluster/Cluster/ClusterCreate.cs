@@ -1,7 +1,7 @@
 namespace GaldaLor.Filer.Cluster.Cluster {
 using System;
-using System.Xml;
-using System.Xml.Serialization;
+using global::System.Xml;
+using global::System.Xml.Serialization;
 
 
 /// <summary>
@@ -15,6 +15,8 @@ using System.Xml.Serialization;
 [XmlRoot("cluster-create") ]
 ///ONTAPI version 1.0
 public partial class ClusterCreate : NaApi<ClusterCreateResult>  {
+	private string ClusterNameField;
+	private string LicenseField;
 
 
 

@@ -1,9 +1,9 @@
 namespace GaldaLor.Filer.Cluster.Cluster
 {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     
     
-    [System.Xml.Serialization.XmlRootAttribute("cluster-create-join-progress-get")]
+    [global::System.Xml.Serialization.XmlRootAttribute("cluster-create-join-progress-get")]
     public partial class ClusterCreateJoinProgressGet : global::GaldaLor.NaApi<global::GaldaLor.Filer.Cluster.Cluster.ClusterCreateJoinProgressGetResult>
     {
         /// <summary>
@@ -12,7 +12,7 @@ namespace GaldaLor.Filer.Cluster.Cluster
         /// </summary>
         private global::GaldaLor.Filer.Cluster.Cluster.ClusterCreateJoinProgressInfo DesiredAttributesField;
 
-        [System.Xml.Serialization.XmlElementAttribute("desired-attributes")]
+        [global::System.Xml.Serialization.XmlElementAttribute("desired-attributes")]
         public global::GaldaLor.Filer.Cluster.Cluster.ClusterCreateJoinProgressInfo DesiredAttributes
         {
             get
@@ -26,7 +26,7 @@ namespace GaldaLor.Filer.Cluster.Cluster
         }
     }
     
-    [System.Xml.Serialization.XmlRootAttribute("results")]
+    [global::System.Xml.Serialization.XmlRootAttribute("results")]
     public partial class ClusterCreateJoinProgressGetResult : global::GaldaLor.ApiResult
     {
         /// <summary>
@@ -35,7 +35,7 @@ namespace GaldaLor.Filer.Cluster.Cluster
         /// </summary>
         private global::GaldaLor.Filer.Cluster.Cluster.ClusterCreateJoinProgressInfo AttributesField;
 
-        [System.Xml.Serialization.XmlElementAttribute("attributes")]
+        [global::System.Xml.Serialization.XmlElementAttribute("attributes")]
         public global::GaldaLor.Filer.Cluster.Cluster.ClusterCreateJoinProgressInfo Attributes
         {
             get

@@ -10,6 +10,9 @@ namespace GaldaLor.Filer.Cluster.Cluster
     [XmlRoot("cluster-create-join-progress-info")]
     public partial class ClusterCreateJoinProgressInfo : NaSerializable
     {
+        private string CurrentStatusMessageField;
+        private bool? IsCompleteField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsCompleteSpecified;
         /// <summary>
         /// current join process progress status.
         /// </summary>

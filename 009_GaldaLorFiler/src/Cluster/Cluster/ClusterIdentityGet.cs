@@ -4,6 +4,7 @@ namespace GaldaLor.Filer.Cluster.Cluster {
 
     [XmlRoot("cluster-identity-get")]
     public partial class ClusterIdentityGet : NaApi<ClusterIdentityGetResult> {
+        private ClusterIdentityInfo DesiredAttributesField;
 
         /// <summary>
         /// This request has no query, max-records or tag member. It only carries the attributes to
@@ -22,6 +23,7 @@ namespace GaldaLor.Filer.Cluster.Cluster {
 
     [XmlRoot("results")]
     public partial class ClusterIdentityGetResult : ApiResult {
+        private ClusterIdentityInfo AttributesField;
 
         /// <summary>
         /// A single attributes element, not the attributes-list array used by the get-iter results.

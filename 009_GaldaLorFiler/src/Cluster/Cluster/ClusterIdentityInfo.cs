@@ -6,6 +6,12 @@ using GaldaLor;
 namespace GaldaLor.Filer.Cluster.Cluster {
 	[XmlRoot("cluster-identity-info")]
 	public partial class ClusterIdentityInfo : NaSerializable {
+		private string ClusterContactField;
+		private string ClusterLocationField;
+		private string ClusterNameField;
+		private string ClusterSerialNumberField;
+		private string ClusterUuidField;
+		private string RdbUuidField;
 		/// <summary>
 		///Contact information of the cluster.
 		///</summary>

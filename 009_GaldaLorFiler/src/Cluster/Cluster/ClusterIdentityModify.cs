@@ -1,9 +1,9 @@
 namespace GaldaLor.Filer.Cluster.Cluster
 {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     
     
-    [System.Xml.Serialization.XmlRootAttribute("cluster-identity-modify")]
+    [global::System.Xml.Serialization.XmlRootAttribute("cluster-identity-modify")]
     public partial class ClusterIdentityModify : global::GaldaLor.NaApi<global::GaldaLor.Filer.Cluster.Cluster.ClusterIdentityModifyResult>
     {
         /// <summary>
@@ -17,7 +17,7 @@ namespace GaldaLor.Filer.Cluster.Cluster
 
         private string ClusterNameField;
 
-        [System.Xml.Serialization.XmlElementAttribute("cluster-contact")]
+        [global::System.Xml.Serialization.XmlElementAttribute("cluster-contact")]
         public string ClusterContact
         {
             get
@@ -30,7 +30,7 @@ namespace GaldaLor.Filer.Cluster.Cluster
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("cluster-location")]
+        [global::System.Xml.Serialization.XmlElementAttribute("cluster-location")]
         public string ClusterLocation
         {
             get
@@ -43,7 +43,7 @@ namespace GaldaLor.Filer.Cluster.Cluster
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("cluster-name")]
+        [global::System.Xml.Serialization.XmlElementAttribute("cluster-name")]
         public string ClusterName
         {
             get
@@ -57,7 +57,7 @@ namespace GaldaLor.Filer.Cluster.Cluster
         }
     }
     
-    [System.Xml.Serialization.XmlRootAttribute("results")]
+    [global::System.Xml.Serialization.XmlRootAttribute("results")]
     public partial class ClusterIdentityModifyResult : global::GaldaLor.ApiResult
     {
     }

@@ -1,5 +1,5 @@
 namespace GaldaLor.Filer.Cluster.Cluster {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
 
     /// <summary>
     /// Join node management to a cluster.
@@ -10,6 +10,8 @@ namespace GaldaLor.Filer.Cluster.Cluster {
     /// </summary>
     [XmlRoot("cluster-join")]
     public partial class ClusterJoin : NaApi<ClusterJoinResult> {
+        private string ClusterIpAddressField;
+        private string ClusterNameField;
         /// <summary>
         /// IP Address of the node in the cluster-network to join.
         /// This parameter is optional. If supplied, the cluster and

@@ -9,6 +9,9 @@ namespace GaldaLor.Filer.Cluster.Cluster
     /// </summary>
     [XmlRoot("cluster-log-forward-get")]
     public partial class ClusterLogForwardGet : NaApi<ClusterLogForwardGetResult> {
+        private ClusterLogForwardInfo DesiredAttributesField;
+        private string DestinationField;
+        private int? PortField;
         /// <summary>
         /// Return Cluster Log Forward Info.
         /// </summary>
@@ -44,6 +47,7 @@ namespace GaldaLor.Filer.Cluster.Cluster
     [XmlRoot("results")]
     public partial class ClusterLogForwardGetResult : ApiResult
     {
+        private ClusterLogForwardInfo AttributesField;
         [XmlElement("attributes")]
         public ClusterLogForwardInfo Attributes {
             get { return this.AttributesField; }

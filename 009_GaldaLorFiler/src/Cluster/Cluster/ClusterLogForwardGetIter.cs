@@ -2,13 +2,18 @@ using System.Xml;
 using System.Xml.Serialization;
 
 namespace GaldaLor.Filer.Cluster.Cluster {
-	[System.Xml.Serialization.XmlRootAttribute("cluster-log-forward-get-iter")]
+	[global::System.Xml.Serialization.XmlRootAttribute("cluster-log-forward-get-iter")]
 public partial class ClusterLogForwardGetIter : GaldaLor.NaApi<ClusterLogForwardGetIterResult> {
+        private ClusterLogForwardInfo DesiredAttributesField;
+        private long? MaxRecordsField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+        private ClusterLogForwardInfo QueryField;
+        private string TagField;
         /// <summary>
         /// Uses ClusterLogForwardInfo, as Query and the result rows do, so template, filter and row
         /// share one shape.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("desired-attributes")]
+        [global::System.Xml.Serialization.XmlElementAttribute("desired-attributes")]
         public ClusterLogForwardInfo DesiredAttributes {
             get {
                 return this.DesiredAttributesField;
@@ -18,7 +23,7 @@ public partial class ClusterLogForwardGetIter : GaldaLor.NaApi<ClusterLogForward
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("max-records")]
+        [global::System.Xml.Serialization.XmlElementAttribute("max-records")]
         public long? MaxRecords {
             get {
                 return this.MaxRecordsField;
@@ -31,7 +36,7 @@ public partial class ClusterLogForwardGetIter : GaldaLor.NaApi<ClusterLogForward
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("query")]
+        [global::System.Xml.Serialization.XmlElementAttribute("query")]
         public ClusterLogForwardInfo Query {
             get {
                 return this.QueryField;
@@ -44,7 +49,7 @@ public partial class ClusterLogForwardGetIter : GaldaLor.NaApi<ClusterLogForward
         /// <summary>
         /// Same string form as the result's NextTag. Null leaves the tag element out.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("tag")]
+        [global::System.Xml.Serialization.XmlElementAttribute("tag")]
         public string Tag {
             get {
                 return this.TagField;
@@ -61,14 +66,17 @@ public partial class ClusterLogForwardGetIter : GaldaLor.NaApi<ClusterLogForward
 		#endregion
 	}
 
-	[System.Xml.Serialization.XmlRootAttribute("results")]
+	[global::System.Xml.Serialization.XmlRootAttribute("results")]
 	public partial class ClusterLogForwardGetIterResult : GaldaLor.ApiResult {
+        private long? NumRecordsField;
+        private ClusterLogForwardInfo[] AttributesListField;
+        private string NextTagField;
         /// <summary>
         /// One cluster-log-forward-info per row inside attributes-list. Without that element the
         /// array stays null, not empty.
         /// </summary>
-        [System.Xml.Serialization.XmlArrayAttribute("attributes-list")]
-        [System.Xml.Serialization.XmlArrayItemAttribute("cluster-log-forward-info")]
+        [global::System.Xml.Serialization.XmlArrayAttribute("attributes-list")]
+        [global::System.Xml.Serialization.XmlArrayItemAttribute("cluster-log-forward-info")]
         public ClusterLogForwardInfo[] AttributesList {
             get {
                 return this.AttributesListField;
@@ -78,7 +86,7 @@ public partial class ClusterLogForwardGetIter : GaldaLor.NaApi<ClusterLogForward
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("next-tag")]
+        [global::System.Xml.Serialization.XmlElementAttribute("next-tag")]
         public string NextTag {
             get {
                 return this.NextTagField;
@@ -91,7 +99,7 @@ public partial class ClusterLogForwardGetIter : GaldaLor.NaApi<ClusterLogForward
         /// <summary>
         /// Taken as sent. Nothing here compares it with the length of AttributesList.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("num-records")]
+        [global::System.Xml.Serialization.XmlElementAttribute("num-records")]
         public long? NumRecords {
             get {
                 return this.NumRecordsField;

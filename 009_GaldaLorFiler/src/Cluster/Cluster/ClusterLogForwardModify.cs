@@ -1,5 +1,5 @@
 namespace GaldaLor.Filer.Cluster.Cluster {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
 
     /// <summary>
     /// This API is used to modify the cluster log forwarding parameters for the cluster.
@@ -8,6 +8,9 @@ namespace GaldaLor.Filer.Cluster.Cluster {
     [XmlRoot("cluster-log-forward-modify")]
     public partial class ClusterLogForwardModify : global::GaldaLor.NaApi<ClusterLogForwardModifyResult>
     {
+        private string DestinationField;
+        private string FacilityField;
+        private int? PortField;
 
         /// <summary>
         /// The destination where log messages will be forwarded. Possible values are a valid IP address or a domain name that resolves to a valid IP address.

@@ -9,6 +9,16 @@ namespace GaldaLor.Filer.Cluster.Cluster {
     [XmlRoot("cluster-log-forward-statistics")]
     public partial class ClusterLogForwardStatistics : NaSerializable
     {
+        private global::System.Nullable<decimal> SuccessCountField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool SuccessCountSpecified;
+        private string DestinationField;
+        private string FacilityField;
+        private global::System.Nullable<decimal> FailureCountField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool FailureCountSpecified;
+        private string LogField;
+        private string NodeField;
+        private global::System.Nullable<int> PortField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool PortSpecified;
 
         #region Properties
         /// <summary>
@@ -41,7 +51,7 @@ namespace GaldaLor.Filer.Cluster.Cluster {
         /// </para>
         /// </summary>
         [XmlElement("failure-count")]
-        public System.Nullable<decimal> FailureCount
+        public global::System.Nullable<decimal> FailureCount
         {
             get { return FailureCountField; }
             set
@@ -83,7 +93,7 @@ namespace GaldaLor.Filer.Cluster.Cluster {
         /// </para>
         /// </summary>
         [XmlElement("port")]
-        public System.Nullable<int> Port
+        public global::System.Nullable<int> Port
         {
             get { return PortField; }
             set
@@ -100,7 +110,7 @@ namespace GaldaLor.Filer.Cluster.Cluster {
         /// </para>
         /// </summary>
         [XmlElement("success-count")]
-        public System.Nullable<decimal> SuccessCount
+        public global::System.Nullable<decimal> SuccessCount
         {
             // Success and failure are separate counters, so a failure rate needs both. For
             // example, 90 successes and 10 failures give 10 of 100, or 10%.

@@ -2,13 +2,18 @@ using System.Xml;
 using System.Xml.Serialization;
 
 namespace GaldaLor.Filer.Cluster.Cluster {
-	[System.Xml.Serialization.XmlRootAttribute("cluster-log-forward-statistics-get")]
+	[global::System.Xml.Serialization.XmlRootAttribute("cluster-log-forward-statistics-get")]
 public partial class ClusterLogForwardStatisticsGet : GaldaLor.NaApi<ClusterLogForwardStatisticsGetResult> {
+        private ClusterLogForwardStatistics DesiredAttributesField;
+        private string DestinationField;
+        private string LogField;
+        private string NodeField;
+        private int? PortField;
         /// <summary>
         /// Template of fields wanted. It is the same ClusterLogForwardStatistics type as the
         /// result's Attributes.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("desired-attributes")]
+        [global::System.Xml.Serialization.XmlElementAttribute("desired-attributes")]
         public ClusterLogForwardStatistics DesiredAttributes {
             get {
                 return this.DesiredAttributesField;
@@ -22,7 +27,7 @@ public partial class ClusterLogForwardStatisticsGet : GaldaLor.NaApi<ClusterLogF
         /// Destination, Log, Node and Port are the inputs besides the template. Each null string is
         /// left out of the request.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("destination")]
+        [global::System.Xml.Serialization.XmlElementAttribute("destination")]
         public string Destination {
             get {
                 return this.DestinationField;
@@ -32,7 +37,7 @@ public partial class ClusterLogForwardStatisticsGet : GaldaLor.NaApi<ClusterLogF
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("log")]
+        [global::System.Xml.Serialization.XmlElementAttribute("log")]
         public string Log {
             get {
                 return this.LogField;
@@ -42,7 +47,7 @@ public partial class ClusterLogForwardStatisticsGet : GaldaLor.NaApi<ClusterLogF
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("node")]
+        [global::System.Xml.Serialization.XmlElementAttribute("node")]
         public string Node {
             get {
                 return this.NodeField;
@@ -52,7 +57,7 @@ public partial class ClusterLogForwardStatisticsGet : GaldaLor.NaApi<ClusterLogF
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("port")]
+        [global::System.Xml.Serialization.XmlElementAttribute("port")]
         public int? Port {
             get {
                 return this.PortField;
@@ -69,12 +74,13 @@ public partial class ClusterLogForwardStatisticsGet : GaldaLor.NaApi<ClusterLogF
 		#endregion
 	}
 
-	[System.Xml.Serialization.XmlRootAttribute("results")]
+	[global::System.Xml.Serialization.XmlRootAttribute("results")]
 	public partial class ClusterLogForwardStatisticsGetResult : GaldaLor.ApiResult {
+        private ClusterLogForwardStatistics AttributesField;
         /// <summary>
         /// One record rather than a list. It is null if the reply has no attributes element.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("attributes")]
+        [global::System.Xml.Serialization.XmlElementAttribute("attributes")]
         public ClusterLogForwardStatistics Attributes {
             get {
                 return this.AttributesField;

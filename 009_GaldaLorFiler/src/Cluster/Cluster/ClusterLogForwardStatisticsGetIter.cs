@@ -13,6 +13,11 @@ namespace GaldaLor.Filer.Cluster.Cluster {
 	///</summary>
 	[XmlRoot("cluster-log-forward-statistics-get-iter")]
 	public partial class ClusterLogForwardStatisticsGetIter : NaApi<ClusterLogForwardStatisticsGetIterResult> {
+		private global::GaldaLor.Filer.Cluster.Cluster.ClusterLogForwardStatistics DesiredAttributesField;
+		private Nullable<long> MaxRecordsField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+		private global::GaldaLor.Filer.Cluster.Cluster.ClusterLogForwardStatistics QueryField;
+		private string TagField;
 		/// <summary>
 		///The fields to return.
 		///</summary>
@@ -68,6 +73,9 @@ namespace GaldaLor.Filer.Cluster.Cluster {
 	/// </summary>
 	[XmlRoot("results")]
 	public partial class ClusterLogForwardStatisticsGetIterResult : ApiResult {
+		private Nullable<long> NumRecordsField;
+		private global::GaldaLor.Filer.Cluster.Cluster.ClusterLogForwardStatistics[] AttributesListField;
+		private string NextTagField;
 		/// <summary>
 		///Information about every cluster log forward
 		///statistics that matched the given query.

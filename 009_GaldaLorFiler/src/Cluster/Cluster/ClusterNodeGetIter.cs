@@ -1,5 +1,5 @@
 namespace GaldaLor.Filer.Cluster.Cluster {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     
     
     /// <summary>
@@ -7,13 +7,18 @@ namespace GaldaLor.Filer.Cluster.Cluster {
     /// the system health monitoring framework are listed. When called by a node-scoped cluster administrator,
     /// this API returns information for only that node
     /// </summary>
-    [System.Xml.Serialization.XmlRootAttribute("cluster-node-get-iter")]
+    [global::System.Xml.Serialization.XmlRootAttribute("cluster-node-get-iter")]
     public partial class ClusterNodeGetIter : GaldaLor.NaApi<ClusterNodeGetIterResult> {
+        private ClusterNodeInfo DesiredAttributesField;
+        private global::System.Nullable<long> MaxRecordsField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+        private ClusterNodeInfo QueryField;
+        private string TagField;
         /// <summary>
         /// The DesiredAttributes element is optional. If provided,
         /// ONTAPI limits its response to the information represented by the attributes provided.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("desired-attributes")]
+        [global::System.Xml.Serialization.XmlElementAttribute("desired-attributes")]
         public ClusterNodeInfo DesiredAttributes {
             // Per the summary, a node-scoped administrator sees only its own node, so a single
             // record does not prove the cluster has one node.
@@ -28,8 +33,8 @@ namespace GaldaLor.Filer.Cluster.Cluster {
         /// <summary>
         /// Maximum number of records to retrieve per call. Default: 20
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("max-records")]
-        public System.Nullable<long> MaxRecords {
+        [global::System.Xml.Serialization.XmlElementAttribute("max-records")]
+        public global::System.Nullable<long> MaxRecords {
             get {
                 return this.MaxRecordsField;
             }
@@ -45,7 +50,7 @@ namespace GaldaLor.Filer.Cluster.Cluster {
         /// The QueryElement is optional. If provided, it must contain the
         /// values used to filter specific attributes returned.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("query")]
+        [global::System.Xml.Serialization.XmlElementAttribute("query")]
         public ClusterNodeInfo Query {
             get {
                 // Fields set on this ClusterNodeInfo filter the nodes. Per the summary, nodes that
@@ -64,7 +69,7 @@ namespace GaldaLor.Filer.Cluster.Cluster {
         /// cluster-node-get-iter. Pass an empty string to start
         /// retrieving the first records.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("tag")]
+        [global::System.Xml.Serialization.XmlElementAttribute("tag")]
         public string Tag {
             get {
                 // Use an empty string for the first page, then each reply's NextTag unchanged.
@@ -77,13 +82,16 @@ namespace GaldaLor.Filer.Cluster.Cluster {
         }
     }
     
-    [System.Xml.Serialization.XmlRootAttribute(ElementName="results")]
+    [global::System.Xml.Serialization.XmlRootAttribute(ElementName="results")]
     public partial class ClusterNodeGetIterResult : ApiResult {
+        private string NextTagField;
+        private global::System.Nullable<long> NumRecordsField;
+        private ClusterNodeInfo[] AttributesListField;
         /// <summary>
         /// A list of cluster node info objects
         /// </summary>
-        [System.Xml.Serialization.XmlArrayAttribute("attributes-list")]
-        [System.Xml.Serialization.XmlArrayItemAttribute("cluster-node-info")]
+        [global::System.Xml.Serialization.XmlArrayAttribute("attributes-list")]
+        [global::System.Xml.Serialization.XmlArrayItemAttribute("cluster-node-info")]
         public ClusterNodeInfo[] AttributesList {
             get {
                 // Null when the reply has no attributes-list element. Items map to
@@ -99,7 +107,7 @@ namespace GaldaLor.Filer.Cluster.Cluster {
         /// If present, populated with a value to pass in to cluster-node-get-iter to continue iterating through
         /// records.  If not present, there are no more records.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("next-tag")]
+        [global::System.Xml.Serialization.XmlElementAttribute("next-tag")]
         public string NextTag {
             get {
                 return this.NextTagField;
@@ -112,8 +120,8 @@ namespace GaldaLor.Filer.Cluster.Cluster {
         /// <summary>
         /// The number of nodes returned
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("num-records")]
-        public System.Nullable<long> NumRecords {
+        [global::System.Xml.Serialization.XmlElementAttribute("num-records")]
+        public global::System.Nullable<long> NumRecords {
             get {
                 // Counts the nodes in this reply only.
                 return this.NumRecordsField;

@@ -1,11 +1,16 @@
 namespace GaldaLor.Filer.Cluster.Cluster
 {
 
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
 
     [XmlRoot( "cluster-node-modify" )]
     public partial class ClusterNodeModify : GaldaLor.NaApi<GaldaLor.Filer.Cluster.Cluster.ClusterNodeModifyResult>
     {
+        private bool? IsNodeEligibleField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsNodeEligibleSpecified;
+        private bool? IsNodeEpsilonField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsNodeEpsilonSpecified;
+        private string NodeNameField;
         [XmlElement( "is-node-eligible" )]
             public bool? IsNodeEligible { get { return IsNodeEligibleField; }
                 // Assigning any value, null included, sets IsNodeEligibleSpecified.

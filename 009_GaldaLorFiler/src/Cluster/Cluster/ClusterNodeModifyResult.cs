@@ -1,7 +1,7 @@
 namespace GaldaLor.Filer.Cluster.Cluster
 {
 
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
 
     /// <summary>
     /// An empty body; the reply maps to the shared results root only.

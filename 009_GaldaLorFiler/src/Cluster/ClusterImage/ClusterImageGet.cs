@@ -1,5 +1,5 @@
 namespace GaldaLor.Filer.Cluster.ClusterImage {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     
     
     /// <summary>
@@ -7,6 +7,8 @@ namespace GaldaLor.Filer.Cluster.ClusterImage {
     /// </summary>
     [XmlRoot("cluster-image-get")]
     public partial class ClusterImageGet : NaApi<ClusterImageGetResult> {
+        private ClusterImageInfo DesiredAttributesField;
+        private string NodeIdField;
         
         /// <summary>
         /// If specified, only the information of matching variables present in this element

@@ -1,5 +1,5 @@
 namespace GaldaLor.Filer.Cluster.ClusterImage {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
 
     /// <summary>
     /// Check the progress of a package download initiated using the command <code>cluster-image-package-download-async</code>. The threshold on the task-manager side is 5 minutes, which means that once the download is initiated using <code>cluster-image-package-download-async</code>, the progress must be checked within 5 minutes. The results will state that no match was found, if the threshold was breached.
@@ -25,6 +25,8 @@ namespace GaldaLor.Filer.Cluster.ClusterImage {
     [XmlRoot("results")]
     public partial class ClusterImageGetDownloadProgressResult : global::GaldaLor.ApiResult
     {
+        private string FailureReasonField;
+        private string ProgressStatusField;
 
         /// <summary>
         /// The reason that the system gives if the package download fails for some reason.

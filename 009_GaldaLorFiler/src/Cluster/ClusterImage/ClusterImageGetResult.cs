@@ -1,5 +1,5 @@
 namespace GaldaLor.Filer.Cluster.ClusterImage {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     
     
     /// <summary>
@@ -7,6 +7,7 @@ namespace GaldaLor.Filer.Cluster.ClusterImage {
     /// </summary>
     [XmlRoot("results")]
     public partial class ClusterImageGetResult : ApiResult {
+        private ClusterImageInfo AttributesField;
         
         /// <summary>
         /// Information about the package.

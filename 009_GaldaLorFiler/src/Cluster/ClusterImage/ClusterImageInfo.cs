@@ -8,6 +8,9 @@ namespace GaldaLor.Filer.Cluster.ClusterImage {
     [XmlRoot("cluster-image-info")]
     public partial class ClusterImageInfo : NaSerializable
     {
+        private string CurrentVersionField;
+        private int DateInstalledField;
+        private string NodeIdField;
 
         #region Properties
         /// <summary>

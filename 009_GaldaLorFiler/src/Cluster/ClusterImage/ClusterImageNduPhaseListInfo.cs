@@ -1,5 +1,5 @@
 namespace GaldaLor.Filer.Cluster.ClusterImage {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     
     
     /// <summary>
@@ -7,6 +7,10 @@ namespace GaldaLor.Filer.Cluster.ClusterImage {
     /// </summary>
     [XmlRoot("cluster-image-ndu-phase-list-info")]
     public partial class ClusterImageNduPhaseListInfo : NaSerializable {
+        private string DurationField;
+        private string NduPhaseField;
+        private string PhaseCommentsField;
+        private string PhaseStatusField;
         
         /// <summary>
         /// Duration in seconds needed for this phase to execute

@@ -9,6 +9,8 @@ namespace GaldaLor.Filer.Cluster.ClusterImage {
     [XmlRoot("cluster-image-node-update-progress-info")]
     public partial class ClusterImageNodeUpdateProgressInfo : NaApi<ClusterImageNodeUpdateProgressInfoResult>
     {
+        private NodeUpdateProgressInfo DesiredAttributesField;
+        private string NodeNameField;
 
         #region Properties
         /// <summary>
@@ -43,6 +45,7 @@ namespace GaldaLor.Filer.Cluster.ClusterImage {
     [XmlRoot("results")]
     public partial class ClusterImageNodeUpdateProgressInfoResult : ApiResult
     {
+        private NodeUpdateProgressInfo AttributesField;
 
         #region Properties
         /// <summary>

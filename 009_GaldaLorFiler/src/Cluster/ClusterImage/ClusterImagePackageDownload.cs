@@ -1,9 +1,9 @@
 namespace GaldaLor.Filer.Cluster.ClusterImage
 {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     
     
-    [System.Xml.Serialization.XmlRootAttribute("cluster-image-package-download")]
+    [global::System.Xml.Serialization.XmlRootAttribute("cluster-image-package-download")]
     public partial class ClusterImagePackageDownload : global::GaldaLor.NaApi<global::GaldaLor.Filer.Cluster.ClusterImage.ClusterImagePackageDownloadResult>
     {
         /// <summary>
@@ -12,7 +12,7 @@ namespace GaldaLor.Filer.Cluster.ClusterImage
         /// </summary>
         private string PackageUrlField;
 
-        [System.Xml.Serialization.XmlElementAttribute("package-url")]
+        [global::System.Xml.Serialization.XmlElementAttribute("package-url")]
         public string PackageUrl
         {
             get
@@ -26,7 +26,7 @@ namespace GaldaLor.Filer.Cluster.ClusterImage
         }
     }
     
-    [System.Xml.Serialization.XmlRootAttribute("results")]
+    [global::System.Xml.Serialization.XmlRootAttribute("results")]
     public partial class ClusterImagePackageDownloadResult : global::GaldaLor.ApiResult
     {
     }

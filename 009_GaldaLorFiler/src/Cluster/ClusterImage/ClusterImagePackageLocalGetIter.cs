@@ -1,17 +1,22 @@
 namespace GaldaLor.Filer.Cluster.ClusterImage {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     
     
     /// <summary>
     /// Retrieves all available update packages for the storage system
     /// </summary>
-    [System.Xml.Serialization.XmlRootAttribute("cluster-image-package-local-get-iter")]
+    [global::System.Xml.Serialization.XmlRootAttribute("cluster-image-package-local-get-iter")]
     public partial class ClusterImagePackageLocalGetIter : GaldaLor.NaApi<ClusterImagePackageLocalGetIterResult> {
+        private ClusterImagePackageLocalInfo DesiredAttributesField;
+        private global::System.Nullable<long> MaxRecordsField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+        private ClusterImagePackageLocalInfo QueryField;
+        private string TagField;
         /// <summary>
         /// The DesiredAttributes element is optional. If provided,
         /// ONTAPI limits its response to the information represented by the attributes provided.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("desired-attributes")]
+        [global::System.Xml.Serialization.XmlElementAttribute("desired-attributes")]
         public ClusterImagePackageLocalInfo DesiredAttributes {
             // ClusterImagePackageLocalInfo serves both here and in Query. Here it chooses fields;
             // in Query it filters packages.
@@ -26,8 +31,8 @@ namespace GaldaLor.Filer.Cluster.ClusterImage {
         /// <summary>
         /// Maximum number of records to retrieve per call. Default: 20
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("max-records")]
-        public System.Nullable<long> MaxRecords {
+        [global::System.Xml.Serialization.XmlElementAttribute("max-records")]
+        public global::System.Nullable<long> MaxRecords {
             get {
                 return this.MaxRecordsField;
             }
@@ -43,7 +48,7 @@ namespace GaldaLor.Filer.Cluster.ClusterImage {
         /// The QueryElement is optional. If provided, it must contain the
         /// values used to filter specific attributes returned.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("query")]
+        [global::System.Xml.Serialization.XmlElementAttribute("query")]
         public ClusterImagePackageLocalInfo Query {
             get {
                 // Values set on this object filter the packages returned.
@@ -60,7 +65,7 @@ namespace GaldaLor.Filer.Cluster.ClusterImage {
         /// fetched.  The records are sorted by component and version.  An
         /// appropriate Tag value is one returned in the opaque "next-tag" of this API.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("tag")]
+        [global::System.Xml.Serialization.XmlElementAttribute("tag")]
         public string Tag {
             get {
                 // Null starts at the first package. Records come sorted by component and version,
@@ -73,13 +78,16 @@ namespace GaldaLor.Filer.Cluster.ClusterImage {
         }
     }
     
-    [System.Xml.Serialization.XmlRootAttribute(ElementName="results")]
+    [global::System.Xml.Serialization.XmlRootAttribute(ElementName="results")]
     public partial class ClusterImagePackageLocalGetIterResult : ApiResult {
+        private string NextTagField;
+        private global::System.Nullable<long> NumRecordsField;
+        private ClusterImagePackageLocalInfo[] AttributesListField;
         /// <summary>
         /// Array of package info records
         /// </summary>
-        [System.Xml.Serialization.XmlArrayAttribute("attributes-list")]
-        [System.Xml.Serialization.XmlArrayItemAttribute("cluster-image-package-local-info")]
+        [global::System.Xml.Serialization.XmlArrayAttribute("attributes-list")]
+        [global::System.Xml.Serialization.XmlArrayItemAttribute("cluster-image-package-local-info")]
         public ClusterImagePackageLocalInfo[] AttributesList {
             get {
                 // Null when the reply has no attributes-list element. Items map to
@@ -98,7 +106,7 @@ namespace GaldaLor.Filer.Cluster.ClusterImage {
         /// contents of {Tag} element to continue from this pointto fetch
         /// the rest of the records.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("next-tag")]
+        [global::System.Xml.Serialization.XmlElementAttribute("next-tag")]
         public string NextTag {
             get {
                 // Opaque: send it back unchanged as Tag, and never build one by hand.
@@ -112,8 +120,8 @@ namespace GaldaLor.Filer.Cluster.ClusterImage {
         /// <summary>
         /// The number of package info records in {Attributes // list}.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("num-records")]
-        public System.Nullable<long> NumRecords {
+        [global::System.Xml.Serialization.XmlElementAttribute("num-records")]
+        public global::System.Nullable<long> NumRecords {
             get {
                 // Matches the item count of AttributesList in the same reply.
                 return this.NumRecordsField;

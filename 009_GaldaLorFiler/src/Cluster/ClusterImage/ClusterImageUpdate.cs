@@ -1,5 +1,5 @@
 namespace GaldaLor.Filer.Cluster.ClusterImage {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
 
     /// <summary>
     /// This verb configures, initiates or estimates a non-disruptive update of the entire cluster.  Since upgrade of the node performs the reboot, the ZAPI call can return the failure status. Use cluster-image-update-progress-iter to see the update progress.
@@ -8,6 +8,17 @@ namespace GaldaLor.Filer.Cluster.ClusterImage {
     [XmlRoot("cluster-image-update")]
     public partial class ClusterImageUpdate : global::GaldaLor.NaApi<ClusterImageUpdateResult>
     {
+        private string PauseAfterField;
+        private long? StabilizeMinutesField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool StabilizeMinutesSpecified;
+        private bool? EstimateOnlyField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool EstimateOnlySpecified;
+        private bool? ForceRollingField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ForceRollingSpecified;
+        private bool? IgnoreValidationWarningField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IgnoreValidationWarningSpecified;
+        private string[] NodesField;
+        private string PackageVersionField;
 
         /// <summary>
         /// If true, only an estimate of the non-disruptive update time is returned instead of performing the update.

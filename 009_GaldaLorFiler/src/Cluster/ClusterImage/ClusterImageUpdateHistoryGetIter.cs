@@ -1,11 +1,16 @@
 namespace GaldaLor.Filer.Cluster.ClusterImage {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
 
     /// <summary>
     /// Gets the node or cluster update history
     /// </summary>
     [XmlRoot("cluster-image-update-history-get-iter")]
     public partial class ClusterImageUpdateHistoryGetIter : NaApi<ClusterImageUpdateHistoryGetIterResult> {
+        private ClusterUpdateHistoryInfo DesiredAttributesField;
+        private long? MaxRecordsField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+        private ClusterUpdateHistoryInfo QueryField;
+        private string TagField;
         /// <summary>
         /// Specify the desired attributes of the objects to be
         /// returned.
@@ -75,6 +80,9 @@ namespace GaldaLor.Filer.Cluster.ClusterImage {
 
     [XmlRoot("results")]
     public partial class ClusterImageUpdateHistoryGetIterResult : ApiResult {
+        private string NextTagField;
+        private long? NumRecordsField;
+        private ClusterUpdateHistoryInfo[] AttributesListField;
         /// <summary>
         /// Collections of update history
         /// </summary>
@@ -127,6 +135,9 @@ namespace GaldaLor.Filer.Cluster.ClusterImage {
     /// </summary>
     [XmlRoot("cluster-image-package-local-info")]
     public partial class ClusterImagePackageLocalInfo : NaSerializable {
+        private int PackageBuildTimeField;
+        private PackageDetailsInfo[] PackageDetailsField;
+        private string PackageVersionField;
         /// <summary>
         /// The timestamp of when the software packages were built.
         /// </summary>

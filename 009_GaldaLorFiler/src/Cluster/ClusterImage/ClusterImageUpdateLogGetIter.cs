@@ -9,6 +9,11 @@ namespace GaldaLor.Filer.Cluster.ClusterImage {
     [XmlRoot("cluster-image-update-log-get-iter")]
     public partial class ClusterImageUpdateLogGetIter : NaApi<ClusterImageUpdateLogGetIterResult>
     {
+        private ClusterUpdateTransactionLogInfo DesiredAttributesField;
+        private global::System.Nullable<long> MaxRecordsField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+        private ClusterUpdateTransactionLogInfo QueryField;
+        private string TagField;
 
         #region Properties
         /// <summary>
@@ -31,7 +36,7 @@ namespace GaldaLor.Filer.Cluster.ClusterImage {
         /// </para>
         /// </summary>
         [XmlElement("max-records")]
-        public System.Nullable<long> MaxRecords
+        public global::System.Nullable<long> MaxRecords
         {
             get { return MaxRecordsField; }
             set
@@ -74,6 +79,9 @@ namespace GaldaLor.Filer.Cluster.ClusterImage {
     [XmlRoot("results")]
     public partial class ClusterImageUpdateLogGetIterResult : ApiResult
     {
+        private string NextTagField;
+        private global::System.Nullable<long> NumRecordsField;
+        private ClusterUpdateTransactionLogInfo[] AttributesListField;
 
         #region Properties
         /// <summary>
@@ -109,7 +117,7 @@ namespace GaldaLor.Filer.Cluster.ClusterImage {
         /// </para>
         /// </summary>
         [XmlElement("num-records")]
-        public System.Nullable<long> NumRecords
+        public global::System.Nullable<long> NumRecords
         {
             // Counts the records in this response only.
             get { return NumRecordsField; }

@@ -1,5 +1,5 @@
 namespace GaldaLor.Filer.Cluster.ClusterImage {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
 
     /// <summary>
     /// This API returns current progress of NDU update. It displays phase of update, individual nodes present in the phase, whether the update of node is in progress or complete or if there is any failure and the reason for the failure.<br /><br />Note: Do not use this API to gain progress information during an update created with a software package that is set for <a href="DNFile.html#priming.concept">priming</a> on the desired version.
@@ -8,6 +8,11 @@ namespace GaldaLor.Filer.Cluster.ClusterImage {
     [XmlRoot("cluster-image-update-progress-get-iter")]
     public partial class ClusterImageUpdateProgressGetIter : global::GaldaLor.NaApi<ClusterImageUpdateProgressGetIterResult>
     {
+        private ClusterImageNduPhaseListInfo DesiredAttributesField;
+        private long? MaxRecordsField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+        private ClusterImageNduPhaseListInfo QueryField;
+        private string TagField;
 
         /// <summary>
         /// Same type as the items in AttributesList, so it mirrors one progress record.
@@ -56,6 +61,9 @@ namespace GaldaLor.Filer.Cluster.ClusterImage {
     [XmlRoot("results")]
     public partial class ClusterImageUpdateProgressGetIterResult : global::GaldaLor.ApiResult
     {
+        private ClusterImageNduPhaseListInfo[] AttributesListField;
+        private string NextTagField;
+        private long? NumRecordsField;
 
         /// <summary>
         /// A missing attributes-list leaves this null rather than empty, so check for null before
@@ -97,6 +105,9 @@ namespace GaldaLor.Filer.Cluster.ClusterImage {
     [XmlRoot("phase-comment-info")]
     public partial class PhaseCommentInfo : global::GaldaLor.NaSerializable
     {
+        private string PostUpdateChecksPhaseCommentsField;
+        private string UpdatePhaseCommentsField;
+        private string ValidationPhaseCommentsField;
 
         [XmlElement("post-update-checks-phase-comments")]
         public string PostUpdateChecksPhaseComments {

@@ -6,6 +6,7 @@ using GaldaLor;
 namespace GaldaLor.Filer.Cluster.ClusterImage {
 	[XmlRoot("cluster-image-update-progress-info")]
 	public partial class ClusterImageUpdateProgressInfo : NaApi<ClusterImageUpdateProgressInfoResult> {
+		private global::GaldaLor.Filer.Cluster.ClusterImage.NduProgressInfo DesiredAttributesField;
 		/// <summary>
 		/// The same NduProgressInfo type serves as the desired-attributes filter in the request and
 		/// as the attributes record in the reply.
@@ -25,6 +26,7 @@ namespace GaldaLor.Filer.Cluster.ClusterImage {
 	/// </summary>
 	[XmlRoot("results")]
 	public partial class ClusterImageUpdateProgressInfoResult : ApiResult {
+		private global::GaldaLor.Filer.Cluster.ClusterImage.NduProgressInfo AttributesField;
 		/// <summary>
 		///
 		///This is the NDU progress information.

@@ -1,11 +1,12 @@
 namespace GaldaLor.Filer.Cluster.ClusterImage
 {
 
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
 
     [XmlRoot( "cluster-image-validate" )]
     public partial class ClusterImageValidate : GaldaLor.NaApi<GaldaLor.Filer.Cluster.ClusterImage.ClusterImageValidateResult>
     {
+        private string PackageVersionField;
         /// <summary>
         /// The version string is sent as given; null leaves the element out.
         /// </summary>

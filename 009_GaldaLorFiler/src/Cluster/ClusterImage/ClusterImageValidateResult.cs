@@ -1,11 +1,12 @@
 namespace GaldaLor.Filer.Cluster.ClusterImage
 {
 
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
 
     [XmlRoot( "results" )]
     public partial class ClusterImageValidateResult : GaldaLor.ApiResult
     {
+        private GaldaLor.Filer.Cluster.ClusterImage.ClusterImageValidationReportListInfo[] ClusterImageValidationReportListField;
         /// <summary>
         /// Wrapped list: the outer element holds one cluster-image-validation-report-list-info per
         /// entry.

@@ -1,11 +1,14 @@
 namespace GaldaLor.Filer.Cluster.ClusterImage
 {
 
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
 
     [XmlRoot( "cluster-image-validation-report-list-info" )]
     public partial class ClusterImageValidationReportListInfo : GaldaLor.NaSerializable
     {
+        private string NduCheckField;
+        private string NduStatusField;
+        private GaldaLor.Filer.Cluster.ClusterImage.RequiredActionInfo RequiredActionField;
         /// <summary>
         /// Check name and status are both free text strings.
         /// </summary>

@@ -4,6 +4,14 @@ namespace GaldaLor.Filer.Cluster.ClusterImage {
 
     [XmlRoot("cluster-update-history-info")]
     public partial class ClusterUpdateHistoryInfo : NaSerializable {
+        private int CompletionTimeField;
+        private string ComponentIdField;
+        private string ComponentNameField;
+        private string PackageVersionField;
+        private string PreviousVersionField;
+        private int StartTimeField;
+        private string UpdateStatusField;
+        private string UpdatedVersionField;
 
         /// <summary>
         /// CompletionTime and StartTime are int without a Specified flag, so absence cannot be

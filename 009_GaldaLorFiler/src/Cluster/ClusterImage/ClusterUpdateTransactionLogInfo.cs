@@ -1,5 +1,5 @@
 namespace GaldaLor.Filer.Cluster.ClusterImage {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     
     
     /// <summary>
@@ -8,15 +8,23 @@ namespace GaldaLor.Filer.Cluster.ClusterImage {
     /// &lt;p&gt;
     /// Attributes: non-creatable, non-modifiable
     /// </summary>
-    [System.Xml.Serialization.XmlRootAttribute("cluster-update-transaction-log-info")]
+    [global::System.Xml.Serialization.XmlRootAttribute("cluster-update-transaction-log-info")]
     public partial class ClusterUpdateTransactionLogInfo : GaldaLor.NaSerializable {
+        private string TransactionNameField;
+        private string TransactionPhaseField;
+        private string TransactionStatusField;
+        private string ComponentIdField;
+        private string DetailedTransactionStatusField;
+        private int StartDateTimeField;
+        private global::System.Nullable<decimal> TransactionIdField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool TransactionIdSpecified;
         /// <summary>
         /// Identifier for an update approach. A component orchestrates the steps of the transaction.
         ///
         /// &lt;p&gt;
         /// Attributes: non-creatable, non-modifiable
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("component-id")]
+        [global::System.Xml.Serialization.XmlElementAttribute("component-id")]
         public string ComponentId {
             // Per the summary, each record holds only the latest transaction of one component.
             // Earlier transactions for that component are not kept in this record.
@@ -34,7 +42,7 @@ namespace GaldaLor.Filer.Cluster.ClusterImage {
         /// &lt;p&gt;
         /// Attributes: non-creatable, non-modifiable
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("detailed-transaction-status")]
+        [global::System.Xml.Serialization.XmlElementAttribute("detailed-transaction-status")]
         public string DetailedTransactionStatus {
             // Free text with no listed values. TransactionStatus carries the coded result.
             get {
@@ -53,7 +61,7 @@ namespace GaldaLor.Filer.Cluster.ClusterImage {
         /// &lt;p&gt;
         /// Attributes: non-creatable, non-modifiable
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("start-date-time")]
+        [global::System.Xml.Serialization.XmlElementAttribute("start-date-time")]
         public int StartDateTime {
             // Signed 32-bit seconds, so the largest value, 2147483647, lies about 68 years past
             // the epoch. As a plain int, an absent element reads as 0, which is the epoch itself.
@@ -71,8 +79,8 @@ namespace GaldaLor.Filer.Cluster.ClusterImage {
         /// &lt;p&gt;
         /// Attributes: non-creatable, non-modifiable
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("transaction-id")]
-        public System.Nullable<decimal> TransactionId {
+        [global::System.Xml.Serialization.XmlElementAttribute("transaction-id")]
+        public global::System.Nullable<decimal> TransactionId {
             // Decimal holds any unsigned 64-bit identifier. Assigning the value sets
             // TransactionIdSpecified.
             get {
@@ -98,7 +106,7 @@ namespace GaldaLor.Filer.Cluster.ClusterImage {
         /// &lt;li&gt; "abort" - Abort transaction
         /// &lt;/ul&gt;
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("transaction-name")]
+        [global::System.Xml.Serialization.XmlElementAttribute("transaction-name")]
         public string TransactionName {
             // The TransactionPhase values start with this name. For example, "download" pairs with
             // download_not_started, download_started, download_finished and download_failed.
@@ -135,7 +143,7 @@ namespace GaldaLor.Filer.Cluster.ClusterImage {
         /// &lt;li&gt; "update_started" - The update transaction has started
         /// &lt;/ul&gt;
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("transaction-phase")]
+        [global::System.Xml.Serialization.XmlElementAttribute("transaction-phase")]
         public string TransactionPhase {
             // Read each value as name plus state: "update_started" is the update transaction in
             // its started state. "abort" has no not_started phase, only started, finished and
@@ -173,7 +181,7 @@ namespace GaldaLor.Filer.Cluster.ClusterImage {
         /// &lt;li&gt; "write_failure" - STATUS_WRITE_FAILURE
         /// &lt;/ul&gt;
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("transaction-status")]
+        [global::System.Xml.Serialization.XmlElementAttribute("transaction-status")]
         public string TransactionStatus {
             // Only "success" reports a successful outcome, and "in_progress" reports a running
             // one. The other values name specific errors or states, so compare exact strings.

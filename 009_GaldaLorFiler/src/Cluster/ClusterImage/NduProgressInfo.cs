@@ -1,9 +1,9 @@
 namespace GaldaLor.Filer.Cluster.ClusterImage
 {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     
     
-    [System.Xml.Serialization.XmlRootAttribute("ndu-progress-info")]
+    [global::System.Xml.Serialization.XmlRootAttribute("ndu-progress-info")]
     public partial class NduProgressInfo : global::GaldaLor.NaSerializable
     {
         /// <summary>
@@ -61,7 +61,7 @@ namespace GaldaLor.Filer.Cluster.ClusterImage
 
         private bool TotalNodeCountFieldField;
 
-        [System.Xml.Serialization.XmlElementAttribute("completed-node-count")]
+        [global::System.Xml.Serialization.XmlElementAttribute("completed-node-count")]
         public global::System.Nullable<long> CompletedNodeCount
         {
             get
@@ -77,7 +77,7 @@ namespace GaldaLor.Filer.Cluster.ClusterImage
             }
         }
         
-        [System.Xml.Serialization.XmlIgnoreAttribute()]
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()]
         public bool CompletedNodeCountSpecified
         {
             get
@@ -90,8 +90,8 @@ namespace GaldaLor.Filer.Cluster.ClusterImage
             }
         }
         
-        [System.Xml.Serialization.XmlArrayAttribute("ndu-node-update-list")]
-        [System.Xml.Serialization.XmlArrayItemAttribute("ndu-node-update-info")]
+        [global::System.Xml.Serialization.XmlArrayAttribute("ndu-node-update-list")]
+        [global::System.Xml.Serialization.XmlArrayItemAttribute("ndu-node-update-info")]
         public global::GaldaLor.Filer.Cluster.ClusterImage.NduNodeUpdateInfo[] NduNodeUpdateList
         {
             get
@@ -104,7 +104,7 @@ namespace GaldaLor.Filer.Cluster.ClusterImage
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("node-estimated-duration")]
+        [global::System.Xml.Serialization.XmlElementAttribute("node-estimated-duration")]
         public global::System.Nullable<long> NodeEstimatedDuration
         {
             get
@@ -118,7 +118,7 @@ namespace GaldaLor.Filer.Cluster.ClusterImage
             }
         }
         
-        [System.Xml.Serialization.XmlIgnoreAttribute()]
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()]
         public bool NodeEstimatedDurationSpecified
         {
             get
@@ -131,7 +131,7 @@ namespace GaldaLor.Filer.Cluster.ClusterImage
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("overall-elapsed-duration")]
+        [global::System.Xml.Serialization.XmlElementAttribute("overall-elapsed-duration")]
         public global::System.Nullable<long> OverallElapsedDuration
         {
             get
@@ -145,7 +145,7 @@ namespace GaldaLor.Filer.Cluster.ClusterImage
             }
         }
         
-        [System.Xml.Serialization.XmlIgnoreAttribute()]
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()]
         public bool OverallElapsedDurationSpecified
         {
             get
@@ -158,7 +158,7 @@ namespace GaldaLor.Filer.Cluster.ClusterImage
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("overall-estimated-duration")]
+        [global::System.Xml.Serialization.XmlElementAttribute("overall-estimated-duration")]
         public global::System.Nullable<long> OverallEstimatedDuration
         {
             get
@@ -172,7 +172,7 @@ namespace GaldaLor.Filer.Cluster.ClusterImage
             }
         }
         
-        [System.Xml.Serialization.XmlIgnoreAttribute()]
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()]
         public bool OverallEstimatedDurationSpecified
         {
             get
@@ -185,7 +185,7 @@ namespace GaldaLor.Filer.Cluster.ClusterImage
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("overall-status")]
+        [global::System.Xml.Serialization.XmlElementAttribute("overall-status")]
         public string OverallStatus
         {
             get
@@ -198,7 +198,7 @@ namespace GaldaLor.Filer.Cluster.ClusterImage
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("package-version")]
+        [global::System.Xml.Serialization.XmlElementAttribute("package-version")]
         public string PackageVersion
         {
             get
@@ -211,7 +211,7 @@ namespace GaldaLor.Filer.Cluster.ClusterImage
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("paused-node-count")]
+        [global::System.Xml.Serialization.XmlElementAttribute("paused-node-count")]
         public global::System.Nullable<long> PausedNodeCount
         {
             get
@@ -225,7 +225,7 @@ namespace GaldaLor.Filer.Cluster.ClusterImage
             }
         }
         
-        [System.Xml.Serialization.XmlIgnoreAttribute()]
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()]
         public bool PausedNodeCountSpecified
         {
             get
@@ -238,7 +238,7 @@ namespace GaldaLor.Filer.Cluster.ClusterImage
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("phase-comments")]
+        [global::System.Xml.Serialization.XmlElementAttribute("phase-comments")]
         public global::GaldaLor.Filer.Cluster.ClusterImage.PhaseCommentInfo PhaseComments
         {
             get
@@ -251,7 +251,7 @@ namespace GaldaLor.Filer.Cluster.ClusterImage
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("total-node-count")]
+        [global::System.Xml.Serialization.XmlElementAttribute("total-node-count")]
         public global::System.Nullable<long> TotalNodeCount
         {
             get
@@ -265,7 +265,7 @@ namespace GaldaLor.Filer.Cluster.ClusterImage
             }
         }
         
-        [System.Xml.Serialization.XmlIgnoreAttribute()]
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()]
         public bool TotalNodeCountSpecified
         {
             get

@@ -1,5 +1,5 @@
 namespace GaldaLor.Filer.Cluster.ClusterImage {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     
     
     /// <summary>
@@ -8,15 +8,17 @@ namespace GaldaLor.Filer.Cluster.ClusterImage {
     /// &lt;p&gt;
     /// Attributes: non-creatable, non-modifiable
     /// </summary>
-    [System.Xml.Serialization.XmlRootAttribute("node-update-progress-info")]
+    [global::System.Xml.Serialization.XmlRootAttribute("node-update-progress-info")]
     public partial class NodeUpdateProgressInfo : GaldaLor.NaSerializable {
+        private string NodeNameField;
+        private NodeUpdateTaskInfo[] NodeUpdateTaskInfoListField;
         /// <summary>
         /// Name of the node
         ///
         /// &lt;p&gt;
         /// Attributes: key, non-creatable, non-modifiable
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("node-name")]
+        [global::System.Xml.Serialization.XmlElementAttribute("node-name")]
         public string NodeName {
             // The key of the record. One instance covers one node.
             get {
@@ -33,8 +35,8 @@ namespace GaldaLor.Filer.Cluster.ClusterImage {
         /// &lt;p&gt;
         /// Attributes: key, non-creatable, non-modifiable
         /// </summary>
-        [System.Xml.Serialization.XmlArrayAttribute("node-update-task-info-list")]
-        [System.Xml.Serialization.XmlArrayItemAttribute("node-update-task-info")]
+        [global::System.Xml.Serialization.XmlArrayAttribute("node-update-task-info-list")]
+        [global::System.Xml.Serialization.XmlArrayItemAttribute("node-update-task-info")]
         public NodeUpdateTaskInfo[] NodeUpdateTaskInfoList {
             // Also marked as a key. Null when the reply has no node-update-task-info-list element.
             // Each item maps to node-update-task-info.

@@ -4,6 +4,11 @@ namespace GaldaLor.Filer.Cluster.ClusterImage {
 
     [XmlRoot("node-update-task-info")]
     public partial class NodeUpdateTaskInfo : NaSerializable {
+        private string TaskCommentsField;
+        private int TaskEndTimeField;
+        private string TaskNameField;
+        private int TaskStartTimeField;
+        private string TaskStatusField;
 
         /// <summary>
         /// The string members here are omitted when null.

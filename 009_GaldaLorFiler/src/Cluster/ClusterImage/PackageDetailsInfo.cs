@@ -1,6 +1,6 @@
 namespace GaldaLor.Filer.Cluster.ClusterImage
 {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     
     
     /// <summary>
@@ -9,6 +9,8 @@ namespace GaldaLor.Filer.Cluster.ClusterImage
     [XmlRoot("package-details-info")]
     public partial class PackageDetailsInfo : GaldaLor.NaSerializable
     {
+        private string ComponentNameField;
+        private string ComponentVersionField;
         /// <summary>
         /// Component Name
         /// A component is a unit of ONTAP software version. Possible component names are BMC, Shelf, Disk, BIOS, Service Processor. Please refer to 'storage firmware download' man page for a complete list of valid component names.

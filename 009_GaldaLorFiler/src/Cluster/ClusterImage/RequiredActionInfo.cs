@@ -7,6 +7,9 @@ using GaldaLor;
 namespace GaldaLor.Filer.Cluster.ClusterImage {
 	[XmlRoot("required-action-info")]
 	public partial class RequiredActionInfo : NaSerializable {
+		private string ActionField;
+		private string AdviceField;
+		private string ErrorField;
 		/// <summary>
 		///Action that needs to be taken by the user.
 		///</summary>

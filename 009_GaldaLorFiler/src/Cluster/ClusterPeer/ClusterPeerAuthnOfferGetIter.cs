@@ -1,11 +1,16 @@
 namespace GaldaLor.Filer.Cluster.ClusterPeer
 {
 
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
 
     [XmlRoot( "cluster-peer-authn-offer-get-iter" )]
     public partial class ClusterPeerAuthnOfferGetIter : GaldaLor.NaApi<GaldaLor.Filer.Cluster.ClusterPeer.ClusterPeerAuthnOfferGetIterResult>
     {
+        private GaldaLor.Filer.Cluster.ClusterPeer.ClusterPeerAuthnOffer DesiredAttributesField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+        private long? MaxRecordsField;
+        private GaldaLor.Filer.Cluster.ClusterPeer.ClusterPeerAuthnOffer QueryField;
+        private string TagField;
         /// <summary>
         /// Same ClusterPeerAuthnOffer type as Query.
         /// </summary>

@@ -1,11 +1,14 @@
 namespace GaldaLor.Filer.Cluster.ClusterPeer
 {
 
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
 
     [XmlRoot( "results" )]
     public partial class ClusterPeerAuthnOfferGetIterResult : GaldaLor.ApiResult
     {
+        private GaldaLor.Filer.Cluster.ClusterPeer.ClusterPeerAuthnOffer[] AttributesListField;
+        private string NextTagField;
+        private long? NumRecordsField;
         /// <summary>
         /// Entries map to cluster-peer-authn-offer elements under attributes-list.
         /// </summary>

@@ -1,11 +1,13 @@
 namespace GaldaLor.Filer.Cluster.ClusterPeer
 {
 
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
 
     [XmlRoot( "cluster-peer-authn-offer-modify" )]
     public partial class ClusterPeerAuthnOfferModify : GaldaLor.NaApi<GaldaLor.Filer.Cluster.ClusterPeer.ClusterPeerAuthnOfferModifyResult>
     {
+        private int OfferExpirationField;
+        private string PeerClusterNameField;
         /// <summary>
         /// A plain int whose setter sets no Specified flag, unlike the nullable members.
         /// </summary>

@@ -1,7 +1,7 @@
 namespace GaldaLor.Filer.Cluster.ClusterPeer
 {
 
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
 
     /// <summary>
     /// No members; only the results root of the reply is mapped.

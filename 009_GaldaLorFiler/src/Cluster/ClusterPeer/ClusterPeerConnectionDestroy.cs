@@ -1,6 +1,6 @@
 namespace GaldaLor.Filer.Cluster.ClusterPeer {
     using System;
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
 
     /// <summary>
     /// Destroys an open connection to a remote peer cluster. 
@@ -9,6 +9,10 @@ namespace GaldaLor.Filer.Cluster.ClusterPeer {
     [XmlRoot("cluster-peer-connection-destroy")]
     public partial class ClusterPeerConnectionDestroy : global::GaldaLor.NaApi<ClusterPeerConnectionDestroyResult>
     {
+        private string ConnectionTypeField;
+        private decimal? FileDescriptorField;
+        private string NodeNameField;
+        private string PeerClusterNameField;
 
         /// <summary>
         /// The connection type of the remote peer's connection.
@@ -92,6 +96,12 @@ namespace GaldaLor.Filer.Cluster.ClusterPeer {
     [XmlRoot("cluster-peer-authn-offer")]
     public partial class ClusterPeerAuthnOffer : global::GaldaLor.NaSerializable
     {
+        private string AuthStatusAdminField;
+        private string AuthStatusOperationalField;
+        private int OfferCreationField;
+        private int OfferExpirationField;
+        private string PeerClusterNameField;
+        private string PeerClusterUuidField;
 
         /// <summary>
         /// Axauthn status administratively

@@ -1,5 +1,5 @@
 namespace GaldaLor.Filer.Cluster.ClusterPeer {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     
     
     /// <summary>
@@ -8,8 +8,30 @@ namespace GaldaLor.Filer.Cluster.ClusterPeer {
     /// &lt;p&gt;
     /// Attributes: non-creatable, non-modifiable
     /// </summary>
-    [System.Xml.Serialization.XmlRootAttribute("cluster-peer-connections")]
+    [global::System.Xml.Serialization.XmlRootAttribute("cluster-peer-connections")]
     public partial class ClusterPeerConnections : GaldaLor.NaSerializable {
+        private string AuthStatusOperationalField;
+        private global::System.Nullable<bool> AuthenticatedField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool AuthenticatedSpecified;
+        private string ConnectionTypeField;
+        private global::System.Nullable<decimal> FileDescriptorField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool FileDescriptorSpecified;
+        private long IdleTimeField;
+        private string NodeNameField;
+        private string PeerClusterNameField;
+        private string PeerClusterUuidField;
+        private string AddressField;
+        private global::System.Nullable<long> PortField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool PortSpecified;
+        private global::System.Nullable<long> RpcProcedureField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool RpcProcedureSpecified;
+        private global::System.Nullable<long> RpcProgramField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool RpcProgramSpecified;
+        private global::System.Nullable<long> RpcVersionField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool RpcVersionSpecified;
+        private global::System.Nullable<decimal> UniquifierField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool UniquifierSpecified;
+        private string AuthStatusAdminField;
         /// <summary>
         /// Peer address of this connection. If the associated
         /// cluster_name has an authentication attribute set, this one is used to try to reach the peer.
@@ -17,7 +39,7 @@ namespace GaldaLor.Filer.Cluster.ClusterPeer {
         /// &lt;p&gt;
         /// Attributes: non-creatable, non-modifiable
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("address")]
+        [global::System.Xml.Serialization.XmlElementAttribute("address")]
         public string Address {
             // One instance describes one connection. Several connections can share a peer cluster
             // and are told apart by node, file descriptor and uniquifier.
@@ -54,7 +76,7 @@ namespace GaldaLor.Filer.Cluster.ClusterPeer {
         /// &lt;li&gt; "unreachable" - The remote cluster is not reachable to check for authentication status.
         /// &lt;/ul&gt;
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("auth-status-admin")]
+        [global::System.Xml.Serialization.XmlElementAttribute("auth-status-admin")]
         public string AuthStatusAdmin {
             get {
                 // The administrative status has no "not_attempted" or "inprogress" value, unlike
@@ -94,7 +116,7 @@ namespace GaldaLor.Filer.Cluster.ClusterPeer {
         /// &lt;li&gt; "unreachable" - The remote cluster is not reachable to check for authentication status.
         /// &lt;/ul&gt;
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("auth-status-operational")]
+        [global::System.Xml.Serialization.XmlElementAttribute("auth-status-operational")]
         public string AuthStatusOperational {
             get {
                 // Read this alongside AuthStatusAdmin. "not_attempted" and "inprogress" appear
@@ -113,8 +135,8 @@ namespace GaldaLor.Filer.Cluster.ClusterPeer {
         /// &lt;p&gt;
         /// Attributes: non-creatable, non-modifiable
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("authenticated")]
-        public System.Nullable<bool> Authenticated {
+        [global::System.Xml.Serialization.XmlElementAttribute("authenticated")]
+        public global::System.Nullable<bool> Authenticated {
             get {
                 // Null after deserialization means the reply had no authenticated element, which
                 // is different from false. Deserialization assigns through this setter, so
@@ -144,7 +166,7 @@ namespace GaldaLor.Filer.Cluster.ClusterPeer {
         /// &lt;li&gt; "beltway_management" - Beltway Management Connection
         /// &lt;/ul&gt;
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("connection-type")]
+        [global::System.Xml.Serialization.XmlElementAttribute("connection-type")]
         public string ConnectionType {
             get {
                 // Compare against the listed names exactly. Null means the reply had no
@@ -162,8 +184,8 @@ namespace GaldaLor.Filer.Cluster.ClusterPeer {
         /// &lt;p&gt;
         /// Attributes: non-creatable, non-modifiable
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("file-descriptor")]
-        public System.Nullable<decimal> FileDescriptor {
+        [global::System.Xml.Serialization.XmlElementAttribute("file-descriptor")]
+        public global::System.Nullable<decimal> FileDescriptor {
             get {
                 // Unique only within one node, so key connections by NodeName plus FileDescriptor,
                 // or use Uniquifier instead. Decimal holds any unsigned 64-bit value, up to
@@ -182,7 +204,7 @@ namespace GaldaLor.Filer.Cluster.ClusterPeer {
         /// &lt;p&gt;
         /// Attributes: non-creatable, non-modifiable
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("idle-time")]
+        [global::System.Xml.Serialization.XmlElementAttribute("idle-time")]
         public long IdleTime {
             get {
                 // A plain long in milliseconds, so 90000 means 90 seconds idle. An absent element
@@ -200,7 +222,7 @@ namespace GaldaLor.Filer.Cluster.ClusterPeer {
         /// &lt;p&gt;
         /// Attributes: non-creatable, non-modifiable
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("node-name")]
+        [global::System.Xml.Serialization.XmlElementAttribute("node-name")]
         public string NodeName {
             get {
                 // This names the local node hosting the connection. PeerClusterName and
@@ -218,7 +240,7 @@ namespace GaldaLor.Filer.Cluster.ClusterPeer {
         /// &lt;p&gt;
         /// Attributes: non-creatable, non-modifiable
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("peer-cluster-name")]
+        [global::System.Xml.Serialization.XmlElementAttribute("peer-cluster-name")]
         public string PeerClusterName {
             get {
                 return this.PeerClusterNameField;
@@ -234,7 +256,7 @@ namespace GaldaLor.Filer.Cluster.ClusterPeer {
         /// &lt;p&gt;
         /// Attributes: non-creatable, non-modifiable
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("peer-cluster-uuid")]
+        [global::System.Xml.Serialization.XmlElementAttribute("peer-cluster-uuid")]
         public string PeerClusterUuid {
             get {
                 return this.PeerClusterUuidField;
@@ -250,8 +272,8 @@ namespace GaldaLor.Filer.Cluster.ClusterPeer {
         /// &lt;p&gt;
         /// Attributes: non-creatable, non-modifiable
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("port")]
-        public System.Nullable<long> Port {
+        [global::System.Xml.Serialization.XmlElementAttribute("port")]
+        public global::System.Nullable<long> Port {
             get {
                 // Held as a long, which covers the whole port range from 0 to 65535. Assigning
                 // sets PortSpecified.
@@ -266,8 +288,8 @@ namespace GaldaLor.Filer.Cluster.ClusterPeer {
         /// <summary>
         /// RPC Procedure for which the authentication status is returned
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("rpc-procedure")]
-        public System.Nullable<long> RpcProcedure {
+        [global::System.Xml.Serialization.XmlElementAttribute("rpc-procedure")]
+        public global::System.Nullable<long> RpcProcedure {
             get {
                 // RpcProgram, RpcVersion and RpcProcedure together name the RPC call whose
                 // authentication status is reported, so read all three rather than one alone.
@@ -282,8 +304,8 @@ namespace GaldaLor.Filer.Cluster.ClusterPeer {
         /// <summary>
         /// RPC Program for which the authentication status is returned
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("rpc-program")]
-        public System.Nullable<long> RpcProgram {
+        [global::System.Xml.Serialization.XmlElementAttribute("rpc-program")]
+        public global::System.Nullable<long> RpcProgram {
             get {
                 return this.RpcProgramField;
             }
@@ -296,8 +318,8 @@ namespace GaldaLor.Filer.Cluster.ClusterPeer {
         /// <summary>
         /// RPC version for which the authentication status is returned
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("rpc-version")]
-        public System.Nullable<long> RpcVersion {
+        [global::System.Xml.Serialization.XmlElementAttribute("rpc-version")]
+        public global::System.Nullable<long> RpcVersion {
             get {
                 return this.RpcVersionField;
             }
@@ -313,8 +335,8 @@ namespace GaldaLor.Filer.Cluster.ClusterPeer {
         /// &lt;p&gt;
         /// Attributes: non-creatable, non-modifiable
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("uniquifier")]
-        public System.Nullable<decimal> Uniquifier {
+        [global::System.Xml.Serialization.XmlElementAttribute("uniquifier")]
+        public global::System.Nullable<decimal> Uniquifier {
             get {
                 // Unlike FileDescriptor, this is unique per connection rather than per node, so on
                 // its own it tells two connections apart. Decimal keeps unsigned 64-bit values

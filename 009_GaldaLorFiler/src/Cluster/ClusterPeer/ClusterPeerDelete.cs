@@ -1,7 +1,7 @@
 namespace GaldaLor.Filer.Cluster.ClusterPeer {
 using System;
-using System.Xml;
-using System.Xml.Serialization;
+using global::System.Xml;
+using global::System.Xml.Serialization;
 
 
 /// <summary>
@@ -13,6 +13,7 @@ using System.Xml.Serialization;
 [XmlRoot("cluster-peer-delete") ]
 ///ONTAPI version 1.0
 public partial class ClusterPeerDelete : NaApi<ClusterPeerDeleteResult>  {
+	private string ClusterNameField;
 
 
 

@@ -1,11 +1,26 @@
 namespace GaldaLor.Filer.Cluster.ClusterPeer {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
 
     /// <summary>
     /// Defines attributes returned by cluster-peer-health-show
     /// </summary>
     [XmlRoot("cluster-peer-health-info")]
     public partial class ClusterPeerHealthInfo : NaSerializable {
+        private bool? IsClusterHealthyField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsClusterHealthySpecified;
+        private bool? IsDestinationNodeAvailableField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsDestinationNodeAvailableSpecified;
+        private bool? IsNodeHealthyField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsNodeHealthySpecified;
+        private int LastUpdatedField;
+        private string OriginatingNodeField;
+        private bool? BypassCacheField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool BypassCacheSpecified;
+        private string DataPingField;
+        private string DestinationClusterField;
+        private string DestinationClusterUuidField;
+        private string DestinationNodeField;
+        private string IcmpPingField;
         /// <summary>
         /// Bypass cache to get an updated status of all
         /// connections. Bypassing the cache will return up to date

@@ -12,6 +12,10 @@ namespace GaldaLor.Filer.Cluster.ClusterPeer {
 	///</summary>
 	[XmlRoot("cluster-peer-health-info-get")]
 	public partial class ClusterPeerHealthInfoGet : NaApi<ClusterPeerHealthInfoGetResult> {
+		private global::GaldaLor.Filer.Cluster.ClusterPeer.ClusterPeerHealthInfo DesiredAttributesField;
+		private string DestinationClusterField;
+		private string DestinationNodeField;
+		private string OriginatingNodeField;
 		/// <summary>
 		///The fields to return.
 		///</summary>
@@ -68,6 +72,7 @@ namespace GaldaLor.Filer.Cluster.ClusterPeer {
 	///</summary>
 	[XmlRoot("results")]
 	public partial class ClusterPeerHealthInfoGetResult : ApiResult {
+		private global::GaldaLor.Filer.Cluster.ClusterPeer.ClusterPeerHealthInfo AttributesField;
 		/// <summary>
 		///
 		///Returns the following information about the

@@ -1,7 +1,7 @@
 namespace GaldaLor.Filer.Cluster.ClusterPeer {
 using System;
-using System.Xml;
-using System.Xml.Serialization;
+using global::System.Xml;
+using global::System.Xml.Serialization;
 
 
 /// <summary>
@@ -17,6 +17,11 @@ using System.Xml.Serialization;
 [XmlRoot("cluster-peer-health-info-get-iter") ]
 ///ONTAPI version 1.0
 public partial class ClusterPeerHealthInfoGetIter : NaApi<ClusterPeerHealthInfoGetIterResult>  {
+	private long? MaxRecordsField;
+	[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+	private ClusterPeerHealthInfo QueryField;
+	private string TagField;
+	private ClusterPeerHealthInfo DesiredAttributesField;
 
 
 
@@ -98,6 +103,9 @@ public partial class ClusterPeerHealthInfoGetIter : NaApi<ClusterPeerHealthInfoG
 ///
 [XmlRoot("results")]
 public partial class ClusterPeerHealthInfoGetIterResult : ApiResult{
+	private string NextTagField;
+	private long? NumRecordsField;
+	private ClusterPeerHealthInfo[] AttributesListField;
 
 
 

@@ -12,6 +12,28 @@ namespace GaldaLor.Filer.Cluster.ClusterPeer
     [XmlRoot("cluster-peer-info")]
     public partial class ClusterPeerInfo : NaSerializable
     {
+        private string IpspaceNameField;
+        private bool? IsClusterHealthyField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsClusterHealthySpecified;
+        private int LastUpdatedField;
+        private string[] PeerAddressesField;
+        private string RemoteClusterNameField;
+        private string[] RemoteClusterNodesField;
+        private int? RpcConnectTimeoutField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool RpcConnectTimeoutSpecified;
+        private string SerialNumberField;
+        private int? TimeoutField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool TimeoutSpecified;
+        private string[] UnreachableLocalNodesField;
+        private int? UpdatePingTimeoutField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool UpdatePingTimeoutSpecified;
+        private string[] ActiveAddressesField;
+        private string AddressFamilyField;
+        private string AuthStatusAdminField;
+        private string AuthStatusOperationalField;
+        private string AvailabilityField;
+        private string ClusterNameField;
+        private string ClusterUuidField;
         /// <summary>
         /// A list of local IP address(es) used to establish connections to the remote cluster.
         /// </summary>

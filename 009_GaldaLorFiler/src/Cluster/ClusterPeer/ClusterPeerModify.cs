@@ -2,13 +2,25 @@ using System.Xml;
 using System.Xml.Serialization;
 
 namespace GaldaLor.Filer.Cluster.ClusterPeer {
-	[System.Xml.Serialization.XmlRootAttribute("cluster-peer-modify")]
+	[global::System.Xml.Serialization.XmlRootAttribute("cluster-peer-modify")]
 public partial class ClusterPeerModify : GaldaLor.NaApi<ClusterPeerModifyResult> {
+        private long? TimeoutField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool TimeoutSpecified;
+        private long? UpdatePingTimeoutField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool UpdatePingTimeoutSpecified;
+        private string AuthStatusAdminField;
+        private string ClusterNameField;
+        private string IpspaceNameField;
+        private int OfferExpirationField;
+        private string PassphraseField;
+        private string[] PeerAddressesField;
+        private long? RpcConnectTimeoutField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool RpcConnectTimeoutSpecified;
         /// <summary>
         /// Request to change a peer relation. Null strings such as AuthStatusAdmin, ClusterName or
         /// IpspaceName are left out of the XML.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("auth-status-admin")]
+        [global::System.Xml.Serialization.XmlElementAttribute("auth-status-admin")]
         public string AuthStatusAdmin {
             get {
                 return this.AuthStatusAdminField;
@@ -18,7 +30,7 @@ public partial class ClusterPeerModify : GaldaLor.NaApi<ClusterPeerModifyResult>
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("cluster-name")]
+        [global::System.Xml.Serialization.XmlElementAttribute("cluster-name")]
         public string ClusterName {
             get {
                 return this.ClusterNameField;
@@ -28,7 +40,7 @@ public partial class ClusterPeerModify : GaldaLor.NaApi<ClusterPeerModifyResult>
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("ipspace-name")]
+        [global::System.Xml.Serialization.XmlElementAttribute("ipspace-name")]
         public string IpspaceName {
             get {
                 return this.IpspaceNameField;
@@ -41,7 +53,7 @@ public partial class ClusterPeerModify : GaldaLor.NaApi<ClusterPeerModifyResult>
         /// <summary>
         /// A plain int, so with no assignment it still holds 0.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("offer-expiration")]
+        [global::System.Xml.Serialization.XmlElementAttribute("offer-expiration")]
         public int OfferExpiration {
             get {
                 return this.OfferExpirationField;
@@ -55,7 +67,7 @@ public partial class ClusterPeerModify : GaldaLor.NaApi<ClusterPeerModifyResult>
         /// Sent as ordinary element text, like every other string here. Null leaves the element
         /// out.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("passphrase")]
+        [global::System.Xml.Serialization.XmlElementAttribute("passphrase")]
         public string Passphrase {
             get {
                 return this.PassphraseField;
@@ -69,8 +81,8 @@ public partial class ClusterPeerModify : GaldaLor.NaApi<ClusterPeerModifyResult>
         /// A peer-addresses wrapper with one remote-inet-address item per entry. Null omits the
         /// wrapper; an empty array writes it with no items.
         /// </summary>
-        [System.Xml.Serialization.XmlArrayAttribute("peer-addresses")]
-        [System.Xml.Serialization.XmlArrayItemAttribute("remote-inet-address")]
+        [global::System.Xml.Serialization.XmlArrayAttribute("peer-addresses")]
+        [global::System.Xml.Serialization.XmlArrayItemAttribute("remote-inet-address")]
         public string[] PeerAddresses {
             get {
                 return this.PeerAddressesField;
@@ -80,7 +92,7 @@ public partial class ClusterPeerModify : GaldaLor.NaApi<ClusterPeerModifyResult>
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("rpc-connect-timeout")]
+        [global::System.Xml.Serialization.XmlElementAttribute("rpc-connect-timeout")]
         public long? RpcConnectTimeout {
             get {
                 return this.RpcConnectTimeoutField;
@@ -93,7 +105,7 @@ public partial class ClusterPeerModify : GaldaLor.NaApi<ClusterPeerModifyResult>
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("timeout")]
+        [global::System.Xml.Serialization.XmlElementAttribute("timeout")]
         public long? Timeout {
             get {
                 return this.TimeoutField;
@@ -104,7 +116,7 @@ public partial class ClusterPeerModify : GaldaLor.NaApi<ClusterPeerModifyResult>
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("update-ping-timeout")]
+        [global::System.Xml.Serialization.XmlElementAttribute("update-ping-timeout")]
         public long? UpdatePingTimeout {
             get {
                 return this.UpdatePingTimeoutField;
@@ -122,7 +134,7 @@ public partial class ClusterPeerModify : GaldaLor.NaApi<ClusterPeerModifyResult>
 		#endregion
 	}
 
-	[System.Xml.Serialization.XmlRootAttribute("results")]
+	[global::System.Xml.Serialization.XmlRootAttribute("results")]
 	public partial class ClusterPeerModifyResult : GaldaLor.ApiResult {
 		#region XML serializer specific members
 		/// <summary>

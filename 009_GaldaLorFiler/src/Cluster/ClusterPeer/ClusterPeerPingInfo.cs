@@ -11,6 +11,23 @@ namespace GaldaLor.Filer.Cluster.ClusterPeer
     [XmlRoot("cluster-peer-ping-info")]
     public partial class ClusterPeerPingInfo : NaSerializable
     {
+        private string PingStatusField;
+        private decimal? RoundTripField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool RoundTripSpecified;
+        private long? TimeToLiveField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool TimeToLiveSpecified;
+        private long? TimeoutField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool TimeoutSpecified;
+        private string TypeField;
+        private int? CountField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool CountSpecified;
+        private long? CurrentCountField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool CurrentCountSpecified;
+        private string DestinationAddressField;
+        private string DestinationClusterField;
+        private string DestinationClusterUuidField;
+        private string DestinationNodeField;
+        private string OriginatingNodeField;
         /// <summary>
         /// Returns the requested packet count value.
         /// </summary>

@@ -1,13 +1,18 @@
 using System.Xml.Serialization;
 
 namespace GaldaLor.Filer.Cluster.ClusterPeer {
-	[System.Xml.Serialization.XmlRootAttribute("cluster-peer-ping-iter")]
+	[global::System.Xml.Serialization.XmlRootAttribute("cluster-peer-ping-iter")]
 public partial class ClusterPeerPingIter : GaldaLor.NaApi<ClusterPeerPingIterResult> {
+        private ClusterPeerPingInfo DesiredAttributesField;
+        private long? MaxRecordsField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+        private ClusterPeerPingInfo QueryField;
+        private string TagField;
         /// <summary>
         /// Uses ClusterPeerPingInfo, as Query and the result rows do, so template, filter and row
         /// share one shape.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("desired-attributes")]
+        [global::System.Xml.Serialization.XmlElementAttribute("desired-attributes")]
         public ClusterPeerPingInfo DesiredAttributes {
             get {
                 return this.DesiredAttributesField;
@@ -17,7 +22,7 @@ public partial class ClusterPeerPingIter : GaldaLor.NaApi<ClusterPeerPingIterRes
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("max-records")]
+        [global::System.Xml.Serialization.XmlElementAttribute("max-records")]
         public long? MaxRecords {
             get {
                 return this.MaxRecordsField;
@@ -30,7 +35,7 @@ public partial class ClusterPeerPingIter : GaldaLor.NaApi<ClusterPeerPingIterRes
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("query")]
+        [global::System.Xml.Serialization.XmlElementAttribute("query")]
         public ClusterPeerPingInfo Query {
             get {
                 return this.QueryField;
@@ -43,7 +48,7 @@ public partial class ClusterPeerPingIter : GaldaLor.NaApi<ClusterPeerPingIterRes
         /// <summary>
         /// Same string form as the result's NextTag. Null leaves the tag element out.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("tag")]
+        [global::System.Xml.Serialization.XmlElementAttribute("tag")]
         public string Tag {
             get {
                 return this.TagField;
@@ -60,14 +65,17 @@ public partial class ClusterPeerPingIter : GaldaLor.NaApi<ClusterPeerPingIterRes
 		#endregion
 	}
 
-	[System.Xml.Serialization.XmlRootAttribute("results")]
+	[global::System.Xml.Serialization.XmlRootAttribute("results")]
 	public partial class ClusterPeerPingIterResult : GaldaLor.ApiResult {
+        private ClusterPeerPingInfo[] AttributesListField;
+        private string NextTagField;
+        private long? NumRecordsField;
         /// <summary>
         /// One cluster-peer-ping-info per row inside attributes-list. A reply without that element
         /// leaves the array null, not empty.
         /// </summary>
-        [System.Xml.Serialization.XmlArrayAttribute("attributes-list")]
-        [System.Xml.Serialization.XmlArrayItemAttribute("cluster-peer-ping-info")]
+        [global::System.Xml.Serialization.XmlArrayAttribute("attributes-list")]
+        [global::System.Xml.Serialization.XmlArrayItemAttribute("cluster-peer-ping-info")]
         public ClusterPeerPingInfo[] AttributesList {
             get {
                 return this.AttributesListField;
@@ -77,7 +85,7 @@ public partial class ClusterPeerPingIter : GaldaLor.NaApi<ClusterPeerPingIterRes
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("next-tag")]
+        [global::System.Xml.Serialization.XmlElementAttribute("next-tag")]
         public string NextTag {
             get {
                 return this.NextTagField;
@@ -90,7 +98,7 @@ public partial class ClusterPeerPingIter : GaldaLor.NaApi<ClusterPeerPingIterRes
         /// <summary>
         /// Read as sent. Nothing here checks it against the length of AttributesList.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("num-records")]
+        [global::System.Xml.Serialization.XmlElementAttribute("num-records")]
         public long? NumRecords {
             get {
                 return this.NumRecordsField;

@@ -7,6 +7,8 @@ namespace GaldaLor.Filer.Cluster.ClusterPeer
     [global::System.Xml.Serialization.XmlRootAttribute("cluster-peer-policy")]
     public partial class ClusterPeerPolicy : GaldaLor.NaSerializable
     {
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsUnauthenticatedAccessPermittedSpecified;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool PassphraseMinimumLengthSpecified;
 
         /// <summary>
         /// The applied policy is the AND of this default and the relation policy. For example, a

@@ -4,17 +4,20 @@ using System.Xml.Serialization;
 namespace GaldaLor.Filer.Cluster.ClusterPeer
 {
     // cluster-peer-get-iter
-    [System.Xml.Serialization.XmlRootAttribute("results")]
+    [global::System.Xml.Serialization.XmlRootAttribute("results")]
     public partial class ClusterPeerGetIterResult : global::GaldaLor.ApiResult
             {
+        private ClusterPeerInfo[] AttributesListField;
+        private string NextTagField;
+        private Nullable<long> NumRecordsField;
     
         /// <summary>
         /// Written as an attributes-list wrapper with one cluster-peer-info child per entry. On
         /// read this stays null when the wrapper is missing and becomes an empty array when the
         /// wrapper is empty, so callers have to handle both cases.
         /// </summary>
-        [System.Xml.Serialization.XmlArrayAttribute("attributes-list")]
-        [System.Xml.Serialization.XmlArrayItemAttribute("cluster-peer-info")]
+        [global::System.Xml.Serialization.XmlArrayAttribute("attributes-list")]
+        [global::System.Xml.Serialization.XmlArrayItemAttribute("cluster-peer-info")]
         public ClusterPeerInfo[] AttributesList {
             get {
                 return this.AttributesListField;
@@ -24,7 +27,7 @@ namespace GaldaLor.Filer.Cluster.ClusterPeer
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("next-tag")]
+        [global::System.Xml.Serialization.XmlElementAttribute("next-tag")]
         public string NextTag {
             get {
                 return this.NextTagField;
@@ -38,7 +41,7 @@ namespace GaldaLor.Filer.Cluster.ClusterPeer
         /// Left null when num-records is missing from the reply, so null means "not reported" and
         /// is not the same as a reported zero.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("num-records")]
+        [global::System.Xml.Serialization.XmlElementAttribute("num-records")]
         public Nullable<long> NumRecords {
             get {
                 return this.NumRecordsField;
@@ -50,13 +53,26 @@ namespace GaldaLor.Filer.Cluster.ClusterPeer
     }
 
     // cluster-peer-create
-    [System.Xml.Serialization.XmlRootAttribute("cluster-peer-create")]
+    [global::System.Xml.Serialization.XmlRootAttribute("cluster-peer-create")]
     public partial class ClusterPeerCreate : global::GaldaLor.NaApi<ClusterPeerCreateResult> {
+        private string PassphraseField;
+        private string PasswordField;
+        private string[] PeerAddressesField;
+        private Nullable<int> RpcConnectTimeoutField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool RpcConnectTimeoutSpecified;
+        private Nullable<int> TimeoutField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool TimeoutSpecified;
+        private Nullable<int> UpdatePingTimeoutField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool UpdatePingTimeoutSpecified;
+        private string UserNameField;
+        private string AddressFamilyField;
+        private string IpspaceNameField;
+        private int OfferExpirationField;
         /// <summary>
         /// Any reference-typed member left null here is left out of the cluster-peer-create
         /// message. The value types are written whenever their own rules allow.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("address-family")]
+        [global::System.Xml.Serialization.XmlElementAttribute("address-family")]
         public string AddressFamily {
             get {
                 return this.AddressFamilyField;
@@ -66,7 +82,7 @@ namespace GaldaLor.Filer.Cluster.ClusterPeer
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("ipspace-name")]
+        [global::System.Xml.Serialization.XmlElementAttribute("ipspace-name")]
         public string IpspaceName {
             get {
                 return this.IpspaceNameField;
@@ -80,7 +96,7 @@ namespace GaldaLor.Filer.Cluster.ClusterPeer
         /// A plain int, so it is always written. If it is never assigned, it goes out as 0 rather
         /// than being left out.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("offer-expiration")]
+        [global::System.Xml.Serialization.XmlElementAttribute("offer-expiration")]
         public int OfferExpiration {
             get {
                 return this.OfferExpirationField;
@@ -94,7 +110,7 @@ namespace GaldaLor.Filer.Cluster.ClusterPeer
         /// Written as element text exactly as assigned, with no encoding beyond normal XML
         /// escaping. Null leaves the element out.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("passphrase")]
+        [global::System.Xml.Serialization.XmlElementAttribute("passphrase")]
         public string Passphrase {
             get {
                 return this.PassphraseField;
@@ -104,7 +120,7 @@ namespace GaldaLor.Filer.Cluster.ClusterPeer
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("password")]
+        [global::System.Xml.Serialization.XmlElementAttribute("password")]
         public string Password {
             get {
                 return this.PasswordField;
@@ -118,8 +134,8 @@ namespace GaldaLor.Filer.Cluster.ClusterPeer
         /// Written as a peer-addresses wrapper with one remote-inet-address child per string. A
         /// null array leaves out the wrapper; an empty array still writes an empty wrapper element.
         /// </summary>
-        [System.Xml.Serialization.XmlArrayAttribute("peer-addresses")]
-        [System.Xml.Serialization.XmlArrayItemAttribute("remote-inet-address")]
+        [global::System.Xml.Serialization.XmlArrayAttribute("peer-addresses")]
+        [global::System.Xml.Serialization.XmlArrayItemAttribute("remote-inet-address")]
         public string[] PeerAddresses {
             get {
                 return this.PeerAddressesField;
@@ -129,7 +145,7 @@ namespace GaldaLor.Filer.Cluster.ClusterPeer
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("rpc-connect-timeout")]
+        [global::System.Xml.Serialization.XmlElementAttribute("rpc-connect-timeout")]
         public Nullable<int> RpcConnectTimeout {
             get {
                 return this.RpcConnectTimeoutField;
@@ -142,7 +158,7 @@ namespace GaldaLor.Filer.Cluster.ClusterPeer
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("timeout")]
+        [global::System.Xml.Serialization.XmlElementAttribute("timeout")]
         public Nullable<int> Timeout {
             get {
                 return this.TimeoutField;
@@ -154,7 +170,7 @@ namespace GaldaLor.Filer.Cluster.ClusterPeer
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("update-ping-timeout")]
+        [global::System.Xml.Serialization.XmlElementAttribute("update-ping-timeout")]
         public Nullable<int> UpdatePingTimeout {
             get {
                 return this.UpdatePingTimeoutField;
@@ -165,7 +181,7 @@ namespace GaldaLor.Filer.Cluster.ClusterPeer
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("user-name")]
+        [global::System.Xml.Serialization.XmlElementAttribute("user-name")]
         public string UserName {
             get {
                 return this.UserNameField;
@@ -181,19 +197,24 @@ namespace GaldaLor.Filer.Cluster.ClusterPeer
     /// decides how a reply is read. This one adds no members to the base result, and the serializer
     /// skips child elements it does not know.
     /// </summary>
-    [System.Xml.Serialization.XmlRootAttribute("results")]
+    [global::System.Xml.Serialization.XmlRootAttribute("results")]
     public class ClusterPeerCreateResult : global::GaldaLor.ApiResult
     {
     }
 
     // cluster-peer-connections-get-iter
-    [System.Xml.Serialization.XmlRootAttribute("cluster-peer-connections-get-iter")]
+    [global::System.Xml.Serialization.XmlRootAttribute("cluster-peer-connections-get-iter")]
     public partial class ClusterPeerConnectionsGetIter : global::GaldaLor.NaApi<ClusterPeerConnectionsGetIterResult> {
+        private ClusterPeerConnections DesiredAttributesField;
+        private Nullable<long> MaxRecordsField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+        private ClusterPeerConnections QueryField;
+        private string TagField;
         /// <summary>
         /// The item type's own root name is not used for a member; it is written as
         /// desired-attributes. Query below uses the same type under the name query.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("desired-attributes")]
+        [global::System.Xml.Serialization.XmlElementAttribute("desired-attributes")]
         public ClusterPeerConnections DesiredAttributes {
             get {
                 return this.DesiredAttributesField;
@@ -203,7 +224,7 @@ namespace GaldaLor.Filer.Cluster.ClusterPeer
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("max-records")]
+        [global::System.Xml.Serialization.XmlElementAttribute("max-records")]
         public Nullable<long> MaxRecords {
             get {
                 return this.MaxRecordsField;
@@ -216,7 +237,7 @@ namespace GaldaLor.Filer.Cluster.ClusterPeer
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("query")]
+        [global::System.Xml.Serialization.XmlElementAttribute("query")]
         public ClusterPeerConnections Query {
             get {
                 return this.QueryField;
@@ -230,7 +251,7 @@ namespace GaldaLor.Filer.Cluster.ClusterPeer
         /// Null leaves the element out. The name matches next-tag on
         /// ClusterPeerConnectionsGetIterResult.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("tag")]
+        [global::System.Xml.Serialization.XmlElementAttribute("tag")]
         public string Tag {
             get {
                 return this.TagField;
@@ -241,15 +262,18 @@ namespace GaldaLor.Filer.Cluster.ClusterPeer
         }
     }
 
-    [System.Xml.Serialization.XmlRootAttribute("results")]
+    [global::System.Xml.Serialization.XmlRootAttribute("results")]
     public partial class ClusterPeerConnectionsGetIterResult : global::GaldaLor.ApiResult
     {
+        private ClusterPeerConnections[] AttributesListField;
+        private string NextTagField;
+        private Nullable<long> NumRecordsField;
         /// <summary>
         /// One cluster-peer-connections child per entry. The same type also serves as the query and
         /// desired-attributes template of the request.
         /// </summary>
-        [System.Xml.Serialization.XmlArrayAttribute("attributes-list")]
-        [System.Xml.Serialization.XmlArrayItemAttribute("cluster-peer-connections")]
+        [global::System.Xml.Serialization.XmlArrayAttribute("attributes-list")]
+        [global::System.Xml.Serialization.XmlArrayItemAttribute("cluster-peer-connections")]
         public ClusterPeerConnections[] AttributesList {
             get {
                 return this.AttributesListField;
@@ -259,7 +283,7 @@ namespace GaldaLor.Filer.Cluster.ClusterPeer
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("next-tag")]
+        [global::System.Xml.Serialization.XmlElementAttribute("next-tag")]
         public string NextTag {
             get {
                 return this.NextTagField;
@@ -269,7 +293,7 @@ namespace GaldaLor.Filer.Cluster.ClusterPeer
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("num-records")]
+        [global::System.Xml.Serialization.XmlElementAttribute("num-records")]
         public Nullable<long> NumRecords {
             get {
                 return this.NumRecordsField;
@@ -281,9 +305,14 @@ namespace GaldaLor.Filer.Cluster.ClusterPeer
     }
 
     // cluster-peer-connections-get
-    [System.Xml.Serialization.XmlRootAttribute("cluster-peer-connections-get")]
+    [global::System.Xml.Serialization.XmlRootAttribute("cluster-peer-connections-get")]
     public partial class ClusterPeerConnectionsGet : global::GaldaLor.NaApi<ClusterPeerConnectionsGetResult> {
-        [System.Xml.Serialization.XmlElementAttribute("connection-type")]
+        private string ConnectionTypeField;
+        private ClusterPeerConnections DesiredAttributesField;
+        private Nullable<decimal> FileDescriptorField;
+        private string NodeNameField;
+        private string PeerClusterNameField;
+        [global::System.Xml.Serialization.XmlElementAttribute("connection-type")]
         public string ConnectionType {
             get {
                 return this.ConnectionTypeField;
@@ -293,7 +322,7 @@ namespace GaldaLor.Filer.Cluster.ClusterPeer
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("desired-attributes")]
+        [global::System.Xml.Serialization.XmlElementAttribute("desired-attributes")]
         public ClusterPeerConnections DesiredAttributes {
             get {
                 return this.DesiredAttributesField;
@@ -307,7 +336,7 @@ namespace GaldaLor.Filer.Cluster.ClusterPeer
         /// A nullable decimal with no Specified flag. Null alone decides whether the element is
         /// written.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("file-descriptor")]
+        [global::System.Xml.Serialization.XmlElementAttribute("file-descriptor")]
         public Nullable<decimal> FileDescriptor {
             get {
                 return this.FileDescriptorField;
@@ -317,7 +346,7 @@ namespace GaldaLor.Filer.Cluster.ClusterPeer
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("node-name")]
+        [global::System.Xml.Serialization.XmlElementAttribute("node-name")]
         public string NodeName {
             get {
                 return this.NodeNameField;
@@ -327,7 +356,7 @@ namespace GaldaLor.Filer.Cluster.ClusterPeer
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("peer-cluster-name")]
+        [global::System.Xml.Serialization.XmlElementAttribute("peer-cluster-name")]
         public string PeerClusterName {
             get {
                 return this.PeerClusterNameField;
@@ -338,14 +367,15 @@ namespace GaldaLor.Filer.Cluster.ClusterPeer
         }
     }
 
-    [System.Xml.Serialization.XmlRootAttribute("results")]
+    [global::System.Xml.Serialization.XmlRootAttribute("results")]
     public partial class ClusterPeerConnectionsGetResult : global::GaldaLor.ApiResult
     {
+        private ClusterPeerConnections AttributesField;
         /// <summary>
         /// A single record rather than a list. It is null when the attributes element is missing
         /// from the reply.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("attributes")]
+        [global::System.Xml.Serialization.XmlElementAttribute("attributes")]
         public ClusterPeerConnections Attributes {
             get {
                 return this.AttributesField;

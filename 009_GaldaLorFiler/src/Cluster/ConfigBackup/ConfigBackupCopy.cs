@@ -1,11 +1,14 @@
 namespace GaldaLor.Filer.Cluster.ConfigBackup {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
 
     /// <summary>
     /// Copies backup files from one node to another.
     /// </summary>
     [XmlRoot("config-backup-copy")]
     public partial class ConfigBackupCopy : NaApi<ConfigBackupCopyResult> {
+        private string BackupNameField;
+        private string FromNodeField;
+        private string ToNodeField;
         /// <summary>
         /// Specifies the name of the config backup file to copy.  If
         /// the backup is on the remote server this parameter should
@@ -60,6 +63,12 @@ namespace GaldaLor.Filer.Cluster.ConfigBackup {
 
     [XmlRoot("results")]
     public partial class ConfigBackupCopyResult : ApiResult {
+        private decimal? ResultJobidField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ResultJobidSpecified;
+        private string ResultStatusField;
+        private long? ResultErrorCodeField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ResultErrorCodeSpecified;
+        private string ResultErrorMessageField;
         /// <summary>
         /// Specifies the reason for failure.
         /// </summary>

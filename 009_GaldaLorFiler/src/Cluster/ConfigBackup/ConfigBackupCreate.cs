@@ -18,6 +18,10 @@ namespace GaldaLor.Filer.Cluster.ConfigBackup
     [XmlRoot(ElementName = "results")]
     public partial class ConfigBackupCreateResult : ApiResult
     {
+        private long? ResultErrorCodeField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ResultErrorCodeSpecified;
+        private decimal? ResultJobidField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ResultJobidSpecified;
         /// <summary>
         /// When result-error-code is present, XmlSerializer calls this setter and
         /// ResultErrorCodeSpecified becomes true.

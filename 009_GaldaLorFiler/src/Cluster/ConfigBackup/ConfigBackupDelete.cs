@@ -2,13 +2,15 @@ using System.Xml;
 using System.Xml.Serialization;
 
 namespace GaldaLor.Filer.Cluster.ConfigBackup {
-	[System.Xml.Serialization.XmlRootAttribute("config-backup-delete")]
+	[global::System.Xml.Serialization.XmlRootAttribute("config-backup-delete")]
 public partial class ConfigBackupDelete : GaldaLor.NaApi<ConfigBackupDeleteResult> {
+        private string BackupNameField;
+        private string NodeField;
         /// <summary>
         /// The only inputs of this request. BackupName and Node are sent as given, and a null value
         /// leaves its element out.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("backup-name")]
+        [global::System.Xml.Serialization.XmlElementAttribute("backup-name")]
         public string BackupName {
             get {
                 return this.BackupNameField;
@@ -18,7 +20,7 @@ public partial class ConfigBackupDelete : GaldaLor.NaApi<ConfigBackupDeleteResul
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("node")]
+        [global::System.Xml.Serialization.XmlElementAttribute("node")]
         public string Node {
             get {
                 return this.NodeField;
@@ -35,7 +37,7 @@ public partial class ConfigBackupDelete : GaldaLor.NaApi<ConfigBackupDeleteResul
 		#endregion
 	}
 
-	[System.Xml.Serialization.XmlRootAttribute("results")]
+	[global::System.Xml.Serialization.XmlRootAttribute("results")]
 	public partial class ConfigBackupDeleteResult : GaldaLor.ApiResult {
 		#region XML serializer specific members
 		/// <summary>

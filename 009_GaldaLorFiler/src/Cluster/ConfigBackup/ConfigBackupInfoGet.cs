@@ -10,6 +10,9 @@ namespace GaldaLor.Filer.Cluster.ConfigBackup
     /// </summary>
     [XmlRoot("config-backup-info-get")]
     public partial class ConfigBackupInfoGet : NaApi<ConfigBackupInfoGetResult> {
+        private string BackupNameField;
+        private ConfigBackupInfoType DesiredAttributesField;
+        private string NodeField;
         /// <summary>
         /// The configuration backup file name.
         /// </summary>
@@ -45,6 +48,7 @@ namespace GaldaLor.Filer.Cluster.ConfigBackup
     [XmlRoot("results")]
     public partial class ConfigBackupInfoGetResult : ApiResult
     {
+        private ConfigBackupInfoType AttributesField;
         /// <summary>
         /// Information about the configuration backup.
         /// </summary>

@@ -1,7 +1,7 @@
 namespace GaldaLor.Filer.Cluster.ConfigBackup {
 using System;
-using System.Xml;
-using System.Xml.Serialization;
+using global::System.Xml;
+using global::System.Xml.Serialization;
 
 
 /// <summary>
@@ -13,6 +13,11 @@ using System.Xml.Serialization;
 [XmlRoot("config-backup-info-get-iter") ]
 ///ONTAPI version 1.16
 public partial class ConfigBackupInfoGetIter : NaApi<ConfigBackupInfoGetIterResult>  {
+	private long? MaxRecordsField;
+	[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+	private ConfigBackupInfoType QueryField;
+	private string TagField;
+	private ConfigBackupInfoType DesiredAttributesField;
 
 
 
@@ -122,6 +127,9 @@ public partial class ConfigBackupInfoGetIter : NaApi<ConfigBackupInfoGetIterResu
 ///
 [XmlRoot("results")]
 public partial class ConfigBackupInfoGetIterResult : ApiResult{
+	private string NextTagField;
+	private long? NumRecordsField;
+	private ConfigBackupInfoType[] AttributesListField;
 
 
 

@@ -7,6 +7,20 @@ using GaldaLor;
 namespace GaldaLor.Filer.Cluster.ConfigBackup {
 	[XmlRoot("config-backup-info-type")]
 	public partial class ConfigBackupInfoType : NaSerializable {
+		private string[] NodesInBackupField;
+		private string ScheduleField;
+		private string VersionField;
+		private Nullable<int> BackupCreationTimeField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool BackupCreationTimeSpecified;
+		private string BackupNameField;
+		private Nullable<decimal> BackupSizeField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool BackupSizeSpecified;
+		private string BackupTypeField;
+		private string ClusterNameField;
+		private string ClusterUuidField;
+		private Nullable<bool> IsAutoField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsAutoSpecified;
+		private string NodeField;
 		/// <summary>
 		///Time when the backup file was created.
 		///</summary>

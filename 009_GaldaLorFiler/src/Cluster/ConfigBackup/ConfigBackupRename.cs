@@ -1,5 +1,5 @@
 namespace GaldaLor.Filer.Cluster.ConfigBackup {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
 
     /// <summary>
     /// Renames an existing configuration backup file on the specified cluster node.
@@ -8,6 +8,9 @@ namespace GaldaLor.Filer.Cluster.ConfigBackup {
     [XmlRoot("config-backup-rename")]
     public partial class ConfigBackupRename : global::GaldaLor.NaApi<ConfigBackupRenameResult>
     {
+        private string BackupNameField;
+        private string NewBackupNameField;
+        private string NodeField;
 
         /// <summary>
         /// The name of the configuration backup file that needs to be renamed.

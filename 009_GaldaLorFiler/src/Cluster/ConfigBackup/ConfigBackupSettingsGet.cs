@@ -1,7 +1,7 @@
 namespace GaldaLor.Filer.Cluster.ConfigBackup {
 using System;
-using System.Xml;
-using System.Xml.Serialization;
+using global::System.Xml;
+using global::System.Xml.Serialization;
 
 
 /// <summary>
@@ -13,6 +13,7 @@ using System.Xml.Serialization;
 [XmlRoot("config-backup-settings-get") ]
 ///ONTAPI version 1.16
 public partial class ConfigBackupSettingsGet : NaApi<ConfigBackupSettingsGetResult>  {
+	private ConfigBackupSettingsType DesiredAttributesField;
 
 
 
@@ -63,6 +64,7 @@ public partial class ConfigBackupSettingsGet : NaApi<ConfigBackupSettingsGetResu
 ///
 [XmlRoot("results")]
 public partial class ConfigBackupSettingsGetResult : ApiResult{
+	private ConfigBackupSettingsType AttributesField;
 
 
 

@@ -11,6 +11,14 @@ namespace GaldaLor.Filer.Cluster.ConfigBackup {
     [XmlRoot("config-backup-settings-modify")]
     public partial class ConfigBackupSettingsModify : NaApi<ConfigBackupSettingsModifyResult>
     {
+        private string UsernameForDestinationUrlField;
+        private global::System.Nullable<int> BackupCount1Field;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool BackupCount1Specified;
+        private global::System.Nullable<int> BackupCount2Field;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool BackupCount2Specified;
+        private global::System.Nullable<int> BackupCount3Field;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool BackupCount3Specified;
+        private string DestinationUrlField;
 
         #region Properties
         /// <summary>
@@ -21,7 +29,7 @@ namespace GaldaLor.Filer.Cluster.ConfigBackup {
         /// </para>
         /// </summary>
         [XmlElement("backup-count1")]
-        public System.Nullable<int> BackupCount1
+        public global::System.Nullable<int> BackupCount1
         {
             // The setter passes any int through, so 0 or 4 is sent as given even though the stated
             // range is 1 to 3. Assigning also raises BackupCount1Specified.
@@ -41,7 +49,7 @@ namespace GaldaLor.Filer.Cluster.ConfigBackup {
         /// </para>
         /// </summary>
         [XmlElement("backup-count2")]
-        public System.Nullable<int> BackupCount2
+        public global::System.Nullable<int> BackupCount2
         {
             // Same range and flag behavior as BackupCount1, but for the off business hours
             // schedule.
@@ -61,7 +69,7 @@ namespace GaldaLor.Filer.Cluster.ConfigBackup {
         /// </para>
         /// </summary>
         [XmlElement("backup-count3")]
-        public System.Nullable<int> BackupCount3
+        public global::System.Nullable<int> BackupCount3
         {
             // Same range and flag behavior again, for the odd periodic schedule.
             get { return BackupCount3Field; }

@@ -10,6 +10,17 @@ namespace GaldaLor.Filer.Cluster.ConfigBackup
     [XmlRoot("config-backup-settings-type")]
     public partial class ConfigBackupSettingsType : NaSerializable
     {
+        private int? BackupCount1Field;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool BackupCount1Specified;
+        private int? BackupCount2Field;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool BackupCount2Specified;
+        private int? BackupCount3Field;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool BackupCount3Specified;
+        private string DestinationUrlField;
+        private string JobSchedule1Field;
+        private string JobSchedule2Field;
+        private string JobSchedule3Field;
+        private string UsernameForDestinationUrlField;
         /// <summary>
         /// Number of old configuration backup files to keep at the destination URL. When setting a backup count, a corresponding backup job schedule must be set.
         /// </summary>

@@ -1,7 +1,7 @@
 namespace GaldaLor.Filer.Cluster.ConfigBackup {
 using System;
-using System.Xml;
-using System.Xml.Serialization;
+using global::System.Xml;
+using global::System.Xml.Serialization;
 
 
 /// <summary>
@@ -14,6 +14,9 @@ using System.Xml.Serialization;
 [XmlRoot("config-backup-upload") ]
 ///ONTAPI version 1.16
 public partial class ConfigBackupUpload : NaApi<ConfigBackupUploadResult>  {
+	private string BackupNameField;
+	private string DestinationUrlField;
+	private string NodeField;
 
 
 

@@ -4,6 +4,7 @@ using GaldaLor;
 namespace GaldaLor.Filer.Cluster.ConfigBackup {
 	[XmlRoot("config-backup-settings-password-set")]
 	public partial class ConfigBackupSettingsPasswordSet : NaApi<ConfigBackupSettingsPasswordSetResult> {
+		private string PasswordForDestinationUrlField;
 
 		/// <summary>
 		/// XmlSerializer writes this as the element's plain text, and null leaves the element out.

@@ -1,9 +1,9 @@
 namespace GaldaLor.Filer.Cluster.Coredump
 {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     
     
-    [System.Xml.Serialization.XmlRootAttribute("coredump-trigger")]
+    [global::System.Xml.Serialization.XmlRootAttribute("coredump-trigger")]
     public partial class CoredumpTrigger : global::GaldaLor.NaApi<global::GaldaLor.Filer.Cluster.Coredump.CoredumpTriggerResult>
     {
         /// <summary>
@@ -12,7 +12,7 @@ namespace GaldaLor.Filer.Cluster.Coredump
         /// </summary>
         private string NodeField;
 
-        [System.Xml.Serialization.XmlElementAttribute("node")]
+        [global::System.Xml.Serialization.XmlElementAttribute("node")]
         public string Node
         {
             get
@@ -26,7 +26,7 @@ namespace GaldaLor.Filer.Cluster.Coredump
         }
     }
     
-    [System.Xml.Serialization.XmlRootAttribute("results")]
+    [global::System.Xml.Serialization.XmlRootAttribute("results")]
     public partial class CoredumpTriggerResult : global::GaldaLor.ApiResult
     {
     }

@@ -5,6 +5,8 @@ namespace GaldaLor.Filer.Cluster.Dashboard
     [XmlRoot(ElementName = "dashboard-alarm-get-iter")]
     public partial class DashboardAlarmGetIter : NaApi<DashboardAlarmGetIterResult>
     {
+        private long? MaxRecordsField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
         [XmlElement(ElementName = "desired-attributes")]
         public DashboardAlarmInfo DesiredAttributes { get; set; }
 

@@ -14,6 +14,7 @@ namespace GaldaLor.Filer.Cluster.Dashboard {
     [XmlRoot("results")]
     public partial class DashboardAlarmGetTotalRecordsResult : ApiResult
     {
+        private global::System.Nullable<decimal> CountField;
 
         #region Properties
         /// <summary>
@@ -22,7 +23,7 @@ namespace GaldaLor.Filer.Cluster.Dashboard {
         /// </para>
         /// </summary>
         [XmlElement("count")]
-        public System.Nullable<decimal> Count
+        public global::System.Nullable<decimal> Count
         {
             // The request class adds no properties of its own. The count comes back as a nullable
             // decimal, not an integer type.

@@ -1,7 +1,7 @@
 namespace GaldaLor.Filer.Cluster.Dashboard {
 using System;
-using System.Xml;
-using System.Xml.Serialization;
+using global::System.Xml;
+using global::System.Xml.Serialization;
 
 
 /// <summary>
@@ -13,6 +13,11 @@ using System.Xml.Serialization;
 [XmlRoot("dashboard-alarm-threshold-get-iter") ]
 ///ONTAPI version 1.0
 public partial class DashboardAlarmThresholdGetIter : NaApi<DashboardAlarmThresholdGetIterResult>  {
+	private long? MaxRecordsField;
+	[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+	private DashboardAlarmThresholdInfo QueryField;
+	private string TagField;
+	private DashboardAlarmThresholdInfo DesiredAttributesField;
 
 
 
@@ -105,6 +110,9 @@ public partial class DashboardAlarmThresholdGetIter : NaApi<DashboardAlarmThresh
 ///   Please check and correct the query given in the command, alternatively retry the command after sometime. If the problem persists contact customer support for further assistance.
 [XmlRoot("results")]
 public partial class DashboardAlarmThresholdGetIterResult : ApiResult{
+	private string NextTagField;
+	private long? NumRecordsField;
+	private DashboardAlarmThresholdInfo[] AttributesListField;
 
 
 

@@ -17,6 +17,7 @@ namespace GaldaLor.Filer.Cluster.Dashboard {
 	///</summary>
 	[XmlRoot("results")]
 	public partial class DashboardAlarmThresholdGetTotalRecordsResult : ApiResult {
+		private Nullable<decimal> CountField;
 		/// <summary>
 		/// Count stays null when the reply has no count element, so check HasValue before reading
 		/// Value.

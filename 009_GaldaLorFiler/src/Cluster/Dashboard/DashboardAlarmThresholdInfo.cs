@@ -1,9 +1,9 @@
 namespace GaldaLor.Filer.Cluster.Dashboard
 {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     
     
-    [System.Xml.Serialization.XmlRootAttribute("dashboard-alarm-threshold-info")]
+    [global::System.Xml.Serialization.XmlRootAttribute("dashboard-alarm-threshold-info")]
     public partial class DashboardAlarmThresholdInfo : global::GaldaLor.NaSerializable
     {
         /// <summary>
@@ -30,7 +30,7 @@ namespace GaldaLor.Filer.Cluster.Dashboard
 
         private string WarningThresholdField;
 
-        [System.Xml.Serialization.XmlElementAttribute("critical-threshold")]
+        [global::System.Xml.Serialization.XmlElementAttribute("critical-threshold")]
         public string CriticalThreshold
         {
             get
@@ -43,7 +43,7 @@ namespace GaldaLor.Filer.Cluster.Dashboard
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("dashboard-metric-type")]
+        [global::System.Xml.Serialization.XmlElementAttribute("dashboard-metric-type")]
         public string DashboardMetricType
         {
             get
@@ -56,7 +56,7 @@ namespace GaldaLor.Filer.Cluster.Dashboard
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("is-user-notification-enabled")]
+        [global::System.Xml.Serialization.XmlElementAttribute("is-user-notification-enabled")]
         public global::System.Nullable<bool> IsUserNotificationEnabled
         {
             get
@@ -72,7 +72,7 @@ namespace GaldaLor.Filer.Cluster.Dashboard
             }
         }
         
-        [System.Xml.Serialization.XmlIgnoreAttribute()]
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()]
         public bool IsUserNotificationEnabledSpecified
         {
             get
@@ -85,7 +85,7 @@ namespace GaldaLor.Filer.Cluster.Dashboard
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("polling-interval")]
+        [global::System.Xml.Serialization.XmlElementAttribute("polling-interval")]
         public global::System.Nullable<int> PollingInterval
         {
             get
@@ -99,7 +99,7 @@ namespace GaldaLor.Filer.Cluster.Dashboard
             }
         }
         
-        [System.Xml.Serialization.XmlIgnoreAttribute()]
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()]
         public bool PollingIntervalSpecified
         {
             get
@@ -112,7 +112,7 @@ namespace GaldaLor.Filer.Cluster.Dashboard
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("threshold-units")]
+        [global::System.Xml.Serialization.XmlElementAttribute("threshold-units")]
         public string ThresholdUnits
         {
             get
@@ -125,7 +125,7 @@ namespace GaldaLor.Filer.Cluster.Dashboard
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("warning-threshold")]
+        [global::System.Xml.Serialization.XmlElementAttribute("warning-threshold")]
         public string WarningThreshold
         {
             get

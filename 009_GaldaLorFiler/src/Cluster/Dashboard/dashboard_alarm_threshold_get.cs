@@ -1,14 +1,16 @@
 using System.Xml.Serialization;
 
 namespace GaldaLor.Filer.Cluster.Dashboard {
-	[System.Xml.Serialization.XmlRootAttribute("dashboard-alarm-threshold-get")]
+	[global::System.Xml.Serialization.XmlRootAttribute("dashboard-alarm-threshold-get")]
 	public partial class DashboardAlarmThresholdGet : GaldaLor.NaApi<DashboardAlarmThresholdGetResult>
 	{
+		private string DashboardMetricTypeField;
+		private DashboardAlarmThresholdInfo DesiredAttributesField;
 		
 		/// <summary>
 		/// Null omits dashboard-metric-type. The string is not checked here.
 		/// </summary>
-		[System.Xml.Serialization.XmlElementAttribute("dashboard-metric-type")]
+		[global::System.Xml.Serialization.XmlElementAttribute("dashboard-metric-type")]
 		public string DashboardMetricType {
 			get {
 				return this.DashboardMetricTypeField;
@@ -22,7 +24,7 @@ namespace GaldaLor.Filer.Cluster.Dashboard {
 		/// Same DashboardAlarmThresholdInfo type as the result's Attributes, used here as the
 		/// template of fields wanted.
 		/// </summary>
-		[System.Xml.Serialization.XmlElementAttribute("desired-attributes")]
+		[global::System.Xml.Serialization.XmlElementAttribute("desired-attributes")]
 		public DashboardAlarmThresholdInfo DesiredAttributes {
 			get {
 				return this.DesiredAttributesField;
@@ -39,14 +41,15 @@ namespace GaldaLor.Filer.Cluster.Dashboard {
 		#endregion
 	}
 	
-	[System.Xml.Serialization.XmlRootAttribute("results")]
+	[global::System.Xml.Serialization.XmlRootAttribute("results")]
 	public partial class DashboardAlarmThresholdGetResult : GaldaLor.ApiResult {
+        private DashboardAlarmThresholdInfo AttributesField;
         /// <summary>
         /// A single record, not a list, and null when the reply has no attributes element. Every
         /// result type uses the root name results, so the NaApi type argument, not the XML, decides
         /// which type a reply is read into.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("attributes")]
+        [global::System.Xml.Serialization.XmlElementAttribute("attributes")]
         public DashboardAlarmThresholdInfo Attributes {
             get {
                 return this.AttributesField;

@@ -2,13 +2,21 @@ using System.Xml;
 using System.Xml.Serialization;
 
 namespace GaldaLor.Filer.Cluster.Dashboard {
-	[System.Xml.Serialization.XmlRootAttribute("dashboard-alarm-threshold-modify")]
+	[global::System.Xml.Serialization.XmlRootAttribute("dashboard-alarm-threshold-modify")]
 	public partial class DashboardAlarmThresholdModify : GaldaLor.NaApi<DashboardAlarmThresholdModifyResult> {
+		private string CriticalThresholdField;
+		private string DashboardMetricTypeField;
+		private bool? IsUserNotificationEnabledField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsUserNotificationEnabledSpecified;
+		private int? PollingIntervalField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool PollingIntervalSpecified;
+		private string ThresholdUnitsField;
+		private string WarningThresholdField;
 		/// <summary>
 		/// Thresholds are strings, so no numeric parsing happens here and nothing checks warning
 		/// against critical. The unit travels separately in ThresholdUnits.
 		/// </summary>
-		[System.Xml.Serialization.XmlElementAttribute("critical-threshold")]
+		[global::System.Xml.Serialization.XmlElementAttribute("critical-threshold")]
 		public string CriticalThreshold {
 			get {
 				return this.CriticalThresholdField;
@@ -21,7 +29,7 @@ namespace GaldaLor.Filer.Cluster.Dashboard {
 		/// <summary>
 		/// Null omits the element. The metric name is not checked here.
 		/// </summary>
-		[System.Xml.Serialization.XmlElementAttribute("dashboard-metric-type")]
+		[global::System.Xml.Serialization.XmlElementAttribute("dashboard-metric-type")]
 		public string DashboardMetricType {
 			get {
 				return this.DashboardMetricTypeField;
@@ -31,7 +39,7 @@ namespace GaldaLor.Filer.Cluster.Dashboard {
 			}
 		}
 		
-		[System.Xml.Serialization.XmlElementAttribute("is-user-notification-enabled")]
+		[global::System.Xml.Serialization.XmlElementAttribute("is-user-notification-enabled")]
 		public bool? IsUserNotificationEnabled {
 			get {
 				return this.IsUserNotificationEnabledField;
@@ -44,7 +52,7 @@ namespace GaldaLor.Filer.Cluster.Dashboard {
 			}
 		}
 		
-		[System.Xml.Serialization.XmlElementAttribute("polling-interval")]
+		[global::System.Xml.Serialization.XmlElementAttribute("polling-interval")]
 		public int? PollingInterval {
 			get {
 				return this.PollingIntervalField;
@@ -55,7 +63,7 @@ namespace GaldaLor.Filer.Cluster.Dashboard {
 			}
 		}
 		
-		[System.Xml.Serialization.XmlElementAttribute("threshold-units")]
+		[global::System.Xml.Serialization.XmlElementAttribute("threshold-units")]
 		public string ThresholdUnits {
 			get {
 				return this.ThresholdUnitsField;
@@ -65,7 +73,7 @@ namespace GaldaLor.Filer.Cluster.Dashboard {
 			}
 		}
 		
-		[System.Xml.Serialization.XmlElementAttribute("warning-threshold")]
+		[global::System.Xml.Serialization.XmlElementAttribute("warning-threshold")]
 		public string WarningThreshold {
 			get {
 				return this.WarningThresholdField;
@@ -82,7 +90,7 @@ namespace GaldaLor.Filer.Cluster.Dashboard {
 		#endregion
 	}
 	
-	[System.Xml.Serialization.XmlRootAttribute("results")]
+	[global::System.Xml.Serialization.XmlRootAttribute("results")]
 	public partial class DashboardAlarmThresholdModifyResult : GaldaLor.ApiResult {
 		#region XML serializer specific members
 		/// <summary>

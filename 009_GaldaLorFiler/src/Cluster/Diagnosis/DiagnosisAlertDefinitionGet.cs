@@ -1,11 +1,15 @@
 namespace GaldaLor.Filer.Cluster.Diagnosis
 {
 
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
 
     [XmlRoot( "diagnosis-alert-definition-get" )]
     public partial class DiagnosisAlertDefinitionGet : GaldaLor.NaApi<GaldaLor.Filer.Cluster.Diagnosis.DiagnosisAlertDefinitionGetResult>
     {
+        private string AlertIdField;
+        private GaldaLor.Filer.Cluster.Diagnosis.DiagnosisAlertDefinitionInfo DesiredAttributesField;
+        private string MonitorField;
+        private string NodeField;
         /// <summary>
         /// String keys are sent only when non-null.
         /// </summary>

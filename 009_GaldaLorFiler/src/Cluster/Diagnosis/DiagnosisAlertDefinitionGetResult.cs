@@ -1,11 +1,12 @@
 namespace GaldaLor.Filer.Cluster.Diagnosis
 {
 
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
 
     [XmlRoot( "results" )]
     public partial class DiagnosisAlertDefinitionGetResult : GaldaLor.ApiResult
     {
+        private GaldaLor.Filer.Cluster.Diagnosis.DiagnosisAlertDefinitionInfo AttributesField;
         /// <summary>
         /// A single record, not a list as the GetIter results hold.
         /// </summary>

@@ -1,16 +1,36 @@
 using System.Xml.Serialization;
 
 namespace GaldaLor.Filer.Cluster.Diagnosis {
-    [System.Xml.Serialization.XmlRootAttribute("diagnosis-alert-info")]
+    [global::System.Xml.Serialization.XmlRootAttribute("diagnosis-alert-info")]
     public partial class DiagnosisAlertInfo : GaldaLor.NaSerializable
     {
+        private int IndicationTimeField;
+        private string MonitorField;
+        private string NodeField;
+        private string PerceivedSeverityField;
+        private string PolicyField;
+        private string PossibleEffectField;
+        private bool? AcknowledgeField;
+        private string ProbableCauseField;
+        private string ProbableCauseDescriptionField;
+        private string SubsystemField;
+        private bool? SuppressField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool SuppressSpecified;
+        private string SuppressorField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool AcknowledgeSpecified;
+        private string AcknowledgerField;
+        private string[] AdditionalInfoField;
+        private string AlertIdField;
+        private string AlertingResourceField;
+        private string AlertingResourceNameField;
+        private string CorrectiveActionsField;
         
         /// <summary>
         /// One health alert. The same type is a reply row and, in the alert iterator request, both
         /// the query filter and the desired-attributes template. In those request roles null
         /// strings are left out, so only members that are set reach the XML.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("acknowledge")]
+        [global::System.Xml.Serialization.XmlElementAttribute("acknowledge")]
         public bool? Acknowledge {
             get {
                 return this.AcknowledgeField;
@@ -27,7 +47,7 @@ namespace GaldaLor.Filer.Cluster.Diagnosis {
         /// Acknowledger and Suppressor are plain strings. Nothing here links them to the
         /// Acknowledge and Suppress flags.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("acknowledger")]
+        [global::System.Xml.Serialization.XmlElementAttribute("acknowledger")]
         public string Acknowledger {
             get {
                 return this.AcknowledgerField;
@@ -41,8 +61,8 @@ namespace GaldaLor.Filer.Cluster.Diagnosis {
         /// additional-info wraps one string element per entry. A null array omits the wrapper, and
         /// an empty one writes it bare.
         /// </summary>
-        [System.Xml.Serialization.XmlArrayAttribute("additional-info")]
-        [System.Xml.Serialization.XmlArrayItemAttribute("string")]
+        [global::System.Xml.Serialization.XmlArrayAttribute("additional-info")]
+        [global::System.Xml.Serialization.XmlArrayItemAttribute("string")]
         public string[] AdditionalInfo {
             get {
                 return this.AdditionalInfoField;
@@ -52,7 +72,7 @@ namespace GaldaLor.Filer.Cluster.Diagnosis {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("alert-id")]
+        [global::System.Xml.Serialization.XmlElementAttribute("alert-id")]
         public string AlertId {
             get {
                 return this.AlertIdField;
@@ -62,7 +82,7 @@ namespace GaldaLor.Filer.Cluster.Diagnosis {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("alerting-resource")]
+        [global::System.Xml.Serialization.XmlElementAttribute("alerting-resource")]
         public string AlertingResource {
             get {
                 return this.AlertingResourceField;
@@ -72,7 +92,7 @@ namespace GaldaLor.Filer.Cluster.Diagnosis {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("alerting-resource-name")]
+        [global::System.Xml.Serialization.XmlElementAttribute("alerting-resource-name")]
         public string AlertingResourceName {
             get {
                 return this.AlertingResourceNameField;
@@ -82,7 +102,7 @@ namespace GaldaLor.Filer.Cluster.Diagnosis {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("corrective-actions")]
+        [global::System.Xml.Serialization.XmlElementAttribute("corrective-actions")]
         public string CorrectiveActions {
             get {
                 return this.CorrectiveActionsField;
@@ -96,7 +116,7 @@ namespace GaldaLor.Filer.Cluster.Diagnosis {
         /// A plain int, not nullable. An absent indication-time and a zero both read as 0, and an
         /// instance that was never set still holds 0.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("indication-time")]
+        [global::System.Xml.Serialization.XmlElementAttribute("indication-time")]
         public int IndicationTime {
             get {
                 return this.IndicationTimeField;
@@ -106,7 +126,7 @@ namespace GaldaLor.Filer.Cluster.Diagnosis {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("monitor")]
+        [global::System.Xml.Serialization.XmlElementAttribute("monitor")]
         public string Monitor {
             get {
                 return this.MonitorField;
@@ -116,7 +136,7 @@ namespace GaldaLor.Filer.Cluster.Diagnosis {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("node")]
+        [global::System.Xml.Serialization.XmlElementAttribute("node")]
         public string Node {
             get {
                 return this.NodeField;
@@ -129,7 +149,7 @@ namespace GaldaLor.Filer.Cluster.Diagnosis {
         /// <summary>
         /// Free text. No fixed set of severities is checked here.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("perceived-severity")]
+        [global::System.Xml.Serialization.XmlElementAttribute("perceived-severity")]
         public string PerceivedSeverity {
             get {
                 return this.PerceivedSeverityField;
@@ -139,7 +159,7 @@ namespace GaldaLor.Filer.Cluster.Diagnosis {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("policy")]
+        [global::System.Xml.Serialization.XmlElementAttribute("policy")]
         public string Policy {
             get {
                 return this.PolicyField;
@@ -149,7 +169,7 @@ namespace GaldaLor.Filer.Cluster.Diagnosis {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("possible-effect")]
+        [global::System.Xml.Serialization.XmlElementAttribute("possible-effect")]
         public string PossibleEffect {
             get {
                 return this.PossibleEffectField;
@@ -159,7 +179,7 @@ namespace GaldaLor.Filer.Cluster.Diagnosis {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("probable-cause")]
+        [global::System.Xml.Serialization.XmlElementAttribute("probable-cause")]
         public string ProbableCause {
             get {
                 return this.ProbableCauseField;
@@ -169,7 +189,7 @@ namespace GaldaLor.Filer.Cluster.Diagnosis {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("probable-cause-description")]
+        [global::System.Xml.Serialization.XmlElementAttribute("probable-cause-description")]
         public string ProbableCauseDescription {
             get {
                 return this.ProbableCauseDescriptionField;
@@ -179,7 +199,7 @@ namespace GaldaLor.Filer.Cluster.Diagnosis {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("subsystem")]
+        [global::System.Xml.Serialization.XmlElementAttribute("subsystem")]
         public string Subsystem {
             get {
                 return this.SubsystemField;
@@ -189,7 +209,7 @@ namespace GaldaLor.Filer.Cluster.Diagnosis {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("suppress")]
+        [global::System.Xml.Serialization.XmlElementAttribute("suppress")]
         public bool? Suppress {
             get {
                 return this.SuppressField;
@@ -200,7 +220,7 @@ namespace GaldaLor.Filer.Cluster.Diagnosis {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("suppressor")]
+        [global::System.Xml.Serialization.XmlElementAttribute("suppressor")]
         public string Suppressor {
             get {
                 return this.SuppressorField;

@@ -1,6 +1,6 @@
 namespace GaldaLor.Filer.Cluster.Diagnosis {
     using System;
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
 
     /// <summary>
     /// This API acknowledges an alert, suppresses an alert, or both. When an alert is acknowledged or suppressed, these actions are recorded along with the user-specified &lt;acknowledger&gt; and &lt;suppressor&gt; names.
@@ -9,6 +9,16 @@ namespace GaldaLor.Filer.Cluster.Diagnosis {
     [XmlRoot("diagnosis-alert-modify")]
     public partial class DiagnosisAlertModify : global::GaldaLor.NaApi<DiagnosisAlertModifyResult>
     {
+        private bool? AcknowledgeField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool AcknowledgeSpecified;
+        private string AcknowledgerField;
+        private string AlertIdField;
+        private string AlertingResourceField;
+        private string MonitorField;
+        private string NodeField;
+        private bool? SuppressField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool SuppressSpecified;
+        private string SuppressorField;
 
         /// <summary>
         /// Type: boolean. Specifies whether to acknowledge an alert.

@@ -9,6 +9,17 @@ namespace GaldaLor.Filer.Cluster.Diagnosis {
     [XmlRoot("diagnosis-config-info")]
     public partial class DiagnosisConfigInfo : NaSerializable
     {
+        private string PolVersionField;
+        private string[] ResourcesField;
+        private string SubPolVersionsField;
+        private string[] SubsystemField;
+        private string AggregatorField;
+        private string ContextField;
+        private string HealthField;
+        private string InitStateField;
+        private string MonVersionField;
+        private string MonitorField;
+        private string NodeField;
 
         #region Properties
         /// <summary>
@@ -159,6 +170,11 @@ namespace GaldaLor.Filer.Cluster.Diagnosis {
     [XmlRoot("diagnosis-config-get-iter")]
     public partial class DiagnosisConfigGetIter : NaApi<DiagnosisConfigGetIterResult>
     {
+        private DiagnosisConfigInfo DesiredAttributesField;
+        private global::System.Nullable<long> MaxRecordsField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+        private DiagnosisConfigInfo QueryField;
+        private string TagField;
 
         #region Properties
         /// <summary>
@@ -183,7 +199,7 @@ namespace GaldaLor.Filer.Cluster.Diagnosis {
         /// </para>
         /// </summary>
         [XmlElement("max-records")]
-        public System.Nullable<long> MaxRecords
+        public global::System.Nullable<long> MaxRecords
         {
             get { return MaxRecordsField; }
             set
@@ -227,6 +243,9 @@ namespace GaldaLor.Filer.Cluster.Diagnosis {
     [XmlRoot("results")]
     public partial class DiagnosisConfigGetIterResult : ApiResult
     {
+        private DiagnosisConfigInfo[] AttributesListField;
+        private string NextTagField;
+        private global::System.Nullable<long> NumRecordsField;
 
         #region Properties
         /// <summary>
@@ -262,7 +281,7 @@ namespace GaldaLor.Filer.Cluster.Diagnosis {
         /// </para>
         /// </summary>
         [XmlElement("num-records")]
-        public System.Nullable<long> NumRecords
+        public global::System.Nullable<long> NumRecords
         {
             // Counts the records in this page only.
             get { return NumRecordsField; }
@@ -275,6 +294,11 @@ namespace GaldaLor.Filer.Cluster.Diagnosis {
     [XmlRoot("diagnosis-alert-definition-get-iter")]
     public partial class DiagnosisAlertDefinitionGetIter : NaApi<DiagnosisAlertDefinitionGetIterResult>
     {
+        private DiagnosisAlertDefinitionInfo DesiredAttributesField;
+        private global::System.Nullable<long> MaxRecordsField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+        private DiagnosisAlertDefinitionInfo QueryField;
+        private string TagField;
 
         #region Properties
         /// <summary>
@@ -298,7 +322,7 @@ namespace GaldaLor.Filer.Cluster.Diagnosis {
         /// </para>
         /// </summary>
         [XmlElement("max-records")]
-        public System.Nullable<long> MaxRecords
+        public global::System.Nullable<long> MaxRecords
         {
             get { return MaxRecordsField; }
             set
@@ -342,6 +366,9 @@ namespace GaldaLor.Filer.Cluster.Diagnosis {
     [XmlRoot("results")]
     public partial class DiagnosisAlertDefinitionGetIterResult : ApiResult
     {
+        private DiagnosisAlertDefinitionInfo[] AttributesListField;
+        private string NextTagField;
+        private global::System.Nullable<long> NumRecordsField;
 
         #region Properties
         /// <summary>
@@ -377,7 +404,7 @@ namespace GaldaLor.Filer.Cluster.Diagnosis {
         /// </para>
         /// </summary>
         [XmlElement("num-records")]
-        public System.Nullable<long> NumRecords
+        public global::System.Nullable<long> NumRecords
         {
             get { return NumRecordsField; }
             set { NumRecordsField = value; }

@@ -1,11 +1,15 @@
 namespace GaldaLor.Filer.Cluster.Diagnosis
 {
 
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
 
     [XmlRoot( "diagnosis-delete-alert" )]
     public partial class DiagnosisDeleteAlert : GaldaLor.NaApi<GaldaLor.Filer.Cluster.Diagnosis.DiagnosisDeleteAlertResult>
     {
+        private string AlertIdField;
+        private string AlertingResourceField;
+        private string MonitorField;
+        private string NodeField;
         /// <summary>
         /// Every member is a string; any left null is omitted from the request.
         /// </summary>

@@ -1,7 +1,7 @@
 namespace GaldaLor.Filer.Cluster.Diagnosis
 {
 
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
 
     /// <summary>
     /// No members; only the shared results root is read from the reply.

@@ -1,11 +1,15 @@
 namespace GaldaLor.Filer.Cluster.Diagnosis
 {
 
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
 
     [XmlRoot( "diagnosis-policy-definition-get" )]
     public partial class DiagnosisPolicyDefinitionGet : GaldaLor.NaApi<GaldaLor.Filer.Cluster.Diagnosis.DiagnosisPolicyDefinitionGetResult>
     {
+        private GaldaLor.Filer.Cluster.Diagnosis.DiagnosisPolicyDefinitionInfo DesiredAttributesField;
+        private string MonitorField;
+        private string NodeField;
+        private string PolicyIdField;
         /// <summary>
         /// Same DiagnosisPolicyDefinitionInfo type as the result's Attributes.
         /// </summary>

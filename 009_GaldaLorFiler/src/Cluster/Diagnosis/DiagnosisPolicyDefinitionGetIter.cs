@@ -4,6 +4,11 @@ namespace GaldaLor.Filer.Cluster.Diagnosis {
 
     [XmlRoot("diagnosis-policy-definition-get-iter")]
     public partial class DiagnosisPolicyDefinitionGetIter : NaApi<DiagnosisPolicyDefinitionGetIterResult> {
+        private DiagnosisPolicyDefinitionInfo DesiredAttributesField;
+        private long? MaxRecordsField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+        private DiagnosisPolicyDefinitionInfo QueryField;
+        private string TagField;
 
         /// <summary>
         /// Query and DesiredAttributes both use DiagnosisPolicyDefinitionInfo, so each is written
@@ -59,6 +64,9 @@ namespace GaldaLor.Filer.Cluster.Diagnosis {
 
     [XmlRoot("results")]
     public partial class DiagnosisPolicyDefinitionGetIterResult : ApiResult {
+        private DiagnosisPolicyDefinitionInfo[] AttributesListField;
+        private string NextTagField;
+        private long? NumRecordsField;
 
         /// <summary>
         /// Root name results is shared with other response types. The NaApi type argument of the

@@ -1,11 +1,12 @@
 namespace GaldaLor.Filer.Cluster.Diagnosis
 {
 
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
 
     [XmlRoot( "results" )]
     public partial class DiagnosisPolicyDefinitionGetResult : GaldaLor.ApiResult
     {
+        private GaldaLor.Filer.Cluster.Diagnosis.DiagnosisPolicyDefinitionInfo AttributesField;
         /// <summary>
         /// A single record, not a list, in contrast to the GetIter results.
         /// </summary>

@@ -4,6 +4,20 @@ using GaldaLor;
 namespace GaldaLor.Filer.Cluster.Diagnosis {
 	[XmlRoot("diagnosis-policy-definition-info")]
 	public partial class DiagnosisPolicyDefinitionInfo : NaSerializable {
+		private long? AlertCountField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool AlertCountSpecified;
+		private string AlertIdField;
+		private int CreationTimeField;
+		private bool? EnableField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool EnableSpecified;
+		private bool? IsAutosupportEnabledField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsAutosupportEnabledSpecified;
+		private string MonitorField;
+		private string NodeField;
+		private string PolicyIdField;
+		private string ResponsibleResourceInfoField;
+		private string RuleExpressionField;
+		private string WhereField;
 
 		/// <summary>
 		/// Assigning null still leaves AlertCountSpecified set; the flag stays false only if the

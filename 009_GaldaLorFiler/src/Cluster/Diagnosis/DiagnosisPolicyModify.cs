@@ -5,6 +5,10 @@ namespace GaldaLor.Filer.Cluster.Diagnosis
     [XmlRoot(ElementName = "diagnosis-policy-modify")]
     public partial class DiagnosisPolicyModify : NaApi<DiagnosisPolicyModifyResult>
     {
+        private bool? EnableField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool EnableSpecified;
+        private bool? IsAutosupportEnabledField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsAutosupportEnabledSpecified;
         /// <summary>
         /// Enable and IsAutosupportEnabled set their Specified flags when assigned, so only the
         /// flags the caller assigned are sent.

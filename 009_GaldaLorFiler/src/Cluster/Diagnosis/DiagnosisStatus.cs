@@ -2,14 +2,15 @@ using System.Xml;
 using System.Xml.Serialization;
 
 namespace GaldaLor.Filer.Cluster.Diagnosis {
-	[System.Xml.Serialization.XmlRootAttribute("diagnosis-status")]
+	[global::System.Xml.Serialization.XmlRootAttribute("diagnosis-status")]
 	public partial class DiagnosisStatus : GaldaLor.NaSerializable
 	{
+        private string StatusField;
         /// <summary>
         /// The only element of this type. Any text is accepted, and a missing element reads as
         /// null.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("status")]
+        [global::System.Xml.Serialization.XmlElementAttribute("status")]
     	public string Status {
         	get {
             	return this.StatusField;

@@ -2,14 +2,24 @@ using System.Xml;
 using System.Xml.Serialization;
 
 namespace GaldaLor.Filer.Cluster.Diagnosis {
-    [System.Xml.Serialization.XmlRootAttribute("diagnosis-subsystem-config-info")]
+    [global::System.Xml.Serialization.XmlRootAttribute("diagnosis-subsystem-config-info")]
     public partial class DiagnosisSubsystemConfigInfo : GaldaLor.NaSerializable
     {
+        private string HealthField;
+        private string InitStateField;
+        private string[] NodeField;
+        private long? OutstandingAlertCountField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool OutstandingAlertCountSpecified;
+        private long? RefreshIntervalField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool RefreshIntervalSpecified;
+        private string SubsystemField;
+        private long? SuppressedAlertCountField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool SuppressedAlertCountSpecified;
         
         /// <summary>
         /// Health and InitState are free text. No set of allowed values is checked here.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("health")]
+        [global::System.Xml.Serialization.XmlElementAttribute("health")]
         public string Health {
             get {
                 return this.HealthField;
@@ -19,7 +29,7 @@ namespace GaldaLor.Filer.Cluster.Diagnosis {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("init-state")]
+        [global::System.Xml.Serialization.XmlElementAttribute("init-state")]
         public string InitState {
             get {
                 return this.InitStateField;
@@ -33,8 +43,8 @@ namespace GaldaLor.Filer.Cluster.Diagnosis {
         /// Written as a node wrapper with one string element per entry. A null array omits the
         /// wrapper; an empty one writes it with no items.
         /// </summary>
-        [System.Xml.Serialization.XmlArrayAttribute("node")]
-        [System.Xml.Serialization.XmlArrayItemAttribute("string")]
+        [global::System.Xml.Serialization.XmlArrayAttribute("node")]
+        [global::System.Xml.Serialization.XmlArrayItemAttribute("string")]
         public string[] Node {
             get {
                 return this.NodeField;
@@ -48,7 +58,7 @@ namespace GaldaLor.Filer.Cluster.Diagnosis {
         /// OutstandingAlertCount and SuppressedAlertCount are read separately, and nothing here
         /// relates them. Null means the reply carried no such element.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("outstanding-alert-count")]
+        [global::System.Xml.Serialization.XmlElementAttribute("outstanding-alert-count")]
         public long? OutstandingAlertCount {
             get {
                 return this.OutstandingAlertCountField;
@@ -59,8 +69,8 @@ namespace GaldaLor.Filer.Cluster.Diagnosis {
             }
         }
         
-        [System.Xml.Serialization.XmlArrayAttribute("refresh-interval")]
-        [System.Xml.Serialization.XmlArrayItemAttribute("integer")]
+        [global::System.Xml.Serialization.XmlArrayAttribute("refresh-interval")]
+        [global::System.Xml.Serialization.XmlArrayItemAttribute("integer")]
         public long? RefreshInterval {
             get {
                 return this.RefreshIntervalField;
@@ -71,7 +81,7 @@ namespace GaldaLor.Filer.Cluster.Diagnosis {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("subsystem")]
+        [global::System.Xml.Serialization.XmlElementAttribute("subsystem")]
         public string Subsystem {
             get {
                 return this.SubsystemField;
@@ -81,7 +91,7 @@ namespace GaldaLor.Filer.Cluster.Diagnosis {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("suppressed-alert-count")]
+        [global::System.Xml.Serialization.XmlElementAttribute("suppressed-alert-count")]
         public long? SuppressedAlertCount {
             get {
                 return this.SuppressedAlertCountField;

@@ -1,7 +1,7 @@
 namespace GaldaLor.Filer.Cluster.Diagnosis {
 using System;
-using System.Xml;
-using System.Xml.Serialization;
+using global::System.Xml;
+using global::System.Xml.Serialization;
 
 
 /// <summary>
@@ -13,6 +13,9 @@ using System.Xml.Serialization;
 [XmlRoot("diagnosis-subsystem-config-modify") ]
 ///ONTAPI version 1.0
 public partial class DiagnosisSubsystemConfigModify : NaApi<DiagnosisSubsystemConfigModifyResult>  {
+	private long? RefreshIntervalField;
+	[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool RefreshIntervalSpecified;
+	private string SubsystemField;
 
 
 

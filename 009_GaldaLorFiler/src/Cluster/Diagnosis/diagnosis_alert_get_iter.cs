@@ -2,15 +2,20 @@ using System.Xml;
 using System.Xml.Serialization;
 
 namespace GaldaLor.Filer.Cluster.Diagnosis {
-	[System.Xml.Serialization.XmlRootAttribute("diagnosis-alert-get-iter")]
+	[global::System.Xml.Serialization.XmlRootAttribute("diagnosis-alert-get-iter")]
 	public partial class DiagnosisAlertGetIter : GaldaLor.NaApi<DiagnosisAlertGetIterResult>
 	{
+        private DiagnosisAlertInfo DesiredAttributesField;
+        private long? MaxRecordsField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+        private DiagnosisAlertInfo QueryField;
+        private string TagField;
 		
         /// <summary>
         /// Same DiagnosisAlertInfo type as Query and as the result rows, so template, filter and
         /// row share one shape.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("desired-attributes")]
+        [global::System.Xml.Serialization.XmlElementAttribute("desired-attributes")]
         public DiagnosisAlertInfo DesiredAttributes {
             get {
                 return this.DesiredAttributesField;
@@ -23,7 +28,7 @@ namespace GaldaLor.Filer.Cluster.Diagnosis {
         /// <summary>
         /// Any assignment, null too, marks max-records as specified. No range check is done here.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("max-records")]
+        [global::System.Xml.Serialization.XmlElementAttribute("max-records")]
         public long? MaxRecords {
             get {
                 return this.MaxRecordsField;
@@ -34,7 +39,7 @@ namespace GaldaLor.Filer.Cluster.Diagnosis {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("query")]
+        [global::System.Xml.Serialization.XmlElementAttribute("query")]
         public DiagnosisAlertInfo Query {
             get {
                 return this.QueryField;
@@ -47,7 +52,7 @@ namespace GaldaLor.Filer.Cluster.Diagnosis {
         /// <summary>
         /// Same string form as the result's NextTag. Left null, the tag element is not written.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("tag")]
+        [global::System.Xml.Serialization.XmlElementAttribute("tag")]
         public string Tag {
             get {
                 return this.TagField;
@@ -64,16 +69,19 @@ namespace GaldaLor.Filer.Cluster.Diagnosis {
 		#endregion
 	}
 	
-	[System.Xml.Serialization.XmlRootAttribute("results")]
+	[global::System.Xml.Serialization.XmlRootAttribute("results")]
 	public partial class DiagnosisAlertGetIterResult : GaldaLor.ApiResult
 	{
+        private long? NumRecordsField;
+        private DiagnosisAlertInfo[] AttributesListField;
+        private string NextTagField;
 
         /// <summary>
         /// One diagnosis-alert-info per row inside attributes-list. If the reply has no
         /// attributes-list, the array stays null rather than empty.
         /// </summary>
-        [System.Xml.Serialization.XmlArrayAttribute("attributes-list")]
-        [System.Xml.Serialization.XmlArrayItemAttribute("diagnosis-alert-info")]
+        [global::System.Xml.Serialization.XmlArrayAttribute("attributes-list")]
+        [global::System.Xml.Serialization.XmlArrayItemAttribute("diagnosis-alert-info")]
         public DiagnosisAlertInfo[] AttributesList {
             get {
                 return this.AttributesListField;
@@ -83,7 +91,7 @@ namespace GaldaLor.Filer.Cluster.Diagnosis {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("next-tag")]
+        [global::System.Xml.Serialization.XmlElementAttribute("next-tag")]
         public string NextTag {
             get {
                 return this.NextTagField;
@@ -96,7 +104,7 @@ namespace GaldaLor.Filer.Cluster.Diagnosis {
         /// <summary>
         /// Taken as sent. Nothing here compares it with the length of AttributesList.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("num-records")]
+        [global::System.Xml.Serialization.XmlElementAttribute("num-records")]
         public long? NumRecords {
             get {
                 return this.NumRecordsField;

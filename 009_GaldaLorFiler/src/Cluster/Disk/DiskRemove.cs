@@ -9,6 +9,7 @@ namespace GaldaLor.Filer.Cluster.Disk
     /// </summary>
     [XmlRoot("disk-remove")]
     public partial class DiskRemove : NaApi<DiskRemoveResult> {
+        private string DiskField;
         /// <summary>
         /// Name of the disk.
         /// </summary>

@@ -3,15 +3,32 @@ using System.Xml;
 using System.Xml.Serialization;
 
 namespace GaldaLor.Filer.Cluster.Disk {
-    [System.Xml.Serialization.XmlRootAttribute("disk-sanown-detail-info")]
+    [global::System.Xml.Serialization.XmlRootAttribute("disk-sanown-detail-info")]
     public partial class DiskSanownDetailInfo : GaldaLor.NaSerializable
     {
+        private string OwnerField;
+        private long? OwnerIdField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool OwnerIdSpecified;
+        private long? PoolField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool PoolSpecified;
+        private long? ReservedByField;
+        private string SerialNoField;
+        private string TypeField;
+        private string ChecksumField;
+        private long? DrHomeIdField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool DrHomeIdSpecified;
+        private string DrHomeOwnerField;
+        private string HomeField;
+        private long? HomeIdField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool HomeIdSpecified;
+        private bool? IsFailedField;
+        private string NameField;
         
         /// <summary>
         /// Ownership details for one disk. Names and numeric ids are separate elements. Nothing
         /// here keeps Owner matched to OwnerId, Home to HomeId, or DrHomeOwner to DrHomeId.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("checksum")]
+        [global::System.Xml.Serialization.XmlElementAttribute("checksum")]
         public string Checksum {
             get {
                 return this.ChecksumField;
@@ -25,7 +42,7 @@ namespace GaldaLor.Filer.Cluster.Disk {
         /// Any assignment, null included, sets DrHomeIdSpecified. HomeId, OwnerId and Pool below
         /// behave the same way.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("dr-home-id")]
+        [global::System.Xml.Serialization.XmlElementAttribute("dr-home-id")]
         public long? DrHomeId {
             get {
                 return this.DrHomeIdField;
@@ -36,7 +53,7 @@ namespace GaldaLor.Filer.Cluster.Disk {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("dr-home-owner")]
+        [global::System.Xml.Serialization.XmlElementAttribute("dr-home-owner")]
         public string DrHomeOwner {
             get {
                 return this.DrHomeOwnerField;
@@ -50,7 +67,7 @@ namespace GaldaLor.Filer.Cluster.Disk {
         /// When a reply is read, a missing element leaves its property null, for strings and
         /// nullable numbers alike.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("home")]
+        [global::System.Xml.Serialization.XmlElementAttribute("home")]
         public string Home {
             get {
                 return this.HomeField;
@@ -60,7 +77,7 @@ namespace GaldaLor.Filer.Cluster.Disk {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("home-id")]
+        [global::System.Xml.Serialization.XmlElementAttribute("home-id")]
         public long? HomeId {
             get {
                 return this.HomeIdField;
@@ -71,7 +88,7 @@ namespace GaldaLor.Filer.Cluster.Disk {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("is-failed")]
+        [global::System.Xml.Serialization.XmlElementAttribute("is-failed")]
         public bool? IsFailed {
             get {
                 return this.IsFailedField;
@@ -81,7 +98,7 @@ namespace GaldaLor.Filer.Cluster.Disk {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("name")]
+        [global::System.Xml.Serialization.XmlElementAttribute("name")]
         public string Name {
             get {
                 return this.NameField;
@@ -95,7 +112,7 @@ namespace GaldaLor.Filer.Cluster.Disk {
         /// Owner is the name form and OwnerId the numeric form. Each is read from its own element,
         /// and one is never derived from the other here.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("owner")]
+        [global::System.Xml.Serialization.XmlElementAttribute("owner")]
         public string Owner {
             get {
                 return this.OwnerField;
@@ -105,7 +122,7 @@ namespace GaldaLor.Filer.Cluster.Disk {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("owner-id")]
+        [global::System.Xml.Serialization.XmlElementAttribute("owner-id")]
         public long? OwnerId {
             get {
                 return this.OwnerIdField;
@@ -116,7 +133,7 @@ namespace GaldaLor.Filer.Cluster.Disk {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("pool")]
+        [global::System.Xml.Serialization.XmlElementAttribute("pool")]
         public long? Pool {
             get {
                 return this.PoolField;
@@ -127,7 +144,7 @@ namespace GaldaLor.Filer.Cluster.Disk {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("reserved-by")]
+        [global::System.Xml.Serialization.XmlElementAttribute("reserved-by")]
         public long? ReservedBy {
             get {
                 return this.ReservedByField;
@@ -137,7 +154,7 @@ namespace GaldaLor.Filer.Cluster.Disk {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("serial-no")]
+        [global::System.Xml.Serialization.XmlElementAttribute("serial-no")]
         public string SerialNo {
             get
             {
@@ -149,7 +166,7 @@ namespace GaldaLor.Filer.Cluster.Disk {
             }
         }
 
-        [System.Xml.Serialization.XmlElementAttribute("type")]
+        [global::System.Xml.Serialization.XmlElementAttribute("type")]
         public string Type {
             get {
                 return this.TypeField;

@@ -1,7 +1,7 @@
 namespace GaldaLor.Filer.Cluster.Disk {
 using System;
-using System.Xml;
-using System.Xml.Serialization;
+using global::System.Xml;
+using global::System.Xml.Serialization;
 
 
 /// <summary>
@@ -16,6 +16,7 @@ using System.Xml.Serialization;
 [XmlRoot("disk-sanown-filer-list-info") ]
 ///ONTAPI version 1.0
 public partial class DiskSanownFilerListInfo : NaApi<DiskSanownFilerListInfoResult>  {
+	private string NodeField;
 
 
 
@@ -57,6 +58,7 @@ public partial class DiskSanownFilerListInfo : NaApi<DiskSanownFilerListInfoResu
 ///<desired-attributes> above.
 [XmlRoot("results")]
 public partial class DiskSanownFilerListInfoResult : ApiResult{
+	private DiskSanownFilerDetailInfo[] DiskSanownFilerDetailsField;
 
 	/// <summary>
 	///Attributes representing particular filer-ID and its associated disk struc-bit details.

@@ -4,6 +4,9 @@ namespace GaldaLor.Filer.Cluster.Disk {
 /// </summary>
 [global::System.Xml.Serialization.XmlRoot("disk-sanown-list-info")]
 public partial class DiskSanownListInfo : global::GaldaLor.NaApi<global::GaldaLor.Filer.Cluster.Disk.DiskSanownListInfoResult> {
+    private string DiskField;
+    private string NodeField;
+    private string OwnershipTypeField;
     /// <summary>
     /// The names of disks whose ownership information is  to be returned
     ///*Attributes*: required

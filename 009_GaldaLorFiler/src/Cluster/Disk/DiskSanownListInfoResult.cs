@@ -1,6 +1,7 @@
 namespace GaldaLor.Filer.Cluster.Disk {
 [global::System.Xml.Serialization.XmlRoot("results")]
 public partial class DiskSanownListInfoResult : global::GaldaLor.ApiResult {
+    private global::GaldaLor.Filer.Cluster.Disk.DiskSanownDetailInfo[] DiskSanownDetailsField;
     /// <summary>
     /// Returns a list of disks and their attributes.
     /// </summary>

@@ -4,6 +4,10 @@ namespace GaldaLor.Filer.Cluster.Disk {
 /// </summary>
 [global::System.Xml.Serialization.XmlRoot("disk-sanown-reassign")]
 public partial class DiskSanownReassign : global::GaldaLor.NaApi<global::GaldaLor.Filer.Cluster.Disk.DiskSanownReassignResult> {
+    private bool? ForceField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ForceSpecified;
+    private long? NewOwnerIdField;
+    private long? OldOwnerIdField;
     /// <summary>
     /// Overrides the node failover state (debug mode only).
     ///*Attributes*: optional

@@ -1,5 +1,5 @@
 namespace GaldaLor.Filer.Cluster.Disk {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
 
     /// <summary>
     /// If the node is SAN-owned, remove ownership of the disk list
@@ -8,6 +8,13 @@ namespace GaldaLor.Filer.Cluster.Disk {
     /// </summary>
     [XmlRoot("disk-sanown-remove-ownership")]
     public partial class DiskSanownRemoveOwnership : NaApi<DiskSanownRemoveOwnershipResult> {
+        private string[] DiskListField;
+        private bool? ForceField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ForceSpecified;
+        private bool? IsDataPartitionField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsDataPartitionSpecified;
+        private bool? IsRootPartitionField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsRootPartitionSpecified;
         /// <summary>
         /// List of disks whose ownership is to be removed
         /// </summary>

@@ -7,6 +7,7 @@ namespace GaldaLor.Filer.Cluster.Disk
     [global::System.Xml.Serialization.XmlRootAttribute("disk-unfail")]
     public partial class DiskUnfail : GaldaLor.NaApi<DiskUnfailResult>
     {
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MakeSpareSpecified;
 
         private string DiskField;
 

@@ -1,8 +1,8 @@
 namespace GaldaLor.Filer.Cluster.Disk {
 using System;
-using System.Xml;
-using System.Collections.Generic;
-using System.Xml.Serialization;
+using global::System.Xml;
+using global::System.Collections.Generic;
+using global::System.Xml.Serialization;
 
 
 /// <summary>
@@ -15,6 +15,8 @@ using System.Xml.Serialization;
 [XmlRoot("disk-update-disk-fw") ]
 ///ONTAPI version 1.0
 public partial class DiskUpdateDiskFw : NaApi<DiskUpdateDiskFwResult>  {
+	private string[] DiskListField;
+	private string NodeNameField;
 
 
 

@@ -9,6 +9,12 @@ namespace GaldaLor.Filer.Cluster.Disk {
     [XmlRoot("storage-ssd-info")]
     public partial class StorageSsdInfo : NaSerializable
     {
+        private global::System.Nullable<int> PercentRatedLifeUsedField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool PercentRatedLifeUsedSpecified;
+        private global::System.Nullable<int> PercentSparesConsumedField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool PercentSparesConsumedSpecified;
+        private global::System.Nullable<int> PercentSparesConsumedLimitField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool PercentSparesConsumedLimitSpecified;
 
         #region Properties
         /// <summary>
@@ -17,7 +23,7 @@ namespace GaldaLor.Filer.Cluster.Disk {
         /// </para>
         /// </summary>
         [XmlElement("percent-rated-life-used")]
-        public System.Nullable<int> PercentRatedLifeUsed
+        public global::System.Nullable<int> PercentRatedLifeUsed
         {
             // All three values are percentages held as nullable int. Each setter raises its own
             // Specified flag, even when given null.
@@ -35,7 +41,7 @@ namespace GaldaLor.Filer.Cluster.Disk {
         /// </para>
         /// </summary>
         [XmlElement("percent-spares-consumed")]
-        public System.Nullable<int> PercentSparesConsumed
+        public global::System.Nullable<int> PercentSparesConsumed
         {
             get { return PercentSparesConsumedField; }
             set
@@ -51,7 +57,7 @@ namespace GaldaLor.Filer.Cluster.Disk {
         /// </para>
         /// </summary>
         [XmlElement("percent-spares-consumed-limit")]
-        public System.Nullable<int> PercentSparesConsumedLimit
+        public global::System.Nullable<int> PercentSparesConsumedLimit
         {
             // This is the warning limit for PercentSparesConsumed and is in the same percentage
             // units, so the two compare directly, for example 45 against a limit of 90.

@@ -2,13 +2,16 @@ using System.Xml;
 using System.Xml.Serialization;
 
 namespace GaldaLor.Filer.Cluster.Disk {
-	[System.Xml.Serialization.XmlRootAttribute("disk-fail")]
+	[global::System.Xml.Serialization.XmlRootAttribute("disk-fail")]
 	public partial class DiskFail : GaldaLor.NaApi<DiskFailResult> {
+		private string DiskField;
+		private bool? IsImmediateField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsImmediateSpecified;
 		/// <summary>
 		/// Names the disk to fail. A null name leaves the disk element out of the request, because
 		/// XmlSerializer skips null strings.
 		/// </summary>
-		[System.Xml.Serialization.XmlElementAttribute("disk")]
+		[global::System.Xml.Serialization.XmlElementAttribute("disk")]
 		public string Disk {
 			get {
 				return this.DiskField;
@@ -18,7 +21,7 @@ namespace GaldaLor.Filer.Cluster.Disk {
 			}
 		}
 		
-		[System.Xml.Serialization.XmlElementAttribute("is-immediate")]
+		[global::System.Xml.Serialization.XmlElementAttribute("is-immediate")]
 		public bool? IsImmediate {
 			get {
 				return this.IsImmediateField;
@@ -37,7 +40,7 @@ namespace GaldaLor.Filer.Cluster.Disk {
 		#endregion
 	}
 	
-	[System.Xml.Serialization.XmlRootAttribute("results")]
+	[global::System.Xml.Serialization.XmlRootAttribute("results")]
 	public partial class DiskFailResult : GaldaLor.ApiResult {
 		#region XML serializer specific members
 		/// <summary>

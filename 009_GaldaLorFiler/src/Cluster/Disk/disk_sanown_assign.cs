@@ -2,14 +2,36 @@ using System.Xml;
 using System.Xml.Serialization;
 
 namespace GaldaLor.Filer.Cluster.Disk {
-	[System.Xml.Serialization.XmlRootAttribute("disk-sanown-assign")]
+	[global::System.Xml.Serialization.XmlRootAttribute("disk-sanown-assign")]
 	public partial class DiskSanownAssign : GaldaLor.NaApi<DiskSanownAssignResult> {
+		private bool? IsDataPartitionField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsDataPartitionSpecified;
+		private bool? IsRootPartitionField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsRootPartitionSpecified;
+		private string NodeNameField;
+		private string OwnerField;
+		private bool? AllField;
+		private long? OwnerIdField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool OwnerIdSpecified;
+		private long? PoolField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool PoolSpecified;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool AllSpecified;
+		private bool? AutoField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool AutoSpecified;
+		private string ChecksumField;
+		private string CopyOwnerFromField;
+		private string DiskField;
+		private long? DiskCountField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool DiskCountSpecified;
+		private string DiskTypeField;
+		private bool? ForceField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ForceSpecified;
 
 		/// <summary>
 		/// Request to assign disk ownership. This class checks no combination of its selectors.
 		/// Nothing here rejects All set together with Disk, DiskCount, DiskType or CopyOwnerFrom.
 		/// </summary>
-		[System.Xml.Serialization.XmlElementAttribute("all")]
+		[global::System.Xml.Serialization.XmlElementAttribute("all")]
 		public bool? All {
 			get {
 				return this.AllField;
@@ -22,7 +44,7 @@ namespace GaldaLor.Filer.Cluster.Disk {
 			}
 		}
 
-		[System.Xml.Serialization.XmlElementAttribute("auto")]
+		[global::System.Xml.Serialization.XmlElementAttribute("auto")]
 		public bool? Auto {
 			get {
 				return this.AutoField;
@@ -33,7 +55,7 @@ namespace GaldaLor.Filer.Cluster.Disk {
 			}
 		}
 
-		[System.Xml.Serialization.XmlElementAttribute("checksum")]
+		[global::System.Xml.Serialization.XmlElementAttribute("checksum")]
 		public string Checksum {
 			get {
 				return this.ChecksumField;
@@ -43,7 +65,7 @@ namespace GaldaLor.Filer.Cluster.Disk {
 			}
 		}
 
-		[System.Xml.Serialization.XmlElementAttribute("copy-owner-from")]
+		[global::System.Xml.Serialization.XmlElementAttribute("copy-owner-from")]
 		public string CopyOwnerFrom {
 			get {
 				return this.CopyOwnerFromField;
@@ -55,7 +77,7 @@ namespace GaldaLor.Filer.Cluster.Disk {
 
 
 
-		[System.Xml.Serialization.XmlElementAttribute("disk")]
+		[global::System.Xml.Serialization.XmlElementAttribute("disk")]
 		public string Disk {
 			get {
 				return this.DiskField;
@@ -68,7 +90,7 @@ namespace GaldaLor.Filer.Cluster.Disk {
 		/// <summary>
 		/// No range check is made here, so zero or a negative count is sent as given.
 		/// </summary>
-		[System.Xml.Serialization.XmlElementAttribute("disk-count")]
+		[global::System.Xml.Serialization.XmlElementAttribute("disk-count")]
 		public long? DiskCount {
 			get {
 				return this.DiskCountField;
@@ -79,7 +101,7 @@ namespace GaldaLor.Filer.Cluster.Disk {
 			}
 		}
 
-		[System.Xml.Serialization.XmlElementAttribute("disk-type")]
+		[global::System.Xml.Serialization.XmlElementAttribute("disk-type")]
 		public string DiskType {
 			get {
 				return this.DiskTypeField;
@@ -89,7 +111,7 @@ namespace GaldaLor.Filer.Cluster.Disk {
 			}
 		}
 
-		[System.Xml.Serialization.XmlElementAttribute("force")]
+		[global::System.Xml.Serialization.XmlElementAttribute("force")]
 		public bool? Force {
 			get {
 				return this.ForceField;
@@ -104,7 +126,7 @@ namespace GaldaLor.Filer.Cluster.Disk {
 		/// IsDataPartition and IsRootPartition are separate flags. Setting one does not clear the
 		/// other.
 		/// </summary>
-		[System.Xml.Serialization.XmlElementAttribute("is-data-partition")]
+		[global::System.Xml.Serialization.XmlElementAttribute("is-data-partition")]
 		public bool? IsDataPartition {
 			get {
 				return this.IsDataPartitionField;
@@ -115,7 +137,7 @@ namespace GaldaLor.Filer.Cluster.Disk {
 			}
 		}
 
-		[System.Xml.Serialization.XmlElementAttribute("is-root-partition")]
+		[global::System.Xml.Serialization.XmlElementAttribute("is-root-partition")]
 		public bool? IsRootPartition {
 			get {
 				return this.IsRootPartitionField;
@@ -126,7 +148,7 @@ namespace GaldaLor.Filer.Cluster.Disk {
 			}
 		}
 
-		[System.Xml.Serialization.XmlElementAttribute("node-name")]
+		[global::System.Xml.Serialization.XmlElementAttribute("node-name")]
 		public string NodeName {
 			get {
 				return this.NodeNameField;
@@ -140,7 +162,7 @@ namespace GaldaLor.Filer.Cluster.Disk {
 		/// Owner and OwnerId are separate elements. Giving both does not check that they refer to
 		/// the same owner.
 		/// </summary>
-		[System.Xml.Serialization.XmlElementAttribute("owner")]
+		[global::System.Xml.Serialization.XmlElementAttribute("owner")]
 		public string Owner {
 			get {
 				return this.OwnerField;
@@ -150,7 +172,7 @@ namespace GaldaLor.Filer.Cluster.Disk {
 			}
 		}
 
-		[System.Xml.Serialization.XmlElementAttribute("owner-id")]
+		[global::System.Xml.Serialization.XmlElementAttribute("owner-id")]
 		public long? OwnerId {
 			get {
 				return this.OwnerIdField;
@@ -161,7 +183,7 @@ namespace GaldaLor.Filer.Cluster.Disk {
 			}
 		}
 
-		[System.Xml.Serialization.XmlElementAttribute("pool")]
+		[global::System.Xml.Serialization.XmlElementAttribute("pool")]
 		public long? Pool {
 			get {
 				return this.PoolField;
@@ -179,7 +201,7 @@ namespace GaldaLor.Filer.Cluster.Disk {
 		#endregion
 	}
 
-	[System.Xml.Serialization.XmlRootAttribute("results")]
+	[global::System.Xml.Serialization.XmlRootAttribute("results")]
 	public partial class DiskSanownAssignResult : GaldaLor.ApiResult
 	{
 		#region XML serializer specific members

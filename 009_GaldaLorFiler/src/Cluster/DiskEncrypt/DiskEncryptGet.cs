@@ -1,9 +1,9 @@
 namespace GaldaLor.Filer.Cluster.DiskEncrypt
 {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     
     
-    [System.Xml.Serialization.XmlRootAttribute("disk-encrypt-get")]
+    [global::System.Xml.Serialization.XmlRootAttribute("disk-encrypt-get")]
     public partial class DiskEncryptGet : global::GaldaLor.NaApi<global::GaldaLor.Filer.Cluster.DiskEncrypt.DiskEncryptGetResult>
     {
         /// <summary>
@@ -17,7 +17,7 @@ namespace GaldaLor.Filer.Cluster.DiskEncrypt
         /// </summary>
         private string DiskNameField;
 
-        [System.Xml.Serialization.XmlElementAttribute("desired-attributes")]
+        [global::System.Xml.Serialization.XmlElementAttribute("desired-attributes")]
         public global::GaldaLor.Filer.Cluster.DiskEncrypt.DiskEncryptInfo DesiredAttributes
         {
             get
@@ -30,7 +30,7 @@ namespace GaldaLor.Filer.Cluster.DiskEncrypt
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("disk-name")]
+        [global::System.Xml.Serialization.XmlElementAttribute("disk-name")]
         public string DiskName
         {
             get
@@ -44,7 +44,7 @@ namespace GaldaLor.Filer.Cluster.DiskEncrypt
         }
     }
     
-    [System.Xml.Serialization.XmlRootAttribute("results")]
+    [global::System.Xml.Serialization.XmlRootAttribute("results")]
     public partial class DiskEncryptGetResult : global::GaldaLor.ApiResult
     {
         /// <summary>
@@ -52,7 +52,7 @@ namespace GaldaLor.Filer.Cluster.DiskEncrypt
         /// </summary>
         private global::GaldaLor.Filer.Cluster.DiskEncrypt.DiskEncryptInfo AttributesField;
 
-        [System.Xml.Serialization.XmlElementAttribute("attributes")]
+        [global::System.Xml.Serialization.XmlElementAttribute("attributes")]
         public global::GaldaLor.Filer.Cluster.DiskEncrypt.DiskEncryptInfo Attributes
         {
             get

@@ -10,6 +10,11 @@ namespace GaldaLor.Filer.Cluster.DiskEncrypt
     /// </summary>
     [XmlRoot("disk-encrypt-get-iter")]
     public partial class DiskEncryptGetIter : NaApi<DiskEncryptGetIterResult> {
+        private DiskEncryptInfo DesiredAttributesField;
+        private long? MaxRecordsField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+        private DiskEncryptInfo QueryField;
+        private string TagField;
         /// <summary>
         /// DiskEncrypt Object
         /// </summary>
@@ -54,6 +59,9 @@ namespace GaldaLor.Filer.Cluster.DiskEncrypt
     [XmlRoot("results")]
     public partial class DiskEncryptGetIterResult : ApiResult
     {
+        private DiskEncryptInfo[] AttributesListField;
+        private string NextTagField;
+        private long? NumRecordsField;
         [XmlArray("attributes-list")]
         [XmlArrayItem("disk-encrypt-info")]
         public DiskEncryptInfo[] AttributesList {

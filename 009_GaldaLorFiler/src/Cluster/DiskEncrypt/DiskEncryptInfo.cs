@@ -1,5 +1,5 @@
 namespace GaldaLor.Filer.Cluster.DiskEncrypt {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     
     
     /// <summary>
@@ -8,8 +8,12 @@ namespace GaldaLor.Filer.Cluster.DiskEncrypt {
     /// &lt;p&gt;
     /// Attributes: non-creatable, non-modifiable
     /// </summary>
-    [System.Xml.Serialization.XmlRootAttribute("disk-encrypt-info")]
+    [global::System.Xml.Serialization.XmlRootAttribute("disk-encrypt-info")]
     public partial class DiskEncryptInfo : GaldaLor.NaSerializable {
+        private string DataKeyIdField;
+        private string DiskNameField;
+        private string FipsKeyIdField;
+        private string ProtectionModeField;
         /// <summary>
         /// Unique identifier of the data key used to encrypt this
         /// disk.
@@ -17,7 +21,7 @@ namespace GaldaLor.Filer.Cluster.DiskEncrypt {
         /// &lt;p&gt;
         /// Attributes: non-creatable, non-modifiable
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("data-key-id")]
+        [global::System.Xml.Serialization.XmlElementAttribute("data-key-id")]
         public string DataKeyId {
             // Every member except DiskName is marked non-creatable and non-modifiable, so their
             // values come from the reply.
@@ -34,7 +38,7 @@ namespace GaldaLor.Filer.Cluster.DiskEncrypt {
         /// &lt;p&gt;
         /// Attributes: key, required-for-create, non-modifiable
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("disk-name")]
+        [global::System.Xml.Serialization.XmlElementAttribute("disk-name")]
         public string DiskName {
             // The key of the record. Use it to match DiskEncryptInfo entries across calls.
             get {
@@ -52,7 +56,7 @@ namespace GaldaLor.Filer.Cluster.DiskEncrypt {
         /// &lt;p&gt;
         /// Attributes: non-creatable, non-modifiable
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("fips-key-id")]
+        [global::System.Xml.Serialization.XmlElementAttribute("fips-key-id")]
         public string FipsKeyId {
             // Read this with DataKeyId: this names the key that encrypts that data key, so the two
             // ids together describe one disk's key chain.
@@ -81,7 +85,7 @@ namespace GaldaLor.Filer.Cluster.DiskEncrypt {
         /// &lt;li&gt; "sedata_opal-forced" -  Disks with Opal encryption traits and forced into Opal 2.0 mode.
         /// &lt;/ul&gt;
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("protection-mode")]
+        [global::System.Xml.Serialization.XmlElementAttribute("protection-mode")]
         public string ProtectionMode {
             // Compare against the exact listed strings. They mix underscores and hyphens, as in
             // "sedata_opal-auto" versus "sedata-degraded", so normalizing one separator breaks

@@ -7,6 +7,20 @@ namespace GaldaLor.Filer.Cluster.DiskEncrypt {
 [XmlRootAttribute("disk-encrypt-modify-iter")]
 public partial class DiskEncryptModifyIter : NaApi <DiskEncryptModifyIterResult>
 {
+    private bool? ContinueOnFailureField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ContinueOnFailureSpecified;
+    private string DataKeyIdField;
+    private string FipsKeyIdField;
+    private long? MaxFailureCountField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxFailureCountSpecified;
+    private long? MaxRecordsField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+    private DiskEncryptInfo QueryField;
+    private bool? ReturnFailureListField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReturnFailureListSpecified;
+    private bool? ReturnSuccessListField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReturnSuccessListSpecified;
+    private string TagField;
     /// <summary>
     /// Request built around a DiskEncryptInfo Query, with no DesiredAttributes. Each bool? and
     /// long? setter sets its Specified flag on any assignment, null included, so leave untouched

@@ -4,8 +4,12 @@ using GaldaLor.Filer.Cluster;
 using GaldaLor.Filer.Cluster.DiskEncrypt;
 
 namespace GaldaLor.Filer.Cluster.DiskEncrypt {
-[System.Xml.Serialization.XmlRootAttribute("disk-encrypt-sanitize-iter-info")]
+[global::System.Xml.Serialization.XmlRootAttribute("disk-encrypt-sanitize-iter-info")]
 public partial class DiskEncryptSanitizeIterInfo : NaSerializable  {
+    private DiskEncryptInfo DiskEncryptKeyField;
+    private long? ErrorCodeField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ErrorCodeSpecified;
+    private string ErrorMessageField;
     /// <summary>
     /// Pairs a disk, keyed by a DiskEncryptInfo, with an error code and message. ErrorCode is long?
     /// and flagged specified on any assignment.

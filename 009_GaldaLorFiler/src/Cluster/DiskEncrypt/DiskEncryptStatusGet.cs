@@ -1,5 +1,5 @@
 namespace GaldaLor.Filer.Cluster.DiskEncrypt {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
 
     /// <summary>
     /// Displays a node's disk encryption status.<br /><br /><b>Note:</b> <p class="Beforenote"> &nbsp;<img alt="Image representing confidential information." src="note_imagefiles/ngen083.gif" /> This API is deprecated.</p>
@@ -8,6 +8,8 @@ namespace GaldaLor.Filer.Cluster.DiskEncrypt {
     [XmlRoot("disk-encrypt-status-get")]
     public partial class DiskEncryptStatusGet : global::GaldaLor.NaApi<DiskEncryptStatusGetResult>
     {
+        private DiskEncryptShowStatusInfo DesiredAttributesField;
+        private string NodeNameField;
 
         /// <summary>
         /// Shares the DiskEncryptShowStatusInfo type with the result's Attributes, so the template
@@ -39,6 +41,7 @@ namespace GaldaLor.Filer.Cluster.DiskEncrypt {
     [XmlRoot("results")]
     public partial class DiskEncryptStatusGetResult : global::GaldaLor.ApiResult
     {
+        private DiskEncryptShowStatusInfo AttributesField;
 
         /// <summary>
         /// Stays null when the response has no attributes element.

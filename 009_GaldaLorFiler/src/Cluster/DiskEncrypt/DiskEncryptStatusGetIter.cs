@@ -1,5 +1,5 @@
 namespace GaldaLor.Filer.Cluster.DiskEncrypt {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
 
     /// <summary>
     /// Retrieves a list of disks and their encryption upgrade
@@ -7,6 +7,11 @@ namespace GaldaLor.Filer.Cluster.DiskEncrypt {
     /// </summary>
     [XmlRoot("disk-encrypt-status-get-iter")]
     public partial class DiskEncryptStatusGetIter : NaApi<DiskEncryptStatusGetIterResult> {
+        private DiskEncryptShowStatusInfo DesiredAttributesField;
+        private long? MaxRecordsField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+        private DiskEncryptShowStatusInfo QueryField;
+        private string TagField;
         /// <summary>
         /// Specify the desired attributes of the objects to be
         /// returned.
@@ -75,6 +80,9 @@ namespace GaldaLor.Filer.Cluster.DiskEncrypt {
 
     [XmlRoot("results")]
     public partial class DiskEncryptStatusGetIterResult : ApiResult {
+        private string NextTagField;
+        private long? NumRecordsField;
+        private DiskEncryptShowStatusInfo[] AttributesListField;
         /// <summary>
         /// List of disks and their encryption status
         /// </summary>

@@ -4,6 +4,13 @@ using GaldaLor;
 namespace GaldaLor.Filer.Cluster.DiskEncrypt {
 	[XmlRoot("results")]
 	public partial class DiskEncryptModifyIterResult : ApiResult {
+		private DiskEncryptModifyIterInfo[] FailureListField;
+		private string NextTagField;
+		private long? NumFailedField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool NumFailedSpecified;
+		private long? NumSucceededField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool NumSucceededSpecified;
+		private DiskEncryptModifyIterInfo[] SuccessListField;
 
 		/// <summary>
 		/// Null leaves the failure-list element out, and an empty array writes it with no items.
@@ -53,6 +60,9 @@ namespace GaldaLor.Filer.Cluster.DiskEncrypt {
 
 	[XmlRoot("disk-encrypt-modify")]
 	public partial class DiskEncryptModify : NaApi<DiskEncryptModifyResult> {
+		private string DataKeyIdField;
+		private string DiskNameField;
+		private string FipsKeyIdField;
 
 		/// <summary>
 		/// The ids are sent exactly as given, and a null one is left out of the request.

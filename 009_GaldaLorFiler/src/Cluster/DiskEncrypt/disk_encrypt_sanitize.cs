@@ -2,13 +2,14 @@ using System.Xml;
 using System.Xml.Serialization;
 
 namespace GaldaLor.Filer.Cluster.DiskEncrypt {
-	[System.Xml.Serialization.XmlRootAttribute("disk-encrypt-sanitize")]
+	[global::System.Xml.Serialization.XmlRootAttribute("disk-encrypt-sanitize")]
 	public partial class DiskEncryptSanitize : GaldaLor.NaApi<DiskEncryptSanitizeResult> {
+		private string DiskNameField;
 		/// <summary>
 		/// The only input of this request. Left null, the disk-name element is omitted and the
 		/// request names no disk at all.
 		/// </summary>
-		[System.Xml.Serialization.XmlElementAttribute("disk-name")]
+		[global::System.Xml.Serialization.XmlElementAttribute("disk-name")]
 		public string DiskName {
 			get {
 				return this.DiskNameField;
@@ -25,7 +26,7 @@ namespace GaldaLor.Filer.Cluster.DiskEncrypt {
 		#endregion
 	}
 
-	[System.Xml.Serialization.XmlRootAttribute("results")]
+	[global::System.Xml.Serialization.XmlRootAttribute("results")]
 	public partial class DiskEncryptSanitizeResult : GaldaLor.ApiResult {
 		#region XML serializer specific members
 		/// <summary>

@@ -9,6 +9,7 @@ namespace GaldaLor.Filer.Cluster.Ems
     /// </summary>
     [XmlRoot("ems-config-get")]
     public partial class EmsConfigGet : NaApi<EmsConfigGetResult> {
+        private EmsConfigInfo DesiredAttributesField;
         /// <summary>
         /// The fields to return.
         /// </summary>
@@ -22,6 +23,7 @@ namespace GaldaLor.Filer.Cluster.Ems
     [XmlRoot("results")]
     public partial class EmsConfigGetResult : ApiResult
     {
+        private EmsConfigInfo AttributesField;
         /// <summary>
         /// The response carries one EmsConfigInfo, not a list, so there is no tag or paging. Null
         /// means no attributes element came back.

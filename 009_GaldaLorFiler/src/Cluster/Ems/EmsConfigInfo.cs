@@ -1,11 +1,26 @@
 namespace GaldaLor.Filer.Cluster.Ems
 {
 
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
 
     [XmlRoot( "ems-config-info" )]
     public partial class EmsConfigInfo : GaldaLor.NaSerializable
     {
+        private bool? ConsoleField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ConsoleSpecified;
+        private string ConsoleLogLevelField;
+        private string MailFromField;
+        private string MailServerField;
+        private int? MaxLogShowSizeField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxLogShowSizeSpecified;
+        private int? MaxTargetEventBytesField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxTargetEventBytesSpecified;
+        private int? MaxTargetLogSizeField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxTargetLogSizeSpecified;
+        private bool? SuppressionField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool SuppressionSpecified;
+        private int? TraceLogSizeField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool TraceLogSizeSpecified;
         /// <summary>
         /// Nullable members set their Specified flag on any assignment, so a null that was assigned
         /// still counts as set.

@@ -9,6 +9,16 @@ namespace GaldaLor.Filer.Cluster.Ems
     /// </summary>
     [XmlRoot("ems-destination-create")]
     public partial class EmsDestinationCreate : NaApi<EmsDestinationCreateResult> {
+        private bool? HideParametersField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool HideParametersSpecified;
+        private string[] MailField;
+        private string NameField;
+        private bool? ReturnRecordField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReturnRecordSpecified;
+        private string[] SnmpField;
+        private string SnmpCommunityField;
+        private string[] SyslogField;
+        private string SyslogFacilityField;
         /// <summary>
         /// If &lt;true&gt;, ONTAP does not retain EMS message parameters.
         /// </summary>
@@ -98,6 +108,7 @@ namespace GaldaLor.Filer.Cluster.Ems
     [XmlRoot("results")]
     public partial class EmsDestinationCreateResult : ApiResult
     {
+        private EmsDestinationInfo ResultField;
         /// <summary>
         /// This is output only if &lt;return-record&gt; is &lt;true&gt; on input. The &lt;result&gt; element gives
         /// the information for the created EMS event notification destination.

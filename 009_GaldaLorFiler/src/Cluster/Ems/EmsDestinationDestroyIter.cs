@@ -4,6 +4,18 @@ namespace GaldaLor.Filer.Cluster.Ems {
 
     [XmlRoot("ems-destination-destroy-iter")]
     public partial class EmsDestinationDestroyIter : NaApi<EmsDestinationDestroyIterResult> {
+        private bool? ContinueOnFailureField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ContinueOnFailureSpecified;
+        private long? MaxFailureCountField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxFailureCountSpecified;
+        private long? MaxRecordsField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+        private EmsDestinationInfo QueryField;
+        private bool? ReturnFailureListField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReturnFailureListSpecified;
+        private bool? ReturnSuccessListField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReturnSuccessListSpecified;
+        private string TagField;
 
         /// <summary>
         /// Request to destroy the EMS destinations that match Query. Each bool? and long? setter
@@ -101,6 +113,13 @@ namespace GaldaLor.Filer.Cluster.Ems {
 
     [XmlRoot("results")]
     public partial class EmsDestinationDestroyIterResult : ApiResult {
+        private EmsDestinationDestroyIterInfo[] FailureListField;
+        private string NextTagField;
+        private long? NumFailedField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool NumFailedSpecified;
+        private long? NumSucceededField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool NumSucceededSpecified;
+        private EmsDestinationDestroyIterInfo[] SuccessListField;
 
         /// <summary>
         /// FailureList and SuccessList share the item element ems-destination-destroy-iter-info.

@@ -1,6 +1,6 @@
 namespace GaldaLor.Filer.Cluster.Ems {
-using System.Xml;
-using System.Xml.Serialization;
+using global::System.Xml;
+using global::System.Xml.Serialization;
 
 
 /// <summary>
@@ -8,6 +8,10 @@ using System.Xml.Serialization;
 /// </summary>
 [XmlRoot("ems-destination-destroy-iter-info")]
 public partial class EmsDestinationDestroyIterInfo : NaSerializable{
+	private EmsDestinationInfo EmsDestinationKeyField;
+	private long? ErrorCodeField;
+	[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ErrorCodeSpecified;
+	private string ErrorMessageField;
 
 	//Constructor
 	public EmsDestinationDestroyIterInfo() {}

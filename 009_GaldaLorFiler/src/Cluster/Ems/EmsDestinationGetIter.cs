@@ -14,6 +14,7 @@ namespace GaldaLor.Filer.Cluster.Ems
     [XmlRoot("ems-destination-get-iter")]
     public partial class EmsDestinationGetIter : NaApi<EmsDestinationGetIterResult>
     {
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
         
         
         /// <summary>

@@ -2,13 +2,21 @@ using System.Xml;
 using System.Xml.Serialization;
 
 namespace GaldaLor.Filer.Cluster.Ems {
-    [System.Xml.Serialization.XmlRootAttribute("ems-destination-info")]
+    [global::System.Xml.Serialization.XmlRootAttribute("ems-destination-info")]
     public partial class EmsDestinationInfo : GaldaLor.NaSerializable {
+        private bool? HideParametersField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool HideParametersSpecified;
+        private string[] MailField;
+        private string NameField;
+        private string[] SnmpField;
+        private string SnmpCommunityField;
+        private string[] SyslogField;
+        private string SyslogFacilityField;
         /// <summary>
         /// Fields of one event destination. Mail, snmp and syslog targets can all be filled at
         /// once. Nothing here requires any of them or limits how many.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("hide-parameters")]
+        [global::System.Xml.Serialization.XmlElementAttribute("hide-parameters")]
         public bool? HideParameters {
             get {
                 return this.HideParametersField;
@@ -25,8 +33,8 @@ namespace GaldaLor.Filer.Cluster.Ems {
         /// Written as a mail wrapper with one mail-address element per entry. A null array leaves
         /// the wrapper out; an empty array writes it with no entries.
         /// </summary>
-        [System.Xml.Serialization.XmlArrayAttribute("mail")]
-        [System.Xml.Serialization.XmlArrayItemAttribute("mail-address")]
+        [global::System.Xml.Serialization.XmlArrayAttribute("mail")]
+        [global::System.Xml.Serialization.XmlArrayItemAttribute("mail-address")]
         public string[] Mail {
             get {
                 return this.MailField;
@@ -36,7 +44,7 @@ namespace GaldaLor.Filer.Cluster.Ems {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("name")]
+        [global::System.Xml.Serialization.XmlElementAttribute("name")]
         public string Name {
             get {
                 return this.NameField;
@@ -50,8 +58,8 @@ namespace GaldaLor.Filer.Cluster.Ems {
         /// Same wrapper form as Mail. Syslog below also uses remote-ip items, under its own
         /// wrapper.
         /// </summary>
-        [System.Xml.Serialization.XmlArrayAttribute("snmp")]
-        [System.Xml.Serialization.XmlArrayItemAttribute("remote-ip")]
+        [global::System.Xml.Serialization.XmlArrayAttribute("snmp")]
+        [global::System.Xml.Serialization.XmlArrayItemAttribute("remote-ip")]
         public string[] Snmp {
             get {
                 return this.SnmpField;
@@ -61,7 +69,7 @@ namespace GaldaLor.Filer.Cluster.Ems {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("snmp-community")]
+        [global::System.Xml.Serialization.XmlElementAttribute("snmp-community")]
         public string SnmpCommunity {
             get {
                 return this.SnmpCommunityField;
@@ -71,8 +79,8 @@ namespace GaldaLor.Filer.Cluster.Ems {
             }
         }
         
-        [System.Xml.Serialization.XmlArrayAttribute("syslog")]
-        [System.Xml.Serialization.XmlArrayItemAttribute("remote-ip")]
+        [global::System.Xml.Serialization.XmlArrayAttribute("syslog")]
+        [global::System.Xml.Serialization.XmlArrayItemAttribute("remote-ip")]
         public string[] Syslog {
             get {
                 return this.SyslogField;
@@ -82,7 +90,7 @@ namespace GaldaLor.Filer.Cluster.Ems {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("syslog-facility")]
+        [global::System.Xml.Serialization.XmlElementAttribute("syslog-facility")]
         public string SyslogFacility {
             get {
                 return this.SyslogFacilityField;

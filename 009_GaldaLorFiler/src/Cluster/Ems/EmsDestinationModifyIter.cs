@@ -14,6 +14,11 @@ namespace GaldaLor.Filer.Cluster.Ems
     [XmlRoot("ems-destination-modify-iter")]
     public partial class EmsDestinationModifyIter : NaApi<EmsDestinationModifyIterResult>
     {
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReturnFailureListSpecified;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReturnSuccessListSpecified;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ContinueOnFailureSpecified;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxFailureCountSpecified;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
         
         
         /// <summary>
@@ -133,6 +138,8 @@ namespace GaldaLor.Filer.Cluster.Ems
     [XmlRoot("results")]
     public partial class EmsDestinationModifyIterResult : ApiResult
     {
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool NumFailedSpecified;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool NumSucceededSpecified;
         
         
         /// <summary>

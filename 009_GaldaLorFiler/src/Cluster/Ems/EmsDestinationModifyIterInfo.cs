@@ -1,5 +1,5 @@
 namespace GaldaLor.Filer.Cluster.Ems {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
 
     /// <summary>
     /// Information about a failed modification operation, in
@@ -7,6 +7,10 @@ namespace GaldaLor.Filer.Cluster.Ems {
     /// </summary>
     [XmlRoot("ems-destination-modify-iter-info")]
     public partial class EmsDestinationModifyIterInfo : NaSerializable {
+        private EmsDestinationInfo EmsDestinationKeyField;
+        private long? ErrorCodeField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ErrorCodeSpecified;
+        private string ErrorMessageField;
         /// <summary>
         /// The key of the modified object.
         /// </summary>

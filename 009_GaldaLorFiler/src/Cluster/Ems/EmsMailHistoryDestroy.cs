@@ -4,6 +4,8 @@ namespace GaldaLor.Filer.Cluster.Ems {
 /// </summary>
 [global::System.Xml.Serialization.XmlRoot("ems-mail-history-destroy")]
 public partial class EmsMailHistoryDestroy : global::GaldaLor.NaApi<global::GaldaLor.Filer.Cluster.Ems.EmsMailHistoryDestroyResult> {
+    private string NodeField;
+    private decimal SeqNumField;
     /// <summary>
     /// Node that is sending the event.
     ///*Attributes*: required

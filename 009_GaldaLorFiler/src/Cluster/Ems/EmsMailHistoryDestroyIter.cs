@@ -5,6 +5,16 @@ namespace GaldaLor.Filer.Cluster.Ems
     [XmlRoot(ElementName = "ems-mail-history-destroy-iter")]
     public partial class EmsMailHistoryDestroyIter : NaApi<EmsMailHistoryDestroyIterResult>
     {
+        private bool? ContinueOnFailureField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ContinueOnFailureSpecified;
+        private long? MaxFailureCountField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxFailureCountSpecified;
+        private long? MaxRecordsField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+        private bool? ReturnFailureListField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReturnFailureListSpecified;
+        private bool? ReturnSuccessListField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReturnSuccessListSpecified;
         /// <summary>
         /// These four options set their Specified members on assignment, and any option never
         /// assigned is omitted from the request.
@@ -78,6 +88,10 @@ namespace GaldaLor.Filer.Cluster.Ems
     [XmlRoot(ElementName = "results")]
     public partial class EmsMailHistoryDestroyIterResult : ApiResult
     {
+        private long? NumFailedField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool NumFailedSpecified;
+        private long? NumSucceededField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool NumSucceededSpecified;
         [XmlArray("failure-list")]
         [XmlArrayItem("ems-mail-history-destroy-iter-info")]
         public EmsMailHistoryDestroyIterInfo[] FailureList { get; set; }

@@ -6,6 +6,7 @@ namespace GaldaLor.Filer.Cluster.Ems
     [global::System.Xml.Serialization.XmlRootAttribute("ems-mail-history-destroy-iter-info")]
     public partial class EmsMailHistoryDestroyIterInfo : GaldaLor.NaSerializable
     {
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ErrorCodeSpecified;
 
         /// <summary>
         /// One entry per mail-history record the call handled. The key fields identify the record,

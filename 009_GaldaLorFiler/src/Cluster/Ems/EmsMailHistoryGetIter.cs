@@ -6,6 +6,7 @@ namespace GaldaLor.Filer.Cluster.Ems
     [global::System.Xml.Serialization.XmlRootAttribute("ems-mail-history-get-iter")]
     public partial class EmsMailHistoryGetIter : GaldaLor.NaApi<EmsMailHistoryGetIterResult>
     {
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
 
         /// <summary>
         /// DesiredAttributes picks the fields returned, and Query picks the matching mail-history

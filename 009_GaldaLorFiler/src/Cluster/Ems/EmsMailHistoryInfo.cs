@@ -4,6 +4,15 @@ namespace GaldaLor.Filer.Cluster.Ems {
 
     [XmlRoot("ems-mail-history-info")]
     public partial class EmsMailHistoryInfo : NaSerializable {
+        private int TimeField;
+        private long? DropsSincePreviousTimeField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool DropsSincePreviousTimeSpecified;
+        private string[] MailAddressField;
+        private string MessageField;
+        private string MessageNameField;
+        private string NodeField;
+        private int PreviousTimeField;
+        private decimal SeqNumField;
 
         /// <summary>
         /// Any assignment, null included, sets DropsSincePreviousTimeSpecified.

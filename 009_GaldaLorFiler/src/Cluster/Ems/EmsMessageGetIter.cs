@@ -5,6 +5,8 @@ namespace GaldaLor.Filer.Cluster.Ems
     [XmlRoot(ElementName = "ems-message-get-iter")]
     public partial class EmsMessageGetIter : NaApi<EmsMessageGetIterResult>
     {
+        private long? MaxRecordsField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
         [XmlElement(ElementName = "desired-attributes")]
         public EmsMessageInfo DesiredAttributes { get; set; }
 

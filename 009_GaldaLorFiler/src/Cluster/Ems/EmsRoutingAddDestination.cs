@@ -1,9 +1,9 @@
 namespace GaldaLor.Filer.Cluster.Ems
 {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     
     
-    [System.Xml.Serialization.XmlRootAttribute("ems-routing-add-destination")]
+    [global::System.Xml.Serialization.XmlRootAttribute("ems-routing-add-destination")]
     public partial class EmsRoutingAddDestination : global::GaldaLor.NaApi<global::GaldaLor.Filer.Cluster.Ems.EmsRoutingAddDestinationResult>
     {
         /// <summary>
@@ -14,8 +14,8 @@ namespace GaldaLor.Filer.Cluster.Ems
 
         private string MessageNameField;
 
-        [System.Xml.Serialization.XmlArrayItemAttribute("ems-destination")]
-        [System.Xml.Serialization.XmlArrayAttribute("destinations")]
+        [global::System.Xml.Serialization.XmlArrayItemAttribute("ems-destination")]
+        [global::System.Xml.Serialization.XmlArrayAttribute("destinations")]
         public string[] Destinations
         {
             get
@@ -28,7 +28,7 @@ namespace GaldaLor.Filer.Cluster.Ems
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("message-name")]
+        [global::System.Xml.Serialization.XmlElementAttribute("message-name")]
         public string MessageName
         {
             get
@@ -42,7 +42,7 @@ namespace GaldaLor.Filer.Cluster.Ems
         }
     }
     
-    [System.Xml.Serialization.XmlRootAttribute("results")]
+    [global::System.Xml.Serialization.XmlRootAttribute("results")]
     public partial class EmsRoutingAddDestinationResult : global::GaldaLor.ApiResult
     {
     }

@@ -9,6 +9,9 @@ namespace GaldaLor.Filer.Cluster.Ems
     /// </summary>
     [XmlRoot("ems-routing-get")]
     public partial class EmsRoutingGet : NaApi<EmsRoutingGetResult> {
+        private EmsRoutingInfo DesiredAttributesField;
+        private string MessageNameField;
+        private string SeverityField;
         /// <summary>
         /// The fields to return.
         /// </summary>
@@ -42,6 +45,7 @@ namespace GaldaLor.Filer.Cluster.Ems
     [XmlRoot("results")]
     public partial class EmsRoutingGetResult : ApiResult
     {
+        private EmsRoutingInfo AttributesField;
         [XmlElement("attributes")]
         public EmsRoutingInfo Attributes {
             // One routing rule per call. Attributes is a single EmsRoutingInfo and is null when

@@ -6,6 +6,7 @@ namespace GaldaLor.Filer.Cluster.Ems
     [global::System.Xml.Serialization.XmlRootAttribute("ems-routing-get-iter")]
     public partial class EmsRoutingGetIter : GaldaLor.NaApi<EmsRoutingGetIterResult>
     {
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
 
         /// <summary>
         /// DesiredAttributes limits the fields returned, and Query limits which routing entries

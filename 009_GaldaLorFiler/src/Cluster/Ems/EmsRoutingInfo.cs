@@ -10,6 +10,17 @@ namespace GaldaLor.Filer.Cluster.Ems {
     [XmlRoot("ems-routing-info")]
     public partial class EmsRoutingInfo : NaSerializable
     {
+        private global::System.Nullable<bool> SnmpSupportField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool SnmpSupportSpecified;
+        private global::System.Nullable<long> TimeThresholdField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool TimeThresholdSpecified;
+        private string ActionField;
+        private string DescriptionField;
+        private string[] DestinationsField;
+        private global::System.Nullable<long> FrequencyThresholdField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool FrequencyThresholdSpecified;
+        private string MessageNameField;
+        private string SeverityField;
 
         #region Properties
         /// <summary>
@@ -57,7 +68,7 @@ namespace GaldaLor.Filer.Cluster.Ems {
         /// </para>
         /// </summary>
         [XmlElement("frequency-threshold")]
-        public System.Nullable<long> FrequencyThreshold
+        public global::System.Nullable<long> FrequencyThreshold
         {
             get { return FrequencyThresholdField; }
             set
@@ -99,7 +110,7 @@ namespace GaldaLor.Filer.Cluster.Ems {
         /// </para>
         /// </summary>
         [XmlElement("snmp-support")]
-        public System.Nullable<bool> SnmpSupport
+        public global::System.Nullable<bool> SnmpSupport
         {
             get { return SnmpSupportField; }
             set
@@ -115,7 +126,7 @@ namespace GaldaLor.Filer.Cluster.Ems {
         /// </para>
         /// </summary>
         [XmlElement("time-threshold")]
-        public System.Nullable<long> TimeThreshold
+        public global::System.Nullable<long> TimeThreshold
         {
             get { return TimeThresholdField; }
             set
@@ -131,6 +142,14 @@ namespace GaldaLor.Filer.Cluster.Ems {
     [XmlRoot("ems-destination-modify")]
     public partial class EmsDestinationModify : NaApi<EmsDestinationModifyResult>
     {
+        private global::System.Nullable<bool> HideParametersField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool HideParametersSpecified;
+        private string[] MailField;
+        private string NameField;
+        private string[] SnmpField;
+        private string SnmpCommunityField;
+        private string[] SyslogField;
+        private string SyslogFacilityField;
 
         #region Properties
         /// <summary>
@@ -139,7 +158,7 @@ namespace GaldaLor.Filer.Cluster.Ems {
         /// </para>
         /// </summary>
         [XmlElement("hide-parameters")]
-        public System.Nullable<bool> HideParameters
+        public global::System.Nullable<bool> HideParameters
         {
             // Once set, even to null, HideParametersSpecified stays raised; nothing in this class
             // lowers it.

@@ -1,12 +1,18 @@
 namespace GaldaLor.Filer.Cluster.Ems {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     
     
     /// <summary>
     /// This API modifies existing destinations for a message name
     /// </summary>
-    [System.Xml.Serialization.XmlRootAttribute("ems-routing-modify")]
+    [global::System.Xml.Serialization.XmlRootAttribute("ems-routing-modify")]
     public partial class EmsRoutingModify : GaldaLor.NaApi<EmsRoutingModifyResult> {
+        private global::System.Nullable<long> TimeThresholdField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool TimeThresholdSpecified;
+        private string[] DestinationsField;
+        private global::System.Nullable<long> FrequencyThresholdField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool FrequencyThresholdSpecified;
+        private string MessageNameField;
         /// <summary>
         /// Destinations to add. A destination is made of a destinationType and a destinationFilter.
         /// There are three destination types :
@@ -41,8 +47,8 @@ namespace GaldaLor.Filer.Cluster.Ems {
         /// Only one of the parameters (destinationType and destinationFilter or port-list) can be used.
         /// A combination of port-list and destiantionType/destinationFilter is not possible.
         /// </summary>
-        [System.Xml.Serialization.XmlArrayAttribute("destinations")]
-        [System.Xml.Serialization.XmlArrayItemAttribute("ems-destination")]
+        [global::System.Xml.Serialization.XmlArrayAttribute("destinations")]
+        [global::System.Xml.Serialization.XmlArrayItemAttribute("ems-destination")]
         public string[] Destinations {
             // Each string is one ems-destination. A null array omits the destinations element, and
             // an empty array sends the element with no items. Per the note above, port-list and
@@ -60,8 +66,8 @@ namespace GaldaLor.Filer.Cluster.Ems {
         /// the previous value will be retained.  It is possible
         /// to retain the frequency-threshold while changing the time-threshold, and vice versa.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("frequency-threshold")]
-        public System.Nullable<long> FrequencyThreshold {
+        [global::System.Xml.Serialization.XmlElementAttribute("frequency-threshold")]
+        public global::System.Nullable<long> FrequencyThreshold {
             get {
                 return this.FrequencyThresholdField;
             }
@@ -77,7 +83,7 @@ namespace GaldaLor.Filer.Cluster.Ems {
         /// <summary>
         /// Name of the message.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("message-name")]
+        [global::System.Xml.Serialization.XmlElementAttribute("message-name")]
         public string MessageName {
             get {
                 return this.MessageNameField;
@@ -93,8 +99,8 @@ namespace GaldaLor.Filer.Cluster.Ems {
         /// the message.
         /// If not specified, the currently-defined value will be kept
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("time-threshold")]
-        public System.Nullable<long> TimeThreshold {
+        [global::System.Xml.Serialization.XmlElementAttribute("time-threshold")]
+        public global::System.Nullable<long> TimeThreshold {
             get {
                 return this.TimeThresholdField;
             }
@@ -108,7 +114,7 @@ namespace GaldaLor.Filer.Cluster.Ems {
         }
     }
     
-    [System.Xml.Serialization.XmlRootAttribute(ElementName="results")]
+    [global::System.Xml.Serialization.XmlRootAttribute(ElementName="results")]
     public partial class EmsRoutingModifyResult : ApiResult {
     }
 }

@@ -5,6 +5,16 @@ namespace GaldaLor.Filer.Cluster.Ems
     [XmlRoot(ElementName = "ems-routing-modify-iter")]
     public partial class EmsRoutingModifyIter : NaApi<EmsRoutingModifyIterResult>
     {
+        private bool? ContinueOnFailureField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ContinueOnFailureSpecified;
+        private long? MaxFailureCountField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxFailureCountSpecified;
+        private long? MaxRecordsField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+        private bool? ReturnFailureListField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReturnFailureListSpecified;
+        private bool? ReturnSuccessListField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReturnSuccessListSpecified;
         /// <summary>
         /// Holds the new values applied to the routing entries that Query matches.
         /// </summary>
@@ -80,6 +90,10 @@ namespace GaldaLor.Filer.Cluster.Ems
     [XmlRoot(ElementName = "results")]
     public partial class EmsRoutingModifyIterResult : ApiResult
     {
+        private long? NumFailedField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool NumFailedSpecified;
+        private long? NumSucceededField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool NumSucceededSpecified;
         /// <summary>
         /// FailureList and SuccessList share the ems-routing-modify-iter-info item type. Either
         /// stays null when its wrapper element is absent from the response.

@@ -4,6 +4,10 @@ namespace GaldaLor.Filer.Cluster.Ems {
 
     [XmlRoot("ems-routing-modify-iter-info")]
     public partial class EmsRoutingModifyIterInfo : NaSerializable {
+        private EmsRoutingInfo EmsRoutingKeyField;
+        private long? ErrorCodeField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ErrorCodeSpecified;
+        private string ErrorMessageField;
 
         /// <summary>
         /// Outcome for one record of a routing modify. EmsRoutingKey names the record, and

@@ -1,12 +1,14 @@
 namespace GaldaLor.Filer.Cluster.Ems {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     
     
     /// <summary>
     /// This API removes a destination for a specific filter. The destination must exist before removing it
     /// </summary>
-    [System.Xml.Serialization.XmlRootAttribute("ems-routing-remove-destination")]
+    [global::System.Xml.Serialization.XmlRootAttribute("ems-routing-remove-destination")]
     public partial class EmsRoutingRemoveDestination : GaldaLor.NaApi<EmsRoutingRemoveDestinationResult> {
+        private string[] DestinationsField;
+        private string MessageNameField;
         /// <summary>
         /// Destinations to add. A destination is made of a destinationType and a destinationFilter.
         /// There are three destination types :
@@ -34,8 +36,8 @@ namespace GaldaLor.Filer.Cluster.Ems {
         /// Per-destination EMS filtering is on longer supported.  All existing
         /// destination-filters will be deleted during the upgrade.
         /// </summary>
-        [System.Xml.Serialization.XmlArrayAttribute("destinations")]
-        [System.Xml.Serialization.XmlArrayItemAttribute("ems-destination")]
+        [global::System.Xml.Serialization.XmlArrayAttribute("destinations")]
+        [global::System.Xml.Serialization.XmlArrayItemAttribute("ems-destination")]
         public string[] Destinations {
             // XmlSerializer writes no destinations element when this is null, and an empty
             // destinations element for a zero-length array. Each string becomes one
@@ -55,7 +57,7 @@ namespace GaldaLor.Filer.Cluster.Ems {
         /// the access to the message.
         /// Wild cards (*) are not allowed
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("message-name")]
+        [global::System.Xml.Serialization.XmlElementAttribute("message-name")]
         public string MessageName {
             // The removal applies to every destination filter that covers this message, so one
             // call can affect several filters at once.
@@ -68,7 +70,7 @@ namespace GaldaLor.Filer.Cluster.Ems {
         }
     }
     
-    [System.Xml.Serialization.XmlRootAttribute(ElementName="results")]
+    [global::System.Xml.Serialization.XmlRootAttribute(ElementName="results")]
     public partial class EmsRoutingRemoveDestinationResult : ApiResult {
     }
 }

@@ -14,6 +14,11 @@ namespace GaldaLor.Filer.Cluster.Ems
     [XmlRoot("ems-snmp-history-destroy-iter")]
     public partial class EmsSnmpHistoryDestroyIter : NaApi<EmsSnmpHistoryDestroyIterResult>
     {
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReturnSuccessListSpecified;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ContinueOnFailureSpecified;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxFailureCountSpecified;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReturnFailureListSpecified;
         
         
         /// <summary>
@@ -120,6 +125,8 @@ namespace GaldaLor.Filer.Cluster.Ems
     [XmlRoot("results")]
     public partial class EmsSnmpHistoryDestroyIterResult : ApiResult
     {
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool NumFailedSpecified;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool NumSucceededSpecified;
         
         
         /// <summary>

@@ -5,6 +5,10 @@ namespace GaldaLor.Filer.Cluster.Ems {
 /// </summary>
 [global::System.Xml.Serialization.XmlRoot("ems-snmp-history-destroy-iter-info")]
 public partial class EmsSnmpHistoryDestroyIterInfo : global::GaldaLor.NaSerializable {
+    private global::GaldaLor.Filer.Cluster.Ems.EmsSnmpHistoryInfo EmsSnmpHistoryKeyField;
+    private long? ErrorCodeField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ErrorCodeSpecified;
+    private string ErrorMessageField;
     /// <summary>
     /// Autosupport history key.
     /// </summary>

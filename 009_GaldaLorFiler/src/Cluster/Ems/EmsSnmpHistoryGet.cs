@@ -9,6 +9,9 @@ namespace GaldaLor.Filer.Cluster.Ems
     /// </summary>
     [XmlRoot("ems-snmp-history-get")]
     public partial class EmsSnmpHistoryGet : NaApi<EmsSnmpHistoryGetResult> {
+        private EmsSnmpHistoryInfo DesiredAttributesField;
+        private string NodeField;
+        private decimal SeqNumField;
         /// <summary>
         /// The fields to return.
         /// </summary>
@@ -42,6 +45,7 @@ namespace GaldaLor.Filer.Cluster.Ems
     [XmlRoot("results")]
     public partial class EmsSnmpHistoryGetResult : ApiResult
     {
+        private EmsSnmpHistoryInfo AttributesField;
         /// <summary>
         /// A single record, not a list. A get call yields one EmsSnmpHistoryInfo, or null when no
         /// attributes element came back.

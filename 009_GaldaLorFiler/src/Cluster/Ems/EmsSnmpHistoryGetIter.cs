@@ -4,6 +4,11 @@ namespace GaldaLor.Filer.Cluster.Ems {
 
     [XmlRoot("ems-snmp-history-get-iter")]
     public partial class EmsSnmpHistoryGetIter : NaApi<EmsSnmpHistoryGetIterResult> {
+        private EmsSnmpHistoryInfo DesiredAttributesField;
+        private long? MaxRecordsField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+        private EmsSnmpHistoryInfo QueryField;
+        private string TagField;
 
         /// <summary>
         /// Query and DesiredAttributes both use EmsSnmpHistoryInfo, so each is written as a partly
@@ -59,6 +64,9 @@ namespace GaldaLor.Filer.Cluster.Ems {
 
     [XmlRoot("results")]
     public partial class EmsSnmpHistoryGetIterResult : ApiResult {
+        private EmsSnmpHistoryInfo[] AttributesListField;
+        private string NextTagField;
+        private long? NumRecordsField;
 
         /// <summary>
         /// Root name results is shared with other response types. The NaApi type argument of the

@@ -1,11 +1,16 @@
 namespace GaldaLor.Filer.Cluster.Ems
 {
 
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
 
     [XmlRoot( "ems-status-get-iter" )]
     public partial class EmsStatusGetIter : GaldaLor.NaApi<GaldaLor.Filer.Cluster.Ems.EmsStatusGetIterResult>
     {
+        private GaldaLor.Filer.Cluster.Ems.EmsStatusInfo DesiredAttributesField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+        private long? MaxRecordsField;
+        private GaldaLor.Filer.Cluster.Ems.EmsStatusInfo QueryField;
+        private string TagField;
         /// <summary>
         /// Uses the same EmsStatusInfo type as Query.
         /// </summary>

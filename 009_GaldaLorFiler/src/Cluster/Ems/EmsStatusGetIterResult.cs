@@ -1,11 +1,14 @@
 namespace GaldaLor.Filer.Cluster.Ems
 {
 
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
 
     [XmlRoot( "results" )]
     public partial class EmsStatusGetIterResult : GaldaLor.ApiResult
     {
+        private GaldaLor.Filer.Cluster.Ems.EmsStatusInfo[] AttributesListField;
+        private string NextTagField;
+        private long? NumRecordsField;
         /// <summary>
         /// Items map to ems-status-info elements under attributes-list.
         /// </summary>

@@ -1,11 +1,58 @@
 namespace GaldaLor.Filer.Cluster.Ems
 {
 
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
 
     [XmlRoot( "ems-status-info" )]
     public partial class EmsStatusInfo : GaldaLor.NaSerializable
     {
+        private decimal? NumEmailDroppedField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool NumEmailDroppedSpecified;
+        private long? NumLoggerDroppedField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool NumLoggerDroppedSpecified;
+        private decimal? NumMgwdDroppedField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool NumMgwdDroppedSpecified;
+        private long? NumRateLimitedField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool NumRateLimitedSpecified;
+        private decimal? NumRouterDroppedField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool NumRouterDroppedSpecified;
+        private long? NumSuppressedSinceLastField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool NumSuppressedSinceLastSpecified;
+        private long? NumTimerSuppressedField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool NumTimerSuppressedSpecified;
+        private int? ProbabilityField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ProbabilitySpecified;
+        private long? AccumulatedBytesField;
+        private string SeverityField;
+        private int StatStartingTimeField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool AccumulatedBytesSpecified;
+        private bool? ChangeSinceField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ChangeSinceSpecified;
+        private long? DropsField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool DropsSpecified;
+        private long? IndicationsField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IndicationsSpecified;
+        private bool? IsChatterField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsChatterSpecified;
+        private long? LastDayHistogramField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool LastDayHistogramSpecified;
+        private long? LastHourHistogramField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool LastHourHistogramSpecified;
+        private int LastTimeDroppedField;
+        private int LastTimeOccurredField;
+        private int LastTimeProcessedField;
+        private long? LastWeekHistogramField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool LastWeekHistogramSpecified;
+        private string MessageNameField;
+        private string NodeField;
+        private decimal? NumAsupDroppedField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool NumAsupDroppedSpecified;
+        private long? NumAutosuppressedField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool NumAutosuppressedSpecified;
+        private decimal? NumConsoleDroppedField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool NumConsoleDroppedSpecified;
+        private long? NumDupSuppressedField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool NumDupSuppressedSpecified;
         /// <summary>
         /// Each nullable member sets its Specified flag on every assignment, so assigning null
         /// still counts as set.

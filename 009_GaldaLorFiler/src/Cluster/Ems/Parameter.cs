@@ -5,6 +5,8 @@ namespace GaldaLor.Filer.Cluster.Ems {
 /// </summary>
 [global::System.Xml.Serialization.XmlRoot("parameter")]
 public partial class Parameter : global::GaldaLor.NaSerializable {
+    private string NameField;
+    private string ValueField;
     /// <summary>
     /// The parameter name
     /// </summary>

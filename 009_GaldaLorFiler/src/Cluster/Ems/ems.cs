@@ -16,6 +16,15 @@ namespace GaldaLor.Filer.Cluster.Ems
     [XmlRoot("ems-snmp-history-info")]
     public partial class EmsSnmpHistoryInfo : NaSerializable 
     {
+        private System.Nullable<long> DropsSincePreviousTimeField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool DropsSincePreviousTimeSpecified;
+        private string MessageField;
+        private string MessageNameField;
+        private string NodeField;
+        private int PreviousTimeField;
+        private decimal SeqNumField;
+        private string[] SnmpAddressField;
+        private int TimeField;
         
         /// <summary>
         /// Any assignment sets DropsSincePreviousTimeSpecified, including an assignment of null.
@@ -94,6 +103,8 @@ namespace GaldaLor.Filer.Cluster.Ems
     [XmlRoot("ems-destination-get")]
     public partial class EmsDestinationGet : NaApi<EmsDestinationGetResult>
     {
+        private EmsDestinationInfo DesiredAttributesField;
+        private string NameField;
         
         /// <summary>
         /// Unlike the iter requests, this one has no Tag and no MaxRecords. A null Name or
@@ -117,6 +128,7 @@ namespace GaldaLor.Filer.Cluster.Ems
     [XmlRoot("results")]
     public partial class EmsDestinationGetResult : ApiResult
     {
+        private EmsDestinationInfo AttributesField;
         
         /// <summary>
         /// The reply holds a single Attributes object rather than a list.

@@ -5,6 +5,8 @@ namespace GaldaLor.Filer.Cluster.Environment
     [XmlRoot(ElementName = "environment-sensors-get-iter")]
     public partial class EnvironmentSensorsGetIter : NaApi<EnvironmentSensorsGetIterResult>
     {
+        private long? MaxRecordsField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
         [XmlElement(ElementName = "desired-attributes")]
         public EnvironmentSensorsInfo DesiredAttributes { get; set; }
 

@@ -1,9 +1,9 @@
 namespace GaldaLor.Filer.Cluster.Environment
 {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     
     
-    [System.Xml.Serialization.XmlRootAttribute("environment-sensors-info")]
+    [global::System.Xml.Serialization.XmlRootAttribute("environment-sensors-info")]
     public partial class EnvironmentSensorsInfo : global::GaldaLor.NaSerializable
     {
         /// <summary>
@@ -56,7 +56,7 @@ namespace GaldaLor.Filer.Cluster.Environment
 
         private bool WarningLowThresholdFieldField;
 
-        [System.Xml.Serialization.XmlElementAttribute("critical-high-threshold")]
+        [global::System.Xml.Serialization.XmlElementAttribute("critical-high-threshold")]
         public global::System.Nullable<int> CriticalHighThreshold
         {
             get
@@ -77,7 +77,7 @@ namespace GaldaLor.Filer.Cluster.Environment
         /// XmlIgnore keeps this flag out of the XML. The serializer consults it when deciding
         /// whether critical-high-threshold is written.
         /// </summary>
-        [System.Xml.Serialization.XmlIgnoreAttribute()]
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()]
         public bool CriticalHighThresholdSpecified
         {
             get
@@ -90,7 +90,7 @@ namespace GaldaLor.Filer.Cluster.Environment
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("critical-low-threshold")]
+        [global::System.Xml.Serialization.XmlElementAttribute("critical-low-threshold")]
         public global::System.Nullable<int> CriticalLowThreshold
         {
             get
@@ -104,7 +104,7 @@ namespace GaldaLor.Filer.Cluster.Environment
             }
         }
         
-        [System.Xml.Serialization.XmlIgnoreAttribute()]
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()]
         public bool CriticalLowThresholdSpecified
         {
             get
@@ -117,7 +117,7 @@ namespace GaldaLor.Filer.Cluster.Environment
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("discrete-sensor-state")]
+        [global::System.Xml.Serialization.XmlElementAttribute("discrete-sensor-state")]
         public string DiscreteSensorState
         {
             get
@@ -130,7 +130,7 @@ namespace GaldaLor.Filer.Cluster.Environment
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("discrete-sensor-value")]
+        [global::System.Xml.Serialization.XmlElementAttribute("discrete-sensor-value")]
         public string DiscreteSensorValue
         {
             get
@@ -143,7 +143,7 @@ namespace GaldaLor.Filer.Cluster.Environment
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("node-name")]
+        [global::System.Xml.Serialization.XmlElementAttribute("node-name")]
         public string NodeName
         {
             get
@@ -156,7 +156,7 @@ namespace GaldaLor.Filer.Cluster.Environment
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("sensor-name")]
+        [global::System.Xml.Serialization.XmlElementAttribute("sensor-name")]
         public string SensorName
         {
             get
@@ -169,7 +169,7 @@ namespace GaldaLor.Filer.Cluster.Environment
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("sensor-type")]
+        [global::System.Xml.Serialization.XmlElementAttribute("sensor-type")]
         public string SensorType
         {
             get
@@ -182,7 +182,7 @@ namespace GaldaLor.Filer.Cluster.Environment
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("threshold-sensor-state")]
+        [global::System.Xml.Serialization.XmlElementAttribute("threshold-sensor-state")]
         public string ThresholdSensorState
         {
             get
@@ -195,7 +195,7 @@ namespace GaldaLor.Filer.Cluster.Environment
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("threshold-sensor-value")]
+        [global::System.Xml.Serialization.XmlElementAttribute("threshold-sensor-value")]
         public global::System.Nullable<int> ThresholdSensorValue
         {
             get
@@ -211,7 +211,7 @@ namespace GaldaLor.Filer.Cluster.Environment
             }
         }
         
-        [System.Xml.Serialization.XmlIgnoreAttribute()]
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()]
         public bool ThresholdSensorValueSpecified
         {
             get
@@ -224,7 +224,7 @@ namespace GaldaLor.Filer.Cluster.Environment
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("value-units")]
+        [global::System.Xml.Serialization.XmlElementAttribute("value-units")]
         public string ValueUnits
         {
             get
@@ -237,7 +237,7 @@ namespace GaldaLor.Filer.Cluster.Environment
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("warning-high-threshold")]
+        [global::System.Xml.Serialization.XmlElementAttribute("warning-high-threshold")]
         public global::System.Nullable<int> WarningHighThreshold
         {
             get
@@ -251,7 +251,7 @@ namespace GaldaLor.Filer.Cluster.Environment
             }
         }
         
-        [System.Xml.Serialization.XmlIgnoreAttribute()]
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()]
         public bool WarningHighThresholdSpecified
         {
             get
@@ -264,7 +264,7 @@ namespace GaldaLor.Filer.Cluster.Environment
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("warning-low-threshold")]
+        [global::System.Xml.Serialization.XmlElementAttribute("warning-low-threshold")]
         public global::System.Nullable<int> WarningLowThreshold
         {
             get
@@ -278,7 +278,7 @@ namespace GaldaLor.Filer.Cluster.Environment
             }
         }
         
-        [System.Xml.Serialization.XmlIgnoreAttribute()]
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()]
         public bool WarningLowThresholdSpecified
         {
             get

@@ -1,9 +1,9 @@
 namespace GaldaLor.Filer.Cluster.Exports
 {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     
     
-    [System.Xml.Serialization.XmlRootAttribute("access-cache-attributes-info")]
+    [global::System.Xml.Serialization.XmlRootAttribute("access-cache-attributes-info")]
     public partial class AccessCacheAttributesInfo : global::GaldaLor.NaSerializable
     {
         /// <summary>
@@ -27,7 +27,7 @@ namespace GaldaLor.Filer.Cluster.Exports
 
         private bool RefreshPeriodPositiveFieldField;
 
-        [System.Xml.Serialization.XmlElementAttribute("harvest-timeout")]
+        [global::System.Xml.Serialization.XmlElementAttribute("harvest-timeout")]
         public global::System.Nullable<int> HarvestTimeout
         {
             get
@@ -43,7 +43,7 @@ namespace GaldaLor.Filer.Cluster.Exports
             }
         }
         
-        [System.Xml.Serialization.XmlIgnoreAttribute()]
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()]
         public bool HarvestTimeoutSpecified
         {
             get
@@ -56,7 +56,7 @@ namespace GaldaLor.Filer.Cluster.Exports
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("refresh-period-negative")]
+        [global::System.Xml.Serialization.XmlElementAttribute("refresh-period-negative")]
         public global::System.Nullable<int> RefreshPeriodNegative
         {
             get
@@ -70,7 +70,7 @@ namespace GaldaLor.Filer.Cluster.Exports
             }
         }
         
-        [System.Xml.Serialization.XmlIgnoreAttribute()]
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()]
         public bool RefreshPeriodNegativeSpecified
         {
             get
@@ -83,7 +83,7 @@ namespace GaldaLor.Filer.Cluster.Exports
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("refresh-period-positive")]
+        [global::System.Xml.Serialization.XmlElementAttribute("refresh-period-positive")]
         public global::System.Nullable<int> RefreshPeriodPositive
         {
             get
@@ -97,7 +97,7 @@ namespace GaldaLor.Filer.Cluster.Exports
             }
         }
         
-        [System.Xml.Serialization.XmlIgnoreAttribute()]
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()]
         public bool RefreshPeriodPositiveSpecified
         {
             get

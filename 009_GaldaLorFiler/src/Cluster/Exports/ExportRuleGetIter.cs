@@ -1,17 +1,22 @@
 namespace GaldaLor.Filer.Cluster.Exports {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     
     
     /// <summary>
     /// Returns export rule information
     /// </summary>
-    [System.Xml.Serialization.XmlRootAttribute("export-rule-get-iter")]
+    [global::System.Xml.Serialization.XmlRootAttribute("export-rule-get-iter")]
     public partial class ExportRuleGetIter : GaldaLor.NaApi<ExportRuleGetIterResult> {
+        private ExportRuleInfo DesiredAttributesField;
+        private global::System.Nullable<long> MaxRecordsField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+        private ExportRuleInfo QueryField;
+        private string TagField;
         /// <summary>
         /// The DesiredAttributes element is optional. If provided,
         /// ONTAPI limits its response to the information represented by the attributes provided.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("desired-attributes")]
+        [global::System.Xml.Serialization.XmlElementAttribute("desired-attributes")]
         public ExportRuleInfo DesiredAttributes {
             // Limits which ExportRuleInfo fields come back. It does not filter rules; that is
             // Query's job.
@@ -26,8 +31,8 @@ namespace GaldaLor.Filer.Cluster.Exports {
         /// <summary>
         /// Maximum number of export rule records to return in this call. Default: 20
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("max-records")]
-        public System.Nullable<long> MaxRecords {
+        [global::System.Xml.Serialization.XmlElementAttribute("max-records")]
+        public global::System.Nullable<long> MaxRecords {
             get {
                 return this.MaxRecordsField;
             }
@@ -43,7 +48,7 @@ namespace GaldaLor.Filer.Cluster.Exports {
         /// The Query element is optional. If provided, it must
         /// contain the values used to filter export rule records.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("query")]
+        [global::System.Xml.Serialization.XmlElementAttribute("query")]
         public ExportRuleInfo Query {
             // Values set here filter the export rules returned. Leave it null to page through all
             // rules.
@@ -64,7 +69,7 @@ namespace GaldaLor.Filer.Cluster.Exports {
         /// record set. Users should call @next-tag to close the iterator as soon
         /// as possible.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("tag")]
+        [global::System.Xml.Serialization.XmlElementAttribute("tag")]
         public string Tag {
             // Begin with an empty string, then pass each reply's NextTag back unchanged until it
             // is null. Example: 50 rules at the default of 20 need three calls, returning 20, 20
@@ -78,13 +83,16 @@ namespace GaldaLor.Filer.Cluster.Exports {
         }
     }
     
-    [System.Xml.Serialization.XmlRootAttribute(ElementName="results")]
+    [global::System.Xml.Serialization.XmlRootAttribute(ElementName="results")]
     public partial class ExportRuleGetIterResult : ApiResult {
+        private string NextTagField;
+        private global::System.Nullable<long> NumRecordsField;
+        private ExportRuleInfo[] AttributesListField;
         /// <summary>
         /// A list of export rule info objects
         /// </summary>
-        [System.Xml.Serialization.XmlArrayAttribute("attributes-list")]
-        [System.Xml.Serialization.XmlArrayItemAttribute("export-rule-info")]
+        [global::System.Xml.Serialization.XmlArrayAttribute("attributes-list")]
+        [global::System.Xml.Serialization.XmlArrayItemAttribute("export-rule-info")]
         public ExportRuleInfo[] AttributesList {
             // Null when the reply has no attributes-list element. Items map to export-rule-info.
             get {
@@ -100,7 +108,7 @@ namespace GaldaLor.Filer.Cluster.Exports {
         /// through records.  If not present, there are no more
         /// records.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("next-tag")]
+        [global::System.Xml.Serialization.XmlElementAttribute("next-tag")]
         public string NextTag {
             get {
                 return this.NextTagField;
@@ -113,8 +121,8 @@ namespace GaldaLor.Filer.Cluster.Exports {
         /// <summary>
         /// Number of records returned.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("num-records")]
-        public System.Nullable<long> NumRecords {
+        [global::System.Xml.Serialization.XmlElementAttribute("num-records")]
+        public global::System.Nullable<long> NumRecords {
             // Counts the rules in this reply only. Summing across calls gives the full count.
             get {
                 return this.NumRecordsField;

@@ -1,11 +1,27 @@
 namespace GaldaLor.Filer.Cluster.Exports {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
 
     /// <summary>
     /// Attributes of an export-rule.
     /// </summary>
     [XmlRoot("export-rule-info")]
     public partial class ExportRuleInfo : NaSerializable {
+        private string PolicyNameField;
+        private string[] ProtocolField;
+        private string[] RoRuleField;
+        private long? RuleIndexField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool RuleIndexSpecified;
+        private string[] RwRuleField;
+        private string AnonymousUserIdField;
+        private string[] SuperUserSecurityField;
+        private string VserverNameField;
+        private string ClientMatchField;
+        private string ExportChownModeField;
+        private string ExportNtfsUnixSecurityOpsField;
+        private bool? IsAllowDevIsEnabledField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsAllowDevIsEnabledSpecified;
+        private bool? IsAllowSetUidEnabledField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsAllowSetUidEnabledSpecified;
         /// <summary>
         /// Mapped user name or whether root user requests are
         /// mapped or gets denied

@@ -42,7 +42,7 @@ namespace GaldaLor.Filer.Cluster.Exports
 // export-policy-get-iter (Iter-able = True)
 // Returns a list of policies from the database.
     [XmlRoot("export-policy-get-iter")]
-    public class ExportPolicyGetIter : NaApi<ExportPolicyGetIterResult>
+    public class ExportPolicyGetIter : NaApi<global::GaldaLor.Filer.Vserver.Exports.ExportPolicyGetIterResult>
     {
     /// <summary>
     /// <para>Export policy info</para>

@@ -1,5 +1,5 @@
 namespace GaldaLor.Filer.Cluster.Exports {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
 
     /// <summary>
     /// This API is used to retrieve access cache configuration
@@ -7,6 +7,7 @@ namespace GaldaLor.Filer.Cluster.Exports {
     /// </summary>
     [XmlRoot("exports-access-cache-all-vservers-get")]
     public partial class ExportsAccessCacheAllVserversGet : NaApi<ExportsAccessCacheAllVserversGetResult> {
+        private AccessCacheAttributesInfo DesiredAttributesField;
         /// <summary>
         /// Vserver Access Cache Configuration Information
         /// </summary>
@@ -25,6 +26,7 @@ namespace GaldaLor.Filer.Cluster.Exports {
 
     [XmlRoot("results")]
     public partial class ExportsAccessCacheAllVserversGetResult : ApiResult {
+        private AccessCacheAttributesInfo AttributesField;
         /// <summary>
         /// List of AccessCache configuration information
         /// </summary>

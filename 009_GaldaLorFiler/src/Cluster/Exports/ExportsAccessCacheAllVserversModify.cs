@@ -4,6 +4,12 @@ namespace GaldaLor.Filer.Cluster.Exports {
 /// </summary>
 [global::System.Xml.Serialization.XmlRoot("exports-access-cache-all-vservers-modify")]
 public partial class ExportsAccessCacheAllVserversModify : global::GaldaLor.NaApi<global::GaldaLor.Filer.Cluster.Exports.ExportsAccessCacheAllVserversModifyResult> {
+    private int? HarvestTimeoutField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool HarvestTimeoutSpecified;
+    private int? RefreshPeriodNegativeField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool RefreshPeriodNegativeSpecified;
+    private int? RefreshPeriodPositiveField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool RefreshPeriodPositiveSpecified;
     /// <summary>
     ///  The                time interval from the last populated access cache entry,               during which it will not be harvested by the access cache harvester.                Once this time-period has been exceeded,  the entry will be               harvested at the next run of the harvester,  depending on the               value of the "harvest-timeout".                By default,  this value is set to 24 hours.                This parameter will set the harvest timeout to the same value               for all of the Vservers.                The harvest timeout value will be specified in minutes.                All the elements in this API are optional.  Specifying a single element sets just that setting.                        The value ranges from 30 minutes to 30 days.
     /// </summary>

@@ -1,6 +1,6 @@
 namespace GaldaLor.Filer.Cluster.Exports
 {
-	using System.Xml.Serialization;
+	using global::System.Xml.Serialization;
 	
 	/// <summary>
 	/// <b>Name and ID information about a export policy.</b>
@@ -8,6 +8,8 @@ namespace GaldaLor.Filer.Cluster.Exports
 	[XmlRoot("export-policy-info")]
 	public partial class ExportPolicyInfo : NaSerializable
 	{
+		private decimal? policyId;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool PolicyIdSpecified;
 		///<summary>
 		/// The persistent numeric identifier for a export policy.<br />
 		/// The value of this attribute is the same for all peers on all clusters sharing this policy.

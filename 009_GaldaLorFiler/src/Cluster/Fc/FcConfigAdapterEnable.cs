@@ -4,6 +4,8 @@ namespace GaldaLor.Filer.Cluster.Fc {
 
     [XmlRoot("fc-config-adapter-enable")]
     public partial class FcConfigAdapterEnable : NaApi<FcConfigAdapterEnableResult> {
+        private string AdapterNameField;
+        private string NodeNameField;
 
         /// <summary>
         /// Request naming the adapter and its node. Either string left null is not written.

@@ -1,11 +1,16 @@
 namespace GaldaLor.Filer.Cluster.Fc
 {
 
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
 
     [XmlRoot( "fc-config-list-info" )]
     public partial class FcConfigListInfo : GaldaLor.NaApi<GaldaLor.Filer.Cluster.Fc.FcConfigListInfoResult>
     {
+        private GaldaLor.Filer.Cluster.Fc.FcConfig DesiredAttributesField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+        private long? MaxRecordsField;
+        private GaldaLor.Filer.Cluster.Fc.FcConfig QueryField;
+        private string TagField;
         /// <summary>
         /// Same FcConfig type as Query.
         /// </summary>

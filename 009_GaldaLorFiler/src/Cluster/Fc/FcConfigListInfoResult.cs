@@ -1,11 +1,14 @@
 namespace GaldaLor.Filer.Cluster.Fc
 {
 
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
 
     [XmlRoot( "results" )]
     public partial class FcConfigListInfoResult : GaldaLor.ApiResult
     {
+        private GaldaLor.Filer.Cluster.Fc.FcConfig[] AttributesListField;
+        private string NextTagField;
+        private long? NumRecordsField;
         /// <summary>
         /// Entries are serialized as fc-config elements under attributes-list.
         /// </summary>

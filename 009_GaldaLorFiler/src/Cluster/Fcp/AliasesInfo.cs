@@ -9,6 +9,9 @@ namespace GaldaLor.Filer.Cluster.Fcp {
     [XmlRoot("aliases-info")]
     public partial class AliasesInfo : NaSerializable
     {
+        private string AliasesAliasField;
+        private string AliasesWwpnField;
+        private string VserverField;
 
         #region Properties
         /// <summary>

@@ -4,6 +4,8 @@ namespace GaldaLor.Filer.Cluster.Fcp {
 
     [XmlRoot("fcp-adapter-config-down")]
     public partial class FcpAdapterConfigDown : NaApi<FcpAdapterConfigDownResult> {
+        private string FcpAdapterField;
+        private string NodeField;
 
         /// <summary>
         /// The elements here are fcp-adapter and node, not the adapter-name and node-name used by

@@ -4,6 +4,9 @@ namespace GaldaLor.Filer.Cluster.Fcp {
 
     [XmlRoot("fcp-adapter-initiators-info")]
     public partial class FcpAdapterInitiatorsInfo : NaSerializable {
+        private string AdapterField;
+        private FcpConnectedInitiatorInfo[] FcpConnectedInitiatorsField;
+        private string VserverField;
 
         /// <summary>
         /// Adapter and Vserver identify the adapter, and FcpConnectedInitiators lists the

@@ -1,9 +1,9 @@
 namespace GaldaLor.Filer.Cluster.Fcp
 {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     
     
-    [System.Xml.Serialization.XmlRootAttribute("fcp-adapter-stats-get-iter")]
+    [global::System.Xml.Serialization.XmlRootAttribute("fcp-adapter-stats-get-iter")]
     public partial class FcpAdapterStatsGetIter : global::GaldaLor.NaApi<global::GaldaLor.Filer.Cluster.Fcp.FcpAdapterStatsGetIterResult>
     {
         /// <summary>
@@ -24,7 +24,7 @@ namespace GaldaLor.Filer.Cluster.Fcp
 
         private string TagField;
 
-        [System.Xml.Serialization.XmlElementAttribute("desired-attributes")]
+        [global::System.Xml.Serialization.XmlElementAttribute("desired-attributes")]
         public global::GaldaLor.Filer.Cluster.Fcp.FcpAdapterStatsInfo DesiredAttributes
         {
             get
@@ -37,7 +37,7 @@ namespace GaldaLor.Filer.Cluster.Fcp
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("max-records")]
+        [global::System.Xml.Serialization.XmlElementAttribute("max-records")]
         public global::System.Nullable<long> MaxRecords
         {
             get
@@ -51,7 +51,7 @@ namespace GaldaLor.Filer.Cluster.Fcp
             }
         }
         
-        [System.Xml.Serialization.XmlIgnoreAttribute()]
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()]
         public bool MaxRecordsSpecified
         {
             get
@@ -64,7 +64,7 @@ namespace GaldaLor.Filer.Cluster.Fcp
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("query")]
+        [global::System.Xml.Serialization.XmlElementAttribute("query")]
         public global::GaldaLor.Filer.Cluster.Fcp.FcpAdapterStatsInfo Query
         {
             get
@@ -80,7 +80,7 @@ namespace GaldaLor.Filer.Cluster.Fcp
         /// <summary>
         /// A plain string with no Specified flag. When null, the tag element is left out.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("tag")]
+        [global::System.Xml.Serialization.XmlElementAttribute("tag")]
         public string Tag
         {
             get
@@ -94,7 +94,7 @@ namespace GaldaLor.Filer.Cluster.Fcp
         }
     }
     
-    [System.Xml.Serialization.XmlRootAttribute("results")]
+    [global::System.Xml.Serialization.XmlRootAttribute("results")]
     public partial class FcpAdapterStatsGetIterResult : global::GaldaLor.ApiResult
     {
         /// <summary>
@@ -111,8 +111,8 @@ namespace GaldaLor.Filer.Cluster.Fcp
         /// </summary>
         private global::System.Nullable<long> NumRecordsField;
 
-        [System.Xml.Serialization.XmlArrayItemAttribute("fcp-adapter-stats-info")]
-        [System.Xml.Serialization.XmlArrayAttribute("attributes-list")]
+        [global::System.Xml.Serialization.XmlArrayItemAttribute("fcp-adapter-stats-info")]
+        [global::System.Xml.Serialization.XmlArrayAttribute("attributes-list")]
         public global::GaldaLor.Filer.Cluster.Fcp.FcpAdapterStatsInfo[] AttributesList
         {
             get
@@ -129,7 +129,7 @@ namespace GaldaLor.Filer.Cluster.Fcp
         /// Kept exactly as received; this class does not interpret it. It is null when the reply
         /// lacks next-tag.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("next-tag")]
+        [global::System.Xml.Serialization.XmlElementAttribute("next-tag")]
         public string NextTag
         {
             get
@@ -142,7 +142,7 @@ namespace GaldaLor.Filer.Cluster.Fcp
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("num-records")]
+        [global::System.Xml.Serialization.XmlElementAttribute("num-records")]
         public global::System.Nullable<long> NumRecords
         {
             get

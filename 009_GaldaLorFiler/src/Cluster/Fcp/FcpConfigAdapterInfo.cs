@@ -5,6 +5,69 @@ namespace GaldaLor.Filer.Cluster.Fcp {
 /// </summary>
 [global::System.Xml.Serialization.XmlRoot("fcp-config-adapter-info")]
 public partial class FcpConfigAdapterInfo : global::GaldaLor.NaSerializable {
+    private bool? FabricEstablishedField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool FabricEstablishedSpecified;
+    private string FabricNameField;
+    private string FirmwareRevField;
+    private string HardwareRevField;
+    private string InfoNameField;
+    private string AdapterField;
+    private bool? IsSfpDiagnosticsInternallyCalibratedField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsSfpDiagnosticsInternallyCalibratedSpecified;
+    private bool? IsSfpOpticalTransceiverValidField;
+    private bool? IsSfpRxPowerInRangeField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsSfpRxPowerInRangeSpecified;
+    private bool? IsSfpTxPowerInRangeField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsSfpTxPowerInRangeSpecified;
+    private int? MaxSpeedField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxSpeedSpecified;
+    private string MediaTypeField;
+    private string MpiFirmwareRevField;
+    private string NodeField;
+    private string NodeNameField;
+    private long? PacketSizeField;
+    private long? CacheLineSizeField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool PacketSizeSpecified;
+    private long? PciBusWidthField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool PciBusWidthSpecified;
+    private long? PciClockSpeedField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool PciClockSpeedSpecified;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool CacheLineSizeSpecified;
+    private string PhyFirmwareRevField;
+    private long? PhysicalDataLinkRateField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool PhysicalDataLinkRateSpecified;
+    private string PhysicalLinkStateField;
+    private string PhysicalProtocolField;
+    private long? PortAddressField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool PortAddressSpecified;
+    private string PortNameField;
+    private string PreloadTableRevField;
+    private string SfpConnectorField;
+    private string SfpDateCodeField;
+    private string ConnectionEstablishedField;
+    private string SfpEncodingField;
+    private string SfpFcSpeedcapabilitiesField;
+    private string SfpFormfactorField;
+    private string SfpPartNumberField;
+    private string SfpRevField;
+    private string SfpRxPowerField;
+    private string SfpSerialNumberField;
+    private string SfpTxPowerField;
+    private string SfpVendorNameField;
+    private string SfpVendorOuiField;
+    private long? DataLinkRateField;
+    private long? SfpWavelengthField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool SfpWavelengthSpecified;
+    private string SpeedField;
+    private bool? SramParityEnabledField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool SramParityEnabledSpecified;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool DataLinkRateSpecified;
+    private string StateField;
+    private string SwitchPortField;
+    private long? VlanIdField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool VlanIdSpecified;
+    private bool? ExternalGbicEnabledField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ExternalGbicEnabledSpecified;
     /// <summary>
     /// The name of the adapter.
     /// </summary>

@@ -1,5 +1,5 @@
 namespace GaldaLor.Filer.Cluster.Fcp {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
 
     /// <summary>
     /// Gets initiators of an fc adapter.
@@ -7,6 +7,11 @@ namespace GaldaLor.Filer.Cluster.Fcp {
     /// </summary>
     [XmlRoot("fcp-initiator-get-iter")]
     public partial class FcpInitiatorGetIter : NaApi<FcpInitiatorGetIterResult> {
+        private FcpAdapterInitiatorsInfo DesiredAttributesField;
+        private long? MaxRecordsField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+        private FcpAdapterInitiatorsInfo QueryField;
+        private string TagField;
         /// <summary>
         /// Specify the desired attributes of the objects to be
         /// returned.
@@ -76,6 +81,9 @@ namespace GaldaLor.Filer.Cluster.Fcp {
 
     [XmlRoot("results")]
     public partial class FcpInitiatorGetIterResult : ApiResult {
+        private string NextTagField;
+        private long? NumRecordsField;
+        private FcpAdapterInitiatorsInfo[] AttributesListField;
         /// <summary>
         /// Information for all fcp adapter entries.
         /// Each fcp adapter entry represents an fc adapter.

@@ -1,11 +1,20 @@
 namespace GaldaLor.Filer.Cluster.Fcp
 {
 
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
 
     [XmlRoot( "fcp-interface-info" )]
     public partial class FcpInterfaceInfo : GaldaLor.NaSerializable
     {
+        private string CurrentNodeField;
+        private string CurrentPortField;
+        private string InterfaceNameField;
+        private string NodeNameField;
+        private string PortAddressField;
+        private string PortNameField;
+        private long? RelativePortIdField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool RelativePortIdSpecified;
+        private string VserverField;
         /// <summary>
         /// String members carry no Specified flag; a null string is left out of the XML.
         /// </summary>

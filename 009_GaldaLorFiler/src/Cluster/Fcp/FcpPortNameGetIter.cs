@@ -6,6 +6,7 @@ namespace GaldaLor.Filer.Cluster.Fcp
     [global::System.Xml.Serialization.XmlRootAttribute("fcp-port-name-get-iter")]
     public partial class FcpPortNameGetIter : GaldaLor.NaApi<FcpPortNameGetIterResult>
     {
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
 
         /// <summary>
         /// DesiredAttributes picks which fields come back, and Query picks which ports match. Both

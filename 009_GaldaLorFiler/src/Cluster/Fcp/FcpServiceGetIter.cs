@@ -5,6 +5,8 @@ namespace GaldaLor.Filer.Cluster.Fcp
     [XmlRoot(ElementName = "fcp-service-get-iter")]
     public partial class FcpServiceGetIter : NaApi<FcpServiceGetIterResult>
     {
+        private long? MaxRecordsField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
         [XmlElement(ElementName = "desired-attributes")]
         public FcpServiceInfo DesiredAttributes { get; set; }
 

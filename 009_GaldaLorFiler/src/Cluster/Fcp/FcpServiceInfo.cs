@@ -6,6 +6,8 @@ namespace GaldaLor.Filer.Cluster.Fcp
     [XmlRoot(ElementName = "fcp-service-info")]
     public partial class FcpServiceInfo : NaSerializable
     {
+        private bool? IsAvailableField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsAvailableSpecified;
         /// <summary>
         /// IsAvailableSpecified turns true on any assignment, so is-available is serialized only
         /// after this setter has run.

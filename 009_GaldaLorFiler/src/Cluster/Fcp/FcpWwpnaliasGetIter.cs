@@ -1,5 +1,5 @@
 namespace GaldaLor.Filer.Cluster.Fcp {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
 
     /// <summary>
     /// Returns alias information for each of the alias configured at
@@ -7,6 +7,11 @@ namespace GaldaLor.Filer.Cluster.Fcp {
     /// </summary>
     [XmlRoot("fcp-wwpnalias-get-iter")]
     public partial class FcpWwpnaliasGetIter : NaApi<FcpWwpnaliasGetIterResult> {
+        private AliasesInfo DesiredAttributesField;
+        private long? MaxRecordsField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+        private AliasesInfo QueryField;
+        private string TagField;
         /// <summary>
         /// Specify the desired attributes of the objects to be
         /// returned.
@@ -76,6 +81,9 @@ namespace GaldaLor.Filer.Cluster.Fcp {
 
     [XmlRoot("results")]
     public partial class FcpWwpnaliasGetIterResult : ApiResult {
+        private AliasesInfo[] AttributesListField;
+        private string NextTagField;
+        private long? NumRecordsField;
         /// <summary>
         /// Information for all configured wwpn-aliases.
         /// Each wwpn-alias object consists of the following

@@ -1,13 +1,18 @@
 namespace GaldaLor.Filer.Cluster.Fcp {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
 
-    [System.Xml.Serialization.XmlRootAttribute("fcp-interface-get-iter")]
+    [global::System.Xml.Serialization.XmlRootAttribute("fcp-interface-get-iter")]
     public partial class FcpInterfaceGetIter : GaldaLor.NaApi<GaldaLor.Filer.Cluster.Fcp.FcpInterfaceGetIterResult> {
+        private GaldaLor.Filer.Cluster.Fcp.FcpInterfaceInfo DesiredAttributesField;
+        private global::System.Nullable<long> MaxRecordsField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+        private GaldaLor.Filer.Cluster.Fcp.FcpInterfaceInfo QueryField;
+        private string TagField;
         /// <summary>
         /// DesiredAttributes and Query both take FcpInterfaceInfo, which matches the result's item
         /// type. Only MaxRecords raises a Specified flag; null objects and strings are omitted.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("desired-attributes")]
+        [global::System.Xml.Serialization.XmlElementAttribute("desired-attributes")]
         public GaldaLor.Filer.Cluster.Fcp.FcpInterfaceInfo DesiredAttributes {
             get {
                 return this.DesiredAttributesField;
@@ -17,8 +22,8 @@ namespace GaldaLor.Filer.Cluster.Fcp {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("max-records")]
-        public System.Nullable<long> MaxRecords {
+        [global::System.Xml.Serialization.XmlElementAttribute("max-records")]
+        public global::System.Nullable<long> MaxRecords {
             get {
                 return this.MaxRecordsField;
             }
@@ -28,7 +33,7 @@ namespace GaldaLor.Filer.Cluster.Fcp {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("query")]
+        [global::System.Xml.Serialization.XmlElementAttribute("query")]
         public GaldaLor.Filer.Cluster.Fcp.FcpInterfaceInfo Query {
             get {
                 return this.QueryField;
@@ -38,7 +43,7 @@ namespace GaldaLor.Filer.Cluster.Fcp {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("tag")]
+        [global::System.Xml.Serialization.XmlElementAttribute("tag")]
         public string Tag {
             get {
                 return this.TagField;

@@ -1,15 +1,18 @@
 namespace GaldaLor.Filer.Cluster.Fcp {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
 
-    [System.Xml.Serialization.XmlRootAttribute("results")]
+    [global::System.Xml.Serialization.XmlRootAttribute("results")]
     public partial class FcpInterfaceGetIterResult : GaldaLor.ApiResult {
+        private GaldaLor.Filer.Cluster.Fcp.FcpInterfaceInfo[] AttributesListField;
+        private string NextTagField;
+        private global::System.Nullable<long> NumRecordsField;
         /// <summary>
         /// Items are read from fcp-interface-info elements inside attributes-list. A missing list
         /// leaves the array null, not empty, and NumRecords has no Specified flag and stays null
         /// when absent.
         /// </summary>
-        [System.Xml.Serialization.XmlArrayItemAttribute("fcp-interface-info")]
-        [System.Xml.Serialization.XmlArrayAttribute("attributes-list")]
+        [global::System.Xml.Serialization.XmlArrayItemAttribute("fcp-interface-info")]
+        [global::System.Xml.Serialization.XmlArrayAttribute("attributes-list")]
         public GaldaLor.Filer.Cluster.Fcp.FcpInterfaceInfo[] AttributesList {
             get {
                 return this.AttributesListField;
@@ -19,7 +22,7 @@ namespace GaldaLor.Filer.Cluster.Fcp {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("next-tag")]
+        [global::System.Xml.Serialization.XmlElementAttribute("next-tag")]
         public string NextTag {
             get {
                 return this.NextTagField;
@@ -29,8 +32,8 @@ namespace GaldaLor.Filer.Cluster.Fcp {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("num-records")]
-        public System.Nullable<long> NumRecords {
+        [global::System.Xml.Serialization.XmlElementAttribute("num-records")]
+        public global::System.Nullable<long> NumRecords {
             get {
                 return this.NumRecordsField;
             }

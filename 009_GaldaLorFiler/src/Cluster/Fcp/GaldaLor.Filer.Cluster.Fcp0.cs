@@ -1,7 +1,7 @@
 namespace GaldaLor.Filer.Cluster.Fcp
 {
-	using System.Collections.Generic;
-	using System.Xml.Serialization;
+	using global::System.Collections.Generic;
+	using global::System.Xml.Serialization;
 	
 	/// <summary>
 	/// Set the configured speed of an FCP adapter.

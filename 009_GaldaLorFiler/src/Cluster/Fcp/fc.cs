@@ -16,6 +16,11 @@ namespace GaldaLor.Filer.Cluster.Fcp
     [XmlRoot("fcp-adapter-get-iter")]
     public partial class FcpAdapterGetIter : NaApi<FcpAdapterGetIterResult>
     {
+        private FcpConfigAdapterInfo DesiredAttributesField;
+        private System.Nullable<long> MaxRecordsField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+        private FcpConfigAdapterInfo QueryField;
+        private string TagField;
         
         /// <summary>
         /// Query and DesiredAttributes both reuse FcpConfigAdapterInfo, and either one left null is
@@ -55,6 +60,9 @@ namespace GaldaLor.Filer.Cluster.Fcp
     [XmlRoot("results")]
     public partial class FcpAdapterGetIterResult : ApiResult
     {
+        private FcpConfigAdapterInfo[] AttributesListField;
+        private string NextTagField;
+        private System.Nullable<long> NumRecordsField;
         
         /// <summary>
         /// A reply with no "attributes-list" wrapper leaves this array null, while an empty wrapper

@@ -15,6 +15,8 @@ namespace GaldaLor.Filer.Cluster.Fcport
     [XmlRoot("fcport-get-link-state")]
     public partial class FcportGetLinkState : NaApi<FcportGetLinkStateResult>
     {
+        private string AdapterNameField;
+        private string NodeNameField;
         
         /// <summary>
         /// Both inputs are plain strings, and any left null are omitted from the request.
@@ -37,6 +39,8 @@ namespace GaldaLor.Filer.Cluster.Fcport
     [XmlRoot("results")]
     public partial class FcportGetLinkStateResult : ApiResult
     {
+        private LinkStateInfo[] AdapterLinkStateField;
+        private string AdapterNameField;
         
         /// <summary>
         /// The reply carries its own AdapterName beside this list. A missing "adapter-link-state"

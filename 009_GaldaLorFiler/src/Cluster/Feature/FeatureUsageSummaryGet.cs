@@ -1,11 +1,16 @@
 namespace GaldaLor.Filer.Cluster.Feature {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
 
     /// <summary>
     /// Returns a usage summary for each feature.
     /// </summary>
     [XmlRoot("feature-usage-summary-get-iter")]
     public partial class FeatureUsageSummaryGetIter : NaApi<FeatureUsageSummaryGetIterResult> {
+        private UsageSummaryInfo DesiredAttributesField;
+        private long? MaxRecordsField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+        private UsageSummaryInfo QueryField;
+        private string TagField;
         /// <summary>
         /// Specify the desired attributes of the objects to be
         /// returned.
@@ -75,6 +80,9 @@ namespace GaldaLor.Filer.Cluster.Feature {
 
     [XmlRoot("results")]
     public partial class FeatureUsageSummaryGetIterResult : ApiResult {
+        private string NextTagField;
+        private long? NumRecordsField;
+        private UsageSummaryInfo[] AttributesListField;
         /// <summary>
         /// Information for all usage-summary entries.
         /// Each feature that has a usage summary will have a

@@ -1,6 +1,6 @@
 namespace GaldaLor.Filer.Cluster.Feature
 {
-	using System.Xml.Serialization;
+	using global::System.Xml.Serialization;
 	
 	/// <summary>
 	/// Gets a list of features with their status.

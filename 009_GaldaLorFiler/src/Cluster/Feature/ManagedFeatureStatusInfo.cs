@@ -1,9 +1,9 @@
 namespace GaldaLor.Filer.Cluster.Feature
 {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     
     
-    [System.Xml.Serialization.XmlRootAttribute("managed-feature-status-info")]
+    [global::System.Xml.Serialization.XmlRootAttribute("managed-feature-status-info")]
     public partial class ManagedFeatureStatusInfo : global::GaldaLor.NaSerializable
     {
         /// <summary>
@@ -17,7 +17,7 @@ namespace GaldaLor.Filer.Cluster.Feature
 
         private string StatusField;
 
-        [System.Xml.Serialization.XmlElementAttribute("feature-name")]
+        [global::System.Xml.Serialization.XmlElementAttribute("feature-name")]
         public string FeatureName
         {
             get
@@ -30,7 +30,7 @@ namespace GaldaLor.Filer.Cluster.Feature
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("notes")]
+        [global::System.Xml.Serialization.XmlElementAttribute("notes")]
         public string Notes
         {
             get
@@ -43,7 +43,7 @@ namespace GaldaLor.Filer.Cluster.Feature
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("status")]
+        [global::System.Xml.Serialization.XmlElementAttribute("status")]
         public string Status
         {
             get

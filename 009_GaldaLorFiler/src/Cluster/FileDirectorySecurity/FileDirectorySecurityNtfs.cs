@@ -4,6 +4,12 @@ namespace GaldaLor.Filer.Cluster.FileDirectorySecurity {
 
     [XmlRoot("file-directory-security-ntfs")]
     public partial class FileDirectorySecurityNtfs : NaSerializable {
+        private long? ControlFlagsRawField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ControlFlagsRawSpecified;
+        private string GroupField;
+        private string NtfsSdField;
+        private string OwnerField;
+        private string VserverField;
 
         /// <summary>
         /// Any assignment, null included, sets ControlFlagsRawSpecified. Owner, Group, NtfsSd and

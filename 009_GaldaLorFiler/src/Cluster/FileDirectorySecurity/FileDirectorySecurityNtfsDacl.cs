@@ -4,6 +4,16 @@ namespace GaldaLor.Filer.Cluster.FileDirectorySecurity {
 
     [XmlRoot("file-directory-security-ntfs-dacl")]
     public partial class FileDirectorySecurityNtfsDacl : NaSerializable {
+        private long? RightsRawField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool RightsRawSpecified;
+        private string VserverField;
+        private string AccessTypeField;
+        private string AccountField;
+        private string[] AdvancedRightsField;
+        private string[] ApplyToField;
+        private string NtfsSdField;
+        private string ReadableAccessRightsField;
+        private string RightsField;
 
         /// <summary>
         /// One DACL entry. Rights, AdvancedRights, ReadableAccessRights and RightsRaw are separate

@@ -12,6 +12,11 @@ namespace GaldaLor.Filer.Cluster.FileDirectorySecurity {
     [XmlRoot("file-directory-security-ntfs-get-iter")]
     public partial class FileDirectorySecurityNtfsGetIter : NaApi<FileDirectorySecurityNtfsGetIterResult>
     {
+        private FileDirectorySecurityNtfs DesiredAttributesField;
+        private global::System.Nullable<long> MaxRecordsField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+        private FileDirectorySecurityNtfs QueryField;
+        private string TagField;
 
         #region Properties
         /// <summary>
@@ -34,7 +39,7 @@ namespace GaldaLor.Filer.Cluster.FileDirectorySecurity {
         /// </para>
         /// </summary>
         [XmlElement("max-records")]
-        public System.Nullable<long> MaxRecords
+        public global::System.Nullable<long> MaxRecords
         {
             get { return MaxRecordsField; }
             set
@@ -78,6 +83,9 @@ namespace GaldaLor.Filer.Cluster.FileDirectorySecurity {
     [XmlRoot("results")]
     public partial class FileDirectorySecurityNtfsGetIterResult : ApiResult
     {
+        private string NextTagField;
+        private global::System.Nullable<long> NumRecordsField;
+        private FileDirectorySecurityNtfs[] AttributesListField;
 
         #region Properties
         /// <summary>
@@ -111,7 +119,7 @@ namespace GaldaLor.Filer.Cluster.FileDirectorySecurity {
         /// </para>
         /// </summary>
         [XmlElement("num-records")]
-        public System.Nullable<long> NumRecords
+        public global::System.Nullable<long> NumRecords
         {
             // Counts the records in this response only, not the total across calls.
             get { return NumRecordsField; }

@@ -6,6 +6,8 @@ namespace GaldaLor.Filer.Cluster.FileDirectorySecurity
     [XmlRoot(ElementName = "file-directory-security-ntfs-sacl")]
     public partial class FileDirectorySecurityNtfsSacl : NaSerializable
     {
+        private long? RightsRawField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool RightsRawSpecified;
 
         [XmlElement(ElementName = "account")]
         public string Account { get; set; }

@@ -4,8 +4,10 @@ using GaldaLor.Filer.Cluster;
 using GaldaLor.Filer.Cluster.FileDirectorySecurity;
 
 namespace GaldaLor.Filer.Cluster.FileDirectorySecurity {
-[System.Xml.Serialization.XmlRootAttribute("file-directory-security-policy")]
+[global::System.Xml.Serialization.XmlRootAttribute("file-directory-security-policy")]
 public partial class FileDirectorySecurityPolicy : NaSerializable  {
+    private string PolicyNameField;
+    private string VserverField;
     /// <summary>
     /// A record of only a policy name and a vserver. Both are strings, left out of the XML when
     /// null.

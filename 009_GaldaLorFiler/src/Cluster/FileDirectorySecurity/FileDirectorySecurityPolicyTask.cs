@@ -7,6 +7,7 @@ namespace GaldaLor.Filer.Cluster.FileDirectorySecurity
     [global::System.Xml.Serialization.XmlRootAttribute("file-directory-security-policy-task")]
     public partial class FileDirectorySecurityPolicyTask : GaldaLor.NaSerializable
     {
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool TaskIndexNumberSpecified;
 
         /// <summary>
         /// Only TaskIndexNumber carries a Specified flag. The string fields and NtfsSd are left out

@@ -9,6 +9,11 @@ namespace GaldaLor.Filer.Cluster.FileDirectorySecurity
     /// </summary>
     [XmlRoot("file-directory-security-policy-task-get-iter")]
     public partial class FileDirectorySecurityPolicyTaskGetIter : NaApi<FileDirectorySecurityPolicyTaskGetIterResult> {
+        private FileDirectorySecurityPolicyTask DesiredAttributesField;
+        private long? MaxRecordsField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+        private FileDirectorySecurityPolicyTask QueryField;
+        private string TagField;
         /// <summary>
         /// File Directory Security Policy Task
         /// </summary>
@@ -53,6 +58,9 @@ namespace GaldaLor.Filer.Cluster.FileDirectorySecurity
     [XmlRoot("results")]
     public partial class FileDirectorySecurityPolicyTaskGetIterResult : ApiResult
     {
+        private FileDirectorySecurityPolicyTask[] AttributesListField;
+        private string NextTagField;
+        private long? NumRecordsField;
         /// <summary>
         /// A missing attributes-list element leaves this null rather than an empty array, so check
         /// for null before iterating.

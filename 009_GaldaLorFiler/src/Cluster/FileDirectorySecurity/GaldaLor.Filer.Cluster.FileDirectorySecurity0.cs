@@ -1,7 +1,7 @@
 namespace GaldaLor.Filer.Cluster.FileDirectorySecurity
 {
-	using System.Linq;
-	using System.Xml.Serialization;
+	using global::System.Linq;
+	using global::System.Xml.Serialization;
 	
 	/// <summary>
 	/// Gets the list of NTFS SACL paths for the given Vserver
@@ -9,6 +9,8 @@ namespace GaldaLor.Filer.Cluster.FileDirectorySecurity
 	[XmlRoot("file-directory-security-ntfs-sacl-get-iter")]
 	public partial class FileDirectorySecurityNtfsSaclGetIter : NaApi<FileDirectorySecurityNtfsSaclGetIterResult>
 	{
+		private long? maxRecords;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
 		///<summary>
 		/// Default value for this API. If nothing specified in the
 		/// desired-attributes, vserver and security-descriptor fields will

@@ -21,6 +21,7 @@ namespace GaldaLor.Filer.Cluster.FileserviceAudit
 	[XmlRoot("results")]
 	public partial class FileserviceAuditConfigGetTotalRecordsResult : GaldaLor.ApiResult
 	{
+        private decimal? CountField;
 		/// <summary XmlName="count">
 		/// Count	Desc: Number of FileserviceAuditConfig audit configuration records
 		/// visible to the caller.

@@ -10,6 +10,19 @@ namespace GaldaLor.Filer.Cluster.Flash
     [XmlRoot("flash-device-info")]
     public partial class FlashDeviceInfo : NaSerializable
     {
+        private int? ServiceTimeField;
+        private int? SlotNumberField;
+        private string StatusField;
+        private string ThresholdProfileField;
+        private decimal? AverageEraseCycleCountField;
+        private int? CapacityField;
+        private string FirmwareRevisionField;
+        private int? LastChangeTimeField;
+        private string ModelNameField;
+        private string NodeField;
+        private string PartNumberField;
+        private int? PercentOnlineField;
+        private string SerialNumberField;
         /// <summary>
         /// The average erase cycle count for a Flash Device.
         /// </summary>

@@ -1,5 +1,5 @@
 namespace GaldaLor.Filer.Cluster.Flash {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     
     
     /// <summary>
@@ -7,12 +7,15 @@ namespace GaldaLor.Filer.Cluster.Flash {
     ///
     /// Not supported on Data ONTAP 7-mode
     /// </summary>
-    [System.Xml.Serialization.XmlRootAttribute("flash-device-list-info")]
+    [global::System.Xml.Serialization.XmlRootAttribute("flash-device-list-info")]
     public partial class FlashDeviceListInfo : GaldaLor.NaApi<FlashDeviceListInfoResult> {
+        private string NodeField;
+        private global::System.Nullable<int> SlotNumberField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool SlotNumberSpecified;
         /// <summary>
         /// Optional parameter, used to specify the node
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("node")]
+        [global::System.Xml.Serialization.XmlElementAttribute("node")]
         public string Node {
             // Null leaves the node element out of the request, which the summary allows because
             // this parameter is optional.
@@ -28,8 +31,8 @@ namespace GaldaLor.Filer.Cluster.Flash {
         /// Optional, if present displays information for flash devices for specified slot, else
         /// displays for all
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("slot-number")]
-        public System.Nullable<int> SlotNumber {
+        [global::System.Xml.Serialization.XmlElementAttribute("slot-number")]
+        public global::System.Nullable<int> SlotNumber {
             get {
                 return this.SlotNumberField;
             }
@@ -42,16 +45,17 @@ namespace GaldaLor.Filer.Cluster.Flash {
         }
     }
     
-    [System.Xml.Serialization.XmlRootAttribute(ElementName="results")]
+    [global::System.Xml.Serialization.XmlRootAttribute(ElementName="results")]
     public partial class FlashDeviceListInfoResult : ApiResult {
+        private FlashDeviceInfo[] FlashDeviceInfoField;
         /// <summary>
         /// Info for flash devices
         ///
         /// &lt;p&gt;
         /// Attributes: non-creatable, non-modifiable
         /// </summary>
-        [System.Xml.Serialization.XmlArrayAttribute("flash-device-info")]
-        [System.Xml.Serialization.XmlArrayItemAttribute("flash-device-info")]
+        [global::System.Xml.Serialization.XmlArrayAttribute("flash-device-info")]
+        [global::System.Xml.Serialization.XmlArrayItemAttribute("flash-device-info")]
         public FlashDeviceInfo[] FlashDeviceInfo {
             // The wrapper and each item are both named flash-device-info, so the reply nests
             // elements of the same name two deep. This is null when the reply has no wrapper

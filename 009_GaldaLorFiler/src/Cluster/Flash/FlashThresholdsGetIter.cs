@@ -7,6 +7,11 @@ namespace GaldaLor.Filer.Cluster.Flash {
 [XmlRootAttribute("flash-thresholds-get-iter")]
 public partial class FlashThresholdsGetIter : NaApi <FlashThresholdsGetIterResult>
 {
+    private FlashThresholdProfile DesiredAttributesField;
+    private long? MaxRecordsField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+    private FlashThresholdProfile QueryField;
+    private string TagField;
     [XmlElement("desired-attributes")]
     public FlashThresholdProfile DesiredAttributes {
       get { return DesiredAttributesField; }

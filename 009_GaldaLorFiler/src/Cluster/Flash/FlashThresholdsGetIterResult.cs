@@ -4,8 +4,11 @@ using GaldaLor.Filer.Cluster;
 using GaldaLor.Filer.Cluster.Flash;
 
 namespace GaldaLor.Filer.Cluster.Flash {
-[System.Xml.Serialization.XmlRootAttribute("results")]
+[global::System.Xml.Serialization.XmlRootAttribute("results")]
 public partial class FlashThresholdsGetIterResult : ApiResult {
+    private FlashThresholdProfile[] AttributesListField;
+    private string NextTagField;
+    private long? NumRecordsField;
     /// <summary>
     /// Items named flash-threshold-profile sit inside attributes-list. When the wrapper is missing,
     /// the array is null, not empty.

@@ -10,6 +10,16 @@ namespace GaldaLor.Filer.Cluster.Fpolicy
     [XmlRoot("fpolicy-external-engine-info")]
     public partial class FpolicyExternalEngineInfo : NaSerializable
     {
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool KeepAliveIntervalSpecified;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxConnectionRetriesSpecified;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxServerRequestsSpecified;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool PortNumberSpecified;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool RecvBufferSizeSpecified;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool RequestAbortTimeoutSpecified;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool RequestCancelTimeoutSpecified;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool SendBufferSizeSpecified;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ServerProgressTimeoutSpecified;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool StatusRequestIntervalSpecified;
         /// <summary>
         /// The certificate fields are strings taken as sent, and nothing here checks their format.
         /// When nested, the parent member's element name replaces the fpolicy-external-engine-info

@@ -10,6 +10,11 @@ namespace GaldaLor.Filer.Cluster.Fpolicy
     /// </summary>
     [XmlRoot("fpolicy-passthrough-read-connection-get-iter")]
     public partial class FpolicyPassthroughReadConnectionGetIter : NaApi<FpolicyPassthroughReadConnectionGetIterResult> {
+        private FpolicyPassthroughReadConnectionInfo DesiredAttributesField;
+        private long? MaxRecordsField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+        private FpolicyPassthroughReadConnectionInfo QueryField;
+        private string TagField;
         /// <summary>
         /// DesiredAttributes and Query use the same record type that comes back in AttributesList,
         /// so one record shape acts as both field template and filter.
@@ -52,6 +57,9 @@ namespace GaldaLor.Filer.Cluster.Fpolicy
     [XmlRoot("results")]
     public partial class FpolicyPassthroughReadConnectionGetIterResult : ApiResult
     {
+        private FpolicyPassthroughReadConnectionInfo[] AttributesListField;
+        private string NextTagField;
+        private long? NumRecordsField;
         [XmlArray("attributes-list")]
         [XmlArrayItem("fpolicy-passthrough-read-connection-info")]
         public FpolicyPassthroughReadConnectionInfo[] AttributesList {

@@ -4,8 +4,17 @@ using GaldaLor.Filer.Cluster;
 using GaldaLor.Filer.Cluster.Fpolicy;
 
 namespace GaldaLor.Filer.Cluster.Fpolicy {
-[System.Xml.Serialization.XmlRootAttribute("fpolicy-passthrough-read-connection-info")]
+[global::System.Xml.Serialization.XmlRootAttribute("fpolicy-passthrough-read-connection-info")]
 public partial class FpolicyPassthroughReadConnectionInfo : NaSerializable  {
+    private int ConnectedSinceField;
+    private string ControlSessionIdField;
+    private string DisconnectReasonField;
+    private int DisconnectedSinceField;
+    private string FpolicyServerField;
+    private string NodeField;
+    private string PolicyNameField;
+    private string ServerStatusField;
+    private string VserverField;
     /// <summary>
     /// ConnectedSince and DisconnectedSince are plain int with no Specified flag. Unlike the
     /// nullable fields elsewhere, neither can express "not given", so a record holding only one

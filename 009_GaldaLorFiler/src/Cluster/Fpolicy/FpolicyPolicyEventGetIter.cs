@@ -14,6 +14,7 @@ namespace GaldaLor.Filer.Cluster.Fpolicy
     [XmlRoot("fpolicy-policy-event-get-iter")]
     public partial class FpolicyPolicyEventGetIter : NaApi<FpolicyPolicyEventGetIterResult>
     {
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
         
         
         /// <summary>

@@ -14,6 +14,9 @@ namespace GaldaLor.Filer.Cluster.Fpolicy {
   ///<summary>
   [XmlRoot("results")]
   public partial class FpolicyPolicyGetIterResult: ApiResult {
+    private FpolicyPolicyInfo[] AttributesListField;
+    private string NextTagField;
+    private long? NumRecordsField;
     /// <summary>
     ///  <p>
     /// Attributes of FPolicy policies matching the specified query.

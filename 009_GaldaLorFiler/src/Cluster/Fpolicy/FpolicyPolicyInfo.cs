@@ -1,9 +1,9 @@
 namespace GaldaLor.Filer.Cluster.Fpolicy
 {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     
     
-    [System.Xml.Serialization.XmlRootAttribute("fpolicy-policy-info")]
+    [global::System.Xml.Serialization.XmlRootAttribute("fpolicy-policy-info")]
     public partial class FpolicyPolicyInfo : global::GaldaLor.NaSerializable
     {
         /// <summary>
@@ -42,7 +42,7 @@ namespace GaldaLor.Filer.Cluster.Fpolicy
 
         private string VserverField;
 
-        [System.Xml.Serialization.XmlElementAttribute("allow-privileged-access")]
+        [global::System.Xml.Serialization.XmlElementAttribute("allow-privileged-access")]
         public global::System.Nullable<bool> AllowPrivilegedAccess
         {
             get
@@ -62,7 +62,7 @@ namespace GaldaLor.Filer.Cluster.Fpolicy
         /// XmlIgnore keeps this flag out of the XML. The serializer reads it to decide whether
         /// allow-privileged-access is written.
         /// </summary>
-        [System.Xml.Serialization.XmlIgnoreAttribute()]
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()]
         public bool AllowPrivilegedAccessSpecified
         {
             get
@@ -75,7 +75,7 @@ namespace GaldaLor.Filer.Cluster.Fpolicy
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("engine-name")]
+        [global::System.Xml.Serialization.XmlElementAttribute("engine-name")]
         public string EngineName
         {
             get
@@ -88,8 +88,8 @@ namespace GaldaLor.Filer.Cluster.Fpolicy
             }
         }
         
-        [System.Xml.Serialization.XmlArrayAttribute("events")]
-        [System.Xml.Serialization.XmlArrayItemAttribute("event-name")]
+        [global::System.Xml.Serialization.XmlArrayAttribute("events")]
+        [global::System.Xml.Serialization.XmlArrayItemAttribute("event-name")]
         public string[] Events
         {
             get
@@ -102,7 +102,7 @@ namespace GaldaLor.Filer.Cluster.Fpolicy
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("is-mandatory")]
+        [global::System.Xml.Serialization.XmlElementAttribute("is-mandatory")]
         public global::System.Nullable<bool> IsMandatory
         {
             get
@@ -116,7 +116,7 @@ namespace GaldaLor.Filer.Cluster.Fpolicy
             }
         }
         
-        [System.Xml.Serialization.XmlIgnoreAttribute()]
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()]
         public bool IsMandatorySpecified
         {
             get
@@ -129,7 +129,7 @@ namespace GaldaLor.Filer.Cluster.Fpolicy
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("is-passthrough-read-enabled")]
+        [global::System.Xml.Serialization.XmlElementAttribute("is-passthrough-read-enabled")]
         public global::System.Nullable<bool> IsPassthroughReadEnabled
         {
             get
@@ -143,7 +143,7 @@ namespace GaldaLor.Filer.Cluster.Fpolicy
             }
         }
         
-        [System.Xml.Serialization.XmlIgnoreAttribute()]
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()]
         public bool IsPassthroughReadEnabledSpecified
         {
             get
@@ -156,7 +156,7 @@ namespace GaldaLor.Filer.Cluster.Fpolicy
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("policy-name")]
+        [global::System.Xml.Serialization.XmlElementAttribute("policy-name")]
         public string PolicyName
         {
             get
@@ -169,7 +169,7 @@ namespace GaldaLor.Filer.Cluster.Fpolicy
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("privileged-user-name")]
+        [global::System.Xml.Serialization.XmlElementAttribute("privileged-user-name")]
         public string PrivilegedUserName
         {
             get
@@ -182,7 +182,7 @@ namespace GaldaLor.Filer.Cluster.Fpolicy
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("vserver")]
+        [global::System.Xml.Serialization.XmlElementAttribute("vserver")]
         public string Vserver
         {
             get

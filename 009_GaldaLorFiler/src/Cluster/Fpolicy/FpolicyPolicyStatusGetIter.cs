@@ -4,6 +4,11 @@ namespace GaldaLor.Filer.Cluster.Fpolicy {
 
     [XmlRoot("fpolicy-policy-status-get-iter")]
     public partial class FpolicyPolicyStatusGetIter : NaApi<FpolicyPolicyStatusGetIterResult> {
+        private FpolicyPolicyStatusInfo DesiredAttributesField;
+        private long? MaxRecordsField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+        private FpolicyPolicyStatusInfo QueryField;
+        private string TagField;
 
         /// <summary>
         /// Query and DesiredAttributes both use the record type itself, so each is written as a
@@ -59,6 +64,9 @@ namespace GaldaLor.Filer.Cluster.Fpolicy {
 
     [XmlRoot("results")]
     public partial class FpolicyPolicyStatusGetIterResult : ApiResult {
+        private FpolicyPolicyStatusInfo[] AttributesListField;
+        private string NextTagField;
+        private long? NumRecordsField;
 
         /// <summary>
         /// Every response type here has the root name results, so the name alone does not tell them

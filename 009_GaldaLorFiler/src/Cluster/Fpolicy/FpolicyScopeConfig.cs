@@ -11,6 +11,18 @@ namespace GaldaLor.Filer.Cluster.Fpolicy
     [XmlRoot("fpolicy-scope-config")]
     public partial class FpolicyScopeConfig : NaSerializable
     {
+        private string[] VolumesToExcludeField;
+        private string[] VolumesToIncludeField;
+        private string VserverField;
+        private bool? CheckExtensionsOnDirectoriesField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool CheckExtensionsOnDirectoriesSpecified;
+        private string[] ExportPoliciesToExcludeField;
+        private string[] ExportPoliciesToIncludeField;
+        private string[] FileExtensionsToExcludeField;
+        private string[] FileExtensionsToIncludeField;
+        private string PolicyNameField;
+        private string[] SharesToExcludeField;
+        private string[] SharesToIncludeField;
         /// <summary>
         /// Check Extensions on Directories
         /// </summary>

@@ -1,8 +1,8 @@
 namespace GaldaLor.Filer.Cluster.Fpolicy
 {
-	using System.Collections.Generic;
-	using System.Linq;
-	using System.Xml.Serialization;
+	using global::System.Collections.Generic;
+	using global::System.Linq;
+	using global::System.Xml.Serialization;
 	
 	/// <summary>
 	/// Retrieves the information of fpolicy policies.
@@ -11,6 +11,8 @@ namespace GaldaLor.Filer.Cluster.Fpolicy
 	[XmlRoot("fpolicy-policy-scope-get-iter")]
 	public partial class FpolicyPolicyScopeGetIter : NaApi<FpolicyPolicyScopeGetIterResult>
 	{
+		private long? maxRecords;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
 		///<summary>
 		/// Fields requested from the operation.
 		/// For "fpolicy-scope-get-iter" API, it is optional. If set in the

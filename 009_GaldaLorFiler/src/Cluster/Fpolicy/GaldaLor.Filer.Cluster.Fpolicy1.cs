@@ -1,7 +1,7 @@
 namespace GaldaLor.Filer.Cluster.Fpolicy
 {
-	using System.Linq;
-	using System.Xml.Serialization;
+	using global::System.Linq;
+	using global::System.Xml.Serialization;
 	
 	/// <summary>
 	/// Get the iterative information for the specified FPolicy configuration.
@@ -10,6 +10,8 @@ namespace GaldaLor.Filer.Cluster.Fpolicy
 	[XmlRoot("fpolicy-policy-external-engine-get-iter")]
 	public partial class FpolicyPolicyExternalEngineGetIter : NaApi<FpolicyPolicyExternalEngineGetIterResult>
 	{
+		private long? maxRecords;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
 		///<summary>
 		/// Attributes of Fpolicy external-engine objects for which the
 		/// information is to be retrieved.

@@ -1,14 +1,19 @@
 namespace GaldaLor.Filer.Cluster.Fpolicy {
     
     
-    [System.Xml.Serialization.XmlRootAttribute("fpolicy-server-status-get-iter")]
+    [global::System.Xml.Serialization.XmlRootAttribute("fpolicy-server-status-get-iter")]
     public partial class FpolicyServerStatusGetIter : GaldaLor.NaApi<GaldaLor.Filer.Cluster.Fpolicy.FpolicyServerStatusGetIterResult> {
+        private GaldaLor.Filer.Cluster.Fpolicy.FpolicyServerStatusInfo DesiredAttributesField;
+        private global::System.Nullable<long> MaxRecordsField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+        private GaldaLor.Filer.Cluster.Fpolicy.FpolicyServerStatusInfo QueryField;
+        private string TagField;
         
         /// <summary>
         /// Request for fpolicy-server-status-get-iter. FpolicyServerStatusInfo serves as both the
         /// Query filter and the DesiredAttributes field selector.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("desired-attributes")]
+        [global::System.Xml.Serialization.XmlElementAttribute("desired-attributes")]
         public GaldaLor.Filer.Cluster.Fpolicy.FpolicyServerStatusInfo DesiredAttributes {
             get {
                 return this.DesiredAttributesField;
@@ -18,8 +23,8 @@ namespace GaldaLor.Filer.Cluster.Fpolicy {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("max-records")]
-        public System.Nullable<long> MaxRecords {
+        [global::System.Xml.Serialization.XmlElementAttribute("max-records")]
+        public global::System.Nullable<long> MaxRecords {
             get {
                 return this.MaxRecordsField;
             }
@@ -30,7 +35,7 @@ namespace GaldaLor.Filer.Cluster.Fpolicy {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("query")]
+        [global::System.Xml.Serialization.XmlElementAttribute("query")]
         public GaldaLor.Filer.Cluster.Fpolicy.FpolicyServerStatusInfo Query {
             get {
                 return this.QueryField;
@@ -43,7 +48,7 @@ namespace GaldaLor.Filer.Cluster.Fpolicy {
         /// <summary>
         /// Pass the prior result's NextTag to continue paging. Null starts at the beginning.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("tag")]
+        [global::System.Xml.Serialization.XmlElementAttribute("tag")]
         public string Tag {
             get {
                 return this.TagField;
@@ -54,14 +59,17 @@ namespace GaldaLor.Filer.Cluster.Fpolicy {
         }
     }
     
-    [System.Xml.Serialization.XmlRootAttribute("results")]
+    [global::System.Xml.Serialization.XmlRootAttribute("results")]
     public partial class FpolicyServerStatusGetIterResult : GaldaLor.ApiResult {
+        private GaldaLor.Filer.Cluster.Fpolicy.FpolicyServerStatusInfo[] AttributesListField;
+        private string NextTagField;
+        private global::System.Nullable<long> NumRecordsField;
         
         /// <summary>
         /// Null, not empty, when the reply has no attributes-list element.
         /// </summary>
-        [System.Xml.Serialization.XmlArrayAttribute("attributes-list")]
-        [System.Xml.Serialization.XmlArrayItemAttribute("fpolicy-server-status-info")]
+        [global::System.Xml.Serialization.XmlArrayAttribute("attributes-list")]
+        [global::System.Xml.Serialization.XmlArrayItemAttribute("fpolicy-server-status-info")]
         public GaldaLor.Filer.Cluster.Fpolicy.FpolicyServerStatusInfo[] AttributesList {
             get {
                 return this.AttributesListField;
@@ -71,7 +79,7 @@ namespace GaldaLor.Filer.Cluster.Fpolicy {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("next-tag")]
+        [global::System.Xml.Serialization.XmlElementAttribute("next-tag")]
         public string NextTag {
             get {
                 return this.NextTagField;
@@ -84,8 +92,8 @@ namespace GaldaLor.Filer.Cluster.Fpolicy {
         /// <summary>
         /// Counts only the entries in this reply, not all matches.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("num-records")]
-        public System.Nullable<long> NumRecords {
+        [global::System.Xml.Serialization.XmlElementAttribute("num-records")]
+        public global::System.Nullable<long> NumRecords {
             get {
                 return this.NumRecordsField;
             }

@@ -16,6 +16,12 @@ namespace GaldaLor.Filer.Cluster.Fpolicy
     [XmlRoot("fpolicy-policy-status-info")]
     public partial class FpolicyPolicyStatusInfo : NaSerializable 
     {
+        private string PolicyNameField;
+        private System.Nullable<int> SequenceNumberField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool SequenceNumberSpecified;
+        private System.Nullable<bool> StatusField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool StatusSpecified;
+        private string VserverField;
         
         /// <summary>
         /// PolicyName and Vserver are plain strings, and any left null are omitted when serialized.
@@ -60,6 +66,13 @@ namespace GaldaLor.Filer.Cluster.Fpolicy
     [XmlRoot("fpolicy-event-options-config")]
     public partial class FpolicyEventOptionsConfig : NaSerializable 
     {
+        private System.Nullable<bool> VolumeOperationField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool VolumeOperationSpecified;
+        private string VserverField;
+        private string EventNameField;
+        private string[] FileOperationsField;
+        private string[] FilterStringField;
+        private string ProtocolField;
         
         [XmlElement("event-name")]
         public string EventName

@@ -4,6 +4,51 @@ namespace GaldaLor.Filer.Cluster.Gpo {
 
     [XmlRoot("gpo-applied-info")]
     public partial class GpoAppliedInfo : NaSerializable {
+        private string GpoStatusField;
+        private string GpoUuidField;
+        private string LinkField;
+        private string RegistryHashPublicationModeField;
+        private string RegistryHashVersionField;
+        private long? RegistryRefreshIntervalField;
+        private string AdvAuditCapStagingField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool RegistryRefreshIntervalSpecified;
+        private long? RegistryRefreshRandomOffsetField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool RegistryRefreshRandomOffsetSpecified;
+        private string SecurityAuditLogRetMethodField;
+        private string SecurityAuditLogonEventsField;
+        private long? SecurityAuditMaxLogSizeField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool SecurityAuditMaxLogSizeSpecified;
+        private string SecurityAuditObjectAccessField;
+        private string[] SecurityFileSecurityField;
+        private long? SecurityKerberosClockSkewField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool SecurityKerberosClockSkewSpecified;
+        private long? SecurityKerberosRenewalAgeField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool SecurityKerberosRenewalAgeSpecified;
+        private long? SecurityKerberosTicketAgeField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool SecurityKerberosTicketAgeSpecified;
+        private string[] SecurityPrivilegeRightsChangeNotifyField;
+        private string[] SecurityPrivilegeRightsSecurityField;
+        private string[] SecurityPrivilegeRightsTakeOwnershipField;
+        private bool? SecurityRegistrySigningRequiredField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool SecurityRegistrySigningRequiredSpecified;
+        private string SecurityRestrictAnonCombinedRestrictionForAnonymousUserField;
+        private string[] CapListField;
+        private bool? SecurityRestrictAnonNoAccessField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool SecurityRestrictAnonNoAccessSpecified;
+        private bool? SecurityRestrictAnonNoenumSamField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool SecurityRestrictAnonNoenumSamSpecified;
+        private bool? SecurityRestrictAnonNoenumSamShareField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool SecurityRestrictAnonNoenumSamShareSpecified;
+        private string[] SecurityRestrictedGroupsField;
+        private long? VersionField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool VersionSpecified;
+        private string VserverField;
+        private string DspathField;
+        private string[] ExtensionField;
+        private string FilesyspathField;
+        private long? GpoIndexField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool GpoIndexSpecified;
+        private string GpoNameField;
 
         /// <summary>
         /// Record of one group policy object as applied to a vserver. The string members have no

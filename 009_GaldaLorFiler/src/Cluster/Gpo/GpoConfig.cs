@@ -10,6 +10,8 @@ namespace GaldaLor.Filer.Cluster.Gpo
 	[XmlRoot("gpo-config")]
 	public partial class GpoConfig : NaSerializable
     {
+        private bool IsGpoEnabledField;
+        private string VserverField;
 
 		/// <summary XmlName="is-gpo-enabled">
 		/// Value stating GPO configuration.

@@ -14,6 +14,7 @@ namespace GaldaLor.Filer.Cluster.Gpo
     [XmlRoot("gpo-get-iter")]
     public partial class GpoGetIter : NaApi<GpoGetIterResult>
     {
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
         
         
         /// <summary>

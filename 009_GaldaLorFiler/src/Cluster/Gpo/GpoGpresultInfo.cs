@@ -5,6 +5,51 @@ namespace GaldaLor.Filer.Cluster.Gpo {
 /// </summary>
 [global::System.Xml.Serialization.XmlRoot("gpo-gpresult-info")]
 public partial class GpoGpresultInfo : global::GaldaLor.NaSerializable {
+    private long? GpoIndexField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool GpoIndexSpecified;
+    private string GpoNameField;
+    private string GpoStatusField;
+    private string GpoUuidField;
+    private string LinkField;
+    private string AdvAuditCapStagingField;
+    private string RegistryHashPublicationModeField;
+    private string RegistryHashVersionField;
+    private long? RegistryRefreshIntervalField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool RegistryRefreshIntervalSpecified;
+    private long? RegistryRefreshRandomOffsetField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool RegistryRefreshRandomOffsetSpecified;
+    private string SecurityAuditLogRetMethodField;
+    private string SecurityAuditLogonEventsField;
+    private long? SecurityAuditMaxLogSizeField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool SecurityAuditMaxLogSizeSpecified;
+    private string SecurityAuditObjectAccessField;
+    private string[] SecurityFileSecurityField;
+    private long? SecurityKerberosClockSkewField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool SecurityKerberosClockSkewSpecified;
+    private string[] CapListField;
+    private long? SecurityKerberosRenewalAgeField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool SecurityKerberosRenewalAgeSpecified;
+    private long? SecurityKerberosTicketAgeField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool SecurityKerberosTicketAgeSpecified;
+    private string[] SecurityPrivilegeRightsChangeNotifyField;
+    private string[] SecurityPrivilegeRightsSecurityField;
+    private string[] SecurityPrivilegeRightsTakeOwnershipField;
+    private bool? SecurityRegistrySigningRequiredField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool SecurityRegistrySigningRequiredSpecified;
+    private string SecurityRestrictAnonCombinedRestrictionForAnonymousUserField;
+    private bool? SecurityRestrictAnonNoAccessField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool SecurityRestrictAnonNoAccessSpecified;
+    private bool? SecurityRestrictAnonNoenumSamField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool SecurityRestrictAnonNoenumSamSpecified;
+    private string DspathField;
+    private bool? SecurityRestrictAnonNoenumSamShareField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool SecurityRestrictAnonNoenumSamShareSpecified;
+    private string[] SecurityRestrictedGroupsField;
+    private long? VersionField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool VersionSpecified;
+    private string VserverField;
+    private string[] ExtensionField;
+    private string FilesyspathField;
     /// <summary>
     /// Auditing category override. "true" if per user Auditing Override is enabled. "false" otherwise.
     /// </summary>

@@ -1,11 +1,16 @@
 namespace GaldaLor.Filer.Cluster.Gpo
 {
 
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
 
     [XmlRoot( "gpo-gpresult-info-get-iter" )]
     public partial class GpoGpresultInfoGetIter : GaldaLor.NaApi<GaldaLor.Filer.Cluster.Gpo.GpoGpresultInfoGetIterResult>
     {
+        private GaldaLor.Filer.Cluster.Gpo.GpoGpresultInfo DesiredAttributesField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+        private long? MaxRecordsField;
+        private GaldaLor.Filer.Cluster.Gpo.GpoGpresultInfo QueryField;
+        private string TagField;
         /// <summary>
         /// Uses the same GpoGpresultInfo type as Query.
         /// </summary>

@@ -1,11 +1,14 @@
 namespace GaldaLor.Filer.Cluster.Gpo
 {
 
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
 
     [XmlRoot( "results" )]
     public partial class GpoGpresultInfoGetIterResult : GaldaLor.ApiResult
     {
+        private GaldaLor.Filer.Cluster.Gpo.GpoGpresultInfo[] AttributesListField;
+        private string NextTagField;
+        private long? NumRecordsField;
         /// <summary>
         /// Each entry maps to a gpo-gpresult-info element under attributes-list.
         /// </summary>

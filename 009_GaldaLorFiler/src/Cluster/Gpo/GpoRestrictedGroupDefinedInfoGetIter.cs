@@ -4,6 +4,11 @@ namespace GaldaLor.Filer.Cluster.Gpo {
 /// </summary>
 [global::System.Xml.Serialization.XmlRoot("gpo-restricted-group-defined-info-get-iter")]
 public partial class GpoRestrictedGroupDefinedInfoGetIter : global::GaldaLor.NaApi<global::GaldaLor.Filer.Cluster.Gpo.GpoRestrictedGroupDefinedInfoGetIterResult> {
+    private global::GaldaLor.Filer.Cluster.Gpo.GpoRestrictedGroupDefinedInfo DesiredAttributesField;
+    private long? MaxRecordsField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+    private global::GaldaLor.Filer.Cluster.Gpo.GpoRestrictedGroupDefinedInfo QueryField;
+    private string TagField;
     /// <summary>
     /// The output of this API is filtered by the desired attributes
     ///*Attributes*: optional

@@ -1,6 +1,9 @@
 namespace GaldaLor.Filer.Cluster.Gpo {
 [global::System.Xml.Serialization.XmlRoot("results")]
 public partial class GpoRestrictedGroupDefinedInfoGetIterResult : global::GaldaLor.ApiResult {
+    private global::GaldaLor.Filer.Cluster.Gpo.GpoRestrictedGroupDefinedInfo[] AttributesListField;
+    private string NextTagField;
+    private long? NumRecordsField;
     /// <summary>
     /// Attributes of restricted-groups if the invocation was successful.
     /// </summary>

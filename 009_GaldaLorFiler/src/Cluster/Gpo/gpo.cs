@@ -16,6 +16,11 @@ namespace GaldaLor.Filer.Cluster.Gpo
     [XmlRoot("gpo-restricted-group-applied-info-get-iter")]
     public partial class GpoRestrictedGroupAppliedInfoGetIter : NaApi<GpoRestrictedGroupAppliedInfoGetIterResult>
     {
+        private GpoRestrictedGroupAppliedInfo DesiredAttributesField;
+        private System.Nullable<long> MaxRecordsField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+        private GpoRestrictedGroupAppliedInfo QueryField;
+        private string TagField;
         
         /// <summary>
         /// Query and DesiredAttributes both reuse GpoRestrictedGroupAppliedInfo, and either one
@@ -55,6 +60,9 @@ namespace GaldaLor.Filer.Cluster.Gpo
     [XmlRoot("results")]
     public partial class GpoRestrictedGroupAppliedInfoGetIterResult : ApiResult
     {
+        private GpoRestrictedGroupAppliedInfo[] AttributesListField;
+        private string NextTagField;
+        private System.Nullable<long> NumRecordsField;
         
         /// <summary>
         /// A missing "attributes-list" leaves this array null, while an empty wrapper gives an

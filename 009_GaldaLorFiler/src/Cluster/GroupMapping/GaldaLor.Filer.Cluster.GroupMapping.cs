@@ -1,6 +1,6 @@
 namespace GaldaLor.Filer.Cluster.GroupMapping
 {
-	using System.Xml.Serialization;
+	using global::System.Xml.Serialization;
 	
 	/// <summary>
 	/// Retrieves the list of group mappings, based on optional filtering by Windows group
@@ -13,6 +13,8 @@ namespace GaldaLor.Filer.Cluster.GroupMapping
 	[XmlRoot("group-mapping-get-iter")]
 	public partial class GroupMappingGetIter : NaApi<GroupMappingGetIterResult>
 	{
+		private long? maxRecords;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
 		///<summary>
 		/// Subset of attributes of group-mapping objects to be returned.
 		///</summary>

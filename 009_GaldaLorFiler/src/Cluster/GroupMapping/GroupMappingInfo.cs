@@ -1,9 +1,9 @@
 namespace GaldaLor.Filer.Cluster.GroupMapping
 {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     
     
-    [System.Xml.Serialization.XmlRootAttribute("group-mapping-info")]
+    [global::System.Xml.Serialization.XmlRootAttribute("group-mapping-info")]
     public partial class GroupMappingInfo : global::GaldaLor.NaSerializable
     {
         /// <summary>
@@ -28,7 +28,7 @@ namespace GaldaLor.Filer.Cluster.GroupMapping
 
         private string VserverField;
 
-        [System.Xml.Serialization.XmlElementAttribute("direction")]
+        [global::System.Xml.Serialization.XmlElementAttribute("direction")]
         public string Direction
         {
             get
@@ -41,7 +41,7 @@ namespace GaldaLor.Filer.Cluster.GroupMapping
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("pattern")]
+        [global::System.Xml.Serialization.XmlElementAttribute("pattern")]
         public string Pattern
         {
             get
@@ -54,7 +54,7 @@ namespace GaldaLor.Filer.Cluster.GroupMapping
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("position")]
+        [global::System.Xml.Serialization.XmlElementAttribute("position")]
         public global::System.Nullable<int> Position
         {
             get
@@ -68,7 +68,7 @@ namespace GaldaLor.Filer.Cluster.GroupMapping
             }
         }
         
-        [System.Xml.Serialization.XmlIgnoreAttribute()]
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()]
         public bool PositionSpecified
         {
             get
@@ -81,7 +81,7 @@ namespace GaldaLor.Filer.Cluster.GroupMapping
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("replacement")]
+        [global::System.Xml.Serialization.XmlElementAttribute("replacement")]
         public string Replacement
         {
             get
@@ -94,7 +94,7 @@ namespace GaldaLor.Filer.Cluster.GroupMapping
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("vserver")]
+        [global::System.Xml.Serialization.XmlElementAttribute("vserver")]
         public string Vserver
         {
             get

@@ -1,6 +1,6 @@
 namespace GaldaLor.Filer.Cluster.Igroup
 {
-	using System.Xml.Serialization;
+	using global::System.Xml.Serialization;
 	
 	/// <summary>
 	/// Retrieves a list of information on initiator groups that match the query.
@@ -17,6 +17,8 @@ namespace GaldaLor.Filer.Cluster.Igroup
 	[XmlRoot("igroup-get-iter")]
 	public partial class IgroupGetIter : NaApi<IgroupGetIterResult>
 	{
+		private long? maxRecords;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
 		///<summary>
 		/// Attributes for the initiator groups that should be included in
 		/// the results.

@@ -11,6 +11,7 @@ namespace GaldaLor.Filer.Cluster.Igroup
 	[XmlRoot("initiator-group-list-info")]
 	public partial class InitiatorGroupListInfo : NaSerializable
     {
+		private string InitiatorGroupNameField;
 
 		/// <summary XmlName="initiator-group-name">
 		/// The name of the initiator group (igroup) that is assigned to a
@@ -46,6 +47,7 @@ namespace GaldaLor.Filer.Cluster.Igroup
 	[XmlRoot("results")]
 	public partial class IgroupOsTypeListResult : GaldaLor.ApiResult
 	{
+		private Lun.SystemApiEnumValueInfo[] OstypesField;
 		/// <summary XmlName="ostypes">
 		/// List of supported os types.
 		/// </summary>

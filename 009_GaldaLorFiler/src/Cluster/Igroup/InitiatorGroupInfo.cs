@@ -6,6 +6,10 @@ namespace GaldaLor.Filer.Cluster.Igroup
     [XmlRoot(ElementName = "initiator-group-info")]
     public partial class InitiatorGroupInfo : NaSerializable
     {
+        private bool? InitiatorGroupUsePartnerField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool InitiatorGroupUsePartnerSpecified;
+        private int? LunIdField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool LunIdSpecified;
         [XmlElement(ElementName = "initiator-group-alua-enabled")]
         public bool? InitiatorGroupAluaEnabled { get; set; }
 

@@ -1,9 +1,9 @@
 namespace GaldaLor.Filer.Cluster.Igroup
 {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     
     
-    [System.Xml.Serialization.XmlRootAttribute("initiator-info")]
+    [global::System.Xml.Serialization.XmlRootAttribute("initiator-info")]
     public partial class InitiatorInfo : global::GaldaLor.NaSerializable
     {
         /// <summary>
@@ -12,7 +12,7 @@ namespace GaldaLor.Filer.Cluster.Igroup
         /// </summary>
         private string InitiatorNameField;
 
-        [System.Xml.Serialization.XmlElementAttribute("initiator-name")]
+        [global::System.Xml.Serialization.XmlElementAttribute("initiator-name")]
         public string InitiatorName
         {
             get

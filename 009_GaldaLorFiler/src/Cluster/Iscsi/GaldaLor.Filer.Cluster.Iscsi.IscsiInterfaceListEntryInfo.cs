@@ -1,13 +1,23 @@
 namespace GaldaLor.Filer.Cluster.Iscsi {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
 
-    [System.Xml.Serialization.XmlRootAttribute("iscsi-interface-list-entry-info")]
+    [global::System.Xml.Serialization.XmlRootAttribute("iscsi-interface-list-entry-info")]
     public partial class IscsiInterfaceListEntryInfo : GaldaLor.NaSerializable {
+        private global::System.Nullable<int> TpgroupTagField;
+        private string VserverField;
+        private string CurrentNodeField;
+        private string CurrentPortField;
+        private string InterfaceNameField;
+        private string IpAddressField;
+        private global::System.Nullable<int> IpPortField;
+        private global::System.Nullable<bool> IsInterfaceEnabledField;
+        private global::System.Nullable<int> RelativePortIdField;
+        private string TpgroupNameField;
         /// <summary>
         /// This entry maps from "iscsi-interface-list-entry-info". None of the nullable setters in
         /// this class raise a Specified flag, unlike the flagged members in the other records.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("current-node")]
+        [global::System.Xml.Serialization.XmlElementAttribute("current-node")]
         public string CurrentNode {
             get {
                 return this.CurrentNodeField;
@@ -17,7 +27,7 @@ namespace GaldaLor.Filer.Cluster.Iscsi {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("current-port")]
+        [global::System.Xml.Serialization.XmlElementAttribute("current-port")]
         public string CurrentPort {
             get {
                 return this.CurrentPortField;
@@ -27,7 +37,7 @@ namespace GaldaLor.Filer.Cluster.Iscsi {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("interface-name")]
+        [global::System.Xml.Serialization.XmlElementAttribute("interface-name")]
         public string InterfaceName {
             get {
                 return this.InterfaceNameField;
@@ -41,7 +51,7 @@ namespace GaldaLor.Filer.Cluster.Iscsi {
         /// IpAddress is kept as a string and is not parsed, so any text in the element passes
         /// through unchanged.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("ip-address")]
+        [global::System.Xml.Serialization.XmlElementAttribute("ip-address")]
         public string IpAddress {
             get {
                 return this.IpAddressField;
@@ -55,8 +65,8 @@ namespace GaldaLor.Filer.Cluster.Iscsi {
         /// Nothing here range-checks IpPort, RelativePortId or TpgroupTag, so any Int32 value is
         /// accepted and anything larger fails deserialization.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("ip-port")]
-        public System.Nullable<int> IpPort {
+        [global::System.Xml.Serialization.XmlElementAttribute("ip-port")]
+        public global::System.Nullable<int> IpPort {
             get {
                 return this.IpPortField;
             }
@@ -65,8 +75,8 @@ namespace GaldaLor.Filer.Cluster.Iscsi {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("is-interface-enabled")]
-        public System.Nullable<bool> IsInterfaceEnabled {
+        [global::System.Xml.Serialization.XmlElementAttribute("is-interface-enabled")]
+        public global::System.Nullable<bool> IsInterfaceEnabled {
             get {
                 return this.IsInterfaceEnabledField;
             }
@@ -75,8 +85,8 @@ namespace GaldaLor.Filer.Cluster.Iscsi {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("relative-port-id")]
-        public System.Nullable<int> RelativePortId {
+        [global::System.Xml.Serialization.XmlElementAttribute("relative-port-id")]
+        public global::System.Nullable<int> RelativePortId {
             get {
                 return this.RelativePortIdField;
             }
@@ -89,7 +99,7 @@ namespace GaldaLor.Filer.Cluster.Iscsi {
         /// TpgroupName (a string) and TpgroupTag (an int) are separate elements, and nothing here
         /// keeps them consistent.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("tpgroup-name")]
+        [global::System.Xml.Serialization.XmlElementAttribute("tpgroup-name")]
         public string TpgroupName {
             get {
                 return this.TpgroupNameField;
@@ -99,8 +109,8 @@ namespace GaldaLor.Filer.Cluster.Iscsi {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("tpgroup-tag")]
-        public System.Nullable<int> TpgroupTag {
+        [global::System.Xml.Serialization.XmlElementAttribute("tpgroup-tag")]
+        public global::System.Nullable<int> TpgroupTag {
             get {
                 return this.TpgroupTagField;
             }
@@ -109,7 +119,7 @@ namespace GaldaLor.Filer.Cluster.Iscsi {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("vserver")]
+        [global::System.Xml.Serialization.XmlElementAttribute("vserver")]
         public string Vserver {
             get {
                 return this.VserverField;

@@ -1,6 +1,6 @@
 namespace GaldaLor.Filer.Cluster.Iscsi
 {
-	using System.Xml.Serialization;
+	using global::System.Xml.Serialization;
 	
 	/// <summary>
 	/// iSCSI connection list info.

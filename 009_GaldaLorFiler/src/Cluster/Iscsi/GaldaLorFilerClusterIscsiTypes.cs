@@ -1,14 +1,19 @@
 namespace GaldaLor.Filer.Cluster.Iscsi {
     
     
-    [System.Xml.Serialization.XmlRootAttribute("iscsi-service-get-iter")]
+    [global::System.Xml.Serialization.XmlRootAttribute("iscsi-service-get-iter")]
     public partial class IscsiServiceGetIter : GaldaLor.NaApi<GaldaLor.Filer.Cluster.Iscsi.IscsiServiceGetIterResult> {
+        private GaldaLor.Filer.Cluster.Iscsi.IscsiServiceInfo DesiredAttributesField;
+        private global::System.Nullable<long> MaxRecordsField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+        private GaldaLor.Filer.Cluster.Iscsi.IscsiServiceInfo QueryField;
+        private string TagField;
         
         /// <summary>
         /// Request for iscsi-service-get-iter. IscsiServiceInfo serves as both the Query filter and
         /// the DesiredAttributes field selector.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("desired-attributes")]
+        [global::System.Xml.Serialization.XmlElementAttribute("desired-attributes")]
         public GaldaLor.Filer.Cluster.Iscsi.IscsiServiceInfo DesiredAttributes {
             get {
                 return this.DesiredAttributesField;
@@ -18,8 +23,8 @@ namespace GaldaLor.Filer.Cluster.Iscsi {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("max-records")]
-        public System.Nullable<long> MaxRecords {
+        [global::System.Xml.Serialization.XmlElementAttribute("max-records")]
+        public global::System.Nullable<long> MaxRecords {
             get {
                 return this.MaxRecordsField;
             }
@@ -30,7 +35,7 @@ namespace GaldaLor.Filer.Cluster.Iscsi {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("query")]
+        [global::System.Xml.Serialization.XmlElementAttribute("query")]
         public GaldaLor.Filer.Cluster.Iscsi.IscsiServiceInfo Query {
             get {
                 return this.QueryField;
@@ -43,7 +48,7 @@ namespace GaldaLor.Filer.Cluster.Iscsi {
         /// <summary>
         /// Resume token copied from the previous result's NextTag. Null starts at the first record.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("tag")]
+        [global::System.Xml.Serialization.XmlElementAttribute("tag")]
         public string Tag {
             get {
                 return this.TagField;
@@ -54,14 +59,17 @@ namespace GaldaLor.Filer.Cluster.Iscsi {
         }
     }
 
-    [System.Xml.Serialization.XmlRootAttribute("results")]
+    [global::System.Xml.Serialization.XmlRootAttribute("results")]
     public partial class IscsiServiceGetIterResult : GaldaLor.ApiResult {
+        private GaldaLor.Filer.Cluster.Iscsi.IscsiServiceInfo[] AttributesListField;
+        private string NextTagField;
+        private global::System.Nullable<long> NumRecordsField;
         
         /// <summary>
         /// Null when the reply lacks the attributes-list element, so check it before looping.
         /// </summary>
-        [System.Xml.Serialization.XmlArrayAttribute("attributes-list")]
-        [System.Xml.Serialization.XmlArrayItemAttribute("iscsi-service-info")]
+        [global::System.Xml.Serialization.XmlArrayAttribute("attributes-list")]
+        [global::System.Xml.Serialization.XmlArrayItemAttribute("iscsi-service-info")]
         public GaldaLor.Filer.Cluster.Iscsi.IscsiServiceInfo[] AttributesList {
             get {
                 return this.AttributesListField;
@@ -71,7 +79,7 @@ namespace GaldaLor.Filer.Cluster.Iscsi {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("next-tag")]
+        [global::System.Xml.Serialization.XmlElementAttribute("next-tag")]
         public string NextTag {
             get {
                 return this.NextTagField;
@@ -81,8 +89,8 @@ namespace GaldaLor.Filer.Cluster.Iscsi {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("num-records")]
-        public System.Nullable<long> NumRecords {
+        [global::System.Xml.Serialization.XmlElementAttribute("num-records")]
+        public global::System.Nullable<long> NumRecords {
             get {
                 return this.NumRecordsField;
             }
@@ -92,14 +100,22 @@ namespace GaldaLor.Filer.Cluster.Iscsi {
         }
     }
     
-    [System.Xml.Serialization.XmlRootAttribute("iscsi-initiator-list-entry-info")]
+    [global::System.Xml.Serialization.XmlRootAttribute("iscsi-initiator-list-entry-info")]
     public partial class IscsiInitiatorListEntryInfo : GaldaLor.NaSerializable {
+        private string InitiatorAliasnameField;
+        private GaldaLor.Filer.Cluster.Igroup.InitiatorGroupListInfo[] InitiatorGroupListField;
+        private string InitiatorNodenameField;
+        private string IsidField;
+        private global::System.Nullable<int> TargetSessionIdField;
+        private string TpgroupNameField;
+        private global::System.Nullable<int> TpgroupTagField;
+        private string VserverField;
         
         /// <summary>
         /// One iSCSI initiator entry. The string members, Isid among them, are kept as received
         /// text and are not parsed here.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("initiator-aliasname")]
+        [global::System.Xml.Serialization.XmlElementAttribute("initiator-aliasname")]
         public string InitiatorAliasname {
             get {
                 return this.InitiatorAliasnameField;
@@ -113,8 +129,8 @@ namespace GaldaLor.Filer.Cluster.Iscsi {
         /// The item type comes from the Igroup namespace, so any change to InitiatorGroupListInfo
         /// also changes how this entry deserializes.
         /// </summary>
-        [System.Xml.Serialization.XmlArrayAttribute("initiator-group-list")]
-        [System.Xml.Serialization.XmlArrayItemAttribute("initiator-group-list-info")]
+        [global::System.Xml.Serialization.XmlArrayAttribute("initiator-group-list")]
+        [global::System.Xml.Serialization.XmlArrayItemAttribute("initiator-group-list-info")]
         public GaldaLor.Filer.Cluster.Igroup.InitiatorGroupListInfo[] InitiatorGroupList {
             get {
                 return this.InitiatorGroupListField;
@@ -124,7 +140,7 @@ namespace GaldaLor.Filer.Cluster.Iscsi {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("initiator-nodename")]
+        [global::System.Xml.Serialization.XmlElementAttribute("initiator-nodename")]
         public string InitiatorNodename {
             get {
                 return this.InitiatorNodenameField;
@@ -134,7 +150,7 @@ namespace GaldaLor.Filer.Cluster.Iscsi {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("isid")]
+        [global::System.Xml.Serialization.XmlElementAttribute("isid")]
         public string Isid {
             get {
                 return this.IsidField;
@@ -148,8 +164,8 @@ namespace GaldaLor.Filer.Cluster.Iscsi {
         /// Parsed as a 32-bit int, unlike the long counters elsewhere. A value outside the Int32
         /// range makes deserialization of the whole reply fail.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("target-session-id")]
-        public System.Nullable<int> TargetSessionId {
+        [global::System.Xml.Serialization.XmlElementAttribute("target-session-id")]
+        public global::System.Nullable<int> TargetSessionId {
             get {
                 return this.TargetSessionIdField;
             }
@@ -158,7 +174,7 @@ namespace GaldaLor.Filer.Cluster.Iscsi {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("tpgroup-name")]
+        [global::System.Xml.Serialization.XmlElementAttribute("tpgroup-name")]
         public string TpgroupName {
             get {
                 return this.TpgroupNameField;
@@ -171,8 +187,8 @@ namespace GaldaLor.Filer.Cluster.Iscsi {
         /// <summary>
         /// Also a 32-bit int, with the same range limit as TargetSessionId.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("tpgroup-tag")]
-        public System.Nullable<int> TpgroupTag {
+        [global::System.Xml.Serialization.XmlElementAttribute("tpgroup-tag")]
+        public global::System.Nullable<int> TpgroupTag {
             get {
                 return this.TpgroupTagField;
             }
@@ -181,7 +197,7 @@ namespace GaldaLor.Filer.Cluster.Iscsi {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("vserver")]
+        [global::System.Xml.Serialization.XmlElementAttribute("vserver")]
         public string Vserver {
             get {
                 return this.VserverField;
@@ -192,14 +208,19 @@ namespace GaldaLor.Filer.Cluster.Iscsi {
         }
     }
     
-    [System.Xml.Serialization.XmlRootAttribute("iscsi-initiator-auth-get-iter")]
+    [global::System.Xml.Serialization.XmlRootAttribute("iscsi-initiator-auth-get-iter")]
     public partial class IscsiInitiatorAuthGetIter : GaldaLor.NaApi<GaldaLor.Filer.Cluster.Iscsi.IscsiInitiatorAuthGetIterResult> {
+        private GaldaLor.Filer.Cluster.Iscsi.IscsiSecurityEntryInfo DesiredAttributesField;
+        private global::System.Nullable<long> MaxRecordsField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+        private GaldaLor.Filer.Cluster.Iscsi.IscsiSecurityEntryInfo QueryField;
+        private string TagField;
         
         /// <summary>
         /// The initiator auth query uses IscsiSecurityEntryInfo for both Query and
         /// DesiredAttributes.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("desired-attributes")]
+        [global::System.Xml.Serialization.XmlElementAttribute("desired-attributes")]
         public GaldaLor.Filer.Cluster.Iscsi.IscsiSecurityEntryInfo DesiredAttributes {
             get {
                 return this.DesiredAttributesField;
@@ -209,8 +230,8 @@ namespace GaldaLor.Filer.Cluster.Iscsi {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("max-records")]
-        public System.Nullable<long> MaxRecords {
+        [global::System.Xml.Serialization.XmlElementAttribute("max-records")]
+        public global::System.Nullable<long> MaxRecords {
             get {
                 return this.MaxRecordsField;
             }
@@ -220,7 +241,7 @@ namespace GaldaLor.Filer.Cluster.Iscsi {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("query")]
+        [global::System.Xml.Serialization.XmlElementAttribute("query")]
         public GaldaLor.Filer.Cluster.Iscsi.IscsiSecurityEntryInfo Query {
             get {
                 return this.QueryField;
@@ -230,7 +251,7 @@ namespace GaldaLor.Filer.Cluster.Iscsi {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("tag")]
+        [global::System.Xml.Serialization.XmlElementAttribute("tag")]
         public string Tag {
             get {
                 return this.TagField;
@@ -241,15 +262,18 @@ namespace GaldaLor.Filer.Cluster.Iscsi {
         }
     }
 
-    [System.Xml.Serialization.XmlRootAttribute("results")]
+    [global::System.Xml.Serialization.XmlRootAttribute("results")]
     public partial class IscsiInitiatorAuthGetIterResult : GaldaLor.ApiResult {
+        private GaldaLor.Filer.Cluster.Iscsi.IscsiSecurityEntryInfo[] AttributesListField;
+        private string NextTagField;
+        private global::System.Nullable<long> NumRecordsField;
         
         /// <summary>
         /// The item element is iscsi-security-entry-info, not a name built from the API. Entries
         /// under any other name are skipped.
         /// </summary>
-        [System.Xml.Serialization.XmlArrayAttribute("attributes-list")]
-        [System.Xml.Serialization.XmlArrayItemAttribute("iscsi-security-entry-info")]
+        [global::System.Xml.Serialization.XmlArrayAttribute("attributes-list")]
+        [global::System.Xml.Serialization.XmlArrayItemAttribute("iscsi-security-entry-info")]
         public GaldaLor.Filer.Cluster.Iscsi.IscsiSecurityEntryInfo[] AttributesList {
             get {
                 return this.AttributesListField;
@@ -259,7 +283,7 @@ namespace GaldaLor.Filer.Cluster.Iscsi {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("next-tag")]
+        [global::System.Xml.Serialization.XmlElementAttribute("next-tag")]
         public string NextTag {
             get {
                 return this.NextTagField;
@@ -269,8 +293,8 @@ namespace GaldaLor.Filer.Cluster.Iscsi {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("num-records")]
-        public System.Nullable<long> NumRecords {
+        [global::System.Xml.Serialization.XmlElementAttribute("num-records")]
+        public global::System.Nullable<long> NumRecords {
             get {
                 return this.NumRecordsField;
             }
@@ -280,15 +304,20 @@ namespace GaldaLor.Filer.Cluster.Iscsi {
         }
     }
     
-    [System.Xml.Serialization.XmlRootAttribute("iscsi-cdb-stats-info")]
+    [global::System.Xml.Serialization.XmlRootAttribute("iscsi-cdb-stats-info")]
     public partial class IscsiCdbStatsInfo : GaldaLor.NaSerializable {
+        private global::System.Nullable<long> DataInBlocksField;
+        private global::System.Nullable<long> DataOutBlocksField;
+        private global::System.Nullable<long> ErrorStatusField;
+        private global::System.Nullable<long> SuccessStatusField;
+        private global::System.Nullable<long> TotalField;
         
         /// <summary>
         /// Per-CDB counters, all held as longs. Example: 3,000,000,000 blocks fits in a long but
         /// overflows an int.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("data-in-blocks")]
-        public System.Nullable<long> DataInBlocks {
+        [global::System.Xml.Serialization.XmlElementAttribute("data-in-blocks")]
+        public global::System.Nullable<long> DataInBlocks {
             get {
                 return this.DataInBlocksField;
             }
@@ -297,8 +326,8 @@ namespace GaldaLor.Filer.Cluster.Iscsi {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("data-out-blocks")]
-        public System.Nullable<long> DataOutBlocks {
+        [global::System.Xml.Serialization.XmlElementAttribute("data-out-blocks")]
+        public global::System.Nullable<long> DataOutBlocks {
             get {
                 return this.DataOutBlocksField;
             }
@@ -307,8 +336,8 @@ namespace GaldaLor.Filer.Cluster.Iscsi {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("error-status")]
-        public System.Nullable<long> ErrorStatus {
+        [global::System.Xml.Serialization.XmlElementAttribute("error-status")]
+        public global::System.Nullable<long> ErrorStatus {
             get {
                 return this.ErrorStatusField;
             }
@@ -317,8 +346,8 @@ namespace GaldaLor.Filer.Cluster.Iscsi {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("success-status")]
-        public System.Nullable<long> SuccessStatus {
+        [global::System.Xml.Serialization.XmlElementAttribute("success-status")]
+        public global::System.Nullable<long> SuccessStatus {
             get {
                 return this.SuccessStatusField;
             }
@@ -327,8 +356,8 @@ namespace GaldaLor.Filer.Cluster.Iscsi {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("total")]
-        public System.Nullable<long> Total {
+        [global::System.Xml.Serialization.XmlElementAttribute("total")]
+        public global::System.Nullable<long> Total {
             get {
                 return this.TotalField;
             }

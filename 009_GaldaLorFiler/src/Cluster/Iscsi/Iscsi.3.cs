@@ -10,6 +10,23 @@ namespace GaldaLor.Filer.Cluster.Iscsi
 	[XmlRoot("iscsi-service-info")]
 	public partial class IscsiServiceInfo : NaSerializable
     {
+		private int? MaxConnPerSessionField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxConnPerSessionSpecified;
+		private int? MaxErrorRecoveryLevelField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxErrorRecoveryLevelSpecified;
+		private string NodeNameField;
+		private int? RetainTimeoutField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool RetainTimeoutSpecified;
+		private int? TcpWindowSizeField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool TcpWindowSizeSpecified;
+		private string VserverField;
+		private string AliasNameField;
+		private bool? IsAvailableField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsAvailableSpecified;
+		private int? LoginTimeoutField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool LoginTimeoutSpecified;
+		private int? MaxCmdsPerSessionField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxCmdsPerSessionSpecified;
 
 		/// <summary XmlName="alias-name">
 		/// This parameter specifies the alias name for the iSCSI node. Used when
@@ -229,6 +246,16 @@ namespace GaldaLor.Filer.Cluster.Iscsi
 	[XmlRoot("iscsi-isns-info")]
 	public partial class IscsiIsnsInfo : NaSerializable
     {
+        private bool? IsIsnsEnabledField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsIsnsEnabledSpecified;
+        private string IsnsEntityIdField;
+        private string IsnsIpAddrField;
+        private long? LastSuccessfulUpdateField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool LastSuccessfulUpdateSpecified;
+        private long? LastUpdateAttemptField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool LastUpdateAttemptSpecified;
+        private string LastUpdateResultField;
+        private string VserverField;
 
 		/// <summary XmlName="is-isns-enabled">
 		/// If this parameter is 'true', then iSNS service is enabled.

@@ -9,6 +9,9 @@ namespace GaldaLor.Filer.Cluster.Iscsi
     [global::System.Xml.Serialization.XmlRootAttribute("results")]
     public partial class IscsiConnectionGetIterResult : ApiResult
     {
+        private IscsiConnectionListEntryInfo[] AttributesListField;
+        private string NextTagField;
+        private long? NumRecordsField;
         /// <summary>
         /// An array of entries which defines the iSCSI attributes.
         /// </summary>

@@ -1,9 +1,9 @@
 namespace GaldaLor.Filer.Cluster.Iscsi
 {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     
     
-    [System.Xml.Serialization.XmlRootAttribute("iscsi-interface-accesslist-entry-info")]
+    [global::System.Xml.Serialization.XmlRootAttribute("iscsi-interface-accesslist-entry-info")]
     public partial class IscsiInterfaceAccesslistEntryInfo : global::GaldaLor.NaSerializable
     {
         /// <summary>
@@ -17,7 +17,7 @@ namespace GaldaLor.Filer.Cluster.Iscsi
 
         private string VserverField;
 
-        [System.Xml.Serialization.XmlElementAttribute("initiator")]
+        [global::System.Xml.Serialization.XmlElementAttribute("initiator")]
         public string Initiator
         {
             get
@@ -30,7 +30,7 @@ namespace GaldaLor.Filer.Cluster.Iscsi
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("interface-name")]
+        [global::System.Xml.Serialization.XmlElementAttribute("interface-name")]
         public string InterfaceName
         {
             get
@@ -43,7 +43,7 @@ namespace GaldaLor.Filer.Cluster.Iscsi
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("vserver")]
+        [global::System.Xml.Serialization.XmlElementAttribute("vserver")]
         public string Vserver
         {
             get

@@ -1,9 +1,9 @@
 namespace GaldaLor.Filer.Cluster.Iscsi
 {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     
     
-    [System.Xml.Serialization.XmlRootAttribute("iscsi-received-stats-info")]
+    [global::System.Xml.Serialization.XmlRootAttribute("iscsi-received-stats-info")]
     public partial class IscsiReceivedStatsInfo : global::GaldaLor.NaSerializable
     {
         /// <summary>
@@ -40,7 +40,7 @@ namespace GaldaLor.Filer.Cluster.Iscsi
 
         private global::System.Nullable<long> UnknownField;
 
-        [System.Xml.Serialization.XmlElementAttribute("data-out")]
+        [global::System.Xml.Serialization.XmlElementAttribute("data-out")]
         public global::System.Nullable<long> DataOut
         {
             get
@@ -53,7 +53,7 @@ namespace GaldaLor.Filer.Cluster.Iscsi
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("login-req")]
+        [global::System.Xml.Serialization.XmlElementAttribute("login-req")]
         public global::System.Nullable<long> LoginReq
         {
             get
@@ -66,7 +66,7 @@ namespace GaldaLor.Filer.Cluster.Iscsi
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("logout-req")]
+        [global::System.Xml.Serialization.XmlElementAttribute("logout-req")]
         public global::System.Nullable<long> LogoutReq
         {
             get
@@ -79,7 +79,7 @@ namespace GaldaLor.Filer.Cluster.Iscsi
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("nop-out")]
+        [global::System.Xml.Serialization.XmlElementAttribute("nop-out")]
         public global::System.Nullable<long> NopOut
         {
             get
@@ -92,7 +92,7 @@ namespace GaldaLor.Filer.Cluster.Iscsi
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("scsi-cmd")]
+        [global::System.Xml.Serialization.XmlElementAttribute("scsi-cmd")]
         public global::System.Nullable<long> ScsiCmd
         {
             get
@@ -105,7 +105,7 @@ namespace GaldaLor.Filer.Cluster.Iscsi
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("scsi-task-mgt-cmd")]
+        [global::System.Xml.Serialization.XmlElementAttribute("scsi-task-mgt-cmd")]
         public global::System.Nullable<long> ScsiTaskMgtCmd
         {
             get
@@ -118,7 +118,7 @@ namespace GaldaLor.Filer.Cluster.Iscsi
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("snack")]
+        [global::System.Xml.Serialization.XmlElementAttribute("snack")]
         public global::System.Nullable<long> Snack
         {
             get
@@ -131,7 +131,7 @@ namespace GaldaLor.Filer.Cluster.Iscsi
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("text-req")]
+        [global::System.Xml.Serialization.XmlElementAttribute("text-req")]
         public global::System.Nullable<long> TextReq
         {
             get
@@ -144,7 +144,7 @@ namespace GaldaLor.Filer.Cluster.Iscsi
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("total")]
+        [global::System.Xml.Serialization.XmlElementAttribute("total")]
         public global::System.Nullable<long> Total
         {
             get
@@ -157,7 +157,7 @@ namespace GaldaLor.Filer.Cluster.Iscsi
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("unknown")]
+        [global::System.Xml.Serialization.XmlElementAttribute("unknown")]
         public global::System.Nullable<long> Unknown
         {
             get

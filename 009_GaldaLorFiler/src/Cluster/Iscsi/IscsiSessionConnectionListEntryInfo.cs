@@ -13,6 +13,18 @@ namespace GaldaLor.Filer.Cluster.Iscsi {
   ///<summary>
   [XmlRoot("iscsi-session-connection-list-entry-info")]
   public partial class IscsiSessionConnectionListEntryInfo: NaSerializable {
+    private int? LocalIpPortField;
+    private int? RcvWindowSizeField;
+    private string RemoteIpAddressField;
+    private int? RemoteIpPortField;
+    private int? TargetMaxRcvDataSegmentLengthField;
+    private string AuthenticationMethodField;
+    private int? ConnectionIdField;
+    private bool? DataDigestEnabledField;
+    private bool? HeaderDigestEnabledField;
+    private int? InitiatorMaxRcvDataSegmentLengthField;
+    private string InterfaceNameField;
+    private string LocalIpAddressField;
     /// <summary>
     /// A reply-side type. Its int? and bool? setters set no Specified flag, and a missing element
     /// stays null rather than reading as 0 or false.

@@ -14,6 +14,9 @@ namespace GaldaLor.Filer.Cluster.Iscsi {
   ///<summary>
   [XmlRoot("results")]
   public partial class IscsiSessionGetIterResult: ApiResult {
+    private IscsiSessionListEntryInfo[] AttributesListField;
+    private string NextTagField;
+    private long? NumRecordsField;
     /// <summary>
     /// Sessions returned by this call. Null when the element is missing.
     /// </summary>

@@ -5,6 +5,9 @@ namespace GaldaLor.Filer.Cluster.Iscsi {
 /// </summary>
 [global::System.Xml.Serialization.XmlRoot("iscsi-sesssion-cmd-list-entry-info")]
 public partial class IscsiSesssionCmdListEntryInfo : global::GaldaLor.NaSerializable {
+    private string CmdStateField;
+    private long? CmdSubIdField;
+    private string CmdTypeField;
     /// <summary>
     /// Each member maps to the child element named in its attribute. Renaming the element string
     /// changes what goes over the wire; renaming the property does not.

@@ -6,6 +6,11 @@ using GaldaLor;
 namespace GaldaLor.Filer.Cluster.Iscsi {
     [XmlRoot(ElementName = "iscsi-stats-get-iter")]
     public partial class IscsiStatsGetIter : NaApi<IscsiStatsGetIterResult> {
+        private IscsiStatsInfo DesiredAttributesField;
+        private global::System.Nullable<long> MaxRecordsField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+        private IscsiStatsInfo QueryField;
+        private string TagField;
         /// <summary>
         /// Query and DesiredAttributes share IscsiStatsInfo, which is also the item type of
         /// AttributesList.
@@ -28,6 +33,9 @@ namespace GaldaLor.Filer.Cluster.Iscsi {
 
     [XmlRoot(ElementName = "results")]
     public partial class IscsiStatsGetIterResult : ApiResult {
+        private IscsiStatsInfo[] AttributesListField;
+        private string NextTagField;
+        private global::System.Nullable<long> NumRecordsField;
         /// <summary>
         /// A response without attributes-list leaves AttributesList null, not empty.
         /// </summary>

@@ -10,6 +10,11 @@ namespace GaldaLor.Filer.Cluster.Iscsi
 	[XmlRoot("iscsi-interface-accesslist-get-iter")]
 	public partial class IscsiInterfaceAccesslistGetIter : NaApi<IscsiInterfaceAccesslistGetIterResult>
 	{
+		private IscsiInterfaceAccesslistEntryInfo DesiredAttributesField;
+		private global::System.Nullable<long> MaxRecordsField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+		private IscsiInterfaceAccesslistEntryInfo QueryField;
+		private string TagField;
 		/// <summary>
 		/// Specifies the attributes that should be returned in the
 		/// information requested.
@@ -28,7 +33,7 @@ namespace GaldaLor.Filer.Cluster.Iscsi
 		/// Default: 20
 		/// </summary>
 		[XmlElement("max-records")]
-		public System.Nullable<long> MaxRecords
+		public global::System.Nullable<long> MaxRecords
 		{
 			get { return this.MaxRecordsField;}
 			// Any assignment, null included, sets MaxRecordsSpecified. While it is unset, the
@@ -67,6 +72,9 @@ namespace GaldaLor.Filer.Cluster.Iscsi
 	[XmlRoot("results")]
 	public partial class IscsiInterfaceAccesslistGetIterResult : ApiResult 
 	{
+		private global::System.Nullable<long> NumRecordsField;
+		private IscsiInterfaceAccesslistEntryInfo[] AttributesListField;
+		private string NextTagField;
 		[XmlArray("attributes-list")]
 		[XmlArrayItem("iscsi-interface-accesslist-entry-info")]
 		public IscsiInterfaceAccesslistEntryInfo[] AttributesList
@@ -99,7 +107,7 @@ namespace GaldaLor.Filer.Cluster.Iscsi
 		/// set of records in a subsequent invocation.
 		/// </summary>
 		[XmlElement("num-records")]
-		public System.Nullable<long> NumRecords
+		public global::System.Nullable<long> NumRecords
 		{
 			// The whole total, not this page's size. For example, 41 entries with MaxRecords 20
 			// take three calls: 20, 20 and 1.

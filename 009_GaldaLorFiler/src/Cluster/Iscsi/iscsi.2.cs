@@ -16,6 +16,29 @@ namespace GaldaLor.Filer.Cluster.Iscsi
     [XmlRoot("iscsi-session-list-entry-info")]
     public partial class IscsiSessionListEntryInfo : NaSerializable 
     {
+        private string InitiatorAliasnameField;
+        private string InitiatorNodenameField;
+        private IscsiSessionConnectionListEntryInfo[] IscsiSessionConnectionListEntriesField;
+        private IscsiSesssionCmdListEntryInfo[] IscsiSesssionCmdListEntriesField;
+        private string IsidField;
+        private System.Nullable<int> MaxBurstLengthField;
+        private System.Nullable<int> MaxConnectionsField;
+        private System.Nullable<int> MaxIosPerSessionField;
+        private System.Nullable<int> MaxOutstandingR2tField;
+        private string SessionTypeField;
+        private System.Nullable<int> TargetSessionIdField;
+        private string TpgroupNameField;
+        private System.Nullable<int> TpgroupTagField;
+        private string VserverField;
+        private System.Nullable<int> CmdWindowSizeField;
+        private System.Nullable<bool> DataPduInOrderField;
+        private System.Nullable<bool> DataSequenceInOrderField;
+        private System.Nullable<int> DefaultTimeToRetainField;
+        private System.Nullable<int> DefaultTimeToWaitField;
+        private System.Nullable<int> ErrorRecoveryLevelField;
+        private System.Nullable<int> FirstBurstLengthField;
+        private System.Nullable<bool> ImmediateDataEnabledField;
+        private System.Nullable<bool> InitialR2tEnabledField;
         
         /// <summary>
         /// None of the nullable members in this class set a Specified flag. The numeric ones are
@@ -212,6 +235,12 @@ namespace GaldaLor.Filer.Cluster.Iscsi
     [XmlRoot("iscsi-security-entry-info")]
     public partial class IscsiSecurityEntryInfo : NaSerializable 
     {
+        private string AuthChapPolicyField;
+        private string AuthTypeField;
+        private string InitiatorField;
+        private string OutboundUserNameField;
+        private string UserNameField;
+        private string VserverField;
         
         /// <summary>
         /// Every member of this class is a plain string. Any left null are omitted when serialized,
@@ -267,6 +296,11 @@ namespace GaldaLor.Filer.Cluster.Iscsi
     [XmlRoot("iscsi-isns-get-iter")]
     public partial class IscsiIsnsGetIter : NaApi<IscsiIsnsGetIterResult>
     {
+        private IscsiIsnsInfo DesiredAttributesField;
+        private System.Nullable<long> MaxRecordsField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+        private IscsiIsnsInfo QueryField;
+        private string TagField;
         
         /// <summary>
         /// Query and DesiredAttributes both reuse IscsiIsnsInfo, and either one left null is
@@ -306,6 +340,9 @@ namespace GaldaLor.Filer.Cluster.Iscsi
     [XmlRoot("results")]
     public partial class IscsiIsnsGetIterResult : ApiResult
     {
+        private IscsiIsnsInfo[] AttributesListField;
+        private string NextTagField;
+        private System.Nullable<long> NumRecordsField;
         
         /// <summary>
         /// The order of the XmlArray and XmlArrayItem attributes does not matter. The list still

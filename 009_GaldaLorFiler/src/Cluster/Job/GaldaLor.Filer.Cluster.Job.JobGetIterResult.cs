@@ -1,14 +1,17 @@
 namespace GaldaLor.Filer.Cluster.Job {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
 
-    [System.Xml.Serialization.XmlRootAttribute("results")]
+    [global::System.Xml.Serialization.XmlRootAttribute("results")]
     public partial class JobGetIterResult : GaldaLor.ApiResult {
+        private GaldaLor.Filer.Cluster.Job.JobInfo[] AttributesListField;
+        private string NextTagField;
+        private global::System.Nullable<long> NumRecordsField;
         /// <summary>
         /// Items arrive as job-info elements inside attributes-list. Without that element the array
         /// is null rather than empty, and NumRecords raises no flag and stays null when absent.
         /// </summary>
-        [System.Xml.Serialization.XmlArrayItemAttribute("job-info")]
-        [System.Xml.Serialization.XmlArrayAttribute("attributes-list")]
+        [global::System.Xml.Serialization.XmlArrayItemAttribute("job-info")]
+        [global::System.Xml.Serialization.XmlArrayAttribute("attributes-list")]
         public GaldaLor.Filer.Cluster.Job.JobInfo[] AttributesList {
             get {
                 return this.AttributesListField;
@@ -18,7 +21,7 @@ namespace GaldaLor.Filer.Cluster.Job {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("next-tag")]
+        [global::System.Xml.Serialization.XmlElementAttribute("next-tag")]
         public string NextTag {
             get {
                 return this.NextTagField;
@@ -28,8 +31,8 @@ namespace GaldaLor.Filer.Cluster.Job {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("num-records")]
-        public System.Nullable<long> NumRecords {
+        [global::System.Xml.Serialization.XmlElementAttribute("num-records")]
+        public global::System.Nullable<long> NumRecords {
             get {
                 return this.NumRecordsField;
             }

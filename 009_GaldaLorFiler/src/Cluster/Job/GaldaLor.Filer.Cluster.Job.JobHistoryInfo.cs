@@ -1,14 +1,38 @@
 namespace GaldaLor.Filer.Cluster.Job {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
 
-    [System.Xml.Serialization.XmlRootAttribute("job-history-info")]
+    [global::System.Xml.Serialization.XmlRootAttribute("job-history-info")]
     public partial class JobHistoryInfo : GaldaLor.NaSerializable {
+        private string JobManagerErrorTextField;
+        private string JobNameField;
+        private string JobNodeField;
+        private string JobProgressField;
+        private string JobCompletionField;
+        private global::System.Nullable<int> JobStartTimeField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool JobStartTimeSpecified;
+        private global::System.Nullable<decimal> JobStatusCodeField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool JobStatusCodeSpecified;
+        private string JobUsernameField;
+        private string JobUuidField;
+        private string JobVserverField;
+        private global::System.Nullable<decimal> LogIdField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool LogIdSpecified;
+        private string JobDescriptionField;
+        private global::System.Nullable<int> JobEndTimeField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool JobEndTimeSpecified;
+        private global::System.Nullable<int> JobEventTimeField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool JobEventTimeSpecified;
+        private string JobEventTypeField;
+        private global::System.Nullable<decimal> JobIdField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool JobIdSpecified;
+        private global::System.Nullable<decimal> JobManagerErrorCodeField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool JobManagerErrorCodeSpecified;
         /// <summary>
         /// This history record maps from "job-history-info". Times are Nullable&lt;int&gt;,
         /// identifiers and codes are Nullable&lt;decimal&gt;, and everything else is a string.
         /// Every nullable setter here raises its Specified flag, including on null.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("job-completion")]
+        [global::System.Xml.Serialization.XmlElementAttribute("job-completion")]
         public string JobCompletion {
             get {
                 return this.JobCompletionField;
@@ -18,7 +42,7 @@ namespace GaldaLor.Filer.Cluster.Job {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("job-description")]
+        [global::System.Xml.Serialization.XmlElementAttribute("job-description")]
         public string JobDescription {
             get {
                 return this.JobDescriptionField;
@@ -32,8 +56,8 @@ namespace GaldaLor.Filer.Cluster.Job {
         /// The end, event and start times share the int limit of 2147483647, and a larger value
         /// fails deserialization. Nothing here checks JobEndTime against JobStartTime.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("job-end-time")]
-        public System.Nullable<int> JobEndTime {
+        [global::System.Xml.Serialization.XmlElementAttribute("job-end-time")]
+        public global::System.Nullable<int> JobEndTime {
             get {
                 return this.JobEndTimeField;
             }
@@ -43,8 +67,8 @@ namespace GaldaLor.Filer.Cluster.Job {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("job-event-time")]
-        public System.Nullable<int> JobEventTime {
+        [global::System.Xml.Serialization.XmlElementAttribute("job-event-time")]
+        public global::System.Nullable<int> JobEventTime {
             get {
                 return this.JobEventTimeField;
             }
@@ -54,7 +78,7 @@ namespace GaldaLor.Filer.Cluster.Job {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("job-event-type")]
+        [global::System.Xml.Serialization.XmlElementAttribute("job-event-type")]
         public string JobEventType {
             get {
                 return this.JobEventTypeField;
@@ -69,8 +93,8 @@ namespace GaldaLor.Filer.Cluster.Job {
         /// survive; for example, 18446744073709551615 is held exactly. Compare them as decimal,
         /// because an explicit cast of such a value to long throws OverflowException.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("job-id")]
-        public System.Nullable<decimal> JobId {
+        [global::System.Xml.Serialization.XmlElementAttribute("job-id")]
+        public global::System.Nullable<decimal> JobId {
             get {
                 return this.JobIdField;
             }
@@ -84,8 +108,8 @@ namespace GaldaLor.Filer.Cluster.Job {
         /// JobManagerErrorCode and JobManagerErrorText are separate elements, and nothing here
         /// requires one when the other is present.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("job-manager-error-code")]
-        public System.Nullable<decimal> JobManagerErrorCode {
+        [global::System.Xml.Serialization.XmlElementAttribute("job-manager-error-code")]
+        public global::System.Nullable<decimal> JobManagerErrorCode {
             get {
                 return this.JobManagerErrorCodeField;
             }
@@ -95,7 +119,7 @@ namespace GaldaLor.Filer.Cluster.Job {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("job-manager-error-text")]
+        [global::System.Xml.Serialization.XmlElementAttribute("job-manager-error-text")]
         public string JobManagerErrorText {
             get {
                 return this.JobManagerErrorTextField;
@@ -105,7 +129,7 @@ namespace GaldaLor.Filer.Cluster.Job {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("job-name")]
+        [global::System.Xml.Serialization.XmlElementAttribute("job-name")]
         public string JobName {
             get {
                 return this.JobNameField;
@@ -115,7 +139,7 @@ namespace GaldaLor.Filer.Cluster.Job {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("job-node")]
+        [global::System.Xml.Serialization.XmlElementAttribute("job-node")]
         public string JobNode {
             get {
                 return this.JobNodeField;
@@ -128,7 +152,7 @@ namespace GaldaLor.Filer.Cluster.Job {
         /// <summary>
         /// JobProgress is a string and is passed through without being parsed as a number.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("job-progress")]
+        [global::System.Xml.Serialization.XmlElementAttribute("job-progress")]
         public string JobProgress {
             get {
                 return this.JobProgressField;
@@ -138,8 +162,8 @@ namespace GaldaLor.Filer.Cluster.Job {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("job-start-time")]
-        public System.Nullable<int> JobStartTime {
+        [global::System.Xml.Serialization.XmlElementAttribute("job-start-time")]
+        public global::System.Nullable<int> JobStartTime {
             get {
                 return this.JobStartTimeField;
             }
@@ -149,8 +173,8 @@ namespace GaldaLor.Filer.Cluster.Job {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("job-status-code")]
-        public System.Nullable<decimal> JobStatusCode {
+        [global::System.Xml.Serialization.XmlElementAttribute("job-status-code")]
+        public global::System.Nullable<decimal> JobStatusCode {
             get {
                 return this.JobStatusCodeField;
             }
@@ -160,7 +184,7 @@ namespace GaldaLor.Filer.Cluster.Job {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("job-username")]
+        [global::System.Xml.Serialization.XmlElementAttribute("job-username")]
         public string JobUsername {
             get {
                 return this.JobUsernameField;
@@ -174,7 +198,7 @@ namespace GaldaLor.Filer.Cluster.Job {
         /// JobUuid is a string while JobId is a decimal. The two members are independent, and
         /// nothing here relates them.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("job-uuid")]
+        [global::System.Xml.Serialization.XmlElementAttribute("job-uuid")]
         public string JobUuid {
             get {
                 return this.JobUuidField;
@@ -184,7 +208,7 @@ namespace GaldaLor.Filer.Cluster.Job {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("job-vserver")]
+        [global::System.Xml.Serialization.XmlElementAttribute("job-vserver")]
         public string JobVserver {
             get {
                 return this.JobVserverField;
@@ -194,8 +218,8 @@ namespace GaldaLor.Filer.Cluster.Job {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("log-id")]
-        public System.Nullable<decimal> LogId {
+        [global::System.Xml.Serialization.XmlElementAttribute("log-id")]
+        public global::System.Nullable<decimal> LogId {
             get {
                 return this.LogIdField;
             }

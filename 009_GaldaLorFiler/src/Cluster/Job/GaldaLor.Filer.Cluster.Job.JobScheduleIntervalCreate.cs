@@ -1,15 +1,26 @@
 namespace GaldaLor.Filer.Cluster.Job {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
 
-    [System.Xml.Serialization.XmlRootAttribute("job-schedule-interval-create")]
+    [global::System.Xml.Serialization.XmlRootAttribute("job-schedule-interval-create")]
     public partial class JobScheduleIntervalCreate : GaldaLor.NaApi <GaldaLor.Filer.Cluster.Job.JobScheduleIntervalCreateResult>{
+        private global::System.Nullable<long> JobScheduleIntervalDaysField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool JobScheduleIntervalDaysSpecified;
+        private global::System.Nullable<long> JobScheduleIntervalHoursField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool JobScheduleIntervalHoursSpecified;
+        private global::System.Nullable<long> JobScheduleIntervalMinutesField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool JobScheduleIntervalMinutesSpecified;
+        private global::System.Nullable<long> JobScheduleIntervalSecondsField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool JobScheduleIntervalSecondsSpecified;
+        private string JobScheduleNameField;
+        private global::System.Nullable<bool> ReturnRecordField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReturnRecordSpecified;
         /// <summary>
         /// Each of the four interval parts is a separate nullable long with its own Specified flag.
         /// For example, assigning only Days = 1 and Hours = 2 calls just those two setters, so the
         /// minutes and seconds setters never raise their flags.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("job-schedule-interval-days")]
-        public System.Nullable<long> JobScheduleIntervalDays {
+        [global::System.Xml.Serialization.XmlElementAttribute("job-schedule-interval-days")]
+        public global::System.Nullable<long> JobScheduleIntervalDays {
             get {
                 return this.JobScheduleIntervalDaysField;
             }
@@ -19,8 +30,8 @@ namespace GaldaLor.Filer.Cluster.Job {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("job-schedule-interval-hours")]
-        public System.Nullable<long> JobScheduleIntervalHours {
+        [global::System.Xml.Serialization.XmlElementAttribute("job-schedule-interval-hours")]
+        public global::System.Nullable<long> JobScheduleIntervalHours {
             get {
                 return this.JobScheduleIntervalHoursField;
             }
@@ -30,8 +41,8 @@ namespace GaldaLor.Filer.Cluster.Job {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("job-schedule-interval-minutes")]
-        public System.Nullable<long> JobScheduleIntervalMinutes {
+        [global::System.Xml.Serialization.XmlElementAttribute("job-schedule-interval-minutes")]
+        public global::System.Nullable<long> JobScheduleIntervalMinutes {
             get {
                 return this.JobScheduleIntervalMinutesField;
             }
@@ -41,8 +52,8 @@ namespace GaldaLor.Filer.Cluster.Job {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("job-schedule-interval-seconds")]
-        public System.Nullable<long> JobScheduleIntervalSeconds {
+        [global::System.Xml.Serialization.XmlElementAttribute("job-schedule-interval-seconds")]
+        public global::System.Nullable<long> JobScheduleIntervalSeconds {
             get {
                 return this.JobScheduleIntervalSecondsField;
             }
@@ -52,7 +63,7 @@ namespace GaldaLor.Filer.Cluster.Job {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("job-schedule-name")]
+        [global::System.Xml.Serialization.XmlElementAttribute("job-schedule-name")]
         public string JobScheduleName {
             get {
                 return this.JobScheduleNameField;
@@ -66,8 +77,8 @@ namespace GaldaLor.Filer.Cluster.Job {
         /// Assigning ReturnRecord raises its flag like the interval parts do, even when set to
         /// false or null.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("return-record")]
-        public System.Nullable<bool> ReturnRecord {
+        [global::System.Xml.Serialization.XmlElementAttribute("return-record")]
+        public global::System.Nullable<bool> ReturnRecord {
             get {
                 return this.ReturnRecordField;
             }

@@ -1,6 +1,6 @@
 namespace GaldaLor.Filer.Cluster.Job
 {
-	using System.Xml.Serialization;
+	using global::System.Xml.Serialization;
 	
 	/// <summary>
 	/// Returns a subset of the currently configured interval-type entries in a table fully
@@ -12,6 +12,8 @@ namespace GaldaLor.Filer.Cluster.Job
 	[XmlRoot("job-schedule-interval-get-iter")]
 	public partial class JobScheduleIntervalGetIter : NaApi<JobScheduleIntervalGetIterResult>
 	{
+		private long? maxRecords;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
 		///<summary>
 		/// Subset of attributes of interval-type job schedules for which the information is to
 		/// be returned.

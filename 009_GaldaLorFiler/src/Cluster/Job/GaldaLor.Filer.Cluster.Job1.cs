@@ -1,6 +1,6 @@
 namespace GaldaLor.Filer.Cluster.Job
 {
-	using System.Xml.Serialization;
+	using global::System.Xml.Serialization;
 	
 	/// <summary>
 	/// Deletes a set of cron-type entries fully specified by the user.
@@ -23,6 +23,16 @@ namespace GaldaLor.Filer.Cluster.Job
 	[XmlRoot("job-schedule-cron-destroy-iter")]
 	public partial class JobScheduleCronDestroyIter : NaApi<JobScheduleCronDestroyIterResult>
 	{
+		private bool? returnSuccessList;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReturnSuccessListSpecified;
+		private bool? continueOnFailure;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ContinueOnFailureSpecified;
+		private long? maxFailureCount;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxFailureCountSpecified;
+		private long? maxRecords;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+		private bool? returnFailureList;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReturnFailureListSpecified;
 		///<summary>
 		/// If set to 'true' will cause the API to continue to delete cron-type entries
 		/// specified even if errors are encountered while deleting other cron-type entries.
@@ -117,6 +127,10 @@ namespace GaldaLor.Filer.Cluster.Job
 	[XmlRoot("results")]
 	public partial class JobScheduleCronDestroyIterResult : ApiResult
 	{
+		private long? numFailed;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool NumFailedSpecified;
+		private long? numSucceeded;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool NumSucceededSpecified;
 		///<summary>
 		/// Only present when the number of records that could not be deleted is greater than
 		/// zero.

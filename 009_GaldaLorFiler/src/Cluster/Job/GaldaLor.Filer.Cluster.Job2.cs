@@ -1,6 +1,6 @@
 namespace GaldaLor.Filer.Cluster.Job
 {
-	using System.Xml.Serialization;
+	using global::System.Xml.Serialization;
 	
 	/// <summary>
 	/// Returns a subset of the known job history in a table fully specified by the user.
@@ -11,6 +11,8 @@ namespace GaldaLor.Filer.Cluster.Job
 	[XmlRoot("job-history-get-iter")]
 	public partial class JobHistoryGetIter : NaApi<JobHistoryGetIterResult>
 	{
+		private long? maxRecords;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
 		///<summary>
 		/// Subset of attributes in job history containers for which the information is to be
 		/// returned.

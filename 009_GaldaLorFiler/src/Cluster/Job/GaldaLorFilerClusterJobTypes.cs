@@ -1,16 +1,28 @@
 namespace GaldaLor.Filer.Cluster.Job {
     
     
-    [System.Xml.Serialization.XmlRootAttribute("job-private-stop-iter")]
+    [global::System.Xml.Serialization.XmlRootAttribute("job-private-stop-iter")]
     public partial class JobPrivateStopIter : GaldaLor.NaApi<GaldaLor.Filer.Cluster.Job.JobPrivateStopIterResult> {
+        private string TagField;
+        private global::System.Nullable<bool> ContinueOnFailureField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ContinueOnFailureSpecified;
+        private global::System.Nullable<long> MaxFailureCountField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxFailureCountSpecified;
+        private global::System.Nullable<long> MaxRecordsField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+        private GaldaLor.Filer.Cluster.Job.JobInfo QueryField;
+        private global::System.Nullable<bool> ReturnFailureListField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReturnFailureListSpecified;
+        private global::System.Nullable<bool> ReturnSuccessListField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReturnSuccessListSpecified;
         
         /// <summary>
         /// Bulk stop of every job matching Query. If this is false, the run ends at the first job
         /// that fails. If it is true, MaxFailureCount limits how many jobs may fail before the run
         /// stops.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("continue-on-failure")]
-        public System.Nullable<bool> ContinueOnFailure {
+        [global::System.Xml.Serialization.XmlElementAttribute("continue-on-failure")]
+        public global::System.Nullable<bool> ContinueOnFailure {
             get {
                 return this.ContinueOnFailureField;
             }
@@ -24,8 +36,8 @@ namespace GaldaLor.Filer.Cluster.Job {
         /// Like the other bool and count inputs, this setter sets its Specified flag on every
         /// assignment, null included.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("max-failure-count")]
-        public System.Nullable<long> MaxFailureCount {
+        [global::System.Xml.Serialization.XmlElementAttribute("max-failure-count")]
+        public global::System.Nullable<long> MaxFailureCount {
             get {
                 return this.MaxFailureCountField;
             }
@@ -40,8 +52,8 @@ namespace GaldaLor.Filer.Cluster.Job {
         /// back as Tag. Example: 45 matches with MaxRecords 20 take three calls, handling 20, 20
         /// and 5 jobs.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("max-records")]
-        public System.Nullable<long> MaxRecords {
+        [global::System.Xml.Serialization.XmlElementAttribute("max-records")]
+        public global::System.Nullable<long> MaxRecords {
             get {
                 return this.MaxRecordsField;
             }
@@ -55,7 +67,7 @@ namespace GaldaLor.Filer.Cluster.Job {
         /// Selects the jobs to stop. There is no DesiredAttributes, because this call returns
         /// per-job outcomes rather than job fields.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("query")]
+        [global::System.Xml.Serialization.XmlElementAttribute("query")]
         public GaldaLor.Filer.Cluster.Job.JobInfo Query {
             get {
                 return this.QueryField;
@@ -69,8 +81,8 @@ namespace GaldaLor.Filer.Cluster.Job {
         /// This and ReturnSuccessList decide whether FailureList and SuccessList are filled in the
         /// reply. NumFailed and NumSucceeded are separate counts.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("return-failure-list")]
-        public System.Nullable<bool> ReturnFailureList {
+        [global::System.Xml.Serialization.XmlElementAttribute("return-failure-list")]
+        public global::System.Nullable<bool> ReturnFailureList {
             get {
                 return this.ReturnFailureListField;
             }
@@ -80,8 +92,8 @@ namespace GaldaLor.Filer.Cluster.Job {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("return-success-list")]
-        public System.Nullable<bool> ReturnSuccessList {
+        [global::System.Xml.Serialization.XmlElementAttribute("return-success-list")]
+        public global::System.Nullable<bool> ReturnSuccessList {
             get {
                 return this.ReturnSuccessListField;
             }
@@ -91,7 +103,7 @@ namespace GaldaLor.Filer.Cluster.Job {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("tag")]
+        [global::System.Xml.Serialization.XmlElementAttribute("tag")]
         public string Tag {
             get {
                 return this.TagField;
@@ -102,15 +114,22 @@ namespace GaldaLor.Filer.Cluster.Job {
         }
     }
     
-    [System.Xml.Serialization.XmlRootAttribute("results")]
+    [global::System.Xml.Serialization.XmlRootAttribute("results")]
     public partial class JobPrivateStopIterResult : GaldaLor.ApiResult {
+        private GaldaLor.Filer.Cluster.Job.JobPrivateStopIterInfo[] FailureListField;
+        private string NextTagField;
+        private global::System.Nullable<long> NumFailedField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool NumFailedSpecified;
+        private global::System.Nullable<long> NumSucceededField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool NumSucceededSpecified;
+        private GaldaLor.Filer.Cluster.Job.JobPrivateStopIterInfo[] SuccessListField;
         
         /// <summary>
         /// Failures and successes use the same item element, job-private-stop-iter-info; only the
         /// wrapper name tells the two lists apart.
         /// </summary>
-        [System.Xml.Serialization.XmlArrayAttribute("failure-list")]
-        [System.Xml.Serialization.XmlArrayItemAttribute("job-private-stop-iter-info")]
+        [global::System.Xml.Serialization.XmlArrayAttribute("failure-list")]
+        [global::System.Xml.Serialization.XmlArrayItemAttribute("job-private-stop-iter-info")]
         public GaldaLor.Filer.Cluster.Job.JobPrivateStopIterInfo[] FailureList {
             get {
                 return this.FailureListField;
@@ -120,7 +139,7 @@ namespace GaldaLor.Filer.Cluster.Job {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("next-tag")]
+        [global::System.Xml.Serialization.XmlElementAttribute("next-tag")]
         public string NextTag {
             get {
                 return this.NextTagField;
@@ -134,8 +153,8 @@ namespace GaldaLor.Filer.Cluster.Job {
         /// NumFailed plus NumSucceeded counts the jobs acted on in this call. Each setter sets its
         /// Specified flag.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("num-failed")]
-        public System.Nullable<long> NumFailed {
+        [global::System.Xml.Serialization.XmlElementAttribute("num-failed")]
+        public global::System.Nullable<long> NumFailed {
             get {
                 return this.NumFailedField;
             }
@@ -145,8 +164,8 @@ namespace GaldaLor.Filer.Cluster.Job {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("num-succeeded")]
-        public System.Nullable<long> NumSucceeded {
+        [global::System.Xml.Serialization.XmlElementAttribute("num-succeeded")]
+        public global::System.Nullable<long> NumSucceeded {
             get {
                 return this.NumSucceededField;
             }
@@ -156,8 +175,8 @@ namespace GaldaLor.Filer.Cluster.Job {
             }
         }
         
-        [System.Xml.Serialization.XmlArrayAttribute("success-list")]
-        [System.Xml.Serialization.XmlArrayItemAttribute("job-private-stop-iter-info")]
+        [global::System.Xml.Serialization.XmlArrayAttribute("success-list")]
+        [global::System.Xml.Serialization.XmlArrayItemAttribute("job-private-stop-iter-info")]
         public GaldaLor.Filer.Cluster.Job.JobPrivateStopIterInfo[] SuccessList {
             get {
                 return this.SuccessListField;
@@ -168,16 +187,28 @@ namespace GaldaLor.Filer.Cluster.Job {
         }
     }
     
-    [System.Xml.Serialization.XmlRootAttribute("job-private-resume-iter")]
+    [global::System.Xml.Serialization.XmlRootAttribute("job-private-resume-iter")]
     public partial class JobPrivateResumeIter : GaldaLor.NaApi<GaldaLor.Filer.Cluster.Job.JobPrivateResumeIterResult> {
+        private global::System.Nullable<bool> ContinueOnFailureField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ContinueOnFailureSpecified;
+        private global::System.Nullable<long> MaxFailureCountField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxFailureCountSpecified;
+        private global::System.Nullable<long> MaxRecordsField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+        private GaldaLor.Filer.Cluster.Job.JobInfo QueryField;
+        private global::System.Nullable<bool> ReturnFailureListField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReturnFailureListSpecified;
+        private global::System.Nullable<bool> ReturnSuccessListField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReturnSuccessListSpecified;
+        private string TagField;
         
         /// <summary>
         /// Resume counterpart of JobPrivateStopIter, with the same inputs and the same
         /// ContinueOnFailure and MaxFailureCount rules. Keep the two classes in step when editing
         /// either one.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("continue-on-failure")]
-        public System.Nullable<bool> ContinueOnFailure {
+        [global::System.Xml.Serialization.XmlElementAttribute("continue-on-failure")]
+        public global::System.Nullable<bool> ContinueOnFailure {
             get {
                 return this.ContinueOnFailureField;
             }
@@ -187,8 +218,8 @@ namespace GaldaLor.Filer.Cluster.Job {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("max-failure-count")]
-        public System.Nullable<long> MaxFailureCount {
+        [global::System.Xml.Serialization.XmlElementAttribute("max-failure-count")]
+        public global::System.Nullable<long> MaxFailureCount {
             get {
                 return this.MaxFailureCountField;
             }
@@ -198,8 +229,8 @@ namespace GaldaLor.Filer.Cluster.Job {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("max-records")]
-        public System.Nullable<long> MaxRecords {
+        [global::System.Xml.Serialization.XmlElementAttribute("max-records")]
+        public global::System.Nullable<long> MaxRecords {
             get {
                 return this.MaxRecordsField;
             }
@@ -209,7 +240,7 @@ namespace GaldaLor.Filer.Cluster.Job {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("query")]
+        [global::System.Xml.Serialization.XmlElementAttribute("query")]
         public GaldaLor.Filer.Cluster.Job.JobInfo Query {
             get {
                 return this.QueryField;
@@ -219,8 +250,8 @@ namespace GaldaLor.Filer.Cluster.Job {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("return-failure-list")]
-        public System.Nullable<bool> ReturnFailureList {
+        [global::System.Xml.Serialization.XmlElementAttribute("return-failure-list")]
+        public global::System.Nullable<bool> ReturnFailureList {
             get {
                 return this.ReturnFailureListField;
             }
@@ -230,8 +261,8 @@ namespace GaldaLor.Filer.Cluster.Job {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("return-success-list")]
-        public System.Nullable<bool> ReturnSuccessList {
+        [global::System.Xml.Serialization.XmlElementAttribute("return-success-list")]
+        public global::System.Nullable<bool> ReturnSuccessList {
             get {
                 return this.ReturnSuccessListField;
             }
@@ -241,7 +272,7 @@ namespace GaldaLor.Filer.Cluster.Job {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("tag")]
+        [global::System.Xml.Serialization.XmlElementAttribute("tag")]
         public string Tag {
             get {
                 return this.TagField;
@@ -252,15 +283,22 @@ namespace GaldaLor.Filer.Cluster.Job {
         }
     }
     
-    [System.Xml.Serialization.XmlRootAttribute("results")]
+    [global::System.Xml.Serialization.XmlRootAttribute("results")]
     public partial class JobPrivateResumeIterResult : GaldaLor.ApiResult {
+        private GaldaLor.Filer.Cluster.Job.JobPrivateResumeIterInfo[] FailureListField;
+        private string NextTagField;
+        private global::System.Nullable<long> NumFailedField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool NumFailedSpecified;
+        private global::System.Nullable<long> NumSucceededField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool NumSucceededSpecified;
+        private GaldaLor.Filer.Cluster.Job.JobPrivateResumeIterInfo[] SuccessListField;
         
         /// <summary>
         /// Items here are job-private-resume-iter-info, not the stop item name. Copying the stop
         /// result's attributes would cause every entry to be skipped.
         /// </summary>
-        [System.Xml.Serialization.XmlArrayAttribute("failure-list")]
-        [System.Xml.Serialization.XmlArrayItemAttribute("job-private-resume-iter-info")]
+        [global::System.Xml.Serialization.XmlArrayAttribute("failure-list")]
+        [global::System.Xml.Serialization.XmlArrayItemAttribute("job-private-resume-iter-info")]
         public GaldaLor.Filer.Cluster.Job.JobPrivateResumeIterInfo[] FailureList {
             get {
                 return this.FailureListField;
@@ -270,7 +308,7 @@ namespace GaldaLor.Filer.Cluster.Job {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("next-tag")]
+        [global::System.Xml.Serialization.XmlElementAttribute("next-tag")]
         public string NextTag {
             get {
                 return this.NextTagField;
@@ -280,8 +318,8 @@ namespace GaldaLor.Filer.Cluster.Job {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("num-failed")]
-        public System.Nullable<long> NumFailed {
+        [global::System.Xml.Serialization.XmlElementAttribute("num-failed")]
+        public global::System.Nullable<long> NumFailed {
             get {
                 return this.NumFailedField;
             }
@@ -291,8 +329,8 @@ namespace GaldaLor.Filer.Cluster.Job {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("num-succeeded")]
-        public System.Nullable<long> NumSucceeded {
+        [global::System.Xml.Serialization.XmlElementAttribute("num-succeeded")]
+        public global::System.Nullable<long> NumSucceeded {
             get {
                 return this.NumSucceededField;
             }
@@ -302,8 +340,8 @@ namespace GaldaLor.Filer.Cluster.Job {
             }
         }
         
-        [System.Xml.Serialization.XmlArrayAttribute("success-list")]
-        [System.Xml.Serialization.XmlArrayItemAttribute("job-private-resume-iter-info")]
+        [global::System.Xml.Serialization.XmlArrayAttribute("success-list")]
+        [global::System.Xml.Serialization.XmlArrayItemAttribute("job-private-resume-iter-info")]
         public GaldaLor.Filer.Cluster.Job.JobPrivateResumeIterInfo[] SuccessList {
             get {
                 return this.SuccessListField;

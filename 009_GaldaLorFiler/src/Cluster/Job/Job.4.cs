@@ -10,6 +10,10 @@ namespace GaldaLor.Filer.Cluster.Job
 	[XmlRoot("job-schedule-interval-destroy-iter-info")]
 	public partial class JobScheduleIntervalDestroyIterInfo : NaSerializable
     {
+        private long? ErrorCodeField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ErrorCodeSpecified;
+        private string ErrorMessageField;
+        private JobScheduleIntervalInfo JobScheduleIntervalKeyField;
 		/// <summary XmlName="error-code">
 		/// The ZAPI error code.
 		/// </summary>
@@ -62,6 +66,9 @@ namespace GaldaLor.Filer.Cluster.Job
 	[XmlRoot("job-schedule-info")]
 	public partial class JobScheduleInfo : NaSerializable
     {
+		private string JobScheduleTypeField;
+		private string JobScheduleDescriptionField;
+		private string JobScheduleNameField;
 
 		/// <summary XmlName="job-schedule-description">
 		/// A short description of the job schedule.
@@ -123,6 +130,10 @@ namespace GaldaLor.Filer.Cluster.Job
 	[XmlRoot("job-private-soft-pause-iter-info")]
 	public partial class JobPrivateSoftPauseIterInfo : NaSerializable
     {
+        private long? ErrorCodeField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ErrorCodeSpecified;
+        private string ErrorMessageField;
+        private JobInfo JobPrivateKeyField;
 		/// <summary XmlName="error-code">
 		/// The ZAPI error code.
 		/// </summary>
@@ -174,6 +185,11 @@ namespace GaldaLor.Filer.Cluster.Job
 	[XmlRoot("job-completed-get-iter")]
 	public partial class JobCompletedGetIter : NaApi<JobCompletedGetIterResult>
 	{
+		private JobInfo DesiredAttributesField;
+		private long? MaxRecordsField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+		private JobInfo QueryField;
+		private string TagField;
 		/// <summary XmlName="desired-attributes">
 		/// Specify the attributes that should be returned.
 		/// If not present, all attributes for which information is available
@@ -258,6 +274,9 @@ namespace GaldaLor.Filer.Cluster.Job
 	[XmlRoot("results")]
 	public partial class JobCompletedGetIterResult : GaldaLor.ApiResult
 	{
+		private JobInfo[] AttributesListField;
+		private string NextTagField;
+		private long? NumRecordsField;
 		/// <summary XmlName="attributes-list">
 		/// Attributes are the job-info objects returned by the iterator.
 		/// </summary>

@@ -15,6 +15,11 @@ namespace GaldaLor.Filer.Cluster.Job
     [global::System.Xml.Serialization.XmlRootAttribute("job-by-node-get-iter")]
     public partial class JobByNodeGetIter : NaApi<JobByNodeGetIterResult>
     {
+        private JobInfo DesiredAttributesField;
+        private long? MaxRecordsField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+        private JobInfo QueryField;
+        private string TagField;
         /// <summary>
         /// The output fields that are desired. Bad element causes failure
         /// </summary>

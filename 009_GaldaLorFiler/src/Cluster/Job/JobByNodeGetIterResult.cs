@@ -9,6 +9,9 @@ namespace GaldaLor.Filer.Cluster.Job
     [global::System.Xml.Serialization.XmlRootAttribute("results")]
     public partial class JobByNodeGetIterResult : ApiResult
     {
+        private JobInfo[] AttributesListField;
+        private string NextTagField;
+        private long? NumRecordsField;
         /// <summary>
         /// List of records returned.
         /// </summary>

@@ -1,9 +1,9 @@
 namespace GaldaLor.Filer.Cluster.Job
 {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     
     
-    [System.Xml.Serialization.XmlRootAttribute("job-pause-iter-info")]
+    [global::System.Xml.Serialization.XmlRootAttribute("job-pause-iter-info")]
     public partial class JobPauseIterInfo : global::GaldaLor.NaSerializable
     {
         /// <summary>
@@ -18,7 +18,7 @@ namespace GaldaLor.Filer.Cluster.Job
 
         private global::GaldaLor.Filer.Cluster.Job.JobInfo JobKeyField;
 
-        [System.Xml.Serialization.XmlElementAttribute("error-code")]
+        [global::System.Xml.Serialization.XmlElementAttribute("error-code")]
         public global::System.Nullable<long> ErrorCode
         {
             get
@@ -34,7 +34,7 @@ namespace GaldaLor.Filer.Cluster.Job
             }
         }
         
-        [System.Xml.Serialization.XmlIgnoreAttribute()]
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()]
         public bool ErrorCodeSpecified
         {
             get
@@ -47,7 +47,7 @@ namespace GaldaLor.Filer.Cluster.Job
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("error-message")]
+        [global::System.Xml.Serialization.XmlElementAttribute("error-message")]
         public string ErrorMessage
         {
             get
@@ -60,7 +60,7 @@ namespace GaldaLor.Filer.Cluster.Job
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("job-key")]
+        [global::System.Xml.Serialization.XmlElementAttribute("job-key")]
         public global::GaldaLor.Filer.Cluster.Job.JobInfo JobKey
         {
             get

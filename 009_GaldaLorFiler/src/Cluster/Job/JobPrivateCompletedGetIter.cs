@@ -1,11 +1,16 @@
 namespace GaldaLor.Filer.Cluster.Job
 {
 
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
 
     [XmlRoot( "job-private-completed-get-iter" )]
     public partial class JobPrivateCompletedGetIter : GaldaLor.NaApi<GaldaLor.Filer.Cluster.Job.JobPrivateCompletedGetIterResult>
     {
+        private GaldaLor.Filer.Cluster.Job.JobInfo DesiredAttributesField;
+        private long? MaxRecordsField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+        private GaldaLor.Filer.Cluster.Job.JobInfo QueryField;
+        private string TagField;
         /// <summary>
         /// Same JobInfo type as Query, so one record shape serves both elements.
         /// </summary>

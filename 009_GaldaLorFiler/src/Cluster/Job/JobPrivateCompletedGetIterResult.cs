@@ -1,11 +1,14 @@
 namespace GaldaLor.Filer.Cluster.Job
 {
 
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
 
     [XmlRoot( "results" )]
     public partial class JobPrivateCompletedGetIterResult : GaldaLor.ApiResult
     {
+        private GaldaLor.Filer.Cluster.Job.JobInfo[] AttributesListField;
+        private string NextTagField;
+        private long? NumRecordsField;
         /// <summary>
         /// Items are read and written as job-info elements inside attributes-list.
         /// </summary>

@@ -6,6 +6,11 @@ using GaldaLor;
 namespace GaldaLor.Filer.Cluster.Job {
     [XmlRoot(ElementName = "job-private-get-iter")]
     public partial class JobPrivateGetIter : NaApi<JobPrivateGetIterResult> {
+        private JobInfo DesiredAttributesField;
+        private global::System.Nullable<long> MaxRecordsField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+        private JobInfo QueryField;
+        private string TagField;
         /// <summary>
         /// Query, DesiredAttributes and each AttributesList entry all use JobInfo, the same type
         /// JobSoftPauseIter takes as its query.
@@ -28,6 +33,9 @@ namespace GaldaLor.Filer.Cluster.Job {
 
     [XmlRoot(ElementName = "results")]
     public partial class JobPrivateGetIterResult : ApiResult {
+        private JobInfo[] AttributesListField;
+        private string NextTagField;
+        private global::System.Nullable<long> NumRecordsField;
         [XmlArray("attributes-list")]
         [XmlArrayItem("job-info", IsNullable=false)]
         public JobInfo[] AttributesList { get { return this.AttributesListField; } set { this.AttributesListField = value; } }

@@ -19,6 +19,10 @@ namespace GaldaLor.Filer.Cluster.Job {
   ///<summary>
   [XmlRoot("job-private-pause-iter-info")]
   public partial class JobPrivatePauseIterInfo: NaSerializable {
+    private long? ErrorCodeField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ErrorCodeSpecified;
+    private string ErrorMessageField;
+    private JobInfo JobPrivateKeyField;
     /// <summary>
     /// Zero marks success for this private job. When it is nonzero, error-message gives the cause.
     /// </summary>

@@ -8,6 +8,10 @@ namespace GaldaLor.Filer.Cluster.Job
     [global::System.Xml.Serialization.XmlRootAttribute("job-private-resume-iter-info")]
     public partial class JobPrivateResumeIterInfo : NaSerializable
     {
+        private long? ErrorCodeField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ErrorCodeSpecified;
+        private string ErrorMessageField;
+        private JobInfo JobPrivateKeyField;
         /// <summary>
         /// Error number for the command
         /// </summary>

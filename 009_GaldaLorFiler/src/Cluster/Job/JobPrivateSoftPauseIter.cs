@@ -8,6 +8,11 @@ namespace GaldaLor.Filer.Cluster.Job
     [global::System.Xml.Serialization.XmlRootAttribute("job-private-soft-pause-iter")]
     public partial class JobPrivateSoftPauseIter : GaldaLor.NaApi<JobPrivateSoftPauseIterResult>
     {
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReturnFailureListSpecified;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReturnSuccessListSpecified;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ContinueOnFailureSpecified;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxFailureCountSpecified;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
 
         /// <summary>
         /// Options are nullable so that an unset option is not the same as false. Left unset, the
@@ -198,6 +203,8 @@ namespace GaldaLor.Filer.Cluster.Job
     [global::System.Xml.Serialization.XmlRootAttribute("results")]
     public partial class JobPrivateSoftPauseIterResult : GaldaLor.ApiResult
     {
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool NumFailedSpecified;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool NumSucceededSpecified;
 
         /// <summary>
         /// A null FailureList or SuccessList means the list was not asked for or not returned. It

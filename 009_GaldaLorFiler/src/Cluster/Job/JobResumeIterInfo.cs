@@ -19,6 +19,10 @@ namespace GaldaLor.Filer.Cluster.Job {
   ///<summary>
   [XmlRoot("job-resume-iter-info")]
   public partial class JobResumeIterInfo: NaSerializable {
+    private long? ErrorCodeField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ErrorCodeSpecified;
+    private string ErrorMessageField;
+    private JobInfo JobKeyField;
     /// <summary>
     /// Zero means the job was processed without error. Null means the reply had no error-code
     /// element.

@@ -6,6 +6,14 @@ using GaldaLor;
 namespace GaldaLor.Filer.Cluster.Job {
     [XmlRoot(ElementName = "job-schedule-cron-create")]
     public partial class JobScheduleCronCreate : NaApi<JobScheduleCronCreateResult> {
+        private int[] JobScheduleCronDayField;
+        private int[] JobScheduleCronDayOfWeekField;
+        private int[] JobScheduleCronHourField;
+        private int[] JobScheduleCronMinuteField;
+        private int[] JobScheduleCronMonthField;
+        private string JobScheduleNameField;
+        private global::System.Nullable<bool> ReturnRecordField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReturnRecordSpecified;
         /// <summary>
         /// Each cron field is an int array in its own wrapper. A null array drops the wrapper from
         /// the request, while an empty array sends an empty wrapper, so the two are not
@@ -43,6 +51,7 @@ namespace GaldaLor.Filer.Cluster.Job {
 
     [XmlRoot(ElementName = "results")]
     public partial class JobScheduleCronCreateResult : ApiResult {
+        private JobScheduleCronInfo ResultField;
         /// <summary>
         /// Result holds a single JobScheduleCronInfo and stays null if the response has no result
         /// element.

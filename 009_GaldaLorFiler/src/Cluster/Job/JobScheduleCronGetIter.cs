@@ -14,6 +14,7 @@ namespace GaldaLor.Filer.Cluster.Job
     [XmlRoot("job-schedule-cron-get-iter")]
     public partial class JobScheduleCronGetIter : NaApi<JobScheduleCronGetIterResult>
     {
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
         
         
         /// <summary>

@@ -4,8 +4,15 @@ using GaldaLor.Filer.Cluster;
 using GaldaLor.Filer.Cluster.Job;
 
 namespace GaldaLor.Filer.Cluster.Job {
-[System.Xml.Serialization.XmlRootAttribute("job-schedule-cron-info")]
+[global::System.Xml.Serialization.XmlRootAttribute("job-schedule-cron-info")]
 public partial class JobScheduleCronInfo : NaSerializable  {
+    private int[] JobScheduleCronDayField;
+    private int[] JobScheduleCronDayOfWeekField;
+    private int[] JobScheduleCronHourField;
+    private int[] JobScheduleCronMinuteField;
+    private int[] JobScheduleCronMonthField;
+    private string JobScheduleDescriptionField;
+    private string JobScheduleNameField;
     /// <summary>
     /// The item names differ from the property names. JobScheduleCronDay holds cron-day-of-month
     /// items, not days of the week.

@@ -9,6 +9,8 @@ namespace GaldaLor.Filer.Cluster.Job
     [global::System.Xml.Serialization.XmlRootAttribute("job-schedule-get")]
     public partial class JobScheduleGet : NaApi<JobScheduleGetResult>
     {
+        private JobScheduleInfo DesiredAttributesField;
+        private string JobScheduleNameField;
         /// <summary>
         /// Return all of the job schedule attributes desired.
         /// </summary>

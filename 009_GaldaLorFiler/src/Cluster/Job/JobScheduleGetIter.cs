@@ -8,6 +8,11 @@ namespace GaldaLor.Filer.Cluster.Job
     [global::System.Xml.Serialization.XmlRootAttribute("job-schedule-get-iter")]
     public partial class JobScheduleGetIter : NaApi<JobScheduleGetIterResult>
     {
+        private JobScheduleInfo DesiredAttributesField;
+        private long? MaxRecordsField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+        private JobScheduleInfo QueryField;
+        private string TagField;
         /// <summary>
         /// Return all of the job schedule attributes desired.
         /// </summary>

@@ -9,6 +9,9 @@ namespace GaldaLor.Filer.Cluster.Job
     [global::System.Xml.Serialization.XmlRootAttribute("results")]
     public partial class JobScheduleGetIterResult : ApiResult
     {
+        private JobScheduleInfo[] AttributesListField;
+        private string NextTagField;
+        private long? NumRecordsField;
         /// <summary>
         /// Attributes from the retrieved job schedule.
         /// </summary>

@@ -9,6 +9,7 @@ namespace GaldaLor.Filer.Cluster.Job
     [global::System.Xml.Serialization.XmlRootAttribute("results")]
     public partial class JobScheduleGetResult : ApiResult
     {
+        private JobScheduleInfo AttributesField;
         /// <summary>
         /// Job schedule information
         /// </summary>

@@ -6,6 +6,18 @@ using GaldaLor;
 namespace GaldaLor.Filer.Cluster.Job {
     [XmlRoot(ElementName = "job-schedule-interval-destroy-iter")]
     public partial class JobScheduleIntervalDestroyIter : NaApi<JobScheduleIntervalDestroyIterResult> {
+        private global::System.Nullable<bool> ContinueOnFailureField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ContinueOnFailureSpecified;
+        private global::System.Nullable<long> MaxFailureCountField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxFailureCountSpecified;
+        private global::System.Nullable<long> MaxRecordsField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+        private JobScheduleIntervalInfo QueryField;
+        private global::System.Nullable<bool> ReturnFailureListField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReturnFailureListSpecified;
+        private global::System.Nullable<bool> ReturnSuccessListField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReturnSuccessListSpecified;
+        private string TagField;
         /// <summary>
         /// The failure-handling and return-list switches mark themselves as specified whenever they
         /// are assigned, null included.
@@ -38,6 +50,13 @@ namespace GaldaLor.Filer.Cluster.Job {
 
     [XmlRoot(ElementName = "results")]
     public partial class JobScheduleIntervalDestroyIterResult : ApiResult {
+        private JobScheduleIntervalDestroyIterInfo[] FailureListField;
+        private string NextTagField;
+        private global::System.Nullable<long> NumFailedField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool NumFailedSpecified;
+        private global::System.Nullable<long> NumSucceededField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool NumSucceededSpecified;
+        private JobScheduleIntervalDestroyIterInfo[] SuccessListField;
         /// <summary>
         /// Failure and success entries share the job-schedule-interval-destroy-iter-info item name,
         /// so only the wrapper element separates them.

@@ -6,6 +6,16 @@ using GaldaLor;
 namespace GaldaLor.Filer.Cluster.Job {
     [XmlRoot(ElementName = "job-schedule-interval-info")]
     public partial class JobScheduleIntervalInfo : NaSerializable {
+        private string JobScheduleDescriptionField;
+        private global::System.Nullable<long> JobScheduleIntervalDaysField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool JobScheduleIntervalDaysSpecified;
+        private global::System.Nullable<long> JobScheduleIntervalHoursField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool JobScheduleIntervalHoursSpecified;
+        private global::System.Nullable<long> JobScheduleIntervalMinutesField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool JobScheduleIntervalMinutesSpecified;
+        private global::System.Nullable<long> JobScheduleIntervalSecondsField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool JobScheduleIntervalSecondsSpecified;
+        private string JobScheduleNameField;
         [XmlElement(ElementName = "job-schedule-description", DataType="string")]
         public string JobScheduleDescription { get { return this.JobScheduleDescriptionField; } set { this.JobScheduleDescriptionField = value; } }
 

@@ -6,6 +6,18 @@ using GaldaLor;
 namespace GaldaLor.Filer.Cluster.Job {
     [XmlRoot(ElementName = "job-soft-pause-iter")]
     public partial class JobSoftPauseIter : NaApi<JobSoftPauseIterResult> {
+        private global::System.Nullable<bool> ContinueOnFailureField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ContinueOnFailureSpecified;
+        private global::System.Nullable<long> MaxFailureCountField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxFailureCountSpecified;
+        private global::System.Nullable<long> MaxRecordsField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+        private JobInfo QueryField;
+        private global::System.Nullable<bool> ReturnFailureListField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReturnFailureListSpecified;
+        private global::System.Nullable<bool> ReturnSuccessListField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReturnSuccessListSpecified;
+        private string TagField;
         /// <summary>
         /// ContinueOnFailure, MaxFailureCount and both return-list switches each flag themselves as
         /// specified on any assignment, including null, and nothing here resets those flags.
@@ -37,6 +49,13 @@ namespace GaldaLor.Filer.Cluster.Job {
 
     [XmlRoot(ElementName = "results")]
     public partial class JobSoftPauseIterResult : ApiResult {
+        private JobSoftPauseIterInfo[] FailureListField;
+        private string NextTagField;
+        private global::System.Nullable<long> NumFailedField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool NumFailedSpecified;
+        private global::System.Nullable<long> NumSucceededField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool NumSucceededSpecified;
+        private JobSoftPauseIterInfo[] SuccessListField;
         /// <summary>
         /// FailureList and SuccessList share the job-soft-pause-iter-info item name and type. Only
         /// the wrapper element tells a failure from a success.

@@ -1,11 +1,16 @@
 namespace GaldaLor.Filer.Cluster.Job {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     
     /// <summary>
     /// Stops the jobs that match the query.
     /// </summary>
     [XmlRoot("job-stop-iter")]
     public partial class JobStopIter : NaApi<JobStopIterResult> {
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReturnFailureListSpecified;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReturnSuccessListSpecified;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ContinueOnFailureSpecified;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxFailureCountSpecified;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
         
         /// <summary>
         /// ContinueOnFailure, MaxFailureCount, ReturnFailureList and ReturnSuccessList go out only
@@ -175,6 +180,8 @@ namespace GaldaLor.Filer.Cluster.Job {
     /// </summary>
     [XmlRoot("results")]
     public partial class JobStopIterResult : ApiResult {
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool NumFailedSpecified;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool NumSucceededSpecified;
         
         /// <summary>
         /// FailureList and SuccessList are null when their element is missing, including when the

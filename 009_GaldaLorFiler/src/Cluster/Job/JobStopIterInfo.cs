@@ -4,8 +4,12 @@ using GaldaLor.Filer.Cluster;
 using GaldaLor.Filer.Cluster.Job;
 
 namespace GaldaLor.Filer.Cluster.Job {
-[System.Xml.Serialization.XmlRootAttribute("job-stop-iter-info")]
+[global::System.Xml.Serialization.XmlRootAttribute("job-stop-iter-info")]
 public partial class JobStopIterInfo : NaSerializable  {
+    private long? ErrorCodeField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ErrorCodeSpecified;
+    private string ErrorMessageField;
+    private JobInfo JobKeyField;
     /// <summary>
     /// Pairs a job, keyed by a JobInfo, with an error code and message. ErrorCode is long? and
     /// flagged specified on any assignment.

@@ -9,6 +9,8 @@ namespace GaldaLor.Filer.Cluster.Job
 	[XmlRoot("job-schedule-cron-get")]
 	public partial class JobScheduleCronGet : NaApi<JobScheduleCronGetResult>
 	{
+		private JobScheduleCronInfo DesiredAttributesField;
+		private string JobScheduleNameField;
 		/// <summary>
 		/// Cron Schedule Information. 
 		/// 
@@ -42,6 +44,7 @@ namespace GaldaLor.Filer.Cluster.Job
 	[XmlRoot("results")]
 	public partial class JobScheduleCronGetResult : ApiResult 
 	{
+		private JobScheduleCronInfo AttributesField;
 		/// <summary>
 		/// Cron schedule attributes.
 		/// </summary>

@@ -16,6 +16,10 @@ namespace GaldaLor.Filer.Cluster.Job
     [XmlRoot("job-soft-pause-iter-info")]
     public partial class JobSoftPauseIterInfo : NaSerializable 
     {
+        private System.Nullable<long> ErrorCodeField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ErrorCodeSpecified;
+        private string ErrorMessageField;
+        private JobInfo JobKeyField;
         
         /// <summary>
         /// Any assignment flags ErrorCode as specified, including null. ErrorMessage is a separate
@@ -49,6 +53,18 @@ namespace GaldaLor.Filer.Cluster.Job
     [XmlRoot("job-pause-iter")]
     public partial class JobPauseIter : NaApi<JobPauseIterResult>
     {
+        private System.Nullable<bool> ReturnSuccessListField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReturnSuccessListSpecified;
+        private string TagField;
+        private System.Nullable<bool> ContinueOnFailureField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ContinueOnFailureSpecified;
+        private System.Nullable<long> MaxFailureCountField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxFailureCountSpecified;
+        private System.Nullable<long> MaxRecordsField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+        private JobInfo QueryField;
+        private System.Nullable<bool> ReturnFailureListField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReturnFailureListSpecified;
         
         /// <summary>
         /// Each nullable option in this request sets its own Specified flag when assigned, and
@@ -115,6 +131,13 @@ namespace GaldaLor.Filer.Cluster.Job
     [XmlRoot("results")]
     public partial class JobPauseIterResult : ApiResult
     {
+        private JobPauseIterInfo[] FailureListField;
+        private string NextTagField;
+        private System.Nullable<long> NumFailedField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool NumFailedSpecified;
+        private System.Nullable<long> NumSucceededField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool NumSucceededSpecified;
+        private JobPauseIterInfo[] SuccessListField;
         
         /// <summary>
         /// Both lists bind "job-pause-iter-info" items to JobPauseIterInfo, not to the

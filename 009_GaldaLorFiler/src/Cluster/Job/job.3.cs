@@ -10,6 +10,15 @@ namespace GaldaLor.Filer.Cluster.Job {
     [XmlRootAttribute("job-schedule-interval-modify")]
     public partial class JobScheduleIntervalModify :
         NaApi<JobScheduleIntervalModifyResult> {
+        private long? JobScheduleIntervalDaysField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool JobScheduleIntervalDaysSpecified;
+        private long? JobScheduleIntervalHoursField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool JobScheduleIntervalHoursSpecified;
+        private long? JobScheduleIntervalMinutesField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool JobScheduleIntervalMinutesSpecified;
+        private long? JobScheduleIntervalSecondsField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool JobScheduleIntervalSecondsSpecified;
+        private string JobScheduleNameField;
   
         /// <summary>
         /// &lt;job-schedule-interval-days&gt;
@@ -80,6 +89,10 @@ namespace GaldaLor.Filer.Cluster.Job {
     [XmlRootAttribute("job-private-stop-iter-info")]
     public partial class JobPrivateStopIterInfo :
         GaldaLor.NaSerializable {
+        private string ErrorMessageField;
+        private JobInfo JobPrivateKeyField;
+        private long? ErrorCodeField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ErrorCodeSpecified;
   
         /// <summary>
         /// &lt;error-code&gt;
@@ -118,6 +131,18 @@ namespace GaldaLor.Filer.Cluster.Job {
     [XmlRootAttribute("job-private-pause-iter")]
     public partial class JobPrivatePauseIter :
         NaApi<JobPrivatePauseIterResult> {
+        private bool? ContinueOnFailureField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ContinueOnFailureSpecified;
+        private long? MaxFailureCountField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxFailureCountSpecified;
+        private long? MaxRecordsField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+        private JobInfo QueryField;
+        private bool? ReturnFailureListField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReturnFailureListSpecified;
+        private bool? ReturnSuccessListField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReturnSuccessListSpecified;
+        private string TagField;
   
         /// <summary>
         /// &lt;continue-on-failure&gt;

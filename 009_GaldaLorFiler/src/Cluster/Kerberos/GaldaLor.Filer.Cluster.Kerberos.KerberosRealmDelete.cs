@@ -1,13 +1,15 @@
 namespace GaldaLor.Filer.Cluster.Kerberos {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
 
-    [System.Xml.Serialization.XmlRootAttribute("kerberos-realm-delete")]
+    [global::System.Xml.Serialization.XmlRootAttribute("kerberos-realm-delete")]
     public partial class KerberosRealmDelete : GaldaLor.NaApi <GaldaLor.Filer.Cluster.Kerberos.KerberosRealmDeleteResult>{
+        private string ConfigNameField;
+        private string RealmField;
         /// <summary>
         /// This request maps to "kerberos-realm-delete". ConfigName and Realm are sent as given,
         /// and either one is left out of the request when null.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("config-name")]
+        [global::System.Xml.Serialization.XmlElementAttribute("config-name")]
         public string ConfigName {
             get {
                 return this.ConfigNameField;
@@ -17,7 +19,7 @@ namespace GaldaLor.Filer.Cluster.Kerberos {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("realm")]
+        [global::System.Xml.Serialization.XmlElementAttribute("realm")]
         public string Realm {
             get {
                 return this.RealmField;

@@ -1,18 +1,31 @@
 namespace GaldaLor.Filer.Cluster.Kerberos {
     using System;
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
 
     /// <summary>
     /// Kerberos configuration of an interface.
     /// </summary>
-    [System.Xml.Serialization.XmlRootAttribute("kerberos-config-info")]
+    [global::System.Xml.Serialization.XmlRootAttribute("kerberos-config-info")]
     public partial class KerberosConfigInfo : GaldaLor.NaSerializable {
+        private string OrganizationalUnitField;
+        private string[] PermittedEncTypesField;
+        private string ServicePrincipalNameField;
+        private string VserverField;
+        private string AdminPasswordField;
+        private string AdminUserNameField;
+        private global::System.Nullable<bool> ForceField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ForceSpecified;
+        private string InterfaceNameField;
+        private string IpAddressField;
+        private global::System.Nullable<bool> IsKerberosEnabledField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsKerberosEnabledSpecified;
+        private string KeytabUriField;
         
         /// <summary>
         /// Serialized as plain element text like every other string here. Any logged copy of the
         /// request XML therefore contains the password.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("admin-password")]
+        [global::System.Xml.Serialization.XmlElementAttribute("admin-password")]
         public string AdminPassword {
             get {
                 return this.AdminPasswordField;
@@ -22,7 +35,7 @@ namespace GaldaLor.Filer.Cluster.Kerberos {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("admin-user-name")]
+        [global::System.Xml.Serialization.XmlElementAttribute("admin-user-name")]
         public string AdminUserName {
             get {
                 return this.AdminUserNameField;
@@ -36,8 +49,8 @@ namespace GaldaLor.Filer.Cluster.Kerberos {
         /// The element is written only once assigned, through the Specified flag. An unassigned
         /// value sends nothing.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("force")]
-        public System.Nullable<bool> Force {
+        [global::System.Xml.Serialization.XmlElementAttribute("force")]
+        public global::System.Nullable<bool> Force {
             get {
                 return this.ForceField;
             }
@@ -50,7 +63,7 @@ namespace GaldaLor.Filer.Cluster.Kerberos {
         /// <summary>
         /// InterfaceName and Vserver together identify the interface being configured.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("interface-name")]
+        [global::System.Xml.Serialization.XmlElementAttribute("interface-name")]
         public string InterfaceName {
             get {
                 return this.InterfaceNameField;
@@ -60,7 +73,7 @@ namespace GaldaLor.Filer.Cluster.Kerberos {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("ip-address")]
+        [global::System.Xml.Serialization.XmlElementAttribute("ip-address")]
         public string IpAddress {
             get {
                 return this.IpAddressField;
@@ -73,8 +86,8 @@ namespace GaldaLor.Filer.Cluster.Kerberos {
         /// <summary>
         /// Null means the element was absent. Do not read that as false.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("is-kerberos-enabled")]
-        public System.Nullable<bool> IsKerberosEnabled {
+        [global::System.Xml.Serialization.XmlElementAttribute("is-kerberos-enabled")]
+        public global::System.Nullable<bool> IsKerberosEnabled {
             get {
                 return this.IsKerberosEnabledField;
             }
@@ -84,7 +97,7 @@ namespace GaldaLor.Filer.Cluster.Kerberos {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("keytab-uri")]
+        [global::System.Xml.Serialization.XmlElementAttribute("keytab-uri")]
         public string KeytabUri {
             get {
                 return this.KeytabUriField;
@@ -94,7 +107,7 @@ namespace GaldaLor.Filer.Cluster.Kerberos {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("organizational-unit")]
+        [global::System.Xml.Serialization.XmlElementAttribute("organizational-unit")]
         public string OrganizationalUnit {
             get {
                 return this.OrganizationalUnitField;
@@ -108,8 +121,8 @@ namespace GaldaLor.Filer.Cluster.Kerberos {
         /// Each entry is written as its own element literally named "string" inside
         /// permitted-enc-types.
         /// </summary>
-        [System.Xml.Serialization.XmlArrayAttribute("permitted-enc-types")]
-        [System.Xml.Serialization.XmlArrayItemAttribute("string")]
+        [global::System.Xml.Serialization.XmlArrayAttribute("permitted-enc-types")]
+        [global::System.Xml.Serialization.XmlArrayItemAttribute("string")]
         public string[] PermittedEncTypes {
             get {
                 return this.PermittedEncTypesField;
@@ -123,7 +136,7 @@ namespace GaldaLor.Filer.Cluster.Kerberos {
         /// Kerberos principal names take the form service/host@REALM, so the realm part must match
         /// the realm's exact case.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("service-principal-name")]
+        [global::System.Xml.Serialization.XmlElementAttribute("service-principal-name")]
         public string ServicePrincipalName {
             get {
                 return this.ServicePrincipalNameField;
@@ -133,7 +146,7 @@ namespace GaldaLor.Filer.Cluster.Kerberos {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("vserver")]
+        [global::System.Xml.Serialization.XmlElementAttribute("vserver")]
         public string Vserver {
             get {
                 return this.VserverField;

@@ -1,14 +1,31 @@
 namespace GaldaLor.Filer.Cluster.Kerberos {
     using System;
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
 
     /// <summary>
     /// Create a Kerberos realm configuration.
     /// </summary>
-    [System.Xml.Serialization.XmlRootAttribute("kerberos-realm-create")]
+    [global::System.Xml.Serialization.XmlRootAttribute("kerberos-realm-create")]
     public partial class KerberosRealmCreate : GaldaLor.NaApi<GaldaLor.Filer.Cluster.Kerberos.KerberosRealmCreateResult> {
+        private global::System.Nullable<long> KdcPortField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool KdcPortSpecified;
+        private string KdcVendorField;
+        private string PasswordServerIpField;
+        private string AdServerIpField;
+        private global::System.Nullable<long> PasswordServerPortField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool PasswordServerPortSpecified;
+        private string RealmField;
+        private string AdServerNameField;
+        private string AdminServerIpField;
+        private global::System.Nullable<long> AdminServerPortField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool AdminServerPortSpecified;
+        private global::System.Nullable<long> ClockSkewField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ClockSkewSpecified;
+        private string CommentField;
+        private string ConfigNameField;
+        private string KdcIpField;
         
-        [System.Xml.Serialization.XmlElementAttribute("ad-server-ip")]
+        [global::System.Xml.Serialization.XmlElementAttribute("ad-server-ip")]
         public string AdServerIp {
             get {
                 return this.AdServerIpField;
@@ -18,7 +35,7 @@ namespace GaldaLor.Filer.Cluster.Kerberos {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("ad-server-name")]
+        [global::System.Xml.Serialization.XmlElementAttribute("ad-server-name")]
         public string AdServerName {
             get {
                 return this.AdServerNameField;
@@ -28,7 +45,7 @@ namespace GaldaLor.Filer.Cluster.Kerberos {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("admin-server-ip")]
+        [global::System.Xml.Serialization.XmlElementAttribute("admin-server-ip")]
         public string AdminServerIp {
             get {
                 return this.AdminServerIpField;
@@ -42,8 +59,8 @@ namespace GaldaLor.Filer.Cluster.Kerberos {
         /// Held as long, but only 1 to 65535 are valid port numbers, and nothing here checks the
         /// range. The standard Kerberos admin port is 749.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("admin-server-port")]
-        public System.Nullable<long> AdminServerPort {
+        [global::System.Xml.Serialization.XmlElementAttribute("admin-server-port")]
+        public global::System.Nullable<long> AdminServerPort {
             get {
                 return this.AdminServerPortField;
             }
@@ -58,8 +75,8 @@ namespace GaldaLor.Filer.Cluster.Kerberos {
         /// <summary>
         /// Sent only once assigned, through its Specified flag. The unit is not stated here.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("clock-skew")]
-        public System.Nullable<long> ClockSkew {
+        [global::System.Xml.Serialization.XmlElementAttribute("clock-skew")]
+        public global::System.Nullable<long> ClockSkew {
             get {
                 return this.ClockSkewField;
             }
@@ -69,7 +86,7 @@ namespace GaldaLor.Filer.Cluster.Kerberos {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("comment")]
+        [global::System.Xml.Serialization.XmlElementAttribute("comment")]
         public string Comment {
             get {
                 return this.CommentField;
@@ -79,7 +96,7 @@ namespace GaldaLor.Filer.Cluster.Kerberos {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("config-name")]
+        [global::System.Xml.Serialization.XmlElementAttribute("config-name")]
         public string ConfigName {
             get {
                 return this.ConfigNameField;
@@ -89,7 +106,7 @@ namespace GaldaLor.Filer.Cluster.Kerberos {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("kdc-ip")]
+        [global::System.Xml.Serialization.XmlElementAttribute("kdc-ip")]
         public string KdcIp {
             get {
                 return this.KdcIpField;
@@ -103,8 +120,8 @@ namespace GaldaLor.Filer.Cluster.Kerberos {
         /// The standard Kerberos KDC port is 88. Like the other ports, this is held as long with no
         /// range check.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("kdc-port")]
-        public System.Nullable<long> KdcPort {
+        [global::System.Xml.Serialization.XmlElementAttribute("kdc-port")]
+        public global::System.Nullable<long> KdcPort {
             get {
                 return this.KdcPortField;
             }
@@ -114,7 +131,7 @@ namespace GaldaLor.Filer.Cluster.Kerberos {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("kdc-vendor")]
+        [global::System.Xml.Serialization.XmlElementAttribute("kdc-vendor")]
         public string KdcVendor {
             get {
                 return this.KdcVendorField;
@@ -124,7 +141,7 @@ namespace GaldaLor.Filer.Cluster.Kerberos {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("password-server-ip")]
+        [global::System.Xml.Serialization.XmlElementAttribute("password-server-ip")]
         public string PasswordServerIp {
             get {
                 return this.PasswordServerIpField;
@@ -138,8 +155,8 @@ namespace GaldaLor.Filer.Cluster.Kerberos {
         /// The standard Kerberos password-change port is 464. The element is sent only once
         /// assigned.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("password-server-port")]
-        public System.Nullable<long> PasswordServerPort {
+        [global::System.Xml.Serialization.XmlElementAttribute("password-server-port")]
+        public global::System.Nullable<long> PasswordServerPort {
             get {
                 return this.PasswordServerPortField;
             }
@@ -153,7 +170,7 @@ namespace GaldaLor.Filer.Cluster.Kerberos {
         /// Kerberos realm names are case-sensitive and are conventionally upper case, e.g.
         /// EXAMPLE.COM. A name in a different case refers to a different realm.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("realm")]
+        [global::System.Xml.Serialization.XmlElementAttribute("realm")]
         public string Realm {
             get {
                 return this.RealmField;
@@ -169,7 +186,7 @@ namespace GaldaLor.Filer.Cluster.Kerberos {
     ///&lt;results status="passed"&gt;
     ///&lt;/results&gt;
     /// </summary>
-    [System.Xml.Serialization.XmlRootAttribute("results")]
+    [global::System.Xml.Serialization.XmlRootAttribute("results")]
     public class KerberosRealmCreateResult : GaldaLor.ApiResult {
     }
 }

@@ -1,5 +1,5 @@
 namespace GaldaLor.Filer.Cluster.Kerberos {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     
     
     /// <summary>
@@ -15,6 +15,10 @@ namespace GaldaLor.Filer.Cluster.Kerberos {
     /// </summary>
     [XmlRoot("kerberos-realm-modify")]
     public partial class KerberosRealmModify : NaApi<KerberosRealmModifyResult> {
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool AdminServerPortSpecified;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ClockSkewSpecified;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool KdcPortSpecified;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool PasswordServerPortSpecified;
         
         /// <summary>
         /// String members go out only when non-null, and nullable numbers go out once assigned. A

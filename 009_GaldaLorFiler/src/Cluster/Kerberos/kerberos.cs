@@ -10,6 +10,11 @@ namespace GaldaLor.Filer.Cluster.Kerberos {
     [XmlRootAttribute("kerberos-realm-get-iter")]
     public partial class KerberosRealmGetIter :
         NaApi<KerberosRealmGetIterResult> {
+        private KerberosRealm DesiredAttributesField;
+        private long? MaxRecordsField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+        private KerberosRealm QueryField;
+        private string TagField;
   
         /// <summary>
         /// &lt;desired-attributes&gt;
@@ -59,6 +64,9 @@ namespace GaldaLor.Filer.Cluster.Kerberos {
     [XmlRootAttribute("results")]
     public partial class KerberosRealmGetIterResult :
         ApiResult {
+        private KerberosRealm[] AttributesListField;
+        private string NextTagField;
+        private long? NumRecordsField;
   
         /// <summary>
         /// &lt;attributes-list&gt;

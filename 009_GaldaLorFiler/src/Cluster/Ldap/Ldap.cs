@@ -10,6 +10,11 @@ namespace GaldaLor.Filer.Cluster.Ldap
 	[XmlRoot("ldap-client-schema-get-iter")]
 	public partial class LdapClientSchemaGetIter : NaApi<LdapClientSchemaGetIterResult>
 	{
+		private LdapClientSchema DesiredAttributesField;
+		private long? MaxRecordsField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+		private LdapClientSchema QueryField;
+		private string TagField;
 		/// <summary XmlName="desired-attributes">
 		/// Specify the attributes that should be returned.
 		/// If not present, all attributes for which information is available
@@ -96,6 +101,9 @@ namespace GaldaLor.Filer.Cluster.Ldap
 	[XmlRoot("results")]
 	public partial class LdapClientSchemaGetIterResult : GaldaLor.ApiResult
 	{
+		private LdapClientSchema[] AttributesListField;
+		private string NextTagField;
+		private long? NumRecordsField;
 		/// <summary XmlName="attributes-list">
 		/// Attributes are the ldap-client-schema-info objects returned by the iterator.
 		/// </summary>
@@ -150,6 +158,34 @@ namespace GaldaLor.Filer.Cluster.Ldap
 	[XmlRoot("ldap-client-schema")]
 	public partial class LdapClientSchema : NaSerializable
     {
+		private string CnGroupAttributeField;
+		private string CnNetgroupAttributeField;
+		private string CommentField;
+		private bool? EnableRfc2307bisField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool EnableRfc2307bisSpecified;
+		private string GecosAttributeField;
+		private string GidNumberAttributeField;
+		private string GroupOfUniqueNamesObjectClassField;
+		private string HomeDirectoryAttributeField;
+		private bool? IsOwnerField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsOwnerSpecified;
+		private string LoginShellAttributeField;
+		private string MemberNisNetgroupAttributeField;
+		private string MemberUidAttributeField;
+		private string NisMapentryAttributeField;
+		private string NisMapnameAttributeField;
+		private string NisNetgroupObjectClassField;
+		private string NisNetgroupTripleAttributeField;
+		private string NisObjectClassField;
+		private string PosixAccountObjectClassField;
+		private string PosixGroupObjectClassField;
+		private string SchemaField;
+		private string UidAttributeField;
+		private string UidNumberAttributeField;
+		private string UniqueMemberAttributeField;
+		private string UserPasswordAttributeField;
+		private string VserverField;
+		private string WindowsAccountAttributeField;
 
 		/// <summary XmlName="cn-group-attribute">
 		/// LDAP RFC 2307 attribute used for NIS netgroup name.

@@ -8,6 +8,39 @@ namespace GaldaLor.Filer.Cluster.Ldap
     [global::System.Xml.Serialization.XmlRootAttribute("ldap-client")]
     public partial class LdapClient : NaSerializable
     {
+        private bool? BindAsCifsServerField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool BindAsCifsServerSpecified;
+        private string BindDnField;
+        private string BindPasswordField;
+        private string GroupDnField;
+        private string GroupScopeField;
+        private bool? IsNetgroupByhostEnabledField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsNetgroupByhostEnabledSpecified;
+        private bool? IsOwnerField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsOwnerSpecified;
+        private string LdapClientConfigField;
+        private string MinBindLevelField;
+        private string AdDomainField;
+        private string NetgroupByhostDnField;
+        private string NetgroupByhostScopeField;
+        private string NetgroupDnField;
+        private string NetgroupScopeField;
+        private string[] PreferredAdServersField;
+        private int? QueryTimeoutField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool QueryTimeoutSpecified;
+        private string SchemaField;
+        private bool? AllowSslField;
+        private string[] ServersField;
+        private int? TcpPortField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool TcpPortSpecified;
+        private bool? UseStartTlsField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool UseStartTlsSpecified;
+        private string UserDnField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool AllowSslSpecified;
+        private string UserScopeField;
+        private string VserverField;
+        private string BaseDnField;
+        private string BaseScopeField;
         /// <summary>
         /// Specifies the Active Directory domain name.
         /// This optional field specifies the Active Directory domain

@@ -16,6 +16,10 @@ namespace GaldaLor.Filer.Cluster.Ldap
     [XmlRoot("ldap-config")]
     public partial class LdapConfig : NaSerializable 
     {
+        private string ClientConfigField;
+        private System.Nullable<bool> ClientEnabledField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ClientEnabledSpecified;
+        private string VserverField;
         
         /// <summary>
         /// ClientConfig and Vserver are plain strings, and any left null are omitted when

@@ -20,6 +20,11 @@ namespace GaldaLor.Filer.Cluster.Ldap
     [global::System.Xml.Serialization.XmlRootAttribute("ldap-config-get-iter")]
     public partial class LdapConfigGetIter : NaApi<LdapConfigGetIterResult>
     {
+        private LdapConfig DesiredAttributesField;
+        private long? MaxRecordsField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+        private LdapConfig QueryField;
+        private string TagField;
         /// <summary>
         /// The LDAP attributes the caller wants to retrieve from the server.
         /// </summary>

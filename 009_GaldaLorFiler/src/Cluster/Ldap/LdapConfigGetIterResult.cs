@@ -9,6 +9,9 @@ namespace GaldaLor.Filer.Cluster.Ldap
     [global::System.Xml.Serialization.XmlRootAttribute("results")]
     public partial class LdapConfigGetIterResult : ApiResult
     {
+        private LdapConfig[] AttributesListField;
+        private string NextTagField;
+        private long? NumRecordsField;
         /// <summary>
         /// Attributes from the retrieved LDAP record.
         /// </summary>

@@ -1,13 +1,22 @@
 namespace GaldaLor.Filer.Cluster.LicenseV2 {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
 
-    [System.Xml.Serialization.XmlRootAttribute("license-v2-info")]
+    [global::System.Xml.Serialization.XmlRootAttribute("license-v2-info")]
     public partial class LicenseV2Info : GaldaLor.NaSerializable {
+        private string CustomerIdField;
+        private string DescriptionField;
+        private int ExpirationTimeField;
+        private global::System.Nullable<bool> LegacyField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool LegacySpecified;
+        private string OwnerField;
+        private string PackageField;
+        private string SerialNumberField;
+        private string TypeField;
         /// <summary>
         /// This record maps from "license-v2-info". Most members are strings, and only Legacy
         /// raises a Specified flag.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("customer-id")]
+        [global::System.Xml.Serialization.XmlElementAttribute("customer-id")]
         public string CustomerId {
             get {
                 return this.CustomerIdField;
@@ -17,7 +26,7 @@ namespace GaldaLor.Filer.Cluster.LicenseV2 {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("description")]
+        [global::System.Xml.Serialization.XmlElementAttribute("description")]
         public string Description {
             get {
                 return this.DescriptionField;
@@ -31,7 +40,7 @@ namespace GaldaLor.Filer.Cluster.LicenseV2 {
         /// ExpirationTime is a plain int with no null state. A missing element leaves 0, which
         /// cannot be told apart from an explicit 0. Values above 2147483647 fail to deserialize.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("expiration-time")]
+        [global::System.Xml.Serialization.XmlElementAttribute("expiration-time")]
         public int ExpirationTime {
             get {
                 return this.ExpirationTimeField;
@@ -41,8 +50,8 @@ namespace GaldaLor.Filer.Cluster.LicenseV2 {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("legacy")]
-        public System.Nullable<bool> Legacy {
+        [global::System.Xml.Serialization.XmlElementAttribute("legacy")]
+        public global::System.Nullable<bool> Legacy {
             get {
                 return this.LegacyField;
             }
@@ -52,7 +61,7 @@ namespace GaldaLor.Filer.Cluster.LicenseV2 {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("owner")]
+        [global::System.Xml.Serialization.XmlElementAttribute("owner")]
         public string Owner {
             get {
                 return this.OwnerField;
@@ -62,7 +71,7 @@ namespace GaldaLor.Filer.Cluster.LicenseV2 {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("package")]
+        [global::System.Xml.Serialization.XmlElementAttribute("package")]
         public string Package {
             get {
                 return this.PackageField;
@@ -72,7 +81,7 @@ namespace GaldaLor.Filer.Cluster.LicenseV2 {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("serial-number")]
+        [global::System.Xml.Serialization.XmlElementAttribute("serial-number")]
         public string SerialNumber {
             get {
                 return this.SerialNumberField;
@@ -82,7 +91,7 @@ namespace GaldaLor.Filer.Cluster.LicenseV2 {
             }
         }
 
-        [System.Xml.Serialization.XmlElementAttribute("type")]
+        [global::System.Xml.Serialization.XmlElementAttribute("type")]
         public string Type {
             get {
                 return this.TypeField;

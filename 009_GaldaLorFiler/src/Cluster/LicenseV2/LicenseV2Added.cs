@@ -5,8 +5,15 @@ using GaldaLor.Filer.Cluster.LicenseV2;
 using System;
 
 namespace GaldaLor.Filer.Cluster.LicenseV2 {
-[System.Xml.Serialization.XmlRootAttribute("license-v2-added")]
+[global::System.Xml.Serialization.XmlRootAttribute("license-v2-added")]
 public partial class LicenseV2Added : NaSerializable {
+    private string CustomerIdField;
+    private int ExpirationTimeField;
+    private string LicenseKeyField;
+    private string PackageField;
+    private string PackageDescriptionField;
+    private string SerialNumberField;
+    private string TypeField;
     /// <summary>
     /// A record type rather than a call, so it derives from NaSerializable instead of NaApi.
     /// </summary>

@@ -5,6 +5,8 @@ using GaldaLor;
 namespace GaldaLor.Filer.Cluster.LicenseV2 {
     [XmlRoot(ElementName = "license-v2-delete")]
     public partial class LicenseV2Delete : NaApi<LicenseV2DeleteResult> {
+        private string PackageField;
+        private string SerialNumberField;
         /// <summary>
         /// Both strings carry IsNullable=false, so a null value omits its element instead of
         /// writing xsi:nil.

@@ -11,6 +11,10 @@ namespace GaldaLor.Filer.Cluster.LicenseV2
 	[XmlRoot("license-v2-status-info")]
 	public partial class LicenseV2StatusInfo : NaSerializable
     {
+		private string DescriptionField;
+		private int ExpirationTimeField;
+		private string MethodField;
+		private string PackageField;
 
 		/// <summary XmlName="description">
 		/// The user friendly description of this license.

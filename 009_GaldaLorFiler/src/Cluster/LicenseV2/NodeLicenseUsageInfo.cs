@@ -1,5 +1,5 @@
 namespace GaldaLor.Filer.Cluster.LicenseV2 {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     
     
     /// <summary>

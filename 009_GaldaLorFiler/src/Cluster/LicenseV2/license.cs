@@ -16,6 +16,11 @@ namespace GaldaLor.Filer.Cluster.LicenseV2
     [XmlRoot("license-v2-entitlement-risk-get-iter")]
     public partial class LicenseV2EntitlementRiskGetIter : NaApi<LicenseV2EntitlementRiskGetIterResult>
     {
+        private LicenseV2EntitlementRiskInfo DesiredAttributesField;
+        private System.Nullable<long> MaxRecordsField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+        private LicenseV2EntitlementRiskInfo QueryField;
+        private string TagField;
         
         /// <summary>
         /// Query and DesiredAttributes both reuse LicenseV2EntitlementRiskInfo, and either one left
@@ -55,6 +60,9 @@ namespace GaldaLor.Filer.Cluster.LicenseV2
     [XmlRoot("results")]
     public partial class LicenseV2EntitlementRiskGetIterResult : ApiResult
     {
+        private LicenseV2EntitlementRiskInfo[] AttributesListField;
+        private string NextTagField;
+        private System.Nullable<long> NumRecordsField;
         
         [XmlArray("attributes-list")]
         [XmlArrayItem("license-v2-entitlement-risk-info")]

@@ -8,6 +8,14 @@ namespace GaldaLor.Filer.Cluster.Lock
     [global::System.Xml.Serialization.XmlRootAttribute("lock-break-iter")]
     public partial class LockBreakIter : NaApi<LockBreakIterResult>
     {
+        private string TagField;
+        private long? MaxRecordsField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+        private LockInfo QueryField;
+        private bool? ReturnFailureListField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReturnFailureListSpecified;
+        private bool? ReturnSuccessListField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReturnSuccessListSpecified;
         /// <summary>
         /// Maximum number of records to return in a call to this command.
         /// </summary>

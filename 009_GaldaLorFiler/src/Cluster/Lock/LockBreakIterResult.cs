@@ -9,6 +9,13 @@ namespace GaldaLor.Filer.Cluster.Lock
     [global::System.Xml.Serialization.XmlRootAttribute("results")]
     public partial class LockBreakIterResult : ApiResult
     {
+        private LockBreakIterInfo[] FailureListField;
+        private string NextTagField;
+        private long? NumFailedField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool NumFailedSpecified;
+        private long? NumSucceededField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool NumSucceededSpecified;
+        private LockBreakIterInfo[] SuccessListField;
         /// <summary>
         /// Failure list
         /// </summary>

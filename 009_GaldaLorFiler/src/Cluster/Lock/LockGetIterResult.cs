@@ -14,6 +14,9 @@ namespace GaldaLor.Filer.Cluster.Lock {
   ///<summary>
   [XmlRoot("results")]
   public partial class LockGetIterResult: ApiResult {
+    private LockInfo[] AttributesListField;
+    private string NextTagField;
+    private long? NumRecordsField;
     /// <summary>
     ///  <p>
     /// Attributes of locks that matched the query.

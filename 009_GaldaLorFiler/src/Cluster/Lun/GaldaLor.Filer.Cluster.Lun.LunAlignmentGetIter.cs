@@ -1,14 +1,19 @@
 namespace GaldaLor.Filer.Cluster.Lun {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
 
-    [System.Xml.Serialization.XmlRootAttribute("lun-alignment-get-iter")]
+    [global::System.Xml.Serialization.XmlRootAttribute("lun-alignment-get-iter")]
     public partial class LunAlignmentGetIter : GaldaLor.NaApi<GaldaLor.Filer.Cluster.Lun.LunAlignmentGetIterResult> {
+        private GaldaLor.Filer.Cluster.Lun.LunAlignInfo DesiredAttributesField;
+        private global::System.Nullable<long> MaxRecordsField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+        private GaldaLor.Filer.Cluster.Lun.LunAlignInfo QueryField;
+        private string TagField;
         /// <summary>
         /// DesiredAttributes and Query both use LunAlignInfo, the same type the result's
         /// attributes-list holds. Only MaxRecords raises a Specified flag; object and string
         /// elements are omitted when null.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("desired-attributes")]
+        [global::System.Xml.Serialization.XmlElementAttribute("desired-attributes")]
         public GaldaLor.Filer.Cluster.Lun.LunAlignInfo DesiredAttributes {
             get {
                 return this.DesiredAttributesField;
@@ -18,8 +23,8 @@ namespace GaldaLor.Filer.Cluster.Lun {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("max-records")]
-        public System.Nullable<long> MaxRecords {
+        [global::System.Xml.Serialization.XmlElementAttribute("max-records")]
+        public global::System.Nullable<long> MaxRecords {
             get {
                 return this.MaxRecordsField;
             }
@@ -29,7 +34,7 @@ namespace GaldaLor.Filer.Cluster.Lun {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("query")]
+        [global::System.Xml.Serialization.XmlElementAttribute("query")]
         public GaldaLor.Filer.Cluster.Lun.LunAlignInfo Query {
             get {
                 return this.QueryField;
@@ -39,7 +44,7 @@ namespace GaldaLor.Filer.Cluster.Lun {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("tag")]
+        [global::System.Xml.Serialization.XmlElementAttribute("tag")]
         public string Tag {
             get {
                 return this.TagField;

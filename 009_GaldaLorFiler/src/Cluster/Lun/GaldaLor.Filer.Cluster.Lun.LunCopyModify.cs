@@ -1,9 +1,13 @@
 namespace GaldaLor.Filer.Cluster.Lun {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
 
-    [System.Xml.Serialization.XmlRootAttribute("lun-copy-modify")]
+    [global::System.Xml.Serialization.XmlRootAttribute("lun-copy-modify")]
     public partial class LunCopyModify : GaldaLor.NaApi <GaldaLor.Filer.Cluster.Lun.LunCopyModifyResult>{
-        [System.Xml.Serialization.XmlElementAttribute("job-uuid")]
+        private string JobUuidField;
+        private global::System.Nullable<long> LunIndexField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool LunIndexSpecified;
+        private decimal MaxThroughputField;
+        [global::System.Xml.Serialization.XmlElementAttribute("job-uuid")]
         public string JobUuid {
             get {
                 return this.JobUuidField;
@@ -16,8 +20,8 @@ namespace GaldaLor.Filer.Cluster.Lun {
         /// <summary>
         /// Assigning LunIndex raises its Specified flag, even when the value is null.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("lun-index")]
-        public System.Nullable<long> LunIndex {
+        [global::System.Xml.Serialization.XmlElementAttribute("lun-index")]
+        public global::System.Nullable<long> LunIndex {
             get {
                 return this.LunIndexField;
             }
@@ -31,7 +35,7 @@ namespace GaldaLor.Filer.Cluster.Lun {
         /// This is a plain decimal, not a nullable one, so it has no unset state and an unassigned
         /// value reads as 0. LunCopyStart.MaxThroughput, by contrast, can be null.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("max-throughput")]
+        [global::System.Xml.Serialization.XmlElementAttribute("max-throughput")]
         public decimal MaxThroughput {
             get {
                 return this.MaxThroughputField;

@@ -1,6 +1,6 @@
 namespace GaldaLor.Filer.Cluster.Lun {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
 
-    [System.Xml.Serialization.XmlRootAttribute("results")]
+    [global::System.Xml.Serialization.XmlRootAttribute("results")]
     public partial class LunCopyModifyResult : GaldaLor.ApiResult {}
 }

@@ -1,13 +1,21 @@
 namespace GaldaLor.Filer.Cluster.Lun {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
 
-    [System.Xml.Serialization.XmlRootAttribute("lun-copy-start")]
+    [global::System.Xml.Serialization.XmlRootAttribute("lun-copy-start")]
     public partial class LunCopyStart : GaldaLor.NaApi <GaldaLor.Filer.Cluster.Lun.LunCopyStartResult>{
+        private string DestinationVserverField;
+        private global::System.Nullable<decimal> MaxThroughputField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxThroughputSpecified;
+        private GaldaLor.Filer.Cluster.Lun.LunPathPair[] PathsField;
+        private global::System.Nullable<bool> PromoteEarlyField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool PromoteEarlySpecified;
+        private string ReferencePathField;
+        private string SourceVserverField;
         /// <summary>
         /// The response type for this request is fixed by the generic argument as
         /// LunCopyStartResult.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("destination-vserver")]
+        [global::System.Xml.Serialization.XmlElementAttribute("destination-vserver")]
         public string DestinationVserver {
             get {
                 return this.DestinationVserverField;
@@ -20,8 +28,8 @@ namespace GaldaLor.Filer.Cluster.Lun {
         /// <summary>
         /// Assigning MaxThroughput raises its Specified flag, even when the value is null.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("max-throughput")]
-        public System.Nullable<decimal> MaxThroughput {
+        [global::System.Xml.Serialization.XmlElementAttribute("max-throughput")]
+        public global::System.Nullable<decimal> MaxThroughput {
             get {
                 return this.MaxThroughputField;
             }
@@ -37,8 +45,8 @@ namespace GaldaLor.Filer.Cluster.Lun {
         /// array order. A null array omits &lt;paths&gt; entirely, while an empty array writes an
         /// empty &lt;paths/&gt;.
         /// </summary>
-        [System.Xml.Serialization.XmlArrayItemAttribute("lun-path-pair")]
-        [System.Xml.Serialization.XmlArrayAttribute("paths")]
+        [global::System.Xml.Serialization.XmlArrayItemAttribute("lun-path-pair")]
+        [global::System.Xml.Serialization.XmlArrayAttribute("paths")]
         public GaldaLor.Filer.Cluster.Lun.LunPathPair[] Paths {
             get {
                 return this.PathsField;
@@ -48,8 +56,8 @@ namespace GaldaLor.Filer.Cluster.Lun {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("promote-early")]
-        public System.Nullable<bool> PromoteEarly {
+        [global::System.Xml.Serialization.XmlElementAttribute("promote-early")]
+        public global::System.Nullable<bool> PromoteEarly {
             get {
                 return this.PromoteEarlyField;
             }
@@ -59,7 +67,7 @@ namespace GaldaLor.Filer.Cluster.Lun {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("reference-path")]
+        [global::System.Xml.Serialization.XmlElementAttribute("reference-path")]
         public string ReferencePath {
             get {
                 return this.ReferencePathField;
@@ -69,7 +77,7 @@ namespace GaldaLor.Filer.Cluster.Lun {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("source-vserver")]
+        [global::System.Xml.Serialization.XmlElementAttribute("source-vserver")]
         public string SourceVserver {
             get {
                 return this.SourceVserverField;

@@ -1,12 +1,13 @@
 namespace GaldaLor.Filer.Cluster.Lun {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
 
-    [System.Xml.Serialization.XmlRootAttribute("results")]
+    [global::System.Xml.Serialization.XmlRootAttribute("results")]
     public partial class LunCopyStartResult : GaldaLor.ApiResult {
+        private string JobUuidField;
         /// <summary>
         /// JobUuid stays null when the response has no job-uuid element.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("job-uuid")]
+        [global::System.Xml.Serialization.XmlElementAttribute("job-uuid")]
         public string JobUuid {
             get {
                 return this.JobUuidField;

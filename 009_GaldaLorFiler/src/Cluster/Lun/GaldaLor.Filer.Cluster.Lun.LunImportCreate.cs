@@ -1,13 +1,16 @@
 namespace GaldaLor.Filer.Cluster.Lun {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
 
-    [System.Xml.Serialization.XmlRootAttribute("lun-import-create")]
+    [global::System.Xml.Serialization.XmlRootAttribute("lun-import-create")]
     public partial class LunImportCreate : GaldaLor.NaApi <GaldaLor.Filer.Cluster.Lun.LunImportCreateResult>{
+        private string ForeignDiskField;
+        private string PathField;
+        private string VserverField;
         /// <summary>
         /// This request has the root "lun-import-create". Its three string elements are written
         /// only when non-null, because XmlSerializer omits null strings unless IsNullable is set.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("foreign-disk")]
+        [global::System.Xml.Serialization.XmlElementAttribute("foreign-disk")]
         public string ForeignDisk {
             get {
                 return this.ForeignDiskField;
@@ -17,7 +20,7 @@ namespace GaldaLor.Filer.Cluster.Lun {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("path")]
+        [global::System.Xml.Serialization.XmlElementAttribute("path")]
         public string Path {
             get {
                 return this.PathField;
@@ -27,7 +30,7 @@ namespace GaldaLor.Filer.Cluster.Lun {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("vserver")]
+        [global::System.Xml.Serialization.XmlElementAttribute("vserver")]
         public string Vserver {
             get {
                 return this.VserverField;

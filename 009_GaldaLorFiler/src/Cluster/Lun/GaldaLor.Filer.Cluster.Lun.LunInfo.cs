@@ -1,15 +1,66 @@
 namespace GaldaLor.Filer.Cluster.Lun {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
 
-    [System.Xml.Serialization.XmlRootAttribute("lun-info")]
+    [global::System.Xml.Serialization.XmlRootAttribute("lun-info")]
     public partial class LunInfo : GaldaLor.NaSerializable {
+        private global::System.Nullable<int> DeviceIdField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool DeviceIdSpecified;
+        private string DeviceTextIdField;
+        private global::System.Nullable<bool> IsCloneField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsCloneSpecified;
+        private global::System.Nullable<bool> IsCloneAutodeleteEnabledField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsCloneAutodeleteEnabledSpecified;
+        private string AlignmentField;
+        private global::System.Nullable<bool> IsInconsistentImportField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsInconsistentImportSpecified;
+        private global::System.Nullable<bool> IsRestoreInaccessibleField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsRestoreInaccessibleSpecified;
+        private global::System.Nullable<bool> IsSpaceAllocEnabledField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsSpaceAllocEnabledSpecified;
+        private global::System.Nullable<bool> IsSpaceReservationEnabledField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsSpaceReservationEnabledSpecified;
+        private global::System.Nullable<bool> MappedField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MappedSpecified;
+        private string MultiprotocolTypeField;
+        private string NodeField;
+        private global::System.Nullable<bool> OnlineField;
+        private string PathField;
+        private string BackingSnapshotField;
+        private global::System.Nullable<decimal> PrefixSizeField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool PrefixSizeSpecified;
+        private string QosPolicyGroupField;
+        private string QtreeField;
+        private global::System.Nullable<bool> ReadOnlyField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReadOnlySpecified;
+        private string Serial7ModeField;
+        private string SerialNumberField;
+        private string ShareStateField;
+        private global::System.Nullable<decimal> SizeField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool SizeSpecified;
+        private global::System.Nullable<decimal> SizeUsedField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool SizeUsedSpecified;
+        private global::System.Nullable<bool> StagingField;
+        private string StateField;
+        private global::System.Nullable<decimal> SuffixSizeField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool SuffixSizeSpecified;
+        private global::System.Nullable<int> BlockSizeField;
+        private string UuidField;
+        private string VolumeField;
+        private string VserverField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool BlockSizeSpecified;
+        private string ClassField;
+        private string CloneBackingSnapshotField;
+        private string CommentField;
+        private global::System.Nullable<int> CreationTimestampField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool CreationTimestampSpecified;
+        private string DeviceBinaryIdField;
         /// <summary>
         /// Each property maps to the child element named in its attribute. Several setters also
         /// raise a matching Specified flag, which XmlSerializer reads to decide whether to write
         /// the element. The flag is raised on every assignment, including null, and no setter here
         /// lowers it.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("alignment")]
+        [global::System.Xml.Serialization.XmlElementAttribute("alignment")]
         public string Alignment {
             get {
                 return this.AlignmentField;
@@ -19,7 +70,7 @@ namespace GaldaLor.Filer.Cluster.Lun {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("backing-snapshot")]
+        [global::System.Xml.Serialization.XmlElementAttribute("backing-snapshot")]
         public string BackingSnapshot {
             get {
                 return this.BackingSnapshotField;
@@ -33,8 +84,8 @@ namespace GaldaLor.Filer.Cluster.Lun {
         /// BlockSize is an int, so a block-size element above 2147483647 (Int32.MaxValue) fails to
         /// deserialize.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("block-size")]
-        public System.Nullable<int> BlockSize {
+        [global::System.Xml.Serialization.XmlElementAttribute("block-size")]
+        public global::System.Nullable<int> BlockSize {
             get {
                 return this.BlockSizeField;
             }
@@ -44,7 +95,7 @@ namespace GaldaLor.Filer.Cluster.Lun {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("class")]
+        [global::System.Xml.Serialization.XmlElementAttribute("class")]
         public string Class {
             get {
                 return this.ClassField;
@@ -54,7 +105,7 @@ namespace GaldaLor.Filer.Cluster.Lun {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("clone-backing-snapshot")]
+        [global::System.Xml.Serialization.XmlElementAttribute("clone-backing-snapshot")]
         public string CloneBackingSnapshot {
             get {
                 return this.CloneBackingSnapshotField;
@@ -64,7 +115,7 @@ namespace GaldaLor.Filer.Cluster.Lun {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("comment")]
+        [global::System.Xml.Serialization.XmlElementAttribute("comment")]
         public string Comment {
             get {
                 return this.CommentField;
@@ -78,8 +129,8 @@ namespace GaldaLor.Filer.Cluster.Lun {
         /// This timestamp is also held in an int, so it has the same 2147483647 ceiling and the
         /// same overflow failure as BlockSize.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("creation-timestamp")]
-        public System.Nullable<int> CreationTimestamp {
+        [global::System.Xml.Serialization.XmlElementAttribute("creation-timestamp")]
+        public global::System.Nullable<int> CreationTimestamp {
             get {
                 return this.CreationTimestampField;
             }
@@ -89,7 +140,7 @@ namespace GaldaLor.Filer.Cluster.Lun {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("device-binary-id")]
+        [global::System.Xml.Serialization.XmlElementAttribute("device-binary-id")]
         public string DeviceBinaryId {
             get {
                 return this.DeviceBinaryIdField;
@@ -99,8 +150,8 @@ namespace GaldaLor.Filer.Cluster.Lun {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("device-id")]
-        public System.Nullable<int> DeviceId {
+        [global::System.Xml.Serialization.XmlElementAttribute("device-id")]
+        public global::System.Nullable<int> DeviceId {
             get {
                 return this.DeviceIdField;
             }
@@ -110,7 +161,7 @@ namespace GaldaLor.Filer.Cluster.Lun {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("device-text-id")]
+        [global::System.Xml.Serialization.XmlElementAttribute("device-text-id")]
         public string DeviceTextId {
             get {
                 return this.DeviceTextIdField;
@@ -124,8 +175,8 @@ namespace GaldaLor.Filer.Cluster.Lun {
         /// The flagged booleans (IsClone through ReadOnly) all raise their flag on assignment.
         /// Setting one to false still marks it as specified.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("is-clone")]
-        public System.Nullable<bool> IsClone {
+        [global::System.Xml.Serialization.XmlElementAttribute("is-clone")]
+        public global::System.Nullable<bool> IsClone {
             get {
                 return this.IsCloneField;
             }
@@ -135,8 +186,8 @@ namespace GaldaLor.Filer.Cluster.Lun {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("is-clone-autodelete-enabled")]
-        public System.Nullable<bool> IsCloneAutodeleteEnabled {
+        [global::System.Xml.Serialization.XmlElementAttribute("is-clone-autodelete-enabled")]
+        public global::System.Nullable<bool> IsCloneAutodeleteEnabled {
             get {
                 return this.IsCloneAutodeleteEnabledField;
             }
@@ -146,8 +197,8 @@ namespace GaldaLor.Filer.Cluster.Lun {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("is-inconsistent-import")]
-        public System.Nullable<bool> IsInconsistentImport {
+        [global::System.Xml.Serialization.XmlElementAttribute("is-inconsistent-import")]
+        public global::System.Nullable<bool> IsInconsistentImport {
             get {
                 return this.IsInconsistentImportField;
             }
@@ -157,8 +208,8 @@ namespace GaldaLor.Filer.Cluster.Lun {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("is-restore-inaccessible")]
-        public System.Nullable<bool> IsRestoreInaccessible {
+        [global::System.Xml.Serialization.XmlElementAttribute("is-restore-inaccessible")]
+        public global::System.Nullable<bool> IsRestoreInaccessible {
             get {
                 return this.IsRestoreInaccessibleField;
             }
@@ -168,8 +219,8 @@ namespace GaldaLor.Filer.Cluster.Lun {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("is-space-alloc-enabled")]
-        public System.Nullable<bool> IsSpaceAllocEnabled {
+        [global::System.Xml.Serialization.XmlElementAttribute("is-space-alloc-enabled")]
+        public global::System.Nullable<bool> IsSpaceAllocEnabled {
             get {
                 return this.IsSpaceAllocEnabledField;
             }
@@ -179,8 +230,8 @@ namespace GaldaLor.Filer.Cluster.Lun {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("is-space-reservation-enabled")]
-        public System.Nullable<bool> IsSpaceReservationEnabled {
+        [global::System.Xml.Serialization.XmlElementAttribute("is-space-reservation-enabled")]
+        public global::System.Nullable<bool> IsSpaceReservationEnabled {
             get {
                 return this.IsSpaceReservationEnabledField;
             }
@@ -190,8 +241,8 @@ namespace GaldaLor.Filer.Cluster.Lun {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("mapped")]
-        public System.Nullable<bool> Mapped {
+        [global::System.Xml.Serialization.XmlElementAttribute("mapped")]
+        public global::System.Nullable<bool> Mapped {
             get {
                 return this.MappedField;
             }
@@ -201,7 +252,7 @@ namespace GaldaLor.Filer.Cluster.Lun {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("multiprotocol-type")]
+        [global::System.Xml.Serialization.XmlElementAttribute("multiprotocol-type")]
         public string MultiprotocolType {
             get {
                 return this.MultiprotocolTypeField;
@@ -211,7 +262,7 @@ namespace GaldaLor.Filer.Cluster.Lun {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("node")]
+        [global::System.Xml.Serialization.XmlElementAttribute("node")]
         public string Node {
             get {
                 return this.NodeField;
@@ -225,8 +276,8 @@ namespace GaldaLor.Filer.Cluster.Lun {
         /// This setter raises no Specified flag, unlike IsClone, Mapped and ReadOnly. Check this
         /// before copying its pattern to a new member.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("online")]
-        public System.Nullable<bool> Online {
+        [global::System.Xml.Serialization.XmlElementAttribute("online")]
+        public global::System.Nullable<bool> Online {
             get {
                 return this.OnlineField;
             }
@@ -235,7 +286,7 @@ namespace GaldaLor.Filer.Cluster.Lun {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("path")]
+        [global::System.Xml.Serialization.XmlElementAttribute("path")]
         public string Path {
             get {
                 return this.PathField;
@@ -250,8 +301,8 @@ namespace GaldaLor.Filer.Cluster.Lun {
         /// long's 9223372036854775807 without rounding. For example, 18446744073709551615 is held
         /// exactly.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("prefix-size")]
-        public System.Nullable<decimal> PrefixSize {
+        [global::System.Xml.Serialization.XmlElementAttribute("prefix-size")]
+        public global::System.Nullable<decimal> PrefixSize {
             get {
                 return this.PrefixSizeField;
             }
@@ -261,7 +312,7 @@ namespace GaldaLor.Filer.Cluster.Lun {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("qos-policy-group")]
+        [global::System.Xml.Serialization.XmlElementAttribute("qos-policy-group")]
         public string QosPolicyGroup {
             get {
                 return this.QosPolicyGroupField;
@@ -271,7 +322,7 @@ namespace GaldaLor.Filer.Cluster.Lun {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("qtree")]
+        [global::System.Xml.Serialization.XmlElementAttribute("qtree")]
         public string Qtree {
             get {
                 return this.QtreeField;
@@ -281,8 +332,8 @@ namespace GaldaLor.Filer.Cluster.Lun {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("read-only")]
-        public System.Nullable<bool> ReadOnly {
+        [global::System.Xml.Serialization.XmlElementAttribute("read-only")]
+        public global::System.Nullable<bool> ReadOnly {
             get {
                 return this.ReadOnlyField;
             }
@@ -295,7 +346,7 @@ namespace GaldaLor.Filer.Cluster.Lun {
         /// <summary>
         /// Serial7Mode and SerialNumber are separate strings. Neither is derived from the other.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("serial-7-mode")]
+        [global::System.Xml.Serialization.XmlElementAttribute("serial-7-mode")]
         public string Serial7Mode {
             get {
                 return this.Serial7ModeField;
@@ -305,7 +356,7 @@ namespace GaldaLor.Filer.Cluster.Lun {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("serial-number")]
+        [global::System.Xml.Serialization.XmlElementAttribute("serial-number")]
         public string SerialNumber {
             get {
                 return this.SerialNumberField;
@@ -315,7 +366,7 @@ namespace GaldaLor.Filer.Cluster.Lun {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("share-state")]
+        [global::System.Xml.Serialization.XmlElementAttribute("share-state")]
         public string ShareState {
             get {
                 return this.ShareStateField;
@@ -329,8 +380,8 @@ namespace GaldaLor.Filer.Cluster.Lun {
         /// Size and SizeUsed are independent elements, and nothing here checks that SizeUsed is at
         /// most Size.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("size")]
-        public System.Nullable<decimal> Size {
+        [global::System.Xml.Serialization.XmlElementAttribute("size")]
+        public global::System.Nullable<decimal> Size {
             get {
                 return this.SizeField;
             }
@@ -340,8 +391,8 @@ namespace GaldaLor.Filer.Cluster.Lun {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("size-used")]
-        public System.Nullable<decimal> SizeUsed {
+        [global::System.Xml.Serialization.XmlElementAttribute("size-used")]
+        public global::System.Nullable<decimal> SizeUsed {
             get {
                 return this.SizeUsedField;
             }
@@ -354,8 +405,8 @@ namespace GaldaLor.Filer.Cluster.Lun {
         /// <summary>
         /// Staging, like Online, raises no Specified flag when assigned.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("staging")]
-        public System.Nullable<bool> Staging {
+        [global::System.Xml.Serialization.XmlElementAttribute("staging")]
+        public global::System.Nullable<bool> Staging {
             get {
                 return this.StagingField;
             }
@@ -364,7 +415,7 @@ namespace GaldaLor.Filer.Cluster.Lun {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("state")]
+        [global::System.Xml.Serialization.XmlElementAttribute("state")]
         public string State {
             get {
                 return this.StateField;
@@ -374,8 +425,8 @@ namespace GaldaLor.Filer.Cluster.Lun {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("suffix-size")]
-        public System.Nullable<decimal> SuffixSize {
+        [global::System.Xml.Serialization.XmlElementAttribute("suffix-size")]
+        public global::System.Nullable<decimal> SuffixSize {
             get {
                 return this.SuffixSizeField;
             }
@@ -385,7 +436,7 @@ namespace GaldaLor.Filer.Cluster.Lun {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("uuid")]
+        [global::System.Xml.Serialization.XmlElementAttribute("uuid")]
         public string Uuid {
             get {
                 return this.UuidField;
@@ -395,7 +446,7 @@ namespace GaldaLor.Filer.Cluster.Lun {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("volume")]
+        [global::System.Xml.Serialization.XmlElementAttribute("volume")]
         public string Volume {
             get {
                 return this.VolumeField;
@@ -405,7 +456,7 @@ namespace GaldaLor.Filer.Cluster.Lun {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("vserver")]
+        [global::System.Xml.Serialization.XmlElementAttribute("vserver")]
         public string Vserver {
             get {
                 return this.VserverField;

@@ -1,15 +1,19 @@
 namespace GaldaLor.Filer.Cluster.Lun {
     
     
-    [System.Xml.Serialization.XmlRootAttribute("read-histogram-entry")]
+    [global::System.Xml.Serialization.XmlRootAttribute("read-histogram-entry")]
     public partial class ReadHistogramEntry : GaldaLor.NaSerializable {
+        private global::System.Nullable<long> BinNumberField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool BinNumberSpecified;
+        private global::System.Nullable<long> BinValueField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool BinValueSpecified;
         
         /// <summary>
         /// One bin of a read histogram. Both values are longs, and assigning either one sets its
         /// Specified flag, null included.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("bin-number")]
-        public System.Nullable<long> BinNumber {
+        [global::System.Xml.Serialization.XmlElementAttribute("bin-number")]
+        public global::System.Nullable<long> BinNumber {
             get {
                 return this.BinNumberField;
             }
@@ -19,8 +23,8 @@ namespace GaldaLor.Filer.Cluster.Lun {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("bin-value")]
-        public System.Nullable<long> BinValue {
+        [global::System.Xml.Serialization.XmlElementAttribute("bin-value")]
+        public global::System.Nullable<long> BinValue {
             get {
                 return this.BinValueField;
             }
@@ -31,14 +35,17 @@ namespace GaldaLor.Filer.Cluster.Lun {
         }
     }
     
-    [System.Xml.Serialization.XmlRootAttribute("partition-list-entry")]
+    [global::System.Xml.Serialization.XmlRootAttribute("partition-list-entry")]
     public partial class PartitionListEntry : GaldaLor.NaSerializable {
+        private global::System.Nullable<long> PartitionOffsetField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool PartitionOffsetSpecified;
+        private string PartitionTypeField;
         
         /// <summary>
         /// The offset is held as a long, so values beyond the Int32 range still parse.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("partition-offset")]
-        public System.Nullable<long> PartitionOffset {
+        [global::System.Xml.Serialization.XmlElementAttribute("partition-offset")]
+        public global::System.Nullable<long> PartitionOffset {
             get {
                 return this.PartitionOffsetField;
             }
@@ -51,7 +58,7 @@ namespace GaldaLor.Filer.Cluster.Lun {
         /// <summary>
         /// The partition type is free text, so any value the cluster sends will deserialize.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("partition-type")]
+        [global::System.Xml.Serialization.XmlElementAttribute("partition-type")]
         public string PartitionType {
             get {
                 return this.PartitionTypeField;
@@ -62,14 +69,19 @@ namespace GaldaLor.Filer.Cluster.Lun {
         }
     }
 
-    [System.Xml.Serialization.XmlRootAttribute("lun-get-iter")]
+    [global::System.Xml.Serialization.XmlRootAttribute("lun-get-iter")]
     public partial class LunGetIter : GaldaLor.NaApi<GaldaLor.Filer.Cluster.Lun.LunGetIterResult> {
+        private string TagField;
+        private GaldaLor.Filer.Cluster.Lun.LunInfo DesiredAttributesField;
+        private global::System.Nullable<long> MaxRecordsField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+        private GaldaLor.Filer.Cluster.Lun.LunInfo QueryField;
         
         /// <summary>
         /// Request for lun-get-iter. LunInfo acts as both the filter (Query) and the field selector
         /// (DesiredAttributes).
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("desired-attributes")]
+        [global::System.Xml.Serialization.XmlElementAttribute("desired-attributes")]
         public GaldaLor.Filer.Cluster.Lun.LunInfo DesiredAttributes {
             get {
                 return this.DesiredAttributesField;
@@ -79,8 +91,8 @@ namespace GaldaLor.Filer.Cluster.Lun {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("max-records")]
-        public System.Nullable<long> MaxRecords {
+        [global::System.Xml.Serialization.XmlElementAttribute("max-records")]
+        public global::System.Nullable<long> MaxRecords {
             get {
                 return this.MaxRecordsField;
             }
@@ -90,7 +102,7 @@ namespace GaldaLor.Filer.Cluster.Lun {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("query")]
+        [global::System.Xml.Serialization.XmlElementAttribute("query")]
         public GaldaLor.Filer.Cluster.Lun.LunInfo Query {
             get {
                 return this.QueryField;
@@ -103,7 +115,7 @@ namespace GaldaLor.Filer.Cluster.Lun {
         /// <summary>
         /// To resume, echo the previous result's NextTag here. Null starts from the first record.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("tag")]
+        [global::System.Xml.Serialization.XmlElementAttribute("tag")]
         public string Tag {
             get {
                 return this.TagField;
@@ -114,15 +126,18 @@ namespace GaldaLor.Filer.Cluster.Lun {
         }
     }
 
-    [System.Xml.Serialization.XmlRootAttribute("results")]
+    [global::System.Xml.Serialization.XmlRootAttribute("results")]
     public partial class LunGetIterResult : GaldaLor.ApiResult {
+        private GaldaLor.Filer.Cluster.Lun.LunInfo[] AttributesListField;
+        private string NextTagField;
+        private global::System.Nullable<long> NumRecordsField;
 
         /// <summary>
         /// Null when the reply has no attributes-list element. Empty when the wrapper is present
         /// but holds no lun-info items.
         /// </summary>
-        [System.Xml.Serialization.XmlArrayAttribute("attributes-list")]
-        [System.Xml.Serialization.XmlArrayItemAttribute("lun-info")]
+        [global::System.Xml.Serialization.XmlArrayAttribute("attributes-list")]
+        [global::System.Xml.Serialization.XmlArrayItemAttribute("lun-info")]
         public GaldaLor.Filer.Cluster.Lun.LunInfo[] AttributesList {
             get {
                 return this.AttributesListField;
@@ -132,7 +147,7 @@ namespace GaldaLor.Filer.Cluster.Lun {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("next-tag")]
+        [global::System.Xml.Serialization.XmlElementAttribute("next-tag")]
         public string NextTag {
             get {
                 return this.NextTagField;
@@ -142,8 +157,8 @@ namespace GaldaLor.Filer.Cluster.Lun {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("num-records")]
-        public System.Nullable<long> NumRecords {
+        [global::System.Xml.Serialization.XmlElementAttribute("num-records")]
+        public global::System.Nullable<long> NumRecords {
             get {
                 return this.NumRecordsField;
             }

@@ -10,6 +10,11 @@ namespace GaldaLor.Filer.Cluster.Lun
 	[XmlRoot("lun-move-get-iter")]
 	public partial class LunMoveGetIter : NaApi<LunMoveGetIterResult>
 	{
+		private LunMoveInfo DesiredAttributesField;
+		private long? MaxRecordsField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+		private LunMoveInfo QueryField;
+		private string TagField;
 		/// <summary XmlName="desired-attributes">
 		/// Specify the attributes that should be returned.
 		/// If not present, all attributes for which information is available
@@ -90,6 +95,9 @@ namespace GaldaLor.Filer.Cluster.Lun
 	[XmlRoot("results")]
 	public partial class LunMoveGetIterResult : GaldaLor.ApiResult
 	{
+		private LunMoveInfo[] AttributesListField;
+		private string NextTagField;
+		private long? NumRecordsField;
 		/// <summary XmlName="attributes-list">
 		/// Attributes are the lun-move-info objects returned by the iterator.
 		/// </summary>
@@ -142,6 +150,9 @@ namespace GaldaLor.Filer.Cluster.Lun
 	[XmlRoot("lun-copy-cancel")]
 	public partial class LunCopyCancel : NaApi<LunCopyCancelResult>
 	{
+		private string JobUuidField;
+		private long? LunIndexField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool LunIndexSpecified;
 		/// <summary XmlName="job-uuid">
 		/// A Universal Unique Identifier (UUID) of the job to be canceled, as a 36-character string.
 		/// If not supplied, all jobs at the specified destination where the caller is the

@@ -6,6 +6,20 @@ using GaldaLor;
 namespace GaldaLor.Filer.Cluster.Lun {
     [XmlRoot(ElementName = "lun-align-info")]
     public partial class LunAlignInfo : NaSerializable {
+        private string AlignmentField;
+        private string MultiprotocolTypeField;
+        private global::System.Nullable<long> PartitionCountField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool PartitionCountSpecified;
+        private string PartitionSchemeField;
+        private PartitionListEntry[] PartitionTableField;
+        private string PathField;
+        private ReadHistogramEntry[] ReadAlignmentHistogramField;
+        private global::System.Nullable<long> ReadPartialBlocksField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReadPartialBlocksSpecified;
+        private string VserverField;
+        private WriteHistogramEntry[] WriteAlignmentHistogramField;
+        private global::System.Nullable<long> WritePartialBlocksField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool WritePartialBlocksSpecified;
         [XmlElement(ElementName = "alignment", DataType="string")]
         public string Alignment { get { return this.AlignmentField; } set { this.AlignmentField = value; } }
 

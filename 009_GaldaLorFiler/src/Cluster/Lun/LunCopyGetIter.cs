@@ -7,6 +7,11 @@ namespace GaldaLor.Filer.Cluster.Lun {
 [XmlRootAttribute("lun-copy-get-iter")]
 public partial class LunCopyGetIter : NaApi <LunCopyGetIterResult>
 {
+    private LunCopyInfo DesiredAttributesField;
+    private long? MaxRecordsField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+    private LunCopyInfo QueryField;
+    private string TagField;
     [XmlElement("desired-attributes")]
     public LunCopyInfo DesiredAttributes {
       get { return DesiredAttributesField; }

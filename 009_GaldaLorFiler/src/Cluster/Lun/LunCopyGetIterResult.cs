@@ -4,8 +4,11 @@ using GaldaLor.Filer.Cluster;
 using GaldaLor.Filer.Cluster.Lun;
 
 namespace GaldaLor.Filer.Cluster.Lun {
-[System.Xml.Serialization.XmlRootAttribute("results")]
+[global::System.Xml.Serialization.XmlRootAttribute("results")]
 public partial class LunCopyGetIterResult : ApiResult {
+    private LunCopyInfo[] AttributesListField;
+    private string NextTagField;
+    private long? NumRecordsField;
     /// <summary>
     /// Each lun-copy-info item becomes one LunCopyInfo. A reply without attributes-list leaves the
     /// array null rather than empty.

@@ -1,5 +1,5 @@
 namespace GaldaLor.Filer.Cluster.Lun {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     
     
     /// <summary>
@@ -7,6 +7,11 @@ namespace GaldaLor.Filer.Cluster.Lun {
     /// </summary>
     [XmlRoot("lun-copy-info")]
     public partial class LunCopyInfo : NaSerializable {
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsDestinationReadySpecified;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsPromotedEarlySpecified;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsSnapshotFencedSpecified;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool LunIndexSpecified;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ProgressPercentSpecified;
         
         /// <summary>
         /// CutoverTime, ElapsedTime, MaxThroughput, ScannerProgress and ScannerTotal are not

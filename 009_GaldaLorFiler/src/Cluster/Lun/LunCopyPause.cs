@@ -16,6 +16,9 @@ namespace GaldaLor.Filer.Cluster.Lun {
   ///<summary>
   [XmlRoot("lun-copy-pause")]
   public partial class LunCopyPause: NaApi<LunCopyPauseResult> {
+    private string JobUuidField;
+    private long? LunIndexField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool LunIndexSpecified;
     /// <summary>
     ///  <p>
     /// Uniquely identifies the job to be paused.  

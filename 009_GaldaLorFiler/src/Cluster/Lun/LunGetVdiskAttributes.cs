@@ -8,6 +8,7 @@ namespace GaldaLor.Filer.Cluster.Lun
     [XmlRoot("lun-get-vdisk-attributes")]
     public partial class LunGetVdiskAttributes : NaApi<LunGetVdiskAttributesResult>
     {
+        private string SerialNumberField;
         /// <summary>
         /// SerialNumber is the only input. When null, the element is omitted and the request goes
         /// out without it.
@@ -31,6 +32,8 @@ namespace GaldaLor.Filer.Cluster.Lun
     [XmlRoot("results")]
     public partial class LunGetVdiskAttributesResult : ApiResult
     {
+        private string FilerNameField;
+        private string PathField;
         /// <summary>
         /// FilerName and Path are read as text only. Either one stays unassigned when its element
         /// is missing from the reply.

@@ -1,5 +1,5 @@
 namespace GaldaLor.Filer.Cluster.Lun {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     
     
     /// <summary>
@@ -16,6 +16,7 @@ namespace GaldaLor.Filer.Cluster.Lun {
     /// </summary>
     [XmlRoot("lun-import-delete")]
     public partial class LunImportDelete : NaApi<LunImportDeleteResult> {
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ForceSpecified;
         
         /// <summary>
         /// Force goes out only once assigned. Left unset, the pre-op check described above still

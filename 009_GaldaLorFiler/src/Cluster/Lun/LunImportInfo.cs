@@ -1,14 +1,35 @@
 namespace GaldaLor.Filer.Cluster.Lun {
     using System;
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
 
     /// <summary>
     /// Information about a LUN import.
     /// </summary>
-    [System.Xml.Serialization.XmlRootAttribute("lun-import-info")]
+    [global::System.Xml.Serialization.XmlRootAttribute("lun-import-info")]
     public partial class LunImportInfo : GaldaLor.NaSerializable {
+        private global::System.Nullable<decimal> ImportedBlocksField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ImportedBlocksSpecified;
+        private decimal MaxThroughputLimitField;
+        private string OperationInProgressField;
+        private string OperationalStatusField;
+        private string AdministrativeStatusField;
+        private string PathField;
+        private global::System.Nullable<long> PercentCompleteField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool PercentCompleteSpecified;
+        private string QosPolicyGroupField;
+        private global::System.Nullable<decimal> TotalBlocksField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool TotalBlocksSpecified;
+        private string VserverField;
+        private global::System.Nullable<decimal> ComparedBlocksField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ComparedBlocksSpecified;
+        private decimal CurrentThroughputField;
+        private long EstimatedRemainingDurationField;
+        private string FailureReasonField;
+        private string ForeignDiskField;
+        private string ImportCurrentNodeField;
+        private string ImportHomeNodeField;
         
-        [System.Xml.Serialization.XmlElementAttribute("administrative-status")]
+        [global::System.Xml.Serialization.XmlElementAttribute("administrative-status")]
         public string AdministrativeStatus {
             get {
                 return this.AdministrativeStatusField;
@@ -22,8 +43,8 @@ namespace GaldaLor.Filer.Cluster.Lun {
         /// The block counts are decimal, so values above long.MaxValue still fit. Null means the
         /// element was absent.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("compared-blocks")]
-        public System.Nullable<decimal> ComparedBlocks {
+        [global::System.Xml.Serialization.XmlElementAttribute("compared-blocks")]
+        public global::System.Nullable<decimal> ComparedBlocks {
             get {
                 return this.ComparedBlocksField;
             }
@@ -33,7 +54,7 @@ namespace GaldaLor.Filer.Cluster.Lun {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("current-throughput")]
+        [global::System.Xml.Serialization.XmlElementAttribute("current-throughput")]
         public decimal CurrentThroughput {
             get {
                 return this.CurrentThroughputField;
@@ -43,7 +64,7 @@ namespace GaldaLor.Filer.Cluster.Lun {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("estimated-remaining-duration")]
+        [global::System.Xml.Serialization.XmlElementAttribute("estimated-remaining-duration")]
         public long EstimatedRemainingDuration {
             get {
                 return this.EstimatedRemainingDurationField;
@@ -53,7 +74,7 @@ namespace GaldaLor.Filer.Cluster.Lun {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("failure-reason")]
+        [global::System.Xml.Serialization.XmlElementAttribute("failure-reason")]
         public string FailureReason {
             get {
                 return this.FailureReasonField;
@@ -63,7 +84,7 @@ namespace GaldaLor.Filer.Cluster.Lun {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("foreign-disk")]
+        [global::System.Xml.Serialization.XmlElementAttribute("foreign-disk")]
         public string ForeignDisk {
             get {
                 return this.ForeignDiskField;
@@ -77,7 +98,7 @@ namespace GaldaLor.Filer.Cluster.Lun {
         /// Kept apart from ImportHomeNode, so the node currently running the import can differ from
         /// its home node.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("import-current-node")]
+        [global::System.Xml.Serialization.XmlElementAttribute("import-current-node")]
         public string ImportCurrentNode {
             get {
                 return this.ImportCurrentNodeField;
@@ -87,7 +108,7 @@ namespace GaldaLor.Filer.Cluster.Lun {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("import-home-node")]
+        [global::System.Xml.Serialization.XmlElementAttribute("import-home-node")]
         public string ImportHomeNode {
             get {
                 return this.ImportHomeNodeField;
@@ -101,8 +122,8 @@ namespace GaldaLor.Filer.Cluster.Lun {
         /// Dividing by TotalBlocks gives import progress. For example, 250 of 1000 blocks is 250 /
         /// 1000 × 100 = 25 percent. Use decimal division so the fraction is not truncated.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("imported-blocks")]
-        public System.Nullable<decimal> ImportedBlocks {
+        [global::System.Xml.Serialization.XmlElementAttribute("imported-blocks")]
+        public global::System.Nullable<decimal> ImportedBlocks {
             get {
                 return this.ImportedBlocksField;
             }
@@ -112,7 +133,7 @@ namespace GaldaLor.Filer.Cluster.Lun {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("max-throughput-limit")]
+        [global::System.Xml.Serialization.XmlElementAttribute("max-throughput-limit")]
         public decimal MaxThroughputLimit {
             get {
                 return this.MaxThroughputLimitField;
@@ -122,7 +143,7 @@ namespace GaldaLor.Filer.Cluster.Lun {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("operation-in-progress")]
+        [global::System.Xml.Serialization.XmlElementAttribute("operation-in-progress")]
         public string OperationInProgress {
             get {
                 return this.OperationInProgressField;
@@ -132,7 +153,7 @@ namespace GaldaLor.Filer.Cluster.Lun {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("operational-status")]
+        [global::System.Xml.Serialization.XmlElementAttribute("operational-status")]
         public string OperationalStatus {
             get {
                 return this.OperationalStatusField;
@@ -146,7 +167,7 @@ namespace GaldaLor.Filer.Cluster.Lun {
         /// Path and Vserver match the inputs of LunImportVerifyStop, so a record here can be used
         /// directly to stop its verification.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("path")]
+        [global::System.Xml.Serialization.XmlElementAttribute("path")]
         public string Path {
             get {
                 return this.PathField;
@@ -159,8 +180,8 @@ namespace GaldaLor.Filer.Cluster.Lun {
         /// <summary>
         /// A whole number of percent, read as is. Null means the reply did not include it.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("percent-complete")]
-        public System.Nullable<long> PercentComplete {
+        [global::System.Xml.Serialization.XmlElementAttribute("percent-complete")]
+        public global::System.Nullable<long> PercentComplete {
             get {
                 return this.PercentCompleteField;
             }
@@ -170,7 +191,7 @@ namespace GaldaLor.Filer.Cluster.Lun {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("qos-policy-group")]
+        [global::System.Xml.Serialization.XmlElementAttribute("qos-policy-group")]
         public string QosPolicyGroup {
             get {
                 return this.QosPolicyGroupField;
@@ -183,8 +204,8 @@ namespace GaldaLor.Filer.Cluster.Lun {
         /// <summary>
         /// The denominator for the block counts. Check for null and zero before dividing.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("total-blocks")]
-        public System.Nullable<decimal> TotalBlocks {
+        [global::System.Xml.Serialization.XmlElementAttribute("total-blocks")]
+        public global::System.Nullable<decimal> TotalBlocks {
             get {
                 return this.TotalBlocksField;
             }
@@ -194,7 +215,7 @@ namespace GaldaLor.Filer.Cluster.Lun {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("vserver")]
+        [global::System.Xml.Serialization.XmlElementAttribute("vserver")]
         public string Vserver {
             get {
                 return this.VserverField;

@@ -8,6 +8,8 @@ namespace GaldaLor.Filer.Cluster.Lun
     [global::System.Xml.Serialization.XmlRootAttribute("lun-import-pause")]
     public partial class LunImportPause : NaApi<LunImportPauseResult>
     {
+        private string PathField;
+        private string VserverField;
         /// <summary>
         /// The source file path set with lun import create.
         /// </summary>

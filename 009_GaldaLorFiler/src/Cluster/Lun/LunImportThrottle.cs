@@ -8,6 +8,9 @@ namespace GaldaLor.Filer.Cluster.Lun
     [global::System.Xml.Serialization.XmlRootAttribute("lun-import-throttle")]
     public partial class LunImportThrottle : NaApi<LunImportThrottleResult>
     {
+        private decimal MaxThroughputLimitField;
+        private string PathField;
+        private string VserverField;
         /// <summary>
         /// Post this changes, import will not exceed this speed.
         /// </summary>

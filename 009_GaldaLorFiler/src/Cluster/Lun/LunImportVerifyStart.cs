@@ -18,6 +18,8 @@ namespace GaldaLor.Filer.Cluster.Lun {
   ///<summary>
   [XmlRoot("lun-import-verify-start")]
   public partial class LunImportVerifyStart: NaApi<LunImportVerifyStartResult> {
+    private string PathField;
+    private string VserverField;
     /// <summary>
     ///  <p>
     /// LUN path (value of the targeted LUN to be verified).

@@ -1,16 +1,18 @@
 namespace GaldaLor.Filer.Cluster.Lun {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
 
     /// <summary>
     /// Stop the verification of a LUN import.
     /// </summary>
-    [System.Xml.Serialization.XmlRootAttribute("lun-import-verify-stop")]
+    [global::System.Xml.Serialization.XmlRootAttribute("lun-import-verify-stop")]
     public partial class LunImportVerifyStop : GaldaLor.NaApi<GaldaLor.Filer.Cluster.Lun.LunImportVerifyStopResult> {
+        private string PathField;
+        private string VserverField;
         
         /// <summary>
         /// Path of the LUN.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("path")]
+        [global::System.Xml.Serialization.XmlElementAttribute("path")]
         public string Path {
             // Path and Vserver together name the LUN. The same path may exist in another Vserver.
             get {
@@ -24,7 +26,7 @@ namespace GaldaLor.Filer.Cluster.Lun {
         /// <summary>
         /// Vserver in which the LUN resides.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("vserver")]
+        [global::System.Xml.Serialization.XmlElementAttribute("vserver")]
         public string Vserver {
             // Must be the Vserver the LUN resides in. Otherwise the path points to a different LUN
             // or to none.
@@ -42,7 +44,7 @@ namespace GaldaLor.Filer.Cluster.Lun {
     ///&lt;results status="passed"&gt;
     ///&lt;/results&gt;
     /// </summary>
-    [System.Xml.Serialization.XmlRootAttribute("results")]
+    [global::System.Xml.Serialization.XmlRootAttribute("results")]
     public class LunImportVerifyStopResult : GaldaLor.ApiResult {
     }
 }

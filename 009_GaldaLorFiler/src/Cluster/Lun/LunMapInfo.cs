@@ -9,6 +9,14 @@ namespace GaldaLor.Filer.Cluster.Lun
 	[XmlRoot("lun-map-info")]
 	public partial class LunMapInfo : NaSerializable
 	{
+		private string InitiatorGroupField;
+		private string InitiatorGroupUuidField;
+		private global::System.Nullable<int> LunIdField;
+		private string LunUuidField;
+		private string NodeField;
+		private string PathField;
+		private string[] ReportingNodesField;
+		private string VserverField;
 		/// <summary>
 		/// The initiator group name provided.
 		/// </summary>
@@ -35,7 +43,7 @@ namespace GaldaLor.Filer.Cluster.Lun
 		/// The LUN ID assigned for the LUN map.
 		/// </summary>
 		[XmlElement("lun-id")]
-		public System.Nullable<int> LunId
+		public global::System.Nullable<int> LunId
 		{
 			// Held as an int. This is the ID of this mapping, so the same LUN can show different
 			// IDs in different groups.

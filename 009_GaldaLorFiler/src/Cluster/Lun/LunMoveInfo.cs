@@ -6,6 +6,27 @@ using GaldaLor;
 namespace GaldaLor.Filer.Cluster.Lun {
     [XmlRoot(ElementName = "lun-move-info")]
     public partial class LunMoveInfo : NaSerializable {
+        private long CutoverTimeField;
+        private string DestinationPathField;
+        private long ElapsedTimeField;
+        private global::System.Nullable<bool> IsDestinationReadyField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsDestinationReadySpecified;
+        private global::System.Nullable<bool> IsPromotedLateField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsPromotedLateSpecified;
+        private global::System.Nullable<bool> IsSnapshotFencedField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsSnapshotFencedSpecified;
+        private string JobStatusField;
+        private string JobUuidField;
+        private string LastFailureReasonField;
+        private global::System.Nullable<long> LunIndexField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool LunIndexSpecified;
+        private decimal MaxThroughputField;
+        private global::System.Nullable<int> ProgressPercentField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ProgressPercentSpecified;
+        private decimal ScannerProgressField;
+        private decimal ScannerTotalField;
+        private string SourcePathField;
+        private string VserverField;
         /// <summary>
         /// CutoverTime is a plain long with no null state and no Specified flag, so a missing
         /// element cannot be told apart from a stored value. ElapsedTime works the same way.

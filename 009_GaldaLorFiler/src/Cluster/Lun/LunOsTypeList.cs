@@ -53,6 +53,7 @@ namespace GaldaLor.Filer.Cluster.Lun
     [XmlRoot("results")]
     public partial class LunOsTypeListResult : ApiResult
     {
+        private SystemApiEnumValueInfo[] OstypesField;
         /// <summary>
         /// Each OS type arrives as a system-api-enum-value-info element inside ostypes, in reply
         /// order. When ostypes is absent, Ostypes is not assigned, so allow for null.

@@ -8,6 +8,8 @@ namespace GaldaLor.Filer.Cluster.Lun
     [XmlRoot("lun-path-pair")]
     public partial class LunPathPair : NaSerializable
     {
+        private string DestinationPathField;
+        private string SourcePathField;
 
         /// <summary>
         /// Both paths are plain strings. Nothing here checks that they differ or that either is

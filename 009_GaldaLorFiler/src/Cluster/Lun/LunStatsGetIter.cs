@@ -1,5 +1,5 @@
 namespace GaldaLor.Filer.Cluster.Lun {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     
     
     /// <summary>
@@ -7,6 +7,7 @@ namespace GaldaLor.Filer.Cluster.Lun {
     /// </summary>
     [XmlRoot("lun-stats-get-iter")]
     public partial class LunStatsGetIter : NaApi<LunStatsGetIterResult> {
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
         
         /// <summary>
         /// Query picks which LUNs in the vserver are reported. DesiredAttributes limits the fields

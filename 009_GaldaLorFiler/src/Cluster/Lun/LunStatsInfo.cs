@@ -9,11 +9,23 @@ namespace GaldaLor.Filer.Cluster.Lun
 	[XmlRoot("lun-stats-info")]
 	public partial class LunStatsInfo : NaSerializable
 	{
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool WriteBlocksSpecified;
+		private global::System.Nullable<decimal> WriteOpsField;
+		private global::System.Nullable<long> BlockSizeField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool BlockSizeSpecified;
+		private global::System.Nullable<decimal> OtherOpsField;
+		private string PathField;
+		private global::System.Nullable<decimal> ReadBlocksField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReadBlocksSpecified;
+		private global::System.Nullable<decimal> ReadOpsField;
+		private global::System.Nullable<decimal> ScsiErrorsField;
+		private string VserverField;
+		private global::System.Nullable<decimal> WriteBlocksField;
 		/// <summary>
 		/// Specifies the block size of the given LUN.
 		/// </summary>
 		[XmlElement("block-size")]
-		public System.Nullable<long> BlockSize
+		public global::System.Nullable<long> BlockSize
 		{
 			get { return this.BlockSizeField;}
 			// Any assignment, null included, sets BlockSizeSpecified. ReadBlocks times BlockSize
@@ -26,7 +38,7 @@ namespace GaldaLor.Filer.Cluster.Lun
 		/// Specifies a count of other operations.
 		/// </summary>
 		[XmlElement("other-ops")]
-		public System.Nullable<decimal> OtherOps
+		public global::System.Nullable<decimal> OtherOps
 		{
 			// Counters are decimal, which holds counts beyond the range of long.
 			get { return this.OtherOpsField;}
@@ -47,7 +59,7 @@ namespace GaldaLor.Filer.Cluster.Lun
 		/// Specifies the count of data blocks read.
 		/// </summary>
 		[XmlElement("read-blocks")]
-		public System.Nullable<decimal> ReadBlocks
+		public global::System.Nullable<decimal> ReadBlocks
 		{
 			get { return this.ReadBlocksField;}
 			// Any assignment, null included, sets ReadBlocksSpecified. Multiply by BlockSize to
@@ -60,7 +72,7 @@ namespace GaldaLor.Filer.Cluster.Lun
 		/// Specifies the count of read operations.
 		/// </summary>
 		[XmlElement("read-ops")]
-		public System.Nullable<decimal> ReadOps
+		public global::System.Nullable<decimal> ReadOps
 		{
 			get { return this.ReadOpsField;}
 			set { this.ReadOpsField = value; }
@@ -70,7 +82,7 @@ namespace GaldaLor.Filer.Cluster.Lun
 		/// Specifies the count of SCSI errors.
 		/// </summary>
 		[XmlElement("scsi-errors")]
-		public System.Nullable<decimal> ScsiErrors
+		public global::System.Nullable<decimal> ScsiErrors
 		{
 			get { return this.ScsiErrorsField;}
 			// A count of SCSI errors, kept apart from the read, write and other operation counts.
@@ -91,7 +103,7 @@ namespace GaldaLor.Filer.Cluster.Lun
 		/// Specifies the count of data blocks written.
 		/// </summary>
 		[XmlElement("write-blocks")]
-		public System.Nullable<decimal> WriteBlocks
+		public global::System.Nullable<decimal> WriteBlocks
 		{
 			get { return this.WriteBlocksField;}
 			// Any assignment, null included, sets WriteBlocksSpecified. Multiply by BlockSize to
@@ -104,7 +116,7 @@ namespace GaldaLor.Filer.Cluster.Lun
 		/// Specifies the count of write operations.
 		/// </summary>
 		[XmlElement("write-ops")]
-		public System.Nullable<decimal> WriteOps
+		public global::System.Nullable<decimal> WriteOps
 		{
 			get { return this.WriteOpsField;}
 			set { this.WriteOpsField = value; }

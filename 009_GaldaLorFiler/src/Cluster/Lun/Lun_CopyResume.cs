@@ -16,6 +16,9 @@ namespace GaldaLor.Filer.Cluster.Lun
 	[XmlRoot("lun-copy-resume")]
 	public partial class LunCopyResume : NaApi<LunCopyResumeResult>
 	{
+		private string JobUuidField;
+		private global::System.Nullable<long> LunIndexField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool LunIndexSpecified;
 		/// <summary>
 		/// Job Universally Unique Identifier (UUID) associated with the LUN
 		/// copy operation. You can obtain the Job UUID by using the
@@ -37,7 +40,7 @@ namespace GaldaLor.Filer.Cluster.Lun
 		/// lun-copy-status-iter API.
 		/// </summary>
 		[XmlElement("lun-index")]
-		public System.Nullable<long> LunIndex
+		public global::System.Nullable<long> LunIndex
 		{
 			get { return this.LunIndexField;}
 			// Zero-based, so 0 is the first LUN. Any assignment, null included, sets

@@ -8,6 +8,10 @@ namespace GaldaLor.Filer.Cluster.Lun
     [global::System.Xml.Serialization.XmlRootAttribute("write-histogram-entry")]
     public partial class WriteHistogramEntry : NaSerializable
     {
+        private long? BinNumberField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool BinNumberSpecified;
+        private long? BinValueField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool BinValueSpecified;
         /// <summary>
         /// Unique identifier for a value in a bin
         /// </summary>

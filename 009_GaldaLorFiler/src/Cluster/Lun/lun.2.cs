@@ -10,6 +10,11 @@ namespace GaldaLor.Filer.Cluster.Lun {
     [XmlRootAttribute("lun-map-get-iter")]
     public partial class LunMapGetIter :
         NaApi<LunMapGetIterResult> {
+        private LunMapInfo DesiredAttributesField;
+        private long? MaxRecordsField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+        private LunMapInfo QueryField;
+        private string TagField;
   
         /// <summary>
         /// &lt;desired-attributes&gt;
@@ -60,6 +65,9 @@ namespace GaldaLor.Filer.Cluster.Lun {
     [XmlRootAttribute("results")]
     public partial class LunMapGetIterResult :
         ApiResult {
+        private LunMapInfo[] AttributesListField;
+        private string NextTagField;
+        private long? NumRecordsField;
   
         /// <summary>
         /// &lt;attributes-list&gt;
@@ -99,6 +107,7 @@ namespace GaldaLor.Filer.Cluster.Lun {
     [XmlRootAttribute("lun-initiator-list-map-info")]
     public partial class LunInitiatorListMapInfo :
         NaApi<LunInitiatorListMapInfoResult> {
+        private string InitiatorField;
   
         /// <summary>
         /// &lt;initiator&gt;
@@ -117,6 +126,7 @@ namespace GaldaLor.Filer.Cluster.Lun {
     [XmlRootAttribute("results")]
     public partial class LunInitiatorListMapInfoResult :
         ApiResult {
+        private LunMapInfo[] LunMapsField;
   
         /// <summary>
         /// &lt;lun-maps&gt;

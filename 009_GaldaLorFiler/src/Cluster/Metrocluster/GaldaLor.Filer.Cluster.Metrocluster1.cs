@@ -1,9 +1,9 @@
 namespace GaldaLor.Filer.Cluster.Metrocluster
 {
 	using System;
-	using System.Collections.Generic;
-	using System.Linq;
-	using System.Xml.Serialization;
+	using global::System.Collections.Generic;
+	using global::System.Linq;
+	using global::System.Xml.Serialization;
 	
 	/// <summary>
 	/// <strong>Get the Health of the MetroCluster Aggregate</strong>
@@ -24,6 +24,8 @@ namespace GaldaLor.Filer.Cluster.Metrocluster
 	[XmlRoot("metrocluster-check-aggregate-get-iter")]
 	public partial class MetroclusterCheckAggregateGetIter : NaApi<MetroclusterCheckAggregateGetIterResult>
 	{
+		private long? maxRecords;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
 		///<summary>
 		/// Subset of attributes of aggregate objects for which the
 		/// information is to be returned. An aggregate object is
@@ -107,6 +109,10 @@ namespace GaldaLor.Filer.Cluster.Metrocluster
 	[XmlRoot("config-cluster-diff-info")]
 	public partial class ConfigClusterDiffInfo : NaSerializable
 	{
+		private long? instance;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool InstanceSpecified;
+		private bool? skipExcludedFields;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool SkipExcludedFieldsSpecified;
 		///<summary>
 		/// Lists the attributes in the configs for
 		/// the specified keys that differ in

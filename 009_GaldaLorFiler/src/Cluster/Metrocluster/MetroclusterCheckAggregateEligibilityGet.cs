@@ -4,9 +4,11 @@ using GaldaLor.Filer.Cluster;
 using GaldaLor.Filer.Cluster.Metrocluster;
 
 namespace GaldaLor.Filer.Cluster.Metrocluster {
-[System.Xml.Serialization.XmlRootAttribute("metrocluster-check-aggregate-eligibility-get")]
+[global::System.Xml.Serialization.XmlRootAttribute("metrocluster-check-aggregate-eligibility-get")]
 public partial class MetroclusterCheckAggregateEligibilityGet : NaApi <MetroclusterCheckAggregateEligibilityGetResult>
 {
+    private string AggregateField;
+    private MetroclusterCheckAggregateEligibilityInfo DesiredAttributesField;
     /// <summary>
     /// A plain string. When null the element is left out, so the request names no aggregate.
     /// </summary>

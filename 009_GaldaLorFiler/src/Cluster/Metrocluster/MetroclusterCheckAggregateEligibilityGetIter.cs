@@ -8,6 +8,11 @@ namespace GaldaLor.Filer.Cluster.Metrocluster
     [global::System.Xml.Serialization.XmlRootAttribute("metrocluster-check-aggregate-eligibility-get-iter")]
     public partial class MetroclusterCheckAggregateEligibilityGetIter : NaApi<MetroclusterCheckAggregateEligibilityGetIterResult>
     {
+        private MetroclusterCheckAggregateEligibilityInfo DesiredAttributesField;
+        private long? MaxRecordsField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+        private MetroclusterCheckAggregateEligibilityInfo QueryField;
+        private string TagField;
         /// <summary>
         /// The output fields that are desired.
         /// </summary>

@@ -9,6 +9,9 @@ namespace GaldaLor.Filer.Cluster.Metrocluster
     [global::System.Xml.Serialization.XmlRootAttribute("results")]
     public partial class MetroclusterCheckAggregateEligibilityGetIterResult : ApiResult
     {
+        private MetroclusterCheckAggregateEligibilityInfo[] AttributesListField;
+        private string NextTagField;
+        private long? NumRecordsField;
         /// <summary>
         /// Collection of assessment information structures
         /// </summary>

@@ -4,8 +4,9 @@ using GaldaLor.Filer.Cluster;
 using GaldaLor.Filer.Cluster.Metrocluster;
 
 namespace GaldaLor.Filer.Cluster.Metrocluster {
-[System.Xml.Serialization.XmlRootAttribute("results")]
+[global::System.Xml.Serialization.XmlRootAttribute("results")]
 public partial class MetroclusterCheckAggregateEligibilityGetResult : ApiResult {
+    private MetroclusterCheckAggregateEligibilityInfo AttributesField;
     /// <summary>
     /// Holds one record, unlike the iter results. It is null when the reply carries no attributes
     /// element.

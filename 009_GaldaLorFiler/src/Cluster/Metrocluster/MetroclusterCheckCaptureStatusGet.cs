@@ -17,6 +17,7 @@ namespace GaldaLor.Filer.Cluster.Metrocluster
     [XmlRoot("metrocluster-check-capture-status-get")]
     public partial class MetroclusterCheckCaptureStatusGet : NaApi<MetroclusterCheckCaptureStatusGetResult>
     {
+        private MetroclusterCheckCaptureStatusInfo DesiredAttributesField;
         /// <summary>
         /// DesiredAttributes shares the MetroclusterCheckCaptureStatusInfo type with the result's
         /// Attributes. When null it is omitted, giving the bare request in the example.
@@ -43,6 +44,7 @@ namespace GaldaLor.Filer.Cluster.Metrocluster
     [XmlRoot("results")]
     public partial class MetroclusterCheckCaptureStatusGetResult : ApiResult
     {
+        private MetroclusterCheckCaptureStatusInfo AttributesField;
         /// <summary>
         /// Attributes is assigned only if the reply contains an attributes element.
         /// </summary>

@@ -1,18 +1,20 @@
 namespace GaldaLor.Filer.Cluster.Metrocluster {
     using System;
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
 
     /// <summary>
     /// Capture status of the Metrocluster check.
     /// </summary>
-    [System.Xml.Serialization.XmlRootAttribute("metrocluster-check-capture-status-info")]
+    [global::System.Xml.Serialization.XmlRootAttribute("metrocluster-check-capture-status-info")]
     public partial class MetroclusterCheckCaptureStatusInfo : GaldaLor.NaSerializable {
+        private global::System.Nullable<bool> IsCaptureInProgressField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsCaptureInProgressSpecified;
         
         /// <summary>
         /// 'true' if the capture is in progress.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("is-capture-in-progress")]
-        public System.Nullable<bool> IsCaptureInProgress {
+        [global::System.Xml.Serialization.XmlElementAttribute("is-capture-in-progress")]
+        public global::System.Nullable<bool> IsCaptureInProgress {
             // Null means the element was absent, which differs from false. Treat null as unknown,
             // not as "capture finished".
             get {

@@ -6,6 +6,11 @@ using GaldaLor;
 namespace GaldaLor.Filer.Cluster.Metrocluster {
     [XmlRoot(ElementName = "metrocluster-check-cluster-get-iter")]
     public partial class MetroclusterCheckClusterGetIter : NaApi<MetroclusterCheckClusterGetIterResult> {
+        private MetroclusterCheckClusterInfo DesiredAttributesField;
+        private global::System.Nullable<long> MaxRecordsField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+        private MetroclusterCheckClusterInfo QueryField;
+        private string TagField;
         /// <summary>
         /// Query and DesiredAttributes both take MetroclusterCheckClusterInfo, which is also the
         /// item type of AttributesList.
@@ -29,6 +34,9 @@ namespace GaldaLor.Filer.Cluster.Metrocluster {
 
     [XmlRoot(ElementName = "results")]
     public partial class MetroclusterCheckClusterGetIterResult : ApiResult {
+        private MetroclusterCheckClusterInfo[] AttributesListField;
+        private string NextTagField;
+        private global::System.Nullable<long> NumRecordsField;
         [XmlArray("attributes-list")]
         [XmlArrayItem("metrocluster-check-cluster-info", IsNullable=false)]
         public MetroclusterCheckClusterInfo[] AttributesList { get { return this.AttributesListField; } set { this.AttributesListField = value; } }

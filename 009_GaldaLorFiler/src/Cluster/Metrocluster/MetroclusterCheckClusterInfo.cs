@@ -3,6 +3,8 @@ using System.Xml.Serialization;
 namespace GaldaLor.Filer.Cluster.Metrocluster {
 [XmlRoot("metrocluster-check-cluster-info")]
 public partial class MetroclusterCheckClusterInfo: NaSerializable {
+private int? TimestampField;
+[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool TimestampSpecified;
 [XmlElement("additional-info")]
 public string AdditionalInfo {
     get; set; }

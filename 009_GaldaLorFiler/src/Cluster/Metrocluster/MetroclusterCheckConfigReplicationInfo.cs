@@ -10,6 +10,8 @@ namespace GaldaLor.Filer.Cluster.Metrocluster
     [XmlRoot("metrocluster-check-config-replication-info")]
     public partial class MetroclusterCheckConfigReplicationInfo : NaSerializable
     {
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsEnabledSpecified;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsRunningSpecified;
         /// <summary>
         /// The status, stream and recovery texts are strings kept as sent, with no parsing here.
         /// When this type is nested, the parent member's element name replaces the

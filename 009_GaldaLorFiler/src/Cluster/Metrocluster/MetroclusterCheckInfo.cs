@@ -8,6 +8,11 @@ namespace GaldaLor.Filer.Cluster.Metrocluster
     [XmlRoot("metrocluster-check-info")]
     public partial class MetroclusterCheckInfo : NaSerializable
     {
+        private string AdditionalInfoField;
+        private string ComponentField;
+        private string ResultField;
+        private int? TimestampField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool TimestampSpecified;
 
         /// <summary>
         /// AdditionalInfo, Component and Result are strings that are omitted when null.

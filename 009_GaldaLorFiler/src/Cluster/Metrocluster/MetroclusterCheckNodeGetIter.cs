@@ -6,6 +6,11 @@ using GaldaLor;
 namespace GaldaLor.Filer.Cluster.Metrocluster {
     [XmlRoot(ElementName = "metrocluster-check-node-get-iter")]
     public partial class MetroclusterCheckNodeGetIter : NaApi<MetroclusterCheckNodeGetIterResult> {
+        private MetroclusterCheckNodeInfo DesiredAttributesField;
+        private global::System.Nullable<long> MaxRecordsField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+        private MetroclusterCheckNodeInfo QueryField;
+        private string TagField;
         /// <summary>
         /// Query and DesiredAttributes share the MetroclusterCheckNodeInfo type, so one record
         /// shape serves both elements.
@@ -29,6 +34,9 @@ namespace GaldaLor.Filer.Cluster.Metrocluster {
 
     [XmlRoot(ElementName = "results")]
     public partial class MetroclusterCheckNodeGetIterResult : ApiResult {
+        private MetroclusterCheckNodeInfo[] AttributesListField;
+        private string NextTagField;
+        private global::System.Nullable<long> NumRecordsField;
         [XmlArray("attributes-list")]
         [XmlArrayItem("metrocluster-check-node-info", IsNullable=false)]
         public MetroclusterCheckNodeInfo[] AttributesList { get { return this.AttributesListField; } set { this.AttributesListField = value; } }

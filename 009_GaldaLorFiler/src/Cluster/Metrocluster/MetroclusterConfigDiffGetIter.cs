@@ -1,6 +1,6 @@
 namespace GaldaLor.Filer.Cluster.Metrocluster {
     using System;
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
 
     /// <summary>
     /// The XML returned by the server for this call
@@ -46,13 +46,18 @@ namespace GaldaLor.Filer.Cluster.Metrocluster {
     /// Obtiene las diferencias de configuración entre el clúster de origen
     /// y el de destino de Metrocluster.
     /// </summary>
-    [System.Xml.Serialization.XmlRootAttribute("metrocluster-config-diff-get-iter")]
+    [global::System.Xml.Serialization.XmlRootAttribute("metrocluster-config-diff-get-iter")]
     public partial class MetroclusterConfigDiffGetIter : GaldaLor.NaApi<GaldaLor.Filer.Cluster.Metrocluster.MetroclusterConfigDiffGetIterResult> {
+        private string TagField;
+        private GaldaLor.Filer.Cluster.Metrocluster.ConfigClusterDiffInfo DesiredAttributesField;
+        private global::System.Nullable<long> MaxRecordsField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+        private GaldaLor.Filer.Cluster.Metrocluster.ConfigClusterDiffInfo QueryField;
         
         /// <summary>
         /// Attributes to return for each configuration difference.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("desired-attributes")]
+        [global::System.Xml.Serialization.XmlElementAttribute("desired-attributes")]
         public GaldaLor.Filer.Cluster.Metrocluster.ConfigClusterDiffInfo DesiredAttributes {
             // This uses the same type as Query and the result items. Here it only chooses which
             // fields each returned record carries.
@@ -67,8 +72,8 @@ namespace GaldaLor.Filer.Cluster.Metrocluster {
         /// <summary>
         /// Maximum number of records to return in an iteration.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("max-records")]
-        public System.Nullable<long> MaxRecords {
+        [global::System.Xml.Serialization.XmlElementAttribute("max-records")]
+        public global::System.Nullable<long> MaxRecords {
             // Largest page size. When more differences exist, NextTag leads to the next page.
             get {
                 return this.MaxRecordsField;
@@ -84,7 +89,7 @@ namespace GaldaLor.Filer.Cluster.Metrocluster {
         /// <summary>
         /// Query to select the configuration differences.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("query")]
+        [global::System.Xml.Serialization.XmlElementAttribute("query")]
         public GaldaLor.Filer.Cluster.Metrocluster.ConfigClusterDiffInfo Query {
             // Filter on the differences to return. Fields left null are not written, so they do
             // not narrow the match.
@@ -99,7 +104,7 @@ namespace GaldaLor.Filer.Cluster.Metrocluster {
         /// <summary>
         /// Tag from a previous iteration.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("tag")]
+        [global::System.Xml.Serialization.XmlElementAttribute("tag")]
         public string Tag {
             // Null on the first page. After that, pass NextTag from the previous result.
             get {
@@ -152,15 +157,18 @@ namespace GaldaLor.Filer.Cluster.Metrocluster {
     ///  &lt;num-records&gt;Number of attribute records returned.&lt;/num-records&gt;
     ///&lt;/results&gt;
     /// </summary>
-    [System.Xml.Serialization.XmlRootAttribute("results")]
+    [global::System.Xml.Serialization.XmlRootAttribute("results")]
     public partial class MetroclusterConfigDiffGetIterResult : GaldaLor.ApiResult {
+        private GaldaLor.Filer.Cluster.Metrocluster.ConfigClusterDiffInfo[] AttributesListField;
+        private string NextTagField;
+        private global::System.Nullable<long> NumRecordsField;
         
         /// <summary>
         /// Attributes of error records discovered during
         /// Metrocluster configuration comparison
         /// </summary>
-        [System.Xml.Serialization.XmlArrayAttribute("attributes-list")]
-        [System.Xml.Serialization.XmlArrayItemAttribute("config-cluster-diff-info")]
+        [global::System.Xml.Serialization.XmlArrayAttribute("attributes-list")]
+        [global::System.Xml.Serialization.XmlArrayItemAttribute("config-cluster-diff-info")]
         public GaldaLor.Filer.Cluster.Metrocluster.ConfigClusterDiffInfo[] AttributesList {
             // Each entry carries a severity plus separate source and destination attribute lists.
             // Each item in those lists gives an attribute name and the value seen on both
@@ -176,7 +184,7 @@ namespace GaldaLor.Filer.Cluster.Metrocluster {
         /// <summary>
         /// Tag for retrieving the next set of error records.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("next-tag")]
+        [global::System.Xml.Serialization.XmlElementAttribute("next-tag")]
         public string NextTag {
             // Pass this back as Tag to fetch the next page of difference records.
             get {
@@ -190,8 +198,8 @@ namespace GaldaLor.Filer.Cluster.Metrocluster {
         /// <summary>
         /// Number of attribute records returned.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("num-records")]
-        public System.Nullable<long> NumRecords {
+        [global::System.Xml.Serialization.XmlElementAttribute("num-records")]
+        public global::System.Nullable<long> NumRecords {
             // Counts the records in this page only. Null means the element was absent from the
             // reply.
             get {

@@ -4,9 +4,10 @@ using GaldaLor.Filer.Cluster;
 using GaldaLor.Filer.Cluster.Metrocluster;
 
 namespace GaldaLor.Filer.Cluster.Metrocluster {
-[System.Xml.Serialization.XmlRootAttribute("metrocluster-config-replication-resync-status-get")]
+[global::System.Xml.Serialization.XmlRootAttribute("metrocluster-config-replication-resync-status-get")]
 public partial class MetroclusterConfigReplicationResyncStatusGet : NaApi <MetroclusterConfigReplicationResyncStatusGetResult>
 {
+    private MetroclusterConfigReplicationResyncStatusInfo DesiredAttributesField;
     /// <summary>
     /// The only member here. When left null, no desired-attributes element is written.
     /// </summary>

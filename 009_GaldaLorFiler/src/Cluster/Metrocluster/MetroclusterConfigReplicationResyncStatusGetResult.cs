@@ -4,8 +4,9 @@ using GaldaLor.Filer.Cluster;
 using GaldaLor.Filer.Cluster.Metrocluster;
 
 namespace GaldaLor.Filer.Cluster.Metrocluster {
-[System.Xml.Serialization.XmlRootAttribute("results")]
+[global::System.Xml.Serialization.XmlRootAttribute("results")]
 public partial class MetroclusterConfigReplicationResyncStatusGetResult : ApiResult {
+    private MetroclusterConfigReplicationResyncStatusInfo AttributesField;
     /// <summary>
     /// A single record, not an array. It is null when the reply has no attributes element.
     /// </summary>

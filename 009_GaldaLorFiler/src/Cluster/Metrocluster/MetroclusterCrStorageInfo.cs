@@ -3,6 +3,8 @@ using System.Xml.Serialization;
 namespace GaldaLor.Filer.Cluster.Metrocluster {
 [XmlRoot("metrocluster-cr-storage-info")]
 public partial class MetroclusterCrStorageInfo: NaSerializable {
+private bool? UseMirroredAggregateField;
+[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool UseMirroredAggregateSpecified;
 /// <summary>
 /// A null array writes no wrapper; an empty array writes an empty disallowed-aggregates element.
 /// </summary>

@@ -8,6 +8,13 @@ namespace GaldaLor.Filer.Cluster.Metrocluster
     [XmlRoot("metrocluster-info")]
     public partial class MetroclusterInfo : NaSerializable
     {
+        private string ConfigurationTypeField;
+        private string LocalClusterNameField;
+        private string LocalConfigurationStateField;
+        private string LocalModeField;
+        private string RemoteClusterNameField;
+        private string RemoteConfigurationStateField;
+        private string RemoteModeField;
 
         /// <summary>
         /// Every member is a string with no Specified flag, so null ones are omitted. States and

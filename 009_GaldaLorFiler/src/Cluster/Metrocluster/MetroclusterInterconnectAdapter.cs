@@ -6,6 +6,26 @@ using GaldaLor;
 namespace GaldaLor.Filer.Cluster.Metrocluster {
     [XmlRoot(ElementName = "metrocluster-interconnect-adapter")]
     public partial class MetroclusterInterconnectAdapter : NaSerializable {
+        private string AdapterNameField;
+        private string AdapterTypeField;
+        private string FirmwareVersionField;
+        private string IpAddressField;
+        private global::System.Nullable<bool> IsOodEnabledField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsOodEnabledSpecified;
+        private string LinkSpeedField;
+        private string LinkSpeedNegTypeField;
+        private string NodeNameField;
+        private string PhysicalLinkStatusField;
+        private string PortNameField;
+        private string PortWwnField;
+        private MetroclusterInterconnectRemoteAdapter[] RemoteAdapterListField;
+        private string SwitchModelField;
+        private string SwitchNameField;
+        private string SwitchPortNameField;
+        private string SwitchPortWwnField;
+        private string SwitchStatusField;
+        private string SwitchVendorField;
+        private string SwitchWwnField;
         /// <summary>
         /// None of the string members here has a Specified flag. A null value leaves its element
         /// out of the XML, and a missing element reads back as null.

@@ -14,6 +14,9 @@ namespace GaldaLor.Filer.Cluster.Metrocluster {
   ///<summary>
   [XmlRoot("results")]
   public partial class MetroclusterInterconnectAdapterGetIterResult: ApiResult {
+    private MetroclusterInterconnectAdapter[] AttributesListField;
+    private string NextTagField;
+    private long? NumRecordsField;
     /// <summary>
     ///  <p>
     /// Attributes of MetroCluster interconnect adapters that matched the query.

@@ -63,6 +63,11 @@ namespace GaldaLor.Filer.Cluster.Metrocluster
     [XmlRoot("metrocluster-interconnect-mirror-multipath-get-iter")]
     public partial class MetroclusterInterconnectMirrorMultipathGetIter : NaApi<MetroclusterInterconnectMirrorMultipathGetIterResult>
     {
+        private string TagField;
+        private MetroclusterInterconnectMirrorMultipath DesiredAttributesField;
+        private long? MaxRecordsField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+        private MetroclusterInterconnectMirrorMultipath QueryField;
         /// <summary>
         /// Query and DesiredAttributes both use MetroclusterInterconnectMirrorMultipath, the same
         /// type as each returned entry. A null one is left out, which gives the bare request in the
@@ -115,6 +120,9 @@ namespace GaldaLor.Filer.Cluster.Metrocluster
     [XmlRoot("results")]
     public partial class MetroclusterInterconnectMirrorMultipathGetIterResult : ApiResult
     {
+        private MetroclusterInterconnectMirrorMultipath[] AttributesListField;
+        private string NextTagField;
+        private long? NumRecordsField;
         /// <summary>
         /// Each entry is one local node paired with one remote node. In the example, local nodes
         /// node1 and node2 each pair with remote nodes node3 and node4, giving 2 × 2 = 4 entries,

@@ -3,6 +3,8 @@ using System.Xml.Serialization;
 namespace GaldaLor.Filer.Cluster.Metrocluster {
 [XmlRoot("metrocluster-node-get-iter")]
 public partial class MetroclusterNodeGetIter: NaApi< GaldaLor.Filer.Cluster.Metrocluster.MetroclusterNodeGetIterResult>  {
+private long? MaxRecordsField;
+[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
 /// <summary>
 /// Setting any typed member of the MetroclusterNodeInfo used here raises that member's Specified
 /// flag on that object.

@@ -3,6 +3,22 @@ using System.Xml.Serialization;
 namespace GaldaLor.Filer.Cluster.Metrocluster {
 [XmlRoot("metrocluster-node-info")]
 public partial class MetroclusterNodeInfo: NaSerializable {
+private bool? ForceNodeObjectLimitField;
+[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ForceNodeObjectLimitSpecified;
+private long? HaPartnerSystemidField;
+[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool HaPartnerSystemidSpecified;
+private long? NodeSystemidField;
+[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool NodeSystemidSpecified;
+private bool? AutomaticUsoField;
+[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool AutomaticUsoSpecified;
+private long? DrAuxiliarySystemidField;
+[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool DrAuxiliarySystemidSpecified;
+private long? DrGroupIdField;
+[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool DrGroupIdSpecified;
+private decimal? DrOperationDurationField;
+[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool DrOperationDurationSpecified;
+private long? DrPartnerSystemidField;
+[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool DrPartnerSystemidSpecified;
 /// <summary>
 /// Each long?, bool? and decimal? member below sets its matching Specified flag on every
 /// assignment, null included; string members have no flag.

@@ -1,12 +1,17 @@
 namespace GaldaLor.Filer.Cluster.Metrocluster
 {
-	using System.Xml.Serialization;
+	using global::System.Xml.Serialization;
 	
 	using GaldaLor;
 	
 	[XmlRoot("metrocluster-operation-get-iter")]
 	public partial class MetroclusterOperationGetIter : NaApi<GaldaLor.Filer.Cluster.Metrocluster.MetroclusterOperationGetIterResult>
 	{
+		private GaldaLor.Filer.Cluster.Metrocluster.MetroclusterOperationInfo DesiredAttributesField;
+		private long? MaxRecordsField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+		private GaldaLor.Filer.Cluster.Metrocluster.MetroclusterOperationInfo QueryField;
+		private string TagField;
 		/// <summary>
 		/// This uses the same MetroclusterOperationInfo type as Query. If it is null, no
 		/// desired-attributes element is sent.

@@ -9,6 +9,19 @@ namespace GaldaLor.Filer.Cluster.Metrocluster
 	[XmlRoot("metrocluster-operation-info")]
 	public partial class MetroclusterOperationInfo : NaSerializable
 	{
+		private string OperationUuidField;
+		private global::System.Nullable<int> StartTimeField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool StartTimeSpecified;
+		private string StateField;
+		private string ClusterNameField;
+		private string CommandLineField;
+		private global::System.Nullable<int> EndTimeField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool EndTimeSpecified;
+		private string[] ErrorListField;
+		private global::System.Nullable<decimal> JobIdField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool JobIdSpecified;
+		private string NodeNameField;
+		private string OperationField;
 		/// <summary>
 		/// Specifies the name of the cluster for configure operation.
 		/// </summary>
@@ -38,7 +51,7 @@ namespace GaldaLor.Filer.Cluster.Metrocluster
 		/// This is applicable for the completed jobs.
 		/// </summary>
 		[XmlElement("end-time")]
-		public System.Nullable<int> EndTime
+		public global::System.Nullable<int> EndTime
 		{
 			get { return this.EndTimeField;}
 			// Only meaningful for completed steps. Any assignment, null included, sets
@@ -65,7 +78,7 @@ namespace GaldaLor.Filer.Cluster.Metrocluster
 		/// Specifies the identifier value for this step.
 		/// </summary>
 		[XmlElement("job-id")]
-		public System.Nullable<decimal> JobId
+		public global::System.Nullable<decimal> JobId
 		{
 			// Held as decimal. Any assignment, null included, sets JobIdSpecified.
 			get { return this.JobIdField;}
@@ -109,7 +122,7 @@ namespace GaldaLor.Filer.Cluster.Metrocluster
 		/// Time at which the step started, in seconds since the Epoch.
 		/// </summary>
 		[XmlElement("start-time")]
-		public System.Nullable<int> StartTime
+		public global::System.Nullable<int> StartTime
 		{
 			get { return this.StartTimeField;}
 			// In seconds since the Epoch, held in an int. Any assignment, null included, sets

@@ -3,6 +3,8 @@ using System.Xml.Serialization;
 namespace GaldaLor.Filer.Cluster.Metrocluster {
 [XmlRoot("metrocluster-progress-table-get-iter")]
 public partial class MetroclusterProgressTableGetIter: NaApi< GaldaLor.Filer.Cluster.Metrocluster.MetroclusterProgressTableGetIterResult>  {
+private long? MaxRecordsField;
+[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
 /// <summary>
 /// DesiredAttributes and Query serialize under their own element names although both hold a
 /// MetroclusterProgressTableInfo.

@@ -1,12 +1,14 @@
 namespace GaldaLor.Filer.Cluster.Metrocluster
 {
-	using System.Xml.Serialization;
+	using global::System.Xml.Serialization;
 	
 	using GaldaLor;
 	
 	[XmlRoot("metrocluster-vserver-resync")]
 	public partial class MetroclusterVserverResync : NaApi<GaldaLor.Filer.Cluster.Metrocluster.MetroclusterVserverResyncResult>
 	{
+		private string ClusterNameField;
+		private string SourceVserverField;
 		/// <summary>
 		/// ClusterName and SourceVserver are plain strings, and null ones are omitted from the
 		/// request.

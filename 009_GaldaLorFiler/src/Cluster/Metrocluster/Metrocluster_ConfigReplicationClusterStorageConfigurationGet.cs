@@ -14,6 +14,7 @@ namespace GaldaLor.Filer.Cluster.Metrocluster
 	[XmlRoot("metrocluster-config-replication-cluster-storage-configuration-get")]
 	public partial class MetroclusterConfigReplicationClusterStorageConfigurationGet : NaApi<MetroclusterConfigReplicationClusterStorageConfigurationGetResult>
 	{
+		private MetroclusterCrStorageInfo DesiredAttributesField;
 		/// <summary>
 		/// An empty element returns all the information of a MetroCluster
 		/// configuration that is configured for cluster replication with
@@ -37,6 +38,7 @@ namespace GaldaLor.Filer.Cluster.Metrocluster
 	[XmlRoot("results")]
 	public partial class MetroclusterConfigReplicationClusterStorageConfigurationGetResult : ApiResult 
 	{
+		private MetroclusterCrStorageInfo AttributesField;
 		/// <summary>
 		/// Information about a CR MetroCluster configuration.
 		/// </summary>

@@ -13,6 +13,9 @@ namespace GaldaLor.Filer.Cluster.Metrocluster
 	[XmlRoot("metrocluster-configure")]
 	public partial class MetroclusterConfigure : NaApi<MetroclusterConfigureResult>
 	{
+		private string NodeNameField;
+		private global::System.Nullable<bool> RefreshField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool RefreshSpecified;
 		/// <summary>
 		/// The name of a node in the MetroCluster configuration to be
 		/// configured.
@@ -32,7 +35,7 @@ namespace GaldaLor.Filer.Cluster.Metrocluster
 		/// relationships for all nodes in the MetroCluster configuration.
 		/// </summary>
 		[XmlElement("refresh")]
-		public System.Nullable<bool> Refresh
+		public global::System.Nullable<bool> Refresh
 		{
 			get { return this.RefreshField;}
 			// Any assignment, null included, sets RefreshSpecified. True forces network, HA and
@@ -48,11 +51,17 @@ namespace GaldaLor.Filer.Cluster.Metrocluster
 	[XmlRoot("results")]
 	public partial class MetroclusterConfigureResult : ApiResult 
 	{
+		private global::System.Nullable<long> ResultErrorCodeField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ResultErrorCodeSpecified;
+		private string ResultErrorMessageField;
+		private global::System.Nullable<decimal> ResultJobidField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ResultJobidSpecified;
+		private string ResultStatusField;
 		/// <summary>
 		/// Error code if an error occurred during processing.
 		/// </summary>
 		[XmlElement("result-error-code")]
-		public System.Nullable<long> ResultErrorCode
+		public global::System.Nullable<long> ResultErrorCode
 		{
 			// Any assignment, null included, sets ResultErrorCodeSpecified. Read it together with
 			// ResultErrorMessage.
@@ -74,7 +83,7 @@ namespace GaldaLor.Filer.Cluster.Metrocluster
 		/// Held as decimal, like JobId on MetroclusterOperationInfo.
 		/// </summary>
 		[XmlElement("result-jobid")]
-		public System.Nullable<decimal> ResultJobid
+		public global::System.Nullable<decimal> ResultJobid
 		{
 			get { return this.ResultJobidField;}
 			set { this.ResultJobidField = value;

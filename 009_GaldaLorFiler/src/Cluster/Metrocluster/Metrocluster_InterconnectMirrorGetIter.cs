@@ -10,6 +10,11 @@ namespace GaldaLor.Filer.Cluster.Metrocluster
 	[XmlRoot("metrocluster-interconnect-mirror-get-iter")]
 	public partial class MetroclusterInterconnectMirrorGetIter : NaApi<MetroclusterInterconnectMirrorGetIterResult>
 	{
+		private MetroclusterInterconnectMirror DesiredAttributesField;
+		private global::System.Nullable<long> MaxRecordsField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+		private MetroclusterInterconnectMirror QueryField;
+		private string TagField;
 		/// <summary>
 		/// Specifies the desired attributes to be returned.
 		/// </summary>
@@ -27,7 +32,7 @@ namespace GaldaLor.Filer.Cluster.Metrocluster
 		/// Default: 20
 		/// </summary>
 		[XmlElement("max-records")]
-		public System.Nullable<long> MaxRecords
+		public global::System.Nullable<long> MaxRecords
 		{
 			get { return this.MaxRecordsField;}
 			// Any assignment, null included, sets MaxRecordsSpecified. While it is unset, the
@@ -68,6 +73,9 @@ namespace GaldaLor.Filer.Cluster.Metrocluster
 	[XmlRoot("results")]
 	public partial class MetroclusterInterconnectMirrorGetIterResult : ApiResult 
 	{
+		private global::System.Nullable<long> NumRecordsField;
+		private MetroclusterInterconnectMirror[] AttributesListField;
+		private string NextTagField;
 		/// <summary>
 		/// Details of MetroCluster interconnect mirrors.
 		/// </summary>
@@ -102,7 +110,7 @@ namespace GaldaLor.Filer.Cluster.Metrocluster
 		/// absolute maximum, whichever is less.
 		/// </summary>
 		[XmlElement("num-records")]
-		public System.Nullable<long> NumRecords
+		public global::System.Nullable<long> NumRecords
 		{
 			get { return this.NumRecordsField;}
 			// The full total, or the server's absolute maximum if that is smaller. It can exceed

@@ -10,6 +10,11 @@ namespace GaldaLor.Filer.Cluster.Metrocluster
 	[XmlRoot("metrocluster-vserver-get-iter")]
 	public partial class MetroclusterVserverGetIter : NaApi<MetroclusterVserverGetIterResult>
 	{
+		private MetroclusterVserverInfo DesiredAttributesField;
+		private global::System.Nullable<long> MaxRecordsField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+		private MetroclusterVserverInfo QueryField;
+		private string TagField;
 		/// <summary>
 		/// Specifies the query criteria for which information should be
 		/// returned.
@@ -28,7 +33,7 @@ namespace GaldaLor.Filer.Cluster.Metrocluster
 		/// Default: 20
 		/// </summary>
 		[XmlElement("max-records")]
-		public System.Nullable<long> MaxRecords
+		public global::System.Nullable<long> MaxRecords
 		{
 			get { return this.MaxRecordsField;}
 			// Any assignment, null included, sets MaxRecordsSpecified. While it is unset, the
@@ -68,6 +73,9 @@ namespace GaldaLor.Filer.Cluster.Metrocluster
 	[XmlRoot("results")]
 	public partial class MetroclusterVserverGetIterResult : ApiResult 
 	{
+		private global::System.Nullable<long> NumRecordsField;
+		private MetroclusterVserverInfo[] AttributesListField;
+		private string NextTagField;
 		[XmlArray("attributes-list")]
 		[XmlArrayItem("metrocluster-vserver-info")]
 		public MetroclusterVserverInfo[] AttributesList
@@ -105,7 +113,7 @@ namespace GaldaLor.Filer.Cluster.Metrocluster
 		/// vserver information request invocation.
 		/// </summary>
 		[XmlElement("num-records")]
-		public System.Nullable<long> NumRecords
+		public global::System.Nullable<long> NumRecords
 		{
 			// The full total, not the page size. For example, 25 Vservers with MaxRecords 20
 			// arrive as 20 and then 5.

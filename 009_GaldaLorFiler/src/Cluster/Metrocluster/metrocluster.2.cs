@@ -10,6 +10,12 @@ namespace GaldaLor.Filer.Cluster.Metrocluster {
     [XmlRootAttribute("metrocluster-interconnect-remote-adapter")]
     public partial class MetroclusterInterconnectRemoteAdapter :
         GaldaLor.NaSerializable {
+        private string RemoteAdapterNameField;
+        private long? RemoteAdapterPortIdField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool RemoteAdapterPortIdSpecified;
+        private string RemoteAdapterPortNameField;
+        private string RemoteAdapterPortWwnField;
+        private string RemotePartnerNodeNameField;
   
         /// <summary>
         /// &lt;remote-adapter-name&gt;
@@ -70,6 +76,7 @@ namespace GaldaLor.Filer.Cluster.Metrocluster {
     [XmlRootAttribute("metrocluster-heal")]
     public partial class MetroclusterHeal :
         NaApi<MetroclusterHealResult> {
+        private string HealingPhaseField;
   
         /// <summary>
         /// &lt;healing-phase&gt;
@@ -88,6 +95,12 @@ namespace GaldaLor.Filer.Cluster.Metrocluster {
     [XmlRootAttribute("results")]
     public partial class MetroclusterHealResult :
         ApiResult {
+        private long? ResultErrorCodeField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ResultErrorCodeSpecified;
+        private string ResultErrorMessageField;
+        private decimal? ResultJobidField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ResultJobidSpecified;
+        private string ResultStatusField;
   
         /// <summary>
         /// &lt;result-error-code&gt;

@@ -1,15 +1,20 @@
 namespace GaldaLor.Filer.Cluster.NameMapping {
     
     
-    [System.Xml.Serialization.XmlRootAttribute("name-mapping-unix-user-get-iter")]
+    [global::System.Xml.Serialization.XmlRootAttribute("name-mapping-unix-user-get-iter")]
     public partial class NameMappingUnixUserGetIter : GaldaLor.NaApi<GaldaLor.Filer.Cluster.NameMapping.NameMappingUnixUserGetIterResult> {
+        private GaldaLor.Filer.Cluster.NameMapping.UnixUserInfo DesiredAttributesField;
+        private global::System.Nullable<long> MaxRecordsField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+        private GaldaLor.Filer.Cluster.NameMapping.UnixUserInfo QueryField;
+        private string TagField;
         
         /// <summary>
         /// Request for name-mapping-unix-user-get-iter. The reply deserializes as
         /// NameMappingUnixUserGetIterResult, the type argument of NaApi. Query selects which
         /// records match, and DesiredAttributes limits which fields come back.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("desired-attributes")]
+        [global::System.Xml.Serialization.XmlElementAttribute("desired-attributes")]
         public GaldaLor.Filer.Cluster.NameMapping.UnixUserInfo DesiredAttributes {
             get {
                 return this.DesiredAttributesField;
@@ -19,8 +24,8 @@ namespace GaldaLor.Filer.Cluster.NameMapping {
             }
         }
 
-        [System.Xml.Serialization.XmlElementAttribute("max-records")]
-        public System.Nullable<long> MaxRecords {
+        [global::System.Xml.Serialization.XmlElementAttribute("max-records")]
+        public global::System.Nullable<long> MaxRecords {
             get {
                 return this.MaxRecordsField;
             }
@@ -32,7 +37,7 @@ namespace GaldaLor.Filer.Cluster.NameMapping {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("query")]
+        [global::System.Xml.Serialization.XmlElementAttribute("query")]
         public GaldaLor.Filer.Cluster.NameMapping.UnixUserInfo Query {
             get {
                 return this.QueryField;
@@ -46,7 +51,7 @@ namespace GaldaLor.Filer.Cluster.NameMapping {
         /// To fetch the next page, pass the NextTag from the previous result. Leave it null for the
         /// first page.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("tag")]
+        [global::System.Xml.Serialization.XmlElementAttribute("tag")]
         public string Tag {
             get {
                 return this.TagField;
@@ -57,15 +62,18 @@ namespace GaldaLor.Filer.Cluster.NameMapping {
         }
     }
 
-    [System.Xml.Serialization.XmlRootAttribute("results")]
+    [global::System.Xml.Serialization.XmlRootAttribute("results")]
     public partial class NameMappingUnixUserGetIterResult : GaldaLor.ApiResult {
+        private GaldaLor.Filer.Cluster.NameMapping.UnixUserInfo[] AttributesListField;
+        private string NextTagField;
+        private global::System.Nullable<long> NumRecordsField;
         
         /// <summary>
         /// If the reply has no attributes-list element, this stays null rather than empty, so check
         /// it before iterating.
         /// </summary>
-        [System.Xml.Serialization.XmlArrayAttribute("attributes-list")]
-        [System.Xml.Serialization.XmlArrayItemAttribute("unix-user-info")]
+        [global::System.Xml.Serialization.XmlArrayAttribute("attributes-list")]
+        [global::System.Xml.Serialization.XmlArrayItemAttribute("unix-user-info")]
         public GaldaLor.Filer.Cluster.NameMapping.UnixUserInfo[] AttributesList {
             get {
                 return this.AttributesListField;
@@ -75,7 +83,7 @@ namespace GaldaLor.Filer.Cluster.NameMapping {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("next-tag")]
+        [global::System.Xml.Serialization.XmlElementAttribute("next-tag")]
         public string NextTag {
             get {
                 return this.NextTagField;
@@ -85,8 +93,8 @@ namespace GaldaLor.Filer.Cluster.NameMapping {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("num-records")]
-        public System.Nullable<long> NumRecords {
+        [global::System.Xml.Serialization.XmlElementAttribute("num-records")]
+        public global::System.Nullable<long> NumRecords {
             get {
                 return this.NumRecordsField;
             }

@@ -14,6 +14,7 @@ namespace GaldaLor.Filer.Cluster.NameMapping
     [XmlRoot("name-mapping-unix-group-get-iter")]
     public partial class NameMappingUnixGroupGetIter : NaApi<NameMappingUnixGroupGetIterResult>
     {
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
         
         
         /// <summary>

@@ -17,6 +17,11 @@ namespace GaldaLor.Filer.Cluster.NameMapping
     [XmlRoot("name-mapping-get-iter")]
     public partial class NameMappingGetIter : NaApi<NameMappingGetIterResult>
     {
+        private NameMappingInfo DesiredAttributesField;
+        private long? MaxRecordsField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+        private NameMappingInfo QueryField;
+        private string TagField;
         /// <summary>
         /// Query and DesiredAttributes share the NameMappingInfo type. Either one is omitted when
         /// null, and the class summary says the call then returns all mappings.
@@ -68,6 +73,9 @@ namespace GaldaLor.Filer.Cluster.NameMapping
     [XmlRoot("results")]
     public partial class NameMappingGetIterResult : ApiResult
     {
+        private NameMappingInfo[] AttributesListField;
+        private string NextTagField;
+        private long? NumRecordsField;
         /// <summary>
         /// Entries arrive as name-mapping-info elements. AttributesList stays unassigned when
         /// attributes-list is missing, so check for null.

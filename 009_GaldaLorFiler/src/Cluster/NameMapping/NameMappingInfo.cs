@@ -12,6 +12,12 @@ namespace GaldaLor.Filer.Cluster.NameMapping
 	[XmlRoot("name-mapping-info")]
 	public partial class NameMappingInfo : NaSerializable
     {
+		private string DirectionField;
+		private string PatternField;
+		private int? PositionField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool PositionSpecified;
+		private string ReplacementField;
+		private string VserverField;
 
 		/// <summary XmlName="direction">
 		/// This field specifies the direction of the name mapping operation. The

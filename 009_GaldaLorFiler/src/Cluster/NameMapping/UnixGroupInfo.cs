@@ -8,6 +8,11 @@ namespace GaldaLor.Filer.Cluster.NameMapping
     [XmlRoot("unix-group-info")]
     public partial class UnixGroupInfo : NaSerializable
     {
+        private long? GroupIdField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool GroupIdSpecified;
+        private string GroupNameField;
+        private UnixUserName[] UsersField;
+        private string VserverField;
         [XmlElement("group-id")]
         public long? GroupId
         {

@@ -3,6 +3,10 @@ using System.Xml.Serialization;
 namespace GaldaLor.Filer.Cluster.NameMapping {
 [XmlRoot("unix-user-info")]
 public partial class UnixUserInfo: NaSerializable {
+private long? GroupIdField;
+[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool GroupIdSpecified;
+private long? UserIdField;
+[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool UserIdSpecified;
 [XmlElement("full-name")]
 public string FullName {
     get; set; }

@@ -18,8 +18,13 @@ namespace GaldaLor.Filer.Cluster.Nameservice {
 	/// &lt;/name-service-nis-show-bound-iter&gt;
 	/// </pre>
 	/// </summary>
-	[System.Xml.Serialization.XmlRoot("name-service-nis-show-bound-iter")]
+	[global::System.Xml.Serialization.XmlRoot("name-service-nis-show-bound-iter")]
 	public partial class NameServiceNisShowBoundIter : NaApi<NameServiceNisShowBoundIterResult> {
+		private NisDomainShowBound DesiredAttributesField;
+		private long? MaxRecordsField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+		private NisDomainShowBound QueryField;
+		private string TagField;
 		/// <summary>
 		/// Attribute:desired-attributes
 		/// <para>
@@ -28,7 +33,7 @@ namespace GaldaLor.Filer.Cluster.Nameservice {
 		/// If present, only the desired attributes for which data were collected will be returned.
 		/// </para>
 		/// </summary>
-		[System.Xml.Serialization.XmlElement("desired-attributes")]	
+		[global::System.Xml.Serialization.XmlElement("desired-attributes")]	
 		public NisDomainShowBound DesiredAttributes {
 			// Bindings are per node, so this request answers for one node only. Call it on every
 			// node for the full list, where the replies differ only in node name.
@@ -43,7 +48,7 @@ namespace GaldaLor.Filer.Cluster.Nameservice {
 		/// Default: 20
 		/// </para>
 		/// </summary>
-		[System.Xml.Serialization.XmlElement("max-records")]	
+		[global::System.Xml.Serialization.XmlElement("max-records")]	
 		public long? MaxRecords {
 			// When unset, at most 20 records come back per call.
 			get { return this.MaxRecordsField; }
@@ -56,7 +61,7 @@ namespace GaldaLor.Filer.Cluster.Nameservice {
 		/// A query that specifies which attributes to return.
 		/// </para>
 		/// </summary>
-		[System.Xml.Serialization.XmlElement("query")]	
+		[global::System.Xml.Serialization.XmlElement("query")]	
 		public NisDomainShowBound Query {
 			// Fields set here narrow the match, as in the example with a domain, a bound server
 			// address and an init time. Null returns every binding on the node.
@@ -70,7 +75,7 @@ namespace GaldaLor.Filer.Cluster.Nameservice {
 		/// Tag from a previous iteration until "next-tag" is returned empty.
 		/// </para>
 		/// </summary>
-		[System.Xml.Serialization.XmlElement("tag")]	
+		[global::System.Xml.Serialization.XmlElement("tag")]	
 		public string Tag {
 			// Pass the previous next-tag until it comes back empty.
 			get { return this.TagField; }

@@ -3,6 +3,8 @@ using System.Xml.Serialization;
 namespace GaldaLor.Filer.Cluster.Nameservice {
 [XmlRoot("name-service-nis-statistics-get-iter")]
 public partial class NameServiceNisStatisticsGetIter: NaApi< GaldaLor.Filer.Cluster.Nameservice.NameServiceNisStatisticsGetIterResult>  {
+private long? MaxRecordsField;
+[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
 /// <summary>
 /// Query and DesiredAttributes share one type; each is written under its own XmlElement name, not
 /// the type's root.

@@ -8,6 +8,17 @@ namespace GaldaLor.Filer.Cluster.Nameservice
     [XmlRoot("nameservice-dns-statistics")]
     public partial class NameserviceDnsStatistics : NaSerializable
     {
+        private decimal AvgRttField;
+        private decimal DnsNumHostNotFoundField;
+        private decimal DnsNumTimedOutField;
+        private decimal ErrorsField;
+        private decimal MaxRttField;
+        private decimal MinRttField;
+        private string NameServerField;
+        private string NodeField;
+        private decimal QueriesField;
+        private decimal TotalRttField;
+        private string VserverField;
 
         /// <summary>
         /// All counters and round-trip times are non-nullable decimal with no Specified flag.

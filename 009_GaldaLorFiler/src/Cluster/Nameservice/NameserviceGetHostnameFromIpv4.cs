@@ -8,6 +8,11 @@ namespace GaldaLor.Filer.Cluster.Nameservice
     [global::System.Xml.Serialization.XmlRootAttribute("nameservice-get-hostname-from-ipv4")]
     public partial class NameserviceGetHostnameFromIpv4 : NaApi<NameserviceGetHostnameFromIpv4Result>
     {
+        private string IpAddressField;
+        private string NodeField;
+        private bool? ShowSourceField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ShowSourceSpecified;
+        private string VserverField;
         /// <summary>
         /// IPv4 address for resolution
         /// 

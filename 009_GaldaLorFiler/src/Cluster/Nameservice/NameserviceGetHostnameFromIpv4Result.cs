@@ -8,6 +8,8 @@ namespace GaldaLor.Filer.Cluster.Nameservice
     [global::System.Xml.Serialization.XmlRootAttribute("results")]
     public partial class NameserviceGetHostnameFromIpv4Result : ApiResult
     {
+        private string CanonicalNameField;
+        private string SourceField;
         /// <summary>
         /// Hostname corresponding to IP address provided in input.
         /// If fully qualified domain name is not available in resolution sources

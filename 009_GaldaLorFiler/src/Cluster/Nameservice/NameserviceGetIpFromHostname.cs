@@ -14,6 +14,12 @@ namespace GaldaLor.Filer.Cluster.Nameservice {
   ///<summary>
   [XmlRoot("nameservice-get-ip-from-hostname")]
   public partial class NameserviceGetIpFromHostname: NaApi<NameserviceGetIpFromHostnameResult> {
+    private string AddressFamilyField;
+    private string HostnameField;
+    private string NodeField;
+    private bool? ShowSourceField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ShowSourceSpecified;
+    private string VserverField;
     /// <summary>
     ///  <p>
     /// The address family of the IP addresses to return.

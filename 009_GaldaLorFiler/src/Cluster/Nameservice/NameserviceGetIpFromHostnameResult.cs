@@ -14,6 +14,8 @@ namespace GaldaLor.Filer.Cluster.Nameservice {
   ///<summary>
   [XmlRoot("results")]
   public partial class NameserviceGetIpFromHostnameResult: ApiResult {
+    private string[] IpaddressField;
+    private string SourceField;
     /// <summary>
     ///  <p>
     /// IP addresses for the given hostname

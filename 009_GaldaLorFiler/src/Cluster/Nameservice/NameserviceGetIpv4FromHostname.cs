@@ -1,12 +1,17 @@
 namespace GaldaLor.Filer.Cluster.Nameservice
 {
-	using System.Xml.Serialization;
+	using global::System.Xml.Serialization;
 	
 	using GaldaLor;
 	
 	[XmlRoot("nameservice-get-ipv4-from-hostname")]
 	public partial class NameserviceGetIpv4FromHostname : NaApi<GaldaLor.Filer.Cluster.Nameservice.NameserviceGetIpv4FromHostnameResult>
 	{
+		private string HostnameField;
+		private string NodeField;
+		private bool? ShowSourceField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ShowSourceSpecified;
+		private string VserverField;
 		/// <summary>
 		/// Hostname is sent as given; no resolution or validation happens on the client.
 		/// </summary>

@@ -1,12 +1,14 @@
 namespace GaldaLor.Filer.Cluster.Nameservice
 {
-	using System.Xml.Serialization;
+	using global::System.Xml.Serialization;
 	
 	using GaldaLor;
 	
 	[XmlRoot("results")]
 	public partial class NameserviceGetIpv4FromHostnameResult : ApiResult
 	{
+		private string[] IpaddressField;
+		private string SourceField;
 		/// <summary>
 		/// Addresses arrive as ip-address strings inside an ipaddress wrapper. The array is null,
 		/// not empty, if the wrapper is absent.

@@ -1,12 +1,15 @@
 namespace GaldaLor.Filer.Cluster.Nameservice
 {
-	using System.Xml.Serialization;
+	using global::System.Xml.Serialization;
 	
 	using GaldaLor;
 	
 	[XmlRoot("nameservice-nis-statistics-clear")]
 	public partial class NameserviceNisStatisticsClear : NaApi<GaldaLor.Filer.Cluster.Nameservice.NameserviceNisStatisticsClearResult>
 	{
+		private string NodeField;
+		private string ServerField;
+		private string VserverField;
 
 		/// <summary>
 		/// Node, Server and Vserver are all optional strings. Any left null is simply omitted from

@@ -1,5 +1,5 @@
 namespace GaldaLor.Filer.Cluster.Nameservice {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     
     
     /// <summary>
@@ -9,6 +9,7 @@ namespace GaldaLor.Filer.Cluster.Nameservice {
     /// </summary>
     [XmlRoot("nameservice-nsswitch-get-iter")]
     public partial class NameserviceNsswitchGetIter : NaApi<NameserviceNsswitchGetIterResult> {
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
         
         /// <summary>
         /// Members set in DesiredAttributes choose the fields returned. Members set in Query filter

@@ -1,11 +1,14 @@
 namespace GaldaLor.Filer.Cluster.Nameservice
 {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
 
     [XmlRoot("nis-domain-show-bound")]
 
     public partial class NisDomainShowBound : NaSerializable
     {
+        private string[] BoundServersField;
+        private string NisDomainField;
+        private string VserverField;
         /// <summary>
         /// string Element boundServers
         /// </summary>

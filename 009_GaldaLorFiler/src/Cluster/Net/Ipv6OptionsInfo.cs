@@ -1,5 +1,5 @@
 namespace GaldaLor.Filer.Cluster.Net {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     
     
     /// <summary>
@@ -9,6 +9,8 @@ namespace GaldaLor.Filer.Cluster.Net {
     /// </summary>
     [XmlRoot("ipv6-options-info")]
     public partial class Ipv6OptionsInfo : NaSerializable {
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool EnabledSpecified;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsIpv6RaProcessingEnabledSpecified;
         
         /// <summary>
         /// Both members are nullable with specified flags. One instance can therefore carry just

@@ -1,12 +1,19 @@
 namespace GaldaLor.Filer.Cluster.Net
 {
-	using System.Xml.Serialization;
+	using global::System.Xml.Serialization;
 	
 	using GaldaLor;
 	
 	[XmlRoot("lif-capacity-info")]
 	public partial class LifCapacityInfo : NaSerializable
 	{
+		private string[] DestinationNodesField;
+		private string FailoverGroupField;
+		private string FailoverPolicyField;
+		private string LifNameField;
+		private long? OverAmountField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool OverAmountSpecified;
+		private string VserverNameField;
 		/// <summary>
 		/// Each destination node is a filer-id item inside the destination-nodes wrapper. A missing
 		/// wrapper leaves the array null.

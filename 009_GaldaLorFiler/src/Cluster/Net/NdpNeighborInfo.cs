@@ -1,6 +1,6 @@
 namespace GaldaLor.Filer.Cluster.Net {
-	using System.Xml;
-	using System.Xml.Serialization;
+	using global::System.Xml;
+	using global::System.Xml.Serialization;
 
 
 	/// <summary>
@@ -8,6 +8,9 @@ namespace GaldaLor.Filer.Cluster.Net {
 	/// </summary>
 	[XmlRoot("ndp-neighbor-info")]
 	public partial class NdpNeighborInfo : NaSerializable {
+		private string MacAddressField;
+		private string NeighborAddressField;
+		private string VserverField;
 		/// <summary>
 		/// Attribute:mac-address
 		/// <para>
@@ -15,7 +18,7 @@ namespace GaldaLor.Filer.Cluster.Net {
 		/// has a value of incomplete or stale.
 		/// </para>
 		/// </summary>
-		[System.Xml.Serialization.XmlElement("mac-address")]	
+		[global::System.Xml.Serialization.XmlElement("mac-address")]	
 		public string MacAddress {
 			// Check for an empty value before parsing, since entries in incomplete or stale state
 			// may carry none.
@@ -30,7 +33,7 @@ namespace GaldaLor.Filer.Cluster.Net {
 		/// IPv6 address of the neighbor.
 		/// </para>
 		/// </summary>
-		[System.Xml.Serialization.XmlElement("neighbor-address")]	
+		[global::System.Xml.Serialization.XmlElement("neighbor-address")]	
 		public string NeighborAddress {
 			get { return this.NeighborAddressField; }
 			set { this.NeighborAddressField = value;}
@@ -45,7 +48,7 @@ namespace GaldaLor.Filer.Cluster.Net {
 		/// refers to the node context.
 		/// </para>
 		/// </summary>
-		[System.Xml.Serialization.XmlElement("vserver")]	
+		[global::System.Xml.Serialization.XmlElement("vserver")]	
 		public string Vserver {
 			// Must always be set or the command fails. Use the string system for the node context
 			// instead of leaving it null.

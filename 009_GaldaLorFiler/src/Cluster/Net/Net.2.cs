@@ -11,6 +11,9 @@ namespace GaldaLor.Filer.Cluster.Net
 	[XmlRoot("net-ipspaces-create")]
 	public partial class NetIpspacesCreate : NaApi<NetIpspacesCreateResult>
 	{
+		private string IpspaceField;
+		private bool? ReturnRecordField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReturnRecordSpecified;
 		/// <summary XmlName="ipspace">
 		/// The name of the IP address space that is to be created. 
 		/// </summary>
@@ -57,6 +60,7 @@ namespace GaldaLor.Filer.Cluster.Net
 	[XmlRoot("results")]
 	public partial class NetIpspacesCreateResult : GaldaLor.ApiResult
 	{
+		private NetIpspacesInfo ResultField;
 		/// <summary XmlName="result">
 		/// If <code>return-record</code> was requested on input, then this element
 		/// contains a <code>net-ipspaces-info</code> structure that shows the LIFs that
@@ -85,6 +89,38 @@ namespace GaldaLor.Filer.Cluster.Net
 	[XmlRoot("net-interface-create")]
 	public partial class NetInterfaceCreate : NaApi<NetInterfaceCreateResult>
 	{
+		private string AddressField;
+		private string AdministrativeStatusField;
+		private string CommentField;
+		private string[] DataProtocolsField;
+		private string DnsDomainNameField;
+		private string FailoverGroupField;
+		private string FailoverPolicyField;
+		private string FirewallPolicyField;
+		private bool? ForceSubnetAssociationField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ForceSubnetAssociationSpecified;
+		private string HomeNodeField;
+		private string HomePortField;
+		private string InterfaceNameField;
+		private bool? IsAutoRevertField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsAutoRevertSpecified;
+		private bool? IsDnsUpdateEnabledField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsDnsUpdateEnabledSpecified;
+		private bool? IsIpv4LinkLocalField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsIpv4LinkLocalSpecified;
+		private bool? ListenForDnsQueryField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ListenForDnsQuerySpecified;
+		private string NetmaskField;
+		private long? NetmaskLengthField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool NetmaskLengthSpecified;
+		private bool? ReturnRecordField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReturnRecordSpecified;
+		private string RoleField;
+		private string RoutingGroupNameField;
+		private string SubnetNameField;
+		private string UseFailoverGroupField;
+		private string VserverField;
+		private string WwpnField;
 		/// <summary XmlName="address">
 		/// This field specifies the IP address of the logical interface. There must be
 		/// no other network interface on the same IP space with this IP address. If
@@ -588,6 +624,7 @@ namespace GaldaLor.Filer.Cluster.Net
 	[XmlRoot("results")]
 	public partial class NetInterfaceCreateResult : GaldaLor.ApiResult
 	{
+		private NetInterfaceInfo ResultField;
 		/// <summary XmlName="result">
 		/// If <code>return-record</code> was requested on input, then this element
 		/// contains a <code>net-interface-info</code> structure that describes the

@@ -7,6 +7,11 @@ namespace GaldaLor.Filer.Cluster.Net
 	[XmlRoot("net-active-routes-get-iter")]
 	public partial class NetActiveRoutesGetIter : NaApi<NetActiveRoutesGetIterResult>
 	{
+		private GaldaLor.Filer.Cluster.Net.NetActiveRoutesInfo DesiredAttributesField;
+		private Nullable<Int64> MaxRecordsField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+		private GaldaLor.Filer.Cluster.Net.NetActiveRoutesInfo QueryField;
+		private string TagField;
 		/// <summary>
 		/// The DesiredAttributes element.
 		/// </summary>

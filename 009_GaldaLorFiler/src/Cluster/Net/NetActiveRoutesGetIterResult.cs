@@ -7,6 +7,9 @@ namespace GaldaLor.Filer.Cluster.Net
 	[XmlRoot("results")]
 	public partial class NetActiveRoutesGetIterResult : GaldaLor.ApiResult
 	{
+		private GaldaLor.Filer.Cluster.Net.NetActiveRoutesInfo[] AttributesListField;
+		private string NextTagField;
+		private Nullable<Int64> NumRecordsField;
 		/// <summary>
 		/// The AttributesList element.
 		/// </summary>

@@ -13,6 +13,11 @@ namespace GaldaLor.Filer.Cluster.Net
     [XmlRoot("net-arp-active-entry-destroy")]
     public partial class NetArpActiveEntryDestroy : NaApi<NetArpActiveEntryDestroyResult>
     {
+        private string NodeNameField;
+        private string PortField;
+        private string RemotehostField;
+        private string SubnetGroupNameField;
+        private string VserverNameField;
         /// <summary>
         /// Node name (in a Cluster) that has the ARP entry.
         /// </summary>

@@ -11,8 +11,10 @@ namespace GaldaLor.Filer.Cluster.Net {
 	/// &lt;/net-arp-destroy&gt;
 	/// </pre>
 	/// </summary>
-	[System.Xml.Serialization.XmlRoot("net-arp-destroy")]
+	[global::System.Xml.Serialization.XmlRoot("net-arp-destroy")]
 	public partial class NetArpDestroy : NaApi<NetArpDestroyResult> {
+		private string RemotehostField;
+		private string VserverField;
 		/// <summary>
 		/// Attribute:remotehost
 		/// <para>
@@ -20,7 +22,7 @@ namespace GaldaLor.Filer.Cluster.Net {
 		/// if there is no IPspace parameter specified. This parameter is a primary key.
 		/// </para>
 		/// </summary>
-		[System.Xml.Serialization.XmlElement("remotehost")]	
+		[global::System.Xml.Serialization.XmlElement("remotehost")]	
 		public string Remotehost {
 			// The wire name is remotehost, with no hyphen, unlike remote-host in NetArpInfo.
 			// Leaving it null sends only the Vserver, as in the first request example.
@@ -35,7 +37,7 @@ namespace GaldaLor.Filer.Cluster.Net {
 		/// If no IPspace parameter specified, then it defaults.
 		/// </para>
 		/// </summary>
-		[System.Xml.Serialization.XmlElement("vserver")]	
+		[global::System.Xml.Serialization.XmlElement("vserver")]	
 		public string Vserver {
 			// A primary key of the entry, and both request examples send it.
 			get { return this.VserverField; }

@@ -7,6 +7,11 @@ namespace GaldaLor.Filer.Cluster.Net
 	[XmlRoot("net-arp-get-iter")]
 	public partial class NetArpGetIter : NaApi<NetArpGetIterResult>
 	{
+		private GaldaLor.Filer.Cluster.Net.NetArpInfo DesiredAttributesField;
+		private Nullable<Int64> MaxRecordsField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+		private GaldaLor.Filer.Cluster.Net.NetArpInfo QueryField;
+		private string TagField;
 		/// <summary>
 		/// The DesiredAttributes element.
 		/// </summary>

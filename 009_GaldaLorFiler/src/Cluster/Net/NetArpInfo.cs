@@ -1,6 +1,6 @@
 namespace GaldaLor.Filer.Cluster.Net {
-	using System.Xml;
-	using System.Xml.Serialization;
+	using global::System.Xml;
+	using global::System.Xml.Serialization;
 
 
 	/// <summary>
@@ -22,13 +22,17 @@ namespace GaldaLor.Filer.Cluster.Net {
 	/// </summary>
 	[XmlRoot("net-arp-info")]
 	public partial class NetArpInfo : NaSerializable {
+		private string IpSpaceField;
+		private string MacAddressField;
+		private string RemoteHostField;
+		private string VserverField;
 		/// <summary>
 		/// Attribute:ip-space
 		/// <para>
 		/// The IPspace of the ARP entry.
 		/// </para>
 		/// </summary>
-		[System.Xml.Serialization.XmlElement("ip-space")]	
+		[global::System.Xml.Serialization.XmlElement("ip-space")]	
 		public string IpSpace {
 			// The wire name is ip-space, with a hyphen.
 			get { return this.IpSpaceField; }
@@ -44,7 +48,7 @@ namespace GaldaLor.Filer.Cluster.Net {
 		/// ending with a colon. Example: "00:11:22:33:44:55".
 		/// </para>
 		/// </summary>
-		[System.Xml.Serialization.XmlElement("mac-address")]	
+		[global::System.Xml.Serialization.XmlElement("mac-address")]	
 		public string MacAddress {
 			// Either an empty string or colon-separated hex groups, optionally prefixed with 0x
 			// and never ending in a colon, such as 00:11:22:33:44:55. An empty string is sent as
@@ -60,7 +64,7 @@ namespace GaldaLor.Filer.Cluster.Net {
 		/// primary key in the <b>net-arp-info</b> object.
 		/// </para>
 		/// </summary>
-		[System.Xml.Serialization.XmlElement("remote-host")]	
+		[global::System.Xml.Serialization.XmlElement("remote-host")]	
 		public string RemoteHost {
 			// Together with Vserver, this forms the key of the entry; both are needed to name one
 			// ARP entry, as the key example shows.
@@ -75,7 +79,7 @@ namespace GaldaLor.Filer.Cluster.Net {
 		/// object.
 		/// </para>
 		/// </summary>
-		[System.Xml.Serialization.XmlElement("vserver")]	
+		[global::System.Xml.Serialization.XmlElement("vserver")]	
 		public string Vserver {
 			get { return this.VserverField; }
 			set { this.VserverField = value;}

@@ -10,6 +10,12 @@ namespace GaldaLor.Filer.Cluster.Net
 	[XmlRoot("net-arp-operational-info")]
 	public partial class NetArpOperationalInfo : NaSerializable
 	{
+		private string MacAddressField;
+		private string NodeField;
+		private string PortNameField;
+		private string RemoteHostField;
+		private string SubnetGroupField;
+		private string VserverField;
 		/// <summary>
 		/// MAC address of the remote host.
 		/// </summary>

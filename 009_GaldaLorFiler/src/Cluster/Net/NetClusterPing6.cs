@@ -11,8 +11,26 @@ namespace GaldaLor.Filer.Cluster.Net {
 	/// &lt;/net-cluster-ping6&gt;
 	/// </pre>
 	/// </summary>
-	[System.Xml.Serialization.XmlRoot("net-cluster-ping6")]
+	[global::System.Xml.Serialization.XmlRoot("net-cluster-ping6")]
 	public partial class NetClusterPing6 : NaApi<NetClusterPing6Result> {
+		private string InterfaceOwnerField;
+		private long? IntervalField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IntervalSpecified;
+		private string NodeField;
+		private long? PacketSizeField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool PacketSizeSpecified;
+		private long? RetryCountField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool RetryCountSpecified;
+		private bool? UseSourcePortField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool UseSourcePortSpecified;
+		private long? BufferSizeField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool BufferSizeSpecified;
+		private string DestinationAddressField;
+		private bool? DisableFragmentationAllField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool DisableFragmentationAllSpecified;
+		private bool? DisableFragmentationUnicastField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool DisableFragmentationUnicastSpecified;
+		private string InterfaceField;
 		/// <summary>
 		/// Attribute:buffer-size
 		/// <para>
@@ -25,7 +43,7 @@ namespace GaldaLor.Filer.Cluster.Net {
 		/// value has no affect.
 		/// </para>
 		/// </summary>
-		[System.Xml.Serialization.XmlElement("buffer-size")]	
+		[global::System.Xml.Serialization.XmlElement("buffer-size")]	
 		public long? BufferSize {
 			// Values below 256 are raised to 256, and an unset value means 1024: 100 gives 256,
 			// and 300 stays 300. The size leaves out the IP and UDP headers and is ignored for
@@ -42,7 +60,7 @@ namespace GaldaLor.Filer.Cluster.Net {
 		/// IPv6 address of the remote node
 		/// </para>
 		/// </summary>
-		[System.Xml.Serialization.XmlElement("destination-address")]	
+		[global::System.Xml.Serialization.XmlElement("destination-address")]	
 		public string DestinationAddress {
 			// Must be an IPv6 address, and it is sent as a string with no check here.
 			get { return this.DestinationAddressField; }
@@ -57,7 +75,7 @@ namespace GaldaLor.Filer.Cluster.Net {
 		/// probes.
 		/// </para>
 		/// </summary>
-		[System.Xml.Serialization.XmlElement("disable-fragmentation-all")]	
+		[global::System.Xml.Serialization.XmlElement("disable-fragmentation-all")]	
 		public bool? DisableFragmentationAll {
 			get { return this.DisableFragmentationAllField; }
 			set { this.DisableFragmentationAllField = value; this.DisableFragmentationAllSpecified = true; }
@@ -73,7 +91,7 @@ namespace GaldaLor.Filer.Cluster.Net {
 		/// the IP and UDP headers.
 		/// </para>
 		/// </summary>
-		[System.Xml.Serialization.XmlElement("disable-fragmentation-unicast")]	
+		[global::System.Xml.Serialization.XmlElement("disable-fragmentation-unicast")]	
 		public bool? DisableFragmentationUnicast {
 			// Only valid together with PacketSize, so set both or neither.
 			get { return this.DisableFragmentationUnicastField; }
@@ -86,7 +104,7 @@ namespace GaldaLor.Filer.Cluster.Net {
 		/// Attach a packet to a specified interface.
 		/// </para>
 		/// </summary>
-		[System.Xml.Serialization.XmlElement("interface")]	
+		[global::System.Xml.Serialization.XmlElement("interface")]	
 		public string Interface {
 			get { return this.InterfaceField; }
 			set { this.InterfaceField = value;}
@@ -98,7 +116,7 @@ namespace GaldaLor.Filer.Cluster.Net {
 		/// Packets mostly owned by specific vserver/IPSpace
 		/// </para>
 		/// </summary>
-		[System.Xml.Serialization.XmlElement("interface-owner")]	
+		[global::System.Xml.Serialization.XmlElement("interface-owner")]	
 		public string InterfaceOwner {
 			// Names the Vserver or IPspace that owns the interface, such as vserver1 in the
 			// example.
@@ -112,7 +130,7 @@ namespace GaldaLor.Filer.Cluster.Net {
 		/// Interval between probes in milliseconds
 		/// </para>
 		/// </summary>
-		[System.Xml.Serialization.XmlElement("interval")]	
+		[global::System.Xml.Serialization.XmlElement("interval")]	
 		public long? Interval {
 			// Measured in milliseconds, so 1000 spaces the probes one second apart.
 			get { return this.IntervalField; }
@@ -125,7 +143,7 @@ namespace GaldaLor.Filer.Cluster.Net {
 		/// The node on which to perform the ping.
 		/// </para>
 		/// </summary>
-		[System.Xml.Serialization.XmlElement("node")]	
+		[global::System.Xml.Serialization.XmlElement("node")]	
 		public string Node {
 			get { return this.NodeField; }
 			set { this.NodeField = value;}
@@ -140,7 +158,7 @@ namespace GaldaLor.Filer.Cluster.Net {
 		/// specified in the data_byte option.
 		/// </para>
 		/// </summary>
-		[System.Xml.Serialization.XmlElement("packet-size")]	
+		[global::System.Xml.Serialization.XmlElement("packet-size")]	
 		public long? PacketSize {
 			// The valid range is 68 to 17800 bytes, counting the IP and ICMP headers.
 			// DisableFragmentationUnicast is rejected unless this is set.
@@ -155,7 +173,7 @@ namespace GaldaLor.Filer.Cluster.Net {
 		/// failure.
 		/// </para>
 		/// </summary>
-		[System.Xml.Serialization.XmlElement("retry-count")]	
+		[global::System.Xml.Serialization.XmlElement("retry-count")]	
 		public long? RetryCount {
 			// The total number of probes sent before a failure is reported; the example uses 42.
 			get { return this.RetryCountField; }
@@ -168,7 +186,7 @@ namespace GaldaLor.Filer.Cluster.Net {
 		/// Using source port number, instead of random one
 		/// </para>
 		/// </summary>
-		[System.Xml.Serialization.XmlElement("use-source-port")]	
+		[global::System.Xml.Serialization.XmlElement("use-source-port")]	
 		public bool? UseSourcePort {
 			// Every assignment, null included, sets NumFailedSpecified to true, and this setter
 			// never sets it back to false. The flag therefore shows that the property was

@@ -2,7 +2,7 @@ namespace GaldaLor.Filer.Cluster.Net {
 	/// <summary>
 	/// Check the network connectivity using IPv6 probing, such as ICMP ECHO.
 	/// </summary>
-	[System.Xml.Serialization.XmlRoot("results")]
+	[global::System.Xml.Serialization.XmlRoot("results")]
 	public partial class NetClusterPing6Result : ApiResult {
 	}
 }

@@ -8,6 +8,10 @@ namespace GaldaLor.Filer.Cluster.Net
     [XmlRoot("net-connections-receive-window-size-get")]
     public partial class NetConnectionsReceiveWindowSizeGet : NaApi<NetConnectionsReceiveWindowSizeGetResult>
     {
+        private ReceiveBuffer DesiredAttributesField;
+        private string NetworkField;
+        private string ProtocolField;
+        private string ServiceField;
         [XmlElement("desired-attributes")]
         public ReceiveBuffer DesiredAttributes
         {

@@ -8,6 +8,7 @@ namespace GaldaLor.Filer.Cluster.Net
     [XmlRoot("results")]
     public partial class NetConnectionsReceiveWindowSizeGetResult : ApiResult
     {
+        private ReceiveBuffer AttributesField;
         [XmlElement("attributes")]
         public ReceiveBuffer Attributes
         {

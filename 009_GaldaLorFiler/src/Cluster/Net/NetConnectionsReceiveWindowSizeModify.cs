@@ -4,9 +4,16 @@ using GaldaLor.Filer.Cluster;
 using GaldaLor.Filer.Cluster.Net;
 
 namespace GaldaLor.Filer.Cluster.Net {
-[System.Xml.Serialization.XmlRootAttribute("net-connections-receive-window-size-modify")]
+[global::System.Xml.Serialization.XmlRootAttribute("net-connections-receive-window-size-modify")]
 public partial class NetConnectionsReceiveWindowSizeModify : NaApi <NetConnectionsReceiveWindowSizeModifyResult>
 {
+    private string NetworkField;
+    private string ProtocolField;
+    private bool? ReceiveAutoTuneField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReceiveAutoTuneSpecified;
+    private int? ReceiveBufferField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReceiveBufferSpecified;
+    private string ServiceField;
     [XmlElement("network")]
     public string Network {
       get { return NetworkField; }

@@ -7,7 +7,7 @@ namespace GaldaLor.Filer.Cluster.Net {
 /// <summary>
 /// No members of its own; everything comes from ApiResult.
 /// </summary>
-[System.Xml.Serialization.XmlRootAttribute("results")]
+[global::System.Xml.Serialization.XmlRootAttribute("results")]
 public class NetConnectionsReceiveWindowSizeModifyResult : ApiResult {
 }
 }

@@ -12,6 +12,11 @@ namespace GaldaLor.Filer.Cluster.Net
     [XmlRoot("net-device-discovery-get-iter")]
     public partial class NetDeviceDiscoveryGetIter : NaApi<NetDeviceDiscoveryGetIterResult>
     {
+        private NetDeviceDiscoveryInfo DesiredAttributesField;
+        private long? MaxRecordsField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+        private NetDeviceDiscoveryInfo QueryField;
+        private string TagField;
         /// <summary>
         /// Container for getting the attributes information 
         /// from the connected devices

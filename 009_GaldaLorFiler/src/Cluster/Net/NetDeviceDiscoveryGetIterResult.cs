@@ -12,6 +12,9 @@ namespace GaldaLor.Filer.Cluster.Net
     [XmlRoot("results")]
     public partial class NetDeviceDiscoveryGetIterResult : ApiResult
     {
+        private long? NumRecordsField;
+        private string NextTagField;
+        private NetDeviceDiscoveryInfo[] AttributesListField;
         /// <summary>
         /// The number of records in this batch. If not returned,
         /// means this is an invalid record.

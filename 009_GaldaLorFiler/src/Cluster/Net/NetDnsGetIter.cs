@@ -3,6 +3,8 @@ using System.Xml.Serialization;
 namespace GaldaLor.Filer.Cluster.Net {
 [XmlRoot("net-dns-get-iter")]
 public partial class NetDnsGetIter: NaApi< GaldaLor.Filer.Cluster.Net.NetDnsGetIterResult>  {
+private long? MaxRecordsField;
+[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
 [XmlElement("desired-attributes")]
 public GaldaLor.Filer.Cluster.Net.NetDnsInfo DesiredAttributes {
     get; set; }

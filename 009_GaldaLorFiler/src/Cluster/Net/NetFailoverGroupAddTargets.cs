@@ -6,6 +6,9 @@ namespace GaldaLor.Filer.Cluster.Net
 	[XmlRoot("net-failover-group-add-targets")]
 	public partial class NetFailoverGroupAddTargets : NaApi<GaldaLor.Filer.Cluster.Net.NetFailoverGroupAddTargetsResult>
 	{
+		private string FailoverGroupField;
+		private string[] TargetsField;
+		private string VserverField;
 		/// <summary>
 		/// The FailoverGroup element.
 		/// </summary>

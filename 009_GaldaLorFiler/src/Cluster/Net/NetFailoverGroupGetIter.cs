@@ -7,8 +7,13 @@ namespace GaldaLor.Filer.Cluster.Net {
 	/// &lt;/net-failover-group-get-iter&gt;
 	/// </pre>
 	/// </summary>
-	[System.Xml.Serialization.XmlRoot("net-failover-group-get-iter")]
+	[global::System.Xml.Serialization.XmlRoot("net-failover-group-get-iter")]
 	public partial class NetFailoverGroupGetIter : NaApi<NetFailoverGroupGetIterResult> {
+		private NetFailoverGroupInfo DesiredAttributesField;
+		private long? MaxRecordsField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+		private NetFailoverGroupInfo QueryField;
+		private string TagField;
 		/// <summary>
 		/// Attribute:desired-attributes
 		/// <para>
@@ -17,7 +22,7 @@ namespace GaldaLor.Filer.Cluster.Net {
 		/// If present, only the desired attributes for which data were collected will be returned.
 		/// </para>
 		/// </summary>
-		[System.Xml.Serialization.XmlElement("desired-attributes")]	
+		[global::System.Xml.Serialization.XmlElement("desired-attributes")]	
 		public NetFailoverGroupInfo DesiredAttributes {
 			// Null returns every collected attribute, so fill only the fields the reply should
 			// carry.
@@ -32,7 +37,7 @@ namespace GaldaLor.Filer.Cluster.Net {
 		/// Default: 20
 		/// </para>
 		/// </summary>
-		[System.Xml.Serialization.XmlElement("max-records")]	
+		[global::System.Xml.Serialization.XmlElement("max-records")]	
 		public long? MaxRecords {
 			// When unset, each reply holds at most 20 groups, so loop on Tag for the rest.
 			get { return this.MaxRecordsField; }
@@ -45,7 +50,7 @@ namespace GaldaLor.Filer.Cluster.Net {
 		/// A query that specifies which failover group entries to return.
 		/// </para>
 		/// </summary>
-		[System.Xml.Serialization.XmlElement("query")]	
+		[global::System.Xml.Serialization.XmlElement("query")]	
 		public NetFailoverGroupInfo Query {
 			// A null query, as in the empty request example, returns every failover group, paged
 			// by MaxRecords.
@@ -59,7 +64,7 @@ namespace GaldaLor.Filer.Cluster.Net {
 		/// Tag from a previous iteration until "next-tag" is returned empty.
 		/// </para>
 		/// </summary>
-		[System.Xml.Serialization.XmlElement("tag")]	
+		[global::System.Xml.Serialization.XmlElement("tag")]	
 		public string Tag {
 			// Null on the first call, then the previous reply's next-tag until it comes back
 			// empty.

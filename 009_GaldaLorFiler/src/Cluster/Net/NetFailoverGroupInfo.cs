@@ -8,6 +8,10 @@ namespace GaldaLor.Filer.Cluster.Net
     [XmlRoot("net-failover-group-info")]
     public partial class NetFailoverGroupInfo : NaSerializable
     {
+        private string BroadcastDomainField;
+        private string FailoverGroupField;
+        private string[] TargetsField;
+        private string VserverField;
 
         [ XmlElement("broadcast-domain") ]
         public string BroadcastDomain 

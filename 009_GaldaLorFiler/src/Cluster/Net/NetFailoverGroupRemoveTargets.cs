@@ -1,5 +1,5 @@
 namespace GaldaLor.Filer.Cluster.Net {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     
     
     /// <summary>

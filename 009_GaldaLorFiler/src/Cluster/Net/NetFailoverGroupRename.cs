@@ -21,6 +21,9 @@ namespace GaldaLor.Filer.Cluster.Net
     [XmlRoot("net-failover-group-rename")]
     public partial class NetFailoverGroupRename : NaApi<NetFailoverGroupRenameResult>
     {
+        private string FailoverGroupField;
+        private string NewFailoverGroupNameField;
+        private string VserverField;
         /// <summary>
         /// FailoverGroup, NewFailoverGroupName and Vserver are plain strings. A null one is left
         /// out of the request, and nothing here checks that the old and new names differ.

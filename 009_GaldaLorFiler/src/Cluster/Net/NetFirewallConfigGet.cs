@@ -1,12 +1,14 @@
 namespace GaldaLor.Filer.Cluster.Net
 {
-	using System.Xml.Serialization;
+	using global::System.Xml.Serialization;
 	
 	using GaldaLor;
 	
 	[XmlRoot("net-firewall-config-get")]
 	public partial class NetFirewallConfigGet : NaApi<GaldaLor.Filer.Cluster.Net.NetFirewallConfigGetResult>
 	{
+		private GaldaLor.Filer.Cluster.Net.NetFirewallConfigInfo DesiredAttributesField;
+		private string NodeNameField;
 		/// <summary>
 		/// Unlike the iter requests, this takes a single NodeName and has no query, tag or paging.
 		/// </summary>

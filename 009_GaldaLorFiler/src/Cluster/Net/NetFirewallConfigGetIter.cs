@@ -1,5 +1,5 @@
 namespace GaldaLor.Filer.Cluster.Net {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     
     
     /// <summary>
@@ -7,6 +7,7 @@ namespace GaldaLor.Filer.Cluster.Net {
     /// </summary>
     [XmlRoot("net-firewall-config-get-iter")]
     public partial class NetFirewallConfigGetIter : NaApi<NetFirewallConfigGetIterResult> {
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
         
         /// <summary>
         /// DesiredAttributes and Query share one info type. Members set in DesiredAttributes name

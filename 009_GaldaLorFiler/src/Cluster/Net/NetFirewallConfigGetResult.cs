@@ -1,12 +1,13 @@
 namespace GaldaLor.Filer.Cluster.Net
 {
-	using System.Xml.Serialization;
+	using global::System.Xml.Serialization;
 	
 	using GaldaLor;
 	
 	[XmlRoot("results")]
 	public partial class NetFirewallConfigGetResult : ApiResult
 	{
+		private GaldaLor.Filer.Cluster.Net.NetFirewallConfigInfo AttributesField;
 
 		/// <summary>
 		/// This is a single attributes element, not a list, and it stays null if absent.

@@ -1,5 +1,5 @@
 namespace GaldaLor.Filer.Cluster.Net {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     
     
     /// <summary>
@@ -7,6 +7,8 @@ namespace GaldaLor.Filer.Cluster.Net {
     /// </summary>
     [XmlRoot("net-firewall-config-modify")]
     public partial class NetFirewallConfigModify : NaApi<NetFirewallConfigModifyResult> {
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsEnabledSpecified;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsLoggingSpecified;
         
         /// <summary>
         /// IsEnabled and IsLogging go out only once assigned, so one call can change either setting

@@ -3,6 +3,8 @@ using System.Xml.Serialization;
 namespace GaldaLor.Filer.Cluster.Net {
 [XmlRoot("net-firewall-config-modify-iter-info")]
 public partial class NetFirewallConfigModifyIterInfo: NaSerializable {
+private long? ErrorCodeField;
+[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ErrorCodeSpecified;
 [XmlElement("error-code")]
 public long? ErrorCode {
     get { return ErrorCodeField; }

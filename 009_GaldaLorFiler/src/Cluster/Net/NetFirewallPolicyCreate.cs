@@ -11,16 +11,22 @@ namespace GaldaLor.Filer.Cluster.Net {
 	/// &lt;/net-firewall-policy-create&gt;
 	/// </pre>
 	/// </summary>
-	[System.Xml.Serialization.XmlRoot("net-firewall-policy-create")]
+	[global::System.Xml.Serialization.XmlRoot("net-firewall-policy-create")]
 	public partial class NetFirewallPolicyCreate : NaApi<NetFirewallPolicyCreateResult> {
+		private string[] AllowListField;
+		private string PolicyField;
+		private bool? ReturnRecordField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReturnRecordSpecified;
+		private string ServiceField;
+		private string VserverField;
 		/// <summary>
 		/// Attribute:allow-list
 		/// <para>
 		/// The IP and subnet range for the firewall policy.
 		/// </para>
 		/// </summary>
-		[System.Xml.Serialization.XmlArray("allow-list")]	
-		[System.Xml.Serialization.XmlArrayItem("ip-and-mask")]	
+		[global::System.Xml.Serialization.XmlArray("allow-list")]	
+		[global::System.Xml.Serialization.XmlArrayItem("ip-and-mask")]	
 		public string[] AllowList {
 			get { return this.AllowListField; }
 			set { this.AllowListField = value; }
@@ -32,7 +38,7 @@ namespace GaldaLor.Filer.Cluster.Net {
 		/// The name of the policy being created.
 		/// </para>
 		/// </summary>
-		[System.Xml.Serialization.XmlElement("policy")]	
+		[global::System.Xml.Serialization.XmlElement("policy")]	
 		public string Policy {
 			get { return this.PolicyField; }
 			set { this.PolicyField = value;}
@@ -45,7 +51,7 @@ namespace GaldaLor.Filer.Cluster.Net {
 		/// the newly created entry. The default value for return-record is false.
 		/// </para>
 		/// </summary>
-		[System.Xml.Serialization.XmlElement("return-record")]	
+		[global::System.Xml.Serialization.XmlElement("return-record")]	
 		public bool? ReturnRecord {
 			// Set this to true to get the new policy back in the reply's Result. When unset, the
 			// server default is false.
@@ -60,7 +66,7 @@ namespace GaldaLor.Filer.Cluster.Net {
 		/// particular IP and subnet range.
 		/// </para>
 		/// </summary>
-		[System.Xml.Serialization.XmlElement("service")]	
+		[global::System.Xml.Serialization.XmlElement("service")]	
 		public string Service {
 			// One service per call, and the allow-list applies to this service only.
 			get { return this.ServiceField; }
@@ -73,7 +79,7 @@ namespace GaldaLor.Filer.Cluster.Net {
 		/// This field specifies the vserver to which the firewall policy belongs.
 		/// </para>
 		/// </summary>
-		[System.Xml.Serialization.XmlElement("vserver")]	
+		[global::System.Xml.Serialization.XmlElement("vserver")]	
 		public string Vserver {
 			get { return this.VserverField; }
 			set { this.VserverField = value;}

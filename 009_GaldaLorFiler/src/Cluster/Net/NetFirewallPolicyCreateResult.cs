@@ -2,8 +2,9 @@ namespace GaldaLor.Filer.Cluster.Net {
 	/// <summary>
 	/// Create a firewall policy.
 	/// </summary>
-	[System.Xml.Serialization.XmlRoot("results")]
+	[global::System.Xml.Serialization.XmlRoot("results")]
 	public partial class NetFirewallPolicyCreateResult : ApiResult {
+		private NetFirewallPolicyInfo ResultField;
 		/// <summary>
 		/// Attribute:result
 		/// <para>
@@ -11,7 +12,7 @@ namespace GaldaLor.Filer.Cluster.Net {
 		/// field was set to true.
 		/// </para>
 		/// </summary>
-		[System.Xml.Serialization.XmlElement("result")]	
+		[global::System.Xml.Serialization.XmlElement("result")]	
 		public NetFirewallPolicyInfo Result {
 			// Null unless the request set ReturnRecord to true. A missing result element also
 			// leaves null.

@@ -21,6 +21,9 @@ namespace GaldaLor.Filer.Cluster.Net
     [XmlRoot("net-firewall-policy-destroy")]
     public partial class NetFirewallPolicyDestroy : NaApi<NetFirewallPolicyDestroyResult>
     {
+        private string PolicyField;
+        private string ServiceField;
+        private string VserverField;
         /// <summary>
         /// Policy, Service and Vserver are passed through as given, with no checks here. A null one
         /// is omitted from the request instead of being sent empty.

@@ -1,11 +1,16 @@
 namespace GaldaLor.Filer.Cluster.Net
 {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
 
     [XmlRoot("net-firewall-policy-get-iter")]
 
     public partial class NetFirewallPolicyGetIter : NaApi<NetFirewallPolicyGetIterResult>
     {
+        private NetFirewallPolicyInfo DesiredAttributesField;
+        private long? MaxRecordsField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+        private NetFirewallPolicyInfo QueryField;
+        private string TagField;
         /// <summary>
         /// Attributes of type NetFirewallPolicyInfo returned by this method
         /// </summary>

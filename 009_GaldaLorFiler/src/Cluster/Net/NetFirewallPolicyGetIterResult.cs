@@ -1,11 +1,14 @@
 namespace GaldaLor.Filer.Cluster.Net
 {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
 
     [XmlRoot("results")]
 
     public partial class NetFirewallPolicyGetIterResult : ApiResult
     {
+        private NetFirewallPolicyInfo[] AttributesListField;
+        private string NextTagField;
+        private long? NumRecordsField;
         /// <summary>
         /// Element attributesList of type NetFirewallPolicyInfo returned by
         /// the API. 

@@ -8,6 +8,11 @@ namespace GaldaLor.Filer.Cluster.Net
     [XmlRoot("net-firewall-policy-info")]
     public partial class NetFirewallPolicyInfo : NaSerializable
     {
+        private string[] AllowListField;
+        private string IpspaceField;
+        private string PolicyField;
+        private string ServiceField;
+        private string VserverField;
         /// <summary>
         /// Each entry is one ip-and-mask string inside the allow-list wrapper. A null array omits
         /// the wrapper, and an empty array writes it with no entries.

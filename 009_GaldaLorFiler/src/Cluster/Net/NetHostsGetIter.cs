@@ -7,6 +7,11 @@ namespace GaldaLor.Filer.Cluster.Net {
 [XmlRootAttribute("net-hosts-get-iter")]
 public partial class NetHostsGetIter : NaApi <NetHostsGetIterResult>
 {
+    private HostsInfo DesiredAttributesField;
+    private long? MaxRecordsField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+    private HostsInfo QueryField;
+    private string TagField;
     [XmlElement("desired-attributes")]
     public HostsInfo DesiredAttributes {
       get { return DesiredAttributesField; }

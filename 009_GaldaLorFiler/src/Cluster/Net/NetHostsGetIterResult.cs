@@ -4,8 +4,11 @@ using GaldaLor.Filer.Cluster;
 using GaldaLor.Filer.Cluster.Net;
 
 namespace GaldaLor.Filer.Cluster.Net {
-[System.Xml.Serialization.XmlRootAttribute("results")]
+[global::System.Xml.Serialization.XmlRootAttribute("results")]
 public partial class NetHostsGetIterResult : ApiResult {
+    private HostsInfo[] AttributesListField;
+    private string NextTagField;
+    private long? NumRecordsField;
     /// <summary>
     /// Records come as hosts-info items inside attributes-list. When the wrapper element is
     /// missing, the array stays null rather than empty.

@@ -8,6 +8,15 @@ namespace GaldaLor.Filer.Cluster.Net
     [XmlRoot("net-ifgrp-info")]
     public partial class NetIfgrpInfo : NaSerializable
     {
+        private string DistributionFunctionField;
+        private string[] DownPortsField;
+        private string IfgrpNameField;
+        private string MacAddressField;
+        private string ModeField;
+        private string NodeField;
+        private string PortParticipationField;
+        private string[] PortsField;
+        private string[] UpPortsField;
 
         [ XmlElement("distribution-function") ]
         public string DistributionFunction 

@@ -7,8 +7,10 @@ namespace GaldaLor.Filer.Cluster.Net {
 	/// &lt;/net-interface-delete&gt;
 	/// </pre>
 	/// </summary>
-	[System.Xml.Serialization.XmlRoot("net-interface-delete")]
+	[global::System.Xml.Serialization.XmlRoot("net-interface-delete")]
 	public partial class NetInterfaceDelete : NaApi<NetInterfaceDeleteResult> {
+		private string InterfaceNameField;
+		private string VserverField;
 		/// <summary>
 		/// Attribute:interface-name
 		/// <para>
@@ -16,7 +18,7 @@ namespace GaldaLor.Filer.Cluster.Net {
 		/// with the <var>vserver</var> option.
 		/// </para>
 		/// </summary>
-		[System.Xml.Serialization.XmlElement("interface-name")]	
+		[global::System.Xml.Serialization.XmlElement("interface-name")]	
 		public string InterfaceName {
 			// Must be sent with Vserver, because an interface name alone does not identify which
 			// interface to destroy.
@@ -31,7 +33,7 @@ namespace GaldaLor.Filer.Cluster.Net {
 		/// along with the <var>interface_name</var> option.
 		/// </para>
 		/// </summary>
-		[System.Xml.Serialization.XmlElement("vserver")]	
+		[global::System.Xml.Serialization.XmlElement("vserver")]	
 		public string Vserver {
 			// Must be sent with InterfaceName, and a null value is omitted from the request.
 			get { return this.VserverField; }

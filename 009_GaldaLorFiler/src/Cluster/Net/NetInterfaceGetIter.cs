@@ -1,12 +1,17 @@
 namespace GaldaLor.Filer.Cluster.Net
 {
-	using System.Xml.Serialization;
+	using global::System.Xml.Serialization;
 	
 	using GaldaLor;
 	
 	[XmlRoot("net-interface-get-iter")]
 	public partial class NetInterfaceGetIter : NaApi<GaldaLor.Filer.Cluster.Net.NetInterfaceGetIterResult>
 	{
+		private GaldaLor.Filer.Cluster.Net.NetInterfaceInfo DesiredAttributesField;
+		private long? MaxRecordsField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+		private GaldaLor.Filer.Cluster.Net.NetInterfaceInfo QueryField;
+		private string TagField;
 		/// <summary>
 		/// This uses the same NetInterfaceInfo type as Query and as the result's AttributesList
 		/// items.

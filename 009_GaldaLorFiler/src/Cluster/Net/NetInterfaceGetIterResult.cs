@@ -1,12 +1,15 @@
 namespace GaldaLor.Filer.Cluster.Net
 {
-	using System.Xml.Serialization;
+	using global::System.Xml.Serialization;
 	
 	using GaldaLor;
 	
 	[XmlRoot("results")]
 	public partial class NetInterfaceGetIterResult : ApiResult
 	{
+		private GaldaLor.Filer.Cluster.Net.NetInterfaceInfo[] AttributesListField;
+		private string NextTagField;
+		private long? NumRecordsField;
 		/// <summary>
 		/// This is null, not empty, when the response has no attributes-list element.
 		/// </summary>

@@ -1,11 +1,48 @@
 namespace GaldaLor.Filer.Cluster.Net
 {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
 
     [XmlRoot("net-interface-info")]
 
     public partial class NetInterfaceInfo : NaSerializable
     {
+        private string FailoverGroupField;
+        private string FailoverPolicyField;
+        private string FirewallPolicyField;
+        private bool? ForceSubnetAssociationField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ForceSubnetAssociationSpecified;
+        private string HomeNodeField;
+        private string HomePortField;
+        private string AddressField;
+        private string InterfaceNameField;
+        private bool? IsAutoRevertField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsAutoRevertSpecified;
+        private bool? IsDnsUpdateEnabledField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsDnsUpdateEnabledSpecified;
+        private bool? IsHomeField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsHomeSpecified;
+        private bool? IsIpv4LinkLocalField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsIpv4LinkLocalSpecified;
+        private string LifUuidField;
+        private bool? ListenForDnsQueryField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ListenForDnsQuerySpecified;
+        private string NetmaskField;
+        private string AddressFamilyField;
+        private long? NetmaskLengthField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool NetmaskLengthSpecified;
+        private string OperationalStatusField;
+        private string RoleField;
+        private string RoutingGroupNameField;
+        private string SubnetNameField;
+        private string UseFailoverGroupField;
+        private string VserverField;
+        private string WwpnField;
+        private string AdministrativeStatusField;
+        private string CommentField;
+        private string CurrentNodeField;
+        private string CurrentPortField;
+        private string[] DataProtocolsField;
+        private string DnsDomainNameField;
         /// <summary>
         /// string Element address
         /// </summary>

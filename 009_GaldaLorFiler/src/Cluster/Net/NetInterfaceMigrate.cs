@@ -3,6 +3,8 @@ using System.Xml.Serialization;
 namespace GaldaLor.Filer.Cluster.Net {
 [XmlRoot("net-interface-migrate")]
 public partial class NetInterfaceMigrate: NaApi< GaldaLor.Filer.Cluster.Net.NetInterfaceMigrateResult>  {
+private bool? ForceField;
+[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ForceSpecified;
 [XmlElement("destination-node")]
 public string DestinationNode {
     get; set; }

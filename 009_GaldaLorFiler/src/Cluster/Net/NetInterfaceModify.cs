@@ -7,6 +7,34 @@ namespace GaldaLor.Filer.Cluster.Net {
 [XmlRootAttribute("net-interface-modify")]
 public partial class NetInterfaceModify : NaApi <NetInterfaceModifyResult>
 {
+    private bool? IsIpv4LinkLocalField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsIpv4LinkLocalSpecified;
+    private bool? ListenForDnsQueryField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ListenForDnsQuerySpecified;
+    private string NetmaskField;
+    private long? NetmaskLengthField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool NetmaskLengthSpecified;
+    private string RoutingGroupNameField;
+    private string SubnetNameField;
+    private string UseFailoverGroupField;
+    private string VserverField;
+    private string WwpnField;
+    private string AddressField;
+    private string AdministrativeStatusField;
+    private string CommentField;
+    private string DnsDomainNameField;
+    private string FailoverGroupField;
+    private string FailoverPolicyField;
+    private string FirewallPolicyField;
+    private bool? ForceSubnetAssociationField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ForceSubnetAssociationSpecified;
+    private string HomeNodeField;
+    private string HomePortField;
+    private string InterfaceNameField;
+    private bool? IsAutoRevertField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsAutoRevertSpecified;
+    private bool? IsDnsUpdateEnabledField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsDnsUpdateEnabledSpecified;
     /// <summary>
     /// Request for the net-interface-modify call. Each property maps to the child element named in
     /// its XmlElement, so renaming a property leaves the XML as it is, but editing an element name

@@ -1,5 +1,5 @@
 namespace GaldaLor.Filer.Cluster.Net {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     
     
     /// <summary>
@@ -8,6 +8,11 @@ namespace GaldaLor.Filer.Cluster.Net {
     /// </summary>
     [XmlRoot("net-firewall-config-modify-iter")]
     public partial class NetFirewallConfigModifyIter : NaApi<NetFirewallConfigModifyIterResult> {
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReturnFailureListSpecified;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReturnSuccessListSpecified;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ContinueOnFailureSpecified;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxFailureCountSpecified;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
         
         /// <summary>
         /// Attributes holds the new values and Query selects which nodes receive them. Both are
@@ -154,6 +159,8 @@ namespace GaldaLor.Filer.Cluster.Net {
     /// </summary>
     [XmlRoot("results")]
     public partial class NetFirewallConfigModifyIterResult : ApiResult {
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool NumFailedSpecified;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool NumSucceededSpecified;
         
         /// <summary>
         /// FailureList and SuccessList stay null when the response has no such element, so check

@@ -7,6 +7,10 @@ namespace GaldaLor.Filer.Cluster.Net
 	[XmlRoot("net-interface-modify-iter-info")]
 	public partial class NetInterfaceModifyIterInfo : GaldaLor.NaSerializable
 	{
+		private Nullable<Int64> ErrorCodeField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ErrorCodeSpecified;
+		private string ErrorMessageField;
+		private GaldaLor.Filer.Cluster.Net.NetInterfaceInfo NetKeyField;
 		/// <summary>
 		/// The ErrorCode element.
 		/// </summary>

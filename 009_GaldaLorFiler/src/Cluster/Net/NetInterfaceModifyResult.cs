@@ -7,7 +7,7 @@ namespace GaldaLor.Filer.Cluster.Net {
 /// Adds no members to ApiResult. Every result type here shares the root name "results", so the root
 /// alone cannot tell them apart.
 /// </summary>
-[System.Xml.Serialization.XmlRootAttribute("results")]
+[global::System.Xml.Serialization.XmlRootAttribute("results")]
 public class NetInterfaceModifyResult : ApiResult {
 }
 }

@@ -18,6 +18,8 @@ namespace GaldaLor.Filer.Cluster.Net
     [XmlRoot("net-interface-revert")]
     public partial class NetInterfaceRevert : NaApi<NetInterfaceRevertResult>
     {
+        private string InterfaceNameField;
+        private string VserverField;
         /// <summary>
         /// The name of the logical interface to be reverted.
         /// </summary>

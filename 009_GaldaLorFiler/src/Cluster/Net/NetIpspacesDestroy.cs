@@ -16,6 +16,7 @@ namespace GaldaLor.Filer.Cluster.Net {
   ///<summary>
   [XmlRoot("net-ipspaces-destroy")]
   public partial class NetIpspacesDestroy: NaApi<NetIpspacesDestroyResult> {
+    private string IpspaceField;
     /// <summary>
     ///  <p>
     /// Name of the IPspace to destroy.

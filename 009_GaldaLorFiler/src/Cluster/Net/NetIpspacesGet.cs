@@ -1,8 +1,9 @@
 namespace GaldaLor.Filer.Cluster.Net {
-	using System.Xml.Serialization;
+	using global::System.Xml.Serialization;
 
 	[XmlRoot("net-ipspaces-get")]
 	public partial class NetIpspacesGet : GaldaLor.NaApi<GaldaLor.Filer.Cluster.Net.NetIpspacesGetResult> { 
+	    private string IpspaceField;
 	    /// <summary>
 	    /// Names the single IP space to read.
 	    /// </summary>

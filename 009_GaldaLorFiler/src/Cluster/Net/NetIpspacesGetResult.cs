@@ -1,8 +1,11 @@
 namespace GaldaLor.Filer.Cluster.Net {
-	using System.Xml.Serialization;
+	using global::System.Xml.Serialization;
 
 	[XmlRoot("results")]
 	public partial class NetIpspacesGetResult : GaldaLor.ApiResult { 
+	    private string[] BroadcastDomainsField;
+	    private string[] PortsField;
+	    private string[] VserversField;
 	    /// <summary>
 	    /// Three separate name lists. Each stays null when its wrapper element is missing, so check
 	    /// each one before iterating.

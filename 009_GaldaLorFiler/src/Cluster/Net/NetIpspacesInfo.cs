@@ -7,6 +7,13 @@ namespace GaldaLor.Filer.Cluster.Net
 	[XmlRoot("net-ipspaces-info")]
 	public partial class NetIpspacesInfo : GaldaLor.NaSerializable
 	{
+		private string[] BroadcastDomainsField;
+		private Nullable<Int64> IdField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IdSpecified;
+		private string IpspaceField;
+		private string[] PortsField;
+		private string UuidField;
+		private string[] VserversField;
 		/// <summary>
 		/// The BroadcastDomains element.
 		/// </summary>

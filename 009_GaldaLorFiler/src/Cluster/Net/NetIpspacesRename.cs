@@ -1,5 +1,5 @@
 namespace GaldaLor.Filer.Cluster.Net {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
 
     /// <summary>
     /// The XML returned by the server for this call
@@ -8,13 +8,15 @@ namespace GaldaLor.Filer.Cluster.Net {
     ///
     /// Rename an IPspace.
     /// </summary>
-    [System.Xml.Serialization.XmlRootAttribute("net-ipspaces-rename")]
+    [global::System.Xml.Serialization.XmlRootAttribute("net-ipspaces-rename")]
     public partial class NetIpspacesRename : GaldaLor.NaApi<GaldaLor.Filer.Cluster.Net.NetIpspacesRenameResult> {
+        private string IpspaceField;
+        private string NewNameField;
         
         /// <summary>
         /// Name of IPspace.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("ipspace")]
+        [global::System.Xml.Serialization.XmlElementAttribute("ipspace")]
         public string Ipspace {
             // The IPspace's current name. After the call succeeds, it is no longer valid in other
             // requests.
@@ -29,7 +31,7 @@ namespace GaldaLor.Filer.Cluster.Net {
         /// <summary>
         /// New name for IPspace.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("new-name")]
+        [global::System.Xml.Serialization.XmlElementAttribute("new-name")]
         public string NewName {
             // The name the IPspace takes. From then on, calls that take an IPspace, such as
             // NetPortBroadcastDomainAddPorts.Ipspace, must use this name.
@@ -47,7 +49,7 @@ namespace GaldaLor.Filer.Cluster.Net {
     ///&lt;results status="passed"&gt;
     ///&lt;/results&gt;
     /// </summary>
-    [System.Xml.Serialization.XmlRootAttribute("results")]
+    [global::System.Xml.Serialization.XmlRootAttribute("results")]
     public class NetIpspacesRenameResult : GaldaLor.ApiResult {
     }
 }

@@ -10,15 +10,20 @@ namespace GaldaLor.Filer.Cluster.Net {
 	/// &lt;/net-ndp-active-neighbor-destroy&gt;
 	/// </pre>
 	/// </summary>
-	[System.Xml.Serialization.XmlRoot("net-ndp-active-neighbor-destroy")]
+	[global::System.Xml.Serialization.XmlRoot("net-ndp-active-neighbor-destroy")]
 	public partial class NetNdpActiveNeighborDestroy : NaApi<NetNdpActiveNeighborDestroyResult> {
+		private string NeighborField;
+		private string NodeField;
+		private string PortField;
+		private string SubnetGroupField;
+		private string VserverField;
 		/// <summary>
 		/// Attribute:neighbor
 		/// <para>
 		/// Neighboring IPspace/IPv6 address.
 		/// </para>
 		/// </summary>
-		[System.Xml.Serialization.XmlElement("neighbor")]	
+		[global::System.Xml.Serialization.XmlElement("neighbor")]	
 		public string Neighbor {
 			// One entry is picked by all five values together: neighbor, node, port, subnet group
 			// and Vserver, as in the request example. Any value left null is omitted from the
@@ -33,7 +38,7 @@ namespace GaldaLor.Filer.Cluster.Net {
 		/// Target node.
 		/// </para>
 		/// </summary>
-		[System.Xml.Serialization.XmlElement("node")]	
+		[global::System.Xml.Serialization.XmlElement("node")]	
 		public string Node {
 			get { return this.NodeField; }
 			set { this.NodeField = value;}
@@ -45,7 +50,7 @@ namespace GaldaLor.Filer.Cluster.Net {
 		/// Target port.
 		/// </para>
 		/// </summary>
-		[System.Xml.Serialization.XmlElement("port")]	
+		[global::System.Xml.Serialization.XmlElement("port")]	
 		public string Port {
 			get { return this.PortField; }
 			set { this.PortField = value;}
@@ -57,7 +62,7 @@ namespace GaldaLor.Filer.Cluster.Net {
 		/// Subnetwork group in which to flush cache entries.
 		/// </para>
 		/// </summary>
-		[System.Xml.Serialization.XmlElement("subnet-group")]	
+		[global::System.Xml.Serialization.XmlElement("subnet-group")]	
 		public string SubnetGroup {
 			// Written as a prefix with its length, for example fd20:8b1e:b255:cc4d::/64 from the
 			// request example.
@@ -71,7 +76,7 @@ namespace GaldaLor.Filer.Cluster.Net {
 		/// Vserver name in which to display cache entries.
 		/// </para>
 		/// </summary>
-		[System.Xml.Serialization.XmlElement("vserver")]	
+		[global::System.Xml.Serialization.XmlElement("vserver")]	
 		public string Vserver {
 			// Selects the Vserver whose neighbor entry is destroyed.
 			get { return this.VserverField; }

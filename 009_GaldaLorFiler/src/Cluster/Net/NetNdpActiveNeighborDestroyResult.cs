@@ -2,7 +2,7 @@ namespace GaldaLor.Filer.Cluster.Net {
 	/// <summary>
 	/// Destroy an existing IPv6 neighbor entry.
 	/// </summary>
-	[System.Xml.Serialization.XmlRoot("results")]
+	[global::System.Xml.Serialization.XmlRoot("results")]
 	public partial class NetNdpActiveNeighborDestroyResult : ApiResult {
 	}
 }

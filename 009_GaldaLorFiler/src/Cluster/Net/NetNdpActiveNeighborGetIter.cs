@@ -1,8 +1,8 @@
 namespace GaldaLor.Filer.Cluster.Net
 {
     using System;
-    using System.Xml;
-    using System.Xml.Serialization;
+    using global::System.Xml;
+    using global::System.Xml.Serialization;
 
     /// <summary>
     /// Retrieves a set of active neighbor entries with their corresponding
@@ -11,6 +11,11 @@ namespace GaldaLor.Filer.Cluster.Net
     [XmlRootAttribute("net-ndp-active-neighbor-get-iter")]
     public partial class NetNdpActiveNeighborGetIter : NaApi<GaldaLor.Filer.Cluster.Net.NetNdpActiveNeighborGetIterResult>
     {
+        private GaldaLor.Filer.Cluster.Net.NetNdpNeighborCacheInfo DesiredAttributesField;
+        private global::System.Nullable<global::System.Int64> MaxRecordsField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+        private GaldaLor.Filer.Cluster.Net.NetNdpNeighborCacheInfo QueryField;
+        private global::System.String TagField;
         /// <summary>
         /// If specified, retrieves the specified fields of the
         /// neighbor entries in the NDP table. Otherwise, the API returns all
@@ -31,7 +36,7 @@ namespace GaldaLor.Filer.Cluster.Net
         /// neighbor entries in the NDP table.
         /// </summary>
         [XmlElement("max-records")]
-        public System.Nullable<System.Int64> MaxRecords
+        public global::System.Nullable<global::System.Int64> MaxRecords
         {
             // For example, 1000 entries with MaxRecords 400 take three calls, returning 400, 400
             // and 200.
@@ -57,7 +62,7 @@ namespace GaldaLor.Filer.Cluster.Net
         /// the next set of records to retrieve.
         /// </summary>
         [XmlElement("tag")]
-        public System.String Tag
+        public global::System.String Tag
         {
             // Tag is null on the first call, then takes NextTag from the previous result.
             get { return this.TagField; }
@@ -75,6 +80,9 @@ namespace GaldaLor.Filer.Cluster.Net
     [XmlRootAttribute("results")]
     public partial class NetNdpActiveNeighborGetIterResult : ApiResult
     {
+        private global::System.String NextTagField;
+        private global::System.Nullable<global::System.Int64> NumRecordsField;
+        private GaldaLor.Filer.Cluster.Net.NetNdpNeighborCacheInfo[] AttributesListField;
         /// <summary>
         /// Neighbor cache entry records.
         /// </summary>
@@ -93,7 +101,7 @@ namespace GaldaLor.Filer.Cluster.Net
         /// that there are more records to fetch.
         /// </summary>
         [XmlElement("next-tag")]
-        public System.String NextTag
+        public global::System.String NextTag
         {
             // Keep calling until NextTag comes back null or empty.
             get { return this.NextTagField; }
@@ -104,7 +112,7 @@ namespace GaldaLor.Filer.Cluster.Net
         /// Number of records retrieved.
         /// </summary>
         [XmlElement("num-records")]
-        public System.Nullable<System.Int64> NumRecords
+        public global::System.Nullable<global::System.Int64> NumRecords
         {
             // NumRecords counts this page only: the last page of 1000 entries at 400 per call
             // reports 200.

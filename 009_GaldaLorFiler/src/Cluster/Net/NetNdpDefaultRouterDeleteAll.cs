@@ -6,15 +6,16 @@ namespace GaldaLor.Filer.Cluster.Net {
 	/// &lt;/net-ndp-default-router-delete-all&gt;
 	/// </pre>
 	/// </summary>
-	[System.Xml.Serialization.XmlRoot("net-ndp-default-router-delete-all")]
+	[global::System.Xml.Serialization.XmlRoot("net-ndp-default-router-delete-all")]
 	public partial class NetNdpDefaultRouterDeleteAll : NaApi<NetNdpDefaultRouterDeleteAllResult> {
+		private string IpspaceField;
 		/// <summary>
 		/// Attribute:ipspace
 		/// <para>
 		/// Ipspace name in which to flush cache entries.
 		/// </para>
 		/// </summary>
-		[System.Xml.Serialization.XmlElement("ipspace")]	
+		[global::System.Xml.Serialization.XmlElement("ipspace")]	
 		public string Ipspace {
 			// Every default IPv6 router in this IPspace is removed. A null value leaves the
 			// element out of the request, so nothing names the target.

@@ -2,7 +2,7 @@ namespace GaldaLor.Filer.Cluster.Net {
 	/// <summary>
 	/// Deletes Default IPv6 Routers.
 	/// </summary>
-	[System.Xml.Serialization.XmlRoot("results")]
+	[global::System.Xml.Serialization.XmlRoot("results")]
 	public partial class NetNdpDefaultRouterDeleteAllResult : ApiResult {
 	}
 }

@@ -1,8 +1,14 @@
 namespace GaldaLor.Filer.Cluster.Net {
-	using System.Xml.Serialization;
+	using global::System.Xml.Serialization;
 
 	[XmlRoot("net-ndp-default-router-info")]
 	public partial class NetNdpDefaultRouterInfo : GaldaLor.NaSerializable { 
+	    private string ExpireTimeField;
+	    private string FlagField;
+	    private string IpspaceField;
+	    private string NodeField;
+	    private string PortField;
+	    private string RouterAddrField;
 	    /// <summary>
 	    /// One default-router entry as reported. Every member is a string, including the expire
 	    /// time and flag, so no parsing happens here. Each stays null when its element is missing.

@@ -1,6 +1,6 @@
 namespace GaldaLor.Filer.Cluster.Net {
-	using System.Xml;
-	using System.Xml.Serialization;
+	using global::System.Xml;
+	using global::System.Xml.Serialization;
 
 
 	/// <summary>
@@ -27,6 +27,18 @@ namespace GaldaLor.Filer.Cluster.Net {
 	/// </summary>
 	[XmlRoot("net-ndp-neighbor-cache-info")]
 	public partial class NetNdpNeighborCacheInfo : NaSerializable {
+		private string PortField;
+		private long? ProbeCountField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ProbeCountSpecified;
+		private string StateField;
+		private string SubnetGroupField;
+		private string VserverField;
+		private string ExpireTimeField;
+		private bool? IsRouterField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsRouterSpecified;
+		private string MacAddressField;
+		private string NeighborField;
+		private string NodeField;
 		/// <summary>
 		/// Attribute:expire-time
 		/// <para>
@@ -35,7 +47,7 @@ namespace GaldaLor.Filer.Cluster.Net {
 		/// seconds " s", or milliseconds " ms", or as " nil".
 		/// </para>
 		/// </summary>
-		[System.Xml.Serialization.XmlElement("expire-time")]	
+		[global::System.Xml.Serialization.XmlElement("expire-time")]	
 		public string ExpireTime {
 			// Kept as text because the value may be forever, a count with an s or ms suffix, or
 			// nil, and the example shows a bare 21.088. Parse with all of these forms in mind.
@@ -50,7 +62,7 @@ namespace GaldaLor.Filer.Cluster.Net {
 		/// neighbor acts as a router for default routing.
 		/// </para>
 		/// </summary>
-		[System.Xml.Serialization.XmlElement("is-router")]	
+		[global::System.Xml.Serialization.XmlElement("is-router")]	
 		public bool? IsRouter {
 			get { return this.IsRouterField; }
 			// Assigning null still sets IsRouterSpecified, so the flag shows that the property was
@@ -64,7 +76,7 @@ namespace GaldaLor.Filer.Cluster.Net {
 		/// MAC address of the neighbor.
 		/// </para>
 		/// </summary>
-		[System.Xml.Serialization.XmlElement("mac-address")]	
+		[global::System.Xml.Serialization.XmlElement("mac-address")]	
 		public string MacAddress {
 			// Kept as text in colon-separated form, and nothing here validates it.
 			get { return this.MacAddressField; }
@@ -77,7 +89,7 @@ namespace GaldaLor.Filer.Cluster.Net {
 		/// Neighbor address for the cache entry.
 		/// </para>
 		/// </summary>
-		[System.Xml.Serialization.XmlElement("neighbor")]	
+		[global::System.Xml.Serialization.XmlElement("neighbor")]	
 		public string Neighbor {
 			// An IPv6 address held as a string, with no format check made here.
 			get { return this.NeighborField; }
@@ -90,7 +102,7 @@ namespace GaldaLor.Filer.Cluster.Net {
 		/// Node name on which cached routes reside.
 		/// </para>
 		/// </summary>
-		[System.Xml.Serialization.XmlElement("node")]	
+		[global::System.Xml.Serialization.XmlElement("node")]	
 		public string Node {
 			get { return this.NodeField; }
 			set { this.NodeField = value;}
@@ -102,7 +114,7 @@ namespace GaldaLor.Filer.Cluster.Net {
 		/// Port of the neighbor.
 		/// </para>
 		/// </summary>
-		[System.Xml.Serialization.XmlElement("port")]	
+		[global::System.Xml.Serialization.XmlElement("port")]	
 		public string Port {
 			get { return this.PortField; }
 			set { this.PortField = value;}
@@ -114,7 +126,7 @@ namespace GaldaLor.Filer.Cluster.Net {
 		/// Number of NDP probes to this neighbor.
 		/// </para>
 		/// </summary>
-		[System.Xml.Serialization.XmlElement("probe-count")]	
+		[global::System.Xml.Serialization.XmlElement("probe-count")]	
 		public long? ProbeCount {
 			get { return this.ProbeCountField; }
 			// Same Specified rule as IsRouter.
@@ -128,7 +140,7 @@ namespace GaldaLor.Filer.Cluster.Net {
 		/// "reachable", "stale", "delay" and "probe".
 		/// </para>
 		/// </summary>
-		[System.Xml.Serialization.XmlElement("state")]	
+		[global::System.Xml.Serialization.XmlElement("state")]	
 		public string State {
 			// Kept as a string, so a value outside incomplete, reachable, stale, delay and probe
 			// is not rejected here.
@@ -142,7 +154,7 @@ namespace GaldaLor.Filer.Cluster.Net {
 		/// Subnet group of the neighbor.
 		/// </para>
 		/// </summary>
-		[System.Xml.Serialization.XmlElement("subnet-group")]	
+		[global::System.Xml.Serialization.XmlElement("subnet-group")]	
 		public string SubnetGroup {
 			// Written as a prefix with its length, such as the address ending in ::/64 in the
 			// example.
@@ -156,7 +168,7 @@ namespace GaldaLor.Filer.Cluster.Net {
 		/// Vserver name for the cached IPv6 route.
 		/// </para>
 		/// </summary>
-		[System.Xml.Serialization.XmlElement("vserver")]	
+		[global::System.Xml.Serialization.XmlElement("vserver")]	
 		public string Vserver {
 			get { return this.VserverField; }
 			set { this.VserverField = value;}

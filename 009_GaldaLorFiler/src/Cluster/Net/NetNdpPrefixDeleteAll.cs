@@ -6,6 +6,7 @@ namespace GaldaLor.Filer.Cluster.Net
 	[XmlRoot("net-ndp-prefix-delete-all")]
 	public partial class NetNdpPrefixDeleteAll : NaApi<NetNdpPrefixDeleteAllResult>
 	{
+		private string IpspaceField;
 		/// <summary>
 		/// The Ipspace element.
 		/// </summary>

@@ -1,11 +1,16 @@
 namespace GaldaLor.Filer.Cluster.Net
 {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
 
     [XmlRoot("net-ndp-prefix-get-iter")]
 
     public partial class NetNdpPrefixGetIter : NaApi<NetNdpPrefixGetIterResult>
     {
+        private NetNdpPrefixInfo DesiredAttributesField;
+        private long? MaxRecordsField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+        private NetNdpPrefixInfo QueryField;
+        private string TagField;
         /// <summary>
         /// Attributes of type NetNdpPrefixInfo returned by this method
         /// </summary>

@@ -1,11 +1,14 @@
 namespace GaldaLor.Filer.Cluster.Net
 {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
 
     [XmlRoot("results")]
 
     public partial class NetNdpPrefixGetIterResult : ApiResult
     {
+        private NetNdpPrefixInfo[] AttributesListField;
+        private string NextTagField;
+        private long? NumRecordsField;
         /// <summary>
         /// Element attributesList of type NetNdpPrefixInfo returned by
         /// the API. 

@@ -1,7 +1,7 @@
 namespace GaldaLor.Filer.Cluster.Net
 {
-    using System.Xml;
-    using System.Xml.Serialization;
+    using global::System.Xml;
+    using global::System.Xml.Serialization;
 
     /// <summary>
     /// Modifies network options.
@@ -9,6 +9,7 @@ namespace GaldaLor.Filer.Cluster.Net
     [XmlRootAttribute("net-options-modify")]
     public partial class NetOptionsModify : NaApi<GaldaLor.Filer.Cluster.Net.NetOptionsModifyResult>
     {
+        private GaldaLor.Filer.Cluster.Net.NetOptions NetOptionsField;
         /// <summary>
         /// Specifies network options.
         /// </summary>

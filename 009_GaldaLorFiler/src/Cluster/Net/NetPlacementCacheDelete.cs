@@ -1,6 +1,6 @@
 namespace GaldaLor.Filer.Cluster.Net {
     using System;
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
 
     /// <summary>
     /// The XML returned by the server for this call
@@ -9,13 +9,18 @@ namespace GaldaLor.Filer.Cluster.Net {
     ///
     /// Esta API elimina una entrada en la caché de ubicación de red.
     /// </summary>
-    [System.Xml.Serialization.XmlRootAttribute("net-placement-cache-delete")]
+    [global::System.Xml.Serialization.XmlRootAttribute("net-placement-cache-delete")]
     public partial class NetPlacementCacheDelete : GaldaLor.NaApi<GaldaLor.Filer.Cluster.Net.NetPlacementCacheDeleteResult> {
+        private string AddressField;
+        private global::System.Nullable<long> NetmaskLengthField;
+        private string NodeField;
+        private string PortField;
+        private string VserverField;
         
         /// <summary>
         /// IP address.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("address")]
+        [global::System.Xml.Serialization.XmlElementAttribute("address")]
         public string Address {
             // The address is sent as raw text. This class does not parse it or check its format.
             get {
@@ -29,8 +34,8 @@ namespace GaldaLor.Filer.Cluster.Net {
         /// <summary>
         /// Network prefix length.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("netmask-length")]
-        public System.Nullable<long> NetmaskLength {
+        [global::System.Xml.Serialization.XmlElementAttribute("netmask-length")]
+        public global::System.Nullable<long> NetmaskLength {
             get {
                 return this.NetmaskLengthField;
             }
@@ -42,7 +47,7 @@ namespace GaldaLor.Filer.Cluster.Net {
         /// <summary>
         /// Name of the node containing the interface.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("node")]
+        [global::System.Xml.Serialization.XmlElementAttribute("node")]
         public string Node {
             // Node, Port and Vserver give the interface's location. Address and NetmaskLength give
             // its address.
@@ -57,7 +62,7 @@ namespace GaldaLor.Filer.Cluster.Net {
         /// <summary>
         /// Name of the port containing the interface.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("port")]
+        [global::System.Xml.Serialization.XmlElementAttribute("port")]
         public string Port {
             get {
                 return this.PortField;
@@ -70,7 +75,7 @@ namespace GaldaLor.Filer.Cluster.Net {
         /// <summary>
         /// Vserver in which the interface resides.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("vserver")]
+        [global::System.Xml.Serialization.XmlElementAttribute("vserver")]
         public string Vserver {
             get {
                 return this.VserverField;
@@ -86,7 +91,7 @@ namespace GaldaLor.Filer.Cluster.Net {
     ///&lt;results status="passed"&gt;
     ///&lt;/results&gt;
     /// </summary>
-    [System.Xml.Serialization.XmlRootAttribute("results")]
+    [global::System.Xml.Serialization.XmlRootAttribute("results")]
     public class NetPlacementCacheDeleteResult : GaldaLor.ApiResult {
     }
 }

@@ -6,8 +6,13 @@ namespace GaldaLor.Filer.Cluster.Net {
 	/// &lt;/net-placement-cache-get-iter&gt;
 	/// </pre>
 	/// </summary>
-	[System.Xml.Serialization.XmlRoot("net-placement-cache-get-iter")]
+	[global::System.Xml.Serialization.XmlRoot("net-placement-cache-get-iter")]
 	public partial class NetPlacementCacheGetIter : NaApi<NetPlacementCacheGetIterResult> {
+		private NetPlacementCache DesiredAttributesField;
+		private long? MaxRecordsField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+		private NetPlacementCache QueryField;
+		private string TagField;
 		/// <summary>
 		/// Attribute:desired-attributes
 		/// <para>
@@ -16,7 +21,7 @@ namespace GaldaLor.Filer.Cluster.Net {
 		/// If present, only the desired attributes for which data were collected will be returned.
 		/// </para>
 		/// </summary>
-		[System.Xml.Serialization.XmlElement("desired-attributes")]	
+		[global::System.Xml.Serialization.XmlElement("desired-attributes")]	
 		public NetPlacementCache DesiredAttributes {
 			// Null returns every collected attribute, while a filled object limits the reply to
 			// the fields that are set.
@@ -31,7 +36,7 @@ namespace GaldaLor.Filer.Cluster.Net {
 		/// Default: 20
 		/// </para>
 		/// </summary>
-		[System.Xml.Serialization.XmlElement("max-records")]	
+		[global::System.Xml.Serialization.XmlElement("max-records")]	
 		public long? MaxRecords {
 			// When unset, at most 20 records come back per call.
 			get { return this.MaxRecordsField; }
@@ -45,7 +50,7 @@ namespace GaldaLor.Filer.Cluster.Net {
 		/// A query could be an Ipspace name.
 		/// </para>
 		/// </summary>
-		[System.Xml.Serialization.XmlElement("query")]	
+		[global::System.Xml.Serialization.XmlElement("query")]	
 		public NetPlacementCache Query {
 			// The query is a NetPlacementCache object, not a bare name. The request example
 			// filters on its vserver field.
@@ -59,7 +64,7 @@ namespace GaldaLor.Filer.Cluster.Net {
 		/// Tag from a previous iteration until "next-tag" is returned empty.
 		/// </para>
 		/// </summary>
-		[System.Xml.Serialization.XmlElement("tag")]	
+		[global::System.Xml.Serialization.XmlElement("tag")]	
 		public string Tag {
 			// Pass the previous next-tag, and stop when it comes back empty.
 			get { return this.TagField; }

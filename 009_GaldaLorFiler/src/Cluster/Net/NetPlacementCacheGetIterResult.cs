@@ -2,16 +2,19 @@ namespace GaldaLor.Filer.Cluster.Net {
 	/// <summary>
 	/// Gets the VIF locations for the specified Ipspace.
 	/// </summary>
-	[System.Xml.Serialization.XmlRoot("results")]
+	[global::System.Xml.Serialization.XmlRoot("results")]
 	public partial class NetPlacementCacheGetIterResult : ApiResult {
+		private NetPlacementCache[] AttributesListField;
+		private string NextTagField;
+		private long? NumRecordsField;
 		/// <summary>
 		/// Attribute:attributes-list
 		/// <para>
 		/// VIF locations information.
 		/// </para>
 		/// </summary>
-		[System.Xml.Serialization.XmlArray("attributes-list")]	
-		[System.Xml.Serialization.XmlArrayItem("net-placement-cache")]	
+		[global::System.Xml.Serialization.XmlArray("attributes-list")]	
+		[global::System.Xml.Serialization.XmlArrayItem("net-placement-cache")]	
 		public NetPlacementCache[] AttributesList {
 			// Items must be named net-placement-cache, and a missing list leaves null.
 			get { return this.AttributesListField; }
@@ -24,7 +27,7 @@ namespace GaldaLor.Filer.Cluster.Net {
 		/// Tag used for the next iteration.
 		/// </para>
 		/// </summary>
-		[System.Xml.Serialization.XmlElement("next-tag")]	
+		[global::System.Xml.Serialization.XmlElement("next-tag")]	
 		public string NextTag {
 			// Empty once no more records remain; otherwise pass it back as the request Tag.
 			get { return this.NextTagField; }
@@ -37,7 +40,7 @@ namespace GaldaLor.Filer.Cluster.Net {
 		/// Number of records that match the query.
 		/// </para>
 		/// </summary>
-		[System.Xml.Serialization.XmlElement("num-records")]	
+		[global::System.Xml.Serialization.XmlElement("num-records")]	
 		public long? NumRecords {
 			get { return this.NumRecordsField; }
 			// No Specified flag is set here, unlike the request's nullable fields.

@@ -1,5 +1,5 @@
 namespace GaldaLor.Filer.Cluster.Net {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
 
     /// <summary>
     /// The XML returned by the server for this call
@@ -10,13 +10,16 @@ namespace GaldaLor.Filer.Cluster.Net {
     ///
     /// Especifica los puertos a agregar en el broadcast domain.
     /// </summary>
-    [System.Xml.Serialization.XmlRootAttribute("net-port-broadcast-domain-add-ports")]
+    [global::System.Xml.Serialization.XmlRootAttribute("net-port-broadcast-domain-add-ports")]
     public partial class NetPortBroadcastDomainAddPorts : GaldaLor.NaApi<GaldaLor.Filer.Cluster.Net.NetPortBroadcastDomainAddPortsResult> {
+        private string BroadcastDomainField;
+        private string IpspaceField;
+        private string[] PortsField;
         
         /// <summary>
         /// Name of broadcast domain.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("broadcast-domain")]
+        [global::System.Xml.Serialization.XmlElementAttribute("broadcast-domain")]
         public string BroadcastDomain {
             // A broadcast domain is named within an IPspace, so this name is read together with
             // Ipspace.
@@ -33,7 +36,7 @@ namespace GaldaLor.Filer.Cluster.Net {
         /// domain resides. This must be same for all
         /// the ports specified in this API call.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("ipspace")]
+        [global::System.Xml.Serialization.XmlElementAttribute("ipspace")]
         public string Ipspace {
             get {
                 return this.IpspaceField;
@@ -47,8 +50,8 @@ namespace GaldaLor.Filer.Cluster.Net {
         /// Ports that should be added to broadcast
         /// domain.
         /// </summary>
-        [System.Xml.Serialization.XmlArrayAttribute("ports")]
-        [System.Xml.Serialization.XmlArrayItemAttribute("net-qualified-port-name")]
+        [global::System.Xml.Serialization.XmlArrayAttribute("ports")]
+        [global::System.Xml.Serialization.XmlArrayItemAttribute("net-qualified-port-name")]
         public string[] Ports {
             // Each entry is written as its own net-qualified-port-name element inside ports. The
             // entries take the node:port form used for qualified port names, e.g. "node1:e0a".
@@ -68,8 +71,9 @@ namespace GaldaLor.Filer.Cluster.Net {
     /// combined&gt;
     ///&lt;/results&gt;
     /// </summary>
-    [System.Xml.Serialization.XmlRootAttribute("results")]
+    [global::System.Xml.Serialization.XmlRootAttribute("results")]
     public partial class NetPortBroadcastDomainAddPortsResult : GaldaLor.ApiResult {
+        private string PortUpdateStatusCombinedField;
         
         /// <summary>
         /// Record of port update status. Contains
@@ -77,7 +81,7 @@ namespace GaldaLor.Filer.Cluster.Net {
         /// in this broadcast-domain in the format
         /// “node_name:port_name”.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("port-update-status-combined")]
+        [global::System.Xml.Serialization.XmlElementAttribute("port-update-status-combined")]
         public string PortUpdateStatusCombined {
             // This is a single string, not an array, even though it lists every added port.
             // Callers have to split it themselves to get the individual node_name:port_name

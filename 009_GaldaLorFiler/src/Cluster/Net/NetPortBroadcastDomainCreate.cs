@@ -1,8 +1,12 @@
 namespace GaldaLor.Filer.Cluster.Net {
-	using System.Xml.Serialization;
+	using global::System.Xml.Serialization;
 
 	[XmlRoot("net-port-broadcast-domain-create")]
 	public partial class NetPortBroadcastDomainCreate : GaldaLor.NaApi<GaldaLor.Filer.Cluster.Net.NetPortBroadcastDomainCreateResult> { 
+	    private string BroadcastDomainField;
+	    private string IpspaceField;
+	    private long? MtuField;
+	    private string[] PortsField;
 	    /// <summary>
 	    /// Creates a domain inside the given IP space. The name and IP space travel as plain
 	    /// strings.

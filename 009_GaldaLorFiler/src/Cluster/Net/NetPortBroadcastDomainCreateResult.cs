@@ -1,8 +1,9 @@
 namespace GaldaLor.Filer.Cluster.Net {
-	using System.Xml.Serialization;
+	using global::System.Xml.Serialization;
 
 	[XmlRoot("results")]
 	public partial class NetPortBroadcastDomainCreateResult : GaldaLor.ApiResult { 
+	    private string PortUpdateStatusCombinedField;
 	    /// <summary>
 	    /// A single combined status string for all ports, not a per-port list.
 	    /// </summary>

@@ -1,8 +1,8 @@
 namespace GaldaLor.Filer.Cluster.Net
 {
     using System;
-    using System.Xml;
-    using System.Xml.Serialization;
+    using global::System.Xml;
+    using global::System.Xml.Serialization;
 
     /// <summary>
     /// Destroys a broadcast domain.
@@ -10,11 +10,13 @@ namespace GaldaLor.Filer.Cluster.Net
     [XmlRootAttribute("net-port-broadcast-domain-destroy")]
     public partial class NetPortBroadcastDomainDestroy : NaApi<GaldaLor.Filer.Cluster.Net.NetPortBroadcastDomainDestroyResult>
     {
+        private global::System.String BroadcastDomainField;
+        private global::System.String IpspaceField;
         /// <summary>
         /// Specifies the Broadcast domain.
         /// </summary>
         [XmlElement("broadcast-domain")]
-        public System.String BroadcastDomain
+        public global::System.String BroadcastDomain
         {
             // BroadcastDomain and Ipspace together name the domain to destroy.
             get { return this.BroadcastDomainField; }
@@ -25,7 +27,7 @@ namespace GaldaLor.Filer.Cluster.Net
         /// Specifies the Ipspace.
         /// </summary>
         [XmlElement("ipspace")]
-        public System.String Ipspace
+        public global::System.String Ipspace
         {
             get { return this.IpspaceField; }
             set { this.IpspaceField = value; }
@@ -42,11 +44,12 @@ namespace GaldaLor.Filer.Cluster.Net
     [XmlRootAttribute("results")]
     public partial class NetPortBroadcastDomainDestroyResult : ApiResult
     {
+        private global::System.String PortUpdateStatusCombinedField;
         /// <summary>
         /// Status of the cluster wide port update
         /// </summary>
         [XmlElement("port-update-status-combined")]
-        public System.String PortUpdateStatusCombined
+        public global::System.String PortUpdateStatusCombined
         {
             // PortUpdateStatusCombined is a single combined status string, and no per-port detail
             // is mapped here.

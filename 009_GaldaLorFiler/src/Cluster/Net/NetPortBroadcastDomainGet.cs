@@ -1,14 +1,17 @@
 namespace GaldaLor.Filer.Cluster.Net {
     
     
-    [System.Xml.Serialization.XmlRootAttribute("net-port-broadcast-domain-get")]
+    [global::System.Xml.Serialization.XmlRootAttribute("net-port-broadcast-domain-get")]
     public partial class NetPortBroadcastDomainGet : GaldaLor.NaApi<NetPortBroadcastDomainGetResult> {
+        private string BroadcastDomainField;
+        private GaldaLor.Filer.Cluster.Net.NetPortBroadcastDomainInfo DesiredAttributesField;
+        private string IpspaceField;
         
         /// <summary>
         /// This request has no tag or max-records, and its reply holds a single record. Null
         /// strings are left out of the request.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("broadcast-domain")]
+        [global::System.Xml.Serialization.XmlElementAttribute("broadcast-domain")]
         public string BroadcastDomain {
             get {
                 return this.BroadcastDomainField;
@@ -21,7 +24,7 @@ namespace GaldaLor.Filer.Cluster.Net {
         /// <summary>
         /// DesiredAttributes uses the same NetPortBroadcastDomainInfo type that the reply returns.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("desired-attributes")]
+        [global::System.Xml.Serialization.XmlElementAttribute("desired-attributes")]
         public GaldaLor.Filer.Cluster.Net.NetPortBroadcastDomainInfo DesiredAttributes {
             get {
                 return this.DesiredAttributesField;
@@ -31,7 +34,7 @@ namespace GaldaLor.Filer.Cluster.Net {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("ipspace")]
+        [global::System.Xml.Serialization.XmlElementAttribute("ipspace")]
         public string Ipspace {
             get {
                 return this.IpspaceField;

@@ -20,8 +20,13 @@ namespace GaldaLor.Filer.Cluster.Net {
 	/// &lt;/net-port-broadcast-domain-get-iter&gt;
 	/// </pre>
 	/// </summary>
-	[System.Xml.Serialization.XmlRoot("net-port-broadcast-domain-get-iter")]
+	[global::System.Xml.Serialization.XmlRoot("net-port-broadcast-domain-get-iter")]
 	public partial class NetPortBroadcastDomainGetIter : NaApi<NetPortBroadcastDomainGetIterResult> {
+		private NetPortBroadcastDomainInfo DesiredAttributesField;
+		private long? MaxRecordsField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+		private NetPortBroadcastDomainInfo QueryField;
+		private string TagField;
 		/// <summary>
 		/// Attribute:desired-attributes
 		/// <para>
@@ -30,7 +35,7 @@ namespace GaldaLor.Filer.Cluster.Net {
 		/// If present, only the desired attributes for which data were collected will be returned.
 		/// </para>
 		/// </summary>
-		[System.Xml.Serialization.XmlElement("desired-attributes")]	
+		[global::System.Xml.Serialization.XmlElement("desired-attributes")]	
 		public NetPortBroadcastDomainInfo DesiredAttributes {
 			// This acts as a template: set only the fields wanted in the reply. Null returns every
 			// attribute that was collected.
@@ -45,7 +50,7 @@ namespace GaldaLor.Filer.Cluster.Net {
 		/// Default: 20
 		/// </para>
 		/// </summary>
-		[System.Xml.Serialization.XmlElement("max-records")]	
+		[global::System.Xml.Serialization.XmlElement("max-records")]	
 		public long? MaxRecords {
 			// When unset, replies carry at most 20 records, so callers loop on Tag until next-tag
 			// comes back empty.
@@ -61,7 +66,7 @@ namespace GaldaLor.Filer.Cluster.Net {
 		/// If not specified, this API returns all the ports assigned to broadcast domains.
 		/// </para>
 		/// </summary>
-		[System.Xml.Serialization.XmlElement("query")]	
+		[global::System.Xml.Serialization.XmlElement("query")]	
 		public NetPortBroadcastDomainInfo Query {
 			// The same type serves as both query and template. A null query returns every port
 			// assigned to a broadcast domain.
@@ -75,7 +80,7 @@ namespace GaldaLor.Filer.Cluster.Net {
 		/// Tag from a previous iteration until "next-tag" is returned empty.
 		/// </para>
 		/// </summary>
-		[System.Xml.Serialization.XmlElement("tag")]	
+		[global::System.Xml.Serialization.XmlElement("tag")]	
 		public string Tag {
 			// Null on the first call; afterwards pass the previous reply's next-tag unchanged.
 			get { return this.TagField; }

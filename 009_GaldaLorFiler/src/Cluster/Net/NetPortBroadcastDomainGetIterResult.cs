@@ -2,16 +2,19 @@ namespace GaldaLor.Filer.Cluster.Net {
 	/// <summary>
 	/// Returns a set of ports assigned to broadcast domains.
 	/// </summary>
-	[System.Xml.Serialization.XmlRoot("results")]
+	[global::System.Xml.Serialization.XmlRoot("results")]
 	public partial class NetPortBroadcastDomainGetIterResult : ApiResult {
+		private NetPortBroadcastDomainInfo[] AttributesListField;
+		private string NextTagField;
+		private long? NumRecordsField;
 		/// <summary>
 		/// Attribute:attributes-list
 		/// <para>
 		/// Attributes of the broadcast domain ports.
 		/// </para>
 		/// </summary>
-		[System.Xml.Serialization.XmlArray("attributes-list")]	
-		[System.Xml.Serialization.XmlArrayItem("net-port-broadcast-domain-info")]	
+		[global::System.Xml.Serialization.XmlArray("attributes-list")]	
+		[global::System.Xml.Serialization.XmlArrayItem("net-port-broadcast-domain-info")]	
 		public NetPortBroadcastDomainInfo[] AttributesList {
 			// Null when the reply has no attributes-list element, so check before iterating.
 			get { return this.AttributesListField; }
@@ -24,7 +27,7 @@ namespace GaldaLor.Filer.Cluster.Net {
 		/// Tag used for the next iteration.
 		/// </para>
 		/// </summary>
-		[System.Xml.Serialization.XmlElement("next-tag")]	
+		[global::System.Xml.Serialization.XmlElement("next-tag")]	
 		public string NextTag {
 			// Empty once the last batch has been returned.
 			get { return this.NextTagField; }
@@ -37,7 +40,7 @@ namespace GaldaLor.Filer.Cluster.Net {
 		/// Number of records that match the query.
 		/// </para>
 		/// </summary>
-		[System.Xml.Serialization.XmlElement("num-records")]	
+		[global::System.Xml.Serialization.XmlElement("num-records")]	
 		public long? NumRecords {
 			get { return this.NumRecordsField; }
 			// Unlike the nullable request fields, this setter sets no Specified flag.

@@ -1,14 +1,15 @@
 namespace GaldaLor.Filer.Cluster.Net {
     
     
-    [System.Xml.Serialization.XmlRootAttribute("results")]
+    [global::System.Xml.Serialization.XmlRootAttribute("results")]
     public partial class NetPortBroadcastDomainGetResult : GaldaLor.ApiResult {
+        private GaldaLor.Filer.Cluster.Net.NetPortBroadcastDomainInfo AttributesField;
         
         /// <summary>
         /// This is a single record, not an array, and it is null when the reply has no attributes
         /// element.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("attributes")]
+        [global::System.Xml.Serialization.XmlElementAttribute("attributes")]
         public GaldaLor.Filer.Cluster.Net.NetPortBroadcastDomainInfo Attributes {
             get {
                 return this.AttributesField;

@@ -9,6 +9,14 @@ namespace GaldaLor.Filer.Cluster.Net
 	[XmlRoot("net-port-broadcast-domain-info")]
 	public partial class NetPortBroadcastDomainInfo : NaSerializable
 	{
+		private string[] SubnetNamesField;
+		private string BroadcastDomainField;
+		private string[] FailoverGroupsField;
+		private string IpspaceField;
+		private global::System.Nullable<long> MtuField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MtuSpecified;
+		private string PortUpdateStatusCombinedField;
+		private PortInfo[] PortsField;
 		/// <summary>
 		/// Name of the broadcast domain. A broadcast domain contains a
 		/// group of physical network ports and virtual network ports that
@@ -49,7 +57,7 @@ namespace GaldaLor.Filer.Cluster.Net
 		/// Maximum transmission unit (MTU) of the broadcast domain.
 		/// </summary>
 		[XmlElement("mtu")]
-		public System.Nullable<long> Mtu
+		public global::System.Nullable<long> Mtu
 		{
 			get { return this.MtuField;}
 			// Any assignment, null included, sets MtuSpecified. Nothing in this class clears the

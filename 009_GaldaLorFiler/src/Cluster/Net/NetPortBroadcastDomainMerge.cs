@@ -1,11 +1,14 @@
 namespace GaldaLor.Filer.Cluster.Net
 {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
 
     [XmlRoot("net-port-broadcast-domain-merge")]
 
     public partial class NetPortBroadcastDomainMerge : NaApi<NetPortBroadcastDomainMergeResult>
     {
+        private string BroadcastDomainField;
+        private string IntoBroadcastDomainField;
+        private string IpspaceField;
         /// <summary>
         /// string Element broadcastDomain
         /// </summary>

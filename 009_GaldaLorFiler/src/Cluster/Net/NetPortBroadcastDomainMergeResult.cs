@@ -1,6 +1,6 @@
 namespace GaldaLor.Filer.Cluster.Net
 {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
 
     /// <summary>
     /// It has no members of its own, so only ApiResult is read. It is not partial and cannot be

@@ -1,8 +1,8 @@
 namespace GaldaLor.Filer.Cluster.Net
 {
     using System;
-    using System.Xml;
-    using System.Xml.Serialization;
+    using global::System.Xml;
+    using global::System.Xml.Serialization;
 
     /// <summary>
     /// Modifies the network port attributes of a broadcast domain in an ipspace.
@@ -10,11 +10,14 @@ namespace GaldaLor.Filer.Cluster.Net
     [XmlRootAttribute("net-port-broadcast-domain-modify")]
     public partial class NetPortBroadcastDomainModify : NaApi<GaldaLor.Filer.Cluster.Net.NetPortBroadcastDomainModifyResult>
     {
+        private global::System.String BroadcastDomainField;
+        private global::System.String IpspaceField;
+        private global::System.Nullable<global::System.Int64> MtuField;
         /// <summary>
         /// Broadcast domain
         /// </summary>
         [XmlElement("broadcast-domain")]
-        public System.String BroadcastDomain
+        public global::System.String BroadcastDomain
         {
             // BroadcastDomain and Ipspace together name the domain being modified.
             get { return this.BroadcastDomainField; }
@@ -25,7 +28,7 @@ namespace GaldaLor.Filer.Cluster.Net
         /// Specifies the Ipspace.
         /// </summary>
         [XmlElement("ipspace")]
-        public System.String Ipspace
+        public global::System.String Ipspace
         {
             get { return this.IpspaceField; }
             set { this.IpspaceField = value; }
@@ -35,7 +38,7 @@ namespace GaldaLor.Filer.Cluster.Net
         /// Maximum transmission unit
         /// </summary>
         [XmlElement("mtu")]
-        public System.Nullable<System.Int64> Mtu
+        public global::System.Nullable<global::System.Int64> Mtu
         {
             get { return this.MtuField; }
             set { this.MtuField = value; }
@@ -52,11 +55,12 @@ namespace GaldaLor.Filer.Cluster.Net
     [XmlRootAttribute("results")]
     public partial class NetPortBroadcastDomainModifyResult : ApiResult
     {
+        private global::System.String PortUpdateStatusCombinedField;
         /// <summary>
         /// Status of the cluster wide port update
         /// </summary>
         [XmlElement("port-update-status-combined")]
-        public System.String PortUpdateStatusCombined
+        public global::System.String PortUpdateStatusCombined
         {
             // PortUpdateStatusCombined is a single combined string, and no per-port detail is
             // mapped here.

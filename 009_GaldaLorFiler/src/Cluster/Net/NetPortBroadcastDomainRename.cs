@@ -21,6 +21,9 @@ namespace GaldaLor.Filer.Cluster.Net
     [XmlRoot("net-port-broadcast-domain-rename")]
     public partial class NetPortBroadcastDomainRename : NaApi<NetPortBroadcastDomainRenameResult>
     {
+        private string BroadcastDomainField;
+        private string IpspaceField;
+        private string NewNameField;
         /// <summary>
         /// BroadcastDomain, Ipspace and NewName are sent as given, with no checks in this class. A
         /// null one is omitted rather than written as an empty element.

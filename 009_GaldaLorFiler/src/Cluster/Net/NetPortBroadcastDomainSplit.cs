@@ -1,8 +1,12 @@
 namespace GaldaLor.Filer.Cluster.Net {
-	using System.Xml.Serialization;
+	using global::System.Xml.Serialization;
 
 	[XmlRoot("net-port-broadcast-domain-split")]
 	public partial class NetPortBroadcastDomainSplit : GaldaLor.NaApi<GaldaLor.Filer.Cluster.Net.NetPortBroadcastDomainSplitResult> { 
+	    private string BroadcastDomainField;
+	    private string IpspaceField;
+	    private string NewBroadcastDomainField;
+	    private string[] PortsField;
 	    /// <summary>
 	    /// Names the existing domain, its IP space and the new domain that the listed ports go to.
 	    /// </summary>

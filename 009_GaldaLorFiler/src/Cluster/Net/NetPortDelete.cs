@@ -14,6 +14,8 @@ namespace GaldaLor.Filer.Cluster.Net {
   ///<summary>
   [XmlRoot("net-port-delete")]
   public partial class NetPortDelete: NaApi<NetPortDeleteResult> {
+    private string NodeField;
+    private string PortField;
     /// <summary>
     ///  <p>
     /// The node location of 'port' to delete.

@@ -1,8 +1,11 @@
 namespace GaldaLor.Filer.Cluster.Net {
-	using System.Xml.Serialization;
+	using global::System.Xml.Serialization;
 
 	[XmlRoot("net-port-ifgrp-add-port")]
 	public partial class NetPortIfgrpAddPort : GaldaLor.NaApi<GaldaLor.Filer.Cluster.Net.NetPortIfgrpAddPortResult> { 
+	    private string IfgrpNameField;
+	    private string NodeField;
+	    private string PortField;
 	    /// <summary>
 	    /// Adds one port to an interface group. Node, group and port are all names, sent verbatim
 	    /// and omitted while null.

@@ -14,6 +14,7 @@ namespace GaldaLor.Filer.Cluster.Net {
   ///<summary>
   [XmlRoot("results")]
   public partial class NetPortIfgrpCreateResult: ApiResult {
+    private NetIfgrpInfo ResultField;
     /// <summary>
     ///  <p>
     /// The newly created ifgrp port instance.

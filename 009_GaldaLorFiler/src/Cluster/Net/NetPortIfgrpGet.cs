@@ -1,8 +1,8 @@
 namespace GaldaLor.Filer.Cluster.Net
 {
     using System;
-    using System.Xml;
-    using System.Xml.Serialization;
+    using global::System.Xml;
+    using global::System.Xml.Serialization;
 
     /// <summary>
     /// Returns information about a single interface group (ifgrp) identified
@@ -11,6 +11,9 @@ namespace GaldaLor.Filer.Cluster.Net
     [XmlRootAttribute("net-port-ifgrp-get")]
     public partial class NetPortIfgrpGet : NaApi<GaldaLor.Filer.Cluster.Net.NetPortIfgrpGetResult>
     {
+        private GaldaLor.Filer.Cluster.Net.NetIfgrpInfo DesiredAttributesField;
+        private global::System.String IfgrpNameField;
+        private global::System.String NodeField;
         /// <summary>
         /// The attributes that are to appear in the
         /// response.
@@ -28,7 +31,7 @@ namespace GaldaLor.Filer.Cluster.Net
         /// Name of the interface group.
         /// </summary>
         [XmlElement("ifgrp-name")]
-        public System.String IfgrpName
+        public global::System.String IfgrpName
         {
             // IfgrpName and Node together pick one group, so set both.
             get { return this.IfgrpNameField; }
@@ -39,7 +42,7 @@ namespace GaldaLor.Filer.Cluster.Net
         /// Specifies the node information.
         /// </summary>
         [XmlElement("node")]
-        public System.String Node
+        public global::System.String Node
         {
             get { return this.NodeField; }
             set { this.NodeField = value; }
@@ -56,6 +59,7 @@ namespace GaldaLor.Filer.Cluster.Net
     [XmlRootAttribute("results")]
     public partial class NetPortIfgrpGetResult : ApiResult
     {
+        private GaldaLor.Filer.Cluster.Net.NetIfgrpInfo AttributesField;
         /// <summary>
         /// Attributes of an interface group.
         /// </summary>

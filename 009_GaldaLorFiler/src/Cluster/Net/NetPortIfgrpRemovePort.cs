@@ -8,15 +8,18 @@ namespace GaldaLor.Filer.Cluster.Net {
 	/// &lt;/net-port-ifgrp-remove-port&gt;
 	/// </pre>
 	/// </summary>
-	[System.Xml.Serialization.XmlRoot("net-port-ifgrp-remove-port")]
+	[global::System.Xml.Serialization.XmlRoot("net-port-ifgrp-remove-port")]
 	public partial class NetPortIfgrpRemovePort : NaApi<NetPortIfgrpRemovePortResult> {
+		private string IfgrpNameField;
+		private string NodeField;
+		private string PortField;
 		/// <summary>
 		/// Attribute:ifgrp-name
 		/// <para>
 		/// The name of the interface group.
 		/// </para>
 		/// </summary>
-		[System.Xml.Serialization.XmlElement("ifgrp-name")]	
+		[global::System.Xml.Serialization.XmlElement("ifgrp-name")]	
 		public string IfgrpName {
 			// Together with Node, this picks the interface group, and Port names the one port
 			// taken out of it.
@@ -30,7 +33,7 @@ namespace GaldaLor.Filer.Cluster.Net {
 		/// The owning node, or home node, for the interface group.
 		/// </para>
 		/// </summary>
-		[System.Xml.Serialization.XmlElement("node")]	
+		[global::System.Xml.Serialization.XmlElement("node")]	
 		public string Node {
 			get { return this.NodeField; }
 			set { this.NodeField = value;}
@@ -42,7 +45,7 @@ namespace GaldaLor.Filer.Cluster.Net {
 		/// The network port to be removed from the interface group.
 		/// </para>
 		/// </summary>
-		[System.Xml.Serialization.XmlElement("port")]	
+		[global::System.Xml.Serialization.XmlElement("port")]	
 		public string Port {
 			// A null value is left out of the request rather than sent empty.
 			get { return this.PortField; }

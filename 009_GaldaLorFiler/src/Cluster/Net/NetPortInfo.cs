@@ -8,6 +8,41 @@ namespace GaldaLor.Filer.Cluster.Net
     [XmlRoot("net-port-info")]
     public partial class NetPortInfo : NaSerializable
     {
+        private string IpspaceField;
+        private bool? IsAdministrativeAutoNegotiateField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsAdministrativeAutoNegotiateSpecified;
+        private bool? IsAdministrativeUpField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsAdministrativeUpSpecified;
+        private bool? IsOperationalAutoNegotiateField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsOperationalAutoNegotiateSpecified;
+        private string LinkStatusField;
+        private string MacAddressField;
+        private long? MtuField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MtuSpecified;
+        private long? MtuAdminField;
+        private string AdministrativeDuplexField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MtuAdminSpecified;
+        private string NodeField;
+        private string OperationalDuplexField;
+        private string OperationalFlowcontrolField;
+        private string OperationalSpeedField;
+        private string PortField;
+        private string PortTypeField;
+        private string RemoteDeviceIdField;
+        private string RoleField;
+        private long? VlanIdField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool VlanIdSpecified;
+        private string VlanNodeField;
+        private string AdministrativeFlowcontrolField;
+        private string VlanPortField;
+        private string AdministrativeSpeedField;
+        private long? AutorevertDelayField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool AutorevertDelaySpecified;
+        private string BroadcastDomainField;
+        private string IfgrpDistributionFunctionField;
+        private string IfgrpModeField;
+        private string IfgrpNodeField;
+        private string IfgrpPortField;
         /// <summary>
         /// Duplex, or full duplex, or half duplex etc.
         /// </summary>

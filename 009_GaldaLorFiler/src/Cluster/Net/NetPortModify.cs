@@ -7,6 +7,23 @@ namespace GaldaLor.Filer.Cluster.Net
 	[XmlRoot("net-port-modify")]
 	public partial class NetPortModify : NaApi<GaldaLor.Filer.Cluster.Net.NetPortModifyResult>
 	{
+		private string NodeField;
+		private string PortField;
+		private string RoleField;
+		private string AdministrativeDuplexField;
+		private string AdministrativeFlowcontrolField;
+		private string AdministrativeSpeedField;
+		private Nullable<Int64> AutorevertDelayField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool AutorevertDelaySpecified;
+		private string IpspaceField;
+		private Nullable<bool> IsAdministrativeAutoNegotiateField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsAdministrativeAutoNegotiateSpecified;
+		private Nullable<bool> IsAdministrativeUpField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsAdministrativeUpSpecified;
+		private Nullable<Int64> MtuField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MtuSpecified;
+		private Nullable<Int64> MtuAdminField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MtuAdminSpecified;
 		/// <summary>
 		/// The AdministrativeDuplex element.
 		/// </summary>

@@ -1,6 +1,6 @@
 namespace GaldaLor.Filer.Cluster.Net {
     using System;
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
 
     /// <summary>
     /// The XML returned by the server for this call
@@ -49,14 +49,27 @@ namespace GaldaLor.Filer.Cluster.Net {
     /// The input to set new network port attributes and query
     /// to specify the network ports that should be modified.
     /// </summary>
-    [System.Xml.Serialization.XmlRootAttribute("net-port-modify-iter")]
+    [global::System.Xml.Serialization.XmlRootAttribute("net-port-modify-iter")]
     public partial class NetPortModifyIter : GaldaLor.NaApi<GaldaLor.Filer.Cluster.Net.NetPortModifyIterResult> {
+        private global::System.Nullable<long> MaxRecordsField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+        private GaldaLor.Filer.Cluster.Net.NetPortInfo QueryField;
+        private global::System.Nullable<bool> ReturnFailureListField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReturnFailureListSpecified;
+        private global::System.Nullable<bool> ReturnSuccessListField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReturnSuccessListSpecified;
+        private string TagField;
+        private GaldaLor.Filer.Cluster.Net.NetPortInfo AttributesField;
+        private global::System.Nullable<bool> ContinueOnFailureField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ContinueOnFailureSpecified;
+        private global::System.Nullable<long> MaxFailureCountField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxFailureCountSpecified;
         
         /// <summary>
         /// New values written into each port that Query selects. It is the same NetPortInfo type as
         /// Query. Swapping the two changes both which ports are hit and what they receive.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("attributes")]
+        [global::System.Xml.Serialization.XmlElementAttribute("attributes")]
         public GaldaLor.Filer.Cluster.Net.NetPortInfo Attributes {
             get {
                 return this.AttributesField;
@@ -70,8 +83,8 @@ namespace GaldaLor.Filer.Cluster.Net {
         /// Whether the call keeps going over the remaining matched ports after one of them fails.
         /// The element is left out of the request until this is assigned.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("continue-on-failure")]
-        public System.Nullable<bool> ContinueOnFailure {
+        [global::System.Xml.Serialization.XmlElementAttribute("continue-on-failure")]
+        public global::System.Nullable<bool> ContinueOnFailure {
             get {
                 return this.ContinueOnFailureField;
             }
@@ -87,8 +100,8 @@ namespace GaldaLor.Filer.Cluster.Net {
         /// Upper bound on failures for the call, read together with ContinueOnFailure. It is sent
         /// only once assigned, through the same Specified flag as the other nullable options.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("max-failure-count")]
-        public System.Nullable<long> MaxFailureCount {
+        [global::System.Xml.Serialization.XmlElementAttribute("max-failure-count")]
+        public global::System.Nullable<long> MaxFailureCount {
             get {
                 return this.MaxFailureCountField;
             }
@@ -102,8 +115,8 @@ namespace GaldaLor.Filer.Cluster.Net {
         /// The most ports handled in one iteration. When more ports match, the result's NextTag is
         /// used to continue the run.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("max-records")]
-        public System.Nullable<long> MaxRecords {
+        [global::System.Xml.Serialization.XmlElementAttribute("max-records")]
+        public global::System.Nullable<long> MaxRecords {
             get {
                 return this.MaxRecordsField;
             }
@@ -117,7 +130,7 @@ namespace GaldaLor.Filer.Cluster.Net {
         /// Selects which ports are modified. Attributes holds what is written into them, so a broad
         /// query applies those values to every match.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("query")]
+        [global::System.Xml.Serialization.XmlElementAttribute("query")]
         public GaldaLor.Filer.Cluster.Net.NetPortInfo Query {
             get {
                 return this.QueryField;
@@ -131,8 +144,8 @@ namespace GaldaLor.Filer.Cluster.Net {
         /// Asks for FailureList in the result. Each entry there names the node and port, with an
         /// error code and message.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("return-failure-list")]
-        public System.Nullable<bool> ReturnFailureList {
+        [global::System.Xml.Serialization.XmlElementAttribute("return-failure-list")]
+        public global::System.Nullable<bool> ReturnFailureList {
             get {
                 return this.ReturnFailureListField;
             }
@@ -146,8 +159,8 @@ namespace GaldaLor.Filer.Cluster.Net {
         /// Asks for SuccessList in the result. Its entries use the same NetPortModifyIterInfo shape
         /// as the failures.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("return-success-list")]
-        public System.Nullable<bool> ReturnSuccessList {
+        [global::System.Xml.Serialization.XmlElementAttribute("return-success-list")]
+        public global::System.Nullable<bool> ReturnSuccessList {
             get {
                 return this.ReturnSuccessListField;
             }
@@ -161,7 +174,7 @@ namespace GaldaLor.Filer.Cluster.Net {
         /// Leave this null on the first call. On later calls, pass NextTag from the previous result
         /// to resume where that page stopped.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("tag")]
+        [global::System.Xml.Serialization.XmlElementAttribute("tag")]
         public string Tag {
             get {
                 return this.TagField;
@@ -216,15 +229,22 @@ namespace GaldaLor.Filer.Cluster.Net {
     ///  &lt;/success-list&gt;
     ///&lt;/results&gt;
     /// </summary>
-    [System.Xml.Serialization.XmlRootAttribute("results")]
+    [global::System.Xml.Serialization.XmlRootAttribute("results")]
     public partial class NetPortModifyIterResult : GaldaLor.ApiResult {
+        private GaldaLor.Filer.Cluster.Net.NetPortModifyIterInfo[] FailureListField;
+        private string NextTagField;
+        private global::System.Nullable<long> NumFailedField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool NumFailedSpecified;
+        private global::System.Nullable<long> NumSucceededField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool NumSucceededSpecified;
+        private GaldaLor.Filer.Cluster.Net.NetPortModifyIterInfo[] SuccessListField;
         
         /// <summary>
         /// Ports that could not be modified. This stays null when the reply carries no failure-list
         /// element, so test for null before iterating.
         /// </summary>
-        [System.Xml.Serialization.XmlArrayAttribute("failure-list")]
-        [System.Xml.Serialization.XmlArrayItemAttribute("net-port-modify-iter-info")]
+        [global::System.Xml.Serialization.XmlArrayAttribute("failure-list")]
+        [global::System.Xml.Serialization.XmlArrayItemAttribute("net-port-modify-iter-info")]
         public GaldaLor.Filer.Cluster.Net.NetPortModifyIterInfo[] FailureList {
             get {
                 return this.FailureListField;
@@ -237,7 +257,7 @@ namespace GaldaLor.Filer.Cluster.Net {
         /// <summary>
         /// Copy this into Tag of the next request to continue past the MaxRecords limit.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("next-tag")]
+        [global::System.Xml.Serialization.XmlElementAttribute("next-tag")]
         public string NextTag {
             get {
                 return this.NextTagField;
@@ -250,8 +270,8 @@ namespace GaldaLor.Filer.Cluster.Net {
         /// <summary>
         /// Null means num-failed was absent from the reply. It does not mean that no port failed.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("num-failed")]
-        public System.Nullable<long> NumFailed {
+        [global::System.Xml.Serialization.XmlElementAttribute("num-failed")]
+        public global::System.Nullable<long> NumFailed {
             get {
                 return this.NumFailedField;
             }
@@ -264,8 +284,8 @@ namespace GaldaLor.Filer.Cluster.Net {
         /// <summary>
         /// Null means num-succeeded was absent from the reply. It does not mean zero successes.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("num-succeeded")]
-        public System.Nullable<long> NumSucceeded {
+        [global::System.Xml.Serialization.XmlElementAttribute("num-succeeded")]
+        public global::System.Nullable<long> NumSucceeded {
             get {
                 return this.NumSucceededField;
             }
@@ -279,8 +299,8 @@ namespace GaldaLor.Filer.Cluster.Net {
         /// Uses the same item element name as FailureList. Only the wrapper element tells the two
         /// arrays apart when reading the reply.
         /// </summary>
-        [System.Xml.Serialization.XmlArrayAttribute("success-list")]
-        [System.Xml.Serialization.XmlArrayItemAttribute("net-port-modify-iter-info")]
+        [global::System.Xml.Serialization.XmlArrayAttribute("success-list")]
+        [global::System.Xml.Serialization.XmlArrayItemAttribute("net-port-modify-iter-info")]
         public GaldaLor.Filer.Cluster.Net.NetPortModifyIterInfo[] SuccessList {
             get {
                 return this.SuccessListField;

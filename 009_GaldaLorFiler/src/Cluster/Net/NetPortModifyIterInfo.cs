@@ -1,11 +1,15 @@
 namespace GaldaLor.Filer.Cluster.Net
 {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
 
     [XmlRoot("net-port-modify-iter-info")]
 
     public partial class NetPortModifyIterInfo : NaSerializable
     {
+        private long? ErrorCodeField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ErrorCodeSpecified;
+        private string ErrorMessageField;
+        private NetPortInfo NetKeyField;
         /// <summary>
         /// long Element errorCode
         /// </summary>

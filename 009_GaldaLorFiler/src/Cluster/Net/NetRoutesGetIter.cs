@@ -1,14 +1,19 @@
 namespace GaldaLor.Filer.Cluster.Net {
     
     
-    [System.Xml.Serialization.XmlRootAttribute("net-routes-get-iter")]
+    [global::System.Xml.Serialization.XmlRootAttribute("net-routes-get-iter")]
     public partial class NetRoutesGetIter : GaldaLor.NaApi<NetRoutesGetIterResult> {
+        private GaldaLor.Filer.Cluster.Net.NetVsRoutesInfo DesiredAttributesField;
+        private global::System.Nullable<long> MaxRecordsField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+        private GaldaLor.Filer.Cluster.Net.NetVsRoutesInfo QueryField;
+        private string TagField;
         
         /// <summary>
         /// DesiredAttributes and Query both use NetVsRoutesInfo, the same type the reply lists.
         /// Null leaves either one out.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("desired-attributes")]
+        [global::System.Xml.Serialization.XmlElementAttribute("desired-attributes")]
         public GaldaLor.Filer.Cluster.Net.NetVsRoutesInfo DesiredAttributes {
             get {
                 return this.DesiredAttributesField;
@@ -21,8 +26,8 @@ namespace GaldaLor.Filer.Cluster.Net {
         /// <summary>
         /// Any assignment, null included, raises MaxRecordsSpecified, and it is never lowered here.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("max-records")]
-        public System.Nullable<long> MaxRecords {
+        [global::System.Xml.Serialization.XmlElementAttribute("max-records")]
+        public global::System.Nullable<long> MaxRecords {
             get {
                 return this.MaxRecordsField;
             }
@@ -32,7 +37,7 @@ namespace GaldaLor.Filer.Cluster.Net {
             }
         }
 
-        [System.Xml.Serialization.XmlElementAttribute("query")]
+        [global::System.Xml.Serialization.XmlElementAttribute("query")]
         public GaldaLor.Filer.Cluster.Net.NetVsRoutesInfo Query {
             get {
                 return this.QueryField;
@@ -45,7 +50,7 @@ namespace GaldaLor.Filer.Cluster.Net {
         /// <summary>
         /// Tag takes NextTag from the previous NetRoutesGetIterResult to continue the listing.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("tag")]
+        [global::System.Xml.Serialization.XmlElementAttribute("tag")]
         public string Tag {
             get {
                 return this.TagField;

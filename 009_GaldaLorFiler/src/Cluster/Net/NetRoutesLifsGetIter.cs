@@ -1,11 +1,16 @@
 namespace GaldaLor.Filer.Cluster.Net
 {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
 
     [XmlRoot("net-routes-lifs-get-iter")]
 
     public partial class NetRoutesLifsGetIter : NaApi<NetRoutesLifsGetIterResult>
     {
+        private NetVsRoutesLifInfo DesiredAttributesField;
+        private long? MaxRecordsField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+        private NetVsRoutesLifInfo QueryField;
+        private string TagField;
         /// <summary>
         /// Attributes of type NetVsRoutesLifInfo returned by this method
         /// </summary>

@@ -12,8 +12,16 @@ namespace GaldaLor.Filer.Cluster.Net {
 	/// &lt;/net-routing-group-route-create&gt;
 	/// </pre>
 	/// </summary>
-	[System.Xml.Serialization.XmlRoot("net-routing-group-route-create")]
+	[global::System.Xml.Serialization.XmlRoot("net-routing-group-route-create")]
 	public partial class NetRoutingGroupRouteCreate : NaApi<NetRoutingGroupRouteCreateResult> {
+		private string VserverField;
+		private string DestinationAddressField;
+		private string GatewayAddressField;
+		private long? MetricField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MetricSpecified;
+		private bool? ReturnRecordField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReturnRecordSpecified;
+		private string RoutingGroupField;
 		/// <summary>
 		/// Attribute:destination-address
 		/// <para>
@@ -23,7 +31,7 @@ namespace GaldaLor.Filer.Cluster.Net {
 		/// that are running on the IP address.
 		/// </para>
 		/// </summary>
-		[System.Xml.Serialization.XmlElement("destination-address")]	
+		[global::System.Xml.Serialization.XmlElement("destination-address")]	
 		public string DestinationAddress {
 			get { return this.DestinationAddressField; }
 			set { this.DestinationAddressField = value;}
@@ -35,7 +43,7 @@ namespace GaldaLor.Filer.Cluster.Net {
 		/// Gateway IP address for the static route.
 		/// </para>
 		/// </summary>
-		[System.Xml.Serialization.XmlElement("gateway-address")]	
+		[global::System.Xml.Serialization.XmlElement("gateway-address")]	
 		public string GatewayAddress {
 			get { return this.GatewayAddressField; }
 			set { this.GatewayAddressField = value;}
@@ -54,7 +62,7 @@ namespace GaldaLor.Filer.Cluster.Net {
 		/// considered as higher metric.
 		/// </para>
 		/// </summary>
-		[System.Xml.Serialization.XmlElement("metric")]	
+		[global::System.Xml.Serialization.XmlElement("metric")]	
 		public long? Metric {
 			// The allowed range is 1 to 254. When unset, the server picks 30 or 40 from the mask
 			// length of destination-address. A /24 destination has a mask length above eight and
@@ -71,7 +79,7 @@ namespace GaldaLor.Filer.Cluster.Net {
 		/// <b>false</b>.
 		/// </para>
 		/// </summary>
-		[System.Xml.Serialization.XmlElement("return-record")]	
+		[global::System.Xml.Serialization.XmlElement("return-record")]	
 		public bool? ReturnRecord {
 			// Set this to true to get the new route back in the reply's Result; otherwise Result
 			// stays null.
@@ -85,7 +93,7 @@ namespace GaldaLor.Filer.Cluster.Net {
 		/// Name of the routing group to which the route belongs to.
 		/// </para>
 		/// </summary>
-		[System.Xml.Serialization.XmlElement("routing-group")]	
+		[global::System.Xml.Serialization.XmlElement("routing-group")]	
 		public string RoutingGroup {
 			// Sent as given. The route is created inside this group on the named Vserver.
 			get { return this.RoutingGroupField; }
@@ -98,7 +106,7 @@ namespace GaldaLor.Filer.Cluster.Net {
 		/// Vserver name for the static route.
 		/// </para>
 		/// </summary>
-		[System.Xml.Serialization.XmlElement("vserver")]	
+		[global::System.Xml.Serialization.XmlElement("vserver")]	
 		public string Vserver {
 			get { return this.VserverField; }
 			set { this.VserverField = value;}

@@ -1,11 +1,14 @@
 namespace GaldaLor.Filer.Cluster.Net
 {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
 
     [XmlRoot("net-routing-group-route-destroy")]
 
     public partial class NetRoutingGroupRouteDestroy : NaApi<NetRoutingGroupRouteDestroyResult>
     {
+        private string DestinationAddressField;
+        private string RoutingGroupField;
+        private string VserverField;
         /// <summary>
         /// string Element destinationAddress
         /// </summary>

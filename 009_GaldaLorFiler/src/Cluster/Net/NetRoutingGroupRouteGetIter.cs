@@ -17,6 +17,11 @@ namespace GaldaLor.Filer.Cluster.Net
     [XmlRoot("net-routing-group-route-get-iter")]
     public partial class NetRoutingGroupRouteGetIter : NaApi<NetRoutingGroupRouteGetIterResult>
     {
+        private RoutingGroupRouteInfo DesiredAttributesField;
+        private long? MaxRecordsField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+        private RoutingGroupRouteInfo QueryField;
+        private string TagField;
         /// <summary>
         /// Query and DesiredAttributes share the RoutingGroupRouteInfo type. Either one is left out
         /// of the request when null.
@@ -68,6 +73,9 @@ namespace GaldaLor.Filer.Cluster.Net
     [XmlRoot("results")]
     public partial class NetRoutingGroupRouteGetIterResult : ApiResult
     {
+        private RoutingGroupRouteInfo[] AttributesListField;
+        private string NextTagField;
+        private long? NumRecordsField;
         /// <summary>
         /// Each route arrives as a routing-group-route-info element inside attributes-list. When
         /// the list element is absent, AttributesList is not assigned, so allow for null as well as

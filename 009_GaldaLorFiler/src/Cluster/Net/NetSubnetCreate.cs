@@ -1,10 +1,20 @@
 namespace GaldaLor.Filer.Cluster.Net {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     /// <summary>
     /// Creates a new subnet.
     /// </summary>
     [XmlRoot("net-subnet-create")]
     public partial class NetSubnetCreate : GaldaLor.NaApi<GaldaLor.Filer.Cluster.Net.NetSubnetCreateResult> {
+        private string SubnetField;
+        private string SubnetNameField;
+        private string BroadcastDomainField;
+        private global::System.Nullable<bool> ForceUpdateLifAssociationsField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ForceUpdateLifAssociationsSpecified;
+        private string GatewayField;
+        private string[] IpRangesField;
+        private string IpspaceField;
+        private global::System.Nullable<bool> ReturnRecordField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReturnRecordSpecified;
         /// <summary>
         /// Specifies the broadcast domain of the subnet to add.
         /// This name must be unique within the IPspace.
@@ -23,7 +33,7 @@ namespace GaldaLor.Filer.Cluster.Net {
         /// Force update LIFs associations.
         /// </summary>
         [XmlElement("force-update-lif-associations")]
-        public System.Nullable<bool> ForceUpdateLifAssociations {
+        public global::System.Nullable<bool> ForceUpdateLifAssociations {
             get {
                 return this.ForceUpdateLifAssociationsField;
             }
@@ -82,7 +92,7 @@ namespace GaldaLor.Filer.Cluster.Net {
         /// Return record
         /// </summary>
         [XmlElement("return-record")]
-        public System.Nullable<bool> ReturnRecord {
+        public global::System.Nullable<bool> ReturnRecord {
             get {
                 return this.ReturnRecordField;
             }

@@ -1,10 +1,11 @@
 namespace GaldaLor.Filer.Cluster.Net {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     /// <summary>
     /// Individual result objects that are returned from this API
     /// </summary>
     [XmlRoot("results")]
     public partial class NetSubnetCreateResult : GaldaLor.ApiResult {
+        private GaldaLor.Filer.Cluster.Net.NetSubnetInfo ResultField;
         /// <summary>
         /// Information about the subnet that was added.
         /// </summary>

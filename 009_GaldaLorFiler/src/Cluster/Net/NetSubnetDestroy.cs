@@ -15,6 +15,10 @@ namespace GaldaLor.Filer.Cluster.Net {
   ///<summary>
   [XmlRoot("net-subnet-destroy")]
   public partial class NetSubnetDestroy: NaApi<NetSubnetDestroyResult> {
+    private bool? ForceUpdateLifAssociationsField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ForceUpdateLifAssociationsSpecified;
+    private string IpspaceField;
+    private string SubnetNameField;
     /// <summary>
     ///  <p>
     /// The argument to this flag, when true, will cause the net subnet destroy operation

@@ -14,6 +14,9 @@ namespace GaldaLor.Filer.Cluster.Net {
   ///<summary>
   [XmlRoot("net-subnet-get")]
   public partial class NetSubnetGet: NaApi<NetSubnetGetResult> {
+    private NetSubnetInfo DesiredAttributesField;
+    private string IpspaceField;
+    private string SubnetNameField;
     /// <summary>
     ///  <p>
     /// Describes subnet.

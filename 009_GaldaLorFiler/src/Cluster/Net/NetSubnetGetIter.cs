@@ -1,14 +1,19 @@
 namespace GaldaLor.Filer.Cluster.Net {
     
     
-    [System.Xml.Serialization.XmlRootAttribute("net-subnet-get-iter")]
+    [global::System.Xml.Serialization.XmlRootAttribute("net-subnet-get-iter")]
     public partial class NetSubnetGetIter : GaldaLor.NaApi<NetSubnetGetIterResult> {
+        private GaldaLor.Filer.Cluster.Net.NetSubnetInfo DesiredAttributesField;
+        private global::System.Nullable<long> MaxRecordsField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+        private GaldaLor.Filer.Cluster.Net.NetSubnetInfo QueryField;
+        private string TagField;
         
         /// <summary>
         /// DesiredAttributes and Query share the NetSubnetInfo type. A null one is left out of the
         /// request.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("desired-attributes")]
+        [global::System.Xml.Serialization.XmlElementAttribute("desired-attributes")]
         public GaldaLor.Filer.Cluster.Net.NetSubnetInfo DesiredAttributes {
             get {
                 return this.DesiredAttributesField;
@@ -22,8 +27,8 @@ namespace GaldaLor.Filer.Cluster.Net {
         /// Assigning MaxRecords, even null, raises MaxRecordsSpecified, and the setter never lowers
         /// it.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("max-records")]
-        public System.Nullable<long> MaxRecords {
+        [global::System.Xml.Serialization.XmlElementAttribute("max-records")]
+        public global::System.Nullable<long> MaxRecords {
             get {
                 return this.MaxRecordsField;
             }
@@ -33,7 +38,7 @@ namespace GaldaLor.Filer.Cluster.Net {
             }
         }
 
-        [System.Xml.Serialization.XmlElementAttribute("query")]
+        [global::System.Xml.Serialization.XmlElementAttribute("query")]
         public GaldaLor.Filer.Cluster.Net.NetSubnetInfo Query {
             get {
                 return this.QueryField;
@@ -46,7 +51,7 @@ namespace GaldaLor.Filer.Cluster.Net {
         /// <summary>
         /// Tag takes NextTag from the previous NetSubnetGetIterResult to continue a listing.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("tag")]
+        [global::System.Xml.Serialization.XmlElementAttribute("tag")]
         public string Tag {
             get {
                 return this.TagField;

@@ -1,14 +1,17 @@
 namespace GaldaLor.Filer.Cluster.Net {
     
     
-    [System.Xml.Serialization.XmlRootAttribute("results")]
+    [global::System.Xml.Serialization.XmlRootAttribute("results")]
     public partial class NetSubnetGetIterResult : GaldaLor.ApiResult {
+        private GaldaLor.Filer.Cluster.Net.NetSubnetInfo[] AttributesListField;
+        private string NextTagField;
+        private global::System.Nullable<long> NumRecordsField;
         
         /// <summary>
         /// Null when attributes-list is absent. An empty wrapper gives a zero-length array.
         /// </summary>
-        [System.Xml.Serialization.XmlArrayAttribute("attributes-list")]
-        [System.Xml.Serialization.XmlArrayItemAttribute("net-subnet-info")]
+        [global::System.Xml.Serialization.XmlArrayAttribute("attributes-list")]
+        [global::System.Xml.Serialization.XmlArrayItemAttribute("net-subnet-info")]
         public GaldaLor.Filer.Cluster.Net.NetSubnetInfo[] AttributesList {
             get {
                 return this.AttributesListField;
@@ -22,7 +25,7 @@ namespace GaldaLor.Filer.Cluster.Net {
         /// Null when the reply has no next-tag element, and NumRecords is likewise null when
         /// absent.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("next-tag")]
+        [global::System.Xml.Serialization.XmlElementAttribute("next-tag")]
         public string NextTag {
             get {
                 return this.NextTagField;
@@ -32,8 +35,8 @@ namespace GaldaLor.Filer.Cluster.Net {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("num-records")]
-        public System.Nullable<long> NumRecords {
+        [global::System.Xml.Serialization.XmlElementAttribute("num-records")]
+        public global::System.Nullable<long> NumRecords {
             get {
                 return this.NumRecordsField;
             }

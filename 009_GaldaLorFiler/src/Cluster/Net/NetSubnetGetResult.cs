@@ -14,6 +14,7 @@ namespace GaldaLor.Filer.Cluster.Net {
   ///<summary>
   [XmlRoot("results")]
   public partial class NetSubnetGetResult: ApiResult {
+    private NetSubnetInfo AttributesField;
     /// <summary>
     ///  <p>
     /// Returns information about the subnet.

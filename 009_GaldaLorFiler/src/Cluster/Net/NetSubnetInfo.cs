@@ -1,7 +1,7 @@
 namespace GaldaLor.Filer.Cluster.Net
 {
     using System;
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
 
     /// <summary>
     /// <nodietag name="net-subnet-infoType"><subsys>Net</subsys></nodietag>
@@ -12,12 +12,26 @@ namespace GaldaLor.Filer.Cluster.Net
     [XmlRootAttribute("net-subnet-info")]
     public partial class NetSubnetInfo : NaSerializable
     {
+        private global::System.String SubnetField;
+        private global::System.String SubnetNameField;
+        private global::System.Nullable<global::System.Int64> TotalCountField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool TotalCountSpecified;
+        private global::System.Nullable<global::System.Int64> UsedCountField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool UsedCountSpecified;
+        private global::System.Nullable<global::System.Int64> AvailableCountField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool AvailableCountSpecified;
+        private global::System.String BroadcastDomainField;
+        private global::System.Nullable<global::System.Boolean> ForceUpdateLifAssociationsField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ForceUpdateLifAssociationsSpecified;
+        private global::System.String GatewayField;
+        private global::System.String[] IpRangesField;
+        private global::System.String IpspaceField;
         /// <summary>
         /// Specifies the number of available IP addresses
         /// in the Subnet that can be assigned to network interfaces.
         /// </summary>
         [XmlElement("available-count")]
-        public System.Nullable<System.Int64> AvailableCount
+        public global::System.Nullable<global::System.Int64> AvailableCount
         {
             // AvailableCount, UsedCount and TotalCount each come from their own element, and none
             // is derived from the others here.
@@ -29,7 +43,7 @@ namespace GaldaLor.Filer.Cluster.Net
         /// Specifies the broadcast domain from which the subnet allocates the IP addresses.
         /// </summary>
         [XmlElement("broadcast-domain")]
-        public System.String BroadcastDomain
+        public global::System.String BroadcastDomain
         {
             get { return this.BroadcastDomainField; }
             set { this.BroadcastDomainField = value; }
@@ -45,7 +59,7 @@ namespace GaldaLor.Filer.Cluster.Net
         /// this parameter with caution.
         /// </summary>
         [XmlElement("force-update-lif-associations")]
-        public System.Nullable<System.Boolean> ForceUpdateLifAssociations
+        public global::System.Nullable<global::System.Boolean> ForceUpdateLifAssociations
         {
             // Same element and Specified behavior as in NetSubnetModify, so assigning null still
             // marks it for output.
@@ -57,7 +71,7 @@ namespace GaldaLor.Filer.Cluster.Net
         /// Specifies the gateway to be configured with the subnet.
         /// </summary>
         [XmlElement("gateway")]
-        public System.String Gateway
+        public global::System.String Gateway
         {
             get { return this.GatewayField; }
             set { this.GatewayField = value; }
@@ -72,7 +86,7 @@ namespace GaldaLor.Filer.Cluster.Net
         /// </summary>
         [XmlArrayItem("ip-range")]
         [XmlArray("ip-ranges")]
-        public System.String[] IpRanges
+        public global::System.String[] IpRanges
         {
             // Same range forms as NetSubnetModify.IpRanges. A null array means the reply had no
             // ip-ranges wrapper.
@@ -85,7 +99,7 @@ namespace GaldaLor.Filer.Cluster.Net
         /// for network traffic.
         /// </summary>
         [XmlElement("ipspace")]
-        public System.String Ipspace
+        public global::System.String Ipspace
         {
             get { return this.IpspaceField; }
             set { this.IpspaceField = value; }
@@ -96,7 +110,7 @@ namespace GaldaLor.Filer.Cluster.Net
         /// bits that should be used as the subnetwork mask.
         /// </summary>
         [XmlElement("subnet")]
-        public System.String Subnet
+        public global::System.String Subnet
         {
             get { return this.SubnetField; }
             set { this.SubnetField = value; }
@@ -106,7 +120,7 @@ namespace GaldaLor.Filer.Cluster.Net
         /// Name of the Subnet.
         /// </summary>
         [XmlElement("subnet-name")]
-        public System.String SubnetName
+        public global::System.String SubnetName
         {
             get { return this.SubnetNameField; }
             set { this.SubnetNameField = value; }
@@ -116,7 +130,7 @@ namespace GaldaLor.Filer.Cluster.Net
         /// Total number of IP addresses in the Subnet.
         /// </summary>
         [XmlElement("total-count")]
-        public System.Nullable<System.Int64> TotalCount
+        public global::System.Nullable<global::System.Int64> TotalCount
         {
             // TotalCount is Int64 and nullable. It is null when the reply omits total-count.
             get { return this.TotalCountField; }
@@ -128,7 +142,7 @@ namespace GaldaLor.Filer.Cluster.Net
         /// that are assigned to one or more network interfaces.
         /// </summary>
         [XmlElement("used-count")]
-        public System.Nullable<System.Int64> UsedCount
+        public global::System.Nullable<global::System.Int64> UsedCount
         {
             get { return this.UsedCountField; }
             set { this.UsedCountField = value; this.UsedCountSpecified = true; }

@@ -1,8 +1,8 @@
 namespace GaldaLor.Filer.Cluster.Net
 {
     using System;
-    using System.Xml;
-    using System.Xml.Serialization;
+    using global::System.Xml;
+    using global::System.Xml.Serialization;
 
     /// <summary>
     /// Modifies attributes of an existing named Subnet. This
@@ -11,6 +11,13 @@ namespace GaldaLor.Filer.Cluster.Net
     [XmlRootAttribute("net-subnet-modify")]
     public partial class NetSubnetModify : NaApi<GaldaLor.Filer.Cluster.Net.NetSubnetModifyResult>
     {
+        private global::System.Nullable<global::System.Boolean> ForceUpdateLifAssociationsField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ForceUpdateLifAssociationsSpecified;
+        private global::System.String GatewayField;
+        private global::System.String[] IpRangesField;
+        private global::System.String IpspaceField;
+        private global::System.String SubnetField;
+        private global::System.String SubnetNameField;
         /// <summary>
         /// Force update net-lif associations during subnet
         /// modification. This can be used for overriding net-lif semantic checks
@@ -21,7 +28,7 @@ namespace GaldaLor.Filer.Cluster.Net
         /// this parameter with caution.
         /// </summary>
         [XmlElement("force-update-lif-associations")]
-        public System.Nullable<System.Boolean> ForceUpdateLifAssociations
+        public global::System.Nullable<global::System.Boolean> ForceUpdateLifAssociations
         {
             // Left unassigned, ForceUpdateLifAssociationsSpecified is not set by this setter, the
             // element stays out, and the server default of false applies.
@@ -33,7 +40,7 @@ namespace GaldaLor.Filer.Cluster.Net
         /// Specifies the gateway address for the subnet.
         /// </summary>
         [XmlElement("gateway")]
-        public System.String Gateway
+        public global::System.String Gateway
         {
             get { return this.GatewayField; }
             set { this.GatewayField = value; }
@@ -48,7 +55,7 @@ namespace GaldaLor.Filer.Cluster.Net
         /// </summary>
         [XmlArrayItem("ip-range")]
         [XmlArray("ip-ranges")]
-        public System.String[] IpRanges
+        public global::System.String[] IpRanges
         {
             get { return this.IpRangesField; }
             set { this.IpRangesField = value; }
@@ -59,7 +66,7 @@ namespace GaldaLor.Filer.Cluster.Net
         /// is configured for network traffic.
         /// </summary>
         [XmlElement("ipspace")]
-        public System.String Ipspace
+        public global::System.String Ipspace
         {
             get { return this.IpspaceField; }
             set { this.IpspaceField = value; }
@@ -70,7 +77,7 @@ namespace GaldaLor.Filer.Cluster.Net
         /// should be used as the subnetwork mask. Example : "1.1.1.0/24"
         /// </summary>
         [XmlElement("subnet")]
-        public System.String Subnet
+        public global::System.String Subnet
         {
             // The prefix length sets the size of the subnet: /24 leaves 8 host bits, which is 256
             // addresses.
@@ -82,7 +89,7 @@ namespace GaldaLor.Filer.Cluster.Net
         /// Specifies the name of the Subnet that is to be modified.
         /// </summary>
         [XmlElement("subnet-name")]
-        public System.String SubnetName
+        public global::System.String SubnetName
         {
             // SubnetName selects which subnet is modified. A null value is omitted from the
             // request.

@@ -21,6 +21,9 @@ namespace GaldaLor.Filer.Cluster.Net
     [XmlRoot("net-subnet-rename")]
     public partial class NetSubnetRename : NaApi<NetSubnetRenameResult>
     {
+        private string IpspaceField;
+        private string NewNameField;
+        private string SubnetNameField;
         /// <summary>
         /// Ipspace, NewName and SubnetName are plain strings with no checks here. A null one is
         /// left out of the request rather than sent empty, so nothing here stops a request going

@@ -1,8 +1,9 @@
 namespace GaldaLor.Filer.Cluster.Net {
-	using System.Xml.Serialization;
+	using global::System.Xml.Serialization;
 
 	[XmlRoot("results")]
 	public partial class NetTraceroute6Result : GaldaLor.ApiResult { 
+	    private string RawOutputField;
 	    /// <summary>
 	    /// Unparsed traceroute text, returned exactly as the response carries it.
 	    /// </summary>

@@ -14,6 +14,9 @@ namespace GaldaLor.Filer.Cluster.Net {
   ///<summary>
   [XmlRoot("net-vlan-get")]
   public partial class NetVlanGet: NaApi<NetVlanGetResult> {
+    private VlanInfo DesiredAttributesField;
+    private string InterfaceNameField;
+    private string NodeField;
     /// <summary>
     ///  <p>
     /// Describes particular VLAN.

@@ -14,6 +14,7 @@ namespace GaldaLor.Filer.Cluster.Net {
   ///<summary>
   [XmlRoot("results")]
   public partial class NetVlanGetResult: ApiResult {
+    private VlanInfo AttributesField;
     /// <summary>
     ///  <p>
     /// Returns information about the VLAN.

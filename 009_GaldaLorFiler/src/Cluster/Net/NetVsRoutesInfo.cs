@@ -1,12 +1,18 @@
 namespace GaldaLor.Filer.Cluster.Net
 {
-	using System.Xml.Serialization;
+	using global::System.Xml.Serialization;
 	
 	using GaldaLor;
 	
 	[XmlRoot("net-vs-routes-info")]
 	public partial class NetVsRoutesInfo : NaSerializable
 	{
+		private string AddressFamilyField;
+		private string DestinationField;
+		private string GatewayField;
+		private long? MetricField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MetricSpecified;
+		private string VserverField;
 		[XmlElement("address-family")]
 		public string AddressFamily
 		{

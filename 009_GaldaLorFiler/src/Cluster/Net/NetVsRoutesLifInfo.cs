@@ -9,6 +9,11 @@ namespace GaldaLor.Filer.Cluster.Net
 	[XmlRoot("net-vs-routes-lif-info")]
 	public partial class NetVsRoutesLifInfo : NaSerializable
 	{
+		private string AddressFamilyField;
+		private string DestinationField;
+		private string GatewayField;
+		private string[] LifNamesField;
+		private string VserverField;
 		/// <summary>
 		/// Address family to which the Vserver default route belongs.
 		/// Possible values: "inet", "inet6".

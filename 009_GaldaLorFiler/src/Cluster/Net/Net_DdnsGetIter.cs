@@ -9,6 +9,11 @@ namespace GaldaLor.Filer.Cluster.Net
 	[XmlRoot("net-ddns-get-iter")]
 	public partial class NetDdnsGetIter : NaApi<NetDdnsGetIterResult>
 	{
+		private NetDdnsInfo DesiredAttributesField;
+		private global::System.Nullable<long> MaxRecordsField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+		private NetDdnsInfo QueryField;
+		private string TagField;
 		/// <summary>
 		/// Specifies the desired DDNS info to be returned. An empty tag
 		/// returns all available attributes.
@@ -27,7 +32,7 @@ namespace GaldaLor.Filer.Cluster.Net
 		/// Default: 20
 		/// </summary>
 		[XmlElement("max-records")]
-		public System.Nullable<long> MaxRecords
+		public global::System.Nullable<long> MaxRecords
 		{
 			get { return this.MaxRecordsField;}
 			// Any assignment, null included, sets MaxRecordsSpecified. While it is unset, the
@@ -66,6 +71,9 @@ namespace GaldaLor.Filer.Cluster.Net
 	[XmlRoot("results")]
 	public partial class NetDdnsGetIterResult : ApiResult 
 	{
+		private global::System.Nullable<long> NumRecordsField;
+		private NetDdnsInfo[] AttributesListField;
+		private string NextTagField;
 		[XmlArray("attributes-list")]
 		[XmlArrayItem("net-ddns-info")]
 		public NetDdnsInfo[] AttributesList
@@ -98,7 +106,7 @@ namespace GaldaLor.Filer.Cluster.Net
 		/// set of records in a subsequent invocation.
 		/// </summary>
 		[XmlElement("num-records")]
-		public System.Nullable<long> NumRecords
+		public global::System.Nullable<long> NumRecords
 		{
 			// Can be larger than AttributesList.Length. Compare the two to tell whether more pages
 			// remain.

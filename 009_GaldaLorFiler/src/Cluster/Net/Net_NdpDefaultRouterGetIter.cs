@@ -9,6 +9,11 @@ namespace GaldaLor.Filer.Cluster.Net
 	[XmlRoot("net-ndp-default-router-get-iter")]
 	public partial class NetNdpDefaultRouterGetIter : NaApi<NetNdpDefaultRouterGetIterResult>
 	{
+		private NetNdpDefaultRouterInfo DesiredAttributesField;
+		private global::System.Nullable<long> MaxRecordsField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+		private NetNdpDefaultRouterInfo QueryField;
+		private string TagField;
 		/// <summary>
 		/// Specifies the desired information to be returned.
 		/// </summary>
@@ -26,7 +31,7 @@ namespace GaldaLor.Filer.Cluster.Net
 		/// Default: 20
 		/// </summary>
 		[XmlElement("max-records")]
-		public System.Nullable<long> MaxRecords
+		public global::System.Nullable<long> MaxRecords
 		{
 			get { return this.MaxRecordsField;}
 			// Any assignment, null included, sets MaxRecordsSpecified. While it is unset, the
@@ -66,6 +71,9 @@ namespace GaldaLor.Filer.Cluster.Net
 	[XmlRoot("results")]
 	public partial class NetNdpDefaultRouterGetIterResult : ApiResult 
 	{
+		private global::System.Nullable<long> NumRecordsField;
+		private NetNdpDefaultRouterInfo[] AttributesListField;
+		private string NextTagField;
 		[XmlArray("attributes-list")]
 		[XmlArrayItem("net-ndp-default-router-info")]
 		public NetNdpDefaultRouterInfo[] AttributesList
@@ -99,7 +107,7 @@ namespace GaldaLor.Filer.Cluster.Net
 		/// set of records in a subsequent invocation.
 		/// </summary>
 		[XmlElement("num-records")]
-		public System.Nullable<long> NumRecords
+		public global::System.Nullable<long> NumRecords
 		{
 			// This is the whole total, not the size of this page. For example, 30 matches with
 			// MaxRecords 20 gives 20 now and 10 on the next call.

@@ -11,6 +11,9 @@ namespace GaldaLor.Filer.Cluster.Net
 	[XmlRoot("net-port-get")]
 	public partial class NetPortGet : NaApi<NetPortGetResult>
 	{
+		private NetPortInfo DesiredAttributesField;
+		private string NodeField;
+		private string PortField;
 		/// <summary>
 		/// Specifies the desired port attribute list to be returned. If
 		/// this element is not provided, all data of the port will be
@@ -54,6 +57,7 @@ namespace GaldaLor.Filer.Cluster.Net
 	[XmlRoot("results")]
 	public partial class NetPortGetResult : ApiResult 
 	{
+		private NetPortInfo AttributesField;
 		/// <summary>
 		/// Port attributes.
 		/// </summary>

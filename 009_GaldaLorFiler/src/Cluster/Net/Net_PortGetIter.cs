@@ -9,6 +9,11 @@ namespace GaldaLor.Filer.Cluster.Net
 	[XmlRoot("net-port-get-iter")]
 	public partial class NetPortGetIter : NaApi<NetPortGetIterResult>
 	{
+		private NetPortInfo DesiredAttributesField;
+		private global::System.Nullable<long> MaxRecordsField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+		private NetPortInfo QueryField;
+		private string TagField;
 		/// <summary>
 		/// Specifies the desired information about network ports to be
 		/// returned by net-port-get-iter API.
@@ -27,7 +32,7 @@ namespace GaldaLor.Filer.Cluster.Net
 		/// Default: 20
 		/// </summary>
 		[XmlElement("max-records")]
-		public System.Nullable<long> MaxRecords
+		public global::System.Nullable<long> MaxRecords
 		{
 			get { return this.MaxRecordsField;}
 			// Any assignment, null included, sets MaxRecordsSpecified. While it is unset, the
@@ -68,6 +73,9 @@ namespace GaldaLor.Filer.Cluster.Net
 	[XmlRoot("results")]
 	public partial class NetPortGetIterResult : ApiResult 
 	{
+		private global::System.Nullable<long> NumRecordsField;
+		private NetPortInfo[] AttributesListField;
+		private string NextTagField;
 		[XmlArray("attributes-list")]
 		[XmlArrayItem("net-port-info")]
 		public NetPortInfo[] AttributesList
@@ -100,7 +108,7 @@ namespace GaldaLor.Filer.Cluster.Net
 		/// set of records in a subsequent invocation.
 		/// </summary>
 		[XmlElement("num-records")]
-		public System.Nullable<long> NumRecords
+		public global::System.Nullable<long> NumRecords
 		{
 			// Can exceed the number of records in this page. For example, with 45 matches and 20
 			// per call, it takes three calls: 20, 20 and 5.

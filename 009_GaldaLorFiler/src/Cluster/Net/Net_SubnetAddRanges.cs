@@ -11,13 +11,18 @@ namespace GaldaLor.Filer.Cluster.Net
 	[XmlRoot("net-subnet-add-ranges")]
 	public partial class NetSubnetAddRanges : NaApi<NetSubnetAddRangesResult>
 	{
+		private global::System.Nullable<bool> ForceUpdateLifAssociationsField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ForceUpdateLifAssociationsSpecified;
+		private string[] IpRangesField;
+		private string IpspaceField;
+		private string SubnetNameField;
 		/// <summary>
 		/// Forces the LIF association update even if the IP addresses
 		/// specified in ip-ranges are already part of subnet.
 		/// Default: false.
 		/// </summary>
 		[XmlElement("force-update-lif-associations")]
-		public System.Nullable<bool> ForceUpdateLifAssociations
+		public global::System.Nullable<bool> ForceUpdateLifAssociations
 		{
 			get { return this.ForceUpdateLifAssociationsField;}
 			// Any assignment, null included, sets ForceUpdateLifAssociationsSpecified. Leave the

@@ -13,6 +13,7 @@ namespace GaldaLor.Filer.Cluster.Net
 	[XmlRoot("net-vlan-delete")]
 	public partial class NetVlanDelete : NaApi<NetVlanDeleteResult>
 	{
+		private VlanInfo VlanInfoField;
 		/// <summary>
 		/// VLAN to delete.
 		/// </summary>

@@ -17,6 +17,9 @@ namespace GaldaLor.Filer.Cluster.Net {
   ///<summary>
   [XmlRoot("port-info")]
   public partial class PortInfo: NaSerializable {
+    private string PortField;
+    private string PortUpdateStatusField;
+    private string PortUpdateStatusDetailsField;
     /// <summary>
     ///  Port name
     /// <summary>

@@ -8,6 +8,13 @@ namespace GaldaLor.Filer.Cluster.Net
     [XmlRoot("receive-buffer")]
     public partial class ReceiveBuffer : NaSerializable
     {
+        private string NetworkField;
+        private string ProtocolField;
+        private bool? ReceiveAutoTuneField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReceiveAutoTuneSpecified;
+        private int? ReceiveBufferSizeField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReceiveBufferSizeSpecified;
+        private string ServiceField;
         [XmlElement("network")]
         public string Network
         {

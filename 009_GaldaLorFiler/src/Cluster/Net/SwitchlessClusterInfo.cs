@@ -1,12 +1,14 @@
 namespace GaldaLor.Filer.Cluster.Net
 {
-	using System.Xml.Serialization;
+	using global::System.Xml.Serialization;
 	
 	using GaldaLor;
 	
 	[XmlRoot("switchless-cluster-info")]
 	public partial class SwitchlessClusterInfo : NaSerializable
 	{
+		private bool? EnabledField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool EnabledSpecified;
 		/// <summary>
 		/// Assigning Enabled, even to null, sets EnabledSpecified to true.
 		/// </summary>

@@ -15,6 +15,10 @@ namespace GaldaLor.Filer.Cluster.Net
     [XmlRoot("hosts-info")]
     public partial class HostsInfo : NaSerializable 
     {
+        private string[] AliasesField;
+        private string HostIpAddressField;
+        private string HostnameField;
+        private string VserverNameField;
         
         /// <summary>
         /// Serialized as an "aliases" wrapper that holds one "string" element per alias. A null
@@ -59,6 +63,9 @@ namespace GaldaLor.Filer.Cluster.Nameservice
     [XmlRoot("nameservice-dns-statistics-clear")]
     public partial class NameserviceDnsStatisticsClear : NaApi<NameserviceDnsStatisticsClearResult>
     {
+        private string NameServerField;
+        private string NodeField;
+        private string VserverField;
         
         /// <summary>
         /// The reply type comes from the NaApi generic argument. Every reply class here shares the
@@ -101,6 +108,7 @@ namespace GaldaLor.Filer.Cluster.Metrocluster
     [XmlRoot("metrocluster-config-replication-cluster-storage-configuration-modify")]
     public partial class MetroclusterConfigReplicationClusterStorageConfigurationModify : NaApi<MetroclusterConfigReplicationClusterStorageConfigurationModifyResult>
     {
+        private string[] DisallowedAggregatesField;
         
         /// <summary>
         /// Written as a "disallowed-aggregates" wrapper with one "aggr-name" element per entry. A
@@ -123,6 +131,8 @@ namespace GaldaLor.Filer.Cluster.Metrocluster
     [XmlRoot("metrocluster-check-lif-repair-placement")]
     public partial class MetroclusterCheckLifRepairPlacement : NaApi<MetroclusterCheckLifRepairPlacementResult>
     {
+        private string LifField;
+        private string VserverField;
         
         /// <summary>
         /// Lif and Vserver are plain strings, so either one left null is omitted from the request

@@ -10,6 +10,12 @@ namespace GaldaLor.Filer.Cluster.Net {
     [XmlRootAttribute("vlan-info")]
     public partial class VlanInfo :
         GaldaLor.NaSerializable {
+        private bool? GvrpEnabledField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool GvrpEnabledSpecified;
+        private string InterfaceNameField;
+        private string NodeField;
+        private string ParentInterfaceField;
+        private long? VlanidField;
   
         /// <summary>
         /// &lt;gvrp-enabled&gt;
@@ -79,6 +85,7 @@ namespace GaldaLor.Filer.Cluster.Net {
     [XmlRootAttribute("results")]
     public partial class NetOptionsGetResult :
         ApiResult {
+        private NetOptions NetOptionsField;
   
         /// <summary>
         /// &lt;net-options&gt;
@@ -97,6 +104,11 @@ namespace GaldaLor.Filer.Cluster.Net {
     [XmlRootAttribute("net-ipspaces-get-iter")]
     public partial class NetIpspacesGetIter :
         NaApi<NetIpspacesGetIterResult> {
+        private NetIpspacesInfo DesiredAttributesField;
+        private long? MaxRecordsField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+        private NetIpspacesInfo QueryField;
+        private string TagField;
   
         /// <summary>
         /// &lt;desired-attributes&gt;
@@ -149,6 +161,9 @@ namespace GaldaLor.Filer.Cluster.Net {
     [XmlRootAttribute("results")]
     public partial class NetIpspacesGetIterResult :
         ApiResult {
+        private NetIpspacesInfo[] AttributesListField;
+        private string NextTagField;
+        private long? NumRecordsField;
   
         /// <summary>
         /// &lt;attributes-list&gt;
@@ -193,6 +208,14 @@ namespace GaldaLor.Filer.Cluster.Net {
     [XmlRootAttribute("net-dns-info")]
     public partial class NetDnsInfo :
         GaldaLor.NaSerializable {
+        private int? AttemptsField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool AttemptsSpecified;
+        private string DnsStateField;
+        private string[] DomainsField;
+        private string[] NameServersField;
+        private int? TimeoutField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool TimeoutSpecified;
+        private string VserverNameField;
   
         /// <summary>
         /// &lt;attempts&gt;
@@ -263,6 +286,9 @@ namespace GaldaLor.Filer.Cluster.Net {
     [XmlRootAttribute("net-arp-get")]
     public partial class NetArpGet :
         NaApi<NetArpGetResult> {
+        private NetArpInfo DesiredAttributesField;
+        private string RemotehostField;
+        private string VserverField;
   
         /// <summary>
         /// &lt;desired-attributes&gt;
@@ -302,6 +328,9 @@ namespace GaldaLor.Filer.Cluster.Net {
     [XmlRootAttribute("results")]
     public partial class NetArpGetResult :
         ApiResult {
+        private NetArpInfo AttributesField;
+        private string IpspaceField;
+        private string MacField;
   
         /// <summary>
         /// &lt;attributes&gt;
@@ -341,6 +370,8 @@ namespace GaldaLor.Filer.Cluster.Net {
     [XmlRootAttribute("lif-placement-info")]
     public partial class LifPlacementInfo :
         GaldaLor.NaSerializable {
+        private string HomeNodeField;
+        private string HomePortField;
   
         /// <summary>
         /// &lt;home-node&gt;

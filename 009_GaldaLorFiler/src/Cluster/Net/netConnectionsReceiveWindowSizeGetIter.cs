@@ -1,5 +1,5 @@
 namespace GaldaLor.Filer.Cluster.Net {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
 
     /// <summary>
     /// Retrieves the receive buffer information for an array of connections
@@ -29,6 +29,11 @@ namespace GaldaLor.Filer.Cluster.Net {
     /// </summary>
     [XmlRootAttribute("net-connections-receive-window-size-get-iter")]
     public partial class NetConnectionsReceiveWindowSizeGetIter : GaldaLor.NaApi<GaldaLor.Filer.Cluster.Net.NetConnectionsReceiveWindowSizeGetIterResult> {
+        private GaldaLor.Filer.Cluster.Net.ReceiveBuffer DesiredAttributesField;
+        private long? MaxRecordsField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+        private GaldaLor.Filer.Cluster.Net.ReceiveBuffer QueryField;
+        private string TagField;
         /// <summary>
         /// The output object definition of the operation.
         /// </summary>

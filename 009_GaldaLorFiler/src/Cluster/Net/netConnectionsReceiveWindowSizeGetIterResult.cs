@@ -1,5 +1,5 @@
 namespace GaldaLor.Filer.Cluster.Net {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
 
     /// <summary>
     /// Result object for <see cref="GaldaLor.Filer.Cluster.Net.NetConnectionsReceiveWindowSizeGetIter" />
@@ -29,6 +29,9 @@ namespace GaldaLor.Filer.Cluster.Net {
     /// </summary>
     [XmlRootAttribute("results")]
     public partial class NetConnectionsReceiveWindowSizeGetIterResult : GaldaLor.ApiResult {
+        private GaldaLor.Filer.Cluster.Net.ReceiveBuffer[] AttributesListField;
+        private string NextTagField;
+        private long? NumRecordsField;
         /// <summary>
         /// Attributes of the desired-attributes
         /// </summary>

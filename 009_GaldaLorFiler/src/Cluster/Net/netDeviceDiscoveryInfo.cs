@@ -1,5 +1,5 @@
 namespace GaldaLor.Filer.Cluster.Net {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
 
     /// <summary>
     /// List of discovered neighbors connected to the specified port.
@@ -41,6 +41,16 @@ namespace GaldaLor.Filer.Cluster.Net {
     /// </summary>
     [XmlRootAttribute("net-device-discovery-info")]
     public partial class NetDeviceDiscoveryInfo : GaldaLor.NaSerializable {
+        private string NodeField;
+        private string PlatformField;
+        private string PortField;
+        private string VersionField;
+        private string[] CapabilitiesField;
+        private string[] DeviceIpField;
+        private string DiscoveredDeviceField;
+        private long? HoldTimeRemainingField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool HoldTimeRemainingSpecified;
+        private string InterfaceField;
         /// <summary>
         /// List of capabilities supported by this device
         /// </summary>

@@ -1,5 +1,5 @@
 namespace GaldaLor.Filer.Cluster.Net {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
 
     /// <summary>
     /// The net-interface-modify-iter API modifies the attributes of one or more logical interfaces.
@@ -161,6 +161,19 @@ namespace GaldaLor.Filer.Cluster.Net {
     /// </summary>
     [XmlRootAttribute("net-interface-modify-iter")]
     public partial class NetInterfaceModifyIter : GaldaLor.NaApi<GaldaLor.Filer.Cluster.Net.NetInterfaceModifyIterResult> {
+        private GaldaLor.Filer.Cluster.Net.NetInterfaceInfo AttributesField;
+        private bool? ContinueOnFailureField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ContinueOnFailureSpecified;
+        private long? MaxFailureCountField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxFailureCountSpecified;
+        private long? MaxRecordsField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+        private GaldaLor.Filer.Cluster.Net.NetInterfaceInfo QueryField;
+        private bool? ReturnFailureListField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReturnFailureListSpecified;
+        private bool? ReturnSuccessListField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReturnSuccessListSpecified;
+        private string TagField;
         /// <summary>
         /// Attributes with non-null values to be modified for the logical interfaces that match the input query
         /// (described below). Attributes with null values are left unchanged.

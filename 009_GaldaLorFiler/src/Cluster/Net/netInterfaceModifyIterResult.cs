@@ -1,5 +1,5 @@
 namespace GaldaLor.Filer.Cluster.Net {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
 
     /// <summary>
     /// Result object for <see cref="GaldaLor.Filer.Cluster.Net.NetInterfaceModifyIter" />
@@ -21,6 +21,13 @@ namespace GaldaLor.Filer.Cluster.Net {
     /// </summary>
     [XmlRootAttribute("results")]
     public partial class NetInterfaceModifyIterResult : GaldaLor.ApiResult {
+        private GaldaLor.Filer.Cluster.Net.NetInterfaceModifyIterInfo[] FailureListField;
+        private string NextTagField;
+        private long? NumFailedField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool NumFailedSpecified;
+        private long? NumSucceededField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool NumSucceededSpecified;
+        private GaldaLor.Filer.Cluster.Net.NetInterfaceModifyIterInfo[] SuccessListField;
         /// <summary>
         /// The list of logical interface modification operations that failed.
         /// </summary>

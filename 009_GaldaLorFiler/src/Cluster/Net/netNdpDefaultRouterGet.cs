@@ -1,5 +1,5 @@
 namespace GaldaLor.Filer.Cluster.Net {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
 
     /// <summary>
     /// Gets the specified discovered IPv6 router.
@@ -19,6 +19,11 @@ namespace GaldaLor.Filer.Cluster.Net {
     /// </summary>
     [XmlRootAttribute("net-ndp-default-router-get")]
     public partial class NetNdpDefaultRouterGet : GaldaLor.NaApi<GaldaLor.Filer.Cluster.Net.NetNdpDefaultRouterGetResult> {
+        private GaldaLor.Filer.Cluster.Net.NetNdpDefaultRouterInfo DesiredAttributesField;
+        private string IpspaceField;
+        private string NodeField;
+        private string PortField;
+        private string RouterAddrField;
         /// <summary>
         /// The output object definition of the operation.
         /// </summary>

@@ -1,5 +1,5 @@
 namespace GaldaLor.Filer.Cluster.Net {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
 
     /// <summary>
     /// Result object for <see cref="GaldaLor.Filer.Cluster.Net.NetNdpDefaultRouterGet" />
@@ -19,6 +19,7 @@ namespace GaldaLor.Filer.Cluster.Net {
     /// </summary>
     [XmlRootAttribute("results")]
     public partial class NetNdpDefaultRouterGetResult : GaldaLor.ApiResult {
+        private GaldaLor.Filer.Cluster.Net.NetNdpDefaultRouterInfo AttributesField;
         /// <summary>
         /// The following fields are returned in the answer:
         /// </summary>

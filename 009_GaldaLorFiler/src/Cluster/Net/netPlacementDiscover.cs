@@ -1,5 +1,5 @@
 namespace GaldaLor.Filer.Cluster.Net {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
 
     /// <summary>
     /// Discover placement of a LIF whose attributes are provided.
@@ -19,6 +19,10 @@ namespace GaldaLor.Filer.Cluster.Net {
     /// </summary>
     [XmlRootAttribute("net-placement-discover")]
     public partial class NetPlacementDiscover : GaldaLor.NaApi<GaldaLor.Filer.Cluster.Net.NetPlacementDiscoverResult> {
+        private string AddressField;
+        private string MacField;
+        private long? NetmaskLengthField;
+        private string VserverField;
         /// <summary>
         /// Address of the interface.
         /// </summary>

@@ -1,5 +1,5 @@
 namespace GaldaLor.Filer.Cluster.Net {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
 
     /// <summary>
     /// Removes a broadcast domain from one or more network ports.<br />
@@ -22,6 +22,9 @@ namespace GaldaLor.Filer.Cluster.Net {
     /// </summary>
     [XmlRootAttribute("net-port-broadcast-domain-remove-ports")]
     public partial class NetPortBroadcastDomainRemovePorts : GaldaLor.NaApi<GaldaLor.Filer.Cluster.Net.NetPortBroadcastDomainRemovePortsResult> {
+        private string BroadcastDomainField;
+        private string IpspaceField;
+        private string[] PortsField;
         /// <summary>
         /// Broadcast domain that is removed from the specified ports.
         /// </summary>

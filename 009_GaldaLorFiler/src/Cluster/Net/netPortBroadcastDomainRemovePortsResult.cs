@@ -1,5 +1,5 @@
 namespace GaldaLor.Filer.Cluster.Net {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
 
     /// <summary>
     /// Result object for <see cref="GaldaLor.Filer.Cluster.Net.NetPortBroadcastDomainRemovePorts" />
@@ -19,6 +19,7 @@ namespace GaldaLor.Filer.Cluster.Net {
     /// </summary>
     [XmlRootAttribute("results")]
     public partial class NetPortBroadcastDomainRemovePortsResult : GaldaLor.ApiResult {
+        private string PortUpdateStatusCombinedField;
         /// <summary>
         /// Per port update status.
         /// </summary>

@@ -1,5 +1,5 @@
 namespace GaldaLor.Filer.Cluster.Net {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
 
     /// <summary>
     /// Destroys an interface group.
@@ -19,6 +19,8 @@ namespace GaldaLor.Filer.Cluster.Net {
     /// </summary>
     [XmlRootAttribute("net-port-ifgrp-destroy")]
     public partial class NetPortIfgrpDestroy : GaldaLor.NaApi<GaldaLor.Filer.Cluster.Net.NetPortIfgrpDestroyResult> {
+        private string IfgrpNameField;
+        private string NodeField;
         /// <summary>
         /// This field specifies the interface group name for the operation.
         /// </summary>

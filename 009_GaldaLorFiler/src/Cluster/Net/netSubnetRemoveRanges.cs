@@ -1,5 +1,5 @@
 namespace GaldaLor.Filer.Cluster.Net {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
 
     /// <summary>
     /// Removes a subnet IP address range from an IPspace.
@@ -19,6 +19,11 @@ namespace GaldaLor.Filer.Cluster.Net {
     /// </summary>
     [XmlRootAttribute("net-subnet-remove-ranges")]
     public partial class NetSubnetRemoveRanges : GaldaLor.NaApi<GaldaLor.Filer.Cluster.Net.NetSubnetRemoveRangesResult> {
+        private bool? ForceUpdateLifAssociationsField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ForceUpdateLifAssociationsSpecified;
+        private string[] IpRangesField;
+        private string IpspaceField;
+        private string SubnetNameField;
         /// <summary>
         /// If there are ports currently using this subnet object, this field must be set to true to update network
         /// interface addresses that fall in the subnet address range.

@@ -1,5 +1,5 @@
 namespace GaldaLor.Filer.Cluster.Net {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
 
     /// <summary>
     /// Routing-group route info.
@@ -35,6 +35,13 @@ namespace GaldaLor.Filer.Cluster.Net {
     /// </summary>
     [XmlRootAttribute("routing-group-route-info")]
     public partial class RoutingGroupRouteInfo : GaldaLor.NaSerializable {
+        private string VserverField;
+        private string AddressFamilyField;
+        private string DestinationAddressField;
+        private string GatewayAddressField;
+        private long? MetricField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MetricSpecified;
+        private string RoutingGroupField;
         /// <summary>
         /// Address family of the route. Examples: ipv4, ipv6
         /// </summary>

@@ -1,11 +1,18 @@
 namespace GaldaLor.Filer.Cluster.Netgroup
 {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
 
     [XmlRoot("netgroups-file-get")]
 
     public partial class NetgroupsFileGet : NaApi<NetgroupsFileGetResult>
     {
+        private NetgroupsFileConfigInfo DesiredAttributesField;
+        private string DomainField;
+        private string HostField;
+        private string MemberNetgroupField;
+        private string NetgroupNameField;
+        private string UserField;
+        private string VserverField;
         /// <summary>
         /// Attributes of type NetgroupsFileConfigInfo returned by this method
         /// </summary>

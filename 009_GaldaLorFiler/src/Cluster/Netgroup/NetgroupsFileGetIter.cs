@@ -1,19 +1,24 @@
 namespace GaldaLor.Filer.Cluster.Netgroup {
     using System;
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
 
     /// <summary>
     /// Esta API proporciona la información sobre los archivos de grupos de red (netgroups) que se especifican en el
     /// argumento 'query'. Si no se especifica la opción 'query', entonces esta API obtiene una lista de todas las
     /// configuraciones del sistema.
     /// </summary>
-    [System.Xml.Serialization.XmlRootAttribute("netgroups-file-get-iter")]
+    [global::System.Xml.Serialization.XmlRootAttribute("netgroups-file-get-iter")]
     public partial class NetgroupsFileGetIter : GaldaLor.NaApi<GaldaLor.Filer.Cluster.Netgroup.NetgroupsFileGetIterResult> {
+        private GaldaLor.Filer.Cluster.Netgroup.NetgroupsFileConfigInfo DesiredAttributesField;
+        private global::System.Nullable<long> MaxRecordsField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+        private GaldaLor.Filer.Cluster.Netgroup.NetgroupsFileConfigInfo QueryField;
+        private string TagField;
         
         /// <summary>
         /// Attributes to return for each netgroup file configuration.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("desired-attributes")]
+        [global::System.Xml.Serialization.XmlElementAttribute("desired-attributes")]
         public GaldaLor.Filer.Cluster.Netgroup.NetgroupsFileConfigInfo DesiredAttributes {
             // This uses the same type as Query and the result items. Here it marks which fields
             // come back, not values to match.
@@ -28,8 +33,8 @@ namespace GaldaLor.Filer.Cluster.Netgroup {
         /// <summary>
         /// Maximum number of records to return in an iteration.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("max-records")]
-        public System.Nullable<long> MaxRecords {
+        [global::System.Xml.Serialization.XmlElementAttribute("max-records")]
+        public global::System.Nullable<long> MaxRecords {
             // Largest page size. When more configurations match, NextTag carries the rest.
             get {
                 return this.MaxRecordsField;
@@ -43,7 +48,7 @@ namespace GaldaLor.Filer.Cluster.Netgroup {
         /// <summary>
         /// Query to select the netgroup file configurations.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("query")]
+        [global::System.Xml.Serialization.XmlElementAttribute("query")]
         public GaldaLor.Filer.Cluster.Netgroup.NetgroupsFileConfigInfo Query {
             // A null query leaves the element out. The summary says the call then returns every
             // configuration.
@@ -58,7 +63,7 @@ namespace GaldaLor.Filer.Cluster.Netgroup {
         /// <summary>
         /// Tag from a previous iteration.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("tag")]
+        [global::System.Xml.Serialization.XmlElementAttribute("tag")]
         public string Tag {
             // Null on the first page. After that, pass NextTag from the previous result.
             get {
@@ -73,14 +78,17 @@ namespace GaldaLor.Filer.Cluster.Netgroup {
     /// <summary>
     /// Result of iterating over the netgroup file configurations.
     /// </summary>
-    [System.Xml.Serialization.XmlRootAttribute("results")]
+    [global::System.Xml.Serialization.XmlRootAttribute("results")]
     public partial class NetgroupsFileGetIterResult : GaldaLor.ApiResult {
+        private string NextTagField;
+        private global::System.Nullable<long> NumRecordsField;
+        private GaldaLor.Filer.Cluster.Netgroup.NetgroupsFileConfigInfo[] AttributesListField;
         
         /// <summary>
         /// Attributes of netgroup file configurations.
         /// </summary>
-        [System.Xml.Serialization.XmlArrayAttribute("attributes-list")]
-        [System.Xml.Serialization.XmlArrayItemAttribute("netgroups-file-config-info")]
+        [global::System.Xml.Serialization.XmlArrayAttribute("attributes-list")]
+        [global::System.Xml.Serialization.XmlArrayItemAttribute("netgroups-file-config-info")]
         public GaldaLor.Filer.Cluster.Netgroup.NetgroupsFileConfigInfo[] AttributesList {
             // Holds at most MaxRecords entries. It is null when the reply has no attributes-list
             // element, so test for null before iterating.
@@ -95,7 +103,7 @@ namespace GaldaLor.Filer.Cluster.Netgroup {
         /// <summary>
         /// Tag for retrieving the next set of netgroup configurations.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("next-tag")]
+        [global::System.Xml.Serialization.XmlElementAttribute("next-tag")]
         public string NextTag {
             get {
                 return this.NextTagField;
@@ -108,8 +116,8 @@ namespace GaldaLor.Filer.Cluster.Netgroup {
         /// <summary>
         /// Number of attribute records returned.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("num-records")]
-        public System.Nullable<long> NumRecords {
+        [global::System.Xml.Serialization.XmlElementAttribute("num-records")]
+        public global::System.Nullable<long> NumRecords {
             // Counts the entries in this page only, not the total across all iterations.
             get {
                 return this.NumRecordsField;

@@ -1,11 +1,12 @@
 namespace GaldaLor.Filer.Cluster.Netgroup
 {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
 
     [XmlRoot("results")]
 
     public partial class NetgroupsFileGetResult : ApiResult
     {
+        private NetgroupsFileConfigInfo AttributesField;
         /// <summary>
         /// Element attributes of type NetgroupsFileConfigInfo returned by
         /// the API.

@@ -1,7 +1,7 @@
 namespace GaldaLor.Filer.Cluster.Nfs
 {
-   using System.Xml;
-   using System.Xml.Serialization;
+   using global::System.Xml;
+   using global::System.Xml.Serialization;
    using GaldaLor;
 
    /// <summary>
@@ -12,6 +12,11 @@ namespace GaldaLor.Filer.Cluster.Nfs
    [XmlRoot("nfs-service-get-iter")]
    public partial class NfsServiceGetIter: NaApi<NfsServiceGetIterResult>
    {
+       private NfsInfo DesiredAttributesField;
+       private long? MaxRecordsField;
+       [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+       private NfsInfo QueryField;
+       private string TagField;
        /// <summary>
        /// <para>
        /// Specifies the attributes that should be returned as output of this API. Each attribute
@@ -72,6 +77,9 @@ namespace GaldaLor.Filer.Cluster.Nfs
    [XmlRoot("results")]
    public partial class NfsServiceGetIterResult : ApiResult
    {
+       private string NextTagField;
+       private long? NumRecordsField;
+       private NfsInfo[] AttributesListField;
        /// <summary>
        /// <para>
        /// Information about a servers NFS data consists of general NFS related configuration

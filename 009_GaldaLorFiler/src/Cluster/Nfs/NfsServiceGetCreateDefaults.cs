@@ -1,5 +1,5 @@
 namespace GaldaLor.Filer.Cluster.Nfs {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     /// <summary>
     /// Returns a list of default NFS settings to the caller. These
     /// settings are appropriate for creating a new NFS service
@@ -19,6 +19,7 @@ namespace GaldaLor.Filer.Cluster.Nfs {
     /// </summary>
     [XmlRoot("nfs-service-get-create-defaults")]
     public partial class NfsServiceGetCreateDefaults : GaldaLor.NaApi<GaldaLor.Filer.Cluster.Nfs.NfsServiceGetCreateDefaultsResult> {
+        private GaldaLor.Filer.Cluster.Nfs.NfsInfo AttributesField;
         /// <summary>
         /// Information about an NFS server.
         /// </summary>

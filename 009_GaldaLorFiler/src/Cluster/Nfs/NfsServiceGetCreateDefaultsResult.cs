@@ -1,10 +1,11 @@
 namespace GaldaLor.Filer.Cluster.Nfs {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     /// <summary>
     /// Individual result objects that are returned from this API
     /// </summary>
     [XmlRoot("results")]
     public partial class NfsServiceGetCreateDefaultsResult : GaldaLor.ApiResult {
+        private GaldaLor.Filer.Cluster.Nfs.NfsInfo DefaultsField;
         /// <summary>
         /// Uses the same NfsInfo type as the request's Attributes, so these values can be passed
         /// explicitly to nfs-service-create.

@@ -1,8 +1,13 @@
 namespace GaldaLor.Filer.Cluster.Nis {
-	using System.Xml.Serialization;
+	using global::System.Xml.Serialization;
 
 	[XmlRoot("nis-get-iter")]
 	public partial class NisGetIter : GaldaLor.NaApi<GaldaLor.Filer.Cluster.Nis.NisGetIterResult> { 
+	    private GaldaLor.Filer.Cluster.Nis.NisDomainConfigInfo DesiredAttributesField;
+	    private long? MaxRecordsField;
+	    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+	    private GaldaLor.Filer.Cluster.Nis.NisDomainConfigInfo QueryField;
+	    private string TagField;
 	    /// <summary>
 	    /// NIS domain info doubles as filter and field selector, and only assigned members are
 	    /// sent.

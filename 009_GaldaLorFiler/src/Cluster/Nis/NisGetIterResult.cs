@@ -1,8 +1,11 @@
 namespace GaldaLor.Filer.Cluster.Nis {
-	using System.Xml.Serialization;
+	using global::System.Xml.Serialization;
 
 	[XmlRoot("results")]
 	public partial class NisGetIterResult : GaldaLor.ApiResult { 
+	    private GaldaLor.Filer.Cluster.Nis.NisDomainConfigInfo[] AttributesListField;
+	    private string NextTagField;
+	    private long? NumRecordsField;
 	    /// <summary>
 	    /// Items are nis-domain-config-info elements. The array stays null when attributes-list is
 	    /// missing, so check first.

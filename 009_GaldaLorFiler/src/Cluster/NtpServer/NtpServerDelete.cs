@@ -11,6 +11,7 @@ namespace GaldaLor.Filer.Cluster.NtpServer
     [XmlRootAttribute("ntp-server-delete")]
     public partial class NtpServerDelete : NaApi<NtpServerDeleteResult>
     {
+        private string ServerNameField;
         /// <summary>
         /// Constructors for NtpServerDelete
         /// </summary>

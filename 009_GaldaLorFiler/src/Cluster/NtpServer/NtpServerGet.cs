@@ -11,6 +11,8 @@ namespace GaldaLor.Filer.Cluster.NtpServer
     [XmlRoot("ntp-server-get")]
     public partial class NtpServerGet : NaApi<NtpServerGetResult>
     {
+        private NtpServerInfo DesiredAttributesField;
+        private string ServerNameField;
         /// <summary>
         /// Specify the attributes that should be returned. If not present, all
         /// attributes for which data is available will be returned.

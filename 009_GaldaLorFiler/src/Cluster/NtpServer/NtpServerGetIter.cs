@@ -1,11 +1,16 @@
 namespace GaldaLor.Filer.Cluster.NtpServer
 {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
 
     [XmlRoot("ntp-server-get-iter")]
 
     public partial class NtpServerGetIter : NaApi<NtpServerGetIterResult>
     {
+        private NtpServerInfo DesiredAttributesField;
+        private long? MaxRecordsField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+        private NtpServerInfo QueryField;
+        private string TagField;
         /// <summary>
         /// Attributes of type NtpServerInfo returned by this method
         /// </summary>

@@ -1,11 +1,14 @@
 namespace GaldaLor.Filer.Cluster.NtpServer
 {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
 
     [XmlRoot("results")]
 
     public partial class NtpServerGetIterResult : ApiResult
     {
+        private NtpServerInfo[] AttributesListField;
+        private string NextTagField;
+        private long? NumRecordsField;
         /// <summary>
         /// Element attributesList of type NtpServerInfo returned by
         /// the API. 

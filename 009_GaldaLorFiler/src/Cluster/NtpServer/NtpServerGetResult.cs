@@ -11,6 +11,7 @@ namespace GaldaLor.Filer.Cluster.NtpServer
     [XmlRoot("results")]
     public partial class NtpServerGetResult : ApiResult
     {
+        private NtpServerInfo AttributesField;
         /// <summary>
         /// Information about the configured NTP server.
         /// </summary>

@@ -19,6 +19,10 @@ namespace GaldaLor.Filer.Cluster.NtpServer
     [XmlRoot("ntp-server-modify")]
     public partial class NtpServerModify : NaApi<NtpServerModifyResult>
     {
+        private bool? IsPreferredField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsPreferredSpecified;
+        private string ServerNameField;
+        private string VersionField;
         /// <summary>
         /// Assigning IsPreferred, null included, sets IsPreferredSpecified. The flag shows only
         /// that the property was assigned, not that it holds a value.

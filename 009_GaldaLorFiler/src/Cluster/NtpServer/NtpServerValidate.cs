@@ -1,12 +1,13 @@
 namespace GaldaLor.Filer.Cluster.NtpServer
 {
-	using System.Xml.Serialization;
+	using global::System.Xml.Serialization;
 	
 	using GaldaLor;
 	
 	[XmlRoot("ntp-server-validate")]
 	public partial class NtpServerValidate : NaApi<GaldaLor.Filer.Cluster.NtpServer.NtpServerValidateResult>
 	{
+		private string ServerNameField;
 		/// <summary>
 		/// This is the only input. If it is null, the request is sent without a server-name
 		/// element.

@@ -1,5 +1,5 @@
 namespace GaldaLor.Filer.Cluster.NtpServer {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
 
     /// <summary>
     /// Reset the NTP server configuration to default.
@@ -19,6 +19,8 @@ namespace GaldaLor.Filer.Cluster.NtpServer {
     /// </summary>
     [XmlRootAttribute("ntp-server-reset")]
     public partial class NtpServerReset : GaldaLor.NaApi<GaldaLor.Filer.Cluster.NtpServer.NtpServerResetResult> {
+        private bool? UsePublicField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool UsePublicSpecified;
         /// <summary>
         /// Use NTP servers in the public domain, instead of the default NTP server list. Default: false.
         /// </summary>

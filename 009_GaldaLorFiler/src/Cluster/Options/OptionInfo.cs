@@ -5,6 +5,14 @@ namespace GaldaLor.Filer.Cluster.Options
     [XmlRoot("option-info")]
     public partial class OptionInfo : NaSerializable
     {
+        private string ClusterConstraintField;
+        private string DataTypeField;
+        private string DefaultValueField;
+        private string DescriptionField;
+        private string NameField;
+        private string PrivLevelField;
+        private string ValueField;
+        private string VserverField;
 
         /// <summary>
         /// Every member is a string with no Specified flag. XmlSerializer leaves null members out

@@ -15,6 +15,19 @@ namespace GaldaLor.Filer.Cluster.Options
     [XmlRoot("options-modify-iter")]
     public partial class OptionsModifyIter : NaApi<OptionsModifyIterResult>
     {
+        private OptionInfo QueryField;
+        private long? MaxRecordsField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+        private OptionInfo AttributesField;
+        private bool? ContinueOnFailureField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ContinueOnFailureSpecified;
+        private long? MaxFailureCountField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxFailureCountSpecified;
+        private bool? ReturnSuccessListField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReturnSuccessListSpecified;
+        private bool? ReturnFailureListField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReturnFailureListSpecified;
+        private string TagField;
         /// <summary>
         /// Set to "true" to continue to modify the remaining records after a
         /// failure. If continue-on-failure is set to "true" and the modify

@@ -8,6 +8,10 @@ namespace GaldaLor.Filer.Cluster.Options
     [XmlRoot("options-modify-iter-info")]
     public partial class OptionsModifyIterInfo : NaSerializable
     {
+        private long? ErrorCodeField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ErrorCodeSpecified;
+        private string ErrorMessageField;
+        private OptionInfo OptionsKeyField;
 
         /// <summary>
         /// Assigning ErrorCode, even to null, sets ErrorCodeSpecified, and nothing here clears it

@@ -15,6 +15,13 @@ namespace GaldaLor.Filer.Cluster.Options
     [XmlRoot("results")]
     public partial class OptionsModifyIterResult : ApiResult
     {
+        private long? NumFailedField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool NumFailedSpecified;
+        private long? NumSucceededField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool NumSucceededSpecified;
+        private string NextTagField;
+        private OptionsModifyIterInfo[] FailureListField;
+        private OptionsModifyIterInfo[] SuccessListField;
         /// <summary>
         /// The total number of records where the modify failed.  If
         /// return-failed-records is set to "true", then

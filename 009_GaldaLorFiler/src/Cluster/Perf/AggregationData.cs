@@ -10,6 +10,9 @@ namespace GaldaLor.Filer.Cluster.Perf {
     [XmlRootAttribute("aggregation-data")]
     public partial class AggregationData :
         GaldaLor.NaSerializable {
+        private long? ConstituentCountField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ConstituentCountSpecified;
+        private string ResultField;
   
         /// <summary>
         /// &lt;constituent-count&gt;

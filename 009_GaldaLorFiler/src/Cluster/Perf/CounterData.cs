@@ -1,12 +1,14 @@
 namespace GaldaLor.Filer.Cluster.Perf
 {
-	using System.Xml.Serialization;
+	using global::System.Xml.Serialization;
 	
 	using GaldaLor;
 	
 	[XmlRoot("counter-data")]
 	public partial class CounterData : NaSerializable
 	{
+		private string NameField;
+		private string ValueField;
 		[XmlElement("name")]
 		public string Name
 		{

@@ -1,10 +1,10 @@
 namespace GaldaLor.Filer.Cluster.Perf
 {
-   using System.IO;
-   using System.Xml;
-   using System.Xml.Serialization;
-   using System.Collections.Generic;
-   using System.Diagnostics;
+   using global::System.IO;
+   using global::System.Xml;
+   using global::System.Xml.Serialization;
+   using global::System.Collections.Generic;
+   using global::System.Diagnostics;
    using GaldaLor;
 
    /// <summary>
@@ -16,6 +16,7 @@ namespace GaldaLor.Filer.Cluster.Perf
    [XmlRoot("perf-preset-detail-get")]
    public partial class PerfPresetDetailGet: NaApi<PerfPresetDetailGetResult>
    {
+       private string PresetField;
        /// <summary>
        /// <para>
        /// Name of the performance preset for which details are returned.
@@ -33,6 +34,18 @@ namespace GaldaLor.Filer.Cluster.Perf
    [XmlRoot("results")]
    public partial class PerfPresetDetailGetResult : ApiResult
    {
+       private bool? IsReadOnlyField;
+       private string PresetField;
+       private PresetDetailInfo[] PresetDetailInfosField;
+       private string PrivilegeField;
+       private string UuidField;
+       private string CommentField;
+       private long? ExpirationEndDateField;
+       [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ExpirationEndDateSpecified;
+       private int? ExpirationLengthField;
+       [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ExpirationLengthSpecified;
+       private long? GenerationIdField;
+       private bool? IsArchiveEnabledField;
        /// <summary>
        /// <para>
        /// The comment describing the performance preset.
@@ -168,6 +181,15 @@ namespace GaldaLor.Filer.Cluster.Perf
    [XmlRoot("perf-archive-datastore-info")]
    public partial class PerfArchiveDatastoreInfo: NaSerializable
    {
+       private string DatastoreField;
+       private bool? IsEnabledField;
+       [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsEnabledSpecified;
+       private string NodeField;
+       private int OldestTimestampField;
+       private string PathField;
+       private PerfArchiveDatafileInfo[] PerfArchiveDatafileInfosField;
+       private string ProcessField;
+       private decimal SizeField;
        /// <summary>
        /// <para>
        /// Name of the data storage for node the performance archive collects.
@@ -278,6 +300,14 @@ namespace GaldaLor.Filer.Cluster.Perf
    [XmlRoot("perf-archive-datastore-get-iter")]
    public partial class PerfArchiveDatastoreGetIter: NaApi<PerfArchiveDatastoreGetIterResult>
    {
+       private string AgeFilterField;
+       private PerfArchiveDatastoreInfo DesiredAttributesField;
+       private bool? IsPartialShownField;
+       [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsPartialShownSpecified;
+       private long? MaxRecordsField;
+       [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+       private PerfArchiveDatastoreInfo QueryField;
+       private string TagField;
        /// <summary>
        /// <para>
        /// Specifies the criteria that will be applied against associated data files of the archive.
@@ -362,6 +392,9 @@ namespace GaldaLor.Filer.Cluster.Perf
    [XmlRoot("results")]
    public partial class PerfArchiveDatastoreGetIterResult : ApiResult
    {
+       private PerfArchiveDatastoreInfo[] AttributesListField;
+       private string NextTagField;
+       private long? NumRecordsField;
        /// <summary>
        /// <para>
        /// List of data store details for a node. The caller can obtain additional attributes such

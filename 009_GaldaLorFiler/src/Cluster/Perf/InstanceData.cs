@@ -1,13 +1,17 @@
 namespace GaldaLor.Filer.Cluster.Perf {
-	[System.Xml.Serialization.XmlRoot("instance-data")]
+	[global::System.Xml.Serialization.XmlRoot("instance-data")]
 	public partial class InstanceData : NaSerializable {
+		private AggregationData AggregationField;
+		private CounterData[] CountersField;
+		private string NameField;
+		private string UuidField;
 		/// <summary>
 		/// Attribute:aggregation
 		/// <para>
 		/// Aggregation information.
 		/// </para>
 		/// </summary>
-		[System.Xml.Serialization.XmlElement("aggregation")]	
+		[global::System.Xml.Serialization.XmlElement("aggregation")]	
 		public AggregationData Aggregation {
 			// Null when the instance data carries no aggregation element.
 			get { return this.AggregationField; }
@@ -20,8 +24,8 @@ namespace GaldaLor.Filer.Cluster.Perf {
 		/// Counter data.
 		/// </para>
 		/// </summary>
-		[System.Xml.Serialization.XmlArray("counters")]	
-		[System.Xml.Serialization.XmlArrayItem("counter-data")]	
+		[global::System.Xml.Serialization.XmlArray("counters")]	
+		[global::System.Xml.Serialization.XmlArrayItem("counter-data")]	
 		public CounterData[] Counters {
 			// Only counter-data items are read. A missing counters element leaves null rather than
 			// an empty array.
@@ -35,7 +39,7 @@ namespace GaldaLor.Filer.Cluster.Perf {
 		/// Instance name.
 		/// </para>
 		/// </summary>
-		[System.Xml.Serialization.XmlElement("name")]	
+		[global::System.Xml.Serialization.XmlElement("name")]	
 		public string Name {
 			get { return this.NameField; }
 			set { this.NameField = value;}
@@ -47,7 +51,7 @@ namespace GaldaLor.Filer.Cluster.Perf {
 		/// The universally unique ID of this instance.
 		/// </para>
 		/// </summary>
-		[System.Xml.Serialization.XmlElement("uuid")]	
+		[global::System.Xml.Serialization.XmlElement("uuid")]	
 		public string Uuid {
 			// Kept as a string, and no format check is made here.
 			get { return this.UuidField; }

@@ -1,14 +1,16 @@
 namespace GaldaLor.Filer.Cluster.Perf {
     
     
-    [System.Xml.Serialization.XmlRootAttribute("instance-info")]
+    [global::System.Xml.Serialization.XmlRootAttribute("instance-info")]
     public partial class InstanceInfo : GaldaLor.NaSerializable {
+        private string NameField;
+        private string UuidField;
         
         /// <summary>
         /// Name and Uuid are separate strings, and either may be null when its element is absent
         /// from the reply.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("name")]
+        [global::System.Xml.Serialization.XmlElementAttribute("name")]
         public string Name {
             get {
                 return this.NameField;
@@ -18,7 +20,7 @@ namespace GaldaLor.Filer.Cluster.Perf {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("uuid")]
+        [global::System.Xml.Serialization.XmlElementAttribute("uuid")]
         public string Uuid {
             get {
                 return this.UuidField;

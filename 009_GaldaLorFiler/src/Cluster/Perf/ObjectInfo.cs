@@ -1,12 +1,19 @@
 namespace GaldaLor.Filer.Cluster.Perf
 {
-	using System.Xml.Serialization;
+	using global::System.Xml.Serialization;
 	
 	using GaldaLor;
 	
 	[XmlRoot("object-info")]
 	public partial class ObjectInfo : NaSerializable
 	{
+		private string DescriptionField;
+		private string GetInstancesPreferredCounterField;
+		private bool? IsDeprecatedField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsDeprecatedSpecified;
+		private string NameField;
+		private string PrivilegeLevelField;
+		private string ReplacedByField;
 		[XmlElement("description")]
 		public string Description
 		{

@@ -18,6 +18,7 @@ namespace GaldaLor.Filer.Cluster.Perf
     [XmlRoot("perf-archive-config-get")]
     public partial class PerfArchiveConfigGet : NaApi<PerfArchiveConfigGetResult>
     {
+        private ArchiveConfigInfo DesiredAttributesField;
         /// <summary>
         /// DesiredAttributes uses the same ArchiveConfigInfo type as the result's Attributes. A
         /// null value is left out of the request by XmlSerializer, so the bare request shown above
@@ -42,6 +43,7 @@ namespace GaldaLor.Filer.Cluster.Perf
     [XmlRoot("results")]
     public partial class PerfArchiveConfigGetResult : ApiResult
     {
+        private ArchiveConfigInfo AttributesField;
         /// <summary>
         /// Attributes is assigned only when the reply holds an attributes element; otherwise it
         /// keeps the field's current value.

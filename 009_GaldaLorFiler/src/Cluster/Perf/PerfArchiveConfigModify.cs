@@ -1,12 +1,24 @@
 namespace GaldaLor.Filer.Cluster.Perf
 {
-	using System.Xml.Serialization;
+	using global::System.Xml.Serialization;
 	
 	using GaldaLor;
 	
 	[XmlRoot("perf-archive-config-modify")]
 	public partial class PerfArchiveConfigModify : NaApi<GaldaLor.Filer.Cluster.Perf.PerfArchiveConfigModifyResult>
 	{
+		private int? PerfstatSamplingPeriodField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool PerfstatSamplingPeriodSpecified;
+		private int? DatastoreFileRotationField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool DatastoreFileRotationSpecified;
+		private int? DatastoreMaxPercentField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool DatastoreMaxPercentSpecified;
+		private int? DatastoreMaxRetentionField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool DatastoreMaxRetentionSpecified;
+		private bool? IsEnabledField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsEnabledSpecified;
+		private int? OpmFileRotationField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool OpmFileRotationSpecified;
 		/// <summary>
 		/// Each int? or bool? setter here flags its Specified member, so only the settings actually
 		/// assigned appear in the modify request.

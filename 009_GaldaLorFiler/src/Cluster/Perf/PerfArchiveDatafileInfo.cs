@@ -1,13 +1,22 @@
 namespace GaldaLor.Filer.Cluster.Perf {
-	[System.Xml.Serialization.XmlRoot("perf-archive-datafile-info")]
+	[global::System.Xml.Serialization.XmlRoot("perf-archive-datafile-info")]
 	public partial class PerfArchiveDatafileInfo : NaSerializable {
+		private long? DurationField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool DurationSpecified;
+		private string[] FilenamesField;
+		private long? IndexField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IndexSpecified;
+		private string MaxPeriodField;
+		private decimal SizeField;
+		private string StateField;
+		private int TimestampField;
 		/// <summary>
 		/// Attribute:duration
 		/// <para>
 		/// Duration.
 		/// </para>
 		/// </summary>
-		[System.Xml.Serialization.XmlElement("duration")]	
+		[global::System.Xml.Serialization.XmlElement("duration")]	
 		public long? Duration {
 			get { return this.DurationField; }
 			set { this.DurationField = value; this.DurationSpecified = true; }
@@ -19,8 +28,8 @@ namespace GaldaLor.Filer.Cluster.Perf {
 		/// File name list.
 		/// </para>
 		/// </summary>
-		[System.Xml.Serialization.XmlArray("filenames")]	
-		[System.Xml.Serialization.XmlArrayItem("filename")]	
+		[global::System.Xml.Serialization.XmlArray("filenames")]	
+		[global::System.Xml.Serialization.XmlArrayItem("filename")]	
 		public string[] Filenames {
 			// A missing filenames element leaves null, and each name must sit in a filename item.
 			get { return this.FilenamesField; }
@@ -33,7 +42,7 @@ namespace GaldaLor.Filer.Cluster.Perf {
 		/// Index.
 		/// </para>
 		/// </summary>
-		[System.Xml.Serialization.XmlElement("index")]	
+		[global::System.Xml.Serialization.XmlElement("index")]	
 		public long? Index {
 			get { return this.IndexField; }
 			set { this.IndexField = value; this.IndexSpecified = true; }
@@ -45,7 +54,7 @@ namespace GaldaLor.Filer.Cluster.Perf {
 		/// Maximum sample period.
 		/// </para>
 		/// </summary>
-		[System.Xml.Serialization.XmlElement("max-period")]	
+		[global::System.Xml.Serialization.XmlElement("max-period")]	
 		public string MaxPeriod {
 			get { return this.MaxPeriodField; }
 			set { this.MaxPeriodField = value;}
@@ -57,7 +66,7 @@ namespace GaldaLor.Filer.Cluster.Perf {
 		/// Size in megabytes.
 		/// </para>
 		/// </summary>
-		[System.Xml.Serialization.XmlElement("size")]	
+		[global::System.Xml.Serialization.XmlElement("size")]	
 		public decimal Size {
 			// A non-nullable decimal cannot tell an absent size from 0, so a 0 here may mean the
 			// element was missing. The unit is megabytes.
@@ -71,7 +80,7 @@ namespace GaldaLor.Filer.Cluster.Perf {
 		/// Is it writing or finished or invalid.
 		/// </para>
 		/// </summary>
-		[System.Xml.Serialization.XmlElement("state")]	
+		[global::System.Xml.Serialization.XmlElement("state")]	
 		public string State {
 			get { return this.StateField; }
 			set { this.StateField = value;}
@@ -83,7 +92,7 @@ namespace GaldaLor.Filer.Cluster.Perf {
 		/// Last write timestamp.
 		/// </para>
 		/// </summary>
-		[System.Xml.Serialization.XmlElement("timestamp")]	
+		[global::System.Xml.Serialization.XmlElement("timestamp")]	
 		public int Timestamp {
 			// Like Size, this int has no Specified flag, so a missing timestamp and a timestamp of
 			// 0 read the same.

@@ -1,11 +1,12 @@
 namespace GaldaLor.Filer.Cluster.Perf {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     /// <summary>
     /// This API returns the list of objects supported by the Performance
     /// Management Subsystem.
     /// </summary>
     [XmlRoot("perf-object-list-info")]
     public partial class PerfObjectListInfo : GaldaLor.NaApi<GaldaLor.Filer.Cluster.Perf.PerfObjectListInfoResult> {
+        private string FilterDataField;
         /// <summary>
         /// String of the format &lt;filter_name&gt;=&lt;filter_value&gt;[,..] where
         /// filters are used to fetch the list of objects, based on the

@@ -1,10 +1,11 @@
 namespace GaldaLor.Filer.Cluster.Perf {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     /// <summary>
     /// Individual result objects that are returned from this API
     /// </summary>
     [XmlRoot("results")]
     public partial class PerfObjectListInfoResult : GaldaLor.ApiResult {
+        private GaldaLor.Filer.Cluster.Perf.ObjectInfo[] ObjectsField;
         /// <summary>
         /// List of objects with information like the list of supported
         /// data interfaces used to collect the counter data of these objects.

@@ -7,6 +7,14 @@ namespace GaldaLor.Filer.Cluster.Perf
 	[XmlRoot("perf-preset-create")]
 	public partial class PerfPresetCreate : NaApi<PerfPresetCreateResult>
 	{
+		private string CommentField;
+		private Nullable<int> ExpirationLengthField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ExpirationLengthSpecified;
+		private Nullable<bool> IsArchiveEnabledField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsArchiveEnabledSpecified;
+		private string PresetField;
+		private GaldaLor.Filer.Cluster.Perf.PresetDetailInfo[] PresetDetailInfosField;
+		private string PrivilegeField;
 		/// <summary>
 		/// The Comment element.
 		/// </summary>

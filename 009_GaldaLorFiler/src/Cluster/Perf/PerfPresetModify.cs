@@ -1,14 +1,22 @@
 namespace GaldaLor.Filer.Cluster.Perf {
     
     
-    [System.Xml.Serialization.XmlRootAttribute("perf-preset-modify")]
+    [global::System.Xml.Serialization.XmlRootAttribute("perf-preset-modify")]
     public partial class PerfPresetModify : GaldaLor.NaApi<PerfPresetModifyResult> {
+        private string CommentField;
+        private global::System.Nullable<int> ExpirationLengthField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ExpirationLengthSpecified;
+        private global::System.Nullable<bool> IsArchiveEnabledField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsArchiveEnabledSpecified;
+        private string NewNameField;
+        private string PresetField;
+        private string PrivilegeField;
         
         /// <summary>
         /// String fields left null are omitted from the request, so only those given a value are
         /// sent.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("comment")]
+        [global::System.Xml.Serialization.XmlElementAttribute("comment")]
         public string Comment {
             get {
                 return this.CommentField;
@@ -22,8 +30,8 @@ namespace GaldaLor.Filer.Cluster.Perf {
         /// ExpirationLength and IsArchiveEnabled raise their Specified flags on any assignment,
         /// null included, and no setter lowers them.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("expiration-length")]
-        public System.Nullable<int> ExpirationLength {
+        [global::System.Xml.Serialization.XmlElementAttribute("expiration-length")]
+        public global::System.Nullable<int> ExpirationLength {
             get {
                 return this.ExpirationLengthField;
             }
@@ -33,8 +41,8 @@ namespace GaldaLor.Filer.Cluster.Perf {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("is-archive-enabled")]
-        public System.Nullable<bool> IsArchiveEnabled {
+        [global::System.Xml.Serialization.XmlElementAttribute("is-archive-enabled")]
+        public global::System.Nullable<bool> IsArchiveEnabled {
             get {
                 return this.IsArchiveEnabledField;
             }
@@ -44,7 +52,7 @@ namespace GaldaLor.Filer.Cluster.Perf {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("new-name")]
+        [global::System.Xml.Serialization.XmlElementAttribute("new-name")]
         public string NewName {
             get {
                 return this.NewNameField;
@@ -58,7 +66,7 @@ namespace GaldaLor.Filer.Cluster.Perf {
         /// Preset and NewName are separate elements, and setting NewName does not change Preset in
         /// this object.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("preset")]
+        [global::System.Xml.Serialization.XmlElementAttribute("preset")]
         public string Preset {
             get {
                 return this.PresetField;
@@ -68,7 +76,7 @@ namespace GaldaLor.Filer.Cluster.Perf {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("privilege")]
+        [global::System.Xml.Serialization.XmlElementAttribute("privilege")]
         public string Privilege {
             get {
                 return this.PrivilegeField;

@@ -1,7 +1,7 @@
 namespace GaldaLor.Filer.Cluster.Perf {
     
     
-    [System.Xml.Serialization.XmlRootAttribute("results")]
+    [global::System.Xml.Serialization.XmlRootAttribute("results")]
     public partial class PerfPresetModifyResult : GaldaLor.ApiResult {
     }
 }

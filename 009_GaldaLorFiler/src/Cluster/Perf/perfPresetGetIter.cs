@@ -1,5 +1,5 @@
 namespace GaldaLor.Filer.Cluster.Perf {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
 
     /// <summary>
     /// Retrieves the trace information based on the specified type
@@ -19,6 +19,11 @@ namespace GaldaLor.Filer.Cluster.Perf {
     /// </summary>
     [XmlRootAttribute("perf-preset-get-iter")]
     public partial class PerfPresetGetIter : GaldaLor.NaApi<GaldaLor.Filer.Cluster.Perf.PerfPresetGetIterResult> {
+        private GaldaLor.Filer.Cluster.Perf.PresetInfo DesiredAttributesField;
+        private long? MaxRecordsField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+        private GaldaLor.Filer.Cluster.Perf.PresetInfo QueryField;
+        private string TagField;
         /// <summary>
         /// The output object definition of the operation.
         /// </summary>

@@ -1,5 +1,5 @@
 namespace GaldaLor.Filer.Cluster.Perf {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
 
     /// <summary>
     /// Result object for <see cref="GaldaLor.Filer.Cluster.Perf.PerfPresetGetIter" />
@@ -21,6 +21,9 @@ namespace GaldaLor.Filer.Cluster.Perf {
     /// </summary>
     [XmlRootAttribute("results")]
     public partial class PerfPresetGetIterResult : GaldaLor.ApiResult {
+        private GaldaLor.Filer.Cluster.Perf.PresetInfo[] AttributesListField;
+        private string NextTagField;
+        private long? NumRecordsField;
         /// <summary>
         /// Attributes of the desired-attributes
         /// </summary>

@@ -1,7 +1,7 @@
 namespace GaldaLor.Filer.Cluster.Portset
 {
     using System;
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
 
     /// <summary>
     /// <nodietag name="portset-infoType"><subsys>Portset Iscsi</subsys></nodietag>
@@ -10,12 +10,19 @@ namespace GaldaLor.Filer.Cluster.Portset
     [XmlRootAttribute("portset-info")]
     public partial class PortsetInfo : NaSerializable
     {
+        private global::System.String[] InitiatorGroupInfoField;
+        private global::System.String PortsetNameField;
+        private global::System.String[] PortsetPortInfoField;
+        private global::System.Nullable<global::System.Int32> PortsetPortTotalField;
+        private global::System.String PortsetTypeField;
+        private global::System.String PortsetUuidField;
+        private global::System.String VserverField;
         /// <summary>
         /// Initiator-group-info
         /// </summary>
         [XmlArrayItem("initiator-group-name")]
         [XmlArrayAttribute("initiator-group-info")]
-        public System.String[] InitiatorGroupInfo
+        public global::System.String[] InitiatorGroupInfo
         {
             // The initiator-group-info wrapper holds initiator-group-name strings. A null array
             // omits the wrapper.
@@ -27,7 +34,7 @@ namespace GaldaLor.Filer.Cluster.Portset
         /// Name of the portset that is to be created.
         /// </summary>
         [XmlElement("portset-name")]
-        public System.String PortsetName
+        public global::System.String PortsetName
         {
             get { return this.PortsetNameField; }
             set { this.PortsetNameField = value; }
@@ -38,7 +45,7 @@ namespace GaldaLor.Filer.Cluster.Portset
         /// </summary>
         [XmlArrayItem("portset-port-name")]
         [XmlArrayAttribute("portset-port-info")]
-        public System.String[] PortsetPortInfo
+        public global::System.String[] PortsetPortInfo
         {
             // Same layout as InitiatorGroupInfo: portset-port-info wraps portset-port-name
             // strings.
@@ -50,7 +57,7 @@ namespace GaldaLor.Filer.Cluster.Portset
         /// Number of ports in portset
         /// </summary>
         [XmlElement("portset-port-total")]
-        public System.Nullable<System.Int32> PortsetPortTotal
+        public global::System.Nullable<global::System.Int32> PortsetPortTotal
         {
             // PortsetPortTotal is read from its own element. Nothing here keeps it equal to
             // PortsetPortInfo.Length.
@@ -62,7 +69,7 @@ namespace GaldaLor.Filer.Cluster.Portset
         /// Protocol Type
         /// </summary>
         [XmlElement("portset-type")]
-        public System.String PortsetType
+        public global::System.String PortsetType
         {
             get { return this.PortsetTypeField; }
             set { this.PortsetTypeField = value; }
@@ -72,7 +79,7 @@ namespace GaldaLor.Filer.Cluster.Portset
         /// UUID for the port set.
         /// </summary>
         [XmlElement("portset-uuid")]
-        public System.String PortsetUuid
+        public global::System.String PortsetUuid
         {
             // The UUID is kept as a string with no format check on set.
             get { return this.PortsetUuidField; }
@@ -83,7 +90,7 @@ namespace GaldaLor.Filer.Cluster.Portset
         /// Vserver Name
         /// </summary>
         [XmlElement("vserver")]
-        public System.String Vserver
+        public global::System.String Vserver
         {
             get { return this.VserverField; }
             set { this.VserverField = value; }

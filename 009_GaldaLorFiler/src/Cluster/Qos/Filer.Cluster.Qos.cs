@@ -1,7 +1,7 @@
 namespace GaldaLor.Filer.Cluster.Qos
 {
-   using System.Xml;
-   using System.Xml.Serialization;
+   using global::System.Xml;
+   using global::System.Xml.Serialization;
    using GaldaLor;
 
    /// <summary>
@@ -13,6 +13,8 @@ namespace GaldaLor.Filer.Cluster.Qos
    [XmlRoot("qos-workload-get")]
    public partial class QosWorkloadGet: NaApi<QosWorkloadGetResult>
    {
+       private QosWorkloadInfo DesiredAttributesField;
+       private string WorkloadNameField;
        /// <summary>
        /// <para>
        /// Specifies the attributes that should be returned as output of this API. Each attribute
@@ -43,6 +45,7 @@ namespace GaldaLor.Filer.Cluster.Qos
    [XmlRoot("results")]
    public partial class QosWorkloadGetResult : ApiResult
    {
+       private QosWorkloadInfo AttributesField;
        /// <summary>
        /// <para>
        /// The workload-list-info attributes of the workload.
@@ -69,6 +72,19 @@ namespace GaldaLor.Filer.Cluster.Qos
    [XmlRoot("qos-settings-read-ahead-modify-iter")]
    public partial class QosSettingsReadAheadModifyIter: NaApi<QosSettingsReadAheadModifyIterResult>
    {
+       private bool? ContinueOnFailureField;
+       [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ContinueOnFailureSpecified;
+       private long? MaxFailureCountField;
+       [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxFailureCountSpecified;
+       private long? MaxRecordsField;
+       [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+       private QosSettingsReadAheadInfo QueryField;
+       private bool? ReturnFailureListField;
+       [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReturnFailureListSpecified;
+       private bool? ReturnSuccessListField;
+       [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReturnSuccessListSpecified;
+       private string TagField;
+       private QosSettingsReadAheadInfo AttributesField;
        /// <summary>
        /// <para>
        /// For each qos-settings-read-ahead-modify-iter call, specifies the values to assign
@@ -205,6 +221,13 @@ namespace GaldaLor.Filer.Cluster.Qos
    [XmlRoot("results")]
    public partial class QosSettingsReadAheadModifyIterResult : ApiResult
    {
+       private QosSettingsReadAheadModifyIterInfo[] FailureListField;
+       private string NextTagField;
+       private long? NumFailedField;
+       [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool NumFailedSpecified;
+       private long? NumSucceededField;
+       [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool NumSucceededSpecified;
+       private QosSettingsReadAheadModifyIterInfo[] SuccessListField;
        /// <summary>
        /// <para>
        /// If the 'return-failure-list' element is set to true, the system returns list of objects

@@ -10,8 +10,22 @@ namespace GaldaLor.Filer.Cluster.Qos {
 	/// &lt;/qos-policy-group-delete-iter&gt;
 	/// </pre>
 	/// </summary>
-	[System.Xml.Serialization.XmlRoot("qos-policy-group-delete-iter")]
+	[global::System.Xml.Serialization.XmlRoot("qos-policy-group-delete-iter")]
 	public partial class QosPolicyGroupDeleteIter : NaApi<QosPolicyGroupDeleteIterResult> {
+		private QosPolicyGroupInfo QueryField;
+		private bool? ReturnFailureListField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReturnFailureListSpecified;
+		private bool? ReturnSuccessListField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReturnSuccessListSpecified;
+		private string TagField;
+		private bool? ContinueOnFailureField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ContinueOnFailureSpecified;
+		private bool? ForceField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ForceSpecified;
+		private long? MaxFailureCountField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxFailureCountSpecified;
+		private long? MaxRecordsField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
 		/// <summary>
 		/// Attribute:continue-on-failure
 		/// <para>
@@ -19,7 +33,7 @@ namespace GaldaLor.Filer.Cluster.Qos {
 		/// error. The default for this parameter is false.
 		/// </para>
 		/// </summary>
-		[System.Xml.Serialization.XmlElement("continue-on-failure")]	
+		[global::System.Xml.Serialization.XmlElement("continue-on-failure")]	
 		public bool? ContinueOnFailure {
 			get { return this.ContinueOnFailureField; }
 			set { this.ContinueOnFailureField = value; this.ContinueOnFailureSpecified = true; }
@@ -41,7 +55,7 @@ namespace GaldaLor.Filer.Cluster.Qos {
 		/// default for this parameter is false.
 		/// </para>
 		/// </summary>
-		[System.Xml.Serialization.XmlElement("force")]	
+		[global::System.Xml.Serialization.XmlElement("force")]	
 		public bool? Force {
 			// With force true, workloads on the deleted groups move to the backup group _harvest
 			// and lose their QoS limits. Leaving force unset keeps the server default of false.
@@ -60,7 +74,7 @@ namespace GaldaLor.Filer.Cluster.Qos {
 		/// large integer value.
 		/// </para>
 		/// </summary>
-		[System.Xml.Serialization.XmlElement("max-failure-count")]	
+		[global::System.Xml.Serialization.XmlElement("max-failure-count")]	
 		public long? MaxFailureCount {
 			// Only whole numbers fit in this long, so the string all cannot be sent. To get every
 			// failure record, send a large number instead.
@@ -78,7 +92,7 @@ namespace GaldaLor.Filer.Cluster.Qos {
 		/// If unspecified, this defaults to 20.
 		/// </para>
 		/// </summary>
-		[System.Xml.Serialization.XmlElement("max-records")]	
+		[global::System.Xml.Serialization.XmlElement("max-records")]	
 		public long? MaxRecords {
 			// When unset, the server processes at most 20 groups per call. A larger set needs
 			// repeated calls, each passing the previous next-tag as Tag.
@@ -96,7 +110,7 @@ namespace GaldaLor.Filer.Cluster.Qos {
 		/// workload, use "force" and set it as true.
 		/// </para>
 		/// </summary>
-		[System.Xml.Serialization.XmlElement("query")]	
+		[global::System.Xml.Serialization.XmlElement("query")]	
 		public QosPolicyGroupInfo Query {
 			// A null query leaves the element out, and the server then deletes every policy group
 			// not tied to a workload. Set a query unless that is what you want.
@@ -111,7 +125,7 @@ namespace GaldaLor.Filer.Cluster.Qos {
 		/// response.
 		/// </para>
 		/// </summary>
-		[System.Xml.Serialization.XmlElement("return-failure-list")]	
+		[global::System.Xml.Serialization.XmlElement("return-failure-list")]	
 		public bool? ReturnFailureList {
 			get { return this.ReturnFailureListField; }
 			set { this.ReturnFailureListField = value; this.ReturnFailureListSpecified = true; }
@@ -124,7 +138,7 @@ namespace GaldaLor.Filer.Cluster.Qos {
 		/// the response.
 		/// </para>
 		/// </summary>
-		[System.Xml.Serialization.XmlElement("return-success-list")]	
+		[global::System.Xml.Serialization.XmlElement("return-success-list")]	
 		public bool? ReturnSuccessList {
 			get { return this.ReturnSuccessListField; }
 			set { this.ReturnSuccessListField = value; this.ReturnSuccessListSpecified = true; }
@@ -137,7 +151,7 @@ namespace GaldaLor.Filer.Cluster.Qos {
 		/// empty.
 		/// </para>
 		/// </summary>
-		[System.Xml.Serialization.XmlElement("tag")]	
+		[global::System.Xml.Serialization.XmlElement("tag")]	
 		public string Tag {
 			// Leave this null on the first call, then repeat with each returned next-tag until
 			// that comes back empty.

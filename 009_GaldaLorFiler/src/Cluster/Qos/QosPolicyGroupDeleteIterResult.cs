@@ -2,8 +2,15 @@ namespace GaldaLor.Filer.Cluster.Qos {
 	/// <summary>
 	/// Destroy selected policy group(s).
 	/// </summary>
-	[System.Xml.Serialization.XmlRoot("results")]
+	[global::System.Xml.Serialization.XmlRoot("results")]
 	public partial class QosPolicyGroupDeleteIterResult : ApiResult {
+		private QosPolicyGroupDeleteIterInfo[] FailureListField;
+		private string NextTagField;
+		private long? NumFailedField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool NumFailedSpecified;
+		private long? NumSucceededField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool NumSucceededSpecified;
+		private QosPolicyGroupDeleteIterInfo[] SuccessListField;
 		/// <summary>
 		/// Attribute:failure-list
 		/// <para>
@@ -11,8 +18,8 @@ namespace GaldaLor.Filer.Cluster.Qos {
 		/// element instead.
 		/// </para>
 		/// </summary>
-		[System.Xml.Serialization.XmlArray("failure-list")]	
-		[System.Xml.Serialization.XmlArrayItem("qos-policy-group-delete-iter-info")]	
+		[global::System.Xml.Serialization.XmlArray("failure-list")]	
+		[global::System.Xml.Serialization.XmlArrayItem("qos-policy-group-delete-iter-info")]	
 		public QosPolicyGroupDeleteIterInfo[] FailureList {
 			// Items must be named qos-policy-group-delete-iter-info, the same name SuccessList
 			// uses. A missing list leaves null rather than an empty array.
@@ -27,7 +34,7 @@ namespace GaldaLor.Filer.Cluster.Qos {
 		/// element instead.
 		/// </para>
 		/// </summary>
-		[System.Xml.Serialization.XmlElement("next-tag")]	
+		[global::System.Xml.Serialization.XmlElement("next-tag")]	
 		public string NextTag {
 			// Pass this back as the request Tag. An empty value means the last batch has been
 			// returned, and null means the element was absent.
@@ -42,7 +49,7 @@ namespace GaldaLor.Filer.Cluster.Qos {
 		/// element instead.
 		/// </para>
 		/// </summary>
-		[System.Xml.Serialization.XmlElement("num-failed")]	
+		[global::System.Xml.Serialization.XmlElement("num-failed")]	
 		public long? NumFailed {
 			get { return this.NumFailedField; }
 			// Assigning null still sets NumFailedSpecified, and the NumSucceeded setter behaves
@@ -57,7 +64,7 @@ namespace GaldaLor.Filer.Cluster.Qos {
 		/// element instead.
 		/// </para>
 		/// </summary>
-		[System.Xml.Serialization.XmlElement("num-succeeded")]	
+		[global::System.Xml.Serialization.XmlElement("num-succeeded")]	
 		public long? NumSucceeded {
 			get { return this.NumSucceededField; }
 			set { this.NumSucceededField = value; this.NumSucceededSpecified = true; }
@@ -70,8 +77,8 @@ namespace GaldaLor.Filer.Cluster.Qos {
 		/// element instead.
 		/// </para>
 		/// </summary>
-		[System.Xml.Serialization.XmlArray("success-list")]	
-		[System.Xml.Serialization.XmlArrayItem("qos-policy-group-delete-iter-info")]	
+		[global::System.Xml.Serialization.XmlArray("success-list")]	
+		[global::System.Xml.Serialization.XmlArrayItem("qos-policy-group-delete-iter-info")]	
 		public QosPolicyGroupDeleteIterInfo[] SuccessList {
 			get { return this.SuccessListField; }
 			set { this.SuccessListField = value; }

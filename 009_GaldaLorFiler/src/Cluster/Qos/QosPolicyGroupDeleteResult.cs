@@ -1,7 +1,7 @@
 namespace GaldaLor.Filer.Cluster.Qos {
     
     
-    [System.Xml.Serialization.XmlRootAttribute("results")]
+    [global::System.Xml.Serialization.XmlRootAttribute("results")]
     public partial class QosPolicyGroupDeleteResult : GaldaLor.ApiResult {
     }
 }

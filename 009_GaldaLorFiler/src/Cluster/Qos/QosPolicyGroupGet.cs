@@ -1,11 +1,13 @@
 namespace GaldaLor.Filer.Cluster.Qos
 {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
 
     [XmlRoot("qos-policy-group-get")]
 
     public partial class QosPolicyGroupGet : NaApi<QosPolicyGroupGetResult>
     {
+        private QosPolicyGroupInfo DesiredAttributesField;
+        private string PolicyGroupField;
         /// <summary>
         /// Attributes of type QosPolicyGroupInfo returned by this method
         /// </summary>

@@ -1,14 +1,19 @@
 namespace GaldaLor.Filer.Cluster.Qos {
     
     
-    [System.Xml.Serialization.XmlRootAttribute("qos-policy-group-get-iter")]
+    [global::System.Xml.Serialization.XmlRootAttribute("qos-policy-group-get-iter")]
     public partial class QosPolicyGroupGetIter : GaldaLor.NaApi<QosPolicyGroupGetIterResult> {
+        private GaldaLor.Filer.Cluster.Qos.QosPolicyGroupInfo DesiredAttributesField;
+        private global::System.Nullable<long> MaxRecordsField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+        private GaldaLor.Filer.Cluster.Qos.QosPolicyGroupInfo QueryField;
+        private string TagField;
         
         /// <summary>
         /// Query and DesiredAttributes both take a QosPolicyGroupInfo. A null one is left out of
         /// the request.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("desired-attributes")]
+        [global::System.Xml.Serialization.XmlElementAttribute("desired-attributes")]
         public GaldaLor.Filer.Cluster.Qos.QosPolicyGroupInfo DesiredAttributes {
             get {
                 return this.DesiredAttributesField;
@@ -18,8 +23,8 @@ namespace GaldaLor.Filer.Cluster.Qos {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("max-records")]
-        public System.Nullable<long> MaxRecords {
+        [global::System.Xml.Serialization.XmlElementAttribute("max-records")]
+        public global::System.Nullable<long> MaxRecords {
             get {
                 return this.MaxRecordsField;
             }
@@ -31,7 +36,7 @@ namespace GaldaLor.Filer.Cluster.Qos {
             }
         }
 
-        [System.Xml.Serialization.XmlElementAttribute("query")]
+        [global::System.Xml.Serialization.XmlElementAttribute("query")]
         public GaldaLor.Filer.Cluster.Qos.QosPolicyGroupInfo Query {
             get {
                 return this.QueryField;
@@ -44,7 +49,7 @@ namespace GaldaLor.Filer.Cluster.Qos {
         /// <summary>
         /// Set Tag to NextTag of the previous QosPolicyGroupGetIterResult to continue a listing.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("tag")]
+        [global::System.Xml.Serialization.XmlElementAttribute("tag")]
         public string Tag {
             get {
                 return this.TagField;

@@ -1,15 +1,18 @@
 namespace GaldaLor.Filer.Cluster.Qos {
     
     
-    [System.Xml.Serialization.XmlRootAttribute("results")]
+    [global::System.Xml.Serialization.XmlRootAttribute("results")]
     public partial class QosPolicyGroupGetIterResult : GaldaLor.ApiResult {
+        private GaldaLor.Filer.Cluster.Qos.QosPolicyGroupInfo[] AttributesListField;
+        private string NextTagField;
+        private global::System.Nullable<long> NumRecordsField;
         
         /// <summary>
         /// Every reply root is named results, so NaApi&lt;QosPolicyGroupGetIterResult&gt; on the
         /// request selects this class. Null when attributes-list is absent.
         /// </summary>
-        [System.Xml.Serialization.XmlArrayAttribute("attributes-list")]
-        [System.Xml.Serialization.XmlArrayItemAttribute("qos-policy-group-info")]
+        [global::System.Xml.Serialization.XmlArrayAttribute("attributes-list")]
+        [global::System.Xml.Serialization.XmlArrayItemAttribute("qos-policy-group-info")]
         public GaldaLor.Filer.Cluster.Qos.QosPolicyGroupInfo[] AttributesList {
             get {
                 return this.AttributesListField;
@@ -19,7 +22,7 @@ namespace GaldaLor.Filer.Cluster.Qos {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("next-tag")]
+        [global::System.Xml.Serialization.XmlElementAttribute("next-tag")]
         public string NextTag {
             get {
                 return this.NextTagField;
@@ -32,8 +35,8 @@ namespace GaldaLor.Filer.Cluster.Qos {
         /// <summary>
         /// NumRecords is a long here, unlike the int in StorageDiskGetIterResult.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("num-records")]
-        public System.Nullable<long> NumRecords {
+        [global::System.Xml.Serialization.XmlElementAttribute("num-records")]
+        public global::System.Nullable<long> NumRecords {
             get {
                 return this.NumRecordsField;
             }

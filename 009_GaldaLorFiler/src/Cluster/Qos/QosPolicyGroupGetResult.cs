@@ -1,11 +1,12 @@
 namespace GaldaLor.Filer.Cluster.Qos
 {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
 
     [XmlRoot("results")]
 
     public partial class QosPolicyGroupGetResult : ApiResult
     {
+        private QosPolicyGroupInfo AttributesField;
         /// <summary>
         /// Element attributes of type QosPolicyGroupInfo returned by
         /// the API.

@@ -1,5 +1,5 @@
 namespace GaldaLor.Filer.Cluster.Qos {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     /// <summary>
     /// A Qos policy group element is a container that stores a maximum
     /// throughput for a cluster-wide policy group as well as containing
@@ -21,6 +21,15 @@ namespace GaldaLor.Filer.Cluster.Qos {
     /// </summary>
     [XmlRoot("qos-policy-group-info")]
     public partial class QosPolicyGroupInfo : GaldaLor.NaSerializable {
+        private string UuidField;
+        private string VserverField;
+        private string MaxThroughputField;
+        private global::System.Nullable<long> NumWorkloadsField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool NumWorkloadsSpecified;
+        private global::System.Nullable<long> PgidField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool PgidSpecified;
+        private string PolicyGroupField;
+        private string PolicyGroupClassField;
         /// <summary>
         /// Specifies the maximim throughput in bytes per second or IOPs.
         /// </summary>
@@ -40,7 +49,7 @@ namespace GaldaLor.Filer.Cluster.Qos {
         /// Specifies the Number of workloads bound to the policy group.
         /// </summary>
         [XmlElement("num-workloads")]
-        public System.Nullable<long> NumWorkloads {
+        public global::System.Nullable<long> NumWorkloads {
             // Counts the workloads bound to the group; 0 means the group currently governs none.
             get {
                 return this.NumWorkloadsField;
@@ -56,7 +65,7 @@ namespace GaldaLor.Filer.Cluster.Qos {
         /// obtained by hashing the policy group name.
         /// </summary>
         [XmlElement("pgid")]
-        public System.Nullable<long> Pgid {
+        public global::System.Nullable<long> Pgid {
             // Derived by hashing the group name, so it is not unique; separate groups may share a
             // pgid to coordinate within a Vserver. Use Uuid to tell groups apart.
             get {

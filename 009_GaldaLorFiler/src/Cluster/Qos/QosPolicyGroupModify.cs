@@ -7,8 +7,10 @@ namespace GaldaLor.Filer.Cluster.Qos {
 	/// &lt;/qos-policy-group-modify&gt;
 	/// </pre>
 	/// </summary>
-	[System.Xml.Serialization.XmlRoot("qos-policy-group-modify")]
+	[global::System.Xml.Serialization.XmlRoot("qos-policy-group-modify")]
 	public partial class QosPolicyGroupModify : NaApi<QosPolicyGroupModifyResult> {
+		private string MaxThroughputField;
+		private string PolicyGroupField;
 		/// <summary>
 		/// Attribute:max-throughput
 		/// <para>
@@ -18,7 +20,7 @@ namespace GaldaLor.Filer.Cluster.Qos {
 		/// Operations Per Second).
 		/// </para>
 		/// </summary>
-		[System.Xml.Serialization.XmlElement("max-throughput")]	
+		[global::System.Xml.Serialization.XmlElement("max-throughput")]	
 		public string MaxThroughput {
 			// The value is sent as a raw string, so the unit suffix travels with the number, for
 			// example 10MB/s. Nothing here parses or checks it.
@@ -32,7 +34,7 @@ namespace GaldaLor.Filer.Cluster.Qos {
 		/// typeThe name of the policy group you are trying to modify.
 		/// </para>
 		/// </summary>
-		[System.Xml.Serialization.XmlElement("policy-group")]	
+		[global::System.Xml.Serialization.XmlElement("policy-group")]	
 		public string PolicyGroup {
 			// A null value leaves the policy-group element out of the request.
 			get { return this.PolicyGroupField; }

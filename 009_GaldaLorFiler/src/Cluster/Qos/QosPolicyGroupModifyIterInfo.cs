@@ -12,6 +12,10 @@ namespace GaldaLor.Filer.Cluster.Qos
     [XmlRootAttribute("qos-policy-group-modify-iter-info")]
     public partial class QosPolicyGroupModifyIterInfo : NaSerializable
     {
+        private long? ErrorCodeField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ErrorCodeSpecified;
+        private string ErrorMessageField;
+        private global::GaldaLor.Filer.Cluster.Qos.QosPolicyGroupInfo QosPolicyGroupKeyField;
         /// <summary>
         /// Constructors for QosPolicyGroupModifyIterInfo
         /// </summary>

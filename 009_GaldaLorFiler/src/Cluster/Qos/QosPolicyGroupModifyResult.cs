@@ -2,7 +2,7 @@ namespace GaldaLor.Filer.Cluster.Qos {
 	/// <summary>
 	/// Modify the attributes of a policy group.
 	/// </summary>
-	[System.Xml.Serialization.XmlRoot("results")]
+	[global::System.Xml.Serialization.XmlRoot("results")]
 	public partial class QosPolicyGroupModifyResult : ApiResult {
 	}
 }

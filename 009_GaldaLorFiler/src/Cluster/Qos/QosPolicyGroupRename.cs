@@ -1,12 +1,14 @@
 namespace GaldaLor.Filer.Cluster.Qos
 {
-	using System.Xml.Serialization;
+	using global::System.Xml.Serialization;
 	
 	using GaldaLor;
 	
 	[XmlRoot("qos-policy-group-rename")]
 	public partial class QosPolicyGroupRename : NaApi<GaldaLor.Filer.Cluster.Qos.QosPolicyGroupRenameResult>
 	{
+		private string NewNameField;
+		private string PolicyGroupNameField;
 		/// <summary>
 		/// NewName is the target name, and PolicyGroupName names the existing group. Both are
 		/// strings and are omitted when null.

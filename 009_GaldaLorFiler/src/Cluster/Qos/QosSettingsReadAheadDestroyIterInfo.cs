@@ -3,6 +3,8 @@ using System.Xml.Serialization;
 namespace GaldaLor.Filer.Cluster.Qos {
 [XmlRoot("qos-settings-read-ahead-destroy-iter-info")]
 public partial class QosSettingsReadAheadDestroyIterInfo: NaSerializable {
+private long? ErrorCodeField;
+[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ErrorCodeSpecified;
 [XmlElement("error-code")]
 public long? ErrorCode {
     get { return ErrorCodeField; }

@@ -1,5 +1,5 @@
 namespace GaldaLor.Filer.Cluster.Qos {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     /// <summary>
     /// Get the read ahead settings. These settings are
     /// the data ONTAP file system read ahead settings
@@ -7,6 +7,8 @@ namespace GaldaLor.Filer.Cluster.Qos {
     /// </summary>
     [XmlRoot("qos-settings-read-ahead-get")]
     public partial class QosSettingsReadAheadGet : GaldaLor.NaApi<GaldaLor.Filer.Cluster.Qos.QosSettingsReadAheadGetResult> {
+        private GaldaLor.Filer.Cluster.Qos.QosSettingsReadAheadInfo DesiredAttributesField;
+        private string ReadAheadSettingNameField;
         /// <summary>
         /// The fields to return.
         /// </summary>

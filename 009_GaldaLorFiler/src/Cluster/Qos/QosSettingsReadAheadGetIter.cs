@@ -1,8 +1,13 @@
 namespace GaldaLor.Filer.Cluster.Qos {
-	using System.Xml.Serialization;
+	using global::System.Xml.Serialization;
 
 	[XmlRoot("qos-settings-read-ahead-get-iter")]
 	public partial class QosSettingsReadAheadGetIter : GaldaLor.NaApi<GaldaLor.Filer.Cluster.Qos.QosSettingsReadAheadGetIterResult> { 
+	    private GaldaLor.Filer.Cluster.Qos.QosSettingsReadAheadInfo DesiredAttributesField;
+	    private long? MaxRecordsField;
+	    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+	    private GaldaLor.Filer.Cluster.Qos.QosSettingsReadAheadInfo QueryField;
+	    private string TagField;
 	    /// <summary>
 	    /// Read-ahead info doubles as the query and desired-attributes shape, and only assigned
 	    /// members are sent.

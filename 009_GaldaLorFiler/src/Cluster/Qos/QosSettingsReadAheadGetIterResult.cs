@@ -1,8 +1,11 @@
 namespace GaldaLor.Filer.Cluster.Qos {
-	using System.Xml.Serialization;
+	using global::System.Xml.Serialization;
 
 	[XmlRoot("results")]
 	public partial class QosSettingsReadAheadGetIterResult : GaldaLor.ApiResult { 
+	    private GaldaLor.Filer.Cluster.Qos.QosSettingsReadAheadInfo[] AttributesListField;
+	    private string NextTagField;
+	    private long? NumRecordsField;
 	    /// <summary>
 	    /// Items are qos-settings-read-ahead-info elements. The array stays null when
 	    /// attributes-list is missing.

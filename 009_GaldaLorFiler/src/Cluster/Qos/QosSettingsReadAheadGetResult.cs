@@ -1,10 +1,11 @@
 namespace GaldaLor.Filer.Cluster.Qos {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     /// <summary>
     /// Individual result objects that are returned from this API
     /// </summary>
     [XmlRoot("results")]
     public partial class QosSettingsReadAheadGetResult : GaldaLor.ApiResult {
+        private GaldaLor.Filer.Cluster.Qos.QosSettingsReadAheadInfo AttributesField;
         /// <summary>
         /// Information about requested qos read ahead settings
         /// </summary>

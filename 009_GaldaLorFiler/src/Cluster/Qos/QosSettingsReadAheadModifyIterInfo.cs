@@ -1,7 +1,7 @@
 namespace GaldaLor.Filer.Cluster.Qos
 {
     using System;
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
 
     /// <summary>
     /// <nodietag name="qos-settings-read-ahead-modify-iter-infoType"><subsys>QOS</subsys></nodietag>
@@ -10,11 +10,15 @@ namespace GaldaLor.Filer.Cluster.Qos
     [XmlRootAttribute("qos-settings-read-ahead-modify-iter-info")]
     public partial class QosSettingsReadAheadModifyIterInfo : NaSerializable
     {
+        private global::System.Nullable<global::System.Int64> ErrorCodeField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ErrorCodeSpecified;
+        private global::System.String ErrorMessageField;
+        private GaldaLor.Filer.Cluster.Qos.QosSettingsReadAheadInfo QosSettingsReadAheadKeyField;
         /// <summary>
         /// The error code, if the verification succeed with an error.
         /// </summary>
         [XmlElement("error-code")]
-        public System.Nullable<System.Int64> ErrorCode
+        public global::System.Nullable<global::System.Int64> ErrorCode
         {
             // ErrorCode and ErrorMessage are separate elements and either may arrive without the
             // other, so check both before treating an entry as successful.
@@ -40,7 +44,7 @@ namespace GaldaLor.Filer.Cluster.Qos
         /// up in /usr/include/errno.h for the exact error message.
         /// </summary>
         [XmlElement("error-message")]
-        public System.String ErrorMessage
+        public global::System.String ErrorMessage
         {
             // ErrorMessage is free text, so match on ErrorCode rather than on wording.
             get { return this.ErrorMessageField; }

@@ -1,11 +1,12 @@
 namespace GaldaLor.Filer.Cluster.Qos
 {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
 
     [XmlRoot("qos-workload-delete")]
 
     public partial class QosWorkloadDelete : NaApi<QosWorkloadDeleteResult>
     {
+        private string WorkloadNameField;
         /// <summary>
         /// string Element workloadName
         /// </summary>

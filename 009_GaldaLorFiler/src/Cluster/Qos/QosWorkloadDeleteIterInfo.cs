@@ -1,8 +1,12 @@
 namespace GaldaLor.Filer.Cluster.Qos {
-	using System.Xml.Serialization;
+	using global::System.Xml.Serialization;
 
 	[XmlRoot("qos-workload-delete-iter-info")]
 	public partial class QosWorkloadDeleteIterInfo : GaldaLor.NaSerializable { 
+	    private long? ErrorCodeField;
+	    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ErrorCodeSpecified;
+	    private string ErrorMessageField;
+	    private GaldaLor.Filer.Cluster.Qos.QosWorkloadInfo QosWorkloadKeyField;
 	    /// <summary>
 	    /// Per-record outcome of a bulk QoS workload delete. The key names the workload, the code
 	    /// and message carry its error, and setting the code raises its Specified flag.

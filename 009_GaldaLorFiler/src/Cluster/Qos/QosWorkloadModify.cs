@@ -1,5 +1,5 @@
 namespace GaldaLor.Filer.Cluster.Qos {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     /// <summary>
     /// Modify the properties of the specified QoS workload.
     /// Workload attributes such as "max-throughput" cannot
@@ -8,6 +8,8 @@ namespace GaldaLor.Filer.Cluster.Qos {
     /// </summary>
     [XmlRoot("qos-workload-modify")]
     public partial class QosWorkloadModify : GaldaLor.NaApi<GaldaLor.Filer.Cluster.Qos.QosWorkloadModifyResult> {
+        private string ReadAheadField;
+        private string WorkloadNameField;
         /// <summary>
         /// Specify whether to enable or disable readahead.
         /// </summary>

@@ -47,8 +47,15 @@ namespace GaldaLor.Filer.Cluster.Qos {
 	/// POST.Availability of workload :Nondisruptive operation
 	/// 
 	/// </summary>
-	[System.Xml.Serialization.XmlRoot("results")]
+	[global::System.Xml.Serialization.XmlRoot("results")]
 	public partial class QosWorkloadModifyIterResult : ApiResult {
+		private long? NumSucceededField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool NumSucceededSpecified;
+		private QosWorkloadModifyIterInfo[] SuccessListField;
+		private QosWorkloadModifyIterInfo[] FailureListField;
+		private string NextTagField;
+		private long? NumFailedField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool NumFailedSpecified;
 		/// <summary>
 		/// Attribute:failure-list
 		/// <para>
@@ -56,8 +63,8 @@ namespace GaldaLor.Filer.Cluster.Qos {
 		/// element instead.
 		/// </para>
 		/// </summary>
-		[System.Xml.Serialization.XmlArray("failure-list")]	
-		[System.Xml.Serialization.XmlArrayItem("qos-workload-modify-iter-info")]	
+		[global::System.Xml.Serialization.XmlArray("failure-list")]	
+		[global::System.Xml.Serialization.XmlArrayItem("qos-workload-modify-iter-info")]	
 		public QosWorkloadModifyIterInfo[] FailureList {
 			get { return this.FailureListField; }
 			// A missing failure-list leaves this null, while an empty one gives an empty array, so
@@ -72,7 +79,7 @@ namespace GaldaLor.Filer.Cluster.Qos {
 		/// element instead.
 		/// </para>
 		/// </summary>
-		[System.Xml.Serialization.XmlElement("next-tag")]	
+		[global::System.Xml.Serialization.XmlElement("next-tag")]	
 		public string NextTag {
 			// Null when the reply carries no next-tag element; an empty element gives an empty
 			// string instead.
@@ -87,7 +94,7 @@ namespace GaldaLor.Filer.Cluster.Qos {
 		/// element instead.
 		/// </para>
 		/// </summary>
-		[System.Xml.Serialization.XmlElement("num-failed")]	
+		[global::System.Xml.Serialization.XmlElement("num-failed")]	
 		public long? NumFailed {
 			get { return this.NumFailedField; }
 			// Every assignment, null included, sets NumFailedSpecified to true, and this setter
@@ -103,7 +110,7 @@ namespace GaldaLor.Filer.Cluster.Qos {
 		/// element instead.
 		/// </para>
 		/// </summary>
-		[System.Xml.Serialization.XmlElement("num-succeeded")]	
+		[global::System.Xml.Serialization.XmlElement("num-succeeded")]	
 		public long? NumSucceeded {
 			get { return this.NumSucceededField; }
 			// Same rule as NumFailed: assigning null still marks the value as specified.
@@ -117,8 +124,8 @@ namespace GaldaLor.Filer.Cluster.Qos {
 		/// element instead.
 		/// </para>
 		/// </summary>
-		[System.Xml.Serialization.XmlArray("success-list")]	
-		[System.Xml.Serialization.XmlArrayItem("qos-workload-modify-iter-info")]	
+		[global::System.Xml.Serialization.XmlArray("success-list")]	
+		[global::System.Xml.Serialization.XmlArrayItem("qos-workload-modify-iter-info")]	
 		public QosWorkloadModifyIterInfo[] SuccessList {
 			get { return this.SuccessListField; }
 			// This list shares the item name used by FailureList, so the two lists are told apart

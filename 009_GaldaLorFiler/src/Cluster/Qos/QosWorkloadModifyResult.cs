@@ -1,5 +1,5 @@
 namespace GaldaLor.Filer.Cluster.Qos {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     /// <summary>
     /// Individual result objects that are returned from this API
     /// </summary>

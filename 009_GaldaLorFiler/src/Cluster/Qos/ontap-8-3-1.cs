@@ -1,8 +1,8 @@
 namespace GaldaLor.Filer.Cluster.Qos {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     
     
-    [System.Xml.Serialization.XmlRootAttribute("results")]
+    [global::System.Xml.Serialization.XmlRootAttribute("results")]
     public partial class QosPolicyGroupModifyIterResult : GaldaLor.ApiResult {
         /// <summary>
         /// Outcome of a batched modify. Per-record entries are split between failure-list and
@@ -29,8 +29,8 @@ namespace GaldaLor.Filer.Cluster.Qos {
         /// empty wrapper. Null items are never written because IsNullable is false. On input a
         /// missing wrapper leaves this null rather than empty, so callers must null-check.
         /// </summary>
-        [System.Xml.Serialization.XmlArrayAttribute("failure-list")]
-        [System.Xml.Serialization.XmlArrayItemAttribute("qos-policy-group-modify-iter-info", IsNullable=false)]
+        [global::System.Xml.Serialization.XmlArrayAttribute("failure-list")]
+        [global::System.Xml.Serialization.XmlArrayItemAttribute("qos-policy-group-modify-iter-info", IsNullable=false)]
         public QosPolicyGroupModifyIterInfo[] FailureList {
             get {
                 return this.failureListField;
@@ -40,7 +40,7 @@ namespace GaldaLor.Filer.Cluster.Qos {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("next-tag")]
+        [global::System.Xml.Serialization.XmlElementAttribute("next-tag")]
         public string NextTag {
             get {
                 return this.nextTagField;
@@ -50,7 +50,7 @@ namespace GaldaLor.Filer.Cluster.Qos {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("num-failed")]
+        [global::System.Xml.Serialization.XmlElementAttribute("num-failed")]
         public long? NumFailed {
             get {
                 return this.numFailedField;
@@ -69,7 +69,7 @@ namespace GaldaLor.Filer.Cluster.Qos {
         /// sets the flag when the element appears on input. XmlIgnore keeps the flag itself off the
         /// wire. The same pairing holds for every *Specified property here.
         /// </summary>
-        [System.Xml.Serialization.XmlIgnoreAttribute()]
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()]
         public bool NumFailedSpecified {
             get {
                 return this.numFailedFieldSpecified;
@@ -79,7 +79,7 @@ namespace GaldaLor.Filer.Cluster.Qos {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("num-succeeded")]
+        [global::System.Xml.Serialization.XmlElementAttribute("num-succeeded")]
         public long? NumSucceeded {
             get {
                 return this.numSucceededField;
@@ -92,7 +92,7 @@ namespace GaldaLor.Filer.Cluster.Qos {
             }
         }
         
-        [System.Xml.Serialization.XmlIgnoreAttribute()]
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()]
         public bool NumSucceededSpecified {
             get {
                 return this.numSucceededFieldSpecified;
@@ -106,8 +106,8 @@ namespace GaldaLor.Filer.Cluster.Qos {
         /// Same shape as FailureList: a missing wrapper deserializes to null, not to an empty
         /// array.
         /// </summary>
-        [System.Xml.Serialization.XmlArrayAttribute("success-list")]
-        [System.Xml.Serialization.XmlArrayItemAttribute("qos-policy-group-modify-iter-info", IsNullable=false)]
+        [global::System.Xml.Serialization.XmlArrayAttribute("success-list")]
+        [global::System.Xml.Serialization.XmlArrayItemAttribute("qos-policy-group-modify-iter-info", IsNullable=false)]
         public QosPolicyGroupModifyIterInfo[] SuccessList {
             get {
                 return this.successListField;
@@ -118,7 +118,7 @@ namespace GaldaLor.Filer.Cluster.Qos {
         }
     }
     
-    [System.Xml.Serialization.XmlRootAttribute("qos-policy-group-delete-iter-info")]
+    [global::System.Xml.Serialization.XmlRootAttribute("qos-policy-group-delete-iter-info")]
     public partial class QosPolicyGroupDeleteIterInfo : GaldaLor.NaSerializable {
         
         /// <summary>
@@ -134,7 +134,7 @@ namespace GaldaLor.Filer.Cluster.Qos {
         
         private QosPolicyGroupInfo qosPolicyGroupKeyField;
         
-        [System.Xml.Serialization.XmlElementAttribute("error-code")]
+        [global::System.Xml.Serialization.XmlElementAttribute("error-code")]
         public long? ErrorCode {
             get {
                 return this.errorCodeField;
@@ -146,7 +146,7 @@ namespace GaldaLor.Filer.Cluster.Qos {
             }
         }
         
-        [System.Xml.Serialization.XmlIgnoreAttribute()]
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()]
         public bool ErrorCodeSpecified {
             get {
                 return this.errorCodeFieldSpecified;
@@ -156,7 +156,7 @@ namespace GaldaLor.Filer.Cluster.Qos {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("error-message")]
+        [global::System.Xml.Serialization.XmlElementAttribute("error-message")]
         public string ErrorMessage {
             get {
                 return this.errorMessageField;
@@ -170,7 +170,7 @@ namespace GaldaLor.Filer.Cluster.Qos {
         /// The key reuses the full QosPolicyGroupInfo type. Only members present in the reply are
         /// set; the rest stay at their defaults.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("qos-policy-group-key")]
+        [global::System.Xml.Serialization.XmlElementAttribute("qos-policy-group-key")]
         public QosPolicyGroupInfo QosPolicyGroupKey {
             get {
                 return this.qosPolicyGroupKeyField;
@@ -181,7 +181,7 @@ namespace GaldaLor.Filer.Cluster.Qos {
         }
     }
     
-    [System.Xml.Serialization.XmlRootAttribute("qos-policy-group-create")]
+    [global::System.Xml.Serialization.XmlRootAttribute("qos-policy-group-create")]
     public partial class QosPolicyGroupCreate : GaldaLor.NaApi<GaldaLor.Filer.Cluster.Qos.QosPolicyGroupCreateResult> {
         
         /// <summary>
@@ -203,7 +203,7 @@ namespace GaldaLor.Filer.Cluster.Qos {
         /// Kept as a string, so the throughput limit is sent exactly as given. Nothing here parses
         /// it, checks its range or converts units.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("max-throughput")]
+        [global::System.Xml.Serialization.XmlElementAttribute("max-throughput")]
         public string MaxThroughput {
             get {
                 return this.maxThroughputField;
@@ -213,7 +213,7 @@ namespace GaldaLor.Filer.Cluster.Qos {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("policy-group")]
+        [global::System.Xml.Serialization.XmlElementAttribute("policy-group")]
         public string PolicyGroup {
             get {
                 return this.policyGroupField;
@@ -227,7 +227,7 @@ namespace GaldaLor.Filer.Cluster.Qos {
         /// The flag, not HasValue, decides whether return-record is sent. Setting ReturnRecord to
         /// null still writes the element, because the setter raises ReturnRecordSpecified.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("return-record")]
+        [global::System.Xml.Serialization.XmlElementAttribute("return-record")]
         public bool? ReturnRecord {
             get {
                 return this.returnRecordField;
@@ -241,7 +241,7 @@ namespace GaldaLor.Filer.Cluster.Qos {
         /// <summary>
         /// Clear this after assigning ReturnRecord to keep return-record out of the request.
         /// </summary>
-        [System.Xml.Serialization.XmlIgnoreAttribute()]
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()]
         public bool ReturnRecordSpecified {
             get {
                 return this.returnRecordFieldSpecified;
@@ -251,7 +251,7 @@ namespace GaldaLor.Filer.Cluster.Qos {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("vserver")]
+        [global::System.Xml.Serialization.XmlElementAttribute("vserver")]
         public string Vserver {
             get {
                 return this.vserverField;
@@ -264,7 +264,7 @@ namespace GaldaLor.Filer.Cluster.Qos {
 
     #region Result Objects
     
-    [System.Xml.Serialization.XmlRootAttribute("results")]
+    [global::System.Xml.Serialization.XmlRootAttribute("results")]
     public partial class QosPolicyGroupCreateResult : GaldaLor.ApiResult {
         
         /// <summary>
@@ -275,7 +275,7 @@ namespace GaldaLor.Filer.Cluster.Qos {
         /// </summary>
         private QosPolicyGroupInfo resultField;
         
-        [System.Xml.Serialization.XmlElementAttribute("result")]
+        [global::System.Xml.Serialization.XmlElementAttribute("result")]
         public QosPolicyGroupInfo Result {
             get {
                 return this.resultField;
@@ -289,10 +289,10 @@ namespace GaldaLor.Filer.Cluster.Qos {
 }
 
 namespace GaldaLor.Filer.Cluster.Perf {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     
     
-    [System.Xml.Serialization.XmlRootAttribute("preset-detail-info")]
+    [global::System.Xml.Serialization.XmlRootAttribute("preset-detail-info")]
     public partial class PresetDetailInfo : GaldaLor.NaSerializable {
         
         /// <summary>
@@ -316,8 +316,8 @@ namespace GaldaLor.Filer.Cluster.Perf {
         /// Each counter name becomes its own "counter" item inside counter-set. Null names are
         /// skipped, not written as nil.
         /// </summary>
-        [System.Xml.Serialization.XmlArrayAttribute("counter-set")]
-        [System.Xml.Serialization.XmlArrayItemAttribute("counter", IsNullable=false)]
+        [global::System.Xml.Serialization.XmlArrayAttribute("counter-set")]
+        [global::System.Xml.Serialization.XmlArrayItemAttribute("counter", IsNullable=false)]
         public string[] CounterSet {
             get {
                 return this.counterSetField;
@@ -327,7 +327,7 @@ namespace GaldaLor.Filer.Cluster.Perf {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("generation-id")]
+        [global::System.Xml.Serialization.XmlElementAttribute("generation-id")]
         public long? GenerationId {
             get {
                 return this.generationIdField;
@@ -339,7 +339,7 @@ namespace GaldaLor.Filer.Cluster.Perf {
             }
         }
         
-        [System.Xml.Serialization.XmlIgnoreAttribute()]
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()]
         public bool GenerationIdSpecified {
             get {
                 return this.generationIdFieldSpecified;
@@ -353,8 +353,8 @@ namespace GaldaLor.Filer.Cluster.Perf {
         /// Each filter is a separate "filter" item. A null array omits instance-filters, while an
         /// empty one sends an empty wrapper.
         /// </summary>
-        [System.Xml.Serialization.XmlArrayAttribute("instance-filters")]
-        [System.Xml.Serialization.XmlArrayItemAttribute("filter", IsNullable=false)]
+        [global::System.Xml.Serialization.XmlArrayAttribute("instance-filters")]
+        [global::System.Xml.Serialization.XmlArrayItemAttribute("filter", IsNullable=false)]
         public string[] InstanceFilters {
             get {
                 return this.instanceFiltersField;
@@ -364,7 +364,7 @@ namespace GaldaLor.Filer.Cluster.Perf {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("object")]
+        [global::System.Xml.Serialization.XmlElementAttribute("object")]
         public string Object {
             get {
                 return this.objectField;
@@ -377,7 +377,7 @@ namespace GaldaLor.Filer.Cluster.Perf {
         /// <summary>
         /// The sample period is sent and read as text; no duration parsing happens here.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("sample-period")]
+        [global::System.Xml.Serialization.XmlElementAttribute("sample-period")]
         public string SamplePeriod {
             get {
                 return this.samplePeriodField;
@@ -388,7 +388,7 @@ namespace GaldaLor.Filer.Cluster.Perf {
         }
     }
     
-    [System.Xml.Serialization.XmlRootAttribute("perf-preset-delete")]
+    [global::System.Xml.Serialization.XmlRootAttribute("perf-preset-delete")]
     public partial class PerfPresetDelete : GaldaLor.NaApi<GaldaLor.Filer.Cluster.Perf.PerfPresetDeleteResult> {
         
         /// <summary>
@@ -398,7 +398,7 @@ namespace GaldaLor.Filer.Cluster.Perf {
         /// </summary>
         private string presetField;
         
-        [System.Xml.Serialization.XmlElementAttribute("preset")]
+        [global::System.Xml.Serialization.XmlElementAttribute("preset")]
         public string Preset {
             get {
                 return this.presetField;
@@ -409,16 +409,16 @@ namespace GaldaLor.Filer.Cluster.Perf {
         }
     }
     
-    [System.Xml.Serialization.XmlRootAttribute("results")]
+    [global::System.Xml.Serialization.XmlRootAttribute("results")]
     public partial class PerfPresetDeleteResult : GaldaLor.ApiResult {
     }
 }
 
 namespace GaldaLor.Filer.Cluster.Perf {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     
     
-    [System.Xml.Serialization.XmlRootAttribute("enabled-preset")]
+    [global::System.Xml.Serialization.XmlRootAttribute("enabled-preset")]
     public partial class EnabledPreset : GaldaLor.NaSerializable {
         
         /// <summary>
@@ -426,7 +426,7 @@ namespace GaldaLor.Filer.Cluster.Perf {
         /// </summary>
         private string presetField;
         
-        [System.Xml.Serialization.XmlElementAttribute("preset")]
+        [global::System.Xml.Serialization.XmlElementAttribute("preset")]
         public string Preset {
             get {
                 return this.presetField;
@@ -437,7 +437,7 @@ namespace GaldaLor.Filer.Cluster.Perf {
         }
     }
     
-    [System.Xml.Serialization.XmlRootAttribute("counter-info")]
+    [global::System.Xml.Serialization.XmlRootAttribute("counter-info")]
     public partial class CounterInfo : GaldaLor.NaSerializable {
         
         /// <summary>
@@ -475,7 +475,7 @@ namespace GaldaLor.Filer.Cluster.Perf {
         
         private string unitField;
         
-        [System.Xml.Serialization.XmlElementAttribute("aggregation-style")]
+        [global::System.Xml.Serialization.XmlElementAttribute("aggregation-style")]
         public string AggregationStyle {
             get {
                 return this.aggregationStyleField;
@@ -485,7 +485,7 @@ namespace GaldaLor.Filer.Cluster.Perf {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("base-counter")]
+        [global::System.Xml.Serialization.XmlElementAttribute("base-counter")]
         public string BaseCounter {
             get {
                 return this.baseCounterField;
@@ -495,7 +495,7 @@ namespace GaldaLor.Filer.Cluster.Perf {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("desc")]
+        [global::System.Xml.Serialization.XmlElementAttribute("desc")]
         public string Desc {
             get {
                 return this.descField;
@@ -505,7 +505,7 @@ namespace GaldaLor.Filer.Cluster.Perf {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("is-deprecated")]
+        [global::System.Xml.Serialization.XmlElementAttribute("is-deprecated")]
         public bool? IsDeprecated {
             get {
                 return this.isDeprecatedField;
@@ -517,7 +517,7 @@ namespace GaldaLor.Filer.Cluster.Perf {
             }
         }
         
-        [System.Xml.Serialization.XmlIgnoreAttribute()]
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()]
         public bool IsDeprecatedSpecified {
             get {
                 return this.isDeprecatedFieldSpecified;
@@ -527,7 +527,7 @@ namespace GaldaLor.Filer.Cluster.Perf {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("is-key")]
+        [global::System.Xml.Serialization.XmlElementAttribute("is-key")]
         public bool? IsKey {
             get {
                 return this.isKeyField;
@@ -539,7 +539,7 @@ namespace GaldaLor.Filer.Cluster.Perf {
             }
         }
         
-        [System.Xml.Serialization.XmlIgnoreAttribute()]
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()]
         public bool IsKeySpecified {
             get {
                 return this.isKeyFieldSpecified;
@@ -553,8 +553,8 @@ namespace GaldaLor.Filer.Cluster.Perf {
         /// Label entries are read as plain strings from "label-info" items, so any structure inside
         /// an item is not modelled here. A missing labels wrapper leaves this null.
         /// </summary>
-        [System.Xml.Serialization.XmlArrayAttribute("labels")]
-        [System.Xml.Serialization.XmlArrayItemAttribute("label-info", IsNullable=false)]
+        [global::System.Xml.Serialization.XmlArrayAttribute("labels")]
+        [global::System.Xml.Serialization.XmlArrayItemAttribute("label-info", IsNullable=false)]
         public string[] Labels {
             get {
                 return this.labelsField;
@@ -564,7 +564,7 @@ namespace GaldaLor.Filer.Cluster.Perf {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("name")]
+        [global::System.Xml.Serialization.XmlElementAttribute("name")]
         public string Name {
             get {
                 return this.nameField;
@@ -574,7 +574,7 @@ namespace GaldaLor.Filer.Cluster.Perf {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("privilege-level")]
+        [global::System.Xml.Serialization.XmlElementAttribute("privilege-level")]
         public string PrivilegeLevel {
             get {
                 return this.privilegeLevelField;
@@ -584,7 +584,7 @@ namespace GaldaLor.Filer.Cluster.Perf {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("properties")]
+        [global::System.Xml.Serialization.XmlElementAttribute("properties")]
         public string Properties {
             get {
                 return this.propertiesField;
@@ -594,7 +594,7 @@ namespace GaldaLor.Filer.Cluster.Perf {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("replaced-by")]
+        [global::System.Xml.Serialization.XmlElementAttribute("replaced-by")]
         public string ReplacedBy {
             get {
                 return this.replacedByField;
@@ -604,7 +604,7 @@ namespace GaldaLor.Filer.Cluster.Perf {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("translation-input-counter")]
+        [global::System.Xml.Serialization.XmlElementAttribute("translation-input-counter")]
         public string TranslationInputCounter {
             get {
                 return this.translationInputCounterField;
@@ -614,7 +614,7 @@ namespace GaldaLor.Filer.Cluster.Perf {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("type")]
+        [global::System.Xml.Serialization.XmlElementAttribute("type")]
         public string Type {
             get {
                 return this.typeField;
@@ -624,7 +624,7 @@ namespace GaldaLor.Filer.Cluster.Perf {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("unit")]
+        [global::System.Xml.Serialization.XmlElementAttribute("unit")]
         public string Unit {
             get {
                 return this.unitField;
@@ -637,10 +637,10 @@ namespace GaldaLor.Filer.Cluster.Perf {
 }
 
 namespace GaldaLor.Filer.Cluster.Options {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     
     
-    [System.Xml.Serialization.XmlRootAttribute("options-get-iter")]
+    [global::System.Xml.Serialization.XmlRootAttribute("options-get-iter")]
     public partial class OptionsGetIter : GaldaLor.NaApi<GaldaLor.Filer.Cluster.Options.OptionsGetIterResult> {
         
         /// <summary>
@@ -658,7 +658,7 @@ namespace GaldaLor.Filer.Cluster.Options {
         
         private string tagField;
         
-        [System.Xml.Serialization.XmlElementAttribute("desired-attributes")]
+        [global::System.Xml.Serialization.XmlElementAttribute("desired-attributes")]
         public OptionInfo DesiredAttributes {
             get {
                 return this.desiredAttributesField;
@@ -672,7 +672,7 @@ namespace GaldaLor.Filer.Cluster.Options {
         /// Page size requested. Sent only once assigned or once MaxRecordsSpecified is raised;
         /// assigning null still sends the element.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("max-records")]
+        [global::System.Xml.Serialization.XmlElementAttribute("max-records")]
         public long? MaxRecords {
             get {
                 return this.maxRecordsField;
@@ -683,7 +683,7 @@ namespace GaldaLor.Filer.Cluster.Options {
             }
         }
         
-        [System.Xml.Serialization.XmlIgnoreAttribute()]
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()]
         public bool MaxRecordsSpecified {
             get {
                 return this.maxRecordsFieldSpecified;
@@ -693,7 +693,7 @@ namespace GaldaLor.Filer.Cluster.Options {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("query")]
+        [global::System.Xml.Serialization.XmlElementAttribute("query")]
         public OptionInfo Query {
             get {
                 return this.queryField;
@@ -707,7 +707,7 @@ namespace GaldaLor.Filer.Cluster.Options {
         /// Paging cursor. Pass the NextTag from the previous page's result. Left null on the first
         /// call, the tag element is omitted.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("tag")]
+        [global::System.Xml.Serialization.XmlElementAttribute("tag")]
         public string Tag {
             get {
                 return this.tagField;
@@ -718,7 +718,7 @@ namespace GaldaLor.Filer.Cluster.Options {
         }
     }
     
-    [System.Xml.Serialization.XmlRootAttribute("results")]
+    [global::System.Xml.Serialization.XmlRootAttribute("results")]
     public partial class OptionsGetIterResult : GaldaLor.ApiResult {
         
         /// <summary>
@@ -732,8 +732,8 @@ namespace GaldaLor.Filer.Cluster.Options {
         
         private long? numRecordsField;
         
-        [System.Xml.Serialization.XmlArrayAttribute("attributes-list")]
-        [System.Xml.Serialization.XmlArrayItemAttribute("option-info", IsNullable=false)]
+        [global::System.Xml.Serialization.XmlArrayAttribute("attributes-list")]
+        [global::System.Xml.Serialization.XmlArrayItemAttribute("option-info", IsNullable=false)]
         public OptionInfo[] AttributesList {
             get {
                 return this.attributesListField;
@@ -747,7 +747,7 @@ namespace GaldaLor.Filer.Cluster.Options {
         /// Feed this back as Tag on the next request. A reply without next-tag leaves it null,
         /// which is the point at which a page loop stops.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("next-tag")]
+        [global::System.Xml.Serialization.XmlElementAttribute("next-tag")]
         public string NextTag {
             get {
                 return this.nextTagField;
@@ -757,7 +757,7 @@ namespace GaldaLor.Filer.Cluster.Options {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("num-records")]
+        [global::System.Xml.Serialization.XmlElementAttribute("num-records")]
         public long? NumRecords {
             get {
                 return this.numRecordsField;
@@ -770,10 +770,10 @@ namespace GaldaLor.Filer.Cluster.Options {
 }
 
 namespace GaldaLor.Filer.Cluster.Nis {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     
     
-    [System.Xml.Serialization.XmlRootAttribute("nis-domain-config-info")]
+    [global::System.Xml.Serialization.XmlRootAttribute("nis-domain-config-info")]
     public partial class NisDomainConfigInfo : GaldaLor.NaSerializable {
         
         /// <summary>
@@ -791,7 +791,7 @@ namespace GaldaLor.Filer.Cluster.Nis {
         
         private string vserverField;
         
-        [System.Xml.Serialization.XmlElementAttribute("is-active")]
+        [global::System.Xml.Serialization.XmlElementAttribute("is-active")]
         public bool? IsActive {
             get {
                 return this.isActiveField;
@@ -803,7 +803,7 @@ namespace GaldaLor.Filer.Cluster.Nis {
             }
         }
         
-        [System.Xml.Serialization.XmlIgnoreAttribute()]
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()]
         public bool IsActiveSpecified {
             get {
                 return this.isActiveFieldSpecified;
@@ -813,7 +813,7 @@ namespace GaldaLor.Filer.Cluster.Nis {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("nis-domain")]
+        [global::System.Xml.Serialization.XmlElementAttribute("nis-domain")]
         public string NisDomain {
             get {
                 return this.nisDomainField;
@@ -823,8 +823,8 @@ namespace GaldaLor.Filer.Cluster.Nis {
             }
         }
         
-        [System.Xml.Serialization.XmlArrayAttribute("nis-servers")]
-        [System.Xml.Serialization.XmlArrayItemAttribute("ip-address", IsNullable=false)]
+        [global::System.Xml.Serialization.XmlArrayAttribute("nis-servers")]
+        [global::System.Xml.Serialization.XmlArrayItemAttribute("ip-address", IsNullable=false)]
         public string[] NisServers {
             get {
                 return this.nisServersField;
@@ -834,7 +834,7 @@ namespace GaldaLor.Filer.Cluster.Nis {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("vserver")]
+        [global::System.Xml.Serialization.XmlElementAttribute("vserver")]
         public string Vserver {
             get {
                 return this.vserverField;
@@ -847,10 +847,10 @@ namespace GaldaLor.Filer.Cluster.Nis {
 }
 
 namespace GaldaLor.Filer.Cluster.Net {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     
     
-    [System.Xml.Serialization.XmlRootAttribute("net-vlan-get-iter")]
+    [global::System.Xml.Serialization.XmlRootAttribute("net-vlan-get-iter")]
     public partial class NetVlanGetIter : GaldaLor.NaApi<GaldaLor.Filer.Cluster.Net.NetVlanGetIterResult> {
         
         /// <summary>
@@ -868,7 +868,7 @@ namespace GaldaLor.Filer.Cluster.Net {
         
         private string tagField;
         
-        [System.Xml.Serialization.XmlElementAttribute("desired-attributes")]
+        [global::System.Xml.Serialization.XmlElementAttribute("desired-attributes")]
         public VlanInfo DesiredAttributes {
             get {
                 return this.desiredAttributesField;
@@ -878,7 +878,7 @@ namespace GaldaLor.Filer.Cluster.Net {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("max-records")]
+        [global::System.Xml.Serialization.XmlElementAttribute("max-records")]
         public long? MaxRecords {
             get {
                 return this.maxRecordsField;
@@ -890,7 +890,7 @@ namespace GaldaLor.Filer.Cluster.Net {
             }
         }
         
-        [System.Xml.Serialization.XmlIgnoreAttribute()]
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()]
         public bool MaxRecordsSpecified {
             get {
                 return this.maxRecordsFieldSpecified;
@@ -900,7 +900,7 @@ namespace GaldaLor.Filer.Cluster.Net {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("query")]
+        [global::System.Xml.Serialization.XmlElementAttribute("query")]
         public VlanInfo Query {
             get {
                 return this.queryField;
@@ -910,7 +910,7 @@ namespace GaldaLor.Filer.Cluster.Net {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("tag")]
+        [global::System.Xml.Serialization.XmlElementAttribute("tag")]
         public string Tag {
             get {
                 return this.tagField;
@@ -921,7 +921,7 @@ namespace GaldaLor.Filer.Cluster.Net {
         }
     }
     
-    [System.Xml.Serialization.XmlRootAttribute("results")]
+    [global::System.Xml.Serialization.XmlRootAttribute("results")]
     public partial class NetVlanGetIterResult : GaldaLor.ApiResult {
         
         /// <summary>
@@ -934,8 +934,8 @@ namespace GaldaLor.Filer.Cluster.Net {
         
         private long? numRecordsField;
         
-        [System.Xml.Serialization.XmlArrayAttribute("attributes-list")]
-        [System.Xml.Serialization.XmlArrayItemAttribute("vlan-info", IsNullable=false)]
+        [global::System.Xml.Serialization.XmlArrayAttribute("attributes-list")]
+        [global::System.Xml.Serialization.XmlArrayItemAttribute("vlan-info", IsNullable=false)]
         public VlanInfo[] AttributesList {
             get {
                 return this.attributesListField;
@@ -945,7 +945,7 @@ namespace GaldaLor.Filer.Cluster.Net {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("next-tag")]
+        [global::System.Xml.Serialization.XmlElementAttribute("next-tag")]
         public string NextTag {
             get {
                 return this.nextTagField;
@@ -955,7 +955,7 @@ namespace GaldaLor.Filer.Cluster.Net {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("num-records")]
+        [global::System.Xml.Serialization.XmlElementAttribute("num-records")]
         public long? NumRecords {
             get {
                 return this.numRecordsField;
@@ -968,10 +968,10 @@ namespace GaldaLor.Filer.Cluster.Net {
 }
 
 namespace GaldaLor.Filer.Cluster.Net {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     
     
-    [System.Xml.Serialization.XmlRootAttribute("net-ndp-active-neighbor-get")]
+    [global::System.Xml.Serialization.XmlRootAttribute("net-ndp-active-neighbor-get")]
     public partial class NetNdpActiveNeighborGet : GaldaLor.NaApi<GaldaLor.Filer.Cluster.Net.NetNdpActiveNeighborGetResult> {
         
         /// <summary>
@@ -991,7 +991,7 @@ namespace GaldaLor.Filer.Cluster.Net {
         
         private string vserverField;
         
-        [System.Xml.Serialization.XmlElementAttribute("desired-attributes")]
+        [global::System.Xml.Serialization.XmlElementAttribute("desired-attributes")]
         public NetNdpNeighborCacheInfo DesiredAttributes {
             get {
                 return this.desiredAttributesField;
@@ -1001,7 +1001,7 @@ namespace GaldaLor.Filer.Cluster.Net {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("neighbor")]
+        [global::System.Xml.Serialization.XmlElementAttribute("neighbor")]
         public string Neighbor {
             get {
                 return this.neighborField;
@@ -1011,7 +1011,7 @@ namespace GaldaLor.Filer.Cluster.Net {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("node")]
+        [global::System.Xml.Serialization.XmlElementAttribute("node")]
         public string Node {
             get {
                 return this.nodeField;
@@ -1021,7 +1021,7 @@ namespace GaldaLor.Filer.Cluster.Net {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("port")]
+        [global::System.Xml.Serialization.XmlElementAttribute("port")]
         public string Port {
             get {
                 return this.portField;
@@ -1031,7 +1031,7 @@ namespace GaldaLor.Filer.Cluster.Net {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("subnet-group")]
+        [global::System.Xml.Serialization.XmlElementAttribute("subnet-group")]
         public string SubnetGroup {
             get {
                 return this.subnetGroupField;
@@ -1041,7 +1041,7 @@ namespace GaldaLor.Filer.Cluster.Net {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("vserver")]
+        [global::System.Xml.Serialization.XmlElementAttribute("vserver")]
         public string Vserver {
             get {
                 return this.vserverField;
@@ -1052,7 +1052,7 @@ namespace GaldaLor.Filer.Cluster.Net {
         }
     }
     
-    [System.Xml.Serialization.XmlRootAttribute("results")]
+    [global::System.Xml.Serialization.XmlRootAttribute("results")]
     public partial class NetNdpActiveNeighborGetResult : GaldaLor.ApiResult {
         
         /// <summary>
@@ -1060,7 +1060,7 @@ namespace GaldaLor.Filer.Cluster.Net {
         /// </summary>
         private NetNdpNeighborCacheInfo attributesField;
         
-        [System.Xml.Serialization.XmlElementAttribute("attributes")]
+        [global::System.Xml.Serialization.XmlElementAttribute("attributes")]
         public NetNdpNeighborCacheInfo Attributes {
             get {
                 return this.attributesField;
@@ -1073,10 +1073,10 @@ namespace GaldaLor.Filer.Cluster.Net {
 }
 
 namespace GaldaLor.Filer.Cluster.Net {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     
     
-    [System.Xml.Serialization.XmlRootAttribute("net-arp-create")]
+    [global::System.Xml.Serialization.XmlRootAttribute("net-arp-create")]
     public partial class NetArpCreate : GaldaLor.NaApi<GaldaLor.Filer.Cluster.Net.NetArpCreateResult> {
         
         /// <summary>
@@ -1089,7 +1089,7 @@ namespace GaldaLor.Filer.Cluster.Net {
         
         private string vserverField;
         
-        [System.Xml.Serialization.XmlElementAttribute("mac")]
+        [global::System.Xml.Serialization.XmlElementAttribute("mac")]
         public string Mac {
             get {
                 return this.macField;
@@ -1099,7 +1099,7 @@ namespace GaldaLor.Filer.Cluster.Net {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("remotehost")]
+        [global::System.Xml.Serialization.XmlElementAttribute("remotehost")]
         public string Remotehost {
             get {
                 return this.remotehostField;
@@ -1109,7 +1109,7 @@ namespace GaldaLor.Filer.Cluster.Net {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("vserver")]
+        [global::System.Xml.Serialization.XmlElementAttribute("vserver")]
         public string Vserver {
             get {
                 return this.vserverField;
@@ -1120,16 +1120,16 @@ namespace GaldaLor.Filer.Cluster.Net {
         }
     }
     
-    [System.Xml.Serialization.XmlRootAttribute("results")]
+    [global::System.Xml.Serialization.XmlRootAttribute("results")]
     public partial class NetArpCreateResult : GaldaLor.ApiResult {
     }
 }
 
 namespace GaldaLor.Filer.Cluster.Nameservice {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     
     
-    [System.Xml.Serialization.XmlRootAttribute("name-service-dns-statistics-get-iter")]
+    [global::System.Xml.Serialization.XmlRootAttribute("name-service-dns-statistics-get-iter")]
     public partial class NameServiceDnsStatisticsGetIter : GaldaLor.NaApi<GaldaLor.Filer.Cluster.Nameservice.NameServiceDnsStatisticsGetIterResult> {
         
         /// <summary>
@@ -1146,7 +1146,7 @@ namespace GaldaLor.Filer.Cluster.Nameservice {
         
         private string tagField;
         
-        [System.Xml.Serialization.XmlElementAttribute("desired-attributes")]
+        [global::System.Xml.Serialization.XmlElementAttribute("desired-attributes")]
         public NameserviceDnsStatistics DesiredAttributes {
             get {
                 return this.desiredAttributesField;
@@ -1156,7 +1156,7 @@ namespace GaldaLor.Filer.Cluster.Nameservice {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("max-records")]
+        [global::System.Xml.Serialization.XmlElementAttribute("max-records")]
         public long? MaxRecords {
             get {
                 return this.maxRecordsField;
@@ -1168,7 +1168,7 @@ namespace GaldaLor.Filer.Cluster.Nameservice {
             }
         }
         
-        [System.Xml.Serialization.XmlIgnoreAttribute()]
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()]
         public bool MaxRecordsSpecified {
             get {
                 return this.maxRecordsFieldSpecified;
@@ -1178,7 +1178,7 @@ namespace GaldaLor.Filer.Cluster.Nameservice {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("query")]
+        [global::System.Xml.Serialization.XmlElementAttribute("query")]
         public NameserviceDnsStatistics Query {
             get {
                 return this.queryField;
@@ -1188,7 +1188,7 @@ namespace GaldaLor.Filer.Cluster.Nameservice {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("tag")]
+        [global::System.Xml.Serialization.XmlElementAttribute("tag")]
         public string Tag {
             get {
                 return this.tagField;
@@ -1199,7 +1199,7 @@ namespace GaldaLor.Filer.Cluster.Nameservice {
         }
     }
     
-    [System.Xml.Serialization.XmlRootAttribute("results")]
+    [global::System.Xml.Serialization.XmlRootAttribute("results")]
     public partial class NameServiceDnsStatisticsGetIterResult : GaldaLor.ApiResult {
         
         /// <summary>
@@ -1212,8 +1212,8 @@ namespace GaldaLor.Filer.Cluster.Nameservice {
         
         private long? numRecordsField;
         
-        [System.Xml.Serialization.XmlArrayAttribute("attributes-list")]
-        [System.Xml.Serialization.XmlArrayItemAttribute("nameservice-dns-statistics", IsNullable=false)]
+        [global::System.Xml.Serialization.XmlArrayAttribute("attributes-list")]
+        [global::System.Xml.Serialization.XmlArrayItemAttribute("nameservice-dns-statistics", IsNullable=false)]
         public NameserviceDnsStatistics[] AttributesList {
             get {
                 return this.attributesListField;
@@ -1223,7 +1223,7 @@ namespace GaldaLor.Filer.Cluster.Nameservice {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("next-tag")]
+        [global::System.Xml.Serialization.XmlElementAttribute("next-tag")]
         public string NextTag {
             get {
                 return this.nextTagField;
@@ -1233,7 +1233,7 @@ namespace GaldaLor.Filer.Cluster.Nameservice {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("num-records")]
+        [global::System.Xml.Serialization.XmlElementAttribute("num-records")]
         public long? NumRecords {
             get {
                 return this.numRecordsField;
@@ -1246,10 +1246,10 @@ namespace GaldaLor.Filer.Cluster.Nameservice {
 }
 
 namespace GaldaLor.Filer.Cluster.Metrocluster {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     
     
-    [System.Xml.Serialization.XmlRootAttribute("metrocluster-show-lif-placement-failures")]
+    [global::System.Xml.Serialization.XmlRootAttribute("metrocluster-show-lif-placement-failures")]
     public partial class MetroclusterShowLifPlacementFailures : GaldaLor.NaSerializable {
         
         /// <summary>
@@ -1264,8 +1264,8 @@ namespace GaldaLor.Filer.Cluster.Metrocluster {
         
         private string syncSourceVserverLifField;
         
-        [System.Xml.Serialization.XmlArrayAttribute("data-protocol")]
-        [System.Xml.Serialization.XmlArrayItemAttribute("string", IsNullable=false)]
+        [global::System.Xml.Serialization.XmlArrayAttribute("data-protocol")]
+        [global::System.Xml.Serialization.XmlArrayItemAttribute("string", IsNullable=false)]
         public string[] DataProtocol {
             get {
                 return this.dataProtocolField;
@@ -1275,7 +1275,7 @@ namespace GaldaLor.Filer.Cluster.Metrocluster {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("lif-placement-failure")]
+        [global::System.Xml.Serialization.XmlElementAttribute("lif-placement-failure")]
         public string LifPlacementFailure {
             get {
                 return this.lifPlacementFailureField;
@@ -1285,7 +1285,7 @@ namespace GaldaLor.Filer.Cluster.Metrocluster {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("sync-source-vserver")]
+        [global::System.Xml.Serialization.XmlElementAttribute("sync-source-vserver")]
         public string SyncSourceVserver {
             get {
                 return this.syncSourceVserverField;
@@ -1295,7 +1295,7 @@ namespace GaldaLor.Filer.Cluster.Metrocluster {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("sync-source-vserver-lif")]
+        [global::System.Xml.Serialization.XmlElementAttribute("sync-source-vserver-lif")]
         public string SyncSourceVserverLif {
             get {
                 return this.syncSourceVserverLifField;
@@ -1306,7 +1306,7 @@ namespace GaldaLor.Filer.Cluster.Metrocluster {
         }
     }
     
-    [System.Xml.Serialization.XmlRootAttribute("metrocluster-config-diff-get")]
+    [global::System.Xml.Serialization.XmlRootAttribute("metrocluster-config-diff-get")]
     public partial class MetroclusterConfigDiffGet : GaldaLor.NaApi<GaldaLor.Filer.Cluster.Metrocluster.MetroclusterConfigDiffGetResult> {
         
         /// <summary>
@@ -1326,7 +1326,7 @@ namespace GaldaLor.Filer.Cluster.Metrocluster {
         
         private string sourceClusterUuidField;
         
-        [System.Xml.Serialization.XmlElementAttribute("desired-attributes")]
+        [global::System.Xml.Serialization.XmlElementAttribute("desired-attributes")]
         public ConfigClusterDiffInfo DesiredAttributes {
             get {
                 return this.desiredAttributesField;
@@ -1336,7 +1336,7 @@ namespace GaldaLor.Filer.Cluster.Metrocluster {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("destination-cluster-uuid")]
+        [global::System.Xml.Serialization.XmlElementAttribute("destination-cluster-uuid")]
         public string DestinationClusterUuid {
             get {
                 return this.destinationClusterUuidField;
@@ -1346,7 +1346,7 @@ namespace GaldaLor.Filer.Cluster.Metrocluster {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("instance")]
+        [global::System.Xml.Serialization.XmlElementAttribute("instance")]
         public long? Instance {
             get {
                 return this.instanceField;
@@ -1360,8 +1360,8 @@ namespace GaldaLor.Filer.Cluster.Metrocluster {
         /// Each entry goes out as a plain-text "key-value-pair" item. Nothing here splits or joins
         /// keys and values, so callers supply each item already formatted.
         /// </summary>
-        [System.Xml.Serialization.XmlArrayAttribute("keys")]
-        [System.Xml.Serialization.XmlArrayItemAttribute("key-value-pair", IsNullable=false)]
+        [global::System.Xml.Serialization.XmlArrayAttribute("keys")]
+        [global::System.Xml.Serialization.XmlArrayItemAttribute("key-value-pair", IsNullable=false)]
         public string[] Keys {
             get {
                 return this.keysField;
@@ -1371,7 +1371,7 @@ namespace GaldaLor.Filer.Cluster.Metrocluster {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("object")]
+        [global::System.Xml.Serialization.XmlElementAttribute("object")]
         public string Object {
             get {
                 return this.objectField;
@@ -1381,7 +1381,7 @@ namespace GaldaLor.Filer.Cluster.Metrocluster {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("source-cluster-uuid")]
+        [global::System.Xml.Serialization.XmlElementAttribute("source-cluster-uuid")]
         public string SourceClusterUuid {
             get {
                 return this.sourceClusterUuidField;
@@ -1392,7 +1392,7 @@ namespace GaldaLor.Filer.Cluster.Metrocluster {
         }
     }
     
-    [System.Xml.Serialization.XmlRootAttribute("results")]
+    [global::System.Xml.Serialization.XmlRootAttribute("results")]
     public partial class MetroclusterConfigDiffGetResult : GaldaLor.ApiResult {
         
         /// <summary>
@@ -1400,7 +1400,7 @@ namespace GaldaLor.Filer.Cluster.Metrocluster {
         /// </summary>
         private ConfigClusterDiffInfo attributesField;
         
-        [System.Xml.Serialization.XmlElementAttribute("attributes")]
+        [global::System.Xml.Serialization.XmlElementAttribute("attributes")]
         public ConfigClusterDiffInfo Attributes {
             get {
                 return this.attributesField;
@@ -1413,10 +1413,10 @@ namespace GaldaLor.Filer.Cluster.Metrocluster {
 }
 
 namespace GaldaLor.Filer.Cluster.Metrocluster {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     
     
-    [System.Xml.Serialization.XmlRootAttribute("metrocluster-check-config-replication-get")]
+    [global::System.Xml.Serialization.XmlRootAttribute("metrocluster-check-config-replication-get")]
     public partial class MetroclusterCheckConfigReplicationGet : GaldaLor.NaApi<GaldaLor.Filer.Cluster.Metrocluster.MetroclusterCheckConfigReplicationGetResult> {
         
         /// <summary>
@@ -1425,7 +1425,7 @@ namespace GaldaLor.Filer.Cluster.Metrocluster {
         /// </summary>
         private MetroclusterCheckConfigReplicationInfo desiredAttributesField;
         
-        [System.Xml.Serialization.XmlElementAttribute("desired-attributes")]
+        [global::System.Xml.Serialization.XmlElementAttribute("desired-attributes")]
         public MetroclusterCheckConfigReplicationInfo DesiredAttributes {
             get {
                 return this.desiredAttributesField;
@@ -1436,7 +1436,7 @@ namespace GaldaLor.Filer.Cluster.Metrocluster {
         }
     }
     
-    [System.Xml.Serialization.XmlRootAttribute("results")]
+    [global::System.Xml.Serialization.XmlRootAttribute("results")]
     public partial class MetroclusterCheckConfigReplicationGetResult : GaldaLor.ApiResult {
         
         /// <summary>
@@ -1444,7 +1444,7 @@ namespace GaldaLor.Filer.Cluster.Metrocluster {
         /// </summary>
         private MetroclusterCheckConfigReplicationInfo attributesField;
         
-        [System.Xml.Serialization.XmlElementAttribute("attributes")]
+        [global::System.Xml.Serialization.XmlElementAttribute("attributes")]
         public MetroclusterCheckConfigReplicationInfo Attributes {
             get {
                 return this.attributesField;
@@ -1457,10 +1457,10 @@ namespace GaldaLor.Filer.Cluster.Metrocluster {
 }
 
 namespace GaldaLor.Filer.Cluster.Lun {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     
     
-    [System.Xml.Serialization.XmlRootAttribute("lun-import-stop")]
+    [global::System.Xml.Serialization.XmlRootAttribute("lun-import-stop")]
     public partial class LunImportStop : GaldaLor.NaApi<GaldaLor.Filer.Cluster.Lun.LunImportStopResult> {
         
         /// <summary>
@@ -1471,7 +1471,7 @@ namespace GaldaLor.Filer.Cluster.Lun {
         
         private string vserverField;
         
-        [System.Xml.Serialization.XmlElementAttribute("path")]
+        [global::System.Xml.Serialization.XmlElementAttribute("path")]
         public string Path {
             get {
                 return this.pathField;
@@ -1481,7 +1481,7 @@ namespace GaldaLor.Filer.Cluster.Lun {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("vserver")]
+        [global::System.Xml.Serialization.XmlElementAttribute("vserver")]
         public string Vserver {
             get {
                 return this.vserverField;
@@ -1492,16 +1492,16 @@ namespace GaldaLor.Filer.Cluster.Lun {
         }
     }
     
-    [System.Xml.Serialization.XmlRootAttribute("results")]
+    [global::System.Xml.Serialization.XmlRootAttribute("results")]
     public partial class LunImportStopResult : GaldaLor.ApiResult {
     }
 }
 
 namespace GaldaLor.Filer.Cluster.Lock {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     
     
-    [System.Xml.Serialization.XmlRootAttribute("lock-break-iter-info")]
+    [global::System.Xml.Serialization.XmlRootAttribute("lock-break-iter-info")]
     public partial class LockBreakIterInfo : GaldaLor.NaSerializable {
         
         /// <summary>
@@ -1516,7 +1516,7 @@ namespace GaldaLor.Filer.Cluster.Lock {
         
         private LockInfo lockKeyField;
         
-        [System.Xml.Serialization.XmlElementAttribute("error-code")]
+        [global::System.Xml.Serialization.XmlElementAttribute("error-code")]
         public long? ErrorCode {
             get {
                 return this.errorCodeField;
@@ -1528,7 +1528,7 @@ namespace GaldaLor.Filer.Cluster.Lock {
             }
         }
         
-        [System.Xml.Serialization.XmlIgnoreAttribute()]
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()]
         public bool ErrorCodeSpecified {
             get {
                 return this.errorCodeFieldSpecified;
@@ -1538,7 +1538,7 @@ namespace GaldaLor.Filer.Cluster.Lock {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("error-message")]
+        [global::System.Xml.Serialization.XmlElementAttribute("error-message")]
         public string ErrorMessage {
             get {
                 return this.errorMessageField;
@@ -1548,7 +1548,7 @@ namespace GaldaLor.Filer.Cluster.Lock {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("lock-key")]
+        [global::System.Xml.Serialization.XmlElementAttribute("lock-key")]
         public LockInfo LockKey {
             get {
                 return this.lockKeyField;
@@ -1561,10 +1561,10 @@ namespace GaldaLor.Filer.Cluster.Lock {
 }
 
 namespace GaldaLor.Filer.Cluster.Kerberos {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     
     
-    [System.Xml.Serialization.XmlRootAttribute("kerberos-config-get-iter")]
+    [global::System.Xml.Serialization.XmlRootAttribute("kerberos-config-get-iter")]
     public partial class KerberosConfigGetIter : GaldaLor.NaApi<GaldaLor.Filer.Cluster.Kerberos.KerberosConfigGetIterResult> {
         
         /// <summary>
@@ -1581,7 +1581,7 @@ namespace GaldaLor.Filer.Cluster.Kerberos {
         
         private string tagField;
         
-        [System.Xml.Serialization.XmlElementAttribute("desired-attributes")]
+        [global::System.Xml.Serialization.XmlElementAttribute("desired-attributes")]
         public KerberosConfigInfo DesiredAttributes {
             get {
                 return this.desiredAttributesField;
@@ -1591,7 +1591,7 @@ namespace GaldaLor.Filer.Cluster.Kerberos {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("max-records")]
+        [global::System.Xml.Serialization.XmlElementAttribute("max-records")]
         public long? MaxRecords {
             get {
                 return this.maxRecordsField;
@@ -1603,7 +1603,7 @@ namespace GaldaLor.Filer.Cluster.Kerberos {
             }
         }
         
-        [System.Xml.Serialization.XmlIgnoreAttribute()]
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()]
         public bool MaxRecordsSpecified {
             get {
                 return this.maxRecordsFieldSpecified;
@@ -1613,7 +1613,7 @@ namespace GaldaLor.Filer.Cluster.Kerberos {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("query")]
+        [global::System.Xml.Serialization.XmlElementAttribute("query")]
         public KerberosConfigInfo Query {
             get {
                 return this.queryField;
@@ -1623,7 +1623,7 @@ namespace GaldaLor.Filer.Cluster.Kerberos {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("tag")]
+        [global::System.Xml.Serialization.XmlElementAttribute("tag")]
         public string Tag {
             get {
                 return this.tagField;
@@ -1634,7 +1634,7 @@ namespace GaldaLor.Filer.Cluster.Kerberos {
         }
     }
     
-    [System.Xml.Serialization.XmlRootAttribute("results")]
+    [global::System.Xml.Serialization.XmlRootAttribute("results")]
     public partial class KerberosConfigGetIterResult : GaldaLor.ApiResult {
         
         /// <summary>
@@ -1647,8 +1647,8 @@ namespace GaldaLor.Filer.Cluster.Kerberos {
         
         private long? numRecordsField;
         
-        [System.Xml.Serialization.XmlArrayAttribute("attributes-list")]
-        [System.Xml.Serialization.XmlArrayItemAttribute("kerberos-config-info", IsNullable=false)]
+        [global::System.Xml.Serialization.XmlArrayAttribute("attributes-list")]
+        [global::System.Xml.Serialization.XmlArrayItemAttribute("kerberos-config-info", IsNullable=false)]
         public KerberosConfigInfo[] AttributesList {
             get {
                 return this.attributesListField;
@@ -1658,7 +1658,7 @@ namespace GaldaLor.Filer.Cluster.Kerberos {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("next-tag")]
+        [global::System.Xml.Serialization.XmlElementAttribute("next-tag")]
         public string NextTag {
             get {
                 return this.nextTagField;
@@ -1668,7 +1668,7 @@ namespace GaldaLor.Filer.Cluster.Kerberos {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("num-records")]
+        [global::System.Xml.Serialization.XmlElementAttribute("num-records")]
         public long? NumRecords {
             get {
                 return this.numRecordsField;
@@ -1681,10 +1681,10 @@ namespace GaldaLor.Filer.Cluster.Kerberos {
 }
 
 namespace GaldaLor.Filer.Cluster.Job {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     
     
-    [System.Xml.Serialization.XmlRootAttribute("job-schedule-cron-destroy-iter-info")]
+    [global::System.Xml.Serialization.XmlRootAttribute("job-schedule-cron-destroy-iter-info")]
     public partial class JobScheduleCronDestroyIterInfo : GaldaLor.NaSerializable {
         
         /// <summary>
@@ -1699,7 +1699,7 @@ namespace GaldaLor.Filer.Cluster.Job {
         
         private JobScheduleCronInfo jobScheduleCronKeyField;
         
-        [System.Xml.Serialization.XmlElementAttribute("error-code")]
+        [global::System.Xml.Serialization.XmlElementAttribute("error-code")]
         public long? ErrorCode {
             get {
                 return this.errorCodeField;
@@ -1711,7 +1711,7 @@ namespace GaldaLor.Filer.Cluster.Job {
             }
         }
         
-        [System.Xml.Serialization.XmlIgnoreAttribute()]
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()]
         public bool ErrorCodeSpecified {
             get {
                 return this.errorCodeFieldSpecified;
@@ -1721,7 +1721,7 @@ namespace GaldaLor.Filer.Cluster.Job {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("error-message")]
+        [global::System.Xml.Serialization.XmlElementAttribute("error-message")]
         public string ErrorMessage {
             get {
                 return this.errorMessageField;
@@ -1731,7 +1731,7 @@ namespace GaldaLor.Filer.Cluster.Job {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("job-schedule-cron-key")]
+        [global::System.Xml.Serialization.XmlElementAttribute("job-schedule-cron-key")]
         public JobScheduleCronInfo JobScheduleCronKey {
             get {
                 return this.jobScheduleCronKeyField;
@@ -1744,10 +1744,10 @@ namespace GaldaLor.Filer.Cluster.Job {
 }
 
 namespace GaldaLor.Filer.Cluster.Iscsi {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     
     
-    [System.Xml.Serialization.XmlRootAttribute("iscsi-tpgroup-get-iter")]
+    [global::System.Xml.Serialization.XmlRootAttribute("iscsi-tpgroup-get-iter")]
     public partial class IscsiTpgroupGetIter : GaldaLor.NaApi<GaldaLor.Filer.Cluster.Iscsi.IscsiTpgroupGetIterResult> {
         
         /// <summary>
@@ -1764,7 +1764,7 @@ namespace GaldaLor.Filer.Cluster.Iscsi {
         
         private string tagField;
         
-        [System.Xml.Serialization.XmlElementAttribute("desired-attributes")]
+        [global::System.Xml.Serialization.XmlElementAttribute("desired-attributes")]
         public IscsiTpgroupListEntryInfo DesiredAttributes {
             get {
                 return this.desiredAttributesField;
@@ -1774,7 +1774,7 @@ namespace GaldaLor.Filer.Cluster.Iscsi {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("max-records")]
+        [global::System.Xml.Serialization.XmlElementAttribute("max-records")]
         public long? MaxRecords {
             get {
                 return this.maxRecordsField;
@@ -1786,7 +1786,7 @@ namespace GaldaLor.Filer.Cluster.Iscsi {
             }
         }
         
-        [System.Xml.Serialization.XmlIgnoreAttribute()]
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()]
         public bool MaxRecordsSpecified {
             get {
                 return this.maxRecordsFieldSpecified;
@@ -1796,7 +1796,7 @@ namespace GaldaLor.Filer.Cluster.Iscsi {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("query")]
+        [global::System.Xml.Serialization.XmlElementAttribute("query")]
         public IscsiTpgroupListEntryInfo Query {
             get {
                 return this.queryField;
@@ -1806,7 +1806,7 @@ namespace GaldaLor.Filer.Cluster.Iscsi {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("tag")]
+        [global::System.Xml.Serialization.XmlElementAttribute("tag")]
         public string Tag {
             get {
                 return this.tagField;
@@ -1817,7 +1817,7 @@ namespace GaldaLor.Filer.Cluster.Iscsi {
         }
     }
     
-    [System.Xml.Serialization.XmlRootAttribute("results")]
+    [global::System.Xml.Serialization.XmlRootAttribute("results")]
     public partial class IscsiTpgroupGetIterResult : GaldaLor.ApiResult {
         
         /// <summary>
@@ -1830,8 +1830,8 @@ namespace GaldaLor.Filer.Cluster.Iscsi {
         
         private long? numRecordsField;
         
-        [System.Xml.Serialization.XmlArrayAttribute("attributes-list")]
-        [System.Xml.Serialization.XmlArrayItemAttribute("iscsi-tpgroup-list-entry-info", IsNullable=false)]
+        [global::System.Xml.Serialization.XmlArrayAttribute("attributes-list")]
+        [global::System.Xml.Serialization.XmlArrayItemAttribute("iscsi-tpgroup-list-entry-info", IsNullable=false)]
         public IscsiTpgroupListEntryInfo[] AttributesList {
             get {
                 return this.attributesListField;
@@ -1841,7 +1841,7 @@ namespace GaldaLor.Filer.Cluster.Iscsi {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("next-tag")]
+        [global::System.Xml.Serialization.XmlElementAttribute("next-tag")]
         public string NextTag {
             get {
                 return this.nextTagField;
@@ -1851,7 +1851,7 @@ namespace GaldaLor.Filer.Cluster.Iscsi {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("num-records")]
+        [global::System.Xml.Serialization.XmlElementAttribute("num-records")]
         public long? NumRecords {
             get {
                 return this.numRecordsField;

@@ -10,6 +10,10 @@ namespace GaldaLor.Filer.Cluster.Qos {
     [XmlRootAttribute("qos-workload-modify-iter-info")]
     public partial class QosWorkloadModifyIterInfo :
         GaldaLor.NaSerializable {
+        private long? ErrorCodeField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ErrorCodeSpecified;
+        private string ErrorMessageField;
+        private QosWorkloadInfo QosWorkloadKeyField;
   
         /// <summary>
         /// &lt;error-code&gt;
@@ -56,6 +60,63 @@ namespace GaldaLor.Filer.Cluster.Qos {
     [XmlRootAttribute("qos-settings-read-ahead-modify")]
     public partial class QosSettingsReadAheadModify :
         NaApi<QosSettingsReadAheadModifyResult> {
+        private int? DiskResponseWeightField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool DiskResponseWeightSpecified;
+        private int? EarlyCountField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool EarlyCountSpecified;
+        private bool? ForceDumpField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ForceDumpSpecified;
+        private bool? ForceFullField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ForceFullSpecified;
+        private bool? ForceNoneField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ForceNoneSpecified;
+        private int? InterarrivalWeightField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool InterarrivalWeightSpecified;
+        private int? JitterField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool JitterSpecified;
+        private int? MaxBlocksField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxBlocksSpecified;
+        private int? MaxDeadlineField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxDeadlineSpecified;
+        private int? MaxDiskResponseTimeField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxDiskResponseTimeSpecified;
+        private int? MaxGapField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxGapSpecified;
+        private int? MaxRangeField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRangeSpecified;
+        private int? MaxRetireTimeField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRetireTimeSpecified;
+        private int? MetadataBlocksField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MetadataBlocksSpecified;
+        private int? MinBlocksField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MinBlocksSpecified;
+        private int? MinDiskResponseTimeField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MinDiskResponseTimeSpecified;
+        private int? MinFileHistogramField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MinFileHistogramSpecified;
+        private int? MinRangeField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MinRangeSpecified;
+        private int? MinRetireTimeField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MinRetireTimeSpecified;
+        private int? OvershootField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool OvershootSpecified;
+        private string ReadAheadSettingNameField;
+        private int? SmallfileBlocksField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool SmallfileBlocksSpecified;
+        private bool? UseAsyncField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool UseAsyncSpecified;
+        private bool? UseFeedbackField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool UseFeedbackSpecified;
+        private bool? UseHistogramField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool UseHistogramSpecified;
+        private bool? UseTimingField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool UseTimingSpecified;
+        private int? AlignBlocksField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool AlignBlocksSpecified;
+        private bool? DefaultField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool DefaultSpecified;
+        private int? DiskResponseFactorField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool DiskResponseFactorSpecified;
   
         /// <summary>
         /// &lt;align-blocks&gt;
@@ -356,6 +417,7 @@ namespace GaldaLor.Filer.Cluster.Qos {
     [XmlRootAttribute("qos-settings-control-get")]
     public partial class QosSettingsControlGet :
         NaApi<QosSettingsControlGetResult> {
+        private QosSettingsControlInfo DesiredAttributesField;
   
         /// <summary>
         /// &lt;desired-attributes&gt;
@@ -375,6 +437,7 @@ namespace GaldaLor.Filer.Cluster.Qos {
     [XmlRootAttribute("results")]
     public partial class QosSettingsControlGetResult :
         ApiResult {
+        private QosSettingsControlInfo AttributesField;
   
         /// <summary>
         /// &lt;attributes&gt;

@@ -1,5 +1,5 @@
 namespace GaldaLor.Filer.Cluster.Qos {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
 
     /// <summary>
     /// Delete the specified QOS Read Ahead Settings.
@@ -19,6 +19,7 @@ namespace GaldaLor.Filer.Cluster.Qos {
     /// </summary>
     [XmlRootAttribute("qos-settings-read-ahead-destroy")]
     public partial class QosSettingsReadAheadDestroy : GaldaLor.NaApi<GaldaLor.Filer.Cluster.Qos.QosSettingsReadAheadDestroyResult> {
+        private string ReadAheadSettingNameField;
         /// <summary>
         /// Specifies the read ahead setting name to be deleted.
         /// </summary>

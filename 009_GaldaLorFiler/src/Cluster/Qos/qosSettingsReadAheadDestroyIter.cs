@@ -1,5 +1,5 @@
 namespace GaldaLor.Filer.Cluster.Qos {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
 
     /// <summary>
     /// Delete the specified list of the read ahead classes or all user defined classes if the list is empty.
@@ -85,6 +85,18 @@ namespace GaldaLor.Filer.Cluster.Qos {
     /// </summary>
     [XmlRootAttribute("qos-settings-read-ahead-destroy-iter")]
     public partial class QosSettingsReadAheadDestroyIter : GaldaLor.NaApi<GaldaLor.Filer.Cluster.Qos.QosSettingsReadAheadDestroyIterResult> {
+        private long? MaxFailureCountField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxFailureCountSpecified;
+        private long? MaxRecordsField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+        private GaldaLor.Filer.Cluster.Qos.QosSettingsReadAheadInfo QueryField;
+        private bool? ReturnFailureListField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReturnFailureListSpecified;
+        private bool? ReturnSuccessListField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReturnSuccessListSpecified;
+        private string TagField;
+        private bool? ContinueOnFailureField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ContinueOnFailureSpecified;
         /// <summary>
         /// If true,  the operation will continue with the next record if an error occurs.  Otherwise the operation
         /// will stop.  Default value is false.

@@ -1,5 +1,5 @@
 namespace GaldaLor.Filer.Cluster.Qos {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
 
     /// <summary>
     /// Result object for <see cref="GaldaLor.Filer.Cluster.Qos.QosSettingsReadAheadDestroyIter" />
@@ -21,6 +21,13 @@ namespace GaldaLor.Filer.Cluster.Qos {
     /// </summary>
     [XmlRootAttribute("results")]
     public partial class QosSettingsReadAheadDestroyIterResult : GaldaLor.ApiResult {
+        private GaldaLor.Filer.Cluster.Qos.QosSettingsReadAheadDestroyIterInfo[] FailureListField;
+        private string NextTagField;
+        private long? NumFailedField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool NumFailedSpecified;
+        private long? NumSucceededField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool NumSucceededSpecified;
+        private GaldaLor.Filer.Cluster.Qos.QosSettingsReadAheadDestroyIterInfo[] SuccessListField;
         /// <summary>
         /// The list of read ahead classes not deleted.
         /// </summary>

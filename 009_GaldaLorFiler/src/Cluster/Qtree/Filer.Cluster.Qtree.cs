@@ -1,8 +1,8 @@
 namespace GaldaLor.Filer.Cluster.Qtree
 {
    using System;
-   using System.Xml;
-   using System.Xml.Serialization;
+   using global::System.Xml;
+   using global::System.Xml.Serialization;
    using GaldaLor;
 
    /// <summary>
@@ -13,6 +13,11 @@ namespace GaldaLor.Filer.Cluster.Qtree
    [XmlRoot("qtree-list-iter")]
    public partial class QtreeListIter: NaApi<QtreeListIterResult>
    {
+       private QtreeInfo DesiredAttributesField;
+       private long? MaxRecordsField;
+       [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+       private QtreeInfo QueryField;
+       private string TagField;
        /// <summary>
        /// <para>
        /// Specifies the attributes that should be returned as output of this API. Each attribute
@@ -73,6 +78,9 @@ namespace GaldaLor.Filer.Cluster.Qtree
    [XmlRoot("results")]
    public partial class QtreeListIterResult : ApiResult
    {
+       private long? NumRecordsField;
+       private QtreeInfo[] AttributesListField;
+       private string NextTagField;
        /// <summary>
        /// <para>
        /// Information about Qtree Attribute.

@@ -1,16 +1,30 @@
 namespace GaldaLor.Filer.Cluster.Quota {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     
     
-    [System.Xml.Serialization.XmlRootAttribute("quota-entry")]
+    [global::System.Xml.Serialization.XmlRootAttribute("quota-entry")]
     public partial class QuotaEntry : GaldaLor.NaSerializable {
+        private string QuotaTypeField;
+        private string SoftDiskLimitField;
+        private string SoftFileLimitField;
+        private string ThresholdField;
+        private string VolumeField;
+        private string VserverField;
+        private string DiskLimitField;
+        private string FileLimitField;
+        private bool? PerformUserMappingField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool PerformUserMappingSpecified;
+        private string PolicyField;
+        private string QtreeField;
+        private GaldaLor.Filer.Cluster.Quota.QuotaError QuotaErrorField;
+        private string QuotaTargetField;
         
         /// <summary>
         /// All limits, including the soft ones and Threshold, are strings. They go out exactly as
         /// written and are not checked against each other, so a soft limit above its hard limit is
         /// not rejected here.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("disk-limit")]
+        [global::System.Xml.Serialization.XmlElementAttribute("disk-limit")]
         public string DiskLimit {
             get {
                 return DiskLimitField;
@@ -20,7 +34,7 @@ namespace GaldaLor.Filer.Cluster.Quota {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("file-limit")]
+        [global::System.Xml.Serialization.XmlElementAttribute("file-limit")]
         public string FileLimit {
             get {
                 return FileLimitField;
@@ -34,7 +48,7 @@ namespace GaldaLor.Filer.Cluster.Quota {
         /// This is the only flagged property on the class. Assigning it raises
         /// PerformUserMappingSpecified, and the setter never lowers it.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("perform-user-mapping")]
+        [global::System.Xml.Serialization.XmlElementAttribute("perform-user-mapping")]
         public bool? PerformUserMapping {
             get {
                 return PerformUserMappingField;
@@ -45,7 +59,7 @@ namespace GaldaLor.Filer.Cluster.Quota {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("policy")]
+        [global::System.Xml.Serialization.XmlElementAttribute("policy")]
         public string Policy {
             get {
                 return PolicyField;
@@ -55,7 +69,7 @@ namespace GaldaLor.Filer.Cluster.Quota {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("qtree")]
+        [global::System.Xml.Serialization.XmlElementAttribute("qtree")]
         public string Qtree {
             get {
                 return QtreeField;
@@ -68,7 +82,7 @@ namespace GaldaLor.Filer.Cluster.Quota {
         /// <summary>
         /// A nested element, null when the reply has none.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("quota-error")]
+        [global::System.Xml.Serialization.XmlElementAttribute("quota-error")]
         public GaldaLor.Filer.Cluster.Quota.QuotaError QuotaError {
             get {
                 return QuotaErrorField;
@@ -82,7 +96,7 @@ namespace GaldaLor.Filer.Cluster.Quota {
         /// QuotaTarget, QuotaType, Qtree, Volume, Vserver and Policy are all plain strings. Each
         /// one left null is omitted when the entry is written.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("quota-target")]
+        [global::System.Xml.Serialization.XmlElementAttribute("quota-target")]
         public string QuotaTarget {
             get {
                 return QuotaTargetField;
@@ -92,7 +106,7 @@ namespace GaldaLor.Filer.Cluster.Quota {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("quota-type")]
+        [global::System.Xml.Serialization.XmlElementAttribute("quota-type")]
         public string QuotaType {
             get {
                 return QuotaTypeField;
@@ -102,7 +116,7 @@ namespace GaldaLor.Filer.Cluster.Quota {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("soft-disk-limit")]
+        [global::System.Xml.Serialization.XmlElementAttribute("soft-disk-limit")]
         public string SoftDiskLimit {
             get {
                 return SoftDiskLimitField;
@@ -112,7 +126,7 @@ namespace GaldaLor.Filer.Cluster.Quota {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("soft-file-limit")]
+        [global::System.Xml.Serialization.XmlElementAttribute("soft-file-limit")]
         public string SoftFileLimit {
             get {
                 return SoftFileLimitField;
@@ -122,7 +136,7 @@ namespace GaldaLor.Filer.Cluster.Quota {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("threshold")]
+        [global::System.Xml.Serialization.XmlElementAttribute("threshold")]
         public string Threshold {
             get {
                 return ThresholdField;
@@ -132,7 +146,7 @@ namespace GaldaLor.Filer.Cluster.Quota {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("volume")]
+        [global::System.Xml.Serialization.XmlElementAttribute("volume")]
         public string Volume {
             get {
                 return VolumeField;
@@ -142,7 +156,7 @@ namespace GaldaLor.Filer.Cluster.Quota {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("vserver")]
+        [global::System.Xml.Serialization.XmlElementAttribute("vserver")]
         public string Vserver {
             get {
                 return VserverField;

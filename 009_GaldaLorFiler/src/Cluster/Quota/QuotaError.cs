@@ -1,12 +1,15 @@
 namespace GaldaLor.Filer.Cluster.Quota
 {
-	using System.Xml.Serialization;
+	using global::System.Xml.Serialization;
 	
 	using GaldaLor;
 	
 	[XmlRoot("quota-error")]
 	public partial class QuotaError : NaSerializable
 	{
+		private string DetailField;
+		private long? ErrnoField;
+		private string ReasonField;
 		[XmlElement("detail")]
 		public string Detail
 		{

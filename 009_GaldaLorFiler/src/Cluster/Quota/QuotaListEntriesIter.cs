@@ -1,8 +1,13 @@
 namespace GaldaLor.Filer.Cluster.Quota {
-	using System.Xml.Serialization;
+	using global::System.Xml.Serialization;
 
 	[XmlRoot("quota-list-entries-iter")]
 	public partial class QuotaListEntriesIter : GaldaLor.NaApi<GaldaLor.Filer.Cluster.Quota.QuotaListEntriesIterResult> { 
+	    private GaldaLor.Filer.Cluster.Quota.QuotaEntry DesiredAttributesField;
+	    private long? MaxRecordsField;
+	    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+	    private GaldaLor.Filer.Cluster.Quota.QuotaEntry QueryField;
+	    private string TagField;
 	    /// <summary>
 	    /// Quota entries act as both filter and field selector, and only members the caller
 	    /// assigned are sent.

@@ -1,8 +1,11 @@
 namespace GaldaLor.Filer.Cluster.Quota {
-	using System.Xml.Serialization;
+	using global::System.Xml.Serialization;
 
 	[XmlRoot("results")]
 	public partial class QuotaListEntriesIterResult : GaldaLor.ApiResult { 
+	    private GaldaLor.Filer.Cluster.Quota.QuotaEntry[] AttributesListField;
+	    private string NextTagField;
+	    private long? NumRecordsField;
 	    /// <summary>
 	    /// Items are quota-entry elements. The array stays null when no attributes-list arrives, so
 	    /// check before use.

@@ -1,8 +1,8 @@
 namespace GaldaLor.Filer.Cluster.Quota
 {
     using System;
-    using System.Xml;
-    using System.Xml.Serialization;
+    using global::System.Xml;
+    using global::System.Xml.Serialization;
 
     /// <summary>
     /// Creates a copy of the existing quota policy.
@@ -10,11 +10,14 @@ namespace GaldaLor.Filer.Cluster.Quota
     [XmlRootAttribute("quota-policy-copy")]
     public partial class QuotaPolicyCopy : NaApi<GaldaLor.Filer.Cluster.Quota.QuotaPolicyCopyResult>
     {
+        private global::System.String NewPolicyNameField;
+        private global::System.String PolicyNameField;
+        private global::System.String VserverField;
         /// <summary>
         /// New quota policy name
         /// </summary>
         [XmlElement("new-policy-name")]
-        public System.String NewPolicyName
+        public global::System.String NewPolicyName
         {
             // Both policy names are given relative to the single Vserver element. Nothing here
             // checks that the two names differ.
@@ -26,7 +29,7 @@ namespace GaldaLor.Filer.Cluster.Quota
         /// Current quota policy name
         /// </summary>
         [XmlElement("policy-name")]
-        public System.String PolicyName
+        public global::System.String PolicyName
         {
             get { return this.PolicyNameField; }
             set { this.PolicyNameField = value; }
@@ -36,7 +39,7 @@ namespace GaldaLor.Filer.Cluster.Quota
         /// Vserver name
         /// </summary>
         [XmlElement("vserver")]
-        public System.String Vserver
+        public global::System.String Vserver
         {
             get { return this.VserverField; }
             set { this.VserverField = value; }

@@ -1,9 +1,11 @@
 namespace GaldaLor.Filer.Cluster.Quota {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     
     
-    [System.Xml.Serialization.XmlRootAttribute("quota-policy-create")]
+    [global::System.Xml.Serialization.XmlRootAttribute("quota-policy-create")]
     public partial class QuotaPolicyCreate : GaldaLor.NaApi<GaldaLor.Filer.Cluster.Quota.QuotaPolicyCreateResult> {
+        private string PolicyNameField;
+        private string VserverField;
         /// <summary>
         /// XmlSerializer needs a public parameterless constructor to build this request type.
         /// </summary>
@@ -14,7 +16,7 @@ namespace GaldaLor.Filer.Cluster.Quota {
         /// Nothing here requires PolicyName or Vserver to be set. Either one left null is simply
         /// omitted from the request.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("policy-name")]
+        [global::System.Xml.Serialization.XmlElementAttribute("policy-name")]
         public string PolicyName {
             get {
                 return PolicyNameField;
@@ -24,7 +26,7 @@ namespace GaldaLor.Filer.Cluster.Quota {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("vserver")]
+        [global::System.Xml.Serialization.XmlElementAttribute("vserver")]
         public string Vserver {
             get {
                 return VserverField;

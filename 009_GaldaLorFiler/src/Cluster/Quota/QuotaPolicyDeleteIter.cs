@@ -16,6 +16,18 @@ namespace GaldaLor.Filer.Cluster.Quota
     [XmlRoot("quota-policy-delete-iter")]
     public partial class QuotaPolicyDeleteIter : NaApi<QuotaPolicyDeleteIterResult>
     {
+        private QuotaPolicyInfo QueryField;
+        private long? MaxRecordsField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+        private bool? ContinueOnFailureField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ContinueOnFailureSpecified;
+        private long? MaxFailureCountField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxFailureCountSpecified;
+        private bool? ReturnSuccessListField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReturnSuccessListSpecified;
+        private bool? ReturnFailureListField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReturnFailureListSpecified;
+        private string TagField;
         /// <summary>
         /// Set to "true" to continue to attempt deletion for the
         /// remaining records after a failure. If

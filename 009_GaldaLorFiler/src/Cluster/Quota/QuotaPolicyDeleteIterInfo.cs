@@ -1,8 +1,12 @@
 namespace GaldaLor.Filer.Cluster.Quota {
-	using System.Xml.Serialization;
+	using global::System.Xml.Serialization;
 
 	[XmlRoot("quota-policy-delete-iter-info")]
 	public partial class QuotaPolicyDeleteIterInfo : GaldaLor.NaSerializable { 
+	    private long? ErrorCodeField;
+	    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ErrorCodeSpecified;
+	    private string ErrorMessageField;
+	    private GaldaLor.Filer.Cluster.Quota.QuotaPolicyInfo QuotaPolicyKeyField;
 	    /// <summary>
 	    /// Per-record outcome of a bulk quota policy delete. The key names the policy and the code
 	    /// and message describe its error.

@@ -16,6 +16,13 @@ namespace GaldaLor.Filer.Cluster.Quota
     [XmlRoot("results")]
     public partial class QuotaPolicyDeleteIterResult : ApiResult
     {
+        private long? NumFailedField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool NumFailedSpecified;
+        private long? NumSucceededField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool NumSucceededSpecified;
+        private string NextTagField;
+        private QuotaPolicyDeleteIterInfo[] FailureListField;
+        private QuotaPolicyDeleteIterInfo[] SuccessListField;
         /// <summary>
         /// The total number of records where the delete failed.  If
         /// return-failed-records is set to "true", then

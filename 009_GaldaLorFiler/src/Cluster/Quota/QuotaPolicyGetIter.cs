@@ -1,8 +1,13 @@
 namespace GaldaLor.Filer.Cluster.Quota {
-	using System.Xml.Serialization;
+	using global::System.Xml.Serialization;
 
 	[XmlRoot("quota-policy-get-iter")]
 	public partial class QuotaPolicyGetIter : GaldaLor.NaApi<GaldaLor.Filer.Cluster.Quota.QuotaPolicyGetIterResult> { 
+	    private GaldaLor.Filer.Cluster.Quota.QuotaPolicyInfo DesiredAttributesField;
+	    private long? MaxRecordsField;
+	    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+	    private GaldaLor.Filer.Cluster.Quota.QuotaPolicyInfo QueryField;
+	    private string TagField;
 	    /// <summary>
 	    /// Filter and field selector share the policy info type, and only assigned members are
 	    /// sent.

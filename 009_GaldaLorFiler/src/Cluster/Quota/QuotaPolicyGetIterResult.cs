@@ -1,8 +1,11 @@
 namespace GaldaLor.Filer.Cluster.Quota {
-	using System.Xml.Serialization;
+	using global::System.Xml.Serialization;
 
 	[XmlRoot("results")]
 	public partial class QuotaPolicyGetIterResult : GaldaLor.ApiResult { 
+	    private GaldaLor.Filer.Cluster.Quota.QuotaPolicyInfo[] AttributesListField;
+	    private string NextTagField;
+	    private long? NumRecordsField;
 	    /// <summary>
 	    /// Items are quota-policy-info elements. The array stays null if the response omits
 	    /// attributes-list, so check before use.

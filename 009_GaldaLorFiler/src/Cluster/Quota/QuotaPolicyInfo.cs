@@ -1,14 +1,17 @@
 namespace GaldaLor.Filer.Cluster.Quota {
     
     
-    [System.Xml.Serialization.XmlRootAttribute("quota-policy-info")]
+    [global::System.Xml.Serialization.XmlRootAttribute("quota-policy-info")]
     public partial class QuotaPolicyInfo : GaldaLor.NaSerializable {
+        private int LastModifiedField;
+        private string PolicyNameField;
+        private string VserverField;
         
         /// <summary>
         /// LastModified is a plain int, so a reply without last-modified leaves 0. A missing value
         /// cannot be told apart from a real zero.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("last-modified")]
+        [global::System.Xml.Serialization.XmlElementAttribute("last-modified")]
         public int LastModified {
             get {
                 return this.LastModifiedField;
@@ -18,7 +21,7 @@ namespace GaldaLor.Filer.Cluster.Quota {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("policy-name")]
+        [global::System.Xml.Serialization.XmlElementAttribute("policy-name")]
         public string PolicyName {
             get {
                 return this.PolicyNameField;
@@ -28,7 +31,7 @@ namespace GaldaLor.Filer.Cluster.Quota {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("vserver")]
+        [global::System.Xml.Serialization.XmlElementAttribute("vserver")]
         public string Vserver {
             get {
                 return this.VserverField;

@@ -14,6 +14,9 @@ namespace GaldaLor.Filer.Cluster.Quota
     [XmlRoot("quota-policy-rename")]
     public partial class QuotaPolicyRename : NaApi<QuotaPolicyRenameResult>
     {
+        private string NewPolicyNameField;
+        private string PolicyNameField;
+        private string VserverField;
         /// <summary>
         /// The new name of the quota policy. The policy name must
         /// be unique across policies in a Vserver. There can be

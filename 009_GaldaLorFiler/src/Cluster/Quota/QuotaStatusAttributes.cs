@@ -1,8 +1,16 @@
 namespace GaldaLor.Filer.Cluster.Quota {
-	using System.Xml.Serialization;
+	using global::System.Xml.Serialization;
 
 	[XmlRoot("quota-status-attributes")]
 	public partial class QuotaStatusAttributes : GaldaLor.NaSerializable { 
+	    private long? PercentCompleteField;
+	    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool PercentCompleteSpecified;
+	    private string[] QuotaErrorMsgsField;
+	    private string ReasonField;
+	    private string StatusField;
+	    private string SubstatusField;
+	    private string VolumeField;
+	    private string VserverField;
 	    /// <summary>
 	    /// A 64-bit nullable, so an absent value (null) and zero stay distinct. Setting it marks it
 	    /// specified.

@@ -1,8 +1,11 @@
 namespace GaldaLor.Filer.Cluster.Quota {
-	using System.Xml.Serialization;
+	using global::System.Xml.Serialization;
 
 	[XmlRoot("quota-user")]
 	public partial class QuotaUser : GaldaLor.NaSerializable { 
+	    private string QuotaUserIdField;
+	    private string QuotaUserNameField;
+	    private string QuotaUserTypeField;
 	    /// <summary>
 	    /// Identifies a quota user. Id, name and type are all plain strings, sent verbatim and left
 	    /// out while null.

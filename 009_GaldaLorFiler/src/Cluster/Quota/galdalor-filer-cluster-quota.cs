@@ -1,5 +1,5 @@
 namespace GaldaLor.Filer.Cluster.Quota {
-  using System.Xml.Serialization;
+  using global::System.Xml.Serialization;
   using GaldaLor;
 
   /// <summary>
@@ -33,6 +33,12 @@ namespace GaldaLor.Filer.Cluster.Quota {
   /// </summary>
   [XmlRoot("quota-report-iter")]
   public partial class QuotaReportIter : NaApi<QuotaReportIterResult> {
+    private Quota DesiredAttributesField;
+    private long? MaxRecordsField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+    private string PathField;
+    private Quota QueryField;
+    private string TagField;
     /// <summary>
     /// Uses the same Quota type as the returned records. Only its populated fields, plus the key
     /// fields, come back.
@@ -82,6 +88,9 @@ namespace GaldaLor.Filer.Cluster.Quota {
 
   [XmlRoot("results")]
   public partial class QuotaReportIterResult : ApiResult {
+    private string NextTagField;
+    private long? NumRecordsField;
+    private Quota[] AttributesListField;
     /// <summary>
     /// Ordered by path by default, and that order stays consistent across calls, so pages can be
     /// joined in the order they arrive.

@@ -1,14 +1,26 @@
 namespace GaldaLor.Filer.Cluster.Sectrace {
     
     
-    [System.Xml.Serialization.XmlRootAttribute("security-trace-filter-attributes")]
+    [global::System.Xml.Serialization.XmlRootAttribute("security-trace-filter-attributes")]
     public partial class SecurityTraceFilterAttributes : GaldaLor.NaSerializable {
+        private string VserverField;
+        private string WindowsNameField;
+        private string ClientIpField;
+        private string EnabledField;
+        private global::System.Nullable<long> IndexField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IndexSpecified;
+        private string PathField;
+        private global::System.Nullable<long> TimeEnabledField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool TimeEnabledSpecified;
+        private global::System.Nullable<bool> TraceAllowField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool TraceAllowSpecified;
+        private string UnixNameField;
         
         /// <summary>
         /// ClientIp, Path and the name fields are raw strings. Null leaves the element out when
         /// writing.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("client-ip")]
+        [global::System.Xml.Serialization.XmlElementAttribute("client-ip")]
         public string ClientIp {
             get {
                 return this.ClientIpField;
@@ -22,7 +34,7 @@ namespace GaldaLor.Filer.Cluster.Sectrace {
         /// Enabled is text while TraceAllow is a nullable bool. Enabled is not converted to a bool
         /// here.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("enabled")]
+        [global::System.Xml.Serialization.XmlElementAttribute("enabled")]
         public string Enabled {
             get {
                 return this.EnabledField;
@@ -36,8 +48,8 @@ namespace GaldaLor.Filer.Cluster.Sectrace {
         /// Index, TimeEnabled and TraceAllow each raise their Specified flag on any assignment,
         /// null included, and no setter lowers it.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("index")]
-        public System.Nullable<long> Index {
+        [global::System.Xml.Serialization.XmlElementAttribute("index")]
+        public global::System.Nullable<long> Index {
             get {
                 return this.IndexField;
             }
@@ -47,7 +59,7 @@ namespace GaldaLor.Filer.Cluster.Sectrace {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("path")]
+        [global::System.Xml.Serialization.XmlElementAttribute("path")]
         public string Path {
             get {
                 return this.PathField;
@@ -61,8 +73,8 @@ namespace GaldaLor.Filer.Cluster.Sectrace {
         /// TimeEnabled is a bare long with no unit applied here, and it is null when the element
         /// was absent.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("time-enabled")]
-        public System.Nullable<long> TimeEnabled {
+        [global::System.Xml.Serialization.XmlElementAttribute("time-enabled")]
+        public global::System.Nullable<long> TimeEnabled {
             get {
                 return this.TimeEnabledField;
             }
@@ -72,8 +84,8 @@ namespace GaldaLor.Filer.Cluster.Sectrace {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("trace-allow")]
-        public System.Nullable<bool> TraceAllow {
+        [global::System.Xml.Serialization.XmlElementAttribute("trace-allow")]
+        public global::System.Nullable<bool> TraceAllow {
             get {
                 return this.TraceAllowField;
             }
@@ -83,7 +95,7 @@ namespace GaldaLor.Filer.Cluster.Sectrace {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("unix-name")]
+        [global::System.Xml.Serialization.XmlElementAttribute("unix-name")]
         public string UnixName {
             get {
                 return this.UnixNameField;
@@ -93,7 +105,7 @@ namespace GaldaLor.Filer.Cluster.Sectrace {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("vserver")]
+        [global::System.Xml.Serialization.XmlElementAttribute("vserver")]
         public string Vserver {
             get {
                 return this.VserverField;
@@ -103,7 +115,7 @@ namespace GaldaLor.Filer.Cluster.Sectrace {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("windows-name")]
+        [global::System.Xml.Serialization.XmlElementAttribute("windows-name")]
         public string WindowsName {
             get {
                 return this.WindowsNameField;

@@ -1,5 +1,5 @@
 namespace GaldaLor.Filer.Cluster.Sectrace {
-  using System.Xml.Serialization;
+  using global::System.Xml.Serialization;
   using GaldaLor;
 
   /// <summary>
@@ -31,6 +31,11 @@ namespace GaldaLor.Filer.Cluster.Sectrace {
   /// </summary>
   [XmlRoot("security-trace-filter-get-iter")]
   public partial class SecurityTraceFilterGetIter : NaApi<SecurityTraceFilterGetIterResult> {
+    private SecurityTraceFilterAttributes DesiredAttributesField;
+    private long? MaxRecordsField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+    private SecurityTraceFilterAttributes QueryField;
+    private string TagField;
     /// <summary>
     /// Only these fields, plus the key fields, come back in each record. Unsupported fields are
     /// dropped without an error.
@@ -71,6 +76,9 @@ namespace GaldaLor.Filer.Cluster.Sectrace {
 
   [XmlRoot("results")]
   public partial class SecurityTraceFilterGetIterResult : ApiResult {
+    private SecurityTraceFilterAttributes[] AttributesListField;
+    private string NextTagField;
+    private long? NumRecordsField;
     /// <summary>
     /// Null rather than an empty array when the response has no attributes-list element.
     /// </summary>

@@ -1,7 +1,7 @@
 namespace GaldaLor.Filer.Cluster.Security
 {
-   using System.Xml;
-   using System.Xml.Serialization;
+   using global::System.Xml;
+   using global::System.Xml.Serialization;
    using GaldaLor;
 
    /// <summary>
@@ -13,6 +13,13 @@ namespace GaldaLor.Filer.Cluster.Security
    [XmlRoot("security-login-role-create")]
    public partial class SecurityLoginRoleCreate: NaApi<SecurityLoginRoleCreateResult>
    {
+       private string VserverField;
+       private string AccessLevelField;
+       private string CommandDirectoryNameField;
+       private bool? ReturnRecordField;
+       [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReturnRecordSpecified;
+       private string RoleNameField;
+       private string RoleQueryField;
        /// <summary>
        /// <para>
        /// AccessLevel for command.
@@ -105,6 +112,7 @@ namespace GaldaLor.Filer.Cluster.Security
    [XmlRoot("results")]
    public partial class SecurityLoginRoleCreateResult : ApiResult
    {
+       private SecurityLoginRoleInfo ResultField;
        /// <summary>
        /// <para>
        /// Role attributes of the newly created role.

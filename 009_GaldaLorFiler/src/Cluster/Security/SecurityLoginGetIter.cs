@@ -11,6 +11,11 @@ namespace GaldaLor.Filer.Cluster.Security
     [XmlRootAttribute("security-login-get-iter")]
     public partial class SecurityLoginGetIter : NaApi<SecurityLoginGetIterResult>
     {
+        private global::GaldaLor.Filer.Cluster.Security.SecurityLoginAccountInfo DesiredAttributesField;
+        private long? MaxRecordsField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+        private global::GaldaLor.Filer.Cluster.Security.SecurityLoginAccountInfo QueryField;
+        private string TagField;
         /// <summary>
         /// Constructors for SecurityLoginGetIter
         /// </summary>

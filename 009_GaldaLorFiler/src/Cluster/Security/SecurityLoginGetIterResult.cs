@@ -11,6 +11,9 @@ namespace GaldaLor.Filer.Cluster.Security
     [XmlRootAttribute("results")]
     public partial class SecurityLoginGetIterResult : global::GaldaLor.ApiResult
     {
+        private global::GaldaLor.Filer.Cluster.Security.SecurityLoginAccountInfo[] AttributesListField;
+        private string NextTagField;
+        private long? NumRecordsField;
         /// <summary>
         /// Constructors for SecurityLoginGetIterResult
         /// </summary>

@@ -1,15 +1,19 @@
 namespace GaldaLor.Filer.Cluster.Security {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     
     
-    [System.Xml.Serialization.XmlRootAttribute("security-login-modify-iter-info")]
+    [global::System.Xml.Serialization.XmlRootAttribute("security-login-modify-iter-info")]
     public partial class SecurityLoginModifyIterInfo : GaldaLor.NaSerializable {
+        private long? ErrorCodeField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ErrorCodeSpecified;
+        private string ErrorMessageField;
+        private GaldaLor.Filer.Cluster.Security.SecurityLoginAccountInfo SecurityKeyField;
         
         /// <summary>
         /// Same flag rule as elsewhere: assigning ErrorCode raises ErrorCodeSpecified. ErrorMessage
         /// has no flag and is omitted when null.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("error-code")]
+        [global::System.Xml.Serialization.XmlElementAttribute("error-code")]
         public long? ErrorCode {
             get {
                 return ErrorCodeField;
@@ -20,7 +24,7 @@ namespace GaldaLor.Filer.Cluster.Security {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("error-message")]
+        [global::System.Xml.Serialization.XmlElementAttribute("error-message")]
         public string ErrorMessage {
             get {
                 return ErrorMessageField;
@@ -33,7 +37,7 @@ namespace GaldaLor.Filer.Cluster.Security {
         /// <summary>
         /// Reuses SecurityLoginAccountInfo. It is null when the reply has no security-key element.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("security-key")]
+        [global::System.Xml.Serialization.XmlElementAttribute("security-key")]
         public GaldaLor.Filer.Cluster.Security.SecurityLoginAccountInfo SecurityKey {
             get {
                 return SecurityKeyField;

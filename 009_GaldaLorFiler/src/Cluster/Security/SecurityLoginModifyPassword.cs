@@ -1,12 +1,14 @@
 namespace GaldaLor.Filer.Cluster.Security
 {
-	using System.Xml.Serialization;
+	using global::System.Xml.Serialization;
 	
 	using GaldaLor;
 	
 	[XmlRoot("security-login-modify-password")]
 	public partial class SecurityLoginModifyPassword : NaApi<GaldaLor.Filer.Cluster.Security.SecurityLoginModifyPasswordResult>
 	{
+		private string NewPasswordField;
+		private string UserNameField;
 		/// <summary>
 		/// This value is written verbatim as element text, so any dump of the serialized request
 		/// contains it.

@@ -1,8 +1,11 @@
 namespace GaldaLor.Filer.Cluster.Security {
-	using System.Xml.Serialization;
+	using global::System.Xml.Serialization;
 
 	[XmlRoot("security-login-role-config-get")]
 	public partial class SecurityLoginRoleConfigGet : GaldaLor.NaApi<GaldaLor.Filer.Cluster.Security.SecurityLoginRoleConfigGetResult> { 
+	    private GaldaLor.Filer.Cluster.Security.SecurityLoginRoleConfigInfo DesiredAttributesField;
+	    private string RoleNameField;
+	    private string VserverField;
 	    /// <summary>
 	    /// Single-record form of the iter request. RoleName and Vserver pick the role instead of a
 	    /// query, and desired attributes limit which fields come back.

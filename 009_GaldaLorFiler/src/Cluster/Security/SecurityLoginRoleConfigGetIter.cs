@@ -1,8 +1,13 @@
 namespace GaldaLor.Filer.Cluster.Security {
-	using System.Xml.Serialization;
+	using global::System.Xml.Serialization;
 
 	[XmlRoot("security-login-role-config-get-iter")]
 	public partial class SecurityLoginRoleConfigGetIter : GaldaLor.NaApi<GaldaLor.Filer.Cluster.Security.SecurityLoginRoleConfigGetIterResult> { 
+	    private GaldaLor.Filer.Cluster.Security.SecurityLoginRoleConfigInfo DesiredAttributesField;
+	    private long? MaxRecordsField;
+	    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+	    private GaldaLor.Filer.Cluster.Security.SecurityLoginRoleConfigInfo QueryField;
+	    private string TagField;
 	    /// <summary>
 	    /// Query and desired attributes share one info type. Because setters mark what was
 	    /// assigned, each sends only the members the caller set.

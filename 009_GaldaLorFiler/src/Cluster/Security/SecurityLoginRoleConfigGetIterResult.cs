@@ -1,8 +1,11 @@
 namespace GaldaLor.Filer.Cluster.Security {
-	using System.Xml.Serialization;
+	using global::System.Xml.Serialization;
 
 	[XmlRoot("results")]
 	public partial class SecurityLoginRoleConfigGetIterResult : GaldaLor.ApiResult { 
+	    private GaldaLor.Filer.Cluster.Security.SecurityLoginRoleConfigInfo[] AttributesListField;
+	    private string NextTagField;
+	    private long? NumRecordsField;
 	    /// <summary>
 	    /// Stays null when the response has no attributes-list element, so check before iterating.
 	    /// </summary>

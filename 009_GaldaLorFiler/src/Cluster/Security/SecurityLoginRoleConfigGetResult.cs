@@ -1,8 +1,9 @@
 namespace GaldaLor.Filer.Cluster.Security {
-	using System.Xml.Serialization;
+	using global::System.Xml.Serialization;
 
 	[XmlRoot("results")]
 	public partial class SecurityLoginRoleConfigGetResult : GaldaLor.ApiResult { 
+	    private GaldaLor.Filer.Cluster.Security.SecurityLoginRoleConfigInfo AttributesField;
 	    /// <summary>
 	    /// One record, not a list; stays null when the response carries no attributes element.
 	    /// </summary>

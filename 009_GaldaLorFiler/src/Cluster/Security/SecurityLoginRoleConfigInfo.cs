@@ -1,8 +1,31 @@
 namespace GaldaLor.Filer.Cluster.Security {
-	using System.Xml.Serialization;
+	using global::System.Xml.Serialization;
 
 	[XmlRoot("security-login-role-config-info")]
 	public partial class SecurityLoginRoleConfigInfo : GaldaLor.NaSerializable { 
+	    private bool? RequirePasswordAlphaNumericField;
+	    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool RequirePasswordAlphaNumericSpecified;
+	    private bool? RequireUsernameAlphaNumericField;
+	    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool RequireUsernameAlphaNumericSpecified;
+	    private string RoleNameField;
+	    private string VserverField;
+	    private int? ChangePasswordDurationInDaysField;
+	    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ChangePasswordDurationInDaysSpecified;
+	    private int? LastPasswordsDisallowedCountField;
+	    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool LastPasswordsDisallowedCountSpecified;
+	    private long? LockoutDurationField;
+	    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool LockoutDurationSpecified;
+	    private long? MaxFailedLoginAttemptsField;
+	    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxFailedLoginAttemptsSpecified;
+	    private int? MinPasswdSpecialcharField;
+	    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MinPasswdSpecialcharSpecified;
+	    private int? MinPasswordSizeField;
+	    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MinPasswordSizeSpecified;
+	    private int? MinUsernameSizeField;
+	    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MinUsernameSizeSpecified;
+	    private string PasswordExpirationDurationField;
+	    private bool? RequireInitialPasswordUpdateField;
+	    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool RequireInitialPasswordUpdateSpecified;
 	    /// <summary>
 	    /// Serves as a returned record and as the query and desired-attributes shape for the
 	    /// role-config requests. Each nullable setter also raises its Specified flag. Assigning any

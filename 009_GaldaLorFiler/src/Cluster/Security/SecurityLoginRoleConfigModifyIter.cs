@@ -1,7 +1,6 @@
 using System.Xml;
 using System.Xml.Serialization;
 using System.Collections.Generic;
-using GaldaLor.Parsing;
 
 namespace GaldaLor.Filer.Cluster.Security {
 /// <summary>
@@ -10,6 +9,19 @@ namespace GaldaLor.Filer.Cluster.Security {
 [XmlRoot("security-login-role-config-modify-iter")]
 public partial class SecurityLoginRoleConfigModifyIter
         :NaApi<SecurityLoginRoleConfigModifyIterResult> {
+    private bool? ReturnSuccessListField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReturnSuccessListSpecified;
+    private string TagField;
+    private SecurityLoginRoleConfigInfo AttributesField;
+    private bool? ContinueOnFailureField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ContinueOnFailureSpecified;
+    private long? MaxFailureCountField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxFailureCountSpecified;
+    private long? MaxRecordsField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+    private SecurityLoginRoleConfigInfo QueryField;
+    private bool? ReturnFailureListField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReturnFailureListSpecified;
     /// <summary>
     /// Attributes for updating the given login role(s).
     /// </summary>
@@ -130,6 +142,13 @@ public partial class SecurityLoginRoleConfigModifyIter
 [XmlRoot("results")]
 public partial class SecurityLoginRoleConfigModifyIterResult
         :ApiResult {
+    private SecurityLoginRoleConfigModifyIterInfo[] FailureListField;
+    private string NextTagField;
+    private long? NumFailedField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool NumFailedSpecified;
+    private long? NumSucceededField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool NumSucceededSpecified;
+    private SecurityLoginRoleConfigModifyIterInfo[] SuccessListField;
     /// <summary>
     /// List of login roles for which the API failed.
     /// </summary>

@@ -6,6 +6,9 @@ namespace GaldaLor.Filer.Cluster.Security
 	[XmlRoot("security-login-role-delete")]
 	public partial class SecurityLoginRoleDelete : NaApi<SecurityLoginRoleDeleteResult>
 	{
+		private string CommandDirectoryNameField;
+		private string RoleNameField;
+		private string VserverField;
 		/// <summary>
 		/// The CommandDirectoryName element.
 		/// </summary>

@@ -7,6 +7,18 @@ namespace GaldaLor.Filer.Cluster.Security
 	[XmlRoot("security-login-role-delete-iter")]
 	public partial class SecurityLoginRoleDeleteIter : NaApi<GaldaLor.Filer.Cluster.Security.SecurityLoginRoleDeleteIterResult>
 	{
+		private Nullable<bool> ContinueOnFailureField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ContinueOnFailureSpecified;
+		private Nullable<Int64> MaxFailureCountField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxFailureCountSpecified;
+		private Nullable<Int64> MaxRecordsField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+		private GaldaLor.Filer.Cluster.Security.SecurityLoginRoleInfo QueryField;
+		private Nullable<bool> ReturnFailureListField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReturnFailureListSpecified;
+		private Nullable<bool> ReturnSuccessListField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReturnSuccessListSpecified;
+		private string TagField;
 		/// <summary>
 		/// The ContinueOnFailure element.
 		/// </summary>

@@ -7,6 +7,13 @@ namespace GaldaLor.Filer.Cluster.Security
 	[XmlRoot("results")]
 	public partial class SecurityLoginRoleDeleteIterResult : GaldaLor.ApiResult
 	{
+		private GaldaLor.Filer.Cluster.Security.SecurityLoginRoleDeleteIterInfo[] FailureListField;
+		private string NextTagField;
+		private Nullable<Int64> NumFailedField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool NumFailedSpecified;
+		private Nullable<Int64> NumSucceededField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool NumSucceededSpecified;
+		private GaldaLor.Filer.Cluster.Security.SecurityLoginRoleDeleteIterInfo[] SuccessListField;
 		/// <summary>
 		/// The FailureList element.
 		/// </summary>

@@ -5,6 +5,10 @@ namespace GaldaLor.Filer.Cluster.Security
 	[XmlRootAttribute("security-login-role-get")]
     public partial class SecurityLoginRoleGet : NaApi<SecurityLoginRoleGetResult>
     {
+        private string CommandDirectoryNameField;
+        private SecurityLoginRoleInfo DesiredAttributesField;
+        private string RoleNameField;
+        private string VserverField;
         /// <summary>
         /// Each string here is omitted when null; nothing checks before sending that a role is
         /// named.
@@ -44,6 +48,7 @@ namespace GaldaLor.Filer.Cluster.Security
     [XmlRootAttribute("results")]
     public partial class SecurityLoginRoleGetResult : ApiResult
     {
+        private SecurityLoginRoleInfo AttributesField;
         /// <summary>
         /// A single SecurityLoginRoleInfo, null if the response has no attributes element.
         /// </summary>

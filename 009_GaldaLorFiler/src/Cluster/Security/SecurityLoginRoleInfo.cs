@@ -1,7 +1,7 @@
 namespace GaldaLor.Filer.Cluster.Security
 {
     using System;
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
 
     /// <summary>
     /// <nodietag name="security-login-role-infoType"><subsys>SystemInfo</subsys></nodietag>
@@ -15,12 +15,17 @@ namespace GaldaLor.Filer.Cluster.Security
     [XmlRootAttribute("security-login-role-info")]
     public partial class SecurityLoginRoleInfo : NaSerializable
     {
+        private global::System.String AccessLevelField;
+        private global::System.String CommandDirectoryNameField;
+        private global::System.String RoleNameField;
+        private global::System.String RoleQueryField;
+        private global::System.String VserverField;
         /// <summary>
         /// Specifies the command or command directory's access control level. All,
         /// readonly, and none are the three supported levels.
         /// </summary>
         [XmlElement("access-level")]
-        public System.String AccessLevel
+        public global::System.String AccessLevel
         {
             // AccessLevel is a plain string, and nothing here limits it to the three levels, so
             // the value is sent exactly as given.
@@ -32,7 +37,7 @@ namespace GaldaLor.Filer.Cluster.Security
         /// Specifies the command or command directory.
         /// </summary>
         [XmlElement("command-directory-name")]
-        public System.String CommandDirectoryName
+        public global::System.String CommandDirectoryName
         {
             // CommandDirectoryName holds either a single command or a directory of commands. The
             // type does not tell them apart.
@@ -44,7 +49,7 @@ namespace GaldaLor.Filer.Cluster.Security
         /// Specifies the name of the role assigned to the login-method.
         /// </summary>
         [XmlElement("role-name")]
-        public System.String RoleName
+        public global::System.String RoleName
         {
             get { return this.RoleNameField; }
             set { this.RoleNameField = value; }
@@ -56,7 +61,7 @@ namespace GaldaLor.Filer.Cluster.Security
         /// supported by the command or command directory.
         /// </summary>
         [XmlElement("role-query")]
-        public System.String RoleQuery
+        public global::System.String RoleQuery
         {
             // RoleQuery is sent as element text. XmlSerializer escapes XML special characters, but
             // the query itself is not checked here.
@@ -68,7 +73,7 @@ namespace GaldaLor.Filer.Cluster.Security
         /// Specifies the vserver.
         /// </summary>
         [XmlElement("vserver")]
-        public System.String Vserver
+        public global::System.String Vserver
         {
             // Vserver is a plain string. When it is null, XmlSerializer omits the element.
             get { return this.VserverField; }

@@ -6,6 +6,19 @@ namespace GaldaLor.Filer.Cluster.Security
 	[XmlRootAttribute("security-login-role-modify-iter")]
     public partial class SecurityLoginRoleModifyIter : NaApi<SecurityLoginRoleModifyIterResult>
     {
+        private SecurityLoginRoleInfo AttributesField;
+        private Nullable<bool> ContinueOnFailureField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ContinueOnFailureSpecified;
+        private Nullable<long> MaxFailureCountField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxFailureCountSpecified;
+        private Nullable<long> MaxRecordsField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+        private SecurityLoginRoleInfo QueryField;
+        private Nullable<bool> ReturnFailureListField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReturnFailureListSpecified;
+        private Nullable<bool> ReturnSuccessListField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReturnSuccessListSpecified;
+        private string TagField;
         /// <summary>
         /// Attributes carries the new values and Query selects the roles they apply to; both use
         /// SecurityLoginRoleInfo, so check which one you fill.
@@ -77,12 +90,19 @@ namespace GaldaLor.Filer.Cluster.Security
     [XmlRootAttribute("results")]
     public partial class SecurityLoginRoleModifyIterResult : ApiResult
     {
+        private Nullable<long> NumFailedField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool NumFailedSpecified;
+        private Nullable<long> NumSucceededField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool NumSucceededSpecified;
+        private SecurityLoginRoleModifyIterInfo[] SuccessListField;
+        private SecurityLoginRoleModifyIterInfo[] FailureListField;
+        private string NextTagField;
         /// <summary>
         /// Read from a failure-list wrapper of security-login-role-modify-iter-info items; null
         /// when absent.
         /// </summary>
-        [System.Xml.Serialization.XmlArrayAttribute("failure-list")]
-        [System.Xml.Serialization.XmlArrayItemAttribute("security-login-role-modify-iter-info")]
+        [global::System.Xml.Serialization.XmlArrayAttribute("failure-list")]
+        [global::System.Xml.Serialization.XmlArrayItemAttribute("security-login-role-modify-iter-info")]
         public SecurityLoginRoleModifyIterInfo[] FailureList
         {
             get { return this.FailureListField; }
@@ -113,8 +133,8 @@ namespace GaldaLor.Filer.Cluster.Security
         /// <summary>
         /// Same layout as FailureList, under success-list.
         /// </summary>
-        [System.Xml.Serialization.XmlArrayAttribute("success-list")]
-        [System.Xml.Serialization.XmlArrayItemAttribute("security-login-role-modify-iter-info")]
+        [global::System.Xml.Serialization.XmlArrayAttribute("success-list")]
+        [global::System.Xml.Serialization.XmlArrayItemAttribute("security-login-role-modify-iter-info")]
         public SecurityLoginRoleModifyIterInfo[] SuccessList
         {
             get { return this.SuccessListField; }

@@ -12,6 +12,10 @@ namespace GaldaLor.Filer.Cluster.Security
     [XmlRootAttribute("security-login-role-modify-iter-info")]
     public partial class SecurityLoginRoleModifyIterInfo : NaSerializable
     {
+        private long? ErrorCodeField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ErrorCodeSpecified;
+        private string ErrorMessageField;
+        private global::GaldaLor.Filer.Cluster.Security.SecurityLoginRoleInfo SecurityKeyField;
         /// <summary>
         /// Constructors for SecurityLoginRoleModifyIterInfo
         /// </summary>

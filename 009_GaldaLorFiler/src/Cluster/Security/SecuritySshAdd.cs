@@ -1,8 +1,8 @@
 namespace GaldaLor.Filer.Cluster.Security
 {
     using System;
-    using System.Xml;
-    using System.Xml.Serialization;
+    using global::System.Xml;
+    using global::System.Xml.Serialization;
 
     /// <summary>
     /// Adds ssh user to vserver.
@@ -10,12 +10,15 @@ namespace GaldaLor.Filer.Cluster.Security
     [XmlRootAttribute("security-ssh-add")]
     public partial class SecuritySshAdd : NaApi<GaldaLor.Filer.Cluster.Security.SecuritySshAddResult>
     {
+        private global::System.String[] CiphersField;
+        private global::System.String[] KeyExchangeAlgorithmsField;
+        private global::System.String VserverField;
         /// <summary>
         /// Ciphers
         /// </summary>
         [XmlArrayItem("ciphers")]
         [XmlArray("ciphers")]
-        public System.String[] Ciphers
+        public global::System.String[] Ciphers
         {
             // Ciphers uses "ciphers" for both the wrapper and each item. A null array omits the
             // wrapper entirely.
@@ -28,7 +31,7 @@ namespace GaldaLor.Filer.Cluster.Security
         /// </summary>
         [XmlArrayItem("kex-algorithms")]
         [XmlArray("key-exchange-algorithms")]
-        public System.String[] KeyExchangeAlgorithms
+        public global::System.String[] KeyExchangeAlgorithms
         {
             // Here the wrapper and item names differ: items are written as kex-algorithms inside
             // key-exchange-algorithms. Renaming either attribute changes the wire format.
@@ -40,7 +43,7 @@ namespace GaldaLor.Filer.Cluster.Security
         /// Vserver Name
         /// </summary>
         [XmlElement("vserver")]
-        public System.String Vserver
+        public global::System.String Vserver
         {
             get { return this.VserverField; }
             set { this.VserverField = value; }

@@ -11,6 +11,11 @@ namespace GaldaLor.Filer.Cluster.Security
     [XmlRootAttribute("security-ssh-get-iter")]
     public partial class SecuritySshGetIter : NaApi<SecuritySshGetIterResult>
     {
+        private global::GaldaLor.Filer.Cluster.Security.SecuritySshInfo DesiredAttributesField;
+        private long? MaxRecordsField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+        private global::GaldaLor.Filer.Cluster.Security.SecuritySshInfo QueryField;
+        private string TagField;
         /// <summary>
         /// Constructors for SecuritySshGetIter
         /// </summary>

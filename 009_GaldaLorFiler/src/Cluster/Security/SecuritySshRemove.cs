@@ -5,12 +5,15 @@ namespace GaldaLor.Filer.Cluster.Security
 	[XmlRootAttribute("security-ssh-remove")]
     public partial class SecuritySshRemove : NaApi<SecuritySshRemoveResult>
     {
+        private string[] CiphersField;
+        private string[] KeyExchangeAlgorithmsField;
+        private string VserverField;
         /// <summary>
         /// Wrapper and items share the name ciphers, so one entry a serializes as
         /// &lt;ciphers&gt;&lt;ciphers&gt;a&lt;/ciphers&gt;&lt;/ciphers&gt;.
         /// </summary>
-        [System.Xml.Serialization.XmlArrayAttribute("ciphers")]
-        [System.Xml.Serialization.XmlArrayItemAttribute("ciphers")]
+        [global::System.Xml.Serialization.XmlArrayAttribute("ciphers")]
+        [global::System.Xml.Serialization.XmlArrayItemAttribute("ciphers")]
         public string[] Ciphers
         {
             get { return this.CiphersField; }
@@ -21,8 +24,8 @@ namespace GaldaLor.Filer.Cluster.Security
         /// Wrapper key-exchange-algorithms holds kex-algorithms items; a null array writes no
         /// wrapper.
         /// </summary>
-        [System.Xml.Serialization.XmlArrayAttribute("key-exchange-algorithms")]
-        [System.Xml.Serialization.XmlArrayItemAttribute("kex-algorithms")]
+        [global::System.Xml.Serialization.XmlArrayAttribute("key-exchange-algorithms")]
+        [global::System.Xml.Serialization.XmlArrayItemAttribute("kex-algorithms")]
         public string[] KeyExchangeAlgorithms
         {
             get { return this.KeyExchangeAlgorithmsField; }

@@ -12,6 +12,11 @@ namespace GaldaLor.Filer.Cluster.Security
     [XmlRootAttribute("snmpv3-login-info")]
     public partial class Snmpv3LoginInfo : NaSerializable
     {
+        private string AuthenticationPasswordField;
+        private string AuthenticationProtocolField;
+        private string EngineIdField;
+        private string PrivacyPasswordField;
+        private string PrivacyProtocolField;
         /// <summary>
         /// Constructors for Snmpv3LoginInfo
         /// </summary>

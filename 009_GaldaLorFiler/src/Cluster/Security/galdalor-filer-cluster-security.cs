@@ -1,5 +1,5 @@
 namespace GaldaLor.Filer.Cluster.Security {
-  using System.Xml.Serialization;
+  using global::System.Xml.Serialization;
 
   /// <summary>
   /// Holds information about login failures occurred while making the
@@ -22,6 +22,10 @@ namespace GaldaLor.Filer.Cluster.Security {
   /// </summary>
   [XmlRoot("security-login-role-config-modify-iter-info")]
   public partial class SecurityLoginRoleConfigModifyIterInfo : NaSerializable {
+    private long? ErrorCodeField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ErrorCodeSpecified;
+    private string ErrorMessageField;
+    private SecurityLoginRoleConfigInfo SecurityKeyField;
     /// <summary>
     /// Assigning sets ErrorCodeSpecified. Together with ErrorMessage it explains why one keyed
     /// login failed, whether it failed during the change or before the change was attempted.
@@ -87,6 +91,19 @@ namespace GaldaLor.Filer.Cluster.Security {
   /// </summary>
   [XmlRoot("security-login-modify-iter")]
   public partial class SecurityLoginModifyIter : NaApi<SecurityLoginModifyIterResult> {
+    private bool? ContinueOnFailureField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ContinueOnFailureSpecified;
+    private long? MaxFailureCountField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxFailureCountSpecified;
+    private long? MaxRecordsField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+    private SecurityLoginAccountInfo QueryField;
+    private bool? ReturnFailureListField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReturnFailureListSpecified;
+    private bool? ReturnSuccessListField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReturnSuccessListSpecified;
+    private string TagField;
+    private SecurityLoginAccountInfo AttributesField;
     /// <summary>
     /// Attributes holds the new values to apply, and Query picks which accounts receive them. Both
     /// use SecurityLoginAccountInfo, so fill in each one for its own role.
@@ -159,6 +176,13 @@ namespace GaldaLor.Filer.Cluster.Security {
 
   [XmlRoot("results")]
   public partial class SecurityLoginModifyIterResult : ApiResult {
+    private SecurityLoginModifyIterInfo[] FailureListField;
+    private string NextTagField;
+    private long? NumFailedField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool NumFailedSpecified;
+    private long? NumSucceededField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool NumSucceededSpecified;
+    private SecurityLoginModifyIterInfo[] SuccessListField;
     /// <summary>
     /// Entries do not follow input order, so match them by their key fields rather than by
     /// position. The same applies to SuccessList.
@@ -260,6 +284,14 @@ namespace GaldaLor.Filer.Cluster.Security {
   /// </summary>
   [XmlRoot("security-login-account-info")]
   public partial class SecurityLoginAccountInfo : NaSerializable {
+    private string ApplicationField;
+    private string AuthenticationMethodField;
+    private string CommentField;
+    private bool? IsLockedField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsLockedSpecified;
+    private string RoleNameField;
+    private string UserNameField;
+    private string VserverField;
     /// <summary>
     /// Application and AuthenticationMethod are plain strings that are not checked here. A value
     /// outside the documented lists is only rejected by the server.

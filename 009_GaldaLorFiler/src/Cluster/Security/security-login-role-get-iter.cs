@@ -1,7 +1,6 @@
 using System;
 using System.Xml.Serialization;
 using System.Xml;
-using GaldaLor.Filer.Internal;
 
 namespace GaldaLor.Filer.Cluster.Security
 {
@@ -14,6 +13,11 @@ namespace GaldaLor.Filer.Cluster.Security
 	[XmlRoot("security-login-role-get-iter")]
 	public partial class SecurityLoginRoleGetIter : NaApi<SecurityLoginRoleGetIterResult>
 	{
+		private SecurityLoginRoleInfo DesiredAttributesField;
+		private Nullable<Int64> MaxRecordsField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+		private SecurityLoginRoleInfo QueryField;
+		private String TagField;
 		/// <summary>
 		/// Attributes of the login role that are desired
 		/// in the response.
@@ -67,6 +71,9 @@ namespace GaldaLor.Filer.Cluster.Security
 	[XmlRoot("results")]
 	public partial class SecurityLoginRoleGetIterResult : ApiResult
 	{
+		private Nullable<Int64> NumRecordsField;
+		private SecurityLoginRoleInfo[] AttributesListField;
+		private String NextTagField;
 		/// <summary>
 		/// Login role list array
 		/// </summary>

@@ -1,7 +1,6 @@
 using System;
 using System.Xml.Serialization;
 using System.Xml;
-using GaldaLor.Filer.Internal;
 
 namespace GaldaLor.Filer.Cluster.Security
 {
@@ -15,6 +14,8 @@ namespace GaldaLor.Filer.Cluster.Security
 	[XmlRoot("security-login-unlock")]
 	public partial class SecurityLoginUnlock : NaApi<SecurityLoginUnlockResult>
 	{
+		private String UserNameField;
+		private String VserverField;
 
 		/// <summary>
 		/// User name to be unlocked.

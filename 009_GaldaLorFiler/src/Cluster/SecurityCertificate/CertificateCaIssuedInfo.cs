@@ -90,7 +90,7 @@ private string EmailAddrField;
 /// Held as an int, not a DateTime. Convert it before comparing with clock values.
 /// </summary>
 [XmlElement("expiration-date")]
-public System.Nullable<int> ExpirationDate
+public global::System.Nullable<int> ExpirationDate
 {
 get { return this.ExpirationDateField;}
 // Any assignment raises the Specified flag, even null. The same holds for RevocationDate.
@@ -99,7 +99,7 @@ set { this.ExpirationDateField = value; this.ExpirationDateSpecified = true;}
 /// <summary>
 /// Provides storage for the <see cref="ExpirationDate" /> property.
 /// </summary>
-private System.Nullable<int> ExpirationDateField;
+private global::System.Nullable<int> ExpirationDateField;
 
 /// <summary>
 /// Specifies whether the <see cref="ExpirationDate" property specified.
@@ -151,7 +151,7 @@ private string OrganizationUnitField;
 
 
 [XmlElement("revocation-date")]
-public System.Nullable<int> RevocationDate
+public global::System.Nullable<int> RevocationDate
 {
 // Null means no revocation date was read, which is separate from the Status text.
 get { return this.RevocationDateField;}
@@ -160,7 +160,7 @@ set { this.RevocationDateField = value; this.RevocationDateSpecified = true;}
 /// <summary>
 /// Provides storage for the <see cref="RevocationDate" /> property.
 /// </summary>
-private System.Nullable<int> RevocationDateField;
+private global::System.Nullable<int> RevocationDateField;
 
 /// <summary>
 /// Specifies whether the <see cref="RevocationDate" property specified.

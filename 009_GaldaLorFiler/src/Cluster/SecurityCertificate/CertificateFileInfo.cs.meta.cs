@@ -1,16 +1,28 @@
 namespace GaldaLor.Filer.Cluster.SecurityCertificate {
     using System;
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     
     
-    [System.Xml.Serialization.XmlRootAttribute("certificate-file-info")]
+    [global::System.Xml.Serialization.XmlRootAttribute("certificate-file-info")]
     public partial class CertificateFileInfo : GaldaLor.NaSerializable {
+        private string SerialNumberField;
+        private string SubtypeField;
+        private string TypeField;
+        private string VserverField;
+        private string CertificateAuthorityField;
+        private string CommonNameField;
+        private bool? ExistsField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ExistsSpecified;
+        private string FileField;
+        private string NodeNameField;
+        private string PathField;
+        private string ProtocolField;
         
         /// <summary>
         /// Shares CertificateAuthority, CommonName, SerialNumber, Subtype, Type and Vserver with
         /// SecurityCertificateDelete, so those values can be copied across one to one.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("certificate-authority")]
+        [global::System.Xml.Serialization.XmlElementAttribute("certificate-authority")]
         public string CertificateAuthority {
             get {
                 return CertificateAuthorityField;
@@ -20,7 +32,7 @@ namespace GaldaLor.Filer.Cluster.SecurityCertificate {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("common-name")]
+        [global::System.Xml.Serialization.XmlElementAttribute("common-name")]
         public string CommonName {
             get {
                 return CommonNameField;
@@ -34,7 +46,7 @@ namespace GaldaLor.Filer.Cluster.SecurityCertificate {
         /// Null means the element was absent, which is not the same as false. Assigning any value
         /// raises ExistsSpecified.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("exists")]
+        [global::System.Xml.Serialization.XmlElementAttribute("exists")]
         public bool? Exists {
             get {
                 return ExistsField;
@@ -48,7 +60,7 @@ namespace GaldaLor.Filer.Cluster.SecurityCertificate {
         /// <summary>
         /// File, Path and NodeName are separate strings. Nothing here joins or normalizes them.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("file")]
+        [global::System.Xml.Serialization.XmlElementAttribute("file")]
         public string File {
             get {
                 return FileField;
@@ -58,7 +70,7 @@ namespace GaldaLor.Filer.Cluster.SecurityCertificate {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("node-name")]
+        [global::System.Xml.Serialization.XmlElementAttribute("node-name")]
         public string NodeName {
             get {
                 return NodeNameField;
@@ -68,7 +80,7 @@ namespace GaldaLor.Filer.Cluster.SecurityCertificate {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("path")]
+        [global::System.Xml.Serialization.XmlElementAttribute("path")]
         public string Path {
             get {
                 return PathField;
@@ -78,7 +90,7 @@ namespace GaldaLor.Filer.Cluster.SecurityCertificate {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("protocol")]
+        [global::System.Xml.Serialization.XmlElementAttribute("protocol")]
         public string Protocol {
             get {
                 return ProtocolField;
@@ -91,7 +103,7 @@ namespace GaldaLor.Filer.Cluster.SecurityCertificate {
         /// <summary>
         /// Kept as a string, so leading zeros survive exactly as given.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("serial-number")]
+        [global::System.Xml.Serialization.XmlElementAttribute("serial-number")]
         public string SerialNumber {
             get {
                 return SerialNumberField;
@@ -101,7 +113,7 @@ namespace GaldaLor.Filer.Cluster.SecurityCertificate {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("subtype")]
+        [global::System.Xml.Serialization.XmlElementAttribute("subtype")]
         public string Subtype {
             get {
                 return SubtypeField;
@@ -111,7 +123,7 @@ namespace GaldaLor.Filer.Cluster.SecurityCertificate {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("type")]
+        [global::System.Xml.Serialization.XmlElementAttribute("type")]
         public string Type {
             get {
                 return TypeField;
@@ -121,7 +133,7 @@ namespace GaldaLor.Filer.Cluster.SecurityCertificate {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("vserver")]
+        [global::System.Xml.Serialization.XmlElementAttribute("vserver")]
         public string Vserver {
             get {
                 return VserverField;

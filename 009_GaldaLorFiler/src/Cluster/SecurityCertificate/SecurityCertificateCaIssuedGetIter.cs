@@ -1,11 +1,16 @@
 namespace GaldaLor.Filer.Cluster.SecurityCertificate
 {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
 
     [XmlRoot("security-certificate-ca-issued-get-iter")]
 
     public partial class SecurityCertificateCaIssuedGetIter : NaApi<SecurityCertificateCaIssuedGetIterResult>
     {
+        private CertificateCaIssuedInfo DesiredAttributesField;
+        private long? MaxRecordsField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+        private CertificateCaIssuedInfo QueryField;
+        private string TagField;
         /// <summary>
         /// Attributes of type CertificateCaIssuedInfo returned by this method
         /// </summary>

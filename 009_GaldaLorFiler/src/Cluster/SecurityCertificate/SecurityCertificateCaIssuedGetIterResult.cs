@@ -1,11 +1,14 @@
 namespace GaldaLor.Filer.Cluster.SecurityCertificate
 {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
 
     [XmlRoot("results")]
 
     public partial class SecurityCertificateCaIssuedGetIterResult : ApiResult
     {
+        private CertificateCaIssuedInfo[] AttributesListField;
+        private string NextTagField;
+        private long? NumRecordsField;
         /// <summary>
         /// Element attributesList of type CertificateCaIssuedInfo returned by
         /// the API. 

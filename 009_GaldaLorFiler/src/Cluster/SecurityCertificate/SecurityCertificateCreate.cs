@@ -1,5 +1,5 @@
 namespace GaldaLor.Filer.Cluster.SecurityCertificate {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     /// <summary>
     /// Creates a digital certificate for the user-specified parameters.
     ///
@@ -44,6 +44,21 @@ namespace GaldaLor.Filer.Cluster.SecurityCertificate {
     /// </summary>
     [XmlRoot("security-certificate-create")]
     public partial class SecurityCertificateCreate : GaldaLor.NaApi<GaldaLor.Filer.Cluster.SecurityCertificate.SecurityCertificateCreateResult> {
+        private global::System.Nullable<long> ExpireDaysField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ExpireDaysSpecified;
+        private string HashFunctionField;
+        private global::System.Nullable<bool> IsSystemInternalCertificateField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsSystemInternalCertificateSpecified;
+        private string LocalityField;
+        private string OrganizationField;
+        private string OrganizationUnitField;
+        private string SizeField;
+        private string StateField;
+        private string TypeField;
+        private string VserverField;
+        private string CommonNameField;
+        private string CountryField;
+        private string EmailAddressField;
         /// <summary>
         /// The fully qualified domain name for which you are requesting
         /// a certificate. The condition can be met only if a user enters
@@ -93,7 +108,7 @@ namespace GaldaLor.Filer.Cluster.SecurityCertificate {
         /// Number of days until certificate expires.
         /// </summary>
         [XmlElement("expire-days")]
-        public System.Nullable<long> ExpireDays {
+        public global::System.Nullable<long> ExpireDays {
             // Counted in days until expiry, so 365 gives about a year of validity.
             get {
                 return this.ExpireDaysField;
@@ -123,7 +138,7 @@ namespace GaldaLor.Filer.Cluster.SecurityCertificate {
         /// Is internal certificate to be created?
         /// </summary>
         [XmlElement("is-system-internal-certificate")]
-        public System.Nullable<bool> IsSystemInternalCertificate {
+        public global::System.Nullable<bool> IsSystemInternalCertificate {
             get {
                 return this.IsSystemInternalCertificateField;
             }

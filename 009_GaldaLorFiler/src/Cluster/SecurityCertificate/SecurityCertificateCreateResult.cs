@@ -1,5 +1,5 @@
 namespace GaldaLor.Filer.Cluster.SecurityCertificate {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     /// <summary>
     /// Individual result objects that are returned from this API
     /// </summary>

@@ -1,10 +1,18 @@
 namespace GaldaLor.Filer.Cluster.SecurityCertificate {
     using System;
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     
     
-    [System.Xml.Serialization.XmlRootAttribute("security-certificate-delete")]
+    [global::System.Xml.Serialization.XmlRootAttribute("security-certificate-delete")]
     public partial class SecurityCertificateDelete : GaldaLor.NaApi<GaldaLor.Filer.Cluster.SecurityCertificate.SecurityCertificateDeleteResult> {
+        private string CertificateAuthorityField;
+        private string CommonNameField;
+        private bool? IsSystemInternalCertificateField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsSystemInternalCertificateSpecified;
+        private string SerialNumberField;
+        private string SubtypeField;
+        private string TypeField;
+        private string VserverField;
         /// <summary>
         /// XmlSerializer needs a public parameterless constructor to build this request type.
         /// </summary>
@@ -15,7 +23,7 @@ namespace GaldaLor.Filer.Cluster.SecurityCertificate {
         /// String selectors left null are omitted from the request. Nothing here checks that the
         /// fields set pick out exactly one certificate.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("certificate-authority")]
+        [global::System.Xml.Serialization.XmlElementAttribute("certificate-authority")]
         public string CertificateAuthority {
             get {
                 return CertificateAuthorityField;
@@ -25,7 +33,7 @@ namespace GaldaLor.Filer.Cluster.SecurityCertificate {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("common-name")]
+        [global::System.Xml.Serialization.XmlElementAttribute("common-name")]
         public string CommonName {
             get {
                 return CommonNameField;
@@ -40,7 +48,7 @@ namespace GaldaLor.Filer.Cluster.SecurityCertificate {
         /// IsSystemInternalCertificateSpecified; if it is never set, the element stays out of the
         /// request.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("is-system-internal-certificate")]
+        [global::System.Xml.Serialization.XmlElementAttribute("is-system-internal-certificate")]
         public bool? IsSystemInternalCertificate {
             get {
                 return IsSystemInternalCertificateField;
@@ -54,7 +62,7 @@ namespace GaldaLor.Filer.Cluster.SecurityCertificate {
         /// <summary>
         /// Kept as a string, so leading zeros survive exactly as given.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("serial-number")]
+        [global::System.Xml.Serialization.XmlElementAttribute("serial-number")]
         public string SerialNumber {
             get {
                 return SerialNumberField;
@@ -64,7 +72,7 @@ namespace GaldaLor.Filer.Cluster.SecurityCertificate {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("subtype")]
+        [global::System.Xml.Serialization.XmlElementAttribute("subtype")]
         public string Subtype {
             get {
                 return SubtypeField;
@@ -74,7 +82,7 @@ namespace GaldaLor.Filer.Cluster.SecurityCertificate {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("type")]
+        [global::System.Xml.Serialization.XmlElementAttribute("type")]
         public string Type {
             get {
                 return TypeField;
@@ -84,7 +92,7 @@ namespace GaldaLor.Filer.Cluster.SecurityCertificate {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("vserver")]
+        [global::System.Xml.Serialization.XmlElementAttribute("vserver")]
         public string Vserver {
             get {
                 return VserverField;

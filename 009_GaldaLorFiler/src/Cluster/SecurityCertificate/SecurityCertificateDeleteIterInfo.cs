@@ -1,8 +1,12 @@
 namespace GaldaLor.Filer.Cluster.SecurityCertificate {
-	using System.Xml.Serialization;
+	using global::System.Xml.Serialization;
 
 	[XmlRoot("security-certificate-delete-iter-info")]
 	public partial class SecurityCertificateDeleteIterInfo : GaldaLor.NaSerializable { 
+	    private long? ErrorCodeField;
+	    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ErrorCodeSpecified;
+	    private string ErrorMessageField;
+	    private GaldaLor.Filer.Cluster.SecurityCertificate.CertificateInfo SecurityCertificateKeyField;
 	    /// <summary>
 	    /// Per-record outcome of a bulk certificate delete. The key names the certificate and the
 	    /// code and message carry its error. Setting ErrorCode raises its Specified flag.

@@ -1,11 +1,18 @@
 namespace GaldaLor.Filer.Cluster.SecurityCertificate
 {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
 
     [XmlRoot("results")]
 
     public partial class SecurityCertificateDeleteIterResult : ApiResult
     {
+        private SecurityCertificateDeleteIterInfo[] FailureListField;
+        private string NextTagField;
+        private long? NumFailedField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool NumFailedSpecified;
+        private long? NumSucceededField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool NumSucceededSpecified;
+        private SecurityCertificateDeleteIterInfo[] SuccessListField;
         /// <summary>
         /// Element failureList of type SecurityCertificateDeleteIterInfo returned by
         /// the API. 

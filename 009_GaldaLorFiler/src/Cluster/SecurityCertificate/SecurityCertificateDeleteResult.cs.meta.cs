@@ -1,8 +1,8 @@
 namespace GaldaLor.Filer.Cluster.SecurityCertificate {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     
     
-    [System.Xml.Serialization.XmlRootAttribute("results")]
+    [global::System.Xml.Serialization.XmlRootAttribute("results")]
     public partial class SecurityCertificateDeleteResult : GaldaLor.ApiResult {
         
         /// <summary>

@@ -11,6 +11,11 @@ namespace GaldaLor.Filer.Cluster.SecurityCertificate
     [XmlRootAttribute("security-certificate-get-iter")]
     public partial class SecurityCertificateGetIter : NaApi<SecurityCertificateGetIterResult>
     {
+        private global::GaldaLor.Filer.Cluster.SecurityCertificate.CertificateInfo DesiredAttributesField;
+        private long? MaxRecordsField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+        private global::GaldaLor.Filer.Cluster.SecurityCertificate.CertificateInfo QueryField;
+        private string TagField;
         /// <summary>
         /// Constructors for SecurityCertificateGetIter
         /// </summary>

@@ -11,6 +11,9 @@ namespace GaldaLor.Filer.Cluster.SecurityCertificate
     [XmlRootAttribute("results")]
     public partial class SecurityCertificateGetIterResult : global::GaldaLor.ApiResult
     {
+        private global::GaldaLor.Filer.Cluster.SecurityCertificate.CertificateInfo[] AttributesListField;
+        private string NextTagField;
+        private long? NumRecordsField;
         /// <summary>
         /// Constructors for SecurityCertificateGetIterResult
         /// </summary>

@@ -47,7 +47,7 @@ private string[] IntermediateCertListField;
 
 
 [XmlElement("is-system-internal-certificate")]
-public System.Nullable<bool> IsSystemInternalCertificate
+public global::System.Nullable<bool> IsSystemInternalCertificate
 {
 get {return this.IsSystemInternalCertificateField;}
 // Any assignment raises the Specified flag, null included.
@@ -56,7 +56,7 @@ set { this.IsSystemInternalCertificateField = value; this.IsSystemInternalCertif
 /// <summary>
 /// Provides storage for the <see cref="IsSystemInternalCertificateField" /> property.
 /// </summary>
-private System.Nullable<bool> IsSystemInternalCertificateField;
+private global::System.Nullable<bool> IsSystemInternalCertificateField;
 
 /// <summary>
 /// Specifies whether the <see cref="IsSystemInternalCertificateField" property specified.

@@ -12,6 +12,7 @@ namespace GaldaLor.Filer.Cluster.SecurityCertificate
     [XmlRoot("results")]
     public partial class SecurityCertificateSignResult : ApiResult
     {
+        private string SignedCertField;
         /// <summary>
         /// Signed certificate in PEM format.
         /// </summary>

@@ -1,5 +1,5 @@
 namespace GaldaLor.Filer.Cluster.SecurityCertificate {
-  using System.Xml.Serialization;
+  using global::System.Xml.Serialization;
   using GaldaLor;
 
   /// <summary>
@@ -41,6 +41,15 @@ namespace GaldaLor.Filer.Cluster.SecurityCertificate {
   /// </summary>
   [XmlRoot("security-certificate-generate-csr")]
   public partial class SecurityCertificateGenerateCsr : NaApi<SecurityCertificateGenerateCsrResult> {
+    private string SizeField;
+    private string StateField;
+    private string CommonNameField;
+    private string CountryField;
+    private string EmailAddressField;
+    private string HashFunctionField;
+    private string LocalityField;
+    private string OrganizationField;
+    private string OrganizationUnitField;
     /// <summary>
     /// The server requires this field. Every other CSR field is optional.
     /// </summary>
@@ -111,6 +120,8 @@ namespace GaldaLor.Filer.Cluster.SecurityCertificate {
 
   [XmlRoot("results")]
   public partial class SecurityCertificateGenerateCsrResult : ApiResult {
+    private string CsrField;
+    private string PrivateKeyField;
     /// <summary>
     /// Csr and PrivateKey arrive in the same response, so the private key is held in this object
     /// and in any serialized copy of it.
@@ -156,6 +167,11 @@ namespace GaldaLor.Filer.Cluster.SecurityCertificate {
   /// </summary>
   [XmlRoot("security-certificate-file-get-iter")]
   public partial class SecurityCertificateFileGetIter : NaApi<SecurityCertificateFileGetIterResult> {
+    private CertificateFileInfo DesiredAttributesField;
+    private long? MaxRecordsField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+    private CertificateFileInfo QueryField;
+    private string TagField;
     /// <summary>
     /// Only the fields populated here come back, along with the key fields. Unsupported fields are
     /// ignored without an error.
@@ -198,6 +214,9 @@ namespace GaldaLor.Filer.Cluster.SecurityCertificate {
 
   [XmlRoot("results")]
   public partial class SecurityCertificateFileGetIterResult : ApiResult {
+    private CertificateFileInfo[] AttributesListField;
+    private string NextTagField;
+    private long? NumRecordsField;
     /// <summary>
     /// Null rather than an empty array when the response has no attributes-list element.
     /// </summary>
@@ -311,6 +330,28 @@ namespace GaldaLor.Filer.Cluster.SecurityCertificate {
   /// </summary>
   [XmlRoot("certificate-info")]
   public partial class CertificateInfo : NaSerializable {
+    private string CertificateAuthorityField;
+    private string CommonNameField;
+    private string CountryField;
+    private string EmailAddressField;
+    private decimal? ExpirationDateField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ExpirationDateSpecified;
+    private int? ExpireDaysField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ExpireDaysSpecified;
+    private string HashFunctionField;
+    private string LocalityField;
+    private string OrganizationField;
+    private string OrganizationUnitField;
+    private string ProtocolField;
+    private string PublicCertificateField;
+    private string SerialNumberField;
+    private string SizeField;
+    private int? StartDateField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool StartDateSpecified;
+    private string StateField;
+    private string SubtypeField;
+    private string TypeField;
+    private string VserverField;
     [XmlElement("certificate-authority")]
     public string CertificateAuthority {
       get { return this.CertificateAuthorityField; }

@@ -1,11 +1,17 @@
 namespace GaldaLor.Filer.Cluster.SecurityKeyManager
 {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
 
     [XmlRoot("key-manager-query-info")]
 
     public partial class KeyManagerQueryInfo : NaSerializable
     {
+        private long? KeyIdCountField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool KeyIdCountSpecified;
+        private KeyIdInfo[] KeyIdsField;
+        private string KeyManagerIpAddressField;
+        private string KeyTagField;
+        private string NodeNameField;
         /// <summary>
         /// long Element keyIdCount
         /// </summary>

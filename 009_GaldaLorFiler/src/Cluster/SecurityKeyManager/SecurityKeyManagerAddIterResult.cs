@@ -11,6 +11,13 @@ namespace GaldaLor.Filer.Cluster.SecurityKeyManager
     [XmlRoot("results")]
     public partial class SecurityKeyManagerAddIterResult : ApiResult
     {
+        private long? NumFailedField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool NumFailedSpecified;
+        private long? NumSucceededField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool NumSucceededSpecified;
+        private string NextTagField;
+        private SecurityKeyManagerAddIterInfo[] FailureListField;
+        private SecurityKeyManagerAddIterInfo[] SuccessListField;
         /// <summary>
         /// The total number of records where the add failed.  If
         /// return-failed-records is set to "true", then

@@ -1,8 +1,8 @@
 namespace GaldaLor.Filer.Cluster.SecurityKeyManager
 {
     using System;
-    using System.Xml;
-    using System.Xml.Serialization;
+    using global::System.Xml;
+    using global::System.Xml.Serialization;
 
     /// <summary>
     /// Deletes the key manager details for the given query through ZAPI iterator.
@@ -10,13 +10,25 @@ namespace GaldaLor.Filer.Cluster.SecurityKeyManager
     [XmlRootAttribute("security-key-manager-delete-iter")]
     public partial class SecurityKeyManagerDeleteIter : NaApi<GaldaLor.Filer.Cluster.SecurityKeyManager.SecurityKeyManagerDeleteIterResult>
     {
+        private global::System.String TagField;
+        private global::System.Nullable<global::System.Boolean> ContinueOnFailureField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ContinueOnFailureSpecified;
+        private global::System.Nullable<global::System.Int64> MaxFailureCountField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxFailureCountSpecified;
+        private global::System.Nullable<global::System.Int64> MaxRecordsField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+        private GaldaLor.Filer.Cluster.SecurityKeyManager.KeyManagerInfo QueryField;
+        private global::System.Nullable<global::System.Boolean> ReturnFailureListField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReturnFailureListSpecified;
+        private global::System.Nullable<global::System.Boolean> ReturnSuccessListField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReturnSuccessListSpecified;
         /// <summary>
         /// If &lt;true&gt; (default), operation continues after an individual
         /// deletion fails and the failure is reported in the response. If &lt;false&gt;,
         /// the operation halts.
         /// </summary>
         [XmlElement("continue-on-failure")]
-        public System.Nullable<System.Boolean> ContinueOnFailure
+        public global::System.Nullable<global::System.Boolean> ContinueOnFailure
         {
             // Assigning, even null, sets ContinueOnFailureSpecified. Leave it unassigned to keep
             // the element out and get the server default.
@@ -31,7 +43,7 @@ namespace GaldaLor.Filer.Cluster.SecurityKeyManager
         /// value is 500. 
         /// </summary>
         [XmlElement("max-failure-count")]
-        public System.Nullable<System.Int64> MaxFailureCount
+        public global::System.Nullable<global::System.Int64> MaxFailureCount
         {
             // MaxFailureCount is Int64. With the default of 500, a run with 600 failures lists 500
             // and sets next-tag for the remaining 100.
@@ -44,7 +56,7 @@ namespace GaldaLor.Filer.Cluster.SecurityKeyManager
         /// to process in one ZAPI call.
         /// </summary>
         [XmlElement("max-records")]
-        public System.Nullable<System.Int64> MaxRecords
+        public global::System.Nullable<global::System.Int64> MaxRecords
         {
             // MaxRecords bounds one call. For example, 250 matches with MaxRecords 100 take three
             // calls, each sending the previous NextTag as Tag.
@@ -69,7 +81,7 @@ namespace GaldaLor.Filer.Cluster.SecurityKeyManager
         /// element will be empty. If &lt;false&gt;, no list of failures is returned.
         /// </summary>
         [XmlElement("return-failure-list")]
-        public System.Nullable<System.Boolean> ReturnFailureList
+        public global::System.Nullable<global::System.Boolean> ReturnFailureList
         {
             get { return this.ReturnFailureListField; }
             // With both list flags left at their defaults, the reply fills FailureList while
@@ -82,7 +94,7 @@ namespace GaldaLor.Filer.Cluster.SecurityKeyManager
         /// The default is &lt;false&gt;.  
         /// </summary>
         [XmlElement("return-success-list")]
-        public System.Nullable<System.Boolean> ReturnSuccessList
+        public global::System.Nullable<global::System.Boolean> ReturnSuccessList
         {
             get { return this.ReturnSuccessListField; }
             set { this.ReturnSuccessListField = value; this.ReturnSuccessListSpecified = true; }
@@ -93,7 +105,7 @@ namespace GaldaLor.Filer.Cluster.SecurityKeyManager
         /// or delimiters.
         /// </summary>
         [XmlElement("tag")]
-        public System.String Tag
+        public global::System.String Tag
         {
             // Tag is null on the first call, then takes NextTag from the previous result.
             get { return this.TagField; }
@@ -111,6 +123,13 @@ namespace GaldaLor.Filer.Cluster.SecurityKeyManager
     [XmlRootAttribute("results")]
     public partial class SecurityKeyManagerDeleteIterResult : ApiResult
     {
+        private GaldaLor.Filer.Cluster.SecurityKeyManager.SecurityKeyManagerDeleteIterInfo[] FailureListField;
+        private global::System.String NextTagField;
+        private global::System.Nullable<global::System.Int64> NumFailedField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool NumFailedSpecified;
+        private global::System.Nullable<global::System.Int64> NumSucceededField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool NumSucceededSpecified;
+        private GaldaLor.Filer.Cluster.SecurityKeyManager.SecurityKeyManagerDeleteIterInfo[] SuccessListField;
         /// <summary>
         /// The list of security key manager deletion failures. This
         /// list contains the reason for each failure.
@@ -130,7 +149,7 @@ namespace GaldaLor.Filer.Cluster.SecurityKeyManager
         /// Tag for the next set of records, if there are more records to fetch.
         /// </summary>
         [XmlElement("next-tag")]
-        public System.String NextTag
+        public global::System.String NextTag
         {
             // A non-null NextTag means more records remain. Copy it into Tag on the next request.
             get { return this.NextTagField; }
@@ -141,7 +160,7 @@ namespace GaldaLor.Filer.Cluster.SecurityKeyManager
         /// The number of instances from "failure-list" returned as the response to the ZAPI query.
         /// </summary>
         [XmlElement("num-failed")]
-        public System.Nullable<System.Int64> NumFailed
+        public global::System.Nullable<global::System.Int64> NumFailed
         {
             // NumFailed counts entries in failure-list. When MaxFailureCount caps that list,
             // NumFailed can be lower than the failures that actually occurred.
@@ -154,7 +173,7 @@ namespace GaldaLor.Filer.Cluster.SecurityKeyManager
         /// as the response to the ZAPI call.
         /// </summary>
         [XmlElement("num-succeeded")]
-        public System.Nullable<System.Int64> NumSucceeded
+        public global::System.Nullable<global::System.Int64> NumSucceeded
         {
             // NumSucceeded counts entries in success-list, which is filled only when
             // ReturnSuccessList is true.

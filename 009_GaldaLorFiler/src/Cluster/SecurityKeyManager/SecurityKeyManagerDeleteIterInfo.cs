@@ -1,12 +1,16 @@
 namespace GaldaLor.Filer.Cluster.SecurityKeyManager
 {
-	using System.Xml.Serialization;
+	using global::System.Xml.Serialization;
 	
 	using GaldaLor;
 	
 	[XmlRoot("security-key-manager-delete-iter-info")]
 	public partial class SecurityKeyManagerDeleteIterInfo : NaSerializable
 	{
+		private long? ErrorCodeField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ErrorCodeSpecified;
+		private string ErrorMessageField;
+		private GaldaLor.Filer.Cluster.SecurityKeyManager.KeyManagerInfo SecurityKeyManagerKeyField;
 		/// <summary>
 		/// This pairs the affected SecurityKeyManagerKey with an error code and message. ErrorCode
 		/// flags its Specified member when set.

@@ -1,11 +1,14 @@
 namespace GaldaLor.Filer.Cluster.SecurityKeyManager
 {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
 
     [XmlRoot("security-key-manager-get")]
 
     public partial class SecurityKeyManagerGet : NaApi<SecurityKeyManagerGetResult>
     {
+        private KeyManagerInfo DesiredAttributesField;
+        private string KeyManagerIpAddressField;
+        private string NodeNameField;
         /// <summary>
         /// Attributes of type KeyManagerInfo returned by this method
         /// </summary>

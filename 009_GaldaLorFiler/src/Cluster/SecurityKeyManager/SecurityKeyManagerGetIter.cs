@@ -1,12 +1,17 @@
 namespace GaldaLor.Filer.Cluster.SecurityKeyManager
 {
-	using System.Xml.Serialization;
+	using global::System.Xml.Serialization;
 	
 	using GaldaLor;
 	
 	[XmlRoot("security-key-manager-get-iter")]
 	public partial class SecurityKeyManagerGetIter : NaApi<GaldaLor.Filer.Cluster.SecurityKeyManager.SecurityKeyManagerGetIterResult>
 	{
+		private GaldaLor.Filer.Cluster.SecurityKeyManager.KeyManagerInfo DesiredAttributesField;
+		private long? MaxRecordsField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+		private GaldaLor.Filer.Cluster.SecurityKeyManager.KeyManagerInfo QueryField;
+		private string TagField;
 		/// <summary>
 		/// This uses the same KeyManagerInfo type as Query and as each item in the result's
 		/// AttributesList.

@@ -1,12 +1,15 @@
 namespace GaldaLor.Filer.Cluster.SecurityKeyManager
 {
-	using System.Xml.Serialization;
+	using global::System.Xml.Serialization;
 	
 	using GaldaLor;
 	
 	[XmlRoot("results")]
 	public partial class SecurityKeyManagerGetIterResult : ApiResult
 	{
+		private GaldaLor.Filer.Cluster.SecurityKeyManager.KeyManagerInfo[] AttributesListField;
+		private string NextTagField;
+		private long? NumRecordsField;
 		/// <summary>
 		/// This stays null, not empty, when the response carries no attributes-list element.
 		/// </summary>

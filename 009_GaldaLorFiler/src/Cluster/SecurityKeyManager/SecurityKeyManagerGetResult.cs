@@ -1,11 +1,12 @@
 namespace GaldaLor.Filer.Cluster.SecurityKeyManager
 {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
 
     [XmlRoot("results")]
 
     public partial class SecurityKeyManagerGetResult : ApiResult
     {
+        private KeyManagerInfo AttributesField;
         /// <summary>
         /// Element attributes of type KeyManagerInfo returned by
         /// the API. 

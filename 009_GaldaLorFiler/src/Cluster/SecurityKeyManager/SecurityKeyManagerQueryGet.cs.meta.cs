@@ -1,9 +1,13 @@
 namespace GaldaLor.Filer.Cluster.SecurityKeyManager {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     
     
-    [System.Xml.Serialization.XmlRootAttribute("security-key-manager-query-get")]
+    [global::System.Xml.Serialization.XmlRootAttribute("security-key-manager-query-get")]
     public partial class SecurityKeyManagerQueryGet : GaldaLor.NaApi<GaldaLor.Filer.Cluster.SecurityKeyManager.SecurityKeyManagerQueryGetResult> {
+        private GaldaLor.Filer.Cluster.SecurityKeyManager.KeyManagerQueryInfo DesiredAttributesField;
+        private string KeyManagerIpAddressField;
+        private string KeyTagField;
+        private string NodeNameField;
         /// <summary>
         /// XmlSerializer needs a public parameterless constructor to build this request type.
         /// </summary>
@@ -13,7 +17,7 @@ namespace GaldaLor.Filer.Cluster.SecurityKeyManager {
         /// <summary>
         /// Same type as SecurityKeyManagerQueryGetResult.Attributes.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("desired-attributes")]
+        [global::System.Xml.Serialization.XmlElementAttribute("desired-attributes")]
         public GaldaLor.Filer.Cluster.SecurityKeyManager.KeyManagerQueryInfo DesiredAttributes {
             get {
                 return DesiredAttributesField;
@@ -27,7 +31,7 @@ namespace GaldaLor.Filer.Cluster.SecurityKeyManager {
         /// Selectors are plain strings. The address is neither parsed nor validated here, and any
         /// selector left null is omitted from the request.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("key-manager-ip-address")]
+        [global::System.Xml.Serialization.XmlElementAttribute("key-manager-ip-address")]
         public string KeyManagerIpAddress {
             get {
                 return KeyManagerIpAddressField;
@@ -37,7 +41,7 @@ namespace GaldaLor.Filer.Cluster.SecurityKeyManager {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("key-tag")]
+        [global::System.Xml.Serialization.XmlElementAttribute("key-tag")]
         public string KeyTag {
             get {
                 return KeyTagField;
@@ -47,7 +51,7 @@ namespace GaldaLor.Filer.Cluster.SecurityKeyManager {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("node-name")]
+        [global::System.Xml.Serialization.XmlElementAttribute("node-name")]
         public string NodeName {
             get {
                 return NodeNameField;

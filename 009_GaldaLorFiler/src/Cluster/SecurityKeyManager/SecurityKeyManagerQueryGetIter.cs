@@ -32,7 +32,7 @@ private KeyManagerQueryInfo DesiredAttributesField;
 
 
 [XmlElement("max-records")]
-public System.Nullable<long> MaxRecords
+public global::System.Nullable<long> MaxRecords
 {
 get {return this.MaxRecordsField;}
 // Any assignment raises the Specified flag, null included.
@@ -41,7 +41,7 @@ set { this.MaxRecordsField = value; this.MaxRecordsSpecified = true;}
 /// <summary>
 /// Provides storage for the <see cref="MaxRecordsField" /> property.
 /// </summary>
-private System.Nullable<long> MaxRecordsField;
+private global::System.Nullable<long> MaxRecordsField;
 
 /// <summary>
 /// Specifies whether the <see cref="MaxRecordsField" property specified.

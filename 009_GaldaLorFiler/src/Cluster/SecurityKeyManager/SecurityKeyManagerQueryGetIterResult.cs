@@ -48,7 +48,7 @@ private string NextTagField;
 
 
 [XmlElement("num-records")]
-public System.Nullable<long> NumRecords
+public global::System.Nullable<long> NumRecords
 {
 get {return this.NumRecordsField;}
 // Carries no Specified flag. A null count is not the same as a reported zero.
@@ -57,7 +57,7 @@ set { this.NumRecordsField = value;}
 /// <summary>
 /// Provides storage for the <see cref="NumRecordsField" /> property.
 /// </summary>
-private System.Nullable<long> NumRecordsField;
+private global::System.Nullable<long> NumRecordsField;
 
 /// <summary>
 /// Initializes a new instance of the <see cref="SecurityKeyManagerQueryGetIterResult" /> class.

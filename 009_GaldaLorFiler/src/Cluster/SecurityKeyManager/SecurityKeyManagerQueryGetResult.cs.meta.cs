@@ -1,9 +1,10 @@
 namespace GaldaLor.Filer.Cluster.SecurityKeyManager {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     
     
-    [System.Xml.Serialization.XmlRootAttribute("results")]
+    [global::System.Xml.Serialization.XmlRootAttribute("results")]
     public partial class SecurityKeyManagerQueryGetResult : GaldaLor.ApiResult {
+        private GaldaLor.Filer.Cluster.SecurityKeyManager.KeyManagerQueryInfo AttributesField;
         
         public SecurityKeyManagerQueryGetResult() {
         }
@@ -11,7 +12,7 @@ namespace GaldaLor.Filer.Cluster.SecurityKeyManager {
         /// <summary>
         /// Null when the reply has no attributes element.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("attributes")]
+        [global::System.Xml.Serialization.XmlElementAttribute("attributes")]
         public GaldaLor.Filer.Cluster.SecurityKeyManager.KeyManagerQueryInfo Attributes {
             get {
                 return AttributesField;

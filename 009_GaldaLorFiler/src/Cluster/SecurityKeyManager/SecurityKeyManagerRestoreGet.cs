@@ -1,8 +1,8 @@
 namespace GaldaLor.Filer.Cluster.SecurityKeyManager
 {
     using System;
-    using System.Xml;
-    using System.Xml.Serialization;
+    using global::System.Xml;
+    using global::System.Xml.Serialization;
 
     /// <summary>
     /// Retrieves key manager restore information of a Vserver.
@@ -10,6 +10,10 @@ namespace GaldaLor.Filer.Cluster.SecurityKeyManager
     [XmlRootAttribute("security-key-manager-restore-get")]
     public partial class SecurityKeyManagerRestoreGet : NaApi<GaldaLor.Filer.Cluster.SecurityKeyManager.SecurityKeyManagerRestoreGetResult>
     {
+        private GaldaLor.Filer.Cluster.SecurityKeyManager.KeyManagerRestoreInfo DesiredAttributesField;
+        private global::System.String KeyManagerIpAddressField;
+        private global::System.String KeyTagField;
+        private global::System.String NodeNameField;
         /// <summary>
         /// The attributes that are to appear in the
         /// response.
@@ -28,7 +32,7 @@ namespace GaldaLor.Filer.Cluster.SecurityKeyManager
         /// key restore details.
         /// </summary>
         [XmlElement("key-manager-ip-address")]
-        public System.String KeyManagerIpAddress
+        public global::System.String KeyManagerIpAddress
         {
             // KeyManagerIpAddress is sent as a string with no address-format check on set.
             get { return this.KeyManagerIpAddressField; }
@@ -40,7 +44,7 @@ namespace GaldaLor.Filer.Cluster.SecurityKeyManager
         /// details. The key tag can be a node management UUID or wrapped key ID.
         /// </summary>
         [XmlElement("key-tag")]
-        public System.String KeyTag
+        public global::System.String KeyTag
         {
             // KeyTag takes either form as a string, and nothing here tells a UUID from a wrapped
             // key ID.
@@ -53,7 +57,7 @@ namespace GaldaLor.Filer.Cluster.SecurityKeyManager
         /// restore query.
         /// </summary>
         [XmlElement("node-name")]
-        public System.String NodeName
+        public global::System.String NodeName
         {
             get { return this.NodeNameField; }
             set { this.NodeNameField = value; }
@@ -70,6 +74,7 @@ namespace GaldaLor.Filer.Cluster.SecurityKeyManager
     [XmlRootAttribute("results")]
     public partial class SecurityKeyManagerRestoreGetResult : ApiResult
     {
+        private GaldaLor.Filer.Cluster.SecurityKeyManager.KeyManagerRestoreInfo AttributesField;
         /// <summary>
         /// The key manager restore information with the specified
         /// query parameters.

@@ -49,7 +49,7 @@ private string NextTagField;
 
 
 [XmlElement("num-records")]
-public System.Nullable<long> NumRecords
+public global::System.Nullable<long> NumRecords
 {
 get {return this.NumRecordsField;}
 // This setter has no Specified flag. Null means not reported, which is distinct from zero records.
@@ -58,7 +58,7 @@ set { this.NumRecordsField = value;}
 /// <summary>
 /// Provides storage for the <see cref="NumRecordsField" /> property.
 /// </summary>
-private System.Nullable<long> NumRecordsField;
+private global::System.Nullable<long> NumRecordsField;
 
 /// <summary>
 /// Initializes a new instance of the <see cref="SecurityKeyManagerRestoreGetIterResult" /> class.

@@ -1,7 +1,7 @@
 namespace GaldaLor.Filer.Cluster.SecuritySsl
 {
-   using System.Xml;
-   using System.Xml.Serialization;
+   using global::System.Xml;
+   using global::System.Xml.Serialization;
    using GaldaLor;
 
    /// <summary>
@@ -12,6 +12,11 @@ namespace GaldaLor.Filer.Cluster.SecuritySsl
    [XmlRoot("security-ssl-get-iter")]
    public partial class SecuritySslGetIter: NaApi<SecuritySslGetIterResult>
    {
+       private VserverSslInfo DesiredAttributesField;
+       private long? MaxRecordsField;
+       [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+       private VserverSslInfo QueryField;
+       private string TagField;
        /// <summary>
        /// <para>
        /// Specifies the attributes that should be returned as output of this API. Each attribute
@@ -71,6 +76,9 @@ namespace GaldaLor.Filer.Cluster.SecuritySsl
    [XmlRoot("results")]
    public partial class SecuritySslGetIterResult : ApiResult
    {
+       private long? NumRecordsField;
+       private VserverSslInfo[] AttributesListField;
+       private string NextTagField;
        /// <summary>
        /// <para>
        /// Information regarding the ssl attributes of the Vserver.

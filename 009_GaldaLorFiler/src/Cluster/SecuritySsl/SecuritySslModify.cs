@@ -1,8 +1,8 @@
 namespace GaldaLor.Filer.Cluster.SecuritySsl
 {
     using System;
-    using System.Xml;
-    using System.Xml.Serialization;
+    using global::System.Xml;
+    using global::System.Xml.Serialization;
 
     /// <summary>
     /// Use this to modify the SSL configuration of a specified Vserver.
@@ -10,11 +10,19 @@ namespace GaldaLor.Filer.Cluster.SecuritySsl
     [XmlRootAttribute("security-ssl-modify")]
     public partial class SecuritySslModify : NaApi<GaldaLor.Filer.Cluster.SecuritySsl.SecuritySslModifyResult>
     {
+        private global::System.String CertificateAuthorityField;
+        private global::System.String CertificateSerialNumberField;
+        private global::System.Nullable<global::System.Boolean> ClientAuthenticationEnabledField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ClientAuthenticationEnabledSpecified;
+        private global::System.String CommonNameField;
+        private global::System.Nullable<global::System.Boolean> ServerAuthenticationEnabledField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ServerAuthenticationEnabledSpecified;
+        private global::System.String VserverField;
         /// <summary>
         /// Certificate Authority
         /// </summary>
         [XmlElement("certificate-authority")]
-        public System.String CertificateAuthority
+        public global::System.String CertificateAuthority
         {
             // CertificateAuthority, CertificateSerialNumber and CommonName are independent
             // strings, and nothing here checks that they describe the same certificate.
@@ -26,7 +34,7 @@ namespace GaldaLor.Filer.Cluster.SecuritySsl
         /// Certificate Serial Number
         /// </summary>
         [XmlElement("certificate-serial-number")]
-        public System.String CertificateSerialNumber
+        public global::System.String CertificateSerialNumber
         {
             get { return this.CertificateSerialNumberField; }
             set { this.CertificateSerialNumberField = value; }
@@ -36,7 +44,7 @@ namespace GaldaLor.Filer.Cluster.SecuritySsl
         /// Client Authentication Enabled or Disabled
         /// </summary>
         [XmlElement("client-authentication-enabled")]
-        public System.Nullable<System.Boolean> ClientAuthenticationEnabled
+        public global::System.Nullable<global::System.Boolean> ClientAuthenticationEnabled
         {
             // Assigning either authentication flag sets only its own Specified flag, so a request
             // can carry one flag and omit the other.
@@ -48,7 +56,7 @@ namespace GaldaLor.Filer.Cluster.SecuritySsl
         /// Specifies the Common Name from the certificate.
         /// </summary>
         [XmlElement("common-name")]
-        public System.String CommonName
+        public global::System.String CommonName
         {
             get { return this.CommonNameField; }
             set { this.CommonNameField = value; }
@@ -58,7 +66,7 @@ namespace GaldaLor.Filer.Cluster.SecuritySsl
         /// Server Authentication Enabled or Disabled
         /// </summary>
         [XmlElement("server-authentication-enabled")]
-        public System.Nullable<System.Boolean> ServerAuthenticationEnabled
+        public global::System.Nullable<global::System.Boolean> ServerAuthenticationEnabled
         {
             get { return this.ServerAuthenticationEnabledField; }
             // Assigning null still sets ServerAuthenticationEnabledSpecified, so null counts as
@@ -70,7 +78,7 @@ namespace GaldaLor.Filer.Cluster.SecuritySsl
         /// The name of the Vserver where the SSL details are to be modified.
         /// </summary>
         [XmlElement("vserver")]
-        public System.String Vserver
+        public global::System.String Vserver
         {
             // A null Vserver is left out of the request by XmlSerializer.
             get { return this.VserverField; }

@@ -1,7 +1,7 @@
 namespace GaldaLor.Filer.Cluster.ServiceProcessor
 {
-   using System.Xml;
-   using System.Xml.Serialization;
+   using global::System.Xml;
+   using global::System.Xml.Serialization;
    using GaldaLor;
 
    /// <summary>
@@ -13,6 +13,8 @@ namespace GaldaLor.Filer.Cluster.ServiceProcessor
    [XmlRoot("service-processor-get")]
    public partial class ServiceProcessorGet: NaApi<ServiceProcessorGetResult>
    {
+       private ServiceProcessorInfo DesiredAttributesField;
+       private string NodeField;
        /// <summary>
        /// <para>
        /// Specifies the attributes that should be returned as output of this API. Each attribute
@@ -47,6 +49,7 @@ namespace GaldaLor.Filer.Cluster.ServiceProcessor
    [XmlRoot("results")]
    public partial class ServiceProcessorGetResult : ApiResult
    {
+       private ServiceProcessorInfo AttributesField;
        /// <summary>
        /// <para>
        /// Attributes of the service-processor belonging to the node.
@@ -71,6 +74,7 @@ namespace GaldaLor.Filer.Cluster.ServiceProcessor
    [XmlRoot("service-processor-api-service-get")]
    public partial class ServiceProcessorApiServiceGet: NaApi<ServiceProcessorApiServiceGetResult>
    {
+       private ServiceProcessorApiService DesiredAttributesField;
        /// <summary>
        /// <para>
        /// Specifies the attributes that should be returned as output of this API. Each attribute
@@ -90,6 +94,7 @@ namespace GaldaLor.Filer.Cluster.ServiceProcessor
    [XmlRoot("results")]
    public partial class ServiceProcessorApiServiceGetResult : ApiResult
    {
+       private ServiceProcessorApiService AttributesField;
        /// <summary>
        /// <para>
        /// Attributes of the service-processor API services.

@@ -1,12 +1,16 @@
 namespace GaldaLor.Filer.Cluster.ServiceProcessor
 {
-	using System.Xml.Serialization;
+	using global::System.Xml.Serialization;
 	
 	using GaldaLor;
 	
 	[XmlRoot("service-processor-api-service-modify")]
 	public partial class ServiceProcessorApiServiceModify : NaApi<GaldaLor.Filer.Cluster.ServiceProcessor.ServiceProcessorApiServiceModifyResult>
 	{
+		private bool? IsEnabledField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsEnabledSpecified;
+		private int? PortField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool PortSpecified;
 		[XmlElement("is-enabled")]
 		public bool? IsEnabled
 		{

@@ -12,6 +12,7 @@ namespace GaldaLor.Filer.Cluster.ServiceProcessor
     [XmlRootAttribute("service-processor-asup-config-get")]
     public partial class ServiceProcessorAsupConfigGet : NaApi<ServiceProcessorAsupConfigGetResult>
     {
+        private global::GaldaLor.Filer.Cluster.ServiceProcessor.ServiceProcessorAsupInfo DesiredAttributesField;
         /// <summary>
         /// Constructors for ServiceProcessorAsupConfigGet
         /// </summary>

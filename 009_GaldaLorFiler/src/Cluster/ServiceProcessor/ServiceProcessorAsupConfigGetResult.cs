@@ -11,6 +11,7 @@ namespace GaldaLor.Filer.Cluster.ServiceProcessor
     [XmlRootAttribute("results")]
     public partial class ServiceProcessorAsupConfigGetResult : global::GaldaLor.ApiResult
     {
+        private global::GaldaLor.Filer.Cluster.ServiceProcessor.ServiceProcessorAsupInfo AttributesField;
         /// <summary>
         /// Constructors for ServiceProcessorAsupConfigGetResult
         /// </summary>

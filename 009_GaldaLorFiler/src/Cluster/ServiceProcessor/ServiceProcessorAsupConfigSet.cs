@@ -1,8 +1,8 @@
 namespace GaldaLor.Filer.Cluster.ServiceProcessor
 {
     using System;
-    using System.Xml;
-    using System.Xml.Serialization;
+    using global::System.Xml;
+    using global::System.Xml.Serialization;
 
     /// <summary>
     /// Enables or disables service processor based autosupport messaging.
@@ -10,12 +10,14 @@ namespace GaldaLor.Filer.Cluster.ServiceProcessor
     [XmlRootAttribute("service-processor-asup-config-set")]
     public partial class ServiceProcessorAsupConfigSet : NaApi<GaldaLor.Filer.Cluster.ServiceProcessor.ServiceProcessorAsupConfigSetResult>
     {
+        private global::System.Nullable<global::System.Boolean> IsEnabledField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsEnabledSpecified;
         /// <summary>
         /// If true then autosupport messaging from the service processor
         /// of a node is enabled. Otherwise it is disabled.
         /// </summary>
         [XmlElement("is-enabled")]
-        public System.Nullable<System.Boolean> IsEnabled
+        public global::System.Nullable<global::System.Boolean> IsEnabled
         {
             // Only an assignment sets IsEnabledSpecified, the flag XmlSerializer checks before
             // writing is-enabled. Assigning null still marks it.

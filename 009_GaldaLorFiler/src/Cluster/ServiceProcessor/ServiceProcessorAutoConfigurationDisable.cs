@@ -1,6 +1,5 @@
 using System.Xml;
 using System.Xml.Serialization;
-using GaldaLor.Parsing;
 
 namespace GaldaLor.Filer.Cluster.ServiceProcessor {
 /// <summary>
@@ -10,6 +9,7 @@ namespace GaldaLor.Filer.Cluster.ServiceProcessor {
 [XmlRoot("service-processor-auto-configuration-disable")]
 public partial class ServiceProcessorAutoConfigurationDisable
         :NaApi<ServiceProcessorAutoConfigurationDisableResult> {
+    private string AddressFamilyField;
     /// <summary>
     /// Network address family whose automatic configuration is disabled.
     /// Possible values: "ipv4", "ipv6", "all"

@@ -1,12 +1,14 @@
 namespace GaldaLor.Filer.Cluster.ServiceProcessor
 {
-	using System.Xml.Serialization;
+	using global::System.Xml.Serialization;
 	
 	using GaldaLor;
 	
 	[XmlRoot("service-processor-auto-configuration-enable")]
 	public partial class ServiceProcessorAutoConfigurationEnable : NaApi<GaldaLor.Filer.Cluster.ServiceProcessor.ServiceProcessorAutoConfigurationEnableResult>
 	{
+		private string AddressFamilyField;
+		private string SubnetNameField;
 		/// <summary>
 		/// Address family and subnet name are sent as plain strings. A null one is left out of the
 		/// request entirely.

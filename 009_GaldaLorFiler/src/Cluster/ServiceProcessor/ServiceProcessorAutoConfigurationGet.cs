@@ -1,6 +1,5 @@
 using System.Xml;
 using System.Xml.Serialization;
-using GaldaLor.Parsing;
 
 namespace GaldaLor.Filer.Cluster.ServiceProcessor {
 /// <summary>
@@ -11,6 +10,7 @@ namespace GaldaLor.Filer.Cluster.ServiceProcessor {
 [XmlRoot("service-processor-auto-configuration-get")]
 public partial class ServiceProcessorAutoConfigurationGet
         :NaApi<ServiceProcessorAutoConfigurationGetResult> {
+    private SpSubnetNameInfo DesiredAttributesField;
     /// <summary>
     /// Specifies the attributes that, if true, are shown in the result. By
     /// default, all attributes are enabled.
@@ -32,6 +32,7 @@ public partial class ServiceProcessorAutoConfigurationGet
 [XmlRoot("results")]
 public partial class ServiceProcessorAutoConfigurationGetResult
         :ApiResult {
+    private SpSubnetNameInfo AttributesField;
     /// <summary>
     /// A single SpSubnetNameInfo element, not a list.
     /// </summary>

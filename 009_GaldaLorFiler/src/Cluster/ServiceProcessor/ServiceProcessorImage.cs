@@ -1,7 +1,6 @@
 using System;
 using System.Xml;
 using System.Xml.Serialization;
-using GaldaLor.Parsing;
 
 namespace GaldaLor.Filer.Cluster.ServiceProcessor {
 /// <summary>
@@ -9,6 +8,16 @@ namespace GaldaLor.Filer.Cluster.ServiceProcessor {
 /// </summary>
 [XmlRoot("service-processor-image")]
 public partial class ServiceProcessorImage : NaSerializable {
+    private string FirmwareImageField;
+    private bool? IsAutoupdateEnabledField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsAutoupdateEnabledSpecified;
+    private bool? IsCurrentField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsCurrentSpecified;
+    private string LastUpdateStatusField;
+    private string NodeField;
+    private string StatusField;
+    private string TypeField;
+    private string VersionField;
     /// <summary>
     /// Firmware image.
     /// </summary>

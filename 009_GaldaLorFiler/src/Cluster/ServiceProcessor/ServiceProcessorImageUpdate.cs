@@ -4,6 +4,10 @@ using GaldaLor.Filer.Cluster.ServiceProcessor;
 namespace GaldaLor.Filer.Cluster.ServiceProcessor {
 	[XmlRoot("service-processor-image-update")]
 	public partial class ServiceProcessorImageUpdate : NaApi<ServiceProcessorImageUpdateResult> {
+		private bool? ClearLogsField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ClearLogsSpecified;
+		private bool? InstallBaselineImageField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool InstallBaselineImageSpecified;
 		/// <summary>
 		/// Flags are written only once assigned; assigning false still sends an explicit false.
 		/// </summary>

@@ -1,7 +1,7 @@
 namespace GaldaLor.Filer.Cluster.ServiceProcessor
 {
     using System;
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
 
     /// <summary>
     /// <nodietag name="service-processor-image-update-progress-infoType"><subsys>SystemInfo</subsys></nodietag>
@@ -11,6 +11,13 @@ namespace GaldaLor.Filer.Cluster.ServiceProcessor
     [XmlRootAttribute("service-processor-image-update-progress-info")]
     public partial class ServiceProcessorImageUpdateProgressInfo : NaSerializable
     {
+        private global::System.Int32 EndTimeField;
+        private global::System.Nullable<global::System.Boolean> IsInProgressField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsInProgressSpecified;
+        private global::System.String NodeField;
+        private global::System.Nullable<global::System.Int32> PercentDoneField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool PercentDoneSpecified;
+        private global::System.Int32 StartTimeField;
         /// <summary>
         /// Operation end time. This is a time, expressed in "seconds-since-epoch",
         /// since the service-processor-image-update operation was terminated or completed.
@@ -18,7 +25,7 @@ namespace GaldaLor.Filer.Cluster.ServiceProcessor
         /// is set to &lt;false&gt;.
         /// </summary>
         [XmlElement("end-time")]
-        public System.Int32 EndTime
+        public global::System.Int32 EndTime
         {
             // EndTime is a plain Int32, not nullable, so an unset value reads as 0 rather than
             // null. Check IsInProgress before using it.
@@ -31,7 +38,7 @@ namespace GaldaLor.Filer.Cluster.ServiceProcessor
         /// currently in progress.
         /// </summary>
         [XmlElement("is-in-progress")]
-        public System.Nullable<System.Boolean> IsInProgress
+        public global::System.Nullable<global::System.Boolean> IsInProgress
         {
             get { return this.IsInProgressField; }
             // Assigning, even null, sets IsInProgressSpecified, which decides whether
@@ -43,7 +50,7 @@ namespace GaldaLor.Filer.Cluster.ServiceProcessor
         /// Name of the node that the service-processor is running on.
         /// </summary>
         [XmlElement("node")]
-        public System.String Node
+        public global::System.String Node
         {
             get { return this.NodeField; }
             set { this.NodeField = value; }
@@ -56,7 +63,7 @@ namespace GaldaLor.Filer.Cluster.ServiceProcessor
         /// 95 and 100 and everything between 0 and 5 are not valid. 
         /// </summary>
         [XmlElement("percent-done")]
-        public System.Nullable<System.Int32> PercentDone
+        public global::System.Nullable<global::System.Int32> PercentDone
         {
             // The setter also sets PercentDoneSpecified. No range check runs here, so readings
             // outside the valid band reach callers unchanged.
@@ -70,7 +77,7 @@ namespace GaldaLor.Filer.Cluster.ServiceProcessor
         /// initiated.
         /// </summary>
         [XmlElement("start-time")]
-        public System.Int32 StartTime
+        public global::System.Int32 StartTime
         {
             // Like EndTime, an unset StartTime reads as 0. Elapsed seconds are EndTime minus
             // StartTime: a start of 1000 and an end of 1090 give 90.

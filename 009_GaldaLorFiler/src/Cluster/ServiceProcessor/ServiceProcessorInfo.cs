@@ -1,7 +1,7 @@
 namespace GaldaLor.Filer.Cluster.ServiceProcessor
 {
     using System;
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
 
     /// <summary>
     /// <nodietag name="service-processor-infoType"><subsys>SystemInfo</subsys></nodietag>
@@ -18,11 +18,24 @@ namespace GaldaLor.Filer.Cluster.ServiceProcessor
     [XmlRootAttribute("service-processor-info")]
     public partial class ServiceProcessorInfo : NaSerializable
     {
+        private global::System.String NodeField;
+        private global::System.String PartNumField;
+        private global::System.String SerialNumField;
+        private global::System.String StatusField;
+        private global::System.String TypeField;
+        private global::System.String DeviceRevisionField;
+        private global::System.String FirmwareVersionField;
+        private global::System.String[] IpAddressField;
+        private global::System.Nullable<global::System.Boolean> IsAutoupdateEnabledField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsAutoupdateEnabledSpecified;
+        private global::System.Nullable<global::System.Boolean> IsIpConfiguredField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsIpConfiguredSpecified;
+        private global::System.String MacAddressField;
         /// <summary>
         /// A text string giving the device revision of the service processor.
         /// </summary>
         [XmlElement("device-revision")]
-        public System.String DeviceRevision
+        public global::System.String DeviceRevision
         {
             // DeviceRevision is free text and is stored as received, with no parsing or check on
             // set.
@@ -35,7 +48,7 @@ namespace GaldaLor.Filer.Cluster.ServiceProcessor
         /// service processor.
         /// </summary>
         [XmlElement("firmware-version")]
-        public System.String FirmwareVersion
+        public global::System.String FirmwareVersion
         {
             get { return this.FirmwareVersionField; }
             set { this.FirmwareVersionField = value; }
@@ -47,7 +60,7 @@ namespace GaldaLor.Filer.Cluster.ServiceProcessor
         /// </summary>
         [XmlArrayItem("ip-address")]
         [XmlArrayAttribute("ip-address")]
-        public System.String[] IpAddress
+        public global::System.String[] IpAddress
         {
             get { return this.IpAddressField; }
             set { this.IpAddressField = value; }
@@ -59,7 +72,7 @@ namespace GaldaLor.Filer.Cluster.ServiceProcessor
         /// discovered at bootup.
         /// </summary>
         [XmlElement("is-autoupdate-enabled")]
-        public System.Nullable<System.Boolean> IsAutoupdateEnabled
+        public global::System.Nullable<global::System.Boolean> IsAutoupdateEnabled
         {
             // Assigning this, even to null, also sets IsAutoupdateEnabledSpecified. XmlSerializer
             // reads that flag to decide whether to write the element, so the flag means "was
@@ -73,7 +86,7 @@ namespace GaldaLor.Filer.Cluster.ServiceProcessor
         /// based on its network address.
         /// </summary>
         [XmlElement("is-ip-configured")]
-        public System.Nullable<System.Boolean> IsIpConfigured
+        public global::System.Nullable<global::System.Boolean> IsIpConfigured
         {
             // Same Specified pattern as IsAutoupdateEnabled: any assignment marks is-ip-configured
             // for output.
@@ -86,7 +99,7 @@ namespace GaldaLor.Filer.Cluster.ServiceProcessor
         /// or '80-00-00-00-00-00' if it could not be obtained.
         /// </summary>
         [XmlElement("mac-address")]
-        public System.String MacAddress
+        public global::System.String MacAddress
         {
             // The '80-00-00-00-00-00' placeholder comes through as a normal string, so compare
             // against it before treating the value as a real hardware address.
@@ -98,7 +111,7 @@ namespace GaldaLor.Filer.Cluster.ServiceProcessor
         /// The name of the node that the service processor is running on.
         /// </summary>
         [XmlElement("node")]
-        public System.String Node
+        public global::System.String Node
         {
             get { return this.NodeField; }
             set { this.NodeField = value; }
@@ -108,7 +121,7 @@ namespace GaldaLor.Filer.Cluster.ServiceProcessor
         /// A manufacturer part number of the service processor.
         /// </summary>
         [XmlElement("part-num")]
-        public System.String PartNum
+        public global::System.String PartNum
         {
             get { return this.PartNumField; }
             set { this.PartNumField = value; }
@@ -118,7 +131,7 @@ namespace GaldaLor.Filer.Cluster.ServiceProcessor
         /// A unique serial number of the service processor.
         /// </summary>
         [XmlElement("serial-num")]
-        public System.String SerialNum
+        public global::System.String SerialNum
         {
             get { return this.SerialNumField; }
             set { this.SerialNumField = value; }
@@ -130,7 +143,7 @@ namespace GaldaLor.Filer.Cluster.ServiceProcessor
         /// "offline".
         /// </summary>
         [XmlElement("status")]
-        public System.String Status
+        public global::System.String Status
         {
             get { return this.StatusField; }
             set { this.StatusField = value; }
@@ -142,7 +155,7 @@ namespace GaldaLor.Filer.Cluster.ServiceProcessor
         /// "sp", "bmc", "rlm", and "backplane".
         /// </summary>
         [XmlElement("type")]
-        public System.String Type
+        public global::System.String Type
         {
             // Type is kept as a raw string with no check against the listed types, so an unlisted
             // type passes through unchanged.

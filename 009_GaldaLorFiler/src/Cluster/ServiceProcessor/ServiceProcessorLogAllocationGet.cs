@@ -6,6 +6,9 @@ namespace GaldaLor.Filer.Cluster.ServiceProcessor
 	[XmlRoot("service-processor-log-allocation-get")]
 	public partial class ServiceProcessorLogAllocationGet : NaApi<ServiceProcessorLogAllocationGetResult>
 	{
+		private GaldaLor.Filer.Cluster.ServiceProcessor.ServiceProcessorLogInfo DesiredAttributesField;
+		private string NodeField;
+		private string RemoteNodeField;
 		/// <summary>
 		/// The DesiredAttributes element.
 		/// </summary>

@@ -1,10 +1,11 @@
 namespace GaldaLor.Filer.Cluster.ServiceProcessor
 {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
 
     [XmlRoot("service-processor-log-allocation-get-iter")]
     public partial class ServiceProcessorLogAllocationGetIter: NaApi<ServiceProcessorLogAllocationGetIterResult>
     {
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
         private long? maxRecords;
 
         /// <summary>

@@ -6,6 +6,7 @@ namespace GaldaLor.Filer.Cluster.ServiceProcessor
 	[XmlRoot("results")]
 	public partial class ServiceProcessorLogAllocationGetResult : GaldaLor.ApiResult
 	{
+		private GaldaLor.Filer.Cluster.ServiceProcessor.ServiceProcessorLogInfo AttributesField;
 		/// <summary>
 		/// The Attributes element.
 		/// </summary>

@@ -58,7 +58,7 @@ private string RemoteNodeField;
 ///</summary>
 [XmlArray("seqlist")]
 [XmlArrayItem("integer")]
-public System.Nullable<long> Seqlist
+public global::System.Nullable<long> Seqlist
 {
 get { return this.SeqlistField;}
 set { this.SeqlistField = value; this.SeqlistSpecified = true;}
@@ -66,7 +66,7 @@ set { this.SeqlistField = value; this.SeqlistSpecified = true;}
 /// <summary>
 /// Provides storage for the <see cref="Seqlist" /> property.
 /// </summary>
-private System.Nullable<long> SeqlistField;
+private global::System.Nullable<long> SeqlistField;
 
 /// <summary>
 /// Specifies whether the <see cref="Seqlist" property specified.

@@ -1,10 +1,31 @@
 namespace GaldaLor.Filer.Cluster.ServiceProcessor {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     /// <summary>
     /// Service processor current network information.
     /// </summary>
     [XmlRoot("service-processor-network-info")]
     public partial class ServiceProcessorNetworkInfo : GaldaLor.NaSerializable {
+        private global::System.Nullable<bool> IsIpv6RaEnabledField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsIpv6RaEnabledSpecified;
+        private string LinkLocalIpAddressField;
+        private string LinkStatusField;
+        private string MacAddressField;
+        private string AddressTypeField;
+        private string NetmaskField;
+        private string NodeField;
+        private global::System.Nullable<int> PrefixLengthField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool PrefixLengthSpecified;
+        private string RouterIpAddressField;
+        private string SetupFailureReasonField;
+        private string SetupStatusField;
+        private string StatusField;
+        private string SubnetNameField;
+        private string DeviceTypeField;
+        private string DhcpField;
+        private string GatewayIpAddressField;
+        private string IpAddressField;
+        private global::System.Nullable<bool> IsEnabledField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsEnabledSpecified;
         /// <summary>
         /// Type of address IPv4 or IPv6 which is displayed with
         /// -type parameter.
@@ -80,7 +101,7 @@ namespace GaldaLor.Filer.Cluster.ServiceProcessor {
         /// Status of Service Processor network.
         /// </summary>
         [XmlElement("is-enabled")]
-        public System.Nullable<bool> IsEnabled {
+        public global::System.Nullable<bool> IsEnabled {
             get {
                 return this.IsEnabledField;
             }
@@ -97,7 +118,7 @@ namespace GaldaLor.Filer.Cluster.ServiceProcessor {
         /// Advertisement Messages.
         /// </summary>
         [XmlElement("is-ipv6-ra-enabled")]
-        public System.Nullable<bool> IsIpv6RaEnabled {
+        public global::System.Nullable<bool> IsIpv6RaEnabled {
             get {
                 return this.IsIpv6RaEnabledField;
             }
@@ -182,7 +203,7 @@ namespace GaldaLor.Filer.Cluster.ServiceProcessor {
         /// IPv6 prefix length for serivce processor.
         /// </summary>
         [XmlElement("prefix-length")]
-        public System.Nullable<int> PrefixLength {
+        public global::System.Nullable<int> PrefixLength {
             // An IPv6 prefix length runs from 0 to 128. For example, 64 leaves the low 64 bits for
             // the interface identifier.
             get {

@@ -1,6 +1,5 @@
 using System.Xml.Serialization;
 using System.Collections.Generic;
-using GaldaLor.Parsing;
 
 namespace GaldaLor.Filer.Cluster.ServiceProcessor {
 /// <summary>
@@ -10,6 +9,7 @@ namespace GaldaLor.Filer.Cluster.ServiceProcessor {
 [XmlRoot("service-processor-ssh-add-allowed-addresses")]
 public partial class ServiceProcessorSshAddAllowedAddresses
         :NaApi<ServiceProcessorSshAddAllowedAddressesResult> {
+    private string[] AllowedAddressesField;
     /// <summary>
     /// List of IP addresses and masks to be added
     /// </summary>

@@ -1,10 +1,11 @@
 namespace GaldaLor.Filer.Cluster.ServiceProcessor {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     /// <summary>
     /// Individual result objects that are returned from this API
     /// </summary>
     [XmlRoot("results")]
     public partial class ServiceProcessorSshGetResult : GaldaLor.ApiResult {
+        private GaldaLor.Filer.Cluster.ServiceProcessor.ServiceProcessorSshInfo AttributesField;
         /// <summary>
         /// Service processor SSH information.
         /// </summary>

@@ -1,5 +1,5 @@
 namespace GaldaLor.Filer.Cluster.ServiceProcessor {
-  using System.Xml.Serialization;
+  using global::System.Xml.Serialization;
   using GaldaLor;
 
   /// <summary>
@@ -16,6 +16,7 @@ namespace GaldaLor.Filer.Cluster.ServiceProcessor {
   /// </summary>
   [XmlRoot("service-processor-ssh-remove-allowed-addresses")]
   public partial class ServiceProcessorSshRemoveAllowedAddresses : NaApi<ServiceProcessorSshRemoveAllowedAddressesResult> {
+    private string[] AllowedAddressesField;
     /// <summary>
     /// Each entry becomes its own ip-and-mask element inside allowed-addresses. One string carries
     /// both the address and its mask.
@@ -43,6 +44,9 @@ namespace GaldaLor.Filer.Cluster.ServiceProcessor {
   /// </summary>
   [XmlRoot("service-processor-image-get")]
   public partial class ServiceProcessorImageGet : NaApi<ServiceProcessorImageGetResult> {
+    private ServiceProcessorImage DesiredAttributesField;
+    private string FirmwareImageField;
+    private string NodeField;
     /// <summary>
     /// Uses the same ServiceProcessorImage type as Attributes in the result, so the fields asked
     /// for map directly onto the fields returned.
@@ -71,6 +75,7 @@ namespace GaldaLor.Filer.Cluster.ServiceProcessor {
 
   [XmlRoot("results")]
   public partial class ServiceProcessorImageGetResult : ApiResult {
+    private ServiceProcessorImage AttributesField;
     [XmlElement("attributes")]
     public ServiceProcessorImage Attributes {
       get { return this.AttributesField; }
@@ -91,6 +96,10 @@ namespace GaldaLor.Filer.Cluster.ServiceProcessor {
   /// </summary>
   [XmlRoot("service-processor-api-service")]
   public partial class ServiceProcessorApiService : NaSerializable {
+    private int? PortField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool PortSpecified;
+    private bool? IsEnabledField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsEnabledSpecified;
     [XmlElement("is-enabled")]
     public bool? IsEnabled {
       get { return this.IsEnabledField; }

@@ -1,7 +1,6 @@
 using System;
 using System.Xml.Serialization;
 using System.Xml;
-using GaldaLor.Filer.Internal;
 
 namespace GaldaLor.Filer.Cluster.ServiceProcessor
 {
@@ -14,6 +13,9 @@ namespace GaldaLor.Filer.Cluster.ServiceProcessor
 	[XmlRoot("service-processor-image-modify")]
 	public partial class ServiceProcessorImageModify : NaApi<ServiceProcessorImageModifyResult>
 	{
+		private Nullable<bool> IsAutoupdateEnabledField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsAutoupdateEnabledSpecified;
+		private String NodeField;
 		/// <summary>
 		/// Any assignment raises IsAutoupdateEnabledSpecified, so assigning false still sends the
 		/// element.

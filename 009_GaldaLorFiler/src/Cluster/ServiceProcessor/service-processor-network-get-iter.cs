@@ -1,7 +1,6 @@
 using System;
 using System.Xml.Serialization;
 using System.Xml;
-using GaldaLor.Filer.Internal;
 
 namespace GaldaLor.Filer.Cluster.ServiceProcessor
 {
@@ -19,6 +18,11 @@ namespace GaldaLor.Filer.Cluster.ServiceProcessor
 	[XmlRoot("service-processor-network-get-iter")]
 	public partial class ServiceProcessorNetworkGetIter : NaApi<ServiceProcessorNetworkGetIterResult>
 	{
+		private ServiceProcessorNetworkInfo DesiredAttributesField;
+		private Nullable<Int64> MaxRecordsField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+		private ServiceProcessorNetworkInfo QueryField;
+		private String TagField;
 		[XmlElement("desired-attributes")]
 		public ServiceProcessorNetworkInfo DesiredAttributes
 		{
@@ -53,6 +57,9 @@ namespace GaldaLor.Filer.Cluster.ServiceProcessor
 	[XmlRoot("results")]
 	public partial class ServiceProcessorNetworkGetIterResult : ApiResult
 	{
+		private ServiceProcessorNetworkInfo[] AttributesListField;
+		private String NextTagField;
+		private Nullable<Int64> NumRecordsField;
 
 		[XmlArray("attributes-list"), XmlArrayItem("service-processor-network-info")]
 		public ServiceProcessorNetworkInfo[] AttributesList

@@ -1,7 +1,6 @@
 using System;
 using System.Xml.Serialization;
 using System.Xml;
-using GaldaLor.Filer.Internal;
 
 namespace GaldaLor.Filer.Cluster.ServiceProcessor
 {
@@ -15,6 +14,9 @@ namespace GaldaLor.Filer.Cluster.ServiceProcessor
 	[XmlRoot("service-processor-network-get")]
 	public partial class ServiceProcessorNetworkGet : NaApi<ServiceProcessorNetworkGetResult>
 	{
+		private String AddressTypeField;
+		private ServiceProcessorNetworkInfo DesiredAttributesField;
+		private String NodeField;
 		/// <summary>
 		/// Picks the IP protocol to report, since these settings are kept per protocol.
 		/// </summary>
@@ -48,6 +50,7 @@ namespace GaldaLor.Filer.Cluster.ServiceProcessor
 	[XmlRoot("results")]
 	public partial class ServiceProcessorNetworkGetResult : ApiResult
 	{
+		private ServiceProcessorNetworkInfo AttributesField;
 		/// <summary>
 		/// A single record, not a list, unlike the get-iter variant.
 		/// </summary>

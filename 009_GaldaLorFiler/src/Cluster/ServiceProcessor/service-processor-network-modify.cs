@@ -1,7 +1,6 @@
 using System;
 using System.Xml.Serialization;
 using System.Xml;
-using GaldaLor.Filer.Internal;
 
 namespace GaldaLor.Filer.Cluster.ServiceProcessor
 {
@@ -14,6 +13,16 @@ namespace GaldaLor.Filer.Cluster.ServiceProcessor
 	[XmlRoot("service-processor-network-modify")]
 	public partial class ServiceProcessorNetworkModify : NaApi<ServiceProcessorNetworkModifyResult>
 	{
+		private String AddressTypeField;
+		private String DhcpField;
+		private String GatewayIpAddressField;
+		private String IpAddressField;
+		private Nullable<bool> IsEnabledField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsEnabledSpecified;
+		private String NetmaskField;
+		private String NodeField;
+		private Nullable<Int32> PrefixLengthField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool PrefixLengthSpecified;
 
 		/// <summary>
 		/// Picks which IP protocol's settings this change applies to; sent as a plain string.

@@ -1,5 +1,5 @@
 namespace GaldaLor.Filer.Cluster.Ses {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     /// <summary>
     /// An alternate control path is an optional hardware component that works
     /// with an ESH module. It is a customized
@@ -8,11 +8,33 @@ namespace GaldaLor.Filer.Cluster.Ses {
     /// </summary>
     [XmlRoot("alternate-control-path-info")]
     public partial class AlternateControlPathInfo : GaldaLor.NaSerializable {
+        private global::System.Nullable<bool> IsAcpElementErrorField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsAcpElementErrorSpecified;
+        private global::System.Nullable<bool> IsAcpElementNotInstalledField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsAcpElementNotInstalledSpecified;
+        private global::System.Nullable<bool> IsControllerAcpActiveField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsControllerAcpActiveSpecified;
+        private global::System.Nullable<bool> IsControllerAcpEnabledField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsControllerAcpEnabledSpecified;
+        private string ModuleFirmwareRevisionField;
+        private string ModuleIpAddressField;
+        private global::System.Nullable<int> AcpElementNoField;
+        private string ModuleMacAddressField;
+        private string ModuleNameField;
+        private global::System.Nullable<long> ModuleResetCountField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ModuleResetCountSpecified;
+        private string ModuleStatusField;
+        private string ModuleStatusTimeField;
+        private string ControllerAcpConnectionStatusField;
+        private string ControllerAcpDomainField;
+        private string ControllerAcpEthernetPortField;
+        private string ControllerAcpIpAddressField;
+        private string ControllerAcpNetmaskField;
         /// <summary>
         /// Alternate control path module element number.
         /// </summary>
         [XmlElement("acp-element-no")]
-        public System.Nullable<int> AcpElementNo {
+        public global::System.Nullable<int> AcpElementNo {
             // Each entry describes one module, identified by AcpElementNo. The controller-acp-*
             // members describe the controller's side of the link, and the module-* members
             // describe the module. This setter sets no Specified flag.
@@ -100,7 +122,7 @@ namespace GaldaLor.Filer.Cluster.Ses {
         /// module that needs attention.
         /// </summary>
         [XmlElement("is-acp-element-error")]
-        public System.Nullable<bool> IsAcpElementError {
+        public global::System.Nullable<bool> IsAcpElementError {
             // The reply's 0 maps to false here, so false means no module error.
             get {
                 return this.IsAcpElementErrorField;
@@ -117,7 +139,7 @@ namespace GaldaLor.Filer.Cluster.Ses {
         /// may not be installed.
         /// </summary>
         [XmlElement("is-acp-element-not-installed")]
-        public System.Nullable<bool> IsAcpElementNotInstalled {
+        public global::System.Nullable<bool> IsAcpElementNotInstalled {
             // True says the module may be absent, not that it surely is.
             get {
                 return this.IsAcpElementNotInstalledField;
@@ -133,7 +155,7 @@ namespace GaldaLor.Filer.Cluster.Ses {
         /// alternate control path.
         /// </summary>
         [XmlElement("is-controller-acp-active")]
-        public System.Nullable<bool> IsControllerAcpActive {
+        public global::System.Nullable<bool> IsControllerAcpActive {
             // IsControllerAcpActive (the shelf uses the path) and IsControllerAcpEnabled (the
             // controller turned it on) are reported separately. Read both before acting.
             get {
@@ -150,7 +172,7 @@ namespace GaldaLor.Filer.Cluster.Ses {
         /// alternate control path.
         /// </summary>
         [XmlElement("is-controller-acp-enabled")]
-        public System.Nullable<bool> IsControllerAcpEnabled {
+        public global::System.Nullable<bool> IsControllerAcpEnabled {
             get {
                 return this.IsControllerAcpEnabledField;
             }
@@ -227,7 +249,7 @@ namespace GaldaLor.Filer.Cluster.Ses {
         /// Alternate control path module's reset count.
         /// </summary>
         [XmlElement("module-reset-count")]
-        public System.Nullable<long> ModuleResetCount {
+        public global::System.Nullable<long> ModuleResetCount {
             get {
                 return this.ModuleResetCountField;
             }

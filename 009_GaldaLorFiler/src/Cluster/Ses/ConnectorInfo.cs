@@ -7,6 +7,7 @@ namespace GaldaLor.Filer.Cluster.Ses {
 /// </summary>
 [XmlRoot("connector-info")]
 public partial class ConnectorInfo : NaSerializable {
+private SasConnectorInfo[] SasConnectorListField;
 /// <summary>
 /// The sas-connector-list wrapper holds sas-connector-info items. The array is null when the
 /// wrapper is missing and empty when the wrapper has no items.

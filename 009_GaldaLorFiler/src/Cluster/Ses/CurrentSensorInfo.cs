@@ -1,10 +1,12 @@
 namespace GaldaLor.Filer.Cluster.Ses
 {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
 
     [XmlRoot("current-sensor-info")]
     public partial class CurrentSensorInfo: NaSerializable
     {
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsSensorErrorSpecified;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsSensorNotInstalledSpecified;
         private bool? isSensorError;
         private bool? isSensorNotInstalled;
 

@@ -1,15 +1,18 @@
 namespace GaldaLor.Filer.Cluster.Ses {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     
     
-    [System.Xml.Serialization.XmlRootAttribute("dongle-info")]
+    [global::System.Xml.Serialization.XmlRootAttribute("dongle-info")]
     public partial class DongleInfo : GaldaLor.NaSerializable {
+        private string DisableReasonField;
+        private string DongleFirmwareRevisionField;
+        private string DongleTypeField;
         
         /// <summary>
         /// All three fields are plain strings with no parsing. Each one is null when its element is
         /// missing, so check them separately.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("disable-reason")]
+        [global::System.Xml.Serialization.XmlElementAttribute("disable-reason")]
         public string DisableReason {
             get {
                 return DisableReasonField;
@@ -19,7 +22,7 @@ namespace GaldaLor.Filer.Cluster.Ses {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("dongle-firmware-revision")]
+        [global::System.Xml.Serialization.XmlElementAttribute("dongle-firmware-revision")]
         public string DongleFirmwareRevision {
             get {
                 return DongleFirmwareRevisionField;
@@ -29,7 +32,7 @@ namespace GaldaLor.Filer.Cluster.Ses {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("dongle-type")]
+        [global::System.Xml.Serialization.XmlElementAttribute("dongle-type")]
         public string DongleType {
             get {
                 return DongleTypeField;

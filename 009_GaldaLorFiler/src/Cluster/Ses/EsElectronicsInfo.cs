@@ -1,15 +1,27 @@
 namespace GaldaLor.Filer.Cluster.Ses {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     /// <summary>
     /// Storage Enclosure Service Processor table.
     /// </summary>
     [XmlRoot("es-electronics-info")]
     public partial class EsElectronicsInfo : GaldaLor.NaSerializable {
+        private string EsRevisionField;
+        private global::System.Nullable<int> EsSwapCountField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool EsSwapCountSpecified;
+        private GaldaLor.Filer.Cluster.Ses.EshInfo[] EshListField;
+        private global::System.Nullable<int> EsElectronicsElementNoField;
+        private global::System.Nullable<bool> EsElectronicsIsErrorField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool EsElectronicsIsErrorSpecified;
+        private string EsElectronicsIsNotInstalledField;
+        private global::System.Nullable<bool> EsElectronicsIsReportingElementField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool EsElectronicsIsReportingElementSpecified;
+        private string EsElectronicsSerialNoField;
+        private string EsPartNumberField;
         /// <summary>
         /// Electronics element number.
         /// </summary>
         [XmlElement("es-electronics-element-no")]
-        public System.Nullable<int> EsElectronicsElementNo {
+        public global::System.Nullable<int> EsElectronicsElementNo {
             get {
                 return this.EsElectronicsElementNoField;
             }
@@ -24,7 +36,7 @@ namespace GaldaLor.Filer.Cluster.Ses {
         /// value, electronics are in error and needs attention.
         /// </summary>
         [XmlElement("es-electronics-is-error")]
-        public System.Nullable<bool> EsElectronicsIsError {
+        public global::System.Nullable<bool> EsElectronicsIsError {
             // The reply's 0 maps to false here, so false means the electronics are not in error.
             get {
                 return this.EsElectronicsIsErrorField;
@@ -58,7 +70,7 @@ namespace GaldaLor.Filer.Cluster.Ses {
         /// element.
         /// </summary>
         [XmlElement("es-electronics-is-reporting-element")]
-        public System.Nullable<bool> EsElectronicsIsReportingElement {
+        public global::System.Nullable<bool> EsElectronicsIsReportingElement {
             // The reply's (1) maps to true and its (0) maps to false.
             get {
                 return this.EsElectronicsIsReportingElementField;
@@ -115,7 +127,7 @@ namespace GaldaLor.Filer.Cluster.Ses {
         /// enclosure service processor (ESH).
         /// </summary>
         [XmlElement("es-swap-count")]
-        public System.Nullable<int> EsSwapCount {
+        public global::System.Nullable<int> EsSwapCount {
             // Counts each detected install, so the value grows with every module swap. Compare it
             // against an earlier reading to notice a swap.
             get {

@@ -1,7 +1,6 @@
 using System;
 using System.Xml;
 using System.Xml.Serialization;
-using GaldaLor.Parsing;
 
 namespace GaldaLor.Filer.Cluster.Ses {
 /// <summary>
@@ -9,6 +8,8 @@ namespace GaldaLor.Filer.Cluster.Ses {
 /// </summary>
 [XmlRoot("esh-info")]
 public partial class EshInfo : NaSerializable {
+    private int? EshElementNoField;
+    private string EshIsErrorField;
     /// <summary>
     /// ESH element number of the status data.
     /// </summary>

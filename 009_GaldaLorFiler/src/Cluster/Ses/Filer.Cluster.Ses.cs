@@ -1,7 +1,7 @@
 namespace GaldaLor.Filer.Cluster.Ses
 {
-   using System.Xml;
-   using System.Xml.Serialization;
+   using global::System.Xml;
+   using global::System.Xml.Serialization;
    using GaldaLor;
 
    /// <summary>
@@ -12,6 +12,13 @@ namespace GaldaLor.Filer.Cluster.Ses
    [XmlRoot("eurologic-specific-info")]
    public partial class EurologicSpecificInfo: NaSerializable
    {
+       private string EurologicSerialNoField;
+       private string EurologicApplicationVersionField;
+       private string EurologicBackplaneByteField;
+       private string EurologicBackplaneFunctionField;
+       private string EurologicBackplaneIdField;
+       private string EurologicCabinetIdField;
+       private string EurologicKernelVersionField;
        /// <summary>
        /// <para>
        /// Firmware version.

@@ -1,15 +1,39 @@
 namespace GaldaLor.Filer.Cluster.Ses {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     
     
-    [System.Xml.Serialization.XmlRootAttribute("phy-expander-info")]
+    [global::System.Xml.Serialization.XmlRootAttribute("phy-expander-info")]
     public partial class PhyExpanderInfo : GaldaLor.NaSerializable {
+        private int? PhyNumberField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool PhyNumberSpecified;
+        private string PhyPowerStatusField;
+        private long? PhyResetProblemField;
+        private string PhyStateField;
+        private int? BayNumberField;
+        private string PhyTypeField;
+        private string PortIdField;
+        private string PortStateField;
+        private int? PowerCycleCountField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool PowerCycleCountSpecified;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool BayNumberSpecified;
+        private int? ReleaseCountField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReleaseCountSpecified;
+        private int? ReserveCountField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReserveCountSpecified;
+        private long? RunningDisparityCountField;
+        private long? CrcErrorCountField;
+        private GaldaLor.Filer.Cluster.Ses.DongleInfo DongleDataField;
+        private long? InvalidDwordCountField;
+        private string LinkRateField;
+        private long? LossDwordCountField;
+        private long? PathwayTimeoutField;
+        private long? PhyChangeCountField;
         
         /// <summary>
         /// Assigning BayNumber raises BayNumberSpecified. The setter never lowers the flag, so
         /// setting the value back to null leaves it raised.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("bay-number")]
+        [global::System.Xml.Serialization.XmlElementAttribute("bay-number")]
         public int? BayNumber {
             get {
                 return BayNumberField;
@@ -24,7 +48,7 @@ namespace GaldaLor.Filer.Cluster.Ses {
         /// The error counters are long?, so null means the element was absent, not zero. Two
         /// readings give the growth: 40 then 55 is 15 new CRC errors.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("crc-error-count")]
+        [global::System.Xml.Serialization.XmlElementAttribute("crc-error-count")]
         public long? CrcErrorCount {
             get {
                 return CrcErrorCountField;
@@ -37,7 +61,7 @@ namespace GaldaLor.Filer.Cluster.Ses {
         /// <summary>
         /// A nested element, null when the reply has none.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("dongle-data")]
+        [global::System.Xml.Serialization.XmlElementAttribute("dongle-data")]
         public GaldaLor.Filer.Cluster.Ses.DongleInfo DongleData {
             get {
                 return DongleDataField;
@@ -47,7 +71,7 @@ namespace GaldaLor.Filer.Cluster.Ses {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("invalid-dword-count")]
+        [global::System.Xml.Serialization.XmlElementAttribute("invalid-dword-count")]
         public long? InvalidDwordCount {
             get {
                 return InvalidDwordCountField;
@@ -60,7 +84,7 @@ namespace GaldaLor.Filer.Cluster.Ses {
         /// <summary>
         /// LinkRate, PhyState, PhyType and PortState are kept as strings with no conversion.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("link-rate")]
+        [global::System.Xml.Serialization.XmlElementAttribute("link-rate")]
         public string LinkRate {
             get {
                 return LinkRateField;
@@ -70,7 +94,7 @@ namespace GaldaLor.Filer.Cluster.Ses {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("loss-dword-count")]
+        [global::System.Xml.Serialization.XmlElementAttribute("loss-dword-count")]
         public long? LossDwordCount {
             get {
                 return LossDwordCountField;
@@ -80,7 +104,7 @@ namespace GaldaLor.Filer.Cluster.Ses {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("pathway-timeout")]
+        [global::System.Xml.Serialization.XmlElementAttribute("pathway-timeout")]
         public long? PathwayTimeout {
             get {
                 return PathwayTimeoutField;
@@ -90,7 +114,7 @@ namespace GaldaLor.Filer.Cluster.Ses {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("phy-change-count")]
+        [global::System.Xml.Serialization.XmlElementAttribute("phy-change-count")]
         public long? PhyChangeCount {
             get {
                 return PhyChangeCountField;
@@ -103,7 +127,7 @@ namespace GaldaLor.Filer.Cluster.Ses {
         /// <summary>
         /// Follows the same flag rule as BayNumber.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("phy-number")]
+        [global::System.Xml.Serialization.XmlElementAttribute("phy-number")]
         public int? PhyNumber {
             get {
                 return PhyNumberField;
@@ -114,7 +138,7 @@ namespace GaldaLor.Filer.Cluster.Ses {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("phy-power-status")]
+        [global::System.Xml.Serialization.XmlElementAttribute("phy-power-status")]
         public string PhyPowerStatus {
             get {
                 return PhyPowerStatusField;
@@ -124,7 +148,7 @@ namespace GaldaLor.Filer.Cluster.Ses {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("phy-reset-problem")]
+        [global::System.Xml.Serialization.XmlElementAttribute("phy-reset-problem")]
         public long? PhyResetProblem {
             get {
                 return PhyResetProblemField;
@@ -134,7 +158,7 @@ namespace GaldaLor.Filer.Cluster.Ses {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("phy-state")]
+        [global::System.Xml.Serialization.XmlElementAttribute("phy-state")]
         public string PhyState {
             get {
                 return PhyStateField;
@@ -144,7 +168,7 @@ namespace GaldaLor.Filer.Cluster.Ses {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("phy-type")]
+        [global::System.Xml.Serialization.XmlElementAttribute("phy-type")]
         public string PhyType {
             get {
                 return PhyTypeField;
@@ -154,7 +178,7 @@ namespace GaldaLor.Filer.Cluster.Ses {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("port-id")]
+        [global::System.Xml.Serialization.XmlElementAttribute("port-id")]
         public string PortId {
             get {
                 return PortIdField;
@@ -164,7 +188,7 @@ namespace GaldaLor.Filer.Cluster.Ses {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("port-state")]
+        [global::System.Xml.Serialization.XmlElementAttribute("port-state")]
         public string PortState {
             get {
                 return PortStateField;
@@ -179,7 +203,7 @@ namespace GaldaLor.Filer.Cluster.Ses {
         /// 2,147,483,647 makes deserialization fail, whereas the long? counters can hold larger
         /// values.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("power-cycle-count")]
+        [global::System.Xml.Serialization.XmlElementAttribute("power-cycle-count")]
         public int? PowerCycleCount {
             get {
                 return PowerCycleCountField;
@@ -190,7 +214,7 @@ namespace GaldaLor.Filer.Cluster.Ses {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("release-count")]
+        [global::System.Xml.Serialization.XmlElementAttribute("release-count")]
         public int? ReleaseCount {
             get {
                 return ReleaseCountField;
@@ -201,7 +225,7 @@ namespace GaldaLor.Filer.Cluster.Ses {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("reserve-count")]
+        [global::System.Xml.Serialization.XmlElementAttribute("reserve-count")]
         public int? ReserveCount {
             get {
                 return ReserveCountField;
@@ -212,7 +236,7 @@ namespace GaldaLor.Filer.Cluster.Ses {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("running-disparity-count")]
+        [global::System.Xml.Serialization.XmlElementAttribute("running-disparity-count")]
         public long? RunningDisparityCount {
             get {
                 return RunningDisparityCountField;

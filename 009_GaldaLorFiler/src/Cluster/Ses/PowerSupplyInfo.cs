@@ -1,12 +1,27 @@
 namespace GaldaLor.Filer.Cluster.Ses
 {
-	using System.Xml.Serialization;
+	using global::System.Xml.Serialization;
 	
 	using GaldaLor;
 	
 	[XmlRoot("power-supply-info")]
 	public partial class PowerSupplyInfo : NaSerializable
 	{
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool PowerSupplyIsNotInstalledSpecified;
+		private string PowerSupplyPartNoField;
+		private string PowerSupplySerialNoField;
+		private int? PowerSupplySwapCountField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool PowerSupplySwapCountSpecified;
+		private string PowerSupplyTypeField;
+		private bool? IsAutoPowerResetEnabledField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsAutoPowerResetEnabledSpecified;
+		private bool? IsPowerResetCapableField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsPowerResetCapableSpecified;
+		private int? PowerSupplyElementNumberField;
+		private string PowerSupplyFirmwareRevisionField;
+		private bool? PowerSupplyIsErrorField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool PowerSupplyIsErrorSpecified;
+		private bool? PowerSupplyIsNotInstalledField;
 		/// <summary>
 		/// Value-type setters in this class flag their Specified member, so assigning a value also
 		/// marks it for output.

@@ -1,10 +1,12 @@
 namespace GaldaLor.Filer.Cluster.Ses
 {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
 
     [XmlRoot("processor-complex-info")]
     public partial class ProcessorComplexInfo: NaSerializable
     {
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsPcmElementErrorSpecified;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsPcmElementNotInstalledSpecified;
         private bool? isPcmElementError;
         private bool? isPcmElementNotInstalled;
 

@@ -1,7 +1,6 @@
 using System;
 using System.Xml;
 using System.Xml.Serialization;
-using GaldaLor.Parsing;
 
 namespace GaldaLor.Filer.Cluster.Ses {
 /// <summary>
@@ -9,6 +8,22 @@ namespace GaldaLor.Filer.Cluster.Ses {
 /// </summary>
 [XmlRoot("sas-connector-info")]
 public partial class SasConnectorInfo : NaSerializable {
+    private int? ConnectorNoField;
+    private bool? IsCableConnectedField;
+    private bool? IsConnectorErrorField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsConnectorErrorSpecified;
+    private string ShelfModuleField;
+    private int? SwapCountField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool SwapCountSpecified;
+    private string AttachedSerialNoField;
+    private string CableEndIdentifierField;
+    private string CableLengthField;
+    private string CableManufacturerField;
+    private string CablePartNoField;
+    private string CableSerialNoField;
+    private string CableTechnologyField;
+    private string CableTypeField;
+    private string ConnectorDesignatorField;
     /// <summary>
     /// Serial number of other shelf attached to this cable.
     /// </summary>

@@ -7,6 +7,7 @@ namespace GaldaLor.Filer.Cluster.Ses {
 /// </summary>
 [XmlRoot("sas-specific-info")]
 public partial class SasSpecificInfo : NaSerializable {
+private string SerialNoField;
 /// <summary>
 /// The serial number is kept as sent. It is null when the reply omits serial-no.
 /// </summary>

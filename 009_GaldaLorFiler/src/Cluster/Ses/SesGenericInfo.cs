@@ -1,14 +1,27 @@
 namespace GaldaLor.Filer.Cluster.Ses {
     
     
-    [System.Xml.Serialization.XmlRootAttribute("ses-generic-info")]
+    [global::System.Xml.Serialization.XmlRootAttribute("ses-generic-info")]
     public partial class SesGenericInfo : GaldaLor.NaSerializable {
+        private string SesMidplaneSerialNumberField;
+        private string SesProductIdField;
+        private string SesProductRevisionField;
+        private string SesVendorIdField;
+        private string SesChassisPartNumberField;
+        private string SesConfigAccessField;
+        private string SesConfigAccessControllerNameField;
+        private string SesConfigAccessShelfIdField;
+        private global::System.Nullable<long> SesConfigAccessSourceIdField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool SesConfigAccessSourceIdSpecified;
+        private string SesContactStateField;
+        private string SesLogicalIdField;
+        private string SesMidplanePartNumberField;
         
         /// <summary>
         /// Every field but SesConfigAccessSourceId is a string and is null when its element is
         /// missing. None is parsed or checked here.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("ses-chassis-part-number")]
+        [global::System.Xml.Serialization.XmlElementAttribute("ses-chassis-part-number")]
         public string SesChassisPartNumber {
             get {
                 return this.SesChassisPartNumberField;
@@ -18,7 +31,7 @@ namespace GaldaLor.Filer.Cluster.Ses {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("ses-config-access")]
+        [global::System.Xml.Serialization.XmlElementAttribute("ses-config-access")]
         public string SesConfigAccess {
             get {
                 return this.SesConfigAccessField;
@@ -28,7 +41,7 @@ namespace GaldaLor.Filer.Cluster.Ses {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("ses-config-access-controller-name")]
+        [global::System.Xml.Serialization.XmlElementAttribute("ses-config-access-controller-name")]
         public string SesConfigAccessControllerName {
             get {
                 return this.SesConfigAccessControllerNameField;
@@ -42,7 +55,7 @@ namespace GaldaLor.Filer.Cluster.Ses {
         /// SesConfigAccessShelfId is kept as text while SesConfigAccessSourceId is a long, so
         /// compare them only after converting one side.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("ses-config-access-shelf-id")]
+        [global::System.Xml.Serialization.XmlElementAttribute("ses-config-access-shelf-id")]
         public string SesConfigAccessShelfId {
             get {
                 return this.SesConfigAccessShelfIdField;
@@ -56,8 +69,8 @@ namespace GaldaLor.Filer.Cluster.Ses {
         /// Assigning this, even null, raises its Specified flag, and the setter never lowers it. A
         /// reply value too large for a long cannot be read into it.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("ses-config-access-source-id")]
-        public System.Nullable<long> SesConfigAccessSourceId {
+        [global::System.Xml.Serialization.XmlElementAttribute("ses-config-access-source-id")]
+        public global::System.Nullable<long> SesConfigAccessSourceId {
             get {
                 return this.SesConfigAccessSourceIdField;
             }
@@ -67,7 +80,7 @@ namespace GaldaLor.Filer.Cluster.Ses {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("ses-contact-state")]
+        [global::System.Xml.Serialization.XmlElementAttribute("ses-contact-state")]
         public string SesContactState {
             get {
                 return this.SesContactStateField;
@@ -77,7 +90,7 @@ namespace GaldaLor.Filer.Cluster.Ses {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("ses-logical-id")]
+        [global::System.Xml.Serialization.XmlElementAttribute("ses-logical-id")]
         public string SesLogicalId {
             get {
                 return this.SesLogicalIdField;
@@ -87,7 +100,7 @@ namespace GaldaLor.Filer.Cluster.Ses {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("ses-midplane-part-number")]
+        [global::System.Xml.Serialization.XmlElementAttribute("ses-midplane-part-number")]
         public string SesMidplanePartNumber {
             get {
                 return this.SesMidplanePartNumberField;
@@ -101,7 +114,7 @@ namespace GaldaLor.Filer.Cluster.Ses {
         /// Serial and part numbers are strings, so leading zeros and letters are kept exactly as
         /// sent.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("ses-midplane-serial-number")]
+        [global::System.Xml.Serialization.XmlElementAttribute("ses-midplane-serial-number")]
         public string SesMidplaneSerialNumber {
             get {
                 return this.SesMidplaneSerialNumberField;
@@ -111,7 +124,7 @@ namespace GaldaLor.Filer.Cluster.Ses {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("ses-product-id")]
+        [global::System.Xml.Serialization.XmlElementAttribute("ses-product-id")]
         public string SesProductId {
             get {
                 return this.SesProductIdField;
@@ -121,7 +134,7 @@ namespace GaldaLor.Filer.Cluster.Ses {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("ses-product-revision")]
+        [global::System.Xml.Serialization.XmlElementAttribute("ses-product-revision")]
         public string SesProductRevision {
             get {
                 return this.SesProductRevisionField;
@@ -131,7 +144,7 @@ namespace GaldaLor.Filer.Cluster.Ses {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("ses-vendor-id")]
+        [global::System.Xml.Serialization.XmlElementAttribute("ses-vendor-id")]
         public string SesVendorId {
             get {
                 return this.SesVendorIdField;

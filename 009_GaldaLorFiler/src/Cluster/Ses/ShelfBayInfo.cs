@@ -1,10 +1,11 @@
 namespace GaldaLor.Filer.Cluster.Ses
 {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
 
     [XmlRoot("shelf-bay-info")]
     public partial class ShelfBayInfo: NaSerializable
     {
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool BayCountSpecified;
         private int? bayCount;
 
         [XmlElement("bay-count")]

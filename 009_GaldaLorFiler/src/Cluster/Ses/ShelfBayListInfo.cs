@@ -1,7 +1,6 @@
 using System.Xml;
 using System.Xml.Serialization;
 using System.Collections.Generic;
-using GaldaLor.Parsing;
 
 namespace GaldaLor.Filer.Cluster.Ses {
 /// <summary>
@@ -9,6 +8,15 @@ namespace GaldaLor.Filer.Cluster.Ses {
 /// </summary>
 [XmlRoot("shelf-bay-list-info")]
 public partial class ShelfBayListInfo : NaSerializable {
+    private string ShelfUidField;
+    private string ChannelNameField;
+    private string ModuleField;
+    private string NodeNameField;
+    private ShelfBayPortInfo[] PortListField;
+    private int? ShelfIdField;
+    private string ShelfNameField;
+    private string ShelfStateField;
+    private string ShelfTypeField;
     /// <summary>
     /// LRC channel name connected to shelf.
     /// </summary>

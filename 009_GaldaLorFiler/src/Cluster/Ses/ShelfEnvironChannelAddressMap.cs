@@ -13,6 +13,8 @@ namespace GaldaLor.Filer.Cluster.Ses {
 /// </summary>
 [XmlRoot("shelf-environ-channel-address-map")]
 public partial class ShelfEnvironChannelAddressMap : NaSerializable {
+private string AddressMapField;
+private int? ShelfIdField;
 /// <summary>
 /// The whole map arrives as one string, and its layout is not parsed here.
 /// </summary>

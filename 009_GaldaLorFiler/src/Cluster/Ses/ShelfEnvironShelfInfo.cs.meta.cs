@@ -1,17 +1,46 @@
 namespace GaldaLor.Filer.Cluster.Ses {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     
     
-    [System.Xml.Serialization.XmlRootAttribute("shelf-environ-shelf-info")]
+    [global::System.Xml.Serialization.XmlRootAttribute("shelf-environ-shelf-info")]
     public partial class ShelfEnvironShelfInfo : GaldaLor.NaSerializable {
+        private string ControllerDevicePathField;
+        private string ControllerDevicePathPortField;
+        private GaldaLor.Filer.Cluster.Ses.CoolingElementInfo[] CoolingElementListField;
+        private GaldaLor.Filer.Cluster.Ses.CurrentSensorInfo[] CurrentSensorListField;
+        private GaldaLor.Filer.Cluster.Ses.EnclosureInfo EnclosureInformationField;
+        private GaldaLor.Filer.Cluster.Ses.EsElectronicsInfo[] EsElectronicsListField;
+        private GaldaLor.Filer.Cluster.Ses.AlternateControlPathInfo[] AlternateControlPathInformationField;
+        private GaldaLor.Filer.Cluster.Ses.EurologicSpecificInfo EurologicSpecificInfoField;
+        private bool? IsShelfMonitorEnabledField;
+        private string PowerControlFailureStateField;
+        private string PowerControlStatusField;
+        private GaldaLor.Filer.Cluster.Ses.PowerSupplyInfo[] PowerSupplyListField;
+        private GaldaLor.Filer.Cluster.Ses.ProcessorComplexInfo[] ProcessorComplexInformationField;
+        private GaldaLor.Filer.Cluster.Ses.SasSpecificInfo SasSpecificInfoField;
+        private GaldaLor.Filer.Cluster.Ses.SesGenericInfo SesGenericInfoField;
+        private int? ShelfIdField;
+        private string ShelfStatusField;
+        private string ShelfTypeField;
+        private long? StatusReadsAttemptedField;
+        private GaldaLor.Filer.Cluster.Ses.AriodataSpecificInfo AriodataSpecificInfoField;
+        private long? StatusReadsFailedField;
+        private GaldaLor.Filer.Cluster.Ses.TempSensorInfo[] TempSensorListField;
+        private GaldaLor.Filer.Cluster.Ses.VoltageSensorInfo[] VoltageSensorListField;
+        private GaldaLor.Filer.Cluster.Ses.XyratexSpecificInfo XyratexSpecificInfoField;
+        private string AttachedShelfBayErrorListField;
+        private string AttachedShelfBayListField;
+        private GaldaLor.Filer.Cluster.Ses.ConnectorInfo[] ConnectorInformationField;
+        private long? ControlWritesAttemptedField;
+        private long? ControlWritesFailedField;
         
         /// <summary>
         /// Each list maps to a wrapper element with one child per item. Reading gives null when the
         /// wrapper is absent and an empty array when it is present but empty, so callers need both
         /// checks.
         /// </summary>
-        [System.Xml.Serialization.XmlArrayAttribute("alternate-control-path-information")]
-        [System.Xml.Serialization.XmlArrayItemAttribute("alternate-control-path-info")]
+        [global::System.Xml.Serialization.XmlArrayAttribute("alternate-control-path-information")]
+        [global::System.Xml.Serialization.XmlArrayItemAttribute("alternate-control-path-info")]
         public GaldaLor.Filer.Cluster.Ses.AlternateControlPathInfo[] AlternateControlPathInformation {
             get {
                 return AlternateControlPathInformationField;
@@ -25,7 +54,7 @@ namespace GaldaLor.Filer.Cluster.Ses {
         /// The Ariodata, Eurologic, Sas and Xyratex blocks are separate elements. Any of them may
         /// be absent, so null-check each one on its own.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("ariodata-specific-info")]
+        [global::System.Xml.Serialization.XmlElementAttribute("ariodata-specific-info")]
         public GaldaLor.Filer.Cluster.Ses.AriodataSpecificInfo AriodataSpecificInfo {
             get {
                 return AriodataSpecificInfoField;
@@ -39,7 +68,7 @@ namespace GaldaLor.Filer.Cluster.Ses {
         /// Both bay lists arrive as single strings, not arrays. Splitting them into bay numbers is
         /// left to the caller.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("attached-shelf-bay-error-list")]
+        [global::System.Xml.Serialization.XmlElementAttribute("attached-shelf-bay-error-list")]
         public string AttachedShelfBayErrorList {
             get {
                 return AttachedShelfBayErrorListField;
@@ -49,7 +78,7 @@ namespace GaldaLor.Filer.Cluster.Ses {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("attached-shelf-bay-list")]
+        [global::System.Xml.Serialization.XmlElementAttribute("attached-shelf-bay-list")]
         public string AttachedShelfBayList {
             get {
                 return AttachedShelfBayListField;
@@ -59,8 +88,8 @@ namespace GaldaLor.Filer.Cluster.Ses {
             }
         }
         
-        [System.Xml.Serialization.XmlArrayAttribute("connector-information")]
-        [System.Xml.Serialization.XmlArrayItemAttribute("connector-info")]
+        [global::System.Xml.Serialization.XmlArrayAttribute("connector-information")]
+        [global::System.Xml.Serialization.XmlArrayItemAttribute("connector-info")]
         public GaldaLor.Filer.Cluster.Ses.ConnectorInfo[] ConnectorInformation {
             get {
                 return ConnectorInformationField;
@@ -75,7 +104,7 @@ namespace GaldaLor.Filer.Cluster.Ses {
         /// 3 failed of 1200 attempted gives 0.25%. Either count may be null and attempted may be 0,
         /// so guard before dividing.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("control-writes-attempted")]
+        [global::System.Xml.Serialization.XmlElementAttribute("control-writes-attempted")]
         public long? ControlWritesAttempted {
             get {
                 return ControlWritesAttemptedField;
@@ -85,7 +114,7 @@ namespace GaldaLor.Filer.Cluster.Ses {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("control-writes-failed")]
+        [global::System.Xml.Serialization.XmlElementAttribute("control-writes-failed")]
         public long? ControlWritesFailed {
             get {
                 return ControlWritesFailedField;
@@ -98,7 +127,7 @@ namespace GaldaLor.Filer.Cluster.Ses {
         /// <summary>
         /// The path and its port are separate strings, and neither is parsed here.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("controller-device-path")]
+        [global::System.Xml.Serialization.XmlElementAttribute("controller-device-path")]
         public string ControllerDevicePath {
             get {
                 return ControllerDevicePathField;
@@ -108,7 +137,7 @@ namespace GaldaLor.Filer.Cluster.Ses {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("controller-device-path-port")]
+        [global::System.Xml.Serialization.XmlElementAttribute("controller-device-path-port")]
         public string ControllerDevicePathPort {
             get {
                 return ControllerDevicePathPortField;
@@ -122,8 +151,8 @@ namespace GaldaLor.Filer.Cluster.Ses {
         /// Same wrapper rule as AlternateControlPathInformation applies to this and every other
         /// list on this class.
         /// </summary>
-        [System.Xml.Serialization.XmlArrayAttribute("cooling-element-list")]
-        [System.Xml.Serialization.XmlArrayItemAttribute("cooling-element-info")]
+        [global::System.Xml.Serialization.XmlArrayAttribute("cooling-element-list")]
+        [global::System.Xml.Serialization.XmlArrayItemAttribute("cooling-element-info")]
         public GaldaLor.Filer.Cluster.Ses.CoolingElementInfo[] CoolingElementList {
             get {
                 return CoolingElementListField;
@@ -133,8 +162,8 @@ namespace GaldaLor.Filer.Cluster.Ses {
             }
         }
         
-        [System.Xml.Serialization.XmlArrayAttribute("current-sensor-list")]
-        [System.Xml.Serialization.XmlArrayItemAttribute("current-sensor-info")]
+        [global::System.Xml.Serialization.XmlArrayAttribute("current-sensor-list")]
+        [global::System.Xml.Serialization.XmlArrayItemAttribute("current-sensor-info")]
         public GaldaLor.Filer.Cluster.Ses.CurrentSensorInfo[] CurrentSensorList {
             get {
                 return CurrentSensorListField;
@@ -147,7 +176,7 @@ namespace GaldaLor.Filer.Cluster.Ses {
         /// <summary>
         /// A single nested element, null when the reply lacks it.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("enclosure-information")]
+        [global::System.Xml.Serialization.XmlElementAttribute("enclosure-information")]
         public GaldaLor.Filer.Cluster.Ses.EnclosureInfo EnclosureInformation {
             get {
                 return EnclosureInformationField;
@@ -157,8 +186,8 @@ namespace GaldaLor.Filer.Cluster.Ses {
             }
         }
         
-        [System.Xml.Serialization.XmlArrayAttribute("es-electronics-list")]
-        [System.Xml.Serialization.XmlArrayItemAttribute("es-electronics-info")]
+        [global::System.Xml.Serialization.XmlArrayAttribute("es-electronics-list")]
+        [global::System.Xml.Serialization.XmlArrayItemAttribute("es-electronics-info")]
         public GaldaLor.Filer.Cluster.Ses.EsElectronicsInfo[] EsElectronicsList {
             get {
                 return EsElectronicsListField;
@@ -168,7 +197,7 @@ namespace GaldaLor.Filer.Cluster.Ses {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("eurologic-specific-info")]
+        [global::System.Xml.Serialization.XmlElementAttribute("eurologic-specific-info")]
         public GaldaLor.Filer.Cluster.Ses.EurologicSpecificInfo EurologicSpecificInfo {
             get {
                 return EurologicSpecificInfoField;
@@ -181,7 +210,7 @@ namespace GaldaLor.Filer.Cluster.Ses {
         /// <summary>
         /// A missing element reads as null, which is distinct from false.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("is-shelf-monitor-enabled")]
+        [global::System.Xml.Serialization.XmlElementAttribute("is-shelf-monitor-enabled")]
         public bool? IsShelfMonitorEnabled {
             get {
                 return IsShelfMonitorEnabledField;
@@ -191,7 +220,7 @@ namespace GaldaLor.Filer.Cluster.Ses {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("power-control-failure-state")]
+        [global::System.Xml.Serialization.XmlElementAttribute("power-control-failure-state")]
         public string PowerControlFailureState {
             get {
                 return PowerControlFailureStateField;
@@ -201,7 +230,7 @@ namespace GaldaLor.Filer.Cluster.Ses {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("power-control-status")]
+        [global::System.Xml.Serialization.XmlElementAttribute("power-control-status")]
         public string PowerControlStatus {
             get {
                 return PowerControlStatusField;
@@ -211,8 +240,8 @@ namespace GaldaLor.Filer.Cluster.Ses {
             }
         }
         
-        [System.Xml.Serialization.XmlArrayAttribute("power-supply-list")]
-        [System.Xml.Serialization.XmlArrayItemAttribute("power-supply-info")]
+        [global::System.Xml.Serialization.XmlArrayAttribute("power-supply-list")]
+        [global::System.Xml.Serialization.XmlArrayItemAttribute("power-supply-info")]
         public GaldaLor.Filer.Cluster.Ses.PowerSupplyInfo[] PowerSupplyList {
             get {
                 return PowerSupplyListField;
@@ -222,8 +251,8 @@ namespace GaldaLor.Filer.Cluster.Ses {
             }
         }
         
-        [System.Xml.Serialization.XmlArrayAttribute("processor-complex-information")]
-        [System.Xml.Serialization.XmlArrayItemAttribute("processor-complex-info")]
+        [global::System.Xml.Serialization.XmlArrayAttribute("processor-complex-information")]
+        [global::System.Xml.Serialization.XmlArrayItemAttribute("processor-complex-info")]
         public GaldaLor.Filer.Cluster.Ses.ProcessorComplexInfo[] ProcessorComplexInformation {
             get {
                 return ProcessorComplexInformationField;
@@ -233,7 +262,7 @@ namespace GaldaLor.Filer.Cluster.Ses {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("sas-specific-info")]
+        [global::System.Xml.Serialization.XmlElementAttribute("sas-specific-info")]
         public GaldaLor.Filer.Cluster.Ses.SasSpecificInfo SasSpecificInfo {
             get {
                 return SasSpecificInfoField;
@@ -243,7 +272,7 @@ namespace GaldaLor.Filer.Cluster.Ses {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("ses-generic-info")]
+        [global::System.Xml.Serialization.XmlElementAttribute("ses-generic-info")]
         public GaldaLor.Filer.Cluster.Ses.SesGenericInfo SesGenericInfo {
             get {
                 return SesGenericInfoField;
@@ -256,7 +285,7 @@ namespace GaldaLor.Filer.Cluster.Ses {
         /// <summary>
         /// Null means the reply had no shelf-id element; it does not mean shelf 0.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("shelf-id")]
+        [global::System.Xml.Serialization.XmlElementAttribute("shelf-id")]
         public int? ShelfId {
             get {
                 return ShelfIdField;
@@ -270,7 +299,7 @@ namespace GaldaLor.Filer.Cluster.Ses {
         /// ShelfStatus and ShelfType are plain strings rather than enums, so values this code does
         /// not know pass through unchanged.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("shelf-status")]
+        [global::System.Xml.Serialization.XmlElementAttribute("shelf-status")]
         public string ShelfStatus {
             get {
                 return ShelfStatusField;
@@ -280,7 +309,7 @@ namespace GaldaLor.Filer.Cluster.Ses {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("shelf-type")]
+        [global::System.Xml.Serialization.XmlElementAttribute("shelf-type")]
         public string ShelfType {
             get {
                 return ShelfTypeField;
@@ -294,7 +323,7 @@ namespace GaldaLor.Filer.Cluster.Ses {
         /// Same calculation as the control writes: 5 failed of 500 attempted gives 1%. Guard
         /// against null and against zero attempts.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("status-reads-attempted")]
+        [global::System.Xml.Serialization.XmlElementAttribute("status-reads-attempted")]
         public long? StatusReadsAttempted {
             get {
                 return StatusReadsAttemptedField;
@@ -304,7 +333,7 @@ namespace GaldaLor.Filer.Cluster.Ses {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("status-reads-failed")]
+        [global::System.Xml.Serialization.XmlElementAttribute("status-reads-failed")]
         public long? StatusReadsFailed {
             get {
                 return StatusReadsFailedField;
@@ -314,8 +343,8 @@ namespace GaldaLor.Filer.Cluster.Ses {
             }
         }
         
-        [System.Xml.Serialization.XmlArrayAttribute("temp-sensor-list")]
-        [System.Xml.Serialization.XmlArrayItemAttribute("temp-sensor-info")]
+        [global::System.Xml.Serialization.XmlArrayAttribute("temp-sensor-list")]
+        [global::System.Xml.Serialization.XmlArrayItemAttribute("temp-sensor-info")]
         public GaldaLor.Filer.Cluster.Ses.TempSensorInfo[] TempSensorList {
             get {
                 return TempSensorListField;
@@ -325,8 +354,8 @@ namespace GaldaLor.Filer.Cluster.Ses {
             }
         }
         
-        [System.Xml.Serialization.XmlArrayAttribute("voltage-sensor-list")]
-        [System.Xml.Serialization.XmlArrayItemAttribute("voltage-sensor-info")]
+        [global::System.Xml.Serialization.XmlArrayAttribute("voltage-sensor-list")]
+        [global::System.Xml.Serialization.XmlArrayItemAttribute("voltage-sensor-info")]
         public GaldaLor.Filer.Cluster.Ses.VoltageSensorInfo[] VoltageSensorList {
             get {
                 return VoltageSensorListField;
@@ -336,7 +365,7 @@ namespace GaldaLor.Filer.Cluster.Ses {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("xyratex-specific-info")]
+        [global::System.Xml.Serialization.XmlElementAttribute("xyratex-specific-info")]
         public GaldaLor.Filer.Cluster.Ses.XyratexSpecificInfo XyratexSpecificInfo {
             get {
                 return XyratexSpecificInfoField;

@@ -6,6 +6,21 @@ namespace GaldaLor.Filer.Cluster.Ses
 	[XmlRootAttribute("shelf-info")]
     public partial class ShelfInfo : NaSerializable
     {
+        private string ShelfNameField;
+        private string ShelfStateField;
+        private string ShelfTypeField;
+        private string ChannelNameField;
+        private string ShelfUidField;
+        private string TerminationSwitchField;
+        private string FirmwareRevAField;
+        private string FirmwareRevBField;
+        private string ModuleField;
+        private string ModuleStateField;
+        private string NodeNameField;
+        private PhyExpanderInfo[] PhyExpanderListField;
+        private PortHubInfo[] PortHubListField;
+        private ShelfBayInfo ShelfBayInfoField;
+        private Nullable<int> ShelfIdField;
         [XmlElementAttribute("channel-name")]
         public string ChannelName
         {
@@ -56,16 +71,16 @@ namespace GaldaLor.Filer.Cluster.Ses
         /// A phy-expander-list wrapper of phy-expander-info items; port-hub-list below uses the
         /// same layout. Either stays null if its wrapper is absent.
         /// </summary>
-        [System.Xml.Serialization.XmlArrayAttribute("phy-expander-list")]
-        [System.Xml.Serialization.XmlArrayItemAttribute("phy-expander-info")]
+        [global::System.Xml.Serialization.XmlArrayAttribute("phy-expander-list")]
+        [global::System.Xml.Serialization.XmlArrayItemAttribute("phy-expander-info")]
         public PhyExpanderInfo[] PhyExpanderList
         {
             get { return this.PhyExpanderListField; }
             set { this.PhyExpanderListField = value; }
         }
 
-        [System.Xml.Serialization.XmlArrayAttribute("port-hub-list")]
-        [System.Xml.Serialization.XmlArrayItemAttribute("port-hub-info")]
+        [global::System.Xml.Serialization.XmlArrayAttribute("port-hub-list")]
+        [global::System.Xml.Serialization.XmlArrayItemAttribute("port-hub-info")]
         public PortHubInfo[] PortHubList
         {
             get { return this.PortHubListField; }

@@ -1,13 +1,17 @@
 namespace GaldaLor.Filer.Cluster.Ses {
     
     
-    [System.Xml.Serialization.XmlRootAttribute("storage-shelf-bay-list-info")]
+    [global::System.Xml.Serialization.XmlRootAttribute("storage-shelf-bay-list-info")]
     public partial class StorageShelfBayListInfo : GaldaLor.NaApi<StorageShelfBayListInfoResult> {
+        private string ChannelNameField;
+        private string NodeNameField;
+        private global::System.Nullable<int> ShelfIdField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ShelfIdSpecified;
         
         /// <summary>
         /// Null strings in this request leave their element out.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("channel-name")]
+        [global::System.Xml.Serialization.XmlElementAttribute("channel-name")]
         public string ChannelName {
             get {
                 return this.ChannelNameField;
@@ -17,7 +21,7 @@ namespace GaldaLor.Filer.Cluster.Ses {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("node-name")]
+        [global::System.Xml.Serialization.XmlElementAttribute("node-name")]
         public string NodeName {
             get {
                 return this.NodeNameField;
@@ -31,8 +35,8 @@ namespace GaldaLor.Filer.Cluster.Ses {
         /// ShelfId raises ShelfIdSpecified on every assignment, null included, and nothing here
         /// resets it.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("shelf-id")]
-        public System.Nullable<int> ShelfId {
+        [global::System.Xml.Serialization.XmlElementAttribute("shelf-id")]
+        public global::System.Nullable<int> ShelfId {
             get {
                 return this.ShelfIdField;
             }

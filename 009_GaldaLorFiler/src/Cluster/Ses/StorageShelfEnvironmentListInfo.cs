@@ -1,10 +1,11 @@
 namespace GaldaLor.Filer.Cluster.Ses
 {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
 
     [XmlRoot("storage-shelf-environment-list-info")]
     public partial class StorageShelfEnvironmentListInfo: NaApi<StorageShelfEnvironmentListInfoResult>
     {
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ShelfIdSpecified;
         private int? shelfId;
 
         [XmlElement("channel-name")]

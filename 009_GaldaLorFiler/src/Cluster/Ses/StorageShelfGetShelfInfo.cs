@@ -57,7 +57,7 @@ private string NodeNameField;
 ///
 ///</summary>
 [XmlElement("shelf-id")]
-public System.Nullable<int> ShelfId
+public global::System.Nullable<int> ShelfId
 {
 get { return this.ShelfIdField;}
 // Unlike the result's value fields, this setter raises no Specified flag. Null is the only way to
@@ -67,7 +67,7 @@ set { this.ShelfIdField = value; }
 /// <summary>
 /// Provides storage for the <see cref="ShelfId" /> property.
 /// </summary>
-private System.Nullable<int> ShelfIdField;
+private global::System.Nullable<int> ShelfIdField;
 
 
 
@@ -92,7 +92,7 @@ public StorageShelfGetShelfInfo()
 ///
 ///</summary>
 [XmlElement("bay-count")]
-public System.Nullable<int> BayCount
+public global::System.Nullable<int> BayCount
 {
 // Reported separately from BayList. Nothing here checks one against the other's length.
 get { return this.BayCountField;}
@@ -101,7 +101,7 @@ set { this.BayCountField = value; this.BayCountSpecified = true;}
 /// <summary>
 /// Provides storage for the <see cref="BayCount" /> property.
 /// </summary>
-private System.Nullable<int> BayCountField;
+private global::System.Nullable<int> BayCountField;
 
 /// <summary>
 /// Specifies whether the <see cref="BayCount" property specified.
@@ -138,7 +138,7 @@ private BayInfo[] BayListField;
 ///
 ///</summary>
 [XmlElement("disk-count")]
-public System.Nullable<int> DiskCount
+public global::System.Nullable<int> DiskCount
 {
 // Null means not reported, and zero means a shelf with no disks. Keep the two apart.
 get { return this.DiskCountField;}
@@ -147,7 +147,7 @@ set { this.DiskCountField = value; this.DiskCountSpecified = true;}
 /// <summary>
 /// Provides storage for the <see cref="DiskCount" /> property.
 /// </summary>
-private System.Nullable<int> DiskCountField;
+private global::System.Nullable<int> DiskCountField;
 
 /// <summary>
 /// Specifies whether the <see cref="DiskCount" property specified.

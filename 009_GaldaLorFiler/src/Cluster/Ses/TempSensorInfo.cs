@@ -3,6 +3,22 @@ using System.Xml.Serialization;
 namespace GaldaLor.Filer.Cluster.Ses {
 	[XmlRoot("temp-sensor-info")]
 	public partial class TempSensorInfo : NaSerializable {
+		private int? TempSensorCurrentTemperatureField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool TempSensorCurrentTemperatureSpecified;
+		private int? TempSensorHiCriticalField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool TempSensorHiCriticalSpecified;
+		private int? TempSensorHiWarningField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool TempSensorHiWarningSpecified;
+		private bool? TempSensorIsAmbientField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool TempSensorIsAmbientSpecified;
+		private bool? TempSensorIsErrorField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool TempSensorIsErrorSpecified;
+		private bool? TempSensorIsNotInstalledField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool TempSensorIsNotInstalledSpecified;
+		private int? TempSensorLowCriticalField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool TempSensorLowCriticalSpecified;
+		private int? TempSensorLowWarningField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool TempSensorLowWarningSpecified;
 		/// <summary>
 		/// The condition arrives as free text, and nothing here maps it to a fixed set of values.
 		/// </summary>

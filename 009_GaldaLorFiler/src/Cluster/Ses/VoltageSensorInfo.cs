@@ -1,17 +1,24 @@
 namespace GaldaLor.Filer.Cluster.Ses {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     /// <summary>
     /// Storage Enclosure Voltage Sensor table.
     /// </summary>
     [XmlRoot("voltage-sensor-info")]
     public partial class VoltageSensorInfo : GaldaLor.NaSerializable {
+        private global::System.Nullable<bool> IsSensorErrorField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsSensorErrorSpecified;
+        private global::System.Nullable<bool> IsSensorNotInstalledField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsSensorNotInstalledSpecified;
+        private string SensorConditionField;
+        private string SensorReadingField;
+        private global::System.Nullable<int> VoltageSensorNoField;
         /// <summary>
         /// If '(0)', there is no error. If non-zero value,
         /// there is a problem with the hardware that
         /// needs attention.
         /// </summary>
         [XmlElement("is-sensor-error")]
-        public System.Nullable<bool> IsSensorError {
+        public global::System.Nullable<bool> IsSensorError {
             // The reply's 0 maps to false here, so false means the sensor reports no error.
             get {
                 return this.IsSensorErrorField;
@@ -29,7 +36,7 @@ namespace GaldaLor.Filer.Cluster.Ses {
         /// sensed value to the software.
         /// </summary>
         [XmlElement("is-sensor-not-installed")]
-        public System.Nullable<bool> IsSensorNotInstalled {
+        public global::System.Nullable<bool> IsSensorNotInstalled {
             // Per the text above, true can also mean the hardware missed a report, not only that
             // no sensor is fitted.
             get {
@@ -72,7 +79,7 @@ namespace GaldaLor.Filer.Cluster.Ses {
         /// The voltage sensor number.
         /// </summary>
         [XmlElement("voltage-sensor-no")]
-        public System.Nullable<int> VoltageSensorNo {
+        public global::System.Nullable<int> VoltageSensorNo {
             get {
                 return this.VoltageSensorNoField;
             }

@@ -1,5 +1,5 @@
 namespace GaldaLor.Filer.Cluster.Ses {
-  using System.Xml.Serialization;
+  using global::System.Xml.Serialization;
 
   /// <summary>
   /// Describes SRL(Serial Redundant Link) port hub information.
@@ -56,6 +56,19 @@ namespace GaldaLor.Filer.Cluster.Ses {
   /// </summary>
   [XmlRoot("port-hub-info")]
   public partial class PortHubInfo : NaSerializable {
+    private long? LipCountField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool LipCountSpecified;
+    private long? LoopUpCountField;
+    private string PortIdField;
+    private string PortStateField;
+    private long? StallCountField;
+    private int? UtilizationPercentageField;
+    private int? ClockDeltaField;
+    private int? DiskBayField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool DiskBaySpecified;
+    private long? InsertCountField;
+    private long? InvalidCrcCountField;
+    private long? InvalidWordCountField;
     /// <summary>
     /// Signed because the delta is positive when this module's clock runs faster and negative when
     /// it runs slower. The documented range of -32768 to 32767 fits easily in an int.
@@ -159,6 +172,10 @@ namespace GaldaLor.Filer.Cluster.Ses {
   /// </summary>
   [XmlRoot("module-info")]
   public partial class ModuleInfo : NaSerializable {
+    private bool? IsModuleErrorField;
+    private bool? IsSasExpanderMasterModuleField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsSasExpanderMasterModuleSpecified;
+    private int? ModuleNumberField;
     [XmlElement("is-module-error")]
     public bool? IsModuleError {
       get { return this.IsModuleErrorField; }
@@ -204,6 +221,8 @@ namespace GaldaLor.Filer.Cluster.Ses {
   /// </summary>
   [XmlRoot("enclosure-info")]
   public partial class EnclosureInfo : NaSerializable {
+    private string EnclosureTypeField;
+    private ModuleInfo[] ModuleListField;
     [XmlElement("enclosure-type")]
     public string EnclosureType {
       get { return this.EnclosureTypeField; }
@@ -232,6 +251,7 @@ namespace GaldaLor.Filer.Cluster.Ses {
   /// </summary>
   [XmlRoot("ariodata-specific-info")]
   public partial class AriodataSpecificInfo : NaSerializable {
+    private string AriodataSerialNoField;
     [XmlElement("ariodata-serial-no")]
     public string AriodataSerialNo {
       get { return this.AriodataSerialNoField; }

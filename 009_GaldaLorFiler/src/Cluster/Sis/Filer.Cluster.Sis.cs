@@ -1,12 +1,14 @@
 namespace GaldaLor.Filer.Cluster.Sis
 {
-   using System.Xml;
-   using System.Xml.Serialization;
+   using global::System.Xml;
+   using global::System.Xml.Serialization;
    using GaldaLor;
 
    [XmlRoot("sis-logical-data")]
    public partial class SisLogicalData: NaSerializable
    {
+       private decimal? LogicalDataLimitField;
+       private decimal? LogicalDataSizeField;
        /// <summary>
        /// <para>
        /// Represents the effective size limit for the file system volume undergoing efficiency on.

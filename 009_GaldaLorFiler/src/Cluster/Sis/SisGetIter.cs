@@ -1,10 +1,11 @@
 namespace GaldaLor.Filer.Cluster.Sis
 {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
 
     [XmlRoot("sis-get-iter")]
     public partial class SisGetIter: NaApi<SisGetIterResult>
     {
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
         private long? maxRecords;
 
         /// <summary>

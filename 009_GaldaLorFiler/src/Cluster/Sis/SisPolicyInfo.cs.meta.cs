@@ -1,15 +1,27 @@
 namespace GaldaLor.Filer.Cluster.Sis {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     
     
-    [System.Xml.Serialization.XmlRootAttribute("sis-policy-info")]
+    [global::System.Xml.Serialization.XmlRootAttribute("sis-policy-info")]
     public partial class SisPolicyInfo : GaldaLor.NaSerializable {
+        private string ScheduleField;
+        private string VserverField;
+        private int? ChangelogThresholdPercentField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ChangelogThresholdPercentSpecified;
+        private string CommentField;
+        private string DurationField;
+        private bool? EnabledField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool EnabledSpecified;
+        private string PolicyNameField;
+        private string PolicyOwnerField;
+        private string PolicyTypeField;
+        private string QosPolicyField;
         
         /// <summary>
         /// Assigning this raises ChangelogThresholdPercentSpecified. The setter does not clamp or
         /// check the number, so any int is sent exactly as given.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("changelog-threshold-percent")]
+        [global::System.Xml.Serialization.XmlElementAttribute("changelog-threshold-percent")]
         public int? ChangelogThresholdPercent {
             get {
                 return ChangelogThresholdPercentField;
@@ -20,7 +32,7 @@ namespace GaldaLor.Filer.Cluster.Sis {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("comment")]
+        [global::System.Xml.Serialization.XmlElementAttribute("comment")]
         public string Comment {
             get {
                 return CommentField;
@@ -33,7 +45,7 @@ namespace GaldaLor.Filer.Cluster.Sis {
         /// <summary>
         /// Duration and Schedule are plain strings. No format is checked here.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("duration")]
+        [global::System.Xml.Serialization.XmlElementAttribute("duration")]
         public string Duration {
             get {
                 return DurationField;
@@ -47,7 +59,7 @@ namespace GaldaLor.Filer.Cluster.Sis {
         /// Once Enabled is assigned, EnabledSpecified stays raised even if the value is later set
         /// back to null.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("enabled")]
+        [global::System.Xml.Serialization.XmlElementAttribute("enabled")]
         public bool? Enabled {
             get {
                 return EnabledField;
@@ -58,7 +70,7 @@ namespace GaldaLor.Filer.Cluster.Sis {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("policy-name")]
+        [global::System.Xml.Serialization.XmlElementAttribute("policy-name")]
         public string PolicyName {
             get {
                 return PolicyNameField;
@@ -68,7 +80,7 @@ namespace GaldaLor.Filer.Cluster.Sis {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("policy-owner")]
+        [global::System.Xml.Serialization.XmlElementAttribute("policy-owner")]
         public string PolicyOwner {
             get {
                 return PolicyOwnerField;
@@ -78,7 +90,7 @@ namespace GaldaLor.Filer.Cluster.Sis {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("policy-type")]
+        [global::System.Xml.Serialization.XmlElementAttribute("policy-type")]
         public string PolicyType {
             get {
                 return PolicyTypeField;
@@ -88,7 +100,7 @@ namespace GaldaLor.Filer.Cluster.Sis {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("qos-policy")]
+        [global::System.Xml.Serialization.XmlElementAttribute("qos-policy")]
         public string QosPolicy {
             get {
                 return QosPolicyField;
@@ -98,7 +110,7 @@ namespace GaldaLor.Filer.Cluster.Sis {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("schedule")]
+        [global::System.Xml.Serialization.XmlElementAttribute("schedule")]
         public string Schedule {
             get {
                 return ScheduleField;
@@ -108,7 +120,7 @@ namespace GaldaLor.Filer.Cluster.Sis {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("vserver")]
+        [global::System.Xml.Serialization.XmlElementAttribute("vserver")]
         public string Vserver {
             get {
                 return VserverField;

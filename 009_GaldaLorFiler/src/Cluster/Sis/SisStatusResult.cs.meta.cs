@@ -1,9 +1,10 @@
 namespace GaldaLor.Filer.Cluster.Sis {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     
     
-    [System.Xml.Serialization.XmlRootAttribute("results")]
+    [global::System.Xml.Serialization.XmlRootAttribute("results")]
     public partial class SisStatusResult : GaldaLor.ApiResult {
+        private GaldaLor.Filer.Cluster.Sis.DenseStatus[] SisObjectField;
         
         public SisStatusResult() {
         }
@@ -12,8 +13,8 @@ namespace GaldaLor.Filer.Cluster.Sis {
         /// Read from a sis-object wrapper holding dense-status items. It is null when the wrapper
         /// is absent and an empty array when the wrapper has no items.
         /// </summary>
-        [System.Xml.Serialization.XmlArrayAttribute("sis-object")]
-        [System.Xml.Serialization.XmlArrayItemAttribute("dense-status")]
+        [global::System.Xml.Serialization.XmlArrayAttribute("sis-object")]
+        [global::System.Xml.Serialization.XmlArrayItemAttribute("dense-status")]
         public GaldaLor.Filer.Cluster.Sis.DenseStatus[] SisObject {
             get {
                 return SisObjectField;

@@ -1,7 +1,7 @@
 namespace GaldaLor.Filer.Cluster.Snapmirror
 {
-   using System.Xml;
-   using System.Xml.Serialization;
+   using global::System.Xml;
+   using global::System.Xml.Serialization;
    using GaldaLor;
 
    /// <summary>
@@ -10,6 +10,26 @@ namespace GaldaLor.Filer.Cluster.Snapmirror
    [XmlRoot("snapmirror-resync-iter")]
    public partial class SnapmirrorResyncIter: NaApi<SnapmirrorResyncIterResult>
    {
+       private bool? PreserveField;
+       [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool PreserveSpecified;
+       private SnapmirrorInfo QueryField;
+       private bool? QuickResyncField;
+       [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool QuickResyncSpecified;
+       private bool? ReturnFailureListField;
+       [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReturnFailureListSpecified;
+       private bool? ReturnSuccessListField;
+       [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReturnSuccessListSpecified;
+       private string SourceSnapshotField;
+       private string TagField;
+       private string TransferPriorityField;
+       private bool? ContinueOnFailureField;
+       [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ContinueOnFailureSpecified;
+       private long? MaxFailureCountField;
+       [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxFailureCountSpecified;
+       private long? MaxRecordsField;
+       [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+       private long? MaxTransferRateField;
+       [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxTransferRateSpecified;
        /// <summary>
        /// <para>
        /// The continue-on-failure element controls the continuation of the Snapmirror
@@ -215,6 +235,13 @@ namespace GaldaLor.Filer.Cluster.Snapmirror
    [XmlRoot("results")]
    public partial class SnapmirrorResyncIterResult : ApiResult
    {
+       private SnapmirrorResyncIterInfo[] FailureListField;
+       private string NextTagField;
+       private long? NumFailedField;
+       [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool NumFailedSpecified;
+       private long? NumSucceededField;
+       [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool NumSucceededSpecified;
+       private SnapmirrorResyncIterInfo[] SuccessListField;
        /// <summary>
        /// Items are written as failure-list/snapmirror-resync-iter-info. If the wrapper element is
        /// absent, the array stays null.
@@ -290,6 +317,9 @@ namespace GaldaLor.Filer.Cluster.Snapmirror
    [XmlRoot("snapmirror-cr-storage-info")]
    public partial class SnapmirrorCrStorageInfo: NaSerializable
    {
+       private string[] DisallowedAggregatesField;
+       private bool? UseMirroredAggregateField;
+       [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool UseMirroredAggregateSpecified;
        /// <summary>
        /// <para>
        /// A list of aggregates which should not be considered as the source or destination aggregates
@@ -327,6 +357,7 @@ namespace GaldaLor.Filer.Cluster.Snapmirror
    [XmlRoot("snapmirror-config-replication-cluster-storage-configuration-modify")]
    public partial class SnapmirrorConfigReplicationClusterStorageConfigurationModify: NaApi<SnapmirrorConfigReplicationClusterStorageConfigurationModifyResult>
    {
+       private string[] DisallowedAggregatesField;
        /// <summary>
        /// <para>
        /// A list of aggregates which should not be considered as the source or destination aggregates

@@ -27,6 +27,11 @@ namespace GaldaLor.Filer.Cluster.Snapmirror
     [XmlRoot("snapmirror-cr-status-aggregate-eligibility-get-iter")]
     public partial class SnapmirrorCrStatusAggregateEligibilityGetIter : NaApi<GaldaLor.Filer.Cluster.Snapmirror.SnapmirrorCrStatusAggregateEligibilityGetIterResult>
     {
+        private GaldaLor.Filer.Cluster.Snapmirror.SnapmirrorCrStatusAggregateEligibilityInfo DesiredAttributesField;
+        private long? MaxRecordsField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+        private GaldaLor.Filer.Cluster.Snapmirror.SnapmirrorCrStatusAggregateEligibilityInfo QueryField;
+        private string TagField;
         /// <summary>
         /// <para>The fields to return.</para>
         ///</summary>
@@ -91,6 +96,9 @@ namespace GaldaLor.Filer.Cluster.Snapmirror
     [XmlRoot("results")]
     public partial class SnapmirrorCrStatusAggregateEligibilityGetIterResult : ApiResult
     {
+        private GaldaLor.Filer.Cluster.Snapmirror.SnapmirrorCrStatusAggregateEligibilityInfo[] AttributesListField;
+        private string NextTagField;
+        private long? NumRecordsField;
         /// <summary>
         /// <para>An array of snapmirror-cr-status-aggregate-eligibility-info objects.</para>
         ///</summary>

@@ -14,6 +14,25 @@ namespace GaldaLor.Filer.Cluster.Snapmirror
     [XmlRoot("snapmirror-create")]
     public partial class SnapmirrorCreate : NaApi<GaldaLor.Filer.Cluster.Snapmirror.SnapmirrorCreateResult>
     {
+        private long? MaxTransferRateField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxTransferRateSpecified;
+        private string PolicyField;
+        private string RelationshipTypeField;
+        private bool? ReturnRecordField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReturnRecordSpecified;
+        private string ScheduleField;
+        private string SourceClusterField;
+        private string DestinationClusterField;
+        private string SourceLocationField;
+        private string SourceVolumeField;
+        private string SourceVserverField;
+        private string TriesField;
+        private string VserverField;
+        private string DestinationLocationField;
+        private string DestinationVolumeField;
+        private string DestinationVserverField;
+        private bool? IdentityPreserveField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IdentityPreserveSpecified;
         /// <summary>
         /// <para>The "destination-cluster" parameter specifies the
         /// destination cluster for a cluster peer relationship.</para>
@@ -329,6 +348,7 @@ namespace GaldaLor.Filer.Cluster.Snapmirror
     [XmlRoot("results")]
     public partial class SnapmirrorCreateResult : ApiResult
     {
+        private GaldaLor.Filer.Cluster.Snapmirror.SnapmirrorInfo ResultField;
         /// <summary>
         /// <para>Information about the new relationship is returned
         /// if "return-record" is true.</para>

@@ -11,6 +11,7 @@ namespace GaldaLor.Filer.Cluster.Snapmirror
     [XmlRoot("snapmirror-get-volume-status")]
     public partial class SnapmirrorGetVolumeStatus : NaApi<GaldaLor.Filer.Cluster.Snapmirror.SnapmirrorGetVolumeStatusResult>
     {
+        private string VolumeField;
         /// <summary>
         /// <para>Name of volume</para>
         ///</summary>
@@ -29,6 +30,14 @@ namespace GaldaLor.Filer.Cluster.Snapmirror
     [XmlRoot("results")]
     public partial class SnapmirrorGetVolumeStatusResult : ApiResult
     {
+        private bool? IsDestinationField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsDestinationSpecified;
+        private bool? IsSourceField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsSourceSpecified;
+        private bool? IsTransferBrokenField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsTransferBrokenSpecified;
+        private bool? IsTransferInProgressField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsTransferInProgressSpecified;
         /// <summary>
         /// <para>Is data protection destintation</para>
         ///</summary>

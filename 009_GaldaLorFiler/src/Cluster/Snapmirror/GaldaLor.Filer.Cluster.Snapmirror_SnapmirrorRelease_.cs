@@ -12,6 +12,15 @@ namespace GaldaLor.Filer.Cluster.Snapmirror
     [XmlRoot("snapmirror-release")]
     public partial class SnapmirrorRelease : NaApi<GaldaLor.Filer.Cluster.Snapmirror.SnapmirrorReleaseResult>
     {
+        private string SourceVolumeField;
+        private string SourceVserverField;
+        private string DestinationLocationField;
+        private string DestinationVolumeField;
+        private string DestinationVserverField;
+        private string RelationshipIdField;
+        private bool? RelationshipInfoOnlyField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool RelationshipInfoOnlySpecified;
+        private string SourceLocationField;
         /// <summary>
         /// <para>The &quot;destination-location&quot; provides the destination endpoint.</para>
         ///</summary>
@@ -117,6 +126,7 @@ namespace GaldaLor.Filer.Cluster.Snapmirror
     [XmlRoot("results")]
     public partial class SnapmirrorReleaseResult : ApiResult
     {
+        private string ResultOperationIdField;
         /// <summary>
         /// <para>If the &quot;relationship-info-only&quot; option is activated,
         /// this is the base64-encoded string denoting SnapMirror

@@ -4,6 +4,10 @@ using GaldaLor.Filer.Cluster.Snapmirror;
 namespace GaldaLor.Filer.Cluster.Snapmirror {
 	[XmlRoot("snapmirror-abort")]
 	public partial class SnapmirrorAbort : NaApi<SnapmirrorAbortResult> {
+		private bool? CheckOnlyField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool CheckOnlySpecified;
+		private bool? ClearCheckpointField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ClearCheckpointSpecified;
 		/// <summary>
 		/// Same request fields as SnapmirrorAbortAsync, but its response type holds only an
 		/// operation id.

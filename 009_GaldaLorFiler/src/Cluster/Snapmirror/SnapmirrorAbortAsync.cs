@@ -4,6 +4,10 @@ using GaldaLor.Filer.Cluster.Snapmirror;
 namespace GaldaLor.Filer.Cluster.Snapmirror {
 	[XmlRoot("snapmirror-abort-async")]
 	public partial class SnapmirrorAbortAsync : NaApi<SnapmirrorAbortAsyncResult> {
+		private bool? CheckOnlyField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool CheckOnlySpecified;
+		private bool? ClearCheckpointField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ClearCheckpointSpecified;
 		/// <summary>
 		/// Both flags are written only once assigned; if they are never assigned, neither element
 		/// appears.

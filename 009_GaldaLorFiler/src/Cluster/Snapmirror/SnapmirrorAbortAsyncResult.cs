@@ -3,6 +3,10 @@ using System.Xml.Serialization;
 namespace GaldaLor.Filer.Cluster.Snapmirror {
 	[XmlRoot("results")]
 	public partial class SnapmirrorAbortAsyncResult : ApiResult {
+		private long? ResultErrorCodeField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ResultErrorCodeSpecified;
+		private decimal? ResultJobidField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ResultJobidSpecified;
 		/// <summary>
 		/// Unlike SnapmirrorAbortResult, this response carries a job id, a status and error fields
 		/// as well as the operation id.

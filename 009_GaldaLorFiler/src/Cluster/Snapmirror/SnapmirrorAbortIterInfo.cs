@@ -6,6 +6,11 @@ namespace GaldaLor.Filer.Cluster.Snapmirror
 	[XmlRootAttribute("snapmirror-abort-iter-info")]
     public partial class SnapmirrorAbortIterInfo : NaSerializable
     {
+        private Nullable<long> ErrorCodeField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ErrorCodeSpecified;
+        private string ErrorMessageField;
+        private string ResultOperationIdField;
+        private SnapmirrorInfo SnapmirrorKeyField;
         /// <summary>
         /// The setter sets ErrorCodeSpecified, so a value assigned in code is written back out.
         /// </summary>

@@ -15,6 +15,15 @@ namespace GaldaLor.Filer.Cluster.Snapmirror {
     ///</summary>
     [XmlRoot("snapmirror-break-async")]
     public partial class SnapmirrorBreakAsync : NaApi<SnapmirrorBreakAsyncResult> {
+        private string SourceClusterField;
+        private string SourceLocationField;
+        private string SourceVolumeField;
+        private string SourceVserverField;
+        private string DestinationClusterField;
+        private string DestinationLocationField;
+        private string DestinationVolumeField;
+        private string DestinationVserverField;
+        private string RestoreDestinationToSnapshotField;
         /// <summary>
         ///Name of the destination cluster.
         ///</summary>
@@ -146,6 +155,13 @@ namespace GaldaLor.Filer.Cluster.Snapmirror {
     ///</summary>
     [XmlRoot("results")]
     public partial class SnapmirrorBreakAsyncResult : ApiResult {
+        private long? ResultErrorCodeField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ResultErrorCodeSpecified;
+        private string ResultErrorMessageField;
+        private decimal? ResultJobidField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ResultJobidSpecified;
+        private string ResultOperationIdField;
+        private string ResultStatusField;
         /// <summary>
         /// Setting this also marks result-error-code as specified.
         /// </summary>

@@ -7,6 +7,11 @@ namespace GaldaLor.Filer.Cluster.Snapmirror
 	[XmlRoot("snapmirror-break-iter-info")]
 	public partial class SnapmirrorBreakIterInfo : GaldaLor.NaSerializable
 	{
+		private Nullable<Int64> ErrorCodeField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ErrorCodeSpecified;
+		private string ErrorMessageField;
+		private string ResultOperationIdField;
+		private GaldaLor.Filer.Cluster.Snapmirror.SnapmirrorInfo SnapmirrorKeyField;
 		/// <summary>
 		/// The ErrorCode element.
 		/// </summary>

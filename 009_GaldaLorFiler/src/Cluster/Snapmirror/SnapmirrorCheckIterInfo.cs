@@ -7,6 +7,14 @@ namespace GaldaLor.Filer.Cluster.Snapmirror
 	[XmlRoot("snapmirror-check-iter-info")]
 	public partial class SnapmirrorCheckIterInfo : GaldaLor.NaSerializable
 	{
+		private Nullable<Int64> ErrorCodeField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ErrorCodeSpecified;
+		private string ErrorMessageField;
+		private Nullable<Decimal> JobidField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool JobidSpecified;
+		private string ResultOperationIdField;
+		private GaldaLor.Filer.Cluster.Snapmirror.SnapmirrorInfo SnapmirrorKeyField;
+		private string StatusField;
 		/// <summary>
 		/// The ErrorCode element.
 		/// </summary>

@@ -1,12 +1,19 @@
 namespace GaldaLor.Filer.Cluster.Snapmirror
 {
-	using System.Xml.Serialization;
+	using global::System.Xml.Serialization;
 	
 	using GaldaLor;
 	
 	[XmlRoot("results")]
 	public partial class SnapmirrorCheckIterResult : ApiResult
 	{
+		private GaldaLor.Filer.Cluster.Snapmirror.SnapmirrorCheckIterInfo[] FailureListField;
+		private string NextTagField;
+		private long? NumFailedField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool NumFailedSpecified;
+		private long? NumSucceededField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool NumSucceededSpecified;
+		private GaldaLor.Filer.Cluster.Snapmirror.SnapmirrorCheckIterInfo[] SuccessListField;
 		/// <summary>
 		/// Both lists use the snapmirror-check-iter-info item name. A list missing from the
 		/// response stays null rather than empty.

@@ -16,6 +16,7 @@ namespace GaldaLor.Filer.Cluster.Snapmirror {
     ///</summary>
     [XmlRoot("snapmirror-config-replication-cluster-storage-configuration-get")]
     public partial class SnapmirrorConfigReplicationClusterStorageConfigurationGet : NaApi<SnapmirrorConfigReplicationClusterStorageConfigurationGetResult> {
+        private SnapmirrorCrStorageInfo DesiredAttributesField;
         /// <summary>
         /// This uses the same type as the result's Attributes. A null value leaves out
         /// desired-attributes.
@@ -35,6 +36,7 @@ namespace GaldaLor.Filer.Cluster.Snapmirror {
     ///</summary>
     [XmlRoot("results")]
     public partial class SnapmirrorConfigReplicationClusterStorageConfigurationGetResult : ApiResult {
+        private SnapmirrorCrStorageInfo AttributesField;
         /// <summary>
         /// This is null when the reply has no attributes element.
         /// </summary>

@@ -6,6 +6,8 @@ namespace GaldaLor.Filer.Cluster.Snapmirror
 	[XmlRoot("snapmirror-cr-status-aggregate-eligibility-get")]
 	public partial class SnapmirrorCrStatusAggregateEligibilityGet : NaApi<SnapmirrorCrStatusAggregateEligibilityGetResult>
 	{
+		private string AggregateField;
+		private GaldaLor.Filer.Cluster.Snapmirror.SnapmirrorCrStatusAggregateEligibilityInfo DesiredAttributesField;
 		/// <summary>
 		/// The Aggregate element.
 		/// </summary>

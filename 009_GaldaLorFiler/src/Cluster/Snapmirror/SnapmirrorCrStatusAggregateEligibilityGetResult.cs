@@ -6,6 +6,7 @@ namespace GaldaLor.Filer.Cluster.Snapmirror
 	[XmlRoot("results")]
 	public partial class SnapmirrorCrStatusAggregateEligibilityGetResult : GaldaLor.ApiResult
 	{
+		private GaldaLor.Filer.Cluster.Snapmirror.SnapmirrorCrStatusAggregateEligibilityInfo AttributesField;
 		/// <summary>
 		/// The Attributes element.
 		/// </summary>

@@ -3,6 +3,8 @@ using System.Xml.Serialization;
 namespace GaldaLor.Filer.Cluster.Snapmirror {
 	[XmlRoot("snapmirror-cr-status-aggregate-eligibility-info")]
 	public partial class SnapmirrorCrStatusAggregateEligibilityInfo : NaSerializable {
+		private bool? IsEligibleToHostAdditionalVolumesField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsEligibleToHostAdditionalVolumesSpecified;
 		[XmlElement("aggregate")]
 		public string Aggregate { get; set; }
 		[XmlElement("comment")]

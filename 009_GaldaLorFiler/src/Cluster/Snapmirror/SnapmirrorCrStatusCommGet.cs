@@ -15,6 +15,8 @@ namespace GaldaLor.Filer.Cluster.Snapmirror {
     ///</summary>
     [XmlRoot("snapmirror-cr-status-comm-get")]
     public partial class SnapmirrorCrStatusCommGet : NaApi<SnapmirrorCrStatusCommGetResult> {
+        private SnapmirrorCrStatusCommInfo DesiredAttributesField;
+        private string PeerClusterUuidField;
         /// <summary>
         /// This uses the same type as the result's Attributes. When it is null the
         /// desired-attributes element is not sent.
@@ -48,6 +50,7 @@ namespace GaldaLor.Filer.Cluster.Snapmirror {
     ///</summary>
     [XmlRoot("results")]
     public partial class SnapmirrorCrStatusCommGetResult : ApiResult {
+        private SnapmirrorCrStatusCommInfo AttributesField;
         /// <summary>
         /// This is null when the reply has no attributes element.
         /// </summary>

@@ -4,6 +4,8 @@ using GaldaLor.Filer.Cluster.Snapmirror;
 namespace GaldaLor.Filer.Cluster.Snapmirror {
 	[XmlRoot("snapmirror-cr-status-comm-get-iter")]
 	public partial class SnapmirrorCrStatusCommGetIter : NaApi<SnapmirrorCrStatusCommGetIterResult> {
+		private long? MaxRecordsField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
 		/// <summary>
 		/// DesiredAttributes and Query share one type; each instance writes only the fields
 		/// assigned on it.

@@ -1,10 +1,12 @@
 namespace GaldaLor.Filer.Cluster.Snapmirror
 {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
 
     [XmlRoot("snapmirror-cr-status-info")]
     public partial class SnapmirrorCrStatusInfo: NaSerializable
     {
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsEnabledSpecified;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsRunningSpecified;
         /// <summary>
         /// Only the two flags have backing fields, because their setters also set
         /// IsEnabledSpecified and IsRunningSpecified.

@@ -51,6 +51,24 @@ namespace GaldaLor.Filer.Cluster.Snapmirror {
 /// </summary>
 [XmlRoot("snapmirror-destination-info")]
 public partial class SnapmirrorDestinationInfo : NaSerializable {
+private string PolicyTypeField;
+private int? ProgressLastUpdatedField;
+[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ProgressLastUpdatedSpecified;
+private string RelationshipGroupTypeField;
+private string RelationshipIdField;
+private string RelationshipStatusField;
+private string RelationshipTypeField;
+private string SourceLocationField;
+private string SourceVolumeField;
+private string SourceVolumeNodeField;
+private string SourceVserverField;
+private decimal? TransferProgressField;
+[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool TransferProgressSpecified;
+private string DestinationLocationField;
+private string DestinationVolumeField;
+private string DestinationVserverField;
+private bool? IsConstituentField;
+[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsConstituentSpecified;
 /// <summary>
 /// A reply may carry both the location string and the vserver and volume pair for the same end.
 /// Nothing here keeps the two consistent.

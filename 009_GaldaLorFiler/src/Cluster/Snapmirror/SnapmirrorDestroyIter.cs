@@ -7,6 +7,18 @@ namespace GaldaLor.Filer.Cluster.Snapmirror
 	[XmlRoot("snapmirror-destroy-iter")]
 	public partial class SnapmirrorDestroyIter : NaApi<GaldaLor.Filer.Cluster.Snapmirror.SnapmirrorDestroyIterResult>
 	{
+		private Nullable<bool> ContinueOnFailureField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ContinueOnFailureSpecified;
+		private Nullable<Int64> MaxFailureCountField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxFailureCountSpecified;
+		private Nullable<Int64> MaxRecordsField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+		private GaldaLor.Filer.Cluster.Snapmirror.SnapmirrorInfo QueryField;
+		private Nullable<bool> ReturnFailureListField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReturnFailureListSpecified;
+		private Nullable<bool> ReturnSuccessListField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReturnSuccessListSpecified;
+		private string TagField;
 		/// <summary>
 		/// The ContinueOnFailure element.
 		/// </summary>

@@ -14,7 +14,7 @@ namespace GaldaLor.Filer.Cluster.Snapmirror
     public class SnapmirrorDestroyIterInfo: NaSerializable
 {
 [XmlElement("error-code")]
-public System.Nullable<long> ErrorCode
+public global::System.Nullable<long> ErrorCode
 {
 get { return this.ErrorCodeField;}
 // Any assignment raises the Specified flag, null included.
@@ -23,7 +23,7 @@ set { this.ErrorCodeField = value; this.ErrorCodeSpecified = true;}
 /// <summary>
 /// Provides storage for the <see cref="ErrorCode" /> property.
 /// </summary>
-private System.Nullable<long> ErrorCodeField;
+private global::System.Nullable<long> ErrorCodeField;
 
 /// <summary>
 /// Specifies whether the <see cref="ErrorCode" property specified.

@@ -1,9 +1,18 @@
 namespace GaldaLor.Filer.Cluster.Snapmirror {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     
     
-    [System.Xml.Serialization.XmlRootAttribute("snapmirror-get")]
+    [global::System.Xml.Serialization.XmlRootAttribute("snapmirror-get")]
     public partial class SnapmirrorGet : GaldaLor.NaApi<GaldaLor.Filer.Cluster.Snapmirror.SnapmirrorGetResult> {
+        private string SourceVserverField;
+        private GaldaLor.Filer.Cluster.Snapmirror.SnapmirrorInfo DesiredAttributesField;
+        private string DestinationClusterField;
+        private string DestinationLocationField;
+        private string DestinationVolumeField;
+        private string DestinationVserverField;
+        private string SourceClusterField;
+        private string SourceLocationField;
+        private string SourceVolumeField;
         /// <summary>
         /// XmlSerializer needs a public parameterless constructor to build this request type.
         /// </summary>
@@ -14,7 +23,7 @@ namespace GaldaLor.Filer.Cluster.Snapmirror {
         /// Same type as SnapmirrorGetResult.Attributes, so a record read back can be passed in here
         /// unchanged.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("desired-attributes")]
+        [global::System.Xml.Serialization.XmlElementAttribute("desired-attributes")]
         public GaldaLor.Filer.Cluster.Snapmirror.SnapmirrorInfo DesiredAttributes {
             get {
                 return DesiredAttributesField;
@@ -29,7 +38,7 @@ namespace GaldaLor.Filer.Cluster.Snapmirror {
         /// here checks that the two forms agree or that either one is complete. String selectors
         /// left null are omitted from the request XML.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("destination-cluster")]
+        [global::System.Xml.Serialization.XmlElementAttribute("destination-cluster")]
         public string DestinationCluster {
             get {
                 return DestinationClusterField;
@@ -39,7 +48,7 @@ namespace GaldaLor.Filer.Cluster.Snapmirror {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("destination-location")]
+        [global::System.Xml.Serialization.XmlElementAttribute("destination-location")]
         public string DestinationLocation {
             get {
                 return DestinationLocationField;
@@ -49,7 +58,7 @@ namespace GaldaLor.Filer.Cluster.Snapmirror {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("destination-volume")]
+        [global::System.Xml.Serialization.XmlElementAttribute("destination-volume")]
         public string DestinationVolume {
             get {
                 return DestinationVolumeField;
@@ -59,7 +68,7 @@ namespace GaldaLor.Filer.Cluster.Snapmirror {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("destination-vserver")]
+        [global::System.Xml.Serialization.XmlElementAttribute("destination-vserver")]
         public string DestinationVserver {
             get {
                 return DestinationVserverField;
@@ -69,7 +78,7 @@ namespace GaldaLor.Filer.Cluster.Snapmirror {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("source-cluster")]
+        [global::System.Xml.Serialization.XmlElementAttribute("source-cluster")]
         public string SourceCluster {
             get {
                 return SourceClusterField;
@@ -79,7 +88,7 @@ namespace GaldaLor.Filer.Cluster.Snapmirror {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("source-location")]
+        [global::System.Xml.Serialization.XmlElementAttribute("source-location")]
         public string SourceLocation {
             get {
                 return SourceLocationField;
@@ -89,7 +98,7 @@ namespace GaldaLor.Filer.Cluster.Snapmirror {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("source-volume")]
+        [global::System.Xml.Serialization.XmlElementAttribute("source-volume")]
         public string SourceVolume {
             get {
                 return SourceVolumeField;
@@ -99,7 +108,7 @@ namespace GaldaLor.Filer.Cluster.Snapmirror {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("source-vserver")]
+        [global::System.Xml.Serialization.XmlElementAttribute("source-vserver")]
         public string SourceVserver {
             get {
                 return SourceVserverField;

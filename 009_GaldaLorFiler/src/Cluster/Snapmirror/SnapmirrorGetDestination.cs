@@ -5,6 +5,13 @@ namespace GaldaLor.Filer.Cluster.Snapmirror
 	[XmlRootAttribute("snapmirror-get-destination")]
     public partial class SnapmirrorGetDestination : NaApi<SnapmirrorGetDestinationResult>
     {
+        private SnapmirrorDestinationInfo DesiredAttributesField;
+        private string DestinationLocationField;
+        private string DestinationVolumeField;
+        private string DestinationVserverField;
+        private string SourceLocationField;
+        private string SourceVolumeField;
+        private string SourceVserverField;
         /// <summary>
         /// Single-record counterpart of the iter request: the result holds one attributes element,
         /// not a list.
@@ -65,6 +72,7 @@ namespace GaldaLor.Filer.Cluster.Snapmirror
     [XmlRootAttribute("results")]
     public partial class SnapmirrorGetDestinationResult : ApiResult
     {
+        private SnapmirrorDestinationInfo AttributesField;
         /// <summary>
         /// One SnapmirrorDestinationInfo under attributes; null if the response has none.
         /// </summary>

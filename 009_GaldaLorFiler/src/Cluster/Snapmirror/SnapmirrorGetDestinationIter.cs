@@ -6,6 +6,11 @@ namespace GaldaLor.Filer.Cluster.Snapmirror
 	[XmlRootAttribute("snapmirror-get-destination-iter")]
     public partial class SnapmirrorGetDestinationIter : NaApi<SnapmirrorGetDestinationIterResult>
     {
+        private SnapmirrorDestinationInfo DesiredAttributesField;
+        private Nullable<long> MaxRecordsField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+        private SnapmirrorDestinationInfo QueryField;
+        private string TagField;
         /// <summary>
         /// Same type as Query and as each AttributesList entry; null leaves desired-attributes out.
         /// </summary>
@@ -44,12 +49,15 @@ namespace GaldaLor.Filer.Cluster.Snapmirror
     [XmlRootAttribute("results")]
     public partial class SnapmirrorGetDestinationIterResult : ApiResult
     {
+        private SnapmirrorDestinationInfo[] AttributesListField;
+        private string NextTagField;
+        private Nullable<long> NumRecordsField;
         /// <summary>
         /// Read from an attributes-list wrapper of snapmirror-destination-info items; null when
         /// absent.
         /// </summary>
-        [System.Xml.Serialization.XmlArrayAttribute("attributes-list")]
-        [System.Xml.Serialization.XmlArrayItemAttribute("snapmirror-destination-info")]
+        [global::System.Xml.Serialization.XmlArrayAttribute("attributes-list")]
+        [global::System.Xml.Serialization.XmlArrayItemAttribute("snapmirror-destination-info")]
         public SnapmirrorDestinationInfo[] AttributesList
         {
             get { return this.AttributesListField; }

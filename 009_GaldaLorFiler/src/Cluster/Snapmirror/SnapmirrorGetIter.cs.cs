@@ -1,7 +1,7 @@
 namespace GaldaLor.Filer.Cluster.Snapmirror
 {
   using GaldaLor;
-  using System.Xml.Serialization;
+  using global::System.Xml.Serialization;
   
   
   /// <summary>
@@ -11,6 +11,11 @@ namespace GaldaLor.Filer.Cluster.Snapmirror
   /// </summary>
   [XmlRoot("snapmirror-get-iter")]
   public partial class SnapmirrorGetIter : NaApi<SnapmirrorGetIterResult> {
+    private SnapmirrorInfo DesiredAttributesField;
+    private long? MaxRecordsField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+    private SnapmirrorInfo QueryField;
+    private string TagField;
     /// <summary>
     /// Specifies the desired attributes to be returned. If
     ///             not present, all the existing attributes will be returned.
@@ -81,6 +86,9 @@ namespace GaldaLor.Filer.Cluster.Snapmirror
   /// </summary>
   [XmlRoot("results")]
   public partial class SnapmirrorGetIterResult : ApiResult {
+    private string NextTagField;
+    private long? NumRecordsField;
+    private SnapmirrorInfo[] AttributesListField;
     /// <summary>
     /// list of snapmirror relationships matching the
     ///         input criteria.
@@ -137,6 +145,14 @@ namespace GaldaLor.Filer.Cluster.Snapmirror
   /// </summary>
   [XmlRoot("snapmirror-destroy-async")]
   public partial class SnapmirrorDestroyAsync : NaApi<SnapmirrorDestroyAsyncResult> {
+    private string DestinationClusterField;
+    private string DestinationLocationField;
+    private string DestinationVolumeField;
+    private string DestinationVserverField;
+    private string SourceClusterField;
+    private string SourceLocationField;
+    private string SourceVolumeField;
+    private string SourceVserverField;
     /// <summary>
     /// Destination cluster name in Snapmirror key (if not Destination location).
     /// </summary>
@@ -251,6 +267,13 @@ namespace GaldaLor.Filer.Cluster.Snapmirror
   /// </summary>
   [XmlRoot("results")]
   public partial class SnapmirrorDestroyAsyncResult : ApiResult {
+    private long? ResultErrorCodeField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ResultErrorCodeSpecified;
+    private string ResultErrorMessageField;
+    private decimal? ResultJobidField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ResultJobidSpecified;
+    private string ResultOperationIdField;
+    private string ResultStatusField;
     /// <summary>
     /// Error code of the snapmirror destroy operation
     /// </summary>
@@ -326,6 +349,19 @@ namespace GaldaLor.Filer.Cluster.Snapmirror
   /// </summary>
   [XmlRoot("snapmirror-check")]
   public partial class SnapmirrorCheck : NaApi<SnapmirrorCheckResult> {
+    private string[] CheckFileListField;
+    private string DestinationClusterField;
+    private string DestinationLocationField;
+    private string DestinationVolumeField;
+    private string DestinationVserverField;
+    private long? MaxTransferRateField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxTransferRateSpecified;
+    private string SourceClusterField;
+    private string SourceLocationField;
+    private string SourceSnapshotField;
+    private string SourceVolumeField;
+    private string SourceVserverField;
+    private string TargetSnapshotField;
     /// <summary>
     /// This field should be set only for singleton relationships (as of yet) when set along with source-path is provided, does one path is in the/snapshot/&lt;qtree&gt; of the other- for multiple files ofa qtree
     /// </summary>
@@ -493,6 +529,13 @@ namespace GaldaLor.Filer.Cluster.Snapmirror
   /// </summary>
   [XmlRoot("results")]
   public partial class SnapmirrorCheckResult : ApiResult {
+    private long? ResultErrorCodeField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ResultErrorCodeSpecified;
+    private string ResultErrorMessageField;
+    private decimal? ResultJobidField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ResultJobidSpecified;
+    private string ResultOperationIdField;
+    private string ResultStatusField;
     /// <summary>
     /// Error code of the snapmirror check operation
     /// </summary>

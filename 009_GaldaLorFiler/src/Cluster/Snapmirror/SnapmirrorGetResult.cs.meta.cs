@@ -1,9 +1,10 @@
 namespace GaldaLor.Filer.Cluster.Snapmirror {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     
     
-    [System.Xml.Serialization.XmlRootAttribute("results")]
+    [global::System.Xml.Serialization.XmlRootAttribute("results")]
     public partial class SnapmirrorGetResult : GaldaLor.ApiResult {
+        private GaldaLor.Filer.Cluster.Snapmirror.SnapmirrorInfo AttributesField;
         
         /// <summary>
         /// Every result class here shares the root name "results". The XML alone does not say which
@@ -15,7 +16,7 @@ namespace GaldaLor.Filer.Cluster.Snapmirror {
         /// <summary>
         /// Null when the reply has no attributes element.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("attributes")]
+        [global::System.Xml.Serialization.XmlElementAttribute("attributes")]
         public GaldaLor.Filer.Cluster.Snapmirror.SnapmirrorInfo Attributes {
             get {
                 return AttributesField;

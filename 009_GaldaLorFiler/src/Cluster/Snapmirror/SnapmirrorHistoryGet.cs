@@ -1,5 +1,5 @@
 namespace GaldaLor.Filer.Cluster.Snapmirror {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     /// <summary>
     /// Get information about entries in SnapMirror Operation Log.
     ///
@@ -17,6 +17,11 @@ namespace GaldaLor.Filer.Cluster.Snapmirror {
     /// </summary>
     [XmlRoot("snapmirror-history-get")]
     public partial class SnapmirrorHistoryGet : GaldaLor.NaApi<GaldaLor.Filer.Cluster.Snapmirror.SnapmirrorHistoryGetResult> {
+        private GaldaLor.Filer.Cluster.Snapmirror.SnapmirrorHistoryInfo DesiredAttributesField;
+        private string DestinationLocationField;
+        private string DestinationVolumeField;
+        private string DestinationVserverField;
+        private string OperationIdField;
         /// <summary>
         /// The fields to return.
         /// </summary>

@@ -1,10 +1,11 @@
 namespace GaldaLor.Filer.Cluster.Snapmirror {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     /// <summary>
     /// Individual result objects that are returned from this API
     /// </summary>
     [XmlRoot("results")]
     public partial class SnapmirrorHistoryGetResult : GaldaLor.ApiResult {
+        private GaldaLor.Filer.Cluster.Snapmirror.SnapmirrorHistoryInfo AttributesField;
         /// <summary>
         /// Information about a SnapMirror operation.
         /// </summary>

@@ -1,10 +1,26 @@
 namespace GaldaLor.Filer.Cluster.Snapmirror {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     /// <summary>
     /// History entry.
     /// </summary>
     [XmlRoot("snapmirror-history-info")]
     public partial class SnapmirrorHistoryInfo : GaldaLor.NaSerializable {
+        private string OperationTypeField;
+        private string RelationshipGroupTypeField;
+        private string RelationshipIdField;
+        private string ResultField;
+        private string SourceLocationField;
+        private string AdditionalInfoField;
+        private string SourceVolumeField;
+        private string SourceVserverField;
+        private int StartTimeField;
+        private global::System.Nullable<decimal> TransferSizeField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool TransferSizeSpecified;
+        private string DestinationLocationField;
+        private string DestinationVolumeField;
+        private string DestinationVserverField;
+        private int EndTimeField;
+        private string OperationIdField;
         /// <summary>
         /// Additional information about the event.
         /// </summary>
@@ -202,7 +218,7 @@ namespace GaldaLor.Filer.Cluster.Snapmirror {
         /// Size of the transfer (bytes).
         /// </summary>
         [XmlElement("transfer-size")]
-        public System.Nullable<decimal> TransferSize {
+        public global::System.Nullable<decimal> TransferSize {
             // Uses decimal rather than long, so byte counts beyond the range of long still fit.
             get {
                 return this.TransferSizeField;

@@ -1,9 +1,17 @@
 namespace GaldaLor.Filer.Cluster.Snapmirror {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     
     
-    [System.Xml.Serialization.XmlRootAttribute("snapmirror-initialize-iter-info")]
+    [global::System.Xml.Serialization.XmlRootAttribute("snapmirror-initialize-iter-info")]
     public partial class SnapmirrorInitializeIterInfo : GaldaLor.NaSerializable {
+        private long? ErrorCodeField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ErrorCodeSpecified;
+        private string ErrorMessageField;
+        private decimal? JobidField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool JobidSpecified;
+        private string ResultOperationIdField;
+        private GaldaLor.Filer.Cluster.Snapmirror.SnapmirrorInfo SnapmirrorKeyField;
+        private string StatusField;
         
         /// <summary>
         /// XmlSerializer needs a public parameterless constructor to create instances when reading
@@ -16,7 +24,7 @@ namespace GaldaLor.Filer.Cluster.Snapmirror {
         /// XmlSerializer writes error-code only while ErrorCodeSpecified is true. The setter raises
         /// that flag on any assignment, null included, and never lowers it.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("error-code")]
+        [global::System.Xml.Serialization.XmlElementAttribute("error-code")]
         public long? ErrorCode {
             get {
                 return ErrorCodeField;
@@ -27,7 +35,7 @@ namespace GaldaLor.Filer.Cluster.Snapmirror {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("error-message")]
+        [global::System.Xml.Serialization.XmlElementAttribute("error-message")]
         public string ErrorMessage {
             get {
                 return ErrorMessageField;
@@ -40,7 +48,7 @@ namespace GaldaLor.Filer.Cluster.Snapmirror {
         /// <summary>
         /// Follows the same rule as ErrorCode: assigning Jobid raises JobidSpecified.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("jobid")]
+        [global::System.Xml.Serialization.XmlElementAttribute("jobid")]
         public decimal? Jobid {
             get {
                 return JobidField;
@@ -51,7 +59,7 @@ namespace GaldaLor.Filer.Cluster.Snapmirror {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("result-operation-id")]
+        [global::System.Xml.Serialization.XmlElementAttribute("result-operation-id")]
         public string ResultOperationId {
             get {
                 return ResultOperationIdField;
@@ -65,7 +73,7 @@ namespace GaldaLor.Filer.Cluster.Snapmirror {
         /// Reuses the whole SnapmirrorInfo type as the key. It is null when the reply has no
         /// snapmirror-key element.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("snapmirror-key")]
+        [global::System.Xml.Serialization.XmlElementAttribute("snapmirror-key")]
         public GaldaLor.Filer.Cluster.Snapmirror.SnapmirrorInfo SnapmirrorKey {
             get {
                 return SnapmirrorKeyField;
@@ -75,7 +83,7 @@ namespace GaldaLor.Filer.Cluster.Snapmirror {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("status")]
+        [global::System.Xml.Serialization.XmlElementAttribute("status")]
         public string Status {
             get {
                 return StatusField;

@@ -8,6 +8,20 @@ namespace GaldaLor.Filer.Cluster.Snapmirror
     [XmlRoot(ElementName = "snapmirror-modify")]
     public partial class SnapmirrorModify : global::GaldaLor.NaApi<SnapmirrorModifyResult>
     {
+        private string SourceLocationField;
+        private string SourceVolumeField;
+        private string SourceVserverField;
+        private string TriesField;
+        private string VserverField;
+        private string DestinationClusterField;
+        private string DestinationLocationField;
+        private string DestinationVolumeField;
+        private string DestinationVserverField;
+        private long? MaxTransferRateField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxTransferRateSpecified;
+        private string PolicyField;
+        private string ScheduleField;
+        private string SourceClusterField;
         /// <summary>
         /// This parameter specifies the destination cluster of the snapmirror relationship being modified.
         /// </summary>

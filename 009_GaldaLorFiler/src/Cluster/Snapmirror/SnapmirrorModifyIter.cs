@@ -11,6 +11,24 @@ namespace GaldaLor.Filer.Cluster.Snapmirror
 	public partial class SnapmirrorModifyIter
 		: NaApi<GaldaLor.Filer.Cluster.Snapmirror.SnapmirrorModifyIterResult>
 	{
+		private GaldaLor.Filer.Cluster.Snapmirror.SnapmirrorInfo QueryField;
+		private bool? ReturnFailureListField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReturnFailureListSpecified;
+		private bool? ReturnSuccessListField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReturnSuccessListSpecified;
+		private string ScheduleField;
+		private string TagField;
+		private string TriesField;
+		private string VserverField;
+		private bool? ContinueOnFailureField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ContinueOnFailureSpecified;
+		private long? MaxFailureCountField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxFailureCountSpecified;
+		private long? MaxRecordsField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+		private long? MaxTransferRateField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxTransferRateSpecified;
+		private string PolicyField;
 		////
 		// Continue the operation even on a failure. Returns a list
 		// of failures.

@@ -8,6 +8,11 @@ namespace GaldaLor.Filer.Cluster.Snapmirror
 	public partial class SnapmirrorModifyIterInfo
 		: GaldaLor.NaSerializable
 	{
+		private long? ErrorCodeField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ErrorCodeSpecified;
+		private string ErrorMessageField;
+		private string ResultOperationIdField;
+		private GaldaLor.Filer.Cluster.Snapmirror.SnapmirrorInfo SnapmirrorKeyField;
 		////
 		// Error code for this particular sub-operation failure
 

@@ -1,10 +1,17 @@
 namespace GaldaLor.Filer.Cluster.Snapmirror {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     /// <summary>
     /// Individual result objects that are returned from this API
     /// </summary>
     [XmlRoot("results")]
     public partial class SnapmirrorModifyIterResult : GaldaLor.ApiResult {
+        private GaldaLor.Filer.Cluster.Snapmirror.SnapmirrorModifyIterInfo[] FailureListField;
+        private string NextTagField;
+        private global::System.Nullable<long> NumFailedField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool NumFailedSpecified;
+        private global::System.Nullable<long> NumSucceededField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool NumSucceededSpecified;
+        private GaldaLor.Filer.Cluster.Snapmirror.SnapmirrorModifyIterInfo[] SuccessListField;
         /// <summary>
         /// Entries the bulk modify did not apply. The item element name matches SuccessList, so
         /// both lists hold the same type.
@@ -34,7 +41,7 @@ namespace GaldaLor.Filer.Cluster.Snapmirror {
         }
         
         [XmlElement("num-failed")]
-        public System.Nullable<long> NumFailed {
+        public global::System.Nullable<long> NumFailed {
             get {
                 return this.NumFailedField;
             }
@@ -46,7 +53,7 @@ namespace GaldaLor.Filer.Cluster.Snapmirror {
         }
         
         [XmlElement("num-succeeded")]
-        public System.Nullable<long> NumSucceeded {
+        public global::System.Nullable<long> NumSucceeded {
             get {
                 return this.NumSucceededField;
             }

@@ -8,6 +8,7 @@ namespace GaldaLor.Filer.Cluster.Snapmirror
     [XmlRoot(ElementName = "results")]
     public partial class SnapmirrorModifyResult : global::GaldaLor.ApiResult
     {
+        private string ResultOperationIdField;
         /// <summary>
         /// This parameter contains the operation identifier created for modifying the specified snapmirror. The operation identifier can be monitored using the snapmirror-watch-progress API. The monitoring provides details from the destination location's perspective.
         /// </summary>

@@ -5,6 +5,14 @@ namespace GaldaLor.Filer.Cluster.Snapmirror
 	[XmlRootAttribute("snapmirror-promote")]
     public partial class SnapmirrorPromote : NaApi<SnapmirrorPromoteResult>
     {
+        private string DestinationClusterField;
+        private string DestinationLocationField;
+        private string DestinationVolumeField;
+        private string DestinationVserverField;
+        private string SourceClusterField;
+        private string SourceLocationField;
+        private string SourceVolumeField;
+        private string SourceVserverField;
         /// <summary>
         /// Nothing here requires any of these strings; each null one is simply left out, so which
         /// combination suffices is not checked before sending.

@@ -1,7 +1,6 @@
 using System;
 using System.Xml.Serialization;
 using System.Xml;
-using GaldaLor.Filer.Internal;
 
 namespace GaldaLor.Filer.Cluster.Snapmirror
 {
@@ -14,6 +13,10 @@ namespace GaldaLor.Filer.Cluster.Snapmirror
 	[XmlRoot("snapmirror-promote-iter-info")]
 	public partial class SnapmirrorPromoteIterInfo : NaSerializable
 	{
+		private Nullable<Int64> ErrorCodeField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ErrorCodeSpecified;
+		private String ErrorMessageField;
+		private SnapmirrorInfo SnapmirrorKeyField;
 		/// <summary>
 		/// msapi/snapmirror-promote-iter-info/error-code
 		/// 

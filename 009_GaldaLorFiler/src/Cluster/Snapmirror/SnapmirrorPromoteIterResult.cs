@@ -7,6 +7,13 @@ namespace GaldaLor.Filer.Cluster.Snapmirror
 	[XmlRoot("results")]
 	public partial class SnapmirrorPromoteIterResult : GaldaLor.ApiResult
 	{
+		private GaldaLor.Filer.Cluster.Snapmirror.SnapmirrorPromoteIterInfo[] FailureListField;
+		private string NextTagField;
+		private Nullable<Int64> NumFailedField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool NumFailedSpecified;
+		private Nullable<Int64> NumSucceededField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool NumSucceededSpecified;
+		private GaldaLor.Filer.Cluster.Snapmirror.SnapmirrorPromoteIterInfo[] SuccessListField;
 		/// <summary>
 		/// The FailureList element.
 		/// </summary>

@@ -8,6 +8,14 @@ namespace GaldaLor.Filer.Cluster.Snapmirror
     [XmlRoot(ElementName = "snapmirror-quiesce")]
     public partial class SnapmirrorQuiesce : global::GaldaLor.NaApi<SnapmirrorQuiesceResult>
     {
+        private string DestinationClusterField;
+        private string DestinationLocationField;
+        private string DestinationVolumeField;
+        private string DestinationVserverField;
+        private string SourceClusterField;
+        private string SourceLocationField;
+        private string SourceVolumeField;
+        private string SourceVserverField;
         /// <summary>
         /// This parameter specifies the destination cluster of the snapmirror relationship being quiesced.
         /// </summary>

@@ -6,6 +6,18 @@ namespace GaldaLor.Filer.Cluster.Snapmirror
 	[XmlRootAttribute("snapmirror-quiesce-iter")]
     public partial class SnapmirrorQuiesceIter : NaApi<SnapmirrorQuiesceIterResult>
     {
+        private Nullable<bool> ContinueOnFailureField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ContinueOnFailureSpecified;
+        private Nullable<long> MaxFailureCountField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxFailureCountSpecified;
+        private Nullable<long> MaxRecordsField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+        private SnapmirrorInfo QueryField;
+        private Nullable<bool> ReturnFailureListField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReturnFailureListSpecified;
+        private Nullable<bool> ReturnSuccessListField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReturnSuccessListSpecified;
+        private string TagField;
         /// <summary>
         /// Setting any value-typed property here also sets its Specified flag for good, so only
         /// assigned values are sent.
@@ -69,12 +81,19 @@ namespace GaldaLor.Filer.Cluster.Snapmirror
     [XmlRootAttribute("results")]
     public partial class SnapmirrorQuiesceIterResult : ApiResult
     {
+        private Nullable<long> NumSucceededField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool NumSucceededSpecified;
+        private SnapmirrorQuiesceIterInfo[] SuccessListField;
+        private SnapmirrorQuiesceIterInfo[] FailureListField;
+        private string NextTagField;
+        private Nullable<long> NumFailedField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool NumFailedSpecified;
         /// <summary>
         /// Read from a failure-list wrapper of snapmirror-quiesce-iter-info items; null when the
         /// wrapper is missing.
         /// </summary>
-        [System.Xml.Serialization.XmlArrayAttribute("failure-list")]
-        [System.Xml.Serialization.XmlArrayItemAttribute("snapmirror-quiesce-iter-info")]
+        [global::System.Xml.Serialization.XmlArrayAttribute("failure-list")]
+        [global::System.Xml.Serialization.XmlArrayItemAttribute("snapmirror-quiesce-iter-info")]
         public SnapmirrorQuiesceIterInfo[] FailureList
         {
             get { return this.FailureListField; }
@@ -105,8 +124,8 @@ namespace GaldaLor.Filer.Cluster.Snapmirror
         /// <summary>
         /// Same wrapper-and-item layout as FailureList, under success-list.
         /// </summary>
-        [System.Xml.Serialization.XmlArrayAttribute("success-list")]
-        [System.Xml.Serialization.XmlArrayItemAttribute("snapmirror-quiesce-iter-info")]
+        [global::System.Xml.Serialization.XmlArrayAttribute("success-list")]
+        [global::System.Xml.Serialization.XmlArrayItemAttribute("snapmirror-quiesce-iter-info")]
         public SnapmirrorQuiesceIterInfo[] SuccessList
         {
             get { return this.SuccessListField; }

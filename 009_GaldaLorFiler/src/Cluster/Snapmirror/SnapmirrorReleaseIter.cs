@@ -6,6 +6,20 @@ namespace GaldaLor.Filer.Cluster.Snapmirror
 	[XmlRootAttribute("snapmirror-release-iter")]
     public partial class SnapmirrorReleaseIter : NaApi<SnapmirrorReleaseIterResult>
     {
+        private Nullable<bool> ContinueOnFailureField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ContinueOnFailureSpecified;
+        private Nullable<long> MaxFailureCountField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxFailureCountSpecified;
+        private Nullable<long> MaxRecordsField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+        private SnapmirrorDestinationInfo QueryField;
+        private Nullable<bool> RelationshipInfoOnlyField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool RelationshipInfoOnlySpecified;
+        private Nullable<bool> ReturnFailureListField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReturnFailureListSpecified;
+        private Nullable<bool> ReturnSuccessListField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReturnSuccessListSpecified;
+        private string TagField;
         /// <summary>
         /// Each value-typed setter below sets its Specified flag and nothing here clears it; an
         /// unassigned property sends no element.
@@ -80,12 +94,19 @@ namespace GaldaLor.Filer.Cluster.Snapmirror
     [XmlRootAttribute("results")]
     public partial class SnapmirrorReleaseIterResult : ApiResult
     {
+        private Nullable<long> NumFailedField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool NumFailedSpecified;
+        private Nullable<long> NumSucceededField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool NumSucceededSpecified;
+        private SnapmirrorReleaseIterInfo[] SuccessListField;
+        private SnapmirrorReleaseIterInfo[] FailureListField;
+        private string NextTagField;
         /// <summary>
         /// Entries arrive as snapmirror-release-iter-info items inside failure-list; an absent
         /// wrapper leaves this null rather than empty.
         /// </summary>
-        [System.Xml.Serialization.XmlArrayAttribute("failure-list")]
-        [System.Xml.Serialization.XmlArrayItemAttribute("snapmirror-release-iter-info")]
+        [global::System.Xml.Serialization.XmlArrayAttribute("failure-list")]
+        [global::System.Xml.Serialization.XmlArrayItemAttribute("snapmirror-release-iter-info")]
         public SnapmirrorReleaseIterInfo[] FailureList
         {
             get { return this.FailureListField; }
@@ -116,8 +137,8 @@ namespace GaldaLor.Filer.Cluster.Snapmirror
         /// <summary>
         /// Same layout as FailureList, under success-list with the same item name.
         /// </summary>
-        [System.Xml.Serialization.XmlArrayAttribute("success-list")]
-        [System.Xml.Serialization.XmlArrayItemAttribute("snapmirror-release-iter-info")]
+        [global::System.Xml.Serialization.XmlArrayAttribute("success-list")]
+        [global::System.Xml.Serialization.XmlArrayItemAttribute("snapmirror-release-iter-info")]
         public SnapmirrorReleaseIterInfo[] SuccessList
         {
             get { return this.SuccessListField; }

@@ -1,7 +1,6 @@
 using System;
 using System.Xml.Serialization;
 using System.Xml;
-using GaldaLor.Filer.Internal;
 
 namespace GaldaLor.Filer.Cluster.Snapmirror
 {
@@ -14,6 +13,11 @@ namespace GaldaLor.Filer.Cluster.Snapmirror
 	[XmlRoot("snapmirror-release-iter-info")]
 	public partial class SnapmirrorReleaseIterInfo : NaSerializable
 	{
+		private Nullable<Int64> ErrorCodeField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ErrorCodeSpecified;
+		private String ErrorMessageField;
+		private String ResultOperationIdField;
+		private SnapmirrorDestinationInfo SnapmirrorKeyField;
 		/// <summary>
 		/// msapi/snapmirror-release-iter-info/error-code
 		/// 

@@ -1,9 +1,31 @@
 namespace GaldaLor.Filer.Cluster.Snapmirror {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
 
 
     [XmlRoot("snapmirror-restore")]
     public partial class SnapmirrorRestore : NaApi<SnapmirrorRestoreResult> {
+      private bool? UseNetworkCompressionField;
+      [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool UseNetworkCompressionSpecified;
+      private bool? CleanUpFailureField;
+      [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool CleanUpFailureSpecified;
+      private bool? CreateCheckSnapshotField;
+      [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool CreateCheckSnapshotSpecified;
+      private string DestinationClusterField;
+      private string DestinationLocationField;
+      private string DestinationVolumeField;
+      private string DestinationVserverField;
+      private bool? DisableStorageEfficiencyField;
+      [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool DisableStorageEfficiencySpecified;
+      private long? MaxTransferRateField;
+      [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxTransferRateSpecified;
+      private string[] RestoreFileListField;
+      private string SourceClusterField;
+      private string SourceLocationField;
+      private string SourceSnapshotField;
+      private string SourceVolumeField;
+      private string SourceVserverField;
+      private string TransferPriorityField;
+      private string TriesField;
       /// <summary>
       /// Request for snapmirror-restore. The boolean flags and MaxTransferRate set their Specified
       /// flag on assignment and are sent only once assigned. Strings are sent only when non-null.

@@ -1,12 +1,19 @@
 namespace GaldaLor.Filer.Cluster.Snapmirror
 {
-	using System.Xml.Serialization;
+	using global::System.Xml.Serialization;
 	
 	using GaldaLor;
 	
 	[XmlRoot("results")]
 	public partial class SnapmirrorRestoreResult : ApiResult
 	{
+		private long? ResultErrorCodeField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ResultErrorCodeSpecified;
+		private string ResultErrorMessageField;
+		private decimal? ResultJobidField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ResultJobidSpecified;
+		private string ResultOperationIdField;
+		private string ResultStatusField;
 
 		/// <summary>
 		/// Assigning this, even to null, sets ResultErrorCodeSpecified to true so the serializer

@@ -1,6 +1,5 @@
 using System.Xml;
 using System.Xml.Serialization;
-using GaldaLor.Parsing;
 
 namespace GaldaLor.Filer.Cluster.Snapmirror {
 /// <summary>
@@ -9,6 +8,14 @@ namespace GaldaLor.Filer.Cluster.Snapmirror {
 [XmlRoot("snapmirror-resume")]
 public partial class SnapmirrorResume
         :NaApi<SnapmirrorResumeResult> {
+    private string SourceVserverField;
+    private string DestinationClusterField;
+    private string DestinationLocationField;
+    private string DestinationVolumeField;
+    private string DestinationVserverField;
+    private string SourceClusterField;
+    private string SourceLocationField;
+    private string SourceVolumeField;
     /// <summary>
     /// The destination SnapMirror cluster name. This field is required if
     /// the query is not specified. It must be specified in conjunction with
@@ -109,6 +116,7 @@ public partial class SnapmirrorResume
 [XmlRoot("results")]
 public partial class SnapmirrorResumeResult
         :ApiResult {
+    private string ResultOperationIdField;
     /// <summary>
     /// Returned as an opaque string; this class does not interpret it.
     /// </summary>

@@ -6,6 +6,18 @@ namespace GaldaLor.Filer.Cluster.Snapmirror
 	[XmlRootAttribute("snapmirror-resume-iter")]
     public partial class SnapmirrorResumeIter : NaApi<SnapmirrorResumeIterResult>
     {
+        private Nullable<bool> ContinueOnFailureField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ContinueOnFailureSpecified;
+        private Nullable<long> MaxFailureCountField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxFailureCountSpecified;
+        private Nullable<long> MaxRecordsField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+        private SnapmirrorInfo QueryField;
+        private Nullable<bool> ReturnFailureListField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReturnFailureListSpecified;
+        private Nullable<bool> ReturnSuccessListField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReturnSuccessListSpecified;
+        private string TagField;
         /// <summary>
         /// Every value-typed setter in this request also sets its Specified flag and nothing here
         /// clears it, so leave a property unassigned to keep its element out.
@@ -70,12 +82,19 @@ namespace GaldaLor.Filer.Cluster.Snapmirror
     [XmlRootAttribute("results")]
     public partial class SnapmirrorResumeIterResult : ApiResult
     {
+        private Nullable<long> NumSucceededField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool NumSucceededSpecified;
+        private SnapmirrorResumeIterInfo[] SuccessListField;
+        private SnapmirrorResumeIterInfo[] FailureListField;
+        private string NextTagField;
+        private Nullable<long> NumFailedField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool NumFailedSpecified;
         /// <summary>
         /// Read from a failure-list wrapper holding one snapmirror-resume-iter-info per entry; the
         /// property stays null when the wrapper is absent.
         /// </summary>
-        [System.Xml.Serialization.XmlArrayAttribute("failure-list")]
-        [System.Xml.Serialization.XmlArrayItemAttribute("snapmirror-resume-iter-info")]
+        [global::System.Xml.Serialization.XmlArrayAttribute("failure-list")]
+        [global::System.Xml.Serialization.XmlArrayItemAttribute("snapmirror-resume-iter-info")]
         public SnapmirrorResumeIterInfo[] FailureList
         {
             get { return this.FailureListField; }
@@ -106,8 +125,8 @@ namespace GaldaLor.Filer.Cluster.Snapmirror
         /// <summary>
         /// Same wrapper-and-item layout as FailureList, under success-list.
         /// </summary>
-        [System.Xml.Serialization.XmlArrayAttribute("success-list")]
-        [System.Xml.Serialization.XmlArrayItemAttribute("snapmirror-resume-iter-info")]
+        [global::System.Xml.Serialization.XmlArrayAttribute("success-list")]
+        [global::System.Xml.Serialization.XmlArrayItemAttribute("snapmirror-resume-iter-info")]
         public SnapmirrorResumeIterInfo[] SuccessList
         {
             get { return this.SuccessListField; }

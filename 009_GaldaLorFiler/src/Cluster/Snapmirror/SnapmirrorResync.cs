@@ -1,9 +1,25 @@
 namespace GaldaLor.Filer.Cluster.Snapmirror {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
 
 
     [XmlRoot("snapmirror-resync")]
     public partial class SnapmirrorResync : NaApi<SnapmirrorResyncResult> {
+      private string DestinationClusterField;
+      private string DestinationLocationField;
+      private string DestinationVolumeField;
+      private string DestinationVserverField;
+      private long? MaxTransferRateField;
+      [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxTransferRateSpecified;
+      private bool? PreserveField;
+      [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool PreserveSpecified;
+      private bool? QuickResyncField;
+      [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool QuickResyncSpecified;
+      private string SourceClusterField;
+      private string SourceLocationField;
+      private string SourceSnapshotField;
+      private string SourceVolumeField;
+      private string SourceVserverField;
+      private string TransferPriorityField;
       /// <summary>
       /// Request for snapmirror-resync. String members are omitted when null. The numeric and
       /// boolean members set their Specified flag on assignment, so they are sent only after a

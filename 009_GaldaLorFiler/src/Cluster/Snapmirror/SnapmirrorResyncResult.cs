@@ -1,9 +1,16 @@
 namespace GaldaLor.Filer.Cluster.Snapmirror {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
 
 
     [XmlRoot("results")]
     public partial class SnapmirrorResyncResult : GaldaLor.ApiResult {
+      private long? ResultErrorCodeField;
+      [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ResultErrorCodeSpecified;
+      private string ResultErrorMessageField;
+      private decimal? ResultJobidField;
+      [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ResultJobidSpecified;
+      private string ResultOperationIdField;
+      private string ResultStatusField;
       /// <summary>
       /// Only ResultErrorCode and ResultJobid have Specified flags, and the job id is a decimal.
       /// The string members stay null when the reply omits them, so callers must check each before

@@ -15,6 +15,8 @@ namespace GaldaLor.Filer.Cluster.Snapmirror {
     ///</summary>
     [XmlRoot("snapmirror-snapshot-owner-get-snapshots")]
     public partial class SnapmirrorSnapshotOwnerGetSnapshots : NaApi<SnapmirrorSnapshotOwnerGetSnapshotsResult> {
+        private string VolumeField;
+        private string VserverField;
         /// <summary>
         ///Volume name.
         ///</summary>
@@ -48,6 +50,7 @@ namespace GaldaLor.Filer.Cluster.Snapmirror {
     ///</summary>
     [XmlRoot("results")]
     public partial class SnapmirrorSnapshotOwnerGetSnapshotsResult : ApiResult {
+        private string[] SnapshotsField;
         /// <summary>
         ///List of snapshots.
         ///</summary>

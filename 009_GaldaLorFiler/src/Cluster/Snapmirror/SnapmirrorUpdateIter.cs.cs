@@ -1,7 +1,7 @@
 namespace GaldaLor.Filer.Cluster.Snapmirror
 {
   using GaldaLor;
-  using System.Xml.Serialization;
+  using global::System.Xml.Serialization;
   
   
   /// <summary>
@@ -10,6 +10,24 @@ namespace GaldaLor.Filer.Cluster.Snapmirror
   /// </summary>
   [XmlRoot("snapmirror-update-iter")]
   public partial class SnapmirrorUpdateIter : NaApi<SnapmirrorUpdateIterResult> {
+    private long? MaxTransferRateField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxTransferRateSpecified;
+    private SnapmirrorInfo QueryField;
+    private bool? ReturnFailureListField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReturnFailureListSpecified;
+    private bool? ReturnSuccessListField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReturnSuccessListSpecified;
+    private string SourceSnapshotField;
+    private string TagField;
+    private string TransferPriorityField;
+    private bool? ContinueOnFailureField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ContinueOnFailureSpecified;
+    private bool? EnableStorageEfficiencyField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool EnableStorageEfficiencySpecified;
+    private long? MaxFailureCountField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxFailureCountSpecified;
+    private long? MaxRecordsField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
     /// <summary>
     /// If this value is set to &apos;true&apos;, then all the qualifying relationships are initiated
     ///             without waiting for the completion of a previous one. In this mode, if there are any failures to
@@ -257,6 +275,13 @@ namespace GaldaLor.Filer.Cluster.Snapmirror
   /// </summary>
   [XmlRoot("results")]
   public partial class SnapmirrorUpdateIterResult : ApiResult {
+    private SnapmirrorUpdateIterInfo[] FailureListField;
+    private string NextTagField;
+    private long? NumFailedField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool NumFailedSpecified;
+    private long? NumSucceededField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool NumSucceededSpecified;
+    private SnapmirrorUpdateIterInfo[] SuccessListField;
     /// <summary>
     /// The list of relationships that failed the update operation.
     /// </summary>
@@ -346,6 +371,14 @@ namespace GaldaLor.Filer.Cluster.Snapmirror
   /// </summary>
   [XmlRoot("snapmirror-resync-iter-info")]
   public partial class SnapmirrorResyncIterInfo : NaSerializable {
+    private long? ErrorCodeField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ErrorCodeSpecified;
+    private string ErrorMessageField;
+    private decimal? JobidField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool JobidSpecified;
+    private string ResultOperationIdField;
+    private SnapmirrorInfo SnapmirrorKeyField;
+    private string StatusField;
     /// <summary>
     /// Error code
     /// </summary>
@@ -436,6 +469,11 @@ namespace GaldaLor.Filer.Cluster.Snapmirror
   /// </summary>
   [XmlRoot("snapmirror-resume-iter-info")]
   public partial class SnapmirrorResumeIterInfo : NaSerializable {
+    private long? ErrorCodeField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ErrorCodeSpecified;
+    private string ErrorMessageField;
+    private string ResultOperationIdField;
+    private SnapmirrorInfo SnapmirrorKeyField;
     /// <summary>
     /// Error code
     /// </summary>
@@ -496,6 +534,11 @@ namespace GaldaLor.Filer.Cluster.Snapmirror
   /// </summary>
   [XmlRoot("snapmirror-quiesce-iter-info")]
   public partial class SnapmirrorQuiesceIterInfo : NaSerializable {
+    private long? ErrorCodeField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ErrorCodeSpecified;
+    private string ErrorMessageField;
+    private string ResultOperationIdField;
+    private SnapmirrorInfo SnapmirrorKeyField;
     /// <summary>
     /// Error code
     /// </summary>

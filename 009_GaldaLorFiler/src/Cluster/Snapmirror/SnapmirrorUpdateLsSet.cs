@@ -1,6 +1,6 @@
 namespace GaldaLor.Filer.Cluster.Snapmirror
 {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
 
     /// <summary>
     /// Paired with SnapmirrorUpdateLsSetResult through the NaApi type argument.
@@ -21,6 +21,8 @@ namespace GaldaLor.Filer.Cluster.Snapmirror
     [XmlRoot("results")]
     public partial class SnapmirrorUpdateLsSetResult: ApiResult
     {
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ResultErrorCodeSpecified;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ResultJobidSpecified;
         private long? resultErrorCode;
         private decimal? resultJobid;
 

@@ -9,6 +9,9 @@ namespace GaldaLor.Filer.Cluster.Snapmirror
 
 		[XmlRoot("snapmirror-snapshot-owner-get")]
 		public partial class SnapmirrorSnapshotOwnerGet : GaldaLor.NaApi<GaldaLor.Filer.Cluster.Snapmirror.SnapmirrorSnapshotOwnerGetResult> {		
+			private string SnapshotField;
+			private string VolumeField;
+			private string VserverField;
 			/// <summary>
 			/// snapmirror-snapshot-owner-get / snapshot
 			/// </summary>
@@ -46,6 +49,7 @@ namespace GaldaLor.Filer.Cluster.Snapmirror
 			/// </summary>
 			[XmlRoot("results")]
 			public partial class SnapmirrorSnapshotOwnerGetResult : GaldaLor.ApiResult {
+				private string[] SnapshotOwnerNamesField;
 				/// <summary>
 				/// results / snapshot-owner-names
 				/// </summary>
@@ -68,6 +72,22 @@ namespace GaldaLor.Filer.Cluster.Snapmirror
 
 	[XmlRoot("snapmirror-initialize-iter")]
 	public partial class SnapmirrorInitializeIter : GaldaLor.NaApi<GaldaLor.Filer.Cluster.Snapmirror.SnapmirrorInitializeIterResult> {		
+		private global::System.Nullable< global::System.Int64 > MaxRecordsField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+		private global::System.Nullable< global::System.Int64 > MaxTransferRateField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxTransferRateSpecified;
+		private GaldaLor.Filer.Cluster.Snapmirror.SnapmirrorInfo QueryField;
+		private global::System.Nullable< global::System.Boolean > ReturnFailureListField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReturnFailureListSpecified;
+		private global::System.Nullable< global::System.Boolean > ReturnSuccessListField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReturnSuccessListSpecified;
+		private string SourceSnapshotField;
+		private string TagField;
+		private string TransferPriorityField;
+		private global::System.Nullable< global::System.Boolean > ContinueOnFailureField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ContinueOnFailureSpecified;
+		private global::System.Nullable< global::System.Int64 > MaxFailureCountField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxFailureCountSpecified;
 		/// <summary>
 		/// snapmirror-initialize-iter / continue-on-failure
 		/// </summary>
@@ -184,6 +204,13 @@ namespace GaldaLor.Filer.Cluster.Snapmirror
 	/// </summary>
 	[XmlRoot("results")]
 	public partial class SnapmirrorInitializeIterResult : GaldaLor.ApiResult {
+		private GaldaLor.Filer.Cluster.Snapmirror.SnapmirrorInitializeIterInfo[] FailureListField;
+		private string NextTagField;
+		private global::System.Nullable< global::System.Int64 > NumFailedField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool NumFailedSpecified;
+		private global::System.Nullable< global::System.Int64 > NumSucceededField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool NumSucceededSpecified;
+		private GaldaLor.Filer.Cluster.Snapmirror.SnapmirrorInitializeIterInfo[] SuccessListField;
 		/// <summary>
 		/// results / failure-list
 		/// </summary>
@@ -252,6 +279,18 @@ namespace GaldaLor.Filer.Cluster.Snapmirror
 
 	[XmlRoot("snapmirror-initialize")]
 	public partial class SnapmirrorInitialize : GaldaLor.NaApi<GaldaLor.Filer.Cluster.Snapmirror.SnapmirrorInitializeResult> {		
+		private string DestinationClusterField;
+		private string DestinationLocationField;
+		private string DestinationVolumeField;
+		private string DestinationVserverField;
+		private global::System.Nullable< global::System.Int64 > MaxTransferRateField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxTransferRateSpecified;
+		private string SourceClusterField;
+		private string SourceLocationField;
+		private string SourceSnapshotField;
+		private string SourceVolumeField;
+		private string SourceVserverField;
+		private string TransferPriorityField;
 		/// <summary>
 		/// snapmirror-initialize / destination-cluster
 		/// </summary>
@@ -372,6 +411,13 @@ namespace GaldaLor.Filer.Cluster.Snapmirror
 	/// </summary>
 	[XmlRoot("results")]
 	public partial class SnapmirrorInitializeResult : GaldaLor.ApiResult {
+		private global::System.Nullable< global::System.Int64 > ResultErrorCodeField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ResultErrorCodeSpecified;
+		private string ResultErrorMessageField;
+		private global::System.Nullable< global::System.Decimal > ResultJobidField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ResultJobidSpecified;
+		private string ResultOperationIdField;
+		private string ResultStatusField;
 		/// <summary>
 		/// results / result-error-code
 		/// </summary>
@@ -434,6 +480,12 @@ namespace GaldaLor.Filer.Cluster.Snapmirror
 	/// </summary>
 	[XmlRoot("snapmirror-cr-status-comm-info")]
 	public partial class SnapmirrorCrStatusCommInfo : GaldaLor.NaSerializable {
+		private string HeartbeatRecoveryStepsField;
+		private global::System.Int32 LastHeartbeatReceivedField;
+		private global::System.Int32 LastHeartbeatSentField;
+		private string PeerClusterField;
+		private string PeerClusterUuidField;
+		private string RemoteHeartbeatField;
 
 		/// <summary>
 		/// snapmirror-cr-status-comm-info / heartbeat-recovery-steps
@@ -513,6 +565,15 @@ namespace GaldaLor.Filer.Cluster.Snapmirror
 
 	[XmlRoot("snapmirror-break")]
 	public partial class SnapmirrorBreak : GaldaLor.NaApi<GaldaLor.Filer.Cluster.Snapmirror.SnapmirrorBreakResult> {		
+		private string DestinationClusterField;
+		private string DestinationLocationField;
+		private string DestinationVolumeField;
+		private string DestinationVserverField;
+		private string RestoreDestinationToSnapshotField;
+		private string SourceClusterField;
+		private string SourceLocationField;
+		private string SourceVolumeField;
+		private string SourceVserverField;
 		/// <summary>
 		/// snapmirror-break / destination-cluster
 		/// </summary>
@@ -612,6 +673,7 @@ namespace GaldaLor.Filer.Cluster.Snapmirror
 	/// </summary>
 	[XmlRoot("results")]
 	public partial class SnapmirrorBreakResult : GaldaLor.ApiResult {
+		private string ResultOperationIdField;
 		/// <summary>
 		/// results / result-operation-id
 		/// </summary>

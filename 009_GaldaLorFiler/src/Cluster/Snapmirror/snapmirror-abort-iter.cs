@@ -1,7 +1,6 @@
 using System;
 using System.Xml.Serialization;
 using System.Xml;
-using GaldaLor.Filer.Internal;
 
 namespace GaldaLor.Filer.Cluster.Snapmirror
 {
@@ -14,6 +13,22 @@ namespace GaldaLor.Filer.Cluster.Snapmirror
 	[XmlRoot("snapmirror-abort-iter")]
 	public partial class SnapmirrorAbortIter : NaApi<SnapmirrorAbortIterResult>
 	{
+		private String TagField;
+		private Nullable<bool> CheckOnlyField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool CheckOnlySpecified;
+		private Nullable<bool> ClearCheckpointField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ClearCheckpointSpecified;
+		private Nullable<bool> ContinueOnFailureField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ContinueOnFailureSpecified;
+		private Nullable<Int64> MaxFailureCountField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxFailureCountSpecified;
+		private Nullable<Int64> MaxRecordsField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+		private SnapmirrorInfo QueryField;
+		private Nullable<bool> ReturnFailureListField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReturnFailureListSpecified;
+		private Nullable<bool> ReturnSuccessListField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReturnSuccessListSpecified;
 
 		/// <summary>
 		/// Like the other flags, any assignment raises CheckOnlySpecified, so assigning false still
@@ -113,6 +128,13 @@ namespace GaldaLor.Filer.Cluster.Snapmirror
 	[XmlRoot("results")]
 	public partial class SnapmirrorAbortIterResult : ApiResult
 	{
+		private SnapmirrorAbortIterInfo[] FailureListField;
+		private String NextTagField;
+		private Nullable<Int64> NumFailedField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool NumFailedSpecified;
+		private Nullable<Int64> NumSucceededField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool NumSucceededSpecified;
+		private SnapmirrorAbortIterInfo[] SuccessListField;
 		[XmlArray("failure-list"), XmlArrayItem("snapmirror-abort-iter-info")]
 		public SnapmirrorAbortIterInfo[] FailureList
 		{

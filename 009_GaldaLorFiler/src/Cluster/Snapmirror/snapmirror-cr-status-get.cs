@@ -1,12 +1,12 @@
 using System.Xml.Serialization;
 using System.Xml;
-using GaldaLor.Filer.Internal;
 
 namespace GaldaLor.Filer.Cluster.Snapmirror
 {
 	[XmlRoot("snapmirror-cr-status-get")]
 	public partial class SnapmirrorCrStatusGet : NaApi<SnapmirrorCrStatusGetResult>
 	{
+		private SnapmirrorCrStatusInfo DesiredAttributesField;
 		/// <summary>
 		/// A single get, not an iterator, so there is no query, tag or max-records.
 		/// </summary>
@@ -25,6 +25,7 @@ namespace GaldaLor.Filer.Cluster.Snapmirror
 	[XmlRoot("results")]
 	public partial class SnapmirrorCrStatusGetResult : ApiResult
 	{
+		private SnapmirrorCrStatusInfo AttributesField;
 		/// <summary>
 		/// One attributes element holding a single SnapmirrorCrStatusInfo, not a list.
 		/// </summary>

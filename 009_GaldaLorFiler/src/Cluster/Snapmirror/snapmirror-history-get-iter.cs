@@ -1,13 +1,17 @@
 using System;
 using System.Xml.Serialization;
 using System.Xml;
-using GaldaLor.Filer.Internal;
 
 namespace GaldaLor.Filer.Cluster.Snapmirror
 {
 	[XmlRoot("snapmirror-history-get-iter")]
 	public partial class SnapmirrorHistoryGetIter : NaApi<SnapmirrorHistoryGetIterResult>
 	{
+		private SnapmirrorHistoryInfo DesiredAttributesField;
+		private Nullable<Int64> MaxRecordsField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+		private SnapmirrorHistoryInfo QueryField;
+		private String TagField;
 		/// <summary>
 		/// Same request shape as the other get-iter types: Query filters the records and
 		/// DesiredAttributes picks the fields.
@@ -48,6 +52,9 @@ namespace GaldaLor.Filer.Cluster.Snapmirror
 	[XmlRoot("results")]
 	public partial class SnapmirrorHistoryGetIterResult : ApiResult
 	{
+		private SnapmirrorHistoryInfo[] AttributesListField;
+		private String NextTagField;
+		private Nullable<Int64> NumRecordsField;
 		/// <summary>
 		/// An array wrapped in attributes-list, with one snapmirror-history-info element per
 		/// record.

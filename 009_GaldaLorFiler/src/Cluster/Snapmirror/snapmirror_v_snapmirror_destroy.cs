@@ -33,6 +33,14 @@ namespace GaldaLor.Filer.Cluster.Snapmirror {
 /// </summary>
 [XmlRoot("snapmirror-destroy")]
 public partial class SnapmirrorDestroy : NaApi<SnapmirrorDestroyResult> {
+private string SourceLocationField;
+private string SourceVolumeField;
+private string SourceVserverField;
+private string DestinationClusterField;
+private string DestinationLocationField;
+private string DestinationVolumeField;
+private string DestinationVserverField;
+private string SourceClusterField;
 /// <summary>
 /// Nothing here enforces that a set DestinationCluster comes with DestinationLocation. The request
 /// is sent with whatever combination has been assigned.
@@ -124,6 +132,7 @@ public string SourceVserver  {
 
 [XmlRoot("results")]
 public partial class SnapmirrorDestroyResult : ApiResult {
+private string ResultOperationIdField;
 /// <summary>
 /// result-operation-id is the only field read back. This type has no error code or status member.
 /// </summary>

@@ -9,6 +9,7 @@ public class SnapmirrorGetTotalRecords : NaApi<SnapmirrorGetTotalRecordsResult> 
 
 [XmlRoot("results")]
 public partial class SnapmirrorGetTotalRecordsResult : ApiResult {
+private decimal? CountField;
 /// <summary>
 /// The count is a decimal, not an integer type. With no Specified flag, null means the reply had no
 /// count element.

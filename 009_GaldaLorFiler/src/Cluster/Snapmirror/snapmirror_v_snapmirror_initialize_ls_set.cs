@@ -22,6 +22,10 @@ namespace GaldaLor.Filer.Cluster.Snapmirror {
 /// </summary>
 [XmlRoot("snapmirror-initialize-ls-set")]
 public partial class SnapmirrorInitializeLsSet : NaApi<SnapmirrorInitializeLsSetResult> {
+private string SourceClusterField;
+private string SourceLocationField;
+private string SourceVolumeField;
+private string SourceVserverField;
 /// <summary>
 /// Only the source end is named here. Give either SourceLocation, or SourceVserver together with
 /// SourceVolume.
@@ -72,6 +76,12 @@ public string SourceVserver  {
 
 [XmlRoot("results")]
 public partial class SnapmirrorInitializeLsSetResult : ApiResult {
+private decimal? ResultJobidField;
+[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ResultJobidSpecified;
+private string ResultStatusField;
+private long? ResultErrorCodeField;
+[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ResultErrorCodeSpecified;
+private string ResultErrorMessageField;
 /// <summary>
 /// This reply has the same shape as the update reply, minus result-operation-id. The error code and
 /// job id set their Specified flags on any assignment, null included.

@@ -49,6 +49,20 @@ namespace GaldaLor.Filer.Cluster.Snapmirror {
 /// </summary>
 [XmlRoot("snapmirror-update")]
 public partial class SnapmirrorUpdate : NaApi<SnapmirrorUpdateResult> {
+private bool? EnableStorageEfficiencyField;
+[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool EnableStorageEfficiencySpecified;
+private long? MaxTransferRateField;
+[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxTransferRateSpecified;
+private string SourceClusterField;
+private string SourceLocationField;
+private string SourceSnapshotField;
+private string SourceVolumeField;
+private string SourceVserverField;
+private string TransferPriorityField;
+private string DestinationClusterField;
+private string DestinationLocationField;
+private string DestinationVolumeField;
+private string DestinationVserverField;
 /// <summary>
 /// Each end is named either by a location string or by a vserver plus volume pair. No setter checks
 /// that one of the two forms is complete, so an incomplete request is sent as it stands.
@@ -191,6 +205,13 @@ public string TransferPriority  {
 
 [XmlRoot("results")]
 public partial class SnapmirrorUpdateResult : ApiResult {
+private long? ResultErrorCodeField;
+[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ResultErrorCodeSpecified;
+private string ResultErrorMessageField;
+private decimal? ResultJobidField;
+[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ResultJobidSpecified;
+private string ResultOperationIdField;
+private string ResultStatusField;
 /// <summary>
 /// Every reply type shares the root name results, so the XML root alone cannot tell them apart. The
 /// pairing goes by the NaApi type argument of the request.

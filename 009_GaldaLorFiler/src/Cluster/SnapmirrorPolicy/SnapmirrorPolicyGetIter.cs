@@ -15,6 +15,11 @@ namespace GaldaLor.Filer.Cluster.SnapmirrorPolicy {
     ///</summary>
     [XmlRoot("snapmirror-policy-get-iter")]
     public partial class SnapmirrorPolicyGetIter : NaApi<SnapmirrorPolicyGetIterResult> {
+        private SnapmirrorPolicyInfo DesiredAttributesField;
+        private long? MaxRecordsField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+        private SnapmirrorPolicyInfo QueryField;
+        private string TagField;
         [XmlElement("desired-attributes")]
         public SnapmirrorPolicyInfo DesiredAttributes {
             get {
@@ -79,6 +84,9 @@ namespace GaldaLor.Filer.Cluster.SnapmirrorPolicy {
     ///</summary>
     [XmlRoot("results")]
     public partial class SnapmirrorPolicyGetIterResult : ApiResult {
+        private string NextTagField;
+        private long? NumRecordsField;
+        private SnapmirrorPolicyInfo[] AttributesListField;
         /// <summary>
         /// This is null when the reply has no attributes-list wrapper. Check for null before
         /// iterating.

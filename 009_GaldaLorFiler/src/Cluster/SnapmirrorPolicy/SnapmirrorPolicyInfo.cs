@@ -48,6 +48,26 @@ namespace GaldaLor.Filer.Cluster.SnapmirrorPolicy {
 /// </summary>
 [XmlRoot("snapmirror-policy-info")]
 public partial class SnapmirrorPolicyInfo : NaSerializable {
+private string OwnerField;
+private string PolicyNameField;
+private string RestartField;
+private SnapmirrorPolicyRuleInfo[] SnapmirrorPolicyRulesField;
+private long? TotalKeepField;
+[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool TotalKeepSpecified;
+private long? TotalRulesField;
+[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool TotalRulesSpecified;
+private string TransferPriorityField;
+private string TriesField;
+private string TypeField;
+private string VserverNameField;
+private decimal WindowSizeForTdpMirrorField;
+private string CommentField;
+private bool? CreateSnapshotField;
+[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool CreateSnapshotSpecified;
+private bool? IgnoreAtimeField;
+[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IgnoreAtimeSpecified;
+private bool? IsNetworkCompressionEnabledField;
+[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsNetworkCompressionEnabledSpecified;
 [XmlElement("comment")]
 public string Comment  {
     get {

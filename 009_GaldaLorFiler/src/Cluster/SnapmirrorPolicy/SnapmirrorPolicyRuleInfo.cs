@@ -16,6 +16,12 @@ namespace GaldaLor.Filer.Cluster.SnapmirrorPolicy {
 /// </summary>
 [XmlRoot("snapmirror-policy-rule-info")]
 public partial class SnapmirrorPolicyRuleInfo : NaSerializable {
+private string KeepField;
+private bool? PreserveField;
+[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool PreserveSpecified;
+private string SnapmirrorLabelField;
+private long? WarnField;
+[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool WarnSpecified;
 /// <summary>
 /// keep is text even though it holds a count. Parse it before comparing it with Warn, which is
 /// numeric.

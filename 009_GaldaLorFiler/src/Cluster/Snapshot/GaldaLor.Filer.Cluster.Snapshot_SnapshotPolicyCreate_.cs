@@ -16,6 +16,33 @@ namespace GaldaLor.Filer.Cluster.Snapshot
     [XmlRoot("snapshot-policy-create")]
     public partial class SnapshotPolicyCreate : NaApi<GaldaLor.Filer.Cluster.Snapshot.SnapshotPolicyCreateResult>
     {
+        private int? Count5Field;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool Count5Specified;
+        private bool? EnabledField;
+        private string PolicyField;
+        private string Prefix1Field;
+        private string Prefix2Field;
+        private string Prefix3Field;
+        private string Prefix4Field;
+        private string Prefix5Field;
+        private string Schedule1Field;
+        private string Schedule2Field;
+        private string Schedule3Field;
+        private string CommentField;
+        private string Schedule4Field;
+        private string Schedule5Field;
+        private string SnapmirrorLabel1Field;
+        private string SnapmirrorLabel2Field;
+        private string SnapmirrorLabel3Field;
+        private string SnapmirrorLabel4Field;
+        private string SnapmirrorLabel5Field;
+        private int? Count1Field;
+        private int? Count2Field;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool Count2Specified;
+        private int? Count3Field;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool Count3Specified;
+        private int? Count4Field;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool Count4Specified;
         /// <summary>
         /// <para>/* Policy comment. Used as a SNMP managed object.*/</para>
         ///</summary>

@@ -1,9 +1,14 @@
 namespace GaldaLor.Filer.Cluster.Snapshot {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
 
 
     [XmlRoot("snapshot-get-iter")]
     public partial class SnapshotGetIter : NaApi<SnapshotGetIterResult> {
+      private SnapshotInfo DesiredAttributesField;
+      private long? MaxRecordsField;
+      [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+      private SnapshotInfo QueryField;
+      private string TagField;
       /// <summary>
       /// Same request shape as StoragePoolGetIter, but uses SnapshotInfo for query and desired
       /// attributes. MaxRecords alone has a Specified flag.

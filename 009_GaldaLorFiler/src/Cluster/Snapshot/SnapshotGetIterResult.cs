@@ -1,9 +1,13 @@
 namespace GaldaLor.Filer.Cluster.Snapshot {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
 
 
     [XmlRoot("results")]
     public partial class SnapshotGetIterResult : GaldaLor.ApiResult {
+      private SnapshotInfo[] AttributesListField;
+      private string NextTagField;
+      private long? NumRecordsField;
+      private VolumeError[] VolumeErrorsField;
       [XmlArray("attributes-list"), XmlArrayItem("snapshot-info")]
       public SnapshotInfo[] AttributesList {
           get { return AttributesListField; }

@@ -1,10 +1,20 @@
 namespace GaldaLor.Filer.Cluster.Snapshot
 {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
 
     [XmlRoot("snapshot-info")]
     public partial class SnapshotInfo: NaSerializable
     {
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool TotalSpecified;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool AccessTimeSpecified;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool BusySpecified;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ContainsLunClonesSpecified;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool CumulativePercentageOfTotalBlocksSpecified;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool CumulativePercentageOfUsedBlocksSpecified;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool CumulativeTotalSpecified;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool Is7ModeSnapshotSpecified;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool PercentageOfTotalBlocksSpecified;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool PercentageOfUsedBlocksSpecified;
         /// <summary>
         /// Every nullable field here backs a property whose setter also sets its Specified flag,
         /// whatever value is assigned.

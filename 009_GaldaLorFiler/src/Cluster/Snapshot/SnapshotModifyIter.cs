@@ -8,6 +8,19 @@ namespace GaldaLor.Filer.Cluster.Snapshot
     [XmlRoot(ElementName = "snapshot-modify-iter")]
     public partial class SnapshotModifyIter : global::GaldaLor.NaApi<SnapshotModifyIterResult>
     {
+        private string TagField;
+        private SnapshotInfo AttributesField;
+        private bool? ContinueOnFailureField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ContinueOnFailureSpecified;
+        private long? MaxFailureCountField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxFailureCountSpecified;
+        private long? MaxRecordsField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+        private SnapshotInfo QueryField;
+        private bool? ReturnFailureListField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReturnFailureListSpecified;
+        private bool? ReturnSuccessListField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReturnSuccessListSpecified;
         /// <summary>
         /// Attributes with their new values
         /// </summary>

@@ -13,6 +13,10 @@ namespace GaldaLor.Filer.Cluster.Snapshot {
 /// </summary>
 [XmlRoot("snapshot-modify-iter-info")]
 public partial class SnapshotModifyIterInfo : NaSerializable {
+private long? ErrorCodeField;
+[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ErrorCodeSpecified;
+private string ErrorMessageField;
+private SnapshotInfo SnapshotKeyField;
 /// <summary>
 /// Any assignment, null included, marks error-code as present through ErrorCodeSpecified.
 /// </summary>

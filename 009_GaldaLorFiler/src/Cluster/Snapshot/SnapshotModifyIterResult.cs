@@ -8,6 +8,13 @@ namespace GaldaLor.Filer.Cluster.Snapshot
     [XmlRoot(ElementName = "results")]
     public partial class SnapshotModifyIterResult : global::GaldaLor.ApiResult
     {
+        private SnapshotModifyIterInfo[] FailureListField;
+        private string NextTagField;
+        private long? NumFailedField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool NumFailedSpecified;
+        private long? NumSucceededField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool NumSucceededSpecified;
+        private SnapshotModifyIterInfo[] SuccessListField;
         /// <summary>
         /// List of &lt;snapshot-modify-iter-info&gt; objects that the API could not modify. Entries in this list respresent Snapshots and the reason this API could not modify them. This list has any entry that would have been returned in 'success-list' if there had been no error modifying it.
         /// </summary>

@@ -17,6 +17,7 @@ namespace GaldaLor.Filer.Cluster.Snapshot {
     ///</summary>
     [XmlRoot("snapshot-owner")]
     public partial class SnapshotOwner : NaSerializable {
+        private string OwnerField;
         /// <summary>
         ///Owner information.
         ///</summary>

@@ -1,6 +1,6 @@
 namespace GaldaLor.Filer.Cluster.Snapshot
 {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
 
     [XmlRoot("snapshot-policy-add-schedule")]
     public class SnapshotPolicyAddSchedule: NaApi<SnapshotPolicyAddScheduleResult>

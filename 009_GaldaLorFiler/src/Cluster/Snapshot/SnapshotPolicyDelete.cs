@@ -1,9 +1,10 @@
 namespace GaldaLor.Filer.Cluster.Snapshot {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
 
 
     [XmlRoot("snapshot-policy-delete")]
     public partial class SnapshotPolicyDelete : NaApi<SnapshotPolicyDeleteResult> {
+      private string PolicyField;
       /// <summary>
       /// Sends one policy element. It is omitted entirely if Policy is null.
       /// </summary>

@@ -7,6 +7,9 @@ namespace GaldaLor.Filer.Cluster.Snapshot
 	[XmlRoot("results")]
 	public partial class SnapshotPolicyGetIterResult : GaldaLor.ApiResult
 	{
+		private GaldaLor.Filer.Cluster.Snapshot.SnapshotPolicyInfo[] AttributesListField;
+		private string NextTagField;
+		private Nullable<Int64> NumRecordsField;
 		/// <summary>
 		/// The AttributesList element.
 		/// </summary>

@@ -3,6 +3,10 @@ using System.Xml.Serialization;
 namespace GaldaLor.Filer.Cluster.Snapshot {
 	[XmlRoot("snapshot-policy-info")]
 	public partial class SnapshotPolicyInfo : NaSerializable {
+		private bool? EnabledField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool EnabledSpecified;
+		private int? TotalSchedulesField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool TotalSchedulesSpecified;
 		[XmlElement("comment")]
 		public string Comment { get; set; }
 		[XmlElement("enabled")]

@@ -6,6 +6,10 @@ namespace GaldaLor.Filer.Cluster.Snapshot
 	[XmlRootAttribute("snapshot-policy-modify")]
     public partial class SnapshotPolicyModify : NaApi<SnapshotPolicyModifyResult>
     {
+        private string CommentField;
+        private Nullable<bool> EnabledField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool EnabledSpecified;
+        private string PolicyField;
         [XmlElementAttribute("comment")]
         public string Comment
         {

@@ -8,6 +8,11 @@ namespace GaldaLor.Filer.Cluster.Snapshot
     [XmlRoot(ElementName = "snapshot-policy-modify-schedule")]
     public partial class SnapshotPolicyModifySchedule : global::GaldaLor.NaApi<SnapshotPolicyModifyScheduleResult>
     {
+        private int? NewCountField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool NewCountSpecified;
+        private string NewSnapmirrorLabelField;
+        private string PolicyField;
+        private string ScheduleField;
         /// <summary>
         /// Max count of snapshots for storing snapshots.
         /// </summary>

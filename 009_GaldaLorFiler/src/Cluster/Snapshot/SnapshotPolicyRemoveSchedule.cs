@@ -6,6 +6,8 @@ namespace GaldaLor.Filer.Cluster.Snapshot
     [global::System.Xml.Serialization.XmlRootAttribute("snapshot-policy-remove-schedule")]
     public partial class SnapshotPolicyRemoveSchedule : NaApi<SnapshotPolicyRemoveScheduleResult>
     {
+        private string PolicyField;
+        private string ScheduleField;
         /// <summary>
         ///<para>The name of the policy to be modified.</para>
         ///<para>Properties: string, required</para>

@@ -6,6 +6,10 @@ namespace GaldaLor.Filer.Cluster.Snapshot
 	[XmlRootAttribute("snapshot-reserve-detail-info")]
     public partial class SnapshotReserveDetailInfo : NaSerializable
     {
+        private Nullable<long> PercentageField;
+        private Nullable<long> SizeField;
+        private string VolumeField;
+        private string VserverField;
         /// <summary>
         /// Element names are matched exactly, lowercase and hyphenated, so renaming a property is
         /// harmless but editing an attribute string changes the XML.

@@ -15,6 +15,7 @@ namespace GaldaLor.Filer.Cluster.Snapshot
   [XmlRoot("snapshot-reserve-list-info")]
   public partial class SnapshotReserveListInfo : GaldaLor.NaApi<SnapshotReserveListInfoResult>
   {
+    private string VolumeField;
     /// <summary>
     /// The only input, a single string written as &lt;volume&gt;. Reserve details come back in
     /// SnapshotReserveListInfoResult.

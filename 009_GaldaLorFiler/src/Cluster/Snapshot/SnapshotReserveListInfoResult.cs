@@ -10,6 +10,7 @@ namespace GaldaLor.Filer.Cluster.Snapshot
   [XmlRoot("results")]
   public partial class SnapshotReserveListInfoResult : GaldaLor.ApiResult
   {
+    private SnapshotReserveDetailInfo[] SnapshotReserveDetailsField;
     /// <summary>
     /// The &lt;snapshot-reserve-details&gt; wrapper holds one &lt;snapshot-reserve-detail-info&gt;
     /// per entry. Three entries give a three-element array.

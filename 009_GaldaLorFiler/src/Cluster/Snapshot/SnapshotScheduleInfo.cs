@@ -10,6 +10,11 @@ namespace GaldaLor.Filer.Cluster.Snapshot
 	public partial class SnapshotScheduleInfo
 		: GaldaLor.NaSerializable
 	{
+		private long? CountField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool CountSpecified;
+		private string PrefixField;
+		private string ScheduleField;
+		private string SnapmirrorLabelField;
 		////
 		// The number of snapshots maintained by this schedule.
 

@@ -6,6 +6,11 @@ namespace GaldaLor.Filer.Cluster.Snapshot
 	[XmlRootAttribute("volume-error")]
     public partial class VolumeError : NaSerializable
     {
+        private Nullable<long> ErrnoField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ErrnoSpecified;
+        private string NameField;
+        private string ReasonField;
+        private string VserverField;
         /// <summary>
         /// Assigning through this setter, even null, sets ErrnoSpecified, which XmlSerializer
         /// checks before writing errno; the string members below are left out only when null.

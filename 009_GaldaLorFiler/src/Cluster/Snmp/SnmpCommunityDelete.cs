@@ -1,9 +1,11 @@
 namespace GaldaLor.Filer.Cluster.Snmp {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
 
 
     [XmlRoot("snmp-community-delete")]
     public partial class SnmpCommunityDelete : NaApi<SnmpCommunityDeleteResult> {
+      private string AccessControlField;
+      private string CommunityField;
       /// <summary>
       /// AccessControl and Community are plain strings, each omitted from the request when null.
       /// </summary>

@@ -1,7 +1,7 @@
 namespace GaldaLor.Filer.Cluster.Snmp
 {
   using GaldaLor;
-  using System.Xml.Serialization;
+  using global::System.Xml.Serialization;
 
   /// <summary>
   /// Disables SNMP on this controller.

@@ -1,7 +1,7 @@
 namespace GaldaLor.Filer.Cluster.Snmp
 {
   using GaldaLor;
-  using System.Xml.Serialization;
+  using global::System.Xml.Serialization;
   
   
   /// <summary>
@@ -16,6 +16,7 @@ namespace GaldaLor.Filer.Cluster.Snmp
   /// </summary>
   [XmlRoot("snmp-get")]
   public partial class SnmpGet : NaApi<SnmpGetResult> {
+    private string ObjectIdField;
     /// <summary>
     /// MIB variable for which the value is to be retrieved
     /// </summary>
@@ -37,6 +38,9 @@ namespace GaldaLor.Filer.Cluster.Snmp
   /// </summary>
   [XmlRoot("results")]
   public partial class SnmpGetResult : ApiResult {
+    private bool? IsValueHexadecimalField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsValueHexadecimalSpecified;
+    private string ValueField;
     /// <summary>
     /// flag indicating whether the value of the MIB variable retured is hexadecimal encoded. If this
     ///         flag is not present or the value is 'false',  &lt;value&gt; is not hex encoded.  If the value is 'true',

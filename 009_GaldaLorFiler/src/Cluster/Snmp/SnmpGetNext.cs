@@ -8,6 +8,7 @@ namespace GaldaLor.Filer.Cluster.Snmp
     [XmlRoot(ElementName = "snmp-get-next")]
     public partial class SnmpGetNext : global::GaldaLor.NaApi<SnmpGetNextResult>
     {
+        private string ObjectIdField;
         /// <summary>
         /// The object identifier (OID) in the management information base (MIB) whose next value is retrieved.
         /// </summary>

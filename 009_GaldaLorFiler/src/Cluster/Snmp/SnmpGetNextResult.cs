@@ -8,6 +8,10 @@ namespace GaldaLor.Filer.Cluster.Snmp
     [XmlRoot(ElementName = "results")]
     public partial class SnmpGetNextResult : global::GaldaLor.ApiResult
     {
+        private bool? IsValueHexadecimalField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsValueHexadecimalSpecified;
+        private string NextObjectIdField;
+        private string ValueField;
         /// <summary>
         /// If this value is 'true', the 'value' element contains a hexadecimal value.
         /// </summary>

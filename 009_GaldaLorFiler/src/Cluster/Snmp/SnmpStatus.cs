@@ -1,6 +1,5 @@
 using System.Xml;
 using System.Xml.Serialization;
-using GaldaLor.Parsing;
 
 namespace GaldaLor.Filer.Cluster.Snmp {
 /// <summary>
@@ -27,6 +26,11 @@ public class SnmpStatus
 [XmlRoot("results")]
 public partial class SnmpStatusResult
         :ApiResult {
+    private CommunityInfo[] CommunitiesField;
+    private string ContactField;
+    private bool? IsTrapEnabledField;
+    private string LocationField;
+    private TraphostInfo[] TraphostsField;
     /// <summary>
     /// Each community is read from a community-info item inside a communities wrapper; a missing
     /// wrapper gives null and an empty one gives a zero-length array, so check for both.

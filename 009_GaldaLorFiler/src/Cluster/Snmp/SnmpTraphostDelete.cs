@@ -5,6 +5,7 @@ namespace GaldaLor.Filer.Cluster.Snmp
 	[XmlRootAttribute("snmp-traphost-delete")]
     public partial class SnmpTraphostDelete : NaApi<SnmpTraphostDeleteResult>
     {
+        private string HostField;
         /// <summary>
         /// The request root must stay snmp-traphost-delete; a null Host leaves the host element
         /// out.

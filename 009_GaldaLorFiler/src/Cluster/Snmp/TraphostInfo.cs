@@ -1,14 +1,16 @@
 namespace GaldaLor.Filer.Cluster.Snmp {
     
     
-    [System.Xml.Serialization.XmlRootAttribute("traphost-info")]
+    [global::System.Xml.Serialization.XmlRootAttribute("traphost-info")]
     public partial class TraphostInfo : GaldaLor.NaSerializable {
+        private string HostNameField;
+        private string IpAddressField;
         
         /// <summary>
         /// HostName and IpAddress are separate elements, and either may be null if the entry
         /// carries only the other.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("host-name")]
+        [global::System.Xml.Serialization.XmlElementAttribute("host-name")]
         public string HostName {
             get {
                 return this.HostNameField;
@@ -18,7 +20,7 @@ namespace GaldaLor.Filer.Cluster.Snmp {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("ip-address")]
+        [global::System.Xml.Serialization.XmlElementAttribute("ip-address")]
         public string IpAddress {
             get {
                 return this.IpAddressField;

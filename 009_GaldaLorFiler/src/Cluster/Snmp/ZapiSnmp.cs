@@ -8,6 +8,7 @@ namespace GaldaLor.Filer.Cluster.Snmp
 
 	[XmlRoot("snmp-traphost-add")]
 	public partial class SnmpTraphostAdd : GaldaLor.NaApi<GaldaLor.Filer.Cluster.Snmp.SnmpTraphostAddResult> {		
+		private string HostField;
 		/// <summary>
 		/// snmp-traphost-add / host
 		/// </summary>
@@ -32,6 +33,8 @@ namespace GaldaLor.Filer.Cluster.Snmp
 
 	[XmlRoot("community-info")]
 	public partial class CommunityInfo : GaldaLor.NaSerializable {
+		private string AccessControlField;
+		private string CommunityField;
 
 		/// <summary>
 		/// community-info / access-control

@@ -1,7 +1,6 @@
 using System;
 using System.Xml.Serialization;
 using System.Xml;
-using GaldaLor.Filer.Internal;
 
 namespace GaldaLor.Filer.Cluster.Snmp
 {
@@ -17,6 +16,8 @@ namespace GaldaLor.Filer.Cluster.Snmp
 	[XmlRoot("snmp-community-add")]
 	public partial class SnmpCommunityAdd : NaApi<SnmpCommunityAddResult>
 	{
+		private String AccessControlField;
+		private String CommunityField;
 
 		/// <summary>
 		/// Either ro for read-only or rw for read-write. The string is sent unchecked.

@@ -1,9 +1,12 @@
 namespace GaldaLor.Filer.Cluster.StorageAdapter {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
 
 
     [XmlRoot("adapter-bar-info")]
     public partial class AdapterBarInfo : NaSerializable {
+      private long? BarBaseField;
+      private long? BarSizeField;
+      private string BarTypeField;
 
       /// <summary>
       /// These nullable setters set no Specified flag, unlike the request classes here. Base and

@@ -11,6 +11,8 @@ namespace GaldaLor.Filer.Cluster.StorageAdapter
 	public partial class AdapterNameElem
 		: GaldaLor.NaSerializable
 	{
+		private string AdapterNameField;
+		private string NodeNameField;
 		[XmlElement("adapter-name")]
 		public string AdapterName {
 			// Required, unlike NodeName; it identifies the adapter on its node.

@@ -10,6 +10,10 @@ namespace GaldaLor.Filer.Cluster.StorageAdapter
 	public partial class AdapterSfpInfo
 		: GaldaLor.NaSerializable
 	{
+		private string PartNumberField;
+		private string SerialNumberField;
+		private string SpeedCapabilitiesField;
+		private string VendorField;
 		////
 		// SFP part number.
 

@@ -10,6 +10,10 @@ namespace GaldaLor.Filer.Cluster.StorageAdapter
 	[XmlRoot("expander-phy-state-info")]
 	public partial class ExpanderPhyStateInfo : NaSerializable
 	{
+		private Nullable<int> ExpanderPhyField;
+		private string ExpanderPhyAttachedDeviceTypeField;
+		private string ExpanderPhyStateField;
+		private string ExpanderPhyWwnField;
 		/// <summary>
 		/// Expander phy number (0-127).
 		/// </summary>

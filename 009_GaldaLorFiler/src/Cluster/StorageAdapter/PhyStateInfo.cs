@@ -1,15 +1,18 @@
 namespace GaldaLor.Filer.Cluster.StorageAdapter {
     
     
-    [System.Xml.Serialization.XmlRootAttribute("phy-state-info")]
+    [global::System.Xml.Serialization.XmlRootAttribute("phy-state-info")]
     public partial class PhyStateInfo : GaldaLor.NaSerializable {
+        private global::System.Nullable<int> PhyField;
+        private string PhyStateField;
+        private string PhyWwnField;
         
         /// <summary>
         /// Phy is a nullable int without a Specified flag and is null when the phy element is
         /// absent. PhyState and PhyWwn stay raw strings.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("phy")]
-        public System.Nullable<int> Phy {
+        [global::System.Xml.Serialization.XmlElementAttribute("phy")]
+        public global::System.Nullable<int> Phy {
             get {
                 return this.PhyField;
             }
@@ -18,7 +21,7 @@ namespace GaldaLor.Filer.Cluster.StorageAdapter {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("phy-state")]
+        [global::System.Xml.Serialization.XmlElementAttribute("phy-state")]
         public string PhyState {
             get {
                 return this.PhyStateField;
@@ -28,7 +31,7 @@ namespace GaldaLor.Filer.Cluster.StorageAdapter {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("phy-wwn")]
+        [global::System.Xml.Serialization.XmlElementAttribute("phy-wwn")]
         public string PhyWwn {
             get {
                 return this.PhyWwnField;

@@ -1,6 +1,6 @@
 namespace GaldaLor.Filer.Cluster.StorageAdapter
 {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
 
     [XmlRoot("sas-adapter-expander-phy-state-info")]
     public class SasAdapterExpanderPhyStateInfo: NaSerializable

@@ -1,9 +1,16 @@
 namespace GaldaLor.Filer.Cluster.StorageAdapter {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
 
 
     [XmlRoot("sas-qsfp-cable-info")]
     public partial class SasQsfpCableInfo : NaSerializable {
+      private string AttachedSerialNumberField;
+      private string CableEndIdentifierField;
+      private string CableLengthField;
+      private string CableManufacturerField;
+      private string CablePartNumberField;
+      private string CableSerialNumberField;
+      private string CableTechnologyField;
 
       /// <summary>
       /// Every cable field, length included, is kept as a string. No unit or number parsing happens

@@ -12,6 +12,7 @@ namespace GaldaLor.Filer.Cluster.StorageAdapter
 	public partial class StorageAdapterGetAdapterList
 		: NaApi<GaldaLor.Filer.Cluster.StorageAdapter.StorageAdapterGetAdapterListResult>
 	{
+		private string NodeNameField;
 		////
 		// Name of the node.
 
@@ -27,6 +28,7 @@ namespace GaldaLor.Filer.Cluster.StorageAdapter
 	// The ZAPI response for StorageAdapterGetAdapterList.
 	[XmlRoot("results")]
 	public partial class StorageAdapterGetAdapterListResult : GaldaLor.ApiResult {
+		private GaldaLor.Filer.Cluster.StorageAdapter.AdapterNameElem[] AdapterListField;
 
 		/// <summary>
 		/// Each adapter-name-elem item becomes one AdapterNameElem, whose NodeName may be absent.

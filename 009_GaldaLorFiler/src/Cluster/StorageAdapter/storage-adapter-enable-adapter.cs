@@ -1,7 +1,6 @@
 using System;
 using System.Xml.Serialization;
 using System.Xml;
-using GaldaLor.Filer.Internal;
 
 namespace GaldaLor.Filer.Cluster.StorageAdapter
 {
@@ -14,6 +13,8 @@ namespace GaldaLor.Filer.Cluster.StorageAdapter
 	[XmlRoot("storage-adapter-enable-adapter")]
 	public partial class StorageAdapterEnableAdapter : NaApi<StorageAdapterEnableAdapterResult>
 	{
+		private String AdapterNameField;
+		private String NodeNameField;
 		/// <summary>
 		/// (Required) Name of local adapter as printed by
 		/// disk-shelf-stats-list-adapters.

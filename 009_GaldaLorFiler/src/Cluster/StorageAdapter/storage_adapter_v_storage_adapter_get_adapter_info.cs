@@ -9,6 +9,8 @@ namespace GaldaLor.Filer.Cluster.StorageAdapter {
 /// </summary>
 [XmlRoot("storage-adapter-get-adapter-info")]
 public partial class StorageAdapterGetAdapterInfo : NaApi<StorageAdapterGetAdapterInfoResult> {
+private string AdapterNameField;
+private string NodeNameField;
 /// <summary>
 /// A null name drops its element from the request. Nothing here checks that both AdapterName and
 /// NodeName are set before the call.
@@ -36,6 +38,7 @@ public string NodeName  {
 
 [XmlRoot("results")]
 public partial class StorageAdapterGetAdapterInfoResult : ApiResult {
+private AdapterDetailInfo[] AdapterDetailsField;
 /// <summary>
 /// The reply wraps the list in adapter-details, with one adapter-detail-info per adapter. A missing
 /// wrapper leaves the array null, and an empty wrapper gives a zero-length array, so callers must
@@ -113,6 +116,30 @@ public AdapterDetailInfo[] AdapterDetails  {
 /// </summary>
 [XmlRoot("adapter-sas-info")]
 public partial class AdapterSasInfo : NaSerializable {
+private string AdapterBoardRevisionField;
+private string AdapterDateCodeField;
+private string AdapterFamilyField;
+private string AdapterManufacturerField;
+private string AdapterManufacturerPartNumberField;
+private string AdapterModelField;
+private string AdapterPartNumberField;
+private string AdapterSerialNumberField;
+private int? AdapterSlotField;
+private string AdapterStateField;
+private string AdapterVendorField;
+private string BaseWwnField;
+private string FirmwareRevField;
+private string HardwareRevField;
+private bool? IsEnabledField;
+private bool? IsInUseField;
+private bool? IsRedundantField;
+private int? SasAdapterDisabledPhyCountField;
+[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool SasAdapterDisabledPhyCountSpecified;
+private int? SasAdapterEnabledPhyCountField;
+[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool SasAdapterEnabledPhyCountSpecified;
+private SasAdapterExpanderPhyStateInfo[] SasAdapterExpanderPhyStatesField;
+private PhyStateInfo[] SasPhyField;
+private SasQsfpCableInfo SasQsfpCableField;
 /// <summary>
 /// Revision, date code, part number and serial fields are kept as the text the cluster sends.
 /// Nothing here parses or validates them.
@@ -386,6 +413,11 @@ public SasQsfpCableInfo SasQsfpCable  {
 /// </summary>
 [XmlRoot("adapter-parallel-scsi-info")]
 public partial class AdapterParallelScsiInfo : NaSerializable {
+private string AdapterModelField;
+private string BusWidthField;
+private string FirmwareRevField;
+private string HardwareRevField;
+private bool? IsEnabledField;
 [XmlElement("adapter-model")]
 public string AdapterModel  {
     get {

@@ -1,14 +1,22 @@
 namespace GaldaLor.Filer.Cluster.StorageArray {
     
     
-    [System.Xml.Serialization.XmlRootAttribute("storage-array-config-summary")]
+    [global::System.Xml.Serialization.XmlRootAttribute("storage-array-config-summary")]
     public partial class StorageArrayConfigSummary : GaldaLor.NaSerializable {
+        private string ArrayNameField;
+        private string DeviceTypeField;
+        private global::System.Nullable<int> GroupNumberField;
+        private string InitiatorPortField;
+        private global::System.Nullable<int> LunCountField;
+        private string SwitchPortField;
+        private string TargetSideSwitchPortField;
+        private string TargetWwpnField;
         
         /// <summary>
         /// Every text field is kept as the reply sends it, and any may be null when its element is
         /// missing.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("array-name")]
+        [global::System.Xml.Serialization.XmlElementAttribute("array-name")]
         public string ArrayName {
             get {
                 return this.ArrayNameField;
@@ -18,7 +26,7 @@ namespace GaldaLor.Filer.Cluster.StorageArray {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("device-type")]
+        [global::System.Xml.Serialization.XmlElementAttribute("device-type")]
         public string DeviceType {
             get {
                 return this.DeviceTypeField;
@@ -32,8 +40,8 @@ namespace GaldaLor.Filer.Cluster.StorageArray {
         /// GroupNumber and LunCount are nullable but set no Specified flag, so null here only means
         /// the element was absent.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("group-number")]
-        public System.Nullable<int> GroupNumber {
+        [global::System.Xml.Serialization.XmlElementAttribute("group-number")]
+        public global::System.Nullable<int> GroupNumber {
             get {
                 return this.GroupNumberField;
             }
@@ -42,7 +50,7 @@ namespace GaldaLor.Filer.Cluster.StorageArray {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("initiator-port")]
+        [global::System.Xml.Serialization.XmlElementAttribute("initiator-port")]
         public string InitiatorPort {
             get {
                 return this.InitiatorPortField;
@@ -52,8 +60,8 @@ namespace GaldaLor.Filer.Cluster.StorageArray {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("lun-count")]
-        public System.Nullable<int> LunCount {
+        [global::System.Xml.Serialization.XmlElementAttribute("lun-count")]
+        public global::System.Nullable<int> LunCount {
             get {
                 return this.LunCountField;
             }
@@ -62,7 +70,7 @@ namespace GaldaLor.Filer.Cluster.StorageArray {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("switch-port")]
+        [global::System.Xml.Serialization.XmlElementAttribute("switch-port")]
         public string SwitchPort {
             get {
                 return this.SwitchPortField;
@@ -72,7 +80,7 @@ namespace GaldaLor.Filer.Cluster.StorageArray {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("target-side-switch-port")]
+        [global::System.Xml.Serialization.XmlElementAttribute("target-side-switch-port")]
         public string TargetSideSwitchPort {
             get {
                 return this.TargetSideSwitchPortField;
@@ -85,7 +93,7 @@ namespace GaldaLor.Filer.Cluster.StorageArray {
         /// <summary>
         /// TargetWwpn, SwitchPort and InitiatorPort are plain strings with no format check here.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("target-wwpn")]
+        [global::System.Xml.Serialization.XmlElementAttribute("target-wwpn")]
         public string TargetWwpn {
             get {
                 return this.TargetWwpnField;

@@ -14,6 +14,9 @@ namespace GaldaLor.Filer.Cluster.StorageArray {
 /// </summary>
 [XmlRoot("storage-array-error-info")]
 public partial class StorageArrayErrorInfo : NaSerializable {
+private long? ErrorIdField;
+private string ErrorTextField;
+private string ErrorTypeField;
 /// <summary>
 /// This setter sets no Specified flag, so only the nullable value records whether error-id was
 /// present.

@@ -1,10 +1,11 @@
 namespace GaldaLor.Filer.Cluster.StorageArray
 {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
 
     [XmlRoot("storage-array-port")]
     public partial class StorageArrayPort: NaSerializable
     {
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxQueueDepthSpecified;
         private int? maxQueueDepth;
 
         /// <summary>

@@ -1,13 +1,14 @@
 namespace GaldaLor.Filer.Cluster.StorageArray {
     
     
-    [System.Xml.Serialization.XmlRootAttribute("storage-array-ports-list-info")]
+    [global::System.Xml.Serialization.XmlRootAttribute("storage-array-ports-list-info")]
     public partial class StorageArrayPortsListInfo : GaldaLor.NaApi<StorageArrayPortsListInfoResult> {
+        private string ArrayNameField;
         
         /// <summary>
         /// A null ArrayName leaves the element out of the request.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("array-name")]
+        [global::System.Xml.Serialization.XmlElementAttribute("array-name")]
         public string ArrayName {
             get {
                 return this.ArrayNameField;

@@ -10,6 +10,22 @@ namespace GaldaLor.Filer.Cluster.StorageArray
 	[XmlRoot("storage-array-profile")]
 	public partial class StorageArrayProfile : NaSerializable
 	{
+		private string ModelField;
+		private string NameField;
+		private string NetworkAddressField;
+		private string OptimizationPolicyField;
+		private string OptionsField;
+		private string PortFailoverTypeField;
+		private string PrefixField;
+		private string SerialNumberField;
+		private string VendorField;
+		private string AffinityField;
+		private Nullable<decimal> ArrayIdField;
+		private Filer.Cluster.StorageArray.StorageArrayErrorInfo[] ErrorsField;
+		private string FirmwareField;
+		private Nullable<bool> IsUpgradePendingField;
+		private Nullable<int> LunQueueDepthField;
+		private Nullable<int> MaxQueueDepthField;
 		/// <summary>
 		/// This is an internal storage system flag.
 		/// When set, it indicates that this array

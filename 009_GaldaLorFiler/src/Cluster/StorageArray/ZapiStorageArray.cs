@@ -9,6 +9,12 @@ namespace GaldaLor.Filer.Cluster.StorageArray
 
 	[XmlRoot("storage-array-port-modify")]
 	public partial class StorageArrayPortModify : GaldaLor.NaApi<GaldaLor.Filer.Cluster.StorageArray.StorageArrayPortModifyResult> {		
+		private string ArrayNameField;
+		private global::System.Nullable< global::System.Int64 > MaxQueueDepthField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxQueueDepthSpecified;
+		private string UtilizationPolicyField;
+		private string WwnnField;
+		private string WwpnField;
 		/// <summary>
 		/// storage-array-port-modify / array-name
 		/// </summary>
@@ -76,6 +82,17 @@ namespace GaldaLor.Filer.Cluster.StorageArray
 
 	[XmlRoot("storage-array-modify")]
 	public partial class StorageArrayModify : GaldaLor.NaApi<GaldaLor.Filer.Cluster.StorageArray.StorageArrayModifyResult> {		
+		private global::System.Nullable< global::System.Int64 > LunQueueDepthField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool LunQueueDepthSpecified;
+		private global::System.Nullable< global::System.Int64 > MaxQueueDepthField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxQueueDepthSpecified;
+		private string ModelField;
+		private string OptionsField;
+		private string PrefixField;
+		private string VendorField;
+		private string ArrayNameField;
+		private global::System.Nullable< global::System.Boolean > IsUpgradePendingField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsUpgradePendingSpecified;
 		/// <summary>
 		/// storage-array-modify / array-name
 		/// </summary>
@@ -172,6 +189,7 @@ namespace GaldaLor.Filer.Cluster.StorageArray
 
 	[XmlRoot("storage-array-list-info")]
 	public partial class StorageArrayListInfo : GaldaLor.NaApi<GaldaLor.Filer.Cluster.StorageArray.StorageArrayListInfoResult> {		
+		private string ArrayNameField;
 		/// <summary>
 		/// storage-array-list-info / array-name
 		/// </summary>
@@ -190,6 +208,7 @@ namespace GaldaLor.Filer.Cluster.StorageArray
 	/// </summary>
 	[XmlRoot("results")]
 	public partial class StorageArrayListInfoResult : GaldaLor.ApiResult {
+		private GaldaLor.Filer.Cluster.StorageArray.StorageArrayProfile[] ArrayProfilesField;
 		/// <summary>
 		/// results / array-profiles
 		/// </summary>

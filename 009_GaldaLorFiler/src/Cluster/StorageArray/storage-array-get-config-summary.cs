@@ -1,7 +1,6 @@
 using System;
 using System.Xml.Serialization;
 using System.Xml;
-using GaldaLor.Filer.Internal;
 
 namespace GaldaLor.Filer.Cluster.StorageArray
 {
@@ -15,6 +14,8 @@ namespace GaldaLor.Filer.Cluster.StorageArray
 	[XmlRoot("storage-array-get-config-summary")]
 	public partial class StorageArrayGetConfigSummary : NaApi<StorageArrayGetConfigSummaryResult>
 	{
+		private String NodeField;
+		private String OwnershipTypeField;
 
 		/// <summary>
 		/// Node name for which the storage array config summary is
@@ -48,6 +49,7 @@ namespace GaldaLor.Filer.Cluster.StorageArray
 	[XmlRoot("results")]
 	public partial class StorageArrayGetConfigSummaryResult : ApiResult
 	{
+		private StorageArrayConfigSummary[] ConfigSummaryField;
 
 		/// <summary>
 		/// cDotTypedefs/storage-array-get-config-summary-NaElement/config-summary

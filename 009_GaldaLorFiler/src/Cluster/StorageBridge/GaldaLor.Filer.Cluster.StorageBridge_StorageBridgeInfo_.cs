@@ -14,6 +14,26 @@ namespace GaldaLor.Filer.Cluster.StorageBridge
     [XmlRoot("storage-bridge-info")]
     public partial class StorageBridgeInfo : NaSerializable
     {
+        private GaldaLor.Filer.Cluster.StorageBridge.StorageBridgeConnectivityInfo[] StorageBridgeConnectivityListField;
+        private GaldaLor.Filer.Cluster.StorageBridge.StorageBridgeCoolingInfo StorageBridgeCoolingInfoField;
+        private GaldaLor.Filer.Cluster.StorageBridge.StorageBridgeErrorInfo[] StorageBridgeErrorListField;
+        private GaldaLor.Filer.Cluster.StorageBridge.StorageBrigeFcPortInfo[] StorageBridgeFcPortListField;
+        private GaldaLor.Filer.Cluster.StorageBridge.StorageBridgeFcPortSfpInfo[] StorageBridgeFcPortSfpListField;
+        private GaldaLor.Filer.Cluster.StorageBridge.StorageBridgeFcPortStatisticsInfo[] StorageBridgeFcPortStatisticsListField;
+        private GaldaLor.Filer.Cluster.StorageBridge.StorageBridgeSasPortInfo[] StorageBridgeSasPortListField;
+        private GaldaLor.Filer.Cluster.StorageBridge.StorageBridgeSasPortQsfpInfo[] StorageBridgeSasPortQsfpListField;
+        private GaldaLor.Filer.Cluster.StorageBridge.StorageBridgeSasPortStatisticsInfo[] StorageBridgeSasPortStatisticsListField;
+        private string SymbolicNameField;
+        private string VendorField;
+        private string WwnField;
+        private string AddressField;
+        private string FirmwareVersionField;
+        private bool? IsBeingMonitoredField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsBeingMonitoredSpecified;
+        private string ModelField;
+        private string NameField;
+        private string SerialNumberField;
+        private string StatusField;
         /// <summary>
         /// <para>The storage bridge IP address.</para>
         ///</summary>

@@ -9,6 +9,16 @@ namespace GaldaLor.Filer.Cluster.StorageBridge {
     ///</summary>
     [global::System.Xml.Serialization.XmlRootAttribute("storage-brige-fc-port-info")]
     public partial class StorageBrigeFcPortInfo : GaldaLor.NaSerializable {
+        private string OperationalStateField;
+        private string PeerPortNameField;
+        private string AdministrativeStateField;
+        private string ConfiguredConnectionModeField;
+        private string ConfiguredDataRateField;
+        private string DataRateCapabilityField;
+        private string FcPortWwnField;
+        private long? IndexField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IndexSpecified;
+        private string NegotiatedDataRateField;
         /// <summary>
         /// Administrative and operational state are separate strings. Nothing here ties one to the
         /// other.
@@ -120,6 +130,13 @@ namespace GaldaLor.Filer.Cluster.StorageBridge {
     ///</summary>
     [global::System.Xml.Serialization.XmlRootAttribute("storage-bridge-error-info")]
     public partial class StorageBridgeErrorInfo : GaldaLor.NaSerializable {
+        private long? BridgeComponentIdField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool BridgeComponentIdSpecified;
+        private string BridgeComponentNameField;
+        private string BridgeComponentUniqueIdField;
+        private string ErrorMessageField;
+        private string ErrorTypeField;
+        private string SeverityField;
         /// <summary>
         /// BridgeComponentId raises BridgeComponentIdSpecified on any set, null included. The name
         /// and unique id beside it are plain strings.

@@ -14,6 +14,14 @@ namespace GaldaLor.Filer.Cluster.StorageBridge
   [XmlRoot("storage-bridge-connectivity-info")]
   public partial class StorageBridgeConnectivityInfo : GaldaLor.NaSerializable
   {
+    private string InitiatorNameField;
+    private string InitiatorSideSwitchPortIdField;
+    private string InitiatorSideSwitchPortNameField;
+    private string NodeNameField;
+    private string NodeUuidField;
+    private string TargetPortWwnField;
+    private string TargetSideSwitchPortIdField;
+    private string TargetSideSwitchPortNameField;
     /// <summary>
     /// Every member is a string with no Specified flag. Port ids, the UUID and the WWN are kept as
     /// text and not parsed.

@@ -16,6 +16,14 @@ namespace GaldaLor.Filer.Cluster.StorageBridge {
     ///</summary>
     [XmlRoot("storage-bridge-cooling-info")]
     public partial class StorageBridgeCoolingInfo : NaSerializable {
+        private long? MaximumSafeOperatingTemperatureField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaximumSafeOperatingTemperatureSpecified;
+        private int? MinimumSafeOperatingTemperatureField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MinimumSafeOperatingTemperatureSpecified;
+        private string TemperatureSensorNameField;
+        private string TemperatureSensorOperationalStatusField;
+        private int? TemperatureSensorReadingField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool TemperatureSensorReadingSpecified;
         /// <summary>
         ///Maximum safe operating temperature in Celsius.
         ///</summary>

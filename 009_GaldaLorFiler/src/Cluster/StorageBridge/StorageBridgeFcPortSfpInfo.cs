@@ -9,6 +9,12 @@ namespace GaldaLor.Filer.Cluster.StorageBridge
 
 	[XmlRoot("storage-bridge-fc-port-sfp-info")]
 	public partial class StorageBridgeFcPortSfpInfo : GaldaLor.NaSerializable {
+		private string DataRateCapabilityField;
+		private global::System.Nullable< global::System.Int64 > FcPortIndexField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool FcPortIndexSpecified;
+		private string PartNumberField;
+		private string SerialNumberField;
+		private string VendorField;
 
 		/// <summary>
 		/// storage-bridge-fc-port-sfp-info / data-rate-capability

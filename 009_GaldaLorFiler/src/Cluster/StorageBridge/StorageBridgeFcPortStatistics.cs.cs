@@ -2,7 +2,7 @@ namespace GaldaLor.Filer.Cluster.StorageBridge
 {
   using GaldaLor;
   using System;
-  using System.Xml.Serialization;
+  using global::System.Xml.Serialization;
   
   
   /// <summary>
@@ -10,6 +10,24 @@ namespace GaldaLor.Filer.Cluster.StorageBridge
   /// </summary>
   [XmlRoot("storage-bridge-fc-port-statistics-info")]
   public partial class StorageBridgeFcPortStatisticsInfo : NaSerializable {
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool RxWordsCountSpecified;
+    private long? SignalLossCountField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool SignalLossCountSpecified;
+    private long? SyncLossesCountField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool SyncLossesCountSpecified;
+    private long? TxWordsCountField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool TxWordsCountSpecified;
+    private long? IndexField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IndexSpecified;
+    private long? InvalidCrcCountField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool InvalidCrcCountSpecified;
+    private long? LinkFailuresCountField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool LinkFailuresCountSpecified;
+    private long? LipCountField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool LipCountSpecified;
+    private long? NosCountField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool NosCountSpecified;
+    private long? RxWordsCountField;
     /// <summary>
     /// Index
     /// </summary>

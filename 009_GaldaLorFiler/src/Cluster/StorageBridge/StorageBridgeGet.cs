@@ -6,6 +6,8 @@ namespace GaldaLor.Filer.Cluster.StorageBridge
     [global::System.Xml.Serialization.XmlRootAttribute("storage-bridge-get")]
     public partial class StorageBridgeGet : NaApi<StorageBridgeGetResult>
     {
+        private GaldaLor.Filer.Cluster.StorageBridge.StorageBridgeInfo DesiredAttributesField;
+        private string NameField;
         /// <summary>
         ///<para>
         ///The desired attributes that are to be returned if they exist.
@@ -58,6 +60,7 @@ namespace GaldaLor.Filer.Cluster.StorageBridge
     [global::System.Xml.Serialization.XmlRootAttribute("results")]
     public partial class StorageBridgeGetResult : ApiResult
     {
+        private GaldaLor.Filer.Cluster.StorageBridge.StorageBridgeInfo AttributesField;
         /// <summary>
         ///<para>
         ///The storage bridge attributes that were enumerated in the <desired-attributes> section of the request.

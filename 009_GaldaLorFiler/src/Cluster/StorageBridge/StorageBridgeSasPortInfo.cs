@@ -9,6 +9,17 @@ namespace GaldaLor.Filer.Cluster.StorageBridge
     [XmlRoot(ElementName = "storage-bridge-sas-port-info")]
     public partial class StorageBridgeSasPortInfo : global::GaldaLor.NaSerializable
     {
+        private string Phy4OperationalStateField;
+        private string SasPortWwnField;
+        private string AdministrativeStateField;
+        private string DataRateCapabilityField;
+        private long? IndexField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IndexSpecified;
+        private string NegotiatedDataRateField;
+        private string OperationalStateField;
+        private string Phy1OperationalStateField;
+        private string Phy2OperationalStateField;
+        private string Phy3OperationalStateField;
         /// <summary>
         /// Administrative state of the SAS port
         /// </summary>

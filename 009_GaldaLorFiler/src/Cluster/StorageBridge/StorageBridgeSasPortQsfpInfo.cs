@@ -8,6 +8,12 @@ namespace GaldaLor.Filer.Cluster.StorageBridge
     [XmlRoot(ElementName = "storage-bridge-sas-port-qsfp-info")]
     public partial class StorageBridgeSasPortQsfpInfo : global::GaldaLor.NaSerializable
     {
+        private string PartNumberField;
+        private string QsfpTypeField;
+        private long? SasPortIndexField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool SasPortIndexSpecified;
+        private string SerialNumberField;
+        private string VendorField;
         /// <summary>
         /// Part number
         /// </summary>

@@ -1,15 +1,29 @@
 namespace GaldaLor.Filer.Cluster.StorageBridge {
     
     
-    [System.Xml.Serialization.XmlRootAttribute("storage-bridge-sas-port-statistics-info")]
+    [global::System.Xml.Serialization.XmlRootAttribute("storage-bridge-sas-port-statistics-info")]
     public partial class StorageBridgeSasPortStatisticsInfo : GaldaLor.NaSerializable {
+        private global::System.Nullable<long> PhyDisparityCountField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool PhyDisparityCountSpecified;
+        private global::System.Nullable<long> PhyIndexField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool PhyIndexSpecified;
+        private global::System.Nullable<long> PhyInvalidCrcCountField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool PhyInvalidCrcCountSpecified;
+        private global::System.Nullable<long> PhyInvalidDwordCountField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool PhyInvalidDwordCountSpecified;
+        private global::System.Nullable<long> PhyLinkChangedCountField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool PhyLinkChangedCountSpecified;
+        private global::System.Nullable<long> PhyResetCountField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool PhyResetCountSpecified;
+        private global::System.Nullable<long> PhySyncLossesCountField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool PhySyncLossesCountSpecified;
         
         /// <summary>
         /// Each counter here is a nullable long. Null means the reply left the counter out, which
         /// is different from a count of zero.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("phy-disparity-count")]
-        public System.Nullable<long> PhyDisparityCount {
+        [global::System.Xml.Serialization.XmlElementAttribute("phy-disparity-count")]
+        public global::System.Nullable<long> PhyDisparityCount {
             get {
                 return this.PhyDisparityCountField;
             }
@@ -23,8 +37,8 @@ namespace GaldaLor.Filer.Cluster.StorageBridge {
         /// Every setter here raises the matching Specified flag and never lowers it, so assigning
         /// null after a value still leaves the element flagged.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("phy-index")]
-        public System.Nullable<long> PhyIndex {
+        [global::System.Xml.Serialization.XmlElementAttribute("phy-index")]
+        public global::System.Nullable<long> PhyIndex {
             get {
                 return this.PhyIndexField;
             }
@@ -34,8 +48,8 @@ namespace GaldaLor.Filer.Cluster.StorageBridge {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("phy-invalid-crc-count")]
-        public System.Nullable<long> PhyInvalidCrcCount {
+        [global::System.Xml.Serialization.XmlElementAttribute("phy-invalid-crc-count")]
+        public global::System.Nullable<long> PhyInvalidCrcCount {
             get {
                 return this.PhyInvalidCrcCountField;
             }
@@ -45,8 +59,8 @@ namespace GaldaLor.Filer.Cluster.StorageBridge {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("phy-invalid-dword-count")]
-        public System.Nullable<long> PhyInvalidDwordCount {
+        [global::System.Xml.Serialization.XmlElementAttribute("phy-invalid-dword-count")]
+        public global::System.Nullable<long> PhyInvalidDwordCount {
             get {
                 return this.PhyInvalidDwordCountField;
             }
@@ -56,8 +70,8 @@ namespace GaldaLor.Filer.Cluster.StorageBridge {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("phy-link-changed-count")]
-        public System.Nullable<long> PhyLinkChangedCount {
+        [global::System.Xml.Serialization.XmlElementAttribute("phy-link-changed-count")]
+        public global::System.Nullable<long> PhyLinkChangedCount {
             get {
                 return this.PhyLinkChangedCountField;
             }
@@ -67,8 +81,8 @@ namespace GaldaLor.Filer.Cluster.StorageBridge {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("phy-reset-count")]
-        public System.Nullable<long> PhyResetCount {
+        [global::System.Xml.Serialization.XmlElementAttribute("phy-reset-count")]
+        public global::System.Nullable<long> PhyResetCount {
             get {
                 return this.PhyResetCountField;
             }
@@ -78,8 +92,8 @@ namespace GaldaLor.Filer.Cluster.StorageBridge {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("phy-sync-losses-count")]
-        public System.Nullable<long> PhySyncLossesCount {
+        [global::System.Xml.Serialization.XmlElementAttribute("phy-sync-losses-count")]
+        public global::System.Nullable<long> PhySyncLossesCount {
             get {
                 return this.PhySyncLossesCountField;
             }

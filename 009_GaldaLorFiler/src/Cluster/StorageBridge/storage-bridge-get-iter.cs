@@ -1,7 +1,6 @@
 using System;
 using System.Xml.Serialization;
 using System.Xml;
-using GaldaLor.Filer.Internal;
 
 namespace GaldaLor.Filer.Cluster.StorageBridge
 {
@@ -26,6 +25,11 @@ namespace GaldaLor.Filer.Cluster.StorageBridge
 	[XmlRoot("storage-bridge-get-iter")]
 	public partial class StorageBridgeGetIter : NaApi<StorageBridgeGetIterResult>
 	{
+		private StorageBridgeInfo DesiredAttributesField;
+		private Nullable<Int64> MaxRecordsField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+		private StorageBridgeInfo QueryField;
+		private String TagField;
 		/// <summary>
 		/// The storage-bridge infodescription of interest.
 		/// </summary>
@@ -84,6 +88,9 @@ namespace GaldaLor.Filer.Cluster.StorageBridge
 	[XmlRoot("results")]
 	public partial class StorageBridgeGetIterResult : ApiResult
 	{
+		private String NextTagField;
+		private Nullable<Int64> NumRecordsField;
+		private StorageBridgeInfo[] AttributesListField;
 
 		/// <summary>
 		/// cDotTypedefs/storage-bridge-get-iter-NaElement/attributes-list

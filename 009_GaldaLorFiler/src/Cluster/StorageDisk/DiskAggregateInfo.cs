@@ -1,10 +1,20 @@
 namespace GaldaLor.Filer.Cluster.StorageDisk
 {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
 
     [XmlRoot("disk-aggregate-info")]
     public partial class DiskAggregateInfo: NaSerializable
     {
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReconstructPercentCompleteSpecified;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ZeroingPercentCompleteSpecified;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool CopyPercentCompleteSpecified;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsMediaScrubbingSpecified;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsOfflineSpecified;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsPrefailedSpecified;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsReconstructingSpecified;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsReplacingSpecified;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsZeroedSpecified;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsZeroingSpecified;
         /// <summary>
         /// Each nullable field here has a backing field because its setter also sets a matching
         /// Specified flag.

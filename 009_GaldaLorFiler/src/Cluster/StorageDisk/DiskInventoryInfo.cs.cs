@@ -2,7 +2,7 @@ namespace GaldaLor.Filer.Cluster.StorageDisk
 {
   using GaldaLor.Filer.Cluster.Disk;
   using GaldaLor;
-  using System.Xml.Serialization;
+  using global::System.Xml.Serialization;
   
   
   /// <summary>
@@ -10,6 +10,51 @@ namespace GaldaLor.Filer.Cluster.StorageDisk
   /// </summary>
   [XmlRoot("disk-inventory-info")]
   public partial class DiskInventoryInfo : NaSerializable {
+    private string DiskTypeField;
+    private string DiskUidField;
+    private string FirmwareRevisionField;
+    private decimal? GrownDefectListCountField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool GrownDefectListCountSpecified;
+    private decimal? HealthMonitorTimeIntervalField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool HealthMonitorTimeIntervalSpecified;
+    private bool? IsDynamicallyQualifiedField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsDynamicallyQualifiedSpecified;
+    private bool? IsForeignField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsForeignSpecified;
+    private bool? IsMultidiskCarrierField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsMultidiskCarrierSpecified;
+    private int? BytesPerSectorField;
+    private bool? IsSharedField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsSharedSpecified;
+    private decimal? MediaScrubCountField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MediaScrubCountSpecified;
+    private decimal? MediaScrubLastDoneTimeIntervalField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MediaScrubLastDoneTimeIntervalSpecified;
+    private string ModelField;
+    private string ReservationKeyField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool BytesPerSectorSpecified;
+    private string ReservationTypeField;
+    private decimal? RightSizeSectorsField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool RightSizeSectorsSpecified;
+    private long? RpmField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool RpmSpecified;
+    private string SerialNumberField;
+    private string ShelfField;
+    private string ShelfBayField;
+    private string ShelfUidField;
+    private long? StackIdField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool StackIdSpecified;
+    private StorageSedInfo StorageSedInfoField;
+    private decimal? CapacitySectorsField;
+    private StorageSsdInfo StorageSsdInfoField;
+    private string VendorField;
+    private VirtualMachineDiskInfo VirtualMachineDiskInfoField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool CapacitySectorsSpecified;
+    private VmdiskBackingInfo VmdiskBackingInfoField;
+    private string CarrierIdField;
+    private string CarrierSerialnoField;
+    private string ChecksumCompatibilityField;
+    private string DiskClusterNameField;
     /// <summary>
     /// Number of bytes per sector
     /// </summary>

@@ -8,6 +8,8 @@ namespace GaldaLor.Filer.Cluster.StorageDisk
     [global::System.Xml.Serialization.XmlRootAttribute("disk-metrocluster-info")]
     public partial class DiskMetroclusterInfo : NaSerializable
     {
+        private global::System.Nullable<bool> IsLocalAttachField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsLocalAttachSpecified;
         /// <summary>
         ///<para>
         ///True if disk is local to the disk shelf, false if HA-paired with the

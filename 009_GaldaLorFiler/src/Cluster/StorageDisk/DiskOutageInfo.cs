@@ -1,7 +1,6 @@
 using System;
 using System.Xml;
 using System.Xml.Serialization;
-using GaldaLor.Parsing;
 
 namespace GaldaLor.Filer.Cluster.StorageDisk {
 /// <summary>
@@ -9,6 +8,9 @@ namespace GaldaLor.Filer.Cluster.StorageDisk {
 /// </summary>
 [XmlRoot("disk-outage-info")]
 public partial class DiskOutageInfo : NaSerializable {
+    private bool? IsInFdrField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsInFdrSpecified;
+    private string ReasonField;
     /// <summary>
     /// flag indicating disk is in fdr/lm.
     /// </summary>

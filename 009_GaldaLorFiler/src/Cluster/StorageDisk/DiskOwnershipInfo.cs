@@ -43,6 +43,28 @@ namespace GaldaLor.Filer.Cluster.StorageDisk {
 /// </summary>
 [XmlRoot("disk-ownership-info")]
 public partial class DiskOwnershipInfo : NaSerializable {
+private string DrHomeNodeNameField;
+private long? HomeNodeIdField;
+[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool HomeNodeIdSpecified;
+private string HomeNodeNameField;
+private bool? IsFailedField;
+[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsFailedSpecified;
+private long? OwnerNodeIdField;
+[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool OwnerNodeIdSpecified;
+private string OwnerNodeNameField;
+private long? PoolField;
+[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool PoolSpecified;
+private long? ReservedByNodeIdField;
+[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReservedByNodeIdSpecified;
+private string RootOwnerField;
+private long? RootOwnerIdField;
+[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool RootOwnerIdSpecified;
+private string DataOwnerField;
+private long? DataOwnerIdField;
+[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool DataOwnerIdSpecified;
+private string DiskUidField;
+private long? DrHomeNodeIdField;
+[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool DrHomeNodeIdSpecified;
 /// <summary>
 /// String members carry no Specified flag. A null reference is left out of the XML, and an element
 /// missing from a reply reads back as null.

@@ -13,6 +13,22 @@ namespace GaldaLor.Filer.Cluster.StorageDisk
   [XmlRoot("disk-raid-info")]
   public partial class DiskRaidInfo : GaldaLor.NaSerializable
   {
+    private decimal? UsedBlocksField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool UsedBlocksSpecified;
+    private string ActiveNodeNameField;
+    private string ContainerTypeField;
+    private DiskAggregateInfo DiskAggregateInfoField;
+    private DiskOutageInfo DiskOutageInfoField;
+    private DiskSharedInfo DiskSharedInfoField;
+    private DiskSpareInfo DiskSpareInfoField;
+    private string DiskUidField;
+    private string EffectiveDiskTypeField;
+    private long? EffectiveRpmField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool EffectiveRpmSpecified;
+    private decimal? PhysicalBlocksField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool PhysicalBlocksSpecified;
+    private string PositionField;
+    private string SparePoolField;
     [XmlElement("active-node-name")]
           public string ActiveNodeName
     {

@@ -1,16 +1,44 @@
 namespace GaldaLor.Filer.Cluster.StorageDisk {
     
     
-    [System.Xml.Serialization.XmlRootAttribute("disk-shared-info")]
+    [global::System.Xml.Serialization.XmlRootAttribute("disk-shared-info")]
     public partial class DiskSharedInfo : GaldaLor.NaSerializable {
+        private global::System.Nullable<bool> IsPrefailedField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsPrefailedSpecified;
+        private global::System.Nullable<bool> IsReconstructingField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsReconstructingSpecified;
+        private global::System.Nullable<bool> IsReplacingField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsReplacingSpecified;
+        private global::System.Nullable<bool> IsSparecoreField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsSparecoreSpecified;
+        private global::System.Nullable<bool> IsZeroedField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsZeroedSpecified;
+        private global::System.Nullable<bool> IsZeroingField;
+        private GaldaLor.Filer.Cluster.StorageDisk.SharedAggregateInfo[] AggregateListField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsZeroingSpecified;
+        private string PartitioningTypeField;
+        private global::System.Nullable<int> ReconstructPercentCompleteField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReconstructPercentCompleteSpecified;
+        private string StoragePoolField;
+        private global::System.Nullable<int> ZeroingPercentCompleteField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ZeroingPercentCompleteSpecified;
+        private string ChecksumTypeField;
+        private string CopyDestinationClusterNameField;
+        private string CopyDestinationNameField;
+        private global::System.Nullable<int> CopyPercentCompleteField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool CopyPercentCompleteSpecified;
+        private global::System.Nullable<bool> IsMediaScrubbingField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsMediaScrubbingSpecified;
+        private global::System.Nullable<bool> IsOfflineField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsOfflineSpecified;
         
         /// <summary>
         /// Each nullable property in this record sets its matching Specified flag in the setter.
         /// String and array properties have no flag and are left out of written XML only when null.
         /// AggregateList is null if the reply has no aggregate-list element.
         /// </summary>
-        [System.Xml.Serialization.XmlArrayAttribute("aggregate-list")]
-        [System.Xml.Serialization.XmlArrayItemAttribute("shared-aggregate-info")]
+        [global::System.Xml.Serialization.XmlArrayAttribute("aggregate-list")]
+        [global::System.Xml.Serialization.XmlArrayItemAttribute("shared-aggregate-info")]
         public GaldaLor.Filer.Cluster.StorageDisk.SharedAggregateInfo[] AggregateList {
             get {
                 return this.AggregateListField;
@@ -20,7 +48,7 @@ namespace GaldaLor.Filer.Cluster.StorageDisk {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("checksum-type")]
+        [global::System.Xml.Serialization.XmlElementAttribute("checksum-type")]
         public string ChecksumType {
             get {
                 return this.ChecksumTypeField;
@@ -34,7 +62,7 @@ namespace GaldaLor.Filer.Cluster.StorageDisk {
         /// CopyDestinationClusterName and CopyDestinationName are independent strings, and either
         /// may be null without the other.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("copy-destination-cluster-name")]
+        [global::System.Xml.Serialization.XmlElementAttribute("copy-destination-cluster-name")]
         public string CopyDestinationClusterName {
             get {
                 return this.CopyDestinationClusterNameField;
@@ -44,7 +72,7 @@ namespace GaldaLor.Filer.Cluster.StorageDisk {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("copy-destination-name")]
+        [global::System.Xml.Serialization.XmlElementAttribute("copy-destination-name")]
         public string CopyDestinationName {
             get {
                 return this.CopyDestinationNameField;
@@ -58,8 +86,8 @@ namespace GaldaLor.Filer.Cluster.StorageDisk {
         /// Any assignment, null included, raises the flag, and the setter never lowers it. A null
         /// assigned after a value keeps the element marked as specified.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("copy-percent-complete")]
-        public System.Nullable<int> CopyPercentComplete {
+        [global::System.Xml.Serialization.XmlElementAttribute("copy-percent-complete")]
+        public global::System.Nullable<int> CopyPercentComplete {
             get {
                 return this.CopyPercentCompleteField;
             }
@@ -74,8 +102,8 @@ namespace GaldaLor.Filer.Cluster.StorageDisk {
         /// IsMediaScrubbing through IsZeroing are tri-state. Null means the reply did not report
         /// the state, not false, so test HasValue before reading Value.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("is-media-scrubbing")]
-        public System.Nullable<bool> IsMediaScrubbing {
+        [global::System.Xml.Serialization.XmlElementAttribute("is-media-scrubbing")]
+        public global::System.Nullable<bool> IsMediaScrubbing {
             get {
                 return this.IsMediaScrubbingField;
             }
@@ -85,8 +113,8 @@ namespace GaldaLor.Filer.Cluster.StorageDisk {
             }
         }
 
-        [System.Xml.Serialization.XmlElementAttribute("is-offline")]
-        public System.Nullable<bool> IsOffline {
+        [global::System.Xml.Serialization.XmlElementAttribute("is-offline")]
+        public global::System.Nullable<bool> IsOffline {
             get {
                 return this.IsOfflineField;
             }
@@ -96,8 +124,8 @@ namespace GaldaLor.Filer.Cluster.StorageDisk {
             }
         }
 
-        [System.Xml.Serialization.XmlElementAttribute("is-prefailed")]
-        public System.Nullable<bool> IsPrefailed {
+        [global::System.Xml.Serialization.XmlElementAttribute("is-prefailed")]
+        public global::System.Nullable<bool> IsPrefailed {
             get {
                 return this.IsPrefailedField;
             }
@@ -107,8 +135,8 @@ namespace GaldaLor.Filer.Cluster.StorageDisk {
             }
         }
 
-        [System.Xml.Serialization.XmlElementAttribute("is-reconstructing")]
-        public System.Nullable<bool> IsReconstructing {
+        [global::System.Xml.Serialization.XmlElementAttribute("is-reconstructing")]
+        public global::System.Nullable<bool> IsReconstructing {
             get {
                 return this.IsReconstructingField;
             }
@@ -118,8 +146,8 @@ namespace GaldaLor.Filer.Cluster.StorageDisk {
             }
         }
 
-        [System.Xml.Serialization.XmlElementAttribute("is-replacing")]
-        public System.Nullable<bool> IsReplacing {
+        [global::System.Xml.Serialization.XmlElementAttribute("is-replacing")]
+        public global::System.Nullable<bool> IsReplacing {
             get {
                 return this.IsReplacingField;
             }
@@ -129,8 +157,8 @@ namespace GaldaLor.Filer.Cluster.StorageDisk {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("is-sparecore")]
-        public System.Nullable<bool> IsSparecore {
+        [global::System.Xml.Serialization.XmlElementAttribute("is-sparecore")]
+        public global::System.Nullable<bool> IsSparecore {
             get {
                 return this.IsSparecoreField;
             }
@@ -140,8 +168,8 @@ namespace GaldaLor.Filer.Cluster.StorageDisk {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("is-zeroed")]
-        public System.Nullable<bool> IsZeroed {
+        [global::System.Xml.Serialization.XmlElementAttribute("is-zeroed")]
+        public global::System.Nullable<bool> IsZeroed {
             get {
                 return this.IsZeroedField;
             }
@@ -151,8 +179,8 @@ namespace GaldaLor.Filer.Cluster.StorageDisk {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("is-zeroing")]
-        public System.Nullable<bool> IsZeroing {
+        [global::System.Xml.Serialization.XmlElementAttribute("is-zeroing")]
+        public global::System.Nullable<bool> IsZeroing {
             get {
                 return this.IsZeroingField;
             }
@@ -166,7 +194,7 @@ namespace GaldaLor.Filer.Cluster.StorageDisk {
         /// PartitioningType and ChecksumType are kept as raw strings, and no set of allowed values
         /// is checked here.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("partitioning-type")]
+        [global::System.Xml.Serialization.XmlElementAttribute("partitioning-type")]
         public string PartitioningType {
             get {
                 return this.PartitioningTypeField;
@@ -180,8 +208,8 @@ namespace GaldaLor.Filer.Cluster.StorageDisk {
         /// ReconstructPercentComplete and ZeroingPercentComplete are likewise null when absent, and
         /// their range is not checked in this class.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("reconstruct-percent-complete")]
-        public System.Nullable<int> ReconstructPercentComplete {
+        [global::System.Xml.Serialization.XmlElementAttribute("reconstruct-percent-complete")]
+        public global::System.Nullable<int> ReconstructPercentComplete {
             get {
                 return this.ReconstructPercentCompleteField;
             }
@@ -194,7 +222,7 @@ namespace GaldaLor.Filer.Cluster.StorageDisk {
         /// <summary>
         /// StoragePool holds the pool name as text, not a reference to a pool object.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("storage-pool")]
+        [global::System.Xml.Serialization.XmlElementAttribute("storage-pool")]
         public string StoragePool {
             get {
                 return this.StoragePoolField;
@@ -204,8 +232,8 @@ namespace GaldaLor.Filer.Cluster.StorageDisk {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("zeroing-percent-complete")]
-        public System.Nullable<int> ZeroingPercentComplete {
+        [global::System.Xml.Serialization.XmlElementAttribute("zeroing-percent-complete")]
+        public global::System.Nullable<int> ZeroingPercentComplete {
             get {
                 return this.ZeroingPercentCompleteField;
             }

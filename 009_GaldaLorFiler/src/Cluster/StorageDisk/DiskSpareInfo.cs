@@ -9,6 +9,18 @@ namespace GaldaLor.Filer.Cluster.StorageDisk {
     ///</summary>
     [global::System.Xml.Serialization.XmlRootAttribute("disk-spare-info")]
     public partial class DiskSpareInfo : GaldaLor.NaSerializable {
+        private bool? IsMediaScrubbingField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsMediaScrubbingSpecified;
+        private bool? IsOfflineField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsOfflineSpecified;
+        private bool? IsSparecoreField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsSparecoreSpecified;
+        private bool? IsZeroedField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsZeroedSpecified;
+        private bool? IsZeroingField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsZeroingSpecified;
+        private int? ZeroingPercentCompleteField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ZeroingPercentCompleteSpecified;
         [global::System.Xml.Serialization.XmlElementAttribute("is-media-scrubbing")]
         public bool? IsMediaScrubbing {
             get {

@@ -1,7 +1,6 @@
 using System;
 using System.Xml.Serialization;
 using System.Xml;
-using GaldaLor.Filer.Internal;
 
 namespace GaldaLor.Filer.Cluster.StorageDisk
 {
@@ -14,6 +13,25 @@ namespace GaldaLor.Filer.Cluster.StorageDisk
 	[XmlRoot("disk-stats-info")]
 	public partial class DiskStatsInfo : NaSerializable
 	{
+		private Nullable<Int64> PathErrorCountField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool PathErrorCountSpecified;
+		private Nullable<decimal> PowerOnTimeIntervalField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool PowerOnTimeIntervalSpecified;
+		private Nullable<decimal> SectorsReadField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool SectorsReadSpecified;
+		private Nullable<decimal> SectorsWrittenField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool SectorsWrittenSpecified;
+		private Nullable<Int64> AverageLatencyField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool AverageLatencySpecified;
+		private Nullable<Int32> BytesPerSectorField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool BytesPerSectorSpecified;
+		private Nullable<decimal> DiskIoKbpsField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool DiskIoKbpsSpecified;
+		private Nullable<decimal> DiskIopsField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool DiskIopsSpecified;
+		private String DiskUidField;
+		private Nullable<bool> ImportInProgressField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ImportInProgressSpecified;
 		/// <summary>
 		/// disas/disk-stats-info/average-latency
 		/// 

@@ -13,6 +13,7 @@ namespace GaldaLor.Filer.Cluster.StorageDisk
     [XmlRoot("shared-aggregate-info")]
     public partial class SharedAggregateInfo : NaSerializable
     {
+        private string AggregateNameField;
         /// <summary>
         /// <para>The name of the shared aggregate.</para>
         ///</summary>

@@ -1,14 +1,19 @@
 namespace GaldaLor.Filer.Cluster.StorageDisk {
     
     
-    [System.Xml.Serialization.XmlRootAttribute("storage-disk-get-iter")]
+    [global::System.Xml.Serialization.XmlRootAttribute("storage-disk-get-iter")]
     public partial class StorageDiskGetIter : GaldaLor.NaApi<StorageDiskGetIterResult> {
+        private GaldaLor.Filer.Cluster.StorageDisk.StorageDiskInfo DesiredAttributesField;
+        private global::System.Nullable<long> MaxRecordsField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+        private GaldaLor.Filer.Cluster.StorageDisk.StorageDiskInfo QueryField;
+        private string TagField;
         
         /// <summary>
         /// DesiredAttributes and Query both take a StorageDiskInfo, the same record type the reply
         /// lists. A null one is left out of the request.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("desired-attributes")]
+        [global::System.Xml.Serialization.XmlElementAttribute("desired-attributes")]
         public GaldaLor.Filer.Cluster.StorageDisk.StorageDiskInfo DesiredAttributes {
             get {
                 return this.DesiredAttributesField;
@@ -18,8 +23,8 @@ namespace GaldaLor.Filer.Cluster.StorageDisk {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("max-records")]
-        public System.Nullable<long> MaxRecords {
+        [global::System.Xml.Serialization.XmlElementAttribute("max-records")]
+        public global::System.Nullable<long> MaxRecords {
             get {
                 return this.MaxRecordsField;
             }
@@ -31,7 +36,7 @@ namespace GaldaLor.Filer.Cluster.StorageDisk {
             }
         }
 
-        [System.Xml.Serialization.XmlElementAttribute("query")]
+        [global::System.Xml.Serialization.XmlElementAttribute("query")]
         public GaldaLor.Filer.Cluster.StorageDisk.StorageDiskInfo Query {
             get {
                 return this.QueryField;
@@ -45,7 +50,7 @@ namespace GaldaLor.Filer.Cluster.StorageDisk {
         /// Tag takes the next-tag string from a previous StorageDiskGetIterResult to continue the
         /// same listing.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("tag")]
+        [global::System.Xml.Serialization.XmlElementAttribute("tag")]
         public string Tag {
             get {
                 return this.TagField;

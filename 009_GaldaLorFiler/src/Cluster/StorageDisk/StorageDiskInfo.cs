@@ -6,6 +6,14 @@ namespace GaldaLor.Filer.Cluster.StorageDisk
 	[XmlRoot("storage-disk-info")]
 	public partial class StorageDiskInfo : NaSerializable
 	{
+		private DiskInventoryInfo DiskInventoryInfoField;
+		private DiskMetroclusterInfo DiskMetroclusterInfoField;
+		private string DiskNameField;
+		private DiskOwnershipInfo DiskOwnershipInfoField;
+		private Filer.Cluster.StorageInitiator.DiskPathInfo[] DiskPathsField;
+		private DiskRaidInfo DiskRaidInfoField;
+		private DiskStatsInfo DiskStatsInfoField;
+		private string DiskUidField;
 		/// <summary>
 		/// Inventory information for the disk.
 		/// </summary>

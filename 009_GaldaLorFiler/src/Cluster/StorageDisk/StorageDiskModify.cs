@@ -8,6 +8,9 @@ namespace GaldaLor.Filer.Cluster.StorageDisk
     [global::System.Xml.Serialization.XmlRootAttribute("storage-disk-modify")]
     public partial class StorageDiskModify : NaApi<StorageDiskModifyResult>
     {
+        private string DiskNameField;
+        private global::System.Nullable<bool> IsForeignField;
+        private string SerialNumberField;
         /// <summary>
         ///<para></para>
         ///<para>Properties: string, required</para>

@@ -16,6 +16,12 @@ namespace GaldaLor.Filer.Cluster.StorageDisk {
     ///</summary>
     [XmlRoot("storage-sed-info")]
     public partial class StorageSedInfo : NaSerializable {
+        private string DataKeyIdField;
+        private string FipsKeyIdField;
+        private bool? IsPowerOnLockEnabledField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsPowerOnLockEnabledSpecified;
+        private bool? IsSedField;
+        private string ProtectionModeField;
         /// <summary>
         ///Data authentication key.
         ///</summary>

@@ -1,6 +1,5 @@
 using System.Xml;
 using System.Xml.Serialization;
-using GaldaLor.Parsing;
 
 namespace GaldaLor.Filer.Cluster.StorageDisk {
 /// <summary>
@@ -8,6 +7,25 @@ namespace GaldaLor.Filer.Cluster.StorageDisk {
 /// </summary>
 [XmlRoot("virtual-machine-disk-info")]
 public partial class VirtualMachineDiskInfo : NaSerializable {
+    private string VmdiskLunVendorNameField;
+    private decimal? VmdiskStoreCapacityField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool VmdiskStoreCapacitySpecified;
+    private string VmdiskStoreNasPathField;
+    private string VmdiskStoreTypeField;
+    private string VmdiskAdapterDeviceField;
+    private string VmdiskTargetIscsiAddressField;
+    private string VmdiskTargetIscsiNameField;
+    private string VmdiskTargetLunIdField;
+    private string VmhostErrorField;
+    private string VmdiskAdapterDriverField;
+    private string VmdiskAdapterModelField;
+    private string VmdiskAdapterPciField;
+    private string VmdiskLunCanonicalNameField;
+    private decimal? VmdiskLunCapacityField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool VmdiskLunCapacitySpecified;
+    private string VmdiskLunModelField;
+    private long? VmdiskLunPartitionField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool VmdiskLunPartitionSpecified;
     /// <summary>
     /// Provides Virtual machine host adapter device that communicates with
     /// this disk.

@@ -6,6 +6,10 @@ namespace GaldaLor.Filer.Cluster.StorageDisk
     [global::System.Xml.Serialization.XmlRootAttribute("vmdisk-backing-info")]
     public partial class VmdiskBackingInfo : NaSerializable
     {
+        private string VmdiskBackingDeviceIdField;
+        private string VmdiskBackingDiskModelField;
+        private string VmdiskBackingSerialNumberField;
+        private string VmdiskBackingVendorIdField;
         /// <summary>
         ///<para></para>
         ///<para>Properties: string, optional</para>

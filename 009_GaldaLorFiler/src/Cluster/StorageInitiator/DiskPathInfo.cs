@@ -9,6 +9,41 @@ namespace GaldaLor.Filer.Cluster.StorageInitiator
 
 	[XmlRoot("disk-path-info")]
 	public partial class DiskPathInfo : GaldaLor.NaSerializable {
+		private string InitiatorPortField;
+		private string InitiatorPortSpeedField;
+		private string InitiatorSideSwitchPortField;
+		private global::System.Nullable< global::System.Decimal > LunIoKbpsField;
+		private global::System.Nullable< global::System.Decimal > LunIopsField;
+		private global::System.Nullable< global::System.Int32 > LunNumberField;
+		private string LunPathUseStateField;
+		private string NodeField;
+		private global::System.Nullable< global::System.Decimal > PathIoKbpsField;
+		private global::System.Nullable< global::System.Decimal > PathIopsField;
+		private string ArrayNameField;
+		private global::System.Nullable< global::System.Int64 > PathLinkErrorsField;
+		private global::System.Nullable< global::System.Decimal > PathLunInUseCountField;
+		private global::System.Nullable< global::System.Int64 > PathQualityField;
+		private global::System.Nullable< global::System.Boolean > PreferredTargetPortField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool PreferredTargetPortSpecified;
+		private global::System.Nullable< global::System.Decimal > TargetIoKbpsField;
+		private global::System.Nullable< global::System.Decimal > TargetIopsField;
+		private global::System.Nullable< global::System.Decimal > TargetLunInUseCountField;
+		private string TargetPortAccessStateField;
+		private string TargetSideSwitchPortField;
+		private string TargetWwnnField;
+		private string DiskNameField;
+		private string TargetWwpnField;
+		private global::System.Nullable< global::System.Decimal > TpgnField;
+		private global::System.Nullable< global::System.Int64 > VmdiskDeviceIdField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool VmdiskDeviceIdSpecified;
+		private string VmdiskHypervisorAreaNameField;
+		private string VmdiskHypervisorFileNameField;
+		private string DiskPortField;
+		private string DiskPortNameField;
+		private string DiskUidField;
+		private global::System.Nullable< global::System.Decimal > InitiatorIoKbpsField;
+		private global::System.Nullable< global::System.Decimal > InitiatorIopsField;
+		private global::System.Nullable< global::System.Decimal > InitiatorLunInUseCountField;
 
 		/// <summary>
 		/// disk-path-info / array-name

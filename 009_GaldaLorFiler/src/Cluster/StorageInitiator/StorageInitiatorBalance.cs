@@ -1,9 +1,10 @@
 namespace GaldaLor.Filer.Cluster.StorageInitiator {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
 
 
     [XmlRoot("storage-initiator-balance")]
     public partial class StorageInitiatorBalance : NaApi<StorageInitiatorBalanceResult> {
+      private string NodeField;
       /// <summary>
       /// Request for storage-initiator-balance. Node is left out when null.
       /// </summary>

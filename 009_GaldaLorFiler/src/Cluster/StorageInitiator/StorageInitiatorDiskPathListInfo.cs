@@ -1,9 +1,10 @@
 namespace GaldaLor.Filer.Cluster.StorageInitiator {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
 
 
     [XmlRoot("storage-initiator-disk-path-list-info")]
     public partial class StorageInitiatorDiskPathListInfo : NaApi<StorageInitiatorDiskPathListInfoResult> {
+      private string DiskNameField;
       /// <summary>
       /// Request for storage-initiator-disk-path-list-info. DiskName is omitted when null.
       /// </summary>

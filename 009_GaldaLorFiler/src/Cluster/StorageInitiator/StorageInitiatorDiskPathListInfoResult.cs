@@ -1,9 +1,10 @@
 namespace GaldaLor.Filer.Cluster.StorageInitiator {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
 
 
     [XmlRoot("results")]
     public partial class StorageInitiatorDiskPathListInfoResult : GaldaLor.ApiResult {
+      private DiskPathInfo[] DiskPathInfoField;
       /// <summary>
       /// Wrapper and items share one tag, so the expected shape is disk-path-info elements nested
       /// inside a disk-path-info element.

@@ -1,6 +1,6 @@
 namespace GaldaLor.Filer.Cluster.StorageInitiator
 {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
 
     [XmlRoot("storage-initiator-errors-list-info")]
     public class StorageInitiatorErrorsListInfo: NaApi<StorageInitiatorErrorsListInfoResult>

@@ -1,7 +1,7 @@
 namespace GaldaLor.Filer.Cluster.StorageInitiator
 {
   using GaldaLor;
-  using System.Xml.Serialization;
+  using global::System.Xml.Serialization;
   
   
   /// <summary>
@@ -9,6 +9,8 @@ namespace GaldaLor.Filer.Cluster.StorageInitiator
   /// </summary>
   [XmlRoot("storage-initiator-get-load")]
   public partial class StorageInitiatorGetLoad : NaApi<StorageInitiatorGetLoadResult> {
+    private string NodeField;
+    private string PortField;
     /// <summary>
     /// Name of the node on which a port is sought.
     /// </summary>
@@ -43,6 +45,7 @@ namespace GaldaLor.Filer.Cluster.StorageInitiator
   /// </summary>
   [XmlRoot("results")]
   public partial class StorageInitiatorGetLoadResult : ApiResult {
+    private StorageInitiatorLoadInfo[] LoadInfoField;
     /// <summary>
     /// An array of storage initiator load objects.
     /// </summary>
@@ -65,6 +68,14 @@ namespace GaldaLor.Filer.Cluster.StorageInitiator
   /// </summary>
   [XmlRoot("storage-error-info")]
   public partial class StorageErrorInfo : NaSerializable {
+    private long? ErrorIdField;
+    private string ErrorTextField;
+    private int? ErrorTypeField;
+    private string LunSerialNumberField;
+    private string NodeField;
+    private string ArrayNameField;
+    private string DiskNameField;
+    private string DiskUidField;
     /// <summary>
     /// Each property maps one child element of storage-error-info by the name in its attribute.
     /// Elements missing from the response stay null.

@@ -9,6 +9,15 @@ namespace GaldaLor.Filer.Cluster.StorageInitiator {
     ///</summary>
     [global::System.Xml.Serialization.XmlRootAttribute("storage-initiator-load-info")]
     public partial class StorageInitiatorLoadInfo : GaldaLor.NaSerializable {
+        private string TargetWwpnField;
+        private string InitiatorPortField;
+        private long? IoCountField;
+        private int? LunNumberField;
+        private string NodenameField;
+        private string PercentIoField;
+        private string SerialNumberField;
+        private string SwitchNameField;
+        private string TargetSideSwitchPortField;
         [global::System.Xml.Serialization.XmlElementAttribute("initiator-port")]
         public string InitiatorPort {
             get {

@@ -8,6 +8,10 @@ namespace GaldaLor.Filer.Cluster.StorageInitiator
     [XmlRoot(ElementName = "storage-initiator-path-quiesce")]
     public partial class StorageInitiatorPathQuiesce : global::GaldaLor.NaApi<StorageInitiatorPathQuiesceResult>
     {
+        private string InitiatorField;
+        private int? LunNumberField;
+        private string NodeField;
+        private string TargetWwpnField;
         /// <summary>
         /// Initiator key
         /// </summary>

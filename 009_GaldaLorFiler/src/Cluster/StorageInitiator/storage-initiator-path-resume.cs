@@ -4,6 +4,10 @@ namespace GaldaLor.Filer.Cluster.StorageInitiator
 {
 	[XmlRoot("storage-initiator-path-resume")]
     public partial class StorageInitiatorPathResume: NaApi<StorageInitiatorPathResumeResult> {
+        private string InitiatorField;
+        private int? LunNumberField;
+        private string NodeField;
+        private string TargetWwpnField;
         /// <summary>
         /// Initiator, Node, TargetWwpn and LunNumber are the request's parameters. Strings left
         /// null are omitted from the element.

@@ -1,9 +1,12 @@
 namespace GaldaLor.Filer.Cluster.StoragePool {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
 
 
     [XmlRoot("aggregate-autogrow-info")]
     public partial class AggregateAutogrowInfo : NaSerializable {
+      private string[] AggregateNamesField;
+      private decimal[] AggregateNewSizesField;
+      private decimal[] AggregateSizesField;
 
       [XmlArray("aggregate-names"), XmlArrayItem("aggr-name")]
       public string[] AggregateNames {

@@ -1,10 +1,12 @@
 namespace GaldaLor.Filer.Cluster.StoragePool
 {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
 
     [XmlRoot("results")]
     public partial class StoragePoolAddResult: ApiResult
     {
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ResultErrorCodeSpecified;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ResultJobidSpecified;
         private long? resultErrorCode;
         private decimal? resultJobid;
 

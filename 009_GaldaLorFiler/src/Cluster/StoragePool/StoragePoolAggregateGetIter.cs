@@ -9,6 +9,11 @@ namespace GaldaLor.Filer.Cluster.StoragePool
     [global::System.Xml.Serialization.XmlRootAttribute("storage-pool-aggregate-get-iter")]
     public partial class StoragePoolAggregateGetIter : NaApi<StoragePoolAggregateGetIterResult>
     {
+        private string TagField;
+        private GaldaLor.Filer.Cluster.StoragePool.StoragePoolAggregateInfo DesiredAttributesField;
+        private global::System.Nullable<long> MaxRecordsField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+        private GaldaLor.Filer.Cluster.StoragePool.StoragePoolAggregateInfo QueryField;
         /// <summary>
         ///<para>
         ///The desired attributes that are to be returned if they exist.
@@ -120,6 +125,9 @@ namespace GaldaLor.Filer.Cluster.StoragePool
     [global::System.Xml.Serialization.XmlRootAttribute("results")]
     public partial class StoragePoolAggregateGetIterResult : ApiResult
     {
+        private GaldaLor.Filer.Cluster.StoragePool.StoragePoolAggregateInfo[] AttributesListField;
+        private string NextTagField;
+        private global::System.Nullable<long> NumRecordsField;
         /// <summary>
         ///<para></para>
         ///<para>Attributes: non-null, optional</para>

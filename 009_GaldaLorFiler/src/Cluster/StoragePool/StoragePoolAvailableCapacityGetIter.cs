@@ -1,5 +1,5 @@
 namespace GaldaLor.Filer.Cluster.StoragePool {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     using GaldaLor;
     
     
@@ -8,6 +8,11 @@ namespace GaldaLor.Filer.Cluster.StoragePool {
     /// </summary>
     [XmlRoot("storage-pool-available-capacity-get-iter")]
     public partial class StoragePoolAvailableCapacityGetIter : NaApi<GaldaLor.Filer.Cluster.StoragePool.StoragePoolAvailableCapacityGetIterResult> {
+        private GaldaLor.Filer.Cluster.StoragePool.StoragePoolAvailableCapacityInfo DesiredAttributesField;
+        private long? MaxRecordsField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+        private GaldaLor.Filer.Cluster.StoragePool.StoragePoolAvailableCapacityInfo QueryField;
+        private string TagField;
         /// <summary>
         /// If present, specifies the desired attributes for storage
         ///                                         pool for each node in the cluster. If not present, all

@@ -1,15 +1,18 @@
 namespace GaldaLor.Filer.Cluster.StoragePool {
     
     
-    [System.Xml.Serialization.XmlRootAttribute("results")]
+    [global::System.Xml.Serialization.XmlRootAttribute("results")]
     public partial class StoragePoolAvailableCapacityGetIterResult : GaldaLor.ApiResult {
+        private GaldaLor.Filer.Cluster.StoragePool.StoragePoolAvailableCapacityInfo[] AttributesListField;
+        private string NextTagField;
+        private global::System.Nullable<long> NumRecordsField;
         
         /// <summary>
         /// Stays null when the reply has no attributes-list element, so check before iterating. An
         /// empty wrapper gives a zero-length array instead.
         /// </summary>
-        [System.Xml.Serialization.XmlArrayAttribute("attributes-list")]
-        [System.Xml.Serialization.XmlArrayItemAttribute("storage-pool-available-capacity-info")]
+        [global::System.Xml.Serialization.XmlArrayAttribute("attributes-list")]
+        [global::System.Xml.Serialization.XmlArrayItemAttribute("storage-pool-available-capacity-info")]
         public GaldaLor.Filer.Cluster.StoragePool.StoragePoolAvailableCapacityInfo[] AttributesList {
             get {
                 return this.AttributesListField;
@@ -22,7 +25,7 @@ namespace GaldaLor.Filer.Cluster.StoragePool {
         /// <summary>
         /// Null when the reply carries no next-tag element.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("next-tag")]
+        [global::System.Xml.Serialization.XmlElementAttribute("next-tag")]
         public string NextTag {
             get {
                 return this.NextTagField;
@@ -32,8 +35,8 @@ namespace GaldaLor.Filer.Cluster.StoragePool {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("num-records")]
-        public System.Nullable<long> NumRecords {
+        [global::System.Xml.Serialization.XmlElementAttribute("num-records")]
+        public global::System.Nullable<long> NumRecords {
             get {
                 return this.NumRecordsField;
             }

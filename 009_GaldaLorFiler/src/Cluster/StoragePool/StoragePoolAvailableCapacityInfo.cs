@@ -11,6 +11,7 @@ namespace GaldaLor.Filer.Cluster.StoragePool
 	[XmlRoot("storage-pool-available-capacity-info")]
 	public partial class StoragePoolAvailableCapacityInfo : NaSerializable
 	{
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool AllocationUnitCountSpecified;
         
         private long? AllocationUnitCountField;
         /// <summary>

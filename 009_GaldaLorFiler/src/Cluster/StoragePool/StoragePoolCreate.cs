@@ -8,6 +8,10 @@ namespace GaldaLor.Filer.Cluster.StoragePool
     [XmlRoot(ElementName = "storage-pool-create")]
     public partial class StoragePoolCreate : global::GaldaLor.NaApi<StoragePoolCreateResult>
     {
+        private string[] DiskListField;
+        private bool? SimulateField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool SimulateSpecified;
+        private string StoragePoolField;
         /// <summary>
         /// List of disks
         /// </summary>

@@ -8,6 +8,13 @@ namespace GaldaLor.Filer.Cluster.StoragePool
     [XmlRoot(ElementName = "results")]
     public partial class StoragePoolCreateResult : global::GaldaLor.ApiResult
     {
+        private long? ResultErrorCodeField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ResultErrorCodeSpecified;
+        private string ResultErrorMessageField;
+        private decimal? ResultJobidField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ResultJobidSpecified;
+        private string ResultStatusField;
+        private decimal SelectedAllocationUnitSizeField;
         /// <summary>
         /// API error code
         /// </summary>

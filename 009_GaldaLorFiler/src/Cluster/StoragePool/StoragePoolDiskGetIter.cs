@@ -8,6 +8,11 @@ namespace GaldaLor.Filer.Cluster.StoragePool
     [global::System.Xml.Serialization.XmlRootAttribute("storage-pool-disk-get-iter")]
     public partial class StoragePoolDiskGetIter : NaApi<StoragePoolDiskGetIterResult>
     {
+        private string TagField;
+        private GaldaLor.Filer.Cluster.StoragePool.StoragePoolDiskInfo DesiredAttributesField;
+        private global::System.Nullable<long> MaxRecordsField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+        private GaldaLor.Filer.Cluster.StoragePool.StoragePoolDiskInfo QueryField;
         /// <summary>
         ///<para>
         ///The desired attributes that are to be returned if they exist.
@@ -119,6 +124,9 @@ namespace GaldaLor.Filer.Cluster.StoragePool
     [global::System.Xml.Serialization.XmlRootAttribute("results")]
     public partial class StoragePoolDiskGetIterResult : ApiResult
     {
+        private GaldaLor.Filer.Cluster.StoragePool.StoragePoolDiskInfo[] AttributesListField;
+        private string NextTagField;
+        private global::System.Nullable<long> NumRecordsField;
         /// <summary>
         ///<para></para>
         ///<para>Attributes: non-null, optional</para>

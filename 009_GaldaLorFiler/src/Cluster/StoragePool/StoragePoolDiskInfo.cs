@@ -1,6 +1,5 @@
 using System.Xml;
 using System.Xml.Serialization;
-using GaldaLor.Parsing;
 
 namespace GaldaLor.Filer.Cluster.StoragePool {
 /// <summary>
@@ -8,6 +7,11 @@ namespace GaldaLor.Filer.Cluster.StoragePool {
 /// </summary>
 [XmlRoot("storage-pool-disk-info")]
 public partial class StoragePoolDiskInfo : NaSerializable {
+    private string DiskField;
+    private decimal DiskTotalSizeField;
+    private string DiskTypeField;
+    private decimal DiskUsableSizeField;
+    private string StoragePoolField;
     /// <summary>
     /// The disk name.
     /// </summary>

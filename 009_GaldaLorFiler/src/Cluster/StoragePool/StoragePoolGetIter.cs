@@ -1,9 +1,14 @@
 namespace GaldaLor.Filer.Cluster.StoragePool {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
 
 
     [XmlRoot("storage-pool-get-iter")]
     public partial class StoragePoolGetIter : NaApi<StoragePoolGetIterResult> {
+      private StoragePoolInfo DesiredAttributesField;
+      private long? MaxRecordsField;
+      [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+      private StoragePoolInfo QueryField;
+      private string TagField;
       /// <summary>
       /// Request for storage-pool-get-iter, tied to its result class by the NaApi argument. Query
       /// and DesiredAttributes reuse StoragePoolInfo and are omitted when null.

@@ -1,9 +1,12 @@
 namespace GaldaLor.Filer.Cluster.StoragePool {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
 
 
     [XmlRoot("results")]
     public partial class StoragePoolGetIterResult : GaldaLor.ApiResult {
+      private StoragePoolInfo[] AttributesListField;
+      private string NextTagField;
+      private long? NumRecordsField;
       /// <summary>
       /// Every result type uses the root name "results", so the request's NaApi argument decides
       /// that this class is used, not the XML. An absent attributes-list leaves the array null

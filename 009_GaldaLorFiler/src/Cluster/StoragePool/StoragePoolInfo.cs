@@ -3,6 +3,12 @@ using System.Xml.Serialization;
 namespace GaldaLor.Filer.Cluster.StoragePool {
 	[XmlRoot("storage-pool-info")]
 	public partial class StoragePoolInfo : NaSerializable {
+		private decimal? CurrentOperationJobIdField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool CurrentOperationJobIdSpecified;
+		private long? DiskCountField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool DiskCountSpecified;
+		private bool? IsHealthyField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsHealthySpecified;
 		/// <summary>
 		/// These sizes are plain decimals, so a missing element leaves 0, which can't be told apart
 		/// from a real zero.

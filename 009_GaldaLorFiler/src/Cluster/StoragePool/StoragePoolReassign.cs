@@ -11,6 +11,10 @@ namespace GaldaLor.Filer.Cluster.StoragePool
 	#region StoragePoolReassign 
 	[System.Xml.Serialization.XmlRootAttribute("storage-pool-reassign", Namespace="", IsNullable=false)]
 	public partial class StoragePoolReassign : NaApi<StoragePoolReassignResult> {
+		private int? AllocationUnitsField;
+		private String FromNodeField;
+		private String StoragePoolField;
+		private String ToNodeField;
 		#region allocation-units 
 		/// <summary>
 		/// int? with no Specified flag, unlike MaxRecords in the iterator requests. It cannot hold

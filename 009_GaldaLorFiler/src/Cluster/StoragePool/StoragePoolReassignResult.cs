@@ -3,6 +3,10 @@ using System.Xml.Serialization;
 namespace GaldaLor.Filer.Cluster.StoragePool {
 	[XmlRoot("results")]
 	public partial class StoragePoolReassignResult : ApiResult {
+		private long? ResultErrorCodeField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ResultErrorCodeSpecified;
+		private decimal? ResultJobidField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ResultJobidSpecified;
 		/// <summary>
 		/// Any assignment, null included, marks the code as present; it reads back null when the
 		/// response held no error code.

@@ -6,6 +6,13 @@ namespace GaldaLor.Filer.Cluster.StoragePool
     [XmlRoot("storage-pool-aggregate-info")]
     public partial class StoragePoolAggregateInfo : NaSerializable
     {
+        private string AggregateField;
+        private long? AllocatedUnitCountField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool AllocatedUnitCountSpecified;
+        private string NodeField;
+        private string OriginalOwnerField;
+        private string StoragePoolField;
+        private decimal UsedCapacityField;
 
         /// <summary>
         /// <para>Aggregate</para>

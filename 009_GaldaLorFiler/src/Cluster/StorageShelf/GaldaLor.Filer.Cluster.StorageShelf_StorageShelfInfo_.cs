@@ -13,6 +13,31 @@ namespace GaldaLor.Filer.Cluster.StorageShelf
     [XmlRoot("storage-shelf-info")]
     public partial class StorageShelfInfo : NaSerializable
     {
+        private bool? IsLocalAttachField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsLocalAttachSpecified;
+        private string ModuleTypeField;
+        private string OpStatusField;
+        private GaldaLor.Filer.Cluster.StorageShelf.StorageShelfPathInfo[] PathsField;
+        private GaldaLor.Filer.Cluster.StorageShelf.StorageShelfPowerSupplyUnitInfo[] PowerSupplyUnitsField;
+        private GaldaLor.Filer.Cluster.StorageShelf.StorageShelfSasPortInfo[] SasPortsField;
+        private string SerialNumberField;
+        private string ShelfField;
+        private GaldaLor.Filer.Cluster.StorageShelf.StorageShelfBayInfo[] ShelfBaysField;
+        private GaldaLor.Filer.Cluster.StorageShelf.StorageShelfErrorInfo[] ShelfErrorsField;
+        private string ShelfIdField;
+        private string ShelfModelField;
+        private GaldaLor.Filer.Cluster.StorageShelf.StorageShelfModuleInfo[] ShelfModulesField;
+        private string ShelfUidField;
+        private string StackIdField;
+        private string ConnectionTypeField;
+        private string StateField;
+        private GaldaLor.Filer.Cluster.StorageShelf.StorageShelfTemperatureSensorInfo[] TemperatureSensorsField;
+        private string VendorNameField;
+        private GaldaLor.Filer.Cluster.StorageShelf.StorageShelfVoltageSensorInfo[] VoltageSensorsField;
+        private GaldaLor.Filer.Cluster.StorageShelf.StorageShelfCoolingFanInfo[] CoolingFansField;
+        private GaldaLor.Filer.Cluster.StorageShelf.StorageShelfCurrentSensorInfo[] CurrentSensorsField;
+        private string DiskCountField;
+        private GaldaLor.Filer.Cluster.StorageShelf.StorageShelfFcPortInfo[] FcPortsField;
         /// <summary>
         /// <para>Specifies the type of attachment the shelf is
         /// connected to, for example,

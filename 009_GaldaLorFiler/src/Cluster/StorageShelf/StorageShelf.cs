@@ -9,6 +9,13 @@ namespace GaldaLor.Filer.Cluster.StorageShelf {
     ///</summary>
     [global::System.Xml.Serialization.XmlRootAttribute("storage-shelf-error-info")]
     public partial class StorageShelfErrorInfo : GaldaLor.NaSerializable {
+        private string ComponentLocationField;
+        private string CorrectiveActionField;
+        private string ErrorIdField;
+        private string ErrorSeverityField;
+        private string ErrorTextField;
+        private string ErrorTypeField;
+        private string ShelfComponentField;
         /// <summary>
         /// Every member here is a string, ErrorId and ErrorSeverity included. Ordering or ranking
         /// severities therefore needs the caller's own mapping.
@@ -89,6 +96,11 @@ namespace GaldaLor.Filer.Cluster.StorageShelf {
     ///</summary>
     [global::System.Xml.Serialization.XmlRootAttribute("storage-shelf-bay-info")]
     public partial class StorageShelfBayInfo : GaldaLor.NaSerializable {
+        private bool? BayHasDiskField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool BayHasDiskSpecified;
+        private string BayIdField;
+        private string BayOpStatusField;
+        private string BayTypeField;
         /// <summary>
         /// BayHasDisk is the only member with a Specified flag. Setting it, even to null, raises
         /// BayHasDiskSpecified.
@@ -154,6 +166,11 @@ namespace GaldaLor.Filer.Cluster.StorageShelf {
     ///</result>
     [global::System.Xml.Serialization.XmlRootAttribute("storage-shelf-acp-module-get-iter")]
     public partial class StorageShelfAcpModuleGetIter : GaldaLor.NaApi<StorageShelfAcpModuleGetIterResult> {
+        private GaldaLor.Filer.Cluster.StorageShelf.StorageShelfAcpModule DesiredAttributesField;
+        private long? MaxRecordsField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+        private GaldaLor.Filer.Cluster.StorageShelf.StorageShelfAcpModule QueryField;
+        private string TagField;
         
         /// <summary>
         /// Query and DesiredAttributes both use StorageShelfAcpModule. One filters records, the
@@ -216,6 +233,9 @@ namespace GaldaLor.Filer.Cluster.StorageShelf {
     ///</summary>
     [global::System.Xml.Serialization.XmlRootAttribute("results")]
     public partial class StorageShelfAcpModuleGetIterResult : GaldaLor.ApiResult {
+        private GaldaLor.Filer.Cluster.StorageShelf.StorageShelfAcpModule[] AttributesListField;
+        private string NextTagField;
+        private long? NumRecordsField;
         
         /// <summary>
         /// Item elements are named storage-shelf-acp-module. The array stays null when

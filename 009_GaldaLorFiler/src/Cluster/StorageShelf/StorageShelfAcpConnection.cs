@@ -4,6 +4,20 @@ namespace GaldaLor.Filer.Cluster.StorageShelf
 {
 	[XmlRoot("storage-shelf-acp-connection")]
     public partial class StorageShelfAcpConnection : NaSerializable {
+        private string NetmaskField;
+        private string NodeNameField;
+        private string PortField;
+        private string StatusField;
+        private string AddressField;
+        private string SubnetField;
+        private string ConnectionStatusField;
+        private string CorrectiveActionField;
+        private long? ErrorIdField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ErrorIdSpecified;
+        private string ErrorSeverityField;
+        private string ErrorTextField;
+        private string ErrorTypeField;
+        private bool IsEnabledField;
         /// <summary>
         /// Address, Netmask, Subnet and Port are strings, so they are kept exactly as the reply
         /// gives them. Nothing here parses them as addresses or numbers.

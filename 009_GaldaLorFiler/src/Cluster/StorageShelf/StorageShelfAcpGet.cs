@@ -11,6 +11,8 @@ namespace GaldaLor.Filer.Cluster.StorageShelf
 	public partial class StorageShelfAcpGet
 		: NaApi<GaldaLor.Filer.Cluster.StorageShelf.StorageShelfAcpGetResult>
 	{
+		private GaldaLor.Filer.Cluster.StorageShelf.StorageShelfAcpConnection DesiredAttributesField;
+		private string NodeNameField;
 		////
 		// Attributes of the connection between a cluster-node and a shelf.
 		//
@@ -39,6 +41,7 @@ namespace GaldaLor.Filer.Cluster.StorageShelf
 	// The ZAPI response for StorageShelfAcpGet.
 	[XmlRoot("results")]
 	public partial class StorageShelfAcpGetResult : GaldaLor.ApiResult {
+		private GaldaLor.Filer.Cluster.StorageShelf.StorageShelfAcpConnection AttributesField;
 
 		////
 		// Attributes of the connection between a cluster-node and a shelf.

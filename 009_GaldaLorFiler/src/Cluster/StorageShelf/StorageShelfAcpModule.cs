@@ -1,6 +1,6 @@
 namespace GaldaLor.Filer.Cluster.StorageShelf {
-    using System.Xml.Serialization;
-    using System.Collections.Generic;
+    using global::System.Xml.Serialization;
+    using global::System.Collections.Generic;
     using GaldaLor;
     
     
@@ -10,6 +10,28 @@ namespace GaldaLor.Filer.Cluster.StorageShelf {
     /// </summary>
     [XmlRoot("storage-shelf-acp-module")]
     public partial class StorageShelfAcpModule : NaSerializable {
+        private string[] ErrorTextField;
+        private string[] ErrorTypeField;
+        private string FirmwareVersionField;
+        private string IomTypeField;
+        private decimal? LastContactField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool LastContactSpecified;
+        private string MacAddressField;
+        private string ModuleAddressField;
+        private string ModuleNameField;
+        private long? AcpaIdField;
+        private string NodeNameField;
+        private string ProtocolVersionField;
+        private string ShelfIdField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool AcpaIdSpecified;
+        private string ShelfSerialNumberField;
+        private string StackIdField;
+        private string StateField;
+        private string AdapterNameField;
+        private string[] CorrectiveActionField;
+        private long? ErrorIdField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ErrorIdSpecified;
+        private string[] ErrorSeverityField;
         /// <summary>
         /// Slot number of the ACPA (10G Ethernet daughter card), which is directly
         /// wired to the ACPB via 10G Ethernet cables.

@@ -6,6 +6,8 @@ namespace GaldaLor.Filer.Cluster.StorageShelf
 	[XmlRoot("storage-shelf-acp-module-get")]
 	public partial class StorageShelfAcpModuleGet : NaApi<StorageShelfAcpModuleGetResult>
 	{
+		private StorageShelfAcpModule DesiredAttributesField;
+		private string NodeNameField;
 		/// <summary>
 		/// Attributes that need to be returned in the response.
 		/// </summary>

@@ -6,6 +6,7 @@ namespace GaldaLor.Filer.Cluster.StorageShelf
 	[XmlRoot("results")]
 	public partial class StorageShelfAcpModuleGetResult : ApiResult
 	{
+		private StorageShelfAcpModule AttributesField;
 		/// <summary>
 		/// Storage shelf acp module attributes.
 		/// </summary>

@@ -1,5 +1,5 @@
 namespace GaldaLor.Filer.Cluster.StorageShelf {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     using GaldaLor;
     
     
@@ -8,6 +8,10 @@ namespace GaldaLor.Filer.Cluster.StorageShelf {
     /// </summary>
     [XmlRoot("storage-shelf-cooling-fan-info")]
     public partial class StorageShelfCoolingFanInfo : NaSerializable {
+        private string FanIdField;
+        private string FanLocationField;
+        private string FanOpStatusField;
+        private string FanRpmField;
         /// <summary>
         /// Fan ID
         /// </summary>

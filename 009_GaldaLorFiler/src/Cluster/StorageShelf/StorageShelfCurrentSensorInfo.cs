@@ -6,6 +6,10 @@ namespace GaldaLor.Filer.Cluster.StorageShelf
 	[XmlRoot("storage-shelf-current-sensor-info")]
 	public partial class StorageShelfCurrentSensorInfo : NaSerializable
 	{
+		private string CurrentOpStatusField;
+		private string CurrentSensorIdField;
+		private string CurrentSensorLocationField;
+		private string CurrentSensorReadingField;
 		/// <summary>
 		/// Operating status of the current sensor.
 		/// </summary>

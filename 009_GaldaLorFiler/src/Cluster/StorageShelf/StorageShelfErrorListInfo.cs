@@ -11,6 +11,7 @@ namespace GaldaLor.Filer.Cluster.StorageShelf
 	public partial class StorageShelfErrorListInfo
 		: NaApi<GaldaLor.Filer.Cluster.StorageShelf.StorageShelfErrorListInfoResult>
 	{
+		private string ShelfNameField;
 		////
 		// Name of the shelf for which errors are to be shown.
 		// If the shelf name is not provided, errors of all shelves
@@ -31,6 +32,7 @@ namespace GaldaLor.Filer.Cluster.StorageShelf
 	// The ZAPI response for StorageShelfErrorListInfo.
 	[XmlRoot("results")]
 	public partial class StorageShelfErrorListInfoResult : GaldaLor.ApiResult {
+		private GaldaLor.Filer.Cluster.StorageShelf.StorageShelfErrorShowInfo[] ShelfErrorsField;
 
 		/// <summary>
 		/// Each error is read into a StorageShelfErrorShowInfo from a storage-shelf-error-show-info

@@ -1,9 +1,12 @@
 namespace GaldaLor.Filer.Cluster.StorageShelf {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
 
 
     [XmlRoot("storage-shelf-fc-port-info")]
     public partial class StorageShelfFcPortInfo : NaSerializable {
+      private string FcPortIdField;
+      private string FcPortModeField;
+      private string FcPortOpStatusField;
 
       /// <summary>
       /// All three port fields are plain strings, so mode and status values pass through unchecked.

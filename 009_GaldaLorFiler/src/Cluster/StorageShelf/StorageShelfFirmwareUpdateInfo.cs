@@ -11,6 +11,7 @@ namespace GaldaLor.Filer.Cluster.StorageShelf
 	[XmlRoot("storage-shelf-firmware-update-info")]
 	public partial class StorageShelfFirmwareUpdateInfo : NaSerializable
 	{
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool InProgressCountSpecified;
         
         private long? InProgressCountField;
         private string NodeField;

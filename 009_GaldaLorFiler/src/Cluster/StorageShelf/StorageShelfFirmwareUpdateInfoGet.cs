@@ -1,6 +1,5 @@
 using System.Xml;
 using System.Xml.Serialization;
-using GaldaLor.Parsing;
 
 namespace GaldaLor.Filer.Cluster.StorageShelf {
 /// <summary>
@@ -11,6 +10,8 @@ namespace GaldaLor.Filer.Cluster.StorageShelf {
 [XmlRoot("storage-shelf-firmware-update-info-get")]
 public partial class StorageShelfFirmwareUpdateInfoGet
         :NaApi<StorageShelfFirmwareUpdateInfoGetResult> {
+    private StorageShelfFirmwareUpdateInfo DesiredAttributesField;
+    private string NodeField;
     /// <summary>
     /// Specifies the attributes that, if true, are shown in the result. By
     /// default, all attributes are enabled.
@@ -45,6 +46,7 @@ public partial class StorageShelfFirmwareUpdateInfoGet
 [XmlRoot("results")]
 public partial class StorageShelfFirmwareUpdateInfoGetResult
         :ApiResult {
+    private StorageShelfFirmwareUpdateInfo AttributesField;
     /// <summary>
     /// A single StorageShelfFirmwareUpdateInfo, not an array.
     /// </summary>

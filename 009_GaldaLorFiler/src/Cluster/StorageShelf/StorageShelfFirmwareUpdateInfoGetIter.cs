@@ -11,6 +11,11 @@ namespace GaldaLor.Filer.Cluster.StorageShelf
 	#region StorageShelfFirmwareUpdateInfoGetIter 
 	[System.Xml.Serialization.XmlRootAttribute("storage-shelf-firmware-update-info-get-iter", Namespace="", IsNullable=false)]
 	public partial class StorageShelfFirmwareUpdateInfoGetIter : NaApi<StorageShelfFirmwareUpdateInfoGetIterResult> {
+		private StorageShelfFirmwareUpdateInfo DesiredAttributesField;
+		private long? MaxRecordsField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+		private StorageShelfFirmwareUpdateInfo QueryField;
+		private String TagField;
 		#region desired-attributes 
 		/// <summary>
 		/// DesiredAttributes, Query and the result's AttributesList all use
@@ -55,6 +60,9 @@ namespace GaldaLor.Filer.Cluster.StorageShelf
 	[System.Xml.Serialization.XmlTypeAttribute(Namespace="")]
 	[System.Xml.Serialization.XmlRootAttribute("results", Namespace="", IsNullable=false)]
 	public partial class StorageShelfFirmwareUpdateInfoGetIterResult : ApiResult {
+		private StorageShelfFirmwareUpdateInfo[] AttributesListField;
+		private String NextTagField;
+		private long? NumRecordsField;
 		#region attributes-list 
 		/// <summary>
 		/// Items are read only from storage-shelf-firmware-update-info children of attributes-list.

@@ -8,6 +8,8 @@ namespace GaldaLor.Filer.Cluster.StorageShelf
     [XmlRoot(ElementName = "storage-shelf-info-get")]
     public partial class StorageShelfInfoGet : global::GaldaLor.NaApi<StorageShelfInfoGetResult>
     {
+        private global::GaldaLor.Filer.Cluster.StorageShelf.StorageShelfInfo DesiredAttributesField;
+        private string ShelfField;
         /// <summary>
         /// If specified, the response will be tailored to only contain the attributes specified.
         /// </summary>

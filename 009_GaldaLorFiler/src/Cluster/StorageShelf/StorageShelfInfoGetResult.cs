@@ -8,6 +8,7 @@ namespace GaldaLor.Filer.Cluster.StorageShelf
     [XmlRoot(ElementName = "results")]
     public partial class StorageShelfInfoGetResult : global::GaldaLor.ApiResult
     {
+        private global::GaldaLor.Filer.Cluster.StorageShelf.StorageShelfInfo AttributesField;
         /// <summary>
         /// Instance of storage-shelf object attributes
         /// </summary>

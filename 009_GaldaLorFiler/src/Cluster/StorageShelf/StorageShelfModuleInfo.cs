@@ -11,6 +11,23 @@ namespace GaldaLor.Filer.Cluster.StorageShelf
 	public partial class StorageShelfModuleInfo
 		: GaldaLor.NaSerializable
 	{
+		private bool? ModuleIsReportingElementField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ModuleIsReportingElementSpecified;
+		private string ModuleLatestFwRevisionField;
+		private string ModuleLocationField;
+		private string ModuleOpStatusField;
+		private string ModulePartNumberField;
+		private string ModuleSwapCountField;
+		private string ModuleTypeField;
+		private string EsSerialNumberField;
+		private bool? IsMonitorActiveField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsMonitorActiveSpecified;
+		private bool? IsSasMasterModuleField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsSasMasterModuleSpecified;
+		private string ModuleFruIdField;
+		private string ModuleFwProgressField;
+		private string ModuleFwRevisionField;
+		private string ModuleIdField;
 		////
 		// This is the Expander Serial number.
 

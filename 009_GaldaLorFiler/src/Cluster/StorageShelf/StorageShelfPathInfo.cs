@@ -1,5 +1,5 @@
 namespace GaldaLor.Filer.Cluster.StorageShelf {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     using GaldaLor;
     
     
@@ -8,6 +8,17 @@ namespace GaldaLor.Filer.Cluster.StorageShelf {
     /// </summary>
     [XmlRoot("storage-shelf-path-info")]
     public partial class StorageShelfPathInfo : NaSerializable {
+        private string IopsField;
+        private string PortSpeedField;
+        private string TargetPortField;
+        private string TargetSideSwitchPortField;
+        private string TpgnField;
+        private string ControllerField;
+        private string ControllerUuidField;
+        private string InitiatorField;
+        private string InitiatorSideSwitchPortField;
+        private string InitiatorWwpnField;
+        private string IoKbpsField;
         /// <summary>
         /// Controller name
         /// </summary>

@@ -9,6 +9,17 @@ namespace GaldaLor.Filer.Cluster.StorageShelf
 
 	[XmlRoot("storage-shelf-power-supply-unit-info")]
 	public partial class StorageShelfPowerSupplyUnitInfo : GaldaLor.NaSerializable {
+		private string PsuTypeField;
+		private string PsuFwVersionField;
+		private string PsuIdField;
+		private global::System.Nullable< global::System.Boolean > PsuIsEnabledField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool PsuIsEnabledSpecified;
+		private string PsuLocationField;
+		private string PsuOpStatusField;
+		private string PsuPartNumberField;
+		private global::System.Nullable< global::System.Boolean > PsuResetCapableField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool PsuResetCapableSpecified;
+		private string PsuSerialNumberField;
 
 		/// <summary>
 		/// storage-shelf-power-supply-unit-info / psu-fw-version

@@ -8,6 +8,13 @@ namespace GaldaLor.Filer.Cluster.StorageShelf
     [XmlRoot(ElementName = "storage-shelf-sas-port-info")]
     public partial class StorageShelfSasPortInfo : global::GaldaLor.NaSerializable
     {
+        private string SasNegotiatedPortSpeedField;
+        private string SasPortIdField;
+        private string SasPortOpStatusField;
+        private string SasPortPowerStatusField;
+        private string SasPortSpeedField;
+        private string SasPortTypeField;
+        private string SasPortWwpnField;
         /// <summary>
         /// The negotiated port speed
         /// </summary>

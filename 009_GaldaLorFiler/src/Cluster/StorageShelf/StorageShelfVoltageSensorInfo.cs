@@ -6,6 +6,10 @@ namespace GaldaLor.Filer.Cluster.StorageShelf
 	[XmlRoot("storage-shelf-voltage-sensor-info")]
 	public partial class StorageShelfVoltageSensorInfo : NaSerializable
 	{
+		private string VoltageOpStatusField;
+		private string VoltageSensorIdField;
+		private string VoltageSensorLocationField;
+		private string VoltageSensorReadingField;
 		/// <summary>
 		/// Operating status of the voltage sensor.
 		/// </summary>

@@ -4,6 +4,8 @@ namespace GaldaLor.Filer.Cluster.StorageShelf
 {
 	[XmlRoot("storage-shelf-firmware-update")]
     public partial class StorageShelfFirmwareUpdate: NaApi<StorageShelfFirmwareUpdateResult> {
+        private string ModuleTypeField;
+        private string ShelfField;
         /// <summary>
         /// ModuleType and Shelf are sent as text when set. A null value leaves its element out of
         /// the storage-shelf-firmware-update request.

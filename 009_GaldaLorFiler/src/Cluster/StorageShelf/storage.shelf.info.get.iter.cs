@@ -6,6 +6,11 @@ namespace GaldaLor.Filer.Cluster.StorageShelf
     [XmlRoot("storage-shelf-info-get-iter")]
     public partial class StorageShelfInfoGetIter : NaApi<StorageShelfInfoGetIterResult>
     {
+        private StorageShelfInfo DesiredAttributesField;
+        private long? MaxRecordsField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+        private StorageShelfInfo QueryField;
+        private string TagField;
 
         /// <summary>
         /// <para>Specifies the attributes that should be returned in each

@@ -6,6 +6,9 @@ namespace GaldaLor.Filer.Cluster.StorageShelf
     [XmlRoot("results")]
     public partial class StorageShelfInfoGetIterResult : ApiResult
     {
+        private StorageShelfInfo[] AttributesListField;
+        private string NextTagField;
+        private long? NumRecordsField;
 
         /// <summary>
         /// <para>Information about the storage shelves.</para>

@@ -5,6 +5,9 @@ namespace GaldaLor.Filer.Cluster.StorageShelf
     [XmlRoot("storage-shelf-storage-acp-configure")]
     public partial class StorageShelfStorageAcpConfigure : NaApi<StorageShelfStorageAcpConfigureResult>
     {
+        private bool IsEnabledField;
+        private string NetmaskField;
+        private string SubnetField;
 
         /// <summary>
         /// <para>Flag to determine if the ACP should be enabled or

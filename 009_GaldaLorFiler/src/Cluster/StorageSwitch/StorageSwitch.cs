@@ -19,6 +19,11 @@ namespace GaldaLor.Filer.Cluster.StorageSwitch {
     ///</result>
     [global::System.Xml.Serialization.XmlRootAttribute("storage-switch-get-iter")]
     public partial class StorageSwitchGetIter : GaldaLor.NaApi<StorageSwitchGetIterResult> {
+        private GaldaLor.Filer.Cluster.StorageSwitch.StorageSwitchInfo DesiredAttributesField;
+        private long? MaxRecordsField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+        private GaldaLor.Filer.Cluster.StorageSwitch.StorageSwitchInfo QueryField;
+        private string TagField;
         
         /// <summary>
         /// Query and DesiredAttributes share the StorageSwitchInfo type. One picks which records
@@ -82,6 +87,9 @@ namespace GaldaLor.Filer.Cluster.StorageSwitch {
     ///</summary>
     [global::System.Xml.Serialization.XmlRootAttribute("results")]
     public partial class StorageSwitchGetIterResult : GaldaLor.ApiResult {
+        private string NextTagField;
+        private long? NumRecordsField;
+        private GaldaLor.Filer.Cluster.StorageSwitch.StorageSwitchInfo[] AttributesListField;
         
         /// <summary>
         /// Stays null when the reply has no attributes-list element, so check before iterating. An
@@ -134,6 +142,10 @@ namespace GaldaLor.Filer.Cluster.StorageSwitch {
     ///</summary>
     [global::System.Xml.Serialization.XmlRootAttribute("storage-switch-fan-info")]
     public partial class StorageSwitchFanInfo : GaldaLor.NaSerializable {
+        private string NameField;
+        private string OperationalStatusField;
+        private long? SpeedField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool SpeedSpecified;
         
         [global::System.Xml.Serialization.XmlElementAttribute("name")]
         public string Name {

@@ -1,6 +1,5 @@
 using System.Xml;
 using System.Xml.Serialization;
-using GaldaLor.Parsing;
 
 namespace GaldaLor.Filer.Cluster.StorageSwitch {
 /// <summary>
@@ -8,6 +7,13 @@ namespace GaldaLor.Filer.Cluster.StorageSwitch {
 /// </summary>
 [XmlRoot("storage-switch-connectivity-info")]
 public partial class StorageSwitchConnectivityInfo : NaSerializable {
+    private string PortModeField;
+    private string PortNameField;
+    private string PortWwnField;
+    private string PeerInfoField;
+    private string PeerPortWwnField;
+    private string PeerTypeField;
+    private string PeerUniqueIdField;
     /// <summary>
     /// "Other" switches connected to this one: address, module, and
     /// port for IP and NPIV-mode-disabled FC ports.

@@ -11,6 +11,8 @@ namespace GaldaLor.Filer.Cluster.StorageSwitch
 	#region StorageSwitchGet 
 	[System.Xml.Serialization.XmlRootAttribute("storage-switch-get", Namespace="", IsNullable=false)]
 	public partial class StorageSwitchGet : NaApi<StorageSwitchGetResult> {
+		private StorageSwitchInfo DesiredAttributesField;
+		private String NameField;
 		#region desired-attributes 
 		/// <summary>
 		/// The request and the result both use StorageSwitchInfo.
@@ -34,6 +36,7 @@ namespace GaldaLor.Filer.Cluster.StorageSwitch
 	[System.Xml.Serialization.XmlTypeAttribute(Namespace="")]
 	[System.Xml.Serialization.XmlRootAttribute("results", Namespace="", IsNullable=false)]
 	public partial class StorageSwitchGetResult : ApiResult {
+		private StorageSwitchInfo AttributesField;
 		#region attributes 
 		/// <summary>
 		/// A single object, not an array, read from one attributes element. If that element is

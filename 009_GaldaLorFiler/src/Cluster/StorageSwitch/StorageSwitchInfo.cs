@@ -15,6 +15,37 @@ namespace GaldaLor.Filer.Cluster.StorageSwitch {
     ///</summary>
     [XmlRoot("storage-switch-info")]
     public partial class StorageSwitchInfo : NaSerializable {
+        private bool? IsDirectorClassField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsDirectorClassSpecified;
+        private bool? IsLocalAttachField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsLocalAttachSpecified;
+        private bool? IsMonitoringEnabledField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsMonitoringEnabledSpecified;
+        private string ModelField;
+        private string NameField;
+        private string RoleField;
+        private string StatusField;
+        private StorageSwitchConnectivityInfo[] StorageSwitchConnectivityListField;
+        private StorageSwitchErrorInfo[] StorageSwitchErrorListField;
+        private StorageSwitchFanInfo[] StorageSwitchFanListField;
+        private StorageSwitchPathInfo[] StorageSwitchPathListField;
+        private long? BladesField;
+        private StorageSwitchPortInfo[] StorageSwitchPortListField;
+        private StorageSwitchPortStatisticsInfo[] StorageSwitchPortStatisticsListField;
+        private StorageSwitchPowerSupplyUnitInfo[] StorageSwitchPowerSupplyUnitListField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool BladesSpecified;
+        private StorageSwitchSfpInfo[] StorageSwitchSfpListField;
+        private TemperatureSensorInfo[] StorageSwitchTemperatureSensorListField;
+        private StorageSwitchVsanInfo[] StorageSwitchVsanListField;
+        private StorageSwitchZoneInfo[] StorageSwitchZoneListField;
+        private string SymbolicNameField;
+        private string VendorField;
+        private string WwnField;
+        private long? DomainIdField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool DomainIdSpecified;
+        private string FabricNameField;
+        private string FirmwareVersionField;
+        private string IpAddressField;
         /// <summary>
         ///Specifies blade IDs.
         ///</summary>

@@ -9,6 +9,12 @@ namespace GaldaLor.Filer.Cluster.StorageSwitch
     [XmlRoot(ElementName = "storage-switch-path-info")]
     public partial class StorageSwitchPathInfo : global::GaldaLor.NaSerializable
     {
+        private string AdapterNameField;
+        private string AdapterTypeField;
+        private string NodeNameField;
+        private string SwitchPortNameField;
+        private long? SwitchPortSpeedField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool SwitchPortSpeedSpecified;
         /// <summary>
         /// Adapter connected to the switch
         /// </summary>

@@ -1,6 +1,6 @@
 namespace GaldaLor.Filer.Cluster.StorageSwitch {
     using System;
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     using GaldaLor;
     
     
@@ -9,6 +9,18 @@ namespace GaldaLor.Filer.Cluster.StorageSwitch {
     /// </summary>
     [XmlRoot("storage-switch-port-info")]
     public partial class StorageSwitchPortInfo : NaSerializable {
+        private string OperationalStatusField;
+        private string PeerPortWwnField;
+        private string WwnField;
+        private string AdministrativeStatusField;
+        private long? BbCreditField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool BbCreditSpecified;
+        private bool? IsSfpPresentField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsSfpPresentSpecified;
+        private string ModeField;
+        private string NameField;
+        private long? OperationalSpeedField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool OperationalSpeedSpecified;
         /// <summary>
         /// Administrative status
         /// </summary>

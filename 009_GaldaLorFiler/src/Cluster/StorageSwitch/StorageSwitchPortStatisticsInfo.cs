@@ -1,5 +1,5 @@
 namespace GaldaLor.Filer.Cluster.StorageSwitch {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     using GaldaLor;
     
     
@@ -9,6 +9,17 @@ namespace GaldaLor.Filer.Cluster.StorageSwitch {
     /// </summary>
     [XmlRoot("storage-switch-port-statistics-info")]
     public partial class StorageSwitchPortStatisticsInfo : NaSerializable {
+        private long? FrameErrorCountField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool FrameErrorCountSpecified;
+        private string NameField;
+        private long? RxFramesCountField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool RxFramesCountSpecified;
+        private long? RxOctetsCountField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool RxOctetsCountSpecified;
+        private long? TxFramesCountField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool TxFramesCountSpecified;
+        private long? TxOctetsCountField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool TxOctetsCountSpecified;
         /// <summary>
         /// Number of frame errors
         /// </summary>

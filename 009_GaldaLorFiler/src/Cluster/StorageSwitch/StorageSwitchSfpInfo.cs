@@ -12,6 +12,12 @@ namespace GaldaLor.Filer.Cluster.StorageSwitch
 	[System.Xml.Serialization.XmlTypeAttribute(Namespace="")]
 	[System.Xml.Serialization.XmlRootAttribute("storage-switch-sfp-info", Namespace="", IsNullable=false)]
 	public partial class StorageSwitchSfpInfo : NaSerializable {
+		private String PartNumberField;
+		private String PortNameField;
+		private String SerialNumberField;
+		private String TransmitterTypeField;
+		private String TypeField;
+		private String VendorField;
 		#region part-number 
 		/// <summary>
 		/// All six members are strings with no Specified flags. Part and serial numbers keep

@@ -10,6 +10,13 @@ namespace GaldaLor.Filer.Cluster.StorageSwitch
 	[XmlRoot("storage-switch-vsan-info")]
 	public partial class StorageSwitchVsanInfo : NaSerializable
 	{
+		private Nullable<long> IndexField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IndexSpecified;
+		private Nullable<bool> IsIodSetField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsIodSetSpecified;
+		private string LoadBalancingTypeField;
+		private string NameField;
+		private string OperationalStatusField;
 		/// <summary>
 		/// vSAN index number
 		/// </summary>

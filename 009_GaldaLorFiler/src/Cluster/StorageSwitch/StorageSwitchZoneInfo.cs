@@ -8,6 +8,13 @@ namespace GaldaLor.Filer.Cluster.StorageSwitch
     [XmlRoot(ElementName = "storage-switch-zone-info")]
     public partial class StorageSwitchZoneInfo : global::GaldaLor.NaSerializable
     {
+        private string MemberPortIdField;
+        private string MemberPortNameField;
+        private string MemberPortSwitchNameField;
+        private string MemberWwnField;
+        private string NameField;
+        private int? VsanIdField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool VsanIdSpecified;
         /// <summary>
         /// The member port id
         /// </summary>

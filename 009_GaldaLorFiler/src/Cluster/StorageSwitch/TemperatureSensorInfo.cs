@@ -11,6 +11,7 @@ namespace GaldaLor.Filer.Cluster.StorageSwitch
 	[XmlRoot("temperature-sensor-info")]
 	public partial class TemperatureSensorInfo : NaSerializable
 	{
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool TemperatureReadingSpecified;
         
         private string NameField;
         private string StatusField;

@@ -16,6 +16,49 @@ namespace GaldaLor.Filer.Cluster.System {
     /// </summary>
     [XmlRoot("node-details-info")]
     public partial class NodeDetailsInfo : NaSerializable {
+        private string EnvFailedPowerSupplyMessageField;
+        private bool? EnvOverTemperatureField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool EnvOverTemperatureSpecified;
+        private bool? IsAllFlashOptimizedField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsAllFlashOptimizedSpecified;
+        private bool? IsDiffSvcsField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsDiffSvcsSpecified;
+        private bool? IsEpsilonNodeField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsEpsilonNodeSpecified;
+        private bool? IsNodeClusterEligibleField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsNodeClusterEligibleSpecified;
+        private bool? IsNodeHealthyField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsNodeHealthySpecified;
+        private decimal MaximumAggregateSizeField;
+        private long? MaximumNumberOfVolumesField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaximumNumberOfVolumesSpecified;
+        private decimal MaximumVolumeSizeField;
+        private string NodeField;
+        private string NodeAssetTagField;
+        private string NodeLocationField;
+        private long? CpuBusytimeField;
+        private string NodeModelField;
+        private long? NodeNvramIdField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool NodeNvramIdSpecified;
+        private string NodeOwnerField;
+        private string NodeSerialNumberField;
+        private string NodeStorageConfigurationField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool CpuBusytimeSpecified;
+        private string NodeSystemIdField;
+        private long? NodeUptimeField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool NodeUptimeSpecified;
+        private string NodeUuidField;
+        private string NodeVendorField;
+        private string NvramBatteryStatusField;
+        private string ProductVersionField;
+        private VmSystemDisks VmSystemDisksField;
+        private string CpuFirmwareReleaseField;
+        private global::GaldaLor.Filer.System.VmhostInfo VmhostInfoField;
+        private long? EnvFailedFanCountField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool EnvFailedFanCountSpecified;
+        private string EnvFailedFanMessageField;
+        private long? EnvFailedPowerSupplyCountField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool EnvFailedPowerSupplyCountSpecified;
         /// <summary>
         ///The total accumulated processing time for CPU in micro seconds.
         ///</summary>
@@ -450,7 +493,7 @@ namespace GaldaLor.Filer.Cluster.System {
         ///Hypervisor information.
         ///</summary>
         [XmlElement("vmhost-info")]
-        public VmhostInfo VmhostInfo {
+        public global::GaldaLor.Filer.System.VmhostInfo VmhostInfo {
             // This is a nested object like VmSystemDisks and stays null when not assigned.
             get {
                 return this.VmhostInfoField;

@@ -4,6 +4,11 @@ namespace GaldaLor.Filer.Cluster.System
     [global::System.Xml.Serialization.XmlRootAttribute("node-version-detail-info")]
     public partial class NodeVersionDetailInfo : global::GaldaLor.NaSerializable
     {
+        private global::System.Nullable<long> BuildTimestampField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool BuildTimestampSpecified;
+        private string NodeNameField;
+        private string NodeUuidField;
+        private string VersionField;
         /// <summary>
         /// The setter raises BuildTimestampSpecified, so any assignment, null included, marks the
         /// element as set.

@@ -6,6 +6,9 @@ namespace GaldaLor.Filer.Cluster.System
 	[XmlRoot("operation-info")]
 	public partial class OperationInfo : NaSerializable
 	{
+		private string ApiNameField;
+		private string CommandPathField;
+		private string NameField;
 		/// <summary>
 		/// The name of the ONTAPI API which is associated with this
 		/// command. If no ONTAPI API exists for this command, this

@@ -9,6 +9,7 @@ namespace GaldaLor.Filer.Cluster.System {
     ///</summary>
     [global::System.Xml.Serialization.XmlRootAttribute("system-node-power-on")]
     public partial class SystemNodePowerOn : GaldaLor.NaApi<SystemNodePowerOnResult> {
+        private string NodeField;
         /// <summary>
         /// Node is the only input. SystemNodePowerOnResult declares no members of its own.
         /// </summary>
@@ -39,6 +40,16 @@ namespace GaldaLor.Filer.Cluster.System {
     ///</summary>
     [global::System.Xml.Serialization.XmlRootAttribute("system-node-discovery")]
     public partial class SystemNodeDiscovery : GaldaLor.NaSerializable {
+        private long NodeNvramIdField;
+        private string NodeSerialNumberField;
+        private long PartnerNvramIdField;
+        private string VersionField;
+        private string ClusterNameField;
+        private string ClusterUuidField;
+        private bool? IsNodeInClusterField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsNodeInClusterSpecified;
+        private string NodeField;
+        private string NodeModelField;
         
         /// <summary>
         /// SystemNodeDiscovery derives from NaSerializable rather than NaApi, so it has no result
@@ -153,6 +164,7 @@ namespace GaldaLor.Filer.Cluster.System {
     ///</summary>
     [global::System.Xml.Serialization.XmlRootAttribute("system-image-update-get-abort")]
     public partial class SystemImageUpdateGetAbort : GaldaLor.NaApi<SystemImageUpdateGetAbortResult> {
+        private string NodeField;
         /// <summary>
         /// Node is the only input. SystemImageUpdateGetAbortResult declares no members of its own.
         /// </summary>
@@ -183,6 +195,10 @@ namespace GaldaLor.Filer.Cluster.System {
     ///</summary>
     [global::System.Xml.Serialization.XmlRootAttribute("system-api-info")]
     public partial class SystemApiInfo : GaldaLor.NaSerializable {
+        private bool? IsStreamingField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsStreamingSpecified;
+        private string LicenseField;
+        private string NameField;
         
         /// <summary>
         /// IsStreaming raises IsStreamingSpecified on any set, null included. License and Name are

@@ -11,6 +11,7 @@ namespace GaldaLor.Filer.Cluster.System
 	#region SystemApiGetElements 
 	[System.Xml.Serialization.XmlRootAttribute("system-api-get-elements", Namespace="", IsNullable=false)]
 	public partial class SystemApiGetElements : NaApi<SystemApiGetElementsResult> {
+		private String[] ApiListField;
 		#region api-list 
 		/// <summary>
 		/// Items are written as api-list-info. For example, {"x"} gives
@@ -30,6 +31,7 @@ namespace GaldaLor.Filer.Cluster.System
 	[System.Xml.Serialization.XmlTypeAttribute(Namespace="")]
 	[System.Xml.Serialization.XmlRootAttribute("results", Namespace="", IsNullable=false)]
 	public partial class SystemApiGetElementsResult : ApiResult {
+		private SystemApiEntryInfo[] ApiEntriesField;
 		#region api-entries 
 		/// <summary>
 		/// Entries are read only from system-api-entry-info children; an absent api-entries leaves

@@ -13,6 +13,11 @@ namespace GaldaLor.Filer.Cluster.System
   [XmlRoot("system-get-node-info-iter")]
   public partial class SystemGetNodeInfoIter : GaldaLor.NaApi<SystemGetNodeInfoIterResult>
   {
+    private SystemInfo DesiredAttributesField;
+    private long? MaxRecordsField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+    private SystemInfo QueryField;
+    private string TagField;
     /// <summary>
     /// Sent as &lt;desired-attributes&gt;. It takes a SystemInfo, the same type Query writes as
     /// &lt;query&gt;.

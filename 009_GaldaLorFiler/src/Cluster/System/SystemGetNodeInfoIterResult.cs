@@ -10,6 +10,9 @@ namespace GaldaLor.Filer.Cluster.System
   [XmlRoot("results")]
   public partial class SystemGetNodeInfoIterResult : GaldaLor.ApiResult
   {
+    private SystemInfo[] AttributesListField;
+    private string NextTagField;
+    private long? NumRecordsField;
     /// <summary>
     /// &lt;attributes-list&gt; wraps one &lt;system-info&gt; element per node. Two nodes read as a
     /// two-element array.

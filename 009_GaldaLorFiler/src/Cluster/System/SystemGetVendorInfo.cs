@@ -17,6 +17,15 @@ namespace GaldaLor.Filer.Cluster.System
 	[System.Xml.Serialization.XmlTypeAttribute(Namespace="")]
 	[System.Xml.Serialization.XmlRootAttribute("results", Namespace="", IsNullable=false)]
 	public partial class SystemGetVendorInfoResult : ApiResult {
+		private String AutosupportEmailField;
+		private String AutosupportUrlField;
+		private String CompleteNameField;
+		private String CustomerSupportContactField;
+		private String CustomerSupportNameField;
+		private String InformationUrlField;
+		private String OntapOidPrefixField;
+		private String ProductUrlField;
+		private String ShortNameField;
 		#region autosupport-email 
 		/// <summary>
 		/// The request class declares no members, so it adds no child elements under

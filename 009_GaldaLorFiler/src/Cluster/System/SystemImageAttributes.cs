@@ -9,6 +9,16 @@ namespace GaldaLor.Filer.Cluster.System
 
 	[XmlRoot("system-image-attributes")]
 	public partial class SystemImageAttributes : GaldaLor.NaSerializable {
+		private string ImageField;
+		private global::System.Int32 InstallTimeField;
+		private global::System.Nullable< global::System.Boolean > IsCurrentField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsCurrentSpecified;
+		private global::System.Nullable< global::System.Boolean > IsDefaultField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsDefaultSpecified;
+		private string KernelPathField;
+		private string NodeField;
+		private string RootfsPathField;
+		private string VersionField;
 		/// <summary>
 		/// system-image-attributes / image
 		/// </summary>

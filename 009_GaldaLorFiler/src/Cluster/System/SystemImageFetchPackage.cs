@@ -6,6 +6,11 @@ namespace GaldaLor.Filer.Cluster.System {
     /// </summary>
     [XmlRootAttribute("system-image-fetch-package")]
     public partial class SystemImageFetchPackage : GaldaLor.NaApi<SystemImageFetchPackageResult> {
+        private string NodeField;
+        private string PackageField;
+        private string RenamePackageField;
+        private bool? ReplacePackageField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReplacePackageSpecified;
         #region properties
         /// <summary>
         /// Specifies the node name for the storage system in a cluster.

@@ -14,6 +14,10 @@ namespace GaldaLor.Filer.Cluster.System
   [XmlRoot("system-image-modify")]
   public partial class SystemImageModify : GaldaLor.NaApi<SystemImageModifyResult>
   {
+    private string ImageField;
+    private bool? IsDefaultField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsDefaultSpecified;
+    private string NodeField;
     /// <summary>
     /// Names the image whose attributes are modified on the node given by Node.
     /// </summary>

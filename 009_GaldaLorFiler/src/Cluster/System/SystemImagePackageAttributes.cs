@@ -6,6 +6,8 @@ namespace GaldaLor.Filer.Cluster.System
 	[XmlRoot("system-image-package-attributes")]
 	public partial class SystemImagePackageAttributes : NaSerializable
 	{
+		private string NodeField;
+		private string PackageField;
 		/// <summary>
 		/// Name of the node on which this package is installed.
 		/// </summary>

@@ -1,6 +1,6 @@
 namespace GaldaLor.Filer.Cluster.System {
     using System;
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     using GaldaLor;
     
     
@@ -9,6 +9,11 @@ namespace GaldaLor.Filer.Cluster.System {
     /// </summary>
     [XmlRoot("system-image-package-get-iter")]
     public partial class SystemImagePackageGetIter : NaApi<GaldaLor.Filer.Cluster.System.SystemImagePackageGetIterResult> {
+        private GaldaLor.Filer.Cluster.System.SystemImagePackageAttributes DesiredAttributesField;
+        private long? MaxRecordsField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+        private GaldaLor.Filer.Cluster.System.SystemImagePackageAttributes QueryField;
+        private string TagField;
         /// <summary>
         /// If present, specifies the desired attributes for ontap-image-version
         ///                 for each node in the cluster.
@@ -81,6 +86,9 @@ namespace GaldaLor.Filer.Cluster.System {
     /// </summary>
     [XmlRoot("results")]
     public partial class SystemImagePackageGetIterResult : ApiResult {
+        private string NextTagField;
+        private long? NumRecordsField;
+        private GaldaLor.Filer.Cluster.System.SystemImagePackageAttributes[] AttributesListField;
         /// <summary>
         /// Attribute sets of the cluster package version info want to retrieve.
         /// </summary>

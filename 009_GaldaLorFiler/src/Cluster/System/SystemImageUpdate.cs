@@ -4,6 +4,20 @@ namespace GaldaLor.Filer.Cluster.System
     [global::System.Xml.Serialization.XmlRootAttribute("system-image-update")]
     public partial class SystemImageUpdate : global::GaldaLor.NaApi<SystemImageUpdateResult>
     {
+        private global::System.Nullable<bool> ValidateOnlyField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ValidateOnlySpecified;
+        private global::System.Nullable<bool> IgnoreCompatibilityField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IgnoreCompatibilitySpecified;
+        private global::System.Nullable<bool> IgnoreOfflineField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IgnoreOfflineSpecified;
+        private string NodeField;
+        private string PackageField;
+        private string RenamePackageField;
+        private string ReplaceField;
+        private global::System.Nullable<bool> ReplacePackageField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReplacePackageSpecified;
+        private global::System.Nullable<bool> SetdefaultField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool SetdefaultSpecified;
         /// <summary>
         /// Each nullable bool in this request raises its own Specified flag on assignment, so
         /// setting one to null still marks it as set.

@@ -12,6 +12,42 @@ namespace GaldaLor.Filer.Cluster.System
 	[System.Xml.Serialization.XmlTypeAttribute(Namespace="")]
 	[System.Xml.Serialization.XmlRootAttribute("system-info", Namespace="", IsNullable=false)]
 	public partial class SystemInfo : NaSerializable {
+		private String CpuProcessorTypeField;
+		private String CpuRevisionField;
+		private String CpuSerialNumberField;
+		private decimal? MaximumAggregateSizeField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaximumAggregateSizeSpecified;
+		private long? MaximumFlexibleVolumeCountField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaximumFlexibleVolumeCountSpecified;
+		private decimal? MaximumFlexibleVolumeSizeField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaximumFlexibleVolumeSizeSpecified;
+		private long? MemorySizeField;
+		private long? NumberOfProcessorsField;
+		private String PartnerSystemIdField;
+		private String PartnerSystemNameField;
+		private String PartnerSystemSerialNumberField;
+		private String ProdTypeField;
+		private String StorageConfigurationField;
+		private bool? SupportsRaidArrayField;
+		private String BackplanePartNumberField;
+		private String SystemIdField;
+		private String SystemMachineTypeField;
+		private String SystemModelField;
+		private String SystemNameField;
+		private String SystemRevisionField;
+		private String SystemSerialNumberField;
+		private String VendorIdField;
+		private VmSystemDisks VmSystemDisksField;
+		private global::GaldaLor.Filer.System.VmhostInfo VmhostInfoField;
+		private String BackplaneRevisionField;
+		private String BackplaneSerialNumberField;
+		private long? BoardSpeedField;
+		private String BoardTypeField;
+		private String ControllerAddressField;
+		private String CpuFirmwareReleaseField;
+		private String CpuMicrocodeVersionField;
+		private String CpuPartNumberField;
+		private String CpuProcessorIdField;
 		#region backplane-part-number 
 		/// <summary>
 		/// Only the three maximum-* members set a Specified flag on assignment; the other nullable
@@ -284,7 +320,7 @@ namespace GaldaLor.Filer.Cluster.System
 		/// Same rule as VmSystemDisks: null when the reply has no vmhost-info element.
 		/// </summary>
 		[System.Xml.Serialization.XmlElementAttribute("vmhost-info")]
-		public VmhostInfo VmhostInfo { 
+		public global::GaldaLor.Filer.System.VmhostInfo VmhostInfo { 
 			get { return this.VmhostInfoField; } 
 			set { this.VmhostInfoField = value; }
 		}

@@ -8,6 +8,11 @@ namespace GaldaLor.Filer.Cluster.System
     [XmlRoot(ElementName = "system-node-discovery-get-iter")]
     public partial class SystemNodeDiscoveryGetIter : global::GaldaLor.NaApi<SystemNodeDiscoveryGetIterResult>
     {
+        private SystemNodeDiscovery DesiredAttributesField;
+        private long? MaxRecordsField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+        private SystemNodeDiscovery QueryField;
+        private string TagField;
         /// <summary>
         /// If specified, the response will be tailored to only contain the attributes specified. The value of the XML element corresponding to the attribute specified has no significance. Instead, include the field <code>&lt;system-node-discovery&gt;</code> as a child element.
         /// </summary>

@@ -8,6 +8,9 @@ namespace GaldaLor.Filer.Cluster.System
     [XmlRoot(ElementName = "results")]
     public partial class SystemNodeDiscoveryGetIterResult : global::GaldaLor.ApiResult
     {
+        private SystemNodeDiscovery[] AttributesListField;
+        private string NextTagField;
+        private long? NumRecordsField;
         /// <summary>
         /// Attributes of discovered nodes
         /// </summary>

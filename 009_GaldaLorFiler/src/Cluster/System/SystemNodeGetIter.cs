@@ -11,6 +11,11 @@ namespace GaldaLor.Filer.Cluster.System
 	#region SystemNodeGetIter 
 	[System.Xml.Serialization.XmlRootAttribute("system-node-get-iter", Namespace="", IsNullable=false)]
 	public partial class SystemNodeGetIter : NaApi<SystemNodeGetIterResult> {
+		private NodeDetailsInfo DesiredAttributesField;
+		private long? MaxRecordsField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+		private NodeDetailsInfo QueryField;
+		private String TagField;
 		#region desired-attributes 
 		/// <summary>
 		/// DesiredAttributes, Query and the result's AttributesList all use NodeDetailsInfo.
@@ -54,6 +59,9 @@ namespace GaldaLor.Filer.Cluster.System
 	[System.Xml.Serialization.XmlTypeAttribute(Namespace="")]
 	[System.Xml.Serialization.XmlRootAttribute("results", Namespace="", IsNullable=false)]
 	public partial class SystemNodeGetIterResult : ApiResult {
+		private NodeDetailsInfo[] AttributesListField;
+		private String NextTagField;
+		private long? NumRecordsField;
 		#region attributes-list 
 		/// <summary>
 		/// Items are read only from node-details-info children of attributes-list. An empty wrapper

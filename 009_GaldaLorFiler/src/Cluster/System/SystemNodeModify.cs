@@ -7,6 +7,12 @@ namespace GaldaLor.Filer.Cluster.System
 	[XmlRoot("system-node-modify")]
 	public partial class SystemNodeModify : NaApi<SystemNodeModifyResult>
 	{
+		private Nullable<bool> IsDiffSvcsField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsDiffSvcsSpecified;
+		private string NodeField;
+		private string NodeAssetTagField;
+		private string NodeLocationField;
+		private string NodeOwnerField;
 		/// <summary>
 		/// Tells whether the set of svcs running on this node is
 		/// different than the rest of the cluster.

@@ -8,6 +8,7 @@ namespace GaldaLor.Filer.Cluster.System
     [XmlRoot(ElementName = "results")]
     public partial class SystemNodePowerGetResult : global::GaldaLor.ApiResult
     {
+        private SystemNodePowerInfo AttributesField;
         /// <summary>
         /// System node power information
         /// </summary>

@@ -10,6 +10,8 @@ namespace GaldaLor.Filer.Cluster.System
 	public partial class SystemNodePowerInfo
 		: GaldaLor.NaSerializable
 	{
+		private string NodeField;
+		private string StatusField;
 		////
 		// The node name.
 

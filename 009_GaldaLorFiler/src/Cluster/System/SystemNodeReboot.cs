@@ -15,6 +15,16 @@ namespace GaldaLor.Filer.Cluster.System
 	public partial class SystemNodeReboot
 		: NaApi<GaldaLor.Filer.Cluster.System.SystemNodeRebootResult>
 	{
+		private string ReasonField;
+		private bool? IgnoreQuorumWarningsField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IgnoreQuorumWarningsSpecified;
+		private bool? IsDumpField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsDumpSpecified;
+		private bool? IsInhibitTakeoverField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsInhibitTakeoverSpecified;
+		private bool? IsSkipLifMigrationBeforeRebootField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsSkipLifMigrationBeforeRebootSpecified;
+		private string NodeField;
 		////
 		// Ignores the warnings due to loss of quorum.
 		//

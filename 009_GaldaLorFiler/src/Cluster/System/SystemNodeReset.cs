@@ -13,6 +13,8 @@ namespace GaldaLor.Filer.Cluster.System
   [XmlRoot("system-node-reset")]
   public partial class SystemNodeReset : GaldaLor.NaApi<SystemNodeResetResult>
   {
+    private string FirmwareField;
+    private string NodeField;
     /// <summary>
     /// Firmware and Node are both plain strings with no Specified flags, each written as its own
     /// element.

@@ -11,6 +11,16 @@ namespace GaldaLor.Filer.Cluster.System
 	public partial class SystemNodeShutdown
 		: NaApi<GaldaLor.Filer.Cluster.System.SystemNodeShutdownResult>
 	{
+		private string ReasonField;
+		private bool? IgnoreQuorumWarningsField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IgnoreQuorumWarningsSpecified;
+		private bool? IsDumpField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsDumpSpecified;
+		private bool? IsInhibitTakeoverField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsInhibitTakeoverSpecified;
+		private bool? IsSkipLifMigrationBeforeShutdownField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsSkipLifMigrationBeforeShutdownSpecified;
+		private string NodeField;
 		////
 		// Ignores the warnings due to loss of quorum.
 		//

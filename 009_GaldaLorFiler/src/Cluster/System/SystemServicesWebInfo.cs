@@ -1,5 +1,5 @@
 namespace GaldaLor.Filer.Cluster.System {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     using GaldaLor;
     
     
@@ -8,6 +8,19 @@ namespace GaldaLor.Filer.Cluster.System {
     /// </summary>
     [XmlRoot("system-services-web-info")]
     public partial class SystemServicesWebInfo : NaSerializable {
+        private bool? Tlsv1EnabledField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool Tlsv1EnabledSpecified;
+        private bool? ExternalField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ExternalSpecified;
+        private int? HttpPortField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool HttpPortSpecified;
+        private int? HttpsPortField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool HttpsPortSpecified;
+        private bool? SslFipsEnabledField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool SslFipsEnabledSpecified;
+        private bool? Sslv3EnabledField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool Sslv3EnabledSpecified;
+        private string StatusField;
         /// <summary>
         /// External connections allowed?
         /// </summary>

@@ -4,6 +4,11 @@ namespace GaldaLor.Filer.Cluster.System
     [global::System.Xml.Serialization.XmlRootAttribute("system-user-capability-get-iter")]
     public partial class SystemUserCapabilityGetIter : global::GaldaLor.NaApi<SystemUserCapabilityGetIterResult>
     {
+        private global::GaldaLor.Filer.Cluster.System.CapabilityInfo DesiredAttributesField;
+        private global::System.Nullable<long> MaxRecordsField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+        private global::GaldaLor.Filer.Cluster.System.CapabilityInfo QueryField;
+        private string TagField;
         /// <summary>
         /// Query and DesiredAttributes share the CapabilityInfo type but are written as separate
         /// elements.

@@ -4,6 +4,9 @@ namespace GaldaLor.Filer.Cluster.System
     [global::System.Xml.Serialization.XmlRootAttribute("results")]
     public partial class SystemUserCapabilityGetIterResult : global::GaldaLor.ApiResult
     {
+        private global::GaldaLor.Filer.Cluster.System.CapabilityInfo[] AttributesListField;
+        private string NextTagField;
+        private global::System.Nullable<long> NumRecordsField;
         /// <summary>
         /// The root is the shared "results" name, so it cannot identify this type. Only items named
         /// "capability-info" fill this array.

@@ -8,6 +8,9 @@ namespace GaldaLor.Filer.Cluster.System
     [global::System.Xml.Serialization.XmlRootAttribute("system-version-tuple")]
     public partial class SystemVersionTuple : NaSerializable
     {
+        private global::System.Nullable<long> GenerationField;
+        private global::System.Nullable<long> MajorField;
+        private global::System.Nullable<long> MinorField;
         /// <summary>
         ///<para></para>
         ///<para>Properties: string, optional</para>

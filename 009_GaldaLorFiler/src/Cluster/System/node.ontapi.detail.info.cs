@@ -7,6 +7,10 @@ namespace GaldaLor.Filer.Cluster.System
     [XmlRoot("node-ontapi-detail-info")]
     public partial class NodeOntapiDetailInfo : NaSerializable
     {
+        private int? MajorVersionField;
+        private int? MinorVersionField;
+        private string NodeNameField;
+        private string NodeUuidField;
 
         /// <summary>
         /// <para>Major Version</para>

@@ -7,6 +7,17 @@ namespace GaldaLor.Filer.Cluster.System
     [XmlRoot("system-api-element-info")]
     public partial class SystemApiElementInfo : NaSerializable
     {
+        private string EncryptedField;
+        private bool? IsNonemptyField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsNonemptySpecified;
+        private bool? IsOptionalField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsOptionalSpecified;
+        private bool? IsOutputField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsOutputSpecified;
+        private bool? IsValidatedField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsValidatedSpecified;
+        private string NameField;
+        private string TypeField;
 
         /// <summary>
         /// <para>Encryption type on element</para>

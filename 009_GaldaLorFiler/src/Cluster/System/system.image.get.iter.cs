@@ -6,6 +6,11 @@ namespace GaldaLor.Filer.Cluster.System
     [XmlRoot("system-image-get-iter")]
     public partial class SystemImageGetIter : NaApi<SystemImageGetIterResult>
     {
+        private SystemImageAttributes DesiredAttributesField;
+        private long? MaxRecordsField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+        private SystemImageAttributes QueryField;
+        private string TagField;
 
         /// <summary>
         /// <para>Specifies the attributes that should be returned in each

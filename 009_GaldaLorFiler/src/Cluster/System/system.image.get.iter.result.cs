@@ -6,6 +6,9 @@ namespace GaldaLor.Filer.Cluster.System
     [XmlRoot("results")]
     public partial class SystemImageGetIterResult : ApiResult
     {
+        private SystemImageAttributes[] AttributesListField;
+        private string NextTagField;
+        private long? NumRecordsField;
 
         /// <summary>
         /// <para>The list of image status information for a

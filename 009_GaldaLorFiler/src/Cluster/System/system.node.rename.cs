@@ -5,6 +5,8 @@ namespace GaldaLor.Filer.Cluster.System
     [XmlRoot("system-node-rename")]
     public partial class SystemNodeRename : NaApi<SystemNodeRenameResult>
     {
+        private string NewNameField;
+        private string NodeField;
 
         /// <summary>
         /// <para>The new node name.</para>

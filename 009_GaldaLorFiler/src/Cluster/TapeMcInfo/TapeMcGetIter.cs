@@ -4,6 +4,11 @@ namespace GaldaLor.Filer.Cluster.TapeMcInfo
     [global::System.Xml.Serialization.XmlRootAttribute("tape-mc-get-iter")]
     public partial class TapeMcGetIter : global::GaldaLor.NaApi<TapeMcGetIterResult>
     {
+        private global::GaldaLor.Filer.Cluster.TapeMcInfo.TapeMcInfo DesiredAttributesField;
+        private global::System.Nullable<long> MaxRecordsField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+        private global::GaldaLor.Filer.Cluster.TapeMcInfo.TapeMcInfo QueryField;
+        private string TagField;
         /// <summary>
         /// Query and DesiredAttributes share the TapeMcInfo type but are written as separate
         /// elements.

@@ -4,6 +4,9 @@ namespace GaldaLor.Filer.Cluster.TapeMcInfo
     [global::System.Xml.Serialization.XmlRootAttribute("results")]
     public partial class TapeMcGetIterResult : global::GaldaLor.ApiResult
     {
+        private global::GaldaLor.Filer.Cluster.TapeMcInfo.TapeMcInfo[] AttributesListField;
+        private string NextTagField;
+        private global::System.Nullable<long> NumRecordsField;
         /// <summary>
         /// The root is the shared "results" name, so it cannot identify this type. Only items named
         /// "tape-mc-info" fill this array.

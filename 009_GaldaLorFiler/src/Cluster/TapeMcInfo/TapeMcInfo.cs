@@ -15,6 +15,11 @@ namespace GaldaLor.Filer.Cluster.TapeMcInfo {
     ///</result>
     [global::System.Xml.Serialization.XmlRootAttribute("tape-mc-info-position")]
     public partial class TapeMcInfoPosition : GaldaLor.NaApi<TapeMcInfoPositionResult> {
+        private long? CountField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool CountSpecified;
+        private string DeviceNameField;
+        private string NodeNameField;
+        private string OperationField;
         
         /// <summary>
         /// Setting any value, null included, raises CountSpecified. Count is the only member with
@@ -82,6 +87,9 @@ namespace GaldaLor.Filer.Cluster.TapeMcInfo {
     ///</summary>
     [global::System.Xml.Serialization.XmlRootAttribute("device-name-density")]
     public partial class DeviceNameDensity : GaldaLor.NaSerializable {
+        private string DeviceNameRewindField;
+        private string DeviceNameUnloadReloadField;
+        private string DeviceNameNoRewindField;
         /// <summary>
         /// One string per element, and none is derived from another here. Each stays null when its
         /// element is absent.

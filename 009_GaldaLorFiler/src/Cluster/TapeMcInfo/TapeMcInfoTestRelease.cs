@@ -4,6 +4,8 @@ namespace GaldaLor.Filer.Cluster.TapeMcInfo
     [global::System.Xml.Serialization.XmlRootAttribute("tape-mc-info-test-release")]
     public partial class TapeMcInfoTestRelease : global::GaldaLor.NaApi<TapeMcInfoTestReleaseResult>
     {
+        private string DeviceIdField;
+        private string NodeNameField;
         /// <summary>
         /// DeviceId and NodeName are each written only when non-null. No check here requires either
         /// one.

@@ -13,6 +13,8 @@ namespace GaldaLor.Filer.Cluster.TapeMcInfo
   [XmlRoot("tape-mc-info-trace")]
   public partial class TapeMcInfoTrace : GaldaLor.NaApi<TapeMcInfoTraceResult>
   {
+    private bool? IsTraceEnabledField;
+    private string NodeNameField;
     /// <summary>
     /// A bool? whose setter only stores the value. Unlike similar nullable members in these
     /// classes, it sets no Specified flag.

@@ -5,6 +5,9 @@ namespace GaldaLor.Filer.Cluster.TapeMcInfo
     [XmlRoot("tape-mc-info-alias-clear")]
     public partial class TapeMcInfoAliasClear : NaApi<TapeMcInfoAliasClearResult>
     {
+        private string ClearScopeField;
+        private string NameField;
+        private string NodeNameField;
 
         /// <summary>
         /// <para>Clear scope (local or clusterwide)</para>

@@ -5,6 +5,8 @@ namespace GaldaLor.Filer.Cluster.TapeMcInfo
     [XmlRoot("tape-mc-info-reset")]
     public partial class TapeMcInfoReset : NaApi<TapeMcInfoResetResult>
     {
+        private string DeviceIdField;
+        private string NodeNameField;
 
         /// <summary>
         /// <para>Device id</para>

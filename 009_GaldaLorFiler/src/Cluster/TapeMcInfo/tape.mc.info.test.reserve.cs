@@ -5,6 +5,8 @@ namespace GaldaLor.Filer.Cluster.TapeMcInfo
     [XmlRoot("tape-mc-info-test-reserve")]
     public partial class TapeMcInfoTestReserve : NaApi<TapeMcInfoTestReserveResult>
     {
+        private string DeviceIdField;
+        private string NodeNameField;
 
         /// <summary>
         /// <para>Device id</para>

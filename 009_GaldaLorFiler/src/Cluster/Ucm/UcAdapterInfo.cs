@@ -12,6 +12,16 @@ namespace GaldaLor.Filer.Cluster.Ucm
 	[System.Xml.Serialization.XmlTypeAttribute(Namespace="")]
 	[System.Xml.Serialization.XmlRootAttribute("uc-adapter-info", Namespace="", IsNullable=false)]
 	public partial class UcAdapterInfo : NaSerializable {
+		private String[] SupportedModeField;
+		private String AdapterNameField;
+		private String Fc4TypeField;
+		private String ModeField;
+		private String NodeNameField;
+		private String PendingFc4TypeField;
+		private String PendingModeField;
+		private String StatusField;
+		private String[] SupportedFc4TypeForCnaModeField;
+		private String[] SupportedFc4TypeForFcModeField;
 		#region adapter-name 
 		/// <summary>
 		/// Every scalar member here is a string with no Specified flag, so a null one is simply

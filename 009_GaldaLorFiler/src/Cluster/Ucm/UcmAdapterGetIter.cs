@@ -4,6 +4,11 @@ namespace GaldaLor.Filer.Cluster.Ucm
     [global::System.Xml.Serialization.XmlRootAttribute("ucm-adapter-get-iter")]
     public partial class UcmAdapterGetIter : global::GaldaLor.NaApi<global::GaldaLor.Filer.Cluster.Ucm.UcmAdapterGetIterResult>
     {
+        private global::GaldaLor.Filer.Cluster.Ucm.UcAdapterInfo DesiredAttributesField;
+        private global::System.Nullable<long> MaxRecordsField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+        private global::GaldaLor.Filer.Cluster.Ucm.UcAdapterInfo QueryField;
+        private string TagField;
         /// <summary>
         /// Query and DesiredAttributes share the UcAdapterInfo type but are written as separate
         /// elements.

@@ -4,6 +4,9 @@ namespace GaldaLor.Filer.Cluster.Ucm
     [global::System.Xml.Serialization.XmlRootAttribute("results")]
     public partial class UcmAdapterGetIterResult : global::GaldaLor.ApiResult
     {
+        private global::GaldaLor.Filer.Cluster.Ucm.UcAdapterInfo[] AttributesListField;
+        private string NextTagField;
+        private global::System.Nullable<long> NumRecordsField;
         /// <summary>
         /// The root is the shared "results" name, so it cannot identify this type. Only items named
         /// "uc-adapter-info" fill this array.

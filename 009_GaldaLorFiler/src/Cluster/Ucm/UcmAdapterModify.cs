@@ -11,6 +11,10 @@ namespace GaldaLor.Filer.Cluster.Ucm
     [global::System.Xml.Serialization.XmlRootAttribute("ucm-adapter-modify")]
     public partial class UcmAdapterModify : NaApi<UcmAdapterModifyResult>
     {
+        private string NodeNameField;
+        private string AdapterNameField;
+        private string Fc4TypeField;
+        private string ModeField;
         /// <summary>
         ///<para>
         ///Type which specifies the SFP whose personality will be modified. If

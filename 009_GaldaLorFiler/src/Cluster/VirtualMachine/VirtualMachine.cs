@@ -17,6 +17,8 @@ namespace GaldaLor.Filer.Cluster.VirtualMachine {
     ///</result>
     [global::System.Xml.Serialization.XmlRootAttribute("virtual-machine-get-info")]
     public partial class VirtualMachineGetInfo : GaldaLor.NaApi<VirtualMachineGetInfoResult> {
+        private GaldaLor.Filer.Cluster.VirtualMachine.VmInstanceInfo DesiredAttributesField;
+        private string NodeField;
         /// <summary>
         /// VmInstanceInfo serves both as the attribute selector here and as the record returned in
         /// VirtualMachineGetInfoResult.Attributes.
@@ -49,6 +51,7 @@ namespace GaldaLor.Filer.Cluster.VirtualMachine {
     ///</summary>
     [global::System.Xml.Serialization.XmlRootAttribute("results")]
     public partial class VirtualMachineGetInfoResult : GaldaLor.ApiResult {
+        private GaldaLor.Filer.Cluster.VirtualMachine.VmInstanceInfo AttributesField;
         /// <summary>
         /// The root name "results" is shared by every result type, so the class must be chosen by
         /// the request sent, not by the XML. Attributes stays null when the reply has no attributes

@@ -7,6 +7,11 @@ namespace GaldaLor.Filer.Cluster.VirtualMachine
 	[XmlRoot("virtual-machine-system-disks-get-iter")]
 	public partial class VirtualMachineSystemDisksGetIter : NaApi<VirtualMachineSystemDisksGetIterResult>
 	{
+		private VirtualMachineSystemDisksInfo DesiredAttributesField;
+		private Nullable<long> MaxRecordsField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+		private VirtualMachineSystemDisksInfo QueryField;
+		private string TagField;
 		/// <summary>
 		/// The attributes that should be returned.
 		/// If this element is not specified, all attributes will

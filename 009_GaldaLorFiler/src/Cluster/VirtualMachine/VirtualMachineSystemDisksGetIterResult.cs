@@ -7,6 +7,9 @@ namespace GaldaLor.Filer.Cluster.VirtualMachine
 	[XmlRoot("results")]
 	public partial class VirtualMachineSystemDisksGetIterResult : ApiResult
 	{
+		private VirtualMachineSystemDisksInfo[] AttributesListField;
+		private string NextTagField;
+		private Nullable<long> NumRecordsField;
 		/// <summary>
 		/// List of attributes.
 		/// </summary>

@@ -1,6 +1,6 @@
 namespace GaldaLor.Filer.Cluster.VirtualMachine {
     using System;
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     using GaldaLor;
     
     
@@ -9,6 +9,15 @@ namespace GaldaLor.Filer.Cluster.VirtualMachine {
     /// </summary>
     [XmlRoot("vm-instance-info")]
     public partial class VmInstanceInfo : NaSerializable {
+        private string PrimaryIpField;
+        private string RegionField;
+        private string VersionField;
+        private string AccountIdField;
+        private string AvailabilityZoneField;
+        private string ImageIdField;
+        private string InstanceIdField;
+        private string InstanceTypeField;
+        private string NodeField;
         /// <summary>
         /// Amazon EC2 Account ID for which the instance provisioned
         /// </summary>

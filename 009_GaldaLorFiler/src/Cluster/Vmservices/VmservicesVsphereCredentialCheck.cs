@@ -6,6 +6,7 @@ namespace GaldaLor.Filer.Cluster.Vmservices
 	[XmlRoot("vmservices-vsphere-credential-check")]
 	public partial class VmservicesVsphereCredentialCheck : NaApi<VmservicesVsphereCredentialCheckResult>
 	{
+		private string NodeField;
 		/// <summary>
 		/// Node name. Optional in a single node cluster.
 		/// </summary>

@@ -7,6 +7,8 @@ namespace GaldaLor.Filer.Cluster.Vmservices
 	[XmlRoot("results")]
 	public partial class VmservicesVsphereCredentialCheckResult : ApiResult
 	{
+		private Nullable<bool> AreCredentialsCorrectField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool AreCredentialsCorrectSpecified;
 		/// <summary>
 		/// True if the credentials are correct.
 		/// </summary>

@@ -5,6 +5,7 @@ namespace GaldaLor.Filer.Cluster.Vmservices
     [XmlRoot("vmservices-vsphere-credential-get")]
     public partial class VmservicesVsphereCredentialGet : NaApi<VmservicesVsphereCredentialGetResult>
     {
+        private string NodeField;
 
         /// <summary>
         /// <para>Node name</para>

@@ -6,6 +6,8 @@ namespace GaldaLor.Filer.Cluster.Vmservices
     [XmlRoot("results")]
     public partial class VmservicesVsphereCredentialGetResult : ApiResult
     {
+        private string ServerField;
+        private string UsernameField;
 
         /// <summary>
         /// <para>Server name</para>

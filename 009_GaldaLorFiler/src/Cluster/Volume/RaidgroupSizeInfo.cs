@@ -4,6 +4,13 @@ namespace GaldaLor.Filer.Cluster.Volume
     [global::System.Xml.Serialization.XmlRootAttribute("raidgroup-size-info")]
     public partial class RaidgroupSizeInfo : global::GaldaLor.NaSerializable
     {
+        private global::System.Nullable<int> DefaultSizeField;
+        private string DisktypeField;
+        private decimal MaximumDiskCapacityField;
+        private global::System.Nullable<int> MaximumSizeField;
+        private decimal MinimumDiskCapacityField;
+        private global::System.Nullable<long> MinimumSizeField;
+        private string RaidtypeField;
         /// <summary>
         /// DefaultSize, MaximumSize and MinimumSize are nullable, yet their setters raise no
         /// Specified flag.

@@ -1,9 +1,10 @@
 namespace GaldaLor.Filer.Cluster.Volume {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
 
 
     [XmlRoot("raidtype-info")]
     public partial class RaidtypeInfo : NaSerializable {
+      private string RaidtypeField;
 
       /// <summary>
       /// Single-value wrapper. The value is kept as text and is not checked against any list here.

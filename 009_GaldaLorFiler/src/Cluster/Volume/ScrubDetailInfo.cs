@@ -10,6 +10,12 @@ namespace GaldaLor.Filer.Cluster.Volume
 	public partial class ScrubDetailInfo
 		: GaldaLor.NaSerializable
 	{
+		private bool? IsSuspendedField;
+		private int? LastScrubTimestampField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool LastScrubTimestampSpecified;
+		private int? PercentageCompleteField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool PercentageCompleteSpecified;
+		private string RaidGroupField;
 		////
 		// Whether the scrub is in a suspended state.
 		//

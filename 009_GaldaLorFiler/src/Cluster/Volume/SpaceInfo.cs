@@ -6,6 +6,64 @@ namespace GaldaLor.Filer.Cluster.Volume {
     /// </summary>
     [XmlRootAttribute("space-info")]
     public partial class SpaceInfo : GaldaLor.NaSerializable {
+        private int? InodesPercentField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool InodesPercentSpecified;
+        private decimal? PerformanceMetadataField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool PerformanceMetadataSpecified;
+        private int? PerformanceMetadataPercentField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool PerformanceMetadataPercentSpecified;
+        private decimal? PhysicalUsedField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool PhysicalUsedSpecified;
+        private long? PhysicalUsedPercentField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool PhysicalUsedPercentSpecified;
+        private decimal? DedupeMetafilesField;
+        private decimal? QuotaMetafilesField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool QuotaMetafilesSpecified;
+        private int? QuotaMetafilesPercentField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool QuotaMetafilesPercentSpecified;
+        private decimal? SnapmirrorMetadataField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool SnapmirrorMetadataSpecified;
+        private int? SnapmirrorMetadataPercentField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool SnapmirrorMetadataPercentSpecified;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool DedupeMetafilesSpecified;
+        private decimal? SnapshotReserveField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool SnapshotReserveSpecified;
+        private int? SnapshotReservePercentField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool SnapshotReservePercentSpecified;
+        private decimal? SnapshotReserveUnusableField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool SnapshotReserveUnusableSpecified;
+        private int? SnapshotReserveUnusablePercentField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool SnapshotReserveUnusablePercentSpecified;
+        private decimal? SnapshotSpillField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool SnapshotSpillSpecified;
+        private int? SnapshotSpillPercentField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool SnapshotSpillPercentSpecified;
+        private decimal? TapeBackupMetadataField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool TapeBackupMetadataSpecified;
+        private int? TapeBackupMetadataPercentField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool TapeBackupMetadataPercentSpecified;
+        private decimal? TotalUsedField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool TotalUsedSpecified;
+        private int? DedupeMetafilesPercentField;
+        private long? TotalUsedPercentField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool TotalUsedPercentSpecified;
+        private decimal? UserDataField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool UserDataSpecified;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool DedupeMetafilesPercentSpecified;
+        private long? UserDataPercentField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool UserDataPercentSpecified;
+        private string VolumeField;
+        private string VserverField;
+        private decimal? DedupeMetafilesTemporaryField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool DedupeMetafilesTemporarySpecified;
+        private int? DedupeMetafilesTemporaryPercentField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool DedupeMetafilesTemporaryPercentSpecified;
+        private decimal? FilesystemMetadataField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool FilesystemMetadataSpecified;
+        private int? FilesystemMetadataPercentField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool FilesystemMetadataPercentSpecified;
+        private decimal? InodesField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool InodesSpecified;
         #region properties
         /// <summary>
         /// Space used by the deduplication metafiles.

@@ -9,6 +9,16 @@ namespace GaldaLor.Filer.Cluster.Volume {
     ///</summary>
     [global::System.Xml.Serialization.XmlRootAttribute("volume-performance-attributes")]
     public partial class VolumePerformanceAttributes : GaldaLor.NaSerializable {
+        private string ExtentEnabledField;
+        private bool? FcDelegsEnabledField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool FcDelegsEnabledSpecified;
+        private bool? IsAtimeUpdateEnabledField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsAtimeUpdateEnabledSpecified;
+        private int? MaxWriteAllocBlocksField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxWriteAllocBlocksSpecified;
+        private bool? MinimalReadAheadField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MinimalReadAheadSpecified;
+        private string ReadReallocField;
         /// <summary>
         /// ExtentEnabled and ReadRealloc are strings, unlike the bool? members beside them. They
         /// accept any text the server sends and carry no Specified flag.
@@ -91,6 +101,18 @@ namespace GaldaLor.Filer.Cluster.Volume {
     ///</summary>
     [global::System.Xml.Serialization.XmlRootAttribute("volume-mirror-attributes")]
     public partial class VolumeMirrorAttributes : GaldaLor.NaSerializable {
+        private bool? IsDataProtectionMirrorField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsDataProtectionMirrorSpecified;
+        private bool? IsLoadSharingMirrorField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsLoadSharingMirrorSpecified;
+        private bool? IsMoveMirrorField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsMoveMirrorSpecified;
+        private bool? IsReplicaVolumeField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsReplicaVolumeSpecified;
+        private bool? MirrorTransferInProgressField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MirrorTransferInProgressSpecified;
+        private int? RedirectSnapshotIdField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool RedirectSnapshotIdSpecified;
         /// <summary>
         /// The mirror and replica flags are independent bool? members. Nothing here stops more than
         /// one of them from being true at once.

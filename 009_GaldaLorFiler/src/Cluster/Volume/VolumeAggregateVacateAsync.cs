@@ -11,6 +11,10 @@ namespace GaldaLor.Filer.Cluster.Volume
 	#region VolumeAggregateVacateAsync 
 	[System.Xml.Serialization.XmlRootAttribute("volume-aggregate-vacate-async", Namespace="", IsNullable=false)]
 	public partial class VolumeAggregateVacateAsync : NaApi<VolumeAggregateVacateAsyncResult> {
+		private String DestAggrField;
+		private String SourceAggrField;
+		private String VolumeField;
+		private String VserverField;
 		#region dest-aggr 
 		/// <summary>
 		/// Serialized under the root element volume-aggregate-vacate-async, with the reply typed by
@@ -50,6 +54,12 @@ namespace GaldaLor.Filer.Cluster.Volume
 	[System.Xml.Serialization.XmlTypeAttribute(Namespace="")]
 	[System.Xml.Serialization.XmlRootAttribute("results", Namespace="", IsNullable=false)]
 	public partial class VolumeAggregateVacateAsyncResult : ApiResult {
+		private long? ResultErrorCodeField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ResultErrorCodeSpecified;
+		private String ResultErrorMessageField;
+		private decimal? ResultJobidField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ResultJobidSpecified;
+		private String ResultStatusField;
 		#region result-error-code 
 		/// <summary>
 		/// Every result class here shares the root name "results", so the element name cannot tell

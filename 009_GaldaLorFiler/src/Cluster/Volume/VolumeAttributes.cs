@@ -1,9 +1,32 @@
 namespace GaldaLor.Filer.Cluster.Volume {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
 
 
     [XmlRoot("volume-attributes")]
     public partial class VolumeAttributes : NaSerializable {
+      private VolumeSisAttributes VolumeSisAttributesField;
+      private VolumeSnapshotAttributes VolumeSnapshotAttributesField;
+      private VolumeSnapshotAutodeleteAttributes VolumeSnapshotAutodeleteAttributesField;
+      private VolumeSpaceAttributes VolumeSpaceAttributesField;
+      private global::GaldaLor.Filer.Vserver.Volume.VolumeStateAttributes VolumeStateAttributesField;
+      private VolumeTransitionAttributes VolumeTransitionAttributesField;
+      private VolumeVmAlignAttributes VolumeVmAlignAttributesField;
+      private VolumeAntivirusAttributes VolumeAntivirusAttributesField;
+      private VolumeAutobalanceAttributes VolumeAutobalanceAttributesField;
+      private VolumeAutosizeAttributes VolumeAutosizeAttributesField;
+      private global::GaldaLor.Filer.Vserver.Volume.VolumeCloneAttributes VolumeCloneAttributesField;
+      private VolumeDirectoryAttributes VolumeDirectoryAttributesField;
+      private VolumeExportAttributes VolumeExportAttributesField;
+      private global::GaldaLor.Filer.Vserver.Volume.VolumeFlexcacheAttributes VolumeFlexcacheAttributesField;
+      private VolumeHybridCacheAttributes VolumeHybridCacheAttributesField;
+      private VolumeIdAttributes VolumeIdAttributesField;
+      private VolumeInfinitevolAttributes VolumeInfinitevolAttributesField;
+      private VolumeInodeAttributes VolumeInodeAttributesField;
+      private VolumeLanguageAttributes VolumeLanguageAttributesField;
+      private VolumeMirrorAttributes VolumeMirrorAttributesField;
+      private VolumePerformanceAttributes VolumePerformanceAttributesField;
+      private VolumeQosAttributes VolumeQosAttributesField;
+      private VolumeSecurityAttributes VolumeSecurityAttributesField;
 
       /// <summary>
       /// Groups the per-area volume attribute sets. None of these setters sets a Specified flag, so
@@ -32,7 +55,7 @@ namespace GaldaLor.Filer.Cluster.Volume {
           set{this.VolumeAutosizeAttributesField = value; }
       }
       [XmlElement("volume-clone-attributes")]
-      public VolumeCloneAttributes VolumeCloneAttributes {
+      public global::GaldaLor.Filer.Vserver.Volume.VolumeCloneAttributes VolumeCloneAttributes {
           get{return  this.VolumeCloneAttributesField; }
           set{this.VolumeCloneAttributesField = value; }
       }
@@ -47,7 +70,7 @@ namespace GaldaLor.Filer.Cluster.Volume {
           set{this.VolumeExportAttributesField = value; }
       }
       [XmlElement("volume-flexcache-attributes")]
-      public VolumeFlexcacheAttributes VolumeFlexcacheAttributes {
+      public global::GaldaLor.Filer.Vserver.Volume.VolumeFlexcacheAttributes VolumeFlexcacheAttributes {
           get{return  this.VolumeFlexcacheAttributesField; }
           set{this.VolumeFlexcacheAttributesField = value; }
       }
@@ -117,7 +140,7 @@ namespace GaldaLor.Filer.Cluster.Volume {
           set{this.VolumeSpaceAttributesField = value; }
       }
       [XmlElement("volume-state-attributes")]
-      public VolumeStateAttributes VolumeStateAttributes {
+      public global::GaldaLor.Filer.Vserver.Volume.VolumeStateAttributes VolumeStateAttributes {
           get{return  this.VolumeStateAttributesField; }
           set{this.VolumeStateAttributesField = value; }
       }

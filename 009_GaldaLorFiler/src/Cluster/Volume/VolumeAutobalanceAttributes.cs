@@ -11,6 +11,7 @@ namespace GaldaLor.Filer.Cluster.Volume
 	[XmlRoot("volume-autobalance-attributes")]
 	public partial class VolumeAutobalanceAttributes : NaSerializable
 	{
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsAutobalanceEligibleSpecified;
         
         private bool? IsAutobalanceEligibleField;
 		

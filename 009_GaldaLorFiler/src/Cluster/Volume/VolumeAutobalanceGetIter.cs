@@ -4,6 +4,11 @@ namespace GaldaLor.Filer.Cluster.Volume
     [global::System.Xml.Serialization.XmlRootAttribute("volume-autobalance-get-iter")]
     public partial class VolumeAutobalanceGetIter : global::GaldaLor.NaApi<VolumeAutobalanceGetIterResult>
     {
+        private global::GaldaLor.Filer.Cluster.Volume.VolumeAutobalanceInfo DesiredAttributesField;
+        private global::System.Nullable<long> MaxRecordsField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+        private global::GaldaLor.Filer.Cluster.Volume.VolumeAutobalanceInfo QueryField;
+        private string TagField;
         /// <summary>
         /// Query and DesiredAttributes share the VolumeAutobalanceInfo type but are separate
         /// elements.

@@ -4,6 +4,9 @@ namespace GaldaLor.Filer.Cluster.Volume
     [global::System.Xml.Serialization.XmlRootAttribute("results")]
     public partial class VolumeAutobalanceGetIterResult : global::GaldaLor.ApiResult
     {
+        private global::GaldaLor.Filer.Cluster.Volume.VolumeAutobalanceInfo[] AttributesListField;
+        private string NextTagField;
+        private global::System.Nullable<long> NumRecordsField;
         /// <summary>
         /// The root is the shared "results" name, so it cannot identify this type. Only items named
         /// "volume-autobalance-info" fill this array.

@@ -1,9 +1,26 @@
 namespace GaldaLor.Filer.Cluster.Volume {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
 
 
     [XmlRoot("volume-autosize-attributes")]
     public partial class VolumeAutosizeAttributes : NaSerializable {
+      private int? GrowThresholdPercentField;
+      [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool GrowThresholdPercentSpecified;
+      private int? IncrementPercentField;
+      [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IncrementPercentSpecified;
+      private decimal? IncrementSizeField;
+      [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IncrementSizeSpecified;
+      private bool? IsEnabledField;
+      [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsEnabledSpecified;
+      private decimal? MaximumSizeField;
+      [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaximumSizeSpecified;
+      private decimal? MinimumSizeField;
+      [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MinimumSizeSpecified;
+      private string ModeField;
+      private bool? ResetField;
+      [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ResetSpecified;
+      private int? ShrinkThresholdPercentField;
+      [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ShrinkThresholdPercentSpecified;
 
       /// <summary>
       /// Each nullable setter also sets the matching Specified flag, which XmlSerializer checks

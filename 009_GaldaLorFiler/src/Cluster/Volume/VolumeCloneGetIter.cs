@@ -15,6 +15,7 @@ namespace GaldaLor.Filer.Cluster.Volume
 	[XmlRoot("volume-clone-get-iter")]
 	public partial class VolumeCloneGetIter : NaApi<VolumeCloneGetIterResult>
 	{
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
         
         /// <summary>
         /// Same get-iter shape as the other list calls. Query picks the clone volumes and

@@ -2,12 +2,15 @@ using System.Xml.Serialization;
 namespace GaldaLor.Filer.Cluster.Volume {
     [XmlRoot("volume-hybrid-cache-attributes")]
     public partial class VolumeHybridCacheAttributes : NaSerializable{
+        private string CachingPolicyField;
+        private string EligibilityField;
+        private string WriteCacheIneligibilityReasonField;
 
     /// <summary>
     ///
     /// Policy for caching blocks
     ///</summary>
-        [System.Xml.Serialization.XmlElementAttribute("caching-policy")]
+        [global::System.Xml.Serialization.XmlElementAttribute("caching-policy")]
         public string CachingPolicy {
             get {
                 return this.CachingPolicyField;
@@ -21,7 +24,7 @@ namespace GaldaLor.Filer.Cluster.Volume {
         /// Eligibility and WriteCacheIneligibilityReason are plain strings with no Specified flag.
         /// Each one is omitted on serialization when null.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("eligibility")]
+        [global::System.Xml.Serialization.XmlElementAttribute("eligibility")]
         public string Eligibility {
             get {
                 return this.EligibilityField;
@@ -31,7 +34,7 @@ namespace GaldaLor.Filer.Cluster.Volume {
             }
         }
 
-        [System.Xml.Serialization.XmlElementAttribute("write-cache-ineligibility-reason")]
+        [global::System.Xml.Serialization.XmlElementAttribute("write-cache-ineligibility-reason")]
         public string WriteCacheIneligibilityReason {
             get {
                 return this.WriteCacheIneligibilityReasonField;

@@ -13,6 +13,15 @@ namespace GaldaLor.Filer.Cluster.Volume
   [XmlRoot("volume-infinitevol-attributes")]
   public partial class VolumeInfinitevolAttributes : GaldaLor.NaSerializable
   {
+    private string ConstituentRoleField;
+    private bool? EnableSnapdiffField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool EnableSnapdiffSpecified;
+    private bool? IsManagedByServiceField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsManagedByServiceSpecified;
+    private decimal MaxDataConstituentSizeField;
+    private decimal MaxNamespaceConstituentSizeField;
+    private string StorageServiceField;
+    private string[] NamespaceMirrorAggrListField;
     [XmlElement("constituent-role")]
           public string ConstituentRole
     {

@@ -1,5 +1,5 @@
 namespace GaldaLor.Filer.Cluster.Volume {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     using GaldaLor;
     
     
@@ -8,6 +8,14 @@ namespace GaldaLor.Filer.Cluster.Volume {
     /// </summary>
     [XmlRoot("volume-language-attributes")]
     public partial class VolumeLanguageAttributes : NaSerializable {
+        private string NfsCharacterSetField;
+        private string OemCharacterSetField;
+        private bool? IsConvertUcodeEnabledField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsConvertUcodeEnabledSpecified;
+        private bool? IsCreateUcodeEnabledField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsCreateUcodeEnabledSpecified;
+        private string LanguageField;
+        private string LanguageCodeField;
         /// <summary>
         /// If "true", files are converted during access
         ///                     to match the character set encoding specified with

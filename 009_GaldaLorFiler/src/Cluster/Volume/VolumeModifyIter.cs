@@ -15,6 +15,11 @@ namespace GaldaLor.Filer.Cluster.Volume
 	[XmlRoot("volume-modify-iter")]
 	public partial class VolumeModifyIter : NaApi<VolumeModifyIterResult>
 	{
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReturnFailureListSpecified;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReturnSuccessListSpecified;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ContinueOnFailureSpecified;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxFailureCountSpecified;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
         
         /// <summary>
         /// Holds the new values. Only fields set here are meant to change on the volumes that Query
@@ -129,6 +134,8 @@ namespace GaldaLor.Filer.Cluster.Volume
 
 	[XmlRoot("results")]
 	public partial class VolumeModifyIterResult : ApiResult {
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool NumFailedSpecified;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool NumSucceededSpecified;
         
         /// <summary>
         /// Both lists use volume-modify-iter-info items. A reply without failure-list or

@@ -1,5 +1,5 @@
 namespace GaldaLor.Filer.Cluster.Volume {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     using GaldaLor;
     
     
@@ -12,6 +12,19 @@ namespace GaldaLor.Filer.Cluster.Volume {
     /// </summary>
     [XmlRoot("volume-modify-iter-async")]
     public partial class VolumeModifyIterAsync : NaApi<GaldaLor.Filer.Cluster.Volume.VolumeModifyIterAsyncResult> {
+        private GaldaLor.Filer.Cluster.Volume.VolumeAttributes QueryField;
+        private bool? ReturnFailureListField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReturnFailureListSpecified;
+        private bool? ReturnSuccessListField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReturnSuccessListSpecified;
+        private string TagField;
+        private GaldaLor.Filer.Cluster.Volume.VolumeAttributes AttributesField;
+        private bool? ContinueOnFailureField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ContinueOnFailureSpecified;
+        private long? MaxFailureCountField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxFailureCountSpecified;
+        private long? MaxRecordsField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
         /// <summary>
         /// The volume attributes to be modified for all the volumes
         ///                 that match the <i>query</i> element.
@@ -168,6 +181,13 @@ namespace GaldaLor.Filer.Cluster.Volume {
     /// </summary>
     [XmlRoot("results")]
     public partial class VolumeModifyIterAsyncResult : ApiResult {
+        private GaldaLor.Filer.Cluster.Volume.VolumeModifyIterAsyncInfo[] FailureListField;
+        private string NextTagField;
+        private long? NumFailedField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool NumFailedSpecified;
+        private long? NumSucceededField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool NumSucceededSpecified;
+        private GaldaLor.Filer.Cluster.Volume.VolumeModifyIterAsyncInfo[] SuccessListField;
         /// <summary>
         /// Error details for the volumes that failed to be modified.
         /// This element will be returned only if 'return-failure-list' is set to

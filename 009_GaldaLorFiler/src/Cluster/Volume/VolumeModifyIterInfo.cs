@@ -4,6 +4,10 @@ namespace GaldaLor.Filer.Cluster.Volume
 {
 	[XmlRoot("volume-modify-iter-info")]
     public partial class VolumeModifyIterInfo : NaSerializable {
+        private long? ErrorCodeField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ErrorCodeSpecified;
+        private string ErrorMessageField;
+        private VolumeAttributes VolumeKeyField;
         /// <summary>
         /// ErrorCode flags itself for output when assigned. VolumeKey reuses the full
         /// VolumeAttributes type to name the volume this entry concerns.

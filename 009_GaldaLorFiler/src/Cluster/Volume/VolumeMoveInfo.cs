@@ -11,6 +11,64 @@ namespace GaldaLor.Filer.Cluster.Volume
 	#region VolumeMoveInfo 
 	[System.Xml.Serialization.XmlRootAttribute("volume-move-info", Namespace="", IsNullable=false)]
 	public partial class VolumeMoveInfo : NaSerializable {
+		private String CompletionStatusField;
+		private String CutoverActionField;
+		private long? CutoverAttemptedCountField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool CutoverAttemptedCountSpecified;
+		private int? CutoverAttemptsField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool CutoverAttemptsSpecified;
+		private long? CutoverHardDeferredCountField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool CutoverHardDeferredCountSpecified;
+		private int? CutoverTriggerTimestampField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool CutoverTriggerTimestampSpecified;
+		private int? CutoverWindowField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool CutoverWindowSpecified;
+		private long? CutoversSoftDeferredCountField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool CutoversSoftDeferredCountSpecified;
+		private String DestinationAggregateField;
+		private String DestinationNodeField;
+		private String DetailsField;
+		private int? EstimatedCompletionTimeField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool EstimatedCompletionTimeSpecified;
+		private long? EstimatedRemainingDurationField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool EstimatedRemainingDurationSpecified;
+		private String ExecutionProgressField;
+		private int? ActualCompletionTimestampField;
+		private String InternalStateField;
+		private decimal? JobIdField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool JobIdSpecified;
+		private String JobUuidField;
+		private int? LastCutoverTriggerTimestampField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool LastCutoverTriggerTimestampSpecified;
+		private String ManagingNodeField;
+		private bool? MovedByAutobalanceField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MovedByAutobalanceSpecified;
+		private int? PercentCompleteField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ActualCompletionTimestampSpecified;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool PercentCompleteSpecified;
+		private String PhaseField;
+		private String PriorIssuesField;
+		private String ReplicationThroughputField;
+		private bool? SkipDeltaCalculationField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool SkipDeltaCalculationSpecified;
+		private String SourceAggregateField;
+		private String SourceNodeField;
+		private int? StartTimestampField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool StartTimestampSpecified;
+		private String StateField;
+		private String VolumeField;
+		private String VolumeInstanceUuidField;
+		private String VserverField;
+		private long? ActualDurationField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ActualDurationSpecified;
+		private bool? BypassThrottlingField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool BypassThrottlingSpecified;
+		private decimal? BytesRemainingField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool BytesRemainingSpecified;
+		private decimal? BytesSentField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool BytesSentSpecified;
+		private decimal? CompletionCodeField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool CompletionCodeSpecified;
 		#region actual-completion-timestamp 
 		/// <summary>
 		/// Element names here must match the reply text exactly. XmlSerializer skips an element

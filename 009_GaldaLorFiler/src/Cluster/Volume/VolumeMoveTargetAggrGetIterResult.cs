@@ -7,6 +7,9 @@ namespace GaldaLor.Filer.Cluster.Volume
 	[XmlRoot("results")]
 	public partial class VolumeMoveTargetAggrGetIterResult : ApiResult
 	{
+		private VolumeMoveTargetAggrInfo[] AttributesListField;
+		private string NextTagField;
+		private Nullable<long> NumRecordsField;
 		/// <summary>
 		/// List of attributes.
 		/// </summary>

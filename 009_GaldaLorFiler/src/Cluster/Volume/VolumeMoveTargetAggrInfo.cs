@@ -4,6 +4,9 @@ namespace GaldaLor.Filer.Cluster.Volume
     [global::System.Xml.Serialization.XmlRootAttribute("volume-move-target-aggr-info")]
     public partial class VolumeMoveTargetAggrInfo : global::GaldaLor.NaSerializable
     {
+        private string AggrNameField;
+        private decimal AvailableSizeField;
+        private string StorageTypeField;
         [global::System.Xml.Serialization.XmlElementAttribute("aggr-name")]
         public string AggrName {
             get {

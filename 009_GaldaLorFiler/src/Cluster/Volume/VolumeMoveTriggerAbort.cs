@@ -6,6 +6,8 @@ namespace GaldaLor.Filer.Cluster.Volume {
     /// </summary>
     [XmlRootAttribute("volume-move-trigger-abort")]
     public partial class VolumeMoveTriggerAbort : GaldaLor.NaApi<VolumeMoveTriggerAbortResult> {
+        private string SourceVolumeField;
+        private string VserverField;
         #region properties
         /// <summary>
         /// Volume whose state will be aborted.

@@ -4,6 +4,7 @@ namespace GaldaLor.Filer.Cluster.Volume
 {
 	[XmlRoot("volume-qos-attributes")]
     public partial class VolumeQosAttributes : NaSerializable {
+        private string PolicyGroupNameField;
         /// <summary>
         /// This is the only member. When serialized as the root it reads
         /// &lt;volume-qos-attributes&gt;&lt;policy-group-name&gt;…&lt;/policy-group-name&gt;&lt;/volume-qos-attributes&gt;.

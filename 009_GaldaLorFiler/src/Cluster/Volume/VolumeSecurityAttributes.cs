@@ -1,5 +1,5 @@
 namespace GaldaLor.Filer.Cluster.Volume {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     using GaldaLor;
     
     
@@ -8,6 +8,8 @@ namespace GaldaLor.Filer.Cluster.Volume {
     /// </summary>
     [XmlRoot("volume-security-attributes")]
     public partial class VolumeSecurityAttributes : NaSerializable {
+        private string StyleField;
+        private GaldaLor.Filer.Cluster.Volume.VolumeSecurityUnixAttributes VolumeSecurityUnixAttributesField;
         /// <summary>
         /// Security style associated to the
         ///                     volume, Possible values:

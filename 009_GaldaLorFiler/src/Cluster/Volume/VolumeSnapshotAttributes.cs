@@ -6,6 +6,15 @@ namespace GaldaLor.Filer.Cluster.Volume {
     /// </summary>
     [XmlRootAttribute("volume-snapshot-attributes")]
     public partial class VolumeSnapshotAttributes : GaldaLor.NaSerializable {
+        private bool? AutoSnapshotsEnabledField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool AutoSnapshotsEnabledSpecified;
+        private bool? SnapdirAccessEnabledField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool SnapdirAccessEnabledSpecified;
+        private bool? SnapshotCloneDependencyEnabledField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool SnapshotCloneDependencyEnabledSpecified;
+        private int? SnapshotCountField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool SnapshotCountSpecified;
+        private string SnapshotPolicyField;
         #region properties
         /// <summary>
         /// Volume is enabled for automatic snapshots?

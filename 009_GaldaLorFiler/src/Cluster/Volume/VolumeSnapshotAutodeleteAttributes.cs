@@ -4,6 +4,16 @@ namespace GaldaLor.Filer.Cluster.Volume
     [global::System.Xml.Serialization.XmlRootAttribute("volume-snapshot-autodelete-attributes")]
     public partial class VolumeSnapshotAutodeleteAttributes : global::GaldaLor.NaSerializable
     {
+        private string CommitmentField;
+        private string DeferDeleteField;
+        private string DeleteOrderField;
+        private string DestroyListField;
+        private global::System.Nullable<bool> IsAutodeleteEnabledField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsAutodeleteEnabledSpecified;
+        private string PrefixField;
+        private global::System.Nullable<int> TargetFreeSpaceField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool TargetFreeSpaceSpecified;
+        private string TriggerField;
         /// <summary>
         /// Commitment, DeferDelete, DeleteOrder, DestroyList, Prefix and Trigger are raw strings.
         /// No value is checked on this side, and a null one is left out of the XML.

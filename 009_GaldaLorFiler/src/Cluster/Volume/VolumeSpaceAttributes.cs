@@ -2,12 +2,58 @@ using System.Xml.Serialization;
 namespace GaldaLor.Filer.Cluster.Volume {
     [XmlRoot("volume-space-attributes")]
     public partial class VolumeSpaceAttributes : NaSerializable{
+        private decimal? OverwriteReserveUsedField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool OverwriteReserveUsedSpecified;
+        private decimal? OverwriteReserveUsedActualField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool OverwriteReserveUsedActualSpecified;
+        private decimal? FilesystemSizeField;
+        private int? PercentageFractionalReserveField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool PercentageFractionalReserveSpecified;
+        private int? PercentageSizeUsedField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool PercentageSizeUsedSpecified;
+        private int? PercentageSnapshotReserveField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool PercentageSnapshotReserveSpecified;
+        private long? PercentageSnapshotReserveUsedField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool PercentageSnapshotReserveUsedSpecified;
+        private decimal? PhysicalUsedField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool PhysicalUsedSpecified;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool FilesystemSizeSpecified;
+        private long? PhysicalUsedPercentField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool PhysicalUsedPercentSpecified;
+        private decimal? SizeField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool SizeSpecified;
+        private decimal? SizeAvailableField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool SizeAvailableSpecified;
+        private decimal? SizeAvailableForSnapshotsField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool SizeAvailableForSnapshotsSpecified;
+        private decimal? SizeTotalField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool SizeTotalSpecified;
+        private decimal? SizeUsedField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool SizeUsedSpecified;
+        private decimal? SizeUsedBySnapshotsField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool SizeUsedBySnapshotsSpecified;
+        private bool? IsFilesysSizeFixedField;
+        private decimal? SnapshotReserveSizeField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool SnapshotReserveSizeSpecified;
+        private int? SpaceFullThresholdPercentField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool SpaceFullThresholdPercentSpecified;
+        private string SpaceGuaranteeField;
+        private string SpaceMgmtOptionTryFirstField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsFilesysSizeFixedSpecified;
+        private int? SpaceNearlyFullThresholdPercentField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool SpaceNearlyFullThresholdPercentSpecified;
+        private bool? IsSpaceGuaranteeEnabledField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsSpaceGuaranteeEnabledSpecified;
+        private decimal? OverwriteReserveField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool OverwriteReserveSpecified;
+        private decimal? OverwriteReserveRequiredField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool OverwriteReserveRequiredSpecified;
 
     /// <summary>
     ///
     /// use for indicate Current filesystem size in bytes.
     ///</summary>
-        [System.Xml.Serialization.XmlElementAttribute("filesystem-size")]
+        [global::System.Xml.Serialization.XmlElementAttribute("filesystem-size")]
         public decimal? FilesystemSize {
             get {
                 return this.FilesystemSizeField;
@@ -26,7 +72,7 @@ namespace GaldaLor.Filer.Cluster.Volume {
     ///
     /// use for indicate Whether Filesystem has a fixed size.
     ///</summary>
-        [System.Xml.Serialization.XmlElementAttribute("is-filesys-size-fixed")]
+        [global::System.Xml.Serialization.XmlElementAttribute("is-filesys-size-fixed")]
         public bool? IsFilesysSizeFixed {
             get {
                 return this.IsFilesysSizeFixedField;
@@ -43,7 +89,7 @@ namespace GaldaLor.Filer.Cluster.Volume {
     ///
     /// use for indicate SpaceReservations are kept on volume.
     ///</summary>
-        [System.Xml.Serialization.XmlElementAttribute("is-space-guarantee-enabled")]
+        [global::System.Xml.Serialization.XmlElementAttribute("is-space-guarantee-enabled")]
         public bool? IsSpaceGuaranteeEnabled {
             get {
                 return this.IsSpaceGuaranteeEnabledField;
@@ -60,7 +106,7 @@ namespace GaldaLor.Filer.Cluster.Volume {
     ///
     /// Size of overwrite reserve for the active filesystem.
     ///</summary>
-        [System.Xml.Serialization.XmlElementAttribute("overwrite-reserve")]
+        [global::System.Xml.Serialization.XmlElementAttribute("overwrite-reserve")]
         public decimal? OverwriteReserve {
             get {
                 return this.OverwriteReserveField;
@@ -75,7 +121,7 @@ namespace GaldaLor.Filer.Cluster.Volume {
     ///
     /// use for indicate required overwrite reserve for the active filesystem.
     ///</summary>
-        [System.Xml.Serialization.XmlElementAttribute("overwrite-reserve-required")]
+        [global::System.Xml.Serialization.XmlElementAttribute("overwrite-reserve-required")]
         public decimal? OverwriteReserveRequired {
             get {
                 return this.OverwriteReserveRequiredField;
@@ -92,7 +138,7 @@ namespace GaldaLor.Filer.Cluster.Volume {
     ///
     /// use for indicate Overwrite space reserved by space reservation option.
     ///</summary>
-        [System.Xml.Serialization.XmlElementAttribute("overwrite-reserve-used")]
+        [global::System.Xml.Serialization.XmlElementAttribute("overwrite-reserve-used")]
         public decimal? OverwriteReserveUsed {
             get {
                 return this.OverwriteReserveUsedField;
@@ -110,7 +156,7 @@ namespace GaldaLor.Filer.Cluster.Volume {
     ///
     /// use for indicate Overwrite space used to protect the volume. This is used instead of the "overwrite-reserve-used" field if the caller does not want the value to be clamped on the high side by the size of the overwrite reserve.
     ///</summary>
-        [System.Xml.Serialization.XmlElementAttribute("overwrite-reserve-used-actual")]
+        [global::System.Xml.Serialization.XmlElementAttribute("overwrite-reserve-used-actual")]
         public decimal? OverwriteReserveUsedActual {
             get {
                 return this.OverwriteReserveUsedActualField;
@@ -127,7 +173,7 @@ namespace GaldaLor.Filer.Cluster.Volume {
     ///
     /// This field stores the fractional reserve as a percentage value. Numeric range is 0 to 100
     ///</summary>
-        [System.Xml.Serialization.XmlElementAttribute("percentage-fractional-reserve")]
+        [global::System.Xml.Serialization.XmlElementAttribute("percentage-fractional-reserve")]
         public int? PercentageFractionalReserve {
             get {
                 return this.PercentageFractionalReserveField;
@@ -144,7 +190,7 @@ namespace GaldaLor.Filer.Cluster.Volume {
     ///
     /// volume space used in percentage
     ///</summary>
-        [System.Xml.Serialization.XmlElementAttribute("percentage-size-used")]
+        [global::System.Xml.Serialization.XmlElementAttribute("percentage-size-used")]
         public int? PercentageSizeUsed {
             get {
                 return this.PercentageSizeUsedField;
@@ -162,7 +208,7 @@ namespace GaldaLor.Filer.Cluster.Volume {
     ///
     /// volume snapshot reserve size in percentage
     ///</summary>
-        [System.Xml.Serialization.XmlElementAttribute("percentage-snapshot-reserve")]
+        [global::System.Xml.Serialization.XmlElementAttribute("percentage-snapshot-reserve")]
         public int? PercentageSnapshotReserve {
             get {
                 return this.PercentageSnapshotReserveField;
@@ -177,7 +223,7 @@ namespace GaldaLor.Filer.Cluster.Volume {
     ///
     /// percentage of snapshot reserve that has been used.
     ///</summary>
-        [System.Xml.Serialization.XmlElementAttribute("percentage-snapshot-reserve-used")]
+        [global::System.Xml.Serialization.XmlElementAttribute("percentage-snapshot-reserve-used")]
         public long? PercentageSnapshotReserveUsed {
             get {
                 return this.PercentageSnapshotReserveUsedField;
@@ -192,7 +238,7 @@ namespace GaldaLor.Filer.Cluster.Volume {
     ///
     /// use for indicate Physical space taken by filesystem (in bytes).
     ///</summary>
-        [System.Xml.Serialization.XmlElementAttribute("physical-used")]
+        [global::System.Xml.Serialization.XmlElementAttribute("physical-used")]
         public decimal? PhysicalUsed {
             get {
                 return this.PhysicalUsedField;
@@ -207,7 +253,7 @@ namespace GaldaLor.Filer.Cluster.Volume {
     ///
     /// use for indicate Physical space taken by filesystem as a percentage value.
     ///</summary>
-        [System.Xml.Serialization.XmlElementAttribute("physical-used-percent")]
+        [global::System.Xml.Serialization.XmlElementAttribute("physical-used-percent")]
         public long? PhysicalUsedPercent {
             get {
                 return this.PhysicalUsedPercentField;
@@ -222,7 +268,7 @@ namespace GaldaLor.Filer.Cluster.Volume {
     ///
     /// use for indicate Current file system size in bytes
     ///</summary>
-        [System.Xml.Serialization.XmlElementAttribute("size")]
+        [global::System.Xml.Serialization.XmlElementAttribute("size")]
         public decimal? Size {
             get {
                 return this.SizeField;
@@ -239,7 +285,7 @@ namespace GaldaLor.Filer.Cluster.Volume {
     ///
     /// use for indicate File System Size Available in Bytes
     ///</summary>
-        [System.Xml.Serialization.XmlElementAttribute("size-available")]
+        [global::System.Xml.Serialization.XmlElementAttribute("size-available")]
         public decimal? SizeAvailable {
             get {
                 return this.SizeAvailableField;
@@ -256,7 +302,7 @@ namespace GaldaLor.Filer.Cluster.Volume {
     ///
     /// size of snapshot that could be reclaimed if all snapshot are deleted
     ///</summary>
-        [System.Xml.Serialization.XmlElementAttribute("size-available-for-snapshots")]
+        [global::System.Xml.Serialization.XmlElementAttribute("size-available-for-snapshots")]
         public decimal? SizeAvailableForSnapshots {
             get {
                 return this.SizeAvailableForSnapshotsField;
@@ -271,7 +317,7 @@ namespace GaldaLor.Filer.Cluster.Volume {
     ///
     /// use for indicate Current file system size in bytes
     ///</summary>
-        [System.Xml.Serialization.XmlElementAttribute("size-total")]
+        [global::System.Xml.Serialization.XmlElementAttribute("size-total")]
         public decimal? SizeTotal {
             get {
                 return this.SizeTotalField;
@@ -286,7 +332,7 @@ namespace GaldaLor.Filer.Cluster.Volume {
     ///
     /// Current space used in bytes for data.
     ///</summary>
-        [System.Xml.Serialization.XmlElementAttribute("size-used")]
+        [global::System.Xml.Serialization.XmlElementAttribute("size-used")]
         public decimal? SizeUsed {
             get {
                 return this.SizeUsedField;
@@ -301,7 +347,7 @@ namespace GaldaLor.Filer.Cluster.Volume {
     ///
     /// use for indicate size of snapshot reserved for the volume
     ///</summary>
-        [System.Xml.Serialization.XmlElementAttribute("size-used-by-snapshots")]
+        [global::System.Xml.Serialization.XmlElementAttribute("size-used-by-snapshots")]
         public decimal? SizeUsedBySnapshots {
             get {
                 return this.SizeUsedBySnapshotsField;
@@ -316,7 +362,7 @@ namespace GaldaLor.Filer.Cluster.Volume {
     ///
     /// use for indicate size of snapshot reserved area in percentage
     ///</summary>
-        [System.Xml.Serialization.XmlElementAttribute("snapshot-reserve-size")]
+        [global::System.Xml.Serialization.XmlElementAttribute("snapshot-reserve-size")]
         public decimal? SnapshotReserveSize {
             get {
                 return this.SnapshotReserveSizeField;
@@ -331,7 +377,7 @@ namespace GaldaLor.Filer.Cluster.Volume {
     ///
     /// use for indicate volume space usage threshold (in percentage)
     ///</summary>
-        [System.Xml.Serialization.XmlElementAttribute("space-full-threshold-percent")]
+        [global::System.Xml.Serialization.XmlElementAttribute("space-full-threshold-percent")]
         public int? SpaceFullThresholdPercent {
             get {
                 return this.SpaceFullThresholdPercentField;
@@ -348,7 +394,7 @@ namespace GaldaLor.Filer.Cluster.Volume {
     ///
     /// use for indicate GuaranteeType for space reservations
     ///</summary>
-        [System.Xml.Serialization.XmlElementAttribute("space-guarantee")]
+        [global::System.Xml.Serialization.XmlElementAttribute("space-guarantee")]
         public string SpaceGuarantee {
             get {
                 return this.SpaceGuaranteeField;
@@ -364,7 +410,7 @@ namespace GaldaLor.Filer.Cluster.Volume {
     ///
     /// s volume option space_mgmt_try_first
     ///</summary>
-        [System.Xml.Serialization.XmlElementAttribute("space-mgmt-option-try-first")]
+        [global::System.Xml.Serialization.XmlElementAttribute("space-mgmt-option-try-first")]
         public string SpaceMgmtOptionTryFirst {
             get {
                 return this.SpaceMgmtOptionTryFirstField;
@@ -380,7 +426,7 @@ namespace GaldaLor.Filer.Cluster.Volume {
     ///
     /// use for indicate volume space usage nearly full threshold (in percentage)
     ///</summary>
-        [System.Xml.Serialization.XmlElementAttribute("space-nearly-full-threshold-percent")]
+        [global::System.Xml.Serialization.XmlElementAttribute("space-nearly-full-threshold-percent")]
         public int? SpaceNearlyFullThresholdPercent {
             get {
                 return this.SpaceNearlyFullThresholdPercentField;

@@ -4,6 +4,9 @@ namespace GaldaLor.Filer.Cluster.Volume
     [global::System.Xml.Serialization.XmlRootAttribute("results")]
     public partial class VolumeStorageServiceGetIterResult : global::GaldaLor.ApiResult
     {
+        private global::GaldaLor.Filer.Cluster.Volume.StorageServiceInfo[] AttributesListField;
+        private string NextTagField;
+        private global::System.Nullable<long> NumRecordsField;
         /// <summary>
         /// Every result type here uses the "results" root, so the root name cannot tell them apart.
         /// Only items named "storage-service-info" fill this array.

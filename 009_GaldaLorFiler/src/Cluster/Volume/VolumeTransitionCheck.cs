@@ -7,6 +7,10 @@ namespace GaldaLor.Filer.Cluster.Volume {
     /// </summary>
 [XmlRoot("volume-transition-check")]
     public partial class VolumeTransitionCheck : NaApi<VolumeTransitionCheckResult> {
+        private bool? NonDisruptiveField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool NonDisruptiveSpecified;
+        private bool? OverrideWarningsField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool OverrideWarningsSpecified;
     /// <summary>
     /// <i>Optional</i> property.
     /// <br/>

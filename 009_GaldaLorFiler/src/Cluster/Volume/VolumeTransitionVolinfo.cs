@@ -1,5 +1,5 @@
 namespace GaldaLor.Filer.Cluster.Volume {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     
     
     /// <summary>
@@ -8,6 +8,8 @@ namespace GaldaLor.Filer.Cluster.Volume {
     ///</summary>
     [XmlRoot("volume-transition-volinfo")]
     public partial class VolumeTransitionVolinfo : NaSerializable {
+        private string JunctionPathField;
+        private string VolumeNameField;
         
         /// <summary>
         ///     The pathname to which the volume is to be mounted. Setting this 
@@ -87,6 +89,11 @@ namespace GaldaLor.Filer.Cluster.Volume {
     ///</summary>
     [XmlRoot("volume-storage-service-get-iter")]
     public partial class VolumeStorageServiceGetIter : NaApi<VolumeStorageServiceGetIterResult> {
+        private StorageServiceInfo DesiredAttributesField;
+        private long? MaxRecordsField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+        private StorageServiceInfo QueryField;
+        private string TagField;
         
         /// <summary>
         ///Specify the fields that should be returned.

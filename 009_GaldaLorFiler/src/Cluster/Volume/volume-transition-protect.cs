@@ -4,6 +4,9 @@ namespace GaldaLor.Filer.Cluster.Volume
 {
 	[XmlRoot("volume-transition-protect")]
     public partial class VolumeTransitionProtect: NaApi<VolumeTransitionProtectResult> {
+        private bool? IsEnabledField;
+        private string VolumeField;
+        private string VserverField;
         /// <summary>
         /// The setter stores only the value and sets no Specified flag. Being nullable, IsEnabled
         /// can hold "not given" as distinct from false.

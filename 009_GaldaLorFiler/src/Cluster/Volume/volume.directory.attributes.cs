@@ -6,6 +6,11 @@ namespace GaldaLor.Filer.Cluster.Volume
     [XmlRoot("volume-directory-attributes")]
     public partial class VolumeDirectoryAttributes : NaSerializable
     {
+        private bool? I2pEnabledField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool I2pEnabledSpecified;
+        private decimal? MaxDirSizeField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxDirSizeSpecified;
+        private string RootDirGenField;
 
         /// <summary>
         /// <para>The state of the WAFLi2p directories hashing config</para>

@@ -6,6 +6,25 @@ namespace GaldaLor.Filer.Cluster.Volume
     [XmlRoot("volume-sis-attributes")]
     public partial class VolumeSisAttributes : NaSerializable
     {
+        private int? PercentageDeduplicationSpaceSavedField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool PercentageDeduplicationSpaceSavedSpecified;
+        private int? PercentageTotalSpaceSavedField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool PercentageTotalSpaceSavedSpecified;
+        private decimal? TotalSpaceSavedField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool TotalSpaceSavedSpecified;
+        private decimal? CompressionSpaceSavedField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool CompressionSpaceSavedSpecified;
+        private decimal? DeduplicationSpaceSavedField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool DeduplicationSpaceSavedSpecified;
+        private decimal DeduplicationSpaceSharedField;
+        private bool? IsSisLoggingEnabledField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsSisLoggingEnabledSpecified;
+        private bool? IsSisStateEnabledField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsSisStateEnabledSpecified;
+        private bool? IsSisVolumeField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsSisVolumeSpecified;
+        private int? PercentageCompressionSpaceSavedField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool PercentageCompressionSpaceSavedSpecified;
 
         /// <summary>
         /// <para>Number of kilobytes saved by compression.</para>

@@ -6,6 +6,9 @@ namespace GaldaLor.Filer.Cluster.Volume
     [XmlRoot("volume-vm-align-attributes")]
     public partial class VolumeVmAlignAttributes : NaSerializable
     {
+        private int? VmAlignSectorField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool VmAlignSectorSpecified;
+        private string VmAlignSuffixField;
 
         /// <summary>
         /// <para>The total size of expeceted VM partition offset value(in

@@ -10,6 +10,20 @@ namespace GaldaLor.Filer.Cluster.Vscan {
     ///</summary>
     [global::System.Xml.Serialization.XmlRootAttribute("vscan-events-info")]
     public partial class VscanEventsInfo : GaldaLor.NaSerializable {
+        private decimal? ScanEngineStatusField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ScanEngineStatusSpecified;
+        private string ServerField;
+        private string VendorField;
+        private string VersionField;
+        private string VserverField;
+        private long? ConsecutiveOccurrenceCountField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ConsecutiveOccurrenceCountSpecified;
+        private string DisconnectReasonField;
+        private int EventTimeField;
+        private string EventTypeField;
+        private string FilePathField;
+        private string LifField;
+        private string NodeField;
         /// <summary>
         /// Setting any value, null included, raises ConsecutiveOccurrenceCountSpecified. That flag
         /// decides whether the element is written, and the setter never clears it.
@@ -157,6 +171,18 @@ namespace GaldaLor.Filer.Cluster.Vscan {
     ///</summary>
     [global::System.Xml.Serialization.XmlRootAttribute("vscan-connection-status-all-info")]
     public partial class VscanConnectionStatusAllInfo : GaldaLor.NaSerializable {
+        private int ConnectedSinceField;
+        private string DisconnectReasonField;
+        private int DisconnectedSinceField;
+        private string LifField;
+        private string NodeField;
+        private string PrivilegedUserField;
+        private string ServerField;
+        private string ServerStatusField;
+        private string ServerTypeField;
+        private string VendorField;
+        private string VersionField;
+        private string VserverField;
         /// <summary>
         /// ConnectedSince and DisconnectedSince are both plain ints without Specified flags. Every
         /// instance carries both whatever the server sent, and a 0 cannot be told apart from a

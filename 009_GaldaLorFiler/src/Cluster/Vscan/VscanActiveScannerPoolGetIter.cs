@@ -7,6 +7,8 @@ namespace GaldaLor.Filer.Cluster.Vscan {
     /// </summary>
 [XmlRoot("vscan-active-scanner-pool-get-iter")]
     public partial class VscanActiveScannerPoolGetIter : NaApi<VscanActiveScannerPoolGetIterResult> {
+        private long? MaxRecordsField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
     /// <summary>
     /// <i>Optional</i> property.
     /// <br/>

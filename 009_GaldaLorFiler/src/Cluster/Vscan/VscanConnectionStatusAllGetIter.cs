@@ -15,6 +15,11 @@ namespace GaldaLor.Filer.Cluster.Vscan
 	public partial class VscanConnectionStatusAllGetIter
 		: NaApi<GaldaLor.Filer.Cluster.Vscan.VscanConnectionStatusAllGetIterResult>
 	{
+		private GaldaLor.Filer.Cluster.Vscan.VscanConnectionStatusAllInfo DesiredAttributesField;
+		private long? MaxRecordsField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+		private GaldaLor.Filer.Cluster.Vscan.VscanConnectionStatusAllInfo QueryField;
+		private string TagField;
 		////
 		// Attributes of all the VScan connection status.
 		//

@@ -8,6 +8,9 @@ namespace GaldaLor.Filer.Cluster.Vscan
 	// The ZAPI response for VscanConnectionStatusAllGetIter.
 	[XmlRoot("results")]
 	public partial class VscanConnectionStatusAllGetIterResult : GaldaLor.ApiResult {
+		private GaldaLor.Filer.Cluster.Vscan.VscanConnectionStatusAllInfo[] AttributesListField;
+		private string NextTagField;
+		private long? NumRecordsField;
 
 		/// <summary>
 		/// Entries can describe scanners that have already disconnected, reporting their last

@@ -7,6 +7,18 @@ namespace GaldaLor.Filer.Cluster.Vscan
 	[XmlRoot("vscan-on-access-policy-info")]
 	public partial class VscanOnAccessPolicyInfo : NaSerializable
 	{
+		private string PolicyNameField;
+		private string ProtocolField;
+		private bool ScanFilesWithNoExtField;
+		private string VserverField;
+		private string AdminOwnerField;
+		private string[] FileExtToExcludeField;
+		private string[] FileExtToIncludeField;
+		private string[] FiltersField;
+		private Nullable<bool> IsPolicyEnabledField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsPolicyEnabledSpecified;
+		private decimal MaxFileSizeField;
+		private string[] PathsToExcludeField;
 		/// <summary>
 		/// Administratively assigned owner for the policy.
 		/// This value is usually one of the following: system, user,

@@ -11,6 +11,11 @@ namespace GaldaLor.Filer.Cluster.Vscan
 	public partial class VscanScannerPoolGetIter
 		: NaApi<GaldaLor.Filer.Cluster.Vscan.VscanScannerPoolGetIterResult>
 	{
+		private GaldaLor.Filer.Cluster.Vscan.VscanScannerPoolInfo DesiredAttributesField;
+		private long? MaxRecordsField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+		private GaldaLor.Filer.Cluster.Vscan.VscanScannerPoolInfo QueryField;
+		private string TagField;
 		////
 		// Attributes of the scanner pool.
 		//

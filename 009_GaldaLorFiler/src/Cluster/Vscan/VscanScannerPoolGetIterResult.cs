@@ -8,6 +8,9 @@ namespace GaldaLor.Filer.Cluster.Vscan
 	// The ZAPI response for VscanScannerPoolGetIter.
 	[XmlRoot("results")]
 	public partial class VscanScannerPoolGetIterResult : GaldaLor.ApiResult {
+		private GaldaLor.Filer.Cluster.Vscan.VscanScannerPoolInfo[] AttributesListField;
+		private string NextTagField;
+		private long? NumRecordsField;
 
 		/// <summary>
 		/// Each pool arrives as a vscan-scanner-pool-info child inside attributes-list.

@@ -7,6 +7,11 @@ namespace GaldaLor.Filer.Cluster.Vscan
 	[XmlRoot("vscan-status-get-iter")]
 	public partial class VscanStatusGetIter : NaApi<VscanStatusGetIterResult>
 	{
+		private VscanStatusInfo DesiredAttributesField;
+		private Nullable<long> MaxRecordsField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+		private VscanStatusInfo QueryField;
+		private string TagField;
 		/// <summary>
 		/// The attributes that should be returned.
 		/// If this element is not specified, all attributes will

@@ -7,6 +7,9 @@ namespace GaldaLor.Filer.Cluster.Vscan
 	[XmlRoot("results")]
 	public partial class VscanStatusGetIterResult : ApiResult
 	{
+		private VscanStatusInfo[] AttributesListField;
+		private string NextTagField;
+		private Nullable<long> NumRecordsField;
 		/// <summary>
 		/// List of attributes.
 		/// </summary>

@@ -4,6 +4,11 @@ namespace GaldaLor.Filer.Cluster.Vscan
 {
 	[XmlRoot("vscan-on-access-policy-get-iter")]
     public partial class VscanOnAccessPolicyGetIter: NaApi<VscanOnAccessPolicyGetIterResult> {
+        private VscanOnAccessPolicyInfo DesiredAttributesField;
+        private long? MaxRecordsField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+        private VscanOnAccessPolicyInfo QueryField;
+        private string TagField;
         /// <summary>
         /// This is typed as VscanOnAccessPolicyInfo, the same type listed in the reply, so the
         /// query and the desired attributes use the record's own fields.
@@ -58,6 +63,9 @@ namespace GaldaLor.Filer.Cluster.Vscan
 
 	[XmlRoot("results")]
     public partial class VscanOnAccessPolicyGetIterResult : ApiResult {
+        private VscanOnAccessPolicyInfo[] AttributesListField;
+        private string NextTagField;
+        private long? NumRecordsField;
         /// <summary>
         /// The root is the shared results element. This class is selected through the request's
         /// NaApi type argument, not by the XML.

@@ -19,6 +19,8 @@ namespace GaldaLor.Filer.Cluster.Vserver
   [XmlRoot("vserver-add-aggregates")]
   public partial class VserverAddAggregates : GaldaLor.NaApi<VserverAddAggregatesResult>
   {
+    private string VserverNameField;
+    private string[] AggrListField;
     /// <summary>
     /// Names the data-vserver that receives the aggregates listed in AggrList.
     /// </summary>

@@ -10,6 +10,8 @@ namespace GaldaLor.Filer.Cluster.Vserver
 	public partial class VserverAggrInfo
 		: GaldaLor.NaSerializable
 	{
+		private decimal AggrAvailsizeField;
+		private string AggrNameField;
 		////
 		// Size available for volume creation in KBytes
 		//

@@ -6,6 +6,11 @@ namespace GaldaLor.Filer.Cluster.Vserver {
     /// </summary>
     [XmlRootAttribute("vserver-get-iter")]
     public partial class VserverGetIter : GaldaLor.NaApi<VserverGetIterResult> {
+        private VserverInfo DesiredAttributesField;
+        private long? MaxRecordsField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+        private VserverInfo QueryField;
+        private string TagField;
         #region properties
         /// <summary>
         /// The list of attributes that are to be returned.

@@ -7,6 +7,9 @@ namespace GaldaLor.Filer.Cluster.Vserver {
     /// </summary>
     [XmlRootAttribute("results")]
     public partial class VserverGetIterResult : GaldaLor.ApiResult {
+        private VserverInfo[] AttributesListField;
+        private string NextTagField;
+        private long? NumRecordsField;
         #region properties
         /// <summary>
         /// The list of Vservers in the cluster.<br />Attributes are returned only<br />if specified in the desired-attributes input.

@@ -1,5 +1,5 @@
 namespace GaldaLor.Filer.Cluster.Vserver {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     
     
     /// <summary>
@@ -7,6 +7,38 @@ namespace GaldaLor.Filer.Cluster.Vserver {
     ///</summary>
     [XmlRoot("vserver-info")]
     public partial class VserverInfo : NaSerializable {
+        private string[] DisallowedProtocolsField;
+        private string IpspaceField;
+        private bool? IsConfigLockedForChangesField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsConfigLockedForChangesSpecified;
+        private bool? IsRepositoryVserverField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsRepositoryVserverSpecified;
+        private string LanguageField;
+        private string LdapDomainField;
+        private string MaxVolumesField;
+        private string[] NameMappingSwitchField;
+        private string[] AggrListField;
+        private string[] NameServerSwitchField;
+        private string NisDomainField;
+        private string OperationalStateField;
+        private string OperationalStateStoppedReasonField;
+        private string QosPolicyGroupField;
+        private string QuotaPolicyField;
+        private string RootVolumeField;
+        private string RootVolumeAggregateField;
+        private string RootVolumeSecurityStyleField;
+        private string SnapshotPolicyField;
+        private string[] AllowedProtocolsField;
+        private string StateField;
+        private string UuidField;
+        private long? VolumeDeleteRetentionHoursField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool VolumeDeleteRetentionHoursSpecified;
+        private VserverAggrInfo[] VserverAggrInfoListField;
+        private string VserverNameField;
+        private string VserverSubtypeField;
+        private string VserverTypeField;
+        private string AntivirusOnAccessPolicyField;
+        private string CommentField;
         
         /// <summary>
         ///     List of aggregates assigned for volume operations.  These 
@@ -572,6 +604,12 @@ namespace GaldaLor.Filer.Cluster.Vserver {
     ///</summary>
     [XmlRoot("vserver-config-diff-get")]
     public partial class VserverConfigDiffGet : NaApi<VserverConfigDiffGetResult> {
+        private ConfigDiffInfo DesiredAttributesField;
+        private string DestinationVserverNameField;
+        private long? InstanceField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool InstanceSpecified;
+        private string[] KeysField;
+        private string ObjectField;
         
         /// <summary>
         ///List of attributes to consider in diff computation.
@@ -675,6 +713,7 @@ namespace GaldaLor.Filer.Cluster.Vserver {
     ///</summary>
     [XmlRoot("results")]
     public partial class VserverConfigDiffGetResult : ApiResult {
+        private ConfigDiffInfo AttributesField;
         
         /// <summary>
         ///Attributes present on the source peer and not the destination peer.
@@ -728,6 +767,9 @@ namespace GaldaLor.Filer.Cluster.Vserver {
     ///</summary>
     [XmlRoot("attribute-info")]
     public partial class AttributeInfo : NaSerializable {
+        private string AttributeField;
+        private string DestinationVserverValueField;
+        private string SourceVserverValueField;
         
         /// <summary>
         ///Attribute for which src and destination values are different. For lists, we need to iterate over the lists a few

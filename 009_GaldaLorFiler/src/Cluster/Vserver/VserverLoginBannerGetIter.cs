@@ -13,6 +13,11 @@ namespace GaldaLor.Filer.Cluster.Vserver
   [XmlRoot("vserver-login-banner-get-iter")]
   public partial class VserverLoginBannerGetIter : GaldaLor.NaApi<VserverLoginBannerGetIterResult>
   {
+    private VserverLoginBannerInfo DesiredAttributesField;
+    private long? MaxRecordsField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+    private VserverLoginBannerInfo QueryField;
+    private string TagField;
     /// <summary>
     /// Sent as &lt;desired-attributes&gt;. It takes a VserverLoginBannerInfo, the same type Query
     /// writes as &lt;query&gt;.

@@ -10,6 +10,9 @@ namespace GaldaLor.Filer.Cluster.Vserver
   [XmlRoot("results")]
   public partial class VserverLoginBannerGetIterResult : GaldaLor.ApiResult
   {
+    private VserverLoginBannerInfo[] AttributesListField;
+    private string NextTagField;
+    private long? NumRecordsField;
     /// <summary>
     /// XmlArray names the &lt;attributes-list&gt; wrapper and XmlArrayItem names each
     /// &lt;vserver-login-banner-info&gt; child. Three children give a three-element array.

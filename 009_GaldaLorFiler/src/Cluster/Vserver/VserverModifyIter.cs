@@ -11,6 +11,19 @@ namespace GaldaLor.Filer.Cluster.Vserver
 	public partial class VserverModifyIter
 		: NaApi<GaldaLor.Filer.Cluster.Vserver.VserverModifyIterResult>
 	{
+		private bool? ReturnSuccessListField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReturnSuccessListSpecified;
+		private string TagField;
+		private GaldaLor.Filer.Cluster.Vserver.VserverInfo AttributesField;
+		private bool? ContinueOnFailureField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ContinueOnFailureSpecified;
+		private long? MaxFailureCountField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxFailureCountSpecified;
+		private long? MaxRecordsField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+		private GaldaLor.Filer.Cluster.Vserver.VserverInfo QueryField;
+		private bool? ReturnFailureListField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReturnFailureListSpecified;
 		////
 		// The attributes of a vserver.
 

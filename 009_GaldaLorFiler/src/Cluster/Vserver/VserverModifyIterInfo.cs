@@ -6,6 +6,10 @@ namespace GaldaLor.Filer.Cluster.Vserver {
     /// </summary>
     [XmlRootAttribute("vserver-modify-iter-info")]
     public partial class VserverModifyIterInfo : GaldaLor.NaSerializable {
+        private long? ErrorCodeField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ErrorCodeSpecified;
+        private string ErrorMessageField;
+        private VserverInfo VserverKeyField;
         #region properties
         /// <summary>
         /// This is the error number that occurs when this key fails to be modified.

@@ -8,6 +8,13 @@ namespace GaldaLor.Filer.Cluster.Vserver
 	// The ZAPI response structure for VserverModifyIter.
 	[XmlRoot("results")]
 	public partial class VserverModifyIterResult : GaldaLor.ApiResult {
+		private GaldaLor.Filer.Cluster.Vserver.VserverModifyIterInfo[] FailureListField;
+		private string NextTagField;
+		private long? NumFailedField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool NumFailedSpecified;
+		private long? NumSucceededField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool NumSucceededSpecified;
+		private GaldaLor.Filer.Cluster.Vserver.VserverModifyIterInfo[] SuccessListField;
 
 		////
 		// List of failed operations.

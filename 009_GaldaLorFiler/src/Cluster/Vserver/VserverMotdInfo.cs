@@ -2,13 +2,17 @@ using System.Xml.Serialization;
 namespace GaldaLor.Filer.Cluster.Vserver {
     [XmlRoot("vserver-motd-info")]
     public partial class VserverMotdInfo : NaSerializable{
+        private bool? IsClusterMessageEnabledField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsClusterMessageEnabledSpecified;
+        private string MessageField;
+        private string VserverField;
 
         /// <summary>
         /// Only this member has a Specified flag. Message and Vserver are strings that
         /// XmlSerializer omits when null, while this bool? is written only after its setter raises
         /// IsClusterMessageEnabledSpecified.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("is-cluster-message-enabled")]
+        [global::System.Xml.Serialization.XmlElementAttribute("is-cluster-message-enabled")]
         public bool? IsClusterMessageEnabled {
             get {
                 return this.IsClusterMessageEnabledField;
@@ -19,7 +23,7 @@ namespace GaldaLor.Filer.Cluster.Vserver {
             }
         }
 
-        [System.Xml.Serialization.XmlElementAttribute("message")]
+        [global::System.Xml.Serialization.XmlElementAttribute("message")]
         public string Message {
             get {
                 return this.MessageField;
@@ -29,7 +33,7 @@ namespace GaldaLor.Filer.Cluster.Vserver {
             }
         }
 
-        [System.Xml.Serialization.XmlElementAttribute("vserver")]
+        [global::System.Xml.Serialization.XmlElementAttribute("vserver")]
         public string Vserver {
             get {
                 return this.VserverField;

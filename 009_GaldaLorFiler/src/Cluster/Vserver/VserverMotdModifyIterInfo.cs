@@ -4,6 +4,10 @@ namespace GaldaLor.Filer.Cluster.Vserver
 {
 	[XmlRoot("vserver-motd-modify-iter-info")]
     public partial class VserverMotdModifyIterInfo : NaSerializable {
+        private long? ErrorCodeField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ErrorCodeSpecified;
+        private string ErrorMessageField;
+        private VserverMotdInfo VserverMotdKeyField;
         /// <summary>
         /// This class sits in GaldaLor.Filer.Cluster.Vserver, not in the Vserver namespace of the
         /// classes around it. ErrorCode flags itself when assigned.

@@ -6,6 +6,8 @@ namespace GaldaLor.Filer.Cluster.Vserver
     [global::System.Xml.Serialization.XmlRootAttribute("vserver-rename")]
     public partial class VserverRename : NaApi<VserverRenameResult>
     {
+        private string NewNameField;
+        private string VserverNameField;
         /// <summary>
         ///<para>New VServer name.</para>
         ///<para>Properties: string, required</para>

@@ -2,21 +2,22 @@
 
 namespace GaldaLor.Filer.Cluster.Vserver
 {
-	using System.Xml.Serialization;
-	using System.Xml.Schema;
+	using global::System.Xml.Serialization;
+	using global::System.Xml.Schema;
 	using GaldaLor;
 	using GaldaLor.Filer;
 	using GaldaLor.Filer.Cluster.Vserver;
 	
 	
-	[System.Xml.Serialization.XmlRootAttribute("vserver-destroy")]
+	[global::System.Xml.Serialization.XmlRootAttribute("vserver-destroy")]
 	public partial class VserverDestroy : NaApi<VserverDestroyResult>
 	{
+		private string VserverNameField;
 		
 		/// <summary>
 		/// Request that names one vserver. The reply class adds nothing to GaldaLor.ApiResult.
 		/// </summary>
-		[System.Xml.Serialization.XmlElementAttribute("vserver-name")]
+		[global::System.Xml.Serialization.XmlElementAttribute("vserver-name")]
 		public string VserverName
 		{
 			get
@@ -30,7 +31,7 @@ namespace GaldaLor.Filer.Cluster.Vserver
 		}
 	}
 	
-	[System.Xml.Serialization.XmlRootAttribute("results")]
+	[global::System.Xml.Serialization.XmlRootAttribute("results")]
 	public partial class VserverDestroyResult : GaldaLor.ApiResult
 	{
 	}

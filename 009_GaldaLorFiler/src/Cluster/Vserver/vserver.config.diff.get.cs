@@ -6,6 +6,11 @@ namespace GaldaLor.Filer.Cluster.Vserver
     [XmlRoot("vserver-config-diff-get-iter")]
     public partial class VserverConfigDiffGetIter : NaApi<VserverConfigDiffGetIterResult>
     {
+        private ConfigDiffInfo DesiredAttributesField;
+        private long? MaxRecordsField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+        private ConfigDiffInfo QueryField;
+        private string TagField;
 
         /// <summary>
         /// <para>Specifies the config-diff object to be returned by the

@@ -6,6 +6,9 @@ namespace GaldaLor.Filer.Cluster.Vserver
     [XmlRoot("results")]
     public partial class VserverConfigDiffGetIterResult : ApiResult
     {
+        private ConfigDiffInfo[] AttributesListField;
+        private string NextTagField;
+        private long? NumRecordsField;
 
         /// <summary>
         /// <para>Information returned about all the config-diffs.</para>

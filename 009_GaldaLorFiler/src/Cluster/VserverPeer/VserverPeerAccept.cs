@@ -6,6 +6,8 @@ namespace GaldaLor.Filer.Cluster.VserverPeer
     [global::System.Xml.Serialization.XmlRootAttribute("vserver-peer-accept")]
     public partial class VserverPeerAccept : NaApi<VserverPeerAcceptResult>
     {
+        private string PeerVserverField;
+        private string VserverField;
         /// <summary>
         ///<para>Name of the peer Vserver.</para>
         ///<para>Properties: string, required</para>

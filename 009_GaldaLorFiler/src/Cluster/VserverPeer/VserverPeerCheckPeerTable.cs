@@ -1,5 +1,5 @@
 namespace GaldaLor.Filer.Cluster.VserverPeer {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     
     
     /// <summary>
@@ -9,6 +9,8 @@ namespace GaldaLor.Filer.Cluster.VserverPeer {
     ///</summary>
     [XmlRoot("vserver-peer-check-peer-table")]
     public partial class VserverPeerCheckPeerTable : NaApi<VserverPeerCheckPeerTableResult> {
+        private bool? SendEmsField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool SendEmsSpecified;
         
         /// <summary>
         ///Send ems event for all peer which failed the connection test. Default=true.

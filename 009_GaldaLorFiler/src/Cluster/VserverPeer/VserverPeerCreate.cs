@@ -1,6 +1,6 @@
 namespace GaldaLor.Filer.Cluster.VserverPeer {
-    using System.Xml.Serialization;
-    using System.Collections.Generic;
+    using global::System.Xml.Serialization;
+    using global::System.Collections.Generic;
     using GaldaLor;
     
     
@@ -10,6 +10,10 @@ namespace GaldaLor.Filer.Cluster.VserverPeer {
     /// </summary>
     [XmlRoot("vserver-peer-create")]
     public partial class VserverPeerCreate : NaApi<GaldaLor.Filer.Cluster.VserverPeer.VserverPeerCreateResult> {
+        private string[] ApplicationsField;
+        private string PeerClusterField;
+        private string PeerVserverField;
+        private string VserverField;
         /// <summary>
         /// List of applications allowed over this peer relationship.
         /// </summary>

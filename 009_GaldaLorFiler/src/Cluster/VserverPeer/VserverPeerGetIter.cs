@@ -1,5 +1,5 @@
 namespace GaldaLor.Filer.Cluster.VserverPeer {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     
     
     /// <summary>
@@ -7,6 +7,11 @@ namespace GaldaLor.Filer.Cluster.VserverPeer {
     ///</summary>
     [XmlRoot("vserver-peer-get-iter")]
     public partial class VserverPeerGetIter : NaApi<VserverPeerGetIterResult> {
+        private VserverPeerInfo DesiredAttributesField;
+        private long? MaxRecordsField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+        private VserverPeerInfo QueryField;
+        private string TagField;
         
         /// <summary>
         ///Specify the attributes that should be returned.
@@ -81,6 +86,9 @@ namespace GaldaLor.Filer.Cluster.VserverPeer {
     ///</summary>
     [XmlRoot("results")]
     public partial class VserverPeerGetIterResult : ApiResult {
+        private string NextTagField;
+        private long? NumRecordsField;
+        private VserverPeerInfo[] AttributesListField;
         
         /// <summary>
         ///List of attributes of the requested Vserver-peers that match the query, up to a maximum of 'max-records'. Please use

@@ -12,6 +12,10 @@ namespace GaldaLor.Filer.Cluster.VserverPeer
 	public partial class VserverPeerResume
 		: NaApi<GaldaLor.Filer.Cluster.VserverPeer.VserverPeerResumeResult>
 	{
+		private bool? ForceField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ForceSpecified;
+		private string PeerVserverField;
+		private string VserverField;
 		////
 		// If the operation should be applied to all the nodes or to a 
 		// given node of the cluster.

@@ -6,6 +6,13 @@ namespace GaldaLor.Filer.Cluster.VserverPeer
     [XmlRoot("vserver-peer-info")]
     public partial class VserverPeerInfo : NaSerializable
     {
+        private string[] ApplicationsField;
+        private string PeerClusterField;
+        private string PeerStateField;
+        private string PeerVserverField;
+        private string PeerVserverUuidField;
+        private string VserverField;
+        private string VserverUuidField;
 
         /// <summary>
         /// <para>Lists the applications that the vserver peer will use.

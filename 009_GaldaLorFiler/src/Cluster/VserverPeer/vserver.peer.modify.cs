@@ -5,6 +5,9 @@ namespace GaldaLor.Filer.Cluster.VserverPeer
     [XmlRoot("vserver-peer-modify")]
     public partial class VserverPeerModify : NaApi<VserverPeerModifyResult>
     {
+        private string[] ApplicationsField;
+        private string PeerVserverField;
+        private string VserverField;
 
         /// <summary>
         /// <para>Specify the applications that will modify the peer.

@@ -5,6 +5,8 @@ namespace GaldaLor.Filer.Cluster.VserverPeer
     [XmlRoot("vserver-peer-reject")]
     public partial class VserverPeerReject : NaApi<VserverPeerRejectResult>
     {
+        private string PeerVserverField;
+        private string VserverField;
 
         /// <summary>
         /// <para>Specifies the remote or peer cluster's vserver name.</para>

@@ -13,6 +13,12 @@ namespace GaldaLor.Filer.Cluster.VserverPeerTransition
   [XmlRoot("vserver-peer-transition-create")]
   public partial class VserverPeerTransitionCreate : GaldaLor.NaApi<VserverPeerTransitionCreateResult>
   {
+    private string LocalVserverField;
+    private string MultiPathAddressField;
+    private bool? ReturnRecordField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReturnRecordSpecified;
+    private string SrcFilerNameField;
+    private string[] LocalLifsField;
     [XmlElement("local-vserver")]
           public string LocalVserver
     {

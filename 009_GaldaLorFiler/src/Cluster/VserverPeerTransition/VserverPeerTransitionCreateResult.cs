@@ -10,6 +10,7 @@ namespace GaldaLor.Filer.Cluster.VserverPeerTransition
   [XmlRoot("results")]
   public partial class VserverPeerTransitionCreateResult : GaldaLor.ApiResult
   {
+    private VserverPeerTransitionInfo ResultField;
     /// <summary>
     /// Maps the &lt;result&gt; child to a VserverPeerTransitionInfo record.
     /// </summary>

@@ -10,6 +10,10 @@ namespace GaldaLor.Filer.Cluster.VserverPeerTransition {
     ///</summary>
     [global::System.Xml.Serialization.XmlRootAttribute("vserver-peer-transition-destroy-iter-info")]
     public partial class VserverPeerTransitionDestroyIterInfo : GaldaLor.NaSerializable {
+        private long? ErrorCodeField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ErrorCodeSpecified;
+        private string ErrorMessageField;
+        private GaldaLor.Filer.Cluster.VserverPeerTransition.VserverPeerTransitionInfo VserverPeerTransitionKeyField;
         /// <summary>
         /// Setting any value, null included, also raises ErrorCodeSpecified, and nothing here
         /// lowers it again, so assigning null afterwards leaves the flag raised.

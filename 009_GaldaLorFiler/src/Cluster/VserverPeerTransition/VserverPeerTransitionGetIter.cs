@@ -8,6 +8,11 @@ namespace GaldaLor.Filer.Cluster.VserverPeerTransition
     [global::System.Xml.Serialization.XmlRootAttribute("vserver-peer-transition-get-iter")]
     public partial class VserverPeerTransitionGetIter : NaApi<VserverPeerTransitionGetIterResult>
     {
+        private string TagField;
+        private GaldaLor.Filer.Cluster.VserverPeerTransition.VserverPeerTransitionInfo DesiredAttributesField;
+        private global::System.Nullable<long> MaxRecordsField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+        private GaldaLor.Filer.Cluster.VserverPeerTransition.VserverPeerTransitionInfo QueryField;
         /// <summary>
         ///<para>
         ///The desired attributes that are to be returned if they exist.
@@ -120,6 +125,9 @@ namespace GaldaLor.Filer.Cluster.VserverPeerTransition
     [global::System.Xml.Serialization.XmlRootAttribute("results")]
     public partial class VserverPeerTransitionGetIterResult : ApiResult
     {
+        private GaldaLor.Filer.Cluster.VserverPeerTransition.VserverPeerTransitionInfo[] AttributesListField;
+        private string NextTagField;
+        private global::System.Nullable<long> NumRecordsField;
         /// <summary>
         ///<para>Attributes: non-null, optional</para>
         ///</summary>

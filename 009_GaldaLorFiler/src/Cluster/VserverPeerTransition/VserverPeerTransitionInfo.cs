@@ -6,6 +6,10 @@ namespace GaldaLor.Filer.Cluster.VserverPeerTransition
     [global::System.Xml.Serialization.XmlRootAttribute("vserver-peer-transition-info")]
     public partial class VserverPeerTransitionInfo : NaSerializable
     {
+        private string[] LocalLifsField;
+        private string LocalVserverField;
+        private string MultiPathAddressField;
+        private string SrcFilerNameField;
         /// <summary>
         ///<para></para>
         ///<para>Properties: string, required, unbounded</para>

@@ -6,6 +6,10 @@ namespace GaldaLor.Filer.Cluster.VserverPeerTransition {
     /// </summary>
     [XmlRootAttribute("vserver-peer-transition-modify")]
     public partial class VserverPeerTransitionModify : GaldaLor.NaApi<VserverPeerTransitionModifyResult> {
+        private string[] LocalLifsField;
+        private string LocalVserverField;
+        private string MultiPathAddressField;
+        private string SrcFilerNameField;
         #region properties
         /// <summary>
         /// Set of local LIFs that correspond to multi-path-address.  Used for data transfers.<br />Usually this set is exactly the same as the multi-path-address, but could differ<br />if some local LIFs are unavailable.  This is a required parameter for 8.2.1.

@@ -7,6 +7,8 @@ namespace GaldaLor.Filer.Vserver.ActiveDirectory {
     /// </summary>
 [XmlRoot("active-directory-account-create")]
     public partial class ActiveDirectoryAccountCreate : NaApi<ActiveDirectoryAccountCreateResult> {
+        private bool? ForceAccountOverwriteField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ForceAccountOverwriteSpecified;
     /// <summary>
     /// <i>Optional</i> property.
     /// <br/>

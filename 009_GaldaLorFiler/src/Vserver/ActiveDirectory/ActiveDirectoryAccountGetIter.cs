@@ -1,8 +1,8 @@
 namespace GaldaLor.Filer.Vserver.ActiveDirectory
 {
-  using System.Xml.Serialization;
-  using System.Xml;
-  using System.Xml.Schema;
+  using global::System.Xml.Serialization;
+  using global::System.Xml;
+  using global::System.Xml.Schema;
 
   /// <summary>
   /// Retrieves a list of Active Directory accounts.
@@ -10,6 +10,11 @@ namespace GaldaLor.Filer.Vserver.ActiveDirectory
   [XmlRoot("active-directory-account-get-iter")]
   public partial class ActiveDirectoryAccountGetIter : GaldaLor.NaApi<ActiveDirectoryAccountGetIterResult>
   {
+    private ActiveDirectoryAccountConfig DesiredAttributesField;
+    private long? MaxRecordsField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+    private ActiveDirectoryAccountConfig QueryField;
+    private string TagField;
     /// <summary>
     /// Sent as &lt;desired-attributes&gt;. It is an ActiveDirectoryAccountConfig, the same type
     /// Query sends as &lt;query&gt;.

@@ -1,12 +1,15 @@
 namespace GaldaLor.Filer.Vserver.ActiveDirectory
 {
-  using System.Xml.Serialization;
-  using System.Xml;
-  using System.Xml.Schema;
+  using global::System.Xml.Serialization;
+  using global::System.Xml;
+  using global::System.Xml.Schema;
 
   [XmlRoot("results")]
   public partial class ActiveDirectoryAccountGetIterResult : GaldaLor.ApiResult
   {
+    private ActiveDirectoryAccountConfig[] AttributesListField;
+    private string NextTagField;
+    private long? NumRecordsField;
     /// <summary>
     /// &lt;attributes-list&gt; wraps one &lt;active-directory-account-config&gt; per account. Two
     /// children read as a two-element array.

@@ -1,8 +1,8 @@
 namespace GaldaLor.Filer.Vserver.ActiveDirectory
 {
-  using System.Xml.Serialization;
-  using System.Xml;
-  using System.Xml.Schema;
+  using global::System.Xml.Serialization;
+  using global::System.Xml;
+  using global::System.Xml.Schema;
 
   /// <summary>
   /// Modifies configuration for an Active Directory account.
@@ -10,6 +10,11 @@ namespace GaldaLor.Filer.Vserver.ActiveDirectory
   [XmlRoot("active-directory-account-modify")]
   public partial class ActiveDirectoryAccountModify : GaldaLor.NaApi<ActiveDirectoryAccountModifyResult>
   {
+    private string AdminPasswordField;
+    private string AdminUsernameField;
+    private string DomainField;
+    private bool? ForceAccountOverwriteField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ForceAccountOverwriteSpecified;
     /// <summary>
     /// The password is held as an ordinary string in this object and written as the text of
     /// &lt;admin-password&gt;.

@@ -1,7 +1,7 @@
 namespace GaldaLor.Filer.Vserver.ActiveDirectory
 {
-  using System.Xml.Serialization;
-  using System.Xml.Schema;
+  using global::System.Xml.Serialization;
+  using global::System.Xml.Schema;
 
   [XmlRoot("results")]
   public partial class ActiveDirectoryAccountModifyResult : GaldaLor.ApiResult

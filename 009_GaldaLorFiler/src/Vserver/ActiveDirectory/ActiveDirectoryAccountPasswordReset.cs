@@ -6,6 +6,8 @@ namespace GaldaLor.Filer.Vserver.ActiveDirectory
 	[XmlRoot("active-directory-account-password-reset")]
 	public partial class ActiveDirectoryAccountPasswordReset : NaApi<ActiveDirectoryAccountPasswordResetResult>
 	{
+		private string AdminPasswordField;
+		private string AdminUsernameField;
 		/// <summary>
 		/// Password of the administrator account.
 		/// The API will not accept an empty string as

@@ -1,8 +1,8 @@
 namespace GaldaLor.Filer.Vserver.Cg
 {
-  using System.Xml.Serialization;
-  using System.Xml;
-  using System.Xml.Schema;
+  using global::System.Xml.Serialization;
+  using global::System.Xml;
+  using global::System.Xml.Schema;
 
   /// <summary>
  ///Starts a new consistency group operation for snapshot creation.
@@ -13,6 +13,12 @@ namespace GaldaLor.Filer.Vserver.Cg
   [XmlRoot("cg-start")]
   public partial class CgStart : GaldaLor.NaApi<CgStartResult>
   {
+    private string SnapmirrorLabelField;
+    private string SnapshotField;
+    private string TimeoutField;
+    private long? UserTimeoutField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool UserTimeoutSpecified;
+    private string[] VolumesField;
     [XmlElement("snapmirror-label")]
           public string SnapmirrorLabel
     {

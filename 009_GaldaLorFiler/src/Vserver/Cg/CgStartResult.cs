@@ -1,12 +1,13 @@
 namespace GaldaLor.Filer.Vserver.Cg
 {
-  using System.Xml.Serialization;
-  using System.Xml;
-  using System.Xml.Schema;
+  using global::System.Xml.Serialization;
+  using global::System.Xml;
+  using global::System.Xml.Schema;
 
   [XmlRoot("results")]
   public partial class CgStartResult : GaldaLor.ApiResult
   {
+    private long? CgIdField;
     /// <summary>
     /// Read from &lt;cg-id&gt;. The summary says a cg-end must follow to complete the operation.
     /// </summary>

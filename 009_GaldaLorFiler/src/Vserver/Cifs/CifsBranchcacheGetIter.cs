@@ -1,5 +1,5 @@
 namespace GaldaLor.Filer.Vserver.Cifs {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     using GaldaLor;
     
     
@@ -8,6 +8,11 @@ namespace GaldaLor.Filer.Vserver.Cifs {
     /// </summary>
     [XmlRoot("cifs-branchcache-get-iter")]
     public partial class CifsBranchcacheGetIter : NaApi<GaldaLor.Filer.Vserver.Cifs.CifsBranchcacheGetIterResult> {
+        private GaldaLor.Filer.Vserver.Cifs.CifsBranchcache DesiredAttributesField;
+        private long? MaxRecordsField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+        private GaldaLor.Filer.Vserver.Cifs.CifsBranchcache QueryField;
+        private string TagField;
         /// <summary>
         /// If present, specifies the desired attributes for branch cache details
         ///                 that should be returned in the results. If not present, all attributes for branch cache can
@@ -85,6 +90,9 @@ namespace GaldaLor.Filer.Vserver.Cifs {
     /// </summary>
     [XmlRoot("results")]
     public partial class CifsBranchcacheGetIterResult : ApiResult {
+        private GaldaLor.Filer.Vserver.Cifs.CifsBranchcache[] AttributesListField;
+        private string NextTagField;
+        private long? NumRecordsField;
         /// <summary>
         /// Information about branch cache.
         /// </summary>

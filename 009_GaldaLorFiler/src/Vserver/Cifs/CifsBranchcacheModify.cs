@@ -1,7 +1,7 @@
 namespace GaldaLor.Filer.Vserver.Cifs
 {
-    using System.Xml.Serialization;
-    using System.Xml.Schema;
+    using global::System.Xml.Serialization;
+    using global::System.Xml.Schema;
     /// <summary>
 	///The cifs-branchcache-modify API modifies the CIFS BranchCache configurations for an Vserver.<br>
 	///
@@ -12,6 +12,7 @@ namespace GaldaLor.Filer.Vserver.Cifs
 	[XmlRoot("cifs-branchcache-modify")]
 	public partial class CifsBranchcacheModify : NaApi<CifsBranchcacheModifyResult>
 	{
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool FlushHashesSpecified;
         
         private bool? FlushHashesField;
         /// <summary>

@@ -2,13 +2,16 @@ using System.Xml.Serialization;
 namespace GaldaLor.Filer.Vserver.Cifs {
     [XmlRoot("cifs-character-mapping")]
     public partial class CifsCharacterMapping : NaSerializable{
+        private string[] MappingField;
+        private string VolumeField;
+        private string VserverField;
 
         /// <summary>
         /// Each entry becomes its own string element inside mapping. Unlike the nullable options
         /// elsewhere there is no Specified flag, so only a null array is left out.
         /// </summary>
-        [System.Xml.Serialization.XmlArrayAttribute("mapping")]
-        [System.Xml.Serialization.XmlArrayItemAttribute("string")]
+        [global::System.Xml.Serialization.XmlArrayAttribute("mapping")]
+        [global::System.Xml.Serialization.XmlArrayItemAttribute("string")]
         public string[] Mapping {
             get {
                 return this.MappingField;
@@ -18,7 +21,7 @@ namespace GaldaLor.Filer.Vserver.Cifs {
             }
         }
 
-        [System.Xml.Serialization.XmlElementAttribute("volume")]
+        [global::System.Xml.Serialization.XmlElementAttribute("volume")]
         public string Volume {
             get {
                 return this.VolumeField;
@@ -28,7 +31,7 @@ namespace GaldaLor.Filer.Vserver.Cifs {
             }
         }
 
-        [System.Xml.Serialization.XmlElementAttribute("vserver")]
+        [global::System.Xml.Serialization.XmlElementAttribute("vserver")]
         public string Vserver {
             get {
                 return this.VserverField;

@@ -6,6 +6,7 @@ namespace GaldaLor.Filer.Vserver.Cifs {
     /// </summary>
     [XmlRootAttribute("cifs-character-mapping-destroy")]
     public partial class CifsCharacterMappingDestroy : GaldaLor.NaApi<CifsCharacterMappingDestroyResult> {
+        private string VolumeField;
         #region properties
         /// <summary>
         /// Name of the volume on which the character mapping will be destroyed.

@@ -1,5 +1,5 @@
 namespace GaldaLor.Filer.Vserver.Cifs {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     using GaldaLor;
     
     
@@ -11,6 +11,8 @@ namespace GaldaLor.Filer.Vserver.Cifs {
     /// </summary>
     [XmlRoot("cifs-character-mapping-modify")]
     public partial class CifsCharacterMappingModify : NaApi<GaldaLor.Filer.Vserver.Cifs.CifsCharacterMappingModifyResult> {
+        private string[] MappingField;
+        private string VolumeField;
         /// <summary>
         /// X,Y pairs of hex bytes ex. "00,ff" or "7f,71"
         ///                 Cluster mode equivalent for 7-mode

@@ -7,9 +7,13 @@ namespace GaldaLor.Filer.Vserver.Cifs
     ///characters illegal on the client to characters which are legal to
     ///service clients.</para>
     ///</summary>
-    [System.Xml.Serialization.XmlRootAttribute("cifs-character-mapping-create")]
+    [global::System.Xml.Serialization.XmlRootAttribute("cifs-character-mapping-create")]
     public partial class CifsCharacterMappingCreate : NaApi<CifsCharacterMappingCreateResult>
     {
+        private string[] MappingField;
+        private global::System.Nullable<bool> ReturnRecordField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReturnRecordSpecified;
+        private string VolumeField;
         /// <summary>
         ///<para>Character mapping requests. Each request is a Unicode character and
         ///its decimal value seperated by a '/'.
@@ -17,8 +21,8 @@ namespace GaldaLor.Filer.Vserver.Cifs
         ///is the character to be mapped, and the second is the character which
         ///will be substituted.</para>
         ///</summary>
-        [System.Xml.Serialization.XmlArrayAttribute("mapping")]
-        [System.Xml.Serialization.XmlArrayItemAttribute("string")]
+        [global::System.Xml.Serialization.XmlArrayAttribute("mapping")]
+        [global::System.Xml.Serialization.XmlArrayItemAttribute("string")]
         public string[] Mapping
         {
             get
@@ -39,8 +43,8 @@ namespace GaldaLor.Filer.Vserver.Cifs
         /// </para>
         ///<para>Properties: bool, optional</para>
         ///</summary>
-        [System.Xml.Serialization.XmlElementAttribute("return-record")]
-        public System.Nullable<bool> ReturnRecord
+        [global::System.Xml.Serialization.XmlElementAttribute("return-record")]
+        public global::System.Nullable<bool> ReturnRecord
         {
             get
             {
@@ -61,7 +65,7 @@ namespace GaldaLor.Filer.Vserver.Cifs
         /// </para>
         ///<para>Properties: string, optional</para>
         ///</summary>
-        [System.Xml.Serialization.XmlElementAttribute("volume")]
+        [global::System.Xml.Serialization.XmlElementAttribute("volume")]
         public string Volume
         {
             get
@@ -79,14 +83,15 @@ namespace GaldaLor.Filer.Vserver.Cifs
     /// <summary>
     ///<para></para>
     ///</summary>
-    [System.Xml.Serialization.XmlRootAttribute("results")]
+    [global::System.Xml.Serialization.XmlRootAttribute("results")]
     public partial class CifsCharacterMappingCreateResult : ApiResult
     {
+        private GaldaLor.Filer.Vserver.Cifs.CifsCharacterMapping ResultField;
         /// <summary>
         ///<para>This element will be present if <return-record> was requested.
         ///Attributes belonging to the new character mapping table entry.</para>
         ///</summary>
-        [System.Xml.Serialization.XmlElementAttribute("result")]
+        [global::System.Xml.Serialization.XmlElementAttribute("result")]
         public GaldaLor.Filer.Vserver.Cifs.CifsCharacterMapping Result
         {
             get

@@ -1,8 +1,8 @@
 namespace GaldaLor.Filer.Vserver.Cifs
 {
-  using System.Xml.Serialization;
-  using System.Xml;
-  using System.Xml.Schema;
+  using global::System.Xml.Serialization;
+  using global::System.Xml;
+  using global::System.Xml.Schema;
 
   /// <summary>
   /// Gets all the Windows-UNIX mappings.
@@ -10,6 +10,11 @@ namespace GaldaLor.Filer.Vserver.Cifs
   [XmlRoot("cifs-domain-name-mapping-search-get-iter")]
   public partial class CifsDomainNameMappingSearchGetIter : GaldaLor.NaApi<CifsDomainNameMappingSearchGetIterResult>
   {
+    private CifsDomainNameMappingSearch DesiredAttributesField;
+    private long? MaxRecordsField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+    private CifsDomainNameMappingSearch QueryField;
+    private string TagField;
     /// <summary>
     /// Sent as &lt;desired-attributes&gt;. It takes a CifsDomainNameMappingSearch, the same type
     /// Query sends as &lt;query&gt;.

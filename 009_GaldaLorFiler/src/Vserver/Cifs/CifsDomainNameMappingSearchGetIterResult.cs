@@ -1,12 +1,15 @@
 namespace GaldaLor.Filer.Vserver.Cifs
 {
-  using System.Xml.Serialization;
-  using System.Xml;
-  using System.Xml.Schema;
+  using global::System.Xml.Serialization;
+  using global::System.Xml;
+  using global::System.Xml.Schema;
 
   [XmlRoot("results")]
   public partial class CifsDomainNameMappingSearchGetIterResult : GaldaLor.ApiResult
   {
+    private CifsDomainNameMappingSearch[] AttributesListField;
+    private string NextTagField;
+    private long? NumRecordsField;
     /// <summary>
     /// &lt;attributes-list&gt; holds one &lt;cifs-domain-name-mapping-search&gt; element per
     /// mapping. Four children read as a four-element array.

@@ -1,13 +1,16 @@
 namespace GaldaLor.Filer.Vserver.Cifs
 {
-    using System.Xml.Serialization;
-    using System.Xml.Schema;
+    using global::System.Xml.Serialization;
+    using global::System.Xml.Schema;
     /// <summary>
 	///A configuration settings of domain account password change schedule for Vservers.
 	///</summary>
 	[XmlRoot("cifs-domain-password-schedule")]
 	public partial class CifsDomainPasswordSchedule : NaSerializable
 	{
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsScheduleEnabledSpecified;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ScheduleRandomizedMinuteSpecified;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ScheduleWeeklyIntervalSpecified;
         
         private bool? IsScheduleEnabledField;
         /// <summary>

@@ -7,6 +7,11 @@ namespace GaldaLor.Filer.Vserver.Cifs
 	[XmlRoot("cifs-domain-password-schedule-get-iter")]
 	public partial class CifsDomainPasswordScheduleGetIter : NaApi<CifsDomainPasswordScheduleGetIterResult>
 	{
+		private CifsDomainPasswordSchedule DesiredAttributesField;
+		private Nullable<long> MaxRecordsField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+		private CifsDomainPasswordSchedule QueryField;
+		private string TagField;
 		/// <summary>
 		/// The attributes that should be returned.
 		/// If this element is not specified, all attributes will

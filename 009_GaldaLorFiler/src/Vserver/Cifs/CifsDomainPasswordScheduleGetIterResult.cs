@@ -7,6 +7,9 @@ namespace GaldaLor.Filer.Vserver.Cifs
 	[XmlRoot("results")]
 	public partial class CifsDomainPasswordScheduleGetIterResult : ApiResult
 	{
+		private CifsDomainPasswordSchedule[] AttributesListField;
+		private string NextTagField;
+		private Nullable<long> NumRecordsField;
 		/// <summary>
 		/// List of attributes.
 		/// </summary>

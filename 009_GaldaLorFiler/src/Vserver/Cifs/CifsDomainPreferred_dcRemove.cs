@@ -3,16 +3,18 @@ namespace GaldaLor.Filer.Vserver.Cifs
     /// <summary>
     ///<para></para>
     ///</summary>
-    [System.Xml.Serialization.XmlRootAttribute("cifs-domain-preferred-dc-remove")]
+    [global::System.Xml.Serialization.XmlRootAttribute("cifs-domain-preferred-dc-remove")]
     public partial class CifsDomainPreferredDcRemove : NaApi<CifsDomainPreferredDcRemoveResult>
     {
+        private string DomainField;
+        private string[] PreferredDcField;
         /// <summary>
         ///<para>
         ///Specifies the fully qualified name of the Windows Domain whose list of preferred Domain Controllers will have <preferred-dc>
         /// removed from it.
         /// </para>
         ///</summary>
-        [System.Xml.Serialization.XmlElementAttribute("domain")]
+        [global::System.Xml.Serialization.XmlElementAttribute("domain")]
         public string Domain
         {
             get
@@ -33,8 +35,8 @@ namespace GaldaLor.Filer.Vserver.Cifs
         /// element.
         ///</para>
         ///</summary>
-        [System.Xml.Serialization.XmlArrayAttribute("preferred-dc")]
-        [System.Xml.Serialization.XmlArrayItemAttribute("string")]
+        [global::System.Xml.Serialization.XmlArrayAttribute("preferred-dc")]
+        [global::System.Xml.Serialization.XmlArrayItemAttribute("string")]
         public string[] PreferredDc
         {
             get
@@ -53,7 +55,7 @@ namespace GaldaLor.Filer.Vserver.Cifs
     /// <summary>
     ///<para></para>
     ///</summary>
-    [System.Xml.Serialization.XmlRootAttribute("results")]
+    [global::System.Xml.Serialization.XmlRootAttribute("results")]
     public class CifsDomainPreferredDcRemoveResult : ApiResult
     {
     }

@@ -1,7 +1,7 @@
 namespace GaldaLor.Filer.Vserver.Cifs
 {
-    using System.Xml.Serialization;
-    using System.Xml.Schema;
+    using global::System.Xml.Serialization;
+    using global::System.Xml.Schema;
     /// <summary>
 	///Returns the list of trusted domains on all healthy disconnected pre-win200 servers seen by the SVM.<br>
 	///
@@ -12,6 +12,7 @@ namespace GaldaLor.Filer.Vserver.Cifs
 	[XmlRoot("cifs-domain-trusts-get-iter")]
 	public partial class CifsDomainTrustsGetIter : NaApi<CifsDomainTrustsGetIterResult>
 	{
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
         
         /// <summary>
         /// Follows the common get-iter shape: a query filter, a field mask, a page size and a

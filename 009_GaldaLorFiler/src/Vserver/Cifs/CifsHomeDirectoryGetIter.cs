@@ -1,7 +1,7 @@
 namespace GaldaLor.Filer.Vserver.Cifs
 {
-    using System.Xml.Serialization;
-    using System.Xml.Schema;
+    using global::System.Xml.Serialization;
+    using global::System.Xml.Schema;
     /// <summary>
 	///The cifs-home-directory-get-iter API returns a list of CIFS home directory configurations in an Vserver. Configurations that have same home directory configuration, but different home directory user name patterns are grouped together.<br>
 	///
@@ -12,6 +12,7 @@ namespace GaldaLor.Filer.Vserver.Cifs
 	[XmlRoot("cifs-home-directory-get-iter")]
 	public partial class CifsHomeDirectoryGetIter : NaApi<CifsHomeDirectoryGetIterResult>
 	{
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
         
         /// <summary>
         /// Query and DesiredAttributes share the CifsHomeDirectory type. Fields set in Query filter

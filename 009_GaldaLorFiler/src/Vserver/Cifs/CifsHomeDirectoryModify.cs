@@ -1,5 +1,5 @@
 namespace GaldaLor.Filer.Vserver.Cifs {
-using System.Xml.Serialization;
+using global::System.Xml.Serialization;
 
 /// <summary>
 /// Quickly set variables used by CIFS Home Directories.

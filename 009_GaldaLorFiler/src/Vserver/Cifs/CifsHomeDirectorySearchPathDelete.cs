@@ -1,8 +1,8 @@
 namespace GaldaLor.Filer.Vserver.Cifs
 {
-  using System.Xml.Serialization;
-  using System.Xml;
-  using System.Xml.Schema;
+  using global::System.Xml.Serialization;
+  using global::System.Xml;
+  using global::System.Xml.Schema;
 
   /// <summary>
   /// Delete the CIFS home directory search path.
@@ -10,6 +10,7 @@ namespace GaldaLor.Filer.Vserver.Cifs
   [XmlRoot("cifs-home-directory-search-path-delete")]
   public partial class CifsHomeDirectorySearchPathDelete : GaldaLor.NaApi<CifsHomeDirectorySearchPathDeleteResult>
   {
+    private string PathField;
     /// <summary>
     /// The request's only input, written as the &lt;path&gt; element under the request root.
     /// </summary>

@@ -1,8 +1,8 @@
 namespace GaldaLor.Filer.Vserver.Cifs
 {
-  using System.Xml.Serialization;
-  using System.Xml;
-  using System.Xml.Schema;
+  using global::System.Xml.Serialization;
+  using global::System.Xml;
+  using global::System.Xml.Schema;
 
   /// <summary>
   /// Get the home directory search path(s) for the CIFS
@@ -14,6 +14,11 @@ namespace GaldaLor.Filer.Vserver.Cifs
   [XmlRoot("cifs-home-directory-search-path-get-iter")]
   public partial class CifsHomeDirectorySearchPathGetIter : GaldaLor.NaApi<CifsHomeDirectorySearchPathGetIterResult>
   {
+    private CifsHomeDirectorySearchPath DesiredAttributesField;
+    private long? MaxRecordsField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+    private CifsHomeDirectorySearchPath QueryField;
+    private string TagField;
     /// <summary>
     /// Sent as &lt;desired-attributes&gt;. It takes the same CifsHomeDirectorySearchPath type that
     /// Query uses for &lt;query&gt;.

@@ -1,12 +1,15 @@
 namespace GaldaLor.Filer.Vserver.Cifs
 {
-  using System.Xml.Serialization;
-  using System.Xml;
-  using System.Xml.Schema;
+  using global::System.Xml.Serialization;
+  using global::System.Xml;
+  using global::System.Xml.Schema;
 
   [XmlRoot("results")]
   public partial class CifsHomeDirectorySearchPathGetIterResult : GaldaLor.ApiResult
   {
+    private CifsHomeDirectorySearchPath[] AttributesListField;
+    private string NextTagField;
+    private long? NumRecordsField;
     /// <summary>
     /// &lt;attributes-list&gt; wraps one &lt;cifs-home-directory-search-path&gt; element per entry.
     /// Two such children read as a two-element array.

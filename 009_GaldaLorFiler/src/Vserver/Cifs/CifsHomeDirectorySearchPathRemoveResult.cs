@@ -1,5 +1,5 @@
 namespace GaldaLor.Filer.Vserver.Cifs {
-using System.Xml.Serialization;
+using global::System.Xml.Serialization;
 
 /// <summary>
 /// Declares no members, so a response holds only what ApiResult defines.

@@ -1,5 +1,5 @@
 namespace GaldaLor.Filer.Vserver.Cifs {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     using GaldaLor;
     
     
@@ -8,6 +8,9 @@ namespace GaldaLor.Filer.Vserver.Cifs {
     /// </summary>
     [XmlRoot("cifs-local-group")]
     public partial class CifsLocalGroup : NaSerializable {
+        private string DescriptionField;
+        private string GroupNameField;
+        private string VserverField;
         /// <summary>
         /// Group's description.
         ///                     Cluster mode equivalent for 7-mode

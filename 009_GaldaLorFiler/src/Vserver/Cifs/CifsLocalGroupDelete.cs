@@ -9,6 +9,7 @@ namespace GaldaLor.Filer.Vserver.Cifs
     [XmlRoot("cifs-local-group-delete")]
     public partial class CifsLocalGroupDelete : NaApi<CifsLocalGroupDeleteResult>
     {
+        private string GroupNameField;
         /// <summary>
         /// The only request field; a null name leaves group-name out of the request.
         /// </summary>

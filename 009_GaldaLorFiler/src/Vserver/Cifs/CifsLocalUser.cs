@@ -6,6 +6,12 @@ namespace GaldaLor.Filer.Vserver.Cifs {
     /// </summary>
     [XmlRootAttribute("cifs-local-user")]
     public partial class CifsLocalUser : GaldaLor.NaSerializable {
+        private string DescriptionField;
+        private string FullNameField;
+        private bool? IsAccountDisabledField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsAccountDisabledSpecified;
+        private string UserNameField;
+        private string VserverField;
         #region properties
         /// <summary>
         /// The user description.

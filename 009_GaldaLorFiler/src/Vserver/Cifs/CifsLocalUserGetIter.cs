@@ -11,6 +11,11 @@ namespace GaldaLor.Filer.Vserver.Cifs
     [XmlRoot("cifs-local-user-get-iter")]
     public partial class CifsLocalUserGetIter : NaApi<CifsLocalUserGetIterResult>
     {
+        private CifsLocalUser DesiredAttributesField;
+        private long? MaxRecordsField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+        private CifsLocalUser QueryField;
+        private string TagField;
         /// <summary>
         /// DesiredAttributes and Query share the CifsLocalUser type; each is written as a nested
         /// element under its own name.

@@ -6,6 +6,9 @@ namespace GaldaLor.Filer.Vserver.Cifs
     [XmlRoot("results")]
     public partial class CifsLocalUserGetIterResult : ApiResult
     {
+        private CifsLocalUser[] AttributesListField;
+        private string NextTagField;
+        private long? NumRecordsField;
         /// <summary>
         /// Each user is read from a cifs-local-user child of attributes-list.
         /// </summary>

@@ -1,5 +1,5 @@
 namespace GaldaLor.Filer.Vserver.Cifs {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     
     
     /// <summary>
@@ -7,6 +7,8 @@ namespace GaldaLor.Filer.Vserver.Cifs {
     ///</summary>
     [XmlRoot("cifs-local-user-rename")]
     public partial class CifsLocalUserRename : NaApi<CifsLocalUserRenameResult> {
+        private string NewUserNameField;
+        private string UserNameField;
         
         /// <summary>
         ///The new user name.

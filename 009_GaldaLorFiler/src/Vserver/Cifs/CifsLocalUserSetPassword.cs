@@ -6,6 +6,8 @@ namespace GaldaLor.Filer.Vserver.Cifs {
     /// </summary>
     [XmlRootAttribute("cifs-local-user-set-password")]
     public partial class CifsLocalUserSetPassword : GaldaLor.NaApi<CifsLocalUserSetPasswordResult> {
+        private string UserNameField;
+        private string UserPasswordField;
         #region properties
         /// <summary>
         /// The local user name whose password is to be changed. The user name may be<br />qualified by portion of the Vserver name in the form:<br />[[vserver_name\]user_name.] If using qualified<br />name, the Vserver name can be truncated to 40 characters.

@@ -5,14 +5,15 @@ namespace GaldaLor.Filer.Vserver.Cifs
     ///from the local database the specified local user. User must be
     ///specified in the DOMAIN\USERNAME format.</para>
     ///</summary>
-    [System.Xml.Serialization.XmlRootAttribute("cifs-local-user-delete")]
+    [global::System.Xml.Serialization.XmlRootAttribute("cifs-local-user-delete")]
     public partial class CifsLocalUserDelete : NaApi<CifsLocalUserDeleteResult>
     {
+        private string UserNameField;
         /// <summary>
         ///<para></para>
         ///<para>Properties: string, required</para>
         ///</summary>
-        [System.Xml.Serialization.XmlElementAttribute("user-name")]
+        [global::System.Xml.Serialization.XmlElementAttribute("user-name")]
         public string UserName
         {
             get
@@ -29,7 +30,7 @@ namespace GaldaLor.Filer.Vserver.Cifs
     /// <summary>
     ///<para></para>
     ///</summary>
-    [System.Xml.Serialization.XmlRootAttribute("results")]
+    [global::System.Xml.Serialization.XmlRootAttribute("results")]
     public class CifsLocalUserDeleteResult : ApiResult
     {
     }

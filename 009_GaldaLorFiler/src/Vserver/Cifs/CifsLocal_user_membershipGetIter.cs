@@ -7,9 +7,14 @@ namespace GaldaLor.Filer.Vserver.Cifs
     ///for those sessions. Used by workstation administration
     ///tools.</para>
     ///</summary>
-    [System.Xml.Serialization.XmlRootAttribute("cifs-local-user-membership-get-iter")]
+    [global::System.Xml.Serialization.XmlRootAttribute("cifs-local-user-membership-get-iter")]
     public partial class CifsLocalUserMembershipGetIter : NaApi<CifsLocalUserMembershipGetIterResult>
     {
+        private string TagField;
+        private GaldaLor.Filer.Vserver.Cifs.CifsLocalUserMembership DesiredAttributesField;
+        private global::System.Nullable<long> MaxRecordsField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+        private GaldaLor.Filer.Vserver.Cifs.CifsLocalUserMembership QueryField;
         /// <summary>
         ///<para>
         ///The desired attributes that are to be returned if they exist.
@@ -18,7 +23,7 @@ namespace GaldaLor.Filer.Vserver.Cifs
         ///membership">CifsLocalUserMembership</a>).
         ///</para>
         ///</summary>
-        [System.Xml.Serialization.XmlElementAttribute("desired-attributes")]
+        [global::System.Xml.Serialization.XmlElementAttribute("desired-attributes")]
         public GaldaLor.Filer.Vserver.Cifs.CifsLocalUserMembership DesiredAttributes
         {
             // Acts as a template: the fields set on this instance name the attributes wanted back.
@@ -38,8 +43,8 @@ namespace GaldaLor.Filer.Vserver.Cifs
         ///Default: 20</para>
         ///<para>Properties: string, optional</para>
         ///</summary>
-        [System.Xml.Serialization.XmlElementAttribute("max-records")]
-        public System.Nullable<long> MaxRecords
+        [global::System.Xml.Serialization.XmlElementAttribute("max-records")]
+        public global::System.Nullable<long> MaxRecords
         {
             get
             {
@@ -78,7 +83,7 @@ namespace GaldaLor.Filer.Vserver.Cifs
         ///membership">CifsLocalUserMembership</a>).
         ///</para>
         ///</summary>
-        [System.Xml.Serialization.XmlElementAttribute("query")]
+        [global::System.Xml.Serialization.XmlElementAttribute("query")]
         public GaldaLor.Filer.Vserver.Cifs.CifsLocalUserMembership Query
         {
             get
@@ -100,7 +105,7 @@ namespace GaldaLor.Filer.Vserver.Cifs
         ///point.
         ///</para>
         ///</summary>
-        [System.Xml.Serialization.XmlElementAttribute("tag")]
+        [global::System.Xml.Serialization.XmlElementAttribute("tag")]
         public string Tag
         {
             // Leave null for the first page. For each later page, copy NextTag from the previous
@@ -119,15 +124,18 @@ namespace GaldaLor.Filer.Vserver.Cifs
     /// <summary>
     ///<para></para>
     ///</summary>
-    [System.Xml.Serialization.XmlRootAttribute("results")]
+    [global::System.Xml.Serialization.XmlRootAttribute("results")]
     public partial class CifsLocalUserMembershipGetIterResult : ApiResult
     {
+        private GaldaLor.Filer.Vserver.Cifs.CifsLocalUserMembership[] AttributesListField;
+        private string NextTagField;
+        private global::System.Nullable<long> NumRecordsField;
         /// <summary>
         ///<para></para>
         ///<para>Attributes: non-null, optional</para>
         ///</summary>
-        [System.Xml.Serialization.XmlArrayAttribute("attributes-list")]
-        [System.Xml.Serialization.XmlArrayItemAttribute("cifs-local-user-membership")]
+        [global::System.Xml.Serialization.XmlArrayAttribute("attributes-list")]
+        [global::System.Xml.Serialization.XmlArrayItemAttribute("cifs-local-user-membership")]
         public GaldaLor.Filer.Vserver.Cifs.CifsLocalUserMembership[] AttributesList
         {
             get
@@ -149,7 +157,7 @@ namespace GaldaLor.Filer.Vserver.Cifs
         ///continue fetching data from where this call left off.
         ///</para>
         ///</summary>
-        [System.Xml.Serialization.XmlElementAttribute("next-tag")]
+        [global::System.Xml.Serialization.XmlElementAttribute("next-tag")]
         public string NextTag
         {
             get
@@ -167,8 +175,8 @@ namespace GaldaLor.Filer.Vserver.Cifs
         ///<para></para>
         ///<para>Properties: string, optional</para>
         ///</summary>
-        [System.Xml.Serialization.XmlElementAttribute("num-records")]
-        public System.Nullable<long> NumRecords
+        [global::System.Xml.Serialization.XmlElementAttribute("num-records")]
+        public global::System.Nullable<long> NumRecords
         {
             get
             {

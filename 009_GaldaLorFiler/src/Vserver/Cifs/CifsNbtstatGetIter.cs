@@ -7,6 +7,8 @@ namespace GaldaLor.Filer.Vserver.Cifs {
     /// </summary>
 [XmlRoot("cifs-nbtstat-get-iter")]
     public partial class CifsNbtstatGetIter : NaApi<CifsNbtstatGetIterResult> {
+        private long? MaxRecordsField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
     /// <summary>
     /// <i>Optional</i> property.
     /// <br/>

@@ -1,5 +1,5 @@
 namespace GaldaLor.Filer.Vserver.Cifs {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     
     
     /// <summary>
@@ -49,6 +49,11 @@ namespace GaldaLor.Filer.Vserver.Cifs {
     /// </remarks>
     [XmlRoot("cifs-options-get-iter")]
     public partial class CifsOptionsGetIter : NaApi<CifsOptionsGetIterResult> {
+        private CifsOptions QueryField;
+        private string TagField;
+        private CifsOptions DesiredAttributesField;
+        private long? MaxRecordsField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
         
         /// <summary>
         /// Gets or sets the "desired-attributes" element.<br/>
@@ -135,6 +140,9 @@ namespace GaldaLor.Filer.Vserver.Cifs {
     /// </summary>
     [XmlRoot("results")]
     public partial class CifsOptionsGetIterResult : ApiResult {
+        private CifsOptions[] AttributesListField;
+        private string NextTagField;
+        private long? NumRecordsField;
         
         /// <summary>
         /// Gets or sets the "attributes-list" element.<br/>

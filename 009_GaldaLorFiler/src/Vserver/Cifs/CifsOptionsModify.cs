@@ -17,6 +17,62 @@ namespace GaldaLor.Filer.Vserver.Cifs {
 /// </summary>
 [XmlRoot("cifs-options-modify")]
     public partial class CifsOptionsModify : NaApi<CifsOptionsModifyResult> {
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsAdminUsersMappedToRootEnabledSpecified;
+        private bool? IsAdvancedSparseFileSupportEnabledField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsAdvancedSparseFileSupportEnabledSpecified;
+        private bool? IsAdvertiseDfsEnabledField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsAdvertiseDfsEnabledSpecified;
+        private bool? IsCopyOffloadDirectCopyEnabledField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsCopyOffloadDirectCopyEnabledSpecified;
+        private bool? IsCopyOffloadEnabledField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsCopyOffloadEnabledSpecified;
+        private bool? IsDacEnabledField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsDacEnabledSpecified;
+        private bool? IsExportpolicyEnabledField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsExportpolicyEnabledSpecified;
+        private bool? IsFakeOpenEnabledField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsFakeOpenEnabledSpecified;
+        private bool? IsLocalAuthEnabledField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsLocalAuthEnabledSpecified;
+        private bool? IsLocalUsersAndGroupsEnabledField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsLocalUsersAndGroupsEnabledSpecified;
+        private bool? IsReferralEnabledField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsReferralEnabledSpecified;
+        private bool? IsSearchShortNamesEnabledField;
+        private long? ClientSessionTimeoutField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsSearchShortNamesEnabledSpecified;
+        private bool? IsShadowcopyEnabledField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsShadowcopyEnabledSpecified;
+        private bool? IsSmb2EnabledField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsSmb2EnabledSpecified;
+        private bool? IsSmb3EnabledField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsSmb3EnabledSpecified;
+        private bool? IsTrustedDomainEnumSearchEnabledField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsTrustedDomainEnumSearchEnabledSpecified;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ClientSessionTimeoutSpecified;
+        private bool? IsUnixExtensionsEnabledField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsUnixExtensionsEnabledSpecified;
+        private bool? IsUnixNtAclEnabledField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsUnixNtAclEnabledSpecified;
+        private bool? IsUseJunctionsAsReparsePointsEnabledField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsUseJunctionsAsReparsePointsEnabledSpecified;
+        private int? MaxFileWriteZeroLengthField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxFileWriteZeroLengthSpecified;
+        private int? MaxMpxField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxMpxSpecified;
+        private long? MaxOpensSameFilePerTreeField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxOpensSameFilePerTreeSpecified;
+        private long? MaxSameTreeConnectPerSessionField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxSameTreeConnectPerSessionSpecified;
+        private long? MaxSameUserSessionsPerConnectionField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxSameUserSessionsPerConnectionSpecified;
+        private long? MaxWatchesSetPerTreeField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxWatchesSetPerTreeSpecified;
+        private long? ShadowcopyDirDepthField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ShadowcopyDirDepthSpecified;
+        private int? Smb1MaxBufferSizeField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool Smb1MaxBufferSizeSpecified;
+        private bool? IsAdminUsersMappedToRootEnabledField;
     /// <summary>
     /// <i>Optional</i> property.
     /// <br/>

@@ -1,7 +1,7 @@
 namespace GaldaLor.Filer.Vserver.Cifs
 {
-  using System.Xml.Serialization;
-  using System.Xml.Schema;
+  using global::System.Xml.Serialization;
+  using global::System.Xml.Schema;
 
   /// <summary>
   /// Change the machine account password with a DC.

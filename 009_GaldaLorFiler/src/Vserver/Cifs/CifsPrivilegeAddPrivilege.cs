@@ -6,6 +6,8 @@ namespace GaldaLor.Filer.Vserver.Cifs
 	[XmlRoot("cifs-privilege-add-privilege")]
 	public partial class CifsPrivilegeAddPrivilege : NaApi<CifsPrivilegeAddPrivilegeResult>
 	{
+		private string[] PrivilegesField;
+		private string UserOrGroupNameField;
 		/// <summary>
 		/// Privileges to be added
 		/// </summary>

@@ -7,6 +7,9 @@ namespace GaldaLor.Filer.Vserver.Cifs
 	[XmlRoot("results")]
 	public partial class CifsPrivilegeGetIterResult : ApiResult
 	{
+		private CifsPrivilege[] AttributesListField;
+		private string NextTagField;
+		private Nullable<long> NumRecordsField;
 		/// <summary>
 		/// Attribute representing cifs privileges.
 		/// </summary>

@@ -1,7 +1,7 @@
 namespace GaldaLor.Filer.Vserver.Cifs
 {
-    using System.Xml.Serialization;
-    using System.Xml.Schema;
+    using global::System.Xml.Serialization;
+    using global::System.Xml.Schema;
     /// <summary>
 	///Reset privilege of given user or group.
 	///<p>Attributes: non-required, write-once<p>Can be used as query: True<p>Failure when attribute in query and not supported: False<p>

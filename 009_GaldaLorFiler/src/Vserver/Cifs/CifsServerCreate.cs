@@ -53,6 +53,17 @@ namespace GaldaLor.Filer.Vserver.Cifs
 	[XmlRoot("cifs-server-create")]
 	public partial class CifsServerCreate : GaldaLor.NaApi<CifsServerCreateResult>
 	{
+		private string AdministrativeStatusField;
+		private string CifsServerField;
+		private string CommentField;
+		private string DefaultSiteField;
+		private string DomainField;
+		private bool? ForceAccountOverwriteField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ForceAccountOverwriteSpecified;
+		private string[] NetbiosAliasesField;
+		private string OrganizationalUnitField;
+		private string AdminPasswordField;
+		private string AdminUsernameField;
 		#region properties
 		/// <summary>
 		/// <para>

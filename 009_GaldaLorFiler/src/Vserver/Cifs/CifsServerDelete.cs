@@ -1,5 +1,5 @@
 namespace GaldaLor.Filer.Vserver.Cifs {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     
     
     /// <summary>
@@ -7,6 +7,10 @@ namespace GaldaLor.Filer.Vserver.Cifs {
     ///</summary>
     [XmlRoot("cifs-server-delete")]
     public partial class CifsServerDelete : NaApi<CifsServerDeleteResult> {
+        private string AdminPasswordField;
+        private string AdminUsernameField;
+        private bool? ForceAccountDeleteField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ForceAccountDeleteSpecified;
         
         /// <summary>
         ///Administrator password required to remove the machine account from the AD domain.

@@ -1,8 +1,8 @@
 namespace GaldaLor.Filer.Vserver.Cifs
 {
-  using System.Xml.Serialization;
-  using System.Xml;
-  using System.Xml.Schema;
+  using global::System.Xml.Serialization;
+  using global::System.Xml;
+  using global::System.Xml.Schema;
 
   /// <summary>
   /// Get all CIFS server(s) and its config information.
@@ -10,6 +10,11 @@ namespace GaldaLor.Filer.Vserver.Cifs
   [XmlRoot("cifs-server-get-iter")]
   public partial class CifsServerGetIter : GaldaLor.NaApi<CifsServerGetIterResult>
   {
+    private CifsServerConfig DesiredAttributesField;
+    private long? MaxRecordsField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+    private CifsServerConfig QueryField;
+    private string TagField;
     /// <summary>
     /// Sent as &lt;desired-attributes&gt;. It takes a CifsServerConfig, the same type as Query,
     /// which is written as &lt;query&gt;.

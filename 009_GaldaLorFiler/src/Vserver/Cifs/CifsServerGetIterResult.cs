@@ -1,12 +1,15 @@
 namespace GaldaLor.Filer.Vserver.Cifs
 {
-  using System.Xml.Serialization;
-  using System.Xml;
-  using System.Xml.Schema;
+  using global::System.Xml.Serialization;
+  using global::System.Xml;
+  using global::System.Xml.Schema;
 
   [XmlRoot("results")]
   public partial class CifsServerGetIterResult : GaldaLor.ApiResult
   {
+    private CifsServerConfig[] AttributesListField;
+    private string NextTagField;
+    private long? NumRecordsField;
     /// <summary>
     /// XmlArray names the &lt;attributes-list&gt; wrapper and XmlArrayItem names each child, so
     /// three &lt;cifs-server-config&gt; children read as a three-element array.

@@ -1,5 +1,5 @@
 namespace GaldaLor.Filer.Vserver.Cifs {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     
     
     /// <summary>
@@ -7,6 +7,32 @@ namespace GaldaLor.Filer.Vserver.Cifs {
     /// </summary>
     [XmlRoot("cifs-session")]
     public partial class CifsSession : NaSerializable {
+        private string IdleTimeField;
+        private bool? IsSessionSignedField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsSessionSignedSpecified;
+        private string LifAddressField;
+        private string NetbiosNameField;
+        private string NodeField;
+        private string AddressField;
+        private decimal? OtherField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool OtherSpecified;
+        private string ProtocolVersionField;
+        private decimal? SessionIdField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool SessionIdSpecified;
+        private long? SharesField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool SharesSpecified;
+        private string SmbEncryptionStatusField;
+        private string UnixUserField;
+        private string UserTypeField;
+        private string VserverField;
+        private string WindowsUserField;
+        private string AuthMechanismField;
+        private string ConnectedTimeField;
+        private long? ConnectionIdField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ConnectionIdSpecified;
+        private string ContinuouslyAvailableField;
+        private decimal? FilesField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool FilesSpecified;
         
         /// <summary>
         /// Address of CIFS client session.

@@ -5,15 +5,29 @@ namespace GaldaLor.Filer.Vserver.Cifs
     /// <summary>
     ///<para>Used to close a SMB session on a CIFS server.</para>
     ///</summary>
-    [System.Xml.Serialization.XmlRootAttribute("cifs-session-close")]
+    [global::System.Xml.Serialization.XmlRootAttribute("cifs-session-close")]
     public partial class CifsSessionClose : NaApi<CifsSessionCloseResult>
     {
+        private string ContinuouslyAvailableField;
+        private global::System.Nullable<bool> IsSessionSignedField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsSessionSignedSpecified;
+        private string LifAddressField;
+        private string NodeField;
+        private string ProtocolVersionField;
+        private global::System.Nullable<decimal> SessionIdField;
+        private string SmbEncryptionStatusField;
+        private string AddressField;
+        private string UnixUserField;
+        private string WindowsUserField;
+        private string AuthMechanismField;
+        private global::System.Nullable<long> ConnectionIdField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ConnectionIdSpecified;
         /// <summary>
         ///<para>
         ///Specifies the IP address of the SMB client where the SMB session originated.
         /// </para>
         ///</summary>
-        [System.Xml.Serialization.XmlElementAttribute("address")]
+        [global::System.Xml.Serialization.XmlElementAttribute("address")]
         public string Address
         {
             // Written as the "address" element. A null value leaves the element out of the
@@ -34,7 +48,7 @@ namespace GaldaLor.Filer.Vserver.Cifs
         ///SMB session. 
         /// </para>
         ///</summary>
-        [System.Xml.Serialization.XmlElementAttribute("auth-mechanism")]
+        [global::System.Xml.Serialization.XmlElementAttribute("auth-mechanism")]
         public string AuthMechanism
         {
             // Free text sent as given. A null value omits "auth-mechanism".
@@ -60,8 +74,8 @@ namespace GaldaLor.Filer.Vserver.Cifs
         /// </para>
         ///<para>Properties: string, optional</para>
         ///</summary>
-        [System.Xml.Serialization.XmlElementAttribute("connection-id")]
-        public System.Nullable<long> ConnectionId
+        [global::System.Xml.Serialization.XmlElementAttribute("connection-id")]
+        public global::System.Nullable<long> ConnectionId
         {
             // Held as a long, so the XML text must be a plain integer. Text that does not parse
             // makes deserialization fail.
@@ -87,7 +101,7 @@ namespace GaldaLor.Filer.Vserver.Cifs
         ///the ONTAP system does not know whether continuous availability is supported for this session.
         /// </para>
         ///</summary>
-        [System.Xml.Serialization.XmlElementAttribute("continuously-available")]
+        [global::System.Xml.Serialization.XmlElementAttribute("continuously-available")]
         public string ContinuouslyAvailable
         {
             // Takes the strings "yes" or "no", not a bool. Leaving it null omits the element, and
@@ -106,8 +120,8 @@ namespace GaldaLor.Filer.Vserver.Cifs
         ///<para>Is this SMB session signed?</para>
         ///<para>Properties: bool, optional</para>
         ///</summary>
-        [System.Xml.Serialization.XmlElementAttribute("is-session-signed")]
-        public System.Nullable<bool> IsSessionSigned
+        [global::System.Xml.Serialization.XmlElementAttribute("is-session-signed")]
+        public global::System.Nullable<bool> IsSessionSigned
         {
             get
             {
@@ -128,7 +142,7 @@ namespace GaldaLor.Filer.Vserver.Cifs
         ///SMB session originated.
         /// </para>
         ///</summary>
-        [System.Xml.Serialization.XmlElementAttribute("lif-address")]
+        [global::System.Xml.Serialization.XmlElementAttribute("lif-address")]
         public string LifAddress
         {
             get
@@ -149,7 +163,7 @@ namespace GaldaLor.Filer.Vserver.Cifs
         ///network interface on which the SMB session originated.
         /// </para>
         ///</summary>
-        [System.Xml.Serialization.XmlElementAttribute("node")]
+        [global::System.Xml.Serialization.XmlElementAttribute("node")]
         public string Node
         {
             get
@@ -168,7 +182,7 @@ namespace GaldaLor.Filer.Vserver.Cifs
         ///closed.
         /// </para>
         ///</summary>
-        [System.Xml.Serialization.XmlElementAttribute("protocol-version")]
+        [global::System.Xml.Serialization.XmlElementAttribute("protocol-version")]
         public string ProtocolVersion
         {
             // Sent as free text; nothing here checks the protocol string.
@@ -187,8 +201,8 @@ namespace GaldaLor.Filer.Vserver.Cifs
         ///</para>
         ///<para>Properties: decimal, optional</para>
         ///</summary>
-        [System.Xml.Serialization.XmlElementAttribute("session-id")]
-        public System.Nullable<decimal> SessionId
+        [global::System.Xml.Serialization.XmlElementAttribute("session-id")]
+        public global::System.Nullable<decimal> SessionId
         {
             // Decimal holds integers far beyond long.MaxValue. For example, 18446744073709551615
             // fits without loss.
@@ -212,7 +226,7 @@ namespace GaldaLor.Filer.Vserver.Cifs
         ///that you want to close could be using any one of these encryption schemes.
         /// </para>
         ///</summary>
-        [System.Xml.Serialization.XmlElementAttribute("smb-encryption-status")]
+        [global::System.Xml.Serialization.XmlElementAttribute("smb-encryption-status")]
         public string SmbEncryptionStatus
         {
             // Stored as given. Nothing here checks it against the listed schemes, so a misspelled
@@ -234,7 +248,7 @@ namespace GaldaLor.Filer.Vserver.Cifs
         ///SMB user identity in ONTAP.
         /// </para>
         ///</summary>
-        [System.Xml.Serialization.XmlElementAttribute("unix-user")]
+        [global::System.Xml.Serialization.XmlElementAttribute("unix-user")]
         public string UnixUser
         {
             get
@@ -254,7 +268,7 @@ namespace GaldaLor.Filer.Vserver.Cifs
         ///SMB session establishment.
         /// </para>
         ///</summary>
-        [System.Xml.Serialization.XmlElementAttribute("windows-user")]
+        [global::System.Xml.Serialization.XmlElementAttribute("windows-user")]
         public string WindowsUser
         {
             get
@@ -271,7 +285,7 @@ namespace GaldaLor.Filer.Vserver.Cifs
     /// <summary>
     ///<para></para>
     ///</summary>
-    [System.Xml.Serialization.XmlRootAttribute("results")]
+    [global::System.Xml.Serialization.XmlRootAttribute("results")]
     public class CifsSessionCloseResult : ApiResult
     {
     }

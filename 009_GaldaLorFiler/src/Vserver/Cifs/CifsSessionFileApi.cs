@@ -8,6 +8,25 @@ namespace GaldaLor.Filer.Vserver.Cifs
 	[XmlRoot("cifs-session-file")]
 	public partial class CifsSessionFile : NaSerializable
 	{
+		private Nullable<decimal> SessionIdField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool SessionIdSpecified;
+		private string ShareField;
+		private string ShareModeField;
+		private string VserverField;
+		private Nullable<long> ConnectionIdField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ConnectionIdSpecified;
+		private string ContinuouslyAvailableField;
+		private Nullable<decimal> FileIdField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool FileIdSpecified;
+		private string FileTypeField;
+		private string HostingAggregateField;
+		private string HostingVolumeField;
+		private string NodeField;
+		private string OpenModeField;
+		private string PathField;
+		private Nullable<long> RangeLocksField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool RangeLocksSpecified;
+		private string ReconnectedField;
 		/// <summary>
 		/// A long, unlike FileId and SessionId; setting it, even to null, sets
 		/// ConnectionIdSpecified.

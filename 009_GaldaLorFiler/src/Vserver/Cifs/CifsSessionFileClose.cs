@@ -1,5 +1,5 @@
 namespace GaldaLor.Filer.Vserver.Cifs {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     
     
     /// <summary>
@@ -30,6 +30,12 @@ namespace GaldaLor.Filer.Vserver.Cifs {
     /// </summary>
     [XmlRoot("cifs-session-file-close")]
     public partial class CifsSessionFileClose : NaApi<CifsSessionFileCloseResult> {
+        private long? ConnectionIdField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ConnectionIdSpecified;
+        private decimal? FileIdField;
+        private string NodeField;
+        private decimal? SessionIdField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool SessionIdSpecified;
         
         /// <summary>
         /// Connection-id of the cifs-session. This can be obtained from

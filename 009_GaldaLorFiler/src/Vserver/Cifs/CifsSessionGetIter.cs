@@ -1,5 +1,5 @@
 namespace GaldaLor.Filer.Vserver.Cifs {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     
     
     /// <summary>
@@ -51,6 +51,11 @@ namespace GaldaLor.Filer.Vserver.Cifs {
     /// </remarks>
     [XmlRoot("cifs-session-get-iter")]
     public partial class CifsSessionGetIter : NaApi<CifsSessionGetIterResult> {
+        private CifsSession QueryField;
+        private string TagField;
+        private CifsSession DesiredAttributesField;
+        private long? MaxRecordsField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
         
         /// <summary>
         /// Gets or sets the "desired-attributes" element.<br/>
@@ -138,6 +143,9 @@ namespace GaldaLor.Filer.Vserver.Cifs {
     /// </summary>
     [XmlRoot("results")]
     public partial class CifsSessionGetIterResult : ApiResult {
+        private CifsSession[] AttributesListField;
+        private string NextTagField;
+        private long? NumRecordsField;
         
         /// <summary>
         /// Gets or sets the "attributes-list" element.<br/>

@@ -1,5 +1,5 @@
 namespace GaldaLor.Filer.Vserver.Cifs {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     
     
     /// <summary>
@@ -9,6 +9,12 @@ namespace GaldaLor.Filer.Vserver.Cifs {
     /// </summary>
     [XmlRoot("cifs-share-access-control")]
     public partial class CifsShareAccessControl : NaSerializable {
+        private string WinsidField;
+        private string PermissionField;
+        private string ShareField;
+        private string UserGroupTypeField;
+        private string UserOrGroupField;
+        private string VserverField;
         
         /// <summary>
         /// The share level permission.  Possible values:

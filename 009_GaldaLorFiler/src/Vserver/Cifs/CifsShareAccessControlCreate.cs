@@ -1,5 +1,5 @@
 namespace GaldaLor.Filer.Vserver.Cifs {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     
     
     /// <summary>
@@ -7,6 +7,12 @@ namespace GaldaLor.Filer.Vserver.Cifs {
     ///</summary>
     [XmlRoot("cifs-share-access-control-create")]
     public partial class CifsShareAccessControlCreate : NaApi<CifsShareAccessControlCreateResult> {
+        private string PermissionField;
+        private bool? ReturnRecordField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReturnRecordSpecified;
+        private string ShareField;
+        private string UserGroupTypeField;
+        private string UserOrGroupField;
         
         /// <summary>
         ///The permissions attached to the new access control
@@ -98,6 +104,7 @@ namespace GaldaLor.Filer.Vserver.Cifs {
     ///</summary>
     [XmlRoot("results")]
     public partial class CifsShareAccessControlCreateResult : ApiResult {
+        private CifsShareAccessControl ResultField;
         
         /// <summary>
         ///Contains a <code>share-access-control</code> record. This will be returned if the

@@ -1,7 +1,7 @@
 namespace GaldaLor.Filer.Vserver.Cifs
 {
-    using System.Xml.Serialization;
-    using System.Xml.Schema;
+    using global::System.Xml.Serialization;
+    using global::System.Xml.Schema;
     using System;
     /// <summary>
 	///Returns a list of permissions for a given share.<br>
@@ -13,6 +13,7 @@ namespace GaldaLor.Filer.Vserver.Cifs
 	[XmlRoot("cifs-share-access-control-get-iter")]
 	public partial class CifsShareAccessControlGetIter : NaApi<CifsShareAccessControlGetIterResult>
 	{
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
         
         /// <summary>
         /// The four request fields mirror the other get-iter calls. Query selects which share

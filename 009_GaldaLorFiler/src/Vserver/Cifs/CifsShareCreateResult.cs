@@ -1,12 +1,13 @@
 namespace GaldaLor.Filer.Vserver.Cifs
 {
-  using System.Xml.Serialization;
-  using System.Xml;
-  using System.Xml.Schema;
+  using global::System.Xml.Serialization;
+  using global::System.Xml;
+  using global::System.Xml.Schema;
 
   [XmlRoot("results")]
   public partial class CifsShareCreateResult : GaldaLor.ApiResult
   {
+    private CifsShare ResultField;
     /// <summary>
     /// Maps the &lt;result&gt; child of the &lt;results&gt; root to a CifsShare.
     /// </summary>

@@ -1,5 +1,5 @@
 namespace GaldaLor.Filer.Vserver.Cifs {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     
     
     /// <summary>
@@ -7,6 +7,7 @@ namespace GaldaLor.Filer.Vserver.Cifs {
     ///</summary>
     [XmlRoot("cifs-share-delete")]
     public partial class CifsShareDelete : NaApi<CifsShareDeleteResult> {
+        private string ShareNameField;
         
         /// <summary>
         ///Name of the CIFS share to delete.

@@ -1,5 +1,5 @@
 namespace GaldaLor.Filer.Vserver.Cifs {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     
     
     /// <summary>
@@ -120,6 +120,24 @@ namespace GaldaLor.Filer.Vserver.Cifs {
     /// </remarks>
     [XmlRoot("cifs-share-modify")]
     public partial class CifsShareModify : NaApi<CifsShareModifyResult> {
+        private long? AttributeCacheTtlField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool AttributeCacheTtlSpecified;
+        private string CommentField;
+        private int? DirUmaskField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool DirUmaskSpecified;
+        private int? FileUmaskField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool FileUmaskSpecified;
+        private string ForceGroupForCreateField;
+        private bool? IsPathValidationEnabledField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsPathValidationEnabledSpecified;
+        private long? MaxConnectionsPerShareField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxConnectionsPerShareSpecified;
+        private string OfflineFilesModeField;
+        private string PathField;
+        private string ShareNameField;
+        private string[] SharePropertiesField;
+        private string[] SymlinkPropertiesField;
+        private string VscanFileopProfileField;
         
         /// <summary>
         /// Gets or sets the "attribute-cache-ttl" element.<br/>

@@ -1,5 +1,5 @@
 namespace GaldaLor.Filer.Vserver.Cifs {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     
     
     /// <summary>
@@ -7,6 +7,12 @@ namespace GaldaLor.Filer.Vserver.Cifs {
     ///</summary>
     [XmlRoot("cifs-symlink")]
     public partial class CifsSymlink : NaSerializable {
+        private string CifsPathField;
+        private string CifsServerField;
+        private string LocalityField;
+        private string ShareNameField;
+        private string UnixPathField;
+        private string VserverField;
         
         /// <summary>
         ///Current CIFS path for this CIFS symbolic link.

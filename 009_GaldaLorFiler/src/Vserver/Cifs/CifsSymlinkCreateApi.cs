@@ -8,6 +8,13 @@ namespace GaldaLor.Filer.Vserver.Cifs
 	[XmlRoot("cifs-symlink-create")]
 	public partial class CifsSymlinkCreate : NaApi<CifsSymlinkCreateResult>
 	{
+		private string CifsPathField;
+		private string CifsServerField;
+		private string LocalityField;
+		private Nullable<bool> ReturnRecordField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReturnRecordSpecified;
+		private string ShareNameField;
+		private string UnixPathField;
 		[XmlElement("cifs-path")]
 		public string CifsPath 
 		{
@@ -58,6 +65,7 @@ namespace GaldaLor.Filer.Vserver.Cifs
 	[XmlRoot("results")]
 	public partial class CifsSymlinkCreateResult : ApiResult
 	{
+		private CifsSymlink ResultField;
 		/// <summary>
 		/// One result element, mapped to a single CifsSymlink and left null when the reply has
 		/// none.

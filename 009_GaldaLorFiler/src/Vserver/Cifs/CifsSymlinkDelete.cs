@@ -1,5 +1,5 @@
 namespace GaldaLor.Filer.Vserver.Cifs {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     
     
     /// <summary>
@@ -16,6 +16,7 @@ namespace GaldaLor.Filer.Vserver.Cifs {
     /// </remarks>
     [XmlRoot("cifs-symlink-delete")]
     public partial class CifsSymlinkDelete : NaApi<CifsSymlinkDeleteResult> {
+        private string UnixPathField;
         
         /// <summary>
         /// Gets or sets the "unix-path" element.<br/>

@@ -1,5 +1,5 @@
 namespace GaldaLor.Filer.Vserver.Cifs {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     
     
     /// <summary>
@@ -17,6 +17,11 @@ namespace GaldaLor.Filer.Vserver.Cifs {
     /// </summary>
     [XmlRoot("cifs-symlink-modify")]
     public partial class CifsSymlinkModify : NaApi<CifsSymlinkModifyResult> {
+        private string UnixPathField;
+        private string CifsPathField;
+        private string CifsServerField;
+        private string LocalityField;
+        private string ShareNameField;
         
         /// <summary>
         /// The cifs-path specifies the cifs symbolic link identification. This should be in windows style path (Input Parameter).

@@ -5,6 +5,8 @@ namespace GaldaLor.Filer.Vserver.Cifs
     [XmlRoot("wins-entry-info")]
     public partial class WinsEntryInfo : NaSerializable
     {
+        private string WinsAddressField;
+        private string WinsStateField;
         /// <summary>
         /// IP address of WINS server.
         /// </summary>

@@ -4,6 +4,7 @@ namespace GaldaLor.Filer.Vserver.Cifs
 {
 	[XmlRoot("volume-charmap-get")]
     public partial class VolumeCharmapGet: NaApi<VolumeCharmapGetResult> {
+        private string VolumeField;
         /// <summary>
         /// The element sent is volume-charmap-get, whatever the file or namespace is named. Volume
         /// is its only parameter.
@@ -21,6 +22,7 @@ namespace GaldaLor.Filer.Vserver.Cifs
 
 	[XmlRoot("results")]
     public partial class VolumeCharmapGetResult : ApiResult {
+        private string CharmapField;
         [XmlElement("charmap")]
         public string Charmap {
             get {

@@ -4,6 +4,11 @@ namespace GaldaLor.Filer.Vserver.Cifs
 {
 	[XmlRoot("cifs-local-group-members-get-iter")]
     public partial class CifsLocalGroupMembersGetIter: NaApi<CifsLocalGroupMembersGetIterResult> {
+        private CifsLocalGroupMembers DesiredAttributesField;
+        private long? MaxRecordsField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+        private CifsLocalGroupMembers QueryField;
+        private string TagField;
         /// <summary>
         /// This uses the same type as the records in AttributesList, so the desired attributes and
         /// the query are built from the reply's own record shape.
@@ -58,6 +63,9 @@ namespace GaldaLor.Filer.Vserver.Cifs
 
 	[XmlRoot("results")]
     public partial class CifsLocalGroupMembersGetIterResult : ApiResult {
+        private CifsLocalGroupMembers[] AttributesListField;
+        private string NextTagField;
+        private long? NumRecordsField;
         /// <summary>
         /// The reply root is the generic results element shared by every reply. This type is chosen
         /// by NaApi&lt;CifsLocalGroupMembersGetIterResult&gt;, not by the XML.

@@ -4,6 +4,9 @@ namespace GaldaLor.Filer.Vserver.Cifs
 {
 	[XmlRoot("cifs-share-access-control-delete")]
     public partial class CifsShareAccessControlDelete: NaApi<CifsShareAccessControlDeleteResult> {
+        private string ShareField;
+        private string UserGroupTypeField;
+        private string UserOrGroupField;
         /// <summary>
         /// Share, UserGroupType and UserOrGroup are sent as plain text. Any left null is omitted
         /// from the cifs-share-access-control-delete element.

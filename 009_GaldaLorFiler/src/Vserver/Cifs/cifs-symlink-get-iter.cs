@@ -4,6 +4,11 @@ namespace GaldaLor.Filer.Vserver.Cifs
 {
 	[XmlRoot("cifs-symlink-get-iter")]
     public partial class CifsSymlinkGetIter: NaApi<CifsSymlinkGetIterResult> {
+        private CifsSymlink DesiredAttributesField;
+        private long? MaxRecordsField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+        private CifsSymlink QueryField;
+        private string TagField;
         /// <summary>
         /// This is typed as CifsSymlink, the same record type the reply lists in AttributesList, so
         /// any field of that record can be set here.
@@ -58,6 +63,9 @@ namespace GaldaLor.Filer.Vserver.Cifs
 
 	[XmlRoot("results")]
     public partial class CifsSymlinkGetIterResult : ApiResult {
+        private CifsSymlink[] AttributesListField;
+        private string NextTagField;
+        private long? NumRecordsField;
         /// <summary>
         /// The reply root is the shared results element. This class is chosen through the request's
         /// NaApi&lt;CifsSymlinkGetIterResult&gt; type argument, not by the XML.

@@ -3,21 +3,24 @@
 namespace GaldaLor.Filer.Vserver.Cifs
 {
 	using System;
-	using System.Xml.Serialization;
-	using System.Xml.Schema;
+	using global::System.Xml.Serialization;
+	using global::System.Xml.Schema;
 	using GaldaLor;
 	using GaldaLor.Filer;
 	using GaldaLor.Filer.Vserver.Cifs;
 	
 	
-	[System.Xml.Serialization.XmlRootAttribute("cifs-branchcache-hash")]
+	[global::System.Xml.Serialization.XmlRootAttribute("cifs-branchcache-hash")]
 	public partial class CifsBranchcacheHash : NaApi<CifsBranchcacheHashResult>
 	{
+		private string PathField;
+		private global::System.Nullable<bool> RecurseField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool RecurseSpecified;
 		
 		/// <summary>
 		/// Request to hash one path. Recurse is nullable, so it can be left unset.
 		/// </summary>
-		[System.Xml.Serialization.XmlElementAttribute("path")]
+		[global::System.Xml.Serialization.XmlElementAttribute("path")]
 		public string Path
 		{
 			get
@@ -30,8 +33,8 @@ namespace GaldaLor.Filer.Vserver.Cifs
 			}
 		}
 		
-		[System.Xml.Serialization.XmlElementAttribute("recurse")]
-		public System.Nullable<bool> Recurse
+		[global::System.Xml.Serialization.XmlElementAttribute("recurse")]
+		public global::System.Nullable<bool> Recurse
 		{
 			get
 			{
@@ -46,21 +49,27 @@ namespace GaldaLor.Filer.Vserver.Cifs
 		}
 	}
 	
-	[System.Xml.Serialization.XmlRootAttribute("results")]
+	[global::System.Xml.Serialization.XmlRootAttribute("results")]
 	public partial class CifsBranchcacheHashResult : GaldaLor.ApiResult
 	{
 	}
 	
-	[System.Xml.Serialization.XmlRootAttribute("cifs-branchcache")]
+	[global::System.Xml.Serialization.XmlRootAttribute("cifs-branchcache")]
 	public partial class CifsBranchcache : NaSerializable
 	{
+		private string ServerKeyField;
+		private string[] VersionsField;
+		private string VserverField;
+		private decimal HashStoreMaxSizeField;
+		private string HashStorePathField;
+		private string OperatingModeField;
 		
 		/// <summary>
 		/// CifsBranchcache is a separate record, not the reply to the hash request.
 		/// HashStoreMaxSize is a plain decimal, so when unset it holds 0 and cannot be told apart
 		/// from an explicit 0.
 		/// </summary>
-		[System.Xml.Serialization.XmlElementAttribute("hash-store-max-size")]
+		[global::System.Xml.Serialization.XmlElementAttribute("hash-store-max-size")]
 		public decimal HashStoreMaxSize
 		{
 			get
@@ -73,7 +82,7 @@ namespace GaldaLor.Filer.Vserver.Cifs
 			}
 		}
 		
-		[System.Xml.Serialization.XmlElementAttribute("hash-store-path")]
+		[global::System.Xml.Serialization.XmlElementAttribute("hash-store-path")]
 		public string HashStorePath
 		{
 			get
@@ -86,7 +95,7 @@ namespace GaldaLor.Filer.Vserver.Cifs
 			}
 		}
 		
-		[System.Xml.Serialization.XmlElementAttribute("operating-mode")]
+		[global::System.Xml.Serialization.XmlElementAttribute("operating-mode")]
 		public string OperatingMode
 		{
 			get
@@ -102,7 +111,7 @@ namespace GaldaLor.Filer.Vserver.Cifs
 		/// <summary>
 		/// ServerKey is held as an ordinary string and written as element text.
 		/// </summary>
-		[System.Xml.Serialization.XmlElementAttribute("server-key")]
+		[global::System.Xml.Serialization.XmlElementAttribute("server-key")]
 		public string ServerKey
 		{
 			get
@@ -118,8 +127,8 @@ namespace GaldaLor.Filer.Vserver.Cifs
 		/// <summary>
 		/// Each version is written as a cifs-bc-version-control item inside a versions wrapper.
 		/// </summary>
-		[System.Xml.Serialization.XmlArrayAttribute("versions")]
-		[System.Xml.Serialization.XmlArrayItemAttribute("cifs-bc-version-control")]
+		[global::System.Xml.Serialization.XmlArrayAttribute("versions")]
+		[global::System.Xml.Serialization.XmlArrayItemAttribute("cifs-bc-version-control")]
 		public string[] Versions
 		{
 			get
@@ -132,7 +141,7 @@ namespace GaldaLor.Filer.Vserver.Cifs
 			}
 		}
 		
-		[System.Xml.Serialization.XmlElementAttribute("vserver")]
+		[global::System.Xml.Serialization.XmlElementAttribute("vserver")]
 		public string Vserver
 		{
 			get

@@ -3,22 +3,27 @@
 namespace GaldaLor.Filer.Vserver.Cifs
 {
 	using System;
-	using System.Xml.Serialization;
-	using System.Xml.Schema;
+	using global::System.Xml.Serialization;
+	using global::System.Xml.Schema;
 	using GaldaLor;
 	using GaldaLor.Filer;
 	using GaldaLor.Filer.Vserver.Cifs;
 	
 	
-	[System.Xml.Serialization.XmlRootAttribute("cifs-character-mapping-get-iter")]
+	[global::System.Xml.Serialization.XmlRootAttribute("cifs-character-mapping-get-iter")]
 	public partial class CifsCharacterMappingGetIter : NaApi<CifsCharacterMappingGetIterResult>
 	{
+		private GaldaLor.Filer.Vserver.Cifs.CifsCharacterMapping DesiredAttributesField;
+		private global::System.Nullable<long> MaxRecordsField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+		private GaldaLor.Filer.Vserver.Cifs.CifsCharacterMapping QueryField;
+		private string TagField;
 		
 		/// <summary>
 		/// Request for one page of mappings. DesiredAttributes and Query both use
 		/// CifsCharacterMapping.
 		/// </summary>
-		[System.Xml.Serialization.XmlElementAttribute("desired-attributes")]
+		[global::System.Xml.Serialization.XmlElementAttribute("desired-attributes")]
 		public GaldaLor.Filer.Vserver.Cifs.CifsCharacterMapping DesiredAttributes
 		{
 			get
@@ -34,8 +39,8 @@ namespace GaldaLor.Filer.Vserver.Cifs
 		/// <summary>
 		/// MaxRecords sets MaxRecordsSpecified on every assignment.
 		/// </summary>
-		[System.Xml.Serialization.XmlElementAttribute("max-records")]
-		public System.Nullable<long> MaxRecords
+		[global::System.Xml.Serialization.XmlElementAttribute("max-records")]
+		public global::System.Nullable<long> MaxRecords
 		{
 			get
 			{
@@ -48,7 +53,7 @@ namespace GaldaLor.Filer.Vserver.Cifs
 			}
 		}
 		
-		[System.Xml.Serialization.XmlElementAttribute("query")]
+		[global::System.Xml.Serialization.XmlElementAttribute("query")]
 		public GaldaLor.Filer.Vserver.Cifs.CifsCharacterMapping Query
 		{
 			get
@@ -65,7 +70,7 @@ namespace GaldaLor.Filer.Vserver.Cifs
 		/// To get the following page, pass the NextTag from the previous reply here. Leave it null
 		/// for the first call.
 		/// </summary>
-		[System.Xml.Serialization.XmlElementAttribute("tag")]
+		[global::System.Xml.Serialization.XmlElementAttribute("tag")]
 		public string Tag
 		{
 			get
@@ -79,16 +84,19 @@ namespace GaldaLor.Filer.Vserver.Cifs
 		}
 	}
 	
-	[System.Xml.Serialization.XmlRootAttribute("results")]
+	[global::System.Xml.Serialization.XmlRootAttribute("results")]
 	public partial class CifsCharacterMappingGetIterResult : GaldaLor.ApiResult
 	{
+		private GaldaLor.Filer.Vserver.Cifs.CifsCharacterMapping[] AttributesListField;
+		private string NextTagField;
+		private global::System.Nullable<long> NumRecordsField;
 		
 		/// <summary>
 		/// The items are cifs-character-mapping elements inside attributes-list. The array stays
 		/// null when that element is missing.
 		/// </summary>
-		[System.Xml.Serialization.XmlArrayAttribute("attributes-list")]
-		[System.Xml.Serialization.XmlArrayItemAttribute("cifs-character-mapping")]
+		[global::System.Xml.Serialization.XmlArrayAttribute("attributes-list")]
+		[global::System.Xml.Serialization.XmlArrayItemAttribute("cifs-character-mapping")]
 		public GaldaLor.Filer.Vserver.Cifs.CifsCharacterMapping[] AttributesList
 		{
 			get
@@ -101,7 +109,7 @@ namespace GaldaLor.Filer.Vserver.Cifs
 			}
 		}
 		
-		[System.Xml.Serialization.XmlElementAttribute("next-tag")]
+		[global::System.Xml.Serialization.XmlElementAttribute("next-tag")]
 		public string NextTag
 		{
 			get
@@ -114,8 +122,8 @@ namespace GaldaLor.Filer.Vserver.Cifs
 			}
 		}
 		
-		[System.Xml.Serialization.XmlElementAttribute("num-records")]
-		public System.Nullable<long> NumRecords
+		[global::System.Xml.Serialization.XmlElementAttribute("num-records")]
+		public global::System.Nullable<long> NumRecords
 		{
 			get
 			{

@@ -3,23 +3,29 @@
 namespace GaldaLor.Filer.Vserver.Cifs
 {
 	using System;
-	using System.Xml.Serialization;
-	using System.Xml.Schema;
-	using System.ComponentModel;
+	using global::System.Xml.Serialization;
+	using global::System.Xml.Schema;
+	using global::System.ComponentModel;
 	using GaldaLor;
 	using GaldaLor.Filer;
 	using GaldaLor.Filer.Vserver.Cifs;
 	
 	
-	[System.Xml.Serialization.XmlRootAttribute("cifs-local-user-create")]
+	[global::System.Xml.Serialization.XmlRootAttribute("cifs-local-user-create")]
 	public partial class CifsLocalUserCreate : NaApi<CifsLocalUserCreateResult>
 	{
+		private string DescriptionField;
+		private string FullNameField;
+		private global::System.Nullable<bool> IsAccountDisabledField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsAccountDisabledSpecified;
+		private string UserNameField;
+		private string UserPasswordField;
 		
 		/// <summary>
 		/// Request whose reply class is empty. Every member is a string except IsAccountDisabled,
 		/// which is a nullable bool.
 		/// </summary>
-		[System.Xml.Serialization.XmlElementAttribute("description")]
+		[global::System.Xml.Serialization.XmlElementAttribute("description")]
 		public string Description
 		{
 			get
@@ -32,7 +38,7 @@ namespace GaldaLor.Filer.Vserver.Cifs
 			}
 		}
 		
-		[System.Xml.Serialization.XmlElementAttribute("full-name")]
+		[global::System.Xml.Serialization.XmlElementAttribute("full-name")]
 		public string FullName
 		{
 			get
@@ -45,8 +51,8 @@ namespace GaldaLor.Filer.Vserver.Cifs
 			}
 		}
 		
-		[System.Xml.Serialization.XmlElementAttribute("is-account-disabled")]
-		public System.Nullable<bool> IsAccountDisabled
+		[global::System.Xml.Serialization.XmlElementAttribute("is-account-disabled")]
+		public global::System.Nullable<bool> IsAccountDisabled
 		{
 			get
 			{
@@ -61,7 +67,7 @@ namespace GaldaLor.Filer.Vserver.Cifs
 			}
 		}
 		
-		[System.Xml.Serialization.XmlElementAttribute("user-name")]
+		[global::System.Xml.Serialization.XmlElementAttribute("user-name")]
 		public string UserName
 		{
 			get
@@ -77,7 +83,7 @@ namespace GaldaLor.Filer.Vserver.Cifs
 		/// <summary>
 		/// The password is written into the request XML as element text.
 		/// </summary>
-		[System.Xml.Serialization.XmlElementAttribute("user-password")]
+		[global::System.Xml.Serialization.XmlElementAttribute("user-password")]
 		public string UserPassword
 		{
 			get
@@ -91,7 +97,7 @@ namespace GaldaLor.Filer.Vserver.Cifs
 		}
 	}
 	
-	[System.Xml.Serialization.XmlRootAttribute("results")]
+	[global::System.Xml.Serialization.XmlRootAttribute("results")]
 	public partial class CifsLocalUserCreateResult : GaldaLor.ApiResult
 	{
 	}

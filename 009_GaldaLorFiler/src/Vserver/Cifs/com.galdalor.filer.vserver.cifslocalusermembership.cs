@@ -2,22 +2,25 @@
 
 namespace GaldaLor.Filer.Vserver.Cifs
 {
-	using System.Xml.Serialization;
-	using System.Xml.Schema;
+	using global::System.Xml.Serialization;
+	using global::System.Xml.Schema;
 	using GaldaLor;
 	using GaldaLor.Filer;
 	using GaldaLor.Filer.Vserver.Cifs;
 	
 	
-	[System.Xml.Serialization.XmlRootAttribute("cifs-local-user-membership")]
+	[global::System.Xml.Serialization.XmlRootAttribute("cifs-local-user-membership")]
 	public partial class CifsLocalUserMembership : NaSerializable
 	{
+		private string MembershipField;
+		private string UserNameField;
+		private string VserverField;
 		
 		/// <summary>
 		/// One membership record made of three string elements. A null one is left out of the
 		/// written XML.
 		/// </summary>
-		[System.Xml.Serialization.XmlElementAttribute("membership")]
+		[global::System.Xml.Serialization.XmlElementAttribute("membership")]
 		public string Membership
 		{
 			get
@@ -30,7 +33,7 @@ namespace GaldaLor.Filer.Vserver.Cifs
 			}
 		}
 		
-		[System.Xml.Serialization.XmlElementAttribute("user-name")]
+		[global::System.Xml.Serialization.XmlElementAttribute("user-name")]
 		public string UserName
 		{
 			get
@@ -43,7 +46,7 @@ namespace GaldaLor.Filer.Vserver.Cifs
 			}
 		}
 		
-		[System.Xml.Serialization.XmlElementAttribute("vserver")]
+		[global::System.Xml.Serialization.XmlElementAttribute("vserver")]
 		public string Vserver
 		{
 			get

@@ -2,22 +2,24 @@
 
 namespace GaldaLor.Filer.Vserver.Cifs
 {
-	using System.Xml.Serialization;
-	using System.Xml.Schema;
+	using global::System.Xml.Serialization;
+	using global::System.Xml.Schema;
 	using GaldaLor;
 	using GaldaLor.Filer;
 	using GaldaLor.Filer.Vserver.Cifs;
 	
 	
-	[System.Xml.Serialization.XmlRootAttribute("cifs-password-reset")]
+	[global::System.Xml.Serialization.XmlRootAttribute("cifs-password-reset")]
 	public partial class CifsPasswordReset : NaApi<CifsPasswordResetResult>
 	{
+		private string AdminPasswordField;
+		private string AdminUsernameField;
 		
 		/// <summary>
 		/// Request that carries admin credentials as plain element text. The reply class adds
 		/// nothing to GaldaLor.ApiResult.
 		/// </summary>
-		[System.Xml.Serialization.XmlElementAttribute("admin-password")]
+		[global::System.Xml.Serialization.XmlElementAttribute("admin-password")]
 		public string AdminPassword
 		{
 			get
@@ -30,7 +32,7 @@ namespace GaldaLor.Filer.Vserver.Cifs
 			}
 		}
 		
-		[System.Xml.Serialization.XmlElementAttribute("admin-username")]
+		[global::System.Xml.Serialization.XmlElementAttribute("admin-username")]
 		public string AdminUsername
 		{
 			get
@@ -44,7 +46,7 @@ namespace GaldaLor.Filer.Vserver.Cifs
 		}
 	}
 	
-	[System.Xml.Serialization.XmlRootAttribute("results")]
+	[global::System.Xml.Serialization.XmlRootAttribute("results")]
 	public partial class CifsPasswordResetResult : GaldaLor.ApiResult
 	{
 	}

@@ -3,22 +3,43 @@
 namespace GaldaLor.Filer.Vserver.Cifs
 {
 	using System;
-	using System.Xml.Serialization;
-	using System.Xml.Schema;
+	using global::System.Xml.Serialization;
+	using global::System.Xml.Schema;
 	using GaldaLor;
 	using GaldaLor.Filer;
 	using GaldaLor.Filer.Vserver.Cifs;
 	
 	
-	[System.Xml.Serialization.XmlRootAttribute("cifs-security-modify")]
+	[global::System.Xml.Serialization.XmlRootAttribute("cifs-security-modify")]
 	public partial class CifsSecurityModify : NaApi<CifsSecurityModifyResult>
 	{
+		private global::System.Nullable<bool> IsSmbEncryptionRequiredField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsSmbEncryptionRequiredSpecified;
+		private global::System.Nullable<long> KerberosClockSkewField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool KerberosClockSkewSpecified;
+		private global::System.Nullable<long> KerberosKdcTimeoutField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool KerberosKdcTimeoutSpecified;
+		private global::System.Nullable<long> KerberosRenewAgeField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool KerberosRenewAgeSpecified;
+		private global::System.Nullable<long> KerberosTicketAgeField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool KerberosTicketAgeSpecified;
+		private string LmCompatibilityLevelField;
+		private global::System.Nullable<bool> UseStartTlsForAdLdapField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool UseStartTlsForAdLdapSpecified;
+		private string AdminPasswordField;
+		private string AdminUsernameField;
+		private global::System.Nullable<bool> IsAesEncryptionEnabledField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsAesEncryptionEnabledSpecified;
+		private global::System.Nullable<bool> IsPasswordComplexityRequiredField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsPasswordComplexityRequiredSpecified;
+		private global::System.Nullable<bool> IsSigningRequiredField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsSigningRequiredSpecified;
 		
 		/// <summary>
 		/// Request whose reply class adds nothing to GaldaLor.ApiResult. The password is written into
 		/// the request XML as element text, escaped for XML but otherwise exactly as given.
 		/// </summary>
-		[System.Xml.Serialization.XmlElementAttribute("admin-password")]
+		[global::System.Xml.Serialization.XmlElementAttribute("admin-password")]
 		public string AdminPassword
 		{
 			get
@@ -31,7 +52,7 @@ namespace GaldaLor.Filer.Vserver.Cifs
 			}
 		}
 		
-		[System.Xml.Serialization.XmlElementAttribute("admin-username")]
+		[global::System.Xml.Serialization.XmlElementAttribute("admin-username")]
 		public string AdminUsername
 		{
 			get
@@ -49,8 +70,8 @@ namespace GaldaLor.Filer.Vserver.Cifs
 		/// XmlSerializer checks that flag before writing the element. Assigning null still sets the
 		/// flag.
 		/// </summary>
-		[System.Xml.Serialization.XmlElementAttribute("is-aes-encryption-enabled")]
-		public System.Nullable<bool> IsAesEncryptionEnabled
+		[global::System.Xml.Serialization.XmlElementAttribute("is-aes-encryption-enabled")]
+		public global::System.Nullable<bool> IsAesEncryptionEnabled
 		{
 			get
 			{
@@ -63,8 +84,8 @@ namespace GaldaLor.Filer.Vserver.Cifs
 			}
 		}
 		
-		[System.Xml.Serialization.XmlElementAttribute("is-password-complexity-required")]
-		public System.Nullable<bool> IsPasswordComplexityRequired
+		[global::System.Xml.Serialization.XmlElementAttribute("is-password-complexity-required")]
+		public global::System.Nullable<bool> IsPasswordComplexityRequired
 		{
 			get
 			{
@@ -77,8 +98,8 @@ namespace GaldaLor.Filer.Vserver.Cifs
 			}
 		}
 		
-		[System.Xml.Serialization.XmlElementAttribute("is-signing-required")]
-		public System.Nullable<bool> IsSigningRequired
+		[global::System.Xml.Serialization.XmlElementAttribute("is-signing-required")]
+		public global::System.Nullable<bool> IsSigningRequired
 		{
 			get
 			{
@@ -91,8 +112,8 @@ namespace GaldaLor.Filer.Vserver.Cifs
 			}
 		}
 		
-		[System.Xml.Serialization.XmlElementAttribute("is-smb-encryption-required")]
-		public System.Nullable<bool> IsSmbEncryptionRequired
+		[global::System.Xml.Serialization.XmlElementAttribute("is-smb-encryption-required")]
+		public global::System.Nullable<bool> IsSmbEncryptionRequired
 		{
 			get
 			{
@@ -109,8 +130,8 @@ namespace GaldaLor.Filer.Vserver.Cifs
 		/// The four Kerberos values are longs. This class fixes no units for them and does not
 		/// check their ranges.
 		/// </summary>
-		[System.Xml.Serialization.XmlElementAttribute("kerberos-clock-skew")]
-		public System.Nullable<long> KerberosClockSkew
+		[global::System.Xml.Serialization.XmlElementAttribute("kerberos-clock-skew")]
+		public global::System.Nullable<long> KerberosClockSkew
 		{
 			get
 			{
@@ -123,8 +144,8 @@ namespace GaldaLor.Filer.Vserver.Cifs
 			}
 		}
 		
-		[System.Xml.Serialization.XmlElementAttribute("kerberos-kdc-timeout")]
-		public System.Nullable<long> KerberosKdcTimeout
+		[global::System.Xml.Serialization.XmlElementAttribute("kerberos-kdc-timeout")]
+		public global::System.Nullable<long> KerberosKdcTimeout
 		{
 			get
 			{
@@ -137,8 +158,8 @@ namespace GaldaLor.Filer.Vserver.Cifs
 			}
 		}
 		
-		[System.Xml.Serialization.XmlElementAttribute("kerberos-renew-age")]
-		public System.Nullable<long> KerberosRenewAge
+		[global::System.Xml.Serialization.XmlElementAttribute("kerberos-renew-age")]
+		public global::System.Nullable<long> KerberosRenewAge
 		{
 			get
 			{
@@ -151,8 +172,8 @@ namespace GaldaLor.Filer.Vserver.Cifs
 			}
 		}
 		
-		[System.Xml.Serialization.XmlElementAttribute("kerberos-ticket-age")]
-		public System.Nullable<long> KerberosTicketAge
+		[global::System.Xml.Serialization.XmlElementAttribute("kerberos-ticket-age")]
+		public global::System.Nullable<long> KerberosTicketAge
 		{
 			get
 			{
@@ -168,7 +189,7 @@ namespace GaldaLor.Filer.Vserver.Cifs
 		/// <summary>
 		/// This is a string, not a number, and it is passed through without any check.
 		/// </summary>
-		[System.Xml.Serialization.XmlElementAttribute("lm-compatibility-level")]
+		[global::System.Xml.Serialization.XmlElementAttribute("lm-compatibility-level")]
 		public string LmCompatibilityLevel
 		{
 			get
@@ -184,8 +205,8 @@ namespace GaldaLor.Filer.Vserver.Cifs
 		/// <summary>
 		/// Like the other bools in this request, it is sent only after it has been assigned.
 		/// </summary>
-		[System.Xml.Serialization.XmlElementAttribute("use-start-tls-for-ad-ldap")]
-		public System.Nullable<bool> UseStartTlsForAdLdap
+		[global::System.Xml.Serialization.XmlElementAttribute("use-start-tls-for-ad-ldap")]
+		public global::System.Nullable<bool> UseStartTlsForAdLdap
 		{
 			get
 			{
@@ -199,7 +220,7 @@ namespace GaldaLor.Filer.Vserver.Cifs
 		}
 	}
 	
-	[System.Xml.Serialization.XmlRootAttribute("results")]
+	[global::System.Xml.Serialization.XmlRootAttribute("results")]
 	public partial class CifsSecurityModifyResult : GaldaLor.ApiResult
 	{
 	}

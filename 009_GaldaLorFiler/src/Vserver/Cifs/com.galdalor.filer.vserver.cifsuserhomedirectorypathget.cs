@@ -2,22 +2,24 @@
 
 namespace GaldaLor.Filer.Vserver.Cifs
 {
-	using System.Xml.Serialization;
-	using System.Xml.Schema;
+	using global::System.Xml.Serialization;
+	using global::System.Xml.Schema;
 	using GaldaLor;
 	using GaldaLor.Filer;
 	using GaldaLor.Filer.Vserver.Cifs;
 	
 	
-	[System.Xml.Serialization.XmlRootAttribute("cifs-user-home-directory-path-get")]
+	[global::System.Xml.Serialization.XmlRootAttribute("cifs-user-home-directory-path-get")]
 	public partial class CifsUserHomeDirectoryPathGet : NaApi<CifsUserHomeDirectoryPathGetResult>
 	{
+		private GaldaLor.Filer.Vserver.Cifs.CifsUserHomeDirectoryPath DesiredAttributesField;
+		private string UsernameField;
 		
 		/// <summary>
 		/// DesiredAttributes and the reply's Attributes are the same type. When DesiredAttributes
 		/// is null, no desired-attributes element is written.
 		/// </summary>
-		[System.Xml.Serialization.XmlElementAttribute("desired-attributes")]
+		[global::System.Xml.Serialization.XmlElementAttribute("desired-attributes")]
 		public GaldaLor.Filer.Vserver.Cifs.CifsUserHomeDirectoryPath DesiredAttributes
 		{
 			get
@@ -30,7 +32,7 @@ namespace GaldaLor.Filer.Vserver.Cifs
 			}
 		}
 		
-		[System.Xml.Serialization.XmlElementAttribute("username")]
+		[global::System.Xml.Serialization.XmlElementAttribute("username")]
 		public string Username
 		{
 			get
@@ -44,14 +46,15 @@ namespace GaldaLor.Filer.Vserver.Cifs
 		}
 	}
 	
-	[System.Xml.Serialization.XmlRootAttribute("results")]
+	[global::System.Xml.Serialization.XmlRootAttribute("results")]
 	public partial class CifsUserHomeDirectoryPathGetResult : GaldaLor.ApiResult
 	{
+		private GaldaLor.Filer.Vserver.Cifs.CifsUserHomeDirectoryPath AttributesField;
 		
 		/// <summary>
 		/// This stays null when the reply has no attributes element.
 		/// </summary>
-		[System.Xml.Serialization.XmlElementAttribute("attributes")]
+		[global::System.Xml.Serialization.XmlElementAttribute("attributes")]
 		public GaldaLor.Filer.Vserver.Cifs.CifsUserHomeDirectoryPath Attributes
 		{
 			get

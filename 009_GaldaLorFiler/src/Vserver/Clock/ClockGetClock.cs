@@ -1,5 +1,5 @@
 namespace GaldaLor.Filer.Vserver.Clock {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     
     
     /// <summary>
@@ -19,6 +19,8 @@ namespace GaldaLor.Filer.Vserver.Clock {
     /// </remarks>
     [XmlRoot("clock-get-clock")]
     public partial class ClockGetClock : NaApi<ClockGetClockResult> {
+        private bool? IsComplianceClockField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsComplianceClockSpecified;
         
         /// <summary>
         /// Gets or sets the "is-compliance-clock" element.<br/>
@@ -45,6 +47,8 @@ namespace GaldaLor.Filer.Vserver.Clock {
     /// </summary>
     [XmlRoot("results")]
     public partial class ClockGetClockResult : ApiResult {
+        private int? LocalTimeField;
+        private int? UtcTimeField;
         
         /// <summary>
         /// Gets or sets the "local-time" element.<br/>

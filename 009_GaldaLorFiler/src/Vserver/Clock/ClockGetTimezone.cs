@@ -41,6 +41,9 @@ namespace GaldaLor.Filer.Vserver.Clock
 	[XmlRoot("results")]
 	public partial class ClockGetTimezoneResult: ApiResult
 	{
+		private string TimezoneField;
+		private string TimezoneUTCField;
+		private string TimezoneVersionField;
 		/// <summary>
 		/// <para>
 		/// "name" of the timezone.

@@ -6,6 +6,9 @@ namespace GaldaLor.Filer.Vserver.Clone
     [XmlRoot("block-range")]
     public partial class BlockRange : NaSerializable
     {
+        private int? BlockCountField;
+        private decimal? DestinationBlockNumberField;
+        private decimal? SourceBlockNumberField;
         /// <summary>
         /// BlockCount is an int while both block numbers are decimal, so a block number may exceed
         /// long.MaxValue yet the count cannot exceed int.MaxValue (2147483647).

@@ -6,6 +6,8 @@ namespace GaldaLor.Filer.Vserver.Clone
     [XmlRoot("clone-autodelete-info")]
     public partial class CloneAutodeleteInfo : NaSerializable
     {
+        private bool? IsAutodeleteEnabledField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsAutodeleteEnabledSpecified;
         [XmlElement("is-autodelete-enabled")]
         public bool? IsAutodeleteEnabled
         {

@@ -1,5 +1,5 @@
 namespace GaldaLor.Filer.Vserver.Clone {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     
     
     /// <summary>
@@ -17,6 +17,7 @@ namespace GaldaLor.Filer.Vserver.Clone {
     /// </summary>
     [XmlRoot("clone-autodelete-status")]
     public partial class CloneAutodeleteStatus : NaApi<CloneAutodeleteStatusResult> {
+        private string ClonePathField;
         
         /// <summary>
         /// The full path to the FlexClone volume, the name of the clone volume, or a VM file path like
@@ -37,6 +38,7 @@ namespace GaldaLor.Filer.Vserver.Clone {
     
     [XmlRoot("results")]
     public partial class CloneAutodeleteStatusResult : ApiResult {
+        private CloneAutodeleteInfo CloneAutodeleteInfoField;
         
         /// <summary>
         /// Indicates whether or not the clone is marked to be autodeleted

@@ -7,6 +7,10 @@ namespace GaldaLor.Filer.Vserver.Clone
 	[XmlRoot("clone-deletion-info")]
 	public partial class CloneDeletionInfo : NaSerializable
 	{
+		private ExtensionInfo[] ExtensionInfoListField;
+		private string MinimumSizeField;
+		private string VolumeField;
+		private string VserverField;
 		[XmlArray("extension-info-list")]
 		[XmlArrayItem("extension-info")]
 		public ExtensionInfo[] ExtensionInfoList 

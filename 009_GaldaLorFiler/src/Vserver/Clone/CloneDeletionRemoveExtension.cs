@@ -10,6 +10,8 @@ namespace GaldaLor.Filer.Vserver.Clone
     [XmlRoot("clone-deletion-remove-extension")]
     public partial class CloneDeletionRemoveExtension : NaApi<CloneDeletionRemoveExtensionResult>
     {
+        private string ExtensionsField;
+        private string VolumeField;
         /// <summary>
         /// A single string, not an array, despite the plural element name extensions.
         /// </summary>

@@ -1,5 +1,5 @@
 namespace GaldaLor.Filer.Vserver.Clone {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     
     
     /// <summary>
@@ -7,6 +7,8 @@ namespace GaldaLor.Filer.Vserver.Clone {
     ///</summary>
     [XmlRoot("clone-token-get")]
     public partial class CloneTokenGet : NaApi<CloneTokenGetResult> {
+        private string NodeField;
+        private string TokenUuidField;
         
         /// <summary>
         ///This specifies the node of the WAFL_ID whose information is to be retrieved.<br></br>
@@ -48,6 +50,7 @@ namespace GaldaLor.Filer.Vserver.Clone {
     ///</summary>
     [XmlRoot("results")]
     public partial class CloneTokenGetResult : ApiResult {
+        private CloneTokenInfo CloneTokenInfoField;
         
         /// <summary>
         ///Contains a WAFL_ID.

@@ -1,10 +1,12 @@
 namespace GaldaLor.Filer.Vserver.Clone {
-    using System;
-    using System.Xml;
-    using System.Xml.Serialization;
+    using global::System;
+    using global::System.Xml;
+    using global::System.Xml.Serialization;
     
     [XmlRoot("clone-token-info")]
     public partial class CloneTokenInfo : NaSerializable {
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReservationDurationLimitSpecified;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReservationDurationRemainingSpecified;
         
         /// <summary>
         /// Node and TokenUuid are plain strings, written when non-null. The two reservation

@@ -1,5 +1,5 @@
 namespace GaldaLor.Filer.Vserver.Clone {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     
     
     /// <summary>
@@ -8,6 +8,8 @@ namespace GaldaLor.Filer.Vserver.Clone {
     ///</summary>
     [XmlRoot("clone-token-modify-expiry-limit")]
     public partial class CloneTokenModifyExpiryLimit : NaApi<CloneTokenModifyExpiryLimitResult> {
+        private string NodeField;
+        private long? ReservationDurationLimitField;
         
         /// <summary>
         ///Specifies the node of the WAFL_ID whose clone reservation expiry limit is to be modified.<br></br>

@@ -1,6 +1,6 @@
 namespace GaldaLor.Filer.Vserver.Clone {
-    using System.Xml;
-    using System.Xml.Serialization;
+    using global::System.Xml;
+    using global::System.Xml.Serialization;
     
     [XmlRoot("extension-info")]
     public class ExtensionInfo : NaSerializable {

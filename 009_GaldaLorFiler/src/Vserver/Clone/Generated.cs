@@ -1,6 +1,23 @@
 namespace GaldaLor.Filer.Vserver.Clone {
     [global::System.Xml.Serialization.XmlRootAttribute("clone-create")]
     public partial class CloneCreate : global::GaldaLor.NaApi<CloneCreateResult> {
+        private bool? AutodeleteField;
+        private string QosPolicyGroupNameField;
+        private string SnapshotNameField;
+        private string SourcePathField;
+        private bool? SpaceReserveField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool SpaceReserveSpecified;
+        private string TokenUuidField;
+        private string VolumeField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool AutodeleteSpecified;
+        private GaldaLor.Filer.Vserver.Clone.BlockRange[] BlockRangesField;
+        private bool? DestinationExistsField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool DestinationExistsSpecified;
+        private string DestinationPathField;
+        private bool? IgnoreLocksField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IgnoreLocksSpecified;
+        private bool? IgnoreStreamsField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IgnoreStreamsSpecified;
         /// <summary>Autodelete parameter</summary>
         [global::System.Xml.Serialization.XmlElementAttribute("autodelete")]
         public bool? Autodelete {
@@ -174,6 +191,7 @@ namespace GaldaLor.Filer.Vserver.Clone {
 namespace GaldaLor.Filer.Vserver.Cifs {
     [global::System.Xml.Serialization.XmlRootAttribute("cifs-server-add-netbios-aliases")]
     public partial class CifsServerAddNetbiosAliases : global::GaldaLor.NaApi<CifsServerAddNetbiosAliasesResult> {
+        private string[] NetbiosAliasesField;
         /// <summary>List of alias names</summary>
         [global::System.Xml.Serialization.XmlArrayAttribute("netbios-aliases")]
         [global::System.Xml.Serialization.XmlArrayItemAttribute("netbios-name")]
@@ -195,6 +213,8 @@ namespace GaldaLor.Filer.Vserver.Cifs {
 
     [global::System.Xml.Serialization.XmlRootAttribute("cifs-local-group-members-add-members")]
     public partial class CifsLocalGroupMembersAddMembers : global::GaldaLor.NaApi<CifsLocalGroupMembersAddMembersResult> {
+        private string GroupNameField;
+        private string[] MemberNamesField;
         /// <summary>Group name</summary>
         [global::System.Xml.Serialization.XmlElementAttribute("group-name")]
         public string GroupName {
@@ -227,6 +247,11 @@ namespace GaldaLor.Filer.Vserver.Cifs {
 
     [global::System.Xml.Serialization.XmlRootAttribute("cifs-domain-preferred-dc-get-iter")]
     public partial class CifsDomainPreferredDcGetIter : global::GaldaLor.NaApi<CifsDomainPreferredDcGetIterResult> {
+        private GaldaLor.Filer.Vserver.Cifs.CifsDomainPreferredDc DesiredAttributesField;
+        private long? MaxRecordsField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+        private GaldaLor.Filer.Vserver.Cifs.CifsDomainPreferredDc QueryField;
+        private string TagField;
         /// <summary>
         /// Takes the same CifsDomainPreferredDc type that the result's AttributesList holds. Left
         /// null, no desired-attributes element is written.
@@ -289,6 +314,9 @@ namespace GaldaLor.Filer.Vserver.Cifs {
 
     [global::System.Xml.Serialization.XmlRootAttribute("results")]
     public partial class CifsDomainPreferredDcGetIterResult : global::GaldaLor.ApiResult {
+        private GaldaLor.Filer.Vserver.Cifs.CifsDomainPreferredDc[] AttributesListField;
+        private string NextTagField;
+        private long? NumRecordsField;
         /// <summary>
         /// Items must arrive as cifs-domain-preferred-dc elements inside attributes-list. Children
         /// under any other name are not mapped into this array.
@@ -336,6 +364,9 @@ namespace GaldaLor.Filer.Vserver.Cifs {
 namespace GaldaLor.Filer.Cluster.Vserver {
     [global::System.Xml.Serialization.XmlRootAttribute("vserver-unlock")]
     public partial class VserverUnlock : global::GaldaLor.NaApi<VserverUnlockResult> {
+        private bool? ForceField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ForceSpecified;
+        private string VserverNameField;
         /// <summary>Force the unlocking.</summary>
         [global::System.Xml.Serialization.XmlElementAttribute("force")]
         public bool? Force {
@@ -369,6 +400,23 @@ namespace GaldaLor.Filer.Cluster.Vserver {
 
     [global::System.Xml.Serialization.XmlRootAttribute("vserver-create")]
     public partial class VserverCreate : global::GaldaLor.NaApi<VserverCreateResult> {
+        private string AntivirusOnAccessPolicyField;
+        private string CommentField;
+        private string IpspaceField;
+        private bool? IsRepositoryVserverField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsRepositoryVserverSpecified;
+        private string LanguageField;
+        private string[] NameMappingSwitchField;
+        private string[] NameServerSwitchField;
+        private string QuotaPolicyField;
+        private bool? ReturnRecordField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReturnRecordSpecified;
+        private string RootVolumeField;
+        private string RootVolumeAggregateField;
+        private string RootVolumeSecurityStyleField;
+        private string SnapshotPolicyField;
+        private string VserverNameField;
+        private string VserverSubtypeField;
         /// <summary>Name of antivirus-on-access-policy being attached to a
         /// vserver.</summary>
         [global::System.Xml.Serialization.XmlElementAttribute("antivirus-on-access-policy")]
@@ -550,6 +598,7 @@ namespace GaldaLor.Filer.Cluster.Vserver {
 
     [global::System.Xml.Serialization.XmlRootAttribute("results")]
     public partial class VserverCreateResult : global::GaldaLor.ApiResult {
+        private GaldaLor.Filer.Cluster.Vserver.VserverInfo ResultField;
         /// <summary>The created Vserver</summary>
         [global::System.Xml.Serialization.XmlElementAttribute("result")]
         public GaldaLor.Filer.Cluster.Vserver.VserverInfo Result {
@@ -568,6 +617,9 @@ namespace GaldaLor.Filer.Cluster.Vserver {
 namespace GaldaLor.Filer.Cluster.VserverPeerTransition {
     [global::System.Xml.Serialization.XmlRootAttribute("vserver-peer-transition-get")]
     public partial class VserverPeerTransitionGet : global::GaldaLor.NaApi<VserverPeerTransitionGetResult> {
+        private GaldaLor.Filer.Cluster.VserverPeerTransition.VserverPeerTransitionInfo DesiredAttributesField;
+        private string LocalVserverField;
+        private string SrcFilerNameField;
         /// <summary>
         /// Same VserverPeerTransitionInfo type the result returns in Attributes. Left null, no
         /// desired-attributes element is written.
@@ -611,6 +663,7 @@ namespace GaldaLor.Filer.Cluster.VserverPeerTransition {
 
     [global::System.Xml.Serialization.XmlRootAttribute("results")]
     public partial class VserverPeerTransitionGetResult : global::GaldaLor.ApiResult {
+        private GaldaLor.Filer.Cluster.VserverPeerTransition.VserverPeerTransitionInfo AttributesField;
         /// <summary>
         /// One VserverPeerTransitionInfo, not a list. The reply maps only a single attributes
         /// element here.
@@ -630,6 +683,10 @@ namespace GaldaLor.Filer.Cluster.VserverPeerTransition {
 namespace GaldaLor.Filer.Cluster.Volume {
     [global::System.Xml.Serialization.XmlRootAttribute("volume-move-trigger-cutover")]
     public partial class VolumeMoveTriggerCutover : global::GaldaLor.NaApi<VolumeMoveTriggerCutoverResult> {
+        private bool? ForceField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ForceSpecified;
+        private string SourceVolumeField;
+        private string VserverField;
         /// <summary>Performs the cutover action even if the system is
         /// outside the specified 'cutover-window'.</summary>
         [global::System.Xml.Serialization.XmlElementAttribute("force")]
@@ -677,6 +734,16 @@ namespace GaldaLor.Filer.Cluster.Volume {
 
     [global::System.Xml.Serialization.XmlRootAttribute("volume-move-start")]
     public partial class VolumeMoveStart : global::GaldaLor.NaApi<VolumeMoveStartResult> {
+        private string CutoverActionField;
+        private int? CutoverAttemptsField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool CutoverAttemptsSpecified;
+        private int? CutoverWindowField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool CutoverWindowSpecified;
+        private string DestAggrField;
+        private bool? PerformValidationOnlyField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool PerformValidationOnlySpecified;
+        private string SourceVolumeField;
+        private string VserverField;
         /// <summary>Cutover action to take if cutover fails.</summary>
         [global::System.Xml.Serialization.XmlElementAttribute("cutover-action")]
         public string CutoverAction {
@@ -769,6 +836,12 @@ namespace GaldaLor.Filer.Cluster.Volume {
 
     [global::System.Xml.Serialization.XmlRootAttribute("results")]
     public partial class VolumeMoveStartResult : global::GaldaLor.ApiResult {
+        private long? ResultErrorCodeField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ResultErrorCodeSpecified;
+        private string ResultErrorMessageField;
+        private decimal? ResultJobidField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ResultJobidSpecified;
+        private string ResultStatusField;
         /// <summary>
         /// Long, nullable, filled from result-error-code in the reply.
         /// </summary>
@@ -827,6 +900,11 @@ namespace GaldaLor.Filer.Cluster.Volume {
 
     [global::System.Xml.Serialization.XmlRootAttribute("volume-move-get-iter")]
     public partial class VolumeMoveGetIter : global::GaldaLor.NaApi<VolumeMoveGetIterResult> {
+        private GaldaLor.Filer.Cluster.Volume.VolumeMoveInfo DesiredAttributesField;
+        private long? MaxRecordsField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+        private GaldaLor.Filer.Cluster.Volume.VolumeMoveInfo QueryField;
+        private string TagField;
         /// <summary>The attributes that should be returned.
         /// If not present all attributes for which information is
         /// available will be returned. If present, only the desired
@@ -882,6 +960,9 @@ namespace GaldaLor.Filer.Cluster.Volume {
 
     [global::System.Xml.Serialization.XmlRootAttribute("results")]
     public partial class VolumeMoveGetIterResult : global::GaldaLor.ApiResult {
+        private GaldaLor.Filer.Cluster.Volume.VolumeMoveInfo[] AttributesListField;
+        private string NextTagField;
+        private long? NumRecordsField;
         /// <summary>
         /// Items must be named volume-move-info inside attributes-list. The element type matches
         /// DesiredAttributes and Query on the request.
@@ -927,6 +1008,7 @@ namespace GaldaLor.Filer.Cluster.Volume {
 
     [global::System.Xml.Serialization.XmlRootAttribute("volume-antivirus-attributes")]
     public partial class VolumeAntivirusAttributes : global::GaldaLor.NaSerializable {
+        private string OnAccessPolicyField;
         /// <summary>Name of the antivirus on-access-policy attached to the
         /// volume.</summary>
         [global::System.Xml.Serialization.XmlElementAttribute("on-access-policy")]
@@ -945,6 +1027,10 @@ namespace GaldaLor.Filer.Cluster.Volume {
 namespace GaldaLor.Filer.Cluster.Vmservices {
     [global::System.Xml.Serialization.XmlRootAttribute("vmservices-vsphere-credential-modify")]
     public partial class VmservicesVsphereCredentialModify : global::GaldaLor.NaApi<VmservicesVsphereCredentialModifyResult> {
+        private string NodeField;
+        private string PasswordField;
+        private string ServerField;
+        private string UsernameField;
         /// <summary>
         /// Left null, no node element is written.
         /// </summary>
@@ -1007,6 +1093,29 @@ namespace GaldaLor.Filer.Cluster.Vmservices {
 namespace GaldaLor.Filer.Cluster.TapeMcInfo {
     [global::System.Xml.Serialization.XmlRootAttribute("tape-mc-info")]
     public partial class TapeMcInfo : global::GaldaLor.NaSerializable {
+        private string AliasMappingField;
+        private string AliasNameField;
+        private int? BlockNumberField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool BlockNumberSpecified;
+        private GaldaLor.Filer.Cluster.TapeMcInfo.DeviceDensityFormat[] DensityFormatsField;
+        private string DescriptionField;
+        private string DeviceIdField;
+        private string DeviceIfTypeField;
+        private GaldaLor.Filer.Cluster.TapeMcInfo.DeviceNameDensity[] DeviceNamesField;
+        private string DeviceStateField;
+        private string DeviceTypeField;
+        private string ErrorField;
+        private int? FileNumberField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool FileNumberSpecified;
+        private string FunctionalStatusField;
+        private string InitiatorField;
+        private string NodeNameField;
+        private int? ResidualCountField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ResidualCountSpecified;
+        private string ResvTypeField;
+        private string SerialNumberField;
+        private string WwnnField;
+        private string WwpnField;
         /// <summary>Command result alias information.</summary>
         [global::System.Xml.Serialization.XmlElementAttribute("alias-mapping")]
         public string AliasMapping {
@@ -1247,6 +1356,8 @@ namespace GaldaLor.Filer.Cluster.TapeMcInfo {
 namespace GaldaLor.Filer.Cluster.System {
     [global::System.Xml.Serialization.XmlRootAttribute("system-node-get")]
     public partial class SystemNodeGet : global::GaldaLor.NaApi<SystemNodeGetResult> {
+        private GaldaLor.Filer.Cluster.System.NodeDetailsInfo DesiredAttributesField;
+        private string NodeField;
         /// <summary>The set of Details that should be returned.</summary>
         [global::System.Xml.Serialization.XmlElementAttribute("desired-attributes")]
         public GaldaLor.Filer.Cluster.System.NodeDetailsInfo DesiredAttributes {
@@ -1275,6 +1386,7 @@ namespace GaldaLor.Filer.Cluster.System {
 
     [global::System.Xml.Serialization.XmlRootAttribute("results")]
     public partial class SystemNodeGetResult : global::GaldaLor.ApiResult {
+        private GaldaLor.Filer.Cluster.System.NodeDetailsInfo AttributesField;
         /// <summary>Node's details</summary>
         [global::System.Xml.Serialization.XmlElementAttribute("attributes")]
         public GaldaLor.Filer.Cluster.System.NodeDetailsInfo Attributes {
@@ -1290,6 +1402,8 @@ namespace GaldaLor.Filer.Cluster.System {
 
     [global::System.Xml.Serialization.XmlRootAttribute("system-api-type-entry-info")]
     public partial class SystemApiTypeEntryInfo : global::GaldaLor.NaSerializable {
+        private string NameField;
+        private GaldaLor.Filer.Cluster.System.SystemApiElementInfo[] TypeElementsField;
         /// <summary>Name of the type.</summary>
         [global::System.Xml.Serialization.XmlElementAttribute("name")]
         public string Name {
@@ -1319,6 +1433,8 @@ namespace GaldaLor.Filer.Cluster.System {
 
     [global::System.Xml.Serialization.XmlRootAttribute("system-api-entry-info")]
     public partial class SystemApiEntryInfo : global::GaldaLor.NaSerializable {
+        private GaldaLor.Filer.Cluster.System.SystemApiElementInfo[] ApiElementsField;
+        private string NameField;
         /// <summary>A collection of elements that describes the elements
         /// of the API.</summary>
         [global::System.Xml.Serialization.XmlArrayAttribute("api-elements")]
@@ -1350,6 +1466,8 @@ namespace GaldaLor.Filer.Cluster.System {
 
     [global::System.Xml.Serialization.XmlRootAttribute("capability-info")]
     public partial class CapabilityInfo : global::GaldaLor.NaSerializable {
+        private string ObjectNameField;
+        private GaldaLor.Filer.Cluster.System.OperationInfo[] OperationListField;
         /// <summary>Indicates the name of the API object this information is
         /// pertaining to.</summary>
         [global::System.Xml.Serialization.XmlElementAttribute("object-name")]
@@ -1381,6 +1499,7 @@ namespace GaldaLor.Filer.Cluster.System {
 namespace GaldaLor.Filer.Cluster.StoragePool {
     [global::System.Xml.Serialization.XmlRootAttribute("storage-pool-delete")]
     public partial class StoragePoolDelete : global::GaldaLor.NaApi<StoragePoolDeleteResult> {
+        private string StoragePoolField;
         /// <summary>Storage Pool Name</summary>
         [global::System.Xml.Serialization.XmlElementAttribute("storage-pool")]
         public string StoragePool {
@@ -1396,6 +1515,12 @@ namespace GaldaLor.Filer.Cluster.StoragePool {
 
     [global::System.Xml.Serialization.XmlRootAttribute("results")]
     public partial class StoragePoolDeleteResult : global::GaldaLor.ApiResult {
+        private long? ResultErrorCodeField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ResultErrorCodeSpecified;
+        private string ResultErrorMessageField;
+        private decimal? ResultJobidField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ResultJobidSpecified;
+        private string ResultStatusField;
         /// <summary>
         /// Long, nullable, read from result-error-code.
         /// </summary>
@@ -1449,6 +1574,12 @@ namespace GaldaLor.Filer.Cluster.StoragePool {
 
     [global::System.Xml.Serialization.XmlRootAttribute("storage-pool-add")]
     public partial class StoragePoolAdd : global::GaldaLor.NaApi<StoragePoolAddResult> {
+        private bool? AutoGrowAggregatesField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool AutoGrowAggregatesSpecified;
+        private string[] DiskListField;
+        private bool? SimulateField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool SimulateSpecified;
+        private string StoragePoolField;
         /// <summary>Specifies whether to automatically grow aggregates.</summary>
         [global::System.Xml.Serialization.XmlElementAttribute("auto-grow-aggregates")]
         public bool? AutoGrowAggregates {

@@ -2,22 +2,24 @@
 
 namespace GaldaLor.Filer.Vserver.Clone
 {
-	using System.Xml.Serialization;
-	using System.Xml.Schema;
+	using global::System.Xml.Serialization;
+	using global::System.Xml.Schema;
 	using GaldaLor;
 	using GaldaLor.Filer;
 	using GaldaLor.Filer.Vserver.Clone;
 	
 	
-	[System.Xml.Serialization.XmlRootAttribute("clone-token-delete")]
+	[global::System.Xml.Serialization.XmlRootAttribute("clone-token-delete")]
 	public partial class CloneTokenDelete : NaApi<CloneTokenDeleteResult>
 	{
+		private string NodeField;
+		private string TokenUuidField;
 		
 		/// <summary>
 		/// Request that names a token by its node and UUID. The reply class has no fields of its
 		/// own.
 		/// </summary>
-		[System.Xml.Serialization.XmlElementAttribute("node")]
+		[global::System.Xml.Serialization.XmlElementAttribute("node")]
 		public string Node
 		{
 			get
@@ -30,7 +32,7 @@ namespace GaldaLor.Filer.Vserver.Clone
 			}
 		}
 		
-		[System.Xml.Serialization.XmlElementAttribute("token-uuid")]
+		[global::System.Xml.Serialization.XmlElementAttribute("token-uuid")]
 		public string TokenUuid
 		{
 			get
@@ -44,7 +46,7 @@ namespace GaldaLor.Filer.Vserver.Clone
 		}
 	}
 	
-	[System.Xml.Serialization.XmlRootAttribute("results")]
+	[global::System.Xml.Serialization.XmlRootAttribute("results")]
 	public partial class CloneTokenDeleteResult : GaldaLor.ApiResult
 	{
 	}

@@ -6,13 +6,18 @@ using GaldaLor.Filer;
 namespace GaldaLor.Filer.Vserver.Clone {
     [XmlRootAttribute("clone-split-load-get-iter")]
     public partial class CloneSplitLoadGetIter : global::GaldaLor.NaApi<global::GaldaLor.Filer.Vserver.Clone.CloneSplitLoadGetIterResult> {
+        private global::GaldaLor.Filer.Cluster.Clone.CloneSplitLoadInfo DesiredAttributesField;
+        private global::System.Nullable<long> MaxRecordsField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+        private global::GaldaLor.Filer.Cluster.Clone.CloneSplitLoadInfo QueryField;
+        private string TagField;
         /// <summary>
         /// Desired-attributes and query share the CloneSplitLoadInfo type. The same class serves
         /// both to choose which fields come back and as the template records are matched against.
         /// Leaving either null omits its element.
         /// </summary>
         [XmlElementAttribute("desired-attributes")]
-        public global::GaldaLor.Filer.Vserver.Clone.CloneSplitLoadInfo DesiredAttributes {
+        public global::GaldaLor.Filer.Cluster.Clone.CloneSplitLoadInfo DesiredAttributes {
             get {
                 return this.DesiredAttributesField;
             }
@@ -22,7 +27,7 @@ namespace GaldaLor.Filer.Vserver.Clone {
         }
         
         [XmlElementAttribute("max-records")]
-        public System.Nullable<long> MaxRecords {
+        public global::System.Nullable<long> MaxRecords {
             get {
                 return this.MaxRecordsField;
             }
@@ -37,7 +42,7 @@ namespace GaldaLor.Filer.Vserver.Clone {
         }
         
         [XmlElementAttribute("query")]
-        public global::GaldaLor.Filer.Vserver.Clone.CloneSplitLoadInfo Query {
+        public global::GaldaLor.Filer.Cluster.Clone.CloneSplitLoadInfo Query {
             get {
                 return this.QueryField;
             }
@@ -63,6 +68,9 @@ namespace GaldaLor.Filer.Vserver.Clone {
     
     [XmlRootAttribute("results")]
     public partial class CloneSplitLoadGetIterResult : global::GaldaLor.ApiResult {
+        private global::System.Nullable<long> NumRecordsField;
+        private global::GaldaLor.Filer.Cluster.Clone.CloneSplitLoadInfo[] AttributesListField;
+        private string NextTagField;
         /// <summary>
         /// The element name of each list entry comes from XmlArrayItem, not from the XmlRoot on
         /// CloneSplitLoadInfo. Renaming either attribute alone breaks the match with the server's
@@ -71,7 +79,7 @@ namespace GaldaLor.Filer.Vserver.Clone {
         /// </summary>
         [XmlArrayAttribute("attributes-list")]
         [XmlArrayItemAttribute("clone-split-load-info")]
-        public global::GaldaLor.Filer.Vserver.Clone.CloneSplitLoadInfo[] AttributesList {
+        public global::GaldaLor.Filer.Cluster.Clone.CloneSplitLoadInfo[] AttributesList {
             get {
                 return this.AttributesListField;
             }
@@ -101,7 +109,7 @@ namespace GaldaLor.Filer.Vserver.Clone {
         /// is emitted.
         /// </summary>
         [XmlElementAttribute("num-records")]
-        public System.Nullable<long> NumRecords {
+        public global::System.Nullable<long> NumRecords {
             get {
                 return this.NumRecordsField;
             }
@@ -113,6 +121,11 @@ namespace GaldaLor.Filer.Vserver.Clone {
 
     [XmlRootAttribute("clone-deletion-get-iter")]
     public partial class CloneDeletionGetIter : global::GaldaLor.NaApi<global::GaldaLor.Filer.Vserver.Clone.CloneDeletionGetIterResult> {
+        private global::GaldaLor.Filer.Vserver.Clone.CloneDeletionInfo DesiredAttributesField;
+        private global::System.Nullable<long> MaxRecordsField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+        private global::GaldaLor.Filer.Vserver.Clone.CloneDeletionInfo QueryField;
+        private string TagField;
         [XmlElementAttribute("desired-attributes")]
         public global::GaldaLor.Filer.Vserver.Clone.CloneDeletionInfo DesiredAttributes {
             get {
@@ -129,7 +142,7 @@ namespace GaldaLor.Filer.Vserver.Clone {
         /// references must become global::System.Nullable, as in the Cluster namespaces.
         /// </summary>
         [XmlElementAttribute("max-records")]
-        public System.Nullable<long> MaxRecords {
+        public global::System.Nullable<long> MaxRecords {
             get {
                 return this.MaxRecordsField;
             }
@@ -162,6 +175,9 @@ namespace GaldaLor.Filer.Vserver.Clone {
     
     [XmlRootAttribute("results")]
     public partial class CloneDeletionGetIterResult : global::GaldaLor.ApiResult {
+        private global::GaldaLor.Filer.Vserver.Clone.CloneDeletionInfo[] AttributesListField;
+        private string NextTagField;
+        private global::System.Nullable<long> NumRecordsField;
         [XmlArrayAttribute("attributes-list")]
         [XmlArrayItemAttribute("clone-deletion-info")]
         public global::GaldaLor.Filer.Vserver.Clone.CloneDeletionInfo[] AttributesList {
@@ -184,7 +200,7 @@ namespace GaldaLor.Filer.Vserver.Clone {
         }
         
         [XmlElementAttribute("num-records")]
-        public System.Nullable<long> NumRecords {
+        public global::System.Nullable<long> NumRecords {
             get {
                 return this.NumRecordsField;
             }
@@ -196,6 +212,8 @@ namespace GaldaLor.Filer.Vserver.Clone {
 
     [XmlRootAttribute("clone-deletion-add-extension")]
     public partial class CloneDeletionAddExtension : global::GaldaLor.NaApi<global::GaldaLor.Filer.Vserver.Clone.CloneDeletionAddExtensionResult> {
+        private string ExtensionsField;
+        private string VolumeField;
         /// <summary>
         /// Extensions is one string, not an array, so any list of extensions must already be joined
         /// into that string by the caller.
@@ -229,6 +247,7 @@ namespace GaldaLor.Filer.Vserver.Clone {
 namespace GaldaLor.Filer.Vserver.Cifs {
     [XmlRootAttribute("cifs-server-remove-netbios-aliases")]
     public partial class CifsServerRemoveNetbiosAliases : global::GaldaLor.NaApi<global::GaldaLor.Filer.Vserver.Cifs.CifsServerRemoveNetbiosAliasesResult> {
+        private string[] NetbiosAliasesField;
         /// <summary>
         /// Each alias becomes its own netbios-name element inside netbios-aliases. A null array
         /// sends no netbios-aliases element, and an empty array sends an empty one.
@@ -251,6 +270,9 @@ namespace GaldaLor.Filer.Vserver.Cifs {
 
     [XmlRootAttribute("cifs-privilege")]
     public partial class CifsPrivilege : global::GaldaLor.NaSerializable {
+        private string[] PrivilegesField;
+        private string UserOrGroupNameField;
+        private string VserverField;
         /// <summary>
         /// Privilege names are carried as raw strings in cifs-privilege-entries items. No check of
         /// their content happens in this class.
@@ -289,6 +311,11 @@ namespace GaldaLor.Filer.Vserver.Cifs {
 
     [XmlRootAttribute("cifs-local-user-modify")]
     public partial class CifsLocalUserModify : global::GaldaLor.NaApi<global::GaldaLor.Filer.Vserver.Cifs.CifsLocalUserModifyResult> {
+        private string DescriptionField;
+        private string FullNameField;
+        private global::System.Nullable<bool> IsAccountDisabledField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsAccountDisabledSpecified;
+        private string UserNameField;
         /// <summary>
         /// Description, FullName and UserName are plain strings. Each is written only when
         /// non-null, so a null leaves its element out of the request.
@@ -314,7 +341,7 @@ namespace GaldaLor.Filer.Vserver.Cifs {
         }
         
         [XmlElementAttribute("is-account-disabled")]
-        public System.Nullable<bool> IsAccountDisabled {
+        public global::System.Nullable<bool> IsAccountDisabled {
             get {
                 return this.IsAccountDisabledField;
             }
@@ -344,6 +371,9 @@ namespace GaldaLor.Filer.Vserver.Cifs {
 
     [XmlRootAttribute("cifs-local-group-members")]
     public partial class CifsLocalGroupMembers : global::GaldaLor.NaSerializable {
+        private string GroupNameField;
+        private string MemberField;
+        private string VserverField;
         [XmlElementAttribute("group-name")]
         public string GroupName {
             get {
@@ -377,6 +407,10 @@ namespace GaldaLor.Filer.Vserver.Cifs {
 
     [XmlRootAttribute("cifs-local-group-create")]
     public partial class CifsLocalGroupCreate : global::GaldaLor.NaApi<global::GaldaLor.Filer.Vserver.Cifs.CifsLocalGroupCreateResult> {
+        private string DescriptionField;
+        private string GroupNameField;
+        private global::System.Nullable<bool> ReturnRecordField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReturnRecordSpecified;
         [XmlElementAttribute("description")]
         public string Description {
             get {
@@ -398,7 +432,7 @@ namespace GaldaLor.Filer.Vserver.Cifs {
         }
         
         [XmlElementAttribute("return-record")]
-        public System.Nullable<bool> ReturnRecord {
+        public global::System.Nullable<bool> ReturnRecord {
             get {
                 return this.ReturnRecordField;
             }
@@ -413,6 +447,7 @@ namespace GaldaLor.Filer.Vserver.Cifs {
     
     [XmlRootAttribute("results")]
     public partial class CifsLocalGroupCreateResult : global::GaldaLor.ApiResult {
+        private global::GaldaLor.Filer.Vserver.Cifs.CifsLocalGroup ResultField;
         /// <summary>
         /// Result holds a single CifsLocalGroup element. It is null whenever the response has no
         /// result element.
@@ -430,8 +465,13 @@ namespace GaldaLor.Filer.Vserver.Cifs {
 
     [XmlRootAttribute("cifs-home-directory")]
     public partial class CifsHomeDirectory : global::GaldaLor.NaSerializable {
+        private global::System.Nullable<bool> IsHomeDirsAccessForAdminEnabledField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsHomeDirsAccessForAdminEnabledSpecified;
+        private global::System.Nullable<bool> IsHomeDirsAccessForPublicEnabledField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsHomeDirsAccessForPublicEnabledSpecified;
+        private string VserverField;
         [XmlElementAttribute("is-home-dirs-access-for-admin-enabled")]
-        public System.Nullable<bool> IsHomeDirsAccessForAdminEnabled {
+        public global::System.Nullable<bool> IsHomeDirsAccessForAdminEnabled {
             get {
                 return this.IsHomeDirsAccessForAdminEnabledField;
             }
@@ -444,7 +484,7 @@ namespace GaldaLor.Filer.Vserver.Cifs {
         }
         
         [XmlElementAttribute("is-home-dirs-access-for-public-enabled")]
-        public System.Nullable<bool> IsHomeDirsAccessForPublicEnabled {
+        public global::System.Nullable<bool> IsHomeDirsAccessForPublicEnabled {
             get {
                 return this.IsHomeDirsAccessForPublicEnabledField;
             }
@@ -467,6 +507,10 @@ namespace GaldaLor.Filer.Vserver.Cifs {
 
     [XmlRootAttribute("cifs-domain-trusts")]
     public partial class CifsDomainTrusts : global::GaldaLor.NaSerializable {
+        private string HomeDomainField;
+        private string NodeField;
+        private string[] TrustedDomainField;
+        private string VserverField;
         [XmlElementAttribute("home-domain")]
         public string HomeDomain {
             get {
@@ -515,6 +559,9 @@ namespace GaldaLor.Filer.Vserver.Cifs {
 
     [XmlRootAttribute("cifs-domain-preferred-dc")]
     public partial class CifsDomainPreferredDc : global::GaldaLor.NaSerializable {
+        private string DomainField;
+        private string[] PreferredDcField;
+        private string VserverField;
         [XmlElementAttribute("domain")]
         public string Domain {
             get {
@@ -553,6 +600,11 @@ namespace GaldaLor.Filer.Vserver.Cifs {
 
     [XmlRootAttribute("cifs-domain-discovered-servers-get-iter")]
     public partial class CifsDomainDiscoveredServersGetIter : global::GaldaLor.NaApi<global::GaldaLor.Filer.Vserver.Cifs.CifsDomainDiscoveredServersGetIterResult> {
+        private global::GaldaLor.Filer.Vserver.Cifs.CifsDomainDiscoveredServers DesiredAttributesField;
+        private global::System.Nullable<long> MaxRecordsField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+        private global::GaldaLor.Filer.Vserver.Cifs.CifsDomainDiscoveredServers QueryField;
+        private string TagField;
         /// <summary>
         /// The same CifsDomainDiscoveredServers type serves as the field selector, the query
         /// template and the list entry type.
@@ -568,7 +620,7 @@ namespace GaldaLor.Filer.Vserver.Cifs {
         }
         
         [XmlElementAttribute("max-records")]
-        public System.Nullable<long> MaxRecords {
+        public global::System.Nullable<long> MaxRecords {
             get {
                 return this.MaxRecordsField;
             }
@@ -601,6 +653,9 @@ namespace GaldaLor.Filer.Vserver.Cifs {
     
     [XmlRootAttribute("results")]
     public partial class CifsDomainDiscoveredServersGetIterResult : global::GaldaLor.ApiResult {
+        private global::GaldaLor.Filer.Vserver.Cifs.CifsDomainDiscoveredServers[] AttributesListField;
+        private string NextTagField;
+        private global::System.Nullable<long> NumRecordsField;
         /// <summary>
         /// The list item name matches the XmlRoot of CifsDomainDiscoveredServers by coincidence
         /// only. For list entries, XmlArrayItem alone decides the element name.
@@ -627,7 +682,7 @@ namespace GaldaLor.Filer.Vserver.Cifs {
         }
         
         [XmlElementAttribute("num-records")]
-        public System.Nullable<long> NumRecords {
+        public global::System.Nullable<long> NumRecords {
             get {
                 return this.NumRecordsField;
             }
@@ -639,6 +694,14 @@ namespace GaldaLor.Filer.Vserver.Cifs {
 
     [XmlRootAttribute("cifs-domain-discovered-servers")]
     public partial class CifsDomainDiscoveredServers : global::GaldaLor.NaSerializable {
+        private string AddressField;
+        private string DomainField;
+        private string NameField;
+        private string NodeField;
+        private string PreferTypeField;
+        private string ServerTypeField;
+        private string StatusField;
+        private string VserverField;
         [XmlElementAttribute("address")]
         public string Address {
             get {
@@ -726,6 +789,7 @@ namespace GaldaLor.Filer.Vserver.Cifs {
 
     [XmlRootAttribute("cifs-branchcache-get")]
     public partial class CifsBranchcacheGet : global::GaldaLor.NaApi<global::GaldaLor.Filer.Vserver.Cifs.CifsBranchcacheGetResult> {
+        private global::GaldaLor.Filer.Vserver.Cifs.CifsBranchcache DesiredAttributesField;
         /// <summary>
         /// This get takes only desired-attributes, with no query, tag or max-records. It returns a
         /// single attributes element rather than a list.
@@ -743,6 +807,7 @@ namespace GaldaLor.Filer.Vserver.Cifs {
     
     [XmlRootAttribute("results")]
     public partial class CifsBranchcacheGetResult : global::GaldaLor.ApiResult {
+        private global::GaldaLor.Filer.Vserver.Cifs.CifsBranchcache AttributesField;
         /// <summary>
         /// Attributes is null when the response has no attributes element.
         /// </summary>
@@ -761,6 +826,10 @@ namespace GaldaLor.Filer.Vserver.Cifs {
 namespace GaldaLor.Filer.Cluster.Vserver {
     [XmlRootAttribute("vserver-login-banner-modify-iter-info")]
     public partial class VserverLoginBannerModifyIterInfo : global::GaldaLor.NaSerializable {
+        private global::System.Nullable<long> ErrorCodeField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ErrorCodeSpecified;
+        private string ErrorMessageField;
+        private global::GaldaLor.Filer.Cluster.Vserver.VserverLoginBannerInfo VserverLoginBannerKeyField;
         /// <summary>
         /// Inside any GaldaLor.Filer.Cluster namespace, the bare name System resolves first to the
         /// sibling namespace GaldaLor.Filer.Cluster.System, before the file's using directives are
@@ -805,6 +874,8 @@ namespace GaldaLor.Filer.Cluster.Vserver {
 
     [XmlRootAttribute("vserver-add-protocols")]
     public partial class VserverAddProtocols : global::GaldaLor.NaApi<global::GaldaLor.Filer.Cluster.Vserver.VserverAddProtocolsResult> {
+        private string[] ProtocolsField;
+        private string VserverNameField;
         /// <summary>
         /// Each entry becomes one protocol element inside protocols. A null array omits protocols
         /// entirely.
@@ -837,6 +908,17 @@ namespace GaldaLor.Filer.Cluster.Vserver {
 
     [XmlRootAttribute("config-diff-info")]
     public partial class ConfigDiffInfo : global::GaldaLor.NaSerializable {
+        private global::GaldaLor.Filer.Cluster.Vserver.AttributeInfo[] AttributeDiffListField;
+        private string DestinationVserverNameField;
+        private string DestinationVserverUuidField;
+        private global::System.Nullable<long> InstanceField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool InstanceSpecified;
+        private string[] KeysField;
+        private string ObjectField;
+        private global::System.Nullable<bool> SkipExcludedFieldsField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool SkipExcludedFieldsSpecified;
+        private string SourceVserverNameField;
+        private string SourceVserverUuidField;
         /// <summary>
         /// Each attribute-info entry deserializes into an AttributeInfo. A null list means the
         /// response had no attribute-diff-list element, which is distinct from an empty list.
@@ -948,6 +1030,11 @@ namespace GaldaLor.Filer.Cluster.Vserver {
 namespace GaldaLor.Filer.Cluster.Vscan {
     [XmlRootAttribute("vscan-connection-extended-stats-get-iter")]
     public partial class VscanConnectionExtendedStatsGetIter : global::GaldaLor.NaApi<global::GaldaLor.Filer.Cluster.Vscan.VscanConnectionExtendedStatsGetIterResult> {
+        private global::GaldaLor.Filer.Cluster.Vscan.VscanConnectionExtendedStatsInfo DesiredAttributesField;
+        private global::System.Nullable<long> MaxRecordsField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+        private global::GaldaLor.Filer.Cluster.Vscan.VscanConnectionExtendedStatsInfo QueryField;
+        private string TagField;
         [XmlElementAttribute("desired-attributes")]
         public global::GaldaLor.Filer.Cluster.Vscan.VscanConnectionExtendedStatsInfo DesiredAttributes {
             get {
@@ -996,6 +1083,9 @@ namespace GaldaLor.Filer.Cluster.Vscan {
     
     [XmlRootAttribute("results")]
     public partial class VscanConnectionExtendedStatsGetIterResult : global::GaldaLor.ApiResult {
+        private global::GaldaLor.Filer.Cluster.Vscan.VscanConnectionExtendedStatsInfo[] AttributesListField;
+        private string NextTagField;
+        private global::System.Nullable<long> NumRecordsField;
         /// <summary>
         /// Entries are read from vscan-connection-extended-stats-info items, and the item name must
         /// match the server's XML exactly.
@@ -1036,6 +1126,11 @@ namespace GaldaLor.Filer.Cluster.Vscan {
 namespace GaldaLor.Filer.Cluster.Volume {
     [XmlRootAttribute("volume-space-get-iter")]
     public partial class VolumeSpaceGetIter : global::GaldaLor.NaApi<global::GaldaLor.Filer.Cluster.Volume.VolumeSpaceGetIterResult> {
+        private global::GaldaLor.Filer.Cluster.Volume.SpaceInfo DesiredAttributesField;
+        private global::System.Nullable<long> MaxRecordsField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+        private global::GaldaLor.Filer.Cluster.Volume.SpaceInfo QueryField;
+        private string TagField;
         /// <summary>
         /// SpaceInfo serves as the desired-attributes selector, the query template and the list
         /// entry type.
@@ -1084,6 +1179,9 @@ namespace GaldaLor.Filer.Cluster.Volume {
     
     [XmlRootAttribute("results")]
     public partial class VolumeSpaceGetIterResult : global::GaldaLor.ApiResult {
+        private global::GaldaLor.Filer.Cluster.Volume.SpaceInfo[] AttributesListField;
+        private string NextTagField;
+        private global::System.Nullable<long> NumRecordsField;
         /// <summary>
         /// List entries are named by XmlArrayItem as space-info. Renaming the attribute without
         /// matching the server's XML leaves AttributesList empty or null.
@@ -1122,6 +1220,13 @@ namespace GaldaLor.Filer.Cluster.Volume {
 
     [XmlRootAttribute("volume-modify-iter-async-info")]
     public partial class VolumeModifyIterAsyncInfo : global::GaldaLor.NaSerializable {
+        private global::System.Nullable<long> ErrorCodeField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ErrorCodeSpecified;
+        private string ErrorMessageField;
+        private global::System.Nullable<decimal> JobidField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool JobidSpecified;
+        private string StatusField;
+        private global::GaldaLor.Filer.Cluster.Volume.VolumeAttributes VolumeKeyField;
         /// <summary>
         /// ErrorCode and ErrorMessage are independent properties: the code only writes error-code
         /// once ErrorCode is assigned, while error-message depends only on ErrorMessage being
@@ -1197,6 +1302,7 @@ namespace GaldaLor.Filer.Cluster.Volume {
 
     [XmlRootAttribute("volume-export-attributes")]
     public partial class VolumeExportAttributes : global::GaldaLor.NaSerializable {
+        private string PolicyField;
         /// <summary>
         /// Policy is written only when non-null, so a null leaves volume-export-attributes empty.
         /// </summary>
@@ -1215,6 +1321,9 @@ namespace GaldaLor.Filer.Cluster.Volume {
 namespace GaldaLor.Filer.Cluster.TapeMcInfo {
     [XmlRootAttribute("tape-mc-info-alias-set")]
     public partial class TapeMcInfoAliasSet : global::GaldaLor.NaApi<global::GaldaLor.Filer.Cluster.TapeMcInfo.TapeMcInfoAliasSetResult> {
+        private string MappingField;
+        private string NameField;
+        private string NodeNameField;
         /// <summary>
         /// Mapping, Name and NodeName are plain strings, each written only when non-null.
         /// </summary>
@@ -1257,6 +1366,7 @@ namespace GaldaLor.Filer.Cluster.TapeMcInfo {
 namespace GaldaLor.Filer.Cluster.System {
     [XmlRootAttribute("system-services-web-get")]
     public partial class SystemServicesWebGet : global::GaldaLor.NaApi<global::GaldaLor.Filer.Cluster.System.SystemServicesWebGetResult> {
+        private global::GaldaLor.Filer.Cluster.System.SystemServicesWebInfo DesiredAttributesField;
         /// <summary>
         /// The request carries only desired-attributes. Leaving it null sends a request with no
         /// child elements.
@@ -1274,6 +1384,7 @@ namespace GaldaLor.Filer.Cluster.System {
     
     [XmlRootAttribute("results")]
     public partial class SystemServicesWebGetResult : global::GaldaLor.ApiResult {
+        private global::GaldaLor.Filer.Cluster.System.SystemServicesWebInfo AttributesField;
         /// <summary>
         /// Attributes is null when the response has no attributes element.
         /// </summary>
@@ -1292,6 +1403,9 @@ namespace GaldaLor.Filer.Cluster.System {
 namespace GaldaLor.Filer.Cluster.StorageSwitch {
     [XmlRootAttribute("storage-switch-power-supply-unit-info")]
     public partial class StorageSwitchPowerSupplyUnitInfo : global::GaldaLor.NaSerializable {
+        private string NameField;
+        private string OperationalStatusField;
+        private string SerialNumberField;
         [XmlElementAttribute("name")]
         public string Name {
             get {

@@ -8,6 +8,14 @@ namespace GaldaLor.Filer.Vserver.Ems
 	[XmlRoot("ems-autosupport-log")]
 	public partial class EmsAutosupportLog : NaApi<EmsAutosupportLogResult>
 	{
+		private string AppVersionField;
+		private Nullable<bool> AutoSupportField;
+		private string CategoryField;
+		private string ComputerNameField;
+		private string EventDescriptionField;
+		private Nullable<long> EventIdField;
+		private string EventSourceField;
+		private Nullable<long> LogLevelField;
 		/// <summary>
 		/// None of this request's setters sets a Specified flag, including those of the nullable
 		/// AutoSupport, EventId and LogLevel.

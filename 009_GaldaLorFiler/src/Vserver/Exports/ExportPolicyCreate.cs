@@ -9,6 +9,9 @@ namespace GaldaLor.Filer.Vserver.Exports
     [XmlRoot("export-policy-create")]
     public partial class ExportPolicyCreate : NaApi<ExportPolicyCreateResult>
     {
+        private string PolicyNameField;
+        private bool? ReturnRecordField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReturnRecordSpecified;
         /// <summary>
         /// Null omits policy-name from the request.
         /// </summary>

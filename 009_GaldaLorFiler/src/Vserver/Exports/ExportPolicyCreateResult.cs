@@ -6,6 +6,7 @@ namespace GaldaLor.Filer.Vserver.Exports
     [XmlRoot("results")]
     public partial class ExportPolicyCreateResult : ApiResult
     {
+        private ExportPolicyInfo ResultField;
         /// <summary>
         /// Policy record as ExportPolicyInfo; null when the reply has no result element.
         /// </summary>

@@ -7,6 +7,8 @@ namespace GaldaLor.Filer.Vserver.Exports
 	[XmlRoot("export-policy-get")]
 	public partial class ExportPolicyGet : NaApi<ExportPolicyGetResult>
 	{
+		private ExportPolicyInfo DesiredAttributesField;
+		private string PolicyNameField;
 		[XmlElement("desired-attributes")]
 		public ExportPolicyInfo DesiredAttributes 
 		{
@@ -25,6 +27,7 @@ namespace GaldaLor.Filer.Vserver.Exports
 	[XmlRoot("results")]
 	public partial class ExportPolicyGetResult : ApiResult
 	{
+		private ExportPolicyInfo AttributesField;
 		/// <summary>
 		/// A single attributes element mapped to one ExportPolicyInfo; a reply without it leaves
 		/// this null.

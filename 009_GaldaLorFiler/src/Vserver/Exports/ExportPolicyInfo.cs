@@ -1,9 +1,13 @@
 namespace GaldaLor.Filer.Vserver.Exports {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     
     
     [XmlRoot("export-policy-info")]
     public partial class ExportPolicyInfo : NaSerializable {
+        private decimal? PolicyIdField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool PolicyIdSpecified;
+        private string PolicyNameField;
+        private string VserverField;
         
         /// <summary>
         /// Gets or sets the "policy-id" element.<br/>

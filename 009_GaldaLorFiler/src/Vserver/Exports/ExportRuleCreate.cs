@@ -1,10 +1,13 @@
 namespace GaldaLor.Filer.Vserver.Exports {
-    using System;
-    using System.Xml;
-    using System.Xml.Serialization;
+    using global::System;
+    using global::System.Xml;
+    using global::System.Xml.Serialization;
     
     [XmlRoot("export-rule-create")]
     public partial class ExportRuleCreate : NaApi<ExportRuleCreateResult> {
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsAllowSetUidEnabledSpecified;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool RuleIndexSpecified;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsAllowDevIsEnabledSpecified;
         
         /// <summary>
         /// Strings and arrays are written only when non-null. An array becomes a wrapper with one

@@ -1,7 +1,7 @@
 namespace GaldaLor.Filer.Vserver.Exports {
-    using System;
-    using System.Xml;
-    using System.Xml.Serialization;
+    using global::System;
+    using global::System.Xml;
+    using global::System.Xml.Serialization;
     
     /// <summary>
     /// PolicyName and RuleIndex together address one rule. Here RuleIndex has no Specified flag,

@@ -1,10 +1,11 @@
 namespace GaldaLor.Filer.Vserver.Exports {
-    using System;
-    using System.Xml;
-    using System.Xml.Serialization;
+    using global::System;
+    using global::System.Xml;
+    using global::System.Xml.Serialization;
     
     [XmlRoot("export-rule-get-iter")]
     public partial class ExportRuleGetIter : NaApi<ExportRuleGetIterResult> {
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
         
         /// <summary>
         /// Paged query over ExportRuleInfo records. Both templates are of that type and are omitted

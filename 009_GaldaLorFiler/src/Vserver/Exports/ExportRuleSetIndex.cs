@@ -1,7 +1,7 @@
 namespace GaldaLor.Filer.Vserver.Exports {
-    using System;
-    using System.Xml;
-    using System.Xml.Serialization;
+    using global::System;
+    using global::System.Xml;
+    using global::System.Xml.Serialization;
     
     /// <summary>
     /// Carries a current and a new rule index for a policy. Neither index has a Specified flag or a

@@ -1,5 +1,5 @@
 namespace GaldaLor.Filer.Vserver.Exports {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     
     /// <summary>
     /// Adds no elements of its own to what ApiResult carries.

@@ -4,6 +4,20 @@ namespace GaldaLor.Filer.Vserver.Exports
 {
 	[XmlRoot("export-rule-modify")]
     public partial class ExportRuleModify: NaApi<ExportRuleModifyResult> {
+        private string[] RoRuleField;
+        private long? RuleIndexField;
+        private string[] RwRuleField;
+        private string AnonymousUserIdField;
+        private string[] SuperUserSecurityField;
+        private string ClientMatchField;
+        private string ExportChownModeField;
+        private string ExportNtfsUnixSecurityOpsField;
+        private bool? IsAllowDevIsEnabledField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsAllowDevIsEnabledSpecified;
+        private bool? IsAllowSetUidEnabledField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsAllowSetUidEnabledSpecified;
+        private string PolicyNameField;
+        private string[] ProtocolField;
         /// <summary>
         /// Only the settings assigned here are sent. Null strings and null arrays write no element,
         /// so an unset rule field is omitted rather than cleared.

@@ -5,12 +5,15 @@ namespace GaldaLor.Filer.Vserver.Fcp {
 	/// Construct an instance of this class to use as an input object to FcpAliasGetIterAPI.
 	/// Alias list.
 	/// </summary>
-	[System.Xml.Serialization.XmlRoot("aliases-info")]
+	[global::System.Xml.Serialization.XmlRoot("aliases-info")]
 	public partial class AliasesInfo : GaldaLor.NaSerializable {
+        private string AliasesAliasField;
+        private string AliasesWwpnField;
+        private string VserverField;
         /// <summary>
         /// FCP Alias name. This is deprecated.<br/>
 		/// </summary>		
-        [System.Xml.Serialization.XmlElement("aliases-alias")]
+        [global::System.Xml.Serialization.XmlElement("aliases-alias")]
         public string AliasesAlias { 
             // AliasesAlias is deprecated, while AliasesWwpn and Vserver are not.
             get { return AliasesAliasField; }
@@ -21,7 +24,7 @@ namespace GaldaLor.Filer.Vserver.Fcp {
         /// <summary>
         /// World Wide Port Name<br/>
 		/// </summary>		
-        [System.Xml.Serialization.XmlElement("aliases-wwpn")]
+        [global::System.Xml.Serialization.XmlElement("aliases-wwpn")]
         public string AliasesWwpn { 
             // The World Wide Port Name as a raw string. No format check is made here.
             get { return AliasesWwpnField; }
@@ -32,7 +35,7 @@ namespace GaldaLor.Filer.Vserver.Fcp {
         /// <summary>
         /// Vserver name<br/>
 		/// </summary>		
-        [System.Xml.Serialization.XmlElement("vserver")]
+        [global::System.Xml.Serialization.XmlElement("vserver")]
         public string Vserver { 
             get { return VserverField; }
             set { VserverField = value; }

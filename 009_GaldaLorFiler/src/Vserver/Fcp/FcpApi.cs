@@ -10,6 +10,11 @@ namespace GaldaLor.Filer.Vserver.Fcp
     [XmlRoot("fcp-port-name-get-iter")]
     public partial class FcpPortNameGetIter : NaApi<FcpPortNameGetIterResult>
     {
+        private FcpPortNameInfo DesiredAttributesField;
+        private long? MaxRecordsField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+        private FcpPortNameInfo QueryField;
+        private string TagField;
 
         /// <summary>
         /// Specifies the desired attributes to be returned.
@@ -66,6 +71,9 @@ namespace GaldaLor.Filer.Vserver.Fcp
     [XmlRoot("results")]
     public partial class FcpPortNameGetIterResult : ApiResult
     {
+        private long? NumRecordsField;
+        private FcpPortNameInfo[] AttributesListField;
+        private string NextTagField;
 
         /// <summary>
         /// This holds only the current page, and NumRecords gives its size. It is null when the

@@ -8,6 +8,11 @@ namespace GaldaLor.Filer.Vserver.Fcp
 	[XmlRoot("fcp-connected-initiator-info")]
 	public partial class FcpConnectedInitiatorInfo : NaSerializable
 	{
+		private GaldaLor.Filer.Vserver.Igroup.InitiatorGroupListInfo[] InitiatorGroupListField;
+		private string NodeNameField;
+		private Nullable<long> PortAddressField;
+		private string PortNameField;
+		private PortnameAliasName[] PortnameAliasListField;
 		/// <summary>
 		/// Fully qualified because the Igroup namespace is not imported in this file.
 		/// </summary>

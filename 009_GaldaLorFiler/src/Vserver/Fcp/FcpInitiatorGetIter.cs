@@ -1,10 +1,11 @@
 namespace GaldaLor.Filer.Vserver.Fcp {
-    using System;
-    using System.Xml;
-    using System.Xml.Serialization;
+    using global::System;
+    using global::System.Xml;
+    using global::System.Xml.Serialization;
     
     [XmlRoot("fcp-initiator-get-iter")]
     public partial class FcpInitiatorGetIter : NaApi<FcpInitiatorGetIterResult> {
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
         
         /// <summary>
         /// Paged query over FcpAdapterInitiatorsInfo records. Query and DesiredAttributes are

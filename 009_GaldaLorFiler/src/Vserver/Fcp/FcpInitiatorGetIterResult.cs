@@ -1,7 +1,7 @@
 namespace GaldaLor.Filer.Vserver.Fcp {
-    using System;
-    using System.Xml;
-    using System.Xml.Serialization;
+    using global::System;
+    using global::System.Xml;
+    using global::System.Xml.Serialization;
     
     [XmlRoot("results")]
     public class FcpInitiatorGetIterResult : ApiResult {

@@ -1,10 +1,11 @@
 namespace GaldaLor.Filer.Vserver.Fcp {
-    using System;
-    using System.Xml;
-    using System.Xml.Serialization;
+    using global::System;
+    using global::System.Xml;
+    using global::System.Xml.Serialization;
     
     [XmlRoot("fcp-interface-get-iter")]
     public partial class FcpInterfaceGetIter : NaApi<FcpInterfaceGetIterResult> {
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
         
         /// <summary>
         /// Paged query over FcpInterfaceInfo records. Both templates use that type, and a null one

@@ -6,6 +6,7 @@ namespace GaldaLor.Filer.Vserver.Fcp
     [XmlRoot("results")]
     public partial class FcpNodeGetNameResult : ApiResult
     {
+        private string NodeNameField;
         /// <summary>
         /// The only field read from the reply; null if node-name is missing.
         /// </summary>

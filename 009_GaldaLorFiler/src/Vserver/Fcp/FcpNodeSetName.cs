@@ -48,6 +48,9 @@ namespace GaldaLor.Filer.Vserver.Fcp
 	[XmlRoot("fcp-node-set-name")]
 	public partial class FcpNodeSetName : GaldaLor.NaApi<FcpNodeSetNameResult>
 	{
+		private bool? ForceField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ForceSpecified;
+		private string NodeNameField;
 		#region properties
 		/// <summary>
 		/// <para>

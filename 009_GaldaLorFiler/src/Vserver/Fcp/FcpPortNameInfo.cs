@@ -1,9 +1,13 @@
 namespace GaldaLor.Filer.Vserver.Fcp {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     
     
     [XmlRoot("fcp-port-name-info")]
     public partial class FcpPortNameInfo : NaSerializable {
+        private string FcpAdapterField;
+        private bool? IsUsedField;
+        private string PortNameField;
+        private string VserverField;
         
         /// <summary>
         /// Gets or sets the "fcp-adapter" element.<br/>

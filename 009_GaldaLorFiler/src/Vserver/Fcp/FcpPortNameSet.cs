@@ -5,6 +5,8 @@ namespace GaldaLor.Filer.Vserver.Fcp
     [XmlRoot("fcp-port-name-set")] 
     public partial class FcpPortNameSet : NaApi<FcpPortNameSetResult>
     { 
+        private string FcpAdapterField;
+        private string PortNameField;
         #region FcpAdapter
         /// <summary>
         /// Both strings are sent unchanged, with no format check of PortName here. Either one is

@@ -1,5 +1,5 @@
 namespace GaldaLor.Filer.Vserver.Fcp {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     
     
     /// <summary>
@@ -9,6 +9,11 @@ namespace GaldaLor.Filer.Vserver.Fcp {
     ///</summary>
     [XmlRoot("fcp-service-create")]
     public partial class FcpServiceCreate : NaApi<FcpServiceCreateResult> {
+        private bool? ForceNodeNameField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ForceNodeNameSpecified;
+        private string NodeNameField;
+        private bool? StartField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool StartSpecified;
         
         /// <summary>
         ///If a node name is not specified, this option controls what happens when the service is started with the wwnn
@@ -71,6 +76,7 @@ namespace GaldaLor.Filer.Vserver.Fcp {
     ///</summary>
     [XmlRoot("results")]
     public partial class FcpServiceCreateResult : ApiResult {
+        private string NodeNameField;
         
         /// <summary>
         ///The node name assigned to the created Service.<br></br>

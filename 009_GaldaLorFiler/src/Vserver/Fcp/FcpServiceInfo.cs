@@ -6,6 +6,10 @@ namespace GaldaLor.Filer.Vserver.Fcp
     [XmlRoot("fcp-service-info")]
     public partial class FcpServiceInfo : NaSerializable
     {
+        private bool? IsAvailableField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsAvailableSpecified;
+        private string NodeNameField;
+        private string VserverField;
         /// <summary>
         /// Nullable flag: null means the reply had no is-available element, which differs from
         /// false.

@@ -37,6 +37,11 @@ namespace GaldaLor.Filer.Vserver.Fcp
 	[XmlRoot("fcp-wwpnalias-get-iter")]
 	public partial class FcpWwpnaliasGetIter : GaldaLor.NaApi<FcpWwpnaliasGetIterResult>
 	{
+		private string TagField;
+		private GaldaLor.Filer.Vserver.Fcp.AliasesInfo DesiredAttributesField;
+		private long? MaxRecordsField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+		private GaldaLor.Filer.Vserver.Fcp.AliasesInfo QueryField;
 		#region properties
 		/// <summary>
 		/// <para>
@@ -126,6 +131,9 @@ namespace GaldaLor.Filer.Vserver.Fcp
 	[XmlRoot("results")]
 	public partial class FcpWwpnaliasGetIterResult: ApiResult
 	{
+		private GaldaLor.Filer.Vserver.Fcp.AliasesInfo[] AttributesListField;
+		private string NextTagField;
+		private long? NumRecordsField;
 		#region properties
 		/// <summary>
 		/// <para>

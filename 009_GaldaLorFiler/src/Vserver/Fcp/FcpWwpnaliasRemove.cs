@@ -1,6 +1,6 @@
 namespace GaldaLor.Filer.Vserver.Fcp {
-    using System.Xml;
-    using System.Xml.Serialization;
+    using global::System.Xml;
+    using global::System.Xml.Serialization;
     
     /// <summary>
     /// Alias and Wwpn are both passed verbatim, with no format check here. Either one is omitted

@@ -4,6 +4,10 @@ namespace GaldaLor.Filer.Vserver.Fcp
 {
 	[XmlRoot("fcp-wwpnalias-set")]
     public partial class FcpWwpnaliasSet: NaApi<FcpWwpnaliasSetResult> {
+        private string AliasField;
+        private bool? ForceField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ForceSpecified;
+        private string WwpnField;
         /// <summary>
         /// The request is sent as fcp-wwpnalias-set. Alias and Wwpn are sent as given, and a null
         /// one is left out of the request.

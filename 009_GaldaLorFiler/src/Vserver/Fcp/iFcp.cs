@@ -9,11 +9,12 @@ namespace GaldaLor.Filer.Vserver.Fcp
     /// <summary>
     /// <p>Required for operation without ONTAPI_XML_* descriptors</p>
     /// </summary>
-[System.Xml.Serialization.XmlRootAttribute("portname-alias-name")]
+[global::System.Xml.Serialization.XmlRootAttribute("portname-alias-name")]
 public partial class PortnameAliasName : global::GaldaLor.NaSerializable
 {
+    private string PortnameAliasField;
     /// <remarks/>
-    [System.Xml.Serialization.XmlElementAttribute("portname-alias")]
+    [global::System.Xml.Serialization.XmlElementAttribute("portname-alias")]
     public string PortnameAlias
     {
         // Each record holds one alias, written as the portname-alias element.
@@ -34,7 +35,7 @@ namespace GaldaLor.Filer.Vserver.Fcp
     /// <remarks>
     /// No additional info available.
     /// </remarks>
-[System.Xml.Serialization.XmlRootAttribute("fcp-service-status")]
+[global::System.Xml.Serialization.XmlRootAttribute("fcp-service-status")]
 public partial class FcpServiceStatus : global::GaldaLor.NaApi<GaldaLor.Filer.Vserver.Fcp.FcpServiceStatusResult> {
 }
 
@@ -48,10 +49,11 @@ public partial class FcpServiceStatus : global::GaldaLor.NaApi<GaldaLor.Filer.Vs
     /// not running.</li>
     /// </ul>
     /// </remarks>
-[System.Xml.Serialization.XmlRootAttribute("results")]
+[global::System.Xml.Serialization.XmlRootAttribute("results")]
 public partial class FcpServiceStatusResult : GaldaLor.ApiResult {
+    private bool? IsAvailableField;
     /// <remarks/>
-    [System.Xml.Serialization.XmlElementAttribute("is-available")]
+    [global::System.Xml.Serialization.XmlElementAttribute("is-available")]
     public bool? IsAvailable {
         // Nullable, so a reply without is-available can leave this null rather than false. Check
         // HasValue before treating the service as stopped.

@@ -1,5 +1,5 @@
 namespace GaldaLor.Filer.Vserver.Feature {
-using System.Xml.Serialization;
+using global::System.Xml.Serialization;
 
 /// <summary>
 /// Get the list of vserver features managed by vsadmin.

@@ -1,5 +1,5 @@
 namespace GaldaLor.Filer.Vserver.Feature {
-using System.Xml.Serialization;
+using global::System.Xml.Serialization;
 
 [XmlRoot("results")]
 public class FeatureStatusListInfoResult : GaldaLor.ApiResult {

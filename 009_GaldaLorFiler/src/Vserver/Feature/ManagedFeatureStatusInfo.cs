@@ -35,6 +35,9 @@ namespace GaldaLor.Filer.Vserver.Feature
 	[XmlRoot("managed-feature-status-info")]
 	public partial class ManagedFeatureStatusInfo : GaldaLor.NaSerializable
 	{
+		private string FeatureNameField;
+		private string NotesField;
+		private string StatusField;
 		#region properties
 		/// <summary>
 		/// <para>

@@ -10,6 +10,10 @@ namespace GaldaLor.Filer.Vserver.File
     [XmlRoot("file-read-file")]
     public partial class FileReadFile : NaApi<FileReadFileResult>
     {
+        private int? LengthField;
+        private decimal? OffsetField;
+        private string PathField;
+        private string StreamNameField;
 
         /// <summary>
         /// The maximum number of bytes to return.
@@ -62,6 +66,8 @@ namespace GaldaLor.Filer.Vserver.File
     [XmlRoot("results")]
     public partial class FileReadFileResult : ApiResult
     {
+        private string DataField;
+        private int? LengthField;
 
         /// <summary>
         /// Returned base64-encoded data.
@@ -94,6 +100,7 @@ namespace GaldaLor.Filer.Vserver.File
     [XmlRoot("file-delete-directory")]
     public partial class FileDeleteDirectory : NaApi<FileDeleteDirectoryResult>
     {
+        private string PathField;
 
         /// <summary>
         /// The path to the directory to delete, relative to vserver root.
@@ -121,6 +128,8 @@ namespace GaldaLor.Filer.Vserver.File
     [XmlRoot("file-create-directory")]
     public partial class FileCreateDirectory : NaApi<FileCreateDirectoryResult>
     {
+        private string PathField;
+        private string PermField;
 
         /// <summary>
         /// The path to the new directory to create, relative to vserver root.

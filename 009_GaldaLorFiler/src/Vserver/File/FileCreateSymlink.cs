@@ -10,12 +10,14 @@ namespace GaldaLor.Filer.Vserver.File {
 	/// A symlink can be created in a qtree managed in either UNIX or NTFS security
 	/// mode although it does nothing.
 	/// </summary>
-	[System.Xml.Serialization.XmlRoot("file-create-symlink")]
+	[global::System.Xml.Serialization.XmlRoot("file-create-symlink")]
 	public partial class FileCreateSymlink : GaldaLor.NaApi<FileCreateSymlinkResult> {
+        private string PathField;
+        private string SymlinkField;
         /// <summary>
         /// Path to the symbolic link<br/>
 		/// </summary>		
-        [System.Xml.Serialization.XmlElement("path")]
+        [global::System.Xml.Serialization.XmlElement("path")]
         public string Path { 
             // The place where the link itself is created. The target goes in Symlink, so swapping
             // the two reverses the link.
@@ -27,7 +29,7 @@ namespace GaldaLor.Filer.Vserver.File {
         /// <summary>
         /// Path to the target of the symbolic link<br/>
 		/// </summary>		
-        [System.Xml.Serialization.XmlElement("symlink")]
+        [global::System.Xml.Serialization.XmlElement("symlink")]
         public string Symlink { 
             // The target path stored in the link. No existence check is made here.
             get { return SymlinkField; }

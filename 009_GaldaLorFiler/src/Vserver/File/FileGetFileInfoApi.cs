@@ -7,6 +7,7 @@ namespace GaldaLor.Filer.Vserver.File
 	[XmlRoot("file-get-file-info")]
 	public partial class FileGetFileInfo : NaApi<FileGetFileInfoResult>
 	{
+		private string PathField;
 		[XmlElement("path")]
 		public string Path 
 		{
@@ -18,6 +19,7 @@ namespace GaldaLor.Filer.Vserver.File
 	[XmlRoot("results")]
 	public partial class FileGetFileInfoResult : ApiResult
 	{
+		private FileInfo FileInfoField;
 		/// <summary>
 		/// System.IO is not imported, so FileInfo here names the file-info type in scope, not
 		/// System.IO.FileInfo.

@@ -9,6 +9,7 @@ namespace GaldaLor.Filer.Vserver.File
     [XmlRoot("file-get-space-reservation-info")]
     public partial class FileGetSpaceReservationInfo : NaApi<FileGetSpaceReservationInfoResult>
     {
+        private string PathField;
         /// <summary>
         /// File path.
         /// </summary>

@@ -8,6 +8,8 @@ namespace GaldaLor.Filer.Vserver.File
     [XmlRoot("results")]
     public partial class FileGetSpaceReservationInfoResult : ApiResult
     {
+        private bool? IsFillEnabledField;
+        private bool? IsOverwriteEnabledField;
         /// <summary>
         /// This element indicates whether fill mode is enabled in case of a space reservation error.
         /// </summary>

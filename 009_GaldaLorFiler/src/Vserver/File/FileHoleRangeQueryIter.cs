@@ -9,6 +9,12 @@ namespace GaldaLor.Filer.Vserver.File
     [XmlRoot("file-hole-range-query-iter")]
     public partial class FileHoleRangeQueryIter : NaApi<FileHoleRangeQueryIterResult>
     {
+        private decimal? LengthField;
+        private long? MaxRecordsField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+        private decimal? OffsetField;
+        private string PathField;
+        private string TagField;
         /// <summary>
         /// Offset and Length are decimal and, unlike MaxRecords, set no specified flag; null leaves
         /// each out of the request.

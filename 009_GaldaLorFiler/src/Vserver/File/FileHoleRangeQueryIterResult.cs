@@ -6,6 +6,9 @@ namespace GaldaLor.Filer.Vserver.File
     [XmlRoot("results")]
     public partial class FileHoleRangeQueryIterResult : ApiResult
     {
+        private HoleRangeInfo[] AttributesListField;
+        private string NextTagField;
+        private long? NumRecordsField;
         /// <summary>
         /// Each range is read from a hole-range-info child of attributes-list.
         /// </summary>

@@ -8,6 +8,11 @@ namespace GaldaLor.Filer.Vserver.File
 	[XmlRoot("file-inode-info-get-iter")]
 	public partial class FileInodeInfoGetIter : NaApi<FileInodeInfoGetIterResult>
 	{
+		private InodeInfo DesiredAttributesField;
+		private Nullable<long> MaxRecordsField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+		private InodeInfo QueryField;
+		private string TagField;
 		/// <summary>
 		/// DesiredAttributes and Query share the InodeInfo type but serialize under their own
 		/// element names.
@@ -47,6 +52,9 @@ namespace GaldaLor.Filer.Vserver.File
 	[XmlRoot("results")]
 	public partial class FileInodeInfoGetIterResult : ApiResult
 	{
+		private InodeInfo[] AttributesListField;
+		private string NextTagField;
+		private Nullable<long> NumRecordsField;
 		/// <summary>
 		/// Each entry is an inode-info element inside attributes-list; a missing wrapper leaves the
 		/// array null.

@@ -1,6 +1,6 @@
 namespace GaldaLor.Filer.Vserver.File;
 
-using System.Xml.Serialization;
+using global::System.Xml.Serialization;
 using global::GaldaLor;
 
 [XmlRoot("file-punch-hole-iter")]
@@ -8,6 +8,9 @@ using global::GaldaLor;
 // ReSharper disable RedundantNameQualifier
 public partial class FilePunchHoleIter : NaApi<FilePunchHoleIterResult>
 {
+    private HoleRangeInfo[] AttributesListField;
+    private global::System.String PathField;
+    private global::System.String TagField;
     /// <summary>
     /// Unlike the other iter requests, this one sends a list. Each HoleRangeInfo is written as
     /// hole-range-info inside attributes-list, and a null array writes no wrapper.
@@ -27,7 +30,7 @@ public partial class FilePunchHoleIter : NaApi<FilePunchHoleIterResult>
     }
 
     [XmlElement("path")]
-    public System.String Path
+    public global::System.String Path
     {
         get
         {
@@ -40,7 +43,7 @@ public partial class FilePunchHoleIter : NaApi<FilePunchHoleIterResult>
     }
 
     [XmlElement("tag")]
-    public System.String Tag
+    public global::System.String Tag
     {
         get
         {

@@ -3,7 +3,7 @@ namespace GaldaLor.Filer.Vserver.File;
 #region Using Directives
 
 using global::System;
-using System.Xml.Serialization;
+using global::System.Xml.Serialization;
 
 #endregion
 
@@ -13,11 +13,12 @@ using System.Xml.Serialization;
 public partial class FilePunchHoleIterResult
 : global::GaldaLor.ApiResult
 {
+    private global::System.String NextTagField;
     /// <summary>
     /// The reply holds only NextTag, which is null when the element is absent.
     /// </summary>
     [XmlElement("next-tag")]
-    public System.String NextTag
+    public global::System.String NextTag
     {
         get
         {

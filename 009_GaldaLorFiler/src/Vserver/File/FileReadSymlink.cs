@@ -1,5 +1,5 @@
 namespace GaldaLor.Filer.Vserver.File {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     
     
     /// <summary>
@@ -7,6 +7,7 @@ namespace GaldaLor.Filer.Vserver.File {
     ///</summary>
     [XmlRoot("file-read-symlink")]
     public partial class FileReadSymlink : NaApi<FileReadSymlinkResult> {
+        private string PathField;
         
         /// <summary>
         ///Specifies the symlink path name. Symlink path must be in the format '/vol/vol_name'.
@@ -31,6 +32,7 @@ namespace GaldaLor.Filer.Vserver.File {
     ///</summary>
     [XmlRoot("results")]
     public partial class FileReadSymlinkResult : ApiResult {
+        private string SymlinkField;
         
         /// <summary>
         ///Contains the symlink attribute for the file specified in the 'path' argument. Symlink path is in the format

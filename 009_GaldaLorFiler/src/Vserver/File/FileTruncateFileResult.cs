@@ -4,7 +4,7 @@ namespace GaldaLor.Filer.Vserver.File {
 	/// <summary>
 	/// Construct an instance of this class to use as the results of FileTruncateFile.
 	/// </summary>
-	[System.Xml.Serialization.XmlRoot("results")]
+	[global::System.Xml.Serialization.XmlRoot("results")]
 	public class FileTruncateFileResult : GaldaLor.ApiResult {
 	}
 }

@@ -54,6 +54,11 @@ namespace GaldaLor.Filer.Vserver.File
 	[XmlRoot("file-usage-start")]
 	public partial class FileUsageStart : GaldaLor.NaApi<FileUsageStartResult>
 	{
+		private Decimal? LengthField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool LengthSpecified;
+		private string PathField;
+		private Decimal? StartOffsetField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool StartOffsetSpecified;
 		#region properties
 
 		///<param name="Length">Degree of parallelism for this scanner
@@ -92,6 +97,7 @@ namespace GaldaLor.Filer.Vserver.File
 	[XmlRoot("results")]
 	public partial class FileUsageStartResult: ApiResult
 	{
+		private string CookieField;
 		///<param name="Cookie">Cookie to be used in further file
 		///usage operations
 		///</param>

@@ -6,6 +6,19 @@ namespace GaldaLor.Filer.Vserver.File
     [XmlRoot("inode-info")]
     public partial class InodeInfo : NaSerializable
     {
+        private int? SnapshotIdField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool SnapshotIdSpecified;
+        private string SnapshotNameField;
+        private string VolumeField;
+        private decimal? DsidField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool DsidSpecified;
+        private string FileNameField;
+        private string FilePathField;
+        private long? InodeNumberField;
+        private decimal? ParentDirIndexField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ParentDirIndexSpecified;
+        private decimal? ParentInodeNumberField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ParentInodeNumberSpecified;
         /// <summary>
         /// Dsid, ParentDirIndex and ParentInodeNumber are decimal, so values above long.MaxValue
         /// (9223372036854775807) still parse; InodeNumber is long and would fail on them.

@@ -2,22 +2,24 @@
 
 namespace GaldaLor.Filer.Vserver.File
 {
-	using System.Xml.Serialization;
-	using System.Xml.Schema;
+	using global::System.Xml.Serialization;
+	using global::System.Xml.Schema;
 	using GaldaLor;
 	using GaldaLor.Filer;
 	using GaldaLor.Filer.Vserver.File;
 	
 	
-	[System.Xml.Serialization.XmlRootAttribute("file-rename-file")]
+	[global::System.Xml.Serialization.XmlRootAttribute("file-rename-file")]
 	public partial class FileRenameFile : NaApi<FileRenameFileResult>
 	{
+		private string FromPathField;
+		private string ToPathField;
 		
 		/// <summary>
 		/// Rename request made up of a source path and a target path. The reply class below adds
 		/// nothing to GaldaLor.ApiResult.
 		/// </summary>
-		[System.Xml.Serialization.XmlElementAttribute("from-path")]
+		[global::System.Xml.Serialization.XmlElementAttribute("from-path")]
 		public string FromPath
 		{
 			get
@@ -30,7 +32,7 @@ namespace GaldaLor.Filer.Vserver.File
 			}
 		}
 		
-		[System.Xml.Serialization.XmlElementAttribute("to-path")]
+		[global::System.Xml.Serialization.XmlElementAttribute("to-path")]
 		public string ToPath
 		{
 			get
@@ -44,7 +46,7 @@ namespace GaldaLor.Filer.Vserver.File
 		}
 	}
 	
-	[System.Xml.Serialization.XmlRootAttribute("results")]
+	[global::System.Xml.Serialization.XmlRootAttribute("results")]
 	public partial class FileRenameFileResult : GaldaLor.ApiResult
 	{
 	}

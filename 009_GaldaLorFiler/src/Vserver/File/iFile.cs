@@ -18,10 +18,11 @@ namespace GaldaLor.Filer.Vserver.File
     /// &lt;next-cookie&gt; output element (in this API) for all subsequent iterations.</li>
     /// </ul>
     /// </remarks>
-[System.Xml.Serialization.XmlRootAttribute("file-usage-result-get")]
+[global::System.Xml.Serialization.XmlRootAttribute("file-usage-result-get")]
 public partial class FileUsageResultGet : global::GaldaLor.NaApi<GaldaLor.Filer.Vserver.File.FileUsageResultGetResult> {
+    private string CookieField;
     /// <remarks/>
-    [System.Xml.Serialization.XmlElementAttribute("cookie")]
+    [global::System.Xml.Serialization.XmlElementAttribute("cookie")]
     public string Cookie {
         // Send an empty cookie on the first call to start the usage calculation. Later calls pass
         // the next-cookie value from the previous reply. If usage was already calculated for the
@@ -41,10 +42,12 @@ public partial class FileUsageResultGet : global::GaldaLor.NaApi<GaldaLor.Filer.
     /// Available since ONTAP 9.3.0.</li>
     /// </ul>
     /// </remarks>
-[System.Xml.Serialization.XmlRootAttribute("results")]
+[global::System.Xml.Serialization.XmlRootAttribute("results")]
 public partial class FileUsageResultGetResult : GaldaLor.ApiResult {
+    private decimal? TotalBytesField;
+    private decimal? UniqueBytesField;
     /// <remarks/>
-    [System.Xml.Serialization.XmlElementAttribute("total-bytes")]
+    [global::System.Xml.Serialization.XmlElementAttribute("total-bytes")]
     public decimal? TotalBytes {
         // In bytes. As decimal?, totals beyond long's range still fit, and a missing value can
         // stay null.
@@ -53,7 +56,7 @@ public partial class FileUsageResultGetResult : GaldaLor.ApiResult {
     }
     
     /// <remarks/>
-    [System.Xml.Serialization.XmlElementAttribute("unique-bytes")]
+    [global::System.Xml.Serialization.XmlElementAttribute("unique-bytes")]
     public decimal? UniqueBytes {
         // Older servers do not send unique-bytes, so expect null from them.
         get { return this.UniqueBytesField; }
@@ -79,11 +82,17 @@ namespace GaldaLor.Filer.Vserver.File
     /// <li>tag: The iteration tag used to traverse the file system structure.</li>
     /// </ul>
     /// </remarks>
-[System.Xml.Serialization.XmlRootAttribute("file-list-directory-iter")]
+[global::System.Xml.Serialization.XmlRootAttribute("file-list-directory-iter")]
 public partial class FileListDirectoryIter : global::GaldaLor.NaApi<GaldaLor.Filer.Vserver.File.FileListDirectoryIterResult> {
+    private long? MaxRecordsField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+    private string PathField;
+    private GaldaLor.Filer.Vserver.File.FileInfo[] QueryField;
+    private string TagField;
+    private GaldaLor.Filer.Vserver.File.FileInfo[] DesiredAttributesField;
     /// <remarks/>
-    [System.Xml.Serialization.XmlArrayAttribute("desired-attributes")]
-    [System.Xml.Serialization.XmlArrayItemAttribute("file-info", IsNullable=false)]
+    [global::System.Xml.Serialization.XmlArrayAttribute("desired-attributes")]
+    [global::System.Xml.Serialization.XmlArrayItemAttribute("file-info", IsNullable=false)]
     public GaldaLor.Filer.Vserver.File.FileInfo[] DesiredAttributes {
         // Unlike the other get-iter requests, the selector and the query here are arrays. Each
         // FileInfo is written as a file-info item inside the wrapper element.
@@ -92,7 +101,7 @@ public partial class FileListDirectoryIter : global::GaldaLor.NaApi<GaldaLor.Fil
     }
     
     /// <remarks/>
-    [System.Xml.Serialization.XmlElementAttribute("max-records")]
+    [global::System.Xml.Serialization.XmlElementAttribute("max-records")]
     public long? MaxRecords {
         // No default is stated for this call. Assigning it, even to null, raises
         // MaxRecordsSpecified.
@@ -101,22 +110,22 @@ public partial class FileListDirectoryIter : global::GaldaLor.NaApi<GaldaLor.Fil
     }
     
     /// <remarks/>
-    [System.Xml.Serialization.XmlElementAttribute("path")]
+    [global::System.Xml.Serialization.XmlElementAttribute("path")]
     public string Path {
         get { return this.PathField; }
         set { this.PathField = value; }
     }
     
     /// <remarks/>
-    [System.Xml.Serialization.XmlArrayAttribute("query")]
-    [System.Xml.Serialization.XmlArrayItemAttribute("file-info", IsNullable=false)]
+    [global::System.Xml.Serialization.XmlArrayAttribute("query")]
+    [global::System.Xml.Serialization.XmlArrayItemAttribute("file-info", IsNullable=false)]
     public GaldaLor.Filer.Vserver.File.FileInfo[] Query {
         get { return this.QueryField; }
         set { this.QueryField = value; }
     }
     
     /// <remarks/>
-    [System.Xml.Serialization.XmlElementAttribute("tag")]
+    [global::System.Xml.Serialization.XmlElementAttribute("tag")]
     public string Tag {
         // Null or empty to start. After that, pass the previous result's NextTag.
         get { return this.TagField; }
@@ -137,18 +146,21 @@ public partial class FileListDirectoryIter : global::GaldaLor.NaApi<GaldaLor.Fil
     /// <li>num-records: The number of files in this iteration.</li>
     /// </ul>
     /// </remarks>
-[System.Xml.Serialization.XmlRootAttribute("results")]
+[global::System.Xml.Serialization.XmlRootAttribute("results")]
 public partial class FileListDirectoryIterResult : GaldaLor.ApiResult {
+    private GaldaLor.Filer.Vserver.File.FileInfo[] AttributesListField;
+    private string NextTagField;
+    private long? NumRecordsField;
     /// <remarks/>
-    [System.Xml.Serialization.XmlArrayAttribute("attributes-list")]
-    [System.Xml.Serialization.XmlArrayItemAttribute("file-info", IsNullable=false)]
+    [global::System.Xml.Serialization.XmlArrayAttribute("attributes-list")]
+    [global::System.Xml.Serialization.XmlArrayItemAttribute("file-info", IsNullable=false)]
     public GaldaLor.Filer.Vserver.File.FileInfo[] AttributesList {
         get { return this.AttributesListField; }
         set { this.AttributesListField = value; }
     }
     
     /// <remarks/>
-    [System.Xml.Serialization.XmlElementAttribute("next-tag")]
+    [global::System.Xml.Serialization.XmlElementAttribute("next-tag")]
     public string NextTag {
         // An empty NextTag ends the iteration, and NumRecords is then 0. A non-empty tag always
         // comes with NumRecords above 0.
@@ -157,7 +169,7 @@ public partial class FileListDirectoryIterResult : GaldaLor.ApiResult {
     }
     
     /// <remarks/>
-    [System.Xml.Serialization.XmlElementAttribute("num-records")]
+    [global::System.Xml.Serialization.XmlElementAttribute("num-records")]
     public long? NumRecords {
         get { return this.NumRecordsField; }
         set { this.NumRecordsField = value; }
@@ -167,11 +179,12 @@ public partial class FileListDirectoryIterResult : GaldaLor.ApiResult {
     /// <summary>
     /// <p>Required for operation without ONTAPI_XML_* descriptors</p>
     /// </summary>
-[System.Xml.Serialization.XmlRootAttribute("file-delete-file")]
+[global::System.Xml.Serialization.XmlRootAttribute("file-delete-file")]
 public partial class FileDeleteFile : global::GaldaLor.NaApi<GaldaLor.Filer.Vserver.File.FileDeleteFileResult>
 {
+    private string PathField;
     /// <remarks/>
-    [System.Xml.Serialization.XmlElementAttribute("path")]
+    [global::System.Xml.Serialization.XmlElementAttribute("path")]
     public string Path
     {
         // Names the one file to delete. The result class carries no data.
@@ -183,7 +196,7 @@ public partial class FileDeleteFile : global::GaldaLor.NaApi<GaldaLor.Filer.Vser
     /// <summary>
     /// <p>Required for operation without ONTAPI_XML_* descriptors</p>
     /// </summary>
-[System.Xml.Serialization.XmlRootAttribute("results")]
+[global::System.Xml.Serialization.XmlRootAttribute("results")]
 public partial class FileDeleteFileResult : GaldaLor.ApiResult
 {
 }

@@ -12,6 +12,7 @@ namespace GaldaLor.Filer.Vserver.FileDirectorySecurity
     [XmlRoot("file-directory-security-set")]
     public partial class FileDirectorySecuritySet : NaApi<FileDirectorySecuritySetResult>
     {
+        private string PolicyNameField;
 
         /// <summary>
         /// Name of the policy which is to be applied
@@ -39,6 +40,11 @@ namespace GaldaLor.Filer.Vserver.FileDirectorySecurity
     [XmlRoot("file-directory-security-policy-task-get-iter")]
     public partial class FileDirectorySecurityPolicyTaskGetIter : NaApi<FileDirectorySecurityPolicyTaskGetIterResult>
     {
+        private FileDirectorySecurityPolicyTask DesiredAttributesField;
+        private long? MaxRecordsField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+        private FileDirectorySecurityPolicyTask QueryField;
+        private string TagField;
 
         /// <summary>
         /// Ioctl desired Attributes
@@ -94,6 +100,9 @@ namespace GaldaLor.Filer.Vserver.FileDirectorySecurity
     [XmlRoot("results")]
     public partial class FileDirectorySecurityPolicyTaskGetIterResult : ApiResult
     {
+        private FileDirectorySecurityPolicyTask[] AttributesListField;
+        private string NextTagField;
+        private long? NumRecordsField;
 
         /// <summary>
         /// Number of records returned for file-directory-security-policy-task.
@@ -138,6 +147,13 @@ namespace GaldaLor.Filer.Vserver.FileDirectorySecurity
     [XmlRoot("file-directory-security-ntfs-create")]
     public partial class FileDirectorySecurityNtfsCreate : NaApi<FileDirectorySecurityNtfsCreateResult>
     {
+        private long? ControlFlagsRawField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ControlFlagsRawSpecified;
+        private string GroupField;
+        private string NtfsSdField;
+        private string OwnerField;
+        private bool? ReturnRecordField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReturnRecordSpecified;
 
         /// <summary>
         /// Optional NTFS SD control flags.   
@@ -215,6 +231,7 @@ namespace GaldaLor.Filer.Vserver.FileDirectorySecurity
     [XmlRoot("results")]
     public partial class FileDirectorySecurityNtfsCreateResult : ApiResult
     {
+        private FileDirectorySecurityNtfs ResultField;
 
         /// <summary>
         /// File directory NTFS security descriptor info

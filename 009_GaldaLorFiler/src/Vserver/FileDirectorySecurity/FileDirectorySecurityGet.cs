@@ -1,5 +1,5 @@
 namespace GaldaLor.Filer.Vserver.FileDirectorySecurity {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     
     
     /// <summary>
@@ -17,6 +17,15 @@ namespace GaldaLor.Filer.Vserver.FileDirectorySecurity {
     /// </summary>
     [XmlRoot("file-directory-security-get")]
     public partial class FileDirectorySecurityGet : NaApi<FileDirectorySecurityGetResult> {
+        private string PathField;
+        private string VolumeNameField;
+        private string CifsShareNameField;
+        private bool? ExpandMaskField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ExpandMaskSpecified;
+        private long? InodeField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool InodeSpecified;
+        private bool? LookupNamesField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool LookupNamesSpecified;
         
         /// <summary>
         /// The 'path' argument relative to cifs share. One of volume-name, cifs-share-name
@@ -128,6 +137,22 @@ namespace GaldaLor.Filer.Vserver.FileDirectorySecurity {
     
     [XmlRoot("results")]
     public partial class FileDirectorySecurityGetResult : ApiResult {
+        private string[] AclsField;
+        private long? DosAttributesField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool DosAttributesSpecified;
+        private string EffectiveStyleField;
+        private string ExpandedDosAttrField;
+        private long? InodeField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool InodeSpecified;
+        private string PathField;
+        private string SecurityStyleField;
+        private string TextDosAttrField;
+        private long? UnixGroupIdField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool UnixGroupIdSpecified;
+        private long? UnixModeBitsField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool UnixModeBitsSpecified;
+        private long? UnixUserIdField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool UnixUserIdSpecified;
         
         /// <summary>
         /// 'acls'

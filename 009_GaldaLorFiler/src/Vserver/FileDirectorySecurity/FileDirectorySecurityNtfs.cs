@@ -1,5 +1,5 @@
 namespace GaldaLor.Filer.Vserver.FileDirectorySecurity {
-using System.Xml.Serialization;
+using global::System.Xml.Serialization;
 
 /// <summary>
 /// Access token for accessing files in a vserver.

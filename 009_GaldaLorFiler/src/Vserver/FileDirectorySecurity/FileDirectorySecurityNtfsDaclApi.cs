@@ -8,6 +8,16 @@ namespace GaldaLor.Filer.Vserver.FileDirectorySecurity
 	[XmlRoot("file-directory-security-ntfs-dacl")]
 	public partial class FileDirectorySecurityNtfsDacl : NaSerializable
 	{
+		private string AccessTypeField;
+		private string AccountField;
+		private string[] AdvancedRightsField;
+		private string[] ApplyToField;
+		private string NtfsSdField;
+		private string ReadableAccessRightsField;
+		private string RightsField;
+		private Nullable<long> RightsRawField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool RightsRawSpecified;
+		private string VserverField;
 		[XmlElement("access-type")]
 		public string AccessType 
 		{

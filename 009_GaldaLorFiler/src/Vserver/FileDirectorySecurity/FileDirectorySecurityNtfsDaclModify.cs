@@ -50,6 +50,14 @@ namespace GaldaLor.Filer.Vserver.FileDirectorySecurity
 	[XmlRoot("file-directory-security-ntfs-dacl-modify")]
 	public partial class FileDirectorySecurityNtfsDaclModify : GaldaLor.NaApi<FileDirectorySecurityNtfsDaclModifyResult>
 	{
+		private string AccountField;
+		private string[] AdvancedRightsField;
+		private string[] ApplyToField;
+		private string NtfsSdField;
+		private string RightsField;
+		private long? RightsRawField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool RightsRawSpecified;
+		private string AccessTypeField;
 		#region properties
 		/// <summary>
 		/// <para>

@@ -1,5 +1,5 @@
 namespace GaldaLor.Filer.Vserver.FileDirectorySecurity {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     
     
     /// <summary>
@@ -14,6 +14,9 @@ namespace GaldaLor.Filer.Vserver.FileDirectorySecurity {
     /// </summary>
     [XmlRoot("file-directory-security-ntfs-dacl-remove")]
     public partial class FileDirectorySecurityNtfsDaclRemove : NaApi<FileDirectorySecurityNtfsDaclRemoveResult> {
+        private string AccessTypeField;
+        private string AccountField;
+        private string NtfsSdField;
         
         /// <summary>
         /// Type of access for the ACE.

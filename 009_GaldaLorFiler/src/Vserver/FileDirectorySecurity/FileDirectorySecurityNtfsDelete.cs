@@ -30,6 +30,7 @@ namespace GaldaLor.Filer.Vserver.FileDirectorySecurity
 	[XmlRoot("file-directory-security-ntfs-delete")]
 	public partial class FileDirectorySecurityNtfsDelete : GaldaLor.NaApi<FileDirectorySecurityNtfsDeleteResult>
 	{
+		private string NtfsSdField;
 		#region properties
 		/// <summary>
 		/// <para>

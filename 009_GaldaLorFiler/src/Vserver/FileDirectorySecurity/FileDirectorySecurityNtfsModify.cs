@@ -1,5 +1,5 @@
 namespace GaldaLor.Filer.Vserver.FileDirectorySecurity {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     
     
     /// <summary>
@@ -8,6 +8,11 @@ namespace GaldaLor.Filer.Vserver.FileDirectorySecurity {
     ///</summary>
     [XmlRoot("file-directory-security-ntfs-modify")]
     public partial class FileDirectorySecurityNtfsModify : NaApi<FileDirectorySecurityNtfsModifyResult> {
+        private long? ControlFlagsRawField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ControlFlagsRawSpecified;
+        private string GroupField;
+        private string NtfsSdField;
+        private string OwnerField;
         
         /// <summary>
         ///State of the NTFS-style ACL attached to the given directory.

@@ -1,6 +1,6 @@
 namespace GaldaLor.Filer.Vserver.FileDirectorySecurity;
 
-using System.Xml.Serialization;
+using global::System.Xml.Serialization;
 using global::GaldaLor;
 
 [XmlRoot("file-directory-security-ntfs-sacl-get-iter")]
@@ -8,6 +8,11 @@ using global::GaldaLor;
 // ReSharper disable RedundantNameQualifier
 public partial class FileDirectorySecurityNtfsSaclGetIter : NaApi<FileDirectorySecurityNtfsSaclGetIterResult>
 {
+    private FileDirectorySecurityNtfsSacl DesiredAttributesField;
+    private global::System.Nullable<global::System.Int64> MaxRecordsField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+    private FileDirectorySecurityNtfsSacl QueryField;
+    private global::System.String TagField;
     /// <summary>
     /// Query and DesiredAttributes are FileDirectorySecurityNtfsSacl objects. Nested here, each
     /// takes its element name from XmlElement, not from that type's own root.
@@ -26,7 +31,7 @@ public partial class FileDirectorySecurityNtfsSaclGetIter : NaApi<FileDirectoryS
     }
 
     [XmlElement("max-records")]
-    public System.Nullable<System.Int64> MaxRecords
+    public global::System.Nullable<global::System.Int64> MaxRecords
     {
         get
         {
@@ -55,7 +60,7 @@ public partial class FileDirectorySecurityNtfsSaclGetIter : NaApi<FileDirectoryS
     }
 
     [XmlElement("tag")]
-    public System.String Tag
+    public global::System.String Tag
     {
         get
         {

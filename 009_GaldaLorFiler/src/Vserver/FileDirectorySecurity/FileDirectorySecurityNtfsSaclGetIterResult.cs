@@ -4,6 +4,9 @@ namespace GaldaLor.Filer.Vserver.FileDirectorySecurity
 {
     [XmlRoot("results")]
     public partial class FileDirectorySecurityNtfsSaclGetIterResult : ApiResult {
+        private FileDirectorySecurityNtfsSacl[] AttributesListField;
+        private string NextTagField;
+        private long? NumRecordsField;
         [XmlArrayItem("file-directory-security-ntfs-sacl")]
         [XmlArray("attributes-list")]
         public FileDirectorySecurityNtfsSacl[] AttributesList {

@@ -52,6 +52,14 @@ namespace GaldaLor.Filer.Vserver.FileDirectorySecurity
 	[XmlRoot("file-directory-security-ntfs-sacl-modify")]
 	public partial class FileDirectorySecurityNtfsSaclModify : GaldaLor.NaApi<FileDirectorySecurityNtfsSaclModifyResult>
 	{
+		private string[] AdvancedRightsField;
+		private string[] ApplyToField;
+		private string AuditAccessTypeField;
+		private string NtfsSdField;
+		private string RightsField;
+		private long? RightsRawField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool RightsRawSpecified;
+		private string AccountField;
 		#region properties
 		/// <summary>
 		/// <para>

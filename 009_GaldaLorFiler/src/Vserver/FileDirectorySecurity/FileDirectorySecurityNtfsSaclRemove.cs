@@ -1,5 +1,5 @@
 namespace GaldaLor.Filer.Vserver.FileDirectorySecurity {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     
     
     /// <summary>
@@ -22,6 +22,9 @@ namespace GaldaLor.Filer.Vserver.FileDirectorySecurity {
     /// </summary>
     [XmlRoot("file-directory-security-ntfs-sacl-remove")]
     public partial class FileDirectorySecurityNtfsSaclRemove : NaApi<FileDirectorySecurityNtfsSaclRemoveResult> {
+        private string AccountField;
+        private string AuditAccessTypeField;
+        private string NtfsSdField;
         
         /// <summary>
         /// Account for the ACE to be removed

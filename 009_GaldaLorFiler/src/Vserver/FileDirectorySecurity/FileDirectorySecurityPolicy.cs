@@ -5,6 +5,8 @@ namespace GaldaLor.Filer.Vserver.FileDirectorySecurity
     [XmlRoot("file-directory-security-policy")]
     public partial class FileDirectorySecurityPolicy : NaSerializable
     {
+        private string PolicyNameField;
+        private string VserverField;
         /// <summary>
         /// Name of the file directory security configured on the Vserver.
         /// </summary>

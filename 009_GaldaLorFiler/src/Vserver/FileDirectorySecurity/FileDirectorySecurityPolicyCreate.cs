@@ -1,9 +1,10 @@
 namespace GaldaLor.Filer.Vserver.FileDirectorySecurity {
-    using System.Xml;
-    using System.Xml.Serialization;
+    using global::System.Xml;
+    using global::System.Xml.Serialization;
     
     [XmlRoot("file-directory-security-policy-create")]
     public partial class FileDirectorySecurityPolicyCreate : NaApi<FileDirectorySecurityPolicyCreateResult> {
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReturnRecordSpecified;
         
         /// <summary>
         /// PolicyName is sent whenever it is non-null. ReturnRecord sets its Specified flag on

@@ -1,6 +1,6 @@
 namespace GaldaLor.Filer.Vserver.FileDirectorySecurity {
-    using System.Xml;
-    using System.Xml.Serialization;
+    using global::System.Xml;
+    using global::System.Xml.Serialization;
     
     [XmlRoot("results")]
     public class FileDirectorySecurityPolicyCreateResult : ApiResult {

@@ -5,6 +5,11 @@ namespace GaldaLor.Filer.Vserver.FileDirectorySecurity
     [XmlRoot("file-directory-security-policy-get-iter")] 
     public partial class FileDirectorySecurityPolicyGetIter : NaApi<FileDirectorySecurityPolicyGetIterResult>
     { 
+        private FileDirectorySecurityPolicy DesiredAttributesField;
+        private long? MaxRecordsField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+        private FileDirectorySecurityPolicy QueryField;
+        private string TagField;
         #region DesiredAttributes
         /// <summary>
         /// Query and DesiredAttributes share the FileDirectorySecurityPolicy type as separate

@@ -5,6 +5,9 @@ namespace GaldaLor.Filer.Vserver.FileDirectorySecurity
     [XmlRoot("results")] 
     public partial class FileDirectorySecurityPolicyGetIterResult : ApiResult
     { 
+        private FileDirectorySecurityPolicy[] AttributesListField;
+        private string NextTagField;
+        private long? NumRecordsField;
         #region AttributesList
         /// <summary>
         /// Each policy arrives as file-directory-security-policy inside attributes-list. When

@@ -8,6 +8,13 @@ namespace GaldaLor.Filer.Vserver.FileDirectorySecurity
 	[XmlRoot("file-directory-security-policy-task-modify")]
 	public partial class FileDirectorySecurityPolicyTaskModify : NaApi<FileDirectorySecurityPolicyTaskModifyResult>
 	{
+		private string NtfsModeField;
+		private string[] NtfsSdField;
+		private string PathField;
+		private string PolicyNameField;
+		private string SecurityTypeField;
+		private Nullable<int> TaskIndexNumberField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool TaskIndexNumberSpecified;
 		[XmlElement("ntfs-mode")]
 		public string NtfsMode 
 		{

@@ -3,23 +3,31 @@
 namespace GaldaLor.Filer.Vserver.FileDirectorySecurity
 {
 	using System;
-	using System.Xml.Serialization;
-	using System.Xml.Schema;
+	using global::System.Xml.Serialization;
+	using global::System.Xml.Schema;
 	using GaldaLor;
 	using GaldaLor.Filer;
 	using GaldaLor.Filer.Vserver.FileDirectorySecurity;
 	
 	
-	[System.Xml.Serialization.XmlRootAttribute("file-directory-security-ntfs-sacl-add")]
+	[global::System.Xml.Serialization.XmlRootAttribute("file-directory-security-ntfs-sacl-add")]
 	public partial class FileDirectorySecurityNtfsSaclAdd : NaApi<FileDirectorySecurityNtfsSaclAddResult>
 	{
+		private global::System.Nullable<long> RightsRawField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool RightsRawSpecified;
+		private string AccountField;
+		private string[] AdvancedRightsField;
+		private string[] ApplyToField;
+		private string AuditAccessTypeField;
+		private string NtfsSdField;
+		private string RightsField;
 		
 		/// <summary>
 		/// Request that adds one entry. Its reply class adds nothing to GaldaLor.ApiResult.
 		/// AdvancedRights and ApplyTo are lists whose items are named advanced-access-rights and
 		/// inheritance-level.
 		/// </summary>
-		[System.Xml.Serialization.XmlElementAttribute("account")]
+		[global::System.Xml.Serialization.XmlElementAttribute("account")]
 		public string Account
 		{
 			get
@@ -32,8 +40,8 @@ namespace GaldaLor.Filer.Vserver.FileDirectorySecurity
 			}
 		}
 		
-		[System.Xml.Serialization.XmlArrayAttribute("advanced-rights")]
-		[System.Xml.Serialization.XmlArrayItemAttribute("advanced-access-rights")]
+		[global::System.Xml.Serialization.XmlArrayAttribute("advanced-rights")]
+		[global::System.Xml.Serialization.XmlArrayItemAttribute("advanced-access-rights")]
 		public string[] AdvancedRights
 		{
 			get
@@ -46,8 +54,8 @@ namespace GaldaLor.Filer.Vserver.FileDirectorySecurity
 			}
 		}
 		
-		[System.Xml.Serialization.XmlArrayAttribute("apply-to")]
-		[System.Xml.Serialization.XmlArrayItemAttribute("inheritance-level")]
+		[global::System.Xml.Serialization.XmlArrayAttribute("apply-to")]
+		[global::System.Xml.Serialization.XmlArrayItemAttribute("inheritance-level")]
 		public string[] ApplyTo
 		{
 			get
@@ -60,7 +68,7 @@ namespace GaldaLor.Filer.Vserver.FileDirectorySecurity
 			}
 		}
 		
-		[System.Xml.Serialization.XmlElementAttribute("audit-access-type")]
+		[global::System.Xml.Serialization.XmlElementAttribute("audit-access-type")]
 		public string AuditAccessType
 		{
 			get
@@ -73,7 +81,7 @@ namespace GaldaLor.Filer.Vserver.FileDirectorySecurity
 			}
 		}
 		
-		[System.Xml.Serialization.XmlElementAttribute("ntfs-sd")]
+		[global::System.Xml.Serialization.XmlElementAttribute("ntfs-sd")]
 		public string NtfsSd
 		{
 			get
@@ -86,7 +94,7 @@ namespace GaldaLor.Filer.Vserver.FileDirectorySecurity
 			}
 		}
 		
-		[System.Xml.Serialization.XmlElementAttribute("rights")]
+		[global::System.Xml.Serialization.XmlElementAttribute("rights")]
 		public string Rights
 		{
 			get
@@ -103,8 +111,8 @@ namespace GaldaLor.Filer.Vserver.FileDirectorySecurity
 		/// Rights (text) and RightsRaw (number) are separate elements, and this class does not keep
 		/// them consistent with each other.
 		/// </summary>
-		[System.Xml.Serialization.XmlElementAttribute("rights-raw")]
-		public System.Nullable<long> RightsRaw
+		[global::System.Xml.Serialization.XmlElementAttribute("rights-raw")]
+		public global::System.Nullable<long> RightsRaw
 		{
 			get
 			{
@@ -119,7 +127,7 @@ namespace GaldaLor.Filer.Vserver.FileDirectorySecurity
 		}
 	}
 	
-	[System.Xml.Serialization.XmlRootAttribute("results")]
+	[global::System.Xml.Serialization.XmlRootAttribute("results")]
 	public partial class FileDirectorySecurityNtfsSaclAddResult : GaldaLor.ApiResult
 	{
 	}

@@ -3,22 +3,31 @@
 namespace GaldaLor.Filer.Vserver.FileDirectorySecurity
 {
 	using System;
-	using System.Xml.Serialization;
-	using System.Xml.Schema;
+	using global::System.Xml.Serialization;
+	using global::System.Xml.Schema;
 	using GaldaLor;
 	using GaldaLor.Filer;
 	using GaldaLor.Filer.Vserver.FileDirectorySecurity;
 	
 	
-	[System.Xml.Serialization.XmlRootAttribute("file-directory-security-policy-task")]
+	[global::System.Xml.Serialization.XmlRootAttribute("file-directory-security-policy-task")]
 	public partial class FileDirectorySecurityPolicyTask : NaSerializable
 	{
+		private global::System.Nullable<int> TaskIndexNumberField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool TaskIndexNumberSpecified;
+		private string VserverField;
+		private string AccessControlField;
+		private string NtfsModeField;
+		private string[] NtfsSdField;
+		private string PathField;
+		private string PolicyNameField;
+		private string SecurityTypeField;
 		
 		/// <summary>
 		/// One task of a security policy. NtfsSd is a list: every entry is written as a
 		/// file-security-ntfs-sd item inside an ntfs-sd wrapper.
 		/// </summary>
-		[System.Xml.Serialization.XmlElementAttribute("access-control")]
+		[global::System.Xml.Serialization.XmlElementAttribute("access-control")]
 		public string AccessControl
 		{
 			get
@@ -31,7 +40,7 @@ namespace GaldaLor.Filer.Vserver.FileDirectorySecurity
 			}
 		}
 		
-		[System.Xml.Serialization.XmlElementAttribute("ntfs-mode")]
+		[global::System.Xml.Serialization.XmlElementAttribute("ntfs-mode")]
 		public string NtfsMode
 		{
 			get
@@ -44,8 +53,8 @@ namespace GaldaLor.Filer.Vserver.FileDirectorySecurity
 			}
 		}
 		
-		[System.Xml.Serialization.XmlArrayAttribute("ntfs-sd")]
-		[System.Xml.Serialization.XmlArrayItemAttribute("file-security-ntfs-sd")]
+		[global::System.Xml.Serialization.XmlArrayAttribute("ntfs-sd")]
+		[global::System.Xml.Serialization.XmlArrayItemAttribute("file-security-ntfs-sd")]
 		public string[] NtfsSd
 		{
 			get
@@ -58,7 +67,7 @@ namespace GaldaLor.Filer.Vserver.FileDirectorySecurity
 			}
 		}
 		
-		[System.Xml.Serialization.XmlElementAttribute("path")]
+		[global::System.Xml.Serialization.XmlElementAttribute("path")]
 		public string Path
 		{
 			get
@@ -71,7 +80,7 @@ namespace GaldaLor.Filer.Vserver.FileDirectorySecurity
 			}
 		}
 		
-		[System.Xml.Serialization.XmlElementAttribute("policy-name")]
+		[global::System.Xml.Serialization.XmlElementAttribute("policy-name")]
 		public string PolicyName
 		{
 			get
@@ -84,7 +93,7 @@ namespace GaldaLor.Filer.Vserver.FileDirectorySecurity
 			}
 		}
 		
-		[System.Xml.Serialization.XmlElementAttribute("security-type")]
+		[global::System.Xml.Serialization.XmlElementAttribute("security-type")]
 		public string SecurityType
 		{
 			get
@@ -101,8 +110,8 @@ namespace GaldaLor.Filer.Vserver.FileDirectorySecurity
 		/// This is a nullable int, so an unset index is not confused with 0. Every assignment also
 		/// sets TaskIndexNumberSpecified.
 		/// </summary>
-		[System.Xml.Serialization.XmlElementAttribute("task-index-number")]
-		public System.Nullable<int> TaskIndexNumber
+		[global::System.Xml.Serialization.XmlElementAttribute("task-index-number")]
+		public global::System.Nullable<int> TaskIndexNumber
 		{
 			get
 			{
@@ -115,7 +124,7 @@ namespace GaldaLor.Filer.Vserver.FileDirectorySecurity
 			}
 		}
 		
-		[System.Xml.Serialization.XmlElementAttribute("vserver")]
+		[global::System.Xml.Serialization.XmlElementAttribute("vserver")]
 		public string Vserver
 		{
 			get

@@ -26,10 +26,15 @@ namespace GaldaLor.Filer.Vserver.FileDirectorySecurity
     /// Missing in: ZAPIServer</li>
     /// </ul>
     /// </remarks>
-[System.Xml.Serialization.XmlRootAttribute("file-directory-security-ntfs-get-iter")]
+[global::System.Xml.Serialization.XmlRootAttribute("file-directory-security-ntfs-get-iter")]
 public partial class FileDirectorySecurityNtfsGetIter : global::GaldaLor.NaApi<GaldaLor.Filer.Vserver.FileDirectorySecurity.FileDirectorySecurityNtfsGetIterResult> {
+    private GaldaLor.Filer.Vserver.FileDirectorySecurity.FileDirectorySecurityNtfs DesiredAttributesField;
+    private long? MaxRecordsField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+    private GaldaLor.Filer.Vserver.FileDirectorySecurity.FileDirectorySecurityNtfs QueryField;
+    private string TagField;
     /// <remarks/>
-    [System.Xml.Serialization.XmlElementAttribute("desired-attributes")]
+    [global::System.Xml.Serialization.XmlElementAttribute("desired-attributes")]
     public GaldaLor.Filer.Vserver.FileDirectorySecurity.FileDirectorySecurityNtfs DesiredAttributes {
         // FileDirectorySecurityNtfs selects the returned fields here and acts as the filter in
         // Query.
@@ -38,7 +43,7 @@ public partial class FileDirectorySecurityNtfsGetIter : global::GaldaLor.NaApi<G
     }
     
     /// <remarks/>
-    [System.Xml.Serialization.XmlElementAttribute("max-records")]
+    [global::System.Xml.Serialization.XmlElementAttribute("max-records")]
     public long? MaxRecords {
         // Not supported on ZAPIServer. Assigning it, even to null, raises MaxRecordsSpecified, so
         // leave it untouched there.
@@ -47,14 +52,14 @@ public partial class FileDirectorySecurityNtfsGetIter : global::GaldaLor.NaApi<G
     }
     
     /// <remarks/>
-    [System.Xml.Serialization.XmlElementAttribute("query")]
+    [global::System.Xml.Serialization.XmlElementAttribute("query")]
     public GaldaLor.Filer.Vserver.FileDirectorySecurity.FileDirectorySecurityNtfs Query {
         get { return this.QueryField; }
         set { this.QueryField = value; }
     }
     
     /// <remarks/>
-    [System.Xml.Serialization.XmlElementAttribute("tag")]
+    [global::System.Xml.Serialization.XmlElementAttribute("tag")]
     public string Tag {
         // Empty for the first round, then the previous NextTag. Like MaxRecords, it is not
         // supported on ZAPIServer.
@@ -76,12 +81,15 @@ public partial class FileDirectorySecurityNtfsGetIter : global::GaldaLor.NaApi<G
     /// <li>num-records: Indicates the number of records returned in this API invocation.</li>
     /// </ul>
     /// </remarks>
-[System.Xml.Serialization.XmlRootAttribute("results")]
+[global::System.Xml.Serialization.XmlRootAttribute("results")]
 public partial class FileDirectorySecurityNtfsGetIterResult : GaldaLor.ApiResult
 {
+    private long? NumRecordsField;
+    private GaldaLor.Filer.Vserver.FileDirectorySecurity.FileDirectorySecurityNtfs[] AttributesListField;
+    private string NextTagField;
     /// <remarks/>
-    [System.Xml.Serialization.XmlArrayAttribute("attributes-list")]
-    [System.Xml.Serialization.XmlArrayItemAttribute("file-directory-security-ntfs", IsNullable=false)]
+    [global::System.Xml.Serialization.XmlArrayAttribute("attributes-list")]
+    [global::System.Xml.Serialization.XmlArrayItemAttribute("file-directory-security-ntfs", IsNullable=false)]
     public GaldaLor.Filer.Vserver.FileDirectorySecurity.FileDirectorySecurityNtfs[] AttributesList
     {
         // This class shares the root name "results" with the other results. It is chosen by the
@@ -91,7 +99,7 @@ public partial class FileDirectorySecurityNtfsGetIterResult : GaldaLor.ApiResult
     }
 
     /// <remarks/>
-    [System.Xml.Serialization.XmlElementAttribute("next-tag")]
+    [global::System.Xml.Serialization.XmlElementAttribute("next-tag")]
     public string NextTag
     {
         // Pass back as Tag to fetch the next records.
@@ -100,7 +108,7 @@ public partial class FileDirectorySecurityNtfsGetIterResult : GaldaLor.ApiResult
     }
 
     /// <remarks/>
-    [System.Xml.Serialization.XmlElementAttribute("num-records")]
+    [global::System.Xml.Serialization.XmlElementAttribute("num-records")]
     public long? NumRecords
     {
         get { return this.NumRecordsField; }

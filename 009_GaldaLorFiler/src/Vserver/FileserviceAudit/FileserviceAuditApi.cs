@@ -10,6 +10,7 @@ namespace GaldaLor.Filer.Vserver.FileserviceAudit
     [XmlRoot("fileservice-audit-config-get")]
     public partial class FileserviceAuditConfigGet : NaApi<FileserviceAuditConfigGetResult>
     {
+        private FileserviceAuditConfig DesiredAttributesField;
 
         /// <summary>
         /// The fields set on this template choose which configuration fields the reply fills in.
@@ -28,6 +29,7 @@ namespace GaldaLor.Filer.Vserver.FileserviceAudit
     [XmlRoot("results")]
     public partial class FileserviceAuditConfigGetResult : ApiResult
     {
+        private FileserviceAuditConfig AttributesField;
 
         /// <summary>
         /// Vserver Auditing Configuration.
@@ -47,6 +49,19 @@ namespace GaldaLor.Filer.Vserver.FileserviceAudit
     [XmlRoot("fileservice-audit-config-create")]
     public partial class FileserviceAuditConfigCreate : NaApi<FileserviceAuditConfigCreateResult>
     {
+        private long? RotateLimitField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool RotateLimitSpecified;
+        private int[] RotateScheduleDayField;
+        private int[] RotateScheduleDayofweekField;
+        private int[] RotateScheduleHourField;
+        private int[] RotateScheduleMinuteField;
+        private int[] RotateScheduleMonthField;
+        private decimal RotateSizeField;
+        private string DestinationField;
+        private string[] EventsField;
+        private string FormatField;
+        private bool? ReturnRecordField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReturnRecordSpecified;
 
         /// <summary>
         /// Destination for audit log file.
@@ -208,6 +223,7 @@ namespace GaldaLor.Filer.Vserver.FileserviceAudit
     [XmlRoot("results")]
     public partial class FileserviceAuditConfigCreateResult : ApiResult
     {
+        private FileserviceAuditConfig ResultField;
 
         /// <summary>
         /// Fileaccess policy that was modified. This

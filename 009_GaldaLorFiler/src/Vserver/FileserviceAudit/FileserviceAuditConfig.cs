@@ -1,6 +1,6 @@
 namespace GaldaLor.Filer.Vserver.FileserviceAudit;
 
-using System.Xml.Serialization;
+using global::System.Xml.Serialization;
 using global::GaldaLor;
 
 [XmlRoot("fileservice-audit-config")]
@@ -8,12 +8,29 @@ using global::GaldaLor;
 // ReSharper disable RedundantNameQualifier
 public partial class FileserviceAuditConfig : NaSerializable
 {
+    private int[] RotateScheduleDayField;
+    private int[] RotateScheduleDayofweekField;
+    private int[] RotateScheduleHourField;
+    private int[] RotateScheduleMinuteField;
+    private int[] RotateScheduleMonthField;
+    private global::System.Decimal RotateSizeField;
+    private global::System.String RotationScheduleDescriptionField;
+    private global::System.Nullable<global::System.Boolean> AuditGuaranteeField;
+    private global::System.String VserverField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool AuditGuaranteeSpecified;
+    private global::System.String DestinationField;
+    private string[] EventsField;
+    private global::System.String FormatField;
+    private global::System.Nullable<global::System.Boolean> IsEnabledField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsEnabledSpecified;
+    private global::System.Nullable<global::System.Int64> RotateLimitField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool RotateLimitSpecified;
     /// <summary>
     /// Each nullable setter here sets its Specified flag on any assignment, null included, and
     /// never clears it.
     /// </summary>
     [XmlElement(ElementName = "audit-guarantee")]
-    public System.Nullable<System.Boolean> AuditGuarantee
+    public global::System.Nullable<global::System.Boolean> AuditGuarantee
     {
         get
         {
@@ -27,7 +44,7 @@ public partial class FileserviceAuditConfig : NaSerializable
     }
 
     [XmlElement(ElementName = "destination")]
-    public System.String Destination
+    public global::System.String Destination
     {
         get
         {
@@ -58,7 +75,7 @@ public partial class FileserviceAuditConfig : NaSerializable
     }
 
     [XmlElement(ElementName = "format")]
-    public System.String Format
+    public global::System.String Format
     {
         get
         {
@@ -71,7 +88,7 @@ public partial class FileserviceAuditConfig : NaSerializable
     }
 
     [XmlElement(ElementName = "is-enabled")]
-    public System.Nullable<System.Boolean> IsEnabled
+    public global::System.Nullable<global::System.Boolean> IsEnabled
     {
         get
         {
@@ -85,7 +102,7 @@ public partial class FileserviceAuditConfig : NaSerializable
     }
 
     [XmlElement(ElementName = "rotate-limit")]
-    public System.Nullable<System.Int64> RotateLimit
+    public global::System.Nullable<global::System.Int64> RotateLimit
     {
         get
         {
@@ -177,7 +194,7 @@ public partial class FileserviceAuditConfig : NaSerializable
     /// real zero.
     /// </summary>
     [XmlElement(ElementName = "rotate-size")]
-    public System.Decimal RotateSize
+    public global::System.Decimal RotateSize
     {
         get
         {
@@ -190,7 +207,7 @@ public partial class FileserviceAuditConfig : NaSerializable
     }
 
     [XmlElement(ElementName = "rotation-schedule-description")]
-    public System.String RotationScheduleDescription
+    public global::System.String RotationScheduleDescription
     {
         get
         {
@@ -203,7 +220,7 @@ public partial class FileserviceAuditConfig : NaSerializable
     }
 
     [XmlElement(ElementName = "vserver")]
-    public System.String Vserver
+    public global::System.String Vserver
     {
         get
         {

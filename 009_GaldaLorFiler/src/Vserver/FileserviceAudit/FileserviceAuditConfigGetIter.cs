@@ -1,5 +1,5 @@
 namespace GaldaLor.Filer.Vserver.FileserviceAudit {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     
     
     /// <summary>
@@ -13,6 +13,11 @@ namespace GaldaLor.Filer.Vserver.FileserviceAudit {
     /// </summary>
     [XmlRoot("fileservice-audit-config-get-iter")]
     public partial class FileserviceAuditConfigGetIter : NaApi<FileserviceAuditConfigGetIterResult> {
+        private FileserviceAuditConfig DesiredAttributesField;
+        private long? MaxRecordsField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+        private FileserviceAuditConfig QueryField;
+        private string TagField;
         
         /// <summary>
         /// The fileservice-audit-config attribute structure specifies the desired attributes to be returned.
@@ -89,6 +94,9 @@ namespace GaldaLor.Filer.Vserver.FileserviceAudit {
     
     [XmlRoot("results")]
     public partial class FileserviceAuditConfigGetIterResult : ApiResult {
+        private FileserviceAuditConfig[] AttributesListField;
+        private string NextTagField;
+        private long? NumRecordsField;
         
         /// <summary>
         /// Attributes of the fileservice-audit-config.

@@ -1,9 +1,10 @@
 namespace GaldaLor.Filer.Vserver.FileserviceAudit {
-    using System.Xml;
-    using System.Xml.Serialization;
+    using global::System.Xml;
+    using global::System.Xml.Serialization;
     
     [XmlRoot("fileservice-audit-remove")]
     public partial class FileserviceAuditRemove : NaApi<FileserviceAuditRemoveResult> {
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ForceSpecified;
         
         /// <summary>
         /// Force is the only parameter. Until it is assigned, this class never sets ForceSpecified.

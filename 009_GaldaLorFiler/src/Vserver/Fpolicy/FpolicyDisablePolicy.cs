@@ -1,6 +1,6 @@
 namespace GaldaLor.Filer.Vserver.Fpolicy {
-    using System.Xml;
-    using System.Xml.Serialization;
+    using global::System.Xml;
+    using global::System.Xml.Serialization;
     
     /// <summary>
     /// The only parameter is the policy name. A null name leaves the request without a policy-name

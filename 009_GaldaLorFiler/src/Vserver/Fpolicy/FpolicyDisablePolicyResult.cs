@@ -1,5 +1,5 @@
 namespace GaldaLor.Filer.Vserver.Fpolicy {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     
     /// <summary>
     /// The reply root is "results". Nothing is added beyond ApiResult.

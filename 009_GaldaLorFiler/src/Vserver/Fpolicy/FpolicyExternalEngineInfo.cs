@@ -5,6 +5,36 @@ namespace GaldaLor.Filer.Vserver.Fpolicy
     [XmlRoot("fpolicy-external-engine-info")] 
     public partial class FpolicyExternalEngineInfo : NaSerializable
     { 
+        private long? KeepAliveIntervalField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool KeepAliveIntervalSpecified;
+        private long? MaxConnectionRetriesField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxConnectionRetriesSpecified;
+        private long? MaxServerRequestsField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxServerRequestsSpecified;
+        private int? PortNumberField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool PortNumberSpecified;
+        private string[] PrimaryServersField;
+        private long? RecvBufferSizeField;
+        private string CertificateCaField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool RecvBufferSizeSpecified;
+        private long? RequestAbortTimeoutField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool RequestAbortTimeoutSpecified;
+        private long? RequestCancelTimeoutField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool RequestCancelTimeoutSpecified;
+        private string[] SecondaryServersField;
+        private long? SendBufferSizeField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool SendBufferSizeSpecified;
+        private long? ServerProgressTimeoutField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ServerProgressTimeoutSpecified;
+        private long SessionTimeoutField;
+        private string SslOptionField;
+        private long? StatusRequestIntervalField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool StatusRequestIntervalSpecified;
+        private string CertificateCommonNameField;
+        private string VserverField;
+        private string CertificateSerialField;
+        private string EngineNameField;
+        private string ExternEngineTypeField;
         #region CertificateCa
         /// <summary>
         /// External engine record. Every long? and int? member sets its Specified flag on

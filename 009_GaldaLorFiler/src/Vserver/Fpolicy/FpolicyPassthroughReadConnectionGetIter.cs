@@ -1,5 +1,5 @@
 namespace GaldaLor.Filer.Vserver.Fpolicy {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     
     
     /// <summary>
@@ -8,6 +8,11 @@ namespace GaldaLor.Filer.Vserver.Fpolicy {
     ///</summary>
     [XmlRoot("fpolicy-passthrough-read-connection-get-iter")]
     public partial class FpolicyPassthroughReadConnectionGetIter : NaApi<FpolicyPassthroughReadConnectionGetIterResult> {
+        private FpolicyPassthroughReadConnectionInfo DesiredAttributesField;
+        private long? MaxRecordsField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+        private FpolicyPassthroughReadConnectionInfo QueryField;
+        private string TagField;
         
         /// <summary>
         ///Specify the attributes that should be returned.
@@ -86,6 +91,9 @@ namespace GaldaLor.Filer.Vserver.Fpolicy {
     ///</summary>
     [XmlRoot("results")]
     public partial class FpolicyPassthroughReadConnectionGetIterResult : ApiResult {
+        private FpolicyPassthroughReadConnectionInfo[] AttributesListField;
+        private string NextTagField;
+        private long? NumRecordsField;
         
         /// <summary>
         ///Lists fpolicy passthrough read connections information.

@@ -1,6 +1,6 @@
 namespace GaldaLor.Filer.Vserver.Fpolicy;
 
-using System.Xml.Serialization;
+using global::System.Xml.Serialization;
 using global::GaldaLor;
 
 [XmlRoot("fpolicy-policy-event-create")]
@@ -8,8 +8,16 @@ using global::GaldaLor;
 // ReSharper disable RedundantNameQualifier
 public partial class FpolicyPolicyEventCreate : NaApi<FpolicyPolicyEventCreateResult>
 {
+    private global::System.String EventNameField;
+    private string[] FileOperationsField;
+    private string[] FilterStringField;
+    private global::System.String ProtocolField;
+    private global::System.Nullable<global::System.Boolean> ReturnRecordField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReturnRecordSpecified;
+    private global::System.Nullable<global::System.Boolean> VolumeOperationField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool VolumeOperationSpecified;
     [XmlElement("event-name")]
-    public System.String EventName
+    public global::System.String EventName
     {
         get
         {
@@ -58,7 +66,7 @@ public partial class FpolicyPolicyEventCreate : NaApi<FpolicyPolicyEventCreateRe
     }
 
     [XmlElement("protocol")]
-    public System.String Protocol
+    public global::System.String Protocol
     {
         get
         {
@@ -71,7 +79,7 @@ public partial class FpolicyPolicyEventCreate : NaApi<FpolicyPolicyEventCreateRe
     }
 
     [XmlElement("return-record")]
-    public System.Nullable<System.Boolean> ReturnRecord
+    public global::System.Nullable<global::System.Boolean> ReturnRecord
     {
         get
         {
@@ -87,7 +95,7 @@ public partial class FpolicyPolicyEventCreate : NaApi<FpolicyPolicyEventCreateRe
     }
 
     [XmlElement("volume-operation")]
-    public System.Nullable<System.Boolean> VolumeOperation
+    public global::System.Nullable<global::System.Boolean> VolumeOperation
     {
         get
         {

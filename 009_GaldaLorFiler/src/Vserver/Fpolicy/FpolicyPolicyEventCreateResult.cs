@@ -1,6 +1,6 @@
 namespace GaldaLor.Filer.Vserver.Fpolicy;
 
-using System.Xml.Serialization;
+using global::System.Xml.Serialization;
 using global::GaldaLor;
 
 [XmlRoot("results")]
@@ -9,6 +9,7 @@ using global::GaldaLor;
 public partial class FpolicyPolicyEventCreateResult
 : global::GaldaLor.ApiResult
 {
+    private FpolicyEventOptionsConfig ResultField;
     /// <summary>
     /// Null when the reply has no result element.
     /// </summary>

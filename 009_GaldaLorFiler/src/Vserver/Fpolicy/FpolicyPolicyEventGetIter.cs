@@ -5,6 +5,11 @@ namespace GaldaLor.Filer.Vserver.Fpolicy
     [XmlRoot("fpolicy-policy-event-get-iter")] 
     public partial class FpolicyPolicyEventGetIter : NaApi<FpolicyPolicyEventGetIterResult>
     { 
+        private FpolicyEventOptionsConfig DesiredAttributesField;
+        private long? MaxRecordsField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+        private FpolicyEventOptionsConfig QueryField;
+        private string TagField;
         #region DesiredAttributes
         /// <summary>
         /// Query and DesiredAttributes share the FpolicyEventOptionsConfig type as separate

@@ -5,6 +5,9 @@ namespace GaldaLor.Filer.Vserver.Fpolicy
     [XmlRoot("results")] 
     public partial class FpolicyPolicyEventGetIterResult : ApiResult
     { 
+        private FpolicyEventOptionsConfig[] AttributesListField;
+        private string NextTagField;
+        private long? NumRecordsField;
         #region AttributesList
         /// <summary>
         /// Each event arrives as fpolicy-event-options-config inside attributes-list. If

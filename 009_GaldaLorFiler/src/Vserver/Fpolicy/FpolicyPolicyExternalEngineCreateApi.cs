@@ -8,6 +8,36 @@ namespace GaldaLor.Filer.Vserver.Fpolicy
 	[XmlRoot("fpolicy-policy-external-engine-create")]
 	public partial class FpolicyPolicyExternalEngineCreate : NaApi<FpolicyPolicyExternalEngineCreateResult>
 	{
+		private Nullable<long> RecvBufferSizeField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool RecvBufferSizeSpecified;
+		private Nullable<long> RequestAbortTimeoutField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool RequestAbortTimeoutSpecified;
+		private Nullable<long> RequestCancelTimeoutField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool RequestCancelTimeoutSpecified;
+		private Nullable<bool> ReturnRecordField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReturnRecordSpecified;
+		private string[] SecondaryServersField;
+		private Nullable<long> SendBufferSizeField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool SendBufferSizeSpecified;
+		private Nullable<long> ServerProgressTimeoutField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ServerProgressTimeoutSpecified;
+		private long SessionTimeoutField;
+		private string SslOptionField;
+		private Nullable<long> StatusRequestIntervalField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool StatusRequestIntervalSpecified;
+		private string CertificateCaField;
+		private string CertificateCommonNameField;
+		private string CertificateSerialField;
+		private string EngineNameField;
+		private string ExternEngineTypeField;
+		private Nullable<long> KeepAliveIntervalField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool KeepAliveIntervalSpecified;
+		private Nullable<long> MaxConnectionRetriesField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxConnectionRetriesSpecified;
+		private Nullable<long> MaxServerRequestsField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxServerRequestsSpecified;
+		private Nullable<int> PortNumberField;
+		private string[] PrimaryServersField;
 		/// <summary>
 		/// The certificate fields and SslOption are plain strings; no value is checked or parsed
 		/// here.
@@ -177,6 +207,7 @@ namespace GaldaLor.Filer.Vserver.Fpolicy
 	[XmlRoot("results")]
 	public partial class FpolicyPolicyExternalEngineCreateResult : ApiResult
 	{
+		private FpolicyExternalEngineInfo ResultField;
 		/// <summary>
 		/// The reply carries one result element, mapped to a single FpolicyExternalEngineInfo
 		/// rather than a list.

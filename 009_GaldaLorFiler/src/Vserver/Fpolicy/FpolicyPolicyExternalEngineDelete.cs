@@ -6,15 +6,16 @@ namespace GaldaLor.Filer.Vserver.Fpolicy {
 	/// Class to use for calling FpolicyPolicyExternalEngineDelete.
 	/// Delete an external fpolicy engine.
 	/// </summary>
-	[System.Xml.Serialization.XmlRoot("fpolicy-policy-external-engine-delete")]
+	[global::System.Xml.Serialization.XmlRoot("fpolicy-policy-external-engine-delete")]
 	public partial class FpolicyPolicyExternalEngineDelete : GaldaLor.NaApi<FpolicyPolicyExternalEngineDeleteResult> {
+        private string EngineNameField;
         /// <summary>
         /// The name of the external engine
         /// <br/>
         /// <br/>
         /// This callflow element is marked optional!<br/>
 		/// </summary>		
-        [System.Xml.Serialization.XmlElement("engine-name")]
+        [global::System.Xml.Serialization.XmlElement("engine-name")]
         public string EngineName { 
             // The name of the external engine to delete. It is marked optional, and a null value
             // leaves the element out of the request.

@@ -4,7 +4,7 @@ namespace GaldaLor.Filer.Vserver.Fpolicy {
 	/// <summary>
 	/// Construct an instance of this class to use as the results of FpolicyPolicyExternalEngineDelete.
 	/// </summary>
-	[System.Xml.Serialization.XmlRoot("results")]
+	[global::System.Xml.Serialization.XmlRoot("results")]
 	public class FpolicyPolicyExternalEngineDeleteResult : GaldaLor.ApiResult {
 	}
 }

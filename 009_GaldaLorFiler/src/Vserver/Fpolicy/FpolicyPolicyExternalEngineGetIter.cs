@@ -1,5 +1,5 @@
 namespace GaldaLor.Filer.Vserver.Fpolicy {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     
     
     /// <summary>
@@ -65,6 +65,11 @@ namespace GaldaLor.Filer.Vserver.Fpolicy {
     /// </remarks>
     [XmlRoot("fpolicy-policy-external-engine-get-iter")]
     public partial class FpolicyPolicyExternalEngineGetIter : NaApi<FpolicyPolicyExternalEngineGetIterResult> {
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+        private FpolicyExternalEngineInfo QueryField;
+        private string TagField;
+        private FpolicyExternalEngineInfo DesiredAttributesField;
+        private long? MaxRecordsField;
         
         /// <summary>
         /// Gets or sets the "desired-attributes" element.<br/>
@@ -153,6 +158,9 @@ namespace GaldaLor.Filer.Vserver.Fpolicy {
     /// </summary>
     [XmlRoot("results")]
     public partial class FpolicyPolicyExternalEngineGetIterResult : ApiResult {
+        private FpolicyExternalEngineInfo[] AttributesListField;
+        private string NextTagField;
+        private long? NumRecordsField;
         
         /// <summary>
         /// Gets or sets the "attributes-list" element.<br/>

@@ -9,6 +9,35 @@ namespace GaldaLor.Filer.Vserver.Fpolicy
     [XmlRoot("fpolicy-policy-external-engine-modify")]
     public partial class FpolicyPolicyExternalEngineModify : NaApi<FpolicyPolicyExternalEngineModifyResult>
     {
+        private long? MaxConnectionRetriesField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxConnectionRetriesSpecified;
+        private long? MaxServerRequestsField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxServerRequestsSpecified;
+        private int? PortNumberField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool PortNumberSpecified;
+        private string[] PrimaryServersField;
+        private long? RecvBufferSizeField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool RecvBufferSizeSpecified;
+        private long? RequestAbortTimeoutField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool RequestAbortTimeoutSpecified;
+        private long? RequestCancelTimeoutField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool RequestCancelTimeoutSpecified;
+        private string CertificateCaField;
+        private string[] SecondaryServersField;
+        private long? SendBufferSizeField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool SendBufferSizeSpecified;
+        private long? ServerProgressTimeoutField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ServerProgressTimeoutSpecified;
+        private long SessionTimeoutField;
+        private string SslOptionField;
+        private long? StatusRequestIntervalField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool StatusRequestIntervalSpecified;
+        private string CertificateCommonNameField;
+        private string CertificateSerialField;
+        private string EngineNameField;
+        private string ExternEngineTypeField;
+        private long? KeepAliveIntervalField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool KeepAliveIntervalSpecified;
         /// <summary>
         /// Certificate fields, engine name, engine type and SSL option are strings stored as given;
         /// null drops each from the request.

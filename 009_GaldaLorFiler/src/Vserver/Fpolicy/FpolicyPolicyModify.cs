@@ -50,6 +50,16 @@ namespace GaldaLor.Filer.Vserver.Fpolicy
     [XmlRoot("fpolicy-policy-modify")]
     public partial class FpolicyPolicyModify : GaldaLor.NaApi<FpolicyPolicyModifyResult>
     {
+        private string[] EventsField;
+        private bool? IsMandatoryField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsMandatorySpecified;
+        private bool? IsPassthroughReadEnabledField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsPassthroughReadEnabledSpecified;
+        private string PolicyNameField;
+        private string PrivilegedUserNameField;
+        private bool? AllowPrivilegedAccessField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool AllowPrivilegedAccessSpecified;
+        private string EngineNameField;
         #region properties
 
         /// <summary>

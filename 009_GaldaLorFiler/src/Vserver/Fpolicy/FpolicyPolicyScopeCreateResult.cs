@@ -6,6 +6,7 @@ namespace GaldaLor.Filer.Vserver.Fpolicy
     [XmlRoot("results")]
     public partial class FpolicyPolicyScopeCreateResult : ApiResult
     {
+        private FpolicyScopeConfig ResultField;
         /// <summary>
         /// Holds the created scope as FpolicyScopeConfig; stays null if the reply has no result
         /// element.

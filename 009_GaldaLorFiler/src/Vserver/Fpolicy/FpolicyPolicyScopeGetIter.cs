@@ -1,10 +1,11 @@
 namespace GaldaLor.Filer.Vserver.Fpolicy {
-    using System;
-    using System.Xml;
-    using System.Xml.Serialization;
+    using global::System;
+    using global::System.Xml;
+    using global::System.Xml.Serialization;
     
     [XmlRoot("fpolicy-policy-scope-get-iter")]
     public partial class FpolicyPolicyScopeGetIter : NaApi<FpolicyPolicyScopeGetIterResult> {
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
         
         /// <summary>
         /// Paged query over FpolicyScopeConfig records. Query and DesiredAttributes share the

@@ -8,6 +8,11 @@ namespace GaldaLor.Filer.Vserver.Fpolicy
 	[XmlRoot("fpolicy-policy-status-get-iter")]
 	public partial class FpolicyPolicyStatusGetIter : NaApi<FpolicyPolicyStatusGetIterResult>
 	{
+		private FpolicyPolicyStatusInfo DesiredAttributesField;
+		private Nullable<long> MaxRecordsField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+		private FpolicyPolicyStatusInfo QueryField;
+		private string TagField;
 		[XmlElement("desired-attributes")]
 		public FpolicyPolicyStatusInfo DesiredAttributes 
 		{
@@ -43,6 +48,9 @@ namespace GaldaLor.Filer.Vserver.Fpolicy
 	[XmlRoot("results")]
 	public partial class FpolicyPolicyStatusGetIterResult : ApiResult
 	{
+		private FpolicyPolicyStatusInfo[] AttributesListField;
+		private string NextTagField;
+		private Nullable<long> NumRecordsField;
 		/// <summary>
 		/// Read from an attributes-list wrapper of fpolicy-policy-status-info elements; when the
 		/// wrapper is absent the array stays null.

@@ -5,6 +5,12 @@ namespace GaldaLor.Filer.Vserver.Fpolicy
     [XmlRoot("fpolicy-policy-status-info")]
     public partial class FpolicyPolicyStatusInfo : NaSerializable
     {
+        private string PolicyNameField;
+        private int? SequenceNumberField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool SequenceNumberSpecified;
+        private bool? StatusField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool StatusSpecified;
+        private string VserverField;
         /// <summary>
         /// Name of the File Policy managed by FPolicy.
         /// </summary>

@@ -1,5 +1,5 @@
 namespace GaldaLor.Filer.Vserver.Fpolicy {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     
     
     /// <summary>
@@ -22,6 +22,9 @@ namespace GaldaLor.Filer.Vserver.Fpolicy {
     /// </remarks>
     [XmlRoot("fpolicy-server-connect")]
     public partial class FpolicyServerConnect : NaApi<FpolicyServerConnectResult> {
+        private string NodeField;
+        private string PolicyNameField;
+        private string ServerField;
         
         /// <summary>
         /// Gets or sets the "node" element.<br/>

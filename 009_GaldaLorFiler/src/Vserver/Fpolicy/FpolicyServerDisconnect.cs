@@ -6,6 +6,9 @@ namespace GaldaLor.Filer.Vserver.Fpolicy
     [XmlRoot("fpolicy-server-disconnect")]
     public partial class FpolicyServerDisconnect : NaApi<FpolicyServerDisconnectResult>
     {
+        private string NodeField;
+        private string PolicyNameField;
+        private string ServerField;
         /// <summary>
         /// Node, policy name and server are plain strings; any left null is dropped from the
         /// request rather than sent empty.

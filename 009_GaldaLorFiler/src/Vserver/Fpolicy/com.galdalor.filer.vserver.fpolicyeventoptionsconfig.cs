@@ -3,18 +3,25 @@
 namespace GaldaLor.Filer.Vserver.Fpolicy
 {
 	using System;
-	using System.Xml.Serialization;
-	using System.Xml.Schema;
+	using global::System.Xml.Serialization;
+	using global::System.Xml.Schema;
 	using GaldaLor;
 	using GaldaLor.Filer;
 	using GaldaLor.Filer.Vserver.Fpolicy;
 	
 	
-	[System.Xml.Serialization.XmlRootAttribute("fpolicy-event-options-config")]
+	[global::System.Xml.Serialization.XmlRootAttribute("fpolicy-event-options-config")]
 	public partial class FpolicyEventOptionsConfig : NaSerializable
 	{
+		private string EventNameField;
+		private string[] FileOperationsField;
+		private string[] FilterStringField;
+		private string ProtocolField;
+		private global::System.Nullable<bool> VolumeOperationField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool VolumeOperationSpecified;
+		private string VserverField;
 		
-		[System.Xml.Serialization.XmlElementAttribute("event-name")]
+		[global::System.Xml.Serialization.XmlElementAttribute("event-name")]
 		public string EventName
 		{
 			get
@@ -27,8 +34,8 @@ namespace GaldaLor.Filer.Vserver.Fpolicy
 			}
 		}
 		
-		[System.Xml.Serialization.XmlArrayAttribute("file-operations")]
-		[System.Xml.Serialization.XmlArrayItemAttribute("fpolicy-operation")]
+		[global::System.Xml.Serialization.XmlArrayAttribute("file-operations")]
+		[global::System.Xml.Serialization.XmlArrayItemAttribute("fpolicy-operation")]
 		public string[] FileOperations
 		{
 			get
@@ -41,8 +48,8 @@ namespace GaldaLor.Filer.Vserver.Fpolicy
 			}
 		}
 		
-		[System.Xml.Serialization.XmlArrayAttribute("filter-string")]
-		[System.Xml.Serialization.XmlArrayItemAttribute("fpolicy-filter")]
+		[global::System.Xml.Serialization.XmlArrayAttribute("filter-string")]
+		[global::System.Xml.Serialization.XmlArrayItemAttribute("fpolicy-filter")]
 		public string[] FilterString
 		{
 			get
@@ -55,7 +62,7 @@ namespace GaldaLor.Filer.Vserver.Fpolicy
 			}
 		}
 		
-		[System.Xml.Serialization.XmlElementAttribute("protocol")]
+		[global::System.Xml.Serialization.XmlElementAttribute("protocol")]
 		public string Protocol
 		{
 			get
@@ -71,8 +78,8 @@ namespace GaldaLor.Filer.Vserver.Fpolicy
 		/// <summary>
 		/// This is nullable so that an absent element reads as null, not false.
 		/// </summary>
-		[System.Xml.Serialization.XmlElementAttribute("volume-operation")]
-		public System.Nullable<bool> VolumeOperation
+		[global::System.Xml.Serialization.XmlElementAttribute("volume-operation")]
+		public global::System.Nullable<bool> VolumeOperation
 		{
 			get
 			{
@@ -86,7 +93,7 @@ namespace GaldaLor.Filer.Vserver.Fpolicy
 			}
 		}
 		
-		[System.Xml.Serialization.XmlElementAttribute("vserver")]
+		[global::System.Xml.Serialization.XmlElementAttribute("vserver")]
 		public string Vserver
 		{
 			get

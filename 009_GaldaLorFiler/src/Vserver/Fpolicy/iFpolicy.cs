@@ -23,10 +23,15 @@ namespace GaldaLor.Filer.Vserver.Fpolicy
     /// call of the API.</li>
     /// </ul>
     /// </remarks>
-[System.Xml.Serialization.XmlRootAttribute("fpolicy-server-status-get-iter")]
+[global::System.Xml.Serialization.XmlRootAttribute("fpolicy-server-status-get-iter")]
 public partial class FpolicyServerStatusGetIter : global::GaldaLor.NaApi<GaldaLor.Filer.Vserver.Fpolicy.FpolicyServerStatusGetIterResult> {
+    private GaldaLor.Filer.Vserver.Fpolicy.FpolicyServerStatusInfo DesiredAttributesField;
+    private long? MaxRecordsField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+    private GaldaLor.Filer.Vserver.Fpolicy.FpolicyServerStatusInfo QueryField;
+    private string TagField;
     /// <remarks/>
-    [System.Xml.Serialization.XmlElementAttribute("desired-attributes")]
+    [global::System.Xml.Serialization.XmlElementAttribute("desired-attributes")]
     public GaldaLor.Filer.Vserver.Fpolicy.FpolicyServerStatusInfo DesiredAttributes {
         // FpolicyServerStatusInfo serves as the field selector here and as the filter template in
         // Query.
@@ -35,7 +40,7 @@ public partial class FpolicyServerStatusGetIter : global::GaldaLor.NaApi<GaldaLo
     }
     
     /// <remarks/>
-    [System.Xml.Serialization.XmlElementAttribute("max-records")]
+    [global::System.Xml.Serialization.XmlElementAttribute("max-records")]
     public long? MaxRecords {
         // Assigning it, even to null, also sets MaxRecordsSpecified. When unset, 20 records per
         // call is the default.
@@ -44,14 +49,14 @@ public partial class FpolicyServerStatusGetIter : global::GaldaLor.NaApi<GaldaLo
     }
     
     /// <remarks/>
-    [System.Xml.Serialization.XmlElementAttribute("query")]
+    [global::System.Xml.Serialization.XmlElementAttribute("query")]
     public GaldaLor.Filer.Vserver.Fpolicy.FpolicyServerStatusInfo Query {
         get { return this.QueryField; }
         set { this.QueryField = value; }
     }
     
     /// <remarks/>
-    [System.Xml.Serialization.XmlElementAttribute("tag")]
+    [global::System.Xml.Serialization.XmlElementAttribute("tag")]
     public string Tag {
         // Null or empty on the first call. After that, pass the NextTag of
         // FpolicyServerStatusGetIterResult.
@@ -63,11 +68,22 @@ public partial class FpolicyServerStatusGetIter : global::GaldaLor.NaApi<GaldaLo
     /// <summary>
     /// <p>Required for operation without ONTAPI_XML_* descriptors</p>
     /// </summary>
-[System.Xml.Serialization.XmlRootAttribute("fpolicy-policy-info")]
+[global::System.Xml.Serialization.XmlRootAttribute("fpolicy-policy-info")]
 public partial class FpolicyPolicyInfo : global::GaldaLor.NaSerializable
 {
+    private bool? IsMandatoryField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsMandatorySpecified;
+    private bool? IsPassthroughReadEnabledField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsPassthroughReadEnabledSpecified;
+    private string PolicyNameField;
+    private string PrivilegedUserNameField;
+    private string VserverField;
+    private bool? AllowPrivilegedAccessField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool AllowPrivilegedAccessSpecified;
+    private string EngineNameField;
+    private string[] EventsField;
     /// <remarks/>
-    [System.Xml.Serialization.XmlElementAttribute("allow-privileged-access")]
+    [global::System.Xml.Serialization.XmlElementAttribute("allow-privileged-access")]
     public bool? AllowPrivilegedAccess
     {
         // FpolicyPolicyInfo is a returned record and also the query and selector type of
@@ -78,7 +94,7 @@ public partial class FpolicyPolicyInfo : global::GaldaLor.NaSerializable
     }
 
     /// <remarks/>
-    [System.Xml.Serialization.XmlElementAttribute("engine-name")]
+    [global::System.Xml.Serialization.XmlElementAttribute("engine-name")]
     public string EngineName
     {
         get { return this.EngineNameField; }
@@ -86,8 +102,8 @@ public partial class FpolicyPolicyInfo : global::GaldaLor.NaSerializable
     }
 
     /// <remarks/>
-    [System.Xml.Serialization.XmlArrayAttribute("events")]
-    [System.Xml.Serialization.XmlArrayItemAttribute("event-name", IsNullable=false)]
+    [global::System.Xml.Serialization.XmlArrayAttribute("events")]
+    [global::System.Xml.Serialization.XmlArrayItemAttribute("event-name", IsNullable=false)]
     public string[] Events
     {
         // Written as an events wrapper with one event-name element per entry.
@@ -96,7 +112,7 @@ public partial class FpolicyPolicyInfo : global::GaldaLor.NaSerializable
     }
 
     /// <remarks/>
-    [System.Xml.Serialization.XmlElementAttribute("is-mandatory")]
+    [global::System.Xml.Serialization.XmlElementAttribute("is-mandatory")]
     public bool? IsMandatory
     {
         get { return this.IsMandatoryField; }
@@ -104,7 +120,7 @@ public partial class FpolicyPolicyInfo : global::GaldaLor.NaSerializable
     }
 
     /// <remarks/>
-    [System.Xml.Serialization.XmlElementAttribute("is-passthrough-read-enabled")]
+    [global::System.Xml.Serialization.XmlElementAttribute("is-passthrough-read-enabled")]
     public bool? IsPassthroughReadEnabled
     {
         get { return this.IsPassthroughReadEnabledField; }
@@ -112,7 +128,7 @@ public partial class FpolicyPolicyInfo : global::GaldaLor.NaSerializable
     }
 
     /// <remarks/>
-    [System.Xml.Serialization.XmlElementAttribute("policy-name")]
+    [global::System.Xml.Serialization.XmlElementAttribute("policy-name")]
     public string PolicyName
     {
         get { return this.PolicyNameField; }
@@ -120,7 +136,7 @@ public partial class FpolicyPolicyInfo : global::GaldaLor.NaSerializable
     }
 
     /// <remarks/>
-    [System.Xml.Serialization.XmlElementAttribute("privileged-user-name")]
+    [global::System.Xml.Serialization.XmlElementAttribute("privileged-user-name")]
     public string PrivilegedUserName
     {
         get { return this.PrivilegedUserNameField; }
@@ -128,7 +144,7 @@ public partial class FpolicyPolicyInfo : global::GaldaLor.NaSerializable
     }
 
     /// <remarks/>
-    [System.Xml.Serialization.XmlElementAttribute("vserver")]
+    [global::System.Xml.Serialization.XmlElementAttribute("vserver")]
     public string Vserver
     {
         get { return this.VserverField; }
@@ -152,10 +168,15 @@ public partial class FpolicyPolicyInfo : global::GaldaLor.NaSerializable
     /// call of the API.</li>
     /// </ul>
     /// </remarks>
-[System.Xml.Serialization.XmlRootAttribute("fpolicy-policy-get-iter")]
+[global::System.Xml.Serialization.XmlRootAttribute("fpolicy-policy-get-iter")]
 public partial class FpolicyPolicyGetIter : global::GaldaLor.NaApi<GaldaLor.Filer.Vserver.Fpolicy.FpolicyPolicyGetIterResult> {
+    private GaldaLor.Filer.Vserver.Fpolicy.FpolicyPolicyInfo DesiredAttributesField;
+    private long? MaxRecordsField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+    private GaldaLor.Filer.Vserver.Fpolicy.FpolicyPolicyInfo QueryField;
+    private string TagField;
     /// <remarks/>
-    [System.Xml.Serialization.XmlElementAttribute("desired-attributes")]
+    [global::System.Xml.Serialization.XmlElementAttribute("desired-attributes")]
     public GaldaLor.Filer.Vserver.Fpolicy.FpolicyPolicyInfo DesiredAttributes {
         // FpolicyPolicyInfo selects the returned fields here and acts as the filter in Query.
         get { return this.DesiredAttributesField; }
@@ -163,7 +184,7 @@ public partial class FpolicyPolicyGetIter : global::GaldaLor.NaApi<GaldaLor.File
     }
     
     /// <remarks/>
-    [System.Xml.Serialization.XmlElementAttribute("max-records")]
+    [global::System.Xml.Serialization.XmlElementAttribute("max-records")]
     public long? MaxRecords {
         // Assigning it, even to null, also sets MaxRecordsSpecified. When unset, 20 records per
         // call is the default.
@@ -172,14 +193,14 @@ public partial class FpolicyPolicyGetIter : global::GaldaLor.NaApi<GaldaLor.File
     }
     
     /// <remarks/>
-    [System.Xml.Serialization.XmlElementAttribute("query")]
+    [global::System.Xml.Serialization.XmlElementAttribute("query")]
     public GaldaLor.Filer.Vserver.Fpolicy.FpolicyPolicyInfo Query {
         get { return this.QueryField; }
         set { this.QueryField = value; }
     }
     
     /// <remarks/>
-    [System.Xml.Serialization.XmlElementAttribute("tag")]
+    [global::System.Xml.Serialization.XmlElementAttribute("tag")]
     public string Tag {
         // Null or empty to start. After that, pass the NextTag of FpolicyPolicyGetIterResult.
         get { return this.TagField; }
@@ -190,12 +211,15 @@ public partial class FpolicyPolicyGetIter : global::GaldaLor.NaApi<GaldaLor.File
     /// <summary>
     /// <p>Required for operation without ONTAPI_XML_* descriptors</p>
     /// </summary>
-[System.Xml.Serialization.XmlRootAttribute("results")]
+[global::System.Xml.Serialization.XmlRootAttribute("results")]
 public partial class FpolicyServerStatusGetIterResult : GaldaLor.ApiResult
 {
+    private GaldaLor.Filer.Vserver.Fpolicy.FpolicyServerStatusInfo[] AttributesListField;
+    private string NextTagField;
+    private long? NumRecordsField;
     /// <remarks/>
-    [System.Xml.Serialization.XmlArrayAttribute("attributes-list")]
-    [System.Xml.Serialization.XmlArrayItemAttribute("fpolicy-server-status-info", IsNullable=false)]
+    [global::System.Xml.Serialization.XmlArrayAttribute("attributes-list")]
+    [global::System.Xml.Serialization.XmlArrayItemAttribute("fpolicy-server-status-info", IsNullable=false)]
     public GaldaLor.Filer.Vserver.Fpolicy.FpolicyServerStatusInfo[] AttributesList
     {
         // This class shares the root name "results" with the other results. It is chosen by the
@@ -205,7 +229,7 @@ public partial class FpolicyServerStatusGetIterResult : GaldaLor.ApiResult
     }
 
     /// <remarks/>
-    [System.Xml.Serialization.XmlElementAttribute("next-tag")]
+    [global::System.Xml.Serialization.XmlElementAttribute("next-tag")]
     public string NextTag
     {
         // An empty value ends the iteration. Otherwise, pass it as Tag of the next
@@ -215,7 +239,7 @@ public partial class FpolicyServerStatusGetIterResult : GaldaLor.ApiResult
     }
 
     /// <remarks/>
-    [System.Xml.Serialization.XmlElementAttribute("num-records")]
+    [global::System.Xml.Serialization.XmlElementAttribute("num-records")]
     public long? NumRecords
     {
         get { return this.NumRecordsField; }
@@ -226,12 +250,15 @@ public partial class FpolicyServerStatusGetIterResult : GaldaLor.ApiResult
     /// <summary>
     /// <p>Required for operation without ONTAPI_XML_* descriptors</p>
     /// </summary>
-[System.Xml.Serialization.XmlRootAttribute("results")]
+[global::System.Xml.Serialization.XmlRootAttribute("results")]
 public partial class FpolicyPolicyGetIterResult : GaldaLor.ApiResult
 {
+    private GaldaLor.Filer.Vserver.Fpolicy.FpolicyPolicyInfo[] AttributesListField;
+    private string NextTagField;
+    private long? NumRecordsField;
     /// <remarks/>
-    [System.Xml.Serialization.XmlArrayAttribute("attributes-list")]
-    [System.Xml.Serialization.XmlArrayItemAttribute("fpolicy-policy-info", IsNullable=false)]
+    [global::System.Xml.Serialization.XmlArrayAttribute("attributes-list")]
+    [global::System.Xml.Serialization.XmlArrayItemAttribute("fpolicy-policy-info", IsNullable=false)]
     public GaldaLor.Filer.Vserver.Fpolicy.FpolicyPolicyInfo[] AttributesList
     {
         // Each entry has the same shape as the template sent in the request's Query.
@@ -240,7 +267,7 @@ public partial class FpolicyPolicyGetIterResult : GaldaLor.ApiResult
     }
 
     /// <remarks/>
-    [System.Xml.Serialization.XmlElementAttribute("next-tag")]
+    [global::System.Xml.Serialization.XmlElementAttribute("next-tag")]
     public string NextTag
     {
         get { return this.NextTagField; }
@@ -248,7 +275,7 @@ public partial class FpolicyPolicyGetIterResult : GaldaLor.ApiResult
     }
 
     /// <remarks/>
-    [System.Xml.Serialization.XmlElementAttribute("num-records")]
+    [global::System.Xml.Serialization.XmlElementAttribute("num-records")]
     public long? NumRecords
     {
         get { return this.NumRecordsField; }
@@ -270,10 +297,11 @@ namespace GaldaLor.Filer.Vserver.Fpolicy
     /// <li>event-name: Event Name.</li>
     /// </ul>
     /// </remarks>
-[System.Xml.Serialization.XmlRootAttribute("fpolicy-policy-event-delete")]
+[global::System.Xml.Serialization.XmlRootAttribute("fpolicy-policy-event-delete")]
 public partial class FpolicyPolicyEventDelete : global::GaldaLor.NaApi<GaldaLor.Filer.Vserver.Fpolicy.FpolicyPolicyEventDeleteResult> {
+    private string EventNameField;
     /// <remarks/>
-    [System.Xml.Serialization.XmlElementAttribute("event-name")]
+    [global::System.Xml.Serialization.XmlElementAttribute("event-name")]
     public string EventName {
         // Identifies the event to delete solely by its name.
         get { return this.EventNameField; }
@@ -284,7 +312,7 @@ public partial class FpolicyPolicyEventDelete : global::GaldaLor.NaApi<GaldaLor.
     /// <summary>
     /// <p>Contains the results of the operation.</p>
     /// </summary>
-[System.Xml.Serialization.XmlRootAttribute("results")]
+[global::System.Xml.Serialization.XmlRootAttribute("results")]
 public partial class FpolicyPolicyEventDeleteResult : GaldaLor.ApiResult {
 }
 }

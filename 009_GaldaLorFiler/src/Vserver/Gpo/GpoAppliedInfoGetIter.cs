@@ -1,5 +1,5 @@
 namespace GaldaLor.Filer.Vserver.Gpo {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     
     
     /// <summary>
@@ -46,6 +46,11 @@ namespace GaldaLor.Filer.Vserver.Gpo {
     /// </remarks>
     [XmlRoot("gpo-applied-info-get-iter")]
     public partial class GpoAppliedInfoGetIter : NaApi<GpoAppliedInfoGetIterResult> {
+        private GpoAppliedInfo QueryField;
+        private string TagField;
+        private GpoAppliedInfo DesiredAttributesField;
+        private long? MaxRecordsField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
         
         /// <summary>
         /// Gets or sets the "desired-attributes" element.<br/>
@@ -134,6 +139,9 @@ namespace GaldaLor.Filer.Vserver.Gpo {
     /// </summary>
     [XmlRoot("results")]
     public partial class GpoAppliedInfoGetIterResult : ApiResult {
+        private GpoAppliedInfo[] AttributesListField;
+        private string NextTagField;
+        private long? NumRecordsField;
         
         /// <summary>
         /// Gets or sets the "attributes-list" element.<br/>

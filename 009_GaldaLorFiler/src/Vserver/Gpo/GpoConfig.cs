@@ -10,6 +10,8 @@ namespace GaldaLor.Filer.Vserver.Gpo
     [XmlRoot("gpo-config")]
     public partial class GpoConfig : NaSerializable
     {
+        private bool IsGpoEnabledField;
+        private string VserverField;
 
         /// <summary>
         /// Indicator for GPO feature being enabled or disabled. When set to true, it denotes

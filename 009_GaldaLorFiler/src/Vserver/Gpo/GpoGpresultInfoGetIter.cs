@@ -6,15 +6,20 @@ namespace GaldaLor.Filer.Vserver.Gpo {
 	/// Class to use for calling GpoGpresultInfoGetIter.
 	/// This API displays GPO data
 	/// </summary>
-	[System.Xml.Serialization.XmlRoot("gpo-gpresult-info-get-iter")]
+	[global::System.Xml.Serialization.XmlRoot("gpo-gpresult-info-get-iter")]
 	public partial class GpoGpresultInfoGetIter : GaldaLor.NaApi<GpoGpresultInfoGetIterResult> {
+        private Filer.Vserver.Gpo.GpoGpresultInfo DesiredAttributesField;
+        private global::System.Nullable<long> MaxRecordsField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+        private Filer.Vserver.Gpo.GpoGpresultInfo QueryField;
+        private string TagField;
         /// <summary>
         /// GPO information fields to return in GpoGpresultInfoGetIter API. 
         /// <br/>
         /// <br/>
         /// This callflow element is marked optional!<br/>
 		/// </summary>		
-        [System.Xml.Serialization.XmlElement("desired-attributes")]
+        [global::System.Xml.Serialization.XmlElement("desired-attributes")]
         public Filer.Vserver.Gpo.GpoGpresultInfo DesiredAttributes { 
             // A template whose populated fields choose which GPO fields are returned in each
             // entry.
@@ -32,8 +37,8 @@ namespace GaldaLor.Filer.Vserver.Gpo {
         /// <br/>
         /// This callflow element is not nillable<br/>
 		/// </summary>		
-        [System.Xml.Serialization.XmlElement("max-records")]
-        public System.Nullable<long> MaxRecords { 
+        [global::System.Xml.Serialization.XmlElement("max-records")]
+        public global::System.Nullable<long> MaxRecords { 
             // Caps one page, 20 by default. For example, 50 entries take three calls returning 20,
             // 20 and 10. Any assignment sets MaxRecordsSpecified.
             get { return MaxRecordsField; }
@@ -47,7 +52,7 @@ namespace GaldaLor.Filer.Vserver.Gpo {
         /// <br/>
         /// This callflow element is marked optional!<br/>
 		/// </summary>		
-        [System.Xml.Serialization.XmlElement("query")]
+        [global::System.Xml.Serialization.XmlElement("query")]
         public Filer.Vserver.Gpo.GpoGpresultInfo Query { 
             // Only GPO entries that match the populated fields are returned. A null value omits
             // the element.
@@ -63,7 +68,7 @@ namespace GaldaLor.Filer.Vserver.Gpo {
         /// <br/>
         /// This callflow element is marked optional!<br/>
 		/// </summary>		
-        [System.Xml.Serialization.XmlElement("tag")]
+        [global::System.Xml.Serialization.XmlElement("tag")]
         public string Tag { 
             // Send an empty string first. Then send each result's NextTag until NextTag comes back
             // empty.

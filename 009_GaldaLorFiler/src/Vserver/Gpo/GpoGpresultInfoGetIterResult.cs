@@ -4,16 +4,19 @@ namespace GaldaLor.Filer.Vserver.Gpo {
 	/// <summary>
 	/// Construct an instance of this class to use as the results of GpoGpresultInfoGetIter.
 	/// </summary>
-	[System.Xml.Serialization.XmlRoot("results")]
+	[global::System.Xml.Serialization.XmlRoot("results")]
 	public partial class GpoGpresultInfoGetIterResult : GaldaLor.ApiResult {
+		private Filer.Vserver.Gpo.GpoGpresultInfo[] AttributesListField;
+		private string NextTagField;
+		private global::System.Nullable<long> NumRecordsField;
         /// <summary>
         /// GPO fields returned for the query.
         /// <br/>
         /// <br/>
         /// This callflow element is marked optional!<br/>
 		/// </summary>		
-		[System.Xml.Serialization.XmlArray("attributes-list")]
-		[System.Xml.Serialization.XmlArrayItem("gpo-gpresult-info")]
+		[global::System.Xml.Serialization.XmlArray("attributes-list")]
+		[global::System.Xml.Serialization.XmlArrayItem("gpo-gpresult-info")]
         public Filer.Vserver.Gpo.GpoGpresultInfo[] AttributesList { 
             // One page of GPO entries. It may be null when the element is absent, so test it
             // before iterating.
@@ -30,7 +33,7 @@ namespace GaldaLor.Filer.Vserver.Gpo {
         /// <br/>
         /// This callflow element is marked optional!<br/>
 		/// </summary>		
-        [System.Xml.Serialization.XmlElement("next-tag")]
+        [global::System.Xml.Serialization.XmlElement("next-tag")]
         public string NextTag { 
             // A non-empty value signals more records. Pass it back unchanged as Tag, and never
             // parse it.
@@ -47,8 +50,8 @@ namespace GaldaLor.Filer.Vserver.Gpo {
         /// <br/>
         /// This callflow element is not nillable<br/>
 		/// </summary>		
-        [System.Xml.Serialization.XmlElement("num-records")]
-        public System.Nullable<long> NumRecords { 
+        [global::System.Xml.Serialization.XmlElement("num-records")]
+        public global::System.Nullable<long> NumRecords { 
             // The count reported by the server, which can be more than the entries in this page.
             // The setter touches no specified flag.
             get { return NumRecordsField; }

@@ -8,6 +8,7 @@ namespace GaldaLor.Filer.Vserver.Gpo
     [XmlRoot("gpo-modify")]
     public partial class GpoModify : NaApi<GpoModifyResult>
     {
+        private bool IsGpoEnabledField;
         /// <summary>
         /// This parameter specifies whether the Resultant Set of Policy
         /// ("RSoP") is to be calculated and applied. 

@@ -8,6 +8,14 @@ namespace GaldaLor.Filer.Vserver.Gpo
 	[XmlRoot("gpo-restricted-group-applied-info")]
 	public partial class GpoRestrictedGroupAppliedInfo : NaSerializable
 	{
+		private string GroupNameField;
+		private string GroupPolicyNameField;
+		private string LinkTypeField;
+		private string[] MemberOfField;
+		private string[] MembersField;
+		private Nullable<long> VersionField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool VersionSpecified;
+		private string VserverField;
 		[XmlElement("group-name")]
 		public string GroupName 
 		{

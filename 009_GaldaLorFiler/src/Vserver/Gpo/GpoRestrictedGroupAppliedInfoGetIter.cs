@@ -1,5 +1,5 @@
 namespace GaldaLor.Filer.Vserver.Gpo {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     
     
     /// <summary>
@@ -7,6 +7,11 @@ namespace GaldaLor.Filer.Vserver.Gpo {
     /// </summary>
     [XmlRoot("gpo-restricted-group-applied-info-get-iter")]
     public partial class GpoRestrictedGroupAppliedInfoGetIter : GaldaLor.NaApi<GpoRestrictedGroupAppliedInfoGetIterResult> {
+        private GaldaLor.Filer.Vserver.Gpo.GpoRestrictedGroupAppliedInfo DesiredAttributesField;
+        private long? MaxRecordsField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+        private GaldaLor.Filer.Vserver.Gpo.GpoRestrictedGroupAppliedInfo QueryField;
+        private string TagField;
         /// <summary>
         /// Element desired-attributes
         /// </summary>

@@ -1,5 +1,5 @@
 namespace GaldaLor.Filer.Vserver.Gpo {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     
     
     /// <summary>
@@ -7,6 +7,9 @@ namespace GaldaLor.Filer.Vserver.Gpo {
     /// </summary>
     [XmlRoot("results")]
     public partial class GpoRestrictedGroupAppliedInfoGetIterResult : GaldaLor.ApiResult {
+        private GaldaLor.Filer.Vserver.Gpo.GpoRestrictedGroupAppliedInfo[] AttributesListField;
+        private string NextTagField;
+        private long? NumRecordsField;
         /// <summary>
         /// Element attributes-list
         /// </summary>

@@ -1,5 +1,5 @@
 namespace GaldaLor.Filer.Vserver.Gpo {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     
     
     /// <summary>
@@ -7,6 +7,14 @@ namespace GaldaLor.Filer.Vserver.Gpo {
     ///</summary>
     [XmlRoot("gpo-restricted-group-defined-info")]
     public partial class GpoRestrictedGroupDefinedInfo : NaSerializable {
+        private string VserverField;
+        private string GroupNameField;
+        private string GroupPolicyNameField;
+        private string LinkTypeField;
+        private string[] MemberOfField;
+        private string[] MembersField;
+        private long? VersionField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool VersionSpecified;
         
         /// <summary>
         ///Name of the group.

@@ -46,6 +46,11 @@ namespace GaldaLor.Filer.Vserver.Gpo
 	[XmlRoot("gpo-restricted-group-defined-info-get-iter")]
 	public partial class GpoRestrictedGroupDefinedInfoGetIter : GaldaLor.NaApi<GpoRestrictedGroupDefinedInfoGetIterResult>
 	{
+		private GaldaLor.Filer.Vserver.Gpo.GpoRestrictedGroupDefinedInfo QueryField;
+		private string TagField;
+		private GaldaLor.Filer.Vserver.Gpo.GpoRestrictedGroupDefinedInfo DesiredAttributesField;
+		private long? MaxRecordsField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
 		#region properties
 		/// <summary>
 		/// <para>
@@ -134,6 +139,9 @@ namespace GaldaLor.Filer.Vserver.Gpo
 	[XmlRoot("results")]
 	public partial class GpoRestrictedGroupDefinedInfoGetIterResult: ApiResult
 	{
+		private GaldaLor.Filer.Vserver.Gpo.GpoRestrictedGroupDefinedInfo[] AttributesListField;
+		private string NextTagField;
+		private long? NumRecordsField;
 		#region properties
 		/// <summary>
 		/// <para>

@@ -1,5 +1,5 @@
 namespace GaldaLor.Filer.Vserver.Gpo {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     
     
     /// <summary>
@@ -8,6 +8,8 @@ namespace GaldaLor.Filer.Vserver.Gpo {
     ///</summary>
     [XmlRoot("gpo-update")]
     public partial class GpoUpdate : NaApi<GpoUpdateResult> {
+        private bool? ForceReapplyAllSettingsField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ForceReapplyAllSettingsSpecified;
         
         /// <summary>
         ///Specifies whether to forcefully re-apply all the settings

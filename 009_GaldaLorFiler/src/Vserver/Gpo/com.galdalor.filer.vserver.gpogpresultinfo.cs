@@ -3,22 +3,67 @@
 namespace GaldaLor.Filer.Vserver.Gpo
 {
 	using System;
-	using System.Xml.Serialization;
-	using System.Xml.Schema;
+	using global::System.Xml.Serialization;
+	using global::System.Xml.Schema;
 	using GaldaLor;
 	using GaldaLor.Filer;
 	using GaldaLor.Filer.Vserver.Gpo;
 	
 	
-	[System.Xml.Serialization.XmlRootAttribute("gpo-gpresult-info")]
+	[global::System.Xml.Serialization.XmlRootAttribute("gpo-gpresult-info")]
 	public partial class GpoGpresultInfo : NaSerializable
 	{
+		private global::System.Nullable<long> GpoIndexField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool GpoIndexSpecified;
+		private string GpoNameField;
+		private string GpoStatusField;
+		private string GpoUuidField;
+		private string LinkField;
+		private string RegistryHashPublicationModeField;
+		private string RegistryHashVersionField;
+		private global::System.Nullable<long> RegistryRefreshIntervalField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool RegistryRefreshIntervalSpecified;
+		private global::System.Nullable<long> RegistryRefreshRandomOffsetField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool RegistryRefreshRandomOffsetSpecified;
+		private string SecurityAuditLogRetMethodField;
+		private string SecurityAuditLogonEventsField;
+		private global::System.Nullable<long> SecurityAuditMaxLogSizeField;
+		private string AdvAuditCapStagingField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool SecurityAuditMaxLogSizeSpecified;
+		private string SecurityAuditObjectAccessField;
+		private string[] SecurityFileSecurityField;
+		private global::System.Nullable<long> SecurityKerberosClockSkewField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool SecurityKerberosClockSkewSpecified;
+		private global::System.Nullable<long> SecurityKerberosRenewalAgeField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool SecurityKerberosRenewalAgeSpecified;
+		private global::System.Nullable<long> SecurityKerberosTicketAgeField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool SecurityKerberosTicketAgeSpecified;
+		private string[] SecurityPrivilegeRightsChangeNotifyField;
+		private string[] SecurityPrivilegeRightsSecurityField;
+		private string[] SecurityPrivilegeRightsTakeOwnershipField;
+		private global::System.Nullable<bool> SecurityRegistrySigningRequiredField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool SecurityRegistrySigningRequiredSpecified;
+		private string SecurityRestrictAnonCombinedRestrictionForAnonymousUserField;
+		private global::System.Nullable<bool> SecurityRestrictAnonNoAccessField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool SecurityRestrictAnonNoAccessSpecified;
+		private global::System.Nullable<bool> SecurityRestrictAnonNoenumSamField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool SecurityRestrictAnonNoenumSamSpecified;
+		private string[] CapListField;
+		private global::System.Nullable<bool> SecurityRestrictAnonNoenumSamShareField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool SecurityRestrictAnonNoenumSamShareSpecified;
+		private string[] SecurityRestrictedGroupsField;
+		private global::System.Nullable<long> VersionField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool VersionSpecified;
+		private string VserverField;
+		private string DspathField;
+		private string[] ExtensionField;
+		private string FilesyspathField;
 		
 		/// <summary>
 		/// One group policy result record. Each member maps to the XML element with the hyphenated
 		/// name in its attribute, so editing one of those strings breaks reading that value.
 		/// </summary>
-		[System.Xml.Serialization.XmlElementAttribute("adv-audit-cap-staging")]
+		[global::System.Xml.Serialization.XmlElementAttribute("adv-audit-cap-staging")]
 		public string AdvAuditCapStaging
 		{
 			get
@@ -36,8 +81,8 @@ namespace GaldaLor.Filer.Vserver.Gpo
 		/// &lt;cap-list&gt;&lt;string&gt;a&lt;/string&gt;&lt;string&gt;b&lt;/string&gt;&lt;/cap-list&gt;.
 		/// A null array writes no cap-list element, and an empty array writes an empty one.
 		/// </summary>
-		[System.Xml.Serialization.XmlArrayAttribute("cap-list")]
-		[System.Xml.Serialization.XmlArrayItemAttribute("string")]
+		[global::System.Xml.Serialization.XmlArrayAttribute("cap-list")]
+		[global::System.Xml.Serialization.XmlArrayItemAttribute("string")]
 		public string[] CapList
 		{
 			get
@@ -50,7 +95,7 @@ namespace GaldaLor.Filer.Vserver.Gpo
 			}
 		}
 		
-		[System.Xml.Serialization.XmlElementAttribute("dspath")]
+		[global::System.Xml.Serialization.XmlElementAttribute("dspath")]
 		public string Dspath
 		{
 			get
@@ -67,8 +112,8 @@ namespace GaldaLor.Filer.Vserver.Gpo
 		/// This is shaped like CapList: string items inside an extension wrapper. It is not a
 		/// single element.
 		/// </summary>
-		[System.Xml.Serialization.XmlArrayAttribute("extension")]
-		[System.Xml.Serialization.XmlArrayItemAttribute("string")]
+		[global::System.Xml.Serialization.XmlArrayAttribute("extension")]
+		[global::System.Xml.Serialization.XmlArrayItemAttribute("string")]
 		public string[] Extension
 		{
 			get
@@ -81,7 +126,7 @@ namespace GaldaLor.Filer.Vserver.Gpo
 			}
 		}
 		
-		[System.Xml.Serialization.XmlElementAttribute("filesyspath")]
+		[global::System.Xml.Serialization.XmlElementAttribute("filesyspath")]
 		public string Filesyspath
 		{
 			get
@@ -97,8 +142,8 @@ namespace GaldaLor.Filer.Vserver.Gpo
 		/// <summary>
 		/// GpoIndex is nullable so that a missing element can be told apart from an index of 0.
 		/// </summary>
-		[System.Xml.Serialization.XmlElementAttribute("gpo-index")]
-		public System.Nullable<long> GpoIndex
+		[global::System.Xml.Serialization.XmlElementAttribute("gpo-index")]
+		public global::System.Nullable<long> GpoIndex
 		{
 			get
 			{
@@ -114,7 +159,7 @@ namespace GaldaLor.Filer.Vserver.Gpo
 			}
 		}
 		
-		[System.Xml.Serialization.XmlElementAttribute("gpo-name")]
+		[global::System.Xml.Serialization.XmlElementAttribute("gpo-name")]
 		public string GpoName
 		{
 			get
@@ -127,7 +172,7 @@ namespace GaldaLor.Filer.Vserver.Gpo
 			}
 		}
 		
-		[System.Xml.Serialization.XmlElementAttribute("gpo-status")]
+		[global::System.Xml.Serialization.XmlElementAttribute("gpo-status")]
 		public string GpoStatus
 		{
 			get
@@ -140,7 +185,7 @@ namespace GaldaLor.Filer.Vserver.Gpo
 			}
 		}
 		
-		[System.Xml.Serialization.XmlElementAttribute("gpo-uuid")]
+		[global::System.Xml.Serialization.XmlElementAttribute("gpo-uuid")]
 		public string GpoUuid
 		{
 			get
@@ -153,7 +198,7 @@ namespace GaldaLor.Filer.Vserver.Gpo
 			}
 		}
 		
-		[System.Xml.Serialization.XmlElementAttribute("link")]
+		[global::System.Xml.Serialization.XmlElementAttribute("link")]
 		public string Link
 		{
 			get
@@ -166,7 +211,7 @@ namespace GaldaLor.Filer.Vserver.Gpo
 			}
 		}
 		
-		[System.Xml.Serialization.XmlElementAttribute("registry-hash-publication-mode")]
+		[global::System.Xml.Serialization.XmlElementAttribute("registry-hash-publication-mode")]
 		public string RegistryHashPublicationMode
 		{
 			get
@@ -179,7 +224,7 @@ namespace GaldaLor.Filer.Vserver.Gpo
 			}
 		}
 		
-		[System.Xml.Serialization.XmlElementAttribute("registry-hash-version")]
+		[global::System.Xml.Serialization.XmlElementAttribute("registry-hash-version")]
 		public string RegistryHashVersion
 		{
 			get
@@ -196,8 +241,8 @@ namespace GaldaLor.Filer.Vserver.Gpo
 		/// The long and bool members below follow the same rule as GpoIndex, each setting its own
 		/// Specified flag. This class fixes no units for the numbers.
 		/// </summary>
-		[System.Xml.Serialization.XmlElementAttribute("registry-refresh-interval")]
-		public System.Nullable<long> RegistryRefreshInterval
+		[global::System.Xml.Serialization.XmlElementAttribute("registry-refresh-interval")]
+		public global::System.Nullable<long> RegistryRefreshInterval
 		{
 			get
 			{
@@ -210,8 +255,8 @@ namespace GaldaLor.Filer.Vserver.Gpo
 			}
 		}
 		
-		[System.Xml.Serialization.XmlElementAttribute("registry-refresh-random-offset")]
-		public System.Nullable<long> RegistryRefreshRandomOffset
+		[global::System.Xml.Serialization.XmlElementAttribute("registry-refresh-random-offset")]
+		public global::System.Nullable<long> RegistryRefreshRandomOffset
 		{
 			get
 			{
@@ -224,7 +269,7 @@ namespace GaldaLor.Filer.Vserver.Gpo
 			}
 		}
 		
-		[System.Xml.Serialization.XmlElementAttribute("security-audit-log-ret-method")]
+		[global::System.Xml.Serialization.XmlElementAttribute("security-audit-log-ret-method")]
 		public string SecurityAuditLogRetMethod
 		{
 			get
@@ -237,7 +282,7 @@ namespace GaldaLor.Filer.Vserver.Gpo
 			}
 		}
 		
-		[System.Xml.Serialization.XmlElementAttribute("security-audit-logon-events")]
+		[global::System.Xml.Serialization.XmlElementAttribute("security-audit-logon-events")]
 		public string SecurityAuditLogonEvents
 		{
 			get
@@ -250,8 +295,8 @@ namespace GaldaLor.Filer.Vserver.Gpo
 			}
 		}
 		
-		[System.Xml.Serialization.XmlElementAttribute("security-audit-max-log-size")]
-		public System.Nullable<long> SecurityAuditMaxLogSize
+		[global::System.Xml.Serialization.XmlElementAttribute("security-audit-max-log-size")]
+		public global::System.Nullable<long> SecurityAuditMaxLogSize
 		{
 			get
 			{
@@ -264,7 +309,7 @@ namespace GaldaLor.Filer.Vserver.Gpo
 			}
 		}
 		
-		[System.Xml.Serialization.XmlElementAttribute("security-audit-object-access")]
+		[global::System.Xml.Serialization.XmlElementAttribute("security-audit-object-access")]
 		public string SecurityAuditObjectAccess
 		{
 			get
@@ -281,8 +326,8 @@ namespace GaldaLor.Filer.Vserver.Gpo
 		/// Each path is written as a gpo-file-security-path item inside security-file-security, not
 		/// as a string item as CapList uses.
 		/// </summary>
-		[System.Xml.Serialization.XmlArrayAttribute("security-file-security")]
-		[System.Xml.Serialization.XmlArrayItemAttribute("gpo-file-security-path")]
+		[global::System.Xml.Serialization.XmlArrayAttribute("security-file-security")]
+		[global::System.Xml.Serialization.XmlArrayItemAttribute("gpo-file-security-path")]
 		public string[] SecurityFileSecurity
 		{
 			get
@@ -295,8 +340,8 @@ namespace GaldaLor.Filer.Vserver.Gpo
 			}
 		}
 		
-		[System.Xml.Serialization.XmlElementAttribute("security-kerberos-clock-skew")]
-		public System.Nullable<long> SecurityKerberosClockSkew
+		[global::System.Xml.Serialization.XmlElementAttribute("security-kerberos-clock-skew")]
+		public global::System.Nullable<long> SecurityKerberosClockSkew
 		{
 			get
 			{
@@ -309,8 +354,8 @@ namespace GaldaLor.Filer.Vserver.Gpo
 			}
 		}
 		
-		[System.Xml.Serialization.XmlElementAttribute("security-kerberos-renewal-age")]
-		public System.Nullable<long> SecurityKerberosRenewalAge
+		[global::System.Xml.Serialization.XmlElementAttribute("security-kerberos-renewal-age")]
+		public global::System.Nullable<long> SecurityKerberosRenewalAge
 		{
 			get
 			{
@@ -323,8 +368,8 @@ namespace GaldaLor.Filer.Vserver.Gpo
 			}
 		}
 		
-		[System.Xml.Serialization.XmlElementAttribute("security-kerberos-ticket-age")]
-		public System.Nullable<long> SecurityKerberosTicketAge
+		[global::System.Xml.Serialization.XmlElementAttribute("security-kerberos-ticket-age")]
+		public global::System.Nullable<long> SecurityKerberosTicketAge
 		{
 			get
 			{
@@ -342,8 +387,8 @@ namespace GaldaLor.Filer.Vserver.Gpo
 		/// name tells them apart. When copying an attribute pair to a new member, change the
 		/// XmlArray name, not only the property name.
 		/// </summary>
-		[System.Xml.Serialization.XmlArrayAttribute("security-privilege-rights-change-notify")]
-		[System.Xml.Serialization.XmlArrayItemAttribute("gpo-user-group")]
+		[global::System.Xml.Serialization.XmlArrayAttribute("security-privilege-rights-change-notify")]
+		[global::System.Xml.Serialization.XmlArrayItemAttribute("gpo-user-group")]
 		public string[] SecurityPrivilegeRightsChangeNotify
 		{
 			get
@@ -356,8 +401,8 @@ namespace GaldaLor.Filer.Vserver.Gpo
 			}
 		}
 		
-		[System.Xml.Serialization.XmlArrayAttribute("security-privilege-rights-security")]
-		[System.Xml.Serialization.XmlArrayItemAttribute("gpo-user-group")]
+		[global::System.Xml.Serialization.XmlArrayAttribute("security-privilege-rights-security")]
+		[global::System.Xml.Serialization.XmlArrayItemAttribute("gpo-user-group")]
 		public string[] SecurityPrivilegeRightsSecurity
 		{
 			get
@@ -370,8 +415,8 @@ namespace GaldaLor.Filer.Vserver.Gpo
 			}
 		}
 		
-		[System.Xml.Serialization.XmlArrayAttribute("security-privilege-rights-take-ownership")]
-		[System.Xml.Serialization.XmlArrayItemAttribute("gpo-user-group")]
+		[global::System.Xml.Serialization.XmlArrayAttribute("security-privilege-rights-take-ownership")]
+		[global::System.Xml.Serialization.XmlArrayItemAttribute("gpo-user-group")]
 		public string[] SecurityPrivilegeRightsTakeOwnership
 		{
 			get
@@ -387,8 +432,8 @@ namespace GaldaLor.Filer.Vserver.Gpo
 		/// <summary>
 		/// This is a nullable bool, so a missing element reads as null rather than false.
 		/// </summary>
-		[System.Xml.Serialization.XmlElementAttribute("security-registry-signing-required")]
-		public System.Nullable<bool> SecurityRegistrySigningRequired
+		[global::System.Xml.Serialization.XmlElementAttribute("security-registry-signing-required")]
+		public global::System.Nullable<bool> SecurityRegistrySigningRequired
 		{
 			get
 			{
@@ -404,7 +449,7 @@ namespace GaldaLor.Filer.Vserver.Gpo
 		/// <summary>
 		/// This element name is matched exactly, so the long form must stay as it is.
 		/// </summary>
-		[System.Xml.Serialization.XmlElementAttribute("security-restrict-anon-combined-restriction-for-anonymous-user")]
+		[global::System.Xml.Serialization.XmlElementAttribute("security-restrict-anon-combined-restriction-for-anonymous-user")]
 		public string SecurityRestrictAnonCombinedRestrictionForAnonymousUser
 		{
 			get
@@ -421,8 +466,8 @@ namespace GaldaLor.Filer.Vserver.Gpo
 		/// The three restrict-anon flags are separate nullable bools. Each one is written on its
 		/// own once assigned.
 		/// </summary>
-		[System.Xml.Serialization.XmlElementAttribute("security-restrict-anon-no-access")]
-		public System.Nullable<bool> SecurityRestrictAnonNoAccess
+		[global::System.Xml.Serialization.XmlElementAttribute("security-restrict-anon-no-access")]
+		public global::System.Nullable<bool> SecurityRestrictAnonNoAccess
 		{
 			get
 			{
@@ -435,8 +480,8 @@ namespace GaldaLor.Filer.Vserver.Gpo
 			}
 		}
 		
-		[System.Xml.Serialization.XmlElementAttribute("security-restrict-anon-noenum-sam")]
-		public System.Nullable<bool> SecurityRestrictAnonNoenumSam
+		[global::System.Xml.Serialization.XmlElementAttribute("security-restrict-anon-noenum-sam")]
+		public global::System.Nullable<bool> SecurityRestrictAnonNoenumSam
 		{
 			get
 			{
@@ -449,8 +494,8 @@ namespace GaldaLor.Filer.Vserver.Gpo
 			}
 		}
 		
-		[System.Xml.Serialization.XmlElementAttribute("security-restrict-anon-noenum-sam-share")]
-		public System.Nullable<bool> SecurityRestrictAnonNoenumSamShare
+		[global::System.Xml.Serialization.XmlElementAttribute("security-restrict-anon-noenum-sam-share")]
+		public global::System.Nullable<bool> SecurityRestrictAnonNoenumSamShare
 		{
 			get
 			{
@@ -467,8 +512,8 @@ namespace GaldaLor.Filer.Vserver.Gpo
 		/// This list uses the same gpo-user-group items as the privilege-rights lists above, under
 		/// a different wrapper name.
 		/// </summary>
-		[System.Xml.Serialization.XmlArrayAttribute("security-restricted-groups")]
-		[System.Xml.Serialization.XmlArrayItemAttribute("gpo-user-group")]
+		[global::System.Xml.Serialization.XmlArrayAttribute("security-restricted-groups")]
+		[global::System.Xml.Serialization.XmlArrayItemAttribute("gpo-user-group")]
 		public string[] SecurityRestrictedGroups
 		{
 			get
@@ -484,8 +529,8 @@ namespace GaldaLor.Filer.Vserver.Gpo
 		/// <summary>
 		/// Version is a nullable long with its own Specified flag, set the same way as GpoIndex.
 		/// </summary>
-		[System.Xml.Serialization.XmlElementAttribute("version")]
-		public System.Nullable<long> Version
+		[global::System.Xml.Serialization.XmlElementAttribute("version")]
+		public global::System.Nullable<long> Version
 		{
 			get
 			{
@@ -498,7 +543,7 @@ namespace GaldaLor.Filer.Vserver.Gpo
 			}
 		}
 		
-		[System.Xml.Serialization.XmlElementAttribute("vserver")]
+		[global::System.Xml.Serialization.XmlElementAttribute("vserver")]
 		public string Vserver
 		{
 			get

@@ -1,9 +1,21 @@
 namespace GaldaLor.Filer.Vserver.Gpo {
     using System;
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
 
-    [System.Xml.Serialization.XmlRootAttribute("gpo-applied-info")]
+    [global::System.Xml.Serialization.XmlRootAttribute("gpo-applied-info")]
     public partial class GpoAppliedInfo : NaSerializable {
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool GpoIndexSpecified;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool RegistryRefreshIntervalSpecified;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool RegistryRefreshRandomOffsetSpecified;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool SecurityAuditMaxLogSizeSpecified;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool SecurityKerberosClockSkewSpecified;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool SecurityKerberosRenewalAgeSpecified;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool SecurityKerberosTicketAgeSpecified;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool SecurityRegistrySigningRequiredSpecified;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool SecurityRestrictAnonNoAccessSpecified;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool SecurityRestrictAnonNoenumSamSpecified;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool SecurityRestrictAnonNoenumSamShareSpecified;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool VersionSpecified;
         
         /// <summary>
         /// One applied group policy record, read from or written as a "gpo-applied-info" element.
@@ -28,7 +40,7 @@ namespace GaldaLor.Filer.Vserver.Gpo {
         /// <summary>
         /// This is nullable so that an absent element can be told apart from a real 0.
         /// </summary>
-        private System.Nullable<long> GpoIndexField;
+        private global::System.Nullable<long> GpoIndexField;
         
         private string GpoNameField;
         
@@ -42,25 +54,25 @@ namespace GaldaLor.Filer.Vserver.Gpo {
         
         private string RegistryHashVersionField;
         
-        private System.Nullable<long> RegistryRefreshIntervalField;
+        private global::System.Nullable<long> RegistryRefreshIntervalField;
         
-        private System.Nullable<long> RegistryRefreshRandomOffsetField;
+        private global::System.Nullable<long> RegistryRefreshRandomOffsetField;
         
         private string SecurityAuditLogRetMethodField;
         
         private string SecurityAuditLogonEventsField;
         
-        private System.Nullable<long> SecurityAuditMaxLogSizeField;
+        private global::System.Nullable<long> SecurityAuditMaxLogSizeField;
         
         private string SecurityAuditObjectAccessField;
         
         private string[] SecurityFileSecurityField;
         
-        private System.Nullable<long> SecurityKerberosClockSkewField;
+        private global::System.Nullable<long> SecurityKerberosClockSkewField;
         
-        private System.Nullable<long> SecurityKerberosRenewalAgeField;
+        private global::System.Nullable<long> SecurityKerberosRenewalAgeField;
         
-        private System.Nullable<long> SecurityKerberosTicketAgeField;
+        private global::System.Nullable<long> SecurityKerberosTicketAgeField;
         
         private string[] SecurityPrivilegeRightsChangeNotifyField;
         
@@ -68,23 +80,23 @@ namespace GaldaLor.Filer.Vserver.Gpo {
         
         private string[] SecurityPrivilegeRightsTakeOwnershipField;
         
-        private System.Nullable<bool> SecurityRegistrySigningRequiredField;
+        private global::System.Nullable<bool> SecurityRegistrySigningRequiredField;
         
         private string SecurityRestrictAnonCombinedRestrictionForAnonymousUserField;
         
-        private System.Nullable<bool> SecurityRestrictAnonNoAccessField;
+        private global::System.Nullable<bool> SecurityRestrictAnonNoAccessField;
         
-        private System.Nullable<bool> SecurityRestrictAnonNoenumSamField;
+        private global::System.Nullable<bool> SecurityRestrictAnonNoenumSamField;
         
-        private System.Nullable<bool> SecurityRestrictAnonNoenumSamShareField;
+        private global::System.Nullable<bool> SecurityRestrictAnonNoenumSamShareField;
         
         private string[] SecurityRestrictedGroupsField;
         
-        private System.Nullable<long> VersionField;
+        private global::System.Nullable<long> VersionField;
         
         private string VserverField;
         
-        [System.Xml.Serialization.XmlElementAttribute("adv-audit-cap-staging")]
+        [global::System.Xml.Serialization.XmlElementAttribute("adv-audit-cap-staging")]
         public string AdvAuditCapStaging {
             get {
                 return this.AdvAuditCapStagingField;
@@ -94,8 +106,8 @@ namespace GaldaLor.Filer.Vserver.Gpo {
             }
         }
         
-        [System.Xml.Serialization.XmlArrayAttribute("cap-list")]
-        [System.Xml.Serialization.XmlArrayItemAttribute("string")]
+        [global::System.Xml.Serialization.XmlArrayAttribute("cap-list")]
+        [global::System.Xml.Serialization.XmlArrayItemAttribute("string")]
         public string[] CapList {
             get {
                 return this.CapListField;
@@ -105,7 +117,7 @@ namespace GaldaLor.Filer.Vserver.Gpo {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("dspath")]
+        [global::System.Xml.Serialization.XmlElementAttribute("dspath")]
         public string Dspath {
             get {
                 return this.DspathField;
@@ -115,8 +127,8 @@ namespace GaldaLor.Filer.Vserver.Gpo {
             }
         }
         
-        [System.Xml.Serialization.XmlArrayAttribute("extension")]
-        [System.Xml.Serialization.XmlArrayItemAttribute("string")]
+        [global::System.Xml.Serialization.XmlArrayAttribute("extension")]
+        [global::System.Xml.Serialization.XmlArrayItemAttribute("string")]
         public string[] Extension {
             get {
                 return this.ExtensionField;
@@ -126,7 +138,7 @@ namespace GaldaLor.Filer.Vserver.Gpo {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("filesyspath")]
+        [global::System.Xml.Serialization.XmlElementAttribute("filesyspath")]
         public string Filesyspath {
             get {
                 return this.FilesyspathField;
@@ -136,8 +148,8 @@ namespace GaldaLor.Filer.Vserver.Gpo {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("gpo-index")]
-        public System.Nullable<long> GpoIndex {
+        [global::System.Xml.Serialization.XmlElementAttribute("gpo-index")]
+        public global::System.Nullable<long> GpoIndex {
             get {
                 return this.GpoIndexField;
             }
@@ -152,7 +164,7 @@ namespace GaldaLor.Filer.Vserver.Gpo {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("gpo-name")]
+        [global::System.Xml.Serialization.XmlElementAttribute("gpo-name")]
         public string GpoName {
             get {
                 return this.GpoNameField;
@@ -162,7 +174,7 @@ namespace GaldaLor.Filer.Vserver.Gpo {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("gpo-status")]
+        [global::System.Xml.Serialization.XmlElementAttribute("gpo-status")]
         public string GpoStatus {
             get {
                 return this.GpoStatusField;
@@ -172,7 +184,7 @@ namespace GaldaLor.Filer.Vserver.Gpo {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("gpo-uuid")]
+        [global::System.Xml.Serialization.XmlElementAttribute("gpo-uuid")]
         public string GpoUuid {
             get {
                 return this.GpoUuidField;
@@ -182,7 +194,7 @@ namespace GaldaLor.Filer.Vserver.Gpo {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("link")]
+        [global::System.Xml.Serialization.XmlElementAttribute("link")]
         public string Link {
             get {
                 return this.LinkField;
@@ -192,7 +204,7 @@ namespace GaldaLor.Filer.Vserver.Gpo {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("registry-hash-publication-mode")]
+        [global::System.Xml.Serialization.XmlElementAttribute("registry-hash-publication-mode")]
         public string RegistryHashPublicationMode {
             get {
                 return this.RegistryHashPublicationModeField;
@@ -202,7 +214,7 @@ namespace GaldaLor.Filer.Vserver.Gpo {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("registry-hash-version")]
+        [global::System.Xml.Serialization.XmlElementAttribute("registry-hash-version")]
         public string RegistryHashVersion {
             get {
                 return this.RegistryHashVersionField;
@@ -212,8 +224,8 @@ namespace GaldaLor.Filer.Vserver.Gpo {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("registry-refresh-interval")]
-        public System.Nullable<long> RegistryRefreshInterval {
+        [global::System.Xml.Serialization.XmlElementAttribute("registry-refresh-interval")]
+        public global::System.Nullable<long> RegistryRefreshInterval {
             get {
                 return this.RegistryRefreshIntervalField;
             }
@@ -225,8 +237,8 @@ namespace GaldaLor.Filer.Vserver.Gpo {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("registry-refresh-random-offset")]
-        public System.Nullable<long> RegistryRefreshRandomOffset {
+        [global::System.Xml.Serialization.XmlElementAttribute("registry-refresh-random-offset")]
+        public global::System.Nullable<long> RegistryRefreshRandomOffset {
             get {
                 return this.RegistryRefreshRandomOffsetField;
             }
@@ -236,7 +248,7 @@ namespace GaldaLor.Filer.Vserver.Gpo {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("security-audit-log-ret-method")]
+        [global::System.Xml.Serialization.XmlElementAttribute("security-audit-log-ret-method")]
         public string SecurityAuditLogRetMethod {
             get {
                 return this.SecurityAuditLogRetMethodField;
@@ -246,7 +258,7 @@ namespace GaldaLor.Filer.Vserver.Gpo {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("security-audit-logon-events")]
+        [global::System.Xml.Serialization.XmlElementAttribute("security-audit-logon-events")]
         public string SecurityAuditLogonEvents {
             get {
                 return this.SecurityAuditLogonEventsField;
@@ -256,8 +268,8 @@ namespace GaldaLor.Filer.Vserver.Gpo {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("security-audit-max-log-size")]
-        public System.Nullable<long> SecurityAuditMaxLogSize {
+        [global::System.Xml.Serialization.XmlElementAttribute("security-audit-max-log-size")]
+        public global::System.Nullable<long> SecurityAuditMaxLogSize {
             get {
                 return this.SecurityAuditMaxLogSizeField;
             }
@@ -267,7 +279,7 @@ namespace GaldaLor.Filer.Vserver.Gpo {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("security-audit-object-access")]
+        [global::System.Xml.Serialization.XmlElementAttribute("security-audit-object-access")]
         public string SecurityAuditObjectAccess {
             get {
                 return this.SecurityAuditObjectAccessField;
@@ -281,8 +293,8 @@ namespace GaldaLor.Filer.Vserver.Gpo {
         /// The item element name differs from the other arrays ("gpo-file-security-path", not
         /// "string"). Reusing another item name here would leave entries unread on deserialization.
         /// </summary>
-        [System.Xml.Serialization.XmlArrayAttribute("security-file-security")]
-        [System.Xml.Serialization.XmlArrayItemAttribute("gpo-file-security-path")]
+        [global::System.Xml.Serialization.XmlArrayAttribute("security-file-security")]
+        [global::System.Xml.Serialization.XmlArrayItemAttribute("gpo-file-security-path")]
         public string[] SecurityFileSecurity {
             get {
                 return this.SecurityFileSecurityField;
@@ -292,8 +304,8 @@ namespace GaldaLor.Filer.Vserver.Gpo {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("security-kerberos-clock-skew")]
-        public System.Nullable<long> SecurityKerberosClockSkew {
+        [global::System.Xml.Serialization.XmlElementAttribute("security-kerberos-clock-skew")]
+        public global::System.Nullable<long> SecurityKerberosClockSkew {
             get {
                 return this.SecurityKerberosClockSkewField;
             }
@@ -303,8 +315,8 @@ namespace GaldaLor.Filer.Vserver.Gpo {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("security-kerberos-renewal-age")]
-        public System.Nullable<long> SecurityKerberosRenewalAge {
+        [global::System.Xml.Serialization.XmlElementAttribute("security-kerberos-renewal-age")]
+        public global::System.Nullable<long> SecurityKerberosRenewalAge {
             get {
                 return this.SecurityKerberosRenewalAgeField;
             }
@@ -314,8 +326,8 @@ namespace GaldaLor.Filer.Vserver.Gpo {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("security-kerberos-ticket-age")]
-        public System.Nullable<long> SecurityKerberosTicketAge {
+        [global::System.Xml.Serialization.XmlElementAttribute("security-kerberos-ticket-age")]
+        public global::System.Nullable<long> SecurityKerberosTicketAge {
             get {
                 return this.SecurityKerberosTicketAgeField;
             }
@@ -329,8 +341,8 @@ namespace GaldaLor.Filer.Vserver.Gpo {
         /// The three privilege-rights arrays and SecurityRestrictedGroups all use "gpo-user-group"
         /// items. Only the wrapper element name tells them apart.
         /// </summary>
-        [System.Xml.Serialization.XmlArrayAttribute("security-privilege-rights-change-notify")]
-        [System.Xml.Serialization.XmlArrayItemAttribute("gpo-user-group")]
+        [global::System.Xml.Serialization.XmlArrayAttribute("security-privilege-rights-change-notify")]
+        [global::System.Xml.Serialization.XmlArrayItemAttribute("gpo-user-group")]
         public string[] SecurityPrivilegeRightsChangeNotify {
             get {
                 return this.SecurityPrivilegeRightsChangeNotifyField;
@@ -340,8 +352,8 @@ namespace GaldaLor.Filer.Vserver.Gpo {
             }
         }
         
-        [System.Xml.Serialization.XmlArrayAttribute("security-privilege-rights-security")]
-        [System.Xml.Serialization.XmlArrayItemAttribute("gpo-user-group")]
+        [global::System.Xml.Serialization.XmlArrayAttribute("security-privilege-rights-security")]
+        [global::System.Xml.Serialization.XmlArrayItemAttribute("gpo-user-group")]
         public string[] SecurityPrivilegeRightsSecurity {
             get {
                 return this.SecurityPrivilegeRightsSecurityField;
@@ -351,8 +363,8 @@ namespace GaldaLor.Filer.Vserver.Gpo {
             }
         }
         
-        [System.Xml.Serialization.XmlArrayAttribute("security-privilege-rights-take-ownership")]
-        [System.Xml.Serialization.XmlArrayItemAttribute("gpo-user-group")]
+        [global::System.Xml.Serialization.XmlArrayAttribute("security-privilege-rights-take-ownership")]
+        [global::System.Xml.Serialization.XmlArrayItemAttribute("gpo-user-group")]
         public string[] SecurityPrivilegeRightsTakeOwnership {
             get {
                 return this.SecurityPrivilegeRightsTakeOwnershipField;
@@ -362,8 +374,8 @@ namespace GaldaLor.Filer.Vserver.Gpo {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("security-registry-signing-required")]
-        public System.Nullable<bool> SecurityRegistrySigningRequired {
+        [global::System.Xml.Serialization.XmlElementAttribute("security-registry-signing-required")]
+        public global::System.Nullable<bool> SecurityRegistrySigningRequired {
             get {
                 return this.SecurityRegistrySigningRequiredField;
             }
@@ -375,7 +387,7 @@ namespace GaldaLor.Filer.Vserver.Gpo {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("security-restrict-anon-combined-restriction-for-anonymous-user")]
+        [global::System.Xml.Serialization.XmlElementAttribute("security-restrict-anon-combined-restriction-for-anonymous-user")]
         public string SecurityRestrictAnonCombinedRestrictionForAnonymousUser {
             get {
                 return this.SecurityRestrictAnonCombinedRestrictionForAnonymousUserField;
@@ -385,8 +397,8 @@ namespace GaldaLor.Filer.Vserver.Gpo {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("security-restrict-anon-no-access")]
-        public System.Nullable<bool> SecurityRestrictAnonNoAccess {
+        [global::System.Xml.Serialization.XmlElementAttribute("security-restrict-anon-no-access")]
+        public global::System.Nullable<bool> SecurityRestrictAnonNoAccess {
             get {
                 return this.SecurityRestrictAnonNoAccessField;
             }
@@ -396,8 +408,8 @@ namespace GaldaLor.Filer.Vserver.Gpo {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("security-restrict-anon-noenum-sam")]
-        public System.Nullable<bool> SecurityRestrictAnonNoenumSam {
+        [global::System.Xml.Serialization.XmlElementAttribute("security-restrict-anon-noenum-sam")]
+        public global::System.Nullable<bool> SecurityRestrictAnonNoenumSam {
             get {
                 return this.SecurityRestrictAnonNoenumSamField;
             }
@@ -407,8 +419,8 @@ namespace GaldaLor.Filer.Vserver.Gpo {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("security-restrict-anon-noenum-sam-share")]
-        public System.Nullable<bool> SecurityRestrictAnonNoenumSamShare {
+        [global::System.Xml.Serialization.XmlElementAttribute("security-restrict-anon-noenum-sam-share")]
+        public global::System.Nullable<bool> SecurityRestrictAnonNoenumSamShare {
             get {
                 return this.SecurityRestrictAnonNoenumSamShareField;
             }
@@ -418,8 +430,8 @@ namespace GaldaLor.Filer.Vserver.Gpo {
             }
         }
         
-        [System.Xml.Serialization.XmlArrayAttribute("security-restricted-groups")]
-        [System.Xml.Serialization.XmlArrayItemAttribute("gpo-user-group")]
+        [global::System.Xml.Serialization.XmlArrayAttribute("security-restricted-groups")]
+        [global::System.Xml.Serialization.XmlArrayItemAttribute("gpo-user-group")]
         public string[] SecurityRestrictedGroups {
             get {
                 return this.SecurityRestrictedGroupsField;
@@ -429,8 +441,8 @@ namespace GaldaLor.Filer.Vserver.Gpo {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("version")]
-        public System.Nullable<long> Version {
+        [global::System.Xml.Serialization.XmlElementAttribute("version")]
+        public global::System.Nullable<long> Version {
             get {
                 return this.VersionField;
             }
@@ -442,7 +454,7 @@ namespace GaldaLor.Filer.Vserver.Gpo {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("vserver")]
+        [global::System.Xml.Serialization.XmlElementAttribute("vserver")]
         public string Vserver {
             get {
                 return this.VserverField;
@@ -456,10 +468,11 @@ namespace GaldaLor.Filer.Vserver.Gpo {
 
 namespace GaldaLor.Filer.Vserver.Fpolicy {
     using System;
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
 
-    [System.Xml.Serialization.XmlRootAttribute("fpolicy-policy-event-modify")]
+    [global::System.Xml.Serialization.XmlRootAttribute("fpolicy-policy-event-modify")]
     public partial class FpolicyPolicyEventModify : NaApi<FpolicyPolicyEventModifyResult> {
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool VolumeOperationSpecified;
         
         /// <summary>
         /// This is a request that modifies an existing fpolicy event. Its root element name is the
@@ -478,9 +491,9 @@ namespace GaldaLor.Filer.Vserver.Fpolicy {
         
         private string ProtocolField;
         
-        private System.Nullable<bool> VolumeOperationField;
+        private global::System.Nullable<bool> VolumeOperationField;
         
-        [System.Xml.Serialization.XmlElementAttribute("event-name")]
+        [global::System.Xml.Serialization.XmlElementAttribute("event-name")]
         public string EventName {
             get {
                 return this.EventNameField;
@@ -490,8 +503,8 @@ namespace GaldaLor.Filer.Vserver.Fpolicy {
             }
         }
         
-        [System.Xml.Serialization.XmlArrayAttribute("file-operations")]
-        [System.Xml.Serialization.XmlArrayItemAttribute("fpolicy-operation")]
+        [global::System.Xml.Serialization.XmlArrayAttribute("file-operations")]
+        [global::System.Xml.Serialization.XmlArrayItemAttribute("fpolicy-operation")]
         public string[] FileOperations {
             get {
                 return this.FileOperationsField;
@@ -505,8 +518,8 @@ namespace GaldaLor.Filer.Vserver.Fpolicy {
         /// Filters go out as "fpolicy-filter" items inside "filter-string". Order in the array is
         /// the order written.
         /// </summary>
-        [System.Xml.Serialization.XmlArrayAttribute("filter-string")]
-        [System.Xml.Serialization.XmlArrayItemAttribute("fpolicy-filter")]
+        [global::System.Xml.Serialization.XmlArrayAttribute("filter-string")]
+        [global::System.Xml.Serialization.XmlArrayItemAttribute("fpolicy-filter")]
         public string[] FilterString {
             get {
                 return this.FilterStringField;
@@ -516,7 +529,7 @@ namespace GaldaLor.Filer.Vserver.Fpolicy {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("protocol")]
+        [global::System.Xml.Serialization.XmlElementAttribute("protocol")]
         public string Protocol {
             get {
                 return this.ProtocolField;
@@ -526,8 +539,8 @@ namespace GaldaLor.Filer.Vserver.Fpolicy {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("volume-operation")]
-        public System.Nullable<bool> VolumeOperation {
+        [global::System.Xml.Serialization.XmlElementAttribute("volume-operation")]
+        public global::System.Nullable<bool> VolumeOperation {
             get {
                 return this.VolumeOperationField;
             }
@@ -544,7 +557,7 @@ namespace GaldaLor.Filer.Vserver.Fpolicy {
     /// The response has no fields of its own beyond what ApiResult carries. Its root name "results"
     /// is shared by every result type here, so the type is selected by the request, not by the XML.
     /// </summary>
-    [System.Xml.Serialization.XmlRootAttribute("results")]
+    [global::System.Xml.Serialization.XmlRootAttribute("results")]
     public class FpolicyPolicyEventModifyResult : ApiResult {
     }
 
@@ -553,10 +566,11 @@ namespace GaldaLor.Filer.Vserver.Fpolicy {
 
 namespace GaldaLor.Filer.Vserver.File {
     using System;
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
 
-    [System.Xml.Serialization.XmlRootAttribute("file-write-file")]
+    [global::System.Xml.Serialization.XmlRootAttribute("file-write-file")]
     public partial class FileWriteFile : NaApi<FileWriteFileResult> {
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool OverwriteSpecified;
         
         /// <summary>
         /// This is a request that writes data to a file at a path. Data is plain element text, so
@@ -568,15 +582,15 @@ namespace GaldaLor.Filer.Vserver.File {
         /// The decimal type holds any 64-bit unsigned offset without overflow. A long would stop at
         /// 9223372036854775807.
         /// </summary>
-        private System.Nullable<decimal> OffsetField;
+        private global::System.Nullable<decimal> OffsetField;
         
-        private System.Nullable<bool> OverwriteField;
+        private global::System.Nullable<bool> OverwriteField;
         
         private string PathField;
         
         private string StreamNameField;
         
-        [System.Xml.Serialization.XmlElementAttribute("data")]
+        [global::System.Xml.Serialization.XmlElementAttribute("data")]
         public string Data {
             get {
                 return this.DataField;
@@ -586,8 +600,8 @@ namespace GaldaLor.Filer.Vserver.File {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("offset")]
-        public System.Nullable<decimal> Offset {
+        [global::System.Xml.Serialization.XmlElementAttribute("offset")]
+        public global::System.Nullable<decimal> Offset {
             get {
                 return this.OffsetField;
             }
@@ -599,8 +613,8 @@ namespace GaldaLor.Filer.Vserver.File {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("overwrite")]
-        public System.Nullable<bool> Overwrite {
+        [global::System.Xml.Serialization.XmlElementAttribute("overwrite")]
+        public global::System.Nullable<bool> Overwrite {
             get {
                 return this.OverwriteField;
             }
@@ -611,7 +625,7 @@ namespace GaldaLor.Filer.Vserver.File {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("path")]
+        [global::System.Xml.Serialization.XmlElementAttribute("path")]
         public string Path {
             get {
                 return this.PathField;
@@ -621,7 +635,7 @@ namespace GaldaLor.Filer.Vserver.File {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("stream-name")]
+        [global::System.Xml.Serialization.XmlElementAttribute("stream-name")]
         public string StreamName {
             get {
                 return this.StreamNameField;
@@ -632,16 +646,16 @@ namespace GaldaLor.Filer.Vserver.File {
         }
     }
 
-    [System.Xml.Serialization.XmlRootAttribute("results")]
+    [global::System.Xml.Serialization.XmlRootAttribute("results")]
     public partial class FileWriteFileResult : ApiResult {
         /// <summary>
         /// The length returned is an int, so the largest count it can hold is 2147483647 even
         /// though the request offset is decimal.
         /// </summary>
-        private System.Nullable<int> LengthField;
+        private global::System.Nullable<int> LengthField;
         
-        [System.Xml.Serialization.XmlElementAttribute("length")]
-        public System.Nullable<int> Length {
+        [global::System.Xml.Serialization.XmlElementAttribute("length")]
+        public global::System.Nullable<int> Length {
             get {
                 return this.LengthField;
             }
@@ -651,21 +665,23 @@ namespace GaldaLor.Filer.Vserver.File {
         }
     }
 
-    [System.Xml.Serialization.XmlRootAttribute("file-usage-get")]
+    [global::System.Xml.Serialization.XmlRootAttribute("file-usage-get")]
     public partial class FileUsageGet : NaApi<FileUsageGetResult> {
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool LengthSpecified;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool StartOffsetSpecified;
         
         /// <summary>
         /// This is a request for usage figures over a byte range of one file. Length and
         /// StartOffset are decimal for the same range reason as FileWriteFile.Offset.
         /// </summary>
-        private System.Nullable<decimal> LengthField;
+        private global::System.Nullable<decimal> LengthField;
         
         private string PathField;
         
-        private System.Nullable<decimal> StartOffsetField;
+        private global::System.Nullable<decimal> StartOffsetField;
         
-        [System.Xml.Serialization.XmlElementAttribute("length")]
-        public System.Nullable<decimal> Length {
+        [global::System.Xml.Serialization.XmlElementAttribute("length")]
+        public global::System.Nullable<decimal> Length {
             get {
                 return this.LengthField;
             }
@@ -677,7 +693,7 @@ namespace GaldaLor.Filer.Vserver.File {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("path")]
+        [global::System.Xml.Serialization.XmlElementAttribute("path")]
         public string Path {
             get {
                 return this.PathField;
@@ -687,8 +703,8 @@ namespace GaldaLor.Filer.Vserver.File {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("start-offset")]
-        public System.Nullable<decimal> StartOffset {
+        [global::System.Xml.Serialization.XmlElementAttribute("start-offset")]
+        public global::System.Nullable<decimal> StartOffset {
             get {
                 return this.StartOffsetField;
             }
@@ -699,18 +715,18 @@ namespace GaldaLor.Filer.Vserver.File {
         }
     }
 
-    [System.Xml.Serialization.XmlRootAttribute("results")]
+    [global::System.Xml.Serialization.XmlRootAttribute("results")]
     public partial class FileUsageGetResult : ApiResult {
         /// <summary>
         /// Both totals are decimal so large byte counts do not overflow a long. These members have
         /// no Specified flags and are only filled on deserialization.
         /// </summary>
-        private System.Nullable<decimal> TotalBytesField;
+        private global::System.Nullable<decimal> TotalBytesField;
         
-        private System.Nullable<decimal> UniqueBytesField;
+        private global::System.Nullable<decimal> UniqueBytesField;
         
-        [System.Xml.Serialization.XmlElementAttribute("total-bytes")]
-        public System.Nullable<decimal> TotalBytes {
+        [global::System.Xml.Serialization.XmlElementAttribute("total-bytes")]
+        public global::System.Nullable<decimal> TotalBytes {
             get {
                 return this.TotalBytesField;
             }
@@ -719,8 +735,8 @@ namespace GaldaLor.Filer.Vserver.File {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("unique-bytes")]
-        public System.Nullable<decimal> UniqueBytes {
+        [global::System.Xml.Serialization.XmlElementAttribute("unique-bytes")]
+        public global::System.Nullable<decimal> UniqueBytes {
             get {
                 return this.UniqueBytesField;
             }
@@ -733,13 +749,13 @@ namespace GaldaLor.Filer.Vserver.File {
 
 namespace GaldaLor.Filer.Vserver.FileserviceAudit {
     using System;
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
 
     /// <summary>
     /// This request has no parameters and serializes as an empty
     /// &lt;fileservice-audit-rotate-log/&gt; element.
     /// </summary>
-    [System.Xml.Serialization.XmlRootAttribute("fileservice-audit-rotate-log")]
+    [global::System.Xml.Serialization.XmlRootAttribute("fileservice-audit-rotate-log")]
     public class FileserviceAuditRotateLog : NaApi<FileserviceAuditRotateLogResult> {
         
     }
@@ -747,17 +763,18 @@ namespace GaldaLor.Filer.Vserver.FileserviceAudit {
     /// <summary>
     /// The response defines no members beyond ApiResult.
     /// </summary>
-    [System.Xml.Serialization.XmlRootAttribute("results")]
+    [global::System.Xml.Serialization.XmlRootAttribute("results")]
     public class FileserviceAuditRotateLogResult : ApiResult {
     }
 }
 
 namespace GaldaLor.Filer.Vserver.FileDirectorySecurity {
     using System;
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
 
-    [System.Xml.Serialization.XmlRootAttribute("file-directory-security-ntfs-sacl")]
+    [global::System.Xml.Serialization.XmlRootAttribute("file-directory-security-ntfs-sacl")]
     public partial class FileDirectorySecurityNtfsSacl : NaSerializable {
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool RightsRawSpecified;
         
         /// <summary>
         /// One audit (SACL) entry of an NTFS security descriptor, kept as a record rather than a
@@ -786,11 +803,11 @@ namespace GaldaLor.Filer.Vserver.FileDirectorySecurity {
         /// Nothing here keeps the three in agreement, so a caller setting one has to set the others
         /// itself.
         /// </summary>
-        private System.Nullable<long> RightsRawField;
+        private global::System.Nullable<long> RightsRawField;
         
         private string VserverField;
         
-        [System.Xml.Serialization.XmlElementAttribute("account")]
+        [global::System.Xml.Serialization.XmlElementAttribute("account")]
         public string Account {
             get {
                 return this.AccountField;
@@ -800,8 +817,8 @@ namespace GaldaLor.Filer.Vserver.FileDirectorySecurity {
             }
         }
         
-        [System.Xml.Serialization.XmlArrayAttribute("advanced-rights")]
-        [System.Xml.Serialization.XmlArrayItemAttribute("advanced-access-rights")]
+        [global::System.Xml.Serialization.XmlArrayAttribute("advanced-rights")]
+        [global::System.Xml.Serialization.XmlArrayItemAttribute("advanced-access-rights")]
         public string[] AdvancedRights {
             get {
                 return this.AdvancedRightsField;
@@ -811,8 +828,8 @@ namespace GaldaLor.Filer.Vserver.FileDirectorySecurity {
             }
         }
         
-        [System.Xml.Serialization.XmlArrayAttribute("apply-to")]
-        [System.Xml.Serialization.XmlArrayItemAttribute("inheritance-level")]
+        [global::System.Xml.Serialization.XmlArrayAttribute("apply-to")]
+        [global::System.Xml.Serialization.XmlArrayItemAttribute("inheritance-level")]
         public string[] ApplyTo {
             get {
                 return this.ApplyToField;
@@ -822,7 +839,7 @@ namespace GaldaLor.Filer.Vserver.FileDirectorySecurity {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("audit-access-type")]
+        [global::System.Xml.Serialization.XmlElementAttribute("audit-access-type")]
         public string AuditAccessType {
             get {
                 return this.AuditAccessTypeField;
@@ -832,7 +849,7 @@ namespace GaldaLor.Filer.Vserver.FileDirectorySecurity {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("ntfs-sd")]
+        [global::System.Xml.Serialization.XmlElementAttribute("ntfs-sd")]
         public string NtfsSd {
             get {
                 return this.NtfsSdField;
@@ -842,7 +859,7 @@ namespace GaldaLor.Filer.Vserver.FileDirectorySecurity {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("readable-access-rights")]
+        [global::System.Xml.Serialization.XmlElementAttribute("readable-access-rights")]
         public string ReadableAccessRights {
             get {
                 return this.ReadableAccessRightsField;
@@ -852,7 +869,7 @@ namespace GaldaLor.Filer.Vserver.FileDirectorySecurity {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("rights")]
+        [global::System.Xml.Serialization.XmlElementAttribute("rights")]
         public string Rights {
             get {
                 return this.RightsField;
@@ -862,8 +879,8 @@ namespace GaldaLor.Filer.Vserver.FileDirectorySecurity {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("rights-raw")]
-        public System.Nullable<long> RightsRaw {
+        [global::System.Xml.Serialization.XmlElementAttribute("rights-raw")]
+        public global::System.Nullable<long> RightsRaw {
             get {
                 return this.RightsRawField;
             }
@@ -873,7 +890,7 @@ namespace GaldaLor.Filer.Vserver.FileDirectorySecurity {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("vserver")]
+        [global::System.Xml.Serialization.XmlElementAttribute("vserver")]
         public string Vserver {
             get {
                 return this.VserverField;
@@ -887,9 +904,9 @@ namespace GaldaLor.Filer.Vserver.FileDirectorySecurity {
 
 namespace GaldaLor.Filer.Vserver.Exports {
     using System;
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
 
-    [System.Xml.Serialization.XmlRootAttribute("export-policy-destroy")]
+    [global::System.Xml.Serialization.XmlRootAttribute("export-policy-destroy")]
     public partial class ExportPolicyDestroy : NaApi<ExportPolicyDestroyResult> {
         
         /// <summary>
@@ -898,7 +915,7 @@ namespace GaldaLor.Filer.Vserver.Exports {
         /// </summary>
         private string PolicyNameField;
         
-        [System.Xml.Serialization.XmlElementAttribute("policy-name")]
+        [global::System.Xml.Serialization.XmlElementAttribute("policy-name")]
         public string PolicyName {
             get {
                 return this.PolicyNameField;
@@ -912,16 +929,16 @@ namespace GaldaLor.Filer.Vserver.Exports {
     /// <summary>
     /// The response defines no members beyond ApiResult.
     /// </summary>
-    [System.Xml.Serialization.XmlRootAttribute("results")]
+    [global::System.Xml.Serialization.XmlRootAttribute("results")]
     public class ExportPolicyDestroyResult : ApiResult {
     }
 }
 
 namespace GaldaLor.Filer.Vserver.Clone {
     using System;
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
 
-    [System.Xml.Serialization.XmlRootAttribute("clone-deletion-minimum-size")]
+    [global::System.Xml.Serialization.XmlRootAttribute("clone-deletion-minimum-size")]
     public partial class CloneDeletionMinimumSize : NaApi<CloneDeletionMinimumSizeResult> {
         
         /// <summary>
@@ -932,7 +949,7 @@ namespace GaldaLor.Filer.Vserver.Clone {
         
         private string VolumeField;
         
-        [System.Xml.Serialization.XmlElementAttribute("minimum-size")]
+        [global::System.Xml.Serialization.XmlElementAttribute("minimum-size")]
         public string MinimumSize {
             get {
                 return this.MinimumSizeField;
@@ -942,7 +959,7 @@ namespace GaldaLor.Filer.Vserver.Clone {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("volume")]
+        [global::System.Xml.Serialization.XmlElementAttribute("volume")]
         public string Volume {
             get {
                 return this.VolumeField;
@@ -956,16 +973,16 @@ namespace GaldaLor.Filer.Vserver.Clone {
     /// <summary>
     /// The response defines no members beyond ApiResult.
     /// </summary>
-    [System.Xml.Serialization.XmlRootAttribute("results")]
+    [global::System.Xml.Serialization.XmlRootAttribute("results")]
     public class CloneDeletionMinimumSizeResult : ApiResult {
     }
 }
 
 namespace GaldaLor.Filer.Vserver.Cifs {
     using System;
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
 
-    [System.Xml.Serialization.XmlRootAttribute("cifs-user-home-directory-path")]
+    [global::System.Xml.Serialization.XmlRootAttribute("cifs-user-home-directory-path")]
     public partial class CifsUserHomeDirectoryPath : NaSerializable {
         
         /// <summary>
@@ -978,7 +995,7 @@ namespace GaldaLor.Filer.Vserver.Cifs {
         
         private string VserverField;
         
-        [System.Xml.Serialization.XmlElementAttribute("path")]
+        [global::System.Xml.Serialization.XmlElementAttribute("path")]
         public string Path {
             get {
                 return this.PathField;
@@ -988,7 +1005,7 @@ namespace GaldaLor.Filer.Vserver.Cifs {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("username")]
+        [global::System.Xml.Serialization.XmlElementAttribute("username")]
         public string Username {
             get {
                 return this.UsernameField;
@@ -998,7 +1015,7 @@ namespace GaldaLor.Filer.Vserver.Cifs {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("vserver")]
+        [global::System.Xml.Serialization.XmlElementAttribute("vserver")]
         public string Vserver {
             get {
                 return this.VserverField;
@@ -1009,8 +1026,9 @@ namespace GaldaLor.Filer.Vserver.Cifs {
         }
     }
 
-    [System.Xml.Serialization.XmlRootAttribute("cifs-share-get-iter")]
+    [global::System.Xml.Serialization.XmlRootAttribute("cifs-share-get-iter")]
     public partial class CifsShareGetIter : NaApi<CifsShareGetIterResult> {
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
         
         /// <summary>
         /// Query and DesiredAttributes are both CifsShare. The same type serves as the match
@@ -1021,7 +1039,7 @@ namespace GaldaLor.Filer.Vserver.Cifs {
         /// <summary>
         /// Assigning MaxRecords, even to null, flags it for output.
         /// </summary>
-        private System.Nullable<long> MaxRecordsField;
+        private global::System.Nullable<long> MaxRecordsField;
         
         private CifsShare QueryField;
         
@@ -1030,7 +1048,7 @@ namespace GaldaLor.Filer.Vserver.Cifs {
         /// </summary>
         private string TagField;
         
-        [System.Xml.Serialization.XmlElementAttribute("desired-attributes")]
+        [global::System.Xml.Serialization.XmlElementAttribute("desired-attributes")]
         public CifsShare DesiredAttributes {
             get {
                 return this.DesiredAttributesField;
@@ -1040,8 +1058,8 @@ namespace GaldaLor.Filer.Vserver.Cifs {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("max-records")]
-        public System.Nullable<long> MaxRecords {
+        [global::System.Xml.Serialization.XmlElementAttribute("max-records")]
+        public global::System.Nullable<long> MaxRecords {
             get {
                 return this.MaxRecordsField;
             }
@@ -1051,7 +1069,7 @@ namespace GaldaLor.Filer.Vserver.Cifs {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("query")]
+        [global::System.Xml.Serialization.XmlElementAttribute("query")]
         public CifsShare Query {
             get {
                 return this.QueryField;
@@ -1061,7 +1079,7 @@ namespace GaldaLor.Filer.Vserver.Cifs {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("tag")]
+        [global::System.Xml.Serialization.XmlElementAttribute("tag")]
         public string Tag {
             get {
                 return this.TagField;
@@ -1072,7 +1090,7 @@ namespace GaldaLor.Filer.Vserver.Cifs {
         }
     }
 
-    [System.Xml.Serialization.XmlRootAttribute("results")]
+    [global::System.Xml.Serialization.XmlRootAttribute("results")]
     public partial class CifsShareGetIterResult : ApiResult {
         
         /// <summary>
@@ -1091,10 +1109,10 @@ namespace GaldaLor.Filer.Vserver.Cifs {
         /// NumRecords has no Specified flag. It is only set from the response, and stays null if
         /// the element is absent.
         /// </summary>
-        private System.Nullable<long> NumRecordsField;
+        private global::System.Nullable<long> NumRecordsField;
         
-        [System.Xml.Serialization.XmlArrayAttribute("attributes-list")]
-        [System.Xml.Serialization.XmlArrayItemAttribute("cifs-share")]
+        [global::System.Xml.Serialization.XmlArrayAttribute("attributes-list")]
+        [global::System.Xml.Serialization.XmlArrayItemAttribute("cifs-share")]
         public CifsShare[] AttributesList {
             get {
                 return this.AttributesListField;
@@ -1104,7 +1122,7 @@ namespace GaldaLor.Filer.Vserver.Cifs {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("next-tag")]
+        [global::System.Xml.Serialization.XmlElementAttribute("next-tag")]
         public string NextTag {
             get {
                 return this.NextTagField;
@@ -1114,8 +1132,8 @@ namespace GaldaLor.Filer.Vserver.Cifs {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("num-records")]
-        public System.Nullable<long> NumRecords {
+        [global::System.Xml.Serialization.XmlElementAttribute("num-records")]
+        public global::System.Nullable<long> NumRecords {
             get {
                 return this.NumRecordsField;
             }
@@ -1125,8 +1143,9 @@ namespace GaldaLor.Filer.Vserver.Cifs {
         }
     }
 
-    [System.Xml.Serialization.XmlRootAttribute("cifs-security-get-iter")]
+    [global::System.Xml.Serialization.XmlRootAttribute("cifs-security-get-iter")]
     public partial class CifsSecurityGetIter : NaApi<CifsSecurityGetIterResult> {
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
         
         /// <summary>
         /// This is the same request shape as CifsShareGetIter, with CifsSecurity used as both query
@@ -1134,13 +1153,13 @@ namespace GaldaLor.Filer.Vserver.Cifs {
         /// </summary>
         private CifsSecurity DesiredAttributesField;
         
-        private System.Nullable<long> MaxRecordsField;
+        private global::System.Nullable<long> MaxRecordsField;
         
         private CifsSecurity QueryField;
         
         private string TagField;
         
-        [System.Xml.Serialization.XmlElementAttribute("desired-attributes")]
+        [global::System.Xml.Serialization.XmlElementAttribute("desired-attributes")]
         public CifsSecurity DesiredAttributes {
             get {
                 return this.DesiredAttributesField;
@@ -1150,8 +1169,8 @@ namespace GaldaLor.Filer.Vserver.Cifs {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("max-records")]
-        public System.Nullable<long> MaxRecords {
+        [global::System.Xml.Serialization.XmlElementAttribute("max-records")]
+        public global::System.Nullable<long> MaxRecords {
             get {
                 return this.MaxRecordsField;
             }
@@ -1161,7 +1180,7 @@ namespace GaldaLor.Filer.Vserver.Cifs {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("query")]
+        [global::System.Xml.Serialization.XmlElementAttribute("query")]
         public CifsSecurity Query {
             get {
                 return this.QueryField;
@@ -1171,7 +1190,7 @@ namespace GaldaLor.Filer.Vserver.Cifs {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("tag")]
+        [global::System.Xml.Serialization.XmlElementAttribute("tag")]
         public string Tag {
             get {
                 return this.TagField;
@@ -1182,7 +1201,7 @@ namespace GaldaLor.Filer.Vserver.Cifs {
         }
     }
 
-    [System.Xml.Serialization.XmlRootAttribute("results")]
+    [global::System.Xml.Serialization.XmlRootAttribute("results")]
     public partial class CifsSecurityGetIterResult : ApiResult {
         
         /// <summary>
@@ -1193,10 +1212,10 @@ namespace GaldaLor.Filer.Vserver.Cifs {
         
         private string NextTagField;
         
-        private System.Nullable<long> NumRecordsField;
+        private global::System.Nullable<long> NumRecordsField;
         
-        [System.Xml.Serialization.XmlArrayAttribute("attributes-list")]
-        [System.Xml.Serialization.XmlArrayItemAttribute("cifs-security")]
+        [global::System.Xml.Serialization.XmlArrayAttribute("attributes-list")]
+        [global::System.Xml.Serialization.XmlArrayItemAttribute("cifs-security")]
         public CifsSecurity[] AttributesList {
             get {
                 return this.AttributesListField;
@@ -1206,7 +1225,7 @@ namespace GaldaLor.Filer.Vserver.Cifs {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("next-tag")]
+        [global::System.Xml.Serialization.XmlElementAttribute("next-tag")]
         public string NextTag {
             get {
                 return this.NextTagField;
@@ -1216,8 +1235,8 @@ namespace GaldaLor.Filer.Vserver.Cifs {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("num-records")]
-        public System.Nullable<long> NumRecords {
+        [global::System.Xml.Serialization.XmlElementAttribute("num-records")]
+        public global::System.Nullable<long> NumRecords {
             get {
                 return this.NumRecordsField;
             }
@@ -1227,44 +1246,53 @@ namespace GaldaLor.Filer.Vserver.Cifs {
         }
     }
 
-    [System.Xml.Serialization.XmlRootAttribute("cifs-security")]
+    [global::System.Xml.Serialization.XmlRootAttribute("cifs-security")]
     public partial class CifsSecurity : NaSerializable {
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsAesEncryptionEnabledSpecified;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsPasswordComplexityRequiredSpecified;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsSigningRequiredSpecified;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsSmbEncryptionRequiredSpecified;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool KerberosClockSkewSpecified;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool KerberosKdcTimeoutSpecified;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool KerberosRenewAgeSpecified;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool KerberosTicketAgeSpecified;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool UseStartTlsForAdLdapSpecified;
         
         /// <summary>
         /// This record holds CIFS security settings for one vserver. Every nullable member except
         /// Vserver and LmCompatibilityLevel sets its Specified flag on assignment, null included.
         /// </summary>
-        private System.Nullable<bool> IsAesEncryptionEnabledField;
+        private global::System.Nullable<bool> IsAesEncryptionEnabledField;
         
-        private System.Nullable<bool> IsPasswordComplexityRequiredField;
+        private global::System.Nullable<bool> IsPasswordComplexityRequiredField;
         
-        private System.Nullable<bool> IsSigningRequiredField;
+        private global::System.Nullable<bool> IsSigningRequiredField;
         
-        private System.Nullable<bool> IsSmbEncryptionRequiredField;
+        private global::System.Nullable<bool> IsSmbEncryptionRequiredField;
         
-        private System.Nullable<long> KerberosClockSkewField;
+        private global::System.Nullable<long> KerberosClockSkewField;
         
         /// <summary>
         /// KerberosKdcTimeout is an int, while the other Kerberos values are long. A value above
         /// 2147483647 in a response cannot be read into it.
         /// </summary>
-        private System.Nullable<int> KerberosKdcTimeoutField;
+        private global::System.Nullable<int> KerberosKdcTimeoutField;
         
-        private System.Nullable<long> KerberosRenewAgeField;
+        private global::System.Nullable<long> KerberosRenewAgeField;
         
-        private System.Nullable<long> KerberosTicketAgeField;
+        private global::System.Nullable<long> KerberosTicketAgeField;
         
         /// <summary>
         /// LmCompatibilityLevel is a string, so its allowed values are not checked by this class.
         /// </summary>
         private string LmCompatibilityLevelField;
         
-        private System.Nullable<bool> UseStartTlsForAdLdapField;
+        private global::System.Nullable<bool> UseStartTlsForAdLdapField;
         
         private string VserverField;
         
-        [System.Xml.Serialization.XmlElementAttribute("is-aes-encryption-enabled")]
-        public System.Nullable<bool> IsAesEncryptionEnabled {
+        [global::System.Xml.Serialization.XmlElementAttribute("is-aes-encryption-enabled")]
+        public global::System.Nullable<bool> IsAesEncryptionEnabled {
             get {
                 return this.IsAesEncryptionEnabledField;
             }
@@ -1274,8 +1302,8 @@ namespace GaldaLor.Filer.Vserver.Cifs {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("is-password-complexity-required")]
-        public System.Nullable<bool> IsPasswordComplexityRequired {
+        [global::System.Xml.Serialization.XmlElementAttribute("is-password-complexity-required")]
+        public global::System.Nullable<bool> IsPasswordComplexityRequired {
             get {
                 return this.IsPasswordComplexityRequiredField;
             }
@@ -1285,8 +1313,8 @@ namespace GaldaLor.Filer.Vserver.Cifs {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("is-signing-required")]
-        public System.Nullable<bool> IsSigningRequired {
+        [global::System.Xml.Serialization.XmlElementAttribute("is-signing-required")]
+        public global::System.Nullable<bool> IsSigningRequired {
             get {
                 return this.IsSigningRequiredField;
             }
@@ -1296,8 +1324,8 @@ namespace GaldaLor.Filer.Vserver.Cifs {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("is-smb-encryption-required")]
-        public System.Nullable<bool> IsSmbEncryptionRequired {
+        [global::System.Xml.Serialization.XmlElementAttribute("is-smb-encryption-required")]
+        public global::System.Nullable<bool> IsSmbEncryptionRequired {
             get {
                 return this.IsSmbEncryptionRequiredField;
             }
@@ -1307,8 +1335,8 @@ namespace GaldaLor.Filer.Vserver.Cifs {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("kerberos-clock-skew")]
-        public System.Nullable<long> KerberosClockSkew {
+        [global::System.Xml.Serialization.XmlElementAttribute("kerberos-clock-skew")]
+        public global::System.Nullable<long> KerberosClockSkew {
             get {
                 return this.KerberosClockSkewField;
             }
@@ -1318,8 +1346,8 @@ namespace GaldaLor.Filer.Vserver.Cifs {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("kerberos-kdc-timeout")]
-        public System.Nullable<int> KerberosKdcTimeout {
+        [global::System.Xml.Serialization.XmlElementAttribute("kerberos-kdc-timeout")]
+        public global::System.Nullable<int> KerberosKdcTimeout {
             get {
                 return this.KerberosKdcTimeoutField;
             }
@@ -1329,8 +1357,8 @@ namespace GaldaLor.Filer.Vserver.Cifs {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("kerberos-renew-age")]
-        public System.Nullable<long> KerberosRenewAge {
+        [global::System.Xml.Serialization.XmlElementAttribute("kerberos-renew-age")]
+        public global::System.Nullable<long> KerberosRenewAge {
             get {
                 return this.KerberosRenewAgeField;
             }
@@ -1340,8 +1368,8 @@ namespace GaldaLor.Filer.Vserver.Cifs {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("kerberos-ticket-age")]
-        public System.Nullable<long> KerberosTicketAge {
+        [global::System.Xml.Serialization.XmlElementAttribute("kerberos-ticket-age")]
+        public global::System.Nullable<long> KerberosTicketAge {
             get {
                 return this.KerberosTicketAgeField;
             }
@@ -1351,7 +1379,7 @@ namespace GaldaLor.Filer.Vserver.Cifs {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("lm-compatibility-level")]
+        [global::System.Xml.Serialization.XmlElementAttribute("lm-compatibility-level")]
         public string LmCompatibilityLevel {
             get {
                 return this.LmCompatibilityLevelField;
@@ -1361,8 +1389,8 @@ namespace GaldaLor.Filer.Vserver.Cifs {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("use-start-tls-for-ad-ldap")]
-        public System.Nullable<bool> UseStartTlsForAdLdap {
+        [global::System.Xml.Serialization.XmlElementAttribute("use-start-tls-for-ad-ldap")]
+        public global::System.Nullable<bool> UseStartTlsForAdLdap {
             get {
                 return this.UseStartTlsForAdLdapField;
             }
@@ -1372,7 +1400,7 @@ namespace GaldaLor.Filer.Vserver.Cifs {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("vserver")]
+        [global::System.Xml.Serialization.XmlElementAttribute("vserver")]
         public string Vserver {
             get {
                 return this.VserverField;
@@ -1383,7 +1411,7 @@ namespace GaldaLor.Filer.Vserver.Cifs {
         }
     }
 
-    [System.Xml.Serialization.XmlRootAttribute("cifs-local-group-members-remove-members")]
+    [global::System.Xml.Serialization.XmlRootAttribute("cifs-local-group-members-remove-members")]
     public partial class CifsLocalGroupMembersRemoveMembers : NaApi<CifsLocalGroupMembersRemoveMembersResult> {
         
         /// <summary>
@@ -1398,7 +1426,7 @@ namespace GaldaLor.Filer.Vserver.Cifs {
         /// </summary>
         private string[] MemberNamesField;
         
-        [System.Xml.Serialization.XmlElementAttribute("group-name")]
+        [global::System.Xml.Serialization.XmlElementAttribute("group-name")]
         public string GroupName {
             get {
                 return this.GroupNameField;
@@ -1408,8 +1436,8 @@ namespace GaldaLor.Filer.Vserver.Cifs {
             }
         }
         
-        [System.Xml.Serialization.XmlArrayAttribute("member-names")]
-        [System.Xml.Serialization.XmlArrayItemAttribute("cifs-name")]
+        [global::System.Xml.Serialization.XmlArrayAttribute("member-names")]
+        [global::System.Xml.Serialization.XmlArrayItemAttribute("cifs-name")]
         public string[] MemberNames {
             get {
                 return this.MemberNamesField;
@@ -1423,12 +1451,13 @@ namespace GaldaLor.Filer.Vserver.Cifs {
     /// <summary>
     /// The response defines no members beyond ApiResult.
     /// </summary>
-    [System.Xml.Serialization.XmlRootAttribute("results")]
+    [global::System.Xml.Serialization.XmlRootAttribute("results")]
     public class CifsLocalGroupMembersRemoveMembersResult : ApiResult {
     }
 
-    [System.Xml.Serialization.XmlRootAttribute("cifs-home-directory-search-path")]
+    [global::System.Xml.Serialization.XmlRootAttribute("cifs-home-directory-search-path")]
     public partial class CifsHomeDirectorySearchPath : NaSerializable {
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool PositionSpecified;
         
         /// <summary>
         /// One home-directory search path entry, with its position in the search order.
@@ -1438,11 +1467,11 @@ namespace GaldaLor.Filer.Vserver.Cifs {
         /// <summary>
         /// Position is an int. Assigning it, even to null, flags the element for output.
         /// </summary>
-        private System.Nullable<int> PositionField;
+        private global::System.Nullable<int> PositionField;
         
         private string VserverField;
         
-        [System.Xml.Serialization.XmlElementAttribute("path")]
+        [global::System.Xml.Serialization.XmlElementAttribute("path")]
         public string Path {
             get {
                 return this.PathField;
@@ -1452,8 +1481,8 @@ namespace GaldaLor.Filer.Vserver.Cifs {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("position")]
-        public System.Nullable<int> Position {
+        [global::System.Xml.Serialization.XmlElementAttribute("position")]
+        public global::System.Nullable<int> Position {
             get {
                 return this.PositionField;
             }
@@ -1463,7 +1492,7 @@ namespace GaldaLor.Filer.Vserver.Cifs {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("vserver")]
+        [global::System.Xml.Serialization.XmlElementAttribute("vserver")]
         public string Vserver {
             get {
                 return this.VserverField;
@@ -1478,9 +1507,9 @@ namespace GaldaLor.Filer.Vserver.Cifs {
 
 namespace GaldaLor.Filer.Vserver.ActiveDirectory {
     using System;
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
 
-    [System.Xml.Serialization.XmlRootAttribute("active-directory-account-delete")]
+    [global::System.Xml.Serialization.XmlRootAttribute("active-directory-account-delete")]
     public partial class ActiveDirectoryAccountDelete : NaApi<ActiveDirectoryAccountDeleteResult> {
         
         /// <summary>
@@ -1491,7 +1520,7 @@ namespace GaldaLor.Filer.Vserver.ActiveDirectory {
         
         private string AdminUsernameField;
         
-        [System.Xml.Serialization.XmlElementAttribute("admin-password")]
+        [global::System.Xml.Serialization.XmlElementAttribute("admin-password")]
         public string AdminPassword {
             get {
                 return this.AdminPasswordField;
@@ -1501,7 +1530,7 @@ namespace GaldaLor.Filer.Vserver.ActiveDirectory {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("admin-username")]
+        [global::System.Xml.Serialization.XmlElementAttribute("admin-username")]
         public string AdminUsername {
             get {
                 return this.AdminUsernameField;
@@ -1515,11 +1544,11 @@ namespace GaldaLor.Filer.Vserver.ActiveDirectory {
     /// <summary>
     /// The response defines no members beyond ApiResult.
     /// </summary>
-    [System.Xml.Serialization.XmlRootAttribute("results")]
+    [global::System.Xml.Serialization.XmlRootAttribute("results")]
     public class ActiveDirectoryAccountDeleteResult : ApiResult {
     }
 
-    [System.Xml.Serialization.XmlRootAttribute("active-directory-account-config")]
+    [global::System.Xml.Serialization.XmlRootAttribute("active-directory-account-config")]
     public partial class ActiveDirectoryAccountConfig : NaSerializable {
         
         /// <summary>
@@ -1536,7 +1565,7 @@ namespace GaldaLor.Filer.Vserver.ActiveDirectory {
         
         private string VserverField;
         
-        [System.Xml.Serialization.XmlElementAttribute("account-name")]
+        [global::System.Xml.Serialization.XmlElementAttribute("account-name")]
         public string AccountName {
             get {
                 return this.AccountNameField;
@@ -1546,7 +1575,7 @@ namespace GaldaLor.Filer.Vserver.ActiveDirectory {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("domain")]
+        [global::System.Xml.Serialization.XmlElementAttribute("domain")]
         public string Domain {
             get {
                 return this.DomainField;
@@ -1556,7 +1585,7 @@ namespace GaldaLor.Filer.Vserver.ActiveDirectory {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("domain-workgroup")]
+        [global::System.Xml.Serialization.XmlElementAttribute("domain-workgroup")]
         public string DomainWorkgroup {
             get {
                 return this.DomainWorkgroupField;
@@ -1566,7 +1595,7 @@ namespace GaldaLor.Filer.Vserver.ActiveDirectory {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("organizational-unit")]
+        [global::System.Xml.Serialization.XmlElementAttribute("organizational-unit")]
         public string OrganizationalUnit {
             get {
                 return this.OrganizationalUnitField;
@@ -1576,7 +1605,7 @@ namespace GaldaLor.Filer.Vserver.ActiveDirectory {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("vserver")]
+        [global::System.Xml.Serialization.XmlElementAttribute("vserver")]
         public string Vserver {
             get {
                 return this.VserverField;

@@ -8,6 +8,11 @@ namespace GaldaLor.Filer.Vserver.GroupMapping
 	[XmlRoot("group-mapping-get-iter")]
 	public partial class GroupMappingGetIter : NaApi<GroupMappingGetIterResult>
 	{
+		private GroupMappingInfo DesiredAttributesField;
+		private Nullable<long> MaxRecordsField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+		private GroupMappingInfo QueryField;
+		private string TagField;
 		[XmlElement("desired-attributes")]
 		public GroupMappingInfo DesiredAttributes 
 		{
@@ -44,6 +49,9 @@ namespace GaldaLor.Filer.Vserver.GroupMapping
 	[XmlRoot("results")]
 	public partial class GroupMappingGetIterResult : ApiResult
 	{
+		private GroupMappingInfo[] AttributesListField;
+		private string NextTagField;
+		private Nullable<long> NumRecordsField;
 		/// <summary>
 		/// Serialized as an attributes-list wrapper holding one group-mapping-info element per
 		/// entry; a null array leaves the wrapper out.

@@ -1,5 +1,5 @@
 namespace GaldaLor.Filer.Vserver.GroupMapping {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     
     
     /// <summary>
@@ -7,6 +7,12 @@ namespace GaldaLor.Filer.Vserver.GroupMapping {
     /// </summary>
     [XmlRoot("group-mapping-info")]
     public partial class GroupMappingInfo : NaSerializable {
+        private string DirectionField;
+        private string PatternField;
+        private int? PositionField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool PositionSpecified;
+        private string ReplacementField;
+        private string VserverField;
         
         /// <summary>
         /// The direction of the group mapping.

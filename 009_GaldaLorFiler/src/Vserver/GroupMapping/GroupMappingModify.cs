@@ -5,6 +5,10 @@ namespace GaldaLor.Filer.Vserver.GroupMapping
     [XmlRoot("group-mapping-modify")] 
     public partial class GroupMappingModify : NaApi<GroupMappingModifyResult>
     { 
+        private string DirectionField;
+        private string PatternField;
+        private int? PositionField;
+        private string ReplacementField;
         #region Direction
         /// <summary>
         /// Direction, Pattern and Replacement are plain strings passed through as given. Each is

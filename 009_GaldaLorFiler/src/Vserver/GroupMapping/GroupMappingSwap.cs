@@ -1,7 +1,7 @@
 namespace GaldaLor.Filer.Vserver.GroupMapping {
-    using System;
-    using System.Xml;
-    using System.Xml.Serialization;
+    using global::System;
+    using global::System.Xml;
+    using global::System.Xml.Serialization;
     
     /// <summary>
     /// Two positions plus a direction string, none with a Specified flag. Position is limited to

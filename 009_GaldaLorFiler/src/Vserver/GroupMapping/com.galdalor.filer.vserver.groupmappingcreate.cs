@@ -3,23 +3,29 @@
 namespace GaldaLor.Filer.Vserver.GroupMapping
 {
 	using System;
-	using System.Xml.Serialization;
-	using System.Xml.Schema;
+	using global::System.Xml.Serialization;
+	using global::System.Xml.Schema;
 	using GaldaLor;
 	using GaldaLor.Filer;
 	using GaldaLor.Filer.Vserver.GroupMapping;
 	
 	
-	[System.Xml.Serialization.XmlRootAttribute("group-mapping-create")]
+	[global::System.Xml.Serialization.XmlRootAttribute("group-mapping-create")]
 	public partial class GroupMappingCreate : NaApi<GroupMappingCreateResult>
 	{
+		private string DirectionField;
+		private string PatternField;
+		private global::System.Nullable<int> PositionField;
+		private string ReplacementField;
+		private global::System.Nullable<bool> ReturnRecordField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReturnRecordSpecified;
 		
 		/// <summary>
 		/// The type argument names the reply class declared below. The strings in the attributes
 		/// are the wire names: a property can be renamed freely, but changing one of those strings
 		/// stops that value from matching the XML.
 		/// </summary>
-		[System.Xml.Serialization.XmlElementAttribute("direction")]
+		[global::System.Xml.Serialization.XmlElementAttribute("direction")]
 		public string Direction
 		{
 			get
@@ -32,7 +38,7 @@ namespace GaldaLor.Filer.Vserver.GroupMapping
 			}
 		}
 		
-		[System.Xml.Serialization.XmlElementAttribute("pattern")]
+		[global::System.Xml.Serialization.XmlElementAttribute("pattern")]
 		public string Pattern
 		{
 			get
@@ -45,8 +51,8 @@ namespace GaldaLor.Filer.Vserver.GroupMapping
 			}
 		}
 		
-		[System.Xml.Serialization.XmlElementAttribute("position")]
-		public System.Nullable<int> Position
+		[global::System.Xml.Serialization.XmlElementAttribute("position")]
+		public global::System.Nullable<int> Position
 		{
 			get
 			{
@@ -58,7 +64,7 @@ namespace GaldaLor.Filer.Vserver.GroupMapping
 			}
 		}
 		
-		[System.Xml.Serialization.XmlElementAttribute("replacement")]
+		[global::System.Xml.Serialization.XmlElementAttribute("replacement")]
 		public string Replacement
 		{
 			get
@@ -71,8 +77,8 @@ namespace GaldaLor.Filer.Vserver.GroupMapping
 			}
 		}
 		
-		[System.Xml.Serialization.XmlElementAttribute("return-record")]
-		public System.Nullable<bool> ReturnRecord
+		[global::System.Xml.Serialization.XmlElementAttribute("return-record")]
+		public global::System.Nullable<bool> ReturnRecord
 		{
 			get
 			{
@@ -88,14 +94,15 @@ namespace GaldaLor.Filer.Vserver.GroupMapping
 		}
 	}
 	
-	[System.Xml.Serialization.XmlRootAttribute("results")]
+	[global::System.Xml.Serialization.XmlRootAttribute("results")]
 	public partial class GroupMappingCreateResult : GaldaLor.ApiResult
 	{
+		private GaldaLor.Filer.Vserver.GroupMapping.GroupMappingInfo ResultField;
 		
 		/// <summary>
 		/// Holds the mapping from the reply. It stays null when the reply has no result element.
 		/// </summary>
-		[System.Xml.Serialization.XmlElementAttribute("result")]
+		[global::System.Xml.Serialization.XmlElementAttribute("result")]
 		public GaldaLor.Filer.Vserver.GroupMapping.GroupMappingInfo Result
 		{
 			get

@@ -27,10 +27,14 @@ namespace GaldaLor.Filer.Vserver.GroupMapping
     /// <li>replacement: Replacement name for group mapping.</li>
     /// </ul>
     /// </remarks>
-[System.Xml.Serialization.XmlRootAttribute("group-mapping-insert")]
+[global::System.Xml.Serialization.XmlRootAttribute("group-mapping-insert")]
 public partial class GroupMappingInsert : global::GaldaLor.NaApi<GaldaLor.Filer.Vserver.GroupMapping.GroupMappingInsertResult> {
+    private string DirectionField;
+    private string PatternField;
+    private int? PositionField;
+    private string ReplacementField;
     /// <remarks/>
-    [System.Xml.Serialization.XmlElementAttribute("direction")]
+    [global::System.Xml.Serialization.XmlElementAttribute("direction")]
     public string Direction {
         // Only win_unix and unix_win are listed for group mapping. krb_unix, which name mapping
         // allows, is not among these directions.
@@ -39,14 +43,14 @@ public partial class GroupMappingInsert : global::GaldaLor.NaApi<GaldaLor.Filer.
     }
     
     /// <remarks/>
-    [System.Xml.Serialization.XmlElementAttribute("pattern")]
+    [global::System.Xml.Serialization.XmlElementAttribute("pattern")]
     public string Pattern {
         get { return this.PatternField; }
         set { this.PatternField = value; }
     }
     
     /// <remarks/>
-    [System.Xml.Serialization.XmlElementAttribute("position")]
+    [global::System.Xml.Serialization.XmlElementAttribute("position")]
     public int? Position {
         // Left null, the rule is inserted at position 1. The upper bound 2^31 − 1 = 2147483647
         // equals int.MaxValue, so int? holds every allowed position.
@@ -55,7 +59,7 @@ public partial class GroupMappingInsert : global::GaldaLor.NaApi<GaldaLor.Filer.
     }
     
     /// <remarks/>
-    [System.Xml.Serialization.XmlElementAttribute("replacement")]
+    [global::System.Xml.Serialization.XmlElementAttribute("replacement")]
     public string Replacement {
         get { return this.ReplacementField; }
         set { this.ReplacementField = value; }
@@ -65,7 +69,7 @@ public partial class GroupMappingInsert : global::GaldaLor.NaApi<GaldaLor.Filer.
     /// <summary>
     /// <p>Contains the results of the operation.</p>
     /// </summary>
-[System.Xml.Serialization.XmlRootAttribute("results")]
+[global::System.Xml.Serialization.XmlRootAttribute("results")]
 public partial class GroupMappingInsertResult : GaldaLor.ApiResult {
 }
 }

@@ -38,6 +38,8 @@ namespace GaldaLor.Filer.Vserver.Igroup
 	[XmlRoot("igroup-bind-portset")]
 	public partial class IgroupBindPortset : GaldaLor.NaApi<IgroupBindPortsetResult>
 	{
+		private string InitiatorGroupNameField;
+		private string PortsetNameField;
 		#region properties
 		/// <summary>
 		/// <para>

@@ -1,5 +1,5 @@
 namespace GaldaLor.Filer.Vserver.Igroup {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     
     
     /// <summary>
@@ -7,6 +7,10 @@ namespace GaldaLor.Filer.Vserver.Igroup {
     ///</summary>
     [XmlRoot("igroup-create")]
     public partial class IgroupCreate : NaApi<IgroupCreateResult> {
+        private string BindPortsetField;
+        private string InitiatorGroupNameField;
+        private string InitiatorGroupTypeField;
+        private string OsTypeField;
         
         /// <summary>
         ///PortSet binding for the current initiator group is set

@@ -5,6 +5,11 @@ namespace GaldaLor.Filer.Vserver.Igroup
     [XmlRoot("igroup-get-iter")] 
     public partial class IgroupGetIter : NaApi<IgroupGetIterResult>
     { 
+        private InitiatorGroupInfo DesiredAttributesField;
+        private long? MaxRecordsField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+        private InitiatorGroupInfo QueryField;
+        private string TagField;
         #region DesiredAttributes
         /// <summary>
         /// DesiredAttributes and Query both use InitiatorGroupInfo but are separate instances. A

@@ -5,6 +5,9 @@ namespace GaldaLor.Filer.Vserver.Igroup
     [XmlRoot("results")] 
     public partial class IgroupGetIterResult : ApiResult
     { 
+        private InitiatorGroupInfo[] AttributesListField;
+        private string NextTagField;
+        private long? NumRecordsField;
         #region AttributesList
         /// <summary>
         /// Each group arrives as initiator-group-info inside attributes-list. If the wrapper is

@@ -1,5 +1,5 @@
 namespace GaldaLor.Filer.Vserver.Igroup {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     
     
     /// <summary>
@@ -29,6 +29,8 @@ namespace GaldaLor.Filer.Vserver.Igroup {
     /// </remarks>
     [XmlRoot("igroup-lookup-lun")]
     public partial class IgroupLookupLun : NaApi<IgroupLookupLunResult> {
+        private string InitiatorGroupNameField;
+        private int? LunIdField;
         
         /// <summary>
         /// Gets or sets the "initiator-group-name" element.<br/>
@@ -73,6 +75,7 @@ namespace GaldaLor.Filer.Vserver.Igroup {
     /// </summary>
     [XmlRoot("results")]
     public partial class IgroupLookupLunResult : ApiResult {
+        private string PathField;
         
         /// <summary>
         /// Gets or sets the "path" element.<br/>

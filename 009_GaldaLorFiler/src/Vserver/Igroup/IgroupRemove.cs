@@ -1,9 +1,10 @@
 namespace GaldaLor.Filer.Vserver.Igroup {
-    using System.Xml;
-    using System.Xml.Serialization;
+    using global::System.Xml;
+    using global::System.Xml.Serialization;
     
     [XmlRoot("igroup-remove")]
     public partial class IgroupRemove : NaApi<IgroupRemoveResult> {
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ForceSpecified;
         
         /// <summary>
         /// Initiator and InitiatorGroupName are plain strings, sent only when non-null. Force alone

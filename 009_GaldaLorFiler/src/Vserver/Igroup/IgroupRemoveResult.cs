@@ -1,5 +1,5 @@
 namespace GaldaLor.Filer.Vserver.Igroup {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     
     [XmlRoot("results")]
     public class IgroupRemoveResult : ApiResult {

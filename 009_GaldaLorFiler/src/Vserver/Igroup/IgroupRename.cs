@@ -1,6 +1,6 @@
 namespace GaldaLor.Filer.Vserver.Igroup;
 
-using System.Xml.Serialization;
+using global::System.Xml.Serialization;
 using global::GaldaLor;
 
 [XmlRoot("igroup-rename")]
@@ -8,11 +8,13 @@ using global::GaldaLor;
 // ReSharper disable RedundantNameQualifier
 public partial class IgroupRename : NaApi<IgroupRenameResult>
 {
+    private global::System.String InitiatorGroupNameField;
+    private global::System.String InitiatorGroupNewNameField;
     /// <summary>
     /// Neither name is checked, so equal, null or empty names are stored as given.
     /// </summary>
     [XmlElement("initiator-group-name")]
-    public System.String InitiatorGroupName
+    public global::System.String InitiatorGroupName
     {
         get
         {
@@ -25,7 +27,7 @@ public partial class IgroupRename : NaApi<IgroupRenameResult>
     }
 
     [XmlElement("initiator-group-new-name")]
-    public System.String InitiatorGroupNewName
+    public global::System.String InitiatorGroupNewName
     {
         get
         {

@@ -1,5 +1,5 @@
 namespace GaldaLor.Filer.Vserver.Igroup {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     
     
     /// <summary>
@@ -7,6 +7,11 @@ namespace GaldaLor.Filer.Vserver.Igroup {
     /// </summary>
     [XmlRoot("igroup-set-attribute")]
     public partial class IgroupSetAttribute : GaldaLor.NaApi<IgroupSetAttributeResult> {
+        private string AttributeField;
+        private bool? ForceField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ForceSpecified;
+        private string InitiatorGroupNameField;
+        private string ValueField;
         /// <summary>
         /// Element attribute
         /// </summary>

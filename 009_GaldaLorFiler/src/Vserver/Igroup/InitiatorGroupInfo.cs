@@ -6,6 +6,21 @@ namespace GaldaLor.Filer.Vserver.Igroup
     [XmlRoot("initiator-group-info")]
     public partial class InitiatorGroupInfo : NaSerializable
     {
+        private string InitiatorGroupTypeField;
+        private bool? InitiatorGroupUsePartnerField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool InitiatorGroupUsePartnerSpecified;
+        private string InitiatorGroupUuidField;
+        private bool? InitiatorGroupVsaEnabledField;
+        private InitiatorInfo[] InitiatorsField;
+        private int? LunIdField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool LunIdSpecified;
+        private bool? InitiatorGroupAluaEnabledField;
+        private string VserverField;
+        private string InitiatorGroupNameField;
+        private string InitiatorGroupOsTypeField;
+        private string InitiatorGroupPortsetNameField;
+        private bool? InitiatorGroupThrottleBorrowField;
+        private long? InitiatorGroupThrottleReserveField;
         /// <summary>
         /// Nullable flags and numbers stay null when the element is absent, so false or 0 means the
         /// reply held that value.

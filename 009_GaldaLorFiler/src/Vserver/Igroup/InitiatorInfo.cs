@@ -1,6 +1,6 @@
 namespace GaldaLor.Filer.Vserver.Igroup {
-    using System.Xml;
-    using System.Xml.Serialization;
+    using global::System.Xml;
+    using global::System.Xml.Serialization;
     
     /// <summary>
     /// One initiator name as a single element. A null name is omitted when serialized.

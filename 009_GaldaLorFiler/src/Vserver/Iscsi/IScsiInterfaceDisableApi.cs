@@ -7,6 +7,7 @@ namespace GaldaLor.Filer.Vserver.Iscsi
 	[XmlRoot("iscsi-interface-disable")]
 	public partial class IscsiInterfaceDisable : NaApi<IscsiInterfaceDisableResult>
 	{
+		private string InterfaceNameField;
 		[XmlElement("interface-name")]
 		public string InterfaceName 
 		{

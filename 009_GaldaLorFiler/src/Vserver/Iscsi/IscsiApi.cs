@@ -11,6 +11,11 @@ namespace GaldaLor.Filer.Vserver.Iscsi
     [XmlRoot("iscsi-tpgroup-list-entry-info")]
     public partial class IscsiTpgroupListEntryInfo : NaSerializable
     {
+        private InterfaceListEntryInfo[] InterfaceListEntriesField;
+        private bool? IsUserDefinedField;
+        private string TpgroupNameField;
+        private long? TpgroupTagField;
+        private string VserverField;
 
         /// <summary>
         /// The list of iscsi interfaces that are part of this tpgroup.

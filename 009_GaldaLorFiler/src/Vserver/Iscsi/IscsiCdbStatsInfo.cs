@@ -5,6 +5,11 @@ namespace GaldaLor.Filer.Vserver.Iscsi
     [XmlRoot("iscsi-cdb-stats-info")] 
     public partial class IscsiCdbStatsInfo : NaSerializable
     { 
+        private long? DataInBlocksField;
+        private long? DataOutBlocksField;
+        private long? ErrorStatusField;
+        private long? SuccessStatusField;
+        private long? TotalField;
         #region DataInBlocks
         /// <summary>
         /// These counters stay null when their element is absent, so a missing counter is distinct

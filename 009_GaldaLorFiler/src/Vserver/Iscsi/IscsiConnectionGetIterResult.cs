@@ -4,15 +4,18 @@ namespace GaldaLor.Filer.Vserver.Iscsi {
 	/// <summary>
 	/// Construct an instance of this class to use as the results of IscsiConnectionGetIter.
 	/// </summary>
-	[System.Xml.Serialization.XmlRoot("results")]
+	[global::System.Xml.Serialization.XmlRoot("results")]
 	public partial class IscsiConnectionGetIterResult : GaldaLor.ApiResult {
+		private Filer.Vserver.Iscsi.IscsiConnectionListEntryInfo[] AttributesListField;
+		private string NextTagField;
+		private global::System.Nullable<long> NumRecordsField;
         /// <summary>
         /// A list of connections.<br/>
         /// <br/>
         /// This callflow element is marked optional!<br/>
 		/// </summary>		
-		[System.Xml.Serialization.XmlArray("attributes-list")]
-		[System.Xml.Serialization.XmlArrayItem("iscsi-connection-list-entry-info")]
+		[global::System.Xml.Serialization.XmlArray("attributes-list")]
+		[global::System.Xml.Serialization.XmlArrayItem("iscsi-connection-list-entry-info")]
         public Filer.Vserver.Iscsi.IscsiConnectionListEntryInfo[] AttributesList { 
             // One page of connections. It may be null rather than empty when the element is
             // absent.
@@ -26,7 +29,7 @@ namespace GaldaLor.Filer.Vserver.Iscsi {
         /// <br/>
         /// This callflow element is marked optional!<br/>
 		/// </summary>		
-        [System.Xml.Serialization.XmlElement("next-tag")]
+        [global::System.Xml.Serialization.XmlElement("next-tag")]
         public string NextTag { 
             // An opaque iteration token. Pass it back unchanged as Tag.
             get { return NextTagField; }
@@ -41,8 +44,8 @@ namespace GaldaLor.Filer.Vserver.Iscsi {
         /// <br/>
         /// This callflow element is not nillable<br/>
 		/// </summary>		
-        [System.Xml.Serialization.XmlElement("num-records")]
-        public System.Nullable<long> NumRecords { 
+        [global::System.Xml.Serialization.XmlElement("num-records")]
+        public global::System.Nullable<long> NumRecords { 
             // This counts connections that match the query, which can be more than are held in
             // this page.
             get { return NumRecordsField; }

@@ -63,6 +63,18 @@ namespace GaldaLor.Filer.Vserver.Iscsi
 	[XmlRoot("iscsi-connection-list-entry-info")]
 	public partial class IscsiConnectionListEntryInfo : GaldaLor.NaSerializable
 	{
+		private string ConnectionStateField;
+		private bool? HasSessionField;
+		private string InterfaceNameField;
+		private string LocalIpAddressField;
+		private int? LocalIpPortField;
+		private string RemoteIpAddressField;
+		private int? RemoteIpPortField;
+		private int? SessionIdField;
+		private string TpgroupNameField;
+		private int? TpgroupTagField;
+		private string VserverField;
+		private int? ConnectionIdField;
 		#region properties
 		/// <summary>
 		/// <para>

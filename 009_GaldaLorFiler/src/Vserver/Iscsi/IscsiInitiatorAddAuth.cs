@@ -43,6 +43,14 @@ namespace GaldaLor.Filer.Vserver.Iscsi
 	[XmlRoot("iscsi-initiator-add-auth")]
 	public partial class IscsiInitiatorAddAuth : GaldaLor.NaApi<IscsiInitiatorAddAuthResult>
 	{
+		private string AuthTypeField;
+		private string InitiatorField;
+		private string OutboundPasswordField;
+		private string OutboundUserNameField;
+		private string PasswordField;
+		private bool? RadiusField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool RadiusSpecified;
+		private string UserNameField;
 		#region properties
 		/// <summary>
 		///

@@ -6,6 +6,7 @@ namespace GaldaLor.Filer.Vserver.Iscsi
     [XmlRoot("iscsi-initiator-delete-auth")]
     public partial class IscsiInitiatorDeleteAuth : NaApi<IscsiInitiatorDeleteAuthResult>
     {
+        private string InitiatorField;
         /// <summary>
         /// A null initiator leaves the initiator element out of the request.
         /// </summary>

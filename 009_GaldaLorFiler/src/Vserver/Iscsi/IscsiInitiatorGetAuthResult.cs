@@ -4,15 +4,19 @@ namespace GaldaLor.Filer.Vserver.Iscsi {
 	/// <summary>
 	/// Construct an instance of this class to use as the results of IscsiInitiatorGetAuth.
 	/// </summary>
-	[System.Xml.Serialization.XmlRoot("results")]
+	[global::System.Xml.Serialization.XmlRoot("results")]
 	public partial class IscsiInitiatorGetAuthResult : GaldaLor.ApiResult {
+        private string AuthChapPolicyField;
+        private string AuthTypeField;
+        private string OutboundUserNameField;
+        private string UserNameField;
         /// <summary>
         /// 
         /// <br/>
         /// <br/>
         /// This callflow element is marked optional!<br/>
 		/// </summary>		
-        [System.Xml.Serialization.XmlElement("auth-chap-policy")]
+        [global::System.Xml.Serialization.XmlElement("auth-chap-policy")]
         public string AuthChapPolicy { 
             // The CHAP policy as a raw string. No fixed set of values is enforced here.
             get { return AuthChapPolicyField; }
@@ -26,7 +30,7 @@ namespace GaldaLor.Filer.Vserver.Iscsi {
         /// <br/>
         /// This callflow element is marked optional!<br/>
 		/// </summary>		
-        [System.Xml.Serialization.XmlElement("auth-type")]
+        [global::System.Xml.Serialization.XmlElement("auth-type")]
         public string AuthType { 
             // The authentication type as a raw string, so compare it as text.
             get { return AuthTypeField; }
@@ -41,7 +45,7 @@ namespace GaldaLor.Filer.Vserver.Iscsi {
         /// <br/>
         /// This callflow element is marked optional!<br/>
 		/// </summary>		
-        [System.Xml.Serialization.XmlElement("outbound-user-name")]
+        [global::System.Xml.Serialization.XmlElement("outbound-user-name")]
         public string OutboundUserName { 
             // Present only when CHAP is configured, so expect null otherwise rather than an empty
             // name.
@@ -57,7 +61,7 @@ namespace GaldaLor.Filer.Vserver.Iscsi {
         /// <br/>
         /// This callflow element is marked optional!<br/>
 		/// </summary>		
-        [System.Xml.Serialization.XmlElement("user-name")]
+        [global::System.Xml.Serialization.XmlElement("user-name")]
         public string UserName { 
             // The same rule applies as for OutboundUserName: it is returned only when CHAP is
             // configured.

@@ -3,7 +3,7 @@ namespace GaldaLor.Filer.Vserver.Iscsi;
 #region Using Directives
 
 using global::System;
-using System.Xml.Serialization;
+using global::System.Xml.Serialization;
 
 #endregion
 
@@ -13,12 +13,16 @@ using System.Xml.Serialization;
 public partial class IscsiInitiatorGetDefaultAuthResult
 : global::GaldaLor.ApiResult
 {
+    private global::System.String AuthChapPolicyField;
+    private global::System.String AuthTypeField;
+    private global::System.String OutboundUserNameField;
+    private global::System.String UserNameField;
     /// <summary>
     /// All four values are plain strings and are null when their element is absent. auth-type and
     /// auth-chap-policy are not checked against any fixed set here.
     /// </summary>
     [XmlElement("auth-chap-policy")]
-    public System.String AuthChapPolicy
+    public global::System.String AuthChapPolicy
     {
         get
         {
@@ -31,7 +35,7 @@ public partial class IscsiInitiatorGetDefaultAuthResult
     }
 
     [XmlElement("auth-type")]
-    public System.String AuthType
+    public global::System.String AuthType
     {
         get
         {
@@ -44,7 +48,7 @@ public partial class IscsiInitiatorGetDefaultAuthResult
     }
 
     [XmlElement("outbound-user-name")]
-    public System.String OutboundUserName
+    public global::System.String OutboundUserName
     {
         get
         {
@@ -57,7 +61,7 @@ public partial class IscsiInitiatorGetDefaultAuthResult
     }
 
     [XmlElement("user-name")]
-    public System.String UserName
+    public global::System.String UserName
     {
         get
         {

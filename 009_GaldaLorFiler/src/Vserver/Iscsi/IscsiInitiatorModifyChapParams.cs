@@ -6,6 +6,8 @@ namespace GaldaLor.Filer.Vserver.Iscsi {
     /// </summary>
     [global::System.Xml.Serialization.XmlRoot("iscsi-initiator-modify-chap-params")]
     public partial class IscsiInitiatorModifyChapParams : GaldaLor.NaApi<IscsiInitiatorModifyChapParamsResult> {
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool RadiusSpecified;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool RemoveOutboundSpecified;
         
         /// <summary>
         /// Takes either an index or a name, both passed as a string.
@@ -26,13 +28,13 @@ namespace GaldaLor.Filer.Vserver.Iscsi {
         /// </summary>
         private string PasswordField;
         
-        private System.Nullable<bool> RadiusField;
+        private global::System.Nullable<bool> RadiusField;
         
         /// <summary>
         /// Any assignment sets RemoveOutboundSpecified, so the element is written even when its
         /// value is false.
         /// </summary>
-        private System.Nullable<bool> RemoveOutboundField;
+        private global::System.Nullable<bool> RemoveOutboundField;
         
         private string UserNameField;
         
@@ -92,7 +94,7 @@ namespace GaldaLor.Filer.Vserver.Iscsi {
         /// indicates if the parameters belong to RADIUS.
         /// </summary>
         [global::System.Xml.Serialization.XmlElement("radius")]
-        public System.Nullable<bool> Radius {
+        public global::System.Nullable<bool> Radius {
             get {
                 return this.RadiusField;
             }
@@ -107,7 +109,7 @@ namespace GaldaLor.Filer.Vserver.Iscsi {
         /// Remove outbound credentials.
         /// </summary>
         [global::System.Xml.Serialization.XmlElement("remove-outbound")]
-        public System.Nullable<bool> RemoveOutbound {
+        public global::System.Nullable<bool> RemoveOutbound {
             get {
                 return this.RemoveOutboundField;
             }

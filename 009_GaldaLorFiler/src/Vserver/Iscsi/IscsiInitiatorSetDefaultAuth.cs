@@ -1,5 +1,5 @@
 namespace GaldaLor.Filer.Vserver.Iscsi {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     
     
     /// <summary>
@@ -28,6 +28,13 @@ namespace GaldaLor.Filer.Vserver.Iscsi {
     /// </summary>
     [XmlRoot("iscsi-initiator-set-default-auth")]
     public partial class IscsiInitiatorSetDefaultAuth : NaApi<IscsiInitiatorSetDefaultAuthResult> {
+        private string PasswordField;
+        private bool? RadiusField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool RadiusSpecified;
+        private string UserNameField;
+        private string AuthTypeField;
+        private string OutboundPasswordField;
+        private string OutboundUserNameField;
         
         /// <summary>
         /// The type of authentication to use. Possible values and 

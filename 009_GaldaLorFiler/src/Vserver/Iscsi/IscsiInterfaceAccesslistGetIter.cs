@@ -1,6 +1,6 @@
 namespace GaldaLor.Filer.Vserver.Iscsi
 {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
 
 
     /// <summary>
@@ -10,6 +10,8 @@ namespace GaldaLor.Filer.Vserver.Iscsi
     [XmlRoot("iscsi-interface-accesslist-get-iter")]
     public partial class IscsiInterfaceAccesslistGetIter : NaApi<IscsiInterfaceAccesslistGetIterResult>
     {
+        private long? MaxRecordsField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
         /// <summary>
         /// <para>The desired information to be returned (OPTIONAL).  One
         /// IscsiInterfaceAccesslistEntryInfo element must be included among

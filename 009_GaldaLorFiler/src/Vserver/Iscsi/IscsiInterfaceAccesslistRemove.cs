@@ -10,6 +10,8 @@ namespace GaldaLor.Filer.Vserver.Iscsi
     [XmlRoot("iscsi-interface-accesslist-remove")]
     public partial class IscsiInterfaceAccesslistRemove : NaApi<IscsiInterfaceAccesslistRemoveResult>
     {
+        private string InitiatorField;
+        private string InterfaceNameField;
         /// <summary>
         /// The name of the initiator being removed. 
         /// </summary>

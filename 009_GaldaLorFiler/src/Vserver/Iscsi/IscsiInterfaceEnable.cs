@@ -1,5 +1,5 @@
 namespace GaldaLor.Filer.Vserver.Iscsi {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     
     
     /// <summary>
@@ -8,6 +8,7 @@ namespace GaldaLor.Filer.Vserver.Iscsi {
     /// </summary>
     [XmlRoot("iscsi-interface-enable")]
     public partial class IscsiInterfaceEnable : NaApi<IscsiInterfaceEnableResult> {
+        private string InterfaceNameField;
         
         /// <summary>
         /// Name of the interface to enable.

@@ -5,6 +5,11 @@ namespace GaldaLor.Filer.Vserver.Iscsi
     [XmlRoot("iscsi-interface-get-iter")] 
     public partial class IscsiInterfaceGetIter : NaApi<IscsiInterfaceGetIterResult>
     { 
+        private IscsiInterfaceListEntryInfo DesiredAttributesField;
+        private long? MaxRecordsField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+        private IscsiInterfaceListEntryInfo QueryField;
+        private string TagField;
         #region DesiredAttributes
         /// <summary>
         /// Query and DesiredAttributes share the IscsiInterfaceListEntryInfo type but are separate

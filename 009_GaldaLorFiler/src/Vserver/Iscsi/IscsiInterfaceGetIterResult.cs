@@ -5,6 +5,9 @@ namespace GaldaLor.Filer.Vserver.Iscsi
     [XmlRoot("results")] 
     public partial class IscsiInterfaceGetIterResult : ApiResult
     { 
+        private IscsiInterfaceListEntryInfo[] AttributesListField;
+        private string NextTagField;
+        private long? NumRecordsField;
         #region AttributesList
         /// <summary>
         /// Items arrive inside attributes-list as iscsi-interface-list-entry-info elements. If

@@ -6,8 +6,9 @@ namespace GaldaLor.Filer.Vserver.Iscsi {
     /// </summary>
     [global::System.Xml.Serialization.XmlRoot("iscsi-isns-config")]
     public partial class IscsiIsnsConfig : GaldaLor.NaApi<IscsiIsnsConfigResult> {
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ForceSpecified;
         
-        private System.Nullable<bool> ForceField;
+        private global::System.Nullable<bool> ForceField;
         
         private string IsnsIpAddrField;
         
@@ -15,7 +16,7 @@ namespace GaldaLor.Filer.Vserver.Iscsi {
         /// Force primary iSNS server change, even if the multipath configuration has changed.
         /// </summary>
         [global::System.Xml.Serialization.XmlElement("force")]
-        public System.Nullable<bool> Force {
+        public global::System.Nullable<bool> Force {
             get {
                 return this.ForceField;
             }

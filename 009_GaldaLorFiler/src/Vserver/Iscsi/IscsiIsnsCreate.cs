@@ -5,6 +5,11 @@ namespace GaldaLor.Filer.Vserver.Iscsi
     [XmlRoot("iscsi-isns-create")] 
     public partial class IscsiIsnsCreate : NaApi<IscsiIsnsCreateResult>
     { 
+        private bool? ForceField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ForceSpecified;
+        private string IsnsIpAddrField;
+        private bool? StartField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool StartSpecified;
         #region Force
         /// <summary>
         /// Force and Start mark their Specified flags on assignment, so an explicit false is

@@ -1,10 +1,11 @@
 namespace GaldaLor.Filer.Vserver.Iscsi {
-    using System;
-    using System.Xml;
-    using System.Xml.Serialization;
+    using global::System;
+    using global::System.Xml;
+    using global::System.Xml.Serialization;
     
     [XmlRoot("iscsi-isns-get-iter")]
     public partial class IscsiIsnsGetIter : NaApi<IscsiIsnsGetIterResult> {
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
         
         /// <summary>
         /// Paged query over IscsiIsnsInfo records. DesiredAttributes and Query are templates of the

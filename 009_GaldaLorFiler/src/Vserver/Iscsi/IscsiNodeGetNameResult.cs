@@ -5,6 +5,7 @@ namespace GaldaLor.Filer.Vserver.Iscsi
     [XmlRoot("results")] 
     public partial class IscsiNodeGetNameResult : ApiResult
     { 
+        private string NodeNameField;
         #region NodeName
         /// <summary>
         /// Every result class uses the root "results", so the XML root alone does not identify this

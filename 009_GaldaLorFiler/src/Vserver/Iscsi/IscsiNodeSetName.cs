@@ -1,5 +1,5 @@
 namespace GaldaLor.Filer.Vserver.Iscsi {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     
     
     /// <summary>
@@ -7,6 +7,7 @@ namespace GaldaLor.Filer.Vserver.Iscsi {
     /// </summary>
     [XmlRoot("iscsi-node-set-name")]
     public partial class IscsiNodeSetName : GaldaLor.NaApi<IscsiNodeSetNameResult> {
+        private string NodeNameField;
         /// <summary>
         /// Element node-name
         /// </summary>

@@ -1,7 +1,7 @@
 namespace GaldaLor.Filer.Vserver.Iscsi {
-    using System;
-    using System.Xml;
-    using System.Xml.Serialization;
+    using global::System;
+    using global::System.Xml;
+    using global::System.Xml.Serialization;
     
     /// <summary>
     /// Receive counters, one element per kind. Every counter is nullable, so a missing element

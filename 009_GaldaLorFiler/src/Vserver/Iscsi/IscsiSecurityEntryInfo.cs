@@ -42,6 +42,12 @@ namespace GaldaLor.Filer.Vserver.Iscsi
 	[XmlRoot("iscsi-security-entry-info")]
 	public partial class IscsiSecurityEntryInfo : GaldaLor.NaSerializable
 	{
+		private string OutboundUserNameField;
+		private string UserNameField;
+		private string VserverField;
+		private string AuthChapPolicyField;
+		private string AuthTypeField;
+		private string InitiatorField;
 		#region properties
 		/// <summary>
 		/// <para>

@@ -43,6 +43,10 @@ namespace GaldaLor.Filer.Vserver.Iscsi
 	[XmlRoot("iscsi-service-create")]
 	public partial class IscsiServiceCreate : GaldaLor.NaApi<IscsiServiceCreateResult>
 	{
+		private bool? StartField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool StartSpecified;
+		private string AliasNameField;
+		private string NodeNameField;
 		#region properties
 		/// <summary>
 		///
@@ -109,6 +113,7 @@ namespace GaldaLor.Filer.Vserver.Iscsi
 	[XmlRoot("results")]
 	public partial class IscsiServiceCreateResult: ApiResult
 	{
+		private string NodeNameField;
 		#region properties
 		/// <summary>
 		/// <para>

@@ -4,15 +4,18 @@ namespace GaldaLor.Filer.Vserver.Iscsi {
 	/// <summary>
 	/// Construct an instance of this class to use as the results of IscsiServiceGetIter.
 	/// </summary>
-	[System.Xml.Serialization.XmlRoot("results")]
+	[global::System.Xml.Serialization.XmlRoot("results")]
 	public partial class IscsiServiceGetIterResult : GaldaLor.ApiResult {
+		private Filer.Vserver.Iscsi.IscsiServiceInfo[] AttributesListField;
+		private string NextTagField;
+		private global::System.Nullable<long> NumRecordsField;
         /// <summary>
         /// <br/>
         /// <br/>
         /// This callflow element is marked optional!<br/>
 		/// </summary>		
-		[System.Xml.Serialization.XmlArray("attributes-list")]
-		[System.Xml.Serialization.XmlArrayItem("iscsi-service-info")]
+		[global::System.Xml.Serialization.XmlArray("attributes-list")]
+		[global::System.Xml.Serialization.XmlArrayItem("iscsi-service-info")]
         public Filer.Vserver.Iscsi.IscsiServiceInfo[] AttributesList { 
             // At most one entry per Vserver is expected. It may be null when the element is
             // absent.
@@ -26,7 +29,7 @@ namespace GaldaLor.Filer.Vserver.Iscsi {
         /// <br/>
         /// This callflow element is marked optional!<br/>
 		/// </summary>		
-        [System.Xml.Serialization.XmlElement("next-tag")]
+        [global::System.Xml.Serialization.XmlElement("next-tag")]
         public string NextTag { 
             // A non-empty value means more entries remain. Send it back unchanged as Tag.
             get { return NextTagField; }
@@ -43,8 +46,8 @@ namespace GaldaLor.Filer.Vserver.Iscsi {
         /// <br/>
         /// This callflow element is not nillable<br/>
 		/// </summary>		
-        [System.Xml.Serialization.XmlElement("num-records")]
-        public System.Nullable<long> NumRecords { 
+        [global::System.Xml.Serialization.XmlElement("num-records")]
+        public global::System.Nullable<long> NumRecords { 
             // The documented expectation is a single matching entry per Vserver. The setter
             // touches no specified flag.
             get { return NumRecordsField; }

@@ -3,7 +3,7 @@ namespace GaldaLor.Filer.Vserver.Iscsi;
 #region Using Directives
 
 using global::System;
-using System.Xml.Serialization;
+using global::System.Xml.Serialization;
 
 #endregion
 
@@ -13,6 +13,7 @@ using System.Xml.Serialization;
 public partial class IscsiServiceStatusResult
 : global::GaldaLor.ApiResult
 {
+    private bool? IsAvailableField;
     /// <summary>
     /// Null when is-available is absent, which differs from false. No Specified flag is set.
     /// </summary>

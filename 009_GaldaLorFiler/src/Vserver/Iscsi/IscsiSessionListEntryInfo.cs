@@ -5,6 +5,29 @@ namespace GaldaLor.Filer.Vserver.Iscsi
     [XmlRoot("iscsi-session-list-entry-info")]
     public partial class IscsiSessionListEntryInfo : NaSerializable
     {
+        private bool? InitialR2tEnabledField;
+        private string InitiatorAliasnameField;
+        private string InitiatorNodenameField;
+        private global::GaldaLor.Filer.Cluster.Iscsi.IscsiSessionConnectionListEntryInfo[] IscsiSessionConnectionListEntriesField;
+        private IscsiSesssionCmdListEntryInfo[] IscsiSesssionCmdListEntriesField;
+        private int? CmdWindowSizeField;
+        private string IsidField;
+        private int? MaxBurstLengthField;
+        private int? MaxConnectionsField;
+        private int? MaxIosPerSessionField;
+        private int? MaxOutstandingR2tField;
+        private string SessionTypeField;
+        private int? TargetSessionIdField;
+        private string TpgroupNameField;
+        private int? TpgroupTagField;
+        private string VserverField;
+        private bool? DataPduInOrderField;
+        private bool? DataSequenceInOrderField;
+        private int? DefaultTimeToRetainField;
+        private int? DefaultTimeToWaitField;
+        private int? ErrorRecoveryLevelField;
+        private int? FirstBurstLengthField;
+        private bool? ImmediateDataEnabledField;
         /// <summary>
         /// The maximum number of unacknowledged commands per session.
         /// </summary>
@@ -135,7 +158,7 @@ namespace GaldaLor.Filer.Vserver.Iscsi
         /// </summary>
         [XmlArray("iscsi-session-connection-list-entries")]
         [XmlArrayItem("iscsi-session-connection-list-entry-info")]
-        public IscsiSessionConnectionListEntryInfo[] IscsiSessionConnectionListEntries
+        public global::GaldaLor.Filer.Cluster.Iscsi.IscsiSessionConnectionListEntryInfo[] IscsiSessionConnectionListEntries
         {
             get { return IscsiSessionConnectionListEntriesField; }
             // Wrapper and item element names are matched literally against the response. Null when

@@ -8,6 +8,7 @@ namespace GaldaLor.Filer.Vserver.Iscsi
     [XmlRoot("iscsi-tpgroup-destroy")]
     public partial class IscsiTpgroupDestroy : NaApi<IscsiTpgroupDestroyResult>
     {
+        private int? TpgroupTagField;
         /// <summary>
         /// The unique target portal group tag of the target portal to be removed.
         /// </summary>

@@ -6,6 +6,7 @@ namespace GaldaLor.Filer.Vserver.Iscsi {
     /// </summary>
     [global::System.Xml.Serialization.XmlRoot("iscsi-tpgroup-get-iter")]
     public partial class IscsiTpgroupGetIter : GaldaLor.NaApi<IscsiTpgroupGetIterResult> {
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
         
         /// <summary>
         /// Query filters the interfaces and DesiredAttributes picks the returned fields. Both use
@@ -16,7 +17,7 @@ namespace GaldaLor.Filer.Vserver.Iscsi {
         /// <summary>
         /// Example: 30 interfaces with max-records 25 take two calls, returning 25 and then 5.
         /// </summary>
-        private System.Nullable<long> MaxRecordsField;
+        private global::System.Nullable<long> MaxRecordsField;
         
         private IscsiTpgroupListEntryInfo QueryField;
         
@@ -43,7 +44,7 @@ namespace GaldaLor.Filer.Vserver.Iscsi {
         /// The maximum number of iSCSI interface records to return in this call. Default: 20
         /// </summary>
         [global::System.Xml.Serialization.XmlElement("max-records")]
-        public System.Nullable<long> MaxRecords {
+        public global::System.Nullable<long> MaxRecords {
             get {
                 return this.MaxRecordsField;
             }

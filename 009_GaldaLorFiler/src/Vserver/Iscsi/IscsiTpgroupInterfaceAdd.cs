@@ -1,5 +1,5 @@
 namespace GaldaLor.Filer.Vserver.Iscsi {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     
     
     /// <summary>
@@ -52,6 +52,8 @@ namespace GaldaLor.Filer.Vserver.Iscsi {
     /// </summary>
     [XmlRoot("iscsi-tpgroup-interface-add")]
     public partial class IscsiTpgroupInterfaceAdd : NaApi<IscsiTpgroupInterfaceAddResult> {
+        private string InterfaceNameField;
+        private int? TpgroupTagField;
         
         /// <summary>
         /// Takes one existing interface or a comma-separated list such as "lif1,lif2"; names may be

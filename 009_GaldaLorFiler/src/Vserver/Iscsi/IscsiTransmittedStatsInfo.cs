@@ -1,5 +1,5 @@
 namespace GaldaLor.Filer.Vserver.Iscsi {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     
     
     /// <summary>
@@ -7,6 +7,17 @@ namespace GaldaLor.Filer.Vserver.Iscsi {
     /// </summary>
     [XmlRoot("iscsi-transmitted-stats-info")]
     public partial class IscsiTransmittedStatsInfo : GaldaLor.NaSerializable {
+        private long? RejectField;
+        private long? ScsiRspField;
+        private long? ScsiTaskMgtRspField;
+        private long? TextRspField;
+        private long? TotalField;
+        private long? AsyncMsgField;
+        private long? DataInField;
+        private long? LoginRspField;
+        private long? LogoutRspField;
+        private long? NopInField;
+        private long? ReadyToTransmitField;
         /// <summary>
         /// Element async-msg
         /// </summary>

@@ -2,22 +2,25 @@
 
 namespace GaldaLor.Filer.Vserver.Iscsi
 {
-	using System.Xml.Serialization;
-	using System.Xml.Schema;
+	using global::System.Xml.Serialization;
+	using global::System.Xml.Schema;
 	using GaldaLor;
 	using GaldaLor.Filer;
 	using GaldaLor.Filer.Vserver.Iscsi;
 	
 	
-	[System.Xml.Serialization.XmlRootAttribute("iscsi-interface-accesslist-entry-info")]
+	[global::System.Xml.Serialization.XmlRootAttribute("iscsi-interface-accesslist-entry-info")]
 	public partial class IscsiInterfaceAccesslistEntryInfo : NaSerializable
 	{
+		private string InitiatorField;
+		private string InterfaceNameField;
+		private string VserverField;
 		
 		/// <summary>
 		/// One access-list entry read from or written to XML. A null string property is left out of
 		/// the written XML, while an empty string is still written as an empty element.
 		/// </summary>
-		[System.Xml.Serialization.XmlElementAttribute("initiator")]
+		[global::System.Xml.Serialization.XmlElementAttribute("initiator")]
 		public string Initiator
 		{
 			get
@@ -30,7 +33,7 @@ namespace GaldaLor.Filer.Vserver.Iscsi
 			}
 		}
 		
-		[System.Xml.Serialization.XmlElementAttribute("interface-name")]
+		[global::System.Xml.Serialization.XmlElementAttribute("interface-name")]
 		public string InterfaceName
 		{
 			get
@@ -43,7 +46,7 @@ namespace GaldaLor.Filer.Vserver.Iscsi
 			}
 		}
 		
-		[System.Xml.Serialization.XmlElementAttribute("vserver")]
+		[global::System.Xml.Serialization.XmlElementAttribute("vserver")]
 		public string Vserver
 		{
 			get

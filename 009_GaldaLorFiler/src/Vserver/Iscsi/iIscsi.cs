@@ -12,14 +12,14 @@ namespace GaldaLor.Filer.Vserver.Iscsi
     /// <remarks>
     /// No additional info available.
     /// </remarks>
-[System.Xml.Serialization.XmlRootAttribute("iscsi-isns-destroy")]
+[global::System.Xml.Serialization.XmlRootAttribute("iscsi-isns-destroy")]
 public partial class IscsiIsnsDestroy : global::GaldaLor.NaApi<GaldaLor.Filer.Vserver.Iscsi.IscsiIsnsDestroyResult> {
 }
 
     /// <summary>
     /// <p>Contains the results of the operation.</p>
     /// </summary>
-[System.Xml.Serialization.XmlRootAttribute("results")]
+[global::System.Xml.Serialization.XmlRootAttribute("results")]
 public partial class IscsiIsnsDestroyResult : GaldaLor.ApiResult {
 }
 }
@@ -36,7 +36,7 @@ namespace GaldaLor.Filer.Vserver.Iscsi
     /// <remarks>
     /// No additional info available.
     /// </remarks>
-[System.Xml.Serialization.XmlRootAttribute("iscsi-auth-generate-chap-password")]
+[global::System.Xml.Serialization.XmlRootAttribute("iscsi-auth-generate-chap-password")]
 public partial class IscsiAuthGenerateChapPassword : global::GaldaLor.NaApi<GaldaLor.Filer.Vserver.Iscsi.IscsiAuthGenerateChapPasswordResult> {
 }
 
@@ -48,10 +48,11 @@ public partial class IscsiAuthGenerateChapPassword : global::GaldaLor.NaApi<Gald
     /// <li>secret: Auto-generated Inbound authentication secret.</li>
     /// </ul>
     /// </remarks>
-[System.Xml.Serialization.XmlRootAttribute("results")]
+[global::System.Xml.Serialization.XmlRootAttribute("results")]
 public partial class IscsiAuthGenerateChapPasswordResult : GaldaLor.ApiResult {
+    private string SecretField;
     /// <remarks/>
-    [System.Xml.Serialization.XmlElementAttribute("secret")]
+    [global::System.Xml.Serialization.XmlElementAttribute("secret")]
     public string Secret {
         // The request class has no members, so the call sends only its root element. This string
         // is the generated inbound authentication secret.

@@ -1,10 +1,22 @@
 namespace GaldaLor.Filer.Vserver.Job
 {
-  using System.Xml.Serialization;
+  using global::System.Xml.Serialization;
 
   [XmlRoot("job-stop-iter")]
   public partial class JobStopIter : GaldaLor.NaApi<GaldaLor.Filer.Vserver.Job.JobStopIterResult>
   {
+    private GaldaLor.Filer.Vserver.Job.JobInfo QueryField;
+    private bool? ReturnFailureListField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReturnFailureListSpecified;
+    private bool? ReturnSuccessListField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReturnSuccessListSpecified;
+    private string TagField;
+    private bool? ContinueOnFailureField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ContinueOnFailureSpecified;
+    private long? MaxFailureCountField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxFailureCountSpecified;
+    private long? MaxRecordsField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
     /// <summary>
     /// <attribute, continue on failure, 0 - No, default: false>
     ///
@@ -186,6 +198,13 @@ namespace GaldaLor.Filer.Vserver.Job
   [XmlRoot("results")]
   public partial class JobStopIterResult : GaldaLor.ApiResult
   {
+    private GaldaLor.Filer.Vserver.Job.JobStopIterInfo[] FailureListField;
+    private string NextTagField;
+    private long? NumFailedField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool NumFailedSpecified;
+    private long? NumSucceededField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool NumSucceededSpecified;
+    private GaldaLor.Filer.Vserver.Job.JobStopIterInfo[] SuccessListField;
     /// <summary>
     /// <attribute, failure list, 0 - No>
     ///
@@ -304,6 +323,10 @@ namespace GaldaLor.Filer.Vserver.Job
   [XmlRoot("job-private-soft-pause-iter-info")]
   public partial class JobPrivateSoftPauseIterInfo : GaldaLor.NaSerializable
   {
+    private long? ErrorCodeField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ErrorCodeSpecified;
+    private string ErrorMessageField;
+    private GaldaLor.Filer.Vserver.Job.JobInfo JobPrivateKeyField;
     /// <summary>
     /// <attribute, error code, 0 - Yes>
     ///

@@ -10,6 +10,8 @@ namespace GaldaLor.Filer.Vserver.Job
     [XmlRoot("job-schedule-get")]
     public partial class JobScheduleGet : NaApi<JobScheduleGetResult>
     {
+        private JobScheduleInfo DesiredAttributesField;
+        private string JobScheduleNameField;
 
         /// <summary>
         /// The fields to return.
@@ -38,6 +40,7 @@ namespace GaldaLor.Filer.Vserver.Job
     [XmlRoot("results")]
     public partial class JobScheduleGetResult : ApiResult
     {
+        private JobScheduleInfo AttributesField;
 
         /// <summary>
         /// Job Schedule attributes.
@@ -57,6 +60,7 @@ namespace GaldaLor.Filer.Vserver.Job
     [XmlRoot("job-resume")]
     public partial class JobResume : NaApi<JobResumeResult>
     {
+        private decimal? JobIdField;
 
         /// <summary>
         /// Id of the job.

@@ -1,7 +1,7 @@
 namespace GaldaLor.Filer.Vserver.Job {
-    using System;
-    using System.Xml;
-    using System.Xml.Serialization;
+    using global::System;
+    using global::System.Xml;
+    using global::System.Xml.Serialization;
     
     /// <summary>
     /// A job is addressed by id plus node name. DesiredAttributes is a JobInfo template. A null

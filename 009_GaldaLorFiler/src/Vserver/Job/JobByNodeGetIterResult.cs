@@ -4,15 +4,18 @@ namespace GaldaLor.Filer.Vserver.Job {
 	/// <summary>
 	/// Construct an instance of this class to use as the results of JobByNodeGetIter.
 	/// </summary>
-	[System.Xml.Serialization.XmlRoot("results")]
+	[global::System.Xml.Serialization.XmlRoot("results")]
 	public partial class JobByNodeGetIterResult : GaldaLor.ApiResult {
+		private Filer.Vserver.Job.JobInfo[] AttributesListField;
+		private string NextTagField;
+		private global::System.Nullable<long> NumRecordsField;
         /// <summary>
         /// Information about the job<br/>
         /// <br/>
         /// This callflow element is marked optional!<br/>
 		/// </summary>		
-		[System.Xml.Serialization.XmlArray("attributes-list")]
-		[System.Xml.Serialization.XmlArrayItem("job-info")]
+		[global::System.Xml.Serialization.XmlArray("attributes-list")]
+		[global::System.Xml.Serialization.XmlArrayItem("job-info")]
         public Filer.Vserver.Job.JobInfo[] AttributesList { 
             // One page of job-info entries. It may be null when the element is absent, so test it
             // before iterating.
@@ -26,7 +29,7 @@ namespace GaldaLor.Filer.Vserver.Job {
         /// <br/>
         /// This callflow element is marked optional!<br/>
 		/// </summary>		
-        [System.Xml.Serialization.XmlElement("next-tag")]
+        [global::System.Xml.Serialization.XmlElement("next-tag")]
         public string NextTag { 
             // An opaque token for iterating. Pass it back unchanged and never parse it.
             get { return NextTagField; }
@@ -41,8 +44,8 @@ namespace GaldaLor.Filer.Vserver.Job {
         /// <br/>
         /// This callflow element is not nillable<br/>
 		/// </summary>		
-        [System.Xml.Serialization.XmlElement("num-records")]
-        public System.Nullable<long> NumRecords { 
+        [global::System.Xml.Serialization.XmlElement("num-records")]
+        public global::System.Nullable<long> NumRecords { 
             // This is the total job count, which can be larger than the number of entries in
             // AttributesList when a page is capped.
             get { return NumRecordsField; }

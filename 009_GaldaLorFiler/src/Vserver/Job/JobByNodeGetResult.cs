@@ -1,6 +1,6 @@
 namespace GaldaLor.Filer.Vserver.Job {
-    using System.Xml;
-    using System.Xml.Serialization;
+    using global::System.Xml;
+    using global::System.Xml.Serialization;
     
     [XmlRoot("results")]
     public class JobByNodeGetResult : ApiResult {

@@ -6,6 +6,11 @@ namespace GaldaLor.Filer.Vserver.Job
 	[XmlRoot("job-completed-get-iter")]
 	public partial class JobCompletedGetIter : NaApi<JobCompletedGetIterResult>
 	{
+		private JobInfo DesiredAttributesField;
+		private long? MaxRecordsField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+		private JobInfo QueryField;
+		private string TagField;
 		/// <summary>
 		/// Query and DesiredAttributes are both JobInfo. Query filters the completed jobs, and
 		/// DesiredAttributes chooses the returned fields.
@@ -45,6 +50,9 @@ namespace GaldaLor.Filer.Vserver.Job
 	[XmlRoot("results")]
 	public partial class JobCompletedGetIterResult : ApiResult
 	{
+		private JobInfo[] AttributesListField;
+		private string NextTagField;
+		private long? NumRecordsField;
 		[XmlArray("attributes-list")]
 		[XmlArrayItem("job-info")]
 		public JobInfo[] AttributesList

@@ -1,6 +1,6 @@
 namespace GaldaLor.Filer.Vserver.Job
 {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
 
 
     /// <summary>

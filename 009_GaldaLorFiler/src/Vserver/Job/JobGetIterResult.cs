@@ -1,5 +1,5 @@
 namespace GaldaLor.Filer.Vserver.Job {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     
     
     /// <summary>
@@ -7,6 +7,9 @@ namespace GaldaLor.Filer.Vserver.Job {
     /// </summary>
     [XmlRoot("results")]
     public partial class JobGetIterResult : GaldaLor.ApiResult {
+        private GaldaLor.Filer.Vserver.Job.JobInfo[] AttributesListField;
+        private string NextTagField;
+        private long? NumRecordsField;
         /// <summary>
         /// Element attributes-list
         /// </summary>

@@ -8,6 +8,11 @@ namespace GaldaLor.Filer.Vserver.Job
     [XmlRoot("job-history-get-iter")]
     public partial class JobHistoryGetIter : NaApi<JobHistoryGetIterResult>
     {
+        private JobHistoryInfo DesiredAttributesField;
+        private long? MaxRecordsField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+        private JobHistoryInfo QueryField;
+        private string TagField;
         /// <summary>
         /// Job information that should be returned for the query.
         /// </summary>

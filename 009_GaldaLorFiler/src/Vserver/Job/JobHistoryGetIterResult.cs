@@ -9,6 +9,9 @@ namespace GaldaLor.Filer.Vserver.Job
     [XmlRoot("results")]
     public partial class JobHistoryGetIterResult : ApiResult
     {
+        private JobHistoryInfo[] AttributesListField;
+        private string NextTagField;
+        private long? NumRecordsField;
         /// <summary>
         /// An element of <code>job-history-info</code> type.
         /// </summary>

@@ -5,6 +5,38 @@ namespace GaldaLor.Filer.Vserver.Job
     [XmlRoot("job-info")] 
     public partial class JobInfo : NaSerializable
     { 
+        private int? JobDropdeadTimeField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool JobDropdeadTimeSpecified;
+        private int? JobEndTimeField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool JobEndTimeSpecified;
+        private decimal? JobIdField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool JobIdSpecified;
+        private string JobNameField;
+        private string JobNodeField;
+        private string JobPriorityField;
+        private bool? IsRestartedField;
+        private string JobProcessField;
+        private string JobProgressField;
+        private int? JobQueueTimeField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool JobQueueTimeSpecified;
+        private string JobRestartIsDelayedByModuleField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsRestartedSpecified;
+        private bool? JobRestartIsOrWasDelayedField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool JobRestartIsOrWasDelayedSpecified;
+        private string JobScheduleField;
+        private int? JobStartTimeField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool JobStartTimeSpecified;
+        private string JobStateField;
+        private decimal? JobStatusCodeField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool JobStatusCodeSpecified;
+        private string JobTypeField;
+        private string JobAffinityField;
+        private string JobUsernameField;
+        private string JobUuidField;
+        private string JobVserverField;
+        private string JobCategoryField;
+        private string JobCompletionField;
+        private string JobDescriptionField;
         #region IsRestarted
         /// <summary>
         /// Job record as reported by the interface. Each nullable value-type property also sets its

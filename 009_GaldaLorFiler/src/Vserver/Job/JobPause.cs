@@ -1,7 +1,7 @@
 namespace GaldaLor.Filer.Vserver.Job {
-    using System;
-    using System.Xml;
-    using System.Xml.Serialization;
+    using global::System;
+    using global::System.Xml;
+    using global::System.Xml.Serialization;
     
     /// <summary>
     /// JobId is a nullable decimal with no Specified flag, unlike the optional fields on other

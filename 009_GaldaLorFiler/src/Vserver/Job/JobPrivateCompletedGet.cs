@@ -48,6 +48,9 @@ namespace GaldaLor.Filer.Vserver.Job
     [XmlRoot("job-private-completed-get")]
     public partial class JobPrivateCompletedGet : NaApi<JobPrivateCompletedGetResult>
     {
+        private string JobNodeField;
+        private GaldaLor.Filer.Vserver.Job.JobInfo DesiredAttributesField;
+        private decimal? JobIdField;
         #region properties
 
         /// <summary>
@@ -113,6 +116,7 @@ namespace GaldaLor.Filer.Vserver.Job
     [XmlRoot("results")]
     public partial class JobPrivateCompletedGetResult: ApiResult
     {
+        private GaldaLor.Filer.Vserver.Job.JobInfo AttributesField;
         #region properties
 
         /// <summary>

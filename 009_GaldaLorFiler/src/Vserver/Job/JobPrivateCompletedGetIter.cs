@@ -1,5 +1,5 @@
 namespace GaldaLor.Filer.Vserver.Job {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     
     
     /// <summary>
@@ -7,6 +7,11 @@ namespace GaldaLor.Filer.Vserver.Job {
     /// </summary>
     [XmlRoot("job-private-completed-get-iter")]
     public partial class JobPrivateCompletedGetIter : GaldaLor.NaApi<JobPrivateCompletedGetIterResult> {
+        private GaldaLor.Filer.Vserver.Job.JobInfo DesiredAttributesField;
+        private long? MaxRecordsField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+        private GaldaLor.Filer.Vserver.Job.JobInfo QueryField;
+        private string TagField;
         /// <summary>
         /// Element desired-attributes
         /// </summary>

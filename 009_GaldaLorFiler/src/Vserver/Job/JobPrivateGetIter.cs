@@ -9,6 +9,11 @@ namespace GaldaLor.Filer.Vserver.Job
     [XmlRoot("job-private-get-iter")]
     public partial class JobPrivateGetIter : NaApi<JobPrivateGetIterResult>
     {
+        private JobInfo DesiredAttributesField;
+        private long? MaxRecordsField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+        private JobInfo QueryField;
+        private string TagField;
         /// <summary>
         /// Job information that should be returned for the query.
         /// </summary>

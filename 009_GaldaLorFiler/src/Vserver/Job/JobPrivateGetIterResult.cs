@@ -9,6 +9,9 @@ namespace GaldaLor.Filer.Vserver.Job
     [XmlRoot("results")]
     public partial class JobPrivateGetIterResult : ApiResult
     {
+        private JobInfo[] AttributesListField;
+        private string NextTagField;
+        private long? NumRecordsField;
         /// <summary>
         /// An element of <code>job-info</code> type.
         /// </summary>

@@ -1,5 +1,5 @@
 namespace GaldaLor.Filer.Vserver.Job {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     
     
     /// <summary>
@@ -7,6 +7,8 @@ namespace GaldaLor.Filer.Vserver.Job {
     /// </summary>
     [XmlRoot("job-private-pause")]
     public partial class JobPrivatePause : GaldaLor.NaApi<JobPrivatePauseResult> {
+        private decimal? JobIdField;
+        private string JobNodeField;
         /// <summary>
         /// Element job-id
         /// </summary>

@@ -6,6 +6,18 @@ namespace GaldaLor.Filer.Vserver.Job
 	[XmlRoot("job-private-pause-iter")]
 	public partial class JobPrivatePauseIter : NaApi<JobPrivatePauseIterResult>
 	{
+		private bool? ContinueOnFailureField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ContinueOnFailureSpecified;
+		private long? MaxFailureCountField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxFailureCountSpecified;
+		private long? MaxRecordsField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+		private JobInfo QueryField;
+		private bool? ReturnFailureListField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReturnFailureListSpecified;
+		private bool? ReturnSuccessListField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReturnSuccessListSpecified;
+		private string TagField;
 		/// <summary>
 		/// Every boolean and count on this request sets its Specified flag on any assignment, null
 		/// included, and never clears it.
@@ -70,6 +82,13 @@ namespace GaldaLor.Filer.Vserver.Job
 	[XmlRoot("results")]
 	public partial class JobPrivatePauseIterResult : ApiResult
 	{
+		private long? NumFailedField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool NumFailedSpecified;
+		private long? NumSucceededField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool NumSucceededSpecified;
+		private JobPrivatePauseIterInfo[] SuccessListField;
+		private JobPrivatePauseIterInfo[] FailureListField;
+		private string NextTagField;
 		/// <summary>
 		/// FailureList and SuccessList share the job-private-pause-iter-info item type. Either one
 		/// is null when the reply leaves it out.

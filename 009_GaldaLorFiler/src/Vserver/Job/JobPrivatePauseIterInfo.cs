@@ -5,6 +5,10 @@ namespace GaldaLor.Filer.Vserver.Job
     [XmlRoot("job-private-pause-iter-info")]
     public partial class JobPrivatePauseIterInfo : NaSerializable
     {
+        private long? ErrorCodeField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ErrorCodeSpecified;
+        private string ErrorMessageField;
+        private JobInfo JobPrivateKeyField;
         /// <summary>
         /// Error code. If a job cannot be paused, specifies the reason for failure.
         /// </summary>

@@ -6,6 +6,8 @@ namespace GaldaLor.Filer.Vserver.Job
 	[XmlRoot("job-private-resume")]
 	public partial class JobPrivateResume : NaApi<JobPrivateResumeResult>
 	{
+		private decimal? JobIdField;
+		private string JobNodeField;
 		/// <summary>
 		/// JobId is a decimal, like the job ids in the replies. Its setter sets no Specified flag.
 		/// </summary>

@@ -5,6 +5,10 @@ namespace GaldaLor.Filer.Vserver.Job
     [XmlRoot("job-private-stop-iter-info")]
     public partial class JobPrivateStopIterInfo : NaSerializable
     {
+        private long? ErrorCodeField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ErrorCodeSpecified;
+        private string ErrorMessageField;
+        private JobInfo JobPrivateKeyField;
         /// <summary>
         /// Error code. If a job cannot be stopped, specifies the reason for failure.
         /// </summary>

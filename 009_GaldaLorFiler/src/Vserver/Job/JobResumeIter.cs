@@ -11,8 +11,20 @@ namespace GaldaLor.Filer.Vserver.Job {
 	/// that cannot be resumed, the entire request fails. Jobs indirectly queued by
 	/// other jobs cannot be resumed.
 	/// </summary>
-	[System.Xml.Serialization.XmlRoot("job-resume-iter")]
+	[global::System.Xml.Serialization.XmlRoot("job-resume-iter")]
 	public partial class JobResumeIter : GaldaLor.NaApi<JobResumeIterResult> {
+        private global::System.Nullable<bool> ReturnFailureListField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReturnFailureListSpecified;
+        private global::System.Nullable<bool> ReturnSuccessListField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReturnSuccessListSpecified;
+        private string TagField;
+        private global::System.Nullable<bool> ContinueOnFailureField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ContinueOnFailureSpecified;
+        private global::System.Nullable<long> MaxFailureCountField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxFailureCountSpecified;
+        private global::System.Nullable<long> MaxRecordsField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+        private Filer.Vserver.Job.JobInfo QueryField;
         /// <summary>
         /// If this element is set to 'true' and the job specified by a query fails
         /// to resume, we attempt to resume the rest of the jobs specified in the
@@ -23,8 +35,8 @@ namespace GaldaLor.Filer.Vserver.Job {
         /// <br/>
         /// This callflow element is not nillable<br/>
 		/// </summary>		
-        [System.Xml.Serialization.XmlElement("continue-on-failure")]
-        public System.Nullable<bool> ContinueOnFailure { 
+        [global::System.Xml.Serialization.XmlElement("continue-on-failure")]
+        public global::System.Nullable<bool> ContinueOnFailure { 
             // Unless this is true, one job that cannot be resumed fails the whole request. With
             // true, the remaining jobs are still attempted, subject to MaxFailureCount.
             get { return ContinueOnFailureField; }
@@ -45,8 +57,8 @@ namespace GaldaLor.Filer.Vserver.Job {
         /// <br/>
         /// This callflow element is not nillable<br/>
 		/// </summary>		
-        [System.Xml.Serialization.XmlElement("max-failure-count")]
-        public System.Nullable<long> MaxFailureCount { 
+        [global::System.Xml.Serialization.XmlElement("max-failure-count")]
+        public global::System.Nullable<long> MaxFailureCount { 
             // This is read only when ContinueOnFailure is true. For example, a value of 3 stops at
             // the third failure and a value of 1 stops at the first. If left unset, every job in
             // the query is attempted.
@@ -64,8 +76,8 @@ namespace GaldaLor.Filer.Vserver.Job {
         /// <br/>
         /// This callflow element is not nillable<br/>
 		/// </summary>		
-        [System.Xml.Serialization.XmlElement("max-records")]
-        public System.Nullable<long> MaxRecords { 
+        [global::System.Xml.Serialization.XmlElement("max-records")]
+        public global::System.Nullable<long> MaxRecords { 
             // Caps the records in the response, and is 20 when unset. As with the other nullable
             // properties here, any assignment marks it specified.
             get { return MaxRecordsField; }
@@ -80,7 +92,7 @@ namespace GaldaLor.Filer.Vserver.Job {
         /// <br/>
         /// This callflow element is marked optional!<br/>
 		/// </summary>		
-        [System.Xml.Serialization.XmlElement("query")]
+        [global::System.Xml.Serialization.XmlElement("query")]
         public Filer.Vserver.Job.JobInfo Query { 
             // Only job IDs may be filled in. Any other active filter in this JobInfo is not
             // allowed.
@@ -99,8 +111,8 @@ namespace GaldaLor.Filer.Vserver.Job {
         /// <br/>
         /// This callflow element is not nillable<br/>
 		/// </summary>		
-        [System.Xml.Serialization.XmlElement("return-failure-list")]
-        public System.Nullable<bool> ReturnFailureList { 
+        [global::System.Xml.Serialization.XmlElement("return-failure-list")]
+        public global::System.Nullable<bool> ReturnFailureList { 
             // Defaults to true. Set it to false to leave failure-list out of the result.
             get { return ReturnFailureListField; }
             set { ReturnFailureListField = value; ReturnFailureListSpecified = true; }
@@ -117,8 +129,8 @@ namespace GaldaLor.Filer.Vserver.Job {
         /// <br/>
         /// This callflow element is not nillable<br/>
 		/// </summary>		
-        [System.Xml.Serialization.XmlElement("return-success-list")]
-        public System.Nullable<bool> ReturnSuccessList { 
+        [global::System.Xml.Serialization.XmlElement("return-success-list")]
+        public global::System.Nullable<bool> ReturnSuccessList { 
             // Defaults to true. Set it to false to leave success-list out of the result. It is not
             // nillable, so assign a value, not null.
             get { return ReturnSuccessListField; }
@@ -132,7 +144,7 @@ namespace GaldaLor.Filer.Vserver.Job {
         /// <br/>
         /// This callflow element is marked optional!<br/>
 		/// </summary>		
-        [System.Xml.Serialization.XmlElement("tag")]
+        [global::System.Xml.Serialization.XmlElement("tag")]
         public string Tag { 
             get { return TagField; }
             set { TagField = value; }

@@ -4,15 +4,22 @@ namespace GaldaLor.Filer.Vserver.Job {
 	/// <summary>
 	/// Construct an instance of this class to use as the results of JobResumeIter.
 	/// </summary>
-	[System.Xml.Serialization.XmlRoot("results")]
+	[global::System.Xml.Serialization.XmlRoot("results")]
 	public partial class JobResumeIterResult : GaldaLor.ApiResult {
+		private Filer.Vserver.Job.JobResumeIterInfo[] FailureListField;
+		private string NextTagField;
+		private global::System.Nullable<long> NumFailedField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool NumFailedSpecified;
+		private global::System.Nullable<long> NumSucceededField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool NumSucceededSpecified;
+		private Filer.Vserver.Job.JobResumeIterInfo[] SuccessListField;
         /// <summary>
         /// A list of failures for jobs that could not resume.<br/>
         /// <br/>
         /// This callflow element is marked optional!<br/>
 		/// </summary>		
-		[System.Xml.Serialization.XmlArray("failure-list")]
-		[System.Xml.Serialization.XmlArrayItem("job-resume-iter-info")]
+		[global::System.Xml.Serialization.XmlArray("failure-list")]
+		[global::System.Xml.Serialization.XmlArrayItem("job-resume-iter-info")]
         public Filer.Vserver.Job.JobResumeIterInfo[] FailureList { 
             // Filled only when ReturnFailureList is not false, with an error code and message for
             // each job. It may be null.
@@ -29,7 +36,7 @@ namespace GaldaLor.Filer.Vserver.Job {
         /// <br/>
         /// This callflow element is marked optional!<br/>
 		/// </summary>		
-        [System.Xml.Serialization.XmlElement("next-tag")]
+        [global::System.Xml.Serialization.XmlElement("next-tag")]
         public string NextTag { 
             // This token is opaque. Hand it back to a later Job API call unchanged instead of
             // parsing it.
@@ -45,8 +52,8 @@ namespace GaldaLor.Filer.Vserver.Job {
         /// <br/>
         /// This callflow element is not nillable<br/>
 		/// </summary>		
-        [System.Xml.Serialization.XmlElement("num-failed")]
-        public System.Nullable<long> NumFailed { 
+        [global::System.Xml.Serialization.XmlElement("num-failed")]
+        public global::System.Nullable<long> NumFailed { 
             // Deserialization goes through this setter too, so a received value also sets
             // NumFailedSpecified.
             get { return NumFailedField; }
@@ -61,8 +68,8 @@ namespace GaldaLor.Filer.Vserver.Job {
         /// <br/>
         /// This callflow element is not nillable<br/>
 		/// </summary>		
-        [System.Xml.Serialization.XmlElement("num-succeeded")]
-        public System.Nullable<long> NumSucceeded { 
+        [global::System.Xml.Serialization.XmlElement("num-succeeded")]
+        public global::System.Nullable<long> NumSucceeded { 
             get { return NumSucceededField; }
             set { NumSucceededField = value; NumSucceededSpecified = true; }
         }
@@ -73,8 +80,8 @@ namespace GaldaLor.Filer.Vserver.Job {
         /// <br/>
         /// This callflow element is marked optional!<br/>
 		/// </summary>		
-		[System.Xml.Serialization.XmlArray("success-list")]
-		[System.Xml.Serialization.XmlArrayItem("job-resume-iter-info")]
+		[global::System.Xml.Serialization.XmlArray("success-list")]
+		[global::System.Xml.Serialization.XmlArrayItem("job-resume-iter-info")]
         public Filer.Vserver.Job.JobResumeIterInfo[] SuccessList { 
             // This list shares the job-resume-iter-info item type with FailureList, so success
             // entries may carry no error code or message. It is omitted when ReturnSuccessList is

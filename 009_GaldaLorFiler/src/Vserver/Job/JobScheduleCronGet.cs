@@ -11,7 +11,7 @@ namespace GaldaLor.Filer.Vserver.Job {
         /// desired-attributes out of the request.
         /// </summary>
         [XmlElement("desired-attributes")]
-        public JobScheduleCronInfo DesiredAttributes { get; set; }
+        public global::GaldaLor.Filer.Cluster.Job.JobScheduleCronInfo DesiredAttributes { get; set; }
 
         [XmlElement("job-schedule-name")]
         public string JobScheduleName { get; set; }
@@ -20,6 +20,6 @@ namespace GaldaLor.Filer.Vserver.Job {
     [XmlRoot("results")]
     public class JobScheduleCronGetResult: ApiResult {
         [XmlElement("attributes")]
-        public JobScheduleCronInfo Attributes { get; set; }
+        public global::GaldaLor.Filer.Cluster.Job.JobScheduleCronInfo Attributes { get; set; }
     }
 }

@@ -5,12 +5,14 @@ namespace GaldaLor.Filer.Vserver.Job
     [XmlRoot("job-schedule-cron-get-iter")]
     public partial class JobScheduleCronGetIter : NaApi<JobScheduleCronGetIterResult>
     {
+        private long? MaxRecordsField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
         /// <summary>
         /// This has the same type as Query but picks returned fields, while Query decides which
         /// schedules match.
         /// </summary>
         [XmlElement("desired-attributes")]
-        public JobScheduleCronInfo DesiredAttributes { get; set; }
+        public global::GaldaLor.Filer.Cluster.Job.JobScheduleCronInfo DesiredAttributes { get; set; }
         
         [XmlElement("max-records")]
         public long? MaxRecords
@@ -25,7 +27,7 @@ namespace GaldaLor.Filer.Vserver.Job
         }
         
         [XmlElement("query")]
-        public JobScheduleCronInfo Query { get; set; }
+        public global::GaldaLor.Filer.Cluster.Job.JobScheduleCronInfo Query { get; set; }
         
         [XmlElement("tag")]
         public string Tag { get; set; }
@@ -37,7 +39,7 @@ namespace GaldaLor.Filer.Vserver.Job
     {
         [XmlArray("attributes-list")]
         [XmlArrayItem("job-schedule-cron-info")]
-        public JobScheduleCronInfo[] AttributesList { get; set; }
+        public global::GaldaLor.Filer.Cluster.Job.JobScheduleCronInfo[] AttributesList { get; set; }
         
         /// <summary>
         /// Pass this back as Tag on the next call to continue the listing.

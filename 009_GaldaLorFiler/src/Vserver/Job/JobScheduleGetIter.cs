@@ -1,6 +1,6 @@
 namespace GaldaLor.Filer.Vserver.Job;
 
-using System.Xml.Serialization;
+using global::System.Xml.Serialization;
 using global::GaldaLor;
 
 [XmlRoot("job-schedule-get-iter")]
@@ -8,6 +8,11 @@ using global::GaldaLor;
 // ReSharper disable RedundantNameQualifier
 public partial class JobScheduleGetIter : NaApi<JobScheduleGetIterResult>
 {
+    private JobScheduleInfo DesiredAttributesField;
+    private global::System.Nullable<global::System.Int64> MaxRecordsField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+    private JobScheduleInfo QueryField;
+    private global::System.String TagField;
     /// <summary>
     /// Query and DesiredAttributes are JobScheduleInfo objects. Nested here, each takes its element
     /// name from XmlElement, not from JobScheduleInfo's own root.
@@ -26,7 +31,7 @@ public partial class JobScheduleGetIter : NaApi<JobScheduleGetIterResult>
     }
 
     [XmlElement("max-records")]
-    public System.Nullable<System.Int64> MaxRecords
+    public global::System.Nullable<global::System.Int64> MaxRecords
     {
         get
         {
@@ -55,7 +60,7 @@ public partial class JobScheduleGetIter : NaApi<JobScheduleGetIterResult>
     }
 
     [XmlElement("tag")]
-    public System.String Tag
+    public global::System.String Tag
     {
         get
         {

@@ -3,7 +3,7 @@ namespace GaldaLor.Filer.Vserver.Job;
 #region Using Directives
 
 using global::System;
-using System.Xml.Serialization;
+using global::System.Xml.Serialization;
 
 #endregion
 
@@ -13,6 +13,9 @@ using System.Xml.Serialization;
 public partial class JobScheduleGetIterResult
 : global::GaldaLor.ApiResult
 {
+    private JobScheduleInfo[] AttributesListField;
+    private global::System.String NextTagField;
+    private global::System.Nullable<global::System.Int64> NumRecordsField;
     /// <summary>
     /// A missing attributes-list leaves this array null, while an empty wrapper yields a
     /// zero-length array. Check for null before iterating.
@@ -32,7 +35,7 @@ public partial class JobScheduleGetIterResult
     }
 
     [XmlElement("next-tag")]
-    public System.String NextTag
+    public global::System.String NextTag
     {
         get
         {
@@ -48,7 +51,7 @@ public partial class JobScheduleGetIterResult
     /// Null when num-records is absent, not 0.
     /// </summary>
     [XmlElement("num-records")]
-    public System.Nullable<System.Int64> NumRecords
+    public global::System.Nullable<global::System.Int64> NumRecords
     {
         get
         {

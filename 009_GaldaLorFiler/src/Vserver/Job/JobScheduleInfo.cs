@@ -1,5 +1,5 @@
 namespace GaldaLor.Filer.Vserver.Job {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     
     
     /// <summary>
@@ -7,6 +7,9 @@ namespace GaldaLor.Filer.Vserver.Job {
     /// </summary>
     [XmlRoot("job-schedule-info")]
     public partial class JobScheduleInfo : GaldaLor.NaSerializable {
+        private string JobScheduleDescriptionField;
+        private string JobScheduleNameField;
+        private string JobScheduleTypeField;
         /// <summary>
         /// Element job-schedule-description
         /// </summary>

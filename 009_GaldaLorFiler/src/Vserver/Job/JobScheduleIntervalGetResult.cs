@@ -4,12 +4,13 @@ namespace GaldaLor.Filer.Vserver.Job {
 	/// <summary>
 	/// Construct an instance of this class to use as the results of JobScheduleIntervalGet.
 	/// </summary>
-	[System.Xml.Serialization.XmlRoot("results")]
+	[global::System.Xml.Serialization.XmlRoot("results")]
 	public partial class JobScheduleIntervalGetResult : GaldaLor.ApiResult {
+        private Filer.Vserver.Job.JobScheduleIntervalInfo AttributesField;
         /// <summary>
         /// Job schedule interval information<br/>
 		/// </summary>		
-        [System.Xml.Serialization.XmlElement("attributes")]
+        [global::System.Xml.Serialization.XmlElement("attributes")]
         public Filer.Vserver.Job.JobScheduleIntervalInfo Attributes { 
             // Holds the interval for the schedule named in the request. It stays null if the
             // response lacks the attributes element.

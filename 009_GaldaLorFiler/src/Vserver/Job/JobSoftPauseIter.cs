@@ -5,6 +5,16 @@ namespace GaldaLor.Filer.Vserver.Job
     [XmlRoot("job-soft-pause-iter")]
     public partial class JobSoftPauseIter : NaApi<JobSoftPauseIterResult>
     {
+        private bool? ContinueOnFailureField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ContinueOnFailureSpecified;
+        private long? MaxFailureCountField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxFailureCountSpecified;
+        private long? MaxRecordsField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+        private bool? ReturnFailureListField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReturnFailureListSpecified;
+        private bool? ReturnSuccessListField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReturnSuccessListSpecified;
         /// <summary>
         /// Every optional flag in this request reaches the XML only after assignment. Unset flags
         /// send nothing.
@@ -86,6 +96,10 @@ namespace GaldaLor.Filer.Vserver.Job
     [XmlRoot("results")]
     public partial class JobSoftPauseIterResult : ApiResult
     {
+        private long? NumFailedField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool NumFailedSpecified;
+        private long? NumSucceededField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool NumSucceededSpecified;
         /// <summary>
         /// Both lists use the same item element name and are told apart only by their wrapper
         /// element.

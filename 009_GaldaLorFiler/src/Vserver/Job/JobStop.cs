@@ -1,5 +1,5 @@
 namespace GaldaLor.Filer.Vserver.Job {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     
     
     /// <summary>
@@ -7,6 +7,7 @@ namespace GaldaLor.Filer.Vserver.Job {
     /// </summary>
     [XmlRoot("job-stop")]
     public partial class JobStop : GaldaLor.NaApi<JobStopResult> {
+        private decimal? JobIdField;
         /// <summary>
         /// Element job-id
         /// </summary>

@@ -35,10 +35,15 @@ namespace GaldaLor.Filer.Vserver.Job
     /// tag or with an empty-value tag.</li>
     /// </ul>
     /// </remarks>
-[System.Xml.Serialization.XmlRootAttribute("job-schedule-interval-get-iter")]
+[global::System.Xml.Serialization.XmlRootAttribute("job-schedule-interval-get-iter")]
 public partial class JobScheduleIntervalGetIter : global::GaldaLor.NaApi<GaldaLor.Filer.Vserver.Job.JobScheduleIntervalGetIterResult> {
+    private GaldaLor.Filer.Vserver.Job.JobScheduleIntervalInfo DesiredAttributesField;
+    private long? MaxRecordsField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+    private GaldaLor.Filer.Vserver.Job.JobScheduleIntervalInfo QueryField;
+    private string TagField;
     /// <remarks/>
-    [System.Xml.Serialization.XmlElementAttribute("desired-attributes")]
+    [global::System.Xml.Serialization.XmlElementAttribute("desired-attributes")]
     public GaldaLor.Filer.Vserver.Job.JobScheduleIntervalInfo DesiredAttributes {
         // JobScheduleIntervalInfo serves as the field selector here and as the filter template in
         // Query.
@@ -47,7 +52,7 @@ public partial class JobScheduleIntervalGetIter : global::GaldaLor.NaApi<GaldaLo
     }
     
     /// <remarks/>
-    [System.Xml.Serialization.XmlElementAttribute("max-records")]
+    [global::System.Xml.Serialization.XmlElementAttribute("max-records")]
     public long? MaxRecords {
         get { return this.MaxRecordsField; }
         // Assigning it, even to null, also sets MaxRecordsSpecified. When unset, 20 records per
@@ -56,7 +61,7 @@ public partial class JobScheduleIntervalGetIter : global::GaldaLor.NaApi<GaldaLo
     }
     
     /// <remarks/>
-    [System.Xml.Serialization.XmlElementAttribute("query")]
+    [global::System.Xml.Serialization.XmlElementAttribute("query")]
     public GaldaLor.Filer.Vserver.Job.JobScheduleIntervalInfo Query {
         // The query given when the iterator is created applies to all later calls of that
         // iteration.
@@ -65,7 +70,7 @@ public partial class JobScheduleIntervalGetIter : global::GaldaLor.NaApi<GaldaLo
     }
     
     /// <remarks/>
-    [System.Xml.Serialization.XmlElementAttribute("tag")]
+    [global::System.Xml.Serialization.XmlElementAttribute("tag")]
     public string Tag {
         // Leave null or empty on the first call. Once a call returns no records, the iteration is
         // over and this tag can no longer be used.
@@ -85,11 +90,14 @@ public partial class JobScheduleIntervalGetIter : global::GaldaLor.NaApi<GaldaLo
     /// <li>num-records: This field shows the number of records returned in this iteration.</li>
     /// </ul>
     /// </remarks>
-[System.Xml.Serialization.XmlRootAttribute("results")]
+[global::System.Xml.Serialization.XmlRootAttribute("results")]
 public partial class JobScheduleIntervalGetIterResult : GaldaLor.ApiResult {
+    private string NextTagField;
+    private long? NumRecordsField;
+    private GaldaLor.Filer.Vserver.Job.JobScheduleIntervalInfo[] AttributesListField;
     /// <remarks/>
-    [System.Xml.Serialization.XmlArrayAttribute("attributes-list")]
-    [System.Xml.Serialization.XmlArrayItemAttribute("job-schedule-interval-info", IsNullable=false)]
+    [global::System.Xml.Serialization.XmlArrayAttribute("attributes-list")]
+    [global::System.Xml.Serialization.XmlArrayItemAttribute("job-schedule-interval-info", IsNullable=false)]
     public GaldaLor.Filer.Vserver.Job.JobScheduleIntervalInfo[] AttributesList {
         // A call with no records marks the end of iteration. Check for null as well as an empty
         // array.
@@ -98,7 +106,7 @@ public partial class JobScheduleIntervalGetIterResult : GaldaLor.ApiResult {
     }
     
     /// <remarks/>
-    [System.Xml.Serialization.XmlElementAttribute("next-tag")]
+    [global::System.Xml.Serialization.XmlElementAttribute("next-tag")]
     public string NextTag {
         // Only the records at the end of the output carry a non-empty next-tag. Pass that value as
         // Tag.
@@ -107,7 +115,7 @@ public partial class JobScheduleIntervalGetIterResult : GaldaLor.ApiResult {
     }
     
     /// <remarks/>
-    [System.Xml.Serialization.XmlElementAttribute("num-records")]
+    [global::System.Xml.Serialization.XmlElementAttribute("num-records")]
     public long? NumRecords {
         get { return this.NumRecordsField; }
         set { this.NumRecordsField = value; }

@@ -8,15 +8,20 @@ namespace GaldaLor.Filer.Vserver.Kerberos {
 	///  using "attributes", sort the information using "sort-by" and
 	///  receive partial results by using "max-records".
 	/// </summary>
-	[System.Xml.Serialization.XmlRoot("kerberos-config-get-iter")]
+	[global::System.Xml.Serialization.XmlRoot("kerberos-config-get-iter")]
 	public partial class KerberosConfigGetIter : GaldaLor.NaApi<KerberosConfigGetIterResult> {
+        private Filer.Vserver.Kerberos.KerberosConfigInfo DesiredAttributesField;
+        private global::System.Nullable<long> MaxRecordsField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+        private Filer.Vserver.Kerberos.KerberosConfigInfo QueryField;
+        private string TagField;
         /// <summary>
         /// The fields to return in a kerberos-config-info.
         /// <br/>
         /// <br/>
         /// This callflow element is marked optional!<br/>
 		/// </summary>		
-        [System.Xml.Serialization.XmlElement("desired-attributes")]
+        [global::System.Xml.Serialization.XmlElement("desired-attributes")]
         public Filer.Vserver.Kerberos.KerberosConfigInfo DesiredAttributes { 
             // This acts as a template: the fields populated here choose which fields come back in
             // each kerberos-config-info.
@@ -34,8 +39,8 @@ namespace GaldaLor.Filer.Vserver.Kerberos {
         /// <br/>
         /// This callflow element is not nillable<br/>
 		/// </summary>		
-        [System.Xml.Serialization.XmlElement("max-records")]
-        public System.Nullable<long> MaxRecords { 
+        [global::System.Xml.Serialization.XmlElement("max-records")]
+        public global::System.Nullable<long> MaxRecords { 
             // Caps one page, and the default is 20. For example, 45 matching entries at the
             // default take three calls, returning 20, 20 and 5 entries.
             get { return MaxRecordsField; }
@@ -53,7 +58,7 @@ namespace GaldaLor.Filer.Vserver.Kerberos {
         /// <br/>
         /// This callflow element is marked optional!<br/>
 		/// </summary>		
-        [System.Xml.Serialization.XmlElement("query")]
+        [global::System.Xml.Serialization.XmlElement("query")]
         public Filer.Vserver.Kerberos.KerberosConfigInfo Query { 
             // An empty query returns only the identifier field of every configured realm.
             get { return QueryField; }
@@ -68,7 +73,7 @@ namespace GaldaLor.Filer.Vserver.Kerberos {
         /// <br/>
         /// This callflow element is marked optional!<br/>
 		/// </summary>		
-        [System.Xml.Serialization.XmlElement("tag")]
+        [global::System.Xml.Serialization.XmlElement("tag")]
         public string Tag { 
             // Start with an empty string. Then copy NextTag from each result into this property
             // until NextTag comes back empty.

@@ -4,16 +4,19 @@ namespace GaldaLor.Filer.Vserver.Kerberos {
 	/// <summary>
 	/// Construct an instance of this class to use as the results of KerberosConfigGetIter.
 	/// </summary>
-	[System.Xml.Serialization.XmlRoot("results")]
+	[global::System.Xml.Serialization.XmlRoot("results")]
 	public partial class KerberosConfigGetIterResult : GaldaLor.ApiResult {
+		private Filer.Vserver.Kerberos.KerberosConfigInfo[] AttributesListField;
+		private string NextTagField;
+		private global::System.Nullable<long> NumRecordsField;
         /// <summary>
         /// Information about the kerberos configuration entries.
         /// <br/>
         /// <br/>
         /// This callflow element is marked optional!<br/>
 		/// </summary>		
-		[System.Xml.Serialization.XmlArrayItem("kerberos-config-info")]
-		[System.Xml.Serialization.XmlArray("attributes-list")]
+		[global::System.Xml.Serialization.XmlArrayItem("kerberos-config-info")]
+		[global::System.Xml.Serialization.XmlArray("attributes-list")]
         public Filer.Vserver.Kerberos.KerberosConfigInfo[] AttributesList { 
             // One page of entries. This may be null when the optional element is absent, so test
             // it before iterating.
@@ -30,7 +33,7 @@ namespace GaldaLor.Filer.Vserver.Kerberos {
         /// <br/>
         /// This callflow element is marked optional!<br/>
 		/// </summary>		
-        [System.Xml.Serialization.XmlElement("next-tag")]
+        [global::System.Xml.Serialization.XmlElement("next-tag")]
         public string NextTag { 
             // A non-empty value means more records remain. Pass it back unchanged as Tag in the
             // next request, and treat it as opaque.
@@ -45,8 +48,8 @@ namespace GaldaLor.Filer.Vserver.Kerberos {
         /// <br/>
         /// This callflow element is marked optional!<br/>
 		/// </summary>		
-        [System.Xml.Serialization.XmlElement("num-records")]
-        public System.Nullable<long> NumRecords { 
+        [global::System.Xml.Serialization.XmlElement("num-records")]
+        public global::System.Nullable<long> NumRecords { 
             // This is the count of matches as the server reports it. The setter touches no
             // specified flag.
             get { return NumRecordsField; }

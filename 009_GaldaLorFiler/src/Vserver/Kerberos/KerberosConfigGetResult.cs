@@ -1,6 +1,6 @@
 namespace GaldaLor.Filer.Vserver.Kerberos
 {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
 
 
     /// <summary>

@@ -1,5 +1,5 @@
 namespace GaldaLor.Filer.Vserver.Kerberos {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     
     
     /// <summary>
@@ -7,6 +7,19 @@ namespace GaldaLor.Filer.Vserver.Kerberos {
     /// </summary>
     [XmlRoot("kerberos-config-info")]
     public partial class KerberosConfigInfo : GaldaLor.NaSerializable {
+        private string KeytabUriField;
+        private string OrganizationalUnitField;
+        private string[] PermittedEncTypesField;
+        private string ServicePrincipalNameField;
+        private string VserverField;
+        private string AdminPasswordField;
+        private string AdminUserNameField;
+        private bool? ForceField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ForceSpecified;
+        private string InterfaceNameField;
+        private string IpAddressField;
+        private bool? IsKerberosEnabledField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsKerberosEnabledSpecified;
         /// <summary>
         /// Element admin-password
         /// </summary>

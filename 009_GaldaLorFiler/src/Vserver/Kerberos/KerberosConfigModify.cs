@@ -8,8 +8,18 @@ namespace GaldaLor.Filer.Vserver.Kerberos {
 	/// logical interface.
 	/// An Admin SVM should be created before invoking this API.
 	/// </summary>
-	[System.Xml.Serialization.XmlRoot("kerberos-config-modify")]
+	[global::System.Xml.Serialization.XmlRoot("kerberos-config-modify")]
 	public partial class KerberosConfigModify : GaldaLor.NaApi<KerberosConfigModifyResult> {
+        private string KeytabUriField;
+        private string OrganizationalUnitField;
+        private string ServicePrincipalNameField;
+        private string AdminPasswordField;
+        private string AdminUserNameField;
+        private global::System.Nullable<bool> ForceField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ForceSpecified;
+        private string InterfaceNameField;
+        private global::System.Nullable<bool> IsKerberosEnabledField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsKerberosEnabledSpecified;
         /// <summary>
         /// Password of the administrative user.
         /// <br/>
@@ -17,7 +27,7 @@ namespace GaldaLor.Filer.Vserver.Kerberos {
         /// <br/>
         /// This callflow element is marked optional!<br/>
 		/// </summary>		
-        [System.Xml.Serialization.XmlElement("admin-password")]
+        [global::System.Xml.Serialization.XmlElement("admin-password")]
         public string AdminPassword { 
             // Required together with AdminUserName, but only when IsKerberosEnabled is true. When
             // disabling, it can stay null and is then left out of the request.
@@ -33,7 +43,7 @@ namespace GaldaLor.Filer.Vserver.Kerberos {
         /// <br/>
         /// This callflow element is marked optional!<br/>
 		/// </summary>		
-        [System.Xml.Serialization.XmlElement("admin-user-name")]
+        [global::System.Xml.Serialization.XmlElement("admin-user-name")]
         public string AdminUserName { 
             // This account creates the Kerberos account. Pair it with AdminPassword when enabling.
             get { return AdminUserNameField; }
@@ -51,8 +61,8 @@ namespace GaldaLor.Filer.Vserver.Kerberos {
         /// <br/>
         /// This callflow element is not nillable<br/>
 		/// </summary>		
-        [System.Xml.Serialization.XmlElement("force")]
-        public System.Nullable<bool> Force { 
+        [global::System.Xml.Serialization.XmlElement("force")]
+        public global::System.Nullable<bool> Force { 
             // Force only acts while enabling. Any assignment sets ForceSpecified, and the element
             // is not nillable, so assign true or false, never null.
             get { return ForceField; }
@@ -66,7 +76,7 @@ namespace GaldaLor.Filer.Vserver.Kerberos {
         /// <br/>
         /// This callflow element is marked optional!<br/>
 		/// </summary>		
-        [System.Xml.Serialization.XmlElement("interface-name")]
+        [global::System.Xml.Serialization.XmlElement("interface-name")]
         public string InterfaceName { 
             get { return InterfaceNameField; }
             set { InterfaceNameField = value; }
@@ -81,8 +91,8 @@ namespace GaldaLor.Filer.Vserver.Kerberos {
         /// <br/>
         /// This callflow element is not nillable<br/>
 		/// </summary>		
-        [System.Xml.Serialization.XmlElement("is-kerberos-enabled")]
-        public System.Nullable<bool> IsKerberosEnabled { 
+        [global::System.Xml.Serialization.XmlElement("is-kerberos-enabled")]
+        public global::System.Nullable<bool> IsKerberosEnabled { 
             // This decides enable versus disable, and with it whether the admin credentials and
             // Force matter. It is not nillable, so assign a value rather than null.
             get { return IsKerberosEnabledField; }
@@ -96,7 +106,7 @@ namespace GaldaLor.Filer.Vserver.Kerberos {
         /// <br/>
         /// This callflow element is marked optional!<br/>
 		/// </summary>		
-        [System.Xml.Serialization.XmlElement("keytab-uri")]
+        [global::System.Xml.Serialization.XmlElement("keytab-uri")]
         public string KeytabUri { 
             // The keytab at this URI is appended to the system-generated SPN keytab, not
             // substituted for it. Only the http form is supported.
@@ -112,7 +122,7 @@ namespace GaldaLor.Filer.Vserver.Kerberos {
         /// <br/>
         /// This callflow element is marked optional!<br/>
 		/// </summary>		
-        [System.Xml.Serialization.XmlElement("organizational-unit")]
+        [global::System.Xml.Serialization.XmlElement("organizational-unit")]
         public string OrganizationalUnit { 
             // This must be the organizational unit that holds the computer account the client
             // authenticates to.
@@ -127,7 +137,7 @@ namespace GaldaLor.Filer.Vserver.Kerberos {
         /// <br/>
         /// This callflow element is marked optional!<br/>
 		/// </summary>		
-        [System.Xml.Serialization.XmlElement("service-principal-name")]
+        [global::System.Xml.Serialization.XmlElement("service-principal-name")]
         public string ServicePrincipalName { 
             // The service principal used with the http/CIFS protocol.
             get { return ServicePrincipalNameField; }

@@ -4,7 +4,7 @@ namespace GaldaLor.Filer.Vserver.Kerberos {
 	/// <summary>
 	/// Construct an instance of this class to use as the results of KerberosConfigModify.
 	/// </summary>
-	[System.Xml.Serialization.XmlRoot("results")]
+	[global::System.Xml.Serialization.XmlRoot("results")]
 	public class KerberosConfigModifyResult : GaldaLor.ApiResult {
 	}
 }

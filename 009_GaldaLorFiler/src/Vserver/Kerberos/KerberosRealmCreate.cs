@@ -1,6 +1,6 @@
 namespace GaldaLor.Filer.Vserver.Kerberos;
 
-using System.Xml.Serialization;
+using global::System.Xml.Serialization;
 using global::GaldaLor;
 
 [XmlRoot("kerberos-realm-create")]
@@ -8,12 +8,29 @@ using global::GaldaLor;
 // ReSharper disable RedundantNameQualifier
 public partial class KerberosRealmCreate : NaApi<KerberosRealmCreateResult>
 {
+    private global::System.String CommentField;
+    private global::System.String ConfigNameField;
+    private global::System.String KdcIpField;
+    private global::System.Nullable<global::System.Int64> KdcPortField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool KdcPortSpecified;
+    private global::System.String KdcVendorField;
+    private global::System.String PasswordServerIpField;
+    private global::System.Nullable<global::System.Int64> PasswordServerPortField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool PasswordServerPortSpecified;
+    private global::System.String RealmField;
+    private global::System.String AdServerIpField;
+    private global::System.String AdServerNameField;
+    private global::System.String AdminServerIpField;
+    private global::System.Nullable<global::System.Int64> AdminServerPortField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool AdminServerPortSpecified;
+    private global::System.Nullable<global::System.Int64> ClockSkewField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ClockSkewSpecified;
     /// <summary>
     /// Every setter stores its value unchecked. IP and name strings are not parsed, and null or
     /// empty strings pass through.
     /// </summary>
     [XmlElement("ad-server-ip")]
-    public System.String AdServerIp
+    public global::System.String AdServerIp
     {
         get
         {
@@ -26,7 +43,7 @@ public partial class KerberosRealmCreate : NaApi<KerberosRealmCreateResult>
     }
 
     [XmlElement("ad-server-name")]
-    public System.String AdServerName
+    public global::System.String AdServerName
     {
         get
         {
@@ -39,7 +56,7 @@ public partial class KerberosRealmCreate : NaApi<KerberosRealmCreateResult>
     }
 
     [XmlElement("admin-server-ip")]
-    public System.String AdminServerIp
+    public global::System.String AdminServerIp
     {
         get
         {
@@ -56,7 +73,7 @@ public partial class KerberosRealmCreate : NaApi<KerberosRealmCreateResult>
     /// setter.
     /// </summary>
     [XmlElement("admin-server-port")]
-    public System.Nullable<System.Int64> AdminServerPort
+    public global::System.Nullable<global::System.Int64> AdminServerPort
     {
         get
         {
@@ -76,7 +93,7 @@ public partial class KerberosRealmCreate : NaApi<KerberosRealmCreateResult>
     /// ClockSkew has no unit or limit enforced here, and the number is kept exactly as assigned.
     /// </summary>
     [XmlElement("clock-skew")]
-    public System.Nullable<System.Int64> ClockSkew
+    public global::System.Nullable<global::System.Int64> ClockSkew
     {
         get
         {
@@ -90,7 +107,7 @@ public partial class KerberosRealmCreate : NaApi<KerberosRealmCreateResult>
     }
 
     [XmlElement("comment")]
-    public System.String Comment
+    public global::System.String Comment
     {
         get
         {
@@ -103,7 +120,7 @@ public partial class KerberosRealmCreate : NaApi<KerberosRealmCreateResult>
     }
 
     [XmlElement("config-name")]
-    public System.String ConfigName
+    public global::System.String ConfigName
     {
         get
         {
@@ -116,7 +133,7 @@ public partial class KerberosRealmCreate : NaApi<KerberosRealmCreateResult>
     }
 
     [XmlElement("kdc-ip")]
-    public System.String KdcIp
+    public global::System.String KdcIp
     {
         get
         {
@@ -129,7 +146,7 @@ public partial class KerberosRealmCreate : NaApi<KerberosRealmCreateResult>
     }
 
     [XmlElement("kdc-port")]
-    public System.Nullable<System.Int64> KdcPort
+    public global::System.Nullable<global::System.Int64> KdcPort
     {
         get
         {
@@ -143,7 +160,7 @@ public partial class KerberosRealmCreate : NaApi<KerberosRealmCreateResult>
     }
 
     [XmlElement("kdc-vendor")]
-    public System.String KdcVendor
+    public global::System.String KdcVendor
     {
         get
         {
@@ -156,7 +173,7 @@ public partial class KerberosRealmCreate : NaApi<KerberosRealmCreateResult>
     }
 
     [XmlElement("password-server-ip")]
-    public System.String PasswordServerIp
+    public global::System.String PasswordServerIp
     {
         get
         {
@@ -169,7 +186,7 @@ public partial class KerberosRealmCreate : NaApi<KerberosRealmCreateResult>
     }
 
     [XmlElement("password-server-port")]
-    public System.Nullable<System.Int64> PasswordServerPort
+    public global::System.Nullable<global::System.Int64> PasswordServerPort
     {
         get
         {
@@ -183,7 +200,7 @@ public partial class KerberosRealmCreate : NaApi<KerberosRealmCreateResult>
     }
 
     [XmlElement("realm")]
-    public System.String Realm
+    public global::System.String Realm
     {
         get
         {

@@ -1,5 +1,5 @@
 namespace GaldaLor.Filer.Vserver.Kerberos {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     
     
     /// <summary>
@@ -7,6 +7,23 @@ namespace GaldaLor.Filer.Vserver.Kerberos {
     /// </summary>
     [XmlRoot("kerberos-realm-modify")]
     public partial class KerberosRealmModify : GaldaLor.NaApi<KerberosRealmModifyResult> {
+        private string ConfigNameField;
+        private string KdcIpField;
+        private long? KdcPortField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool KdcPortSpecified;
+        private string KdcVendorField;
+        private string PasswordServerIpField;
+        private long? PasswordServerPortField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool PasswordServerPortSpecified;
+        private string AdServerIpField;
+        private string RealmField;
+        private string AdServerNameField;
+        private string AdminServerIpField;
+        private long? AdminServerPortField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool AdminServerPortSpecified;
+        private long? ClockSkewField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ClockSkewSpecified;
+        private string CommentField;
         /// <summary>
         /// Element ad-server-ip
         /// </summary>

@@ -23,10 +23,15 @@ namespace GaldaLor.Filer.Vserver.Kerberos
     /// subsequent rounds, the value of the tag element in output must be passed.</li>
     /// </ul>
     /// </remarks>
-[System.Xml.Serialization.XmlRootAttribute("kerberos-realm-get-iter")]
+[global::System.Xml.Serialization.XmlRootAttribute("kerberos-realm-get-iter")]
 public partial class KerberosRealmGetIter : global::GaldaLor.NaApi<GaldaLor.Filer.Vserver.Kerberos.KerberosRealmGetIterResult> {
+    private GaldaLor.Filer.Vserver.Kerberos.KerberosRealm DesiredAttributesField;
+    private long? MaxRecordsField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+    private GaldaLor.Filer.Vserver.Kerberos.KerberosRealm QueryField;
+    private string TagField;
     /// <remarks/>
-    [System.Xml.Serialization.XmlElementAttribute("desired-attributes")]
+    [global::System.Xml.Serialization.XmlElementAttribute("desired-attributes")]
     public GaldaLor.Filer.Vserver.Kerberos.KerberosRealm DesiredAttributes {
         // A KerberosRealm instance selects the returned fields here and acts as the filter
         // template in Query.
@@ -35,7 +40,7 @@ public partial class KerberosRealmGetIter : global::GaldaLor.NaApi<GaldaLor.File
     }
     
     /// <remarks/>
-    [System.Xml.Serialization.XmlElementAttribute("max-records")]
+    [global::System.Xml.Serialization.XmlElementAttribute("max-records")]
     public long? MaxRecords {
         // Assigning it, even to null, also sets MaxRecordsSpecified. When unset, the server
         // returns 20 records per call.
@@ -44,14 +49,14 @@ public partial class KerberosRealmGetIter : global::GaldaLor.NaApi<GaldaLor.File
     }
     
     /// <remarks/>
-    [System.Xml.Serialization.XmlElementAttribute("query")]
+    [global::System.Xml.Serialization.XmlElementAttribute("query")]
     public GaldaLor.Filer.Vserver.Kerberos.KerberosRealm Query {
         get { return this.QueryField; }
         set { this.QueryField = value; }
     }
     
     /// <remarks/>
-    [System.Xml.Serialization.XmlElementAttribute("tag")]
+    [global::System.Xml.Serialization.XmlElementAttribute("tag")]
     public string Tag {
         // Pass an empty value to start each round of iteration. In later rounds, pass the NextTag
         // from the previous result.
@@ -73,11 +78,14 @@ public partial class KerberosRealmGetIter : global::GaldaLor.NaApi<GaldaLor.File
     /// <li>num-records: Indicates the number of records returned.</li>
     /// </ul>
     /// </remarks>
-[System.Xml.Serialization.XmlRootAttribute("results")]
+[global::System.Xml.Serialization.XmlRootAttribute("results")]
 public partial class KerberosRealmGetIterResult : GaldaLor.ApiResult {
+    private long? NumRecordsField;
+    private GaldaLor.Filer.Vserver.Kerberos.KerberosRealm[] AttributesListField;
+    private string NextTagField;
     /// <remarks/>
-    [System.Xml.Serialization.XmlArrayAttribute("attributes-list")]
-    [System.Xml.Serialization.XmlArrayItemAttribute("kerberos-realm", IsNullable=false)]
+    [global::System.Xml.Serialization.XmlArrayAttribute("attributes-list")]
+    [global::System.Xml.Serialization.XmlArrayItemAttribute("kerberos-realm", IsNullable=false)]
     public GaldaLor.Filer.Vserver.Kerberos.KerberosRealm[] AttributesList {
         // All result classes share the root name "results". The request's NaApi<T> argument
         // decides that this type is read.
@@ -86,7 +94,7 @@ public partial class KerberosRealmGetIterResult : GaldaLor.ApiResult {
     }
     
     /// <remarks/>
-    [System.Xml.Serialization.XmlElementAttribute("next-tag")]
+    [global::System.Xml.Serialization.XmlElementAttribute("next-tag")]
     public string NextTag {
         // Copy into Tag of the next KerberosRealmGetIter to fetch the following set of records.
         get { return this.NextTagField; }
@@ -94,7 +102,7 @@ public partial class KerberosRealmGetIterResult : GaldaLor.ApiResult {
     }
     
     /// <remarks/>
-    [System.Xml.Serialization.XmlElementAttribute("num-records")]
+    [global::System.Xml.Serialization.XmlElementAttribute("num-records")]
     public long? NumRecords {
         get { return this.NumRecordsField; }
         set { this.NumRecordsField = value; }
@@ -124,10 +132,12 @@ namespace GaldaLor.Filer.Vserver.Kerberos
     /// to specify the realm name when a realm might have multiple configurations.</li>
     /// </ul>
     /// </remarks>
-[System.Xml.Serialization.XmlRootAttribute("kerberos-realm-delete")]
+[global::System.Xml.Serialization.XmlRootAttribute("kerberos-realm-delete")]
 public partial class KerberosRealmDelete : global::GaldaLor.NaApi<GaldaLor.Filer.Vserver.Kerberos.KerberosRealmDeleteResult> {
+    private string ConfigNameField;
+    private string RealmField;
     /// <remarks/>
-    [System.Xml.Serialization.XmlElementAttribute("config-name")]
+    [global::System.Xml.Serialization.XmlElementAttribute("config-name")]
     public string ConfigName {
         // This name is assigned by the system for each realm configuration, not chosen by the
         // caller.
@@ -136,7 +146,7 @@ public partial class KerberosRealmDelete : global::GaldaLor.NaApi<GaldaLor.Filer
     }
     
     /// <remarks/>
-    [System.Xml.Serialization.XmlElementAttribute("realm")]
+    [global::System.Xml.Serialization.XmlElementAttribute("realm")]
     public string Realm {
         // Case-sensitive, at most 64 characters drawn from letters, digits, '-', '.' and '_'. It
         // must be given when the realm has several configurations. The string type enforces none
@@ -149,7 +159,7 @@ public partial class KerberosRealmDelete : global::GaldaLor.NaApi<GaldaLor.Filer
     /// <summary>
     /// <p>Contains the results of the operation.</p>
     /// </summary>
-[System.Xml.Serialization.XmlRootAttribute("results")]
+[global::System.Xml.Serialization.XmlRootAttribute("results")]
 public partial class KerberosRealmDeleteResult : GaldaLor.ApiResult {
 }
 }

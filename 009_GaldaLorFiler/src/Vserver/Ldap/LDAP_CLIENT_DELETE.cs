@@ -1,10 +1,11 @@
 namespace GaldaLor.Filer.Vserver.Ldap
 {
-  using System.Xml.Serialization;
+  using global::System.Xml.Serialization;
 
   [XmlRoot("ldap-client-delete")]
   public partial class LdapClientDelete : GaldaLor.NaApi<GaldaLor.Filer.Vserver.Ldap.LdapClientDeleteResult>
   {
+    private string LdapClientConfigField;
     /// <summary>
     /// <attribute, ldap client config, 0 - Yes>
     ///

@@ -6,6 +6,13 @@ namespace GaldaLor.Filer.Vserver.Ldap {
     /// </summary>
     [global::System.Xml.Serialization.XmlRoot("ldap-client")]
     public partial class LdapClient : GaldaLor.NaSerializable {
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool AllowSslSpecified;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool BindAsCifsServerSpecified;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsNetgroupByhostEnabledSpecified;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsOwnerSpecified;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool QueryTimeoutSpecified;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool TcpPortSpecified;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool UseStartTlsSpecified;
         /// <summary>
         /// Ad-domain and servers are two ways to reach LDAP. Ad-domain takes precedence over the
         /// bind credentials, and SSL or StartTLS apply only when servers are set and ad-domain is
@@ -13,7 +20,7 @@ namespace GaldaLor.Filer.Vserver.Ldap {
         /// </summary>
         private string AdDomainField;
         
-        private System.Nullable<bool> AllowSslField;
+        private global::System.Nullable<bool> AllowSslField;
         
         private string BaseDnField;
         
@@ -26,7 +33,7 @@ namespace GaldaLor.Filer.Vserver.Ldap {
         /// <summary>
         /// The description below requires ad-domain to be configured before this can be set.
         /// </summary>
-        private System.Nullable<bool> BindAsCifsServerField;
+        private global::System.Nullable<bool> BindAsCifsServerField;
 
         /// <summary>
         /// If BindDn and BindPassword are both null, the bind is anonymous unless ad-domain is
@@ -48,12 +55,12 @@ namespace GaldaLor.Filer.Vserver.Ldap {
         
         private string GroupScopeField;
         
-        private System.Nullable<bool> IsNetgroupByhostEnabledField;
+        private global::System.Nullable<bool> IsNetgroupByhostEnabledField;
 
         /// <summary>
         /// Tells whether the Vserver or a cluster owns this configuration.
         /// </summary>
-        private System.Nullable<bool> IsOwnerField;
+        private global::System.Nullable<bool> IsOwnerField;
 
         private string LdapClientConfigField;
         
@@ -77,7 +84,7 @@ namespace GaldaLor.Filer.Vserver.Ldap {
         /// </summary>
         private string[] PreferredAdServersField;
         
-        private System.Nullable<int> QueryTimeoutField;
+        private global::System.Nullable<int> QueryTimeoutField;
         
         private string SchemaField;
         
@@ -87,9 +94,9 @@ namespace GaldaLor.Filer.Vserver.Ldap {
         /// </summary>
         private string[] ServersField;
         
-        private System.Nullable<int> TcpPortField;
+        private global::System.Nullable<int> TcpPortField;
         
-        private System.Nullable<bool> UseStartTlsField;
+        private global::System.Nullable<bool> UseStartTlsField;
         
         private string UserDnField;
         
@@ -116,7 +123,7 @@ namespace GaldaLor.Filer.Vserver.Ldap {
         /// configuration has servers configured and ad-domain is empty.
         /// </summary>
         [global::System.Xml.Serialization.XmlElement("allow-ssl")]
-        public System.Nullable<bool> AllowSsl {
+        public global::System.Nullable<bool> AllowSsl {
             get {
                 return this.AllowSslField;
             }
@@ -159,7 +166,7 @@ namespace GaldaLor.Filer.Vserver.Ldap {
         /// Specify whether the LDAP binding is to be done as cifs server account. If set to true, the LDAP bind operation is performed using the CIFS server account. The ad-domain must be configured to set this option.
         /// </summary>
         [global::System.Xml.Serialization.XmlElement("bind-as-cifs-server")]
-        public System.Nullable<bool> BindAsCifsServer {
+        public global::System.Nullable<bool> BindAsCifsServer {
             get {
                 return this.BindAsCifsServerField;
             }
@@ -227,7 +234,7 @@ namespace GaldaLor.Filer.Vserver.Ldap {
         /// Enable Netgroup-By-Host feature.
         /// </summary>
         [global::System.Xml.Serialization.XmlElement("is-netgroup-byhost-enabled")]
-        public System.Nullable<bool> IsNetgroupByhostEnabled {
+        public global::System.Nullable<bool> IsNetgroupByhostEnabled {
             get {
                 return this.IsNetgroupByhostEnabledField;
             }
@@ -243,7 +250,7 @@ namespace GaldaLor.Filer.Vserver.Ldap {
         /// Whether the LDAP Client belongs to the Vserver or a cluster.
         /// </summary>
         [global::System.Xml.Serialization.XmlElement("is-owner")]
-        public System.Nullable<bool> IsOwner {
+        public global::System.Nullable<bool> IsOwner {
             get {
                 return this.IsOwnerField;
             }
@@ -351,7 +358,7 @@ namespace GaldaLor.Filer.Vserver.Ldap {
         /// The timeout (in sec) for queries to the LDAP server. Default value is 120 secs.
         /// </summary>
         [global::System.Xml.Serialization.XmlElement("query-timeout")]
-        public System.Nullable<int> QueryTimeout {
+        public global::System.Nullable<int> QueryTimeout {
             get {
                 return this.QueryTimeoutField;
             }
@@ -395,7 +402,7 @@ namespace GaldaLor.Filer.Vserver.Ldap {
         /// and 636 if allow-ssl is true.
         /// </summary>
         [global::System.Xml.Serialization.XmlElement("tcp-port")]
-        public System.Nullable<int> TcpPort {
+        public global::System.Nullable<int> TcpPort {
             get {
                 return this.TcpPortField;
             }
@@ -413,7 +420,7 @@ namespace GaldaLor.Filer.Vserver.Ldap {
         /// Applicable only if the LDAP client configuration has servers configured and ad-domain is empty.
         /// </summary>
         [global::System.Xml.Serialization.XmlElement("use-start-tls")]
-        public System.Nullable<bool> UseStartTls {
+        public global::System.Nullable<bool> UseStartTls {
             get {
                 return this.UseStartTlsField;
             }

@@ -1,5 +1,5 @@
 namespace GaldaLor.Filer.Vserver.Ldap {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     
     
     /// <summary>
@@ -7,6 +7,38 @@ namespace GaldaLor.Filer.Vserver.Ldap {
     /// </summary>
     [XmlRoot("ldap-client-create")]
     public partial class LdapClientCreate : GaldaLor.NaApi<LdapClientCreateResult> {
+        private string BindPasswordField;
+        private string GroupDnField;
+        private string GroupScopeField;
+        private bool? IsNetgroupByhostEnabledField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsNetgroupByhostEnabledSpecified;
+        private string LdapClientConfigField;
+        private string MinBindLevelField;
+        private string NetgroupByhostDnField;
+        private string AdDomainField;
+        private string NetgroupByhostScopeField;
+        private string NetgroupDnField;
+        private string NetgroupScopeField;
+        private string[] PreferredAdServersField;
+        private int? QueryTimeoutField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool QueryTimeoutSpecified;
+        private bool? ReturnRecordField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReturnRecordSpecified;
+        private string SchemaField;
+        private string[] ServersField;
+        private int? TcpPortField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool TcpPortSpecified;
+        private bool? AllowSslField;
+        private bool? UseStartTlsField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool UseStartTlsSpecified;
+        private string UserDnField;
+        private string UserScopeField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool AllowSslSpecified;
+        private string BaseDnField;
+        private string BaseScopeField;
+        private bool? BindAsCifsServerField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool BindAsCifsServerSpecified;
+        private string BindDnField;
         /// <summary>
         /// Element ad-domain
         /// </summary>

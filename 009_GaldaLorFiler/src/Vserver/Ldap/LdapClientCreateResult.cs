@@ -1,5 +1,5 @@
 namespace GaldaLor.Filer.Vserver.Ldap {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     
     
     /// <summary>
@@ -7,6 +7,7 @@ namespace GaldaLor.Filer.Vserver.Ldap {
     /// </summary>
     [XmlRoot("results")]
     public partial class LdapClientCreateResult : GaldaLor.ApiResult {
+        private GaldaLor.Filer.Vserver.Ldap.LdapClient ResultField;
         /// <summary>
         /// Element result
         /// </summary>

@@ -6,6 +6,11 @@ namespace GaldaLor.Filer.Vserver.Ldap
 	[XmlRoot("ldap-client-get-iter")]
 	public partial class LdapClientGetIter : NaApi<LdapClientGetIterResult>
 	{
+		private LdapClient DesiredAttributesField;
+		private long? MaxRecordsField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+		private LdapClient QueryField;
+		private string TagField;
 		/// <summary>
 		/// Query and DesiredAttributes are both LdapClient. Query filters the clients, and
 		/// DesiredAttributes chooses the returned fields.
@@ -45,6 +50,9 @@ namespace GaldaLor.Filer.Vserver.Ldap
 	[XmlRoot("results")]
 	public partial class LdapClientGetIterResult : ApiResult
 	{
+		private LdapClient[] AttributesListField;
+		private string NextTagField;
+		private long? NumRecordsField;
 		[XmlArray("attributes-list")]
 		[XmlArrayItem("ldap-client")]
 		public LdapClient[] AttributesList

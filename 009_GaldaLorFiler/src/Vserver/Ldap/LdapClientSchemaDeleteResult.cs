@@ -4,7 +4,7 @@ namespace GaldaLor.Filer.Vserver.Ldap {
 	/// <summary>
 	/// Construct an instance of this class to use as the results of LdapClientSchemaDelete.
 	/// </summary>
-	[System.Xml.Serialization.XmlRoot("results")]
+	[global::System.Xml.Serialization.XmlRoot("results")]
 	public class LdapClientSchemaDeleteResult : GaldaLor.ApiResult {
 	}
 }

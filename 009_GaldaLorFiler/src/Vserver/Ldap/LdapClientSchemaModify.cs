@@ -1,12 +1,13 @@
 namespace GaldaLor.Filer.Vserver.Ldap {
     using System;
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     
     /// <summary>
     /// Modify a LDAP client schemas entry.
     /// </summary>
     [XmlRoot("ldap-client-schema-modify")]
     public partial class LdapClientSchemaModify : GaldaLor.NaApi<LdapClientSchemaModifyResult> {
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool EnableRfc2307bisSpecified;
         /// <summary>
         /// Every property maps one element. String properties left null are not written, so the
         /// request carries only the attributes that were assigned.
@@ -26,7 +27,7 @@ namespace GaldaLor.Filer.Vserver.Ldap {
         /// distinguished name, which is what the unique-member and group-of-unique-names properties
         /// describe.
         /// </summary>
-        private System.Nullable<bool> EnableRfc2307bisField;
+        private global::System.Nullable<bool> EnableRfc2307bisField;
         
         /// <summary>
         /// The GECOS, home directory, login shell and password attributes each fill one field of a
@@ -149,7 +150,7 @@ namespace GaldaLor.Filer.Vserver.Ldap {
         /// An attribute to determine whether the schema is RFC 2307 compliant or AD specific.
         /// </summary>
         [XmlElement("enable-rfc2307bis")]
-        public System.Nullable<bool> EnableRfc2307bis {
+        public global::System.Nullable<bool> EnableRfc2307bis {
             get {
                 return this.EnableRfc2307bisField;
             }

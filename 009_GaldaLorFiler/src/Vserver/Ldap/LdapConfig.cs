@@ -1,11 +1,13 @@
 namespace GaldaLor.Filer.Vserver.Ldap
 {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
 
 
     [XmlRoot("ldap-config")]
     public partial class LdapConfig : NaSerializable
     {
+        private bool? ClientEnabledField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ClientEnabledSpecified;
         /// <summary>
         /// <para>Name of the LDAP client configuration.</para>
         /// </summary>

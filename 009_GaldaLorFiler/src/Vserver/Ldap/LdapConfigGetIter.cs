@@ -1,6 +1,6 @@
 namespace GaldaLor.Filer.Vserver.Ldap;
 
-using System.Xml.Serialization;
+using global::System.Xml.Serialization;
 using global::GaldaLor;
 
 [XmlRoot("ldap-config-get-iter")]
@@ -8,6 +8,11 @@ using global::GaldaLor;
 // ReSharper disable RedundantNameQualifier
 public partial class LdapConfigGetIter : NaApi<LdapConfigGetIterResult>
 {
+    private LdapConfig DesiredAttributesField;
+    private global::System.Nullable<global::System.Int64> MaxRecordsField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+    private LdapConfig QueryField;
+    private global::System.String TagField;
     /// <summary>
     /// Query and DesiredAttributes reuse LdapConfig. When nested, each takes its element name from
     /// XmlElement, and LdapConfig's own XmlRoot is not used.
@@ -26,7 +31,7 @@ public partial class LdapConfigGetIter : NaApi<LdapConfigGetIterResult>
     }
 
     [XmlElement("max-records")]
-    public System.Nullable<System.Int64> MaxRecords
+    public global::System.Nullable<global::System.Int64> MaxRecords
     {
         get
         {
@@ -55,7 +60,7 @@ public partial class LdapConfigGetIter : NaApi<LdapConfigGetIterResult>
     }
 
     [XmlElement("tag")]
-    public System.String Tag
+    public global::System.String Tag
     {
         get
         {

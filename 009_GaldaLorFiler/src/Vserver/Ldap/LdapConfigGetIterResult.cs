@@ -3,7 +3,7 @@ namespace GaldaLor.Filer.Vserver.Ldap;
 #region Using Directives
 
 using global::System;
-using System.Xml.Serialization;
+using global::System.Xml.Serialization;
 
 #endregion
 
@@ -13,6 +13,9 @@ using System.Xml.Serialization;
 public partial class LdapConfigGetIterResult
 : global::GaldaLor.ApiResult
 {
+    private LdapConfig[] AttributesListField;
+    private global::System.String NextTagField;
+    private global::System.Nullable<global::System.Int64> NumRecordsField;
     /// <summary>
     /// If attributes-list is absent, XmlSerializer leaves the array null, while an empty wrapper
     /// gives a zero-length array. Check for null before iterating.
@@ -32,7 +35,7 @@ public partial class LdapConfigGetIterResult
     }
 
     [XmlElement("next-tag")]
-    public System.String NextTag
+    public global::System.String NextTag
     {
         get
         {
@@ -48,7 +51,7 @@ public partial class LdapConfigGetIterResult
     /// Null when num-records is missing, not 0.
     /// </summary>
     [XmlElement("num-records")]
-    public System.Nullable<System.Int64> NumRecords
+    public global::System.Nullable<global::System.Int64> NumRecords
     {
         get
         {

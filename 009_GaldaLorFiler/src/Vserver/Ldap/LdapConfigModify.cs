@@ -1,9 +1,10 @@
 namespace GaldaLor.Filer.Vserver.Ldap {
-    using System.Xml;
-    using System.Xml.Serialization;
+    using global::System.Xml;
+    using global::System.Xml.Serialization;
     
     [XmlRoot("ldap-config-modify")]
     public partial class LdapConfigModify : NaApi<LdapConfigModifyResult> {
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ClientEnabledSpecified;
         
         /// <summary>
         /// ClientConfig is sent only when non-null, because XmlSerializer omits null strings.

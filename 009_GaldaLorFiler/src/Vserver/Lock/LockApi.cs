@@ -10,6 +10,14 @@ namespace GaldaLor.Filer.Vserver.Lock
     [XmlRoot("lock-break-iter")]
     public partial class LockBreakIter : NaApi<LockBreakIterResult>
     {
+        private string TagField;
+        private long? MaxRecordsField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+        private LockInfo QueryField;
+        private bool? ReturnFailureListField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReturnFailureListSpecified;
+        private bool? ReturnSuccessListField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReturnSuccessListSpecified;
 
         /// <summary>
         /// Maximum number of records to return.
@@ -107,6 +115,13 @@ namespace GaldaLor.Filer.Vserver.Lock
     [XmlRoot("results")]
     public partial class LockBreakIterResult : ApiResult
     {
+        private LockBreakIterInfo[] FailureListField;
+        private string NextTagField;
+        private long? NumFailedField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool NumFailedSpecified;
+        private long? NumSucceededField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool NumSucceededSpecified;
+        private LockBreakIterInfo[] SuccessListField;
 
         /// <summary>
         /// Locks that failed to break for any reason.

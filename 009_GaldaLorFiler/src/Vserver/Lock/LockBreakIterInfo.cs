@@ -1,9 +1,10 @@
 namespace GaldaLor.Filer.Vserver.Lock {
-    using System.Xml;
-    using System.Xml.Serialization;
+    using global::System.Xml;
+    using global::System.Xml.Serialization;
     
     [XmlRoot("lock-break-iter-info")]
     public partial class LockBreakIterInfo : NaSerializable {
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ErrorCodeSpecified;
         
         /// <summary>
         /// One lock-break outcome. Only ErrorCode carries a Specified flag. ErrorMessage and

@@ -6,6 +6,7 @@ namespace GaldaLor.Filer.Vserver.Lock {
     /// </summary>
     [global::System.Xml.Serialization.XmlRoot("lock-get-iter")]
     public partial class LockGetIter : GaldaLor.NaApi<LockGetIterResult> {
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
         
         /// <summary>
         /// The same LockInfo type serves as the filter in Query and as the field mask in
@@ -13,7 +14,7 @@ namespace GaldaLor.Filer.Vserver.Lock {
         /// </summary>
         private LockInfo DesiredAttributesField;
         
-        private System.Nullable<long> MaxRecordsField;
+        private global::System.Nullable<long> MaxRecordsField;
         
         /// <summary>
         /// Without share-mode in Query, only non-volume-move locks are listed, so include it
@@ -43,7 +44,7 @@ namespace GaldaLor.Filer.Vserver.Lock {
         /// The maximum number of lock instances to return in this call. Default: 20
         /// </summary>
         [global::System.Xml.Serialization.XmlElement("max-records")]
-        public System.Nullable<long> MaxRecords {
+        public global::System.Nullable<long> MaxRecords {
             get {
                 return this.MaxRecordsField;
             }

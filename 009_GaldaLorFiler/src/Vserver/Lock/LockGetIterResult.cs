@@ -22,7 +22,7 @@ namespace GaldaLor.Filer.Vserver.Lock {
         /// <summary>
         /// This is the total number of tracked records, independent of how many this page holds.
         /// </summary>
-        private System.Nullable<long> NumRecordsField;
+        private global::System.Nullable<long> NumRecordsField;
         
         /// <summary>
         /// Information about locks
@@ -55,7 +55,7 @@ namespace GaldaLor.Filer.Vserver.Lock {
         /// Returns the total number of lock records that are currently being tracked.
         /// </summary>
         [global::System.Xml.Serialization.XmlElement("num-records")]
-        public System.Nullable<long> NumRecords {
+        public global::System.Nullable<long> NumRecords {
             get {
                 return this.NumRecordsField;
             }

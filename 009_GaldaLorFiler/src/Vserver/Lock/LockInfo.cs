@@ -1,6 +1,6 @@
 namespace GaldaLor.Filer.Vserver.Lock;
 
-using System.Xml.Serialization;
+using global::System.Xml.Serialization;
 using global::GaldaLor;
 
 [XmlRoot("lock-info")]
@@ -8,12 +8,46 @@ using global::GaldaLor;
 // ReSharper disable RedundantNameQualifier
 public partial class LockInfo : NaSerializable
 {
+    private global::System.Nullable<global::System.Boolean> IsBytelockExclusiveField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsBytelockExclusiveSpecified;
+    private global::System.Nullable<global::System.Boolean> IsBytelockMandatoryField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsBytelockMandatorySpecified;
+    private global::System.Nullable<global::System.Boolean> IsBytelockSoftField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsBytelockSoftSpecified;
+    private global::System.Nullable<global::System.Boolean> IsBytelockSuperField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsBytelockSuperSpecified;
+    private global::System.Nullable<global::System.Boolean> IsSharelockSoftField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsSharelockSoftSpecified;
+    private global::System.String LifField;
+    private global::System.String LockStateField;
+    private global::System.String LockTypeField;
+    private global::System.Nullable<global::System.Decimal> BytelockLengthField;
+    private global::System.String LockidField;
+    private global::System.String NodeField;
+    private global::System.String OplockCacheLevelField;
+    private global::System.String OwnerIdField;
+    private global::System.String PathField;
+    private global::System.String ProtocolField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool BytelockLengthSpecified;
+    private global::System.String SharelockModeField;
+    private global::System.String SmbConnectStateField;
+    private global::System.Nullable<global::System.Int64> SmbExpirationTimeField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool SmbExpirationTimeSpecified;
+    private global::System.String SmbOpenGroupIdField;
+    private global::System.String SmbOpenTypeField;
+    private global::System.String VolumeField;
+    private global::System.Nullable<global::System.Decimal> BytelockOffsetField;
+    private global::System.String VserverField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool BytelockOffsetSpecified;
+    private global::System.String ClientAddressField;
+    private global::System.String ClientIdField;
+    private global::System.String DelegationTypeField;
     /// <summary>
     /// Holds one lock record. The byte-range offset and length are Decimal, which holds values
     /// above Int64.MaxValue (9223372036854775807).
     /// </summary>
     [XmlElement(ElementName = "bytelock-length")]
-    public System.Nullable<System.Decimal> BytelockLength
+    public global::System.Nullable<global::System.Decimal> BytelockLength
     {
         get
         {
@@ -30,7 +64,7 @@ public partial class LockInfo : NaSerializable
     }
 
     [XmlElement(ElementName = "bytelock-offset")]
-    public System.Nullable<System.Decimal> BytelockOffset
+    public global::System.Nullable<global::System.Decimal> BytelockOffset
     {
         get
         {
@@ -47,7 +81,7 @@ public partial class LockInfo : NaSerializable
     /// The address is kept as text, and no address format is checked here.
     /// </summary>
     [XmlElement(ElementName = "client-address")]
-    public System.String ClientAddress
+    public global::System.String ClientAddress
     {
         get
         {
@@ -60,7 +94,7 @@ public partial class LockInfo : NaSerializable
     }
 
     [XmlElement(ElementName = "client-id")]
-    public System.String ClientId
+    public global::System.String ClientId
     {
         get
         {
@@ -73,7 +107,7 @@ public partial class LockInfo : NaSerializable
     }
 
     [XmlElement(ElementName = "delegation-type")]
-    public System.String DelegationType
+    public global::System.String DelegationType
     {
         get
         {
@@ -90,7 +124,7 @@ public partial class LockInfo : NaSerializable
     /// false.
     /// </summary>
     [XmlElement(ElementName = "is-bytelock-exclusive")]
-    public System.Nullable<System.Boolean> IsBytelockExclusive
+    public global::System.Nullable<global::System.Boolean> IsBytelockExclusive
     {
         get
         {
@@ -104,7 +138,7 @@ public partial class LockInfo : NaSerializable
     }
 
     [XmlElement(ElementName = "is-bytelock-mandatory")]
-    public System.Nullable<System.Boolean> IsBytelockMandatory
+    public global::System.Nullable<global::System.Boolean> IsBytelockMandatory
     {
         get
         {
@@ -118,7 +152,7 @@ public partial class LockInfo : NaSerializable
     }
 
     [XmlElement(ElementName = "is-bytelock-soft")]
-    public System.Nullable<System.Boolean> IsBytelockSoft
+    public global::System.Nullable<global::System.Boolean> IsBytelockSoft
     {
         get
         {
@@ -132,7 +166,7 @@ public partial class LockInfo : NaSerializable
     }
 
     [XmlElement(ElementName = "is-bytelock-super")]
-    public System.Nullable<System.Boolean> IsBytelockSuper
+    public global::System.Nullable<global::System.Boolean> IsBytelockSuper
     {
         get
         {
@@ -146,7 +180,7 @@ public partial class LockInfo : NaSerializable
     }
 
     [XmlElement(ElementName = "is-sharelock-soft")]
-    public System.Nullable<System.Boolean> IsSharelockSoft
+    public global::System.Nullable<global::System.Boolean> IsSharelockSoft
     {
         get
         {
@@ -160,7 +194,7 @@ public partial class LockInfo : NaSerializable
     }
 
     [XmlElement(ElementName = "lif")]
-    public System.String Lif
+    public global::System.String Lif
     {
         get
         {
@@ -177,7 +211,7 @@ public partial class LockInfo : NaSerializable
     /// here, so compare them as received text.
     /// </summary>
     [XmlElement(ElementName = "lock-state")]
-    public System.String LockState
+    public global::System.String LockState
     {
         get
         {
@@ -190,7 +224,7 @@ public partial class LockInfo : NaSerializable
     }
 
     [XmlElement(ElementName = "lock-type")]
-    public System.String LockType
+    public global::System.String LockType
     {
         get
         {
@@ -206,7 +240,7 @@ public partial class LockInfo : NaSerializable
     /// Lockid is a string, so ids compare as text, not as numbers.
     /// </summary>
     [XmlElement(ElementName = "lockid")]
-    public System.String Lockid
+    public global::System.String Lockid
     {
         get
         {
@@ -219,7 +253,7 @@ public partial class LockInfo : NaSerializable
     }
 
     [XmlElement(ElementName = "node")]
-    public System.String Node
+    public global::System.String Node
     {
         get
         {
@@ -232,7 +266,7 @@ public partial class LockInfo : NaSerializable
     }
 
     [XmlElement(ElementName = "oplock-cache-level")]
-    public System.String OplockCacheLevel
+    public global::System.String OplockCacheLevel
     {
         get
         {
@@ -245,7 +279,7 @@ public partial class LockInfo : NaSerializable
     }
 
     [XmlElement(ElementName = "owner-id")]
-    public System.String OwnerId
+    public global::System.String OwnerId
     {
         get
         {
@@ -258,7 +292,7 @@ public partial class LockInfo : NaSerializable
     }
 
     [XmlElement(ElementName = "path")]
-    public System.String Path
+    public global::System.String Path
     {
         get
         {
@@ -271,7 +305,7 @@ public partial class LockInfo : NaSerializable
     }
 
     [XmlElement(ElementName = "protocol")]
-    public System.String Protocol
+    public global::System.String Protocol
     {
         get
         {
@@ -284,7 +318,7 @@ public partial class LockInfo : NaSerializable
     }
 
     [XmlElement(ElementName = "sharelock-mode")]
-    public System.String SharelockMode
+    public global::System.String SharelockMode
     {
         get
         {
@@ -297,7 +331,7 @@ public partial class LockInfo : NaSerializable
     }
 
     [XmlElement(ElementName = "smb-connect-state")]
-    public System.String SmbConnectState
+    public global::System.String SmbConnectState
     {
         get
         {
@@ -313,7 +347,7 @@ public partial class LockInfo : NaSerializable
     /// Null when the element is absent, rather than 0.
     /// </summary>
     [XmlElement(ElementName = "smb-expiration-time")]
-    public System.Nullable<System.Int64> SmbExpirationTime
+    public global::System.Nullable<global::System.Int64> SmbExpirationTime
     {
         get
         {
@@ -327,7 +361,7 @@ public partial class LockInfo : NaSerializable
     }
 
     [XmlElement(ElementName = "smb-open-group-id")]
-    public System.String SmbOpenGroupId
+    public global::System.String SmbOpenGroupId
     {
         get
         {
@@ -340,7 +374,7 @@ public partial class LockInfo : NaSerializable
     }
 
     [XmlElement(ElementName = "smb-open-type")]
-    public System.String SmbOpenType
+    public global::System.String SmbOpenType
     {
         get
         {
@@ -353,7 +387,7 @@ public partial class LockInfo : NaSerializable
     }
 
     [XmlElement(ElementName = "volume")]
-    public System.String Volume
+    public global::System.String Volume
     {
         get
         {
@@ -366,7 +400,7 @@ public partial class LockInfo : NaSerializable
     }
 
     [XmlElement(ElementName = "vserver")]
-    public System.String Vserver
+    public global::System.String Vserver
     {
         get
         {

@@ -1,10 +1,14 @@
 namespace GaldaLor.Filer.Vserver.Lun
 {
-	[System.Xml.Serialization.XmlRoot("lun-resize")]
+	[global::System.Xml.Serialization.XmlRoot("lun-resize")]
 	public partial class LunResize : GaldaLor.NaApi<GaldaLor.Filer.Vserver.Lun.LunResizeResult>
 	{
-		[System.Xml.Serialization.XmlElement("force")]
-		public System.Nullable<bool> Force
+		private global::System.Nullable<bool> ForceField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ForceSpecified;
+		private string PathField;
+		private global::System.Nullable<decimal> SizeField;
+		[global::System.Xml.Serialization.XmlElement("force")]
+		public global::System.Nullable<bool> Force
 		{
 			get {
 				return this.ForceField;
@@ -18,7 +22,7 @@ namespace GaldaLor.Filer.Vserver.Lun
 		///<summary>
 		///              Specifies the path of the LUN.
 		///            </summary>
-		[System.Xml.Serialization.XmlElement("path")]
+		[global::System.Xml.Serialization.XmlElement("path")]
 		public string Path
 		{
 			get {
@@ -32,8 +36,8 @@ namespace GaldaLor.Filer.Vserver.Lun
 		///<summary>
 		///              Specifies the new size, in bytes, of the LUN.
 		///            </summary>
-		[System.Xml.Serialization.XmlElement("size")]
-		public System.Nullable<decimal> Size
+		[global::System.Xml.Serialization.XmlElement("size")]
+		public global::System.Nullable<decimal> Size
 		{
 			// The size is in bytes, so a 1 GiB LUN is 1073741824. Decimal holds sizes beyond the
 			// range of long without loss.
@@ -50,15 +54,16 @@ namespace GaldaLor.Filer.Vserver.Lun
 		}
 	}
 	
-	[System.Xml.Serialization.XmlRoot("results")]
+	[global::System.Xml.Serialization.XmlRoot("results")]
 	public partial class LunResizeResult : GaldaLor.ApiResult
 	{
+		private global::System.Nullable<decimal> ActualSizeField;
 		///<summary>
 		///              When validation is performed without resizing, this element is the
 		///              actual maximum new size, in bytes, of the LUN.
 		///            </summary>
-		[System.Xml.Serialization.XmlElement("actual-size")]
-		public System.Nullable<decimal> ActualSize
+		[global::System.Xml.Serialization.XmlElement("actual-size")]
+		public global::System.Nullable<decimal> ActualSize
 		{
 			// Per the description, this is filled on validation-only calls, so expect null after
 			// an actual resize.

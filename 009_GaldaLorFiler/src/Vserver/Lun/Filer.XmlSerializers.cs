@@ -3,13 +3,15 @@
 namespace GaldaLor.Filer.Vserver.Lun {
     [global::System.Xml.Serialization.XmlRootAttribute("lun-set-space-reservation-info")]
     public partial class LunSetSpaceReservationInfo : global::GaldaLor.NaApi<LunSetSpaceReservationInfoResult> {
+        private global::System.Nullable<bool> EnableField;
+        private string PathField;
         
         /// <summary>
         /// The paired result class declares no members. A successful call yields nothing beyond
         /// what ApiResult already holds.
         /// </summary>
         [global::System.Xml.Serialization.XmlElementAttribute("enable")]
-        public System.Nullable<bool> Enable {
+        public global::System.Nullable<bool> Enable {
             get {
                 return this.EnableField;
             }
@@ -40,6 +42,11 @@ namespace GaldaLor.Filer.Vserver.Lun {
 namespace GaldaLor.Filer.Vserver.Lun {
     [global::System.Xml.Serialization.XmlRootAttribute("iscsi-pr-nexus")]
     public partial class IscsiPrNexus : global::GaldaLor.NaSerializable {
+        private string InitiatorField;
+        private string IsidField;
+        private string ThirdPartyInitiatorNameField;
+        private global::System.Nullable<int> TpgroupTagField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool TpgroupTagSpecified;
         
         /// <summary>
         /// Of the four members in this class, only TpgroupTag carries a Specified flag. The three
@@ -76,7 +83,7 @@ namespace GaldaLor.Filer.Vserver.Lun {
         }
         
         [global::System.Xml.Serialization.XmlElementAttribute("tpgroup-tag")]
-        public System.Nullable<int> TpgroupTag {
+        public global::System.Nullable<int> TpgroupTag {
             get {
                 return this.TpgroupTagField;
             }
@@ -94,6 +101,10 @@ namespace GaldaLor.Filer.Vserver.Lun {
 namespace GaldaLor.Filer.Vserver.Ldap {
     [global::System.Xml.Serialization.XmlRootAttribute("ldap-config-create")]
     public partial class LdapConfigCreate : global::GaldaLor.NaApi<LdapConfigCreateResult> {
+        private string ClientConfigField;
+        private global::System.Nullable<bool> ClientEnabledField;
+        private global::System.Nullable<bool> ReturnRecordField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReturnRecordSpecified;
         
         [global::System.Xml.Serialization.XmlElementAttribute("client-config")]
         public string ClientConfig {
@@ -110,7 +121,7 @@ namespace GaldaLor.Filer.Vserver.Ldap {
         /// in this request are serialized under different rules.
         /// </summary>
         [global::System.Xml.Serialization.XmlElementAttribute("client-enabled")]
-        public System.Nullable<bool> ClientEnabled {
+        public global::System.Nullable<bool> ClientEnabled {
             get {
                 return this.ClientEnabledField;
             }
@@ -120,7 +131,7 @@ namespace GaldaLor.Filer.Vserver.Ldap {
         }
         
         [global::System.Xml.Serialization.XmlElementAttribute("return-record")]
-        public System.Nullable<bool> ReturnRecord {
+        public global::System.Nullable<bool> ReturnRecord {
             get {
                 return this.ReturnRecordField;
             }
@@ -135,6 +146,7 @@ namespace GaldaLor.Filer.Vserver.Ldap {
 
     [global::System.Xml.Serialization.XmlRootAttribute("results")]
     public partial class LdapConfigCreateResult : GaldaLor.ApiResult {
+        private LdapConfig ResultField;
         
         /// <summary>
         /// The result root is named results, as for every result type in this file. The root
@@ -157,6 +169,11 @@ namespace GaldaLor.Filer.Vserver.Ldap {
 namespace GaldaLor.Filer.Vserver.Iscsi {
     [global::System.Xml.Serialization.XmlRootAttribute("iscsi-stats-info")]
     public partial class IscsiStatsInfo : global::GaldaLor.NaSerializable {
+        private IscsiCdbStatsInfo IscsiCdbStatsField;
+        private IscsiErrorStatsInfo IscsiErrorStatsField;
+        private IscsiReceivedStatsInfo IscsiReceivedStatsField;
+        private IscsiTransmittedStatsInfo IscsiTransmittedStatsField;
+        private string VserverField;
         
         /// <summary>
         /// The four stats groups are separate nested elements, and each may be absent, so check
@@ -218,12 +235,22 @@ namespace GaldaLor.Filer.Vserver.Iscsi {
 
     [global::System.Xml.Serialization.XmlRootAttribute("iscsi-isns-info")]
     public partial class IscsiIsnsInfo : global::GaldaLor.NaSerializable {
+        private global::System.Nullable<bool> IsIsnsEnabledField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsIsnsEnabledSpecified;
+        private string IsnsEntityIdField;
+        private string IsnsIpAddrField;
+        private global::System.Nullable<long> LastSuccessfulUpdateField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool LastSuccessfulUpdateSpecified;
+        private global::System.Nullable<long> LastUpdateAttemptField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool LastUpdateAttemptSpecified;
+        private string LastUpdateResultField;
+        private string VserverField;
         
         /// <summary>
         /// IsIsnsEnabled raises its Specified flag on any assignment, including false and null.
         /// </summary>
         [global::System.Xml.Serialization.XmlElementAttribute("is-isns-enabled")]
-        public System.Nullable<bool> IsIsnsEnabled {
+        public global::System.Nullable<bool> IsIsnsEnabled {
             get {
                 return this.IsIsnsEnabledField;
             }
@@ -258,7 +285,7 @@ namespace GaldaLor.Filer.Vserver.Iscsi {
         /// Specified flag.
         /// </summary>
         [global::System.Xml.Serialization.XmlElementAttribute("last-successful-update")]
-        public System.Nullable<long> LastSuccessfulUpdate {
+        public global::System.Nullable<long> LastSuccessfulUpdate {
             get {
                 return this.LastSuccessfulUpdateField;
             }
@@ -273,7 +300,7 @@ namespace GaldaLor.Filer.Vserver.Iscsi {
         /// LastSuccessfulUpdate.
         /// </summary>
         [global::System.Xml.Serialization.XmlElementAttribute("last-update-attempt")]
-        public System.Nullable<long> LastUpdateAttempt {
+        public global::System.Nullable<long> LastUpdateAttempt {
             get {
                 return this.LastUpdateAttemptField;
             }
@@ -309,6 +336,8 @@ namespace GaldaLor.Filer.Vserver.Iscsi {
 
     [global::System.Xml.Serialization.XmlRootAttribute("iscsi-interface-accesslist-add")]
     public partial class IscsiInterfaceAccesslistAdd : global::GaldaLor.NaApi<IscsiInterfaceAccesslistAddResult> {
+        private string InitiatorField;
+        private string InterfaceNameField;
         
         /// <summary>
         /// The request names one initiator and one interface. Adding several needs one call per
@@ -344,13 +373,23 @@ namespace GaldaLor.Filer.Vserver.Iscsi {
 
     [global::System.Xml.Serialization.XmlRootAttribute("iscsi-error-stats-info")]
     public partial class IscsiErrorStatsInfo : global::GaldaLor.NaSerializable {
+        private global::System.Nullable<long> DataDigestField;
+        private global::System.Nullable<long> FailedLoginsField;
+        private global::System.Nullable<long> FailedLogoutsField;
+        private global::System.Nullable<long> FailedTaskMgtField;
+        private global::System.Nullable<long> FailedTextCmdField;
+        private global::System.Nullable<long> HdrDigestField;
+        private global::System.Nullable<long> InvalidHeaderField;
+        private global::System.Nullable<long> OutsideCmdSnWindowField;
+        private global::System.Nullable<long> ProtocolField;
+        private global::System.Nullable<long> TotalField;
         
         /// <summary>
         /// Each counter is Nullable&lt;long&gt;. A counter the response does not contain reads as
         /// null rather than 0.
         /// </summary>
         [global::System.Xml.Serialization.XmlElementAttribute("data-digest")]
-        public System.Nullable<long> DataDigest {
+        public global::System.Nullable<long> DataDigest {
             get {
                 return this.DataDigestField;
             }
@@ -360,7 +399,7 @@ namespace GaldaLor.Filer.Vserver.Iscsi {
         }
         
         [global::System.Xml.Serialization.XmlElementAttribute("failed-logins")]
-        public System.Nullable<long> FailedLogins {
+        public global::System.Nullable<long> FailedLogins {
             get {
                 return this.FailedLoginsField;
             }
@@ -370,7 +409,7 @@ namespace GaldaLor.Filer.Vserver.Iscsi {
         }
         
         [global::System.Xml.Serialization.XmlElementAttribute("failed-logouts")]
-        public System.Nullable<long> FailedLogouts {
+        public global::System.Nullable<long> FailedLogouts {
             get {
                 return this.FailedLogoutsField;
             }
@@ -380,7 +419,7 @@ namespace GaldaLor.Filer.Vserver.Iscsi {
         }
         
         [global::System.Xml.Serialization.XmlElementAttribute("failed-task-mgt")]
-        public System.Nullable<long> FailedTaskMgt {
+        public global::System.Nullable<long> FailedTaskMgt {
             get {
                 return this.FailedTaskMgtField;
             }
@@ -390,7 +429,7 @@ namespace GaldaLor.Filer.Vserver.Iscsi {
         }
         
         [global::System.Xml.Serialization.XmlElementAttribute("failed-text-cmd")]
-        public System.Nullable<long> FailedTextCmd {
+        public global::System.Nullable<long> FailedTextCmd {
             get {
                 return this.FailedTextCmdField;
             }
@@ -400,7 +439,7 @@ namespace GaldaLor.Filer.Vserver.Iscsi {
         }
         
         [global::System.Xml.Serialization.XmlElementAttribute("hdr-digest")]
-        public System.Nullable<long> HdrDigest {
+        public global::System.Nullable<long> HdrDigest {
             get {
                 return this.HdrDigestField;
             }
@@ -410,7 +449,7 @@ namespace GaldaLor.Filer.Vserver.Iscsi {
         }
         
         [global::System.Xml.Serialization.XmlElementAttribute("invalid-header")]
-        public System.Nullable<long> InvalidHeader {
+        public global::System.Nullable<long> InvalidHeader {
             get {
                 return this.InvalidHeaderField;
             }
@@ -420,7 +459,7 @@ namespace GaldaLor.Filer.Vserver.Iscsi {
         }
         
         [global::System.Xml.Serialization.XmlElementAttribute("outside-cmd-sn-window")]
-        public System.Nullable<long> OutsideCmdSnWindow {
+        public global::System.Nullable<long> OutsideCmdSnWindow {
             get {
                 return this.OutsideCmdSnWindowField;
             }
@@ -430,7 +469,7 @@ namespace GaldaLor.Filer.Vserver.Iscsi {
         }
         
         [global::System.Xml.Serialization.XmlElementAttribute("protocol")]
-        public System.Nullable<long> Protocol {
+        public global::System.Nullable<long> Protocol {
             get {
                 return this.ProtocolField;
             }
@@ -444,7 +483,7 @@ namespace GaldaLor.Filer.Vserver.Iscsi {
         /// individual counters.
         /// </summary>
         [global::System.Xml.Serialization.XmlElementAttribute("total")]
-        public System.Nullable<long> Total {
+        public global::System.Nullable<long> Total {
             get {
                 return this.TotalField;
             }
@@ -456,18 +495,21 @@ namespace GaldaLor.Filer.Vserver.Iscsi {
 }
 
 namespace GaldaLor.Filer.Vserver.Igroup {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     
     
     [global::System.Xml.Serialization.XmlRootAttribute("igroup-destroy")]
     public partial class IgroupDestroy : global::GaldaLor.NaApi<IgroupDestroyResult> {
+        private global::System.Nullable<bool> ForceField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ForceSpecified;
+        private string InitiatorGroupNameField;
         
         /// <summary>
         /// IgroupDestroy sends the group name together with Force. Force is the only member here
         /// with a Specified flag.
         /// </summary>
         [global::System.Xml.Serialization.XmlElementAttribute("force")]
-        public System.Nullable<bool> Force {
+        public global::System.Nullable<bool> Force {
             get {
                 return this.ForceField;
             }
@@ -496,11 +538,20 @@ namespace GaldaLor.Filer.Vserver.Igroup {
 }
 
 namespace GaldaLor.Filer.Vserver.Fpolicy {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     
     
     [global::System.Xml.Serialization.XmlRootAttribute("fpolicy-server-status-info")]
     public partial class FpolicyServerStatusInfo : global::GaldaLor.NaSerializable {
+        private int ConnectedSinceField;
+        private string DisconnectReasonField;
+        private int DisconnectedSinceField;
+        private string FpolicyServerField;
+        private string NodeField;
+        private string PolicyNameField;
+        private string ServerStatusField;
+        private string ServerTypeField;
+        private string VserverField;
         
         /// <summary>
         /// ConnectedSince is a plain int and cannot hold null. A response without connected-since
@@ -603,7 +654,7 @@ namespace GaldaLor.Filer.Vserver.Fpolicy {
 }
 
 namespace GaldaLor.Filer.Vserver.FileserviceAudit {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     
     
     [global::System.Xml.Serialization.XmlRootAttribute("fileservice-audit-disable")]
@@ -616,11 +667,16 @@ namespace GaldaLor.Filer.Vserver.FileserviceAudit {
 }
 
 namespace GaldaLor.Filer.Vserver.FileDirectorySecurity {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     
     
     [global::System.Xml.Serialization.XmlRootAttribute("file-directory-security-ntfs-dacl-get-iter")]
     public partial class FileDirectorySecurityNtfsDaclGetIter : global::GaldaLor.NaApi<FileDirectorySecurityNtfsDaclGetIterResult> {
+        private FileDirectorySecurityNtfsDacl DesiredAttributesField;
+        private global::System.Nullable<long> MaxRecordsField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+        private FileDirectorySecurityNtfsDacl QueryField;
+        private string TagField;
         
         [global::System.Xml.Serialization.XmlElementAttribute("desired-attributes")]
         public FileDirectorySecurityNtfsDacl DesiredAttributes {
@@ -638,7 +694,7 @@ namespace GaldaLor.Filer.Vserver.FileDirectorySecurity {
         /// MaxRecordsSpecified, so only an assigned value is marked for sending.
         /// </summary>
         [global::System.Xml.Serialization.XmlElementAttribute("max-records")]
-        public System.Nullable<long> MaxRecords {
+        public global::System.Nullable<long> MaxRecords {
             get {
                 return this.MaxRecordsField;
             }
@@ -679,6 +735,9 @@ namespace GaldaLor.Filer.Vserver.FileDirectorySecurity {
 
     [global::System.Xml.Serialization.XmlRootAttribute("results")]
     public partial class FileDirectorySecurityNtfsDaclGetIterResult : GaldaLor.ApiResult {
+        private FileDirectorySecurityNtfsDacl[] AttributesListField;
+        private string NextTagField;
+        private global::System.Nullable<long> NumRecordsField;
         
         [global::System.Xml.Serialization.XmlArrayAttribute("attributes-list")]
         [global::System.Xml.Serialization.XmlArrayItemAttribute("file-directory-security-ntfs-dacl")]
@@ -709,7 +768,7 @@ namespace GaldaLor.Filer.Vserver.FileDirectorySecurity {
         /// NumRecords counts the records in this batch only, not the total across all pages.
         /// </summary>
         [global::System.Xml.Serialization.XmlElementAttribute("num-records")]
-        public System.Nullable<long> NumRecords {
+        public global::System.Nullable<long> NumRecords {
             get {
                 return this.NumRecordsField;
             }
@@ -721,11 +780,16 @@ namespace GaldaLor.Filer.Vserver.FileDirectorySecurity {
 }
 
 namespace GaldaLor.Filer.Vserver.Fcp {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     
     
     [global::System.Xml.Serialization.XmlRootAttribute("fcp-service-get-iter")]
     public partial class FcpServiceGetIter : global::GaldaLor.NaApi<FcpServiceGetIterResult> {
+        private FcpServiceInfo DesiredAttributesField;
+        private global::System.Nullable<long> MaxRecordsField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+        private FcpServiceInfo QueryField;
+        private string TagField;
         
         /// <summary>
         /// DesiredAttributes and Query share the FcpServiceInfo type, following the same filter and
@@ -745,7 +809,7 @@ namespace GaldaLor.Filer.Vserver.Fcp {
         /// MaxRecords raises MaxRecordsSpecified, while Tag and Query carry no flag.
         /// </summary>
         [global::System.Xml.Serialization.XmlElementAttribute("max-records")]
-        public System.Nullable<long> MaxRecords {
+        public global::System.Nullable<long> MaxRecords {
             get {
                 return this.MaxRecordsField;
             }
@@ -778,6 +842,9 @@ namespace GaldaLor.Filer.Vserver.Fcp {
 
     [global::System.Xml.Serialization.XmlRootAttribute("results")]
     public partial class FcpServiceGetIterResult : GaldaLor.ApiResult {
+        private FcpServiceInfo[] AttributesListField;
+        private string NextTagField;
+        private global::System.Nullable<long> NumRecordsField;
         
         /// <summary>
         /// The items are read from fcp-service-info children under attributes-list. An absent
@@ -808,7 +875,7 @@ namespace GaldaLor.Filer.Vserver.Fcp {
         }
         
         [global::System.Xml.Serialization.XmlElementAttribute("num-records")]
-        public System.Nullable<long> NumRecords {
+        public global::System.Nullable<long> NumRecords {
             get {
                 return this.NumRecordsField;
             }
@@ -820,11 +887,27 @@ namespace GaldaLor.Filer.Vserver.Fcp {
 }
 
 namespace GaldaLor.Filer.Vserver.Exports {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     
     
     [global::System.Xml.Serialization.XmlRootAttribute("export-rule-info")]
     public partial class ExportRuleInfo : global::GaldaLor.NaSerializable {
+        private string AnonymousUserIdField;
+        private string ClientMatchField;
+        private string ExportChownModeField;
+        private string ExportNtfsUnixSecurityOpsField;
+        private global::System.Nullable<bool> IsAllowDevIsEnabledField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsAllowDevIsEnabledSpecified;
+        private global::System.Nullable<bool> IsAllowSetUidEnabledField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsAllowSetUidEnabledSpecified;
+        private string PolicyNameField;
+        private string[] ProtocolField;
+        private string[] RoRuleField;
+        private global::System.Nullable<long> RuleIndexField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool RuleIndexSpecified;
+        private string[] RwRuleField;
+        private string[] SuperUserSecurityField;
+        private string VserverNameField;
         
         [global::System.Xml.Serialization.XmlElementAttribute("anonymous-user-id")]
         public string AnonymousUserId {
@@ -871,7 +954,7 @@ namespace GaldaLor.Filer.Vserver.Exports {
         /// omitted.
         /// </summary>
         [global::System.Xml.Serialization.XmlElementAttribute("is-allow-dev-is-enabled")]
-        public System.Nullable<bool> IsAllowDevIsEnabled {
+        public global::System.Nullable<bool> IsAllowDevIsEnabled {
             get {
                 return this.IsAllowDevIsEnabledField;
             }
@@ -885,7 +968,7 @@ namespace GaldaLor.Filer.Vserver.Exports {
         /// Like IsAllowDevIsEnabled, IsAllowSetUidEnabled raises its flag on any assignment.
         /// </summary>
         [global::System.Xml.Serialization.XmlElementAttribute("is-allow-set-uid-enabled")]
-        public System.Nullable<bool> IsAllowSetUidEnabled {
+        public global::System.Nullable<bool> IsAllowSetUidEnabled {
             get {
                 return this.IsAllowSetUidEnabledField;
             }
@@ -943,7 +1026,7 @@ namespace GaldaLor.Filer.Vserver.Exports {
         /// RuleIndex raises RuleIndexSpecified on every assignment, including null.
         /// </summary>
         [global::System.Xml.Serialization.XmlElementAttribute("rule-index")]
-        public System.Nullable<long> RuleIndex {
+        public global::System.Nullable<long> RuleIndex {
             get {
                 return this.RuleIndexField;
             }
@@ -996,6 +1079,8 @@ namespace GaldaLor.Filer.Vserver.Exports {
 
     [global::System.Xml.Serialization.XmlRootAttribute("export-policy-rename")]
     public partial class ExportPolicyRename : global::GaldaLor.NaApi<ExportPolicyRenameResult> {
+        private string NewPolicyNameField;
+        private string PolicyNameField;
         
         /// <summary>
         /// NewPolicyName holds the target name, and PolicyName holds the policy being renamed.
@@ -1028,11 +1113,13 @@ namespace GaldaLor.Filer.Vserver.Exports {
 }
 
 namespace GaldaLor.Filer.Vserver.Cifs {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     
     
     [global::System.Xml.Serialization.XmlRootAttribute("volume-charmap-set")]
     public partial class VolumeCharmapSet : global::GaldaLor.NaApi<VolumeCharmapSetResult> {
+        private string CharmapField;
+        private string VolumeField;
         
         /// <summary>
         /// Charmap and Volume are plain strings without Specified flags, so null alone decides
@@ -1065,6 +1152,8 @@ namespace GaldaLor.Filer.Vserver.Cifs {
 
     [global::System.Xml.Serialization.XmlRootAttribute("cifs-local-group-modify")]
     public partial class CifsLocalGroupModify : global::GaldaLor.NaApi<CifsLocalGroupModifyResult> {
+        private string DescriptionField;
+        private string GroupNameField;
         
         /// <summary>
         /// Description and GroupName have no Specified flags, so each is controlled by null alone.
@@ -1096,6 +1185,11 @@ namespace GaldaLor.Filer.Vserver.Cifs {
 
     [global::System.Xml.Serialization.XmlRootAttribute("cifs-local-group-get-iter")]
     public partial class CifsLocalGroupGetIter : global::GaldaLor.NaApi<CifsLocalGroupGetIterResult> {
+        private CifsLocalGroup DesiredAttributesField;
+        private global::System.Nullable<long> MaxRecordsField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+        private CifsLocalGroup QueryField;
+        private string TagField;
         
         /// <summary>
         /// CifsLocalGroup serves as both the filter (Query) and the field selection
@@ -1115,7 +1209,7 @@ namespace GaldaLor.Filer.Vserver.Cifs {
         /// MaxRecords raises its Specified flag, so an assigned batch size is marked for sending.
         /// </summary>
         [global::System.Xml.Serialization.XmlElementAttribute("max-records")]
-        public System.Nullable<long> MaxRecords {
+        public global::System.Nullable<long> MaxRecords {
             get {
                 return this.MaxRecordsField;
             }
@@ -1148,6 +1242,9 @@ namespace GaldaLor.Filer.Vserver.Cifs {
 
     [global::System.Xml.Serialization.XmlRootAttribute("results")]
     public partial class CifsLocalGroupGetIterResult : GaldaLor.ApiResult {
+        private CifsLocalGroup[] AttributesListField;
+        private string NextTagField;
+        private global::System.Nullable<long> NumRecordsField;
         
         /// <summary>
         /// The items are read from cifs-local-group children. An absent attributes-list leaves the
@@ -1178,7 +1275,7 @@ namespace GaldaLor.Filer.Vserver.Cifs {
         }
         
         [global::System.Xml.Serialization.XmlElementAttribute("num-records")]
-        public System.Nullable<long> NumRecords {
+        public global::System.Nullable<long> NumRecords {
             get {
                 return this.NumRecordsField;
             }
@@ -1190,6 +1287,8 @@ namespace GaldaLor.Filer.Vserver.Cifs {
 
     [global::System.Xml.Serialization.XmlRootAttribute("cifs-home-directory-search-path-reorder")]
     public partial class CifsHomeDirectorySearchPathReorder : global::GaldaLor.NaApi<CifsHomeDirectorySearchPathReorderResult> {
+        private string PathField;
+        private global::System.Nullable<long> ToPositionField;
         
         [global::System.Xml.Serialization.XmlElementAttribute("path")]
         public string Path {
@@ -1206,7 +1305,7 @@ namespace GaldaLor.Filer.Vserver.Cifs {
         /// handling alone decides whether to-position is written.
         /// </summary>
         [global::System.Xml.Serialization.XmlElementAttribute("to-position")]
-        public System.Nullable<long> ToPosition {
+        public global::System.Nullable<long> ToPosition {
             get {
                 return this.ToPositionField;
             }
@@ -1222,6 +1321,8 @@ namespace GaldaLor.Filer.Vserver.Cifs {
 
     [global::System.Xml.Serialization.XmlRootAttribute("cifs-domain-preferred-dc-add")]
     public partial class CifsDomainPreferredDcAdd : global::GaldaLor.NaApi<CifsDomainPreferredDcAddResult> {
+        private string DomainField;
+        private string[] PreferredDcField;
         
         [global::System.Xml.Serialization.XmlElementAttribute("domain")]
         public string Domain {
@@ -1256,11 +1357,12 @@ namespace GaldaLor.Filer.Vserver.Cifs {
 }
 
 namespace GaldaLor.Filer.Cluster.Vserver {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     
     
     [global::System.Xml.Serialization.XmlRootAttribute("vserver-stop")]
     public partial class VserverStop : global::GaldaLor.NaApi<VserverStopResult> {
+        private string VserverNameField;
         
         /// <summary>
         /// VserverName is the only element of the vserver-stop request.
@@ -1282,6 +1384,11 @@ namespace GaldaLor.Filer.Cluster.Vserver {
 
     [global::System.Xml.Serialization.XmlRootAttribute("vserver-motd-get-iter")]
     public partial class VserverMotdGetIter : global::GaldaLor.NaApi<VserverMotdGetIterResult> {
+        private VserverMotdInfo DesiredAttributesField;
+        private global::System.Nullable<long> MaxRecordsField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+        private VserverMotdInfo QueryField;
+        private string TagField;
         
         /// <summary>
         /// VserverMotdInfo serves as both the query filter and the field selection.
@@ -1300,7 +1407,7 @@ namespace GaldaLor.Filer.Cluster.Vserver {
         /// MaxRecords raises MaxRecordsSpecified on any assignment, including null.
         /// </summary>
         [global::System.Xml.Serialization.XmlElementAttribute("max-records")]
-        public System.Nullable<long> MaxRecords {
+        public global::System.Nullable<long> MaxRecords {
             get {
                 return this.MaxRecordsField;
             }
@@ -1333,6 +1440,9 @@ namespace GaldaLor.Filer.Cluster.Vserver {
 
     [global::System.Xml.Serialization.XmlRootAttribute("results")]
     public partial class VserverMotdGetIterResult : GaldaLor.ApiResult {
+        private VserverMotdInfo[] AttributesListField;
+        private string NextTagField;
+        private global::System.Nullable<long> NumRecordsField;
         
         /// <summary>
         /// The items come from vserver-motd-info children of attributes-list.
@@ -1362,7 +1472,7 @@ namespace GaldaLor.Filer.Cluster.Vserver {
         }
         
         [global::System.Xml.Serialization.XmlElementAttribute("num-records")]
-        public System.Nullable<long> NumRecords {
+        public global::System.Nullable<long> NumRecords {
             get {
                 return this.NumRecordsField;
             }
@@ -1374,18 +1484,22 @@ namespace GaldaLor.Filer.Cluster.Vserver {
 }
 
 namespace GaldaLor.Filer.Cluster.VserverPeer {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     
     
     [global::System.Xml.Serialization.XmlRootAttribute("vserver-peer-delete")]
     public partial class VserverPeerDelete : global::GaldaLor.NaApi<VserverPeerDeleteResult> {
+        private global::System.Nullable<bool> ForceField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ForceSpecified;
+        private string PeerVserverField;
+        private string VserverField;
         
         /// <summary>
         /// VserverPeerDelete names both sides of the peering, Vserver and PeerVserver, along with
         /// the optional Force flag.
         /// </summary>
         [global::System.Xml.Serialization.XmlElementAttribute("force")]
-        public System.Nullable<bool> Force {
+        public global::System.Nullable<bool> Force {
             get {
                 return this.ForceField;
             }

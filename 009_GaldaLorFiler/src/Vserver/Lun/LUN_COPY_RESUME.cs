@@ -1,10 +1,13 @@
 namespace GaldaLor.Filer.Vserver.Lun
 {
-  using System.Xml.Serialization;
+  using global::System.Xml.Serialization;
 
   [XmlRoot("lun-copy-resume")]
   public partial class LunCopyResume : GaldaLor.NaApi<GaldaLor.Filer.Vserver.Lun.LunCopyResumeResult>
   {
+    private string JobUuidField;
+    private long? LunIndexField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool LunIndexSpecified;
     /// <summary>
     /// <attribute, job uuid, 0 - Yes>
     ///

@@ -1,10 +1,24 @@
 namespace GaldaLor.Filer.Vserver.Lun
 {
-  using System.Xml.Serialization;
+  using global::System.Xml.Serialization;
 
   [XmlRoot("lun-create-by-size")]
   public partial class LunCreateBySize : GaldaLor.NaApi<GaldaLor.Filer.Vserver.Lun.LunCreateBySizeResult>
   {
+    private string OstypeField;
+    private string PathField;
+    private decimal? PrefixSizeField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool PrefixSizeSpecified;
+    private string QosPolicyGroupField;
+    private decimal? SizeField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool SizeSpecified;
+    private bool? SpaceAllocationEnabledField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool SpaceAllocationEnabledSpecified;
+    private bool? SpaceReservationEnabledField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool SpaceReservationEnabledSpecified;
+    private string ClassField;
+    private string CommentField;
+    private string ForeignDiskField;
     /// <summary>
     /// <attribute, class, 0 - No>
     ///
@@ -270,6 +284,7 @@ namespace GaldaLor.Filer.Vserver.Lun
   [XmlRoot("results")]
   public partial class LunCreateBySizeResult : GaldaLor.ApiResult
   {
+    private decimal? ActualSizeField;
     /// <summary>
     /// <attribute, actual size, 0 - No>
     ///

@@ -1,10 +1,20 @@
 namespace GaldaLor.Filer.Vserver.Lun
 {
-  using System.Xml.Serialization;
+  using global::System.Xml.Serialization;
 
   [XmlRoot("lun-create-from-file")]
   public partial class LunCreateFromFile : GaldaLor.NaApi<GaldaLor.Filer.Vserver.Lun.LunCreateFromFileResult>
   {
+    private string OstypeField;
+    private string PathField;
+    private string QosPolicyGroupField;
+    private bool? SpaceAllocationEnabledField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool SpaceAllocationEnabledSpecified;
+    private bool? SpaceReservationEnabledField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool SpaceReservationEnabledSpecified;
+    private string ClassField;
+    private string CommentField;
+    private string FileNameField;
     /// <summary>
     /// <attribute, class, 0 - No>
     ///
@@ -231,6 +241,7 @@ namespace GaldaLor.Filer.Vserver.Lun
   [XmlRoot("results")]
   public partial class LunCreateFromFileResult : GaldaLor.ApiResult
   {
+    private decimal? ActualSizeField;
     /// <summary>
     /// <attribute, actual size, 0 - No>
     ///

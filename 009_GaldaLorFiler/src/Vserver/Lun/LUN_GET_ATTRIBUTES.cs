@@ -1,10 +1,12 @@
 namespace GaldaLor.Filer.Vserver.Lun
 {
-  using System.Xml.Serialization;
+  using global::System.Xml.Serialization;
 
   [XmlRoot("lun-get-attributes")]
   public partial class LunGetAttributes : GaldaLor.NaApi<GaldaLor.Filer.Vserver.Lun.LunGetAttributesResult>
   {
+    private string NameField;
+    private string PathField;
     /// <summary>
     /// <attribute, name, 0 - Yes, default: all>
     ///
@@ -54,6 +56,7 @@ namespace GaldaLor.Filer.Vserver.Lun
   [XmlRoot("results")]
   public partial class LunGetAttributesResult : GaldaLor.ApiResult
   {
+    private GaldaLor.Filer.Vserver.Lun.LunAttributeInfo[] AttributesField;
     /// <summary>
     /// <attribute, attributes, 0 - No>
     ///

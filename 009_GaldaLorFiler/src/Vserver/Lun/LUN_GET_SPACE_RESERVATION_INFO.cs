@@ -1,10 +1,11 @@
 namespace GaldaLor.Filer.Vserver.Lun
 {
-  using System.Xml.Serialization;
+  using global::System.Xml.Serialization;
 
   [XmlRoot("lun-get-space-reservation-info")]
   public partial class LunGetSpaceReservationInfo : GaldaLor.NaApi<GaldaLor.Filer.Vserver.Lun.LunGetSpaceReservationInfoResult>
   {
+    private string PathField;
     /// <summary>
     /// <attribute, path, 0 - Yes>
     ///
@@ -31,6 +32,7 @@ namespace GaldaLor.Filer.Vserver.Lun
   [XmlRoot("results")]
   public partial class LunGetSpaceReservationInfoResult : GaldaLor.ApiResult
   {
+    private bool? IsEnabledField;
     /// <summary>
     /// <attribute, is enabled, 0 - No>
     ///

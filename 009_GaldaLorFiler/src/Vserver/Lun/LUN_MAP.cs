@@ -1,10 +1,17 @@
 namespace GaldaLor.Filer.Vserver.Lun
 {
-  using System.Xml.Serialization;
+  using global::System.Xml.Serialization;
 
   [XmlRoot("lun-map")]
   public partial class LunMap : GaldaLor.NaApi<GaldaLor.Filer.Vserver.Lun.LunMapResult>
   {
+    private int? LunIdField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool LunIdSpecified;
+    private string PathField;
+    private string AdditionalReportingNodeField;
+    private bool? ForceField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ForceSpecified;
+    private string InitiatorGroupField;
     /// <summary>
     /// <attribute, additional reporting node, 0 - No>
     ///
@@ -163,6 +170,7 @@ namespace GaldaLor.Filer.Vserver.Lun
   [XmlRoot("results")]
   public partial class LunMapResult : GaldaLor.ApiResult
   {
+    private int? LunIdAssignedField;
     /// <summary>
     /// <attribute, lun id assigned, 0 - No>
     ///

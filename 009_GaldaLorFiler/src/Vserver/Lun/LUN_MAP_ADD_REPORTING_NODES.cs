@@ -1,10 +1,17 @@
 namespace GaldaLor.Filer.Vserver.Lun
 {
-  using System.Xml.Serialization;
+  using global::System.Xml.Serialization;
 
   [XmlRoot("lun-map-add-reporting-nodes")]
   public partial class LunMapAddReportingNodes : GaldaLor.NaApi<GaldaLor.Filer.Vserver.Lun.LunMapAddReportingNodesResult>
   {
+    private string IgroupField;
+    private string[] NodesField;
+    private string PathField;
+    private bool? AllField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool AllSpecified;
+    private string DestinationAggregateField;
+    private string DestinationVolumeField;
     /// <summary>
     /// <attribute, all, 0 - Yes, default: false>
     ///

@@ -1,10 +1,12 @@
 namespace GaldaLor.Filer.Vserver.Lun
 {
-  using System.Xml.Serialization;
+  using global::System.Xml.Serialization;
 
   [XmlRoot("lun-move")]
   public partial class LunMove : GaldaLor.NaApi<GaldaLor.Filer.Vserver.Lun.LunMoveResult>
   {
+    private string NewPathField;
+    private string PathField;
     /// <summary>
     /// <attribute, new path, 0 - Yes>
     ///

@@ -1,10 +1,13 @@
 namespace GaldaLor.Filer.Vserver.Lun
 {
-  using System.Xml.Serialization;
+  using global::System.Xml.Serialization;
 
   [XmlRoot("lun-set-attribute")]
   public partial class LunSetAttribute : GaldaLor.NaApi<GaldaLor.Filer.Vserver.Lun.LunSetAttributeResult>
   {
+    private string NameField;
+    private string PathField;
+    private string ValueField;
     /// <summary>
     /// <attribute, name, 0 - Yes>
     ///

@@ -1,10 +1,13 @@
 namespace GaldaLor.Filer.Vserver.Lun
 {
-  using System.Xml.Serialization;
+  using global::System.Xml.Serialization;
 
   [XmlRoot("lun-set-device-id")]
   public partial class LunSetDeviceId : GaldaLor.NaApi<GaldaLor.Filer.Vserver.Lun.LunSetDeviceIdResult>
   {
+    private string DeviceIdField;
+    private string DeviceIdTypeField;
+    private string PathField;
     /// <summary>
     /// <attribute, device id, 0 - Yes>
     ///

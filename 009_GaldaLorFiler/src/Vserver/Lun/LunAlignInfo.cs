@@ -1,11 +1,17 @@
 namespace GaldaLor.Filer.Vserver.Lun
 {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
 
 
     [XmlRoot("lun-align-info")]
     public partial class LunAlignInfo : NaSerializable
     {
+        private long? WritePartialBlocksField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool WritePartialBlocksSpecified;
+        private long? PartitionCountField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool PartitionCountSpecified;
+        private long? ReadPartialBlocksField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReadPartialBlocksSpecified;
         /// <summary>
         /// <para>Whether the LUN is properly aligned.</para>
         /// </summary>
@@ -47,7 +53,7 @@ namespace GaldaLor.Filer.Vserver.Lun
         /// </summary>
         [XmlArrayAttribute("partition-table")]
         [XmlArrayItemAttribute("partition-list-entry")]
-        public PartitionListEntry[] PartitionTable { get; set; }
+        public global::GaldaLor.Filer.Cluster.Lun.PartitionListEntry[] PartitionTable { get; set; }
 
         /// <summary>
         /// <para>The LUN path.</para>
@@ -74,7 +80,7 @@ namespace GaldaLor.Filer.Vserver.Lun
         /// </summary>
         [XmlArrayAttribute("read-alignment-histogram")]
         [XmlArrayItemAttribute("read-histogram-entry")]
-        public ReadHistogramEntry[] ReadAlignmentHistogram { get; set; }
+        public global::GaldaLor.Filer.Cluster.Lun.ReadHistogramEntry[] ReadAlignmentHistogram { get; set; }
 
         /// <summary>
         /// <para>A counter of how many times the LUN has written partial

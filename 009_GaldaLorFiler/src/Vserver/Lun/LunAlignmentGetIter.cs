@@ -11,6 +11,11 @@ namespace GaldaLor.Filer.Vserver.Lun
     [XmlRoot("lun-alignment-get-iter")]
     public partial class LunAlignmentGetIter : NaApi<LunAlignmentGetIterResult>
     {
+        private string TagField;
+        private Filer.Vserver.Lun.LunAlignInfo DesiredAttributesField;
+        private Nullable<long> MaxRecordsField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+        private Filer.Vserver.Lun.LunAlignInfo QueryField;
         /// <summary>
         /// <para>This is for internal use only.</para>
         /// <para>Attributes:</para>
@@ -123,6 +128,9 @@ namespace GaldaLor.Filer.Vserver.Lun
     [XmlRoot("results")]
     public partial class LunAlignmentGetIterResult : ApiResult
     {
+        private Filer.Vserver.Lun.LunAlignInfo[] AttributesListField;
+        private string NextTagField;
+        private Nullable<long> NumRecordsField;
         /// <summary>
         /// <para>This is for internal use only.</para>
         /// <para>Attributes:</para>

@@ -17,6 +17,8 @@ namespace GaldaLor.Filer.Vserver.Lun
     [XmlRoot("lun-path-pair")]
     public partial class LunPathPair : NaSerializable
     {
+        private string DestinationPathField;
+        private string SourcePathField;
 
         /// <summary>
         /// The absolute pathname for the destination of the restored lun.
@@ -47,6 +49,7 @@ namespace GaldaLor.Filer.Vserver.Lun
     [XmlRoot("lun-get-inquiry-info")]
     public partial class LunGetInquiryInfo : NaApi<LunGetInquiryInfoResult>
     {
+        private string InitiatorGroupNameField;
 
         /// <summary>
         /// If specified, only the INQUIRY strings as configured for
@@ -72,6 +75,9 @@ namespace GaldaLor.Filer.Vserver.Lun
     [XmlRoot("results")]
     public partial class LunGetInquiryInfoResult : ApiResult
     {
+        private string VendorIdField;
+        private string FirmwareRevisionField;
+        private string ProductIdField;
 
         /// <summary>
         /// Inquiry firmware-revision
@@ -112,6 +118,7 @@ namespace GaldaLor.Filer.Vserver.Lun
     [XmlRoot("lun-get-geometry")]
     public partial class LunGetGeometry : NaApi<LunGetGeometryResult>
     {
+        private string PathField;
 
         /// <summary>
         /// This is the path to the LUN.  For example, if the LUN is mapped to 
@@ -133,6 +140,12 @@ namespace GaldaLor.Filer.Vserver.Lun
     [XmlRoot("results")]
     public partial class LunGetGeometryResult : ApiResult
     {
+        private int? BytesPerSectorField;
+        private int? CylindersField;
+        private decimal? MaxResizeSizeField;
+        private int? SectorsPerTrackField;
+        private decimal? SizeField;
+        private int? TracksPerCylinderField;
 
         /// <summary>
         /// bytes per sector for the LUN geometry

@@ -8,6 +8,11 @@ namespace GaldaLor.Filer.Vserver.Lun
     [XmlRoot("lun-copy-get-iter")]
     public partial class LunCopyGetIter : NaApi<LunCopyGetIterResult>
     {
+        private LunCopyInfo DesiredAttributesField;
+        private long? MaxRecordsField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+        private LunCopyInfo QueryField;
+        private string TagField;
         /// <summary>
         /// The attributes that should be returned.
         /// </summary>

@@ -9,6 +9,9 @@ namespace GaldaLor.Filer.Vserver.Lun
     [XmlRoot("results")]
     public partial class LunCopyGetIterResult : ApiResult
     {
+        private LunCopyInfo[] AttributesListField;
+        private string NextTagField;
+        private long? NumRecordsField;
         /// <summary>
         /// Element whose child elements are lun-copy-info objects.
         /// </summary>

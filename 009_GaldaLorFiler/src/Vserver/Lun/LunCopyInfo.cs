@@ -1,11 +1,34 @@
 namespace GaldaLor.Filer.Vserver.Lun
 {
   using System;
-  using System.Xml.Serialization;
+  using global::System.Xml.Serialization;
 
   [XmlRoot("lun-copy-info")]
   public partial class LunCopyInfo : GaldaLor.NaSerializable
   {
+    private bool? IsDestinationReadyField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsDestinationReadySpecified;
+    private bool? IsPromotedEarlyField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsPromotedEarlySpecified;
+    private bool? IsSnapshotFencedField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsSnapshotFencedSpecified;
+    private string JobStatusField;
+    private string JobUuidField;
+    private long CutoverTimeField;
+    private string LastFailureReasonField;
+    private long? LunIndexField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool LunIndexSpecified;
+    private decimal MaxThroughputField;
+    private int? ProgressPercentField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ProgressPercentSpecified;
+    private decimal ScannerProgressField;
+    private decimal ScannerTotalField;
+    private string SourcePathField;
+    private string SourceSnapshotInstanceUuidField;
+    private string SourceVserverField;
+    private string DestinationPathField;
+    private string DestinationVserverField;
+    private long ElapsedTimeField;
     /// <summary>
     /// <attribute, cutover time, 0 - Yes>
     ///

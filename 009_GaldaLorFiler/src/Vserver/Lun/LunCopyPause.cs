@@ -1,19 +1,20 @@
 namespace GaldaLor.Filer.Vserver.Lun {
     using System;
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     
     /// <summary>
     /// Pauses a LUN copy operation.
     /// </summary>
     [XmlRoot("lun-copy-pause")]
     public partial class LunCopyPause : GaldaLor.NaApi<LunCopyPauseResult> {
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool LunIndexSpecified;
         private string JobUuidField;
         
         /// <summary>
         /// Any assignment to LunIndex sets LunIndexSpecified, so lun-index is written. JobUuid is a
         /// string and is simply omitted when null.
         /// </summary>
-        private System.Nullable<long> LunIndexField;
+        private global::System.Nullable<long> LunIndexField;
         
         /// <summary>
         /// Parameterless constructor for XmlSerializer.
@@ -38,7 +39,7 @@ namespace GaldaLor.Filer.Vserver.Lun {
         /// The index of the LUN copy operation to pause.
         /// </summary>
         [XmlElement("lun-index")]
-        public System.Nullable<long> LunIndex {
+        public global::System.Nullable<long> LunIndex {
             get {
                 return this.LunIndexField;
             }

@@ -8,6 +8,10 @@ namespace GaldaLor.Filer.Vserver.Lun {
     /// </summary>
     [XmlRoot("lun-destroy")]
     public partial class LunDestroy : NaApi<LunDestroyResult> {
+        private Nullable<bool> DestroyFencedLunField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool DestroyFencedLunSpecified;
+        private Nullable<bool> ForceField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ForceSpecified;
         /// <summary>
         /// Any assignment, null included, raises DestroyFencedLunSpecified, and no setter here
         /// lowers it.

@@ -10,6 +10,8 @@ namespace GaldaLor.Filer.Vserver.Lun
     [XmlRoot("lun-get-attribute")]
     public partial class LunGetAttribute : NaApi<LunGetAttributeResult>
     {
+        private string NameField;
+        private string PathField;
         /// <summary>
         /// <para>Specifies the name of the property to get a custom
         /// block on the LUN. This is meant for public use on proprietary
@@ -75,6 +77,7 @@ namespace GaldaLor.Filer.Vserver.Lun
     [XmlRoot("results")]
     public partial class LunGetAttributeResult : ApiResult
     {
+        private string ValueField;
         /// <summary>
         /// <para>Specifies the value, if the LUN has a value that
         /// is set using name.</para>

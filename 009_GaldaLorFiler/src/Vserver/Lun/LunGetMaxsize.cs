@@ -1,6 +1,6 @@
 namespace GaldaLor.Filer.Vserver.Lun;
 
-using System.Xml.Serialization;
+using global::System.Xml.Serialization;
 using global::GaldaLor;
 
 [XmlRoot("lun-get-maxsize")]
@@ -8,11 +8,13 @@ using global::GaldaLor;
 // ReSharper disable RedundantNameQualifier
 public partial class LunGetMaxsize : NaApi<LunGetMaxsizeResult>
 {
+    private global::System.String PathField;
+    private global::System.String TypeField;
     /// <summary>
     /// Neither Path nor Type is checked, so null or empty strings are stored as given.
     /// </summary>
     [XmlElement("path")]
-    public System.String Path
+    public global::System.String Path
     {
         get
         {
@@ -25,7 +27,7 @@ public partial class LunGetMaxsize : NaApi<LunGetMaxsizeResult>
     }
 
     [XmlElement("type")]
-    public System.String Type
+    public global::System.String Type
     {
         get
         {

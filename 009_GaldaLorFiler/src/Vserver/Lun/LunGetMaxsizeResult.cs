@@ -3,7 +3,7 @@ namespace GaldaLor.Filer.Vserver.Lun;
 #region Using Directives
 
 using global::System;
-using System.Xml.Serialization;
+using global::System.Xml.Serialization;
 
 #endregion
 
@@ -13,12 +13,15 @@ using System.Xml.Serialization;
 public partial class LunGetMaxsizeResult
 : global::GaldaLor.ApiResult
 {
+    private global::System.Nullable<global::System.Decimal> WithCompleteSnapshotReserveField;
+    private global::System.Nullable<global::System.Decimal> WithSnapshotReserveField;
+    private global::System.Nullable<global::System.Decimal> WithoutSnapshotReserveField;
     /// <summary>
     /// All three sizes are nullable and set no Specified flag. An element missing from the reply
     /// leaves its property null, so read each one through HasValue rather than as 0.
     /// </summary>
     [XmlElement("with-complete-snapshot-reserve")]
-    public System.Nullable<System.Decimal> WithCompleteSnapshotReserve
+    public global::System.Nullable<global::System.Decimal> WithCompleteSnapshotReserve
     {
         get
         {
@@ -31,7 +34,7 @@ public partial class LunGetMaxsizeResult
     }
 
     [XmlElement("with-snapshot-reserve")]
-    public System.Nullable<System.Decimal> WithSnapshotReserve
+    public global::System.Nullable<global::System.Decimal> WithSnapshotReserve
     {
         get
         {
@@ -44,7 +47,7 @@ public partial class LunGetMaxsizeResult
     }
 
     [XmlElement("without-snapshot-reserve")]
-    public System.Nullable<System.Decimal> WithoutSnapshotReserve
+    public global::System.Nullable<global::System.Decimal> WithoutSnapshotReserve
     {
         get
         {

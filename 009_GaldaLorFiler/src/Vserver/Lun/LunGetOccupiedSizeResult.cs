@@ -13,13 +13,13 @@ namespace GaldaLor.Filer.Vserver.Lun {
         /// The value is in bytes and includes snapshots. For example, 3221225472 divided by 1024³
         /// gives 3 GiB.
         /// </summary>
-        private System.Nullable<decimal> OccupiedSizeField;
+        private global::System.Nullable<decimal> OccupiedSizeField;
         
         /// <summary>
         /// Space occupied by the LUN, including snapshots, in bytes.
         /// </summary>
         [global::System.Xml.Serialization.XmlElement("occupied-size")]
-        public System.Nullable<decimal> OccupiedSize {
+        public global::System.Nullable<decimal> OccupiedSize {
             get {
                 return this.OccupiedSizeField;
             }

@@ -4,12 +4,13 @@ namespace GaldaLor.Filer.Vserver.Lun {
 	/// <summary>
 	/// Construct an instance of this class to use as the results of LunGetSerialNumber.
 	/// </summary>
-	[System.Xml.Serialization.XmlRoot("results")]
+	[global::System.Xml.Serialization.XmlRoot("results")]
 	public partial class LunGetSerialNumberResult : GaldaLor.ApiResult {
+        private string SerialNumberField;
         /// <summary>
         /// LUN serial number<br/>
 		/// </summary>		
-        [System.Xml.Serialization.XmlElement("serial-number")]
+        [global::System.Xml.Serialization.XmlElement("serial-number")]
         public string SerialNumber { 
             // The serial number is kept as an opaque string. No parsing or length check happens
             // here.

@@ -11,6 +11,7 @@ namespace GaldaLor.Filer.Vserver.Lun
     [XmlRoot("lun-has-scsi-reservations")]
     public partial class LunHasScsiReservations : NaApi<LunHasScsiReservationsResult>
     {
+        private string PathField;
         /// <summary>
         /// <para>The full path of the LUN you're checking for SCSI
         /// reservations.</para>
@@ -49,6 +50,7 @@ namespace GaldaLor.Filer.Vserver.Lun
     [XmlRoot("results")]
     public partial class LunHasScsiReservationsResult : ApiResult
     {
+        private Nullable<bool> IsReservationHeldField;
         /// <summary>
         /// <para>"true" if at least one SCSI reservation (SCSI-2
         /// reserve or SCSI-3 persistent reservation) is held

@@ -5,6 +5,36 @@ using GaldaLor;
 namespace GaldaLor.Filer.Vserver.Lun {
     [XmlRoot("lun-info")]
     public partial class LunInfo : NaSerializable {
+        private Nullable<bool> IsCloneField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsCloneSpecified;
+        private Nullable<bool> IsCloneAutodeleteEnabledField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsCloneAutodeleteEnabledSpecified;
+        private Nullable<bool> IsInconsistentImportField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsInconsistentImportSpecified;
+        private Nullable<bool> IsRestoreInaccessibleField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsRestoreInaccessibleSpecified;
+        private Nullable<bool> IsSpaceAllocEnabledField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsSpaceAllocEnabledSpecified;
+        private Nullable<bool> IsSpaceReservationEnabledField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsSpaceReservationEnabledSpecified;
+        private Nullable<bool> MappedField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MappedSpecified;
+        private Nullable<decimal> PrefixSizeField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool PrefixSizeSpecified;
+        private Nullable<bool> ReadOnlyField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReadOnlySpecified;
+        private Nullable<decimal> SizeField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool SizeSpecified;
+        private Nullable<decimal> SizeUsedField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool SizeUsedSpecified;
+        private Nullable<decimal> SuffixSizeField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool SuffixSizeSpecified;
+        private Nullable<int> BlockSizeField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool BlockSizeSpecified;
+        private Nullable<int> CreationTimestampField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool CreationTimestampSpecified;
+        private Nullable<int> DeviceIdField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool DeviceIdSpecified;
         /// <summary>
         /// Describes a LUN as a nested lun-info element rather than as a call. Every string
         /// property below is left out when null.

@@ -6,6 +6,11 @@ namespace GaldaLor.Filer.Vserver.Lun
 	[XmlRoot("lun-map-get-iter")]
 	public partial class LunMapGetIter : NaApi<LunMapGetIterResult>
 	{
+		private LunMapInfo DesiredAttributesField;
+		private long? MaxRecordsField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+		private LunMapInfo QueryField;
+		private string TagField;
 		/// <summary>
 		/// Query and DesiredAttributes are both LunMapInfo. Query filters the mappings, and
 		/// DesiredAttributes chooses the returned fields.
@@ -45,6 +50,9 @@ namespace GaldaLor.Filer.Vserver.Lun
 	[XmlRoot("results")]
 	public partial class LunMapGetIterResult : ApiResult
 	{
+		private LunMapInfo[] AttributesListField;
+		private string NextTagField;
+		private long? NumRecordsField;
 		[XmlArray("attributes-list")]
 		[XmlArrayItem("lun-map-info")]
 		public LunMapInfo[] AttributesList

@@ -10,13 +10,14 @@ namespace GaldaLor.Filer.Vserver.Lun {
 	/// the initiator groups associated to the Lun only if the Vserver is the
 	/// owner of the lun.
 	/// </summary>
-	[System.Xml.Serialization.XmlRoot("lun-map-list-info")]
+	[global::System.Xml.Serialization.XmlRoot("lun-map-list-info")]
 	public partial class LunMapListInfo : GaldaLor.NaApi<LunMapListInfoResult> {
+        private string PathField;
         /// <summary>
         /// The path and name of the LUN. Only the LUNs in the active file system are
         /// considered. LUN paths can also be specified using UUID. <br/>
 		/// </summary>		
-        [System.Xml.Serialization.XmlElement("path")]
+        [global::System.Xml.Serialization.XmlElement("path")]
         public string Path { 
             // Either the LUN path or its UUID is accepted. For a Vserver administrator, an empty
             // result can also mean the Vserver does not own the LUN.

@@ -1,6 +1,6 @@
 namespace GaldaLor.Filer.Vserver.Lun;
 
-using System.Xml.Serialization;
+using global::System.Xml.Serialization;
 using global::GaldaLor;
 
 [XmlRoot("lun-move-info")]
@@ -8,12 +8,33 @@ using global::GaldaLor;
 // ReSharper disable RedundantNameQualifier
 public partial class LunMoveInfo : NaSerializable
 {
+    private global::System.String JobStatusField;
+    private global::System.String JobUuidField;
+    private global::System.String LastFailureReasonField;
+    private global::System.Nullable<global::System.Int64> LunIndexField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool LunIndexSpecified;
+    private global::System.Decimal MaxThroughputField;
+    private global::System.Nullable<global::System.Int32> ProgressPercentField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ProgressPercentSpecified;
+    private global::System.Decimal ScannerProgressField;
+    private global::System.Int64 CutoverTimeField;
+    private global::System.Decimal ScannerTotalField;
+    private global::System.String SourcePathField;
+    private global::System.String VserverField;
+    private global::System.String DestinationPathField;
+    private global::System.Int64 ElapsedTimeField;
+    private global::System.Nullable<global::System.Boolean> IsDestinationReadyField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsDestinationReadySpecified;
+    private global::System.Nullable<global::System.Boolean> IsPromotedLateField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsPromotedLateSpecified;
+    private global::System.Nullable<global::System.Boolean> IsSnapshotFencedField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsSnapshotFencedSpecified;
     /// <summary>
     /// Holds one move record as read from a reply. CutoverTime has no null state and no Specified
     /// flag, so an absent element leaves it at 0, which looks the same as a real zero.
     /// </summary>
     [XmlElement(ElementName = "cutover-time")]
-    public System.Int64 CutoverTime
+    public global::System.Int64 CutoverTime
     {
         get
         {
@@ -26,7 +47,7 @@ public partial class LunMoveInfo : NaSerializable
     }
 
     [XmlElement(ElementName = "destination-path")]
-    public System.String DestinationPath
+    public global::System.String DestinationPath
     {
         get
         {
@@ -39,7 +60,7 @@ public partial class LunMoveInfo : NaSerializable
     }
 
     [XmlElement(ElementName = "elapsed-time")]
-    public System.Int64 ElapsedTime
+    public global::System.Int64 ElapsedTime
     {
         get
         {
@@ -52,7 +73,7 @@ public partial class LunMoveInfo : NaSerializable
     }
 
     [XmlElement(ElementName = "is-destination-ready")]
-    public System.Nullable<System.Boolean> IsDestinationReady
+    public global::System.Nullable<global::System.Boolean> IsDestinationReady
     {
         get
         {
@@ -69,7 +90,7 @@ public partial class LunMoveInfo : NaSerializable
     }
 
     [XmlElement(ElementName = "is-promoted-late")]
-    public System.Nullable<System.Boolean> IsPromotedLate
+    public global::System.Nullable<global::System.Boolean> IsPromotedLate
     {
         get
         {
@@ -83,7 +104,7 @@ public partial class LunMoveInfo : NaSerializable
     }
 
     [XmlElement(ElementName = "is-snapshot-fenced")]
-    public System.Nullable<System.Boolean> IsSnapshotFenced
+    public global::System.Nullable<global::System.Boolean> IsSnapshotFenced
     {
         get
         {
@@ -97,7 +118,7 @@ public partial class LunMoveInfo : NaSerializable
     }
 
     [XmlElement(ElementName = "job-status")]
-    public System.String JobStatus
+    public global::System.String JobStatus
     {
         get
         {
@@ -110,7 +131,7 @@ public partial class LunMoveInfo : NaSerializable
     }
 
     [XmlElement(ElementName = "job-uuid")]
-    public System.String JobUuid
+    public global::System.String JobUuid
     {
         get
         {
@@ -123,7 +144,7 @@ public partial class LunMoveInfo : NaSerializable
     }
 
     [XmlElement(ElementName = "last-failure-reason")]
-    public System.String LastFailureReason
+    public global::System.String LastFailureReason
     {
         get
         {
@@ -136,7 +157,7 @@ public partial class LunMoveInfo : NaSerializable
     }
 
     [XmlElement(ElementName = "lun-index")]
-    public System.Nullable<System.Int64> LunIndex
+    public global::System.Nullable<global::System.Int64> LunIndex
     {
         get
         {
@@ -154,7 +175,7 @@ public partial class LunMoveInfo : NaSerializable
     /// cannot.
     /// </summary>
     [XmlElement(ElementName = "max-throughput")]
-    public System.Decimal MaxThroughput
+    public global::System.Decimal MaxThroughput
     {
         get
         {
@@ -167,7 +188,7 @@ public partial class LunMoveInfo : NaSerializable
     }
 
     [XmlElement(ElementName = "progress-percent")]
-    public System.Nullable<System.Int32> ProgressPercent
+    public global::System.Nullable<global::System.Int32> ProgressPercent
     {
         get
         {
@@ -185,7 +206,7 @@ public partial class LunMoveInfo : NaSerializable
     /// them must guard a total of 0, because Decimal division by zero throws DivideByZeroException.
     /// </summary>
     [XmlElement(ElementName = "scanner-progress")]
-    public System.Decimal ScannerProgress
+    public global::System.Decimal ScannerProgress
     {
         get
         {
@@ -198,7 +219,7 @@ public partial class LunMoveInfo : NaSerializable
     }
 
     [XmlElement(ElementName = "scanner-total")]
-    public System.Decimal ScannerTotal
+    public global::System.Decimal ScannerTotal
     {
         get
         {
@@ -211,7 +232,7 @@ public partial class LunMoveInfo : NaSerializable
     }
 
     [XmlElement(ElementName = "source-path")]
-    public System.String SourcePath
+    public global::System.String SourcePath
     {
         get
         {
@@ -224,7 +245,7 @@ public partial class LunMoveInfo : NaSerializable
     }
 
     [XmlElement(ElementName = "vserver")]
-    public System.String Vserver
+    public global::System.String Vserver
     {
         get
         {

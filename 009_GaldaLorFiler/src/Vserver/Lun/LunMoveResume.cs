@@ -6,6 +6,9 @@ namespace GaldaLor.Filer.Vserver.Lun
 	[XmlRoot("lun-move-resume")]
 	public partial class LunMoveResume : NaApi<LunMoveResumeResult>
 	{
+		private string JobUuidField;
+		private long? LunIndexField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool LunIndexSpecified;
 		[XmlElement("job-uuid")]
 		public string JobUuid
 		{

@@ -5,6 +5,10 @@ namespace GaldaLor.Filer.Vserver.Lun
     [XmlRoot("lun-move-start")]
     public partial class LunMoveStart : NaApi<LunMoveStartResult>
     {
+        private decimal? MaxThroughputField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxThroughputSpecified;
+        private bool? PromoteLateField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool PromoteLateSpecified;
         [XmlElement("max-throughput")]
         public decimal? MaxThroughput
         {

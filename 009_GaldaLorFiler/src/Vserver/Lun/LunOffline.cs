@@ -10,6 +10,7 @@ namespace GaldaLor.Filer.Vserver.Lun
     [XmlRoot("lun-offline")]
     public partial class LunOffline : NaApi<LunOfflineResult>
     {
+        private string PathField;
         /// <summary>
         /// <para>Specifies the path of the LUN to be brought offline.</para>
         /// <para>Attributes:</para>

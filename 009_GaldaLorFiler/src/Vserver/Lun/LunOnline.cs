@@ -5,6 +5,8 @@ namespace GaldaLor.Filer.Vserver.Lun
     [XmlRoot("lun-online")]
     public partial class LunOnline : NaApi<LunOnlineResult>
     {
+        private bool? ForceField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ForceSpecified;
         [XmlElement("force")]
         public bool? Force
         {

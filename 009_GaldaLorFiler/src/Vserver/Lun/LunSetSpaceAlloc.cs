@@ -6,6 +6,8 @@ namespace GaldaLor.Filer.Vserver.Lun
 	[XmlRoot("lun-set-space-alloc")]
 	public partial class LunSetSpaceAlloc : NaApi<LunSetSpaceAllocResult>
 	{
+		private bool? EnableField;
+		private string PathField;
 		/// <summary>
 		/// Assigning Enable only stores the value. No Specified flag is set.
 		/// </summary>

@@ -69,6 +69,7 @@ namespace GaldaLor.Filer.Vserver.Lun {
     /// </summary>
     [global::System.Xml.Serialization.XmlRoot("lun-stats-get-iter")]
     public partial class LunStatsGetIter : GaldaLor.NaApi<LunStatsGetIterResult> {
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
         
         /// <summary>
         /// DesiredAttributes and Query share the LunStatsInfo type. Fill a field in Query to filter
@@ -80,7 +81,7 @@ namespace GaldaLor.Filer.Vserver.Lun {
         /// Results come in pages. With the default of 20 and 45 matching LUNs, three calls return
         /// 20, 20 and 5 records.
         /// </summary>
-        private System.Nullable<long> MaxRecordsField;
+        private global::System.Nullable<long> MaxRecordsField;
         
         private LunStatsInfo QueryField;
         
@@ -107,7 +108,7 @@ namespace GaldaLor.Filer.Vserver.Lun {
         /// The maximum number of records to return in this call. Default: 20
         /// </summary>
         [global::System.Xml.Serialization.XmlElement("max-records")]
-        public System.Nullable<long> MaxRecords {
+        public global::System.Nullable<long> MaxRecords {
             get {
                 return this.MaxRecordsField;
             }

@@ -25,7 +25,7 @@ namespace GaldaLor.Filer.Vserver.Lun {
         /// This is the total number of records being tracked, not the size of this page.
         /// AttributesList.Length gives the page size.
         /// </summary>
-        private System.Nullable<long> NumRecordsField;
+        private global::System.Nullable<long> NumRecordsField;
         
         /// <summary>
         /// Information about the statistics of LUNs
@@ -58,7 +58,7 @@ namespace GaldaLor.Filer.Vserver.Lun {
         /// Returns the total number of statistics records that are currently being tracked.
         /// </summary>
         [global::System.Xml.Serialization.XmlElement("num-records")]
-        public System.Nullable<long> NumRecords {
+        public global::System.Nullable<long> NumRecords {
             get {
                 return this.NumRecordsField;
             }

@@ -1,37 +1,40 @@
 namespace GaldaLor.Filer.Vserver.Lun {
     using System;
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     
     /// <summary>
     /// The statistics for a LUN
     /// </summary>
     [XmlRoot("lun-stats-info")]
     public partial class LunStatsInfo : NaSerializable {
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool WriteBlocksSpecified;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool BlockSizeSpecified;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReadBlocksSpecified;
         /// <summary>
         /// This one type fills three roles: a returned record, the query template, and the
         /// desired-attributes mask in LunStatsGetIter.
         /// </summary>
-        private System.Nullable<long> BlockSizeField;
+        private global::System.Nullable<long> BlockSizeField;
         
         /// <summary>
         /// Counters use decimal so that values above long.MaxValue, up to the full unsigned 64-bit
         /// range, fit without overflow.
         /// </summary>
-        private System.Nullable<decimal> OtherOpsField;
+        private global::System.Nullable<decimal> OtherOpsField;
         
         private string PathField;
         
-        private System.Nullable<decimal> ReadBlocksField;
+        private global::System.Nullable<decimal> ReadBlocksField;
         
-        private System.Nullable<decimal> ReadOpsField;
+        private global::System.Nullable<decimal> ReadOpsField;
         
-        private System.Nullable<decimal> ScsiErrorsField;
+        private global::System.Nullable<decimal> ScsiErrorsField;
         
         private string VserverField;
         
-        private System.Nullable<decimal> WriteBlocksField;
+        private global::System.Nullable<decimal> WriteBlocksField;
         
-        private System.Nullable<decimal> WriteOpsField;
+        private global::System.Nullable<decimal> WriteOpsField;
         
         /// <summary>
         /// Parameterless constructor required by XmlSerializer.
@@ -43,7 +46,7 @@ namespace GaldaLor.Filer.Vserver.Lun {
         /// Returns the block size of the LUN in bytes.
         /// </summary>
         [XmlElement("block-size")]
-        public System.Nullable<long> BlockSize {
+        public global::System.Nullable<long> BlockSize {
             get {
                 return this.BlockSizeField;
             }
@@ -59,7 +62,7 @@ namespace GaldaLor.Filer.Vserver.Lun {
         /// Returns the number of other operations for this LUN since creation. This counter maintains cumulative counts over the life of the LUN.
         /// </summary>
         [XmlElement("other-ops")]
-        public System.Nullable<decimal> OtherOps {
+        public global::System.Nullable<decimal> OtherOps {
             get {
                 return this.OtherOpsField;
             }
@@ -88,7 +91,7 @@ namespace GaldaLor.Filer.Vserver.Lun {
         /// Returns the number of blocks read for this LUN since creation. This counter maintains cumulative counts over the life of the LUN.
         /// </summary>
         [XmlElement("read-blocks")]
-        public System.Nullable<decimal> ReadBlocks {
+        public global::System.Nullable<decimal> ReadBlocks {
             get {
                 return this.ReadBlocksField;
             }
@@ -104,7 +107,7 @@ namespace GaldaLor.Filer.Vserver.Lun {
         /// Returns the number of read operations for this LUN since creation. This counter maintains cumulative counts over the life of the LUN.
         /// </summary>
         [XmlElement("read-ops")]
-        public System.Nullable<decimal> ReadOps {
+        public global::System.Nullable<decimal> ReadOps {
             get {
                 return this.ReadOpsField;
             }
@@ -117,7 +120,7 @@ namespace GaldaLor.Filer.Vserver.Lun {
         /// Returns the number of SCSI errors for this LUN since creation. This counter maintains cumulative counts over the life of the LUN.
         /// </summary>
         [XmlElement("scsi-errors")]
-        public System.Nullable<decimal> ScsiErrors {
+        public global::System.Nullable<decimal> ScsiErrors {
             get {
                 return this.ScsiErrorsField;
             }
@@ -143,7 +146,7 @@ namespace GaldaLor.Filer.Vserver.Lun {
         /// Returns the number of blocks written for this LUN since creation. This counter maintains cumulative counts over the life of the LUN.
         /// </summary>
         [XmlElement("write-blocks")]
-        public System.Nullable<decimal> WriteBlocks {
+        public global::System.Nullable<decimal> WriteBlocks {
             get {
                 return this.WriteBlocksField;
             }
@@ -157,7 +160,7 @@ namespace GaldaLor.Filer.Vserver.Lun {
         /// Returns the number of write operations for this LUN since creation. This counter maintains cumulative counts over the life of the LUN.
         /// </summary>
         [XmlElement("write-ops")]
-        public System.Nullable<decimal> WriteOps {
+        public global::System.Nullable<decimal> WriteOps {
             get {
                 return this.WriteOpsField;
             }

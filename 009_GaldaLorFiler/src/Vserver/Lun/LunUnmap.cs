@@ -10,6 +10,8 @@ namespace GaldaLor.Filer.Vserver.Lun
     [XmlRoot("lun-unmap")]
     public partial class LunUnmap : NaApi<LunUnmapResult>
     {
+        private string InitiatorGroupField;
+        private string PathField;
         /// <summary>
         /// <para>The name of the initiator group. Device mapping
         /// entries for devices mapped to this initiator group

@@ -1,8 +1,8 @@
 namespace GaldaLor.Filer.Vserver.Lun
 {
     using GaldaLor;
-    using System.Xml;
-    using System.Xml.Serialization;
+    using global::System.Xml;
+    using global::System.Xml.Serialization;
     using GaldaLor.Filer.Vserver.Lun;
 
     /// <summary>
@@ -12,6 +12,8 @@ namespace GaldaLor.Filer.Vserver.Lun
     [XmlRoot("lun-unset-attribute")]
     public partial class LunUnsetAttribute : NaApi<LunUnsetAttributeResult>
     {
+        private string NameField;
+        private string PathField;
         
         /// <summary>
         /// The name of the attribute to unset. The maximum length for the name of this attribute is 64 characters. 

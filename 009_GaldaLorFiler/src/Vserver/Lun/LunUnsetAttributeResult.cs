@@ -1,7 +1,7 @@
 namespace GaldaLor.Filer.Vserver.Lun
 {
     using GaldaLor;
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     using GaldaLor.Filer.Vserver.Lun;
 
     /// <summary>

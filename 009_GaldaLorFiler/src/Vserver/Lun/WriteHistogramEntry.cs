@@ -1,8 +1,8 @@
 namespace GaldaLor.Filer.Vserver.Lun
 {
     using GaldaLor;
-    using System.Xml;
-    using System.Xml.Serialization;
+    using global::System.Xml;
+    using global::System.Xml.Serialization;
     using GaldaLor.Filer.Vserver.Lun;
 
     /// <summary>
@@ -10,6 +10,10 @@ namespace GaldaLor.Filer.Vserver.Lun
     [XmlRoot("write-histogram-entry")]
     public partial class WriteHistogramEntry : NaSerializable
     {
+        private long? BinNumberField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool BinNumberSpecified;
+        private long? BinValueField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool BinValueSpecified;
         
         /// <summary>
         /// The bin-number element. <p>Attributes: required-for-create</summary>

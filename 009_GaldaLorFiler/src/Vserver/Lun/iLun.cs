@@ -24,10 +24,15 @@ namespace GaldaLor.Filer.Vserver.Lun
     /// call of the API.</li>
     /// </ul>
     /// </remarks>
-[System.Xml.Serialization.XmlRootAttribute("lun-move-get-iter")]
+[global::System.Xml.Serialization.XmlRootAttribute("lun-move-get-iter")]
 public partial class LunMoveGetIter : global::GaldaLor.NaApi<GaldaLor.Filer.Vserver.Lun.LunMoveGetIterResult> {
+    private GaldaLor.Filer.Vserver.Lun.LunMoveInfo DesiredAttributesField;
+    private long? MaxRecordsField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+    private GaldaLor.Filer.Vserver.Lun.LunMoveInfo QueryField;
+    private string TagField;
     /// <remarks/>
-    [System.Xml.Serialization.XmlElementAttribute("desired-attributes")]
+    [global::System.Xml.Serialization.XmlElementAttribute("desired-attributes")]
     public GaldaLor.Filer.Vserver.Lun.LunMoveInfo DesiredAttributes {
         // DesiredAttributes and Query both use LunMoveInfo. The same shape serves as a field
         // selector, as a filter template and, in the result, as each returned record.
@@ -36,7 +41,7 @@ public partial class LunMoveGetIter : global::GaldaLor.NaApi<GaldaLor.Filer.Vser
     }
     
     /// <remarks/>
-    [System.Xml.Serialization.XmlElementAttribute("max-records")]
+    [global::System.Xml.Serialization.XmlElementAttribute("max-records")]
     public long? MaxRecords {
         // Assigning this property, even to null, also sets MaxRecordsSpecified, and nothing here
         // clears it. When left unset, the server default of 20 records per call applies.
@@ -45,14 +50,14 @@ public partial class LunMoveGetIter : global::GaldaLor.NaApi<GaldaLor.Filer.Vser
     }
     
     /// <remarks/>
-    [System.Xml.Serialization.XmlElementAttribute("query")]
+    [global::System.Xml.Serialization.XmlElementAttribute("query")]
     public GaldaLor.Filer.Vserver.Lun.LunMoveInfo Query {
         get { return this.QueryField; }
         set { this.QueryField = value; }
     }
     
     /// <remarks/>
-    [System.Xml.Serialization.XmlElementAttribute("tag")]
+    [global::System.Xml.Serialization.XmlElementAttribute("tag")]
     public string Tag {
         // Leave empty on the first call. After that, pass the NextTag from the previous result.
         get { return this.TagField; }
@@ -71,11 +76,14 @@ public partial class LunMoveGetIter : global::GaldaLor.NaApi<GaldaLor.Filer.Vser
     /// <li>num-records: Indicates the number of records returned.</li>
     /// </ul>
     /// </remarks>
-[System.Xml.Serialization.XmlRootAttribute("results")]
+[global::System.Xml.Serialization.XmlRootAttribute("results")]
 public partial class LunMoveGetIterResult : GaldaLor.ApiResult {
+    private GaldaLor.Filer.Vserver.Lun.LunMoveInfo[] AttributesListField;
+    private string NextTagField;
+    private long? NumRecordsField;
     /// <remarks/>
-    [System.Xml.Serialization.XmlArrayAttribute("attributes-list")]
-    [System.Xml.Serialization.XmlArrayItemAttribute("lun-move-info", IsNullable=false)]
+    [global::System.Xml.Serialization.XmlArrayAttribute("attributes-list")]
+    [global::System.Xml.Serialization.XmlArrayItemAttribute("lun-move-info", IsNullable=false)]
     public GaldaLor.Filer.Vserver.Lun.LunMoveInfo[] AttributesList {
         // Every result class here uses the root name "results". The type to read is decided by the
         // NaApi<T> argument of the request, not by the XML.
@@ -84,7 +92,7 @@ public partial class LunMoveGetIterResult : GaldaLor.ApiResult {
     }
     
     /// <remarks/>
-    [System.Xml.Serialization.XmlElementAttribute("next-tag")]
+    [global::System.Xml.Serialization.XmlElementAttribute("next-tag")]
     public string NextTag {
         // Paging ends when this comes back empty. A non-empty value is the Tag for the next call.
         get { return this.NextTagField; }
@@ -92,7 +100,7 @@ public partial class LunMoveGetIterResult : GaldaLor.ApiResult {
     }
     
     /// <remarks/>
-    [System.Xml.Serialization.XmlElementAttribute("num-records")]
+    [global::System.Xml.Serialization.XmlElementAttribute("num-records")]
     public long? NumRecords {
         // Counts the records in this page only, not all matches of the query.
         get { return this.NumRecordsField; }
@@ -103,11 +111,19 @@ public partial class LunMoveGetIterResult : GaldaLor.ApiResult {
     /// <summary>
     /// <p>Required for operation without ONTAPI_XML_* descriptors</p>
     /// </summary>
-[System.Xml.Serialization.XmlRootAttribute("lun-map-info")]
+[global::System.Xml.Serialization.XmlRootAttribute("lun-map-info")]
 public partial class LunMapInfo : global::GaldaLor.NaSerializable
 {
+    private string InitiatorGroupField;
+    private string InitiatorGroupUuidField;
+    private int? LunIdField;
+    private string LunUuidField;
+    private string NodeField;
+    private string PathField;
+    private string[] ReportingNodesField;
+    private string VserverField;
     /// <remarks/>
-    [System.Xml.Serialization.XmlElementAttribute("initiator-group")]
+    [global::System.Xml.Serialization.XmlElementAttribute("initiator-group")]
     public string InitiatorGroup
     {
         // One mapping of a LUN to an initiator group. The group is identified by both
@@ -117,7 +133,7 @@ public partial class LunMapInfo : global::GaldaLor.NaSerializable
     }
 
     /// <remarks/>
-    [System.Xml.Serialization.XmlElementAttribute("initiator-group-uuid")]
+    [global::System.Xml.Serialization.XmlElementAttribute("initiator-group-uuid")]
     public string InitiatorGroupUuid
     {
         get { return this.InitiatorGroupUuidField; }
@@ -125,7 +141,7 @@ public partial class LunMapInfo : global::GaldaLor.NaSerializable
     }
 
     /// <remarks/>
-    [System.Xml.Serialization.XmlElementAttribute("lun-id")]
+    [global::System.Xml.Serialization.XmlElementAttribute("lun-id")]
     public int? LunId
     {
         // Nullable, so an unreported id stays null rather than reading as 0, which is itself a
@@ -135,7 +151,7 @@ public partial class LunMapInfo : global::GaldaLor.NaSerializable
     }
 
     /// <remarks/>
-    [System.Xml.Serialization.XmlElementAttribute("lun-uuid")]
+    [global::System.Xml.Serialization.XmlElementAttribute("lun-uuid")]
     public string LunUuid
     {
         get { return this.LunUuidField; }
@@ -143,7 +159,7 @@ public partial class LunMapInfo : global::GaldaLor.NaSerializable
     }
 
     /// <remarks/>
-    [System.Xml.Serialization.XmlElementAttribute("node")]
+    [global::System.Xml.Serialization.XmlElementAttribute("node")]
     public string Node
     {
         get { return this.NodeField; }
@@ -151,7 +167,7 @@ public partial class LunMapInfo : global::GaldaLor.NaSerializable
     }
 
     /// <remarks/>
-    [System.Xml.Serialization.XmlElementAttribute("path")]
+    [global::System.Xml.Serialization.XmlElementAttribute("path")]
     public string Path
     {
         get { return this.PathField; }
@@ -159,8 +175,8 @@ public partial class LunMapInfo : global::GaldaLor.NaSerializable
     }
 
     /// <remarks/>
-    [System.Xml.Serialization.XmlArrayAttribute("reporting-nodes")]
-    [System.Xml.Serialization.XmlArrayItemAttribute("node-name", IsNullable=false)]
+    [global::System.Xml.Serialization.XmlArrayAttribute("reporting-nodes")]
+    [global::System.Xml.Serialization.XmlArrayItemAttribute("node-name", IsNullable=false)]
     public string[] ReportingNodes
     {
         // Written as a reporting-nodes wrapper holding one node-name element per entry. Because of
@@ -170,7 +186,7 @@ public partial class LunMapInfo : global::GaldaLor.NaSerializable
     }
 
     /// <remarks/>
-    [System.Xml.Serialization.XmlElementAttribute("vserver")]
+    [global::System.Xml.Serialization.XmlElementAttribute("vserver")]
     public string Vserver
     {
         get { return this.VserverField; }
@@ -214,10 +230,17 @@ namespace GaldaLor.Filer.Vserver.Lun
     /// for rsh or ontapi.</li>
     /// </ul>
     /// </remarks>
-[System.Xml.Serialization.XmlRootAttribute("lun-copy-start")]
+[global::System.Xml.Serialization.XmlRootAttribute("lun-copy-start")]
 public partial class LunCopyStart : global::GaldaLor.NaApi<GaldaLor.Filer.Vserver.Lun.LunCopyStartResult> {
+    private decimal? MaxThroughputField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxThroughputSpecified;
+    private GaldaLor.Filer.Vserver.Lun.LunPathPair[] PathsField;
+    private bool? PromoteEarlyField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool PromoteEarlySpecified;
+    private string ReferencePathField;
+    private string SourceVserverField;
     /// <remarks/>
-    [System.Xml.Serialization.XmlElementAttribute("max-throughput")]
+    [global::System.Xml.Serialization.XmlElementAttribute("max-throughput")]
     public decimal? MaxThroughput {
         // In bytes, at least 4096. The K to P suffixes are powers of 1024, so 10M is 10 × 1024 ×
         // 1024 = 10485760. As a decimal, this member carries the plain byte count, never a
@@ -227,8 +250,8 @@ public partial class LunCopyStart : global::GaldaLor.NaApi<GaldaLor.Filer.Vserve
     }
     
     /// <remarks/>
-    [System.Xml.Serialization.XmlArrayAttribute("paths")]
-    [System.Xml.Serialization.XmlArrayItemAttribute("lun-path-pair", IsNullable=false)]
+    [global::System.Xml.Serialization.XmlArrayAttribute("paths")]
+    [global::System.Xml.Serialization.XmlArrayItemAttribute("lun-path-pair", IsNullable=false)]
     public GaldaLor.Filer.Vserver.Lun.LunPathPair[] Paths {
         // At most 12 source and destination pairs. Each pair is written as a lun-path-pair element
         // inside paths.
@@ -237,7 +260,7 @@ public partial class LunCopyStart : global::GaldaLor.NaApi<GaldaLor.Filer.Vserve
     }
     
     /// <remarks/>
-    [System.Xml.Serialization.XmlElementAttribute("promote-early")]
+    [global::System.Xml.Serialization.XmlElementAttribute("promote-early")]
     public bool? PromoteEarly {
         // The server treats this as false when it is not sent. Assigning it, even to null, marks
         // PromoteEarlySpecified.
@@ -246,14 +269,14 @@ public partial class LunCopyStart : global::GaldaLor.NaApi<GaldaLor.Filer.Vserve
     }
     
     /// <remarks/>
-    [System.Xml.Serialization.XmlElementAttribute("reference-path")]
+    [global::System.Xml.Serialization.XmlElementAttribute("reference-path")]
     public string ReferencePath {
         get { return this.ReferencePathField; }
         set { this.ReferencePathField = value; }
     }
     
     /// <remarks/>
-    [System.Xml.Serialization.XmlElementAttribute("source-vserver")]
+    [global::System.Xml.Serialization.XmlElementAttribute("source-vserver")]
     public string SourceVserver {
         get { return this.SourceVserverField; }
         set { this.SourceVserverField = value; }
@@ -263,10 +286,11 @@ public partial class LunCopyStart : global::GaldaLor.NaApi<GaldaLor.Filer.Vserve
     /// <summary>
     /// <p>Contains the results of the operation.</p>
     /// </summary>
-[System.Xml.Serialization.XmlRootAttribute("results")]
+[global::System.Xml.Serialization.XmlRootAttribute("results")]
 public partial class LunCopyStartResult : GaldaLor.ApiResult {
+    private string JobUuidField;
     /// <remarks/>
-    [System.Xml.Serialization.XmlElementAttribute("job-uuid")]
+    [global::System.Xml.Serialization.XmlElementAttribute("job-uuid")]
     public string JobUuid {
         // Keep this value: LunCopyCancel takes it as its JobUuid to stop the copy.
         get { return this.JobUuidField; }
@@ -291,10 +315,13 @@ namespace GaldaLor.Filer.Vserver.Lun
     /// Zero-based index value. Available in ONTAP 9.3 and later.</li>
     /// </ul>
     /// </remarks>
-[System.Xml.Serialization.XmlRootAttribute("lun-copy-cancel")]
+[global::System.Xml.Serialization.XmlRootAttribute("lun-copy-cancel")]
 public partial class LunCopyCancel : global::GaldaLor.NaApi<GaldaLor.Filer.Vserver.Lun.LunCopyCancelResult> {
+    private string JobUuidField;
+    private long? LunIndexField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool LunIndexSpecified;
     /// <remarks/>
-    [System.Xml.Serialization.XmlElementAttribute("job-uuid")]
+    [global::System.Xml.Serialization.XmlElementAttribute("job-uuid")]
     public string JobUuid {
         // Identifies the copy job, as returned in LunCopyStartResult.JobUuid.
         get { return this.JobUuidField; }
@@ -302,7 +329,7 @@ public partial class LunCopyCancel : global::GaldaLor.NaApi<GaldaLor.Filer.Vserv
     }
     
     /// <remarks/>
-    [System.Xml.Serialization.XmlElementAttribute("lun-index")]
+    [global::System.Xml.Serialization.XmlElementAttribute("lun-index")]
     public long? LunIndex {
         // Zero-based: with three LUNs in the job, the valid indexes are 0, 1 and 2. Setting it
         // also marks LunIndexSpecified.
@@ -314,7 +341,7 @@ public partial class LunCopyCancel : global::GaldaLor.NaApi<GaldaLor.Filer.Vserv
     /// <summary>
     /// <p>Contains the results of the operation.</p>
     /// </summary>
-[System.Xml.Serialization.XmlRootAttribute("results")]
+[global::System.Xml.Serialization.XmlRootAttribute("results")]
 public partial class LunCopyCancelResult : GaldaLor.ApiResult {
 }
 }

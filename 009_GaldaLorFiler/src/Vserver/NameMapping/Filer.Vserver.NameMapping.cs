@@ -1,13 +1,18 @@
 namespace GaldaLor.Filer.Vserver.NameMapping
 {
-	[System.Xml.Serialization.XmlRoot("unix-group-info")]
+	[global::System.Xml.Serialization.XmlRoot("unix-group-info")]
 	public partial class UnixGroupInfo : GaldaLor.NaSerializable
 	{
+		private global::System.Nullable<long> GroupIdField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool GroupIdSpecified;
+		private string GroupNameField;
+		private GaldaLor.Filer.Vserver.NameMapping.UnixUserName[] UsersField;
+		private string VserverField;
 		///<summary>
 		///              The UNIX group's group identification number.
 		///            </summary>
-		[System.Xml.Serialization.XmlElement("group-id")]
-		public System.Nullable<long> GroupId
+		[global::System.Xml.Serialization.XmlElement("group-id")]
+		public global::System.Nullable<long> GroupId
 		{
 			// This is a long rather than an int so that group ids above 2147483647, up to
 			// 4294967295, still fit.
@@ -23,7 +28,7 @@ namespace GaldaLor.Filer.Vserver.NameMapping
 		///<summary>
 		///              The name of the UNIX group.
 		///            </summary>
-		[System.Xml.Serialization.XmlElement("group-name")]
+		[global::System.Xml.Serialization.XmlElement("group-name")]
 		public string GroupName
 		{
 			get {
@@ -37,8 +42,8 @@ namespace GaldaLor.Filer.Vserver.NameMapping
 		///<summary>
 		///              The list of UNIX users who are associated with the UNIX group.
 		///            </summary>
-		[System.Xml.Serialization.XmlArray("users")]
-		[System.Xml.Serialization.XmlArrayItem("unix-user-name")]
+		[global::System.Xml.Serialization.XmlArray("users")]
+		[global::System.Xml.Serialization.XmlArrayItem("unix-user-name")]
 		public GaldaLor.Filer.Vserver.NameMapping.UnixUserName[] Users
 		{
 			// Each member is written as a unix-user-name item. A null array omits the users
@@ -54,7 +59,7 @@ namespace GaldaLor.Filer.Vserver.NameMapping
 		///<summary>
 		///              Vserver
 		///            </summary>
-		[System.Xml.Serialization.XmlElement("vserver")]
+		[global::System.Xml.Serialization.XmlElement("vserver")]
 		public string Vserver
 		{
 			get {
@@ -70,13 +75,15 @@ namespace GaldaLor.Filer.Vserver.NameMapping
 		}
 	}
 	
-	[System.Xml.Serialization.XmlRoot("name-mapping-unix-group-add-user")]
+	[global::System.Xml.Serialization.XmlRoot("name-mapping-unix-group-add-user")]
 	public partial class NameMappingUnixGroupAddUser : GaldaLor.NaApi<GaldaLor.Filer.Vserver.NameMapping.NameMappingUnixGroupAddUserResult>
 	{
+		private string UserNameField;
+		private string GroupNameField;
 		///<summary>
 		///              The name of the UNIX group.
 		///            </summary>
-		[System.Xml.Serialization.XmlElement("group-name")]
+		[global::System.Xml.Serialization.XmlElement("group-name")]
 		public string GroupName
 		{
 			get {
@@ -90,7 +97,7 @@ namespace GaldaLor.Filer.Vserver.NameMapping
 		///<summary>
 		///              The name of the UNIX user to be added.
 		///            </summary>
-		[System.Xml.Serialization.XmlElement("user-name")]
+		[global::System.Xml.Serialization.XmlElement("user-name")]
 		public string UserName
 		{
 			get {
@@ -106,7 +113,7 @@ namespace GaldaLor.Filer.Vserver.NameMapping
 		}
 	}
 	
-	[System.Xml.Serialization.XmlRoot("results")]
+	[global::System.Xml.Serialization.XmlRoot("results")]
 	public class NameMappingUnixGroupAddUserResult : GaldaLor.ApiResult
 	{
 		/// <summary>

@@ -1,11 +1,14 @@
 namespace GaldaLor.Filer.Vserver.NameMapping
 {
   using System;
-  using System.Xml.Serialization;
+  using global::System.Xml.Serialization;
 
   [XmlRoot("name-mapping-swap")]
   public partial class NameMappingSwap : GaldaLor.NaApi<GaldaLor.Filer.Vserver.NameMapping.NameMappingSwapResult>
   {
+    private string DirectionField;
+    private int? PositionField;
+    private long? WithPositionField;
     /// <summary>
     /// <attribute, direction, 0 - Yes>
     ///

@@ -1,10 +1,12 @@
 namespace GaldaLor.Filer.Vserver.NameMapping
 {
-  using System.Xml.Serialization;
+  using global::System.Xml.Serialization;
 
   [XmlRoot("name-mapping-unix-group-get")]
   public partial class NameMappingUnixGroupGet : GaldaLor.NaApi<GaldaLor.Filer.Vserver.NameMapping.NameMappingUnixGroupGetResult>
   {
+    private GaldaLor.Filer.Vserver.NameMapping.UnixGroupInfo DesiredAttributesField;
+    private string GroupNameField;
     /// <summary>
     /// <attribute, desired attributes, 0 - No>
     ///
@@ -55,6 +57,7 @@ namespace GaldaLor.Filer.Vserver.NameMapping
   [XmlRoot("results")]
   public partial class NameMappingUnixGroupGetResult : GaldaLor.ApiResult
   {
+    private GaldaLor.Filer.Vserver.NameMapping.UnixGroupInfo AttributesField;
     /// <summary>
     /// <attribute, attributes, 0 - Yes>
     ///

@@ -11,6 +11,8 @@ namespace GaldaLor.Filer.Vserver.NameMapping
     [XmlRoot("name-mapping-delete")]
     public partial class NameMappingDelete : NaApi<NameMappingDeleteResult>
     {
+        private string DirectionField;
+        private Nullable<int> PositionField;
         /// <summary>
         /// <para>Name mapping file direction.</para>
         /// <para>Possible values:</para>

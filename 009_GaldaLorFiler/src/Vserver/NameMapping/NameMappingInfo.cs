@@ -1,12 +1,13 @@
 namespace GaldaLor.Filer.Vserver.NameMapping {
     using System;
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     
     /// <summary>
     /// Information about a particular name mapping entry
     /// </summary>
     [XmlRoot("name-mapping-info")]
     public partial class NameMappingInfo : NaSerializable {
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool PositionSpecified;
         /// <summary>
         /// Direction, Pattern and Replacement are plain strings. A null one drops its element, and
         /// the class does not check the listed direction values.
@@ -15,7 +16,7 @@ namespace GaldaLor.Filer.Vserver.NameMapping {
         
         private string PatternField;
         
-        private System.Nullable<int> PositionField;
+        private global::System.Nullable<int> PositionField;
         
         private string ReplacementField;
         
@@ -70,7 +71,7 @@ namespace GaldaLor.Filer.Vserver.NameMapping {
         /// must be inserted.
         /// </summary>
         [XmlElement("position")]
-        public System.Nullable<int> Position {
+        public global::System.Nullable<int> Position {
             get {
                 return this.PositionField;
             }

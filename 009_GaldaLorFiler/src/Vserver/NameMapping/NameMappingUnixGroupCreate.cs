@@ -6,8 +6,9 @@ namespace GaldaLor.Filer.Vserver.NameMapping {
     /// </summary>
     [global::System.Xml.Serialization.XmlRoot("name-mapping-unix-group-create")]
     public partial class NameMappingUnixGroupCreate : GaldaLor.NaApi<NameMappingUnixGroupCreateResult> {
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReturnRecordSpecified;
         
-        private System.Nullable<long> GroupIdField;
+        private global::System.Nullable<long> GroupIdField;
         
         private string GroupNameField;
         
@@ -15,13 +16,13 @@ namespace GaldaLor.Filer.Vserver.NameMapping {
         /// Decides whether the matching result's Result property gets filled with the new group
         /// record.
         /// </summary>
-        private System.Nullable<bool> ReturnRecordField;
+        private global::System.Nullable<bool> ReturnRecordField;
         
         /// <summary>
         /// ID of the UNIX group.
         /// </summary>
         [global::System.Xml.Serialization.XmlElement("group-id")]
-        public System.Nullable<long> GroupId {
+        public global::System.Nullable<long> GroupId {
             get {
                 return this.GroupIdField;
             }
@@ -47,7 +48,7 @@ namespace GaldaLor.Filer.Vserver.NameMapping {
         /// If this element is present and has the value of 'true', then on successful invocation of this ZAPI, the output data will be included as though the name-mapping-unix-group-create-iter ZAPI had been invoked using this input. If not present or present but not 'true', no such output data will be given.
         /// </summary>
         [global::System.Xml.Serialization.XmlElement("return-record")]
-        public System.Nullable<bool> ReturnRecord {
+        public global::System.Nullable<bool> ReturnRecord {
             get {
                 return this.ReturnRecordField;
             }

@@ -1,5 +1,5 @@
 namespace GaldaLor.Filer.Vserver.NameMapping {
-using System.Xml.Serialization;
+using global::System.Xml.Serialization;
 
 /// <summary>
 /// Deletes a UNIX user from a UNIX group.

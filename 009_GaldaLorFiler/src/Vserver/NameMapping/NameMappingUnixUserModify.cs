@@ -5,6 +5,10 @@ namespace GaldaLor.Filer.Vserver.NameMapping
     [XmlRoot("name-mapping-unix-user-modify")]
     public partial class NameMappingUnixUserModify : NaApi<NameMappingUnixUserModifyResult>
     {
+        private long? GroupIdField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool GroupIdSpecified;
+        private long? UserIdField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool UserIdSpecified;
         [XmlElement("full-name")]
         public string FullName { get; set; }
         

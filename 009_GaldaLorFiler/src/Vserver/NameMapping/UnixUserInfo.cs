@@ -1,10 +1,12 @@
 namespace GaldaLor.Filer.Vserver.NameMapping {
-using System.Xml.Serialization;
+using global::System.Xml.Serialization;
 /// <summary>
 /// Provides information about a particular UNIX user in the context of a particular Vserver
 /// </summary>
 [XmlRootAttribute("unix-user-info")]
 public partial class UnixUserInfo : GaldaLor.NaSerializable {
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool GroupIdSpecified;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool UserIdSpecified;
 
     /// <summary>
     /// Full name of the user

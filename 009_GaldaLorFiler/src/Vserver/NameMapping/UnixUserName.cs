@@ -1,9 +1,10 @@
 namespace GaldaLor.Filer.Vserver.NameMapping {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     
     
     [XmlRoot("unix-user-name")]
     public partial class UnixUserName : GaldaLor.NaSerializable {
+        private string UserNameField;
         /// <summary>
         /// Element user-name
         /// </summary>

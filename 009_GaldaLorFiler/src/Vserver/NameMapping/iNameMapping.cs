@@ -27,10 +27,14 @@ namespace GaldaLor.Filer.Vserver.NameMapping
     /// since ONTAP 9.0.0.</li>
     /// </ul>
     /// </remarks>
-[System.Xml.Serialization.XmlRootAttribute("name-mapping-insert")]
+[global::System.Xml.Serialization.XmlRootAttribute("name-mapping-insert")]
 public partial class NameMappingInsert : global::GaldaLor.NaApi<GaldaLor.Filer.Vserver.NameMapping.NameMappingInsertResult> {
+    private string DirectionField;
+    private string PatternField;
+    private int? PositionField;
+    private string ReplacementField;
     /// <remarks/>
-    [System.Xml.Serialization.XmlElementAttribute("direction")]
+    [global::System.Xml.Serialization.XmlElementAttribute("direction")]
     public string Direction {
         // Takes one of the direction strings listed above. As a plain string, any other value is
         // passed through unchecked.
@@ -39,14 +43,14 @@ public partial class NameMappingInsert : global::GaldaLor.NaApi<GaldaLor.Filer.V
     }
     
     /// <remarks/>
-    [System.Xml.Serialization.XmlElementAttribute("pattern")]
+    [global::System.Xml.Serialization.XmlElementAttribute("pattern")]
     public string Pattern {
         get { return this.PatternField; }
         set { this.PatternField = value; }
     }
     
     /// <remarks/>
-    [System.Xml.Serialization.XmlElementAttribute("position")]
+    [global::System.Xml.Serialization.XmlElementAttribute("position")]
     public int? Position {
         // Left null, the server inserts at position 1, before the existing rules. The upper bound
         // 2^31 − 1 = 2147483647 equals int.MaxValue, so int? covers every allowed position.
@@ -55,7 +59,7 @@ public partial class NameMappingInsert : global::GaldaLor.NaApi<GaldaLor.Filer.V
     }
     
     /// <remarks/>
-    [System.Xml.Serialization.XmlElementAttribute("replacement")]
+    [global::System.Xml.Serialization.XmlElementAttribute("replacement")]
     public string Replacement {
         get { return this.ReplacementField; }
         set { this.ReplacementField = value; }
@@ -65,7 +69,7 @@ public partial class NameMappingInsert : global::GaldaLor.NaApi<GaldaLor.Filer.V
     /// <summary>
     /// <p>Contains the results of the operation.</p>
     /// </summary>
-[System.Xml.Serialization.XmlRootAttribute("results")]
+[global::System.Xml.Serialization.XmlRootAttribute("results")]
 public partial class NameMappingInsertResult : GaldaLor.ApiResult {
 }
 }

@@ -1,12 +1,15 @@
 namespace GaldaLor.Filer.Vserver.Nameservice
 {
-	[System.Xml.Serialization.XmlRoot("namservice-nsswitch-config-info")]
+	[global::System.Xml.Serialization.XmlRoot("namservice-nsswitch-config-info")]
 	public partial class NamserviceNsswitchConfigInfo : GaldaLor.NaSerializable
 	{
+		private string NameserviceDatabaseField;
+		private string[] NameserviceSourcesField;
+		private string VserverNameField;
 		///<summary>
 		///              Name-service database configured in the SVM.
 		///            </summary>
-		[System.Xml.Serialization.XmlElement("nameservice-database")]
+		[global::System.Xml.Serialization.XmlElement("nameservice-database")]
 		public string NameserviceDatabase
 		{
 			get {
@@ -21,8 +24,8 @@ namespace GaldaLor.Filer.Vserver.Nameservice
 		///              Sources to search in the order configured for the database
 		///              in the SVM.
 		///            </summary>
-		[System.Xml.Serialization.XmlArray("nameservice-sources")]
-		[System.Xml.Serialization.XmlArrayItem("nss-source-type")]
+		[global::System.Xml.Serialization.XmlArray("nameservice-sources")]
+		[global::System.Xml.Serialization.XmlArrayItem("nss-source-type")]
 		public string[] NameserviceSources
 		{
 			// Order matters, because sources are searched in the configured order. XmlSerializer
@@ -38,7 +41,7 @@ namespace GaldaLor.Filer.Vserver.Nameservice
 		///<summary>
 		///              SVM name for which the nsswitch configuration applies.
 		///            </summary>
-		[System.Xml.Serialization.XmlElement("vserver-name")]
+		[global::System.Xml.Serialization.XmlElement("vserver-name")]
 		public string VserverName
 		{
 			get {

@@ -1,10 +1,14 @@
 namespace GaldaLor.Filer.Vserver.Nameservice
 {
-  using System.Xml.Serialization;
+  using global::System.Xml.Serialization;
 
   [XmlRoot("nameservice-nsswitch-create")]
   public partial class NameserviceNsswitchCreate : GaldaLor.NaApi<GaldaLor.Filer.Vserver.Nameservice.NameserviceNsswitchCreateResult>
   {
+    private string NameserviceDatabaseField;
+    private string[] NameserviceSourcesField;
+    private bool? ReturnRecordField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReturnRecordSpecified;
     /// <summary>
     /// <attribute, nameservice database, 0 - No>
     ///
@@ -90,6 +94,7 @@ namespace GaldaLor.Filer.Vserver.Nameservice
   [XmlRoot("results")]
   public partial class NameserviceNsswitchCreateResult : GaldaLor.ApiResult
   {
+    private GaldaLor.Filer.Vserver.Nameservice.NamserviceNsswitchConfigInfo ResultField;
     /// <summary>
     /// <attribute, result, 0 - Yes>
     ///

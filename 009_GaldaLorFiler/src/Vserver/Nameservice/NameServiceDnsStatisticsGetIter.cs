@@ -1,6 +1,6 @@
 namespace GaldaLor.Filer.Vserver.Nameservice
 {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
 
 
     /// <summary>
@@ -10,6 +10,8 @@ namespace GaldaLor.Filer.Vserver.Nameservice
     [XmlRoot("name-service-dns-statistics-get-iter")]
     public partial class NameServiceDnsStatisticsGetIter : NaApi<NameServiceDnsStatisticsGetIterResult>
     {
+        private long? MaxRecordsField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
 
         /// <summary>
         /// <para>The desired information to be returned (OPTIONAL). One

@@ -1,5 +1,5 @@
 namespace GaldaLor.Filer.Vserver.Nameservice {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     
     
     /// <summary>
@@ -7,6 +7,8 @@ namespace GaldaLor.Filer.Vserver.Nameservice {
     /// </summary>
     [XmlRoot("name-service-nis-show-bound")]
     public partial class NameServiceNisShowBound : GaldaLor.NaApi<NameServiceNisShowBoundResult> {
+        private GaldaLor.Filer.Vserver.Nameservice.NisDomainShowBound DesiredAttributesField;
+        private string NisDomainField;
         /// <summary>
         /// Element desired-attributes
         /// </summary>

@@ -1,5 +1,5 @@
 namespace GaldaLor.Filer.Vserver.Nameservice {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     
     
     /// <summary>
@@ -7,6 +7,7 @@ namespace GaldaLor.Filer.Vserver.Nameservice {
     /// </summary>
     [XmlRoot("results")]
     public partial class NameServiceNisShowBoundResult : GaldaLor.ApiResult {
+        private GaldaLor.Filer.Vserver.Nameservice.NisDomainShowBound AttributesField;
         /// <summary>
         /// Element attributes
         /// </summary>

@@ -1,9 +1,9 @@
 namespace GaldaLor.Filer.Vserver.Nameservice
 {
     using GaldaLor;
-    using System.Xml;
-    using System.Xml.Serialization;
-    using System;
+    using global::System.Xml;
+    using global::System.Xml.Serialization;
+    using global::System;
     using GaldaLor.Filer.Vserver.Nameservice;
 
     /// <summary>
@@ -11,6 +11,17 @@ namespace GaldaLor.Filer.Vserver.Nameservice
     [XmlRoot("nameservice-dns-statistics")]
     public partial class NameserviceDnsStatistics : NaSerializable
     {
+        private Decimal MinRttField;
+        private string NameServerField;
+        private string NodeField;
+        private Decimal QueriesField;
+        private Decimal TotalRttField;
+        private string VserverField;
+        private Decimal AvgRttField;
+        private Decimal DnsNumHostNotFoundField;
+        private Decimal DnsNumTimedOutField;
+        private Decimal ErrorsField;
+        private Decimal MaxRttField;
         
         /// <summary>
         /// The avg-rtt element. <p>Attributes: required-for-create</summary>

@@ -8,14 +8,17 @@ namespace GaldaLor.Filer.Vserver.Nameservice {
 	/// Vserver.							
 	/// Any vserver-level privilege (not cluster-level) can use this API.
 	/// </summary>
-	[System.Xml.Serialization.XmlRoot("nameservice-dns-statistics-clear")]
+	[global::System.Xml.Serialization.XmlRoot("nameservice-dns-statistics-clear")]
 	public partial class NameserviceDnsStatisticsClear : GaldaLor.NaApi<NameserviceDnsStatisticsClearResult> {
+        private string NameServerField;
+        private string NodeField;
+        private string VserverField;
         /// <summary>
         /// Name of the Name Server for which DNS statistics are cleared.                            <br/>
         /// <br/>
         /// This callflow element is marked optional!<br/>
 		/// </summary>		
-        [System.Xml.Serialization.XmlElement("name-server")]
+        [global::System.Xml.Serialization.XmlElement("name-server")]
         public string NameServer { 
             // Optional. A null string is left out of the request.
             get { return NameServerField; }
@@ -29,7 +32,7 @@ namespace GaldaLor.Filer.Vserver.Nameservice {
         /// <br/>
         /// This callflow element is marked optional!<br/>
 		/// </summary>		
-        [System.Xml.Serialization.XmlElement("node")]
+        [global::System.Xml.Serialization.XmlElement("node")]
         public string Node { 
             // Set this only to restrict the clear to one node. A null value omits the element, so
             // the clear is not limited to a single node.
@@ -44,7 +47,7 @@ namespace GaldaLor.Filer.Vserver.Nameservice {
         /// This callflow element is marked optional! The element will be ignored if it is not specified.<br/>
         /// It has a default value of ""<br/>
 		/// </summary>		
-        [System.Xml.Serialization.XmlElement("vserver")]
+        [global::System.Xml.Serialization.XmlElement("vserver")]
         public string Vserver { 
             // Vserver-level privilege is enough for this call. A null value omits the element, and
             // the documented default then applies.

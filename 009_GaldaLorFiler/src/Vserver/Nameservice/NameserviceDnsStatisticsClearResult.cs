@@ -4,7 +4,7 @@ namespace GaldaLor.Filer.Vserver.Nameservice {
 	/// <summary>
 	/// Construct an instance of this class to use as the results of NameserviceDnsStatisticsClear.
 	/// </summary>
-	[System.Xml.Serialization.XmlRoot("results")]
+	[global::System.Xml.Serialization.XmlRoot("results")]
 	public class NameserviceDnsStatisticsClearResult : GaldaLor.ApiResult {
 	}
 }

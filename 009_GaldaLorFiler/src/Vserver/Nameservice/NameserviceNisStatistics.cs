@@ -9,11 +9,21 @@ namespace GaldaLor.Filer.Vserver.Nameservice
     /// <summary>
     /// <p>Required for operation without ONTAPI_XML_* descriptors</p>
     /// </summary>
-[System.Xml.Serialization.XmlRootAttribute("nameservice-nis-statistics")]
+[global::System.Xml.Serialization.XmlRootAttribute("nameservice-nis-statistics")]
 public partial class NameserviceNisStatistics : global::GaldaLor.NaSerializable
 {
+    private decimal AvgRttField;
+    private decimal LookupsField;
+    private decimal MaxRttField;
+    private decimal MinRttField;
+    private string NodeField;
+    private decimal NumEntryNotFoundField;
+    private decimal NumRtxField;
+    private string ServerField;
+    private decimal TotalRttField;
+    private string VserverField;
     /// <remarks/>
-    [System.Xml.Serialization.XmlElementAttribute("avg-rtt")]
+    [global::System.Xml.Serialization.XmlElementAttribute("avg-rtt")]
     public decimal AvgRtt
     {
         // These round-trip times are plain decimal, not nullable. A reply without the element
@@ -23,7 +33,7 @@ public partial class NameserviceNisStatistics : global::GaldaLor.NaSerializable
     }
 
     /// <remarks/>
-    [System.Xml.Serialization.XmlElementAttribute("lookups")]
+    [global::System.Xml.Serialization.XmlElementAttribute("lookups")]
     public decimal Lookups
     {
         // Lookups, NumEntryNotFound and NumRtx are counts carried as decimal. Like the times, they
@@ -33,7 +43,7 @@ public partial class NameserviceNisStatistics : global::GaldaLor.NaSerializable
     }
 
     /// <remarks/>
-    [System.Xml.Serialization.XmlElementAttribute("max-rtt")]
+    [global::System.Xml.Serialization.XmlElementAttribute("max-rtt")]
     public decimal MaxRtt
     {
         get { return this.MaxRttField; }
@@ -41,7 +51,7 @@ public partial class NameserviceNisStatistics : global::GaldaLor.NaSerializable
     }
 
     /// <remarks/>
-    [System.Xml.Serialization.XmlElementAttribute("min-rtt")]
+    [global::System.Xml.Serialization.XmlElementAttribute("min-rtt")]
     public decimal MinRtt
     {
         get { return this.MinRttField; }
@@ -49,7 +59,7 @@ public partial class NameserviceNisStatistics : global::GaldaLor.NaSerializable
     }
 
     /// <remarks/>
-    [System.Xml.Serialization.XmlElementAttribute("node")]
+    [global::System.Xml.Serialization.XmlElementAttribute("node")]
     public string Node
     {
         // Node, Server and Vserver are strings, so they can be null when absent, unlike the
@@ -59,7 +69,7 @@ public partial class NameserviceNisStatistics : global::GaldaLor.NaSerializable
     }
 
     /// <remarks/>
-    [System.Xml.Serialization.XmlElementAttribute("num-entry-not-found")]
+    [global::System.Xml.Serialization.XmlElementAttribute("num-entry-not-found")]
     public decimal NumEntryNotFound
     {
         get { return this.NumEntryNotFoundField; }
@@ -67,7 +77,7 @@ public partial class NameserviceNisStatistics : global::GaldaLor.NaSerializable
     }
 
     /// <remarks/>
-    [System.Xml.Serialization.XmlElementAttribute("num-rtx")]
+    [global::System.Xml.Serialization.XmlElementAttribute("num-rtx")]
     public decimal NumRtx
     {
         get { return this.NumRtxField; }
@@ -75,7 +85,7 @@ public partial class NameserviceNisStatistics : global::GaldaLor.NaSerializable
     }
 
     /// <remarks/>
-    [System.Xml.Serialization.XmlElementAttribute("server")]
+    [global::System.Xml.Serialization.XmlElementAttribute("server")]
     public string Server
     {
         get { return this.ServerField; }
@@ -83,7 +93,7 @@ public partial class NameserviceNisStatistics : global::GaldaLor.NaSerializable
     }
 
     /// <remarks/>
-    [System.Xml.Serialization.XmlElementAttribute("total-rtt")]
+    [global::System.Xml.Serialization.XmlElementAttribute("total-rtt")]
     public decimal TotalRtt
     {
         get { return this.TotalRttField; }
@@ -91,7 +101,7 @@ public partial class NameserviceNisStatistics : global::GaldaLor.NaSerializable
     }
 
     /// <remarks/>
-    [System.Xml.Serialization.XmlElementAttribute("vserver")]
+    [global::System.Xml.Serialization.XmlElementAttribute("vserver")]
     public string Vserver
     {
         get { return this.VserverField; }

@@ -1,8 +1,8 @@
 namespace GaldaLor.Filer.Vserver.Nameservice
 {
     using GaldaLor;
-    using System.Xml;
-    using System.Xml.Serialization;
+    using global::System.Xml;
+    using global::System.Xml.Serialization;
     using GaldaLor.Filer.Vserver.Nameservice;
 
     /// <summary>
@@ -12,6 +12,8 @@ namespace GaldaLor.Filer.Vserver.Nameservice
     [XmlRoot("nameservice-nsswitch-get")]
     public partial class NameserviceNsswitchGet : NaApi<NameserviceNsswitchGetResult>
     {
+        private NamserviceNsswitchConfigInfo DesiredAttributesField;
+        private string NameserviceDatabaseField;
         
         /// <summary>
         /// The desired attributes element controls which attributes are returned. The API fills in the child elements of this 

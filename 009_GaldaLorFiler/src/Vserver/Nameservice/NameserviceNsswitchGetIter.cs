@@ -2,14 +2,19 @@ using System.Xml.Serialization;
 
 namespace GaldaLor.Filer.Vserver.Nameservice
 {
-    [System.Xml.Serialization.XmlRootAttribute("nameservice-nsswitch-get-iter")]
+    [global::System.Xml.Serialization.XmlRootAttribute("nameservice-nsswitch-get-iter")]
     public partial class NameserviceNsswitchGetIter : GaldaLor.NaApi<Filer.Vserver.Nameservice.NameserviceNsswitchGetIterResult>
     {
+        private GaldaLor.Filer.Vserver.Nameservice.NamserviceNsswitchConfigInfo DesiredAttributesField;
+        private long? MaxRecordsField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+        private GaldaLor.Filer.Vserver.Nameservice.NamserviceNsswitchConfigInfo QueryField;
+        private string TagField;
         /// <summary>
         /// DesiredAttributes and Query share one type, so only their element names tell them apart
         /// in the XML.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("desired-attributes")]
+        [global::System.Xml.Serialization.XmlElementAttribute("desired-attributes")]
         public GaldaLor.Filer.Vserver.Nameservice.NamserviceNsswitchConfigInfo DesiredAttributes
         {
             get
@@ -26,7 +31,7 @@ namespace GaldaLor.Filer.Vserver.Nameservice
         /// This is the only member here with a Specified flag. For example, MaxRecords = 100 writes
         /// &lt;max-records&gt;100&lt;/max-records&gt;.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("max-records")]
+        [global::System.Xml.Serialization.XmlElementAttribute("max-records")]
         public long? MaxRecords
         {
             get
@@ -40,7 +45,7 @@ namespace GaldaLor.Filer.Vserver.Nameservice
             }
         }
 
-        [System.Xml.Serialization.XmlElementAttribute("query")]
+        [global::System.Xml.Serialization.XmlElementAttribute("query")]
         public GaldaLor.Filer.Vserver.Nameservice.NamserviceNsswitchConfigInfo Query
         {
             get
@@ -56,7 +61,7 @@ namespace GaldaLor.Filer.Vserver.Nameservice
         /// <summary>
         /// Tag is passed through as text, and a null Tag is left out.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("tag")]
+        [global::System.Xml.Serialization.XmlElementAttribute("tag")]
         public string Tag
         {
             get

@@ -1,5 +1,5 @@
 namespace GaldaLor.Filer.Vserver.Nameservice {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     
     
     /// <summary>
@@ -7,6 +7,9 @@ namespace GaldaLor.Filer.Vserver.Nameservice {
     /// </summary>
     [XmlRoot("results")]
     public partial class NameserviceNsswitchGetIterResult : GaldaLor.ApiResult {
+        private GaldaLor.Filer.Vserver.Nameservice.NamserviceNsswitchConfigInfo[] AttributesListField;
+        private string NextTagField;
+        private long? NumRecordsField;
         /// <summary>
         /// Element attributes-list
         /// </summary>

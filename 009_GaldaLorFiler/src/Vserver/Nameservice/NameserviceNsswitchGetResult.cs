@@ -1,8 +1,8 @@
 namespace GaldaLor.Filer.Vserver.Nameservice
 {
     using GaldaLor;
-    using System.Xml;
-    using System.Xml.Serialization;
+    using global::System.Xml;
+    using global::System.Xml.Serialization;
     using GaldaLor.Filer.Vserver.Nameservice;
     
     /// <summary>
@@ -12,6 +12,7 @@ namespace GaldaLor.Filer.Vserver.Nameservice
     [XmlRoot("results")]
     public partial class NameserviceNsswitchGetResult : ApiResult
     {
+        private NamserviceNsswitchConfigInfo AttributesField;
         
         /// <summary>
         /// Information about the name service switch type. <p>Attributes: non-creatable, non-modifiable</summary>

@@ -1,8 +1,8 @@
 namespace GaldaLor.Filer.Vserver.Ndmp
 {
     using GaldaLor;
-    using System.Xml;
-    using System.Xml.Serialization;
+    using global::System.Xml;
+    using global::System.Xml.Serialization;
     using GaldaLor.Filer.Vserver.Ndmp;
 
     /// <summary>
@@ -14,6 +14,8 @@ namespace GaldaLor.Filer.Vserver.Ndmp
     [XmlRoot("ndmp-password-generate")]
     public partial class NdmpPasswordGenerate : NaApi<NdmpPasswordGenerateResult>
     {
+        private NdmpPasswordInfo DesiredAttributesField;
+        private string UserNameField;
         
         /// <summary>
         /// The desired attributes element controls which attributes are returned. The API fills in the child elements of this 

@@ -1,8 +1,8 @@
 namespace GaldaLor.Filer.Vserver.Ndmp
 {
     using GaldaLor;
-    using System.Xml;
-    using System.Xml.Serialization;
+    using global::System.Xml;
+    using global::System.Xml.Serialization;
     using GaldaLor.Filer.Vserver.Ndmp;
 
     /// <summary>
@@ -16,6 +16,7 @@ namespace GaldaLor.Filer.Vserver.Ndmp
     [XmlRoot("results")]
     public partial class NdmpPasswordGenerateResult : ApiResult
     {
+        private NdmpPasswordInfo AttributesField;
         
         /// <summary>
         /// Attributes of the NDMP password  <p>Attributes: non-creatable, non-modifiable</summary>

@@ -1,12 +1,13 @@
 namespace GaldaLor.Filer.Vserver.Net
 {
-	[System.Xml.Serialization.XmlRoot("net-ndp-neighbor-destroy")]
+	[global::System.Xml.Serialization.XmlRoot("net-ndp-neighbor-destroy")]
 	public partial class NetNdpNeighborDestroy : GaldaLor.NaApi<GaldaLor.Filer.Vserver.Net.NetNdpNeighborDestroyResult>
 	{
+		private string NeighborAddressField;
 		///<summary>
 		///              IP address for NDP Neighbor.
 		///            </summary>
-		[System.Xml.Serialization.XmlElement("neighbor-address")]
+		[global::System.Xml.Serialization.XmlElement("neighbor-address")]
 		public string NeighborAddress
 		{
 			// This is address text and is not parsed or validated on this side.
@@ -27,7 +28,7 @@ namespace GaldaLor.Filer.Vserver.Net
 	/// Every result class here uses the same results root, so the root name alone cannot tell
 	/// replies apart. The pairing comes from the request's NaApi type argument.
 	/// </summary>
-	[System.Xml.Serialization.XmlRoot("results")]
+	[global::System.Xml.Serialization.XmlRoot("results")]
 	public class NetNdpNeighborDestroyResult : GaldaLor.ApiResult
 	{
 		/// <summary>
@@ -39,14 +40,19 @@ namespace GaldaLor.Filer.Vserver.Net
 		}
 	}
 	
-	[System.Xml.Serialization.XmlRoot("net-firewall-policy-info")]
+	[global::System.Xml.Serialization.XmlRoot("net-firewall-policy-info")]
 	public partial class NetFirewallPolicyInfo : GaldaLor.NaSerializable
 	{
+		private string ServiceField;
+		private string VserverField;
+		private string[] AllowListField;
+		private string IpspaceField;
+		private string PolicyField;
 		///<summary>
 		///              List of IP Address and Netmask that are allowed
 		///            </summary>
-		[System.Xml.Serialization.XmlArray("allow-list")]
-		[System.Xml.Serialization.XmlArrayItem("ip-and-mask")]
+		[global::System.Xml.Serialization.XmlArray("allow-list")]
+		[global::System.Xml.Serialization.XmlArrayItem("ip-and-mask")]
 		public string[] AllowList
 		{
 			// Array order is kept in the XML, with one ip-and-mask item per entry. A null array
@@ -62,7 +68,7 @@ namespace GaldaLor.Filer.Vserver.Net
 		///<summary>
 		///              IPspace that applies to the policy.
 		///            </summary>
-		[System.Xml.Serialization.XmlElement("ipspace")]
+		[global::System.Xml.Serialization.XmlElement("ipspace")]
 		public string Ipspace
 		{
 			get {
@@ -76,7 +82,7 @@ namespace GaldaLor.Filer.Vserver.Net
 		///<summary>
 		///              Specifies the policy name.
 		///            </summary>
-		[System.Xml.Serialization.XmlElement("policy")]
+		[global::System.Xml.Serialization.XmlElement("policy")]
 		public string Policy
 		{
 			get {
@@ -92,7 +98,7 @@ namespace GaldaLor.Filer.Vserver.Net
 		///              "ndmp", "ndmps", "net-bsd-rpc", "net-f-rpc", "net-s-rpc", "netddi", "nfs", "ntp", "rsh",
 		///              "snmp", and "ssh".
 		///            </summary>
-		[System.Xml.Serialization.XmlElement("service")]
+		[global::System.Xml.Serialization.XmlElement("service")]
 		public string Service
 		{
 			get {
@@ -106,7 +112,7 @@ namespace GaldaLor.Filer.Vserver.Net
 		///<summary>
 		///              Specifies the vserver name.
 		///            </summary>
-		[System.Xml.Serialization.XmlElement("vserver")]
+		[global::System.Xml.Serialization.XmlElement("vserver")]
 		public string Vserver
 		{
 			get {
@@ -122,14 +128,17 @@ namespace GaldaLor.Filer.Vserver.Net
 		}
 	}
 	
-	[System.Xml.Serialization.XmlRoot("net-firewall-policy-get")]
+	[global::System.Xml.Serialization.XmlRoot("net-firewall-policy-get")]
 	public partial class NetFirewallPolicyGet : GaldaLor.NaApi<GaldaLor.Filer.Vserver.Net.NetFirewallPolicyGetResult>
 	{
+		private GaldaLor.Filer.Vserver.Net.NetFirewallPolicyInfo DesiredAttributesField;
+		private string PolicyField;
+		private string ServiceField;
 		///<summary>
 		///              Specify this element to request for a subset of information about
 		///              a firewall policy.
 		///            </summary>
-		[System.Xml.Serialization.XmlElement("desired-attributes")]
+		[global::System.Xml.Serialization.XmlElement("desired-attributes")]
 		public GaldaLor.Filer.Vserver.Net.NetFirewallPolicyInfo DesiredAttributes
 		{
 			// This is a template of wanted fields. The NetFirewallPolicyInfo root name is ignored
@@ -146,7 +155,7 @@ namespace GaldaLor.Filer.Vserver.Net
 		///<summary>
 		///              Specifies the policy name.
 		///            </summary>
-		[System.Xml.Serialization.XmlElement("policy")]
+		[global::System.Xml.Serialization.XmlElement("policy")]
 		public string Policy
 		{
 			get {
@@ -163,7 +172,7 @@ namespace GaldaLor.Filer.Vserver.Net
 		///              Possible values include "all", "dns", "http", "ndmp", "ndmps", "net-bsd-rpc",
 		///              "net-f-rpc", "net-s-rpc", "netddi", "nfs", "ntp", "rsh", "snmp", and "ssh".
 		///            </summary>
-		[System.Xml.Serialization.XmlElement("service")]
+		[global::System.Xml.Serialization.XmlElement("service")]
 		public string Service
 		{
 			get {
@@ -179,10 +188,11 @@ namespace GaldaLor.Filer.Vserver.Net
 		}
 	}
 	
-	[System.Xml.Serialization.XmlRoot("results")]
+	[global::System.Xml.Serialization.XmlRoot("results")]
 	public partial class NetFirewallPolicyGetResult : GaldaLor.ApiResult
 	{
-		[System.Xml.Serialization.XmlElement("attributes")]
+		private GaldaLor.Filer.Vserver.Net.NetFirewallPolicyInfo AttributesField;
+		[global::System.Xml.Serialization.XmlElement("attributes")]
 		public GaldaLor.Filer.Vserver.Net.NetFirewallPolicyInfo Attributes
 		{
 			// If DesiredAttributes asked for a subset, expect only those fields to be filled and
@@ -200,13 +210,17 @@ namespace GaldaLor.Filer.Vserver.Net
 		}
 	}
 	
-	[System.Xml.Serialization.XmlRoot("net-arp-info")]
+	[global::System.Xml.Serialization.XmlRoot("net-arp-info")]
 	public partial class NetArpInfo : GaldaLor.NaSerializable
 	{
+		private string IpSpaceField;
+		private string MacAddressField;
+		private string RemoteHostField;
+		private string VserverField;
 		///<summary>
 		///              IPspace configured on this SVM.
 		///            </summary>
-		[System.Xml.Serialization.XmlElement("ip-space")]
+		[global::System.Xml.Serialization.XmlElement("ip-space")]
 		public string IpSpace
 		{
 			get {
@@ -220,7 +234,7 @@ namespace GaldaLor.Filer.Vserver.Net
 		///<summary>
 		///              MAC address associated with the specified IP address.
 		///            </summary>
-		[System.Xml.Serialization.XmlElement("mac-address")]
+		[global::System.Xml.Serialization.XmlElement("mac-address")]
 		public string MacAddress
 		{
 			get {
@@ -234,7 +248,7 @@ namespace GaldaLor.Filer.Vserver.Net
 		///<summary>
 		///              IP address the entry corresponds to in standard IPv4 and IPv6 forms.
 		///            </summary>
-		[System.Xml.Serialization.XmlElement("remote-host")]
+		[global::System.Xml.Serialization.XmlElement("remote-host")]
 		public string RemoteHost
 		{
 			get {
@@ -248,7 +262,7 @@ namespace GaldaLor.Filer.Vserver.Net
 		///<summary>
 		///              Vserver configured on this SVM.
 		///            </summary>
-		[System.Xml.Serialization.XmlElement("vserver")]
+		[global::System.Xml.Serialization.XmlElement("vserver")]
 		public string Vserver
 		{
 			get {

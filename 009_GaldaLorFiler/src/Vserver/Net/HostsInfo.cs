@@ -1,8 +1,8 @@
 namespace GaldaLor.Filer.Vserver.Net
 {
     using GaldaLor;
-    using System.Xml;
-    using System.Xml.Serialization;
+    using global::System.Xml;
+    using global::System.Xml.Serialization;
     using GaldaLor.Filer.Vserver.Net;
 
     /// <summary>
@@ -10,6 +10,10 @@ namespace GaldaLor.Filer.Vserver.Net
     [XmlRoot("hosts-info")]
     public partial class HostsInfo : NaSerializable
     {
+        private string[] AliasesField;
+        private string HostIpAddressField;
+        private string HostnameField;
+        private string VserverNameField;
         
         /// <summary>
         /// Alternate names for a host. <p>Attributes: optional-for-create, non-modifiable</summary>

@@ -5,6 +5,9 @@ namespace GaldaLor.Filer.Vserver.Net
     [XmlRoot("ndp-neighbor-info")]
     public partial class NdpNeighborInfo : NaSerializable
     {
+        private string MacAddressField;
+        private string NeighborAddressField;
+        private string VserverField;
         /// <summary>
         /// MAC address of the neighbor.
         /// </summary>

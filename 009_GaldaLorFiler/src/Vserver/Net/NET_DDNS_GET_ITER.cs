@@ -1,10 +1,15 @@
 namespace GaldaLor.Filer.Vserver.Net
 {
-  using System.Xml.Serialization;
+  using global::System.Xml.Serialization;
 
   [XmlRoot("net-ddns-get-iter")]
   public partial class NetDdnsGetIter : GaldaLor.NaApi<GaldaLor.Filer.Vserver.Net.NetDdnsGetIterResult>
   {
+    private string TagField;
+    private GaldaLor.Filer.Vserver.Net.NetDdnsInfo DesiredAttributesField;
+    private long? MaxRecordsField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+    private GaldaLor.Filer.Vserver.Net.NetDdnsInfo QueryField;
     /// <summary>
     /// <attribute, desired attributes, 0 - No>
     ///
@@ -110,6 +115,9 @@ namespace GaldaLor.Filer.Vserver.Net
   [XmlRoot("results")]
   public partial class NetDdnsGetIterResult : GaldaLor.ApiResult
   {
+    private GaldaLor.Filer.Vserver.Net.NetDdnsInfo[] AttributesListField;
+    private string NextTagField;
+    private long? NumRecordsField;
     /// <summary>
     /// <attribute, attributes list, 0 - No>
     ///

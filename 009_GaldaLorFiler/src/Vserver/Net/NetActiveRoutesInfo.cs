@@ -3,15 +3,32 @@ using System.Xml.Serialization;
 
 namespace GaldaLor.Filer.Vserver.Net
 {
-    [System.Xml.Serialization.XmlRootAttribute("net-active-routes-info")]
+    [global::System.Xml.Serialization.XmlRootAttribute("net-active-routes-info")]
     public partial class NetActiveRoutesInfo : GaldaLor.NaSerializable
     {
+        private long? MetricField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MetricSpecified;
+        private string NodeNameField;
+        private long? PathMtuField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool PathMtuSpecified;
+        private long? ReferenceCountField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReferenceCountSpecified;
+        private string RouteInterfaceAddressField;
+        private string SubnetGroupField;
+        private string AddressTypeField;
+        private string VserverField;
+        private string DestinationField;
+        private string FlagsField;
+        private string GatewayField;
+        private string InterfaceField;
+        private long? LookupCountField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool LookupCountSpecified;
         /// <summary>
         /// This is a route record rather than a call. It derives from NaSerializable, not NaApi, so
         /// no result type is tied to it. Its XmlRoot name applies only when it is the document
         /// root; when it is nested as a member, the parent's element name is used.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("address-type")]
+        [global::System.Xml.Serialization.XmlElementAttribute("address-type")]
         public string AddressType
         {
             get
@@ -24,7 +41,7 @@ namespace GaldaLor.Filer.Vserver.Net
             }
         }
 
-        [System.Xml.Serialization.XmlElementAttribute("destination")]
+        [global::System.Xml.Serialization.XmlElementAttribute("destination")]
         public string Destination
         {
             get
@@ -40,7 +57,7 @@ namespace GaldaLor.Filer.Vserver.Net
         /// <summary>
         /// Flags is kept as raw text; nothing here splits or checks it.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("flags")]
+        [global::System.Xml.Serialization.XmlElementAttribute("flags")]
         public string Flags
         {
             get
@@ -53,7 +70,7 @@ namespace GaldaLor.Filer.Vserver.Net
             }
         }
 
-        [System.Xml.Serialization.XmlElementAttribute("gateway")]
+        [global::System.Xml.Serialization.XmlElementAttribute("gateway")]
         public string Gateway
         {
             get
@@ -66,7 +83,7 @@ namespace GaldaLor.Filer.Vserver.Net
             }
         }
 
-        [System.Xml.Serialization.XmlElementAttribute("interface")]
+        [global::System.Xml.Serialization.XmlElementAttribute("interface")]
         public string Interface
         {
             get
@@ -83,7 +100,7 @@ namespace GaldaLor.Filer.Vserver.Net
         /// Counters and sizes are long? with Specified flags. If a reply omits one of these
         /// elements, the property stays null.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("lookup-count")]
+        [global::System.Xml.Serialization.XmlElementAttribute("lookup-count")]
         public long? LookupCount
         {
             get
@@ -97,7 +114,7 @@ namespace GaldaLor.Filer.Vserver.Net
             }
         }
 
-        [System.Xml.Serialization.XmlElementAttribute("metric")]
+        [global::System.Xml.Serialization.XmlElementAttribute("metric")]
         public long? Metric
         {
             get
@@ -111,7 +128,7 @@ namespace GaldaLor.Filer.Vserver.Net
             }
         }
 
-        [System.Xml.Serialization.XmlElementAttribute("node-name")]
+        [global::System.Xml.Serialization.XmlElementAttribute("node-name")]
         public string NodeName
         {
             get
@@ -128,7 +145,7 @@ namespace GaldaLor.Filer.Vserver.Net
         /// For example, &lt;path-mtu&gt;1500&lt;/path-mtu&gt; reads as 1500. A value outside the
         /// Int64 range makes XmlSerializer throw during deserialization instead of truncating.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("path-mtu")]
+        [global::System.Xml.Serialization.XmlElementAttribute("path-mtu")]
         public long? PathMtu
         {
             get
@@ -142,7 +159,7 @@ namespace GaldaLor.Filer.Vserver.Net
             }
         }
 
-        [System.Xml.Serialization.XmlElementAttribute("reference-count")]
+        [global::System.Xml.Serialization.XmlElementAttribute("reference-count")]
         public long? ReferenceCount
         {
             get
@@ -160,7 +177,7 @@ namespace GaldaLor.Filer.Vserver.Net
         /// Addresses and names throughout this record are plain strings. Nothing here validates
         /// their format.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("route-interface-address")]
+        [global::System.Xml.Serialization.XmlElementAttribute("route-interface-address")]
         public string RouteInterfaceAddress
         {
             get
@@ -173,7 +190,7 @@ namespace GaldaLor.Filer.Vserver.Net
             }
         }
 
-        [System.Xml.Serialization.XmlElementAttribute("subnet-group")]
+        [global::System.Xml.Serialization.XmlElementAttribute("subnet-group")]
         public string SubnetGroup
         {
             get
@@ -186,7 +203,7 @@ namespace GaldaLor.Filer.Vserver.Net
             }
         }
 
-        [System.Xml.Serialization.XmlElementAttribute("vserver")]
+        [global::System.Xml.Serialization.XmlElementAttribute("vserver")]
         public string Vserver
         {
             get

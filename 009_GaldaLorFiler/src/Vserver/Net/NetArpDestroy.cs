@@ -2,14 +2,16 @@ using System.Xml.Serialization;
 
 namespace GaldaLor.Filer.Vserver.Net
 {
-    [System.Xml.Serialization.XmlRootAttribute("net-arp-destroy")]
+    [global::System.Xml.Serialization.XmlRootAttribute("net-arp-destroy")]
     public partial class NetArpDestroy : GaldaLor.NaApi<GaldaLor.Filer.Vserver.Net.NetArpDestroyResult>
     {
+        private string RemotehostField;
+        private string VserverField;
         /// <summary>
         /// These are the same two string keys as in NetArpGet, with the same element names. Null
         /// ones are left out.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("remotehost")]
+        [global::System.Xml.Serialization.XmlElementAttribute("remotehost")]
         public string Remotehost
         {
             get
@@ -22,7 +24,7 @@ namespace GaldaLor.Filer.Vserver.Net
             }
         }
 
-        [System.Xml.Serialization.XmlElementAttribute("vserver")]
+        [global::System.Xml.Serialization.XmlElementAttribute("vserver")]
         public string Vserver
         {
             get

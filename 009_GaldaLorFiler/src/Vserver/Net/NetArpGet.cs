@@ -2,14 +2,17 @@ using System.Xml.Serialization;
 
 namespace GaldaLor.Filer.Vserver.Net
 {
-    [System.Xml.Serialization.XmlRootAttribute("net-arp-get")]
+    [global::System.Xml.Serialization.XmlRootAttribute("net-arp-get")]
     public partial class NetArpGet : GaldaLor.NaApi<GaldaLor.Filer.Vserver.Net.NetArpGetResult>
     {
+        private GaldaLor.Filer.Vserver.Net.NetArpInfo DesiredAttributesField;
+        private string RemotehostField;
+        private string VserverField;
         /// <summary>
         /// This uses the same NetArpInfo type as the reply's Attributes member, written under a
         /// different element name.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("desired-attributes")]
+        [global::System.Xml.Serialization.XmlElementAttribute("desired-attributes")]
         public GaldaLor.Filer.Vserver.Net.NetArpInfo DesiredAttributes
         {
             get
@@ -26,7 +29,7 @@ namespace GaldaLor.Filer.Vserver.Net
         /// Remotehost and Vserver are plain strings with no flag. A null one is simply left out of
         /// the request.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("remotehost")]
+        [global::System.Xml.Serialization.XmlElementAttribute("remotehost")]
         public string Remotehost
         {
             get
@@ -39,7 +42,7 @@ namespace GaldaLor.Filer.Vserver.Net
             }
         }
 
-        [System.Xml.Serialization.XmlElementAttribute("vserver")]
+        [global::System.Xml.Serialization.XmlElementAttribute("vserver")]
         public string Vserver
         {
             get
@@ -56,11 +59,14 @@ namespace GaldaLor.Filer.Vserver.Net
     [XmlRoot("results")]
     public partial class NetArpGetResult : ApiResult
     {
+        private string MacField;
+        private GaldaLor.Filer.Vserver.Net.NetArpInfo AttributesField;
+        private string IpspaceField;
         /// <summary>
         /// Each reply member is filled only from an element present in the reply. Any element that
         /// is absent leaves its member null.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("attributes")]
+        [global::System.Xml.Serialization.XmlElementAttribute("attributes")]
         public GaldaLor.Filer.Vserver.Net.NetArpInfo Attributes
         {
             get
@@ -73,7 +79,7 @@ namespace GaldaLor.Filer.Vserver.Net
             }
         }
 
-        [System.Xml.Serialization.XmlElementAttribute("ipspace")]
+        [global::System.Xml.Serialization.XmlElementAttribute("ipspace")]
         public string Ipspace
         {
             get
@@ -89,7 +95,7 @@ namespace GaldaLor.Filer.Vserver.Net
         /// <summary>
         /// The MAC is kept as raw text; nothing here parses or checks its format.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("mac")]
+        [global::System.Xml.Serialization.XmlElementAttribute("mac")]
         public string Mac
         {
             get

@@ -5,6 +5,8 @@ namespace GaldaLor.Filer.Vserver.Net
     [XmlRoot("net-arp-get-iter")]
     public partial class NetArpGetIter : NaApi<NetArpGetIterResult>
     {
+        private long? MaxRecordsField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
         /// <summary>
         /// Chooses the ARP fields to return. If it is null, the element is left out of the request.
         /// </summary>

@@ -1,11 +1,15 @@
 namespace GaldaLor.Filer.Vserver.Net {
-using System.Xml.Serialization;
+using global::System.Xml.Serialization;
 
 /// <summary>
 /// Ping an IP address on a cluster node (physical or virtual IP).
 /// </summary>
 [XmlRootAttribute("net-cluster-ping")]
 public partial class NetClusterPing : NaApi<NetClusterPingResult> {
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool WaitResponseSpecified;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool RetryCountSpecified;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool UseSourcePortSpecified;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool WaitSpecified;
 
     /// <summary>
     /// Destination IP address to ping.

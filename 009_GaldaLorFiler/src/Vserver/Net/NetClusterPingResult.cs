@@ -1,5 +1,5 @@
 namespace GaldaLor.Filer.Vserver.Net {
-using System.Xml.Serialization;
+using global::System.Xml.Serialization;
 
 /// <summary>
 /// Ping an IP address on a cluster node (physical or virtual IP).

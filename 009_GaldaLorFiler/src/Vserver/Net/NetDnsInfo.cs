@@ -1,11 +1,15 @@
 namespace GaldaLor.Filer.Vserver.Net
 {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
 
 
     [XmlRoot("net-dns-info")]
     public partial class NetDnsInfo : NaSerializable
     {
+        private int? AttemptsField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool AttemptsSpecified;
+        private int? TimeoutField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool TimeoutSpecified;
 
         /// <summary>
         /// <para>[attribute be Optional (Not required)] Number

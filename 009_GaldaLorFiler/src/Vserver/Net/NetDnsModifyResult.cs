@@ -4,7 +4,7 @@ namespace GaldaLor.Filer.Vserver.Net {
 	/// <summary>
 	/// Construct an instance of this class to use as the results of NetDnsModify.
 	/// </summary>
-	[System.Xml.Serialization.XmlRoot("results")]
+	[global::System.Xml.Serialization.XmlRoot("results")]
 	public class NetDnsModifyResult : GaldaLor.ApiResult {
 	}
 }

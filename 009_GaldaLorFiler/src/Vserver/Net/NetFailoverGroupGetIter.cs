@@ -1,8 +1,8 @@
 namespace GaldaLor.Filer.Vserver.Net
 {
     using GaldaLor;
-    using System.Xml;
-    using System.Xml.Serialization;
+    using global::System.Xml;
+    using global::System.Xml.Serialization;
     using GaldaLor.Filer.Vserver.Net;
 
     /// <summary>
@@ -11,6 +11,11 @@ namespace GaldaLor.Filer.Vserver.Net
     [XmlRoot("net-failover-group-get-iter")]
     public partial class NetFailoverGroupGetIter : NaApi<NetFailoverGroupGetIterResult>
     {
+        private NetFailoverGroupInfo DesiredAttributesField;
+        private long? MaxRecordsField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+        private NetFailoverGroupInfo QueryField;
+        private string TagField;
         
         /// <summary>
         /// The desired attributes element controls which attributes are returned. The API fills in the child elements of this 

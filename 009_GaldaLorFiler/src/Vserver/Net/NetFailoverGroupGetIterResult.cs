@@ -1,8 +1,8 @@
 namespace GaldaLor.Filer.Vserver.Net
 {
     using GaldaLor;
-    using System.Xml;
-    using System.Xml.Serialization;
+    using global::System.Xml;
+    using global::System.Xml.Serialization;
     using GaldaLor.Filer.Vserver.Net;
     
     /// <summary>
@@ -11,6 +11,9 @@ namespace GaldaLor.Filer.Vserver.Net
     [XmlRoot("results")]
     public partial class NetFailoverGroupGetIterResult : ApiResult
     {
+        private NetFailoverGroupInfo[] AttributesListField;
+        private string NextTagField;
+        private long? NumRecordsField;
         
         /// <summary>
         /// List of the attributes of an existing network failover group. <p>Attributes: optional-for-create, non-modifiable</summary>

@@ -1,5 +1,5 @@
 namespace GaldaLor.Filer.Vserver.Net {
-using System.Xml.Serialization;
+using global::System.Xml.Serialization;
 /// <summary>
 /// Failover group attributes.
 /// </summary>

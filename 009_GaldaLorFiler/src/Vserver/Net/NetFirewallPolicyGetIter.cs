@@ -5,6 +5,8 @@ namespace GaldaLor.Filer.Vserver.Net
     [XmlRoot("net-firewall-policy-get-iter")]
     public partial class NetFirewallPolicyGetIter : NaApi<NetFirewallPolicyGetIterResult>
     {
+        private long? MaxRecordsField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
         /// <summary>
         /// This has the same type as Query but a different job: it picks which fields come back,
         /// while Query filters which policies match.

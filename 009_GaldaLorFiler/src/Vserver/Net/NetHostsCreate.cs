@@ -2,17 +2,22 @@ using System.Xml.Serialization;
 
 namespace GaldaLor.Filer.Vserver.Net
 {
-    [System.Xml.Serialization.XmlRootAttribute("net-hosts-create")]
+    [global::System.Xml.Serialization.XmlRootAttribute("net-hosts-create")]
     public partial class NetHostsCreate : GaldaLor.NaApi<GaldaLor.Filer.Vserver.Net.NetHostsCreateResult>
     {
+        private string[] AliasesField;
+        private string HostIpAddressField;
+        private string HostnameField;
+        private bool? ReturnRecordField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReturnRecordSpecified;
         /// <summary>
         /// Each alias becomes a &lt;string&gt; child of &lt;aliases&gt;. For example, {"h1","h2"}
         /// gives
         /// &lt;aliases&gt;&lt;string&gt;h1&lt;/string&gt;&lt;string&gt;h2&lt;/string&gt;&lt;/aliases&gt;.
         /// A null array writes nothing.
         /// </summary>
-        [System.Xml.Serialization.XmlArrayItemAttribute("string")]
-        [System.Xml.Serialization.XmlArrayAttribute("aliases")]
+        [global::System.Xml.Serialization.XmlArrayItemAttribute("string")]
+        [global::System.Xml.Serialization.XmlArrayAttribute("aliases")]
         public string[] Aliases
         {
             get
@@ -25,7 +30,7 @@ namespace GaldaLor.Filer.Vserver.Net
             }
         }
 
-        [System.Xml.Serialization.XmlElementAttribute("host-ip-address")]
+        [global::System.Xml.Serialization.XmlElementAttribute("host-ip-address")]
         public string HostIpAddress
         {
             get
@@ -38,7 +43,7 @@ namespace GaldaLor.Filer.Vserver.Net
             }
         }
 
-        [System.Xml.Serialization.XmlElementAttribute("hostname")]
+        [global::System.Xml.Serialization.XmlElementAttribute("hostname")]
         public string Hostname
         {
             get
@@ -55,7 +60,7 @@ namespace GaldaLor.Filer.Vserver.Net
         /// This is the only member here with a Specified flag. Assigning it, even null, flags it
         /// for output.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("return-record")]
+        [global::System.Xml.Serialization.XmlElementAttribute("return-record")]
         public bool? ReturnRecord
         {
             get
@@ -73,11 +78,12 @@ namespace GaldaLor.Filer.Vserver.Net
     [XmlRoot("results")]
     public partial class NetHostsCreateResult : ApiResult
     {
+        private GaldaLor.Filer.Vserver.Net.HostsInfo ResultField;
         /// <summary>
         /// The reply's &lt;result&gt; element maps here. It stays null when the reply lacks that
         /// element.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("result")]
+        [global::System.Xml.Serialization.XmlElementAttribute("result")]
         public GaldaLor.Filer.Vserver.Net.HostsInfo Result
         {
             get

@@ -3,15 +3,20 @@ using System;
 namespace GaldaLor.Filer.Vserver.Net
 {
 	//Queries the Vserver host table members.
-	[System.Xml.Serialization.XmlRoot("net-hosts-get-iter")]
+	[global::System.Xml.Serialization.XmlRoot("net-hosts-get-iter")]
 	public partial class NetHostsGetIter : NaApi<NetHostsGetIterResult>
 	{
+		private HostsInfo DesiredAttributesField;
+		private Nullable<long> MaxRecordsField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+		private HostsInfo QueryField;
+		private string TagField;
 		///<summary>
 		///The network-hosts-desired-attributes element indicates the
 		///attributes for which values are needed in the information
 		///about a host table member.
 		/// </summary>
-		[System.Xml.Serialization.XmlElement("desired-attributes")]
+		[global::System.Xml.Serialization.XmlElement("desired-attributes")]
 		public HostsInfo DesiredAttributes
 		{
 			get { return DesiredAttributesField; }
@@ -23,7 +28,7 @@ namespace GaldaLor.Filer.Vserver.Net
 		///The max-records element indicates the maximum number of
 		///records flashed in one pass.
 		/// </summary>
-		[System.Xml.Serialization.XmlElement("max-records")]
+		[global::System.Xml.Serialization.XmlElement("max-records")]
 		public Nullable<long> MaxRecords
 		{
 			get { return MaxRecordsField; }
@@ -36,7 +41,7 @@ namespace GaldaLor.Filer.Vserver.Net
 		///Defines constraints on the members of the host table that should
 		///appear in this iteration.
 		/// </summary>
-		[System.Xml.Serialization.XmlElement("query")]
+		[global::System.Xml.Serialization.XmlElement("query")]
 		public HostsInfo Query
 		{
 			get { return QueryField; }
@@ -48,7 +53,7 @@ namespace GaldaLor.Filer.Vserver.Net
 		///start the flash. This needs to be extracted from the previous
 		///flash.
 		/// </summary>
-		[System.Xml.Serialization.XmlElement("tag")]
+		[global::System.Xml.Serialization.XmlElement("tag")]
 		public string Tag
 		{
 			get { return TagField; }

@@ -1,14 +1,17 @@
 namespace GaldaLor.Filer.Vserver.Net
 {
 	//Changes the Vserver host table entry for an existing host.
-	[System.Xml.Serialization.XmlRoot("net-hosts-modify")]
+	[global::System.Xml.Serialization.XmlRoot("net-hosts-modify")]
 	public partial class NetHostsModify : NaApi<NetHostsModifyResult>
 	{
+		private string[] AliasesField;
+		private string HostIpAddressField;
+		private string HostnameField;
 		///<summary>
 		///Set of host aliases.
 		/// </summary>
-		[System.Xml.Serialization.XmlArray("aliases")]
-		[System.Xml.Serialization.XmlArrayItem("string")]
+		[global::System.Xml.Serialization.XmlArray("aliases")]
+		[global::System.Xml.Serialization.XmlArrayItem("string")]
 		public string[] Aliases
 		{
 			get { return AliasesField; }
@@ -20,7 +23,7 @@ namespace GaldaLor.Filer.Vserver.Net
 		///<summary>
 		///IP address of the new host.
 		/// </summary>
-		[System.Xml.Serialization.XmlElement("host-ip-address")]
+		[global::System.Xml.Serialization.XmlElement("host-ip-address")]
 		public string HostIpAddress
 		{
 			get { return HostIpAddressField; }
@@ -30,7 +33,7 @@ namespace GaldaLor.Filer.Vserver.Net
 		///<summary>
 		///Name of the new host.
 		/// </summary>
-		[System.Xml.Serialization.XmlElement("hostname")]
+		[global::System.Xml.Serialization.XmlElement("hostname")]
 		public string Hostname
 		{
 			get { return HostnameField; }
@@ -52,7 +55,7 @@ namespace GaldaLor.Filer.Vserver.Net
 	/// This class is not partial and declares nothing, so the reply carries only what ApiResult
 	/// defines.
 	/// </summary>
-	[System.Xml.Serialization.XmlRoot("results")]
+	[global::System.Xml.Serialization.XmlRoot("results")]
 	public class NetHostsModifyResult : ApiResult
 	{
 

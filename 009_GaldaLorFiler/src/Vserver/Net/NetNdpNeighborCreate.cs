@@ -17,6 +17,7 @@ namespace GaldaLor.Filer.Vserver.Net {
     /// </summary>
     [XmlRootAttribute("net-ndp-neighbor-create")]
     public partial class NetNdpNeighborCreate : NaApi<NetNdpNeighborCreateResult> {
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReturnRecordSpecified;
         // Mac-address of target
         private string MacAddressField;
         /// <summary>

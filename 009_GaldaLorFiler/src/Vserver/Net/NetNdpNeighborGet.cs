@@ -9,6 +9,8 @@ namespace GaldaLor.Filer.Vserver.Net
 	[XmlRoot("net-ndp-neighbor-get")]
 	public partial class NetNdpNeighborGet : NaApi<NetNdpNeighborGetResult>
 	{
+		private NdpNeighborInfo DesiredAttributesField;
+		private string NeighborAddressField;
 
 		/// <remarks/>
 		[XmlElement("desired-attributes")]

@@ -9,6 +9,7 @@ namespace GaldaLor.Filer.Vserver.Net
 	[XmlRoot("results")]
 	public partial class NetNdpNeighborGetResult : ApiResult
 	{
+		private NdpNeighborInfo AttributesField;
 
 		/// <remarks/>
 		[XmlElement("attributes")]

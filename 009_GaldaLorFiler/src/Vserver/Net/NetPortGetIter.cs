@@ -4,6 +4,7 @@ namespace GaldaLor.Filer.Vserver.Net {
     
     [global::System.Xml.Serialization.XmlRootAttribute("net-port-get-iter")]
     public partial class NetPortGetIter : NaApi<NetPortGetIterResult> {
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
         /// <summary>
         /// Paged request for net-port-get-iter. Query and DesiredAttributes are both NetPortInfo,
         /// so one class shape fills both elements.

@@ -3,6 +3,13 @@ namespace GaldaLor.Filer.Vserver.Net {
     
     [global::System.Xml.Serialization.XmlRootAttribute("net-port-info")]
     public partial class NetPortInfo : NaSerializable {
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool AutorevertDelaySpecified;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsAdministrativeAutoNegotiateSpecified;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsAdministrativeUpSpecified;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsOperationalAutoNegotiateSpecified;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MtuSpecified;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MtuAdminSpecified;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool VlanIdSpecified;
         
         /// <summary>
         /// Port record shape. It is the item type of NetPortGetIterResult.AttributesList and also

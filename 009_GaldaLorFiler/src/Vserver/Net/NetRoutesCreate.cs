@@ -11,6 +11,12 @@ namespace GaldaLor.Filer.Vserver.Net
     [XmlRoot("net-routes-create")]
     public partial class NetRoutesCreate : NaApi<NetRoutesCreateResult>
     {
+        private Nullable<bool> ReturnRecordField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReturnRecordSpecified;
+        private string DestinationField;
+        private string GatewayField;
+        private Nullable<long> MetricField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MetricSpecified;
         /// <summary>
         /// <para>Destination of network traffic.</para>
         /// <para>Attributes:</para>
@@ -123,6 +129,7 @@ namespace GaldaLor.Filer.Vserver.Net
     [XmlRoot("results")]
     public partial class NetRoutesCreateResult : ApiResult
     {
+        private Filer.Vserver.Net.NetVsRoutesInfo ResultField;
         /// <summary>
         /// <para>Attributes of the newly created route.</para>
         /// <para>Attributes:</para>

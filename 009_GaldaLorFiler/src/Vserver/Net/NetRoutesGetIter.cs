@@ -3,15 +3,20 @@ using System;
 namespace GaldaLor.Filer.Vserver.Net
 {
 	//Queries routing tables members for Vserver
-	[System.Xml.Serialization.XmlRoot("net-routes-get-iter")]
+	[global::System.Xml.Serialization.XmlRoot("net-routes-get-iter")]
 	public partial class NetRoutesGetIter : NaApi<NetRoutesGetIterResult>
 	{
+		private NetVsRoutesInfo DesiredAttributesField;
+		private Nullable<long> MaxRecordsField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+		private NetVsRoutesInfo QueryField;
+		private string TagField;
 		///<summary>
 		///The network-vs-routes-desired-attributes element indicates the
 		///attributes for which values are needed in the information about
 		///the routing table member of any specified Vserver.
 		/// </summary>
-		[System.Xml.Serialization.XmlElement("desired-attributes")]
+		[global::System.Xml.Serialization.XmlElement("desired-attributes")]
 		public NetVsRoutesInfo DesiredAttributes
 		{
 			get { return DesiredAttributesField; }
@@ -23,7 +28,7 @@ namespace GaldaLor.Filer.Vserver.Net
 		///The max-records element indicates the maximum number of
 		///records flashed in one pass.
 		/// </summary>
-		[System.Xml.Serialization.XmlElement("max-records")]
+		[global::System.Xml.Serialization.XmlElement("max-records")]
 		public Nullable<long> MaxRecords
 		{
 			get { return MaxRecordsField; }
@@ -36,7 +41,7 @@ namespace GaldaLor.Filer.Vserver.Net
 		///Defines constraints on the members of the routing table that should
 		///appear in this iteration.
 		/// </summary>
-		[System.Xml.Serialization.XmlElement("query")]
+		[global::System.Xml.Serialization.XmlElement("query")]
 		public NetVsRoutesInfo Query
 		{
 			get { return QueryField; }
@@ -50,7 +55,7 @@ namespace GaldaLor.Filer.Vserver.Net
 		///to start the flash. This needs to be extracted from the
 		///previous flash.
 		/// </summary>
-		[System.Xml.Serialization.XmlElement("tag")]
+		[global::System.Xml.Serialization.XmlElement("tag")]
 		public string Tag
 		{
 			get { return TagField; }
@@ -68,16 +73,19 @@ namespace GaldaLor.Filer.Vserver.Net
 		#endregion
 	}
 
-	[System.Xml.Serialization.XmlRoot("results")]
+	[global::System.Xml.Serialization.XmlRoot("results")]
 	public partial class NetRoutesGetIterResult : ApiResult
 	{
+		private Nullable<long> NumRecordsField;
+		private NetVsRoutesInfo[] AttributesListField;
+		private string NextTagField;
 
 		///<summary>
 		///Attributes for each routing table member of any specified
 		///Vserver.
 		/// </summary>
-		[System.Xml.Serialization.XmlArray("attributes-list")]
-		[System.Xml.Serialization.XmlArrayItem("net-vs-routes-info")]
+		[global::System.Xml.Serialization.XmlArray("attributes-list")]
+		[global::System.Xml.Serialization.XmlArrayItem("net-vs-routes-info")]
 		public NetVsRoutesInfo[] AttributesList
 		{
 			get { return AttributesListField; }
@@ -88,7 +96,7 @@ namespace GaldaLor.Filer.Vserver.Net
 		///The next-tag indicates where in the routing tables
 		///entry is to be continued.
 		/// </summary>
-		[System.Xml.Serialization.XmlElement("next-tag")]
+		[global::System.Xml.Serialization.XmlElement("next-tag")]
 		public string NextTag
 		{
 			get { return NextTagField; }
@@ -100,7 +108,7 @@ namespace GaldaLor.Filer.Vserver.Net
 		///<summary>
 		///Number of records that were flashed in this pass.
 		/// </summary>
-		[System.Xml.Serialization.XmlElement("num-records")]
+		[global::System.Xml.Serialization.XmlElement("num-records")]
 		public Nullable<long> NumRecords
 		{
 			get { return NumRecordsField; }

@@ -1,5 +1,5 @@
 namespace GaldaLor.Filer.Vserver.Net {
-using System.Xml.Serialization;
+using global::System.Xml.Serialization;
 
 /// <summary>
 /// Returns a route associated with the specified destination and gateway.

@@ -5,6 +5,8 @@ using GaldaLor;
 namespace GaldaLor.Filer.Vserver.Net {
     [XmlRoot("net-routes-lifs-get-iter")]
     public partial class NetRoutesLifsGetIter : NaApi<NetRoutesLifsGetIterResult> {
+        private Nullable<long> MaxRecordsField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
         /// <summary>
         /// Template of the route attributes wanted back; when null, the desired-attributes element
         /// is not written.

@@ -1,5 +1,5 @@
 namespace GaldaLor.Filer.Vserver.Net {
-using System.Xml.Serialization;
+using global::System.Xml.Serialization;
 
 /// <summary>
 /// Returns the attributes of the routing group route that contains the destination address specified.

@@ -8,6 +8,33 @@ namespace GaldaLor.Filer.Vserver.Net
     [XmlRoot("net-traceroute6")]
     public partial class NetTraceroute6 : NaApi<NetTraceroute6Result>
     {
+        private string InterfaceOwnerField;
+        private string NodeField;
+        private long? NqueriesField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool NqueriesSpecified;
+        private bool? NumericField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool NumericSpecified;
+        private long? PacketSizeField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool PacketSizeSpecified;
+        private long? PortField;
+        private bool? DebugModeField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool PortSpecified;
+        private bool? UseIcmp6Field;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool UseIcmp6Specified;
+        private bool? UseUdpField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool UseUdpSpecified;
+        private bool? VerboseField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool VerboseSpecified;
+        private int? WaitTimeField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool DebugModeSpecified;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool WaitTimeSpecified;
+        private string DestinationAddressField;
+        private long? FirstHopField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool FirstHopSpecified;
+        private string GatewayField;
+        private int? HopLimitField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool HopLimitSpecified;
+        private string InterfaceField;
         /// <summary>
         /// Print debug information.
         /// </summary>

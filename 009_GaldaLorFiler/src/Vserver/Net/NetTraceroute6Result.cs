@@ -8,6 +8,7 @@ namespace GaldaLor.Filer.Vserver.Net
     [XmlRoot("results")]
     public partial class NetTraceroute6Result : ApiResult
     {
+        private string RawOutputField;
         /// <summary>
         /// Raw Output
         /// </summary>

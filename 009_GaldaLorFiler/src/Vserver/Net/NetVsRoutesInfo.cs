@@ -1,11 +1,12 @@
 namespace GaldaLor.Filer.Vserver.Net {
-using System.Xml.Serialization;
+using global::System.Xml.Serialization;
 
 /// <summary>
 /// Type of entry in the route tables (IpRoutesInfo).
 /// </summary>
 [XmlRootAttribute("net-vs-routes-info")]
 public partial class NetVsRoutesInfo : GaldaLor.NaSerializable {
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MetricSpecified;
 
     /// <summary>
     /// Address family.

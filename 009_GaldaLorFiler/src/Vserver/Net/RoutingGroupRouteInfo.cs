@@ -9,6 +9,7 @@ namespace GaldaLor.Filer.Vserver.Net {
     /// </summary>
     [XmlRootAttribute("routing-group-route-info")]
     public partial class RoutingGroupRouteInfo : NaSerializable {
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MetricSpecified;
         // Address family of the route.
         private string AddressFamilyField;
         /// <summary>

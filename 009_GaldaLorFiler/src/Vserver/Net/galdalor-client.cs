@@ -1,5 +1,5 @@
 namespace GaldaLor.Filer.Vserver.Net {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     
 
     [XmlRootAttribute("results", Namespace="", IsNullable=false)]
@@ -11,15 +11,15 @@ namespace GaldaLor.Filer.Vserver.Net {
         /// </summary>
         private GaldaLor.Filer.Vserver.Net.HostsInfo[] attributesListField;
         private string nextTagField;
-        private System.Nullable<long> numRecordsField;
+        private global::System.Nullable<long> numRecordsField;
         
         /// <summary>
         /// A response without attributes-list leaves this null. One with an empty attributes-list
         /// yields an empty array, so callers must handle both. IsNullable=false means null entries
         /// are not written as nil elements.
         /// </summary>
-        [XmlArrayAttribute("attributes-list", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
-        [XmlArrayItemAttribute("hosts-info", Form=System.Xml.Schema.XmlSchemaForm.Unqualified, IsNullable=false)]
+        [XmlArrayAttribute("attributes-list", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [XmlArrayItemAttribute("hosts-info", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified, IsNullable=false)]
         public GaldaLor.Filer.Vserver.Net.HostsInfo[] AttributesList {
             get {
                 return this.attributesListField;
@@ -32,7 +32,7 @@ namespace GaldaLor.Filer.Vserver.Net {
         /// <summary>
         /// Read as a plain string, so this stays null when next-tag is missing from the response.
         /// </summary>
-        [XmlElementAttribute("next-tag", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [XmlElementAttribute("next-tag", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public string NextTag {
             get {
                 return this.nextTagField;
@@ -45,8 +45,8 @@ namespace GaldaLor.Filer.Vserver.Net {
         /// <summary>
         /// Unlike MaxRecords on the request classes, this setter sets no Specified flag.
         /// </summary>
-        [XmlElementAttribute("num-records", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
-        public System.Nullable<long> NumRecords {
+        [XmlElementAttribute("num-records", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        public global::System.Nullable<long> NumRecords {
             get {
                 return this.numRecordsField;
             }
@@ -58,6 +58,7 @@ namespace GaldaLor.Filer.Vserver.Net {
     
     [XmlRootAttribute("net-dns-get-iter", Namespace="", IsNullable=false)]
     public partial class NetDnsGetIter : GaldaLor.NaApi<GaldaLor.Filer.Vserver.Net.NetDnsGetIterResult> {
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
         
         /// <summary>
         /// Request for net-dns-get-iter. DesiredAttributes and Query both take a NetDnsInfo. Either
@@ -66,13 +67,13 @@ namespace GaldaLor.Filer.Vserver.Net {
         /// </summary>
         private GaldaLor.Filer.Vserver.Net.NetDnsInfo desiredAttributesField;
         
-        private System.Nullable<long> maxRecordsField;
+        private global::System.Nullable<long> maxRecordsField;
         
         private GaldaLor.Filer.Vserver.Net.NetDnsInfo queryField;
         
         private string tagField;
         
-        [XmlElementAttribute("desired-attributes", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [XmlElementAttribute("desired-attributes", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public GaldaLor.Filer.Vserver.Net.NetDnsInfo DesiredAttributes {
             get {
                 return this.desiredAttributesField;
@@ -82,8 +83,8 @@ namespace GaldaLor.Filer.Vserver.Net {
             }
         }
         
-        [XmlElementAttribute("max-records", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
-        public System.Nullable<long> MaxRecords {
+        [XmlElementAttribute("max-records", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        public global::System.Nullable<long> MaxRecords {
             get {
                 return this.maxRecordsField;
             }
@@ -96,7 +97,7 @@ namespace GaldaLor.Filer.Vserver.Net {
             }
         }
         
-        [XmlElementAttribute("query", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [XmlElementAttribute("query", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public GaldaLor.Filer.Vserver.Net.NetDnsInfo Query {
             get {
                 return this.queryField;
@@ -109,7 +110,7 @@ namespace GaldaLor.Filer.Vserver.Net {
         /// <summary>
         /// A null Tag leaves the tag element out of the request.
         /// </summary>
-        [XmlElementAttribute("tag", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [XmlElementAttribute("tag", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public string Tag {
             get {
                 return this.tagField;
@@ -134,10 +135,10 @@ namespace GaldaLor.Filer.Vserver.Net {
         /// <summary>
         /// This setter sets no Specified flag, as in the other iter results.
         /// </summary>
-        private System.Nullable<long> numRecordsField;
+        private global::System.Nullable<long> numRecordsField;
         
-        [XmlArrayAttribute("attributes-list", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
-        [XmlArrayItemAttribute("net-dns-info", Form=System.Xml.Schema.XmlSchemaForm.Unqualified, IsNullable=false)]
+        [XmlArrayAttribute("attributes-list", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [XmlArrayItemAttribute("net-dns-info", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified, IsNullable=false)]
         public GaldaLor.Filer.Vserver.Net.NetDnsInfo[] AttributesList {
             get {
                 return this.attributesListField;
@@ -147,7 +148,7 @@ namespace GaldaLor.Filer.Vserver.Net {
             }
         }
         
-        [XmlElementAttribute("next-tag", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [XmlElementAttribute("next-tag", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public string NextTag {
             get {
                 return this.nextTagField;
@@ -157,8 +158,8 @@ namespace GaldaLor.Filer.Vserver.Net {
             }
         }
         
-        [XmlElementAttribute("num-records", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
-        public System.Nullable<long> NumRecords {
+        [XmlElementAttribute("num-records", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        public global::System.Nullable<long> NumRecords {
             get {
                 return this.numRecordsField;
             }
@@ -170,6 +171,8 @@ namespace GaldaLor.Filer.Vserver.Net {
     
     [XmlRootAttribute("net-ddns-modify", Namespace="", IsNullable=false)]
     public partial class NetDdnsModify : GaldaLor.NaApi<GaldaLor.Filer.Vserver.Net.NetDdnsModifyResult> {
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsEnabledSpecified;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool UseSecureSpecified;
         
         /// <summary>
         /// Request for net-ddns-modify. It carries the same four settings as NetDdnsInfo, without
@@ -177,7 +180,7 @@ namespace GaldaLor.Filer.Vserver.Net {
         /// </summary>
         private string domainNameField;
         
-        private System.Nullable<bool> isEnabledField;
+        private global::System.Nullable<bool> isEnabledField;
         
         /// <summary>
         /// Ttl is a plain long, so an unassigned value reads as 0. There is no null here to tell
@@ -185,9 +188,9 @@ namespace GaldaLor.Filer.Vserver.Net {
         /// </summary>
         private long ttlField;
         
-        private System.Nullable<bool> useSecureField;
+        private global::System.Nullable<bool> useSecureField;
         
-        [XmlElementAttribute("domain-name", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [XmlElementAttribute("domain-name", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public string DomainName {
             get {
                 return this.domainNameField;
@@ -197,8 +200,8 @@ namespace GaldaLor.Filer.Vserver.Net {
             }
         }
         
-        [XmlElementAttribute("is-enabled", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
-        public System.Nullable<bool> IsEnabled {
+        [XmlElementAttribute("is-enabled", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        public global::System.Nullable<bool> IsEnabled {
             get {
                 return this.isEnabledField;
             }
@@ -210,7 +213,7 @@ namespace GaldaLor.Filer.Vserver.Net {
             }
         }
         
-        [XmlElementAttribute("ttl", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [XmlElementAttribute("ttl", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public long Ttl {
             get {
                 return this.ttlField;
@@ -220,8 +223,8 @@ namespace GaldaLor.Filer.Vserver.Net {
             }
         }
         
-        [XmlElementAttribute("use-secure", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
-        public System.Nullable<bool> UseSecure {
+        [XmlElementAttribute("use-secure", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        public global::System.Nullable<bool> UseSecure {
             get {
                 return this.useSecureField;
             }
@@ -240,6 +243,8 @@ namespace GaldaLor.Filer.Vserver.Net {
 
     [XmlRootAttribute("net-ddns-info", Namespace="", IsNullable=false)]
     public partial class NetDdnsInfo : GaldaLor.NaSerializable {
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsEnabledSpecified;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool UseSecureSpecified;
         
         /// <summary>
         /// Dynamic DNS settings carried as a net-ddns-info element. It is the only DDNS type here
@@ -247,7 +252,7 @@ namespace GaldaLor.Filer.Vserver.Net {
         /// </summary>
         private string domainNameField;
         
-        private System.Nullable<bool> isEnabledField;
+        private global::System.Nullable<bool> isEnabledField;
         
         /// <summary>
         /// Like NetDdnsModify.Ttl, this is a non-nullable long that defaults to 0 when the element
@@ -255,11 +260,11 @@ namespace GaldaLor.Filer.Vserver.Net {
         /// </summary>
         private long ttlField;
         
-        private System.Nullable<bool> useSecureField;
+        private global::System.Nullable<bool> useSecureField;
         
         private string vserverNameField;
         
-        [XmlElementAttribute("domain-name", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [XmlElementAttribute("domain-name", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public string DomainName {
             get {
                 return this.domainNameField;
@@ -269,8 +274,8 @@ namespace GaldaLor.Filer.Vserver.Net {
             }
         }
         
-        [XmlElementAttribute("is-enabled", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
-        public System.Nullable<bool> IsEnabled {
+        [XmlElementAttribute("is-enabled", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        public global::System.Nullable<bool> IsEnabled {
             get {
                 return this.isEnabledField;
             }
@@ -281,7 +286,7 @@ namespace GaldaLor.Filer.Vserver.Net {
             }
         }
         
-        [XmlElementAttribute("ttl", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [XmlElementAttribute("ttl", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public long Ttl {
             get {
                 return this.ttlField;
@@ -291,8 +296,8 @@ namespace GaldaLor.Filer.Vserver.Net {
             }
         }
         
-        [XmlElementAttribute("use-secure", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
-        public System.Nullable<bool> UseSecure {
+        [XmlElementAttribute("use-secure", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        public global::System.Nullable<bool> UseSecure {
             get {
                 return this.useSecureField;
             }
@@ -306,7 +311,7 @@ namespace GaldaLor.Filer.Vserver.Net {
         /// <summary>
         /// A null VserverName is omitted, as with the other strings.
         /// </summary>
-        [XmlElementAttribute("vserver-name", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [XmlElementAttribute("vserver-name", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public string VserverName {
             get {
                 return this.vserverNameField;
@@ -336,7 +341,7 @@ namespace GaldaLor.Filer.Vserver.Net {
         
         private string subnetGroupField;
         
-        [XmlElementAttribute("address-type", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [XmlElementAttribute("address-type", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public string AddressType {
             get {
                 return this.addressTypeField;
@@ -349,7 +354,7 @@ namespace GaldaLor.Filer.Vserver.Net {
         /// <summary>
         /// When null, DesiredAttributes is not written.
         /// </summary>
-        [XmlElementAttribute("desired-attributes", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [XmlElementAttribute("desired-attributes", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public GaldaLor.Filer.Vserver.Net.NetActiveRoutesInfo DesiredAttributes {
             get {
                 return this.desiredAttributesField;
@@ -359,7 +364,7 @@ namespace GaldaLor.Filer.Vserver.Net {
             }
         }
         
-        [XmlElementAttribute("destination", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [XmlElementAttribute("destination", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public string Destination {
             get {
                 return this.destinationField;
@@ -369,7 +374,7 @@ namespace GaldaLor.Filer.Vserver.Net {
             }
         }
         
-        [XmlElementAttribute("interface", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [XmlElementAttribute("interface", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public string Interface {
             get {
                 return this.interfaceField;
@@ -379,7 +384,7 @@ namespace GaldaLor.Filer.Vserver.Net {
             }
         }
         
-        [XmlElementAttribute("node-name", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [XmlElementAttribute("node-name", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public string NodeName {
             get {
                 return this.nodeNameField;
@@ -389,7 +394,7 @@ namespace GaldaLor.Filer.Vserver.Net {
             }
         }
         
-        [XmlElementAttribute("subnet-group", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [XmlElementAttribute("subnet-group", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public string SubnetGroup {
             get {
                 return this.subnetGroupField;
@@ -409,7 +414,7 @@ namespace GaldaLor.Filer.Vserver.Net {
         /// </summary>
         private GaldaLor.Filer.Vserver.Net.NetActiveRoutesInfo attributesField;
         
-        [XmlElementAttribute("attributes", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [XmlElementAttribute("attributes", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public GaldaLor.Filer.Vserver.Net.NetActiveRoutesInfo Attributes {
             get {
                 return this.attributesField;
@@ -421,11 +426,12 @@ namespace GaldaLor.Filer.Vserver.Net {
     }
 }
 namespace GaldaLor.Filer.Vserver.Nameservice {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     
 		
     [XmlRootAttribute("name-service-nis-show-bound-iter", Namespace="", IsNullable=false)]
     public partial class NameServiceNisShowBoundIter : GaldaLor.NaApi<GaldaLor.Filer.Vserver.Nameservice.NameServiceNisShowBoundIterResult> {
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
         
         /// <summary>
         /// Request for name-service-nis-show-bound-iter. Query and DesiredAttributes both use
@@ -433,13 +439,13 @@ namespace GaldaLor.Filer.Vserver.Nameservice {
         /// </summary>
         private GaldaLor.Filer.Vserver.Nameservice.NisDomainShowBound desiredAttributesField;
         
-        private System.Nullable<long> maxRecordsField;
+        private global::System.Nullable<long> maxRecordsField;
         
         private GaldaLor.Filer.Vserver.Nameservice.NisDomainShowBound queryField;
         
         private string tagField;
         
-        [XmlElementAttribute("desired-attributes", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [XmlElementAttribute("desired-attributes", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public GaldaLor.Filer.Vserver.Nameservice.NisDomainShowBound DesiredAttributes {
             get {
                 return this.desiredAttributesField;
@@ -449,8 +455,8 @@ namespace GaldaLor.Filer.Vserver.Nameservice {
             }
         }
         
-        [XmlElementAttribute("max-records", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
-        public System.Nullable<long> MaxRecords {
+        [XmlElementAttribute("max-records", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        public global::System.Nullable<long> MaxRecords {
             get {
                 return this.maxRecordsField;
             }
@@ -462,7 +468,7 @@ namespace GaldaLor.Filer.Vserver.Nameservice {
             }
         }
         
-        [XmlElementAttribute("query", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [XmlElementAttribute("query", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public GaldaLor.Filer.Vserver.Nameservice.NisDomainShowBound Query {
             get {
                 return this.queryField;
@@ -472,7 +478,7 @@ namespace GaldaLor.Filer.Vserver.Nameservice {
             }
         }
         
-        [XmlElementAttribute("tag", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [XmlElementAttribute("tag", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public string Tag {
             get {
                 return this.tagField;
@@ -494,10 +500,10 @@ namespace GaldaLor.Filer.Vserver.Nameservice {
         
         private string nextTagField;
         
-        private System.Nullable<long> numRecordsField;
+        private global::System.Nullable<long> numRecordsField;
         
-        [XmlArrayAttribute("attributes-list", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
-        [XmlArrayItemAttribute("nis-domain-show-bound", Form=System.Xml.Schema.XmlSchemaForm.Unqualified, IsNullable=false)]
+        [XmlArrayAttribute("attributes-list", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [XmlArrayItemAttribute("nis-domain-show-bound", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified, IsNullable=false)]
         public GaldaLor.Filer.Vserver.Nameservice.NisDomainShowBound[] AttributesList {
             get {
                 return this.attributesListField;
@@ -507,7 +513,7 @@ namespace GaldaLor.Filer.Vserver.Nameservice {
             }
         }
         
-        [XmlElementAttribute("next-tag", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [XmlElementAttribute("next-tag", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public string NextTag {
             get {
                 return this.nextTagField;
@@ -517,8 +523,8 @@ namespace GaldaLor.Filer.Vserver.Nameservice {
             }
         }
         
-        [XmlElementAttribute("num-records", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
-        public System.Nullable<long> NumRecords {
+        [XmlElementAttribute("num-records", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        public global::System.Nullable<long> NumRecords {
             get {
                 return this.numRecordsField;
             }
@@ -529,24 +535,25 @@ namespace GaldaLor.Filer.Vserver.Nameservice {
     }
 }
 namespace GaldaLor.Filer.Vserver.NameMapping {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
 
 
     [XmlRootAttribute("name-mapping-unix-group-get-iter", Namespace="", IsNullable=false)]
     public partial class NameMappingUnixGroupGetIter : GaldaLor.NaApi<GaldaLor.Filer.Vserver.NameMapping.NameMappingUnixGroupGetIterResult> {
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
         
         /// <summary>
         /// Request for name-mapping-unix-group-get-iter. Both templates are UnixGroupInfo.
         /// </summary>
         private GaldaLor.Filer.Vserver.NameMapping.UnixGroupInfo desiredAttributesField;
         
-        private System.Nullable<long> maxRecordsField;
+        private global::System.Nullable<long> maxRecordsField;
         
         private GaldaLor.Filer.Vserver.NameMapping.UnixGroupInfo queryField;
         
         private string tagField;
         
-        [XmlElementAttribute("desired-attributes", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [XmlElementAttribute("desired-attributes", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public GaldaLor.Filer.Vserver.NameMapping.UnixGroupInfo DesiredAttributes {
             get {
                 return this.desiredAttributesField;
@@ -556,8 +563,8 @@ namespace GaldaLor.Filer.Vserver.NameMapping {
             }
         }
         
-        [XmlElementAttribute("max-records", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
-        public System.Nullable<long> MaxRecords {
+        [XmlElementAttribute("max-records", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        public global::System.Nullable<long> MaxRecords {
             get {
                 return this.maxRecordsField;
             }
@@ -568,7 +575,7 @@ namespace GaldaLor.Filer.Vserver.NameMapping {
             }
         }
         
-        [XmlElementAttribute("query", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [XmlElementAttribute("query", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public GaldaLor.Filer.Vserver.NameMapping.UnixGroupInfo Query {
             get {
                 return this.queryField;
@@ -578,7 +585,7 @@ namespace GaldaLor.Filer.Vserver.NameMapping {
             }
         }
         
-        [XmlElementAttribute("tag", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [XmlElementAttribute("tag", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public string Tag {
             get {
                 return this.tagField;
@@ -600,10 +607,10 @@ namespace GaldaLor.Filer.Vserver.NameMapping {
         
         private string nextTagField;
         
-        private System.Nullable<long> numRecordsField;
+        private global::System.Nullable<long> numRecordsField;
         
-        [XmlArrayAttribute("attributes-list", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
-        [XmlArrayItemAttribute("unix-group-info", Form=System.Xml.Schema.XmlSchemaForm.Unqualified, IsNullable=false)]
+        [XmlArrayAttribute("attributes-list", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [XmlArrayItemAttribute("unix-group-info", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified, IsNullable=false)]
         public GaldaLor.Filer.Vserver.NameMapping.UnixGroupInfo[] AttributesList {
             get {
                 return this.attributesListField;
@@ -613,7 +620,7 @@ namespace GaldaLor.Filer.Vserver.NameMapping {
             }
         }
         
-        [XmlElementAttribute("next-tag", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [XmlElementAttribute("next-tag", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public string NextTag {
             get {
                 return this.nextTagField;
@@ -623,8 +630,8 @@ namespace GaldaLor.Filer.Vserver.NameMapping {
             }
         }
         
-        [XmlElementAttribute("num-records", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
-        public System.Nullable<long> NumRecords {
+        [XmlElementAttribute("num-records", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        public global::System.Nullable<long> NumRecords {
             get {
                 return this.numRecordsField;
             }
@@ -635,7 +642,7 @@ namespace GaldaLor.Filer.Vserver.NameMapping {
     }
 }
 namespace GaldaLor.Filer.Vserver.Lun {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
 
     
     [XmlRootAttribute("lun-set-comment", Namespace="", IsNullable=false)]
@@ -648,7 +655,7 @@ namespace GaldaLor.Filer.Vserver.Lun {
         
         private string pathField;
         
-        [XmlElementAttribute("comment", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [XmlElementAttribute("comment", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public string Comment {
             get {
                 return this.commentField;
@@ -658,7 +665,7 @@ namespace GaldaLor.Filer.Vserver.Lun {
             }
         }
         
-        [XmlElementAttribute("path", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [XmlElementAttribute("path", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public string Path {
             get {
                 return this.pathField;
@@ -676,6 +683,7 @@ namespace GaldaLor.Filer.Vserver.Lun {
     
     [XmlRootAttribute("lun-move-pause", Namespace="", IsNullable=false)]
     public partial class LunMovePause : GaldaLor.NaApi<GaldaLor.Filer.Vserver.Lun.LunMovePauseResult> {
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool LunIndexSpecified;
         
         /// <summary>
         /// Request for lun-move-pause. The move is named by JobUuid, and LunIndex may be given as
@@ -683,9 +691,9 @@ namespace GaldaLor.Filer.Vserver.Lun {
         /// </summary>
         private string jobUuidField;
         
-        private System.Nullable<long> lunIndexField;
+        private global::System.Nullable<long> lunIndexField;
         
-        [XmlElementAttribute("job-uuid", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [XmlElementAttribute("job-uuid", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public string JobUuid {
             get {
                 return this.jobUuidField;
@@ -695,8 +703,8 @@ namespace GaldaLor.Filer.Vserver.Lun {
             }
         }
         
-        [XmlElementAttribute("lun-index", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
-        public System.Nullable<long> LunIndex {
+        [XmlElementAttribute("lun-index", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        public global::System.Nullable<long> LunIndex {
             get {
                 return this.lunIndexField;
             }
@@ -716,15 +724,16 @@ namespace GaldaLor.Filer.Vserver.Lun {
     
     [XmlRootAttribute("lun-move-cancel", Namespace="", IsNullable=false)]
     public partial class LunMoveCancel : GaldaLor.NaApi<GaldaLor.Filer.Vserver.Lun.LunMoveCancelResult> {
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool LunIndexSpecified;
         
         /// <summary>
         /// Request for lun-move-cancel. It has the same two fields as LunMovePause.
         /// </summary>
         private string jobUuidField;
         
-        private System.Nullable<long> lunIndexField;
+        private global::System.Nullable<long> lunIndexField;
         
-        [XmlElementAttribute("job-uuid", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [XmlElementAttribute("job-uuid", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public string JobUuid {
             get {
                 return this.jobUuidField;
@@ -734,8 +743,8 @@ namespace GaldaLor.Filer.Vserver.Lun {
             }
         }
         
-        [XmlElementAttribute("lun-index", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
-        public System.Nullable<long> LunIndex {
+        [XmlElementAttribute("lun-index", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        public global::System.Nullable<long> LunIndex {
             get {
                 return this.lunIndexField;
             }
@@ -761,7 +770,7 @@ namespace GaldaLor.Filer.Vserver.Lun {
         /// </summary>
         private string pathField;
         
-        [XmlElementAttribute("path", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [XmlElementAttribute("path", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public string Path {
             get {
                 return this.pathField;
@@ -781,7 +790,7 @@ namespace GaldaLor.Filer.Vserver.Lun {
         /// </summary>
         private string commentField;
         
-        [XmlElementAttribute("comment", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [XmlElementAttribute("comment", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public string Comment {
             get {
                 return this.commentField;
@@ -794,20 +803,21 @@ namespace GaldaLor.Filer.Vserver.Lun {
     
     [XmlRootAttribute("lun-copy-modify", Namespace="", IsNullable=false)]
     public partial class LunCopyModify : GaldaLor.NaApi<GaldaLor.Filer.Vserver.Lun.LunCopyModifyResult> {
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool LunIndexSpecified;
         
         /// <summary>
         /// Request for lun-copy-modify.
         /// </summary>
         private string jobUuidField;
         
-        private System.Nullable<long> lunIndexField;
+        private global::System.Nullable<long> lunIndexField;
         
         /// <summary>
         /// MaxThroughput is a plain decimal with no nullable form, so an unassigned value is 0.
         /// </summary>
         private decimal maxThroughputField;
         
-        [XmlElementAttribute("job-uuid", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [XmlElementAttribute("job-uuid", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public string JobUuid {
             get {
                 return this.jobUuidField;
@@ -817,8 +827,8 @@ namespace GaldaLor.Filer.Vserver.Lun {
             }
         }
         
-        [XmlElementAttribute("lun-index", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
-        public System.Nullable<long> LunIndex {
+        [XmlElementAttribute("lun-index", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        public global::System.Nullable<long> LunIndex {
             get {
                 return this.lunIndexField;
             }
@@ -829,7 +839,7 @@ namespace GaldaLor.Filer.Vserver.Lun {
             }
         }
         
-        [XmlElementAttribute("max-throughput", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [XmlElementAttribute("max-throughput", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public decimal MaxThroughput {
             get {
                 return this.maxThroughputField;
@@ -847,26 +857,27 @@ namespace GaldaLor.Filer.Vserver.Lun {
     
 }
 namespace GaldaLor.Filer.Vserver.Ldap {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
 
     
     [XmlRootAttribute("ldap-client-schema-get-iter", Namespace="", IsNullable=false)]
     public partial class LdapClientSchemaGetIter : GaldaLor.NaApi<GaldaLor.Filer.Vserver.Ldap.LdapClientSchemaGetIterResult> {
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
         
         /// <summary>
         /// Request for ldap-client-schema-get-iter. Query and DesiredAttributes both use
         /// LdapClientSchema.
         /// </summary>
-        private GaldaLor.Filer.Vserver.Ldap.LdapClientSchema desiredAttributesField;
+        private global::GaldaLor.Filer.Cluster.Ldap.LdapClientSchema desiredAttributesField;
         
-        private System.Nullable<long> maxRecordsField;
+        private global::System.Nullable<long> maxRecordsField;
         
-        private GaldaLor.Filer.Vserver.Ldap.LdapClientSchema queryField;
+        private global::GaldaLor.Filer.Cluster.Ldap.LdapClientSchema queryField;
         
         private string tagField;
         
-        [XmlElementAttribute("desired-attributes", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
-        public GaldaLor.Filer.Vserver.Ldap.LdapClientSchema DesiredAttributes {
+        [XmlElementAttribute("desired-attributes", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        public global::GaldaLor.Filer.Cluster.Ldap.LdapClientSchema DesiredAttributes {
             get {
                 return this.desiredAttributesField;
             }
@@ -875,8 +886,8 @@ namespace GaldaLor.Filer.Vserver.Ldap {
             }
         }
         
-        [XmlElementAttribute("max-records", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
-        public System.Nullable<long> MaxRecords {
+        [XmlElementAttribute("max-records", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        public global::System.Nullable<long> MaxRecords {
             get {
                 return this.maxRecordsField;
             }
@@ -887,8 +898,8 @@ namespace GaldaLor.Filer.Vserver.Ldap {
             }
         }
         
-        [XmlElementAttribute("query", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
-        public GaldaLor.Filer.Vserver.Ldap.LdapClientSchema Query {
+        [XmlElementAttribute("query", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        public global::GaldaLor.Filer.Cluster.Ldap.LdapClientSchema Query {
             get {
                 return this.queryField;
             }
@@ -897,7 +908,7 @@ namespace GaldaLor.Filer.Vserver.Ldap {
             }
         }
         
-        [XmlElementAttribute("tag", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [XmlElementAttribute("tag", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public string Tag {
             get {
                 return this.tagField;
@@ -915,15 +926,15 @@ namespace GaldaLor.Filer.Vserver.Ldap {
         /// Result with ldap-client-schema items. This is null when attributes-list is absent and
         /// empty when the element has no items.
         /// </summary>
-        private GaldaLor.Filer.Vserver.Ldap.LdapClientSchema[] attributesListField;
+        private global::GaldaLor.Filer.Cluster.Ldap.LdapClientSchema[] attributesListField;
         
         private string nextTagField;
         
-        private System.Nullable<long> numRecordsField;
+        private global::System.Nullable<long> numRecordsField;
         
-        [XmlArrayAttribute("attributes-list", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
-        [XmlArrayItemAttribute("ldap-client-schema", Form=System.Xml.Schema.XmlSchemaForm.Unqualified, IsNullable=false)]
-        public GaldaLor.Filer.Vserver.Ldap.LdapClientSchema[] AttributesList {
+        [XmlArrayAttribute("attributes-list", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [XmlArrayItemAttribute("ldap-client-schema", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified, IsNullable=false)]
+        public global::GaldaLor.Filer.Cluster.Ldap.LdapClientSchema[] AttributesList {
             get {
                 return this.attributesListField;
             }
@@ -932,7 +943,7 @@ namespace GaldaLor.Filer.Vserver.Ldap {
             }
         }
         
-        [XmlElementAttribute("next-tag", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [XmlElementAttribute("next-tag", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public string NextTag {
             get {
                 return this.nextTagField;
@@ -942,8 +953,8 @@ namespace GaldaLor.Filer.Vserver.Ldap {
             }
         }
         
-        [XmlElementAttribute("num-records", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
-        public System.Nullable<long> NumRecords {
+        [XmlElementAttribute("num-records", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        public global::System.Nullable<long> NumRecords {
             get {
                 return this.numRecordsField;
             }
@@ -954,23 +965,24 @@ namespace GaldaLor.Filer.Vserver.Ldap {
     }
 }
 namespace GaldaLor.Filer.Vserver.Job {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     
     [XmlRootAttribute("job-stop-iter-info", Namespace="", IsNullable=false)]
     public partial class JobStopIterInfo : GaldaLor.NaSerializable {
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ErrorCodeSpecified;
         
         /// <summary>
         /// Pairs a job key with an error code and message. JobSoftPauseIterInfo and
         /// JobPauseIterInfo have the same shape but different root element names.
         /// </summary>
-        private System.Nullable<long> errorCodeField;
+        private global::System.Nullable<long> errorCodeField;
         
         private string errorMessageField;
         
         private GaldaLor.Filer.Vserver.Job.JobInfo jobKeyField;
         
-        [XmlElementAttribute("error-code", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
-        public System.Nullable<long> ErrorCode {
+        [XmlElementAttribute("error-code", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        public global::System.Nullable<long> ErrorCode {
             get {
                 return this.errorCodeField;
             }
@@ -982,7 +994,7 @@ namespace GaldaLor.Filer.Vserver.Job {
             }
         }
         
-        [XmlElementAttribute("error-message", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [XmlElementAttribute("error-message", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public string ErrorMessage {
             get {
                 return this.errorMessageField;
@@ -995,7 +1007,7 @@ namespace GaldaLor.Filer.Vserver.Job {
         /// <summary>
         /// A null JobKey is omitted.
         /// </summary>
-        [XmlElementAttribute("job-key", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [XmlElementAttribute("job-key", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public GaldaLor.Filer.Vserver.Job.JobInfo JobKey {
             get {
                 return this.jobKeyField;
@@ -1008,18 +1020,19 @@ namespace GaldaLor.Filer.Vserver.Job {
     
     [XmlRootAttribute("job-soft-pause-iter-info", Namespace="", IsNullable=false)]
     public partial class JobSoftPauseIterInfo : GaldaLor.NaSerializable {
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ErrorCodeSpecified;
         
         /// <summary>
         /// Same fields as JobStopIterInfo, under the root element job-soft-pause-iter-info.
         /// </summary>
-        private System.Nullable<long> errorCodeField;
+        private global::System.Nullable<long> errorCodeField;
         
         private string errorMessageField;
         
         private GaldaLor.Filer.Vserver.Job.JobInfo jobKeyField;
         
-        [XmlElementAttribute("error-code", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
-        public System.Nullable<long> ErrorCode {
+        [XmlElementAttribute("error-code", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        public global::System.Nullable<long> ErrorCode {
             get {
                 return this.errorCodeField;
             }
@@ -1030,7 +1043,7 @@ namespace GaldaLor.Filer.Vserver.Job {
             }
         }
         
-        [XmlElementAttribute("error-message", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [XmlElementAttribute("error-message", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public string ErrorMessage {
             get {
                 return this.errorMessageField;
@@ -1040,7 +1053,7 @@ namespace GaldaLor.Filer.Vserver.Job {
             }
         }
         
-        [XmlElementAttribute("job-key", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [XmlElementAttribute("job-key", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public GaldaLor.Filer.Vserver.Job.JobInfo JobKey {
             get {
                 return this.jobKeyField;
@@ -1053,27 +1066,32 @@ namespace GaldaLor.Filer.Vserver.Job {
     
     [XmlRootAttribute("job-private-soft-pause-iter", Namespace="", IsNullable=false)]
     public partial class JobPrivateSoftPauseIter : GaldaLor.NaApi<GaldaLor.Filer.Vserver.Job.JobPrivateSoftPauseIterResult> {
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ContinueOnFailureSpecified;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxFailureCountSpecified;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReturnFailureListSpecified;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReturnSuccessListSpecified;
         
         /// <summary>
         /// Request for job-private-soft-pause-iter. Each nullable option below is sent only after
         /// its setter runs, because every setter turns on its own Specified flag.
         /// </summary>
-        private System.Nullable<bool> continueOnFailureField;
+        private global::System.Nullable<bool> continueOnFailureField;
         
-        private System.Nullable<long> maxFailureCountField;
+        private global::System.Nullable<long> maxFailureCountField;
         
-        private System.Nullable<long> maxRecordsField;
+        private global::System.Nullable<long> maxRecordsField;
         
         private GaldaLor.Filer.Vserver.Job.JobInfo queryField;
         
-        private System.Nullable<bool> returnFailureListField;
+        private global::System.Nullable<bool> returnFailureListField;
         
-        private System.Nullable<bool> returnSuccessListField;
+        private global::System.Nullable<bool> returnSuccessListField;
         
         private string tagField;
         
-        [XmlElementAttribute("continue-on-failure", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
-        public System.Nullable<bool> ContinueOnFailure {
+        [XmlElementAttribute("continue-on-failure", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        public global::System.Nullable<bool> ContinueOnFailure {
             get {
                 return this.continueOnFailureField;
             }
@@ -1084,8 +1102,8 @@ namespace GaldaLor.Filer.Vserver.Job {
             }
         }
         
-        [XmlElementAttribute("max-failure-count", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
-        public System.Nullable<long> MaxFailureCount {
+        [XmlElementAttribute("max-failure-count", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        public global::System.Nullable<long> MaxFailureCount {
             get {
                 return this.maxFailureCountField;
             }
@@ -1096,8 +1114,8 @@ namespace GaldaLor.Filer.Vserver.Job {
             }
         }
         
-        [XmlElementAttribute("max-records", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
-        public System.Nullable<long> MaxRecords {
+        [XmlElementAttribute("max-records", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        public global::System.Nullable<long> MaxRecords {
             get {
                 return this.maxRecordsField;
             }
@@ -1111,7 +1129,7 @@ namespace GaldaLor.Filer.Vserver.Job {
         /// <summary>
         /// Query takes a JobInfo template. When null, no query element is written.
         /// </summary>
-        [XmlElementAttribute("query", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [XmlElementAttribute("query", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public GaldaLor.Filer.Vserver.Job.JobInfo Query {
             get {
                 return this.queryField;
@@ -1121,8 +1139,8 @@ namespace GaldaLor.Filer.Vserver.Job {
             }
         }
         
-        [XmlElementAttribute("return-failure-list", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
-        public System.Nullable<bool> ReturnFailureList {
+        [XmlElementAttribute("return-failure-list", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        public global::System.Nullable<bool> ReturnFailureList {
             get {
                 return this.returnFailureListField;
             }
@@ -1133,8 +1151,8 @@ namespace GaldaLor.Filer.Vserver.Job {
             }
         }
         
-        [XmlElementAttribute("return-success-list", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
-        public System.Nullable<bool> ReturnSuccessList {
+        [XmlElementAttribute("return-success-list", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        public global::System.Nullable<bool> ReturnSuccessList {
             get {
                 return this.returnSuccessListField;
             }
@@ -1145,7 +1163,7 @@ namespace GaldaLor.Filer.Vserver.Job {
             }
         }
         
-        [XmlElementAttribute("tag", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [XmlElementAttribute("tag", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public string Tag {
             get {
                 return this.tagField;
@@ -1158,6 +1176,8 @@ namespace GaldaLor.Filer.Vserver.Job {
     
     [XmlRootAttribute("results", Namespace="", IsNullable=false)]
     public partial class JobPrivateSoftPauseIterResult : GaldaLor.ApiResult {
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool NumFailedSpecified;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool NumSucceededSpecified;
         
         /// <summary>
         /// Result of job-private-soft-pause-iter. It holds two lists plus their counts.
@@ -1166,9 +1186,9 @@ namespace GaldaLor.Filer.Vserver.Job {
         
         private string nextTagField;
         
-        private System.Nullable<long> numFailedField;
+        private global::System.Nullable<long> numFailedField;
         
-        private System.Nullable<long> numSucceededField;
+        private global::System.Nullable<long> numSucceededField;
         
         private GaldaLor.Filer.Vserver.Job.JobPrivateSoftPauseIterInfo[] successListField;
         
@@ -1177,8 +1197,8 @@ namespace GaldaLor.Filer.Vserver.Job {
         /// wrapping element, failure-list or success-list, decides which array an entry is read
         /// into.
         /// </summary>
-        [XmlArrayAttribute("failure-list", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
-        [XmlArrayItemAttribute("job-private-soft-pause-iter-info", Form=System.Xml.Schema.XmlSchemaForm.Unqualified, IsNullable=false)]
+        [XmlArrayAttribute("failure-list", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [XmlArrayItemAttribute("job-private-soft-pause-iter-info", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified, IsNullable=false)]
         public GaldaLor.Filer.Vserver.Job.JobPrivateSoftPauseIterInfo[] FailureList {
             get {
                 return this.failureListField;
@@ -1188,7 +1208,7 @@ namespace GaldaLor.Filer.Vserver.Job {
             }
         }
         
-        [XmlElementAttribute("next-tag", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [XmlElementAttribute("next-tag", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public string NextTag {
             get {
                 return this.nextTagField;
@@ -1198,8 +1218,8 @@ namespace GaldaLor.Filer.Vserver.Job {
             }
         }
         
-        [XmlElementAttribute("num-failed", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
-        public System.Nullable<long> NumFailed {
+        [XmlElementAttribute("num-failed", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        public global::System.Nullable<long> NumFailed {
             get {
                 return this.numFailedField;
             }
@@ -1211,8 +1231,8 @@ namespace GaldaLor.Filer.Vserver.Job {
             }
         }
         
-        [XmlElementAttribute("num-succeeded", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
-        public System.Nullable<long> NumSucceeded {
+        [XmlElementAttribute("num-succeeded", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        public global::System.Nullable<long> NumSucceeded {
             get {
                 return this.numSucceededField;
             }
@@ -1226,8 +1246,8 @@ namespace GaldaLor.Filer.Vserver.Job {
         /// <summary>
         /// This is null when success-list is missing from the response.
         /// </summary>
-        [XmlArrayAttribute("success-list", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
-        [XmlArrayItemAttribute("job-private-soft-pause-iter-info", Form=System.Xml.Schema.XmlSchemaForm.Unqualified, IsNullable=false)]
+        [XmlArrayAttribute("success-list", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [XmlArrayItemAttribute("job-private-soft-pause-iter-info", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified, IsNullable=false)]
         public GaldaLor.Filer.Vserver.Job.JobPrivateSoftPauseIterInfo[] SuccessList {
             get {
                 return this.successListField;
@@ -1250,11 +1270,11 @@ namespace GaldaLor.Filer.Vserver.Job {
         /// JobId is a decimal, which holds up to 28–29 significant digits, beyond the range of
         /// long. Its setter touches no Specified flag.
         /// </summary>
-        private System.Nullable<decimal> jobIdField;
+        private global::System.Nullable<decimal> jobIdField;
         
         private string jobNodeField;
         
-        [XmlElementAttribute("desired-attributes", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [XmlElementAttribute("desired-attributes", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public GaldaLor.Filer.Vserver.Job.JobInfo DesiredAttributes {
             get {
                 return this.desiredAttributesField;
@@ -1264,8 +1284,8 @@ namespace GaldaLor.Filer.Vserver.Job {
             }
         }
         
-        [XmlElementAttribute("job-id", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
-        public System.Nullable<decimal> JobId {
+        [XmlElementAttribute("job-id", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        public global::System.Nullable<decimal> JobId {
             get {
                 return this.jobIdField;
             }
@@ -1274,7 +1294,7 @@ namespace GaldaLor.Filer.Vserver.Job {
             }
         }
         
-        [XmlElementAttribute("job-node", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [XmlElementAttribute("job-node", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public string JobNode {
             get {
                 return this.jobNodeField;
@@ -1293,7 +1313,7 @@ namespace GaldaLor.Filer.Vserver.Job {
         /// </summary>
         private GaldaLor.Filer.Vserver.Job.JobInfo attributesField;
         
-        [XmlElementAttribute("attributes", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [XmlElementAttribute("attributes", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public GaldaLor.Filer.Vserver.Job.JobInfo Attributes {
             get {
                 return this.attributesField;
@@ -1306,18 +1326,19 @@ namespace GaldaLor.Filer.Vserver.Job {
     
     [XmlRootAttribute("job-pause-iter-info", Namespace="", IsNullable=false)]
     public partial class JobPauseIterInfo : GaldaLor.NaSerializable {
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ErrorCodeSpecified;
 
         /// <summary>
         /// Same fields as JobStopIterInfo, under the root element job-pause-iter-info.
         /// </summary>
-        private System.Nullable<long> errorCodeField;
+        private global::System.Nullable<long> errorCodeField;
         
         private string errorMessageField;
         
         private GaldaLor.Filer.Vserver.Job.JobInfo jobKeyField;
         
-        [XmlElementAttribute("error-code", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
-        public System.Nullable<long> ErrorCode {
+        [XmlElementAttribute("error-code", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        public global::System.Nullable<long> ErrorCode {
             get {
                 return this.errorCodeField;
             }
@@ -1328,7 +1349,7 @@ namespace GaldaLor.Filer.Vserver.Job {
             }
         }
         
-        [XmlElementAttribute("error-message", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [XmlElementAttribute("error-message", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public string ErrorMessage {
             get {
                 return this.errorMessageField;
@@ -1338,7 +1359,7 @@ namespace GaldaLor.Filer.Vserver.Job {
             }
         }
         
-        [XmlElementAttribute("job-key", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [XmlElementAttribute("job-key", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public GaldaLor.Filer.Vserver.Job.JobInfo JobKey {
             get {
                 return this.jobKeyField;
@@ -1351,6 +1372,13 @@ namespace GaldaLor.Filer.Vserver.Job {
     
     [XmlRootAttribute("job-history-info", Namespace="", IsNullable=false)]
     public partial class JobHistoryInfo : GaldaLor.NaSerializable {
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool JobEndTimeSpecified;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool JobEventTimeSpecified;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool JobIdSpecified;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool JobManagerErrorCodeSpecified;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool JobStartTimeSpecified;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool JobStatusCodeSpecified;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool LogIdSpecified;
         
         /// <summary>
         /// One job history record. The three time fields are int-based, while the ids and codes are
@@ -1364,21 +1392,21 @@ namespace GaldaLor.Filer.Vserver.Job {
         /// Nullable&lt;int&gt; only accepts values from -2147483648 to 2147483647. A larger number
         /// in job-end-time makes deserialization throw rather than wrap.
         /// </summary>
-        private System.Nullable<int> jobEndTimeField;
+        private global::System.Nullable<int> jobEndTimeField;
         
         /// <summary>
         /// job-event-time has the same int range limit.
         /// </summary>
-        private System.Nullable<int> jobEventTimeField;
+        private global::System.Nullable<int> jobEventTimeField;
         
         private string jobEventTypeField;
         
         /// <summary>
         /// Decimal leaves room for ids longer than long can hold.
         /// </summary>
-        private System.Nullable<decimal> jobIdField;
+        private global::System.Nullable<decimal> jobIdField;
         
-        private System.Nullable<decimal> jobManagerErrorCodeField;
+        private global::System.Nullable<decimal> jobManagerErrorCodeField;
         
         private string jobManagerErrorTextField;
         
@@ -1388,9 +1416,9 @@ namespace GaldaLor.Filer.Vserver.Job {
         
         private string jobProgressField;
         
-        private System.Nullable<int> jobStartTimeField;
+        private global::System.Nullable<int> jobStartTimeField;
         
-        private System.Nullable<decimal> jobStatusCodeField;
+        private global::System.Nullable<decimal> jobStatusCodeField;
         
         private string jobUsernameField;
         
@@ -1398,9 +1426,9 @@ namespace GaldaLor.Filer.Vserver.Job {
         
         private string jobVserverField;
         
-        private System.Nullable<decimal> logIdField;
+        private global::System.Nullable<decimal> logIdField;
         
-        [XmlElementAttribute("job-completion", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [XmlElementAttribute("job-completion", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public string JobCompletion {
             get {
                 return this.jobCompletionField;
@@ -1410,7 +1438,7 @@ namespace GaldaLor.Filer.Vserver.Job {
             }
         }
         
-        [XmlElementAttribute("job-description", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [XmlElementAttribute("job-description", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public string JobDescription {
             get {
                 return this.jobDescriptionField;
@@ -1420,8 +1448,8 @@ namespace GaldaLor.Filer.Vserver.Job {
             }
         }
         
-        [XmlElementAttribute("job-end-time", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
-        public System.Nullable<int> JobEndTime {
+        [XmlElementAttribute("job-end-time", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        public global::System.Nullable<int> JobEndTime {
             get {
                 return this.jobEndTimeField;
             }
@@ -1432,8 +1460,8 @@ namespace GaldaLor.Filer.Vserver.Job {
             }
         }
         
-        [XmlElementAttribute("job-event-time", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
-        public System.Nullable<int> JobEventTime {
+        [XmlElementAttribute("job-event-time", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        public global::System.Nullable<int> JobEventTime {
             get {
                 return this.jobEventTimeField;
             }
@@ -1444,7 +1472,7 @@ namespace GaldaLor.Filer.Vserver.Job {
             }
         }
         
-        [XmlElementAttribute("job-event-type", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [XmlElementAttribute("job-event-type", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public string JobEventType {
             get {
                 return this.jobEventTypeField;
@@ -1454,8 +1482,8 @@ namespace GaldaLor.Filer.Vserver.Job {
             }
         }
         
-        [XmlElementAttribute("job-id", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
-        public System.Nullable<decimal> JobId {
+        [XmlElementAttribute("job-id", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        public global::System.Nullable<decimal> JobId {
             get {
                 return this.jobIdField;
             }
@@ -1466,8 +1494,8 @@ namespace GaldaLor.Filer.Vserver.Job {
             }
         }
         
-        [XmlElementAttribute("job-manager-error-code", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
-        public System.Nullable<decimal> JobManagerErrorCode {
+        [XmlElementAttribute("job-manager-error-code", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        public global::System.Nullable<decimal> JobManagerErrorCode {
             get {
                 return this.jobManagerErrorCodeField;
             }
@@ -1478,7 +1506,7 @@ namespace GaldaLor.Filer.Vserver.Job {
             }
         }
         
-        [XmlElementAttribute("job-manager-error-text", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [XmlElementAttribute("job-manager-error-text", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public string JobManagerErrorText {
             get {
                 return this.jobManagerErrorTextField;
@@ -1488,7 +1516,7 @@ namespace GaldaLor.Filer.Vserver.Job {
             }
         }
         
-        [XmlElementAttribute("job-name", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [XmlElementAttribute("job-name", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public string JobName {
             get {
                 return this.jobNameField;
@@ -1498,7 +1526,7 @@ namespace GaldaLor.Filer.Vserver.Job {
             }
         }
         
-        [XmlElementAttribute("job-node", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [XmlElementAttribute("job-node", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public string JobNode {
             get {
                 return this.jobNodeField;
@@ -1508,7 +1536,7 @@ namespace GaldaLor.Filer.Vserver.Job {
             }
         }
         
-        [XmlElementAttribute("job-progress", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [XmlElementAttribute("job-progress", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public string JobProgress {
             get {
                 return this.jobProgressField;
@@ -1521,8 +1549,8 @@ namespace GaldaLor.Filer.Vserver.Job {
         /// <summary>
         /// job-start-time has the same int range limit as the other two times.
         /// </summary>
-        [XmlElementAttribute("job-start-time", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
-        public System.Nullable<int> JobStartTime {
+        [XmlElementAttribute("job-start-time", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        public global::System.Nullable<int> JobStartTime {
             get {
                 return this.jobStartTimeField;
             }
@@ -1533,8 +1561,8 @@ namespace GaldaLor.Filer.Vserver.Job {
             }
         }
         
-        [XmlElementAttribute("job-status-code", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
-        public System.Nullable<decimal> JobStatusCode {
+        [XmlElementAttribute("job-status-code", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        public global::System.Nullable<decimal> JobStatusCode {
             get {
                 return this.jobStatusCodeField;
             }
@@ -1545,7 +1573,7 @@ namespace GaldaLor.Filer.Vserver.Job {
             }
         }
         
-        [XmlElementAttribute("job-username", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [XmlElementAttribute("job-username", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public string JobUsername {
             get {
                 return this.jobUsernameField;
@@ -1555,7 +1583,7 @@ namespace GaldaLor.Filer.Vserver.Job {
             }
         }
         
-        [XmlElementAttribute("job-uuid", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [XmlElementAttribute("job-uuid", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public string JobUuid {
             get {
                 return this.jobUuidField;
@@ -1565,7 +1593,7 @@ namespace GaldaLor.Filer.Vserver.Job {
             }
         }
         
-        [XmlElementAttribute("job-vserver", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [XmlElementAttribute("job-vserver", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public string JobVserver {
             get {
                 return this.jobVserverField;
@@ -1575,8 +1603,8 @@ namespace GaldaLor.Filer.Vserver.Job {
             }
         }
         
-        [XmlElementAttribute("log-id", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
-        public System.Nullable<decimal> LogId {
+        [XmlElementAttribute("log-id", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        public global::System.Nullable<decimal> LogId {
             get {
                 return this.logIdField;
             }
@@ -1589,7 +1617,7 @@ namespace GaldaLor.Filer.Vserver.Job {
     }
 }
 namespace GaldaLor.Filer.Vserver.Iscsi {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     
     [XmlRootAttribute("iscsi-tpgroup-interface-delete", Namespace="", IsNullable=false)]
     public partial class IscsiTpgroupInterfaceDelete : GaldaLor.NaApi<GaldaLor.Filer.Vserver.Iscsi.IscsiTpgroupInterfaceDeleteResult> {
@@ -1602,8 +1630,8 @@ namespace GaldaLor.Filer.Vserver.Iscsi {
         /// <summary>
         /// TpgroupTag is a Nullable&lt;int&gt; whose setter touches no Specified flag.
         /// </summary>
-        private System.Nullable<int> tpgroupTagField;
-        [XmlElementAttribute("interface-name", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        private global::System.Nullable<int> tpgroupTagField;
+        [XmlElementAttribute("interface-name", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public string InterfaceName {
             get {
                 return this.interfaceNameField;
@@ -1613,8 +1641,8 @@ namespace GaldaLor.Filer.Vserver.Iscsi {
             }
         }
         
-        [XmlElementAttribute("tpgroup-tag", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
-        public System.Nullable<int> TpgroupTag {
+        [XmlElementAttribute("tpgroup-tag", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        public global::System.Nullable<int> TpgroupTag {
             get {
                 return this.tpgroupTagField;
             }
@@ -1631,19 +1659,20 @@ namespace GaldaLor.Filer.Vserver.Iscsi {
     
     [XmlRootAttribute("iscsi-session-get-iter", Namespace="", IsNullable=false)]
     public partial class IscsiSessionGetIter : GaldaLor.NaApi<GaldaLor.Filer.Vserver.Iscsi.IscsiSessionGetIterResult> {
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
         
         /// <summary>
         /// Request for iscsi-session-get-iter. Both templates are IscsiSessionListEntryInfo.
         /// </summary>
         private GaldaLor.Filer.Vserver.Iscsi.IscsiSessionListEntryInfo desiredAttributesField;
         
-        private System.Nullable<long> maxRecordsField;
+        private global::System.Nullable<long> maxRecordsField;
         
         private GaldaLor.Filer.Vserver.Iscsi.IscsiSessionListEntryInfo queryField;
         
         private string tagField;
         
-        [XmlElementAttribute("desired-attributes", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [XmlElementAttribute("desired-attributes", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public GaldaLor.Filer.Vserver.Iscsi.IscsiSessionListEntryInfo DesiredAttributes {
             get {
                 return this.desiredAttributesField;
@@ -1653,8 +1682,8 @@ namespace GaldaLor.Filer.Vserver.Iscsi {
             }
         }
         
-        [XmlElementAttribute("max-records", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
-        public System.Nullable<long> MaxRecords {
+        [XmlElementAttribute("max-records", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        public global::System.Nullable<long> MaxRecords {
             get {
                 return this.maxRecordsField;
             }
@@ -1666,7 +1695,7 @@ namespace GaldaLor.Filer.Vserver.Iscsi {
             }
         }
         
-        [XmlElementAttribute("query", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [XmlElementAttribute("query", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public GaldaLor.Filer.Vserver.Iscsi.IscsiSessionListEntryInfo Query {
             get {
                 return this.queryField;
@@ -1676,7 +1705,7 @@ namespace GaldaLor.Filer.Vserver.Iscsi {
             }
         }
         
-        [XmlElementAttribute("tag", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [XmlElementAttribute("tag", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public string Tag {
             get {
                 return this.tagField;
@@ -1698,10 +1727,10 @@ namespace GaldaLor.Filer.Vserver.Iscsi {
         
         private string nextTagField;
         
-        private System.Nullable<long> numRecordsField;
+        private global::System.Nullable<long> numRecordsField;
         
-        [XmlArrayAttribute("attributes-list", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
-        [XmlArrayItemAttribute("iscsi-session-list-entry-info", Form=System.Xml.Schema.XmlSchemaForm.Unqualified, IsNullable=false)]
+        [XmlArrayAttribute("attributes-list", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [XmlArrayItemAttribute("iscsi-session-list-entry-info", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified, IsNullable=false)]
         public GaldaLor.Filer.Vserver.Iscsi.IscsiSessionListEntryInfo[] AttributesList {
             get {
                 return this.attributesListField;
@@ -1711,7 +1740,7 @@ namespace GaldaLor.Filer.Vserver.Iscsi {
             }
         }
         
-        [XmlElementAttribute("next-tag", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [XmlElementAttribute("next-tag", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public string NextTag {
             get {
                 return this.nextTagField;
@@ -1721,8 +1750,8 @@ namespace GaldaLor.Filer.Vserver.Iscsi {
             }
         }
         
-        [XmlElementAttribute("num-records", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
-        public System.Nullable<long> NumRecords {
+        [XmlElementAttribute("num-records", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        public global::System.Nullable<long> NumRecords {
             get {
                 return this.numRecordsField;
             }

@@ -2,15 +2,21 @@ using System.Xml.Serialization;
 
 namespace GaldaLor.Filer.Vserver.Netgroup
 {
-    [System.Xml.Serialization.XmlRootAttribute("netgroups-file-config-info")]
+    [global::System.Xml.Serialization.XmlRootAttribute("netgroups-file-config-info")]
     public partial class NetgroupsFileConfigInfo : GaldaLor.NaSerializable
     {
+        private string DomainField;
+        private string HostField;
+        private string MemberNetgroupField;
+        private string NetgroupNameField;
+        private string UserField;
+        private string VserverField;
         /// <summary>
         /// This type serves as both the requested-attributes template and the reply record of
         /// NetgroupsFileGet. Every member is a string with no Specified flag, so null alone decides
         /// whether an element appears.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("domain")]
+        [global::System.Xml.Serialization.XmlElementAttribute("domain")]
         public string Domain
         {
             get
@@ -23,7 +29,7 @@ namespace GaldaLor.Filer.Vserver.Netgroup
             }
         }
 
-        [System.Xml.Serialization.XmlElementAttribute("host")]
+        [global::System.Xml.Serialization.XmlElementAttribute("host")]
         public string Host
         {
             get
@@ -36,7 +42,7 @@ namespace GaldaLor.Filer.Vserver.Netgroup
             }
         }
 
-        [System.Xml.Serialization.XmlElementAttribute("member-netgroup")]
+        [global::System.Xml.Serialization.XmlElementAttribute("member-netgroup")]
         public string MemberNetgroup
         {
             get
@@ -49,7 +55,7 @@ namespace GaldaLor.Filer.Vserver.Netgroup
             }
         }
 
-        [System.Xml.Serialization.XmlElementAttribute("netgroup-name")]
+        [global::System.Xml.Serialization.XmlElementAttribute("netgroup-name")]
         public string NetgroupName
         {
             get
@@ -62,7 +68,7 @@ namespace GaldaLor.Filer.Vserver.Netgroup
             }
         }
 
-        [System.Xml.Serialization.XmlElementAttribute("user")]
+        [global::System.Xml.Serialization.XmlElementAttribute("user")]
         public string User
         {
             get
@@ -78,7 +84,7 @@ namespace GaldaLor.Filer.Vserver.Netgroup
         /// <summary>
         /// Vserver appears only here, not among NetgroupsFileGet's own lookup keys.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("vserver")]
+        [global::System.Xml.Serialization.XmlElementAttribute("vserver")]
         public string Vserver
         {
             get

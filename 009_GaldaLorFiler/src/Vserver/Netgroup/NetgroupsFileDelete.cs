@@ -1,5 +1,5 @@
 namespace GaldaLor.Filer.Vserver.Netgroup {
-using System.Xml.Serialization;
+using global::System.Xml.Serialization;
 
 /// <summary>
 /// Delete the vserver-scope netgroup file.

@@ -2,13 +2,19 @@ using System.Xml.Serialization;
 
 namespace GaldaLor.Filer.Vserver.Netgroup
 {
-    [System.Xml.Serialization.XmlRootAttribute("netgroups-file-get")]
+    [global::System.Xml.Serialization.XmlRootAttribute("netgroups-file-get")]
     public partial class NetgroupsFileGet : GaldaLor.NaApi<GaldaLor.Filer.Vserver.Netgroup.NetgroupsFileGetResult>
     {
+        private GaldaLor.Filer.Vserver.Netgroup.NetgroupsFileConfigInfo DesiredAttributesField;
+        private string DomainField;
+        private string HostField;
+        private string MemberNetgroupField;
+        private string NetgroupNameField;
+        private string UserField;
         /// <summary>
         /// This uses the same NetgroupsFileConfigInfo type as the reply's Attributes member.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("desired-attributes")]
+        [global::System.Xml.Serialization.XmlElementAttribute("desired-attributes")]
         public GaldaLor.Filer.Vserver.Netgroup.NetgroupsFileConfigInfo DesiredAttributes
         {
             get
@@ -25,7 +31,7 @@ namespace GaldaLor.Filer.Vserver.Netgroup
         /// The five lookup strings mirror NetgroupsFileConfigInfo except for Vserver. Each null one
         /// is left out, so any subset of them may be sent.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("domain")]
+        [global::System.Xml.Serialization.XmlElementAttribute("domain")]
         public string Domain
         {
             get
@@ -38,7 +44,7 @@ namespace GaldaLor.Filer.Vserver.Netgroup
             }
         }
 
-        [System.Xml.Serialization.XmlElementAttribute("host")]
+        [global::System.Xml.Serialization.XmlElementAttribute("host")]
         public string Host
         {
             get
@@ -51,7 +57,7 @@ namespace GaldaLor.Filer.Vserver.Netgroup
             }
         }
 
-        [System.Xml.Serialization.XmlElementAttribute("member-netgroup")]
+        [global::System.Xml.Serialization.XmlElementAttribute("member-netgroup")]
         public string MemberNetgroup
         {
             get
@@ -64,7 +70,7 @@ namespace GaldaLor.Filer.Vserver.Netgroup
             }
         }
 
-        [System.Xml.Serialization.XmlElementAttribute("netgroup-name")]
+        [global::System.Xml.Serialization.XmlElementAttribute("netgroup-name")]
         public string NetgroupName
         {
             get
@@ -77,7 +83,7 @@ namespace GaldaLor.Filer.Vserver.Netgroup
             }
         }
 
-        [System.Xml.Serialization.XmlElementAttribute("user")]
+        [global::System.Xml.Serialization.XmlElementAttribute("user")]
         public string User
         {
             get
@@ -94,11 +100,12 @@ namespace GaldaLor.Filer.Vserver.Netgroup
     [XmlRoot("results")]
     public partial class NetgroupsFileGetResult : ApiResult
     {
+        private GaldaLor.Filer.Vserver.Netgroup.NetgroupsFileConfigInfo AttributesField;
         /// <summary>
         /// This is filled from the reply's &lt;attributes&gt; element and stays null when that
         /// element is absent.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("attributes")]
+        [global::System.Xml.Serialization.XmlElementAttribute("attributes")]
         public GaldaLor.Filer.Vserver.Netgroup.NetgroupsFileConfigInfo Attributes
         {
             get

@@ -1,14 +1,23 @@
 namespace GaldaLor.Filer.Vserver.Nfs
 {
 
-    [System.Xml.Serialization.XmlRootAttribute("exports-rule-info")]
+    [global::System.Xml.Serialization.XmlRootAttribute("exports-rule-info")]
     public partial class ExportsRuleInfo : GaldaLor.NaSerializable
     {
+        private GaldaLor.Filer.Vserver.Nfs.ExportsHostnameInfo[] RootField;
+        private GaldaLor.Filer.Vserver.Nfs.SecFlavorInfo[] SecFlavorField;
+        private string ActualPathnameField;
+        private string AnonField;
+        private bool? NosuidField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool NosuidSpecified;
+        private string PathnameField;
+        private GaldaLor.Filer.Vserver.Nfs.ExportsHostnameInfo[] ReadOnlyField;
+        private GaldaLor.Filer.Vserver.Nfs.ExportsHostnameInfo[] ReadWriteField;
         /// <summary>
         /// ActualPathname and Pathname are separate elements, and neither is derived from the other
         /// here.
         /// </summary>
-        [System.Xml.Serialization.XmlElement("actual-pathname")]
+        [global::System.Xml.Serialization.XmlElement("actual-pathname")]
         public string ActualPathname
         {
             get
@@ -24,7 +33,7 @@ namespace GaldaLor.Filer.Vserver.Nfs
         /// <summary>
         /// Anon is a string rather than a number, so whatever text arrives is kept as it is.
         /// </summary>
-        [System.Xml.Serialization.XmlElement("anon")]
+        [global::System.Xml.Serialization.XmlElement("anon")]
         public string Anon
         {
             get
@@ -37,7 +46,7 @@ namespace GaldaLor.Filer.Vserver.Nfs
             }
         }
 
-        [System.Xml.Serialization.XmlElement("nosuid")]
+        [global::System.Xml.Serialization.XmlElement("nosuid")]
         public bool? Nosuid
         {
             get
@@ -53,7 +62,7 @@ namespace GaldaLor.Filer.Vserver.Nfs
             }
         }
 
-        [System.Xml.Serialization.XmlElement("pathname")]
+        [global::System.Xml.Serialization.XmlElement("pathname")]
         public string Pathname
         {
             get
@@ -70,8 +79,8 @@ namespace GaldaLor.Filer.Vserver.Nfs
         /// ReadOnly, ReadWrite and Root share the exports-hostname-info item name but are separate
         /// lists. Nothing here stops a host from appearing in more than one list.
         /// </summary>
-        [System.Xml.Serialization.XmlArray("read-only")]
-        [System.Xml.Serialization.XmlArrayItem("exports-hostname-info")]
+        [global::System.Xml.Serialization.XmlArray("read-only")]
+        [global::System.Xml.Serialization.XmlArrayItem("exports-hostname-info")]
         public GaldaLor.Filer.Vserver.Nfs.ExportsHostnameInfo[] ReadOnly
         {
             get
@@ -84,8 +93,8 @@ namespace GaldaLor.Filer.Vserver.Nfs
             }
         }
 
-        [System.Xml.Serialization.XmlArray("read-write")]
-        [System.Xml.Serialization.XmlArrayItem("exports-hostname-info")]
+        [global::System.Xml.Serialization.XmlArray("read-write")]
+        [global::System.Xml.Serialization.XmlArrayItem("exports-hostname-info")]
         public GaldaLor.Filer.Vserver.Nfs.ExportsHostnameInfo[] ReadWrite
         {
             get
@@ -98,8 +107,8 @@ namespace GaldaLor.Filer.Vserver.Nfs
             }
         }
 
-        [System.Xml.Serialization.XmlArray("root")]
-        [System.Xml.Serialization.XmlArrayItem("exports-hostname-info")]
+        [global::System.Xml.Serialization.XmlArray("root")]
+        [global::System.Xml.Serialization.XmlArrayItem("exports-hostname-info")]
         public GaldaLor.Filer.Vserver.Nfs.ExportsHostnameInfo[] Root
         {
             get
@@ -116,8 +125,8 @@ namespace GaldaLor.Filer.Vserver.Nfs
         /// These are the same element and item names used in the supported-flavors result, so both
         /// map onto SecFlavorInfo.
         /// </summary>
-        [System.Xml.Serialization.XmlArray("sec-flavor")]
-        [System.Xml.Serialization.XmlArrayItem("sec-flavor-info")]
+        [global::System.Xml.Serialization.XmlArray("sec-flavor")]
+        [global::System.Xml.Serialization.XmlArrayItem("sec-flavor-info")]
         public GaldaLor.Filer.Vserver.Nfs.SecFlavorInfo[] SecFlavor
         {
             get

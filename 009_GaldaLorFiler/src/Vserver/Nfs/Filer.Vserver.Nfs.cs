@@ -1,8 +1,124 @@
 namespace GaldaLor.Filer.Vserver.Nfs
 {
-	[System.Xml.Serialization.XmlRoot("nfs-service-create")]
+	[global::System.Xml.Serialization.XmlRoot("nfs-service-create")]
 	public partial class NfsServiceCreate : GaldaLor.NaApi<GaldaLor.Filer.Vserver.Nfs.NfsServiceCreateResult>
 	{
+		private string[] PermittedEncTypesField;
+		private global::System.Nullable<bool> ReturnRecordField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReturnRecordSpecified;
+		private global::System.Nullable<long> RpcsecCtxHighField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool RpcsecCtxHighSpecified;
+		private global::System.Nullable<long> RpcsecCtxIdleField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool RpcsecCtxIdleSpecified;
+		private global::System.Nullable<int> RquotadPortField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool RquotadPortSpecified;
+		private string ChownModeField;
+		private global::System.Nullable<bool> ShowmountField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ShowmountSpecified;
+		private global::System.Nullable<bool> SkipRootOwnerWritePermCheckField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool SkipRootOwnerWritePermCheckSpecified;
+		private string DefaultWindowsGroupField;
+		private string DefaultWindowsUserField;
+		private global::System.Nullable<bool> EnableEjukeboxField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool EnableEjukeboxSpecified;
+		private global::System.Nullable<int> ExtendedGroupsLimitField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ExtendedGroupsLimitSpecified;
+		private global::System.Nullable<bool> IgnoreNtAclForRootField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IgnoreNtAclForRootSpecified;
+		private global::System.Nullable<bool> IsMountRootonlyEnabledField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsMountRootonlyEnabledSpecified;
+		private global::System.Nullable<bool> IsNetgroupDnsDomainSearchField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsNetgroupDnsDomainSearchSpecified;
+		private global::System.Nullable<bool> IsNfsAccessEnabledField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsNfsAccessEnabledSpecified;
+		private global::System.Nullable<bool> IsNfsRootonlyEnabledField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsNfsRootonlyEnabledSpecified;
+		private global::System.Nullable<bool> IsNfsv2EnabledField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsNfsv2EnabledSpecified;
+		private global::System.Nullable<bool> AuthSysExtendedGroupsField;
+		private global::System.Nullable<bool> IsNfsv3ConnectionDropEnabledField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsNfsv3ConnectionDropEnabledSpecified;
+		private global::System.Nullable<bool> IsNfsv3EnabledField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsNfsv3EnabledSpecified;
+		private global::System.Nullable<bool> IsNfsv3FsidChangeEnabledField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsNfsv3FsidChangeEnabledSpecified;
+		private global::System.Nullable<bool> IsNfsv4FsidChangeEnabledField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsNfsv4FsidChangeEnabledSpecified;
+		private global::System.Nullable<bool> IsNfsv4NumericIdsEnabledField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsNfsv4NumericIdsEnabledSpecified;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool AuthSysExtendedGroupsSpecified;
+		private global::System.Nullable<bool> IsNfsv40AclEnabledField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsNfsv40AclEnabledSpecified;
+		private global::System.Nullable<bool> IsNfsv40EnabledField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsNfsv40EnabledSpecified;
+		private global::System.Nullable<bool> IsNfsv40MigrationEnabledField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsNfsv40MigrationEnabledSpecified;
+		private global::System.Nullable<bool> IsNfsv40ReadDelegationEnabledField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsNfsv40ReadDelegationEnabledSpecified;
+		private global::System.Nullable<bool> IsNfsv40ReferralsEnabledField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsNfsv40ReferralsEnabledSpecified;
+		private global::System.Nullable<bool> IsNfsv40ReqOpenConfirmEnabledField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsNfsv40ReqOpenConfirmEnabledSpecified;
+		private global::System.Nullable<bool> IsNfsv40WriteDelegationEnabledField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsNfsv40WriteDelegationEnabledSpecified;
+		private global::System.Nullable<bool> IsNfsv41AclEnabledField;
+		private global::System.Nullable<int> CachedCredNegativeTtlField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsNfsv41AclEnabledSpecified;
+		private global::System.Nullable<bool> IsNfsv41AclPreserveEnabledField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsNfsv41AclPreserveEnabledSpecified;
+		private global::System.Nullable<bool> IsNfsv41EnabledField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsNfsv41EnabledSpecified;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool CachedCredNegativeTtlSpecified;
+		private global::System.Nullable<bool> IsNfsv41MigrationEnabledField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsNfsv41MigrationEnabledSpecified;
+		private global::System.Nullable<bool> IsNfsv41PnfsEnabledField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsNfsv41PnfsEnabledSpecified;
+		private global::System.Nullable<bool> IsNfsv41ReadDelegationEnabledField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsNfsv41ReadDelegationEnabledSpecified;
+		private global::System.Nullable<bool> IsNfsv41ReferralsEnabledField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsNfsv41ReferralsEnabledSpecified;
+		private global::System.Nullable<bool> IsNfsv41StateProtectionEnabledField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsNfsv41StateProtectionEnabledSpecified;
+		private global::System.Nullable<bool> IsNfsv41WriteDelegationEnabledField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsNfsv41WriteDelegationEnabledSpecified;
+		private global::System.Nullable<bool> IsV3MsDosClientEnabledField;
+		private global::System.Nullable<int> CachedCredPositiveTtlField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsV3MsDosClientEnabledSpecified;
+		private global::System.Nullable<bool> IsValidateQtreeExportEnabledField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsValidateQtreeExportEnabledSpecified;
+		private global::System.Nullable<bool> IsVstorageEnabledField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsVstorageEnabledSpecified;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool CachedCredPositiveTtlSpecified;
+		private global::System.Nullable<bool> MapUnknownUidToDefaultWindowsUserField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MapUnknownUidToDefaultWindowsUserSpecified;
+		private global::System.Nullable<int> MountdPortField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MountdPortSpecified;
+		private string NameServiceLookupProtocolField;
+		private global::System.Nullable<bool> NetgroupTrustAnyNsSwitchNoMatchField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool NetgroupTrustAnyNsSwitchNoMatchSpecified;
+		private global::System.Nullable<int> Nfsv4AclMaxAcesField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool Nfsv4AclMaxAcesSpecified;
+		private global::System.Nullable<long> Nfsv4GraceSecondsField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool Nfsv4GraceSecondsSpecified;
+		private string Nfsv4IdDomainField;
+		private global::System.Nullable<long> Nfsv4LeaseSecondsField;
+		private global::System.Nullable<int> CachedTransientErrTtlField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool Nfsv4LeaseSecondsSpecified;
+		private string Nfsv41ImplementationIdDomainField;
+		private string Nfsv41ImplementationIdNameField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool CachedTransientErrTtlSpecified;
+		private int Nfsv41ImplementationIdTimeField;
+		private global::System.Nullable<int> Nfsv4xSessionNumSlotsField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool Nfsv4xSessionNumSlotsSpecified;
+		private global::System.Nullable<int> Nfsv4xSessionSlotReplyCacheSizeField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool Nfsv4xSessionSlotReplyCacheSizeSpecified;
+		private global::System.Nullable<int> NlmPortField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool NlmPortSpecified;
+		private global::System.Nullable<int> NsmPortField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool NsmPortSpecified;
+		private global::System.Nullable<bool> NtaclDisplayPermissivePermsField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool NtaclDisplayPermissivePermsSpecified;
+		private string NtfsUnixSecurityOpsField;
 		///<summary>
 		///              Controls whether to use Extended user group membership. If set to
 		///              "true", membership of up to 1024 groups are supported.The user is first looked
@@ -22,8 +138,8 @@ namespace GaldaLor.Filer.Vserver.Nfs
 		///              cache (called gss-context in Data ONTAP) that is used to store the client credentials
 		///              has a maximum group limit of 32.
 		///            </summary>
-		[System.Xml.Serialization.XmlElement("auth-sys-extended-groups")]
-		public System.Nullable<bool> AuthSysExtendedGroups
+		[global::System.Xml.Serialization.XmlElement("auth-sys-extended-groups")]
+		public global::System.Nullable<bool> AuthSysExtendedGroups
 		{
 			get {
 				return this.AuthSysExtendedGroupsField;
@@ -42,8 +158,8 @@ namespace GaldaLor.Filer.Vserver.Nfs
 		///<summary>
 		///              TTL database Record Name: cache.name_service.nscache.negative_ttl
 		///            </summary>
-		[System.Xml.Serialization.XmlElement("cached-cred-negative-ttl")]
-		public System.Nullable<int> CachedCredNegativeTtl
+		[global::System.Xml.Serialization.XmlElement("cached-cred-negative-ttl")]
+		public global::System.Nullable<int> CachedCredNegativeTtl
 		{
 			// The three cache TTL values are sent as given. No unit conversion or range check
 			// happens on this side.
@@ -59,8 +175,8 @@ namespace GaldaLor.Filer.Vserver.Nfs
 		///<summary>
 		///              TTL database Record Name: cache.name_service.nscache.positive_ttl
 		///            </summary>
-		[System.Xml.Serialization.XmlElement("cached-cred-positive-ttl")]
-		public System.Nullable<int> CachedCredPositiveTtl
+		[global::System.Xml.Serialization.XmlElement("cached-cred-positive-ttl")]
+		public global::System.Nullable<int> CachedCredPositiveTtl
 		{
 			get {
 				return this.CachedCredPositiveTtlField;
@@ -74,8 +190,8 @@ namespace GaldaLor.Filer.Vserver.Nfs
 		///<summary>
 		///              TTL database Record Name: cache.name_service.nscache.transient_err_ttl
 		///            </summary>
-		[System.Xml.Serialization.XmlElement("cached-transient-err-ttl")]
-		public System.Nullable<int> CachedTransientErrTtl
+		[global::System.Xml.Serialization.XmlElement("cached-transient-err-ttl")]
+		public global::System.Nullable<int> CachedTransientErrTtl
 		{
 			// Each cache TTL has its own flag, so setting one does not mark the other two as
 			// given.
@@ -98,7 +214,7 @@ namespace GaldaLor.Filer.Vserver.Nfs
 		///              ans set-gid bits will always be cleared.  "Ignore" means that the set-uid
 		///              and set-gid bits will not be cleared under any circumstance.
 		///            </summary>
-		[System.Xml.Serialization.XmlElement("chown-mode")]
+		[global::System.Xml.Serialization.XmlElement("chown-mode")]
 		public string ChownMode
 		{
 			// This is free text and is not checked against the three listed modes, so a misspelled
@@ -115,7 +231,7 @@ namespace GaldaLor.Filer.Vserver.Nfs
 		///<summary>
 		///              Specifies the Windows GROUP to use if a UID does not map to a valid GROUP name.
 		///            </summary>
-		[System.Xml.Serialization.XmlElement("default-windows-group")]
+		[global::System.Xml.Serialization.XmlElement("default-windows-group")]
 		public string DefaultWindowsGroup
 		{
 			get {
@@ -129,7 +245,7 @@ namespace GaldaLor.Filer.Vserver.Nfs
 		///<summary>
 		///              Specifies the Windows USER to use if a UID does not map to a valid USER name.
 		///            </summary>
-		[System.Xml.Serialization.XmlElement("default-windows-user")]
+		[global::System.Xml.Serialization.XmlElement("default-windows-user")]
 		public string DefaultWindowsUser
 		{
 			// This is only used when MapUnknownUidToDefaultWindowsUser is true. The two are set
@@ -152,8 +268,8 @@ namespace GaldaLor.Filer.Vserver.Nfs
 		///              of the clients support this error code, which must be handled seamlessly
 		///              for the application to continue to work without any problems.
 		///            </summary>
-		[System.Xml.Serialization.XmlElement("enable-ejukebox")]
-		public System.Nullable<bool> EnableEjukebox
+		[global::System.Xml.Serialization.XmlElement("enable-ejukebox")]
+		public global::System.Nullable<bool> EnableEjukebox
 		{
 			get {
 				return this.EnableEjukeboxField;
@@ -177,8 +293,8 @@ namespace GaldaLor.Filer.Vserver.Nfs
 		///              This option can be set only for NFSv3, all other NFS versions support 1024
 		///              groups.
 		///            </summary>
-		[System.Xml.Serialization.XmlElement("extended-groups-limit")]
-		public System.Nullable<int> ExtendedGroupsLimit
+		[global::System.Xml.Serialization.XmlElement("extended-groups-limit")]
+		public global::System.Nullable<int> ExtendedGroupsLimit
 		{
 			// The documented range is 2 to 9, but the setter stores any int, so out-of-range
 			// values reach the server unchanged.
@@ -196,8 +312,8 @@ namespace GaldaLor.Filer.Vserver.Nfs
 		///              should be turned off for root on UNIX security-style qtrees and volumes.
 		///              The valid values for this setting are "true" or "false".
 		///            </summary>
-		[System.Xml.Serialization.XmlElement("ignore-nt-acl-for-root")]
-		public System.Nullable<bool> IgnoreNtAclForRoot
+		[global::System.Xml.Serialization.XmlElement("ignore-nt-acl-for-root")]
+		public global::System.Nullable<bool> IgnoreNtAclForRoot
 		{
 			get {
 				return this.IgnoreNtAclForRootField;
@@ -212,8 +328,8 @@ namespace GaldaLor.Filer.Vserver.Nfs
 		///              Specifies whether to enable enforcement of client-side mount access
 		///              control for root mounts.  This is enabled by default.
 		///            </summary>
-		[System.Xml.Serialization.XmlElement("is-mount-rootonly-enabled")]
-		public System.Nullable<bool> IsMountRootonlyEnabled
+		[global::System.Xml.Serialization.XmlElement("is-mount-rootonly-enabled")]
+		public global::System.Nullable<bool> IsMountRootonlyEnabled
 		{
 			get {
 				return this.IsMountRootonlyEnabledField;
@@ -228,8 +344,8 @@ namespace GaldaLor.Filer.Vserver.Nfs
 		///              Specifies whether the DNS domains are searched to lookup netgroup hosts.
 		///              The DNS domain search is disabled by default.
 		///            </summary>
-		[System.Xml.Serialization.XmlElement("is-netgroup-dns-domain-search")]
-		public System.Nullable<bool> IsNetgroupDnsDomainSearch
+		[global::System.Xml.Serialization.XmlElement("is-netgroup-dns-domain-search")]
+		public global::System.Nullable<bool> IsNetgroupDnsDomainSearch
 		{
 			get {
 				return this.IsNetgroupDnsDomainSearchField;
@@ -244,8 +360,8 @@ namespace GaldaLor.Filer.Vserver.Nfs
 		///              Specifies whether to enable enforcement of permission-based client access
 		///              control for all mounts.  This is enabled by default.
 		///            </summary>
-		[System.Xml.Serialization.XmlElement("is-nfs-access-enabled")]
-		public System.Nullable<bool> IsNfsAccessEnabled
+		[global::System.Xml.Serialization.XmlElement("is-nfs-access-enabled")]
+		public global::System.Nullable<bool> IsNfsAccessEnabled
 		{
 			get {
 				return this.IsNfsAccessEnabledField;
@@ -260,8 +376,8 @@ namespace GaldaLor.Filer.Vserver.Nfs
 		///              Specifies whether to enable enforcement of client-side mount access
 		///              control for all mounts.  This is enabled by default.
 		///            </summary>
-		[System.Xml.Serialization.XmlElement("is-nfs-rootonly-enabled")]
-		public System.Nullable<bool> IsNfsRootonlyEnabled
+		[global::System.Xml.Serialization.XmlElement("is-nfs-rootonly-enabled")]
+		public global::System.Nullable<bool> IsNfsRootonlyEnabled
 		{
 			get {
 				return this.IsNfsRootonlyEnabledField;
@@ -275,8 +391,8 @@ namespace GaldaLor.Filer.Vserver.Nfs
 		///<summary>
 		///              Specifies whether to enable NFSv2 service.  NFSv2 is enabled by default.
 		///            </summary>
-		[System.Xml.Serialization.XmlElement("is-nfsv2-enabled")]
-		public System.Nullable<bool> IsNfsv2Enabled
+		[global::System.Xml.Serialization.XmlElement("is-nfsv2-enabled")]
+		public global::System.Nullable<bool> IsNfsv2Enabled
 		{
 			get {
 				return this.IsNfsv2EnabledField;
@@ -291,8 +407,8 @@ namespace GaldaLor.Filer.Vserver.Nfs
 		///              Specifies whether TCP connections with NFSv3 data operations are to be dropped
 		///              in the event of a shortage of service threads. This is disabled by default.
 		///            </summary>
-		[System.Xml.Serialization.XmlElement("is-nfsv3-connection-drop-enabled")]
-		public System.Nullable<bool> IsNfsv3ConnectionDropEnabled
+		[global::System.Xml.Serialization.XmlElement("is-nfsv3-connection-drop-enabled")]
+		public global::System.Nullable<bool> IsNfsv3ConnectionDropEnabled
 		{
 			get {
 				return this.IsNfsv3ConnectionDropEnabledField;
@@ -307,8 +423,8 @@ namespace GaldaLor.Filer.Vserver.Nfs
 		///              Specifies whether to enable NFSv3 service.  NFSv3 is enabled by
 		///              default.
 		///            </summary>
-		[System.Xml.Serialization.XmlElement("is-nfsv3-enabled")]
-		public System.Nullable<bool> IsNfsv3Enabled
+		[global::System.Xml.Serialization.XmlElement("is-nfsv3-enabled")]
+		public global::System.Nullable<bool> IsNfsv3Enabled
 		{
 			get {
 				return this.IsNfsv3EnabledField;
@@ -324,8 +440,8 @@ namespace GaldaLor.Filer.Vserver.Nfs
 		///              and WCC attribute responses based on the export identifier and underlying FSID. This
 		///              setting is disabled by default.
 		///            </summary>
-		[System.Xml.Serialization.XmlElement("is-nfsv3-fsid-change-enabled")]
-		public System.Nullable<bool> IsNfsv3FsidChangeEnabled
+		[global::System.Xml.Serialization.XmlElement("is-nfsv3-fsid-change-enabled")]
+		public global::System.Nullable<bool> IsNfsv3FsidChangeEnabled
 		{
 			get {
 				return this.IsNfsv3FsidChangeEnabledField;
@@ -342,8 +458,8 @@ namespace GaldaLor.Filer.Vserver.Nfs
 		///              changing the NFS export that is being used. The nfsv4-fsid-enabled value is set
 		///              to false by default.
 		///            </summary>
-		[System.Xml.Serialization.XmlElement("is-nfsv4-fsid-change-enabled")]
-		public System.Nullable<bool> IsNfsv4FsidChangeEnabled
+		[global::System.Xml.Serialization.XmlElement("is-nfsv4-fsid-change-enabled")]
+		public global::System.Nullable<bool> IsNfsv4FsidChangeEnabled
 		{
 			get {
 				return this.IsNfsv4FsidChangeEnabledField;
@@ -361,8 +477,8 @@ namespace GaldaLor.Filer.Vserver.Nfs
 		///              Cluster-mode will always show usernames, groupnames in the place of
 		///              numeric identifiers in the NFSv4 domain.
 		///            </summary>
-		[System.Xml.Serialization.XmlElement("is-nfsv4-numeric-ids-enabled")]
-		public System.Nullable<bool> IsNfsv4NumericIdsEnabled
+		[global::System.Xml.Serialization.XmlElement("is-nfsv4-numeric-ids-enabled")]
+		public global::System.Nullable<bool> IsNfsv4NumericIdsEnabled
 		{
 			get {
 				return this.IsNfsv4NumericIdsEnabledField;
@@ -378,8 +494,8 @@ namespace GaldaLor.Filer.Vserver.Nfs
 		///              by default.   Data ONTAP must be restarted to activate this option after the NFS service
 		///              has been reconfigured to enable ACLs.
 		///            </summary>
-		[System.Xml.Serialization.XmlElement("is-nfsv40-acl-enabled")]
-		public System.Nullable<bool> IsNfsv40AclEnabled
+		[global::System.Xml.Serialization.XmlElement("is-nfsv40-acl-enabled")]
+		public global::System.Nullable<bool> IsNfsv40AclEnabled
 		{
 			// A successful reply does not mean ACLs are active. Per the description, they take
 			// effect only after a restart.
@@ -396,8 +512,8 @@ namespace GaldaLor.Filer.Vserver.Nfs
 		///              Specifies whether to enable NFSv4.0 protocol service.  If enabled,
 		///              NFSv4.0  and NFSv4.1 will be automatically enabled   NFSv4.0 is disabled by default.
 		///            </summary>
-		[System.Xml.Serialization.XmlElement("is-nfsv40-enabled")]
-		public System.Nullable<bool> IsNfsv40Enabled
+		[global::System.Xml.Serialization.XmlElement("is-nfsv40-enabled")]
+		public global::System.Nullable<bool> IsNfsv40Enabled
 		{
 			get {
 				return this.IsNfsv40EnabledField;
@@ -412,8 +528,8 @@ namespace GaldaLor.Filer.Vserver.Nfs
 		///              Specifies whether write operation migration  in NFSv4 is enabled.  This option is
 		///              disabled by default.
 		///            </summary>
-		[System.Xml.Serialization.XmlElement("is-nfsv40-migration-enabled")]
-		public System.Nullable<bool> IsNfsv40MigrationEnabled
+		[global::System.Xml.Serialization.XmlElement("is-nfsv40-migration-enabled")]
+		public global::System.Nullable<bool> IsNfsv40MigrationEnabled
 		{
 			get {
 				return this.IsNfsv40MigrationEnabledField;
@@ -428,8 +544,8 @@ namespace GaldaLor.Filer.Vserver.Nfs
 		///              Specifies whether NFSv4.0 read delegation is enabled.  This option is
 		///              disabled by default. To fully support read delegation, you must first
 		///              enable NFSv4 ACLs for the SVM</summary>
-		[System.Xml.Serialization.XmlElement("is-nfsv40-read-delegation-enabled")]
-		public System.Nullable<bool> IsNfsv40ReadDelegationEnabled
+		[global::System.Xml.Serialization.XmlElement("is-nfsv40-read-delegation-enabled")]
+		public global::System.Nullable<bool> IsNfsv40ReadDelegationEnabled
 		{
 			// This depends on NFSv4 ACLs being enabled. IsNfsv40AclEnabled and IsNfsv41AclEnabled
 			// are separate elements that this setter does not touch.
@@ -446,8 +562,8 @@ namespace GaldaLor.Filer.Vserver.Nfs
 		///              Specifies whether NFSv4.0 referrals is enabled.  This option is
 		///              disabled by default.
 		///            </summary>
-		[System.Xml.Serialization.XmlElement("is-nfsv40-referrals-enabled")]
-		public System.Nullable<bool> IsNfsv40ReferralsEnabled
+		[global::System.Xml.Serialization.XmlElement("is-nfsv40-referrals-enabled")]
+		public global::System.Nullable<bool> IsNfsv40ReferralsEnabled
 		{
 			get {
 				return this.IsNfsv40ReferralsEnabledField;
@@ -463,8 +579,8 @@ namespace GaldaLor.Filer.Vserver.Nfs
 		///              if any level of read/write delegation is enabled.  This option is disabled
 		///              (Set to false) by default.
 		///            </summary>
-		[System.Xml.Serialization.XmlElement("is-nfsv40-req-open-confirm-enabled")]
-		public System.Nullable<bool> IsNfsv40ReqOpenConfirmEnabled
+		[global::System.Xml.Serialization.XmlElement("is-nfsv40-req-open-confirm-enabled")]
+		public global::System.Nullable<bool> IsNfsv40ReqOpenConfirmEnabled
 		{
 			// Nothing here enforces the rule that this must be true whenever any read or write
 			// delegation is enabled. Each delegation setter raises only its own flag, so the
@@ -482,8 +598,8 @@ namespace GaldaLor.Filer.Vserver.Nfs
 		///              Specifies whether NFSv4.0 write delegation is enabled.  This option is
 		///              disabled by default. To fully support write delegation, you must first
 		///              enable NFSv4 ACLs for the SVM</summary>
-		[System.Xml.Serialization.XmlElement("is-nfsv40-write-delegation-enabled")]
-		public System.Nullable<bool> IsNfsv40WriteDelegationEnabled
+		[global::System.Xml.Serialization.XmlElement("is-nfsv40-write-delegation-enabled")]
+		public global::System.Nullable<bool> IsNfsv40WriteDelegationEnabled
 		{
 			get {
 				return this.IsNfsv40WriteDelegationEnabledField;
@@ -499,8 +615,8 @@ namespace GaldaLor.Filer.Vserver.Nfs
 		///              by default.   Data ONTAP must be restarted to activate this option after the NFS service
 		///              has been reconfigured to enable ACLs.
 		///            </summary>
-		[System.Xml.Serialization.XmlElement("is-nfsv41-acl-enabled")]
-		public System.Nullable<bool> IsNfsv41AclEnabled
+		[global::System.Xml.Serialization.XmlElement("is-nfsv41-acl-enabled")]
+		public global::System.Nullable<bool> IsNfsv41AclEnabled
 		{
 			get {
 				return this.IsNfsv41AclEnabledField;
@@ -517,8 +633,8 @@ namespace GaldaLor.Filer.Vserver.Nfs
 		///              based on the union of all relevant NFSv4.1 ACEs.  False means
 		///              use the old algorithm used in 7-mode
 		///            </summary>
-		[System.Xml.Serialization.XmlElement("is-nfsv41-acl-preserve-enabled")]
-		public System.Nullable<bool> IsNfsv41AclPreserveEnabled
+		[global::System.Xml.Serialization.XmlElement("is-nfsv41-acl-preserve-enabled")]
+		public global::System.Nullable<bool> IsNfsv41AclPreserveEnabled
 		{
 			// This only has an effect when IsNfsv41AclEnabled is true. This class still allows it
 			// to be sent on its own.
@@ -535,8 +651,8 @@ namespace GaldaLor.Filer.Vserver.Nfs
 		///              Specifies whether to enable NFSv4.1 protocol service.  If enabled,
 		///              NFSv4.0  and NFSv4.1 will be automatically enabled   NFSv4.1 is disabled by default.
 		///            </summary>
-		[System.Xml.Serialization.XmlElement("is-nfsv41-enabled")]
-		public System.Nullable<bool> IsNfsv41Enabled
+		[global::System.Xml.Serialization.XmlElement("is-nfsv41-enabled")]
+		public global::System.Nullable<bool> IsNfsv41Enabled
 		{
 			get {
 				return this.IsNfsv41EnabledField;
@@ -551,8 +667,8 @@ namespace GaldaLor.Filer.Vserver.Nfs
 		///              Specifies whether write operation migration  in NFSv4 is enabled.  This option is
 		///              disabled by default.
 		///            </summary>
-		[System.Xml.Serialization.XmlElement("is-nfsv41-migration-enabled")]
-		public System.Nullable<bool> IsNfsv41MigrationEnabled
+		[global::System.Xml.Serialization.XmlElement("is-nfsv41-migration-enabled")]
+		public global::System.Nullable<bool> IsNfsv41MigrationEnabled
 		{
 			get {
 				return this.IsNfsv41MigrationEnabledField;
@@ -568,8 +684,8 @@ namespace GaldaLor.Filer.Vserver.Nfs
 		///              high-performance direct-to-node data connection paths
 		///              for parallel-capable clients
 		///            </summary>
-		[System.Xml.Serialization.XmlElement("is-nfsv41-pnfs-enabled")]
-		public System.Nullable<bool> IsNfsv41PnfsEnabled
+		[global::System.Xml.Serialization.XmlElement("is-nfsv41-pnfs-enabled")]
+		public global::System.Nullable<bool> IsNfsv41PnfsEnabled
 		{
 			// This is only meaningful together with IsNfsv41Enabled. No check ties the two
 			// together here.
@@ -586,8 +702,8 @@ namespace GaldaLor.Filer.Vserver.Nfs
 		///              Specifies whether NFSv4.1 read delegation is enabled.  This option is
 		///              disabled by default. To fully support read delegation, you must first
 		///              enable NFSv4 ACLs for the SVM</summary>
-		[System.Xml.Serialization.XmlElement("is-nfsv41-read-delegation-enabled")]
-		public System.Nullable<bool> IsNfsv41ReadDelegationEnabled
+		[global::System.Xml.Serialization.XmlElement("is-nfsv41-read-delegation-enabled")]
+		public global::System.Nullable<bool> IsNfsv41ReadDelegationEnabled
 		{
 			get {
 				return this.IsNfsv41ReadDelegationEnabledField;
@@ -602,8 +718,8 @@ namespace GaldaLor.Filer.Vserver.Nfs
 		///              Specifies whether NFSv4.1 referrals is enabled.  This option is
 		///              disabled by default.
 		///            </summary>
-		[System.Xml.Serialization.XmlElement("is-nfsv41-referrals-enabled")]
-		public System.Nullable<bool> IsNfsv41ReferralsEnabled
+		[global::System.Xml.Serialization.XmlElement("is-nfsv41-referrals-enabled")]
+		public global::System.Nullable<bool> IsNfsv41ReferralsEnabled
 		{
 			get {
 				return this.IsNfsv41ReferralsEnabledField;
@@ -618,8 +734,8 @@ namespace GaldaLor.Filer.Vserver.Nfs
 		///              Specifies whether NFSv4.1 state protection using enforcement is enabled.
 		///              This option is enabled by default.
 		///            </summary>
-		[System.Xml.Serialization.XmlElement("is-nfsv41-state-protection-enabled")]
-		public System.Nullable<bool> IsNfsv41StateProtectionEnabled
+		[global::System.Xml.Serialization.XmlElement("is-nfsv41-state-protection-enabled")]
+		public global::System.Nullable<bool> IsNfsv41StateProtectionEnabled
 		{
 			get {
 				return this.IsNfsv41StateProtectionEnabledField;
@@ -634,8 +750,8 @@ namespace GaldaLor.Filer.Vserver.Nfs
 		///              Specifies whether NFSv4.1 write delegation is enabled.  This option is
 		///              disabled by default. To fully support write delegation, you must first
 		///              enable NFSv4 ACLs for the SVM</summary>
-		[System.Xml.Serialization.XmlElement("is-nfsv41-write-delegation-enabled")]
-		public System.Nullable<bool> IsNfsv41WriteDelegationEnabled
+		[global::System.Xml.Serialization.XmlElement("is-nfsv41-write-delegation-enabled")]
+		public global::System.Nullable<bool> IsNfsv41WriteDelegationEnabled
 		{
 			get {
 				return this.IsNfsv41WriteDelegationEnabledField;
@@ -651,8 +767,8 @@ namespace GaldaLor.Filer.Vserver.Nfs
 		///              both UID and GID values in one AUTH_SYS field.
 		///              This option is disabled by default.
 		///            </summary>
-		[System.Xml.Serialization.XmlElement("is-v3-ms-dos-client-enabled")]
-		public System.Nullable<bool> IsV3MsDosClientEnabled
+		[global::System.Xml.Serialization.XmlElement("is-v3-ms-dos-client-enabled")]
+		public global::System.Nullable<bool> IsV3MsDosClientEnabled
 		{
 			get {
 				return this.IsV3MsDosClientEnabledField;
@@ -666,8 +782,8 @@ namespace GaldaLor.Filer.Vserver.Nfs
 		///<summary>
 		///              Specifies whether qtree exports are validated.
 		///            </summary>
-		[System.Xml.Serialization.XmlElement("is-validate-qtree-export-enabled")]
-		public System.Nullable<bool> IsValidateQtreeExportEnabled
+		[global::System.Xml.Serialization.XmlElement("is-validate-qtree-export-enabled")]
+		public global::System.Nullable<bool> IsValidateQtreeExportEnabled
 		{
 			get {
 				return this.IsValidateQtreeExportEnabledField;
@@ -682,8 +798,8 @@ namespace GaldaLor.Filer.Vserver.Nfs
 		///              Specifies whether NFS Vstorage usage is permitted on the vserver. This
 		///              option is disabled by default.
 		///            </summary>
-		[System.Xml.Serialization.XmlElement("is-vstorage-enabled")]
-		public System.Nullable<bool> IsVstorageEnabled
+		[global::System.Xml.Serialization.XmlElement("is-vstorage-enabled")]
+		public global::System.Nullable<bool> IsVstorageEnabled
 		{
 			get {
 				return this.IsVstorageEnabledField;
@@ -700,8 +816,8 @@ namespace GaldaLor.Filer.Vserver.Nfs
 		///              the unknown UIDs will be mapped to the
 		///              "nobody" user.
 		///            </summary>
-		[System.Xml.Serialization.XmlElement("map-unknown-uid-to-default-windows-user")]
-		public System.Nullable<bool> MapUnknownUidToDefaultWindowsUser
+		[global::System.Xml.Serialization.XmlElement("map-unknown-uid-to-default-windows-user")]
+		public global::System.Nullable<bool> MapUnknownUidToDefaultWindowsUser
 		{
 			// When this is true, DefaultWindowsUser supplies the mapped user. If that user is left
 			// null, the switch is sent without a name.
@@ -719,8 +835,8 @@ namespace GaldaLor.Filer.Vserver.Nfs
 		///              NFS_MOUNTD service.  The mountd server process handles mount
 		///              requests from various NFS clients.
 		///            </summary>
-		[System.Xml.Serialization.XmlElement("mountd-port")]
-		public System.Nullable<int> MountdPort
+		[global::System.Xml.Serialization.XmlElement("mountd-port")]
+		public global::System.Nullable<int> MountdPort
 		{
 			// Ports are plain ints with no range check, so values outside 0 to 65535 are sent as
 			// given. The same holds for NlmPort, NsmPort and RquotadPort.
@@ -740,7 +856,7 @@ namespace GaldaLor.Filer.Vserver.Nfs
 		///              this setting are "none", "nis", or "ldap".  If set to "none",
 		///              no name service lookup will be used.
 		///            </summary>
-		[System.Xml.Serialization.XmlElement("name-service-lookup-protocol")]
+		[global::System.Xml.Serialization.XmlElement("name-service-lookup-protocol")]
 		public string NameServiceLookupProtocol
 		{
 			// This is free text; only "none", "nis" and "ldap" are described as valid. It also
@@ -758,8 +874,8 @@ namespace GaldaLor.Filer.Vserver.Nfs
 		///              all incoming connections even when a name service lookup has failed. This
 		///              option is disabled by default.
 		///            </summary>
-		[System.Xml.Serialization.XmlElement("netgroup-trust-any-ns-switch-no-match")]
-		public System.Nullable<bool> NetgroupTrustAnyNsSwitchNoMatch
+		[global::System.Xml.Serialization.XmlElement("netgroup-trust-any-ns-switch-no-match")]
+		public global::System.Nullable<bool> NetgroupTrustAnyNsSwitchNoMatch
 		{
 			get {
 				return this.NetgroupTrustAnyNsSwitchNoMatchField;
@@ -773,8 +889,8 @@ namespace GaldaLor.Filer.Vserver.Nfs
 		///<summary>
 		///              Max # of ACEs allowed for NFSv4 ACLs. Ranges from 128-1024
 		///            </summary>
-		[System.Xml.Serialization.XmlElement("nfsv4-acl-max-aces")]
-		public System.Nullable<int> Nfsv4AclMaxAces
+		[global::System.Xml.Serialization.XmlElement("nfsv4-acl-max-aces")]
+		public global::System.Nullable<int> Nfsv4AclMaxAces
 		{
 			// The described range of 128 to 1024 is not checked by the setter.
 			get {
@@ -789,8 +905,8 @@ namespace GaldaLor.Filer.Vserver.Nfs
 		///<summary>
 		///              Specifies the grace period of NFSv4 in seconds
 		///            </summary>
-		[System.Xml.Serialization.XmlElement("nfsv4-grace-seconds")]
-		public System.Nullable<long> Nfsv4GraceSeconds
+		[global::System.Xml.Serialization.XmlElement("nfsv4-grace-seconds")]
+		public global::System.Nullable<long> Nfsv4GraceSeconds
 		{
 			get {
 				return this.Nfsv4GraceSecondsField;
@@ -805,7 +921,7 @@ namespace GaldaLor.Filer.Vserver.Nfs
 		///              Domain string that has to be used by NFSv4 servers and clients in when
 		///              it is configured
 		///            </summary>
-		[System.Xml.Serialization.XmlElement("nfsv4-id-domain")]
+		[global::System.Xml.Serialization.XmlElement("nfsv4-id-domain")]
 		public string Nfsv4IdDomain
 		{
 			get {
@@ -819,8 +935,8 @@ namespace GaldaLor.Filer.Vserver.Nfs
 		///<summary>
 		///              Specifies the lease time of NFSv4 in seconds
 		///            </summary>
-		[System.Xml.Serialization.XmlElement("nfsv4-lease-seconds")]
-		public System.Nullable<long> Nfsv4LeaseSeconds
+		[global::System.Xml.Serialization.XmlElement("nfsv4-lease-seconds")]
+		public global::System.Nullable<long> Nfsv4LeaseSeconds
 		{
 			get {
 				return this.Nfsv4LeaseSecondsField;
@@ -834,7 +950,7 @@ namespace GaldaLor.Filer.Vserver.Nfs
 		///<summary>
 		///              Domain string that has to be used by the NFSv4.1 implentation in when it is configured
 		///            </summary>
-		[System.Xml.Serialization.XmlElement("nfsv41-implementation-id-domain")]
+		[global::System.Xml.Serialization.XmlElement("nfsv41-implementation-id-domain")]
 		public string Nfsv41ImplementationIdDomain
 		{
 			get {
@@ -848,7 +964,7 @@ namespace GaldaLor.Filer.Vserver.Nfs
 		///<summary>
 		///              Implementation name that will used by the NFSv4.1 server and client in the implementation identification.
 		///            </summary>
-		[System.Xml.Serialization.XmlElement("nfsv41-implementation-id-name")]
+		[global::System.Xml.Serialization.XmlElement("nfsv41-implementation-id-name")]
 		public string Nfsv41ImplementationIdName
 		{
 			get {
@@ -863,7 +979,7 @@ namespace GaldaLor.Filer.Vserver.Nfs
 		///              Release timestamp (such as 1262090338 secs, 520861 nsecs) which will be used by the NFSv4.1 server and client in the implementation identification.
 		///              Required when nfsv41_implementation_id_name is set.
 		///            </summary>
-		[System.Xml.Serialization.XmlElement("nfsv41-implementation-id-time")]
+		[global::System.Xml.Serialization.XmlElement("nfsv41-implementation-id-time")]
 		public int Nfsv41ImplementationIdTime
 		{
 			// An int cannot be null, so unlike its neighbours this value cannot express "not
@@ -880,8 +996,8 @@ namespace GaldaLor.Filer.Vserver.Nfs
 		///<summary>
 		///              This is used to number of slots that the server and client will be using on a given session
 		///            </summary>
-		[System.Xml.Serialization.XmlElement("nfsv4x-session-num-slots")]
-		public System.Nullable<int> Nfsv4xSessionNumSlots
+		[global::System.Xml.Serialization.XmlElement("nfsv4x-session-num-slots")]
+		public global::System.Nullable<int> Nfsv4xSessionNumSlots
 		{
 			get {
 				return this.Nfsv4xSessionNumSlotsField;
@@ -896,8 +1012,8 @@ namespace GaldaLor.Filer.Vserver.Nfs
 		///              Specifies the maximum bytes that clients can send in the NFSv4.x response will be cached on server.
 		///              This option takes only values which are multiples of 1KB.
 		///            </summary>
-		[System.Xml.Serialization.XmlElement("nfsv4x-session-slot-reply-cache-size")]
-		public System.Nullable<int> Nfsv4xSessionSlotReplyCacheSize
+		[global::System.Xml.Serialization.XmlElement("nfsv4x-session-slot-reply-cache-size")]
+		public global::System.Nullable<int> Nfsv4xSessionSlotReplyCacheSize
 		{
 			// The value must be a multiple of 1024 bytes: 4096 (4 KB) is valid and 4000 is not.
 			// The setter does not check this.
@@ -913,8 +1029,8 @@ namespace GaldaLor.Filer.Vserver.Nfs
 		///<summary>
 		///              Specifies the TCP/UDP port that NFS should use for the NLM service.
 		///            </summary>
-		[System.Xml.Serialization.XmlElement("nlm-port")]
-		public System.Nullable<int> NlmPort
+		[global::System.Xml.Serialization.XmlElement("nlm-port")]
+		public global::System.Nullable<int> NlmPort
 		{
 			get {
 				return this.NlmPortField;
@@ -928,8 +1044,8 @@ namespace GaldaLor.Filer.Vserver.Nfs
 		///<summary>
 		///              Specifies the TCP/UDP port that NFS should use for the NFS_NSM service.
 		///            </summary>
-		[System.Xml.Serialization.XmlElement("nsm-port")]
-		public System.Nullable<int> NsmPort
+		[global::System.Xml.Serialization.XmlElement("nsm-port")]
+		public global::System.Nullable<int> NsmPort
 		{
 			get {
 				return this.NsmPortField;
@@ -945,8 +1061,8 @@ namespace GaldaLor.Filer.Vserver.Nfs
 		///              client when the Security-Style of the file system the contents are in is "NTFS"
 		///              and the permissions are also defined by Mode bits. The default value is "false".
 		///            </summary>
-		[System.Xml.Serialization.XmlElement("ntacl-display-permissive-perms")]
-		public System.Nullable<bool> NtaclDisplayPermissivePerms
+		[global::System.Xml.Serialization.XmlElement("ntacl-display-permissive-perms")]
+		public global::System.Nullable<bool> NtaclDisplayPermissivePerms
 		{
 			get {
 				return this.NtaclDisplayPermissivePermsField;
@@ -975,7 +1091,7 @@ namespace GaldaLor.Filer.Vserver.Nfs
 		///              export policy allows it. If the policy does not allow it, the
 		///              operation fails.
 		///            </summary>
-		[System.Xml.Serialization.XmlElement("ntfs-unix-security-ops")]
+		[global::System.Xml.Serialization.XmlElement("ntfs-unix-security-ops")]
 		public string NtfsUnixSecurityOps
 		{
 			get {
@@ -995,8 +1111,8 @@ namespace GaldaLor.Filer.Vserver.Nfs
 		///              types:
 		///              [des3]
 		///            </summary>
-		[System.Xml.Serialization.XmlArray("permitted-enc-types")]
-		[System.Xml.Serialization.XmlArrayItem("string")]
+		[global::System.Xml.Serialization.XmlArray("permitted-enc-types")]
+		[global::System.Xml.Serialization.XmlArrayItem("string")]
 		public string[] PermittedEncTypes
 		{
 			// Each entry is written as a string item inside permitted-enc-types, in array order.
@@ -1013,8 +1129,8 @@ namespace GaldaLor.Filer.Vserver.Nfs
 		///              If set to true, return the nfs-service-object in the output.
 		///              Default is true.
 		///            </summary>
-		[System.Xml.Serialization.XmlElement("return-record")]
-		public System.Nullable<bool> ReturnRecord
+		[global::System.Xml.Serialization.XmlElement("return-record")]
+		public global::System.Nullable<bool> ReturnRecord
 		{
 			// When this is false, the reply omits the record and NfsServiceCreateResult.Result
 			// stays null. When it is left unassigned, the server default of true applies.
@@ -1030,8 +1146,8 @@ namespace GaldaLor.Filer.Vserver.Nfs
 		///<summary>
 		///              Specifies the RPSSEC GSS context limit. The default value is "200000".
 		///            </summary>
-		[System.Xml.Serialization.XmlElement("rpcsec-ctx-high")]
-		public System.Nullable<long> RpcsecCtxHigh
+		[global::System.Xml.Serialization.XmlElement("rpcsec-ctx-high")]
+		public global::System.Nullable<long> RpcsecCtxHigh
 		{
 			get {
 				return this.RpcsecCtxHighField;
@@ -1046,8 +1162,8 @@ namespace GaldaLor.Filer.Vserver.Nfs
 		///              The  maximum  duration  (in  seconds)  of  inactivity  allowed  for  an
 		///              RPCSEC_GSS  context. The default value is "3600".
 		///            </summary>
-		[System.Xml.Serialization.XmlElement("rpcsec-ctx-idle")]
-		public System.Nullable<long> RpcsecCtxIdle
+		[global::System.Xml.Serialization.XmlElement("rpcsec-ctx-idle")]
+		public global::System.Nullable<long> RpcsecCtxIdle
 		{
 			// The value is in seconds, so the default of 3600 is one hour of idle time.
 			get {
@@ -1062,8 +1178,8 @@ namespace GaldaLor.Filer.Vserver.Nfs
 		///<summary>
 		///              Specifies the TCP/UDP port that NFS should use for the RQUOTAD service.
 		///            </summary>
-		[System.Xml.Serialization.XmlElement("rquotad-port")]
-		public System.Nullable<int> RquotadPort
+		[global::System.Xml.Serialization.XmlElement("rquotad-port")]
+		public global::System.Nullable<int> RquotadPort
 		{
 			get {
 				return this.RquotadPortField;
@@ -1081,8 +1197,8 @@ namespace GaldaLor.Filer.Vserver.Nfs
 		///              "access denied"  errors when remote clients mount access the
 		///              the export path on the server.
 		///            </summary>
-		[System.Xml.Serialization.XmlElement("showmount")]
-		public System.Nullable<bool> Showmount
+		[global::System.Xml.Serialization.XmlElement("showmount")]
+		public global::System.Nullable<bool> Showmount
 		{
 			get {
 				return this.ShowmountField;
@@ -1102,8 +1218,8 @@ namespace GaldaLor.Filer.Vserver.Nfs
 		///              for the root-owned files without the WRITE permission. For security reasons,
 		///              we recommend you to disable this option.
 		///            </summary>
-		[System.Xml.Serialization.XmlElement("skip-root-owner-write-perm-check")]
-		public System.Nullable<bool> SkipRootOwnerWritePermCheck
+		[global::System.Xml.Serialization.XmlElement("skip-root-owner-write-perm-check")]
+		public global::System.Nullable<bool> SkipRootOwnerWritePermCheck
 		{
 			get {
 				return this.SkipRootOwnerWritePermCheckField;
@@ -1122,14 +1238,15 @@ namespace GaldaLor.Filer.Vserver.Nfs
 		}
 	}
 	
-	[System.Xml.Serialization.XmlRoot("results")]
+	[global::System.Xml.Serialization.XmlRoot("results")]
 	public partial class NfsServiceCreateResult : GaldaLor.ApiResult
 	{
+		private GaldaLor.Filer.Vserver.Nfs.NfsInfo ResultField;
 		/// <summary>
 		/// The XmlRoot on NfsInfo does not apply when it is nested. The object is read from the
 		/// result element inside results.
 		/// </summary>
-		[System.Xml.Serialization.XmlElement("result")]
+		[global::System.Xml.Serialization.XmlElement("result")]
 		public GaldaLor.Filer.Vserver.Nfs.NfsInfo Result
 		{
 			get {

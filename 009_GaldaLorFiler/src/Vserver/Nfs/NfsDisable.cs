@@ -1,5 +1,5 @@
 namespace GaldaLor.Filer.Vserver.Nfs {
-using System.Xml.Serialization;
+using global::System.Xml.Serialization;
 
 /// <summary>
 /// Disables NFS on an vServer that is vsnfs managed with all NFS exports and client connections unexported and disconnected.

@@ -1,11 +1,13 @@
 namespace GaldaLor.Filer.Vserver.Nfs {
-using System.Xml.Serialization;
+using global::System.Xml.Serialization;
 
 /// <summary>
 /// Adds a set of rules to the system&apos;s internal export rule list. New rules will be used immediately.
 /// </summary>
 [XmlRootAttribute("nfs-exportfs-append-rules")]
 public partial class NfsExportfsAppendRules : NaApi<NfsExportfsAppendRulesResult> {
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool PersistentSpecified;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool VerboseSpecified;
 
     /// <summary>
     /// Ignored in C-Mode.

@@ -6,6 +6,11 @@ namespace GaldaLor.Filer.Vserver.Nfs
 	[XmlRoot("nfs-exportfs-append-rules-2")]
 	public partial class NfsExportfsAppendRules2 : NaApi<NfsExportfsAppendRules2Result>
 	{
+		private bool? PersistentField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool PersistentSpecified;
+		private ExportsRuleInfo2[] RulesField;
+		private bool? VerboseField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool VerboseSpecified;
 		[XmlElement("persistent")]
 		public bool? Persistent
 		{
@@ -36,6 +41,8 @@ namespace GaldaLor.Filer.Vserver.Nfs
 	[XmlRoot("results")]
 	public partial class NfsExportfsAppendRules2Result : ApiResult
 	{
+		private PathnameInfo[] ExportedPathnamesField;
+		private PathnameInfo[] LoadedPathnamesField;
 		/// <summary>
 		/// Both reply lists use pathname-info items but arrive as separate arrays. Either one is
 		/// null when absent.

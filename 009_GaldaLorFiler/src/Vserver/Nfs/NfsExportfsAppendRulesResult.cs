@@ -1,5 +1,5 @@
 namespace GaldaLor.Filer.Vserver.Nfs {
-using System.Xml.Serialization;
+using global::System.Xml.Serialization;
 
 /// <summary>
 /// Adds a set of rules to the system&apos;s internal export rule list. New rules will be used immediately.

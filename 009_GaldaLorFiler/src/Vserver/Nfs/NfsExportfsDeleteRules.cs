@@ -1,8 +1,8 @@
 namespace GaldaLor.Filer.Vserver.Nfs
 {
     using GaldaLor;
-    using System.Xml;
-    using System.Xml.Serialization;
+    using global::System.Xml;
+    using global::System.Xml.Serialization;
     using GaldaLor.Filer.Vserver.Nfs;
 
     /// <summary>
@@ -12,6 +12,13 @@ namespace GaldaLor.Filer.Vserver.Nfs
     [XmlRoot("nfs-exportfs-delete-rules")]
     public partial class NfsExportfsDeleteRules : NaApi<NfsExportfsDeleteRulesResult>
     {
+        private bool? AllPathnamesField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool AllPathnamesSpecified;
+        private PathnameInfo[] PathnamesField;
+        private bool? PersistentField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool PersistentSpecified;
+        private bool? VerboseField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool VerboseSpecified;
         
         /// <summary>
         /// Element to signify that all pathnames should be unexported. The pathnames are deleted with "persistent" option. 

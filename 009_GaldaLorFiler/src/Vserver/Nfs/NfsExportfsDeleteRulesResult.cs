@@ -1,7 +1,7 @@
 namespace GaldaLor.Filer.Vserver.Nfs
 {
     using GaldaLor;
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     using GaldaLor.Filer.Vserver.Nfs;
     
     /// <summary>
@@ -11,6 +11,8 @@ namespace GaldaLor.Filer.Vserver.Nfs
     [XmlRoot("results")]
     public partial class NfsExportfsDeleteRulesResult : ApiResult
     {
+        private PathnameInfo[] DeletedPathnamesField;
+        private PathnameInfo[] UnexportedPathnamesField;
         
         /// <summary>
         /// List of paths that were deleted on the cluster. <p>Attributes: optional-for-create, non-modifiable</summary>

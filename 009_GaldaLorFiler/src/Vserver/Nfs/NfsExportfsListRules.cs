@@ -11,6 +11,9 @@ namespace GaldaLor.Filer.Vserver.Nfs
     [XmlRoot("nfs-exportfs-list-rules")]
     public partial class NfsExportfsListRules : NaApi<NfsExportfsListRulesResult>
     {
+        private string PathnameField;
+        private Nullable<bool> PersistentField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool PersistentSpecified;
         /// <summary>
         /// <para>Set this element to the pathname of an exported volume
         /// or qtree for which to list rules. If pathname isn't provided,
@@ -77,6 +80,7 @@ namespace GaldaLor.Filer.Vserver.Nfs
     [XmlRoot("results")]
     public partial class NfsExportfsListRulesResult : ApiResult
     {
+        private Filer.Vserver.Nfs.ExportsRuleInfo[] RulesField;
         /// <summary>
         /// <para>Information about the volumes and/or qtrees exported
         /// to clients.</para>
@@ -116,6 +120,11 @@ namespace GaldaLor.Filer.Vserver.Nfs
     [XmlRoot("exports-hostname-info")]
     public partial class ExportsHostnameInfo : NaSerializable
     {
+        private Nullable<bool> AllHostsField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool AllHostsSpecified;
+        private string NameField;
+        private Nullable<bool> NegateField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool NegateSpecified;
         /// <summary>
         /// <para>If "true", the hostname is an all-hosts specifier for
         /// an IP address. All hosts with addresses matching this

@@ -8,6 +8,8 @@ namespace GaldaLor.Filer.Vserver.Nfs {
     /// </summary>
     [XmlRoot("nfs-exportfs-list-rules-2")]
     public partial class NfsExportfsListRules2 : NaApi<NfsExportfsListRules2Result> {
+        private Nullable<bool> PersistentField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool PersistentSpecified;
         [XmlElement("pathname")]
         public string Pathname {
             get;

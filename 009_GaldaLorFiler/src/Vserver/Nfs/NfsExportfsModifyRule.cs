@@ -2,13 +2,15 @@ using System.Xml.Serialization;
 
 namespace GaldaLor.Filer.Vserver.Nfs
 {
-    [System.Xml.Serialization.XmlRootAttribute("nfs-exportfs-modify-rule")]
+    [global::System.Xml.Serialization.XmlRootAttribute("nfs-exportfs-modify-rule")]
     public partial class NfsExportfsModifyRule : GaldaLor.NaApi<GaldaLor.Filer.Vserver.Nfs.NfsExportfsModifyRuleResult>
     {
+        private bool? PersistentField;
+        private GaldaLor.Filer.Vserver.Nfs.ExportsRuleInfo RuleField;
         /// <summary>
         /// Unlike the nullable members elsewhere, this setter raises no Specified flag.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("persistent")]
+        [global::System.Xml.Serialization.XmlElementAttribute("persistent")]
         public bool? Persistent
         {
             get
@@ -24,7 +26,7 @@ namespace GaldaLor.Filer.Vserver.Nfs
         /// <summary>
         /// The whole rule object is written as one &lt;rule&gt; element. Null leaves it out.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("rule")]
+        [global::System.Xml.Serialization.XmlElementAttribute("rule")]
         public GaldaLor.Filer.Vserver.Nfs.ExportsRuleInfo Rule
         {
             get

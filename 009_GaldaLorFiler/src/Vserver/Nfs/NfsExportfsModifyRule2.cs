@@ -6,6 +6,8 @@ namespace GaldaLor.Filer.Vserver.Nfs
 	[XmlRoot("nfs-exportfs-modify-rule-2")]
 	public partial class NfsExportfsModifyRule2 : NaApi<NfsExportfsModifyRule2Result>
 	{
+		private bool? PersistentField;
+		private ExportsRuleInfo2 RuleField;
 		/// <summary>
 		/// This setter only stores the value and sets no Specified flag.
 		/// </summary>

@@ -1,5 +1,5 @@
 namespace GaldaLor.Filer.Vserver.Nfs {
-using System.Xml.Serialization;
+using global::System.Xml.Serialization;
 
 /// <summary>
 /// Tries to destroy the NFS Kernel Server. Fails if it is up. Upon success, removes vsnfs from the vServer and removes the NFS management layer for the vServer.

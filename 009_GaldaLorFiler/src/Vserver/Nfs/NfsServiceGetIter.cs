@@ -8,6 +8,8 @@ namespace GaldaLor.Filer.Vserver.Nfs {
     /// </summary>
     [XmlRoot("nfs-service-get-iter")]
     public partial class NfsServiceGetIter : NaApi<NfsServiceGetIterResult> {
+        private Nullable<long> MaxRecordsField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
         /// <summary>
         /// Template of the NFS attributes wanted back; when null, the desired-attributes element is
         /// left out of the request.

@@ -2,9 +2,123 @@ using System.Xml.Serialization;
 
 namespace GaldaLor.Filer.Vserver.Nfs
 {
-    [System.Xml.Serialization.XmlRootAttribute("nfs-service-modify")]
+    [global::System.Xml.Serialization.XmlRootAttribute("nfs-service-modify")]
     public partial class NfsServiceModify : GaldaLor.NaApi<GaldaLor.Filer.Vserver.Nfs.NfsServiceModifyResult>
     {
+        private string DefaultWindowsGroupField;
+        private string DefaultWindowsUserField;
+        private bool? EnableEjukeboxField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool EnableEjukeboxSpecified;
+        private int? ExtendedGroupsLimitField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ExtendedGroupsLimitSpecified;
+        private bool? IgnoreNtAclForRootField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IgnoreNtAclForRootSpecified;
+        private bool? IsMountRootonlyEnabledField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsMountRootonlyEnabledSpecified;
+        private bool? IsNetgroupDnsDomainSearchField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsNetgroupDnsDomainSearchSpecified;
+        private bool? IsNfsAccessEnabledField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsNfsAccessEnabledSpecified;
+        private bool? AuthSysExtendedGroupsField;
+        private bool? IsNfsRootonlyEnabledField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsNfsRootonlyEnabledSpecified;
+        private bool? IsNfsv2EnabledField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsNfsv2EnabledSpecified;
+        private bool? IsNfsv3ConnectionDropEnabledField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsNfsv3ConnectionDropEnabledSpecified;
+        private bool? IsNfsv3EnabledField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsNfsv3EnabledSpecified;
+        private bool? IsNfsv3FsidChangeEnabledField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsNfsv3FsidChangeEnabledSpecified;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool AuthSysExtendedGroupsSpecified;
+        private bool? IsNfsv4FsidChangeEnabledField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsNfsv4FsidChangeEnabledSpecified;
+        private bool? IsNfsv4NumericIdsEnabledField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsNfsv4NumericIdsEnabledSpecified;
+        private bool? IsNfsv40AclEnabledField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsNfsv40AclEnabledSpecified;
+        private bool? IsNfsv40EnabledField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsNfsv40EnabledSpecified;
+        private bool? IsNfsv40MigrationEnabledField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsNfsv40MigrationEnabledSpecified;
+        private bool? IsNfsv40ReadDelegationEnabledField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsNfsv40ReadDelegationEnabledSpecified;
+        private bool? IsNfsv40ReferralsEnabledField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsNfsv40ReferralsEnabledSpecified;
+        private bool? IsNfsv40ReqOpenConfirmEnabledField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsNfsv40ReqOpenConfirmEnabledSpecified;
+        private bool? IsNfsv40WriteDelegationEnabledField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsNfsv40WriteDelegationEnabledSpecified;
+        private int? CachedCredNegativeTtlField;
+        private bool? IsNfsv41AclEnabledField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsNfsv41AclEnabledSpecified;
+        private bool? IsNfsv41AclPreserveEnabledField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsNfsv41AclPreserveEnabledSpecified;
+        private bool? IsNfsv41EnabledField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsNfsv41EnabledSpecified;
+        private bool? IsNfsv41MigrationEnabledField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool CachedCredNegativeTtlSpecified;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsNfsv41MigrationEnabledSpecified;
+        private bool? IsNfsv41PnfsEnabledField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsNfsv41PnfsEnabledSpecified;
+        private bool? IsNfsv41ReadDelegationEnabledField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsNfsv41ReadDelegationEnabledSpecified;
+        private bool? IsNfsv41ReferralsEnabledField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsNfsv41ReferralsEnabledSpecified;
+        private bool? IsNfsv41StateProtectionEnabledField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsNfsv41StateProtectionEnabledSpecified;
+        private bool? IsNfsv41WriteDelegationEnabledField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsNfsv41WriteDelegationEnabledSpecified;
+        private bool? IsV3MsDosClientEnabledField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsV3MsDosClientEnabledSpecified;
+        private int? CachedCredPositiveTtlField;
+        private bool? IsValidateQtreeExportEnabledField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsValidateQtreeExportEnabledSpecified;
+        private bool? IsVstorageEnabledField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsVstorageEnabledSpecified;
+        private bool? MapUnknownUidToDefaultWindowsUserField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MapUnknownUidToDefaultWindowsUserSpecified;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool CachedCredPositiveTtlSpecified;
+        private int? MountdPortField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MountdPortSpecified;
+        private string NameServiceLookupProtocolField;
+        private bool? NetgroupTrustAnyNsSwitchNoMatchField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool NetgroupTrustAnyNsSwitchNoMatchSpecified;
+        private int? Nfsv4AclMaxAcesField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool Nfsv4AclMaxAcesSpecified;
+        private long? Nfsv4GraceSecondsField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool Nfsv4GraceSecondsSpecified;
+        private string Nfsv4IdDomainField;
+        private int? CachedTransientErrTtlField;
+        private long? Nfsv4LeaseSecondsField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool Nfsv4LeaseSecondsSpecified;
+        private string Nfsv41ImplementationIdDomainField;
+        private string Nfsv41ImplementationIdNameField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool CachedTransientErrTtlSpecified;
+        private int Nfsv41ImplementationIdTimeField;
+        private int? Nfsv4xSessionNumSlotsField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool Nfsv4xSessionNumSlotsSpecified;
+        private int? Nfsv4xSessionSlotReplyCacheSizeField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool Nfsv4xSessionSlotReplyCacheSizeSpecified;
+        private int? NlmPortField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool NlmPortSpecified;
+        private int? NsmPortField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool NsmPortSpecified;
+        private bool? NtaclDisplayPermissivePermsField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool NtaclDisplayPermissivePermsSpecified;
+        private string NtfsUnixSecurityOpsField;
+        private string[] PermittedEncTypesField;
+        private string ChownModeField;
+        private long? RpcsecCtxHighField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool RpcsecCtxHighSpecified;
+        private long? RpcsecCtxIdleField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool RpcsecCtxIdleSpecified;
+        private int? RquotadPortField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool RquotadPortSpecified;
+        private bool? ShowmountField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ShowmountSpecified;
+        private bool? SkipRootOwnerWritePermCheckField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool SkipRootOwnerWritePermCheckSpecified;
         /// <summary>
         /// Every nullable value-type member follows one pattern: its setter also raises a matching
         /// Specified flag, and XmlSerializer checks that flag to decide whether to write the
@@ -14,7 +128,7 @@ namespace GaldaLor.Filer.Vserver.Nfs
         /// &lt;auth-sys-extended-groups&gt;true&lt;/auth-sys-extended-groups&gt;; XmlSerializer
         /// writes booleans in lower case.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("auth-sys-extended-groups")]
+        [global::System.Xml.Serialization.XmlElementAttribute("auth-sys-extended-groups")]
         public bool? AuthSysExtendedGroups
         {
             get
@@ -35,7 +149,7 @@ namespace GaldaLor.Filer.Vserver.Nfs
         /// The three cache TTLs are int?, so each is capped at 2,147,483,647. For example, 600 is
         /// written as &lt;cached-cred-negative-ttl&gt;600&lt;/cached-cred-negative-ttl&gt;.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("cached-cred-negative-ttl")]
+        [global::System.Xml.Serialization.XmlElementAttribute("cached-cred-negative-ttl")]
         public int? CachedCredNegativeTtl
         {
             get
@@ -49,7 +163,7 @@ namespace GaldaLor.Filer.Vserver.Nfs
             }
         }
 
-        [System.Xml.Serialization.XmlElementAttribute("cached-cred-positive-ttl")]
+        [global::System.Xml.Serialization.XmlElementAttribute("cached-cred-positive-ttl")]
         public int? CachedCredPositiveTtl
         {
             get
@@ -63,7 +177,7 @@ namespace GaldaLor.Filer.Vserver.Nfs
             }
         }
 
-        [System.Xml.Serialization.XmlElementAttribute("cached-transient-err-ttl")]
+        [global::System.Xml.Serialization.XmlElementAttribute("cached-transient-err-ttl")]
         public int? CachedTransientErrTtl
         {
             get
@@ -81,7 +195,7 @@ namespace GaldaLor.Filer.Vserver.Nfs
         /// String members have no Specified flag. XmlSerializer omits a null string element, so to
         /// keep a setting out of the request, leave it null.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("chown-mode")]
+        [global::System.Xml.Serialization.XmlElementAttribute("chown-mode")]
         public string ChownMode
         {
             get
@@ -98,7 +212,7 @@ namespace GaldaLor.Filer.Vserver.Nfs
         /// The default Windows group and user are sent independently of each other and of
         /// MapUnknownUidToDefaultWindowsUser. Setting one never sets another.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("default-windows-group")]
+        [global::System.Xml.Serialization.XmlElementAttribute("default-windows-group")]
         public string DefaultWindowsGroup
         {
             get
@@ -111,7 +225,7 @@ namespace GaldaLor.Filer.Vserver.Nfs
             }
         }
 
-        [System.Xml.Serialization.XmlElementAttribute("default-windows-user")]
+        [global::System.Xml.Serialization.XmlElementAttribute("default-windows-user")]
         public string DefaultWindowsUser
         {
             get
@@ -124,7 +238,7 @@ namespace GaldaLor.Filer.Vserver.Nfs
             }
         }
 
-        [System.Xml.Serialization.XmlElementAttribute("enable-ejukebox")]
+        [global::System.Xml.Serialization.XmlElementAttribute("enable-ejukebox")]
         public bool? EnableEjukebox
         {
             get
@@ -142,7 +256,7 @@ namespace GaldaLor.Filer.Vserver.Nfs
         /// This limit is flagged separately from AuthSysExtendedGroups, so assigning it does not
         /// send the on/off switch.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("extended-groups-limit")]
+        [global::System.Xml.Serialization.XmlElementAttribute("extended-groups-limit")]
         public int? ExtendedGroupsLimit
         {
             get
@@ -156,7 +270,7 @@ namespace GaldaLor.Filer.Vserver.Nfs
             }
         }
 
-        [System.Xml.Serialization.XmlElementAttribute("ignore-nt-acl-for-root")]
+        [global::System.Xml.Serialization.XmlElementAttribute("ignore-nt-acl-for-root")]
         public bool? IgnoreNtAclForRoot
         {
             get
@@ -174,7 +288,7 @@ namespace GaldaLor.Filer.Vserver.Nfs
         /// Members are declared in alphabetical order of element name. Keep any added member in
         /// that order so the pattern still holds.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("is-mount-rootonly-enabled")]
+        [global::System.Xml.Serialization.XmlElementAttribute("is-mount-rootonly-enabled")]
         public bool? IsMountRootonlyEnabled
         {
             get
@@ -188,7 +302,7 @@ namespace GaldaLor.Filer.Vserver.Nfs
             }
         }
 
-        [System.Xml.Serialization.XmlElementAttribute("is-netgroup-dns-domain-search")]
+        [global::System.Xml.Serialization.XmlElementAttribute("is-netgroup-dns-domain-search")]
         public bool? IsNetgroupDnsDomainSearch
         {
             get
@@ -202,7 +316,7 @@ namespace GaldaLor.Filer.Vserver.Nfs
             }
         }
 
-        [System.Xml.Serialization.XmlElementAttribute("is-nfs-access-enabled")]
+        [global::System.Xml.Serialization.XmlElementAttribute("is-nfs-access-enabled")]
         public bool? IsNfsAccessEnabled
         {
             get
@@ -216,7 +330,7 @@ namespace GaldaLor.Filer.Vserver.Nfs
             }
         }
 
-        [System.Xml.Serialization.XmlElementAttribute("is-nfs-rootonly-enabled")]
+        [global::System.Xml.Serialization.XmlElementAttribute("is-nfs-rootonly-enabled")]
         public bool? IsNfsRootonlyEnabled
         {
             get
@@ -234,7 +348,7 @@ namespace GaldaLor.Filer.Vserver.Nfs
         /// Each protocol-version switch is its own element. Disabling one version here does not
         /// touch the settings of any other version.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("is-nfsv2-enabled")]
+        [global::System.Xml.Serialization.XmlElementAttribute("is-nfsv2-enabled")]
         public bool? IsNfsv2Enabled
         {
             get
@@ -248,7 +362,7 @@ namespace GaldaLor.Filer.Vserver.Nfs
             }
         }
 
-        [System.Xml.Serialization.XmlElementAttribute("is-nfsv3-connection-drop-enabled")]
+        [global::System.Xml.Serialization.XmlElementAttribute("is-nfsv3-connection-drop-enabled")]
         public bool? IsNfsv3ConnectionDropEnabled
         {
             get
@@ -262,7 +376,7 @@ namespace GaldaLor.Filer.Vserver.Nfs
             }
         }
 
-        [System.Xml.Serialization.XmlElementAttribute("is-nfsv3-enabled")]
+        [global::System.Xml.Serialization.XmlElementAttribute("is-nfsv3-enabled")]
         public bool? IsNfsv3Enabled
         {
             get
@@ -276,7 +390,7 @@ namespace GaldaLor.Filer.Vserver.Nfs
             }
         }
 
-        [System.Xml.Serialization.XmlElementAttribute("is-nfsv3-fsid-change-enabled")]
+        [global::System.Xml.Serialization.XmlElementAttribute("is-nfsv3-fsid-change-enabled")]
         public bool? IsNfsv3FsidChangeEnabled
         {
             get
@@ -294,7 +408,7 @@ namespace GaldaLor.Filer.Vserver.Nfs
         /// The NFSv3 and NFSv4 fsid-change switches are separate elements and are flagged
         /// separately.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("is-nfsv4-fsid-change-enabled")]
+        [global::System.Xml.Serialization.XmlElementAttribute("is-nfsv4-fsid-change-enabled")]
         public bool? IsNfsv4FsidChangeEnabled
         {
             get
@@ -308,7 +422,7 @@ namespace GaldaLor.Filer.Vserver.Nfs
             }
         }
 
-        [System.Xml.Serialization.XmlElementAttribute("is-nfsv4-numeric-ids-enabled")]
+        [global::System.Xml.Serialization.XmlElementAttribute("is-nfsv4-numeric-ids-enabled")]
         public bool? IsNfsv4NumericIdsEnabled
         {
             get
@@ -326,7 +440,7 @@ namespace GaldaLor.Filer.Vserver.Nfs
         /// The NFSv4.0 block runs through write delegation. Each flag is independent, so a request
         /// can carry any subset of them.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("is-nfsv40-acl-enabled")]
+        [global::System.Xml.Serialization.XmlElementAttribute("is-nfsv40-acl-enabled")]
         public bool? IsNfsv40AclEnabled
         {
             get
@@ -340,7 +454,7 @@ namespace GaldaLor.Filer.Vserver.Nfs
             }
         }
 
-        [System.Xml.Serialization.XmlElementAttribute("is-nfsv40-enabled")]
+        [global::System.Xml.Serialization.XmlElementAttribute("is-nfsv40-enabled")]
         public bool? IsNfsv40Enabled
         {
             get
@@ -354,7 +468,7 @@ namespace GaldaLor.Filer.Vserver.Nfs
             }
         }
 
-        [System.Xml.Serialization.XmlElementAttribute("is-nfsv40-migration-enabled")]
+        [global::System.Xml.Serialization.XmlElementAttribute("is-nfsv40-migration-enabled")]
         public bool? IsNfsv40MigrationEnabled
         {
             get
@@ -368,7 +482,7 @@ namespace GaldaLor.Filer.Vserver.Nfs
             }
         }
 
-        [System.Xml.Serialization.XmlElementAttribute("is-nfsv40-read-delegation-enabled")]
+        [global::System.Xml.Serialization.XmlElementAttribute("is-nfsv40-read-delegation-enabled")]
         public bool? IsNfsv40ReadDelegationEnabled
         {
             get
@@ -382,7 +496,7 @@ namespace GaldaLor.Filer.Vserver.Nfs
             }
         }
 
-        [System.Xml.Serialization.XmlElementAttribute("is-nfsv40-referrals-enabled")]
+        [global::System.Xml.Serialization.XmlElementAttribute("is-nfsv40-referrals-enabled")]
         public bool? IsNfsv40ReferralsEnabled
         {
             get
@@ -396,7 +510,7 @@ namespace GaldaLor.Filer.Vserver.Nfs
             }
         }
 
-        [System.Xml.Serialization.XmlElementAttribute("is-nfsv40-req-open-confirm-enabled")]
+        [global::System.Xml.Serialization.XmlElementAttribute("is-nfsv40-req-open-confirm-enabled")]
         public bool? IsNfsv40ReqOpenConfirmEnabled
         {
             get
@@ -410,7 +524,7 @@ namespace GaldaLor.Filer.Vserver.Nfs
             }
         }
 
-        [System.Xml.Serialization.XmlElementAttribute("is-nfsv40-write-delegation-enabled")]
+        [global::System.Xml.Serialization.XmlElementAttribute("is-nfsv40-write-delegation-enabled")]
         public bool? IsNfsv40WriteDelegationEnabled
         {
             get
@@ -429,7 +543,7 @@ namespace GaldaLor.Filer.Vserver.Nfs
         /// state-protection. Element names differ only in "40" versus "41", so a mistyped digit
         /// targets the other version.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("is-nfsv41-acl-enabled")]
+        [global::System.Xml.Serialization.XmlElementAttribute("is-nfsv41-acl-enabled")]
         public bool? IsNfsv41AclEnabled
         {
             get
@@ -443,7 +557,7 @@ namespace GaldaLor.Filer.Vserver.Nfs
             }
         }
 
-        [System.Xml.Serialization.XmlElementAttribute("is-nfsv41-acl-preserve-enabled")]
+        [global::System.Xml.Serialization.XmlElementAttribute("is-nfsv41-acl-preserve-enabled")]
         public bool? IsNfsv41AclPreserveEnabled
         {
             get
@@ -457,7 +571,7 @@ namespace GaldaLor.Filer.Vserver.Nfs
             }
         }
 
-        [System.Xml.Serialization.XmlElementAttribute("is-nfsv41-enabled")]
+        [global::System.Xml.Serialization.XmlElementAttribute("is-nfsv41-enabled")]
         public bool? IsNfsv41Enabled
         {
             get
@@ -471,7 +585,7 @@ namespace GaldaLor.Filer.Vserver.Nfs
             }
         }
 
-        [System.Xml.Serialization.XmlElementAttribute("is-nfsv41-migration-enabled")]
+        [global::System.Xml.Serialization.XmlElementAttribute("is-nfsv41-migration-enabled")]
         public bool? IsNfsv41MigrationEnabled
         {
             get
@@ -485,7 +599,7 @@ namespace GaldaLor.Filer.Vserver.Nfs
             }
         }
 
-        [System.Xml.Serialization.XmlElementAttribute("is-nfsv41-pnfs-enabled")]
+        [global::System.Xml.Serialization.XmlElementAttribute("is-nfsv41-pnfs-enabled")]
         public bool? IsNfsv41PnfsEnabled
         {
             get
@@ -499,7 +613,7 @@ namespace GaldaLor.Filer.Vserver.Nfs
             }
         }
 
-        [System.Xml.Serialization.XmlElementAttribute("is-nfsv41-read-delegation-enabled")]
+        [global::System.Xml.Serialization.XmlElementAttribute("is-nfsv41-read-delegation-enabled")]
         public bool? IsNfsv41ReadDelegationEnabled
         {
             get
@@ -513,7 +627,7 @@ namespace GaldaLor.Filer.Vserver.Nfs
             }
         }
 
-        [System.Xml.Serialization.XmlElementAttribute("is-nfsv41-referrals-enabled")]
+        [global::System.Xml.Serialization.XmlElementAttribute("is-nfsv41-referrals-enabled")]
         public bool? IsNfsv41ReferralsEnabled
         {
             get
@@ -527,7 +641,7 @@ namespace GaldaLor.Filer.Vserver.Nfs
             }
         }
 
-        [System.Xml.Serialization.XmlElementAttribute("is-nfsv41-state-protection-enabled")]
+        [global::System.Xml.Serialization.XmlElementAttribute("is-nfsv41-state-protection-enabled")]
         public bool? IsNfsv41StateProtectionEnabled
         {
             get
@@ -541,7 +655,7 @@ namespace GaldaLor.Filer.Vserver.Nfs
             }
         }
 
-        [System.Xml.Serialization.XmlElementAttribute("is-nfsv41-write-delegation-enabled")]
+        [global::System.Xml.Serialization.XmlElementAttribute("is-nfsv41-write-delegation-enabled")]
         public bool? IsNfsv41WriteDelegationEnabled
         {
             get
@@ -555,7 +669,7 @@ namespace GaldaLor.Filer.Vserver.Nfs
             }
         }
 
-        [System.Xml.Serialization.XmlElementAttribute("is-v3-ms-dos-client-enabled")]
+        [global::System.Xml.Serialization.XmlElementAttribute("is-v3-ms-dos-client-enabled")]
         public bool? IsV3MsDosClientEnabled
         {
             get
@@ -569,7 +683,7 @@ namespace GaldaLor.Filer.Vserver.Nfs
             }
         }
 
-        [System.Xml.Serialization.XmlElementAttribute("is-validate-qtree-export-enabled")]
+        [global::System.Xml.Serialization.XmlElementAttribute("is-validate-qtree-export-enabled")]
         public bool? IsValidateQtreeExportEnabled
         {
             get
@@ -583,7 +697,7 @@ namespace GaldaLor.Filer.Vserver.Nfs
             }
         }
 
-        [System.Xml.Serialization.XmlElementAttribute("is-vstorage-enabled")]
+        [global::System.Xml.Serialization.XmlElementAttribute("is-vstorage-enabled")]
         public bool? IsVstorageEnabled
         {
             get
@@ -601,7 +715,7 @@ namespace GaldaLor.Filer.Vserver.Nfs
         /// This one is flagged like the other nullable members and is written independently of the
         /// default Windows user name.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("map-unknown-uid-to-default-windows-user")]
+        [global::System.Xml.Serialization.XmlElementAttribute("map-unknown-uid-to-default-windows-user")]
         public bool? MapUnknownUidToDefaultWindowsUser
         {
             get
@@ -620,7 +734,7 @@ namespace GaldaLor.Filer.Vserver.Nfs
         /// written as &lt;mountd-port&gt;635&lt;/mountd-port&gt;. The type accepts any int,
         /// including negatives and values above 65535; no range check is made here.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("mountd-port")]
+        [global::System.Xml.Serialization.XmlElementAttribute("mountd-port")]
         public int? MountdPort
         {
             get
@@ -637,7 +751,7 @@ namespace GaldaLor.Filer.Vserver.Nfs
         /// <summary>
         /// Sent as free text; nothing here restricts it to particular values.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("name-service-lookup-protocol")]
+        [global::System.Xml.Serialization.XmlElementAttribute("name-service-lookup-protocol")]
         public string NameServiceLookupProtocol
         {
             get
@@ -650,7 +764,7 @@ namespace GaldaLor.Filer.Vserver.Nfs
             }
         }
 
-        [System.Xml.Serialization.XmlElementAttribute("netgroup-trust-any-ns-switch-no-match")]
+        [global::System.Xml.Serialization.XmlElementAttribute("netgroup-trust-any-ns-switch-no-match")]
         public bool? NetgroupTrustAnyNsSwitchNoMatch
         {
             get
@@ -667,7 +781,7 @@ namespace GaldaLor.Filer.Vserver.Nfs
         /// <summary>
         /// This is an int? count. Zero is a real value: assigning 0 flags the member and sends it.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("nfsv4-acl-max-aces")]
+        [global::System.Xml.Serialization.XmlElementAttribute("nfsv4-acl-max-aces")]
         public int? Nfsv4AclMaxAces
         {
             get
@@ -685,7 +799,7 @@ namespace GaldaLor.Filer.Vserver.Nfs
         /// Grace and lease seconds are long?, unlike the int? TTLs above. For example, 90 is
         /// written as &lt;nfsv4-grace-seconds&gt;90&lt;/nfsv4-grace-seconds&gt;.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("nfsv4-grace-seconds")]
+        [global::System.Xml.Serialization.XmlElementAttribute("nfsv4-grace-seconds")]
         public long? Nfsv4GraceSeconds
         {
             get
@@ -699,7 +813,7 @@ namespace GaldaLor.Filer.Vserver.Nfs
             }
         }
 
-        [System.Xml.Serialization.XmlElementAttribute("nfsv4-id-domain")]
+        [global::System.Xml.Serialization.XmlElementAttribute("nfsv4-id-domain")]
         public string Nfsv4IdDomain
         {
             get
@@ -712,7 +826,7 @@ namespace GaldaLor.Filer.Vserver.Nfs
             }
         }
 
-        [System.Xml.Serialization.XmlElementAttribute("nfsv4-lease-seconds")]
+        [global::System.Xml.Serialization.XmlElementAttribute("nfsv4-lease-seconds")]
         public long? Nfsv4LeaseSeconds
         {
             get
@@ -729,7 +843,7 @@ namespace GaldaLor.Filer.Vserver.Nfs
         /// <summary>
         /// The implementation-id domain and name are plain strings, so each is omitted while null.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("nfsv41-implementation-id-domain")]
+        [global::System.Xml.Serialization.XmlElementAttribute("nfsv41-implementation-id-domain")]
         public string Nfsv41ImplementationIdDomain
         {
             get
@@ -742,7 +856,7 @@ namespace GaldaLor.Filer.Vserver.Nfs
             }
         }
 
-        [System.Xml.Serialization.XmlElementAttribute("nfsv41-implementation-id-name")]
+        [global::System.Xml.Serialization.XmlElementAttribute("nfsv41-implementation-id-name")]
         public string Nfsv41ImplementationIdName
         {
             get
@@ -759,7 +873,7 @@ namespace GaldaLor.Filer.Vserver.Nfs
         /// Unlike its neighbours, this member is a plain int and its setter raises no Specified
         /// flag. Its value is 0 until assigned.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("nfsv41-implementation-id-time")]
+        [global::System.Xml.Serialization.XmlElementAttribute("nfsv41-implementation-id-time")]
         public int Nfsv41ImplementationIdTime
         {
             get
@@ -776,7 +890,7 @@ namespace GaldaLor.Filer.Vserver.Nfs
         /// The session slot count and the reply cache size are flagged separately. Sending one
         /// leaves the other out.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("nfsv4x-session-num-slots")]
+        [global::System.Xml.Serialization.XmlElementAttribute("nfsv4x-session-num-slots")]
         public int? Nfsv4xSessionNumSlots
         {
             get
@@ -790,7 +904,7 @@ namespace GaldaLor.Filer.Vserver.Nfs
             }
         }
 
-        [System.Xml.Serialization.XmlElementAttribute("nfsv4x-session-slot-reply-cache-size")]
+        [global::System.Xml.Serialization.XmlElementAttribute("nfsv4x-session-slot-reply-cache-size")]
         public int? Nfsv4xSessionSlotReplyCacheSize
         {
             get
@@ -804,7 +918,7 @@ namespace GaldaLor.Filer.Vserver.Nfs
             }
         }
 
-        [System.Xml.Serialization.XmlElementAttribute("nlm-port")]
+        [global::System.Xml.Serialization.XmlElementAttribute("nlm-port")]
         public int? NlmPort
         {
             get
@@ -818,7 +932,7 @@ namespace GaldaLor.Filer.Vserver.Nfs
             }
         }
 
-        [System.Xml.Serialization.XmlElementAttribute("nsm-port")]
+        [global::System.Xml.Serialization.XmlElementAttribute("nsm-port")]
         public int? NsmPort
         {
             get
@@ -832,7 +946,7 @@ namespace GaldaLor.Filer.Vserver.Nfs
             }
         }
 
-        [System.Xml.Serialization.XmlElementAttribute("ntacl-display-permissive-perms")]
+        [global::System.Xml.Serialization.XmlElementAttribute("ntacl-display-permissive-perms")]
         public bool? NtaclDisplayPermissivePerms
         {
             get
@@ -846,7 +960,7 @@ namespace GaldaLor.Filer.Vserver.Nfs
             }
         }
 
-        [System.Xml.Serialization.XmlElementAttribute("ntfs-unix-security-ops")]
+        [global::System.Xml.Serialization.XmlElementAttribute("ntfs-unix-security-ops")]
         public string NtfsUnixSecurityOps
         {
             get
@@ -865,8 +979,8 @@ namespace GaldaLor.Filer.Vserver.Nfs
         /// &lt;permitted-enc-types&gt;&lt;string&gt;a&lt;/string&gt;&lt;string&gt;b&lt;/string&gt;&lt;/permitted-enc-types&gt;.
         /// A null array writes nothing.
         /// </summary>
-        [System.Xml.Serialization.XmlArrayItemAttribute("string")]
-        [System.Xml.Serialization.XmlArrayAttribute("permitted-enc-types")]
+        [global::System.Xml.Serialization.XmlArrayItemAttribute("string")]
+        [global::System.Xml.Serialization.XmlArrayAttribute("permitted-enc-types")]
         public string[] PermittedEncTypes
         {
             get
@@ -882,7 +996,7 @@ namespace GaldaLor.Filer.Vserver.Nfs
         /// <summary>
         /// The high and idle RPCSEC context values are long? and are flagged separately.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("rpcsec-ctx-high")]
+        [global::System.Xml.Serialization.XmlElementAttribute("rpcsec-ctx-high")]
         public long? RpcsecCtxHigh
         {
             get
@@ -896,7 +1010,7 @@ namespace GaldaLor.Filer.Vserver.Nfs
             }
         }
 
-        [System.Xml.Serialization.XmlElementAttribute("rpcsec-ctx-idle")]
+        [global::System.Xml.Serialization.XmlElementAttribute("rpcsec-ctx-idle")]
         public long? RpcsecCtxIdle
         {
             get
@@ -910,7 +1024,7 @@ namespace GaldaLor.Filer.Vserver.Nfs
             }
         }
 
-        [System.Xml.Serialization.XmlElementAttribute("rquotad-port")]
+        [global::System.Xml.Serialization.XmlElementAttribute("rquotad-port")]
         public int? RquotadPort
         {
             get
@@ -928,7 +1042,7 @@ namespace GaldaLor.Filer.Vserver.Nfs
         /// Unlike most switches here, this element name has no "is-" prefix. It still follows the
         /// same Specified-flag pattern.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("showmount")]
+        [global::System.Xml.Serialization.XmlElementAttribute("showmount")]
         public bool? Showmount
         {
             get
@@ -942,7 +1056,7 @@ namespace GaldaLor.Filer.Vserver.Nfs
             }
         }
 
-        [System.Xml.Serialization.XmlElementAttribute("skip-root-owner-write-perm-check")]
+        [global::System.Xml.Serialization.XmlElementAttribute("skip-root-owner-write-perm-check")]
         public bool? SkipRootOwnerWritePermCheck
         {
             get

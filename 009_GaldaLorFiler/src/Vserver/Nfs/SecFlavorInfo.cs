@@ -6,6 +6,7 @@ namespace GaldaLor.Filer.Vserver.Nfs
 	[XmlRoot("sec-flavor-info")]
 	public partial class SecFlavorInfo : NaSerializable
 	{
+		private string FlavorField;
 		/// <summary>
 		/// Each flavor is one string inside its own sec-flavor-info element.
 		/// </summary>

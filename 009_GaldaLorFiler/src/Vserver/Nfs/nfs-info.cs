@@ -4,20 +4,22 @@ namespace GaldaLor.Filer.Vserver.Nfs
     /// <summary>
     /// This request has no parameters, so only the root element name is sent.
     /// </summary>
-    [System.Xml.Serialization.XmlRootAttribute("nfs-status")]
+    [global::System.Xml.Serialization.XmlRootAttribute("nfs-status")]
     public class NfsStatus : GaldaLor.NaApi<GaldaLor.Filer.Vserver.Nfs.NfsStatusResult>
     {
 
     }
 
-    [System.Xml.Serialization.XmlRootAttribute("results")]
+    [global::System.Xml.Serialization.XmlRootAttribute("results")]
     public partial class NfsStatusResult : ApiResult
     {
+        private bool? IsDrainedField;
+        private bool? IsEnabledField;
         /// <summary>
         /// Result fields set no specified flag. They are filled from the reply and stay null when
         /// the server leaves an element out.
         /// </summary>
-        [System.Xml.Serialization.XmlElement("is-drained")]
+        [global::System.Xml.Serialization.XmlElement("is-drained")]
         public bool? IsDrained
         {
             get
@@ -34,7 +36,7 @@ namespace GaldaLor.Filer.Vserver.Nfs
         /// Null here means the element was absent, not false, so check HasValue before treating it
         /// as disabled.
         /// </summary>
-        [System.Xml.Serialization.XmlElement("is-enabled")]
+        [global::System.Xml.Serialization.XmlElement("is-enabled")]
         public bool? IsEnabled
         {
             get
@@ -49,16 +51,135 @@ namespace GaldaLor.Filer.Vserver.Nfs
     }
 
 
-    [System.Xml.Serialization.XmlRootAttribute("nfs-info")]
+    [global::System.Xml.Serialization.XmlRootAttribute("nfs-info")]
     public partial class NfsInfo : GaldaLor.NaSerializable
     {
+        private int? ShowmountTimestampField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ShowmountTimestampSpecified;
+        private bool? SkipRootOwnerWritePermCheckField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool SkipRootOwnerWritePermCheckSpecified;
+        private int? CachedCredPositiveTtlField;
+        private string VserverField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool CachedCredPositiveTtlSpecified;
+        private int? CachedTransientErrTtlField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool CachedTransientErrTtlSpecified;
+        private string ChownModeField;
+        private string DefaultWindowsGroupField;
+        private string DefaultWindowsUserField;
+        private bool? EnableEjukeboxField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool EnableEjukeboxSpecified;
+        private int? ExtendedGroupsLimitField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ExtendedGroupsLimitSpecified;
+        private bool? IgnoreNtAclForRootField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IgnoreNtAclForRootSpecified;
+        private bool? IsMountRootonlyEnabledField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsMountRootonlyEnabledSpecified;
+        private bool? IsNetgroupDnsDomainSearchField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsNetgroupDnsDomainSearchSpecified;
+        private bool? IsNfsAccessEnabledField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsNfsAccessEnabledSpecified;
+        private bool? IsNfsRootonlyEnabledField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsNfsRootonlyEnabledSpecified;
+        private bool? IsNfsv2EnabledField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsNfsv2EnabledSpecified;
+        private bool? IsNfsv3ConnectionDropEnabledField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsNfsv3ConnectionDropEnabledSpecified;
+        private bool? IsNfsv3EnabledField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsNfsv3EnabledSpecified;
+        private bool? IsNfsv3FsidChangeEnabledField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsNfsv3FsidChangeEnabledSpecified;
+        private bool? IsNfsv4FsidChangeEnabledField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsNfsv4FsidChangeEnabledSpecified;
+        private bool? IsNfsv4NumericIdsEnabledField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsNfsv4NumericIdsEnabledSpecified;
+        private bool? IsNfsv40AclEnabledField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsNfsv40AclEnabledSpecified;
+        private bool? IsNfsv40EnabledField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsNfsv40EnabledSpecified;
+        private bool? IsNfsv40MigrationEnabledField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsNfsv40MigrationEnabledSpecified;
+        private bool? IsNfsv40ReadDelegationEnabledField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsNfsv40ReadDelegationEnabledSpecified;
+        private bool? IsNfsv40ReferralsEnabledField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsNfsv40ReferralsEnabledSpecified;
+        private bool? IsNfsv40ReqOpenConfirmEnabledField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsNfsv40ReqOpenConfirmEnabledSpecified;
+        private bool? IsNfsv40WriteDelegationEnabledField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsNfsv40WriteDelegationEnabledSpecified;
+        private bool? IsNfsv41AclEnabledField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsNfsv41AclEnabledSpecified;
+        private bool? IsNfsv41AclPreserveEnabledField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsNfsv41AclPreserveEnabledSpecified;
+        private bool? IsNfsv41EnabledField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsNfsv41EnabledSpecified;
+        private bool? IsNfsv41MigrationEnabledField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsNfsv41MigrationEnabledSpecified;
+        private bool? IsNfsv41PnfsEnabledField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsNfsv41PnfsEnabledSpecified;
+        private bool? IsNfsv41ReadDelegationEnabledField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsNfsv41ReadDelegationEnabledSpecified;
+        private bool? IsNfsv41ReferralsEnabledField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsNfsv41ReferralsEnabledSpecified;
+        private bool? IsNfsv41StateProtectionEnabledField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsNfsv41StateProtectionEnabledSpecified;
+        private bool? IsNfsv41WriteDelegationEnabledField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsNfsv41WriteDelegationEnabledSpecified;
+        private bool? IsQtreeExportEnabledField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsQtreeExportEnabledSpecified;
+        private bool? IsV3MsDosClientEnabledField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsV3MsDosClientEnabledSpecified;
+        private bool? IsValidateQtreeExportEnabledField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsValidateQtreeExportEnabledSpecified;
+        private bool? IsVstorageEnabledField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsVstorageEnabledSpecified;
+        private bool? AuthSysExtendedGroupsField;
+        private bool? MapUnknownUidToDefaultWindowsUserField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MapUnknownUidToDefaultWindowsUserSpecified;
+        private int? MountdPortField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MountdPortSpecified;
+        private string NameServiceLookupProtocolField;
+        private bool? NetgroupTrustAnyNsSwitchNoMatchField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool NetgroupTrustAnyNsSwitchNoMatchSpecified;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool AuthSysExtendedGroupsSpecified;
+        private int? Nfsv4AclMaxAcesField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool Nfsv4AclMaxAcesSpecified;
+        private long? Nfsv4GraceSecondsField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool Nfsv4GraceSecondsSpecified;
+        private string Nfsv4IdDomainField;
+        private long? Nfsv4LeaseSecondsField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool Nfsv4LeaseSecondsSpecified;
+        private string Nfsv41ImplementationIdDomainField;
+        private string Nfsv41ImplementationIdNameField;
+        private int Nfsv41ImplementationIdTimeField;
+        private int? Nfsv4xSessionNumSlotsField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool Nfsv4xSessionNumSlotsSpecified;
+        private int? CachedCredNegativeTtlField;
+        private int? Nfsv4xSessionSlotReplyCacheSizeField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool Nfsv4xSessionSlotReplyCacheSizeSpecified;
+        private int? NlmPortField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool NlmPortSpecified;
+        private int? NsmPortField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool NsmPortSpecified;
+        private bool? NtaclDisplayPermissivePermsField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool CachedCredNegativeTtlSpecified;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool NtaclDisplayPermissivePermsSpecified;
+        private string NtfsUnixSecurityOpsField;
+        private string[] PermittedEncTypesField;
+        private long? RpcsecCtxHighField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool RpcsecCtxHighSpecified;
+        private long? RpcsecCtxIdleField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool RpcsecCtxIdleSpecified;
+        private int? RquotadPortField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool RquotadPortSpecified;
+        private bool? ShowmountField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ShowmountSpecified;
         /// <summary>
         /// Setters of nullable value fields also raise the matching Specified flag, which is the
         /// XmlSerializer convention for deciding whether an element is written. For example,
         /// assigning IsNfsv3Enabled = false marks that field as given, which keeps false distinct
         /// from never set. Strings have no flag and are simply left out when null.
         /// </summary>
-        [System.Xml.Serialization.XmlElement("auth-sys-extended-groups")]
+        [global::System.Xml.Serialization.XmlElement("auth-sys-extended-groups")]
         public bool? AuthSysExtendedGroups
         {
             get
@@ -77,7 +198,7 @@ namespace GaldaLor.Filer.Vserver.Nfs
         /// TTL fields are plain ints with no range or unit check here. Zero or negative values are
         /// passed through as they are.
         /// </summary>
-        [System.Xml.Serialization.XmlElement("cached-cred-negative-ttl")]
+        [global::System.Xml.Serialization.XmlElement("cached-cred-negative-ttl")]
         public int? CachedCredNegativeTtl
         {
             get
@@ -91,7 +212,7 @@ namespace GaldaLor.Filer.Vserver.Nfs
             }
         }
 
-        [System.Xml.Serialization.XmlElement("cached-cred-positive-ttl")]
+        [global::System.Xml.Serialization.XmlElement("cached-cred-positive-ttl")]
         public int? CachedCredPositiveTtl
         {
             get
@@ -109,7 +230,7 @@ namespace GaldaLor.Filer.Vserver.Nfs
         /// The transient error TTL is independent of the positive and negative credential TTLs, and
         /// none is derived from another.
         /// </summary>
-        [System.Xml.Serialization.XmlElement("cached-transient-err-ttl")]
+        [global::System.Xml.Serialization.XmlElement("cached-transient-err-ttl")]
         public int? CachedTransientErrTtl
         {
             get
@@ -127,7 +248,7 @@ namespace GaldaLor.Filer.Vserver.Nfs
         /// ChownMode, like the other string settings, is sent as free text with no allowed value
         /// list enforced.
         /// </summary>
-        [System.Xml.Serialization.XmlElement("chown-mode")]
+        [global::System.Xml.Serialization.XmlElement("chown-mode")]
         public string ChownMode
         {
             get
@@ -144,7 +265,7 @@ namespace GaldaLor.Filer.Vserver.Nfs
         /// The default Windows user and group are separate names, and setting one does not set the
         /// other.
         /// </summary>
-        [System.Xml.Serialization.XmlElement("default-windows-group")]
+        [global::System.Xml.Serialization.XmlElement("default-windows-group")]
         public string DefaultWindowsGroup
         {
             get
@@ -157,7 +278,7 @@ namespace GaldaLor.Filer.Vserver.Nfs
             }
         }
 
-        [System.Xml.Serialization.XmlElement("default-windows-user")]
+        [global::System.Xml.Serialization.XmlElement("default-windows-user")]
         public string DefaultWindowsUser
         {
             get
@@ -170,7 +291,7 @@ namespace GaldaLor.Filer.Vserver.Nfs
             }
         }
 
-        [System.Xml.Serialization.XmlElement("enable-ejukebox")]
+        [global::System.Xml.Serialization.XmlElement("enable-ejukebox")]
         public bool? EnableEjukebox
         {
             get
@@ -188,7 +309,7 @@ namespace GaldaLor.Filer.Vserver.Nfs
         /// This limit is not tied to AuthSysExtendedGroups here, so either can be set without the
         /// other.
         /// </summary>
-        [System.Xml.Serialization.XmlElement("extended-groups-limit")]
+        [global::System.Xml.Serialization.XmlElement("extended-groups-limit")]
         public int? ExtendedGroupsLimit
         {
             get
@@ -202,7 +323,7 @@ namespace GaldaLor.Filer.Vserver.Nfs
             }
         }
 
-        [System.Xml.Serialization.XmlElement("ignore-nt-acl-for-root")]
+        [global::System.Xml.Serialization.XmlElement("ignore-nt-acl-for-root")]
         public bool? IgnoreNtAclForRoot
         {
             get
@@ -216,7 +337,7 @@ namespace GaldaLor.Filer.Vserver.Nfs
             }
         }
 
-        [System.Xml.Serialization.XmlElement("is-mount-rootonly-enabled")]
+        [global::System.Xml.Serialization.XmlElement("is-mount-rootonly-enabled")]
         public bool? IsMountRootonlyEnabled
         {
             get
@@ -230,7 +351,7 @@ namespace GaldaLor.Filer.Vserver.Nfs
             }
         }
 
-        [System.Xml.Serialization.XmlElement("is-netgroup-dns-domain-search")]
+        [global::System.Xml.Serialization.XmlElement("is-netgroup-dns-domain-search")]
         public bool? IsNetgroupDnsDomainSearch
         {
             get
@@ -244,7 +365,7 @@ namespace GaldaLor.Filer.Vserver.Nfs
             }
         }
 
-        [System.Xml.Serialization.XmlElement("is-nfs-access-enabled")]
+        [global::System.Xml.Serialization.XmlElement("is-nfs-access-enabled")]
         public bool? IsNfsAccessEnabled
         {
             get
@@ -261,7 +382,7 @@ namespace GaldaLor.Filer.Vserver.Nfs
         /// <summary>
         /// Root-only for mount and root-only for NFS are separate elements, each with its own flag.
         /// </summary>
-        [System.Xml.Serialization.XmlElement("is-nfs-rootonly-enabled")]
+        [global::System.Xml.Serialization.XmlElement("is-nfs-rootonly-enabled")]
         public bool? IsNfsRootonlyEnabled
         {
             get
@@ -279,7 +400,7 @@ namespace GaldaLor.Filer.Vserver.Nfs
         /// Each protocol version has its own flag, and turning one on does not touch another. For
         /// example, IsNfsv41Enabled is separate from IsNfsv40Enabled.
         /// </summary>
-        [System.Xml.Serialization.XmlElement("is-nfsv2-enabled")]
+        [global::System.Xml.Serialization.XmlElement("is-nfsv2-enabled")]
         public bool? IsNfsv2Enabled
         {
             get
@@ -293,7 +414,7 @@ namespace GaldaLor.Filer.Vserver.Nfs
             }
         }
 
-        [System.Xml.Serialization.XmlElement("is-nfsv3-connection-drop-enabled")]
+        [global::System.Xml.Serialization.XmlElement("is-nfsv3-connection-drop-enabled")]
         public bool? IsNfsv3ConnectionDropEnabled
         {
             get
@@ -307,7 +428,7 @@ namespace GaldaLor.Filer.Vserver.Nfs
             }
         }
 
-        [System.Xml.Serialization.XmlElement("is-nfsv3-enabled")]
+        [global::System.Xml.Serialization.XmlElement("is-nfsv3-enabled")]
         public bool? IsNfsv3Enabled
         {
             get
@@ -324,7 +445,7 @@ namespace GaldaLor.Filer.Vserver.Nfs
         /// <summary>
         /// FSID change flags exist per version, one for v3 and one for v4, and each is independent.
         /// </summary>
-        [System.Xml.Serialization.XmlElement("is-nfsv3-fsid-change-enabled")]
+        [global::System.Xml.Serialization.XmlElement("is-nfsv3-fsid-change-enabled")]
         public bool? IsNfsv3FsidChangeEnabled
         {
             get
@@ -338,7 +459,7 @@ namespace GaldaLor.Filer.Vserver.Nfs
             }
         }
 
-        [System.Xml.Serialization.XmlElement("is-nfsv4-fsid-change-enabled")]
+        [global::System.Xml.Serialization.XmlElement("is-nfsv4-fsid-change-enabled")]
         public bool? IsNfsv4FsidChangeEnabled
         {
             get
@@ -352,7 +473,7 @@ namespace GaldaLor.Filer.Vserver.Nfs
             }
         }
 
-        [System.Xml.Serialization.XmlElement("is-nfsv4-numeric-ids-enabled")]
+        [global::System.Xml.Serialization.XmlElement("is-nfsv4-numeric-ids-enabled")]
         public bool? IsNfsv4NumericIdsEnabled
         {
             get
@@ -370,7 +491,7 @@ namespace GaldaLor.Filer.Vserver.Nfs
         /// The v4.0 and v4.1 option sets mirror each other but are distinct elements. Setting a
         /// v4.0 option leaves its v4.1 counterpart untouched.
         /// </summary>
-        [System.Xml.Serialization.XmlElement("is-nfsv40-acl-enabled")]
+        [global::System.Xml.Serialization.XmlElement("is-nfsv40-acl-enabled")]
         public bool? IsNfsv40AclEnabled
         {
             get
@@ -384,7 +505,7 @@ namespace GaldaLor.Filer.Vserver.Nfs
             }
         }
 
-        [System.Xml.Serialization.XmlElement("is-nfsv40-enabled")]
+        [global::System.Xml.Serialization.XmlElement("is-nfsv40-enabled")]
         public bool? IsNfsv40Enabled
         {
             get
@@ -398,7 +519,7 @@ namespace GaldaLor.Filer.Vserver.Nfs
             }
         }
 
-        [System.Xml.Serialization.XmlElement("is-nfsv40-migration-enabled")]
+        [global::System.Xml.Serialization.XmlElement("is-nfsv40-migration-enabled")]
         public bool? IsNfsv40MigrationEnabled
         {
             get
@@ -415,7 +536,7 @@ namespace GaldaLor.Filer.Vserver.Nfs
         /// <summary>
         /// Read and write delegation are separate flags for each version.
         /// </summary>
-        [System.Xml.Serialization.XmlElement("is-nfsv40-read-delegation-enabled")]
+        [global::System.Xml.Serialization.XmlElement("is-nfsv40-read-delegation-enabled")]
         public bool? IsNfsv40ReadDelegationEnabled
         {
             get
@@ -429,7 +550,7 @@ namespace GaldaLor.Filer.Vserver.Nfs
             }
         }
 
-        [System.Xml.Serialization.XmlElement("is-nfsv40-referrals-enabled")]
+        [global::System.Xml.Serialization.XmlElement("is-nfsv40-referrals-enabled")]
         public bool? IsNfsv40ReferralsEnabled
         {
             get
@@ -443,7 +564,7 @@ namespace GaldaLor.Filer.Vserver.Nfs
             }
         }
 
-        [System.Xml.Serialization.XmlElement("is-nfsv40-req-open-confirm-enabled")]
+        [global::System.Xml.Serialization.XmlElement("is-nfsv40-req-open-confirm-enabled")]
         public bool? IsNfsv40ReqOpenConfirmEnabled
         {
             get
@@ -457,7 +578,7 @@ namespace GaldaLor.Filer.Vserver.Nfs
             }
         }
 
-        [System.Xml.Serialization.XmlElement("is-nfsv40-write-delegation-enabled")]
+        [global::System.Xml.Serialization.XmlElement("is-nfsv40-write-delegation-enabled")]
         public bool? IsNfsv40WriteDelegationEnabled
         {
             get
@@ -471,7 +592,7 @@ namespace GaldaLor.Filer.Vserver.Nfs
             }
         }
 
-        [System.Xml.Serialization.XmlElement("is-nfsv41-acl-enabled")]
+        [global::System.Xml.Serialization.XmlElement("is-nfsv41-acl-enabled")]
         public bool? IsNfsv41AclEnabled
         {
             get
@@ -485,7 +606,7 @@ namespace GaldaLor.Filer.Vserver.Nfs
             }
         }
 
-        [System.Xml.Serialization.XmlElement("is-nfsv41-acl-preserve-enabled")]
+        [global::System.Xml.Serialization.XmlElement("is-nfsv41-acl-preserve-enabled")]
         public bool? IsNfsv41AclPreserveEnabled
         {
             get
@@ -499,7 +620,7 @@ namespace GaldaLor.Filer.Vserver.Nfs
             }
         }
 
-        [System.Xml.Serialization.XmlElement("is-nfsv41-enabled")]
+        [global::System.Xml.Serialization.XmlElement("is-nfsv41-enabled")]
         public bool? IsNfsv41Enabled
         {
             get
@@ -513,7 +634,7 @@ namespace GaldaLor.Filer.Vserver.Nfs
             }
         }
 
-        [System.Xml.Serialization.XmlElement("is-nfsv41-migration-enabled")]
+        [global::System.Xml.Serialization.XmlElement("is-nfsv41-migration-enabled")]
         public bool? IsNfsv41MigrationEnabled
         {
             get
@@ -527,7 +648,7 @@ namespace GaldaLor.Filer.Vserver.Nfs
             }
         }
 
-        [System.Xml.Serialization.XmlElement("is-nfsv41-pnfs-enabled")]
+        [global::System.Xml.Serialization.XmlElement("is-nfsv41-pnfs-enabled")]
         public bool? IsNfsv41PnfsEnabled
         {
             get
@@ -541,7 +662,7 @@ namespace GaldaLor.Filer.Vserver.Nfs
             }
         }
 
-        [System.Xml.Serialization.XmlElement("is-nfsv41-read-delegation-enabled")]
+        [global::System.Xml.Serialization.XmlElement("is-nfsv41-read-delegation-enabled")]
         public bool? IsNfsv41ReadDelegationEnabled
         {
             get
@@ -555,7 +676,7 @@ namespace GaldaLor.Filer.Vserver.Nfs
             }
         }
 
-        [System.Xml.Serialization.XmlElement("is-nfsv41-referrals-enabled")]
+        [global::System.Xml.Serialization.XmlElement("is-nfsv41-referrals-enabled")]
         public bool? IsNfsv41ReferralsEnabled
         {
             get
@@ -569,7 +690,7 @@ namespace GaldaLor.Filer.Vserver.Nfs
             }
         }
 
-        [System.Xml.Serialization.XmlElement("is-nfsv41-state-protection-enabled")]
+        [global::System.Xml.Serialization.XmlElement("is-nfsv41-state-protection-enabled")]
         public bool? IsNfsv41StateProtectionEnabled
         {
             get
@@ -583,7 +704,7 @@ namespace GaldaLor.Filer.Vserver.Nfs
             }
         }
 
-        [System.Xml.Serialization.XmlElement("is-nfsv41-write-delegation-enabled")]
+        [global::System.Xml.Serialization.XmlElement("is-nfsv41-write-delegation-enabled")]
         public bool? IsNfsv41WriteDelegationEnabled
         {
             get
@@ -597,7 +718,7 @@ namespace GaldaLor.Filer.Vserver.Nfs
             }
         }
 
-        [System.Xml.Serialization.XmlElement("is-qtree-export-enabled")]
+        [global::System.Xml.Serialization.XmlElement("is-qtree-export-enabled")]
         public bool? IsQtreeExportEnabled
         {
             get
@@ -611,7 +732,7 @@ namespace GaldaLor.Filer.Vserver.Nfs
             }
         }
 
-        [System.Xml.Serialization.XmlElement("is-v3-ms-dos-client-enabled")]
+        [global::System.Xml.Serialization.XmlElement("is-v3-ms-dos-client-enabled")]
         public bool? IsV3MsDosClientEnabled
         {
             get
@@ -625,7 +746,7 @@ namespace GaldaLor.Filer.Vserver.Nfs
             }
         }
 
-        [System.Xml.Serialization.XmlElement("is-validate-qtree-export-enabled")]
+        [global::System.Xml.Serialization.XmlElement("is-validate-qtree-export-enabled")]
         public bool? IsValidateQtreeExportEnabled
         {
             get
@@ -639,7 +760,7 @@ namespace GaldaLor.Filer.Vserver.Nfs
             }
         }
 
-        [System.Xml.Serialization.XmlElement("is-vstorage-enabled")]
+        [global::System.Xml.Serialization.XmlElement("is-vstorage-enabled")]
         public bool? IsVstorageEnabled
         {
             get
@@ -657,7 +778,7 @@ namespace GaldaLor.Filer.Vserver.Nfs
         /// This flag and DefaultWindowsUser are separate. Nothing here requires a user name when
         /// the flag is true.
         /// </summary>
-        [System.Xml.Serialization.XmlElement("map-unknown-uid-to-default-windows-user")]
+        [global::System.Xml.Serialization.XmlElement("map-unknown-uid-to-default-windows-user")]
         public bool? MapUnknownUidToDefaultWindowsUser
         {
             get
@@ -674,7 +795,7 @@ namespace GaldaLor.Filer.Vserver.Nfs
         /// <summary>
         /// Ports are int? with no range check, so values outside 0 to 65535 are still serialized.
         /// </summary>
-        [System.Xml.Serialization.XmlElement("mountd-port")]
+        [global::System.Xml.Serialization.XmlElement("mountd-port")]
         public int? MountdPort
         {
             get
@@ -691,7 +812,7 @@ namespace GaldaLor.Filer.Vserver.Nfs
         /// <summary>
         /// The lookup protocol is free text, and no allowed values are checked here.
         /// </summary>
-        [System.Xml.Serialization.XmlElement("name-service-lookup-protocol")]
+        [global::System.Xml.Serialization.XmlElement("name-service-lookup-protocol")]
         public string NameServiceLookupProtocol
         {
             get
@@ -704,7 +825,7 @@ namespace GaldaLor.Filer.Vserver.Nfs
             }
         }
 
-        [System.Xml.Serialization.XmlElement("netgroup-trust-any-ns-switch-no-match")]
+        [global::System.Xml.Serialization.XmlElement("netgroup-trust-any-ns-switch-no-match")]
         public bool? NetgroupTrustAnyNsSwitchNoMatch
         {
             get
@@ -722,7 +843,7 @@ namespace GaldaLor.Filer.Vserver.Nfs
         /// Counts such as the ACE maximum go out unchecked, so zero and negative values are not
         /// rejected here.
         /// </summary>
-        [System.Xml.Serialization.XmlElement("nfsv4-acl-max-aces")]
+        [global::System.Xml.Serialization.XmlElement("nfsv4-acl-max-aces")]
         public int? Nfsv4AclMaxAces
         {
             get
@@ -740,7 +861,7 @@ namespace GaldaLor.Filer.Vserver.Nfs
         /// Grace and lease periods are long? counts of seconds, and no relation between them is
         /// enforced on this side.
         /// </summary>
-        [System.Xml.Serialization.XmlElement("nfsv4-grace-seconds")]
+        [global::System.Xml.Serialization.XmlElement("nfsv4-grace-seconds")]
         public long? Nfsv4GraceSeconds
         {
             get
@@ -754,7 +875,7 @@ namespace GaldaLor.Filer.Vserver.Nfs
             }
         }
 
-        [System.Xml.Serialization.XmlElement("nfsv4-id-domain")]
+        [global::System.Xml.Serialization.XmlElement("nfsv4-id-domain")]
         public string Nfsv4IdDomain
         {
             get
@@ -767,7 +888,7 @@ namespace GaldaLor.Filer.Vserver.Nfs
             }
         }
 
-        [System.Xml.Serialization.XmlElement("nfsv4-lease-seconds")]
+        [global::System.Xml.Serialization.XmlElement("nfsv4-lease-seconds")]
         public long? Nfsv4LeaseSeconds
         {
             get
@@ -785,7 +906,7 @@ namespace GaldaLor.Filer.Vserver.Nfs
         /// Implementation id domain and name are strings that are omitted when null, unlike the
         /// time field below.
         /// </summary>
-        [System.Xml.Serialization.XmlElement("nfsv41-implementation-id-domain")]
+        [global::System.Xml.Serialization.XmlElement("nfsv41-implementation-id-domain")]
         public string Nfsv41ImplementationIdDomain
         {
             get
@@ -798,7 +919,7 @@ namespace GaldaLor.Filer.Vserver.Nfs
             }
         }
 
-        [System.Xml.Serialization.XmlElement("nfsv41-implementation-id-name")]
+        [global::System.Xml.Serialization.XmlElement("nfsv41-implementation-id-name")]
         public string Nfsv41ImplementationIdName
         {
             get
@@ -815,7 +936,7 @@ namespace GaldaLor.Filer.Vserver.Nfs
         /// This field is non-nullable and has no specified flag, so XmlSerializer always writes it,
         /// as 0 when never assigned.
         /// </summary>
-        [System.Xml.Serialization.XmlElement("nfsv41-implementation-id-time")]
+        [global::System.Xml.Serialization.XmlElement("nfsv41-implementation-id-time")]
         public int Nfsv41ImplementationIdTime
         {
             get
@@ -832,7 +953,7 @@ namespace GaldaLor.Filer.Vserver.Nfs
         /// Slot count and reply cache size are separate ints, and no product or total is computed
         /// from them.
         /// </summary>
-        [System.Xml.Serialization.XmlElement("nfsv4x-session-num-slots")]
+        [global::System.Xml.Serialization.XmlElement("nfsv4x-session-num-slots")]
         public int? Nfsv4xSessionNumSlots
         {
             get
@@ -846,7 +967,7 @@ namespace GaldaLor.Filer.Vserver.Nfs
             }
         }
 
-        [System.Xml.Serialization.XmlElement("nfsv4x-session-slot-reply-cache-size")]
+        [global::System.Xml.Serialization.XmlElement("nfsv4x-session-slot-reply-cache-size")]
         public int? Nfsv4xSessionSlotReplyCacheSize
         {
             get
@@ -860,7 +981,7 @@ namespace GaldaLor.Filer.Vserver.Nfs
             }
         }
 
-        [System.Xml.Serialization.XmlElement("nlm-port")]
+        [global::System.Xml.Serialization.XmlElement("nlm-port")]
         public int? NlmPort
         {
             get
@@ -874,7 +995,7 @@ namespace GaldaLor.Filer.Vserver.Nfs
             }
         }
 
-        [System.Xml.Serialization.XmlElement("nsm-port")]
+        [global::System.Xml.Serialization.XmlElement("nsm-port")]
         public int? NsmPort
         {
             get
@@ -888,7 +1009,7 @@ namespace GaldaLor.Filer.Vserver.Nfs
             }
         }
 
-        [System.Xml.Serialization.XmlElement("ntacl-display-permissive-perms")]
+        [global::System.Xml.Serialization.XmlElement("ntacl-display-permissive-perms")]
         public bool? NtaclDisplayPermissivePerms
         {
             get
@@ -902,7 +1023,7 @@ namespace GaldaLor.Filer.Vserver.Nfs
             }
         }
 
-        [System.Xml.Serialization.XmlElement("ntfs-unix-security-ops")]
+        [global::System.Xml.Serialization.XmlElement("ntfs-unix-security-ops")]
         public string NtfsUnixSecurityOps
         {
             get
@@ -919,8 +1040,8 @@ namespace GaldaLor.Filer.Vserver.Nfs
         /// This is written as a permitted-enc-types element holding one string element per entry. A
         /// null array leaves the wrapper out, and an empty array writes the wrapper with no items.
         /// </summary>
-        [System.Xml.Serialization.XmlArray("permitted-enc-types")]
-        [System.Xml.Serialization.XmlArrayItem("string")]
+        [global::System.Xml.Serialization.XmlArray("permitted-enc-types")]
+        [global::System.Xml.Serialization.XmlArrayItem("string")]
         public string[] PermittedEncTypes
         {
             get
@@ -936,7 +1057,7 @@ namespace GaldaLor.Filer.Vserver.Nfs
         /// <summary>
         /// RPCSEC context limits are long? values passed through without bounds.
         /// </summary>
-        [System.Xml.Serialization.XmlElement("rpcsec-ctx-high")]
+        [global::System.Xml.Serialization.XmlElement("rpcsec-ctx-high")]
         public long? RpcsecCtxHigh
         {
             get
@@ -950,7 +1071,7 @@ namespace GaldaLor.Filer.Vserver.Nfs
             }
         }
 
-        [System.Xml.Serialization.XmlElement("rpcsec-ctx-idle")]
+        [global::System.Xml.Serialization.XmlElement("rpcsec-ctx-idle")]
         public long? RpcsecCtxIdle
         {
             get
@@ -964,7 +1085,7 @@ namespace GaldaLor.Filer.Vserver.Nfs
             }
         }
 
-        [System.Xml.Serialization.XmlElement("rquotad-port")]
+        [global::System.Xml.Serialization.XmlElement("rquotad-port")]
         public int? RquotadPort
         {
             get
@@ -982,7 +1103,7 @@ namespace GaldaLor.Filer.Vserver.Nfs
         /// Showmount and its timestamp are independent elements, so setting the flag does not set
         /// the timestamp.
         /// </summary>
-        [System.Xml.Serialization.XmlElement("showmount")]
+        [global::System.Xml.Serialization.XmlElement("showmount")]
         public bool? Showmount
         {
             get
@@ -999,7 +1120,7 @@ namespace GaldaLor.Filer.Vserver.Nfs
         /// <summary>
         /// The timestamp is an int? with no unit conversion here, and it is sent as the raw number.
         /// </summary>
-        [System.Xml.Serialization.XmlElement("showmount-timestamp")]
+        [global::System.Xml.Serialization.XmlElement("showmount-timestamp")]
         public int? ShowmountTimestamp
         {
             get
@@ -1013,7 +1134,7 @@ namespace GaldaLor.Filer.Vserver.Nfs
             }
         }
 
-        [System.Xml.Serialization.XmlElement("skip-root-owner-write-perm-check")]
+        [global::System.Xml.Serialization.XmlElement("skip-root-owner-write-perm-check")]
         public bool? SkipRootOwnerWritePermCheck
         {
             get
@@ -1030,7 +1151,7 @@ namespace GaldaLor.Filer.Vserver.Nfs
         /// <summary>
         /// Vserver is a plain string with no specified flag, and null omits it.
         /// </summary>
-        [System.Xml.Serialization.XmlElement("vserver")]
+        [global::System.Xml.Serialization.XmlElement("vserver")]
         public string Vserver
         {
             get

@@ -9,6 +9,10 @@ namespace GaldaLor.Filer.Vserver.Nis {
     ///
     [XmlRoot("nis-modify")]
     public partial class NisModify :  NaApi<GaldaLor.Filer.Vserver.Nis.NisModifyResult> {
+        private bool? IsActiveField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsActiveSpecified;
+        private string NisDomainField;
+        private string[] NisServersField;
         /// <summary>
         ///Whether to enable or disable the client's NIS configuration.
         ///</summary>

@@ -8,6 +8,8 @@ namespace GaldaLor.Filer.Vserver.Nis {
     /// </summary>
     [XmlRoot("nis-create")]
     public partial class NisCreate : NaApi<NisCreateResult> {
+        private Nullable<bool> ReturnRecordField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReturnRecordSpecified;
         /// <summary>
         /// Unlike ReturnRecord, this nullable is a plain auto-property with no setter that raises a
         /// Specified flag.

@@ -10,6 +10,7 @@ namespace GaldaLor.Filer.Vserver.Nis
     [XmlRoot("nis-destroy")]
     public partial class NisDestroy : NaApi<NisDestroyResult>
     {
+        private string NisDomainField;
         /// <summary>
         /// <para>This specifies NIS domain name this Vserver is
         /// associated with. NIS name service is removed from the

@@ -6,6 +6,11 @@ namespace GaldaLor.Filer.Vserver.Nis
     [XmlRoot("nis-domain-config-info")]
     public partial class NisDomainConfigInfo : NaSerializable
     {
+        private bool? IsActiveField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsActiveSpecified;
+        private string NisDomainField;
+        private string[] NisServersField;
+        private string VserverField;
         /// <summary>
         /// Setting IsActive to false still sends the element, because the setter sets
         /// IsActiveSpecified.

@@ -6,6 +6,8 @@ namespace GaldaLor.Filer.Vserver.Nis
 	[XmlRoot("nis-get")]
 	public partial class NisGet : NaApi<NisGetResult>
 	{
+		private NisDomainConfigInfo DesiredAttributesField;
+		private string NisDomainField;
 		/// <summary>
 		/// DesiredAttributes limits the returned fields, and NisDomain picks the single domain.
 		/// </summary>
@@ -27,6 +29,7 @@ namespace GaldaLor.Filer.Vserver.Nis
 	[XmlRoot("results")]
 	public partial class NisGetResult : ApiResult
 	{
+		private NisDomainConfigInfo AttributesField;
 		/// <summary>
 		/// A single element, not an array. It is null when the reply omits it.
 		/// </summary>

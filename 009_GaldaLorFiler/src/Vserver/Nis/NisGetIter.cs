@@ -6,6 +6,11 @@ namespace GaldaLor.Filer.Vserver.Nis
 	[XmlRoot("nis-get-iter")]
 	public partial class NisGetIter : NaApi<NisGetIterResult>
 	{
+		private NisDomainConfigInfo DesiredAttributesField;
+		private long? MaxRecordsField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+		private NisDomainConfigInfo QueryField;
+		private string TagField;
 		/// <summary>
 		/// Query and DesiredAttributes are both NisDomainConfigInfo. One selects the domains and
 		/// the other selects which fields come back.
@@ -45,6 +50,9 @@ namespace GaldaLor.Filer.Vserver.Nis
 	[XmlRoot("results")]
 	public partial class NisGetIterResult : ApiResult
 	{
+		private NisDomainConfigInfo[] AttributesListField;
+		private string NextTagField;
+		private long? NumRecordsField;
 		[XmlArray("attributes-list")]
 		[XmlArrayItem("nis-domain-config-info")]
 		public NisDomainConfigInfo[] AttributesList

@@ -1,8 +1,8 @@
 namespace GaldaLor.Filer.Vserver.Options
 {
     using System;
-    using System.Xml;
-    using System.Xml.Serialization;
+    using global::System.Xml;
+    using global::System.Xml.Serialization;
 
 
     /// <summary>

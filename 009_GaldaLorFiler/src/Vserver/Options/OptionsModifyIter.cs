@@ -6,6 +6,19 @@ namespace GaldaLor.Filer.Vserver.Options
     [XmlRoot("options-modify-iter")]
     public partial class OptionsModifyIter : NaApi<OptionsModifyIterResult>
     {
+        private OptionInfo AttributesField;
+        private bool? ContinueOnFailureField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ContinueOnFailureSpecified;
+        private long? MaxFailureCountField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxFailureCountSpecified;
+        private long? MaxRecordsField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+        private OptionInfo QueryField;
+        private bool? ReturnFailureListField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReturnFailureListSpecified;
+        private bool? ReturnSuccessListField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReturnSuccessListSpecified;
+        private string TagField;
         /// <summary>
         /// Query and Attributes are both OptionInfo, but each goes under its own element. A null
         /// one is not written.
@@ -78,6 +91,13 @@ namespace GaldaLor.Filer.Vserver.Options
     [XmlRoot("results")]
     public partial class OptionsModifyIterResult : ApiResult
     {
+        private long? NumFailedField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool NumFailedSpecified;
+        private long? NumSucceededField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool NumSucceededSpecified;
+        private OptionsModifyIterInfo[] SuccessListField;
+        private OptionsModifyIterInfo[] FailureListField;
+        private string NextTagField;
         /// <summary>
         /// Both lists use the item name "options-modify-iter-info". If the reply has no wrapper
         /// element, the array stays null rather than empty.

@@ -1,11 +1,13 @@
 namespace GaldaLor.Filer.Vserver.Options
 {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
 
 
     [XmlRoot("options-modify-iter-info")]
     public partial class OptionsModifyIterInfo : NaSerializable
     {
+        private long? ErrorCodeField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ErrorCodeSpecified;
 
         /// <summary>
         /// <para>[attribute be Optional (Not required)] Numeric code indicating why the

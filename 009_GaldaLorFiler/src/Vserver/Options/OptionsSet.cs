@@ -8,6 +8,8 @@ namespace GaldaLor.Filer.Vserver.Options
     [XmlRoot("options-set")]
     public partial class OptionsSet : NaApi<OptionsSetResult>
     {
+        private string NameField;
+        private string ValueField;
         /// <summary>
         /// Name of the option.
         /// </summary>

@@ -8,6 +8,8 @@ namespace GaldaLor.Filer.Vserver.Options
     [XmlRoot("results")]
     public partial class OptionsSetResult : ApiResult
     {
+        private string ClusterConstraintField;
+        private string MessageField;
         /// <summary>
         /// Set to "scale" if the value of the cluster constraint can be changed.
         /// This element will only be present if there is a constraint on

@@ -8,6 +8,8 @@ namespace GaldaLor.Filer.Vserver.Perf
     [XmlRoot("counter-data")]
     public partial class CounterData : NaSerializable
     {
+        private string NameField;
+        private string ValueField;
         /// <summary>
         /// <para>Name of the performance counter</para>
         /// </summary>

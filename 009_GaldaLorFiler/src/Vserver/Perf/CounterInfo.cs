@@ -1,10 +1,12 @@
 namespace GaldaLor.Filer.Vserver.Perf {
-using System.Xml.Serialization;
+using global::System.Xml.Serialization;
 /// <summary>
 /// counter information for an object
 /// </summary>
 [XmlRootAttribute("counter-info")]
 public partial class CounterInfo : GaldaLor.NaSerializable {
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsDeprecatedSpecified;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsKeySpecified;
 
     /// <summary>
     /// Base counter name

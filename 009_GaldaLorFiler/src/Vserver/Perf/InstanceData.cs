@@ -1,5 +1,5 @@
 namespace GaldaLor.Filer.Vserver.Perf {
-using System.Xml.Serialization;
+using global::System.Xml.Serialization;
 /// <summary>
 /// Counter instance data
 /// </summary>

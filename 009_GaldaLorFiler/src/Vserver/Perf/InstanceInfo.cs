@@ -9,6 +9,7 @@ namespace GaldaLor.Filer.Vserver.Perf
 	[XmlRoot("instance-info")]
 	public partial class InstanceInfo : NaSerializable
 	{
+		private string NameField;
 
 		/// <remarks/>
 		[XmlElement("name")]

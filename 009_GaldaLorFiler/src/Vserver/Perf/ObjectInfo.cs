@@ -5,6 +5,8 @@ using GaldaLor;
 namespace GaldaLor.Filer.Vserver.Perf {
     [XmlRoot("object-info")]
     public partial class ObjectInfo : NaSerializable {
+        private Nullable<bool> IsDeprecatedField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsDeprecatedSpecified;
         /// <summary>
         /// Not an API call itself, having no NaApi base: this type is serialized as an object-info
         /// element inside other messages.

@@ -1,13 +1,14 @@
 namespace GaldaLor.Filer.Vserver.Perf
 {
 	//Returns information about all the counters in the specified object.
-	[System.Xml.Serialization.XmlRoot("perf-object-counter-list-info")]
+	[global::System.Xml.Serialization.XmlRoot("perf-object-counter-list-info")]
 	public partial class PerfObjectCounterListInfo : NaApi<PerfObjectCounterListInfoResult>
 	{
+		private string ObjectnameField;
 		///<summary>
 		///Name of the performance object.
 		/// </summary>
-		[System.Xml.Serialization.XmlElement("objectname")]
+		[global::System.Xml.Serialization.XmlElement("objectname")]
 		public string Objectname
 		{
 			get { return ObjectnameField; }
@@ -17,14 +18,15 @@ namespace GaldaLor.Filer.Vserver.Perf
 		}
 	}
 
-	[System.Xml.Serialization.XmlRoot("results")]
+	[global::System.Xml.Serialization.XmlRoot("results")]
 	public partial class PerfObjectCounterListInfoResult : ApiResult
 	{
+		private CounterInfo[] CountersField;
 		///<summary>
 		///A list of counters in the object identified by objectname.
 		/// </summary>
-		[System.Xml.Serialization.XmlArray("counters")]
-		[System.Xml.Serialization.XmlArrayItem("counter-info")]
+		[global::System.Xml.Serialization.XmlArray("counters")]
+		[global::System.Xml.Serialization.XmlArrayItem("counter-info")]
 		public CounterInfo[] Counters
 		{
 			get { return CountersField; }

@@ -1,14 +1,20 @@
 namespace GaldaLor.Filer.Vserver.Perf
 {
 	//Obtains performance instance data for the specified object. Clients specify the names of the counters for which they require instance data.
-	[System.Xml.Serialization.XmlRoot("perf-object-get-instances")]
+	[global::System.Xml.Serialization.XmlRoot("perf-object-get-instances")]
 	public partial class PerfObjectGetInstances : NaApi<PerfObjectGetInstancesResult>
 	{
+		private string[] CountersField;
+		private string FilterDataField;
+		private string[] InstanceUuidsField;
+		private string[] InstancesField;
+		private string ObjectnameField;
+		private string PrivilegeLevelField;
 		///<summary>
 		///A list of counters to obtain instance data.
 		/// </summary>
-		[System.Xml.Serialization.XmlArrayItem("counter")]
-		[System.Xml.Serialization.XmlArray("counters")]
+		[global::System.Xml.Serialization.XmlArrayItem("counter")]
+		[global::System.Xml.Serialization.XmlArray("counters")]
 		public string[] Counters
 		{
 			get { return CountersField; }
@@ -21,7 +27,7 @@ namespace GaldaLor.Filer.Vserver.Perf
 		///Only data those instances that match this filter data will be
 		///returned.
 		/// </summary>
-		[System.Xml.Serialization.XmlElement("filter-data")]
+		[global::System.Xml.Serialization.XmlElement("filter-data")]
 		public string FilterData
 		{
 			get { return FilterDataField; }
@@ -33,8 +39,8 @@ namespace GaldaLor.Filer.Vserver.Perf
 		///instances or instance-uuids, but not both. Default is all
 		///instances.
 		/// </summary>
-		[System.Xml.Serialization.XmlArray("instance-uuids")]
-		[System.Xml.Serialization.XmlArrayItem("instance-uuid")]
+		[global::System.Xml.Serialization.XmlArray("instance-uuids")]
+		[global::System.Xml.Serialization.XmlArrayItem("instance-uuid")]
 		public string[] InstanceUuids
 		{
 			get { return InstanceUuidsField; }
@@ -47,8 +53,8 @@ namespace GaldaLor.Filer.Vserver.Perf
 		///A list of instances to obtain instance data. Either set instances
 		///or instance-uuids, but not both. Default is all instances.
 		/// </summary>
-		[System.Xml.Serialization.XmlArray("instances")]
-		[System.Xml.Serialization.XmlArrayItem("instance")]
+		[global::System.Xml.Serialization.XmlArray("instances")]
+		[global::System.Xml.Serialization.XmlArrayItem("instance")]
 		public string[] Instances
 		{
 			get { return InstancesField; }
@@ -58,7 +64,7 @@ namespace GaldaLor.Filer.Vserver.Perf
 		///<summary>
 		///The name of the object.
 		/// </summary>
-		[System.Xml.Serialization.XmlElement("objectname")]
+		[global::System.Xml.Serialization.XmlElement("objectname")]
 		public string Objectname
 		{
 			get { return ObjectnameField; }
@@ -69,7 +75,7 @@ namespace GaldaLor.Filer.Vserver.Perf
 		///The privilege level that impacts the visibility of the counter in
 		///the counter list. The default privilege level is "user".
 		/// </summary>
-		[System.Xml.Serialization.XmlElement("privilege-level")]
+		[global::System.Xml.Serialization.XmlElement("privilege-level")]
 		public string PrivilegeLevel
 		{
 			get { return PrivilegeLevelField; }
@@ -79,15 +85,17 @@ namespace GaldaLor.Filer.Vserver.Perf
 		}
 	}
 
-	[System.Xml.Serialization.XmlRoot("results")]
+	[global::System.Xml.Serialization.XmlRoot("results")]
 	public partial class PerfObjectGetInstancesResult : ApiResult
 	{
+		private string TimestampField;
+		private InstanceData[] InstancesField;
 		///<summary>
 		///A list of instances of an object and counter data for each
 		///instance.
 		/// </summary>
-		[System.Xml.Serialization.XmlArray("instances")]
-		[System.Xml.Serialization.XmlArrayItem("instance-data")]
+		[global::System.Xml.Serialization.XmlArray("instances")]
+		[global::System.Xml.Serialization.XmlArrayItem("instance-data")]
 		public InstanceData[] Instances
 		{
 			get { return InstancesField; }
@@ -100,7 +108,7 @@ namespace GaldaLor.Filer.Vserver.Perf
 		///The timestamp of when the data was collected for all counter
 		///values.
 		/// </summary>
-		[System.Xml.Serialization.XmlElement("timestamp")]
+		[global::System.Xml.Serialization.XmlElement("timestamp")]
 		public string Timestamp
 		{
 			get { return TimestampField; }

@@ -10,6 +10,8 @@ namespace GaldaLor.Filer.Vserver.Portset
     [XmlRoot("portset-add")]
     public partial class PortsetAdd : NaApi<PortsetAddResult>
     {
+        private string PortsetNameField;
+        private string PortsetPortNameField;
         /// <summary>
         /// <para>Name of the portset</para>
         /// <para>Attributes:</para>

@@ -8,6 +8,8 @@ namespace GaldaLor.Filer.Vserver.Portset {
     /// </summary>
     [XmlRoot("portset-destroy")]
     public partial class PortsetDestroy : NaApi<PortsetDestroyResult> {
+        private Nullable<bool> ForceField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ForceSpecified;
         [XmlElement("force")]
         public Nullable<bool> Force {
             get {

@@ -1,11 +1,12 @@
 namespace GaldaLor.Filer.Vserver.Portset {
-using System.Xml.Serialization;
+using global::System.Xml.Serialization;
 
 /// <summary>
 /// Returns information about a set of portsets.
 /// </summary>
 [XmlRootAttribute("portset-get-iter")]
 public partial class PortsetGetIter : NaApi<PortsetGetIterResult> {
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
 
     /// <summary>
     /// If specified, the underlying API will attempt to fill the information specified by this structure. Please note that this request will still succeed if it fails to retrieve information specified.

@@ -1,5 +1,5 @@
 namespace GaldaLor.Filer.Vserver.Portset {
-using System.Xml.Serialization;
+using global::System.Xml.Serialization;
 
 /// <summary>
 /// Returns information about a set of portsets.

@@ -10,6 +10,8 @@ namespace GaldaLor.Filer.Vserver.Portset
     [XmlRoot("portset-remove")]
     public partial class PortsetRemove : NaApi<PortsetRemoveResult>
     {
+        private string PortsetNameField;
+        private string PortsetPortNameField;
         /// <summary>
         /// <para>Name of the portset</para>
         /// <para>Attributes:</para>

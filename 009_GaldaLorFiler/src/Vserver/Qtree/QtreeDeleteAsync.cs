@@ -6,6 +6,9 @@ namespace GaldaLor.Filer.Vserver.Qtree
     [XmlRoot("qtree-delete-async")]
     public partial class QtreeDeleteAsync : NaApi<QtreeDeleteAsyncResult>
     {
+        private bool? ForceField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ForceSpecified;
+        private string QtreeField;
         /// <summary>
         /// Force is not sent until it is assigned. Once assigned, even to false, the element is
         /// sent because ForceSpecified is set.
@@ -28,6 +31,11 @@ namespace GaldaLor.Filer.Vserver.Qtree
     [XmlRoot("results")]
     public partial class QtreeDeleteAsyncResult : ApiResult
     {
+        private long? ResultErrorCodeField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ResultErrorCodeSpecified;
+        private string ResultErrorMessageField;
+        private decimal? ResultJobidField;
+        private string ResultStatusField;
         /// <summary>
         /// Reply properties are filled only from elements present in the XML. An absent element
         /// leaves its property null.

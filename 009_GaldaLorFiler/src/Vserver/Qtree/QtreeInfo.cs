@@ -1,11 +1,13 @@
 namespace GaldaLor.Filer.Vserver.Qtree
 {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     
     
     [XmlRoot("qtree-info")]
     public partial class QtreeInfo : NaSerializable
     {
+        private bool? IsExportPolicyInheritedField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsExportPolicyInheritedSpecified;
 
         /// <summary>
         /// <para>Is export_policy effective for this qtree. Fetch only.</para>

@@ -5,6 +5,8 @@ namespace GaldaLor.Filer.Vserver.Qtree
     [XmlRoot("qtree-list-iter")]
     public partial class QtreeListIter : NaApi<QtreeListIterResult>
     {
+        private long? MaxRecordsField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
         /// <summary>
         /// Chooses which qtree fields come back. If it is left null, XmlSerializer leaves the
         /// element out.

@@ -6,6 +6,8 @@ namespace GaldaLor.Filer.Vserver.Qtree
 	[XmlRoot("qtree-rename")]
 	public partial class QtreeRename : NaApi<QtreeRenameResult>
 	{
+		private string NewQtreeNameField;
+		private string QtreeField;
 		[XmlElement("new-qtree-name")]
 		public string NewQtreeName
 		{

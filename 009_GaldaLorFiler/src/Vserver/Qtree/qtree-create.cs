@@ -1,14 +1,20 @@
 namespace GaldaLor.Filer.Vserver.Qtree
 {
 
-    [System.Xml.Serialization.XmlRootAttribute("qtree-create")]
+    [global::System.Xml.Serialization.XmlRootAttribute("qtree-create")]
     public partial class QtreeCreate : GaldaLor.NaApi<GaldaLor.Filer.Vserver.Qtree.QtreeCreateResult>
     {
+        private string ExportPolicyField;
+        private string ModeField;
+        private string OplocksField;
+        private string QtreeField;
+        private string SecurityStyleField;
+        private string VolumeField;
 
         /// <summary>
         /// The export policy is named by text. It is not looked up or validated before sending.
         /// </summary>
-        [System.Xml.Serialization.XmlElement("export-policy")]
+        [global::System.Xml.Serialization.XmlElement("export-policy")]
         public string ExportPolicy
         {
             get
@@ -25,7 +31,7 @@ namespace GaldaLor.Filer.Vserver.Qtree
         /// Mode, Oplocks and SecurityStyle are free text sent verbatim. No value list is checked
         /// here, and null omits the element.
         /// </summary>
-        [System.Xml.Serialization.XmlElement("mode")]
+        [global::System.Xml.Serialization.XmlElement("mode")]
         public string Mode
         {
             get
@@ -38,7 +44,7 @@ namespace GaldaLor.Filer.Vserver.Qtree
             }
         }
 
-        [System.Xml.Serialization.XmlElement("oplocks")]
+        [global::System.Xml.Serialization.XmlElement("oplocks")]
         public string Oplocks
         {
             get
@@ -54,7 +60,7 @@ namespace GaldaLor.Filer.Vserver.Qtree
         /// <summary>
         /// Qtree and Volume are separate elements. Nothing here joins them into a path.
         /// </summary>
-        [System.Xml.Serialization.XmlElement("qtree")]
+        [global::System.Xml.Serialization.XmlElement("qtree")]
         public string Qtree
         {
             get
@@ -67,7 +73,7 @@ namespace GaldaLor.Filer.Vserver.Qtree
             }
         }
 
-        [System.Xml.Serialization.XmlElement("security-style")]
+        [global::System.Xml.Serialization.XmlElement("security-style")]
         public string SecurityStyle
         {
             get
@@ -80,7 +86,7 @@ namespace GaldaLor.Filer.Vserver.Qtree
             }
         }
 
-        [System.Xml.Serialization.XmlElement("volume")]
+        [global::System.Xml.Serialization.XmlElement("volume")]
         public string Volume
         {
             get
@@ -97,7 +103,7 @@ namespace GaldaLor.Filer.Vserver.Qtree
     /// <summary>
     /// This type has no result fields, so the created qtree is not echoed back in this type.
     /// </summary>
-    [System.Xml.Serialization.XmlRootAttribute("results")]
+    [global::System.Xml.Serialization.XmlRootAttribute("results")]
     public class QtreeCreateResult : ApiResult
     {
 

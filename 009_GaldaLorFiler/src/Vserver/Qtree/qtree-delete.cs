@@ -10,6 +10,7 @@ namespace GaldaLor.Filer.Vserver.Qtree {
     /// </summary>
     [XmlRootAttribute("qtree-delete")]
     public partial class QtreeDelete : NaApi<QtreeDeleteResult> {
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ForceSpecified;
         // If "false", then Data ONTAP will check the qtree and return
         // an error if it contains files or directories.    If "true", then
         // Data ONTAP will not check for contents before deletion.

@@ -9,6 +9,12 @@ namespace GaldaLor.Filer.Vserver.Quota {
 ///
 [XmlRoot("quota-report-iter")]
 public partial class QuotaReportIter :  NaApi<GaldaLor.Filer.Vserver.Quota.QuotaReportIterResult> {
+    private GaldaLor.Filer.Vserver.Quota.Quota DesiredAttributesField;
+    private long? MaxRecordsField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+    private string PathField;
+    private GaldaLor.Filer.Vserver.Quota.Quota QueryField;
+    private string TagField;
     /// <summary>
     ///The fields to return.
     ///</summary>
@@ -75,6 +81,9 @@ public partial class QuotaReportIter :  NaApi<GaldaLor.Filer.Vserver.Quota.Quota
 ///
 [XmlRoot("results")]
 public partial class QuotaReportIterResult : ApiResult {
+    private GaldaLor.Filer.Vserver.Quota.Quota[] AttributesListField;
+    private string NextTagField;
+    private long? NumRecordsField;
     /// <summary>
     ///The next tag is an opaque string that represents a marker.
     ///Use this as the tag in the following API to continue listing your

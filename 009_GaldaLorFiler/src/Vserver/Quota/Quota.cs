@@ -1,15 +1,28 @@
 namespace GaldaLor.Filer.Vserver.Quota
 {
 	//Quota policy related information.
-	[System.Xml.Serialization.XmlRoot("quota")]
+	[global::System.Xml.Serialization.XmlRoot("quota")]
 	public partial class Quota : NaSerializable
 	{
+		private string SoftDiskLimitField;
+		private string SoftFileLimitField;
+		private string ThresholdField;
+		private string TreeField;
+		private string DiskLimitField;
+		private string VolumeField;
+		private string VserverField;
+		private string DiskUsedField;
+		private string FileLimitField;
+		private string FilesUsedField;
+		private string QuotaTargetField;
+		private string QuotaTypeField;
+		private QuotaUser[] QuotaUsersField;
 		///<summary>
 		///Maximum amount of disk space allowed for each user or group
 		///quota target. The value of
 		///&lt;code&gt;-1&lt;/code&gt; indicates unlimited.
 		/// </summary>
-		[System.Xml.Serialization.XmlElement("disk-limit")]
+		[global::System.Xml.Serialization.XmlElement("disk-limit")]
 		public string DiskLimit
 		{
 			get { return DiskLimitField; }
@@ -21,7 +34,7 @@ namespace GaldaLor.Filer.Vserver.Quota
 		///<summary>
 		///Total volume disk space utilized by this policy.
 		/// </summary>
-		[System.Xml.Serialization.XmlElement("disk-used")]
+		[global::System.Xml.Serialization.XmlElement("disk-used")]
 		public string DiskUsed
 		{
 			get { return DiskUsedField; }
@@ -34,7 +47,7 @@ namespace GaldaLor.Filer.Vserver.Quota
 		///quota target. The value of
 		///&lt;code&gt;-1&lt;/code&gt; indicates unlimited.
 		/// </summary>
-		[System.Xml.Serialization.XmlElement("file-limit")]
+		[global::System.Xml.Serialization.XmlElement("file-limit")]
 		public string FileLimit
 		{
 			get { return FileLimitField; }
@@ -46,7 +59,7 @@ namespace GaldaLor.Filer.Vserver.Quota
 		///<summary>
 		///Total volume files utilized by this policy.
 		/// </summary>
-		[System.Xml.Serialization.XmlElement("files-used")]
+		[global::System.Xml.Serialization.XmlElement("files-used")]
 		public string FilesUsed
 		{
 			get { return FilesUsedField; }
@@ -61,7 +74,7 @@ namespace GaldaLor.Filer.Vserver.Quota
 		///&lt;code&gt;""&lt;/code&gt; value. Typically, this is reported as
 		///a separate section.
 		/// </summary>
-		[System.Xml.Serialization.XmlElement("quota-target")]
+		[global::System.Xml.Serialization.XmlElement("quota-target")]
 		public string QuotaTarget
 		{
 			get { return QuotaTargetField; }
@@ -74,7 +87,7 @@ namespace GaldaLor.Filer.Vserver.Quota
 		///The type of quota. One of &lt;code&gt;user&lt;/code&gt;, &lt;code&gt;tree&lt;/code&gt;,
 		///or &lt;code&gt;group&lt;/code&gt;.
 		/// </summary>
-		[System.Xml.Serialization.XmlElement("quota-type")]
+		[global::System.Xml.Serialization.XmlElement("quota-type")]
 		public string QuotaType
 		{
 			get { return QuotaTypeField; }
@@ -85,8 +98,8 @@ namespace GaldaLor.Filer.Vserver.Quota
 		///<summary>
 		///The users associated with the quota policy target.
 		/// </summary>
-		[System.Xml.Serialization.XmlArray("quota-users")]
-		[System.Xml.Serialization.XmlArrayItem("quota-user")]
+		[global::System.Xml.Serialization.XmlArray("quota-users")]
+		[global::System.Xml.Serialization.XmlArrayItem("quota-user")]
 		public QuotaUser[] QuotaUsers
 		{
 			get { return QuotaUsersField; }
@@ -100,7 +113,7 @@ namespace GaldaLor.Filer.Vserver.Quota
 		///group quota target. The value of
 		///&lt;code&gt;-1&lt;/code&gt; indicates unlimited.
 		/// </summary>
-		[System.Xml.Serialization.XmlElement("soft-disk-limit")]
+		[global::System.Xml.Serialization.XmlElement("soft-disk-limit")]
 		public string SoftDiskLimit
 		{
 			get { return SoftDiskLimitField; }
@@ -113,7 +126,7 @@ namespace GaldaLor.Filer.Vserver.Quota
 		///group quota target. The value of
 		///&lt;code&gt;-1&lt;/code&gt; indicates unlimited.
 		/// </summary>
-		[System.Xml.Serialization.XmlElement("soft-file-limit")]
+		[global::System.Xml.Serialization.XmlElement("soft-file-limit")]
 		public string SoftFileLimit
 		{
 			get { return SoftFileLimitField; }
@@ -123,7 +136,7 @@ namespace GaldaLor.Filer.Vserver.Quota
 		///<summary>
 		///Threshold at which quota policy is being exceeded.
 		/// </summary>
-		[System.Xml.Serialization.XmlElement("threshold")]
+		[global::System.Xml.Serialization.XmlElement("threshold")]
 		public string Threshold
 		{
 			get { return ThresholdField; }
@@ -133,7 +146,7 @@ namespace GaldaLor.Filer.Vserver.Quota
 		///<summary>
 		///The qtree to which the quota is configured.
 		/// </summary>
-		[System.Xml.Serialization.XmlElement("tree")]
+		[global::System.Xml.Serialization.XmlElement("tree")]
 		public string Tree
 		{
 			get { return TreeField; }
@@ -144,7 +157,7 @@ namespace GaldaLor.Filer.Vserver.Quota
 		///The clustered Data ONTAP volume to which the quota is
 		///configured.
 		/// </summary>
-		[System.Xml.Serialization.XmlElement("volume")]
+		[global::System.Xml.Serialization.XmlElement("volume")]
 		public string Volume
 		{
 			get { return VolumeField; }
@@ -154,7 +167,7 @@ namespace GaldaLor.Filer.Vserver.Quota
 		///<summary>
 		///The Vserver to which this quota policy applies.
 		/// </summary>
-		[System.Xml.Serialization.XmlElement("vserver")]
+		[global::System.Xml.Serialization.XmlElement("vserver")]
 		public string Vserver
 		{
 			get { return VserverField; }

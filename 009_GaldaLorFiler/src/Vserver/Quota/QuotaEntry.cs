@@ -6,6 +6,20 @@ namespace GaldaLor.Filer.Vserver.Quota
 	[XmlRoot("quota-entry")]
 	public partial class QuotaEntry : NaSerializable
 	{
+		private string VolumeField;
+		private string VserverField;
+		private string DiskLimitField;
+		private string FileLimitField;
+		private bool? PerformUserMappingField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool PerformUserMappingSpecified;
+		private string PolicyField;
+		private string QtreeField;
+		private QuotaError QuotaErrorField;
+		private string QuotaTargetField;
+		private string QuotaTypeField;
+		private string SoftDiskLimitField;
+		private string SoftFileLimitField;
+		private string ThresholdField;
 		/// <summary>
 		/// The limits are strings, so their values pass through as text, with no unit or number
 		/// parsing here.

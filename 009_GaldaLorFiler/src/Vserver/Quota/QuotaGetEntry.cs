@@ -49,6 +49,8 @@ namespace GaldaLor.Filer.Vserver.Quota {
     /// </summary>
     [XmlRoot("results")]
     public partial class QuotaGetEntryResult : ApiResult {
+        private Nullable<bool> PerformUserMappingField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool PerformUserMappingSpecified;
         /// <summary>
         /// All limits are kept as strings exactly as received, so any numeric parsing is left to
         /// the caller.

@@ -8,6 +8,8 @@ namespace GaldaLor.Filer.Vserver.Quota {
     /// </summary>
     [XmlRoot("quota-list-entries-iter")]
     public partial class QuotaListEntriesIter : NaApi<QuotaListEntriesIterResult> {
+        private Nullable<long> MaxRecordsField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
         /// <summary>
         /// Template of the quota attributes wanted back in each entry; when null, the
         /// desired-attributes element is left out of the request.

@@ -6,6 +6,18 @@ namespace GaldaLor.Filer.Vserver.Quota
     [XmlRoot("quota-modify-entry")]
     public partial class QuotaModifyEntry : NaApi<QuotaModifyEntryResult>
     {
+        private string DiskLimitField;
+        private string FileLimitField;
+        private bool? PerformUserMappingField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool PerformUserMappingSpecified;
+        private string PolicyField;
+        private string QtreeField;
+        private string QuotaTargetField;
+        private string QuotaTypeField;
+        private string SoftDiskLimitField;
+        private string SoftFileLimitField;
+        private string ThresholdField;
+        private string VolumeField;
         /// <summary>
         /// The disk, file, soft and threshold limits are all strings. No unit conversion or range
         /// check happens here; each value is sent as written, and null ones are not written.

@@ -9,6 +9,9 @@ namespace GaldaLor.Filer.Vserver.Quota
 	[XmlRoot("quota-policy-copy")]
 	public partial class QuotaPolicyCopy : NaApi<QuotaPolicyCopyResult>
 	{
+		private string NewPolicyNameField;
+		private string PolicyNameField;
+		private string VserverField;
 
 		/// <remarks/>
 		[XmlElement("new-policy-name")]

@@ -11,6 +11,8 @@ namespace GaldaLor.Filer.Vserver.Quota
     [XmlRoot("quota-policy-create")]
     public partial class QuotaPolicyCreate : NaApi<QuotaPolicyCreateResult>
     {
+        private string PolicyNameField;
+        private string VserverField;
         /// <summary>
         /// <para>Name of the quota-policy.</para>
         /// <para>Attributes:</para>
@@ -84,6 +86,9 @@ namespace GaldaLor.Filer.Vserver.Quota
     [XmlRoot("quota-error")]
     public partial class QuotaError : NaSerializable
     {
+        private Nullable<long> ErrnoField;
+        private string ReasonField;
+        private string DetailField;
         /// <summary>
         /// <para>Detailed description of quota error.</para>
         /// </summary>

@@ -11,6 +11,18 @@ namespace GaldaLor.Filer.Vserver.Quota {
     /// </summary>
     [XmlRoot("quota-policy-delete-iter")]
     public partial class QuotaPolicyDeleteIter: GaldaLor.NaApi<QuotaPolicyDeleteIterResult> {
+        private bool? ReturnSuccessListField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReturnSuccessListSpecified;
+        private string TagField;
+        private bool? ContinueOnFailureField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ContinueOnFailureSpecified;
+        private long? MaxFailureCountField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxFailureCountSpecified;
+        private long? MaxRecordsField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+        private GaldaLor.Filer.Vserver.Quota.QuotaPolicyInfo QueryField;
+        private bool? ReturnFailureListField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReturnFailureListSpecified;
         /// <summary>
         /// Tells the server to continue on failure when processing
         /// multiple requests

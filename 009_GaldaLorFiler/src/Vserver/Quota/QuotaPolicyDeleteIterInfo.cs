@@ -6,6 +6,10 @@ namespace GaldaLor.Filer.Vserver.Quota
     [XmlRoot("quota-policy-delete-iter-info")]
     public partial class QuotaPolicyDeleteIterInfo : NaSerializable
     {
+        private long? ErrorCodeField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ErrorCodeSpecified;
+        private string ErrorMessageField;
+        private QuotaPolicyInfo QuotaPolicyKeyField;
         /// <summary>
         /// Holds an error code, a message and a QuotaPolicyInfo key. ErrorCode becomes specified
         /// whenever the deserializer finds the element and assigns it.

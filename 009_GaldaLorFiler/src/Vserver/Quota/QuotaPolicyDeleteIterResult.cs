@@ -8,6 +8,13 @@ using GaldaLor;
 namespace GaldaLor.Filer.Vserver.Quota {
     [XmlRoot("results")]
     public partial class QuotaPolicyDeleteIterResult: ApiResult {
+        private GaldaLor.Filer.Vserver.Quota.QuotaPolicyDeleteIterInfo[] FailureListField;
+        private string NextTagField;
+        private long? NumFailedField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool NumFailedSpecified;
+        private long? NumSucceededField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool NumSucceededSpecified;
+        private GaldaLor.Filer.Vserver.Quota.QuotaPolicyDeleteIterInfo[] SuccessListField;
         /// <summary>
         /// Null when failure-list is absent. Each item is a quota-policy-delete-iter-info.
         /// </summary>

@@ -9,6 +9,11 @@ namespace GaldaLor.Filer.Vserver.Quota
 	[XmlRoot("quota-policy-get-iter")]
 	public partial class QuotaPolicyGetIter : NaApi<QuotaPolicyGetIterResult>
 	{
+		private QuotaPolicyInfo DesiredAttributesField;
+		private long? MaxRecordsField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+		private QuotaPolicyInfo QueryField;
+		private string TagField;
 
 		/// <remarks/>
 		[XmlElement("desired-attributes")]

@@ -9,6 +9,9 @@ namespace GaldaLor.Filer.Vserver.Quota
 	[XmlRoot("results")]
 	public partial class QuotaPolicyGetIterResult : ApiResult
 	{
+		private QuotaPolicyInfo[] AttributesListField;
+		private string NextTagField;
+		private long? NumRecordsField;
 
 		/// <remarks/>
 		[XmlArray("attributes-list")]

@@ -4,6 +4,9 @@ namespace GaldaLor.Filer.Vserver.Quota
     [XmlRoot("quota-policy-rename")]
     public partial class QuotaPolicyRename : GaldaLor.NaApi<GaldaLor.Filer.Vserver.Quota.QuotaPolicyRenameResult>
     {
+        private string NewPolicyNameField;
+        private string PolicyNameField;
+        private string VserverField;
         /// <summary>
         /// <para>The new name of the quota policy.</para>
         /// </summary>

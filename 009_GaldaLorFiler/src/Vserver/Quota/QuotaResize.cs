@@ -11,6 +11,7 @@ namespace GaldaLor.Filer.Vserver.Quota
     [XmlRoot("quota-resize")]
     public partial class QuotaResize : NaApi<QuotaResizeResult>
     {
+        private string VolumeField;
         /// <summary>
         /// <para>Name of the volume on which to resize quotas.</para>
         /// <para>Attributes:</para>
@@ -48,6 +49,12 @@ namespace GaldaLor.Filer.Vserver.Quota
     [XmlRoot("results")]
     public partial class QuotaResizeResult : ApiResult
     {
+        private Nullable<decimal> ResultJobidField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ResultJobidSpecified;
+        private string ResultStatusField;
+        private Nullable<long> ResultErrorCodeField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ResultErrorCodeSpecified;
+        private string ResultErrorMessageField;
         /// <summary>
         /// <para>Errors encountered during the job</para>
         /// <para>Attributes:</para>

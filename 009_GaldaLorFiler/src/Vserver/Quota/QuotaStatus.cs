@@ -1,8 +1,8 @@
 namespace GaldaLor.Filer.Vserver.Quota
 {
     using GaldaLor;
-    using System.Xml;
-    using System.Xml.Serialization;
+    using global::System.Xml;
+    using global::System.Xml.Serialization;
     using GaldaLor.Filer.Vserver.Quota;
 
     /// <summary>
@@ -11,6 +11,7 @@ namespace GaldaLor.Filer.Vserver.Quota
     [XmlRoot("quota-status")]
     public partial class QuotaStatus : NaApi<QuotaStatusResult>
     {
+        private string VolumeField;
         
         /// <summary>
         /// Name of the flexible volume to provide quota status and activation state as reported by the system. 

@@ -1,10 +1,11 @@
 namespace GaldaLor.Filer.Vserver.Quota {
-using System.Xml.Serialization;
+using global::System.Xml.Serialization;
 /// <summary>
 /// Return detailed status of the quota subsystem, including informational and error messages pertaining to individual quota rules.
 /// </summary>
 [XmlRootAttribute("quota-status-attributes")]
 public partial class QuotaStatusAttributes : GaldaLor.NaSerializable {
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool PercentCompleteSpecified;
 
     /// <summary>
     /// Approximate Percentage complete of quota status check

@@ -1,8 +1,8 @@
 namespace GaldaLor.Filer.Vserver.Quota
 {
     using GaldaLor;
-    using System.Xml;
-    using System.Xml.Serialization;
+    using global::System.Xml;
+    using global::System.Xml.Serialization;
     using GaldaLor.Filer.Vserver.Quota;
 
     /// <summary>
@@ -12,6 +12,11 @@ namespace GaldaLor.Filer.Vserver.Quota
     [XmlRoot("quota-status-iter")]
     public partial class QuotaStatusIter : NaApi<QuotaStatusIterResult>
     {
+        private QuotaStatusAttributes DesiredAttributesField;
+        private long? MaxRecordsField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+        private QuotaStatusAttributes QueryField;
+        private string TagField;
         
         /// <summary>
         /// The desired attributes element controls which attributes are returned. The API fills in the child elements of this 

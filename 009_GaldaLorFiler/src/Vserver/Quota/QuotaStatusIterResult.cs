@@ -1,8 +1,8 @@
 namespace GaldaLor.Filer.Vserver.Quota
 {
     using GaldaLor;
-    using System.Xml;
-    using System.Xml.Serialization;
+    using global::System.Xml;
+    using global::System.Xml.Serialization;
     using GaldaLor.Filer.Vserver.Quota;
     
     /// <summary>
@@ -11,6 +11,9 @@ namespace GaldaLor.Filer.Vserver.Quota
     [XmlRoot("results")]
     public partial class QuotaStatusIterResult : ApiResult
     {
+        private QuotaStatusAttributes[] AttributesListField;
+        private string NextTagField;
+        private long? NumRecordsField;
         
         /// <summary>
         /// This element contains attributes about the quota status on the path at which the quota set is defined. If the 

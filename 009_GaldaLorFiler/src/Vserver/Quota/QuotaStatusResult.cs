@@ -1,8 +1,8 @@
 namespace GaldaLor.Filer.Vserver.Quota
 {
     using GaldaLor;
-    using System.Xml;
-    using System.Xml.Serialization;
+    using global::System.Xml;
+    using global::System.Xml.Serialization;
     using GaldaLor.Filer.Vserver.Quota;
     
     /// <summary>
@@ -11,6 +11,12 @@ namespace GaldaLor.Filer.Vserver.Quota
     [XmlRoot("results")]
     public partial class QuotaStatusResult : ApiResult
     {
+        private string SubstatusField;
+        private long? PercentCompleteField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool PercentCompleteSpecified;
+        private string QuotaErrorsField;
+        private string ReasonField;
+        private string StatusField;
         
         /// <summary>
         /// Percentage of files scanned. Use this to estimate the time till the operation completes. 

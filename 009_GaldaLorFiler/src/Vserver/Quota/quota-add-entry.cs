@@ -1,15 +1,27 @@
 namespace GaldaLor.Filer.Vserver.Quota
 {
 
-    [System.Xml.Serialization.XmlRootAttribute("quota-add-entry")]
+    [global::System.Xml.Serialization.XmlRootAttribute("quota-add-entry")]
     public partial class QuotaAddEntry : GaldaLor.NaApi<GaldaLor.Filer.Vserver.Quota.QuotaAddEntryResult>
     {
+        private string QuotaTypeField;
+        private string SoftDiskLimitField;
+        private string SoftFileLimitField;
+        private string ThresholdField;
+        private string VolumeField;
+        private string DiskLimitField;
+        private string FileLimitField;
+        private bool? PerformUserMappingField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool PerformUserMappingSpecified;
+        private string PolicyField;
+        private string QtreeField;
+        private string QuotaTargetField;
 
         /// <summary>
         /// Limits are strings and are sent exactly as given. Nothing here parses them, checks
         /// units, or compares hard limits against soft limits.
         /// </summary>
-        [System.Xml.Serialization.XmlElement("disk-limit")]
+        [global::System.Xml.Serialization.XmlElement("disk-limit")]
         public string DiskLimit
         {
             get
@@ -22,7 +34,7 @@ namespace GaldaLor.Filer.Vserver.Quota
             }
         }
 
-        [System.Xml.Serialization.XmlElement("file-limit")]
+        [global::System.Xml.Serialization.XmlElement("file-limit")]
         public string FileLimit
         {
             get
@@ -35,7 +47,7 @@ namespace GaldaLor.Filer.Vserver.Quota
             }
         }
 
-        [System.Xml.Serialization.XmlElement("perform-user-mapping")]
+        [global::System.Xml.Serialization.XmlElement("perform-user-mapping")]
         public bool? PerformUserMapping
         {
             get
@@ -51,7 +63,7 @@ namespace GaldaLor.Filer.Vserver.Quota
             }
         }
 
-        [System.Xml.Serialization.XmlElement("policy")]
+        [global::System.Xml.Serialization.XmlElement("policy")]
         public string Policy
         {
             get
@@ -64,7 +76,7 @@ namespace GaldaLor.Filer.Vserver.Quota
             }
         }
 
-        [System.Xml.Serialization.XmlElement("qtree")]
+        [global::System.Xml.Serialization.XmlElement("qtree")]
         public string Qtree
         {
             get
@@ -81,7 +93,7 @@ namespace GaldaLor.Filer.Vserver.Quota
         /// Target, type, qtree, volume and policy are all plain text. No pairing between target and
         /// type is enforced on this side.
         /// </summary>
-        [System.Xml.Serialization.XmlElement("quota-target")]
+        [global::System.Xml.Serialization.XmlElement("quota-target")]
         public string QuotaTarget
         {
             get
@@ -94,7 +106,7 @@ namespace GaldaLor.Filer.Vserver.Quota
             }
         }
 
-        [System.Xml.Serialization.XmlElement("quota-type")]
+        [global::System.Xml.Serialization.XmlElement("quota-type")]
         public string QuotaType
         {
             get
@@ -111,7 +123,7 @@ namespace GaldaLor.Filer.Vserver.Quota
         /// Soft limits are independent strings. Leaving one null omits the element rather than
         /// sending zero.
         /// </summary>
-        [System.Xml.Serialization.XmlElement("soft-disk-limit")]
+        [global::System.Xml.Serialization.XmlElement("soft-disk-limit")]
         public string SoftDiskLimit
         {
             get
@@ -124,7 +136,7 @@ namespace GaldaLor.Filer.Vserver.Quota
             }
         }
 
-        [System.Xml.Serialization.XmlElement("soft-file-limit")]
+        [global::System.Xml.Serialization.XmlElement("soft-file-limit")]
         public string SoftFileLimit
         {
             get
@@ -137,7 +149,7 @@ namespace GaldaLor.Filer.Vserver.Quota
             }
         }
 
-        [System.Xml.Serialization.XmlElement("threshold")]
+        [global::System.Xml.Serialization.XmlElement("threshold")]
         public string Threshold
         {
             get
@@ -150,7 +162,7 @@ namespace GaldaLor.Filer.Vserver.Quota
             }
         }
 
-        [System.Xml.Serialization.XmlElement("volume")]
+        [global::System.Xml.Serialization.XmlElement("volume")]
         public string Volume
         {
             get
@@ -167,7 +179,7 @@ namespace GaldaLor.Filer.Vserver.Quota
     /// <summary>
     /// This type has no fields beyond the base, so nothing is read from a successful reply.
     /// </summary>
-    [System.Xml.Serialization.XmlRootAttribute("results")]
+    [global::System.Xml.Serialization.XmlRootAttribute("results")]
     public class QuotaAddEntryResult : ApiResult
     {
 

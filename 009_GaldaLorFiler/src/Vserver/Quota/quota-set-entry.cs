@@ -9,6 +9,7 @@ namespace GaldaLor.Filer.Vserver.Quota {
     /// </summary>
     [XmlRootAttribute("quota-set-entry")]
     public partial class QuotaSetEntry : NaApi<QuotaSetEntryResult> {
+[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool PerformUserMappingSpecified;
         // The disk space hard limit (in kilobytes). A negative value
         // indicates no hard limit.
 private string DiskLimitField;

@@ -1,14 +1,15 @@
 namespace GaldaLor.Filer.Vserver.Quota
 {
 
-    [System.Xml.Serialization.XmlRootAttribute("quota-policy-delete")]
+    [global::System.Xml.Serialization.XmlRootAttribute("quota-policy-delete")]
     public partial class QuotaPolicyDelete : GaldaLor.NaApi<GaldaLor.Filer.Vserver.Quota.QuotaPolicyDeleteResult>
     {
+        private string PolicyNameField;
 
         /// <summary>
         /// This is the only parameter. If it is left null, the request goes out naming no policy.
         /// </summary>
-        [System.Xml.Serialization.XmlElement("policy-name")]
+        [global::System.Xml.Serialization.XmlElement("policy-name")]
         public string PolicyName
         {
             get
@@ -22,7 +23,7 @@ namespace GaldaLor.Filer.Vserver.Quota
         }
     }
 
-    [System.Xml.Serialization.XmlRootAttribute("results")]
+    [global::System.Xml.Serialization.XmlRootAttribute("results")]
     public class QuotaPolicyDeleteResult : ApiResult
     {
 

@@ -1,11 +1,14 @@
 namespace GaldaLor.Filer.Vserver.Sectrace {
-using System.Xml.Serialization;
+using global::System.Xml.Serialization;
 
 /// <summary>
 /// Create a new filter and return filter entry parameters in the result.
 /// </summary>
 [XmlRootAttribute("security-trace-filter-create")]
 public partial class SecurityTraceFilterCreate : NaApi<SecurityTraceFilterCreateResult> {
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReturnRecordSpecified;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool TimeEnabledSpecified;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool TraceAllowSpecified;
 
     /// <summary>
     /// Client IP address

@@ -1,5 +1,5 @@
 namespace GaldaLor.Filer.Vserver.Sectrace {
-using System.Xml.Serialization;
+using global::System.Xml.Serialization;
 
 /// <summary>
 /// Create a new filter and return filter entry parameters in the result.

@@ -7,6 +7,7 @@ namespace GaldaLor.Filer.Vserver.Sectrace {
 ///</summary>
 [XmlRoot("security-trace-filter-get-iter")]
 public partial class SecurityTraceFilterGetIter : NaApi<SecurityTraceFilterGetIterResult>  {
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
         /// <summary>
     /// The fields to return.
     /// </summary>

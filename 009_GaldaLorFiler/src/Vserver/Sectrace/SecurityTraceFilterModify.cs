@@ -7,6 +7,8 @@ namespace GaldaLor.Filer.Vserver.Sectrace {
 ///</summary>
 [XmlRoot("security-trace-filter-modify")]
 public partial class SecurityTraceFilterModify : NaApi<SecurityTraceFilterModifyResult>  {
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool TimeEnabledSpecified;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool TraceAllowSpecified;
         /// <summary>
     /// Client IP address.
     /// </summary>

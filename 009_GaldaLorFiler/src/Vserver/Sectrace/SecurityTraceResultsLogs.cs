@@ -1,10 +1,12 @@
 namespace GaldaLor.Filer.Vserver.Sectrace {
-using System.Xml.Serialization;
+using global::System.Xml.Serialization;
 /// <summary>
 /// Security trace log message
 /// </summary>
 [XmlRootAttribute("security-trace-results-logs")]
 public partial class SecurityTraceResultsLogs : GaldaLor.NaSerializable {
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IndexSpecified;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool SeqnumSpecified;
 
     /// <summary>
     /// Client IP address

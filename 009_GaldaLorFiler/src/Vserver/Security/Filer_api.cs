@@ -1,10 +1,10 @@
 namespace GaldaLor.Filer.Vserver.Security {
-    using System;
-    using System.Xml;
-    using System.Xml.Serialization;
+    using global::System;
+    using global::System.Xml;
+    using global::System.Xml.Serialization;
     
     
-    [System.Xml.Serialization.XmlRootAttribute("results")]
+    [global::System.Xml.Serialization.XmlRootAttribute("results")]
     public partial class SecuritySshGetIterResult : ApiResult {
         
         /// <summary>
@@ -23,8 +23,8 @@ namespace GaldaLor.Filer.Vserver.Security {
         /// entry. If a response has no attributes-list element, the property stays null rather than
         /// becoming an empty array, so check for null before iterating.
         /// </summary>
-        [System.Xml.Serialization.XmlArrayAttribute("attributes-list")]
-        [System.Xml.Serialization.XmlArrayItemAttribute("security-ssh-info")]
+        [global::System.Xml.Serialization.XmlArrayAttribute("attributes-list")]
+        [global::System.Xml.Serialization.XmlArrayItemAttribute("security-ssh-info")]
         public SecuritySshInfo[] AttributesList {
             get {
                 return this.attributesListField;
@@ -38,7 +38,7 @@ namespace GaldaLor.Filer.Vserver.Security {
         /// NextTag is kept as an opaque string and never parsed. A response without a next-tag
         /// element leaves it null.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("next-tag")]
+        [global::System.Xml.Serialization.XmlElementAttribute("next-tag")]
         public string NextTag {
             get {
                 return this.nextTagField;
@@ -51,7 +51,7 @@ namespace GaldaLor.Filer.Vserver.Security {
         /// <summary>
         /// NumRecords is Nullable so that a missing num-records element reads as null, not as 0.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("num-records")]
+        [global::System.Xml.Serialization.XmlElementAttribute("num-records")]
         public Nullable<long> NumRecords {
             get {
                 return this.numRecordsField;
@@ -64,13 +64,14 @@ namespace GaldaLor.Filer.Vserver.Security {
 }
 
 namespace GaldaLor.Filer.Vserver.SecurityCertificate {
-    using System;
-    using System.Xml;
-    using System.Xml.Serialization;
+    using global::System;
+    using global::System.Xml;
+    using global::System.Xml.Serialization;
     
     
-    [System.Xml.Serialization.XmlRootAttribute("security-certificate-install")]
+    [global::System.Xml.Serialization.XmlRootAttribute("security-certificate-install")]
     public partial class SecurityCertificateInstall : NaApi<SecurityCertificateInstallResult> {
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsSystemInternalCertificateSpecified;
         
         /// <summary>
         /// XmlSerializer writes elements in the order the properties are declared, alphabetical
@@ -93,7 +94,7 @@ namespace GaldaLor.Filer.Vserver.SecurityCertificate {
         
         private string vserverField;
 
-        [System.Xml.Serialization.XmlElementAttribute("certificate")]
+        [global::System.Xml.Serialization.XmlElementAttribute("certificate")]
         public string Certificate {
             get {
                 return this.certificateField;
@@ -108,8 +109,8 @@ namespace GaldaLor.Filer.Vserver.SecurityCertificate {
         /// intermediate-cert-list, in array order. A null array leaves the list out, and an empty
         /// array writes an empty intermediate-cert-list element.
         /// </summary>
-        [System.Xml.Serialization.XmlArrayAttribute("intermediate-cert-list")]
-        [System.Xml.Serialization.XmlArrayItemAttribute("pubcertificate")]
+        [global::System.Xml.Serialization.XmlArrayAttribute("intermediate-cert-list")]
+        [global::System.Xml.Serialization.XmlArrayItemAttribute("pubcertificate")]
         public string[] IntermediateCertList {
             get {
                 return this.intermediateCertListField;
@@ -119,7 +120,7 @@ namespace GaldaLor.Filer.Vserver.SecurityCertificate {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("is-system-internal-certificate")]
+        [global::System.Xml.Serialization.XmlElementAttribute("is-system-internal-certificate")]
         public Nullable<bool> IsSystemInternalCertificate {
             get {
                 return this.isSystemInternalCertificateField;
@@ -133,7 +134,7 @@ namespace GaldaLor.Filer.Vserver.SecurityCertificate {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("kmip-server-ip")]
+        [global::System.Xml.Serialization.XmlElementAttribute("kmip-server-ip")]
         public string KmipServerIp {
             get {
                 return this.kmipServerIpField;
@@ -147,7 +148,7 @@ namespace GaldaLor.Filer.Vserver.SecurityCertificate {
         /// The key is written as element text exactly as assigned; this class neither encodes nor
         /// checks it.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("private-key")]
+        [global::System.Xml.Serialization.XmlElementAttribute("private-key")]
         public string PrivateKey {
             get {
                 return this.privateKeyField;
@@ -157,7 +158,7 @@ namespace GaldaLor.Filer.Vserver.SecurityCertificate {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("subtype")]
+        [global::System.Xml.Serialization.XmlElementAttribute("subtype")]
         public string Subtype {
             get {
                 return this.subtypeField;
@@ -167,7 +168,7 @@ namespace GaldaLor.Filer.Vserver.SecurityCertificate {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("type")]
+        [global::System.Xml.Serialization.XmlElementAttribute("type")]
         public string Type {
             get {
                 return this.typeField;
@@ -177,7 +178,7 @@ namespace GaldaLor.Filer.Vserver.SecurityCertificate {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("vserver")]
+        [global::System.Xml.Serialization.XmlElementAttribute("vserver")]
         public string Vserver {
             get {
                 return this.vserverField;
@@ -190,23 +191,24 @@ namespace GaldaLor.Filer.Vserver.SecurityCertificate {
 }
 namespace GaldaLor.Filer.Vserver.SecurityCertificate {
     using System;
-    using System.Xml;
-    using System.Xml.Serialization;
+    using global::System.Xml;
+    using global::System.Xml.Serialization;
     
     
-    [System.Xml.Serialization.XmlRootAttribute("results")]
+    [global::System.Xml.Serialization.XmlRootAttribute("results")]
     public partial class SecurityCertificateInstallResult : ApiResult {
     }
 }
 
 namespace GaldaLor.Filer.Vserver.Sectrace {
-    using System;
-    using System.Xml;
-    using System.Xml.Serialization;
+    using global::System;
+    using global::System.Xml;
+    using global::System.Xml.Serialization;
     
     
-    [System.Xml.Serialization.XmlRootAttribute("security-trace-result-show")]
+    [global::System.Xml.Serialization.XmlRootAttribute("security-trace-result-show")]
     public partial class SecurityTraceResultShow : NaApi<SecurityTraceResultShowResult> {
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
         
         /// <summary>
         /// One type, SecurityTraceResultsLogs, fills both the desired-attributes and the query
@@ -220,7 +222,7 @@ namespace GaldaLor.Filer.Vserver.Sectrace {
         
         private string tagField;
 
-        [System.Xml.Serialization.XmlElementAttribute("desired-attributes")]
+        [global::System.Xml.Serialization.XmlElementAttribute("desired-attributes")]
         public SecurityTraceResultsLogs DesiredAttributes {
             get {
                 return this.desiredAttributesField;
@@ -234,7 +236,7 @@ namespace GaldaLor.Filer.Vserver.Sectrace {
         /// max-records reaches the request only after assignment, through the Specified flag raised
         /// in the setter.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("max-records")]
+        [global::System.Xml.Serialization.XmlElementAttribute("max-records")]
         public Nullable<long> MaxRecords {
             get {
                 return this.maxRecordsField;
@@ -248,7 +250,7 @@ namespace GaldaLor.Filer.Vserver.Sectrace {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("query")]
+        [global::System.Xml.Serialization.XmlElementAttribute("query")]
         public SecurityTraceResultsLogs Query {
             get {
                 return this.queryField;
@@ -258,7 +260,7 @@ namespace GaldaLor.Filer.Vserver.Sectrace {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("tag")]
+        [global::System.Xml.Serialization.XmlElementAttribute("tag")]
         public string Tag {
             get {
                 return this.tagField;
@@ -270,12 +272,12 @@ namespace GaldaLor.Filer.Vserver.Sectrace {
     }
 }
 namespace GaldaLor.Filer.Vserver.Sectrace {
-    using System;
-    using System.Xml;
-    using System.Xml.Serialization;
+    using global::System;
+    using global::System.Xml;
+    using global::System.Xml.Serialization;
     
     
-    [System.Xml.Serialization.XmlRootAttribute("results")]
+    [global::System.Xml.Serialization.XmlRootAttribute("results")]
     public partial class SecurityTraceResultShowResult : ApiResult {
         
         /// <summary>
@@ -289,8 +291,8 @@ namespace GaldaLor.Filer.Vserver.Sectrace {
         
         private Nullable<long> numRecordsField;
 
-        [System.Xml.Serialization.XmlArrayAttribute("attributes-list")]
-        [System.Xml.Serialization.XmlArrayItemAttribute("security-trace-results-logs")]
+        [global::System.Xml.Serialization.XmlArrayAttribute("attributes-list")]
+        [global::System.Xml.Serialization.XmlArrayItemAttribute("security-trace-results-logs")]
         public SecurityTraceResultsLogs[] AttributesList {
             get {
                 return this.attributesListField;
@@ -300,7 +302,7 @@ namespace GaldaLor.Filer.Vserver.Sectrace {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("next-tag")]
+        [global::System.Xml.Serialization.XmlElementAttribute("next-tag")]
         public string NextTag {
             get {
                 return this.nextTagField;
@@ -310,7 +312,7 @@ namespace GaldaLor.Filer.Vserver.Sectrace {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("num-records")]
+        [global::System.Xml.Serialization.XmlElementAttribute("num-records")]
         public Nullable<long> NumRecords {
             get {
                 return this.numRecordsField;
@@ -323,12 +325,12 @@ namespace GaldaLor.Filer.Vserver.Sectrace {
 }
 
 namespace GaldaLor.Filer.Vserver.Quota {
-    using System;
-    using System.Xml;
-    using System.Xml.Serialization;
+    using global::System;
+    using global::System.Xml;
+    using global::System.Xml.Serialization;
     
     
-    [System.Xml.Serialization.XmlRootAttribute("quota-policy-info")]
+    [global::System.Xml.Serialization.XmlRootAttribute("quota-policy-info")]
     public partial class QuotaPolicyInfo : NaSerializable {
         
         /// <summary>
@@ -342,7 +344,7 @@ namespace GaldaLor.Filer.Vserver.Quota {
         
         private string vserverField;
 
-        [System.Xml.Serialization.XmlElementAttribute("last-modified")]
+        [global::System.Xml.Serialization.XmlElementAttribute("last-modified")]
         public int LastModified {
             get {
                 return this.lastModifiedField;
@@ -352,7 +354,7 @@ namespace GaldaLor.Filer.Vserver.Quota {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("policy-name")]
+        [global::System.Xml.Serialization.XmlElementAttribute("policy-name")]
         public string PolicyName {
             get {
                 return this.policyNameField;
@@ -362,7 +364,7 @@ namespace GaldaLor.Filer.Vserver.Quota {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("vserver")]
+        [global::System.Xml.Serialization.XmlElementAttribute("vserver")]
         public string Vserver {
             get {
                 return this.vserverField;
@@ -375,11 +377,11 @@ namespace GaldaLor.Filer.Vserver.Quota {
 }
 namespace GaldaLor.Filer.Vserver.Quota {
     using System;
-    using System.Xml;
-    using System.Xml.Serialization;
+    using global::System.Xml;
+    using global::System.Xml.Serialization;
     
     
-    [System.Xml.Serialization.XmlRootAttribute("quota-on")]
+    [global::System.Xml.Serialization.XmlRootAttribute("quota-on")]
     public partial class QuotaOn : NaApi<QuotaOnResult> {
         
         /// <summary>
@@ -388,7 +390,7 @@ namespace GaldaLor.Filer.Vserver.Quota {
         /// </summary>
         private string volumeField;
 
-        [System.Xml.Serialization.XmlElementAttribute("volume")]
+        [global::System.Xml.Serialization.XmlElementAttribute("volume")]
         public string Volume {
             get {
                 return this.volumeField;
@@ -400,13 +402,15 @@ namespace GaldaLor.Filer.Vserver.Quota {
     }
 }
 namespace GaldaLor.Filer.Vserver.Quota {
-    using System;
-    using System.Xml;
-    using System.Xml.Serialization;
+    using global::System;
+    using global::System.Xml;
+    using global::System.Xml.Serialization;
     
     
-    [System.Xml.Serialization.XmlRootAttribute("results")]
+    [global::System.Xml.Serialization.XmlRootAttribute("results")]
     public partial class QuotaOnResult : ApiResult {
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ResultErrorCodeSpecified;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ResultJobidSpecified;
         
         /// <summary>
         /// These result fields mirror QuotaOffResult exactly. The error code and job id are
@@ -420,7 +424,7 @@ namespace GaldaLor.Filer.Vserver.Quota {
         
         private string resultStatusField;
 
-        [System.Xml.Serialization.XmlElementAttribute("result-error-code")]
+        [global::System.Xml.Serialization.XmlElementAttribute("result-error-code")]
         public Nullable<long> ResultErrorCode {
             get {
                 return this.resultErrorCodeField;
@@ -434,7 +438,7 @@ namespace GaldaLor.Filer.Vserver.Quota {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("result-error-message")]
+        [global::System.Xml.Serialization.XmlElementAttribute("result-error-message")]
         public string ResultErrorMessage {
             get {
                 return this.resultErrorMessageField;
@@ -444,7 +448,7 @@ namespace GaldaLor.Filer.Vserver.Quota {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("result-jobid")]
+        [global::System.Xml.Serialization.XmlElementAttribute("result-jobid")]
         public Nullable<decimal> ResultJobid {
             get {
                 return this.resultJobidField;
@@ -458,7 +462,7 @@ namespace GaldaLor.Filer.Vserver.Quota {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("result-status")]
+        [global::System.Xml.Serialization.XmlElementAttribute("result-status")]
         public string ResultStatus {
             get {
                 return this.resultStatusField;
@@ -471,11 +475,11 @@ namespace GaldaLor.Filer.Vserver.Quota {
 }
 namespace GaldaLor.Filer.Vserver.Quota {
     using System;
-    using System.Xml;
-    using System.Xml.Serialization;
+    using global::System.Xml;
+    using global::System.Xml.Serialization;
     
     
-    [System.Xml.Serialization.XmlRootAttribute("quota-off")]
+    [global::System.Xml.Serialization.XmlRootAttribute("quota-off")]
     public partial class QuotaOff : NaApi<QuotaOffResult> {
         
         /// <summary>
@@ -484,7 +488,7 @@ namespace GaldaLor.Filer.Vserver.Quota {
         /// </summary>
         private string volumeField;
 
-        [System.Xml.Serialization.XmlElementAttribute("volume")]
+        [global::System.Xml.Serialization.XmlElementAttribute("volume")]
         public string Volume {
             get {
                 return this.volumeField;
@@ -496,13 +500,15 @@ namespace GaldaLor.Filer.Vserver.Quota {
     }
 }
 namespace GaldaLor.Filer.Vserver.Quota {
-    using System;
-    using System.Xml;
-    using System.Xml.Serialization;
+    using global::System;
+    using global::System.Xml;
+    using global::System.Xml.Serialization;
     
     
-    [System.Xml.Serialization.XmlRootAttribute("results")]
+    [global::System.Xml.Serialization.XmlRootAttribute("results")]
     public partial class QuotaOffResult : ApiResult {
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ResultErrorCodeSpecified;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ResultJobidSpecified;
         
         private Nullable<long> resultErrorCodeField;
         
@@ -512,7 +518,7 @@ namespace GaldaLor.Filer.Vserver.Quota {
         
         private string resultStatusField;
 
-        [System.Xml.Serialization.XmlElementAttribute("result-error-code")]
+        [global::System.Xml.Serialization.XmlElementAttribute("result-error-code")]
         public Nullable<long> ResultErrorCode {
             get {
                 return this.resultErrorCodeField;
@@ -525,7 +531,7 @@ namespace GaldaLor.Filer.Vserver.Quota {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("result-error-message")]
+        [global::System.Xml.Serialization.XmlElementAttribute("result-error-message")]
         public string ResultErrorMessage {
             get {
                 return this.resultErrorMessageField;
@@ -535,7 +541,7 @@ namespace GaldaLor.Filer.Vserver.Quota {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("result-jobid")]
+        [global::System.Xml.Serialization.XmlElementAttribute("result-jobid")]
         public Nullable<decimal> ResultJobid {
             get {
                 return this.resultJobidField;
@@ -547,7 +553,7 @@ namespace GaldaLor.Filer.Vserver.Quota {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("result-status")]
+        [global::System.Xml.Serialization.XmlElementAttribute("result-status")]
         public string ResultStatus {
             get {
                 return this.resultStatusField;
@@ -561,21 +567,21 @@ namespace GaldaLor.Filer.Vserver.Quota {
 
 namespace GaldaLor.Filer.Vserver.Perf {
     using System;
-    using System.Xml;
-    using System.Xml.Serialization;
+    using global::System.Xml;
+    using global::System.Xml.Serialization;
     
     
-    [System.Xml.Serialization.XmlRootAttribute("perf-object-list-info")]
+    [global::System.Xml.Serialization.XmlRootAttribute("perf-object-list-info")]
     public partial class PerfObjectListInfo : NaApi<PerfObjectListInfoResult> {
     }
 }
 namespace GaldaLor.Filer.Vserver.Perf {
     using System;
-    using System.Xml;
-    using System.Xml.Serialization;
+    using global::System.Xml;
+    using global::System.Xml.Serialization;
     
     
-    [System.Xml.Serialization.XmlRootAttribute("results")]
+    [global::System.Xml.Serialization.XmlRootAttribute("results")]
     public partial class PerfObjectListInfoResult : ApiResult {
         
         /// <summary>
@@ -584,8 +590,8 @@ namespace GaldaLor.Filer.Vserver.Perf {
         /// </summary>
         private ObjectInfo[] objectsField;
 
-        [System.Xml.Serialization.XmlArrayAttribute("objects")]
-        [System.Xml.Serialization.XmlArrayItemAttribute("object-info")]
+        [global::System.Xml.Serialization.XmlArrayAttribute("objects")]
+        [global::System.Xml.Serialization.XmlArrayItemAttribute("object-info")]
         public ObjectInfo[] Objects {
             get {
                 return this.objectsField;
@@ -597,13 +603,14 @@ namespace GaldaLor.Filer.Vserver.Perf {
     }
 }
 namespace GaldaLor.Filer.Vserver.Perf {
-    using System;
-    using System.Xml;
-    using System.Xml.Serialization;
+    using global::System;
+    using global::System.Xml;
+    using global::System.Xml.Serialization;
     
     
-    [System.Xml.Serialization.XmlRootAttribute("perf-object-instance-list-info-iter")]
+    [global::System.Xml.Serialization.XmlRootAttribute("perf-object-instance-list-info-iter")]
     public partial class PerfObjectInstanceListInfoIter : NaApi<PerfObjectInstanceListInfoIterResult> {
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
         
         /// <summary>
         /// DesiredAttributes and Query share the InstanceInfo type, and the results come back as
@@ -625,7 +632,7 @@ namespace GaldaLor.Filer.Vserver.Perf {
         
         private string tagField;
 
-        [System.Xml.Serialization.XmlElementAttribute("desired-attributes")]
+        [global::System.Xml.Serialization.XmlElementAttribute("desired-attributes")]
         public InstanceInfo DesiredAttributes {
             get {
                 return this.desiredAttributesField;
@@ -635,7 +642,7 @@ namespace GaldaLor.Filer.Vserver.Perf {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("filter-data")]
+        [global::System.Xml.Serialization.XmlElementAttribute("filter-data")]
         public string FilterData {
             get {
                 return this.filterDataField;
@@ -645,7 +652,7 @@ namespace GaldaLor.Filer.Vserver.Perf {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("max-records")]
+        [global::System.Xml.Serialization.XmlElementAttribute("max-records")]
         public Nullable<long> MaxRecords {
             get {
                 return this.maxRecordsField;
@@ -657,7 +664,7 @@ namespace GaldaLor.Filer.Vserver.Perf {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("objectname")]
+        [global::System.Xml.Serialization.XmlElementAttribute("objectname")]
         public string Objectname {
             get {
                 return this.objectnameField;
@@ -667,7 +674,7 @@ namespace GaldaLor.Filer.Vserver.Perf {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("query")]
+        [global::System.Xml.Serialization.XmlElementAttribute("query")]
         public InstanceInfo Query {
             get {
                 return this.queryField;
@@ -677,7 +684,7 @@ namespace GaldaLor.Filer.Vserver.Perf {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("tag")]
+        [global::System.Xml.Serialization.XmlElementAttribute("tag")]
         public string Tag {
             get {
                 return this.tagField;
@@ -689,12 +696,12 @@ namespace GaldaLor.Filer.Vserver.Perf {
     }
 }
 namespace GaldaLor.Filer.Vserver.Perf {
-    using System;
-    using System.Xml;
-    using System.Xml.Serialization;
+    using global::System;
+    using global::System.Xml;
+    using global::System.Xml.Serialization;
     
     
-    [System.Xml.Serialization.XmlRootAttribute("results")]
+    [global::System.Xml.Serialization.XmlRootAttribute("results")]
     public partial class PerfObjectInstanceListInfoIterResult : ApiResult {
         
         /// <summary>
@@ -707,8 +714,8 @@ namespace GaldaLor.Filer.Vserver.Perf {
         
         private Nullable<long> numRecordsField;
 
-        [System.Xml.Serialization.XmlArrayAttribute("attributes-list")]
-        [System.Xml.Serialization.XmlArrayItemAttribute("instance-info")]
+        [global::System.Xml.Serialization.XmlArrayAttribute("attributes-list")]
+        [global::System.Xml.Serialization.XmlArrayItemAttribute("instance-info")]
         public InstanceInfo[] AttributesList {
             get {
                 return this.attributesListField;
@@ -718,7 +725,7 @@ namespace GaldaLor.Filer.Vserver.Perf {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("next-tag")]
+        [global::System.Xml.Serialization.XmlElementAttribute("next-tag")]
         public string NextTag {
             get {
                 return this.nextTagField;
@@ -728,7 +735,7 @@ namespace GaldaLor.Filer.Vserver.Perf {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("num-records")]
+        [global::System.Xml.Serialization.XmlElementAttribute("num-records")]
         public Nullable<long> NumRecords {
             get {
                 return this.numRecordsField;
@@ -741,13 +748,14 @@ namespace GaldaLor.Filer.Vserver.Perf {
 }
 
 namespace GaldaLor.Filer.Vserver.Nfs {
-    using System;
-    using System.Xml;
-    using System.Xml.Serialization;
+    using global::System;
+    using global::System.Xml;
+    using global::System.Xml.Serialization;
     
     
-    [System.Xml.Serialization.XmlRootAttribute("security-rule-info")]
+    [global::System.Xml.Serialization.XmlRootAttribute("security-rule-info")]
     public partial class SecurityRuleInfo : NaSerializable {
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool NosuidSpecified;
         
         /// <summary>
         /// ReadOnly, ReadWrite and Root all use the item name exports-hostname-info. Only the
@@ -766,7 +774,7 @@ namespace GaldaLor.Filer.Vserver.Nfs {
         
         private SecFlavorInfo[] secFlavorField;
 
-        [System.Xml.Serialization.XmlElementAttribute("anon")]
+        [global::System.Xml.Serialization.XmlElementAttribute("anon")]
         public string Anon {
             get {
                 return this.anonField;
@@ -776,7 +784,7 @@ namespace GaldaLor.Filer.Vserver.Nfs {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("nosuid")]
+        [global::System.Xml.Serialization.XmlElementAttribute("nosuid")]
         public Nullable<bool> Nosuid {
             get {
                 return this.nosuidField;
@@ -789,8 +797,8 @@ namespace GaldaLor.Filer.Vserver.Nfs {
             }
         }
         
-        [System.Xml.Serialization.XmlArrayAttribute("read-only")]
-        [System.Xml.Serialization.XmlArrayItemAttribute("exports-hostname-info")]
+        [global::System.Xml.Serialization.XmlArrayAttribute("read-only")]
+        [global::System.Xml.Serialization.XmlArrayItemAttribute("exports-hostname-info")]
         public ExportsHostnameInfo[] ReadOnly {
             get {
                 return this.readOnlyField;
@@ -800,8 +808,8 @@ namespace GaldaLor.Filer.Vserver.Nfs {
             }
         }
         
-        [System.Xml.Serialization.XmlArrayAttribute("read-write")]
-        [System.Xml.Serialization.XmlArrayItemAttribute("exports-hostname-info")]
+        [global::System.Xml.Serialization.XmlArrayAttribute("read-write")]
+        [global::System.Xml.Serialization.XmlArrayItemAttribute("exports-hostname-info")]
         public ExportsHostnameInfo[] ReadWrite {
             get {
                 return this.readWriteField;
@@ -811,8 +819,8 @@ namespace GaldaLor.Filer.Vserver.Nfs {
             }
         }
         
-        [System.Xml.Serialization.XmlArrayAttribute("root")]
-        [System.Xml.Serialization.XmlArrayItemAttribute("exports-hostname-info")]
+        [global::System.Xml.Serialization.XmlArrayAttribute("root")]
+        [global::System.Xml.Serialization.XmlArrayItemAttribute("exports-hostname-info")]
         public ExportsHostnameInfo[] Root {
             get {
                 return this.rootField;
@@ -826,8 +834,8 @@ namespace GaldaLor.Filer.Vserver.Nfs {
         /// Each flavour is one sec-flavor-info element inside sec-flavor. A null array leaves the
         /// list out.
         /// </summary>
-        [System.Xml.Serialization.XmlArrayAttribute("sec-flavor")]
-        [System.Xml.Serialization.XmlArrayItemAttribute("sec-flavor-info")]
+        [global::System.Xml.Serialization.XmlArrayAttribute("sec-flavor")]
+        [global::System.Xml.Serialization.XmlArrayItemAttribute("sec-flavor-info")]
         public SecFlavorInfo[] SecFlavor {
             get {
                 return this.secFlavorField;
@@ -840,13 +848,14 @@ namespace GaldaLor.Filer.Vserver.Nfs {
 }
 
 namespace GaldaLor.Filer.Vserver.Net {
-    using System;
-    using System.Xml;
-    using System.Xml.Serialization;
+    using global::System;
+    using global::System.Xml;
+    using global::System.Xml.Serialization;
     
     
-    [System.Xml.Serialization.XmlRootAttribute("net-ndp-neighbor-get-iter")]
+    [global::System.Xml.Serialization.XmlRootAttribute("net-ndp-neighbor-get-iter")]
     public partial class NetNdpNeighborGetIter : NaApi<NetNdpNeighborGetIterResult> {
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
         
         /// <summary>
         /// The request uses NdpNeighborInfo both for desired-attributes and for query.
@@ -859,7 +868,7 @@ namespace GaldaLor.Filer.Vserver.Net {
         
         private string tagField;
 
-        [System.Xml.Serialization.XmlElementAttribute("desired-attributes")]
+        [global::System.Xml.Serialization.XmlElementAttribute("desired-attributes")]
         public NdpNeighborInfo DesiredAttributes {
             get {
                 return this.desiredAttributesField;
@@ -869,7 +878,7 @@ namespace GaldaLor.Filer.Vserver.Net {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("max-records")]
+        [global::System.Xml.Serialization.XmlElementAttribute("max-records")]
         public Nullable<long> MaxRecords {
             get {
                 return this.maxRecordsField;
@@ -881,7 +890,7 @@ namespace GaldaLor.Filer.Vserver.Net {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("query")]
+        [global::System.Xml.Serialization.XmlElementAttribute("query")]
         public NdpNeighborInfo Query {
             get {
                 return this.queryField;
@@ -891,7 +900,7 @@ namespace GaldaLor.Filer.Vserver.Net {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("tag")]
+        [global::System.Xml.Serialization.XmlElementAttribute("tag")]
         public string Tag {
             get {
                 return this.tagField;
@@ -903,12 +912,12 @@ namespace GaldaLor.Filer.Vserver.Net {
     }
 }
 namespace GaldaLor.Filer.Vserver.Net {
-    using System;
-    using System.Xml;
-    using System.Xml.Serialization;
+    using global::System;
+    using global::System.Xml;
+    using global::System.Xml.Serialization;
     
     
-    [System.Xml.Serialization.XmlRootAttribute("results")]
+    [global::System.Xml.Serialization.XmlRootAttribute("results")]
     public partial class NetNdpNeighborGetIterResult : ApiResult {
         
         /// <summary>
@@ -921,8 +930,8 @@ namespace GaldaLor.Filer.Vserver.Net {
         
         private Nullable<long> numRecordsField;
 
-        [System.Xml.Serialization.XmlArrayAttribute("attributes-list")]
-        [System.Xml.Serialization.XmlArrayItemAttribute("ndp-neighbor-info")]
+        [global::System.Xml.Serialization.XmlArrayAttribute("attributes-list")]
+        [global::System.Xml.Serialization.XmlArrayItemAttribute("ndp-neighbor-info")]
         public NdpNeighborInfo[] AttributesList {
             get {
                 return this.attributesListField;
@@ -932,7 +941,7 @@ namespace GaldaLor.Filer.Vserver.Net {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("next-tag")]
+        [global::System.Xml.Serialization.XmlElementAttribute("next-tag")]
         public string NextTag {
             get {
                 return this.nextTagField;
@@ -942,7 +951,7 @@ namespace GaldaLor.Filer.Vserver.Net {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("num-records")]
+        [global::System.Xml.Serialization.XmlElementAttribute("num-records")]
         public Nullable<long> NumRecords {
             get {
                 return this.numRecordsField;
@@ -955,11 +964,11 @@ namespace GaldaLor.Filer.Vserver.Net {
 }
 namespace GaldaLor.Filer.Vserver.Net {
     using System;
-    using System.Xml;
-    using System.Xml.Serialization;
+    using global::System.Xml;
+    using global::System.Xml.Serialization;
     
     
-    [System.Xml.Serialization.XmlRootAttribute("net-interface-get")]
+    [global::System.Xml.Serialization.XmlRootAttribute("net-interface-get")]
     public partial class NetInterfaceGet : NaApi<NetInterfaceGetResult> {
         
         /// <summary>
@@ -970,7 +979,7 @@ namespace GaldaLor.Filer.Vserver.Net {
         
         private string interfaceNameField;
 
-        [System.Xml.Serialization.XmlElementAttribute("desired-attributes")]
+        [global::System.Xml.Serialization.XmlElementAttribute("desired-attributes")]
         public NetInterfaceInfo DesiredAttributes {
             get {
                 return this.desiredAttributesField;
@@ -980,7 +989,7 @@ namespace GaldaLor.Filer.Vserver.Net {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("interface-name")]
+        [global::System.Xml.Serialization.XmlElementAttribute("interface-name")]
         public string InterfaceName {
             get {
                 return this.interfaceNameField;
@@ -993,11 +1002,11 @@ namespace GaldaLor.Filer.Vserver.Net {
 }
 namespace GaldaLor.Filer.Vserver.Net {
     using System;
-    using System.Xml;
-    using System.Xml.Serialization;
+    using global::System.Xml;
+    using global::System.Xml.Serialization;
     
     
-    [System.Xml.Serialization.XmlRootAttribute("results")]
+    [global::System.Xml.Serialization.XmlRootAttribute("results")]
     public partial class NetInterfaceGetResult : ApiResult {
         
         /// <summary>
@@ -1005,7 +1014,7 @@ namespace GaldaLor.Filer.Vserver.Net {
         /// </summary>
         private NetInterfaceInfo attributesField;
 
-        [System.Xml.Serialization.XmlElementAttribute("attributes")]
+        [global::System.Xml.Serialization.XmlElementAttribute("attributes")]
         public NetInterfaceInfo Attributes {
             get {
                 return this.attributesField;
@@ -1018,11 +1027,11 @@ namespace GaldaLor.Filer.Vserver.Net {
 }
 namespace GaldaLor.Filer.Vserver.Net {
     using System;
-    using System.Xml;
-    using System.Xml.Serialization;
+    using global::System.Xml;
+    using global::System.Xml.Serialization;
     
     
-    [System.Xml.Serialization.XmlRootAttribute("net-hosts-get")]
+    [global::System.Xml.Serialization.XmlRootAttribute("net-hosts-get")]
     public partial class NetHostsGet : NaApi<NetHostsGetResult> {
         
         /// <summary>
@@ -1033,7 +1042,7 @@ namespace GaldaLor.Filer.Vserver.Net {
         
         private string hostIpAddressField;
 
-        [System.Xml.Serialization.XmlElementAttribute("desired-attributes")]
+        [global::System.Xml.Serialization.XmlElementAttribute("desired-attributes")]
         public HostsInfo DesiredAttributes {
             get {
                 return this.desiredAttributesField;
@@ -1043,7 +1052,7 @@ namespace GaldaLor.Filer.Vserver.Net {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("host-ip-address")]
+        [global::System.Xml.Serialization.XmlElementAttribute("host-ip-address")]
         public string HostIpAddress {
             get {
                 return this.hostIpAddressField;
@@ -1056,11 +1065,11 @@ namespace GaldaLor.Filer.Vserver.Net {
 }
 namespace GaldaLor.Filer.Vserver.Net {
     using System;
-    using System.Xml;
-    using System.Xml.Serialization;
+    using global::System.Xml;
+    using global::System.Xml.Serialization;
     
     
-    [System.Xml.Serialization.XmlRootAttribute("results")]
+    [global::System.Xml.Serialization.XmlRootAttribute("results")]
     public partial class NetHostsGetResult : ApiResult {
         
         /// <summary>
@@ -1068,7 +1077,7 @@ namespace GaldaLor.Filer.Vserver.Net {
         /// </summary>
         private HostsInfo attributesField;
 
-        [System.Xml.Serialization.XmlElementAttribute("attributes")]
+        [global::System.Xml.Serialization.XmlElementAttribute("attributes")]
         public HostsInfo Attributes {
             get {
                 return this.attributesField;
@@ -1081,11 +1090,11 @@ namespace GaldaLor.Filer.Vserver.Net {
 }
 namespace GaldaLor.Filer.Vserver.Net {
     using System;
-    using System.Xml;
-    using System.Xml.Serialization;
+    using global::System.Xml;
+    using global::System.Xml.Serialization;
     
     
-    [System.Xml.Serialization.XmlRootAttribute("net-dns-get")]
+    [global::System.Xml.Serialization.XmlRootAttribute("net-dns-get")]
     public partial class NetDnsGet : NaApi<NetDnsGetResult> {
         
         /// <summary>
@@ -1093,7 +1102,7 @@ namespace GaldaLor.Filer.Vserver.Net {
         /// </summary>
         private NetDnsInfo desiredAttributesField;
 
-        [System.Xml.Serialization.XmlElementAttribute("desired-attributes")]
+        [global::System.Xml.Serialization.XmlElementAttribute("desired-attributes")]
         public NetDnsInfo DesiredAttributes {
             get {
                 return this.desiredAttributesField;
@@ -1106,11 +1115,11 @@ namespace GaldaLor.Filer.Vserver.Net {
 }
 namespace GaldaLor.Filer.Vserver.Net {
     using System;
-    using System.Xml;
-    using System.Xml.Serialization;
+    using global::System.Xml;
+    using global::System.Xml.Serialization;
     
     
-    [System.Xml.Serialization.XmlRootAttribute("results")]
+    [global::System.Xml.Serialization.XmlRootAttribute("results")]
     public partial class NetDnsGetResult : ApiResult {
         
         /// <summary>
@@ -1119,7 +1128,7 @@ namespace GaldaLor.Filer.Vserver.Net {
         /// </summary>
         private NetDnsInfo attributesField;
 
-        [System.Xml.Serialization.XmlElementAttribute("attributes")]
+        [global::System.Xml.Serialization.XmlElementAttribute("attributes")]
         public NetDnsInfo Attributes {
             get {
                 return this.attributesField;
@@ -1131,13 +1140,16 @@ namespace GaldaLor.Filer.Vserver.Net {
     }
 }
 namespace GaldaLor.Filer.Vserver.Net {
-    using System;
-    using System.Xml;
-    using System.Xml.Serialization;
+    using global::System;
+    using global::System.Xml;
+    using global::System.Xml.Serialization;
     
     
-    [System.Xml.Serialization.XmlRootAttribute("net-dns-create")]
+    [global::System.Xml.Serialization.XmlRootAttribute("net-dns-create")]
     public partial class NetDnsCreate : NaApi<NetDnsCreateResult> {
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool AttemptsSpecified;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReturnRecordSpecified;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool TimeoutSpecified;
         
         /// <summary>
         /// Attempts, ReturnRecord and Timeout each raise a Specified flag in their setters.
@@ -1156,7 +1168,7 @@ namespace GaldaLor.Filer.Vserver.Net {
         
         private Nullable<int> timeoutField;
 
-        [System.Xml.Serialization.XmlElementAttribute("attempts")]
+        [global::System.Xml.Serialization.XmlElementAttribute("attempts")]
         public Nullable<int> Attempts {
             get {
                 return this.attemptsField;
@@ -1169,7 +1181,7 @@ namespace GaldaLor.Filer.Vserver.Net {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("dns-state")]
+        [global::System.Xml.Serialization.XmlElementAttribute("dns-state")]
         public string DnsState {
             get {
                 return this.dnsStateField;
@@ -1184,8 +1196,8 @@ namespace GaldaLor.Filer.Vserver.Net {
         /// as
         /// &lt;domains&gt;&lt;string&gt;a&lt;/string&gt;&lt;string&gt;b&lt;/string&gt;&lt;/domains&gt;.
         /// </summary>
-        [System.Xml.Serialization.XmlArrayAttribute("domains")]
-        [System.Xml.Serialization.XmlArrayItemAttribute("string")]
+        [global::System.Xml.Serialization.XmlArrayAttribute("domains")]
+        [global::System.Xml.Serialization.XmlArrayItemAttribute("string")]
         public string[] Domains {
             get {
                 return this.domainsField;
@@ -1199,8 +1211,8 @@ namespace GaldaLor.Filer.Vserver.Net {
         /// Each server address is written as an ip-address item inside name-servers, in array
         /// order.
         /// </summary>
-        [System.Xml.Serialization.XmlArrayAttribute("name-servers")]
-        [System.Xml.Serialization.XmlArrayItemAttribute("ip-address")]
+        [global::System.Xml.Serialization.XmlArrayAttribute("name-servers")]
+        [global::System.Xml.Serialization.XmlArrayItemAttribute("ip-address")]
         public string[] NameServers {
             get {
                 return this.nameServersField;
@@ -1210,7 +1222,7 @@ namespace GaldaLor.Filer.Vserver.Net {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("return-record")]
+        [global::System.Xml.Serialization.XmlElementAttribute("return-record")]
         public Nullable<bool> ReturnRecord {
             get {
                 return this.returnRecordField;
@@ -1222,7 +1234,7 @@ namespace GaldaLor.Filer.Vserver.Net {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("timeout")]
+        [global::System.Xml.Serialization.XmlElementAttribute("timeout")]
         public Nullable<int> Timeout {
             get {
                 return this.timeoutField;
@@ -1237,11 +1249,11 @@ namespace GaldaLor.Filer.Vserver.Net {
 }
 namespace GaldaLor.Filer.Vserver.Net {
     using System;
-    using System.Xml;
-    using System.Xml.Serialization;
+    using global::System.Xml;
+    using global::System.Xml.Serialization;
     
     
-    [System.Xml.Serialization.XmlRootAttribute("results")]
+    [global::System.Xml.Serialization.XmlRootAttribute("results")]
     public partial class NetDnsCreateResult : ApiResult {
         
         /// <summary>
@@ -1250,7 +1262,7 @@ namespace GaldaLor.Filer.Vserver.Net {
         /// </summary>
         private NetDnsInfo resultField;
 
-        [System.Xml.Serialization.XmlElementAttribute("result")]
+        [global::System.Xml.Serialization.XmlElementAttribute("result")]
         public NetDnsInfo Result {
             get {
                 return this.resultField;
@@ -1263,11 +1275,11 @@ namespace GaldaLor.Filer.Vserver.Net {
 }
 namespace GaldaLor.Filer.Vserver.Net {
     using System;
-    using System.Xml;
-    using System.Xml.Serialization;
+    using global::System.Xml;
+    using global::System.Xml.Serialization;
     
     
-    [System.Xml.Serialization.XmlRootAttribute("net-ddns-get")]
+    [global::System.Xml.Serialization.XmlRootAttribute("net-ddns-get")]
     public partial class NetDdnsGet : NaApi<NetDdnsGetResult> {
         
         /// <summary>
@@ -1275,7 +1287,7 @@ namespace GaldaLor.Filer.Vserver.Net {
         /// </summary>
         private NetDdnsInfo desiredAttributesField;
 
-        [System.Xml.Serialization.XmlElementAttribute("desired-attributes")]
+        [global::System.Xml.Serialization.XmlElementAttribute("desired-attributes")]
         public NetDdnsInfo DesiredAttributes {
             get {
                 return this.desiredAttributesField;
@@ -1288,11 +1300,11 @@ namespace GaldaLor.Filer.Vserver.Net {
 }
 namespace GaldaLor.Filer.Vserver.Net {
     using System;
-    using System.Xml;
-    using System.Xml.Serialization;
+    using global::System.Xml;
+    using global::System.Xml.Serialization;
     
     
-    [System.Xml.Serialization.XmlRootAttribute("results")]
+    [global::System.Xml.Serialization.XmlRootAttribute("results")]
     public partial class NetDdnsGetResult : ApiResult {
         
         /// <summary>
@@ -1300,7 +1312,7 @@ namespace GaldaLor.Filer.Vserver.Net {
         /// </summary>
         private NetDdnsInfo attributesField;
 
-        [System.Xml.Serialization.XmlElementAttribute("attributes")]
+        [global::System.Xml.Serialization.XmlElementAttribute("attributes")]
         public NetDdnsInfo Attributes {
             get {
                 return this.attributesField;
@@ -1313,11 +1325,11 @@ namespace GaldaLor.Filer.Vserver.Net {
 }
 namespace GaldaLor.Filer.Vserver.Net {
     using System;
-    using System.Xml;
-    using System.Xml.Serialization;
+    using global::System.Xml;
+    using global::System.Xml.Serialization;
     
     
-    [System.Xml.Serialization.XmlRootAttribute("net-arp-create")]
+    [global::System.Xml.Serialization.XmlRootAttribute("net-arp-create")]
     public partial class NetArpCreate : NaApi<NetArpCreateResult> {
         
         /// <summary>
@@ -1330,7 +1342,7 @@ namespace GaldaLor.Filer.Vserver.Net {
         
         private string vserverField;
 
-        [System.Xml.Serialization.XmlElementAttribute("mac")]
+        [global::System.Xml.Serialization.XmlElementAttribute("mac")]
         public string Mac {
             get {
                 return this.macField;
@@ -1344,7 +1356,7 @@ namespace GaldaLor.Filer.Vserver.Net {
         /// The element name is remotehost, with no hyphen. It has to match the server's name
         /// exactly.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("remotehost")]
+        [global::System.Xml.Serialization.XmlElementAttribute("remotehost")]
         public string Remotehost {
             get {
                 return this.remotehostField;
@@ -1354,7 +1366,7 @@ namespace GaldaLor.Filer.Vserver.Net {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("vserver")]
+        [global::System.Xml.Serialization.XmlElementAttribute("vserver")]
         public string Vserver {
             get {
                 return this.vserverField;
@@ -1367,23 +1379,24 @@ namespace GaldaLor.Filer.Vserver.Net {
 }
 namespace GaldaLor.Filer.Vserver.Net {
     using System;
-    using System.Xml;
-    using System.Xml.Serialization;
+    using global::System.Xml;
+    using global::System.Xml.Serialization;
     
     
-    [System.Xml.Serialization.XmlRootAttribute("results")]
+    [global::System.Xml.Serialization.XmlRootAttribute("results")]
     public partial class NetArpCreateResult : ApiResult {
     }
 }
 
 namespace GaldaLor.Filer.Vserver.Netgroup {
-    using System;
-    using System.Xml;
-    using System.Xml.Serialization;
+    using global::System;
+    using global::System.Xml;
+    using global::System.Xml.Serialization;
     
     
-    [System.Xml.Serialization.XmlRootAttribute("netgroups-file-get-iter")]
+    [global::System.Xml.Serialization.XmlRootAttribute("netgroups-file-get-iter")]
     public partial class NetgroupsFileGetIter : NaApi<NetgroupsFileGetIterResult> {
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
         
         /// <summary>
         /// One type, NetgroupsFileConfigInfo, fills both the desired-attributes and the query
@@ -1397,7 +1410,7 @@ namespace GaldaLor.Filer.Vserver.Netgroup {
         
         private string tagField;
 
-        [System.Xml.Serialization.XmlElementAttribute("desired-attributes")]
+        [global::System.Xml.Serialization.XmlElementAttribute("desired-attributes")]
         public NetgroupsFileConfigInfo DesiredAttributes {
             get {
                 return this.desiredAttributesField;
@@ -1407,7 +1420,7 @@ namespace GaldaLor.Filer.Vserver.Netgroup {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("max-records")]
+        [global::System.Xml.Serialization.XmlElementAttribute("max-records")]
         public Nullable<long> MaxRecords {
             get {
                 return this.maxRecordsField;
@@ -1419,7 +1432,7 @@ namespace GaldaLor.Filer.Vserver.Netgroup {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("query")]
+        [global::System.Xml.Serialization.XmlElementAttribute("query")]
         public NetgroupsFileConfigInfo Query {
             get {
                 return this.queryField;
@@ -1429,7 +1442,7 @@ namespace GaldaLor.Filer.Vserver.Netgroup {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("tag")]
+        [global::System.Xml.Serialization.XmlElementAttribute("tag")]
         public string Tag {
             get {
                 return this.tagField;
@@ -1441,12 +1454,12 @@ namespace GaldaLor.Filer.Vserver.Netgroup {
     }
 }
 namespace GaldaLor.Filer.Vserver.Netgroup {
-    using System;
-    using System.Xml;
-    using System.Xml.Serialization;
+    using global::System;
+    using global::System.Xml;
+    using global::System.Xml.Serialization;
     
     
-    [System.Xml.Serialization.XmlRootAttribute("results")]
+    [global::System.Xml.Serialization.XmlRootAttribute("results")]
     public partial class NetgroupsFileGetIterResult : ApiResult {
         
         /// <summary>
@@ -1459,8 +1472,8 @@ namespace GaldaLor.Filer.Vserver.Netgroup {
         
         private Nullable<long> numRecordsField;
 
-        [System.Xml.Serialization.XmlArrayAttribute("attributes-list")]
-        [System.Xml.Serialization.XmlArrayItemAttribute("netgroups-file-config-info")]
+        [global::System.Xml.Serialization.XmlArrayAttribute("attributes-list")]
+        [global::System.Xml.Serialization.XmlArrayItemAttribute("netgroups-file-config-info")]
         public NetgroupsFileConfigInfo[] AttributesList {
             get {
                 return this.attributesListField;
@@ -1470,7 +1483,7 @@ namespace GaldaLor.Filer.Vserver.Netgroup {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("next-tag")]
+        [global::System.Xml.Serialization.XmlElementAttribute("next-tag")]
         public string NextTag {
             get {
                 return this.nextTagField;
@@ -1480,7 +1493,7 @@ namespace GaldaLor.Filer.Vserver.Netgroup {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("num-records")]
+        [global::System.Xml.Serialization.XmlElementAttribute("num-records")]
         public Nullable<long> NumRecords {
             get {
                 return this.numRecordsField;
@@ -1494,11 +1507,11 @@ namespace GaldaLor.Filer.Vserver.Netgroup {
 
 namespace GaldaLor.Filer.Vserver.Ndmp {
     using System;
-    using System.Xml;
-    using System.Xml.Serialization;
+    using global::System.Xml;
+    using global::System.Xml.Serialization;
     
     
-    [System.Xml.Serialization.XmlRootAttribute("ndmp-password-info")]
+    [global::System.Xml.Serialization.XmlRootAttribute("ndmp-password-info")]
     public partial class NdmpPasswordInfo : NaSerializable {
         
         /// <summary>
@@ -1510,7 +1523,7 @@ namespace GaldaLor.Filer.Vserver.Ndmp {
         
         private string vserverNameField;
 
-        [System.Xml.Serialization.XmlElementAttribute("password")]
+        [global::System.Xml.Serialization.XmlElementAttribute("password")]
         public string Password {
             get {
                 return this.passwordField;
@@ -1520,7 +1533,7 @@ namespace GaldaLor.Filer.Vserver.Ndmp {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("user-name")]
+        [global::System.Xml.Serialization.XmlElementAttribute("user-name")]
         public string UserName {
             get {
                 return this.userNameField;
@@ -1530,7 +1543,7 @@ namespace GaldaLor.Filer.Vserver.Ndmp {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("vserver-name")]
+        [global::System.Xml.Serialization.XmlElementAttribute("vserver-name")]
         public string VserverName {
             get {
                 return this.vserverNameField;
@@ -1543,13 +1556,14 @@ namespace GaldaLor.Filer.Vserver.Ndmp {
 }
 
 namespace GaldaLor.Filer.Vserver.Nameservice {
-    using System;
-    using System.Xml;
-    using System.Xml.Serialization;
+    using global::System;
+    using global::System.Xml;
+    using global::System.Xml.Serialization;
     
     
-    [System.Xml.Serialization.XmlRootAttribute("name-service-nis-statistics-get-iter")]
+    [global::System.Xml.Serialization.XmlRootAttribute("name-service-nis-statistics-get-iter")]
     public partial class NameServiceNisStatisticsGetIter : NaApi<NameServiceNisStatisticsGetIterResult> {
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
         
         /// <summary>
         /// The type name is NameserviceNisStatistics, with a lower-case s, while the class name
@@ -1563,7 +1577,7 @@ namespace GaldaLor.Filer.Vserver.Nameservice {
         
         private string tagField;
 
-        [System.Xml.Serialization.XmlElementAttribute("desired-attributes")]
+        [global::System.Xml.Serialization.XmlElementAttribute("desired-attributes")]
         public NameserviceNisStatistics DesiredAttributes {
             get {
                 return this.desiredAttributesField;
@@ -1573,7 +1587,7 @@ namespace GaldaLor.Filer.Vserver.Nameservice {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("max-records")]
+        [global::System.Xml.Serialization.XmlElementAttribute("max-records")]
         public Nullable<long> MaxRecords {
             get {
                 return this.maxRecordsField;
@@ -1585,7 +1599,7 @@ namespace GaldaLor.Filer.Vserver.Nameservice {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("query")]
+        [global::System.Xml.Serialization.XmlElementAttribute("query")]
         public NameserviceNisStatistics Query {
             get {
                 return this.queryField;
@@ -1595,7 +1609,7 @@ namespace GaldaLor.Filer.Vserver.Nameservice {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("tag")]
+        [global::System.Xml.Serialization.XmlElementAttribute("tag")]
         public string Tag {
             get {
                 return this.tagField;
@@ -1607,12 +1621,12 @@ namespace GaldaLor.Filer.Vserver.Nameservice {
     }
 }
 namespace GaldaLor.Filer.Vserver.Nameservice {
-    using System;
-    using System.Xml;
-    using System.Xml.Serialization;
+    using global::System;
+    using global::System.Xml;
+    using global::System.Xml.Serialization;
     
     
-    [System.Xml.Serialization.XmlRootAttribute("results")]
+    [global::System.Xml.Serialization.XmlRootAttribute("results")]
     public partial class NameServiceNisStatisticsGetIterResult : ApiResult {
         
         /// <summary>
@@ -1625,8 +1639,8 @@ namespace GaldaLor.Filer.Vserver.Nameservice {
         
         private Nullable<long> numRecordsField;
 
-        [System.Xml.Serialization.XmlArrayAttribute("attributes-list")]
-        [System.Xml.Serialization.XmlArrayItemAttribute("nameservice-nis-statistics")]
+        [global::System.Xml.Serialization.XmlArrayAttribute("attributes-list")]
+        [global::System.Xml.Serialization.XmlArrayItemAttribute("nameservice-nis-statistics")]
         public NameserviceNisStatistics[] AttributesList {
             get {
                 return this.attributesListField;
@@ -1636,7 +1650,7 @@ namespace GaldaLor.Filer.Vserver.Nameservice {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("next-tag")]
+        [global::System.Xml.Serialization.XmlElementAttribute("next-tag")]
         public string NextTag {
             get {
                 return this.nextTagField;
@@ -1646,7 +1660,7 @@ namespace GaldaLor.Filer.Vserver.Nameservice {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("num-records")]
+        [global::System.Xml.Serialization.XmlElementAttribute("num-records")]
         public Nullable<long> NumRecords {
             get {
                 return this.numRecordsField;
@@ -1660,11 +1674,11 @@ namespace GaldaLor.Filer.Vserver.Nameservice {
 
 namespace GaldaLor.Filer.Vserver.NameMapping {
     using System;
-    using System.Xml;
-    using System.Xml.Serialization;
+    using global::System.Xml;
+    using global::System.Xml.Serialization;
     
     
-    [System.Xml.Serialization.XmlRootAttribute("name-mapping-unix-user-get")]
+    [global::System.Xml.Serialization.XmlRootAttribute("name-mapping-unix-user-get")]
     public partial class NameMappingUnixUserGet : NaApi<NameMappingUnixUserGetResult> {
         
         /// <summary>
@@ -1675,7 +1689,7 @@ namespace GaldaLor.Filer.Vserver.NameMapping {
         
         private string userNameField;
 
-        [System.Xml.Serialization.XmlElementAttribute("desired-attributes")]
+        [global::System.Xml.Serialization.XmlElementAttribute("desired-attributes")]
         public UnixUserInfo DesiredAttributes {
             get {
                 return this.desiredAttributesField;
@@ -1685,7 +1699,7 @@ namespace GaldaLor.Filer.Vserver.NameMapping {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("user-name")]
+        [global::System.Xml.Serialization.XmlElementAttribute("user-name")]
         public string UserName {
             get {
                 return this.userNameField;
@@ -1698,11 +1712,11 @@ namespace GaldaLor.Filer.Vserver.NameMapping {
 }
 namespace GaldaLor.Filer.Vserver.NameMapping {
     using System;
-    using System.Xml;
-    using System.Xml.Serialization;
+    using global::System.Xml;
+    using global::System.Xml.Serialization;
     
     
-    [System.Xml.Serialization.XmlRootAttribute("results")]
+    [global::System.Xml.Serialization.XmlRootAttribute("results")]
     public partial class NameMappingUnixUserGetResult : ApiResult {
         
         /// <summary>
@@ -1710,7 +1724,7 @@ namespace GaldaLor.Filer.Vserver.NameMapping {
         /// </summary>
         private UnixUserInfo attributesField;
 
-        [System.Xml.Serialization.XmlElementAttribute("attributes")]
+        [global::System.Xml.Serialization.XmlElementAttribute("attributes")]
         public UnixUserInfo Attributes {
             get {
                 return this.attributesField;
@@ -1722,13 +1736,14 @@ namespace GaldaLor.Filer.Vserver.NameMapping {
     }
 }
 namespace GaldaLor.Filer.Vserver.NameMapping {
-    using System;
-    using System.Xml;
-    using System.Xml.Serialization;
+    using global::System;
+    using global::System.Xml;
+    using global::System.Xml.Serialization;
     
     
-    [System.Xml.Serialization.XmlRootAttribute("name-mapping-unix-user-create")]
+    [global::System.Xml.Serialization.XmlRootAttribute("name-mapping-unix-user-create")]
     public partial class NameMappingUnixUserCreate : NaApi<NameMappingUnixUserCreateResult> {
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReturnRecordSpecified;
         
         /// <summary>
         /// Only ReturnRecord raises a Specified flag in this class. The string members are written
@@ -1744,7 +1759,7 @@ namespace GaldaLor.Filer.Vserver.NameMapping {
         
         private string userNameField;
 
-        [System.Xml.Serialization.XmlElementAttribute("full-name")]
+        [global::System.Xml.Serialization.XmlElementAttribute("full-name")]
         public string FullName {
             get {
                 return this.fullNameField;
@@ -1754,7 +1769,7 @@ namespace GaldaLor.Filer.Vserver.NameMapping {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("group-id")]
+        [global::System.Xml.Serialization.XmlElementAttribute("group-id")]
         public Nullable<long> GroupId {
             get {
                 return this.groupIdField;
@@ -1767,7 +1782,7 @@ namespace GaldaLor.Filer.Vserver.NameMapping {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("return-record")]
+        [global::System.Xml.Serialization.XmlElementAttribute("return-record")]
         public Nullable<bool> ReturnRecord {
             get {
                 return this.returnRecordField;
@@ -1779,7 +1794,7 @@ namespace GaldaLor.Filer.Vserver.NameMapping {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("user-id")]
+        [global::System.Xml.Serialization.XmlElementAttribute("user-id")]
         public Nullable<long> UserId {
             get {
                 return this.userIdField;
@@ -1791,7 +1806,7 @@ namespace GaldaLor.Filer.Vserver.NameMapping {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("user-name")]
+        [global::System.Xml.Serialization.XmlElementAttribute("user-name")]
         public string UserName {
             get {
                 return this.userNameField;
@@ -1804,11 +1819,11 @@ namespace GaldaLor.Filer.Vserver.NameMapping {
 }
 namespace GaldaLor.Filer.Vserver.NameMapping {
     using System;
-    using System.Xml;
-    using System.Xml.Serialization;
+    using global::System.Xml;
+    using global::System.Xml.Serialization;
     
     
-    [System.Xml.Serialization.XmlRootAttribute("results")]
+    [global::System.Xml.Serialization.XmlRootAttribute("results")]
     public partial class NameMappingUnixUserCreateResult : ApiResult {
         
         /// <summary>
@@ -1817,7 +1832,7 @@ namespace GaldaLor.Filer.Vserver.NameMapping {
         /// </summary>
         private UnixUserInfo resultField;
 
-        [System.Xml.Serialization.XmlElementAttribute("result")]
+        [global::System.Xml.Serialization.XmlElementAttribute("result")]
         public UnixUserInfo Result {
             get {
                 return this.resultField;
@@ -1829,13 +1844,14 @@ namespace GaldaLor.Filer.Vserver.NameMapping {
     }
 }
 namespace GaldaLor.Filer.Vserver.NameMapping {
-    using System;
-    using System.Xml;
-    using System.Xml.Serialization;
+    using global::System;
+    using global::System.Xml;
+    using global::System.Xml.Serialization;
     
     
-    [System.Xml.Serialization.XmlRootAttribute("name-mapping-unix-group-modify")]
+    [global::System.Xml.Serialization.XmlRootAttribute("name-mapping-unix-group-modify")]
     public partial class NameMappingUnixGroupModify : NaApi<NameMappingUnixGroupModifyResult> {
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool GroupIdSpecified;
         
         /// <summary>
         /// The group is chosen by group-name. The reply, NameMappingUnixGroupModifyResult, adds no
@@ -1845,7 +1861,7 @@ namespace GaldaLor.Filer.Vserver.NameMapping {
         
         private string groupNameField;
 
-        [System.Xml.Serialization.XmlElementAttribute("group-id")]
+        [global::System.Xml.Serialization.XmlElementAttribute("group-id")]
         public Nullable<long> GroupId {
             get {
                 return this.groupIdField;
@@ -1858,7 +1874,7 @@ namespace GaldaLor.Filer.Vserver.NameMapping {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("group-name")]
+        [global::System.Xml.Serialization.XmlElementAttribute("group-name")]
         public string GroupName {
             get {
                 return this.groupNameField;
@@ -1871,11 +1887,11 @@ namespace GaldaLor.Filer.Vserver.NameMapping {
 }
 namespace GaldaLor.Filer.Vserver.NameMapping {
     using System;
-    using System.Xml;
-    using System.Xml.Serialization;
+    using global::System.Xml;
+    using global::System.Xml.Serialization;
     
     
-    [System.Xml.Serialization.XmlRootAttribute("results")]
+    [global::System.Xml.Serialization.XmlRootAttribute("results")]
     public partial class NameMappingUnixGroupModifyResult : ApiResult {
     }
 }

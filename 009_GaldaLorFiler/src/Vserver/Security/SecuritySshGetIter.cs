@@ -15,6 +15,11 @@ namespace GaldaLor.Filer.Vserver.Security
     [XmlRoot("security-ssh-get-iter")]
     public partial class SecuritySshGetIter : NaApi<SecuritySshGetIterResult>
     {
+        private SecuritySshInfo DesiredAttributesField;
+        private Nullable<long> MaxRecordsField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+        private SecuritySshInfo QueryField;
+        private string TagField;
 
         /// <summary>
         ///Attribute: desired-attributes

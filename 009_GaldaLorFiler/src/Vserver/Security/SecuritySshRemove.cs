@@ -13,6 +13,9 @@ namespace GaldaLor.Filer.Vserver.Security {
     /// </summary>
     [XmlRoot("security-ssh-remove")]
     public partial class SecuritySshRemove: GaldaLor.NaApi<SecuritySshRemoveResult> {
+        private string[] CiphersField;
+        private string[] KeyExchangeAlgorithmsField;
+        private string VserverField;
         /// <summary>
         /// Removes encryption ciphers from the list of ciphers associated with Vserver's SSH server.
         /// Note, at least 6 ciphers must be available for use by the SSH server.

@@ -6,6 +6,8 @@ namespace GaldaLor.Filer.Vserver.Security
     [XmlRoot("security-ssh-reset")]
     public partial class SecuritySshReset : NaApi<SecuritySshResetResult>
     {
+        private string[] CiphersField;
+        private string[] KeyExchangeAlgorithmsField;
         /// <summary>
         /// The wrapper and item elements are both named "ciphers". A null array leaves out the
         /// wrapper; an empty array sends the wrapper with no items.

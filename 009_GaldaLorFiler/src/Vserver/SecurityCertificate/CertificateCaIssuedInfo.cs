@@ -6,6 +6,22 @@ namespace GaldaLor.Filer.Vserver.SecurityCertificate
 	[XmlRoot("certificate-ca-issued-info")]
 	public partial class CertificateCaIssuedInfo : NaSerializable
 	{
+		private string StateField;
+		private string StatusField;
+		private string VserverField;
+		private string CaSerialNumberField;
+		private string CertificateAuthorityField;
+		private string CommonNameField;
+		private string CountryField;
+		private string EmailAddrField;
+		private int? ExpirationDateField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ExpirationDateSpecified;
+		private string LocalityField;
+		private string OrganizationField;
+		private string OrganizationUnitField;
+		private int? RevocationDateField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool RevocationDateSpecified;
+		private string SerialNumberField;
 		/// <summary>
 		/// One issued certificate as a reply lists it. Every field except the two dates is a plain
 		/// string.

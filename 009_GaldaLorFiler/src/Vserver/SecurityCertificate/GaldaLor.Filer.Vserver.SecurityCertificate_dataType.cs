@@ -13,6 +13,11 @@ namespace GaldaLor.Filer.Vserver.SecurityCertificate {
 ///
 [XmlRoot("security-certificate-ca-issued-get-iter")]
 public partial class SecurityCertificateCaIssuedGetIter :  NaApi<GaldaLor.Filer.Vserver.SecurityCertificate.SecurityCertificateCaIssuedGetIterResult> {
+    private CertificateCaIssuedInfo DesiredAttributesField;
+    private long? MaxRecordsField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+    private CertificateCaIssuedInfo QueryField;
+    private string TagField;
     /// <summary>
     ///The fields to return.
     ///</summary>
@@ -66,6 +71,9 @@ public partial class SecurityCertificateCaIssuedGetIter :  NaApi<GaldaLor.Filer.
 ///
 [XmlRoot("results")]
 public partial class SecurityCertificateCaIssuedGetIterResult : ApiResult {
+    private long? NumRecordsField;
+    private CertificateCaIssuedInfo[] AttributesListField;
+    private string NextTagField;
     /// <summary>
     ///List of the certificates which when used with the
     ///private key of the corresponding declared subject

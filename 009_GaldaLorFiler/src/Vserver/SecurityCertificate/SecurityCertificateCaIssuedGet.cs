@@ -1,13 +1,17 @@
 namespace GaldaLor.Filer.Vserver.SecurityCertificate
 {
 	//Gets certificates from issued certificates for the given Vserver.
-	[System.Xml.Serialization.XmlRoot("security-certificate-ca-issued-get")]
+	[global::System.Xml.Serialization.XmlRoot("security-certificate-ca-issued-get")]
 	public partial class SecurityCertificateCaIssuedGet : NaApi<SecurityCertificateCaIssuedGetResult>
 	{
+		private string CaSerialNumberField;
+		private string CertificateAuthorityField;
+		private CertificateCaIssuedInfo DesiredAttributesField;
+		private string SerialNumberField;
 		///<summary>
 		///Unique identifier of Certificate Authority.
 		/// </summary>
-		[System.Xml.Serialization.XmlElement("ca-serial-number")]
+		[global::System.Xml.Serialization.XmlElement("ca-serial-number")]
 		public string CaSerialNumber
 		{
 			get { return CaSerialNumberField; }
@@ -19,7 +23,7 @@ namespace GaldaLor.Filer.Vserver.SecurityCertificate
 		///<summary>
 		///Certificate Authority for the Vserver.
 		/// </summary>
-		[System.Xml.Serialization.XmlElement("certificate-authority")]
+		[global::System.Xml.Serialization.XmlElement("certificate-authority")]
 		public string CertificateAuthority
 		{
 			get { return CertificateAuthorityField; }
@@ -29,7 +33,7 @@ namespace GaldaLor.Filer.Vserver.SecurityCertificate
 		///<summary>
 		///Specifies the attributes that you want to be returned.
 		/// </summary>
-		[System.Xml.Serialization.XmlElement("desired-attributes")]
+		[global::System.Xml.Serialization.XmlElement("desired-attributes")]
 		public CertificateCaIssuedInfo DesiredAttributes
 		{
 			get { return DesiredAttributesField; }
@@ -41,7 +45,7 @@ namespace GaldaLor.Filer.Vserver.SecurityCertificate
 		///<summary>
 		///Serial number of certificate
 		/// </summary>
-		[System.Xml.Serialization.XmlElement("serial-number")]
+		[global::System.Xml.Serialization.XmlElement("serial-number")]
 		public string SerialNumber
 		{
 			get { return SerialNumberField; }
@@ -49,13 +53,14 @@ namespace GaldaLor.Filer.Vserver.SecurityCertificate
 		}
 	}
 
-	[System.Xml.Serialization.XmlRoot("results")]
+	[global::System.Xml.Serialization.XmlRoot("results")]
 	public partial class SecurityCertificateCaIssuedGetResult : ApiResult
 	{
+		private CertificateCaIssuedInfo AttributesField;
 		///<summary>
 		///Attributes of Certificate
 		/// </summary>
-		[System.Xml.Serialization.XmlElement("attributes")]
+		[global::System.Xml.Serialization.XmlElement("attributes")]
 		public CertificateCaIssuedInfo Attributes
 		{
 			get { return AttributesField; }

@@ -7,6 +7,21 @@ namespace GaldaLor.Filer.Vserver.SecurityCertificate
     [XmlRoot("security-certificate-create")]
     public partial class SecurityCertificateCreate : NaApi<SecurityCertificateCreateResult>
     {
+        private string TypeField;
+        private string VserverField;
+        private string CommonNameField;
+        private string CountryField;
+        private string EmailAddressField;
+        private long? ExpireDaysField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ExpireDaysSpecified;
+        private string HashFunctionField;
+        private bool? IsSystemInternalCertificateField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsSystemInternalCertificateSpecified;
+        private string LocalityField;
+        private string OrganizationField;
+        private string OrganizationUnitField;
+        private string SizeField;
+        private string StateField;
         /// <summary>
         /// Text fields are sent exactly as given, and null ones are not written. Nothing here
         /// checks name length, country form or e-mail syntax.

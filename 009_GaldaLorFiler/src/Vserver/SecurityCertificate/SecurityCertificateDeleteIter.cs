@@ -1,8 +1,8 @@
 namespace GaldaLor.Filer.Vserver.SecurityCertificate
 {
     using GaldaLor;
-    using System.Xml;
-    using System.Xml.Serialization;
+    using global::System.Xml;
+    using global::System.Xml.Serialization;
     using System;
     using GaldaLor.Filer.Vserver.SecurityCertificate;
 
@@ -12,6 +12,18 @@ namespace GaldaLor.Filer.Vserver.SecurityCertificate
     [XmlRoot("security-certificate-delete-iter")]
     public partial class SecurityCertificateDeleteIter : NaApi<SecurityCertificateDeleteIterResult>
     {
+        private bool? ReturnFailureListField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReturnFailureListSpecified;
+        private bool? ReturnSuccessListField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReturnSuccessListSpecified;
+        private string TagField;
+        private bool? ContinueOnFailureField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ContinueOnFailureSpecified;
+        private long? MaxFailureCountField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxFailureCountSpecified;
+        private long? MaxRecordsField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+        private CertificateInfo QueryField;
         
         /// <summary>
         /// If set to "true", continue deleting security certificates, even on failure of one or more deletes. The default is 

@@ -1,8 +1,8 @@
 namespace GaldaLor.Filer.Vserver.SecurityCertificate
 {
     using GaldaLor;
-    using System.Xml;
-    using System.Xml.Serialization;
+    using global::System.Xml;
+    using global::System.Xml.Serialization;
     using GaldaLor.Filer.Vserver.SecurityCertificate;
     
     /// <summary>
@@ -11,6 +11,13 @@ namespace GaldaLor.Filer.Vserver.SecurityCertificate
     [XmlRoot("results")]
     public partial class SecurityCertificateDeleteIterResult : ApiResult
     {
+        private SecurityCertificateDeleteIterInfo[] SuccessListField;
+        private SecurityCertificateDeleteIterInfo[] FailureListField;
+        private string NextTagField;
+        private long? NumFailedField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool NumFailedSpecified;
+        private long? NumSucceededField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool NumSucceededSpecified;
         
         /// <summary>
         /// List of Security certificate delete iterations failure that includes certificate-name, Vserver and it's corresponding 

@@ -9,6 +9,15 @@ namespace GaldaLor.Filer.Vserver.SecurityCertificate {
     [XmlRoot("security-certificate-generate-csr")]
     public partial class SecurityCertificateGenerateCsr : NaApi<SecurityCertificateGenerateCsrResult>
     {
+        private string OrganizationField;
+        private string OrganizationUnitField;
+        private string SizeField;
+        private string StateField;
+        private string CommonNameField;
+        private string CountryField;
+        private string EmailAddressField;
+        private string HashFunctionField;
+        private string LocalityField;
         /// <summary>
         /// Common Name for CSR
         /// </summary>
@@ -157,6 +166,8 @@ namespace GaldaLor.Filer.Vserver.SecurityCertificate {
     
     public partial class SecurityCertificateGenerateCsrResult : ApiResult
     {
+        private string CsrField;
+        private string PrivateKeyField;
         /// <summary>
         /// Certificate Signed Request
         /// </summary>

@@ -11,6 +11,12 @@ namespace GaldaLor.Filer.Vserver.SecurityCertificate
     [XmlRoot("security-certificate-get")]
     public partial class SecurityCertificateGet : NaApi<SecurityCertificateGetResult>
     {
+        private string SerialNumberField;
+        private string SubtypeField;
+        private string TypeField;
+        private string CertificateAuthorityField;
+        private string CommonNameField;
+        private Filer.Vserver.SecurityCertificate.CertificateInfo DesiredAttributesField;
         /// <summary>
         /// <para>Specifies the Certificate Authority associated
         /// with the certificate.</para>
@@ -224,6 +230,7 @@ namespace GaldaLor.Filer.Vserver.SecurityCertificate
     [XmlRoot("results")]
     public partial class SecurityCertificateGetResult : ApiResult
     {
+        private Filer.Vserver.SecurityCertificate.CertificateInfo AttributesField;
         /// <summary>
         /// <para>Certificate Information</para>
         /// <para>Attributes:</para>

@@ -7,6 +7,7 @@ namespace GaldaLor.Filer.Vserver.SecurityCertificate {
 ///</summary>
 [XmlRoot("security-certificate-get-iter")]
 public partial class SecurityCertificateGetIter : NaApi<SecurityCertificateGetIterResult>  {
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
         /// <summary>
     /// The fields to return.
     /// </summary>

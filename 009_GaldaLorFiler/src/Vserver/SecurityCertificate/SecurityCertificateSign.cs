@@ -3,15 +3,28 @@ using System;
 namespace GaldaLor.Filer.Vserver.SecurityCertificate
 {
 	//Request a digitally signed certificate from the indicated Certificate Authority.
-	[System.Xml.Serialization.XmlRoot("security-certificate-sign")]
+	[global::System.Xml.Serialization.XmlRoot("security-certificate-sign")]
 	public partial class SecurityCertificateSign : NaApi<SecurityCertificateSignResult>
 	{
+		private string HashFunctionField;
+		private string PasswordField;
+		private string PrivateKeyField;
+		private string UsernameField;
+		private string VserverField;
+		private string CaSerialNumberField;
+		private string CertificateAuthorityField;
+		private string CsrField;
+		private string DestinationField;
+		private Nullable<long> ExpireDaysField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ExpireDaysSpecified;
+		private string FilepasswordField;
+		private string FormatField;
 		///<summary>
 		///The serial number of the Certificate Authority, by default the
 		///id of the Cluster Certificate is used. Retrieve from issued
 		///certificate table.
 		/// </summary>
-		[System.Xml.Serialization.XmlElement("ca-serial-number")]
+		[global::System.Xml.Serialization.XmlElement("ca-serial-number")]
 		public string CaSerialNumber
 		{
 			get { return CaSerialNumberField; }
@@ -24,7 +37,7 @@ namespace GaldaLor.Filer.Vserver.SecurityCertificate
 		///<summary>
 		///Certificate Authority of the certificate to be signed.
 		/// </summary>
-		[System.Xml.Serialization.XmlElement("certificate-authority")]
+		[global::System.Xml.Serialization.XmlElement("certificate-authority")]
 		public string CertificateAuthority
 		{
 			get { return CertificateAuthorityField; }
@@ -34,7 +47,7 @@ namespace GaldaLor.Filer.Vserver.SecurityCertificate
 		///<summary>
 		///CSR to be signed.
 		/// </summary>
-		[System.Xml.Serialization.XmlElement("csr")]
+		[global::System.Xml.Serialization.XmlElement("csr")]
 		public string Csr
 		{
 			get { return CsrField; }
@@ -47,7 +60,7 @@ namespace GaldaLor.Filer.Vserver.SecurityCertificate
 		///When the format of the returned certificate is PKCS12 this
 		///parameter must be provided.
 		/// </summary>
-		[System.Xml.Serialization.XmlElement("destination")]
+		[global::System.Xml.Serialization.XmlElement("destination")]
 		public string Destination
 		{
 			get { return DestinationField; }
@@ -59,7 +72,7 @@ namespace GaldaLor.Filer.Vserver.SecurityCertificate
 		///<summary>
 		///Expiry date of the certificate in days. Default: 7
 		/// </summary>
-		[System.Xml.Serialization.XmlElement("expire-days")]
+		[global::System.Xml.Serialization.XmlElement("expire-days")]
 		public Nullable<long> ExpireDays
 		{
 			get { return ExpireDaysField; }
@@ -71,7 +84,7 @@ namespace GaldaLor.Filer.Vserver.SecurityCertificate
 		///<summary>
 		///Password for decryption.
 		/// </summary>
-		[System.Xml.Serialization.XmlElement("filepassword")]
+		[global::System.Xml.Serialization.XmlElement("filepassword")]
 		public string Filepassword
 		{
 			get { return FilepasswordField; }
@@ -82,7 +95,7 @@ namespace GaldaLor.Filer.Vserver.SecurityCertificate
 		///<summary>
 		///Format of the certificate. Default: PEM
 		/// </summary>
-		[System.Xml.Serialization.XmlElement("format")]
+		[global::System.Xml.Serialization.XmlElement("format")]
 		public string Format
 		{
 			get { return FormatField; }
@@ -94,7 +107,7 @@ namespace GaldaLor.Filer.Vserver.SecurityCertificate
 		///Cryptographic hash function used as check sum of the secure
 		///certificate. Default: SHA256
 		/// </summary>
-		[System.Xml.Serialization.XmlElement("hash-function")]
+		[global::System.Xml.Serialization.XmlElement("hash-function")]
 		public string HashFunction
 		{
 			get { return HashFunctionField; }
@@ -105,7 +118,7 @@ namespace GaldaLor.Filer.Vserver.SecurityCertificate
 		///<summary>
 		///Password of the Certificate Authority's private key.
 		/// </summary>
-		[System.Xml.Serialization.XmlElement("password")]
+		[global::System.Xml.Serialization.XmlElement("password")]
 		public string Password
 		{
 			get { return PasswordField; }
@@ -115,7 +128,7 @@ namespace GaldaLor.Filer.Vserver.SecurityCertificate
 		///<summary>
 		///Specifies the formatted string of public key of CSR.
 		/// </summary>
-		[System.Xml.Serialization.XmlElement("private-key")]
+		[global::System.Xml.Serialization.XmlElement("private-key")]
 		public string PrivateKey
 		{
 			get { return PrivateKeyField; }
@@ -125,7 +138,7 @@ namespace GaldaLor.Filer.Vserver.SecurityCertificate
 		///<summary>
 		///Username for the client certificate.
 		/// </summary>
-		[System.Xml.Serialization.XmlElement("username")]
+		[global::System.Xml.Serialization.XmlElement("username")]
 		public string Username
 		{
 			get { return UsernameField; }
@@ -135,7 +148,7 @@ namespace GaldaLor.Filer.Vserver.SecurityCertificate
 		///<summary>
 		///Vserver for the certificate.
 		/// </summary>
-		[System.Xml.Serialization.XmlElement("vserver")]
+		[global::System.Xml.Serialization.XmlElement("vserver")]
 		public string Vserver
 		{
 			get { return VserverField; }

@@ -1,12 +1,13 @@
 namespace GaldaLor.Filer.Vserver.SecurityCertificate
 {
-	[System.Xml.Serialization.XmlRoot("results")]
+	[global::System.Xml.Serialization.XmlRoot("results")]
 	public partial class SecurityCertificateSignResult : ApiResult
 	{
+		private string SignedCertField;
 		///<summary>
 		///Text of the digitally signed certificate (PEM format).
 		/// </summary>
-		[System.Xml.Serialization.XmlElement("signed-cert")]
+		[global::System.Xml.Serialization.XmlElement("signed-cert")]
 		public string SignedCert
 		{
 			get { return SignedCertField; }

@@ -6,6 +6,7 @@ namespace GaldaLor.Filer.Vserver.SecuritySsl
     [XmlRoot("security-ssl-get")]
     public partial class SecuritySslGet : NaApi<SecuritySslGetResult>
     {
+        private VserverSslInfo DesiredAttributesField;
         /// <summary>
         /// The request and the reply both use VserverSslInfo, under "desired-attributes" and
         /// "attributes" respectively. A null value is not written.
@@ -21,6 +22,7 @@ namespace GaldaLor.Filer.Vserver.SecuritySsl
     [XmlRoot("results")]
     public partial class SecuritySslGetResult : ApiResult
     {
+        private VserverSslInfo AttributesField;
         [XmlElement("attributes")]
         public VserverSslInfo Attributes
         {

@@ -4,6 +4,7 @@ namespace GaldaLor.Filer.Vserver.SecuritySsl {
     
     [global::System.Xml.Serialization.XmlRootAttribute("security-ssl-get-iter")]
     public partial class SecuritySslGetIter : NaApi<SecuritySslGetIterResult> {
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
         /// <summary>
         /// Paged request for security-ssl-get-iter. Query and DesiredAttributes are both
         /// VserverSslInfo, so one class shape fills both elements.

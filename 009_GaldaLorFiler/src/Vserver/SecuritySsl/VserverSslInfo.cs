@@ -10,6 +10,14 @@ namespace GaldaLor.Filer.Vserver.SecuritySsl {
     [XmlRoot("vserver-ssl-info")]
     public partial class VserverSslInfo : NaSerializable
     {
+        private string VserverField;
+        private string CertificateAuthorityField;
+        private string CertificateSerialNumberField;
+        private global::System.Nullable<bool> ClientAuthenticationEnabledField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ClientAuthenticationEnabledSpecified;
+        private string CommonNameField;
+        private global::System.Nullable<bool> ServerAuthenticationEnabledField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ServerAuthenticationEnabledSpecified;
         /// <summary>
         /// The certificate authority for the certificates 
         /// </summary>

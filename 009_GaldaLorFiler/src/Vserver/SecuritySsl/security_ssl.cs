@@ -1,15 +1,23 @@
 namespace GaldaLor.Filer.Vserver.SecuritySsl
 {
 
-    [System.Xml.Serialization.XmlRootAttribute("security-ssl-modify")]
+    [global::System.Xml.Serialization.XmlRootAttribute("security-ssl-modify")]
     public partial class SecuritySslModify : GaldaLor.NaApi<GaldaLor.Filer.Vserver.SecuritySsl.SecuritySslModifyResult>
     {
+        private string CertificateAuthorityField;
+        private string CertificateSerialNumberField;
+        private bool? ClientAuthenticationEnabledField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ClientAuthenticationEnabledSpecified;
+        private string CommonNameField;
+        private bool? ServerAuthenticationEnabledField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ServerAuthenticationEnabledSpecified;
+        private string VserverField;
 
         /// <summary>
         /// These element names are what the server sees. The C# property names can be renamed
         /// safely, but these strings cannot. A null string is left out of the request.
         /// </summary>
-        [System.Xml.Serialization.XmlElement("certificate-authority")]
+        [global::System.Xml.Serialization.XmlElement("certificate-authority")]
         public string CertificateAuthority
         {
             get
@@ -22,7 +30,7 @@ namespace GaldaLor.Filer.Vserver.SecuritySsl
             }
         }
 
-        [System.Xml.Serialization.XmlElement("certificate-serial-number")]
+        [global::System.Xml.Serialization.XmlElement("certificate-serial-number")]
         public string CertificateSerialNumber
         {
             get
@@ -35,7 +43,7 @@ namespace GaldaLor.Filer.Vserver.SecuritySsl
             }
         }
 
-        [System.Xml.Serialization.XmlElement("client-authentication-enabled")]
+        [global::System.Xml.Serialization.XmlElement("client-authentication-enabled")]
         public bool? ClientAuthenticationEnabled
         {
             get
@@ -51,7 +59,7 @@ namespace GaldaLor.Filer.Vserver.SecuritySsl
             }
         }
 
-        [System.Xml.Serialization.XmlElement("common-name")]
+        [global::System.Xml.Serialization.XmlElement("common-name")]
         public string CommonName
         {
             get
@@ -64,7 +72,7 @@ namespace GaldaLor.Filer.Vserver.SecuritySsl
             }
         }
 
-        [System.Xml.Serialization.XmlElement("server-authentication-enabled")]
+        [global::System.Xml.Serialization.XmlElement("server-authentication-enabled")]
         public bool? ServerAuthenticationEnabled
         {
             get
@@ -78,7 +86,7 @@ namespace GaldaLor.Filer.Vserver.SecuritySsl
             }
         }
 
-        [System.Xml.Serialization.XmlElement("vserver")]
+        [global::System.Xml.Serialization.XmlElement("vserver")]
         public string Vserver
         {
             get
@@ -96,7 +104,7 @@ namespace GaldaLor.Filer.Vserver.SecuritySsl
     /// This type has no fields beyond the base, so a successful reply gives nothing extra to read
     /// back.
     /// </summary>
-    [System.Xml.Serialization.XmlRootAttribute("results")]
+    [global::System.Xml.Serialization.XmlRootAttribute("results")]
     public class SecuritySslModifyResult : ApiResult
     {
 

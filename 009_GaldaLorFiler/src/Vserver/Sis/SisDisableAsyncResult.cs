@@ -4,6 +4,8 @@ namespace GaldaLor.Filer.Vserver.Sis {
     
     [global::System.Xml.Serialization.XmlRootAttribute("results")]
     public partial class SisDisableAsyncResult : ApiResult {
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ResultErrorCodeSpecified;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ResultJobidSpecified;
         /// <summary>
         /// Reply to sis-disable-async. Reading present elements runs the setters, which raise
         /// ResultErrorCodeSpecified and ResultJobidSpecified. The two string members stay null when

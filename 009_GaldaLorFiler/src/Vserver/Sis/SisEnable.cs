@@ -6,6 +6,7 @@ namespace GaldaLor.Filer.Vserver.Sis
     [XmlRoot("sis-enable")]
     public partial class SisEnable : NaApi<SisEnableResult>
     {
+        private string PathField;
         [XmlElement("path")]
         public string Path
         {
@@ -26,6 +27,7 @@ namespace GaldaLor.Filer.Vserver.Sis
     [XmlRoot("sis-disable")]
     public partial class SisDisable : NaApi<SisDisableResult>
     {
+        private string PathField;
         [XmlElement("path")]
         public string Path
         {

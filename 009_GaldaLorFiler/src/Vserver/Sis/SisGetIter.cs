@@ -6,6 +6,11 @@ namespace GaldaLor.Filer.Vserver.Sis
 	[XmlRoot("sis-get-iter")]
 	public partial class SisGetIter : NaApi<SisGetIterResult>
 	{
+		private SisStatusInfo DesiredAttributesField;
+		private long? MaxRecordsField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+		private SisStatusInfo QueryField;
+		private string TagField;
 		/// <summary>
 		/// Query and DesiredAttributes share the SisStatusInfo type. Query picks the records to
 		/// match, and DesiredAttributes picks the fields to return.
@@ -46,6 +51,9 @@ namespace GaldaLor.Filer.Vserver.Sis
 	[XmlRoot("results")]
 	public partial class SisGetIterResult : ApiResult
 	{
+		private SisStatusInfo[] AttributesListField;
+		private string NextTagField;
+		private long? NumRecordsField;
 		[XmlArray("attributes-list")]
 		[XmlArrayItem("sis-status-info")]
 		public SisStatusInfo[] AttributesList

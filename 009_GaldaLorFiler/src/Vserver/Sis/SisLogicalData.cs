@@ -3,13 +3,15 @@ using System;
 namespace GaldaLor.Filer.Vserver.Sis
 {
 	//The sis-logical-data element
-	[System.Xml.Serialization.XmlRoot("sis-logical-data")]
+	[global::System.Xml.Serialization.XmlRoot("sis-logical-data")]
 	public partial class SisLogicalData : NaSerializable
 	{
+		private Nullable<decimal> LogicalDataLimitField;
+		private Nullable<decimal> LogicalDataSizeField;
 		///<summary>
 		///The logical-data-limit element
 		/// </summary>
-		[System.Xml.Serialization.XmlElement("logical-data-limit")]
+		[global::System.Xml.Serialization.XmlElement("logical-data-limit")]
 		public Nullable<decimal> LogicalDataLimit
 		{
 			get { return LogicalDataLimitField; }
@@ -20,7 +22,7 @@ namespace GaldaLor.Filer.Vserver.Sis
 		///<summary>
 		///The logical-data-size element
 		/// </summary>
-		[System.Xml.Serialization.XmlElement("logical-data-size")]
+		[global::System.Xml.Serialization.XmlElement("logical-data-size")]
 		public Nullable<decimal> LogicalDataSize
 		{
 			get { return LogicalDataSizeField; }

@@ -7,6 +7,8 @@ namespace GaldaLor.Filer.Vserver.Sis {
 ///</summary>
 [XmlRoot("sis-policy-create")]
 public partial class SisPolicyCreate : NaApi<SisPolicyCreateResult>  {
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ChangelogThresholdPercentSpecified;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool EnabledSpecified;
         /// <summary>
     /// This element sets the value of the changelog percentage. It contains the value
     /// of the percentage to set the changelog threshold to. A valid threshold is an

@@ -4,6 +4,7 @@ namespace GaldaLor.Filer.Vserver.Sis
     [XmlRoot("sis-policy-delete")]
     public partial class SisPolicyDelete : GaldaLor.NaApi<GaldaLor.Filer.Vserver.Sis.SisPolicyDeleteResult>
     {
+        private string PolicyNameField;
         /// <summary>
         /// <para>Name of the deduplication policy associated with the
         /// Vserver.</para>

@@ -11,6 +11,11 @@ namespace GaldaLor.Filer.Vserver.Sis
     [XmlRoot("sis-policy-get-iter")]
     public partial class SisPolicyGetIter : NaApi<SisPolicyGetIterResult>
     {
+        private string TagField;
+        private Filer.Vserver.Sis.SisPolicyInfo DesiredAttributesField;
+        private Nullable<long> MaxRecordsField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+        private Filer.Vserver.Sis.SisPolicyInfo QueryField;
         /// <summary>
         /// <para>This is for internal use only.</para>
         /// <para>Attributes:</para>
@@ -129,6 +134,9 @@ namespace GaldaLor.Filer.Vserver.Sis
     [XmlRoot("results")]
     public partial class SisPolicyGetIterResult : ApiResult
     {
+        private Filer.Vserver.Sis.SisPolicyInfo[] AttributesListField;
+        private string NextTagField;
+        private Nullable<long> NumRecordsField;
         /// <summary>
         /// <para>This is for internal use only.</para>
         /// <para>Attributes:</para>
@@ -220,6 +228,49 @@ namespace GaldaLor.Filer.Vserver.Sis
     [XmlRoot("dense-status")]
     public partial class DenseStatus : NaSerializable
     {
+        private Nullable<long> BlocksSkippedSharingField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool BlocksSkippedSharingSpecified;
+        private Nullable<long> ChangelogUsedPercentField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ChangelogUsedPercentSpecified;
+        private string CheckpointOpTypeField;
+        private string CheckpointProgressField;
+        private string CheckpointStageField;
+        private string CheckpointSubStageField;
+        private Nullable<decimal> CheckpointTimeField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool CheckpointTimeSpecified;
+        private string CompressionTypeField;
+        private Nullable<bool> IsCompressionEnabledField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsCompressionEnabledSpecified;
+        private Nullable<bool> IsIddEnabledField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsIddEnabledSpecified;
+        private Nullable<bool> IsInlineCompressionEnabledField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsInlineCompressionEnabledSpecified;
+        private Nullable<int> LastOperationBeginTimestampField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool LastOperationBeginTimestampSpecified;
+        private Nullable<int> LastOperationEndTimestampField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool LastOperationEndTimestampSpecified;
+        private string LastOperationErrorField;
+        private Nullable<decimal> LastOperationSizeBytesField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool LastOperationSizeBytesSpecified;
+        private string LastOperationStateField;
+        private Nullable<int> LastSuccessOperationBeginTimestampField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool LastSuccessOperationBeginTimestampSpecified;
+        private Nullable<int> LastSuccessOperationEndTimestampField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool LastSuccessOperationEndTimestampSpecified;
+        private Filer.Vserver.Sis.SisLogicalData LogicalDataField;
+        private Nullable<long> MinimumBlocksSharedField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MinimumBlocksSharedSpecified;
+        private string PathField;
+        private string ProgressField;
+        private string QueuedJobTypeField;
+        private Nullable<decimal> QuickCheckFsizeField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool QuickCheckFsizeSpecified;
+        private string ScheduleField;
+        private Nullable<long> StaleFingerprintPercentageField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool StaleFingerprintPercentageSpecified;
+        private string StateField;
+        private string StatusField;
+        private string TypeField;
         /// <summary>
         /// <para>The number of bytes skipped due to sharing.</para>
         /// </summary>

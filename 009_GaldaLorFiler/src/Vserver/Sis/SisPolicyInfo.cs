@@ -3,15 +3,27 @@ using System;
 namespace GaldaLor.Filer.Vserver.Sis
 {
 	//The sis-policy-info element
-	[System.Xml.Serialization.XmlRoot("sis-policy-info")]
+	[global::System.Xml.Serialization.XmlRoot("sis-policy-info")]
 	public partial class SisPolicyInfo : NaSerializable
 	{
+		private string QosPolicyField;
+		private string ScheduleField;
+		private string VserverField;
+		private Nullable<int> ChangelogThresholdPercentField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ChangelogThresholdPercentSpecified;
+		private string CommentField;
+		private string DurationField;
+		private Nullable<bool> EnabledField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool EnabledSpecified;
+		private string PolicyNameField;
+		private string PolicyOwnerField;
+		private string PolicyTypeField;
 		///<summary>
 		///Specifies the percentage of volume size, as a whole number,
 		///which when met triggers an efficiency operation if the cumulative
 		///changes to the data exceed the specified threshold percentage.
 		/// </summary>
-		[System.Xml.Serialization.XmlElement("changelog-threshold-percent")]
+		[global::System.Xml.Serialization.XmlElement("changelog-threshold-percent")]
 		public Nullable<int> ChangelogThresholdPercent
 		{
 			get { return ChangelogThresholdPercentField; }
@@ -23,7 +35,7 @@ namespace GaldaLor.Filer.Vserver.Sis
 		///<summary>
 		///Specifies a comment for the policy
 		/// </summary>
-		[System.Xml.Serialization.XmlElement("comment")]
+		[global::System.Xml.Serialization.XmlElement("comment")]
 		public string Comment
 		{
 			get { return CommentField; }
@@ -34,7 +46,7 @@ namespace GaldaLor.Filer.Vserver.Sis
 		///The amount of time the Storage efficiency is allowed to run,
 		///in the standard ISO 8601 HH:mm:SS format.
 		/// </summary>
-		[System.Xml.Serialization.XmlElement("duration")]
+		[global::System.Xml.Serialization.XmlElement("duration")]
 		public string Duration
 		{
 			get { return DurationField; }
@@ -47,7 +59,7 @@ namespace GaldaLor.Filer.Vserver.Sis
 		///Whether the policy will be used for scheduled background
 		///efficiency operations.
 		/// </summary>
-		[System.Xml.Serialization.XmlElement("enabled")]
+		[global::System.Xml.Serialization.XmlElement("enabled")]
 		public Nullable<bool> Enabled
 		{
 			get { return EnabledField; }
@@ -60,7 +72,7 @@ namespace GaldaLor.Filer.Vserver.Sis
 		///Specifies the name of the
 		///policy.
 		/// </summary>
-		[System.Xml.Serialization.XmlElement("policy-name")]
+		[global::System.Xml.Serialization.XmlElement("policy-name")]
 		public string PolicyName
 		{
 			get { return PolicyNameField; }
@@ -71,7 +83,7 @@ namespace GaldaLor.Filer.Vserver.Sis
 		///Specifies the owner of the
 		///policy.
 		/// </summary>
-		[System.Xml.Serialization.XmlElement("policy-owner")]
+		[global::System.Xml.Serialization.XmlElement("policy-owner")]
 		public string PolicyOwner
 		{
 			get { return PolicyOwnerField; }
@@ -81,7 +93,7 @@ namespace GaldaLor.Filer.Vserver.Sis
 		///<summary>
 		///The policy's type, can be either threshold or scheduled.
 		/// </summary>
-		[System.Xml.Serialization.XmlElement("policy-type")]
+		[global::System.Xml.Serialization.XmlElement("policy-type")]
 		public string PolicyType
 		{
 			get { return PolicyTypeField; }
@@ -93,7 +105,7 @@ namespace GaldaLor.Filer.Vserver.Sis
 		///Indicates the Qos policy group that would be used by sis operation on
 		///this policy.
 		/// </summary>
-		[System.Xml.Serialization.XmlElement("qos-policy")]
+		[global::System.Xml.Serialization.XmlElement("qos-policy")]
 		public string QosPolicy
 		{
 			get { return QosPolicyField; }
@@ -104,7 +116,7 @@ namespace GaldaLor.Filer.Vserver.Sis
 		///Specifies the name of the job schedule, which can contain
 		///multiple schedules.
 		/// </summary>
-		[System.Xml.Serialization.XmlElement("schedule")]
+		[global::System.Xml.Serialization.XmlElement("schedule")]
 		public string Schedule
 		{
 			get { return ScheduleField; }
@@ -116,7 +128,7 @@ namespace GaldaLor.Filer.Vserver.Sis
 		///<summary>
 		///The vserver that contains the volume for the policy
 		/// </summary>
-		[System.Xml.Serialization.XmlElement("vserver")]
+		[global::System.Xml.Serialization.XmlElement("vserver")]
 		public string Vserver
 		{
 			get { return VserverField; }

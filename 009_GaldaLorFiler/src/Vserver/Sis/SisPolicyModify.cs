@@ -6,6 +6,16 @@ namespace GaldaLor.Filer.Vserver.Sis
 	[XmlRoot("sis-policy-modify")]
 	public partial class SisPolicyModify : NaApi<SisPolicyModifyResult>
 	{
+		private int? ChangelogThresholdPercentField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ChangelogThresholdPercentSpecified;
+		private string CommentField;
+		private string DurationField;
+		private bool? EnabledField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool EnabledSpecified;
+		private string PolicyNameField;
+		private string PolicyTypeField;
+		private string QosPolicyField;
+		private string ScheduleField;
 		/// <summary>
 		/// The percentage is an int?. Any assignment, even null, sets
 		/// ChangelogThresholdPercentSpecified, and it stays true.

@@ -1,9 +1,9 @@
 namespace GaldaLor.Filer.Vserver.Sis
 {
     using GaldaLor;
-    using System.Xml;
-    using System.Xml.Serialization;
-    using System;
+    using global::System.Xml;
+    using global::System.Xml.Serialization;
+    using global::System;
     using GaldaLor.Filer.Vserver.Sis;
 
     /// <summary>
@@ -12,6 +12,18 @@ namespace GaldaLor.Filer.Vserver.Sis
     [XmlRoot("sis-set-config")]
     public partial class SisSetConfig : NaApi<SisSetConfigResult>
     {
+        private string PathField;
+        private string PolicyNameField;
+        private Decimal? QuickCheckFsizeField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool QuickCheckFsizeSpecified;
+        private string ScheduleField;
+        private string CompressionTypeField;
+        private bool? EnableCompressionField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool EnableCompressionSpecified;
+        private bool? EnableIddField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool EnableIddSpecified;
+        private bool? EnableInlineCompressionField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool EnableInlineCompressionSpecified;
         
         /// <summary>
         /// Specifies what background compression algorithm is to be used for compressing data. Deduplication and compression 

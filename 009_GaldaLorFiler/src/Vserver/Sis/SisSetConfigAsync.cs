@@ -6,6 +6,18 @@ namespace GaldaLor.Filer.Vserver.Sis
 	[XmlRoot("sis-set-config-async")]
 	public partial class SisSetConfigAsync : NaApi<SisSetConfigAsyncResult>
 	{
+		private string CompressionTypeField;
+		private bool? EnableCompressionField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool EnableCompressionSpecified;
+		private bool? EnableIddField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool EnableIddSpecified;
+		private bool? EnableInlineCompressionField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool EnableInlineCompressionSpecified;
+		private string PolicyNameField;
+		private decimal? QuickCheckFsizeField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool QuickCheckFsizeSpecified;
+		private string ScheduleField;
+		private string VolumeNameField;
 		/// <summary>
 		/// CompressionType, PolicyName, Schedule and VolumeName are plain strings with no Specified
 		/// flag, so a null one is simply left out of the request.
@@ -76,6 +88,12 @@ namespace GaldaLor.Filer.Vserver.Sis
 	[XmlRoot("results")]
 	public partial class SisSetConfigAsyncResult : ApiResult
 	{
+		private decimal? ResultJobidField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ResultJobidSpecified;
+		private string ResultStatusField;
+		private long? ResultErrorCodeField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ResultErrorCodeSpecified;
+		private string ResultErrorMessageField;
 		[XmlElement("result-error-code")]
 		public long? ResultErrorCode
 		{

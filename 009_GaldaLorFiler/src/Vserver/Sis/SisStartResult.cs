@@ -1,5 +1,5 @@
 namespace GaldaLor.Filer.Vserver.Sis {
-using System.Xml.Serialization;
+using global::System.Xml.Serialization;
 
 /// <summary>
 /// Start or continue processing of a volume&apos;s metafile. A metafile contains metadata associated with blocks and files.

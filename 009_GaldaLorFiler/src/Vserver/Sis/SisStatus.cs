@@ -4,6 +4,9 @@ namespace GaldaLor.Filer.Vserver.Sis
     [XmlRoot("sis-status")]
     public partial class SisStatus : GaldaLor.NaApi<GaldaLor.Filer.Vserver.Sis.SisStatusResult>
     {
+        private string PathField;
+        private bool? VerboseField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool VerboseSpecified;
         /// <summary>
         /// <para>The volume whose deduplication status is to be
         /// returned.</para>
@@ -34,6 +37,7 @@ namespace GaldaLor.Filer.Vserver.Sis
     [XmlRoot("results")]
     public partial class SisStatusResult : GaldaLor.ApiResult
     {
+        private GaldaLor.Filer.Vserver.Sis.DenseStatus[] SisObjectField;
         /// <summary>
         /// Each dense-status item sits inside the sis-object wrapper. The array is null when the
         /// wrapper is absent.

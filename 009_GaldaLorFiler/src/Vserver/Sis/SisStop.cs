@@ -15,6 +15,9 @@ namespace GaldaLor.Filer.Vserver.Sis
     [XmlRoot("sis-stop")]
     public partial class SisStop : NaApi<SisStopResult>
     {
+        private Nullable<bool> AllOperationsField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool AllOperationsSpecified;
+        private string PathField;
 
         /// <summary>
         ///Attribute: all-operations

@@ -4,6 +4,9 @@ namespace GaldaLor.Filer.Vserver.Sis
     [XmlRoot("sis-stop-async")]
     public partial class SisStopAsync : GaldaLor.NaApi<GaldaLor.Filer.Vserver.Sis.SisStopAsyncResult>
     {
+        private bool? AllOperationsField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool AllOperationsSpecified;
+        private string VolumeNameField;
         /// <summary>
         /// <para>Error out if all the operations could not be
         /// stopped.</para>
@@ -34,6 +37,12 @@ namespace GaldaLor.Filer.Vserver.Sis
     [XmlRoot("results")]
     public partial class SisStopAsyncResult : GaldaLor.ApiResult
     {
+        private long? ResultErrorCodeField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ResultErrorCodeSpecified;
+        private string ResultErrorMessageField;
+        private decimal? ResultJobidField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ResultJobidSpecified;
+        private string ResultStatusField;
         /// <summary>
         /// <para>Both job-id and error-code will be returned for the
         /// cases where deduplication could not be stopped for one or

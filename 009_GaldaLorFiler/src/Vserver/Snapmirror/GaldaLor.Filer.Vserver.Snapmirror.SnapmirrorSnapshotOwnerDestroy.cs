@@ -1,6 +1,6 @@
 namespace GaldaLor.Filer.Vserver.Snapmirror
 {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
 
     /// <summary>
     /// This API deletes a snapshot owner on a specified snapshot. This API is

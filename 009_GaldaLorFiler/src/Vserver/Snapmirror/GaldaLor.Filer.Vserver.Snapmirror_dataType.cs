@@ -19,6 +19,92 @@ namespace GaldaLor.Filer.Vserver.Snapmirror {
 ///</summary>
 [XmlRoot("snapmirror-info")]
 public partial class SnapmirrorInfo : NaSerializable {
+    private string CurrentTransferTypeField;
+    private string DestinationClusterField;
+    private string DestinationLocationField;
+    private string DestinationVolumeField;
+    private string DestinationVolumeNodeField;
+    private string DestinationVserverField;
+    private string DestinationVserverUuidField;
+    private string ExportedSnapshotField;
+    private int? ExportedSnapshotTimestampField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ExportedSnapshotTimestampSpecified;
+    private decimal? FileRestoreFileCountField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool FileRestoreFileCountSpecified;
+    private string[] FileRestoreFileListField;
+    private bool? IdentityPreserveField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IdentityPreserveSpecified;
+    private bool? IsConstituentField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsConstituentSpecified;
+    private bool? IsHealthyField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsHealthySpecified;
+    private decimal? BreakFailedCountField;
+    private long? LagTimeField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool LagTimeSpecified;
+    private long? LastTransferDurationField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool LastTransferDurationSpecified;
+    private int? LastTransferEndTimestampField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool BreakFailedCountSpecified;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool LastTransferEndTimestampSpecified;
+    private string LastTransferErrorField;
+    private long? LastTransferErrorCodesField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool LastTransferErrorCodesSpecified;
+    private string LastTransferFromField;
+    private string LastTransferNetworkCompressionRatioField;
+    private decimal? LastTransferSizeField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool LastTransferSizeSpecified;
+    private string LastTransferTypeField;
+    private long? MaxTransferRateField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxTransferRateSpecified;
+    private decimal? BreakSuccessfulCountField;
+    private string MirrorStateField;
+    private string NetworkCompressionRatioField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool BreakSuccessfulCountSpecified;
+    private string NewestSnapshotField;
+    private int? NewestSnapshotTimestampField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool NewestSnapshotTimestampSpecified;
+    private string PolicyField;
+    private string PolicyTypeField;
+    private int? ProgressLastUpdatedField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ProgressLastUpdatedSpecified;
+    private string RelationshipControlPlaneField;
+    private string RelationshipGroupTypeField;
+    private string RelationshipIdField;
+    private decimal? RelationshipProgressField;
+    private long? CurrentMaxTransferRateField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool RelationshipProgressSpecified;
+    private string RelationshipStatusField;
+    private string RelationshipTypeField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool CurrentMaxTransferRateSpecified;
+    private decimal? ResyncFailedCountField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ResyncFailedCountSpecified;
+    private decimal? ResyncSuccessfulCountField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ResyncSuccessfulCountSpecified;
+    private string ScheduleField;
+    private decimal? SnapshotCheckpointField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool SnapshotCheckpointSpecified;
+    private decimal? SnapshotProgressField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool SnapshotProgressSpecified;
+    private string SourceClusterField;
+    private string SourceLocationField;
+    private string SourceVolumeField;
+    private string SourceVserverField;
+    private string CurrentOperationIdField;
+    private string SourceVserverUuidField;
+    private decimal? TotalTransferBytesField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool TotalTransferBytesSpecified;
+    private long? TotalTransferTimeSecsField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool TotalTransferTimeSecsSpecified;
+    private string TransferSnapshotField;
+    private string TriesField;
+    private string UnhealthyReasonField;
+    private decimal? UpdateFailedCountField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool UpdateFailedCountSpecified;
+    private decimal? UpdateSuccessfulCountField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool UpdateSuccessfulCountSpecified;
+    private string VserverField;
+    private string CurrentTransferErrorField;
+    private string CurrentTransferPriorityField;
 
     /// <summary>
     /// Specifies the number of failed snapmirror-break operations since the last
@@ -821,6 +907,15 @@ public partial class SnapmirrorInfo : NaSerializable {
 ///
 [XmlRoot("snapmirror-break-async")]
 public partial class SnapmirrorBreakAsync :  NaApi<GaldaLor.Filer.Vserver.Snapmirror.SnapmirrorBreakAsyncResult> {
+    private string DestinationClusterField;
+    private string DestinationLocationField;
+    private string DestinationVolumeField;
+    private string DestinationVserverField;
+    private string RestoreDestinationToSnapshotField;
+    private string SourceClusterField;
+    private string SourceLocationField;
+    private string SourceVolumeField;
+    private string SourceVserverField;
     /// <summary>
     /// Specifies the destination cluster of the relationship.
     /// </summary>
@@ -922,6 +1017,13 @@ public partial class SnapmirrorBreakAsync :  NaApi<GaldaLor.Filer.Vserver.Snapmi
 ///
 [XmlRoot("results")]
 public partial class SnapmirrorBreakAsyncResult : ApiResult {
+    private long? ResultErrorCodeField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ResultErrorCodeSpecified;
+    private string ResultErrorMessageField;
+    private decimal? ResultJobidField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ResultJobidSpecified;
+    private string ResultOperationIdField;
+    private string ResultStatusField;
     /// <summary>
     /// The numeric code for the error that
     /// occurred when the operation failed.
@@ -1015,6 +1117,16 @@ public partial class SnapmirrorBreakAsyncResult : ApiResult {
 ///
 [XmlRoot("snapmirror-abort")]
 public partial class SnapmirrorAbort :  NaApi<GaldaLor.Filer.Vserver.Snapmirror.SnapmirrorAbortResult> {
+    private bool? CheckOnlyField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool CheckOnlySpecified;
+    private bool? ClearCheckpointField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ClearCheckpointSpecified;
+    private string DestinationLocationField;
+    private string DestinationVolumeField;
+    private string DestinationVserverField;
+    private string SourceLocationField;
+    private string SourceVolumeField;
+    private string SourceVserverField;
     /// <summary>
     ///If <code>true</code>, the command returns a warning message, if the
     ///command aborts an active resync. Recovery from an active resync requires
@@ -1110,6 +1222,7 @@ public partial class SnapmirrorAbort :  NaApi<GaldaLor.Filer.Vserver.Snapmirror.
 ///
 [XmlRoot("results")]
 public partial class SnapmirrorAbortResult : ApiResult {
+    private string ResultOperationIdField;
     /// <summary>
     /// If this element is present, it may be used to identify and manage any
     /// resources associated with the operation beyond its normal completion

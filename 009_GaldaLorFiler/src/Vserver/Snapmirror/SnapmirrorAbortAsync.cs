@@ -1,5 +1,5 @@
 namespace GaldaLor.Filer.Vserver.Snapmirror {
-using System.Xml.Serialization;
+using global::System.Xml.Serialization;
 
 /// <summary>
 /// Action to interrupt a currently transferring baseline transfer or incremental update operation. A slightly slower version of this API that stops at the point when Snapmirror is done using the base Snapshot copy.
@@ -9,6 +9,8 @@ using System.Xml.Serialization;
 /// </summary>
 [XmlRootAttribute("snapmirror-abort-async")]
 public partial class SnapmirrorAbortAsync : NaApi<SnapmirrorAbortAsyncResult> {
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool CheckOnlySpecified;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ClearCheckpointSpecified;
 
     /// <summary>
     /// If true, SnapMirror aborts and indicates whether the source and destination are in sync in the results.

@@ -1,5 +1,5 @@
 namespace GaldaLor.Filer.Vserver.Snapmirror {
-using System.Xml.Serialization;
+using global::System.Xml.Serialization;
 
 /// <summary>
 /// Action to interrupt a currently transferring baseline transfer or incremental update operation. A slightly slower version of this API that stops at the point when Snapmirror is done using the base Snapshot copy.
@@ -9,6 +9,8 @@ using System.Xml.Serialization;
 /// </summary>
 [XmlRootAttribute("results")]
 public partial class SnapmirrorAbortAsyncResult : GaldaLor.ApiResult {
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ResultErrorCodeSpecified;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ResultJobidSpecified;
 
     /// <summary>
     /// If this call is unsuccessful with a undefined error code, this element will contain the error number. This field is omitted if there are no errors.

@@ -8,6 +8,7 @@ namespace GaldaLor.Filer.Vserver.Snapmirror {
 ///</summary>
 [XmlRoot("snapmirror-abort-iter-info")]
 public partial class SnapmirrorAbortIterInfo : NaSerializable  {
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ErrorCodeSpecified;
         /// <summary>
     /// Error code.
     /// </summary>

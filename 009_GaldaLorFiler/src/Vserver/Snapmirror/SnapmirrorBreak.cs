@@ -15,6 +15,13 @@ namespace GaldaLor.Filer.Vserver.Snapmirror
     [XmlRoot("snapmirror-break")]
     public partial class SnapmirrorBreak : NaApi<SnapmirrorBreakResult>
     {
+        private string DestinationLocationField;
+        private string DestinationVolumeField;
+        private string DestinationVserverField;
+        private string RestoreDestinationToSnapshotField;
+        private string SourceLocationField;
+        private string SourceVolumeField;
+        private string SourceVserverField;
 
         /// <summary>
         ///Attribute: destination-location

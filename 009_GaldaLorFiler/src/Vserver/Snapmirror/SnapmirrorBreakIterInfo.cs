@@ -9,6 +9,11 @@ namespace GaldaLor.Filer.Vserver.Snapmirror
 	[XmlRoot("snapmirror-break-iter-info")]
 	public partial class SnapmirrorBreakIterInfo : NaSerializable
 	{
+		private long? ErrorCodeField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ErrorCodeSpecified;
+		private string ErrorMessageField;
+		private string ResultOperationIdField;
+		private SnapmirrorInfo SnapmirrorKeyField;
 
 		/// <remarks/>
 		[XmlElement("error-code")]

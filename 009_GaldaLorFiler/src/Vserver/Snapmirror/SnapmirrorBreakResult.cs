@@ -14,6 +14,7 @@ namespace GaldaLor.Filer.Vserver.Snapmirror
 	[XmlRoot("results")]
 	public partial class SnapmirrorBreakResult : ApiResult
 	{
+        private string ResultOperationIdField;
 
         /// <summary>
         ///Attribute: result-operation-id

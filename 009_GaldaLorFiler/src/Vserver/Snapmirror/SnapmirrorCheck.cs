@@ -10,6 +10,19 @@ namespace GaldaLor.Filer.Vserver.Snapmirror {
     [XmlRoot("snapmirror-check")]
     public partial class SnapmirrorCheck : NaApi<SnapmirrorCheckResult>
     {
+        private global::System.Nullable<long> MaxTransferRateField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxTransferRateSpecified;
+        private string SourceClusterField;
+        private string SourceLocationField;
+        private string SourceSnapshotField;
+        private string SourceVolumeField;
+        private string SourceVserverField;
+        private string TargetSnapshotField;
+        private string[] CheckFileListField;
+        private string DestinationClusterField;
+        private string DestinationLocationField;
+        private string DestinationVolumeField;
+        private string DestinationVserverField;
         /// <summary>
         /// If specified, checks the files that have been li
         /// </summary>
@@ -203,6 +216,13 @@ namespace GaldaLor.Filer.Vserver.Snapmirror {
     
     public partial class SnapmirrorCheckResult : ApiResult
     {
+        private global::System.Nullable<long> ResultErrorCodeField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ResultErrorCodeSpecified;
+        private string ResultErrorMessageField;
+        private global::System.Nullable<decimal> ResultJobidField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ResultJobidSpecified;
+        private string ResultOperationIdField;
+        private string ResultStatusField;
         /// <summary>
         /// The result error code has no summary. It is flagged when the reply carries it, so null
         /// means no code was returned rather than code 0.

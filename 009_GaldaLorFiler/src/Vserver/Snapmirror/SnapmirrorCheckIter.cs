@@ -9,6 +9,23 @@ namespace GaldaLor.Filer.Vserver.Snapmirror
 	[XmlRoot("snapmirror-check-iter")]
 	public partial class SnapmirrorCheckIter : NaApi<SnapmirrorCheckIterResult>
 	{
+		private SnapmirrorInfo QueryField;
+		private bool? ReturnFailureListField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReturnFailureListSpecified;
+		private bool? ReturnSuccessListField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReturnSuccessListSpecified;
+		private string SourceSnapshotField;
+		private string TagField;
+		private string TargetSnapshotField;
+		private string[] CheckFileListField;
+		private bool? ContinueOnFailureField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ContinueOnFailureSpecified;
+		private long? MaxFailureCountField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxFailureCountSpecified;
+		private long? MaxRecordsField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+		private long? MaxTransferRateField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxTransferRateSpecified;
 
 		/// <remarks/>
 		[XmlArrayItem("snapmirror-file-path")]

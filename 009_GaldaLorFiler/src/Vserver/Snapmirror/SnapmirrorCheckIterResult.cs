@@ -9,6 +9,13 @@ namespace GaldaLor.Filer.Vserver.Snapmirror
 	[XmlRoot("results")]
 	public partial class SnapmirrorCheckIterResult : ApiResult
 	{
+		private SnapmirrorCheckIterInfo[] FailureListField;
+		private string NextTagField;
+		private long? NumFailedField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool NumFailedSpecified;
+		private long? NumSucceededField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool NumSucceededSpecified;
+		private SnapmirrorCheckIterInfo[] SuccessListField;
 
 		/// <remarks/>
 		[XmlArray("failure-list")]

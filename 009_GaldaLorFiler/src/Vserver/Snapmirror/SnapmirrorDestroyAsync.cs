@@ -10,6 +10,14 @@ namespace GaldaLor.Filer.Vserver.Snapmirror {
     [XmlRoot("snapmirror-destroy-async")]
     public partial class SnapmirrorDestroyAsync : NaApi<SnapmirrorDestroyAsyncResult>
     {
+        private string SourceVolumeField;
+        private string SourceVserverField;
+        private string DestinationClusterField;
+        private string DestinationLocationField;
+        private string DestinationVolumeField;
+        private string DestinationVserverField;
+        private string SourceClusterField;
+        private string SourceLocationField;
         /// <summary>
         /// DestinationCluster and SourceCluster have no summary. Like the other string members,
         /// they are sent only when non-null.
@@ -135,6 +143,13 @@ namespace GaldaLor.Filer.Vserver.Snapmirror {
     
     public partial class SnapmirrorDestroyAsyncResult : ApiResult
     {
+        private global::System.Nullable<long> ResultErrorCodeField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ResultErrorCodeSpecified;
+        private string ResultErrorMessageField;
+        private global::System.Nullable<decimal> ResultJobidField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ResultJobidSpecified;
+        private string ResultOperationIdField;
+        private string ResultStatusField;
         /// <summary>
         /// If result-status is failed, this field specifies
         /// </summary>

@@ -1,8 +1,8 @@
 namespace GaldaLor.Filer.Vserver.Snapmirror
 {
     using GaldaLor;
-    using System.Xml;
-    using System.Xml.Serialization;
+    using global::System.Xml;
+    using global::System.Xml.Serialization;
     using System;
     using GaldaLor.Filer.Vserver.Snapmirror;
 
@@ -12,6 +12,18 @@ namespace GaldaLor.Filer.Vserver.Snapmirror
     [XmlRoot("snapmirror-destroy-iter")]
     public partial class SnapmirrorDestroyIter : NaApi<SnapmirrorDestroyIterResult>
     {
+        private bool? ReturnFailureListField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReturnFailureListSpecified;
+        private bool? ReturnSuccessListField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReturnSuccessListSpecified;
+        private string TagField;
+        private bool? ContinueOnFailureField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ContinueOnFailureSpecified;
+        private long? MaxFailureCountField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxFailureCountSpecified;
+        private long? MaxRecordsField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+        private SnapmirrorInfo QueryField;
         
         /// <summary>
         /// If set to "true", continue seeking more SnapMirror destinations to delete, even on failure of previous destinations. 

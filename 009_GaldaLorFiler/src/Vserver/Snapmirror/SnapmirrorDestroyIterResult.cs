@@ -1,8 +1,8 @@
 namespace GaldaLor.Filer.Vserver.Snapmirror
 {
     using GaldaLor;
-    using System.Xml;
-    using System.Xml.Serialization;
+    using global::System.Xml;
+    using global::System.Xml.Serialization;
     using GaldaLor.Filer.Vserver.Snapmirror;
 
     /// <summary>
@@ -11,6 +11,13 @@ namespace GaldaLor.Filer.Vserver.Snapmirror
     [XmlRoot("results")]
     public partial class SnapmirrorDestroyIterResult : ApiResult
     {
+        private SnapmirrorDestroyIterInfo[] SuccessListField;
+        private SnapmirrorDestroyIterInfo[] FailureListField;
+        private string NextTagField;
+        private long? NumFailedField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool NumFailedSpecified;
+        private long? NumSucceededField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool NumSucceededSpecified;
         
         /// <summary>
         /// the List of SnapmirrorDestroyIterInfo. <p> Attributes: optional-for-create, modifiable </summary>

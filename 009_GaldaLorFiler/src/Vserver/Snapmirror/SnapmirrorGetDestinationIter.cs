@@ -7,6 +7,7 @@ namespace GaldaLor.Filer.Vserver.Snapmirror {
 ///</summary>
 [XmlRoot("snapmirror-get-destination-iter")]
 public partial class SnapmirrorGetDestinationIter : NaApi<SnapmirrorGetDestinationIterResult>  {
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
         /// <summary>
     /// The fields to return.
     /// </summary>

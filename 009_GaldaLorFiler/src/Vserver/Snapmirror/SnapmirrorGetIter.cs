@@ -4,6 +4,7 @@ namespace GaldaLor.Filer.Vserver.Snapmirror {
     
     [global::System.Xml.Serialization.XmlRootAttribute("snapmirror-get-iter")]
     public partial class SnapmirrorGetIter : NaApi<SnapmirrorGetIterResult> {
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
         /// <summary>
         /// Paged request for snapmirror-get-iter. Query and DesiredAttributes are both
         /// SnapmirrorInfo, so one class shape fills both elements.

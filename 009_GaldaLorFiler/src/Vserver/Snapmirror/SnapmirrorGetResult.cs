@@ -1,6 +1,6 @@
 namespace GaldaLor.Filer.Vserver.Snapmirror
 {
-	using System.Xml.Serialization;
+	using global::System.Xml.Serialization;
 	using GaldaLor;
 	
 	
@@ -39,6 +39,7 @@ namespace GaldaLor.Filer.Vserver.Snapmirror
 	[XmlRoot("results")]
 	public partial class SnapmirrorGetResult : ApiResult
 	{
+		private SnapmirrorInfo AttributesField;
 		#region Public Properties
 		/// <summary>
 		/// Holds the returned relationship. When the request set DesiredAttributes, the fields that

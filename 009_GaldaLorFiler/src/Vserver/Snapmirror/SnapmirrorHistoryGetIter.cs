@@ -15,6 +15,11 @@ namespace GaldaLor.Filer.Vserver.Snapmirror
     [XmlRoot("snapmirror-history-get-iter")]
     public partial class SnapmirrorHistoryGetIter : NaApi<SnapmirrorHistoryGetIterResult>
     {
+        private SnapmirrorHistoryInfo DesiredAttributesField;
+        private Nullable<long> MaxRecordsField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+        private SnapmirrorHistoryInfo QueryField;
+        private string TagField;
 
         /// <summary>
         ///Attribute: desired-attributes

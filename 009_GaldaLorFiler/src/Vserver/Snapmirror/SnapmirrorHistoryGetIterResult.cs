@@ -14,6 +14,9 @@ namespace GaldaLor.Filer.Vserver.Snapmirror
 	[XmlRoot("results")]
 	public partial class SnapmirrorHistoryGetIterResult : ApiResult
 	{
+        private SnapmirrorHistoryInfo[] AttributesListField;
+        private string NextTagField;
+        private Nullable<long> NumRecordsField;
 
         /// <summary>
         ///Attribute: attributes-list

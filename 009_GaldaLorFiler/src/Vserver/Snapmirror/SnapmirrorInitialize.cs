@@ -15,6 +15,16 @@ namespace GaldaLor.Filer.Vserver.Snapmirror
     [XmlRoot("snapmirror-initialize")]
     public partial class SnapmirrorInitialize : NaApi<SnapmirrorInitializeResult>
     {
+        private string SourceVolumeField;
+        private string SourceVserverField;
+        private string TransferPriorityField;
+        private string DestinationLocationField;
+        private string DestinationVolumeField;
+        private string DestinationVserverField;
+        private Nullable<long> MaxTransferRateField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxTransferRateSpecified;
+        private string SourceLocationField;
+        private string SourceSnapshotField;
 
         /// <summary>
         ///Attribute: destination-location

@@ -3,15 +3,31 @@ using System;
 namespace GaldaLor.Filer.Vserver.Snapmirror
 {
 	//*Multiple iterations* Initializes the snapmirror relationships that are specified in the query. Whenfed into the input element, "max-records", this method establishes an upper bound on the number of snapmirror relationships that are initialized before returning. Whenever more snapmirror relationships remain to be initialized before the method can return, the method also returns a tag in the output element, "next-tag". The caller can specify that tag in the input element, "tag", in a subsequent call.
-	[System.Xml.Serialization.XmlRoot("snapmirror-initialize-iter")]
+	[global::System.Xml.Serialization.XmlRoot("snapmirror-initialize-iter")]
 	public partial class SnapmirrorInitializeIter : NaApi<SnapmirrorInitializeIterResult>
 	{
+		private Nullable<bool> ReturnSuccessListField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReturnSuccessListSpecified;
+		private string SourceSnapshotField;
+		private string TagField;
+		private string TransferPriorityField;
+		private Nullable<bool> ContinueOnFailureField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ContinueOnFailureSpecified;
+		private Nullable<long> MaxFailureCountField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxFailureCountSpecified;
+		private Nullable<long> MaxRecordsField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+		private Nullable<long> MaxTransferRateField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxTransferRateSpecified;
+		private SnapmirrorInfo QueryField;
+		private Nullable<bool> ReturnFailureListField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReturnFailureListSpecified;
 		///<summary>
 		///If this option is set to &lt;code&gt;true&lt;/code&gt;, the API continues
 		///the current iteration, regardless of any errors encountered. The
 		///default is &lt;code&gt;false&lt;/code&gt;.
 		/// </summary>
-		[System.Xml.Serialization.XmlElement("continue-on-failure")]
+		[global::System.Xml.Serialization.XmlElement("continue-on-failure")]
 		public Nullable<bool> ContinueOnFailure
 		{
 			get { return ContinueOnFailureField; }
@@ -28,7 +44,7 @@ namespace GaldaLor.Filer.Vserver.Snapmirror
 		///optionally specified in case the caller has set the boolean
 		///input field continue-on-failure to &lt;code&gt;true&lt;/code&gt;.
 		/// </summary>
-		[System.Xml.Serialization.XmlElement("max-failure-count")]
+		[global::System.Xml.Serialization.XmlElement("max-failure-count")]
 		public Nullable<long> MaxFailureCount
 		{
 			get { return MaxFailureCountField; }
@@ -43,7 +59,7 @@ namespace GaldaLor.Filer.Vserver.Snapmirror
 		///system default, as determined by the server, is used. The
 		///maximum supported value is 10000.
 		/// </summary>
-		[System.Xml.Serialization.XmlElement("max-records")]
+		[global::System.Xml.Serialization.XmlElement("max-records")]
 		public Nullable<long> MaxRecords
 		{
 			get { return MaxRecordsField; }
@@ -56,7 +72,7 @@ namespace GaldaLor.Filer.Vserver.Snapmirror
 		///The maximum speed in kilobytes per second to transfer data for
 		///the initialize operation. There is no default maximum.
 		/// </summary>
-		[System.Xml.Serialization.XmlElement("max-transfer-rate")]
+		[global::System.Xml.Serialization.XmlElement("max-transfer-rate")]
 		public Nullable<long> MaxTransferRate
 		{
 			get { return MaxTransferRateField; }
@@ -69,7 +85,7 @@ namespace GaldaLor.Filer.Vserver.Snapmirror
 		///The query for an snapmirror relationship. This sets the type of
 		///relationship, and its source and destination.
 		/// </summary>
-		[System.Xml.Serialization.XmlElement("query")]
+		[global::System.Xml.Serialization.XmlElement("query")]
 		public SnapmirrorInfo Query
 		{
 			get { return QueryField; }
@@ -84,7 +100,7 @@ namespace GaldaLor.Filer.Vserver.Snapmirror
 		///in the output element &lt;code&gt;failure-list&lt;/code&gt;. The
 		///default value is &lt;code&gt;false&lt;/code&gt;.
 		/// </summary>
-		[System.Xml.Serialization.XmlElement("return-failure-list")]
+		[global::System.Xml.Serialization.XmlElement("return-failure-list")]
 		public Nullable<bool> ReturnFailureList
 		{
 			get { return ReturnFailureListField; }
@@ -97,7 +113,7 @@ namespace GaldaLor.Filer.Vserver.Snapmirror
 		///returned in the output element &lt;code&gt;success-list&lt;/code&gt;.
 		///The default value is &lt;code&gt;false&lt;/code&gt;.
 		/// </summary>
-		[System.Xml.Serialization.XmlElement("return-success-list")]
+		[global::System.Xml.Serialization.XmlElement("return-success-list")]
 		public Nullable<bool> ReturnSuccessList
 		{
 			get { return ReturnSuccessListField; }
@@ -109,7 +125,7 @@ namespace GaldaLor.Filer.Vserver.Snapmirror
 		///chosen by the source endpoint. Use with caution. Using an
 		///incorrect Snapshot copy may lead to data loss or unavailability.
 		/// </summary>
-		[System.Xml.Serialization.XmlElement("source-snapshot")]
+		[global::System.Xml.Serialization.XmlElement("source-snapshot")]
 		public string SourceSnapshot
 		{
 			get { return SourceSnapshotField; }
@@ -124,7 +140,7 @@ namespace GaldaLor.Filer.Vserver.Snapmirror
 		///iterative method and is used when the caller wants to initialize
 		///the snapmirrors in multiple small iterations.
 		/// </summary>
-		[System.Xml.Serialization.XmlElement("tag")]
+		[global::System.Xml.Serialization.XmlElement("tag")]
 		public string Tag
 		{
 			get { return TagField; }
@@ -138,7 +154,7 @@ namespace GaldaLor.Filer.Vserver.Snapmirror
 		///This is used to prioritize requests within the transfer queue.
 		///The default is "normal".
 		/// </summary>
-		[System.Xml.Serialization.XmlElement("transfer-priority")]
+		[global::System.Xml.Serialization.XmlElement("transfer-priority")]
 		public string TransferPriority
 		{
 			get { return TransferPriorityField; }
@@ -156,15 +172,22 @@ namespace GaldaLor.Filer.Vserver.Snapmirror
 		#endregion
 	}
 
-	[System.Xml.Serialization.XmlRoot("results")]
+	[global::System.Xml.Serialization.XmlRoot("results")]
 	public partial class SnapmirrorInitializeIterResult : ApiResult
 	{
+		private SnapmirrorInitializeIterInfo[] FailureListField;
+		private string NextTagField;
+		private Nullable<long> NumFailedField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool NumFailedSpecified;
+		private Nullable<long> NumSucceededField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool NumSucceededSpecified;
+		private SnapmirrorInitializeIterInfo[] SuccessListField;
 
 		///<summary>
 		///List of snapmirror records that could not be initialized.
 		/// </summary>
-		[System.Xml.Serialization.XmlArrayItem("snapmirror-initialize-iter-info")]
-		[System.Xml.Serialization.XmlArray("failure-list")]
+		[global::System.Xml.Serialization.XmlArrayItem("snapmirror-initialize-iter-info")]
+		[global::System.Xml.Serialization.XmlArray("failure-list")]
 		public SnapmirrorInitializeIterInfo[] FailureList
 		{
 			get { return FailureListField; }
@@ -177,7 +200,7 @@ namespace GaldaLor.Filer.Vserver.Snapmirror
 		///Tag to expedite the next call to this iterative API. Use it in
 		///the &lt;tag&gt; element of the next call to this API.
 		/// </summary>
-		[System.Xml.Serialization.XmlElement("next-tag")]
+		[global::System.Xml.Serialization.XmlElement("next-tag")]
 		public string NextTag
 		{
 			get { return NextTagField; }
@@ -188,7 +211,7 @@ namespace GaldaLor.Filer.Vserver.Snapmirror
 		///<summary>
 		///The number of snapmirrors that could not be initialized.
 		/// </summary>
-		[System.Xml.Serialization.XmlElement("num-failed")]
+		[global::System.Xml.Serialization.XmlElement("num-failed")]
 		public Nullable<long> NumFailed
 		{
 			get { return NumFailedField; }
@@ -200,7 +223,7 @@ namespace GaldaLor.Filer.Vserver.Snapmirror
 		///<summary>
 		///The number of snapmirrors that are initialized successfully.
 		/// </summary>
-		[System.Xml.Serialization.XmlElement("num-succeeded")]
+		[global::System.Xml.Serialization.XmlElement("num-succeeded")]
 		public Nullable<long> NumSucceeded
 		{
 			get { return NumSucceededField; }
@@ -210,8 +233,8 @@ namespace GaldaLor.Filer.Vserver.Snapmirror
 		///<summary>
 		///List of snapmirrors that are initialized successfully.
 		/// </summary>
-		[System.Xml.Serialization.XmlArrayItem("snapmirror-initialize-iter-info")]
-		[System.Xml.Serialization.XmlArray("success-list")]
+		[global::System.Xml.Serialization.XmlArrayItem("snapmirror-initialize-iter-info")]
+		[global::System.Xml.Serialization.XmlArray("success-list")]
 		public SnapmirrorInitializeIterInfo[] SuccessList
 		{
 			get { return SuccessListField; }

@@ -11,6 +11,8 @@ namespace GaldaLor.Filer.Vserver.Snapmirror {
     /// </summary>
     [XmlRootAttribute("snapmirror-initialize-iter-info")]
     public partial class SnapmirrorInitializeIterInfo : NaSerializable {
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ErrorCodeSpecified;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool JobidSpecified;
         // Error code.
         private Nullable<Int64> ErrorCodeField;
         /// <summary>

@@ -1,8 +1,8 @@
 namespace GaldaLor.Filer.Vserver.Snapmirror
 {
     using GaldaLor;
-    using System.Xml;
-    using System.Xml.Serialization;
+    using global::System.Xml;
+    using global::System.Xml.Serialization;
     using GaldaLor.Filer.Vserver.Snapmirror;
 
     /// <summary>
@@ -11,6 +11,20 @@ namespace GaldaLor.Filer.Vserver.Snapmirror
     [XmlRoot("snapmirror-modify")]
     public partial class SnapmirrorModify : NaApi<SnapmirrorModifyResult>
     {
+        private long? MaxTransferRateField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxTransferRateSpecified;
+        private string PolicyField;
+        private string ScheduleField;
+        private string SourceClusterField;
+        private string SourceLocationField;
+        private string SourceVolumeField;
+        private string SourceVserverField;
+        private string TriesField;
+        private string VserverField;
+        private string DestinationClusterField;
+        private string DestinationLocationField;
+        private string DestinationVolumeField;
+        private string DestinationVserverField;
         
         /// <summary>
         /// The name of the destination cluster of the SnapMirror relationship.

@@ -5,6 +5,24 @@ namespace GaldaLor.Filer.Vserver.Snapmirror
     [XmlRoot("snapmirror-modify-iter")]
     public partial class SnapmirrorModifyIter : GaldaLor.NaApi<GaldaLor.Filer.Vserver.Snapmirror.SnapmirrorModifyIterResult>
     {
+        private bool? ReturnFailureListField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReturnFailureListSpecified;
+        private bool? ReturnSuccessListField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReturnSuccessListSpecified;
+        private string ScheduleField;
+        private string TagField;
+        private string TriesField;
+        private string VserverField;
+        private bool? ContinueOnFailureField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ContinueOnFailureSpecified;
+        private long? MaxFailureCountField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxFailureCountSpecified;
+        private long? MaxRecordsField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+        private long? MaxTransferRateField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxTransferRateSpecified;
+        private string PolicyField;
+        private GaldaLor.Filer.Vserver.Snapmirror.SnapmirrorInfo QueryField;
         /// <summary>
         /// <para>If this optional element is specified and set to
         /// "&lt;i&gt;true&lt;/i&gt;", processing continues in the
@@ -171,6 +189,13 @@ namespace GaldaLor.Filer.Vserver.Snapmirror
     [XmlRoot("results")]
     public partial class SnapmirrorModifyIterResult : GaldaLor.ApiResult
     {
+        private GaldaLor.Filer.Vserver.Snapmirror.SnapmirrorModifyIterInfo[] FailureListField;
+        private string NextTagField;
+        private long? NumFailedField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool NumFailedSpecified;
+        private long? NumSucceededField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool NumSucceededSpecified;
+        private GaldaLor.Filer.Vserver.Snapmirror.SnapmirrorModifyIterInfo[] SuccessListField;
         /// <summary>
         /// <para>List of snapmirror instance keys for queries that
         /// failed to be carried out.</para>

@@ -9,6 +9,11 @@ namespace GaldaLor.Filer.Vserver.Snapmirror
 	[XmlRoot("snapmirror-modify-iter-info")]
 	public partial class SnapmirrorModifyIterInfo : NaSerializable
 	{
+		private long? ErrorCodeField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ErrorCodeSpecified;
+		private string ErrorMessageField;
+		private string ResultOperationIdField;
+		private SnapmirrorInfo SnapmirrorKeyField;
 
 		/// <remarks/>
 		[XmlElement("error-code")]

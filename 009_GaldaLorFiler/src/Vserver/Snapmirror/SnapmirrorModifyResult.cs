@@ -1,8 +1,8 @@
 namespace GaldaLor.Filer.Vserver.Snapmirror
 {
     using GaldaLor;
-    using System.Xml;
-    using System.Xml.Serialization;
+    using global::System.Xml;
+    using global::System.Xml.Serialization;
     using GaldaLor.Filer.Vserver.Snapmirror;
     
     /// <summary>
@@ -11,6 +11,7 @@ namespace GaldaLor.Filer.Vserver.Snapmirror
     [XmlRoot("results")]
     public partial class SnapmirrorModifyResult : ApiResult
     {
+        private string ResultOperationIdField;
         
         /// <summary>
         /// The operation-id invoked by this asynchronous ZAPI. If the operation goes to a job, this job-id can be used with 

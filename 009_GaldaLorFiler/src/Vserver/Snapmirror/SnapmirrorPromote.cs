@@ -4,6 +4,14 @@ namespace GaldaLor.Filer.Vserver.Snapmirror
     [XmlRoot("snapmirror-promote")]
     public partial class SnapmirrorPromote : GaldaLor.NaApi<GaldaLor.Filer.Vserver.Snapmirror.SnapmirrorPromoteResult>
     {
+        private string DestinationClusterField;
+        private string DestinationLocationField;
+        private string DestinationVolumeField;
+        private string DestinationVserverField;
+        private string SourceClusterField;
+        private string SourceLocationField;
+        private string SourceVolumeField;
+        private string SourceVserverField;
         /// <summary>
         /// <para>Name of the destination cluster.</para>
         /// </summary>

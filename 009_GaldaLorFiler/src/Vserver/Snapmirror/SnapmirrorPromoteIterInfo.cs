@@ -1,8 +1,8 @@
 namespace GaldaLor.Filer.Vserver.Snapmirror
 {
     using GaldaLor;
-    using System.Xml;
-    using System.Xml.Serialization;
+    using global::System.Xml;
+    using global::System.Xml.Serialization;
     using GaldaLor.Filer.Vserver.Snapmirror;
 
     /// <summary>
@@ -10,6 +10,10 @@ namespace GaldaLor.Filer.Vserver.Snapmirror
     [XmlRoot("snapmirror-promote-iter-info")]
     public partial class SnapmirrorPromoteIterInfo : NaSerializable
     {
+        private long? ErrorCodeField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ErrorCodeSpecified;
+        private string ErrorMessageField;
+        private SnapmirrorInfo SnapmirrorKeyField;
         
         /// <summary>
         /// Error code. <p>Attributes: required-for-create, non-modifiable</summary>

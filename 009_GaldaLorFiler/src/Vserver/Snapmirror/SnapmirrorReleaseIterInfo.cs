@@ -1,13 +1,18 @@
 namespace GaldaLor.Filer.Vserver.Snapmirror
 {
-  [System.Xml.Serialization.XmlRootAttribute("snapmirror-release-iter-info")]
+  [global::System.Xml.Serialization.XmlRootAttribute("snapmirror-release-iter-info")]
   public partial class SnapmirrorReleaseIterInfo : GaldaLor.NaSerializable 
   {
+    private long? ErrorCodeField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ErrorCodeSpecified;
+    private string ErrorMessageField;
+    private string ResultOperationIdField;
+    private SnapmirrorDestinationInfo SnapmirrorKeyField;
     /// <summary>
     /// Assigning ErrorCode, null included, sets ErrorCodeSpecified to true. ErrorMessage and
     /// ResultOperationId are plain strings.
     /// </summary>
-    [System.Xml.Serialization.XmlElementAttribute("error-code")]
+    [global::System.Xml.Serialization.XmlElementAttribute("error-code")]
     public long? ErrorCode
     {
       get
@@ -21,7 +26,7 @@ namespace GaldaLor.Filer.Vserver.Snapmirror
       }
     }
     
-    [System.Xml.Serialization.XmlElementAttribute("error-message")]
+    [global::System.Xml.Serialization.XmlElementAttribute("error-message")]
     public string ErrorMessage
     {
       get
@@ -34,7 +39,7 @@ namespace GaldaLor.Filer.Vserver.Snapmirror
       }
     }
     
-    [System.Xml.Serialization.XmlElementAttribute("result-operation-id")]
+    [global::System.Xml.Serialization.XmlElementAttribute("result-operation-id")]
     public string ResultOperationId
     {
       get
@@ -50,7 +55,7 @@ namespace GaldaLor.Filer.Vserver.Snapmirror
     /// <summary>
     /// SnapmirrorKey is a nested SnapmirrorDestinationInfo element rather than a flat value.
     /// </summary>
-    [System.Xml.Serialization.XmlElementAttribute("snapmirror-key")]
+    [global::System.Xml.Serialization.XmlElementAttribute("snapmirror-key")]
     public SnapmirrorDestinationInfo SnapmirrorKey
     {
       get

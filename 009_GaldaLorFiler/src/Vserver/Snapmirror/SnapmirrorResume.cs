@@ -9,6 +9,12 @@ namespace GaldaLor.Filer.Vserver.Snapmirror
 	[XmlRoot("snapmirror-resume")]
 	public partial class SnapmirrorResume : NaApi<SnapmirrorResumeResult>
 	{
+		private string DestinationLocationField;
+		private string DestinationVolumeField;
+		private string DestinationVserverField;
+		private string SourceLocationField;
+		private string SourceVolumeField;
+		private string SourceVserverField;
 
 		/// <remarks/>
 		[XmlElement("destination-location")]

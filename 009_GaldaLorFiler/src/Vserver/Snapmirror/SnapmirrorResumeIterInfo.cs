@@ -8,6 +8,11 @@ using GaldaLor;
 namespace GaldaLor.Filer.Vserver.Snapmirror {
     [XmlRoot("snapmirror-resume-iter-info")]
     public partial class SnapmirrorResumeIterInfo: NaSerializable {
+        private long? ErrorCodeField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ErrorCodeSpecified;
+        private string ErrorMessageField;
+        private string ResultOperationIdField;
+        private GaldaLor.Filer.Vserver.Snapmirror.SnapmirrorInfo SnapmirrorKeyField;
         /// <summary>
         /// Error code, if the information for a SnapMirror could not be retrieved.
         /// </summary>

@@ -11,6 +11,13 @@ namespace GaldaLor.Filer.Vserver.Snapmirror {
     /// </summary>
     [XmlRoot("results")]
     public partial class SnapmirrorResumeIterResult: ApiResult {
+        private GaldaLor.Filer.Vserver.Snapmirror.SnapmirrorResumeIterInfo[] FailureListField;
+        private string NextTagField;
+        private long? NumFailedField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool NumFailedSpecified;
+        private long? NumSucceededField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool NumSucceededSpecified;
+        private GaldaLor.Filer.Vserver.Snapmirror.SnapmirrorResumeIterInfo[] SuccessListField;
         /// <summary>
         /// List of failed SnapMirrors.  Please see 'query' field for definition of query parameters
         /// for failed SnapMirrors.

@@ -9,6 +9,7 @@ namespace GaldaLor.Filer.Vserver.Snapmirror
 	[XmlRoot("results")]
 	public partial class SnapmirrorResumeResult : ApiResult
 	{
+		private string ResultOperationIdField;
 
 		/// <remarks/>
 		[XmlElement("result-operation-id")]

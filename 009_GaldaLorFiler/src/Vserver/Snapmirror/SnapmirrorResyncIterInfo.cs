@@ -8,6 +8,8 @@ namespace GaldaLor.Filer.Vserver.Snapmirror {
 ///</summary>
 [XmlRoot("snapmirror-resync-iter-info")]
 public partial class SnapmirrorResyncIterInfo : NaSerializable  {
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ErrorCodeSpecified;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool JobidSpecified;
         /// <summary>
     /// Error code.
     /// </summary>

@@ -1,6 +1,6 @@
 namespace GaldaLor.Filer.Vserver.Snapmirror
 {
-	using System.Xml.Serialization;
+	using global::System.Xml.Serialization;
 	using GaldaLor;
 	
 	
@@ -28,6 +28,10 @@ namespace GaldaLor.Filer.Vserver.Snapmirror
 	[XmlRoot("snapmirror-snapshot-owner-create")]
 	public partial class SnapmirrorSnapshotOwnerCreate : NaApi<SnapmirrorSnapshotOwnerCreateResult>
 	{
+		private string SnapshotField;
+		private string SnapshotOwnerNameField;
+		private string VolumeField;
+		private string VserverField;
 		#region Public Properties
 		/// <summary>
 		///Name of the Snapshot copy.

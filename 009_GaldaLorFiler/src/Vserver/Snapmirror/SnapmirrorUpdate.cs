@@ -15,6 +15,18 @@ namespace GaldaLor.Filer.Vserver.Snapmirror
     [XmlRoot("snapmirror-update")]
     public partial class SnapmirrorUpdate : NaApi<SnapmirrorUpdateResult>
     {
+        private string SourceSnapshotField;
+        private string SourceVolumeField;
+        private string SourceVserverField;
+        private string TransferPriorityField;
+        private string DestinationLocationField;
+        private string DestinationVolumeField;
+        private string DestinationVserverField;
+        private Nullable<bool> EnableStorageEfficiencyField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool EnableStorageEfficiencySpecified;
+        private Nullable<long> MaxTransferRateField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxTransferRateSpecified;
+        private string SourceLocationField;
 
         /// <summary>
         ///Attribute: destination-location

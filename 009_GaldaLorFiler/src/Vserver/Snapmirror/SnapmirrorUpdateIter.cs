@@ -10,6 +10,24 @@ namespace GaldaLor.Filer.Vserver.Snapmirror {
     [XmlRoot("snapmirror-update-iter")]
     public partial class SnapmirrorUpdateIter : NaApi<SnapmirrorUpdateIterResult>
     {
+        private SnapmirrorInfo QueryField;
+        private global::System.Nullable<bool> ReturnFailureListField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReturnFailureListSpecified;
+        private global::System.Nullable<bool> ReturnSuccessListField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReturnSuccessListSpecified;
+        private string SourceSnapshotField;
+        private string TagField;
+        private string TransferPriorityField;
+        private global::System.Nullable<bool> ContinueOnFailureField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ContinueOnFailureSpecified;
+        private global::System.Nullable<bool> EnableStorageEfficiencyField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool EnableStorageEfficiencySpecified;
+        private global::System.Nullable<long> MaxFailureCountField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxFailureCountSpecified;
+        private global::System.Nullable<long> MaxRecordsField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+        private global::System.Nullable<long> MaxTransferRateField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxTransferRateSpecified;
         /// <summary>
         /// If specified, <continue-on-failure> specifies wh
         /// </summary>
@@ -194,6 +212,13 @@ namespace GaldaLor.Filer.Vserver.Snapmirror {
     [XmlRoot("results")]
     public partial class SnapmirrorUpdateIterResult : ApiResult
     {
+        private SnapmirrorUpdateIterInfo[] FailureListField;
+        private string NextTagField;
+        private global::System.Nullable<long> NumFailedField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool NumFailedSpecified;
+        private global::System.Nullable<long> NumSucceededField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool NumSucceededSpecified;
+        private SnapmirrorUpdateIterInfo[] SuccessListField;
         /// <summary>
         /// For those SnapMirror relationships (qualified by
         /// </summary>

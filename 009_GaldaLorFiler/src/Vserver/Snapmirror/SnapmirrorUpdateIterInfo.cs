@@ -15,6 +15,14 @@ namespace GaldaLor.Filer.Vserver.Snapmirror
     [XmlRoot("snapmirror-update-iter-info")]
     public partial class SnapmirrorUpdateIterInfo : NaSerializable
     {
+        private Nullable<long> ErrorCodeField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ErrorCodeSpecified;
+        private string ErrorMessageField;
+        private Nullable<decimal> JobidField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool JobidSpecified;
+        private string ResultOperationIdField;
+        private SnapmirrorInfo SnapmirrorKeyField;
+        private string StatusField;
 
         /// <summary>
         ///Attribute: error-code

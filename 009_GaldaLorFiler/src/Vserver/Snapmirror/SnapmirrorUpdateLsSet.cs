@@ -6,6 +6,10 @@ namespace GaldaLor.Filer.Vserver.Snapmirror
     [XmlRoot("snapmirror-update-ls-set")]
     public partial class SnapmirrorUpdateLsSet : NaApi<SnapmirrorUpdateLsSetResult>
     {
+        private string SourceClusterField;
+        private string SourceLocationField;
+        private string SourceVolumeField;
+        private string SourceVserverField;
         /// <summary>
         /// Each property maps to one child element. A string left null is not written to the XML,
         /// so only the source fields that were set are sent.
@@ -42,6 +46,12 @@ namespace GaldaLor.Filer.Vserver.Snapmirror
     [XmlRoot("results")]
     public partial class SnapmirrorUpdateLsSetResult : ApiResult
     {
+        private long? ResultErrorCodeField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ResultErrorCodeSpecified;
+        private string ResultErrorMessageField;
+        private decimal? ResultJobidField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ResultJobidSpecified;
+        private string ResultStatusField;
         [XmlElement("result-error-code")]
         public long? ResultErrorCode
         {

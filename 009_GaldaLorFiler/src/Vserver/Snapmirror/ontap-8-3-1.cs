@@ -1,5 +1,5 @@
 namespace GaldaLor.Filer.Vserver.Snapmirror {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     using System;
     using GaldaLor;
     using GaldaLor.Filer;
@@ -8,12 +8,32 @@ namespace GaldaLor.Filer.Vserver.Snapmirror {
     
     
     /// <remarks/>
-    [System.Xml.Serialization.XmlRootAttribute("snapmirror-resync-iter")]
+    [global::System.Xml.Serialization.XmlRootAttribute("snapmirror-resync-iter")]
     public partial class SnapmirrorResyncIter : GaldaLor.NaApi<GaldaLor.Filer.Vserver.Snapmirror.SnapmirrorResyncIterResult> {
+        private GaldaLor.Filer.Vserver.Snapmirror.SnapmirrorInfo QueryField;
+        private global::System.Nullable<bool> QuickResyncField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool QuickResyncSpecified;
+        private global::System.Nullable<bool> ReturnFailureListField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReturnFailureListSpecified;
+        private global::System.Nullable<bool> ReturnSuccessListField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReturnSuccessListSpecified;
+        private string SourceSnapshotField;
+        private string TagField;
+        private string TransferPriorityField;
+        private global::System.Nullable<bool> ContinueOnFailureField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ContinueOnFailureSpecified;
+        private global::System.Nullable<long> MaxFailureCountField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxFailureCountSpecified;
+        private global::System.Nullable<long> MaxRecordsField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+        private global::System.Nullable<long> MaxTransferRateField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxTransferRateSpecified;
+        private global::System.Nullable<bool> PreserveField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool PreserveSpecified;
         
         /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute("continue-on-failure")]
-        public System.Nullable<bool> ContinueOnFailure {
+        [global::System.Xml.Serialization.XmlElementAttribute("continue-on-failure")]
+        public global::System.Nullable<bool> ContinueOnFailure {
             // Request for the batched resync. The root element is snapmirror-resync-iter and the
             // reply is read as SnapmirrorResyncIterResult. Relationships are picked by the Query
             // template rather than by naming one, and each nullable option below is sent only once
@@ -34,8 +54,8 @@ namespace GaldaLor.Filer.Vserver.Snapmirror {
         }
         
         /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute("max-failure-count")]
-        public System.Nullable<long> MaxFailureCount {
+        [global::System.Xml.Serialization.XmlElementAttribute("max-failure-count")]
+        public global::System.Nullable<long> MaxFailureCount {
             get {
                 return this.MaxFailureCountField;
             }
@@ -50,8 +70,8 @@ namespace GaldaLor.Filer.Vserver.Snapmirror {
         }
         
         /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute("max-records")]
-        public System.Nullable<long> MaxRecords {
+        [global::System.Xml.Serialization.XmlElementAttribute("max-records")]
+        public global::System.Nullable<long> MaxRecords {
             get {
                 return this.MaxRecordsField;
             }
@@ -64,8 +84,8 @@ namespace GaldaLor.Filer.Vserver.Snapmirror {
         }
         
         /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute("max-transfer-rate")]
-        public System.Nullable<long> MaxTransferRate {
+        [global::System.Xml.Serialization.XmlElementAttribute("max-transfer-rate")]
+        public global::System.Nullable<long> MaxTransferRate {
             get {
                 return this.MaxTransferRateField;
             }
@@ -78,8 +98,8 @@ namespace GaldaLor.Filer.Vserver.Snapmirror {
         }
         
         /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute("preserve")]
-        public System.Nullable<bool> Preserve {
+        [global::System.Xml.Serialization.XmlElementAttribute("preserve")]
+        public global::System.Nullable<bool> Preserve {
             get {
                 return this.PreserveField;
             }
@@ -91,7 +111,7 @@ namespace GaldaLor.Filer.Vserver.Snapmirror {
         }
         
         /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute("query")]
+        [global::System.Xml.Serialization.XmlElementAttribute("query")]
         public GaldaLor.Filer.Vserver.Snapmirror.SnapmirrorInfo Query {
             get {
                 return this.QueryField;
@@ -105,8 +125,8 @@ namespace GaldaLor.Filer.Vserver.Snapmirror {
         }
         
         /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute("quick-resync")]
-        public System.Nullable<bool> QuickResync {
+        [global::System.Xml.Serialization.XmlElementAttribute("quick-resync")]
+        public global::System.Nullable<bool> QuickResync {
             get {
                 return this.QuickResyncField;
             }
@@ -118,8 +138,8 @@ namespace GaldaLor.Filer.Vserver.Snapmirror {
         }
         
         /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute("return-failure-list")]
-        public System.Nullable<bool> ReturnFailureList {
+        [global::System.Xml.Serialization.XmlElementAttribute("return-failure-list")]
+        public global::System.Nullable<bool> ReturnFailureList {
             get {
                 return this.ReturnFailureListField;
             }
@@ -131,8 +151,8 @@ namespace GaldaLor.Filer.Vserver.Snapmirror {
         }
         
         /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute("return-success-list")]
-        public System.Nullable<bool> ReturnSuccessList {
+        [global::System.Xml.Serialization.XmlElementAttribute("return-success-list")]
+        public global::System.Nullable<bool> ReturnSuccessList {
             get {
                 return this.ReturnSuccessListField;
             }
@@ -144,7 +164,7 @@ namespace GaldaLor.Filer.Vserver.Snapmirror {
         }
         
         /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute("source-snapshot")]
+        [global::System.Xml.Serialization.XmlElementAttribute("source-snapshot")]
         public string SourceSnapshot {
             get {
                 return this.SourceSnapshotField;
@@ -157,7 +177,7 @@ namespace GaldaLor.Filer.Vserver.Snapmirror {
         }
         
         /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute("tag")]
+        [global::System.Xml.Serialization.XmlElementAttribute("tag")]
         public string Tag {
             get {
                 return this.TagField;
@@ -169,7 +189,7 @@ namespace GaldaLor.Filer.Vserver.Snapmirror {
         }
         
         /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute("transfer-priority")]
+        [global::System.Xml.Serialization.XmlElementAttribute("transfer-priority")]
         public string TransferPriority {
             get {
                 return this.TransferPriorityField;
@@ -182,12 +202,19 @@ namespace GaldaLor.Filer.Vserver.Snapmirror {
     }
     
     /// <remarks/>
-    [System.Xml.Serialization.XmlRootAttribute("results")]
+    [global::System.Xml.Serialization.XmlRootAttribute("results")]
     public partial class SnapmirrorResyncIterResult : GaldaLor.ApiResult {
+        private GaldaLor.Filer.Vserver.Snapmirror.SnapmirrorResyncIterInfo[] FailureListField;
+        private string NextTagField;
+        private global::System.Nullable<long> NumFailedField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool NumFailedSpecified;
+        private global::System.Nullable<long> NumSucceededField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool NumSucceededSpecified;
+        private GaldaLor.Filer.Vserver.Snapmirror.SnapmirrorResyncIterInfo[] SuccessListField;
         
         /// <remarks/>
-        [System.Xml.Serialization.XmlArrayAttribute("failure-list")]
-        [System.Xml.Serialization.XmlArrayItemAttribute("snapmirror-resync-iter-info")]
+        [global::System.Xml.Serialization.XmlArrayAttribute("failure-list")]
+        [global::System.Xml.Serialization.XmlArrayItemAttribute("snapmirror-resync-iter-info")]
         public GaldaLor.Filer.Vserver.Snapmirror.SnapmirrorResyncIterInfo[] FailureList {
             // Reply to snapmirror-resync-iter, read from the results element. The XmlArray wrapper
             // is failure-list and each entry is a snapmirror-resync-iter-info. A missing wrapper
@@ -202,7 +229,7 @@ namespace GaldaLor.Filer.Vserver.Snapmirror {
         }
         
         /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute("next-tag")]
+        [global::System.Xml.Serialization.XmlElementAttribute("next-tag")]
         public string NextTag {
             get {
                 // Null when the reply holds no next-tag element.
@@ -214,8 +241,8 @@ namespace GaldaLor.Filer.Vserver.Snapmirror {
         }
         
         /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute("num-failed")]
-        public System.Nullable<long> NumFailed {
+        [global::System.Xml.Serialization.XmlElementAttribute("num-failed")]
+        public global::System.Nullable<long> NumFailed {
             get {
                 // Read separately from FailureList; nothing here checks that the count matches the
                 // array length, and an omitted list can sit beside a nonzero count.
@@ -228,8 +255,8 @@ namespace GaldaLor.Filer.Vserver.Snapmirror {
         }
         
         /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute("num-succeeded")]
-        public System.Nullable<long> NumSucceeded {
+        [global::System.Xml.Serialization.XmlElementAttribute("num-succeeded")]
+        public global::System.Nullable<long> NumSucceeded {
             get {
                 // Like NumFailed, this count is independent of the length of SuccessList.
                 return this.NumSucceededField;
@@ -241,8 +268,8 @@ namespace GaldaLor.Filer.Vserver.Snapmirror {
         }
         
         /// <remarks/>
-        [System.Xml.Serialization.XmlArrayAttribute("success-list")]
-        [System.Xml.Serialization.XmlArrayItemAttribute("snapmirror-resync-iter-info")]
+        [global::System.Xml.Serialization.XmlArrayAttribute("success-list")]
+        [global::System.Xml.Serialization.XmlArrayItemAttribute("snapmirror-resync-iter-info")]
         public GaldaLor.Filer.Vserver.Snapmirror.SnapmirrorResyncIterInfo[] SuccessList {
             get {
                 // Same wrapper rules as FailureList: null when success-list is absent, empty when
@@ -256,11 +283,25 @@ namespace GaldaLor.Filer.Vserver.Snapmirror {
     }
     
     /// <remarks/>
-    [System.Xml.Serialization.XmlRootAttribute("snapmirror-resync")]
+    [global::System.Xml.Serialization.XmlRootAttribute("snapmirror-resync")]
     public partial class SnapmirrorResync : GaldaLor.NaApi<GaldaLor.Filer.Vserver.Snapmirror.SnapmirrorResyncResult> {
+        private string DestinationLocationField;
+        private string DestinationVolumeField;
+        private string DestinationVserverField;
+        private global::System.Nullable<long> MaxTransferRateField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxTransferRateSpecified;
+        private global::System.Nullable<bool> PreserveField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool PreserveSpecified;
+        private global::System.Nullable<bool> QuickResyncField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool QuickResyncSpecified;
+        private string SourceLocationField;
+        private string SourceSnapshotField;
+        private string SourceVolumeField;
+        private string SourceVserverField;
+        private string TransferPriorityField;
         
         /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute("destination-location")]
+        [global::System.Xml.Serialization.XmlElementAttribute("destination-location")]
         public string DestinationLocation {
             // Request for a single-relationship resync. The endpoints can be given as location
             // strings or as vserver plus volume; nothing here checks that either form is complete
@@ -274,7 +315,7 @@ namespace GaldaLor.Filer.Vserver.Snapmirror {
         }
         
         /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute("destination-volume")]
+        [global::System.Xml.Serialization.XmlElementAttribute("destination-volume")]
         public string DestinationVolume {
             // Null omits destination-volume; the pairing with destination-vserver is left to the
             // server.
@@ -287,7 +328,7 @@ namespace GaldaLor.Filer.Vserver.Snapmirror {
         }
         
         /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute("destination-vserver")]
+        [global::System.Xml.Serialization.XmlElementAttribute("destination-vserver")]
         public string DestinationVserver {
             get {
                 return this.DestinationVserverField;
@@ -298,8 +339,8 @@ namespace GaldaLor.Filer.Vserver.Snapmirror {
         }
         
         /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute("max-transfer-rate")]
-        public System.Nullable<long> MaxTransferRate {
+        [global::System.Xml.Serialization.XmlElementAttribute("max-transfer-rate")]
+        public global::System.Nullable<long> MaxTransferRate {
             get {
                 // No range check; the value is sent unchanged.
                 return this.MaxTransferRateField;
@@ -312,8 +353,8 @@ namespace GaldaLor.Filer.Vserver.Snapmirror {
         }
         
         /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute("preserve")]
-        public System.Nullable<bool> Preserve {
+        [global::System.Xml.Serialization.XmlElementAttribute("preserve")]
+        public global::System.Nullable<bool> Preserve {
             get {
                 return this.PreserveField;
             }
@@ -325,8 +366,8 @@ namespace GaldaLor.Filer.Vserver.Snapmirror {
         }
         
         /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute("quick-resync")]
-        public System.Nullable<bool> QuickResync {
+        [global::System.Xml.Serialization.XmlElementAttribute("quick-resync")]
+        public global::System.Nullable<bool> QuickResync {
             get {
                 return this.QuickResyncField;
             }
@@ -338,7 +379,7 @@ namespace GaldaLor.Filer.Vserver.Snapmirror {
         }
         
         /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute("source-location")]
+        [global::System.Xml.Serialization.XmlElementAttribute("source-location")]
         public string SourceLocation {
             get {
                 // Alternative to source-vserver plus source-volume; both forms may be sent at
@@ -351,7 +392,7 @@ namespace GaldaLor.Filer.Vserver.Snapmirror {
         }
         
         /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute("source-snapshot")]
+        [global::System.Xml.Serialization.XmlElementAttribute("source-snapshot")]
         public string SourceSnapshot {
             get {
                 return this.SourceSnapshotField;
@@ -364,7 +405,7 @@ namespace GaldaLor.Filer.Vserver.Snapmirror {
         }
         
         /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute("source-volume")]
+        [global::System.Xml.Serialization.XmlElementAttribute("source-volume")]
         public string SourceVolume {
             get {
                 return this.SourceVolumeField;
@@ -375,7 +416,7 @@ namespace GaldaLor.Filer.Vserver.Snapmirror {
         }
         
         /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute("source-vserver")]
+        [global::System.Xml.Serialization.XmlElementAttribute("source-vserver")]
         public string SourceVserver {
             get {
                 return this.SourceVserverField;
@@ -386,7 +427,7 @@ namespace GaldaLor.Filer.Vserver.Snapmirror {
         }
         
         /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute("transfer-priority")]
+        [global::System.Xml.Serialization.XmlElementAttribute("transfer-priority")]
         public string TransferPriority {
             get {
                 return this.TransferPriorityField;
@@ -399,12 +440,19 @@ namespace GaldaLor.Filer.Vserver.Snapmirror {
     }
 
     /// <remarks/>
-    [System.Xml.Serialization.XmlRootAttribute("results")]
+    [global::System.Xml.Serialization.XmlRootAttribute("results")]
     public partial class SnapmirrorResyncResult : GaldaLor.ApiResult {
+        private global::System.Nullable<long> ResultErrorCodeField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ResultErrorCodeSpecified;
+        private string ResultErrorMessageField;
+        private global::System.Nullable<decimal> ResultJobidField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ResultJobidSpecified;
+        private string ResultOperationIdField;
+        private string ResultStatusField;
         
         /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute("result-error-code")]
-        public System.Nullable<long> ResultErrorCode {
+        [global::System.Xml.Serialization.XmlElementAttribute("result-error-code")]
+        public global::System.Nullable<long> ResultErrorCode {
             // Reply to snapmirror-resync. The outcome fields are all optional, so any of them can
             // be null or unset after reading; each one has to be checked before use.
             get {
@@ -419,7 +467,7 @@ namespace GaldaLor.Filer.Vserver.Snapmirror {
         }
         
         /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute("result-error-message")]
+        [global::System.Xml.Serialization.XmlElementAttribute("result-error-message")]
         public string ResultErrorMessage {
             get {
                 return this.ResultErrorMessageField;
@@ -431,8 +479,8 @@ namespace GaldaLor.Filer.Vserver.Snapmirror {
         }
         
         /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute("result-jobid")]
-        public System.Nullable<decimal> ResultJobid {
+        [global::System.Xml.Serialization.XmlElementAttribute("result-jobid")]
+        public global::System.Nullable<decimal> ResultJobid {
             get {
                 // Held as a decimal so identifiers beyond the long range still parse; text with a
                 // fraction or exponent form would also be accepted.
@@ -445,7 +493,7 @@ namespace GaldaLor.Filer.Vserver.Snapmirror {
         }
         
         /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute("result-operation-id")]
+        [global::System.Xml.Serialization.XmlElementAttribute("result-operation-id")]
         public string ResultOperationId {
             get {
                 return this.ResultOperationIdField;
@@ -457,7 +505,7 @@ namespace GaldaLor.Filer.Vserver.Snapmirror {
         }
         
         /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute("result-status")]
+        [global::System.Xml.Serialization.XmlElementAttribute("result-status")]
         public string ResultStatus {
             get {
                 return this.ResultStatusField;
@@ -470,11 +518,15 @@ namespace GaldaLor.Filer.Vserver.Snapmirror {
     }
 
     /// <remarks/>
-    [System.Xml.Serialization.XmlRootAttribute("snapmirror-initialize-ls-set")]
+    [global::System.Xml.Serialization.XmlRootAttribute("snapmirror-initialize-ls-set")]
     public partial class SnapmirrorInitializeLsSet : GaldaLor.NaApi<GaldaLor.Filer.Vserver.Snapmirror.SnapmirrorInitializeLsSetResult> {
+        private string SourceClusterField;
+        private string SourceLocationField;
+        private string SourceVolumeField;
+        private string SourceVserverField;
         
         /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute("source-cluster")]
+        [global::System.Xml.Serialization.XmlElementAttribute("source-cluster")]
         public string SourceCluster {
             // Request to initialize a load-sharing set. Only source-side fields exist, so the set
             // is named by its source alone, either by location or by cluster, vserver and volume.
@@ -487,7 +539,7 @@ namespace GaldaLor.Filer.Vserver.Snapmirror {
         }
         
         /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute("source-location")]
+        [global::System.Xml.Serialization.XmlElementAttribute("source-location")]
         public string SourceLocation {
             // Nothing here stops source-location being sent together with the separate source
             // fields.
@@ -500,7 +552,7 @@ namespace GaldaLor.Filer.Vserver.Snapmirror {
         }
         
         /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute("source-volume")]
+        [global::System.Xml.Serialization.XmlElementAttribute("source-volume")]
         public string SourceVolume {
             get {
                 return this.SourceVolumeField;
@@ -511,7 +563,7 @@ namespace GaldaLor.Filer.Vserver.Snapmirror {
         }
         
         /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute("source-vserver")]
+        [global::System.Xml.Serialization.XmlElementAttribute("source-vserver")]
         public string SourceVserver {
             get {
                 return this.SourceVserverField;
@@ -523,12 +575,18 @@ namespace GaldaLor.Filer.Vserver.Snapmirror {
     }
     
     /// <remarks/>
-    [System.Xml.Serialization.XmlRootAttribute("results")]
+    [global::System.Xml.Serialization.XmlRootAttribute("results")]
     public partial class SnapmirrorInitializeLsSetResult : GaldaLor.ApiResult {
+        private global::System.Nullable<long> ResultErrorCodeField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ResultErrorCodeSpecified;
+        private string ResultErrorMessageField;
+        private global::System.Nullable<decimal> ResultJobidField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ResultJobidSpecified;
+        private string ResultStatusField;
         
         /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute("result-error-code")]
-        public System.Nullable<long> ResultErrorCode {
+        [global::System.Xml.Serialization.XmlElementAttribute("result-error-code")]
+        public global::System.Nullable<long> ResultErrorCode {
             // Reply to snapmirror-initialize-ls-set. Same optional outcome fields as
             // SnapmirrorResyncResult, minus the operation id.
             get {
@@ -541,7 +599,7 @@ namespace GaldaLor.Filer.Vserver.Snapmirror {
         }
         
         /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute("result-error-message")]
+        [global::System.Xml.Serialization.XmlElementAttribute("result-error-message")]
         public string ResultErrorMessage {
             get {
                 return this.ResultErrorMessageField;
@@ -552,8 +610,8 @@ namespace GaldaLor.Filer.Vserver.Snapmirror {
         }
         
         /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute("result-jobid")]
-        public System.Nullable<decimal> ResultJobid {
+        [global::System.Xml.Serialization.XmlElementAttribute("result-jobid")]
+        public global::System.Nullable<decimal> ResultJobid {
             get {
                 return this.ResultJobidField;
             }
@@ -565,7 +623,7 @@ namespace GaldaLor.Filer.Vserver.Snapmirror {
         }
         
         /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute("result-status")]
+        [global::System.Xml.Serialization.XmlElementAttribute("result-status")]
         public string ResultStatus {
             get {
                 return this.ResultStatusField;
@@ -577,11 +635,19 @@ namespace GaldaLor.Filer.Vserver.Snapmirror {
     }
     
     /// <remarks/>
-    [System.Xml.Serialization.XmlRootAttribute("snapmirror-destroy")]
+    [global::System.Xml.Serialization.XmlRootAttribute("snapmirror-destroy")]
     public partial class SnapmirrorDestroy : GaldaLor.NaApi<GaldaLor.Filer.Vserver.Snapmirror.SnapmirrorDestroyResult> {
+        private string DestinationClusterField;
+        private string DestinationLocationField;
+        private string DestinationVolumeField;
+        private string DestinationVserverField;
+        private string SourceClusterField;
+        private string SourceLocationField;
+        private string SourceVolumeField;
+        private string SourceVserverField;
 
         /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute("destination-cluster")]
+        [global::System.Xml.Serialization.XmlElementAttribute("destination-cluster")]
         public string DestinationCluster {
             // Request to destroy a relationship. Each endpoint can be named by location or by
             // cluster, vserver and volume; nothing here requires one form or blocks mixing them.
@@ -594,7 +660,7 @@ namespace GaldaLor.Filer.Vserver.Snapmirror {
         }
         
         /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute("destination-location")]
+        [global::System.Xml.Serialization.XmlElementAttribute("destination-location")]
         public string DestinationLocation {
             // Null omits destination-location; an empty string is written as an empty element.
             get {
@@ -606,7 +672,7 @@ namespace GaldaLor.Filer.Vserver.Snapmirror {
         }
         
         /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute("destination-volume")]
+        [global::System.Xml.Serialization.XmlElementAttribute("destination-volume")]
         public string DestinationVolume {
             get {
                 return this.DestinationVolumeField;
@@ -617,7 +683,7 @@ namespace GaldaLor.Filer.Vserver.Snapmirror {
         }
         
         /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute("destination-vserver")]
+        [global::System.Xml.Serialization.XmlElementAttribute("destination-vserver")]
         public string DestinationVserver {
             get {
                 return this.DestinationVserverField;
@@ -628,7 +694,7 @@ namespace GaldaLor.Filer.Vserver.Snapmirror {
         }
         
         /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute("source-cluster")]
+        [global::System.Xml.Serialization.XmlElementAttribute("source-cluster")]
         public string SourceCluster {
             // Null omits source-cluster.
             get {
@@ -640,7 +706,7 @@ namespace GaldaLor.Filer.Vserver.Snapmirror {
         }
         
         /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute("source-location")]
+        [global::System.Xml.Serialization.XmlElementAttribute("source-location")]
         public string SourceLocation {
             get {
                 return this.SourceLocationField;
@@ -651,7 +717,7 @@ namespace GaldaLor.Filer.Vserver.Snapmirror {
         }
         
         /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute("source-volume")]
+        [global::System.Xml.Serialization.XmlElementAttribute("source-volume")]
         public string SourceVolume {
             get {
                 return this.SourceVolumeField;
@@ -662,7 +728,7 @@ namespace GaldaLor.Filer.Vserver.Snapmirror {
         }
         
         /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute("source-vserver")]
+        [global::System.Xml.Serialization.XmlElementAttribute("source-vserver")]
         public string SourceVserver {
             get {
                 return this.SourceVserverField;
@@ -674,11 +740,12 @@ namespace GaldaLor.Filer.Vserver.Snapmirror {
     }
     
     /// <remarks/>
-    [System.Xml.Serialization.XmlRootAttribute("results")]
+    [global::System.Xml.Serialization.XmlRootAttribute("results")]
     public partial class SnapmirrorDestroyResult : GaldaLor.ApiResult {
+        private string ResultOperationIdField;
         
         /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute("result-operation-id")]
+        [global::System.Xml.Serialization.XmlElementAttribute("result-operation-id")]
         public string ResultOperationId {
             // Reply to snapmirror-destroy. The operation id is its only field, so it is null
             // whenever the reply omits it.
@@ -692,11 +759,29 @@ namespace GaldaLor.Filer.Vserver.Snapmirror {
     }
     
     /// <remarks/>
-    [System.Xml.Serialization.XmlRootAttribute("snapmirror-destination-info")]
+    [global::System.Xml.Serialization.XmlRootAttribute("snapmirror-destination-info")]
     public partial class SnapmirrorDestinationInfo : GaldaLor.NaSerializable {
+        private string DestinationLocationField;
+        private string DestinationVolumeField;
+        private string DestinationVserverField;
+        private global::System.Nullable<bool> IsConstituentField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsConstituentSpecified;
+        private string PolicyTypeField;
+        private global::System.Nullable<int> ProgressLastUpdatedField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ProgressLastUpdatedSpecified;
+        private string RelationshipGroupTypeField;
+        private string RelationshipIdField;
+        private string RelationshipStatusField;
+        private string RelationshipTypeField;
+        private string SourceLocationField;
+        private string SourceVolumeField;
+        private string SourceVolumeNodeField;
+        private string SourceVserverField;
+        private global::System.Nullable<decimal> TransferProgressField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool TransferProgressSpecified;
         
         /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute("destination-location")]
+        [global::System.Xml.Serialization.XmlElementAttribute("destination-location")]
         public string DestinationLocation {
             // One destination entry read from or written as snapmirror-destination-info. It
             // derives from NaSerializable instead of NaApi, so it is a data item, not a request of
@@ -710,7 +795,7 @@ namespace GaldaLor.Filer.Vserver.Snapmirror {
         }
         
         /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute("destination-volume")]
+        [global::System.Xml.Serialization.XmlElementAttribute("destination-volume")]
         public string DestinationVolume {
             get {
                 return this.DestinationVolumeField;
@@ -721,7 +806,7 @@ namespace GaldaLor.Filer.Vserver.Snapmirror {
         }
         
         /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute("destination-vserver")]
+        [global::System.Xml.Serialization.XmlElementAttribute("destination-vserver")]
         public string DestinationVserver {
             get {
                 return this.DestinationVserverField;
@@ -732,8 +817,8 @@ namespace GaldaLor.Filer.Vserver.Snapmirror {
         }
         
         /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute("is-constituent")]
-        public System.Nullable<bool> IsConstituent {
+        [global::System.Xml.Serialization.XmlElementAttribute("is-constituent")]
+        public global::System.Nullable<bool> IsConstituent {
             // Assigning null still marks is-constituent as present when the object is written back
             // out.
             get {
@@ -746,7 +831,7 @@ namespace GaldaLor.Filer.Vserver.Snapmirror {
         }
         
         /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute("policy-type")]
+        [global::System.Xml.Serialization.XmlElementAttribute("policy-type")]
         public string PolicyType {
             get {
                 return this.PolicyTypeField;
@@ -757,8 +842,8 @@ namespace GaldaLor.Filer.Vserver.Snapmirror {
         }
         
         /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute("progress-last-updated")]
-        public System.Nullable<int> ProgressLastUpdated
+        [global::System.Xml.Serialization.XmlElementAttribute("progress-last-updated")]
+        public global::System.Nullable<int> ProgressLastUpdated
         {
             get 
             {
@@ -776,7 +861,7 @@ namespace GaldaLor.Filer.Vserver.Snapmirror {
         }
         
         /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute("relationship-group-type")]
+        [global::System.Xml.Serialization.XmlElementAttribute("relationship-group-type")]
         public string RelationshipGroupType {
             get {
                 return this.RelationshipGroupTypeField;
@@ -787,7 +872,7 @@ namespace GaldaLor.Filer.Vserver.Snapmirror {
         }
         
         /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute("relationship-id")]
+        [global::System.Xml.Serialization.XmlElementAttribute("relationship-id")]
         public string RelationshipId {
             get {
                 // Kept as an opaque string, not a Guid, so any format the reply uses is preserved.
@@ -799,7 +884,7 @@ namespace GaldaLor.Filer.Vserver.Snapmirror {
         }
         
         /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute("relationship-status")]
+        [global::System.Xml.Serialization.XmlElementAttribute("relationship-status")]
         public string RelationshipStatus {
             get {
                 return this.RelationshipStatusField;
@@ -810,7 +895,7 @@ namespace GaldaLor.Filer.Vserver.Snapmirror {
         }
         
         /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute("relationship-type")]
+        [global::System.Xml.Serialization.XmlElementAttribute("relationship-type")]
         public string RelationshipType {
             get {
                 return this.RelationshipTypeField;
@@ -821,7 +906,7 @@ namespace GaldaLor.Filer.Vserver.Snapmirror {
         }
         
         /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute("source-location")]
+        [global::System.Xml.Serialization.XmlElementAttribute("source-location")]
         public string SourceLocation {
             get {
                 return this.SourceLocationField;
@@ -832,7 +917,7 @@ namespace GaldaLor.Filer.Vserver.Snapmirror {
         }
         
         /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute("source-volume")]
+        [global::System.Xml.Serialization.XmlElementAttribute("source-volume")]
         public string SourceVolume {
             get {
                 return this.SourceVolumeField;
@@ -843,7 +928,7 @@ namespace GaldaLor.Filer.Vserver.Snapmirror {
         }
         
         /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute("source-volume-node")]
+        [global::System.Xml.Serialization.XmlElementAttribute("source-volume-node")]
         public string SourceVolumeNode {
             get {
                 return this.SourceVolumeNodeField;
@@ -854,7 +939,7 @@ namespace GaldaLor.Filer.Vserver.Snapmirror {
         }
         
         /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute("source-vserver")]
+        [global::System.Xml.Serialization.XmlElementAttribute("source-vserver")]
         public string SourceVserver {
             get {
                 return this.SourceVserverField;
@@ -865,8 +950,8 @@ namespace GaldaLor.Filer.Vserver.Snapmirror {
         }
         
         /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute("transfer-progress")]
-        public System.Nullable<decimal> TransferProgress {
+        [global::System.Xml.Serialization.XmlElementAttribute("transfer-progress")]
+        public global::System.Nullable<decimal> TransferProgress {
             get {
                 // Decimal keeps large byte counts exact; null means transfer-progress was absent.
                 return this.TransferProgressField;
@@ -879,12 +964,20 @@ namespace GaldaLor.Filer.Vserver.Snapmirror {
     }
 
     /// <remarks/>
-    [System.Xml.Serialization.XmlRootAttribute("snapmirror-check-iter-info")]
+    [global::System.Xml.Serialization.XmlRootAttribute("snapmirror-check-iter-info")]
     public partial class SnapmirrorCheckIterInfo : GaldaLor.NaSerializable {
+        private global::System.Nullable<long> ErrorCodeField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ErrorCodeSpecified;
+        private string ErrorMessageField;
+        private global::System.Nullable<decimal> JobidField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool JobidSpecified;
+        private string ResultOperationIdField;
+        private GaldaLor.Filer.Vserver.Snapmirror.SnapmirrorInfo SnapmirrorKeyField;
+        private string StatusField;
         
         /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute("error-code")]
-        public System.Nullable<long> ErrorCode {
+        [global::System.Xml.Serialization.XmlElementAttribute("error-code")]
+        public global::System.Nullable<long> ErrorCode {
             // One entry of a check-iter reply, under the root snapmirror-check-iter-info. Error
             // fields and job id are optional and may be unset on a given entry.
             get {
@@ -897,7 +990,7 @@ namespace GaldaLor.Filer.Vserver.Snapmirror {
         }
         
         /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute("error-message")]
+        [global::System.Xml.Serialization.XmlElementAttribute("error-message")]
         public string ErrorMessage {
             get {
                 return this.ErrorMessageField;
@@ -908,8 +1001,8 @@ namespace GaldaLor.Filer.Vserver.Snapmirror {
         }
         
         /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute("jobid")]
-        public System.Nullable<decimal> Jobid {
+        [global::System.Xml.Serialization.XmlElementAttribute("jobid")]
+        public global::System.Nullable<decimal> Jobid {
             get {
                 // Decimal, matching result-jobid in the other replies.
                 return this.JobidField;
@@ -921,7 +1014,7 @@ namespace GaldaLor.Filer.Vserver.Snapmirror {
         }
         
         /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute("result-operation-id")]
+        [global::System.Xml.Serialization.XmlElementAttribute("result-operation-id")]
         public string ResultOperationId {
             get {
                 return this.ResultOperationIdField;
@@ -932,7 +1025,7 @@ namespace GaldaLor.Filer.Vserver.Snapmirror {
         }
         
         /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute("snapmirror-key")]
+        [global::System.Xml.Serialization.XmlElementAttribute("snapmirror-key")]
         public GaldaLor.Filer.Vserver.Snapmirror.SnapmirrorInfo SnapmirrorKey {
             get {
                 // Reuses SnapmirrorInfo, the same type used as the resync query template, to
@@ -945,7 +1038,7 @@ namespace GaldaLor.Filer.Vserver.Snapmirror {
         }
         
         /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute("status")]
+        [global::System.Xml.Serialization.XmlElementAttribute("status")]
         public string Status {
             get {
                 // Free text with no fixed value set enforced here.
@@ -958,7 +1051,7 @@ namespace GaldaLor.Filer.Vserver.Snapmirror {
     }
 }
 namespace GaldaLor.Filer.Vserver.SnapmirrorPolicy {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     using System;
     using GaldaLor;
     using GaldaLor.Filer;
@@ -967,11 +1060,13 @@ namespace GaldaLor.Filer.Vserver.SnapmirrorPolicy {
     
     
     /// <remarks/>
-    [System.Xml.Serialization.XmlRootAttribute("snapmirror-policy-remove-rule")]
+    [global::System.Xml.Serialization.XmlRootAttribute("snapmirror-policy-remove-rule")]
     public partial class SnapmirrorPolicyRemoveRule : GaldaLor.NaApi<GaldaLor.Filer.Vserver.SnapmirrorPolicy.SnapmirrorPolicyRemoveRuleResult> {
+        private string PolicyNameField;
+        private string SnapmirrorLabelField;
         
         /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute("policy-name")]
+        [global::System.Xml.Serialization.XmlElementAttribute("policy-name")]
         public string PolicyName {
             // Request to remove one rule from a policy; the rule is picked by policy-name plus
             // snapmirror-label, and the reply type carries no fields.
@@ -984,7 +1079,7 @@ namespace GaldaLor.Filer.Vserver.SnapmirrorPolicy {
         }
         
         /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute("snapmirror-label")]
+        [global::System.Xml.Serialization.XmlElementAttribute("snapmirror-label")]
         public string SnapmirrorLabel {
             get {
                 // Null omits snapmirror-label entirely; an empty string is sent as an empty
@@ -998,12 +1093,12 @@ namespace GaldaLor.Filer.Vserver.SnapmirrorPolicy {
     }
     
     /// <remarks/>
-    [System.Xml.Serialization.XmlRootAttribute("results")]
+    [global::System.Xml.Serialization.XmlRootAttribute("results")]
     public partial class SnapmirrorPolicyRemoveRuleResult : GaldaLor.ApiResult {
     }
 }
 namespace GaldaLor.Filer.Vserver.Sis {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     using System;
     using GaldaLor;
     using GaldaLor.Filer;
@@ -1011,12 +1106,69 @@ namespace GaldaLor.Filer.Vserver.Sis {
     using GaldaLor.Filer.Vserver.Sis;
     
     /// <remarks/>
-    [System.Xml.Serialization.XmlRootAttribute("sis-status-info")]
+    [global::System.Xml.Serialization.XmlRootAttribute("sis-status-info")]
     public partial class SisStatusInfo : GaldaLor.NaSerializable {
+        private global::System.Nullable<long> BlocksSkippedSharingField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool BlocksSkippedSharingSpecified;
+        private global::System.Nullable<decimal> ChangelogSizeField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ChangelogSizeSpecified;
+        private global::System.Nullable<long> ChangelogUsedPercentField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ChangelogUsedPercentSpecified;
+        private string CheckpointOpTypeField;
+        private string CheckpointProgressField;
+        private string CheckpointStageField;
+        private string CheckpointSubStageField;
+        private global::System.Nullable<decimal> CheckpointTimeField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool CheckpointTimeSpecified;
+        private global::System.Nullable<decimal> CompressionChangelogSizeField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool CompressionChangelogSizeSpecified;
+        private string CompressionTypeField;
+        private global::System.Nullable<bool> IsCompressionEnabledField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsCompressionEnabledSpecified;
+        private global::System.Nullable<bool> IsConstituentField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsConstituentSpecified;
+        private global::System.Nullable<bool> IsContentAvailableField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsContentAvailableSpecified;
+        private global::System.Nullable<bool> IsIddEnabledField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsIddEnabledSpecified;
+        private global::System.Nullable<bool> IsInlineCompressionEnabledField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsInlineCompressionEnabledSpecified;
+        private global::System.Nullable<decimal> LastOpBeginTimestampField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool LastOpBeginTimestampSpecified;
+        private global::System.Nullable<decimal> LastOpEndTimestampField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool LastOpEndTimestampSpecified;
+        private string LastOpErrorField;
+        private decimal LastOpSizeField;
+        private string LastOpStateField;
+        private global::System.Nullable<int> LastSuccessOpBeginTimestampField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool LastSuccessOpBeginTimestampSpecified;
+        private global::System.Nullable<int> LastSuccessOpEndTimestampField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool LastSuccessOpEndTimestampSpecified;
+        private global::System.Nullable<decimal> LogicalDataLimitField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool LogicalDataLimitSpecified;
+        private global::System.Nullable<decimal> LogicalDataSizeField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool LogicalDataSizeSpecified;
+        private global::System.Nullable<long> MinimumBlocksSharedField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MinimumBlocksSharedSpecified;
+        private string PathField;
+        private string PolicyField;
+        private string ProgressField;
+        private string QueuedJobTypeField;
+        private global::System.Nullable<decimal> QuickCheckFsizeField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool QuickCheckFsizeSpecified;
+        private string ScheduleField;
+        private global::System.Nullable<long> StaleFingerprintPercentageField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool StaleFingerprintPercentageSpecified;
+        private string StateField;
+        private string StatusField;
+        private string TypeField;
+        private global::System.Nullable<decimal> VaultTransferLogSizeField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool VaultTransferLogSizeSpecified;
+        private string VserverField;
         
         /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute("blocks-skipped-sharing")]
-        public System.Nullable<long> BlocksSkippedSharing {
+        [global::System.Xml.Serialization.XmlElementAttribute("blocks-skipped-sharing")]
+        public global::System.Nullable<long> BlocksSkippedSharing {
             // Deduplication status for one path, under the root sis-status-info. Sizes and
             // timestamps are mostly decimals; the last-success timestamps are ints and
             // last-op-size is a plain decimal.
@@ -1030,8 +1182,8 @@ namespace GaldaLor.Filer.Vserver.Sis {
         }
         
         /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute("changelog-size")]
-        public System.Nullable<decimal> ChangelogSize {
+        [global::System.Xml.Serialization.XmlElementAttribute("changelog-size")]
+        public global::System.Nullable<decimal> ChangelogSize {
             get {
                 // Decimal, so sizes beyond the long range are read exactly.
                 return this.ChangelogSizeField;
@@ -1043,8 +1195,8 @@ namespace GaldaLor.Filer.Vserver.Sis {
         }
         
         /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute("changelog-used-percent")]
-        public System.Nullable<long> ChangelogUsedPercent {
+        [global::System.Xml.Serialization.XmlElementAttribute("changelog-used-percent")]
+        public global::System.Nullable<long> ChangelogUsedPercent {
             get {
                 // Named as a percentage, but no 0 to 100 range check is applied on read or write.
                 return this.ChangelogUsedPercentField;
@@ -1056,7 +1208,7 @@ namespace GaldaLor.Filer.Vserver.Sis {
         }
         
         /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute("checkpoint-op-type")]
+        [global::System.Xml.Serialization.XmlElementAttribute("checkpoint-op-type")]
         public string CheckpointOpType {
             get {
                 return this.CheckpointOpTypeField;
@@ -1067,7 +1219,7 @@ namespace GaldaLor.Filer.Vserver.Sis {
         }
         
         /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute("checkpoint-progress")]
+        [global::System.Xml.Serialization.XmlElementAttribute("checkpoint-progress")]
         public string CheckpointProgress {
             get {
                 return this.CheckpointProgressField;
@@ -1078,7 +1230,7 @@ namespace GaldaLor.Filer.Vserver.Sis {
         }
         
         /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute("checkpoint-stage")]
+        [global::System.Xml.Serialization.XmlElementAttribute("checkpoint-stage")]
         public string CheckpointStage {
             get {
                 return this.CheckpointStageField;
@@ -1089,7 +1241,7 @@ namespace GaldaLor.Filer.Vserver.Sis {
         }
         
         /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute("checkpoint-sub-stage")]
+        [global::System.Xml.Serialization.XmlElementAttribute("checkpoint-sub-stage")]
         public string CheckpointSubStage {
             get {
                 return this.CheckpointSubStageField;
@@ -1100,8 +1252,8 @@ namespace GaldaLor.Filer.Vserver.Sis {
         }
         
         /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute("checkpoint-time")]
-        public System.Nullable<decimal> CheckpointTime {
+        [global::System.Xml.Serialization.XmlElementAttribute("checkpoint-time")]
+        public global::System.Nullable<decimal> CheckpointTime {
             get {
                 // Decimal; the value is stored as read, with no conversion to a DateTime.
                 return this.CheckpointTimeField;
@@ -1113,8 +1265,8 @@ namespace GaldaLor.Filer.Vserver.Sis {
         }
         
         /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute("compression-changelog-size")]
-        public System.Nullable<decimal> CompressionChangelogSize {
+        [global::System.Xml.Serialization.XmlElementAttribute("compression-changelog-size")]
+        public global::System.Nullable<decimal> CompressionChangelogSize {
             get {
                 return this.CompressionChangelogSizeField;
             }
@@ -1125,7 +1277,7 @@ namespace GaldaLor.Filer.Vserver.Sis {
         }
         
         /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute("compression-type")]
+        [global::System.Xml.Serialization.XmlElementAttribute("compression-type")]
         public string CompressionType {
             get {
                 return this.CompressionTypeField;
@@ -1136,8 +1288,8 @@ namespace GaldaLor.Filer.Vserver.Sis {
         }
         
         /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute("is-compression-enabled")]
-        public System.Nullable<bool> IsCompressionEnabled {
+        [global::System.Xml.Serialization.XmlElementAttribute("is-compression-enabled")]
+        public global::System.Nullable<bool> IsCompressionEnabled {
             get {
                 return this.IsCompressionEnabledField;
             }
@@ -1148,8 +1300,8 @@ namespace GaldaLor.Filer.Vserver.Sis {
         }
         
         /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute("is-constituent")]
-        public System.Nullable<bool> IsConstituent {
+        [global::System.Xml.Serialization.XmlElementAttribute("is-constituent")]
+        public global::System.Nullable<bool> IsConstituent {
             get {
                 return this.IsConstituentField;
             }
@@ -1160,8 +1312,8 @@ namespace GaldaLor.Filer.Vserver.Sis {
         }
         
         /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute("is-content-available")]
-        public System.Nullable<bool> IsContentAvailable {
+        [global::System.Xml.Serialization.XmlElementAttribute("is-content-available")]
+        public global::System.Nullable<bool> IsContentAvailable {
             get {
                 return this.IsContentAvailableField;
             }
@@ -1172,8 +1324,8 @@ namespace GaldaLor.Filer.Vserver.Sis {
         }
         
         /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute("is-idd-enabled")]
-        public System.Nullable<bool> IsIddEnabled {
+        [global::System.Xml.Serialization.XmlElementAttribute("is-idd-enabled")]
+        public global::System.Nullable<bool> IsIddEnabled {
             get {
                 return this.IsIddEnabledField;
             }
@@ -1184,8 +1336,8 @@ namespace GaldaLor.Filer.Vserver.Sis {
         }
         
         /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute("is-inline-compression-enabled")]
-        public System.Nullable<bool> IsInlineCompressionEnabled {
+        [global::System.Xml.Serialization.XmlElementAttribute("is-inline-compression-enabled")]
+        public global::System.Nullable<bool> IsInlineCompressionEnabled {
             get {
                 return this.IsInlineCompressionEnabledField;
             }
@@ -1196,8 +1348,8 @@ namespace GaldaLor.Filer.Vserver.Sis {
         }
         
         /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute("last-op-begin-timestamp")]
-        public System.Nullable<decimal> LastOpBeginTimestamp {
+        [global::System.Xml.Serialization.XmlElementAttribute("last-op-begin-timestamp")]
+        public global::System.Nullable<decimal> LastOpBeginTimestamp {
             get {
                 // Decimal here, whereas the matching last-success timestamps are ints; don't
                 // assume one type fits both.
@@ -1210,8 +1362,8 @@ namespace GaldaLor.Filer.Vserver.Sis {
         }
         
         /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute("last-op-end-timestamp")]
-        public System.Nullable<decimal> LastOpEndTimestamp {
+        [global::System.Xml.Serialization.XmlElementAttribute("last-op-end-timestamp")]
+        public global::System.Nullable<decimal> LastOpEndTimestamp {
             get {
                 return this.LastOpEndTimestampField;
             }
@@ -1222,7 +1374,7 @@ namespace GaldaLor.Filer.Vserver.Sis {
         }
         
         /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute("last-op-error")]
+        [global::System.Xml.Serialization.XmlElementAttribute("last-op-error")]
         public string LastOpError {
             get {
                 return this.LastOpErrorField;
@@ -1233,7 +1385,7 @@ namespace GaldaLor.Filer.Vserver.Sis {
         }
         
         /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute("last-op-size")]
+        [global::System.Xml.Serialization.XmlElementAttribute("last-op-size")]
         public decimal LastOpSize {
             // A plain decimal cannot hold null, so when last-op-size is absent from the reply this
             // stays at 0; 0 here does not tell a real zero size apart from a missing element.
@@ -1246,7 +1398,7 @@ namespace GaldaLor.Filer.Vserver.Sis {
         }
         
         /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute("last-op-state")]
+        [global::System.Xml.Serialization.XmlElementAttribute("last-op-state")]
         public string LastOpState {
             get {
                 return this.LastOpStateField;
@@ -1257,8 +1409,8 @@ namespace GaldaLor.Filer.Vserver.Sis {
         }
         
         /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute("last-success-op-begin-timestamp")]
-        public System.Nullable<int> LastSuccessOpBeginTimestamp {
+        [global::System.Xml.Serialization.XmlElementAttribute("last-success-op-begin-timestamp")]
+        public global::System.Nullable<int> LastSuccessOpBeginTimestamp {
             // Declared as a nullable int while last-op-begin-timestamp is a decimal; a reply value
             // outside the Int32 range makes deserialization of the whole object fail.
             get {
@@ -1271,8 +1423,8 @@ namespace GaldaLor.Filer.Vserver.Sis {
         }
         
         /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute("last-success-op-end-timestamp")]
-        public System.Nullable<int> LastSuccessOpEndTimestamp {
+        [global::System.Xml.Serialization.XmlElementAttribute("last-success-op-end-timestamp")]
+        public global::System.Nullable<int> LastSuccessOpEndTimestamp {
             get {
                 return this.LastSuccessOpEndTimestampField;
             }
@@ -1283,8 +1435,8 @@ namespace GaldaLor.Filer.Vserver.Sis {
         }
         
         /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute("logical-data-limit")]
-        public System.Nullable<decimal> LogicalDataLimit {
+        [global::System.Xml.Serialization.XmlElementAttribute("logical-data-limit")]
+        public global::System.Nullable<decimal> LogicalDataLimit {
             get {
                 // Decimal; null means logical-data-limit was not reported.
                 return this.LogicalDataLimitField;
@@ -1296,8 +1448,8 @@ namespace GaldaLor.Filer.Vserver.Sis {
         }
         
         /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute("logical-data-size")]
-        public System.Nullable<decimal> LogicalDataSize {
+        [global::System.Xml.Serialization.XmlElementAttribute("logical-data-size")]
+        public global::System.Nullable<decimal> LogicalDataSize {
             get {
                 return this.LogicalDataSizeField;
             }
@@ -1308,8 +1460,8 @@ namespace GaldaLor.Filer.Vserver.Sis {
         }
         
         /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute("minimum-blocks-shared")]
-        public System.Nullable<long> MinimumBlocksShared {
+        [global::System.Xml.Serialization.XmlElementAttribute("minimum-blocks-shared")]
+        public global::System.Nullable<long> MinimumBlocksShared {
             get {
                 // Assigning null still marks minimum-blocks-shared as present.
                 return this.MinimumBlocksSharedField;
@@ -1321,7 +1473,7 @@ namespace GaldaLor.Filer.Vserver.Sis {
         }
         
         /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute("path")]
+        [global::System.Xml.Serialization.XmlElementAttribute("path")]
         public string Path {
             get {
                 return this.PathField;
@@ -1332,7 +1484,7 @@ namespace GaldaLor.Filer.Vserver.Sis {
         }
         
         /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute("policy")]
+        [global::System.Xml.Serialization.XmlElementAttribute("policy")]
         public string Policy {
             get {
                 return this.PolicyField;
@@ -1343,7 +1495,7 @@ namespace GaldaLor.Filer.Vserver.Sis {
         }
         
         /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute("progress")]
+        [global::System.Xml.Serialization.XmlElementAttribute("progress")]
         public string Progress {
             get {
                 return this.ProgressField;
@@ -1354,7 +1506,7 @@ namespace GaldaLor.Filer.Vserver.Sis {
         }
         
         /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute("queued-job-type")]
+        [global::System.Xml.Serialization.XmlElementAttribute("queued-job-type")]
         public string QueuedJobType {
             get {
                 return this.QueuedJobTypeField;
@@ -1365,8 +1517,8 @@ namespace GaldaLor.Filer.Vserver.Sis {
         }
         
         /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute("quick-check-fsize")]
-        public System.Nullable<decimal> QuickCheckFsize {
+        [global::System.Xml.Serialization.XmlElementAttribute("quick-check-fsize")]
+        public global::System.Nullable<decimal> QuickCheckFsize {
             get {
                 return this.QuickCheckFsizeField;
             }
@@ -1377,7 +1529,7 @@ namespace GaldaLor.Filer.Vserver.Sis {
         }
         
         /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute("schedule")]
+        [global::System.Xml.Serialization.XmlElementAttribute("schedule")]
         public string Schedule {
             get {
                 return this.ScheduleField;
@@ -1388,8 +1540,8 @@ namespace GaldaLor.Filer.Vserver.Sis {
         }
         
         /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute("stale-fingerprint-percentage")]
-        public System.Nullable<long> StaleFingerprintPercentage {
+        [global::System.Xml.Serialization.XmlElementAttribute("stale-fingerprint-percentage")]
+        public global::System.Nullable<long> StaleFingerprintPercentage {
             get {
                 // Named as a percentage, with no range check here.
                 return this.StaleFingerprintPercentageField;
@@ -1401,7 +1553,7 @@ namespace GaldaLor.Filer.Vserver.Sis {
         }
         
         /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute("state")]
+        [global::System.Xml.Serialization.XmlElementAttribute("state")]
         public string State {
             get {
                 return this.StateField;
@@ -1412,7 +1564,7 @@ namespace GaldaLor.Filer.Vserver.Sis {
         }
         
         /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute("status")]
+        [global::System.Xml.Serialization.XmlElementAttribute("status")]
         public string Status {
             get {
                 return this.StatusField;
@@ -1423,7 +1575,7 @@ namespace GaldaLor.Filer.Vserver.Sis {
         }
         
         /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute("type")]
+        [global::System.Xml.Serialization.XmlElementAttribute("type")]
         public string Type {
             get {
                 return this.TypeField;
@@ -1434,8 +1586,8 @@ namespace GaldaLor.Filer.Vserver.Sis {
         }
         
         /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute("vault-transfer-log-size")]
-        public System.Nullable<decimal> VaultTransferLogSize {
+        [global::System.Xml.Serialization.XmlElementAttribute("vault-transfer-log-size")]
+        public global::System.Nullable<decimal> VaultTransferLogSize {
             get {
                 return this.VaultTransferLogSizeField;
             }
@@ -1446,7 +1598,7 @@ namespace GaldaLor.Filer.Vserver.Sis {
         }
         
         /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute("vserver")]
+        [global::System.Xml.Serialization.XmlElementAttribute("vserver")]
         public string Vserver {
             get {
                 return this.VserverField;
@@ -1458,7 +1610,7 @@ namespace GaldaLor.Filer.Vserver.Sis {
     }
 }
 namespace GaldaLor.Filer.Vserver.Snapshot {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
     using System;
     using GaldaLor;
     using GaldaLor.Filer;
@@ -1466,12 +1618,16 @@ namespace GaldaLor.Filer.Vserver.Snapshot {
     using GaldaLor.Filer.Vserver.Snapshot;
     
     /// <remarks/>
-    [System.Xml.Serialization.XmlRootAttribute("snapshot-multirename-error")]
+    [global::System.Xml.Serialization.XmlRootAttribute("snapshot-multirename-error")]
     public partial class SnapshotMultirenameError : GaldaLor.NaSerializable {
+        private global::System.Nullable<long> ErrorNumberField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ErrorNumberSpecified;
+        private string ErrorReasonField;
+        private string VolumeNameField;
         
         /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute("error-number")]
-        public System.Nullable<long> ErrorNumber {
+        [global::System.Xml.Serialization.XmlElementAttribute("error-number")]
+        public global::System.Nullable<long> ErrorNumber {
             // One failed rename entry under snapshot-multirename-error, giving the volume plus the
             // error number and reason.
             get {
@@ -1485,7 +1641,7 @@ namespace GaldaLor.Filer.Vserver.Snapshot {
         }
         
         /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute("error-reason")]
+        [global::System.Xml.Serialization.XmlElementAttribute("error-reason")]
         public string ErrorReason {
             get {
                 return this.ErrorReasonField;
@@ -1496,7 +1652,7 @@ namespace GaldaLor.Filer.Vserver.Snapshot {
         }
         
         /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute("volume-name")]
+        [global::System.Xml.Serialization.XmlElementAttribute("volume-name")]
         public string VolumeName {
             get {
                 return this.VolumeNameField;
@@ -1508,11 +1664,12 @@ namespace GaldaLor.Filer.Vserver.Snapshot {
     }
     
     /// <remarks/>
-    [System.Xml.Serialization.XmlRootAttribute("snapshot-get-schedule")]
+    [global::System.Xml.Serialization.XmlRootAttribute("snapshot-get-schedule")]
     public partial class SnapshotGetSchedule : GaldaLor.NaApi<GaldaLor.Filer.Vserver.Snapshot.SnapshotGetScheduleResult> {
+        private string VolumeField;
         
         /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute("volume")]
+        [global::System.Xml.Serialization.XmlElementAttribute("volume")]
         public string Volume {
             // Request for a volume's snapshot schedule; null omits the volume element.
             get {
@@ -1525,12 +1682,18 @@ namespace GaldaLor.Filer.Vserver.Snapshot {
     }
 
     /// <remarks/>
-    [System.Xml.Serialization.XmlRootAttribute("results")]
+    [global::System.Xml.Serialization.XmlRootAttribute("results")]
     public partial class SnapshotGetScheduleResult : GaldaLor.ApiResult {
+        private global::System.Nullable<long> DaysField;
+        private global::System.Nullable<long> HoursField;
+        private global::System.Nullable<long> MinutesField;
+        private global::System.Nullable<long> WeeksField;
+        private string WhichHoursField;
+        private string WhichMinutesField;
         
         /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute("days")]
-        public System.Nullable<long> Days {
+        [global::System.Xml.Serialization.XmlElementAttribute("days")]
+        public global::System.Nullable<long> Days {
             // Setting this only stores the value; no Specified flag is set here, unlike the
             // nullable numbers in the other types.
             get {
@@ -1542,8 +1705,8 @@ namespace GaldaLor.Filer.Vserver.Snapshot {
         }
         
         /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute("hours")]
-        public System.Nullable<long> Hours {
+        [global::System.Xml.Serialization.XmlElementAttribute("hours")]
+        public global::System.Nullable<long> Hours {
             // As with Days, only the value is stored.
             get {
                 return this.HoursField;
@@ -1554,8 +1717,8 @@ namespace GaldaLor.Filer.Vserver.Snapshot {
         }
         
         /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute("minutes")]
-        public System.Nullable<long> Minutes {
+        [global::System.Xml.Serialization.XmlElementAttribute("minutes")]
+        public global::System.Nullable<long> Minutes {
             get {
                 return this.MinutesField;
             }
@@ -1565,8 +1728,8 @@ namespace GaldaLor.Filer.Vserver.Snapshot {
         }
         
         /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute("weeks")]
-        public System.Nullable<long> Weeks {
+        [global::System.Xml.Serialization.XmlElementAttribute("weeks")]
+        public global::System.Nullable<long> Weeks {
             get {
                 return this.WeeksField;
             }
@@ -1576,7 +1739,7 @@ namespace GaldaLor.Filer.Vserver.Snapshot {
         }
         
         /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute("which-hours")]
+        [global::System.Xml.Serialization.XmlElementAttribute("which-hours")]
         public string WhichHours {
             get {
                 // Kept as the raw string from the reply; no parsing into a list of hours is done
@@ -1589,7 +1752,7 @@ namespace GaldaLor.Filer.Vserver.Snapshot {
         }
         
         /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute("which-minutes")]
+        [global::System.Xml.Serialization.XmlElementAttribute("which-minutes")]
         public string WhichMinutes {
             get {
                 return this.WhichMinutesField;
@@ -1601,11 +1764,13 @@ namespace GaldaLor.Filer.Vserver.Snapshot {
     }
     
     /// <remarks/>
-    [System.Xml.Serialization.XmlRootAttribute("snapshot-autodelete-info")]
+    [global::System.Xml.Serialization.XmlRootAttribute("snapshot-autodelete-info")]
     public partial class SnapshotAutodeleteInfo : GaldaLor.NaSerializable {
+        private string OptionNameField;
+        private string OptionValueField;
         
         /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute("option-name")]
+        [global::System.Xml.Serialization.XmlElementAttribute("option-name")]
         public string OptionName {
             // One option from snapshot-autodelete-info as a name and value pair of strings; no
             // typing or validation of the value is done here.
@@ -1618,7 +1783,7 @@ namespace GaldaLor.Filer.Vserver.Snapshot {
         }
         
         /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute("option-value")]
+        [global::System.Xml.Serialization.XmlElementAttribute("option-value")]
         public string OptionValue {
             get {
                 return this.OptionValueField;

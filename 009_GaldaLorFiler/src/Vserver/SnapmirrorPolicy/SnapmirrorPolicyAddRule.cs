@@ -1,11 +1,13 @@
 namespace GaldaLor.Filer.Vserver.SnapmirrorPolicy {
-using System.Xml.Serialization;
+using global::System.Xml.Serialization;
 
 /// <summary>
 /// This API adds a rule to an existing SnapMirror policy.
 /// </summary>
 [XmlRootAttribute("snapmirror-policy-add-rule")]
 public partial class SnapmirrorPolicyAddRule : NaApi<SnapmirrorPolicyAddRuleResult> {
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool PreserveSpecified;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool WarnSpecified;
 
     /// <summary>
     /// Number of Snapshot copies to be kept for the specified snapmirror-label.

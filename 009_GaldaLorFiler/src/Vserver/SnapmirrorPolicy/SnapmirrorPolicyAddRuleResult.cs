@@ -1,5 +1,5 @@
 namespace GaldaLor.Filer.Vserver.SnapmirrorPolicy {
-using System.Xml.Serialization;
+using global::System.Xml.Serialization;
 
 /// <summary>
 /// This API adds a rule to an existing SnapMirror policy.

@@ -11,6 +11,7 @@ namespace GaldaLor.Filer.Vserver.SnapmirrorPolicy {
     /// </summary>
     [XmlRoot("results")]
     public partial class SnapmirrorPolicyCreateResult: ApiResult {
+        private GaldaLor.Filer.Vserver.SnapmirrorPolicy.SnapmirrorPolicyInfo ResultField;
         /// <summary>
         /// Filled only when the request set ReturnRecord to true, and null otherwise.
         /// </summary>

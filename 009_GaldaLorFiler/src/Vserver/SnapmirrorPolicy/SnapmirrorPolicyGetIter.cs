@@ -9,6 +9,11 @@ namespace GaldaLor.Filer.Vserver.SnapmirrorPolicy
 	[XmlRoot("snapmirror-policy-get-iter")]
 	public partial class SnapmirrorPolicyGetIter : NaApi<SnapmirrorPolicyGetIterResult>
 	{
+		private SnapmirrorPolicyInfo DesiredAttributesField;
+		private long? MaxRecordsField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+		private SnapmirrorPolicyInfo QueryField;
+		private string TagField;
 
 		/// <remarks/>
 		[XmlElement("desired-attributes")]

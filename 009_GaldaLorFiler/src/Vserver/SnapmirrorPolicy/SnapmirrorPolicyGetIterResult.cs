@@ -9,6 +9,9 @@ namespace GaldaLor.Filer.Vserver.SnapmirrorPolicy
 	[XmlRoot("results")]
 	public partial class SnapmirrorPolicyGetIterResult : ApiResult
 	{
+		private SnapmirrorPolicyInfo[] AttributesListField;
+		private string NextTagField;
+		private long? NumRecordsField;
 
 		/// <remarks/>
 		[XmlArray("attributes-list")]

@@ -11,6 +11,13 @@ namespace GaldaLor.Filer.Vserver.SnapmirrorPolicy {
     /// </summary>
     [XmlRoot("snapmirror-policy-modify-rule")]
     public partial class SnapmirrorPolicyModifyRule: GaldaLor.NaApi<SnapmirrorPolicyModifyRuleResult> {
+        private string KeepField;
+        private string PolicyNameField;
+        private bool? PreserveField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool PreserveSpecified;
+        private string SnapmirrorLabelField;
+        private long? WarnField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool WarnSpecified;
         /// <summary>
         /// The number of Snapshot copies to retain from the SnapMirror relationship's
         /// source volume for a specific SnapMirror label value.

@@ -1,10 +1,12 @@
 namespace GaldaLor.Filer.Vserver.SnapmirrorPolicy {
-using System.Xml.Serialization;
+using global::System.Xml.Serialization;
 /// <summary>
 /// rule-info
 /// </summary>
 [XmlRootAttribute("snapmirror-policy-rule-info")]
 public partial class SnapmirrorPolicyRuleInfo : GaldaLor.NaSerializable {
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool PreserveSpecified;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool WarnSpecified;
 
     /// <summary>
     /// Number of Snapshot copies to be kept the intervals specified by rule-info.

@@ -1,6 +1,6 @@
 namespace GaldaLor.Filer.Vserver.Snapshot
 {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
 
     /// <summary>
     /// Lists configuration parameters for automatic deletion of a snapshot.

@@ -1,6 +1,6 @@
 namespace GaldaLor.Filer.Vserver.Snapshot
 {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
 
     /// <summary>
     /// Creates a snapshot in a volume, taking any necessary locks to ensure

@@ -1,7 +1,7 @@
 namespace GaldaLor.Filer.Vserver.Snapshot
 {
-    using System.Xml.Serialization;
-    using System.ComponentModel;
+    using global::System.Xml.Serialization;
+    using global::System.ComponentModel;
 
     /// <summary>
     /// Creates a snapshot in a volume, taking any necessary locks to ensure

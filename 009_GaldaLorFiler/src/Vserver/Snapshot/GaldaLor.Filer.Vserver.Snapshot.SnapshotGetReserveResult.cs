@@ -1,6 +1,6 @@
 namespace GaldaLor.Filer.Vserver.Snapshot
 {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
 
     /// <summary>
     /// Gets the amount of space reserved for Snapshot copies in a flexible

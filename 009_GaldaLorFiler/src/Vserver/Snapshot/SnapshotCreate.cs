@@ -4,6 +4,12 @@ namespace GaldaLor.Filer.Vserver.Snapshot
     [XmlRoot("snapshot-create")]
     public partial class SnapshotCreate : GaldaLor.NaApi<GaldaLor.Filer.Vserver.Snapshot.SnapshotCreateResult>
     {
+        private bool? AsyncField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool AsyncSpecified;
+        private string CommentField;
+        private string SnapmirrorLabelField;
+        private string SnapshotField;
+        private string VolumeField;
         /// <summary>
         /// <para>If this optional element is specified and is set to
         /// "true", the API is performed asynchronously. No results are

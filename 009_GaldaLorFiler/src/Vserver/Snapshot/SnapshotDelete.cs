@@ -9,6 +9,11 @@ namespace GaldaLor.Filer.Vserver.Snapshot
 	[XmlRoot("snapshot-delete")]
 	public partial class SnapshotDelete : NaApi<SnapshotDeleteResult>
 	{
+		private bool? IgnoreOwnersField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IgnoreOwnersSpecified;
+		private string SnapshotField;
+		private string SnapshotInstanceUuidField;
+		private string VolumeField;
 
 		/// <remarks/>
 		[XmlElement("ignore-owners")]

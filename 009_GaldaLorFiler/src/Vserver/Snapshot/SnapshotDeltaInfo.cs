@@ -11,6 +11,9 @@ namespace GaldaLor.Filer.Vserver.Snapshot {
     [XmlRoot("snapshot-delta-info")]
     public partial class SnapshotDeltaInfo : NaApi<SnapshotDeltaInfoResult>
     {
+        private string Snapshot1Field;
+        private string Snapshot2Field;
+        private string VolumeField;
         /// <summary>
         /// Name of the 1st snapshot from oldest. Should not
         /// </summary>
@@ -63,6 +66,8 @@ namespace GaldaLor.Filer.Vserver.Snapshot {
     
     public partial class SnapshotDeltaInfoResult : ApiResult
     {
+        private global::System.Nullable<long> ConsumedSizeField;
+        private global::System.Nullable<long> ElapsedTimeField;
         /// <summary>
         /// Accumulation of intermediary changes that consum
         /// </summary>

@@ -5,6 +5,7 @@ namespace GaldaLor.Filer.Vserver.Snapshot
     [XmlRootAttribute("snapshot-modify-iter-info", Namespace="", IsNullable=false)]
     public partial class SnapshotModifyIterInfo : NaSerializable
     {
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ErrorCodeSpecified;
     
         /// <summary>
         /// Nested element type, so its Orders start at 0. ErrorCode sets its Specified flag on any

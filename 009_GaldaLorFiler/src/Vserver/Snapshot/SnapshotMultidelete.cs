@@ -15,6 +15,8 @@ namespace GaldaLor.Filer.Vserver.Snapshot
     [XmlRoot("snapshot-multidelete")]
     public partial class SnapshotMultidelete : NaApi<SnapshotMultideleteResult>
     {
+        private string SnapshotField;
+        private string[] VolumeNamesField;
 
         /// <summary>
         ///Attribute: snapshot

@@ -14,6 +14,7 @@ namespace GaldaLor.Filer.Vserver.Snapshot
 	[XmlRoot("results")]
 	public partial class SnapshotMultideleteResult : ApiResult
 	{
+        private VolumeError[] VolumeErrorsField;
 
         /// <summary>
         ///Attribute: volume-errors

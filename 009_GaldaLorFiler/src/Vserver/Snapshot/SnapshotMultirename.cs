@@ -9,6 +9,9 @@ namespace GaldaLor.Filer.Vserver.Snapshot {
     [XmlRoot("snapshot-multirename")]
     public partial class SnapshotMultirename : NaApi<SnapshotMultirenameResult>
     {
+        private string NewSnapshotNameField;
+        private string SnapshotNameField;
+        private string[] VolumeNamesField;
         
         [XmlElement("new-snapshot-name")]
         
@@ -55,6 +58,7 @@ namespace GaldaLor.Filer.Vserver.Snapshot {
     [XmlRoot("results")]
     public partial class SnapshotMultirenameResult : ApiResult
     {
+        private SnapshotMultirenameError[] SnapshotMultirenameErrorsField;
         /// <summary>
         /// This stays null when the reply has no snapshot-multirename-errors element, so test for
         /// null before iterating rather than assuming an empty array.

@@ -9,6 +9,7 @@ namespace GaldaLor.Filer.Vserver.Snapshot {
     [XmlRoot("snapshot-owner")]
     public partial class SnapshotOwner : NaSerializable
     {
+        private string OwnerField;
         /// <summary>
         /// ONTAPI OR CLUSTER-MGMT
         /// </summary>

@@ -3,13 +3,18 @@ using System;
 namespace GaldaLor.Filer.Vserver.Snapshot
 {
 	//Gets a list of snapshot policies that match a query.
-	[System.Xml.Serialization.XmlRoot("snapshot-policy-get-iter")]
+	[global::System.Xml.Serialization.XmlRoot("snapshot-policy-get-iter")]
 	public partial class SnapshotPolicyGetIter : NaApi<SnapshotPolicyGetIterResult>
 	{
+		private SnapshotPolicyInfo DesiredAttributesField;
+		private Nullable<long> MaxRecordsField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+		private SnapshotPolicyInfo QueryField;
+		private string TagField;
 		///<summary>
 		///The desired attributes to be returned.
 		/// </summary>
-		[System.Xml.Serialization.XmlElement("desired-attributes")]
+		[global::System.Xml.Serialization.XmlElement("desired-attributes")]
 		public SnapshotPolicyInfo DesiredAttributes
 		{
 			get { return DesiredAttributesField; }
@@ -20,7 +25,7 @@ namespace GaldaLor.Filer.Vserver.Snapshot
 		///The maximum number of records to return in this call. Default:
 		///20
 		/// </summary>
-		[System.Xml.Serialization.XmlElement("max-records")]
+		[global::System.Xml.Serialization.XmlElement("max-records")]
 		public Nullable<long> MaxRecords
 		{
 			get { return MaxRecordsField; }
@@ -32,7 +37,7 @@ namespace GaldaLor.Filer.Vserver.Snapshot
 		///<summary>
 		///A query that specifies which objects to return.
 		/// </summary>
-		[System.Xml.Serialization.XmlElement("query")]
+		[global::System.Xml.Serialization.XmlElement("query")]
 		public SnapshotPolicyInfo Query
 		{
 			get { return QueryField; }
@@ -42,7 +47,7 @@ namespace GaldaLor.Filer.Vserver.Snapshot
 		///<summary>
 		///Tag from a previous API call.
 		/// </summary>
-		[System.Xml.Serialization.XmlElement("tag")]
+		[global::System.Xml.Serialization.XmlElement("tag")]
 		public string Tag
 		{
 			get { return TagField; }
@@ -60,15 +65,18 @@ namespace GaldaLor.Filer.Vserver.Snapshot
 		#endregion
 	}
 
-	[System.Xml.Serialization.XmlRoot("results")]
+	[global::System.Xml.Serialization.XmlRoot("results")]
 	public partial class SnapshotPolicyGetIterResult : ApiResult
 	{
+		private SnapshotPolicyInfo[] AttributesListField;
+		private string NextTagField;
+		private Nullable<long> NumRecordsField;
 
 		///<summary>
 		///The list of objects that match the query.
 		/// </summary>
-		[System.Xml.Serialization.XmlArray("attributes-list")]
-		[System.Xml.Serialization.XmlArrayItem("snapshot-policy-info")]
+		[global::System.Xml.Serialization.XmlArray("attributes-list")]
+		[global::System.Xml.Serialization.XmlArrayItem("snapshot-policy-info")]
 		public SnapshotPolicyInfo[] AttributesList
 		{
 			get { return AttributesListField; }
@@ -78,7 +86,7 @@ namespace GaldaLor.Filer.Vserver.Snapshot
 		///<summary>
 		///Tag used to for iteration.
 		/// </summary>
-		[System.Xml.Serialization.XmlElement("next-tag")]
+		[global::System.Xml.Serialization.XmlElement("next-tag")]
 		public string NextTag
 		{
 			get { return NextTagField; }
@@ -88,7 +96,7 @@ namespace GaldaLor.Filer.Vserver.Snapshot
 		///<summary>
 		///Number of items returned
 		/// </summary>
-		[System.Xml.Serialization.XmlElement("num-records")]
+		[global::System.Xml.Serialization.XmlElement("num-records")]
 		public Nullable<long> NumRecords
 		{
 			get { return NumRecordsField; }

@@ -8,6 +8,15 @@ using GaldaLor;
 namespace GaldaLor.Filer.Vserver.Snapshot {
     [XmlRoot("snapshot-policy-info")]
     public partial class SnapshotPolicyInfo: NaSerializable {
+        private string CommentField;
+        private bool? EnabledField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool EnabledSpecified;
+        private string PolicyField;
+        private string PolicyOwnerField;
+        private GaldaLor.Filer.Vserver.Snapshot.SnapshotScheduleInfo[] SnapshotPolicySchedulesField;
+        private int? TotalSchedulesField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool TotalSchedulesSpecified;
+        private string VserverNameField;
         [XmlElement("comment")]
         public string Comment {
             get {

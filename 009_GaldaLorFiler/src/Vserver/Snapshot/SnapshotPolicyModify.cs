@@ -1,6 +1,6 @@
 namespace GaldaLor.Filer.Vserver.Snapshot
 {
-	using System.Xml.Serialization;
+	using global::System.Xml.Serialization;
 	using GaldaLor;
 	
 	
@@ -100,6 +100,10 @@ namespace GaldaLor.Filer.Vserver.Snapshot
 	[XmlRoot("snapshot-policy-modify")]
 	public partial class SnapshotPolicyModify : NaApi<SnapshotPolicyModifyResult>
 	{
+		private string CommentField;
+		private bool? EnabledField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool EnabledSpecified;
+		private string PolicyField;
 		#region Public Properties
 		/// <summary>
 		///Optional comment about the policy.

@@ -10,6 +10,11 @@ namespace GaldaLor.Filer.Vserver.Snapshot {
     [XmlRoot("snapshot-policy-modify-schedule")]
     public partial class SnapshotPolicyModifySchedule : NaApi<SnapshotPolicyModifyScheduleResult>
     {
+        private global::System.Nullable<int> NewCountField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool NewCountSpecified;
+        private string NewSnapmirrorLabelField;
+        private string PolicyField;
+        private string ScheduleField;
         
         [XmlElement("new-count")]
         

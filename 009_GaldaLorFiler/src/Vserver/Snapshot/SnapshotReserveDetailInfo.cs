@@ -3,14 +3,17 @@ using System;
 namespace GaldaLor.Filer.Vserver.Snapshot
 {
 	//Details about a snapshot reserve.
-	[System.Xml.Serialization.XmlRoot("snapshot-reserve-detail-info")]
+	[global::System.Xml.Serialization.XmlRoot("snapshot-reserve-detail-info")]
 	public partial class SnapshotReserveDetailInfo : NaSerializable
 	{
+		private Nullable<long> PercentageField;
+		private Nullable<long> SizeField;
+		private string VolumeField;
 		///<summary>
 		///The percentage of pre-committed space. 100% means the entire
 		///space is being used.
 		/// </summary>
-		[System.Xml.Serialization.XmlElement("percentage")]
+		[global::System.Xml.Serialization.XmlElement("percentage")]
 		public Nullable<long> Percentage
 		{
 			get { return PercentageField; }
@@ -22,7 +25,7 @@ namespace GaldaLor.Filer.Vserver.Snapshot
 		///<summary>
 		///The amount of pre-committed space, in Kilobytes.
 		/// </summary>
-		[System.Xml.Serialization.XmlElement("size")]
+		[global::System.Xml.Serialization.XmlElement("size")]
 		public Nullable<long> Size
 		{
 			get { return SizeField; }
@@ -32,7 +35,7 @@ namespace GaldaLor.Filer.Vserver.Snapshot
 		///<summary>
 		///The volume name.
 		/// </summary>
-		[System.Xml.Serialization.XmlElement("volume")]
+		[global::System.Xml.Serialization.XmlElement("volume")]
 		public string Volume
 		{
 			get { return VolumeField; }

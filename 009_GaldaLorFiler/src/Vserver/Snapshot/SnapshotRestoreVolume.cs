@@ -1,6 +1,6 @@
 namespace GaldaLor.Filer.Vserver.Snapshot
 {
-	using System.Xml.Serialization;
+	using global::System.Xml.Serialization;
 	using GaldaLor;
 	
 	
@@ -34,6 +34,11 @@ namespace GaldaLor.Filer.Vserver.Snapshot
 	[XmlRoot("snapshot-restore-volume")]
 	public partial class SnapshotRestoreVolume : NaApi<SnapshotRestoreVolumeResult>
 	{
+		private bool? PreserveLunIdsField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool PreserveLunIdsSpecified;
+		private string SnapshotField;
+		private string SnapshotInstanceUuidField;
+		private string VolumeField;
 		#region Public Properties
 		/// <summary>
 		///Specifies whether LUN IDs are to be preserved

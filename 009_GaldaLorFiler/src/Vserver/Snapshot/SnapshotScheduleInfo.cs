@@ -15,6 +15,11 @@ namespace GaldaLor.Filer.Vserver.Snapshot
     [XmlRoot("snapshot-schedule-info")]
     public partial class SnapshotScheduleInfo : NaSerializable
     {
+        private Nullable<long> CountField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool CountSpecified;
+        private string PrefixField;
+        private string ScheduleField;
+        private string SnapmirrorLabelField;
 
         /// <summary>
         ///Attribute: count

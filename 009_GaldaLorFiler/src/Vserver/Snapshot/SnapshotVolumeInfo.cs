@@ -9,6 +9,7 @@ namespace GaldaLor.Filer.Vserver.Snapshot
 	[XmlRoot("snapshot-volume-info")]
 	public partial class SnapshotVolumeInfo : NaApi<SnapshotVolumeInfoResult>
 	{
+		private string VolumeField;
 
 		/// <remarks/>
 		[XmlElement("volume")]

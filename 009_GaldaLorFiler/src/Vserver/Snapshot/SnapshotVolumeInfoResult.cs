@@ -9,6 +9,7 @@ namespace GaldaLor.Filer.Vserver.Snapshot
 	[XmlRoot("results")]
 	public partial class SnapshotVolumeInfoResult : ApiResult
 	{
+		private decimal? SizeAvailableField;
 
 		/// <remarks/>
 		[XmlElement("size-available")]

@@ -1,12 +1,16 @@
 namespace GaldaLor.Filer.Vserver.Snapshot
 {
-  [System.Xml.Serialization.XmlRootAttribute("snapshot-multicreate")]
+  [global::System.Xml.Serialization.XmlRootAttribute("snapshot-multicreate")]
   public partial class SnapshotMulticreate : GaldaLor.NaApi<GaldaLor.Filer.Vserver.Snapshot.SnapshotMulticreateResult>
   {
+    private bool? CleanupField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool CleanupSpecified;
+    private string SnapshotField;
+    private string[] VolumeNamesField;
     /// <summary>
     /// Assigning Cleanup, even null, sets CleanupSpecified to true.
     /// </summary>
-    [System.Xml.Serialization.XmlElementAttribute("cleanup")]
+    [global::System.Xml.Serialization.XmlElementAttribute("cleanup")]
     public bool? Cleanup
     {
       get
@@ -20,7 +24,7 @@ namespace GaldaLor.Filer.Vserver.Snapshot
       }
     }
     
-    [System.Xml.Serialization.XmlElementAttribute("snapshot")]
+    [global::System.Xml.Serialization.XmlElementAttribute("snapshot")]
     public string Snapshot
     {
       get
@@ -37,8 +41,8 @@ namespace GaldaLor.Filer.Vserver.Snapshot
     /// A null VolumeNames leaves volume-names out of the request. An empty array writes an empty
     /// volume-names wrapper with no volume-name items.
     /// </summary>
-    [System.Xml.Serialization.XmlArrayItemAttribute("volume-name")]
-    [System.Xml.Serialization.XmlArray("volume-names")]
+    [global::System.Xml.Serialization.XmlArrayItemAttribute("volume-name")]
+    [global::System.Xml.Serialization.XmlArray("volume-names")]
     public string[] VolumeNames
     {
       get
@@ -52,10 +56,14 @@ namespace GaldaLor.Filer.Vserver.Snapshot
     }
   }
   
-  [System.Xml.Serialization.XmlRootAttribute("results")]
+  [global::System.Xml.Serialization.XmlRootAttribute("results")]
   public partial class SnapshotMulticreateResult : GaldaLor.ApiResult
   {
-    [System.Xml.Serialization.XmlElementAttribute("status")]
+    private VolumeIsSnapcreated[] VolumeIsSnapcreatedListField;
+    private bool? StatusField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool StatusSpecified;
+    private VolumeError[] VolumeErrorsField;
+    [global::System.Xml.Serialization.XmlElementAttribute("status")]
     public bool? Status
     {
       get
@@ -73,8 +81,8 @@ namespace GaldaLor.Filer.Vserver.Snapshot
     /// VolumeErrors and VolumeIsSnapcreatedList are separate lists, and nothing here pairs their
     /// entries by volume.
     /// </summary>
-    [System.Xml.Serialization.XmlArrayItemAttribute("volume-error")]
-    [System.Xml.Serialization.XmlArray("volume-errors")]
+    [global::System.Xml.Serialization.XmlArrayItemAttribute("volume-error")]
+    [global::System.Xml.Serialization.XmlArray("volume-errors")]
     public VolumeError[] VolumeErrors
     {
       get
@@ -87,8 +95,8 @@ namespace GaldaLor.Filer.Vserver.Snapshot
       }
     }
     
-    [System.Xml.Serialization.XmlArrayItemAttribute("volume-is-snapcreated")]
-    [System.Xml.Serialization.XmlArray("volume-is-snapcreated-list")]
+    [global::System.Xml.Serialization.XmlArrayItemAttribute("volume-is-snapcreated")]
+    [global::System.Xml.Serialization.XmlArray("volume-is-snapcreated-list")]
     public VolumeIsSnapcreated[] VolumeIsSnapcreatedList
     {
       get

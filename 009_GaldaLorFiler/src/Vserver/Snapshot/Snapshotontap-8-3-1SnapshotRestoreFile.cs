@@ -1,13 +1,20 @@
 namespace GaldaLor.Filer.Vserver.Snapshot
 {
-  [System.Xml.Serialization.XmlRootAttribute("snapshot-restore-file")]
+  [global::System.Xml.Serialization.XmlRootAttribute("snapshot-restore-file")]
   public partial class SnapshotRestoreFile : GaldaLor.NaApi<GaldaLor.Filer.Vserver.Snapshot.SnapshotRestoreFileResult>
   {
+    private string PathField;
+    private string RestorePathField;
+    private string SnapshotField;
+    private string SnapshotInstanceUuidField;
+    private bool? SpaceEfficientSplitDisabledField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool SpaceEfficientSplitDisabledSpecified;
+    private string VolumeField;
     /// <summary>
     /// Path and RestorePath are passed through as given, and nothing here validates or normalises
     /// them.
     /// </summary>
-    [System.Xml.Serialization.XmlElementAttribute("path")]
+    [global::System.Xml.Serialization.XmlElementAttribute("path")]
     public string Path
     {
       get
@@ -20,7 +27,7 @@ namespace GaldaLor.Filer.Vserver.Snapshot
       }
     }
     
-    [System.Xml.Serialization.XmlElementAttribute("restore-path")]
+    [global::System.Xml.Serialization.XmlElementAttribute("restore-path")]
     public string RestorePath
     {
       get
@@ -33,7 +40,7 @@ namespace GaldaLor.Filer.Vserver.Snapshot
       }
     }
     
-    [System.Xml.Serialization.XmlElementAttribute("snapshot")]
+    [global::System.Xml.Serialization.XmlElementAttribute("snapshot")]
     public string Snapshot
     {
       get
@@ -50,7 +57,7 @@ namespace GaldaLor.Filer.Vserver.Snapshot
     /// Snapshot and SnapshotInstanceUuid are separate elements. Each is left out of the request
     /// when null and sent when set.
     /// </summary>
-    [System.Xml.Serialization.XmlElementAttribute("snapshot-instance-uuid")]
+    [global::System.Xml.Serialization.XmlElementAttribute("snapshot-instance-uuid")]
     public string SnapshotInstanceUuid
     {
       get
@@ -66,7 +73,7 @@ namespace GaldaLor.Filer.Vserver.Snapshot
     /// <summary>
     /// Assigning SpaceEfficientSplitDisabled, null included, sets its Specified flag to true.
     /// </summary>
-    [System.Xml.Serialization.XmlElementAttribute("space-efficient-split-disabled")]
+    [global::System.Xml.Serialization.XmlElementAttribute("space-efficient-split-disabled")]
     public bool? SpaceEfficientSplitDisabled
     {
       get
@@ -80,7 +87,7 @@ namespace GaldaLor.Filer.Vserver.Snapshot
       }
     }
     
-    [System.Xml.Serialization.XmlElementAttribute("volume")]
+    [global::System.Xml.Serialization.XmlElementAttribute("volume")]
     public string Volume
     {
       get
@@ -97,7 +104,7 @@ namespace GaldaLor.Filer.Vserver.Snapshot
   /// <summary>
   /// The reply has no fields beyond what ApiResult holds.
   /// </summary>
-  [System.Xml.Serialization.XmlRootAttribute("results")]
+  [global::System.Xml.Serialization.XmlRootAttribute("results")]
   public class SnapshotRestoreFileResult : GaldaLor.ApiResult
   {
   }

@@ -5,6 +5,7 @@ namespace GaldaLor.Filer.Vserver.Snapshot
     [XmlRootAttribute("volume-error", Namespace="", IsNullable=false)]
     public partial class VolumeError : NaSerializable
     {
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ErrnoSpecified;
     
         /// <summary>
         /// Element type of SnapshotMulticreateValidateResult.VolumeErrors. Errno sets its Specified

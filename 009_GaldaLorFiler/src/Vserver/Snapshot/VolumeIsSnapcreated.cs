@@ -15,6 +15,8 @@ namespace GaldaLor.Filer.Vserver.Snapshot
     [XmlRoot("volume-is-snapcreated")]
     public partial class VolumeIsSnapcreated : NaSerializable
     {
+        private Nullable<bool> IsSnapcreatedField;
+        private string NameField;
 
         /// <summary>
         ///Attribute: is-snapcreated

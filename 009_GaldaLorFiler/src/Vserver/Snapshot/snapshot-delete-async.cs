@@ -14,6 +14,7 @@ namespace GaldaLor.Filer.Vserver.Snapshot {
     /// </summary>
     [XmlRootAttribute("snapshot-delete-async")]
     public partial class SnapshotDeleteAsync : NaApi<SnapshotDeleteAsyncResult> {
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IgnoreOwnersSpecified;
         // If "true", it specifies that the snapshot is to be deleted
         // irrespective of its owners.  If "false", the delete operation
         // is not carried out if there are any owners for the snapshot.
@@ -83,6 +84,8 @@ private string VolumeField;
 
     [XmlRootAttribute("results")]
     public partial class SnapshotDeleteAsyncResult : ApiResult {
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ResultJobidSpecified;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ResultErrorCodeSpecified;
         // The error code returned if the job could not be launched.
         private Nullable<Int64> ResultErrorCodeField;
         /// <summary>

@@ -15,6 +15,17 @@ namespace GaldaLor.Filer.Vserver.System
     [XmlRoot("system-api-element-info")]
     public partial class SystemApiElementInfo : NaSerializable
     {
+        private string NameField;
+        private string TypeField;
+        private string EncryptedField;
+        private Nullable<bool> IsNonemptyField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsNonemptySpecified;
+        private Nullable<bool> IsOptionalField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsOptionalSpecified;
+        private Nullable<bool> IsOutputField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsOutputSpecified;
+        private Nullable<bool> IsValidatedField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsValidatedSpecified;
 
         /// <summary>
         ///Attribute: encrypted

@@ -5,6 +5,7 @@ namespace GaldaLor.Filer.Vserver.System
     [XmlRootAttribute("system-api-info", Namespace="", IsNullable=false)]
     public partial class SystemApiInfo : NaSerializable
     {
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsStreamingSpecified;
     
         /// <summary>
         /// IsStreaming is the only member here that sets a Specified flag, and it does so on any

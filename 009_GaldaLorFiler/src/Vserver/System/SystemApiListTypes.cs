@@ -8,6 +8,7 @@ namespace GaldaLor.Filer.Vserver.System
     [XmlRoot("results")]
     public partial class SystemApiListTypesResult : GaldaLor.ApiResult
     {
+        private GaldaLor.Filer.Vserver.System.SystemApiTypeEntryInfo[] TypeEntriesField;
         /// <summary>
         /// Items are read from system-api-type-entry-info elements inside type-entries. If the
         /// wrapper is absent, the array is null.

@@ -9,6 +9,8 @@ namespace GaldaLor.Filer.Vserver.System {
     [XmlRoot("system-api-type-entry-info")]
     public partial class SystemApiTypeEntryInfo : NaSerializable
     {
+        private string NameField;
+        private SystemApiElementInfo[] TypeElementsField;
         /// <summary>
         /// Name of the API type entry
         /// </summary>

@@ -4,32 +4,17 @@ using System.Xml.Schema;
 using System.Xml;
 using GaldaLor;
 using GaldaLor.Filer;
-using GaldaLor.Filer.Aggregate;
-using GaldaLor.Filer.Start;
-using GaldaLor.Filer.Admin;
 using GaldaLor.Filer.Cluster;
-using GaldaLor.Filer.Cmode;
-using GaldaLor.Filer.CR.Incmprstn;
-using GaldaLor.Filer.CR.Inexpir;
-using GaldaLor.Filer.Export;
-using GaldaLor.Filer.Extface;
-using GaldaLor.Filer.Filer;
 using GaldaLor.Filer.Fpolicy;
 using GaldaLor.Filer.Lun;
 using GaldaLor.Filer.Net;
 using GaldaLor.Filer.Nfs;
-using GaldaLor.Filer.Nis;
 using GaldaLor.Filer.Perf;
 using GaldaLor.Filer.Qtree;
 using GaldaLor.Filer.Quota;
-using GaldaLor.Filer.Raid;
-using GaldaLor.Filer.Role;
-using GaldaLor.Filer.San;
-using GaldaLor.Filer.Security;
 using GaldaLor.Filer.Snaplock;
 using GaldaLor.Filer.Snapmirror;
 using GaldaLor.Filer.Snapshot;
-using GaldaLor.Filer.Storage;
 using GaldaLor.Filer.System;
 using GaldaLor.Filer.Vfiler;
 using GaldaLor.Filer.Volume;
@@ -44,6 +29,11 @@ namespace GaldaLor.Filer.Vserver.System {
     }
     [XmlRoot("results")]
     public partial class SystemGetVersionResult : ApiResult {
+        private long? BuildTimestampField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool BuildTimestampSpecified;
+        private bool? IsClusteredField;
+        private string VersionField;
+        private SystemVersionTuple VersionTupleField;
         /// <summary>
         /// BuildTimestamp is kept as a raw long?. Nothing here converts it to a date, so its epoch
         /// and unit are left to the caller.

@@ -9,6 +9,11 @@ namespace GaldaLor.Filer.Vserver.System
 	[XmlRoot("system-user-capability-get-iter")]
 	public partial class SystemUserCapabilityGetIter : NaApi<SystemUserCapabilityGetIterResult>
 	{
+		private CapabilityInfo DesiredAttributesField;
+		private long? MaxRecordsField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+		private CapabilityInfo QueryField;
+		private string TagField;
 
 		/// <remarks/>
 		[XmlElement("desired-attributes")]

@@ -9,6 +9,9 @@ namespace GaldaLor.Filer.Vserver.System
 	[XmlRoot("results")]
 	public partial class SystemUserCapabilityGetIterResult : ApiResult
 	{
+		private CapabilityInfo[] AttributesListField;
+		private string NextTagField;
+		private long? NumRecordsField;
 
 		/// <remarks/>
 		[XmlArray("attributes-list")]

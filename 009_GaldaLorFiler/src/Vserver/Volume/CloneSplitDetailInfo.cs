@@ -1,13 +1,19 @@
 namespace GaldaLor.Filer.Vserver.Volume
 {
-  [System.Xml.Serialization.XmlRootAttribute("clone-split-detail-info")]
+  [global::System.Xml.Serialization.XmlRootAttribute("clone-split-detail-info")]
   public partial class CloneSplitDetailInfo : GaldaLor.NaSerializable 
   {
+    private long? BlocksScannedField;
+    private long? BlocksUpdatedField;
+    private long? InodePercentageCompleteField;
+    private long? InodesProcessedField;
+    private long? InodesTotalField;
+    private string NameField;
     /// <summary>
     /// None of these setters sets a Specified flag, so each nullable stays null when its element is
     /// missing from the reply.
     /// </summary>
-    [System.Xml.Serialization.XmlElementAttribute("blocks-scanned")]
+    [global::System.Xml.Serialization.XmlElementAttribute("blocks-scanned")]
     public long? BlocksScanned
     {
       get
@@ -20,7 +26,7 @@ namespace GaldaLor.Filer.Vserver.Volume
       }
     }
     
-    [System.Xml.Serialization.XmlElementAttribute("blocks-updated")]
+    [global::System.Xml.Serialization.XmlElementAttribute("blocks-updated")]
     public long? BlocksUpdated
     {
       get
@@ -37,7 +43,7 @@ namespace GaldaLor.Filer.Vserver.Volume
     /// The percentage is read as sent. It is not computed here from InodesProcessed and
     /// InodesTotal.
     /// </summary>
-    [System.Xml.Serialization.XmlElementAttribute("inode-percentage-complete")]
+    [global::System.Xml.Serialization.XmlElementAttribute("inode-percentage-complete")]
     public long? InodePercentageComplete
     {
       get
@@ -50,7 +56,7 @@ namespace GaldaLor.Filer.Vserver.Volume
       }
     }
     
-    [System.Xml.Serialization.XmlElementAttribute("inodes-processed")]
+    [global::System.Xml.Serialization.XmlElementAttribute("inodes-processed")]
     public long? InodesProcessed
     {
       get
@@ -63,7 +69,7 @@ namespace GaldaLor.Filer.Vserver.Volume
       }
     }
     
-    [System.Xml.Serialization.XmlElementAttribute("inodes-total")]
+    [global::System.Xml.Serialization.XmlElementAttribute("inodes-total")]
     public long? InodesTotal
     {
       get
@@ -76,7 +82,7 @@ namespace GaldaLor.Filer.Vserver.Volume
       }
     }
     
-    [System.Xml.Serialization.XmlElementAttribute("name")]
+    [global::System.Xml.Serialization.XmlElementAttribute("name")]
     public string Name
     {
       get

@@ -4,6 +4,48 @@ namespace GaldaLor.Filer.Vserver.Volume
     [XmlRoot("footprint-info")]
     public partial class FootprintInfo : GaldaLor.NaSerializable
     {
+        private int? FileOperationMetadataPercentField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool FileOperationMetadataPercentSpecified;
+        private decimal? FlexvolMetadataFootprintField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool FlexvolMetadataFootprintSpecified;
+        private int? FlexvolMetadataFootprintPercentField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool FlexvolMetadataFootprintPercentSpecified;
+        private decimal? SnapmirrorDestinationFootprintField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool SnapmirrorDestinationFootprintSpecified;
+        private decimal? DedupeMetafilesFootprintField;
+        private int? SnapmirrorDestinationFootprintPercentField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool SnapmirrorDestinationFootprintPercentSpecified;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool DedupeMetafilesFootprintSpecified;
+        private decimal? TapeBackupMetafilesFootprintField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool TapeBackupMetafilesFootprintSpecified;
+        private int? TapeBackupMetafilesFootprintPercentField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool TapeBackupMetafilesFootprintPercentSpecified;
+        private decimal? TotalFootprintField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool TotalFootprintSpecified;
+        private int? TotalFootprintPercentField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool TotalFootprintPercentSpecified;
+        private string VolumeField;
+        private decimal? VolumeBlocksFootprintField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool VolumeBlocksFootprintSpecified;
+        private int? VolumeBlocksFootprintPercentField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool VolumeBlocksFootprintPercentSpecified;
+        private decimal? VolumeGuaranteeFootprintField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool VolumeGuaranteeFootprintSpecified;
+        private int? VolumeGuaranteeFootprintPercentField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool VolumeGuaranteeFootprintPercentSpecified;
+        private string VserverField;
+        private int? DedupeMetafilesFootprintPercentField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool DedupeMetafilesFootprintPercentSpecified;
+        private decimal? DedupeMetafilesTemporaryFootprintField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool DedupeMetafilesTemporaryFootprintSpecified;
+        private int? DedupeMetafilesTemporaryFootprintPercentField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool DedupeMetafilesTemporaryFootprintPercentSpecified;
+        private decimal? DelayedFreeFootprintField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool DelayedFreeFootprintSpecified;
+        private int? DelayedFreeFootprintPercentField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool DelayedFreeFootprintPercentSpecified;
+        private decimal? FileOperationMetadataField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool FileOperationMetadataSpecified;
         /// <summary>
         /// <para>Dedupe metafiles footprint within the volume, in blocks.</para>
         /// </summary>

@@ -1,6 +1,6 @@
 namespace GaldaLor.Filer.Vserver.Volume
 {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
 
     /// <summary>
     /// Determine the aggregate UUID where the volume resides. This API is

@@ -1,6 +1,6 @@
 namespace GaldaLor.Filer.Vserver.Volume
 {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
 
     /// <summary>
     /// Marks the volume online.This is similar to volume-online.

@@ -1,7 +1,7 @@
 namespace GaldaLor.Filer.Vserver.Volume
 {
-    using System.Xml.Serialization;
-    using System.ComponentModel;
+    using global::System.Xml.Serialization;
+    using global::System.ComponentModel;
 
     /// <summary>
     /// Marks the volume online.This is similar to volume-online.

@@ -1,6 +1,6 @@
 namespace GaldaLor.Filer.Vserver.Volume
 {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
 
     /// <summary>
     /// Renames a volume to the given name. This is similar to volume-rename.

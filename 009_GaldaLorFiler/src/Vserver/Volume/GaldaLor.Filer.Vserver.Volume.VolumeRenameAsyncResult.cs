@@ -1,7 +1,7 @@
 namespace GaldaLor.Filer.Vserver.Volume
 {
-    using System.Xml.Serialization;
-    using System.ComponentModel;
+    using global::System.Xml.Serialization;
+    using global::System.ComponentModel;
 
     /// <summary>
     /// Renames a volume to the given name. This is similar to volume-rename.

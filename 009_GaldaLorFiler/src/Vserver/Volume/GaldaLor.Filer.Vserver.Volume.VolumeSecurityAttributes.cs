@@ -1,6 +1,6 @@
 namespace GaldaLor.Filer.Vserver.Volume
 {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
 
     /// <summary>
     /// Volume security configuration, including unix-attributes for NTFS

@@ -11,6 +11,64 @@ namespace GaldaLor.Filer.Vserver.Volume {
     [XmlRoot("space-info")]
     public partial class SpaceInfo : NaSerializable
     {
+        private global::System.Nullable<int> FilesystemMetadataPercentField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool FilesystemMetadataPercentSpecified;
+        private global::System.Nullable<decimal> InodesField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool InodesSpecified;
+        private global::System.Nullable<int> InodesPercentField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool InodesPercentSpecified;
+        private global::System.Nullable<decimal> PerformanceMetadataField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool PerformanceMetadataSpecified;
+        private global::System.Nullable<int> PerformanceMetadataPercentField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool PerformanceMetadataPercentSpecified;
+        private global::System.Nullable<decimal> PhysicalUsedField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool PhysicalUsedSpecified;
+        private global::System.Nullable<long> PhysicalUsedPercentField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool PhysicalUsedPercentSpecified;
+        private global::System.Nullable<decimal> QuotaMetafilesField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool QuotaMetafilesSpecified;
+        private global::System.Nullable<int> QuotaMetafilesPercentField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool QuotaMetafilesPercentSpecified;
+        private global::System.Nullable<decimal> DedupeMetafilesField;
+        private global::System.Nullable<decimal> SnapmirrorMetadataField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool SnapmirrorMetadataSpecified;
+        private global::System.Nullable<int> SnapmirrorMetadataPercentField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool SnapmirrorMetadataPercentSpecified;
+        private global::System.Nullable<decimal> SnapshotReserveField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool SnapshotReserveSpecified;
+        private global::System.Nullable<int> SnapshotReservePercentField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool SnapshotReservePercentSpecified;
+        private global::System.Nullable<decimal> SnapshotReserveUnusableField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool SnapshotReserveUnusableSpecified;
+        private global::System.Nullable<int> SnapshotReserveUnusablePercentField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool SnapshotReserveUnusablePercentSpecified;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool DedupeMetafilesSpecified;
+        private global::System.Nullable<decimal> SnapshotSpillField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool SnapshotSpillSpecified;
+        private global::System.Nullable<int> SnapshotSpillPercentField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool SnapshotSpillPercentSpecified;
+        private global::System.Nullable<decimal> TapeBackupMetadataField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool TapeBackupMetadataSpecified;
+        private global::System.Nullable<int> TapeBackupMetadataPercentField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool TapeBackupMetadataPercentSpecified;
+        private global::System.Nullable<decimal> TotalUsedField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool TotalUsedSpecified;
+        private global::System.Nullable<long> TotalUsedPercentField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool TotalUsedPercentSpecified;
+        private global::System.Nullable<decimal> UserDataField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool UserDataSpecified;
+        private global::System.Nullable<long> UserDataPercentField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool UserDataPercentSpecified;
+        private global::System.Nullable<int> DedupeMetafilesPercentField;
+        private string VolumeField;
+        private string VserverField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool DedupeMetafilesPercentSpecified;
+        private global::System.Nullable<decimal> DedupeMetafilesTemporaryField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool DedupeMetafilesTemporarySpecified;
+        private global::System.Nullable<int> DedupeMetafilesTemporaryPercentField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool DedupeMetafilesTemporaryPercentSpecified;
+        private global::System.Nullable<decimal> FilesystemMetadataField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool FilesystemMetadataSpecified;
         /// <summary>
         /// Space used by deduplication metafiles
         /// </summary>

@@ -9,6 +9,29 @@ namespace GaldaLor.Filer.Vserver.Volume
 	[XmlRoot("volume-attributes")]
 	public partial class VolumeAttributes : NaSerializable
 	{
+		private VolumeFlexcacheAttributes VolumeFlexcacheAttributesField;
+		private VolumeHybridCacheAttributes VolumeHybridCacheAttributesField;
+		private VolumeIdAttributes VolumeIdAttributesField;
+		private VolumeInfinitevolAttributes VolumeInfinitevolAttributesField;
+		private VolumeInodeAttributes VolumeInodeAttributesField;
+		private VolumeLanguageAttributes VolumeLanguageAttributesField;
+		private VolumeMirrorAttributes VolumeMirrorAttributesField;
+		private VolumePerformanceAttributes VolumePerformanceAttributesField;
+		private VolumeQosAttributes VolumeQosAttributesField;
+		private VolumeAntivirusAttributes VolumeAntivirusAttributesField;
+		private VolumeSecurityAttributes VolumeSecurityAttributesField;
+		private VolumeSisAttributes VolumeSisAttributesField;
+		private VolumeSnapshotAttributes VolumeSnapshotAttributesField;
+		private VolumeSnapshotAutodeleteAttributes VolumeSnapshotAutodeleteAttributesField;
+		private VolumeSpaceAttributes VolumeSpaceAttributesField;
+		private VolumeStateAttributes VolumeStateAttributesField;
+		private VolumeTransitionAttributes VolumeTransitionAttributesField;
+		private VolumeVmAlignAttributes VolumeVmAlignAttributesField;
+		private VolumeAutobalanceAttributes VolumeAutobalanceAttributesField;
+		private VolumeAutosizeAttributes VolumeAutosizeAttributesField;
+		private VolumeCloneAttributes VolumeCloneAttributesField;
+		private VolumeDirectoryAttributes VolumeDirectoryAttributesField;
+		private VolumeExportAttributes VolumeExportAttributesField;
 		/// <remarks/>
 		[XmlElement("volume-antivirus-attributes")]
 		public VolumeAntivirusAttributes VolumeAntivirusAttributes

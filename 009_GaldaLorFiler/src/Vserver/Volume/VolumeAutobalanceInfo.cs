@@ -8,6 +8,7 @@ namespace GaldaLor.Filer.Vserver.Volume
     [XmlRoot("volume-autobalance-info")]
     public partial class VolumeAutobalanceInfo : NaSerializable
     {
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool TransferredPercentSpecified;
         #region Fields
 
         #region Progress

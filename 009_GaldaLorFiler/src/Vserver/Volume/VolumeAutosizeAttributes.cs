@@ -3,9 +3,26 @@ using System;
 namespace GaldaLor.Filer.Vserver.Volume
 {
 	//Details about autosize behavior for a volume.
-	[System.Xml.Serialization.XmlRoot("volume-autosize-attributes")]
+	[global::System.Xml.Serialization.XmlRoot("volume-autosize-attributes")]
 	public partial class VolumeAutosizeAttributes : NaSerializable
 	{
+		private string ModeField;
+		private Nullable<bool> ResetField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ResetSpecified;
+		private Nullable<int> ShrinkThresholdPercentField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ShrinkThresholdPercentSpecified;
+		private Nullable<int> GrowThresholdPercentField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool GrowThresholdPercentSpecified;
+		private Nullable<int> IncrementPercentField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IncrementPercentSpecified;
+		private Nullable<decimal> IncrementSizeField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IncrementSizeSpecified;
+		private Nullable<bool> IsEnabledField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsEnabledSpecified;
+		private Nullable<decimal> MaximumSizeField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaximumSizeSpecified;
+		private Nullable<decimal> MinimumSizeField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MinimumSizeSpecified;
 		///<summary>
 		///If the used capacity of a volume exceeds this size, the system
 		///automatically increases the volume size based on
@@ -17,7 +34,7 @@ namespace GaldaLor.Filer.Vserver.Volume
 		///size when the volume is in grow/shrink mode. Any value lesser
 		///than 50% will make the thresholds ineffective.
 		/// </summary>
-		[System.Xml.Serialization.XmlElement("grow-threshold-percent")]
+		[global::System.Xml.Serialization.XmlElement("grow-threshold-percent")]
 		public Nullable<int> GrowThresholdPercent
 		{
 			get { return GrowThresholdPercentField; }
@@ -32,7 +49,7 @@ namespace GaldaLor.Filer.Vserver.Volume
 		///increase the file system size, when the volume is in grow/shrink
 		///mode or grow mode.
 		/// </summary>
-		[System.Xml.Serialization.XmlElement("increment-percent")]
+		[global::System.Xml.Serialization.XmlElement("increment-percent")]
 		public Nullable<int> IncrementPercent
 		{
 			get { return IncrementPercentField; }
@@ -47,7 +64,7 @@ namespace GaldaLor.Filer.Vserver.Volume
 		///to be increased, when the volume is in grow/shrink mode or grow
 		///mode.
 		/// </summary>
-		[System.Xml.Serialization.XmlElement("increment-size")]
+		[global::System.Xml.Serialization.XmlElement("increment-size")]
 		public Nullable<decimal> IncrementSize
 		{
 			get { return IncrementSizeField; }
@@ -58,7 +75,7 @@ namespace GaldaLor.Filer.Vserver.Volume
 		///Specifies whether to grow, shrink or grow or shrink the volume
 		///capacity automatically.
 		/// </summary>
-		[System.Xml.Serialization.XmlElement("is-enabled")]
+		[global::System.Xml.Serialization.XmlElement("is-enabled")]
 		public Nullable<bool> IsEnabled
 		{
 			get { return IsEnabledField; }
@@ -71,7 +88,7 @@ namespace GaldaLor.Filer.Vserver.Volume
 		///Any inputs that do not conform to the disk block size are
 		///rounded down.
 		/// </summary>
-		[System.Xml.Serialization.XmlElement("maximum-size")]
+		[global::System.Xml.Serialization.XmlElement("maximum-size")]
 		public Nullable<decimal> MaximumSize
 		{
 			get { return MaximumSizeField; }
@@ -86,7 +103,7 @@ namespace GaldaLor.Filer.Vserver.Volume
 		///Any inputs that do not conform to the disk block size are
 		///rounded down.
 		/// </summary>
-		[System.Xml.Serialization.XmlElement("minimum-size")]
+		[global::System.Xml.Serialization.XmlElement("minimum-size")]
 		public Nullable<decimal> MinimumSize
 		{
 			get { return MinimumSizeField; }
@@ -99,7 +116,7 @@ namespace GaldaLor.Filer.Vserver.Volume
 		///grow or shrink the volume automatically. Any inputs other than
 		///"grow", "shrink" and "grow_shrink" are reported as errors.
 		/// </summary>
-		[System.Xml.Serialization.XmlElement("mode")]
+		[global::System.Xml.Serialization.XmlElement("mode")]
 		public string Mode
 		{
 			get { return ModeField; }
@@ -112,7 +129,7 @@ namespace GaldaLor.Filer.Vserver.Volume
 		///Setting it true resets the current autosize setting of the
 		///volume to the default settings.
 		/// </summary>
-		[System.Xml.Serialization.XmlElement("reset")]
+		[global::System.Xml.Serialization.XmlElement("reset")]
 		public Nullable<bool> Reset
 		{
 			get { return ResetField; }
@@ -128,7 +145,7 @@ namespace GaldaLor.Filer.Vserver.Volume
 		///'shrink-threshold-percent' value. Any value
 		///greater than 90% will make the thresholds ineffective.
 		/// </summary>
-		[System.Xml.Serialization.XmlElement("shrink-threshold-percent")]
+		[global::System.Xml.Serialization.XmlElement("shrink-threshold-percent")]
 		public Nullable<int> ShrinkThresholdPercent
 		{
 			get { return ShrinkThresholdPercentField; }

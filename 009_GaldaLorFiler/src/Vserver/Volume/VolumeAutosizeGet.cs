@@ -9,6 +9,7 @@ namespace GaldaLor.Filer.Vserver.Volume
 	[XmlRoot("volume-autosize-get")]
 	public partial class VolumeAutosizeGet : NaApi<VolumeAutosizeGetResult>
 	{
+		private string VolumeField;
 
 		/// <remarks/>
 		[XmlElement("volume")]

@@ -9,6 +9,15 @@ namespace GaldaLor.Filer.Vserver.Volume
 	[XmlRoot("results")]
 	public partial class VolumeAutosizeGetResult : ApiResult
 	{
+		private int? ShrinkThresholdPercentField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ShrinkThresholdPercentSpecified;
+		private int? GrowThresholdPercentField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool GrowThresholdPercentSpecified;
+		private string IncrementSizeField;
+		private bool? IsEnabledField;
+		private string MaximumSizeField;
+		private string MinimumSizeField;
+		private string ModeField;
 
 		/// <remarks/>
 		[XmlElement("grow-threshold-percent")]

@@ -15,6 +15,19 @@ namespace GaldaLor.Filer.Vserver.Volume
     [XmlRoot("volume-autosize-set")]
     public partial class VolumeAutosizeSet : NaApi<VolumeAutosizeSetResult>
     {
+        private Nullable<bool> ResetField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ResetSpecified;
+        private Nullable<int> ShrinkThresholdPercentField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ShrinkThresholdPercentSpecified;
+        private string VolumeField;
+        private Nullable<int> GrowThresholdPercentField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool GrowThresholdPercentSpecified;
+        private string IncrementSizeField;
+        private Nullable<bool> IsEnabledField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsEnabledSpecified;
+        private string MaximumSizeField;
+        private string MinimumSizeField;
+        private string ModeField;
 
         /// <summary>
         ///Attribute: grow-threshold-percent

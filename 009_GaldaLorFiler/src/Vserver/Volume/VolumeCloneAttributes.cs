@@ -8,6 +8,9 @@ using GaldaLor;
 namespace GaldaLor.Filer.Vserver.Volume {
     [XmlRoot("volume-clone-attributes")]
     public partial class VolumeCloneAttributes: NaSerializable {
+        private long? CloneChildCountField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool CloneChildCountSpecified;
+        private GaldaLor.Filer.Vserver.Volume.VolumeCloneParentAttributes VolumeCloneParentAttributesField;
         /// <summary>
         /// Number of volume clones of volume's active file system.
         /// </summary>

@@ -4,6 +4,7 @@ namespace GaldaLor.Filer.Vserver.Volume {
     
     [global::System.Xml.Serialization.XmlRootAttribute("volume-clone-create")]
     public partial class VolumeCloneCreate : NaApi<VolumeCloneCreateResult> {
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool JunctionActiveSpecified;
         /// <summary>
         /// Request for volume-clone-create, answered as VolumeCloneCreateResult. Only
         /// JunctionActive is value-typed and raises a Specified flag. The string options are left

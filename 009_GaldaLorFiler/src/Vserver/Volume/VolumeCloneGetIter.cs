@@ -12,6 +12,11 @@ namespace GaldaLor.Filer.Vserver.Volume {
     /// </summary>
     [XmlRoot("volume-clone-get-iter")]
     public partial class VolumeCloneGetIter: GaldaLor.NaApi<VolumeCloneGetIterResult> {
+        private GaldaLor.Filer.Vserver.Volume.VolumeCloneInfo DesiredAttributesField;
+        private long? MaxRecordsField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+        private GaldaLor.Filer.Vserver.Volume.VolumeCloneInfo QueryField;
+        private string TagField;
         /// <summary>
         /// The fields to return.
         /// </summary>

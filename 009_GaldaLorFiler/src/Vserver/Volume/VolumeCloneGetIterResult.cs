@@ -11,6 +11,9 @@ namespace GaldaLor.Filer.Vserver.Volume {
     /// </summary>
     [XmlRoot("results")]
     public partial class VolumeCloneGetIterResult: ApiResult {
+        private GaldaLor.Filer.Vserver.Volume.VolumeCloneInfo[] AttributesListField;
+        private string NextTagField;
+        private long? NumRecordsField;
         /// <summary>
         /// Attributes of the volume clone.
         /// </summary>

@@ -8,6 +8,7 @@ namespace GaldaLor.Filer.Vserver.Volume
     [XmlRoot("results")]
     public partial class VolumeCloneSplitEstimateResult : ApiResult
     {
+        private CloneSplitEstimateInfo[] CloneSplitEstimateField;
         /// <summary>
         /// Items come from clone-split-estimate-info children of the clone-split-estimate wrapper.
         /// The array stays null when the wrapper is absent.

@@ -4,6 +4,15 @@ namespace GaldaLor.Filer.Vserver.Volume {
     
     [global::System.Xml.Serialization.XmlRootAttribute("volume-create")]
     public partial class VolumeCreate : NaApi<VolumeCreateResult> {
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ExcludedFromAutobalanceSpecified;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool GroupIdSpecified;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsJunctionActiveSpecified;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsVserverRootSpecified;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxDirSizeSpecified;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxWriteAllocBlocksSpecified;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool PercentageSnapshotReserveSpecified;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool UserIdSpecified;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool VmAlignSectorSpecified;
         /// <summary>
         /// Request for volume-create, answered as VolumeCreateResult. String options are left out
         /// of the XML while null. Each nullable value-typed option has its own ...Specified flag,

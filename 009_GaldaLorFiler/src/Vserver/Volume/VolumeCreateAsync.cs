@@ -12,6 +12,38 @@ namespace GaldaLor.Filer.Vserver.Volume {
     /// </summary>
     [XmlRoot("volume-create-async")]
     public partial class VolumeCreateAsync: GaldaLor.NaApi<VolumeCreateAsyncResult> {
+        private bool? IsNvfailEnabledField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsNvfailEnabledSpecified;
+        private string JunctionPathField;
+        private decimal? MaxDataConstituentSizeField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxDataConstituentSizeSpecified;
+        private decimal? MaxDirSizeField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxDirSizeSpecified;
+        private decimal? MaxNamespaceConstituentSizeField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxNamespaceConstituentSizeSpecified;
+        private string NamespaceAggregateField;
+        private string[] NamespaceMirrorAggrListField;
+        private decimal? SizeField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool SizeSpecified;
+        private string[] DataAggrListField;
+        private string SnapshotPolicyField;
+        private string SpaceGuaranteeField;
+        private string StorageServiceField;
+        private string UnixPermissionsField;
+        private long? UserIdField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool UserIdSpecified;
+        private string VolumeCommentField;
+        private string VolumeNameField;
+        private string VolumeSecurityStyleField;
+        private bool? EnableSnapdiffField;
+        private string VolumeStateField;
+        private string VolumeTypeField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool EnableSnapdiffSpecified;
+        private string ExportPolicyField;
+        private long? GroupIdField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool GroupIdSpecified;
+        private bool? IsManagedByServiceField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsManagedByServiceSpecified;
         /// <summary>
         /// List of FlexVol names of the disparate data tier for a disparate
         /// FlexGroup.

@@ -8,6 +8,12 @@ using GaldaLor;
 namespace GaldaLor.Filer.Vserver.Volume {
     [XmlRoot("results")]
     public partial class VolumeCreateAsyncResult: ApiResult {
+        private long? ResultErrorCodeField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ResultErrorCodeSpecified;
+        private string ResultErrorMessageField;
+        private decimal? ResultJobidField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ResultJobidSpecified;
+        private string ResultStatusField;
         [XmlElement("result-error-code")]
         public long? ResultErrorCode {
             get {

@@ -1,6 +1,6 @@
 namespace GaldaLor.Filer.Vserver.Volume
 {
-	using System.Xml.Serialization;
+	using global::System.Xml.Serialization;
 	using GaldaLor;
 	
 	
@@ -24,6 +24,7 @@ namespace GaldaLor.Filer.Vserver.Volume
 	[XmlRoot("volume-destroy")]
 	public partial class VolumeDestroy : NaApi<VolumeDestroyResult>
 	{
+		private string NameField;
 		#region Public Properties
 		/// <summary>
 		///Indicates the name of the volume to be destroyed.

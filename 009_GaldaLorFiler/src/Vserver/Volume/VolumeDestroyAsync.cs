@@ -33,6 +33,9 @@ namespace GaldaLor.Filer.Vserver.Volume
 	[XmlRoot("volume-destroy-async")]
 	public partial class VolumeDestroyAsync : NaApi<VolumeDestroyAsyncResult>
 	{
+		private Nullable<bool> ForceField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ForceSpecified;
+		private String VolumeNameField;
 		/// <summary>
 		/// Applies to FlexGroups only. With false, the default, a FlexGroup is destroyed only if it
 		/// is not online. The setter also sets ForceSpecified, even for null.

@@ -11,6 +11,12 @@ namespace GaldaLor.Filer.Vserver.Volume {
     /// </summary>
     [XmlRoot("results")]
     public partial class VolumeDestroyAsyncResult: ApiResult {
+        private long? ResultErrorCodeField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ResultErrorCodeSpecified;
+        private string ResultErrorMessageField;
+        private decimal? ResultJobidField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ResultJobidSpecified;
+        private string ResultStatusField;
         [XmlElement("result-error-code")]
         public long? ResultErrorCode {
             get {

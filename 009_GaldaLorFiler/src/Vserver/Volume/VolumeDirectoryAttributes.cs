@@ -9,6 +9,8 @@ namespace GaldaLor.Filer.Vserver.Volume {
     /// </summary>
     [XmlRootAttribute("volume-directory-attributes")]
     public partial class VolumeDirectoryAttributes : NaSerializable {
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool I2pEnabledSpecified;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxDirSizeSpecified;
         // Indicates if i2p mode is enabled
         private Nullable<bool> I2pEnabledField;
         [XmlElement("i2p-enabled")]

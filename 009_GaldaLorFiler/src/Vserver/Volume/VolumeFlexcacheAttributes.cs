@@ -3,32 +3,17 @@ using System.Xml.Schema;
 using System.Xml;
 using GaldaLor;
 using GaldaLor.Filer;
-using GaldaLor.Filer.Aggregate;
-using GaldaLor.Filer.Start;
-using GaldaLor.Filer.Admin;
 using GaldaLor.Filer.Cluster;
-using GaldaLor.Filer.Cmode;
-using GaldaLor.Filer.CR.Incmprstn;
-using GaldaLor.Filer.CR.Inexpir;
-using GaldaLor.Filer.Export;
-using GaldaLor.Filer.Extface;
-using GaldaLor.Filer.Filer;
 using GaldaLor.Filer.Fpolicy;
 using GaldaLor.Filer.Lun;
 using GaldaLor.Filer.Net;
 using GaldaLor.Filer.Nfs;
-using GaldaLor.Filer.Nis;
 using GaldaLor.Filer.Perf;
 using GaldaLor.Filer.Qtree;
 using GaldaLor.Filer.Quota;
-using GaldaLor.Filer.Raid;
-using GaldaLor.Filer.Role;
-using GaldaLor.Filer.San;
-using GaldaLor.Filer.Security;
 using GaldaLor.Filer.Snaplock;
 using GaldaLor.Filer.Snapmirror;
 using GaldaLor.Filer.Snapshot;
-using GaldaLor.Filer.Storage;
 using GaldaLor.Filer.System;
 using GaldaLor.Filer.Vfiler;
 using GaldaLor.Filer.Volume;
@@ -37,6 +22,10 @@ using GaldaLor.Filer.Vserver;
 namespace GaldaLor.Filer.Vserver.Volume {
     [XmlRoot("volume-flexcache-attributes")]
     public partial class VolumeFlexcacheAttributes : NaSerializable {
+        private string CachePolicyField;
+        private string FillPolicyField;
+        private decimal MinReserveField;
+        private string OriginField;
         /// <summary>
         /// CachePolicy, FillPolicy and Origin are plain strings with no validation, and null drops
         /// each element.

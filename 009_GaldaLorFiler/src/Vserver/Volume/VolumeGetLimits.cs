@@ -6,6 +6,12 @@ namespace GaldaLor.Filer.Vserver.Volume
     [XmlRoot("volume-get-limits")]
     public partial class VolumeGetLimits : NaApi<VolumeGetLimitsResult>
     {
+        private global::System.Nullable<Boolean> EnableSnapdiffField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool EnableSnapdiffSpecified;
+        private global::System.Nullable<long> MaxDataConstituentSizeField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxDataConstituentSizeSpecified;
+        private global::System.Nullable<long> MaxNamespaceConstituentSizeField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxNamespaceConstituentSizeSpecified;
         /// <summary>
         /// Each aggregate becomes an aggr-name element, e.g. {"a1","a2"} gives
         /// &lt;data-aggr-list&gt;&lt;aggr-name&gt;a1&lt;/aggr-name&gt;&lt;aggr-name&gt;a2&lt;/aggr-name&gt;&lt;/data-aggr-list&gt;.
@@ -13,14 +19,14 @@ namespace GaldaLor.Filer.Vserver.Volume
         /// </summary>
         [XmlArray("data-aggr-list")]
         [XmlArrayItem("aggr-name")]
-        public System.String[] DataAggrList { get; set; }
+        public global::System.String[] DataAggrList { get; set; }
 
         /// <summary>
         /// EnableSnapdiff and both size limits set their Specified flag on any assignment,
         /// including null.
         /// </summary>
         [XmlElement("enable-snapdiff")]
-        public System.Nullable<Boolean> EnableSnapdiff
+        public global::System.Nullable<Boolean> EnableSnapdiff
         {
             get { return EnableSnapdiffField; }
             set
@@ -31,7 +37,7 @@ namespace GaldaLor.Filer.Vserver.Volume
         }
 
         [XmlElement("max-data-constituent-size")]
-        public System.Nullable<long> MaxDataConstituentSize
+        public global::System.Nullable<long> MaxDataConstituentSize
         {
             get { return MaxDataConstituentSizeField; }
             set
@@ -42,7 +48,7 @@ namespace GaldaLor.Filer.Vserver.Volume
         }
 
         [XmlElement("max-namespace-constituent-size")]
-        public System.Nullable<long> MaxNamespaceConstituentSize
+        public global::System.Nullable<long> MaxNamespaceConstituentSize
         {
             get { return MaxNamespaceConstituentSizeField; }
             set
@@ -60,7 +66,7 @@ namespace GaldaLor.Filer.Vserver.Volume
         /// </summary>
         [XmlArray("namespace-mirror-aggr-list")]
         [XmlArrayItem("aggr-name")]
-        public System.String[] NamespaceMirrorAggrList { get; set; }
+        public global::System.String[] NamespaceMirrorAggrList { get; set; }
 
         [XmlElement("space-guarantee")]
         public String SpaceGuarantee { get; set; }
@@ -74,10 +80,10 @@ namespace GaldaLor.Filer.Vserver.Volume
         /// Both limits stay null if the reply leaves them out.
         /// </summary>
         [XmlElement("max-infinitevol-size")]
-        public System.Nullable<long> MaxInfinitevolSize { get; set; }
+        public global::System.Nullable<long> MaxInfinitevolSize { get; set; }
 
         [XmlElement("min-infinitevol-size")]
-        public System.Nullable<long> MinInfinitevolSize { get; set; }
+        public global::System.Nullable<long> MinInfinitevolSize { get; set; }
 
     }
 

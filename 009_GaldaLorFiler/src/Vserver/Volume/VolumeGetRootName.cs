@@ -1,7 +1,7 @@
 namespace GaldaLor.Filer.Vserver.Volume
 {
 	//Given a Vserver, returns its root volume.
-	[System.Xml.Serialization.XmlRoot("volume-get-root-name")]
+	[global::System.Xml.Serialization.XmlRoot("volume-get-root-name")]
 	public class VolumeGetRootName : NaApi<VolumeGetRootNameResult>
 	{
 
@@ -14,14 +14,15 @@ namespace GaldaLor.Filer.Vserver.Volume
 		#endregion
 	}
 
-	[System.Xml.Serialization.XmlRoot("results")]
+	[global::System.Xml.Serialization.XmlRoot("results")]
 	public partial class VolumeGetRootNameResult : ApiResult
 	{
+		private string VolumeField;
 
 		///<summary>
 		///Name of the vserver's root volume.
 		/// </summary>
-		[System.Xml.Serialization.XmlElement("volume")]
+		[global::System.Xml.Serialization.XmlElement("volume")]
 		public string Volume
 		{
 			// The request class declares no fields and is not partial, so no other file adds any.

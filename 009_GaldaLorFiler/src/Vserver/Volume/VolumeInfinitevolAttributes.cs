@@ -5,6 +5,8 @@ namespace GaldaLor.Filer.Vserver.Volume
     [XmlRootAttribute("volume-infinitevol-attributes", Namespace="", IsNullable=false)]
     public partial class VolumeInfinitevolAttributes : NaSerializable
     {
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool EnableSnapdiffSpecified;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsManagedByServiceSpecified;
     
         private string ConstituentRoleField;
     

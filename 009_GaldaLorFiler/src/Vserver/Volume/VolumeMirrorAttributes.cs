@@ -1,6 +1,6 @@
 namespace GaldaLor.Filer.Vserver.Volume
 {
-	using System.Xml.Serialization;
+	using global::System.Xml.Serialization;
 	using GaldaLor;
 	
 	
@@ -10,6 +10,18 @@ namespace GaldaLor.Filer.Vserver.Volume
 	[XmlRoot("volume-mirror-attributes")]
 	public partial class VolumeMirrorAttributes : NaSerializable
 	{
+		private bool? IsDataProtectionMirrorField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsDataProtectionMirrorSpecified;
+		private bool? IsLoadSharingMirrorField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsLoadSharingMirrorSpecified;
+		private bool? IsMoveMirrorField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsMoveMirrorSpecified;
+		private bool? IsReplicaVolumeField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsReplicaVolumeSpecified;
+		private bool? MirrorTransferInProgressField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MirrorTransferInProgressSpecified;
+		private int? RedirectSnapshotIdField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool RedirectSnapshotIdSpecified;
 		#region Public Properties
 		/// <summary>
 		///Indicates whether the volume is of type data-protection.

@@ -3,32 +3,17 @@ using System.Xml.Schema;
 using System.Xml;
 using GaldaLor;
 using GaldaLor.Filer;
-using GaldaLor.Filer.Aggregate;
-using GaldaLor.Filer.Start;
-using GaldaLor.Filer.Admin;
 using GaldaLor.Filer.Cluster;
-using GaldaLor.Filer.Cmode;
-using GaldaLor.Filer.CR.Incmprstn;
-using GaldaLor.Filer.CR.Inexpir;
-using GaldaLor.Filer.Export;
-using GaldaLor.Filer.Extface;
-using GaldaLor.Filer.Filer;
 using GaldaLor.Filer.Fpolicy;
 using GaldaLor.Filer.Lun;
 using GaldaLor.Filer.Net;
 using GaldaLor.Filer.Nfs;
-using GaldaLor.Filer.Nis;
 using GaldaLor.Filer.Perf;
 using GaldaLor.Filer.Qtree;
 using GaldaLor.Filer.Quota;
-using GaldaLor.Filer.Raid;
-using GaldaLor.Filer.Role;
-using GaldaLor.Filer.San;
-using GaldaLor.Filer.Security;
 using GaldaLor.Filer.Snaplock;
 using GaldaLor.Filer.Snapmirror;
 using GaldaLor.Filer.Snapshot;
-using GaldaLor.Filer.Storage;
 using GaldaLor.Filer.System;
 using GaldaLor.Filer.Vfiler;
 using GaldaLor.Filer.Volume;
@@ -37,6 +22,19 @@ using GaldaLor.Filer.Vserver;
 namespace GaldaLor.Filer.Vserver.Volume {
     [XmlRoot("volume-modify-iter")]
     public partial class VolumeModifyIter : NaApi<VolumeModifyIterResult> {
+        private bool? ReturnSuccessListField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReturnSuccessListSpecified;
+        private string TagField;
+        private VolumeAttributes AttributesField;
+        private bool? ContinueOnFailureField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ContinueOnFailureSpecified;
+        private long? MaxFailureCountField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxFailureCountSpecified;
+        private long? MaxRecordsField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+        private VolumeAttributes QueryField;
+        private bool? ReturnFailureListField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReturnFailureListSpecified;
         /// <summary>
         /// Attributes and Query share the VolumeAttributes type. Putting values in the wrong one
         /// changes which volumes are matched instead of what is set on them.
@@ -133,6 +131,13 @@ namespace GaldaLor.Filer.Vserver.Volume {
     }
     [XmlRoot("results")]
     public partial class VolumeModifyIterResult : ApiResult {
+        private VolumeModifyIterInfo[] FailureListField;
+        private string NextTagField;
+        private long? NumFailedField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool NumFailedSpecified;
+        private long? NumSucceededField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool NumSucceededSpecified;
+        private VolumeModifyIterInfo[] SuccessListField;
         /// <summary>
         /// FailureList and SuccessList stay null whenever the reply omits them. NumFailed and
         /// NumSucceeded are read separately, so a count can be present without its list.

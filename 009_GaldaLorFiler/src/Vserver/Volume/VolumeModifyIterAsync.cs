@@ -3,13 +3,26 @@ using System;
 namespace GaldaLor.Filer.Vserver.Volume
 {
 	//*Multiple iterations* An asynchronous iterative method to modify the attributes that are specified in the input. The caller specifies the list of volumes. Whenfed into the input element "max-records", this method establishes an upper bound on the number of volumes that are modified before returning. Whenever more volumes remain to be modified before the method can return,the method also returns a tag in the output element "next-tag". The caller can specify that tag in the input element "tag" in a subsequent call.
-	[System.Xml.Serialization.XmlRoot("volume-modify-iter-async")]
+	[global::System.Xml.Serialization.XmlRoot("volume-modify-iter-async")]
 	public partial class VolumeModifyIterAsync : NaApi<VolumeModifyIterAsyncResult>
 	{
+		private Nullable<bool> ReturnSuccessListField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReturnSuccessListSpecified;
+		private string TagField;
+		private VolumeAttributes AttributesField;
+		private Nullable<bool> ContinueOnFailureField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ContinueOnFailureSpecified;
+		private Nullable<long> MaxFailureCountField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxFailureCountSpecified;
+		private Nullable<long> MaxRecordsField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+		private VolumeAttributes QueryField;
+		private Nullable<bool> ReturnFailureListField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReturnFailureListSpecified;
 		///<summary>
 		///Attributes that you want to set for the volume.
 		/// </summary>
-		[System.Xml.Serialization.XmlElement("attributes")]
+		[global::System.Xml.Serialization.XmlElement("attributes")]
 		public VolumeAttributes Attributes
 		{
 			// Query picks the volumes and Attributes holds the new values. Both have the same
@@ -26,7 +39,7 @@ namespace GaldaLor.Filer.Vserver.Volume
 		///stops the current iteration when an error is encountered. The
 		///default is &lt;code&gt;false&lt;/code&gt;.
 		/// </summary>
-		[System.Xml.Serialization.XmlElement("continue-on-failure")]
+		[global::System.Xml.Serialization.XmlElement("continue-on-failure")]
 		public Nullable<bool> ContinueOnFailure
 		{
 			get { return ContinueOnFailureField; }
@@ -43,7 +56,7 @@ namespace GaldaLor.Filer.Vserver.Volume
 		///optionally specified only when you specify the true .Input
 		///parameter continue-on-failure
 		/// </summary>
-		[System.Xml.Serialization.XmlElement("max-failure-count")]
+		[global::System.Xml.Serialization.XmlElement("max-failure-count")]
 		public Nullable<long> MaxFailureCount
 		{
 			get { return MaxFailureCountField; }
@@ -58,7 +71,7 @@ namespace GaldaLor.Filer.Vserver.Volume
 		///default, as determined by the server, is used. The maximum
 		///supported value is 10000.
 		/// </summary>
-		[System.Xml.Serialization.XmlElement("max-records")]
+		[global::System.Xml.Serialization.XmlElement("max-records")]
 		public Nullable<long> MaxRecords
 		{
 			get { return MaxRecordsField; }
@@ -70,7 +83,7 @@ namespace GaldaLor.Filer.Vserver.Volume
 		///<summary>
 		///Query used to identify the volumes to modify.
 		/// </summary>
-		[System.Xml.Serialization.XmlElement("query")]
+		[global::System.Xml.Serialization.XmlElement("query")]
 		public VolumeAttributes Query
 		{
 			get { return QueryField; }
@@ -83,7 +96,7 @@ namespace GaldaLor.Filer.Vserver.Volume
 		///element &lt;code&gt;failure-list&lt;/code&gt;. The default value is
 		///&lt;code&gt;false&lt;/code&gt;.
 		/// </summary>
-		[System.Xml.Serialization.XmlElement("return-failure-list")]
+		[global::System.Xml.Serialization.XmlElement("return-failure-list")]
 		public Nullable<bool> ReturnFailureList
 		{
 			get { return ReturnFailureListField; }
@@ -96,7 +109,7 @@ namespace GaldaLor.Filer.Vserver.Volume
 		///output element &lt;code&gt;success-list&lt;/code&gt;. The default
 		///value is &lt;code&gt;false&lt;/code&gt;.
 		/// </summary>
-		[System.Xml.Serialization.XmlElement("return-success-list")]
+		[global::System.Xml.Serialization.XmlElement("return-success-list")]
 		public Nullable<bool> ReturnSuccessList
 		{
 			get { return ReturnSuccessListField; }
@@ -109,7 +122,7 @@ namespace GaldaLor.Filer.Vserver.Volume
 		///and is used when the caller wants to modify the volumes in
 		///multiple small iterations.
 		/// </summary>
-		[System.Xml.Serialization.XmlElement("tag")]
+		[global::System.Xml.Serialization.XmlElement("tag")]
 		public string Tag
 		{
 			get { return TagField; }
@@ -127,15 +140,22 @@ namespace GaldaLor.Filer.Vserver.Volume
 		#endregion
 	}
 
-	[System.Xml.Serialization.XmlRoot("results")]
+	[global::System.Xml.Serialization.XmlRoot("results")]
 	public partial class VolumeModifyIterAsyncResult : ApiResult
 	{
+		private VolumeModifyIterAsyncInfo[] FailureListField;
+		private string NextTagField;
+		private Nullable<long> NumFailedField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool NumFailedSpecified;
+		private Nullable<long> NumSucceededField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool NumSucceededSpecified;
+		private VolumeModifyIterAsyncInfo[] SuccessListField;
 
 		///<summary>
 		///List of volumes that could not be modified.
 		/// </summary>
-		[System.Xml.Serialization.XmlArrayItem("volume-modify-iter-async-info")]
-		[System.Xml.Serialization.XmlArray("failure-list")]
+		[global::System.Xml.Serialization.XmlArrayItem("volume-modify-iter-async-info")]
+		[global::System.Xml.Serialization.XmlArray("failure-list")]
 		public VolumeModifyIterAsyncInfo[] FailureList
 		{
 			// This stays null unless the request set ReturnFailureList to true. The count itself
@@ -148,7 +168,7 @@ namespace GaldaLor.Filer.Vserver.Volume
 		///Tag to expedite the next call to this iterative API. Use it in
 		///the &lt;tag&gt; element of the next call to this API.
 		/// </summary>
-		[System.Xml.Serialization.XmlElement("next-tag")]
+		[global::System.Xml.Serialization.XmlElement("next-tag")]
 		public string NextTag
 		{
 			// Keep calling while this is non-null. It is returned only while volumes remain to be
@@ -160,7 +180,7 @@ namespace GaldaLor.Filer.Vserver.Volume
 		///<summary>
 		///The number of volumes that could not be modified.
 		/// </summary>
-		[System.Xml.Serialization.XmlElement("num-failed")]
+		[global::System.Xml.Serialization.XmlElement("num-failed")]
 		public Nullable<long> NumFailed
 		{
 			get { return NumFailedField; }
@@ -172,7 +192,7 @@ namespace GaldaLor.Filer.Vserver.Volume
 		///<summary>
 		///The number of volumes that are modified successfully.
 		/// </summary>
-		[System.Xml.Serialization.XmlElement("num-succeeded")]
+		[global::System.Xml.Serialization.XmlElement("num-succeeded")]
 		public Nullable<long> NumSucceeded
 		{
 			get { return NumSucceededField; }
@@ -182,8 +202,8 @@ namespace GaldaLor.Filer.Vserver.Volume
 		///<summary>
 		///List of volumes that are modified successfully.
 		/// </summary>
-		[System.Xml.Serialization.XmlArrayItem("volume-modify-iter-async-info")]
-		[System.Xml.Serialization.XmlArray("success-list")]
+		[global::System.Xml.Serialization.XmlArrayItem("volume-modify-iter-async-info")]
+		[global::System.Xml.Serialization.XmlArray("success-list")]
 		public VolumeModifyIterAsyncInfo[] SuccessList
 		{
 			// This stays null unless the request set ReturnSuccessList to true.

@@ -15,6 +15,13 @@ namespace GaldaLor.Filer.Vserver.Volume
     [XmlRoot("volume-modify-iter-async-info")]
     public partial class VolumeModifyIterAsyncInfo : NaSerializable
     {
+        private Nullable<long> ErrorCodeField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ErrorCodeSpecified;
+        private string ErrorMessageField;
+        private Nullable<decimal> JobidField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool JobidSpecified;
+        private string StatusField;
+        private VolumeAttributes VolumeKeyField;
 
         /// <summary>
         ///Attribute: error-code

@@ -10,6 +10,7 @@ namespace GaldaLor.Filer.Vserver.Volume {
     /// </summary>
     [XmlRootAttribute("volume-modify-iter-info")]
     public partial class VolumeModifyIterInfo : NaSerializable {
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ErrorCodeSpecified;
         // Error code.
         private Nullable<Int64> ErrorCodeField;
         /// <summary>

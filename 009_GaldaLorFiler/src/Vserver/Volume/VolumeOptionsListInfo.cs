@@ -1,6 +1,6 @@
 namespace GaldaLor.Filer.Vserver.Volume
 {
-	using System.Xml.Serialization;
+	using global::System.Xml.Serialization;
 	using GaldaLor;
 	
 	
@@ -23,6 +23,7 @@ namespace GaldaLor.Filer.Vserver.Volume
 	[XmlRoot("volume-options-list-info")]
 	public partial class VolumeOptionsListInfo : NaApi<VolumeOptionsListInfoResult>
 	{
+		private string VolumeField;
 		#region Public Properties
 		/// <summary>
 		///olume name.

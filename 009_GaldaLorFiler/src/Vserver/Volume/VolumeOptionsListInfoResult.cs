@@ -1,6 +1,6 @@
 namespace GaldaLor.Filer.Vserver.Volume
 {
-	using System.Xml.Serialization;
+	using global::System.Xml.Serialization;
 	using GaldaLor;
 	
 	
@@ -23,6 +23,7 @@ namespace GaldaLor.Filer.Vserver.Volume
 	[XmlRoot("results")]
 	public partial class VolumeOptionsListInfoResult : ApiResult
 	{
+		private VolumeOptionInfo[] OptionsField;
 		#region Public Properties
 		/// <summary>
 		///List of options.

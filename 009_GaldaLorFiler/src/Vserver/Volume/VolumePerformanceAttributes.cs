@@ -3,32 +3,17 @@ using System.Xml.Schema;
 using System.Xml;
 using GaldaLor;
 using GaldaLor.Filer;
-using GaldaLor.Filer.Aggregate;
-using GaldaLor.Filer.Start;
-using GaldaLor.Filer.Admin;
 using GaldaLor.Filer.Cluster;
-using GaldaLor.Filer.Cmode;
-using GaldaLor.Filer.CR.Incmprstn;
-using GaldaLor.Filer.CR.Inexpir;
-using GaldaLor.Filer.Export;
-using GaldaLor.Filer.Extface;
-using GaldaLor.Filer.Filer;
 using GaldaLor.Filer.Fpolicy;
 using GaldaLor.Filer.Lun;
 using GaldaLor.Filer.Net;
 using GaldaLor.Filer.Nfs;
-using GaldaLor.Filer.Nis;
 using GaldaLor.Filer.Perf;
 using GaldaLor.Filer.Qtree;
 using GaldaLor.Filer.Quota;
-using GaldaLor.Filer.Raid;
-using GaldaLor.Filer.Role;
-using GaldaLor.Filer.San;
-using GaldaLor.Filer.Security;
 using GaldaLor.Filer.Snaplock;
 using GaldaLor.Filer.Snapmirror;
 using GaldaLor.Filer.Snapshot;
-using GaldaLor.Filer.Storage;
 using GaldaLor.Filer.System;
 using GaldaLor.Filer.Vfiler;
 using GaldaLor.Filer.Volume;
@@ -37,6 +22,16 @@ using GaldaLor.Filer.Vserver;
 namespace GaldaLor.Filer.Vserver.Volume {
     [XmlRoot("volume-performance-attributes")]
     public partial class VolumePerformanceAttributes : NaSerializable {
+        private string ExtentEnabledField;
+        private bool? FcDelegsEnabledField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool FcDelegsEnabledSpecified;
+        private bool? IsAtimeUpdateEnabledField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsAtimeUpdateEnabledSpecified;
+        private int? MaxWriteAllocBlocksField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxWriteAllocBlocksSpecified;
+        private bool? MinimalReadAheadField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MinimalReadAheadSpecified;
+        private string ReadReallocField;
         /// <summary>
         /// ExtentEnabled and ReadRealloc are strings, not bools. Their text passes through
         /// unvalidated, and null leaves the element out.

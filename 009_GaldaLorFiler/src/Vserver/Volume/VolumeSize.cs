@@ -1,6 +1,6 @@
 namespace GaldaLor.Filer.Vserver.Volume
 {
-	using System.Xml.Serialization;
+	using global::System.Xml.Serialization;
 	using GaldaLor;
 	
 	
@@ -24,6 +24,8 @@ namespace GaldaLor.Filer.Vserver.Volume
 	[XmlRoot("volume-size")]
 	public partial class VolumeSize : NaApi<VolumeSizeResult>
 	{
+		private string NewSizeField;
+		private string VolumeField;
 		#region Public Properties
 		/// <summary>
 		///New size.

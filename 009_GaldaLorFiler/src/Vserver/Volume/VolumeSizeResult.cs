@@ -1,6 +1,6 @@
 namespace GaldaLor.Filer.Vserver.Volume
 {
-	using System.Xml.Serialization;
+	using global::System.Xml.Serialization;
 	using GaldaLor;
 	
 	
@@ -24,6 +24,13 @@ namespace GaldaLor.Filer.Vserver.Volume
 	[XmlRoot("results")]
 	public partial class VolumeSizeResult : ApiResult
 	{
+		private bool? IsFixedSizeFlexVolumeField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsFixedSizeFlexVolumeSpecified;
+		private bool? IsReadonlyFlexVolumeField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsReadonlyFlexVolumeSpecified;
+		private bool? IsReplicaFlexVolumeField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsReplicaFlexVolumeSpecified;
+		private string VolumeSizeField;
 		#region Public Properties
 		/// <summary>
 		///This specifies whether the volume is a fixed-size FlexVol volume.Possible values are:* true - volume is a fixed-size FlexVol.* false - volume is a normal FlexVol volume.This element will be returned only if the volume is a FlexVol volume.

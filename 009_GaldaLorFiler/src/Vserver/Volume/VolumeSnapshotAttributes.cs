@@ -12,6 +12,15 @@ namespace GaldaLor.Filer.Vserver.Volume
     [XmlRoot("volume-snapshot-attributes")]
     public partial class VolumeSnapshotAttributes : NaSerializable
     {
+        private Nullable<bool> AutoSnapshotsEnabledField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool AutoSnapshotsEnabledSpecified;
+        private Nullable<bool> SnapdirAccessEnabledField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool SnapdirAccessEnabledSpecified;
+        private Nullable<bool> SnapshotCloneDependencyEnabledField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool SnapshotCloneDependencyEnabledSpecified;
+        private Nullable<int> SnapshotCountField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool SnapshotCountSpecified;
+        private string SnapshotPolicyField;
 
         /// <summary>
         ///Attribute: auto-snapshots-enabled

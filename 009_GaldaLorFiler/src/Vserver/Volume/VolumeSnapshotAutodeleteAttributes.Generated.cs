@@ -5,15 +5,25 @@ namespace GaldaLor.Filer.Vserver.Volume
     using GaldaLor;
 	
 	
-    [System.Xml.Serialization.XmlRoot("volume-snapshot-autodelete-attributes")]
+    [global::System.Xml.Serialization.XmlRoot("volume-snapshot-autodelete-attributes")]
     public partial class VolumeSnapshotAutodeleteAttributes : NaSerializable
     {
+        private int? TargetFreeSpaceField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool TargetFreeSpaceSpecified;
+        private string TriggerField;
+        private string CommitmentField;
+        private string DeferDeleteField;
+        private string DeleteOrderField;
+        private string DestroyListField;
+        private bool? IsAutodeleteEnabledField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsAutodeleteEnabledSpecified;
+        private string PrefixField;
         /// <summary>
         /// commitment, defer-delete, delete-order, destroy-list, prefix and trigger are free
         /// strings with no Specified flag. Each is omitted when null and is not checked against any
         /// value set.
         /// </summary>
-        [System.Xml.Serialization.XmlElement("commitment")]
+        [global::System.Xml.Serialization.XmlElement("commitment")]
         public string Commitment
         {
             get
@@ -26,7 +36,7 @@ namespace GaldaLor.Filer.Vserver.Volume
             }
         }
         
-        [System.Xml.Serialization.XmlElement("defer-delete")]
+        [global::System.Xml.Serialization.XmlElement("defer-delete")]
         public string DeferDelete
         {
             get
@@ -39,7 +49,7 @@ namespace GaldaLor.Filer.Vserver.Volume
             }
         }
         
-        [System.Xml.Serialization.XmlElement("delete-order")]
+        [global::System.Xml.Serialization.XmlElement("delete-order")]
         public string DeleteOrder
         {
             get
@@ -52,7 +62,7 @@ namespace GaldaLor.Filer.Vserver.Volume
             }
         }
         
-        [System.Xml.Serialization.XmlElement("destroy-list")]
+        [global::System.Xml.Serialization.XmlElement("destroy-list")]
         public string DestroyList
         {
             get
@@ -65,7 +75,7 @@ namespace GaldaLor.Filer.Vserver.Volume
             }
         }
         
-        [System.Xml.Serialization.XmlElement("is-autodelete-enabled")]
+        [global::System.Xml.Serialization.XmlElement("is-autodelete-enabled")]
         public bool? IsAutodeleteEnabled
         {
             get
@@ -81,7 +91,7 @@ namespace GaldaLor.Filer.Vserver.Volume
             }
         }
         
-        [System.Xml.Serialization.XmlElement("prefix")]
+        [global::System.Xml.Serialization.XmlElement("prefix")]
         public string Prefix
         {
             get
@@ -98,7 +108,7 @@ namespace GaldaLor.Filer.Vserver.Volume
         /// TargetFreeSpace follows the same flag rule and is passed as given, with no range check
         /// here. A value read from a reply also marks the field for writing.
         /// </summary>
-        [System.Xml.Serialization.XmlElement("target-free-space")]
+        [global::System.Xml.Serialization.XmlElement("target-free-space")]
         public int? TargetFreeSpace
         {
             get
@@ -112,7 +122,7 @@ namespace GaldaLor.Filer.Vserver.Volume
             }
         }
         
-        [System.Xml.Serialization.XmlElement("trigger")]
+        [global::System.Xml.Serialization.XmlElement("trigger")]
         public string Trigger
         {
             get

@@ -13,6 +13,41 @@ namespace GaldaLor.Filer.Vserver.Volume
 	[XmlRoot("volume-state-attributes")]
 	public partial class VolumeStateAttributes : NaSerializable
 	{
+		private Nullable<bool> IsInconsistentField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsInconsistentSpecified;
+		private Nullable<bool> IsInvalidField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsInvalidSpecified;
+		private Nullable<bool> IsJunctionActiveField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsJunctionActiveSpecified;
+		private Nullable<bool> IsMovingField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsMovingSpecified;
+		private Nullable<bool> IsNodeRootField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsNodeRootSpecified;
+		private Nullable<bool> IsNvfailEnabledField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsNvfailEnabledSpecified;
+		private Nullable<bool> IsQuiescedInMemoryField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsQuiescedInMemorySpecified;
+		private Nullable<bool> IsQuiescedOnDiskField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsQuiescedOnDiskSpecified;
+		private Nullable<bool> IsUnrecoverableField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsUnrecoverableSpecified;
+		private Nullable<bool> IsVolumeInCutoverField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsVolumeInCutoverSpecified;
+		private Nullable<bool> IsVserverRootField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsVserverRootSpecified;
+		private String StateField;
+		private Nullable<bool> BecomeNodeRootAfterRebootField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool BecomeNodeRootAfterRebootSpecified;
+		private Nullable<bool> ForceNvfailOnDrField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ForceNvfailOnDrSpecified;
+		private Nullable<bool> IgnoreInconsistentField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IgnoreInconsistentSpecified;
+		private Nullable<bool> InNvfailedStateField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool InNvfailedStateSpecified;
+		private Nullable<bool> IsClusterVolumeField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsClusterVolumeSpecified;
+		private Nullable<bool> IsConstituentField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsConstituentSpecified;
 		///
 		/// <summary>
 		/// If true, then the volume becomes the node root after

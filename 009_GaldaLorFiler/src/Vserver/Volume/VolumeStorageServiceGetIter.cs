@@ -8,6 +8,7 @@ namespace GaldaLor.Filer.Vserver.Volume
     [XmlRoot("volume-storage-service-get-iter")]
     public partial class VolumeStorageServiceGetIter : NaApi<VolumeStorageServiceGetIterResult>
     {
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
         #region Fields
 
         #region DesiredAttributes

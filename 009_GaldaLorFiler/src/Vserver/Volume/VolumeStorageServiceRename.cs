@@ -4,6 +4,9 @@ using GaldaLor;
 namespace GaldaLor.Filer.Vserver.Volume {
     [XmlRoot("volume-storage-service-rename")]
     public partial class VolumeStorageServiceRename : NaApi<VolumeStorageServiceRenameResult> {
+        private string NewStorageServiceField;
+        private string StorageServiceField;
+        private string VolumeField;
         /// <summary>
         /// NewStorageService and StorageService map separate elements, so swapping the two values
         /// swaps them in the request.

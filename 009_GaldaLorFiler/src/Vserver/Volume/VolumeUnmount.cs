@@ -8,6 +8,7 @@ namespace GaldaLor.Filer.Vserver.Volume
     [XmlRoot("volume-unmount")]
     public partial class VolumeUnmount : NaApi<VolumeUnmountResult>
     {
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ForceSpecified;
         #region Fields
 
         #region Force

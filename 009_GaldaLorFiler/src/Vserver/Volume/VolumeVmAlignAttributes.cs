@@ -6,12 +6,14 @@ namespace GaldaLor.Filer.Vserver.Volume
     [XmlRoot("volume-vm-align-attributes")]
     public partial class VolumeVmAlignAttributes : NaSerializable
     {
+        private global::System.Nullable<int> VmAlignSectorField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool VmAlignSectorSpecified;
         /// <summary>
         /// This value uses int, not long. Any assignment, including null, sets
         /// VmAlignSectorSpecified.
         /// </summary>
         [XmlElement("vm-align-sector")]
-        public System.Nullable<int> VmAlignSector
+        public global::System.Nullable<int> VmAlignSector
         {
             get { return VmAlignSectorField; }
             set

@@ -1,13 +1,14 @@
 namespace GaldaLor.Filer.Vserver.Volume
 {
-  [System.Xml.Serialization.XmlRootAttribute("volume-clone-split-start")]
+  [global::System.Xml.Serialization.XmlRootAttribute("volume-clone-split-start")]
   public partial class VolumeCloneSplitStart : GaldaLor.NaApi<GaldaLor.Filer.Vserver.Volume.VolumeCloneSplitStartResult>
   {
+    private string VolumeField;
     /// <summary>
     /// The volume is named by this single string, and the reply reports the outcome in the result
     /// fields below.
     /// </summary>
-    [System.Xml.Serialization.XmlElementAttribute("volume")]
+    [global::System.Xml.Serialization.XmlElementAttribute("volume")]
     public string Volume
     {
       get
@@ -21,13 +22,19 @@ namespace GaldaLor.Filer.Vserver.Volume
     }
   }
   
-  [System.Xml.Serialization.XmlRootAttribute("results")]
+  [global::System.Xml.Serialization.XmlRootAttribute("results")]
   public partial class VolumeCloneSplitStartResult : GaldaLor.ApiResult
   {
+    private long? ResultErrorCodeField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ResultErrorCodeSpecified;
+    private string ResultErrorMessageField;
+    private decimal? ResultJobidField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ResultJobidSpecified;
+    private string ResultStatusField;
     /// <summary>
     /// Assigning either nullable field here sets its Specified flag, even when the value is null.
     /// </summary>
-    [System.Xml.Serialization.XmlElementAttribute("result-error-code")]
+    [global::System.Xml.Serialization.XmlElementAttribute("result-error-code")]
     public long? ResultErrorCode
     {
       get
@@ -41,7 +48,7 @@ namespace GaldaLor.Filer.Vserver.Volume
       }
     }
     
-    [System.Xml.Serialization.XmlElementAttribute("result-error-message")]
+    [global::System.Xml.Serialization.XmlElementAttribute("result-error-message")]
     public string ResultErrorMessage
     {
       get
@@ -57,7 +64,7 @@ namespace GaldaLor.Filer.Vserver.Volume
     /// <summary>
     /// The job id is held as decimal?, which is wide enough for ids beyond the long range.
     /// </summary>
-    [System.Xml.Serialization.XmlElementAttribute("result-jobid")]
+    [global::System.Xml.Serialization.XmlElementAttribute("result-jobid")]
     public decimal? ResultJobid
     {
       get
@@ -71,7 +78,7 @@ namespace GaldaLor.Filer.Vserver.Volume
       }
     }
     
-    [System.Xml.Serialization.XmlElementAttribute("result-status")]
+    [global::System.Xml.Serialization.XmlElementAttribute("result-status")]
     public string ResultStatus
     {
       get

@@ -1,12 +1,17 @@
 namespace GaldaLor.Filer.Vserver.Volume
 {
-  [System.Xml.Serialization.XmlRootAttribute("volume-footprint-get-iter")]
+  [global::System.Xml.Serialization.XmlRootAttribute("volume-footprint-get-iter")]
   public partial class VolumeFootprintGetIter : GaldaLor.NaApi<GaldaLor.Filer.Vserver.Volume.VolumeFootprintGetIterResult>
   {
+    private FootprintInfo DesiredAttributesField;
+    private long? MaxRecordsField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+    private FootprintInfo QueryField;
+    private string TagField;
     /// <summary>
     /// Query, DesiredAttributes and each AttributesList item share the FootprintInfo type.
     /// </summary>
-    [System.Xml.Serialization.XmlElementAttribute("desired-attributes")]
+    [global::System.Xml.Serialization.XmlElementAttribute("desired-attributes")]
     public FootprintInfo DesiredAttributes
     {
       get
@@ -22,7 +27,7 @@ namespace GaldaLor.Filer.Vserver.Volume
     /// <summary>
     /// Assigning MaxRecords, even null, sets MaxRecordsSpecified to true.
     /// </summary>
-    [System.Xml.Serialization.XmlElementAttribute("max-records")]
+    [global::System.Xml.Serialization.XmlElementAttribute("max-records")]
     public long? MaxRecords
     {
       get
@@ -36,7 +41,7 @@ namespace GaldaLor.Filer.Vserver.Volume
       }
     }
     
-    [System.Xml.Serialization.XmlElementAttribute("query")]
+    [global::System.Xml.Serialization.XmlElementAttribute("query")]
     public FootprintInfo Query
     {
       get
@@ -49,7 +54,7 @@ namespace GaldaLor.Filer.Vserver.Volume
       }
     }
     
-    [System.Xml.Serialization.XmlElementAttribute("tag")]
+    [global::System.Xml.Serialization.XmlElementAttribute("tag")]
     public string Tag
     {
       get
@@ -63,15 +68,18 @@ namespace GaldaLor.Filer.Vserver.Volume
     }
   }
   
-  [System.Xml.Serialization.XmlRootAttribute("results")]
+  [global::System.Xml.Serialization.XmlRootAttribute("results")]
   public partial class VolumeFootprintGetIterResult : GaldaLor.ApiResult
   {
+    private long? NumRecordsField;
+    private FootprintInfo[] AttributesListField;
+    private string NextTagField;
     /// <summary>
     /// Items must be footprint-info elements inside attributes-list. An absent list gives null, and
     /// an empty one gives a zero-length array.
     /// </summary>
-    [System.Xml.Serialization.XmlArrayItemAttribute("footprint-info")]
-    [System.Xml.Serialization.XmlArray("attributes-list")]
+    [global::System.Xml.Serialization.XmlArrayItemAttribute("footprint-info")]
+    [global::System.Xml.Serialization.XmlArray("attributes-list")]
     public FootprintInfo[] AttributesList
     {
       get
@@ -84,7 +92,7 @@ namespace GaldaLor.Filer.Vserver.Volume
       }
     }
     
-    [System.Xml.Serialization.XmlElementAttribute("next-tag")]
+    [global::System.Xml.Serialization.XmlElementAttribute("next-tag")]
     public string NextTag
     {
       get
@@ -101,7 +109,7 @@ namespace GaldaLor.Filer.Vserver.Volume
     /// There is no Specified flag here, so when num-records is missing from the reply this stays
     /// null.
     /// </summary>
-    [System.Xml.Serialization.XmlElementAttribute("num-records")]
+    [global::System.Xml.Serialization.XmlElementAttribute("num-records")]
     public long? NumRecords
     {
       get

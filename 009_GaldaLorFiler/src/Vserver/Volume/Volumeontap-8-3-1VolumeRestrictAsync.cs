@@ -1,12 +1,13 @@
 namespace GaldaLor.Filer.Vserver.Volume
 {
-  [System.Xml.Serialization.XmlRootAttribute("volume-restrict-async")]
+  [global::System.Xml.Serialization.XmlRootAttribute("volume-restrict-async")]
   public partial class VolumeRestrictAsync : GaldaLor.NaApi<GaldaLor.Filer.Vserver.Volume.VolumeRestrictAsyncResult>
   {
+    private string VolumeNameField;
     /// <summary>
     /// Only the volume name is sent, and nothing here checks that it is non-empty.
     /// </summary>
-    [System.Xml.Serialization.XmlElementAttribute("volume-name")]
+    [global::System.Xml.Serialization.XmlElementAttribute("volume-name")]
     public string VolumeName
     {
       get
@@ -20,14 +21,20 @@ namespace GaldaLor.Filer.Vserver.Volume
     }
   }
   
-  [System.Xml.Serialization.XmlRootAttribute("results")]
+  [global::System.Xml.Serialization.XmlRootAttribute("results")]
   public partial class VolumeRestrictAsyncResult : GaldaLor.ApiResult
   {
+    private long? ResultErrorCodeField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ResultErrorCodeSpecified;
+    private string ResultErrorMessageField;
+    private decimal? ResultJobidField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ResultJobidSpecified;
+    private string ResultStatusField;
     /// <summary>
     /// ResultErrorCode and ResultJobid set their Specified flags on every assignment, while
     /// ResultErrorMessage and ResultStatus are plain strings.
     /// </summary>
-    [System.Xml.Serialization.XmlElementAttribute("result-error-code")]
+    [global::System.Xml.Serialization.XmlElementAttribute("result-error-code")]
     public long? ResultErrorCode
     {
       get
@@ -41,7 +48,7 @@ namespace GaldaLor.Filer.Vserver.Volume
       }
     }
     
-    [System.Xml.Serialization.XmlElementAttribute("result-error-message")]
+    [global::System.Xml.Serialization.XmlElementAttribute("result-error-message")]
     public string ResultErrorMessage
     {
       get
@@ -57,7 +64,7 @@ namespace GaldaLor.Filer.Vserver.Volume
     /// <summary>
     /// The job id is held as decimal?, so ids wider than the long range still fit.
     /// </summary>
-    [System.Xml.Serialization.XmlElementAttribute("result-jobid")]
+    [global::System.Xml.Serialization.XmlElementAttribute("result-jobid")]
     public decimal? ResultJobid
     {
       get
@@ -71,7 +78,7 @@ namespace GaldaLor.Filer.Vserver.Volume
       }
     }
     
-    [System.Xml.Serialization.XmlElementAttribute("result-status")]
+    [global::System.Xml.Serialization.XmlElementAttribute("result-status")]
     public string ResultStatus
     {
       get

@@ -20,6 +20,8 @@ namespace GaldaLor.Filer.Vserver.Volume
 	[XmlRoot("volume-rename")]
 	public partial class VolumeRename : NaApi<VolumeRenameResult>
 	{
+		private String NewVolumeNameField;
+		private String VolumeField;
 		/// <summary>
 		/// Name the volume takes after the call.
 		/// </summary>

@@ -18,6 +18,7 @@ namespace GaldaLor.Filer.Vserver.Volume
 	[XmlRoot("volume-restrict")]
 	public partial class VolumeRestrict : NaApi<VolumeRestrictResult>
 	{
+		private String NameField;
 		/// <summary>
 		/// Name of the volume to restrict. Client access to a restricted volume is denied.
 		/// </summary>

@@ -42,6 +42,8 @@ namespace GaldaLor.Filer.Vserver.Volume
 	[XmlRoot("volume-size-async")]
 	public partial class VolumeSizeAsync : NaApi<VolumeSizeAsyncResult>
 	{
+		private String NewSizeField;
+		private String VolumeNameField;
 		/// <summary>
 		/// Number with its unit attached and no space between them; with no unit, bytes are
 		/// assumed. "+5%" grows a 200 GB volume to 210 GB, "-75%" shrinks it to 50 GB, and an
@@ -72,6 +74,13 @@ namespace GaldaLor.Filer.Vserver.Volume
 	[XmlRoot("results")]
 	public partial class VolumeSizeAsyncResult : ApiResult
 	{
+		private Nullable<Int64> ResultErrorCodeField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ResultErrorCodeSpecified;
+		private String ResultErrorMessageField;
+		private Nullable<decimal> ResultJobidField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ResultJobidSpecified;
+		private String ResultStatusField;
+		private String VolumeSizeField;
 		///
 		/// <summary>
 		/// Error code, if error occurred. Possible values:<ul><li>

@@ -13,6 +13,7 @@ namespace GaldaLor.Filer.Vserver.Volume {
     /// </summary>
     [XmlRootAttribute("volume-space-get-iter")]
     public partial class VolumeSpaceGetIter : NaApi<VolumeSpaceGetIterResult> {
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
         // Attributes that are to be returned in the
         // result
         private SpaceInfo DesiredAttributesField;

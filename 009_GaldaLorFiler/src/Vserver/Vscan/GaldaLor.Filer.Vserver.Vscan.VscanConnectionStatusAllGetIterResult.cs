@@ -1,6 +1,6 @@
 namespace GaldaLor.Filer.Vserver.Vscan
 {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
 
     /// <summary>
     /// This API returns a list of all active Vscan connections and may be

@@ -1,8 +1,8 @@
 namespace GaldaLor.Filer.Vserver.Vscan
 {
     using System;
-    using System.Xml.Serialization;
-    using System.ComponentModel;
+    using global::System.Xml.Serialization;
+    using global::System.ComponentModel;
 
     /// <summary>
     /// GaldaLor Vscan Events Info.

@@ -1,7 +1,7 @@
 namespace GaldaLor.Filer.Vserver.Vscan
 {
-    using System.Xml.Serialization;
-    using System.ComponentModel;
+    using global::System.Xml.Serialization;
+    using global::System.ComponentModel;
 
     /// <summary>
     /// GaldaLor Vscan Status Info.

@@ -5,6 +5,20 @@ namespace GaldaLor.Filer.Vserver.Vscan
     [XmlRoot("vscan-active-scanner-pool-info")]
     public partial class VscanActiveScannerPoolInfo : GaldaLor.NaSerializable
     {
+        private long? SessionTeardownTimeoutField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool SessionTeardownTimeoutSpecified;
+        private string VserverField;
+        private long? MaxSessionSetupRetriesField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxSessionSetupRetriesSpecified;
+        private string[] PrivilegedUsersField;
+        private long? RequestTimeoutField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool RequestTimeoutSpecified;
+        private long? ScanQueueTimeoutField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ScanQueueTimeoutSpecified;
+        private string[] ScannerPoolsField;
+        private string[] ServersField;
+        private long? SessionSetupTimeoutField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool SessionSetupTimeoutSpecified;
         /// <summary>
         /// <para>Maximum number of session setup retries over all active servers.</para>
         /// </summary>

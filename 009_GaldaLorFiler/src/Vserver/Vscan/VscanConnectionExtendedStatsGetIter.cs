@@ -3,32 +3,17 @@ using System.Xml.Schema;
 using System.Xml;
 using GaldaLor;
 using GaldaLor.Filer;
-using GaldaLor.Filer.Aggregate;
-using GaldaLor.Filer.Start;
-using GaldaLor.Filer.Admin;
 using GaldaLor.Filer.Cluster;
-using GaldaLor.Filer.Cmode;
-using GaldaLor.Filer.CR.Incmprstn;
-using GaldaLor.Filer.CR.Inexpir;
-using GaldaLor.Filer.Export;
-using GaldaLor.Filer.Extface;
-using GaldaLor.Filer.Filer;
 using GaldaLor.Filer.Fpolicy;
 using GaldaLor.Filer.Lun;
 using GaldaLor.Filer.Net;
 using GaldaLor.Filer.Nfs;
-using GaldaLor.Filer.Nis;
 using GaldaLor.Filer.Perf;
 using GaldaLor.Filer.Qtree;
 using GaldaLor.Filer.Quota;
-using GaldaLor.Filer.Raid;
-using GaldaLor.Filer.Role;
-using GaldaLor.Filer.San;
-using GaldaLor.Filer.Security;
 using GaldaLor.Filer.Snaplock;
 using GaldaLor.Filer.Snapmirror;
 using GaldaLor.Filer.Snapshot;
-using GaldaLor.Filer.Storage;
 using GaldaLor.Filer.System;
 using GaldaLor.Filer.Vfiler;
 using GaldaLor.Filer.Volume;
@@ -37,6 +22,11 @@ using GaldaLor.Filer.Vserver;
 namespace GaldaLor.Filer.Vserver.Vscan {
     [XmlRoot("vscan-connection-extended-stats-get-iter")]
     public partial class VscanConnectionExtendedStatsGetIter : NaApi<VscanConnectionExtendedStatsGetIterResult> {
+        private VscanConnectionExtendedStatsInfo DesiredAttributesField;
+        private long? MaxRecordsField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+        private VscanConnectionExtendedStatsInfo QueryField;
+        private string TagField;
         /// <summary>
         /// Query and DesiredAttributes share one type. Each one that is left null is simply not
         /// written, so filling the wrong member changes what the request means without any error.
@@ -89,6 +79,9 @@ namespace GaldaLor.Filer.Vserver.Vscan {
     }
     [XmlRoot("results")]
     public partial class VscanConnectionExtendedStatsGetIterResult : ApiResult {
+        private string NextTagField;
+        private long? NumRecordsField;
+        private VscanConnectionExtendedStatsInfo[] AttributesListField;
         /// <summary>
         /// This stays null, not empty, when the reply has no attributes-list element. Check it
         /// before iterating, even when NumRecords reads 0.

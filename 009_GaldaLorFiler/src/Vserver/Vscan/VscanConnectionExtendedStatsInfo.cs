@@ -1,6 +1,6 @@
 namespace GaldaLor.Filer.Vserver.Vscan
 {
-	using System.Xml.Serialization;
+	using global::System.Xml.Serialization;
 	using GaldaLor;
 	
 	
@@ -12,6 +12,14 @@ namespace GaldaLor.Filer.Vserver.Vscan
 	[XmlRoot("vscan-connection-extended-stats-info")]
 	public partial class VscanConnectionExtendedStatsInfo : NaSerializable
 	{
+		private string VserverField;
+		private string[] ExtendedStatsField;
+		private string NodeField;
+		private string ServerField;
+		private string ServerStatusField;
+		private string ServerTypeField;
+		private string VendorField;
+		private string VersionField;
 		#region Public Properties
 		/// <summary>
 		///Contains extended stats

@@ -5,15 +5,27 @@ namespace GaldaLor.Filer.Vserver.Vscan
     using GaldaLor;
 	
 	
-    [System.Xml.Serialization.XmlRoot("vscan-connection-status-all-info")]
+    [global::System.Xml.Serialization.XmlRoot("vscan-connection-status-all-info")]
     public partial class VscanConnectionStatusAllInfo : NaSerializable
     {
+        private string ServerField;
+        private string ServerStatusField;
+        private string ServerTypeField;
+        private string VendorField;
+        private string VersionField;
+        private string VserverField;
+        private int ConnectedSinceField;
+        private string DisconnectReasonField;
+        private int DisconnectedSinceField;
+        private string LifField;
+        private string NodeField;
+        private string PrivilegedUserField;
         /// <summary>
         /// ConnectedSince and DisconnectedSince are non-nullable ints. When either element is
         /// missing from a reply, the field stays 0, so 0 cannot be told apart from absent. Element
         /// text above 2,147,483,647 makes deserialization throw.
         /// </summary>
-        [System.Xml.Serialization.XmlElement("connected-since")]
+        [global::System.Xml.Serialization.XmlElement("connected-since")]
         public int ConnectedSince
         {
             get
@@ -26,7 +38,7 @@ namespace GaldaLor.Filer.Vserver.Vscan
             }
         }
         
-        [System.Xml.Serialization.XmlElement("disconnect-reason")]
+        [global::System.Xml.Serialization.XmlElement("disconnect-reason")]
         public string DisconnectReason
         {
             get
@@ -39,7 +51,7 @@ namespace GaldaLor.Filer.Vserver.Vscan
             }
         }
         
-        [System.Xml.Serialization.XmlElement("disconnected-since")]
+        [global::System.Xml.Serialization.XmlElement("disconnected-since")]
         public int DisconnectedSince
         {
             get
@@ -52,7 +64,7 @@ namespace GaldaLor.Filer.Vserver.Vscan
             }
         }
         
-        [System.Xml.Serialization.XmlElement("lif")]
+        [global::System.Xml.Serialization.XmlElement("lif")]
         public string Lif
         {
             get
@@ -65,7 +77,7 @@ namespace GaldaLor.Filer.Vserver.Vscan
             }
         }
         
-        [System.Xml.Serialization.XmlElement("node")]
+        [global::System.Xml.Serialization.XmlElement("node")]
         public string Node
         {
             get
@@ -82,7 +94,7 @@ namespace GaldaLor.Filer.Vserver.Vscan
         /// Every string field is null when its element is absent from the reply. Check before
         /// comparing or formatting.
         /// </summary>
-        [System.Xml.Serialization.XmlElement("privileged-user")]
+        [global::System.Xml.Serialization.XmlElement("privileged-user")]
         public string PrivilegedUser
         {
             get
@@ -95,7 +107,7 @@ namespace GaldaLor.Filer.Vserver.Vscan
             }
         }
         
-        [System.Xml.Serialization.XmlElement("server")]
+        [global::System.Xml.Serialization.XmlElement("server")]
         public string Server
         {
             get
@@ -112,7 +124,7 @@ namespace GaldaLor.Filer.Vserver.Vscan
         /// server-status, server-type and disconnect-reason arrive as free strings. No set of
         /// allowed values is enforced here.
         /// </summary>
-        [System.Xml.Serialization.XmlElement("server-status")]
+        [global::System.Xml.Serialization.XmlElement("server-status")]
         public string ServerStatus
         {
             get
@@ -125,7 +137,7 @@ namespace GaldaLor.Filer.Vserver.Vscan
             }
         }
         
-        [System.Xml.Serialization.XmlElement("server-type")]
+        [global::System.Xml.Serialization.XmlElement("server-type")]
         public string ServerType
         {
             get
@@ -138,7 +150,7 @@ namespace GaldaLor.Filer.Vserver.Vscan
             }
         }
         
-        [System.Xml.Serialization.XmlElement("vendor")]
+        [global::System.Xml.Serialization.XmlElement("vendor")]
         public string Vendor
         {
             get
@@ -155,7 +167,7 @@ namespace GaldaLor.Filer.Vserver.Vscan
         /// Version holds the version element's text as a string and is not parsed into
         /// System.Version.
         /// </summary>
-        [System.Xml.Serialization.XmlElement("version")]
+        [global::System.Xml.Serialization.XmlElement("version")]
         public string Version
         {
             get
@@ -168,7 +180,7 @@ namespace GaldaLor.Filer.Vserver.Vscan
             }
         }
         
-        [System.Xml.Serialization.XmlElement("vserver")]
+        [global::System.Xml.Serialization.XmlElement("vserver")]
         public string Vserver
         {
             get

@@ -5,6 +5,7 @@ namespace GaldaLor.Filer.Vserver.Vscan
     [XmlRootAttribute("vscan-events-get-iter", Namespace="", IsNullable=false)]
     public partial class VscanEventsGetIter : NaApi<VscanEventsGetIterResult>
     {
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
     
         /// <summary>
         /// DesiredAttributes and Query both use VscanEventsInfo. Either one left null is omitted

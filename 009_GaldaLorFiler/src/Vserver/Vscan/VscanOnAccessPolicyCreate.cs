@@ -5,6 +5,7 @@ namespace GaldaLor.Filer.Vserver.Vscan
     [XmlRootAttribute("vscan-on-access-policy-create", Namespace="", IsNullable=false)]
     public partial class VscanOnAccessPolicyCreate : NaApi<VscanOnAccessPolicyCreateResult>
     {
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReturnRecordSpecified;
     
         /// <summary>
         /// For each array member, null leaves its wrapper element out of the request, while an

@@ -5,10 +5,22 @@ namespace GaldaLor.Filer.Vserver.Vscan
     using GaldaLor;
 	
 	
-    [System.Xml.Serialization.XmlRoot("vscan-on-access-policy-info")]
+    [global::System.Xml.Serialization.XmlRoot("vscan-on-access-policy-info")]
     public partial class VscanOnAccessPolicyInfo : NaSerializable
     {
-        [System.Xml.Serialization.XmlElement("admin-owner")]
+        private decimal MaxFileSizeField;
+        private string[] PathsToExcludeField;
+        private string PolicyNameField;
+        private string ProtocolField;
+        private bool ScanFilesWithNoExtField;
+        private string AdminOwnerField;
+        private string VserverField;
+        private string[] FileExtToExcludeField;
+        private string[] FileExtToIncludeField;
+        private string[] FiltersField;
+        private bool? IsPolicyEnabledField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsPolicyEnabledSpecified;
+        [global::System.Xml.Serialization.XmlElement("admin-owner")]
         public string AdminOwner
         {
             get
@@ -25,8 +37,8 @@ namespace GaldaLor.Filer.Vserver.Vscan
         /// FileExtToExclude and FileExtToInclude use the same item name, file-extension. They are
         /// told apart only by their wrappers, file-ext-to-exclude and file-ext-to-include.
         /// </summary>
-        [System.Xml.Serialization.XmlArrayItem("file-extension")]
-        [System.Xml.Serialization.XmlArray("file-ext-to-exclude")]
+        [global::System.Xml.Serialization.XmlArrayItem("file-extension")]
+        [global::System.Xml.Serialization.XmlArray("file-ext-to-exclude")]
         public string[] FileExtToExclude
         {
             get
@@ -39,8 +51,8 @@ namespace GaldaLor.Filer.Vserver.Vscan
             }
         }
         
-        [System.Xml.Serialization.XmlArrayItem("file-extension")]
-        [System.Xml.Serialization.XmlArray("file-ext-to-include")]
+        [global::System.Xml.Serialization.XmlArrayItem("file-extension")]
+        [global::System.Xml.Serialization.XmlArray("file-ext-to-include")]
         public string[] FileExtToInclude
         {
             get
@@ -57,8 +69,8 @@ namespace GaldaLor.Filer.Vserver.Vscan
         /// Filters is read from vscan-on-access-policy-filter items inside filters. It stays null
         /// if filters is absent.
         /// </summary>
-        [System.Xml.Serialization.XmlArray("filters")]
-        [System.Xml.Serialization.XmlArrayItem("vscan-on-access-policy-filter")]
+        [global::System.Xml.Serialization.XmlArray("filters")]
+        [global::System.Xml.Serialization.XmlArrayItem("vscan-on-access-policy-filter")]
         public string[] Filters
         {
             get
@@ -71,7 +83,7 @@ namespace GaldaLor.Filer.Vserver.Vscan
             }
         }
         
-        [System.Xml.Serialization.XmlElement("is-policy-enabled")]
+        [global::System.Xml.Serialization.XmlElement("is-policy-enabled")]
         public bool? IsPolicyEnabled
         {
             get
@@ -91,7 +103,7 @@ namespace GaldaLor.Filer.Vserver.Vscan
         /// MaxFileSize is a non-nullable decimal. A missing max-file-size reads as 0, and a new
         /// instance carries 0, not null.
         /// </summary>
-        [System.Xml.Serialization.XmlElement("max-file-size")]
+        [global::System.Xml.Serialization.XmlElement("max-file-size")]
         public decimal MaxFileSize
         {
             get
@@ -107,8 +119,8 @@ namespace GaldaLor.Filer.Vserver.Vscan
         /// <summary>
         /// Each file-path item inside paths-to-exclude becomes one string, in document order.
         /// </summary>
-        [System.Xml.Serialization.XmlArrayItem("file-path")]
-        [System.Xml.Serialization.XmlArray("paths-to-exclude")]
+        [global::System.Xml.Serialization.XmlArrayItem("file-path")]
+        [global::System.Xml.Serialization.XmlArray("paths-to-exclude")]
         public string[] PathsToExclude
         {
             get
@@ -121,7 +133,7 @@ namespace GaldaLor.Filer.Vserver.Vscan
             }
         }
         
-        [System.Xml.Serialization.XmlElement("policy-name")]
+        [global::System.Xml.Serialization.XmlElement("policy-name")]
         public string PolicyName
         {
             get
@@ -134,7 +146,7 @@ namespace GaldaLor.Filer.Vserver.Vscan
             }
         }
         
-        [System.Xml.Serialization.XmlElement("protocol")]
+        [global::System.Xml.Serialization.XmlElement("protocol")]
         public string Protocol
         {
             get
@@ -150,7 +162,7 @@ namespace GaldaLor.Filer.Vserver.Vscan
         /// <summary>
         /// ScanFilesWithNoExt is a plain bool, so absent and false look the same after reading.
         /// </summary>
-        [System.Xml.Serialization.XmlElement("scan-files-with-no-ext")]
+        [global::System.Xml.Serialization.XmlElement("scan-files-with-no-ext")]
         public bool ScanFilesWithNoExt
         {
             get
@@ -163,7 +175,7 @@ namespace GaldaLor.Filer.Vserver.Vscan
             }
         }
         
-        [System.Xml.Serialization.XmlElement("vserver")]
+        [global::System.Xml.Serialization.XmlElement("vserver")]
         public string Vserver
         {
             get

@@ -15,6 +15,8 @@ namespace GaldaLor.Filer.Vserver.Vscan
     [XmlRoot("vscan-on-access-policy-status-modify")]
     public partial class VscanOnAccessPolicyStatusModify : NaApi<VscanOnAccessPolicyStatusModifyResult>
     {
+        private string PolicyNameField;
+        private Nullable<bool> PolicyStatusField;
 
         /// <summary>
         ///Attribute: policy-name

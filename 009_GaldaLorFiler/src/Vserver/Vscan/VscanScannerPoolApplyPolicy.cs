@@ -4,6 +4,9 @@ using GaldaLor;
 namespace GaldaLor.Filer.Vserver.Vscan {
     [XmlRoot("vscan-scanner-pool-apply-policy")]
     public partial class VscanScannerPoolApplyPolicy : NaApi<VscanScannerPoolApplyPolicyResult> {
+        private string ClusterField;
+        private string ScannerPolicyField;
+        private string ScannerPoolField;
         /// <summary>
         /// Three string parameters, each omitted from the request when null. The class checks none
         /// of them.

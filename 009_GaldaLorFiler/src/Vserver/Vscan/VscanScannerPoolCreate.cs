@@ -3,32 +3,17 @@ using System.Xml.Schema;
 using System.Xml;
 using GaldaLor;
 using GaldaLor.Filer;
-using GaldaLor.Filer.Aggregate;
-using GaldaLor.Filer.Start;
-using GaldaLor.Filer.Admin;
 using GaldaLor.Filer.Cluster;
-using GaldaLor.Filer.Cmode;
-using GaldaLor.Filer.CR.Incmprstn;
-using GaldaLor.Filer.CR.Inexpir;
-using GaldaLor.Filer.Export;
-using GaldaLor.Filer.Extface;
-using GaldaLor.Filer.Filer;
 using GaldaLor.Filer.Fpolicy;
 using GaldaLor.Filer.Lun;
 using GaldaLor.Filer.Net;
 using GaldaLor.Filer.Nfs;
-using GaldaLor.Filer.Nis;
 using GaldaLor.Filer.Perf;
 using GaldaLor.Filer.Qtree;
 using GaldaLor.Filer.Quota;
-using GaldaLor.Filer.Raid;
-using GaldaLor.Filer.Role;
-using GaldaLor.Filer.San;
-using GaldaLor.Filer.Security;
 using GaldaLor.Filer.Snaplock;
 using GaldaLor.Filer.Snapmirror;
 using GaldaLor.Filer.Snapshot;
-using GaldaLor.Filer.Storage;
 using GaldaLor.Filer.System;
 using GaldaLor.Filer.Vfiler;
 using GaldaLor.Filer.Volume;
@@ -37,6 +22,21 @@ using GaldaLor.Filer.Vserver;
 namespace GaldaLor.Filer.Vserver.Vscan {
     [XmlRoot("vscan-scanner-pool-create")]
     public partial class VscanScannerPoolCreate : NaApi<VscanScannerPoolCreateResult> {
+        private string[] ServersField;
+        private long? SessionSetupTimeoutField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool SessionSetupTimeoutSpecified;
+        private long? SessionTeardownTimeoutField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool SessionTeardownTimeoutSpecified;
+        private long? MaxSessionSetupRetriesField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxSessionSetupRetriesSpecified;
+        private string[] PrivilegedUsersField;
+        private long? RequestTimeoutField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool RequestTimeoutSpecified;
+        private bool? ReturnRecordField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReturnRecordSpecified;
+        private long? ScanQueueTimeoutField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ScanQueueTimeoutSpecified;
+        private string ScannerPoolField;
         /// <summary>
         /// The NaApi type argument ties this request to VscanScannerPoolCreateResult. Only value
         /// members that were assigned, and strings and arrays that are non-null, appear in the
@@ -146,6 +146,7 @@ namespace GaldaLor.Filer.Vserver.Vscan {
     }
     [XmlRoot("results")]
     public partial class VscanScannerPoolCreateResult : ApiResult {
+        private VscanScannerPoolInfo ResultField;
         /// <summary>
         /// Result stays null whenever the reply carries no result element, so test it before
         /// reading pool fields.

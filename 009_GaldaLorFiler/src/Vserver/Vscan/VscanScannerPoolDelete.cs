@@ -4,6 +4,7 @@ namespace GaldaLor.Filer.Vserver.Vscan
     [XmlRoot("vscan-scanner-pool-delete")]
     public partial class VscanScannerPoolDelete : GaldaLor.NaApi<GaldaLor.Filer.Vserver.Vscan.VscanScannerPoolDeleteResult>
     {
+        private string ScannerPoolField;
         /// <summary>
         /// <para>Name of the scanner pool.</para>
         /// </summary>

@@ -15,6 +15,11 @@ namespace GaldaLor.Filer.Vserver.Vscan
     [XmlRoot("vscan-scanner-pool-get-iter")]
     public partial class VscanScannerPoolGetIter : NaApi<VscanScannerPoolGetIterResult>
     {
+        private VscanScannerPoolInfo DesiredAttributesField;
+        private Nullable<long> MaxRecordsField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+        private VscanScannerPoolInfo QueryField;
+        private string TagField;
 
         /// <summary>
         ///Attribute: desired-attributes

@@ -14,6 +14,9 @@ namespace GaldaLor.Filer.Vserver.Vscan
 	[XmlRoot("results")]
 	public partial class VscanScannerPoolGetIterResult : ApiResult
 	{
+        private VscanScannerPoolInfo[] AttributesListField;
+        private string NextTagField;
+        private Nullable<long> NumRecordsField;
 
         /// <summary>
         ///Attribute: attributes-list

@@ -1,6 +1,6 @@
 namespace GaldaLor.Filer.Vserver.Vserver
 {
-	using System.Xml.Serialization;
+	using global::System.Xml.Serialization;
 	using GaldaLor;
 	
 	
@@ -10,6 +10,8 @@ namespace GaldaLor.Filer.Vserver.Vserver
 	[XmlRoot("vserver-aggr-info")]
 	public partial class VserverAggrInfo : NaSerializable
 	{
+		private decimal AggrAvailsizeField;
+		private string AggrNameField;
 		#region Public Properties
 		/// <summary>
 		///Aggr available space in bytes.

@@ -5,15 +5,16 @@ namespace GaldaLor.Filer.Vserver.Vserver
     using GaldaLor;
 	
 	
-    [System.Xml.Serialization.XmlRoot("vserver-data-policy-validation-get-error")]
+    [global::System.Xml.Serialization.XmlRoot("vserver-data-policy-validation-get-error")]
     public partial class VserverDataPolicyValidationGetError : NaApi<VserverDataPolicyValidationGetErrorResult>
     {
+        private string ExpressionField;
         /// <summary>
         /// Sends one expression string, and a null Expression omits the element.
         /// VserverDataPolicyValidationGetErrorResult adds no properties, so only base ApiResult
         /// members come back.
         /// </summary>
-        [System.Xml.Serialization.XmlElement("expression")]
+        [global::System.Xml.Serialization.XmlElement("expression")]
         public string Expression
         {
             get
@@ -30,7 +31,7 @@ namespace GaldaLor.Filer.Vserver.Vserver
     ///<summary>
     ///  The result of executing vserver-data-policy-validation-get-error
     ///</summary>
-    [System.Xml.Serialization.XmlRoot("results")]
+    [global::System.Xml.Serialization.XmlRoot("results")]
     public partial class VserverDataPolicyValidationGetErrorResult : GaldaLor.ApiResult
     {
     }

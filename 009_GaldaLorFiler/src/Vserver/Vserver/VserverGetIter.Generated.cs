@@ -5,14 +5,19 @@ namespace GaldaLor.Filer.Vserver.Vserver
     using GaldaLor;
 	
 	
-    [System.Xml.Serialization.XmlRoot("vserver-get-iter")]
+    [global::System.Xml.Serialization.XmlRoot("vserver-get-iter")]
     public partial class VserverGetIter : NaApi<VserverGetIterResult>
     {
+        private VserverInfo DesiredAttributesField;
+        private long? MaxRecordsField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+        private VserverInfo QueryField;
+        private string TagField;
         /// <summary>
         /// Query and DesiredAttributes are both VserverInfo but are sent under different elements:
         /// query and desired-attributes.
         /// </summary>
-        [System.Xml.Serialization.XmlElement("desired-attributes")]
+        [global::System.Xml.Serialization.XmlElement("desired-attributes")]
         public VserverInfo DesiredAttributes
         {
             get
@@ -25,7 +30,7 @@ namespace GaldaLor.Filer.Vserver.Vserver
             }
         }
         
-        [System.Xml.Serialization.XmlElement("max-records")]
+        [global::System.Xml.Serialization.XmlElement("max-records")]
         public long? MaxRecords
         {
             get
@@ -42,7 +47,7 @@ namespace GaldaLor.Filer.Vserver.Vserver
             }
         }
         
-        [System.Xml.Serialization.XmlElement("query")]
+        [global::System.Xml.Serialization.XmlElement("query")]
         public VserverInfo Query
         {
             get
@@ -55,7 +60,7 @@ namespace GaldaLor.Filer.Vserver.Vserver
             }
         }
         
-        [System.Xml.Serialization.XmlElement("tag")]
+        [global::System.Xml.Serialization.XmlElement("tag")]
         public string Tag
         {
             get
@@ -72,11 +77,14 @@ namespace GaldaLor.Filer.Vserver.Vserver
     ///<summary>
     ///  The result of executing vserver-get-iter
     ///</summary>
-    [System.Xml.Serialization.XmlRoot("results")]
+    [global::System.Xml.Serialization.XmlRoot("results")]
     public partial class VserverGetIterResult : GaldaLor.ApiResult
     {
-        [System.Xml.Serialization.XmlArray("attributes-list")]
-        [System.Xml.Serialization.XmlArrayItem("vserver-info")]
+        private string NextTagField;
+        private long? NumRecordsField;
+        private VserverInfo[] AttributesListField;
+        [global::System.Xml.Serialization.XmlArray("attributes-list")]
+        [global::System.Xml.Serialization.XmlArrayItem("vserver-info")]
         public VserverInfo[] AttributesList
         {
             get
@@ -93,7 +101,7 @@ namespace GaldaLor.Filer.Vserver.Vserver
         /// NextTag and the request's Tag are both plain strings, so a returned NextTag can be
         /// copied into Tag unchanged. NumRecords is null when num-records is absent.
         /// </summary>
-        [System.Xml.Serialization.XmlElement("next-tag")]
+        [global::System.Xml.Serialization.XmlElement("next-tag")]
         public string NextTag
         {
             get
@@ -106,7 +114,7 @@ namespace GaldaLor.Filer.Vserver.Vserver
             }
         }
         
-        [System.Xml.Serialization.XmlElement("num-records")]
+        [global::System.Xml.Serialization.XmlElement("num-records")]
         public long? NumRecords
         {
             get

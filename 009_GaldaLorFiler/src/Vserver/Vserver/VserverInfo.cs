@@ -4,6 +4,38 @@ using GaldaLor;
 namespace GaldaLor.Filer.Vserver.Vserver {
     [XmlRoot("vserver-info")]
     public partial class VserverInfo : NaSerializable {
+        private string LdapDomainField;
+        private string MaxVolumesField;
+        private string[] NameMappingSwitchField;
+        private string[] NameServerSwitchField;
+        private string NisDomainField;
+        private string[] AggrListField;
+        private string OperationalStateField;
+        private string OperationalStateStoppedReasonField;
+        private string QosPolicyGroupField;
+        private string QuotaPolicyField;
+        private string RootVolumeField;
+        private string RootVolumeAggregateField;
+        private string RootVolumeSecurityStyleField;
+        private string SnapshotPolicyField;
+        private string StateField;
+        private string UuidField;
+        private string[] AllowedProtocolsField;
+        private long? VolumeDeleteRetentionHoursField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool VolumeDeleteRetentionHoursSpecified;
+        private VserverAggrInfo[] VserverAggrInfoListField;
+        private string VserverNameField;
+        private string VserverSubtypeField;
+        private string VserverTypeField;
+        private string AntivirusOnAccessPolicyField;
+        private string CommentField;
+        private string[] DisallowedProtocolsField;
+        private string IpspaceField;
+        private bool? IsConfigLockedForChangesField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsConfigLockedForChangesSpecified;
+        private bool? IsRepositoryVserverField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsRepositoryVserverSpecified;
+        private string LanguageField;
         /// <summary>
         /// Vserver record. XmlRoot names the element only when this type is the document root. Each
         /// string array reads from a wrapper element with one child per item, so an aggr-list

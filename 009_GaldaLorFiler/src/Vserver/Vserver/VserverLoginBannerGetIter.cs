@@ -4,6 +4,11 @@ using GaldaLor;
 namespace GaldaLor.Filer.Vserver.Vserver {
     [XmlRoot("vserver-login-banner-get-iter")]
     public partial class VserverLoginBannerGetIter : NaApi<VserverLoginBannerGetIterResult> {
+        private VserverLoginBannerInfo DesiredAttributesField;
+        private long? MaxRecordsField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+        private VserverLoginBannerInfo QueryField;
+        private string TagField;
         /// <summary>
         /// DesiredAttributes and Query share the VserverLoginBannerInfo type but map separate
         /// elements.

@@ -4,6 +4,9 @@ using GaldaLor;
 namespace GaldaLor.Filer.Vserver.Vserver {
     [XmlRoot("results")]
     public partial class VserverLoginBannerGetIterResult : ApiResult {
+        private VserverLoginBannerInfo[] AttributesListField;
+        private string NextTagField;
+        private long? NumRecordsField;
         /// <summary>
         /// Items are read from vserver-login-banner-info children of an attributes-list wrapper.
         /// </summary>

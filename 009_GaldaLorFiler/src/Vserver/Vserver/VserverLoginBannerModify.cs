@@ -15,6 +15,7 @@ namespace GaldaLor.Filer.Vserver.Vserver
     [XmlRoot("vserver-login-banner-modify")]
     public partial class VserverLoginBannerModify : NaApi<VserverLoginBannerModifyResult>
     {
+        private string MessageField;
 
         /// <summary>
         ///Attribute: message

@@ -15,6 +15,19 @@ namespace GaldaLor.Filer.Vserver.Vserver
     [XmlRoot("vserver-login-banner-modify-iter")]
     public partial class VserverLoginBannerModifyIter : NaApi<VserverLoginBannerModifyIterResult>
     {
+        private Nullable<bool> ReturnFailureListField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReturnFailureListSpecified;
+        private Nullable<bool> ReturnSuccessListField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReturnSuccessListSpecified;
+        private string TagField;
+        private Nullable<bool> ContinueOnFailureField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ContinueOnFailureSpecified;
+        private Nullable<long> MaxFailureCountField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxFailureCountSpecified;
+        private Nullable<long> MaxRecordsField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+        private string MessageField;
+        private VserverLoginBannerInfo QueryField;
 
         /// <summary>
         ///Attribute: continue-on-failure

@@ -14,6 +14,13 @@ namespace GaldaLor.Filer.Vserver.Vserver
 	[XmlRoot("results")]
 	public partial class VserverLoginBannerModifyIterResult : ApiResult
 	{
+        private VserverLoginBannerModifyIterInfo[] FailureListField;
+        private string NextTagField;
+        private Nullable<long> NumFailedField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool NumFailedSpecified;
+        private Nullable<long> NumSucceededField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool NumSucceededSpecified;
+        private VserverLoginBannerModifyIterInfo[] SuccessListField;
 
         /// <summary>
         ///Attribute: failure-list

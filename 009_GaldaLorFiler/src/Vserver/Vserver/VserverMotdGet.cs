@@ -10,6 +10,7 @@ namespace GaldaLor.Filer.Vserver.Vserver {
 	/// </summary>
 	[XmlRoot("vserver-motd-get")]
 	public partial class VserverMotdGet : NaApi<VserverMotdGetResult> {
+		private VserverMotdInfo DesiredAttributesField;
 	
 		/// <summary>
 		/// If specified, the API will return only the specified attributes

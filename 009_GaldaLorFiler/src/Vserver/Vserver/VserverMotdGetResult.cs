@@ -7,6 +7,7 @@ namespace GaldaLor.Filer.Vserver.Vserver {
 	/// </summary>
 	[XmlRoot("results")]
 	public partial class VserverMotdGetResult : ApiResult {
+		private VserverMotdInfo AttributesField;
 	
 		/// <summary>
 		/// Returns the login-banner and the motd-message configured

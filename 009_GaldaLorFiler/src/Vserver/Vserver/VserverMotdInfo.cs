@@ -8,6 +8,7 @@ namespace GaldaLor.Filer.Vserver.Vserver
     [XmlRoot("vserver-motd-info")]
     public partial class VserverMotdInfo : NaSerializable
     {
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsClusterMessageEnabledSpecified;
         #region Fields
 
         #region IsClusterMessageEnabled

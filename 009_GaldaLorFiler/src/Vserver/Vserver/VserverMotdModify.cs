@@ -4,6 +4,9 @@ namespace GaldaLor.Filer.Vserver.Vserver
     [XmlRoot("vserver-motd-modify")]
     public partial class VserverMotdModify : GaldaLor.NaApi<GaldaLor.Filer.Vserver.Vserver.VserverMotdModifyResult>
     {
+        private bool? IsClusterMessageEnabledField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsClusterMessageEnabledSpecified;
+        private string MessageField;
         /// <summary>
         /// Assigning this property also sets IsClusterMessageEnabledSpecified, which XmlSerializer
         /// checks before writing the element. If it is never assigned, the element is left out of

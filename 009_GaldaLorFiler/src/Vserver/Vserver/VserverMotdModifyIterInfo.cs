@@ -7,12 +7,14 @@ namespace GaldaLor.Filer.Vserver.Vserver
     [XmlRoot("vserver-motd-modify-iter-info")]
     public partial class VserverMotdModifyIterInfo : NaSerializable
     {
+        private global::System.Nullable<long> ErrorCodeField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ErrorCodeSpecified;
         /// <summary>
         /// Assigning ErrorCode, even null, sets ErrorCodeSpecified. ErrorCode and ErrorMessage stay
         /// null when the reply leaves them out.
         /// </summary>
         [XmlElement("error-code")]
-        public System.Nullable<long> ErrorCode
+        public global::System.Nullable<long> ErrorCode
         {
             get { return ErrorCodeField; }
             set

@@ -13,6 +13,8 @@ namespace GaldaLor.Filer.Vserver.Vserver
 
   public partial class VserverLoginBannerInfo : NaSerializable
   {
+    private string MessageField;
+    private string VserverField;
     /// <summary>
     /// VserverLoginBannerInfo serves both as the reply payload and as the desired-attributes
     /// element of VserverLoginBannerGet.
@@ -58,6 +60,7 @@ namespace GaldaLor.Filer.Vserver.Vserver
 
   public partial class VserverLoginBannerGet : NaApi<VserverLoginBannerGetResult>
   {
+    private VserverLoginBannerInfo DesiredAttributesField;
     /// <summary>
     /// The desired attributes use the same info type that the reply returns in Attributes.
     /// </summary>
@@ -78,6 +81,7 @@ namespace GaldaLor.Filer.Vserver.Vserver
 
   public partial class VserverLoginBannerGetResult : ApiResult
   {
+    private VserverLoginBannerInfo AttributesField;
     [XmlElement(ElementName="attributes", Namespace="")]
     public VserverLoginBannerInfo Attributes
     {
@@ -107,6 +111,11 @@ namespace GaldaLor.Filer.Vserver.Vscan
 
   public partial class VscanActiveScannerPoolGetIter : NaApi<VscanActiveScannerPoolGetIterResult>
   {
+    private VscanActiveScannerPoolInfo DesiredAttributesField;
+    private global::System.Nullable<long> MaxRecordsField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+    private VscanActiveScannerPoolInfo QueryField;
+    private string TagField;
     /// <summary>
     /// DesiredAttributes and Query take the same info type but are serialized as separate elements,
     /// desired-attributes and query.
@@ -168,6 +177,9 @@ namespace GaldaLor.Filer.Vserver.Vscan
 
   public partial class VscanActiveScannerPoolGetIterResult : ApiResult
   {
+    private VscanActiveScannerPoolInfo[] AttributesListField;
+    private string NextTagField;
+    private global::System.Nullable<long> NumRecordsField;
     /// <summary>
     /// If the reply has no attributes-list element, this stays null. An empty wrapper gives a
     /// zero-length array, so check for null before iterating.
@@ -230,6 +242,10 @@ namespace GaldaLor.Filer.Vserver.Volume
 
   public partial class VolumeSetTotalFiles : NaApi<VolumeSetTotalFilesResult>
   {
+    private global::System.Nullable<bool> ForceField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ForceSpecified;
+    private global::System.Nullable<int> RequestedTotalFilesField;
+    private string VolumeField;
     [XmlElement(ElementName="force", Namespace="")]
     public global::System.Nullable<bool> Force
     {
@@ -276,6 +292,7 @@ namespace GaldaLor.Filer.Vserver.Volume
 
   public partial class VolumeSetTotalFilesResult : ApiResult
   {
+    private global::System.Nullable<int> ResultingTotalFilesField;
     [XmlElement(ElementName="resulting-total-files", Namespace="")]
     public global::System.Nullable<int> ResultingTotalFiles
     {
@@ -305,6 +322,11 @@ namespace GaldaLor.Filer.Vserver.Volume
 
   public partial class VolumeGetIter : NaApi<VolumeGetIterResult>
   {
+    private VolumeAttributes DesiredAttributesField;
+    private global::System.Nullable<long> MaxRecordsField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+    private VolumeAttributes QueryField;
+    private string TagField;
     /// <summary>
     /// DesiredAttributes and Query share the VolumeAttributes type but travel as distinct elements.
     /// </summary>
@@ -362,6 +384,9 @@ namespace GaldaLor.Filer.Vserver.Volume
 
   public partial class VolumeGetIterResult : ApiResult
   {
+    private VolumeAttributes[] AttributesListField;
+    private string NextTagField;
+    private global::System.Nullable<long> NumRecordsField;
     /// <summary>
     /// This stays null when attributes-list is absent from the reply, and is a zero-length array
     /// when the wrapper is present but empty.
@@ -420,6 +445,9 @@ namespace GaldaLor.Filer.Vserver.System
 
   public partial class SystemVersionTuple : NaSerializable
   {
+    private global::System.Nullable<long> GenerationField;
+    private global::System.Nullable<long> MajorField;
+    private global::System.Nullable<long> MinorField;
     /// <summary>
     /// Each part of the tuple can be null on its own. Reading .Value on a part that has no value
     /// throws InvalidOperationException, so check HasValue first, for example before comparing
@@ -487,6 +515,7 @@ namespace GaldaLor.Filer.Vserver.System
 
   public partial class SystemApiListResult : ApiResult
   {
+    private SystemApiInfo[] ApisField;
     /// <summary>
     /// Without an apis element in the reply this stays null, so guard before iterating.
     /// </summary>
@@ -520,6 +549,7 @@ namespace GaldaLor.Filer.Vserver.System
 
   public partial class SystemApiGetElements : NaApi<SystemApiGetElementsResult>
   {
+    private string[] ApiListField;
     /// <summary>
     /// Each name goes in its own api-list-info item, so two names serialize as
     /// &lt;api-list&gt;&lt;api-list-info&gt;a&lt;/api-list-info&gt;&lt;api-list-info&gt;b&lt;/api-list-info&gt;&lt;/api-list&gt;.
@@ -542,6 +572,7 @@ namespace GaldaLor.Filer.Vserver.System
 
   public partial class SystemApiGetElementsResult : ApiResult
   {
+    private SystemApiEntryInfo[] ApiEntriesField;
     /// <summary>
     /// This is null when api-entries is missing from the reply, and empty when the wrapper has no
     /// items.
@@ -576,6 +607,8 @@ namespace GaldaLor.Filer.Vserver.Snmp
 
   public partial class SnmpCommunityDelete : NaApi<SnmpCommunityDeleteResult>
   {
+    private string AccessControlField;
+    private string CommunityField;
     [XmlElement(ElementName="access-control", Namespace="")]
     public string AccessControl
     {
@@ -627,6 +660,11 @@ namespace GaldaLor.Filer.Vserver.Snapshot
 
   public partial class SnapshotPolicyAddSchedule : NaApi<SnapshotPolicyAddScheduleResult>
   {
+    private global::System.Nullable<int> CountField;
+    private string PolicyField;
+    private string PrefixField;
+    private string ScheduleField;
+    private string SnapmirrorLabelField;
     /// <summary>
     /// Count has no Specified flag, unlike the flagged nullable members in the SnapMirror requests.
     /// </summary>
@@ -716,6 +754,11 @@ namespace GaldaLor.Filer.Vserver.Snapshot
 
   public partial class SnapshotGetIter : NaApi<SnapshotGetIterResult>
   {
+    private SnapshotInfo DesiredAttributesField;
+    private global::System.Nullable<long> MaxRecordsField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+    private SnapshotInfo QueryField;
+    private string TagField;
     /// <summary>
     /// DesiredAttributes and Query share the SnapshotInfo type but are sent as separate elements.
     /// </summary>
@@ -773,6 +816,10 @@ namespace GaldaLor.Filer.Vserver.Snapshot
 
   public partial class SnapshotGetIterResult : ApiResult
   {
+    private SnapshotInfo[] AttributesListField;
+    private string NextTagField;
+    private global::System.Nullable<long> NumRecordsField;
+    private VolumeError[] VolumeErrorsField;
     /// <summary>
     /// This is null when the reply has no attributes-list. Volume errors arrive in a separate
     /// array, so an empty list here does not mean no errors were returned.
@@ -848,6 +895,20 @@ namespace GaldaLor.Filer.Vserver.Snapmirror
 
   public partial class SnapmirrorReleaseIter : NaApi<SnapmirrorReleaseIterResult>
   {
+    private global::System.Nullable<bool> ContinueOnFailureField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ContinueOnFailureSpecified;
+    private global::System.Nullable<long> MaxFailureCountField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxFailureCountSpecified;
+    private global::System.Nullable<long> MaxRecordsField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+    private SnapmirrorDestinationInfo QueryField;
+    private global::System.Nullable<bool> RelationshipInfoOnlyField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool RelationshipInfoOnlySpecified;
+    private global::System.Nullable<bool> ReturnFailureListField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReturnFailureListSpecified;
+    private global::System.Nullable<bool> ReturnSuccessListField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReturnSuccessListSpecified;
+    private string TagField;
     [XmlElement(ElementName="continue-on-failure", Namespace="")]
     public global::System.Nullable<bool> ContinueOnFailure
     {
@@ -960,6 +1021,13 @@ namespace GaldaLor.Filer.Vserver.Snapmirror
 
   public partial class SnapmirrorReleaseIterResult : ApiResult
   {
+    private global::System.Nullable<long> NumFailedField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool NumFailedSpecified;
+    private global::System.Nullable<long> NumSucceededField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool NumSucceededSpecified;
+    private SnapmirrorReleaseIterInfo[] SuccessListField;
+    private SnapmirrorReleaseIterInfo[] FailureListField;
+    private string NextTagField;
     /// <summary>
     /// The failure and success lists use the same item name, snapmirror-release-iter-info. Only the
     /// failure-list and success-list wrappers tell failed entries from succeeded ones.
@@ -1049,6 +1117,18 @@ namespace GaldaLor.Filer.Vserver.Snapmirror
 
   public partial class SnapmirrorQuiesceIter : NaApi<SnapmirrorQuiesceIterResult>
   {
+    private global::System.Nullable<bool> ContinueOnFailureField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ContinueOnFailureSpecified;
+    private global::System.Nullable<long> MaxFailureCountField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxFailureCountSpecified;
+    private global::System.Nullable<long> MaxRecordsField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+    private SnapmirrorInfo QueryField;
+    private global::System.Nullable<bool> ReturnFailureListField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReturnFailureListSpecified;
+    private global::System.Nullable<bool> ReturnSuccessListField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReturnSuccessListSpecified;
+    private string TagField;
     [XmlElement(ElementName="continue-on-failure", Namespace="")]
     public global::System.Nullable<bool> ContinueOnFailure
     {
@@ -1147,6 +1227,13 @@ namespace GaldaLor.Filer.Vserver.Snapmirror
 
   public partial class SnapmirrorQuiesceIterResult : ApiResult
   {
+    private SnapmirrorQuiesceIterInfo[] FailureListField;
+    private string NextTagField;
+    private global::System.Nullable<long> NumFailedField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool NumFailedSpecified;
+    private global::System.Nullable<long> NumSucceededField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool NumSucceededSpecified;
+    private SnapmirrorQuiesceIterInfo[] SuccessListField;
     /// <summary>
     /// The failure and success lists share the item name snapmirror-quiesce-iter-info. The wrapper
     /// element is the only thing that separates the two outcomes.
@@ -1235,6 +1322,12 @@ namespace GaldaLor.Filer.Vserver.Snapmirror
 
   public partial class SnapmirrorQuiesce : NaApi<SnapmirrorQuiesceResult>
   {
+    private string DestinationLocationField;
+    private string DestinationVolumeField;
+    private string DestinationVserverField;
+    private string SourceLocationField;
+    private string SourceVolumeField;
+    private string SourceVserverField;
     /// <summary>
     /// Each endpoint can be named by a location string or by vserver and volume strings. All of
     /// them are optional strings, and XmlSerializer leaves a null string element out of the
@@ -1317,6 +1410,7 @@ namespace GaldaLor.Filer.Vserver.Snapmirror
 
   public partial class SnapmirrorQuiesceResult : ApiResult
   {
+    private string ResultOperationIdField;
     [XmlElement(ElementName="result-operation-id", Namespace="")]
     public string ResultOperationId
     {
@@ -1346,6 +1440,11 @@ namespace GaldaLor.Filer.Vserver.Snapmirror
 
   public partial class SnapmirrorHistoryGet : NaApi<SnapmirrorHistoryGetResult>
   {
+    private SnapmirrorHistoryInfo DesiredAttributesField;
+    private string DestinationLocationField;
+    private string DestinationVolumeField;
+    private string DestinationVserverField;
+    private string OperationIdField;
     [XmlElement(ElementName="desired-attributes", Namespace="")]
     public SnapmirrorHistoryInfo DesiredAttributes
     {
@@ -1411,6 +1510,7 @@ namespace GaldaLor.Filer.Vserver.Snapmirror
 
   public partial class SnapmirrorHistoryGetResult : ApiResult
   {
+    private SnapmirrorHistoryInfo AttributesField;
     /// <summary>
     /// The reply type matches DesiredAttributes on the request, SnapmirrorHistoryInfo.
     /// </summary>
@@ -1443,6 +1543,11 @@ namespace GaldaLor.Filer.Vserver.Snapmirror
 
   public partial class SnapmirrorDestroyIterInfo : NaSerializable
   {
+    private global::System.Nullable<long> ErrorCodeField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ErrorCodeSpecified;
+    private string ErrorMessageField;
+    private string ResultOperationIdField;
+    private SnapmirrorInfo SnapmirrorKeyField;
     [XmlElement(ElementName="error-code", Namespace="")]
     public global::System.Nullable<long> ErrorCode
     {
@@ -1514,6 +1619,25 @@ namespace GaldaLor.Filer.Vserver.Snapmirror
 
   public partial class SnapmirrorCreate : NaApi<SnapmirrorCreateResult>
   {
+    private string DestinationClusterField;
+    private string DestinationLocationField;
+    private string DestinationVolumeField;
+    private string DestinationVserverField;
+    private global::System.Nullable<bool> IdentityPreserveField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IdentityPreserveSpecified;
+    private global::System.Nullable<long> MaxTransferRateField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxTransferRateSpecified;
+    private string PolicyField;
+    private string RelationshipTypeField;
+    private global::System.Nullable<bool> ReturnRecordField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReturnRecordSpecified;
+    private string ScheduleField;
+    private string SourceClusterField;
+    private string SourceLocationField;
+    private string SourceVolumeField;
+    private string SourceVserverField;
+    private string TriesField;
+    private string VserverField;
     /// <summary>
     /// The cluster, location, vserver and volume strings are all optional here. Any that are null
     /// are omitted when the request is serialized.
@@ -1731,6 +1855,7 @@ namespace GaldaLor.Filer.Vserver.Snapmirror
 
   public partial class SnapmirrorCreateResult : ApiResult
   {
+    private SnapmirrorInfo ResultField;
     /// <summary>
     /// The created relationship comes back as a SnapmirrorInfo.
     /// SnapmirrorDestroyIterInfo.SnapmirrorKey uses the same type.
@@ -1764,6 +1889,9 @@ namespace GaldaLor.Filer.Vserver.Security
 
   public partial class SecuritySshAdd : NaApi<SecuritySshAddResult>
   {
+    private string[] CiphersField;
+    private string[] KeyExchangeAlgorithmsField;
+    private string VserverField;
     /// <summary>
     /// Wrapper and items share the name "ciphers", so the values a and b serialize as
     /// &lt;ciphers&gt;&lt;ciphers&gt;a&lt;/ciphers&gt;&lt;ciphers&gt;b&lt;/ciphers&gt;&lt;/ciphers&gt;.

@@ -30,6 +30,7 @@ namespace GaldaLor.Filer.Vserver.Vserver
 	[XmlRoot("results")]
 	public partial class VserverDataPolicyExportResult : ApiResult
 	{
+		private String DataPolicyExpressionField;
 		/// <summary>
 		/// Expression built from VsAdmin, VsAccess, PortSet and LifUse joined by &amp; or | inside
 		/// [ and ]. Names cannot contain these four characters, so the string can be tokenized on

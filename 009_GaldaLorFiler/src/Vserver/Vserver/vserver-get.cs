@@ -17,6 +17,7 @@ namespace GaldaLor.Filer.Vserver.Vserver
 	[XmlRoot("vserver-get")]
 	public partial class VserverGet : NaApi<VserverGetResult>
 	{
+		private VserverInfo DesiredAttributesField;
 		///
 		/// <summary>
 		/// Specifies the attributes that should be returned about
@@ -37,6 +38,7 @@ namespace GaldaLor.Filer.Vserver.Vserver
 	[XmlRoot("results")]
 	public partial class VserverGetResult : ApiResult
 	{
+		private VserverInfo AttributesField;
 		///
 		/// <summary>
 		/// Attributes about the queried Vserver.

@@ -16,6 +16,11 @@ namespace GaldaLor.Filer.Vserver.Vserver
 	[XmlRoot("vserver-motd-get-iter")]
 	public partial class VserverMotdGetIter : NaApi<VserverMotdGetIterResult>
 	{
+		private VserverMotdInfo DesiredAttributesField;
+		private Nullable<Int64> MaxRecordsField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+		private VserverMotdInfo QueryField;
+		private String TagField;
 		///
 		/// <summary>
 		/// Specifies the attributes that should be returned in the
@@ -85,6 +90,9 @@ namespace GaldaLor.Filer.Vserver.Vserver
 	[XmlRoot("results")]
 	public partial class VserverMotdGetIterResult : ApiResult
 	{
+		private String NextTagField;
+		private Nullable<Int64> NumRecordsField;
+		private VserverMotdInfo[] AttributesListField;
 		///
 		/// <summary>
 		/// Attributes of all Message of the Day (MOTD) message

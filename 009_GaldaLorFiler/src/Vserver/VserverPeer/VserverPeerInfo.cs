@@ -12,7 +12,7 @@ namespace GaldaLor.Filer.Vserver.VserverPeer
         /// </summary>
         [XmlArray("applications")]
         [XmlArrayItem("vserver-peer-application")]
-        public System.String[] Applications { get; set; }
+        public global::System.String[] Applications { get; set; }
 
         [XmlElement("peer-cluster")]
         public String PeerCluster { get; set; }

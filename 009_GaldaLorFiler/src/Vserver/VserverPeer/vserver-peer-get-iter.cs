@@ -35,6 +35,11 @@ namespace GaldaLor.Filer.Vserver.VserverPeer
 	[XmlRoot("vserver-peer-get-iter")]
 	public partial class VserverPeerGetIter : NaApi<VserverPeerGetIterResult>
 	{
+		private String TagField;
+		private VserverPeerInfo DesiredAttributesField;
+		private Nullable<Int64> MaxRecordsField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+		private VserverPeerInfo QueryField;
 		///
 		/// <summary>
 		/// Specifies the attributes that should be returned in the
@@ -104,6 +109,9 @@ namespace GaldaLor.Filer.Vserver.VserverPeer
 	[XmlRoot("results")]
 	public partial class VserverPeerGetIterResult : ApiResult
 	{
+		private VserverPeerInfo[] AttributesListField;
+		private String NextTagField;
+		private Nullable<Int64> NumRecordsField;
 		///
 		/// <summary>
 		/// Attributes of all Vserver peer relationships that match

@@ -1,6 +1,6 @@
 namespace GaldaLor.Filer.Vserver.VserverPeerTransition
 {
-    using System.Xml.Serialization;
+    using global::System.Xml.Serialization;
 
     /// <summary>
     /// Gets information about Vserver peer relation transition status between

@@ -1,13 +1,18 @@
 namespace GaldaLor.Filer.Vserver.VserverPeerTransition
 {
-  [System.Xml.Serialization.XmlRootAttribute("vserver-peer-transition-get-iter")]
+  [global::System.Xml.Serialization.XmlRootAttribute("vserver-peer-transition-get-iter")]
   public partial class VserverPeerTransitionGetIter : GaldaLor.NaApi<GaldaLor.Filer.Vserver.VserverPeerTransition.VserverPeerTransitionGetIterResult>
   {
+    private VserverPeerTransitionInfo DesiredAttributesField;
+    private long? MaxRecordsField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+    private VserverPeerTransitionInfo QueryField;
+    private string TagField;
     /// <summary>
     /// Query and DesiredAttributes use the same VserverPeerTransitionInfo type that the reply lists
     /// in AttributesList.
     /// </summary>
-    [System.Xml.Serialization.XmlElementAttribute("desired-attributes")]
+    [global::System.Xml.Serialization.XmlElementAttribute("desired-attributes")]
     public VserverPeerTransitionInfo DesiredAttributes
     {
       get
@@ -23,7 +28,7 @@ namespace GaldaLor.Filer.Vserver.VserverPeerTransition
     /// <summary>
     /// Any assignment, null included, sets MaxRecordsSpecified to true.
     /// </summary>
-    [System.Xml.Serialization.XmlElementAttribute("max-records")]
+    [global::System.Xml.Serialization.XmlElementAttribute("max-records")]
     public long? MaxRecords
     {
       get
@@ -37,7 +42,7 @@ namespace GaldaLor.Filer.Vserver.VserverPeerTransition
       }
     }
     
-    [System.Xml.Serialization.XmlElementAttribute("query")]
+    [global::System.Xml.Serialization.XmlElementAttribute("query")]
     public VserverPeerTransitionInfo Query
     {
       get
@@ -50,7 +55,7 @@ namespace GaldaLor.Filer.Vserver.VserverPeerTransition
       }
     }
     
-    [System.Xml.Serialization.XmlElementAttribute("tag")]
+    [global::System.Xml.Serialization.XmlElementAttribute("tag")]
     public string Tag
     {
       get
@@ -64,15 +69,18 @@ namespace GaldaLor.Filer.Vserver.VserverPeerTransition
     }
   }
   
-  [System.Xml.Serialization.XmlRootAttribute("results")]
+  [global::System.Xml.Serialization.XmlRootAttribute("results")]
   public partial class VserverPeerTransitionGetIterResult : GaldaLor.ApiResult
   {
+    private long? NumRecordsField;
+    private VserverPeerTransitionInfo[] AttributesListField;
+    private string NextTagField;
     /// <summary>
     /// Items must be vserver-peer-transition-info elements inside attributes-list. An absent list
     /// leaves the array null, and an empty one gives a zero-length array.
     /// </summary>
-    [System.Xml.Serialization.XmlArrayItemAttribute("vserver-peer-transition-info")]
-    [System.Xml.Serialization.XmlArray("attributes-list")]
+    [global::System.Xml.Serialization.XmlArrayItemAttribute("vserver-peer-transition-info")]
+    [global::System.Xml.Serialization.XmlArray("attributes-list")]
     public VserverPeerTransitionInfo[] AttributesList
     {
       get
@@ -85,7 +93,7 @@ namespace GaldaLor.Filer.Vserver.VserverPeerTransition
       }
     }
     
-    [System.Xml.Serialization.XmlElementAttribute("next-tag")]
+    [global::System.Xml.Serialization.XmlElementAttribute("next-tag")]
     public string NextTag
     {
       get
@@ -101,7 +109,7 @@ namespace GaldaLor.Filer.Vserver.VserverPeerTransition
     /// <summary>
     /// NumRecords has no Specified flag, and it stays null when the reply omits num-records.
     /// </summary>
-    [System.Xml.Serialization.XmlElementAttribute("num-records")]
+    [global::System.Xml.Serialization.XmlElementAttribute("num-records")]
     public long? NumRecords
     {
       get

@@ -10,7 +10,7 @@ namespace GaldaLor.Filer.Vserver.Wafl
         /// The numeric handle is read together with both the volume name and its UUID.
         /// </summary>
         [XmlElement("handle")]
-        public System.Nullable<long> Handle { get; set; }
+        public global::System.Nullable<long> Handle { get; set; }
 
         [XmlElement("volume")]
         public String Volume { get; set; }

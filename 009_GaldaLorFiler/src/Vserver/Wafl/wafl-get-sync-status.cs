@@ -17,6 +17,7 @@ namespace GaldaLor.Filer.Vserver.Wafl
 	[XmlRoot("wafl-get-sync-status")]
 	public partial class WaflGetSyncStatus : NaApi<WaflGetSyncStatusResult>
 	{
+		private WaflSyncHandle SyncHandleField;
 		///
 		/// <summary>
 		/// Synchronization handle for a batch of operations.
@@ -34,6 +35,7 @@ namespace GaldaLor.Filer.Vserver.Wafl
 	[XmlRoot("results")]
 	public partial class WaflGetSyncStatusResult : ApiResult
 	{
+		private String StatusField;
 		///
 		/// <summary>
 		/// The status of the synchronization. Currently, the
