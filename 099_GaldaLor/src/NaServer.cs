@@ -290,9 +290,9 @@ namespace GaldaLor
         {
             string productName = string.Empty;
             string environmentName = string.Empty;
-            // An empty machine name opens the local registry. The result has the form
+            // The local registry (Mono has no remote-registry open). The result has the form
             // "<ProductName> <PROCESSOR_ARCHITECTURE>" and is sent as nmsdk_platform.
-            RegistryKey regKey = RegistryKey.OpenRemoteBaseKey(RegistryHive.LocalMachine, "");
+            RegistryKey regKey = Registry.LocalMachine;
 
             RegistryKey registrySubKey = regKey.OpenSubKey(@"Software\Microsoft\Windows NT\CurrentVersion");
             if (registrySubKey != null)
