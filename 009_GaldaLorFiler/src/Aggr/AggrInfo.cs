@@ -14,14 +14,11 @@ namespace GaldaLor.Filer.Aggr
 	[XmlRoot("aggr-info")]
 	public partial class AggrInfo : NaSerializable
 	{
-		private Nullable<Int32> VolumeCountNotOnlineField;
-		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool VolumeCountNotOnlineSpecified;
-		private Nullable<Int32> VolumeCountQuiescedField;
-		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool VolumeCountQuiescedSpecified;
-		private Nullable<Int32> VolumeCountStripedField;
-		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool VolumeCountStripedSpecified;
-		private ContainedVolumeInfo[] VolumesField;
-		private AggrWaflironInfo WaflironField;
+		private Aggr64bitUpgradeInfo Aggr64bitUpgradeField;
+		private AggregateSpaceInfo AggregateSpaceDetailsField;
+		private String BlockTypeField;
+		private Nullable<Int32> CacheRaidGroupSizeField;
+		private String ChecksumStatusField;
 		private String ChecksumStyleField;
 		private Nullable<Int32> DiskCountField;
 		private Nullable<Int64> DrHomeIdField;
@@ -31,7 +28,6 @@ namespace GaldaLor.Filer.Aggr
 		private Nullable<decimal> FilesPrivateUsedField;
 		private Nullable<decimal> FilesTotalField;
 		private Nullable<decimal> FilesUsedField;
-		private Aggr64bitUpgradeInfo Aggr64bitUpgradeField;
 		private String FreeSpaceReallocField;
 		private Nullable<Int64> FsidField;
 		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool FsidSpecified;
@@ -55,7 +51,6 @@ namespace GaldaLor.Filer.Aggr
 		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsMirroredSpecified;
 		private Nullable<bool> IsRootAggregateField;
 		private Nullable<bool> IsSnaplockField;
-		private AggregateSpaceInfo AggregateSpaceDetailsField;
 		private Nullable<Int64> MaxWriteAllocBlocksField;
 		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxWriteAllocBlocksSpecified;
 		private String MirrorStatusField;
@@ -68,9 +63,7 @@ namespace GaldaLor.Filer.Aggr
 		private PlexInfo[] PlexesField;
 		private String RaidLostWriteStateField;
 		private Nullable<Int32> RaidSizeField;
-		private String BlockTypeField;
 		private String RaidStatusField;
-		private Nullable<Int32> CacheRaidGroupSizeField;
 		private Nullable<decimal> SizeAvailableField;
 		private Nullable<Int32> SizePercentageUsedField;
 		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool SizePercentageUsedSpecified;
@@ -84,10 +77,17 @@ namespace GaldaLor.Filer.Aggr
 		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool UsesSharedDisksSpecified;
 		private String UuidField;
 		private Nullable<Int32> VolumeCountField;
-		private String ChecksumStatusField;
 		private Nullable<Int32> VolumeCountCollectiveField;
 		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool VolumeCountCollectiveSpecified;
 		private MirrorCountInfo VolumeCountMirrorsField;
+		private Nullable<Int32> VolumeCountNotOnlineField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool VolumeCountNotOnlineSpecified;
+		private Nullable<Int32> VolumeCountQuiescedField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool VolumeCountQuiescedSpecified;
+		private Nullable<Int32> VolumeCountStripedField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool VolumeCountStripedSpecified;
+		private ContainedVolumeInfo[] VolumesField;
+		private AggrWaflironInfo WaflironField;
 		///
 		/// <summary>
 		/// The 64-bit upgrade information of the aggregate.

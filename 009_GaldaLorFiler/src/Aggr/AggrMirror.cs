@@ -55,6 +55,11 @@ namespace GaldaLor.Filer.Aggr
 	[XmlRoot("aggr-mirror")]
 	public partial class AggrMirror : NaApi<AggrMirrorResult>
 	{
+		private string AggregateField;
+		private bool? AllowMixedRpmField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool AllowMixedRpmSpecified;
+		private bool? AllowSameCarrierField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool AllowSameCarrierSpecified;
 		private bool? ForceField;
 		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ForceSpecified;
 		private bool? IgnorePoolChecksField;
@@ -65,11 +70,6 @@ namespace GaldaLor.Filer.Aggr
 		private bool? PreCheckField;
 		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool PreCheckSpecified;
 		private string VictimAggregateField;
-		private string AggregateField;
-		private bool? AllowMixedRpmField;
-		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool AllowMixedRpmSpecified;
-		private bool? AllowSameCarrierField;
-		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool AllowSameCarrierSpecified;
 		#region Public Properties
 		/// <summary>
 		///Name of the aggregate.

@@ -10,6 +10,16 @@ namespace GaldaLor.Filer.Aggr
 	[XmlRoot("fs-space-info")]
 	public partial class FsSpaceInfo : NaSerializable
 	{
+		private decimal? FsAggregateMetadataField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool FsAggregateMetadataSpecified;
+		private long? FsFilesPrivateUsedField;
+		private long? FsFilesTotalField;
+		private long? FsFilesUsedField;
+		private long? FsHybridCacheSizeTotalField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool FsHybridCacheSizeTotalSpecified;
+		private long? FsInodefilePrivateCapacityField;
+		private long? FsInodefilePublicCapacityField;
+		private long? FsMaxfilesAvailableField;
 		private long? FsMaxfilesPossibleField;
 		private long? FsMaxfilesUsedField;
 		private int? FsPercentInodeUsedCapacityField;
@@ -25,22 +35,12 @@ namespace GaldaLor.Filer.Aggr
 		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool FsSizeTotalSpecified;
 		private long? FsSizeUsedField;
 		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool FsSizeUsedSpecified;
-		private decimal? FsAggregateMetadataField;
 		private long? FsTotalReservedSpaceField;
 		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool FsTotalReservedSpaceSpecified;
-		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool FsAggregateMetadataSpecified;
 		private decimal? FsUsedIncludingSnapshotReserveField;
 		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool FsUsedIncludingSnapshotReserveSpecified;
 		private decimal? FsVolumeFootprintsField;
 		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool FsVolumeFootprintsSpecified;
-		private long? FsFilesPrivateUsedField;
-		private long? FsFilesTotalField;
-		private long? FsFilesUsedField;
-		private long? FsHybridCacheSizeTotalField;
-		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool FsHybridCacheSizeTotalSpecified;
-		private long? FsInodefilePrivateCapacityField;
-		private long? FsInodefilePublicCapacityField;
-		private long? FsMaxfilesAvailableField;
 		#region Public Properties
 		/// <summary>
 		///Amount of total space in kilobytes reserved for file system metadata.

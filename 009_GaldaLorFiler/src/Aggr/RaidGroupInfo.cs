@@ -3,9 +3,14 @@ namespace GaldaLor.Filer.Aggr
   [global::System.Xml.Serialization.XmlRootAttribute("raid-group-info")]
   public partial class RaidGroupInfo : GaldaLor.NaSerializable 
   {
+    private string ChecksumStyleField;
+    private DiskInfo[] ClusterDiskNamesField;
+    private DiskInfo[] DisksField;
+    private bool? IsCacheTierField;
+    private bool? IsRecomputingParityField;
+    private bool? IsReconstructingField;
     private bool? IsScrubSuspendedField;
     [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsScrubSuspendedSpecified;
-    private string ChecksumStyleField;
     private int? LastScrubTimestampField;
     [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool LastScrubTimestampSpecified;
     private string NameField;
@@ -15,11 +20,6 @@ namespace GaldaLor.Filer.Aggr
     [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReconstructionPercentageSpecified;
     private int? ScrubPercentageCompleteField;
     [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ScrubPercentageCompleteSpecified;
-    private DiskInfo[] ClusterDiskNamesField;
-    private DiskInfo[] DisksField;
-    private bool? IsCacheTierField;
-    private bool? IsRecomputingParityField;
-    private bool? IsReconstructingField;
     [global::System.Xml.Serialization.XmlElementAttribute("checksum-style")]
     public string ChecksumStyle
     {

@@ -5,10 +5,10 @@ namespace GaldaLor.Filer.Cf
     [XmlRootAttribute("results", Namespace="", IsNullable=false)]
     public partial class CfStatusResult : ApiResult
     {
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool LocalInHeadswapSpecified;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool NewPartnerSysidSpecified;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool PartnerInHeadswapSpecified;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool TimeUntilTakeoverSpecified;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool LocalInHeadswapSpecified;
     
         /// <summary>
         /// Reply type read from a results element. Its Orders run 15 to 28, and XmlSerializer reads

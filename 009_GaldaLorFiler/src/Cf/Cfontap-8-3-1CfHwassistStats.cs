@@ -11,6 +11,12 @@ namespace GaldaLor.Filer.Cf
   [global::System.Xml.Serialization.XmlRootAttribute("results")]
   public partial class CfHwassistStatsResult : GaldaLor.ApiResult
   {
+    private string HwassistStatsAbnormalRebootField;
+    private string HwassistStatsBadNvramIdField;
+    private string HwassistStatsKeepAliveField;
+    private string HwassistStatsLossOfHeartbeatField;
+    private string HwassistStatsPostErrorField;
+    private string HwassistStatsPowerCycleViaRlmField;
     private string HwassistStatsPowerCycleViaSpField;
     private string HwassistStatsPowerLossField;
     private string HwassistStatsPowerOffViaRlmField;
@@ -22,13 +28,7 @@ namespace GaldaLor.Filer.Cf
     private string HwassistStatsTimesThrottledField;
     private string HwassistStatsUnknownAlertsField;
     private string HwassistStatsWatchdogResetField;
-    private string HwassistStatsAbnormalRebootField;
     private string NoStatsField;
-    private string HwassistStatsBadNvramIdField;
-    private string HwassistStatsKeepAliveField;
-    private string HwassistStatsLossOfHeartbeatField;
-    private string HwassistStatsPostErrorField;
-    private string HwassistStatsPowerCycleViaRlmField;
     /// <summary>
     /// Every counter here is kept as a string, so no number parsing happens on read, and
     /// non-numeric text is accepted as is. A missing element leaves its property null, while an

@@ -1,12 +1,7 @@
 namespace GaldaLor.Filer.Cf {
     [global::System.Xml.Serialization.XmlRootAttribute("results")]
     public partial class CfHwassistStatusResult : global::GaldaLor.ApiResult {
-        private string PartnerHwassistInactiveReasonField;
-        private string PartnerHwassistIpaddrField;
-        private long? PartnerHwassistPortField;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool PartnerHwassistPortSpecified;
         private string KeepAliveStatusField;
-        private string PartnerHwassistStatusField;
         private string LocalHwassistInactiveCorrectiveActionField;
         private string LocalHwassistInactiveReasonField;
         private string LocalHwassistIpaddrField;
@@ -15,6 +10,11 @@ namespace GaldaLor.Filer.Cf {
         private string LocalHwassistStatusField;
         private string NoStatusField;
         private string PartnerHwassistInactiveCorrectiveActionField;
+        private string PartnerHwassistInactiveReasonField;
+        private string PartnerHwassistIpaddrField;
+        private long? PartnerHwassistPortField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool PartnerHwassistPortSpecified;
+        private string PartnerHwassistStatusField;
         
         /// <summary>
         /// Every response class in this file has the root name "results", so the root tag cannot
@@ -1058,13 +1058,13 @@ namespace GaldaLor.Filer.Vserver.Vscan {
 namespace GaldaLor.Filer.Vserver.Vscan {
     [global::System.Xml.Serialization.XmlRootAttribute("vscan-on-access-policy-modify")]
     public partial class VscanOnAccessPolicyModify : global::GaldaLor.NaApi<global::GaldaLor.Filer.Vserver.Vscan.VscanOnAccessPolicyModifyResult> {
+        private string[] FileExtToExcludeField;
+        private string[] FileExtToIncludeField;
         private string[] FiltersField;
         private decimal MaxFileSizeField;
         private string[] PathsToExcludeField;
         private string PolicyNameField;
         private bool ScanFilesWithNoExtField;
-        private string[] FileExtToExcludeField;
-        private string[] FileExtToIncludeField;
         
         [global::System.Xml.Serialization.XmlArrayAttribute("file-ext-to-exclude")]
         [global::System.Xml.Serialization.XmlArrayItemAttribute("file-extension")]

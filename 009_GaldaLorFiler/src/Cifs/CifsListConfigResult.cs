@@ -4,10 +4,6 @@ using GaldaLor;
 namespace GaldaLor.Filer.Cifs {
     [XmlRoot("results")]
     public partial class CifsListConfigResult : ApiResult {
-        private string DomainControllerFunctionalityField;
-        private string DomainFunctionalityField;
-        private string ForestFunctionalityField;
-        private string SecurityStyleField;
         private string ADSiteField;
         private ConnectionInfo[] DCConnectionField;
         private string DNSDomainnameField;
@@ -16,6 +12,10 @@ namespace GaldaLor.Filer.Cifs {
         private string NetBIOSServernameField;
         private string WindowsTypeField;
         private string AuthTypeField;
+        private string DomainControllerFunctionalityField;
+        private string DomainFunctionalityField;
+        private string ForestFunctionalityField;
+        private string SecurityStyleField;
         /// <summary>
         /// Element names here mix case and XML matching is case-sensitive, so AD-site,
         /// DNS-domainname and the rest must keep their exact spelling.

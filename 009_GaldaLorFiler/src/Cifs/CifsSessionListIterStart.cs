@@ -77,9 +77,9 @@ namespace GaldaLor.Filer.Cifs
 	[XmlRoot("cifs-session-list-iter-start")]
 	public partial class CifsSessionListIterStart : NaApi<CifsSessionListIterStartResult>
 	{
+		private string HostField;
 		private string ProtocolField;
 		private string UserField;
-		private string HostField;
 		#region Public Properties
 		/// <summary>
 		///Restricts the list to only sessions which belong to clients with the specified combination of IP address or IP range.Possible values are:* all* an IP addressAn IP range is specified in (x1.x2.x3.x4 - x1.x2.x3.x4) format.An IP address is a string of hexadecimal digits (0-9, or a-f). For example,"9.47.66.104" is an IP address.  "all" indicates that the list should include all sessions. For any other value, the API will return an error with "Invalid input to API."

@@ -77,8 +77,8 @@ namespace GaldaLor.Filer.Cifs
 	[XmlRoot("results")]
 	public partial class CifsSessionListIterStartResult : ApiResult
 	{
-		private string TagField;
 		private long? RecordsField;
+		private string TagField;
 		#region Public Properties
 		/// <summary>
 		///Specify the maximum number of records to return in a single function call. This can be any number between 1 and 1024. If this field is not provided, the default value will be assigned to this field.  This field applies for both start and iterate passes. Use records in conjunction with the max-records field, to get a precise number of records.

@@ -6,16 +6,6 @@ namespace GaldaLor.Filer.Cifs
     [XmlRoot("cifs-share-add")]
     public partial class CifsShareAdd : NaApi<CifsShareAddResult>
     {
-        private global::System.Nullable<Boolean> IsVscanField;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsVscanSpecified;
-        private global::System.Nullable<Boolean> IsVscanreadField;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsVscanreadSpecified;
-        private global::System.Nullable<Boolean> IsWidelinkField;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsWidelinkSpecified;
-        private global::System.Nullable<long> MaxusersField;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxusersSpecified;
-        private global::System.Nullable<long> UmaskField;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool UmaskSpecified;
         private global::System.Nullable<long> DirUmaskField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool DirUmaskSpecified;
         private global::System.Nullable<long> FileUmaskField;
@@ -28,6 +18,16 @@ namespace GaldaLor.Filer.Cifs
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsNamespaceCachingAllowedSpecified;
         private global::System.Nullable<Boolean> IsSymlinkStrictSecurityField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsSymlinkStrictSecuritySpecified;
+        private global::System.Nullable<Boolean> IsVscanField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsVscanSpecified;
+        private global::System.Nullable<Boolean> IsVscanreadField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsVscanreadSpecified;
+        private global::System.Nullable<Boolean> IsWidelinkField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsWidelinkSpecified;
+        private global::System.Nullable<long> MaxusersField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxusersSpecified;
+        private global::System.Nullable<long> UmaskField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool UmaskSpecified;
         /// <summary>
         /// Caching and Comment are plain strings. A null value leaves the element out of the
         /// request.

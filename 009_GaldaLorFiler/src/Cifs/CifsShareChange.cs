@@ -11,6 +11,12 @@ namespace GaldaLor.Filer.Cifs {
 	/// </summary>
 	[XmlRoot("cifs-share-change")]
 	public partial class CifsShareChange : NaApi<CifsShareChangeResult> {
+		private string CachingField;
+		private string CommentField;
+		private long? DirUmaskField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool DirUmaskSpecified;
+		private long? FileUmaskField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool FileUmaskSpecified;
 		private string ForcegroupField;
 		private bool? IsAccessBasedEnumField;
 		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsAccessBasedEnumSpecified;
@@ -31,12 +37,6 @@ namespace GaldaLor.Filer.Cifs {
 		private string ShareNameField;
 		private long? UmaskField;
 		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool UmaskSpecified;
-		private string CachingField;
-		private string CommentField;
-		private long? DirUmaskField;
-		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool DirUmaskSpecified;
-		private long? FileUmaskField;
-		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool FileUmaskSpecified;
 	
 		/// <summary>
 		/// Client-side caching options. Supported caching options vary among

@@ -9,6 +9,12 @@ namespace GaldaLor.Filer.Cifs {
 	/// </summary>
 	[XmlRoot("cifs-share-info")]
 	public partial class CifsShareInfo : NaSerializable {
+		private string CachingField;
+		private string DescriptionField;
+		private long? DirUmaskField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool DirUmaskSpecified;
+		private long? FileUmaskField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool FileUmaskSpecified;
 		private string ForcegroupField;
 		private bool? IsAccessBasedEnumField;
 		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsAccessBasedEnumSpecified;
@@ -32,12 +38,6 @@ namespace GaldaLor.Filer.Cifs {
 		private string ShareNameField;
 		private long? UmaskField;
 		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool UmaskSpecified;
-		private string CachingField;
-		private string DescriptionField;
-		private long? DirUmaskField;
-		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool DirUmaskSpecified;
-		private long? FileUmaskField;
-		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool FileUmaskSpecified;
 	
 		/// <summary>
 		/// Client-side caching option for the share. <br>

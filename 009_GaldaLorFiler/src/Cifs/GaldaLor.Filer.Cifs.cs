@@ -69,13 +69,13 @@ namespace GaldaLor.Filer.Cifs {
 
     [global::System.Xml.Serialization.XmlRootAttribute("cifs-top-info", Namespace="", IsNullable=false)]
     public partial class CifsTopInfo : global::GaldaLor.NaSerializable {
+        private global::System.Nullable<long> OpsPerSecField;
+        private global::System.Nullable<long> ReadOpsField;
         private global::System.Nullable<long> ReadSizeField;
         private global::System.Nullable<long> SuspiciousPerSecField;
         private string UserInfoField;
         private global::System.Nullable<long> WriteOpsField;
         private global::System.Nullable<long> WriteSizeField;
-        private global::System.Nullable<long> OpsPerSecField;
-        private global::System.Nullable<long> ReadOpsField;
         
         /// <summary>
         /// All counters are long, so values beyond the 32-bit range parse without overflow. A

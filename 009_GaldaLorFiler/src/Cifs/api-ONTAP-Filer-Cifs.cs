@@ -88,8 +88,8 @@ namespace GaldaLor.Filer.Cifs {
     [global::System.ComponentModel.DesignerCategoryAttribute("code")]
     [global::System.Xml.Serialization.XmlRootAttribute("results", Namespace="", IsNullable=false)]
     public partial class CifsShareAclListIterNextResult : GaldaLor.ApiResult {
-        private global::System.Nullable<long> RecordsField;
         private GaldaLor.Filer.Cifs.CifsShareAclInfo[] CifsShareAclsField;
+        private global::System.Nullable<long> RecordsField;
         
         /// <remarks/>
         [global::System.Xml.Serialization.XmlArrayAttribute("cifs-share-acls")]

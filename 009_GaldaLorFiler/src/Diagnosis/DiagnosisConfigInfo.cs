@@ -4,9 +4,6 @@ namespace GaldaLor.Filer.Diagnosis {
   [global::System.Xml.Serialization.XmlRootAttribute("diagnosis-config-info")]
   public partial class DiagnosisConfigInfo : NaSerializable {
 	 private global::System.String AggregatorField;
-	 private global::System.String[] ResourcesField;
-	 private global::System.String SubPolVersionsField;
-	 private global::System.String[] SubsystemField;
 	 private global::System.String ContextField;
 	 private global::System.String HealthField;
 	 private global::System.String InitStateField;
@@ -14,6 +11,9 @@ namespace GaldaLor.Filer.Diagnosis {
 	 private global::System.String MonitorField;
 	 private global::System.String NodeField;
 	 private global::System.String PolVersionField;
+	 private global::System.String[] ResourcesField;
+	 private global::System.String SubPolVersionsField;
+	 private global::System.String[] SubsystemField;
 
 	 [global::System.Xml.Serialization.XmlElementAttribute("aggregator")]
         public global::System.String Aggregator {

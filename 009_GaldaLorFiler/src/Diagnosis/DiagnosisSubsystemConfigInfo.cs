@@ -3,8 +3,6 @@ namespace GaldaLor.Filer.Diagnosis
   [global::System.Xml.Serialization.XmlRootAttribute("diagnosis-subsystem-config-info")]
   public partial class DiagnosisSubsystemConfigInfo : GaldaLor.NaSerializable 
   {
-    private long? SuppressedAlertCountField;
-    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool SuppressedAlertCountSpecified;
     private string HealthField;
     private string InitStateField;
     private string[] NodeField;
@@ -13,6 +11,8 @@ namespace GaldaLor.Filer.Diagnosis
     private long? RefreshIntervalField;
     [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool RefreshIntervalSpecified;
     private string SubsystemField;
+    private long? SuppressedAlertCountField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool SuppressedAlertCountSpecified;
     /// <summary>
     /// Health and InitState are kept as raw strings, and no set of allowed values is checked here.
     /// </summary>

@@ -73,9 +73,9 @@ namespace GaldaLor.Filer.Diagnosis
   [global::System.Xml.Serialization.XmlRootAttribute("results")]
   public partial class DiagnosisAlertGetIterResult : GaldaLor.ApiResult
   {
-    private long? NumRecordsField;
     private DiagnosisAlertInfo[] AttributesListField;
     private string NextTagField;
+    private long? NumRecordsField;
     /// <summary>
     /// An empty attributes-list wrapper gives a zero-length array. When the element is absent, the
     /// array stays null.

@@ -22,9 +22,9 @@ namespace GaldaLor.Filer.Diagnosis {
 
     [global::System.Xml.Serialization.XmlRootAttribute("diagnosis-policy-definition-info")]
     public partial class DiagnosisPolicyDefinitionInfo : GaldaLor.NaSerializable {
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsAutosupportEnabledSpecified;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool AlertCountSpecified;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool EnableSpecified;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsAutosupportEnabledSpecified;
         /// <summary>
         /// One policy definition. AlertCount, Enable and IsAutosupportEnabled record that they were
         /// assigned through specified flags. The string members are null when their element is

@@ -4,6 +4,16 @@ using System.Linq;
 namespace GaldaLor.Filer.Disk {
   [global::System.Xml.Serialization.XmlRootAttribute("disk-sanown-assign")]
   public partial class DiskSanownAssign : NaApi<DiskSanownAssignResult> {
+    private global::System.Nullable<bool> AllField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool AllSpecified;
+    private global::System.Nullable<bool> AutoField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool AutoSpecified;
+    private global::System.String ChecksumField;
+    private global::System.String CopyOwnerFromField;
+    private global::System.String DiskField;
+    private global::System.Nullable<long> DiskCountField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool DiskCountSpecified;
+    private global::System.String DiskTypeField;
     private global::System.Nullable<bool> ForceField;
     [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ForceSpecified;
     private global::System.Nullable<bool> IsDataPartitionField;
@@ -14,18 +24,8 @@ namespace GaldaLor.Filer.Disk {
     private global::System.String OwnerField;
     private global::System.Nullable<long> OwnerIdField;
     [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool OwnerIdSpecified;
-    private global::System.Nullable<bool> AllField;
     private global::System.Nullable<long> PoolField;
     [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool PoolSpecified;
-    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool AllSpecified;
-    private global::System.Nullable<bool> AutoField;
-    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool AutoSpecified;
-    private global::System.String ChecksumField;
-    private global::System.String CopyOwnerFromField;
-    private global::System.String DiskField;
-    private global::System.Nullable<long> DiskCountField;
-    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool DiskCountSpecified;
-    private global::System.String DiskTypeField;
     
     /// <summary>
     /// Every value-type option here sets its Specified flag on assignment, null included, so only

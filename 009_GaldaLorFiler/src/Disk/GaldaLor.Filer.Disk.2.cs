@@ -4,9 +4,9 @@ namespace GaldaLor.Filer.Disk {
 
     [global::System.Xml.Serialization.XmlRootAttribute("disk-sanown-detail-info")]
     public partial class DiskSanownDetailInfo : GaldaLor.NaSerializable {
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool HomeIdSpecified;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool OwnerIdSpecified;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool PoolSpecified;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool HomeIdSpecified;
         /// <summary>
         /// Ownership detail for one disk. Home and Owner are text, while HomeId and OwnerId are
         /// separate numeric elements. Nothing here keeps the names and the ids consistent with each

@@ -4,6 +4,16 @@ using GaldaLor;
 namespace GaldaLor.Filer.Fcp {
     [XmlRoot("fcp-config-adapter-info")]
     public partial class FcpConfigAdapterInfo : NaSerializable {
+        private string AdapterField;
+        private string AdapterTypeField;
+        private long? CacheLineSizeField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool CacheLineSizeSpecified;
+        private string ConnectionEstablishedField;
+        private long? DataLinkRateField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool DataLinkRateSpecified;
+        private string ErrorMsgField;
+        private bool? ExternalGbicEnabledField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ExternalGbicEnabledSpecified;
         private bool? FabricEstablishedField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool FabricEstablishedSpecified;
         private string FirmwareRevField;
@@ -11,7 +21,6 @@ namespace GaldaLor.Filer.Fcp {
         private string InfoNameField;
         private long? LoopIdField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool LoopIdSpecified;
-        private string AdapterField;
         private string MediaTypeField;
         private string MpiFirmwareRevField;
         private string NodeNameField;
@@ -25,7 +34,6 @@ namespace GaldaLor.Filer.Fcp {
         private string PhyFirmwareRevField;
         private long? PhysicalDataLinkRateField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool PhysicalDataLinkRateSpecified;
-        private string AdapterTypeField;
         private string PhysicalLinkStateField;
         private long? PortAddressField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool PortAddressSpecified;
@@ -42,14 +50,6 @@ namespace GaldaLor.Filer.Fcp {
         private string SwitchPortField;
         private long? VlanIdField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool VlanIdSpecified;
-        private long? CacheLineSizeField;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool CacheLineSizeSpecified;
-        private string ConnectionEstablishedField;
-        private long? DataLinkRateField;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool DataLinkRateSpecified;
-        private string ErrorMsgField;
-        private bool? ExternalGbicEnabledField;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ExternalGbicEnabledSpecified;
         /// <summary>
         /// Adapter record read from replies. XmlRoot names the element only when this type is the
         /// document root. When nested, the enclosing member's element name applies. Strings left

@@ -41,6 +41,9 @@ namespace GaldaLor.Filer.Fcp {
     /// </summary>
     [global::System.Xml.Serialization.XmlRootAttribute("fcp-adapter-nameserver-object-info")]
     public partial class  FcpAdapterNameserverObjectInfo : GaldaLor.NaSerializable {
+        private string AdapterField;
+        private string ClassServiceField;
+        private string FabricPortNameField;
         private string Fc4TypeField;
         private string NodeNameField;
         private global::System.Nullable<int> PortIdField;
@@ -48,9 +51,6 @@ namespace GaldaLor.Filer.Fcp {
         private string PortTypeField;
         private string SymbolicNodeNameField;
         private string SymbolicPortNameField;
-        private string AdapterField;
-        private string ClassServiceField;
-        private string FabricPortNameField;
         #region Properties
         #region Adapter
         ///<summary>

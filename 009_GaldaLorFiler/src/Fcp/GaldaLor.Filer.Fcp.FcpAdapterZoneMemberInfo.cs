@@ -35,6 +35,11 @@ namespace GaldaLor.Filer.Fcp {
     /// </summary>
     [global::System.Xml.Serialization.XmlRootAttribute("fcp-adapter-zone-member-info")]
     public partial class  FcpAdapterZoneMemberInfo : GaldaLor.NaSerializable {
+        private global::System.Nullable<long> DomainIdField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool DomainIdSpecified;
+        private string FabricPortNameField;
+        private string NodeNameField;
+        private global::System.Nullable<long> PortField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool PortSpecified;
         private global::System.Nullable<int> PortIdField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool PortIdSpecified;
@@ -42,11 +47,6 @@ namespace GaldaLor.Filer.Fcp {
         private string ZoneMemberTypeField;
         private global::System.Nullable<long> ZoneMemberValueField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ZoneMemberValueSpecified;
-        private global::System.Nullable<long> DomainIdField;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool DomainIdSpecified;
-        private string FabricPortNameField;
-        private string NodeNameField;
-        private global::System.Nullable<long> PortField;
         #region Properties
         #region DomainId
         ///<summary>

@@ -8,8 +8,8 @@ namespace GaldaLor.Filer.File
     [XmlRoot("file-fingerprint-info")]
     public partial class FileFingerprintInfo : NaSerializable
     {
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsChangedTimeWraparoundSpecified;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool AccessTimeSpecified;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsChangedTimeWraparoundSpecified;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsWraparoundSpecified;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool RetentionTimeSpecified;
         #region Fields

@@ -89,8 +89,8 @@ namespace GaldaLor.Filer.File {
     [global::System.ComponentModel.DesignerCategoryAttribute("code")]
     [global::System.Xml.Serialization.XmlRootAttribute("file-punch-hole", Namespace="", IsNullable=false)]
     public partial class FilePunchHole : GaldaLor.NaApi<GaldaLor.Filer.File.FilePunchHoleResult> {
-        private string PathField;
         private GaldaLor.Filer.File.HoleRangeInfo[] HoleInfoField;
+        private string PathField;
         
         /// <remarks/>
         [global::System.Xml.Serialization.XmlArrayAttribute("hole-info")]

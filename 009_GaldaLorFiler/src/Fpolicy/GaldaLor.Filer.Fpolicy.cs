@@ -18,7 +18,6 @@ namespace GaldaLor.Filer.Fpolicy {
 
     [global::System.Xml.Serialization.XmlRootAttribute("results")]
     public partial class FpolicyGetPolicyOptionsResult : global::GaldaLor.ApiResult {
-        private global::System.Nullable<int> ServerprogressTimeoutField;
         private global::System.Nullable<bool> IsAdsMonitoredField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsAdsMonitoredSpecified;
         private global::System.Nullable<bool> IsCifsDisconnectCheckEnabledField;
@@ -26,6 +25,7 @@ namespace GaldaLor.Filer.Fpolicy {
         private global::System.Nullable<bool> IsRequiredField;
         private global::System.Nullable<int> ReqcancelTimeoutField;
         private SecondaryServerInfo[] SecondaryServersField;
+        private global::System.Nullable<int> ServerprogressTimeoutField;
         /// <summary>
         /// Only this option raises a Specified flag when set, and it does so even for null. The
         /// other nullable options do not.

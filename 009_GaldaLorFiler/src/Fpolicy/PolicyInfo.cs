@@ -7,8 +7,6 @@ namespace GaldaLor.Filer.Fpolicy {
     [global::System.ComponentModel.DesignerCategoryAttribute("code")]
     [global::System.Xml.Serialization.XmlRootAttribute("policy-info", Namespace="", IsNullable=false)]
     public partial class PolicyInfo : GaldaLor.NaSerializable {
-        private global::System.Nullable<long> NumberOfScreenFailuresField;
-        private global::System.Nullable<long> NumberOfScreenedFilesField;
         private global::System.Nullable<bool> IsAdsMonitoredField;
         private global::System.Nullable<bool> IsEnabledField;
         private global::System.Nullable<bool> IsI2pEnabledField;
@@ -18,6 +16,8 @@ namespace GaldaLor.Filer.Fpolicy {
         private GaldaLor.Filer.Fpolicy.MonitoredProtocolInfo[] MonitoredProtocolsField;
         private string NameField;
         private global::System.Nullable<long> NumberOfRequestsBlockedLocallyField;
+        private global::System.Nullable<long> NumberOfScreenFailuresField;
+        private global::System.Nullable<long> NumberOfScreenedFilesField;
         
         /// <remarks/>
         [global::System.Xml.Serialization.XmlElementAttribute("is-ads-monitored")]

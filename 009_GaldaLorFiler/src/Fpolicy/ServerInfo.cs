@@ -6,7 +6,6 @@ namespace GaldaLor.Filer.Fpolicy
     [XmlRoot("server-info")]
     public partial class ServerInfo : NaSerializable
     {
-        private string SmbReqPipeNameField;
         private Nullable<long> IdlVersionField;
         private Nullable<bool> IsAsynchronousField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsAsynchronousSpecified;
@@ -21,6 +20,7 @@ namespace GaldaLor.Filer.Fpolicy
         private string OfflineFilterBitField;
         private Nullable<long> ServerIdField;
         private string ServerIpField;
+        private string SmbReqPipeNameField;
         /// <summary>
         /// The counters and ids here are long, so element text beyond long range fails
         /// deserialization.

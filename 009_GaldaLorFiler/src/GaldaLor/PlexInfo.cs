@@ -10,9 +10,9 @@ namespace GaldaLor
 	        [XmlRoot("plex-info")]
 	        public partial class PlexInfo : NaSerializable
 	        {
+	    		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool PoolSpecified;
 	    		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ResyncLevelSpecified;
 	    		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ResyncingPercentageSpecified;
-	    		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool PoolSpecified;
 	    		/// <summary>
 	    		/// Record for one plex of an aggregate. is-online and is-resyncing are plain
 	    		/// nullable flags. Pool, resync-level and resyncing-percentage raise a specified

@@ -10,16 +10,16 @@ namespace GaldaLor
 	        [XmlRoot("aggr-add")]
 	        public partial class AggrAdd : NaApi<AggrAddResult>
 	        {
+	    		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool AllowMixedRpmSpecified;
+	    		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool AllowSameCarrierSpecified;
+	    		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool CacheRaidGroupSizeSpecified;
+	    		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool DiskCountSpecified;
 	    		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool DiskSizeSpecified;
 	    		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ForceCacheSizeSpecified;
 	    		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ForceSparePoolSpecified;
 	    		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IgnorePoolChecksSpecified;
 	    		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool PreCheckSpecified;
 	    		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool SimulateSpecified;
-	    		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool AllowMixedRpmSpecified;
-	    		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool AllowSameCarrierSpecified;
-	    		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool CacheRaidGroupSizeSpecified;
-	    		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool DiskCountSpecified;
 	    		/// <summary>
 	    		/// Request to add disks to an aggregate. Every bool? and int? member raises its
 	    		/// specified flag on assignment, null included. Strings and arrays left null are

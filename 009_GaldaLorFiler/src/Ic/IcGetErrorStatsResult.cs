@@ -4,9 +4,7 @@ namespace GaldaLor.Filer.Ic {
     using GaldaLor.Filer.Ic;
   [global::System.Xml.Serialization.XmlRootAttribute("results")]
   public partial class IcGetErrorStatsResult : ApiResult {
-	 private global::System.String SfoConnectionStateField;
 	 private global::System.Nullable<long> ActiveLogicalLinkField;
-	 private global::System.Nullable<long> SfoNicUsedField;
 	 [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ActiveLogicalLinkSpecified;
 	 private GaldaLor.Filer.Ic.IcCounter[] NvramHardwareErrorStatsField;
 	 private GaldaLor.Filer.Ic.IcCounter[] NvramHardwarePerfStatsField;
@@ -14,6 +12,8 @@ namespace GaldaLor.Filer.Ic {
 	 private GaldaLor.Filer.Ic.IcCounter[] NvramSoftwareCountersField;
 	 private GaldaLor.Filer.Ic.IcCounter[] PeerConnectStatsField;
 	 private GaldaLor.Filer.Ic.PerLinkParametersInfo[] PerLinkParametersField;
+	 private global::System.String SfoConnectionStateField;
+	 private global::System.Nullable<long> SfoNicUsedField;
 
 	 [global::System.Xml.Serialization.XmlElementAttribute("active-logical-link")]
         public global::System.Nullable<long> ActiveLogicalLink {

@@ -1,14 +1,7 @@
 namespace GaldaLor.Filer.Igroup {
     [global::System.Xml.Serialization.XmlRootAttribute("initiator-group-info")]
     public partial class InitiatorGroupInfo : global::GaldaLor.NaSerializable {
-        private global::System.Nullable<bool> InitiatorGroupUsePartnerField;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool InitiatorGroupUsePartnerSpecified;
-        private string InitiatorGroupUuidField;
         private global::System.Nullable<bool> InitiatorGroupAluaEnabledField;
-        private global::System.Nullable<bool> InitiatorGroupVsaEnabledField;
-        private InitiatorInfo[] InitiatorsField;
-        private global::System.Nullable<int> LunIdField;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool LunIdSpecified;
         private string InitiatorGroupNameField;
         private string InitiatorGroupOsTypeField;
         private string InitiatorGroupPortsetNameField;
@@ -17,6 +10,13 @@ namespace GaldaLor.Filer.Igroup {
         private global::System.Nullable<bool> InitiatorGroupThrottleBorrowField;
         private global::System.Nullable<long> InitiatorGroupThrottleReserveField;
         private string InitiatorGroupTypeField;
+        private global::System.Nullable<bool> InitiatorGroupUsePartnerField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool InitiatorGroupUsePartnerSpecified;
+        private string InitiatorGroupUuidField;
+        private global::System.Nullable<bool> InitiatorGroupVsaEnabledField;
+        private InitiatorInfo[] InitiatorsField;
+        private global::System.Nullable<int> LunIdField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool LunIdSpecified;
         /// <summary>
         /// Of the nullable members, only report-scsi-name-enabled, use-partner and lun-id raise a
         /// Specified flag when set. alua-enabled, throttle-borrow, throttle-reserve and vsa-enabled

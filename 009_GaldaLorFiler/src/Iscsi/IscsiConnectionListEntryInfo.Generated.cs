@@ -8,16 +8,16 @@ namespace GaldaLor.Filer.Iscsi
     [global::System.Xml.Serialization.XmlRoot("iscsi-connection-list-entry-info")]
     public partial class IscsiConnectionListEntryInfo : NaSerializable
     {
-        private string RemoteIpAddressField;
-        private int? RemoteIpPortField;
-        private int? SessionIdField;
-        private int? TpgroupTagField;
         private int? ConnectionIdField;
         private string ConnectionStateField;
         private bool? HasSessionField;
         private string InterfaceNameField;
         private string LocalIpAddressField;
         private int? LocalIpPortField;
+        private string RemoteIpAddressField;
+        private int? RemoteIpPortField;
+        private int? SessionIdField;
+        private int? TpgroupTagField;
         /// <summary>
         /// All numeric fields here are nullable and have no Specified flag. Each stays null when
         /// its element is missing from the reply.

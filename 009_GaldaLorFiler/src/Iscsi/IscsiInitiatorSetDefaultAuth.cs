@@ -14,13 +14,13 @@ namespace GaldaLor.Filer.Iscsi
     [XmlRoot("iscsi-initiator-set-default-auth")]
     public partial class IscsiInitiatorSetDefaultAuth : NaApi<IscsiInitiatorSetDefaultAuthResult>
     {
-        private bool? RadiusField;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool RadiusSpecified;
-        private string UserNameField;
         private string AuthTypeField;
         private string OutboundPasswordField;
         private string OutboundUserNameField;
         private string PasswordField;
+        private bool? RadiusField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool RadiusSpecified;
+        private string UserNameField;
         /// <summary>
         /// This applies filer-wide to all iSCSI target interfaces. When it is "none", the radius
         /// element must not be sent.

@@ -6,8 +6,6 @@ namespace GaldaLor.Filer.Iscsi {
     /// <remarks/>
     [XmlRoot("iscsi-received-stats-info")]
     public partial class IscsiReceivedStatsInfo : NaSerializable {
-        private global::System.Nullable<long> TotalField;
-        private global::System.Nullable<long> UnknownField;
         private global::System.Nullable<long> DataOutField;
         private global::System.Nullable<long> LoginReqField;
         private global::System.Nullable<long> LogoutReqField;
@@ -16,6 +14,8 @@ namespace GaldaLor.Filer.Iscsi {
         private global::System.Nullable<long> ScsiTaskMgtCmdField;
         private global::System.Nullable<long> SnackField;
         private global::System.Nullable<long> TextReqField;
+        private global::System.Nullable<long> TotalField;
+        private global::System.Nullable<long> UnknownField;
         
         /// <remarks/>
         [XmlElement("data-out")]

@@ -32,6 +32,15 @@ namespace GaldaLor.Filer.Iscsi
     [XmlRoot("iscsi-session-list-entry-info")]
     public partial class IscsiSessionListEntryInfo: NaSerializable
     {
+        private int? CmdWindowSizeField;
+        private bool? DataPduInOrderField;
+        private bool? DataSequenceInOrderField;
+        private int? DefaultTimeToRetainField;
+        private int? DefaultTimeToWaitField;
+        private int? ErrorRecoveryLevelField;
+        private int? FirstBurstLengthField;
+        private bool? ImmediateDataEnabledField;
+        private bool? InitialR2tEnabledField;
         private string InitiatorAliasnameField;
         private string InitiatorNodenameField;
         private IscsiSessionConnectionListEntryInfo[] IscsiSessionConnectionListEntriesField;
@@ -43,15 +52,6 @@ namespace GaldaLor.Filer.Iscsi
         private string SessionTypeField;
         private int? TargetSessionIdField;
         private int? TpgroupTagField;
-        private int? CmdWindowSizeField;
-        private bool? DataPduInOrderField;
-        private bool? DataSequenceInOrderField;
-        private int? DefaultTimeToRetainField;
-        private int? DefaultTimeToWaitField;
-        private int? ErrorRecoveryLevelField;
-        private int? FirstBurstLengthField;
-        private bool? ImmediateDataEnabledField;
-        private bool? InitialR2tEnabledField;
         /// <summary>
         /// This is a read-side structure. No setter here marks a value specified, unlike the
         /// request classes that set a matching flag on assignment.

@@ -62,10 +62,10 @@ namespace GaldaLor.Filer.Iscsi {
     [global::System.ComponentModel.DesignerCategoryAttribute("code")]
     [global::System.Xml.Serialization.XmlRootAttribute("iscsi-config-adapter-info", Namespace="", IsNullable=false)]
     public partial class IscsiConfigAdapterInfo : GaldaLor.NaSerializable {
-        private string StatusField;
         private string NameField;
         private GaldaLor.Filer.Iscsi.IscsiPortalAddressInfo[] PortalAddressesField;
         private string StateField;
+        private string StatusField;
         
         /// <remarks/>
         [global::System.Xml.Serialization.XmlElementAttribute("name")]

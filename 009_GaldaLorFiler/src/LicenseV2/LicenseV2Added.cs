@@ -9,13 +9,13 @@ namespace GaldaLor.Filer.LicenseV2
     [XmlRoot("license-v2-added")]
     public partial class LicenseV2Added : NaSerializable
     {
-        private string PackageDescriptionField;
-        private string SerialNumberField;
-        private string TypeField;
         private string CustomerIdField;
         private int ExpirationTimeField;
         private string LicenseKeyField;
         private string PackageField;
+        private string PackageDescriptionField;
+        private string SerialNumberField;
+        private string TypeField;
         /// <summary>
         /// <para>The license customer id.</para>
         /// 

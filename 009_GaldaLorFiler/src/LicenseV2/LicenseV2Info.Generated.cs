@@ -8,8 +8,6 @@ namespace GaldaLor.Filer.LicenseV2
     [global::System.Xml.Serialization.XmlRoot("license-v2-info")]
     public partial class LicenseV2Info : NaSerializable
     {
-        private string SerialNumberField;
-        private string TypeField;
         private string CustomerIdField;
         private string DescriptionField;
         private int ExpirationTimeField;
@@ -17,6 +15,8 @@ namespace GaldaLor.Filer.LicenseV2
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool LegacySpecified;
         private string OwnerField;
         private string PackageField;
+        private string SerialNumberField;
+        private string TypeField;
         /// <summary>
         /// A license record that derives from NaSerializable rather than NaApi, so it has no result
         /// type of its own.

@@ -45,12 +45,12 @@ namespace GaldaLor.Filer.Lun {
     /// </para></summary>
     [global::System.Xml.Serialization.XmlRootAttribute("results")]
     public partial class LunConfigCheckInfoResult : GaldaLor.ApiResult {
-        private GaldaLor.Filer.Lun.InvalidVsaSettingInfo[] InvalidVsaSettingsField;
-        private GaldaLor.Filer.Lun.MixedOstypeInitiatorInfo[] MixedOstypeInitiatorsField;
-        private GaldaLor.Filer.Lun.MixedVsaInitiatorInfo[] MixedVsaInitiatorsField;
         private GaldaLor.Filer.Lun.AluaSettingMismatchInitiatorGroup[] AluaSettingMismatchInfoField;
         private GaldaLor.Filer.Lun.AluaSettingMismatchInitiatorInfo[] AluaSettingMismatchInitiatorsField;
         private GaldaLor.Filer.Lun.FcpDownHbaInfo[] FcpDownHbasField;
+        private GaldaLor.Filer.Lun.InvalidVsaSettingInfo[] InvalidVsaSettingsField;
+        private GaldaLor.Filer.Lun.MixedOstypeInitiatorInfo[] MixedOstypeInitiatorsField;
+        private GaldaLor.Filer.Lun.MixedVsaInitiatorInfo[] MixedVsaInitiatorsField;
         
         ///<summary>
         /// Gets/Sets AluaSettingMismatchInfo

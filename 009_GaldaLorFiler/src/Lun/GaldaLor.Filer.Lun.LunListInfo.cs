@@ -71,9 +71,9 @@ namespace GaldaLor.Filer.Lun {
     /// </para></summary>
     [global::System.Xml.Serialization.XmlRootAttribute("results")]
     public partial class LunListInfoResult : GaldaLor.ApiResult {
-        private GaldaLor.Filer.Lun.LunInfo[] LunsField;
         private global::System.Nullable<bool> AreVolsBusyField;
         private global::System.Nullable<bool> AreVolsOnliningField;
+        private GaldaLor.Filer.Lun.LunInfo[] LunsField;
         
         ///<summary>
         /// Gets/Sets AreVolsBusy

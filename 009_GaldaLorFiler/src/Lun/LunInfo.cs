@@ -7,10 +7,15 @@ namespace GaldaLor.Filer.Lun {
     /// <remarks/>
     [XmlRoot("lun-info")]
     public partial class LunInfo : NaSerializable {
+        private string AlignmentField;
+        private string BackingSnapshotField;
+        private global::System.Nullable<int> BlockSizeField;
+        private string CloneBackingSnapshotField;
+        private global::System.Nullable<int> DeviceIdField;
+        private global::System.Nullable<bool> IsSpaceReservationEnabledField;
         private global::System.Nullable<bool> MappedField;
         private string MultiprotocolTypeField;
         private global::System.Nullable<bool> OnlineField;
-        private string AlignmentField;
         private string PathField;
         private global::System.Nullable<decimal> PrefixSizeField;
         private global::System.Nullable<bool> ReadOnlyField;
@@ -18,14 +23,9 @@ namespace GaldaLor.Filer.Lun {
         private string ShareStateField;
         private global::System.Nullable<decimal> SizeField;
         private global::System.Nullable<decimal> SizeUsedField;
-        private string BackingSnapshotField;
         private global::System.Nullable<bool> StagingField;
         private global::System.Nullable<decimal> SuffixSizeField;
         private string UuidField;
-        private global::System.Nullable<int> BlockSizeField;
-        private string CloneBackingSnapshotField;
-        private global::System.Nullable<int> DeviceIdField;
-        private global::System.Nullable<bool> IsSpaceReservationEnabledField;
         
         /// <remarks/>
         [XmlElement("alignment")]

@@ -29,12 +29,12 @@ namespace GaldaLor.Filer.Net {
     /// </summary>
     [global::System.Xml.Serialization.XmlRootAttribute("net-address-info")]
     public partial class  NetAddressInfo : GaldaLor.NaSerializable {
-        private string CanonicalNameField;
-        private string IpAddressField;
         private string AddressInfoFamilyField;
         private string[] AddressInfoFlagsField;
         private string AddressInfoSocketTypeField;
         private string AddressInfoTransportProtocolField;
+        private string CanonicalNameField;
+        private string IpAddressField;
         #region Properties
         #region AddressInfoFamily
         ///<summary>

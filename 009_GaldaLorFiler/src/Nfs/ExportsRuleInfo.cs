@@ -12,15 +12,15 @@ namespace GaldaLor.Filer.Nfs
     [XmlRootAttribute("exports-rule-info")]
     public partial class ExportsRuleInfo : NaSerializable
     {
-        private ExportsHostnameInfo[] ReadWriteField;
-        private ExportsHostnameInfo[] RootField;
-        private SecFlavorInfo[] SecFlavorField;
         private string ActualPathnameField;
         private string AnonField;
         private global::System.Nullable<bool> NosuidField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool NosuidSpecified;
         private string PathnameField;
         private ExportsHostnameInfo[] ReadOnlyField;
+        private ExportsHostnameInfo[] ReadWriteField;
+        private ExportsHostnameInfo[] RootField;
+        private SecFlavorInfo[] SecFlavorField;
         #region Properties
         /// <summary>
         /// <para>Actual filesystem path relative to the SVM root.</para>

@@ -58,8 +58,8 @@ namespace GaldaLor.Filer.Nfs {
 
     [global::System.Xml.Serialization.XmlRootAttribute("nfs-exportfs-append-rules")]
     public partial class NfsExportfsAppendRules : GaldaLor.NaApi<GaldaLor.Filer.Nfs.NfsExportfsAppendRulesResult> {
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool VerboseSpecified;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool PersistentSpecified;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool VerboseSpecified;
         /// <summary>
         /// Appends export rules. Persistent and Verbose set their specified flags only when
         /// assigned. Rules is written as a "rules" wrapper with one exports-rule-info element per

@@ -493,32 +493,6 @@ namespace GaldaLor.Filer.Nfs
     ///</field>
     [XmlRoot("nfsv4-client-stats-info")]
     public partial class Nfsv4ClientStatsInfo : NaSerializable {
-        private Nullable<decimal> RemoveOpsField;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool RemoveOpsSpecified;
-        private Nullable<decimal> RenameOpsField;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool RenameOpsSpecified;
-        private Nullable<decimal> RenewOpsField;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool RenewOpsSpecified;
-        private Nullable<decimal> RestorefhOpsField;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool RestorefhOpsSpecified;
-        private Nullable<decimal> RlsownerOpsField;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool RlsownerOpsSpecified;
-        private Nullable<decimal> SavefhOpsField;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool SavefhOpsSpecified;
-        private Nullable<decimal> SecinfoOpsField;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool SecinfoOpsSpecified;
-        private Nullable<decimal> SetattrOpsField;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool SetattrOpsSpecified;
-        private Nullable<decimal> SetclntidCfmOpsField;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool SetclntidCfmOpsSpecified;
-        private Nullable<decimal> SetclntidOpsField;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool SetclntidOpsSpecified;
-        private Nullable<decimal> VerifyOpsField;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool VerifyOpsSpecified;
-        private Nullable<long> WriteDelegationTotalField;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool WriteDelegationTotalSpecified;
-        private Nullable<decimal> WriteOpsField;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool WriteOpsSpecified;
         private Nullable<decimal> AccessOpsField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool AccessOpsSpecified;
         private Nullable<long> AclsSetTotalField;
@@ -581,6 +555,32 @@ namespace GaldaLor.Filer.Nfs
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReaddirOpsSpecified;
         private Nullable<decimal> ReadlinkOpsField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReadlinkOpsSpecified;
+        private Nullable<decimal> RemoveOpsField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool RemoveOpsSpecified;
+        private Nullable<decimal> RenameOpsField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool RenameOpsSpecified;
+        private Nullable<decimal> RenewOpsField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool RenewOpsSpecified;
+        private Nullable<decimal> RestorefhOpsField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool RestorefhOpsSpecified;
+        private Nullable<decimal> RlsownerOpsField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool RlsownerOpsSpecified;
+        private Nullable<decimal> SavefhOpsField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool SavefhOpsSpecified;
+        private Nullable<decimal> SecinfoOpsField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool SecinfoOpsSpecified;
+        private Nullable<decimal> SetattrOpsField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool SetattrOpsSpecified;
+        private Nullable<decimal> SetclntidCfmOpsField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool SetclntidCfmOpsSpecified;
+        private Nullable<decimal> SetclntidOpsField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool SetclntidOpsSpecified;
+        private Nullable<decimal> VerifyOpsField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool VerifyOpsSpecified;
+        private Nullable<long> WriteDelegationTotalField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool WriteDelegationTotalSpecified;
+        private Nullable<decimal> WriteOpsField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool WriteOpsSpecified;
     
         ///<summary>
         ///<para>Number of NFSv4 'access' operations.</para>

@@ -66,6 +66,9 @@ namespace GaldaLor.Filer.Priority {
     /// </param>
     [global::System.Xml.Serialization.XmlRootAttribute("priority-set-volume")]
     public partial class PrioritySetVolume : global::GaldaLor.NaApi<global::GaldaLor.Filer.Priority.PrioritySetVolumeResult> {
+        private string CachePolicyField;
+        private long? LevelField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool LevelSpecified;
         private long? NvlogLimitField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool NvlogLimitSpecified;
         private string ServiceField;
@@ -76,9 +79,6 @@ namespace GaldaLor.Filer.Priority {
         private long? UserReadLimitField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool UserReadLimitSpecified;
         private string VolumeField;
-        private string CachePolicyField;
-        private long? LevelField;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool LevelSpecified;
         /// <summary>
         /// Either CachePolicy or Level must be supplied. An unexpected value is rejected by the
         /// filer with EINVAL, not checked here.

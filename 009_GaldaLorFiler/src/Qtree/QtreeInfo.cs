@@ -10,17 +10,17 @@ namespace GaldaLor.Filer.Qtree
     [XmlRoot("qtree-info")]
     public partial class QtreeInfo : NaSerializable
     {
+        private string ExportPolicyField;
+        private int? IdField;
+        private bool? IsExportPolicyInheritedField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsExportPolicyInheritedSpecified;
+        private string ModeField;
         private string OplocksField;
         private string OwningVfilerField;
         private string QtreeField;
         private string SecurityStyleField;
         private string StatusField;
         private string VolumeField;
-        private string ExportPolicyField;
-        private int? IdField;
-        private bool? IsExportPolicyInheritedField;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsExportPolicyInheritedSpecified;
-        private string ModeField;
         /// <summary>
         /// <para>The name of the export policy for the qtree.</para>
         /// <para>

@@ -59,6 +59,9 @@ namespace GaldaLor.Filer.Quota
 
     [XmlRoot("quota-info")]
     public partial class QuotaInfo : NaSerializable {
+        private string DiskLimitField;
+        private string DiskUsedField;
+        private string FileLimitField;
         private string FilesUsedField;
         private string QtreeField;
         private string QuotaTargetField;
@@ -69,9 +72,6 @@ namespace GaldaLor.Filer.Quota
         private string ThresholdField;
         private string VfilerField;
         private string VolumeField;
-        private string DiskLimitField;
-        private string DiskUsedField;
-        private string FileLimitField;
     
         /// <summary>
         /// Limits and usage are carried as strings, so nothing here parses them or checks a range.

@@ -15,15 +15,15 @@ namespace GaldaLor.Filer.Quota
     [XmlRootAttribute("quota-add-entry")]
     public partial class QuotaAddEntry : NaApi<QuotaAddEntryResult>
     {
+        private string DiskLimitField;
+        private string FileLimitField;
+        private string QtreeField;
+        private string QuotaTargetField;
         private string QuotaTypeField;
         private string SoftDiskLimitField;
         private string SoftFileLimitField;
         private string ThresholdField;
         private string VolumeField;
-        private string DiskLimitField;
-        private string FileLimitField;
-        private string QtreeField;
-        private string QuotaTargetField;
         #region Properties
         /// <summary>
         /// <para>Limit of disk space (in KB) allowed for the quota target.

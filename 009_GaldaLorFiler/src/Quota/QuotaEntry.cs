@@ -8,12 +8,12 @@ namespace GaldaLor.Filer.Quota
     [XmlRootAttribute("quota-entry")]
     public partial class QuotaEntry : NaSerializable
     {
-        private string VolumeField;
         private string LineField;
         private string QtreeField;
         private QuotaError QuotaErrorField;
         private string QuotaTargetField;
         private string QuotaTypeField;
+        private string VolumeField;
         #region Properties
         /// <summary>
         /// <para>The line in the quotas file that specifies the quota.</para>

@@ -63,15 +63,15 @@ namespace GaldaLor.Filer.Quota {
     /// </param>
     [global::System.Xml.Serialization.XmlRootAttribute("quota-set-entry")]
     public partial class QuotaSetEntry : global::GaldaLor.NaApi<global::GaldaLor.Filer.Quota.QuotaSetEntryResult> {
+        private string DiskLimitField;
+        private string FileLimitField;
+        private string QtreeField;
         private string QuotaTargetField;
         private string QuotaTypeField;
         private string SoftDiskLimitField;
         private string SoftFileLimitField;
         private string ThresholdField;
         private string VolumeField;
-        private string DiskLimitField;
-        private string FileLimitField;
-        private string QtreeField;
         /// <summary>
         /// Hard limits are passed as strings exactly as given. No parsing or unit handling happens
         /// here.

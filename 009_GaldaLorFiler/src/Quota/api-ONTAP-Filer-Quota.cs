@@ -35,15 +35,15 @@ namespace GaldaLor.Filer.Quota {
     [global::System.ComponentModel.DesignerCategoryAttribute("code")]
     [global::System.Xml.Serialization.XmlRootAttribute("quota-modify-entry", Namespace="", IsNullable=false)]
     public partial class QuotaModifyEntry : GaldaLor.NaApi<GaldaLor.Filer.Quota.QuotaModifyEntryResult> {
-        private string SoftDiskLimitField;
-        private string SoftFileLimitField;
-        private string ThresholdField;
-        private string VolumeField;
         private string DiskLimitField;
         private string FileLimitField;
         private string QtreeField;
         private string QuotaTargetField;
         private string QuotaTypeField;
+        private string SoftDiskLimitField;
+        private string SoftFileLimitField;
+        private string ThresholdField;
+        private string VolumeField;
         
         /// <remarks/>
         [global::System.Xml.Serialization.XmlElementAttribute("disk-limit")]

@@ -7,8 +7,6 @@ namespace GaldaLor.Filer.Radius {
     /// </summary>
     [XmlRoot("radius-stats-info")]
     public partial class RadiusStatsInfo : NaSerializable {
-        private Nullable<Int64> UnknownPacketsField;
-        private Nullable<Int64> UnknownServerPacketsField;
         private Nullable<Int64> AccessAcceptedPacketsField;
         private Nullable<Int64> AccessChallengedPacketsField;
         private Nullable<Int64> AccessRejectedPacketsField;
@@ -18,6 +16,8 @@ namespace GaldaLor.Filer.Radius {
         private Nullable<Int64> RetransmittedPacketsField;
         private Nullable<Int64> ShortPacketsField;
         private Nullable<Int64> TimedOutPacketsField;
+        private Nullable<Int64> UnknownPacketsField;
+        private Nullable<Int64> UnknownServerPacketsField;
 
         /// <summary>
         /// Initializes a new instance of the RadiusStatsInfo class.

@@ -7,10 +7,6 @@ namespace GaldaLor.Filer.Reallocate {
     /// </summary>
     [XmlRoot("reallocate-start")]
     public partial class ReallocateStart : NaApi<ReallocateStartResult> {
-        private Nullable<Int32> ThresholdField;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ThresholdSpecified;
-        private Nullable<Boolean> UnshareField;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool UnshareSpecified;
         private Nullable<Boolean> FullField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool FullSpecified;
         private String IntervalField;
@@ -23,6 +19,10 @@ namespace GaldaLor.Filer.Reallocate {
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool PreserveLogicalBnoSpecified;
         private Nullable<Boolean> RunOnceField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool RunOnceSpecified;
+        private Nullable<Int32> ThresholdField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ThresholdSpecified;
+        private Nullable<Boolean> UnshareField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool UnshareSpecified;
 
         /// <summary>
         /// Initializes a new instance of the ReallocateStart class.

@@ -6,10 +6,6 @@ namespace GaldaLor.Filer.Ses
     [XmlRoot("es-electronics-info")]
     public partial class EsElectronicsInfo : NaSerializable
     {
-        private string EsRevisionField;
-        private int? EsSwapCountField;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool EsSwapCountSpecified;
-        private EshInfo[] EshListField;
         private int? EsElectronicsElementNoField;
         private bool? EsElectronicsIsErrorField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool EsElectronicsIsErrorSpecified;
@@ -18,6 +14,10 @@ namespace GaldaLor.Filer.Ses
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool EsElectronicsIsReportingElementSpecified;
         private string EsElectronicsSerialNoField;
         private string EsPartNumberField;
+        private string EsRevisionField;
+        private int? EsSwapCountField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool EsSwapCountSpecified;
+        private EshInfo[] EshListField;
         [XmlElement("es-electronics-element-no")]
         public int? EsElectronicsElementNo
         {

@@ -38,17 +38,17 @@ namespace GaldaLor.Filer.Ses {
 namespace GaldaLor.Filer.Reallocate {
     [global::System.Xml.Serialization.XmlRootAttribute("reallocate-job-info")]
     public partial class ReallocateJobInfo : global::GaldaLor.NaSerializable {
+        private string FlagsField;
+        private string IntervalField;
+        private global::System.Nullable<long> LayoutFactorField;
+        private string MeasureLogfileField;
+        private global::System.Nullable<bool> MeasureOnlyField;
         private string PathField;
         private string ScanDetailField;
         private string ScheduleField;
         private string StateField;
         private global::System.Nullable<long> ThresholdField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ThresholdSpecified;
-        private string FlagsField;
-        private string IntervalField;
-        private global::System.Nullable<long> LayoutFactorField;
-        private string MeasureLogfileField;
-        private global::System.Nullable<bool> MeasureOnlyField;
         
         /// <summary>
         /// Flags, interval, path, schedule and state all travel as raw text. This class does no
@@ -920,12 +920,6 @@ namespace GaldaLor.Filer.Fpolicy {
 namespace GaldaLor.Filer.File {
     [global::System.Xml.Serialization.XmlRootAttribute("file-inode-info")]
     public partial class FileInodeInfo : global::GaldaLor.NaApi<global::GaldaLor.Filer.File.FileInodeInfoResult> {
-        private string SnapNameField;
-        private string VolumeDsidField;
-        private global::System.Nullable<long> VolumeFsidField;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool VolumeFsidSpecified;
-        private string VolumeNameField;
-        private string VolumeUuidField;
         private global::System.Nullable<bool> EncodedField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool EncodedSpecified;
         private global::System.Nullable<long> GenerationField;
@@ -945,6 +939,12 @@ namespace GaldaLor.Filer.File {
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReportParentDataSpecified;
         private global::System.Nullable<long> SnapIdField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool SnapIdSpecified;
+        private string SnapNameField;
+        private string VolumeDsidField;
+        private global::System.Nullable<long> VolumeFsidField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool VolumeFsidSpecified;
+        private string VolumeNameField;
+        private string VolumeUuidField;
         
         /// <summary>
         /// Every optional input of this call raises its own Specified flag when assigned.

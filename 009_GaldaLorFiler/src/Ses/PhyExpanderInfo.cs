@@ -8,17 +8,21 @@ namespace GaldaLor.Filer.Ses
     [XmlRootAttribute("phy-expander-info")]
     public partial class PhyExpanderInfo : NaSerializable
     {
+        private int? BayNumberField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool BayNumberSpecified;
+        private long? CrcErrorCountField;
+        private DongleInfo DongleDataField;
+        private long? InvalidDwordCountField;
+        private string LinkRateField;
         private long? LossDwordCountField;
         private long? PathwayTimeoutField;
         private long? PhyChangeCountField;
         private int? PhyNumberField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool PhyNumberSpecified;
         private string PhyPowerStatusField;
-        private int? BayNumberField;
         private long? PhyResetProblemField;
         private string PhyStateField;
         private string PhyTypeField;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool BayNumberSpecified;
         private string PortIdField;
         private string PortStateField;
         private int? PowerCycleCountField;
@@ -28,10 +32,6 @@ namespace GaldaLor.Filer.Ses
         private int? ReserveCountField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReserveCountSpecified;
         private long? RunningDisparityCountField;
-        private long? CrcErrorCountField;
-        private DongleInfo DongleDataField;
-        private long? InvalidDwordCountField;
-        private string LinkRateField;
         #region Properties
         /// <summary>
         /// <para>Bay location of the shelf module in which the phy expander exists.</para>

@@ -5,12 +5,7 @@ namespace GaldaLor.Filer.Ses
     [XmlRoot("port-hub-info")]
     public partial class PortHubInfo : NaSerializable
     {
-        private long? LoopUpCountField;
-        private string PortIdField;
-        private string PortStateField;
         private int? ClockDeltaField;
-        private long? StallCountField;
-        private int? UtilizationPercentageField;
         private int? DiskBayField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool DiskBaySpecified;
         private long? InsertCountField;
@@ -18,6 +13,11 @@ namespace GaldaLor.Filer.Ses
         private long? InvalidWordCountField;
         private long? LipCountField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool LipCountSpecified;
+        private long? LoopUpCountField;
+        private string PortIdField;
+        private string PortStateField;
+        private long? StallCountField;
+        private int? UtilizationPercentageField;
         [XmlElement("clock-delta")]
         public int? ClockDelta
         {

@@ -3,9 +3,6 @@ using System.Xml.Serialization;
 namespace GaldaLor.Filer.Ses {
     [XmlRoot("power-supply-info")]
     public partial class PowerSupplyInfo : NaSerializable {
-        private int? PowerSupplySwapCountField;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool PowerSupplySwapCountSpecified;
-        private string PowerSupplyTypeField;
         private bool? IsAutoPowerResetEnabledField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsAutoPowerResetEnabledSpecified;
         private bool? IsPowerResetCapableField;
@@ -18,6 +15,9 @@ namespace GaldaLor.Filer.Ses {
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool PowerSupplyIsNotInstalledSpecified;
         private string PowerSupplyPartNoField;
         private string PowerSupplySerialNoField;
+        private int? PowerSupplySwapCountField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool PowerSupplySwapCountSpecified;
+        private string PowerSupplyTypeField;
         /// <summary>
         /// The flag and swap-count setters raise a Specified flag, which XmlSerializer checks
         /// before writing the element. A value read from a reply also passes through the setter, so

@@ -7,7 +7,6 @@ namespace GaldaLor.Filer.Ses {
     /// </summary>
     [global::System.Xml.Serialization.XmlRootAttribute("shelf-bay-list-info")]
     public partial class ShelfBayListInfo : global::GaldaLor.NaSerializable {
-        private string ShelfUidField;
         private string ChannelNameField;
         private string ModuleField;
         private ShelfBayPortInfo[] PortListField;
@@ -15,6 +14,7 @@ namespace GaldaLor.Filer.Ses {
         private string ShelfNameField;
         private string ShelfStateField;
         private string ShelfTypeField;
+        private string ShelfUidField;
         /// <summary>
         /// Name of the FC-AL adapter or dual channel HBA.
         /// channel-name is formatted as "data-link,shelf_adapter"

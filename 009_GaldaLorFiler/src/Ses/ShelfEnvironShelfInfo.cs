@@ -3,13 +3,19 @@ using System.Xml.Serialization;
 namespace GaldaLor.Filer.Ses {
     [XmlRoot("shelf-environ-shelf-info")]
     public partial class ShelfEnvironShelfInfo : NaSerializable {
+        private AlternateControlPathInfo[] AlternateControlPathInformationField;
+        private AriodataSpecificInfo AriodataSpecificInfoField;
+        private string AttachedShelfBayErrorListField;
+        private string AttachedShelfBayListField;
+        private ConnectorInfo[] ConnectorInformationField;
+        private long? ControlWritesAttemptedField;
+        private long? ControlWritesFailedField;
         private string ControllerDevicePathField;
         private string ControllerDevicePathPortField;
         private CoolingElementInfo[] CoolingElementListField;
         private CurrentSensorInfo[] CurrentSensorListField;
         private EnclosureInfo EnclosureInformationField;
         private EsElectronicsInfo[] EsElectronicsListField;
-        private AlternateControlPathInfo[] AlternateControlPathInformationField;
         private EurologicSpecificInfo EurologicSpecificInfoField;
         private bool? IsShelfMonitorEnabledField;
         private string PowerControlFailureStateField;
@@ -22,16 +28,10 @@ namespace GaldaLor.Filer.Ses {
         private string ShelfStatusField;
         private string ShelfTypeField;
         private long? StatusReadsAttemptedField;
-        private AriodataSpecificInfo AriodataSpecificInfoField;
         private long? StatusReadsFailedField;
         private TempSensorInfo[] TempSensorListField;
         private VoltageSensorInfo[] VoltageSensorListField;
         private XyratexSpecificInfo XyratexSpecificInfoField;
-        private string AttachedShelfBayErrorListField;
-        private string AttachedShelfBayListField;
-        private ConnectorInfo[] ConnectorInformationField;
-        private long? ControlWritesAttemptedField;
-        private long? ControlWritesFailedField;
         /// <summary>
         /// Array properties read a wrapper element that holds repeated items, such as
         /// alternate-control-path-information around alternate-control-path-info entries. A missing

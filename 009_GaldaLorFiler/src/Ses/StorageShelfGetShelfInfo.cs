@@ -36,8 +36,6 @@ namespace GaldaLor.Filer.Ses {
     
     [global::System.Xml.Serialization.XmlRootAttribute("results")]
     public partial class StorageShelfGetShelfInfoResult : ApiResult {
-        private string FirmwareRevisionField;
-        private string ShelfTypeField;
         private global::System.Nullable<int> BayCountField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool BayCountSpecified;
         private BayInfo[] BayListField;
@@ -45,6 +43,8 @@ namespace GaldaLor.Filer.Ses {
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool DiskCountSpecified;
         private string FirmwareRevAField;
         private string FirmwareRevBField;
+        private string FirmwareRevisionField;
+        private string ShelfTypeField;
         
         /// <summary>
         /// Bay-count is reported separately from bay-list. Nothing ties it to the length of

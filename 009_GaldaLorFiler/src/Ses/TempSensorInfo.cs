@@ -22,14 +22,6 @@ namespace GaldaLor.Filer.Ses
     [XmlRoot("temp-sensor-info")]
     public partial class TempSensorInfo: NaSerializable
     {
-        private bool? TempSensorIsErrorField;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool TempSensorIsErrorSpecified;
-        private bool? TempSensorIsNotInstalledField;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool TempSensorIsNotInstalledSpecified;
-        private int? TempSensorLowCriticalField;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool TempSensorLowCriticalSpecified;
-        private int? TempSensorLowWarningField;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool TempSensorLowWarningSpecified;
         private string TempSensorCurrentConditionField;
         private int? TempSensorCurrentTemperatureField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool TempSensorCurrentTemperatureSpecified;
@@ -40,6 +32,14 @@ namespace GaldaLor.Filer.Ses
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool TempSensorHiWarningSpecified;
         private bool? TempSensorIsAmbientField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool TempSensorIsAmbientSpecified;
+        private bool? TempSensorIsErrorField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool TempSensorIsErrorSpecified;
+        private bool? TempSensorIsNotInstalledField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool TempSensorIsNotInstalledSpecified;
+        private int? TempSensorLowCriticalField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool TempSensorLowCriticalSpecified;
+        private int? TempSensorLowWarningField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool TempSensorLowWarningSpecified;
         /// <summary>
         /// The XmlElement name, not the property name, is what the controller matches, so keep it
         /// unchanged when renaming the property.

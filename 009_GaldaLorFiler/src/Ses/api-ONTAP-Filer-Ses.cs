@@ -14,11 +14,6 @@ namespace GaldaLor.Filer.Ses {
     [global::System.ComponentModel.DesignerCategoryAttribute("code")]
     [global::System.Xml.Serialization.XmlRootAttribute("ses-generic-info", Namespace="", IsNullable=false)]
     public partial class SesGenericInfo : GaldaLor.NaSerializable {
-        private string SesMidplanePartNumberField;
-        private string SesMidplaneSerialNumberField;
-        private string SesProductIdField;
-        private string SesProductRevisionField;
-        private string SesVendorIdField;
         private string SesChassisPartNumberField;
         private string SesConfigAccessField;
         private string SesConfigAccessControllerNameField;
@@ -27,6 +22,11 @@ namespace GaldaLor.Filer.Ses {
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool SesConfigAccessSourceIdSpecified;
         private string SesContactStateField;
         private string SesLogicalIdField;
+        private string SesMidplanePartNumberField;
+        private string SesMidplaneSerialNumberField;
+        private string SesProductIdField;
+        private string SesProductRevisionField;
+        private string SesVendorIdField;
         
         /// <remarks/>
         [global::System.Xml.Serialization.XmlElementAttribute("ses-chassis-part-number")]

@@ -5,6 +5,23 @@ namespace GaldaLor.Filer.Sis
     [XmlRoot("dense-status")]
     public partial class DenseStatus : NaSerializable
     {
+        private long? BlocksSkippedSharingField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool BlocksSkippedSharingSpecified;
+        private long? ChangelogUsedPercentField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ChangelogUsedPercentSpecified;
+        private string CheckpointOpTypeField;
+        private string CheckpointProgressField;
+        private string CheckpointStageField;
+        private string CheckpointSubStageField;
+        private decimal? CheckpointTimeField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool CheckpointTimeSpecified;
+        private string CompressionTypeField;
+        private bool? IsCompressionEnabledField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsCompressionEnabledSpecified;
+        private bool? IsIddEnabledField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsIddEnabledSpecified;
+        private bool? IsInlineCompressionEnabledField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsInlineCompressionEnabledSpecified;
         private int? LastOperationBeginTimestampField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool LastOperationBeginTimestampSpecified;
         private int? LastOperationEndTimestampField;
@@ -14,10 +31,8 @@ namespace GaldaLor.Filer.Sis
         private decimal? LastOperationSizeBytesField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool LastOperationSizeBytesSpecified;
         private string LastOperationStateField;
-        private long? BlocksSkippedSharingField;
         private int? LastSuccessOperationBeginTimestampField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool LastSuccessOperationBeginTimestampSpecified;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool BlocksSkippedSharingSpecified;
         private int? LastSuccessOperationEndTimestampField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool LastSuccessOperationEndTimestampSpecified;
         private SisLogicalData LogicalDataField;
@@ -33,22 +48,7 @@ namespace GaldaLor.Filer.Sis
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool StaleFingerprintPercentageSpecified;
         private string StateField;
         private string StatusField;
-        private long? ChangelogUsedPercentField;
         private string TypeField;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ChangelogUsedPercentSpecified;
-        private string CheckpointOpTypeField;
-        private string CheckpointProgressField;
-        private string CheckpointStageField;
-        private string CheckpointSubStageField;
-        private decimal? CheckpointTimeField;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool CheckpointTimeSpecified;
-        private string CompressionTypeField;
-        private bool? IsCompressionEnabledField;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsCompressionEnabledSpecified;
-        private bool? IsIddEnabledField;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsIddEnabledSpecified;
-        private bool? IsInlineCompressionEnabledField;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsInlineCompressionEnabledSpecified;
         /// <summary>
         /// Every value-type property in this class sets its Specified flag in the setter, so a
         /// deserialized object re-serializes only the elements that were present.

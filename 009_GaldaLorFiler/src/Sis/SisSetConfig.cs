@@ -43,10 +43,6 @@ namespace GaldaLor.Filer.Sis {
     /// </param>
     [global::System.Xml.Serialization.XmlRootAttribute("sis-set-config")]
     public partial class SisSetConfig : global::GaldaLor.NaApi<global::GaldaLor.Filer.Sis.SisSetConfigResult> {
-        private string PathField;
-        private decimal? QuickCheckFsizeField;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool QuickCheckFsizeSpecified;
-        private string ScheduleField;
         private string CompressionTypeField;
         private bool? EnableCompressionField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool EnableCompressionSpecified;
@@ -54,6 +50,10 @@ namespace GaldaLor.Filer.Sis {
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool EnableIddSpecified;
         private bool? EnableInlineCompressionField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool EnableInlineCompressionSpecified;
+        private string PathField;
+        private decimal? QuickCheckFsizeField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool QuickCheckFsizeSpecified;
+        private string ScheduleField;
         [global::System.Xml.Serialization.XmlElementAttribute("compression-type")]
         public string CompressionType {
             get {

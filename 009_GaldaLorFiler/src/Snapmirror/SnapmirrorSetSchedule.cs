@@ -4,9 +4,9 @@ namespace GaldaLor.Filer.Snapmirror {
     
     [global::System.Xml.Serialization.XmlRootAttribute("snapmirror-set-schedule")]
     public partial class SnapmirrorSetSchedule : NaApi<SnapmirrorSetScheduleResult> {
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsCompressedSpecified;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxTransferRateSpecified;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool TcpWindowSizeSpecified;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsCompressedSpecified;
         
         /// <summary>
         /// The schedule fields (minutes, hours, days of month, days of week) are strings, so any

@@ -5,12 +5,6 @@ namespace GaldaLor.Filer.Snapmirror
     [XmlRoot("snapmirror-status-info", Namespace = "")]
     public partial class SnapmirrorStatusInfo : NaSerializable
     {
-        private decimal? ReplicationOpsField;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReplicationOpsSpecified;
-        private string SourceLocationField;
-        private string StateField;
-        private string StatusField;
-        private long? TransferProgressField;
         private string BaseSnapshotField;
         private string ContentsField;
         private string CurrentTransferErrorField;
@@ -24,6 +18,12 @@ namespace GaldaLor.Filer.Snapmirror
         private long? LastTransferSizeField;
         private string LastTransferTypeField;
         private long? MirrorTimestampField;
+        private decimal? ReplicationOpsField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReplicationOpsSpecified;
+        private string SourceLocationField;
+        private string StateField;
+        private string StatusField;
+        private long? TransferProgressField;
         /// <summary>
         /// Only InodesReplicated and ReplicationOps set a Specified flag. The other members rely on
         /// null to mean absent.

@@ -7,6 +7,15 @@ namespace GaldaLor.Filer.Snapshot {
     /// </summary>
     [XmlRoot("snapshot-info")]
     public partial class SnapshotInfo : NaSerializable {
+        private long? AccessTimeField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool AccessTimeSpecified;
+        private bool? BusyField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool BusySpecified;
+        private bool? ContainsLunClonesField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ContainsLunClonesSpecified;
+        private long? CumulativePercentageOfTotalBlocksField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool CumulativePercentageOfTotalBlocksSpecified;
+        private long? CumulativePercentageOfUsedBlocksField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool CumulativePercentageOfUsedBlocksSpecified;
         private long? CumulativeTotalField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool CumulativeTotalSpecified;
@@ -14,27 +23,18 @@ namespace GaldaLor.Filer.Snapshot {
         private bool? Is7ModeSnapshotField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool Is7ModeSnapshotSpecified;
         private string NameField;
-        private long? AccessTimeField;
         private long? PercentageOfTotalBlocksField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool PercentageOfTotalBlocksSpecified;
         private long? PercentageOfUsedBlocksField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool PercentageOfUsedBlocksSpecified;
         private string SnapmirrorLabelField;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool AccessTimeSpecified;
         private string SnapshotInstanceUuidField;
         private SnapshotOwner[] SnapshotOwnersListField;
         private string SnapshotVersionUuidField;
         private string StateField;
-        private bool? BusyField;
         private long? TotalField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool TotalSpecified;
         private string VolumeProvenanceUuidField;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool BusySpecified;
-        private bool? ContainsLunClonesField;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ContainsLunClonesSpecified;
-        private long? CumulativePercentageOfTotalBlocksField;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool CumulativePercentageOfTotalBlocksSpecified;
-        private long? CumulativePercentageOfUsedBlocksField;
         
         /// <summary>
         /// Creation time.

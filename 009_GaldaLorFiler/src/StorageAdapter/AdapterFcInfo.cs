@@ -7,6 +7,13 @@ namespace GaldaLor.Filer.StorageAdapter {
     /// </summary>
     [XmlRoot("adapter-fc-info")]
     public partial class AdapterFcInfo : NaSerializable {
+        private AdapterBarInfo[] AdapterBarField;
+        private string AdapterModelField;
+        private AdapterSffInfo AdapterSffInfoField;
+        private AdapterSfpInfo AdapterSfpInfoField;
+        private int? CacheLineSzField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool CacheLineSzSpecified;
+        private int? FcLinkRateField;
         private string FcNodeNameField;
         private long? FcPacketSizeField;
         private string FcPortNameField;
@@ -14,7 +21,6 @@ namespace GaldaLor.Filer.StorageAdapter {
         private string HardwareRevField;
         private int? HostLoopIdField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool HostLoopIdSpecified;
-        private AdapterBarInfo[] AdapterBarField;
         private int? HostPortIdField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool HostPortIdSpecified;
         private bool? IsEnabledField;
@@ -26,12 +32,6 @@ namespace GaldaLor.Filer.StorageAdapter {
         private bool? IsSramParityField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsSramParitySpecified;
         private string PreloadTableRevField;
-        private string AdapterModelField;
-        private AdapterSffInfo AdapterSffInfoField;
-        private AdapterSfpInfo AdapterSfpInfoField;
-        private int? CacheLineSzField;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool CacheLineSzSpecified;
-        private int? FcLinkRateField;
         
         /// <summary>
         /// Number of BARs installed.

@@ -8,10 +8,10 @@ namespace GaldaLor.Filer.StorageAdapter {
     ///
     [XmlRoot("adapter-sas-info")]
     public partial class AdapterSasInfo : NaSerializable {
-        private int? SasAdapterEnabledPhyCountField;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool SasAdapterEnabledPhyCountSpecified;
         private int? SasAdapterDisabledPhyCountField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool SasAdapterDisabledPhyCountSpecified;
+        private int? SasAdapterEnabledPhyCountField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool SasAdapterEnabledPhyCountSpecified;
         /// adapter-board-revision info
         [XmlElement("adapter-board-revision")]
         public string AdapterBoardRevision { get; set; }

@@ -7,14 +7,14 @@ namespace GaldaLor.Filer.StorageArray {
     /// </summary>
     [XmlRoot("storage-array-config-summary")]
     public partial class StorageArrayConfigSummary : NaSerializable {
-        private string TargetSideSwitchPortField;
-        private string TargetWwpnField;
         private string ArrayNameField;
         private string DeviceTypeField;
         private int? GroupNumberField;
         private string InitiatorPortField;
         private int? LunCountField;
         private string SwitchPortField;
+        private string TargetSideSwitchPortField;
+        private string TargetWwpnField;
         
         /// <summary>
         /// Array Name e.g., ABC-01.

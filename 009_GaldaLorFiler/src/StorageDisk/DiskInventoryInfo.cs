@@ -4,6 +4,7 @@ namespace GaldaLor.Filer.StorageDisk {
     
     [global::System.Xml.Serialization.XmlRootAttribute("disk-inventory-info")]
     public partial class DiskInventoryInfo : NaSerializable {
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool BytesPerSectorSpecified;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool CapacitySectorsSpecified;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool GrownDefectListCountSpecified;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool HealthMonitorTimeIntervalSpecified;
@@ -16,7 +17,6 @@ namespace GaldaLor.Filer.StorageDisk {
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool RightSizeSectorsSpecified;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool RpmSpecified;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool StackIdSpecified;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool BytesPerSectorSpecified;
         
         /// <summary>
         /// Backing fields for the disk-inventory-info element. Each reference-type member stays

@@ -5,13 +5,6 @@ namespace GaldaLor.Filer.StorageDisk
     [XmlRoot("disk-shared-info", Namespace = "")]
     public partial class DiskSharedInfo : NaSerializable
     {
-        private bool? IsSparecoreField;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsSparecoreSpecified;
-        private bool? IsZeroedField;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsZeroedSpecified;
-        private bool? IsZeroingField;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsZeroingSpecified;
-        private string PartitioningTypeField;
         private SharedAggregateInfo[] AggregateListField;
         private string ChecksumTypeField;
         private string CopyDestinationClusterNameField;
@@ -26,6 +19,13 @@ namespace GaldaLor.Filer.StorageDisk
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsReconstructingSpecified;
         private bool? IsReplacingField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsReplacingSpecified;
+        private bool? IsSparecoreField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsSparecoreSpecified;
+        private bool? IsZeroedField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsZeroedSpecified;
+        private bool? IsZeroingField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsZeroingSpecified;
+        private string PartitioningTypeField;
         /// <summary>
         /// Wraps items as
         /// &lt;aggregate-list&gt;&lt;shared-aggregate-info/&gt;…&lt;/aggregate-list&gt;. A null

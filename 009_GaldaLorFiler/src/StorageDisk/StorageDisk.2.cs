@@ -46,10 +46,6 @@ namespace GaldaLor.Filer.StorageDisk {
     ///
     [global::System.Xml.Serialization.XmlRoot("disk-ownership-info")]
     public partial class DiskOwnershipInfo : global::GaldaLor.NaSerializable {
-        private long? ReservedByNodeIdField;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReservedByNodeIdSpecified;
-        private long? RootOwnerIdField;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool RootOwnerIdSpecified;
         private long? DataOwnerIdField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool DataOwnerIdSpecified;
         private long? HomeNodeIdField;
@@ -60,6 +56,10 @@ namespace GaldaLor.Filer.StorageDisk {
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool OwnerNodeIdSpecified;
         private long? PoolField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool PoolSpecified;
+        private long? ReservedByNodeIdField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReservedByNodeIdSpecified;
+        private long? RootOwnerIdField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool RootOwnerIdSpecified;
         /// data-owner info
         [global::System.Xml.Serialization.XmlElement("data-owner")]
         public string DataOwner { get; set; }

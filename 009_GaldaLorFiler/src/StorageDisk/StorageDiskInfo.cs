@@ -10,14 +10,14 @@ namespace GaldaLor.Filer.StorageDisk
 	[XmlRoot("storage-disk-info")]
 	public partial class StorageDiskInfo : NaSerializable
 	{
-		private DiskRaidInfo DiskRaidInfoField;
-		private DiskStatsInfo DiskStatsInfoField;
-		private string DiskUidField;
 		private DiskInventoryInfo DiskInventoryInfoField;
 		private DiskMetroclusterInfo DiskMetroclusterInfoField;
 		private string DiskNameField;
 		private DiskOwnershipInfo DiskOwnershipInfoField;
 		private DiskPathInfo[] DiskPathsField;
+		private DiskRaidInfo DiskRaidInfoField;
+		private DiskStatsInfo DiskStatsInfoField;
+		private string DiskUidField;
 	
 		/// <summary>
 		///  Basic disk inventory info like is it a plex or spare disk etc.

@@ -7,12 +7,12 @@ namespace GaldaLor.Filer.StorageDisk {
     /// </summary>
     [XmlRoot("storage-sed-info")]
     public partial class StorageSedInfo : NaSerializable {
-        private string ProtectionModeField;
         private string DataKeyIdField;
         private string FipsKeyIdField;
         private bool? IsPowerOnLockEnabledField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsPowerOnLockEnabledSpecified;
         private bool? IsSedField;
+        private string ProtectionModeField;
         
         /// <summary>
         /// The Data Key ID of a disk entry.

@@ -4,13 +4,20 @@ namespace GaldaLor.Filer.StorageInitiator {
     
     [global::System.Xml.Serialization.XmlRoot("storage-initiator-path-info")]
     public partial class StorageInitiatorPathInfo : GaldaLor.NaSerializable {
+        private string ArrayNameField;
+        private string DeviceTypeField;
+        private global::System.Nullable<decimal> InitiatorIoKbpsField;
+        private global::System.Nullable<decimal> InitiatorIopsField;
+        private global::System.Nullable<decimal> InitiatorLunInUseCountField;
+        private string InitiatorPortField;
+        private string InitiatorPortSpeedField;
+        private string InitiatorSideSwitchPortField;
         private string NodeField;
         private global::System.Nullable<decimal> PathIoKbpsField;
         private global::System.Nullable<decimal> PathIopsField;
         private global::System.Nullable<long> PathLinkErrorsField;
         private global::System.Nullable<decimal> PathLunInUseCountField;
         private global::System.Nullable<long> PathQualityField;
-        private string ArrayNameField;
         private global::System.Nullable<decimal> TargetIoKbpsField;
         private global::System.Nullable<decimal> TargetIopsField;
         private global::System.Nullable<decimal> TargetLunInUseCountField;
@@ -19,13 +26,6 @@ namespace GaldaLor.Filer.StorageInitiator {
         private global::System.Nullable<decimal> TpgnField;
         private global::System.Nullable<long> VmdiskDeviceIdField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool VmdiskDeviceIdSpecified;
-        private string DeviceTypeField;
-        private global::System.Nullable<decimal> InitiatorIoKbpsField;
-        private global::System.Nullable<decimal> InitiatorIopsField;
-        private global::System.Nullable<decimal> InitiatorLunInUseCountField;
-        private string InitiatorPortField;
-        private string InitiatorPortSpeedField;
-        private string InitiatorSideSwitchPortField;
         
         
         /// <summary>

@@ -8,14 +8,14 @@ namespace GaldaLor.Filer.StorageInitiator {
     /// </summary>
     [XmlRoot("storage-error-info")]
     public partial class StorageErrorInfo : NaSerializable {
-        private int? ErrorTypeField;
-        private string LunSerialNumberField;
-        private string NodeField;
         private string ArrayNameField;
         private string DiskNameField;
         private string DiskUidField;
         private long? ErrorIdField;
         private string ErrorTextField;
+        private int? ErrorTypeField;
+        private string LunSerialNumberField;
+        private string NodeField;
         
         /// <summary>
         /// Array Name e.g., ABC-01.

@@ -7,6 +7,16 @@ namespace GaldaLor.Filer.System {
     /// </summary>
     [XmlRoot("system-info")]
     public partial class SystemInfo : NaSerializable {
+        private String BackplanePartNumberField;
+        private String BackplaneRevisionField;
+        private String BackplaneSerialNumberField;
+        private Nullable<Int64> BoardSpeedField;
+        private String BoardTypeField;
+        private String ControllerAddressField;
+        private String CpuFirmwareReleaseField;
+        private String CpuMicrocodeVersionField;
+        private String CpuPartNumberField;
+        private String CpuProcessorIdField;
         private String CpuProcessorTypeField;
         private String CpuRevisionField;
         private String CpuSerialNumberField;
@@ -24,7 +34,6 @@ namespace GaldaLor.Filer.System {
         private String ProdTypeField;
         private String StorageConfigurationField;
         private Nullable<Boolean> SupportsRaidArrayField;
-        private String BackplanePartNumberField;
         private String SystemIdField;
         private String SystemMachineTypeField;
         private String SystemModelField;
@@ -34,15 +43,6 @@ namespace GaldaLor.Filer.System {
         private String VendorIdField;
         private VmSystemDisks VmSystemDisksField;
         private VmhostInfo VmhostInfoField;
-        private String BackplaneRevisionField;
-        private String BackplaneSerialNumberField;
-        private Nullable<Int64> BoardSpeedField;
-        private String BoardTypeField;
-        private String ControllerAddressField;
-        private String CpuFirmwareReleaseField;
-        private String CpuMicrocodeVersionField;
-        private String CpuPartNumberField;
-        private String CpuProcessorIdField;
 
         /// <summary>
         /// Initializes a new instance of the SystemInfo class.

@@ -7,19 +7,7 @@ namespace GaldaLor.Filer.System
 	[global::System.Xml.Serialization.XmlRootAttribute("vmhost-info")]
 	public partial class VmhostInfo : NaSerializable
 	{
-		private string VmhostHardwareVendorField;
-		private string VmhostHypervisorField;
-		private string VmhostIpAddressField;
-		private Nullable<decimal> VmhostMemoryField;
-		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool VmhostMemorySpecified;
-		private string VmhostModelField;
-		private string VmhostNameField;
-		private string VmhostNetmaskField;
-		private string VmhostProcessorIdField;
-		private string VmhostProcessorTypeField;
-		private string VmhostSoftwareVendorField;
 		private string VmUuidField;
-		private string VmhostUuidField;
 		private string VmhostBiosReleaseDateField;
 		private string VmhostBiosVersionField;
 		private string VmhostBootTimeField;
@@ -33,6 +21,18 @@ namespace GaldaLor.Filer.System
 		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool VmhostCpuThreadCountSpecified;
 		private string VmhostErrorField;
 		private string VmhostGatewayField;
+		private string VmhostHardwareVendorField;
+		private string VmhostHypervisorField;
+		private string VmhostIpAddressField;
+		private Nullable<decimal> VmhostMemoryField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool VmhostMemorySpecified;
+		private string VmhostModelField;
+		private string VmhostNameField;
+		private string VmhostNetmaskField;
+		private string VmhostProcessorIdField;
+		private string VmhostProcessorTypeField;
+		private string VmhostSoftwareVendorField;
+		private string VmhostUuidField;
 		
 		/// <summary>
 		/// vm-uuid and vmhost-uuid are distinct elements. Keep them in separate properties.

@@ -8,8 +8,6 @@ namespace GaldaLor.Filer.Useradmin {
     /// </summary>
     [global::System.Xml.Serialization.XmlRootAttribute("useradmin-user-info")]
     public partial class UseradminUserInfo : global::GaldaLor.NaSerializable {
-        private string StatusField;
-        private UseradminGroupInfo[] UseradminGroupsField;
         private UseradminCapabilityInfo[] AllowedCapabilitiesField;
         private string CommentField;
         private string FullNameField;
@@ -19,6 +17,8 @@ namespace GaldaLor.Filer.Useradmin {
         private long? PasswordMinimumAgeField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool PasswordMinimumAgeSpecified;
         private string RidField;
+        private string StatusField;
+        private UseradminGroupInfo[] UseradminGroupsField;
         /// <summary>
         /// Capability entries are read from the allowed-capabilities wrapper, one
         /// useradmin-capability-info each. The array is null when the wrapper is missing.

@@ -9,16 +9,16 @@ namespace GaldaLor.Filer.Vfiler
     [XmlRoot("vfiler-migrate")]
     public partial class VfilerMigrate : GaldaLor.NaApi<GaldaLor.Filer.Vfiler.VfilerMigrateResult>
     {
-        private string RemoteFilerField;
-        private bool? UseSecureCommandChannelField;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool UseSecureCommandChannelSpecified;
-        private string UsernameField;
-        private string VfilerField;
         private bool? ForceField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ForceSpecified;
         private GaldaLor.Filer.Vfiler.IpaddrInfo[] IpaddrsField;
         private string MigrationMethodField;
         private string PasswordField;
+        private string RemoteFilerField;
+        private bool? UseSecureCommandChannelField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool UseSecureCommandChannelSpecified;
+        private string UsernameField;
+        private string VfilerField;
         /// <summary>
         /// Force the migration.
         /// Default: false

@@ -8,8 +8,6 @@ namespace GaldaLor.Filer.Volume
     [XmlRoot("autosize-info")]
     public partial class AutosizeInfo : NaSerializable
     {
-        private int? ShrinkThresholdPercentField;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ShrinkThresholdPercentSpecified;
         private int? GrowThresholdPercentField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool GrowThresholdPercentSpecified;
         private decimal? IncrementSizeField;
@@ -20,6 +18,8 @@ namespace GaldaLor.Filer.Volume
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaximumSizeSpecified;
         private decimal? MinimumSizeField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MinimumSizeSpecified;
+        private int? ShrinkThresholdPercentField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ShrinkThresholdPercentSpecified;
         /// <summary>
         /// Threshold percentage where grow is triggered
         /// </summary>

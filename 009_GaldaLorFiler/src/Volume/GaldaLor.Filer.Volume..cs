@@ -4,6 +4,13 @@ namespace GaldaLor.Filer.Volume {
     
     [global::System.Xml.Serialization.XmlRoot("volume-info")]
     public partial class VolumeInfo : GaldaLor.NaSerializable {
+        private GaldaLor.Filer.Volume.AutosizeInfo AutosizeField;
+        private string BlockTypeField;
+        private string ChecksumStyleField;
+        private GaldaLor.Filer.Volume.CloneChildInfo[] CloneChildrenField;
+        private GaldaLor.Filer.Volume.CloneParentInfo[] CloneParentField;
+        private GaldaLor.Filer.Volume.CompressionInfo CompressionField;
+        private string ContainingAggregateField;
         private global::System.Nullable<int> DiskCountField;
         private global::System.Nullable<decimal> ExpiryDateField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ExpiryDateSpecified;
@@ -11,7 +18,6 @@ namespace GaldaLor.Filer.Volume {
         private global::System.Nullable<decimal> FilesTotalField;
         private global::System.Nullable<decimal> FilesUsedField;
         private global::System.Nullable<decimal> FilesystemSizeField;
-        private GaldaLor.Filer.Volume.AutosizeInfo AutosizeField;
         private string FormattedExpiryDateField;
         private string FormattedSnaplockVolumeComplianceClockField;
         private string HybridCacheEligibilityField;
@@ -22,7 +28,6 @@ namespace GaldaLor.Filer.Volume {
         private global::System.Nullable<bool> IsInSnapmirrorJumpaheadField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsInSnapmirrorJumpaheadSpecified;
         private global::System.Nullable<bool> IsInconsistentField;
-        private string BlockTypeField;
         private global::System.Nullable<bool> IsInvalidField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsInvalidSpecified;
         private global::System.Nullable<bool> IsSnaplockField;
@@ -36,7 +41,6 @@ namespace GaldaLor.Filer.Volume {
         private global::System.Nullable<int> PercentageUsedField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool PercentageUsedSpecified;
         private global::System.Nullable<int> PlexCountField;
-        private string ChecksumStyleField;
         private GaldaLor.Filer.Aggr.PlexInfo[] PlexesField;
         private global::System.Nullable<int> QuotaInitField;
         private global::System.Nullable<int> RaidSizeField;
@@ -50,7 +54,6 @@ namespace GaldaLor.Filer.Volume {
         private global::System.Nullable<decimal> SizeAvailableField;
         private global::System.Nullable<decimal> SizePhysicalUsedField;
         private global::System.Nullable<decimal> SizeTotalField;
-        private GaldaLor.Filer.Volume.CloneChildInfo[] CloneChildrenField;
         private global::System.Nullable<decimal> SizeUsedField;
         private GaldaLor.Filer.Volume.SnapAutodeleteInfo SnapAutodeleteField;
         private string SnaplockTypeField;
@@ -67,9 +70,6 @@ namespace GaldaLor.Filer.Volume {
         private string UuidField;
         private GaldaLor.Filer.Volume.VmAlignInfo VmAlignField;
         private GaldaLor.Filer.Volume.Volume64bitUpgradeInfo Volume64bitUpgradeField;
-        private GaldaLor.Filer.Volume.CloneParentInfo[] CloneParentField;
-        private GaldaLor.Filer.Volume.CompressionInfo CompressionField;
-        private string ContainingAggregateField;
         
         
         /// <summary>

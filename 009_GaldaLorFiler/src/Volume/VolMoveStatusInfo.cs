@@ -7,20 +7,20 @@ namespace GaldaLor.Filer.Volume {
     /// </summary>
     [XmlRoot("vol-move-status-info")]
     public partial class VolMoveStatusInfo : NaSerializable {
-        private decimal? LastTransferDurationField;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool LastTransferDurationSpecified;
-        private long? LastTransferSizeField;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool LastTransferSizeSpecified;
-        private string MoveStateField;
-        private string PauseReasonField;
         private long? CurrentTransferField;
-        private string SourceVolumeNameField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool CurrentTransferSpecified;
         private int? CutoverAttemptsField;
         private decimal? CutoverWindowField;
         private string DestAggregateField;
         private string DestVolumeField;
         private string ErrorStringField;
+        private decimal? LastTransferDurationField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool LastTransferDurationSpecified;
+        private long? LastTransferSizeField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool LastTransferSizeSpecified;
+        private string MoveStateField;
+        private string PauseReasonField;
+        private string SourceVolumeNameField;
         
         /// <summary>
         /// Progress so far on this copy iteration.

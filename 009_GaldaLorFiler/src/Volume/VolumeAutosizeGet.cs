@@ -30,15 +30,15 @@ namespace GaldaLor.Filer.Volume {
     /// </summary>
     [XmlRoot("results")]
     public partial class VolumeAutosizeGetResult : ApiResult {
-        private string MinimumSizeField;
-        private string ModeField;
-        private int? ShrinkThresholdPercentField;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ShrinkThresholdPercentSpecified;
         private int? GrowThresholdPercentField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool GrowThresholdPercentSpecified;
         private string IncrementSizeField;
         private bool? IsEnabledField;
         private string MaximumSizeField;
+        private string MinimumSizeField;
+        private string ModeField;
+        private int? ShrinkThresholdPercentField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ShrinkThresholdPercentSpecified;
         
         /// <summary>
         /// Usage percent of a volume at which the volume grows.

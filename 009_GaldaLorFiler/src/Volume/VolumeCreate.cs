@@ -9,6 +9,11 @@ namespace GaldaLor.Filer.Volume
 	[XmlRoot("volume-create")]
 	public partial class VolumeCreate : NaApi<VolumeCreateResult>
 	{
+		private string CachingPolicyField;
+		private string ConstituentRoleField;
+		private string ContainingAggrNameField;
+		private long? DiskCountField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool DiskCountSpecified;
 		private long? DiskSizeField;
 		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool DiskSizeSpecified;
 		private string DiskSizeWithUnitField;
@@ -21,7 +26,6 @@ namespace GaldaLor.Filer.Volume
 		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsSnaplockSpecified;
 		private string LanguageCodeField;
 		private Aggr.DiskInfo[] MirrorDisksField;
-		private string CachingPolicyField;
 		private string QosPolicyGroupNameField;
 		private long? RaidSizeField;
 		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool RaidSizeSpecified;
@@ -34,11 +38,7 @@ namespace GaldaLor.Filer.Volume
 		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool VmAlignSectorSpecified;
 		private string VmAlignSuffixField;
 		private string VolumeField;
-		private string ConstituentRoleField;
 		private string VolumeRaidTypeField;
-		private string ContainingAggrNameField;
-		private long? DiskCountField;
-		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool DiskCountSpecified;
 	
 		/// <summary>
 		///   Cache policy that determines what blocks are kept in flash cache. Possible

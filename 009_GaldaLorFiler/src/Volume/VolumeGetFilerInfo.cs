@@ -18,13 +18,13 @@ namespace GaldaLor.Filer.Volume
 	[XmlRoot("results")]
 	public partial class VolumeGetFilerInfoResult : ApiResult
 	{
-		private RaidgroupSizeInfo[] RaidgroupSizeField;
-		private string RootVolumeField;
-		private int? SnapshotsMaxField;
 		private RaidtypeInfo[] AllowedRaidtypesField;
 		private string ChecksumTypesField;
 		private string DefaultRaidtypeField;
 		private string DiskTypesField;
+		private RaidgroupSizeInfo[] RaidgroupSizeField;
+		private string RootVolumeField;
+		private int? SnapshotsMaxField;
 
 		/// <summary>allowed RAID types. Type: RaidtypeInfo
 		/// </summary>

@@ -969,14 +969,6 @@ namespace GaldaLor.Filer.StorageDisk {
 /// </summary>
 [XmlRoot("disk-stats-info")]
 public partial class DiskStatsInfo : NaSerializable {
-    private global::System.Nullable<global::System.Int64> PathErrorCountField;
-    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool PathErrorCountSpecified;
-    private global::System.Nullable<global::System.Decimal> PowerOnTimeIntervalField;
-    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool PowerOnTimeIntervalSpecified;
-    private global::System.Nullable<global::System.Decimal> SectorsReadField;
-    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool SectorsReadSpecified;
-    private global::System.Nullable<global::System.Decimal> SectorsWrittenField;
-    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool SectorsWrittenSpecified;
     private global::System.Nullable<global::System.Int64> AverageLatencyField;
     [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool AverageLatencySpecified;
     private global::System.Nullable<global::System.Int32> BytesPerSectorField;
@@ -988,6 +980,14 @@ public partial class DiskStatsInfo : NaSerializable {
     private String DiskUidField;
     private global::System.Nullable<global::System.Boolean> ImportInProgressField;
     [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ImportInProgressSpecified;
+    private global::System.Nullable<global::System.Int64> PathErrorCountField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool PathErrorCountSpecified;
+    private global::System.Nullable<global::System.Decimal> PowerOnTimeIntervalField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool PowerOnTimeIntervalSpecified;
+    private global::System.Nullable<global::System.Decimal> SectorsReadField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool SectorsReadSpecified;
+    private global::System.Nullable<global::System.Decimal> SectorsWrittenField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool SectorsWrittenSpecified;
     
     /// <summary>
     /// <para>Average latency for completion of disk IO in milli-seconds.</para>

@@ -6,9 +6,6 @@ using GaldaLor;
 namespace GaldaLor.Filer.Volume {
   [XmlRoot("volume-add")]
   public partial class VolumeAdd : NaApi<VolumeAddResult> {
-    private GaldaLor.Filer.Aggr.DiskInfo[] MirrorDisksField;
-    private string RaidGroupField;
-    private string VolumeField;
     private Nullable<int> DiskCountField;
     [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool DiskCountSpecified;
     private Nullable<int> DiskSizeField;
@@ -17,6 +14,9 @@ namespace GaldaLor.Filer.Volume {
     private GaldaLor.Filer.Aggr.DiskInfo[] DisksField;
     private Nullable<bool> ForceField;
     [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ForceSpecified;
+    private GaldaLor.Filer.Aggr.DiskInfo[] MirrorDisksField;
+    private string RaidGroupField;
+    private string VolumeField;
     /// <summary>
     /// Number of disks to add.
     /// </summary>

@@ -81,11 +81,11 @@ namespace Net
 
 	[XmlRoot("net-routing-group-route-get-iter")]
 	public partial class NetRoutingGroupRouteGetIter : NaApi<NetRoutingGroupRouteGetIterResult> {
+		private RoutingGroupRouteInfo DesiredAttributesField;
 		private Nullable<long> MaxRecordsField;
 		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
 		private RoutingGroupRouteInfo QueryField;
 		private string TagField;
-		private RoutingGroupRouteInfo DesiredAttributesField;
 
 		/// <summary>
 		/// DesiredAttributes and Query share the RoutingGroupRouteInfo shape. One selects the

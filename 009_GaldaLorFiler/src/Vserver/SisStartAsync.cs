@@ -10,7 +10,6 @@ namespace Sis
 
 	[XmlRoot("sis-start-async")]
 	public partial class SisStartAsync : NaApi<SisStartAsyncResult> {
-		private string VolumeNameField;
 		private Nullable<bool> BuildMetadataField;
 		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool BuildMetadataSpecified;
 		private Nullable<bool> DeleteCheckpointField;
@@ -24,6 +23,7 @@ namespace Sis
 		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ScanSpecified;
 		private Nullable<bool> ScanAllField;
 		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ScanAllSpecified;
+		private string VolumeNameField;
 
 		/// <summary>
 		/// Each flag's setter marks it specified, so only the options that were assigned reach the

@@ -10,7 +10,6 @@ namespace SnapmirrorPolicy
 
 	[XmlRoot("snapmirror-policy-modify")]
 	public partial class SnapmirrorPolicyModify : NaApi<SnapmirrorPolicyModifyResult> {
-		private decimal WindowSizeForTdpMirrorField;
 		private string CommentField;
 		private Nullable<bool> IgnoreAtimeField;
 		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IgnoreAtimeSpecified;
@@ -20,6 +19,7 @@ namespace SnapmirrorPolicy
 		private string RestartField;
 		private string TransferPriorityField;
 		private string TriesField;
+		private decimal WindowSizeForTdpMirrorField;
 
 		[XmlElement("comment")]
 		public string Comment {

@@ -10,7 +10,6 @@ namespace Snapshot
 
 	[XmlRoot("snapshot-modify-iter")]
 	public partial class SnapshotModifyIter : NaApi<SnapshotModifyIterResult> {
-		private string TagField;
 		private SnapshotInfo AttributesField;
 		private Nullable<bool> ContinueOnFailureField;
 		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ContinueOnFailureSpecified;
@@ -23,6 +22,7 @@ namespace Snapshot
 		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReturnFailureListSpecified;
 		private Nullable<bool> ReturnSuccessListField;
 		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReturnSuccessListSpecified;
+		private string TagField;
 
 		/// <summary>
 		/// These are the values applied to each snapshot that Query matches. Both use the

@@ -9,6 +9,13 @@ namespace GaldaLor.Filer.Cluster.Aggr
     [XmlRoot("aggr-add")]
     public partial class AggrAdd : GaldaLor.NaApi<GaldaLor.Filer.Cluster.Aggr.AggrAddResult>
     {
+        private string AggregateField;
+        private long? AllocationUnitsField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool AllocationUnitsSpecified;
+        private bool? AllowMixedRpmField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool AllowMixedRpmSpecified;
+        private bool? AllowSameCarrierField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool AllowSameCarrierSpecified;
         private int? CacheRaidGroupSizeField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool CacheRaidGroupSizeSpecified;
         private string CacheRaidTypeField;
@@ -19,7 +26,6 @@ namespace GaldaLor.Filer.Cluster.Aggr
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool DiskSizeSpecified;
         private string DiskSizeWithUnitField;
         private string DiskTypeField;
-        private string AggregateField;
         private GaldaLor.Filer.Cluster.Aggr.DiskInfo[] DisksField;
         private bool? ForceCacheSizeField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ForceCacheSizeSpecified;
@@ -34,12 +40,6 @@ namespace GaldaLor.Filer.Cluster.Aggr
         private string RaidGroupField;
         private string StoragePoolField;
         private string Upgrade64bitModeField;
-        private long? AllocationUnitsField;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool AllocationUnitsSpecified;
-        private bool? AllowMixedRpmField;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool AllowMixedRpmSpecified;
-        private bool? AllowSameCarrierField;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool AllowSameCarrierSpecified;
         /// <summary>
         /// Name of the aggregate.
         /// </summary>

@@ -7,9 +7,6 @@ namespace GaldaLor.Filer.Cluster.Aggr
     [XmlRoot("results")]
     public partial class AggrAddResult : GaldaLor.ApiResult
     {
-        private string ResultStatusField;
-        private decimal? Upgrade64bitCookieField;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool Upgrade64bitCookieSpecified;
         private GaldaLor.Filer.Cluster.Aggr.DiskInfo[] BadDisksField;
         private global::GaldaLor.Filer.Aggr.WarningCode[] PreCheckResultsField;
         private long? ResultErrorCodeField;
@@ -17,6 +14,9 @@ namespace GaldaLor.Filer.Cluster.Aggr
         private string ResultErrorMessageField;
         private decimal? ResultJobidField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ResultJobidSpecified;
+        private string ResultStatusField;
+        private decimal? Upgrade64bitCookieField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool Upgrade64bitCookieSpecified;
         /// <summary>
         /// The set of disks supplied by the user which weren't added to the selected aggregate.
         /// </summary>

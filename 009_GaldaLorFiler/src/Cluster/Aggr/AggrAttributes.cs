@@ -6,6 +6,12 @@ using System.Xml.Serialization;
 namespace GaldaLor.Filer.Cluster.Aggr {
     [XmlRoot("aggr-attributes")]
     public partial class AggrAttributes : NaSerializable {
+        private Aggr64bitUpgradeAttributes Aggr64bitUpgradeAttributesField;
+        private AggrFsAttributes AggrFsAttributesField;
+        private AggrInodeAttributes AggrInodeAttributesField;
+        private AggrOwnershipAttributes AggrOwnershipAttributesField;
+        private AggrPerformanceAttributes AggrPerformanceAttributesField;
+        private AggrRaidAttributes AggrRaidAttributesField;
         private AggrSnaplockAttributes AggrSnaplockAttributesField;
         private AggrSnapmirrorAttributes AggrSnapmirrorAttributesField;
         private AggrSnapshotAttributes AggrSnapshotAttributesField;
@@ -15,16 +21,10 @@ namespace GaldaLor.Filer.Cluster.Aggr {
         private AggrWaflironAttributes AggrWaflironAttributesField;
         private string AggregateNameField;
         private string AggregateUuidField;
-        private Aggr64bitUpgradeAttributes Aggr64bitUpgradeAttributesField;
         private string AutobalanceStateField;
         private bool? ExcludedFromAutobalanceField;
         private string[] NodesField;
         private string StripingTypeField;
-        private AggrFsAttributes AggrFsAttributesField;
-        private AggrInodeAttributes AggrInodeAttributesField;
-        private AggrOwnershipAttributes AggrOwnershipAttributesField;
-        private AggrPerformanceAttributes AggrPerformanceAttributesField;
-        private AggrRaidAttributes AggrRaidAttributesField;
 
 
         /// <summary>

@@ -9,10 +9,6 @@ namespace GaldaLor.Filer.Cluster.Aggr
     [XmlRoot("aggr-autobalance-volume-state")]
     public partial class AggrAutobalanceVolumeState : GaldaLor.NaSerializable
     {
-        private int LastTimeWasPlacedField;
-        private string NodeField;
-        private string VolumeNameField;
-        private decimal VolumeTotalSizeField;
         private string AggregateField;
         private decimal? DsidField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool DsidSpecified;
@@ -21,6 +17,10 @@ namespace GaldaLor.Filer.Cluster.Aggr
         private bool? IsVolumeQuiescedField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsVolumeQuiescedSpecified;
         private int LastTimeThresholdExceededField;
+        private int LastTimeWasPlacedField;
+        private string NodeField;
+        private string VolumeNameField;
+        private decimal VolumeTotalSizeField;
         /// <summary>
         /// Aggregate name
         /// </summary>

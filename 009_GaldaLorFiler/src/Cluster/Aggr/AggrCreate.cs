@@ -11,6 +11,12 @@ namespace GaldaLor.Filer.Cluster.Aggr
 	[XmlRoot("aggr-create")]
 	public partial class AggrCreate : NaApi<AggrCreateResult>
 	{
+		private string AggregateField;
+		private bool? AllowMixedRpmField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool AllowMixedRpmSpecified;
+		private bool? AllowSameCarrierField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool AllowSameCarrierSpecified;
+		private string AutobalanceStateField;
 		private string BlockTypeField;
 		private string ChecksumStyleField;
 		private long? DiskCountField;
@@ -23,7 +29,6 @@ namespace GaldaLor.Filer.Cluster.Aggr
 		private bool? EncryptField;
 		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool EncryptSpecified;
 		private bool? ExcludedFromAutobalanceField;
-		private string AggregateField;
 		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ExcludedFromAutobalanceSpecified;
 		private bool? ForceSmallAggregateField;
 		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ForceSmallAggregateSpecified;
@@ -40,15 +45,10 @@ namespace GaldaLor.Filer.Cluster.Aggr
 		private long? RaidSizeField;
 		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool RaidSizeSpecified;
 		private string RaidTypeField;
-		private bool? AllowMixedRpmField;
 		private long? RpmField;
 		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool RpmSpecified;
 		private string SparePoolField;
 		private string StripingField;
-		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool AllowMixedRpmSpecified;
-		private bool? AllowSameCarrierField;
-		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool AllowSameCarrierSpecified;
-		private string AutobalanceStateField;
 	
 		/// <summary>
 		///   Aggregate name Type: String <br />

@@ -26,15 +26,15 @@ namespace GaldaLor.Filer.Cluster.Aggr {
 
     [XmlRoot("results")]
     public partial class AggrGetFilerInfoResult : ApiResult {
-        private MinAggrDiskCountInfo[] MinAggrDiskCountField;
-        private GaldaLor.Filer.Cluster.Volume.RaidgroupSizeInfo[] RaidgroupSizeField;
-        private string RootVolumeField;
-        private int? SnapshotsMaxField;
         private GaldaLor.Filer.Cluster.Volume.RaidtypeInfo[] AllowedRaidtypesField;
         private string ChecksumTypesField;
         private string DefaultRaidtypeField;
         private string DiskTypesField;
         private int? MaxNamedDisksPerRequestField;
+        private MinAggrDiskCountInfo[] MinAggrDiskCountField;
+        private GaldaLor.Filer.Cluster.Volume.RaidgroupSizeInfo[] RaidgroupSizeField;
+        private string RootVolumeField;
+        private int? SnapshotsMaxField;
 
 
         /// <summary>

@@ -6,10 +6,6 @@ namespace GaldaLor.Filer.Cluster.Aggr {
     
     [global::System.Xml.Serialization.XmlRootAttribute("aggr-inode-attributes")]
     public partial class AggrInodeAttributes : NaSerializable {
-        private global::System.Nullable<decimal> MaxfilesUsedField;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxfilesUsedSpecified;
-        private global::System.Nullable<int> PercentInodeUsedCapacityField;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool PercentInodeUsedCapacitySpecified;
         private global::System.Nullable<decimal> FilesPrivateUsedField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool FilesPrivateUsedSpecified;
         private global::System.Nullable<decimal> FilesTotalField;
@@ -24,6 +20,10 @@ namespace GaldaLor.Filer.Cluster.Aggr {
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxfilesAvailableSpecified;
         private global::System.Nullable<decimal> MaxfilesPossibleField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxfilesPossibleSpecified;
+        private global::System.Nullable<decimal> MaxfilesUsedField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxfilesUsedSpecified;
+        private global::System.Nullable<int> PercentInodeUsedCapacityField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool PercentInodeUsedCapacitySpecified;
         
         /// <summary>
         /// Every setter in this class also sets its matching ...Specified flag. Under the

@@ -17,14 +17,14 @@ namespace GaldaLor.Filer.Cluster.Aggr {
     /// </summary>
     [XmlRoot("aggr-mirror")]
     public partial class AggrMirror : NaApi<AggrMirrorResult>{
-        private DiskInfo[] MirrorDisksField;
-        private bool? OverrideVfilerOwnershipField;
-        private bool? PreCheckField;
         private string AggregateField;
         private bool? AllowMixedRpmField;
         private bool? AllowSameCarrierField;
         private bool? ForceField;
         private bool? IgnorePoolChecksField;
+        private DiskInfo[] MirrorDisksField;
+        private bool? OverrideVfilerOwnershipField;
+        private bool? PreCheckField;
 
 
         /// <summary>

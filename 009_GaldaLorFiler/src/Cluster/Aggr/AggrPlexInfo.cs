@@ -7,9 +7,6 @@ namespace GaldaLor.Filer.Cluster.Aggr {
     /// </summary>
     [XmlRoot("aggr-plex-info")]
     public partial class AggrPlexInfo : NaSerializable {
-        private global::System.Nullable<int> PlexResyncPercentField;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool PlexResyncPercentSpecified;
-        private string PlexStatusField;
         private AggrRaidgroupInfo[] AggrRaidgroupListField;
         private global::System.Nullable<bool> PlexIsOnlineField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool PlexIsOnlineSpecified;
@@ -20,6 +17,9 @@ namespace GaldaLor.Filer.Cluster.Aggr {
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool PlexPoolSpecified;
         private global::System.Nullable<int> PlexResyncLevelField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool PlexResyncLevelSpecified;
+        private global::System.Nullable<int> PlexResyncPercentField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool PlexResyncPercentSpecified;
+        private string PlexStatusField;
         
         /// <summary>
         /// RAID groups and their disks.

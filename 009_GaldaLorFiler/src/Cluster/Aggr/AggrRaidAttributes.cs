@@ -10,6 +10,15 @@ namespace GaldaLor.Filer.Cluster.Aggr
     [XmlRoot("aggr-raid-attributes")]
     public partial class AggrRaidAttributes : NaSerializable
     {
+        private string AggregateTypeField;
+        private int? CacheRaidGroupSizeField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool CacheRaidGroupSizeSpecified;
+        private string ChecksumStatusField;
+        private string ChecksumStyleField;
+        private long? DiskCountField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool DiskCountSpecified;
+        private string EncryptionKeyIdField;
+        private string HaPolicyField;
         private bool? HasLocalRootField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool HasLocalRootSpecified;
         private bool? HasPartnerRootField;
@@ -25,7 +34,6 @@ namespace GaldaLor.Filer.Cluster.Aggr
         private bool? IsInconsistentField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsInconsistentSpecified;
         private bool? IsMirroredField;
-        private string AggregateTypeField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsMirroredSpecified;
         private bool? IsRootAggregateField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsRootAggregateSpecified;
@@ -39,17 +47,9 @@ namespace GaldaLor.Filer.Cluster.Aggr
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool RaidSizeSpecified;
         private string RaidStatusField;
         private string RaidTypeField;
-        private int? CacheRaidGroupSizeField;
         private string StateField;
         private bool? UsesSharedDisksField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool UsesSharedDisksSpecified;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool CacheRaidGroupSizeSpecified;
-        private string ChecksumStatusField;
-        private string ChecksumStyleField;
-        private long? DiskCountField;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool DiskCountSpecified;
-        private string EncryptionKeyIdField;
-        private string HaPolicyField;
         /// <summary>
         /// The AggregateType property
         /// </summary>

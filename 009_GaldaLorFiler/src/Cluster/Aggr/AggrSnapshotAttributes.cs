@@ -9,6 +9,16 @@ namespace GaldaLor.Filer.Cluster.Aggr
     [XmlRoot("aggr-snapshot-attributes")]
     public partial class AggrSnapshotAttributes : GaldaLor.NaSerializable
     {
+        private decimal? FilesTotalField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool FilesTotalSpecified;
+        private decimal? FilesUsedField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool FilesUsedSpecified;
+        private bool? IsSnapshotAutoCreateEnabledField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsSnapshotAutoCreateEnabledSpecified;
+        private bool? IsSnapshotAutoDeleteEnabledField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsSnapshotAutoDeleteEnabledSpecified;
+        private decimal? MaxfilesAvailableField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxfilesAvailableSpecified;
         private decimal? MaxfilesPossibleField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxfilesPossibleSpecified;
         private decimal? MaxfilesUsedField;
@@ -22,19 +32,9 @@ namespace GaldaLor.Filer.Cluster.Aggr
         private decimal? SizeTotalField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool SizeTotalSpecified;
         private decimal? SizeUsedField;
-        private decimal? FilesTotalField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool SizeUsedSpecified;
         private int? SnapshotReservePercentField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool SnapshotReservePercentSpecified;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool FilesTotalSpecified;
-        private decimal? FilesUsedField;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool FilesUsedSpecified;
-        private bool? IsSnapshotAutoCreateEnabledField;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsSnapshotAutoCreateEnabledSpecified;
-        private bool? IsSnapshotAutoDeleteEnabledField;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsSnapshotAutoDeleteEnabledSpecified;
-        private decimal? MaxfilesAvailableField;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxfilesAvailableSpecified;
         /// <summary>
         /// Total number of files in the file system.
         /// </summary>

@@ -80,9 +80,9 @@ namespace GaldaLor.Filer.Cluster.Aggr {
 	///</summary>
 	[XmlRoot("results")]
 	public partial class AggrSpaceGetIterResult : ApiResult {
+		private global::GaldaLor.Filer.Cluster.Aggr.SpaceInformation[] AttributesListField;
 		private string NextTagField;
 		private Nullable<long> NumRecordsField;
-		private global::GaldaLor.Filer.Cluster.Aggr.SpaceInformation[] AttributesListField;
 		/// <summary>
 		///Attributes list of the matched aggregates.
 		///

@@ -5,11 +5,17 @@ using System.Xml.Serialization;
 namespace GaldaLor.Filer.Cluster.Aggr {
     [XmlRoot("aggr-spare-disk-info")]
     public partial class AggrSpareDiskInfo : NaSerializable {
+        private string ChecksumStyleField;
+        private string DiskField;
+        private long? DiskRpmField;
+        private string DiskTypeField;
+        private long? EffectiveDiskRpmField;
+        private string EffectiveDiskTypeField;
+        private bool? IsDiskLeftBehindField;
         private bool? IsDiskSharedField;
         private bool? IsDiskZeroedField;
         private bool? IsDiskZeroingField;
         private bool? IsSparecoreField;
-        private string ChecksumStyleField;
         private decimal? LocalUsableDataSizeField;
         private decimal? LocalUsableDataSizeBlksField;
         private decimal? LocalUsableRootSizeField;
@@ -19,13 +25,7 @@ namespace GaldaLor.Filer.Cluster.Aggr {
         private decimal? TotalSizeField;
         private decimal? UsableSizeField;
         private decimal? UsableSizeBlksField;
-        private string DiskField;
         private int? ZeroingPercentField;
-        private long? DiskRpmField;
-        private string DiskTypeField;
-        private long? EffectiveDiskRpmField;
-        private string EffectiveDiskTypeField;
-        private bool? IsDiskLeftBehindField;
 
 
         /// <summary>

@@ -80,9 +80,9 @@ namespace GaldaLor.Filer.Cluster.Aggr {
 	///</summary>
 	[XmlRoot("results")]
 	public partial class AggrStatusGetIterResult : ApiResult {
+		private global::GaldaLor.Filer.Cluster.Aggr.AggrStatusInfo[] AttributesListField;
 		private string NextTagField;
 		private Nullable<long> NumRecordsField;
-		private global::GaldaLor.Filer.Cluster.Aggr.AggrStatusInfo[] AttributesListField;
 		/// <summary>
 		///Attributes list of the matched aggregate's status.
 		///

@@ -9,14 +9,14 @@ namespace GaldaLor.Filer.Cluster.Aggr
     [XmlRoot("aggr-status-info")]
     public partial class AggrStatusInfo : GaldaLor.NaSerializable
     {
-        private string AggregateField;
-        private string AggregateUuidField;
-        private string NodeField;
         private string AggrCksumstyleField;
         private GaldaLor.Filer.Cluster.Aggr.AggrPlexInfo[] AggrPlexListField;
         private string AggrRaidStatusField;
         private string AggrRaidTypeField;
         private string AggrWaflStatusField;
+        private string AggregateField;
+        private string AggregateUuidField;
+        private string NodeField;
         /// <summary>
         /// Aggregate checksum status.
         /// </summary>

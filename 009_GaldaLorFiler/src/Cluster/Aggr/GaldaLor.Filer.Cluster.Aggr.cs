@@ -59,6 +59,12 @@ namespace GaldaLor.Filer.Cluster.Aggr
     // aggr-raidgroup-entity-info
     [global::System.Xml.Serialization.XmlRootAttribute("aggr-raidgroup-entity-info")]
     public partial class AggrRaidgroupEntityInfo : global::GaldaLor.NaSerializable {
+        private Nullable<bool> IsRgRecomputingParityField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsRgRecomputingParitySpecified;
+        private Nullable<bool> IsRgReconstructingField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsRgReconstructingSpecified;
+        private Nullable<bool> IsScrubActiveField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsScrubActiveSpecified;
         private string RaidgroupField;
         private string RgCksumstyleField;
         private string RgRaidtypeField;
@@ -69,12 +75,6 @@ namespace GaldaLor.Filer.Cluster.Aggr
         private string RgStatusField;
         private Nullable<int> ScrubPercentCompleteField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ScrubPercentCompleteSpecified;
-        private Nullable<bool> IsRgRecomputingParityField;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsRgRecomputingParitySpecified;
-        private Nullable<bool> IsRgReconstructingField;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsRgReconstructingSpecified;
-        private Nullable<bool> IsScrubActiveField;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsScrubActiveSpecified;
         /// <summary>
         /// The booleans and percentages here flag themselves as supplied when assigned. The string
         /// members rely on null alone to be left out.

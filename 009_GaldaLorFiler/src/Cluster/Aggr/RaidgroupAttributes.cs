@@ -5,8 +5,6 @@ using System.Xml.Serialization;
 namespace GaldaLor.Filer.Cluster.Aggr {
   [XmlRoot("raidgroup-attributes")]
   public partial class RaidgroupAttributes : NaSerializable {
-    private Nullable<int> ReconstructionPercentageField;
-    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReconstructionPercentageSpecified;
     private string ChecksumStyleField;
     private Nullable<bool> IsCacheTierField;
     [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsCacheTierSpecified;
@@ -17,6 +15,8 @@ namespace GaldaLor.Filer.Cluster.Aggr {
     private string RaidgroupNameField;
     private Nullable<long> RecomputingParityPercentageField;
     [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool RecomputingParityPercentageSpecified;
+    private Nullable<int> ReconstructionPercentageField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReconstructionPercentageSpecified;
     /// <summary>
     /// Specifies if the raidgroup has block checksums (BCS) or advanced zoned
     /// checksums (AZCS)

@@ -8,20 +8,20 @@ namespace GaldaLor.Filer.Cluster.Aggr {
     /// </summary>
     [XmlRoot("space-information")]
     public partial class SpaceInformation : NaSerializable {
+        private string AggregateField;
+        private decimal? AggregateMetadataField;
+        private long? AggregateMetadataPercentField;
+        private decimal? AggregateSizeField;
+        private int? PercentSnapshotSpaceField;
+        private decimal? PhysicalUsedField;
         private long? PhysicalUsedPercentField;
         private decimal? SnapSizeTotalField;
         private decimal? SnapshotReserveUnusableField;
         private long? SnapshotReserveUnusablePercentField;
         private decimal? UsedIncludingSnapshotReserveField;
         private long? UsedIncludingSnapshotReservePercentField;
-        private string AggregateField;
         private decimal? VolumeFootprintsField;
         private long? VolumeFootprintsPercentField;
-        private decimal? AggregateMetadataField;
-        private long? AggregateMetadataPercentField;
-        private decimal? AggregateSizeField;
-        private int? PercentSnapshotSpaceField;
-        private decimal? PhysicalUsedField;
 
 
         /// <summary>

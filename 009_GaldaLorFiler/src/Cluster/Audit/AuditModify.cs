@@ -13,14 +13,6 @@ using global::System.Xml.Serialization;
 [XmlRoot("audit-modify") ]
 ///ONTAPI version 1.16
 public partial class AuditModify : NaApi<AuditModifyResult>  {
-	private bool? OntapiGetField;
-	[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool OntapiGetSpecified;
-	private bool? OntapiSetField;
-	[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool OntapiSetSpecified;
-	private bool? SnmpGetField;
-	[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool SnmpGetSpecified;
-	private bool? SnmpSetField;
-	[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool SnmpSetSpecified;
 	private bool? CliGetField;
 	[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool CliGetSpecified;
 	private bool? CliSetField;
@@ -29,6 +21,14 @@ public partial class AuditModify : NaApi<AuditModifyResult>  {
 	[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool HttpGetSpecified;
 	private bool? HttpSetField;
 	[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool HttpSetSpecified;
+	private bool? OntapiGetField;
+	[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool OntapiGetSpecified;
+	private bool? OntapiSetField;
+	[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool OntapiSetSpecified;
+	private bool? SnmpGetField;
+	[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool SnmpGetSpecified;
+	private bool? SnmpSetField;
+	[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool SnmpSetSpecified;
 
 
 

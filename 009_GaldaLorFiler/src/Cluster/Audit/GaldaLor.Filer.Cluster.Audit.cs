@@ -7,8 +7,6 @@ namespace GaldaLor.Filer.Cluster.Audit
     // Indicates the logging options that are currently turned on or off.
     [global::System.Xml.Serialization.XmlRootAttribute("audit-info")]
     public partial class AuditInfo : global::GaldaLor.NaSerializable {
-        private Nullable<bool> SnmpSetField;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool SnmpSetSpecified;
         private Nullable<bool> CliGetField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool CliGetSpecified;
         private Nullable<bool> CliSetField;
@@ -23,6 +21,8 @@ namespace GaldaLor.Filer.Cluster.Audit
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool OntapiSetSpecified;
         private Nullable<bool> SnmpGetField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool SnmpGetSpecified;
+        private Nullable<bool> SnmpSetField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool SnmpSetSpecified;
         /// <summary>
         /// Each logging option is a nullable bool that flags itself as supplied when assigned. A
         /// written instance carries only the options that were set. On read, null means the element

@@ -85,9 +85,9 @@ namespace GaldaLor.Filer.Cluster.Autosupport {
   }
   [XmlRoot("results")]
   public partial class AutosupportConfigGetIterResult : ApiResult {
+    private AutosupportConfigInfo[] AttributesListField;
     private string NextTagField;
     private Nullable<long> NumRecordsField;
-    private AutosupportConfigInfo[] AttributesListField;
     /// <summary>
     /// List of autoSupport Configuration information elements which matched the
     /// query.

@@ -7,6 +7,17 @@ namespace GaldaLor.Filer.Cluster.Autosupport {
     /// </summary>
     [XmlRoot("autosupport-config-info")]
     public partial class AutosupportConfigInfo : NaSerializable {
+        private string FromField;
+        private global::System.Nullable<bool> IsEnabledField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsEnabledSpecified;
+        private global::System.Nullable<bool> IsLocalCollectionEnabledField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsLocalCollectionEnabledSpecified;
+        private global::System.Nullable<bool> IsNhtDataEnabledField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsNhtDataEnabledSpecified;
+        private global::System.Nullable<bool> IsNodeInSubjectField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsNodeInSubjectSpecified;
+        private global::System.Nullable<bool> IsOndemandDownloadEnabledField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsOndemandDownloadEnabledSpecified;
         private global::System.Nullable<bool> IsOndemandEnabledField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsOndemandEnabledSpecified;
         private global::System.Nullable<bool> IsOndemandRemoteDiagEnabledField;
@@ -18,7 +29,6 @@ namespace GaldaLor.Filer.Cluster.Autosupport {
         private global::System.Nullable<bool> IsReminderEnabledField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsReminderEnabledSpecified;
         private global::System.Nullable<bool> IsSupportEnabledField;
-        private string FromField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsSupportEnabledSpecified;
         private global::System.Nullable<bool> IsThrottleEnabledField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsThrottleEnabledSpecified;
@@ -37,14 +47,12 @@ namespace GaldaLor.Filer.Cluster.Autosupport {
         private global::System.Nullable<int> MinimumPrivateDataLengthField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MinimumPrivateDataLengthSpecified;
         private string NodeNameField;
-        private global::System.Nullable<bool> IsEnabledField;
         private string[] NotetoField;
         private global::System.Nullable<long> OndemandPollingIntervalField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool OndemandPollingIntervalSpecified;
         private string OndemandServerUrlField;
         private string[] PartnerAddressField;
         private string PayloadFormatField;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsEnabledSpecified;
         private string PeriodicTxWindowField;
         private string PostUrlField;
         private string ProxyUrlField;
@@ -53,16 +61,8 @@ namespace GaldaLor.Filer.Cluster.Autosupport {
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool RetryCountSpecified;
         private string RetryIntervalField;
         private string[] SupportAddressField;
-        private global::System.Nullable<bool> IsLocalCollectionEnabledField;
         private string[] ToField;
         private string TransportField;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsLocalCollectionEnabledSpecified;
-        private global::System.Nullable<bool> IsNhtDataEnabledField;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsNhtDataEnabledSpecified;
-        private global::System.Nullable<bool> IsNodeInSubjectField;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsNodeInSubjectSpecified;
-        private global::System.Nullable<bool> IsOndemandDownloadEnabledField;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsOndemandDownloadEnabledSpecified;
         
         /// <summary>
         /// From address for outbound AutoSupport messages

@@ -10,13 +10,13 @@ namespace GaldaLor.Filer.Cluster.Autosupport
     [XmlRoot("autosupport-invoke-core-upload")]
     public partial class AutosupportInvokeCoreUpload : GaldaLor.NaApi<GaldaLor.Filer.Cluster.Autosupport.AutosupportInvokeCoreUploadResult>
     {
-        private string UriField;
         private string CaseNumberField;
         private string CoreFilenameField;
         private bool? ForceField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ForceSpecified;
         private string MessageField;
         private string NodeNameField;
+        private string UriField;
         /// <summary>
         /// Case Number
         /// </summary>

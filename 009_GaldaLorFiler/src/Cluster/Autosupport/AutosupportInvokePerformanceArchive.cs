@@ -36,8 +36,6 @@ namespace GaldaLor.Filer.Cluster.Autosupport {
 	/// </param>
 	[XmlRoot("autosupport-invoke-performance-archive")]
 	public partial class AutosupportInvokePerformanceArchive : NaApi<AutosupportInvokePerformanceArchiveResult> {
-		private Nullable<int> StartDateField;
-		private string UriField;
 		private string CaseNumberField;
 		private string DurationField;
 		private Nullable<int> EndDateField;
@@ -46,6 +44,8 @@ namespace GaldaLor.Filer.Cluster.Autosupport {
 		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ForceSpecified;
 		private string MessageField;
 		private string NodeNameField;
+		private Nullable<int> StartDateField;
+		private string UriField;
 		/// <summary>
 		///<em>Optional, advanced property</em>. Support case number. (No corresponding ONTAP interface option)<br /><br />
 		///</summary>

@@ -9,6 +9,12 @@ namespace GaldaLor.Filer.Cluster.Autosupport {
     /// </summary>
     [XmlRoot("autosupport-manifest-info")]
     public partial class AutosupportManifestInfo : NaSerializable {
+        private string BodyFileField;
+        private string CmdField;
+        private string CmdTgtField;
+        private string ContentTypeField;
+        private string ErrorField;
+        private string NodeNameField;
         private global::System.Nullable<long> PrioNumField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool PrioNumSpecified;
         private string QueryField;
@@ -20,12 +26,6 @@ namespace GaldaLor.Filer.Cluster.Autosupport {
         private string SubsystemField;
         private global::System.Nullable<decimal> TimeCollectedField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool TimeCollectedSpecified;
-        private string BodyFileField;
-        private string CmdField;
-        private string CmdTgtField;
-        private string ContentTypeField;
-        private string ErrorField;
-        private string NodeNameField;
         
         /// <summary>
         /// Pathname of the body file

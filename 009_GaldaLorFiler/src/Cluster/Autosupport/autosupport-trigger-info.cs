@@ -91,11 +91,11 @@ namespace GaldaLor.Filer.Cluster.Autosupport {
 
 	[XmlRoot("autosupport-trigger-get-iter")]
 	public partial class AutosupportTriggerGetIter : NaApi<AutosupportTriggerGetIterResult> {
+		private AutosupportTriggerInfo DesiredAttributesField;
+		private long? MaxRecordsField;
 		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
 		private AutosupportTriggerInfo QueryField;
 		private string TagField;
-		private AutosupportTriggerInfo DesiredAttributesField;
-		private long? MaxRecordsField;
 
 		/// <summary>
 		/// Query and DesiredAttributes reuse AutosupportTriggerInfo. Arrays left null are omitted,

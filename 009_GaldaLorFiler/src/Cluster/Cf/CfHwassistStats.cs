@@ -28,6 +28,12 @@ namespace GaldaLor.Filer.Cluster.Cf
     [XmlRoot("results")]
     public partial class CfHwassistStatsResult : ApiResult
     {
+        private string HwassistStatsAbnormalRebootField;
+        private string HwassistStatsBadNvramIdField;
+        private string HwassistStatsKeepAliveField;
+        private string HwassistStatsLossOfHeartbeatField;
+        private string HwassistStatsPostErrorField;
+        private string HwassistStatsPowerCycleViaRlmField;
         private string HwassistStatsPowerCycleViaSpField;
         private string HwassistStatsPowerLossField;
         private string HwassistStatsPowerOffViaRlmField;
@@ -40,12 +46,6 @@ namespace GaldaLor.Filer.Cluster.Cf
         private string HwassistStatsUnknownAlertsField;
         private string HwassistStatsWatchdogResetField;
         private string NoStatsField;
-        private string HwassistStatsAbnormalRebootField;
-        private string HwassistStatsBadNvramIdField;
-        private string HwassistStatsKeepAliveField;
-        private string HwassistStatsLossOfHeartbeatField;
-        private string HwassistStatsPostErrorField;
-        private string HwassistStatsPowerCycleViaRlmField;
         /// <summary>
         /// The HwassistStatsAbnormalReboot property
         /// </summary>

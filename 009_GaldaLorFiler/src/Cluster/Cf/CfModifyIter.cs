@@ -9,9 +9,6 @@ namespace GaldaLor.Filer.Cluster.Cf
     [XmlRoot("cf-modify-iter")]
     public partial class CfModifyIter : NaApi<CfModifyIterResult>
     {
-        private bool? ReturnSuccessListField;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReturnSuccessListSpecified;
-        private string TagField;
         private OptionsRelatedInfoModify AttributesField;
         private bool? ContinueOnFailureField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ContinueOnFailureSpecified;
@@ -22,6 +19,9 @@ namespace GaldaLor.Filer.Cluster.Cf
         private OptionsRelatedInfoModify QueryField;
         private bool? ReturnFailureListField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReturnFailureListSpecified;
+        private bool? ReturnSuccessListField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReturnSuccessListSpecified;
+        private string TagField;
         /// <summary>
         /// The Attributes property
         /// </summary>

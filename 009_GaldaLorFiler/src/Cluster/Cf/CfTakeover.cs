@@ -13,10 +13,6 @@ namespace GaldaLor.Filer.Cluster.Cf
     [XmlRoot("cf-takeover")]
     public partial class CfTakeover : NaApi<CfTakeoverResult>
     {
-        private bool? SkipLifMigrationField;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool SkipLifMigrationSpecified;
-        private bool? VersionMismatchOkField;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool VersionMismatchOkSpecified;
         private bool? AllowDiskInventoryMismatchField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool AllowDiskInventoryMismatchSpecified;
         private bool? BypassOptimizationField;
@@ -28,6 +24,10 @@ namespace GaldaLor.Filer.Cluster.Cf
         private bool? ImmediateField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ImmediateSpecified;
         private string NodeField;
+        private bool? SkipLifMigrationField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool SkipLifMigrationSpecified;
+        private bool? VersionMismatchOkField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool VersionMismatchOkSpecified;
         /// <summary>
         /// The AllowDiskInventoryMismatch property
         /// </summary>

@@ -7,9 +7,6 @@ namespace GaldaLor.Filer.Cluster.Cf
     // Presents timeout information for various states, like booting timeout...
     [global::System.Xml.Serialization.XmlRootAttribute("timeout-info")]
     public partial class TimeoutInfo : global::GaldaLor.NaSerializable {
-        private Nullable<long> SlowField;
-        private Nullable<long> TransitField;
-        private Nullable<bool> TransitTimerEnabledField;
         private Nullable<long> BootingField;
         private Nullable<long> ConnectField;
         private Nullable<long> DumpcoreField;
@@ -19,6 +16,9 @@ namespace GaldaLor.Filer.Cluster.Cf
         private Nullable<long> OperatorField;
         private Nullable<long> RebootField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool RebootSpecified;
+        private Nullable<long> SlowField;
+        private Nullable<long> TransitField;
+        private Nullable<bool> TransitTimerEnabledField;
         /// <summary>
         /// Every timeout here is a nullable long, and no unit is stated or converted in this type.
         /// Null leaves the element out.

@@ -5,10 +5,6 @@ using System.Xml.Serialization;
 namespace GaldaLor.Filer.Cluster.Cf {
   [XmlRoot("giveback-options")]
   public partial class GivebackOptions : NaSerializable {
-    private Nullable<int> GivebackAttemptsCountField;
-    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool GivebackAttemptsCountSpecified;
-    private Nullable<int> GivebackAttemptsIntervalField;
-    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool GivebackAttemptsIntervalSpecified;
     private Nullable<bool> AutoGivebackAfterPanicEnabledField;
     [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool AutoGivebackAfterPanicEnabledSpecified;
     private Nullable<bool> AutoGivebackEnabledField;
@@ -19,6 +15,10 @@ namespace GaldaLor.Filer.Cluster.Cf {
     [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool AutogivebackDelaySpecified;
     private Nullable<bool> CheckPartnerEnabledField;
     [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool CheckPartnerEnabledSpecified;
+    private Nullable<int> GivebackAttemptsCountField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool GivebackAttemptsCountSpecified;
+    private Nullable<int> GivebackAttemptsIntervalField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool GivebackAttemptsIntervalSpecified;
     /// <summary>
     /// Indicates whether auto giveback after panic is enabled on the node.
     /// Possible values:

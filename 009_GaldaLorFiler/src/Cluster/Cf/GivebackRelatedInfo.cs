@@ -9,9 +9,9 @@ using global::System.Xml.Serialization;
 /// </summary>
 [XmlRoot("giveback-related-info")]
 public partial class GivebackRelatedInfo : NaSerializable{
-	private string GivebackStateField;
 	private string GivebackFailureReasonField;
 	private string GivebackModuleField;
+	private string GivebackStateField;
 
 	//Constructor
 	public GivebackRelatedInfo() {}

@@ -5,17 +5,17 @@ using System.Xml.Serialization;
 namespace GaldaLor.Filer.Cluster.Cf {
     [XmlRoot("node-related-info")]
     public partial class NodeRelatedInfo : NaSerializable {
-        private long? PartnerFirmwareProgressField;
-        private string PartnerFirmwareStateField;
-        private string PartnerNameField;
-        private long? PartnerNvramIdField;
-        private string StateDescriptionField;
         private string CurrentModeField;
         private long? LocalFirmwareProgressField;
         private string LocalFirmwareStateField;
         private string NodeField;
         private string NodeStateField;
         private long? NvramIdField;
+        private long? PartnerFirmwareProgressField;
+        private string PartnerFirmwareStateField;
+        private string PartnerNameField;
+        private long? PartnerNvramIdField;
+        private string StateDescriptionField;
 
 
         /// <summary>

@@ -10,6 +10,15 @@ namespace GaldaLor.Filer.Cluster.Cf
     [XmlRoot("sf-options-info")]
     public partial class SfOptionsInfo : NaSerializable
     {
+        private long? AggregateMigrationTimeoutField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool AggregateMigrationTimeoutSpecified;
+        private bool? BypassTakeoverOptimizationField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool BypassTakeoverOptimizationSpecified;
+        private bool? GivebackAutoField;
+        private bool? HwassistEnableField;
+        private long? HwassistHealthCheckIntervalField;
+        private string HwassistPartnerIpField;
+        private long? HwassistPartnerPortField;
         private long? HwassistRetryCountField;
         private string ModeField;
         private bool? NodeStatusInMailboxDisksField;
@@ -20,20 +29,11 @@ namespace GaldaLor.Filer.Cluster.Cf
         private long? SendHomeAutoAttemptsMinutesField;
         private long? SendHomeAutoDelaySecondsField;
         private bool? SendHomeCheckPartnerWaitingField;
-        private long? AggregateMigrationTimeoutField;
         private long? TakeoverDetectionTimeField;
         private bool? TakeoverOnFailureField;
         private bool? TakeoverOnPanicField;
         private bool? TakeoverOnRebootField;
         private bool? TakeoverOnShortUptimeField;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool AggregateMigrationTimeoutSpecified;
-        private bool? BypassTakeoverOptimizationField;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool BypassTakeoverOptimizationSpecified;
-        private bool? GivebackAutoField;
-        private bool? HwassistEnableField;
-        private long? HwassistHealthCheckIntervalField;
-        private string HwassistPartnerIpField;
-        private long? HwassistPartnerPortField;
         /// <summary>
         /// The AggregateMigrationTimeout property
         /// </summary>

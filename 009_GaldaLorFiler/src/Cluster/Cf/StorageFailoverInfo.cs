@@ -9,12 +9,12 @@ using global::System.Xml.Serialization;
 /// </summary>
 [XmlRoot("storage-failover-info")]
 public partial class StorageFailoverInfo : NaSerializable{
-	private StorageRelatedInfo SfoStorageInfoField;
-	private TakeoverRelatedInfo SfoTakeoverInfoField;
 	private GivebackRelatedInfo SfoGivebackInfoField;
 	private InterconnectRelatedInfo SfoInterconnectInfoField;
 	private NodeRelatedInfo SfoNodeInfoField;
 	private OptionsRelatedInfo SfoOptionsInfoField;
+	private StorageRelatedInfo SfoStorageInfoField;
+	private TakeoverRelatedInfo SfoTakeoverInfoField;
 
 	//Constructor
 	public StorageFailoverInfo() {}

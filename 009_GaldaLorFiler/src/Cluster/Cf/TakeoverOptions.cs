@@ -34,13 +34,13 @@ namespace GaldaLor.Filer.Cluster.Cf
     [global::System.Xml.Serialization.XmlRootAttribute("takeover-options")]
     public partial class TakeoverOptions : GaldaLor.NaSerializable
     {
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool BypassTakeoverOptimizationEnabledSpecified;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ShortUptimeDurationSpecified;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool TakeoverDetectionIntervalSpecified;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool TakeoverOnfailureEnabledSpecified;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool TakeoverOnpanicEnabledSpecified;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool TakeoverOnrebootEnabledSpecified;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool TakeoverOnshortUptimeEnabledSpecified;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool BypassTakeoverOptimizationEnabledSpecified;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ShortUptimeDurationSpecified;
 
         /// <summary>
         /// Every option is nullable with a Specified flag, so only options that were assigned are

@@ -8,11 +8,6 @@ namespace GaldaLor.Filer.Cluster.Cf {
     [XmlRoot("takeover-related-info")]
     public partial class TakeoverRelatedInfo : global::GaldaLor.NaSerializable
     {
-        private string TakeoverStateField;
-        private long? TimeSinceTakeoverField;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool TimeSinceTakeoverSpecified;
-        private long? TimeUntilTakeoverField;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool TimeUntilTakeoverSpecified;
         private string[] TakeoverByPartnerNotPossibleReasonField;
         private bool? TakeoverByPartnerPossibleField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool TakeoverByPartnerPossibleSpecified;
@@ -24,6 +19,11 @@ namespace GaldaLor.Filer.Cluster.Cf {
         private bool? TakeoverOfPartnerPossibleField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool TakeoverOfPartnerPossibleSpecified;
         private string TakeoverReasonField;
+        private string TakeoverStateField;
+        private long? TimeSinceTakeoverField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool TimeSinceTakeoverSpecified;
+        private long? TimeUntilTakeoverField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool TimeUntilTakeoverSpecified;
 
         /// <summary>
         /// Reasons why takeover by this node was not possible, when applicable

@@ -92,11 +92,11 @@ namespace GaldaLor.Filer.Cluster.Cifs
 	[XmlRoot("cifs-local-user-get-iter")]
 	public partial class CifsLocalUserGetIter : NaApi<CifsLocalUserGetIterResult>
 	{
+		private global::GaldaLor.Filer.Vserver.Cifs.CifsLocalUser DesiredAttributesField;
 		private long? MaxRecordsField;
 		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
 		private global::GaldaLor.Filer.Vserver.Cifs.CifsLocalUser QueryField;
 		private string TagField;
-		private global::GaldaLor.Filer.Vserver.Cifs.CifsLocalUser DesiredAttributesField;
 		/// <summary>
 		/// Same paging shape as the membership request, with CifsLocalUser as both match template
 		/// and field selection.

@@ -72,9 +72,9 @@ namespace GaldaLor.Filer.Cluster.Cifs
     [XmlRoot("results")]
     public partial class CifsDomainPasswordScheduleGetIterResult : ApiResult
     {
-        private long? NumRecordsField;
         private CifsDomainPasswordSchedule[] AttributesListField;
         private string NextTagField;
+        private long? NumRecordsField;
         /// <summary>
         /// The AttributesList property
         /// </summary>

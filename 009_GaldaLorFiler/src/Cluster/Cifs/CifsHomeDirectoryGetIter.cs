@@ -79,9 +79,9 @@ namespace GaldaLor.Filer.Cluster.Cifs {
 
     [XmlRoot("results")]
     public partial class CifsHomeDirectoryGetIterResult : ApiResult {
+        private CifsHomeDirectory[] AttributesListField;
         private string NextTagField;
         private long? NumRecordsField;
-        private CifsHomeDirectory[] AttributesListField;
         /// <summary>
         /// Information on all homedirs
         /// </summary>

@@ -81,9 +81,9 @@ namespace GaldaLor.Filer.Cluster.Cifs {
     [XmlRoot("results")]
     public partial class CifsHomeDirectorySearchPathGetIterResult : ApiResult
     {
+        private CifsHomeDirectorySearchPath[] AttributesListField;
         private string NextTagField;
         private global::System.Nullable<long> NumRecordsField;
-        private CifsHomeDirectorySearchPath[] AttributesListField;
 
         #region Properties
         /// <summary>

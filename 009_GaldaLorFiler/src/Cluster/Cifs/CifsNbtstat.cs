@@ -8,18 +8,18 @@ namespace GaldaLor.Filer.Cluster.Cifs {
     /// </summary>
     [XmlRoot("cifs-nbtstat")]
     public partial class CifsNbtstat : NaSerializable {
-        private string[] RegisteredAddressesField;
-        private string RegisteredTypeField;
-        private global::System.Nullable<long> RegistrationTimeLeftMinutesField;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool RegistrationTimeLeftMinutesSpecified;
-        private string VserverField;
-        private WinsEntryInfo[] WinsEntriesField;
         private string NbtModeField;
         private string NbtNameStateField;
         private string NbtScopeField;
         private string NetbiosNameField;
         private string NetbiosSuffixField;
         private string NodeField;
+        private string[] RegisteredAddressesField;
+        private string RegisteredTypeField;
+        private global::System.Nullable<long> RegistrationTimeLeftMinutesField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool RegistrationTimeLeftMinutesSpecified;
+        private string VserverField;
+        private WinsEntryInfo[] WinsEntriesField;
         
         /// <summary>
         /// NBT operation mode of storage system

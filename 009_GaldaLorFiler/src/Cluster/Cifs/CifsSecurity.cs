@@ -7,16 +7,6 @@ namespace GaldaLor.Filer.Cluster.Cifs {
     /// </summary>
     [XmlRoot("cifs-security")]
     public partial class CifsSecurity : NaSerializable {
-        private global::System.Nullable<int> KerberosKdcTimeoutField;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool KerberosKdcTimeoutSpecified;
-        private global::System.Nullable<long> KerberosRenewAgeField;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool KerberosRenewAgeSpecified;
-        private global::System.Nullable<long> KerberosTicketAgeField;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool KerberosTicketAgeSpecified;
-        private string LmCompatibilityLevelField;
-        private global::System.Nullable<bool> UseStartTlsForAdLdapField;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool UseStartTlsForAdLdapSpecified;
-        private string VserverField;
         private global::System.Nullable<bool> IsAesEncryptionEnabledField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsAesEncryptionEnabledSpecified;
         private global::System.Nullable<bool> IsPasswordComplexityRequiredField;
@@ -27,6 +17,16 @@ namespace GaldaLor.Filer.Cluster.Cifs {
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsSmbEncryptionRequiredSpecified;
         private global::System.Nullable<long> KerberosClockSkewField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool KerberosClockSkewSpecified;
+        private global::System.Nullable<int> KerberosKdcTimeoutField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool KerberosKdcTimeoutSpecified;
+        private global::System.Nullable<long> KerberosRenewAgeField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool KerberosRenewAgeSpecified;
+        private global::System.Nullable<long> KerberosTicketAgeField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool KerberosTicketAgeSpecified;
+        private string LmCompatibilityLevelField;
+        private global::System.Nullable<bool> UseStartTlsForAdLdapField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool UseStartTlsForAdLdapSpecified;
+        private string VserverField;
         
         /// <summary>
         /// Enables or disables AES encryption for CIFS-specific Kerberos protocols in Active

@@ -8,18 +8,6 @@ namespace GaldaLor.Filer.Cluster.Cifs
     [XmlRootAttribute("cifs-session")]
     public partial class CifsSession : NaSerializable
     {
-        private global::System.Nullable<decimal> OtherField;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool OtherSpecified;
-        private string ProtocolVersionField;
-        private global::System.Nullable<decimal> SessionIdField;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool SessionIdSpecified;
-        private global::System.Nullable<long> SharesField;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool SharesSpecified;
-        private string SmbEncryptionStatusField;
-        private string UnixUserField;
-        private string UserTypeField;
-        private string VserverField;
-        private string WindowsUserField;
         private string AddressField;
         private string AuthMechanismField;
         private string ConnectedTimeField;
@@ -34,6 +22,18 @@ namespace GaldaLor.Filer.Cluster.Cifs
         private string LifAddressField;
         private string NetbiosNameField;
         private string NodeField;
+        private global::System.Nullable<decimal> OtherField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool OtherSpecified;
+        private string ProtocolVersionField;
+        private global::System.Nullable<decimal> SessionIdField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool SessionIdSpecified;
+        private global::System.Nullable<long> SharesField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool SharesSpecified;
+        private string SmbEncryptionStatusField;
+        private string UnixUserField;
+        private string UserTypeField;
+        private string VserverField;
+        private string WindowsUserField;
 
         #region Properties
 

@@ -9,6 +9,14 @@ namespace GaldaLor.Filer.Cluster.Cifs {
     [XmlRoot("cifs-session-file")]
     public partial class CifsSessionFile : NaSerializable
     {
+        private global::System.Nullable<long> ConnectionIdField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ConnectionIdSpecified;
+        private string ContinuouslyAvailableField;
+        private global::System.Nullable<decimal> FileIdField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool FileIdSpecified;
+        private string FileTypeField;
+        private string HostingAggregateField;
+        private string HostingVolumeField;
         private string NodeField;
         private string OpenModeField;
         private string PathField;
@@ -20,14 +28,6 @@ namespace GaldaLor.Filer.Cluster.Cifs {
         private string ShareField;
         private string ShareModeField;
         private string VserverField;
-        private global::System.Nullable<long> ConnectionIdField;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ConnectionIdSpecified;
-        private string ContinuouslyAvailableField;
-        private global::System.Nullable<decimal> FileIdField;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool FileIdSpecified;
-        private string FileTypeField;
-        private string HostingAggregateField;
-        private string HostingVolumeField;
 
         #region Properties
         /// <summary>

@@ -9,19 +9,9 @@ using GaldaLor;
 namespace GaldaLor.Filer.Cluster.Cifs {
 	[XmlRoot("cifs-share")]
 	public partial class CifsShare : NaSerializable {
-		private Nullable<long> MaxConnectionsPerShareField;
-		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxConnectionsPerShareSpecified;
-		private string OfflineFilesModeField;
-		private string PathField;
-		private string ShareNameField;
 		private string[] AclField;
-		private string[] SharePropertiesField;
-		private string[] SymlinkPropertiesField;
-		private string VolumeField;
 		private Nullable<long> AttributeCacheTtlField;
-		private string VscanFileopProfileField;
 		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool AttributeCacheTtlSpecified;
-		private string VserverField;
 		private string CifsServerField;
 		private string CommentField;
 		private Nullable<int> DirUmaskField;
@@ -29,6 +19,16 @@ namespace GaldaLor.Filer.Cluster.Cifs {
 		private Nullable<int> FileUmaskField;
 		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool FileUmaskSpecified;
 		private string ForceGroupForCreateField;
+		private Nullable<long> MaxConnectionsPerShareField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxConnectionsPerShareSpecified;
+		private string OfflineFilesModeField;
+		private string PathField;
+		private string ShareNameField;
+		private string[] SharePropertiesField;
+		private string[] SymlinkPropertiesField;
+		private string VolumeField;
+		private string VscanFileopProfileField;
+		private string VserverField;
 		/// <summary>
 		///ACL for this CIFS share.
 		///</summary>

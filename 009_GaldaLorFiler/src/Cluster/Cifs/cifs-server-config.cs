@@ -87,11 +87,11 @@ namespace GaldaLor.Filer.Cluster.Cifs {
 
 	[XmlRoot("cifs-privilege-get-iter")]
 	public partial class CifsPrivilegeGetIter : NaApi<CifsPrivilegeGetIterResult> {
-		private CifsPrivilege QueryField;
-		private string TagField;
 		private CifsPrivilege DesiredAttributesField;
 		private long? MaxRecordsField;
 		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+		private CifsPrivilege QueryField;
+		private string TagField;
 
 		/// <summary>
 		/// This uses the same type as Query, a partial record acting as a template. Only members

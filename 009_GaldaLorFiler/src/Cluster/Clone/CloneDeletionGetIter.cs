@@ -85,9 +85,9 @@ namespace GaldaLor.Filer.Cluster.Clone {
   }
   [XmlRoot("results")]
   public partial class CloneDeletionGetIterResult : ApiResult {
+    private CloneDeletionInfo[] AttributesListField;
     private string NextTagField;
     private Nullable<long> NumRecordsField;
-    private CloneDeletionInfo[] AttributesListField;
     /// <summary>
     /// Attributes of the clone deletion job
     /// </summary>

@@ -9,13 +9,13 @@ using global::System.Xml.Serialization;
 /// </summary>
 [XmlRoot("clone-token-info")]
 public partial class CloneTokenInfo : NaSerializable{
-	private long? ReservationDurationRemainingField;
-	[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReservationDurationRemainingSpecified;
 	private decimal ReserveSizeField;
 	private string NodeField;
 	private string TokenUuidField;
 	private long? ReservationDurationLimitField;
 	[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReservationDurationLimitSpecified;
+	private long? ReservationDurationRemainingField;
+	[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReservationDurationRemainingSpecified;
 
 	//Constructor
 	public CloneTokenInfo() {}

@@ -68,9 +68,9 @@ public partial class ClusterLogForwardGetIter : GaldaLor.NaApi<ClusterLogForward
 
 	[global::System.Xml.Serialization.XmlRootAttribute("results")]
 	public partial class ClusterLogForwardGetIterResult : GaldaLor.ApiResult {
-        private long? NumRecordsField;
         private ClusterLogForwardInfo[] AttributesListField;
         private string NextTagField;
+        private long? NumRecordsField;
         /// <summary>
         /// One cluster-log-forward-info per row inside attributes-list. Without that element the
         /// array stays null, not empty.

@@ -9,8 +9,6 @@ namespace GaldaLor.Filer.Cluster.Cluster {
     [XmlRoot("cluster-log-forward-statistics")]
     public partial class ClusterLogForwardStatistics : NaSerializable
     {
-        private global::System.Nullable<decimal> SuccessCountField;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool SuccessCountSpecified;
         private string DestinationField;
         private string FacilityField;
         private global::System.Nullable<decimal> FailureCountField;
@@ -19,6 +17,8 @@ namespace GaldaLor.Filer.Cluster.Cluster {
         private string NodeField;
         private global::System.Nullable<int> PortField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool PortSpecified;
+        private global::System.Nullable<decimal> SuccessCountField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool SuccessCountSpecified;
 
         #region Properties
         /// <summary>

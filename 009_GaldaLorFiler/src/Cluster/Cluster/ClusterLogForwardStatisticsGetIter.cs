@@ -73,9 +73,9 @@ namespace GaldaLor.Filer.Cluster.Cluster {
 	/// </summary>
 	[XmlRoot("results")]
 	public partial class ClusterLogForwardStatisticsGetIterResult : ApiResult {
-		private Nullable<long> NumRecordsField;
 		private global::GaldaLor.Filer.Cluster.Cluster.ClusterLogForwardStatistics[] AttributesListField;
 		private string NextTagField;
+		private Nullable<long> NumRecordsField;
 		/// <summary>
 		///Information about every cluster log forward
 		///statistics that matched the given query.

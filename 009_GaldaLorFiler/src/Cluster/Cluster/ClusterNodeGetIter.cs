@@ -84,9 +84,9 @@ namespace GaldaLor.Filer.Cluster.Cluster {
     
     [global::System.Xml.Serialization.XmlRootAttribute(ElementName="results")]
     public partial class ClusterNodeGetIterResult : ApiResult {
+        private ClusterNodeInfo[] AttributesListField;
         private string NextTagField;
         private global::System.Nullable<long> NumRecordsField;
-        private ClusterNodeInfo[] AttributesListField;
         /// <summary>
         /// A list of cluster node info objects
         /// </summary>

@@ -80,9 +80,9 @@ namespace GaldaLor.Filer.Cluster.ClusterImage {
     
     [global::System.Xml.Serialization.XmlRootAttribute(ElementName="results")]
     public partial class ClusterImagePackageLocalGetIterResult : ApiResult {
+        private ClusterImagePackageLocalInfo[] AttributesListField;
         private string NextTagField;
         private global::System.Nullable<long> NumRecordsField;
-        private ClusterImagePackageLocalInfo[] AttributesListField;
         /// <summary>
         /// Array of package info records
         /// </summary>

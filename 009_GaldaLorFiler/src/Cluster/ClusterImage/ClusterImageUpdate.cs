@@ -8,9 +8,6 @@ namespace GaldaLor.Filer.Cluster.ClusterImage {
     [XmlRoot("cluster-image-update")]
     public partial class ClusterImageUpdate : global::GaldaLor.NaApi<ClusterImageUpdateResult>
     {
-        private string PauseAfterField;
-        private long? StabilizeMinutesField;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool StabilizeMinutesSpecified;
         private bool? EstimateOnlyField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool EstimateOnlySpecified;
         private bool? ForceRollingField;
@@ -19,6 +16,9 @@ namespace GaldaLor.Filer.Cluster.ClusterImage {
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IgnoreValidationWarningSpecified;
         private string[] NodesField;
         private string PackageVersionField;
+        private string PauseAfterField;
+        private long? StabilizeMinutesField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool StabilizeMinutesSpecified;
 
         /// <summary>
         /// If true, only an estimate of the non-disruptive update time is returned instead of performing the update.

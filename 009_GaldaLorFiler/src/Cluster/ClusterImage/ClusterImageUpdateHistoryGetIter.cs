@@ -80,9 +80,9 @@ namespace GaldaLor.Filer.Cluster.ClusterImage {
 
     [XmlRoot("results")]
     public partial class ClusterImageUpdateHistoryGetIterResult : ApiResult {
+        private ClusterUpdateHistoryInfo[] AttributesListField;
         private string NextTagField;
         private long? NumRecordsField;
-        private ClusterUpdateHistoryInfo[] AttributesListField;
         /// <summary>
         /// Collections of update history
         /// </summary>

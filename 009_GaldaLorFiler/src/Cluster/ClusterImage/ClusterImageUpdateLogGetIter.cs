@@ -79,9 +79,9 @@ namespace GaldaLor.Filer.Cluster.ClusterImage {
     [XmlRoot("results")]
     public partial class ClusterImageUpdateLogGetIterResult : ApiResult
     {
+        private ClusterUpdateTransactionLogInfo[] AttributesListField;
         private string NextTagField;
         private global::System.Nullable<long> NumRecordsField;
-        private ClusterUpdateTransactionLogInfo[] AttributesListField;
 
         #region Properties
         /// <summary>

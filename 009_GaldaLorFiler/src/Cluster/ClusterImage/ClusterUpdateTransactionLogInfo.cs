@@ -10,14 +10,14 @@ namespace GaldaLor.Filer.Cluster.ClusterImage {
     /// </summary>
     [global::System.Xml.Serialization.XmlRootAttribute("cluster-update-transaction-log-info")]
     public partial class ClusterUpdateTransactionLogInfo : GaldaLor.NaSerializable {
-        private string TransactionNameField;
-        private string TransactionPhaseField;
-        private string TransactionStatusField;
         private string ComponentIdField;
         private string DetailedTransactionStatusField;
         private int StartDateTimeField;
         private global::System.Nullable<decimal> TransactionIdField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool TransactionIdSpecified;
+        private string TransactionNameField;
+        private string TransactionPhaseField;
+        private string TransactionStatusField;
         /// <summary>
         /// Identifier for an update approach. A component orchestrates the steps of the transaction.
         ///

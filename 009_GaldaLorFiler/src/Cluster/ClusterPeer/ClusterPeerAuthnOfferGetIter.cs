@@ -7,8 +7,8 @@ namespace GaldaLor.Filer.Cluster.ClusterPeer
     public partial class ClusterPeerAuthnOfferGetIter : GaldaLor.NaApi<GaldaLor.Filer.Cluster.ClusterPeer.ClusterPeerAuthnOfferGetIterResult>
     {
         private GaldaLor.Filer.Cluster.ClusterPeer.ClusterPeerAuthnOffer DesiredAttributesField;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
         private long? MaxRecordsField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
         private GaldaLor.Filer.Cluster.ClusterPeer.ClusterPeerAuthnOffer QueryField;
         private string TagField;
         /// <summary>

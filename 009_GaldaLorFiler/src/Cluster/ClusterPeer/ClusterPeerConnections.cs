@@ -10,6 +10,8 @@ namespace GaldaLor.Filer.Cluster.ClusterPeer {
     /// </summary>
     [global::System.Xml.Serialization.XmlRootAttribute("cluster-peer-connections")]
     public partial class ClusterPeerConnections : GaldaLor.NaSerializable {
+        private string AddressField;
+        private string AuthStatusAdminField;
         private string AuthStatusOperationalField;
         private global::System.Nullable<bool> AuthenticatedField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool AuthenticatedSpecified;
@@ -20,7 +22,6 @@ namespace GaldaLor.Filer.Cluster.ClusterPeer {
         private string NodeNameField;
         private string PeerClusterNameField;
         private string PeerClusterUuidField;
-        private string AddressField;
         private global::System.Nullable<long> PortField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool PortSpecified;
         private global::System.Nullable<long> RpcProcedureField;
@@ -31,7 +32,6 @@ namespace GaldaLor.Filer.Cluster.ClusterPeer {
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool RpcVersionSpecified;
         private global::System.Nullable<decimal> UniquifierField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool UniquifierSpecified;
-        private string AuthStatusAdminField;
         /// <summary>
         /// Peer address of this connection. If the associated
         /// cluster_name has an authentication attribute set, this one is used to try to reach the peer.

@@ -6,6 +6,13 @@ namespace GaldaLor.Filer.Cluster.ClusterPeer {
     /// </summary>
     [XmlRoot("cluster-peer-health-info")]
     public partial class ClusterPeerHealthInfo : NaSerializable {
+        private bool? BypassCacheField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool BypassCacheSpecified;
+        private string DataPingField;
+        private string DestinationClusterField;
+        private string DestinationClusterUuidField;
+        private string DestinationNodeField;
+        private string IcmpPingField;
         private bool? IsClusterHealthyField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsClusterHealthySpecified;
         private bool? IsDestinationNodeAvailableField;
@@ -14,13 +21,6 @@ namespace GaldaLor.Filer.Cluster.ClusterPeer {
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsNodeHealthySpecified;
         private int LastUpdatedField;
         private string OriginatingNodeField;
-        private bool? BypassCacheField;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool BypassCacheSpecified;
-        private string DataPingField;
-        private string DestinationClusterField;
-        private string DestinationClusterUuidField;
-        private string DestinationNodeField;
-        private string IcmpPingField;
         /// <summary>
         /// Bypass cache to get an updated status of all
         /// connections. Bypassing the cache will return up to date

@@ -12,6 +12,13 @@ namespace GaldaLor.Filer.Cluster.ClusterPeer
     [XmlRoot("cluster-peer-info")]
     public partial class ClusterPeerInfo : NaSerializable
     {
+        private string[] ActiveAddressesField;
+        private string AddressFamilyField;
+        private string AuthStatusAdminField;
+        private string AuthStatusOperationalField;
+        private string AvailabilityField;
+        private string ClusterNameField;
+        private string ClusterUuidField;
         private string IpspaceNameField;
         private bool? IsClusterHealthyField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsClusterHealthySpecified;
@@ -27,13 +34,6 @@ namespace GaldaLor.Filer.Cluster.ClusterPeer
         private string[] UnreachableLocalNodesField;
         private int? UpdatePingTimeoutField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool UpdatePingTimeoutSpecified;
-        private string[] ActiveAddressesField;
-        private string AddressFamilyField;
-        private string AuthStatusAdminField;
-        private string AuthStatusOperationalField;
-        private string AvailabilityField;
-        private string ClusterNameField;
-        private string ClusterUuidField;
         /// <summary>
         /// A list of local IP address(es) used to establish connections to the remote cluster.
         /// </summary>

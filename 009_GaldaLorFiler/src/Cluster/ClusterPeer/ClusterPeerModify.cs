@@ -4,10 +4,6 @@ using System.Xml.Serialization;
 namespace GaldaLor.Filer.Cluster.ClusterPeer {
 	[global::System.Xml.Serialization.XmlRootAttribute("cluster-peer-modify")]
 public partial class ClusterPeerModify : GaldaLor.NaApi<ClusterPeerModifyResult> {
-        private long? TimeoutField;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool TimeoutSpecified;
-        private long? UpdatePingTimeoutField;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool UpdatePingTimeoutSpecified;
         private string AuthStatusAdminField;
         private string ClusterNameField;
         private string IpspaceNameField;
@@ -16,6 +12,10 @@ public partial class ClusterPeerModify : GaldaLor.NaApi<ClusterPeerModifyResult>
         private string[] PeerAddressesField;
         private long? RpcConnectTimeoutField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool RpcConnectTimeoutSpecified;
+        private long? TimeoutField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool TimeoutSpecified;
+        private long? UpdatePingTimeoutField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool UpdatePingTimeoutSpecified;
         /// <summary>
         /// Request to change a peer relation. Null strings such as AuthStatusAdmin, ClusterName or
         /// IpspaceName are left out of the XML.

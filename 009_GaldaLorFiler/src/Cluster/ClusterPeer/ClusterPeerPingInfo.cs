@@ -11,14 +11,6 @@ namespace GaldaLor.Filer.Cluster.ClusterPeer
     [XmlRoot("cluster-peer-ping-info")]
     public partial class ClusterPeerPingInfo : NaSerializable
     {
-        private string PingStatusField;
-        private decimal? RoundTripField;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool RoundTripSpecified;
-        private long? TimeToLiveField;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool TimeToLiveSpecified;
-        private long? TimeoutField;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool TimeoutSpecified;
-        private string TypeField;
         private int? CountField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool CountSpecified;
         private long? CurrentCountField;
@@ -28,6 +20,14 @@ namespace GaldaLor.Filer.Cluster.ClusterPeer
         private string DestinationClusterUuidField;
         private string DestinationNodeField;
         private string OriginatingNodeField;
+        private string PingStatusField;
+        private decimal? RoundTripField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool RoundTripSpecified;
+        private long? TimeToLiveField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool TimeToLiveSpecified;
+        private long? TimeoutField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool TimeoutSpecified;
+        private string TypeField;
         /// <summary>
         /// Returns the requested packet count value.
         /// </summary>

@@ -55,6 +55,9 @@ namespace GaldaLor.Filer.Cluster.ClusterPeer
     // cluster-peer-create
     [global::System.Xml.Serialization.XmlRootAttribute("cluster-peer-create")]
     public partial class ClusterPeerCreate : global::GaldaLor.NaApi<ClusterPeerCreateResult> {
+        private string AddressFamilyField;
+        private string IpspaceNameField;
+        private int OfferExpirationField;
         private string PassphraseField;
         private string PasswordField;
         private string[] PeerAddressesField;
@@ -65,9 +68,6 @@ namespace GaldaLor.Filer.Cluster.ClusterPeer
         private Nullable<int> UpdatePingTimeoutField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool UpdatePingTimeoutSpecified;
         private string UserNameField;
-        private string AddressFamilyField;
-        private string IpspaceNameField;
-        private int OfferExpirationField;
         /// <summary>
         /// Any reference-typed member left null here is left out of the cluster-peer-create
         /// message. The value types are written whenever their own rules allow.

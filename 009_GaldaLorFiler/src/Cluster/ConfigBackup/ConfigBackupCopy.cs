@@ -63,12 +63,12 @@ namespace GaldaLor.Filer.Cluster.ConfigBackup {
 
     [XmlRoot("results")]
     public partial class ConfigBackupCopyResult : ApiResult {
-        private decimal? ResultJobidField;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ResultJobidSpecified;
-        private string ResultStatusField;
         private long? ResultErrorCodeField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ResultErrorCodeSpecified;
         private string ResultErrorMessageField;
+        private decimal? ResultJobidField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ResultJobidSpecified;
+        private string ResultStatusField;
         /// <summary>
         /// Specifies the reason for failure.
         /// </summary>

@@ -7,9 +7,6 @@ using GaldaLor;
 namespace GaldaLor.Filer.Cluster.ConfigBackup {
 	[XmlRoot("config-backup-info-type")]
 	public partial class ConfigBackupInfoType : NaSerializable {
-		private string[] NodesInBackupField;
-		private string ScheduleField;
-		private string VersionField;
 		private Nullable<int> BackupCreationTimeField;
 		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool BackupCreationTimeSpecified;
 		private string BackupNameField;
@@ -21,6 +18,9 @@ namespace GaldaLor.Filer.Cluster.ConfigBackup {
 		private Nullable<bool> IsAutoField;
 		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsAutoSpecified;
 		private string NodeField;
+		private string[] NodesInBackupField;
+		private string ScheduleField;
+		private string VersionField;
 		/// <summary>
 		///Time when the backup file was created.
 		///</summary>

@@ -11,7 +11,6 @@ namespace GaldaLor.Filer.Cluster.ConfigBackup {
     [XmlRoot("config-backup-settings-modify")]
     public partial class ConfigBackupSettingsModify : NaApi<ConfigBackupSettingsModifyResult>
     {
-        private string UsernameForDestinationUrlField;
         private global::System.Nullable<int> BackupCount1Field;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool BackupCount1Specified;
         private global::System.Nullable<int> BackupCount2Field;
@@ -19,6 +18,7 @@ namespace GaldaLor.Filer.Cluster.ConfigBackup {
         private global::System.Nullable<int> BackupCount3Field;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool BackupCount3Specified;
         private string DestinationUrlField;
+        private string UsernameForDestinationUrlField;
 
         #region Properties
         /// <summary>

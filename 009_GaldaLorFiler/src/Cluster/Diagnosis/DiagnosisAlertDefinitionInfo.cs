@@ -6,17 +6,17 @@ using GaldaLor;
 namespace GaldaLor.Filer.Cluster.Diagnosis {
 	[XmlRoot("diagnosis-alert-definition-info")]
 	public partial class DiagnosisAlertDefinitionInfo : NaSerializable {
-		private string PerceivedSeverityField;
-		private string PossibleEffectField;
-		private string ProbableCauseField;
-		private string ProbableCauseDescriptionField;
-		private string SubsystemField;
 		private string AdditionalInformationField;
 		private string AlertIdField;
 		private string AlertTypeField;
 		private string CorrectiveActionsField;
 		private string MonitorField;
 		private string NodeField;
+		private string PerceivedSeverityField;
+		private string PossibleEffectField;
+		private string ProbableCauseField;
+		private string ProbableCauseDescriptionField;
+		private string SubsystemField;
 		/// <summary>
 		///Additional information about the alert.
 		///</summary>

@@ -4,19 +4,7 @@ namespace GaldaLor.Filer.Cluster.Diagnosis {
     [global::System.Xml.Serialization.XmlRootAttribute("diagnosis-alert-info")]
     public partial class DiagnosisAlertInfo : GaldaLor.NaSerializable
     {
-        private int IndicationTimeField;
-        private string MonitorField;
-        private string NodeField;
-        private string PerceivedSeverityField;
-        private string PolicyField;
-        private string PossibleEffectField;
         private bool? AcknowledgeField;
-        private string ProbableCauseField;
-        private string ProbableCauseDescriptionField;
-        private string SubsystemField;
-        private bool? SuppressField;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool SuppressSpecified;
-        private string SuppressorField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool AcknowledgeSpecified;
         private string AcknowledgerField;
         private string[] AdditionalInfoField;
@@ -24,6 +12,18 @@ namespace GaldaLor.Filer.Cluster.Diagnosis {
         private string AlertingResourceField;
         private string AlertingResourceNameField;
         private string CorrectiveActionsField;
+        private int IndicationTimeField;
+        private string MonitorField;
+        private string NodeField;
+        private string PerceivedSeverityField;
+        private string PolicyField;
+        private string PossibleEffectField;
+        private string ProbableCauseField;
+        private string ProbableCauseDescriptionField;
+        private string SubsystemField;
+        private bool? SuppressField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool SuppressSpecified;
+        private string SuppressorField;
         
         /// <summary>
         /// One health alert. The same type is a reply row and, in the alert iterator request, both

@@ -9,10 +9,6 @@ namespace GaldaLor.Filer.Cluster.Diagnosis {
     [XmlRoot("diagnosis-config-info")]
     public partial class DiagnosisConfigInfo : NaSerializable
     {
-        private string PolVersionField;
-        private string[] ResourcesField;
-        private string SubPolVersionsField;
-        private string[] SubsystemField;
         private string AggregatorField;
         private string ContextField;
         private string HealthField;
@@ -20,6 +16,10 @@ namespace GaldaLor.Filer.Cluster.Diagnosis {
         private string MonVersionField;
         private string MonitorField;
         private string NodeField;
+        private string PolVersionField;
+        private string[] ResourcesField;
+        private string SubPolVersionsField;
+        private string[] SubsystemField;
 
         #region Properties
         /// <summary>

@@ -72,9 +72,9 @@ namespace GaldaLor.Filer.Cluster.Diagnosis {
 	[global::System.Xml.Serialization.XmlRootAttribute("results")]
 	public partial class DiagnosisAlertGetIterResult : GaldaLor.ApiResult
 	{
-        private long? NumRecordsField;
         private DiagnosisAlertInfo[] AttributesListField;
         private string NextTagField;
+        private long? NumRecordsField;
 
         /// <summary>
         /// One diagnosis-alert-info per row inside attributes-list. If the reply has no

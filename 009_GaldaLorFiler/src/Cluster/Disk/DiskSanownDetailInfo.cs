@@ -6,14 +6,6 @@ namespace GaldaLor.Filer.Cluster.Disk {
     [global::System.Xml.Serialization.XmlRootAttribute("disk-sanown-detail-info")]
     public partial class DiskSanownDetailInfo : GaldaLor.NaSerializable
     {
-        private string OwnerField;
-        private long? OwnerIdField;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool OwnerIdSpecified;
-        private long? PoolField;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool PoolSpecified;
-        private long? ReservedByField;
-        private string SerialNoField;
-        private string TypeField;
         private string ChecksumField;
         private long? DrHomeIdField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool DrHomeIdSpecified;
@@ -23,6 +15,14 @@ namespace GaldaLor.Filer.Cluster.Disk {
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool HomeIdSpecified;
         private bool? IsFailedField;
         private string NameField;
+        private string OwnerField;
+        private long? OwnerIdField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool OwnerIdSpecified;
+        private long? PoolField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool PoolSpecified;
+        private long? ReservedByField;
+        private string SerialNoField;
+        private string TypeField;
         
         /// <summary>
         /// Ownership details for one disk. Names and numeric ids are separate elements. Nothing

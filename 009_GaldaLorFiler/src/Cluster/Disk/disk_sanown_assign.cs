@@ -4,17 +4,7 @@ using System.Xml.Serialization;
 namespace GaldaLor.Filer.Cluster.Disk {
 	[global::System.Xml.Serialization.XmlRootAttribute("disk-sanown-assign")]
 	public partial class DiskSanownAssign : GaldaLor.NaApi<DiskSanownAssignResult> {
-		private bool? IsDataPartitionField;
-		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsDataPartitionSpecified;
-		private bool? IsRootPartitionField;
-		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsRootPartitionSpecified;
-		private string NodeNameField;
-		private string OwnerField;
 		private bool? AllField;
-		private long? OwnerIdField;
-		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool OwnerIdSpecified;
-		private long? PoolField;
-		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool PoolSpecified;
 		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool AllSpecified;
 		private bool? AutoField;
 		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool AutoSpecified;
@@ -26,6 +16,16 @@ namespace GaldaLor.Filer.Cluster.Disk {
 		private string DiskTypeField;
 		private bool? ForceField;
 		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ForceSpecified;
+		private bool? IsDataPartitionField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsDataPartitionSpecified;
+		private bool? IsRootPartitionField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsRootPartitionSpecified;
+		private string NodeNameField;
+		private string OwnerField;
+		private long? OwnerIdField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool OwnerIdSpecified;
+		private long? PoolField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool PoolSpecified;
 
 		/// <summary>
 		/// Request to assign disk ownership. This class checks no combination of its selectors.

@@ -7,12 +7,12 @@ namespace GaldaLor.Filer.Cluster.DiskEncrypt
     [global::System.Xml.Serialization.XmlRootAttribute("disk-encrypt-show-status-info")]
     public partial class DiskEncryptShowStatusInfo : GaldaLor.NaSerializable
     {
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool OpExecuteTimeSpecified;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool OpStartTimeSpecified;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool DiskDoneCountSpecified;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool DiskStartCountSpecified;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool DiskSuccessCountSpecified;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsSedSupportSpecified;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool OpExecuteTimeSpecified;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool OpStartTimeSpecified;
 
         /// <summary>
         /// Counts, flags and times are nullable, so a field the server leaves out stays null

@@ -80,9 +80,9 @@ namespace GaldaLor.Filer.Cluster.DiskEncrypt {
 
     [XmlRoot("results")]
     public partial class DiskEncryptStatusGetIterResult : ApiResult {
+        private DiskEncryptShowStatusInfo[] AttributesListField;
         private string NextTagField;
         private long? NumRecordsField;
-        private DiskEncryptShowStatusInfo[] AttributesListField;
         /// <summary>
         /// List of disks and their encryption status
         /// </summary>

@@ -17,6 +17,13 @@ namespace GaldaLor.Filer.Cluster.Ems {
     /// </summary>
     [global::System.Xml.Serialization.XmlRootAttribute("ems-config-modify")]
     public partial class EmsConfigModify : GaldaLor.NaApi<EmsConfigModifyResult> {
+        private global::System.Nullable<bool> ConsoleField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ConsoleSpecified;
+        private string ConsoleLogLevelField;
+        private string MailFromField;
+        private string MailServerField;
+        private global::System.Nullable<int> MaxLogShowSizeField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxLogShowSizeSpecified;
         private global::System.Nullable<int> MaxTargetEventBytesField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxTargetEventBytesSpecified;
         private global::System.Nullable<int> MaxTargetLogSizeField;
@@ -25,13 +32,6 @@ namespace GaldaLor.Filer.Cluster.Ems {
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool SuppressionSpecified;
         private global::System.Nullable<int> TraceLogSizeField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool TraceLogSizeSpecified;
-        private global::System.Nullable<bool> ConsoleField;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ConsoleSpecified;
-        private string ConsoleLogLevelField;
-        private string MailFromField;
-        private string MailServerField;
-        private global::System.Nullable<int> MaxLogShowSizeField;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxLogShowSizeSpecified;
         /// <summary>
         /// Declares whether or not EMS messages should be written to the system console.
         /// </summary>

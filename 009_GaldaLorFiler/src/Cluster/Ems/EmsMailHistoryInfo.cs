@@ -4,7 +4,6 @@ namespace GaldaLor.Filer.Cluster.Ems {
 
     [XmlRoot("ems-mail-history-info")]
     public partial class EmsMailHistoryInfo : NaSerializable {
-        private int TimeField;
         private long? DropsSincePreviousTimeField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool DropsSincePreviousTimeSpecified;
         private string[] MailAddressField;
@@ -13,6 +12,7 @@ namespace GaldaLor.Filer.Cluster.Ems {
         private string NodeField;
         private int PreviousTimeField;
         private decimal SeqNumField;
+        private int TimeField;
 
         /// <summary>
         /// Any assignment, null included, sets DropsSincePreviousTimeSpecified.

@@ -10,10 +10,6 @@ namespace GaldaLor.Filer.Cluster.Ems {
     [XmlRoot("ems-routing-info")]
     public partial class EmsRoutingInfo : NaSerializable
     {
-        private global::System.Nullable<bool> SnmpSupportField;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool SnmpSupportSpecified;
-        private global::System.Nullable<long> TimeThresholdField;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool TimeThresholdSpecified;
         private string ActionField;
         private string DescriptionField;
         private string[] DestinationsField;
@@ -21,6 +17,10 @@ namespace GaldaLor.Filer.Cluster.Ems {
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool FrequencyThresholdSpecified;
         private string MessageNameField;
         private string SeverityField;
+        private global::System.Nullable<bool> SnmpSupportField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool SnmpSupportSpecified;
+        private global::System.Nullable<long> TimeThresholdField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool TimeThresholdSpecified;
 
         #region Properties
         /// <summary>

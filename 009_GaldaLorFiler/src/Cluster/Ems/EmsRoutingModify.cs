@@ -7,12 +7,12 @@ namespace GaldaLor.Filer.Cluster.Ems {
     /// </summary>
     [global::System.Xml.Serialization.XmlRootAttribute("ems-routing-modify")]
     public partial class EmsRoutingModify : GaldaLor.NaApi<EmsRoutingModifyResult> {
-        private global::System.Nullable<long> TimeThresholdField;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool TimeThresholdSpecified;
         private string[] DestinationsField;
         private global::System.Nullable<long> FrequencyThresholdField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool FrequencyThresholdSpecified;
         private string MessageNameField;
+        private global::System.Nullable<long> TimeThresholdField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool TimeThresholdSpecified;
         /// <summary>
         /// Destinations to add. A destination is made of a destinationType and a destinationFilter.
         /// There are three destination types :

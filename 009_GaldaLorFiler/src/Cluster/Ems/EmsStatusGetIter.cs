@@ -7,8 +7,8 @@ namespace GaldaLor.Filer.Cluster.Ems
     public partial class EmsStatusGetIter : GaldaLor.NaApi<GaldaLor.Filer.Cluster.Ems.EmsStatusGetIterResult>
     {
         private GaldaLor.Filer.Cluster.Ems.EmsStatusInfo DesiredAttributesField;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
         private long? MaxRecordsField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
         private GaldaLor.Filer.Cluster.Ems.EmsStatusInfo QueryField;
         private string TagField;
         /// <summary>

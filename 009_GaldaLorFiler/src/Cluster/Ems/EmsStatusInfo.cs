@@ -6,25 +6,7 @@ namespace GaldaLor.Filer.Cluster.Ems
     [XmlRoot( "ems-status-info" )]
     public partial class EmsStatusInfo : GaldaLor.NaSerializable
     {
-        private decimal? NumEmailDroppedField;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool NumEmailDroppedSpecified;
-        private long? NumLoggerDroppedField;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool NumLoggerDroppedSpecified;
-        private decimal? NumMgwdDroppedField;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool NumMgwdDroppedSpecified;
-        private long? NumRateLimitedField;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool NumRateLimitedSpecified;
-        private decimal? NumRouterDroppedField;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool NumRouterDroppedSpecified;
-        private long? NumSuppressedSinceLastField;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool NumSuppressedSinceLastSpecified;
-        private long? NumTimerSuppressedField;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool NumTimerSuppressedSpecified;
-        private int? ProbabilityField;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ProbabilitySpecified;
         private long? AccumulatedBytesField;
-        private string SeverityField;
-        private int StatStartingTimeField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool AccumulatedBytesSpecified;
         private bool? ChangeSinceField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ChangeSinceSpecified;
@@ -53,6 +35,24 @@ namespace GaldaLor.Filer.Cluster.Ems
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool NumConsoleDroppedSpecified;
         private long? NumDupSuppressedField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool NumDupSuppressedSpecified;
+        private decimal? NumEmailDroppedField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool NumEmailDroppedSpecified;
+        private long? NumLoggerDroppedField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool NumLoggerDroppedSpecified;
+        private decimal? NumMgwdDroppedField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool NumMgwdDroppedSpecified;
+        private long? NumRateLimitedField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool NumRateLimitedSpecified;
+        private decimal? NumRouterDroppedField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool NumRouterDroppedSpecified;
+        private long? NumSuppressedSinceLastField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool NumSuppressedSinceLastSpecified;
+        private long? NumTimerSuppressedField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool NumTimerSuppressedSpecified;
+        private int? ProbabilityField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ProbabilitySpecified;
+        private string SeverityField;
+        private int StatStartingTimeField;
         /// <summary>
         /// Each nullable member sets its Specified flag on every assignment, so assigning null
         /// still counts as set.

@@ -85,9 +85,9 @@ namespace GaldaLor.Filer.Cluster.Exports {
     
     [global::System.Xml.Serialization.XmlRootAttribute(ElementName="results")]
     public partial class ExportRuleGetIterResult : ApiResult {
+        private ExportRuleInfo[] AttributesListField;
         private string NextTagField;
         private global::System.Nullable<long> NumRecordsField;
-        private ExportRuleInfo[] AttributesListField;
         /// <summary>
         /// A list of export rule info objects
         /// </summary>

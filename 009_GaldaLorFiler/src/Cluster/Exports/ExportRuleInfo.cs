@@ -6,15 +6,7 @@ namespace GaldaLor.Filer.Cluster.Exports {
     /// </summary>
     [XmlRoot("export-rule-info")]
     public partial class ExportRuleInfo : NaSerializable {
-        private string PolicyNameField;
-        private string[] ProtocolField;
-        private string[] RoRuleField;
-        private long? RuleIndexField;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool RuleIndexSpecified;
-        private string[] RwRuleField;
         private string AnonymousUserIdField;
-        private string[] SuperUserSecurityField;
-        private string VserverNameField;
         private string ClientMatchField;
         private string ExportChownModeField;
         private string ExportNtfsUnixSecurityOpsField;
@@ -22,6 +14,14 @@ namespace GaldaLor.Filer.Cluster.Exports {
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsAllowDevIsEnabledSpecified;
         private bool? IsAllowSetUidEnabledField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsAllowSetUidEnabledSpecified;
+        private string PolicyNameField;
+        private string[] ProtocolField;
+        private string[] RoRuleField;
+        private long? RuleIndexField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool RuleIndexSpecified;
+        private string[] RwRuleField;
+        private string[] SuperUserSecurityField;
+        private string VserverNameField;
         /// <summary>
         /// Mapped user name or whether root user requests are
         /// mapped or gets denied

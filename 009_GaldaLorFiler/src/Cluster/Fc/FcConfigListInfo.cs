@@ -7,8 +7,8 @@ namespace GaldaLor.Filer.Cluster.Fc
     public partial class FcConfigListInfo : GaldaLor.NaApi<GaldaLor.Filer.Cluster.Fc.FcConfigListInfoResult>
     {
         private GaldaLor.Filer.Cluster.Fc.FcConfig DesiredAttributesField;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
         private long? MaxRecordsField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
         private GaldaLor.Filer.Cluster.Fc.FcConfig QueryField;
         private string TagField;
         /// <summary>

@@ -5,13 +5,20 @@ namespace GaldaLor.Filer.Cluster.Fcp {
 /// </summary>
 [global::System.Xml.Serialization.XmlRoot("fcp-config-adapter-info")]
 public partial class FcpConfigAdapterInfo : global::GaldaLor.NaSerializable {
+    private string AdapterField;
+    private long? CacheLineSizeField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool CacheLineSizeSpecified;
+    private string ConnectionEstablishedField;
+    private long? DataLinkRateField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool DataLinkRateSpecified;
+    private bool? ExternalGbicEnabledField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ExternalGbicEnabledSpecified;
     private bool? FabricEstablishedField;
     [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool FabricEstablishedSpecified;
     private string FabricNameField;
     private string FirmwareRevField;
     private string HardwareRevField;
     private string InfoNameField;
-    private string AdapterField;
     private bool? IsSfpDiagnosticsInternallyCalibratedField;
     [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsSfpDiagnosticsInternallyCalibratedSpecified;
     private bool? IsSfpOpticalTransceiverValidField;
@@ -26,13 +33,11 @@ public partial class FcpConfigAdapterInfo : global::GaldaLor.NaSerializable {
     private string NodeField;
     private string NodeNameField;
     private long? PacketSizeField;
-    private long? CacheLineSizeField;
     [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool PacketSizeSpecified;
     private long? PciBusWidthField;
     [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool PciBusWidthSpecified;
     private long? PciClockSpeedField;
     [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool PciClockSpeedSpecified;
-    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool CacheLineSizeSpecified;
     private string PhyFirmwareRevField;
     private long? PhysicalDataLinkRateField;
     [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool PhysicalDataLinkRateSpecified;
@@ -44,7 +49,6 @@ public partial class FcpConfigAdapterInfo : global::GaldaLor.NaSerializable {
     private string PreloadTableRevField;
     private string SfpConnectorField;
     private string SfpDateCodeField;
-    private string ConnectionEstablishedField;
     private string SfpEncodingField;
     private string SfpFcSpeedcapabilitiesField;
     private string SfpFormfactorField;
@@ -55,19 +59,15 @@ public partial class FcpConfigAdapterInfo : global::GaldaLor.NaSerializable {
     private string SfpTxPowerField;
     private string SfpVendorNameField;
     private string SfpVendorOuiField;
-    private long? DataLinkRateField;
     private long? SfpWavelengthField;
     [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool SfpWavelengthSpecified;
     private string SpeedField;
     private bool? SramParityEnabledField;
     [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool SramParityEnabledSpecified;
-    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool DataLinkRateSpecified;
     private string StateField;
     private string SwitchPortField;
     private long? VlanIdField;
     [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool VlanIdSpecified;
-    private bool? ExternalGbicEnabledField;
-    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ExternalGbicEnabledSpecified;
     /// <summary>
     /// The name of the adapter.
     /// </summary>

@@ -81,9 +81,9 @@ namespace GaldaLor.Filer.Cluster.Fcp {
 
     [XmlRoot("results")]
     public partial class FcpInitiatorGetIterResult : ApiResult {
+        private FcpAdapterInitiatorsInfo[] AttributesListField;
         private string NextTagField;
         private long? NumRecordsField;
-        private FcpAdapterInitiatorsInfo[] AttributesListField;
         /// <summary>
         /// Information for all fcp adapter entries.
         /// Each fcp adapter entry represents an fc adapter.

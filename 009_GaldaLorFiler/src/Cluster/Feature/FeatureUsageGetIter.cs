@@ -79,9 +79,9 @@ namespace GaldaLor.Filer.Cluster.Feature {
     
     [global::System.Xml.Serialization.XmlRootAttribute(ElementName="results")]
     public partial class FeatureUsageGetIterResult : ApiResult {
+        private UsageStateInfo[] AttributesListField;
         private string NextTagField;
         private global::System.Nullable<long> NumRecordsField;
-        private UsageStateInfo[] AttributesListField;
         /// <summary>
         /// A list of UsageStateInfo objects
         /// </summary>

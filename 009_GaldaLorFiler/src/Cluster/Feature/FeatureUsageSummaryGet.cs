@@ -80,9 +80,9 @@ namespace GaldaLor.Filer.Cluster.Feature {
 
     [XmlRoot("results")]
     public partial class FeatureUsageSummaryGetIterResult : ApiResult {
+        private UsageSummaryInfo[] AttributesListField;
         private string NextTagField;
         private long? NumRecordsField;
-        private UsageSummaryInfo[] AttributesListField;
         /// <summary>
         /// Information for all usage-summary entries.
         /// Each feature that has a usage summary will have a

@@ -4,9 +4,6 @@ namespace GaldaLor.Filer.Cluster.FileDirectorySecurity {
 
     [XmlRoot("file-directory-security-ntfs-dacl")]
     public partial class FileDirectorySecurityNtfsDacl : NaSerializable {
-        private long? RightsRawField;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool RightsRawSpecified;
-        private string VserverField;
         private string AccessTypeField;
         private string AccountField;
         private string[] AdvancedRightsField;
@@ -14,6 +11,9 @@ namespace GaldaLor.Filer.Cluster.FileDirectorySecurity {
         private string NtfsSdField;
         private string ReadableAccessRightsField;
         private string RightsField;
+        private long? RightsRawField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool RightsRawSpecified;
+        private string VserverField;
 
         /// <summary>
         /// One DACL entry. Rights, AdvancedRights, ReadableAccessRights and RightsRaw are separate

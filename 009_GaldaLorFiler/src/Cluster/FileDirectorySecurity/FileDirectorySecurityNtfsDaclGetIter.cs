@@ -81,9 +81,9 @@ namespace GaldaLor.Filer.Cluster.FileDirectorySecurity {
     
     [global::System.Xml.Serialization.XmlRootAttribute(ElementName="results")]
     public partial class FileDirectorySecurityNtfsDaclGetIterResult : ApiResult {
+        private FileDirectorySecurityNtfsDacl[] AttributesListField;
         private string NextTagField;
         private global::System.Nullable<long> NumRecordsField;
-        private FileDirectorySecurityNtfsDacl[] AttributesListField;
         /// <summary>
         /// Attributes for requested objects.
         /// </summary>

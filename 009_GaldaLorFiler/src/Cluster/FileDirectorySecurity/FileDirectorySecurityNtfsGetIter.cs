@@ -83,9 +83,9 @@ namespace GaldaLor.Filer.Cluster.FileDirectorySecurity {
     [XmlRoot("results")]
     public partial class FileDirectorySecurityNtfsGetIterResult : ApiResult
     {
+        private FileDirectorySecurityNtfs[] AttributesListField;
         private string NextTagField;
         private global::System.Nullable<long> NumRecordsField;
-        private FileDirectorySecurityNtfs[] AttributesListField;
 
         #region Properties
         /// <summary>

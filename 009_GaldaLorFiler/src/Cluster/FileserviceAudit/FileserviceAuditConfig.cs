@@ -6,23 +6,23 @@ namespace GaldaLor.Filer.Cluster.FileserviceAudit {
     /// </summary>
     [XmlRoot("fileservice-audit-config")]
     public partial class FileserviceAuditConfig : NaSerializable {
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool RotateLimitSpecified;
-        private int[] RotateScheduleDayField;
-        private int[] RotateScheduleDayofweekField;
-        private int[] RotateScheduleHourField;
         private bool? AuditGuaranteeField;
-        private int[] RotateScheduleMinuteField;
-        private int[] RotateScheduleMonthField;
-        private decimal RotateSizeField;
-        private string RotationScheduleDescriptionField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool AuditGuaranteeSpecified;
-        private string VserverField;
         private string DestinationField;
         private string[] EventsField;
         private string FormatField;
         private bool? IsEnabledField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsEnabledSpecified;
         private long? RotateLimitField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool RotateLimitSpecified;
+        private int[] RotateScheduleDayField;
+        private int[] RotateScheduleDayofweekField;
+        private int[] RotateScheduleHourField;
+        private int[] RotateScheduleMinuteField;
+        private int[] RotateScheduleMonthField;
+        private decimal RotateSizeField;
+        private string RotationScheduleDescriptionField;
+        private string VserverField;
         /// <summary>
         /// Whether to guarantee auditing all events
         /// </summary>

@@ -79,9 +79,9 @@ namespace GaldaLor.Filer.Cluster.Flash {
     
     [global::System.Xml.Serialization.XmlRootAttribute(ElementName="results")]
     public partial class FlashDeviceGetIterResult : ApiResult {
+        private FlashDeviceInfo[] AttributesListField;
         private string NextTagField;
         private global::System.Nullable<long> NumRecordsField;
-        private FlashDeviceInfo[] AttributesListField;
         /// <summary>
         /// A list of flash device info objects
         /// </summary>

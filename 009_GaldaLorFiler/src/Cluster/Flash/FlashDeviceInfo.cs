@@ -10,10 +10,6 @@ namespace GaldaLor.Filer.Cluster.Flash
     [XmlRoot("flash-device-info")]
     public partial class FlashDeviceInfo : NaSerializable
     {
-        private int? ServiceTimeField;
-        private int? SlotNumberField;
-        private string StatusField;
-        private string ThresholdProfileField;
         private decimal? AverageEraseCycleCountField;
         private int? CapacityField;
         private string FirmwareRevisionField;
@@ -23,6 +19,10 @@ namespace GaldaLor.Filer.Cluster.Flash
         private string PartNumberField;
         private int? PercentOnlineField;
         private string SerialNumberField;
+        private int? ServiceTimeField;
+        private int? SlotNumberField;
+        private string StatusField;
+        private string ThresholdProfileField;
         /// <summary>
         /// The average erase cycle count for a Flash Device.
         /// </summary>

@@ -16,11 +16,11 @@ namespace GaldaLor.Filer.Cluster.Fpolicy {
   ///<summary>
   [XmlRoot("fpolicy-policy-get-iter")]
   public partial class FpolicyPolicyGetIter: NaApi<FpolicyPolicyGetIterResult> {
-    private string TagField;
     private FpolicyPolicyInfo DesiredAttributesField;
     private long? MaxRecordsField;
     [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
     private FpolicyPolicyInfo QueryField;
+    private string TagField;
     /// <summary>
     ///  <p>
     /// Attributes specified by the client to indicate which attributes

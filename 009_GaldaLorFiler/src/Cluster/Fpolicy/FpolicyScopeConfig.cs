@@ -11,9 +11,6 @@ namespace GaldaLor.Filer.Cluster.Fpolicy
     [XmlRoot("fpolicy-scope-config")]
     public partial class FpolicyScopeConfig : NaSerializable
     {
-        private string[] VolumesToExcludeField;
-        private string[] VolumesToIncludeField;
-        private string VserverField;
         private bool? CheckExtensionsOnDirectoriesField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool CheckExtensionsOnDirectoriesSpecified;
         private string[] ExportPoliciesToExcludeField;
@@ -23,6 +20,9 @@ namespace GaldaLor.Filer.Cluster.Fpolicy
         private string PolicyNameField;
         private string[] SharesToExcludeField;
         private string[] SharesToIncludeField;
+        private string[] VolumesToExcludeField;
+        private string[] VolumesToIncludeField;
+        private string VserverField;
         /// <summary>
         /// Check Extensions on Directories
         /// </summary>

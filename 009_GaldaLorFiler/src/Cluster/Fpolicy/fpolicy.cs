@@ -66,13 +66,13 @@ namespace GaldaLor.Filer.Cluster.Fpolicy
     [XmlRoot("fpolicy-event-options-config")]
     public partial class FpolicyEventOptionsConfig : NaSerializable 
     {
-        private System.Nullable<bool> VolumeOperationField;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool VolumeOperationSpecified;
-        private string VserverField;
         private string EventNameField;
         private string[] FileOperationsField;
         private string[] FilterStringField;
         private string ProtocolField;
+        private System.Nullable<bool> VolumeOperationField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool VolumeOperationSpecified;
+        private string VserverField;
         
         [XmlElement("event-name")]
         public string EventName

@@ -4,13 +4,20 @@ namespace GaldaLor.Filer.Cluster.Gpo {
 
     [XmlRoot("gpo-applied-info")]
     public partial class GpoAppliedInfo : NaSerializable {
+        private string AdvAuditCapStagingField;
+        private string[] CapListField;
+        private string DspathField;
+        private string[] ExtensionField;
+        private string FilesyspathField;
+        private long? GpoIndexField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool GpoIndexSpecified;
+        private string GpoNameField;
         private string GpoStatusField;
         private string GpoUuidField;
         private string LinkField;
         private string RegistryHashPublicationModeField;
         private string RegistryHashVersionField;
         private long? RegistryRefreshIntervalField;
-        private string AdvAuditCapStagingField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool RegistryRefreshIntervalSpecified;
         private long? RegistryRefreshRandomOffsetField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool RegistryRefreshRandomOffsetSpecified;
@@ -32,7 +39,6 @@ namespace GaldaLor.Filer.Cluster.Gpo {
         private bool? SecurityRegistrySigningRequiredField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool SecurityRegistrySigningRequiredSpecified;
         private string SecurityRestrictAnonCombinedRestrictionForAnonymousUserField;
-        private string[] CapListField;
         private bool? SecurityRestrictAnonNoAccessField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool SecurityRestrictAnonNoAccessSpecified;
         private bool? SecurityRestrictAnonNoenumSamField;
@@ -43,12 +49,6 @@ namespace GaldaLor.Filer.Cluster.Gpo {
         private long? VersionField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool VersionSpecified;
         private string VserverField;
-        private string DspathField;
-        private string[] ExtensionField;
-        private string FilesyspathField;
-        private long? GpoIndexField;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool GpoIndexSpecified;
-        private string GpoNameField;
 
         /// <summary>
         /// Record of one group policy object as applied to a vserver. The string members have no

@@ -5,13 +5,17 @@ namespace GaldaLor.Filer.Cluster.Gpo {
 /// </summary>
 [global::System.Xml.Serialization.XmlRoot("gpo-gpresult-info")]
 public partial class GpoGpresultInfo : global::GaldaLor.NaSerializable {
+    private string AdvAuditCapStagingField;
+    private string[] CapListField;
+    private string DspathField;
+    private string[] ExtensionField;
+    private string FilesyspathField;
     private long? GpoIndexField;
     [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool GpoIndexSpecified;
     private string GpoNameField;
     private string GpoStatusField;
     private string GpoUuidField;
     private string LinkField;
-    private string AdvAuditCapStagingField;
     private string RegistryHashPublicationModeField;
     private string RegistryHashVersionField;
     private long? RegistryRefreshIntervalField;
@@ -26,7 +30,6 @@ public partial class GpoGpresultInfo : global::GaldaLor.NaSerializable {
     private string[] SecurityFileSecurityField;
     private long? SecurityKerberosClockSkewField;
     [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool SecurityKerberosClockSkewSpecified;
-    private string[] CapListField;
     private long? SecurityKerberosRenewalAgeField;
     [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool SecurityKerberosRenewalAgeSpecified;
     private long? SecurityKerberosTicketAgeField;
@@ -41,15 +44,12 @@ public partial class GpoGpresultInfo : global::GaldaLor.NaSerializable {
     [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool SecurityRestrictAnonNoAccessSpecified;
     private bool? SecurityRestrictAnonNoenumSamField;
     [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool SecurityRestrictAnonNoenumSamSpecified;
-    private string DspathField;
     private bool? SecurityRestrictAnonNoenumSamShareField;
     [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool SecurityRestrictAnonNoenumSamShareSpecified;
     private string[] SecurityRestrictedGroupsField;
     private long? VersionField;
     [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool VersionSpecified;
     private string VserverField;
-    private string[] ExtensionField;
-    private string FilesyspathField;
     /// <summary>
     /// Auditing category override. "true" if per user Auditing Override is enabled. "false" otherwise.
     /// </summary>

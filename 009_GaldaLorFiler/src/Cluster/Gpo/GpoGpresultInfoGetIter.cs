@@ -7,8 +7,8 @@ namespace GaldaLor.Filer.Cluster.Gpo
     public partial class GpoGpresultInfoGetIter : GaldaLor.NaApi<GaldaLor.Filer.Cluster.Gpo.GpoGpresultInfoGetIterResult>
     {
         private GaldaLor.Filer.Cluster.Gpo.GpoGpresultInfo DesiredAttributesField;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
         private long? MaxRecordsField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
         private GaldaLor.Filer.Cluster.Gpo.GpoGpresultInfo QueryField;
         private string TagField;
         /// <summary>

@@ -5,14 +5,14 @@ namespace GaldaLor.Filer.Cluster.Gpo {
 /// </summary>
 [global::System.Xml.Serialization.XmlRoot("gpo-restricted-group-applied-info")]
 public partial class GpoRestrictedGroupAppliedInfo : global::GaldaLor.NaSerializable {
-    private string[] MembersField;
-    private long? VersionField;
-    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool VersionSpecified;
-    private string VserverField;
     private string GroupNameField;
     private string GroupPolicyNameField;
     private string LinkTypeField;
     private string[] MemberOfField;
+    private string[] MembersField;
+    private long? VersionField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool VersionSpecified;
+    private string VserverField;
     /// <summary>
     /// Name of the restricted group applied.
     /// </summary>

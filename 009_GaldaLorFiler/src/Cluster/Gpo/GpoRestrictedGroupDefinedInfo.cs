@@ -8,14 +8,14 @@ namespace GaldaLor.Filer.Cluster.Gpo
     [global::System.Xml.Serialization.XmlRootAttribute("gpo-restricted-group-defined-info")]
     public partial class GpoRestrictedGroupDefinedInfo : NaSerializable
     {
-        private string[] MembersField;
-        private long? VersionField;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool VersionSpecified;
-        private string VserverField;
         private string GroupNameField;
         private string GroupPolicyNameField;
         private string LinkTypeField;
         private string[] MemberOfField;
+        private string[] MembersField;
+        private long? VersionField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool VersionSpecified;
+        private string VserverField;
         /// <summary>
         /// Specifies the name of the restricted name.
         /// It can either be group name or user name.

@@ -3,8 +3,6 @@ namespace GaldaLor.Filer.Cluster.Iscsi {
 
     [global::System.Xml.Serialization.XmlRootAttribute("iscsi-interface-list-entry-info")]
     public partial class IscsiInterfaceListEntryInfo : GaldaLor.NaSerializable {
-        private global::System.Nullable<int> TpgroupTagField;
-        private string VserverField;
         private string CurrentNodeField;
         private string CurrentPortField;
         private string InterfaceNameField;
@@ -13,6 +11,8 @@ namespace GaldaLor.Filer.Cluster.Iscsi {
         private global::System.Nullable<bool> IsInterfaceEnabledField;
         private global::System.Nullable<int> RelativePortIdField;
         private string TpgroupNameField;
+        private global::System.Nullable<int> TpgroupTagField;
+        private string VserverField;
         /// <summary>
         /// This entry maps from "iscsi-interface-list-entry-info". None of the nullable setters in
         /// this class raise a Specified flag, unlike the flagged members in the other records.

@@ -10,6 +10,13 @@ namespace GaldaLor.Filer.Cluster.Iscsi
 	[XmlRoot("iscsi-service-info")]
 	public partial class IscsiServiceInfo : NaSerializable
     {
+		private string AliasNameField;
+		private bool? IsAvailableField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsAvailableSpecified;
+		private int? LoginTimeoutField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool LoginTimeoutSpecified;
+		private int? MaxCmdsPerSessionField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxCmdsPerSessionSpecified;
 		private int? MaxConnPerSessionField;
 		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxConnPerSessionSpecified;
 		private int? MaxErrorRecoveryLevelField;
@@ -20,13 +27,6 @@ namespace GaldaLor.Filer.Cluster.Iscsi
 		private int? TcpWindowSizeField;
 		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool TcpWindowSizeSpecified;
 		private string VserverField;
-		private string AliasNameField;
-		private bool? IsAvailableField;
-		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsAvailableSpecified;
-		private int? LoginTimeoutField;
-		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool LoginTimeoutSpecified;
-		private int? MaxCmdsPerSessionField;
-		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxCmdsPerSessionSpecified;
 
 		/// <summary XmlName="alias-name">
 		/// This parameter specifies the alias name for the iSCSI node. Used when

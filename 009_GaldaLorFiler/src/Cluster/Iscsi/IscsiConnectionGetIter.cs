@@ -28,11 +28,11 @@ namespace GaldaLor.Filer.Cluster.Iscsi
     [global::System.Xml.Serialization.XmlRootAttribute("iscsi-connection-get-iter")]
     public partial class IscsiConnectionGetIter : NaApi<IscsiConnectionGetIterResult>
     {
-        private string TagField;
         private IscsiConnectionListEntryInfo DesiredAttributesField;
         private long? MaxRecordsField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
         private IscsiConnectionListEntryInfo QueryField;
+        private string TagField;
         /// <summary>
         /// The iscsi-connection attributes that you want in the
         /// response output

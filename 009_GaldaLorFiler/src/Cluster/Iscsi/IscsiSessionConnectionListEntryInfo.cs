@@ -13,11 +13,6 @@ namespace GaldaLor.Filer.Cluster.Iscsi {
   ///<summary>
   [XmlRoot("iscsi-session-connection-list-entry-info")]
   public partial class IscsiSessionConnectionListEntryInfo: NaSerializable {
-    private int? LocalIpPortField;
-    private int? RcvWindowSizeField;
-    private string RemoteIpAddressField;
-    private int? RemoteIpPortField;
-    private int? TargetMaxRcvDataSegmentLengthField;
     private string AuthenticationMethodField;
     private int? ConnectionIdField;
     private bool? DataDigestEnabledField;
@@ -25,6 +20,11 @@ namespace GaldaLor.Filer.Cluster.Iscsi {
     private int? InitiatorMaxRcvDataSegmentLengthField;
     private string InterfaceNameField;
     private string LocalIpAddressField;
+    private int? LocalIpPortField;
+    private int? RcvWindowSizeField;
+    private string RemoteIpAddressField;
+    private int? RemoteIpPortField;
+    private int? TargetMaxRcvDataSegmentLengthField;
     /// <summary>
     /// A reply-side type. Its int? and bool? setters set no Specified flag, and a missing element
     /// stays null rather than reading as 0 or false.

@@ -15,11 +15,11 @@ namespace GaldaLor.Filer.Cluster.Iscsi {
   ///<summary>
   [XmlRoot("iscsi-session-get-iter")]
   public partial class IscsiSessionGetIter: NaApi<IscsiSessionGetIterResult> {
-    private string TagField;
     private IscsiSessionListEntryInfo DesiredAttributesField;
     private long? MaxRecordsField;
     [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
     private IscsiSessionListEntryInfo QueryField;
+    private string TagField;
     /// <summary>
     ///  <p>
     /// Attributes specified by the client to indicate which attributes

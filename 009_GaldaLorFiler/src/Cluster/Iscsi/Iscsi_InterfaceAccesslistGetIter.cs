@@ -72,9 +72,9 @@ namespace GaldaLor.Filer.Cluster.Iscsi
 	[XmlRoot("results")]
 	public partial class IscsiInterfaceAccesslistGetIterResult : ApiResult 
 	{
-		private global::System.Nullable<long> NumRecordsField;
 		private IscsiInterfaceAccesslistEntryInfo[] AttributesListField;
 		private string NextTagField;
+		private global::System.Nullable<long> NumRecordsField;
 		[XmlArray("attributes-list")]
 		[XmlArrayItem("iscsi-interface-accesslist-entry-info")]
 		public IscsiInterfaceAccesslistEntryInfo[] AttributesList

@@ -16,6 +16,15 @@ namespace GaldaLor.Filer.Cluster.Iscsi
     [XmlRoot("iscsi-session-list-entry-info")]
     public partial class IscsiSessionListEntryInfo : NaSerializable 
     {
+        private System.Nullable<int> CmdWindowSizeField;
+        private System.Nullable<bool> DataPduInOrderField;
+        private System.Nullable<bool> DataSequenceInOrderField;
+        private System.Nullable<int> DefaultTimeToRetainField;
+        private System.Nullable<int> DefaultTimeToWaitField;
+        private System.Nullable<int> ErrorRecoveryLevelField;
+        private System.Nullable<int> FirstBurstLengthField;
+        private System.Nullable<bool> ImmediateDataEnabledField;
+        private System.Nullable<bool> InitialR2tEnabledField;
         private string InitiatorAliasnameField;
         private string InitiatorNodenameField;
         private IscsiSessionConnectionListEntryInfo[] IscsiSessionConnectionListEntriesField;
@@ -30,15 +39,6 @@ namespace GaldaLor.Filer.Cluster.Iscsi
         private string TpgroupNameField;
         private System.Nullable<int> TpgroupTagField;
         private string VserverField;
-        private System.Nullable<int> CmdWindowSizeField;
-        private System.Nullable<bool> DataPduInOrderField;
-        private System.Nullable<bool> DataSequenceInOrderField;
-        private System.Nullable<int> DefaultTimeToRetainField;
-        private System.Nullable<int> DefaultTimeToWaitField;
-        private System.Nullable<int> ErrorRecoveryLevelField;
-        private System.Nullable<int> FirstBurstLengthField;
-        private System.Nullable<bool> ImmediateDataEnabledField;
-        private System.Nullable<bool> InitialR2tEnabledField;
         
         /// <summary>
         /// None of the nullable members in this class set a Specified flag. The numeric ones are

@@ -3,20 +3,7 @@ namespace GaldaLor.Filer.Cluster.Job {
 
     [global::System.Xml.Serialization.XmlRootAttribute("job-history-info")]
     public partial class JobHistoryInfo : GaldaLor.NaSerializable {
-        private string JobManagerErrorTextField;
-        private string JobNameField;
-        private string JobNodeField;
-        private string JobProgressField;
         private string JobCompletionField;
-        private global::System.Nullable<int> JobStartTimeField;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool JobStartTimeSpecified;
-        private global::System.Nullable<decimal> JobStatusCodeField;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool JobStatusCodeSpecified;
-        private string JobUsernameField;
-        private string JobUuidField;
-        private string JobVserverField;
-        private global::System.Nullable<decimal> LogIdField;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool LogIdSpecified;
         private string JobDescriptionField;
         private global::System.Nullable<int> JobEndTimeField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool JobEndTimeSpecified;
@@ -27,6 +14,19 @@ namespace GaldaLor.Filer.Cluster.Job {
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool JobIdSpecified;
         private global::System.Nullable<decimal> JobManagerErrorCodeField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool JobManagerErrorCodeSpecified;
+        private string JobManagerErrorTextField;
+        private string JobNameField;
+        private string JobNodeField;
+        private string JobProgressField;
+        private global::System.Nullable<int> JobStartTimeField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool JobStartTimeSpecified;
+        private global::System.Nullable<decimal> JobStatusCodeField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool JobStatusCodeSpecified;
+        private string JobUsernameField;
+        private string JobUuidField;
+        private string JobVserverField;
+        private global::System.Nullable<decimal> LogIdField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool LogIdSpecified;
         /// <summary>
         /// This history record maps from "job-history-info". Times are Nullable&lt;int&gt;,
         /// identifiers and codes are Nullable&lt;decimal&gt;, and everything else is a string.

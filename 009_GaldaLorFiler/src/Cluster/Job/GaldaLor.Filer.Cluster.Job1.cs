@@ -23,8 +23,6 @@ namespace GaldaLor.Filer.Cluster.Job
 	[XmlRoot("job-schedule-cron-destroy-iter")]
 	public partial class JobScheduleCronDestroyIter : NaApi<JobScheduleCronDestroyIterResult>
 	{
-		private bool? returnSuccessList;
-		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReturnSuccessListSpecified;
 		private bool? continueOnFailure;
 		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ContinueOnFailureSpecified;
 		private long? maxFailureCount;
@@ -33,6 +31,8 @@ namespace GaldaLor.Filer.Cluster.Job
 		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
 		private bool? returnFailureList;
 		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReturnFailureListSpecified;
+		private bool? returnSuccessList;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReturnSuccessListSpecified;
 		///<summary>
 		/// If set to 'true' will cause the API to continue to delete cron-type entries
 		/// specified even if errors are encountered while deleting other cron-type entries.

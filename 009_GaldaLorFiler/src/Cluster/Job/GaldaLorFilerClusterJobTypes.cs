@@ -3,7 +3,6 @@ namespace GaldaLor.Filer.Cluster.Job {
     
     [global::System.Xml.Serialization.XmlRootAttribute("job-private-stop-iter")]
     public partial class JobPrivateStopIter : GaldaLor.NaApi<GaldaLor.Filer.Cluster.Job.JobPrivateStopIterResult> {
-        private string TagField;
         private global::System.Nullable<bool> ContinueOnFailureField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ContinueOnFailureSpecified;
         private global::System.Nullable<long> MaxFailureCountField;
@@ -15,6 +14,7 @@ namespace GaldaLor.Filer.Cluster.Job {
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReturnFailureListSpecified;
         private global::System.Nullable<bool> ReturnSuccessListField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReturnSuccessListSpecified;
+        private string TagField;
         
         /// <summary>
         /// Bulk stop of every job matching Query. If this is false, the run ends at the first job

@@ -66,9 +66,9 @@ namespace GaldaLor.Filer.Cluster.Job
 	[XmlRoot("job-schedule-info")]
 	public partial class JobScheduleInfo : NaSerializable
     {
-		private string JobScheduleTypeField;
 		private string JobScheduleDescriptionField;
 		private string JobScheduleNameField;
+		private string JobScheduleTypeField;
 
 		/// <summary XmlName="job-schedule-description">
 		/// A short description of the job schedule.

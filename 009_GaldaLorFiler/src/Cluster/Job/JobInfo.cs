@@ -6,24 +6,8 @@ using GaldaLor.Filer.Cluster.Job;
 namespace GaldaLor.Filer.Cluster.Job {
 [global::System.Xml.Serialization.XmlRootAttribute("job-info")]
 public partial class JobInfo : NaSerializable  {
-    private string JobProgressField;
-    private int? JobQueueTimeField;
-    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool JobQueueTimeSpecified;
-    private string JobRestartIsDelayedByModuleField;
-    private bool? JobRestartIsOrWasDelayedField;
-    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool JobRestartIsOrWasDelayedSpecified;
-    private string JobScheduleField;
-    private int? JobStartTimeField;
-    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool JobStartTimeSpecified;
-    private string JobStateField;
-    private decimal? JobStatusCodeField;
     private bool? IsRestartedField;
-    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool JobStatusCodeSpecified;
-    private string JobTypeField;
-    private string JobUsernameField;
     [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsRestartedSpecified;
-    private string JobUuidField;
-    private string JobVserverField;
     private string JobAffinityField;
     private string JobCategoryField;
     private string JobCompletionField;
@@ -38,6 +22,22 @@ public partial class JobInfo : NaSerializable  {
     private string JobNodeField;
     private string JobPriorityField;
     private string JobProcessField;
+    private string JobProgressField;
+    private int? JobQueueTimeField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool JobQueueTimeSpecified;
+    private string JobRestartIsDelayedByModuleField;
+    private bool? JobRestartIsOrWasDelayedField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool JobRestartIsOrWasDelayedSpecified;
+    private string JobScheduleField;
+    private int? JobStartTimeField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool JobStartTimeSpecified;
+    private string JobStateField;
+    private decimal? JobStatusCodeField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool JobStatusCodeSpecified;
+    private string JobTypeField;
+    private string JobUsernameField;
+    private string JobUuidField;
+    private string JobVserverField;
     /// <summary>
     /// One job record, also used as the key inside JobStopIterInfo. Every nullable value-type
     /// setter flags its Specified field, so a property assigned null is still marked specified.

@@ -8,11 +8,11 @@ namespace GaldaLor.Filer.Cluster.Job
     [global::System.Xml.Serialization.XmlRootAttribute("job-private-soft-pause-iter")]
     public partial class JobPrivateSoftPauseIter : GaldaLor.NaApi<JobPrivateSoftPauseIterResult>
     {
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReturnFailureListSpecified;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReturnSuccessListSpecified;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ContinueOnFailureSpecified;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxFailureCountSpecified;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReturnFailureListSpecified;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReturnSuccessListSpecified;
 
         /// <summary>
         /// Options are nullable so that an unset option is not the same as false. Left unset, the

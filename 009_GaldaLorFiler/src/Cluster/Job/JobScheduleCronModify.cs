@@ -14,12 +14,12 @@ namespace GaldaLor.Filer.Cluster.Job {
   ///<summary>
   [XmlRoot("job-schedule-cron-modify")]
   public partial class JobScheduleCronModify: NaApi<JobScheduleCronModifyResult> {
-    private int[] JobScheduleCronMinuteField;
-    private int[] JobScheduleCronMonthField;
-    private string JobScheduleNameField;
     private int[] JobScheduleCronDayField;
     private int[] JobScheduleCronDayOfWeekField;
     private int[] JobScheduleCronHourField;
+    private int[] JobScheduleCronMinuteField;
+    private int[] JobScheduleCronMonthField;
+    private string JobScheduleNameField;
     /// <summary>
     ///  <p>
     /// Specifies day-of-month values.

@@ -6,11 +6,11 @@ namespace GaldaLor.Filer.Cluster.Job {
     /// </summary>
     [XmlRoot("job-stop-iter")]
     public partial class JobStopIter : NaApi<JobStopIterResult> {
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReturnFailureListSpecified;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReturnSuccessListSpecified;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ContinueOnFailureSpecified;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxFailureCountSpecified;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReturnFailureListSpecified;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReturnSuccessListSpecified;
         
         /// <summary>
         /// ContinueOnFailure, MaxFailureCount, ReturnFailureList and ReturnSuccessList go out only

@@ -53,9 +53,6 @@ namespace GaldaLor.Filer.Cluster.Job
     [XmlRoot("job-pause-iter")]
     public partial class JobPauseIter : NaApi<JobPauseIterResult>
     {
-        private System.Nullable<bool> ReturnSuccessListField;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReturnSuccessListSpecified;
-        private string TagField;
         private System.Nullable<bool> ContinueOnFailureField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ContinueOnFailureSpecified;
         private System.Nullable<long> MaxFailureCountField;
@@ -65,6 +62,9 @@ namespace GaldaLor.Filer.Cluster.Job
         private JobInfo QueryField;
         private System.Nullable<bool> ReturnFailureListField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReturnFailureListSpecified;
+        private System.Nullable<bool> ReturnSuccessListField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReturnSuccessListSpecified;
+        private string TagField;
         
         /// <summary>
         /// Each nullable option in this request sets its own Specified flag when assigned, and

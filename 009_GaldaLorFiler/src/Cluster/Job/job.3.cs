@@ -89,10 +89,10 @@ namespace GaldaLor.Filer.Cluster.Job {
     [XmlRootAttribute("job-private-stop-iter-info")]
     public partial class JobPrivateStopIterInfo :
         GaldaLor.NaSerializable {
-        private string ErrorMessageField;
-        private JobInfo JobPrivateKeyField;
         private long? ErrorCodeField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ErrorCodeSpecified;
+        private string ErrorMessageField;
+        private JobInfo JobPrivateKeyField;
   
         /// <summary>
         /// &lt;error-code&gt;

@@ -7,10 +7,6 @@ namespace GaldaLor.Filer.Cluster.Kerberos {
     /// </summary>
     [global::System.Xml.Serialization.XmlRootAttribute("kerberos-config-info")]
     public partial class KerberosConfigInfo : GaldaLor.NaSerializable {
-        private string OrganizationalUnitField;
-        private string[] PermittedEncTypesField;
-        private string ServicePrincipalNameField;
-        private string VserverField;
         private string AdminPasswordField;
         private string AdminUserNameField;
         private global::System.Nullable<bool> ForceField;
@@ -20,6 +16,10 @@ namespace GaldaLor.Filer.Cluster.Kerberos {
         private global::System.Nullable<bool> IsKerberosEnabledField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsKerberosEnabledSpecified;
         private string KeytabUriField;
+        private string OrganizationalUnitField;
+        private string[] PermittedEncTypesField;
+        private string ServicePrincipalNameField;
+        private string VserverField;
         
         /// <summary>
         /// Serialized as plain element text like every other string here. Any logged copy of the

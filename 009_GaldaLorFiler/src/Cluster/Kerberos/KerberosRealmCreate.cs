@@ -7,14 +7,7 @@ namespace GaldaLor.Filer.Cluster.Kerberos {
     /// </summary>
     [global::System.Xml.Serialization.XmlRootAttribute("kerberos-realm-create")]
     public partial class KerberosRealmCreate : GaldaLor.NaApi<GaldaLor.Filer.Cluster.Kerberos.KerberosRealmCreateResult> {
-        private global::System.Nullable<long> KdcPortField;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool KdcPortSpecified;
-        private string KdcVendorField;
-        private string PasswordServerIpField;
         private string AdServerIpField;
-        private global::System.Nullable<long> PasswordServerPortField;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool PasswordServerPortSpecified;
-        private string RealmField;
         private string AdServerNameField;
         private string AdminServerIpField;
         private global::System.Nullable<long> AdminServerPortField;
@@ -24,6 +17,13 @@ namespace GaldaLor.Filer.Cluster.Kerberos {
         private string CommentField;
         private string ConfigNameField;
         private string KdcIpField;
+        private global::System.Nullable<long> KdcPortField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool KdcPortSpecified;
+        private string KdcVendorField;
+        private string PasswordServerIpField;
+        private global::System.Nullable<long> PasswordServerPortField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool PasswordServerPortSpecified;
+        private string RealmField;
         
         [global::System.Xml.Serialization.XmlElementAttribute("ad-server-ip")]
         public string AdServerIp {

@@ -8,6 +8,11 @@ namespace GaldaLor.Filer.Cluster.Ldap
     [global::System.Xml.Serialization.XmlRootAttribute("ldap-client")]
     public partial class LdapClient : NaSerializable
     {
+        private string AdDomainField;
+        private bool? AllowSslField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool AllowSslSpecified;
+        private string BaseDnField;
+        private string BaseScopeField;
         private bool? BindAsCifsServerField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool BindAsCifsServerSpecified;
         private string BindDnField;
@@ -20,7 +25,6 @@ namespace GaldaLor.Filer.Cluster.Ldap
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsOwnerSpecified;
         private string LdapClientConfigField;
         private string MinBindLevelField;
-        private string AdDomainField;
         private string NetgroupByhostDnField;
         private string NetgroupByhostScopeField;
         private string NetgroupDnField;
@@ -29,18 +33,14 @@ namespace GaldaLor.Filer.Cluster.Ldap
         private int? QueryTimeoutField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool QueryTimeoutSpecified;
         private string SchemaField;
-        private bool? AllowSslField;
         private string[] ServersField;
         private int? TcpPortField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool TcpPortSpecified;
         private bool? UseStartTlsField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool UseStartTlsSpecified;
         private string UserDnField;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool AllowSslSpecified;
         private string UserScopeField;
         private string VserverField;
-        private string BaseDnField;
-        private string BaseScopeField;
         /// <summary>
         /// Specifies the Active Directory domain name.
         /// This optional field specifies the Active Directory domain

@@ -74,9 +74,9 @@ namespace GaldaLor.Filer.Cluster.Ldap {
     /// </summary>
     [global::System.Xml.Serialization.XmlRootAttribute("results")]
     public partial class LdapClientGetIterResult : GaldaLor.ApiResult {
-        private global::System.Nullable<long> NumRecordsField;
         private GaldaLor.Filer.Cluster.Ldap.LdapClient[] AttributesListField;
         private string NextTagField;
+        private global::System.Nullable<long> NumRecordsField;
         
         /// <summary>
         /// Holds at most MaxRecords entries. It is null when the reply has no attributes-list

@@ -8,7 +8,6 @@ namespace GaldaLor.Filer.Cluster.Lock
     [global::System.Xml.Serialization.XmlRootAttribute("lock-break-iter")]
     public partial class LockBreakIter : NaApi<LockBreakIterResult>
     {
-        private string TagField;
         private long? MaxRecordsField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
         private LockInfo QueryField;
@@ -16,6 +15,7 @@ namespace GaldaLor.Filer.Cluster.Lock
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReturnFailureListSpecified;
         private bool? ReturnSuccessListField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReturnSuccessListSpecified;
+        private string TagField;
         /// <summary>
         /// Maximum number of records to return in a call to this command.
         /// </summary>

@@ -15,11 +15,11 @@ namespace GaldaLor.Filer.Cluster.Lock {
   ///<summary>
   [XmlRoot("lock-get-iter")]
   public partial class LockGetIter: NaApi<LockGetIterResult> {
-    private string TagField;
     private LockInfo DesiredAttributesField;
     private long? MaxRecordsField;
     [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
     private LockInfo QueryField;
+    private string TagField;
     /// <summary>
     ///  <p>
     /// Attributes specified by the client to indicate which attributes

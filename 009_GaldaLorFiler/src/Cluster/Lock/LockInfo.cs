@@ -8,25 +8,8 @@ namespace GaldaLor.Filer.Cluster.Lock
     [XmlRoot("lock-info")]
     public partial class LockInfo : NaSerializable
     {
-        private string LifField;
-        private string LockStateField;
-        private string LockTypeField;
-        private string LockidField;
-        private string NodeField;
-        private string OplockCacheLevelField;
-        private string OwnerIdField;
-        private string PathField;
-        private string ProtocolField;
-        private string SharelockModeField;
-        private string SmbConnectStateField;
-        private long? SmbExpirationTimeField;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool SmbExpirationTimeSpecified;
-        private string SmbOpenGroupIdField;
-        private string SmbOpenTypeField;
         private decimal? BytelockLengthField;
-        private string VolumeField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool BytelockLengthSpecified;
-        private string VserverField;
         private decimal? BytelockOffsetField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool BytelockOffsetSpecified;
         private string ClientAddressField;
@@ -42,6 +25,23 @@ namespace GaldaLor.Filer.Cluster.Lock
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsBytelockSuperSpecified;
         private bool? IsSharelockSoftField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsSharelockSoftSpecified;
+        private string LifField;
+        private string LockStateField;
+        private string LockTypeField;
+        private string LockidField;
+        private string NodeField;
+        private string OplockCacheLevelField;
+        private string OwnerIdField;
+        private string PathField;
+        private string ProtocolField;
+        private string SharelockModeField;
+        private string SmbConnectStateField;
+        private long? SmbExpirationTimeField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool SmbExpirationTimeSpecified;
+        private string SmbOpenGroupIdField;
+        private string SmbOpenTypeField;
+        private string VolumeField;
+        private string VserverField;
 
         /// <summary>
         /// BytelockLength and BytelockOffset are decimal?, and assigning either one, null included,

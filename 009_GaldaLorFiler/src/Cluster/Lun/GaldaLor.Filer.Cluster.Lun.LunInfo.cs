@@ -3,6 +3,16 @@ namespace GaldaLor.Filer.Cluster.Lun {
 
     [global::System.Xml.Serialization.XmlRootAttribute("lun-info")]
     public partial class LunInfo : GaldaLor.NaSerializable {
+        private string AlignmentField;
+        private string BackingSnapshotField;
+        private global::System.Nullable<int> BlockSizeField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool BlockSizeSpecified;
+        private string ClassField;
+        private string CloneBackingSnapshotField;
+        private string CommentField;
+        private global::System.Nullable<int> CreationTimestampField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool CreationTimestampSpecified;
+        private string DeviceBinaryIdField;
         private global::System.Nullable<int> DeviceIdField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool DeviceIdSpecified;
         private string DeviceTextIdField;
@@ -10,7 +20,6 @@ namespace GaldaLor.Filer.Cluster.Lun {
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsCloneSpecified;
         private global::System.Nullable<bool> IsCloneAutodeleteEnabledField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsCloneAutodeleteEnabledSpecified;
-        private string AlignmentField;
         private global::System.Nullable<bool> IsInconsistentImportField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsInconsistentImportSpecified;
         private global::System.Nullable<bool> IsRestoreInaccessibleField;
@@ -25,7 +34,6 @@ namespace GaldaLor.Filer.Cluster.Lun {
         private string NodeField;
         private global::System.Nullable<bool> OnlineField;
         private string PathField;
-        private string BackingSnapshotField;
         private global::System.Nullable<decimal> PrefixSizeField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool PrefixSizeSpecified;
         private string QosPolicyGroupField;
@@ -43,17 +51,9 @@ namespace GaldaLor.Filer.Cluster.Lun {
         private string StateField;
         private global::System.Nullable<decimal> SuffixSizeField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool SuffixSizeSpecified;
-        private global::System.Nullable<int> BlockSizeField;
         private string UuidField;
         private string VolumeField;
         private string VserverField;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool BlockSizeSpecified;
-        private string ClassField;
-        private string CloneBackingSnapshotField;
-        private string CommentField;
-        private global::System.Nullable<int> CreationTimestampField;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool CreationTimestampSpecified;
-        private string DeviceBinaryIdField;
         /// <summary>
         /// Each property maps to the child element named in its attribute. Several setters also
         /// raise a matching Specified flag, which XmlSerializer reads to decide whether to write

@@ -71,11 +71,11 @@ namespace GaldaLor.Filer.Cluster.Lun {
 
     [global::System.Xml.Serialization.XmlRootAttribute("lun-get-iter")]
     public partial class LunGetIter : GaldaLor.NaApi<GaldaLor.Filer.Cluster.Lun.LunGetIterResult> {
-        private string TagField;
         private GaldaLor.Filer.Cluster.Lun.LunInfo DesiredAttributesField;
         private global::System.Nullable<long> MaxRecordsField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
         private GaldaLor.Filer.Cluster.Lun.LunInfo QueryField;
+        private string TagField;
         
         /// <summary>
         /// Request for lun-get-iter. LunInfo acts as both the filter (Query) and the field selector

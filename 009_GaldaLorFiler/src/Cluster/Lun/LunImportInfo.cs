@@ -7,19 +7,7 @@ namespace GaldaLor.Filer.Cluster.Lun {
     /// </summary>
     [global::System.Xml.Serialization.XmlRootAttribute("lun-import-info")]
     public partial class LunImportInfo : GaldaLor.NaSerializable {
-        private global::System.Nullable<decimal> ImportedBlocksField;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ImportedBlocksSpecified;
-        private decimal MaxThroughputLimitField;
-        private string OperationInProgressField;
-        private string OperationalStatusField;
         private string AdministrativeStatusField;
-        private string PathField;
-        private global::System.Nullable<long> PercentCompleteField;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool PercentCompleteSpecified;
-        private string QosPolicyGroupField;
-        private global::System.Nullable<decimal> TotalBlocksField;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool TotalBlocksSpecified;
-        private string VserverField;
         private global::System.Nullable<decimal> ComparedBlocksField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ComparedBlocksSpecified;
         private decimal CurrentThroughputField;
@@ -28,6 +16,18 @@ namespace GaldaLor.Filer.Cluster.Lun {
         private string ForeignDiskField;
         private string ImportCurrentNodeField;
         private string ImportHomeNodeField;
+        private global::System.Nullable<decimal> ImportedBlocksField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ImportedBlocksSpecified;
+        private decimal MaxThroughputLimitField;
+        private string OperationInProgressField;
+        private string OperationalStatusField;
+        private string PathField;
+        private global::System.Nullable<long> PercentCompleteField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool PercentCompleteSpecified;
+        private string QosPolicyGroupField;
+        private global::System.Nullable<decimal> TotalBlocksField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool TotalBlocksSpecified;
+        private string VserverField;
         
         [global::System.Xml.Serialization.XmlElementAttribute("administrative-status")]
         public string AdministrativeStatus {

@@ -9,8 +9,6 @@ namespace GaldaLor.Filer.Cluster.Lun
 	[XmlRoot("lun-stats-info")]
 	public partial class LunStatsInfo : NaSerializable
 	{
-		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool WriteBlocksSpecified;
-		private global::System.Nullable<decimal> WriteOpsField;
 		private global::System.Nullable<long> BlockSizeField;
 		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool BlockSizeSpecified;
 		private global::System.Nullable<decimal> OtherOpsField;
@@ -21,6 +19,8 @@ namespace GaldaLor.Filer.Cluster.Lun
 		private global::System.Nullable<decimal> ScsiErrorsField;
 		private string VserverField;
 		private global::System.Nullable<decimal> WriteBlocksField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool WriteBlocksSpecified;
+		private global::System.Nullable<decimal> WriteOpsField;
 		/// <summary>
 		/// Specifies the block size of the given LUN.
 		/// </summary>

@@ -75,14 +75,14 @@ namespace GaldaLor.Filer.Cluster.Metrocluster {
     
     [global::System.Xml.Serialization.XmlRootAttribute("metrocluster-interconnect-mirror")]
     public partial class MetroclusterInterconnectMirror : GaldaLor.NaSerializable {
+        private string AdapterNameField;
+        private string AdapterTypeField;
         private string MirroringAdminStatusField;
         private string MirroringOperStatusField;
         private string NodeNameField;
         private string PartnerNameField;
         private string PartnerTypeField;
         private string PhysicalLinkStatusField;
-        private string AdapterNameField;
-        private string AdapterTypeField;
         
         /// <summary>
         /// One adapter's mirror state on a node. Every member is a string, so any status text the

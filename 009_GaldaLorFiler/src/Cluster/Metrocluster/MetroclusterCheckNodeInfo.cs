@@ -8,13 +8,13 @@ namespace GaldaLor.Filer.Cluster.Metrocluster
     [global::System.Xml.Serialization.XmlRootAttribute("metrocluster-check-node-info")]
     public partial class MetroclusterCheckNodeInfo : NaSerializable
     {
-        private int? TimestampField;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool TimestampSpecified;
         private string AdditionalInfoField;
         private string CheckField;
         private string ClusterNameField;
         private string NodeNameField;
         private string ResultField;
+        private int? TimestampField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool TimestampSpecified;
         /// <summary>
         /// additional information that a user may need to correct any errors
         /// </summary>

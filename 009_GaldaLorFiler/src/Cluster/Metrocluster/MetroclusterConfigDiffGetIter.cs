@@ -48,11 +48,11 @@ namespace GaldaLor.Filer.Cluster.Metrocluster {
     /// </summary>
     [global::System.Xml.Serialization.XmlRootAttribute("metrocluster-config-diff-get-iter")]
     public partial class MetroclusterConfigDiffGetIter : GaldaLor.NaApi<GaldaLor.Filer.Cluster.Metrocluster.MetroclusterConfigDiffGetIterResult> {
-        private string TagField;
         private GaldaLor.Filer.Cluster.Metrocluster.ConfigClusterDiffInfo DesiredAttributesField;
         private global::System.Nullable<long> MaxRecordsField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
         private GaldaLor.Filer.Cluster.Metrocluster.ConfigClusterDiffInfo QueryField;
+        private string TagField;
         
         /// <summary>
         /// Attributes to return for each configuration difference.

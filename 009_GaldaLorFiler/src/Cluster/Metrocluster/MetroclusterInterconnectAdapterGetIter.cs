@@ -16,11 +16,11 @@ namespace GaldaLor.Filer.Cluster.Metrocluster {
   ///<summary>
   [XmlRoot("metrocluster-interconnect-adapter-get-iter")]
   public partial class MetroclusterInterconnectAdapterGetIter: NaApi<MetroclusterInterconnectAdapterGetIterResult> {
-    private string TagField;
     private MetroclusterInterconnectAdapter DesiredAttributesField;
     private long? MaxRecordsField;
     [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
     private MetroclusterInterconnectAdapter QueryField;
+    private string TagField;
     /// <summary>
     ///  <p>
     /// Attributes specified by the client to indicate which attributes

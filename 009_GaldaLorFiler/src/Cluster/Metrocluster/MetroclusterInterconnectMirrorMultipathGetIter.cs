@@ -63,11 +63,11 @@ namespace GaldaLor.Filer.Cluster.Metrocluster
     [XmlRoot("metrocluster-interconnect-mirror-multipath-get-iter")]
     public partial class MetroclusterInterconnectMirrorMultipathGetIter : NaApi<MetroclusterInterconnectMirrorMultipathGetIterResult>
     {
-        private string TagField;
         private MetroclusterInterconnectMirrorMultipath DesiredAttributesField;
         private long? MaxRecordsField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
         private MetroclusterInterconnectMirrorMultipath QueryField;
+        private string TagField;
         /// <summary>
         /// Query and DesiredAttributes both use MetroclusterInterconnectMirrorMultipath, the same
         /// type as each returned entry. A null one is left out, which gives the bare request in the

@@ -3,12 +3,6 @@ using System.Xml.Serialization;
 namespace GaldaLor.Filer.Cluster.Metrocluster {
 [XmlRoot("metrocluster-node-info")]
 public partial class MetroclusterNodeInfo: NaSerializable {
-private bool? ForceNodeObjectLimitField;
-[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ForceNodeObjectLimitSpecified;
-private long? HaPartnerSystemidField;
-[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool HaPartnerSystemidSpecified;
-private long? NodeSystemidField;
-[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool NodeSystemidSpecified;
 private bool? AutomaticUsoField;
 [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool AutomaticUsoSpecified;
 private long? DrAuxiliarySystemidField;
@@ -19,6 +13,12 @@ private decimal? DrOperationDurationField;
 [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool DrOperationDurationSpecified;
 private long? DrPartnerSystemidField;
 [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool DrPartnerSystemidSpecified;
+private bool? ForceNodeObjectLimitField;
+[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ForceNodeObjectLimitSpecified;
+private long? HaPartnerSystemidField;
+[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool HaPartnerSystemidSpecified;
+private long? NodeSystemidField;
+[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool NodeSystemidSpecified;
 /// <summary>
 /// Each long?, bool? and decimal? member below sets its matching Specified flag on every
 /// assignment, null included; string members have no flag.

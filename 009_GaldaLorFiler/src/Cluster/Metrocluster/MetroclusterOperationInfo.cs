@@ -9,10 +9,6 @@ namespace GaldaLor.Filer.Cluster.Metrocluster
 	[XmlRoot("metrocluster-operation-info")]
 	public partial class MetroclusterOperationInfo : NaSerializable
 	{
-		private string OperationUuidField;
-		private global::System.Nullable<int> StartTimeField;
-		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool StartTimeSpecified;
-		private string StateField;
 		private string ClusterNameField;
 		private string CommandLineField;
 		private global::System.Nullable<int> EndTimeField;
@@ -22,6 +18,10 @@ namespace GaldaLor.Filer.Cluster.Metrocluster
 		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool JobIdSpecified;
 		private string NodeNameField;
 		private string OperationField;
+		private string OperationUuidField;
+		private global::System.Nullable<int> StartTimeField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool StartTimeSpecified;
+		private string StateField;
 		/// <summary>
 		/// Specifies the name of the cluster for configure operation.
 		/// </summary>

@@ -56,12 +56,12 @@ namespace GaldaLor.Filer.Cluster.Metrocluster {
     /// </summary>
     [global::System.Xml.Serialization.XmlRootAttribute("results")]
     public partial class MetroclusterUnconfigureResult : GaldaLor.ApiResult {
-        private global::System.Nullable<decimal> ResultJobidField;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ResultJobidSpecified;
-        private string ResultStatusField;
         private global::System.Nullable<long> ResultErrorCodeField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ResultErrorCodeSpecified;
         private string ResultErrorMessageField;
+        private global::System.Nullable<decimal> ResultJobidField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ResultJobidSpecified;
+        private string ResultStatusField;
         
         /// <summary>
         /// An error code, if an error occurred. If the value

@@ -73,9 +73,9 @@ namespace GaldaLor.Filer.Cluster.Metrocluster
 	[XmlRoot("results")]
 	public partial class MetroclusterInterconnectMirrorGetIterResult : ApiResult 
 	{
-		private global::System.Nullable<long> NumRecordsField;
 		private MetroclusterInterconnectMirror[] AttributesListField;
 		private string NextTagField;
+		private global::System.Nullable<long> NumRecordsField;
 		/// <summary>
 		/// Details of MetroCluster interconnect mirrors.
 		/// </summary>

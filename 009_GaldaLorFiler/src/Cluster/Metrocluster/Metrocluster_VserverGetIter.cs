@@ -73,9 +73,9 @@ namespace GaldaLor.Filer.Cluster.Metrocluster
 	[XmlRoot("results")]
 	public partial class MetroclusterVserverGetIterResult : ApiResult 
 	{
-		private global::System.Nullable<long> NumRecordsField;
 		private MetroclusterVserverInfo[] AttributesListField;
 		private string NextTagField;
+		private global::System.Nullable<long> NumRecordsField;
 		[XmlArray("attributes-list")]
 		[XmlArrayItem("metrocluster-vserver-info")]
 		public MetroclusterVserverInfo[] AttributesList

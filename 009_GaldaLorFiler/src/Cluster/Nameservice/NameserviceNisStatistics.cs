@@ -13,16 +13,16 @@ namespace GaldaLor.Filer.Cluster.Nameservice {
   ///<summary>
   [XmlRoot("nameservice-nis-statistics")]
   public partial class NameserviceNisStatistics: NaSerializable {
-    private decimal NumEntryNotFoundField;
-    private decimal NumRtxField;
-    private string ServerField;
-    private decimal TotalRttField;
-    private string VserverField;
     private decimal AvgRttField;
     private decimal LookupsField;
     private decimal MaxRttField;
     private decimal MinRttField;
     private string NodeField;
+    private decimal NumEntryNotFoundField;
+    private decimal NumRtxField;
+    private string ServerField;
+    private decimal TotalRttField;
+    private string VserverField;
     /// <summary>
     ///  <p>
     /// Average RTT (round trip time), in microseconds, to respond to an NIS server

@@ -13,6 +13,14 @@ namespace GaldaLor.Filer.Cluster.Net {
 	/// </summary>
 	[global::System.Xml.Serialization.XmlRoot("net-cluster-ping6")]
 	public partial class NetClusterPing6 : NaApi<NetClusterPing6Result> {
+		private long? BufferSizeField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool BufferSizeSpecified;
+		private string DestinationAddressField;
+		private bool? DisableFragmentationAllField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool DisableFragmentationAllSpecified;
+		private bool? DisableFragmentationUnicastField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool DisableFragmentationUnicastSpecified;
+		private string InterfaceField;
 		private string InterfaceOwnerField;
 		private long? IntervalField;
 		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IntervalSpecified;
@@ -23,14 +31,6 @@ namespace GaldaLor.Filer.Cluster.Net {
 		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool RetryCountSpecified;
 		private bool? UseSourcePortField;
 		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool UseSourcePortSpecified;
-		private long? BufferSizeField;
-		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool BufferSizeSpecified;
-		private string DestinationAddressField;
-		private bool? DisableFragmentationAllField;
-		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool DisableFragmentationAllSpecified;
-		private bool? DisableFragmentationUnicastField;
-		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool DisableFragmentationUnicastSpecified;
-		private string InterfaceField;
 		/// <summary>
 		/// Attribute:buffer-size
 		/// <para>

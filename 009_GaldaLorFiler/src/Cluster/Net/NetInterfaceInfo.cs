@@ -6,6 +6,14 @@ namespace GaldaLor.Filer.Cluster.Net
 
     public partial class NetInterfaceInfo : NaSerializable
     {
+        private string AddressField;
+        private string AddressFamilyField;
+        private string AdministrativeStatusField;
+        private string CommentField;
+        private string CurrentNodeField;
+        private string CurrentPortField;
+        private string[] DataProtocolsField;
+        private string DnsDomainNameField;
         private string FailoverGroupField;
         private string FailoverPolicyField;
         private string FirewallPolicyField;
@@ -13,7 +21,6 @@ namespace GaldaLor.Filer.Cluster.Net
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ForceSubnetAssociationSpecified;
         private string HomeNodeField;
         private string HomePortField;
-        private string AddressField;
         private string InterfaceNameField;
         private bool? IsAutoRevertField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsAutoRevertSpecified;
@@ -27,7 +34,6 @@ namespace GaldaLor.Filer.Cluster.Net
         private bool? ListenForDnsQueryField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ListenForDnsQuerySpecified;
         private string NetmaskField;
-        private string AddressFamilyField;
         private long? NetmaskLengthField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool NetmaskLengthSpecified;
         private string OperationalStatusField;
@@ -37,12 +43,6 @@ namespace GaldaLor.Filer.Cluster.Net
         private string UseFailoverGroupField;
         private string VserverField;
         private string WwpnField;
-        private string AdministrativeStatusField;
-        private string CommentField;
-        private string CurrentNodeField;
-        private string CurrentPortField;
-        private string[] DataProtocolsField;
-        private string DnsDomainNameField;
         /// <summary>
         /// string Element address
         /// </summary>

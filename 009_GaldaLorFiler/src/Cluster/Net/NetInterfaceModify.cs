@@ -7,18 +7,6 @@ namespace GaldaLor.Filer.Cluster.Net {
 [XmlRootAttribute("net-interface-modify")]
 public partial class NetInterfaceModify : NaApi <NetInterfaceModifyResult>
 {
-    private bool? IsIpv4LinkLocalField;
-    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsIpv4LinkLocalSpecified;
-    private bool? ListenForDnsQueryField;
-    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ListenForDnsQuerySpecified;
-    private string NetmaskField;
-    private long? NetmaskLengthField;
-    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool NetmaskLengthSpecified;
-    private string RoutingGroupNameField;
-    private string SubnetNameField;
-    private string UseFailoverGroupField;
-    private string VserverField;
-    private string WwpnField;
     private string AddressField;
     private string AdministrativeStatusField;
     private string CommentField;
@@ -35,6 +23,18 @@ public partial class NetInterfaceModify : NaApi <NetInterfaceModifyResult>
     [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsAutoRevertSpecified;
     private bool? IsDnsUpdateEnabledField;
     [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsDnsUpdateEnabledSpecified;
+    private bool? IsIpv4LinkLocalField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsIpv4LinkLocalSpecified;
+    private bool? ListenForDnsQueryField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ListenForDnsQuerySpecified;
+    private string NetmaskField;
+    private long? NetmaskLengthField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool NetmaskLengthSpecified;
+    private string RoutingGroupNameField;
+    private string SubnetNameField;
+    private string UseFailoverGroupField;
+    private string VserverField;
+    private string WwpnField;
     /// <summary>
     /// Request for the net-interface-modify call. Each property maps to the child element named in
     /// its XmlElement, so renaming a property leaves the XML as it is, but editing an element name

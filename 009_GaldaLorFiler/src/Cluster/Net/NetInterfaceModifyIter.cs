@@ -8,11 +8,11 @@ namespace GaldaLor.Filer.Cluster.Net {
     /// </summary>
     [XmlRoot("net-firewall-config-modify-iter")]
     public partial class NetFirewallConfigModifyIter : NaApi<NetFirewallConfigModifyIterResult> {
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReturnFailureListSpecified;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReturnSuccessListSpecified;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ContinueOnFailureSpecified;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxFailureCountSpecified;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReturnFailureListSpecified;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReturnSuccessListSpecified;
         
         /// <summary>
         /// Attributes holds the new values and Query selects which nodes receive them. Both are

@@ -80,9 +80,9 @@ namespace GaldaLor.Filer.Cluster.Net
     [XmlRootAttribute("results")]
     public partial class NetNdpActiveNeighborGetIterResult : ApiResult
     {
+        private GaldaLor.Filer.Cluster.Net.NetNdpNeighborCacheInfo[] AttributesListField;
         private global::System.String NextTagField;
         private global::System.Nullable<global::System.Int64> NumRecordsField;
-        private GaldaLor.Filer.Cluster.Net.NetNdpNeighborCacheInfo[] AttributesListField;
         /// <summary>
         /// Neighbor cache entry records.
         /// </summary>

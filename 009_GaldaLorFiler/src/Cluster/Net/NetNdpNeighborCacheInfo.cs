@@ -27,18 +27,18 @@ namespace GaldaLor.Filer.Cluster.Net {
 	/// </summary>
 	[XmlRoot("net-ndp-neighbor-cache-info")]
 	public partial class NetNdpNeighborCacheInfo : NaSerializable {
-		private string PortField;
-		private long? ProbeCountField;
-		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ProbeCountSpecified;
-		private string StateField;
-		private string SubnetGroupField;
-		private string VserverField;
 		private string ExpireTimeField;
 		private bool? IsRouterField;
 		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsRouterSpecified;
 		private string MacAddressField;
 		private string NeighborField;
 		private string NodeField;
+		private string PortField;
+		private long? ProbeCountField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ProbeCountSpecified;
+		private string StateField;
+		private string SubnetGroupField;
+		private string VserverField;
 		/// <summary>
 		/// Attribute:expire-time
 		/// <para>

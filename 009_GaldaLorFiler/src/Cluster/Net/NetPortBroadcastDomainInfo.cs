@@ -9,7 +9,6 @@ namespace GaldaLor.Filer.Cluster.Net
 	[XmlRoot("net-port-broadcast-domain-info")]
 	public partial class NetPortBroadcastDomainInfo : NaSerializable
 	{
-		private string[] SubnetNamesField;
 		private string BroadcastDomainField;
 		private string[] FailoverGroupsField;
 		private string IpspaceField;
@@ -17,6 +16,7 @@ namespace GaldaLor.Filer.Cluster.Net
 		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MtuSpecified;
 		private string PortUpdateStatusCombinedField;
 		private PortInfo[] PortsField;
+		private string[] SubnetNamesField;
 		/// <summary>
 		/// Name of the broadcast domain. A broadcast domain contains a
 		/// group of physical network ports and virtual network ports that

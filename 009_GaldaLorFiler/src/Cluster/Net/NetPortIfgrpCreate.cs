@@ -14,12 +14,12 @@ namespace GaldaLor.Filer.Cluster.Net {
   ///<summary>
   [XmlRoot("net-port-ifgrp-create")]
   public partial class NetPortIfgrpCreate: NaApi<NetPortIfgrpCreateResult> {
-    private bool? ReturnRecordField;
-    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReturnRecordSpecified;
     private string DistributionFunctionField;
     private string IfgrpNameField;
     private string ModeField;
     private string NodeField;
+    private bool? ReturnRecordField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReturnRecordSpecified;
     /// <summary>
     ///  <p>
     /// The function the LACP layer should use when hashing frames

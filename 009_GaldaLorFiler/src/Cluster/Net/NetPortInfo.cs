@@ -8,6 +8,16 @@ namespace GaldaLor.Filer.Cluster.Net
     [XmlRoot("net-port-info")]
     public partial class NetPortInfo : NaSerializable
     {
+        private string AdministrativeDuplexField;
+        private string AdministrativeFlowcontrolField;
+        private string AdministrativeSpeedField;
+        private long? AutorevertDelayField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool AutorevertDelaySpecified;
+        private string BroadcastDomainField;
+        private string IfgrpDistributionFunctionField;
+        private string IfgrpModeField;
+        private string IfgrpNodeField;
+        private string IfgrpPortField;
         private string IpspaceField;
         private bool? IsAdministrativeAutoNegotiateField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsAdministrativeAutoNegotiateSpecified;
@@ -20,7 +30,6 @@ namespace GaldaLor.Filer.Cluster.Net
         private long? MtuField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MtuSpecified;
         private long? MtuAdminField;
-        private string AdministrativeDuplexField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MtuAdminSpecified;
         private string NodeField;
         private string OperationalDuplexField;
@@ -33,16 +42,7 @@ namespace GaldaLor.Filer.Cluster.Net
         private long? VlanIdField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool VlanIdSpecified;
         private string VlanNodeField;
-        private string AdministrativeFlowcontrolField;
         private string VlanPortField;
-        private string AdministrativeSpeedField;
-        private long? AutorevertDelayField;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool AutorevertDelaySpecified;
-        private string BroadcastDomainField;
-        private string IfgrpDistributionFunctionField;
-        private string IfgrpModeField;
-        private string IfgrpNodeField;
-        private string IfgrpPortField;
         /// <summary>
         /// Duplex, or full duplex, or half duplex etc.
         /// </summary>

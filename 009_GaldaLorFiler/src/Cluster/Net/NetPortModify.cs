@@ -7,9 +7,6 @@ namespace GaldaLor.Filer.Cluster.Net
 	[XmlRoot("net-port-modify")]
 	public partial class NetPortModify : NaApi<GaldaLor.Filer.Cluster.Net.NetPortModifyResult>
 	{
-		private string NodeField;
-		private string PortField;
-		private string RoleField;
 		private string AdministrativeDuplexField;
 		private string AdministrativeFlowcontrolField;
 		private string AdministrativeSpeedField;
@@ -24,6 +21,9 @@ namespace GaldaLor.Filer.Cluster.Net
 		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MtuSpecified;
 		private Nullable<Int64> MtuAdminField;
 		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MtuAdminSpecified;
+		private string NodeField;
+		private string PortField;
+		private string RoleField;
 		/// <summary>
 		/// The AdministrativeDuplex element.
 		/// </summary>

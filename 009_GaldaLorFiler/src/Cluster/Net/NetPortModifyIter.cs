@@ -51,6 +51,11 @@ namespace GaldaLor.Filer.Cluster.Net {
     /// </summary>
     [global::System.Xml.Serialization.XmlRootAttribute("net-port-modify-iter")]
     public partial class NetPortModifyIter : GaldaLor.NaApi<GaldaLor.Filer.Cluster.Net.NetPortModifyIterResult> {
+        private GaldaLor.Filer.Cluster.Net.NetPortInfo AttributesField;
+        private global::System.Nullable<bool> ContinueOnFailureField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ContinueOnFailureSpecified;
+        private global::System.Nullable<long> MaxFailureCountField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxFailureCountSpecified;
         private global::System.Nullable<long> MaxRecordsField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
         private GaldaLor.Filer.Cluster.Net.NetPortInfo QueryField;
@@ -59,11 +64,6 @@ namespace GaldaLor.Filer.Cluster.Net {
         private global::System.Nullable<bool> ReturnSuccessListField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReturnSuccessListSpecified;
         private string TagField;
-        private GaldaLor.Filer.Cluster.Net.NetPortInfo AttributesField;
-        private global::System.Nullable<bool> ContinueOnFailureField;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ContinueOnFailureSpecified;
-        private global::System.Nullable<long> MaxFailureCountField;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxFailureCountSpecified;
         
         /// <summary>
         /// New values written into each port that Query selects. It is the same NetPortInfo type as

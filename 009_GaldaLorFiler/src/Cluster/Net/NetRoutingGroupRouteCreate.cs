@@ -14,7 +14,6 @@ namespace GaldaLor.Filer.Cluster.Net {
 	/// </summary>
 	[global::System.Xml.Serialization.XmlRoot("net-routing-group-route-create")]
 	public partial class NetRoutingGroupRouteCreate : NaApi<NetRoutingGroupRouteCreateResult> {
-		private string VserverField;
 		private string DestinationAddressField;
 		private string GatewayAddressField;
 		private long? MetricField;
@@ -22,6 +21,7 @@ namespace GaldaLor.Filer.Cluster.Net {
 		private bool? ReturnRecordField;
 		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReturnRecordSpecified;
 		private string RoutingGroupField;
+		private string VserverField;
 		/// <summary>
 		/// Attribute:destination-address
 		/// <para>

@@ -5,8 +5,6 @@ namespace GaldaLor.Filer.Cluster.Net {
     /// </summary>
     [XmlRoot("net-subnet-create")]
     public partial class NetSubnetCreate : GaldaLor.NaApi<GaldaLor.Filer.Cluster.Net.NetSubnetCreateResult> {
-        private string SubnetField;
-        private string SubnetNameField;
         private string BroadcastDomainField;
         private global::System.Nullable<bool> ForceUpdateLifAssociationsField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ForceUpdateLifAssociationsSpecified;
@@ -15,6 +13,8 @@ namespace GaldaLor.Filer.Cluster.Net {
         private string IpspaceField;
         private global::System.Nullable<bool> ReturnRecordField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReturnRecordSpecified;
+        private string SubnetField;
+        private string SubnetNameField;
         /// <summary>
         /// Specifies the broadcast domain of the subnet to add.
         /// This name must be unique within the IPspace.

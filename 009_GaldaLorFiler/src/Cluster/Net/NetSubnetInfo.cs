@@ -12,12 +12,6 @@ namespace GaldaLor.Filer.Cluster.Net
     [XmlRootAttribute("net-subnet-info")]
     public partial class NetSubnetInfo : NaSerializable
     {
-        private global::System.String SubnetField;
-        private global::System.String SubnetNameField;
-        private global::System.Nullable<global::System.Int64> TotalCountField;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool TotalCountSpecified;
-        private global::System.Nullable<global::System.Int64> UsedCountField;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool UsedCountSpecified;
         private global::System.Nullable<global::System.Int64> AvailableCountField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool AvailableCountSpecified;
         private global::System.String BroadcastDomainField;
@@ -26,6 +20,12 @@ namespace GaldaLor.Filer.Cluster.Net
         private global::System.String GatewayField;
         private global::System.String[] IpRangesField;
         private global::System.String IpspaceField;
+        private global::System.String SubnetField;
+        private global::System.String SubnetNameField;
+        private global::System.Nullable<global::System.Int64> TotalCountField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool TotalCountSpecified;
+        private global::System.Nullable<global::System.Int64> UsedCountField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool UsedCountSpecified;
         /// <summary>
         /// Specifies the number of available IP addresses
         /// in the Subnet that can be assigned to network interfaces.

@@ -3,18 +3,8 @@ namespace GaldaLor.Filer.Cluster.Net {
 
 	[XmlRoot("net-traceroute6")]
 	public partial class NetTraceroute6 : GaldaLor.NaApi<GaldaLor.Filer.Cluster.Net.NetTraceroute6Result> { 
-	    private long? PortField;
-	    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool PortSpecified;
-	    private bool? UseIcmp6Field;
 	    private bool? DebugModeField;
-	    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool UseIcmp6Specified;
-	    private bool? UseUdpField;
-	    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool UseUdpSpecified;
-	    private bool? VerboseField;
-	    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool VerboseSpecified;
-	    private int? WaitTimeField;
 	    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool DebugModeSpecified;
-	    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool WaitTimeSpecified;
 	    private string DestinationAddressField;
 	    private long? FirstHopField;
 	    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool FirstHopSpecified;
@@ -30,6 +20,16 @@ namespace GaldaLor.Filer.Cluster.Net {
 	    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool NumericSpecified;
 	    private long? PacketSizeField;
 	    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool PacketSizeSpecified;
+	    private long? PortField;
+	    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool PortSpecified;
+	    private bool? UseIcmp6Field;
+	    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool UseIcmp6Specified;
+	    private bool? UseUdpField;
+	    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool UseUdpSpecified;
+	    private bool? VerboseField;
+	    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool VerboseSpecified;
+	    private int? WaitTimeField;
+	    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool WaitTimeSpecified;
 	    /// <summary>
 	    /// Request for one IPv6 traceroute, and every option is optional. Nullable setters raise a
 	    /// Specified flag, and string members are left out while null.

@@ -71,9 +71,9 @@ namespace GaldaLor.Filer.Cluster.Net
 	[XmlRoot("results")]
 	public partial class NetDdnsGetIterResult : ApiResult 
 	{
-		private global::System.Nullable<long> NumRecordsField;
 		private NetDdnsInfo[] AttributesListField;
 		private string NextTagField;
+		private global::System.Nullable<long> NumRecordsField;
 		[XmlArray("attributes-list")]
 		[XmlArrayItem("net-ddns-info")]
 		public NetDdnsInfo[] AttributesList

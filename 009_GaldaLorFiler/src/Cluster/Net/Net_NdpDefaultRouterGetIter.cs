@@ -71,9 +71,9 @@ namespace GaldaLor.Filer.Cluster.Net
 	[XmlRoot("results")]
 	public partial class NetNdpDefaultRouterGetIterResult : ApiResult 
 	{
-		private global::System.Nullable<long> NumRecordsField;
 		private NetNdpDefaultRouterInfo[] AttributesListField;
 		private string NextTagField;
+		private global::System.Nullable<long> NumRecordsField;
 		[XmlArray("attributes-list")]
 		[XmlArrayItem("net-ndp-default-router-info")]
 		public NetNdpDefaultRouterInfo[] AttributesList

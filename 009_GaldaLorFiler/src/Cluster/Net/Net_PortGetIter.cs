@@ -73,9 +73,9 @@ namespace GaldaLor.Filer.Cluster.Net
 	[XmlRoot("results")]
 	public partial class NetPortGetIterResult : ApiResult 
 	{
-		private global::System.Nullable<long> NumRecordsField;
 		private NetPortInfo[] AttributesListField;
 		private string NextTagField;
+		private global::System.Nullable<long> NumRecordsField;
 		[XmlArray("attributes-list")]
 		[XmlArrayItem("net-port-info")]
 		public NetPortInfo[] AttributesList

@@ -46,13 +46,13 @@ namespace GaldaLor.Filer.Cluster.Net {
     /// </summary>
     [XmlRootAttribute("net-ddns-info")]
     public partial class NetDdnsInfo : GaldaLor.NaSerializable {
-        private string VserverNameField;
         private string DomainNameField;
         private bool? IsEnabledField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsEnabledSpecified;
         private long TtlField;
         private bool? UseSecureField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool UseSecureSpecified;
+        private string VserverNameField;
         /// <summary>
         /// The domain name is the zone that will be updated with DDNS. In most common usage the domain name
         /// will directly match with Vserver's dns domain. It means that if we have Vserver with dns zone

@@ -41,16 +41,16 @@ namespace GaldaLor.Filer.Cluster.Net {
     /// </summary>
     [XmlRootAttribute("net-device-discovery-info")]
     public partial class NetDeviceDiscoveryInfo : GaldaLor.NaSerializable {
-        private string NodeField;
-        private string PlatformField;
-        private string PortField;
-        private string VersionField;
         private string[] CapabilitiesField;
         private string[] DeviceIpField;
         private string DiscoveredDeviceField;
         private long? HoldTimeRemainingField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool HoldTimeRemainingSpecified;
         private string InterfaceField;
+        private string NodeField;
+        private string PlatformField;
+        private string PortField;
+        private string VersionField;
         /// <summary>
         /// List of capabilities supported by this device
         /// </summary>

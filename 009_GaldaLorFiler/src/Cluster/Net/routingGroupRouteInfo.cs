@@ -35,13 +35,13 @@ namespace GaldaLor.Filer.Cluster.Net {
     /// </summary>
     [XmlRootAttribute("routing-group-route-info")]
     public partial class RoutingGroupRouteInfo : GaldaLor.NaSerializable {
-        private string VserverField;
         private string AddressFamilyField;
         private string DestinationAddressField;
         private string GatewayAddressField;
         private long? MetricField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MetricSpecified;
         private string RoutingGroupField;
+        private string VserverField;
         /// <summary>
         /// Address family of the route. Examples: ipv4, ipv6
         /// </summary>

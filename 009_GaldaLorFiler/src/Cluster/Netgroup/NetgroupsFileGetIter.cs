@@ -80,9 +80,9 @@ namespace GaldaLor.Filer.Cluster.Netgroup {
     /// </summary>
     [global::System.Xml.Serialization.XmlRootAttribute("results")]
     public partial class NetgroupsFileGetIterResult : GaldaLor.ApiResult {
+        private GaldaLor.Filer.Cluster.Netgroup.NetgroupsFileConfigInfo[] AttributesListField;
         private string NextTagField;
         private global::System.Nullable<long> NumRecordsField;
-        private GaldaLor.Filer.Cluster.Netgroup.NetgroupsFileConfigInfo[] AttributesListField;
         
         /// <summary>
         /// Attributes of netgroup file configurations.

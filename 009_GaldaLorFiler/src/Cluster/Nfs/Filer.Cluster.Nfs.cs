@@ -77,9 +77,9 @@ namespace GaldaLor.Filer.Cluster.Nfs
    [XmlRoot("results")]
    public partial class NfsServiceGetIterResult : ApiResult
    {
+       private NfsInfo[] AttributesListField;
        private string NextTagField;
        private long? NumRecordsField;
-       private NfsInfo[] AttributesListField;
        /// <summary>
        /// <para>
        /// Information about a servers NFS data consists of general NFS related configuration

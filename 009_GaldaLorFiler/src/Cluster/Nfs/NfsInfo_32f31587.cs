@@ -13,6 +13,15 @@ namespace GaldaLor.Filer.Cluster.Nfs
     [XmlRootAttribute("nfs-info")]
     public partial class NfsInfo : NaSerializable
     {
+        private Boolean? AuthSysExtendedGroupsField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool AuthSysExtendedGroupsSpecified;
+        private int? CachedCredNegativeTtlField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool CachedCredNegativeTtlSpecified;
+        private int? CachedCredPositiveTtlField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool CachedCredPositiveTtlSpecified;
+        private int? CachedTransientErrTtlField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool CachedTransientErrTtlSpecified;
+        private string ChownModeField;
         private string DefaultWindowsGroupField;
         private string DefaultWindowsUserField;
         private Boolean? EnableEjukeboxField;
@@ -41,14 +50,12 @@ namespace GaldaLor.Filer.Cluster.Nfs
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsNfsv4FsidChangeEnabledSpecified;
         private Boolean? IsNfsv4NumericIdsEnabledField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsNfsv4NumericIdsEnabledSpecified;
-        private Boolean? AuthSysExtendedGroupsField;
         private Boolean? IsNfsv40AclEnabledField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsNfsv40AclEnabledSpecified;
         private Boolean? IsNfsv40EnabledField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsNfsv40EnabledSpecified;
         private Boolean? IsNfsv40MigrationEnabledField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsNfsv40MigrationEnabledSpecified;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool AuthSysExtendedGroupsSpecified;
         private Boolean? IsNfsv40ReadDelegationEnabledField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsNfsv40ReadDelegationEnabledSpecified;
         private Boolean? IsNfsv40ReferralsEnabledField;
@@ -71,9 +78,7 @@ namespace GaldaLor.Filer.Cluster.Nfs
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsNfsv41ReadDelegationEnabledSpecified;
         private Boolean? IsNfsv41ReferralsEnabledField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsNfsv41ReferralsEnabledSpecified;
-        private int? CachedCredNegativeTtlField;
         private Boolean? IsNfsv41StateProtectionEnabledField;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool CachedCredNegativeTtlSpecified;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsNfsv41StateProtectionEnabledSpecified;
         private Boolean? IsNfsv41WriteDelegationEnabledField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsNfsv41WriteDelegationEnabledSpecified;
@@ -92,10 +97,8 @@ namespace GaldaLor.Filer.Cluster.Nfs
         private string NameServiceLookupProtocolField;
         private Boolean? NetgroupTrustAnyNsSwitchNoMatchField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool NetgroupTrustAnyNsSwitchNoMatchSpecified;
-        private int? CachedCredPositiveTtlField;
         private int? Nfsv4AclMaxAcesField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool Nfsv4AclMaxAcesSpecified;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool CachedCredPositiveTtlSpecified;
         private long? Nfsv4GraceSecondsField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool Nfsv4GraceSecondsSpecified;
         private string Nfsv4IdDomainField;
@@ -112,8 +115,6 @@ namespace GaldaLor.Filer.Cluster.Nfs
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool NlmPortSpecified;
         private int? NsmPortField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool NsmPortSpecified;
-        private int? CachedTransientErrTtlField;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool CachedTransientErrTtlSpecified;
         private Boolean? NtaclDisplayPermissivePermsField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool NtaclDisplayPermissivePermsSpecified;
         private string NtfsUnixSecurityOpsField;
@@ -131,7 +132,6 @@ namespace GaldaLor.Filer.Cluster.Nfs
         private Boolean? SkipRootOwnerWritePermCheckField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool SkipRootOwnerWritePermCheckSpecified;
         private string VserverField;
-        private string ChownModeField;
         /// <summary>
         /// Constructors for NfsInfo
         /// </summary>

@@ -15,10 +15,6 @@ namespace GaldaLor.Filer.Cluster.Options
     [XmlRoot("options-modify-iter")]
     public partial class OptionsModifyIter : NaApi<OptionsModifyIterResult>
     {
-        private OptionInfo QueryField;
-        private long? MaxRecordsField;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
-        private OptionInfo AttributesField;
         private bool? ContinueOnFailureField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ContinueOnFailureSpecified;
         private long? MaxFailureCountField;
@@ -28,6 +24,10 @@ namespace GaldaLor.Filer.Cluster.Options
         private bool? ReturnFailureListField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReturnFailureListSpecified;
         private string TagField;
+        private OptionInfo QueryField;
+        private long? MaxRecordsField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+        private OptionInfo AttributesField;
         /// <summary>
         /// Set to "true" to continue to modify the remaining records after a
         /// failure. If continue-on-failure is set to "true" and the modify

@@ -34,11 +34,6 @@ namespace GaldaLor.Filer.Cluster.Perf
    [XmlRoot("results")]
    public partial class PerfPresetDetailGetResult : ApiResult
    {
-       private bool? IsReadOnlyField;
-       private string PresetField;
-       private PresetDetailInfo[] PresetDetailInfosField;
-       private string PrivilegeField;
-       private string UuidField;
        private string CommentField;
        private long? ExpirationEndDateField;
        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ExpirationEndDateSpecified;
@@ -46,6 +41,11 @@ namespace GaldaLor.Filer.Cluster.Perf
        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ExpirationLengthSpecified;
        private long? GenerationIdField;
        private bool? IsArchiveEnabledField;
+       private bool? IsReadOnlyField;
+       private string PresetField;
+       private PresetDetailInfo[] PresetDetailInfosField;
+       private string PrivilegeField;
+       private string UuidField;
        /// <summary>
        /// <para>
        /// The comment describing the performance preset.

@@ -7,8 +7,6 @@ namespace GaldaLor.Filer.Cluster.Perf
 	[XmlRoot("perf-archive-config-modify")]
 	public partial class PerfArchiveConfigModify : NaApi<GaldaLor.Filer.Cluster.Perf.PerfArchiveConfigModifyResult>
 	{
-		private int? PerfstatSamplingPeriodField;
-		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool PerfstatSamplingPeriodSpecified;
 		private int? DatastoreFileRotationField;
 		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool DatastoreFileRotationSpecified;
 		private int? DatastoreMaxPercentField;
@@ -19,6 +17,8 @@ namespace GaldaLor.Filer.Cluster.Perf
 		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsEnabledSpecified;
 		private int? OpmFileRotationField;
 		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool OpmFileRotationSpecified;
+		private int? PerfstatSamplingPeriodField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool PerfstatSamplingPeriodSpecified;
 		/// <summary>
 		/// Each int? or bool? setter here flags its Specified member, so only the settings actually
 		/// assigned appear in the modify request.

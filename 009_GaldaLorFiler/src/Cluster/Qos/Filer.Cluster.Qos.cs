@@ -72,6 +72,7 @@ namespace GaldaLor.Filer.Cluster.Qos
    [XmlRoot("qos-settings-read-ahead-modify-iter")]
    public partial class QosSettingsReadAheadModifyIter: NaApi<QosSettingsReadAheadModifyIterResult>
    {
+       private QosSettingsReadAheadInfo AttributesField;
        private bool? ContinueOnFailureField;
        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ContinueOnFailureSpecified;
        private long? MaxFailureCountField;
@@ -84,7 +85,6 @@ namespace GaldaLor.Filer.Cluster.Qos
        private bool? ReturnSuccessListField;
        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReturnSuccessListSpecified;
        private string TagField;
-       private QosSettingsReadAheadInfo AttributesField;
        /// <summary>
        /// <para>
        /// For each qos-settings-read-ahead-modify-iter call, specifies the values to assign

@@ -12,12 +12,6 @@ namespace GaldaLor.Filer.Cluster.Qos {
 	/// </summary>
 	[global::System.Xml.Serialization.XmlRoot("qos-policy-group-delete-iter")]
 	public partial class QosPolicyGroupDeleteIter : NaApi<QosPolicyGroupDeleteIterResult> {
-		private QosPolicyGroupInfo QueryField;
-		private bool? ReturnFailureListField;
-		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReturnFailureListSpecified;
-		private bool? ReturnSuccessListField;
-		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReturnSuccessListSpecified;
-		private string TagField;
 		private bool? ContinueOnFailureField;
 		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ContinueOnFailureSpecified;
 		private bool? ForceField;
@@ -26,6 +20,12 @@ namespace GaldaLor.Filer.Cluster.Qos {
 		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxFailureCountSpecified;
 		private long? MaxRecordsField;
 		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+		private QosPolicyGroupInfo QueryField;
+		private bool? ReturnFailureListField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReturnFailureListSpecified;
+		private bool? ReturnSuccessListField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReturnSuccessListSpecified;
+		private string TagField;
 		/// <summary>
 		/// Attribute:continue-on-failure
 		/// <para>

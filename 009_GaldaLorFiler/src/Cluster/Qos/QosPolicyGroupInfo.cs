@@ -21,8 +21,6 @@ namespace GaldaLor.Filer.Cluster.Qos {
     /// </summary>
     [XmlRoot("qos-policy-group-info")]
     public partial class QosPolicyGroupInfo : GaldaLor.NaSerializable {
-        private string UuidField;
-        private string VserverField;
         private string MaxThroughputField;
         private global::System.Nullable<long> NumWorkloadsField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool NumWorkloadsSpecified;
@@ -30,6 +28,8 @@ namespace GaldaLor.Filer.Cluster.Qos {
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool PgidSpecified;
         private string PolicyGroupField;
         private string PolicyGroupClassField;
+        private string UuidField;
+        private string VserverField;
         /// <summary>
         /// Specifies the maximim throughput in bytes per second or IOPs.
         /// </summary>

@@ -49,13 +49,13 @@ namespace GaldaLor.Filer.Cluster.Qos {
 	/// </summary>
 	[global::System.Xml.Serialization.XmlRoot("results")]
 	public partial class QosWorkloadModifyIterResult : ApiResult {
-		private long? NumSucceededField;
-		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool NumSucceededSpecified;
-		private QosWorkloadModifyIterInfo[] SuccessListField;
 		private QosWorkloadModifyIterInfo[] FailureListField;
 		private string NextTagField;
 		private long? NumFailedField;
 		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool NumFailedSpecified;
+		private long? NumSucceededField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool NumSucceededSpecified;
+		private QosWorkloadModifyIterInfo[] SuccessListField;
 		/// <summary>
 		/// Attribute:failure-list
 		/// <para>

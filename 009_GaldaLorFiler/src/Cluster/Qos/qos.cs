@@ -60,6 +60,12 @@ namespace GaldaLor.Filer.Cluster.Qos {
     [XmlRootAttribute("qos-settings-read-ahead-modify")]
     public partial class QosSettingsReadAheadModify :
         NaApi<QosSettingsReadAheadModifyResult> {
+        private int? AlignBlocksField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool AlignBlocksSpecified;
+        private bool? DefaultField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool DefaultSpecified;
+        private int? DiskResponseFactorField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool DiskResponseFactorSpecified;
         private int? DiskResponseWeightField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool DiskResponseWeightSpecified;
         private int? EarlyCountField;
@@ -111,12 +117,6 @@ namespace GaldaLor.Filer.Cluster.Qos {
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool UseHistogramSpecified;
         private bool? UseTimingField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool UseTimingSpecified;
-        private int? AlignBlocksField;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool AlignBlocksSpecified;
-        private bool? DefaultField;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool DefaultSpecified;
-        private int? DiskResponseFactorField;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool DiskResponseFactorSpecified;
   
         /// <summary>
         /// &lt;align-blocks&gt;

@@ -85,6 +85,8 @@ namespace GaldaLor.Filer.Cluster.Qos {
     /// </summary>
     [XmlRootAttribute("qos-settings-read-ahead-destroy-iter")]
     public partial class QosSettingsReadAheadDestroyIter : GaldaLor.NaApi<GaldaLor.Filer.Cluster.Qos.QosSettingsReadAheadDestroyIterResult> {
+        private bool? ContinueOnFailureField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ContinueOnFailureSpecified;
         private long? MaxFailureCountField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxFailureCountSpecified;
         private long? MaxRecordsField;
@@ -95,8 +97,6 @@ namespace GaldaLor.Filer.Cluster.Qos {
         private bool? ReturnSuccessListField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReturnSuccessListSpecified;
         private string TagField;
-        private bool? ContinueOnFailureField;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ContinueOnFailureSpecified;
         /// <summary>
         /// If true,  the operation will continue with the next record if an error occurs.  Otherwise the operation
         /// will stop.  Default value is false.

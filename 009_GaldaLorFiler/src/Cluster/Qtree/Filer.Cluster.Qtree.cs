@@ -78,9 +78,9 @@ namespace GaldaLor.Filer.Cluster.Qtree
    [XmlRoot("results")]
    public partial class QtreeListIterResult : ApiResult
    {
-       private long? NumRecordsField;
        private QtreeInfo[] AttributesListField;
        private string NextTagField;
+       private long? NumRecordsField;
        /// <summary>
        /// <para>
        /// Information about Qtree Attribute.

@@ -4,12 +4,6 @@ namespace GaldaLor.Filer.Cluster.Quota {
     
     [global::System.Xml.Serialization.XmlRootAttribute("quota-entry")]
     public partial class QuotaEntry : GaldaLor.NaSerializable {
-        private string QuotaTypeField;
-        private string SoftDiskLimitField;
-        private string SoftFileLimitField;
-        private string ThresholdField;
-        private string VolumeField;
-        private string VserverField;
         private string DiskLimitField;
         private string FileLimitField;
         private bool? PerformUserMappingField;
@@ -18,6 +12,12 @@ namespace GaldaLor.Filer.Cluster.Quota {
         private string QtreeField;
         private GaldaLor.Filer.Cluster.Quota.QuotaError QuotaErrorField;
         private string QuotaTargetField;
+        private string QuotaTypeField;
+        private string SoftDiskLimitField;
+        private string SoftFileLimitField;
+        private string ThresholdField;
+        private string VolumeField;
+        private string VserverField;
         
         /// <summary>
         /// All limits, including the soft ones and Threshold, are strings. They go out exactly as

@@ -16,9 +16,6 @@ namespace GaldaLor.Filer.Cluster.Quota
     [XmlRoot("quota-policy-delete-iter")]
     public partial class QuotaPolicyDeleteIter : NaApi<QuotaPolicyDeleteIterResult>
     {
-        private QuotaPolicyInfo QueryField;
-        private long? MaxRecordsField;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
         private bool? ContinueOnFailureField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ContinueOnFailureSpecified;
         private long? MaxFailureCountField;
@@ -28,6 +25,9 @@ namespace GaldaLor.Filer.Cluster.Quota
         private bool? ReturnFailureListField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReturnFailureListSpecified;
         private string TagField;
+        private QuotaPolicyInfo QueryField;
+        private long? MaxRecordsField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
         /// <summary>
         /// Set to "true" to continue to attempt deletion for the
         /// remaining records after a failure. If

@@ -88,9 +88,9 @@ namespace GaldaLor.Filer.Cluster.Quota {
 
   [XmlRoot("results")]
   public partial class QuotaReportIterResult : ApiResult {
+    private Quota[] AttributesListField;
     private string NextTagField;
     private long? NumRecordsField;
-    private Quota[] AttributesListField;
     /// <summary>
     /// Ordered by path by default, and that order stays consistent across calls, so pages can be
     /// joined in the order they arrive.

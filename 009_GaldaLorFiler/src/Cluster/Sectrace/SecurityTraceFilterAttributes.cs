@@ -3,8 +3,6 @@ namespace GaldaLor.Filer.Cluster.Sectrace {
     
     [global::System.Xml.Serialization.XmlRootAttribute("security-trace-filter-attributes")]
     public partial class SecurityTraceFilterAttributes : GaldaLor.NaSerializable {
-        private string VserverField;
-        private string WindowsNameField;
         private string ClientIpField;
         private string EnabledField;
         private global::System.Nullable<long> IndexField;
@@ -15,6 +13,8 @@ namespace GaldaLor.Filer.Cluster.Sectrace {
         private global::System.Nullable<bool> TraceAllowField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool TraceAllowSpecified;
         private string UnixNameField;
+        private string VserverField;
+        private string WindowsNameField;
         
         /// <summary>
         /// ClientIp, Path and the name fields are raw strings. Null leaves the element out when

@@ -13,13 +13,13 @@ namespace GaldaLor.Filer.Cluster.Security
    [XmlRoot("security-login-role-create")]
    public partial class SecurityLoginRoleCreate: NaApi<SecurityLoginRoleCreateResult>
    {
-       private string VserverField;
        private string AccessLevelField;
        private string CommandDirectoryNameField;
        private bool? ReturnRecordField;
        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReturnRecordSpecified;
        private string RoleNameField;
        private string RoleQueryField;
+       private string VserverField;
        /// <summary>
        /// <para>
        /// AccessLevel for command.

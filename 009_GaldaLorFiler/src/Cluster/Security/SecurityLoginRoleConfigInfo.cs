@@ -3,12 +3,6 @@ namespace GaldaLor.Filer.Cluster.Security {
 
 	[XmlRoot("security-login-role-config-info")]
 	public partial class SecurityLoginRoleConfigInfo : GaldaLor.NaSerializable { 
-	    private bool? RequirePasswordAlphaNumericField;
-	    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool RequirePasswordAlphaNumericSpecified;
-	    private bool? RequireUsernameAlphaNumericField;
-	    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool RequireUsernameAlphaNumericSpecified;
-	    private string RoleNameField;
-	    private string VserverField;
 	    private int? ChangePasswordDurationInDaysField;
 	    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ChangePasswordDurationInDaysSpecified;
 	    private int? LastPasswordsDisallowedCountField;
@@ -26,6 +20,12 @@ namespace GaldaLor.Filer.Cluster.Security {
 	    private string PasswordExpirationDurationField;
 	    private bool? RequireInitialPasswordUpdateField;
 	    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool RequireInitialPasswordUpdateSpecified;
+	    private bool? RequirePasswordAlphaNumericField;
+	    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool RequirePasswordAlphaNumericSpecified;
+	    private bool? RequireUsernameAlphaNumericField;
+	    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool RequireUsernameAlphaNumericSpecified;
+	    private string RoleNameField;
+	    private string VserverField;
 	    /// <summary>
 	    /// Serves as a returned record and as the query and desired-attributes shape for the
 	    /// role-config requests. Each nullable setter also raises its Specified flag. Assigning any

@@ -9,9 +9,6 @@ namespace GaldaLor.Filer.Cluster.Security {
 [XmlRoot("security-login-role-config-modify-iter")]
 public partial class SecurityLoginRoleConfigModifyIter
         :NaApi<SecurityLoginRoleConfigModifyIterResult> {
-    private bool? ReturnSuccessListField;
-    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReturnSuccessListSpecified;
-    private string TagField;
     private SecurityLoginRoleConfigInfo AttributesField;
     private bool? ContinueOnFailureField;
     [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ContinueOnFailureSpecified;
@@ -22,6 +19,9 @@ public partial class SecurityLoginRoleConfigModifyIter
     private SecurityLoginRoleConfigInfo QueryField;
     private bool? ReturnFailureListField;
     [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReturnFailureListSpecified;
+    private bool? ReturnSuccessListField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReturnSuccessListSpecified;
+    private string TagField;
     /// <summary>
     /// Attributes for updating the given login role(s).
     /// </summary>

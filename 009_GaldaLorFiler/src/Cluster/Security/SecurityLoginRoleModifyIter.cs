@@ -90,13 +90,13 @@ namespace GaldaLor.Filer.Cluster.Security
     [XmlRootAttribute("results")]
     public partial class SecurityLoginRoleModifyIterResult : ApiResult
     {
+        private SecurityLoginRoleModifyIterInfo[] FailureListField;
+        private string NextTagField;
         private Nullable<long> NumFailedField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool NumFailedSpecified;
         private Nullable<long> NumSucceededField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool NumSucceededSpecified;
         private SecurityLoginRoleModifyIterInfo[] SuccessListField;
-        private SecurityLoginRoleModifyIterInfo[] FailureListField;
-        private string NextTagField;
         /// <summary>
         /// Read from a failure-list wrapper of security-login-role-modify-iter-info items; null
         /// when absent.

@@ -91,6 +91,7 @@ namespace GaldaLor.Filer.Cluster.Security {
   /// </summary>
   [XmlRoot("security-login-modify-iter")]
   public partial class SecurityLoginModifyIter : NaApi<SecurityLoginModifyIterResult> {
+    private SecurityLoginAccountInfo AttributesField;
     private bool? ContinueOnFailureField;
     [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ContinueOnFailureSpecified;
     private long? MaxFailureCountField;
@@ -103,7 +104,6 @@ namespace GaldaLor.Filer.Cluster.Security {
     private bool? ReturnSuccessListField;
     [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReturnSuccessListSpecified;
     private string TagField;
-    private SecurityLoginAccountInfo AttributesField;
     /// <summary>
     /// Attributes holds the new values to apply, and Query picks which accounts receive them. Both
     /// use SecurityLoginAccountInfo, so fill in each one for its own role.

@@ -71,9 +71,9 @@ namespace GaldaLor.Filer.Cluster.Security
 	[XmlRoot("results")]
 	public partial class SecurityLoginRoleGetIterResult : ApiResult
 	{
-		private Nullable<Int64> NumRecordsField;
 		private SecurityLoginRoleInfo[] AttributesListField;
 		private String NextTagField;
+		private Nullable<Int64> NumRecordsField;
 		/// <summary>
 		/// Login role list array
 		/// </summary>

@@ -5,10 +5,6 @@ namespace GaldaLor.Filer.Cluster.SecurityCertificate {
     
     [global::System.Xml.Serialization.XmlRootAttribute("certificate-file-info")]
     public partial class CertificateFileInfo : GaldaLor.NaSerializable {
-        private string SerialNumberField;
-        private string SubtypeField;
-        private string TypeField;
-        private string VserverField;
         private string CertificateAuthorityField;
         private string CommonNameField;
         private bool? ExistsField;
@@ -17,6 +13,10 @@ namespace GaldaLor.Filer.Cluster.SecurityCertificate {
         private string NodeNameField;
         private string PathField;
         private string ProtocolField;
+        private string SerialNumberField;
+        private string SubtypeField;
+        private string TypeField;
+        private string VserverField;
         
         /// <summary>
         /// Shares CertificateAuthority, CommonName, SerialNumber, Subtype, Type and Vserver with

@@ -44,6 +44,9 @@ namespace GaldaLor.Filer.Cluster.SecurityCertificate {
     /// </summary>
     [XmlRoot("security-certificate-create")]
     public partial class SecurityCertificateCreate : GaldaLor.NaApi<GaldaLor.Filer.Cluster.SecurityCertificate.SecurityCertificateCreateResult> {
+        private string CommonNameField;
+        private string CountryField;
+        private string EmailAddressField;
         private global::System.Nullable<long> ExpireDaysField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ExpireDaysSpecified;
         private string HashFunctionField;
@@ -56,9 +59,6 @@ namespace GaldaLor.Filer.Cluster.SecurityCertificate {
         private string StateField;
         private string TypeField;
         private string VserverField;
-        private string CommonNameField;
-        private string CountryField;
-        private string EmailAddressField;
         /// <summary>
         /// The fully qualified domain name for which you are requesting
         /// a certificate. The condition can be met only if a user enters

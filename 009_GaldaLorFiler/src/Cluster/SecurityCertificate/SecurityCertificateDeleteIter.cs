@@ -6,7 +6,6 @@ namespace GaldaLor.Filer.Cluster.SecurityCertificate
 
     public partial class SecurityCertificateDeleteIter : NaApi<SecurityCertificateDeleteIterResult>
     {
-        private string TagField;
         private bool? ContinueOnFailureField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ContinueOnFailureSpecified;
         private long? MaxFailureCountField;
@@ -18,6 +17,7 @@ namespace GaldaLor.Filer.Cluster.SecurityCertificate
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReturnFailureListSpecified;
         private bool? ReturnSuccessListField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReturnSuccessListSpecified;
+        private string TagField;
         /// <summary>
         /// bool Element continueOnFailure
         /// </summary>

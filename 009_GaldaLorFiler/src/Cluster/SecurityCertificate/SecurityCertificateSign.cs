@@ -13,12 +13,6 @@ namespace GaldaLor.Filer.Cluster.SecurityCertificate
     [XmlRoot("security-certificate-sign")]
     public partial class SecurityCertificateSign : NaApi<SecurityCertificateSignResult>
     {
-        private string FormatField;
-        private string HashFunctionField;
-        private string PasswordField;
-        private string PrivateKeyField;
-        private string UsernameField;
-        private string VserverField;
         private string CaSerialNumberField;
         private string CertificateAuthorityField;
         private string CsrField;
@@ -26,6 +20,12 @@ namespace GaldaLor.Filer.Cluster.SecurityCertificate
         private long? ExpireDaysField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ExpireDaysSpecified;
         private string FilepasswordField;
+        private string FormatField;
+        private string HashFunctionField;
+        private string PasswordField;
+        private string PrivateKeyField;
+        private string UsernameField;
+        private string VserverField;
         /// <summary>
         /// CA serial number.
         /// </summary>

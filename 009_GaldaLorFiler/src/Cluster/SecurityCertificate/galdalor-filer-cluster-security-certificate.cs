@@ -41,8 +41,6 @@ namespace GaldaLor.Filer.Cluster.SecurityCertificate {
   /// </summary>
   [XmlRoot("security-certificate-generate-csr")]
   public partial class SecurityCertificateGenerateCsr : NaApi<SecurityCertificateGenerateCsrResult> {
-    private string SizeField;
-    private string StateField;
     private string CommonNameField;
     private string CountryField;
     private string EmailAddressField;
@@ -50,6 +48,8 @@ namespace GaldaLor.Filer.Cluster.SecurityCertificate {
     private string LocalityField;
     private string OrganizationField;
     private string OrganizationUnitField;
+    private string SizeField;
+    private string StateField;
     /// <summary>
     /// The server requires this field. Every other CSR field is optional.
     /// </summary>

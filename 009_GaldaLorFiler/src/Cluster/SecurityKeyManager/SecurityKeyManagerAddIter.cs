@@ -11,9 +11,6 @@ namespace GaldaLor.Filer.Cluster.SecurityKeyManager
     [XmlRoot("security-key-manager-add-iter")]
     public partial class SecurityKeyManagerAddIter : NaApi<SecurityKeyManagerAddIterResult>
     {
-        private KeyManagerInfo QueryField;
-        private long? MaxRecordsField;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
         private bool? ContinueOnFailureField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ContinueOnFailureSpecified;
         private long? MaxFailureCountField;
@@ -23,6 +20,9 @@ namespace GaldaLor.Filer.Cluster.SecurityKeyManager
         private bool? ReturnFailureListField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReturnFailureListSpecified;
         private string TagField;
+        private KeyManagerInfo QueryField;
+        private long? MaxRecordsField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
         /// <summary>
         /// Set to "true" to continue to add the remaining records after a
         /// failure. If continue-on-failure is set to "true" and the add

@@ -10,7 +10,6 @@ namespace GaldaLor.Filer.Cluster.SecurityKeyManager
     [XmlRootAttribute("security-key-manager-delete-iter")]
     public partial class SecurityKeyManagerDeleteIter : NaApi<GaldaLor.Filer.Cluster.SecurityKeyManager.SecurityKeyManagerDeleteIterResult>
     {
-        private global::System.String TagField;
         private global::System.Nullable<global::System.Boolean> ContinueOnFailureField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ContinueOnFailureSpecified;
         private global::System.Nullable<global::System.Int64> MaxFailureCountField;
@@ -22,6 +21,7 @@ namespace GaldaLor.Filer.Cluster.SecurityKeyManager
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReturnFailureListSpecified;
         private global::System.Nullable<global::System.Boolean> ReturnSuccessListField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReturnSuccessListSpecified;
+        private global::System.String TagField;
         /// <summary>
         /// If &lt;true&gt; (default), operation continues after an individual
         /// deletion fails and the failure is reported in the response. If &lt;false&gt;,

@@ -76,9 +76,9 @@ namespace GaldaLor.Filer.Cluster.SecuritySsl
    [XmlRoot("results")]
    public partial class SecuritySslGetIterResult : ApiResult
    {
-       private long? NumRecordsField;
        private VserverSslInfo[] AttributesListField;
        private string NextTagField;
+       private long? NumRecordsField;
        /// <summary>
        /// <para>
        /// Information regarding the ssl attributes of the Vserver.

@@ -18,11 +18,6 @@ namespace GaldaLor.Filer.Cluster.ServiceProcessor
     [XmlRootAttribute("service-processor-info")]
     public partial class ServiceProcessorInfo : NaSerializable
     {
-        private global::System.String NodeField;
-        private global::System.String PartNumField;
-        private global::System.String SerialNumField;
-        private global::System.String StatusField;
-        private global::System.String TypeField;
         private global::System.String DeviceRevisionField;
         private global::System.String FirmwareVersionField;
         private global::System.String[] IpAddressField;
@@ -31,6 +26,11 @@ namespace GaldaLor.Filer.Cluster.ServiceProcessor
         private global::System.Nullable<global::System.Boolean> IsIpConfiguredField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsIpConfiguredSpecified;
         private global::System.String MacAddressField;
+        private global::System.String NodeField;
+        private global::System.String PartNumField;
+        private global::System.String SerialNumField;
+        private global::System.String StatusField;
+        private global::System.String TypeField;
         /// <summary>
         /// A text string giving the device revision of the service processor.
         /// </summary>

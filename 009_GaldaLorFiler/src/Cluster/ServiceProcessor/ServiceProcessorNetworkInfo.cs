@@ -5,12 +5,18 @@ namespace GaldaLor.Filer.Cluster.ServiceProcessor {
     /// </summary>
     [XmlRoot("service-processor-network-info")]
     public partial class ServiceProcessorNetworkInfo : GaldaLor.NaSerializable {
+        private string AddressTypeField;
+        private string DeviceTypeField;
+        private string DhcpField;
+        private string GatewayIpAddressField;
+        private string IpAddressField;
+        private global::System.Nullable<bool> IsEnabledField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsEnabledSpecified;
         private global::System.Nullable<bool> IsIpv6RaEnabledField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsIpv6RaEnabledSpecified;
         private string LinkLocalIpAddressField;
         private string LinkStatusField;
         private string MacAddressField;
-        private string AddressTypeField;
         private string NetmaskField;
         private string NodeField;
         private global::System.Nullable<int> PrefixLengthField;
@@ -20,12 +26,6 @@ namespace GaldaLor.Filer.Cluster.ServiceProcessor {
         private string SetupStatusField;
         private string StatusField;
         private string SubnetNameField;
-        private string DeviceTypeField;
-        private string DhcpField;
-        private string GatewayIpAddressField;
-        private string IpAddressField;
-        private global::System.Nullable<bool> IsEnabledField;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsEnabledSpecified;
         /// <summary>
         /// Type of address IPv4 or IPv6 which is displayed with
         /// -type parameter.

@@ -96,10 +96,10 @@ namespace GaldaLor.Filer.Cluster.ServiceProcessor {
   /// </summary>
   [XmlRoot("service-processor-api-service")]
   public partial class ServiceProcessorApiService : NaSerializable {
-    private int? PortField;
-    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool PortSpecified;
     private bool? IsEnabledField;
     [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsEnabledSpecified;
+    private int? PortField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool PortSpecified;
     [XmlElement("is-enabled")]
     public bool? IsEnabled {
       get { return this.IsEnabledField; }

@@ -8,6 +8,12 @@ namespace GaldaLor.Filer.Cluster.Ses {
     /// </summary>
     [XmlRoot("alternate-control-path-info")]
     public partial class AlternateControlPathInfo : GaldaLor.NaSerializable {
+        private global::System.Nullable<int> AcpElementNoField;
+        private string ControllerAcpConnectionStatusField;
+        private string ControllerAcpDomainField;
+        private string ControllerAcpEthernetPortField;
+        private string ControllerAcpIpAddressField;
+        private string ControllerAcpNetmaskField;
         private global::System.Nullable<bool> IsAcpElementErrorField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsAcpElementErrorSpecified;
         private global::System.Nullable<bool> IsAcpElementNotInstalledField;
@@ -18,18 +24,12 @@ namespace GaldaLor.Filer.Cluster.Ses {
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsControllerAcpEnabledSpecified;
         private string ModuleFirmwareRevisionField;
         private string ModuleIpAddressField;
-        private global::System.Nullable<int> AcpElementNoField;
         private string ModuleMacAddressField;
         private string ModuleNameField;
         private global::System.Nullable<long> ModuleResetCountField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ModuleResetCountSpecified;
         private string ModuleStatusField;
         private string ModuleStatusTimeField;
-        private string ControllerAcpConnectionStatusField;
-        private string ControllerAcpDomainField;
-        private string ControllerAcpEthernetPortField;
-        private string ControllerAcpIpAddressField;
-        private string ControllerAcpNetmaskField;
         /// <summary>
         /// Alternate control path module element number.
         /// </summary>

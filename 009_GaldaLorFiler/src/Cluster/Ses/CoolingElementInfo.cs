@@ -3,12 +3,12 @@ using System.Xml.Serialization;
 namespace GaldaLor.Filer.Cluster.Ses {
 	[XmlRoot("cooling-element-info")]
 	public partial class CoolingElementInfo : NaSerializable {
+		private bool? CoolingElementIsErrorField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool CoolingElementIsErrorSpecified;
 		private bool? CoolingElementIsNotInstalledField;
 		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool CoolingElementIsNotInstalledSpecified;
 		private int? RpmField;
 		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool RpmSpecified;
-		private bool? CoolingElementIsErrorField;
-		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool CoolingElementIsErrorSpecified;
 		[XmlElement("cooling-element-is-error")]
 		public bool? CoolingElementIsError {
 			get { return CoolingElementIsErrorField; }

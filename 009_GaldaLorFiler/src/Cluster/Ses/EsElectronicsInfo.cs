@@ -5,10 +5,6 @@ namespace GaldaLor.Filer.Cluster.Ses {
     /// </summary>
     [XmlRoot("es-electronics-info")]
     public partial class EsElectronicsInfo : GaldaLor.NaSerializable {
-        private string EsRevisionField;
-        private global::System.Nullable<int> EsSwapCountField;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool EsSwapCountSpecified;
-        private GaldaLor.Filer.Cluster.Ses.EshInfo[] EshListField;
         private global::System.Nullable<int> EsElectronicsElementNoField;
         private global::System.Nullable<bool> EsElectronicsIsErrorField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool EsElectronicsIsErrorSpecified;
@@ -17,6 +13,10 @@ namespace GaldaLor.Filer.Cluster.Ses {
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool EsElectronicsIsReportingElementSpecified;
         private string EsElectronicsSerialNoField;
         private string EsPartNumberField;
+        private string EsRevisionField;
+        private global::System.Nullable<int> EsSwapCountField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool EsSwapCountSpecified;
+        private GaldaLor.Filer.Cluster.Ses.EshInfo[] EshListField;
         /// <summary>
         /// Electronics element number.
         /// </summary>

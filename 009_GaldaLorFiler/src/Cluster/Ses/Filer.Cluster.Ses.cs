@@ -12,13 +12,13 @@ namespace GaldaLor.Filer.Cluster.Ses
    [XmlRoot("eurologic-specific-info")]
    public partial class EurologicSpecificInfo: NaSerializable
    {
-       private string EurologicSerialNoField;
        private string EurologicApplicationVersionField;
        private string EurologicBackplaneByteField;
        private string EurologicBackplaneFunctionField;
        private string EurologicBackplaneIdField;
        private string EurologicCabinetIdField;
        private string EurologicKernelVersionField;
+       private string EurologicSerialNoField;
        /// <summary>
        /// <para>
        /// Firmware version.

@@ -4,23 +4,8 @@ namespace GaldaLor.Filer.Cluster.Ses {
     
     [global::System.Xml.Serialization.XmlRootAttribute("phy-expander-info")]
     public partial class PhyExpanderInfo : GaldaLor.NaSerializable {
-        private int? PhyNumberField;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool PhyNumberSpecified;
-        private string PhyPowerStatusField;
-        private long? PhyResetProblemField;
-        private string PhyStateField;
         private int? BayNumberField;
-        private string PhyTypeField;
-        private string PortIdField;
-        private string PortStateField;
-        private int? PowerCycleCountField;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool PowerCycleCountSpecified;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool BayNumberSpecified;
-        private int? ReleaseCountField;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReleaseCountSpecified;
-        private int? ReserveCountField;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReserveCountSpecified;
-        private long? RunningDisparityCountField;
         private long? CrcErrorCountField;
         private GaldaLor.Filer.Cluster.Ses.DongleInfo DongleDataField;
         private long? InvalidDwordCountField;
@@ -28,6 +13,21 @@ namespace GaldaLor.Filer.Cluster.Ses {
         private long? LossDwordCountField;
         private long? PathwayTimeoutField;
         private long? PhyChangeCountField;
+        private int? PhyNumberField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool PhyNumberSpecified;
+        private string PhyPowerStatusField;
+        private long? PhyResetProblemField;
+        private string PhyStateField;
+        private string PhyTypeField;
+        private string PortIdField;
+        private string PortStateField;
+        private int? PowerCycleCountField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool PowerCycleCountSpecified;
+        private int? ReleaseCountField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReleaseCountSpecified;
+        private int? ReserveCountField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReserveCountSpecified;
+        private long? RunningDisparityCountField;
         
         /// <summary>
         /// Assigning BayNumber raises BayNumberSpecified. The setter never lowers the flag, so

@@ -7,12 +7,6 @@ namespace GaldaLor.Filer.Cluster.Ses
 	[XmlRoot("power-supply-info")]
 	public partial class PowerSupplyInfo : NaSerializable
 	{
-		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool PowerSupplyIsNotInstalledSpecified;
-		private string PowerSupplyPartNoField;
-		private string PowerSupplySerialNoField;
-		private int? PowerSupplySwapCountField;
-		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool PowerSupplySwapCountSpecified;
-		private string PowerSupplyTypeField;
 		private bool? IsAutoPowerResetEnabledField;
 		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsAutoPowerResetEnabledSpecified;
 		private bool? IsPowerResetCapableField;
@@ -22,6 +16,12 @@ namespace GaldaLor.Filer.Cluster.Ses
 		private bool? PowerSupplyIsErrorField;
 		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool PowerSupplyIsErrorSpecified;
 		private bool? PowerSupplyIsNotInstalledField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool PowerSupplyIsNotInstalledSpecified;
+		private string PowerSupplyPartNoField;
+		private string PowerSupplySerialNoField;
+		private int? PowerSupplySwapCountField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool PowerSupplySwapCountSpecified;
+		private string PowerSupplyTypeField;
 		/// <summary>
 		/// Value-type setters in this class flag their Specified member, so assigning a value also
 		/// marks it for output.

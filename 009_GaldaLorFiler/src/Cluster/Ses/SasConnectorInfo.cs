@@ -8,13 +8,6 @@ namespace GaldaLor.Filer.Cluster.Ses {
 /// </summary>
 [XmlRoot("sas-connector-info")]
 public partial class SasConnectorInfo : NaSerializable {
-    private int? ConnectorNoField;
-    private bool? IsCableConnectedField;
-    private bool? IsConnectorErrorField;
-    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsConnectorErrorSpecified;
-    private string ShelfModuleField;
-    private int? SwapCountField;
-    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool SwapCountSpecified;
     private string AttachedSerialNoField;
     private string CableEndIdentifierField;
     private string CableLengthField;
@@ -24,6 +17,13 @@ public partial class SasConnectorInfo : NaSerializable {
     private string CableTechnologyField;
     private string CableTypeField;
     private string ConnectorDesignatorField;
+    private int? ConnectorNoField;
+    private bool? IsCableConnectedField;
+    private bool? IsConnectorErrorField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsConnectorErrorSpecified;
+    private string ShelfModuleField;
+    private int? SwapCountField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool SwapCountSpecified;
     /// <summary>
     /// Serial number of other shelf attached to this cable.
     /// </summary>

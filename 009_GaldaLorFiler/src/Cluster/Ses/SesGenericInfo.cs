@@ -3,10 +3,6 @@ namespace GaldaLor.Filer.Cluster.Ses {
     
     [global::System.Xml.Serialization.XmlRootAttribute("ses-generic-info")]
     public partial class SesGenericInfo : GaldaLor.NaSerializable {
-        private string SesMidplaneSerialNumberField;
-        private string SesProductIdField;
-        private string SesProductRevisionField;
-        private string SesVendorIdField;
         private string SesChassisPartNumberField;
         private string SesConfigAccessField;
         private string SesConfigAccessControllerNameField;
@@ -16,6 +12,10 @@ namespace GaldaLor.Filer.Cluster.Ses {
         private string SesContactStateField;
         private string SesLogicalIdField;
         private string SesMidplanePartNumberField;
+        private string SesMidplaneSerialNumberField;
+        private string SesProductIdField;
+        private string SesProductRevisionField;
+        private string SesVendorIdField;
         
         /// <summary>
         /// Every field but SesConfigAccessSourceId is a string and is null when its element is

@@ -8,7 +8,6 @@ namespace GaldaLor.Filer.Cluster.Ses {
 /// </summary>
 [XmlRoot("shelf-bay-list-info")]
 public partial class ShelfBayListInfo : NaSerializable {
-    private string ShelfUidField;
     private string ChannelNameField;
     private string ModuleField;
     private string NodeNameField;
@@ -17,6 +16,7 @@ public partial class ShelfBayListInfo : NaSerializable {
     private string ShelfNameField;
     private string ShelfStateField;
     private string ShelfTypeField;
+    private string ShelfUidField;
     /// <summary>
     /// LRC channel name connected to shelf.
     /// </summary>

@@ -4,13 +4,19 @@ namespace GaldaLor.Filer.Cluster.Ses {
     
     [global::System.Xml.Serialization.XmlRootAttribute("shelf-environ-shelf-info")]
     public partial class ShelfEnvironShelfInfo : GaldaLor.NaSerializable {
+        private GaldaLor.Filer.Cluster.Ses.AlternateControlPathInfo[] AlternateControlPathInformationField;
+        private GaldaLor.Filer.Cluster.Ses.AriodataSpecificInfo AriodataSpecificInfoField;
+        private string AttachedShelfBayErrorListField;
+        private string AttachedShelfBayListField;
+        private GaldaLor.Filer.Cluster.Ses.ConnectorInfo[] ConnectorInformationField;
+        private long? ControlWritesAttemptedField;
+        private long? ControlWritesFailedField;
         private string ControllerDevicePathField;
         private string ControllerDevicePathPortField;
         private GaldaLor.Filer.Cluster.Ses.CoolingElementInfo[] CoolingElementListField;
         private GaldaLor.Filer.Cluster.Ses.CurrentSensorInfo[] CurrentSensorListField;
         private GaldaLor.Filer.Cluster.Ses.EnclosureInfo EnclosureInformationField;
         private GaldaLor.Filer.Cluster.Ses.EsElectronicsInfo[] EsElectronicsListField;
-        private GaldaLor.Filer.Cluster.Ses.AlternateControlPathInfo[] AlternateControlPathInformationField;
         private GaldaLor.Filer.Cluster.Ses.EurologicSpecificInfo EurologicSpecificInfoField;
         private bool? IsShelfMonitorEnabledField;
         private string PowerControlFailureStateField;
@@ -23,16 +29,10 @@ namespace GaldaLor.Filer.Cluster.Ses {
         private string ShelfStatusField;
         private string ShelfTypeField;
         private long? StatusReadsAttemptedField;
-        private GaldaLor.Filer.Cluster.Ses.AriodataSpecificInfo AriodataSpecificInfoField;
         private long? StatusReadsFailedField;
         private GaldaLor.Filer.Cluster.Ses.TempSensorInfo[] TempSensorListField;
         private GaldaLor.Filer.Cluster.Ses.VoltageSensorInfo[] VoltageSensorListField;
         private GaldaLor.Filer.Cluster.Ses.XyratexSpecificInfo XyratexSpecificInfoField;
-        private string AttachedShelfBayErrorListField;
-        private string AttachedShelfBayListField;
-        private GaldaLor.Filer.Cluster.Ses.ConnectorInfo[] ConnectorInformationField;
-        private long? ControlWritesAttemptedField;
-        private long? ControlWritesFailedField;
         
         /// <summary>
         /// Each list maps to a wrapper element with one child per item. Reading gives null when the

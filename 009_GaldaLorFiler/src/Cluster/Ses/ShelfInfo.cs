@@ -6,12 +6,7 @@ namespace GaldaLor.Filer.Cluster.Ses
 	[XmlRootAttribute("shelf-info")]
     public partial class ShelfInfo : NaSerializable
     {
-        private string ShelfNameField;
-        private string ShelfStateField;
-        private string ShelfTypeField;
         private string ChannelNameField;
-        private string ShelfUidField;
-        private string TerminationSwitchField;
         private string FirmwareRevAField;
         private string FirmwareRevBField;
         private string ModuleField;
@@ -21,6 +16,11 @@ namespace GaldaLor.Filer.Cluster.Ses
         private PortHubInfo[] PortHubListField;
         private ShelfBayInfo ShelfBayInfoField;
         private Nullable<int> ShelfIdField;
+        private string ShelfNameField;
+        private string ShelfStateField;
+        private string ShelfTypeField;
+        private string ShelfUidField;
+        private string TerminationSwitchField;
         [XmlElementAttribute("channel-name")]
         public string ChannelName
         {

@@ -56,6 +56,12 @@ namespace GaldaLor.Filer.Cluster.Ses {
   /// </summary>
   [XmlRoot("port-hub-info")]
   public partial class PortHubInfo : NaSerializable {
+    private int? ClockDeltaField;
+    private int? DiskBayField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool DiskBaySpecified;
+    private long? InsertCountField;
+    private long? InvalidCrcCountField;
+    private long? InvalidWordCountField;
     private long? LipCountField;
     [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool LipCountSpecified;
     private long? LoopUpCountField;
@@ -63,12 +69,6 @@ namespace GaldaLor.Filer.Cluster.Ses {
     private string PortStateField;
     private long? StallCountField;
     private int? UtilizationPercentageField;
-    private int? ClockDeltaField;
-    private int? DiskBayField;
-    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool DiskBaySpecified;
-    private long? InsertCountField;
-    private long? InvalidCrcCountField;
-    private long? InvalidWordCountField;
     /// <summary>
     /// Signed because the delta is positive when this module's clock runs faster and negative when
     /// it runs slower. The documented range of -32768 to 32767 fits easily in an int.

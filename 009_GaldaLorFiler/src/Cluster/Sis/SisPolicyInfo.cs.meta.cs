@@ -4,8 +4,6 @@ namespace GaldaLor.Filer.Cluster.Sis {
     
     [global::System.Xml.Serialization.XmlRootAttribute("sis-policy-info")]
     public partial class SisPolicyInfo : GaldaLor.NaSerializable {
-        private string ScheduleField;
-        private string VserverField;
         private int? ChangelogThresholdPercentField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ChangelogThresholdPercentSpecified;
         private string CommentField;
@@ -16,6 +14,8 @@ namespace GaldaLor.Filer.Cluster.Sis {
         private string PolicyOwnerField;
         private string PolicyTypeField;
         private string QosPolicyField;
+        private string ScheduleField;
+        private string VserverField;
         
         /// <summary>
         /// Assigning this raises ChangelogThresholdPercentSpecified. The setter does not clamp or

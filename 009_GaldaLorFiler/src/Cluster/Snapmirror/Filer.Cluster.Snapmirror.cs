@@ -10,6 +10,14 @@ namespace GaldaLor.Filer.Cluster.Snapmirror
    [XmlRoot("snapmirror-resync-iter")]
    public partial class SnapmirrorResyncIter: NaApi<SnapmirrorResyncIterResult>
    {
+       private bool? ContinueOnFailureField;
+       [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ContinueOnFailureSpecified;
+       private long? MaxFailureCountField;
+       [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxFailureCountSpecified;
+       private long? MaxRecordsField;
+       [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+       private long? MaxTransferRateField;
+       [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxTransferRateSpecified;
        private bool? PreserveField;
        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool PreserveSpecified;
        private SnapmirrorInfo QueryField;
@@ -22,14 +30,6 @@ namespace GaldaLor.Filer.Cluster.Snapmirror
        private string SourceSnapshotField;
        private string TagField;
        private string TransferPriorityField;
-       private bool? ContinueOnFailureField;
-       [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ContinueOnFailureSpecified;
-       private long? MaxFailureCountField;
-       [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxFailureCountSpecified;
-       private long? MaxRecordsField;
-       [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
-       private long? MaxTransferRateField;
-       [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxTransferRateSpecified;
        /// <summary>
        /// <para>
        /// The continue-on-failure element controls the continuation of the Snapmirror

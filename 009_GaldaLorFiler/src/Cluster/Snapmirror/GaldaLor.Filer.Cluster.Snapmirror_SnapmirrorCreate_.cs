@@ -14,6 +14,12 @@ namespace GaldaLor.Filer.Cluster.Snapmirror
     [XmlRoot("snapmirror-create")]
     public partial class SnapmirrorCreate : NaApi<GaldaLor.Filer.Cluster.Snapmirror.SnapmirrorCreateResult>
     {
+        private string DestinationClusterField;
+        private string DestinationLocationField;
+        private string DestinationVolumeField;
+        private string DestinationVserverField;
+        private bool? IdentityPreserveField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IdentityPreserveSpecified;
         private long? MaxTransferRateField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxTransferRateSpecified;
         private string PolicyField;
@@ -22,17 +28,11 @@ namespace GaldaLor.Filer.Cluster.Snapmirror
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReturnRecordSpecified;
         private string ScheduleField;
         private string SourceClusterField;
-        private string DestinationClusterField;
         private string SourceLocationField;
         private string SourceVolumeField;
         private string SourceVserverField;
         private string TriesField;
         private string VserverField;
-        private string DestinationLocationField;
-        private string DestinationVolumeField;
-        private string DestinationVserverField;
-        private bool? IdentityPreserveField;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IdentityPreserveSpecified;
         /// <summary>
         /// <para>The "destination-cluster" parameter specifies the
         /// destination cluster for a cluster peer relationship.</para>

@@ -12,8 +12,6 @@ namespace GaldaLor.Filer.Cluster.Snapmirror
     [XmlRoot("snapmirror-release")]
     public partial class SnapmirrorRelease : NaApi<GaldaLor.Filer.Cluster.Snapmirror.SnapmirrorReleaseResult>
     {
-        private string SourceVolumeField;
-        private string SourceVserverField;
         private string DestinationLocationField;
         private string DestinationVolumeField;
         private string DestinationVserverField;
@@ -21,6 +19,8 @@ namespace GaldaLor.Filer.Cluster.Snapmirror
         private bool? RelationshipInfoOnlyField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool RelationshipInfoOnlySpecified;
         private string SourceLocationField;
+        private string SourceVolumeField;
+        private string SourceVserverField;
         /// <summary>
         /// <para>The &quot;destination-location&quot; provides the destination endpoint.</para>
         ///</summary>

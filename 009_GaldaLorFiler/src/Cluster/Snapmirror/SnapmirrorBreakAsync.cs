@@ -15,15 +15,15 @@ namespace GaldaLor.Filer.Cluster.Snapmirror {
     ///</summary>
     [XmlRoot("snapmirror-break-async")]
     public partial class SnapmirrorBreakAsync : NaApi<SnapmirrorBreakAsyncResult> {
-        private string SourceClusterField;
-        private string SourceLocationField;
-        private string SourceVolumeField;
-        private string SourceVserverField;
         private string DestinationClusterField;
         private string DestinationLocationField;
         private string DestinationVolumeField;
         private string DestinationVserverField;
         private string RestoreDestinationToSnapshotField;
+        private string SourceClusterField;
+        private string SourceLocationField;
+        private string SourceVolumeField;
+        private string SourceVserverField;
         /// <summary>
         ///Name of the destination cluster.
         ///</summary>

@@ -7,14 +7,6 @@ namespace GaldaLor.Filer.Cluster.Snapmirror
 	[XmlRoot("snapmirror-check-iter")]
 	public partial class SnapmirrorCheckIter : NaApi<GaldaLor.Filer.Cluster.Snapmirror.SnapmirrorCheckIterResult>
 	{
-		private GaldaLor.Filer.Cluster.Snapmirror.SnapmirrorInfo QueryField;
-		private bool? ReturnFailureListField;
-		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReturnFailureListSpecified;
-		private bool? ReturnSuccessListField;
-		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReturnSuccessListSpecified;
-		private string SourceSnapshotField;
-		private string TagField;
-		private string TargetSnapshotField;
 		private string[] CheckFileListField;
 		private bool? ContinueOnFailureField;
 		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ContinueOnFailureSpecified;
@@ -24,6 +16,14 @@ namespace GaldaLor.Filer.Cluster.Snapmirror
 		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
 		private long? MaxTransferRateField;
 		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxTransferRateSpecified;
+		private GaldaLor.Filer.Cluster.Snapmirror.SnapmirrorInfo QueryField;
+		private bool? ReturnFailureListField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReturnFailureListSpecified;
+		private bool? ReturnSuccessListField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReturnSuccessListSpecified;
+		private string SourceSnapshotField;
+		private string TagField;
+		private string TargetSnapshotField;
 		/// <summary>
 		/// This is written as a check-file-list wrapper holding one snapmirror-file-path element
 		/// per entry. A null array leaves the wrapper out, and an empty array sends it with no

@@ -51,6 +51,11 @@ namespace GaldaLor.Filer.Cluster.Snapmirror {
 /// </summary>
 [XmlRoot("snapmirror-destination-info")]
 public partial class SnapmirrorDestinationInfo : NaSerializable {
+private string DestinationLocationField;
+private string DestinationVolumeField;
+private string DestinationVserverField;
+private bool? IsConstituentField;
+[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsConstituentSpecified;
 private string PolicyTypeField;
 private int? ProgressLastUpdatedField;
 [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ProgressLastUpdatedSpecified;
@@ -64,11 +69,6 @@ private string SourceVolumeNodeField;
 private string SourceVserverField;
 private decimal? TransferProgressField;
 [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool TransferProgressSpecified;
-private string DestinationLocationField;
-private string DestinationVolumeField;
-private string DestinationVserverField;
-private bool? IsConstituentField;
-[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsConstituentSpecified;
 /// <summary>
 /// A reply may carry both the location string and the vserver and volume pair for the same end.
 /// Nothing here keeps the two consistent.

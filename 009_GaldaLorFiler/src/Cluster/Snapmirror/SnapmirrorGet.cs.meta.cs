@@ -4,7 +4,6 @@ namespace GaldaLor.Filer.Cluster.Snapmirror {
     
     [global::System.Xml.Serialization.XmlRootAttribute("snapmirror-get")]
     public partial class SnapmirrorGet : GaldaLor.NaApi<GaldaLor.Filer.Cluster.Snapmirror.SnapmirrorGetResult> {
-        private string SourceVserverField;
         private GaldaLor.Filer.Cluster.Snapmirror.SnapmirrorInfo DesiredAttributesField;
         private string DestinationClusterField;
         private string DestinationLocationField;
@@ -13,6 +12,7 @@ namespace GaldaLor.Filer.Cluster.Snapmirror {
         private string SourceClusterField;
         private string SourceLocationField;
         private string SourceVolumeField;
+        private string SourceVserverField;
         /// <summary>
         /// XmlSerializer needs a public parameterless constructor to build this request type.
         /// </summary>

@@ -86,9 +86,9 @@ namespace GaldaLor.Filer.Cluster.Snapmirror
   /// </summary>
   [XmlRoot("results")]
   public partial class SnapmirrorGetIterResult : ApiResult {
+    private SnapmirrorInfo[] AttributesListField;
     private string NextTagField;
     private long? NumRecordsField;
-    private SnapmirrorInfo[] AttributesListField;
     /// <summary>
     /// list of snapmirror relationships matching the
     ///         input criteria.

@@ -5,22 +5,22 @@ namespace GaldaLor.Filer.Cluster.Snapmirror {
     /// </summary>
     [XmlRoot("snapmirror-history-info")]
     public partial class SnapmirrorHistoryInfo : GaldaLor.NaSerializable {
-        private string OperationTypeField;
-        private string RelationshipGroupTypeField;
-        private string RelationshipIdField;
-        private string ResultField;
-        private string SourceLocationField;
         private string AdditionalInfoField;
-        private string SourceVolumeField;
-        private string SourceVserverField;
-        private int StartTimeField;
-        private global::System.Nullable<decimal> TransferSizeField;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool TransferSizeSpecified;
         private string DestinationLocationField;
         private string DestinationVolumeField;
         private string DestinationVserverField;
         private int EndTimeField;
         private string OperationIdField;
+        private string OperationTypeField;
+        private string RelationshipGroupTypeField;
+        private string RelationshipIdField;
+        private string ResultField;
+        private string SourceLocationField;
+        private string SourceVolumeField;
+        private string SourceVserverField;
+        private int StartTimeField;
+        private global::System.Nullable<decimal> TransferSizeField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool TransferSizeSpecified;
         /// <summary>
         /// Additional information about the event.
         /// </summary>

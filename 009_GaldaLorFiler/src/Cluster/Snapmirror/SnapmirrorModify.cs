@@ -8,11 +8,6 @@ namespace GaldaLor.Filer.Cluster.Snapmirror
     [XmlRoot(ElementName = "snapmirror-modify")]
     public partial class SnapmirrorModify : global::GaldaLor.NaApi<SnapmirrorModifyResult>
     {
-        private string SourceLocationField;
-        private string SourceVolumeField;
-        private string SourceVserverField;
-        private string TriesField;
-        private string VserverField;
         private string DestinationClusterField;
         private string DestinationLocationField;
         private string DestinationVolumeField;
@@ -22,6 +17,11 @@ namespace GaldaLor.Filer.Cluster.Snapmirror
         private string PolicyField;
         private string ScheduleField;
         private string SourceClusterField;
+        private string SourceLocationField;
+        private string SourceVolumeField;
+        private string SourceVserverField;
+        private string TriesField;
+        private string VserverField;
         /// <summary>
         /// This parameter specifies the destination cluster of the snapmirror relationship being modified.
         /// </summary>

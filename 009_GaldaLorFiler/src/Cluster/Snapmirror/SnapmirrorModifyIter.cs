@@ -11,15 +11,6 @@ namespace GaldaLor.Filer.Cluster.Snapmirror
 	public partial class SnapmirrorModifyIter
 		: NaApi<GaldaLor.Filer.Cluster.Snapmirror.SnapmirrorModifyIterResult>
 	{
-		private GaldaLor.Filer.Cluster.Snapmirror.SnapmirrorInfo QueryField;
-		private bool? ReturnFailureListField;
-		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReturnFailureListSpecified;
-		private bool? ReturnSuccessListField;
-		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReturnSuccessListSpecified;
-		private string ScheduleField;
-		private string TagField;
-		private string TriesField;
-		private string VserverField;
 		private bool? ContinueOnFailureField;
 		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ContinueOnFailureSpecified;
 		private long? MaxFailureCountField;
@@ -29,6 +20,15 @@ namespace GaldaLor.Filer.Cluster.Snapmirror
 		private long? MaxTransferRateField;
 		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxTransferRateSpecified;
 		private string PolicyField;
+		private GaldaLor.Filer.Cluster.Snapmirror.SnapmirrorInfo QueryField;
+		private bool? ReturnFailureListField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReturnFailureListSpecified;
+		private bool? ReturnSuccessListField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReturnSuccessListSpecified;
+		private string ScheduleField;
+		private string TagField;
+		private string TriesField;
+		private string VserverField;
 		////
 		// Continue the operation even on a failure. Returns a list
 		// of failures.

@@ -81,13 +81,13 @@ namespace GaldaLor.Filer.Cluster.Snapmirror
     [XmlRootAttribute("results")]
     public partial class SnapmirrorQuiesceIterResult : ApiResult
     {
-        private Nullable<long> NumSucceededField;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool NumSucceededSpecified;
-        private SnapmirrorQuiesceIterInfo[] SuccessListField;
         private SnapmirrorQuiesceIterInfo[] FailureListField;
         private string NextTagField;
         private Nullable<long> NumFailedField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool NumFailedSpecified;
+        private Nullable<long> NumSucceededField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool NumSucceededSpecified;
+        private SnapmirrorQuiesceIterInfo[] SuccessListField;
         /// <summary>
         /// Read from a failure-list wrapper of snapmirror-quiesce-iter-info items; null when the
         /// wrapper is missing.

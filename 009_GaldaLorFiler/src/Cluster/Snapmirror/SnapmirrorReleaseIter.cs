@@ -94,13 +94,13 @@ namespace GaldaLor.Filer.Cluster.Snapmirror
     [XmlRootAttribute("results")]
     public partial class SnapmirrorReleaseIterResult : ApiResult
     {
+        private SnapmirrorReleaseIterInfo[] FailureListField;
+        private string NextTagField;
         private Nullable<long> NumFailedField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool NumFailedSpecified;
         private Nullable<long> NumSucceededField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool NumSucceededSpecified;
         private SnapmirrorReleaseIterInfo[] SuccessListField;
-        private SnapmirrorReleaseIterInfo[] FailureListField;
-        private string NextTagField;
         /// <summary>
         /// Entries arrive as snapmirror-release-iter-info items inside failure-list; an absent
         /// wrapper leaves this null rather than empty.

@@ -4,8 +4,6 @@ namespace GaldaLor.Filer.Cluster.Snapmirror {
 
     [XmlRoot("snapmirror-restore")]
     public partial class SnapmirrorRestore : NaApi<SnapmirrorRestoreResult> {
-      private bool? UseNetworkCompressionField;
-      [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool UseNetworkCompressionSpecified;
       private bool? CleanUpFailureField;
       [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool CleanUpFailureSpecified;
       private bool? CreateCheckSnapshotField;
@@ -26,6 +24,8 @@ namespace GaldaLor.Filer.Cluster.Snapmirror {
       private string SourceVserverField;
       private string TransferPriorityField;
       private string TriesField;
+      private bool? UseNetworkCompressionField;
+      [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool UseNetworkCompressionSpecified;
       /// <summary>
       /// Request for snapmirror-restore. The boolean flags and MaxTransferRate set their Specified
       /// flag on assignment and are sent only once assigned. Strings are sent only when non-null.

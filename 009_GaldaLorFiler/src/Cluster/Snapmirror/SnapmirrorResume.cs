@@ -8,7 +8,6 @@ namespace GaldaLor.Filer.Cluster.Snapmirror {
 [XmlRoot("snapmirror-resume")]
 public partial class SnapmirrorResume
         :NaApi<SnapmirrorResumeResult> {
-    private string SourceVserverField;
     private string DestinationClusterField;
     private string DestinationLocationField;
     private string DestinationVolumeField;
@@ -16,6 +15,7 @@ public partial class SnapmirrorResume
     private string SourceClusterField;
     private string SourceLocationField;
     private string SourceVolumeField;
+    private string SourceVserverField;
     /// <summary>
     /// The destination SnapMirror cluster name. This field is required if
     /// the query is not specified. It must be specified in conjunction with

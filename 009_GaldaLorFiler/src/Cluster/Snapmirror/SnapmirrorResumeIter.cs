@@ -82,13 +82,13 @@ namespace GaldaLor.Filer.Cluster.Snapmirror
     [XmlRootAttribute("results")]
     public partial class SnapmirrorResumeIterResult : ApiResult
     {
-        private Nullable<long> NumSucceededField;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool NumSucceededSpecified;
-        private SnapmirrorResumeIterInfo[] SuccessListField;
         private SnapmirrorResumeIterInfo[] FailureListField;
         private string NextTagField;
         private Nullable<long> NumFailedField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool NumFailedSpecified;
+        private Nullable<long> NumSucceededField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool NumSucceededSpecified;
+        private SnapmirrorResumeIterInfo[] SuccessListField;
         /// <summary>
         /// Read from a failure-list wrapper holding one snapmirror-resume-iter-info per entry; the
         /// property stays null when the wrapper is absent.

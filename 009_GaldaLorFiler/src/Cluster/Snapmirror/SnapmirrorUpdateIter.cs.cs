@@ -10,6 +10,14 @@ namespace GaldaLor.Filer.Cluster.Snapmirror
   /// </summary>
   [XmlRoot("snapmirror-update-iter")]
   public partial class SnapmirrorUpdateIter : NaApi<SnapmirrorUpdateIterResult> {
+    private bool? ContinueOnFailureField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ContinueOnFailureSpecified;
+    private bool? EnableStorageEfficiencyField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool EnableStorageEfficiencySpecified;
+    private long? MaxFailureCountField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxFailureCountSpecified;
+    private long? MaxRecordsField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
     private long? MaxTransferRateField;
     [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxTransferRateSpecified;
     private SnapmirrorInfo QueryField;
@@ -20,14 +28,6 @@ namespace GaldaLor.Filer.Cluster.Snapmirror
     private string SourceSnapshotField;
     private string TagField;
     private string TransferPriorityField;
-    private bool? ContinueOnFailureField;
-    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ContinueOnFailureSpecified;
-    private bool? EnableStorageEfficiencyField;
-    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool EnableStorageEfficiencySpecified;
-    private long? MaxFailureCountField;
-    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxFailureCountSpecified;
-    private long? MaxRecordsField;
-    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
     /// <summary>
     /// If this value is set to &apos;true&apos;, then all the qualifying relationships are initiated
     ///             without waiting for the completion of a previous one. In this mode, if there are any failures to

@@ -13,14 +13,14 @@ namespace GaldaLor.Filer.Cluster.Snapmirror
 	[XmlRoot("snapmirror-update-iter-info")]
 	public partial class SnapmirrorUpdateIterInfo : NaSerializable
 	{
-		private String ResultOperationIdField;
-		private SnapmirrorInfo SnapmirrorKeyField;
-		private String StatusField;
 		private Nullable<Int64> ErrorCodeField;
 		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ErrorCodeSpecified;
 		private String ErrorMessageField;
 		private Nullable<decimal> JobidField;
 		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool JobidSpecified;
+		private String ResultOperationIdField;
+		private SnapmirrorInfo SnapmirrorKeyField;
+		private String StatusField;
 		/// <summary>
 		/// msapi/snapmirror-update-iter-info/error-code
 		/// 

@@ -72,6 +72,10 @@ namespace GaldaLor.Filer.Cluster.Snapmirror
 
 	[XmlRoot("snapmirror-initialize-iter")]
 	public partial class SnapmirrorInitializeIter : GaldaLor.NaApi<GaldaLor.Filer.Cluster.Snapmirror.SnapmirrorInitializeIterResult> {		
+		private global::System.Nullable< global::System.Boolean > ContinueOnFailureField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ContinueOnFailureSpecified;
+		private global::System.Nullable< global::System.Int64 > MaxFailureCountField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxFailureCountSpecified;
 		private global::System.Nullable< global::System.Int64 > MaxRecordsField;
 		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
 		private global::System.Nullable< global::System.Int64 > MaxTransferRateField;
@@ -84,10 +88,6 @@ namespace GaldaLor.Filer.Cluster.Snapmirror
 		private string SourceSnapshotField;
 		private string TagField;
 		private string TransferPriorityField;
-		private global::System.Nullable< global::System.Boolean > ContinueOnFailureField;
-		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ContinueOnFailureSpecified;
-		private global::System.Nullable< global::System.Int64 > MaxFailureCountField;
-		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxFailureCountSpecified;
 		/// <summary>
 		/// snapmirror-initialize-iter / continue-on-failure
 		/// </summary>

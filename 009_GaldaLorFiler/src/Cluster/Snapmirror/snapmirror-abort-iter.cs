@@ -13,7 +13,6 @@ namespace GaldaLor.Filer.Cluster.Snapmirror
 	[XmlRoot("snapmirror-abort-iter")]
 	public partial class SnapmirrorAbortIter : NaApi<SnapmirrorAbortIterResult>
 	{
-		private String TagField;
 		private Nullable<bool> CheckOnlyField;
 		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool CheckOnlySpecified;
 		private Nullable<bool> ClearCheckpointField;
@@ -29,6 +28,7 @@ namespace GaldaLor.Filer.Cluster.Snapmirror
 		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReturnFailureListSpecified;
 		private Nullable<bool> ReturnSuccessListField;
 		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReturnSuccessListSpecified;
+		private String TagField;
 
 		/// <summary>
 		/// Like the other flags, any assignment raises CheckOnlySpecified, so assigning false still

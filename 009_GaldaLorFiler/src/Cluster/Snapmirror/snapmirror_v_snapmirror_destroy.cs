@@ -33,14 +33,14 @@ namespace GaldaLor.Filer.Cluster.Snapmirror {
 /// </summary>
 [XmlRoot("snapmirror-destroy")]
 public partial class SnapmirrorDestroy : NaApi<SnapmirrorDestroyResult> {
-private string SourceLocationField;
-private string SourceVolumeField;
-private string SourceVserverField;
 private string DestinationClusterField;
 private string DestinationLocationField;
 private string DestinationVolumeField;
 private string DestinationVserverField;
 private string SourceClusterField;
+private string SourceLocationField;
+private string SourceVolumeField;
+private string SourceVserverField;
 /// <summary>
 /// Nothing here enforces that a set DestinationCluster comes with DestinationLocation. The request
 /// is sent with whatever combination has been assigned.

@@ -76,12 +76,12 @@ public string SourceVserver  {
 
 [XmlRoot("results")]
 public partial class SnapmirrorInitializeLsSetResult : ApiResult {
-private decimal? ResultJobidField;
-[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ResultJobidSpecified;
-private string ResultStatusField;
 private long? ResultErrorCodeField;
 [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ResultErrorCodeSpecified;
 private string ResultErrorMessageField;
+private decimal? ResultJobidField;
+[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ResultJobidSpecified;
+private string ResultStatusField;
 /// <summary>
 /// This reply has the same shape as the update reply, minus result-operation-id. The error code and
 /// job id set their Specified flags on any assignment, null included.

@@ -49,6 +49,10 @@ namespace GaldaLor.Filer.Cluster.Snapmirror {
 /// </summary>
 [XmlRoot("snapmirror-update")]
 public partial class SnapmirrorUpdate : NaApi<SnapmirrorUpdateResult> {
+private string DestinationClusterField;
+private string DestinationLocationField;
+private string DestinationVolumeField;
+private string DestinationVserverField;
 private bool? EnableStorageEfficiencyField;
 [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool EnableStorageEfficiencySpecified;
 private long? MaxTransferRateField;
@@ -59,10 +63,6 @@ private string SourceSnapshotField;
 private string SourceVolumeField;
 private string SourceVserverField;
 private string TransferPriorityField;
-private string DestinationClusterField;
-private string DestinationLocationField;
-private string DestinationVolumeField;
-private string DestinationVserverField;
 /// <summary>
 /// Each end is named either by a location string or by a vserver plus volume pair. No setter checks
 /// that one of the two forms is complete, so an incomplete request is sent as it stands.

@@ -84,9 +84,9 @@ namespace GaldaLor.Filer.Cluster.SnapmirrorPolicy {
     ///</summary>
     [XmlRoot("results")]
     public partial class SnapmirrorPolicyGetIterResult : ApiResult {
+        private SnapmirrorPolicyInfo[] AttributesListField;
         private string NextTagField;
         private long? NumRecordsField;
-        private SnapmirrorPolicyInfo[] AttributesListField;
         /// <summary>
         /// This is null when the reply has no attributes-list wrapper. Check for null before
         /// iterating.

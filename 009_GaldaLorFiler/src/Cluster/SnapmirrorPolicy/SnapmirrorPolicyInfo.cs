@@ -48,6 +48,13 @@ namespace GaldaLor.Filer.Cluster.SnapmirrorPolicy {
 /// </summary>
 [XmlRoot("snapmirror-policy-info")]
 public partial class SnapmirrorPolicyInfo : NaSerializable {
+private string CommentField;
+private bool? CreateSnapshotField;
+[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool CreateSnapshotSpecified;
+private bool? IgnoreAtimeField;
+[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IgnoreAtimeSpecified;
+private bool? IsNetworkCompressionEnabledField;
+[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsNetworkCompressionEnabledSpecified;
 private string OwnerField;
 private string PolicyNameField;
 private string RestartField;
@@ -61,13 +68,6 @@ private string TriesField;
 private string TypeField;
 private string VserverNameField;
 private decimal WindowSizeForTdpMirrorField;
-private string CommentField;
-private bool? CreateSnapshotField;
-[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool CreateSnapshotSpecified;
-private bool? IgnoreAtimeField;
-[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IgnoreAtimeSpecified;
-private bool? IsNetworkCompressionEnabledField;
-[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsNetworkCompressionEnabledSpecified;
 [XmlElement("comment")]
 public string Comment  {
     get {

@@ -16,6 +16,14 @@ namespace GaldaLor.Filer.Cluster.Snapshot
     [XmlRoot("snapshot-policy-create")]
     public partial class SnapshotPolicyCreate : NaApi<GaldaLor.Filer.Cluster.Snapshot.SnapshotPolicyCreateResult>
     {
+        private string CommentField;
+        private int? Count1Field;
+        private int? Count2Field;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool Count2Specified;
+        private int? Count3Field;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool Count3Specified;
+        private int? Count4Field;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool Count4Specified;
         private int? Count5Field;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool Count5Specified;
         private bool? EnabledField;
@@ -28,7 +36,6 @@ namespace GaldaLor.Filer.Cluster.Snapshot
         private string Schedule1Field;
         private string Schedule2Field;
         private string Schedule3Field;
-        private string CommentField;
         private string Schedule4Field;
         private string Schedule5Field;
         private string SnapmirrorLabel1Field;
@@ -36,13 +43,6 @@ namespace GaldaLor.Filer.Cluster.Snapshot
         private string SnapmirrorLabel3Field;
         private string SnapmirrorLabel4Field;
         private string SnapmirrorLabel5Field;
-        private int? Count1Field;
-        private int? Count2Field;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool Count2Specified;
-        private int? Count3Field;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool Count3Specified;
-        private int? Count4Field;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool Count4Specified;
         /// <summary>
         /// <para>/* Policy comment. Used as a SNMP managed object.*/</para>
         ///</summary>

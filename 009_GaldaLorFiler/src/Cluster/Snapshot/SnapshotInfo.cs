@@ -5,7 +5,6 @@ namespace GaldaLor.Filer.Cluster.Snapshot
     [XmlRoot("snapshot-info")]
     public partial class SnapshotInfo: NaSerializable
     {
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool TotalSpecified;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool AccessTimeSpecified;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool BusySpecified;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ContainsLunClonesSpecified;
@@ -15,6 +14,7 @@ namespace GaldaLor.Filer.Cluster.Snapshot
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool Is7ModeSnapshotSpecified;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool PercentageOfTotalBlocksSpecified;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool PercentageOfUsedBlocksSpecified;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool TotalSpecified;
         /// <summary>
         /// Every nullable field here backs a property whose setter also sets its Specified flag,
         /// whatever value is assigned.

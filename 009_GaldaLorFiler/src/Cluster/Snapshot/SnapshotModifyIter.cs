@@ -8,7 +8,6 @@ namespace GaldaLor.Filer.Cluster.Snapshot
     [XmlRoot(ElementName = "snapshot-modify-iter")]
     public partial class SnapshotModifyIter : global::GaldaLor.NaApi<SnapshotModifyIterResult>
     {
-        private string TagField;
         private SnapshotInfo AttributesField;
         private bool? ContinueOnFailureField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ContinueOnFailureSpecified;
@@ -21,6 +20,7 @@ namespace GaldaLor.Filer.Cluster.Snapshot
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReturnFailureListSpecified;
         private bool? ReturnSuccessListField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReturnSuccessListSpecified;
+        private string TagField;
         /// <summary>
         /// Attributes with their new values
         /// </summary>

@@ -9,11 +9,11 @@ namespace GaldaLor.Filer.Cluster.Snapshot
     [global::System.Xml.Serialization.XmlRootAttribute("snapshot-policy-get-iter")]
     public partial class SnapshotPolicyGetIter : NaApi<SnapshotPolicyGetIterResult>
     {
-        private string TagField;
         private GaldaLor.Filer.Cluster.Snapshot.SnapshotPolicyInfo DesiredAttributesField;
         private global::System.Nullable<long> MaxRecordsField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
         private GaldaLor.Filer.Cluster.Snapshot.SnapshotPolicyInfo QueryField;
+        private string TagField;
         /// <summary>
         ///<para>
         ///The desired attributes that are to be returned if they exist.

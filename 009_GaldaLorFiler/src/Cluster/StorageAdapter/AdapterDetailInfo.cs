@@ -15,12 +15,12 @@ namespace GaldaLor.Filer.Cluster.StorageAdapter {
     ///</summary>
     [XmlRoot("adapter-detail-info")]
     public partial class AdapterDetailInfo : NaSerializable {
-        private string NodeNameField;
         private AdapterFcInfo AdapterFcField;
         private string AdapterNameField;
         private AdapterParallelScsiInfo AdapterParallelScsiField;
         private AdapterSasInfo AdapterSasField;
         private string AdapterTypeField;
+        private string NodeNameField;
         /// <summary>
         ///Provides adaptor FC attributes. 'adapter-fc' value is empty for any other type of adapter.
         ///</summary>

@@ -7,22 +7,7 @@ namespace GaldaLor.Filer.Cluster.StorageAdapter {
 /// </summary>
 [XmlRoot("adapter-fc-info")]
 public partial class AdapterFcInfo : NaSerializable {
-    private string FirmwareRevField;
-    private string HardwareRevField;
-    private int? HostLoopIdField;
-    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool HostLoopIdSpecified;
-    private int? HostPortIdField;
-    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool HostPortIdSpecified;
-    private bool? IsEnabledField;
-    private bool? IsExtGbicField;
     private AdapterBarInfo[] AdapterBarField;
-    private bool? IsInUseField;
-    private bool? IsPci64CapableField;
-    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsPci64CapableSpecified;
-    private bool? IsRedundantField;
-    private bool? IsSramParityField;
-    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsSramParitySpecified;
-    private string PreloadTableRevField;
     private string AdapterModelField;
     private AdapterSffInfo AdapterSffInfoField;
     private AdapterSfpInfo AdapterSfpInfoField;
@@ -32,6 +17,21 @@ public partial class AdapterFcInfo : NaSerializable {
     private string FcNodeNameField;
     private long? FcPacketSizeField;
     private string FcPortNameField;
+    private string FirmwareRevField;
+    private string HardwareRevField;
+    private int? HostLoopIdField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool HostLoopIdSpecified;
+    private int? HostPortIdField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool HostPortIdSpecified;
+    private bool? IsEnabledField;
+    private bool? IsExtGbicField;
+    private bool? IsInUseField;
+    private bool? IsPci64CapableField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsPci64CapableSpecified;
+    private bool? IsRedundantField;
+    private bool? IsSramParityField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsSramParitySpecified;
+    private string PreloadTableRevField;
     /// <summary>
     /// Holds information on the status of the adapter bars
     /// </summary>

@@ -8,6 +8,11 @@ namespace GaldaLor.Filer.Cluster.StorageArray
     [global::System.Xml.Serialization.XmlRootAttribute("storage-array-port-stats")]
     public partial class StorageArrayPortStats : NaSerializable
     {
+        private global::System.Nullable<long> AverageDynamicQueueDepthField;
+        private global::System.Nullable<long> AverageLatencyPerIopField;
+        private global::System.Nullable<long> AveragePendingField;
+        private global::System.Nullable<long> AverageWaitingField;
+        private global::System.Nullable<long> DynamicQueueDepthField;
         private string InitiatorPortField;
         private global::System.Nullable<long> MaxPendingField;
         private global::System.Nullable<long> MaxWaitingField;
@@ -15,14 +20,9 @@ namespace GaldaLor.Filer.Cluster.StorageArray
         private global::System.Nullable<long> PathLinkErrorsField;
         private global::System.Nullable<int> PercentBusyField;
         private global::System.Nullable<int> PercentWaitingField;
-        private global::System.Nullable<long> AverageDynamicQueueDepthField;
         private global::System.Nullable<decimal> TargetIoKbpsField;
         private global::System.Nullable<decimal> TargetIopsField;
         private global::System.Nullable<decimal> TargetLunInUseCountField;
-        private global::System.Nullable<long> AverageLatencyPerIopField;
-        private global::System.Nullable<long> AveragePendingField;
-        private global::System.Nullable<long> AverageWaitingField;
-        private global::System.Nullable<long> DynamicQueueDepthField;
         /// <summary>
         ///<para></para>
         ///<para>Properties: string, optional</para>

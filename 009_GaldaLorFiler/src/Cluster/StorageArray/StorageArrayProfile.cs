@@ -10,6 +10,13 @@ namespace GaldaLor.Filer.Cluster.StorageArray
 	[XmlRoot("storage-array-profile")]
 	public partial class StorageArrayProfile : NaSerializable
 	{
+		private string AffinityField;
+		private Nullable<decimal> ArrayIdField;
+		private Filer.Cluster.StorageArray.StorageArrayErrorInfo[] ErrorsField;
+		private string FirmwareField;
+		private Nullable<bool> IsUpgradePendingField;
+		private Nullable<int> LunQueueDepthField;
+		private Nullable<int> MaxQueueDepthField;
 		private string ModelField;
 		private string NameField;
 		private string NetworkAddressField;
@@ -19,13 +26,6 @@ namespace GaldaLor.Filer.Cluster.StorageArray
 		private string PrefixField;
 		private string SerialNumberField;
 		private string VendorField;
-		private string AffinityField;
-		private Nullable<decimal> ArrayIdField;
-		private Filer.Cluster.StorageArray.StorageArrayErrorInfo[] ErrorsField;
-		private string FirmwareField;
-		private Nullable<bool> IsUpgradePendingField;
-		private Nullable<int> LunQueueDepthField;
-		private Nullable<int> MaxQueueDepthField;
 		/// <summary>
 		/// This is an internal storage system flag.
 		/// When set, it indicates that this array

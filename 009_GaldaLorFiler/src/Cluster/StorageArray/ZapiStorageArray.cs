@@ -82,6 +82,9 @@ namespace GaldaLor.Filer.Cluster.StorageArray
 
 	[XmlRoot("storage-array-modify")]
 	public partial class StorageArrayModify : GaldaLor.NaApi<GaldaLor.Filer.Cluster.StorageArray.StorageArrayModifyResult> {		
+		private string ArrayNameField;
+		private global::System.Nullable< global::System.Boolean > IsUpgradePendingField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsUpgradePendingSpecified;
 		private global::System.Nullable< global::System.Int64 > LunQueueDepthField;
 		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool LunQueueDepthSpecified;
 		private global::System.Nullable< global::System.Int64 > MaxQueueDepthField;
@@ -90,9 +93,6 @@ namespace GaldaLor.Filer.Cluster.StorageArray
 		private string OptionsField;
 		private string PrefixField;
 		private string VendorField;
-		private string ArrayNameField;
-		private global::System.Nullable< global::System.Boolean > IsUpgradePendingField;
-		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsUpgradePendingSpecified;
 		/// <summary>
 		/// storage-array-modify / array-name
 		/// </summary>

@@ -14,6 +14,14 @@ namespace GaldaLor.Filer.Cluster.StorageBridge
     [XmlRoot("storage-bridge-info")]
     public partial class StorageBridgeInfo : NaSerializable
     {
+        private string AddressField;
+        private string FirmwareVersionField;
+        private bool? IsBeingMonitoredField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsBeingMonitoredSpecified;
+        private string ModelField;
+        private string NameField;
+        private string SerialNumberField;
+        private string StatusField;
         private GaldaLor.Filer.Cluster.StorageBridge.StorageBridgeConnectivityInfo[] StorageBridgeConnectivityListField;
         private GaldaLor.Filer.Cluster.StorageBridge.StorageBridgeCoolingInfo StorageBridgeCoolingInfoField;
         private GaldaLor.Filer.Cluster.StorageBridge.StorageBridgeErrorInfo[] StorageBridgeErrorListField;
@@ -26,14 +34,6 @@ namespace GaldaLor.Filer.Cluster.StorageBridge
         private string SymbolicNameField;
         private string VendorField;
         private string WwnField;
-        private string AddressField;
-        private string FirmwareVersionField;
-        private bool? IsBeingMonitoredField;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsBeingMonitoredSpecified;
-        private string ModelField;
-        private string NameField;
-        private string SerialNumberField;
-        private string StatusField;
         /// <summary>
         /// <para>The storage bridge IP address.</para>
         ///</summary>

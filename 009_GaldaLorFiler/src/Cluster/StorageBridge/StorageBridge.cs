@@ -9,8 +9,6 @@ namespace GaldaLor.Filer.Cluster.StorageBridge {
     ///</summary>
     [global::System.Xml.Serialization.XmlRootAttribute("storage-brige-fc-port-info")]
     public partial class StorageBrigeFcPortInfo : GaldaLor.NaSerializable {
-        private string OperationalStateField;
-        private string PeerPortNameField;
         private string AdministrativeStateField;
         private string ConfiguredConnectionModeField;
         private string ConfiguredDataRateField;
@@ -19,6 +17,8 @@ namespace GaldaLor.Filer.Cluster.StorageBridge {
         private long? IndexField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IndexSpecified;
         private string NegotiatedDataRateField;
+        private string OperationalStateField;
+        private string PeerPortNameField;
         /// <summary>
         /// Administrative and operational state are separate strings. Nothing here ties one to the
         /// other.

@@ -10,13 +10,6 @@ namespace GaldaLor.Filer.Cluster.StorageBridge
   /// </summary>
   [XmlRoot("storage-bridge-fc-port-statistics-info")]
   public partial class StorageBridgeFcPortStatisticsInfo : NaSerializable {
-    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool RxWordsCountSpecified;
-    private long? SignalLossCountField;
-    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool SignalLossCountSpecified;
-    private long? SyncLossesCountField;
-    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool SyncLossesCountSpecified;
-    private long? TxWordsCountField;
-    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool TxWordsCountSpecified;
     private long? IndexField;
     [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IndexSpecified;
     private long? InvalidCrcCountField;
@@ -28,6 +21,13 @@ namespace GaldaLor.Filer.Cluster.StorageBridge
     private long? NosCountField;
     [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool NosCountSpecified;
     private long? RxWordsCountField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool RxWordsCountSpecified;
+    private long? SignalLossCountField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool SignalLossCountSpecified;
+    private long? SyncLossesCountField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool SyncLossesCountSpecified;
+    private long? TxWordsCountField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool TxWordsCountSpecified;
     /// <summary>
     /// Index
     /// </summary>

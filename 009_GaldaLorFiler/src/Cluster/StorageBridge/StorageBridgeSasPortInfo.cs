@@ -9,8 +9,6 @@ namespace GaldaLor.Filer.Cluster.StorageBridge
     [XmlRoot(ElementName = "storage-bridge-sas-port-info")]
     public partial class StorageBridgeSasPortInfo : global::GaldaLor.NaSerializable
     {
-        private string Phy4OperationalStateField;
-        private string SasPortWwnField;
         private string AdministrativeStateField;
         private string DataRateCapabilityField;
         private long? IndexField;
@@ -20,6 +18,8 @@ namespace GaldaLor.Filer.Cluster.StorageBridge
         private string Phy1OperationalStateField;
         private string Phy2OperationalStateField;
         private string Phy3OperationalStateField;
+        private string Phy4OperationalStateField;
+        private string SasPortWwnField;
         /// <summary>
         /// Administrative state of the SAS port
         /// </summary>

@@ -88,9 +88,9 @@ namespace GaldaLor.Filer.Cluster.StorageBridge
 	[XmlRoot("results")]
 	public partial class StorageBridgeGetIterResult : ApiResult
 	{
+		private StorageBridgeInfo[] AttributesListField;
 		private String NextTagField;
 		private Nullable<Int64> NumRecordsField;
-		private StorageBridgeInfo[] AttributesListField;
 
 		/// <summary>
 		/// cDotTypedefs/storage-bridge-get-iter-NaElement/attributes-list

@@ -5,8 +5,6 @@ namespace GaldaLor.Filer.Cluster.StorageDisk
     [XmlRoot("disk-aggregate-info")]
     public partial class DiskAggregateInfo: NaSerializable
     {
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReconstructPercentCompleteSpecified;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ZeroingPercentCompleteSpecified;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool CopyPercentCompleteSpecified;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsMediaScrubbingSpecified;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsOfflineSpecified;
@@ -15,6 +13,8 @@ namespace GaldaLor.Filer.Cluster.StorageDisk
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsReplacingSpecified;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsZeroedSpecified;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsZeroingSpecified;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReconstructPercentCompleteSpecified;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ZeroingPercentCompleteSpecified;
         /// <summary>
         /// Each nullable field here has a backing field because its setter also sets a matching
         /// Specified flag.

@@ -10,6 +10,14 @@ namespace GaldaLor.Filer.Cluster.StorageDisk
   /// </summary>
   [XmlRoot("disk-inventory-info")]
   public partial class DiskInventoryInfo : NaSerializable {
+    private int? BytesPerSectorField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool BytesPerSectorSpecified;
+    private decimal? CapacitySectorsField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool CapacitySectorsSpecified;
+    private string CarrierIdField;
+    private string CarrierSerialnoField;
+    private string ChecksumCompatibilityField;
+    private string DiskClusterNameField;
     private string DiskTypeField;
     private string DiskUidField;
     private string FirmwareRevisionField;
@@ -23,7 +31,6 @@ namespace GaldaLor.Filer.Cluster.StorageDisk
     [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsForeignSpecified;
     private bool? IsMultidiskCarrierField;
     [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsMultidiskCarrierSpecified;
-    private int? BytesPerSectorField;
     private bool? IsSharedField;
     [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsSharedSpecified;
     private decimal? MediaScrubCountField;
@@ -32,7 +39,6 @@ namespace GaldaLor.Filer.Cluster.StorageDisk
     [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MediaScrubLastDoneTimeIntervalSpecified;
     private string ModelField;
     private string ReservationKeyField;
-    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool BytesPerSectorSpecified;
     private string ReservationTypeField;
     private decimal? RightSizeSectorsField;
     [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool RightSizeSectorsSpecified;
@@ -45,16 +51,10 @@ namespace GaldaLor.Filer.Cluster.StorageDisk
     private long? StackIdField;
     [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool StackIdSpecified;
     private StorageSedInfo StorageSedInfoField;
-    private decimal? CapacitySectorsField;
     private StorageSsdInfo StorageSsdInfoField;
     private string VendorField;
     private VirtualMachineDiskInfo VirtualMachineDiskInfoField;
-    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool CapacitySectorsSpecified;
     private VmdiskBackingInfo VmdiskBackingInfoField;
-    private string CarrierIdField;
-    private string CarrierSerialnoField;
-    private string ChecksumCompatibilityField;
-    private string DiskClusterNameField;
     /// <summary>
     /// Number of bytes per sector
     /// </summary>

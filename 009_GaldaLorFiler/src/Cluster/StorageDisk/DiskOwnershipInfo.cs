@@ -43,6 +43,12 @@ namespace GaldaLor.Filer.Cluster.StorageDisk {
 /// </summary>
 [XmlRoot("disk-ownership-info")]
 public partial class DiskOwnershipInfo : NaSerializable {
+private string DataOwnerField;
+private long? DataOwnerIdField;
+[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool DataOwnerIdSpecified;
+private string DiskUidField;
+private long? DrHomeNodeIdField;
+[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool DrHomeNodeIdSpecified;
 private string DrHomeNodeNameField;
 private long? HomeNodeIdField;
 [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool HomeNodeIdSpecified;
@@ -59,12 +65,6 @@ private long? ReservedByNodeIdField;
 private string RootOwnerField;
 private long? RootOwnerIdField;
 [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool RootOwnerIdSpecified;
-private string DataOwnerField;
-private long? DataOwnerIdField;
-[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool DataOwnerIdSpecified;
-private string DiskUidField;
-private long? DrHomeNodeIdField;
-[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool DrHomeNodeIdSpecified;
 /// <summary>
 /// String members carry no Specified flag. A null reference is left out of the XML, and an element
 /// missing from a reply reads back as null.

@@ -13,8 +13,6 @@ namespace GaldaLor.Filer.Cluster.StorageDisk
   [XmlRoot("disk-raid-info")]
   public partial class DiskRaidInfo : GaldaLor.NaSerializable
   {
-    private decimal? UsedBlocksField;
-    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool UsedBlocksSpecified;
     private string ActiveNodeNameField;
     private string ContainerTypeField;
     private DiskAggregateInfo DiskAggregateInfoField;
@@ -29,6 +27,8 @@ namespace GaldaLor.Filer.Cluster.StorageDisk
     [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool PhysicalBlocksSpecified;
     private string PositionField;
     private string SparePoolField;
+    private decimal? UsedBlocksField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool UsedBlocksSpecified;
     [XmlElement("active-node-name")]
           public string ActiveNodeName
     {

@@ -3,6 +3,16 @@ namespace GaldaLor.Filer.Cluster.StorageDisk {
     
     [global::System.Xml.Serialization.XmlRootAttribute("disk-shared-info")]
     public partial class DiskSharedInfo : GaldaLor.NaSerializable {
+        private GaldaLor.Filer.Cluster.StorageDisk.SharedAggregateInfo[] AggregateListField;
+        private string ChecksumTypeField;
+        private string CopyDestinationClusterNameField;
+        private string CopyDestinationNameField;
+        private global::System.Nullable<int> CopyPercentCompleteField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool CopyPercentCompleteSpecified;
+        private global::System.Nullable<bool> IsMediaScrubbingField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsMediaScrubbingSpecified;
+        private global::System.Nullable<bool> IsOfflineField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsOfflineSpecified;
         private global::System.Nullable<bool> IsPrefailedField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsPrefailedSpecified;
         private global::System.Nullable<bool> IsReconstructingField;
@@ -14,7 +24,6 @@ namespace GaldaLor.Filer.Cluster.StorageDisk {
         private global::System.Nullable<bool> IsZeroedField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsZeroedSpecified;
         private global::System.Nullable<bool> IsZeroingField;
-        private GaldaLor.Filer.Cluster.StorageDisk.SharedAggregateInfo[] AggregateListField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsZeroingSpecified;
         private string PartitioningTypeField;
         private global::System.Nullable<int> ReconstructPercentCompleteField;
@@ -22,15 +31,6 @@ namespace GaldaLor.Filer.Cluster.StorageDisk {
         private string StoragePoolField;
         private global::System.Nullable<int> ZeroingPercentCompleteField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ZeroingPercentCompleteSpecified;
-        private string ChecksumTypeField;
-        private string CopyDestinationClusterNameField;
-        private string CopyDestinationNameField;
-        private global::System.Nullable<int> CopyPercentCompleteField;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool CopyPercentCompleteSpecified;
-        private global::System.Nullable<bool> IsMediaScrubbingField;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsMediaScrubbingSpecified;
-        private global::System.Nullable<bool> IsOfflineField;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsOfflineSpecified;
         
         /// <summary>
         /// Each nullable property in this record sets its matching Specified flag in the setter.

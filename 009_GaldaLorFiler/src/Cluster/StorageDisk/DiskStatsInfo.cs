@@ -13,14 +13,6 @@ namespace GaldaLor.Filer.Cluster.StorageDisk
 	[XmlRoot("disk-stats-info")]
 	public partial class DiskStatsInfo : NaSerializable
 	{
-		private Nullable<Int64> PathErrorCountField;
-		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool PathErrorCountSpecified;
-		private Nullable<decimal> PowerOnTimeIntervalField;
-		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool PowerOnTimeIntervalSpecified;
-		private Nullable<decimal> SectorsReadField;
-		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool SectorsReadSpecified;
-		private Nullable<decimal> SectorsWrittenField;
-		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool SectorsWrittenSpecified;
 		private Nullable<Int64> AverageLatencyField;
 		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool AverageLatencySpecified;
 		private Nullable<Int32> BytesPerSectorField;
@@ -32,6 +24,14 @@ namespace GaldaLor.Filer.Cluster.StorageDisk
 		private String DiskUidField;
 		private Nullable<bool> ImportInProgressField;
 		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ImportInProgressSpecified;
+		private Nullable<Int64> PathErrorCountField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool PathErrorCountSpecified;
+		private Nullable<decimal> PowerOnTimeIntervalField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool PowerOnTimeIntervalSpecified;
+		private Nullable<decimal> SectorsReadField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool SectorsReadSpecified;
+		private Nullable<decimal> SectorsWrittenField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool SectorsWrittenSpecified;
 		/// <summary>
 		/// disas/disk-stats-info/average-latency
 		/// 

@@ -7,16 +7,7 @@ namespace GaldaLor.Filer.Cluster.StorageDisk {
 /// </summary>
 [XmlRoot("virtual-machine-disk-info")]
 public partial class VirtualMachineDiskInfo : NaSerializable {
-    private string VmdiskLunVendorNameField;
-    private decimal? VmdiskStoreCapacityField;
-    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool VmdiskStoreCapacitySpecified;
-    private string VmdiskStoreNasPathField;
-    private string VmdiskStoreTypeField;
     private string VmdiskAdapterDeviceField;
-    private string VmdiskTargetIscsiAddressField;
-    private string VmdiskTargetIscsiNameField;
-    private string VmdiskTargetLunIdField;
-    private string VmhostErrorField;
     private string VmdiskAdapterDriverField;
     private string VmdiskAdapterModelField;
     private string VmdiskAdapterPciField;
@@ -26,6 +17,15 @@ public partial class VirtualMachineDiskInfo : NaSerializable {
     private string VmdiskLunModelField;
     private long? VmdiskLunPartitionField;
     [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool VmdiskLunPartitionSpecified;
+    private string VmdiskLunVendorNameField;
+    private decimal? VmdiskStoreCapacityField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool VmdiskStoreCapacitySpecified;
+    private string VmdiskStoreNasPathField;
+    private string VmdiskStoreTypeField;
+    private string VmdiskTargetIscsiAddressField;
+    private string VmdiskTargetIscsiNameField;
+    private string VmdiskTargetLunIdField;
+    private string VmhostErrorField;
     /// <summary>
     /// Provides Virtual machine host adapter device that communicates with
     /// this disk.

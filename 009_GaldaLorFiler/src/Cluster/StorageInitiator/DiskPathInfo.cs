@@ -9,6 +9,14 @@ namespace GaldaLor.Filer.Cluster.StorageInitiator
 
 	[XmlRoot("disk-path-info")]
 	public partial class DiskPathInfo : GaldaLor.NaSerializable {
+		private string ArrayNameField;
+		private string DiskNameField;
+		private string DiskPortField;
+		private string DiskPortNameField;
+		private string DiskUidField;
+		private global::System.Nullable< global::System.Decimal > InitiatorIoKbpsField;
+		private global::System.Nullable< global::System.Decimal > InitiatorIopsField;
+		private global::System.Nullable< global::System.Decimal > InitiatorLunInUseCountField;
 		private string InitiatorPortField;
 		private string InitiatorPortSpeedField;
 		private string InitiatorSideSwitchPortField;
@@ -19,7 +27,6 @@ namespace GaldaLor.Filer.Cluster.StorageInitiator
 		private string NodeField;
 		private global::System.Nullable< global::System.Decimal > PathIoKbpsField;
 		private global::System.Nullable< global::System.Decimal > PathIopsField;
-		private string ArrayNameField;
 		private global::System.Nullable< global::System.Int64 > PathLinkErrorsField;
 		private global::System.Nullable< global::System.Decimal > PathLunInUseCountField;
 		private global::System.Nullable< global::System.Int64 > PathQualityField;
@@ -31,19 +38,12 @@ namespace GaldaLor.Filer.Cluster.StorageInitiator
 		private string TargetPortAccessStateField;
 		private string TargetSideSwitchPortField;
 		private string TargetWwnnField;
-		private string DiskNameField;
 		private string TargetWwpnField;
 		private global::System.Nullable< global::System.Decimal > TpgnField;
 		private global::System.Nullable< global::System.Int64 > VmdiskDeviceIdField;
 		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool VmdiskDeviceIdSpecified;
 		private string VmdiskHypervisorAreaNameField;
 		private string VmdiskHypervisorFileNameField;
-		private string DiskPortField;
-		private string DiskPortNameField;
-		private string DiskUidField;
-		private global::System.Nullable< global::System.Decimal > InitiatorIoKbpsField;
-		private global::System.Nullable< global::System.Decimal > InitiatorIopsField;
-		private global::System.Nullable< global::System.Decimal > InitiatorLunInUseCountField;
 
 		/// <summary>
 		/// disk-path-info / array-name

@@ -68,14 +68,14 @@ namespace GaldaLor.Filer.Cluster.StorageInitiator
   /// </summary>
   [XmlRoot("storage-error-info")]
   public partial class StorageErrorInfo : NaSerializable {
+    private string ArrayNameField;
+    private string DiskNameField;
+    private string DiskUidField;
     private long? ErrorIdField;
     private string ErrorTextField;
     private int? ErrorTypeField;
     private string LunSerialNumberField;
     private string NodeField;
-    private string ArrayNameField;
-    private string DiskNameField;
-    private string DiskUidField;
     /// <summary>
     /// Each property maps one child element of storage-error-info by the name in its attribute.
     /// Elements missing from the response stay null.

@@ -9,7 +9,6 @@ namespace GaldaLor.Filer.Cluster.StorageInitiator {
     ///</summary>
     [global::System.Xml.Serialization.XmlRootAttribute("storage-initiator-load-info")]
     public partial class StorageInitiatorLoadInfo : GaldaLor.NaSerializable {
-        private string TargetWwpnField;
         private string InitiatorPortField;
         private long? IoCountField;
         private int? LunNumberField;
@@ -18,6 +17,7 @@ namespace GaldaLor.Filer.Cluster.StorageInitiator {
         private string SerialNumberField;
         private string SwitchNameField;
         private string TargetSideSwitchPortField;
+        private string TargetWwpnField;
         [global::System.Xml.Serialization.XmlElementAttribute("initiator-port")]
         public string InitiatorPort {
             get {

@@ -7,21 +7,7 @@ namespace GaldaLor.Filer.Cluster.StorageInitiator
     [XmlRoot("storage-initiator-path-info")]
     public partial class StorageInitiatorPathInfo : NaSerializable
     {
-        private string NodeField;
-        private decimal? PathIoKbpsField;
-        private decimal? PathIopsField;
-        private long? PathLinkErrorsField;
-        private decimal? PathLunInUseCountField;
-        private long? PathQualityField;
-        private decimal? TargetIoKbpsField;
         private string ArrayNameField;
-        private decimal? TargetIopsField;
-        private decimal? TargetLunInUseCountField;
-        private string TargetSideSwitchPortField;
-        private string TargetWwpnField;
-        private decimal? TpgnField;
-        private long? VmdiskDeviceIdField;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool VmdiskDeviceIdSpecified;
         private string DeviceTypeField;
         private decimal? InitiatorIoKbpsField;
         private decimal? InitiatorIopsField;
@@ -29,6 +15,20 @@ namespace GaldaLor.Filer.Cluster.StorageInitiator
         private string InitiatorPortField;
         private string InitiatorPortSpeedField;
         private string InitiatorSideSwitchPortField;
+        private string NodeField;
+        private decimal? PathIoKbpsField;
+        private decimal? PathIopsField;
+        private long? PathLinkErrorsField;
+        private decimal? PathLunInUseCountField;
+        private long? PathQualityField;
+        private decimal? TargetIoKbpsField;
+        private decimal? TargetIopsField;
+        private decimal? TargetLunInUseCountField;
+        private string TargetSideSwitchPortField;
+        private string TargetWwpnField;
+        private decimal? TpgnField;
+        private long? VmdiskDeviceIdField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool VmdiskDeviceIdSpecified;
 
         /// <summary>
         /// <para>Array Name</para>

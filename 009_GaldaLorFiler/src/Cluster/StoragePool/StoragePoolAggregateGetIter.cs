@@ -9,11 +9,11 @@ namespace GaldaLor.Filer.Cluster.StoragePool
     [global::System.Xml.Serialization.XmlRootAttribute("storage-pool-aggregate-get-iter")]
     public partial class StoragePoolAggregateGetIter : NaApi<StoragePoolAggregateGetIterResult>
     {
-        private string TagField;
         private GaldaLor.Filer.Cluster.StoragePool.StoragePoolAggregateInfo DesiredAttributesField;
         private global::System.Nullable<long> MaxRecordsField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
         private GaldaLor.Filer.Cluster.StoragePool.StoragePoolAggregateInfo QueryField;
+        private string TagField;
         /// <summary>
         ///<para>
         ///The desired attributes that are to be returned if they exist.

@@ -8,11 +8,11 @@ namespace GaldaLor.Filer.Cluster.StoragePool
     [global::System.Xml.Serialization.XmlRootAttribute("storage-pool-disk-get-iter")]
     public partial class StoragePoolDiskGetIter : NaApi<StoragePoolDiskGetIterResult>
     {
-        private string TagField;
         private GaldaLor.Filer.Cluster.StoragePool.StoragePoolDiskInfo DesiredAttributesField;
         private global::System.Nullable<long> MaxRecordsField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
         private GaldaLor.Filer.Cluster.StoragePool.StoragePoolDiskInfo QueryField;
+        private string TagField;
         /// <summary>
         ///<para>
         ///The desired attributes that are to be returned if they exist.

@@ -13,6 +13,11 @@ namespace GaldaLor.Filer.Cluster.StorageShelf
     [XmlRoot("storage-shelf-info")]
     public partial class StorageShelfInfo : NaSerializable
     {
+        private string ConnectionTypeField;
+        private GaldaLor.Filer.Cluster.StorageShelf.StorageShelfCoolingFanInfo[] CoolingFansField;
+        private GaldaLor.Filer.Cluster.StorageShelf.StorageShelfCurrentSensorInfo[] CurrentSensorsField;
+        private string DiskCountField;
+        private GaldaLor.Filer.Cluster.StorageShelf.StorageShelfFcPortInfo[] FcPortsField;
         private bool? IsLocalAttachField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsLocalAttachSpecified;
         private string ModuleTypeField;
@@ -29,15 +34,10 @@ namespace GaldaLor.Filer.Cluster.StorageShelf
         private GaldaLor.Filer.Cluster.StorageShelf.StorageShelfModuleInfo[] ShelfModulesField;
         private string ShelfUidField;
         private string StackIdField;
-        private string ConnectionTypeField;
         private string StateField;
         private GaldaLor.Filer.Cluster.StorageShelf.StorageShelfTemperatureSensorInfo[] TemperatureSensorsField;
         private string VendorNameField;
         private GaldaLor.Filer.Cluster.StorageShelf.StorageShelfVoltageSensorInfo[] VoltageSensorsField;
-        private GaldaLor.Filer.Cluster.StorageShelf.StorageShelfCoolingFanInfo[] CoolingFansField;
-        private GaldaLor.Filer.Cluster.StorageShelf.StorageShelfCurrentSensorInfo[] CurrentSensorsField;
-        private string DiskCountField;
-        private GaldaLor.Filer.Cluster.StorageShelf.StorageShelfFcPortInfo[] FcPortsField;
         /// <summary>
         /// <para>Specifies the type of attachment the shelf is
         /// connected to, for example,

@@ -4,12 +4,7 @@ namespace GaldaLor.Filer.Cluster.StorageShelf
 {
 	[XmlRoot("storage-shelf-acp-connection")]
     public partial class StorageShelfAcpConnection : NaSerializable {
-        private string NetmaskField;
-        private string NodeNameField;
-        private string PortField;
-        private string StatusField;
         private string AddressField;
-        private string SubnetField;
         private string ConnectionStatusField;
         private string CorrectiveActionField;
         private long? ErrorIdField;
@@ -18,6 +13,11 @@ namespace GaldaLor.Filer.Cluster.StorageShelf
         private string ErrorTextField;
         private string ErrorTypeField;
         private bool IsEnabledField;
+        private string NetmaskField;
+        private string NodeNameField;
+        private string PortField;
+        private string StatusField;
+        private string SubnetField;
         /// <summary>
         /// Address, Netmask, Subnet and Port are strings, so they are kept exactly as the reply
         /// gives them. Nothing here parses them as addresses or numbers.

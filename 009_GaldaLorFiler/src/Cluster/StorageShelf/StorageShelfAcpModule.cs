@@ -10,6 +10,13 @@ namespace GaldaLor.Filer.Cluster.StorageShelf {
     /// </summary>
     [XmlRoot("storage-shelf-acp-module")]
     public partial class StorageShelfAcpModule : NaSerializable {
+        private long? AcpaIdField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool AcpaIdSpecified;
+        private string AdapterNameField;
+        private string[] CorrectiveActionField;
+        private long? ErrorIdField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ErrorIdSpecified;
+        private string[] ErrorSeverityField;
         private string[] ErrorTextField;
         private string[] ErrorTypeField;
         private string FirmwareVersionField;
@@ -19,19 +26,12 @@ namespace GaldaLor.Filer.Cluster.StorageShelf {
         private string MacAddressField;
         private string ModuleAddressField;
         private string ModuleNameField;
-        private long? AcpaIdField;
         private string NodeNameField;
         private string ProtocolVersionField;
         private string ShelfIdField;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool AcpaIdSpecified;
         private string ShelfSerialNumberField;
         private string StackIdField;
         private string StateField;
-        private string AdapterNameField;
-        private string[] CorrectiveActionField;
-        private long? ErrorIdField;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ErrorIdSpecified;
-        private string[] ErrorSeverityField;
         /// <summary>
         /// Slot number of the ACPA (10G Ethernet daughter card), which is directly
         /// wired to the ACPB via 10G Ethernet cables.

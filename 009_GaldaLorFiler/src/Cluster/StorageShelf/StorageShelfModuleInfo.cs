@@ -11,14 +11,6 @@ namespace GaldaLor.Filer.Cluster.StorageShelf
 	public partial class StorageShelfModuleInfo
 		: GaldaLor.NaSerializable
 	{
-		private bool? ModuleIsReportingElementField;
-		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ModuleIsReportingElementSpecified;
-		private string ModuleLatestFwRevisionField;
-		private string ModuleLocationField;
-		private string ModuleOpStatusField;
-		private string ModulePartNumberField;
-		private string ModuleSwapCountField;
-		private string ModuleTypeField;
 		private string EsSerialNumberField;
 		private bool? IsMonitorActiveField;
 		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsMonitorActiveSpecified;
@@ -28,6 +20,14 @@ namespace GaldaLor.Filer.Cluster.StorageShelf
 		private string ModuleFwProgressField;
 		private string ModuleFwRevisionField;
 		private string ModuleIdField;
+		private bool? ModuleIsReportingElementField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ModuleIsReportingElementSpecified;
+		private string ModuleLatestFwRevisionField;
+		private string ModuleLocationField;
+		private string ModuleOpStatusField;
+		private string ModulePartNumberField;
+		private string ModuleSwapCountField;
+		private string ModuleTypeField;
 		////
 		// This is the Expander Serial number.
 

@@ -8,17 +8,17 @@ namespace GaldaLor.Filer.Cluster.StorageShelf {
     /// </summary>
     [XmlRoot("storage-shelf-path-info")]
     public partial class StorageShelfPathInfo : NaSerializable {
-        private string IopsField;
-        private string PortSpeedField;
-        private string TargetPortField;
-        private string TargetSideSwitchPortField;
-        private string TpgnField;
         private string ControllerField;
         private string ControllerUuidField;
         private string InitiatorField;
         private string InitiatorSideSwitchPortField;
         private string InitiatorWwpnField;
         private string IoKbpsField;
+        private string IopsField;
+        private string PortSpeedField;
+        private string TargetPortField;
+        private string TargetSideSwitchPortField;
+        private string TpgnField;
         /// <summary>
         /// Controller name
         /// </summary>

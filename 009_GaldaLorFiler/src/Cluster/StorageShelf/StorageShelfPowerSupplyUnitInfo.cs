@@ -9,7 +9,6 @@ namespace GaldaLor.Filer.Cluster.StorageShelf
 
 	[XmlRoot("storage-shelf-power-supply-unit-info")]
 	public partial class StorageShelfPowerSupplyUnitInfo : GaldaLor.NaSerializable {
-		private string PsuTypeField;
 		private string PsuFwVersionField;
 		private string PsuIdField;
 		private global::System.Nullable< global::System.Boolean > PsuIsEnabledField;
@@ -20,6 +19,7 @@ namespace GaldaLor.Filer.Cluster.StorageShelf
 		private global::System.Nullable< global::System.Boolean > PsuResetCapableField;
 		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool PsuResetCapableSpecified;
 		private string PsuSerialNumberField;
+		private string PsuTypeField;
 
 		/// <summary>
 		/// storage-shelf-power-supply-unit-info / psu-fw-version

@@ -15,15 +15,15 @@ namespace GaldaLor.Filer.Cluster.StorageShelf {
     ///</summary>
     [XmlRoot("storage-shelf-temperature-sensor-info")]
     public partial class StorageShelfTemperatureSensorInfo : NaSerializable {
-        private string TempSensOpStatusField;
-        private string TempSensorIdField;
-        private string TempSensorReadingField;
         private string HighCriticalThresholdField;
         private string HighWarningThresholdField;
         private bool? TempIsAmbientField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool TempIsAmbientSpecified;
         private string TempLowCriticalThresholdField;
         private string TempLowWarningThresholdField;
+        private string TempSensOpStatusField;
+        private string TempSensorIdField;
+        private string TempSensorReadingField;
         /// <summary>
         ///Upper temperature critical threshold for the sensor in Celcius.
         ///</summary>

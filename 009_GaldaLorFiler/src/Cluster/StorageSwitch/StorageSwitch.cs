@@ -87,9 +87,9 @@ namespace GaldaLor.Filer.Cluster.StorageSwitch {
     ///</summary>
     [global::System.Xml.Serialization.XmlRootAttribute("results")]
     public partial class StorageSwitchGetIterResult : GaldaLor.ApiResult {
+        private GaldaLor.Filer.Cluster.StorageSwitch.StorageSwitchInfo[] AttributesListField;
         private string NextTagField;
         private long? NumRecordsField;
-        private GaldaLor.Filer.Cluster.StorageSwitch.StorageSwitchInfo[] AttributesListField;
         
         /// <summary>
         /// Stays null when the reply has no attributes-list element, so check before iterating. An

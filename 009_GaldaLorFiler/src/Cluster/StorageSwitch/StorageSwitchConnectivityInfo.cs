@@ -7,13 +7,13 @@ namespace GaldaLor.Filer.Cluster.StorageSwitch {
 /// </summary>
 [XmlRoot("storage-switch-connectivity-info")]
 public partial class StorageSwitchConnectivityInfo : NaSerializable {
-    private string PortModeField;
-    private string PortNameField;
-    private string PortWwnField;
     private string PeerInfoField;
     private string PeerPortWwnField;
     private string PeerTypeField;
     private string PeerUniqueIdField;
+    private string PortModeField;
+    private string PortNameField;
+    private string PortWwnField;
     /// <summary>
     /// "Other" switches connected to this one: address, module, and
     /// port for IP and NPIV-mode-disabled FC ports.

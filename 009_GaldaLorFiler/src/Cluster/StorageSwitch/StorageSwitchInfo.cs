@@ -15,6 +15,13 @@ namespace GaldaLor.Filer.Cluster.StorageSwitch {
     ///</summary>
     [XmlRoot("storage-switch-info")]
     public partial class StorageSwitchInfo : NaSerializable {
+        private long? BladesField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool BladesSpecified;
+        private long? DomainIdField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool DomainIdSpecified;
+        private string FabricNameField;
+        private string FirmwareVersionField;
+        private string IpAddressField;
         private bool? IsDirectorClassField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsDirectorClassSpecified;
         private bool? IsLocalAttachField;
@@ -29,11 +36,9 @@ namespace GaldaLor.Filer.Cluster.StorageSwitch {
         private StorageSwitchErrorInfo[] StorageSwitchErrorListField;
         private StorageSwitchFanInfo[] StorageSwitchFanListField;
         private StorageSwitchPathInfo[] StorageSwitchPathListField;
-        private long? BladesField;
         private StorageSwitchPortInfo[] StorageSwitchPortListField;
         private StorageSwitchPortStatisticsInfo[] StorageSwitchPortStatisticsListField;
         private StorageSwitchPowerSupplyUnitInfo[] StorageSwitchPowerSupplyUnitListField;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool BladesSpecified;
         private StorageSwitchSfpInfo[] StorageSwitchSfpListField;
         private TemperatureSensorInfo[] StorageSwitchTemperatureSensorListField;
         private StorageSwitchVsanInfo[] StorageSwitchVsanListField;
@@ -41,11 +46,6 @@ namespace GaldaLor.Filer.Cluster.StorageSwitch {
         private string SymbolicNameField;
         private string VendorField;
         private string WwnField;
-        private long? DomainIdField;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool DomainIdSpecified;
-        private string FabricNameField;
-        private string FirmwareVersionField;
-        private string IpAddressField;
         /// <summary>
         ///Specifies blade IDs.
         ///</summary>

@@ -9,9 +9,6 @@ namespace GaldaLor.Filer.Cluster.StorageSwitch {
     /// </summary>
     [XmlRoot("storage-switch-port-info")]
     public partial class StorageSwitchPortInfo : NaSerializable {
-        private string OperationalStatusField;
-        private string PeerPortWwnField;
-        private string WwnField;
         private string AdministrativeStatusField;
         private long? BbCreditField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool BbCreditSpecified;
@@ -21,6 +18,9 @@ namespace GaldaLor.Filer.Cluster.StorageSwitch {
         private string NameField;
         private long? OperationalSpeedField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool OperationalSpeedSpecified;
+        private string OperationalStatusField;
+        private string PeerPortWwnField;
+        private string WwnField;
         /// <summary>
         /// Administrative status
         /// </summary>

@@ -16,6 +16,14 @@ namespace GaldaLor.Filer.Cluster.System {
     /// </summary>
     [XmlRoot("node-details-info")]
     public partial class NodeDetailsInfo : NaSerializable {
+        private long? CpuBusytimeField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool CpuBusytimeSpecified;
+        private string CpuFirmwareReleaseField;
+        private long? EnvFailedFanCountField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool EnvFailedFanCountSpecified;
+        private string EnvFailedFanMessageField;
+        private long? EnvFailedPowerSupplyCountField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool EnvFailedPowerSupplyCountSpecified;
         private string EnvFailedPowerSupplyMessageField;
         private bool? EnvOverTemperatureField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool EnvOverTemperatureSpecified;
@@ -36,14 +44,12 @@ namespace GaldaLor.Filer.Cluster.System {
         private string NodeField;
         private string NodeAssetTagField;
         private string NodeLocationField;
-        private long? CpuBusytimeField;
         private string NodeModelField;
         private long? NodeNvramIdField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool NodeNvramIdSpecified;
         private string NodeOwnerField;
         private string NodeSerialNumberField;
         private string NodeStorageConfigurationField;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool CpuBusytimeSpecified;
         private string NodeSystemIdField;
         private long? NodeUptimeField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool NodeUptimeSpecified;
@@ -52,13 +58,7 @@ namespace GaldaLor.Filer.Cluster.System {
         private string NvramBatteryStatusField;
         private string ProductVersionField;
         private VmSystemDisks VmSystemDisksField;
-        private string CpuFirmwareReleaseField;
         private global::GaldaLor.Filer.System.VmhostInfo VmhostInfoField;
-        private long? EnvFailedFanCountField;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool EnvFailedFanCountSpecified;
-        private string EnvFailedFanMessageField;
-        private long? EnvFailedPowerSupplyCountField;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool EnvFailedPowerSupplyCountSpecified;
         /// <summary>
         ///The total accumulated processing time for CPU in micro seconds.
         ///</summary>

@@ -40,16 +40,16 @@ namespace GaldaLor.Filer.Cluster.System {
     ///</summary>
     [global::System.Xml.Serialization.XmlRootAttribute("system-node-discovery")]
     public partial class SystemNodeDiscovery : GaldaLor.NaSerializable {
-        private long NodeNvramIdField;
-        private string NodeSerialNumberField;
-        private long PartnerNvramIdField;
-        private string VersionField;
         private string ClusterNameField;
         private string ClusterUuidField;
         private bool? IsNodeInClusterField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsNodeInClusterSpecified;
         private string NodeField;
         private string NodeModelField;
+        private long NodeNvramIdField;
+        private string NodeSerialNumberField;
+        private long PartnerNvramIdField;
+        private string VersionField;
         
         /// <summary>
         /// SystemNodeDiscovery derives from NaSerializable rather than NaApi, so it has no result

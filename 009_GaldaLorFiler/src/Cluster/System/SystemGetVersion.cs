@@ -16,12 +16,12 @@ namespace GaldaLor.Filer.Cluster.System
     [global::System.Xml.Serialization.XmlRootAttribute("results")]
     public partial class SystemGetVersionResult : ApiResult
     {
-        private GaldaLor.Filer.Cluster.System.SystemVersionTuple VersionTupleField;
         private global::System.Nullable<long> BuildTimestampField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool BuildTimestampSpecified;
         private global::System.Nullable<bool> IsClusteredField;
         private GaldaLor.Filer.Cluster.System.NodeVersionDetailInfo[] NodeVersionDetailsField;
         private string VersionField;
+        private GaldaLor.Filer.Cluster.System.SystemVersionTuple VersionTupleField;
         /// <summary>
         ///<para>Specifies the time when image build is completed. It will
         ///indicate the time since epoch (i.e January 1, 1970)

@@ -86,9 +86,9 @@ namespace GaldaLor.Filer.Cluster.System {
     /// </summary>
     [XmlRoot("results")]
     public partial class SystemImagePackageGetIterResult : ApiResult {
+        private GaldaLor.Filer.Cluster.System.SystemImagePackageAttributes[] AttributesListField;
         private string NextTagField;
         private long? NumRecordsField;
-        private GaldaLor.Filer.Cluster.System.SystemImagePackageAttributes[] AttributesListField;
         /// <summary>
         /// Attribute sets of the cluster package version info want to retrieve.
         /// </summary>

@@ -4,8 +4,6 @@ namespace GaldaLor.Filer.Cluster.System
     [global::System.Xml.Serialization.XmlRootAttribute("system-image-update")]
     public partial class SystemImageUpdate : global::GaldaLor.NaApi<SystemImageUpdateResult>
     {
-        private global::System.Nullable<bool> ValidateOnlyField;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ValidateOnlySpecified;
         private global::System.Nullable<bool> IgnoreCompatibilityField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IgnoreCompatibilitySpecified;
         private global::System.Nullable<bool> IgnoreOfflineField;
@@ -18,6 +16,8 @@ namespace GaldaLor.Filer.Cluster.System
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReplacePackageSpecified;
         private global::System.Nullable<bool> SetdefaultField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool SetdefaultSpecified;
+        private global::System.Nullable<bool> ValidateOnlyField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ValidateOnlySpecified;
         /// <summary>
         /// Each nullable bool in this request raises its own Specified flag on assignment, so
         /// setting one to null still marks it as set.

@@ -12,6 +12,16 @@ namespace GaldaLor.Filer.Cluster.System
 	[System.Xml.Serialization.XmlTypeAttribute(Namespace="")]
 	[System.Xml.Serialization.XmlRootAttribute("system-info", Namespace="", IsNullable=false)]
 	public partial class SystemInfo : NaSerializable {
+		private String BackplanePartNumberField;
+		private String BackplaneRevisionField;
+		private String BackplaneSerialNumberField;
+		private long? BoardSpeedField;
+		private String BoardTypeField;
+		private String ControllerAddressField;
+		private String CpuFirmwareReleaseField;
+		private String CpuMicrocodeVersionField;
+		private String CpuPartNumberField;
+		private String CpuProcessorIdField;
 		private String CpuProcessorTypeField;
 		private String CpuRevisionField;
 		private String CpuSerialNumberField;
@@ -29,7 +39,6 @@ namespace GaldaLor.Filer.Cluster.System
 		private String ProdTypeField;
 		private String StorageConfigurationField;
 		private bool? SupportsRaidArrayField;
-		private String BackplanePartNumberField;
 		private String SystemIdField;
 		private String SystemMachineTypeField;
 		private String SystemModelField;
@@ -39,15 +48,6 @@ namespace GaldaLor.Filer.Cluster.System
 		private String VendorIdField;
 		private VmSystemDisks VmSystemDisksField;
 		private global::GaldaLor.Filer.System.VmhostInfo VmhostInfoField;
-		private String BackplaneRevisionField;
-		private String BackplaneSerialNumberField;
-		private long? BoardSpeedField;
-		private String BoardTypeField;
-		private String ControllerAddressField;
-		private String CpuFirmwareReleaseField;
-		private String CpuMicrocodeVersionField;
-		private String CpuPartNumberField;
-		private String CpuProcessorIdField;
 		#region backplane-part-number 
 		/// <summary>
 		/// Only the three maximum-* members set a Specified flag on assignment; the other nullable

@@ -15,7 +15,6 @@ namespace GaldaLor.Filer.Cluster.System
 	public partial class SystemNodeReboot
 		: NaApi<GaldaLor.Filer.Cluster.System.SystemNodeRebootResult>
 	{
-		private string ReasonField;
 		private bool? IgnoreQuorumWarningsField;
 		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IgnoreQuorumWarningsSpecified;
 		private bool? IsDumpField;
@@ -25,6 +24,7 @@ namespace GaldaLor.Filer.Cluster.System
 		private bool? IsSkipLifMigrationBeforeRebootField;
 		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsSkipLifMigrationBeforeRebootSpecified;
 		private string NodeField;
+		private string ReasonField;
 		////
 		// Ignores the warnings due to loss of quorum.
 		//

@@ -11,7 +11,6 @@ namespace GaldaLor.Filer.Cluster.System
 	public partial class SystemNodeShutdown
 		: NaApi<GaldaLor.Filer.Cluster.System.SystemNodeShutdownResult>
 	{
-		private string ReasonField;
 		private bool? IgnoreQuorumWarningsField;
 		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IgnoreQuorumWarningsSpecified;
 		private bool? IsDumpField;
@@ -21,6 +20,7 @@ namespace GaldaLor.Filer.Cluster.System
 		private bool? IsSkipLifMigrationBeforeShutdownField;
 		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsSkipLifMigrationBeforeShutdownSpecified;
 		private string NodeField;
+		private string ReasonField;
 		////
 		// Ignores the warnings due to loss of quorum.
 		//

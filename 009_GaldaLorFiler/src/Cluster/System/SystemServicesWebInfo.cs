@@ -8,8 +8,6 @@ namespace GaldaLor.Filer.Cluster.System {
     /// </summary>
     [XmlRoot("system-services-web-info")]
     public partial class SystemServicesWebInfo : NaSerializable {
-        private bool? Tlsv1EnabledField;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool Tlsv1EnabledSpecified;
         private bool? ExternalField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ExternalSpecified;
         private int? HttpPortField;
@@ -21,6 +19,8 @@ namespace GaldaLor.Filer.Cluster.System {
         private bool? Sslv3EnabledField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool Sslv3EnabledSpecified;
         private string StatusField;
+        private bool? Tlsv1EnabledField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool Tlsv1EnabledSpecified;
         /// <summary>
         /// External connections allowed?
         /// </summary>

@@ -87,9 +87,9 @@ namespace GaldaLor.Filer.Cluster.TapeMcInfo {
     ///</summary>
     [global::System.Xml.Serialization.XmlRootAttribute("device-name-density")]
     public partial class DeviceNameDensity : GaldaLor.NaSerializable {
+        private string DeviceNameNoRewindField;
         private string DeviceNameRewindField;
         private string DeviceNameUnloadReloadField;
-        private string DeviceNameNoRewindField;
         /// <summary>
         /// One string per element, and none is derived from another here. Each stays null when its
         /// element is absent.

@@ -12,7 +12,6 @@ namespace GaldaLor.Filer.Cluster.Ucm
 	[System.Xml.Serialization.XmlTypeAttribute(Namespace="")]
 	[System.Xml.Serialization.XmlRootAttribute("uc-adapter-info", Namespace="", IsNullable=false)]
 	public partial class UcAdapterInfo : NaSerializable {
-		private String[] SupportedModeField;
 		private String AdapterNameField;
 		private String Fc4TypeField;
 		private String ModeField;
@@ -22,6 +21,7 @@ namespace GaldaLor.Filer.Cluster.Ucm
 		private String StatusField;
 		private String[] SupportedFc4TypeForCnaModeField;
 		private String[] SupportedFc4TypeForFcModeField;
+		private String[] SupportedModeField;
 		#region adapter-name 
 		/// <summary>
 		/// Every scalar member here is a string with no Specified flag, so a null one is simply

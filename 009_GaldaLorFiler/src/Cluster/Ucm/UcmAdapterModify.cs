@@ -11,10 +11,10 @@ namespace GaldaLor.Filer.Cluster.Ucm
     [global::System.Xml.Serialization.XmlRootAttribute("ucm-adapter-modify")]
     public partial class UcmAdapterModify : NaApi<UcmAdapterModifyResult>
     {
-        private string NodeNameField;
         private string AdapterNameField;
         private string Fc4TypeField;
         private string ModeField;
+        private string NodeNameField;
         /// <summary>
         ///<para>
         ///Type which specifies the SFP whose personality will be modified. If

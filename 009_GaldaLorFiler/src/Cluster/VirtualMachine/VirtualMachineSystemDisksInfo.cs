@@ -4,12 +4,20 @@ namespace GaldaLor.Filer.Cluster.VirtualMachine
     [global::System.Xml.Serialization.XmlRootAttribute("virtual-machine-system-disks-info")]
     public partial class VirtualMachineSystemDisksInfo : global::GaldaLor.NaSerializable
     {
+        private string NodeField;
+        private string VmdiskAreaNameField;
+        private string VmdiskBackingAdapterDeviceField;
+        private string VmdiskBackingAdapterDriverField;
+        private string VmdiskBackingAdapterModelField;
+        private string VmdiskBackingAdapterPciField;
+        private string VmdiskBackingDeviceAddressField;
+        private global::System.Nullable<decimal> VmdiskBackingDeviceCapacityField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool VmdiskBackingDeviceCapacitySpecified;
         private global::System.Nullable<long> VmdiskBackingDevicePartitionField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool VmdiskBackingDevicePartitionSpecified;
         private string VmdiskBackingDeviceUuidField;
         private global::System.Nullable<decimal> VmdiskBackingStoreCapacityField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool VmdiskBackingStoreCapacitySpecified;
-        private string NodeField;
         private string VmdiskBackingStoreNasPathField;
         private string VmdiskBackingStoreTypeField;
         private string VmdiskBackingTargetIscsiAddressField;
@@ -20,14 +28,6 @@ namespace GaldaLor.Filer.Cluster.VirtualMachine
         private string VmdiskNameField;
         private string VmdiskSerialNumberField;
         private string VmdiskTypeField;
-        private string VmdiskAreaNameField;
-        private string VmdiskBackingAdapterDeviceField;
-        private string VmdiskBackingAdapterDriverField;
-        private string VmdiskBackingAdapterModelField;
-        private string VmdiskBackingAdapterPciField;
-        private string VmdiskBackingDeviceAddressField;
-        private global::System.Nullable<decimal> VmdiskBackingDeviceCapacityField;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool VmdiskBackingDeviceCapacitySpecified;
         /// <summary>
         /// Only the three capacities and the partition carry Specified flags. Every string member
         /// is written or skipped by its null state alone.

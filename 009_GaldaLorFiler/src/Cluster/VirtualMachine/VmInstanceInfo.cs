@@ -9,15 +9,15 @@ namespace GaldaLor.Filer.Cluster.VirtualMachine {
     /// </summary>
     [XmlRoot("vm-instance-info")]
     public partial class VmInstanceInfo : NaSerializable {
-        private string PrimaryIpField;
-        private string RegionField;
-        private string VersionField;
         private string AccountIdField;
         private string AvailabilityZoneField;
         private string ImageIdField;
         private string InstanceIdField;
         private string InstanceTypeField;
         private string NodeField;
+        private string PrimaryIpField;
+        private string RegionField;
+        private string VersionField;
         /// <summary>
         /// Amazon EC2 Account ID for which the instance provisioned
         /// </summary>

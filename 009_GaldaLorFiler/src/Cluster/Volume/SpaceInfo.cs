@@ -6,6 +6,20 @@ namespace GaldaLor.Filer.Cluster.Volume {
     /// </summary>
     [XmlRootAttribute("space-info")]
     public partial class SpaceInfo : GaldaLor.NaSerializable {
+        private decimal? DedupeMetafilesField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool DedupeMetafilesSpecified;
+        private int? DedupeMetafilesPercentField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool DedupeMetafilesPercentSpecified;
+        private decimal? DedupeMetafilesTemporaryField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool DedupeMetafilesTemporarySpecified;
+        private int? DedupeMetafilesTemporaryPercentField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool DedupeMetafilesTemporaryPercentSpecified;
+        private decimal? FilesystemMetadataField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool FilesystemMetadataSpecified;
+        private int? FilesystemMetadataPercentField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool FilesystemMetadataPercentSpecified;
+        private decimal? InodesField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool InodesSpecified;
         private int? InodesPercentField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool InodesPercentSpecified;
         private decimal? PerformanceMetadataField;
@@ -16,7 +30,6 @@ namespace GaldaLor.Filer.Cluster.Volume {
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool PhysicalUsedSpecified;
         private long? PhysicalUsedPercentField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool PhysicalUsedPercentSpecified;
-        private decimal? DedupeMetafilesField;
         private decimal? QuotaMetafilesField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool QuotaMetafilesSpecified;
         private int? QuotaMetafilesPercentField;
@@ -25,7 +38,6 @@ namespace GaldaLor.Filer.Cluster.Volume {
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool SnapmirrorMetadataSpecified;
         private int? SnapmirrorMetadataPercentField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool SnapmirrorMetadataPercentSpecified;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool DedupeMetafilesSpecified;
         private decimal? SnapshotReserveField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool SnapshotReserveSpecified;
         private int? SnapshotReservePercentField;
@@ -44,26 +56,14 @@ namespace GaldaLor.Filer.Cluster.Volume {
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool TapeBackupMetadataPercentSpecified;
         private decimal? TotalUsedField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool TotalUsedSpecified;
-        private int? DedupeMetafilesPercentField;
         private long? TotalUsedPercentField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool TotalUsedPercentSpecified;
         private decimal? UserDataField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool UserDataSpecified;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool DedupeMetafilesPercentSpecified;
         private long? UserDataPercentField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool UserDataPercentSpecified;
         private string VolumeField;
         private string VserverField;
-        private decimal? DedupeMetafilesTemporaryField;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool DedupeMetafilesTemporarySpecified;
-        private int? DedupeMetafilesTemporaryPercentField;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool DedupeMetafilesTemporaryPercentSpecified;
-        private decimal? FilesystemMetadataField;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool FilesystemMetadataSpecified;
-        private int? FilesystemMetadataPercentField;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool FilesystemMetadataPercentSpecified;
-        private decimal? InodesField;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool InodesSpecified;
         #region properties
         /// <summary>
         /// Space used by the deduplication metafiles.

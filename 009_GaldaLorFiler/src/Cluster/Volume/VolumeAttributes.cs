@@ -4,13 +4,6 @@ namespace GaldaLor.Filer.Cluster.Volume {
 
     [XmlRoot("volume-attributes")]
     public partial class VolumeAttributes : NaSerializable {
-      private VolumeSisAttributes VolumeSisAttributesField;
-      private VolumeSnapshotAttributes VolumeSnapshotAttributesField;
-      private VolumeSnapshotAutodeleteAttributes VolumeSnapshotAutodeleteAttributesField;
-      private VolumeSpaceAttributes VolumeSpaceAttributesField;
-      private global::GaldaLor.Filer.Vserver.Volume.VolumeStateAttributes VolumeStateAttributesField;
-      private VolumeTransitionAttributes VolumeTransitionAttributesField;
-      private VolumeVmAlignAttributes VolumeVmAlignAttributesField;
       private VolumeAntivirusAttributes VolumeAntivirusAttributesField;
       private VolumeAutobalanceAttributes VolumeAutobalanceAttributesField;
       private VolumeAutosizeAttributes VolumeAutosizeAttributesField;
@@ -27,6 +20,13 @@ namespace GaldaLor.Filer.Cluster.Volume {
       private VolumePerformanceAttributes VolumePerformanceAttributesField;
       private VolumeQosAttributes VolumeQosAttributesField;
       private VolumeSecurityAttributes VolumeSecurityAttributesField;
+      private VolumeSisAttributes VolumeSisAttributesField;
+      private VolumeSnapshotAttributes VolumeSnapshotAttributesField;
+      private VolumeSnapshotAutodeleteAttributes VolumeSnapshotAutodeleteAttributesField;
+      private VolumeSpaceAttributes VolumeSpaceAttributesField;
+      private global::GaldaLor.Filer.Vserver.Volume.VolumeStateAttributes VolumeStateAttributesField;
+      private VolumeTransitionAttributes VolumeTransitionAttributesField;
+      private VolumeVmAlignAttributes VolumeVmAlignAttributesField;
 
       /// <summary>
       /// Groups the per-area volume attribute sets. None of these setters sets a Specified flag, so

@@ -7,15 +7,15 @@ namespace GaldaLor.Filer.Cluster.Volume
 	[XmlRoot("volume-autobalance-info")]
 	public partial class VolumeAutobalanceInfo : NaSerializable
 	{
-		private Nullable<long> TransferredPercentField;
-		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool TransferredPercentSpecified;
-		private string VolumeNameField;
-		private string VserverNameField;
 		private string ProgressField;
 		private string StateField;
 		private string StorageServiceField;
 		private decimal TargetBytesField;
 		private decimal TransferredBytesField;
+		private Nullable<long> TransferredPercentField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool TransferredPercentSpecified;
+		private string VolumeNameField;
+		private string VserverNameField;
 		/// <summary>
 		/// The progress of rebalancing this volume.
 		/// </summary>

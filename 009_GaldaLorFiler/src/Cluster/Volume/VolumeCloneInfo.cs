@@ -4,13 +4,25 @@ namespace GaldaLor.Filer.Cluster.Volume
 {
 	[XmlRoot("volume-clone-info")]
     public partial class VolumeCloneInfo : NaSerializable {
+        private string AggregateField;
+        private decimal? BlocksScannedField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool BlocksScannedSpecified;
+        private decimal? BlocksUpdatedField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool BlocksUpdatedSpecified;
+        private decimal? DsidField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool DsidSpecified;
+        private decimal? InodePercentageCompleteField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool InodePercentageCompleteSpecified;
+        private decimal? InodesProcessedField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool InodesProcessedSpecified;
+        private decimal? InodesTotalField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool InodesTotalSpecified;
         private bool? JunctionActiveField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool JunctionActiveSpecified;
         private string JunctionPathField;
         private decimal? MsidField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MsidSpecified;
         private string ParentSnapshotField;
-        private string AggregateField;
         private string ParentVolumeField;
         private string QosPolicyGroupNameField;
         private decimal? SizeField;
@@ -26,18 +38,6 @@ namespace GaldaLor.Filer.Cluster.Volume
         private string VolumeField;
         private string VolumeTypeField;
         private string VserverField;
-        private decimal? BlocksScannedField;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool BlocksScannedSpecified;
-        private decimal? BlocksUpdatedField;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool BlocksUpdatedSpecified;
-        private decimal? DsidField;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool DsidSpecified;
-        private decimal? InodePercentageCompleteField;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool InodePercentageCompleteSpecified;
-        private decimal? InodesProcessedField;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool InodesProcessedSpecified;
-        private decimal? InodesTotalField;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool InodesTotalSpecified;
         /// <summary>
         /// Every value-type setter here also sets its Specified flag, so a number or flag is
         /// written only once assigned. Strings are left out while null.

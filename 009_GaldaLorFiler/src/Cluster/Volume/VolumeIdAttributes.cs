@@ -4,20 +4,7 @@ namespace GaldaLor.Filer.Cluster.Volume
     [global::System.Xml.Serialization.XmlRootAttribute("volume-id-attributes")]
     public partial class VolumeIdAttributes : global::GaldaLor.NaSerializable
     {
-        private string JunctionParentNameField;
-        private string JunctionPathField;
-        private global::System.Nullable<decimal> MsidField;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MsidSpecified;
-        private string NameField;
         private string CommentField;
-        private string NameOrdinalField;
-        private string NodeField;
-        private string OwningVserverNameField;
-        private string OwningVserverUuidField;
-        private string ProvenanceUuidField;
-        private string StyleField;
-        private string TypeField;
-        private string UuidField;
         private string ContainingAggregateNameField;
         private string ContainingAggregateUuidField;
         private global::System.Nullable<int> CreationTimeField;
@@ -26,6 +13,19 @@ namespace GaldaLor.Filer.Cluster.Volume
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool DsidSpecified;
         private string FsidField;
         private string InstanceUuidField;
+        private string JunctionParentNameField;
+        private string JunctionPathField;
+        private global::System.Nullable<decimal> MsidField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MsidSpecified;
+        private string NameField;
+        private string NameOrdinalField;
+        private string NodeField;
+        private string OwningVserverNameField;
+        private string OwningVserverUuidField;
+        private string ProvenanceUuidField;
+        private string StyleField;
+        private string TypeField;
+        private string UuidField;
         /// <summary>
         /// Only CreationTime, Dsid and Msid carry Specified flags in this class. Each string member
         /// is written or skipped by its null state alone.

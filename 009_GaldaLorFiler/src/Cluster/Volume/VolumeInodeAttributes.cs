@@ -8,17 +8,17 @@ namespace GaldaLor.Filer.Cluster.Volume
     [global::System.Xml.Serialization.XmlRootAttribute("volume-inode-attributes")]
     public partial class VolumeInodeAttributes : NaSerializable
     {
+        private string BlockTypeField;
+        private global::System.Nullable<decimal> FilesPrivateUsedField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool FilesPrivateUsedSpecified;
+        private global::System.Nullable<decimal> FilesTotalField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool FilesTotalSpecified;
         private global::System.Nullable<decimal> FilesUsedField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool FilesUsedSpecified;
         private global::System.Nullable<decimal> InodefilePrivateCapacityField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool InodefilePrivateCapacitySpecified;
         private global::System.Nullable<decimal> InodefilePublicCapacityField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool InodefilePublicCapacitySpecified;
-        private string BlockTypeField;
-        private global::System.Nullable<decimal> FilesPrivateUsedField;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool FilesPrivateUsedSpecified;
-        private global::System.Nullable<decimal> FilesTotalField;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool FilesTotalSpecified;
         /// <summary>
         ///<para>
         ///The value of this element indicates whether the inode file associated

@@ -8,14 +8,14 @@ namespace GaldaLor.Filer.Cluster.Volume {
     /// </summary>
     [XmlRoot("volume-language-attributes")]
     public partial class VolumeLanguageAttributes : NaSerializable {
-        private string NfsCharacterSetField;
-        private string OemCharacterSetField;
         private bool? IsConvertUcodeEnabledField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsConvertUcodeEnabledSpecified;
         private bool? IsCreateUcodeEnabledField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsCreateUcodeEnabledSpecified;
         private string LanguageField;
         private string LanguageCodeField;
+        private string NfsCharacterSetField;
+        private string OemCharacterSetField;
         /// <summary>
         /// If "true", files are converted during access
         ///                     to match the character set encoding specified with

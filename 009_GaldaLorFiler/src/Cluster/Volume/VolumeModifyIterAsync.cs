@@ -12,12 +12,6 @@ namespace GaldaLor.Filer.Cluster.Volume {
     /// </summary>
     [XmlRoot("volume-modify-iter-async")]
     public partial class VolumeModifyIterAsync : NaApi<GaldaLor.Filer.Cluster.Volume.VolumeModifyIterAsyncResult> {
-        private GaldaLor.Filer.Cluster.Volume.VolumeAttributes QueryField;
-        private bool? ReturnFailureListField;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReturnFailureListSpecified;
-        private bool? ReturnSuccessListField;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReturnSuccessListSpecified;
-        private string TagField;
         private GaldaLor.Filer.Cluster.Volume.VolumeAttributes AttributesField;
         private bool? ContinueOnFailureField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ContinueOnFailureSpecified;
@@ -25,6 +19,12 @@ namespace GaldaLor.Filer.Cluster.Volume {
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxFailureCountSpecified;
         private long? MaxRecordsField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+        private GaldaLor.Filer.Cluster.Volume.VolumeAttributes QueryField;
+        private bool? ReturnFailureListField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReturnFailureListSpecified;
+        private bool? ReturnSuccessListField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReturnSuccessListSpecified;
+        private string TagField;
         /// <summary>
         /// The volume attributes to be modified for all the volumes
         ///                 that match the <i>query</i> element.

@@ -11,6 +11,18 @@ namespace GaldaLor.Filer.Cluster.Volume
 	#region VolumeMoveInfo 
 	[System.Xml.Serialization.XmlRootAttribute("volume-move-info", Namespace="", IsNullable=false)]
 	public partial class VolumeMoveInfo : NaSerializable {
+		private int? ActualCompletionTimestampField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ActualCompletionTimestampSpecified;
+		private long? ActualDurationField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ActualDurationSpecified;
+		private bool? BypassThrottlingField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool BypassThrottlingSpecified;
+		private decimal? BytesRemainingField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool BytesRemainingSpecified;
+		private decimal? BytesSentField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool BytesSentSpecified;
+		private decimal? CompletionCodeField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool CompletionCodeSpecified;
 		private String CompletionStatusField;
 		private String CutoverActionField;
 		private long? CutoverAttemptedCountField;
@@ -33,7 +45,6 @@ namespace GaldaLor.Filer.Cluster.Volume
 		private long? EstimatedRemainingDurationField;
 		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool EstimatedRemainingDurationSpecified;
 		private String ExecutionProgressField;
-		private int? ActualCompletionTimestampField;
 		private String InternalStateField;
 		private decimal? JobIdField;
 		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool JobIdSpecified;
@@ -44,7 +55,6 @@ namespace GaldaLor.Filer.Cluster.Volume
 		private bool? MovedByAutobalanceField;
 		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MovedByAutobalanceSpecified;
 		private int? PercentCompleteField;
-		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ActualCompletionTimestampSpecified;
 		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool PercentCompleteSpecified;
 		private String PhaseField;
 		private String PriorIssuesField;
@@ -59,16 +69,6 @@ namespace GaldaLor.Filer.Cluster.Volume
 		private String VolumeField;
 		private String VolumeInstanceUuidField;
 		private String VserverField;
-		private long? ActualDurationField;
-		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ActualDurationSpecified;
-		private bool? BypassThrottlingField;
-		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool BypassThrottlingSpecified;
-		private decimal? BytesRemainingField;
-		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool BytesRemainingSpecified;
-		private decimal? BytesSentField;
-		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool BytesSentSpecified;
-		private decimal? CompletionCodeField;
-		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool CompletionCodeSpecified;
 		#region actual-completion-timestamp 
 		/// <summary>
 		/// Element names here must match the reply text exactly. XmlSerializer skips an element

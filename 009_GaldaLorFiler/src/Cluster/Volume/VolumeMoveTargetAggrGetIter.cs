@@ -7,13 +7,13 @@ namespace GaldaLor.Filer.Cluster.Volume
 	[XmlRoot("volume-move-target-aggr-get-iter")]
 	public partial class VolumeMoveTargetAggrGetIter : NaApi<VolumeMoveTargetAggrGetIterResult>
 	{
-		private string VolumeNameField;
-		private string VserverField;
 		private VolumeMoveTargetAggrInfo DesiredAttributesField;
 		private Nullable<long> MaxRecordsField;
 		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
 		private VolumeMoveTargetAggrInfo QueryField;
 		private string TagField;
+		private string VolumeNameField;
+		private string VserverField;
 		/// <summary>
 		/// The attributes that should be returned. If this
 		/// element is not specified, all attributes will be returned.

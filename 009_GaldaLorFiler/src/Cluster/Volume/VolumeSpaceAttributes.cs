@@ -2,11 +2,20 @@ using System.Xml.Serialization;
 namespace GaldaLor.Filer.Cluster.Volume {
     [XmlRoot("volume-space-attributes")]
     public partial class VolumeSpaceAttributes : NaSerializable{
+        private decimal? FilesystemSizeField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool FilesystemSizeSpecified;
+        private bool? IsFilesysSizeFixedField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsFilesysSizeFixedSpecified;
+        private bool? IsSpaceGuaranteeEnabledField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsSpaceGuaranteeEnabledSpecified;
+        private decimal? OverwriteReserveField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool OverwriteReserveSpecified;
+        private decimal? OverwriteReserveRequiredField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool OverwriteReserveRequiredSpecified;
         private decimal? OverwriteReserveUsedField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool OverwriteReserveUsedSpecified;
         private decimal? OverwriteReserveUsedActualField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool OverwriteReserveUsedActualSpecified;
-        private decimal? FilesystemSizeField;
         private int? PercentageFractionalReserveField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool PercentageFractionalReserveSpecified;
         private int? PercentageSizeUsedField;
@@ -17,7 +26,6 @@ namespace GaldaLor.Filer.Cluster.Volume {
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool PercentageSnapshotReserveUsedSpecified;
         private decimal? PhysicalUsedField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool PhysicalUsedSpecified;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool FilesystemSizeSpecified;
         private long? PhysicalUsedPercentField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool PhysicalUsedPercentSpecified;
         private decimal? SizeField;
@@ -32,22 +40,14 @@ namespace GaldaLor.Filer.Cluster.Volume {
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool SizeUsedSpecified;
         private decimal? SizeUsedBySnapshotsField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool SizeUsedBySnapshotsSpecified;
-        private bool? IsFilesysSizeFixedField;
         private decimal? SnapshotReserveSizeField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool SnapshotReserveSizeSpecified;
         private int? SpaceFullThresholdPercentField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool SpaceFullThresholdPercentSpecified;
         private string SpaceGuaranteeField;
         private string SpaceMgmtOptionTryFirstField;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsFilesysSizeFixedSpecified;
         private int? SpaceNearlyFullThresholdPercentField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool SpaceNearlyFullThresholdPercentSpecified;
-        private bool? IsSpaceGuaranteeEnabledField;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsSpaceGuaranteeEnabledSpecified;
-        private decimal? OverwriteReserveField;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool OverwriteReserveSpecified;
-        private decimal? OverwriteReserveRequiredField;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool OverwriteReserveRequiredSpecified;
 
     /// <summary>
     ///

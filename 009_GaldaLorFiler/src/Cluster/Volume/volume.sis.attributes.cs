@@ -6,12 +6,6 @@ namespace GaldaLor.Filer.Cluster.Volume
     [XmlRoot("volume-sis-attributes")]
     public partial class VolumeSisAttributes : NaSerializable
     {
-        private int? PercentageDeduplicationSpaceSavedField;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool PercentageDeduplicationSpaceSavedSpecified;
-        private int? PercentageTotalSpaceSavedField;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool PercentageTotalSpaceSavedSpecified;
-        private decimal? TotalSpaceSavedField;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool TotalSpaceSavedSpecified;
         private decimal? CompressionSpaceSavedField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool CompressionSpaceSavedSpecified;
         private decimal? DeduplicationSpaceSavedField;
@@ -25,6 +19,12 @@ namespace GaldaLor.Filer.Cluster.Volume
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsSisVolumeSpecified;
         private int? PercentageCompressionSpaceSavedField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool PercentageCompressionSpaceSavedSpecified;
+        private int? PercentageDeduplicationSpaceSavedField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool PercentageDeduplicationSpaceSavedSpecified;
+        private int? PercentageTotalSpaceSavedField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool PercentageTotalSpaceSavedSpecified;
+        private decimal? TotalSpaceSavedField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool TotalSpaceSavedSpecified;
 
         /// <summary>
         /// <para>Number of kilobytes saved by compression.</para>

@@ -10,12 +10,6 @@ namespace GaldaLor.Filer.Cluster.Vscan {
     ///</summary>
     [global::System.Xml.Serialization.XmlRootAttribute("vscan-events-info")]
     public partial class VscanEventsInfo : GaldaLor.NaSerializable {
-        private decimal? ScanEngineStatusField;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ScanEngineStatusSpecified;
-        private string ServerField;
-        private string VendorField;
-        private string VersionField;
-        private string VserverField;
         private long? ConsecutiveOccurrenceCountField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ConsecutiveOccurrenceCountSpecified;
         private string DisconnectReasonField;
@@ -24,6 +18,12 @@ namespace GaldaLor.Filer.Cluster.Vscan {
         private string FilePathField;
         private string LifField;
         private string NodeField;
+        private decimal? ScanEngineStatusField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ScanEngineStatusSpecified;
+        private string ServerField;
+        private string VendorField;
+        private string VersionField;
+        private string VserverField;
         /// <summary>
         /// Setting any value, null included, raises ConsecutiveOccurrenceCountSpecified. That flag
         /// decides whether the element is written, and the setter never clears it.

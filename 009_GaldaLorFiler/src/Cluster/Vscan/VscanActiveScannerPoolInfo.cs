@@ -11,9 +11,6 @@ namespace GaldaLor.Filer.Cluster.Vscan
 	public partial class VscanActiveScannerPoolInfo
 		: GaldaLor.NaSerializable
 	{
-		private long? SessionTeardownTimeoutField;
-		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool SessionTeardownTimeoutSpecified;
-		private string VserverField;
 		private long? MaxSessionSetupRetriesField;
 		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxSessionSetupRetriesSpecified;
 		private string[] PrivilegedUsersField;
@@ -25,6 +22,9 @@ namespace GaldaLor.Filer.Cluster.Vscan
 		private string[] ServersField;
 		private long? SessionSetupTimeoutField;
 		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool SessionSetupTimeoutSpecified;
+		private long? SessionTeardownTimeoutField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool SessionTeardownTimeoutSpecified;
+		private string VserverField;
 		////
 		// This is an optional element.
 

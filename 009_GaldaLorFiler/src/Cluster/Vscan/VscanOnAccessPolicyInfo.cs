@@ -7,10 +7,6 @@ namespace GaldaLor.Filer.Cluster.Vscan
 	[XmlRoot("vscan-on-access-policy-info")]
 	public partial class VscanOnAccessPolicyInfo : NaSerializable
 	{
-		private string PolicyNameField;
-		private string ProtocolField;
-		private bool ScanFilesWithNoExtField;
-		private string VserverField;
 		private string AdminOwnerField;
 		private string[] FileExtToExcludeField;
 		private string[] FileExtToIncludeField;
@@ -19,6 +15,10 @@ namespace GaldaLor.Filer.Cluster.Vscan
 		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsPolicyEnabledSpecified;
 		private decimal MaxFileSizeField;
 		private string[] PathsToExcludeField;
+		private string PolicyNameField;
+		private string ProtocolField;
+		private bool ScanFilesWithNoExtField;
+		private string VserverField;
 		/// <summary>
 		/// Administratively assigned owner for the policy.
 		/// This value is usually one of the following: system, user,

@@ -7,6 +7,10 @@ namespace GaldaLor.Filer.Cluster.Vserver {
     ///</summary>
     [XmlRoot("vserver-info")]
     public partial class VserverInfo : NaSerializable {
+        private string[] AggrListField;
+        private string[] AllowedProtocolsField;
+        private string AntivirusOnAccessPolicyField;
+        private string CommentField;
         private string[] DisallowedProtocolsField;
         private string IpspaceField;
         private bool? IsConfigLockedForChangesField;
@@ -17,7 +21,6 @@ namespace GaldaLor.Filer.Cluster.Vserver {
         private string LdapDomainField;
         private string MaxVolumesField;
         private string[] NameMappingSwitchField;
-        private string[] AggrListField;
         private string[] NameServerSwitchField;
         private string NisDomainField;
         private string OperationalStateField;
@@ -28,7 +31,6 @@ namespace GaldaLor.Filer.Cluster.Vserver {
         private string RootVolumeAggregateField;
         private string RootVolumeSecurityStyleField;
         private string SnapshotPolicyField;
-        private string[] AllowedProtocolsField;
         private string StateField;
         private string UuidField;
         private long? VolumeDeleteRetentionHoursField;
@@ -37,8 +39,6 @@ namespace GaldaLor.Filer.Cluster.Vserver {
         private string VserverNameField;
         private string VserverSubtypeField;
         private string VserverTypeField;
-        private string AntivirusOnAccessPolicyField;
-        private string CommentField;
         
         /// <summary>
         ///     List of aggregates assigned for volume operations.  These 

@@ -11,9 +11,6 @@ namespace GaldaLor.Filer.Cluster.Vserver
 	public partial class VserverModifyIter
 		: NaApi<GaldaLor.Filer.Cluster.Vserver.VserverModifyIterResult>
 	{
-		private bool? ReturnSuccessListField;
-		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReturnSuccessListSpecified;
-		private string TagField;
 		private GaldaLor.Filer.Cluster.Vserver.VserverInfo AttributesField;
 		private bool? ContinueOnFailureField;
 		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ContinueOnFailureSpecified;
@@ -24,6 +21,9 @@ namespace GaldaLor.Filer.Cluster.Vserver
 		private GaldaLor.Filer.Cluster.Vserver.VserverInfo QueryField;
 		private bool? ReturnFailureListField;
 		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReturnFailureListSpecified;
+		private bool? ReturnSuccessListField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReturnSuccessListSpecified;
+		private string TagField;
 		////
 		// The attributes of a vserver.
 

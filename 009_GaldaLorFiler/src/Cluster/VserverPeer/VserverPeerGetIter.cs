@@ -86,9 +86,9 @@ namespace GaldaLor.Filer.Cluster.VserverPeer {
     ///</summary>
     [XmlRoot("results")]
     public partial class VserverPeerGetIterResult : ApiResult {
+        private VserverPeerInfo[] AttributesListField;
         private string NextTagField;
         private long? NumRecordsField;
-        private VserverPeerInfo[] AttributesListField;
         
         /// <summary>
         ///List of attributes of the requested Vserver-peers that match the query, up to a maximum of 'max-records'. Please use

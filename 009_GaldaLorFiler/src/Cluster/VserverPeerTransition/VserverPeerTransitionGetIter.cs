@@ -8,11 +8,11 @@ namespace GaldaLor.Filer.Cluster.VserverPeerTransition
     [global::System.Xml.Serialization.XmlRootAttribute("vserver-peer-transition-get-iter")]
     public partial class VserverPeerTransitionGetIter : NaApi<VserverPeerTransitionGetIterResult>
     {
-        private string TagField;
         private GaldaLor.Filer.Cluster.VserverPeerTransition.VserverPeerTransitionInfo DesiredAttributesField;
         private global::System.Nullable<long> MaxRecordsField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
         private GaldaLor.Filer.Cluster.VserverPeerTransition.VserverPeerTransitionInfo QueryField;
+        private string TagField;
         /// <summary>
         ///<para>
         ///The desired attributes that are to be returned if they exist.

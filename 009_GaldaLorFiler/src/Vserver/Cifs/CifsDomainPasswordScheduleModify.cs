@@ -17,14 +17,14 @@ namespace GaldaLor.Filer.Vserver.Cifs {
     /// </summary>
     [XmlRoot("cifs-domain-password-schedule-modify")]
     public partial class CifsDomainPasswordScheduleModify : NaApi<GaldaLor.Filer.Vserver.Cifs.CifsDomainPasswordScheduleModifyResult> {
-        private int? ScheduleWeeklyIntervalField;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ScheduleWeeklyIntervalSpecified;
         private bool? IsScheduleEnabledField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsScheduleEnabledSpecified;
         private int ScheduleDayOfWeekField;
         private int? ScheduleRandomizedMinuteField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ScheduleRandomizedMinuteSpecified;
         private string ScheduleTimeOfDayField;
+        private int? ScheduleWeeklyIntervalField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ScheduleWeeklyIntervalSpecified;
         [XmlElement("is-schedule-enabled")]
         public bool? IsScheduleEnabled {
             // Nullable, so that leaving it unassigned keeps the element out of the request.

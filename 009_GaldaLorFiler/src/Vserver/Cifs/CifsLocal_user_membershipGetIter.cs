@@ -10,11 +10,11 @@ namespace GaldaLor.Filer.Vserver.Cifs
     [global::System.Xml.Serialization.XmlRootAttribute("cifs-local-user-membership-get-iter")]
     public partial class CifsLocalUserMembershipGetIter : NaApi<CifsLocalUserMembershipGetIterResult>
     {
-        private string TagField;
         private GaldaLor.Filer.Vserver.Cifs.CifsLocalUserMembership DesiredAttributesField;
         private global::System.Nullable<long> MaxRecordsField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
         private GaldaLor.Filer.Vserver.Cifs.CifsLocalUserMembership QueryField;
+        private string TagField;
         /// <summary>
         ///<para>
         ///The desired attributes that are to be returned if they exist.

@@ -6,6 +6,14 @@ namespace GaldaLor.Filer.Vserver.Cifs {
     /// </summary>
     [XmlRootAttribute("cifs-options")]
     public partial class CifsOptions : GaldaLor.NaSerializable {
+        private long? ClientSessionTimeoutField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ClientSessionTimeoutSpecified;
+        private string DefaultUnixGroupField;
+        private string DefaultUnixUserField;
+        private string FileSystemSectorSizeField;
+        private string GuestUnixUserField;
+        private bool? IsAdminUsersMappedToRootEnabledField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsAdminUsersMappedToRootEnabledSpecified;
         private bool? IsAdvancedSparseFileSupportEnabledField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsAdvancedSparseFileSupportEnabledSpecified;
         private bool? IsAdvertiseDfsEnabledField;
@@ -17,7 +25,6 @@ namespace GaldaLor.Filer.Vserver.Cifs {
         private bool? IsDacEnabledField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsDacEnabledSpecified;
         private bool? IsExportpolicyEnabledField;
-        private long? ClientSessionTimeoutField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsExportpolicyEnabledSpecified;
         private bool? IsFakeOpenEnabledField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsFakeOpenEnabledSpecified;
@@ -26,7 +33,6 @@ namespace GaldaLor.Filer.Vserver.Cifs {
         private bool? IsLocalUsersAndGroupsEnabledField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsLocalUsersAndGroupsEnabledSpecified;
         private string IsReadOnlyDeleteEnabledField;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ClientSessionTimeoutSpecified;
         private bool? IsReferralEnabledField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsReferralEnabledSpecified;
         private bool? IsSearchShortNamesEnabledField;
@@ -47,7 +53,6 @@ namespace GaldaLor.Filer.Vserver.Cifs {
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsUseJunctionsAsReparsePointsEnabledSpecified;
         private int? MaxFileWriteZeroLengthField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxFileWriteZeroLengthSpecified;
-        private string DefaultUnixGroupField;
         private int? MaxMpxField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxMpxSpecified;
         private long? MaxOpensSameFilePerTreeField;
@@ -66,11 +71,6 @@ namespace GaldaLor.Filer.Vserver.Cifs {
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool Smb1MaxBufferSizeSpecified;
         private string VserverField;
         private string[] WinsServersField;
-        private string DefaultUnixUserField;
-        private string FileSystemSectorSizeField;
-        private string GuestUnixUserField;
-        private bool? IsAdminUsersMappedToRootEnabledField;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsAdminUsersMappedToRootEnabledSpecified;
         #region properties
         /// <summary>
         /// Controls the minimum number of seconds the CIFS server tolerates<br />

@@ -49,11 +49,11 @@ namespace GaldaLor.Filer.Vserver.Cifs {
     /// </remarks>
     [XmlRoot("cifs-options-get-iter")]
     public partial class CifsOptionsGetIter : NaApi<CifsOptionsGetIterResult> {
-        private CifsOptions QueryField;
-        private string TagField;
         private CifsOptions DesiredAttributesField;
         private long? MaxRecordsField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+        private CifsOptions QueryField;
+        private string TagField;
         
         /// <summary>
         /// Gets or sets the "desired-attributes" element.<br/>

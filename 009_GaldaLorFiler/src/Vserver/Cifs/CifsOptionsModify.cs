@@ -17,6 +17,9 @@ namespace GaldaLor.Filer.Vserver.Cifs {
 /// </summary>
 [XmlRoot("cifs-options-modify")]
     public partial class CifsOptionsModify : NaApi<CifsOptionsModifyResult> {
+        private long? ClientSessionTimeoutField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ClientSessionTimeoutSpecified;
+        private bool? IsAdminUsersMappedToRootEnabledField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsAdminUsersMappedToRootEnabledSpecified;
         private bool? IsAdvancedSparseFileSupportEnabledField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsAdvancedSparseFileSupportEnabledSpecified;
@@ -39,7 +42,6 @@ namespace GaldaLor.Filer.Vserver.Cifs {
         private bool? IsReferralEnabledField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsReferralEnabledSpecified;
         private bool? IsSearchShortNamesEnabledField;
-        private long? ClientSessionTimeoutField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsSearchShortNamesEnabledSpecified;
         private bool? IsShadowcopyEnabledField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsShadowcopyEnabledSpecified;
@@ -49,7 +51,6 @@ namespace GaldaLor.Filer.Vserver.Cifs {
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsSmb3EnabledSpecified;
         private bool? IsTrustedDomainEnumSearchEnabledField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsTrustedDomainEnumSearchEnabledSpecified;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ClientSessionTimeoutSpecified;
         private bool? IsUnixExtensionsEnabledField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsUnixExtensionsEnabledSpecified;
         private bool? IsUnixNtAclEnabledField;
@@ -72,7 +73,6 @@ namespace GaldaLor.Filer.Vserver.Cifs {
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ShadowcopyDirDepthSpecified;
         private int? Smb1MaxBufferSizeField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool Smb1MaxBufferSizeSpecified;
-        private bool? IsAdminUsersMappedToRootEnabledField;
     /// <summary>
     /// <i>Optional</i> property.
     /// <br/>

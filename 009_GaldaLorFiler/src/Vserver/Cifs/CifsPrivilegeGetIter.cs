@@ -36,11 +36,11 @@ namespace GaldaLor.Filer.Vserver.Cifs
 	[XmlRoot("cifs-privilege-get-iter")]
 	public partial class CifsPrivilegeGetIter : GaldaLor.NaApi<CifsPrivilegeGetIterResult>
 	{
-		private string TagField;
 		private GaldaLor.Filer.Vserver.Cifs.CifsPrivilege DesiredAttributesField;
 		private long? MaxRecordsField;
 		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
 		private GaldaLor.Filer.Vserver.Cifs.CifsPrivilege QueryField;
+		private string TagField;
 		#region properties
 		/// <summary>
 		/// <para>

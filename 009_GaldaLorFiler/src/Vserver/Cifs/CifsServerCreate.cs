@@ -53,6 +53,8 @@ namespace GaldaLor.Filer.Vserver.Cifs
 	[XmlRoot("cifs-server-create")]
 	public partial class CifsServerCreate : GaldaLor.NaApi<CifsServerCreateResult>
 	{
+		private string AdminPasswordField;
+		private string AdminUsernameField;
 		private string AdministrativeStatusField;
 		private string CifsServerField;
 		private string CommentField;
@@ -62,8 +64,6 @@ namespace GaldaLor.Filer.Vserver.Cifs
 		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ForceAccountOverwriteSpecified;
 		private string[] NetbiosAliasesField;
 		private string OrganizationalUnitField;
-		private string AdminPasswordField;
-		private string AdminUsernameField;
 		#region properties
 		/// <summary>
 		/// <para>

@@ -52,14 +52,14 @@ namespace GaldaLor.Filer.Vserver.Cifs {
     /// </remarks>
     [XmlRoot("cifs-server-modify")]
     public partial class CifsServerModify : NaApi<CifsServerModifyResult> {
+        private string AdminPasswordField;
+        private string AdminUsernameField;
         private string AdministrativeStatusField;
         private string CommentField;
         private string DefaultSiteField;
         private string DomainField;
         private bool? ForceAccountOverwriteField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ForceAccountOverwriteSpecified;
-        private string AdminPasswordField;
-        private string AdminUsernameField;
         
         /// <summary>
         /// Gets or sets the "admin-password" element.<br/>

@@ -7,13 +7,20 @@ namespace GaldaLor.Filer.Vserver.Cifs {
     /// </summary>
     [XmlRoot("cifs-session")]
     public partial class CifsSession : NaSerializable {
+        private string AddressField;
+        private string AuthMechanismField;
+        private string ConnectedTimeField;
+        private long? ConnectionIdField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ConnectionIdSpecified;
+        private string ContinuouslyAvailableField;
+        private decimal? FilesField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool FilesSpecified;
         private string IdleTimeField;
         private bool? IsSessionSignedField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsSessionSignedSpecified;
         private string LifAddressField;
         private string NetbiosNameField;
         private string NodeField;
-        private string AddressField;
         private decimal? OtherField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool OtherSpecified;
         private string ProtocolVersionField;
@@ -26,13 +33,6 @@ namespace GaldaLor.Filer.Vserver.Cifs {
         private string UserTypeField;
         private string VserverField;
         private string WindowsUserField;
-        private string AuthMechanismField;
-        private string ConnectedTimeField;
-        private long? ConnectionIdField;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ConnectionIdSpecified;
-        private string ContinuouslyAvailableField;
-        private decimal? FilesField;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool FilesSpecified;
         
         /// <summary>
         /// Address of CIFS client session.

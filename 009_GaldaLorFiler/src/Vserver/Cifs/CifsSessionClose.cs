@@ -8,6 +8,10 @@ namespace GaldaLor.Filer.Vserver.Cifs
     [global::System.Xml.Serialization.XmlRootAttribute("cifs-session-close")]
     public partial class CifsSessionClose : NaApi<CifsSessionCloseResult>
     {
+        private string AddressField;
+        private string AuthMechanismField;
+        private global::System.Nullable<long> ConnectionIdField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ConnectionIdSpecified;
         private string ContinuouslyAvailableField;
         private global::System.Nullable<bool> IsSessionSignedField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsSessionSignedSpecified;
@@ -16,12 +20,8 @@ namespace GaldaLor.Filer.Vserver.Cifs
         private string ProtocolVersionField;
         private global::System.Nullable<decimal> SessionIdField;
         private string SmbEncryptionStatusField;
-        private string AddressField;
         private string UnixUserField;
         private string WindowsUserField;
-        private string AuthMechanismField;
-        private global::System.Nullable<long> ConnectionIdField;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ConnectionIdSpecified;
         /// <summary>
         ///<para>
         ///Specifies the IP address of the SMB client where the SMB session originated.

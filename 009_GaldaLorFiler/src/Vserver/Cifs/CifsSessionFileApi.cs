@@ -8,11 +8,6 @@ namespace GaldaLor.Filer.Vserver.Cifs
 	[XmlRoot("cifs-session-file")]
 	public partial class CifsSessionFile : NaSerializable
 	{
-		private Nullable<decimal> SessionIdField;
-		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool SessionIdSpecified;
-		private string ShareField;
-		private string ShareModeField;
-		private string VserverField;
 		private Nullable<long> ConnectionIdField;
 		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ConnectionIdSpecified;
 		private string ContinuouslyAvailableField;
@@ -27,6 +22,11 @@ namespace GaldaLor.Filer.Vserver.Cifs
 		private Nullable<long> RangeLocksField;
 		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool RangeLocksSpecified;
 		private string ReconnectedField;
+		private Nullable<decimal> SessionIdField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool SessionIdSpecified;
+		private string ShareField;
+		private string ShareModeField;
+		private string VserverField;
 		/// <summary>
 		/// A long, unlike FileId and SessionId; setting it, even to null, sets
 		/// ConnectionIdSpecified.

@@ -51,11 +51,11 @@ namespace GaldaLor.Filer.Vserver.Cifs {
     /// </remarks>
     [XmlRoot("cifs-session-get-iter")]
     public partial class CifsSessionGetIter : NaApi<CifsSessionGetIterResult> {
-        private CifsSession QueryField;
-        private string TagField;
         private CifsSession DesiredAttributesField;
         private long? MaxRecordsField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+        private CifsSession QueryField;
+        private string TagField;
         
         /// <summary>
         /// Gets or sets the "desired-attributes" element.<br/>

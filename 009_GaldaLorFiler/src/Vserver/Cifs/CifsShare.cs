@@ -4,17 +4,7 @@ namespace GaldaLor.Filer.Vserver.Cifs
 {
 	[XmlRoot("cifs-share")]
     public partial class CifsShare : NaSerializable {
-        private long? MaxConnectionsPerShareField;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxConnectionsPerShareSpecified;
-        private string OfflineFilesModeField;
-        private string PathField;
-        private string ShareNameField;
-        private string[] SharePropertiesField;
         private string[] AclField;
-        private string[] SymlinkPropertiesField;
-        private string VolumeField;
-        private string VscanFileopProfileField;
-        private string VserverField;
         private long? AttributeCacheTtlField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool AttributeCacheTtlSpecified;
         private string CifsServerField;
@@ -24,6 +14,16 @@ namespace GaldaLor.Filer.Vserver.Cifs
         private int? FileUmaskField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool FileUmaskSpecified;
         private string ForceGroupForCreateField;
+        private long? MaxConnectionsPerShareField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxConnectionsPerShareSpecified;
+        private string OfflineFilesModeField;
+        private string PathField;
+        private string ShareNameField;
+        private string[] SharePropertiesField;
+        private string[] SymlinkPropertiesField;
+        private string VolumeField;
+        private string VscanFileopProfileField;
+        private string VserverField;
         /// <summary>
         /// Each entry becomes one &lt;string&gt; element inside &lt;acl&gt;. A null array omits
         /// acl, while an empty one writes &lt;acl/&gt;.

@@ -9,12 +9,12 @@ namespace GaldaLor.Filer.Vserver.Cifs {
     /// </summary>
     [XmlRoot("cifs-share-access-control")]
     public partial class CifsShareAccessControl : NaSerializable {
-        private string WinsidField;
         private string PermissionField;
         private string ShareField;
         private string UserGroupTypeField;
         private string UserOrGroupField;
         private string VserverField;
+        private string WinsidField;
         
         /// <summary>
         /// The share level permission.  Possible values:

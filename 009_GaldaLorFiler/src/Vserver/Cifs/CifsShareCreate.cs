@@ -8,17 +8,7 @@ namespace GaldaLor.Filer.Vserver.Cifs
     [XmlRoot("cifs-share-create")]
     public partial class CifsShareCreate : NaApi<CifsShareCreateResult>
     {
-        private long? MaxConnectionsPerShareField;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxConnectionsPerShareSpecified;
-        private string OfflineFilesModeField;
-        private string PathField;
-        private bool? ReturnRecordField;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReturnRecordSpecified;
-        private string ShareNameField;
         private long? AttributeCacheTtlField;
-        private string[] SharePropertiesField;
-        private string[] SymlinkPropertiesField;
-        private string VscanFileopProfileField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool AttributeCacheTtlSpecified;
         private string CommentField;
         private int? DirUmaskField;
@@ -28,6 +18,16 @@ namespace GaldaLor.Filer.Vserver.Cifs
         private string ForceGroupForCreateField;
         private bool? IsPathValidationEnabledField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsPathValidationEnabledSpecified;
+        private long? MaxConnectionsPerShareField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxConnectionsPerShareSpecified;
+        private string OfflineFilesModeField;
+        private string PathField;
+        private bool? ReturnRecordField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReturnRecordSpecified;
+        private string ShareNameField;
+        private string[] SharePropertiesField;
+        private string[] SymlinkPropertiesField;
+        private string VscanFileopProfileField;
         /// <summary>
         /// Amount of time (in milliseconds) that file and folder properties are cached.
         /// </summary>

@@ -17,11 +17,11 @@ namespace GaldaLor.Filer.Vserver.Cifs {
     /// </summary>
     [XmlRoot("cifs-symlink-modify")]
     public partial class CifsSymlinkModify : NaApi<CifsSymlinkModifyResult> {
-        private string UnixPathField;
         private string CifsPathField;
         private string CifsServerField;
         private string LocalityField;
         private string ShareNameField;
+        private string UnixPathField;
         
         /// <summary>
         /// The cifs-path specifies the cifs symbolic link identification. This should be in windows style path (Input Parameter).

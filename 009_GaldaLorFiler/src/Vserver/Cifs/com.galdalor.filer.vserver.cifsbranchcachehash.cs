@@ -57,12 +57,12 @@ namespace GaldaLor.Filer.Vserver.Cifs
 	[global::System.Xml.Serialization.XmlRootAttribute("cifs-branchcache")]
 	public partial class CifsBranchcache : NaSerializable
 	{
-		private string ServerKeyField;
-		private string[] VersionsField;
-		private string VserverField;
 		private decimal HashStoreMaxSizeField;
 		private string HashStorePathField;
 		private string OperatingModeField;
+		private string ServerKeyField;
+		private string[] VersionsField;
+		private string VserverField;
 		
 		/// <summary>
 		/// CifsBranchcache is a separate record, not the reply to the hash request.

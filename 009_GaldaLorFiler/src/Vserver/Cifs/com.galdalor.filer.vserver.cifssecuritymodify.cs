@@ -13,6 +13,14 @@ namespace GaldaLor.Filer.Vserver.Cifs
 	[global::System.Xml.Serialization.XmlRootAttribute("cifs-security-modify")]
 	public partial class CifsSecurityModify : NaApi<CifsSecurityModifyResult>
 	{
+		private string AdminPasswordField;
+		private string AdminUsernameField;
+		private global::System.Nullable<bool> IsAesEncryptionEnabledField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsAesEncryptionEnabledSpecified;
+		private global::System.Nullable<bool> IsPasswordComplexityRequiredField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsPasswordComplexityRequiredSpecified;
+		private global::System.Nullable<bool> IsSigningRequiredField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsSigningRequiredSpecified;
 		private global::System.Nullable<bool> IsSmbEncryptionRequiredField;
 		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsSmbEncryptionRequiredSpecified;
 		private global::System.Nullable<long> KerberosClockSkewField;
@@ -26,14 +34,6 @@ namespace GaldaLor.Filer.Vserver.Cifs
 		private string LmCompatibilityLevelField;
 		private global::System.Nullable<bool> UseStartTlsForAdLdapField;
 		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool UseStartTlsForAdLdapSpecified;
-		private string AdminPasswordField;
-		private string AdminUsernameField;
-		private global::System.Nullable<bool> IsAesEncryptionEnabledField;
-		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsAesEncryptionEnabledSpecified;
-		private global::System.Nullable<bool> IsPasswordComplexityRequiredField;
-		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsPasswordComplexityRequiredSpecified;
-		private global::System.Nullable<bool> IsSigningRequiredField;
-		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsSigningRequiredSpecified;
 		
 		/// <summary>
 		/// Request whose reply class adds nothing to GaldaLor.ApiResult. The password is written into

@@ -2,13 +2,6 @@ namespace GaldaLor.Filer.Vserver.Clone {
     [global::System.Xml.Serialization.XmlRootAttribute("clone-create")]
     public partial class CloneCreate : global::GaldaLor.NaApi<CloneCreateResult> {
         private bool? AutodeleteField;
-        private string QosPolicyGroupNameField;
-        private string SnapshotNameField;
-        private string SourcePathField;
-        private bool? SpaceReserveField;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool SpaceReserveSpecified;
-        private string TokenUuidField;
-        private string VolumeField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool AutodeleteSpecified;
         private GaldaLor.Filer.Vserver.Clone.BlockRange[] BlockRangesField;
         private bool? DestinationExistsField;
@@ -18,6 +11,13 @@ namespace GaldaLor.Filer.Vserver.Clone {
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IgnoreLocksSpecified;
         private bool? IgnoreStreamsField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IgnoreStreamsSpecified;
+        private string QosPolicyGroupNameField;
+        private string SnapshotNameField;
+        private string SourcePathField;
+        private bool? SpaceReserveField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool SpaceReserveSpecified;
+        private string TokenUuidField;
+        private string VolumeField;
         /// <summary>Autodelete parameter</summary>
         [global::System.Xml.Serialization.XmlElementAttribute("autodelete")]
         public bool? Autodelete {

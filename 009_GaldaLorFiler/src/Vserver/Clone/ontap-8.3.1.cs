@@ -68,9 +68,9 @@ namespace GaldaLor.Filer.Vserver.Clone {
     
     [XmlRootAttribute("results")]
     public partial class CloneSplitLoadGetIterResult : global::GaldaLor.ApiResult {
-        private global::System.Nullable<long> NumRecordsField;
         private global::GaldaLor.Filer.Cluster.Clone.CloneSplitLoadInfo[] AttributesListField;
         private string NextTagField;
+        private global::System.Nullable<long> NumRecordsField;
         /// <summary>
         /// The element name of each list entry comes from XmlArrayItem, not from the XmlRoot on
         /// CloneSplitLoadInfo. Renaming either attribute alone breaks the match with the server's

@@ -5,9 +5,9 @@ namespace GaldaLor.Filer.Vserver.Exports {
     
     [XmlRoot("export-rule-create")]
     public partial class ExportRuleCreate : NaApi<ExportRuleCreateResult> {
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsAllowDevIsEnabledSpecified;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsAllowSetUidEnabledSpecified;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool RuleIndexSpecified;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsAllowDevIsEnabledSpecified;
         
         /// <summary>
         /// Strings and arrays are written only when non-null. An array becomes a wrapper with one

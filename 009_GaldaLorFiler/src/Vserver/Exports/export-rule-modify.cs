@@ -4,11 +4,7 @@ namespace GaldaLor.Filer.Vserver.Exports
 {
 	[XmlRoot("export-rule-modify")]
     public partial class ExportRuleModify: NaApi<ExportRuleModifyResult> {
-        private string[] RoRuleField;
-        private long? RuleIndexField;
-        private string[] RwRuleField;
         private string AnonymousUserIdField;
-        private string[] SuperUserSecurityField;
         private string ClientMatchField;
         private string ExportChownModeField;
         private string ExportNtfsUnixSecurityOpsField;
@@ -18,6 +14,10 @@ namespace GaldaLor.Filer.Vserver.Exports
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsAllowSetUidEnabledSpecified;
         private string PolicyNameField;
         private string[] ProtocolField;
+        private string[] RoRuleField;
+        private long? RuleIndexField;
+        private string[] RwRuleField;
+        private string[] SuperUserSecurityField;
         /// <summary>
         /// Only the settings assigned here are sent. Null strings and null arrays write no element,
         /// so an unset rule field is omitted rather than cleared.

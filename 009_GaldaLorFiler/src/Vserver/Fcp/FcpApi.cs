@@ -71,9 +71,9 @@ namespace GaldaLor.Filer.Vserver.Fcp
     [XmlRoot("results")]
     public partial class FcpPortNameGetIterResult : ApiResult
     {
-        private long? NumRecordsField;
         private FcpPortNameInfo[] AttributesListField;
         private string NextTagField;
+        private long? NumRecordsField;
 
         /// <summary>
         /// This holds only the current page, and NumRecords gives its size. It is null when the

@@ -6,15 +6,15 @@ namespace GaldaLor.Filer.Vserver.Fcp
     [XmlRoot("fcp-interface-info")]
     public partial class FcpInterfaceInfo : NaSerializable
     {
-        private long? RelativePortIdField;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool RelativePortIdSpecified;
-        private string VserverField;
         private string CurrentNodeField;
         private string CurrentPortField;
         private string InterfaceNameField;
         private string NodeNameField;
         private string PortAddressField;
         private string PortNameField;
+        private long? RelativePortIdField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool RelativePortIdSpecified;
+        private string VserverField;
         /// <summary>
         /// All members but RelativePortId are strings kept as the reply sends them, with no parsing
         /// of port names or addresses.

@@ -37,11 +37,11 @@ namespace GaldaLor.Filer.Vserver.Fcp
 	[XmlRoot("fcp-wwpnalias-get-iter")]
 	public partial class FcpWwpnaliasGetIter : GaldaLor.NaApi<FcpWwpnaliasGetIterResult>
 	{
-		private string TagField;
 		private GaldaLor.Filer.Vserver.Fcp.AliasesInfo DesiredAttributesField;
 		private long? MaxRecordsField;
 		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
 		private GaldaLor.Filer.Vserver.Fcp.AliasesInfo QueryField;
+		private string TagField;
 		#region properties
 		/// <summary>
 		/// <para>

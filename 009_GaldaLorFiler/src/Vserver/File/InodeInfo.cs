@@ -6,10 +6,6 @@ namespace GaldaLor.Filer.Vserver.File
     [XmlRoot("inode-info")]
     public partial class InodeInfo : NaSerializable
     {
-        private int? SnapshotIdField;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool SnapshotIdSpecified;
-        private string SnapshotNameField;
-        private string VolumeField;
         private decimal? DsidField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool DsidSpecified;
         private string FileNameField;
@@ -19,6 +15,10 @@ namespace GaldaLor.Filer.Vserver.File
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ParentDirIndexSpecified;
         private decimal? ParentInodeNumberField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ParentInodeNumberSpecified;
+        private int? SnapshotIdField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool SnapshotIdSpecified;
+        private string SnapshotNameField;
+        private string VolumeField;
         /// <summary>
         /// Dsid, ParentDirIndex and ParentInodeNumber are decimal, so values above long.MaxValue
         /// (9223372036854775807) still parse; InodeNumber is long and would fail on them.

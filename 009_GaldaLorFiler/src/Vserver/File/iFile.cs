@@ -84,12 +84,12 @@ namespace GaldaLor.Filer.Vserver.File
     /// </remarks>
 [global::System.Xml.Serialization.XmlRootAttribute("file-list-directory-iter")]
 public partial class FileListDirectoryIter : global::GaldaLor.NaApi<GaldaLor.Filer.Vserver.File.FileListDirectoryIterResult> {
+    private GaldaLor.Filer.Vserver.File.FileInfo[] DesiredAttributesField;
     private long? MaxRecordsField;
     [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
     private string PathField;
     private GaldaLor.Filer.Vserver.File.FileInfo[] QueryField;
     private string TagField;
-    private GaldaLor.Filer.Vserver.File.FileInfo[] DesiredAttributesField;
     /// <remarks/>
     [global::System.Xml.Serialization.XmlArrayAttribute("desired-attributes")]
     [global::System.Xml.Serialization.XmlArrayItemAttribute("file-info", IsNullable=false)]

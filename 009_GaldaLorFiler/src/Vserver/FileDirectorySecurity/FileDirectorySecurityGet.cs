@@ -17,8 +17,6 @@ namespace GaldaLor.Filer.Vserver.FileDirectorySecurity {
     /// </summary>
     [XmlRoot("file-directory-security-get")]
     public partial class FileDirectorySecurityGet : NaApi<FileDirectorySecurityGetResult> {
-        private string PathField;
-        private string VolumeNameField;
         private string CifsShareNameField;
         private bool? ExpandMaskField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ExpandMaskSpecified;
@@ -26,6 +24,8 @@ namespace GaldaLor.Filer.Vserver.FileDirectorySecurity {
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool InodeSpecified;
         private bool? LookupNamesField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool LookupNamesSpecified;
+        private string PathField;
+        private string VolumeNameField;
         
         /// <summary>
         /// The 'path' argument relative to cifs share. One of volume-name, cifs-share-name

@@ -11,14 +11,14 @@ namespace GaldaLor.Filer.Vserver.FileDirectorySecurity
     [XmlRoot("file-directory-security-ntfs-dacl-add")]
     public partial class FileDirectorySecurityNtfsDaclAdd : NaApi<FileDirectorySecurityNtfsDaclAddResult>
     {
-        private long? RightsRawField;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool RightsRawSpecified;
         private string AccessTypeField;
         private string AccountField;
         private string[] AdvancedRightsField;
         private string[] ApplyToField;
         private string NtfsSdField;
         private string RightsField;
+        private long? RightsRawField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool RightsRawSpecified;
         [XmlElement("access-type")]
         public string AccessType
         {

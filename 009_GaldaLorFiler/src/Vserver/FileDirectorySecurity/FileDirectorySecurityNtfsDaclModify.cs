@@ -50,6 +50,7 @@ namespace GaldaLor.Filer.Vserver.FileDirectorySecurity
 	[XmlRoot("file-directory-security-ntfs-dacl-modify")]
 	public partial class FileDirectorySecurityNtfsDaclModify : GaldaLor.NaApi<FileDirectorySecurityNtfsDaclModifyResult>
 	{
+		private string AccessTypeField;
 		private string AccountField;
 		private string[] AdvancedRightsField;
 		private string[] ApplyToField;
@@ -57,7 +58,6 @@ namespace GaldaLor.Filer.Vserver.FileDirectorySecurity
 		private string RightsField;
 		private long? RightsRawField;
 		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool RightsRawSpecified;
-		private string AccessTypeField;
 		#region properties
 		/// <summary>
 		/// <para>

@@ -52,6 +52,7 @@ namespace GaldaLor.Filer.Vserver.FileDirectorySecurity
 	[XmlRoot("file-directory-security-ntfs-sacl-modify")]
 	public partial class FileDirectorySecurityNtfsSaclModify : GaldaLor.NaApi<FileDirectorySecurityNtfsSaclModifyResult>
 	{
+		private string AccountField;
 		private string[] AdvancedRightsField;
 		private string[] ApplyToField;
 		private string AuditAccessTypeField;
@@ -59,7 +60,6 @@ namespace GaldaLor.Filer.Vserver.FileDirectorySecurity
 		private string RightsField;
 		private long? RightsRawField;
 		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool RightsRawSpecified;
-		private string AccountField;
 		#region properties
 		/// <summary>
 		/// <para>

@@ -9,14 +9,14 @@ namespace GaldaLor.Filer.Vserver.FileDirectorySecurity
     [XmlRoot("file-directory-security-policy-task-add")]
     public partial class FileDirectorySecurityPolicyTaskAdd : NaApi<FileDirectorySecurityPolicyTaskAddResult>
     {
-        private int? TaskIndexNumberField;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool TaskIndexNumberSpecified;
         private string AccessControlField;
         private string NtfsModeField;
         private string[] NtfsSdField;
         private string PathField;
         private string PolicyNameField;
         private string SecurityTypeField;
+        private int? TaskIndexNumberField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool TaskIndexNumberSpecified;
         /// <summary>
         /// The remaining members are plain strings that the setters store as given; null omits
         /// each.

@@ -13,14 +13,14 @@ namespace GaldaLor.Filer.Vserver.FileDirectorySecurity
 	[global::System.Xml.Serialization.XmlRootAttribute("file-directory-security-ntfs-sacl-add")]
 	public partial class FileDirectorySecurityNtfsSaclAdd : NaApi<FileDirectorySecurityNtfsSaclAddResult>
 	{
-		private global::System.Nullable<long> RightsRawField;
-		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool RightsRawSpecified;
 		private string AccountField;
 		private string[] AdvancedRightsField;
 		private string[] ApplyToField;
 		private string AuditAccessTypeField;
 		private string NtfsSdField;
 		private string RightsField;
+		private global::System.Nullable<long> RightsRawField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool RightsRawSpecified;
 		
 		/// <summary>
 		/// Request that adds one entry. Its reply class adds nothing to GaldaLor.ApiResult.

@@ -13,15 +13,15 @@ namespace GaldaLor.Filer.Vserver.FileDirectorySecurity
 	[global::System.Xml.Serialization.XmlRootAttribute("file-directory-security-policy-task")]
 	public partial class FileDirectorySecurityPolicyTask : NaSerializable
 	{
-		private global::System.Nullable<int> TaskIndexNumberField;
-		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool TaskIndexNumberSpecified;
-		private string VserverField;
 		private string AccessControlField;
 		private string NtfsModeField;
 		private string[] NtfsSdField;
 		private string PathField;
 		private string PolicyNameField;
 		private string SecurityTypeField;
+		private global::System.Nullable<int> TaskIndexNumberField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool TaskIndexNumberSpecified;
+		private string VserverField;
 		
 		/// <summary>
 		/// One task of a security policy. NtfsSd is a list: every entry is written as a

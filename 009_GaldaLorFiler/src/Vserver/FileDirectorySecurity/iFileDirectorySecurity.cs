@@ -84,9 +84,9 @@ public partial class FileDirectorySecurityNtfsGetIter : global::GaldaLor.NaApi<G
 [global::System.Xml.Serialization.XmlRootAttribute("results")]
 public partial class FileDirectorySecurityNtfsGetIterResult : GaldaLor.ApiResult
 {
-    private long? NumRecordsField;
     private GaldaLor.Filer.Vserver.FileDirectorySecurity.FileDirectorySecurityNtfs[] AttributesListField;
     private string NextTagField;
+    private long? NumRecordsField;
     /// <remarks/>
     [global::System.Xml.Serialization.XmlArrayAttribute("attributes-list")]
     [global::System.Xml.Serialization.XmlArrayItemAttribute("file-directory-security-ntfs", IsNullable=false)]

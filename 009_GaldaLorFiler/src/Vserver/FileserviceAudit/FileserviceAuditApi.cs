@@ -49,6 +49,11 @@ namespace GaldaLor.Filer.Vserver.FileserviceAudit
     [XmlRoot("fileservice-audit-config-create")]
     public partial class FileserviceAuditConfigCreate : NaApi<FileserviceAuditConfigCreateResult>
     {
+        private string DestinationField;
+        private string[] EventsField;
+        private string FormatField;
+        private bool? ReturnRecordField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReturnRecordSpecified;
         private long? RotateLimitField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool RotateLimitSpecified;
         private int[] RotateScheduleDayField;
@@ -57,11 +62,6 @@ namespace GaldaLor.Filer.Vserver.FileserviceAudit
         private int[] RotateScheduleMinuteField;
         private int[] RotateScheduleMonthField;
         private decimal RotateSizeField;
-        private string DestinationField;
-        private string[] EventsField;
-        private string FormatField;
-        private bool? ReturnRecordField;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReturnRecordSpecified;
 
         /// <summary>
         /// Destination for audit log file.

@@ -8,15 +8,7 @@ using global::GaldaLor;
 // ReSharper disable RedundantNameQualifier
 public partial class FileserviceAuditConfig : NaSerializable
 {
-    private int[] RotateScheduleDayField;
-    private int[] RotateScheduleDayofweekField;
-    private int[] RotateScheduleHourField;
-    private int[] RotateScheduleMinuteField;
-    private int[] RotateScheduleMonthField;
-    private global::System.Decimal RotateSizeField;
-    private global::System.String RotationScheduleDescriptionField;
     private global::System.Nullable<global::System.Boolean> AuditGuaranteeField;
-    private global::System.String VserverField;
     [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool AuditGuaranteeSpecified;
     private global::System.String DestinationField;
     private string[] EventsField;
@@ -25,6 +17,14 @@ public partial class FileserviceAuditConfig : NaSerializable
     [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsEnabledSpecified;
     private global::System.Nullable<global::System.Int64> RotateLimitField;
     [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool RotateLimitSpecified;
+    private int[] RotateScheduleDayField;
+    private int[] RotateScheduleDayofweekField;
+    private int[] RotateScheduleHourField;
+    private int[] RotateScheduleMinuteField;
+    private int[] RotateScheduleMonthField;
+    private global::System.Decimal RotateSizeField;
+    private global::System.String RotationScheduleDescriptionField;
+    private global::System.String VserverField;
     /// <summary>
     /// Each nullable setter here sets its Specified flag on any assignment, null included, and
     /// never clears it.

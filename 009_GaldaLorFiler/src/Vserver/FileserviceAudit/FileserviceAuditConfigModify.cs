@@ -5,19 +5,19 @@ namespace GaldaLor.Filer.Vserver.FileserviceAudit
     [XmlRoot("fileservice-audit-config-modify")] 
     public partial class FileserviceAuditConfigModify : NaApi<FileserviceAuditConfigModifyResult>
     { 
-        private int[] RotateScheduleDayField;
-        private int[] RotateScheduleDayofweekField;
-        private int[] RotateScheduleHourField;
-        private int[] RotateScheduleMinuteField;
-        private int[] RotateScheduleMonthField;
         private bool? AuditGuaranteeField;
-        private decimal RotateSizeField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool AuditGuaranteeSpecified;
         private string DestinationField;
         private string[] EventsField;
         private string FormatField;
         private long? RotateLimitField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool RotateLimitSpecified;
+        private int[] RotateScheduleDayField;
+        private int[] RotateScheduleDayofweekField;
+        private int[] RotateScheduleHourField;
+        private int[] RotateScheduleMinuteField;
+        private int[] RotateScheduleMonthField;
+        private decimal RotateSizeField;
         #region AuditGuarantee
         /// <summary>
         /// Audit configuration request. AuditGuarantee and RotateLimit mark their Specified flags

@@ -10,17 +10,17 @@ namespace GaldaLor.Filer.Vserver.Fpolicy
     [XmlRoot("fpolicy-policy-scope-modify")]
     public partial class FpolicyPolicyScopeModify : NaApi<FpolicyPolicyScopeModifyResult>
     {
-        private string PolicyNameField;
-        private string[] SharesToExcludeField;
-        private string[] SharesToIncludeField;
-        private string[] VolumesToExcludeField;
-        private string[] VolumesToIncludeField;
         private bool? CheckExtensionsOnDirectoriesField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool CheckExtensionsOnDirectoriesSpecified;
         private string[] ExportPoliciesToExcludeField;
         private string[] ExportPoliciesToIncludeField;
         private string[] FileExtensionsToExcludeField;
         private string[] FileExtensionsToIncludeField;
+        private string PolicyNameField;
+        private string[] SharesToExcludeField;
+        private string[] SharesToIncludeField;
+        private string[] VolumesToExcludeField;
+        private string[] VolumesToIncludeField;
 
         /// <summary>
         /// Specifies whether to check file extensions on directories as well. This is used to specify

@@ -5,6 +5,11 @@ namespace GaldaLor.Filer.Vserver.Fpolicy
     [XmlRoot("fpolicy-external-engine-info")] 
     public partial class FpolicyExternalEngineInfo : NaSerializable
     { 
+        private string CertificateCaField;
+        private string CertificateCommonNameField;
+        private string CertificateSerialField;
+        private string EngineNameField;
+        private string ExternEngineTypeField;
         private long? KeepAliveIntervalField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool KeepAliveIntervalSpecified;
         private long? MaxConnectionRetriesField;
@@ -15,7 +20,6 @@ namespace GaldaLor.Filer.Vserver.Fpolicy
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool PortNumberSpecified;
         private string[] PrimaryServersField;
         private long? RecvBufferSizeField;
-        private string CertificateCaField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool RecvBufferSizeSpecified;
         private long? RequestAbortTimeoutField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool RequestAbortTimeoutSpecified;
@@ -30,11 +34,7 @@ namespace GaldaLor.Filer.Vserver.Fpolicy
         private string SslOptionField;
         private long? StatusRequestIntervalField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool StatusRequestIntervalSpecified;
-        private string CertificateCommonNameField;
         private string VserverField;
-        private string CertificateSerialField;
-        private string EngineNameField;
-        private string ExternEngineTypeField;
         #region CertificateCa
         /// <summary>
         /// External engine record. Every long? and int? member sets its Specified flag on

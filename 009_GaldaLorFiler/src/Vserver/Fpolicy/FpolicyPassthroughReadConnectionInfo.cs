@@ -54,15 +54,15 @@ namespace GaldaLor.Filer.Vserver.Fpolicy
 	[XmlRoot("fpolicy-passthrough-read-connection-info")]
 	public partial class FpolicyPassthroughReadConnectionInfo : GaldaLor.NaSerializable
 	{
+		private int ConnectedSinceField;
+		private string ControlSessionIdField;
+		private string DisconnectReasonField;
 		private int DisconnectedSinceField;
 		private string FpolicyServerField;
 		private string NodeField;
 		private string PolicyNameField;
 		private string ServerStatusField;
 		private string VserverField;
-		private int ConnectedSinceField;
-		private string ControlSessionIdField;
-		private string DisconnectReasonField;
 		#region properties
 		/// <summary>
 		/// <para>

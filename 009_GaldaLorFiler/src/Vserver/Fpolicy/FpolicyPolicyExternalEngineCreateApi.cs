@@ -8,6 +8,19 @@ namespace GaldaLor.Filer.Vserver.Fpolicy
 	[XmlRoot("fpolicy-policy-external-engine-create")]
 	public partial class FpolicyPolicyExternalEngineCreate : NaApi<FpolicyPolicyExternalEngineCreateResult>
 	{
+		private string CertificateCaField;
+		private string CertificateCommonNameField;
+		private string CertificateSerialField;
+		private string EngineNameField;
+		private string ExternEngineTypeField;
+		private Nullable<long> KeepAliveIntervalField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool KeepAliveIntervalSpecified;
+		private Nullable<long> MaxConnectionRetriesField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxConnectionRetriesSpecified;
+		private Nullable<long> MaxServerRequestsField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxServerRequestsSpecified;
+		private Nullable<int> PortNumberField;
+		private string[] PrimaryServersField;
 		private Nullable<long> RecvBufferSizeField;
 		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool RecvBufferSizeSpecified;
 		private Nullable<long> RequestAbortTimeoutField;
@@ -25,19 +38,6 @@ namespace GaldaLor.Filer.Vserver.Fpolicy
 		private string SslOptionField;
 		private Nullable<long> StatusRequestIntervalField;
 		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool StatusRequestIntervalSpecified;
-		private string CertificateCaField;
-		private string CertificateCommonNameField;
-		private string CertificateSerialField;
-		private string EngineNameField;
-		private string ExternEngineTypeField;
-		private Nullable<long> KeepAliveIntervalField;
-		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool KeepAliveIntervalSpecified;
-		private Nullable<long> MaxConnectionRetriesField;
-		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxConnectionRetriesSpecified;
-		private Nullable<long> MaxServerRequestsField;
-		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxServerRequestsSpecified;
-		private Nullable<int> PortNumberField;
-		private string[] PrimaryServersField;
 		/// <summary>
 		/// The certificate fields and SslOption are plain strings; no value is checked or parsed
 		/// here.

@@ -65,11 +65,11 @@ namespace GaldaLor.Filer.Vserver.Fpolicy {
     /// </remarks>
     [XmlRoot("fpolicy-policy-external-engine-get-iter")]
     public partial class FpolicyPolicyExternalEngineGetIter : NaApi<FpolicyPolicyExternalEngineGetIterResult> {
+        private FpolicyExternalEngineInfo DesiredAttributesField;
+        private long? MaxRecordsField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
         private FpolicyExternalEngineInfo QueryField;
         private string TagField;
-        private FpolicyExternalEngineInfo DesiredAttributesField;
-        private long? MaxRecordsField;
         
         /// <summary>
         /// Gets or sets the "desired-attributes" element.<br/>

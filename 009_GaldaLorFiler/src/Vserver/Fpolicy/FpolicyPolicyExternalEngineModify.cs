@@ -9,6 +9,13 @@ namespace GaldaLor.Filer.Vserver.Fpolicy
     [XmlRoot("fpolicy-policy-external-engine-modify")]
     public partial class FpolicyPolicyExternalEngineModify : NaApi<FpolicyPolicyExternalEngineModifyResult>
     {
+        private string CertificateCaField;
+        private string CertificateCommonNameField;
+        private string CertificateSerialField;
+        private string EngineNameField;
+        private string ExternEngineTypeField;
+        private long? KeepAliveIntervalField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool KeepAliveIntervalSpecified;
         private long? MaxConnectionRetriesField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxConnectionRetriesSpecified;
         private long? MaxServerRequestsField;
@@ -22,7 +29,6 @@ namespace GaldaLor.Filer.Vserver.Fpolicy
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool RequestAbortTimeoutSpecified;
         private long? RequestCancelTimeoutField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool RequestCancelTimeoutSpecified;
-        private string CertificateCaField;
         private string[] SecondaryServersField;
         private long? SendBufferSizeField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool SendBufferSizeSpecified;
@@ -32,12 +38,6 @@ namespace GaldaLor.Filer.Vserver.Fpolicy
         private string SslOptionField;
         private long? StatusRequestIntervalField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool StatusRequestIntervalSpecified;
-        private string CertificateCommonNameField;
-        private string CertificateSerialField;
-        private string EngineNameField;
-        private string ExternEngineTypeField;
-        private long? KeepAliveIntervalField;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool KeepAliveIntervalSpecified;
         /// <summary>
         /// Certificate fields, engine name, engine type and SSL option are strings stored as given;
         /// null drops each from the request.

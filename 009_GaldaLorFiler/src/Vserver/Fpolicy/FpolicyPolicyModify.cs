@@ -50,6 +50,9 @@ namespace GaldaLor.Filer.Vserver.Fpolicy
     [XmlRoot("fpolicy-policy-modify")]
     public partial class FpolicyPolicyModify : GaldaLor.NaApi<FpolicyPolicyModifyResult>
     {
+        private bool? AllowPrivilegedAccessField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool AllowPrivilegedAccessSpecified;
+        private string EngineNameField;
         private string[] EventsField;
         private bool? IsMandatoryField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsMandatorySpecified;
@@ -57,9 +60,6 @@ namespace GaldaLor.Filer.Vserver.Fpolicy
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsPassthroughReadEnabledSpecified;
         private string PolicyNameField;
         private string PrivilegedUserNameField;
-        private bool? AllowPrivilegedAccessField;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool AllowPrivilegedAccessSpecified;
-        private string EngineNameField;
         #region properties
 
         /// <summary>

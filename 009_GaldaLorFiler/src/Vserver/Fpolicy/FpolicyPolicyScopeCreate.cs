@@ -9,19 +9,19 @@ namespace GaldaLor.Filer.Vserver.Fpolicy
     [XmlRoot("fpolicy-policy-scope-create")]
     public partial class FpolicyPolicyScopeCreate : NaApi<FpolicyPolicyScopeCreateResult>
     {
+        private bool? CheckExtensionsOnDirectoriesField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool CheckExtensionsOnDirectoriesSpecified;
+        private string[] ExportPoliciesToExcludeField;
+        private string[] ExportPoliciesToIncludeField;
+        private string[] FileExtensionsToExcludeField;
+        private string[] FileExtensionsToIncludeField;
         private string PolicyNameField;
         private bool? ReturnRecordField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReturnRecordSpecified;
         private string[] SharesToExcludeField;
         private string[] SharesToIncludeField;
         private string[] VolumesToExcludeField;
-        private bool? CheckExtensionsOnDirectoriesField;
         private string[] VolumesToIncludeField;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool CheckExtensionsOnDirectoriesSpecified;
-        private string[] ExportPoliciesToExcludeField;
-        private string[] ExportPoliciesToIncludeField;
-        private string[] FileExtensionsToExcludeField;
-        private string[] FileExtensionsToIncludeField;
         [XmlElement("check-extensions-on-directories")]
         public bool? CheckExtensionsOnDirectories
         {

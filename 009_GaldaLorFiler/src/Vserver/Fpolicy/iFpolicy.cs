@@ -71,6 +71,10 @@ public partial class FpolicyServerStatusGetIter : global::GaldaLor.NaApi<GaldaLo
 [global::System.Xml.Serialization.XmlRootAttribute("fpolicy-policy-info")]
 public partial class FpolicyPolicyInfo : global::GaldaLor.NaSerializable
 {
+    private bool? AllowPrivilegedAccessField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool AllowPrivilegedAccessSpecified;
+    private string EngineNameField;
+    private string[] EventsField;
     private bool? IsMandatoryField;
     [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsMandatorySpecified;
     private bool? IsPassthroughReadEnabledField;
@@ -78,10 +82,6 @@ public partial class FpolicyPolicyInfo : global::GaldaLor.NaSerializable
     private string PolicyNameField;
     private string PrivilegedUserNameField;
     private string VserverField;
-    private bool? AllowPrivilegedAccessField;
-    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool AllowPrivilegedAccessSpecified;
-    private string EngineNameField;
-    private string[] EventsField;
     /// <remarks/>
     [global::System.Xml.Serialization.XmlElementAttribute("allow-privileged-access")]
     public bool? AllowPrivilegedAccess

@@ -46,11 +46,11 @@ namespace GaldaLor.Filer.Vserver.Gpo {
     /// </remarks>
     [XmlRoot("gpo-applied-info-get-iter")]
     public partial class GpoAppliedInfoGetIter : NaApi<GpoAppliedInfoGetIterResult> {
-        private GpoAppliedInfo QueryField;
-        private string TagField;
         private GpoAppliedInfo DesiredAttributesField;
         private long? MaxRecordsField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+        private GpoAppliedInfo QueryField;
+        private string TagField;
         
         /// <summary>
         /// Gets or sets the "desired-attributes" element.<br/>

@@ -7,7 +7,6 @@ namespace GaldaLor.Filer.Vserver.Gpo {
     ///</summary>
     [XmlRoot("gpo-restricted-group-defined-info")]
     public partial class GpoRestrictedGroupDefinedInfo : NaSerializable {
-        private string VserverField;
         private string GroupNameField;
         private string GroupPolicyNameField;
         private string LinkTypeField;
@@ -15,6 +14,7 @@ namespace GaldaLor.Filer.Vserver.Gpo {
         private string[] MembersField;
         private long? VersionField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool VersionSpecified;
+        private string VserverField;
         
         /// <summary>
         ///Name of the group.

@@ -46,11 +46,11 @@ namespace GaldaLor.Filer.Vserver.Gpo
 	[XmlRoot("gpo-restricted-group-defined-info-get-iter")]
 	public partial class GpoRestrictedGroupDefinedInfoGetIter : GaldaLor.NaApi<GpoRestrictedGroupDefinedInfoGetIterResult>
 	{
-		private GaldaLor.Filer.Vserver.Gpo.GpoRestrictedGroupDefinedInfo QueryField;
-		private string TagField;
 		private GaldaLor.Filer.Vserver.Gpo.GpoRestrictedGroupDefinedInfo DesiredAttributesField;
 		private long? MaxRecordsField;
 		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+		private GaldaLor.Filer.Vserver.Gpo.GpoRestrictedGroupDefinedInfo QueryField;
+		private string TagField;
 		#region properties
 		/// <summary>
 		/// <para>

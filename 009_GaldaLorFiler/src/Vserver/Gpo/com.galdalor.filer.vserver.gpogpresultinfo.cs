@@ -13,6 +13,11 @@ namespace GaldaLor.Filer.Vserver.Gpo
 	[global::System.Xml.Serialization.XmlRootAttribute("gpo-gpresult-info")]
 	public partial class GpoGpresultInfo : NaSerializable
 	{
+		private string AdvAuditCapStagingField;
+		private string[] CapListField;
+		private string DspathField;
+		private string[] ExtensionField;
+		private string FilesyspathField;
 		private global::System.Nullable<long> GpoIndexField;
 		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool GpoIndexSpecified;
 		private string GpoNameField;
@@ -28,7 +33,6 @@ namespace GaldaLor.Filer.Vserver.Gpo
 		private string SecurityAuditLogRetMethodField;
 		private string SecurityAuditLogonEventsField;
 		private global::System.Nullable<long> SecurityAuditMaxLogSizeField;
-		private string AdvAuditCapStagingField;
 		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool SecurityAuditMaxLogSizeSpecified;
 		private string SecurityAuditObjectAccessField;
 		private string[] SecurityFileSecurityField;
@@ -48,16 +52,12 @@ namespace GaldaLor.Filer.Vserver.Gpo
 		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool SecurityRestrictAnonNoAccessSpecified;
 		private global::System.Nullable<bool> SecurityRestrictAnonNoenumSamField;
 		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool SecurityRestrictAnonNoenumSamSpecified;
-		private string[] CapListField;
 		private global::System.Nullable<bool> SecurityRestrictAnonNoenumSamShareField;
 		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool SecurityRestrictAnonNoenumSamShareSpecified;
 		private string[] SecurityRestrictedGroupsField;
 		private global::System.Nullable<long> VersionField;
 		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool VersionSpecified;
 		private string VserverField;
-		private string DspathField;
-		private string[] ExtensionField;
-		private string FilesyspathField;
 		
 		/// <summary>
 		/// One group policy result record. Each member maps to the XML element with the hyphenated

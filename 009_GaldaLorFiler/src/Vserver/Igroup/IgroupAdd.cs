@@ -50,10 +50,10 @@ namespace GaldaLor.Filer.Vserver.Igroup
 	[XmlRoot("igroup-add")]
 	public partial class IgroupAdd : GaldaLor.NaApi<IgroupAddResult>
 	{
-		private string InitiatorGroupNameField;
 		private bool? ForceField;
 		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ForceSpecified;
 		private string InitiatorField;
+		private string InitiatorGroupNameField;
 		#region properties
 		/// <summary>
 		/// <para>

@@ -6,6 +6,12 @@ namespace GaldaLor.Filer.Vserver.Igroup
     [XmlRoot("initiator-group-info")]
     public partial class InitiatorGroupInfo : NaSerializable
     {
+        private bool? InitiatorGroupAluaEnabledField;
+        private string InitiatorGroupNameField;
+        private string InitiatorGroupOsTypeField;
+        private string InitiatorGroupPortsetNameField;
+        private bool? InitiatorGroupThrottleBorrowField;
+        private long? InitiatorGroupThrottleReserveField;
         private string InitiatorGroupTypeField;
         private bool? InitiatorGroupUsePartnerField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool InitiatorGroupUsePartnerSpecified;
@@ -14,13 +20,7 @@ namespace GaldaLor.Filer.Vserver.Igroup
         private InitiatorInfo[] InitiatorsField;
         private int? LunIdField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool LunIdSpecified;
-        private bool? InitiatorGroupAluaEnabledField;
         private string VserverField;
-        private string InitiatorGroupNameField;
-        private string InitiatorGroupOsTypeField;
-        private string InitiatorGroupPortsetNameField;
-        private bool? InitiatorGroupThrottleBorrowField;
-        private long? InitiatorGroupThrottleReserveField;
         /// <summary>
         /// Nullable flags and numbers stay null when the element is absent, so false or 0 means the
         /// reply held that value.

@@ -63,6 +63,7 @@ namespace GaldaLor.Filer.Vserver.Iscsi
 	[XmlRoot("iscsi-connection-list-entry-info")]
 	public partial class IscsiConnectionListEntryInfo : GaldaLor.NaSerializable
 	{
+		private int? ConnectionIdField;
 		private string ConnectionStateField;
 		private bool? HasSessionField;
 		private string InterfaceNameField;
@@ -74,7 +75,6 @@ namespace GaldaLor.Filer.Vserver.Iscsi
 		private string TpgroupNameField;
 		private int? TpgroupTagField;
 		private string VserverField;
-		private int? ConnectionIdField;
 		#region properties
 		/// <summary>
 		/// <para>

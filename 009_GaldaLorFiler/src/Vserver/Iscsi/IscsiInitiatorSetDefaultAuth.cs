@@ -28,13 +28,13 @@ namespace GaldaLor.Filer.Vserver.Iscsi {
     /// </summary>
     [XmlRoot("iscsi-initiator-set-default-auth")]
     public partial class IscsiInitiatorSetDefaultAuth : NaApi<IscsiInitiatorSetDefaultAuthResult> {
+        private string AuthTypeField;
+        private string OutboundPasswordField;
+        private string OutboundUserNameField;
         private string PasswordField;
         private bool? RadiusField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool RadiusSpecified;
         private string UserNameField;
-        private string AuthTypeField;
-        private string OutboundPasswordField;
-        private string OutboundUserNameField;
         
         /// <summary>
         /// The type of authentication to use. Possible values and 

@@ -9,16 +9,16 @@ namespace GaldaLor.Filer.Vserver.Iscsi {
     /// </summary>
     [XmlRoot("iscsi-interface-list-entry-info")]
     public partial class IscsiInterfaceListEntryInfo : NaSerializable {
-        private int? RelativePortIdField;
-        private string TpgroupNameField;
-        private int? TpgroupTagField;
-        private string VserverField;
         private string CurrentNodeField;
         private string CurrentPortField;
         private string InterfaceNameField;
         private string IpAddressField;
         private int? IpPortField;
         private bool? IsInterfaceEnabledField;
+        private int? RelativePortIdField;
+        private string TpgroupNameField;
+        private int? TpgroupTagField;
+        private string VserverField;
         
         /// <summary>
         /// Name of the node on which this LIF is currently hosted.

@@ -42,12 +42,12 @@ namespace GaldaLor.Filer.Vserver.Iscsi
 	[XmlRoot("iscsi-security-entry-info")]
 	public partial class IscsiSecurityEntryInfo : GaldaLor.NaSerializable
 	{
-		private string OutboundUserNameField;
-		private string UserNameField;
-		private string VserverField;
 		private string AuthChapPolicyField;
 		private string AuthTypeField;
 		private string InitiatorField;
+		private string OutboundUserNameField;
+		private string UserNameField;
+		private string VserverField;
 		#region properties
 		/// <summary>
 		/// <para>

@@ -43,10 +43,10 @@ namespace GaldaLor.Filer.Vserver.Iscsi
 	[XmlRoot("iscsi-service-create")]
 	public partial class IscsiServiceCreate : GaldaLor.NaApi<IscsiServiceCreateResult>
 	{
-		private bool? StartField;
-		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool StartSpecified;
 		private string AliasNameField;
 		private string NodeNameField;
+		private bool? StartField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool StartSpecified;
 		#region properties
 		/// <summary>
 		///

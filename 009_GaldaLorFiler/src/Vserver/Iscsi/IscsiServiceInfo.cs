@@ -5,14 +5,6 @@ namespace GaldaLor.Filer.Vserver.Iscsi
     [XmlRoot("iscsi-service-info")] 
     public partial class IscsiServiceInfo : NaSerializable
     { 
-        private int? MaxErrorRecoveryLevelField;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxErrorRecoveryLevelSpecified;
-        private string NodeNameField;
-        private int? RetainTimeoutField;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool RetainTimeoutSpecified;
-        private int? TcpWindowSizeField;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool TcpWindowSizeSpecified;
-        private string VserverField;
         private string AliasNameField;
         private bool? IsAvailableField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsAvailableSpecified;
@@ -22,6 +14,14 @@ namespace GaldaLor.Filer.Vserver.Iscsi
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxCmdsPerSessionSpecified;
         private int? MaxConnPerSessionField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxConnPerSessionSpecified;
+        private int? MaxErrorRecoveryLevelField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxErrorRecoveryLevelSpecified;
+        private string NodeNameField;
+        private int? RetainTimeoutField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool RetainTimeoutSpecified;
+        private int? TcpWindowSizeField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool TcpWindowSizeSpecified;
+        private string VserverField;
         #region AliasName
         /// <summary>
         /// iSCSI service record. The int? and bool? members mark their Specified flag on every

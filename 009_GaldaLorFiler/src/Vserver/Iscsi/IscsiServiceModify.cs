@@ -34,18 +34,18 @@ namespace GaldaLor.Filer.Vserver.Iscsi {
     /// </remarks>
     [XmlRoot("iscsi-service-modify")]
     public partial class IscsiServiceModify : NaApi<IscsiServiceModifyResult> {
-        private long? MaxErrorRecoveryLevelField;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxErrorRecoveryLevelSpecified;
-        private long? RetainTimeoutField;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool RetainTimeoutSpecified;
-        private int? TcpWindowSizeField;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool TcpWindowSizeSpecified;
         private int? LoginTimeoutField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool LoginTimeoutSpecified;
         private int? MaxCmdsPerSessionField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxCmdsPerSessionSpecified;
         private int? MaxConnPerSessionField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxConnPerSessionSpecified;
+        private long? MaxErrorRecoveryLevelField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxErrorRecoveryLevelSpecified;
+        private long? RetainTimeoutField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool RetainTimeoutSpecified;
+        private int? TcpWindowSizeField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool TcpWindowSizeSpecified;
         
         /// <summary>
         /// Gets or sets the "login-timeout" element.<br/>

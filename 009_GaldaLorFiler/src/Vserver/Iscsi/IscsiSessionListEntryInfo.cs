@@ -5,12 +5,19 @@ namespace GaldaLor.Filer.Vserver.Iscsi
     [XmlRoot("iscsi-session-list-entry-info")]
     public partial class IscsiSessionListEntryInfo : NaSerializable
     {
+        private int? CmdWindowSizeField;
+        private bool? DataPduInOrderField;
+        private bool? DataSequenceInOrderField;
+        private int? DefaultTimeToRetainField;
+        private int? DefaultTimeToWaitField;
+        private int? ErrorRecoveryLevelField;
+        private int? FirstBurstLengthField;
+        private bool? ImmediateDataEnabledField;
         private bool? InitialR2tEnabledField;
         private string InitiatorAliasnameField;
         private string InitiatorNodenameField;
         private global::GaldaLor.Filer.Cluster.Iscsi.IscsiSessionConnectionListEntryInfo[] IscsiSessionConnectionListEntriesField;
         private IscsiSesssionCmdListEntryInfo[] IscsiSesssionCmdListEntriesField;
-        private int? CmdWindowSizeField;
         private string IsidField;
         private int? MaxBurstLengthField;
         private int? MaxConnectionsField;
@@ -21,13 +28,6 @@ namespace GaldaLor.Filer.Vserver.Iscsi
         private string TpgroupNameField;
         private int? TpgroupTagField;
         private string VserverField;
-        private bool? DataPduInOrderField;
-        private bool? DataSequenceInOrderField;
-        private int? DefaultTimeToRetainField;
-        private int? DefaultTimeToWaitField;
-        private int? ErrorRecoveryLevelField;
-        private int? FirstBurstLengthField;
-        private bool? ImmediateDataEnabledField;
         /// <summary>
         /// The maximum number of unacknowledged commands per session.
         /// </summary>

@@ -7,17 +7,17 @@ namespace GaldaLor.Filer.Vserver.Iscsi {
     /// </summary>
     [XmlRoot("iscsi-transmitted-stats-info")]
     public partial class IscsiTransmittedStatsInfo : GaldaLor.NaSerializable {
-        private long? RejectField;
-        private long? ScsiRspField;
-        private long? ScsiTaskMgtRspField;
-        private long? TextRspField;
-        private long? TotalField;
         private long? AsyncMsgField;
         private long? DataInField;
         private long? LoginRspField;
         private long? LogoutRspField;
         private long? NopInField;
         private long? ReadyToTransmitField;
+        private long? RejectField;
+        private long? ScsiRspField;
+        private long? ScsiTaskMgtRspField;
+        private long? TextRspField;
+        private long? TotalField;
         /// <summary>
         /// Element async-msg
         /// </summary>

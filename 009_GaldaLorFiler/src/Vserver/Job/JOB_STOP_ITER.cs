@@ -5,18 +5,18 @@ namespace GaldaLor.Filer.Vserver.Job
   [XmlRoot("job-stop-iter")]
   public partial class JobStopIter : GaldaLor.NaApi<GaldaLor.Filer.Vserver.Job.JobStopIterResult>
   {
-    private GaldaLor.Filer.Vserver.Job.JobInfo QueryField;
-    private bool? ReturnFailureListField;
-    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReturnFailureListSpecified;
-    private bool? ReturnSuccessListField;
-    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReturnSuccessListSpecified;
-    private string TagField;
     private bool? ContinueOnFailureField;
     [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ContinueOnFailureSpecified;
     private long? MaxFailureCountField;
     [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxFailureCountSpecified;
     private long? MaxRecordsField;
     [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+    private GaldaLor.Filer.Vserver.Job.JobInfo QueryField;
+    private bool? ReturnFailureListField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReturnFailureListSpecified;
+    private bool? ReturnSuccessListField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReturnSuccessListSpecified;
+    private string TagField;
     /// <summary>
     /// <attribute, continue on failure, 0 - No, default: false>
     ///

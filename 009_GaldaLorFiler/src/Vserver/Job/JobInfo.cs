@@ -5,6 +5,12 @@ namespace GaldaLor.Filer.Vserver.Job
     [XmlRoot("job-info")] 
     public partial class JobInfo : NaSerializable
     { 
+        private bool? IsRestartedField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsRestartedSpecified;
+        private string JobAffinityField;
+        private string JobCategoryField;
+        private string JobCompletionField;
+        private string JobDescriptionField;
         private int? JobDropdeadTimeField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool JobDropdeadTimeSpecified;
         private int? JobEndTimeField;
@@ -14,13 +20,11 @@ namespace GaldaLor.Filer.Vserver.Job
         private string JobNameField;
         private string JobNodeField;
         private string JobPriorityField;
-        private bool? IsRestartedField;
         private string JobProcessField;
         private string JobProgressField;
         private int? JobQueueTimeField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool JobQueueTimeSpecified;
         private string JobRestartIsDelayedByModuleField;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsRestartedSpecified;
         private bool? JobRestartIsOrWasDelayedField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool JobRestartIsOrWasDelayedSpecified;
         private string JobScheduleField;
@@ -30,13 +34,9 @@ namespace GaldaLor.Filer.Vserver.Job
         private decimal? JobStatusCodeField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool JobStatusCodeSpecified;
         private string JobTypeField;
-        private string JobAffinityField;
         private string JobUsernameField;
         private string JobUuidField;
         private string JobVserverField;
-        private string JobCategoryField;
-        private string JobCompletionField;
-        private string JobDescriptionField;
         #region IsRestarted
         /// <summary>
         /// Job record as reported by the interface. Each nullable value-type property also sets its

@@ -48,9 +48,9 @@ namespace GaldaLor.Filer.Vserver.Job
     [XmlRoot("job-private-completed-get")]
     public partial class JobPrivateCompletedGet : NaApi<JobPrivateCompletedGetResult>
     {
-        private string JobNodeField;
         private GaldaLor.Filer.Vserver.Job.JobInfo DesiredAttributesField;
         private decimal? JobIdField;
+        private string JobNodeField;
         #region properties
 
         /// <summary>

@@ -82,13 +82,13 @@ namespace GaldaLor.Filer.Vserver.Job
 	[XmlRoot("results")]
 	public partial class JobPrivatePauseIterResult : ApiResult
 	{
+		private JobPrivatePauseIterInfo[] FailureListField;
+		private string NextTagField;
 		private long? NumFailedField;
 		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool NumFailedSpecified;
 		private long? NumSucceededField;
 		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool NumSucceededSpecified;
 		private JobPrivatePauseIterInfo[] SuccessListField;
-		private JobPrivatePauseIterInfo[] FailureListField;
-		private string NextTagField;
 		/// <summary>
 		/// FailureList and SuccessList share the job-private-pause-iter-info item type. Either one
 		/// is null when the reply leaves it out.

@@ -13,11 +13,6 @@ namespace GaldaLor.Filer.Vserver.Job {
 	/// </summary>
 	[global::System.Xml.Serialization.XmlRoot("job-resume-iter")]
 	public partial class JobResumeIter : GaldaLor.NaApi<JobResumeIterResult> {
-        private global::System.Nullable<bool> ReturnFailureListField;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReturnFailureListSpecified;
-        private global::System.Nullable<bool> ReturnSuccessListField;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReturnSuccessListSpecified;
-        private string TagField;
         private global::System.Nullable<bool> ContinueOnFailureField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ContinueOnFailureSpecified;
         private global::System.Nullable<long> MaxFailureCountField;
@@ -25,6 +20,11 @@ namespace GaldaLor.Filer.Vserver.Job {
         private global::System.Nullable<long> MaxRecordsField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
         private Filer.Vserver.Job.JobInfo QueryField;
+        private global::System.Nullable<bool> ReturnFailureListField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReturnFailureListSpecified;
+        private global::System.Nullable<bool> ReturnSuccessListField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReturnSuccessListSpecified;
+        private string TagField;
         /// <summary>
         /// If this element is set to 'true' and the job specified by a query fails
         /// to resume, we attempt to resume the rest of the jobs specified in the

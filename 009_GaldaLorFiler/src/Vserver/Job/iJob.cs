@@ -92,9 +92,9 @@ public partial class JobScheduleIntervalGetIter : global::GaldaLor.NaApi<GaldaLo
     /// </remarks>
 [global::System.Xml.Serialization.XmlRootAttribute("results")]
 public partial class JobScheduleIntervalGetIterResult : GaldaLor.ApiResult {
+    private GaldaLor.Filer.Vserver.Job.JobScheduleIntervalInfo[] AttributesListField;
     private string NextTagField;
     private long? NumRecordsField;
-    private GaldaLor.Filer.Vserver.Job.JobScheduleIntervalInfo[] AttributesListField;
     /// <remarks/>
     [global::System.Xml.Serialization.XmlArrayAttribute("attributes-list")]
     [global::System.Xml.Serialization.XmlArrayItemAttribute("job-schedule-interval-info", IsNullable=false)]

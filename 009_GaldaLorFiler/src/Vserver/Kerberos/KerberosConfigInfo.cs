@@ -7,11 +7,6 @@ namespace GaldaLor.Filer.Vserver.Kerberos {
     /// </summary>
     [XmlRoot("kerberos-config-info")]
     public partial class KerberosConfigInfo : GaldaLor.NaSerializable {
-        private string KeytabUriField;
-        private string OrganizationalUnitField;
-        private string[] PermittedEncTypesField;
-        private string ServicePrincipalNameField;
-        private string VserverField;
         private string AdminPasswordField;
         private string AdminUserNameField;
         private bool? ForceField;
@@ -20,6 +15,11 @@ namespace GaldaLor.Filer.Vserver.Kerberos {
         private string IpAddressField;
         private bool? IsKerberosEnabledField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsKerberosEnabledSpecified;
+        private string KeytabUriField;
+        private string OrganizationalUnitField;
+        private string[] PermittedEncTypesField;
+        private string ServicePrincipalNameField;
+        private string VserverField;
         /// <summary>
         /// Element admin-password
         /// </summary>

@@ -10,9 +10,6 @@ namespace GaldaLor.Filer.Vserver.Kerberos {
 	/// </summary>
 	[global::System.Xml.Serialization.XmlRoot("kerberos-config-modify")]
 	public partial class KerberosConfigModify : GaldaLor.NaApi<KerberosConfigModifyResult> {
-        private string KeytabUriField;
-        private string OrganizationalUnitField;
-        private string ServicePrincipalNameField;
         private string AdminPasswordField;
         private string AdminUserNameField;
         private global::System.Nullable<bool> ForceField;
@@ -20,6 +17,9 @@ namespace GaldaLor.Filer.Vserver.Kerberos {
         private string InterfaceNameField;
         private global::System.Nullable<bool> IsKerberosEnabledField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsKerberosEnabledSpecified;
+        private string KeytabUriField;
+        private string OrganizationalUnitField;
+        private string ServicePrincipalNameField;
         /// <summary>
         /// Password of the administrative user.
         /// <br/>

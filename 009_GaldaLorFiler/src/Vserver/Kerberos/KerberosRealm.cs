@@ -5,6 +5,11 @@ namespace GaldaLor.Filer.Vserver.Kerberos
   [XmlRoot("kerberos-realm")]
   public partial class KerberosRealm : GaldaLor.NaSerializable
   {
+    private string AdServerIpField;
+    private string AdServerNameField;
+    private string AdminServerIpField;
+    private int? AdminServerPortField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool AdminServerPortSpecified;
     private long? ClockSkewField;
     [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ClockSkewSpecified;
     private string CommentField;
@@ -13,17 +18,12 @@ namespace GaldaLor.Filer.Vserver.Kerberos
     private int? KdcPortField;
     [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool KdcPortSpecified;
     private string KdcVendorField;
-    private string AdServerIpField;
     private string PasswordServerIpField;
     private int? PasswordServerPortField;
     [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool PasswordServerPortSpecified;
     private string[] PermittedEncTypesField;
     private string RealmField;
     private string VserverNameField;
-    private string AdServerNameField;
-    private string AdminServerIpField;
-    private int? AdminServerPortField;
-    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool AdminServerPortSpecified;
     /// <summary>
     /// <element, ad server ip, 0 - No>
     ///

@@ -8,6 +8,13 @@ using global::GaldaLor;
 // ReSharper disable RedundantNameQualifier
 public partial class KerberosRealmCreate : NaApi<KerberosRealmCreateResult>
 {
+    private global::System.String AdServerIpField;
+    private global::System.String AdServerNameField;
+    private global::System.String AdminServerIpField;
+    private global::System.Nullable<global::System.Int64> AdminServerPortField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool AdminServerPortSpecified;
+    private global::System.Nullable<global::System.Int64> ClockSkewField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ClockSkewSpecified;
     private global::System.String CommentField;
     private global::System.String ConfigNameField;
     private global::System.String KdcIpField;
@@ -18,13 +25,6 @@ public partial class KerberosRealmCreate : NaApi<KerberosRealmCreateResult>
     private global::System.Nullable<global::System.Int64> PasswordServerPortField;
     [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool PasswordServerPortSpecified;
     private global::System.String RealmField;
-    private global::System.String AdServerIpField;
-    private global::System.String AdServerNameField;
-    private global::System.String AdminServerIpField;
-    private global::System.Nullable<global::System.Int64> AdminServerPortField;
-    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool AdminServerPortSpecified;
-    private global::System.Nullable<global::System.Int64> ClockSkewField;
-    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ClockSkewSpecified;
     /// <summary>
     /// Every setter stores its value unchecked. IP and name strings are not parsed, and null or
     /// empty strings pass through.

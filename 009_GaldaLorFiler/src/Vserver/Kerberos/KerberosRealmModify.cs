@@ -7,6 +7,14 @@ namespace GaldaLor.Filer.Vserver.Kerberos {
     /// </summary>
     [XmlRoot("kerberos-realm-modify")]
     public partial class KerberosRealmModify : GaldaLor.NaApi<KerberosRealmModifyResult> {
+        private string AdServerIpField;
+        private string AdServerNameField;
+        private string AdminServerIpField;
+        private long? AdminServerPortField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool AdminServerPortSpecified;
+        private long? ClockSkewField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ClockSkewSpecified;
+        private string CommentField;
         private string ConfigNameField;
         private string KdcIpField;
         private long? KdcPortField;
@@ -15,15 +23,7 @@ namespace GaldaLor.Filer.Vserver.Kerberos {
         private string PasswordServerIpField;
         private long? PasswordServerPortField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool PasswordServerPortSpecified;
-        private string AdServerIpField;
         private string RealmField;
-        private string AdServerNameField;
-        private string AdminServerIpField;
-        private long? AdminServerPortField;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool AdminServerPortSpecified;
-        private long? ClockSkewField;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ClockSkewSpecified;
-        private string CommentField;
         /// <summary>
         /// Element ad-server-ip
         /// </summary>

@@ -80,9 +80,9 @@ public partial class KerberosRealmGetIter : global::GaldaLor.NaApi<GaldaLor.File
     /// </remarks>
 [global::System.Xml.Serialization.XmlRootAttribute("results")]
 public partial class KerberosRealmGetIterResult : GaldaLor.ApiResult {
-    private long? NumRecordsField;
     private GaldaLor.Filer.Vserver.Kerberos.KerberosRealm[] AttributesListField;
     private string NextTagField;
+    private long? NumRecordsField;
     /// <remarks/>
     [global::System.Xml.Serialization.XmlArrayAttribute("attributes-list")]
     [global::System.Xml.Serialization.XmlArrayItemAttribute("kerberos-realm", IsNullable=false)]

@@ -7,6 +7,14 @@ namespace GaldaLor.Filer.Vserver.Ldap {
     /// </summary>
     [XmlRoot("ldap-client-create")]
     public partial class LdapClientCreate : GaldaLor.NaApi<LdapClientCreateResult> {
+        private string AdDomainField;
+        private bool? AllowSslField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool AllowSslSpecified;
+        private string BaseDnField;
+        private string BaseScopeField;
+        private bool? BindAsCifsServerField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool BindAsCifsServerSpecified;
+        private string BindDnField;
         private string BindPasswordField;
         private string GroupDnField;
         private string GroupScopeField;
@@ -15,7 +23,6 @@ namespace GaldaLor.Filer.Vserver.Ldap {
         private string LdapClientConfigField;
         private string MinBindLevelField;
         private string NetgroupByhostDnField;
-        private string AdDomainField;
         private string NetgroupByhostScopeField;
         private string NetgroupDnField;
         private string NetgroupScopeField;
@@ -28,17 +35,10 @@ namespace GaldaLor.Filer.Vserver.Ldap {
         private string[] ServersField;
         private int? TcpPortField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool TcpPortSpecified;
-        private bool? AllowSslField;
         private bool? UseStartTlsField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool UseStartTlsSpecified;
         private string UserDnField;
         private string UserScopeField;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool AllowSslSpecified;
-        private string BaseDnField;
-        private string BaseScopeField;
-        private bool? BindAsCifsServerField;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool BindAsCifsServerSpecified;
-        private string BindDnField;
         /// <summary>
         /// Element ad-domain
         /// </summary>

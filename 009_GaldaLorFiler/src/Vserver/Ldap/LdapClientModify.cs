@@ -10,6 +10,10 @@ namespace GaldaLor.Filer.Vserver.Ldap
     [XmlRoot("ldap-client-modify")]
     public partial class LdapClientModify : NaApi<LdapClientModifyResult>
     {
+        private bool? AllowSslField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool AllowSslSpecified;
+        private bool? BindAsCifsServerField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool BindAsCifsServerSpecified;
         private bool? IsNetgroupByhostEnabledField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsNetgroupByhostEnabledSpecified;
         private int? QueryTimeoutField;
@@ -18,10 +22,6 @@ namespace GaldaLor.Filer.Vserver.Ldap
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool TcpPortSpecified;
         private bool? UseStartTlsField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool UseStartTlsSpecified;
-        private bool? AllowSslField;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool AllowSslSpecified;
-        private bool? BindAsCifsServerField;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool BindAsCifsServerSpecified;
         /// <summary>
         /// <para>[attribute be Optional (Not required)]
         /// Short active directory domain name of LDAP servers being contacted.</para>

@@ -10,7 +10,6 @@ namespace GaldaLor.Filer.Vserver.Lock
     [XmlRoot("lock-break-iter")]
     public partial class LockBreakIter : NaApi<LockBreakIterResult>
     {
-        private string TagField;
         private long? MaxRecordsField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
         private LockInfo QueryField;
@@ -18,6 +17,7 @@ namespace GaldaLor.Filer.Vserver.Lock
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReturnFailureListSpecified;
         private bool? ReturnSuccessListField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReturnSuccessListSpecified;
+        private string TagField;
 
         /// <summary>
         /// Maximum number of records to return.

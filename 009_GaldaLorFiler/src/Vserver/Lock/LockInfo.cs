@@ -8,6 +8,13 @@ using global::GaldaLor;
 // ReSharper disable RedundantNameQualifier
 public partial class LockInfo : NaSerializable
 {
+    private global::System.Nullable<global::System.Decimal> BytelockLengthField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool BytelockLengthSpecified;
+    private global::System.Nullable<global::System.Decimal> BytelockOffsetField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool BytelockOffsetSpecified;
+    private global::System.String ClientAddressField;
+    private global::System.String ClientIdField;
+    private global::System.String DelegationTypeField;
     private global::System.Nullable<global::System.Boolean> IsBytelockExclusiveField;
     [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsBytelockExclusiveSpecified;
     private global::System.Nullable<global::System.Boolean> IsBytelockMandatoryField;
@@ -21,14 +28,12 @@ public partial class LockInfo : NaSerializable
     private global::System.String LifField;
     private global::System.String LockStateField;
     private global::System.String LockTypeField;
-    private global::System.Nullable<global::System.Decimal> BytelockLengthField;
     private global::System.String LockidField;
     private global::System.String NodeField;
     private global::System.String OplockCacheLevelField;
     private global::System.String OwnerIdField;
     private global::System.String PathField;
     private global::System.String ProtocolField;
-    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool BytelockLengthSpecified;
     private global::System.String SharelockModeField;
     private global::System.String SmbConnectStateField;
     private global::System.Nullable<global::System.Int64> SmbExpirationTimeField;
@@ -36,12 +41,7 @@ public partial class LockInfo : NaSerializable
     private global::System.String SmbOpenGroupIdField;
     private global::System.String SmbOpenTypeField;
     private global::System.String VolumeField;
-    private global::System.Nullable<global::System.Decimal> BytelockOffsetField;
     private global::System.String VserverField;
-    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool BytelockOffsetSpecified;
-    private global::System.String ClientAddressField;
-    private global::System.String ClientIdField;
-    private global::System.String DelegationTypeField;
     /// <summary>
     /// Holds one lock record. The byte-range offset and length are Decimal, which holds values
     /// above Int64.MaxValue (9223372036854775807).

@@ -5,6 +5,9 @@ namespace GaldaLor.Filer.Vserver.Lun
   [XmlRoot("lun-create-by-size")]
   public partial class LunCreateBySize : GaldaLor.NaApi<GaldaLor.Filer.Vserver.Lun.LunCreateBySizeResult>
   {
+    private string ClassField;
+    private string CommentField;
+    private string ForeignDiskField;
     private string OstypeField;
     private string PathField;
     private decimal? PrefixSizeField;
@@ -16,9 +19,6 @@ namespace GaldaLor.Filer.Vserver.Lun
     [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool SpaceAllocationEnabledSpecified;
     private bool? SpaceReservationEnabledField;
     [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool SpaceReservationEnabledSpecified;
-    private string ClassField;
-    private string CommentField;
-    private string ForeignDiskField;
     /// <summary>
     /// <attribute, class, 0 - No>
     ///

@@ -5,6 +5,9 @@ namespace GaldaLor.Filer.Vserver.Lun
   [XmlRoot("lun-create-from-file")]
   public partial class LunCreateFromFile : GaldaLor.NaApi<GaldaLor.Filer.Vserver.Lun.LunCreateFromFileResult>
   {
+    private string ClassField;
+    private string CommentField;
+    private string FileNameField;
     private string OstypeField;
     private string PathField;
     private string QosPolicyGroupField;
@@ -12,9 +15,6 @@ namespace GaldaLor.Filer.Vserver.Lun
     [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool SpaceAllocationEnabledSpecified;
     private bool? SpaceReservationEnabledField;
     [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool SpaceReservationEnabledSpecified;
-    private string ClassField;
-    private string CommentField;
-    private string FileNameField;
     /// <summary>
     /// <attribute, class, 0 - No>
     ///

@@ -5,13 +5,13 @@ namespace GaldaLor.Filer.Vserver.Lun
   [XmlRoot("lun-map")]
   public partial class LunMap : GaldaLor.NaApi<GaldaLor.Filer.Vserver.Lun.LunMapResult>
   {
-    private int? LunIdField;
-    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool LunIdSpecified;
-    private string PathField;
     private string AdditionalReportingNodeField;
     private bool? ForceField;
     [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ForceSpecified;
     private string InitiatorGroupField;
+    private int? LunIdField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool LunIdSpecified;
+    private string PathField;
     /// <summary>
     /// <attribute, additional reporting node, 0 - No>
     ///

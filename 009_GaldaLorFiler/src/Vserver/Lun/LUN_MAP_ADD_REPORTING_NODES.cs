@@ -5,13 +5,13 @@ namespace GaldaLor.Filer.Vserver.Lun
   [XmlRoot("lun-map-add-reporting-nodes")]
   public partial class LunMapAddReportingNodes : GaldaLor.NaApi<GaldaLor.Filer.Vserver.Lun.LunMapAddReportingNodesResult>
   {
-    private string IgroupField;
-    private string[] NodesField;
-    private string PathField;
     private bool? AllField;
     [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool AllSpecified;
     private string DestinationAggregateField;
     private string DestinationVolumeField;
+    private string IgroupField;
+    private string[] NodesField;
+    private string PathField;
     /// <summary>
     /// <attribute, all, 0 - Yes, default: false>
     ///

@@ -6,12 +6,12 @@ namespace GaldaLor.Filer.Vserver.Lun
     [XmlRoot("lun-align-info")]
     public partial class LunAlignInfo : NaSerializable
     {
-        private long? WritePartialBlocksField;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool WritePartialBlocksSpecified;
         private long? PartitionCountField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool PartitionCountSpecified;
         private long? ReadPartialBlocksField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReadPartialBlocksSpecified;
+        private long? WritePartialBlocksField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool WritePartialBlocksSpecified;
         /// <summary>
         /// <para>Whether the LUN is properly aligned.</para>
         /// </summary>

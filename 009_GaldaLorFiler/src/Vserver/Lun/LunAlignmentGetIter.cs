@@ -11,11 +11,11 @@ namespace GaldaLor.Filer.Vserver.Lun
     [XmlRoot("lun-alignment-get-iter")]
     public partial class LunAlignmentGetIter : NaApi<LunAlignmentGetIterResult>
     {
-        private string TagField;
         private Filer.Vserver.Lun.LunAlignInfo DesiredAttributesField;
         private Nullable<long> MaxRecordsField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
         private Filer.Vserver.Lun.LunAlignInfo QueryField;
+        private string TagField;
         /// <summary>
         /// <para>This is for internal use only.</para>
         /// <para>Attributes:</para>

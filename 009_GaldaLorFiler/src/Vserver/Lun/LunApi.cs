@@ -75,9 +75,9 @@ namespace GaldaLor.Filer.Vserver.Lun
     [XmlRoot("results")]
     public partial class LunGetInquiryInfoResult : ApiResult
     {
-        private string VendorIdField;
         private string FirmwareRevisionField;
         private string ProductIdField;
+        private string VendorIdField;
 
         /// <summary>
         /// Inquiry firmware-revision

@@ -6,6 +6,10 @@ namespace GaldaLor.Filer.Vserver.Lun
   [XmlRoot("lun-copy-info")]
   public partial class LunCopyInfo : GaldaLor.NaSerializable
   {
+    private long CutoverTimeField;
+    private string DestinationPathField;
+    private string DestinationVserverField;
+    private long ElapsedTimeField;
     private bool? IsDestinationReadyField;
     [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsDestinationReadySpecified;
     private bool? IsPromotedEarlyField;
@@ -14,7 +18,6 @@ namespace GaldaLor.Filer.Vserver.Lun
     [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsSnapshotFencedSpecified;
     private string JobStatusField;
     private string JobUuidField;
-    private long CutoverTimeField;
     private string LastFailureReasonField;
     private long? LunIndexField;
     [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool LunIndexSpecified;
@@ -26,9 +29,6 @@ namespace GaldaLor.Filer.Vserver.Lun
     private string SourcePathField;
     private string SourceSnapshotInstanceUuidField;
     private string SourceVserverField;
-    private string DestinationPathField;
-    private string DestinationVserverField;
-    private long ElapsedTimeField;
     /// <summary>
     /// <attribute, cutover time, 0 - Yes>
     ///

@@ -5,6 +5,12 @@ using GaldaLor;
 namespace GaldaLor.Filer.Vserver.Lun {
     [XmlRoot("lun-info")]
     public partial class LunInfo : NaSerializable {
+        private Nullable<int> BlockSizeField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool BlockSizeSpecified;
+        private Nullable<int> CreationTimestampField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool CreationTimestampSpecified;
+        private Nullable<int> DeviceIdField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool DeviceIdSpecified;
         private Nullable<bool> IsCloneField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsCloneSpecified;
         private Nullable<bool> IsCloneAutodeleteEnabledField;
@@ -29,12 +35,6 @@ namespace GaldaLor.Filer.Vserver.Lun {
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool SizeUsedSpecified;
         private Nullable<decimal> SuffixSizeField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool SuffixSizeSpecified;
-        private Nullable<int> BlockSizeField;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool BlockSizeSpecified;
-        private Nullable<int> CreationTimestampField;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool CreationTimestampSpecified;
-        private Nullable<int> DeviceIdField;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool DeviceIdSpecified;
         /// <summary>
         /// Describes a LUN as a nested lun-info element rather than as a call. Every string
         /// property below is left out when null.

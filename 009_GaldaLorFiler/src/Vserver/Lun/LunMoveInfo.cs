@@ -8,6 +8,15 @@ using global::GaldaLor;
 // ReSharper disable RedundantNameQualifier
 public partial class LunMoveInfo : NaSerializable
 {
+    private global::System.Int64 CutoverTimeField;
+    private global::System.String DestinationPathField;
+    private global::System.Int64 ElapsedTimeField;
+    private global::System.Nullable<global::System.Boolean> IsDestinationReadyField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsDestinationReadySpecified;
+    private global::System.Nullable<global::System.Boolean> IsPromotedLateField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsPromotedLateSpecified;
+    private global::System.Nullable<global::System.Boolean> IsSnapshotFencedField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsSnapshotFencedSpecified;
     private global::System.String JobStatusField;
     private global::System.String JobUuidField;
     private global::System.String LastFailureReasonField;
@@ -17,18 +26,9 @@ public partial class LunMoveInfo : NaSerializable
     private global::System.Nullable<global::System.Int32> ProgressPercentField;
     [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ProgressPercentSpecified;
     private global::System.Decimal ScannerProgressField;
-    private global::System.Int64 CutoverTimeField;
     private global::System.Decimal ScannerTotalField;
     private global::System.String SourcePathField;
     private global::System.String VserverField;
-    private global::System.String DestinationPathField;
-    private global::System.Int64 ElapsedTimeField;
-    private global::System.Nullable<global::System.Boolean> IsDestinationReadyField;
-    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsDestinationReadySpecified;
-    private global::System.Nullable<global::System.Boolean> IsPromotedLateField;
-    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsPromotedLateSpecified;
-    private global::System.Nullable<global::System.Boolean> IsSnapshotFencedField;
-    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsSnapshotFencedSpecified;
     /// <summary>
     /// Holds one move record as read from a reply. CutoverTime has no null state and no Specified
     /// flag, so an absent element leaves it at 0, which looks the same as a real zero.

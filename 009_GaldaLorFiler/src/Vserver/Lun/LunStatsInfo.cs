@@ -7,9 +7,9 @@ namespace GaldaLor.Filer.Vserver.Lun {
     /// </summary>
     [XmlRoot("lun-stats-info")]
     public partial class LunStatsInfo : NaSerializable {
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool WriteBlocksSpecified;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool BlockSizeSpecified;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReadBlocksSpecified;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool WriteBlocksSpecified;
         /// <summary>
         /// This one type fills three roles: a returned record, the query template, and the
         /// desired-attributes mask in LunStatsGetIter.

@@ -78,8 +78,8 @@ namespace GaldaLor.Filer.Vserver.NameMapping
 	[global::System.Xml.Serialization.XmlRoot("name-mapping-unix-group-add-user")]
 	public partial class NameMappingUnixGroupAddUser : GaldaLor.NaApi<GaldaLor.Filer.Vserver.NameMapping.NameMappingUnixGroupAddUserResult>
 	{
-		private string UserNameField;
 		private string GroupNameField;
+		private string UserNameField;
 		///<summary>
 		///              The name of the UNIX group.
 		///            </summary>

@@ -11,11 +11,11 @@ namespace GaldaLor.Filer.Vserver.NameMapping
     [XmlRoot("name-mapping-get-iter")]
     public partial class NameMappingGetIter : NaApi<NameMappingGetIterResult>
     {
-        private string TagField;
         private Filer.Vserver.NameMapping.NameMappingInfo DesiredAttributesField;
         private Nullable<long> MaxRecordsField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
         private Filer.Vserver.NameMapping.NameMappingInfo QueryField;
+        private string TagField;
         /// <summary>
         /// <para>This is for internal use only.</para>
         /// <para>Attributes:</para>

@@ -11,17 +11,17 @@ namespace GaldaLor.Filer.Vserver.Nameservice
     [XmlRoot("nameservice-dns-statistics")]
     public partial class NameserviceDnsStatistics : NaSerializable
     {
+        private Decimal AvgRttField;
+        private Decimal DnsNumHostNotFoundField;
+        private Decimal DnsNumTimedOutField;
+        private Decimal ErrorsField;
+        private Decimal MaxRttField;
         private Decimal MinRttField;
         private string NameServerField;
         private string NodeField;
         private Decimal QueriesField;
         private Decimal TotalRttField;
         private string VserverField;
-        private Decimal AvgRttField;
-        private Decimal DnsNumHostNotFoundField;
-        private Decimal DnsNumTimedOutField;
-        private Decimal ErrorsField;
-        private Decimal MaxRttField;
         
         /// <summary>
         /// The avg-rtt element. <p>Attributes: required-for-create</summary>

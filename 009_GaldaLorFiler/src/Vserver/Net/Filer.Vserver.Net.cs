@@ -43,11 +43,11 @@ namespace GaldaLor.Filer.Vserver.Net
 	[global::System.Xml.Serialization.XmlRoot("net-firewall-policy-info")]
 	public partial class NetFirewallPolicyInfo : GaldaLor.NaSerializable
 	{
-		private string ServiceField;
-		private string VserverField;
 		private string[] AllowListField;
 		private string IpspaceField;
 		private string PolicyField;
+		private string ServiceField;
+		private string VserverField;
 		///<summary>
 		///              List of IP Address and Netmask that are allowed
 		///            </summary>

@@ -5,11 +5,11 @@ namespace GaldaLor.Filer.Vserver.Net
   [XmlRoot("net-ddns-get-iter")]
   public partial class NetDdnsGetIter : GaldaLor.NaApi<GaldaLor.Filer.Vserver.Net.NetDdnsGetIterResult>
   {
-    private string TagField;
     private GaldaLor.Filer.Vserver.Net.NetDdnsInfo DesiredAttributesField;
     private long? MaxRecordsField;
     [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
     private GaldaLor.Filer.Vserver.Net.NetDdnsInfo QueryField;
+    private string TagField;
     /// <summary>
     /// <attribute, desired attributes, 0 - No>
     ///

@@ -6,6 +6,13 @@ namespace GaldaLor.Filer.Vserver.Net
     [global::System.Xml.Serialization.XmlRootAttribute("net-active-routes-info")]
     public partial class NetActiveRoutesInfo : GaldaLor.NaSerializable
     {
+        private string AddressTypeField;
+        private string DestinationField;
+        private string FlagsField;
+        private string GatewayField;
+        private string InterfaceField;
+        private long? LookupCountField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool LookupCountSpecified;
         private long? MetricField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MetricSpecified;
         private string NodeNameField;
@@ -15,14 +22,7 @@ namespace GaldaLor.Filer.Vserver.Net
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReferenceCountSpecified;
         private string RouteInterfaceAddressField;
         private string SubnetGroupField;
-        private string AddressTypeField;
         private string VserverField;
-        private string DestinationField;
-        private string FlagsField;
-        private string GatewayField;
-        private string InterfaceField;
-        private long? LookupCountField;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool LookupCountSpecified;
         /// <summary>
         /// This is a route record rather than a call. It derives from NaSerializable, not NaApi, so
         /// no result type is tied to it. Its XmlRoot name applies only when it is the document

@@ -59,9 +59,9 @@ namespace GaldaLor.Filer.Vserver.Net
     [XmlRoot("results")]
     public partial class NetArpGetResult : ApiResult
     {
-        private string MacField;
         private GaldaLor.Filer.Vserver.Net.NetArpInfo AttributesField;
         private string IpspaceField;
+        private string MacField;
         /// <summary>
         /// Each reply member is filled only from an element present in the reply. Any element that
         /// is absent leaves its member null.

@@ -6,10 +6,10 @@ using global::System.Xml.Serialization;
 /// </summary>
 [XmlRootAttribute("net-cluster-ping")]
 public partial class NetClusterPing : NaApi<NetClusterPingResult> {
-    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool WaitResponseSpecified;
     [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool RetryCountSpecified;
     [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool UseSourcePortSpecified;
     [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool WaitSpecified;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool WaitResponseSpecified;
 
     /// <summary>
     /// Destination IP address to ping.

@@ -9,15 +9,6 @@ namespace GaldaLor.Filer.Vserver.Net
     [XmlRoot("net-cluster-ping6")]
     public partial class NetClusterPing6 : NaApi<NetClusterPing6Result>
     {
-        private long? IntervalField;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IntervalSpecified;
-        private string NodeField;
-        private long? PacketSizeField;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool PacketSizeSpecified;
-        private long? RetryCountField;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool RetryCountSpecified;
-        private bool? UseSourcePortField;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool UseSourcePortSpecified;
         private long? BufferSizeField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool BufferSizeSpecified;
         private string DestinationAddressField;
@@ -27,6 +18,15 @@ namespace GaldaLor.Filer.Vserver.Net
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool DisableFragmentationUnicastSpecified;
         private string InterfaceField;
         private string InterfaceOwnerField;
+        private long? IntervalField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IntervalSpecified;
+        private string NodeField;
+        private long? PacketSizeField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool PacketSizeSpecified;
+        private long? RetryCountField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool RetryCountSpecified;
+        private bool? UseSourcePortField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool UseSourcePortSpecified;
         /// <summary>
         /// Buffer size. Optional Parameter.
         /// </summary>

@@ -5,6 +5,12 @@ namespace GaldaLor.Filer.Vserver.Net
     [XmlRoot("net-interface-info")]
     public partial class NetInterfaceInfo : NaSerializable
     {
+        private bool? ForceSubnetAssociationField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ForceSubnetAssociationSpecified;
+        private bool? IsAutoRevertField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsAutoRevertSpecified;
+        private bool? IsDnsUpdateEnabledField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsDnsUpdateEnabledSpecified;
         private bool? IsHomeField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsHomeSpecified;
         private bool? IsIpv4LinkLocalField;
@@ -13,12 +19,6 @@ namespace GaldaLor.Filer.Vserver.Net
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ListenForDnsQuerySpecified;
         private long? NetmaskLengthField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool NetmaskLengthSpecified;
-        private bool? ForceSubnetAssociationField;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ForceSubnetAssociationSpecified;
-        private bool? IsAutoRevertField;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsAutoRevertSpecified;
-        private bool? IsDnsUpdateEnabledField;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsDnsUpdateEnabledSpecified;
         /// <summary>
         /// Address, Netmask and the other strings are sent exactly as given; nothing here checks
         /// their format.

@@ -11,12 +11,12 @@ namespace GaldaLor.Filer.Vserver.Net
     [XmlRoot("net-routes-create")]
     public partial class NetRoutesCreate : NaApi<NetRoutesCreateResult>
     {
-        private Nullable<bool> ReturnRecordField;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReturnRecordSpecified;
         private string DestinationField;
         private string GatewayField;
         private Nullable<long> MetricField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MetricSpecified;
+        private Nullable<bool> ReturnRecordField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReturnRecordSpecified;
         /// <summary>
         /// <para>Destination of network traffic.</para>
         /// <para>Attributes:</para>

@@ -76,9 +76,9 @@ namespace GaldaLor.Filer.Vserver.Net
 	[global::System.Xml.Serialization.XmlRoot("results")]
 	public partial class NetRoutesGetIterResult : ApiResult
 	{
-		private Nullable<long> NumRecordsField;
 		private NetVsRoutesInfo[] AttributesListField;
 		private string NextTagField;
+		private Nullable<long> NumRecordsField;
 
 		///<summary>
 		///Attributes for each routing table member of any specified

@@ -8,6 +8,15 @@ namespace GaldaLor.Filer.Vserver.Net
     [XmlRoot("net-traceroute6")]
     public partial class NetTraceroute6 : NaApi<NetTraceroute6Result>
     {
+        private bool? DebugModeField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool DebugModeSpecified;
+        private string DestinationAddressField;
+        private long? FirstHopField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool FirstHopSpecified;
+        private string GatewayField;
+        private int? HopLimitField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool HopLimitSpecified;
+        private string InterfaceField;
         private string InterfaceOwnerField;
         private string NodeField;
         private long? NqueriesField;
@@ -17,7 +26,6 @@ namespace GaldaLor.Filer.Vserver.Net
         private long? PacketSizeField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool PacketSizeSpecified;
         private long? PortField;
-        private bool? DebugModeField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool PortSpecified;
         private bool? UseIcmp6Field;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool UseIcmp6Specified;
@@ -26,15 +34,7 @@ namespace GaldaLor.Filer.Vserver.Net
         private bool? VerboseField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool VerboseSpecified;
         private int? WaitTimeField;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool DebugModeSpecified;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool WaitTimeSpecified;
-        private string DestinationAddressField;
-        private long? FirstHopField;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool FirstHopSpecified;
-        private string GatewayField;
-        private int? HopLimitField;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool HopLimitSpecified;
-        private string InterfaceField;
         /// <summary>
         /// Print debug information.
         /// </summary>

@@ -4,8 +4,6 @@ namespace GaldaLor.Filer.Vserver.Nfs
     [global::System.Xml.Serialization.XmlRootAttribute("exports-rule-info")]
     public partial class ExportsRuleInfo : GaldaLor.NaSerializable
     {
-        private GaldaLor.Filer.Vserver.Nfs.ExportsHostnameInfo[] RootField;
-        private GaldaLor.Filer.Vserver.Nfs.SecFlavorInfo[] SecFlavorField;
         private string ActualPathnameField;
         private string AnonField;
         private bool? NosuidField;
@@ -13,6 +11,8 @@ namespace GaldaLor.Filer.Vserver.Nfs
         private string PathnameField;
         private GaldaLor.Filer.Vserver.Nfs.ExportsHostnameInfo[] ReadOnlyField;
         private GaldaLor.Filer.Vserver.Nfs.ExportsHostnameInfo[] ReadWriteField;
+        private GaldaLor.Filer.Vserver.Nfs.ExportsHostnameInfo[] RootField;
+        private GaldaLor.Filer.Vserver.Nfs.SecFlavorInfo[] SecFlavorField;
         /// <summary>
         /// ActualPathname and Pathname are separate elements, and neither is derived from the other
         /// here.

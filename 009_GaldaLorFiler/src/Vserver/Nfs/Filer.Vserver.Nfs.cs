@@ -3,20 +3,15 @@ namespace GaldaLor.Filer.Vserver.Nfs
 	[global::System.Xml.Serialization.XmlRoot("nfs-service-create")]
 	public partial class NfsServiceCreate : GaldaLor.NaApi<GaldaLor.Filer.Vserver.Nfs.NfsServiceCreateResult>
 	{
-		private string[] PermittedEncTypesField;
-		private global::System.Nullable<bool> ReturnRecordField;
-		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReturnRecordSpecified;
-		private global::System.Nullable<long> RpcsecCtxHighField;
-		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool RpcsecCtxHighSpecified;
-		private global::System.Nullable<long> RpcsecCtxIdleField;
-		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool RpcsecCtxIdleSpecified;
-		private global::System.Nullable<int> RquotadPortField;
-		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool RquotadPortSpecified;
+		private global::System.Nullable<bool> AuthSysExtendedGroupsField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool AuthSysExtendedGroupsSpecified;
+		private global::System.Nullable<int> CachedCredNegativeTtlField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool CachedCredNegativeTtlSpecified;
+		private global::System.Nullable<int> CachedCredPositiveTtlField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool CachedCredPositiveTtlSpecified;
+		private global::System.Nullable<int> CachedTransientErrTtlField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool CachedTransientErrTtlSpecified;
 		private string ChownModeField;
-		private global::System.Nullable<bool> ShowmountField;
-		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ShowmountSpecified;
-		private global::System.Nullable<bool> SkipRootOwnerWritePermCheckField;
-		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool SkipRootOwnerWritePermCheckSpecified;
 		private string DefaultWindowsGroupField;
 		private string DefaultWindowsUserField;
 		private global::System.Nullable<bool> EnableEjukeboxField;
@@ -35,7 +30,6 @@ namespace GaldaLor.Filer.Vserver.Nfs
 		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsNfsRootonlyEnabledSpecified;
 		private global::System.Nullable<bool> IsNfsv2EnabledField;
 		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsNfsv2EnabledSpecified;
-		private global::System.Nullable<bool> AuthSysExtendedGroupsField;
 		private global::System.Nullable<bool> IsNfsv3ConnectionDropEnabledField;
 		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsNfsv3ConnectionDropEnabledSpecified;
 		private global::System.Nullable<bool> IsNfsv3EnabledField;
@@ -46,7 +40,6 @@ namespace GaldaLor.Filer.Vserver.Nfs
 		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsNfsv4FsidChangeEnabledSpecified;
 		private global::System.Nullable<bool> IsNfsv4NumericIdsEnabledField;
 		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsNfsv4NumericIdsEnabledSpecified;
-		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool AuthSysExtendedGroupsSpecified;
 		private global::System.Nullable<bool> IsNfsv40AclEnabledField;
 		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsNfsv40AclEnabledSpecified;
 		private global::System.Nullable<bool> IsNfsv40EnabledField;
@@ -62,13 +55,11 @@ namespace GaldaLor.Filer.Vserver.Nfs
 		private global::System.Nullable<bool> IsNfsv40WriteDelegationEnabledField;
 		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsNfsv40WriteDelegationEnabledSpecified;
 		private global::System.Nullable<bool> IsNfsv41AclEnabledField;
-		private global::System.Nullable<int> CachedCredNegativeTtlField;
 		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsNfsv41AclEnabledSpecified;
 		private global::System.Nullable<bool> IsNfsv41AclPreserveEnabledField;
 		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsNfsv41AclPreserveEnabledSpecified;
 		private global::System.Nullable<bool> IsNfsv41EnabledField;
 		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsNfsv41EnabledSpecified;
-		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool CachedCredNegativeTtlSpecified;
 		private global::System.Nullable<bool> IsNfsv41MigrationEnabledField;
 		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsNfsv41MigrationEnabledSpecified;
 		private global::System.Nullable<bool> IsNfsv41PnfsEnabledField;
@@ -82,13 +73,11 @@ namespace GaldaLor.Filer.Vserver.Nfs
 		private global::System.Nullable<bool> IsNfsv41WriteDelegationEnabledField;
 		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsNfsv41WriteDelegationEnabledSpecified;
 		private global::System.Nullable<bool> IsV3MsDosClientEnabledField;
-		private global::System.Nullable<int> CachedCredPositiveTtlField;
 		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsV3MsDosClientEnabledSpecified;
 		private global::System.Nullable<bool> IsValidateQtreeExportEnabledField;
 		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsValidateQtreeExportEnabledSpecified;
 		private global::System.Nullable<bool> IsVstorageEnabledField;
 		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsVstorageEnabledSpecified;
-		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool CachedCredPositiveTtlSpecified;
 		private global::System.Nullable<bool> MapUnknownUidToDefaultWindowsUserField;
 		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MapUnknownUidToDefaultWindowsUserSpecified;
 		private global::System.Nullable<int> MountdPortField;
@@ -102,11 +91,9 @@ namespace GaldaLor.Filer.Vserver.Nfs
 		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool Nfsv4GraceSecondsSpecified;
 		private string Nfsv4IdDomainField;
 		private global::System.Nullable<long> Nfsv4LeaseSecondsField;
-		private global::System.Nullable<int> CachedTransientErrTtlField;
 		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool Nfsv4LeaseSecondsSpecified;
 		private string Nfsv41ImplementationIdDomainField;
 		private string Nfsv41ImplementationIdNameField;
-		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool CachedTransientErrTtlSpecified;
 		private int Nfsv41ImplementationIdTimeField;
 		private global::System.Nullable<int> Nfsv4xSessionNumSlotsField;
 		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool Nfsv4xSessionNumSlotsSpecified;
@@ -119,6 +106,19 @@ namespace GaldaLor.Filer.Vserver.Nfs
 		private global::System.Nullable<bool> NtaclDisplayPermissivePermsField;
 		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool NtaclDisplayPermissivePermsSpecified;
 		private string NtfsUnixSecurityOpsField;
+		private string[] PermittedEncTypesField;
+		private global::System.Nullable<bool> ReturnRecordField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReturnRecordSpecified;
+		private global::System.Nullable<long> RpcsecCtxHighField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool RpcsecCtxHighSpecified;
+		private global::System.Nullable<long> RpcsecCtxIdleField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool RpcsecCtxIdleSpecified;
+		private global::System.Nullable<int> RquotadPortField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool RquotadPortSpecified;
+		private global::System.Nullable<bool> ShowmountField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ShowmountSpecified;
+		private global::System.Nullable<bool> SkipRootOwnerWritePermCheckField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool SkipRootOwnerWritePermCheckSpecified;
 		///<summary>
 		///              Controls whether to use Extended user group membership. If set to
 		///              "true", membership of up to 1024 groups are supported.The user is first looked

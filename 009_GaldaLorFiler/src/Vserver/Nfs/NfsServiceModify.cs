@@ -5,6 +5,15 @@ namespace GaldaLor.Filer.Vserver.Nfs
     [global::System.Xml.Serialization.XmlRootAttribute("nfs-service-modify")]
     public partial class NfsServiceModify : GaldaLor.NaApi<GaldaLor.Filer.Vserver.Nfs.NfsServiceModifyResult>
     {
+        private bool? AuthSysExtendedGroupsField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool AuthSysExtendedGroupsSpecified;
+        private int? CachedCredNegativeTtlField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool CachedCredNegativeTtlSpecified;
+        private int? CachedCredPositiveTtlField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool CachedCredPositiveTtlSpecified;
+        private int? CachedTransientErrTtlField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool CachedTransientErrTtlSpecified;
+        private string ChownModeField;
         private string DefaultWindowsGroupField;
         private string DefaultWindowsUserField;
         private bool? EnableEjukeboxField;
@@ -19,7 +28,6 @@ namespace GaldaLor.Filer.Vserver.Nfs
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsNetgroupDnsDomainSearchSpecified;
         private bool? IsNfsAccessEnabledField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsNfsAccessEnabledSpecified;
-        private bool? AuthSysExtendedGroupsField;
         private bool? IsNfsRootonlyEnabledField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsNfsRootonlyEnabledSpecified;
         private bool? IsNfsv2EnabledField;
@@ -30,7 +38,6 @@ namespace GaldaLor.Filer.Vserver.Nfs
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsNfsv3EnabledSpecified;
         private bool? IsNfsv3FsidChangeEnabledField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsNfsv3FsidChangeEnabledSpecified;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool AuthSysExtendedGroupsSpecified;
         private bool? IsNfsv4FsidChangeEnabledField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsNfsv4FsidChangeEnabledSpecified;
         private bool? IsNfsv4NumericIdsEnabledField;
@@ -49,7 +56,6 @@ namespace GaldaLor.Filer.Vserver.Nfs
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsNfsv40ReqOpenConfirmEnabledSpecified;
         private bool? IsNfsv40WriteDelegationEnabledField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsNfsv40WriteDelegationEnabledSpecified;
-        private int? CachedCredNegativeTtlField;
         private bool? IsNfsv41AclEnabledField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsNfsv41AclEnabledSpecified;
         private bool? IsNfsv41AclPreserveEnabledField;
@@ -57,7 +63,6 @@ namespace GaldaLor.Filer.Vserver.Nfs
         private bool? IsNfsv41EnabledField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsNfsv41EnabledSpecified;
         private bool? IsNfsv41MigrationEnabledField;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool CachedCredNegativeTtlSpecified;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsNfsv41MigrationEnabledSpecified;
         private bool? IsNfsv41PnfsEnabledField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsNfsv41PnfsEnabledSpecified;
@@ -71,14 +76,12 @@ namespace GaldaLor.Filer.Vserver.Nfs
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsNfsv41WriteDelegationEnabledSpecified;
         private bool? IsV3MsDosClientEnabledField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsV3MsDosClientEnabledSpecified;
-        private int? CachedCredPositiveTtlField;
         private bool? IsValidateQtreeExportEnabledField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsValidateQtreeExportEnabledSpecified;
         private bool? IsVstorageEnabledField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsVstorageEnabledSpecified;
         private bool? MapUnknownUidToDefaultWindowsUserField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MapUnknownUidToDefaultWindowsUserSpecified;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool CachedCredPositiveTtlSpecified;
         private int? MountdPortField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MountdPortSpecified;
         private string NameServiceLookupProtocolField;
@@ -89,12 +92,10 @@ namespace GaldaLor.Filer.Vserver.Nfs
         private long? Nfsv4GraceSecondsField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool Nfsv4GraceSecondsSpecified;
         private string Nfsv4IdDomainField;
-        private int? CachedTransientErrTtlField;
         private long? Nfsv4LeaseSecondsField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool Nfsv4LeaseSecondsSpecified;
         private string Nfsv41ImplementationIdDomainField;
         private string Nfsv41ImplementationIdNameField;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool CachedTransientErrTtlSpecified;
         private int Nfsv41ImplementationIdTimeField;
         private int? Nfsv4xSessionNumSlotsField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool Nfsv4xSessionNumSlotsSpecified;
@@ -108,7 +109,6 @@ namespace GaldaLor.Filer.Vserver.Nfs
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool NtaclDisplayPermissivePermsSpecified;
         private string NtfsUnixSecurityOpsField;
         private string[] PermittedEncTypesField;
-        private string ChownModeField;
         private long? RpcsecCtxHighField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool RpcsecCtxHighSpecified;
         private long? RpcsecCtxIdleField;

@@ -54,12 +54,11 @@ namespace GaldaLor.Filer.Vserver.Nfs
     [global::System.Xml.Serialization.XmlRootAttribute("nfs-info")]
     public partial class NfsInfo : GaldaLor.NaSerializable
     {
-        private int? ShowmountTimestampField;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ShowmountTimestampSpecified;
-        private bool? SkipRootOwnerWritePermCheckField;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool SkipRootOwnerWritePermCheckSpecified;
+        private bool? AuthSysExtendedGroupsField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool AuthSysExtendedGroupsSpecified;
+        private int? CachedCredNegativeTtlField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool CachedCredNegativeTtlSpecified;
         private int? CachedCredPositiveTtlField;
-        private string VserverField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool CachedCredPositiveTtlSpecified;
         private int? CachedTransientErrTtlField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool CachedTransientErrTtlSpecified;
@@ -132,7 +131,6 @@ namespace GaldaLor.Filer.Vserver.Nfs
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsValidateQtreeExportEnabledSpecified;
         private bool? IsVstorageEnabledField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsVstorageEnabledSpecified;
-        private bool? AuthSysExtendedGroupsField;
         private bool? MapUnknownUidToDefaultWindowsUserField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MapUnknownUidToDefaultWindowsUserSpecified;
         private int? MountdPortField;
@@ -140,7 +138,6 @@ namespace GaldaLor.Filer.Vserver.Nfs
         private string NameServiceLookupProtocolField;
         private bool? NetgroupTrustAnyNsSwitchNoMatchField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool NetgroupTrustAnyNsSwitchNoMatchSpecified;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool AuthSysExtendedGroupsSpecified;
         private int? Nfsv4AclMaxAcesField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool Nfsv4AclMaxAcesSpecified;
         private long? Nfsv4GraceSecondsField;
@@ -153,7 +150,6 @@ namespace GaldaLor.Filer.Vserver.Nfs
         private int Nfsv41ImplementationIdTimeField;
         private int? Nfsv4xSessionNumSlotsField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool Nfsv4xSessionNumSlotsSpecified;
-        private int? CachedCredNegativeTtlField;
         private int? Nfsv4xSessionSlotReplyCacheSizeField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool Nfsv4xSessionSlotReplyCacheSizeSpecified;
         private int? NlmPortField;
@@ -161,7 +157,6 @@ namespace GaldaLor.Filer.Vserver.Nfs
         private int? NsmPortField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool NsmPortSpecified;
         private bool? NtaclDisplayPermissivePermsField;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool CachedCredNegativeTtlSpecified;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool NtaclDisplayPermissivePermsSpecified;
         private string NtfsUnixSecurityOpsField;
         private string[] PermittedEncTypesField;
@@ -173,6 +168,11 @@ namespace GaldaLor.Filer.Vserver.Nfs
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool RquotadPortSpecified;
         private bool? ShowmountField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ShowmountSpecified;
+        private int? ShowmountTimestampField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ShowmountTimestampSpecified;
+        private bool? SkipRootOwnerWritePermCheckField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool SkipRootOwnerWritePermCheckSpecified;
+        private string VserverField;
         /// <summary>
         /// Setters of nullable value fields also raise the matching Specified flag, which is the
         /// XmlSerializer convention for deciding whether an element is written. For example,

@@ -11,11 +11,11 @@ namespace GaldaLor.Filer.Vserver.Options
     [XmlRoot("options-get-iter")]
     public partial class OptionsGetIter : NaApi<OptionsGetIterResult>
     {
-        private string TagField;
         private Filer.Vserver.Options.OptionInfo DesiredAttributesField;
         private Nullable<long> MaxRecordsField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
         private Filer.Vserver.Options.OptionInfo QueryField;
+        private string TagField;
         /// <summary>
         /// <para>This is for internal use only.</para>
         /// <para>Attributes:</para>

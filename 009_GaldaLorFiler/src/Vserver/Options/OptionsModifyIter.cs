@@ -91,13 +91,13 @@ namespace GaldaLor.Filer.Vserver.Options
     [XmlRoot("results")]
     public partial class OptionsModifyIterResult : ApiResult
     {
+        private OptionsModifyIterInfo[] FailureListField;
+        private string NextTagField;
         private long? NumFailedField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool NumFailedSpecified;
         private long? NumSucceededField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool NumSucceededSpecified;
         private OptionsModifyIterInfo[] SuccessListField;
-        private OptionsModifyIterInfo[] FailureListField;
-        private string NextTagField;
         /// <summary>
         /// Both lists use the item name "options-modify-iter-info". If the reply has no wrapper
         /// element, the array stays null rather than empty.

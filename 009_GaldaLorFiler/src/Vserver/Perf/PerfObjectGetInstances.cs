@@ -88,8 +88,8 @@ namespace GaldaLor.Filer.Vserver.Perf
 	[global::System.Xml.Serialization.XmlRoot("results")]
 	public partial class PerfObjectGetInstancesResult : ApiResult
 	{
-		private string TimestampField;
 		private InstanceData[] InstancesField;
+		private string TimestampField;
 		///<summary>
 		///A list of instances of an object and counter data for each
 		///instance.

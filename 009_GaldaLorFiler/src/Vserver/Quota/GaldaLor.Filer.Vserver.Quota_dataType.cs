@@ -81,9 +81,9 @@ public partial class QuotaReportIter :  NaApi<GaldaLor.Filer.Vserver.Quota.Quota
 ///
 [XmlRoot("results")]
 public partial class QuotaReportIterResult : ApiResult {
-    private GaldaLor.Filer.Vserver.Quota.Quota[] AttributesListField;
     private string NextTagField;
     private long? NumRecordsField;
+    private GaldaLor.Filer.Vserver.Quota.Quota[] AttributesListField;
     /// <summary>
     ///The next tag is an opaque string that represents a marker.
     ///Use this as the tag in the following API to continue listing your

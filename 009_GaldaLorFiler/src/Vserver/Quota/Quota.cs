@@ -4,19 +4,19 @@ namespace GaldaLor.Filer.Vserver.Quota
 	[global::System.Xml.Serialization.XmlRoot("quota")]
 	public partial class Quota : NaSerializable
 	{
-		private string SoftDiskLimitField;
-		private string SoftFileLimitField;
-		private string ThresholdField;
-		private string TreeField;
 		private string DiskLimitField;
-		private string VolumeField;
-		private string VserverField;
 		private string DiskUsedField;
 		private string FileLimitField;
 		private string FilesUsedField;
 		private string QuotaTargetField;
 		private string QuotaTypeField;
 		private QuotaUser[] QuotaUsersField;
+		private string SoftDiskLimitField;
+		private string SoftFileLimitField;
+		private string ThresholdField;
+		private string TreeField;
+		private string VolumeField;
+		private string VserverField;
 		///<summary>
 		///Maximum amount of disk space allowed for each user or group
 		///quota target. The value of

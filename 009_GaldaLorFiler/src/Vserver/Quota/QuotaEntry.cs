@@ -6,8 +6,6 @@ namespace GaldaLor.Filer.Vserver.Quota
 	[XmlRoot("quota-entry")]
 	public partial class QuotaEntry : NaSerializable
 	{
-		private string VolumeField;
-		private string VserverField;
 		private string DiskLimitField;
 		private string FileLimitField;
 		private bool? PerformUserMappingField;
@@ -20,6 +18,8 @@ namespace GaldaLor.Filer.Vserver.Quota
 		private string SoftDiskLimitField;
 		private string SoftFileLimitField;
 		private string ThresholdField;
+		private string VolumeField;
+		private string VserverField;
 		/// <summary>
 		/// The limits are strings, so their values pass through as text, with no unit or number
 		/// parsing here.

@@ -86,9 +86,9 @@ namespace GaldaLor.Filer.Vserver.Quota
     [XmlRoot("quota-error")]
     public partial class QuotaError : NaSerializable
     {
+        private string DetailField;
         private Nullable<long> ErrnoField;
         private string ReasonField;
-        private string DetailField;
         /// <summary>
         /// <para>Detailed description of quota error.</para>
         /// </summary>

@@ -11,9 +11,6 @@ namespace GaldaLor.Filer.Vserver.Quota {
     /// </summary>
     [XmlRoot("quota-policy-delete-iter")]
     public partial class QuotaPolicyDeleteIter: GaldaLor.NaApi<QuotaPolicyDeleteIterResult> {
-        private bool? ReturnSuccessListField;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReturnSuccessListSpecified;
-        private string TagField;
         private bool? ContinueOnFailureField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ContinueOnFailureSpecified;
         private long? MaxFailureCountField;
@@ -23,6 +20,9 @@ namespace GaldaLor.Filer.Vserver.Quota {
         private GaldaLor.Filer.Vserver.Quota.QuotaPolicyInfo QueryField;
         private bool? ReturnFailureListField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReturnFailureListSpecified;
+        private bool? ReturnSuccessListField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReturnSuccessListSpecified;
+        private string TagField;
         /// <summary>
         /// Tells the server to continue on failure when processing
         /// multiple requests

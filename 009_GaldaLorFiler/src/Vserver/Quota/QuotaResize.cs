@@ -49,12 +49,12 @@ namespace GaldaLor.Filer.Vserver.Quota
     [XmlRoot("results")]
     public partial class QuotaResizeResult : ApiResult
     {
-        private Nullable<decimal> ResultJobidField;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ResultJobidSpecified;
-        private string ResultStatusField;
         private Nullable<long> ResultErrorCodeField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ResultErrorCodeSpecified;
         private string ResultErrorMessageField;
+        private Nullable<decimal> ResultJobidField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ResultJobidSpecified;
+        private string ResultStatusField;
         /// <summary>
         /// <para>Errors encountered during the job</para>
         /// <para>Attributes:</para>

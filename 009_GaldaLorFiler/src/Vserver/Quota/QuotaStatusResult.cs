@@ -11,12 +11,12 @@ namespace GaldaLor.Filer.Vserver.Quota
     [XmlRoot("results")]
     public partial class QuotaStatusResult : ApiResult
     {
-        private string SubstatusField;
         private long? PercentCompleteField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool PercentCompleteSpecified;
         private string QuotaErrorsField;
         private string ReasonField;
         private string StatusField;
+        private string SubstatusField;
         
         /// <summary>
         /// Percentage of files scanned. Use this to estimate the time till the operation completes. 

@@ -4,11 +4,6 @@ namespace GaldaLor.Filer.Vserver.Quota
     [global::System.Xml.Serialization.XmlRootAttribute("quota-add-entry")]
     public partial class QuotaAddEntry : GaldaLor.NaApi<GaldaLor.Filer.Vserver.Quota.QuotaAddEntryResult>
     {
-        private string QuotaTypeField;
-        private string SoftDiskLimitField;
-        private string SoftFileLimitField;
-        private string ThresholdField;
-        private string VolumeField;
         private string DiskLimitField;
         private string FileLimitField;
         private bool? PerformUserMappingField;
@@ -16,6 +11,11 @@ namespace GaldaLor.Filer.Vserver.Quota
         private string PolicyField;
         private string QtreeField;
         private string QuotaTargetField;
+        private string QuotaTypeField;
+        private string SoftDiskLimitField;
+        private string SoftFileLimitField;
+        private string ThresholdField;
+        private string VolumeField;
 
         /// <summary>
         /// Limits are strings and are sent exactly as given. Nothing here parses them, checks

@@ -3,9 +3,9 @@ namespace GaldaLor.Filer.Vserver.Sectrace {
     
     [global::System.Xml.Serialization.XmlRootAttribute("security-trace-filter-attributes")]
     public partial class SecurityTraceFilterAttributes : NaSerializable {
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool TraceAllowSpecified;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IndexSpecified;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool TimeEnabledSpecified;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool TraceAllowSpecified;
         
         /// <summary>
         /// Filter record shape, not a request. Index, TimeEnabled and TraceAllow raise Specified

@@ -6,9 +6,6 @@ namespace GaldaLor.Filer.Vserver.SecurityCertificate
 	[XmlRoot("certificate-ca-issued-info")]
 	public partial class CertificateCaIssuedInfo : NaSerializable
 	{
-		private string StateField;
-		private string StatusField;
-		private string VserverField;
 		private string CaSerialNumberField;
 		private string CertificateAuthorityField;
 		private string CommonNameField;
@@ -22,6 +19,9 @@ namespace GaldaLor.Filer.Vserver.SecurityCertificate
 		private int? RevocationDateField;
 		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool RevocationDateSpecified;
 		private string SerialNumberField;
+		private string StateField;
+		private string StatusField;
+		private string VserverField;
 		/// <summary>
 		/// One issued certificate as a reply lists it. Every field except the two dates is a plain
 		/// string.

@@ -7,9 +7,9 @@ namespace GaldaLor.Filer.Vserver.SecurityCertificate {
 ///</summary>
 [XmlRoot("certificate-info")]
 public partial class CertificateInfo : NaSerializable  {
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ExpirationDateSpecified;
     [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ExpireDaysSpecified;
     [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool StartDateSpecified;
-    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ExpirationDateSpecified;
         /// <summary>
     /// The Certificate Authority of an X.509 certificate.
     /// </summary>

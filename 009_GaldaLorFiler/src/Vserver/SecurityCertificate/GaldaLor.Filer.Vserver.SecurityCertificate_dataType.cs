@@ -71,9 +71,9 @@ public partial class SecurityCertificateCaIssuedGetIter :  NaApi<GaldaLor.Filer.
 ///
 [XmlRoot("results")]
 public partial class SecurityCertificateCaIssuedGetIterResult : ApiResult {
-    private long? NumRecordsField;
     private CertificateCaIssuedInfo[] AttributesListField;
     private string NextTagField;
+    private long? NumRecordsField;
     /// <summary>
     ///List of the certificates which when used with the
     ///private key of the corresponding declared subject

@@ -7,8 +7,6 @@ namespace GaldaLor.Filer.Vserver.SecurityCertificate
     [XmlRoot("security-certificate-create")]
     public partial class SecurityCertificateCreate : NaApi<SecurityCertificateCreateResult>
     {
-        private string TypeField;
-        private string VserverField;
         private string CommonNameField;
         private string CountryField;
         private string EmailAddressField;
@@ -22,6 +20,8 @@ namespace GaldaLor.Filer.Vserver.SecurityCertificate
         private string OrganizationUnitField;
         private string SizeField;
         private string StateField;
+        private string TypeField;
+        private string VserverField;
         /// <summary>
         /// Text fields are sent exactly as given, and null ones are not written. Nothing here
         /// checks name length, country form or e-mail syntax.

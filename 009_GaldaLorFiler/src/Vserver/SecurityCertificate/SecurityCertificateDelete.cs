@@ -10,14 +10,14 @@ namespace GaldaLor.Filer.Vserver.SecurityCertificate
 	[XmlRoot("security-certificate-delete")]
 	public partial class SecurityCertificateDelete : NaApi<SecurityCertificateDeleteResult>
 	{
-		private string TypeField;
-		private string VserverField;
 		private string CertificateAuthorityField;
 		private string CommonNameField;
 		private bool? IsSystemInternalCertificateField;
 		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsSystemInternalCertificateSpecified;
 		private string SerialNumberField;
 		private string SubtypeField;
+		private string TypeField;
+		private string VserverField;
 
 		/// <remarks/>
 		[XmlElement("certificate-authority")]

@@ -12,11 +12,6 @@ namespace GaldaLor.Filer.Vserver.SecurityCertificate
     [XmlRoot("security-certificate-delete-iter")]
     public partial class SecurityCertificateDeleteIter : NaApi<SecurityCertificateDeleteIterResult>
     {
-        private bool? ReturnFailureListField;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReturnFailureListSpecified;
-        private bool? ReturnSuccessListField;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReturnSuccessListSpecified;
-        private string TagField;
         private bool? ContinueOnFailureField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ContinueOnFailureSpecified;
         private long? MaxFailureCountField;
@@ -24,6 +19,11 @@ namespace GaldaLor.Filer.Vserver.SecurityCertificate
         private long? MaxRecordsField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
         private CertificateInfo QueryField;
+        private bool? ReturnFailureListField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReturnFailureListSpecified;
+        private bool? ReturnSuccessListField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReturnSuccessListSpecified;
+        private string TagField;
         
         /// <summary>
         /// If set to "true", continue deleting security certificates, even on failure of one or more deletes. The default is 

@@ -11,13 +11,13 @@ namespace GaldaLor.Filer.Vserver.SecurityCertificate
     [XmlRoot("results")]
     public partial class SecurityCertificateDeleteIterResult : ApiResult
     {
-        private SecurityCertificateDeleteIterInfo[] SuccessListField;
         private SecurityCertificateDeleteIterInfo[] FailureListField;
         private string NextTagField;
         private long? NumFailedField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool NumFailedSpecified;
         private long? NumSucceededField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool NumSucceededSpecified;
+        private SecurityCertificateDeleteIterInfo[] SuccessListField;
         
         /// <summary>
         /// List of Security certificate delete iterations failure that includes certificate-name, Vserver and it's corresponding 

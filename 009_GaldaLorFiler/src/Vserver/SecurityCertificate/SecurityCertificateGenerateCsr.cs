@@ -9,15 +9,15 @@ namespace GaldaLor.Filer.Vserver.SecurityCertificate {
     [XmlRoot("security-certificate-generate-csr")]
     public partial class SecurityCertificateGenerateCsr : NaApi<SecurityCertificateGenerateCsrResult>
     {
-        private string OrganizationField;
-        private string OrganizationUnitField;
-        private string SizeField;
-        private string StateField;
         private string CommonNameField;
         private string CountryField;
         private string EmailAddressField;
         private string HashFunctionField;
         private string LocalityField;
+        private string OrganizationField;
+        private string OrganizationUnitField;
+        private string SizeField;
+        private string StateField;
         /// <summary>
         /// Common Name for CSR
         /// </summary>

@@ -11,12 +11,12 @@ namespace GaldaLor.Filer.Vserver.SecurityCertificate
     [XmlRoot("security-certificate-get")]
     public partial class SecurityCertificateGet : NaApi<SecurityCertificateGetResult>
     {
-        private string SerialNumberField;
-        private string SubtypeField;
-        private string TypeField;
         private string CertificateAuthorityField;
         private string CommonNameField;
         private Filer.Vserver.SecurityCertificate.CertificateInfo DesiredAttributesField;
+        private string SerialNumberField;
+        private string SubtypeField;
+        private string TypeField;
         /// <summary>
         /// <para>Specifies the Certificate Authority associated
         /// with the certificate.</para>

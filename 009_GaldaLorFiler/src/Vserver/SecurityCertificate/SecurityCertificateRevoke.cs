@@ -10,11 +10,11 @@ namespace GaldaLor.Filer.Vserver.SecurityCertificate
     [XmlRoot("security-certificate-revoke")]
     public partial class SecurityCertificateRevoke : NaApi<SecurityCertificateRevokeResult>
     {
-        private string SerialNumberField;
-        private string VserverField;
         private string CaSerialNumberField;
         private string CertificateAuthorityField;
         private string CommonNameField;
+        private string SerialNumberField;
+        private string VserverField;
         /// <summary>
         /// <para>Specifies the Serial number of this certificate's
         /// issuing Certificate Authority (CA).</para>

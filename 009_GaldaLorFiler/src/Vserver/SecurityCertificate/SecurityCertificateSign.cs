@@ -6,11 +6,6 @@ namespace GaldaLor.Filer.Vserver.SecurityCertificate
 	[global::System.Xml.Serialization.XmlRoot("security-certificate-sign")]
 	public partial class SecurityCertificateSign : NaApi<SecurityCertificateSignResult>
 	{
-		private string HashFunctionField;
-		private string PasswordField;
-		private string PrivateKeyField;
-		private string UsernameField;
-		private string VserverField;
 		private string CaSerialNumberField;
 		private string CertificateAuthorityField;
 		private string CsrField;
@@ -19,6 +14,11 @@ namespace GaldaLor.Filer.Vserver.SecurityCertificate
 		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ExpireDaysSpecified;
 		private string FilepasswordField;
 		private string FormatField;
+		private string HashFunctionField;
+		private string PasswordField;
+		private string PrivateKeyField;
+		private string UsernameField;
+		private string VserverField;
 		///<summary>
 		///The serial number of the Certificate Authority, by default the
 		///id of the Cluster Certificate is used. Retrieve from issued

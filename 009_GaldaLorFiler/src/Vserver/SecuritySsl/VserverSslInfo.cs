@@ -10,7 +10,6 @@ namespace GaldaLor.Filer.Vserver.SecuritySsl {
     [XmlRoot("vserver-ssl-info")]
     public partial class VserverSslInfo : NaSerializable
     {
-        private string VserverField;
         private string CertificateAuthorityField;
         private string CertificateSerialNumberField;
         private global::System.Nullable<bool> ClientAuthenticationEnabledField;
@@ -18,6 +17,7 @@ namespace GaldaLor.Filer.Vserver.SecuritySsl {
         private string CommonNameField;
         private global::System.Nullable<bool> ServerAuthenticationEnabledField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ServerAuthenticationEnabledSpecified;
+        private string VserverField;
         /// <summary>
         /// The certificate authority for the certificates 
         /// </summary>

@@ -11,11 +11,11 @@ namespace GaldaLor.Filer.Vserver.Sis
     [XmlRoot("sis-policy-get-iter")]
     public partial class SisPolicyGetIter : NaApi<SisPolicyGetIterResult>
     {
-        private string TagField;
         private Filer.Vserver.Sis.SisPolicyInfo DesiredAttributesField;
         private Nullable<long> MaxRecordsField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
         private Filer.Vserver.Sis.SisPolicyInfo QueryField;
+        private string TagField;
         /// <summary>
         /// <para>This is for internal use only.</para>
         /// <para>Attributes:</para>

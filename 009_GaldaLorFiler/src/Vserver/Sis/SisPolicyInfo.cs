@@ -6,9 +6,6 @@ namespace GaldaLor.Filer.Vserver.Sis
 	[global::System.Xml.Serialization.XmlRoot("sis-policy-info")]
 	public partial class SisPolicyInfo : NaSerializable
 	{
-		private string QosPolicyField;
-		private string ScheduleField;
-		private string VserverField;
 		private Nullable<int> ChangelogThresholdPercentField;
 		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ChangelogThresholdPercentSpecified;
 		private string CommentField;
@@ -18,6 +15,9 @@ namespace GaldaLor.Filer.Vserver.Sis
 		private string PolicyNameField;
 		private string PolicyOwnerField;
 		private string PolicyTypeField;
+		private string QosPolicyField;
+		private string ScheduleField;
+		private string VserverField;
 		///<summary>
 		///Specifies the percentage of volume size, as a whole number,
 		///which when met triggers an efficiency operation if the cumulative

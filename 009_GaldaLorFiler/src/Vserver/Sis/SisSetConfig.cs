@@ -12,11 +12,6 @@ namespace GaldaLor.Filer.Vserver.Sis
     [XmlRoot("sis-set-config")]
     public partial class SisSetConfig : NaApi<SisSetConfigResult>
     {
-        private string PathField;
-        private string PolicyNameField;
-        private Decimal? QuickCheckFsizeField;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool QuickCheckFsizeSpecified;
-        private string ScheduleField;
         private string CompressionTypeField;
         private bool? EnableCompressionField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool EnableCompressionSpecified;
@@ -24,6 +19,11 @@ namespace GaldaLor.Filer.Vserver.Sis
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool EnableIddSpecified;
         private bool? EnableInlineCompressionField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool EnableInlineCompressionSpecified;
+        private string PathField;
+        private string PolicyNameField;
+        private Decimal? QuickCheckFsizeField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool QuickCheckFsizeSpecified;
+        private string ScheduleField;
         
         /// <summary>
         /// Specifies what background compression algorithm is to be used for compressing data. Deduplication and compression 

@@ -88,12 +88,12 @@ namespace GaldaLor.Filer.Vserver.Sis
 	[XmlRoot("results")]
 	public partial class SisSetConfigAsyncResult : ApiResult
 	{
-		private decimal? ResultJobidField;
-		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ResultJobidSpecified;
-		private string ResultStatusField;
 		private long? ResultErrorCodeField;
 		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ResultErrorCodeSpecified;
 		private string ResultErrorMessageField;
+		private decimal? ResultJobidField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ResultJobidSpecified;
+		private string ResultStatusField;
 		[XmlElement("result-error-code")]
 		public long? ResultErrorCode
 		{

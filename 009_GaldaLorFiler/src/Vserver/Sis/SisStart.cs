@@ -6,12 +6,12 @@ using global::System.Xml.Serialization;
 /// </summary>
 [XmlRootAttribute("sis-start")]
 public partial class SisStart : NaApi<SisStartResult> {
-    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool RestartCheckpointSpecified;
-    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ScanSpecified;
-    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ScanAllSpecified;
     [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool BuildMetadataSpecified;
     [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool DeleteCheckpointSpecified;
     [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool QueueOperationSpecified;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool RestartCheckpointSpecified;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ScanSpecified;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ScanAllSpecified;
 
     /// <summary>
     /// If set to true, build (or re-create) the metafiles for all Snapshot copies and the active file system and verify checksums for all blocks referenced by metafiles.

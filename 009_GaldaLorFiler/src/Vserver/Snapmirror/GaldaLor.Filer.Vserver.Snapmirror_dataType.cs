@@ -19,6 +19,15 @@ namespace GaldaLor.Filer.Vserver.Snapmirror {
 ///</summary>
 [XmlRoot("snapmirror-info")]
 public partial class SnapmirrorInfo : NaSerializable {
+    private decimal? BreakFailedCountField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool BreakFailedCountSpecified;
+    private decimal? BreakSuccessfulCountField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool BreakSuccessfulCountSpecified;
+    private long? CurrentMaxTransferRateField;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool CurrentMaxTransferRateSpecified;
+    private string CurrentOperationIdField;
+    private string CurrentTransferErrorField;
+    private string CurrentTransferPriorityField;
     private string CurrentTransferTypeField;
     private string DestinationClusterField;
     private string DestinationLocationField;
@@ -38,13 +47,11 @@ public partial class SnapmirrorInfo : NaSerializable {
     [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsConstituentSpecified;
     private bool? IsHealthyField;
     [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsHealthySpecified;
-    private decimal? BreakFailedCountField;
     private long? LagTimeField;
     [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool LagTimeSpecified;
     private long? LastTransferDurationField;
     [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool LastTransferDurationSpecified;
     private int? LastTransferEndTimestampField;
-    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool BreakFailedCountSpecified;
     [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool LastTransferEndTimestampSpecified;
     private string LastTransferErrorField;
     private long? LastTransferErrorCodesField;
@@ -56,10 +63,8 @@ public partial class SnapmirrorInfo : NaSerializable {
     private string LastTransferTypeField;
     private long? MaxTransferRateField;
     [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxTransferRateSpecified;
-    private decimal? BreakSuccessfulCountField;
     private string MirrorStateField;
     private string NetworkCompressionRatioField;
-    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool BreakSuccessfulCountSpecified;
     private string NewestSnapshotField;
     private int? NewestSnapshotTimestampField;
     [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool NewestSnapshotTimestampSpecified;
@@ -71,11 +76,9 @@ public partial class SnapmirrorInfo : NaSerializable {
     private string RelationshipGroupTypeField;
     private string RelationshipIdField;
     private decimal? RelationshipProgressField;
-    private long? CurrentMaxTransferRateField;
     [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool RelationshipProgressSpecified;
     private string RelationshipStatusField;
     private string RelationshipTypeField;
-    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool CurrentMaxTransferRateSpecified;
     private decimal? ResyncFailedCountField;
     [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ResyncFailedCountSpecified;
     private decimal? ResyncSuccessfulCountField;
@@ -89,7 +92,6 @@ public partial class SnapmirrorInfo : NaSerializable {
     private string SourceLocationField;
     private string SourceVolumeField;
     private string SourceVserverField;
-    private string CurrentOperationIdField;
     private string SourceVserverUuidField;
     private decimal? TotalTransferBytesField;
     [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool TotalTransferBytesSpecified;
@@ -103,8 +105,6 @@ public partial class SnapmirrorInfo : NaSerializable {
     private decimal? UpdateSuccessfulCountField;
     [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool UpdateSuccessfulCountSpecified;
     private string VserverField;
-    private string CurrentTransferErrorField;
-    private string CurrentTransferPriorityField;
 
     /// <summary>
     /// Specifies the number of failed snapmirror-break operations since the last

@@ -10,6 +10,11 @@ namespace GaldaLor.Filer.Vserver.Snapmirror {
     [XmlRoot("snapmirror-check")]
     public partial class SnapmirrorCheck : NaApi<SnapmirrorCheckResult>
     {
+        private string[] CheckFileListField;
+        private string DestinationClusterField;
+        private string DestinationLocationField;
+        private string DestinationVolumeField;
+        private string DestinationVserverField;
         private global::System.Nullable<long> MaxTransferRateField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxTransferRateSpecified;
         private string SourceClusterField;
@@ -18,11 +23,6 @@ namespace GaldaLor.Filer.Vserver.Snapmirror {
         private string SourceVolumeField;
         private string SourceVserverField;
         private string TargetSnapshotField;
-        private string[] CheckFileListField;
-        private string DestinationClusterField;
-        private string DestinationLocationField;
-        private string DestinationVolumeField;
-        private string DestinationVserverField;
         /// <summary>
         /// If specified, checks the files that have been li
         /// </summary>

@@ -9,14 +9,6 @@ namespace GaldaLor.Filer.Vserver.Snapmirror
 	[XmlRoot("snapmirror-check-iter")]
 	public partial class SnapmirrorCheckIter : NaApi<SnapmirrorCheckIterResult>
 	{
-		private SnapmirrorInfo QueryField;
-		private bool? ReturnFailureListField;
-		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReturnFailureListSpecified;
-		private bool? ReturnSuccessListField;
-		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReturnSuccessListSpecified;
-		private string SourceSnapshotField;
-		private string TagField;
-		private string TargetSnapshotField;
 		private string[] CheckFileListField;
 		private bool? ContinueOnFailureField;
 		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ContinueOnFailureSpecified;
@@ -26,6 +18,14 @@ namespace GaldaLor.Filer.Vserver.Snapmirror
 		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
 		private long? MaxTransferRateField;
 		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxTransferRateSpecified;
+		private SnapmirrorInfo QueryField;
+		private bool? ReturnFailureListField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReturnFailureListSpecified;
+		private bool? ReturnSuccessListField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReturnSuccessListSpecified;
+		private string SourceSnapshotField;
+		private string TagField;
+		private string TargetSnapshotField;
 
 		/// <remarks/>
 		[XmlArrayItem("snapmirror-file-path")]

@@ -10,14 +10,14 @@ namespace GaldaLor.Filer.Vserver.Snapmirror {
     [XmlRoot("snapmirror-destroy-async")]
     public partial class SnapmirrorDestroyAsync : NaApi<SnapmirrorDestroyAsyncResult>
     {
-        private string SourceVolumeField;
-        private string SourceVserverField;
         private string DestinationClusterField;
         private string DestinationLocationField;
         private string DestinationVolumeField;
         private string DestinationVserverField;
         private string SourceClusterField;
         private string SourceLocationField;
+        private string SourceVolumeField;
+        private string SourceVserverField;
         /// <summary>
         /// DestinationCluster and SourceCluster have no summary. Like the other string members,
         /// they are sent only when non-null.

@@ -12,11 +12,6 @@ namespace GaldaLor.Filer.Vserver.Snapmirror
     [XmlRoot("snapmirror-destroy-iter")]
     public partial class SnapmirrorDestroyIter : NaApi<SnapmirrorDestroyIterResult>
     {
-        private bool? ReturnFailureListField;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReturnFailureListSpecified;
-        private bool? ReturnSuccessListField;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReturnSuccessListSpecified;
-        private string TagField;
         private bool? ContinueOnFailureField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ContinueOnFailureSpecified;
         private long? MaxFailureCountField;
@@ -24,6 +19,11 @@ namespace GaldaLor.Filer.Vserver.Snapmirror
         private long? MaxRecordsField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
         private SnapmirrorInfo QueryField;
+        private bool? ReturnFailureListField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReturnFailureListSpecified;
+        private bool? ReturnSuccessListField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReturnSuccessListSpecified;
+        private string TagField;
         
         /// <summary>
         /// If set to "true", continue seeking more SnapMirror destinations to delete, even on failure of previous destinations. 

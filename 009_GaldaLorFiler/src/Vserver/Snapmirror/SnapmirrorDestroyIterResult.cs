@@ -11,13 +11,13 @@ namespace GaldaLor.Filer.Vserver.Snapmirror
     [XmlRoot("results")]
     public partial class SnapmirrorDestroyIterResult : ApiResult
     {
-        private SnapmirrorDestroyIterInfo[] SuccessListField;
         private SnapmirrorDestroyIterInfo[] FailureListField;
         private string NextTagField;
         private long? NumFailedField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool NumFailedSpecified;
         private long? NumSucceededField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool NumSucceededSpecified;
+        private SnapmirrorDestroyIterInfo[] SuccessListField;
         
         /// <summary>
         /// the List of SnapmirrorDestroyIterInfo. <p> Attributes: optional-for-create, modifiable </summary>

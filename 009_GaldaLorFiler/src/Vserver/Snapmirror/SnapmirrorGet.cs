@@ -39,15 +39,15 @@ namespace GaldaLor.Filer.Vserver.Snapmirror
 	[XmlRoot("snapmirror-get")]
 	public partial class SnapmirrorGet : NaApi<SnapmirrorGetResult>
 	{
-		private string SourceClusterField;
-		private string SourceLocationField;
-		private string SourceVolumeField;
-		private string SourceVserverField;
 		private SnapmirrorInfo DesiredAttributesField;
 		private string DestinationClusterField;
 		private string DestinationLocationField;
 		private string DestinationVolumeField;
 		private string DestinationVserverField;
+		private string SourceClusterField;
+		private string SourceLocationField;
+		private string SourceVolumeField;
+		private string SourceVserverField;
 		#region Public Properties
 		/// <summary>
 		///that filters which fields of snapmirror information will be returned. If not present, all fields are returned.

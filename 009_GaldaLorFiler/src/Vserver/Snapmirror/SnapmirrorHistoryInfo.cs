@@ -5,22 +5,22 @@ namespace GaldaLor.Filer.Vserver.Snapmirror
     [XmlRoot("snapmirror-history-info")]
     public partial class SnapmirrorHistoryInfo : GaldaLor.NaSerializable
     {
-        private string RelationshipGroupTypeField;
-        private string RelationshipIdField;
-        private string ResultField;
-        private string SourceLocationField;
-        private string SourceVolumeField;
         private string AdditionalInfoField;
-        private string SourceVserverField;
-        private int StartTimeField;
-        private decimal? TransferSizeField;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool TransferSizeSpecified;
         private string DestinationLocationField;
         private string DestinationVolumeField;
         private string DestinationVserverField;
         private int EndTimeField;
         private string OperationIdField;
         private string OperationTypeField;
+        private string RelationshipGroupTypeField;
+        private string RelationshipIdField;
+        private string ResultField;
+        private string SourceLocationField;
+        private string SourceVolumeField;
+        private string SourceVserverField;
+        private int StartTimeField;
+        private decimal? TransferSizeField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool TransferSizeSpecified;
         /// <summary>
         /// <para>Additional failure or success information.</para>
         /// </summary>

@@ -15,9 +15,6 @@ namespace GaldaLor.Filer.Vserver.Snapmirror
     [XmlRoot("snapmirror-initialize")]
     public partial class SnapmirrorInitialize : NaApi<SnapmirrorInitializeResult>
     {
-        private string SourceVolumeField;
-        private string SourceVserverField;
-        private string TransferPriorityField;
         private string DestinationLocationField;
         private string DestinationVolumeField;
         private string DestinationVserverField;
@@ -25,6 +22,9 @@ namespace GaldaLor.Filer.Vserver.Snapmirror
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxTransferRateSpecified;
         private string SourceLocationField;
         private string SourceSnapshotField;
+        private string SourceVolumeField;
+        private string SourceVserverField;
+        private string TransferPriorityField;
 
         /// <summary>
         ///Attribute: destination-location

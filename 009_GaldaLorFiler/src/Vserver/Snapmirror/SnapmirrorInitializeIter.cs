@@ -6,11 +6,6 @@ namespace GaldaLor.Filer.Vserver.Snapmirror
 	[global::System.Xml.Serialization.XmlRoot("snapmirror-initialize-iter")]
 	public partial class SnapmirrorInitializeIter : NaApi<SnapmirrorInitializeIterResult>
 	{
-		private Nullable<bool> ReturnSuccessListField;
-		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReturnSuccessListSpecified;
-		private string SourceSnapshotField;
-		private string TagField;
-		private string TransferPriorityField;
 		private Nullable<bool> ContinueOnFailureField;
 		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ContinueOnFailureSpecified;
 		private Nullable<long> MaxFailureCountField;
@@ -22,6 +17,11 @@ namespace GaldaLor.Filer.Vserver.Snapmirror
 		private SnapmirrorInfo QueryField;
 		private Nullable<bool> ReturnFailureListField;
 		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReturnFailureListSpecified;
+		private Nullable<bool> ReturnSuccessListField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReturnSuccessListSpecified;
+		private string SourceSnapshotField;
+		private string TagField;
+		private string TransferPriorityField;
 		///<summary>
 		///If this option is set to &lt;code&gt;true&lt;/code&gt;, the API continues
 		///the current iteration, regardless of any errors encountered. The

@@ -11,6 +11,10 @@ namespace GaldaLor.Filer.Vserver.Snapmirror
     [XmlRoot("snapmirror-modify")]
     public partial class SnapmirrorModify : NaApi<SnapmirrorModifyResult>
     {
+        private string DestinationClusterField;
+        private string DestinationLocationField;
+        private string DestinationVolumeField;
+        private string DestinationVserverField;
         private long? MaxTransferRateField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxTransferRateSpecified;
         private string PolicyField;
@@ -21,10 +25,6 @@ namespace GaldaLor.Filer.Vserver.Snapmirror
         private string SourceVserverField;
         private string TriesField;
         private string VserverField;
-        private string DestinationClusterField;
-        private string DestinationLocationField;
-        private string DestinationVolumeField;
-        private string DestinationVserverField;
         
         /// <summary>
         /// The name of the destination cluster of the SnapMirror relationship.

@@ -5,14 +5,6 @@ namespace GaldaLor.Filer.Vserver.Snapmirror
     [XmlRoot("snapmirror-modify-iter")]
     public partial class SnapmirrorModifyIter : GaldaLor.NaApi<GaldaLor.Filer.Vserver.Snapmirror.SnapmirrorModifyIterResult>
     {
-        private bool? ReturnFailureListField;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReturnFailureListSpecified;
-        private bool? ReturnSuccessListField;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReturnSuccessListSpecified;
-        private string ScheduleField;
-        private string TagField;
-        private string TriesField;
-        private string VserverField;
         private bool? ContinueOnFailureField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ContinueOnFailureSpecified;
         private long? MaxFailureCountField;
@@ -23,6 +15,14 @@ namespace GaldaLor.Filer.Vserver.Snapmirror
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxTransferRateSpecified;
         private string PolicyField;
         private GaldaLor.Filer.Vserver.Snapmirror.SnapmirrorInfo QueryField;
+        private bool? ReturnFailureListField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReturnFailureListSpecified;
+        private bool? ReturnSuccessListField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReturnSuccessListSpecified;
+        private string ScheduleField;
+        private string TagField;
+        private string TriesField;
+        private string VserverField;
         /// <summary>
         /// <para>If this optional element is specified and set to
         /// "&lt;i&gt;true&lt;/i&gt;", processing continues in the

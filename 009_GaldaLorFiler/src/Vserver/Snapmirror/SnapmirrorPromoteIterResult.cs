@@ -11,13 +11,13 @@ namespace GaldaLor.Filer.Vserver.Snapmirror
     [XmlRoot("results")]
     public partial class SnapmirrorPromoteIterResult : ApiResult
     {
-        private SnapmirrorPromoteIterInfo[] SuccessListField;
         private SnapmirrorPromoteIterInfo[] FailureListField;
         private string NextTagField;
         private long? NumFailedField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool NumFailedSpecified;
         private long? NumSucceededField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool NumSucceededSpecified;
+        private SnapmirrorPromoteIterInfo[] SuccessListField;
         /// <summary>
         /// Promote list of SnapMirror relationship failures with succeesful operation-ids and their corresponding failure 
         /// reasons.

@@ -10,15 +10,15 @@ namespace GaldaLor.Filer.Vserver.Snapmirror {
     [XmlRoot("snapmirror-release")]
     public partial class SnapmirrorRelease : NaApi<SnapmirrorReleaseResult>
     {
-        private string SourceLocationField;
-        private string SourceVolumeField;
-        private string SourceVserverField;
         private string DestinationLocationField;
         private string DestinationVolumeField;
         private string DestinationVserverField;
         private string RelationshipIdField;
         private global::System.Nullable<bool> RelationshipInfoOnlyField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool RelationshipInfoOnlySpecified;
+        private string SourceLocationField;
+        private string SourceVolumeField;
+        private string SourceVserverField;
         /// <summary>
         /// destination system,path
         /// </summary>

@@ -8,11 +8,11 @@ namespace GaldaLor.Filer.Vserver.Snapmirror {
 ///</summary>
 [XmlRoot("snapmirror-restore")]
 public partial class SnapmirrorRestore : NaApi<SnapmirrorRestoreResult>  {
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool CleanUpFailureSpecified;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool CreateCheckSnapshotSpecified;
     [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool DisableStorageEfficiencySpecified;
     [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxTransferRateSpecified;
-    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool CleanUpFailureSpecified;
     [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool UseNetworkCompressionSpecified;
-    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool CreateCheckSnapshotSpecified;
         /// <summary>
     /// If <true>, deletes qtrees that are in the create state. It also fails a
     /// single file restore, if the file to be restored does not exist or if the file

@@ -16,11 +16,6 @@ namespace GaldaLor.Filer.Vserver.Snapmirror {
     /// </summary>
     [XmlRoot("snapmirror-resume-iter")]
     public partial class SnapmirrorResumeIter: GaldaLor.NaApi<SnapmirrorResumeIterResult> {
-        private bool? ReturnFailureListField;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReturnFailureListSpecified;
-        private bool? ReturnSuccessListField;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReturnSuccessListSpecified;
-        private string TagField;
         private bool? ContinueOnFailureField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ContinueOnFailureSpecified;
         private long? MaxFailureCountField;
@@ -28,6 +23,11 @@ namespace GaldaLor.Filer.Vserver.Snapmirror {
         private long? MaxRecordsField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
         private GaldaLor.Filer.Vserver.Snapmirror.SnapmirrorInfo QueryField;
+        private bool? ReturnFailureListField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReturnFailureListSpecified;
+        private bool? ReturnSuccessListField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReturnSuccessListSpecified;
+        private string TagField;
         /// <summary>
         /// Tells the server to continue on failure when processing multiple requests
         /// </summary>

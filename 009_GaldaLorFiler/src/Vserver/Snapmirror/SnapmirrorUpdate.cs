@@ -15,10 +15,6 @@ namespace GaldaLor.Filer.Vserver.Snapmirror
     [XmlRoot("snapmirror-update")]
     public partial class SnapmirrorUpdate : NaApi<SnapmirrorUpdateResult>
     {
-        private string SourceSnapshotField;
-        private string SourceVolumeField;
-        private string SourceVserverField;
-        private string TransferPriorityField;
         private string DestinationLocationField;
         private string DestinationVolumeField;
         private string DestinationVserverField;
@@ -27,6 +23,10 @@ namespace GaldaLor.Filer.Vserver.Snapmirror
         private Nullable<long> MaxTransferRateField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxTransferRateSpecified;
         private string SourceLocationField;
+        private string SourceSnapshotField;
+        private string SourceVolumeField;
+        private string SourceVserverField;
+        private string TransferPriorityField;
 
         /// <summary>
         ///Attribute: destination-location

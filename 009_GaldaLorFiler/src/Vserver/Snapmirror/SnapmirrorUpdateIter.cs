@@ -10,14 +10,6 @@ namespace GaldaLor.Filer.Vserver.Snapmirror {
     [XmlRoot("snapmirror-update-iter")]
     public partial class SnapmirrorUpdateIter : NaApi<SnapmirrorUpdateIterResult>
     {
-        private SnapmirrorInfo QueryField;
-        private global::System.Nullable<bool> ReturnFailureListField;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReturnFailureListSpecified;
-        private global::System.Nullable<bool> ReturnSuccessListField;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReturnSuccessListSpecified;
-        private string SourceSnapshotField;
-        private string TagField;
-        private string TransferPriorityField;
         private global::System.Nullable<bool> ContinueOnFailureField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ContinueOnFailureSpecified;
         private global::System.Nullable<bool> EnableStorageEfficiencyField;
@@ -28,6 +20,14 @@ namespace GaldaLor.Filer.Vserver.Snapmirror {
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
         private global::System.Nullable<long> MaxTransferRateField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxTransferRateSpecified;
+        private SnapmirrorInfo QueryField;
+        private global::System.Nullable<bool> ReturnFailureListField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReturnFailureListSpecified;
+        private global::System.Nullable<bool> ReturnSuccessListField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReturnSuccessListSpecified;
+        private string SourceSnapshotField;
+        private string TagField;
+        private string TransferPriorityField;
         /// <summary>
         /// If specified, <continue-on-failure> specifies wh
         /// </summary>

@@ -10,16 +10,6 @@ namespace GaldaLor.Filer.Vserver.Snapmirror {
     /// <remarks/>
     [global::System.Xml.Serialization.XmlRootAttribute("snapmirror-resync-iter")]
     public partial class SnapmirrorResyncIter : GaldaLor.NaApi<GaldaLor.Filer.Vserver.Snapmirror.SnapmirrorResyncIterResult> {
-        private GaldaLor.Filer.Vserver.Snapmirror.SnapmirrorInfo QueryField;
-        private global::System.Nullable<bool> QuickResyncField;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool QuickResyncSpecified;
-        private global::System.Nullable<bool> ReturnFailureListField;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReturnFailureListSpecified;
-        private global::System.Nullable<bool> ReturnSuccessListField;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReturnSuccessListSpecified;
-        private string SourceSnapshotField;
-        private string TagField;
-        private string TransferPriorityField;
         private global::System.Nullable<bool> ContinueOnFailureField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ContinueOnFailureSpecified;
         private global::System.Nullable<long> MaxFailureCountField;
@@ -30,6 +20,16 @@ namespace GaldaLor.Filer.Vserver.Snapmirror {
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxTransferRateSpecified;
         private global::System.Nullable<bool> PreserveField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool PreserveSpecified;
+        private GaldaLor.Filer.Vserver.Snapmirror.SnapmirrorInfo QueryField;
+        private global::System.Nullable<bool> QuickResyncField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool QuickResyncSpecified;
+        private global::System.Nullable<bool> ReturnFailureListField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReturnFailureListSpecified;
+        private global::System.Nullable<bool> ReturnSuccessListField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReturnSuccessListSpecified;
+        private string SourceSnapshotField;
+        private string TagField;
+        private string TransferPriorityField;
         
         /// <remarks/>
         [global::System.Xml.Serialization.XmlElementAttribute("continue-on-failure")]

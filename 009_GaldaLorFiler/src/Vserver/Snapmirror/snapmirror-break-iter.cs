@@ -12,11 +12,11 @@ namespace GaldaLor.Filer.Vserver.Snapmirror {
     /// </summary>
     [XmlRootAttribute("snapmirror-break-iter")]
     public partial class SnapmirrorBreakIter : NaApi<SnapmirrorBreakIterResult> {
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReturnFailureListSpecified;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReturnSuccessListSpecified;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ContinueOnFailureSpecified;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxFailureCountSpecified;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReturnFailureListSpecified;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReturnSuccessListSpecified;
         // If "true", break operation will be attempted on all snapmirrors
         // matching the query regardless of any error that might be
         // encountered.  If "false", break will terminate as soon as the

@@ -14,12 +14,6 @@ namespace GaldaLor.Filer.Vserver.SnapmirrorPolicy {
     /// </summary>
     [XmlRoot("snapmirror-policy-create")]
     public partial class SnapmirrorPolicyCreate: GaldaLor.NaApi<SnapmirrorPolicyCreateResult> {
-        private bool? ReturnRecordField;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReturnRecordSpecified;
-        private string TransferPriorityField;
-        private string TriesField;
-        private string TypeField;
-        private decimal WindowSizeForTdpMirrorField;
         private string CommentField;
         private bool? IgnoreAtimeField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IgnoreAtimeSpecified;
@@ -27,6 +21,12 @@ namespace GaldaLor.Filer.Vserver.SnapmirrorPolicy {
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsNetworkCompressionEnabledSpecified;
         private string PolicyNameField;
         private string RestartField;
+        private bool? ReturnRecordField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReturnRecordSpecified;
+        private string TransferPriorityField;
+        private string TriesField;
+        private string TypeField;
+        private decimal WindowSizeForTdpMirrorField;
         /// <summary>
         /// Text used to record information about the policy.
         /// </summary>

@@ -7,11 +7,11 @@ namespace GaldaLor.Filer.Vserver.SnapmirrorPolicy {
 ///</summary>
 [XmlRoot("snapmirror-policy-info")]
 public partial class SnapmirrorPolicyInfo : NaSerializable  {
-    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool TotalKeepSpecified;
-    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool TotalRulesSpecified;
     [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool CreateSnapshotSpecified;
     [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IgnoreAtimeSpecified;
     [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsNetworkCompressionEnabledSpecified;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool TotalKeepSpecified;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool TotalRulesSpecified;
         /// <summary>
     /// Comment associated with this SnapMirror policy
     /// </summary>

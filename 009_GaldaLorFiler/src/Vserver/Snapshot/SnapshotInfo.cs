@@ -8,6 +8,16 @@ using GaldaLor;
 namespace GaldaLor.Filer.Vserver.Snapshot {
     [XmlRoot("snapshot-info")]
     public partial class SnapshotInfo: NaSerializable {
+        private long? AccessTimeField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool AccessTimeSpecified;
+        private bool? BusyField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool BusySpecified;
+        private bool? ContainsLunClonesField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ContainsLunClonesSpecified;
+        private long? CumulativePercentageOfTotalBlocksField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool CumulativePercentageOfTotalBlocksSpecified;
+        private long? CumulativePercentageOfUsedBlocksField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool CumulativePercentageOfUsedBlocksSpecified;
         private long? CumulativeTotalField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool CumulativeTotalSpecified;
         private string DependencyField;
@@ -18,26 +28,16 @@ namespace GaldaLor.Filer.Vserver.Snapshot {
         private string NameField;
         private long? PercentageOfTotalBlocksField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool PercentageOfTotalBlocksSpecified;
-        private long? AccessTimeField;
         private long? PercentageOfUsedBlocksField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool PercentageOfUsedBlocksSpecified;
         private string SnapmirrorLabelField;
         private string SnapshotInstanceUuidField;
         private GaldaLor.Filer.Vserver.Snapshot.SnapshotOwner[] SnapshotOwnersListField;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool AccessTimeSpecified;
         private string SnapshotVersionUuidField;
         private string StateField;
         private long? TotalField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool TotalSpecified;
         private string VolumeProvenanceUuidField;
-        private bool? BusyField;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool BusySpecified;
-        private bool? ContainsLunClonesField;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ContainsLunClonesSpecified;
-        private long? CumulativePercentageOfTotalBlocksField;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool CumulativePercentageOfTotalBlocksSpecified;
-        private long? CumulativePercentageOfUsedBlocksField;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool CumulativePercentageOfUsedBlocksSpecified;
         /// <summary>
         /// Last access time of the snapshot.
         /// </summary>

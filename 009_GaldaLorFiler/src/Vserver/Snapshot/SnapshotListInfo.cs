@@ -9,10 +9,10 @@ namespace GaldaLor.Filer.Vserver.Snapshot {
 ///</summary>
 [XmlRoot("snapshot-list-info")]
 public partial class SnapshotListInfo : NaApi<SnapshotListInfoResult>  {
-    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool TerseSpecified;
     [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool Is7ModeSnapshotSpecified;
     [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool LunCloneSnapshotSpecified;
     [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool SnapownersSpecified;
+    [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool TerseSpecified;
         /// <summary>
     /// 7-Mode Snapshot copies preserved in clustered Data ONTAP 8.2 will have this
     /// element set to <true>. Snapshot copies created in the clustered Data ONTAP

@@ -5,10 +5,10 @@ namespace GaldaLor.Filer.Vserver.Snapshot
     [XmlRootAttribute("snapshot-policy-create", Namespace="", IsNullable=false)]
     public partial class SnapshotPolicyCreate : NaApi<SnapshotPolicyCreateResult>
     {
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool Count2Specified;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool Count3Specified;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool Count4Specified;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool Count5Specified;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool Count2Specified;
     
         /// <summary>
         /// Members come in numbered groups 1 to 5. Group 2, for example, is count2, prefix2,

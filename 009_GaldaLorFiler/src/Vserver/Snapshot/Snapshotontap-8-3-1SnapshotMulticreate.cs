@@ -59,10 +59,10 @@ namespace GaldaLor.Filer.Vserver.Snapshot
   [global::System.Xml.Serialization.XmlRootAttribute("results")]
   public partial class SnapshotMulticreateResult : GaldaLor.ApiResult
   {
-    private VolumeIsSnapcreated[] VolumeIsSnapcreatedListField;
     private bool? StatusField;
     [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool StatusSpecified;
     private VolumeError[] VolumeErrorsField;
+    private VolumeIsSnapcreated[] VolumeIsSnapcreatedListField;
     [global::System.Xml.Serialization.XmlElementAttribute("status")]
     public bool? Status
     {

@@ -84,8 +84,8 @@ private string VolumeField;
 
     [XmlRootAttribute("results")]
     public partial class SnapshotDeleteAsyncResult : ApiResult {
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ResultJobidSpecified;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ResultErrorCodeSpecified;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ResultJobidSpecified;
         // The error code returned if the job could not be launched.
         private Nullable<Int64> ResultErrorCodeField;
         /// <summary>

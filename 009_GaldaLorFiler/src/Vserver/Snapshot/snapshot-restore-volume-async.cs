@@ -64,8 +64,8 @@ private string VolumeField;
 
     [XmlRootAttribute("results")]
     public partial class SnapshotRestoreVolumeAsyncResult : ApiResult {
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ResultJobidSpecified;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ResultErrorCodeSpecified;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ResultJobidSpecified;
         // The numeric error that was encountered while restoring the
         // snapshot to the volume.
         private Nullable<Int64> ResultErrorCodeField;

@@ -15,8 +15,6 @@ namespace GaldaLor.Filer.Vserver.System
     [XmlRoot("system-api-element-info")]
     public partial class SystemApiElementInfo : NaSerializable
     {
-        private string NameField;
-        private string TypeField;
         private string EncryptedField;
         private Nullable<bool> IsNonemptyField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsNonemptySpecified;
@@ -26,6 +24,8 @@ namespace GaldaLor.Filer.Vserver.System
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsOutputSpecified;
         private Nullable<bool> IsValidatedField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsValidatedSpecified;
+        private string NameField;
+        private string TypeField;
 
         /// <summary>
         ///Attribute: encrypted

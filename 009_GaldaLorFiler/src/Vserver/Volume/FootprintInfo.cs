@@ -4,6 +4,20 @@ namespace GaldaLor.Filer.Vserver.Volume
     [XmlRoot("footprint-info")]
     public partial class FootprintInfo : GaldaLor.NaSerializable
     {
+        private decimal? DedupeMetafilesFootprintField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool DedupeMetafilesFootprintSpecified;
+        private int? DedupeMetafilesFootprintPercentField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool DedupeMetafilesFootprintPercentSpecified;
+        private decimal? DedupeMetafilesTemporaryFootprintField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool DedupeMetafilesTemporaryFootprintSpecified;
+        private int? DedupeMetafilesTemporaryFootprintPercentField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool DedupeMetafilesTemporaryFootprintPercentSpecified;
+        private decimal? DelayedFreeFootprintField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool DelayedFreeFootprintSpecified;
+        private int? DelayedFreeFootprintPercentField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool DelayedFreeFootprintPercentSpecified;
+        private decimal? FileOperationMetadataField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool FileOperationMetadataSpecified;
         private int? FileOperationMetadataPercentField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool FileOperationMetadataPercentSpecified;
         private decimal? FlexvolMetadataFootprintField;
@@ -12,10 +26,8 @@ namespace GaldaLor.Filer.Vserver.Volume
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool FlexvolMetadataFootprintPercentSpecified;
         private decimal? SnapmirrorDestinationFootprintField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool SnapmirrorDestinationFootprintSpecified;
-        private decimal? DedupeMetafilesFootprintField;
         private int? SnapmirrorDestinationFootprintPercentField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool SnapmirrorDestinationFootprintPercentSpecified;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool DedupeMetafilesFootprintSpecified;
         private decimal? TapeBackupMetafilesFootprintField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool TapeBackupMetafilesFootprintSpecified;
         private int? TapeBackupMetafilesFootprintPercentField;
@@ -34,18 +46,6 @@ namespace GaldaLor.Filer.Vserver.Volume
         private int? VolumeGuaranteeFootprintPercentField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool VolumeGuaranteeFootprintPercentSpecified;
         private string VserverField;
-        private int? DedupeMetafilesFootprintPercentField;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool DedupeMetafilesFootprintPercentSpecified;
-        private decimal? DedupeMetafilesTemporaryFootprintField;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool DedupeMetafilesTemporaryFootprintSpecified;
-        private int? DedupeMetafilesTemporaryFootprintPercentField;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool DedupeMetafilesTemporaryFootprintPercentSpecified;
-        private decimal? DelayedFreeFootprintField;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool DelayedFreeFootprintSpecified;
-        private int? DelayedFreeFootprintPercentField;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool DelayedFreeFootprintPercentSpecified;
-        private decimal? FileOperationMetadataField;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool FileOperationMetadataSpecified;
         /// <summary>
         /// <para>Dedupe metafiles footprint within the volume, in blocks.</para>
         /// </summary>

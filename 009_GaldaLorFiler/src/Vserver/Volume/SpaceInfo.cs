@@ -11,6 +11,16 @@ namespace GaldaLor.Filer.Vserver.Volume {
     [XmlRoot("space-info")]
     public partial class SpaceInfo : NaSerializable
     {
+        private global::System.Nullable<decimal> DedupeMetafilesField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool DedupeMetafilesSpecified;
+        private global::System.Nullable<int> DedupeMetafilesPercentField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool DedupeMetafilesPercentSpecified;
+        private global::System.Nullable<decimal> DedupeMetafilesTemporaryField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool DedupeMetafilesTemporarySpecified;
+        private global::System.Nullable<int> DedupeMetafilesTemporaryPercentField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool DedupeMetafilesTemporaryPercentSpecified;
+        private global::System.Nullable<decimal> FilesystemMetadataField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool FilesystemMetadataSpecified;
         private global::System.Nullable<int> FilesystemMetadataPercentField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool FilesystemMetadataPercentSpecified;
         private global::System.Nullable<decimal> InodesField;
@@ -29,7 +39,6 @@ namespace GaldaLor.Filer.Vserver.Volume {
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool QuotaMetafilesSpecified;
         private global::System.Nullable<int> QuotaMetafilesPercentField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool QuotaMetafilesPercentSpecified;
-        private global::System.Nullable<decimal> DedupeMetafilesField;
         private global::System.Nullable<decimal> SnapmirrorMetadataField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool SnapmirrorMetadataSpecified;
         private global::System.Nullable<int> SnapmirrorMetadataPercentField;
@@ -42,7 +51,6 @@ namespace GaldaLor.Filer.Vserver.Volume {
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool SnapshotReserveUnusableSpecified;
         private global::System.Nullable<int> SnapshotReserveUnusablePercentField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool SnapshotReserveUnusablePercentSpecified;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool DedupeMetafilesSpecified;
         private global::System.Nullable<decimal> SnapshotSpillField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool SnapshotSpillSpecified;
         private global::System.Nullable<int> SnapshotSpillPercentField;
@@ -59,16 +67,8 @@ namespace GaldaLor.Filer.Vserver.Volume {
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool UserDataSpecified;
         private global::System.Nullable<long> UserDataPercentField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool UserDataPercentSpecified;
-        private global::System.Nullable<int> DedupeMetafilesPercentField;
         private string VolumeField;
         private string VserverField;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool DedupeMetafilesPercentSpecified;
-        private global::System.Nullable<decimal> DedupeMetafilesTemporaryField;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool DedupeMetafilesTemporarySpecified;
-        private global::System.Nullable<int> DedupeMetafilesTemporaryPercentField;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool DedupeMetafilesTemporaryPercentSpecified;
-        private global::System.Nullable<decimal> FilesystemMetadataField;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool FilesystemMetadataSpecified;
         /// <summary>
         /// Space used by deduplication metafiles
         /// </summary>

@@ -9,6 +9,12 @@ namespace GaldaLor.Filer.Vserver.Volume
 	[XmlRoot("volume-attributes")]
 	public partial class VolumeAttributes : NaSerializable
 	{
+		private VolumeAntivirusAttributes VolumeAntivirusAttributesField;
+		private VolumeAutobalanceAttributes VolumeAutobalanceAttributesField;
+		private VolumeAutosizeAttributes VolumeAutosizeAttributesField;
+		private VolumeCloneAttributes VolumeCloneAttributesField;
+		private VolumeDirectoryAttributes VolumeDirectoryAttributesField;
+		private VolumeExportAttributes VolumeExportAttributesField;
 		private VolumeFlexcacheAttributes VolumeFlexcacheAttributesField;
 		private VolumeHybridCacheAttributes VolumeHybridCacheAttributesField;
 		private VolumeIdAttributes VolumeIdAttributesField;
@@ -18,7 +24,6 @@ namespace GaldaLor.Filer.Vserver.Volume
 		private VolumeMirrorAttributes VolumeMirrorAttributesField;
 		private VolumePerformanceAttributes VolumePerformanceAttributesField;
 		private VolumeQosAttributes VolumeQosAttributesField;
-		private VolumeAntivirusAttributes VolumeAntivirusAttributesField;
 		private VolumeSecurityAttributes VolumeSecurityAttributesField;
 		private VolumeSisAttributes VolumeSisAttributesField;
 		private VolumeSnapshotAttributes VolumeSnapshotAttributesField;
@@ -27,11 +32,6 @@ namespace GaldaLor.Filer.Vserver.Volume
 		private VolumeStateAttributes VolumeStateAttributesField;
 		private VolumeTransitionAttributes VolumeTransitionAttributesField;
 		private VolumeVmAlignAttributes VolumeVmAlignAttributesField;
-		private VolumeAutobalanceAttributes VolumeAutobalanceAttributesField;
-		private VolumeAutosizeAttributes VolumeAutosizeAttributesField;
-		private VolumeCloneAttributes VolumeCloneAttributesField;
-		private VolumeDirectoryAttributes VolumeDirectoryAttributesField;
-		private VolumeExportAttributes VolumeExportAttributesField;
 		/// <remarks/>
 		[XmlElement("volume-antivirus-attributes")]
 		public VolumeAntivirusAttributes VolumeAntivirusAttributes

@@ -6,11 +6,6 @@ namespace GaldaLor.Filer.Vserver.Volume
 	[global::System.Xml.Serialization.XmlRoot("volume-autosize-attributes")]
 	public partial class VolumeAutosizeAttributes : NaSerializable
 	{
-		private string ModeField;
-		private Nullable<bool> ResetField;
-		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ResetSpecified;
-		private Nullable<int> ShrinkThresholdPercentField;
-		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ShrinkThresholdPercentSpecified;
 		private Nullable<int> GrowThresholdPercentField;
 		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool GrowThresholdPercentSpecified;
 		private Nullable<int> IncrementPercentField;
@@ -23,6 +18,11 @@ namespace GaldaLor.Filer.Vserver.Volume
 		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaximumSizeSpecified;
 		private Nullable<decimal> MinimumSizeField;
 		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MinimumSizeSpecified;
+		private string ModeField;
+		private Nullable<bool> ResetField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ResetSpecified;
+		private Nullable<int> ShrinkThresholdPercentField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ShrinkThresholdPercentSpecified;
 		///<summary>
 		///If the used capacity of a volume exceeds this size, the system
 		///automatically increases the volume size based on

@@ -9,8 +9,6 @@ namespace GaldaLor.Filer.Vserver.Volume
 	[XmlRoot("results")]
 	public partial class VolumeAutosizeGetResult : ApiResult
 	{
-		private int? ShrinkThresholdPercentField;
-		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ShrinkThresholdPercentSpecified;
 		private int? GrowThresholdPercentField;
 		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool GrowThresholdPercentSpecified;
 		private string IncrementSizeField;
@@ -18,6 +16,8 @@ namespace GaldaLor.Filer.Vserver.Volume
 		private string MaximumSizeField;
 		private string MinimumSizeField;
 		private string ModeField;
+		private int? ShrinkThresholdPercentField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ShrinkThresholdPercentSpecified;
 
 		/// <remarks/>
 		[XmlElement("grow-threshold-percent")]

@@ -15,11 +15,6 @@ namespace GaldaLor.Filer.Vserver.Volume
     [XmlRoot("volume-autosize-set")]
     public partial class VolumeAutosizeSet : NaApi<VolumeAutosizeSetResult>
     {
-        private Nullable<bool> ResetField;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ResetSpecified;
-        private Nullable<int> ShrinkThresholdPercentField;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ShrinkThresholdPercentSpecified;
-        private string VolumeField;
         private Nullable<int> GrowThresholdPercentField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool GrowThresholdPercentSpecified;
         private string IncrementSizeField;
@@ -28,6 +23,11 @@ namespace GaldaLor.Filer.Vserver.Volume
         private string MaximumSizeField;
         private string MinimumSizeField;
         private string ModeField;
+        private Nullable<bool> ResetField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ResetSpecified;
+        private Nullable<int> ShrinkThresholdPercentField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ShrinkThresholdPercentSpecified;
+        private string VolumeField;
 
         /// <summary>
         ///Attribute: grow-threshold-percent

@@ -22,6 +22,17 @@ using GaldaLor.Filer.Vserver;
 namespace GaldaLor.Filer.Vserver.Volume {
     [XmlRoot("volume-clone-info")]
     public partial class VolumeCloneInfo : NaSerializable {
+        private string AggregateField;
+        private decimal? BlocksScannedField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool BlocksScannedSpecified;
+        private decimal? BlocksUpdatedField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool BlocksUpdatedSpecified;
+        private decimal? DsidField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool DsidSpecified;
+        private decimal? InodePercentageCompleteField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool InodePercentageCompleteSpecified;
+        private decimal? InodesProcessedField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool InodesProcessedSpecified;
         private decimal? InodesTotalField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool InodesTotalSpecified;
         private bool? JunctionActiveField;
@@ -45,17 +56,6 @@ namespace GaldaLor.Filer.Vserver.Volume {
         private string VolumeField;
         private string VolumeTypeField;
         private string VserverField;
-        private string AggregateField;
-        private decimal? BlocksScannedField;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool BlocksScannedSpecified;
-        private decimal? BlocksUpdatedField;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool BlocksUpdatedSpecified;
-        private decimal? DsidField;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool DsidSpecified;
-        private decimal? InodePercentageCompleteField;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool InodePercentageCompleteSpecified;
-        private decimal? InodesProcessedField;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool InodesProcessedSpecified;
         /// <summary>
         /// Most numeric fields are decimal? and are set through Specified flags. Strings such as
         /// Aggregate have no flag, and null omits them.

@@ -12,6 +12,14 @@ namespace GaldaLor.Filer.Vserver.Volume {
     /// </summary>
     [XmlRoot("volume-create-async")]
     public partial class VolumeCreateAsync: GaldaLor.NaApi<VolumeCreateAsyncResult> {
+        private string[] DataAggrListField;
+        private bool? EnableSnapdiffField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool EnableSnapdiffSpecified;
+        private string ExportPolicyField;
+        private long? GroupIdField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool GroupIdSpecified;
+        private bool? IsManagedByServiceField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsManagedByServiceSpecified;
         private bool? IsNvfailEnabledField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsNvfailEnabledSpecified;
         private string JunctionPathField;
@@ -25,7 +33,6 @@ namespace GaldaLor.Filer.Vserver.Volume {
         private string[] NamespaceMirrorAggrListField;
         private decimal? SizeField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool SizeSpecified;
-        private string[] DataAggrListField;
         private string SnapshotPolicyField;
         private string SpaceGuaranteeField;
         private string StorageServiceField;
@@ -35,15 +42,8 @@ namespace GaldaLor.Filer.Vserver.Volume {
         private string VolumeCommentField;
         private string VolumeNameField;
         private string VolumeSecurityStyleField;
-        private bool? EnableSnapdiffField;
         private string VolumeStateField;
         private string VolumeTypeField;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool EnableSnapdiffSpecified;
-        private string ExportPolicyField;
-        private long? GroupIdField;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool GroupIdSpecified;
-        private bool? IsManagedByServiceField;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsManagedByServiceSpecified;
         /// <summary>
         /// List of FlexVol names of the disparate data tier for a disparate
         /// FlexGroup.

@@ -5,20 +5,7 @@ namespace GaldaLor.Filer.Vserver.Volume
     [XmlRoot("volume-id-attributes")]
     public partial class VolumeIdAttributes : GaldaLor.NaSerializable
     {
-        private string JunctionParentNameField;
-        private string JunctionPathField;
-        private decimal? MsidField;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MsidSpecified;
-        private string NameField;
         private string CommentField;
-        private string NameOrdinalField;
-        private string NodeField;
-        private string OwningVserverNameField;
-        private string OwningVserverUuidField;
-        private string ProvenanceUuidField;
-        private string StyleField;
-        private string TypeField;
-        private string UuidField;
         private string ContainingAggregateNameField;
         private string ContainingAggregateUuidField;
         private int? CreationTimeField;
@@ -27,6 +14,19 @@ namespace GaldaLor.Filer.Vserver.Volume
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool DsidSpecified;
         private string FsidField;
         private string InstanceUuidField;
+        private string JunctionParentNameField;
+        private string JunctionPathField;
+        private decimal? MsidField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MsidSpecified;
+        private string NameField;
+        private string NameOrdinalField;
+        private string NodeField;
+        private string OwningVserverNameField;
+        private string OwningVserverUuidField;
+        private string ProvenanceUuidField;
+        private string StyleField;
+        private string TypeField;
+        private string UuidField;
         /// <summary>
         /// <para>Volume Comment. Allows a character string to be
         /// associated with a volume.</para>

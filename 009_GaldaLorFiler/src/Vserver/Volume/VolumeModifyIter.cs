@@ -22,9 +22,6 @@ using GaldaLor.Filer.Vserver;
 namespace GaldaLor.Filer.Vserver.Volume {
     [XmlRoot("volume-modify-iter")]
     public partial class VolumeModifyIter : NaApi<VolumeModifyIterResult> {
-        private bool? ReturnSuccessListField;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReturnSuccessListSpecified;
-        private string TagField;
         private VolumeAttributes AttributesField;
         private bool? ContinueOnFailureField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ContinueOnFailureSpecified;
@@ -35,6 +32,9 @@ namespace GaldaLor.Filer.Vserver.Volume {
         private VolumeAttributes QueryField;
         private bool? ReturnFailureListField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReturnFailureListSpecified;
+        private bool? ReturnSuccessListField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReturnSuccessListSpecified;
+        private string TagField;
         /// <summary>
         /// Attributes and Query share the VolumeAttributes type. Putting values in the wrong one
         /// changes which volumes are matched instead of what is set on them.

@@ -6,9 +6,6 @@ namespace GaldaLor.Filer.Vserver.Volume
 	[global::System.Xml.Serialization.XmlRoot("volume-modify-iter-async")]
 	public partial class VolumeModifyIterAsync : NaApi<VolumeModifyIterAsyncResult>
 	{
-		private Nullable<bool> ReturnSuccessListField;
-		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReturnSuccessListSpecified;
-		private string TagField;
 		private VolumeAttributes AttributesField;
 		private Nullable<bool> ContinueOnFailureField;
 		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ContinueOnFailureSpecified;
@@ -19,6 +16,9 @@ namespace GaldaLor.Filer.Vserver.Volume
 		private VolumeAttributes QueryField;
 		private Nullable<bool> ReturnFailureListField;
 		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReturnFailureListSpecified;
+		private Nullable<bool> ReturnSuccessListField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReturnSuccessListSpecified;
+		private string TagField;
 		///<summary>
 		///Attributes that you want to set for the volume.
 		/// </summary>

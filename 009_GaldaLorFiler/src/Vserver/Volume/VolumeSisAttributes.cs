@@ -11,15 +11,15 @@ namespace GaldaLor.Filer.Vserver.Volume {
     /// </summary>
     [XmlRootAttribute("volume-sis-attributes")]
     public partial class VolumeSisAttributes : NaSerializable {
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool PercentageCompressionSpaceSavedSpecified;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool PercentageDeduplicationSpaceSavedSpecified;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool PercentageTotalSpaceSavedSpecified;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool TotalSpaceSavedSpecified;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool CompressionSpaceSavedSpecified;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool DeduplicationSpaceSavedSpecified;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsSisLoggingEnabledSpecified;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsSisStateEnabledSpecified;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsSisVolumeSpecified;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool PercentageCompressionSpaceSavedSpecified;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool PercentageDeduplicationSpaceSavedSpecified;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool PercentageTotalSpaceSavedSpecified;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool TotalSpaceSavedSpecified;
         //  Number of bytes saved due to compression savings.
         private Nullable<Decimal> CompressionSpaceSavedField;
         /// <summary>

@@ -8,9 +8,6 @@ namespace GaldaLor.Filer.Vserver.Volume
     [global::System.Xml.Serialization.XmlRoot("volume-snapshot-autodelete-attributes")]
     public partial class VolumeSnapshotAutodeleteAttributes : NaSerializable
     {
-        private int? TargetFreeSpaceField;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool TargetFreeSpaceSpecified;
-        private string TriggerField;
         private string CommitmentField;
         private string DeferDeleteField;
         private string DeleteOrderField;
@@ -18,6 +15,9 @@ namespace GaldaLor.Filer.Vserver.Volume
         private bool? IsAutodeleteEnabledField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsAutodeleteEnabledSpecified;
         private string PrefixField;
+        private int? TargetFreeSpaceField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool TargetFreeSpaceSpecified;
+        private string TriggerField;
         /// <summary>
         /// commitment, defer-delete, delete-order, destroy-list, prefix and trigger are free
         /// strings with no Specified flag. Each is omitted when null and is not checked against any

@@ -22,6 +22,19 @@ using GaldaLor.Filer.Vserver;
 namespace GaldaLor.Filer.Vserver.Volume {
     [XmlRoot("volume-space-attributes")]
     public partial class VolumeSpaceAttributes : NaSerializable {
+        private decimal? FilesystemSizeField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool FilesystemSizeSpecified;
+        private bool? IsFilesysSizeFixedField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsFilesysSizeFixedSpecified;
+        private bool? IsSpaceGuaranteeEnabledField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsSpaceGuaranteeEnabledSpecified;
+        private decimal? OverwriteReserveField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool OverwriteReserveSpecified;
+        private decimal? OverwriteReserveRequiredField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool OverwriteReserveRequiredSpecified;
+        private decimal? OverwriteReserveUsedField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool OverwriteReserveUsedSpecified;
+        private decimal? OverwriteReserveUsedActualField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool OverwriteReserveUsedActualSpecified;
         private int? PercentageFractionalReserveField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool PercentageFractionalReserveSpecified;
@@ -55,19 +68,6 @@ namespace GaldaLor.Filer.Vserver.Volume {
         private string SpaceMgmtOptionTryFirstField;
         private int? SpaceNearlyFullThresholdPercentField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool SpaceNearlyFullThresholdPercentSpecified;
-        private decimal? FilesystemSizeField;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool FilesystemSizeSpecified;
-        private bool? IsFilesysSizeFixedField;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsFilesysSizeFixedSpecified;
-        private bool? IsSpaceGuaranteeEnabledField;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsSpaceGuaranteeEnabledSpecified;
-        private decimal? OverwriteReserveField;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool OverwriteReserveSpecified;
-        private decimal? OverwriteReserveRequiredField;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool OverwriteReserveRequiredSpecified;
-        private decimal? OverwriteReserveUsedField;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool OverwriteReserveUsedSpecified;
-        private decimal? OverwriteReserveUsedActualField;
         /// <summary>
         /// The sizes are decimal?, which holds whole numbers exactly. No unit conversion or
         /// rounding happens in this class, so values pass through exactly as the reply gives them.

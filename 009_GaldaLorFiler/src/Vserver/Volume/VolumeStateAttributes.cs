@@ -13,6 +13,18 @@ namespace GaldaLor.Filer.Vserver.Volume
 	[XmlRoot("volume-state-attributes")]
 	public partial class VolumeStateAttributes : NaSerializable
 	{
+		private Nullable<bool> BecomeNodeRootAfterRebootField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool BecomeNodeRootAfterRebootSpecified;
+		private Nullable<bool> ForceNvfailOnDrField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ForceNvfailOnDrSpecified;
+		private Nullable<bool> IgnoreInconsistentField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IgnoreInconsistentSpecified;
+		private Nullable<bool> InNvfailedStateField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool InNvfailedStateSpecified;
+		private Nullable<bool> IsClusterVolumeField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsClusterVolumeSpecified;
+		private Nullable<bool> IsConstituentField;
+		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsConstituentSpecified;
 		private Nullable<bool> IsInconsistentField;
 		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsInconsistentSpecified;
 		private Nullable<bool> IsInvalidField;
@@ -36,18 +48,6 @@ namespace GaldaLor.Filer.Vserver.Volume
 		private Nullable<bool> IsVserverRootField;
 		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsVserverRootSpecified;
 		private String StateField;
-		private Nullable<bool> BecomeNodeRootAfterRebootField;
-		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool BecomeNodeRootAfterRebootSpecified;
-		private Nullable<bool> ForceNvfailOnDrField;
-		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ForceNvfailOnDrSpecified;
-		private Nullable<bool> IgnoreInconsistentField;
-		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IgnoreInconsistentSpecified;
-		private Nullable<bool> InNvfailedStateField;
-		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool InNvfailedStateSpecified;
-		private Nullable<bool> IsClusterVolumeField;
-		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsClusterVolumeSpecified;
-		private Nullable<bool> IsConstituentField;
-		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsConstituentSpecified;
 		///
 		/// <summary>
 		/// If true, then the volume becomes the node root after

@@ -71,9 +71,9 @@ namespace GaldaLor.Filer.Vserver.Volume
   [global::System.Xml.Serialization.XmlRootAttribute("results")]
   public partial class VolumeFootprintGetIterResult : GaldaLor.ApiResult
   {
-    private long? NumRecordsField;
     private FootprintInfo[] AttributesListField;
     private string NextTagField;
+    private long? NumRecordsField;
     /// <summary>
     /// Items must be footprint-info elements inside attributes-list. An absent list gives null, and
     /// an empty one gives a zero-length array.

@@ -5,9 +5,6 @@ namespace GaldaLor.Filer.Vserver.Vscan
     [XmlRoot("vscan-active-scanner-pool-info")]
     public partial class VscanActiveScannerPoolInfo : GaldaLor.NaSerializable
     {
-        private long? SessionTeardownTimeoutField;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool SessionTeardownTimeoutSpecified;
-        private string VserverField;
         private long? MaxSessionSetupRetriesField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxSessionSetupRetriesSpecified;
         private string[] PrivilegedUsersField;
@@ -19,6 +16,9 @@ namespace GaldaLor.Filer.Vserver.Vscan
         private string[] ServersField;
         private long? SessionSetupTimeoutField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool SessionSetupTimeoutSpecified;
+        private long? SessionTeardownTimeoutField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool SessionTeardownTimeoutSpecified;
+        private string VserverField;
         /// <summary>
         /// <para>Maximum number of session setup retries over all active servers.</para>
         /// </summary>

@@ -79,9 +79,9 @@ namespace GaldaLor.Filer.Vserver.Vscan {
     }
     [XmlRoot("results")]
     public partial class VscanConnectionExtendedStatsGetIterResult : ApiResult {
+        private VscanConnectionExtendedStatsInfo[] AttributesListField;
         private string NextTagField;
         private long? NumRecordsField;
-        private VscanConnectionExtendedStatsInfo[] AttributesListField;
         /// <summary>
         /// This stays null, not empty, when the reply has no attributes-list element. Check it
         /// before iterating, even when NumRecords reads 0.

@@ -12,7 +12,6 @@ namespace GaldaLor.Filer.Vserver.Vscan
 	[XmlRoot("vscan-connection-extended-stats-info")]
 	public partial class VscanConnectionExtendedStatsInfo : NaSerializable
 	{
-		private string VserverField;
 		private string[] ExtendedStatsField;
 		private string NodeField;
 		private string ServerField;
@@ -20,6 +19,7 @@ namespace GaldaLor.Filer.Vserver.Vscan
 		private string ServerTypeField;
 		private string VendorField;
 		private string VersionField;
+		private string VserverField;
 		#region Public Properties
 		/// <summary>
 		///Contains extended stats

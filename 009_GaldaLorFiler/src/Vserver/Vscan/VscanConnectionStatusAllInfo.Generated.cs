@@ -8,18 +8,18 @@ namespace GaldaLor.Filer.Vserver.Vscan
     [global::System.Xml.Serialization.XmlRoot("vscan-connection-status-all-info")]
     public partial class VscanConnectionStatusAllInfo : NaSerializable
     {
-        private string ServerField;
-        private string ServerStatusField;
-        private string ServerTypeField;
-        private string VendorField;
-        private string VersionField;
-        private string VserverField;
         private int ConnectedSinceField;
         private string DisconnectReasonField;
         private int DisconnectedSinceField;
         private string LifField;
         private string NodeField;
         private string PrivilegedUserField;
+        private string ServerField;
+        private string ServerStatusField;
+        private string ServerTypeField;
+        private string VendorField;
+        private string VersionField;
+        private string VserverField;
         /// <summary>
         /// ConnectedSince and DisconnectedSince are non-nullable ints. When either element is
         /// missing from a reply, the field stays 0, so 0 cannot be told apart from absent. Element

@@ -8,18 +8,18 @@ namespace GaldaLor.Filer.Vserver.Vscan
     [global::System.Xml.Serialization.XmlRoot("vscan-on-access-policy-info")]
     public partial class VscanOnAccessPolicyInfo : NaSerializable
     {
-        private decimal MaxFileSizeField;
-        private string[] PathsToExcludeField;
-        private string PolicyNameField;
-        private string ProtocolField;
-        private bool ScanFilesWithNoExtField;
         private string AdminOwnerField;
-        private string VserverField;
         private string[] FileExtToExcludeField;
         private string[] FileExtToIncludeField;
         private string[] FiltersField;
         private bool? IsPolicyEnabledField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsPolicyEnabledSpecified;
+        private decimal MaxFileSizeField;
+        private string[] PathsToExcludeField;
+        private string PolicyNameField;
+        private string ProtocolField;
+        private bool ScanFilesWithNoExtField;
+        private string VserverField;
         [global::System.Xml.Serialization.XmlElement("admin-owner")]
         public string AdminOwner
         {

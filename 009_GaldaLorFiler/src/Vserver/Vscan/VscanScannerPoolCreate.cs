@@ -22,11 +22,6 @@ using GaldaLor.Filer.Vserver;
 namespace GaldaLor.Filer.Vserver.Vscan {
     [XmlRoot("vscan-scanner-pool-create")]
     public partial class VscanScannerPoolCreate : NaApi<VscanScannerPoolCreateResult> {
-        private string[] ServersField;
-        private long? SessionSetupTimeoutField;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool SessionSetupTimeoutSpecified;
-        private long? SessionTeardownTimeoutField;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool SessionTeardownTimeoutSpecified;
         private long? MaxSessionSetupRetriesField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxSessionSetupRetriesSpecified;
         private string[] PrivilegedUsersField;
@@ -37,6 +32,11 @@ namespace GaldaLor.Filer.Vserver.Vscan {
         private long? ScanQueueTimeoutField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ScanQueueTimeoutSpecified;
         private string ScannerPoolField;
+        private string[] ServersField;
+        private long? SessionSetupTimeoutField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool SessionSetupTimeoutSpecified;
+        private long? SessionTeardownTimeoutField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool SessionTeardownTimeoutSpecified;
         /// <summary>
         /// The NaApi type argument ties this request to VscanScannerPoolCreateResult. Only value
         /// members that were assigned, and strings and arrays that are non-null, appear in the

@@ -22,6 +22,15 @@ using GaldaLor.Filer.Vserver;
 namespace GaldaLor.Filer.Vserver.Vscan {
     [XmlRoot("vscan-scanner-pool-info")]
     public partial class VscanScannerPoolInfo : NaSerializable {
+        private string AdminOwnerField;
+        private string ClusterField;
+        private bool? IsCurrentlyActiveField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsCurrentlyActiveSpecified;
+        private long? MaxSessionSetupRetriesField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxSessionSetupRetriesSpecified;
+        private string[] PrivilegedUsersField;
+        private long? RequestTimeoutField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool RequestTimeoutSpecified;
         private long? ScanQueueTimeoutField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ScanQueueTimeoutSpecified;
         private string ScannerPolicyField;
@@ -32,15 +41,6 @@ namespace GaldaLor.Filer.Vserver.Vscan {
         private long? SessionTeardownTimeoutField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool SessionTeardownTimeoutSpecified;
         private string VserverField;
-        private string AdminOwnerField;
-        private string ClusterField;
-        private bool? IsCurrentlyActiveField;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsCurrentlyActiveSpecified;
-        private long? MaxSessionSetupRetriesField;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxSessionSetupRetriesSpecified;
-        private string[] PrivilegedUsersField;
-        private long? RequestTimeoutField;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool RequestTimeoutSpecified;
         /// <summary>
         /// The strings in the XmlElement attributes are the wire names. Renaming a C# property is
         /// harmless, but changing the quoted string changes the XML. Strings and arrays have no

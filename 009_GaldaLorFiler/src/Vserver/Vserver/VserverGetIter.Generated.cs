@@ -80,9 +80,9 @@ namespace GaldaLor.Filer.Vserver.Vserver
     [global::System.Xml.Serialization.XmlRoot("results")]
     public partial class VserverGetIterResult : GaldaLor.ApiResult
     {
+        private VserverInfo[] AttributesListField;
         private string NextTagField;
         private long? NumRecordsField;
-        private VserverInfo[] AttributesListField;
         [global::System.Xml.Serialization.XmlArray("attributes-list")]
         [global::System.Xml.Serialization.XmlArrayItem("vserver-info")]
         public VserverInfo[] AttributesList

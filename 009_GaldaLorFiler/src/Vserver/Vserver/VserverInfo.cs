@@ -4,12 +4,22 @@ using GaldaLor;
 namespace GaldaLor.Filer.Vserver.Vserver {
     [XmlRoot("vserver-info")]
     public partial class VserverInfo : NaSerializable {
+        private string[] AggrListField;
+        private string[] AllowedProtocolsField;
+        private string AntivirusOnAccessPolicyField;
+        private string CommentField;
+        private string[] DisallowedProtocolsField;
+        private string IpspaceField;
+        private bool? IsConfigLockedForChangesField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsConfigLockedForChangesSpecified;
+        private bool? IsRepositoryVserverField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsRepositoryVserverSpecified;
+        private string LanguageField;
         private string LdapDomainField;
         private string MaxVolumesField;
         private string[] NameMappingSwitchField;
         private string[] NameServerSwitchField;
         private string NisDomainField;
-        private string[] AggrListField;
         private string OperationalStateField;
         private string OperationalStateStoppedReasonField;
         private string QosPolicyGroupField;
@@ -20,22 +30,12 @@ namespace GaldaLor.Filer.Vserver.Vserver {
         private string SnapshotPolicyField;
         private string StateField;
         private string UuidField;
-        private string[] AllowedProtocolsField;
         private long? VolumeDeleteRetentionHoursField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool VolumeDeleteRetentionHoursSpecified;
         private VserverAggrInfo[] VserverAggrInfoListField;
         private string VserverNameField;
         private string VserverSubtypeField;
         private string VserverTypeField;
-        private string AntivirusOnAccessPolicyField;
-        private string CommentField;
-        private string[] DisallowedProtocolsField;
-        private string IpspaceField;
-        private bool? IsConfigLockedForChangesField;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsConfigLockedForChangesSpecified;
-        private bool? IsRepositoryVserverField;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsRepositoryVserverSpecified;
-        private string LanguageField;
         /// <summary>
         /// Vserver record. XmlRoot names the element only when this type is the document root. Each
         /// string array reads from a wrapper element with one child per item, so an aggr-list

@@ -15,11 +15,6 @@ namespace GaldaLor.Filer.Vserver.Vserver
     [XmlRoot("vserver-login-banner-modify-iter")]
     public partial class VserverLoginBannerModifyIter : NaApi<VserverLoginBannerModifyIterResult>
     {
-        private Nullable<bool> ReturnFailureListField;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReturnFailureListSpecified;
-        private Nullable<bool> ReturnSuccessListField;
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReturnSuccessListSpecified;
-        private string TagField;
         private Nullable<bool> ContinueOnFailureField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ContinueOnFailureSpecified;
         private Nullable<long> MaxFailureCountField;
@@ -28,6 +23,11 @@ namespace GaldaLor.Filer.Vserver.Vserver
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
         private string MessageField;
         private VserverLoginBannerInfo QueryField;
+        private Nullable<bool> ReturnFailureListField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReturnFailureListSpecified;
+        private Nullable<bool> ReturnSuccessListField;
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReturnSuccessListSpecified;
+        private string TagField;
 
         /// <summary>
         ///Attribute: continue-on-failure

@@ -1021,13 +1021,13 @@ namespace GaldaLor.Filer.Vserver.Snapmirror
 
   public partial class SnapmirrorReleaseIterResult : ApiResult
   {
+    private SnapmirrorReleaseIterInfo[] FailureListField;
+    private string NextTagField;
     private global::System.Nullable<long> NumFailedField;
     [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool NumFailedSpecified;
     private global::System.Nullable<long> NumSucceededField;
     [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool NumSucceededSpecified;
     private SnapmirrorReleaseIterInfo[] SuccessListField;
-    private SnapmirrorReleaseIterInfo[] FailureListField;
-    private string NextTagField;
     /// <summary>
     /// The failure and success lists use the same item name, snapmirror-release-iter-info. Only the
     /// failure-list and success-list wrappers tell failed entries from succeeded ones.

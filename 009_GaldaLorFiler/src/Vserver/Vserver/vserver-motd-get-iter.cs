@@ -90,9 +90,9 @@ namespace GaldaLor.Filer.Vserver.Vserver
 	[XmlRoot("results")]
 	public partial class VserverMotdGetIterResult : ApiResult
 	{
+		private VserverMotdInfo[] AttributesListField;
 		private String NextTagField;
 		private Nullable<Int64> NumRecordsField;
-		private VserverMotdInfo[] AttributesListField;
 		///
 		/// <summary>
 		/// Attributes of all Message of the Day (MOTD) message

@@ -35,11 +35,11 @@ namespace GaldaLor.Filer.Vserver.VserverPeer
 	[XmlRoot("vserver-peer-get-iter")]
 	public partial class VserverPeerGetIter : NaApi<VserverPeerGetIterResult>
 	{
-		private String TagField;
 		private VserverPeerInfo DesiredAttributesField;
 		private Nullable<Int64> MaxRecordsField;
 		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
 		private VserverPeerInfo QueryField;
+		private String TagField;
 		///
 		/// <summary>
 		/// Specifies the attributes that should be returned in the

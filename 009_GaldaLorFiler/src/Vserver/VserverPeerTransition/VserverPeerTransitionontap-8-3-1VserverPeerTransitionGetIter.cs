@@ -72,9 +72,9 @@ namespace GaldaLor.Filer.Vserver.VserverPeerTransition
   [global::System.Xml.Serialization.XmlRootAttribute("results")]
   public partial class VserverPeerTransitionGetIterResult : GaldaLor.ApiResult
   {
-    private long? NumRecordsField;
     private VserverPeerTransitionInfo[] AttributesListField;
     private string NextTagField;
+    private long? NumRecordsField;
     /// <summary>
     /// Items must be vserver-peer-transition-info elements inside attributes-list. An absent list
     /// leaves the array null, and an empty one gives a zero-length array.
