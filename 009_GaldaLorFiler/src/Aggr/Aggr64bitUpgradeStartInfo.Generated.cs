@@ -2,10 +2,11 @@
 
 namespace GaldaLor.Filer.Aggr
 {
+    using System = global::System;
     using GaldaLor;
 	
 	
-    [global::System.Xml.Serialization.XmlRoot("aggr-64bit-upgrade-start-info")]
+    [System.Xml.Serialization.XmlRoot("aggr-64bit-upgrade-start-info")]
     public partial class Aggr64bitUpgradeStartInfo : NaSerializable
     {
         private long? LastErrnoField;
@@ -17,7 +18,7 @@ namespace GaldaLor.Filer.Aggr
         /// through these setters, so values read from a reply are written again if this record is
         /// serialized.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElement("last-errno")]
+        [System.Xml.Serialization.XmlElement("last-errno")]
         public long? LastErrno
         {
             get
@@ -31,7 +32,7 @@ namespace GaldaLor.Filer.Aggr
             }
         }
         
-        [global::System.Xml.Serialization.XmlElement("min-space-for-upgrade")]
+        [System.Xml.Serialization.XmlElement("min-space-for-upgrade")]
         public decimal? MinSpaceForUpgrade
         {
             get

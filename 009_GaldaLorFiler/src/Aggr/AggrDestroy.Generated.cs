@@ -2,10 +2,11 @@
 
 namespace GaldaLor.Filer.Aggr
 {
+    using System = global::System;
     using GaldaLor;
 	
 	
-    [global::System.Xml.Serialization.XmlRoot("aggr-destroy")]
+    [System.Xml.Serialization.XmlRoot("aggr-destroy")]
     public partial class AggrDestroy : NaApi<AggrDestroyResult>
     {
         private string AggregateField;
@@ -24,7 +25,7 @@ namespace GaldaLor.Filer.Aggr
             }
         }
         
-        [global::System.Xml.Serialization.XmlElement("force")]
+        [System.Xml.Serialization.XmlElement("force")]
         public bool? Force
         {
             get
@@ -45,7 +46,7 @@ namespace GaldaLor.Filer.Aggr
     ///<summary>
     ///  The result of executing aggr-destroy
     ///</summary>
-    [global::System.Xml.Serialization.XmlRoot("results")]
+    [System.Xml.Serialization.XmlRoot("results")]
     public partial class AggrDestroyResult : GaldaLor.ApiResult
     {
     }

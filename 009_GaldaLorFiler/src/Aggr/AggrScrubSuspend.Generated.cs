@@ -2,10 +2,11 @@
 
 namespace GaldaLor.Filer.Aggr
 {
+    using System = global::System;
     using GaldaLor;
 	
 	
-    [global::System.Xml.Serialization.XmlRoot("aggr-scrub-suspend")]
+    [System.Xml.Serialization.XmlRoot("aggr-scrub-suspend")]
     public partial class AggrScrubSuspend : NaApi<AggrScrubSuspendResult>
     {
         private string AggregateField;
@@ -13,7 +14,7 @@ namespace GaldaLor.Filer.Aggr
         /// The aggregate name is the only element sent. AggrScrubSuspendResult adds no properties,
         /// so only base ApiResult members are read back.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElement("aggregate")]
+        [System.Xml.Serialization.XmlElement("aggregate")]
         public string Aggregate
         {
             get
@@ -30,7 +31,7 @@ namespace GaldaLor.Filer.Aggr
     ///<summary>
     ///  The result of executing aggr-scrub-suspend
     ///</summary>
-    [global::System.Xml.Serialization.XmlRoot("results")]
+    [System.Xml.Serialization.XmlRoot("results")]
     public partial class AggrScrubSuspendResult : GaldaLor.ApiResult
     {
     }

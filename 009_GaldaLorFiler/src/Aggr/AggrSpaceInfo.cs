@@ -3,6 +3,7 @@ using System;
 
 namespace GaldaLor.Filer.Aggr
 {
+    using System = global::System;
     [XmlRoot("aggr-space-info")]
     public partial class AggrSpaceInfo : NaSerializable
     {
@@ -15,13 +16,13 @@ namespace GaldaLor.Filer.Aggr
         /// Sizes are read as decimal. A size missing from the reply stays null.
         /// </summary>
         [XmlElement("size-asis-used")]
-        public global::System.Nullable<decimal> SizeAsisUsed { get; set; }
+        public System.Nullable<decimal> SizeAsisUsed { get; set; }
 
         /// <summary>
         /// Only this size has a Specified flag. Any assignment, including null, sets it.
         /// </summary>
         [XmlElement("size-bssm-nvlog-used")]
-        public global::System.Nullable<decimal> SizeBssmNvlogUsed
+        public System.Nullable<decimal> SizeBssmNvlogUsed
         {
             get { return SizeBssmNvlogUsedField; }
             set
@@ -32,34 +33,34 @@ namespace GaldaLor.Filer.Aggr
         }
 
         [XmlElement("size-free")]
-        public global::System.Nullable<decimal> SizeFree { get; set; }
+        public System.Nullable<decimal> SizeFree { get; set; }
 
         [XmlElement("size-image-backup-used")]
-        public global::System.Nullable<decimal> SizeImageBackupUsed { get; set; }
+        public System.Nullable<decimal> SizeImageBackupUsed { get; set; }
 
         [XmlElement("size-metadata")]
-        public global::System.Nullable<decimal> SizeMetadata { get; set; }
+        public System.Nullable<decimal> SizeMetadata { get; set; }
 
         [XmlElement("size-nominal")]
-        public global::System.Nullable<decimal> SizeNominal { get; set; }
+        public System.Nullable<decimal> SizeNominal { get; set; }
 
         [XmlElement("size-snap-used")]
-        public global::System.Nullable<decimal> SizeSnapUsed { get; set; }
+        public System.Nullable<decimal> SizeSnapUsed { get; set; }
 
         [XmlElement("size-used")]
-        public global::System.Nullable<decimal> SizeUsed { get; set; }
+        public System.Nullable<decimal> SizeUsed { get; set; }
 
         [XmlElement("size-volume-allocated")]
-        public global::System.Nullable<decimal> SizeVolumeAllocated { get; set; }
+        public System.Nullable<decimal> SizeVolumeAllocated { get; set; }
 
         [XmlElement("size-volume-used")]
-        public global::System.Nullable<decimal> SizeVolumeUsed { get; set; }
+        public System.Nullable<decimal> SizeVolumeUsed { get; set; }
 
         /// <summary>
         /// VolumeCount uses decimal, like the sizes.
         /// </summary>
         [XmlElement("volume-count")]
-        public global::System.Nullable<decimal> VolumeCount { get; set; }
+        public System.Nullable<decimal> VolumeCount { get; set; }
 
         /// <summary>
         /// Per-volume details are read from volume-space-info elements inside volumes.

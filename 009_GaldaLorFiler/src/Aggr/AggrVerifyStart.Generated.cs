@@ -2,10 +2,11 @@
 
 namespace GaldaLor.Filer.Aggr
 {
+    using System = global::System;
     using GaldaLor;
 	
 	
-    [global::System.Xml.Serialization.XmlRoot("aggr-verify-start")]
+    [System.Xml.Serialization.XmlRoot("aggr-verify-start")]
     public partial class AggrVerifyStart : NaApi<AggrVerifyStartResult>
     {
         private string AggregateField;
@@ -26,7 +27,7 @@ namespace GaldaLor.Filer.Aggr
             }
         }
         
-        [global::System.Xml.Serialization.XmlElement("fix-plex")]
+        [System.Xml.Serialization.XmlElement("fix-plex")]
         public long? FixPlex
         {
             get
@@ -42,7 +43,7 @@ namespace GaldaLor.Filer.Aggr
             }
         }
         
-        [global::System.Xml.Serialization.XmlElement("log-only")]
+        [System.Xml.Serialization.XmlElement("log-only")]
         public bool? LogOnly
         {
             get
@@ -62,7 +63,7 @@ namespace GaldaLor.Filer.Aggr
     ///<summary>
     ///  The result of executing aggr-verify-start
     ///</summary>
-    [global::System.Xml.Serialization.XmlRoot("results")]
+    [System.Xml.Serialization.XmlRoot("results")]
     public partial class AggrVerifyStartResult : GaldaLor.ApiResult
     {
     }

@@ -2,10 +2,11 @@
 
 namespace GaldaLor.Filer.Aggr
 {
+    using System = global::System;
     using GaldaLor;
 	
 	
-    [global::System.Xml.Serialization.XmlRoot("contained-volume-info")]
+    [System.Xml.Serialization.XmlRoot("contained-volume-info")]
     public partial class ContainedVolumeInfo : NaSerializable
     {
         private string NameField;
@@ -13,7 +14,7 @@ namespace GaldaLor.Filer.Aggr
         /// The record holds only the volume name, read from name. It is null when that element is
         /// missing.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElement("name")]
+        [System.Xml.Serialization.XmlElement("name")]
         public string Name
         {
             get

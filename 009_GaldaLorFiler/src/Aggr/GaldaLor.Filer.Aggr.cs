@@ -1,8 +1,9 @@
 namespace GaldaLor.Filer.Aggr {
+    using System = global::System;
     using global::System.Xml.Serialization;
     
     
-    [global::System.Xml.Serialization.XmlRootAttribute("filter-attrs-info", Namespace="", IsNullable=false)]
+    [System.Xml.Serialization.XmlRootAttribute("filter-attrs-info", Namespace="", IsNullable=false)]
     public partial class FilterAttrsInfo : global::GaldaLor.NaSerializable {
         private global::System.Nullable<bool> AllField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool AllSpecified;
@@ -24,7 +25,7 @@ namespace GaldaLor.Filer.Aggr {
         /// being combined with the is-* flags; every assigned flag is sent, and an unassigned one
         /// is omitted.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("all", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [System.Xml.Serialization.XmlElementAttribute("all", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public global::System.Nullable<bool> All {
             get {
                 return this.AllField;
@@ -38,7 +39,7 @@ namespace GaldaLor.Filer.Aggr {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("is-cfo", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [System.Xml.Serialization.XmlElementAttribute("is-cfo", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public global::System.Nullable<bool> IsCfo {
             get {
                 return this.IsCfoField;
@@ -49,7 +50,7 @@ namespace GaldaLor.Filer.Aggr {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("is-dr-auxiliary", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [System.Xml.Serialization.XmlElementAttribute("is-dr-auxiliary", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public global::System.Nullable<bool> IsDrAuxiliary {
             get {
                 return this.IsDrAuxiliaryField;
@@ -60,7 +61,7 @@ namespace GaldaLor.Filer.Aggr {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("is-dr-partner", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [System.Xml.Serialization.XmlElementAttribute("is-dr-partner", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public global::System.Nullable<bool> IsDrPartner {
             get {
                 return this.IsDrPartnerField;
@@ -71,7 +72,7 @@ namespace GaldaLor.Filer.Aggr {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("is-local", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [System.Xml.Serialization.XmlElementAttribute("is-local", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public global::System.Nullable<bool> IsLocal {
             get {
                 return this.IsLocalField;
@@ -82,7 +83,7 @@ namespace GaldaLor.Filer.Aggr {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("is-partner", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [System.Xml.Serialization.XmlElementAttribute("is-partner", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public global::System.Nullable<bool> IsPartner {
             get {
                 return this.IsPartnerField;
@@ -93,7 +94,7 @@ namespace GaldaLor.Filer.Aggr {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("is-sfo", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [System.Xml.Serialization.XmlElementAttribute("is-sfo", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public global::System.Nullable<bool> IsSfo {
             get {
                 return this.IsSfoField;
@@ -105,14 +106,14 @@ namespace GaldaLor.Filer.Aggr {
         }
     }
     
-    [global::System.Xml.Serialization.XmlRootAttribute("aggr-verify-stop", Namespace="", IsNullable=false)]
+    [System.Xml.Serialization.XmlRootAttribute("aggr-verify-stop", Namespace="", IsNullable=false)]
     public partial class AggrVerifyStop : global::GaldaLor.NaApi<global::GaldaLor.Filer.Aggr.AggrVerifyStopResult> {
         private string AggregateField;
         
         /// <summary>
         /// The aggregate name is sent as given; a null omits the element.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("aggregate", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [System.Xml.Serialization.XmlElementAttribute("aggregate", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public string Aggregate {
             get {
                 return this.AggregateField;
@@ -123,15 +124,15 @@ namespace GaldaLor.Filer.Aggr {
         }
     }
     
-    [global::System.Xml.Serialization.XmlRootAttribute("results", Namespace="", IsNullable=false)]
+    [System.Xml.Serialization.XmlRootAttribute("results", Namespace="", IsNullable=false)]
     public class AggrVerifyStopResult : global::GaldaLor.ApiResult {
     }
     
-    [global::System.Xml.Serialization.XmlRootAttribute("aggr-options-list-info", Namespace="", IsNullable=false)]
+    [System.Xml.Serialization.XmlRootAttribute("aggr-options-list-info", Namespace="", IsNullable=false)]
     public partial class AggrOptionsListInfo : global::GaldaLor.NaApi<global::GaldaLor.Filer.Aggr.AggrOptionsListInfoResult> {
         private string AggregateField;
 
-        [global::System.Xml.Serialization.XmlElementAttribute("aggregate", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [System.Xml.Serialization.XmlElementAttribute("aggregate", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public string Aggregate {
             get {
                 return this.AggregateField;
@@ -142,7 +143,7 @@ namespace GaldaLor.Filer.Aggr {
         }
     }
     
-    [global::System.Xml.Serialization.XmlRootAttribute("results", Namespace="", IsNullable=false)]
+    [System.Xml.Serialization.XmlRootAttribute("results", Namespace="", IsNullable=false)]
     public partial class AggrOptionsListInfoResult : global::GaldaLor.ApiResult {
         private global::GaldaLor.Filer.Aggr.AggrOptionInfo[] OptionsField;
         
@@ -150,8 +151,8 @@ namespace GaldaLor.Filer.Aggr {
         /// Each aggr-option-info child becomes one AggrOptionInfo. A reply without an options
         /// wrapper leaves the array null, so test for null before iterating.
         /// </summary>
-        [global::System.Xml.Serialization.XmlArrayAttribute("options", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
-        [global::System.Xml.Serialization.XmlArrayItemAttribute("aggr-option-info", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified, IsNullable=false)]
+        [System.Xml.Serialization.XmlArrayAttribute("options", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [System.Xml.Serialization.XmlArrayItemAttribute("aggr-option-info", Form=System.Xml.Schema.XmlSchemaForm.Unqualified, IsNullable=false)]
         public global::GaldaLor.Filer.Aggr.AggrOptionInfo[] Options {
             get {
                 return this.OptionsField;
@@ -162,7 +163,7 @@ namespace GaldaLor.Filer.Aggr {
         }
     }
     
-    [global::System.Xml.Serialization.XmlRootAttribute("aggr-create", Namespace="", IsNullable=false)]
+    [System.Xml.Serialization.XmlRootAttribute("aggr-create", Namespace="", IsNullable=false)]
     public partial class AggrCreate : global::GaldaLor.NaApi<global::GaldaLor.Filer.Aggr.AggrCreateResult> {
         private string AggregateField;
         private global::System.Nullable<bool> AllowMixedRpmField;
@@ -213,7 +214,7 @@ namespace GaldaLor.Filer.Aggr {
         /// assigned, since their setters raise the Specified flag. No cross-field checks run in
         /// this class.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("aggregate", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [System.Xml.Serialization.XmlElementAttribute("aggregate", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public string Aggregate {
             get {
                 return this.AggregateField;
@@ -223,7 +224,7 @@ namespace GaldaLor.Filer.Aggr {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("allow-mixed-rpm", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [System.Xml.Serialization.XmlElementAttribute("allow-mixed-rpm", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public global::System.Nullable<bool> AllowMixedRpm {
             get {
                 return this.AllowMixedRpmField;
@@ -234,7 +235,7 @@ namespace GaldaLor.Filer.Aggr {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("allow-same-carrier", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [System.Xml.Serialization.XmlElementAttribute("allow-same-carrier", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public global::System.Nullable<bool> AllowSameCarrier {
             get {
                 return this.AllowSameCarrierField;
@@ -245,7 +246,7 @@ namespace GaldaLor.Filer.Aggr {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("autobalance-state", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [System.Xml.Serialization.XmlElementAttribute("autobalance-state", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public string AutobalanceState {
             get {
                 return this.AutobalanceStateField;
@@ -255,7 +256,7 @@ namespace GaldaLor.Filer.Aggr {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("block-type", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [System.Xml.Serialization.XmlElementAttribute("block-type", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public string BlockType {
             get {
                 return this.BlockTypeField;
@@ -265,7 +266,7 @@ namespace GaldaLor.Filer.Aggr {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("checksum-style", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [System.Xml.Serialization.XmlElementAttribute("checksum-style", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public string ChecksumStyle {
             get {
                 return this.ChecksumStyleField;
@@ -279,7 +280,7 @@ namespace GaldaLor.Filer.Aggr {
         /// disk-count, disk-size, disk-size-with-unit and the disks list can all be set together.
         /// This class sends each one that is set and checks no combination of them.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("disk-count", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [System.Xml.Serialization.XmlElementAttribute("disk-count", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public global::System.Nullable<long> DiskCount {
             get {
                 return this.DiskCountField;
@@ -294,7 +295,7 @@ namespace GaldaLor.Filer.Aggr {
         /// DiskSize is a bare number, while DiskSizeWithUnit carries its unit inside the string.
         /// Neither is converted into the other.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("disk-size", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [System.Xml.Serialization.XmlElementAttribute("disk-size", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public global::System.Nullable<long> DiskSize {
             get {
                 return this.DiskSizeField;
@@ -305,7 +306,7 @@ namespace GaldaLor.Filer.Aggr {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("disk-size-with-unit", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [System.Xml.Serialization.XmlElementAttribute("disk-size-with-unit", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public string DiskSizeWithUnit {
             get {
                 return this.DiskSizeWithUnitField;
@@ -315,7 +316,7 @@ namespace GaldaLor.Filer.Aggr {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("disk-type", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [System.Xml.Serialization.XmlElementAttribute("disk-type", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public string DiskType {
             get {
                 return this.DiskTypeField;
@@ -329,8 +330,8 @@ namespace GaldaLor.Filer.Aggr {
         /// Disks and MirrorDisks both hold disk-info items of type DiskInfo, but under different
         /// wrapper elements. A null list is left out, while an empty array writes an empty wrapper.
         /// </summary>
-        [global::System.Xml.Serialization.XmlArrayAttribute("disks", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
-        [global::System.Xml.Serialization.XmlArrayItemAttribute("disk-info", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified, IsNullable=false)]
+        [System.Xml.Serialization.XmlArrayAttribute("disks", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [System.Xml.Serialization.XmlArrayItemAttribute("disk-info", Form=System.Xml.Schema.XmlSchemaForm.Unqualified, IsNullable=false)]
         public global::GaldaLor.Filer.Aggr.DiskInfo[] Disks {
             get {
                 return this.DisksField;
@@ -340,7 +341,7 @@ namespace GaldaLor.Filer.Aggr {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("encrypt", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [System.Xml.Serialization.XmlElementAttribute("encrypt", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public global::System.Nullable<bool> Encrypt {
             get {
                 return this.EncryptField;
@@ -351,7 +352,7 @@ namespace GaldaLor.Filer.Aggr {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("excluded-from-autobalance", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [System.Xml.Serialization.XmlElementAttribute("excluded-from-autobalance", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public global::System.Nullable<bool> ExcludedFromAutobalance {
             get {
                 return this.ExcludedFromAutobalanceField;
@@ -362,7 +363,7 @@ namespace GaldaLor.Filer.Aggr {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("force-spare-pool", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [System.Xml.Serialization.XmlElementAttribute("force-spare-pool", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public global::System.Nullable<bool> ForceSparePool {
             get {
                 return this.ForceSparePoolField;
@@ -373,7 +374,7 @@ namespace GaldaLor.Filer.Aggr {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("ha-policy", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [System.Xml.Serialization.XmlElementAttribute("ha-policy", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public string HaPolicy {
             get {
                 return this.HaPolicyField;
@@ -383,7 +384,7 @@ namespace GaldaLor.Filer.Aggr {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("ignore-pool-checks", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [System.Xml.Serialization.XmlElementAttribute("ignore-pool-checks", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public global::System.Nullable<bool> IgnorePoolChecks {
             get {
                 return this.IgnorePoolChecksField;
@@ -394,7 +395,7 @@ namespace GaldaLor.Filer.Aggr {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("is-mirrored", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [System.Xml.Serialization.XmlElementAttribute("is-mirrored", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public global::System.Nullable<bool> IsMirrored {
             get {
                 return this.IsMirroredField;
@@ -405,7 +406,7 @@ namespace GaldaLor.Filer.Aggr {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("is-snaplock", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [System.Xml.Serialization.XmlElementAttribute("is-snaplock", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public global::System.Nullable<bool> IsSnaplock {
             get {
                 return this.IsSnaplockField;
@@ -416,7 +417,7 @@ namespace GaldaLor.Filer.Aggr {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("language-code", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [System.Xml.Serialization.XmlElementAttribute("language-code", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public string LanguageCode {
             get {
                 return this.LanguageCodeField;
@@ -426,8 +427,8 @@ namespace GaldaLor.Filer.Aggr {
             }
         }
         
-        [global::System.Xml.Serialization.XmlArrayAttribute("mirror-disks", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
-        [global::System.Xml.Serialization.XmlArrayItemAttribute("disk-info", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified, IsNullable=false)]
+        [System.Xml.Serialization.XmlArrayAttribute("mirror-disks", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [System.Xml.Serialization.XmlArrayItemAttribute("disk-info", Form=System.Xml.Schema.XmlSchemaForm.Unqualified, IsNullable=false)]
         public global::GaldaLor.Filer.Aggr.DiskInfo[] MirrorDisks {
             get {
                 return this.MirrorDisksField;
@@ -441,7 +442,7 @@ namespace GaldaLor.Filer.Aggr {
         /// PreCheck, Simulate and the other boolean options are independent of one another.
         /// Assigning false still sends an explicit false element.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("pre-check", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [System.Xml.Serialization.XmlElementAttribute("pre-check", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public global::System.Nullable<bool> PreCheck {
             get {
                 return this.PreCheckField;
@@ -456,7 +457,7 @@ namespace GaldaLor.Filer.Aggr {
         /// RaidSize and Rpm are longs with no range check here, so a zero or negative value is sent
         /// as given.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("raid-size", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [System.Xml.Serialization.XmlElementAttribute("raid-size", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public global::System.Nullable<long> RaidSize {
             get {
                 return this.RaidSizeField;
@@ -471,7 +472,7 @@ namespace GaldaLor.Filer.Aggr {
         /// RaidType, Striping, Type and the other string options are free text; no set of allowed
         /// values is enforced here.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("raid-type", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [System.Xml.Serialization.XmlElementAttribute("raid-type", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public string RaidType {
             get {
                 return this.RaidTypeField;
@@ -481,7 +482,7 @@ namespace GaldaLor.Filer.Aggr {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("rpm", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [System.Xml.Serialization.XmlElementAttribute("rpm", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public global::System.Nullable<long> Rpm {
             get {
                 return this.RpmField;
@@ -492,7 +493,7 @@ namespace GaldaLor.Filer.Aggr {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("simulate", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [System.Xml.Serialization.XmlElementAttribute("simulate", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public global::System.Nullable<bool> Simulate {
             get {
                 return this.SimulateField;
@@ -503,7 +504,7 @@ namespace GaldaLor.Filer.Aggr {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("snaplock-type", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [System.Xml.Serialization.XmlElementAttribute("snaplock-type", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public string SnaplockType {
             get {
                 return this.SnaplockTypeField;
@@ -513,7 +514,7 @@ namespace GaldaLor.Filer.Aggr {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("spare-pool", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [System.Xml.Serialization.XmlElementAttribute("spare-pool", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public string SparePool {
             get {
                 return this.SparePoolField;
@@ -523,7 +524,7 @@ namespace GaldaLor.Filer.Aggr {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("striping", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [System.Xml.Serialization.XmlElementAttribute("striping", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public string Striping {
             get {
                 return this.StripingField;
@@ -533,7 +534,7 @@ namespace GaldaLor.Filer.Aggr {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("type", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [System.Xml.Serialization.XmlElementAttribute("type", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public string Type {
             get {
                 return this.TypeField;
@@ -544,7 +545,7 @@ namespace GaldaLor.Filer.Aggr {
         }
     }
     
-    [global::System.Xml.Serialization.XmlRootAttribute("results", Namespace="", IsNullable=false)]
+    [System.Xml.Serialization.XmlRootAttribute("results", Namespace="", IsNullable=false)]
     public partial class AggrCreateResult : global::GaldaLor.ApiResult {
         private global::GaldaLor.Filer.Aggr.DiskInfo[] BadDisksField;
         private global::GaldaLor.Filer.Aggr.WarningCode[] PreCheckResultsField;
@@ -555,8 +556,8 @@ namespace GaldaLor.Filer.Aggr {
         /// Each list in this reply is null when its wrapper is missing and zero-length when the
         /// wrapper is empty, so check for null before reading Length.
         /// </summary>
-        [global::System.Xml.Serialization.XmlArrayAttribute("bad-disks", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
-        [global::System.Xml.Serialization.XmlArrayItemAttribute("disk-info", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified, IsNullable=false)]
+        [System.Xml.Serialization.XmlArrayAttribute("bad-disks", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [System.Xml.Serialization.XmlArrayItemAttribute("disk-info", Form=System.Xml.Schema.XmlSchemaForm.Unqualified, IsNullable=false)]
         public global::GaldaLor.Filer.Aggr.DiskInfo[] BadDisks {
             get {
                 return this.BadDisksField;
@@ -569,8 +570,8 @@ namespace GaldaLor.Filer.Aggr {
         /// Items in pre-check-results are named warning-code and read into WarningCode. Because the
         /// wrapper and item names differ, both attributes must match the reply.
         /// </summary>
-        [global::System.Xml.Serialization.XmlArrayAttribute("pre-check-results", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
-        [global::System.Xml.Serialization.XmlArrayItemAttribute("warning-code", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified, IsNullable=false)]
+        [System.Xml.Serialization.XmlArrayAttribute("pre-check-results", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [System.Xml.Serialization.XmlArrayItemAttribute("warning-code", Form=System.Xml.Schema.XmlSchemaForm.Unqualified, IsNullable=false)]
         public global::GaldaLor.Filer.Aggr.WarningCode[] PreCheckResults {
             get {
                 return this.PreCheckResultsField;
@@ -584,8 +585,8 @@ namespace GaldaLor.Filer.Aggr {
         /// selected-disks and selected-mirror-disks reuse the disk-info item name and DiskInfo
         /// type, like bad-disks. Only the wrapper name tells the three lists apart.
         /// </summary>
-        [global::System.Xml.Serialization.XmlArrayAttribute("selected-disks", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
-        [global::System.Xml.Serialization.XmlArrayItemAttribute("disk-info", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified, IsNullable=false)]
+        [System.Xml.Serialization.XmlArrayAttribute("selected-disks", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [System.Xml.Serialization.XmlArrayItemAttribute("disk-info", Form=System.Xml.Schema.XmlSchemaForm.Unqualified, IsNullable=false)]
         public global::GaldaLor.Filer.Aggr.DiskInfo[] SelectedDisks {
             get {
                 return this.SelectedDisksField;
@@ -595,8 +596,8 @@ namespace GaldaLor.Filer.Aggr {
             }
         }
         
-        [global::System.Xml.Serialization.XmlArrayAttribute("selected-mirror-disks", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
-        [global::System.Xml.Serialization.XmlArrayItemAttribute("disk-info", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified, IsNullable=false)]
+        [System.Xml.Serialization.XmlArrayAttribute("selected-mirror-disks", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [System.Xml.Serialization.XmlArrayItemAttribute("disk-info", Form=System.Xml.Schema.XmlSchemaForm.Unqualified, IsNullable=false)]
         public global::GaldaLor.Filer.Aggr.DiskInfo[] SelectedMirrorDisks {
             get {
                 return this.SelectedMirrorDisksField;

@@ -1,6 +1,7 @@
 namespace GaldaLor.Filer.Aggr
 {
-  [global::System.Xml.Serialization.XmlRootAttribute("raid-group-info")]
+  using System = global::System;
+  [System.Xml.Serialization.XmlRootAttribute("raid-group-info")]
   public partial class RaidGroupInfo : GaldaLor.NaSerializable 
   {
     private string ChecksumStyleField;
@@ -37,8 +38,8 @@ namespace GaldaLor.Filer.Aggr
     /// ClusterDiskNames and Disks both hold disk-info items. Only the wrapper element,
     /// cluster-disk-names or disks, decides which array an item lands in.
     /// </summary>
-    [global::System.Xml.Serialization.XmlArrayItemAttribute("disk-info")]
-    [global::System.Xml.Serialization.XmlArray("cluster-disk-names")]
+    [System.Xml.Serialization.XmlArrayItemAttribute("disk-info")]
+    [System.Xml.Serialization.XmlArray("cluster-disk-names")]
     public DiskInfo[] ClusterDiskNames
     {
       get
@@ -51,8 +52,8 @@ namespace GaldaLor.Filer.Aggr
       }
     }
     
-    [global::System.Xml.Serialization.XmlArrayItemAttribute("disk-info")]
-    [global::System.Xml.Serialization.XmlArray("disks")]
+    [System.Xml.Serialization.XmlArrayItemAttribute("disk-info")]
+    [System.Xml.Serialization.XmlArray("disks")]
     public DiskInfo[] Disks
     {
       get
@@ -70,7 +71,7 @@ namespace GaldaLor.Filer.Aggr
     /// Specified flag. IsScrubSuspended and the nullable fields after it set their flag on every
     /// assignment, null included.
     /// </summary>
-    [global::System.Xml.Serialization.XmlElementAttribute("is-cache-tier")]
+    [System.Xml.Serialization.XmlElementAttribute("is-cache-tier")]
     public bool? IsCacheTier
     {
       get
@@ -83,7 +84,7 @@ namespace GaldaLor.Filer.Aggr
       }
     }
     
-    [global::System.Xml.Serialization.XmlElementAttribute("is-recomputing-parity")]
+    [System.Xml.Serialization.XmlElementAttribute("is-recomputing-parity")]
     public bool? IsRecomputingParity
     {
       get
@@ -96,7 +97,7 @@ namespace GaldaLor.Filer.Aggr
       }
     }
     
-    [global::System.Xml.Serialization.XmlElementAttribute("is-reconstructing")]
+    [System.Xml.Serialization.XmlElementAttribute("is-reconstructing")]
     public bool? IsReconstructing
     {
       get
@@ -109,7 +110,7 @@ namespace GaldaLor.Filer.Aggr
       }
     }
     
-    [global::System.Xml.Serialization.XmlElementAttribute("is-scrub-suspended")]
+    [System.Xml.Serialization.XmlElementAttribute("is-scrub-suspended")]
     public bool? IsScrubSuspended
     {
       get
@@ -126,7 +127,7 @@ namespace GaldaLor.Filer.Aggr
     /// <summary>
     /// This is held as int?, so a value outside the int range in the reply fails to deserialize.
     /// </summary>
-    [global::System.Xml.Serialization.XmlElementAttribute("last-scrub-timestamp")]
+    [System.Xml.Serialization.XmlElementAttribute("last-scrub-timestamp")]
     public int? LastScrubTimestamp
     {
       get
@@ -140,7 +141,7 @@ namespace GaldaLor.Filer.Aggr
       }
     }
     
-    [global::System.Xml.Serialization.XmlElementAttribute("name")]
+    [System.Xml.Serialization.XmlElementAttribute("name")]
     public string Name
     {
       get
@@ -157,7 +158,7 @@ namespace GaldaLor.Filer.Aggr
     /// RecomputingParityPercentage and ReconstructionPercentage are long?, while
     /// ScrubPercentageComplete is int?. No range such as 0 to 100 is checked here.
     /// </summary>
-    [global::System.Xml.Serialization.XmlElementAttribute("recomputing-parity-percentage")]
+    [System.Xml.Serialization.XmlElementAttribute("recomputing-parity-percentage")]
     public long? RecomputingParityPercentage
     {
       get
@@ -171,7 +172,7 @@ namespace GaldaLor.Filer.Aggr
       }
     }
     
-    [global::System.Xml.Serialization.XmlElementAttribute("reconstruction-percentage")]
+    [System.Xml.Serialization.XmlElementAttribute("reconstruction-percentage")]
     public long? ReconstructionPercentage
     {
       get
@@ -185,7 +186,7 @@ namespace GaldaLor.Filer.Aggr
       }
     }
     
-    [global::System.Xml.Serialization.XmlElementAttribute("scrub-percentage-complete")]
+    [System.Xml.Serialization.XmlElementAttribute("scrub-percentage-complete")]
     public int? ScrubPercentageComplete
     {
       get

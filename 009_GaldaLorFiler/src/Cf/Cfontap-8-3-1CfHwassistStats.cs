@@ -1,14 +1,15 @@
 namespace GaldaLor.Filer.Cf
 {
+  using System = global::System;
   /// <summary>
   /// The request has no parameters, and everything comes back in the result below.
   /// </summary>
-  [global::System.Xml.Serialization.XmlRootAttribute("cf-hwassist-stats")]
+  [System.Xml.Serialization.XmlRootAttribute("cf-hwassist-stats")]
   public class CfHwassistStats : GaldaLor.NaApi<GaldaLor.Filer.Cf.CfHwassistStatsResult>
   {
   }
   
-  [global::System.Xml.Serialization.XmlRootAttribute("results")]
+  [System.Xml.Serialization.XmlRootAttribute("results")]
   public partial class CfHwassistStatsResult : GaldaLor.ApiResult
   {
     private string HwassistStatsAbnormalRebootField;
@@ -34,7 +35,7 @@ namespace GaldaLor.Filer.Cf
     /// non-numeric text is accepted as is. A missing element leaves its property null, while an
     /// element present with no text gives an empty string.
     /// </summary>
-    [global::System.Xml.Serialization.XmlElementAttribute("hwassist-stats-abnormal-reboot")]
+    [System.Xml.Serialization.XmlElementAttribute("hwassist-stats-abnormal-reboot")]
     public string HwassistStatsAbnormalReboot
     {
       get
@@ -47,7 +48,7 @@ namespace GaldaLor.Filer.Cf
       }
     }
     
-    [global::System.Xml.Serialization.XmlElementAttribute("hwassist-stats-bad-nvram-id")]
+    [System.Xml.Serialization.XmlElementAttribute("hwassist-stats-bad-nvram-id")]
     public string HwassistStatsBadNvramId
     {
       get
@@ -60,7 +61,7 @@ namespace GaldaLor.Filer.Cf
       }
     }
     
-    [global::System.Xml.Serialization.XmlElementAttribute("hwassist-stats-keep-alive")]
+    [System.Xml.Serialization.XmlElementAttribute("hwassist-stats-keep-alive")]
     public string HwassistStatsKeepAlive
     {
       get
@@ -73,7 +74,7 @@ namespace GaldaLor.Filer.Cf
       }
     }
     
-    [global::System.Xml.Serialization.XmlElementAttribute("hwassist-stats-loss-of-heartbeat")]
+    [System.Xml.Serialization.XmlElementAttribute("hwassist-stats-loss-of-heartbeat")]
     public string HwassistStatsLossOfHeartbeat
     {
       get
@@ -86,7 +87,7 @@ namespace GaldaLor.Filer.Cf
       }
     }
     
-    [global::System.Xml.Serialization.XmlElementAttribute("hwassist-stats-post-error")]
+    [System.Xml.Serialization.XmlElementAttribute("hwassist-stats-post-error")]
     public string HwassistStatsPostError
     {
       get
@@ -103,7 +104,7 @@ namespace GaldaLor.Filer.Cf
     /// The via-rlm and via-sp variants are separate elements, and each property reads only its own
     /// exact name.
     /// </summary>
-    [global::System.Xml.Serialization.XmlElementAttribute("hwassist-stats-power-cycle-via-rlm")]
+    [System.Xml.Serialization.XmlElementAttribute("hwassist-stats-power-cycle-via-rlm")]
     public string HwassistStatsPowerCycleViaRlm
     {
       get
@@ -116,7 +117,7 @@ namespace GaldaLor.Filer.Cf
       }
     }
     
-    [global::System.Xml.Serialization.XmlElementAttribute("hwassist-stats-power-cycle-via-sp")]
+    [System.Xml.Serialization.XmlElementAttribute("hwassist-stats-power-cycle-via-sp")]
     public string HwassistStatsPowerCycleViaSp
     {
       get
@@ -129,7 +130,7 @@ namespace GaldaLor.Filer.Cf
       }
     }
     
-    [global::System.Xml.Serialization.XmlElementAttribute("hwassist-stats-power-loss")]
+    [System.Xml.Serialization.XmlElementAttribute("hwassist-stats-power-loss")]
     public string HwassistStatsPowerLoss
     {
       get
@@ -142,7 +143,7 @@ namespace GaldaLor.Filer.Cf
       }
     }
     
-    [global::System.Xml.Serialization.XmlElementAttribute("hwassist-stats-power-off-via-rlm")]
+    [System.Xml.Serialization.XmlElementAttribute("hwassist-stats-power-off-via-rlm")]
     public string HwassistStatsPowerOffViaRlm
     {
       get
@@ -155,7 +156,7 @@ namespace GaldaLor.Filer.Cf
       }
     }
     
-    [global::System.Xml.Serialization.XmlElementAttribute("hwassist-stats-power-off-via-sp")]
+    [System.Xml.Serialization.XmlElementAttribute("hwassist-stats-power-off-via-sp")]
     public string HwassistStatsPowerOffViaSp
     {
       get
@@ -168,7 +169,7 @@ namespace GaldaLor.Filer.Cf
       }
     }
     
-    [global::System.Xml.Serialization.XmlElementAttribute("hwassist-stats-reset-via-rlm")]
+    [System.Xml.Serialization.XmlElementAttribute("hwassist-stats-reset-via-rlm")]
     public string HwassistStatsResetViaRlm
     {
       get
@@ -181,7 +182,7 @@ namespace GaldaLor.Filer.Cf
       }
     }
     
-    [global::System.Xml.Serialization.XmlElementAttribute("hwassist-stats-reset-via-sp")]
+    [System.Xml.Serialization.XmlElementAttribute("hwassist-stats-reset-via-sp")]
     public string HwassistStatsResetViaSp
     {
       get
@@ -194,7 +195,7 @@ namespace GaldaLor.Filer.Cf
       }
     }
     
-    [global::System.Xml.Serialization.XmlElementAttribute("hwassist-stats-ss-mismatch")]
+    [System.Xml.Serialization.XmlElementAttribute("hwassist-stats-ss-mismatch")]
     public string HwassistStatsSsMismatch
     {
       get
@@ -207,7 +208,7 @@ namespace GaldaLor.Filer.Cf
       }
     }
     
-    [global::System.Xml.Serialization.XmlElementAttribute("hwassist-stats-test")]
+    [System.Xml.Serialization.XmlElementAttribute("hwassist-stats-test")]
     public string HwassistStatsTest
     {
       get
@@ -220,7 +221,7 @@ namespace GaldaLor.Filer.Cf
       }
     }
     
-    [global::System.Xml.Serialization.XmlElementAttribute("hwassist-stats-times-throttled")]
+    [System.Xml.Serialization.XmlElementAttribute("hwassist-stats-times-throttled")]
     public string HwassistStatsTimesThrottled
     {
       get
@@ -233,7 +234,7 @@ namespace GaldaLor.Filer.Cf
       }
     }
     
-    [global::System.Xml.Serialization.XmlElementAttribute("hwassist-stats-unknown-alerts")]
+    [System.Xml.Serialization.XmlElementAttribute("hwassist-stats-unknown-alerts")]
     public string HwassistStatsUnknownAlerts
     {
       get
@@ -246,7 +247,7 @@ namespace GaldaLor.Filer.Cf
       }
     }
     
-    [global::System.Xml.Serialization.XmlElementAttribute("hwassist-stats-watchdog-reset")]
+    [System.Xml.Serialization.XmlElementAttribute("hwassist-stats-watchdog-reset")]
     public string HwassistStatsWatchdogReset
     {
       get
@@ -263,7 +264,7 @@ namespace GaldaLor.Filer.Cf
     /// no-stats is read like the others, as a string. Nothing here ties it to the hwassist counters
     /// being absent.
     /// </summary>
-    [global::System.Xml.Serialization.XmlElementAttribute("no-stats")]
+    [System.Xml.Serialization.XmlElementAttribute("no-stats")]
     public string NoStats
     {
       get

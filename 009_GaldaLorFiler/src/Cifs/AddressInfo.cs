@@ -1,7 +1,8 @@
 using System;
 
 namespace GaldaLor.Filer.Cifs {
-  [global::System.Xml.Serialization.XmlRootAttribute("address-info")]
+  using System = global::System;
+  [System.Xml.Serialization.XmlRootAttribute("address-info")]
   public partial class AddressInfo : NaSerializable {
 	 private global::System.Nullable<bool> HasNosslField;
 	 [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool HasNosslSpecified;
@@ -18,8 +19,8 @@ namespace GaldaLor.Filer.Cifs {
 	 /// Each boolean here sets its Specified flag on assignment, so deserializing a present element
 	 /// both fills the value and marks it for writing back.
 	 /// </summary>
-	 [global::System.Xml.Serialization.XmlElementAttribute("has-nossl")]
-        public global::System.Nullable<bool> HasNossl {
+	 [System.Xml.Serialization.XmlElementAttribute("has-nossl")]
+        public System.Nullable<bool> HasNossl {
             get {
               return this.HasNosslField;
             }
@@ -29,8 +30,8 @@ namespace GaldaLor.Filer.Cifs {
             }
         }
 
-	 [global::System.Xml.Serialization.XmlElementAttribute("hostname")]
-        public global::System.String Hostname {
+	 [System.Xml.Serialization.XmlElementAttribute("hostname")]
+        public System.String Hostname {
             get {
               return this.HostnameField;
             }
@@ -42,8 +43,8 @@ namespace GaldaLor.Filer.Cifs {
 	 /// <summary>
 	 /// The address is kept as text and not parsed, so IPv4 and IPv6 forms pass through unchanged.
 	 /// </summary>
-	 [global::System.Xml.Serialization.XmlElementAttribute("ip-address")]
-        public global::System.String IpAddress {
+	 [System.Xml.Serialization.XmlElementAttribute("ip-address")]
+        public System.String IpAddress {
             get {
               return this.IpAddressField;
             }
@@ -52,8 +53,8 @@ namespace GaldaLor.Filer.Cifs {
             }
         }
 
-	 [global::System.Xml.Serialization.XmlElementAttribute("is-broken")]
-        public global::System.Nullable<bool> IsBroken {
+	 [System.Xml.Serialization.XmlElementAttribute("is-broken")]
+        public System.Nullable<bool> IsBroken {
             get {
               return this.IsBrokenField;
             }
@@ -63,8 +64,8 @@ namespace GaldaLor.Filer.Cifs {
             }
         }
 
-	 [global::System.Xml.Serialization.XmlElementAttribute("is-multihomed")]
-        public global::System.Nullable<bool> IsMultihomed {
+	 [System.Xml.Serialization.XmlElementAttribute("is-multihomed")]
+        public System.Nullable<bool> IsMultihomed {
             get {
               return this.IsMultihomedField;
             }
@@ -74,8 +75,8 @@ namespace GaldaLor.Filer.Cifs {
             }
         }
 
-	 [global::System.Xml.Serialization.XmlElementAttribute("is-primary")]
-        public global::System.Nullable<bool> IsPrimary {
+	 [System.Xml.Serialization.XmlElementAttribute("is-primary")]
+        public System.Nullable<bool> IsPrimary {
             get {
               return this.IsPrimaryField;
             }

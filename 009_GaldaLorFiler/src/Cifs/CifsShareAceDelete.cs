@@ -1,7 +1,8 @@
 using System;
 
 namespace GaldaLor.Filer.Cifs {
-  [global::System.Xml.Serialization.XmlRootAttribute("cifs-share-ace-delete")]
+  using System = global::System;
+  [System.Xml.Serialization.XmlRootAttribute("cifs-share-ace-delete")]
   public partial class CifsShareAceDelete : NaApi<CifsShareAceDeleteResult> {
     private global::System.Nullable<bool> IsUnixgroupField;
     [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsUnixgroupSpecified;
@@ -9,8 +10,8 @@ namespace GaldaLor.Filer.Cifs {
     private global::System.String UnixGroupNameField;
     private global::System.String UserNameField;
     
-    [global::System.Xml.Serialization.XmlElementAttribute("is-unixgroup")]
-    public global::System.Nullable<bool> IsUnixgroup {
+    [System.Xml.Serialization.XmlElementAttribute("is-unixgroup")]
+    public System.Nullable<bool> IsUnixgroup {
       get {
 	return this.IsUnixgroupField;
       }
@@ -22,8 +23,8 @@ namespace GaldaLor.Filer.Cifs {
       }
     }
     
-    [global::System.Xml.Serialization.XmlElementAttribute("share-name")]
-    public global::System.String ShareName {
+    [System.Xml.Serialization.XmlElementAttribute("share-name")]
+    public System.String ShareName {
       get {
 	return this.ShareNameField;
       }
@@ -36,8 +37,8 @@ namespace GaldaLor.Filer.Cifs {
     /// unix-group-name and user-name are independent strings; each is written only when it is not
     /// null.
     /// </summary>
-    [global::System.Xml.Serialization.XmlElementAttribute("unix-group-name")]
-    public global::System.String UnixGroupName {
+    [System.Xml.Serialization.XmlElementAttribute("unix-group-name")]
+    public System.String UnixGroupName {
       get {
 	return this.UnixGroupNameField;
       }
@@ -46,8 +47,8 @@ namespace GaldaLor.Filer.Cifs {
       }
     }
     
-    [global::System.Xml.Serialization.XmlElementAttribute("user-name")]
-    public global::System.String UserName {
+    [System.Xml.Serialization.XmlElementAttribute("user-name")]
+    public System.String UserName {
       get {
 	return this.UserNameField;
       }

@@ -3,6 +3,7 @@ using System;
 
 namespace GaldaLor.Filer.Cifs
 {
+    using System = global::System;
     [XmlRoot("cifs-share-add")]
     public partial class CifsShareAdd : NaApi<CifsShareAddResult>
     {
@@ -44,7 +45,7 @@ namespace GaldaLor.Filer.Cifs
         /// null.
         /// </summary>
         [XmlElement("dir-umask")]
-        public global::System.Nullable<long> DirUmask
+        public System.Nullable<long> DirUmask
         {
             get { return DirUmaskField; }
             set
@@ -55,7 +56,7 @@ namespace GaldaLor.Filer.Cifs
         }
 
         [XmlElement("file-umask")]
-        public global::System.Nullable<long> FileUmask
+        public System.Nullable<long> FileUmask
         {
             get { return FileUmaskField; }
             set
@@ -73,7 +74,7 @@ namespace GaldaLor.Filer.Cifs
         /// others unmarked.
         /// </summary>
         [XmlElement("is-access-based-enum")]
-        public global::System.Nullable<Boolean> IsAccessBasedEnum
+        public System.Nullable<Boolean> IsAccessBasedEnum
         {
             get { return IsAccessBasedEnumField; }
             set
@@ -84,7 +85,7 @@ namespace GaldaLor.Filer.Cifs
         }
 
         [XmlElement("is-browse")]
-        public global::System.Nullable<Boolean> IsBrowse
+        public System.Nullable<Boolean> IsBrowse
         {
             get { return IsBrowseField; }
             set
@@ -95,7 +96,7 @@ namespace GaldaLor.Filer.Cifs
         }
 
         [XmlElement("is-namespace-caching-allowed")]
-        public global::System.Nullable<Boolean> IsNamespaceCachingAllowed
+        public System.Nullable<Boolean> IsNamespaceCachingAllowed
         {
             get { return IsNamespaceCachingAllowedField; }
             set
@@ -106,7 +107,7 @@ namespace GaldaLor.Filer.Cifs
         }
 
         [XmlElement("is-symlink-strict-security")]
-        public global::System.Nullable<Boolean> IsSymlinkStrictSecurity
+        public System.Nullable<Boolean> IsSymlinkStrictSecurity
         {
             get { return IsSymlinkStrictSecurityField; }
             set
@@ -117,7 +118,7 @@ namespace GaldaLor.Filer.Cifs
         }
 
         [XmlElement("is-vscan")]
-        public global::System.Nullable<Boolean> IsVscan
+        public System.Nullable<Boolean> IsVscan
         {
             get { return IsVscanField; }
             set
@@ -128,7 +129,7 @@ namespace GaldaLor.Filer.Cifs
         }
 
         [XmlElement("is-vscanread")]
-        public global::System.Nullable<Boolean> IsVscanread
+        public System.Nullable<Boolean> IsVscanread
         {
             get { return IsVscanreadField; }
             set
@@ -139,7 +140,7 @@ namespace GaldaLor.Filer.Cifs
         }
 
         [XmlElement("is-widelink")]
-        public global::System.Nullable<Boolean> IsWidelink
+        public System.Nullable<Boolean> IsWidelink
         {
             get { return IsWidelinkField; }
             set
@@ -153,7 +154,7 @@ namespace GaldaLor.Filer.Cifs
         /// Maxusers is passed through unchecked, so zero or negative values are not rejected here.
         /// </summary>
         [XmlElement("maxusers")]
-        public global::System.Nullable<long> Maxusers
+        public System.Nullable<long> Maxusers
         {
             get { return MaxusersField; }
             set
@@ -173,7 +174,7 @@ namespace GaldaLor.Filer.Cifs
         public String ShareName { get; set; }
 
         [XmlElement("umask")]
-        public global::System.Nullable<long> Umask
+        public System.Nullable<long> Umask
         {
             get { return UmaskField; }
             set

@@ -1,6 +1,7 @@
 namespace GaldaLor.Filer.Cifs
 {
-  [global::System.Xml.Serialization.XmlRootAttribute("cifs-branchcache-set-key")]
+  using System = global::System;
+  [System.Xml.Serialization.XmlRootAttribute("cifs-branchcache-set-key")]
   public partial class CifsBranchcacheSetKey : GaldaLor.NaApi<GaldaLor.Filer.Cifs.CifsBranchcacheSetKeyResult>
   {
     private string ServerSecretField;
@@ -8,7 +9,7 @@ namespace GaldaLor.Filer.Cifs
     /// The value is written as the plain text of the server-secret element, and nothing here
     /// encodes or checks it.
     /// </summary>
-    [global::System.Xml.Serialization.XmlElementAttribute("server-secret")]
+    [System.Xml.Serialization.XmlElementAttribute("server-secret")]
     public string ServerSecret
     {
       get
@@ -22,7 +23,7 @@ namespace GaldaLor.Filer.Cifs
     }
   }
   
-  [global::System.Xml.Serialization.XmlRootAttribute("results")]
+  [System.Xml.Serialization.XmlRootAttribute("results")]
   public class CifsBranchcacheSetKeyResult : GaldaLor.ApiResult
   {
   }

@@ -1,19 +1,20 @@
 namespace GaldaLor.Filer.Cifs {
+    using System = global::System;
     using global::System.Xml.Serialization;
     using GaldaLor;
 
     /// <summary>
     /// Takes no parameters. The reply's Status is kept as the raw status text.
     /// </summary>
-    [global::System.Xml.Serialization.XmlRootAttribute("cifs-status")]
+    [System.Xml.Serialization.XmlRootAttribute("cifs-status")]
     public class CifsStatus : GaldaLor.NaApi<GaldaLor.Filer.Cifs.CifsStatusResult> {
     }
     
-    [global::System.Xml.Serialization.XmlRootAttribute("results")]
+    [System.Xml.Serialization.XmlRootAttribute("results")]
     public class CifsStatusResult : GaldaLor.ApiResult {
         private string statusField;
         
-        [global::System.Xml.Serialization.XmlElementAttribute("status")]
+        [System.Xml.Serialization.XmlElementAttribute("status")]
         public string Status {
             get {
                 return this.statusField;
@@ -28,7 +29,7 @@ namespace GaldaLor.Filer.Cifs {
     /// Checks a server name against the given domain and credentials. Null strings are left out of
     /// the request. LoginPassword is written as plain element text, the same as every other member.
     /// </summary>
-    [global::System.Xml.Serialization.XmlRootAttribute("cifs-setup-verify-name")]
+    [System.Xml.Serialization.XmlRootAttribute("cifs-setup-verify-name")]
     public class CifsSetupVerifyName : GaldaLor.NaApi<GaldaLor.Filer.Cifs.CifsSetupVerifyNameResult> {
         private string authTypeField;
 
@@ -42,7 +43,7 @@ namespace GaldaLor.Filer.Cifs {
 
         private string serverNameField;
         
-        [global::System.Xml.Serialization.XmlElementAttribute("auth-type")]
+        [System.Xml.Serialization.XmlElementAttribute("auth-type")]
         public string AuthType {
             get {
                 return this.authTypeField;
@@ -52,7 +53,7 @@ namespace GaldaLor.Filer.Cifs {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("domain-name")]
+        [System.Xml.Serialization.XmlElementAttribute("domain-name")]
         public string DomainName {
             get {
                 return this.domainNameField;
@@ -62,7 +63,7 @@ namespace GaldaLor.Filer.Cifs {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("login-password")]
+        [System.Xml.Serialization.XmlElementAttribute("login-password")]
         public string LoginPassword {
             get {
                 return this.loginPasswordField;
@@ -72,7 +73,7 @@ namespace GaldaLor.Filer.Cifs {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("login-user")]
+        [System.Xml.Serialization.XmlElementAttribute("login-user")]
         public string LoginUser {
             get {
                 return this.loginUserField;
@@ -82,7 +83,7 @@ namespace GaldaLor.Filer.Cifs {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("pdc-ip-address")]
+        [System.Xml.Serialization.XmlElementAttribute("pdc-ip-address")]
         public string PdcIpAddress {
             get {
                 return this.pdcIpAddressField;
@@ -92,7 +93,7 @@ namespace GaldaLor.Filer.Cifs {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("server-name")]
+        [System.Xml.Serialization.XmlElementAttribute("server-name")]
         public string ServerName {
             get {
                 return this.serverNameField;

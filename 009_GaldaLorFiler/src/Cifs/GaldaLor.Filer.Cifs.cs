@@ -1,8 +1,9 @@
 namespace GaldaLor.Filer.Cifs {
+    using System = global::System;
     using global::System.Xml.Serialization;
     
     
-    [global::System.Xml.Serialization.XmlRootAttribute("cifs-top-iter-next", Namespace="", IsNullable=false)]
+    [System.Xml.Serialization.XmlRootAttribute("cifs-top-iter-next", Namespace="", IsNullable=false)]
     public partial class CifsTopIterNext : global::GaldaLor.NaApi<global::GaldaLor.Filer.Cifs.CifsTopIterNextResult> {
         private global::System.Nullable<long> MaximumField;
         private string TagField;
@@ -11,7 +12,7 @@ namespace GaldaLor.Filer.Cifs {
         /// Maximum and Tag are sent as given. Maximum has no range check, and unlike the include-*
         /// switches below, its setter raises no Specified flag.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("maximum", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [System.Xml.Serialization.XmlElementAttribute("maximum", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public global::System.Nullable<long> Maximum {
             get {
                 return this.MaximumField;
@@ -21,7 +22,7 @@ namespace GaldaLor.Filer.Cifs {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("tag", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [System.Xml.Serialization.XmlElementAttribute("tag", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public string Tag {
             get {
                 return this.TagField;
@@ -32,7 +33,7 @@ namespace GaldaLor.Filer.Cifs {
         }
     }
     
-    [global::System.Xml.Serialization.XmlRootAttribute("results", Namespace="", IsNullable=false)]
+    [System.Xml.Serialization.XmlRootAttribute("results", Namespace="", IsNullable=false)]
     public partial class CifsTopIterNextResult : global::GaldaLor.ApiResult {
         private global::GaldaLor.Filer.Cifs.CifsTopInfo[] CifsTopField;
         private global::System.Nullable<long> RecordsField;
@@ -41,8 +42,8 @@ namespace GaldaLor.Filer.Cifs {
         /// Each cifs-top-info child becomes one CifsTopInfo. With no cifs-top wrapper in the reply
         /// the array stays null; an empty wrapper yields a zero-length array.
         /// </summary>
-        [global::System.Xml.Serialization.XmlArrayAttribute("cifs-top", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
-        [global::System.Xml.Serialization.XmlArrayItemAttribute("cifs-top-info", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified, IsNullable=false)]
+        [System.Xml.Serialization.XmlArrayAttribute("cifs-top", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [System.Xml.Serialization.XmlArrayItemAttribute("cifs-top-info", Form=System.Xml.Schema.XmlSchemaForm.Unqualified, IsNullable=false)]
         public global::GaldaLor.Filer.Cifs.CifsTopInfo[] CifsTop {
             get {
                 return this.CifsTopField;
@@ -56,7 +57,7 @@ namespace GaldaLor.Filer.Cifs {
         /// Records is read as the reply states it. Nothing here compares it with CifsTop's length,
         /// so index by the array's own length.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("records", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [System.Xml.Serialization.XmlElementAttribute("records", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public global::System.Nullable<long> Records {
             get {
                 return this.RecordsField;
@@ -67,7 +68,7 @@ namespace GaldaLor.Filer.Cifs {
         }
     }
 
-    [global::System.Xml.Serialization.XmlRootAttribute("cifs-top-info", Namespace="", IsNullable=false)]
+    [System.Xml.Serialization.XmlRootAttribute("cifs-top-info", Namespace="", IsNullable=false)]
     public partial class CifsTopInfo : global::GaldaLor.NaSerializable {
         private global::System.Nullable<long> OpsPerSecField;
         private global::System.Nullable<long> ReadOpsField;
@@ -82,7 +83,7 @@ namespace GaldaLor.Filer.Cifs {
         /// counter missing from the reply stays null rather than becoming zero, which keeps "not
         /// reported" distinct from a real 0.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("ops-per-sec", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [System.Xml.Serialization.XmlElementAttribute("ops-per-sec", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public global::System.Nullable<long> OpsPerSec {
             get {
                 return this.OpsPerSecField;
@@ -92,7 +93,7 @@ namespace GaldaLor.Filer.Cifs {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("read-ops", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [System.Xml.Serialization.XmlElementAttribute("read-ops", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public global::System.Nullable<long> ReadOps {
             get {
                 return this.ReadOpsField;
@@ -102,7 +103,7 @@ namespace GaldaLor.Filer.Cifs {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("read-size", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [System.Xml.Serialization.XmlElementAttribute("read-size", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public global::System.Nullable<long> ReadSize {
             get {
                 return this.ReadSizeField;
@@ -112,7 +113,7 @@ namespace GaldaLor.Filer.Cifs {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("suspicious-per-sec", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [System.Xml.Serialization.XmlElementAttribute("suspicious-per-sec", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public global::System.Nullable<long> SuspiciousPerSec {
             get {
                 return this.SuspiciousPerSecField;
@@ -125,7 +126,7 @@ namespace GaldaLor.Filer.Cifs {
         /// <summary>
         /// UserInfo is kept as the raw string from the reply; nothing here splits or parses it.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("user-info", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [System.Xml.Serialization.XmlElementAttribute("user-info", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public string UserInfo {
             get {
                 return this.UserInfoField;
@@ -135,7 +136,7 @@ namespace GaldaLor.Filer.Cifs {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("write-ops", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [System.Xml.Serialization.XmlElementAttribute("write-ops", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public global::System.Nullable<long> WriteOps {
             get {
                 return this.WriteOpsField;
@@ -145,7 +146,7 @@ namespace GaldaLor.Filer.Cifs {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("write-size", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [System.Xml.Serialization.XmlElementAttribute("write-size", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public global::System.Nullable<long> WriteSize {
             get {
                 return this.WriteSizeField;
@@ -156,7 +157,7 @@ namespace GaldaLor.Filer.Cifs {
         }
     }
 
-    [global::System.Xml.Serialization.XmlRootAttribute("cifs-session-info", Namespace="", IsNullable=false)]
+    [System.Xml.Serialization.XmlRootAttribute("cifs-session-info", Namespace="", IsNullable=false)]
     public partial class CifsSessionInfo : global::GaldaLor.NaSerializable {
         private global::System.Nullable<long> ChangeNotifiesField;
         private global::System.Nullable<long> DirsField;
@@ -170,7 +171,7 @@ namespace GaldaLor.Filer.Cifs {
         /// <summary>
         /// Per-session counts arrive as nullable longs. An omitted count stays null, not 0.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("change-notifies", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [System.Xml.Serialization.XmlElementAttribute("change-notifies", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public global::System.Nullable<long> ChangeNotifies {
             get {
                 return this.ChangeNotifiesField;
@@ -180,7 +181,7 @@ namespace GaldaLor.Filer.Cifs {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("dirs", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [System.Xml.Serialization.XmlElementAttribute("dirs", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public global::System.Nullable<long> Dirs {
             get {
                 return this.DirsField;
@@ -190,7 +191,7 @@ namespace GaldaLor.Filer.Cifs {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("files", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [System.Xml.Serialization.XmlElementAttribute("files", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public global::System.Nullable<long> Files {
             get {
                 return this.FilesField;
@@ -203,7 +204,7 @@ namespace GaldaLor.Filer.Cifs {
         /// <summary>
         /// HostIp is a string and is not parsed or validated as an address here.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("host-ip", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [System.Xml.Serialization.XmlElementAttribute("host-ip", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public string HostIp {
             get {
                 return this.HostIpField;
@@ -213,7 +214,7 @@ namespace GaldaLor.Filer.Cifs {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("host-name", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [System.Xml.Serialization.XmlElementAttribute("host-name", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public string HostName {
             get {
                 return this.HostNameField;
@@ -223,7 +224,7 @@ namespace GaldaLor.Filer.Cifs {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("shares", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [System.Xml.Serialization.XmlElementAttribute("shares", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public global::System.Nullable<long> Shares {
             get {
                 return this.SharesField;
@@ -233,7 +234,7 @@ namespace GaldaLor.Filer.Cifs {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("user", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [System.Xml.Serialization.XmlElementAttribute("user", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public string User {
             get {
                 return this.UserField;
@@ -247,8 +248,8 @@ namespace GaldaLor.Filer.Cifs {
         /// items, and each item is read into a VolumesListInfo. A missing wrapper leaves the
         /// property null.
         /// </summary>
-        [global::System.Xml.Serialization.XmlArrayAttribute("volumes-list", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
-        [global::System.Xml.Serialization.XmlArrayItemAttribute("volumes-list-info", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified, IsNullable=false)]
+        [System.Xml.Serialization.XmlArrayAttribute("volumes-list", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [System.Xml.Serialization.XmlArrayItemAttribute("volumes-list-info", Form=System.Xml.Schema.XmlSchemaForm.Unqualified, IsNullable=false)]
         public global::GaldaLor.Filer.Cifs.VolumesListInfo[] VolumesList {
             get {
                 return this.VolumesListField;
@@ -262,11 +263,11 @@ namespace GaldaLor.Filer.Cifs {
     /// <summary>
     /// Declares no members and is not partial, so this request carries no arguments of its own.
     /// </summary>
-    [global::System.Xml.Serialization.XmlRootAttribute("cifs-nbalias-names-get", Namespace="", IsNullable=false)]
+    [System.Xml.Serialization.XmlRootAttribute("cifs-nbalias-names-get", Namespace="", IsNullable=false)]
     public class CifsNbaliasNamesGet : global::GaldaLor.NaApi<global::GaldaLor.Filer.Cifs.CifsNbaliasNamesGetResult> {
     }
     
-    [global::System.Xml.Serialization.XmlRootAttribute("results", Namespace="", IsNullable=false)]
+    [System.Xml.Serialization.XmlRootAttribute("results", Namespace="", IsNullable=false)]
     public partial class CifsNbaliasNamesGetResult : global::GaldaLor.ApiResult {
         private string[] NbaliasNamesField;
         
@@ -274,8 +275,8 @@ namespace GaldaLor.Filer.Cifs {
         /// The text of each nbalias-name-info element becomes one string. If the wrapper is absent,
         /// NbaliasNames is left null rather than empty.
         /// </summary>
-        [global::System.Xml.Serialization.XmlArrayAttribute("nbalias-names", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
-        [global::System.Xml.Serialization.XmlArrayItemAttribute("nbalias-name-info", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified, IsNullable=false)]
+        [System.Xml.Serialization.XmlArrayAttribute("nbalias-names", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [System.Xml.Serialization.XmlArrayItemAttribute("nbalias-name-info", Form=System.Xml.Schema.XmlSchemaForm.Unqualified, IsNullable=false)]
         public string[] NbaliasNames {
             get {
                 return this.NbaliasNamesField;
@@ -286,7 +287,7 @@ namespace GaldaLor.Filer.Cifs {
         }
     }
     
-    [global::System.Xml.Serialization.XmlRootAttribute("cifs-branchcache-hash-stat", Namespace="", IsNullable=false)]
+    [System.Xml.Serialization.XmlRootAttribute("cifs-branchcache-hash-stat", Namespace="", IsNullable=false)]
     public partial class CifsBranchcacheHashStat : global::GaldaLor.NaApi<global::GaldaLor.Filer.Cifs.CifsBranchcacheHashStatResult> {
         private global::System.Nullable<bool> IncludeFilesizeStatsField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IncludeFilesizeStatsSpecified;
@@ -298,7 +299,7 @@ namespace GaldaLor.Filer.Cifs {
         /// once assigned, and nothing here clears that flag, so assigning null later does not
         /// withdraw it.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("include-filesize-stats", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [System.Xml.Serialization.XmlElementAttribute("include-filesize-stats", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public global::System.Nullable<bool> IncludeFilesizeStats {
             get {
                 return this.IncludeFilesizeStatsField;
@@ -309,7 +310,7 @@ namespace GaldaLor.Filer.Cifs {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("include-flush-stats", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [System.Xml.Serialization.XmlElementAttribute("include-flush-stats", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public global::System.Nullable<bool> IncludeFlushStats {
             get {
                 return this.IncludeFlushStatsField;
@@ -321,7 +322,7 @@ namespace GaldaLor.Filer.Cifs {
         }
     }
     
-    [global::System.Xml.Serialization.XmlRootAttribute("results", Namespace="", IsNullable=false)]
+    [System.Xml.Serialization.XmlRootAttribute("results", Namespace="", IsNullable=false)]
     public partial class CifsBranchcacheHashStatResult : global::GaldaLor.ApiResult {
         private global::System.Nullable<long> FilesizeMoreThan100mbField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool FilesizeMoreThan100mbSpecified;
@@ -353,7 +354,7 @@ namespace GaldaLor.Filer.Cifs {
         /// Specified flag ends true only for the counters the reply carried. A missing bucket stays
         /// null.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("filesize-more-than-100mb", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [System.Xml.Serialization.XmlElementAttribute("filesize-more-than-100mb", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public global::System.Nullable<long> FilesizeMoreThan100mb {
             get {
                 return this.FilesizeMoreThan100mbField;
@@ -364,7 +365,7 @@ namespace GaldaLor.Filer.Cifs {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("filesize-range-0kb-to-10kb", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [System.Xml.Serialization.XmlElementAttribute("filesize-range-0kb-to-10kb", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public global::System.Nullable<long> FilesizeRange0kbTo10kb {
             get {
                 return this.FilesizeRange0kbTo10kbField;
@@ -380,7 +381,7 @@ namespace GaldaLor.Filer.Cifs {
         /// 10kb-to-100kb. A bucket's bounds come from its name, never its position, and a new
         /// bucket needs its own property with the exact element name.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("filesize-range-100kb-to-250kb", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [System.Xml.Serialization.XmlElementAttribute("filesize-range-100kb-to-250kb", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public global::System.Nullable<long> FilesizeRange100kbTo250kb {
             get {
                 return this.FilesizeRange100kbTo250kbField;
@@ -391,7 +392,7 @@ namespace GaldaLor.Filer.Cifs {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("filesize-range-10kb-to-100kb", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [System.Xml.Serialization.XmlElementAttribute("filesize-range-10kb-to-100kb", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public global::System.Nullable<long> FilesizeRange10kbTo100kb {
             get {
                 return this.FilesizeRange10kbTo100kbField;
@@ -402,7 +403,7 @@ namespace GaldaLor.Filer.Cifs {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("filesize-range-10mb-to-100mb", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [System.Xml.Serialization.XmlElementAttribute("filesize-range-10mb-to-100mb", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public global::System.Nullable<long> FilesizeRange10mbTo100mb {
             get {
                 return this.FilesizeRange10mbTo100mbField;
@@ -413,7 +414,7 @@ namespace GaldaLor.Filer.Cifs {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("filesize-range-1mb-to-10mb", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [System.Xml.Serialization.XmlElementAttribute("filesize-range-1mb-to-10mb", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public global::System.Nullable<long> FilesizeRange1mbTo10mb {
             get {
                 return this.FilesizeRange1mbTo10mbField;
@@ -424,7 +425,7 @@ namespace GaldaLor.Filer.Cifs {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("filesize-range-250kb-to-1mb", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [System.Xml.Serialization.XmlElementAttribute("filesize-range-250kb-to-1mb", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public global::System.Nullable<long> FilesizeRange250kbTo1mb {
             get {
                 return this.FilesizeRange250kbTo1mbField;
@@ -439,7 +440,7 @@ namespace GaldaLor.Filer.Cifs {
         /// The five hashes-flashed-post-*-timeout counters are also declared alphabetically (fifth,
         /// first, fourth, second, third), not in timeout order.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("hashes-flashed-post-fifth-timeout", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [System.Xml.Serialization.XmlElementAttribute("hashes-flashed-post-fifth-timeout", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public global::System.Nullable<long> HashesFlashedPostFifthTimeout {
             get {
                 return this.HashesFlashedPostFifthTimeoutField;
@@ -450,7 +451,7 @@ namespace GaldaLor.Filer.Cifs {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("hashes-flashed-post-first-timeout", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [System.Xml.Serialization.XmlElementAttribute("hashes-flashed-post-first-timeout", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public global::System.Nullable<long> HashesFlashedPostFirstTimeout {
             get {
                 return this.HashesFlashedPostFirstTimeoutField;
@@ -461,7 +462,7 @@ namespace GaldaLor.Filer.Cifs {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("hashes-flashed-post-fourth-timeout", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [System.Xml.Serialization.XmlElementAttribute("hashes-flashed-post-fourth-timeout", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public global::System.Nullable<long> HashesFlashedPostFourthTimeout {
             get {
                 return this.HashesFlashedPostFourthTimeoutField;
@@ -472,7 +473,7 @@ namespace GaldaLor.Filer.Cifs {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("hashes-flashed-post-second-timeout", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [System.Xml.Serialization.XmlElementAttribute("hashes-flashed-post-second-timeout", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public global::System.Nullable<long> HashesFlashedPostSecondTimeout {
             get {
                 return this.HashesFlashedPostSecondTimeoutField;
@@ -483,7 +484,7 @@ namespace GaldaLor.Filer.Cifs {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("hashes-flashed-post-third-timeout", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [System.Xml.Serialization.XmlElementAttribute("hashes-flashed-post-third-timeout", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public global::System.Nullable<long> HashesFlashedPostThirdTimeout {
             get {
                 return this.HashesFlashedPostThirdTimeoutField;

@@ -1,17 +1,18 @@
 namespace GaldaLor.Filer.Cifs {
+    using System = global::System;
     using global::System.Xml.Serialization;
     using System;
     
     /// <remarks/>
-    [global::System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "2.0.50727.3038")]
-    [global::System.SerializableAttribute()]
-    [global::System.ComponentModel.DesignerCategoryAttribute("code")]
-    [global::System.Xml.Serialization.XmlRootAttribute("volumes-list-info", Namespace="", IsNullable=false)]
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "2.0.50727.3038")]
+    [System.SerializableAttribute()]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    [System.Xml.Serialization.XmlRootAttribute("volumes-list-info", Namespace="", IsNullable=false)]
     public partial class VolumesListInfo : GaldaLor.NaSerializable {
         private string VolumeField;
         
         /// <remarks/>
-        [global::System.Xml.Serialization.XmlElementAttribute("volume")]
+        [System.Xml.Serialization.XmlElementAttribute("volume")]
         public string Volume {
             get {
                 return this.VolumeField;
@@ -23,15 +24,15 @@ namespace GaldaLor.Filer.Cifs {
     }
 
     /// <remarks/>
-    [global::System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "2.0.50727.3038")]
-    [global::System.SerializableAttribute()]
-    [global::System.ComponentModel.DesignerCategoryAttribute("code")]
-    [global::System.Xml.Serialization.XmlRootAttribute("cifs-share-delete", Namespace="", IsNullable=false)]
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "2.0.50727.3038")]
+    [System.SerializableAttribute()]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    [System.Xml.Serialization.XmlRootAttribute("cifs-share-delete", Namespace="", IsNullable=false)]
     public partial class CifsShareDelete : GaldaLor.NaApi<GaldaLor.Filer.Cifs.CifsShareDeleteResult> {
         private string ShareNameField;
         
         /// <remarks/>
-        [global::System.Xml.Serialization.XmlElementAttribute("share-name")]
+        [System.Xml.Serialization.XmlElementAttribute("share-name")]
         public string ShareName {
             get {
                 return this.ShareNameField;
@@ -43,25 +44,25 @@ namespace GaldaLor.Filer.Cifs {
     }
 
     /// <remarks/>
-    [global::System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "2.0.50727.3038")]
-    [global::System.SerializableAttribute()]
-    [global::System.ComponentModel.DesignerCategoryAttribute("code")]
-    [global::System.Xml.Serialization.XmlRootAttribute("results", Namespace="", IsNullable=false)]
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "2.0.50727.3038")]
+    [System.SerializableAttribute()]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    [System.Xml.Serialization.XmlRootAttribute("results", Namespace="", IsNullable=false)]
     public partial class CifsShareDeleteResult : GaldaLor.ApiResult {
     }
 
     /// <remarks/>
-    [global::System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "2.0.50727.3038")]
-    [global::System.SerializableAttribute()]
-    [global::System.ComponentModel.DesignerCategoryAttribute("code")]
-    [global::System.Xml.Serialization.XmlRootAttribute("cifs-share-acl-list-iter-next", Namespace="", IsNullable=false)]
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "2.0.50727.3038")]
+    [System.SerializableAttribute()]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    [System.Xml.Serialization.XmlRootAttribute("cifs-share-acl-list-iter-next", Namespace="", IsNullable=false)]
     public partial class CifsShareAclListIterNext : GaldaLor.NaApi<GaldaLor.Filer.Cifs.CifsShareAclListIterNextResult> {
         private global::System.Nullable<long> MaximumField;
         private string TagField;
         
         /// <remarks/>
-        [global::System.Xml.Serialization.XmlElementAttribute("maximum")]
-        public global::System.Nullable<long> Maximum {
+        [System.Xml.Serialization.XmlElementAttribute("maximum")]
+        public System.Nullable<long> Maximum {
             get {
                 return this.MaximumField;
             }
@@ -71,7 +72,7 @@ namespace GaldaLor.Filer.Cifs {
         }
         
         /// <remarks/>
-        [global::System.Xml.Serialization.XmlElementAttribute("tag")]
+        [System.Xml.Serialization.XmlElementAttribute("tag")]
         public string Tag {
             get {
                 return this.TagField;
@@ -83,17 +84,17 @@ namespace GaldaLor.Filer.Cifs {
     }
 
     /// <remarks/>
-    [global::System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "2.0.50727.3038")]
-    [global::System.SerializableAttribute()]
-    [global::System.ComponentModel.DesignerCategoryAttribute("code")]
-    [global::System.Xml.Serialization.XmlRootAttribute("results", Namespace="", IsNullable=false)]
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "2.0.50727.3038")]
+    [System.SerializableAttribute()]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    [System.Xml.Serialization.XmlRootAttribute("results", Namespace="", IsNullable=false)]
     public partial class CifsShareAclListIterNextResult : GaldaLor.ApiResult {
         private GaldaLor.Filer.Cifs.CifsShareAclInfo[] CifsShareAclsField;
         private global::System.Nullable<long> RecordsField;
         
         /// <remarks/>
-        [global::System.Xml.Serialization.XmlArrayAttribute("cifs-share-acls")]
-        [global::System.Xml.Serialization.XmlArrayItemAttribute("cifs-share-acl-info")]
+        [System.Xml.Serialization.XmlArrayAttribute("cifs-share-acls")]
+        [System.Xml.Serialization.XmlArrayItemAttribute("cifs-share-acl-info")]
         public GaldaLor.Filer.Cifs.CifsShareAclInfo[] CifsShareAcls {
             get {
                 return this.CifsShareAclsField;
@@ -104,8 +105,8 @@ namespace GaldaLor.Filer.Cifs {
         }
         
         /// <remarks/>
-        [global::System.Xml.Serialization.XmlElementAttribute("records")]
-        public global::System.Nullable<long> Records {
+        [System.Xml.Serialization.XmlElementAttribute("records")]
+        public System.Nullable<long> Records {
             get {
                 return this.RecordsField;
             }
@@ -116,10 +117,10 @@ namespace GaldaLor.Filer.Cifs {
     }
 
     /// <remarks/>
-    [global::System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "2.0.50727.3038")]
-    [global::System.SerializableAttribute()]
-    [global::System.ComponentModel.DesignerCategoryAttribute("code")]
-    [global::System.Xml.Serialization.XmlRootAttribute("cifs-share-ace-set", Namespace="", IsNullable=false)]
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "2.0.50727.3038")]
+    [System.SerializableAttribute()]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    [System.Xml.Serialization.XmlRootAttribute("cifs-share-ace-set", Namespace="", IsNullable=false)]
     public partial class CifsShareAceSet : GaldaLor.NaApi<GaldaLor.Filer.Cifs.CifsShareAceSetResult> {
         private string AccessRightsField;
         private global::System.Nullable<bool> IsUnixgroupField;
@@ -129,7 +130,7 @@ namespace GaldaLor.Filer.Cifs {
         private string UserNameField;
         
         /// <remarks/>
-        [global::System.Xml.Serialization.XmlElementAttribute("access-rights")]
+        [System.Xml.Serialization.XmlElementAttribute("access-rights")]
         public string AccessRights {
             get {
                 return this.AccessRightsField;
@@ -140,8 +141,8 @@ namespace GaldaLor.Filer.Cifs {
         }
         
         /// <remarks/>
-        [global::System.Xml.Serialization.XmlElementAttribute("is-unixgroup")]
-        public global::System.Nullable<bool> IsUnixgroup {
+        [System.Xml.Serialization.XmlElementAttribute("is-unixgroup")]
+        public System.Nullable<bool> IsUnixgroup {
             get {
                 return this.IsUnixgroupField;
             }
@@ -152,7 +153,7 @@ namespace GaldaLor.Filer.Cifs {
         }
         
         /// <remarks/>
-        [global::System.Xml.Serialization.XmlElementAttribute("share-name")]
+        [System.Xml.Serialization.XmlElementAttribute("share-name")]
         public string ShareName {
             get {
                 return this.ShareNameField;
@@ -163,7 +164,7 @@ namespace GaldaLor.Filer.Cifs {
         }
         
         /// <remarks/>
-        [global::System.Xml.Serialization.XmlElementAttribute("unix-group-name")]
+        [System.Xml.Serialization.XmlElementAttribute("unix-group-name")]
         public string UnixGroupName {
             get {
                 return this.UnixGroupNameField;
@@ -174,7 +175,7 @@ namespace GaldaLor.Filer.Cifs {
         }
         
         /// <remarks/>
-        [global::System.Xml.Serialization.XmlElementAttribute("user-name")]
+        [System.Xml.Serialization.XmlElementAttribute("user-name")]
         public string UserName {
             get {
                 return this.UserNameField;
@@ -186,25 +187,25 @@ namespace GaldaLor.Filer.Cifs {
     }
 
     /// <remarks/>
-    [global::System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "2.0.50727.3038")]
-    [global::System.SerializableAttribute()]
-    [global::System.ComponentModel.DesignerCategoryAttribute("code")]
-    [global::System.Xml.Serialization.XmlRootAttribute("results", Namespace="", IsNullable=false)]
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "2.0.50727.3038")]
+    [System.SerializableAttribute()]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    [System.Xml.Serialization.XmlRootAttribute("results", Namespace="", IsNullable=false)]
     public partial class CifsShareAceSetResult : GaldaLor.ApiResult {
     }
 
     /// <remarks/>
-    [global::System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "2.0.50727.3038")]
-    [global::System.SerializableAttribute()]
-    [global::System.ComponentModel.DesignerCategoryAttribute("code")]
-    [global::System.Xml.Serialization.XmlRootAttribute("cifs-session-list-iter-next", Namespace="", IsNullable=false)]
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "2.0.50727.3038")]
+    [System.SerializableAttribute()]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    [System.Xml.Serialization.XmlRootAttribute("cifs-session-list-iter-next", Namespace="", IsNullable=false)]
     public partial class CifsSessionListIterNext : GaldaLor.NaApi<GaldaLor.Filer.Cifs.CifsSessionListIterNextResult> {
         private global::System.Nullable<long> MaximumField;
         private string TagField;
         
         /// <remarks/>
-        [global::System.Xml.Serialization.XmlElementAttribute("maximum")]
-        public global::System.Nullable<long> Maximum {
+        [System.Xml.Serialization.XmlElementAttribute("maximum")]
+        public System.Nullable<long> Maximum {
             get {
                 return this.MaximumField;
             }
@@ -214,7 +215,7 @@ namespace GaldaLor.Filer.Cifs {
         }
         
         /// <remarks/>
-        [global::System.Xml.Serialization.XmlElementAttribute("tag")]
+        [System.Xml.Serialization.XmlElementAttribute("tag")]
         public string Tag {
             get {
                 return this.TagField;
@@ -226,17 +227,17 @@ namespace GaldaLor.Filer.Cifs {
     }
 
     /// <remarks/>
-    [global::System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "2.0.50727.3038")]
-    [global::System.SerializableAttribute()]
-    [global::System.ComponentModel.DesignerCategoryAttribute("code")]
-    [global::System.Xml.Serialization.XmlRootAttribute("results", Namespace="", IsNullable=false)]
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "2.0.50727.3038")]
+    [System.SerializableAttribute()]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    [System.Xml.Serialization.XmlRootAttribute("results", Namespace="", IsNullable=false)]
     public partial class CifsSessionListIterNextResult : GaldaLor.ApiResult {
         private GaldaLor.Filer.Cifs.CifsSessionInfo[] CifsSessionsField;
         private global::System.Nullable<long> RecordsField;
         
         /// <remarks/>
-        [global::System.Xml.Serialization.XmlArrayAttribute("cifs-sessions")]
-        [global::System.Xml.Serialization.XmlArrayItemAttribute("cifs-session-info")]
+        [System.Xml.Serialization.XmlArrayAttribute("cifs-sessions")]
+        [System.Xml.Serialization.XmlArrayItemAttribute("cifs-session-info")]
         public GaldaLor.Filer.Cifs.CifsSessionInfo[] CifsSessions {
             get {
                 return this.CifsSessionsField;
@@ -247,8 +248,8 @@ namespace GaldaLor.Filer.Cifs {
         }
         
         /// <remarks/>
-        [global::System.Xml.Serialization.XmlElementAttribute("records")]
-        public global::System.Nullable<long> Records {
+        [System.Xml.Serialization.XmlElementAttribute("records")]
+        public System.Nullable<long> Records {
             get {
                 return this.RecordsField;
             }

@@ -1,6 +1,7 @@
 namespace GaldaLor.Filer.Dfm
 {
-  [global::System.Xml.Serialization.XmlRootAttribute("dfm-set-server-info")]
+  using System = global::System;
+  [System.Xml.Serialization.XmlRootAttribute("dfm-set-server-info")]
   public partial class DfmSetServerInfo : GaldaLor.NaApi<GaldaLor.Filer.Dfm.DfmSetServerInfoResult>
   {
     private string DfmServerField;
@@ -28,7 +29,7 @@ namespace GaldaLor.Filer.Dfm
     /// Assigning Force sets ForceSpecified to true, null included. The same holds for
     /// IsDfmCrossLinked and Port below.
     /// </summary>
-    [global::System.Xml.Serialization.XmlElementAttribute("force")]
+    [System.Xml.Serialization.XmlElementAttribute("force")]
     public bool? Force
     {
       get
@@ -42,7 +43,7 @@ namespace GaldaLor.Filer.Dfm
       }
     }
     
-    [global::System.Xml.Serialization.XmlElementAttribute("is-dfm-cross-linked")]
+    [System.Xml.Serialization.XmlElementAttribute("is-dfm-cross-linked")]
     public bool? IsDfmCrossLinked
     {
       get
@@ -59,7 +60,7 @@ namespace GaldaLor.Filer.Dfm
     /// <summary>
     /// Port is an int?, so values beyond the int range cannot be stored here.
     /// </summary>
-    [global::System.Xml.Serialization.XmlElementAttribute("port")]
+    [System.Xml.Serialization.XmlElementAttribute("port")]
     public int? Port
     {
       get
@@ -73,7 +74,7 @@ namespace GaldaLor.Filer.Dfm
       }
     }
     
-    [global::System.Xml.Serialization.XmlElementAttribute("protocol")]
+    [System.Xml.Serialization.XmlElementAttribute("protocol")]
     public string Protocol
     {
       get
@@ -90,7 +91,7 @@ namespace GaldaLor.Filer.Dfm
   /// <summary>
   /// The reply carries no fields beyond what ApiResult holds.
   /// </summary>
-  [global::System.Xml.Serialization.XmlRootAttribute("results")]
+  [System.Xml.Serialization.XmlRootAttribute("results")]
   public class DfmSetServerInfoResult : GaldaLor.ApiResult
   {
   }

@@ -2,10 +2,11 @@
 
 namespace GaldaLor.Filer.Diagnosis
 {
+    using System = global::System;
     using GaldaLor;
 	
 	
-    [global::System.Xml.Serialization.XmlRoot("diagnosis-alert-definition-get")]
+    [System.Xml.Serialization.XmlRoot("diagnosis-alert-definition-get")]
     public partial class DiagnosisAlertDefinitionGet : NaApi<DiagnosisAlertDefinitionGetResult>
     {
         private string AlertIdField;
@@ -15,7 +16,7 @@ namespace GaldaLor.Filer.Diagnosis
         /// <summary>
         /// alert-id, monitor and node are sent as separate strings. Each is omitted when null.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElement("alert-id")]
+        [System.Xml.Serialization.XmlElement("alert-id")]
         public string AlertId
         {
             get
@@ -33,7 +34,7 @@ namespace GaldaLor.Filer.Diagnosis
         /// DiagnosisAlertDefinitionInfo. The request sends it under desired-attributes; the reply
         /// returns it under attributes.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElement("desired-attributes")]
+        [System.Xml.Serialization.XmlElement("desired-attributes")]
         public DiagnosisAlertDefinitionInfo DesiredAttributes
         {
             get
@@ -46,7 +47,7 @@ namespace GaldaLor.Filer.Diagnosis
             }
         }
         
-        [global::System.Xml.Serialization.XmlElement("monitor")]
+        [System.Xml.Serialization.XmlElement("monitor")]
         public string Monitor
         {
             get
@@ -59,7 +60,7 @@ namespace GaldaLor.Filer.Diagnosis
             }
         }
         
-        [global::System.Xml.Serialization.XmlElement("node")]
+        [System.Xml.Serialization.XmlElement("node")]
         public string Node
         {
             get
@@ -76,7 +77,7 @@ namespace GaldaLor.Filer.Diagnosis
     ///<summary>
     ///  The result of executing diagnosis-alert-definition-get
     ///</summary>
-    [global::System.Xml.Serialization.XmlRoot("results")]
+    [System.Xml.Serialization.XmlRoot("results")]
     public partial class DiagnosisAlertDefinitionGetResult : GaldaLor.ApiResult
     {
         private DiagnosisAlertDefinitionInfo AttributesField;
@@ -84,7 +85,7 @@ namespace GaldaLor.Filer.Diagnosis
         /// Null when the reply has no attributes element. The root is the shared results element,
         /// so the type argument of NaApi selects this class.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElement("attributes")]
+        [System.Xml.Serialization.XmlElement("attributes")]
         public DiagnosisAlertDefinitionInfo Attributes
         {
             get

@@ -1,7 +1,8 @@
 using System;
 
 namespace GaldaLor.Filer.Diagnosis {
-  [global::System.Xml.Serialization.XmlRootAttribute("diagnosis-config-info")]
+  using System = global::System;
+  [System.Xml.Serialization.XmlRootAttribute("diagnosis-config-info")]
   public partial class DiagnosisConfigInfo : NaSerializable {
 	 private global::System.String AggregatorField;
 	 private global::System.String ContextField;
@@ -15,8 +16,8 @@ namespace GaldaLor.Filer.Diagnosis {
 	 private global::System.String SubPolVersionsField;
 	 private global::System.String[] SubsystemField;
 
-	 [global::System.Xml.Serialization.XmlElementAttribute("aggregator")]
-        public global::System.String Aggregator {
+	 [System.Xml.Serialization.XmlElementAttribute("aggregator")]
+        public System.String Aggregator {
             get {
               return this.AggregatorField;
             }
@@ -25,8 +26,8 @@ namespace GaldaLor.Filer.Diagnosis {
             }
         }
 
-	 [global::System.Xml.Serialization.XmlElementAttribute("context")]
-        public global::System.String Context {
+	 [System.Xml.Serialization.XmlElementAttribute("context")]
+        public System.String Context {
             get {
               return this.ContextField;
             }
@@ -35,8 +36,8 @@ namespace GaldaLor.Filer.Diagnosis {
             }
         }
 
-	 [global::System.Xml.Serialization.XmlElementAttribute("health")]
-        public global::System.String Health {
+	 [System.Xml.Serialization.XmlElementAttribute("health")]
+        public System.String Health {
             get {
               return this.HealthField;
             }
@@ -45,8 +46,8 @@ namespace GaldaLor.Filer.Diagnosis {
             }
         }
 
-	 [global::System.Xml.Serialization.XmlElementAttribute("init-state")]
-        public global::System.String InitState {
+	 [System.Xml.Serialization.XmlElementAttribute("init-state")]
+        public System.String InitState {
             get {
               return this.InitStateField;
             }
@@ -58,8 +59,8 @@ namespace GaldaLor.Filer.Diagnosis {
 	 /// <summary>
 	 /// The monitor and policy versions stay strings; nothing here compares or parses them.
 	 /// </summary>
-	 [global::System.Xml.Serialization.XmlElementAttribute("mon-version")]
-        public global::System.String MonVersion {
+	 [System.Xml.Serialization.XmlElementAttribute("mon-version")]
+        public System.String MonVersion {
             get {
               return this.MonVersionField;
             }
@@ -68,8 +69,8 @@ namespace GaldaLor.Filer.Diagnosis {
             }
         }
 
-	 [global::System.Xml.Serialization.XmlElementAttribute("monitor")]
-        public global::System.String Monitor {
+	 [System.Xml.Serialization.XmlElementAttribute("monitor")]
+        public System.String Monitor {
             get {
               return this.MonitorField;
             }
@@ -78,8 +79,8 @@ namespace GaldaLor.Filer.Diagnosis {
             }
         }
 
-	 [global::System.Xml.Serialization.XmlElementAttribute("node")]
-        public global::System.String Node {
+	 [System.Xml.Serialization.XmlElementAttribute("node")]
+        public System.String Node {
             get {
               return this.NodeField;
             }
@@ -88,8 +89,8 @@ namespace GaldaLor.Filer.Diagnosis {
             }
         }
 
-	 [global::System.Xml.Serialization.XmlElementAttribute("pol-version")]
-        public global::System.String PolVersion {
+	 [System.Xml.Serialization.XmlElementAttribute("pol-version")]
+        public System.String PolVersion {
             get {
               return this.PolVersionField;
             }
@@ -102,9 +103,9 @@ namespace GaldaLor.Filer.Diagnosis {
 	 /// Each resource is written as an element named string inside resources; an absent wrapper
 	 /// leaves null, and an empty one gives a zero-length array.
 	 /// </summary>
-	 [global::System.Xml.Serialization.XmlArrayAttribute("resources")]
-	 [global::System.Xml.Serialization.XmlArrayItemAttribute("string")]
-        public global::System.String[] Resources {
+	 [System.Xml.Serialization.XmlArrayAttribute("resources")]
+	 [System.Xml.Serialization.XmlArrayItemAttribute("string")]
+        public System.String[] Resources {
             get {
               return this.ResourcesField;
             }
@@ -116,8 +117,8 @@ namespace GaldaLor.Filer.Diagnosis {
 	 /// <summary>
 	 /// A single string element, not an array, despite the plural name.
 	 /// </summary>
-	 [global::System.Xml.Serialization.XmlElementAttribute("sub-pol-versions")]
-        public global::System.String SubPolVersions {
+	 [System.Xml.Serialization.XmlElementAttribute("sub-pol-versions")]
+        public System.String SubPolVersions {
             get {
               return this.SubPolVersionsField;
             }
@@ -129,9 +130,9 @@ namespace GaldaLor.Filer.Diagnosis {
 	 /// <summary>
 	 /// The singular wrapper subsystem holds hm-subsystem items, each read as a plain string.
 	 /// </summary>
-	 [global::System.Xml.Serialization.XmlArrayAttribute("subsystem")]
-	 [global::System.Xml.Serialization.XmlArrayItemAttribute("hm-subsystem")]
-        public global::System.String[] Subsystem {
+	 [System.Xml.Serialization.XmlArrayAttribute("subsystem")]
+	 [System.Xml.Serialization.XmlArrayItemAttribute("hm-subsystem")]
+        public System.String[] Subsystem {
             get {
               return this.SubsystemField;
             }

@@ -3,6 +3,7 @@ using System;
 
 namespace GaldaLor.Filer.Diagnosis
 {
+    using System = global::System;
     [XmlRoot("diagnosis-policy-definition-get-iter")]
     public partial class DiagnosisPolicyDefinitionGetIter : NaApi<DiagnosisPolicyDefinitionGetIterResult>
     {
@@ -19,7 +20,7 @@ namespace GaldaLor.Filer.Diagnosis
         /// Assigning MaxRecords, even null, sets MaxRecordsSpecified.
         /// </summary>
         [XmlElement("max-records")]
-        public global::System.Nullable<long> MaxRecords
+        public System.Nullable<long> MaxRecords
         {
             get { return MaxRecordsField; }
             set
@@ -52,7 +53,7 @@ namespace GaldaLor.Filer.Diagnosis
         public String NextTag { get; set; }
 
         [XmlElement("num-records")]
-        public global::System.Nullable<long> NumRecords { get; set; }
+        public System.Nullable<long> NumRecords { get; set; }
 
     }
 

@@ -1,6 +1,7 @@
 namespace GaldaLor.Filer.Diagnosis
 {
-  [global::System.Xml.Serialization.XmlRootAttribute("diagnosis-subsystem-config-info")]
+  using System = global::System;
+  [System.Xml.Serialization.XmlRootAttribute("diagnosis-subsystem-config-info")]
   public partial class DiagnosisSubsystemConfigInfo : GaldaLor.NaSerializable 
   {
     private string HealthField;
@@ -16,7 +17,7 @@ namespace GaldaLor.Filer.Diagnosis
     /// <summary>
     /// Health and InitState are kept as raw strings, and no set of allowed values is checked here.
     /// </summary>
-    [global::System.Xml.Serialization.XmlElementAttribute("health")]
+    [System.Xml.Serialization.XmlElementAttribute("health")]
     public string Health
     {
       get
@@ -29,7 +30,7 @@ namespace GaldaLor.Filer.Diagnosis
       }
     }
     
-    [global::System.Xml.Serialization.XmlElementAttribute("init-state")]
+    [System.Xml.Serialization.XmlElementAttribute("init-state")]
     public string InitState
     {
       get
@@ -46,8 +47,8 @@ namespace GaldaLor.Filer.Diagnosis
     /// Each node arrives as a string item inside the node wrapper. An empty wrapper gives a
     /// zero-length array, and a missing one leaves it null.
     /// </summary>
-    [global::System.Xml.Serialization.XmlArrayItemAttribute("string")]
-    [global::System.Xml.Serialization.XmlArray("node")]
+    [System.Xml.Serialization.XmlArrayItemAttribute("string")]
+    [System.Xml.Serialization.XmlArray("node")]
     public string[] Node
     {
       get
@@ -64,7 +65,7 @@ namespace GaldaLor.Filer.Diagnosis
     /// Every assignment, null included, sets OutstandingAlertCountSpecified to true, and nothing
     /// shown clears it.
     /// </summary>
-    [global::System.Xml.Serialization.XmlElementAttribute("outstanding-alert-count")]
+    [System.Xml.Serialization.XmlElementAttribute("outstanding-alert-count")]
     public long? OutstandingAlertCount
     {
       get
@@ -78,8 +79,8 @@ namespace GaldaLor.Filer.Diagnosis
       }
     }
     
-    [global::System.Xml.Serialization.XmlArrayItemAttribute("integer")]
-    [global::System.Xml.Serialization.XmlArray("refresh-interval")]
+    [System.Xml.Serialization.XmlArrayItemAttribute("integer")]
+    [System.Xml.Serialization.XmlArray("refresh-interval")]
     public long? RefreshInterval
     {
       get
@@ -93,7 +94,7 @@ namespace GaldaLor.Filer.Diagnosis
       }
     }
     
-    [global::System.Xml.Serialization.XmlElementAttribute("subsystem")]
+    [System.Xml.Serialization.XmlElementAttribute("subsystem")]
     public string Subsystem
     {
       get
@@ -110,7 +111,7 @@ namespace GaldaLor.Filer.Diagnosis
     /// As with OutstandingAlertCount, assigning null still leaves SuppressedAlertCountSpecified
     /// true.
     /// </summary>
-    [global::System.Xml.Serialization.XmlElementAttribute("suppressed-alert-count")]
+    [System.Xml.Serialization.XmlElementAttribute("suppressed-alert-count")]
     public long? SuppressedAlertCount
     {
       get

@@ -1,6 +1,7 @@
 namespace GaldaLor.Filer.Diagnosis
 {
-  [global::System.Xml.Serialization.XmlRootAttribute("diagnosis-alert-get-iter")]
+  using System = global::System;
+  [System.Xml.Serialization.XmlRootAttribute("diagnosis-alert-get-iter")]
   public partial class DiagnosisAlertGetIter : GaldaLor.NaApi<GaldaLor.Filer.Diagnosis.DiagnosisAlertGetIterResult>
   {
     private DiagnosisAlertInfo DesiredAttributesField;
@@ -12,7 +13,7 @@ namespace GaldaLor.Filer.Diagnosis
     /// Query and DesiredAttributes take the same DiagnosisAlertInfo shape that the reply returns in
     /// AttributesList.
     /// </summary>
-    [global::System.Xml.Serialization.XmlElementAttribute("desired-attributes")]
+    [System.Xml.Serialization.XmlElementAttribute("desired-attributes")]
     public DiagnosisAlertInfo DesiredAttributes
     {
       get
@@ -29,7 +30,7 @@ namespace GaldaLor.Filer.Diagnosis
     /// Setting MaxRecords, even to null, sets MaxRecordsSpecified to true. Leave it unassigned to
     /// keep that flag untouched.
     /// </summary>
-    [global::System.Xml.Serialization.XmlElementAttribute("max-records")]
+    [System.Xml.Serialization.XmlElementAttribute("max-records")]
     public long? MaxRecords
     {
       get
@@ -43,7 +44,7 @@ namespace GaldaLor.Filer.Diagnosis
       }
     }
     
-    [global::System.Xml.Serialization.XmlElementAttribute("query")]
+    [System.Xml.Serialization.XmlElementAttribute("query")]
     public DiagnosisAlertInfo Query
     {
       get
@@ -56,7 +57,7 @@ namespace GaldaLor.Filer.Diagnosis
       }
     }
     
-    [global::System.Xml.Serialization.XmlElementAttribute("tag")]
+    [System.Xml.Serialization.XmlElementAttribute("tag")]
     public string Tag
     {
       get
@@ -70,7 +71,7 @@ namespace GaldaLor.Filer.Diagnosis
     }
   }
   
-  [global::System.Xml.Serialization.XmlRootAttribute("results")]
+  [System.Xml.Serialization.XmlRootAttribute("results")]
   public partial class DiagnosisAlertGetIterResult : GaldaLor.ApiResult
   {
     private DiagnosisAlertInfo[] AttributesListField;
@@ -80,8 +81,8 @@ namespace GaldaLor.Filer.Diagnosis
     /// An empty attributes-list wrapper gives a zero-length array. When the element is absent, the
     /// array stays null.
     /// </summary>
-    [global::System.Xml.Serialization.XmlArrayItemAttribute("diagnosis-alert-info")]
-    [global::System.Xml.Serialization.XmlArray("attributes-list")]
+    [System.Xml.Serialization.XmlArrayItemAttribute("diagnosis-alert-info")]
+    [System.Xml.Serialization.XmlArray("attributes-list")]
     public DiagnosisAlertInfo[] AttributesList
     {
       get
@@ -94,7 +95,7 @@ namespace GaldaLor.Filer.Diagnosis
       }
     }
     
-    [global::System.Xml.Serialization.XmlElementAttribute("next-tag")]
+    [System.Xml.Serialization.XmlElementAttribute("next-tag")]
     public string NextTag
     {
       get
@@ -111,7 +112,7 @@ namespace GaldaLor.Filer.Diagnosis
     /// This setter touches no Specified flag, and the value stays null when the reply omits
     /// num-records.
     /// </summary>
-    [global::System.Xml.Serialization.XmlElementAttribute("num-records")]
+    [System.Xml.Serialization.XmlElementAttribute("num-records")]
     public long? NumRecords
     {
       get

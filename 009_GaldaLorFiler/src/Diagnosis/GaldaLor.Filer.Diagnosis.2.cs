@@ -1,15 +1,16 @@
 namespace GaldaLor.Filer.Diagnosis {
+    using System = global::System;
     using global::System.Xml.Serialization;
     using GaldaLor;
 
     /// <summary>
     /// Wraps a single status string, which stays null when the status element is missing.
     /// </summary>
-    [global::System.Xml.Serialization.XmlRootAttribute("diagnosis-status")]
+    [System.Xml.Serialization.XmlRootAttribute("diagnosis-status")]
     public class DiagnosisStatus : GaldaLor.NaSerializable {
         private string statusField;
         
-        [global::System.Xml.Serialization.XmlElementAttribute("status")]
+        [System.Xml.Serialization.XmlElementAttribute("status")]
         public string Status {
             get {
                 return this.statusField;
@@ -20,7 +21,7 @@ namespace GaldaLor.Filer.Diagnosis {
         }
     }
 
-    [global::System.Xml.Serialization.XmlRootAttribute("diagnosis-policy-definition-info")]
+    [System.Xml.Serialization.XmlRootAttribute("diagnosis-policy-definition-info")]
     public partial class DiagnosisPolicyDefinitionInfo : GaldaLor.NaSerializable {
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool AlertCountSpecified;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool EnableSpecified;
@@ -30,7 +31,7 @@ namespace GaldaLor.Filer.Diagnosis {
         /// assigned through specified flags. The string members are null when their element is
         /// missing.
         /// </summary>
-        private global::System.Nullable<long> alertCountField;
+        private System.Nullable<long> alertCountField;
 
         private string alertIdField;
 
@@ -41,9 +42,9 @@ namespace GaldaLor.Filer.Diagnosis {
         /// </summary>
         private int creationTimeField;
 
-        private global::System.Nullable<bool> enableField;
+        private System.Nullable<bool> enableField;
 
-        private global::System.Nullable<bool> isAutosupportEnabledField;
+        private System.Nullable<bool> isAutosupportEnabledField;
 
         private string monitorField;
 
@@ -57,8 +58,8 @@ namespace GaldaLor.Filer.Diagnosis {
 
         private string whereField;
         
-        [global::System.Xml.Serialization.XmlElementAttribute("alert-count")]
-        public global::System.Nullable<long> AlertCount {
+        [System.Xml.Serialization.XmlElementAttribute("alert-count")]
+        public System.Nullable<long> AlertCount {
             get {
                 return this.alertCountField;
             }
@@ -68,7 +69,7 @@ namespace GaldaLor.Filer.Diagnosis {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("alert-id")]
+        [System.Xml.Serialization.XmlElementAttribute("alert-id")]
         public string AlertId {
             get {
                 return this.alertIdField;
@@ -78,7 +79,7 @@ namespace GaldaLor.Filer.Diagnosis {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("creation-time")]
+        [System.Xml.Serialization.XmlElementAttribute("creation-time")]
         public int CreationTime {
             get {
                 return this.creationTimeField;
@@ -88,8 +89,8 @@ namespace GaldaLor.Filer.Diagnosis {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("enable")]
-        public global::System.Nullable<bool> Enable {
+        [System.Xml.Serialization.XmlElementAttribute("enable")]
+        public System.Nullable<bool> Enable {
             get {
                 return this.enableField;
             }
@@ -101,8 +102,8 @@ namespace GaldaLor.Filer.Diagnosis {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("is-autosupport-enabled")]
-        public global::System.Nullable<bool> IsAutosupportEnabled {
+        [System.Xml.Serialization.XmlElementAttribute("is-autosupport-enabled")]
+        public System.Nullable<bool> IsAutosupportEnabled {
             get {
                 return this.isAutosupportEnabledField;
             }
@@ -112,7 +113,7 @@ namespace GaldaLor.Filer.Diagnosis {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("monitor")]
+        [System.Xml.Serialization.XmlElementAttribute("monitor")]
         public string Monitor {
             get {
                 return this.monitorField;
@@ -122,7 +123,7 @@ namespace GaldaLor.Filer.Diagnosis {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("node")]
+        [System.Xml.Serialization.XmlElementAttribute("node")]
         public string Node {
             get {
                 return this.nodeField;
@@ -132,7 +133,7 @@ namespace GaldaLor.Filer.Diagnosis {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("policy-id")]
+        [System.Xml.Serialization.XmlElementAttribute("policy-id")]
         public string PolicyId {
             get {
                 return this.policyIdField;
@@ -142,7 +143,7 @@ namespace GaldaLor.Filer.Diagnosis {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("responsible-resource-info")]
+        [System.Xml.Serialization.XmlElementAttribute("responsible-resource-info")]
         public string ResponsibleResourceInfo {
             get {
                 return this.responsibleResourceInfoField;
@@ -152,7 +153,7 @@ namespace GaldaLor.Filer.Diagnosis {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("rule-expression")]
+        [System.Xml.Serialization.XmlElementAttribute("rule-expression")]
         public string RuleExpression {
             get {
                 return this.ruleExpressionField;
@@ -162,7 +163,7 @@ namespace GaldaLor.Filer.Diagnosis {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("where")]
+        [System.Xml.Serialization.XmlElementAttribute("where")]
         public string Where {
             get {
                 return this.whereField;

@@ -1,8 +1,9 @@
 namespace GaldaLor.Filer.Diagnosis {
+    using System = global::System;
     using global::System.Xml.Serialization;
 
     // API Class
-    [global::System.Xml.Serialization.XmlRootAttribute("diagnosis-config-get-iter", Namespace="", IsNullable=false)]
+    [System.Xml.Serialization.XmlRootAttribute("diagnosis-config-get-iter", Namespace="", IsNullable=false)]
     public partial class DiagnosisConfigGetIter : global::GaldaLor.NaApi<global::GaldaLor.Filer.Diagnosis.DiagnosisConfigGetIterResult> {
         private global::GaldaLor.Filer.Diagnosis.DiagnosisConfigInfo DesiredAttributesField;
         private global::System.Nullable<long> MaxRecordsField;
@@ -15,7 +16,7 @@ namespace GaldaLor.Filer.Diagnosis {
         /// different element names, so one shape serves both roles. A null for either leaves that
         /// element out.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("desired-attributes", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [System.Xml.Serialization.XmlElementAttribute("desired-attributes", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public global::GaldaLor.Filer.Diagnosis.DiagnosisConfigInfo DesiredAttributes {
             get {
                 return this.DesiredAttributesField;
@@ -25,7 +26,7 @@ namespace GaldaLor.Filer.Diagnosis {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("max-records", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [System.Xml.Serialization.XmlElementAttribute("max-records", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public global::System.Nullable<long> MaxRecords {
             get {
                 return this.MaxRecordsField;
@@ -39,7 +40,7 @@ namespace GaldaLor.Filer.Diagnosis {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("query", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [System.Xml.Serialization.XmlElementAttribute("query", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public global::GaldaLor.Filer.Diagnosis.DiagnosisConfigInfo Query {
             get {
                 return this.QueryField;
@@ -53,7 +54,7 @@ namespace GaldaLor.Filer.Diagnosis {
         /// Tag here and NextTag in the reply are plain strings passed through unaltered. Nothing in
         /// these classes links one to the other.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("tag", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [System.Xml.Serialization.XmlElementAttribute("tag", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public string Tag {
             get {
                 return this.TagField;
@@ -64,7 +65,7 @@ namespace GaldaLor.Filer.Diagnosis {
         }
     }
 
-    [global::System.Xml.Serialization.XmlRootAttribute("results", Namespace="", IsNullable=false)]
+    [System.Xml.Serialization.XmlRootAttribute("results", Namespace="", IsNullable=false)]
     public partial class DiagnosisConfigGetIterResult : global::GaldaLor.ApiResult {
         private global::GaldaLor.Filer.Diagnosis.DiagnosisConfigInfo[] AttributesListField;
         private string NextTagField;
@@ -75,8 +76,8 @@ namespace GaldaLor.Filer.Diagnosis {
         /// a zero-length array, so check for null before reading Length. NumRecords is not compared
         /// with the array's length.
         /// </summary>
-        [global::System.Xml.Serialization.XmlArrayAttribute("attributes-list", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
-        [global::System.Xml.Serialization.XmlArrayItemAttribute("diagnosis-config-info", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified, IsNullable=false)]
+        [System.Xml.Serialization.XmlArrayAttribute("attributes-list", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [System.Xml.Serialization.XmlArrayItemAttribute("diagnosis-config-info", Form=System.Xml.Schema.XmlSchemaForm.Unqualified, IsNullable=false)]
         public global::GaldaLor.Filer.Diagnosis.DiagnosisConfigInfo[] AttributesList {
             get {
                 return this.AttributesListField;
@@ -86,7 +87,7 @@ namespace GaldaLor.Filer.Diagnosis {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("next-tag", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [System.Xml.Serialization.XmlElementAttribute("next-tag", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public string NextTag {
             get {
                 return this.NextTagField;
@@ -96,7 +97,7 @@ namespace GaldaLor.Filer.Diagnosis {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("num-records", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [System.Xml.Serialization.XmlElementAttribute("num-records", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public global::System.Nullable<long> NumRecords {
             get {
                 return this.NumRecordsField;
@@ -107,7 +108,7 @@ namespace GaldaLor.Filer.Diagnosis {
         }
     }
     
-    [global::System.Xml.Serialization.XmlRootAttribute("diagnosis-alert-modify", Namespace="", IsNullable=false)]
+    [System.Xml.Serialization.XmlRootAttribute("diagnosis-alert-modify", Namespace="", IsNullable=false)]
     public partial class DiagnosisAlertModify : global::GaldaLor.NaApi<global::GaldaLor.Filer.Diagnosis.DiagnosisAlertModifyResult> {
         private global::System.Nullable<bool> AcknowledgeField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool AcknowledgeSpecified;
@@ -125,7 +126,7 @@ namespace GaldaLor.Filer.Diagnosis {
         /// Suppressor strings are sent whenever they are non-null, independently of the matching
         /// boolean.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("acknowledge", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [System.Xml.Serialization.XmlElementAttribute("acknowledge", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public global::System.Nullable<bool> Acknowledge {
             get {
                 return this.AcknowledgeField;
@@ -138,7 +139,7 @@ namespace GaldaLor.Filer.Diagnosis {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("acknowledger", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [System.Xml.Serialization.XmlElementAttribute("acknowledger", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public string Acknowledger {
             get {
                 return this.AcknowledgerField;
@@ -148,7 +149,7 @@ namespace GaldaLor.Filer.Diagnosis {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("alert-id", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [System.Xml.Serialization.XmlElementAttribute("alert-id", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public string AlertId {
             get {
                 return this.AlertIdField;
@@ -158,7 +159,7 @@ namespace GaldaLor.Filer.Diagnosis {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("alerting-resource", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [System.Xml.Serialization.XmlElementAttribute("alerting-resource", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public string AlertingResource {
             get {
                 return this.AlertingResourceField;
@@ -168,7 +169,7 @@ namespace GaldaLor.Filer.Diagnosis {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("monitor", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [System.Xml.Serialization.XmlElementAttribute("monitor", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public string Monitor {
             get {
                 return this.MonitorField;
@@ -178,7 +179,7 @@ namespace GaldaLor.Filer.Diagnosis {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("node", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [System.Xml.Serialization.XmlElementAttribute("node", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public string Node {
             get {
                 return this.NodeField;
@@ -188,7 +189,7 @@ namespace GaldaLor.Filer.Diagnosis {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("suppress", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [System.Xml.Serialization.XmlElementAttribute("suppress", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public global::System.Nullable<bool> Suppress {
             get {
                 return this.SuppressField;
@@ -199,7 +200,7 @@ namespace GaldaLor.Filer.Diagnosis {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("suppressor", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [System.Xml.Serialization.XmlElementAttribute("suppressor", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public string Suppressor {
             get {
                 return this.SuppressorField;
@@ -213,7 +214,7 @@ namespace GaldaLor.Filer.Diagnosis {
     /// <summary>
     /// Declares no members, so only what ApiResult maps is read from this reply.
     /// </summary>
-    [global::System.Xml.Serialization.XmlRootAttribute("results", Namespace="", IsNullable=false)]
+    [System.Xml.Serialization.XmlRootAttribute("results", Namespace="", IsNullable=false)]
     public class DiagnosisAlertModifyResult : global::GaldaLor.ApiResult {
     }
 }

@@ -1,11 +1,12 @@
 namespace GaldaLor.Filer.Diagnosis {
+    using System = global::System;
     using global::System.Xml.Serialization;
     
     /// <remarks/>
-    [global::System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "2.0.50727.3038")]
-    [global::System.SerializableAttribute()]
-    [global::System.ComponentModel.DesignerCategoryAttribute("code")]
-    [global::System.Xml.Serialization.XmlRootAttribute("diagnosis-delete-alert", Namespace="", IsNullable=false)]
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "2.0.50727.3038")]
+    [System.SerializableAttribute()]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    [System.Xml.Serialization.XmlRootAttribute("diagnosis-delete-alert", Namespace="", IsNullable=false)]
     public partial class DiagnosisDeleteAlert : GaldaLor.NaApi<GaldaLor.Filer.Diagnosis.DiagnosisDeleteAlertResult> {
         private string AlertIdField;
         private string AlertingResourceField;
@@ -13,7 +14,7 @@ namespace GaldaLor.Filer.Diagnosis {
         private string NodeField;
         
         /// <remarks/>
-        [global::System.Xml.Serialization.XmlElementAttribute("alert-id")]
+        [System.Xml.Serialization.XmlElementAttribute("alert-id")]
         public string AlertId {
             get {
                 return this.AlertIdField;
@@ -24,7 +25,7 @@ namespace GaldaLor.Filer.Diagnosis {
         }
         
         /// <remarks/>
-        [global::System.Xml.Serialization.XmlElementAttribute("alerting-resource")]
+        [System.Xml.Serialization.XmlElementAttribute("alerting-resource")]
         public string AlertingResource {
             get {
                 return this.AlertingResourceField;
@@ -35,7 +36,7 @@ namespace GaldaLor.Filer.Diagnosis {
         }
         
         /// <remarks/>
-        [global::System.Xml.Serialization.XmlElementAttribute("monitor")]
+        [System.Xml.Serialization.XmlElementAttribute("monitor")]
         public string Monitor {
             get {
                 return this.MonitorField;
@@ -46,7 +47,7 @@ namespace GaldaLor.Filer.Diagnosis {
         }
         
         /// <remarks/>
-        [global::System.Xml.Serialization.XmlElementAttribute("node")]
+        [System.Xml.Serialization.XmlElementAttribute("node")]
         public string Node {
             get {
                 return this.NodeField;
@@ -58,10 +59,10 @@ namespace GaldaLor.Filer.Diagnosis {
     }
 
     /// <remarks/>
-    [global::System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "2.0.50727.3038")]
-    [global::System.SerializableAttribute()]
-    [global::System.ComponentModel.DesignerCategoryAttribute("code")]
-    [global::System.Xml.Serialization.XmlRootAttribute("results", Namespace="", IsNullable=false)]
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "2.0.50727.3038")]
+    [System.SerializableAttribute()]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    [System.Xml.Serialization.XmlRootAttribute("results", Namespace="", IsNullable=false)]
     public partial class DiagnosisDeleteAlertResult : GaldaLor.ApiResult {
     }
 }

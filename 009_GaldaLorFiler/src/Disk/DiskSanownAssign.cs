@@ -2,7 +2,8 @@ using System;
 using System.Linq;
 
 namespace GaldaLor.Filer.Disk {
-  [global::System.Xml.Serialization.XmlRootAttribute("disk-sanown-assign")]
+  using System = global::System;
+  [System.Xml.Serialization.XmlRootAttribute("disk-sanown-assign")]
   public partial class DiskSanownAssign : NaApi<DiskSanownAssignResult> {
     private global::System.Nullable<bool> AllField;
     [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool AllSpecified;
@@ -32,8 +33,8 @@ namespace GaldaLor.Filer.Disk {
     /// options whose setters ran are sent. For example, All = true alone sends all as true and
     /// sends no force, pool or disk-count.
     /// </summary>
-    [global::System.Xml.Serialization.XmlElementAttribute("all")]
-    public global::System.Nullable<bool> All {
+    [System.Xml.Serialization.XmlElementAttribute("all")]
+    public System.Nullable<bool> All {
       get {
 	return this.AllField;
       }
@@ -43,8 +44,8 @@ namespace GaldaLor.Filer.Disk {
       }
     }
     
-    [global::System.Xml.Serialization.XmlElementAttribute("auto")]
-    public global::System.Nullable<bool> Auto {
+    [System.Xml.Serialization.XmlElementAttribute("auto")]
+    public System.Nullable<bool> Auto {
       get {
 	return this.AutoField;
       }
@@ -58,8 +59,8 @@ namespace GaldaLor.Filer.Disk {
     /// String options such as checksum, disk and owner carry no flag; they are left out only while
     /// null.
     /// </summary>
-    [global::System.Xml.Serialization.XmlElementAttribute("checksum")]
-    public global::System.String Checksum {
+    [System.Xml.Serialization.XmlElementAttribute("checksum")]
+    public System.String Checksum {
       get {
 	return this.ChecksumField;
       }
@@ -68,8 +69,8 @@ namespace GaldaLor.Filer.Disk {
       }
     }
     
-    [global::System.Xml.Serialization.XmlElementAttribute("copy-owner-from")]
-    public global::System.String CopyOwnerFrom {
+    [System.Xml.Serialization.XmlElementAttribute("copy-owner-from")]
+    public System.String CopyOwnerFrom {
       get {
 	return this.CopyOwnerFromField;
       }
@@ -78,8 +79,8 @@ namespace GaldaLor.Filer.Disk {
       }
     }
     
-    [global::System.Xml.Serialization.XmlElementAttribute("disk")]
-    public global::System.String Disk {
+    [System.Xml.Serialization.XmlElementAttribute("disk")]
+    public System.String Disk {
       get {
 	return this.DiskField;
       }
@@ -92,8 +93,8 @@ namespace GaldaLor.Filer.Disk {
     /// disk-count is a long; setting it, even to null, marks it for output through
     /// DiskCountSpecified.
     /// </summary>
-    [global::System.Xml.Serialization.XmlElementAttribute("disk-count")]
-    public global::System.Nullable<long> DiskCount {
+    [System.Xml.Serialization.XmlElementAttribute("disk-count")]
+    public System.Nullable<long> DiskCount {
       get {
 	return this.DiskCountField;
       }
@@ -103,8 +104,8 @@ namespace GaldaLor.Filer.Disk {
       }
     }
     
-    [global::System.Xml.Serialization.XmlElementAttribute("disk-type")]
-    public global::System.String DiskType {
+    [System.Xml.Serialization.XmlElementAttribute("disk-type")]
+    public System.String DiskType {
       get {
 	return this.DiskTypeField;
       }
@@ -113,8 +114,8 @@ namespace GaldaLor.Filer.Disk {
       }
     }
     
-    [global::System.Xml.Serialization.XmlElementAttribute("force")]
-    public global::System.Nullable<bool> Force {
+    [System.Xml.Serialization.XmlElementAttribute("force")]
+    public System.Nullable<bool> Force {
       get {
 	return this.ForceField;
       }
@@ -124,8 +125,8 @@ namespace GaldaLor.Filer.Disk {
       }
     }
     
-    [global::System.Xml.Serialization.XmlElementAttribute("is-data-partition")]
-    public global::System.Nullable<bool> IsDataPartition {
+    [System.Xml.Serialization.XmlElementAttribute("is-data-partition")]
+    public System.Nullable<bool> IsDataPartition {
       get {
 	return this.IsDataPartitionField;
       }
@@ -135,8 +136,8 @@ namespace GaldaLor.Filer.Disk {
       }
     }
     
-    [global::System.Xml.Serialization.XmlElementAttribute("is-root-partition")]
-    public global::System.Nullable<bool> IsRootPartition {
+    [System.Xml.Serialization.XmlElementAttribute("is-root-partition")]
+    public System.Nullable<bool> IsRootPartition {
       get {
 	return this.IsRootPartitionField;
       }
@@ -146,8 +147,8 @@ namespace GaldaLor.Filer.Disk {
       }
     }
     
-    [global::System.Xml.Serialization.XmlElementAttribute("node-name")]
-    public global::System.String NodeName {
+    [System.Xml.Serialization.XmlElementAttribute("node-name")]
+    public System.String NodeName {
       get {
 	return this.NodeNameField;
       }
@@ -156,8 +157,8 @@ namespace GaldaLor.Filer.Disk {
       }
     }
     
-    [global::System.Xml.Serialization.XmlElementAttribute("owner")]
-    public global::System.String Owner {
+    [System.Xml.Serialization.XmlElementAttribute("owner")]
+    public System.String Owner {
       get {
 	return this.OwnerField;
       }
@@ -170,8 +171,8 @@ namespace GaldaLor.Filer.Disk {
     /// owner-id is a number while owner is a name; they are separate elements, and setting one does
     /// not clear the other.
     /// </summary>
-    [global::System.Xml.Serialization.XmlElementAttribute("owner-id")]
-    public global::System.Nullable<long> OwnerId {
+    [System.Xml.Serialization.XmlElementAttribute("owner-id")]
+    public System.Nullable<long> OwnerId {
       get {
 	return this.OwnerIdField;
       }
@@ -181,8 +182,8 @@ namespace GaldaLor.Filer.Disk {
       }
     }
     
-    [global::System.Xml.Serialization.XmlElementAttribute("pool")]
-    public global::System.Nullable<long> Pool {
+    [System.Xml.Serialization.XmlElementAttribute("pool")]
+    public System.Nullable<long> Pool {
       get {
 	return this.PoolField;
       }

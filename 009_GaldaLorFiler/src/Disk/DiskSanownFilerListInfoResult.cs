@@ -1,6 +1,7 @@
 namespace GaldaLor.Filer.Disk {
+    using System = global::System;
     using GaldaLor.Filer.Disk;
-  [global::System.Xml.Serialization.XmlRootAttribute("results")]
+  [System.Xml.Serialization.XmlRootAttribute("results")]
   public partial class DiskSanownFilerListInfoResult : ApiResult {
 	 private GaldaLor.Filer.Disk.DiskSanownFilerDetailInfo[] DiskSanownFilerDetailsField;
 
@@ -8,8 +9,8 @@ namespace GaldaLor.Filer.Disk {
 	 /// Each disk-sanown-filer-detail-info item becomes one DiskSanownFilerDetailInfo; null when
 	 /// the wrapper is absent.
 	 /// </summary>
-	 [global::System.Xml.Serialization.XmlArrayAttribute("disk-sanown-filer-details")]
-	 [global::System.Xml.Serialization.XmlArrayItemAttribute("disk-sanown-filer-detail-info")]
+	 [System.Xml.Serialization.XmlArrayAttribute("disk-sanown-filer-details")]
+	 [System.Xml.Serialization.XmlArrayItemAttribute("disk-sanown-filer-detail-info")]
         public GaldaLor.Filer.Disk.DiskSanownFilerDetailInfo[] DiskSanownFilerDetails {
             get {
               return this.DiskSanownFilerDetailsField;

@@ -1,6 +1,7 @@
 namespace GaldaLor.Filer.Disk
 {
-  [global::System.Xml.Serialization.XmlRootAttribute("disk-sanown-list-info")]
+  using System = global::System;
+  [System.Xml.Serialization.XmlRootAttribute("disk-sanown-list-info")]
   public partial class DiskSanownListInfo : GaldaLor.NaApi<GaldaLor.Filer.Disk.DiskSanownListInfoResult>
   {
     private string DiskField;
@@ -9,7 +10,7 @@ namespace GaldaLor.Filer.Disk
     /// Request element names come from these attribute strings, so a property can be renamed, but
     /// each string must stay exactly as the controller spells it.
     /// </summary>
-    [global::System.Xml.Serialization.XmlElementAttribute("disk")]
+    [System.Xml.Serialization.XmlElementAttribute("disk")]
     public string Disk
     {
       get
@@ -22,7 +23,7 @@ namespace GaldaLor.Filer.Disk
       }
     }
     
-    [global::System.Xml.Serialization.XmlElementAttribute("ownership-type")]
+    [System.Xml.Serialization.XmlElementAttribute("ownership-type")]
     public string OwnershipType
     {
       get
@@ -36,7 +37,7 @@ namespace GaldaLor.Filer.Disk
     }
   }
   
-  [global::System.Xml.Serialization.XmlRootAttribute("results")]
+  [System.Xml.Serialization.XmlRootAttribute("results")]
   public partial class DiskSanownListInfoResult : GaldaLor.ApiResult
   {
     private DiskSanownDetailInfo[] DiskSanownDetailsField;
@@ -44,8 +45,8 @@ namespace GaldaLor.Filer.Disk
     /// Reply items are read only as disk-sanown-detail-info elements inside disk-sanown-details.
     /// When the wrapper is absent, the array stays null.
     /// </summary>
-    [global::System.Xml.Serialization.XmlArrayItemAttribute("disk-sanown-detail-info")]
-    [global::System.Xml.Serialization.XmlArray("disk-sanown-details")]
+    [System.Xml.Serialization.XmlArrayItemAttribute("disk-sanown-detail-info")]
+    [System.Xml.Serialization.XmlArray("disk-sanown-details")]
     public DiskSanownDetailInfo[] DiskSanownDetails
     {
       get

@@ -1,8 +1,9 @@
 namespace GaldaLor.Filer.Disk {
+    using System = global::System;
     using global::System.Xml.Serialization;
     using GaldaLor;
 
-    [global::System.Xml.Serialization.XmlRootAttribute("disk-sanown-detail-info")]
+    [System.Xml.Serialization.XmlRootAttribute("disk-sanown-detail-info")]
     public partial class DiskSanownDetailInfo : GaldaLor.NaSerializable {
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool HomeIdSpecified;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool OwnerIdSpecified;
@@ -16,25 +17,25 @@ namespace GaldaLor.Filer.Disk {
 
         private string homeField;
 
-        private global::System.Nullable<long> homeIdField;
+        private System.Nullable<long> homeIdField;
 
-        private global::System.Nullable<bool> isFailedField;
+        private System.Nullable<bool> isFailedField;
 
         private string nameField;
 
         private string ownerField;
 
-        private global::System.Nullable<long> ownerIdField;
+        private System.Nullable<long> ownerIdField;
 
-        private global::System.Nullable<long> poolField;
+        private System.Nullable<long> poolField;
 
-        private global::System.Nullable<long> reservedByField;
+        private System.Nullable<long> reservedByField;
 
         private string serialNoField;
 
         private string typeField;
         
-        [global::System.Xml.Serialization.XmlElementAttribute("checksum")]
+        [System.Xml.Serialization.XmlElementAttribute("checksum")]
         public string Checksum {
             get {
                 return this.checksumField;
@@ -44,7 +45,7 @@ namespace GaldaLor.Filer.Disk {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("home")]
+        [System.Xml.Serialization.XmlElementAttribute("home")]
         public string Home {
             get {
                 return this.homeField;
@@ -54,8 +55,8 @@ namespace GaldaLor.Filer.Disk {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("home-id")]
-        public global::System.Nullable<long> HomeId {
+        [System.Xml.Serialization.XmlElementAttribute("home-id")]
+        public System.Nullable<long> HomeId {
             get {
                 return this.homeIdField;
             }
@@ -68,8 +69,8 @@ namespace GaldaLor.Filer.Disk {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("is-failed")]
-        public global::System.Nullable<bool> IsFailed {
+        [System.Xml.Serialization.XmlElementAttribute("is-failed")]
+        public System.Nullable<bool> IsFailed {
             get {
                 return this.isFailedField;
             }
@@ -78,7 +79,7 @@ namespace GaldaLor.Filer.Disk {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("name")]
+        [System.Xml.Serialization.XmlElementAttribute("name")]
         public string Name {
             get {
                 return this.nameField;
@@ -88,7 +89,7 @@ namespace GaldaLor.Filer.Disk {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("owner")]
+        [System.Xml.Serialization.XmlElementAttribute("owner")]
         public string Owner {
             get {
                 return this.ownerField;
@@ -98,8 +99,8 @@ namespace GaldaLor.Filer.Disk {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("owner-id")]
-        public global::System.Nullable<long> OwnerId {
+        [System.Xml.Serialization.XmlElementAttribute("owner-id")]
+        public System.Nullable<long> OwnerId {
             get {
                 return this.ownerIdField;
             }
@@ -109,8 +110,8 @@ namespace GaldaLor.Filer.Disk {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("pool")]
-        public global::System.Nullable<long> Pool {
+        [System.Xml.Serialization.XmlElementAttribute("pool")]
+        public System.Nullable<long> Pool {
             get {
                 return this.poolField;
             }
@@ -123,8 +124,8 @@ namespace GaldaLor.Filer.Disk {
         /// <summary>
         /// Numeric, unlike Owner and Home. Null when reserved-by is missing from the reply.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("reserved-by")]
-        public global::System.Nullable<long> ReservedBy {
+        [System.Xml.Serialization.XmlElementAttribute("reserved-by")]
+        public System.Nullable<long> ReservedBy {
             get {
                 return this.reservedByField;
             }
@@ -133,7 +134,7 @@ namespace GaldaLor.Filer.Disk {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("serial-no")]
+        [System.Xml.Serialization.XmlElementAttribute("serial-no")]
         public string SerialNo {
             get {
                 return this.serialNoField;
@@ -143,7 +144,7 @@ namespace GaldaLor.Filer.Disk {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("type")]
+        [System.Xml.Serialization.XmlElementAttribute("type")]
         public string Type {
             get {
                 return this.typeField;
@@ -154,7 +155,7 @@ namespace GaldaLor.Filer.Disk {
         }
     }
 
-    [global::System.Xml.Serialization.XmlRootAttribute("disk-replace-start")]
+    [System.Xml.Serialization.XmlRootAttribute("disk-replace-start")]
     public partial class DiskReplaceStart : GaldaLor.NaApi<GaldaLor.Filer.Disk.DiskReplaceStartResult> {
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool AllowSameCarrierSpecified;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ForceSpecified;
@@ -162,16 +163,16 @@ namespace GaldaLor.Filer.Disk {
         /// Starts replacing Disk with ReplacementDisk. AllowSameCarrier and Force are written only
         /// after being assigned. Disk and ReplacementDisk are left out of the request when null.
         /// </summary>
-        private global::System.Nullable<bool> allowSameCarrierField;
+        private System.Nullable<bool> allowSameCarrierField;
 
         private string diskField;
 
-        private global::System.Nullable<bool> forceField;
+        private System.Nullable<bool> forceField;
 
         private string replacementDiskField;
         
-        [global::System.Xml.Serialization.XmlElementAttribute("allow-same-carrier")]
-        public global::System.Nullable<bool> AllowSameCarrier {
+        [System.Xml.Serialization.XmlElementAttribute("allow-same-carrier")]
+        public System.Nullable<bool> AllowSameCarrier {
             get {
                 return this.allowSameCarrierField;
             }
@@ -183,7 +184,7 @@ namespace GaldaLor.Filer.Disk {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("disk")]
+        [System.Xml.Serialization.XmlElementAttribute("disk")]
         public string Disk {
             get {
                 return this.diskField;
@@ -193,8 +194,8 @@ namespace GaldaLor.Filer.Disk {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("force")]
-        public global::System.Nullable<bool> Force {
+        [System.Xml.Serialization.XmlElementAttribute("force")]
+        public System.Nullable<bool> Force {
             get {
                 return this.forceField;
             }
@@ -204,7 +205,7 @@ namespace GaldaLor.Filer.Disk {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("replacement-disk")]
+        [System.Xml.Serialization.XmlElementAttribute("replacement-disk")]
         public string ReplacementDisk {
             get {
                 return this.replacementDiskField;
@@ -215,7 +216,7 @@ namespace GaldaLor.Filer.Disk {
         }
     }
     
-    [global::System.Xml.Serialization.XmlRootAttribute("results")]
+    [System.Xml.Serialization.XmlRootAttribute("results")]
     public class DiskReplaceStartResult : GaldaLor.ApiResult {
     }
 }

@@ -1,8 +1,9 @@
 namespace GaldaLor.Filer.Disk {
+    using System = global::System;
     using global::System.Xml.Serialization;
 
     // API Class
-    [global::System.Xml.Serialization.XmlRootAttribute("disk-replace-stop", Namespace="", IsNullable=false)]
+    [System.Xml.Serialization.XmlRootAttribute("disk-replace-stop", Namespace="", IsNullable=false)]
     public partial class DiskReplaceStop : global::GaldaLor.NaApi<global::GaldaLor.Filer.Disk.DiskReplaceStopResult> {
         private string DiskField;
         
@@ -10,7 +11,7 @@ namespace GaldaLor.Filer.Disk {
         /// The disk name is sent as given. A null leaves the disk element out entirely rather than
         /// sending it empty.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("disk", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [System.Xml.Serialization.XmlElementAttribute("disk", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public string Disk {
             get {
                 return this.DiskField;
@@ -21,7 +22,7 @@ namespace GaldaLor.Filer.Disk {
         }
     }
     
-    [global::System.Xml.Serialization.XmlRootAttribute("results", Namespace="", IsNullable=false)]
+    [System.Xml.Serialization.XmlRootAttribute("results", Namespace="", IsNullable=false)]
     public class DiskReplaceStopResult : global::GaldaLor.ApiResult {
     }
 }

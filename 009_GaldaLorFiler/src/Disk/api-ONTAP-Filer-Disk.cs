@@ -1,11 +1,12 @@
 namespace GaldaLor.Filer.Disk {
+    using System = global::System;
     using global::System.Xml.Serialization;
     
     /// <remarks/>
-    [global::System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "2.0.50727.3038")]
-    [global::System.SerializableAttribute()]
-    [global::System.ComponentModel.DesignerCategoryAttribute("code")]
-    [global::System.Xml.Serialization.XmlRootAttribute("disk-sanown-reassign", Namespace="", IsNullable=false)]
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "2.0.50727.3038")]
+    [System.SerializableAttribute()]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    [System.Xml.Serialization.XmlRootAttribute("disk-sanown-reassign", Namespace="", IsNullable=false)]
     public partial class DiskSanownReassign : GaldaLor.NaApi<GaldaLor.Filer.Disk.DiskSanownReassignResult> {
         private global::System.Nullable<bool> ForceField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ForceSpecified;
@@ -13,8 +14,8 @@ namespace GaldaLor.Filer.Disk {
         private global::System.Nullable<long> OldOwnerIdField;
         
         /// <remarks/>
-        [global::System.Xml.Serialization.XmlElementAttribute("force")]
-        public global::System.Nullable<bool> Force {
+        [System.Xml.Serialization.XmlElementAttribute("force")]
+        public System.Nullable<bool> Force {
             get {
                 return this.ForceField;
             }
@@ -25,8 +26,8 @@ namespace GaldaLor.Filer.Disk {
         }
         
         /// <remarks/>
-        [global::System.Xml.Serialization.XmlElementAttribute("new-owner-id")]
-        public global::System.Nullable<long> NewOwnerId {
+        [System.Xml.Serialization.XmlElementAttribute("new-owner-id")]
+        public System.Nullable<long> NewOwnerId {
             get {
                 return this.NewOwnerIdField;
             }
@@ -36,8 +37,8 @@ namespace GaldaLor.Filer.Disk {
         }
         
         /// <remarks/>
-        [global::System.Xml.Serialization.XmlElementAttribute("old-owner-id")]
-        public global::System.Nullable<long> OldOwnerId {
+        [System.Xml.Serialization.XmlElementAttribute("old-owner-id")]
+        public System.Nullable<long> OldOwnerId {
             get {
                 return this.OldOwnerIdField;
             }
@@ -48,25 +49,25 @@ namespace GaldaLor.Filer.Disk {
     }
 
     /// <remarks/>
-    [global::System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "2.0.50727.3038")]
-    [global::System.SerializableAttribute()]
-    [global::System.ComponentModel.DesignerCategoryAttribute("code")]
-    [global::System.Xml.Serialization.XmlRootAttribute("results", Namespace="", IsNullable=false)]
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "2.0.50727.3038")]
+    [System.SerializableAttribute()]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    [System.Xml.Serialization.XmlRootAttribute("results", Namespace="", IsNullable=false)]
     public partial class DiskSanownReassignResult : GaldaLor.ApiResult {
     }
 
     /// <remarks/>
-    [global::System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "2.0.50727.3038")]
-    [global::System.SerializableAttribute()]
-    [global::System.ComponentModel.DesignerCategoryAttribute("code")]
-    [global::System.Xml.Serialization.XmlRootAttribute("disk-fail", Namespace="", IsNullable=false)]
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "2.0.50727.3038")]
+    [System.SerializableAttribute()]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    [System.Xml.Serialization.XmlRootAttribute("disk-fail", Namespace="", IsNullable=false)]
     public partial class DiskFail : GaldaLor.NaApi<GaldaLor.Filer.Disk.DiskFailResult> {
         private string DiskField;
         private global::System.Nullable<bool> IsImmediateField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsImmediateSpecified;
         
         /// <remarks/>
-        [global::System.Xml.Serialization.XmlElementAttribute("disk")]
+        [System.Xml.Serialization.XmlElementAttribute("disk")]
         public string Disk {
             get {
                 return this.DiskField;
@@ -77,8 +78,8 @@ namespace GaldaLor.Filer.Disk {
         }
         
         /// <remarks/>
-        [global::System.Xml.Serialization.XmlElementAttribute("is-immediate")]
-        public global::System.Nullable<bool> IsImmediate {
+        [System.Xml.Serialization.XmlElementAttribute("is-immediate")]
+        public System.Nullable<bool> IsImmediate {
             get {
                 return this.IsImmediateField;
             }
@@ -90,10 +91,10 @@ namespace GaldaLor.Filer.Disk {
     }
 
     /// <remarks/>
-    [global::System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "2.0.50727.3038")]
-    [global::System.SerializableAttribute()]
-    [global::System.ComponentModel.DesignerCategoryAttribute("code")]
-    [global::System.Xml.Serialization.XmlRootAttribute("results", Namespace="", IsNullable=false)]
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "2.0.50727.3038")]
+    [System.SerializableAttribute()]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    [System.Xml.Serialization.XmlRootAttribute("results", Namespace="", IsNullable=false)]
     public partial class DiskFailResult : GaldaLor.ApiResult {
     }
 }

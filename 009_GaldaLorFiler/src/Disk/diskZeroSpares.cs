@@ -3,14 +3,15 @@ using System.Xml;
 using System.Xml.Serialization;
 
 namespace GaldaLor.Filer.Disk {
+    using System = global::System;
     /// <summary>
     /// Declares no parameters; the root element name alone selects the call.
     /// </summary>
-    [global::System.Xml.Serialization.XmlRootAttribute("disk-zero-spares", Namespace="", IsNullable=false)]
+    [System.Xml.Serialization.XmlRootAttribute("disk-zero-spares", Namespace="", IsNullable=false)]
     public class DiskZeroSpares : NaApi<DiskZeroSparesResult> {
     }
 
-    [global::System.Xml.Serialization.XmlRootAttribute("results", Namespace="", IsNullable=false)]
+    [System.Xml.Serialization.XmlRootAttribute("results", Namespace="", IsNullable=false)]
     public class DiskZeroSparesResult : ApiResult {
     }
 }

@@ -3,6 +3,7 @@ using System;
 
 namespace GaldaLor.Filer.Ems
 {
+    using System = global::System;
     [XmlRoot("ems-invoke")]
     public partial class EmsInvoke : NaApi<EmsInvokeResult>
     {
@@ -24,7 +25,7 @@ namespace GaldaLor.Filer.Ems
         /// clears it.
         /// </summary>
         [XmlElement("event-version")]
-        public global::System.Int64? EventVersion
+        public System.Int64? EventVersion
         {
             get { return EventVersionField; }
             set
@@ -49,7 +50,7 @@ namespace GaldaLor.Filer.Ems
         /// Snmp and Syslog follow the same rule: setting either one marks it specified.
         /// </summary>
         [XmlElement("snmp")]
-        public global::System.Nullable<Boolean> Snmp
+        public System.Nullable<Boolean> Snmp
         {
             get { return SnmpField; }
             set
@@ -60,7 +61,7 @@ namespace GaldaLor.Filer.Ems
         }
 
         [XmlElement("syslog")]
-        public global::System.Nullable<Boolean> Syslog
+        public System.Nullable<Boolean> Syslog
         {
             get { return SyslogField; }
             set

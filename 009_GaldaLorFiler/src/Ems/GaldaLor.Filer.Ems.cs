@@ -1,8 +1,9 @@
 namespace GaldaLor.Filer.Ems {
+    using System = global::System;
     using global::System.Xml.Serialization;
 
     // API Class
-    [global::System.Xml.Serialization.XmlRootAttribute("ems-autosupport-log", Namespace="", IsNullable=false)]
+    [System.Xml.Serialization.XmlRootAttribute("ems-autosupport-log", Namespace="", IsNullable=false)]
     public partial class EmsAutosupportLog : global::GaldaLor.NaApi<global::GaldaLor.Filer.Ems.EmsAutosupportLogResult> { 
         private string AppVersionField;
         private global::System.Nullable<bool> AutoSupportField;
@@ -17,7 +18,7 @@ namespace GaldaLor.Filer.Ems {
         /// The generic argument pairs this request with EmsAutosupportLogResult. Null strings such
         /// as AppVersion or Category are left out of the request rather than sent empty.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("app-version", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [System.Xml.Serialization.XmlElementAttribute("app-version", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public string AppVersion {
             get {
                 return this.AppVersionField;
@@ -32,7 +33,7 @@ namespace GaldaLor.Filer.Ems {
         /// Specified flag. Whether auto-support, event-id and log-level appear depends only on how
         /// the serializer treats the nullable value.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("auto-support", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [System.Xml.Serialization.XmlElementAttribute("auto-support", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public global::System.Nullable<bool> AutoSupport {
             get {
                 return this.AutoSupportField;
@@ -42,7 +43,7 @@ namespace GaldaLor.Filer.Ems {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("category", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [System.Xml.Serialization.XmlElementAttribute("category", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public string Category {
             get {
                 return this.CategoryField;
@@ -52,7 +53,7 @@ namespace GaldaLor.Filer.Ems {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("computer-name", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [System.Xml.Serialization.XmlElementAttribute("computer-name", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public string ComputerName {
             get {
                 return this.ComputerNameField;
@@ -62,7 +63,7 @@ namespace GaldaLor.Filer.Ems {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("event-description", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [System.Xml.Serialization.XmlElementAttribute("event-description", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public string EventDescription {
             get {
                 return this.EventDescriptionField;
@@ -72,7 +73,7 @@ namespace GaldaLor.Filer.Ems {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("event-id", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [System.Xml.Serialization.XmlElementAttribute("event-id", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public global::System.Nullable<long> EventId {
             get {
                 return this.EventIdField;
@@ -82,7 +83,7 @@ namespace GaldaLor.Filer.Ems {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("event-source", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [System.Xml.Serialization.XmlElementAttribute("event-source", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public string EventSource {
             get {
                 return this.EventSourceField;
@@ -92,7 +93,7 @@ namespace GaldaLor.Filer.Ems {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("log-level", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [System.Xml.Serialization.XmlElementAttribute("log-level", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public global::System.Nullable<long> LogLevel {
             get {
                 return this.LogLevelField;
@@ -108,7 +109,7 @@ namespace GaldaLor.Filer.Ems {
     /// reply. Every reply type here shares the root name results, so the root element alone cannot
     /// tell them apart.
     /// </summary>
-    [global::System.Xml.Serialization.XmlRootAttribute("results", Namespace="", IsNullable=false)]
+    [System.Xml.Serialization.XmlRootAttribute("results", Namespace="", IsNullable=false)]
     public class EmsAutosupportLogResult : global::GaldaLor.ApiResult {
 
     }

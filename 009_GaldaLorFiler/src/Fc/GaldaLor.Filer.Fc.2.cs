@@ -1,15 +1,16 @@
 namespace GaldaLor.Filer.Fc {
+    using System = global::System;
     using global::System.Xml.Serialization;
     using GaldaLor;
 
     /// <summary>
     /// Ends the fc-config list iteration named by Tag. The reply carries nothing beyond ApiResult.
     /// </summary>
-    [global::System.Xml.Serialization.XmlRootAttribute("fc-config-list-iter-end")]
+    [System.Xml.Serialization.XmlRootAttribute("fc-config-list-iter-end")]
     public class FcConfigListIterEnd : GaldaLor.NaApi<GaldaLor.Filer.Fc.FcConfigListIterEndResult> {
         private string tagField;
         
-        [global::System.Xml.Serialization.XmlElementAttribute("tag")]
+        [System.Xml.Serialization.XmlElementAttribute("tag")]
         public string Tag {
             get {
                 return this.tagField;
@@ -20,7 +21,7 @@ namespace GaldaLor.Filer.Fc {
         }
     }
     
-    [global::System.Xml.Serialization.XmlRootAttribute("results")]
+    [System.Xml.Serialization.XmlRootAttribute("results")]
     public class FcConfigListIterEndResult : GaldaLor.ApiResult {
     }
 }

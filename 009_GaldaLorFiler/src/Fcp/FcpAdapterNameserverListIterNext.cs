@@ -1,7 +1,8 @@
 using System;
 
 namespace GaldaLor.Filer.Fcp {
-  [global::System.Xml.Serialization.XmlRootAttribute("fcp-adapter-nameserver-list-iter-next")]
+  using System = global::System;
+  [System.Xml.Serialization.XmlRootAttribute("fcp-adapter-nameserver-list-iter-next")]
   public partial class FcpAdapterNameserverListIterNext : NaApi<FcpAdapterNameserverListIterNextResult> {
     private global::System.Nullable<long> MaximumField;
     private global::System.String TagField;
@@ -9,8 +10,8 @@ namespace GaldaLor.Filer.Fcp {
     /// <summary>
     /// Maximum is a nullable long and tag a string; neither setter touches a Specified flag.
     /// </summary>
-    [global::System.Xml.Serialization.XmlElementAttribute("maximum")]
-    public global::System.Nullable<long> Maximum {
+    [System.Xml.Serialization.XmlElementAttribute("maximum")]
+    public System.Nullable<long> Maximum {
       get {
 	return this.MaximumField;
       }
@@ -19,8 +20,8 @@ namespace GaldaLor.Filer.Fcp {
       }
     }
     
-    [global::System.Xml.Serialization.XmlElementAttribute("tag")]
-    public global::System.String Tag {
+    [System.Xml.Serialization.XmlElementAttribute("tag")]
+    public System.String Tag {
       get {
 	return this.TagField;
       }

@@ -1,8 +1,9 @@
 using System;
 
 namespace GaldaLor.Filer.Fcp {
+    using System = global::System;
     using GaldaLor.Filer.Fcp;
-  [global::System.Xml.Serialization.XmlRootAttribute("results")]
+  [System.Xml.Serialization.XmlRootAttribute("results")]
   public partial class FcpAdapterNameserverListIterNextResult : ApiResult {
 	 private GaldaLor.Filer.Fcp.FcpAdapterNameserverObjectInfo[] FcpAdapterNameserverObjectsField;
 	 private global::System.Nullable<long> RecordsField;
@@ -11,8 +12,8 @@ namespace GaldaLor.Filer.Fcp {
 	 /// Items are fcp-adapter-nameserver-object-info; an empty wrapper yields a zero-length array,
 	 /// and a missing one leaves null.
 	 /// </summary>
-	 [global::System.Xml.Serialization.XmlArrayAttribute("fcp-adapter-nameserver-objects")]
-	 [global::System.Xml.Serialization.XmlArrayItemAttribute("fcp-adapter-nameserver-object-info")]
+	 [System.Xml.Serialization.XmlArrayAttribute("fcp-adapter-nameserver-objects")]
+	 [System.Xml.Serialization.XmlArrayItemAttribute("fcp-adapter-nameserver-object-info")]
         public GaldaLor.Filer.Fcp.FcpAdapterNameserverObjectInfo[] FcpAdapterNameserverObjects {
             get {
               return this.FcpAdapterNameserverObjectsField;
@@ -25,8 +26,8 @@ namespace GaldaLor.Filer.Fcp {
 	 /// <summary>
 	 /// Nullable so a response without records reads as null rather than 0.
 	 /// </summary>
-	 [global::System.Xml.Serialization.XmlElementAttribute("records")]
-        public global::System.Nullable<long> Records {
+	 [System.Xml.Serialization.XmlElementAttribute("records")]
+        public System.Nullable<long> Records {
             get {
               return this.RecordsField;
             }

@@ -2,10 +2,11 @@
 
 namespace GaldaLor.Filer.Fcp
 {
+    using System = global::System;
     using GaldaLor;
 	
 	
-    [global::System.Xml.Serialization.XmlRoot("fcp-adapter-zone-info")]
+    [System.Xml.Serialization.XmlRoot("fcp-adapter-zone-info")]
     public partial class FcpAdapterZoneInfo : NaSerializable
     {
         private string AdapterField;
@@ -16,7 +17,7 @@ namespace GaldaLor.Filer.Fcp
         /// Zone record read from replies. Every member is a reference type, so each is null when
         /// its element is absent.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElement("adapter")]
+        [System.Xml.Serialization.XmlElement("adapter")]
         public string Adapter
         {
             get
@@ -32,7 +33,7 @@ namespace GaldaLor.Filer.Fcp
         /// <summary>
         /// This maps a single FcpAdapterZoneMemberInfo through XmlElement, not an array.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElement("fcp-adapter-zone-members")]
+        [System.Xml.Serialization.XmlElement("fcp-adapter-zone-members")]
         public FcpAdapterZoneMemberInfo FcpAdapterZoneMembers
         {
             get
@@ -45,7 +46,7 @@ namespace GaldaLor.Filer.Fcp
             }
         }
         
-        [global::System.Xml.Serialization.XmlElement("zone-name")]
+        [System.Xml.Serialization.XmlElement("zone-name")]
         public string ZoneName
         {
             get
@@ -58,7 +59,7 @@ namespace GaldaLor.Filer.Fcp
             }
         }
         
-        [global::System.Xml.Serialization.XmlElement("zone-set-name")]
+        [System.Xml.Serialization.XmlElement("zone-set-name")]
         public string ZoneSetName
         {
             get

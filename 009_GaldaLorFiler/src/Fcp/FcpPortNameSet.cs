@@ -1,7 +1,8 @@
 using System;
 
 namespace GaldaLor.Filer.Fcp {
-  [global::System.Xml.Serialization.XmlRootAttribute("fcp-port-name-set")]
+  using System = global::System;
+  [System.Xml.Serialization.XmlRootAttribute("fcp-port-name-set")]
   public partial class FcpPortNameSet : NaApi<FcpPortNameSetResult> {
     private global::System.String FcpAdapterField;
     private global::System.String PortNameField;
@@ -9,8 +10,8 @@ namespace GaldaLor.Filer.Fcp {
     /// <summary>
     /// Both values travel as strings, sent exactly as assigned, with no parsing or checking here.
     /// </summary>
-    [global::System.Xml.Serialization.XmlElementAttribute("fcp-adapter")]
-    public global::System.String FcpAdapter {
+    [System.Xml.Serialization.XmlElementAttribute("fcp-adapter")]
+    public System.String FcpAdapter {
       get {
 	return this.FcpAdapterField;
       }
@@ -19,8 +20,8 @@ namespace GaldaLor.Filer.Fcp {
       }
     }
     
-    [global::System.Xml.Serialization.XmlElementAttribute("port-name")]
-    public global::System.String PortName {
+    [System.Xml.Serialization.XmlElementAttribute("port-name")]
+    public System.String PortName {
       get {
 	return this.PortNameField;
       }

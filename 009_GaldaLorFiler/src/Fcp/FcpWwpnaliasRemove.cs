@@ -1,7 +1,8 @@
 using System;
 
 namespace GaldaLor.Filer.Fcp {
-  [global::System.Xml.Serialization.XmlRootAttribute("fcp-wwpnalias-remove")]
+  using System = global::System;
+  [System.Xml.Serialization.XmlRootAttribute("fcp-wwpnalias-remove")]
   public partial class FcpWwpnaliasRemove : NaApi<FcpWwpnaliasRemoveResult> {
     private global::System.String AliasField;
     private global::System.String WwpnField;
@@ -9,8 +10,8 @@ namespace GaldaLor.Filer.Fcp {
     /// <summary>
     /// Alias and wwpn are separate strings; each is written only when it is not null.
     /// </summary>
-    [global::System.Xml.Serialization.XmlElementAttribute("alias")]
-    public global::System.String Alias {
+    [System.Xml.Serialization.XmlElementAttribute("alias")]
+    public System.String Alias {
       get {
 	return this.AliasField;
       }
@@ -19,8 +20,8 @@ namespace GaldaLor.Filer.Fcp {
       }
     }
     
-    [global::System.Xml.Serialization.XmlElementAttribute("wwpn")]
-    public global::System.String Wwpn {
+    [System.Xml.Serialization.XmlElementAttribute("wwpn")]
+    public System.String Wwpn {
       get {
 	return this.WwpnField;
       }

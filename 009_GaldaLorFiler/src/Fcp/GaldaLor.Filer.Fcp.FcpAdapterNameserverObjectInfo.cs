@@ -1,4 +1,5 @@
 namespace GaldaLor.Filer.Fcp {
+    using System = global::System;
     using global::System.Xml;
     using GaldaLor;
     
@@ -39,7 +40,7 @@ namespace GaldaLor.Filer.Fcp {
     /// "symbolic-port-name": Symbolic Port Name
     /// </para>
     /// </summary>
-    [global::System.Xml.Serialization.XmlRootAttribute("fcp-adapter-nameserver-object-info")]
+    [System.Xml.Serialization.XmlRootAttribute("fcp-adapter-nameserver-object-info")]
     public partial class  FcpAdapterNameserverObjectInfo : GaldaLor.NaSerializable {
         private string AdapterField;
         private string ClassServiceField;
@@ -56,7 +57,7 @@ namespace GaldaLor.Filer.Fcp {
         ///<summary>
         ///Gets/Sets Adapter
         ///</summary>
-        [global::System.Xml.Serialization.XmlElement("adapter")]
+        [System.Xml.Serialization.XmlElement("adapter")]
         public string Adapter  {
             // The adapter is held as text rather than a number, so its exact form is kept and
             // never parsed.
@@ -72,7 +73,7 @@ namespace GaldaLor.Filer.Fcp {
         ///<summary>
         ///Gets/Sets ClassService
         ///</summary>
-        [global::System.Xml.Serialization.XmlElement("class-service")]
+        [System.Xml.Serialization.XmlElement("class-service")]
         public string ClassService  {
             get {
                 return this.ClassServiceField;
@@ -86,7 +87,7 @@ namespace GaldaLor.Filer.Fcp {
         ///<summary>
         ///Gets/Sets FabricPortName
         ///</summary>
-        [global::System.Xml.Serialization.XmlElement("fabric-port-name")]
+        [System.Xml.Serialization.XmlElement("fabric-port-name")]
         public string FabricPortName  {
             // The fabric port name uses the same element name as in FcpAdapterZoneMemberInfo, so
             // the two can be matched as strings.
@@ -102,7 +103,7 @@ namespace GaldaLor.Filer.Fcp {
         ///<summary>
         ///Gets/Sets Fc4Type
         ///</summary>
-        [global::System.Xml.Serialization.XmlElement("fc4-type")]
+        [System.Xml.Serialization.XmlElement("fc4-type")]
         public string Fc4Type  {
             // FC4 type and class of service are strings, so combined values stay in the form sent.
             // Nothing here splits them.
@@ -118,7 +119,7 @@ namespace GaldaLor.Filer.Fcp {
         ///<summary>
         ///Gets/Sets NodeName
         ///</summary>
-        [global::System.Xml.Serialization.XmlElement("node-name")]
+        [System.Xml.Serialization.XmlElement("node-name")]
         public string NodeName  {
             get {
                 return this.NodeNameField;
@@ -132,8 +133,8 @@ namespace GaldaLor.Filer.Fcp {
         ///<summary>
         ///Gets/Sets PortId
         ///</summary>
-        [global::System.Xml.Serialization.XmlElement("port-id")]
-        public global::System.Nullable<int> PortId  {
+        [System.Xml.Serialization.XmlElement("port-id")]
+        public System.Nullable<int> PortId  {
             // PortId is a nullable int with no Specified flag, unlike the same-named member of
             // FcpAdapterZoneMemberInfo. Values above 2147483647 make deserialization fail with an
             // overflow.
@@ -149,7 +150,7 @@ namespace GaldaLor.Filer.Fcp {
         ///<summary>
         ///Gets/Sets PortName
         ///</summary>
-        [global::System.Xml.Serialization.XmlElement("port-name")]
+        [System.Xml.Serialization.XmlElement("port-name")]
         public string PortName  {
             get {
                 return this.PortNameField;
@@ -163,7 +164,7 @@ namespace GaldaLor.Filer.Fcp {
         ///<summary>
         ///Gets/Sets PortType
         ///</summary>
-        [global::System.Xml.Serialization.XmlElement("port-type")]
+        [System.Xml.Serialization.XmlElement("port-type")]
         public string PortType  {
             // Port type is free text, and no check limits it to known port kinds.
             get {
@@ -178,7 +179,7 @@ namespace GaldaLor.Filer.Fcp {
         ///<summary>
         ///Gets/Sets SymbolicNodeName
         ///</summary>
-        [global::System.Xml.Serialization.XmlElement("symbolic-node-name")]
+        [System.Xml.Serialization.XmlElement("symbolic-node-name")]
         public string SymbolicNodeName  {
             // Symbolic names are separate elements from NodeName and PortName and can differ from
             // them. Neither is derived from the other here.
@@ -194,7 +195,7 @@ namespace GaldaLor.Filer.Fcp {
         ///<summary>
         ///Gets/Sets SymbolicPortName
         ///</summary>
-        [global::System.Xml.Serialization.XmlElement("symbolic-port-name")]
+        [System.Xml.Serialization.XmlElement("symbolic-port-name")]
         public string SymbolicPortName  {
             get {
                 return this.SymbolicPortNameField;

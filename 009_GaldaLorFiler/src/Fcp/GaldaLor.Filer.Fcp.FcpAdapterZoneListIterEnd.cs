@@ -1,9 +1,10 @@
 namespace GaldaLor.Filer.Fcp {
+    using System = global::System;
     
     
     /// <summary>Request class for fcp-adapter-zone-list-iter-end</summary>
     /// <seealso cref="FcpAdapterZoneListIterEndResult"/>
-    [global::System.Xml.Serialization.XmlRootAttribute("fcp-adapter-zone-list-iter-end")]
+    [System.Xml.Serialization.XmlRootAttribute("fcp-adapter-zone-list-iter-end")]
     public partial class FcpAdapterZoneListIterEnd : GaldaLor.NaApi<GaldaLor.Filer.Fcp.FcpAdapterZoneListIterEndResult> {
         private string TagField;
         
@@ -11,7 +12,7 @@ namespace GaldaLor.Filer.Fcp {
         /// The tag is sent back as given. A null tag omits the element and leaves the request root
         /// empty.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("tag")]
+        [System.Xml.Serialization.XmlElementAttribute("tag")]
         public string Tag {
             get {
                 return this.TagField;
@@ -29,7 +30,7 @@ namespace GaldaLor.Filer.Fcp {
     }
     
     /* Response class for fcp-adapter-zone-list-iter-end */
-    [global::System.Xml.Serialization.XmlRootAttribute("results")]
+    [System.Xml.Serialization.XmlRootAttribute("results")]
     public class FcpAdapterZoneListIterEndResult : GaldaLor.ApiResult {
    
         /// <summary>

@@ -1,4 +1,5 @@
 namespace GaldaLor.Filer.Fcp {
+    using System = global::System;
     using global::System.Xml;
     using GaldaLor;
     
@@ -33,7 +34,7 @@ namespace GaldaLor.Filer.Fcp {
     /// "zone-member-value": Zone member value
     /// </para>
     /// </summary>
-    [global::System.Xml.Serialization.XmlRootAttribute("fcp-adapter-zone-member-info")]
+    [System.Xml.Serialization.XmlRootAttribute("fcp-adapter-zone-member-info")]
     public partial class  FcpAdapterZoneMemberInfo : GaldaLor.NaSerializable {
         private global::System.Nullable<long> DomainIdField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool DomainIdSpecified;
@@ -52,8 +53,8 @@ namespace GaldaLor.Filer.Fcp {
         ///<summary>
         ///Gets/Sets DomainId
         ///</summary>
-        [global::System.Xml.Serialization.XmlElement("domain-id")]
-        public global::System.Nullable<long> DomainId  {
+        [System.Xml.Serialization.XmlElement("domain-id")]
+        public System.Nullable<long> DomainId  {
             get {
                 return this.DomainIdField;
             }
@@ -70,7 +71,7 @@ namespace GaldaLor.Filer.Fcp {
         ///<summary>
         ///Gets/Sets FabricPortName
         ///</summary>
-        [global::System.Xml.Serialization.XmlElement("fabric-port-name")]
+        [System.Xml.Serialization.XmlElement("fabric-port-name")]
         public string FabricPortName  {
             // The fabric port name is text, and no format check is applied.
             get {
@@ -86,7 +87,7 @@ namespace GaldaLor.Filer.Fcp {
         ///<summary>
         ///Gets/Sets NodeName
         ///</summary>
-        [global::System.Xml.Serialization.XmlElement("node-name")]
+        [System.Xml.Serialization.XmlElement("node-name")]
         public string NodeName  {
             get {
                 return this.NodeNameField;
@@ -101,8 +102,8 @@ namespace GaldaLor.Filer.Fcp {
         ///<summary>
         ///Gets/Sets Port
         ///</summary>
-        [global::System.Xml.Serialization.XmlElement("port")]
-        public global::System.Nullable<long> Port  {
+        [System.Xml.Serialization.XmlElement("port")]
+        public System.Nullable<long> Port  {
             get {
                 return this.PortField;
             }
@@ -118,8 +119,8 @@ namespace GaldaLor.Filer.Fcp {
         ///<summary>
         ///Gets/Sets PortId
         ///</summary>
-        [global::System.Xml.Serialization.XmlElement("port-id")]
-        public global::System.Nullable<int> PortId  {
+        [System.Xml.Serialization.XmlElement("port-id")]
+        public System.Nullable<int> PortId  {
             // PortId holds an int, so a reply value above 2147483647 makes deserialization fail
             // with an overflow, unlike the long-typed Port.
             get {
@@ -136,7 +137,7 @@ namespace GaldaLor.Filer.Fcp {
         ///<summary>
         ///Gets/Sets PortName
         ///</summary>
-        [global::System.Xml.Serialization.XmlElement("port-name")]
+        [System.Xml.Serialization.XmlElement("port-name")]
         public string PortName  {
             get {
                 return this.PortNameField;
@@ -151,7 +152,7 @@ namespace GaldaLor.Filer.Fcp {
         ///<summary>
         ///Gets/Sets ZoneMemberType
         ///</summary>
-        [global::System.Xml.Serialization.XmlElement("zone-member-type")]
+        [System.Xml.Serialization.XmlElement("zone-member-type")]
         public string ZoneMemberType  {
             get {
                 return this.ZoneMemberTypeField;
@@ -166,8 +167,8 @@ namespace GaldaLor.Filer.Fcp {
         ///<summary>
         ///Gets/Sets ZoneMemberValue
         ///</summary>
-        [global::System.Xml.Serialization.XmlElement("zone-member-value")]
-        public global::System.Nullable<long> ZoneMemberValue  {
+        [System.Xml.Serialization.XmlElement("zone-member-value")]
+        public System.Nullable<long> ZoneMemberValue  {
             get {
                 return this.ZoneMemberValueField;
             }

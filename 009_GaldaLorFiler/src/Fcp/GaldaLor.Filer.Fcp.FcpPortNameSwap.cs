@@ -1,9 +1,10 @@
 namespace GaldaLor.Filer.Fcp {
+    using System = global::System;
     
     
     /// <summary>Request class for fcp-port-name-swap</summary>
     /// <seealso cref="FcpPortNameSwapResult"/>
-    [global::System.Xml.Serialization.XmlRootAttribute("fcp-port-name-swap")]
+    [System.Xml.Serialization.XmlRootAttribute("fcp-port-name-swap")]
     public partial class FcpPortNameSwap : GaldaLor.NaApi<GaldaLor.Filer.Fcp.FcpPortNameSwapResult> {
         private string FcpAdapter1Field;
         private string FcpAdapter2Field;
@@ -12,7 +13,7 @@ namespace GaldaLor.Filer.Fcp {
         /// A null adapter name omits that element, so the request then names only one side of the
         /// pair.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("fcp-adapter-1")]
+        [System.Xml.Serialization.XmlElementAttribute("fcp-adapter-1")]
         public string FcpAdapter1 {
             get {
                 return this.FcpAdapter1Field;
@@ -26,7 +27,7 @@ namespace GaldaLor.Filer.Fcp {
         /// fcp-adapter-2 is its own element, not an array item. The numbering exists only in the
         /// element names.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("fcp-adapter-2")]
+        [System.Xml.Serialization.XmlElementAttribute("fcp-adapter-2")]
         public string FcpAdapter2 {
             get {
                 return this.FcpAdapter2Field;
@@ -44,7 +45,7 @@ namespace GaldaLor.Filer.Fcp {
     }
     
     /* Response class for fcp-port-name-swap */
-    [global::System.Xml.Serialization.XmlRootAttribute("results")]
+    [System.Xml.Serialization.XmlRootAttribute("results")]
     public class FcpPortNameSwapResult : GaldaLor.ApiResult {
    
         /// <summary>

@@ -1,9 +1,10 @@
 namespace GaldaLor.Filer.Fcp {
+    using System = global::System;
     
     
     /// <summary>Request class for fcp-wwpnalias-get-alias-info</summary>
     /// <seealso cref="FcpWwpnaliasGetAliasInfoResult"/>
-    [global::System.Xml.Serialization.XmlRootAttribute("fcp-wwpnalias-get-alias-info")]
+    [System.Xml.Serialization.XmlRootAttribute("fcp-wwpnalias-get-alias-info")]
     public partial class FcpWwpnaliasGetAliasInfo : GaldaLor.NaApi<GaldaLor.Filer.Fcp.FcpWwpnaliasGetAliasInfoResult> {
         private string AliasField;
         private string WwpnField;
@@ -12,7 +13,7 @@ namespace GaldaLor.Filer.Fcp {
         /// Alias and WWPN are both optional filters. Each null one is omitted, so leaving both null
         /// sends no filter.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("alias")]
+        [System.Xml.Serialization.XmlElementAttribute("alias")]
         public string Alias {
             get {
                 return this.AliasField;
@@ -25,7 +26,7 @@ namespace GaldaLor.Filer.Fcp {
         /// <summary>
         /// The WWPN is kept as a string, so its text form passes through without parsing.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("wwpn")]
+        [System.Xml.Serialization.XmlElementAttribute("wwpn")]
         public string Wwpn {
             get {
                 return this.WwpnField;
@@ -48,15 +49,15 @@ namespace GaldaLor.Filer.Fcp {
     /// <para>
     /// "aliases": WWPN alias list.
     /// </para></summary>
-    [global::System.Xml.Serialization.XmlRootAttribute("results")]
+    [System.Xml.Serialization.XmlRootAttribute("results")]
     public partial class FcpWwpnaliasGetAliasInfoResult : GaldaLor.ApiResult {
         private GaldaLor.Filer.Fcp.AliasesInfo[] AliasesField;
         
         ///<summary>
         /// Gets/Sets Aliases
         ///</summary>
-        [global::System.Xml.Serialization.XmlArrayItem("aliases-info")]
-        [global::System.Xml.Serialization.XmlArray("aliases")]
+        [System.Xml.Serialization.XmlArrayItem("aliases-info")]
+        [System.Xml.Serialization.XmlArray("aliases")]
         public GaldaLor.Filer.Fcp.AliasesInfo[] Aliases {
             // Results are aliases-info items under the aliases wrapper. The attribute order above
             // does not affect the XML.

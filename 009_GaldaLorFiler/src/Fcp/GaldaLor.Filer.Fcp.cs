@@ -1,8 +1,9 @@
 namespace GaldaLor.Filer.Fcp {
+    using System = global::System;
     using global::System.Xml.Serialization;
     using GaldaLor;
 
-    [global::System.Xml.Serialization.XmlRootAttribute("fcp-wwpnalias-set")]
+    [System.Xml.Serialization.XmlRootAttribute("fcp-wwpnalias-set")]
     public partial class FcpWwpnaliasSet : GaldaLor.NaApi<GaldaLor.Filer.Fcp.FcpWwpnaliasSetResult> {
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ForceSpecified;
         /// <summary>
@@ -11,11 +12,11 @@ namespace GaldaLor.Filer.Fcp {
         /// </summary>
         private string aliasField;
 
-        private global::System.Nullable<bool> forceField;
+        private System.Nullable<bool> forceField;
 
         private string wwpnField;
         
-        [global::System.Xml.Serialization.XmlElementAttribute("alias")]
+        [System.Xml.Serialization.XmlElementAttribute("alias")]
         public string Alias {
             get {
                 return this.aliasField;
@@ -25,8 +26,8 @@ namespace GaldaLor.Filer.Fcp {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("force")]
-        public global::System.Nullable<bool> Force {
+        [System.Xml.Serialization.XmlElementAttribute("force")]
+        public System.Nullable<bool> Force {
             get {
                 return this.forceField;
             }
@@ -38,7 +39,7 @@ namespace GaldaLor.Filer.Fcp {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("wwpn")]
+        [System.Xml.Serialization.XmlElementAttribute("wwpn")]
         public string Wwpn {
             get {
                 return this.wwpnField;
@@ -49,7 +50,7 @@ namespace GaldaLor.Filer.Fcp {
         }
     }
     
-    [global::System.Xml.Serialization.XmlRootAttribute("results")]
+    [System.Xml.Serialization.XmlRootAttribute("results")]
     public class FcpWwpnaliasSetResult : GaldaLor.ApiResult {
     }
 
@@ -57,15 +58,15 @@ namespace GaldaLor.Filer.Fcp {
     /// One port name with its adapter. IsUsed has no specified flag and is simply null when is-used
     /// is missing from the reply.
     /// </summary>
-    [global::System.Xml.Serialization.XmlRootAttribute("fcp-port-name-info")]
+    [System.Xml.Serialization.XmlRootAttribute("fcp-port-name-info")]
     public class FcpPortNameInfo : GaldaLor.NaSerializable {
         private string fcpAdapterField;
 
-        private global::System.Nullable<bool> isUsedField;
+        private System.Nullable<bool> isUsedField;
 
         private string portNameField;
         
-        [global::System.Xml.Serialization.XmlElementAttribute("fcp-adapter")]
+        [System.Xml.Serialization.XmlElementAttribute("fcp-adapter")]
         public string FcpAdapter {
             get {
                 return this.fcpAdapterField;
@@ -75,8 +76,8 @@ namespace GaldaLor.Filer.Fcp {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("is-used")]
-        public global::System.Nullable<bool> IsUsed {
+        [System.Xml.Serialization.XmlElementAttribute("is-used")]
+        public System.Nullable<bool> IsUsed {
             get {
                 return this.isUsedField;
             }
@@ -85,7 +86,7 @@ namespace GaldaLor.Filer.Fcp {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("port-name")]
+        [System.Xml.Serialization.XmlElementAttribute("port-name")]
         public string PortName {
             get {
                 return this.portNameField;
@@ -100,11 +101,11 @@ namespace GaldaLor.Filer.Fcp {
     /// Ends the adapter topology list iteration named by Tag. The reply carries nothing beyond
     /// ApiResult.
     /// </summary>
-    [global::System.Xml.Serialization.XmlRootAttribute("fcp-adapter-topology-list-iter-end")]
+    [System.Xml.Serialization.XmlRootAttribute("fcp-adapter-topology-list-iter-end")]
     public class FcpAdapterTopologyListIterEnd : GaldaLor.NaApi<GaldaLor.Filer.Fcp.FcpAdapterTopologyListIterEndResult> {
         private string tagField;
         
-        [global::System.Xml.Serialization.XmlElementAttribute("tag")]
+        [System.Xml.Serialization.XmlElementAttribute("tag")]
         public string Tag {
             get {
                 return this.tagField;
@@ -115,7 +116,7 @@ namespace GaldaLor.Filer.Fcp {
         }
     }
     
-    [global::System.Xml.Serialization.XmlRootAttribute("results")]
+    [System.Xml.Serialization.XmlRootAttribute("results")]
     public class FcpAdapterTopologyListIterEndResult : GaldaLor.ApiResult {
     }
 }

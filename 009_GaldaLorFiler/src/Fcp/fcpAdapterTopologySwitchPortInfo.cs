@@ -3,7 +3,8 @@ using System.Xml;
 using System.Xml.Serialization;
 
 namespace GaldaLor.Filer.Fcp {
-    [global::System.Xml.Serialization.XmlRootAttribute("fcp-adapter-topology-switch-port-info", Namespace="", IsNullable=false)]
+    using System = global::System;
+    [System.Xml.Serialization.XmlRootAttribute("fcp-adapter-topology-switch-port-info", Namespace="", IsNullable=false)]
     public partial class FcpAdapterTopologySwitchPortInfo : NaSerializable {
         private FcpAdapterTopologyAttachedPortInfo[] FcpAdapterTopologyAttachedPortsField;
         private string PortNameField;
@@ -14,15 +15,15 @@ namespace GaldaLor.Filer.Fcp {
         /// Attached ports nest under fcp-adapter-topology-attached-ports; null when that wrapper is
         /// absent.
         /// </summary>
-        [global::System.Xml.Serialization.XmlArrayAttribute("fcp-adapter-topology-attached-ports", Namespace="")]
-        [global::System.Xml.Serialization.XmlArrayItemAttribute("fcp-adapter-topology-attached-port-info", Namespace="")]
+        [System.Xml.Serialization.XmlArrayAttribute("fcp-adapter-topology-attached-ports", Namespace="")]
+        [System.Xml.Serialization.XmlArrayItemAttribute("fcp-adapter-topology-attached-port-info", Namespace="")]
         public FcpAdapterTopologyAttachedPortInfo[] FcpAdapterTopologyAttachedPorts
         {
             get { return FcpAdapterTopologyAttachedPortsField; }
             set { FcpAdapterTopologyAttachedPortsField = value; }
         }
     
-        [global::System.Xml.Serialization.XmlElement("port-name", typeof(string))]
+        [System.Xml.Serialization.XmlElement("port-name", typeof(string))]
         public string PortName
         {
             get { return PortNameField; }
@@ -32,7 +33,7 @@ namespace GaldaLor.Filer.Fcp {
         /// <summary>
         /// Port number is long?, so values beyond int range still read back.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElement("port-number")]
+        [System.Xml.Serialization.XmlElement("port-number")]
         public long? PortNumber
         {
             get { return PortNumberField; }
@@ -42,14 +43,14 @@ namespace GaldaLor.Filer.Fcp {
         /// <summary>
         /// State and type stay text with no enum mapping, so unknown values are kept as received.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElement("port-state", typeof(string))]
+        [System.Xml.Serialization.XmlElement("port-state", typeof(string))]
         public string PortState
         {
             get { return PortStateField; }
             set { PortStateField = value; }
         }
     
-        [global::System.Xml.Serialization.XmlElement("port-type", typeof(string))]
+        [System.Xml.Serialization.XmlElement("port-type", typeof(string))]
         public string PortType
         {
             get { return PortTypeField; }

@@ -3,13 +3,14 @@ using System.Xml;
 using System.Xml.Serialization;
 
 namespace GaldaLor.Filer.Fcp {
-    [global::System.Xml.Serialization.XmlRootAttribute("portname-alias-name", Namespace="", IsNullable=false)]
+    using System = global::System;
+    [System.Xml.Serialization.XmlRootAttribute("portname-alias-name", Namespace="", IsNullable=false)]
     public partial class PortnameAliasName : NaSerializable {
         private string PortnameAliasField;
         /// <summary>
         /// Single alias held as text; null omits the portname-alias element.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElement("portname-alias", typeof(string))]
+        [System.Xml.Serialization.XmlElement("portname-alias", typeof(string))]
         public string PortnameAlias
         {
             get { return PortnameAliasField; }

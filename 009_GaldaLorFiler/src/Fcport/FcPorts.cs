@@ -1,8 +1,9 @@
 namespace GaldaLor.Filer.Fcport {
+    using System = global::System;
     using global::System.Xml.Serialization;
     
     
-    [global::System.Xml.Serialization.XmlRootAttribute("fc-ports", Namespace="", IsNullable=false)]
+    [System.Xml.Serialization.XmlRootAttribute("fc-ports", Namespace="", IsNullable=false)]
     public partial class FcPorts : global::GaldaLor.NaSerializable {
         private string PortNumberField;
         private string PortTypeField;
@@ -14,7 +15,7 @@ namespace GaldaLor.Filer.Fcport {
         /// strings with no checks: a null leaves its element out of the XML, while an empty string
         /// still writes an empty element.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("port-number", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [System.Xml.Serialization.XmlElementAttribute("port-number", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public string PortNumber {
             get {
                 return this.PortNumberField;
@@ -24,7 +25,7 @@ namespace GaldaLor.Filer.Fcport {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("port-type", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [System.Xml.Serialization.XmlElementAttribute("port-type", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public string PortType {
             get {
                 return this.PortTypeField;
@@ -34,7 +35,7 @@ namespace GaldaLor.Filer.Fcport {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("switch-name", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [System.Xml.Serialization.XmlElementAttribute("switch-name", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public string SwitchName {
             get {
                 return this.SwitchNameField;
@@ -44,7 +45,7 @@ namespace GaldaLor.Filer.Fcport {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("switch-wwn", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [System.Xml.Serialization.XmlElementAttribute("switch-wwn", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public string SwitchWwn {
             get {
                 return this.SwitchWwnField;

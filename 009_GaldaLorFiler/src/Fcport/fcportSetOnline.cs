@@ -3,13 +3,14 @@ using System.Xml;
 using System.Xml.Serialization;
 
 namespace GaldaLor.Filer.Fcport {
-    [global::System.Xml.Serialization.XmlRootAttribute("fcport-set-online", Namespace="", IsNullable=false)]
+    using System = global::System;
+    [System.Xml.Serialization.XmlRootAttribute("fcport-set-online", Namespace="", IsNullable=false)]
     public partial class FcportSetOnline : NaApi<FcportSetOnlineResult> {
         private string AdapterNameField;
         /// <summary>
         /// Adapter name is sent as given; nothing here rejects null or empty values.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElement("adapter-name", typeof(string))]
+        [System.Xml.Serialization.XmlElement("adapter-name", typeof(string))]
         public string AdapterName
         {
             get { return AdapterNameField; }
@@ -17,7 +18,7 @@ namespace GaldaLor.Filer.Fcport {
         }
     }
 
-    [global::System.Xml.Serialization.XmlRootAttribute("results", Namespace="", IsNullable=false)]
+    [System.Xml.Serialization.XmlRootAttribute("results", Namespace="", IsNullable=false)]
     public class FcportSetOnlineResult : ApiResult {
     }
 }

@@ -2,10 +2,11 @@
 
 namespace GaldaLor.Filer.File
 {
+    using System = global::System;
     using GaldaLor;
 	
 	
-    [global::System.Xml.Serialization.XmlRoot("file-get-fingerprint")]
+    [System.Xml.Serialization.XmlRoot("file-get-fingerprint")]
     public partial class FileGetFingerprint : NaApi<FileGetFingerprintResult>
     {
         private string FingerprintAlgorithmField;
@@ -15,7 +16,7 @@ namespace GaldaLor.Filer.File
         /// Algorithm, scope and path are free strings, and none is checked here. Any that is null
         /// is omitted from the request.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElement("fingerprint-algorithm")]
+        [System.Xml.Serialization.XmlElement("fingerprint-algorithm")]
         public string FingerprintAlgorithm
         {
             get
@@ -28,7 +29,7 @@ namespace GaldaLor.Filer.File
             }
         }
         
-        [global::System.Xml.Serialization.XmlElement("fingerprint-scope")]
+        [System.Xml.Serialization.XmlElement("fingerprint-scope")]
         public string FingerprintScope
         {
             get
@@ -41,7 +42,7 @@ namespace GaldaLor.Filer.File
             }
         }
         
-        [global::System.Xml.Serialization.XmlElement("path")]
+        [System.Xml.Serialization.XmlElement("path")]
         public string Path
         {
             get
@@ -58,7 +59,7 @@ namespace GaldaLor.Filer.File
     ///<summary>
     ///  The result of executing file-get-fingerprint
     ///</summary>
-    [global::System.Xml.Serialization.XmlRoot("results")]
+    [System.Xml.Serialization.XmlRoot("results")]
     public partial class FileGetFingerprintResult : GaldaLor.ApiResult
     {
         private FingerprintInfo FingerprintField;
@@ -66,7 +67,7 @@ namespace GaldaLor.Filer.File
         /// A single nested fingerprint element becomes one FingerprintInfo. If the reply lacks it,
         /// Fingerprint is null, so check before reading its members.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElement("fingerprint")]
+        [System.Xml.Serialization.XmlElement("fingerprint")]
         public FingerprintInfo Fingerprint
         {
             get

@@ -4,6 +4,7 @@ using System.IO;
 
 
 namespace GaldaLor.Filer.File {
+    using System = global::System;
     /// <remarks/>
     [XmlRoot("results")]
     public partial class FileGetSpaceReservationInfoResult : ApiResult {
@@ -13,11 +14,11 @@ namespace GaldaLor.Filer.File {
         /// Both flags are nullable with no Specified pair. Null means the element was absent, which
         /// differs from false.
         /// </summary>
-        private global::System.Nullable<bool> IsFillEnabledField;
+        private System.Nullable<bool> IsFillEnabledField;
         
         /// <remarks/>
-        [global::System.Xml.Serialization.XmlElementAttribute("is-fill-enabled")]
-        public global::System.Nullable<bool> IsFillEnabled {
+        [System.Xml.Serialization.XmlElementAttribute("is-fill-enabled")]
+        public System.Nullable<bool> IsFillEnabled {
             get {
                 return this.IsFillEnabledField;
             }
@@ -26,11 +27,11 @@ namespace GaldaLor.Filer.File {
             }
         }
         
-        private global::System.Nullable<bool> IsOverwriteEnabledField;
+        private System.Nullable<bool> IsOverwriteEnabledField;
         
         /// <remarks/>
-        [global::System.Xml.Serialization.XmlElementAttribute("is-overwrite-enabled")]
-        public global::System.Nullable<bool> IsOverwriteEnabled {
+        [System.Xml.Serialization.XmlElementAttribute("is-overwrite-enabled")]
+        public System.Nullable<bool> IsOverwriteEnabled {
             get {
                 return this.IsOverwriteEnabledField;
             }

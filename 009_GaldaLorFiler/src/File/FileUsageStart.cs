@@ -1,7 +1,8 @@
 using System;
 
 namespace GaldaLor.Filer.File {
-  [global::System.Xml.Serialization.XmlRootAttribute("file-usage-start")]
+  using System = global::System;
+  [System.Xml.Serialization.XmlRootAttribute("file-usage-start")]
   public partial class FileUsageStart : NaApi<FileUsageStartResult> {
     private global::System.Nullable<decimal> LengthField;
     [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool LengthSpecified;
@@ -13,8 +14,8 @@ namespace GaldaLor.Filer.File {
     /// Decimal allows offsets and lengths beyond the long range; assigning either one, null
     /// included, sets its Specified flag so the element is written.
     /// </summary>
-    [global::System.Xml.Serialization.XmlElementAttribute("length")]
-    public global::System.Nullable<decimal> Length {
+    [System.Xml.Serialization.XmlElementAttribute("length")]
+    public System.Nullable<decimal> Length {
       get {
 	return this.LengthField;
       }
@@ -24,8 +25,8 @@ namespace GaldaLor.Filer.File {
       }
     }
     
-    [global::System.Xml.Serialization.XmlElementAttribute("path")]
-    public global::System.String Path {
+    [System.Xml.Serialization.XmlElementAttribute("path")]
+    public System.String Path {
       get {
 	return this.PathField;
       }
@@ -34,8 +35,8 @@ namespace GaldaLor.Filer.File {
       }
     }
     
-    [global::System.Xml.Serialization.XmlElementAttribute("start-offset")]
-    public global::System.Nullable<decimal> StartOffset {
+    [System.Xml.Serialization.XmlElementAttribute("start-offset")]
+    public System.Nullable<decimal> StartOffset {
       get {
 	return this.StartOffsetField;
       }

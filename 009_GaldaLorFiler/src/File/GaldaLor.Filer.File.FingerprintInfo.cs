@@ -1,4 +1,5 @@
 namespace GaldaLor.Filer.File {
+    using System = global::System;
     using global::System.Xml;
     using GaldaLor;
     
@@ -129,7 +130,7 @@ namespace GaldaLor.Filer.File {
     /// "volume-uuid": Has the UUID of the volume.
     /// </para>
     /// </summary>
-    [global::System.Xml.Serialization.XmlRootAttribute("fingerprint-info")]
+    [System.Xml.Serialization.XmlRootAttribute("fingerprint-info")]
     public partial class  FingerprintInfo : GaldaLor.NaSerializable {
         private string AggregateUuidField;
         private string FilerIdField;
@@ -165,7 +166,7 @@ namespace GaldaLor.Filer.File {
         ///<summary>
         ///Gets/Sets AggregateUuid
         ///</summary>
-        [global::System.Xml.Serialization.XmlElement("aggregate-uuid")]
+        [System.Xml.Serialization.XmlElement("aggregate-uuid")]
         public string AggregateUuid  {
             // UUIDs are kept as strings, so letter case and dash layout are preserved as sent.
             // Compare them as text, not as Guid values.
@@ -181,7 +182,7 @@ namespace GaldaLor.Filer.File {
         ///<summary>
         ///Gets/Sets FilerId
         ///</summary>
-        [global::System.Xml.Serialization.XmlElement("filer-id")]
+        [System.Xml.Serialization.XmlElement("filer-id")]
         public string FilerId  {
             // The filer id is a string, not a number, so ids with leading zeros or non-digit
             // characters survive a round trip.
@@ -197,7 +198,7 @@ namespace GaldaLor.Filer.File {
         ///<summary>
         ///Gets/Sets FilerName
         ///</summary>
-        [global::System.Xml.Serialization.XmlElement("filer-name")]
+        [System.Xml.Serialization.XmlElement("filer-name")]
         public string FilerName  {
             get {
                 return this.FilerNameField;
@@ -211,7 +212,7 @@ namespace GaldaLor.Filer.File {
         ///<summary>
         ///Gets/Sets FingerprintAlgorithm
         ///</summary>
-        [global::System.Xml.Serialization.XmlElement("fingerprint-algorithm")]
+        [System.Xml.Serialization.XmlElement("fingerprint-algorithm")]
         public string FingerprintAlgorithm  {
             // The algorithm name is free text. Nothing here limits it to a known set of values.
             get {
@@ -226,8 +227,8 @@ namespace GaldaLor.Filer.File {
         ///<summary>
         ///Gets/Sets FingerprintEndTime
         ///</summary>
-        [global::System.Xml.Serialization.XmlElement("fingerprint-end-time")]
-        public global::System.Nullable<decimal> FingerprintEndTime  {
+        [System.Xml.Serialization.XmlElement("fingerprint-end-time")]
+        public System.Nullable<decimal> FingerprintEndTime  {
             // Raw times are decimal rather than long, so fractional values and values past the
             // 32-bit range, such as 4294967296, parse without overflow. The formatted string twins
             // are separate elements and are not derived from these numbers.
@@ -243,7 +244,7 @@ namespace GaldaLor.Filer.File {
         ///<summary>
         ///Gets/Sets FingerprintInputPath
         ///</summary>
-        [global::System.Xml.Serialization.XmlElement("fingerprint-input-path")]
+        [System.Xml.Serialization.XmlElement("fingerprint-input-path")]
         public string FingerprintInputPath  {
             get {
                 return this.FingerprintInputPathField;
@@ -257,7 +258,7 @@ namespace GaldaLor.Filer.File {
         ///<summary>
         ///Gets/Sets FingerprintScope
         ///</summary>
-        [global::System.Xml.Serialization.XmlElement("fingerprint-scope")]
+        [System.Xml.Serialization.XmlElement("fingerprint-scope")]
         public string FingerprintScope  {
             // Scope is plain text. No enum constrains it, so unexpected values pass through.
             get {
@@ -272,8 +273,8 @@ namespace GaldaLor.Filer.File {
         ///<summary>
         ///Gets/Sets FingerprintStartTime
         ///</summary>
-        [global::System.Xml.Serialization.XmlElement("fingerprint-start-time")]
-        public global::System.Nullable<decimal> FingerprintStartTime  {
+        [System.Xml.Serialization.XmlElement("fingerprint-start-time")]
+        public System.Nullable<decimal> FingerprintStartTime  {
             // Start and end times are independent fields. Nothing here checks that the start is
             // not after the end.
             get {
@@ -288,7 +289,7 @@ namespace GaldaLor.Filer.File {
         ///<summary>
         ///Gets/Sets FingerprintVersion
         ///</summary>
-        [global::System.Xml.Serialization.XmlElement("fingerprint-version")]
+        [System.Xml.Serialization.XmlElement("fingerprint-version")]
         public string FingerprintVersion  {
             // The version is text, so plain string comparison does not give numeric order: "10"
             // sorts before "9".
@@ -304,7 +305,7 @@ namespace GaldaLor.Filer.File {
         ///<summary>
         ///Gets/Sets FormattedFingerprintEndTime
         ///</summary>
-        [global::System.Xml.Serialization.XmlElement("formatted-fingerprint-end-time")]
+        [System.Xml.Serialization.XmlElement("formatted-fingerprint-end-time")]
         public string FormattedFingerprintEndTime  {
             // Formatted times are display strings and are never parsed into DateTime, so the
             // time-zone suffix stays as received.
@@ -320,7 +321,7 @@ namespace GaldaLor.Filer.File {
         ///<summary>
         ///Gets/Sets FormattedFingerprintStartTime
         ///</summary>
-        [global::System.Xml.Serialization.XmlElement("formatted-fingerprint-start-time")]
+        [System.Xml.Serialization.XmlElement("formatted-fingerprint-start-time")]
         public string FormattedFingerprintStartTime  {
             get {
                 return this.FormattedFingerprintStartTimeField;
@@ -334,7 +335,7 @@ namespace GaldaLor.Filer.File {
         ///<summary>
         ///Gets/Sets FormattedSnaplockSystemComplianceClock
         ///</summary>
-        [global::System.Xml.Serialization.XmlElement("formatted-snaplock-system-compliance-clock")]
+        [System.Xml.Serialization.XmlElement("formatted-snaplock-system-compliance-clock")]
         public string FormattedSnaplockSystemComplianceClock  {
             // The formatted system and volume clocks are separate strings, and neither is computed
             // from the decimal clock members here.
@@ -350,7 +351,7 @@ namespace GaldaLor.Filer.File {
         ///<summary>
         ///Gets/Sets FormattedSnaplockVolumeComplianceClock
         ///</summary>
-        [global::System.Xml.Serialization.XmlElement("formatted-snaplock-volume-compliance-clock")]
+        [System.Xml.Serialization.XmlElement("formatted-snaplock-volume-compliance-clock")]
         public string FormattedSnaplockVolumeComplianceClock  {
             get {
                 return this.FormattedSnaplockVolumeComplianceClockField;
@@ -364,7 +365,7 @@ namespace GaldaLor.Filer.File {
         ///<summary>
         ///Gets/Sets FormattedVolumeExpiryDate
         ///</summary>
-        [global::System.Xml.Serialization.XmlElement("formatted-volume-expiry-date")]
+        [System.Xml.Serialization.XmlElement("formatted-volume-expiry-date")]
         public string FormattedVolumeExpiryDate  {
             // This formatted date sorts correctly as plain text because its fields run from year
             // down to day in fixed widths.
@@ -380,8 +381,8 @@ namespace GaldaLor.Filer.File {
         ///<summary>
         ///Gets/Sets IsVolumeExpiryDateWraparound
         ///</summary>
-        [global::System.Xml.Serialization.XmlElement("is-volume-expiry-date-wraparound")]
-        public global::System.Nullable<bool> IsVolumeExpiryDateWraparound  {
+        [System.Xml.Serialization.XmlElement("is-volume-expiry-date-wraparound")]
+        public System.Nullable<bool> IsVolumeExpiryDateWraparound  {
             get {
                 return this.IsVolumeExpiryDateWraparoundField;
             }
@@ -397,8 +398,8 @@ namespace GaldaLor.Filer.File {
         ///<summary>
         ///Gets/Sets MetadataFiles
         ///</summary>
-        [global::System.Xml.Serialization.XmlArray("metadata-files")]
-        [global::System.Xml.Serialization.XmlArrayItem("file-fingerprint-info")]
+        [System.Xml.Serialization.XmlArray("metadata-files")]
+        [System.Xml.Serialization.XmlArrayItem("file-fingerprint-info")]
         public GaldaLor.Filer.File.FileFingerprintInfo[] MetadataFiles  {
             // Per-file fingerprints arrive as file-fingerprint-info items inside metadata-files.
             // Check for null before iterating.
@@ -414,7 +415,7 @@ namespace GaldaLor.Filer.File {
         ///<summary>
         ///Gets/Sets SnaplockLicense
         ///</summary>
-        [global::System.Xml.Serialization.XmlElement("snaplock-license")]
+        [System.Xml.Serialization.XmlElement("snaplock-license")]
         public string SnaplockLicense  {
             // License presence is a string rather than a bool, so the exact token sent must be
             // compared instead of parsed.
@@ -430,8 +431,8 @@ namespace GaldaLor.Filer.File {
         ///<summary>
         ///Gets/Sets SnaplockSystemComplianceClock
         ///</summary>
-        [global::System.Xml.Serialization.XmlElement("snaplock-system-compliance-clock")]
-        public global::System.Nullable<decimal> SnaplockSystemComplianceClock  {
+        [System.Xml.Serialization.XmlElement("snaplock-system-compliance-clock")]
+        public System.Nullable<decimal> SnaplockSystemComplianceClock  {
             get {
                 return this.SnaplockSystemComplianceClockField;
             }
@@ -448,8 +449,8 @@ namespace GaldaLor.Filer.File {
         ///<summary>
         ///Gets/Sets SnaplockVolumeComplianceClock
         ///</summary>
-        [global::System.Xml.Serialization.XmlElement("snaplock-volume-compliance-clock")]
-        public global::System.Nullable<decimal> SnaplockVolumeComplianceClock  {
+        [System.Xml.Serialization.XmlElement("snaplock-volume-compliance-clock")]
+        public System.Nullable<decimal> SnaplockVolumeComplianceClock  {
             get {
                 return this.SnaplockVolumeComplianceClockField;
             }
@@ -465,7 +466,7 @@ namespace GaldaLor.Filer.File {
         ///<summary>
         ///Gets/Sets VolumeContainingAggregate
         ///</summary>
-        [global::System.Xml.Serialization.XmlElement("volume-containing-aggregate")]
+        [System.Xml.Serialization.XmlElement("volume-containing-aggregate")]
         public string VolumeContainingAggregate  {
             // Read from volume-containing-aggregate, independent of VolumeName. The two are never
             // cross-checked here.
@@ -481,8 +482,8 @@ namespace GaldaLor.Filer.File {
         ///<summary>
         ///Gets/Sets VolumeExpiryDate
         ///</summary>
-        [global::System.Xml.Serialization.XmlElement("volume-expiry-date")]
-        public global::System.Nullable<decimal> VolumeExpiryDate  {
+        [System.Xml.Serialization.XmlElement("volume-expiry-date")]
+        public System.Nullable<decimal> VolumeExpiryDate  {
             // A value of 0 and an absent element stay distinct. A 0 is stored as 0, while absence
             // leaves the nullable untouched.
             get {
@@ -500,7 +501,7 @@ namespace GaldaLor.Filer.File {
         ///<summary>
         ///Gets/Sets VolumeName
         ///</summary>
-        [global::System.Xml.Serialization.XmlElement("volume-name")]
+        [System.Xml.Serialization.XmlElement("volume-name")]
         public string VolumeName  {
             get {
                 return this.VolumeNameField;
@@ -514,7 +515,7 @@ namespace GaldaLor.Filer.File {
         ///<summary>
         ///Gets/Sets VolumeSnaplockType
         ///</summary>
-        [global::System.Xml.Serialization.XmlElement("volume-snaplock-type")]
+        [System.Xml.Serialization.XmlElement("volume-snaplock-type")]
         public string VolumeSnaplockType  {
             // SnapLock type and volume type are separate strings, and neither is validated against
             // the other.
@@ -530,7 +531,7 @@ namespace GaldaLor.Filer.File {
         ///<summary>
         ///Gets/Sets VolumeType
         ///</summary>
-        [global::System.Xml.Serialization.XmlElement("volume-type")]
+        [System.Xml.Serialization.XmlElement("volume-type")]
         public string VolumeType  {
             get {
                 return this.VolumeTypeField;
@@ -544,7 +545,7 @@ namespace GaldaLor.Filer.File {
         ///<summary>
         ///Gets/Sets VolumeUuid
         ///</summary>
-        [global::System.Xml.Serialization.XmlElement("volume-uuid")]
+        [System.Xml.Serialization.XmlElement("volume-uuid")]
         public string VolumeUuid  {
             // The volume UUID is text, like AggregateUuid. Compare with ordinal string rules to
             // avoid culture effects.

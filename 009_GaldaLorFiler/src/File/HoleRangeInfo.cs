@@ -4,6 +4,7 @@ using System.IO;
 
 
 namespace GaldaLor.Filer.File {
+    using System = global::System;
     /// <remarks/>
     [XmlRoot("hole-range-info")]
     public partial class HoleRangeInfo : NaSerializable {
@@ -12,7 +13,7 @@ namespace GaldaLor.Filer.File {
         
         /// <remarks/>
         [XmlElement("hole-size")]
-        public global::System.Nullable<decimal> HoleSize {
+        public System.Nullable<decimal> HoleSize {
             // Read as an offset and length, a hole starting at 4096 with size 8192 ends just
             // before 12288.
             get {
@@ -25,7 +26,7 @@ namespace GaldaLor.Filer.File {
         
         /// <remarks/>
         [XmlElement("hole-start")]
-        public global::System.Nullable<decimal> HoleStart {
+        public System.Nullable<decimal> HoleStart {
             get {
                 return this.HoleStartField;
             }

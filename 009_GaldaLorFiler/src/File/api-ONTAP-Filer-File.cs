@@ -1,18 +1,19 @@
 namespace GaldaLor.Filer.File {
+    using System = global::System;
     using global::System.Xml.Serialization;
     
     /// <remarks/>
-    [global::System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "2.0.50727.3038")]
-    [global::System.SerializableAttribute()]
-    [global::System.ComponentModel.DesignerCategoryAttribute("code")]
-    [global::System.Xml.Serialization.XmlRootAttribute("file-truncate-file", Namespace="", IsNullable=false)]
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "2.0.50727.3038")]
+    [System.SerializableAttribute()]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    [System.Xml.Serialization.XmlRootAttribute("file-truncate-file", Namespace="", IsNullable=false)]
     public partial class FileTruncateFile : GaldaLor.NaApi<GaldaLor.Filer.File.FileTruncateFileResult> {
         private string PathField;
         private global::System.Nullable<decimal> SizeField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool SizeSpecified;
         
         /// <remarks/>
-        [global::System.Xml.Serialization.XmlElementAttribute("path")]
+        [System.Xml.Serialization.XmlElementAttribute("path")]
         public string Path {
             get {
                 return this.PathField;
@@ -23,8 +24,8 @@ namespace GaldaLor.Filer.File {
         }
 
         /// <remarks/>
-        [global::System.Xml.Serialization.XmlElementAttribute("size")]
-        public global::System.Nullable<decimal> Size {
+        [System.Xml.Serialization.XmlElementAttribute("size")]
+        public System.Nullable<decimal> Size {
             get {
                 return this.SizeField;
             }
@@ -36,23 +37,23 @@ namespace GaldaLor.Filer.File {
     }
 
     /// <remarks/>
-    [global::System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "2.0.50727.3038")]
-    [global::System.SerializableAttribute()]
-    [global::System.ComponentModel.DesignerCategoryAttribute("code")]
-    [global::System.Xml.Serialization.XmlRootAttribute("results", Namespace="", IsNullable=false)]
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "2.0.50727.3038")]
+    [System.SerializableAttribute()]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    [System.Xml.Serialization.XmlRootAttribute("results", Namespace="", IsNullable=false)]
     public partial class FileTruncateFileResult : GaldaLor.ApiResult {
     }
 
     /// <remarks/>
-    [global::System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "2.0.50727.3038")]
-    [global::System.SerializableAttribute()]
-    [global::System.ComponentModel.DesignerCategoryAttribute("code")]
-    [global::System.Xml.Serialization.XmlRootAttribute("file-read-symlink", Namespace="", IsNullable=false)]
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "2.0.50727.3038")]
+    [System.SerializableAttribute()]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    [System.Xml.Serialization.XmlRootAttribute("file-read-symlink", Namespace="", IsNullable=false)]
     public partial class FileReadSymlink : GaldaLor.NaApi<GaldaLor.Filer.File.FileReadSymlinkResult> {
         private string PathField;
         
         /// <remarks/>
-        [global::System.Xml.Serialization.XmlElementAttribute("path")]
+        [System.Xml.Serialization.XmlElementAttribute("path")]
         public string Path {
             get {
                 return this.PathField;
@@ -64,15 +65,15 @@ namespace GaldaLor.Filer.File {
     }
 
     /// <remarks/>
-    [global::System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "2.0.50727.3038")]
-    [global::System.SerializableAttribute()]
-    [global::System.ComponentModel.DesignerCategoryAttribute("code")]
-    [global::System.Xml.Serialization.XmlRootAttribute("results", Namespace="", IsNullable=false)]
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "2.0.50727.3038")]
+    [System.SerializableAttribute()]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    [System.Xml.Serialization.XmlRootAttribute("results", Namespace="", IsNullable=false)]
     public partial class FileReadSymlinkResult : GaldaLor.ApiResult {
         private string SymlinkField;
         
         /// <remarks/>
-        [global::System.Xml.Serialization.XmlElementAttribute("symlink")]
+        [System.Xml.Serialization.XmlElementAttribute("symlink")]
         public string Symlink {
             get {
                 return this.SymlinkField;
@@ -84,17 +85,17 @@ namespace GaldaLor.Filer.File {
     }
 
     /// <remarks/>
-    [global::System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "2.0.50727.3038")]
-    [global::System.SerializableAttribute()]
-    [global::System.ComponentModel.DesignerCategoryAttribute("code")]
-    [global::System.Xml.Serialization.XmlRootAttribute("file-punch-hole", Namespace="", IsNullable=false)]
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "2.0.50727.3038")]
+    [System.SerializableAttribute()]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    [System.Xml.Serialization.XmlRootAttribute("file-punch-hole", Namespace="", IsNullable=false)]
     public partial class FilePunchHole : GaldaLor.NaApi<GaldaLor.Filer.File.FilePunchHoleResult> {
         private GaldaLor.Filer.File.HoleRangeInfo[] HoleInfoField;
         private string PathField;
         
         /// <remarks/>
-        [global::System.Xml.Serialization.XmlArrayAttribute("hole-info")]
-        [global::System.Xml.Serialization.XmlArrayItemAttribute("hole-range-info")]
+        [System.Xml.Serialization.XmlArrayAttribute("hole-info")]
+        [System.Xml.Serialization.XmlArrayItemAttribute("hole-range-info")]
         public GaldaLor.Filer.File.HoleRangeInfo[] HoleInfo {
             get {
                 return this.HoleInfoField;
@@ -105,7 +106,7 @@ namespace GaldaLor.Filer.File {
         }
         
         /// <remarks/>
-        [global::System.Xml.Serialization.XmlElementAttribute("path")]
+        [System.Xml.Serialization.XmlElementAttribute("path")]
         public string Path {
             get {
                 return this.PathField;
@@ -117,10 +118,10 @@ namespace GaldaLor.Filer.File {
     }
 
     /// <remarks/>
-    [global::System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "2.0.50727.3038")]
-    [global::System.SerializableAttribute()]
-    [global::System.ComponentModel.DesignerCategoryAttribute("code")]
-    [global::System.Xml.Serialization.XmlRootAttribute("results", Namespace="", IsNullable=false)]
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "2.0.50727.3038")]
+    [System.SerializableAttribute()]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    [System.Xml.Serialization.XmlRootAttribute("results", Namespace="", IsNullable=false)]
     public partial class FilePunchHoleResult : GaldaLor.ApiResult {
     }
 }

@@ -3,13 +3,14 @@ using System.Xml;
 using System.Xml.Serialization;
 
 namespace GaldaLor.Filer.File {
-    [global::System.Xml.Serialization.XmlRootAttribute("file-list-directory-iter-end", Namespace="", IsNullable=false)]
+    using System = global::System;
+    [System.Xml.Serialization.XmlRootAttribute("file-list-directory-iter-end", Namespace="", IsNullable=false)]
     public partial class FileListDirectoryIterEnd : NaApi<FileListDirectoryIterEndResult> {
         private string TagField;
         /// <summary>
         /// Tag is sent as given; nothing here rejects null or empty values.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElement("tag", typeof(string))]
+        [System.Xml.Serialization.XmlElement("tag", typeof(string))]
         public string Tag
         {
             get { return TagField; }
@@ -17,7 +18,7 @@ namespace GaldaLor.Filer.File {
         }
     }
 
-    [global::System.Xml.Serialization.XmlRootAttribute("results", Namespace="", IsNullable=false)]
+    [System.Xml.Serialization.XmlRootAttribute("results", Namespace="", IsNullable=false)]
     public class FileListDirectoryIterEndResult : ApiResult {
     }
 }

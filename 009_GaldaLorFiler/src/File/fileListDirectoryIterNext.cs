@@ -3,14 +3,15 @@ using System.Xml;
 using System.Xml.Serialization;
 
 namespace GaldaLor.Filer.File {
-    [global::System.Xml.Serialization.XmlRootAttribute("file-list-directory-iter-next", Namespace="", IsNullable=false)]
+    using System = global::System;
+    [System.Xml.Serialization.XmlRootAttribute("file-list-directory-iter-next", Namespace="", IsNullable=false)]
     public partial class FileListDirectoryIterNext : NaApi<FileListDirectoryIterNextResult> {
         private long? MaximumField;
         private string TagField;
         /// <summary>
         /// Maximum and Records are long? rather than int, so counts above 2,147,483,647 still fit.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElement("maximum")]
+        [System.Xml.Serialization.XmlElement("maximum")]
         public long? Maximum
         {
             get { return MaximumField; }
@@ -20,7 +21,7 @@ namespace GaldaLor.Filer.File {
         /// <summary>
         /// Tag is sent back as given; nothing here checks it.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElement("tag", typeof(string))]
+        [System.Xml.Serialization.XmlElement("tag", typeof(string))]
         public string Tag
         {
             get { return TagField; }
@@ -28,22 +29,22 @@ namespace GaldaLor.Filer.File {
         }
     }
 
-    [global::System.Xml.Serialization.XmlRootAttribute("results", Namespace="", IsNullable=false)]
+    [System.Xml.Serialization.XmlRootAttribute("results", Namespace="", IsNullable=false)]
     public partial class FileListDirectoryIterNextResult : ApiResult {
         private FileInfo[] FilesField;
         private long? RecordsField;
         /// <summary>
         /// Read from file-info items under files; null when the reply lacks the wrapper.
         /// </summary>
-        [global::System.Xml.Serialization.XmlArrayAttribute("files", Namespace="")]
-        [global::System.Xml.Serialization.XmlArrayItemAttribute("file-info", Namespace="")]
+        [System.Xml.Serialization.XmlArrayAttribute("files", Namespace="")]
+        [System.Xml.Serialization.XmlArrayItemAttribute("file-info", Namespace="")]
         public FileInfo[] Files
         {
             get { return FilesField; }
             set { FilesField = value; }
         }
     
-        [global::System.Xml.Serialization.XmlElement("records")]
+        [System.Xml.Serialization.XmlElement("records")]
         public long? Records
         {
             get { return RecordsField; }

@@ -2,10 +2,11 @@
 
 namespace GaldaLor.Filer.Flash
 {
+    using System = global::System;
     using GaldaLor;
 	
 	
-    [global::System.Xml.Serialization.XmlRoot("flash-get-thresholds")]
+    [System.Xml.Serialization.XmlRoot("flash-get-thresholds")]
     public partial class FlashGetThresholds : NaApi<FlashGetThresholdsResult>
     {
         private string ProfileField;
@@ -26,7 +27,7 @@ namespace GaldaLor.Filer.Flash
     ///<summary>
     ///  The result of executing flash-get-thresholds
     ///</summary>
-    [global::System.Xml.Serialization.XmlRoot("results")]
+    [System.Xml.Serialization.XmlRoot("results")]
     public partial class FlashGetThresholdsResult : GaldaLor.ApiResult
     {
         private FlashThresholdProfile[] FlashThresholdProfileField;
@@ -34,8 +35,8 @@ namespace GaldaLor.Filer.Flash
         /// The wrapper and the item share the name flash-threshold-profile, so the reply nests it
         /// twice. Each inner flash-threshold-profile becomes one array item.
         /// </summary>
-        [global::System.Xml.Serialization.XmlArrayItem("flash-threshold-profile")]
-        [global::System.Xml.Serialization.XmlArray("flash-threshold-profile")]
+        [System.Xml.Serialization.XmlArrayItem("flash-threshold-profile")]
+        [System.Xml.Serialization.XmlArray("flash-threshold-profile")]
         public FlashThresholdProfile[] FlashThresholdProfile
         {
             get

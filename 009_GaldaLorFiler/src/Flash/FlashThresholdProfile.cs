@@ -1,8 +1,9 @@
 using System;
 
 namespace GaldaLor.Filer.Flash {
+    using System = global::System;
     using GaldaLor.Filer.Flash;
-  [global::System.Xml.Serialization.XmlRootAttribute("flash-threshold-profile")]
+  [System.Xml.Serialization.XmlRootAttribute("flash-threshold-profile")]
   public partial class FlashThresholdProfile : NaSerializable {
 	 private GaldaLor.Filer.Flash.FlashThreshold[] FlashThresholdField;
 	 private global::System.String ProfileField;
@@ -11,8 +12,8 @@ namespace GaldaLor.Filer.Flash {
 	 /// The wrapper and the items are both named flash-threshold, which gives nested
 	 /// flash-threshold elements; renaming either side stops the XML from matching.
 	 /// </summary>
-	 [global::System.Xml.Serialization.XmlArrayAttribute("flash-threshold")]
-	 [global::System.Xml.Serialization.XmlArrayItemAttribute("flash-threshold")]
+	 [System.Xml.Serialization.XmlArrayAttribute("flash-threshold")]
+	 [System.Xml.Serialization.XmlArrayItemAttribute("flash-threshold")]
         public GaldaLor.Filer.Flash.FlashThreshold[] FlashThreshold {
             get {
               return this.FlashThresholdField;
@@ -22,8 +23,8 @@ namespace GaldaLor.Filer.Flash {
             }
         }
 
-	 [global::System.Xml.Serialization.XmlElementAttribute("profile")]
-        public global::System.String Profile {
+	 [System.Xml.Serialization.XmlElementAttribute("profile")]
+        public System.String Profile {
             get {
               return this.ProfileField;
             }

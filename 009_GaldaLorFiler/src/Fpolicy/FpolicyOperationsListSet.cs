@@ -3,6 +3,7 @@ using System.Xml.Serialization;
 
 
 namespace GaldaLor.Filer.Fpolicy {
+    using System = global::System;
     /// <summary>
     /// Sets the list of operations and protocols for the specified FPolicy
     /// policy.
@@ -11,11 +12,11 @@ namespace GaldaLor.Filer.Fpolicy {
     public partial class FpolicyOperationsListSet : NaApi<FpolicyOperationsListSetResult> {
         
         
-        private global::System.Nullable<bool> ForceField;
+        private System.Nullable<bool> ForceField;
         
         /// <remarks/>
         [XmlElement("force")]
-        public global::System.Nullable<bool> Force {
+        public System.Nullable<bool> Force {
             get {
                 return this.ForceField;
             }
@@ -69,11 +70,11 @@ namespace GaldaLor.Filer.Fpolicy {
             }
         }
         
-        private global::System.Nullable<bool> OfflineOnlyField;
+        private System.Nullable<bool> OfflineOnlyField;
         
         /// <remarks/>
         [XmlElement("offline-only")]
-        public global::System.Nullable<bool> OfflineOnly {
+        public System.Nullable<bool> OfflineOnly {
             get {
                 return this.OfflineOnlyField;
             }

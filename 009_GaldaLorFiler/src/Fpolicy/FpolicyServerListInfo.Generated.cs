@@ -2,17 +2,18 @@
 
 namespace GaldaLor.Filer.Fpolicy
 {
+    using System = global::System;
     using GaldaLor;
 	
 	
-    [global::System.Xml.Serialization.XmlRoot("fpolicy-server-list-info")]
+    [System.Xml.Serialization.XmlRoot("fpolicy-server-list-info")]
     public partial class FpolicyServerListInfo : NaApi<FpolicyServerListInfoResult>
     {
         private string PolicyNameField;
         /// <summary>
         /// Sent as policy-name. A null value leaves the element out.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElement("policy-name")]
+        [System.Xml.Serialization.XmlElement("policy-name")]
         public string PolicyName
         {
             get
@@ -29,7 +30,7 @@ namespace GaldaLor.Filer.Fpolicy
     ///<summary>
     ///  The result of executing fpolicy-server-list-info
     ///</summary>
-    [global::System.Xml.Serialization.XmlRoot("results")]
+    [System.Xml.Serialization.XmlRoot("results")]
     public partial class FpolicyServerListInfoResult : GaldaLor.ApiResult
     {
         private ServerInfo[] ServersField;
@@ -37,8 +38,8 @@ namespace GaldaLor.Filer.Fpolicy
         /// Each server-info child inside the servers wrapper becomes one ServerInfo, in document
         /// order. If the reply has no servers element, Servers is null rather than empty.
         /// </summary>
-        [global::System.Xml.Serialization.XmlArrayItem("server-info")]
-        [global::System.Xml.Serialization.XmlArray("servers")]
+        [System.Xml.Serialization.XmlArrayItem("server-info")]
+        [System.Xml.Serialization.XmlArray("servers")]
         public ServerInfo[] Servers
         {
             get

@@ -2,10 +2,11 @@
 
 namespace GaldaLor.Filer.Fpolicy
 {
+    using System = global::System;
     using GaldaLor;
 	
 	
-    [global::System.Xml.Serialization.XmlRoot("fpolicy-set-secondary-servers")]
+    [System.Xml.Serialization.XmlRoot("fpolicy-set-secondary-servers")]
     public partial class FpolicySetSecondaryServers : NaApi<FpolicySetSecondaryServersResult>
     {
         private string PolicyNameField;
@@ -27,8 +28,8 @@ namespace GaldaLor.Filer.Fpolicy
         /// Written as a secondary-servers wrapper with one secondary-server-info child per item, in
         /// array order. A null array writes no wrapper, and an empty array writes an empty wrapper.
         /// </summary>
-        [global::System.Xml.Serialization.XmlArrayItem("secondary-server-info")]
-        [global::System.Xml.Serialization.XmlArray("secondary-servers")]
+        [System.Xml.Serialization.XmlArrayItem("secondary-server-info")]
+        [System.Xml.Serialization.XmlArray("secondary-servers")]
         public SecondaryServerInfo[] SecondaryServers
         {
             get
@@ -45,7 +46,7 @@ namespace GaldaLor.Filer.Fpolicy
     ///<summary>
     ///  The result of executing fpolicy-set-secondary-servers
     ///</summary>
-    [global::System.Xml.Serialization.XmlRoot("results")]
+    [System.Xml.Serialization.XmlRoot("results")]
     public partial class FpolicySetSecondaryServersResult : GaldaLor.ApiResult
     {
     }

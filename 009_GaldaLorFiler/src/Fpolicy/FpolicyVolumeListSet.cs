@@ -1,15 +1,16 @@
 using System;
 
 namespace GaldaLor.Filer.Fpolicy {
+    using System = global::System;
     using GaldaLor.Filer.Fpolicy;
-  [global::System.Xml.Serialization.XmlRootAttribute("fpolicy-volume-list-set")]
+  [System.Xml.Serialization.XmlRootAttribute("fpolicy-volume-list-set")]
   public partial class FpolicyVolumeListSet : NaApi<FpolicyVolumeListSetResult> {
     private global::System.String ListTypeField;
     private global::System.String PolicyNameField;
     private GaldaLor.Filer.Fpolicy.FpolicyVolumesListInfo[] VolumesField;
 
-    [global::System.Xml.Serialization.XmlElementAttribute("list-type")]
-    public global::System.String ListType {
+    [System.Xml.Serialization.XmlElementAttribute("list-type")]
+    public System.String ListType {
       get {
 	return this.ListTypeField;
       }
@@ -18,8 +19,8 @@ namespace GaldaLor.Filer.Fpolicy {
       }
     }
 
-    [global::System.Xml.Serialization.XmlElementAttribute("policy-name")]
-    public global::System.String PolicyName {
+    [System.Xml.Serialization.XmlElementAttribute("policy-name")]
+    public System.String PolicyName {
       get {
 	return this.PolicyNameField;
       }
@@ -32,8 +33,8 @@ namespace GaldaLor.Filer.Fpolicy {
     /// Items are fpolicy-volumes-list-info inside the volumes wrapper; a null array omits the
     /// wrapper, and an empty one sends it without items.
     /// </summary>
-    [global::System.Xml.Serialization.XmlArrayAttribute("volumes")]
-    [global::System.Xml.Serialization.XmlArrayItemAttribute("fpolicy-volumes-list-info")]
+    [System.Xml.Serialization.XmlArrayAttribute("volumes")]
+    [System.Xml.Serialization.XmlArrayItemAttribute("fpolicy-volumes-list-info")]
     public GaldaLor.Filer.Fpolicy.FpolicyVolumesListInfo[] Volumes {
       get {
 	return this.VolumesField;

@@ -1,9 +1,10 @@
 namespace GaldaLor.Filer.Fpolicy {
+    using System = global::System;
     
     
     /// <summary>Request class for fpolicy-server-stop</summary>
     /// <seealso cref="FpolicyServerStopResult"/>
-    [global::System.Xml.Serialization.XmlRootAttribute("fpolicy-server-stop")]
+    [System.Xml.Serialization.XmlRootAttribute("fpolicy-server-stop")]
     public partial class FpolicyServerStop : GaldaLor.NaApi<GaldaLor.Filer.Fpolicy.FpolicyServerStopResult> {
         private string PolicyNameField;
         private string ServerIpField;
@@ -12,7 +13,7 @@ namespace GaldaLor.Filer.Fpolicy {
         /// Policy name and server address together pick the connection to stop. A null value omits
         /// its element from the request.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("policy-name")]
+        [System.Xml.Serialization.XmlElementAttribute("policy-name")]
         public string PolicyName {
             get {
                 return this.PolicyNameField;
@@ -26,7 +27,7 @@ namespace GaldaLor.Filer.Fpolicy {
         /// The server address is a string, the same type as SecondaryServerInfo.ServerIp, so a
         /// listed secondary server can be passed in directly.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("server-ip")]
+        [System.Xml.Serialization.XmlElementAttribute("server-ip")]
         public string ServerIp {
             get {
                 return this.ServerIpField;
@@ -44,7 +45,7 @@ namespace GaldaLor.Filer.Fpolicy {
     }
     
     /* Response class for fpolicy-server-stop */
-    [global::System.Xml.Serialization.XmlRootAttribute("results")]
+    [System.Xml.Serialization.XmlRootAttribute("results")]
     public class FpolicyServerStopResult : GaldaLor.ApiResult {
    
         /// <summary>

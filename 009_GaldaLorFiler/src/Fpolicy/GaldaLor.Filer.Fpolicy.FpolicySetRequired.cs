@@ -1,9 +1,10 @@
 namespace GaldaLor.Filer.Fpolicy {
+    using System = global::System;
     
     
     /// <summary>Request class for fpolicy-set-required</summary>
     /// <seealso cref="FpolicySetRequiredResult"/>
-    [global::System.Xml.Serialization.XmlRootAttribute("fpolicy-set-required")]
+    [System.Xml.Serialization.XmlRootAttribute("fpolicy-set-required")]
     public partial class FpolicySetRequired : GaldaLor.NaApi<GaldaLor.Filer.Fpolicy.FpolicySetRequiredResult> {
         private string PolicyNameField;
         private global::System.Nullable<bool> RequiredField;
@@ -12,7 +13,7 @@ namespace GaldaLor.Filer.Fpolicy {
         /// The policy name selects which policy the required setting applies to. A null name omits
         /// the element.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("policy-name")]
+        [System.Xml.Serialization.XmlElementAttribute("policy-name")]
         public string PolicyName {
             get {
                 return this.PolicyNameField;
@@ -25,8 +26,8 @@ namespace GaldaLor.Filer.Fpolicy {
         /// <summary>
         /// Required has no Specified flag, so it carries three states: true, false or null.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("required")]
-        public global::System.Nullable<bool> Required {
+        [System.Xml.Serialization.XmlElementAttribute("required")]
+        public System.Nullable<bool> Required {
             get {
                 return this.RequiredField;
             }
@@ -43,7 +44,7 @@ namespace GaldaLor.Filer.Fpolicy {
     }
     
     /* Response class for fpolicy-set-required */
-    [global::System.Xml.Serialization.XmlRootAttribute("results")]
+    [System.Xml.Serialization.XmlRootAttribute("results")]
     public class FpolicySetRequiredResult : GaldaLor.ApiResult {
    
         /// <summary>

@@ -1,4 +1,5 @@
 namespace GaldaLor.Filer.Fpolicy {
+    using System = global::System;
     using global::System.Xml;
     using GaldaLor;
     
@@ -12,7 +13,7 @@ namespace GaldaLor.Filer.Fpolicy {
     /// "server-ip": IP address of the secondary server.
     /// </para>
     /// </summary>
-    [global::System.Xml.Serialization.XmlRootAttribute("secondary-server-info")]
+    [System.Xml.Serialization.XmlRootAttribute("secondary-server-info")]
     public partial class  SecondaryServerInfo : GaldaLor.NaSerializable {
         private string ServerIpField;
         #region Properties
@@ -20,7 +21,7 @@ namespace GaldaLor.Filer.Fpolicy {
         ///<summary>
         ///Gets/Sets ServerIp
         ///</summary>
-        [global::System.Xml.Serialization.XmlElement("server-ip")]
+        [System.Xml.Serialization.XmlElement("server-ip")]
         public string ServerIp  {
             // The server address is plain text. FpolicyServerStop uses the same server-ip element
             // name, so a value passes between them unchanged.

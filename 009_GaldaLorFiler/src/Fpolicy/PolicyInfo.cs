@@ -1,11 +1,12 @@
 namespace GaldaLor.Filer.Fpolicy {
+    using System = global::System;
     using global::System.Xml.Serialization;
     
     /// <remarks/>
-    [global::System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "2.0.50727.3038")]
-    [global::System.SerializableAttribute()]
-    [global::System.ComponentModel.DesignerCategoryAttribute("code")]
-    [global::System.Xml.Serialization.XmlRootAttribute("policy-info", Namespace="", IsNullable=false)]
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "2.0.50727.3038")]
+    [System.SerializableAttribute()]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    [System.Xml.Serialization.XmlRootAttribute("policy-info", Namespace="", IsNullable=false)]
     public partial class PolicyInfo : GaldaLor.NaSerializable {
         private global::System.Nullable<bool> IsAdsMonitoredField;
         private global::System.Nullable<bool> IsEnabledField;
@@ -20,8 +21,8 @@ namespace GaldaLor.Filer.Fpolicy {
         private global::System.Nullable<long> NumberOfScreenedFilesField;
         
         /// <remarks/>
-        [global::System.Xml.Serialization.XmlElementAttribute("is-ads-monitored")]
-        public global::System.Nullable<bool> IsAdsMonitored {
+        [System.Xml.Serialization.XmlElementAttribute("is-ads-monitored")]
+        public System.Nullable<bool> IsAdsMonitored {
             get {
                 return this.IsAdsMonitoredField;
             }
@@ -31,8 +32,8 @@ namespace GaldaLor.Filer.Fpolicy {
         }
         
         /// <remarks/>
-        [global::System.Xml.Serialization.XmlElementAttribute("is-enabled")]
-        public global::System.Nullable<bool> IsEnabled {
+        [System.Xml.Serialization.XmlElementAttribute("is-enabled")]
+        public System.Nullable<bool> IsEnabled {
             get {
                 return this.IsEnabledField;
             }
@@ -42,8 +43,8 @@ namespace GaldaLor.Filer.Fpolicy {
         }
         
         /// <remarks/>
-        [global::System.Xml.Serialization.XmlElementAttribute("is-i2p-enabled")]
-        public global::System.Nullable<bool> IsI2pEnabled {
+        [System.Xml.Serialization.XmlElementAttribute("is-i2p-enabled")]
+        public System.Nullable<bool> IsI2pEnabled {
             get {
                 return this.IsI2pEnabledField;
             }
@@ -53,8 +54,8 @@ namespace GaldaLor.Filer.Fpolicy {
         }
 
         /// <remarks/>
-        [global::System.Xml.Serialization.XmlElementAttribute("is-offline-files-only")]
-        public global::System.Nullable<bool> IsOfflineFilesOnly {
+        [System.Xml.Serialization.XmlElementAttribute("is-offline-files-only")]
+        public System.Nullable<bool> IsOfflineFilesOnly {
             get {
                 return this.IsOfflineFilesOnlyField;
             }
@@ -65,8 +66,8 @@ namespace GaldaLor.Filer.Fpolicy {
         }
         
         /// <remarks/>
-        [global::System.Xml.Serialization.XmlArrayAttribute("monitored-operations")]
-        [global::System.Xml.Serialization.XmlArrayItemAttribute("monitored-operation-info")]
+        [System.Xml.Serialization.XmlArrayAttribute("monitored-operations")]
+        [System.Xml.Serialization.XmlArrayItemAttribute("monitored-operation-info")]
         public GaldaLor.Filer.Fpolicy.MonitoredOperationInfo[] MonitoredOperations {
             get {
                 return this.MonitoredOperationsField;
@@ -77,8 +78,8 @@ namespace GaldaLor.Filer.Fpolicy {
         }
         
         /// <remarks/>
-        [global::System.Xml.Serialization.XmlArrayAttribute("monitored-protocols")]
-        [global::System.Xml.Serialization.XmlArrayItemAttribute("monitored-protocol-info")]
+        [System.Xml.Serialization.XmlArrayAttribute("monitored-protocols")]
+        [System.Xml.Serialization.XmlArrayItemAttribute("monitored-protocol-info")]
         public GaldaLor.Filer.Fpolicy.MonitoredProtocolInfo[] MonitoredProtocols {
             get {
                 return this.MonitoredProtocolsField;
@@ -89,7 +90,7 @@ namespace GaldaLor.Filer.Fpolicy {
         }
         
         /// <remarks/>
-        [global::System.Xml.Serialization.XmlElementAttribute("name")]
+        [System.Xml.Serialization.XmlElementAttribute("name")]
         public string Name {
             get {
                 return this.NameField;
@@ -100,8 +101,8 @@ namespace GaldaLor.Filer.Fpolicy {
         }
         
         /// <remarks/>
-        [global::System.Xml.Serialization.XmlElementAttribute("number-of-requests-blocked-locally")]
-        public global::System.Nullable<long> NumberOfRequestsBlockedLocally {
+        [System.Xml.Serialization.XmlElementAttribute("number-of-requests-blocked-locally")]
+        public System.Nullable<long> NumberOfRequestsBlockedLocally {
             get {
                 return this.NumberOfRequestsBlockedLocallyField;
             }
@@ -111,8 +112,8 @@ namespace GaldaLor.Filer.Fpolicy {
         }
         
         /// <remarks/>
-        [global::System.Xml.Serialization.XmlElementAttribute("number-of-screen-failures")]
-        public global::System.Nullable<long> NumberOfScreenFailures {
+        [System.Xml.Serialization.XmlElementAttribute("number-of-screen-failures")]
+        public System.Nullable<long> NumberOfScreenFailures {
             get {
                 return this.NumberOfScreenFailuresField;
             }
@@ -122,8 +123,8 @@ namespace GaldaLor.Filer.Fpolicy {
         }
         
         /// <remarks/>
-        [global::System.Xml.Serialization.XmlElementAttribute("number-of-screened-files")]
-        public global::System.Nullable<long> NumberOfScreenedFiles {
+        [System.Xml.Serialization.XmlElementAttribute("number-of-screened-files")]
+        public System.Nullable<long> NumberOfScreenedFiles {
             get {
                 return this.NumberOfScreenedFilesField;
             }

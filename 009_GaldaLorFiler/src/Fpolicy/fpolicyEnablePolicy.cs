@@ -3,13 +3,14 @@ using System.Xml;
 using System.Xml.Serialization;
 
 namespace GaldaLor.Filer.Fpolicy {
-    [global::System.Xml.Serialization.XmlRootAttribute("fpolicy-enable-policy", Namespace="", IsNullable=false)]
+    using System = global::System;
+    [System.Xml.Serialization.XmlRootAttribute("fpolicy-enable-policy", Namespace="", IsNullable=false)]
     public partial class FpolicyEnablePolicy : NaApi<FpolicyEnablePolicyResult> {
         private string PolicyNameField;
         /// <summary>
         /// Policy name is sent as given; nothing here rejects null or empty values.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElement("policy-name", typeof(string))]
+        [System.Xml.Serialization.XmlElement("policy-name", typeof(string))]
         public string PolicyName
         {
             get { return PolicyNameField; }
@@ -17,7 +18,7 @@ namespace GaldaLor.Filer.Fpolicy {
         }
     }
 
-    [global::System.Xml.Serialization.XmlRootAttribute("results", Namespace="", IsNullable=false)]
+    [System.Xml.Serialization.XmlRootAttribute("results", Namespace="", IsNullable=false)]
     public class FpolicyEnablePolicyResult : ApiResult {
     }
 }

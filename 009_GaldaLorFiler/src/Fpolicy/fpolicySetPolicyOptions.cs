@@ -3,7 +3,8 @@ using System.Xml;
 using System.Xml.Serialization;
 
 namespace GaldaLor.Filer.Fpolicy {
-    [global::System.Xml.Serialization.XmlRootAttribute("fpolicy-set-policy-options", Namespace="", IsNullable=false)]
+    using System = global::System;
+    [System.Xml.Serialization.XmlRootAttribute("fpolicy-set-policy-options", Namespace="", IsNullable=false)]
     public partial class FpolicySetPolicyOptions : NaApi<FpolicySetPolicyOptionsResult> {
         private bool? IsAdsMonitoredField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsAdsMonitoredSpecified;
@@ -23,7 +24,7 @@ namespace GaldaLor.Filer.Fpolicy {
         /// Each nullable option below follows one rule: assigning it, even to null, sets its
         /// Specified flag so XmlSerializer treats it as supplied.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElement("is-ads-monitored")]
+        [System.Xml.Serialization.XmlElement("is-ads-monitored")]
         public bool? IsAdsMonitored
         {
             get { return IsAdsMonitoredField; }
@@ -33,7 +34,7 @@ namespace GaldaLor.Filer.Fpolicy {
             }
         }
     
-        [global::System.Xml.Serialization.XmlElement("is-cifs-disconnect-check-enabled")]
+        [System.Xml.Serialization.XmlElement("is-cifs-disconnect-check-enabled")]
         public bool? IsCifsDisconnectCheckEnabled
         {
             get { return IsCifsDisconnectCheckEnabledField; }
@@ -43,7 +44,7 @@ namespace GaldaLor.Filer.Fpolicy {
             }
         }
     
-        [global::System.Xml.Serialization.XmlElement("is-cifs-setattr-enabled")]
+        [System.Xml.Serialization.XmlElement("is-cifs-setattr-enabled")]
         public bool? IsCifsSetattrEnabled
         {
             get { return IsCifsSetattrEnabledField; }
@@ -53,7 +54,7 @@ namespace GaldaLor.Filer.Fpolicy {
             }
         }
     
-        [global::System.Xml.Serialization.XmlElement("is-required")]
+        [System.Xml.Serialization.XmlElement("is-required")]
         public bool? IsRequired
         {
             get { return IsRequiredField; }
@@ -66,7 +67,7 @@ namespace GaldaLor.Filer.Fpolicy {
         /// <summary>
         /// Policy name raises no Specified flag; it is written whenever it is non-null.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElement("policy-name", typeof(string))]
+        [System.Xml.Serialization.XmlElement("policy-name", typeof(string))]
         public string PolicyName
         {
             get { return PolicyNameField; }
@@ -76,7 +77,7 @@ namespace GaldaLor.Filer.Fpolicy {
         /// <summary>
         /// Timeouts are int? with no unit or range check here; negative values pass through.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElement("reqcancel-timeout")]
+        [System.Xml.Serialization.XmlElement("reqcancel-timeout")]
         public int? ReqcancelTimeout
         {
             get { return ReqcancelTimeoutField; }
@@ -90,15 +91,15 @@ namespace GaldaLor.Filer.Fpolicy {
         /// Servers are written as secondary-server-info items under secondary-servers; a null array
         /// omits the wrapper.
         /// </summary>
-        [global::System.Xml.Serialization.XmlArrayAttribute("secondary-servers", Namespace="")]
-        [global::System.Xml.Serialization.XmlArrayItemAttribute("secondary-server-info", Namespace="")]
+        [System.Xml.Serialization.XmlArrayAttribute("secondary-servers", Namespace="")]
+        [System.Xml.Serialization.XmlArrayItemAttribute("secondary-server-info", Namespace="")]
         public SecondaryServerInfo[] SecondaryServers
         {
             get { return SecondaryServersField; }
             set { SecondaryServersField = value; }
         }
     
-        [global::System.Xml.Serialization.XmlElement("serverprogress-timeout")]
+        [System.Xml.Serialization.XmlElement("serverprogress-timeout")]
         public int? ServerprogressTimeout
         {
             get { return ServerprogressTimeoutField; }
@@ -109,7 +110,7 @@ namespace GaldaLor.Filer.Fpolicy {
         }
     }
 
-    [global::System.Xml.Serialization.XmlRootAttribute("results", Namespace="", IsNullable=false)]
+    [System.Xml.Serialization.XmlRootAttribute("results", Namespace="", IsNullable=false)]
     public class FpolicySetPolicyOptionsResult : ApiResult {
     }
 }

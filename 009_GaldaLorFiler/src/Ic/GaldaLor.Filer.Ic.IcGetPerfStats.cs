@@ -1,9 +1,10 @@
 namespace GaldaLor.Filer.Ic {
+    using System = global::System;
     
     
     /// <summary>Request class for ic-get-perf-stats</summary>
     /// <seealso cref="IcGetPerfStatsResult"/>
-    [global::System.Xml.Serialization.XmlRootAttribute("ic-get-perf-stats")]
+    [System.Xml.Serialization.XmlRootAttribute("ic-get-perf-stats")]
     public class IcGetPerfStats : GaldaLor.NaApi<GaldaLor.Filer.Ic.IcGetPerfStatsResult> {
         
         /// <summary>
@@ -23,7 +24,7 @@ namespace GaldaLor.Filer.Ic {
     /// "virtual-interface-socket-stats": List of Virtual Interface Socket
     /// Stats for all ports.
     /// </para></summary>
-    [global::System.Xml.Serialization.XmlRootAttribute("results")]
+    [System.Xml.Serialization.XmlRootAttribute("results")]
     public partial class IcGetPerfStatsResult : GaldaLor.ApiResult {
         private GaldaLor.Filer.Ic.IcCounter[] IcPerfDetailsField;
         private GaldaLor.Filer.Ic.VirtualInterfaceSocketStatInfo[] VirtualInterfaceSocketStatsField;
@@ -31,8 +32,8 @@ namespace GaldaLor.Filer.Ic {
         ///<summary>
         /// Gets/Sets IcPerfDetails
         ///</summary>
-        [global::System.Xml.Serialization.XmlArray("ic-perf-details")]
-        [global::System.Xml.Serialization.XmlArrayItem("ic-counter")]
+        [System.Xml.Serialization.XmlArray("ic-perf-details")]
+        [System.Xml.Serialization.XmlArrayItem("ic-counter")]
         public GaldaLor.Filer.Ic.IcCounter[] IcPerfDetails {
             // Overall counters arrive as ic-counter items under ic-perf-details. The request type
             // has no members, so nothing narrows the call.
@@ -47,8 +48,8 @@ namespace GaldaLor.Filer.Ic {
         ///<summary>
         /// Gets/Sets VirtualInterfaceSocketStats
         ///</summary>
-        [global::System.Xml.Serialization.XmlArray("virtual-interface-socket-stats")]
-        [global::System.Xml.Serialization.XmlArrayItem("virtual-interface-socket-stat-info")]
+        [System.Xml.Serialization.XmlArray("virtual-interface-socket-stats")]
+        [System.Xml.Serialization.XmlArrayItem("virtual-interface-socket-stat-info")]
         public GaldaLor.Filer.Ic.VirtualInterfaceSocketStatInfo[] VirtualInterfaceSocketStats {
             // Socket stats are virtual-interface-socket-stat-info items, one list for all ports.
             // Either array may be null, so check before iterating.

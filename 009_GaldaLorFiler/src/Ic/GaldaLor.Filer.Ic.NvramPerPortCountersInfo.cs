@@ -1,4 +1,5 @@
 namespace GaldaLor.Filer.Ic {
+    using System = global::System;
     using global::System.Xml;
     using GaldaLor;
     
@@ -15,7 +16,7 @@ namespace GaldaLor.Filer.Ic {
     /// "port-number": Port Id. Optional field.
     /// </para>
     /// </summary>
-    [global::System.Xml.Serialization.XmlRootAttribute("nvram-per-port-counters-info")]
+    [System.Xml.Serialization.XmlRootAttribute("nvram-per-port-counters-info")]
     public partial class  NvramPerPortCountersInfo : GaldaLor.NaSerializable {
         private GaldaLor.Filer.Ic.IcCounter[] CounterListField;
         private global::System.Nullable<long> PortNumberField;
@@ -24,8 +25,8 @@ namespace GaldaLor.Filer.Ic {
         ///<summary>
         ///Gets/Sets CounterList
         ///</summary>
-        [global::System.Xml.Serialization.XmlArray("counter-list")]
-        [global::System.Xml.Serialization.XmlArrayItem("ic-counter")]
+        [System.Xml.Serialization.XmlArray("counter-list")]
+        [System.Xml.Serialization.XmlArrayItem("ic-counter")]
         public GaldaLor.Filer.Ic.IcCounter[] CounterList  {
             // Counters use the ic-counter item type also used by
             // IcGetPerfStatsResult.IcPerfDetails, so one routine can handle both per-port and
@@ -42,8 +43,8 @@ namespace GaldaLor.Filer.Ic {
         ///<summary>
         ///Gets/Sets PortNumber
         ///</summary>
-        [global::System.Xml.Serialization.XmlElement("port-number")]
-        public global::System.Nullable<long> PortNumber  {
+        [System.Xml.Serialization.XmlElement("port-number")]
+        public System.Nullable<long> PortNumber  {
             // The port number is a nullable long. Null means no port-number value has been set.
             get {
                 return this.PortNumberField;

@@ -1,4 +1,5 @@
 namespace GaldaLor.Filer.Ic {
+    using System = global::System;
     using global::System.Xml.Serialization;
     using GaldaLor;
 
@@ -6,19 +7,19 @@ namespace GaldaLor.Filer.Ic {
     /// Parameters for one link. The counters, the MTU and the link number are longs that stay null
     /// when their element is missing. LinkState and PortState stay as the raw text.
     /// </summary>
-    [global::System.Xml.Serialization.XmlRootAttribute("per-link-parameters-info")]
+    [System.Xml.Serialization.XmlRootAttribute("per-link-parameters-info")]
     public class PerLinkParametersInfo : GaldaLor.NaSerializable {
-        private global::System.Nullable<long> linkNumberField;
+        private System.Nullable<long> linkNumberField;
 
         private string linkStateField;
 
-        private global::System.Nullable<long> numMadReceivedField;
+        private System.Nullable<long> numMadReceivedField;
 
-        private global::System.Nullable<long> numMadSentField;
+        private System.Nullable<long> numMadSentField;
 
-        private global::System.Nullable<long> numRecvDescField;
+        private System.Nullable<long> numRecvDescField;
 
-        private global::System.Nullable<long> portMtuField;
+        private System.Nullable<long> portMtuField;
 
         private string portStateField;
         
@@ -26,8 +27,8 @@ namespace GaldaLor.Filer.Ic {
         /// No specified flag is set here. A missing link-number element cannot be told apart from
         /// one that was never sent.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("link-number")]
-        public global::System.Nullable<long> LinkNumber {
+        [System.Xml.Serialization.XmlElementAttribute("link-number")]
+        public System.Nullable<long> LinkNumber {
             get {
                 return this.linkNumberField;
             }
@@ -36,7 +37,7 @@ namespace GaldaLor.Filer.Ic {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("link-state")]
+        [System.Xml.Serialization.XmlElementAttribute("link-state")]
         public string LinkState {
             get {
                 return this.linkStateField;
@@ -46,8 +47,8 @@ namespace GaldaLor.Filer.Ic {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("num-mad-received")]
-        public global::System.Nullable<long> NumMadReceived {
+        [System.Xml.Serialization.XmlElementAttribute("num-mad-received")]
+        public System.Nullable<long> NumMadReceived {
             get {
                 return this.numMadReceivedField;
             }
@@ -56,8 +57,8 @@ namespace GaldaLor.Filer.Ic {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("num-mad-sent")]
-        public global::System.Nullable<long> NumMadSent {
+        [System.Xml.Serialization.XmlElementAttribute("num-mad-sent")]
+        public System.Nullable<long> NumMadSent {
             get {
                 return this.numMadSentField;
             }
@@ -66,8 +67,8 @@ namespace GaldaLor.Filer.Ic {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("num-recv-desc")]
-        public global::System.Nullable<long> NumRecvDesc {
+        [System.Xml.Serialization.XmlElementAttribute("num-recv-desc")]
+        public System.Nullable<long> NumRecvDesc {
             get {
                 return this.numRecvDescField;
             }
@@ -76,8 +77,8 @@ namespace GaldaLor.Filer.Ic {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("port-mtu")]
-        public global::System.Nullable<long> PortMtu {
+        [System.Xml.Serialization.XmlElementAttribute("port-mtu")]
+        public System.Nullable<long> PortMtu {
             get {
                 return this.portMtuField;
             }
@@ -86,7 +87,7 @@ namespace GaldaLor.Filer.Ic {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("port-state")]
+        [System.Xml.Serialization.XmlElementAttribute("port-state")]
         public string PortState {
             get {
                 return this.portStateField;
@@ -100,11 +101,11 @@ namespace GaldaLor.Filer.Ic {
     /// <summary>
     /// Takes no parameters, so the request serializes as an empty ic-get-ib-port-stats element.
     /// </summary>
-    [global::System.Xml.Serialization.XmlRootAttribute("ic-get-ib-port-stats")]
+    [System.Xml.Serialization.XmlRootAttribute("ic-get-ib-port-stats")]
     public class IcGetIbPortStats : GaldaLor.NaApi<GaldaLor.Filer.Ic.IcGetIbPortStatsResult> {
     }
     
-    [global::System.Xml.Serialization.XmlRootAttribute("results")]
+    [System.Xml.Serialization.XmlRootAttribute("results")]
     public class IcGetIbPortStatsResult : GaldaLor.ApiResult {
         /// <summary>
         /// Items are ic-counter elements under port-stats. The array stays null when port-stats is
@@ -112,8 +113,8 @@ namespace GaldaLor.Filer.Ic {
         /// </summary>
         private GaldaLor.Filer.Ic.IcCounter[] portStatsField;
         
-        [global::System.Xml.Serialization.XmlArrayAttribute("port-stats")]
-        [global::System.Xml.Serialization.XmlArrayItemAttribute("ic-counter", typeof(GaldaLor.Filer.Ic.IcCounter))]
+        [System.Xml.Serialization.XmlArrayAttribute("port-stats")]
+        [System.Xml.Serialization.XmlArrayItemAttribute("ic-counter", typeof(GaldaLor.Filer.Ic.IcCounter))]
         public GaldaLor.Filer.Ic.IcCounter[] PortStats {
             get {
                 return this.portStatsField;

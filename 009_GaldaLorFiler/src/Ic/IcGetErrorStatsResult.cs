@@ -1,8 +1,9 @@
 using System;
 
 namespace GaldaLor.Filer.Ic {
+    using System = global::System;
     using GaldaLor.Filer.Ic;
-  [global::System.Xml.Serialization.XmlRootAttribute("results")]
+  [System.Xml.Serialization.XmlRootAttribute("results")]
   public partial class IcGetErrorStatsResult : ApiResult {
 	 private global::System.Nullable<long> ActiveLogicalLinkField;
 	 [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ActiveLogicalLinkSpecified;
@@ -15,8 +16,8 @@ namespace GaldaLor.Filer.Ic {
 	 private global::System.String SfoConnectionStateField;
 	 private global::System.Nullable<long> SfoNicUsedField;
 
-	 [global::System.Xml.Serialization.XmlElementAttribute("active-logical-link")]
-        public global::System.Nullable<long> ActiveLogicalLink {
+	 [System.Xml.Serialization.XmlElementAttribute("active-logical-link")]
+        public System.Nullable<long> ActiveLogicalLink {
             get {
               return this.ActiveLogicalLinkField;
             }
@@ -32,8 +33,8 @@ namespace GaldaLor.Filer.Ic {
 	 /// Four arrays share the item name ic-counter, and only the wrapper name tells which set a
 	 /// counter belongs to, so read counters per wrapper rather than pooling them by item name.
 	 /// </summary>
-	 [global::System.Xml.Serialization.XmlArrayAttribute("nvram-hardware-error-stats")]
-	 [global::System.Xml.Serialization.XmlArrayItemAttribute("ic-counter")]
+	 [System.Xml.Serialization.XmlArrayAttribute("nvram-hardware-error-stats")]
+	 [System.Xml.Serialization.XmlArrayItemAttribute("ic-counter")]
         public GaldaLor.Filer.Ic.IcCounter[] NvramHardwareErrorStats {
             get {
               return this.NvramHardwareErrorStatsField;
@@ -43,8 +44,8 @@ namespace GaldaLor.Filer.Ic {
             }
         }
 
-	 [global::System.Xml.Serialization.XmlArrayAttribute("nvram-hardware-perf-stats")]
-	 [global::System.Xml.Serialization.XmlArrayItemAttribute("ic-counter")]
+	 [System.Xml.Serialization.XmlArrayAttribute("nvram-hardware-perf-stats")]
+	 [System.Xml.Serialization.XmlArrayItemAttribute("ic-counter")]
         public GaldaLor.Filer.Ic.IcCounter[] NvramHardwarePerfStats {
             get {
               return this.NvramHardwarePerfStatsField;
@@ -57,8 +58,8 @@ namespace GaldaLor.Filer.Ic {
 	 /// <summary>
 	 /// Per-port counters use their own item type, nvram-per-port-counters-info, not ic-counter.
 	 /// </summary>
-	 [global::System.Xml.Serialization.XmlArrayAttribute("nvram-per-port-counters")]
-	 [global::System.Xml.Serialization.XmlArrayItemAttribute("nvram-per-port-counters-info")]
+	 [System.Xml.Serialization.XmlArrayAttribute("nvram-per-port-counters")]
+	 [System.Xml.Serialization.XmlArrayItemAttribute("nvram-per-port-counters-info")]
         public GaldaLor.Filer.Ic.NvramPerPortCountersInfo[] NvramPerPortCounters {
             get {
               return this.NvramPerPortCountersField;
@@ -68,8 +69,8 @@ namespace GaldaLor.Filer.Ic {
             }
         }
 
-	 [global::System.Xml.Serialization.XmlArrayAttribute("nvram-software-counters")]
-	 [global::System.Xml.Serialization.XmlArrayItemAttribute("ic-counter")]
+	 [System.Xml.Serialization.XmlArrayAttribute("nvram-software-counters")]
+	 [System.Xml.Serialization.XmlArrayItemAttribute("ic-counter")]
         public GaldaLor.Filer.Ic.IcCounter[] NvramSoftwareCounters {
             get {
               return this.NvramSoftwareCountersField;
@@ -79,8 +80,8 @@ namespace GaldaLor.Filer.Ic {
             }
         }
 
-	 [global::System.Xml.Serialization.XmlArrayAttribute("peer-connect-stats")]
-	 [global::System.Xml.Serialization.XmlArrayItemAttribute("ic-counter")]
+	 [System.Xml.Serialization.XmlArrayAttribute("peer-connect-stats")]
+	 [System.Xml.Serialization.XmlArrayItemAttribute("ic-counter")]
         public GaldaLor.Filer.Ic.IcCounter[] PeerConnectStats {
             get {
               return this.PeerConnectStatsField;
@@ -94,8 +95,8 @@ namespace GaldaLor.Filer.Ic {
 	 /// Per-link parameters use PerLinkParametersInfo items; null when the wrapper is missing,
 	 /// empty when it has none.
 	 /// </summary>
-	 [global::System.Xml.Serialization.XmlArrayAttribute("per-link-parameters")]
-	 [global::System.Xml.Serialization.XmlArrayItemAttribute("per-link-parameters-info")]
+	 [System.Xml.Serialization.XmlArrayAttribute("per-link-parameters")]
+	 [System.Xml.Serialization.XmlArrayItemAttribute("per-link-parameters-info")]
         public GaldaLor.Filer.Ic.PerLinkParametersInfo[] PerLinkParameters {
             get {
               return this.PerLinkParametersField;
@@ -105,8 +106,8 @@ namespace GaldaLor.Filer.Ic {
             }
         }
 
-	 [global::System.Xml.Serialization.XmlElementAttribute("sfo-connection-state")]
-        public global::System.String SfoConnectionState {
+	 [System.Xml.Serialization.XmlElementAttribute("sfo-connection-state")]
+        public System.String SfoConnectionState {
             get {
               return this.SfoConnectionStateField;
             }
@@ -118,8 +119,8 @@ namespace GaldaLor.Filer.Ic {
 	 /// <summary>
 	 /// A long, although the sibling SfoConnectionState is text; null means the element was absent.
 	 /// </summary>
-	 [global::System.Xml.Serialization.XmlElementAttribute("sfo-nic-used")]
-        public global::System.Nullable<long> SfoNicUsed {
+	 [System.Xml.Serialization.XmlElementAttribute("sfo-nic-used")]
+        public System.Nullable<long> SfoNicUsed {
             get {
               return this.SfoNicUsedField;
             }

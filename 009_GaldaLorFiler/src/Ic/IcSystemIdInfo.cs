@@ -2,6 +2,7 @@ using System;
 using System.Xml.Serialization;
 namespace GaldaLor.Filer.Ic
 {
+    using System = global::System;
     /// <summary>
     /// Originator     : des_api_processor
     /// Generation #   : 1.1
@@ -21,7 +22,7 @@ namespace GaldaLor.Filer.Ic
         /// </para>
         /// </summary>
         [XmlElement("is-connection-initiator")]
-        public global::System.Nullable<bool> IsConnectionInitiator 
+        public System.Nullable<bool> IsConnectionInitiator 
         { 
             get { return this.IsConnectionInitiatorField; }
             set 
@@ -46,7 +47,7 @@ namespace GaldaLor.Filer.Ic
         /// <para>Checksum identifying the remote filer system.</para>
         /// </summary>
         [XmlElement("system-id")]
-        public global::System.Nullable<decimal> SystemId 
+        public System.Nullable<decimal> SystemId 
         { 
             get { return this.SystemIdField; }
             set 

@@ -2,10 +2,11 @@
 
 namespace GaldaLor.Filer.Igroup
 {
+    using System = global::System;
     using GaldaLor;
 	
 	
-    [global::System.Xml.Serialization.XmlRoot("igroup-unbind-portset")]
+    [System.Xml.Serialization.XmlRoot("igroup-unbind-portset")]
     public partial class IgroupUnbindPortset : NaApi<IgroupUnbindPortsetResult>
     {
         private string InitiatorGroupNameField;
@@ -13,7 +14,7 @@ namespace GaldaLor.Filer.Igroup
         /// Only the initiator group name is sent; no portset element is mapped.
         /// IgroupUnbindPortsetResult adds no properties to ApiResult.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElement("initiator-group-name")]
+        [System.Xml.Serialization.XmlElement("initiator-group-name")]
         public string InitiatorGroupName
         {
             get
@@ -30,7 +31,7 @@ namespace GaldaLor.Filer.Igroup
     ///<summary>
     ///  The result of executing igroup-unbind-portset
     ///</summary>
-    [global::System.Xml.Serialization.XmlRoot("results")]
+    [System.Xml.Serialization.XmlRoot("results")]
     public partial class IgroupUnbindPortsetResult : GaldaLor.ApiResult
     {
     }

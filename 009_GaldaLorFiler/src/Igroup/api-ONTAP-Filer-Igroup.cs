@@ -1,17 +1,18 @@
 namespace GaldaLor.Filer.Igroup {
+    using System = global::System;
     using global::System.Xml.Serialization;
     
     /// <remarks/>
-    [global::System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "2.0.50727.3038")]
-    [global::System.SerializableAttribute()]
-    [global::System.ComponentModel.DesignerCategoryAttribute("code")]
-    [global::System.Xml.Serialization.XmlRootAttribute("igroup-lookup-lun", Namespace="", IsNullable=false)]
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "2.0.50727.3038")]
+    [System.SerializableAttribute()]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    [System.Xml.Serialization.XmlRootAttribute("igroup-lookup-lun", Namespace="", IsNullable=false)]
     public partial class IgroupLookupLun : GaldaLor.NaApi<GaldaLor.Filer.Igroup.IgroupLookupLunResult> {
         private string InitiatorGroupNameField;
         private global::System.Nullable<int> LunIdField;
         
         /// <remarks/>
-        [global::System.Xml.Serialization.XmlElementAttribute("initiator-group-name")]
+        [System.Xml.Serialization.XmlElementAttribute("initiator-group-name")]
         public string InitiatorGroupName {
             get {
                 return this.InitiatorGroupNameField;
@@ -22,8 +23,8 @@ namespace GaldaLor.Filer.Igroup {
         }
         
         /// <remarks/>
-        [global::System.Xml.Serialization.XmlElementAttribute("lun-id")]
-        public global::System.Nullable<int> LunId {
+        [System.Xml.Serialization.XmlElementAttribute("lun-id")]
+        public System.Nullable<int> LunId {
             get {
                 return this.LunIdField;
             }
@@ -34,15 +35,15 @@ namespace GaldaLor.Filer.Igroup {
     }
 
     /// <remarks/>
-    [global::System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "2.0.50727.3038")]
-    [global::System.SerializableAttribute()]
-    [global::System.ComponentModel.DesignerCategoryAttribute("code")]
-    [global::System.Xml.Serialization.XmlRootAttribute("results", Namespace="", IsNullable=false)]
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "2.0.50727.3038")]
+    [System.SerializableAttribute()]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    [System.Xml.Serialization.XmlRootAttribute("results", Namespace="", IsNullable=false)]
     public partial class IgroupLookupLunResult : GaldaLor.ApiResult {
         private string PathField;
         
         /// <remarks/>
-        [global::System.Xml.Serialization.XmlElementAttribute("path")]
+        [System.Xml.Serialization.XmlElementAttribute("path")]
         public string Path {
             get {
                 return this.PathField;

@@ -3,7 +3,8 @@ using System.Xml;
 using System.Xml.Serialization;
 
 namespace GaldaLor.Filer.Igroup {
-    [global::System.Xml.Serialization.XmlRootAttribute("igroup-bind-portset", Namespace="", IsNullable=false)]
+    using System = global::System;
+    [System.Xml.Serialization.XmlRootAttribute("igroup-bind-portset", Namespace="", IsNullable=false)]
     public partial class IgroupBindPortset : NaApi<IgroupBindPortsetResult> {
         private string InitiatorGroupNameField;
         private string PortsetNameField;
@@ -11,14 +12,14 @@ namespace GaldaLor.Filer.Igroup {
         /// Both names are plain text sent as given; this type does not check that the group or
         /// portset exists.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElement("initiator-group-name", typeof(string))]
+        [System.Xml.Serialization.XmlElement("initiator-group-name", typeof(string))]
         public string InitiatorGroupName
         {
             get { return InitiatorGroupNameField; }
             set { InitiatorGroupNameField = value; }
         }
     
-        [global::System.Xml.Serialization.XmlElement("portset-name", typeof(string))]
+        [System.Xml.Serialization.XmlElement("portset-name", typeof(string))]
         public string PortsetName
         {
             get { return PortsetNameField; }
@@ -26,7 +27,7 @@ namespace GaldaLor.Filer.Igroup {
         }
     }
 
-    [global::System.Xml.Serialization.XmlRootAttribute("results", Namespace="", IsNullable=false)]
+    [System.Xml.Serialization.XmlRootAttribute("results", Namespace="", IsNullable=false)]
     public class IgroupBindPortsetResult : ApiResult {
     }
 }

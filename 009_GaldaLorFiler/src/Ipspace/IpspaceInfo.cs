@@ -1,8 +1,9 @@
 using System;
 
 namespace GaldaLor.Filer.Ipspace {
+    using System = global::System;
     using GaldaLor.Filer.Ipspace;
-  [global::System.Xml.Serialization.XmlRootAttribute("ipspace-info")]
+  [System.Xml.Serialization.XmlRootAttribute("ipspace-info")]
   public partial class IpspaceInfo : NaSerializable {
 	 private GaldaLor.Filer.Ipspace.InterfaceInfo[] InterfacesField;
 	 private global::System.String NameField;
@@ -11,8 +12,8 @@ namespace GaldaLor.Filer.Ipspace {
 	 /// Each interface-info item inside interfaces becomes one InterfaceInfo; null when the wrapper
 	 /// is absent, empty when it has no items.
 	 /// </summary>
-	 [global::System.Xml.Serialization.XmlArrayAttribute("interfaces")]
-	 [global::System.Xml.Serialization.XmlArrayItemAttribute("interface-info")]
+	 [System.Xml.Serialization.XmlArrayAttribute("interfaces")]
+	 [System.Xml.Serialization.XmlArrayItemAttribute("interface-info")]
         public GaldaLor.Filer.Ipspace.InterfaceInfo[] Interfaces {
             get {
               return this.InterfacesField;
@@ -22,8 +23,8 @@ namespace GaldaLor.Filer.Ipspace {
             }
         }
 
-	 [global::System.Xml.Serialization.XmlElementAttribute("name")]
-        public global::System.String Name {
+	 [System.Xml.Serialization.XmlElementAttribute("name")]
+        public System.String Name {
             get {
               return this.NameField;
             }

@@ -1,4 +1,5 @@
 namespace GaldaLor.Filer.Iscsi {
+    using System = global::System;
     using global::System.Xml.Serialization;
     using GaldaLor;
 
@@ -6,13 +7,13 @@ namespace GaldaLor.Filer.Iscsi {
     /// Removes InterfaceName from the tpgroup given by TpgroupTag. The reply carries nothing beyond
     /// ApiResult.
     /// </summary>
-    [global::System.Xml.Serialization.XmlRootAttribute("iscsi-tpgroup-interface-delete")]
+    [System.Xml.Serialization.XmlRootAttribute("iscsi-tpgroup-interface-delete")]
     public class IscsiTpgroupInterfaceDelete : GaldaLor.NaApi<GaldaLor.Filer.Iscsi.IscsiTpgroupInterfaceDeleteResult> {
         private string interfaceNameField;
 
-        private global::System.Nullable<int> tpgroupTagField;
+        private System.Nullable<int> tpgroupTagField;
         
-        [global::System.Xml.Serialization.XmlElementAttribute("interface-name")]
+        [System.Xml.Serialization.XmlElementAttribute("interface-name")]
         public string InterfaceName {
             get {
                 return this.interfaceNameField;
@@ -26,8 +27,8 @@ namespace GaldaLor.Filer.Iscsi {
         /// Unlike Priority or Force elsewhere in these files, assigning TpgroupTag does not set any
         /// specified flag.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("tpgroup-tag")]
-        public global::System.Nullable<int> TpgroupTag {
+        [System.Xml.Serialization.XmlElementAttribute("tpgroup-tag")]
+        public System.Nullable<int> TpgroupTag {
             get {
                 return this.tpgroupTagField;
             }
@@ -37,18 +38,18 @@ namespace GaldaLor.Filer.Iscsi {
         }
     }
     
-    [global::System.Xml.Serialization.XmlRootAttribute("results")]
+    [System.Xml.Serialization.XmlRootAttribute("results")]
     public class IscsiTpgroupInterfaceDeleteResult : GaldaLor.ApiResult {
     }
 
     /// <summary>
     /// Lists authentication entries for Initiator. A null Initiator is left out of the request.
     /// </summary>
-    [global::System.Xml.Serialization.XmlRootAttribute("iscsi-initiator-auth-list-info")]
+    [System.Xml.Serialization.XmlRootAttribute("iscsi-initiator-auth-list-info")]
     public class IscsiInitiatorAuthListInfo : GaldaLor.NaApi<GaldaLor.Filer.Iscsi.IscsiInitiatorAuthListInfoResult> {
         private string initiatorField;
         
-        [global::System.Xml.Serialization.XmlElementAttribute("initiator")]
+        [System.Xml.Serialization.XmlElementAttribute("initiator")]
         public string Initiator {
             get {
                 return this.initiatorField;
@@ -59,7 +60,7 @@ namespace GaldaLor.Filer.Iscsi {
         }
     }
     
-    [global::System.Xml.Serialization.XmlRootAttribute("results")]
+    [System.Xml.Serialization.XmlRootAttribute("results")]
     public class IscsiInitiatorAuthListInfoResult : GaldaLor.ApiResult {
         /// <summary>
         /// Each item is an iscsi-security-entry-info inside an iscsi-security-entries wrapper. A
@@ -67,8 +68,8 @@ namespace GaldaLor.Filer.Iscsi {
         /// </summary>
         private GaldaLor.Filer.Iscsi.IscsiSecurityEntryInfo[] iscsiSecurityEntriesField;
         
-        [global::System.Xml.Serialization.XmlArrayAttribute("iscsi-security-entries")]
-        [global::System.Xml.Serialization.XmlArrayItemAttribute("iscsi-security-entry-info", typeof(GaldaLor.Filer.Iscsi.IscsiSecurityEntryInfo))]
+        [System.Xml.Serialization.XmlArrayAttribute("iscsi-security-entries")]
+        [System.Xml.Serialization.XmlArrayItemAttribute("iscsi-security-entry-info", typeof(GaldaLor.Filer.Iscsi.IscsiSecurityEntryInfo))]
         public GaldaLor.Filer.Iscsi.IscsiSecurityEntryInfo[] IscsiSecurityEntries {
             get {
                 return this.iscsiSecurityEntriesField;
@@ -84,34 +85,34 @@ namespace GaldaLor.Filer.Iscsi {
     /// not 0, so check HasValue before adding or comparing. Total is its own reported element, and
     /// nothing here derives it from the other counters.
     /// </summary>
-    [global::System.Xml.Serialization.XmlRootAttribute("iscsi-error-stats-info")]
+    [System.Xml.Serialization.XmlRootAttribute("iscsi-error-stats-info")]
     public class IscsiErrorStatsInfo : GaldaLor.NaSerializable {
-        private global::System.Nullable<long> dataDigestField;
+        private System.Nullable<long> dataDigestField;
 
-        private global::System.Nullable<long> failedLoginsField;
+        private System.Nullable<long> failedLoginsField;
 
-        private global::System.Nullable<long> failedLogoutsField;
+        private System.Nullable<long> failedLogoutsField;
 
-        private global::System.Nullable<long> failedTaskMgtField;
+        private System.Nullable<long> failedTaskMgtField;
 
-        private global::System.Nullable<long> failedTextCmdField;
+        private System.Nullable<long> failedTextCmdField;
 
-        private global::System.Nullable<long> hdrDigestField;
+        private System.Nullable<long> hdrDigestField;
 
-        private global::System.Nullable<long> invalidHeaderField;
+        private System.Nullable<long> invalidHeaderField;
 
-        private global::System.Nullable<long> outsideCmdSnWindowField;
+        private System.Nullable<long> outsideCmdSnWindowField;
 
-        private global::System.Nullable<long> protocolField;
+        private System.Nullable<long> protocolField;
 
         /// <summary>
         /// Read straight from the total element. It is never recomputed, so it need not equal the
         /// sum of the counters above.
         /// </summary>
-        private global::System.Nullable<long> totalField;
+        private System.Nullable<long> totalField;
         
-        [global::System.Xml.Serialization.XmlElementAttribute("data-digest")]
-        public global::System.Nullable<long> DataDigest {
+        [System.Xml.Serialization.XmlElementAttribute("data-digest")]
+        public System.Nullable<long> DataDigest {
             get {
                 return this.dataDigestField;
             }
@@ -120,8 +121,8 @@ namespace GaldaLor.Filer.Iscsi {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("failed-logins")]
-        public global::System.Nullable<long> FailedLogins {
+        [System.Xml.Serialization.XmlElementAttribute("failed-logins")]
+        public System.Nullable<long> FailedLogins {
             get {
                 return this.failedLoginsField;
             }
@@ -130,8 +131,8 @@ namespace GaldaLor.Filer.Iscsi {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("failed-logouts")]
-        public global::System.Nullable<long> FailedLogouts {
+        [System.Xml.Serialization.XmlElementAttribute("failed-logouts")]
+        public System.Nullable<long> FailedLogouts {
             get {
                 return this.failedLogoutsField;
             }
@@ -140,8 +141,8 @@ namespace GaldaLor.Filer.Iscsi {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("failed-task-mgt")]
-        public global::System.Nullable<long> FailedTaskMgt {
+        [System.Xml.Serialization.XmlElementAttribute("failed-task-mgt")]
+        public System.Nullable<long> FailedTaskMgt {
             get {
                 return this.failedTaskMgtField;
             }
@@ -150,8 +151,8 @@ namespace GaldaLor.Filer.Iscsi {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("failed-text-cmd")]
-        public global::System.Nullable<long> FailedTextCmd {
+        [System.Xml.Serialization.XmlElementAttribute("failed-text-cmd")]
+        public System.Nullable<long> FailedTextCmd {
             get {
                 return this.failedTextCmdField;
             }
@@ -160,8 +161,8 @@ namespace GaldaLor.Filer.Iscsi {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("hdr-digest")]
-        public global::System.Nullable<long> HdrDigest {
+        [System.Xml.Serialization.XmlElementAttribute("hdr-digest")]
+        public System.Nullable<long> HdrDigest {
             get {
                 return this.hdrDigestField;
             }
@@ -170,8 +171,8 @@ namespace GaldaLor.Filer.Iscsi {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("invalid-header")]
-        public global::System.Nullable<long> InvalidHeader {
+        [System.Xml.Serialization.XmlElementAttribute("invalid-header")]
+        public System.Nullable<long> InvalidHeader {
             get {
                 return this.invalidHeaderField;
             }
@@ -180,8 +181,8 @@ namespace GaldaLor.Filer.Iscsi {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("outside-cmd-sn-window")]
-        public global::System.Nullable<long> OutsideCmdSnWindow {
+        [System.Xml.Serialization.XmlElementAttribute("outside-cmd-sn-window")]
+        public System.Nullable<long> OutsideCmdSnWindow {
             get {
                 return this.outsideCmdSnWindowField;
             }
@@ -190,8 +191,8 @@ namespace GaldaLor.Filer.Iscsi {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("protocol")]
-        public global::System.Nullable<long> Protocol {
+        [System.Xml.Serialization.XmlElementAttribute("protocol")]
+        public System.Nullable<long> Protocol {
             get {
                 return this.protocolField;
             }
@@ -200,8 +201,8 @@ namespace GaldaLor.Filer.Iscsi {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("total")]
-        public global::System.Nullable<long> Total {
+        [System.Xml.Serialization.XmlElementAttribute("total")]
+        public System.Nullable<long> Total {
             get {
                 return this.totalField;
             }
@@ -215,11 +216,11 @@ namespace GaldaLor.Filer.Iscsi {
     /// Sends iscsi-adapter-config-down for the adapter named by IscsiAdapter. The reply carries
     /// nothing beyond ApiResult.
     /// </summary>
-    [global::System.Xml.Serialization.XmlRootAttribute("iscsi-adapter-config-down")]
+    [System.Xml.Serialization.XmlRootAttribute("iscsi-adapter-config-down")]
     public class IscsiAdapterConfigDown : GaldaLor.NaApi<GaldaLor.Filer.Iscsi.IscsiAdapterConfigDownResult> {
         private string iscsiAdapterField;
         
-        [global::System.Xml.Serialization.XmlElementAttribute("iscsi-adapter")]
+        [System.Xml.Serialization.XmlElementAttribute("iscsi-adapter")]
         public string IscsiAdapter {
             get {
                 return this.iscsiAdapterField;
@@ -230,7 +231,7 @@ namespace GaldaLor.Filer.Iscsi {
         }
     }
     
-    [global::System.Xml.Serialization.XmlRootAttribute("results")]
+    [System.Xml.Serialization.XmlRootAttribute("results")]
     public class IscsiAdapterConfigDownResult : GaldaLor.ApiResult {
     }
 }

@@ -1,4 +1,5 @@
 namespace GaldaLor.Filer.Iscsi {
+    using System = global::System;
     using global::System.Xml;
     using GaldaLor;
     
@@ -18,7 +19,7 @@ namespace GaldaLor.Filer.Iscsi {
     /// "portal-group-id": Portal group id. Optional field.
     /// </para>
     /// </summary>
-    [global::System.Xml.Serialization.XmlRootAttribute("iscsi-connected-initiator-info")]
+    [System.Xml.Serialization.XmlRootAttribute("iscsi-connected-initiator-info")]
     public partial class  IscsiConnectedInitiatorInfo : GaldaLor.NaSerializable {
         private string InitiatorNameField;
         private string IsidField;
@@ -28,7 +29,7 @@ namespace GaldaLor.Filer.Iscsi {
         ///<summary>
         ///Gets/Sets InitiatorName
         ///</summary>
-        [global::System.Xml.Serialization.XmlElement("initiator-name")]
+        [System.Xml.Serialization.XmlElement("initiator-name")]
         public string InitiatorName  {
             get {
                 return this.InitiatorNameField;
@@ -43,7 +44,7 @@ namespace GaldaLor.Filer.Iscsi {
         ///<summary>
         ///Gets/Sets Isid
         ///</summary>
-        [global::System.Xml.Serialization.XmlElement("isid")]
+        [System.Xml.Serialization.XmlElement("isid")]
         public string Isid  {
             // The ISID is kept as a string, so its text form is preserved exactly and never parsed
             // into a number.
@@ -60,8 +61,8 @@ namespace GaldaLor.Filer.Iscsi {
         ///<summary>
         ///Gets/Sets PortalGroupId
         ///</summary>
-        [global::System.Xml.Serialization.XmlElement("portal-group-id")]
-        public global::System.Nullable<long> PortalGroupId  {
+        [System.Xml.Serialization.XmlElement("portal-group-id")]
+        public System.Nullable<long> PortalGroupId  {
             // The portal group id is a nullable long, the same type as IscsiPortalAddressInfo.Id,
             // so the two compare without conversion.
             get {

@@ -1,4 +1,5 @@
 namespace GaldaLor.Filer.Iscsi {
+    using System = global::System;
     using global::System.Xml;
     using GaldaLor;
     
@@ -18,7 +19,7 @@ namespace GaldaLor.Filer.Iscsi {
     /// "port": Port. Optional field.
     /// </para>
     /// </summary>
-    [global::System.Xml.Serialization.XmlRootAttribute("iscsi-portal-address-info")]
+    [System.Xml.Serialization.XmlRootAttribute("iscsi-portal-address-info")]
     public partial class  IscsiPortalAddressInfo : GaldaLor.NaSerializable {
         private global::System.Nullable<long> IdField;
         private string InetAddressField;
@@ -28,8 +29,8 @@ namespace GaldaLor.Filer.Iscsi {
         ///<summary>
         ///Gets/Sets Id
         ///</summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("id")]
-        public global::System.Nullable<long> Id  {
+        [System.Xml.Serialization.XmlElementAttribute("id")]
+        public System.Nullable<long> Id  {
             // Id is the portal group tag, held as a nullable long. A reply without the element
             // leaves it untouched.
             get {
@@ -45,7 +46,7 @@ namespace GaldaLor.Filer.Iscsi {
         ///<summary>
         ///Gets/Sets InetAddress
         ///</summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("inet-address")]
+        [System.Xml.Serialization.XmlElementAttribute("inet-address")]
         public string InetAddress  {
             get {
                 return this.InetAddressField;
@@ -60,8 +61,8 @@ namespace GaldaLor.Filer.Iscsi {
         ///<summary>
         ///Gets/Sets Port
         ///</summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("port")]
-        public global::System.Nullable<long> Port  {
+        [System.Xml.Serialization.XmlElementAttribute("port")]
+        public System.Nullable<long> Port  {
             // Port is a nullable long rather than a ushort, so nothing here checks it against the
             // 0 to 65535 range.
             get {

@@ -1,9 +1,10 @@
 namespace GaldaLor.Filer.Iscsi {
+    using System = global::System;
     
     
     /// <summary>Request class for iscsi-target-alias-set-alias</summary>
     /// <seealso cref="IscsiTargetAliasSetAliasResult"/>
-    [global::System.Xml.Serialization.XmlRootAttribute("iscsi-target-alias-set-alias")]
+    [System.Xml.Serialization.XmlRootAttribute("iscsi-target-alias-set-alias")]
     public partial class IscsiTargetAliasSetAlias : GaldaLor.NaApi<GaldaLor.Filer.Iscsi.IscsiTargetAliasSetAliasResult> {
         private string AliasNameField;
         
@@ -11,7 +12,7 @@ namespace GaldaLor.Filer.Iscsi {
         /// The alias is sent as given. A null alias drops alias-name and leaves an empty request
         /// root. The response type carries no data.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("alias-name")]
+        [System.Xml.Serialization.XmlElementAttribute("alias-name")]
         public string AliasName {
             get {
                 return this.AliasNameField;
@@ -29,7 +30,7 @@ namespace GaldaLor.Filer.Iscsi {
     }
     
     /* Response class for iscsi-target-alias-set-alias */
-    [global::System.Xml.Serialization.XmlRootAttribute("results")]
+    [System.Xml.Serialization.XmlRootAttribute("results")]
     public class IscsiTargetAliasSetAliasResult : GaldaLor.ApiResult {
    
         /// <summary>

@@ -1,9 +1,10 @@
 namespace GaldaLor.Filer.Iscsi {
+    using System = global::System;
     
     
     /// <summary>Request class for iscsi-tpgroup-alua-set</summary>
     /// <seealso cref="IscsiTpgroupAluaSetResult"/>
-    [global::System.Xml.Serialization.XmlRootAttribute("iscsi-tpgroup-alua-set")]
+    [System.Xml.Serialization.XmlRootAttribute("iscsi-tpgroup-alua-set")]
     public partial class IscsiTpgroupAluaSet : GaldaLor.NaApi<GaldaLor.Filer.Iscsi.IscsiTpgroupAluaSetResult> {
         private global::System.Nullable<bool> TpgroupAluaPreferredField;
         private string TpgroupAluaStateField;
@@ -13,8 +14,8 @@ namespace GaldaLor.Filer.Iscsi {
         /// Preferred is a nullable bool and has no Specified flag, so it carries three states:
         /// true, false and null.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("tpgroup-alua-preferred")]
-        public global::System.Nullable<bool> TpgroupAluaPreferred {
+        [System.Xml.Serialization.XmlElementAttribute("tpgroup-alua-preferred")]
+        public System.Nullable<bool> TpgroupAluaPreferred {
             get {
                 return this.TpgroupAluaPreferredField;
             }
@@ -23,7 +24,7 @@ namespace GaldaLor.Filer.Iscsi {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("tpgroup-alua-state")]
+        [System.Xml.Serialization.XmlElementAttribute("tpgroup-alua-state")]
         public string TpgroupAluaState {
             get {
                 return this.TpgroupAluaStateField;
@@ -36,8 +37,8 @@ namespace GaldaLor.Filer.Iscsi {
         /// <summary>
         /// The tag is held as a long, and a tag outside the signed 64-bit range fails to parse.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("tpgroup-tag")]
-        public global::System.Nullable<long> TpgroupTag {
+        [System.Xml.Serialization.XmlElementAttribute("tpgroup-tag")]
+        public System.Nullable<long> TpgroupTag {
             get {
                 return this.TpgroupTagField;
             }
@@ -54,7 +55,7 @@ namespace GaldaLor.Filer.Iscsi {
     }
     
     /* Response class for iscsi-tpgroup-alua-set */
-    [global::System.Xml.Serialization.XmlRootAttribute("results")]
+    [System.Xml.Serialization.XmlRootAttribute("results")]
     public class IscsiTpgroupAluaSetResult : GaldaLor.ApiResult {
    
         /// <summary>

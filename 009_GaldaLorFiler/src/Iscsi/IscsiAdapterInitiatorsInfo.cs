@@ -1,7 +1,8 @@
 using System;
 
 namespace GaldaLor.Filer.Iscsi {
-  [global::System.Xml.Serialization.XmlRootAttribute("iscsi-adapter-initiators-info")]
+  using System = global::System;
+  [System.Xml.Serialization.XmlRootAttribute("iscsi-adapter-initiators-info")]
   public partial class IscsiAdapterInitiatorsInfo : NaSerializable {
 	 private GaldaLor.Filer.Iscsi.IscsiConnectedInitiatorInfo[] IscsiConnectedInitiatorsField;
 	 private global::System.String NameField;
@@ -10,8 +11,8 @@ namespace GaldaLor.Filer.Iscsi {
 	 /// Items are iscsi-connected-initiator-info inside the iscsi-connected-initiators wrapper; an
 	 /// absent wrapper leaves null, and an empty one gives a zero-length array.
 	 /// </summary>
-	 [global::System.Xml.Serialization.XmlArrayAttribute("iscsi-connected-initiators")]
-	 [global::System.Xml.Serialization.XmlArrayItemAttribute("iscsi-connected-initiator-info")]
+	 [System.Xml.Serialization.XmlArrayAttribute("iscsi-connected-initiators")]
+	 [System.Xml.Serialization.XmlArrayItemAttribute("iscsi-connected-initiator-info")]
         public GaldaLor.Filer.Iscsi.IscsiConnectedInitiatorInfo[] IscsiConnectedInitiators {
             get {
               return this.IscsiConnectedInitiatorsField;
@@ -21,8 +22,8 @@ namespace GaldaLor.Filer.Iscsi {
             }
         }
 
-	 [global::System.Xml.Serialization.XmlElementAttribute("name")]
-        public global::System.String Name {
+	 [System.Xml.Serialization.XmlElementAttribute("name")]
+        public System.String Name {
             get {
               return this.NameField;
             }

@@ -2,10 +2,11 @@
 
 namespace GaldaLor.Filer.Iscsi
 {
+    using System = global::System;
     using GaldaLor;
 	
 	
-    [global::System.Xml.Serialization.XmlRoot("iscsi-adapter-list-info")]
+    [System.Xml.Serialization.XmlRoot("iscsi-adapter-list-info")]
     public partial class IscsiAdapterListInfo : NaApi<IscsiAdapterListInfoResult>
     {
         private string IscsiAdapterField;
@@ -13,7 +14,7 @@ namespace GaldaLor.Filer.Iscsi
         /// IscsiAdapter is an optional string. If it is left null, no iscsi-adapter element is
         /// sent.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElement("iscsi-adapter")]
+        [System.Xml.Serialization.XmlElement("iscsi-adapter")]
         public string IscsiAdapter
         {
             get
@@ -30,7 +31,7 @@ namespace GaldaLor.Filer.Iscsi
     ///<summary>
     ///  The result of executing iscsi-adapter-list-info
     ///</summary>
-    [global::System.Xml.Serialization.XmlRoot("results")]
+    [System.Xml.Serialization.XmlRoot("results")]
     public partial class IscsiAdapterListInfoResult : GaldaLor.ApiResult
     {
         private IscsiConfigAdapterInfo[] IscsiConfigAdaptersField;
@@ -38,8 +39,8 @@ namespace GaldaLor.Filer.Iscsi
         /// Each iscsi-config-adapter-info child inside the iscsi-config-adapters wrapper becomes
         /// one IscsiConfigAdapterInfo. If the wrapper is absent, the array is null.
         /// </summary>
-        [global::System.Xml.Serialization.XmlArray("iscsi-config-adapters")]
-        [global::System.Xml.Serialization.XmlArrayItem("iscsi-config-adapter-info")]
+        [System.Xml.Serialization.XmlArray("iscsi-config-adapters")]
+        [System.Xml.Serialization.XmlArrayItem("iscsi-config-adapter-info")]
         public IscsiConfigAdapterInfo[] IscsiConfigAdapters
         {
             get

@@ -2,10 +2,11 @@
 
 namespace GaldaLor.Filer.Iscsi
 {
+    using System = global::System;
     using GaldaLor;
 	
 	
-    [global::System.Xml.Serialization.XmlRoot("iscsi-connection-list-entry-info")]
+    [System.Xml.Serialization.XmlRoot("iscsi-connection-list-entry-info")]
     public partial class IscsiConnectionListEntryInfo : NaSerializable
     {
         private int? ConnectionIdField;
@@ -22,7 +23,7 @@ namespace GaldaLor.Filer.Iscsi
         /// All numeric fields here are nullable and have no Specified flag. Each stays null when
         /// its element is missing from the reply.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElement("connection-id")]
+        [System.Xml.Serialization.XmlElement("connection-id")]
         public int? ConnectionId
         {
             get
@@ -35,7 +36,7 @@ namespace GaldaLor.Filer.Iscsi
             }
         }
         
-        [global::System.Xml.Serialization.XmlElement("connection-state")]
+        [System.Xml.Serialization.XmlElement("connection-state")]
         public string ConnectionState
         {
             get
@@ -52,7 +53,7 @@ namespace GaldaLor.Filer.Iscsi
         /// HasSession is null, not false, when has-session is absent. Check HasValue before
         /// treating it as a boolean.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElement("has-session")]
+        [System.Xml.Serialization.XmlElement("has-session")]
         public bool? HasSession
         {
             get
@@ -65,7 +66,7 @@ namespace GaldaLor.Filer.Iscsi
             }
         }
         
-        [global::System.Xml.Serialization.XmlElement("interface-name")]
+        [System.Xml.Serialization.XmlElement("interface-name")]
         public string InterfaceName
         {
             get
@@ -78,7 +79,7 @@ namespace GaldaLor.Filer.Iscsi
             }
         }
         
-        [global::System.Xml.Serialization.XmlElement("local-ip-address")]
+        [System.Xml.Serialization.XmlElement("local-ip-address")]
         public string LocalIpAddress
         {
             get
@@ -95,7 +96,7 @@ namespace GaldaLor.Filer.Iscsi
         /// Ports are plain int? values taken as sent. There is no check here that they fall within
         /// 0 to 65535.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElement("local-ip-port")]
+        [System.Xml.Serialization.XmlElement("local-ip-port")]
         public int? LocalIpPort
         {
             get
@@ -108,7 +109,7 @@ namespace GaldaLor.Filer.Iscsi
             }
         }
         
-        [global::System.Xml.Serialization.XmlElement("remote-ip-address")]
+        [System.Xml.Serialization.XmlElement("remote-ip-address")]
         public string RemoteIpAddress
         {
             get
@@ -121,7 +122,7 @@ namespace GaldaLor.Filer.Iscsi
             }
         }
         
-        [global::System.Xml.Serialization.XmlElement("remote-ip-port")]
+        [System.Xml.Serialization.XmlElement("remote-ip-port")]
         public int? RemoteIpPort
         {
             get
@@ -134,7 +135,7 @@ namespace GaldaLor.Filer.Iscsi
             }
         }
         
-        [global::System.Xml.Serialization.XmlElement("session-id")]
+        [System.Xml.Serialization.XmlElement("session-id")]
         public int? SessionId
         {
             get
@@ -151,7 +152,7 @@ namespace GaldaLor.Filer.Iscsi
         /// Element text that is not an integer makes deserialization of tpgroup-tag, and of the
         /// other int fields, throw.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElement("tpgroup-tag")]
+        [System.Xml.Serialization.XmlElement("tpgroup-tag")]
         public int? TpgroupTag
         {
             get

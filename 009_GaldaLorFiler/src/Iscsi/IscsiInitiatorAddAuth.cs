@@ -1,7 +1,8 @@
 using System;
 
 namespace GaldaLor.Filer.Iscsi {
-  [global::System.Xml.Serialization.XmlRootAttribute("iscsi-initiator-add-auth")]
+  using System = global::System;
+  [System.Xml.Serialization.XmlRootAttribute("iscsi-initiator-add-auth")]
   public partial class IscsiInitiatorAddAuth : NaApi<IscsiInitiatorAddAuthResult> {
     private global::System.String AuthTypeField;
     private global::System.String InitiatorField;
@@ -12,8 +13,8 @@ namespace GaldaLor.Filer.Iscsi {
     [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool RadiusSpecified;
     private global::System.String UserNameField;
 
-    [global::System.Xml.Serialization.XmlElementAttribute("auth-type")]
-    public global::System.String AuthType {
+    [System.Xml.Serialization.XmlElementAttribute("auth-type")]
+    public System.String AuthType {
       get {
 	return this.AuthTypeField;
       }
@@ -22,8 +23,8 @@ namespace GaldaLor.Filer.Iscsi {
       }
     }
     
-    [global::System.Xml.Serialization.XmlElementAttribute("initiator")]
-    public global::System.String Initiator {
+    [System.Xml.Serialization.XmlElementAttribute("initiator")]
+    public System.String Initiator {
       get {
 	return this.InitiatorField;
       }
@@ -36,8 +37,8 @@ namespace GaldaLor.Filer.Iscsi {
     /// The outbound pair is independent of user-name and password; each string is written only when
     /// it is not null.
     /// </summary>
-    [global::System.Xml.Serialization.XmlElementAttribute("outbound-password")]
-    public global::System.String OutboundPassword {
+    [System.Xml.Serialization.XmlElementAttribute("outbound-password")]
+    public System.String OutboundPassword {
       get {
 	return this.OutboundPasswordField;
       }
@@ -46,8 +47,8 @@ namespace GaldaLor.Filer.Iscsi {
       }
     }
     
-    [global::System.Xml.Serialization.XmlElementAttribute("outbound-user-name")]
-    public global::System.String OutboundUserName {
+    [System.Xml.Serialization.XmlElementAttribute("outbound-user-name")]
+    public System.String OutboundUserName {
       get {
 	return this.OutboundUserNameField;
       }
@@ -56,8 +57,8 @@ namespace GaldaLor.Filer.Iscsi {
       }
     }
     
-    [global::System.Xml.Serialization.XmlElementAttribute("password")]
-    public global::System.String Password {
+    [System.Xml.Serialization.XmlElementAttribute("password")]
+    public System.String Password {
       get {
 	return this.PasswordField;
       }
@@ -66,8 +67,8 @@ namespace GaldaLor.Filer.Iscsi {
       }
     }
     
-    [global::System.Xml.Serialization.XmlElementAttribute("radius")]
-    public global::System.Nullable<bool> Radius {
+    [System.Xml.Serialization.XmlElementAttribute("radius")]
+    public System.Nullable<bool> Radius {
       get {
 	return this.RadiusField;
       }
@@ -79,8 +80,8 @@ namespace GaldaLor.Filer.Iscsi {
       }
     }
     
-    [global::System.Xml.Serialization.XmlElementAttribute("user-name")]
-    public global::System.String UserName {
+    [System.Xml.Serialization.XmlElementAttribute("user-name")]
+    public System.String UserName {
       get {
 	return this.UserNameField;
       }

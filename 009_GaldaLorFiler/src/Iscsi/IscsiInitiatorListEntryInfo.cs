@@ -1,8 +1,9 @@
 using System;
 
 namespace GaldaLor.Filer.Iscsi {
+    using System = global::System;
     using GaldaLor.Filer.Igroup;
-  [global::System.Xml.Serialization.XmlRootAttribute("iscsi-initiator-list-entry-info")]
+  [System.Xml.Serialization.XmlRootAttribute("iscsi-initiator-list-entry-info")]
   public partial class IscsiInitiatorListEntryInfo : NaSerializable {
 	 private global::System.String InitiatorAliasnameField;
 	 private GaldaLor.Filer.Igroup.InitiatorGroupListInfo[] InitiatorGroupListField;
@@ -11,8 +12,8 @@ namespace GaldaLor.Filer.Iscsi {
 	 private global::System.Nullable<int> TargetSessionIdField;
 	 private global::System.Nullable<int> TpgroupTagField;
 
-	 [global::System.Xml.Serialization.XmlElementAttribute("initiator-aliasname")]
-        public global::System.String InitiatorAliasname {
+	 [System.Xml.Serialization.XmlElementAttribute("initiator-aliasname")]
+        public System.String InitiatorAliasname {
             get {
               return this.InitiatorAliasnameField;
             }
@@ -25,8 +26,8 @@ namespace GaldaLor.Filer.Iscsi {
 	 /// The initiator-group-list wrapper holds initiator-group-list-info items; a missing wrapper
 	 /// leaves null, and an empty one gives a zero-length array.
 	 /// </summary>
-	 [global::System.Xml.Serialization.XmlArrayAttribute("initiator-group-list")]
-	 [global::System.Xml.Serialization.XmlArrayItemAttribute("initiator-group-list-info")]
+	 [System.Xml.Serialization.XmlArrayAttribute("initiator-group-list")]
+	 [System.Xml.Serialization.XmlArrayItemAttribute("initiator-group-list-info")]
         public GaldaLor.Filer.Igroup.InitiatorGroupListInfo[] InitiatorGroupList {
             get {
               return this.InitiatorGroupListField;
@@ -36,8 +37,8 @@ namespace GaldaLor.Filer.Iscsi {
             }
         }
 
-	 [global::System.Xml.Serialization.XmlElementAttribute("initiator-nodename")]
-        public global::System.String InitiatorNodename {
+	 [System.Xml.Serialization.XmlElementAttribute("initiator-nodename")]
+        public System.String InitiatorNodename {
             get {
               return this.InitiatorNodenameField;
             }
@@ -46,8 +47,8 @@ namespace GaldaLor.Filer.Iscsi {
             }
         }
 
-	 [global::System.Xml.Serialization.XmlElementAttribute("isid")]
-        public global::System.String Isid {
+	 [System.Xml.Serialization.XmlElementAttribute("isid")]
+        public System.String Isid {
             get {
               return this.IsidField;
             }
@@ -59,8 +60,8 @@ namespace GaldaLor.Filer.Iscsi {
 	 /// <summary>
 	 /// Nullable so an absent element reads as null rather than being confused with 0.
 	 /// </summary>
-	 [global::System.Xml.Serialization.XmlElementAttribute("target-session-id")]
-        public global::System.Nullable<int> TargetSessionId {
+	 [System.Xml.Serialization.XmlElementAttribute("target-session-id")]
+        public System.Nullable<int> TargetSessionId {
             get {
               return this.TargetSessionIdField;
             }
@@ -72,8 +73,8 @@ namespace GaldaLor.Filer.Iscsi {
 	 /// <summary>
 	 /// Same rule as TargetSessionId: null means the element was absent.
 	 /// </summary>
-	 [global::System.Xml.Serialization.XmlElementAttribute("tpgroup-tag")]
-        public global::System.Nullable<int> TpgroupTag {
+	 [System.Xml.Serialization.XmlElementAttribute("tpgroup-tag")]
+        public System.Nullable<int> TpgroupTag {
             get {
               return this.TpgroupTagField;
             }

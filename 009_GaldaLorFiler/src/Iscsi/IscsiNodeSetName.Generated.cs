@@ -2,10 +2,11 @@
 
 namespace GaldaLor.Filer.Iscsi
 {
+    using System = global::System;
     using GaldaLor;
 	
 	
-    [global::System.Xml.Serialization.XmlRoot("iscsi-node-set-name")]
+    [System.Xml.Serialization.XmlRoot("iscsi-node-set-name")]
     public partial class IscsiNodeSetName : NaApi<IscsiNodeSetNameResult>
     {
         private string NodeNameField;
@@ -13,7 +14,7 @@ namespace GaldaLor.Filer.Iscsi
         /// The new name is sent as node-name. IscsiNodeSetNameResult adds no properties to
         /// ApiResult, so nothing beyond the base result is read back.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElement("node-name")]
+        [System.Xml.Serialization.XmlElement("node-name")]
         public string NodeName
         {
             get
@@ -30,7 +31,7 @@ namespace GaldaLor.Filer.Iscsi
     ///<summary>
     ///  The result of executing iscsi-node-set-name
     ///</summary>
-    [global::System.Xml.Serialization.XmlRoot("results")]
+    [System.Xml.Serialization.XmlRoot("results")]
     public partial class IscsiNodeSetNameResult : GaldaLor.ApiResult
     {
     }

@@ -3,6 +3,7 @@ using System.Xml.Serialization;
 
 
 namespace GaldaLor.Filer.Iscsi {
+    using System = global::System;
     /// <remarks/>
     [XmlRoot("iscsi-received-stats-info")]
     public partial class IscsiReceivedStatsInfo : NaSerializable {
@@ -19,7 +20,7 @@ namespace GaldaLor.Filer.Iscsi {
         
         /// <remarks/>
         [XmlElement("data-out")]
-        public global::System.Nullable<long> DataOut {
+        public System.Nullable<long> DataOut {
             // Every counter here is a nullable 64-bit value with no Specified flag. Null means its
             // element was missing from the response.
             get {
@@ -32,7 +33,7 @@ namespace GaldaLor.Filer.Iscsi {
         
         /// <remarks/>
         [XmlElement("login-req")]
-        public global::System.Nullable<long> LoginReq {
+        public System.Nullable<long> LoginReq {
             get {
                 return this.LoginReqField;
             }
@@ -43,7 +44,7 @@ namespace GaldaLor.Filer.Iscsi {
         
         /// <remarks/>
         [XmlElement("logout-req")]
-        public global::System.Nullable<long> LogoutReq {
+        public System.Nullable<long> LogoutReq {
             get {
                 return this.LogoutReqField;
             }
@@ -54,7 +55,7 @@ namespace GaldaLor.Filer.Iscsi {
         
         /// <remarks/>
         [XmlElement("nop-out")]
-        public global::System.Nullable<long> NopOut {
+        public System.Nullable<long> NopOut {
             get {
                 return this.NopOutField;
             }
@@ -65,7 +66,7 @@ namespace GaldaLor.Filer.Iscsi {
         
         /// <remarks/>
         [XmlElement("scsi-cmd")]
-        public global::System.Nullable<long> ScsiCmd {
+        public System.Nullable<long> ScsiCmd {
             get {
                 return this.ScsiCmdField;
             }
@@ -76,7 +77,7 @@ namespace GaldaLor.Filer.Iscsi {
         
         /// <remarks/>
         [XmlElement("scsi-task-mgt-cmd")]
-        public global::System.Nullable<long> ScsiTaskMgtCmd {
+        public System.Nullable<long> ScsiTaskMgtCmd {
             get {
                 return this.ScsiTaskMgtCmdField;
             }
@@ -87,7 +88,7 @@ namespace GaldaLor.Filer.Iscsi {
         
         /// <remarks/>
         [XmlElement("snack")]
-        public global::System.Nullable<long> Snack {
+        public System.Nullable<long> Snack {
             get {
                 return this.SnackField;
             }
@@ -98,7 +99,7 @@ namespace GaldaLor.Filer.Iscsi {
         
         /// <remarks/>
         [XmlElement("text-req")]
-        public global::System.Nullable<long> TextReq {
+        public System.Nullable<long> TextReq {
             get {
                 return this.TextReqField;
             }
@@ -109,7 +110,7 @@ namespace GaldaLor.Filer.Iscsi {
         
         /// <remarks/>
         [XmlElement("total")]
-        public global::System.Nullable<long> Total {
+        public System.Nullable<long> Total {
             // Read exactly as sent. Nothing here checks Total against the sum of the other
             // counters.
             get {
@@ -122,7 +123,7 @@ namespace GaldaLor.Filer.Iscsi {
         
         /// <remarks/>
         [XmlElement("unknown")]
-        public global::System.Nullable<long> Unknown {
+        public System.Nullable<long> Unknown {
             get {
                 return this.UnknownField;
             }

@@ -1,7 +1,8 @@
 using System;
 
 namespace GaldaLor.Filer.Iscsi {
-  [global::System.Xml.Serialization.XmlRootAttribute("iscsi-security-entry-info")]
+  using System = global::System;
+  [System.Xml.Serialization.XmlRootAttribute("iscsi-security-entry-info")]
   public partial class IscsiSecurityEntryInfo : NaSerializable {
 	 private global::System.String AuthChapPolicyField;
 	 private global::System.String AuthTypeField;
@@ -13,8 +14,8 @@ namespace GaldaLor.Filer.Iscsi {
 	 /// All members are strings mapped one to one onto elements; the serializer never calls a
 	 /// setter for an element that is absent.
 	 /// </summary>
-	 [global::System.Xml.Serialization.XmlElementAttribute("auth-chap-policy")]
-        public global::System.String AuthChapPolicy {
+	 [System.Xml.Serialization.XmlElementAttribute("auth-chap-policy")]
+        public System.String AuthChapPolicy {
             get {
               return this.AuthChapPolicyField;
             }
@@ -23,8 +24,8 @@ namespace GaldaLor.Filer.Iscsi {
             }
         }
 
-	 [global::System.Xml.Serialization.XmlElementAttribute("auth-type")]
-        public global::System.String AuthType {
+	 [System.Xml.Serialization.XmlElementAttribute("auth-type")]
+        public System.String AuthType {
             get {
               return this.AuthTypeField;
             }
@@ -33,8 +34,8 @@ namespace GaldaLor.Filer.Iscsi {
             }
         }
 
-	 [global::System.Xml.Serialization.XmlElementAttribute("initiator")]
-        public global::System.String Initiator {
+	 [System.Xml.Serialization.XmlElementAttribute("initiator")]
+        public System.String Initiator {
             get {
               return this.InitiatorField;
             }
@@ -46,8 +47,8 @@ namespace GaldaLor.Filer.Iscsi {
 	 /// <summary>
 	 /// outbound-user-name and user-name are separate elements; filling one never fills the other.
 	 /// </summary>
-	 [global::System.Xml.Serialization.XmlElementAttribute("outbound-user-name")]
-        public global::System.String OutboundUserName {
+	 [System.Xml.Serialization.XmlElementAttribute("outbound-user-name")]
+        public System.String OutboundUserName {
             get {
               return this.OutboundUserNameField;
             }
@@ -56,8 +57,8 @@ namespace GaldaLor.Filer.Iscsi {
             }
         }
 
-	 [global::System.Xml.Serialization.XmlElementAttribute("user-name")]
-        public global::System.String UserName {
+	 [System.Xml.Serialization.XmlElementAttribute("user-name")]
+        public System.String UserName {
             get {
               return this.UserNameField;
             }

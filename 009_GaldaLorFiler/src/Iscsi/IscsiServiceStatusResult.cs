@@ -3,6 +3,7 @@ using System.Xml.Serialization;
 
 
 namespace GaldaLor.Filer.Iscsi {
+    using System = global::System;
     /// <remarks/>
     [XmlRoot("results")]
     public partial class IscsiServiceStatusResult : ApiResult {
@@ -11,11 +12,11 @@ namespace GaldaLor.Filer.Iscsi {
         /// <summary>
         /// Null when &lt;is-available&gt; is missing, so treat null apart from false.
         /// </summary>
-        private global::System.Nullable<bool> IsAvailableField;
+        private System.Nullable<bool> IsAvailableField;
         
         /// <remarks/>
         [XmlElement("is-available")]
-        public global::System.Nullable<bool> IsAvailable {
+        public System.Nullable<bool> IsAvailable {
             get {
                 return this.IsAvailableField;
             }

@@ -2,10 +2,11 @@
 
 namespace GaldaLor.Filer.Iscsi
 {
+    using System = global::System;
     using GaldaLor;
 	
 	
-    [global::System.Xml.Serialization.XmlRoot("iscsi-service-stop")]
+    [System.Xml.Serialization.XmlRoot("iscsi-service-stop")]
     public partial class IscsiServiceStop : NaApi<IscsiServiceStopResult>
     {
     }
@@ -13,7 +14,7 @@ namespace GaldaLor.Filer.Iscsi
     ///<summary>
     ///  The result of executing iscsi-service-stop
     ///</summary>
-    [global::System.Xml.Serialization.XmlRoot("results")]
+    [System.Xml.Serialization.XmlRoot("results")]
     public partial class IscsiServiceStopResult : GaldaLor.ApiResult
     {
     }

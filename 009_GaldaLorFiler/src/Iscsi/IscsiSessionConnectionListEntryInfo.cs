@@ -1,4 +1,5 @@
 namespace GaldaLor.Filer.Iscsi {
+    using System = global::System;
 using System;
 using global::System.Xml.Serialization;
 using GaldaLor;
@@ -18,28 +19,28 @@ public class IscsiSessionConnectionListEntryInfo: NaSerializable {
     /// Unique identifier of session connection in decimal.
     /// </summary>
   [XmlElement("connection-id")]
-    public global::System.Nullable<int> ConnectionId { get; set; }
+    public System.Nullable<int> ConnectionId { get; set; }
 
     /// <summary>
     /// Indicates whether or not the data digest checking is enabled for the
     /// connection.
     /// </summary>
   [XmlElement("data-digest-enabled")]
-    public global::System.Nullable<bool> DataDigestEnabled { get; set; }
+    public System.Nullable<bool> DataDigestEnabled { get; set; }
 
     /// <summary>
     /// Indicates whether or not the header digest checking is enabled for the
     /// connection.
     /// </summary>
   [XmlElement("header-digest-enabled")]
-    public global::System.Nullable<bool> HeaderDigestEnabled { get; set; }
+    public System.Nullable<bool> HeaderDigestEnabled { get; set; }
 
     /// <summary>
     /// Maximum data segment length in bytes of the iSCSI protocol data unit that
     /// can be received by the initiator in an iSCSI PDU in decimal.
     /// </summary>
   [XmlElement("initiator-max-rcv-data-segment-length")]
-    public global::System.Nullable<int> InitiatorMaxRcvDataSegmentLength { get; set; }
+    public System.Nullable<int> InitiatorMaxRcvDataSegmentLength { get; set; }
 
     /// <summary>
     /// Interface name in this totally qualified form:
@@ -55,14 +56,14 @@ public class IscsiSessionConnectionListEntryInfo: NaSerializable {
 
     /// <summary>Local IP port number in decimal</summary>
   [XmlElement("local-ip-port")]
-    public global::System.Nullable<int> LocalIpPort { get; set; }
+    public System.Nullable<int> LocalIpPort { get; set; }
 
     /// <summary>
     /// Current size in bytes of the receive window for this connection in
     /// decimal.
     /// </summary>
   [XmlElement("rcv-window-size")]
-    public global::System.Nullable<int> RcvWindowSize { get; set; }
+    public System.Nullable<int> RcvWindowSize { get; set; }
 
     /// <summary>Remote IP address in numbers-and-dots notation</summary>
   [XmlElement("remote-ip-address")]
@@ -70,12 +71,12 @@ public class IscsiSessionConnectionListEntryInfo: NaSerializable {
 
     /// <summary>Remote IP port number in decimal</summary>
   [XmlElement("remote-ip-port")]
-    public global::System.Nullable<int> RemoteIpPort { get; set; }
+    public System.Nullable<int> RemoteIpPort { get; set; }
 
     /// <summary>
     /// Maximum data segment length in bytes of the iSCSI protocol data unit that
     /// can be received by the target in an iSCSI PDU in decimal.
     /// </summary>
   [XmlElement("target-max-rcv-data-segment-length")]
-    public global::System.Nullable<int> TargetMaxRcvDataSegmentLength { get; set; }
+    public System.Nullable<int> TargetMaxRcvDataSegmentLength { get; set; }
 } }

@@ -1,14 +1,15 @@
 namespace GaldaLor.Filer.Iscsi
 {
+    using System = global::System;
     using System;
     using global::System.Xml.Serialization;
     using GaldaLor;
 
-    [global::System.CodeDom.Compiler.GeneratedCodeAttribute("engine", "version0.1")]
-    [global::System.SerializableAttribute()]
-    [global::System.Diagnostics.DebuggerStepThroughAttribute()]
-    [global::System.ComponentModel.DesignerCategoryAttribute("code")]
-    [global::System.Xml.Serialization.XmlRootAttribute("iscsi-session-list-info", Namespace="", IsNullable=false)]
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("engine", "version0.1")]
+    [System.SerializableAttribute()]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    [System.Xml.Serialization.XmlRootAttribute("iscsi-session-list-info", Namespace="", IsNullable=false)]
     public partial class IscsiSessionListInfo : NaApi<IscsiSessionListInfoResult> {
         private long? TsihField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool TsihSpecified;
@@ -19,11 +20,11 @@ namespace GaldaLor.Filer.Iscsi
         }
     }
 
-    [global::System.CodeDom.Compiler.GeneratedCodeAttribute("engine", "version0.1")]
-    [global::System.SerializableAttribute()]
-    [global::System.Diagnostics.DebuggerStepThroughAttribute()]
-    [global::System.ComponentModel.DesignerCategoryAttribute("code")]
-    [global::System.Xml.Serialization.XmlRootAttribute("results", Namespace="", IsNullable=false)]
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("engine", "version0.1")]
+    [System.SerializableAttribute()]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    [System.Xml.Serialization.XmlRootAttribute("results", Namespace="", IsNullable=false)]
     public partial class IscsiSessionListInfoResult : ApiResult {
         private GaldaLor.Filer.Iscsi.IscsiSessionListEntryInfo[] IscsiSessionListEntriesField;
         [XmlArray("iscsi-session-list-entries")]

@@ -1,14 +1,15 @@
 namespace GaldaLor.Filer.Iscsi
 {
+    using System = global::System;
     using System;
     using global::System.Xml.Serialization;
     using GaldaLor;
 
-    [global::System.CodeDom.Compiler.GeneratedCodeAttribute("engine", "version0.1")]
-    [global::System.SerializableAttribute()]
-    [global::System.Diagnostics.DebuggerStepThroughAttribute()]
-    [global::System.ComponentModel.DesignerCategoryAttribute("code")]
-    [global::System.Xml.Serialization.XmlRootAttribute("iscsi-transmitted-stats-info", Namespace="", IsNullable=false)]
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("engine", "version0.1")]
+    [System.SerializableAttribute()]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    [System.Xml.Serialization.XmlRootAttribute("iscsi-transmitted-stats-info", Namespace="", IsNullable=false)]
     public partial class IscsiTransmittedStatsInfo : NaSerializable {
         private long? AsyncMsgField;
         private long? DataInField;

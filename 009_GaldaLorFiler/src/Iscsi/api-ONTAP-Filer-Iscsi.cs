@@ -1,11 +1,12 @@
 namespace GaldaLor.Filer.Iscsi {
+    using System = global::System;
     using global::System.Xml.Serialization;
     
     /// <remarks/>
-    [global::System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "2.0.50727.3038")]
-    [global::System.SerializableAttribute()]
-    [global::System.ComponentModel.DesignerCategoryAttribute("code")]
-    [global::System.Xml.Serialization.XmlRootAttribute("iscsi-portal-list-entry-info", Namespace="", IsNullable=false)]
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "2.0.50727.3038")]
+    [System.SerializableAttribute()]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    [System.Xml.Serialization.XmlRootAttribute("iscsi-portal-list-entry-info", Namespace="", IsNullable=false)]
     public partial class IscsiPortalListEntryInfo : GaldaLor.NaSerializable {
         private string InterfaceNameField;
         private string IpAddressField;
@@ -13,7 +14,7 @@ namespace GaldaLor.Filer.Iscsi {
         private global::System.Nullable<int> TpgroupTagField;
         
         /// <remarks/>
-        [global::System.Xml.Serialization.XmlElementAttribute("interface-name")]
+        [System.Xml.Serialization.XmlElementAttribute("interface-name")]
         public string InterfaceName {
             get {
                 return this.InterfaceNameField;
@@ -24,7 +25,7 @@ namespace GaldaLor.Filer.Iscsi {
         }
         
         /// <remarks/>
-        [global::System.Xml.Serialization.XmlElementAttribute("ip-address")]
+        [System.Xml.Serialization.XmlElementAttribute("ip-address")]
         public string IpAddress {
             get {
                 return this.IpAddressField;
@@ -35,8 +36,8 @@ namespace GaldaLor.Filer.Iscsi {
         }
         
         /// <remarks/>
-        [global::System.Xml.Serialization.XmlElementAttribute("ip-port")]
-        public global::System.Nullable<int> IpPort {
+        [System.Xml.Serialization.XmlElementAttribute("ip-port")]
+        public System.Nullable<int> IpPort {
             get {
                 return this.IpPortField;
             }
@@ -46,8 +47,8 @@ namespace GaldaLor.Filer.Iscsi {
         }
         
         /// <remarks/>
-        [global::System.Xml.Serialization.XmlElementAttribute("tpgroup-tag")]
-        public global::System.Nullable<int> TpgroupTag {
+        [System.Xml.Serialization.XmlElementAttribute("tpgroup-tag")]
+        public System.Nullable<int> TpgroupTag {
             get {
                 return this.TpgroupTagField;
             }
@@ -57,10 +58,10 @@ namespace GaldaLor.Filer.Iscsi {
         }
     }
     /// <remarks/>
-    [global::System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "2.0.50727.3038")]
-    [global::System.SerializableAttribute()]
-    [global::System.ComponentModel.DesignerCategoryAttribute("code")]
-    [global::System.Xml.Serialization.XmlRootAttribute("iscsi-config-adapter-info", Namespace="", IsNullable=false)]
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "2.0.50727.3038")]
+    [System.SerializableAttribute()]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    [System.Xml.Serialization.XmlRootAttribute("iscsi-config-adapter-info", Namespace="", IsNullable=false)]
     public partial class IscsiConfigAdapterInfo : GaldaLor.NaSerializable {
         private string NameField;
         private GaldaLor.Filer.Iscsi.IscsiPortalAddressInfo[] PortalAddressesField;
@@ -68,7 +69,7 @@ namespace GaldaLor.Filer.Iscsi {
         private string StatusField;
         
         /// <remarks/>
-        [global::System.Xml.Serialization.XmlElementAttribute("name")]
+        [System.Xml.Serialization.XmlElementAttribute("name")]
         public string Name {
             get {
                 return this.NameField;
@@ -79,8 +80,8 @@ namespace GaldaLor.Filer.Iscsi {
         }
         
         /// <remarks/>
-        [global::System.Xml.Serialization.XmlArrayAttribute("portal-addresses")]
-        [global::System.Xml.Serialization.XmlArrayItemAttribute("iscsi-portal-address-info")]
+        [System.Xml.Serialization.XmlArrayAttribute("portal-addresses")]
+        [System.Xml.Serialization.XmlArrayItemAttribute("iscsi-portal-address-info")]
         public GaldaLor.Filer.Iscsi.IscsiPortalAddressInfo[] PortalAddresses {
             get {
                 return this.PortalAddressesField;
@@ -91,7 +92,7 @@ namespace GaldaLor.Filer.Iscsi {
         }
         
         /// <remarks/>
-        [global::System.Xml.Serialization.XmlElementAttribute("state")]
+        [System.Xml.Serialization.XmlElementAttribute("state")]
         public string State {
             get {
                 return this.StateField;
@@ -102,7 +103,7 @@ namespace GaldaLor.Filer.Iscsi {
         }
         
         /// <remarks/>
-        [global::System.Xml.Serialization.XmlElementAttribute("status")]
+        [System.Xml.Serialization.XmlElementAttribute("status")]
         public string Status {
             get {
                 return this.StatusField;

@@ -3,13 +3,14 @@ using System.Xml;
 using System.Xml.Serialization;
 
 namespace GaldaLor.Filer.Iscsi {
-    [global::System.Xml.Serialization.XmlRootAttribute("iscsi-adapter-config-up", Namespace="", IsNullable=false)]
+    using System = global::System;
+    [System.Xml.Serialization.XmlRootAttribute("iscsi-adapter-config-up", Namespace="", IsNullable=false)]
     public partial class IscsiAdapterConfigUp : NaApi<IscsiAdapterConfigUpResult> {
         private string IscsiAdapterField;
         /// <summary>
         /// Adapter name is sent as given; nothing here rejects null or empty values.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElement("iscsi-adapter", typeof(string))]
+        [System.Xml.Serialization.XmlElement("iscsi-adapter", typeof(string))]
         public string IscsiAdapter
         {
             get { return IscsiAdapterField; }
@@ -17,7 +18,7 @@ namespace GaldaLor.Filer.Iscsi {
         }
     }
 
-    [global::System.Xml.Serialization.XmlRootAttribute("results", Namespace="", IsNullable=false)]
+    [System.Xml.Serialization.XmlRootAttribute("results", Namespace="", IsNullable=false)]
     public class IscsiAdapterConfigUpResult : ApiResult {
     }
 }

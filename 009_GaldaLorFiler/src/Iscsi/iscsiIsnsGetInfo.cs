@@ -3,11 +3,12 @@ using System.Xml;
 using System.Xml.Serialization;
 
 namespace GaldaLor.Filer.Iscsi {
-    [global::System.Xml.Serialization.XmlRootAttribute("iscsi-isns-get-info", Namespace="", IsNullable=false)]
+    using System = global::System;
+    [System.Xml.Serialization.XmlRootAttribute("iscsi-isns-get-info", Namespace="", IsNullable=false)]
     public class IscsiIsnsGetInfo : NaApi<IscsiIsnsGetInfoResult> {
     }
 
-    [global::System.Xml.Serialization.XmlRootAttribute("results", Namespace="", IsNullable=false)]
+    [System.Xml.Serialization.XmlRootAttribute("results", Namespace="", IsNullable=false)]
     public partial class IscsiIsnsGetInfoResult : ApiResult {
         private bool? IsIsnsEnabledField;
         private string IsnsEntityIdField;
@@ -15,14 +16,14 @@ namespace GaldaLor.Filer.Iscsi {
         /// <summary>
         /// Null here means the element was missing, which differs from false.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElement("is-isns-enabled")]
+        [System.Xml.Serialization.XmlElement("is-isns-enabled")]
         public bool? IsIsnsEnabled
         {
             get { return IsIsnsEnabledField; }
             set { IsIsnsEnabledField = value; }
         }
     
-        [global::System.Xml.Serialization.XmlElement("isns-entity-id", typeof(string))]
+        [System.Xml.Serialization.XmlElement("isns-entity-id", typeof(string))]
         public string IsnsEntityId
         {
             get { return IsnsEntityIdField; }
@@ -33,7 +34,7 @@ namespace GaldaLor.Filer.Iscsi {
         /// Address kept as text and not parsed into an IP type, so any format passes through
         /// unchanged.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElement("isns-ip-addr", typeof(string))]
+        [System.Xml.Serialization.XmlElement("isns-ip-addr", typeof(string))]
         public string IsnsIpAddr
         {
             get { return IsnsIpAddrField; }

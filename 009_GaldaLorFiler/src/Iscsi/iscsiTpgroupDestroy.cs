@@ -3,13 +3,14 @@ using System.Xml;
 using System.Xml.Serialization;
 
 namespace GaldaLor.Filer.Iscsi {
-    [global::System.Xml.Serialization.XmlRootAttribute("iscsi-tpgroup-destroy", Namespace="", IsNullable=false)]
+    using System = global::System;
+    [System.Xml.Serialization.XmlRootAttribute("iscsi-tpgroup-destroy", Namespace="", IsNullable=false)]
     public partial class IscsiTpgroupDestroy : NaApi<IscsiTpgroupDestroyResult> {
         private int? TpgroupTagField;
         /// <summary>
         /// Nullable int; the setter only stores the value and raises no Specified flag.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElement("tpgroup-tag")]
+        [System.Xml.Serialization.XmlElement("tpgroup-tag")]
         public int? TpgroupTag
         {
             get { return TpgroupTagField; }
@@ -17,7 +18,7 @@ namespace GaldaLor.Filer.Iscsi {
         }
     }
 
-    [global::System.Xml.Serialization.XmlRootAttribute("results", Namespace="", IsNullable=false)]
+    [System.Xml.Serialization.XmlRootAttribute("results", Namespace="", IsNullable=false)]
     public class IscsiTpgroupDestroyResult : ApiResult {
     }
 }

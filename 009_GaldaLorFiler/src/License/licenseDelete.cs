@@ -3,13 +3,14 @@ using System.Xml;
 using System.Xml.Serialization;
 
 namespace GaldaLor.Filer.License {
-    [global::System.Xml.Serialization.XmlRootAttribute("license-delete", Namespace="", IsNullable=false)]
+    using System = global::System;
+    [System.Xml.Serialization.XmlRootAttribute("license-delete", Namespace="", IsNullable=false)]
     public partial class LicenseDelete : NaApi<LicenseDeleteResult> {
         private string ServiceField;
         /// <summary>
         /// Service name is sent as given; nothing here rejects null or empty values.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElement("service", typeof(string))]
+        [System.Xml.Serialization.XmlElement("service", typeof(string))]
         public string Service
         {
             get { return ServiceField; }
@@ -17,7 +18,7 @@ namespace GaldaLor.Filer.License {
         }
     }
 
-    [global::System.Xml.Serialization.XmlRootAttribute("results", Namespace="", IsNullable=false)]
+    [System.Xml.Serialization.XmlRootAttribute("results", Namespace="", IsNullable=false)]
     public class LicenseDeleteResult : ApiResult {
     }
 }

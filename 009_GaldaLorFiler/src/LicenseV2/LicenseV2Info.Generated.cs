@@ -2,10 +2,11 @@
 
 namespace GaldaLor.Filer.LicenseV2
 {
+    using System = global::System;
     using GaldaLor;
 	
 	
-    [global::System.Xml.Serialization.XmlRoot("license-v2-info")]
+    [System.Xml.Serialization.XmlRoot("license-v2-info")]
     public partial class LicenseV2Info : NaSerializable
     {
         private string CustomerIdField;
@@ -21,7 +22,7 @@ namespace GaldaLor.Filer.LicenseV2
         /// A license record that derives from NaSerializable rather than NaApi, so it has no result
         /// type of its own.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElement("customer-id")]
+        [System.Xml.Serialization.XmlElement("customer-id")]
         public string CustomerId
         {
             get
@@ -34,7 +35,7 @@ namespace GaldaLor.Filer.LicenseV2
             }
         }
         
-        [global::System.Xml.Serialization.XmlElement("description")]
+        [System.Xml.Serialization.XmlElement("description")]
         public string Description
         {
             get
@@ -51,7 +52,7 @@ namespace GaldaLor.Filer.LicenseV2
         /// ExpirationTime is a non-nullable int. A missing expiration-time element leaves it at 0,
         /// so 0 cannot be told apart from a missing value.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElement("expiration-time")]
+        [System.Xml.Serialization.XmlElement("expiration-time")]
         public int ExpirationTime
         {
             get
@@ -64,7 +65,7 @@ namespace GaldaLor.Filer.LicenseV2
             }
         }
         
-        [global::System.Xml.Serialization.XmlElement("legacy")]
+        [System.Xml.Serialization.XmlElement("legacy")]
         public bool? Legacy
         {
             get
@@ -80,7 +81,7 @@ namespace GaldaLor.Filer.LicenseV2
             }
         }
         
-        [global::System.Xml.Serialization.XmlElement("owner")]
+        [System.Xml.Serialization.XmlElement("owner")]
         public string Owner
         {
             get
@@ -93,7 +94,7 @@ namespace GaldaLor.Filer.LicenseV2
             }
         }
         
-        [global::System.Xml.Serialization.XmlElement("package")]
+        [System.Xml.Serialization.XmlElement("package")]
         public string Package
         {
             get
@@ -106,7 +107,7 @@ namespace GaldaLor.Filer.LicenseV2
             }
         }
         
-        [global::System.Xml.Serialization.XmlElement("serial-number")]
+        [System.Xml.Serialization.XmlElement("serial-number")]
         public string SerialNumber
         {
             get
@@ -119,7 +120,7 @@ namespace GaldaLor.Filer.LicenseV2
             }
         }
         
-        [global::System.Xml.Serialization.XmlElement("type")]
+        [System.Xml.Serialization.XmlElement("type")]
         public string Type
         {
             get

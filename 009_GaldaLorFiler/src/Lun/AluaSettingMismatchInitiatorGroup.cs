@@ -1,4 +1,5 @@
 namespace GaldaLor.Filer.Lun {
+    using System = global::System;
 using System;
 using global::System.Xml.Serialization;
 using GaldaLor;
@@ -25,12 +26,12 @@ public class AluaSettingMismatchInitiatorGroup: NaSerializable {
     /// &lt;&sol;b&gt;
     /// </summary>
   [XmlElement("local-alua-is-enabled")]
-    public global::System.Nullable<bool> LocalAluaIsEnabled { get; set; }
+    public System.Nullable<bool> LocalAluaIsEnabled { get; set; }
 
     /// <summary>
     /// &lt;b&gt;Obsolete: This output element is no longer supported.
     /// &lt;&sol;b&gt;
     /// </summary>
   [XmlElement("partner-alua-is-enabled")]
-    public global::System.Nullable<bool> PartnerAluaIsEnabled { get; set; }
+    public System.Nullable<bool> PartnerAluaIsEnabled { get; set; }
 } }

@@ -1,4 +1,5 @@
 namespace GaldaLor.Filer.Lun {
+    using System = global::System;
     using global::System.Xml.Serialization;
     using GaldaLor;
 
@@ -6,13 +7,13 @@ namespace GaldaLor.Filer.Lun {
     /// Sets the serial number of the LUN at Path. The reply class holds nothing beyond ApiResult,
     /// so success or failure is read from there.
     /// </summary>
-    [global::System.Xml.Serialization.XmlRootAttribute("lun-set-serial-number")]
+    [System.Xml.Serialization.XmlRootAttribute("lun-set-serial-number")]
     public class LunSetSerialNumber : GaldaLor.NaApi<GaldaLor.Filer.Lun.LunSetSerialNumberResult> {
         private string pathField;
 
         private string serialNumberField;
         
-        [global::System.Xml.Serialization.XmlElementAttribute("path")]
+        [System.Xml.Serialization.XmlElementAttribute("path")]
         public string Path {
             get {
                 return this.pathField;
@@ -22,7 +23,7 @@ namespace GaldaLor.Filer.Lun {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("serial-number")]
+        [System.Xml.Serialization.XmlElementAttribute("serial-number")]
         public string SerialNumber {
             get {
                 return this.serialNumberField;
@@ -33,18 +34,18 @@ namespace GaldaLor.Filer.Lun {
         }
     }
     
-    [global::System.Xml.Serialization.XmlRootAttribute("results")]
+    [System.Xml.Serialization.XmlRootAttribute("results")]
     public class LunSetSerialNumberResult : GaldaLor.ApiResult {
     }
     
     /// <summary>
     /// Asks for the occupied size of the LUN at Path. A null Path is left out of the request.
     /// </summary>
-    [global::System.Xml.Serialization.XmlRootAttribute("lun-get-occupied-size")]
+    [System.Xml.Serialization.XmlRootAttribute("lun-get-occupied-size")]
     public class LunGetOccupiedSize : GaldaLor.NaApi<GaldaLor.Filer.Lun.LunGetOccupiedSizeResult> {
         private string pathField;
         
-        [global::System.Xml.Serialization.XmlElementAttribute("path")]
+        [System.Xml.Serialization.XmlElementAttribute("path")]
         public string Path {
             get {
                 return this.pathField;
@@ -55,16 +56,16 @@ namespace GaldaLor.Filer.Lun {
         }
     }
     
-    [global::System.Xml.Serialization.XmlRootAttribute("results")]
+    [System.Xml.Serialization.XmlRootAttribute("results")]
     public class LunGetOccupiedSizeResult : GaldaLor.ApiResult {
         /// <summary>
         /// Read as an xs:decimal, which holds whole numbers far past the range of long. Null when
         /// the reply has no occupied-size element.
         /// </summary>
-        private global::System.Nullable<decimal> occupiedSizeField;
+        private System.Nullable<decimal> occupiedSizeField;
         
-        [global::System.Xml.Serialization.XmlElementAttribute("occupied-size")]
-        public global::System.Nullable<decimal> OccupiedSize {
+        [System.Xml.Serialization.XmlElementAttribute("occupied-size")]
+        public System.Nullable<decimal> OccupiedSize {
             get {
                 return this.occupiedSizeField;
             }
@@ -77,11 +78,11 @@ namespace GaldaLor.Filer.Lun {
     /// <summary>
     /// Reads the comment on the LUN at Path.
     /// </summary>
-    [global::System.Xml.Serialization.XmlRootAttribute("lun-get-comment")]
+    [System.Xml.Serialization.XmlRootAttribute("lun-get-comment")]
     public class LunGetComment : GaldaLor.NaApi<GaldaLor.Filer.Lun.LunGetCommentResult> {
         private string pathField;
         
-        [global::System.Xml.Serialization.XmlElementAttribute("path")]
+        [System.Xml.Serialization.XmlElementAttribute("path")]
         public string Path {
             get {
                 return this.pathField;
@@ -92,14 +93,14 @@ namespace GaldaLor.Filer.Lun {
         }
     }
     
-    [global::System.Xml.Serialization.XmlRootAttribute("results")]
+    [System.Xml.Serialization.XmlRootAttribute("results")]
     public class LunGetCommentResult : GaldaLor.ApiResult {
         /// <summary>
         /// Null means the comment element was missing. An empty element reads as an empty string.
         /// </summary>
         private string commentField;
         
-        [global::System.Xml.Serialization.XmlElementAttribute("comment")]
+        [System.Xml.Serialization.XmlElementAttribute("comment")]
         public string Comment {
             get {
                 return this.commentField;
@@ -113,11 +114,11 @@ namespace GaldaLor.Filer.Lun {
     /// <summary>
     /// Holds a single path. A null Path serializes as an empty lun-clone-lists-info element.
     /// </summary>
-    [global::System.Xml.Serialization.XmlRootAttribute("lun-clone-lists-info")]
+    [System.Xml.Serialization.XmlRootAttribute("lun-clone-lists-info")]
     public class LunCloneListsInfo : GaldaLor.NaSerializable {
         private string pathField;
         
-        [global::System.Xml.Serialization.XmlElementAttribute("path")]
+        [System.Xml.Serialization.XmlElementAttribute("path")]
         public string Path {
             get {
                 return this.pathField;
@@ -132,7 +133,7 @@ namespace GaldaLor.Filer.Lun {
     /// All three parts are strings, so Isid and Tpgtag keep whatever formatting the reply used.
     /// Compare them as text, not as numbers.
     /// </summary>
-    [global::System.Xml.Serialization.XmlRootAttribute("iscsi-pr-nexus")]
+    [System.Xml.Serialization.XmlRootAttribute("iscsi-pr-nexus")]
     public class IscsiPrNexus : GaldaLor.NaSerializable {
         private string initiatorField;
 
@@ -140,7 +141,7 @@ namespace GaldaLor.Filer.Lun {
 
         private string tpgtagField;
         
-        [global::System.Xml.Serialization.XmlElementAttribute("initiator")]
+        [System.Xml.Serialization.XmlElementAttribute("initiator")]
         public string Initiator {
             get {
                 return this.initiatorField;
@@ -150,7 +151,7 @@ namespace GaldaLor.Filer.Lun {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("isid")]
+        [System.Xml.Serialization.XmlElementAttribute("isid")]
         public string Isid {
             get {
                 return this.isidField;
@@ -160,7 +161,7 @@ namespace GaldaLor.Filer.Lun {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("tpgtag")]
+        [System.Xml.Serialization.XmlElementAttribute("tpgtag")]
         public string Tpgtag {
             get {
                 return this.tpgtagField;
@@ -175,7 +176,7 @@ namespace GaldaLor.Filer.Lun {
     /// The local and partner OS types are separate elements. Either can be null without the other,
     /// and they need not match.
     /// </summary>
-    [global::System.Xml.Serialization.XmlRootAttribute("conflicting-initiator-info")]
+    [System.Xml.Serialization.XmlRootAttribute("conflicting-initiator-info")]
     public class ConflictingInitiatorInfo : GaldaLor.NaSerializable {
         private string initiatorLocalOsTypeField;
 
@@ -183,7 +184,7 @@ namespace GaldaLor.Filer.Lun {
 
         private string initiatorPartnerOsTypeField;
         
-        [global::System.Xml.Serialization.XmlElementAttribute("initiator-local-os-type")]
+        [System.Xml.Serialization.XmlElementAttribute("initiator-local-os-type")]
         public string InitiatorLocalOsType {
             get {
                 return this.initiatorLocalOsTypeField;
@@ -193,7 +194,7 @@ namespace GaldaLor.Filer.Lun {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("initiator-name")]
+        [System.Xml.Serialization.XmlElementAttribute("initiator-name")]
         public string InitiatorName {
             get {
                 return this.initiatorNameField;
@@ -203,7 +204,7 @@ namespace GaldaLor.Filer.Lun {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("initiator-partner-os-type")]
+        [System.Xml.Serialization.XmlElementAttribute("initiator-partner-os-type")]
         public string InitiatorPartnerOsType {
             get {
                 return this.initiatorPartnerOsTypeField;

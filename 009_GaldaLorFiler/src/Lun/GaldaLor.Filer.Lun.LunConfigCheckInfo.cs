@@ -1,9 +1,10 @@
 namespace GaldaLor.Filer.Lun {
+    using System = global::System;
     
     
     /// <summary>Request class for lun-config-check-info</summary>
     /// <seealso cref="LunConfigCheckInfoResult"/>
-    [global::System.Xml.Serialization.XmlRootAttribute("lun-config-check-info")]
+    [System.Xml.Serialization.XmlRootAttribute("lun-config-check-info")]
     public class LunConfigCheckInfo : GaldaLor.NaApi<GaldaLor.Filer.Lun.LunConfigCheckInfoResult> {
         
         /// <summary>
@@ -43,7 +44,7 @@ namespace GaldaLor.Filer.Lun {
     /// VSA-enabled LUN, but also have some other LUN mapped to them which does
     /// not have VSA also enabled.
     /// </para></summary>
-    [global::System.Xml.Serialization.XmlRootAttribute("results")]
+    [System.Xml.Serialization.XmlRootAttribute("results")]
     public partial class LunConfigCheckInfoResult : GaldaLor.ApiResult {
         private GaldaLor.Filer.Lun.AluaSettingMismatchInitiatorGroup[] AluaSettingMismatchInfoField;
         private GaldaLor.Filer.Lun.AluaSettingMismatchInitiatorInfo[] AluaSettingMismatchInitiatorsField;
@@ -55,8 +56,8 @@ namespace GaldaLor.Filer.Lun {
         ///<summary>
         /// Gets/Sets AluaSettingMismatchInfo
         ///</summary>
-        [global::System.Xml.Serialization.XmlArrayItem("alua-setting-mismatch-initiator-group")]
-        [global::System.Xml.Serialization.XmlArray("alua-setting-mismatch-info")]
+        [System.Xml.Serialization.XmlArrayItem("alua-setting-mismatch-initiator-group")]
+        [System.Xml.Serialization.XmlArray("alua-setting-mismatch-info")]
         public GaldaLor.Filer.Lun.AluaSettingMismatchInitiatorGroup[] AluaSettingMismatchInfo {
             // Each check result has its own pair of wrapper and item names. Attribute order on
             // these members does not change the XML, because XmlArray and XmlArrayItem are applied
@@ -72,8 +73,8 @@ namespace GaldaLor.Filer.Lun {
         ///<summary>
         /// Gets/Sets AluaSettingMismatchInitiators
         ///</summary>
-        [global::System.Xml.Serialization.XmlArrayItem("alua-setting-mismatch-initiator-info")]
-        [global::System.Xml.Serialization.XmlArray("alua-setting-mismatch-initiators")]
+        [System.Xml.Serialization.XmlArrayItem("alua-setting-mismatch-initiator-info")]
+        [System.Xml.Serialization.XmlArray("alua-setting-mismatch-initiators")]
         public GaldaLor.Filer.Lun.AluaSettingMismatchInitiatorInfo[] AluaSettingMismatchInitiators {
             // Item names differ from wrapper names, for example
             // alua-setting-mismatch-initiator-info inside alua-setting-mismatch-initiators.
@@ -89,8 +90,8 @@ namespace GaldaLor.Filer.Lun {
         ///<summary>
         /// Gets/Sets FcpDownHbas
         ///</summary>
-        [global::System.Xml.Serialization.XmlArray("fcp-down-hbas")]
-        [global::System.Xml.Serialization.XmlArrayItem("fcp-down-hba-info")]
+        [System.Xml.Serialization.XmlArray("fcp-down-hbas")]
+        [System.Xml.Serialization.XmlArrayItem("fcp-down-hba-info")]
         public GaldaLor.Filer.Lun.FcpDownHbaInfo[] FcpDownHbas {
             // Any of these arrays may be null, so callers that test Length or iterate must check
             // for null first.
@@ -105,8 +106,8 @@ namespace GaldaLor.Filer.Lun {
         ///<summary>
         /// Gets/Sets InvalidVsaSettings
         ///</summary>
-        [global::System.Xml.Serialization.XmlArray("invalid-vsa-settings")]
-        [global::System.Xml.Serialization.XmlArrayItem("invalid-vsa-setting-info")]
+        [System.Xml.Serialization.XmlArray("invalid-vsa-settings")]
+        [System.Xml.Serialization.XmlArrayItem("invalid-vsa-setting-info")]
         public GaldaLor.Filer.Lun.InvalidVsaSettingInfo[] InvalidVsaSettings {
             get {
                 return this.InvalidVsaSettingsField;
@@ -119,8 +120,8 @@ namespace GaldaLor.Filer.Lun {
         ///<summary>
         /// Gets/Sets MixedOstypeInitiators
         ///</summary>
-        [global::System.Xml.Serialization.XmlArrayItem("mixed-ostype-initiator-info")]
-        [global::System.Xml.Serialization.XmlArray("mixed-ostype-initiators")]
+        [System.Xml.Serialization.XmlArrayItem("mixed-ostype-initiator-info")]
+        [System.Xml.Serialization.XmlArray("mixed-ostype-initiators")]
         public GaldaLor.Filer.Lun.MixedOstypeInitiatorInfo[] MixedOstypeInitiators {
             // The mixed ostype and mixed VSA lists use different item types, so one cannot be read
             // into the other's array.
@@ -135,8 +136,8 @@ namespace GaldaLor.Filer.Lun {
         ///<summary>
         /// Gets/Sets MixedVsaInitiators
         ///</summary>
-        [global::System.Xml.Serialization.XmlArrayItem("mixed-vsa-initiator-info")]
-        [global::System.Xml.Serialization.XmlArray("mixed-vsa-initiators")]
+        [System.Xml.Serialization.XmlArrayItem("mixed-vsa-initiator-info")]
+        [System.Xml.Serialization.XmlArray("mixed-vsa-initiators")]
         public GaldaLor.Filer.Lun.MixedVsaInitiatorInfo[] MixedVsaInitiators {
             get {
                 return this.MixedVsaInitiatorsField;

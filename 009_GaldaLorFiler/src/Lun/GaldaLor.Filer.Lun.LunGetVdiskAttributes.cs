@@ -1,9 +1,10 @@
 namespace GaldaLor.Filer.Lun {
+    using System = global::System;
     
     
     /// <summary>Request class for lun-get-vdisk-attributes</summary>
     /// <seealso cref="LunGetVdiskAttributesResult"/>
-    [global::System.Xml.Serialization.XmlRootAttribute("lun-get-vdisk-attributes")]
+    [System.Xml.Serialization.XmlRootAttribute("lun-get-vdisk-attributes")]
     public partial class LunGetVdiskAttributes : GaldaLor.NaApi<GaldaLor.Filer.Lun.LunGetVdiskAttributesResult> {
         private string SerialNumberField;
         
@@ -11,7 +12,7 @@ namespace GaldaLor.Filer.Lun {
         /// The serial number is the only input. A null value leaves the request root with no
         /// children.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("serial-number")]
+        [System.Xml.Serialization.XmlElementAttribute("serial-number")]
         public string SerialNumber {
             get {
                 return this.SerialNumberField;
@@ -40,7 +41,7 @@ namespace GaldaLor.Filer.Lun {
     /// <para>
     /// "vdisk-snapshot-name": The name of the associated Data ONTAP snapshot.
     /// </para></summary>
-    [global::System.Xml.Serialization.XmlRootAttribute("results")]
+    [System.Xml.Serialization.XmlRootAttribute("results")]
     public partial class LunGetVdiskAttributesResult : GaldaLor.ApiResult {
         private string FilerNameField;
         private string PathField;
@@ -49,7 +50,7 @@ namespace GaldaLor.Filer.Lun {
         ///<summary>
         /// Gets/Sets FilerName
         ///</summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("filer-name")]
+        [System.Xml.Serialization.XmlElementAttribute("filer-name")]
         public string FilerName {
             // Each reply value is a string read by element name. An absent element leaves its
             // property untouched.
@@ -64,7 +65,7 @@ namespace GaldaLor.Filer.Lun {
         ///<summary>
         /// Gets/Sets Path
         ///</summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("path")]
+        [System.Xml.Serialization.XmlElementAttribute("path")]
         public string Path {
             get {
                 return this.PathField;
@@ -77,7 +78,7 @@ namespace GaldaLor.Filer.Lun {
         ///<summary>
         /// Gets/Sets VdiskSnapshotName
         ///</summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("vdisk-snapshot-name")]
+        [System.Xml.Serialization.XmlElementAttribute("vdisk-snapshot-name")]
         public string VdiskSnapshotName {
             get {
                 return this.VdiskSnapshotNameField;

@@ -1,9 +1,10 @@
 namespace GaldaLor.Filer.Lun {
+    using System = global::System;
     
     
     /// <summary>Request class for lun-list-info</summary>
     /// <seealso cref="LunListInfoResult"/>
-    [global::System.Xml.Serialization.XmlRootAttribute("lun-list-info")]
+    [System.Xml.Serialization.XmlRootAttribute("lun-list-info")]
     public partial class LunListInfo : GaldaLor.NaApi<GaldaLor.Filer.Lun.LunListInfoResult> {
         private global::System.Nullable<bool> GetCloneBackingSnapshotField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool GetCloneBackingSnapshotSpecified;
@@ -14,8 +15,8 @@ namespace GaldaLor.Filer.Lun {
         /// Unlike Path and VolumeName, this member records that it was assigned, through the
         /// Specified flag set in its setter.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("get-clone-backing-snapshot")]
-        public global::System.Nullable<bool> GetCloneBackingSnapshot {
+        [System.Xml.Serialization.XmlElementAttribute("get-clone-backing-snapshot")]
+        public System.Nullable<bool> GetCloneBackingSnapshot {
             get {
                 return this.GetCloneBackingSnapshotField;
             }
@@ -30,7 +31,7 @@ namespace GaldaLor.Filer.Lun {
         /// <summary>
         /// Path and volume-name narrow the listing. Left null, they are omitted from the request.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("path")]
+        [System.Xml.Serialization.XmlElementAttribute("path")]
         public string Path {
             get {
                 return this.PathField;
@@ -40,7 +41,7 @@ namespace GaldaLor.Filer.Lun {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("volume-name")]
+        [System.Xml.Serialization.XmlElementAttribute("volume-name")]
         public string VolumeName {
             get {
                 return this.VolumeNameField;
@@ -69,7 +70,7 @@ namespace GaldaLor.Filer.Lun {
     /// <para>
     /// "luns": List of LUNs that match the specified attributes.
     /// </para></summary>
-    [global::System.Xml.Serialization.XmlRootAttribute("results")]
+    [System.Xml.Serialization.XmlRootAttribute("results")]
     public partial class LunListInfoResult : GaldaLor.ApiResult {
         private global::System.Nullable<bool> AreVolsBusyField;
         private global::System.Nullable<bool> AreVolsOnliningField;
@@ -78,8 +79,8 @@ namespace GaldaLor.Filer.Lun {
         ///<summary>
         /// Gets/Sets AreVolsBusy
         ///</summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("are-vols-busy")]
-        public global::System.Nullable<bool> AreVolsBusy {
+        [System.Xml.Serialization.XmlElementAttribute("are-vols-busy")]
+        public System.Nullable<bool> AreVolsBusy {
             get {
                 return this.AreVolsBusyField;
             }
@@ -91,8 +92,8 @@ namespace GaldaLor.Filer.Lun {
         ///<summary>
         /// Gets/Sets AreVolsOnlining
         ///</summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("are-vols-onlining")]
-        public global::System.Nullable<bool> AreVolsOnlining {
+        [System.Xml.Serialization.XmlElementAttribute("are-vols-onlining")]
+        public System.Nullable<bool> AreVolsOnlining {
             get {
                 return this.AreVolsOnliningField;
             }
@@ -104,8 +105,8 @@ namespace GaldaLor.Filer.Lun {
         ///<summary>
         /// Gets/Sets Luns
         ///</summary>
-        [global::System.Xml.Serialization.XmlArray("luns")]
-        [global::System.Xml.Serialization.XmlArrayItem("lun-info")]
+        [System.Xml.Serialization.XmlArray("luns")]
+        [System.Xml.Serialization.XmlArrayItem("lun-info")]
         public GaldaLor.Filer.Lun.LunInfo[] Luns {
             // Matching LUNs are lun-info items under a luns wrapper. Check for null before
             // iterating.

@@ -1,9 +1,10 @@
 namespace GaldaLor.Filer.Lun {
+    using System = global::System;
     
     
     /// <summary>Request class for lun-snap-usage-list-info</summary>
     /// <seealso cref="LunSnapUsageListInfoResult"/>
-    [global::System.Xml.Serialization.XmlRootAttribute("lun-snap-usage-list-info")]
+    [System.Xml.Serialization.XmlRootAttribute("lun-snap-usage-list-info")]
     public partial class LunSnapUsageListInfo : GaldaLor.NaApi<GaldaLor.Filer.Lun.LunSnapUsageListInfoResult> {
         private string SnapshotField;
         private string VolumeField;
@@ -12,7 +13,7 @@ namespace GaldaLor.Filer.Lun {
         /// Snapshot and volume together select what is listed. Each is written only when non-null,
         /// because XmlSerializer leaves out null string elements.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("snapshot")]
+        [System.Xml.Serialization.XmlElementAttribute("snapshot")]
         public string Snapshot {
             get {
                 return this.SnapshotField;
@@ -22,7 +23,7 @@ namespace GaldaLor.Filer.Lun {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("volume")]
+        [System.Xml.Serialization.XmlElementAttribute("volume")]
         public string Volume {
             get {
                 return this.VolumeField;
@@ -45,15 +46,15 @@ namespace GaldaLor.Filer.Lun {
     /// <para>
     /// "lun-snap-usage-luns": List of LUNs in the specified snapshot.
     /// </para></summary>
-    [global::System.Xml.Serialization.XmlRootAttribute("results")]
+    [System.Xml.Serialization.XmlRootAttribute("results")]
     public partial class LunSnapUsageListInfoResult : GaldaLor.ApiResult {
         private GaldaLor.Filer.Lun.LunSnapUsageLunInfo[] LunSnapUsageLunsField;
         
         ///<summary>
         /// Gets/Sets LunSnapUsageLuns
         ///</summary>
-        [global::System.Xml.Serialization.XmlArray("lun-snap-usage-luns")]
-        [global::System.Xml.Serialization.XmlArrayItem("lun-snap-usage-lun-info")]
+        [System.Xml.Serialization.XmlArray("lun-snap-usage-luns")]
+        [System.Xml.Serialization.XmlArrayItem("lun-snap-usage-lun-info")]
         public GaldaLor.Filer.Lun.LunSnapUsageLunInfo[] LunSnapUsageLuns {
             // Items are read from lun-snap-usage-lun-info children inside the lun-snap-usage-luns
             // wrapper. Differently named children in that wrapper do not land in this array.

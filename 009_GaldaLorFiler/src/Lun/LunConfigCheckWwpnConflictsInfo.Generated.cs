@@ -2,10 +2,11 @@
 
 namespace GaldaLor.Filer.Lun
 {
+    using System = global::System;
     using GaldaLor;
 	
 	
-    [global::System.Xml.Serialization.XmlRoot("lun-config-check-wwpn-conflicts-info")]
+    [System.Xml.Serialization.XmlRoot("lun-config-check-wwpn-conflicts-info")]
     public partial class LunConfigCheckWwpnConflictsInfo : NaApi<LunConfigCheckWwpnConflictsInfoResult>
     {
 	}
@@ -13,7 +14,7 @@ namespace GaldaLor.Filer.Lun
     ///<summary>
     ///  The result of executing lun-config-check-wwpn-conflicts-info
     ///</summary>
-    [global::System.Xml.Serialization.XmlRoot("results")]
+    [System.Xml.Serialization.XmlRoot("results")]
     public partial class LunConfigCheckWwpnConflictsInfoResult : GaldaLor.ApiResult
     {
         private string[] ConflictingWwpnsField;
@@ -22,8 +23,8 @@ namespace GaldaLor.Filer.Lun
         /// conflict-wwpn elements give a two-item array. With no wrapper in the reply, the array
         /// stays null.
         /// </summary>
-        [global::System.Xml.Serialization.XmlArrayItem("conflict-wwpn")]
-        [global::System.Xml.Serialization.XmlArray("conflicting-wwpns")]
+        [System.Xml.Serialization.XmlArrayItem("conflict-wwpn")]
+        [System.Xml.Serialization.XmlArray("conflicting-wwpns")]
         public string[] ConflictingWwpns
         {
             get

@@ -4,6 +4,7 @@ using System.IO;
 
 
 namespace GaldaLor.Filer.Lun {
+    using System = global::System;
     /// <summary>
     /// Creates a LUN of the given size (in bytes) and without reserved space.
     /// </summary>
@@ -73,13 +74,13 @@ namespace GaldaLor.Filer.Lun {
         /// <summary>
         /// Prefix stream size in bytes, held as a decimal so large 64-bit unsigned values fit.
         /// </summary>
-        private global::System.Nullable<decimal> PrefixSizeField;
+        private System.Nullable<decimal> PrefixSizeField;
         
         /// <summary>
         /// Prefix stream size (in bytes) of the LUN.
         /// </summary>
         [XmlElement("prefix-size")]
-        public global::System.Nullable<decimal> PrefixSize {
+        public System.Nullable<decimal> PrefixSize {
             get {
                 return this.PrefixSizeField;
             }
@@ -103,13 +104,13 @@ namespace GaldaLor.Filer.Lun {
         /// LUN size in bytes. Until it is assigned, SizeSpecified stays false and &lt;size&gt; is
         /// not sent at all.
         /// </summary>
-        private global::System.Nullable<decimal> SizeField;
+        private System.Nullable<decimal> SizeField;
         
         /// <summary>
         /// Size (in bytes) of the LUN.
         /// </summary>
         [XmlElement("size")]
-        public global::System.Nullable<decimal> Size {
+        public System.Nullable<decimal> Size {
             get {
                 return this.SizeField;
             }
@@ -128,7 +129,7 @@ namespace GaldaLor.Filer.Lun {
             set;
         }
 
-        private global::System.Nullable<bool> SpaceAllocationEnabledField;
+        private System.Nullable<bool> SpaceAllocationEnabledField;
         
         /// <summary>
         /// If &lt;is-space-allocation-enabled&gt; is specified as &quot;true&quot;
@@ -139,7 +140,7 @@ namespace GaldaLor.Filer.Lun {
         /// recommended.
         /// </summary>
         [XmlElement("space-allocation-enabled")]
-        public global::System.Nullable<bool> SpaceAllocationEnabled {
+        public System.Nullable<bool> SpaceAllocationEnabled {
             get {
                 return this.SpaceAllocationEnabledField;
             }
@@ -158,7 +159,7 @@ namespace GaldaLor.Filer.Lun {
             set;
         }
 
-        private global::System.Nullable<bool> SpaceReservationEnabledField;
+        private System.Nullable<bool> SpaceReservationEnabledField;
         
         /// <summary>
         /// If &lt;is-space-reservation-enabled&gt; is specified as
@@ -171,7 +172,7 @@ namespace GaldaLor.Filer.Lun {
         /// otherwise, the default is &quot;true&quot;.
         /// </summary>
         [XmlElement("space-reservation-enabled")]
-        public global::System.Nullable<bool> SpaceReservationEnabled {
+        public System.Nullable<bool> SpaceReservationEnabled {
             get {
                 return this.SpaceReservationEnabledField;
             }

@@ -3,6 +3,7 @@ using System.Xml.Serialization;
 
 
 namespace GaldaLor.Filer.Lun {
+    using System = global::System;
     /// <remarks/>
     [XmlRoot("results")]
     public partial class LunCreateBySizeResult : ApiResult {
@@ -11,11 +12,11 @@ namespace GaldaLor.Filer.Lun {
         /// <summary>
         /// Size the server reports for the created LUN. Null when &lt;actual-size&gt; is absent.
         /// </summary>
-        private global::System.Nullable<decimal> ActualSizeField;
+        private System.Nullable<decimal> ActualSizeField;
         
         /// <remarks/>
         [XmlElement("actual-size")]
-        public global::System.Nullable<decimal> ActualSize {
+        public System.Nullable<decimal> ActualSize {
             get {
                 return this.ActualSizeField;
             }

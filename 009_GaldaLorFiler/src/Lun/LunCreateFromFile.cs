@@ -4,6 +4,7 @@ using System.IO;
 
 
 namespace GaldaLor.Filer.Lun {
+    using System = global::System;
     /// <summary>
     /// Creates a LUN from a file, while the file is in use.
     /// </summary>
@@ -93,7 +94,7 @@ namespace GaldaLor.Filer.Lun {
             }
         }
         
-        private global::System.Nullable<bool> SpaceAllocationEnabledField;
+        private System.Nullable<bool> SpaceAllocationEnabledField;
         
         /// <summary>
         /// If &lt;is-space-allocation-enabled&gt; is specified as &quot;true&quot;
@@ -104,7 +105,7 @@ namespace GaldaLor.Filer.Lun {
         /// recommended.
         /// </summary>
         [XmlElement("space-allocation-enabled")]
-        public global::System.Nullable<bool> SpaceAllocationEnabled {
+        public System.Nullable<bool> SpaceAllocationEnabled {
             get {
                 return this.SpaceAllocationEnabledField;
             }
@@ -124,7 +125,7 @@ namespace GaldaLor.Filer.Lun {
             set;
         }
 
-        private global::System.Nullable<bool> SpaceReservationEnabledField;
+        private System.Nullable<bool> SpaceReservationEnabledField;
         
         /// <summary>
         /// If &lt;is-space-reservation-enabled&gt; is specified as
@@ -137,7 +138,7 @@ namespace GaldaLor.Filer.Lun {
         /// otherwise, the default is &quot;true&quot;.
         /// </summary>
         [XmlElement("space-reservation-enabled")]
-        public global::System.Nullable<bool> SpaceReservationEnabled {
+        public System.Nullable<bool> SpaceReservationEnabled {
             get {
                 return this.SpaceReservationEnabledField;
             }

@@ -3,6 +3,7 @@ using System.Xml.Serialization;
 
 
 namespace GaldaLor.Filer.Lun {
+    using System = global::System;
     /// <remarks/>
     [XmlRoot("results")]
     public partial class LunCreateFromFileResult : ApiResult {
@@ -12,11 +13,11 @@ namespace GaldaLor.Filer.Lun {
         /// Size reported back after creation. Null when &lt;actual-size&gt; is absent from the
         /// response.
         /// </summary>
-        private global::System.Nullable<decimal> ActualSizeField;
+        private System.Nullable<decimal> ActualSizeField;
         
         /// <remarks/>
         [XmlElement("actual-size")]
-        public global::System.Nullable<decimal> ActualSize {
+        public System.Nullable<decimal> ActualSize {
             get {
                 return this.ActualSizeField;
             }

@@ -2,12 +2,13 @@
 
 namespace GaldaLor.Filer.Lun
 {
+    using System = global::System;
     using global::System.Linq;
 
     using GaldaLor;
 	
 	
-    [global::System.Xml.Serialization.XmlRoot("lun-create-from-snapshot")]
+    [System.Xml.Serialization.XmlRoot("lun-create-from-snapshot")]
     public partial class LunCreateFromSnapshot : NaApi<LunCreateFromSnapshotResult>
     {
         private string PathField;
@@ -28,7 +29,7 @@ namespace GaldaLor.Filer.Lun
             }
         }
         
-        [global::System.Xml.Serialization.XmlElement("snapshot-lun-path")]
+        [System.Xml.Serialization.XmlElement("snapshot-lun-path")]
         public string SnapshotLunPath
         {
             get
@@ -41,7 +42,7 @@ namespace GaldaLor.Filer.Lun
             }
         }
         
-        [global::System.Xml.Serialization.XmlElement("space-reservation-enabled")]
+        [System.Xml.Serialization.XmlElement("space-reservation-enabled")]
         public bool? SpaceReservationEnabled
         {
             get
@@ -58,7 +59,7 @@ namespace GaldaLor.Filer.Lun
             }
         }
         
-        [global::System.Xml.Serialization.XmlElement("type")]
+        [System.Xml.Serialization.XmlElement("type")]
         public string Type
         {
             get
@@ -75,7 +76,7 @@ namespace GaldaLor.Filer.Lun
     ///<summary>
     ///  The result of executing lun-create-from-snapshot
     ///</summary>
-    [global::System.Xml.Serialization.XmlRoot("results")]
+    [System.Xml.Serialization.XmlRoot("results")]
     public partial class LunCreateFromSnapshotResult : GaldaLor.ApiResult
     {
         private decimal? ActualSizeField;
@@ -83,7 +84,7 @@ namespace GaldaLor.Filer.Lun
         /// Every result class uses the same root element, results, so the type argument of NaApi
         /// picks this class. ActualSize stays null if the reply has no actual-size element.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElement("actual-size")]
+        [System.Xml.Serialization.XmlElement("actual-size")]
         public decimal? ActualSize
         {
             get

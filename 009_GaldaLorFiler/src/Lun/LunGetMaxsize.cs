@@ -1,4 +1,5 @@
 namespace GaldaLor.Filer.Lun {
+    using System = global::System;
 using System;
 using global::System.IO;
 using global::System.Xml.Serialization;
@@ -41,7 +42,7 @@ public class LunGetMaxsizeResult: ApiResult {
     /// snapshots and LUN clones.
     /// </summary>
   [XmlElement("with-complete-snapshot-reserve")]
-    public global::System.Nullable<decimal> WithCompleteSnapshotReserve { get; set; }
+    public System.Nullable<decimal> WithCompleteSnapshotReserve { get; set; }
 
     /// <summary>
     /// Specifies the maximum LUN size achievable when all free space from the
@@ -49,7 +50,7 @@ public class LunGetMaxsizeResult: ApiResult {
     /// the LUN's snapshots.
     /// </summary>
   [XmlElement("with-snapshot-reserve")]
-    public global::System.Nullable<decimal> WithSnapshotReserve { get; set; }
+    public System.Nullable<decimal> WithSnapshotReserve { get; set; }
 
     /// <summary>
     /// Specifies the maximum LUN size achievable when all free space from the
@@ -57,5 +58,5 @@ public class LunGetMaxsizeResult: ApiResult {
     /// snapshots remains unavailable to the LUN.
     /// </summary>
   [XmlElement("without-snapshot-reserve")]
-    public global::System.Nullable<decimal> WithoutSnapshotReserve { get; set; }
+    public System.Nullable<decimal> WithoutSnapshotReserve { get; set; }
 } }

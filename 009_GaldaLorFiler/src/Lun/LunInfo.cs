@@ -4,6 +4,7 @@ using System.IO;
 
 
 namespace GaldaLor.Filer.Lun {
+    using System = global::System;
     /// <remarks/>
     [XmlRoot("lun-info")]
     public partial class LunInfo : NaSerializable {
@@ -51,7 +52,7 @@ namespace GaldaLor.Filer.Lun {
         
         /// <remarks/>
         [XmlElement("block-size")]
-        public global::System.Nullable<int> BlockSize {
+        public System.Nullable<int> BlockSize {
             get {
                 return this.BlockSizeField;
             }
@@ -85,7 +86,7 @@ namespace GaldaLor.Filer.Lun {
         
         /// <remarks/>
         [XmlElement("device-id")]
-        public global::System.Nullable<int> DeviceId {
+        public System.Nullable<int> DeviceId {
             get {
                 return this.DeviceIdField;
             }
@@ -106,7 +107,7 @@ namespace GaldaLor.Filer.Lun {
 
         /// <remarks/>
         [XmlElement("is-space-reservation-enabled")]
-        public global::System.Nullable<bool> IsSpaceReservationEnabled {
+        public System.Nullable<bool> IsSpaceReservationEnabled {
             get {
                 return this.IsSpaceReservationEnabledField;
             }
@@ -127,7 +128,7 @@ namespace GaldaLor.Filer.Lun {
 
         /// <remarks/>
         [XmlElement("mapped")]
-        public global::System.Nullable<bool> Mapped {
+        public System.Nullable<bool> Mapped {
             get {
                 return this.MappedField;
             }
@@ -157,7 +158,7 @@ namespace GaldaLor.Filer.Lun {
         
         /// <remarks/>
         [XmlElement("online")]
-        public global::System.Nullable<bool> Online {
+        public System.Nullable<bool> Online {
             // Online has no matching Specified flag, so nothing but the value itself governs
             // whether <online> is written.
             get {
@@ -181,7 +182,7 @@ namespace GaldaLor.Filer.Lun {
         
         /// <remarks/>
         [XmlElement("prefix-size")]
-        public global::System.Nullable<decimal> PrefixSize {
+        public System.Nullable<decimal> PrefixSize {
             // Byte counts use decimal, so any 64-bit unsigned size fits without overflow, which
             // long could not guarantee.
             get {
@@ -202,7 +203,7 @@ namespace GaldaLor.Filer.Lun {
 
         /// <remarks/>
         [XmlElement("read-only")]
-        public global::System.Nullable<bool> ReadOnly {
+        public System.Nullable<bool> ReadOnly {
             get {
                 return this.ReadOnlyField;
             }
@@ -245,7 +246,7 @@ namespace GaldaLor.Filer.Lun {
         
         /// <remarks/>
         [XmlElement("size")]
-        public global::System.Nullable<decimal> Size {
+        public System.Nullable<decimal> Size {
             get {
                 return this.SizeField;
             }
@@ -266,7 +267,7 @@ namespace GaldaLor.Filer.Lun {
 
         /// <remarks/>
         [XmlElement("size-used")]
-        public global::System.Nullable<decimal> SizeUsed {
+        public System.Nullable<decimal> SizeUsed {
             get {
                 return this.SizeUsedField;
             }
@@ -285,7 +286,7 @@ namespace GaldaLor.Filer.Lun {
 
         /// <remarks/>
         [XmlElement("staging")]
-        public global::System.Nullable<bool> Staging {
+        public System.Nullable<bool> Staging {
             get {
                 return this.StagingField;
             }
@@ -297,7 +298,7 @@ namespace GaldaLor.Filer.Lun {
         
         /// <remarks/>
         [XmlElement("suffix-size")]
-        public global::System.Nullable<decimal> SuffixSize {
+        public System.Nullable<decimal> SuffixSize {
             get {
                 return this.SuffixSizeField;
             }

@@ -2,10 +2,11 @@
 
 namespace GaldaLor.Filer.Lun
 {
+    using System = global::System;
     using GaldaLor;
 	
 	
-    [global::System.Xml.Serialization.XmlRoot("lun-move")]
+    [System.Xml.Serialization.XmlRoot("lun-move")]
     public partial class LunMove : NaApi<LunMoveResult>
     {
         private string NewPathField;
@@ -14,7 +15,7 @@ namespace GaldaLor.Filer.Lun
         /// The element names fix the wire format: new-path and path, not the property names. A null
         /// string is left out of the request rather than sent empty.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElement("new-path")]
+        [System.Xml.Serialization.XmlElement("new-path")]
         public string NewPath
         {
             get
@@ -27,7 +28,7 @@ namespace GaldaLor.Filer.Lun
             }
         }
         
-        [global::System.Xml.Serialization.XmlElement("path")]
+        [System.Xml.Serialization.XmlElement("path")]
         public string Path
         {
             get
@@ -44,7 +45,7 @@ namespace GaldaLor.Filer.Lun
     ///<summary>
     ///  The result of executing lun-move
     ///</summary>
-    [global::System.Xml.Serialization.XmlRoot("results")]
+    [System.Xml.Serialization.XmlRoot("results")]
     public partial class LunMoveResult : GaldaLor.ApiResult
     {
     }

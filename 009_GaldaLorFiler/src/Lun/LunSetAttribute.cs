@@ -1,14 +1,15 @@
 namespace GaldaLor.Filer.Lun
 {
+    using System = global::System;
     using System;
     using global::System.Xml.Serialization;
     using GaldaLor;
 
-    [global::System.CodeDom.Compiler.GeneratedCodeAttribute("engine", "version0.1")]
-    [global::System.SerializableAttribute()]
-    [global::System.Diagnostics.DebuggerStepThroughAttribute()]
-    [global::System.ComponentModel.DesignerCategoryAttribute("code")]
-    [global::System.Xml.Serialization.XmlRootAttribute("lun-set-attribute", Namespace="", IsNullable=false)]
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("engine", "version0.1")]
+    [System.SerializableAttribute()]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    [System.Xml.Serialization.XmlRootAttribute("lun-set-attribute", Namespace="", IsNullable=false)]
     public partial class LunSetAttribute : NaApi<LunSetAttributeResult> {
         private string NameField;
         private string PathField;
@@ -21,11 +22,11 @@ namespace GaldaLor.Filer.Lun
         public  string Value {  get { return this.ValueField; } set { this.ValueField = value; } }
     }
 
-    [global::System.CodeDom.Compiler.GeneratedCodeAttribute("engine", "version0.1")]
-    [global::System.SerializableAttribute()]
-    [global::System.Diagnostics.DebuggerStepThroughAttribute()]
-    [global::System.ComponentModel.DesignerCategoryAttribute("code")]
-    [global::System.Xml.Serialization.XmlRootAttribute("results", Namespace="", IsNullable=false)]
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("engine", "version0.1")]
+    [System.SerializableAttribute()]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    [System.Xml.Serialization.XmlRootAttribute("results", Namespace="", IsNullable=false)]
     public partial class LunSetAttributeResult : ApiResult {
     }
 }

@@ -1,14 +1,15 @@
 namespace GaldaLor.Filer.Lun
 {
+    using System = global::System;
     using System;
     using global::System.Xml.Serialization;
     using GaldaLor;
 
-    [global::System.CodeDom.Compiler.GeneratedCodeAttribute("engine", "version0.1")]
-    [global::System.SerializableAttribute()]
-    [global::System.Diagnostics.DebuggerStepThroughAttribute()]
-    [global::System.ComponentModel.DesignerCategoryAttribute("code")]
-    [global::System.Xml.Serialization.XmlRootAttribute("lun-set-share", Namespace="", IsNullable=false)]
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("engine", "version0.1")]
+    [System.SerializableAttribute()]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    [System.Xml.Serialization.XmlRootAttribute("lun-set-share", Namespace="", IsNullable=false)]
     public partial class LunSetShare : NaApi<LunSetShareResult> {
         private string PathField;
         private string ShareTypeField;
@@ -18,11 +19,11 @@ namespace GaldaLor.Filer.Lun
         public  string ShareType {  get { return this.ShareTypeField; } set { this.ShareTypeField = value; } }
     }
 
-    [global::System.CodeDom.Compiler.GeneratedCodeAttribute("engine", "version0.1")]
-    [global::System.SerializableAttribute()]
-    [global::System.Diagnostics.DebuggerStepThroughAttribute()]
-    [global::System.ComponentModel.DesignerCategoryAttribute("code")]
-    [global::System.Xml.Serialization.XmlRootAttribute("results", Namespace="", IsNullable=false)]
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("engine", "version0.1")]
+    [System.SerializableAttribute()]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    [System.Xml.Serialization.XmlRootAttribute("results", Namespace="", IsNullable=false)]
     public partial class LunSetShareResult : ApiResult {
     }
 }

@@ -1,17 +1,18 @@
 namespace GaldaLor.Filer.Lun {
+    using System = global::System;
     using global::System.Xml.Serialization;
     
     /// <remarks/>
-    [global::System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "2.0.50727.3038")]
-    [global::System.SerializableAttribute()]
-    [global::System.ComponentModel.DesignerCategoryAttribute("code")]
-    [global::System.Xml.Serialization.XmlRootAttribute("lun-port-has-scsi-reservations", Namespace="", IsNullable=false)]
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "2.0.50727.3038")]
+    [System.SerializableAttribute()]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    [System.Xml.Serialization.XmlRootAttribute("lun-port-has-scsi-reservations", Namespace="", IsNullable=false)]
     public partial class LunPortHasScsiReservations : GaldaLor.NaApi<GaldaLor.Filer.Lun.LunPortHasScsiReservationsResult> {
         private string PathField;
         private string PortnameField;
         
         /// <remarks/>
-        [global::System.Xml.Serialization.XmlElementAttribute("path")]
+        [System.Xml.Serialization.XmlElementAttribute("path")]
         public string Path {
             get {
                 return this.PathField;
@@ -22,7 +23,7 @@ namespace GaldaLor.Filer.Lun {
         }
         
         /// <remarks/>
-        [global::System.Xml.Serialization.XmlElementAttribute("portname")]
+        [System.Xml.Serialization.XmlElementAttribute("portname")]
         public string Portname {
             get {
                 return this.PortnameField;
@@ -34,16 +35,16 @@ namespace GaldaLor.Filer.Lun {
     }
 
     /// <remarks/>
-    [global::System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "2.0.50727.3038")]
-    [global::System.SerializableAttribute()]
-    [global::System.ComponentModel.DesignerCategoryAttribute("code")]
-    [global::System.Xml.Serialization.XmlRootAttribute("results", Namespace="", IsNullable=false)]
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "2.0.50727.3038")]
+    [System.SerializableAttribute()]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    [System.Xml.Serialization.XmlRootAttribute("results", Namespace="", IsNullable=false)]
     public partial class LunPortHasScsiReservationsResult : GaldaLor.ApiResult {
         private global::System.Nullable<bool> IsReservationHeldField;
         
         /// <remarks/>
-        [global::System.Xml.Serialization.XmlElementAttribute("is-reservation-held")]
-        public global::System.Nullable<bool> IsReservationHeld {
+        [System.Xml.Serialization.XmlElementAttribute("is-reservation-held")]
+        public System.Nullable<bool> IsReservationHeld {
             get {
                 return this.IsReservationHeldField;
             }
@@ -54,15 +55,15 @@ namespace GaldaLor.Filer.Lun {
     }
 
     /// <remarks/>
-    [global::System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "2.0.50727.3038")]
-    [global::System.SerializableAttribute()]
-    [global::System.ComponentModel.DesignerCategoryAttribute("code")]
-    [global::System.Xml.Serialization.XmlRootAttribute("conflicting-luns-list", Namespace="", IsNullable=false)]
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "2.0.50727.3038")]
+    [System.SerializableAttribute()]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    [System.Xml.Serialization.XmlRootAttribute("conflicting-luns-list", Namespace="", IsNullable=false)]
     public partial class ConflictingLunsList : GaldaLor.NaSerializable {
         private string ConflictLunPathField;
         
         /// <remarks/>
-        [global::System.Xml.Serialization.XmlElementAttribute("conflict-lun-path")]
+        [System.Xml.Serialization.XmlElementAttribute("conflict-lun-path")]
         public string ConflictLunPath {
             get {
                 return this.ConflictLunPathField;

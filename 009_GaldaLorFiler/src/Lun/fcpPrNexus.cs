@@ -3,7 +3,8 @@ using System.Xml;
 using System.Xml.Serialization;
 
 namespace GaldaLor.Filer.Lun {
-    [global::System.Xml.Serialization.XmlRootAttribute("fcp-pr-nexus", Namespace="", IsNullable=false)]
+    using System = global::System;
+    [System.Xml.Serialization.XmlRootAttribute("fcp-pr-nexus", Namespace="", IsNullable=false)]
     public partial class FcpPrNexus : NaSerializable {
         private string InitiatorPortField;
         private string TargetPortField;
@@ -11,14 +12,14 @@ namespace GaldaLor.Filer.Lun {
         /// Initiator and target ports are separate text elements; neither is parsed or validated
         /// here.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElement("initiator-port", typeof(string))]
+        [System.Xml.Serialization.XmlElement("initiator-port", typeof(string))]
         public string InitiatorPort
         {
             get { return InitiatorPortField; }
             set { InitiatorPortField = value; }
         }
     
-        [global::System.Xml.Serialization.XmlElement("target-port", typeof(string))]
+        [System.Xml.Serialization.XmlElement("target-port", typeof(string))]
         public string TargetPort
         {
             get { return TargetPortField; }

@@ -3,7 +3,8 @@ using System.Xml;
 using System.Xml.Serialization;
 
 namespace GaldaLor.Filer.Lun {
-    [global::System.Xml.Serialization.XmlRootAttribute("lun-get-geometry", Namespace="", IsNullable=false)]
+    using System = global::System;
+    [System.Xml.Serialization.XmlRootAttribute("lun-get-geometry", Namespace="", IsNullable=false)]
     public partial class LunGetGeometry : NaApi<LunGetGeometryResult> {
         private string PathField;
         [global::System.Xml.Serialization.XmlElement("path", typeof(string))]
@@ -14,7 +15,7 @@ namespace GaldaLor.Filer.Lun {
         }
     }
 
-    [global::System.Xml.Serialization.XmlRootAttribute("results", Namespace="", IsNullable=false)]
+    [System.Xml.Serialization.XmlRootAttribute("results", Namespace="", IsNullable=false)]
     public partial class LunGetGeometryResult : ApiResult {
         private int? BytesPerSectorField;
         private int? CylindersField;
@@ -25,14 +26,14 @@ namespace GaldaLor.Filer.Lun {
         /// <summary>
         /// Geometry fields stay int?; each is null when its element is missing from the reply.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElement("bytes-per-sector")]
+        [System.Xml.Serialization.XmlElement("bytes-per-sector")]
         public int? BytesPerSector
         {
             get { return BytesPerSectorField; }
             set { BytesPerSectorField = value; }
         }
     
-        [global::System.Xml.Serialization.XmlElement("cylinders")]
+        [System.Xml.Serialization.XmlElement("cylinders")]
         public int? Cylinders
         {
             get { return CylindersField; }
@@ -43,14 +44,14 @@ namespace GaldaLor.Filer.Lun {
         /// Sizes use decimal, not int: int stops at 2,147,483,647, so a 4 GiB value (4,294,967,296)
         /// would not fit.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElement("max-resize-size")]
+        [System.Xml.Serialization.XmlElement("max-resize-size")]
         public decimal? MaxResizeSize
         {
             get { return MaxResizeSizeField; }
             set { MaxResizeSizeField = value; }
         }
     
-        [global::System.Xml.Serialization.XmlElement("sectors-per-track")]
+        [System.Xml.Serialization.XmlElement("sectors-per-track")]
         public int? SectorsPerTrack
         {
             get { return SectorsPerTrackField; }
@@ -60,14 +61,14 @@ namespace GaldaLor.Filer.Lun {
         /// <summary>
         /// Same decimal type as MaxResizeSize, for the same range reason.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElement("size")]
+        [System.Xml.Serialization.XmlElement("size")]
         public decimal? Size
         {
             get { return SizeField; }
             set { SizeField = value; }
         }
     
-        [global::System.Xml.Serialization.XmlElement("tracks-per-cylinder")]
+        [System.Xml.Serialization.XmlElement("tracks-per-cylinder")]
         public int? TracksPerCylinder
         {
             get { return TracksPerCylinderField; }

@@ -3,13 +3,14 @@ using System.Xml;
 using System.Xml.Serialization;
 
 namespace GaldaLor.Filer.Lun {
-    [global::System.Xml.Serialization.XmlRootAttribute("lun-unset-device-id", Namespace="", IsNullable=false)]
+    using System = global::System;
+    [System.Xml.Serialization.XmlRootAttribute("lun-unset-device-id", Namespace="", IsNullable=false)]
     public partial class LunUnsetDeviceId : NaApi<LunUnsetDeviceIdResult> {
         private string PathField;
         /// <summary>
         /// Path goes out as plain text; nothing here rejects null or empty values.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElement("path", typeof(string))]
+        [System.Xml.Serialization.XmlElement("path", typeof(string))]
         public string Path
         {
             get { return PathField; }
@@ -17,7 +18,7 @@ namespace GaldaLor.Filer.Lun {
         }
     }
 
-    [global::System.Xml.Serialization.XmlRootAttribute("results", Namespace="", IsNullable=false)]
+    [System.Xml.Serialization.XmlRootAttribute("results", Namespace="", IsNullable=false)]
     public class LunUnsetDeviceIdResult : ApiResult {
     }
 }

@@ -3,7 +3,8 @@ using System.Xml;
 using System.Xml.Serialization;
 
 namespace GaldaLor.Filer.Lun {
-    [global::System.Xml.Serialization.XmlRootAttribute("persistent-reservation-info", Namespace="", IsNullable=false)]
+    using System = global::System;
+    [System.Xml.Serialization.XmlRootAttribute("persistent-reservation-info", Namespace="", IsNullable=false)]
     public partial class PersistentReservationInfo : NaSerializable {
         private FcpPrNexus FcpPrNexusField;
         private IscsiPrNexus IscsiPrNexusField;
@@ -14,14 +15,14 @@ namespace GaldaLor.Filer.Lun {
         /// FCP and iSCSI nexus are independent elements; nothing here makes them exclusive, so test
         /// both for null.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElement("fcp-pr-nexus")]
+        [System.Xml.Serialization.XmlElement("fcp-pr-nexus")]
         public FcpPrNexus FcpPrNexus
         {
             get { return FcpPrNexusField; }
             set { FcpPrNexusField = value; }
         }
     
-        [global::System.Xml.Serialization.XmlElement("iscsi-pr-nexus")]
+        [System.Xml.Serialization.XmlElement("iscsi-pr-nexus")]
         public IscsiPrNexus IscsiPrNexus
         {
             get { return IscsiPrNexusField; }
@@ -31,14 +32,14 @@ namespace GaldaLor.Filer.Lun {
         /// <summary>
         /// Key stays text, so no numeric range or overflow applies on read.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElement("reservation-key", typeof(string))]
+        [System.Xml.Serialization.XmlElement("reservation-key", typeof(string))]
         public string ReservationKey
         {
             get { return ReservationKeyField; }
             set { ReservationKeyField = value; }
         }
     
-        [global::System.Xml.Serialization.XmlElement("reservation-type", typeof(string))]
+        [System.Xml.Serialization.XmlElement("reservation-type", typeof(string))]
         public string ReservationType
         {
             get { return ReservationTypeField; }
@@ -48,7 +49,7 @@ namespace GaldaLor.Filer.Lun {
         /// <summary>
         /// The code is carried as text beside ReservationType; the two are not cross-checked.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElement("reservation-type-code", typeof(string))]
+        [System.Xml.Serialization.XmlElement("reservation-type-code", typeof(string))]
         public string ReservationTypeCode
         {
             get { return ReservationTypeCodeField; }

@@ -1,9 +1,10 @@
 namespace GaldaLor.Filer.Nameservice {
+    using System = global::System;
     
     
     /// <summary>Request class for nameservice-map-gid-to-group-name</summary>
     /// <seealso cref="NameserviceMapGidToGroupNameResult"/>
-    [global::System.Xml.Serialization.XmlRootAttribute("nameservice-map-gid-to-group-name")]
+    [System.Xml.Serialization.XmlRootAttribute("nameservice-map-gid-to-group-name")]
     public partial class NameserviceMapGidToGroupName : GaldaLor.NaApi<GaldaLor.Filer.Nameservice.NameserviceMapGidToGroupNameResult> {
         private global::System.Nullable<long> GidField;
         
@@ -11,8 +12,8 @@ namespace GaldaLor.Filer.Nameservice {
         /// The gid is sent as a long, so ids above 2147483647, which are beyond int range, still
         /// serialize without overflow.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("gid")]
-        public global::System.Nullable<long> Gid {
+        [System.Xml.Serialization.XmlElementAttribute("gid")]
+        public System.Nullable<long> Gid {
             get {
                 return this.GidField;
             }
@@ -34,14 +35,14 @@ namespace GaldaLor.Filer.Nameservice {
     /// <para>
     /// "group": Group name.
     /// </para></summary>
-    [global::System.Xml.Serialization.XmlRootAttribute("results")]
+    [System.Xml.Serialization.XmlRootAttribute("results")]
     public partial class NameserviceMapGidToGroupNameResult : GaldaLor.ApiResult {
         private string GroupField;
         
         ///<summary>
         /// Gets/Sets Group
         ///</summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("group")]
+        [System.Xml.Serialization.XmlElementAttribute("group")]
         public string Group {
             // The group name comes back as plain text. This accessor does no trimming or case
             // change.

@@ -1,9 +1,10 @@
 namespace GaldaLor.Filer.Nameservice {
+    using System = global::System;
     
     
     /// <summary>Request class for nameservice-map-group-name-to-gid</summary>
     /// <seealso cref="NameserviceMapGroupNameToGidResult"/>
-    [global::System.Xml.Serialization.XmlRootAttribute("nameservice-map-group-name-to-gid")]
+    [System.Xml.Serialization.XmlRootAttribute("nameservice-map-group-name-to-gid")]
     public partial class NameserviceMapGroupNameToGid : GaldaLor.NaApi<GaldaLor.Filer.Nameservice.NameserviceMapGroupNameToGidResult> {
         private string GroupField;
         
@@ -11,7 +12,7 @@ namespace GaldaLor.Filer.Nameservice {
         /// The group name is the lookup key sent to the system. A null name drops the group element
         /// and leaves an empty request root.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("group")]
+        [System.Xml.Serialization.XmlElementAttribute("group")]
         public string Group {
             get {
                 return this.GroupField;
@@ -34,15 +35,15 @@ namespace GaldaLor.Filer.Nameservice {
     /// <para>
     /// "gid": Group ID.
     /// </para></summary>
-    [global::System.Xml.Serialization.XmlRootAttribute("results")]
+    [System.Xml.Serialization.XmlRootAttribute("results")]
     public partial class NameserviceMapGroupNameToGidResult : GaldaLor.ApiResult {
         private global::System.Nullable<long> GidField;
         
         ///<summary>
         /// Gets/Sets Gid
         ///</summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("gid")]
-        public global::System.Nullable<long> Gid {
+        [System.Xml.Serialization.XmlElementAttribute("gid")]
+        public System.Nullable<long> Gid {
             // Gid is a nullable long, so an unsigned 32-bit id such as 4294967294 fits without
             // overflow.
             get {

@@ -1,5 +1,6 @@
 namespace GaldaLor.Filer.Net
 {
+    using System = global::System;
     using global::System.Xml;
     using global::System.Xml.Serialization;
     using global::System.Net.Security;
@@ -15,7 +16,7 @@ namespace GaldaLor.Filer.Net
     ///<para>I18N STRINGS</para>
     ///</para>
     ///</field>
-    [global::System.Xml.Serialization.XmlRootAttribute("config-status-info")]
+    [System.Xml.Serialization.XmlRootAttribute("config-status-info")]
     public partial class ConfigStatusInfo : NaSerializable {
         private string OperationField;
         private string StatusField;
@@ -23,7 +24,7 @@ namespace GaldaLor.Filer.Net
         /// <summary>
         ///I18N STRINGS
         ///</summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("operation")]
+        [System.Xml.Serialization.XmlElementAttribute("operation")]
         public string Operation {
             // The operation is kept as text. No fixed set of values is enforced here.
             get {
@@ -37,7 +38,7 @@ namespace GaldaLor.Filer.Net
         /// <summary>
         ///I18N STRINGS
         ///</summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("status")]
+        [System.Xml.Serialization.XmlElementAttribute("status")]
         public string Status {
             // The status is a plain string. Compare against the exact text the reply uses.
             get {

@@ -1,8 +1,9 @@
 namespace GaldaLor.Filer.Net {
+    using System = global::System;
     using global::System.Xml.Serialization;
     using GaldaLor;
 
-    [global::System.Xml.Serialization.XmlRootAttribute("net-dcb-priority-list-info")]
+    [System.Xml.Serialization.XmlRootAttribute("net-dcb-priority-list-info")]
     public partial class NetDcbPriorityListInfo : GaldaLor.NaApi<GaldaLor.Filer.Net.NetDcbPriorityListInfoResult> {
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool PrioritySpecified;
         /// <summary>
@@ -11,9 +12,9 @@ namespace GaldaLor.Filer.Net {
         /// </summary>
         private string interfaceNameField;
 
-        private global::System.Nullable<int> priorityField;
+        private System.Nullable<int> priorityField;
         
-        [global::System.Xml.Serialization.XmlElementAttribute("interface-name")]
+        [System.Xml.Serialization.XmlElementAttribute("interface-name")]
         public string InterfaceName {
             get {
                 return this.interfaceNameField;
@@ -23,8 +24,8 @@ namespace GaldaLor.Filer.Net {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("priority")]
-        public global::System.Nullable<int> Priority {
+        [System.Xml.Serialization.XmlElementAttribute("priority")]
+        public System.Nullable<int> Priority {
             get {
                 return this.priorityField;
             }
@@ -37,7 +38,7 @@ namespace GaldaLor.Filer.Net {
         }
     }
     
-    [global::System.Xml.Serialization.XmlRootAttribute("results")]
+    [System.Xml.Serialization.XmlRootAttribute("results")]
     public class NetDcbPriorityListInfoResult : GaldaLor.ApiResult {
         /// <summary>
         /// Null when the reply has no net-dcb-priority-entries element. Zero-length when the
@@ -45,8 +46,8 @@ namespace GaldaLor.Filer.Net {
         /// </summary>
         private GaldaLor.Filer.Net.NetDcbPriorityEntryInfo[] netDcbPriorityEntriesField;
         
-        [global::System.Xml.Serialization.XmlArrayAttribute("net-dcb-priority-entries")]
-        [global::System.Xml.Serialization.XmlArrayItemAttribute("net-dcb-priority-entry-info", typeof(GaldaLor.Filer.Net.NetDcbPriorityEntryInfo))]
+        [System.Xml.Serialization.XmlArrayAttribute("net-dcb-priority-entries")]
+        [System.Xml.Serialization.XmlArrayItemAttribute("net-dcb-priority-entry-info", typeof(GaldaLor.Filer.Net.NetDcbPriorityEntryInfo))]
         public GaldaLor.Filer.Net.NetDcbPriorityEntryInfo[] NetDcbPriorityEntries {
             get {
                 return this.netDcbPriorityEntriesField;

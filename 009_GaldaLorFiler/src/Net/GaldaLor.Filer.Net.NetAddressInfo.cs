@@ -1,4 +1,5 @@
 namespace GaldaLor.Filer.Net {
+    using System = global::System;
     using global::System.Xml;
     using GaldaLor;
     
@@ -27,7 +28,7 @@ namespace GaldaLor.Filer.Net {
     /// "ip-address": IP Address returned by <a href='GaldaLor.Filer.Net.NetResolveHost.html'>NetResolveHost</a> API.* Required field.
     /// </para>
     /// </summary>
-    [global::System.Xml.Serialization.XmlRootAttribute("net-address-info")]
+    [System.Xml.Serialization.XmlRootAttribute("net-address-info")]
     public partial class  NetAddressInfo : GaldaLor.NaSerializable {
         private string AddressInfoFamilyField;
         private string[] AddressInfoFlagsField;
@@ -40,7 +41,7 @@ namespace GaldaLor.Filer.Net {
         ///<summary>
         ///Gets/Sets AddressInfoFamily
         ///</summary>
-        [global::System.Xml.Serialization.XmlElement("address-info-family")]
+        [System.Xml.Serialization.XmlElement("address-info-family")]
         public string AddressInfoFamily  {
             // Held as a string, so the family arrives exactly as the system spells it. Neither
             // accessor parses it or checks its range.
@@ -56,8 +57,8 @@ namespace GaldaLor.Filer.Net {
         ///<summary>
         ///Gets/Sets AddressInfoFlags
         ///</summary>
-        [global::System.Xml.Serialization.XmlArray("address-info-flags")]
-        [global::System.Xml.Serialization.XmlArrayItem("address-info-flag")]
+        [System.Xml.Serialization.XmlArray("address-info-flags")]
+        [System.Xml.Serialization.XmlArrayItem("address-info-flag")]
         public string[] AddressInfoFlags  {
             // Flags arrive as an address-info-flags wrapper with one address-info-flag element per
             // entry, each kept as one string. A null array leaves the wrapper out when serialized,
@@ -74,7 +75,7 @@ namespace GaldaLor.Filer.Net {
         ///<summary>
         ///Gets/Sets AddressInfoSocketType
         ///</summary>
-        [global::System.Xml.Serialization.XmlElement("address-info-socket-type")]
+        [System.Xml.Serialization.XmlElement("address-info-socket-type")]
         public string AddressInfoSocketType  {
             get {
                 return this.AddressInfoSocketTypeField;
@@ -88,7 +89,7 @@ namespace GaldaLor.Filer.Net {
         ///<summary>
         ///Gets/Sets AddressInfoTransportProtocol
         ///</summary>
-        [global::System.Xml.Serialization.XmlElement("address-info-transport-protocol")]
+        [System.Xml.Serialization.XmlElement("address-info-transport-protocol")]
         public string AddressInfoTransportProtocol  {
             // Socket type and transport protocol are kept as plain text, so no mapping to numeric
             // protocol codes happens in this type.
@@ -104,7 +105,7 @@ namespace GaldaLor.Filer.Net {
         ///<summary>
         ///Gets/Sets CanonicalName
         ///</summary>
-        [global::System.Xml.Serialization.XmlElement("canonical-name")]
+        [System.Xml.Serialization.XmlElement("canonical-name")]
         public string CanonicalName  {
             get {
                 return this.CanonicalNameField;
@@ -118,7 +119,7 @@ namespace GaldaLor.Filer.Net {
         ///<summary>
         ///Gets/Sets IpAddress
         ///</summary>
-        [global::System.Xml.Serialization.XmlElement("ip-address")]
+        [System.Xml.Serialization.XmlElement("ip-address")]
         public string IpAddress  {
             // The address is kept as text, so IPv4 and IPv6 forms pass through unchanged. Nothing
             // here validates the format.

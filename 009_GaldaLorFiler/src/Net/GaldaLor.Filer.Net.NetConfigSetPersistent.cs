@@ -1,9 +1,10 @@
 namespace GaldaLor.Filer.Net {
+    using System = global::System;
     
     
     /// <summary>Request class for net-config-set-persistent</summary>
     /// <seealso cref="NetConfigSetPersistentResult"/>
-    [global::System.Xml.Serialization.XmlRootAttribute("net-config-set-persistent")]
+    [System.Xml.Serialization.XmlRootAttribute("net-config-set-persistent")]
     public partial class NetConfigSetPersistent : GaldaLor.NaApi<GaldaLor.Filer.Net.NetConfigSetPersistentResult> {
         private GaldaLor.Filer.Net.NetConfigInfo NetConfigInfoField;
         
@@ -11,7 +12,7 @@ namespace GaldaLor.Filer.Net {
         /// Sent as the single net-config-info child of the request root. A null value leaves the
         /// element out, so the request then carries no configuration body at all.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("net-config-info")]
+        [System.Xml.Serialization.XmlElementAttribute("net-config-info")]
         public GaldaLor.Filer.Net.NetConfigInfo NetConfigInfo {
             get {
                 return this.NetConfigInfoField;
@@ -29,7 +30,7 @@ namespace GaldaLor.Filer.Net {
     }
     
     /* Response class for net-config-set-persistent */
-    [global::System.Xml.Serialization.XmlRootAttribute("results")]
+    [System.Xml.Serialization.XmlRootAttribute("results")]
     public partial class NetConfigSetPersistentResult : GaldaLor.ApiResult {
    
         /// <summary>

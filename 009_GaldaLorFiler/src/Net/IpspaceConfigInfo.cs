@@ -1,14 +1,15 @@
 namespace GaldaLor.Filer.Net
 {
+    using System = global::System;
     using System;
     using global::System.Xml.Serialization;
     using GaldaLor;
 
-    [global::System.CodeDom.Compiler.GeneratedCodeAttribute("engine", "version0.1")]
-    [global::System.SerializableAttribute()]
-    [global::System.Diagnostics.DebuggerStepThroughAttribute()]
-    [global::System.ComponentModel.DesignerCategoryAttribute("code")]
-    [global::System.Xml.Serialization.XmlRootAttribute("ipspace-config-info", Namespace="", IsNullable=false)]
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("engine", "version0.1")]
+    [System.SerializableAttribute()]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    [System.Xml.Serialization.XmlRootAttribute("ipspace-config-info", Namespace="", IsNullable=false)]
     public partial class IpspaceConfigInfo : NaSerializable {
         private string[] InterfaceListField;
         private string IpspaceNameField;

@@ -1,5 +1,6 @@
 namespace GaldaLor.Filer.Net
 {
+    using System = global::System;
     using global::System.Xml;
     using global::System.Xml.Serialization;
     using global::System.Net.Security;
@@ -15,7 +16,7 @@ namespace GaldaLor.Filer.Net
     ///<para>I18N STRINGS</para>
     ///</para>
     ///</field>
-    [global::System.Xml.Serialization.XmlRootAttribute("net-dcb-priority-entry-info")]
+    [System.Xml.Serialization.XmlRootAttribute("net-dcb-priority-entry-info")]
     public partial class NetDcbPriorityEntryInfo : NaSerializable {
         private GaldaLor.Filer.Net.InterfaceDcbPriorityEntryInfo[] InterfaceDcbPriorityEntriesField;
         private string InterfaceNameField;
@@ -23,8 +24,8 @@ namespace GaldaLor.Filer.Net
         /// <summary>
         ///I18N STRINGS
         ///</summary>
-        [global::System.Xml.Serialization.XmlArrayItemAttribute("interface-dcb-priority-entry-info")]
-        [global::System.Xml.Serialization.XmlArrayAttribute("interface-dcb-priority-entries")]
+        [System.Xml.Serialization.XmlArrayItemAttribute("interface-dcb-priority-entry-info")]
+        [System.Xml.Serialization.XmlArrayAttribute("interface-dcb-priority-entries")]
         public GaldaLor.Filer.Net.InterfaceDcbPriorityEntryInfo[] InterfaceDcbPriorityEntries {
             // Null when interface-dcb-priority-entries is absent, and a zero-length array when the
             // wrapper is empty.
@@ -39,7 +40,7 @@ namespace GaldaLor.Filer.Net
         /// <summary>
         ///I18N STRINGS
         ///</summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("interface-name")]
+        [System.Xml.Serialization.XmlElementAttribute("interface-name")]
         public string InterfaceName {
             // The interface name is kept as the reply's text, with no format check.
             get {

@@ -1,8 +1,9 @@
 namespace GaldaLor.Filer.Net {
+    using System = global::System;
     using global::System.Xml.Serialization;
     
     
-    [global::System.Xml.Serialization.XmlRootAttribute("net-route-add")]
+    [System.Xml.Serialization.XmlRootAttribute("net-route-add")]
     public class NetRouteAdd : NaApi<NetRouteAddResult> {
         
         /// <summary>
@@ -10,7 +11,7 @@ namespace GaldaLor.Filer.Net {
         /// </summary>
         private RouteInfo routeInfoField;
 
-        [global::System.Xml.Serialization.XmlElementAttribute("route-info")]
+        [System.Xml.Serialization.XmlElementAttribute("route-info")]
         public RouteInfo RouteInfo {
             get {
                 return this.routeInfoField;

@@ -3,7 +3,8 @@ using System.Xml;
 using System.Xml.Serialization;
 
 namespace GaldaLor.Filer.Net {
-    [global::System.Xml.Serialization.XmlRootAttribute("net-dcb-list-info", Namespace="", IsNullable=false)]
+    using System = global::System;
+    [System.Xml.Serialization.XmlRootAttribute("net-dcb-list-info", Namespace="", IsNullable=false)]
     public partial class NetDcbListInfo : NaApi<NetDcbListInfoResult> {
         private string InterfaceNameField;
         private int? PriorityGroupIdField;
@@ -19,7 +20,7 @@ namespace GaldaLor.Filer.Net {
         /// Only this filter raises a Specified flag; any assignment, null included, sets
         /// PriorityGroupIdSpecified.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElement("priority-group-id")]
+        [System.Xml.Serialization.XmlElement("priority-group-id")]
         public int? PriorityGroupId
         {
             get { return PriorityGroupIdField; }
@@ -30,14 +31,14 @@ namespace GaldaLor.Filer.Net {
         }
     }
 
-    [global::System.Xml.Serialization.XmlRootAttribute("results", Namespace="", IsNullable=false)]
+    [System.Xml.Serialization.XmlRootAttribute("results", Namespace="", IsNullable=false)]
     public partial class NetDcbListInfoResult : ApiResult {
         private NetDcbEntryInfo[] NetDcbEntriesField;
         /// <summary>
         /// Entries come as net-dcb-entry-info items under net-dcb-entries.
         /// </summary>
-        [global::System.Xml.Serialization.XmlArrayAttribute("net-dcb-entries", Namespace="")]
-        [global::System.Xml.Serialization.XmlArrayItemAttribute("net-dcb-entry-info", Namespace="")]
+        [System.Xml.Serialization.XmlArrayAttribute("net-dcb-entries", Namespace="")]
+        [System.Xml.Serialization.XmlArrayItemAttribute("net-dcb-entry-info", Namespace="")]
         public NetDcbEntryInfo[] NetDcbEntries
         {
             get { return NetDcbEntriesField; }

@@ -3,14 +3,15 @@ using System.Xml;
 using System.Xml.Serialization;
 
 namespace GaldaLor.Filer.Net {
-    [global::System.Xml.Serialization.XmlRootAttribute("net-ifconfig-set", Namespace="", IsNullable=false)]
+    using System = global::System;
+    [System.Xml.Serialization.XmlRootAttribute("net-ifconfig-set", Namespace="", IsNullable=false)]
     public partial class NetIfconfigSet : NaApi<NetIfconfigSetResult> {
         private InterfaceConfigInfo InterfaceConfigInfoField;
         /// <summary>
         /// The nested object becomes one interface-config-info child; a null value writes no
         /// element.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElement("interface-config-info")]
+        [System.Xml.Serialization.XmlElement("interface-config-info")]
         public InterfaceConfigInfo InterfaceConfigInfo
         {
             get { return InterfaceConfigInfoField; }
@@ -18,7 +19,7 @@ namespace GaldaLor.Filer.Net {
         }
     }
 
-    [global::System.Xml.Serialization.XmlRootAttribute("results", Namespace="", IsNullable=false)]
+    [System.Xml.Serialization.XmlRootAttribute("results", Namespace="", IsNullable=false)]
     public class NetIfconfigSetResult : ApiResult {
     }
 }

@@ -3,13 +3,14 @@ using System.Xml;
 using System.Xml.Serialization;
 
 namespace GaldaLor.Filer.Net {
-    [global::System.Xml.Serialization.XmlRootAttribute("net-ipspace-assign", Namespace="", IsNullable=false)]
+    using System = global::System;
+    [System.Xml.Serialization.XmlRootAttribute("net-ipspace-assign", Namespace="", IsNullable=false)]
     public partial class NetIpspaceAssign : NaApi<NetIpspaceAssignResult> {
         private IpspaceConfigInfo IpspaceConfigInfoField;
         /// <summary>
         /// The nested object becomes one ipspace-config-info child; a null value writes no element.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElement("ipspace-config-info")]
+        [System.Xml.Serialization.XmlElement("ipspace-config-info")]
         public IpspaceConfigInfo IpspaceConfigInfo
         {
             get { return IpspaceConfigInfoField; }
@@ -17,7 +18,7 @@ namespace GaldaLor.Filer.Net {
         }
     }
 
-    [global::System.Xml.Serialization.XmlRootAttribute("results", Namespace="", IsNullable=false)]
+    [System.Xml.Serialization.XmlRootAttribute("results", Namespace="", IsNullable=false)]
     public class NetIpspaceAssignResult : ApiResult {
     }
 }

@@ -3,13 +3,14 @@ using System.Xml;
 using System.Xml.Serialization;
 
 namespace GaldaLor.Filer.Net {
-    [global::System.Xml.Serialization.XmlRootAttribute("net-ipspace-destroy", Namespace="", IsNullable=false)]
+    using System = global::System;
+    [System.Xml.Serialization.XmlRootAttribute("net-ipspace-destroy", Namespace="", IsNullable=false)]
     public partial class NetIpspaceDestroy : NaApi<NetIpspaceDestroyResult> {
         private string IpspaceNameField;
         /// <summary>
         /// Name sent as plain text; nothing here checks that it is set before sending.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElement("ipspace-name", typeof(string))]
+        [System.Xml.Serialization.XmlElement("ipspace-name", typeof(string))]
         public string IpspaceName
         {
             get { return IpspaceNameField; }
@@ -17,7 +18,7 @@ namespace GaldaLor.Filer.Net {
         }
     }
 
-    [global::System.Xml.Serialization.XmlRootAttribute("results", Namespace="", IsNullable=false)]
+    [System.Xml.Serialization.XmlRootAttribute("results", Namespace="", IsNullable=false)]
     public class NetIpspaceDestroyResult : ApiResult {
     }
 }

@@ -3,13 +3,14 @@ using System.Xml;
 using System.Xml.Serialization;
 
 namespace GaldaLor.Filer.Net {
-    [global::System.Xml.Serialization.XmlRootAttribute("net-route-delete", Namespace="", IsNullable=false)]
+    using System = global::System;
+    [System.Xml.Serialization.XmlRootAttribute("net-route-delete", Namespace="", IsNullable=false)]
     public partial class NetRouteDelete : NaApi<NetRouteDeleteResult> {
         private RouteInfo RouteInfoField;
         /// <summary>
         /// The whole RouteInfo is nested as one route-info child element; null leaves it out.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElement("route-info")]
+        [System.Xml.Serialization.XmlElement("route-info")]
         public RouteInfo RouteInfo
         {
             get { return RouteInfoField; }
@@ -17,7 +18,7 @@ namespace GaldaLor.Filer.Net {
         }
     }
 
-    [global::System.Xml.Serialization.XmlRootAttribute("results", Namespace="", IsNullable=false)]
+    [System.Xml.Serialization.XmlRootAttribute("results", Namespace="", IsNullable=false)]
     public class NetRouteDeleteResult : ApiResult {
     }
 }

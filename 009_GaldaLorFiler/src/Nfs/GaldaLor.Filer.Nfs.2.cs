@@ -1,18 +1,19 @@
 namespace GaldaLor.Filer.Nfs {
+    using System = global::System;
     using global::System.Xml.Serialization;
     using GaldaLor;
 
-    [global::System.Xml.Serialization.XmlRootAttribute("nfs-stats-top-clients-list-iter-start")]
+    [System.Xml.Serialization.XmlRootAttribute("nfs-stats-top-clients-list-iter-start")]
     public partial class NfsStatsTopClientsListIterStart : GaldaLor.NaApi<GaldaLor.Filer.Nfs.NfsStatsTopClientsListIterStartResult> {
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxclientsSpecified;
         /// <summary>
         /// Opens an iteration over the top NFS clients. The reply's Tag is the handle for that
         /// iteration.
         /// </summary>
-        private global::System.Nullable<long> maxclientsField;
+        private System.Nullable<long> maxclientsField;
 
-        [global::System.Xml.Serialization.XmlElementAttribute("maxclients")]
-        public global::System.Nullable<long> Maxclients {
+        [System.Xml.Serialization.XmlElementAttribute("maxclients")]
+        public System.Nullable<long> Maxclients {
             get {
                 return this.maxclientsField;
             }
@@ -25,18 +26,18 @@ namespace GaldaLor.Filer.Nfs {
         }
     }
     
-    [global::System.Xml.Serialization.XmlRootAttribute("results")]
+    [System.Xml.Serialization.XmlRootAttribute("results")]
     public class NfsStatsTopClientsListIterStartResult : GaldaLor.ApiResult {
         /// <summary>
         /// Neither member has a specified flag. Records stays null when the reply has no records
         /// element.
         /// </summary>
-        private global::System.Nullable<long> recordsField;
+        private System.Nullable<long> recordsField;
 
         private string tagField;
         
-        [global::System.Xml.Serialization.XmlElementAttribute("records")]
-        public global::System.Nullable<long> Records {
+        [System.Xml.Serialization.XmlElementAttribute("records")]
+        public System.Nullable<long> Records {
             get {
                 return this.recordsField;
             }
@@ -45,7 +46,7 @@ namespace GaldaLor.Filer.Nfs {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("tag")]
+        [System.Xml.Serialization.XmlElementAttribute("tag")]
         public string Tag {
             get {
                 return this.tagField;
@@ -56,7 +57,7 @@ namespace GaldaLor.Filer.Nfs {
         }
     }
 
-    [global::System.Xml.Serialization.XmlRootAttribute("nfs-exportfs-append-rules")]
+    [System.Xml.Serialization.XmlRootAttribute("nfs-exportfs-append-rules")]
     public partial class NfsExportfsAppendRules : GaldaLor.NaApi<GaldaLor.Filer.Nfs.NfsExportfsAppendRulesResult> {
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool PersistentSpecified;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool VerboseSpecified;
@@ -65,14 +66,14 @@ namespace GaldaLor.Filer.Nfs {
         /// assigned. Rules is written as a "rules" wrapper with one exports-rule-info element per
         /// array entry.
         /// </summary>
-        private global::System.Nullable<bool> persistentField;
+        private System.Nullable<bool> persistentField;
 
         private GaldaLor.Filer.Nfs.ExportsRuleInfo[] rulesField;
 
-        private global::System.Nullable<bool> verboseField;
+        private System.Nullable<bool> verboseField;
         
-        [global::System.Xml.Serialization.XmlElementAttribute("persistent")]
-        public global::System.Nullable<bool> Persistent {
+        [System.Xml.Serialization.XmlElementAttribute("persistent")]
+        public System.Nullable<bool> Persistent {
             get {
                 return this.persistentField;
             }
@@ -85,8 +86,8 @@ namespace GaldaLor.Filer.Nfs {
         /// <summary>
         /// A null array writes no rules element at all. An empty array writes an empty wrapper.
         /// </summary>
-        [global::System.Xml.Serialization.XmlArrayAttribute("rules")]
-        [global::System.Xml.Serialization.XmlArrayItemAttribute("exports-rule-info", typeof(GaldaLor.Filer.Nfs.ExportsRuleInfo))]
+        [System.Xml.Serialization.XmlArrayAttribute("rules")]
+        [System.Xml.Serialization.XmlArrayItemAttribute("exports-rule-info", typeof(GaldaLor.Filer.Nfs.ExportsRuleInfo))]
         public GaldaLor.Filer.Nfs.ExportsRuleInfo[] Rules {
             get {
                 return this.rulesField;
@@ -96,8 +97,8 @@ namespace GaldaLor.Filer.Nfs {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("verbose")]
-        public global::System.Nullable<bool> Verbose {
+        [System.Xml.Serialization.XmlElementAttribute("verbose")]
+        public System.Nullable<bool> Verbose {
             get {
                 return this.verboseField;
             }
@@ -108,7 +109,7 @@ namespace GaldaLor.Filer.Nfs {
         }
     }
     
-    [global::System.Xml.Serialization.XmlRootAttribute("results")]
+    [System.Xml.Serialization.XmlRootAttribute("results")]
     public class NfsExportfsAppendRulesResult : GaldaLor.ApiResult {
         /// <summary>
         /// Both lists reuse the Snaplock PathnameInfo type under pathname-info items. On read, a
@@ -119,8 +120,8 @@ namespace GaldaLor.Filer.Nfs {
 
         private GaldaLor.Filer.Snaplock.PathnameInfo[] loadedPathnamesField;
         
-        [global::System.Xml.Serialization.XmlArrayAttribute("exported-pathnames")]
-        [global::System.Xml.Serialization.XmlArrayItemAttribute("pathname-info", typeof(GaldaLor.Filer.Snaplock.PathnameInfo))]
+        [System.Xml.Serialization.XmlArrayAttribute("exported-pathnames")]
+        [System.Xml.Serialization.XmlArrayItemAttribute("pathname-info", typeof(GaldaLor.Filer.Snaplock.PathnameInfo))]
         public GaldaLor.Filer.Snaplock.PathnameInfo[] ExportedPathnames {
             get {
                 return this.exportedPathnamesField;
@@ -130,8 +131,8 @@ namespace GaldaLor.Filer.Nfs {
             }
         }
         
-        [global::System.Xml.Serialization.XmlArrayAttribute("loaded-pathnames")]
-        [global::System.Xml.Serialization.XmlArrayItemAttribute("pathname-info", typeof(GaldaLor.Filer.Snaplock.PathnameInfo))]
+        [System.Xml.Serialization.XmlArrayAttribute("loaded-pathnames")]
+        [System.Xml.Serialization.XmlArrayItemAttribute("pathname-info", typeof(GaldaLor.Filer.Snaplock.PathnameInfo))]
         public GaldaLor.Filer.Snaplock.PathnameInfo[] LoadedPathnames {
             get {
                 return this.loadedPathnamesField;

@@ -5,6 +5,7 @@ using System.Xml.Serialization;
 using System.Xml;
 namespace GaldaLor.Filer.Nfs
 {
+    using System = global::System;
     /// <summary>
     /// Originator     : zapi_generator
     /// Generation #   : 1.1
@@ -38,7 +39,7 @@ namespace GaldaLor.Filer.Nfs
         ///  <para>Default: false</para>
         /// </summary>
         [XmlElement("all-pathnames")]
-        public global::System.Nullable<bool> AllPathnames 
+        public System.Nullable<bool> AllPathnames 
         { 
             get { return this.AllPathnamesField; }
             set 
@@ -72,7 +73,7 @@ namespace GaldaLor.Filer.Nfs
         ///  <para>Default: false</para>
         /// </summary>
         [XmlElement("persistent")]
-        public global::System.Nullable<bool> Persistent 
+        public System.Nullable<bool> Persistent 
         { 
             get { return this.PersistentField; }
             set 
@@ -89,7 +90,7 @@ namespace GaldaLor.Filer.Nfs
         ///  <para>Default: false</para>
         /// </summary>
         [XmlElement("verbose")]
-        public global::System.Nullable<bool> Verbose 
+        public System.Nullable<bool> Verbose 
         { 
             get { return this.VerboseField; }
             set 

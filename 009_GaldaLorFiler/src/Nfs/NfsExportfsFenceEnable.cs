@@ -1,4 +1,5 @@
 namespace GaldaLor.Filer.Nfs {
+    using System = global::System;
 using System;
 using global::System.Xml.Serialization;
 using GaldaLor;
@@ -10,8 +11,8 @@ public class NfsExportfsFenceEnable: NaApi<NfsExportfsFenceEnableResult> {
     /// These backing fields let the setters raise the Specified flags that XmlSerializer checks
     /// before writing each element.
     /// </summary>
-    private global::System.Nullable<bool> _allPathnames;
-    private global::System.Nullable<bool> _persistent;
+    private System.Nullable<bool> _allPathnames;
+    private System.Nullable<bool> _persistent;
 
     /// <summary>
     /// Fence all pathnames from all hosts. This flag should be added to the
@@ -19,7 +20,7 @@ public class NfsExportfsFenceEnable: NaApi<NfsExportfsFenceEnableResult> {
     /// implies that <literal>fenced-hosts</literal> and <literal>fenced-paths</literal> fields are None.
     /// </summary>
   [XmlElement("all-pathnames")]
-    public global::System.Nullable<bool> AllPathnames {
+    public System.Nullable<bool> AllPathnames {
         get { return _allPathnames; }
         // When this is true, leave FencedHosts and FencedPaths null. Otherwise both lists must be
         // filled.
@@ -54,7 +55,7 @@ public class NfsExportfsFenceEnable: NaApi<NfsExportfsFenceEnableResult> {
     /// reboots. If not specified, the default value is 'false'.
     /// </summary>
   [XmlElement("persistent")]
-    public global::System.Nullable<bool> Persistent {
+    public System.Nullable<bool> Persistent {
         get { return _persistent; }
         // Leaving Persistent unassigned omits the element, so the default of false applies and the
         // fence does not survive a reboot.

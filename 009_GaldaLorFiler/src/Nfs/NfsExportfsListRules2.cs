@@ -3,6 +3,7 @@ using System.Xml.Serialization;
 
 
 namespace GaldaLor.Filer.Nfs {
+    using System = global::System;
     /// <summary>
     /// Returns /etc/exports text, by default parsed. Note that with
     /// WAFL-on-WAFL, the host filer's /etc/exports is used, which does not
@@ -36,7 +37,7 @@ namespace GaldaLor.Filer.Nfs {
             }
         }
         
-        private global::System.Nullable<bool> PersistentField;
+        private System.Nullable<bool> PersistentField;
         
         /// <summary>
         /// If set to &quot;true&quot;, only exports specified in NFS persistent
@@ -44,7 +45,7 @@ namespace GaldaLor.Filer.Nfs {
         /// if [pathname] is specified.
         /// </summary>
         [XmlElement("persistent")]
-        public global::System.Nullable<bool> Persistent {
+        public System.Nullable<bool> Persistent {
             get {
                 return this.PersistentField;
             }

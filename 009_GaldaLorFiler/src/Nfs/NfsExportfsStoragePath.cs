@@ -1,4 +1,5 @@
 namespace GaldaLor.Filer.Nfs {
+    using System = global::System;
     using global::System.Xml.Serialization;
     
     
@@ -6,12 +7,12 @@ namespace GaldaLor.Filer.Nfs {
     /// The reply's ActualPathname is a separate field and does not have to match the Pathname that
     /// was sent.
     /// </summary>
-    [global::System.Xml.Serialization.XmlRootAttribute("nfs-exportfs-storage-path")]
+    [System.Xml.Serialization.XmlRootAttribute("nfs-exportfs-storage-path")]
     public class NfsExportfsStoragePath : NaApi<NfsExportfsStoragePathResult> {
         
         private string pathnameField;
 
-        [global::System.Xml.Serialization.XmlElementAttribute("pathname")]
+        [System.Xml.Serialization.XmlElementAttribute("pathname")]
         public string Pathname {
             get {
                 return this.pathnameField;
@@ -22,12 +23,12 @@ namespace GaldaLor.Filer.Nfs {
         }
     }
 
-    [global::System.Xml.Serialization.XmlRootAttribute("results")]
+    [System.Xml.Serialization.XmlRootAttribute("results")]
     public class NfsExportfsStoragePathResult : ApiResult {
         
         private string actualPathnameField;
 
-        [global::System.Xml.Serialization.XmlElementAttribute("actual-pathname")]
+        [System.Xml.Serialization.XmlElementAttribute("actual-pathname")]
         public string ActualPathname {
             get {
                 return this.actualPathnameField;

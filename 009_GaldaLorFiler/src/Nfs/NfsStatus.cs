@@ -1,4 +1,5 @@
 namespace GaldaLor.Filer.Nfs {
+    using System = global::System;
 using System;
 using global::System.Xml.Serialization;
 using GaldaLor;
@@ -23,12 +24,12 @@ public class NfsStatusResult: ApiResult {
   /// This is nullable, so results without is-drained read as null rather than false.
   /// </summary>
   [XmlElement("is-drained")]
-    public global::System.Nullable<bool> IsDrained { get; set; }
+    public System.Nullable<bool> IsDrained { get; set; }
 
   /// <summary>
   /// False does not prove NFS is off. Per-interface disabling can leave it running on other
   /// interfaces.
   /// </summary>
   [XmlElement("is-enabled")]
-    public global::System.Nullable<bool> IsEnabled { get; set; }
+    public System.Nullable<bool> IsEnabled { get; set; }
 } }

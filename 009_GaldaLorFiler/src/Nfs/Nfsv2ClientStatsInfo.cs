@@ -1,4 +1,5 @@
 namespace GaldaLor.Filer.Nfs {
+    using System = global::System;
 using System;
 using global::System.IO;
 using global::System.Xml.Serialization;
@@ -13,77 +14,77 @@ using GaldaLor;
 public class Nfsv2ClientStatsInfo: NaSerializable {
     /// <summary>NFS v2 'Create' or 'MakeDirectory' requests</summary>
   [XmlElement("create-ops")]
-    public global::System.Nullable<decimal> CreateOps { get; set; }
+    public System.Nullable<decimal> CreateOps { get; set; }
 
     /// <summary>NFS v2 'Get Attributes' requests</summary>
   [XmlElement("getattr-ops")]
-    public global::System.Nullable<decimal> GetattrOps { get; set; }
+    public System.Nullable<decimal> GetattrOps { get; set; }
 
     /// <summary>
     /// NFS v2 'Link' (create an additional directory entry) requests
     /// </summary>
   [XmlElement("link-ops")]
-    public global::System.Nullable<decimal> LinkOps { get; set; }
+    public System.Nullable<decimal> LinkOps { get; set; }
 
     /// <summary>NFS v2 'Lookup' requests</summary>
   [XmlElement("lookup-ops")]
-    public global::System.Nullable<decimal> LookupOps { get; set; }
+    public System.Nullable<decimal> LookupOps { get; set; }
 
     /// <summary>NFS v2 'Create directory' requests</summary>
   [XmlElement("mkdir-ops")]
-    public global::System.Nullable<decimal> MkdirOps { get; set; }
+    public System.Nullable<decimal> MkdirOps { get; set; }
 
     /// <summary>NFS v2 'Null' requests</summary>
   [XmlElement("null-ops")]
-    public global::System.Nullable<decimal> NullOps { get; set; }
+    public System.Nullable<decimal> NullOps { get; set; }
 
     /// <summary>NFS v2 'Read' requests</summary>
   [XmlElement("read-ops")]
-    public global::System.Nullable<decimal> ReadOps { get; set; }
+    public System.Nullable<decimal> ReadOps { get; set; }
 
     /// <summary>NFS v2 'Read Directory' requests</summary>
   [XmlElement("readdir-ops")]
-    public global::System.Nullable<decimal> ReaddirOps { get; set; }
+    public System.Nullable<decimal> ReaddirOps { get; set; }
 
     /// <summary>NFS v2 'Read Link' (read symbolic link) requests</summary>
   [XmlElement("readlink-ops")]
-    public global::System.Nullable<decimal> ReadlinkOps { get; set; }
+    public System.Nullable<decimal> ReadlinkOps { get; set; }
 
     /// <summary>NFS v2 'Remove' requests</summary>
   [XmlElement("remove-ops")]
-    public global::System.Nullable<decimal> RemoveOps { get; set; }
+    public System.Nullable<decimal> RemoveOps { get; set; }
 
     /// <summary>NFS v2 'Rename' requests</summary>
   [XmlElement("rename-ops")]
-    public global::System.Nullable<decimal> RenameOps { get; set; }
+    public System.Nullable<decimal> RenameOps { get; set; }
 
     /// <summary>NFS v2 'Remove Directory' requests</summary>
   [XmlElement("rmdir-ops")]
-    public global::System.Nullable<decimal> RmdirOps { get; set; }
+    public System.Nullable<decimal> RmdirOps { get; set; }
 
     /// <summary>NFS v2 'Root' requests</summary>
   [XmlElement("root-ops")]
-    public global::System.Nullable<decimal> RootOps { get; set; }
+    public System.Nullable<decimal> RootOps { get; set; }
 
     /// <summary>NFS v2 'Set Attributes' requests</summary>
   [XmlElement("setattr-ops")]
-    public global::System.Nullable<decimal> SetattrOps { get; set; }
+    public System.Nullable<decimal> SetattrOps { get; set; }
 
     /// <summary>
     /// NFS v2 'Get File System' (display statistics) requests
     /// </summary>
   [XmlElement("statfs-ops")]
-    public global::System.Nullable<decimal> StatfsOps { get; set; }
+    public System.Nullable<decimal> StatfsOps { get; set; }
 
     /// <summary>NFS v2 'Symbolic Link' requests</summary>
   [XmlElement("symlink-ops")]
-    public global::System.Nullable<decimal> SymlinkOps { get; set; }
+    public System.Nullable<decimal> SymlinkOps { get; set; }
 
     /// <summary>NFS v2 'Write Cache' requests</summary>
   [XmlElement("wrcache-ops")]
-    public global::System.Nullable<decimal> WrcacheOps { get; set; }
+    public System.Nullable<decimal> WrcacheOps { get; set; }
 
     /// <summary>NFS v2 'Write' requests</summary>
   [XmlElement("write-ops")]
-    public global::System.Nullable<decimal> WriteOps { get; set; }
+    public System.Nullable<decimal> WriteOps { get; set; }
 } }

@@ -3,7 +3,8 @@ using System.Xml;
 using System.Xml.Serialization;
 
 namespace GaldaLor.Filer.Nfs {
-    [global::System.Xml.Serialization.XmlRootAttribute("exports-rule-info-2", Namespace="", IsNullable=false)]
+    using System = global::System;
+    [System.Xml.Serialization.XmlRootAttribute("exports-rule-info-2", Namespace="", IsNullable=false)]
     public partial class ExportsRuleInfo2 : NaSerializable {
         private string ActualPathnameField;
         private string PathnameField;
@@ -12,14 +13,14 @@ namespace GaldaLor.Filer.Nfs {
         /// Kept apart from Pathname; they are separate elements and nothing here keeps them in
         /// step.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElement("actual-pathname", typeof(string))]
+        [System.Xml.Serialization.XmlElement("actual-pathname", typeof(string))]
         public string ActualPathname
         {
             get { return ActualPathnameField; }
             set { ActualPathnameField = value; }
         }
     
-        [global::System.Xml.Serialization.XmlElement("pathname", typeof(string))]
+        [System.Xml.Serialization.XmlElement("pathname", typeof(string))]
         public string Pathname
         {
             get { return PathnameField; }
@@ -29,8 +30,8 @@ namespace GaldaLor.Filer.Nfs {
         /// <summary>
         /// Read from security-rule-info items inside security-rules; document order is kept.
         /// </summary>
-        [global::System.Xml.Serialization.XmlArrayAttribute("security-rules", Namespace="")]
-        [global::System.Xml.Serialization.XmlArrayItemAttribute("security-rule-info", Namespace="")]
+        [System.Xml.Serialization.XmlArrayAttribute("security-rules", Namespace="")]
+        [System.Xml.Serialization.XmlArrayItemAttribute("security-rule-info", Namespace="")]
         public SecurityRuleInfo[] SecurityRules
         {
             get { return SecurityRulesField; }

@@ -3,15 +3,16 @@ using System.Xml;
 using System.Xml.Serialization;
 
 namespace GaldaLor.Filer.Nfs {
-    [global::System.Xml.Serialization.XmlRootAttribute("nfs-monitor-add", Namespace="", IsNullable=false)]
+    using System = global::System;
+    [System.Xml.Serialization.XmlRootAttribute("nfs-monitor-add", Namespace="", IsNullable=false)]
     public partial class NfsMonitorAdd : NaApi<NfsMonitorAddResult> {
         private string[] HostsField;
         /// <summary>
         /// Serializes as hosts wrapping hostaddr items; an empty array gives an empty hosts
         /// element, a null one omits it.
         /// </summary>
-        [global::System.Xml.Serialization.XmlArrayAttribute("hosts", Namespace="")]
-        [global::System.Xml.Serialization.XmlArrayItemAttribute("hostaddr", Namespace="")]
+        [System.Xml.Serialization.XmlArrayAttribute("hosts", Namespace="")]
+        [System.Xml.Serialization.XmlArrayItemAttribute("hostaddr", Namespace="")]
         public string[] Hosts
         {
             get { return HostsField; }
@@ -19,7 +20,7 @@ namespace GaldaLor.Filer.Nfs {
         }
     }
 
-    [global::System.Xml.Serialization.XmlRootAttribute("results", Namespace="", IsNullable=false)]
+    [System.Xml.Serialization.XmlRootAttribute("results", Namespace="", IsNullable=false)]
     public class NfsMonitorAddResult : ApiResult {
     }
 }

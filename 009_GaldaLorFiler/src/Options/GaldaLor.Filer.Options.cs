@@ -1,15 +1,16 @@
 namespace GaldaLor.Filer.Options {
+    using System = global::System;
     using global::System.Xml.Serialization;
     using GaldaLor;
 
     /// <summary>
     /// Reads one option, named by Name.
     /// </summary>
-    [global::System.Xml.Serialization.XmlRootAttribute("options-get")]
+    [System.Xml.Serialization.XmlRootAttribute("options-get")]
     public class OptionsGet : GaldaLor.NaApi<GaldaLor.Filer.Options.OptionsGetResult> {
         private string nameField;
         
-        [global::System.Xml.Serialization.XmlElementAttribute("name")]
+        [System.Xml.Serialization.XmlElementAttribute("name")]
         public string Name {
             get {
                 return this.nameField;
@@ -25,13 +26,13 @@ namespace GaldaLor.Filer.Options {
     /// into therefore comes from the request's generic argument, not from the XML. Value is raw
     /// text, whatever kind of setting the option holds.
     /// </summary>
-    [global::System.Xml.Serialization.XmlRootAttribute("results")]
+    [System.Xml.Serialization.XmlRootAttribute("results")]
     public class OptionsGetResult : GaldaLor.ApiResult {
         private string clusterConstraintField;
 
         private string valueField;
         
-        [global::System.Xml.Serialization.XmlElementAttribute("cluster-constraint")]
+        [System.Xml.Serialization.XmlElementAttribute("cluster-constraint")]
         public string ClusterConstraint {
             get {
                 return this.clusterConstraintField;
@@ -41,7 +42,7 @@ namespace GaldaLor.Filer.Options {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("value")]
+        [System.Xml.Serialization.XmlElementAttribute("value")]
         public string Value {
             get {
                 return this.valueField;

@@ -1,4 +1,5 @@
 namespace GaldaLor.Filer.Options {
+    using System = global::System;
     using global::System.Xml.Serialization;
     
     
@@ -6,7 +7,7 @@ namespace GaldaLor.Filer.Options {
     /// Value is always a string whatever the option's type, so callers parse it themselves.
     /// ClusterConstraint is also free text.
     /// </summary>
-    [global::System.Xml.Serialization.XmlRootAttribute("option-info")]
+    [System.Xml.Serialization.XmlRootAttribute("option-info")]
     public class OptionInfo : NaSerializable {
         
         private string clusterConstraintField;
@@ -15,7 +16,7 @@ namespace GaldaLor.Filer.Options {
 
         private string valueField;
 
-        [global::System.Xml.Serialization.XmlElementAttribute("cluster-constraint")]
+        [System.Xml.Serialization.XmlElementAttribute("cluster-constraint")]
         public string ClusterConstraint {
             get {
                 return this.clusterConstraintField;
@@ -25,7 +26,7 @@ namespace GaldaLor.Filer.Options {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("name")]
+        [System.Xml.Serialization.XmlElementAttribute("name")]
         public string Name {
             get {
                 return this.nameField;
@@ -35,7 +36,7 @@ namespace GaldaLor.Filer.Options {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("value")]
+        [System.Xml.Serialization.XmlElementAttribute("value")]
         public string Value {
             get {
                 return this.valueField;

@@ -1,8 +1,9 @@
 namespace GaldaLor.Filer.Perf {
+    using System = global::System;
     using global::System.Xml.Serialization;
     using GaldaLor;
 
-    [global::System.Xml.Serialization.XmlRootAttribute("object-info")]
+    [System.Xml.Serialization.XmlRootAttribute("object-info")]
     public partial class ObjectInfo : GaldaLor.NaSerializable {
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsDeprecatedSpecified;
         /// <summary>
@@ -13,7 +14,7 @@ namespace GaldaLor.Filer.Perf {
 
         private string getInstancesPreferredCounterField;
 
-        private global::System.Nullable<bool> isDeprecatedField;
+        private System.Nullable<bool> isDeprecatedField;
 
         private string nameField;
 
@@ -21,7 +22,7 @@ namespace GaldaLor.Filer.Perf {
         
         private string replacedByField;
         
-        [global::System.Xml.Serialization.XmlElementAttribute("description")]
+        [System.Xml.Serialization.XmlElementAttribute("description")]
         public string Description {
             get {
                 return this.descriptionField;
@@ -31,7 +32,7 @@ namespace GaldaLor.Filer.Perf {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("get-instances-preferred-counter")]
+        [System.Xml.Serialization.XmlElementAttribute("get-instances-preferred-counter")]
         public string GetInstancesPreferredCounter {
             get {
                 return this.getInstancesPreferredCounterField;
@@ -41,8 +42,8 @@ namespace GaldaLor.Filer.Perf {
             }
         }
 
-        [global::System.Xml.Serialization.XmlElementAttribute("is-deprecated")]
-        public global::System.Nullable<bool> IsDeprecated {
+        [System.Xml.Serialization.XmlElementAttribute("is-deprecated")]
+        public System.Nullable<bool> IsDeprecated {
             get {
                 return this.isDeprecatedField;
             }
@@ -55,7 +56,7 @@ namespace GaldaLor.Filer.Perf {
             }
         }
 
-        [global::System.Xml.Serialization.XmlElementAttribute("name")]
+        [System.Xml.Serialization.XmlElementAttribute("name")]
         public string Name {
             get {
                 return this.nameField;
@@ -65,7 +66,7 @@ namespace GaldaLor.Filer.Perf {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("privilege-level")]
+        [System.Xml.Serialization.XmlElementAttribute("privilege-level")]
         public string PrivilegeLevel {
             get {
                 return this.privilegeLevelField;
@@ -75,7 +76,7 @@ namespace GaldaLor.Filer.Perf {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("replaced-by")]
+        [System.Xml.Serialization.XmlElementAttribute("replaced-by")]
         public string ReplacedBy {
             get {
                 return this.replacedByField;

@@ -1,4 +1,5 @@
 namespace GaldaLor.Filer.Perf {
+    using System = global::System;
     using global::System.Xml.Serialization;
     
     
@@ -6,14 +7,14 @@ namespace GaldaLor.Filer.Perf {
     /// Continues an iteration identified by Tag. Maximum is int? and is left out of the request
     /// when null.
     /// </summary>
-    [global::System.Xml.Serialization.XmlRootAttribute("perf-object-instance-list-info-iter-next")]
+    [System.Xml.Serialization.XmlRootAttribute("perf-object-instance-list-info-iter-next")]
     public class PerfObjectInstanceListInfoIterNext : NaApi<PerfObjectInstanceListInfoIterNextResult> {
         
         private int? maximumField;
 
         private string tagField;
 
-        [global::System.Xml.Serialization.XmlElementAttribute("maximum")]
+        [System.Xml.Serialization.XmlElementAttribute("maximum")]
         public int? Maximum {
             get {
                 return this.maximumField;
@@ -23,7 +24,7 @@ namespace GaldaLor.Filer.Perf {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("tag")]
+        [System.Xml.Serialization.XmlElementAttribute("tag")]
         public string Tag {
             get {
                 return this.tagField;
@@ -34,7 +35,7 @@ namespace GaldaLor.Filer.Perf {
         }
     }
 
-    [global::System.Xml.Serialization.XmlRootAttribute("results")]
+    [System.Xml.Serialization.XmlRootAttribute("results")]
     public class PerfObjectInstanceListInfoIterNextResult : ApiResult {
         
         private InstanceInfo[] instancesField;
@@ -45,8 +46,8 @@ namespace GaldaLor.Filer.Perf {
         /// Null when the instances wrapper is absent, so check it before reading Length, even when
         /// Records is 0.
         /// </summary>
-        [global::System.Xml.Serialization.XmlArrayItemAttribute("instance-info")]
-        [global::System.Xml.Serialization.XmlArrayAttribute("instances")]
+        [System.Xml.Serialization.XmlArrayItemAttribute("instance-info")]
+        [System.Xml.Serialization.XmlArrayAttribute("instances")]
         public InstanceInfo[] Instances {
             get {
                 return this.instancesField;
@@ -59,7 +60,7 @@ namespace GaldaLor.Filer.Perf {
         /// <summary>
         /// Read separately from Instances; the two are not reconciled here.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("records")]
+        [System.Xml.Serialization.XmlElementAttribute("records")]
         public int? Records {
             get {
                 return this.recordsField;

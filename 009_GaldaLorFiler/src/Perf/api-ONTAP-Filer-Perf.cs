@@ -1,17 +1,18 @@
 namespace GaldaLor.Filer.Perf {
+    using System = global::System;
     using global::System.Xml.Serialization;
     using System;
     
     /// <remarks/>
-    [global::System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "2.0.50727.3038")]
-    [global::System.SerializableAttribute()]
-    [global::System.ComponentModel.DesignerCategoryAttribute("code")]
-    [global::System.Xml.Serialization.XmlRootAttribute("perf-object-instance-list-info-iter-start", Namespace="", IsNullable=false)]
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "2.0.50727.3038")]
+    [System.SerializableAttribute()]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    [System.Xml.Serialization.XmlRootAttribute("perf-object-instance-list-info-iter-start", Namespace="", IsNullable=false)]
     public partial class PerfObjectInstanceListInfoIterStart : GaldaLor.NaApi<GaldaLor.Filer.Perf.PerfObjectInstanceListInfoIterStartResult> {
         private string ObjectnameField;
         
         /// <remarks/>
-        [global::System.Xml.Serialization.XmlElementAttribute("objectname")]
+        [System.Xml.Serialization.XmlElementAttribute("objectname")]
         public string Objectname {
             get {
                 return this.ObjectnameField;
@@ -23,17 +24,17 @@ namespace GaldaLor.Filer.Perf {
     }
     
     /// <remarks/>
-    [global::System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "2.0.50727.3038")]
-    [global::System.SerializableAttribute()]
-    [global::System.ComponentModel.DesignerCategoryAttribute("code")]
-    [global::System.Xml.Serialization.XmlRootAttribute("results", Namespace="", IsNullable=false)]
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "2.0.50727.3038")]
+    [System.SerializableAttribute()]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    [System.Xml.Serialization.XmlRootAttribute("results", Namespace="", IsNullable=false)]
     public partial class PerfObjectInstanceListInfoIterStartResult : GaldaLor.ApiResult {
         private global::System.Nullable<int> RecordsField;
         private string TagField;
         
         /// <remarks/>
-        [global::System.Xml.Serialization.XmlElementAttribute("records")]
-        public global::System.Nullable<int> Records {
+        [System.Xml.Serialization.XmlElementAttribute("records")]
+        public System.Nullable<int> Records {
             get {
                 return this.RecordsField;
             }
@@ -43,7 +44,7 @@ namespace GaldaLor.Filer.Perf {
         }
 
         /// <remarks/>
-        [global::System.Xml.Serialization.XmlElementAttribute("tag")]
+        [System.Xml.Serialization.XmlElementAttribute("tag")]
         public string Tag {
             get {
                 return this.TagField;

@@ -3,13 +3,14 @@ using System.Xml;
 using System.Xml.Serialization;
 
 namespace GaldaLor.Filer.Perf {
-    [global::System.Xml.Serialization.XmlRootAttribute("perf-object-counter-list-info", Namespace="", IsNullable=false)]
+    using System = global::System;
+    [System.Xml.Serialization.XmlRootAttribute("perf-object-counter-list-info", Namespace="", IsNullable=false)]
     public partial class PerfObjectCounterListInfo : NaApi<PerfObjectCounterListInfoResult> {
         private string ObjectnameField;
         /// <summary>
         /// Object name is sent as given; nothing here rejects null or empty values.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElement("objectname", typeof(string))]
+        [System.Xml.Serialization.XmlElement("objectname", typeof(string))]
         public string Objectname
         {
             get { return ObjectnameField; }
@@ -17,14 +18,14 @@ namespace GaldaLor.Filer.Perf {
         }
     }
 
-    [global::System.Xml.Serialization.XmlRootAttribute("results", Namespace="", IsNullable=false)]
+    [System.Xml.Serialization.XmlRootAttribute("results", Namespace="", IsNullable=false)]
     public partial class PerfObjectCounterListInfoResult : ApiResult {
         private CounterInfo[] CountersField;
         /// <summary>
         /// Each counter-info child under counters becomes one CounterInfo, in document order.
         /// </summary>
-        [global::System.Xml.Serialization.XmlArrayAttribute("counters", Namespace="")]
-        [global::System.Xml.Serialization.XmlArrayItemAttribute("counter-info", Namespace="")]
+        [System.Xml.Serialization.XmlArrayAttribute("counters", Namespace="")]
+        [System.Xml.Serialization.XmlArrayItemAttribute("counter-info", Namespace="")]
         public CounterInfo[] Counters
         {
             get { return CountersField; }

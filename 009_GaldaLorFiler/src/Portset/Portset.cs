@@ -1,10 +1,11 @@
 #pragma warning disable 1591
 
 namespace GaldaLor.Filer.Portset {
+    using System = global::System;
     using global::System.Xml.Serialization;
     
     
-    [global::System.Xml.Serialization.XmlRootAttribute("portset-list-info")]
+    [System.Xml.Serialization.XmlRootAttribute("portset-list-info")]
     public partial class PortsetListInfo : GaldaLor.NaApi<PortsetListInfoResult> {
         
         /// <summary>
@@ -12,7 +13,7 @@ namespace GaldaLor.Filer.Portset {
         /// </summary>
         private string PortsetNameField;
 
-        [global::System.Xml.Serialization.XmlElementAttribute("portset-name")]
+        [System.Xml.Serialization.XmlElementAttribute("portset-name")]
         public string PortsetName {
             get {
                 return this.PortsetNameField;
@@ -23,7 +24,7 @@ namespace GaldaLor.Filer.Portset {
         }
     }
     
-    [global::System.Xml.Serialization.XmlRootAttribute("results")]
+    [System.Xml.Serialization.XmlRootAttribute("results")]
     public partial class PortsetListInfoResult : GaldaLor.ApiResult {
         
         /// <summary>
@@ -32,8 +33,8 @@ namespace GaldaLor.Filer.Portset {
         /// </summary>
         private PortsetInfo[] PortsetSetsField;
 
-        [global::System.Xml.Serialization.XmlArrayItemAttribute("portset-info")]
-        [global::System.Xml.Serialization.XmlArrayAttribute("portset-sets")]
+        [System.Xml.Serialization.XmlArrayItemAttribute("portset-info")]
+        [System.Xml.Serialization.XmlArrayAttribute("portset-sets")]
         public PortsetInfo[] PortsetSets {
             get {
                 return this.PortsetSetsField;
@@ -44,7 +45,7 @@ namespace GaldaLor.Filer.Portset {
         }
     }
     
-    [global::System.Xml.Serialization.XmlRootAttribute("portset-create")]
+    [System.Xml.Serialization.XmlRootAttribute("portset-create")]
     public partial class PortsetCreate : GaldaLor.NaApi<PortsetCreateResult> {
         
         private string PortsetNameField;
@@ -55,7 +56,7 @@ namespace GaldaLor.Filer.Portset {
         /// </summary>
         private string PortsetTypeField;
 
-        [global::System.Xml.Serialization.XmlElementAttribute("portset-name")]
+        [System.Xml.Serialization.XmlElementAttribute("portset-name")]
         public string PortsetName {
             get {
                 return this.PortsetNameField;
@@ -65,7 +66,7 @@ namespace GaldaLor.Filer.Portset {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("portset-type")]
+        [System.Xml.Serialization.XmlElementAttribute("portset-type")]
         public string PortsetType {
             get {
                 return this.PortsetTypeField;
@@ -79,7 +80,7 @@ namespace GaldaLor.Filer.Portset {
     /// <summary>
     /// Empty reply. It is not partial, so reply fields belong in this declaration.
     /// </summary>
-    [global::System.Xml.Serialization.XmlRootAttribute("results")]
+    [System.Xml.Serialization.XmlRootAttribute("results")]
     public class PortsetCreateResult : GaldaLor.ApiResult {
     }
 }

@@ -1,4 +1,5 @@
 namespace GaldaLor.Filer.Qtree {
+    using System = global::System;
     using global::System.Xml.Serialization;
     using GaldaLor;
 
@@ -6,11 +7,11 @@ namespace GaldaLor.Filer.Qtree {
     /// Closes the list iteration named by Tag. The reply class adds nothing beyond what ApiResult
     /// carries.
     /// </summary>
-    [global::System.Xml.Serialization.XmlRootAttribute("qtree-list-iter-end")]
+    [System.Xml.Serialization.XmlRootAttribute("qtree-list-iter-end")]
     public class QtreeListIterEnd : GaldaLor.NaApi<GaldaLor.Filer.Qtree.QtreeListIterEndResult> {
         private string tagField;
         
-        [global::System.Xml.Serialization.XmlElementAttribute("tag")]
+        [System.Xml.Serialization.XmlElementAttribute("tag")]
         public string Tag {
             get {
                 return this.tagField;
@@ -21,7 +22,7 @@ namespace GaldaLor.Filer.Qtree {
         }
     }
     
-    [global::System.Xml.Serialization.XmlRootAttribute("results")]
+    [System.Xml.Serialization.XmlRootAttribute("results")]
     public class QtreeListIterEndResult : GaldaLor.ApiResult {
     }
 }

@@ -1,8 +1,9 @@
 namespace GaldaLor.Filer.Quota {
+    using System = global::System;
     using global::System.Xml.Serialization;
     using GaldaLor;
 
-    [global::System.Xml.Serialization.XmlRootAttribute("results")]
+    [System.Xml.Serialization.XmlRootAttribute("results")]
     public partial class QuotaGetEntryResult : GaldaLor.ApiResult {
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool PerformUserMappingSpecified;
         /// <summary>
@@ -14,7 +15,7 @@ namespace GaldaLor.Filer.Quota {
 
         private string fileLimitField;
 
-        private global::System.Nullable<bool> performUserMappingField;
+        private System.Nullable<bool> performUserMappingField;
 
         /// <summary>
         /// A nested element that stays null when the reply has no quota-error element.
@@ -27,7 +28,7 @@ namespace GaldaLor.Filer.Quota {
 
         private string thresholdField;
         
-        [global::System.Xml.Serialization.XmlElementAttribute("disk-limit")]
+        [System.Xml.Serialization.XmlElementAttribute("disk-limit")]
         public string DiskLimit {
             get {
                 return this.diskLimitField;
@@ -37,7 +38,7 @@ namespace GaldaLor.Filer.Quota {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("file-limit")]
+        [System.Xml.Serialization.XmlElementAttribute("file-limit")]
         public string FileLimit {
             get {
                 return this.fileLimitField;
@@ -47,8 +48,8 @@ namespace GaldaLor.Filer.Quota {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("perform-user-mapping")]
-        public global::System.Nullable<bool> PerformUserMapping {
+        [System.Xml.Serialization.XmlElementAttribute("perform-user-mapping")]
+        public System.Nullable<bool> PerformUserMapping {
             get {
                 return this.performUserMappingField;
             }
@@ -61,7 +62,7 @@ namespace GaldaLor.Filer.Quota {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("quota-error")]
+        [System.Xml.Serialization.XmlElementAttribute("quota-error")]
         public GaldaLor.Filer.Quota.QuotaError QuotaError {
             get {
                 return this.quotaErrorField;
@@ -71,7 +72,7 @@ namespace GaldaLor.Filer.Quota {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("soft-disk-limit")]
+        [System.Xml.Serialization.XmlElementAttribute("soft-disk-limit")]
         public string SoftDiskLimit {
             get {
                 return this.softDiskLimitField;
@@ -81,7 +82,7 @@ namespace GaldaLor.Filer.Quota {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("soft-file-limit")]
+        [System.Xml.Serialization.XmlElementAttribute("soft-file-limit")]
         public string SoftFileLimit {
             get {
                 return this.softFileLimitField;
@@ -91,7 +92,7 @@ namespace GaldaLor.Filer.Quota {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("threshold")]
+        [System.Xml.Serialization.XmlElementAttribute("threshold")]
         public string Threshold {
             get {
                 return this.thresholdField;

@@ -1,16 +1,17 @@
 namespace GaldaLor.Filer.Quota {
+    using System = global::System;
     using global::System.Xml.Serialization;
     
     /// <remarks/>
-    [global::System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "2.0.50727.3038")]
-    [global::System.SerializableAttribute()]
-    [global::System.ComponentModel.DesignerCategoryAttribute("code")]
-    [global::System.Xml.Serialization.XmlRootAttribute("quota-resize", Namespace="", IsNullable=false)]
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "2.0.50727.3038")]
+    [System.SerializableAttribute()]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    [System.Xml.Serialization.XmlRootAttribute("quota-resize", Namespace="", IsNullable=false)]
     public partial class QuotaResize : GaldaLor.NaApi<GaldaLor.Filer.Quota.QuotaResizeResult> {
         private string VolumeField;
         
         /// <remarks/>
-        [global::System.Xml.Serialization.XmlElementAttribute("volume")]
+        [System.Xml.Serialization.XmlElementAttribute("volume")]
         public string Volume {
             get {
                 return this.VolumeField;
@@ -22,18 +23,18 @@ namespace GaldaLor.Filer.Quota {
     }
 
     /// <remarks/>
-    [global::System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "2.0.50727.3038")]
-    [global::System.SerializableAttribute()]
-    [global::System.ComponentModel.DesignerCategoryAttribute("code")]
-    [global::System.Xml.Serialization.XmlRootAttribute("results", Namespace="", IsNullable=false)]
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "2.0.50727.3038")]
+    [System.SerializableAttribute()]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    [System.Xml.Serialization.XmlRootAttribute("results", Namespace="", IsNullable=false)]
     public partial class QuotaResizeResult : GaldaLor.ApiResult {
     }
 
     /// <remarks/>
-    [global::System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "2.0.50727.3038")]
-    [global::System.SerializableAttribute()]
-    [global::System.ComponentModel.DesignerCategoryAttribute("code")]
-    [global::System.Xml.Serialization.XmlRootAttribute("quota-modify-entry", Namespace="", IsNullable=false)]
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "2.0.50727.3038")]
+    [System.SerializableAttribute()]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    [System.Xml.Serialization.XmlRootAttribute("quota-modify-entry", Namespace="", IsNullable=false)]
     public partial class QuotaModifyEntry : GaldaLor.NaApi<GaldaLor.Filer.Quota.QuotaModifyEntryResult> {
         private string DiskLimitField;
         private string FileLimitField;
@@ -46,7 +47,7 @@ namespace GaldaLor.Filer.Quota {
         private string VolumeField;
         
         /// <remarks/>
-        [global::System.Xml.Serialization.XmlElementAttribute("disk-limit")]
+        [System.Xml.Serialization.XmlElementAttribute("disk-limit")]
         public string DiskLimit {
             get {
                 return this.DiskLimitField;
@@ -57,7 +58,7 @@ namespace GaldaLor.Filer.Quota {
         }
         
         /// <remarks/>
-        [global::System.Xml.Serialization.XmlElementAttribute("file-limit")]
+        [System.Xml.Serialization.XmlElementAttribute("file-limit")]
         public string FileLimit {
             get {
                 return this.FileLimitField;
@@ -68,7 +69,7 @@ namespace GaldaLor.Filer.Quota {
         }
         
         /// <remarks/>
-        [global::System.Xml.Serialization.XmlElementAttribute("qtree")]
+        [System.Xml.Serialization.XmlElementAttribute("qtree")]
         public string Qtree {
             get {
                 return this.QtreeField;
@@ -79,7 +80,7 @@ namespace GaldaLor.Filer.Quota {
         }
         
         /// <remarks/>
-        [global::System.Xml.Serialization.XmlElementAttribute("quota-target")]
+        [System.Xml.Serialization.XmlElementAttribute("quota-target")]
         public string QuotaTarget {
             get {
                 return this.QuotaTargetField;
@@ -90,7 +91,7 @@ namespace GaldaLor.Filer.Quota {
         }
         
         /// <remarks/>
-        [global::System.Xml.Serialization.XmlElementAttribute("quota-type")]
+        [System.Xml.Serialization.XmlElementAttribute("quota-type")]
         public string QuotaType {
             get {
                 return this.QuotaTypeField;
@@ -101,7 +102,7 @@ namespace GaldaLor.Filer.Quota {
         }
         
         /// <remarks/>
-        [global::System.Xml.Serialization.XmlElementAttribute("soft-disk-limit")]
+        [System.Xml.Serialization.XmlElementAttribute("soft-disk-limit")]
         public string SoftDiskLimit {
             get {
                 return this.SoftDiskLimitField;
@@ -112,7 +113,7 @@ namespace GaldaLor.Filer.Quota {
         }
         
         /// <remarks/>
-        [global::System.Xml.Serialization.XmlElementAttribute("soft-file-limit")]
+        [System.Xml.Serialization.XmlElementAttribute("soft-file-limit")]
         public string SoftFileLimit {
             get {
                 return this.SoftFileLimitField;
@@ -123,7 +124,7 @@ namespace GaldaLor.Filer.Quota {
         }
         
         /// <remarks/>
-        [global::System.Xml.Serialization.XmlElementAttribute("threshold")]
+        [System.Xml.Serialization.XmlElementAttribute("threshold")]
         public string Threshold {
             get {
                 return this.ThresholdField;
@@ -134,7 +135,7 @@ namespace GaldaLor.Filer.Quota {
         }
         
         /// <remarks/>
-        [global::System.Xml.Serialization.XmlElementAttribute("volume")]
+        [System.Xml.Serialization.XmlElementAttribute("volume")]
         public string Volume {
             get {
                 return this.VolumeField;
@@ -146,10 +147,10 @@ namespace GaldaLor.Filer.Quota {
     }
 
     /// <remarks/>
-    [global::System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "2.0.50727.3038")]
-    [global::System.SerializableAttribute()]
-    [global::System.ComponentModel.DesignerCategoryAttribute("code")]
-    [global::System.Xml.Serialization.XmlRootAttribute("results", Namespace="", IsNullable=false)]
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "2.0.50727.3038")]
+    [System.SerializableAttribute()]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    [System.Xml.Serialization.XmlRootAttribute("results", Namespace="", IsNullable=false)]
     public partial class QuotaModifyEntryResult : GaldaLor.ApiResult {
     }
 }

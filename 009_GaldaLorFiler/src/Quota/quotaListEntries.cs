@@ -3,7 +3,8 @@ using System.Xml;
 using System.Xml.Serialization;
 
 namespace GaldaLor.Filer.Quota {
-    [global::System.Xml.Serialization.XmlRootAttribute("quota-list-entries", Namespace="", IsNullable=false)]
+    using System = global::System;
+    [System.Xml.Serialization.XmlRootAttribute("quota-list-entries", Namespace="", IsNullable=false)]
     public partial class QuotaListEntries : NaApi<QuotaListEntriesResult> {
         private bool? IncludeOutputEntryField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IncludeOutputEntrySpecified;
@@ -11,7 +12,7 @@ namespace GaldaLor.Filer.Quota {
         /// Assigning marks IncludeOutputEntrySpecified, so even a null assignment counts as
         /// specified for XmlSerializer.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElement("include-output-entry")]
+        [System.Xml.Serialization.XmlElement("include-output-entry")]
         public bool? IncludeOutputEntry
         {
             get { return IncludeOutputEntryField; }
@@ -22,15 +23,15 @@ namespace GaldaLor.Filer.Quota {
         }
     }
 
-    [global::System.Xml.Serialization.XmlRootAttribute("results", Namespace="", IsNullable=false)]
+    [System.Xml.Serialization.XmlRootAttribute("results", Namespace="", IsNullable=false)]
     public partial class QuotaListEntriesResult : ApiResult {
         private QuotaEntry[] QuotaEntriesField;
         /// <summary>
         /// Items arrive as quota-entry children of a quota-entries wrapper; a missing wrapper
         /// leaves this null.
         /// </summary>
-        [global::System.Xml.Serialization.XmlArrayAttribute("quota-entries", Namespace="")]
-        [global::System.Xml.Serialization.XmlArrayItemAttribute("quota-entry", Namespace="")]
+        [System.Xml.Serialization.XmlArrayAttribute("quota-entries", Namespace="")]
+        [System.Xml.Serialization.XmlArrayItemAttribute("quota-entry", Namespace="")]
         public QuotaEntry[] QuotaEntries
         {
             get { return QuotaEntriesField; }

@@ -3,13 +3,14 @@ using System.Xml;
 using System.Xml.Serialization;
 
 namespace GaldaLor.Filer.Quota {
-    [global::System.Xml.Serialization.XmlRootAttribute("quota-report-iter-end", Namespace="", IsNullable=false)]
+    using System = global::System;
+    [System.Xml.Serialization.XmlRootAttribute("quota-report-iter-end", Namespace="", IsNullable=false)]
     public partial class QuotaReportIterEnd : NaApi<QuotaReportIterEndResult> {
         private string TagField;
         /// <summary>
         /// Sent as given, without checks; null or empty input is not rejected here.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElement("tag", typeof(string))]
+        [System.Xml.Serialization.XmlElement("tag", typeof(string))]
         public string Tag
         {
             get { return TagField; }
@@ -17,7 +18,7 @@ namespace GaldaLor.Filer.Quota {
         }
     }
 
-    [global::System.Xml.Serialization.XmlRootAttribute("results", Namespace="", IsNullable=false)]
+    [System.Xml.Serialization.XmlRootAttribute("results", Namespace="", IsNullable=false)]
     public class QuotaReportIterEndResult : ApiResult {
     }
 }

@@ -1,15 +1,16 @@
 namespace GaldaLor.Filer.Radius {
+    using System = global::System;
     using global::System.Xml.Serialization;
     
     
     /// <summary>
     /// Takes no parameters, so the request body is only the root element.
     /// </summary>
-    [global::System.Xml.Serialization.XmlRootAttribute("radius-show-info")]
+    [System.Xml.Serialization.XmlRootAttribute("radius-show-info")]
     public class RadiusShowInfo : NaApi<RadiusShowInfoResult> {
     }
 
-    [global::System.Xml.Serialization.XmlRootAttribute("results")]
+    [System.Xml.Serialization.XmlRootAttribute("results")]
     public class RadiusShowInfoResult : ApiResult {
         
         private bool? isAvailableField;
@@ -19,7 +20,7 @@ namespace GaldaLor.Filer.Radius {
         /// <summary>
         /// Null when absent, which is distinct from false.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("is-available")]
+        [System.Xml.Serialization.XmlElementAttribute("is-available")]
         public bool? IsAvailable {
             get {
                 return this.isAvailableField;
@@ -32,8 +33,8 @@ namespace GaldaLor.Filer.Radius {
         /// <summary>
         /// Null when the wrapper is missing, and zero-length when it is empty.
         /// </summary>
-        [global::System.Xml.Serialization.XmlArrayAttribute("radius-server-list-entries")]
-        [global::System.Xml.Serialization.XmlArrayItemAttribute("radius-server-list-entry-info")]
+        [System.Xml.Serialization.XmlArrayAttribute("radius-server-list-entries")]
+        [System.Xml.Serialization.XmlArrayItemAttribute("radius-server-list-entry-info")]
         public RadiusServerListEntryInfo[] RadiusServerListEntries {
             get {
                 return this.radiusServerListEntriesField;

@@ -1,10 +1,11 @@
 #pragma warning disable 1591
 
 namespace GaldaLor.Filer.Reallocate {
+    using System = global::System;
     using global::System.Xml.Serialization;
     
     
-    [global::System.Xml.Serialization.XmlRootAttribute("reallocate-set-schedule")]
+    [System.Xml.Serialization.XmlRootAttribute("reallocate-set-schedule")]
     public partial class ReallocateSetSchedule : GaldaLor.NaApi<ReallocateSetScheduleResult> {
         
         /// <summary>
@@ -15,7 +16,7 @@ namespace GaldaLor.Filer.Reallocate {
         
         private string ScheduleField;
 
-        [global::System.Xml.Serialization.XmlElementAttribute("path")]
+        [System.Xml.Serialization.XmlElementAttribute("path")]
         public string Path {
             get {
                 return this.PathField;
@@ -25,7 +26,7 @@ namespace GaldaLor.Filer.Reallocate {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("schedule")]
+        [System.Xml.Serialization.XmlElementAttribute("schedule")]
         public string Schedule {
             get {
                 return this.ScheduleField;
@@ -39,7 +40,7 @@ namespace GaldaLor.Filer.Reallocate {
     /// <summary>
     /// Empty reply. It is not partial, so reply fields belong in this declaration.
     /// </summary>
-    [global::System.Xml.Serialization.XmlRootAttribute("results")]
+    [System.Xml.Serialization.XmlRootAttribute("results")]
     public class ReallocateSetScheduleResult : GaldaLor.ApiResult {
     }
 }

@@ -3,7 +3,8 @@ using System.Xml;
 using System.Xml.Serialization;
 
 namespace GaldaLor.Filer.Reallocate {
-    [global::System.Xml.Serialization.XmlRootAttribute("reallocate-measure", Namespace="", IsNullable=false)]
+    using System = global::System;
+    [System.Xml.Serialization.XmlRootAttribute("reallocate-measure", Namespace="", IsNullable=false)]
     public partial class ReallocateMeasure : NaApi<ReallocateMeasureResult> {
         private string IntervalField;
         private string MeasureLogfileField;
@@ -19,14 +20,14 @@ namespace GaldaLor.Filer.Reallocate {
             set { IntervalField = value; }
         }
     
-        [global::System.Xml.Serialization.XmlElement("measure-logfile", typeof(string))]
+        [System.Xml.Serialization.XmlElement("measure-logfile", typeof(string))]
         public string MeasureLogfile
         {
             get { return MeasureLogfileField; }
             set { MeasureLogfileField = value; }
         }
     
-        [global::System.Xml.Serialization.XmlElement("path", typeof(string))]
+        [System.Xml.Serialization.XmlElement("path", typeof(string))]
         public string Path
         {
             get { return PathField; }
@@ -37,7 +38,7 @@ namespace GaldaLor.Filer.Reallocate {
         /// Setting this, even to null, also sets RunOnceSpecified, which XmlSerializer checks to
         /// decide whether run-once is written.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElement("run-once")]
+        [System.Xml.Serialization.XmlElement("run-once")]
         public bool? RunOnce
         {
             get { return RunOnceField; }
@@ -50,7 +51,7 @@ namespace GaldaLor.Filer.Reallocate {
         /// <summary>
         /// Same pattern as RunOnce: any assignment, null included, sets ThresholdSpecified.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElement("threshold")]
+        [System.Xml.Serialization.XmlElement("threshold")]
         public int? Threshold
         {
             get { return ThresholdField; }
@@ -61,7 +62,7 @@ namespace GaldaLor.Filer.Reallocate {
         }
     }
 
-    [global::System.Xml.Serialization.XmlRootAttribute("results", Namespace="", IsNullable=false)]
+    [System.Xml.Serialization.XmlRootAttribute("results", Namespace="", IsNullable=false)]
     public class ReallocateMeasureResult : ApiResult {
     }
 }

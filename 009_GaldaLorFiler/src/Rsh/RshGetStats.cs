@@ -1,11 +1,12 @@
 namespace GaldaLor.Filer.Rsh {
+    using System = global::System;
     using global::System.Xml.Serialization;
     
     
     /// <summary>
     /// Takes no parameters, so the request body is only the root element.
     /// </summary>
-    [global::System.Xml.Serialization.XmlRootAttribute("rsh-get-stats")]
+    [System.Xml.Serialization.XmlRootAttribute("rsh-get-stats")]
     public class RshGetStats : NaApi<RshGetStatsResult> {
     }
 
@@ -13,7 +14,7 @@ namespace GaldaLor.Filer.Rsh {
     /// The counters are long? and stay null when absent. Nothing here relates them to each other or
     /// to the length of RshSessions.
     /// </summary>
-    [global::System.Xml.Serialization.XmlRootAttribute("results")]
+    [System.Xml.Serialization.XmlRootAttribute("results")]
     public class RshGetStatsResult : ApiResult {
         
         private long? activeHighSessionsField;
@@ -26,7 +27,7 @@ namespace GaldaLor.Filer.Rsh {
 
         private long? sessionInvocationsField;
 
-        [global::System.Xml.Serialization.XmlElementAttribute("active-high-sessions")]
+        [System.Xml.Serialization.XmlElementAttribute("active-high-sessions")]
         public long? ActiveHighSessions {
             get {
                 return this.activeHighSessionsField;
@@ -36,7 +37,7 @@ namespace GaldaLor.Filer.Rsh {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("current-active-sessions")]
+        [System.Xml.Serialization.XmlElementAttribute("current-active-sessions")]
         public long? CurrentActiveSessions {
             get {
                 return this.currentActiveSessionsField;
@@ -46,7 +47,7 @@ namespace GaldaLor.Filer.Rsh {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("max-available-sessions")]
+        [System.Xml.Serialization.XmlElementAttribute("max-available-sessions")]
         public long? MaxAvailableSessions {
             get {
                 return this.maxAvailableSessionsField;
@@ -60,8 +61,8 @@ namespace GaldaLor.Filer.Rsh {
         /// Null when the rsh-sessions wrapper is missing, and zero-length when it is present but
         /// empty. Check for null before iterating.
         /// </summary>
-        [global::System.Xml.Serialization.XmlArrayAttribute("rsh-sessions")]
-        [global::System.Xml.Serialization.XmlArrayItemAttribute("rsh-session-info")]
+        [System.Xml.Serialization.XmlArrayAttribute("rsh-sessions")]
+        [System.Xml.Serialization.XmlArrayItemAttribute("rsh-session-info")]
         public RshSessionInfo[] RshSessions {
             get {
                 return this.rshSessionsField;
@@ -71,7 +72,7 @@ namespace GaldaLor.Filer.Rsh {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("session-invocations")]
+        [System.Xml.Serialization.XmlElementAttribute("session-invocations")]
         public long? SessionInvocations {
             get {
                 return this.sessionInvocationsField;

@@ -1,4 +1,5 @@
 namespace GaldaLor.Filer.Rsh {
+    using System = global::System;
     using global::System.Xml.Serialization;
     
     
@@ -6,7 +7,7 @@ namespace GaldaLor.Filer.Rsh {
     /// This class is not partial and declares no ...Specified members, so none of its setters sets
     /// a presence flag.
     /// </summary>
-    [global::System.Xml.Serialization.XmlRootAttribute("rsh-session-info")]
+    [System.Xml.Serialization.XmlRootAttribute("rsh-session-info")]
     public class RshSessionInfo : NaSerializable {
         
         private string auditLogField;
@@ -37,7 +38,7 @@ namespace GaldaLor.Filer.Rsh {
 
         private string vfilerField;
 
-        [global::System.Xml.Serialization.XmlElementAttribute("audit-log")]
+        [System.Xml.Serialization.XmlElementAttribute("audit-log")]
         public string AuditLog {
             get {
                 return this.auditLogField;
@@ -47,7 +48,7 @@ namespace GaldaLor.Filer.Rsh {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("audit-shell")]
+        [System.Xml.Serialization.XmlElementAttribute("audit-shell")]
         public string AuditShell {
             get {
                 return this.auditShellField;
@@ -57,7 +58,7 @@ namespace GaldaLor.Filer.Rsh {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("command")]
+        [System.Xml.Serialization.XmlElementAttribute("command")]
         public string Command {
             get {
                 return this.commandField;
@@ -67,7 +68,7 @@ namespace GaldaLor.Filer.Rsh {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("command-time")]
+        [System.Xml.Serialization.XmlElementAttribute("command-time")]
         public long? CommandTime {
             get {
                 return this.commandTimeField;
@@ -77,7 +78,7 @@ namespace GaldaLor.Filer.Rsh {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("connection-time")]
+        [System.Xml.Serialization.XmlElementAttribute("connection-time")]
         public long? ConnectionTime {
             get {
                 return this.connectionTimeField;
@@ -87,7 +88,7 @@ namespace GaldaLor.Filer.Rsh {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("get-host-time")]
+        [System.Xml.Serialization.XmlElementAttribute("get-host-time")]
         public long? GetHostTime {
             get {
                 return this.getHostTimeField;
@@ -97,7 +98,7 @@ namespace GaldaLor.Filer.Rsh {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("ip-addr")]
+        [System.Xml.Serialization.XmlElementAttribute("ip-addr")]
         public string IpAddr {
             get {
                 return this.ipAddrField;
@@ -107,7 +108,7 @@ namespace GaldaLor.Filer.Rsh {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("session-id")]
+        [System.Xml.Serialization.XmlElementAttribute("session-id")]
         public long? SessionId {
             get {
                 return this.sessionIdField;
@@ -117,7 +118,7 @@ namespace GaldaLor.Filer.Rsh {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("vfiler")]
+        [System.Xml.Serialization.XmlElementAttribute("vfiler")]
         public string Vfiler {
             get {
                 return this.vfilerField;

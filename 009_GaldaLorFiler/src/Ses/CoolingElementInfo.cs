@@ -1,8 +1,9 @@
 namespace GaldaLor.Filer.Ses {
+    using System = global::System;
     using global::System.Xml.Serialization;
     
     
-    [global::System.Xml.Serialization.XmlRootAttribute("cooling-element-info")]
+    [System.Xml.Serialization.XmlRootAttribute("cooling-element-info")]
     public partial class CoolingElementInfo : NaSerializable {
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool CoolingElementIsErrorSpecified;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool CoolingElementIsNotInstalledSpecified;
@@ -20,7 +21,7 @@ namespace GaldaLor.Filer.Ses {
 
         private int? rpmField;
 
-        [global::System.Xml.Serialization.XmlElementAttribute("cooling-element-is-error")]
+        [System.Xml.Serialization.XmlElementAttribute("cooling-element-is-error")]
         public bool? CoolingElementIsError {
             get {
                 return this.coolingElementIsErrorField;
@@ -31,7 +32,7 @@ namespace GaldaLor.Filer.Ses {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("cooling-element-is-not-installed")]
+        [System.Xml.Serialization.XmlElementAttribute("cooling-element-is-not-installed")]
         public bool? CoolingElementIsNotInstalled {
             get {
                 return this.coolingElementIsNotInstalledField;
@@ -46,7 +47,7 @@ namespace GaldaLor.Filer.Ses {
         /// Unlike the other three nullable members of this class, this setter sets no ...Specified
         /// flag.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("cooling-element-number")]
+        [System.Xml.Serialization.XmlElementAttribute("cooling-element-number")]
         public int? CoolingElementNumber {
             get {
                 return this.coolingElementNumberField;
@@ -59,7 +60,7 @@ namespace GaldaLor.Filer.Ses {
         /// <summary>
         /// This Rpm is int, while DiskInventoryInfo.Rpm is long.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("rpm")]
+        [System.Xml.Serialization.XmlElementAttribute("rpm")]
         public int? Rpm {
             get {
                 return this.rpmField;

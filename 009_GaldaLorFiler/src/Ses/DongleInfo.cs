@@ -1,4 +1,5 @@
 namespace GaldaLor.Filer.Ses {
+    using System = global::System;
     using global::System.Xml.Serialization;
     
     
@@ -6,7 +7,7 @@ namespace GaldaLor.Filer.Ses {
     /// Record read from a reply. All three members are strings: null when their element is absent,
     /// and "" when it is present but empty.
     /// </summary>
-    [global::System.Xml.Serialization.XmlRootAttribute("dongle-info")]
+    [System.Xml.Serialization.XmlRootAttribute("dongle-info")]
     public class DongleInfo : NaSerializable {
         
         private string disableReasonField;
@@ -15,7 +16,7 @@ namespace GaldaLor.Filer.Ses {
 
         private string dongleTypeField;
 
-        [global::System.Xml.Serialization.XmlElementAttribute("disable-reason")]
+        [System.Xml.Serialization.XmlElementAttribute("disable-reason")]
         public string DisableReason {
             get {
                 return this.disableReasonField;
@@ -28,7 +29,7 @@ namespace GaldaLor.Filer.Ses {
         /// <summary>
         /// Kept as text, so no numeric ordering of revisions is implied here.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("dongle-firmware-revision")]
+        [System.Xml.Serialization.XmlElementAttribute("dongle-firmware-revision")]
         public string DongleFirmwareRevision {
             get {
                 return this.dongleFirmwareRevisionField;
@@ -38,7 +39,7 @@ namespace GaldaLor.Filer.Ses {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("dongle-type")]
+        [System.Xml.Serialization.XmlElementAttribute("dongle-type")]
         public string DongleType {
             get {
                 return this.dongleTypeField;

@@ -1,10 +1,11 @@
 namespace GaldaLor.Filer.Ses {
+    using System = global::System;
     using global::System.Xml.Serialization;
     using System;
     using GaldaLor;
     
     
-    [global::System.Xml.Serialization.XmlRootAttribute("processor-complex-info")]
+    [System.Xml.Serialization.XmlRootAttribute("processor-complex-info")]
     public partial class ProcessorComplexInfo : NaSerializable {
         private global::System.Nullable<bool> IsPcmElementErrorField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsPcmElementErrorSpecified;
@@ -16,8 +17,8 @@ namespace GaldaLor.Filer.Ses {
         /// Error and not-installed are separate optional booleans. Null means the reply omitted
         /// that element.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("is-pcm-element-error")]
-        public global::System.Nullable<bool> IsPcmElementError {
+        [System.Xml.Serialization.XmlElementAttribute("is-pcm-element-error")]
+        public System.Nullable<bool> IsPcmElementError {
             get {
                 return this.IsPcmElementErrorField;
             }
@@ -27,8 +28,8 @@ namespace GaldaLor.Filer.Ses {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("is-pcm-element-not-installed")]
-        public global::System.Nullable<bool> IsPcmElementNotInstalled {
+        [System.Xml.Serialization.XmlElementAttribute("is-pcm-element-not-installed")]
+        public System.Nullable<bool> IsPcmElementNotInstalled {
             get {
                 return this.IsPcmElementNotInstalledField;
             }
@@ -42,8 +43,8 @@ namespace GaldaLor.Filer.Ses {
         /// Unlike the two booleans above, PcmElementNo sets no Specified flag. Assigning it does
         /// not change whether the element is written.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("pcm-element-no")]
-        public global::System.Nullable<int> PcmElementNo {
+        [System.Xml.Serialization.XmlElementAttribute("pcm-element-no")]
+        public System.Nullable<int> PcmElementNo {
             get {
                 return this.PcmElementNoField;
             }

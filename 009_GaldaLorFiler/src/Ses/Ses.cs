@@ -1,11 +1,12 @@
 #pragma warning disable 1591
 
 namespace GaldaLor.Filer.Ses {
+    using System = global::System;
     using global::System.Xml.Serialization;
     using global::System;
     
     
-    [global::System.Xml.Serialization.XmlRootAttribute("storage-shelf-environment-list-info")]
+    [System.Xml.Serialization.XmlRootAttribute("storage-shelf-environment-list-info")]
     public partial class StorageShelfEnvironmentListInfo : GaldaLor.NaApi<StorageShelfEnvironmentListInfoResult> {
         
         /// <summary>
@@ -21,7 +22,7 @@ namespace GaldaLor.Filer.Ses {
         
         private bool ShelfIdSpecified;
 
-        [global::System.Xml.Serialization.XmlElementAttribute("channel-name")]
+        [System.Xml.Serialization.XmlElementAttribute("channel-name")]
         public string ChannelName {
             get {
                 return this.ChannelNameField;
@@ -31,7 +32,7 @@ namespace GaldaLor.Filer.Ses {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("shelf-id")]
+        [System.Xml.Serialization.XmlElementAttribute("shelf-id")]
         public Nullable<int> ShelfId {
             get {
                 return this.ShelfIdField;
@@ -43,7 +44,7 @@ namespace GaldaLor.Filer.Ses {
         }
     }
     
-    [global::System.Xml.Serialization.XmlRootAttribute("results")]
+    [System.Xml.Serialization.XmlRootAttribute("results")]
     public partial class StorageShelfEnvironmentListInfoResult : GaldaLor.ApiResult {
         
         /// <summary>
@@ -52,8 +53,8 @@ namespace GaldaLor.Filer.Ses {
         /// </summary>
         private ShelfEnvironChannelInfo[] ShelfEnvironChannelListField;
 
-        [global::System.Xml.Serialization.XmlArrayAttribute("shelf-environ-channel-list")]
-        [global::System.Xml.Serialization.XmlArrayItemAttribute("shelf-environ-channel-info")]
+        [System.Xml.Serialization.XmlArrayAttribute("shelf-environ-channel-list")]
+        [System.Xml.Serialization.XmlArrayItemAttribute("shelf-environ-channel-info")]
         public ShelfEnvironChannelInfo[] ShelfEnvironChannelList {
             get {
                 return this.ShelfEnvironChannelListField;
@@ -64,7 +65,7 @@ namespace GaldaLor.Filer.Ses {
         }
     }
     
-    [global::System.Xml.Serialization.XmlRootAttribute("sas-specific-info")]
+    [System.Xml.Serialization.XmlRootAttribute("sas-specific-info")]
     public partial class SasSpecificInfo : GaldaLor.NaSerializable {
         
         /// <summary>
@@ -72,7 +73,7 @@ namespace GaldaLor.Filer.Ses {
         /// </summary>
         private string SerialNoField;
 
-        [global::System.Xml.Serialization.XmlElementAttribute("serial-no")]
+        [System.Xml.Serialization.XmlElementAttribute("serial-no")]
         public string SerialNo {
             get {
                 return this.SerialNoField;

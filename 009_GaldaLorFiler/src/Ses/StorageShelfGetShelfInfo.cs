@@ -1,15 +1,16 @@
 namespace GaldaLor.Filer.Ses {
+    using System = global::System;
     using global::System.Xml.Serialization;
     using System;
     using GaldaLor;
     
     
-    [global::System.Xml.Serialization.XmlRootAttribute("storage-shelf-get-shelf-info")]
+    [System.Xml.Serialization.XmlRootAttribute("storage-shelf-get-shelf-info")]
     public partial class StorageShelfGetShelfInfo : NaApi<StorageShelfGetShelfInfoResult> {
         private string ChannelNameField;
         private global::System.Nullable<int> ShelfIdField;
         
-        [global::System.Xml.Serialization.XmlElementAttribute("channel-name")]
+        [System.Xml.Serialization.XmlElementAttribute("channel-name")]
         public string ChannelName {
             get {
                 return this.ChannelNameField;
@@ -23,8 +24,8 @@ namespace GaldaLor.Filer.Ses {
         /// ShelfId has no Specified flag, while BayCount and DiskCount in the result do. Only those
         /// two mark themselves present when assigned.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("shelf-id")]
-        public global::System.Nullable<int> ShelfId {
+        [System.Xml.Serialization.XmlElementAttribute("shelf-id")]
+        public System.Nullable<int> ShelfId {
             get {
                 return this.ShelfIdField;
             }
@@ -34,7 +35,7 @@ namespace GaldaLor.Filer.Ses {
         }
     }
     
-    [global::System.Xml.Serialization.XmlRootAttribute("results")]
+    [System.Xml.Serialization.XmlRootAttribute("results")]
     public partial class StorageShelfGetShelfInfoResult : ApiResult {
         private global::System.Nullable<int> BayCountField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool BayCountSpecified;
@@ -50,8 +51,8 @@ namespace GaldaLor.Filer.Ses {
         /// Bay-count is reported separately from bay-list. Nothing ties it to the length of
         /// BayList, and either one can be missing.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("bay-count")]
-        public global::System.Nullable<int> BayCount {
+        [System.Xml.Serialization.XmlElementAttribute("bay-count")]
+        public System.Nullable<int> BayCount {
             get {
                 return this.BayCountField;
             }
@@ -61,8 +62,8 @@ namespace GaldaLor.Filer.Ses {
             }
         }
         
-        [global::System.Xml.Serialization.XmlArrayAttribute("bay-list")]
-        [global::System.Xml.Serialization.XmlArrayItemAttribute("bay-info")]
+        [System.Xml.Serialization.XmlArrayAttribute("bay-list")]
+        [System.Xml.Serialization.XmlArrayItemAttribute("bay-info")]
         public BayInfo[] BayList {
             get {
                 return this.BayListField;
@@ -75,8 +76,8 @@ namespace GaldaLor.Filer.Ses {
         /// <summary>
         /// Disk count is independent of bay count, and neither is checked against the other.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("disk-count")]
-        public global::System.Nullable<int> DiskCount {
+        [System.Xml.Serialization.XmlElementAttribute("disk-count")]
+        public System.Nullable<int> DiskCount {
             get {
                 return this.DiskCountField;
             }
@@ -91,7 +92,7 @@ namespace GaldaLor.Filer.Ses {
         /// firmware-revision. Element names are case-sensitive, so the capital A and B must match
         /// the reply exactly.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("firmware-rev-A")]
+        [System.Xml.Serialization.XmlElementAttribute("firmware-rev-A")]
         public string FirmwareRevA {
             get {
                 return this.FirmwareRevAField;
@@ -101,7 +102,7 @@ namespace GaldaLor.Filer.Ses {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("firmware-rev-B")]
+        [System.Xml.Serialization.XmlElementAttribute("firmware-rev-B")]
         public string FirmwareRevB {
             get {
                 return this.FirmwareRevBField;
@@ -111,7 +112,7 @@ namespace GaldaLor.Filer.Ses {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("firmware-revision")]
+        [System.Xml.Serialization.XmlElementAttribute("firmware-revision")]
         public string FirmwareRevision {
             get {
                 return this.FirmwareRevisionField;
@@ -121,7 +122,7 @@ namespace GaldaLor.Filer.Ses {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("shelf-type")]
+        [System.Xml.Serialization.XmlElementAttribute("shelf-type")]
         public string ShelfType {
             get {
                 return this.ShelfTypeField;

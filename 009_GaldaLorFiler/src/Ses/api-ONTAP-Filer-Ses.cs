@@ -1,18 +1,19 @@
 namespace GaldaLor.Filer.Ses {
+    using System = global::System;
     using global::System.Xml.Serialization;
     
     /// <remarks/>
-    [global::System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "2.0.50727.3038")]
-    [global::System.SerializableAttribute()]
-    [global::System.ComponentModel.DesignerCategoryAttribute("code")]
-    [global::System.Xml.Serialization.XmlRootAttribute("results", Namespace="", IsNullable=false)]
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "2.0.50727.3038")]
+    [System.SerializableAttribute()]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    [System.Xml.Serialization.XmlRootAttribute("results", Namespace="", IsNullable=false)]
     public partial class StorageShelfSetLedStateResult : GaldaLor.ApiResult {
     }
     /// <remarks/>
-    [global::System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "2.0.50727.3038")]
-    [global::System.SerializableAttribute()]
-    [global::System.ComponentModel.DesignerCategoryAttribute("code")]
-    [global::System.Xml.Serialization.XmlRootAttribute("ses-generic-info", Namespace="", IsNullable=false)]
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "2.0.50727.3038")]
+    [System.SerializableAttribute()]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    [System.Xml.Serialization.XmlRootAttribute("ses-generic-info", Namespace="", IsNullable=false)]
     public partial class SesGenericInfo : GaldaLor.NaSerializable {
         private string SesChassisPartNumberField;
         private string SesConfigAccessField;
@@ -29,7 +30,7 @@ namespace GaldaLor.Filer.Ses {
         private string SesVendorIdField;
         
         /// <remarks/>
-        [global::System.Xml.Serialization.XmlElementAttribute("ses-chassis-part-number")]
+        [System.Xml.Serialization.XmlElementAttribute("ses-chassis-part-number")]
         public string SesChassisPartNumber {
             get {
                 return this.SesChassisPartNumberField;
@@ -40,7 +41,7 @@ namespace GaldaLor.Filer.Ses {
         }
         
         /// <remarks/>
-        [global::System.Xml.Serialization.XmlElementAttribute("ses-config-access")]
+        [System.Xml.Serialization.XmlElementAttribute("ses-config-access")]
         public string SesConfigAccess {
             get {
                 return this.SesConfigAccessField;
@@ -51,7 +52,7 @@ namespace GaldaLor.Filer.Ses {
         }
         
         /// <remarks/>
-        [global::System.Xml.Serialization.XmlElementAttribute("ses-config-access-controller-name")]
+        [System.Xml.Serialization.XmlElementAttribute("ses-config-access-controller-name")]
         public string SesConfigAccessControllerName {
             get {
                 return this.SesConfigAccessControllerNameField;
@@ -62,7 +63,7 @@ namespace GaldaLor.Filer.Ses {
         }
         
         /// <remarks/>
-        [global::System.Xml.Serialization.XmlElementAttribute("ses-config-access-shelf-id")]
+        [System.Xml.Serialization.XmlElementAttribute("ses-config-access-shelf-id")]
         public string SesConfigAccessShelfId {
             get {
                 return this.SesConfigAccessShelfIdField;
@@ -73,8 +74,8 @@ namespace GaldaLor.Filer.Ses {
         }
         
         /// <remarks/>
-        [global::System.Xml.Serialization.XmlElementAttribute("ses-config-access-source-id")]
-        public global::System.Nullable<long> SesConfigAccessSourceId {
+        [System.Xml.Serialization.XmlElementAttribute("ses-config-access-source-id")]
+        public System.Nullable<long> SesConfigAccessSourceId {
             get {
                 return this.SesConfigAccessSourceIdField;
             }
@@ -85,7 +86,7 @@ namespace GaldaLor.Filer.Ses {
         }
         
         /// <remarks/>
-        [global::System.Xml.Serialization.XmlElementAttribute("ses-contact-state")]
+        [System.Xml.Serialization.XmlElementAttribute("ses-contact-state")]
         public string SesContactState {
             get {
                 return this.SesContactStateField;
@@ -96,7 +97,7 @@ namespace GaldaLor.Filer.Ses {
         }
         
         /// <remarks/>
-        [global::System.Xml.Serialization.XmlElementAttribute("ses-logical-id")]
+        [System.Xml.Serialization.XmlElementAttribute("ses-logical-id")]
         public string SesLogicalId {
             get {
                 return this.SesLogicalIdField;
@@ -107,7 +108,7 @@ namespace GaldaLor.Filer.Ses {
         }
         
         /// <remarks/>
-        [global::System.Xml.Serialization.XmlElementAttribute("ses-midplane-part-number")]
+        [System.Xml.Serialization.XmlElementAttribute("ses-midplane-part-number")]
         public string SesMidplanePartNumber {
             get {
                 return this.SesMidplanePartNumberField;
@@ -118,7 +119,7 @@ namespace GaldaLor.Filer.Ses {
         }
         
         /// <remarks/>
-        [global::System.Xml.Serialization.XmlElementAttribute("ses-midplane-serial-number")]
+        [System.Xml.Serialization.XmlElementAttribute("ses-midplane-serial-number")]
         public string SesMidplaneSerialNumber {
             get {
                 return this.SesMidplaneSerialNumberField;
@@ -129,7 +130,7 @@ namespace GaldaLor.Filer.Ses {
         }
         
         /// <remarks/>
-        [global::System.Xml.Serialization.XmlElementAttribute("ses-product-id")]
+        [System.Xml.Serialization.XmlElementAttribute("ses-product-id")]
         public string SesProductId {
             get {
                 return this.SesProductIdField;
@@ -140,7 +141,7 @@ namespace GaldaLor.Filer.Ses {
         }
         
         /// <remarks/>
-        [global::System.Xml.Serialization.XmlElementAttribute("ses-product-revision")]
+        [System.Xml.Serialization.XmlElementAttribute("ses-product-revision")]
         public string SesProductRevision {
             get {
                 return this.SesProductRevisionField;
@@ -151,7 +152,7 @@ namespace GaldaLor.Filer.Ses {
         }
         
         /// <remarks/>
-        [global::System.Xml.Serialization.XmlElementAttribute("ses-vendor-id")]
+        [System.Xml.Serialization.XmlElementAttribute("ses-vendor-id")]
         public string SesVendorId {
             get {
                 return this.SesVendorIdField;
@@ -162,10 +163,10 @@ namespace GaldaLor.Filer.Ses {
         }
     }
     /// <remarks/>
-    [global::System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "2.0.50727.3038")]
-    [global::System.SerializableAttribute()]
-    [global::System.ComponentModel.DesignerCategoryAttribute("code")]
-    [global::System.Xml.Serialization.XmlRootAttribute("module-info", Namespace="", IsNullable=false)]
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "2.0.50727.3038")]
+    [System.SerializableAttribute()]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    [System.Xml.Serialization.XmlRootAttribute("module-info", Namespace="", IsNullable=false)]
     public partial class ModuleInfo : GaldaLor.NaSerializable {
         private global::System.Nullable<bool> IsModuleErrorField;
         private global::System.Nullable<bool> IsSasExpanderMasterModuleField;
@@ -173,8 +174,8 @@ namespace GaldaLor.Filer.Ses {
         private global::System.Nullable<int> ModuleNumberField;
         
         /// <remarks/>
-        [global::System.Xml.Serialization.XmlElementAttribute("is-module-error")]
-        public global::System.Nullable<bool> IsModuleError {
+        [System.Xml.Serialization.XmlElementAttribute("is-module-error")]
+        public System.Nullable<bool> IsModuleError {
             get {
                 return this.IsModuleErrorField;
             }
@@ -184,8 +185,8 @@ namespace GaldaLor.Filer.Ses {
         }
         
         /// <remarks/>
-        [global::System.Xml.Serialization.XmlElementAttribute("is-sas-expander-master-module")]
-        public global::System.Nullable<bool> IsSasExpanderMasterModule {
+        [System.Xml.Serialization.XmlElementAttribute("is-sas-expander-master-module")]
+        public System.Nullable<bool> IsSasExpanderMasterModule {
             get {
                 return this.IsSasExpanderMasterModuleField;
             }
@@ -196,8 +197,8 @@ namespace GaldaLor.Filer.Ses {
         }
         
         /// <remarks/>
-        [global::System.Xml.Serialization.XmlElementAttribute("module-number")]
-        public global::System.Nullable<int> ModuleNumber {
+        [System.Xml.Serialization.XmlElementAttribute("module-number")]
+        public System.Nullable<int> ModuleNumber {
             get {
                 return this.ModuleNumberField;
             }

@@ -3,14 +3,15 @@ using System.Xml;
 using System.Xml.Serialization;
 
 namespace GaldaLor.Filer.Ses {
-    [global::System.Xml.Serialization.XmlRootAttribute("esh-info", Namespace="", IsNullable=false)]
+    using System = global::System;
+    [System.Xml.Serialization.XmlRootAttribute("esh-info", Namespace="", IsNullable=false)]
     public partial class EshInfo : NaSerializable {
         private int? EshElementNoField;
         private string EshIsErrorField;
         /// <summary>
         /// Nullable, so a reply without esh-element-no reads back as null rather than zero.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElement("esh-element-no")]
+        [System.Xml.Serialization.XmlElement("esh-element-no")]
         public int? EshElementNo
         {
             get { return EshElementNoField; }
@@ -20,7 +21,7 @@ namespace GaldaLor.Filer.Ses {
         /// <summary>
         /// Kept as raw text; no boolean parsing happens here.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElement("esh-is-error", typeof(string))]
+        [System.Xml.Serialization.XmlElement("esh-is-error", typeof(string))]
         public string EshIsError
         {
             get { return EshIsErrorField; }

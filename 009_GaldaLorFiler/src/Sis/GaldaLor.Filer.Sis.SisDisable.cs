@@ -1,4 +1,5 @@
 namespace GaldaLor.Filer.Sis {
+    using System = global::System;
     using global::System.Xml.Serialization;
     using GaldaLor;
     
@@ -6,7 +7,7 @@ namespace GaldaLor.Filer.Sis {
     /// <summary>
     /// <para>Disable sis on a flexible volume.</para>
     /// </summary>
-    [global::System.Xml.Serialization.XmlRoot("sis-disable")]
+    [System.Xml.Serialization.XmlRoot("sis-disable")]
     public partial class SisDisable : GaldaLor.NaApi<GaldaLor.Filer.Sis.SisDisableResult> {
         private string PathField;
         
@@ -15,7 +16,7 @@ namespace GaldaLor.Filer.Sis {
         /// The only input. The class does not check that the path is set or that it names a
         /// flexible volume.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElement("path")]
+        [System.Xml.Serialization.XmlElement("path")]
         public string Path {
             get {
                 return this.PathField;

@@ -1,10 +1,11 @@
 namespace GaldaLor.Filer.Snaplock {
+    using System = global::System;
     using global::System.Xml.Serialization;
     using System;
     using GaldaLor;
     
     
-    [global::System.Xml.Serialization.XmlRootAttribute("file-retention-info")]
+    [System.Xml.Serialization.XmlRootAttribute("file-retention-info")]
     public partial class FileRetentionInfo : NaSerializable {
         private string FormattedRetentionTimeField;
         private global::System.Nullable<bool> IsWraparoundField;
@@ -15,7 +16,7 @@ namespace GaldaLor.Filer.Snaplock {
         private SnaplockError SnaplockErrorField;
         private string SnaplockTypeField;
         
-        [global::System.Xml.Serialization.XmlElementAttribute("formatted-retention-time")]
+        [System.Xml.Serialization.XmlElementAttribute("formatted-retention-time")]
         public string FormattedRetentionTime {
             get {
                 return this.FormattedRetentionTimeField;
@@ -29,8 +30,8 @@ namespace GaldaLor.Filer.Snaplock {
         /// IsWraparound and RetentionTime set their Specified flags on assignment. The string
         /// fields carry no such flag.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("is-wraparound")]
-        public global::System.Nullable<bool> IsWraparound {
+        [System.Xml.Serialization.XmlElementAttribute("is-wraparound")]
+        public System.Nullable<bool> IsWraparound {
             get {
                 return this.IsWraparoundField;
             }
@@ -40,7 +41,7 @@ namespace GaldaLor.Filer.Snaplock {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("pathname")]
+        [System.Xml.Serialization.XmlElementAttribute("pathname")]
         public string Pathname {
             get {
                 return this.PathnameField;
@@ -55,8 +56,8 @@ namespace GaldaLor.Filer.Snaplock {
         /// formatted-retention-time text. These are separate elements, and nothing here derives one
         /// from the other.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("retention-time")]
-        public global::System.Nullable<decimal> RetentionTime {
+        [System.Xml.Serialization.XmlElementAttribute("retention-time")]
+        public System.Nullable<decimal> RetentionTime {
             get {
                 return this.RetentionTimeField;
             }
@@ -69,7 +70,7 @@ namespace GaldaLor.Filer.Snaplock {
         /// <summary>
         /// This is a nested snaplock-error element, and it is null when the reply has none.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("snaplock-error")]
+        [System.Xml.Serialization.XmlElementAttribute("snaplock-error")]
         public SnaplockError SnaplockError {
             get {
                 return this.SnaplockErrorField;
@@ -79,7 +80,7 @@ namespace GaldaLor.Filer.Snaplock {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("snaplock-type")]
+        [System.Xml.Serialization.XmlElementAttribute("snaplock-type")]
         public string SnaplockType {
             get {
                 return this.SnaplockTypeField;

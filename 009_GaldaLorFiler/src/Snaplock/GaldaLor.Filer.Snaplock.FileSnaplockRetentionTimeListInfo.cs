@@ -1,4 +1,5 @@
 namespace GaldaLor.Filer.Snaplock {
+    using System = global::System;
     using global::System.Xml.Serialization;
     using GaldaLor;
     
@@ -6,7 +7,7 @@ namespace GaldaLor.Filer.Snaplock {
     /// <summary>
     /// <para>Required input: <param name="pathnames"></para>
     /// </summary>
-    [global::System.Xml.Serialization.XmlRoot("file-snaplock-retention-time-list-info")]
+    [System.Xml.Serialization.XmlRoot("file-snaplock-retention-time-list-info")]
     public partial class FileSnaplockRetentionTimeListInfo : GaldaLor.NaApi<GaldaLor.Filer.Snaplock.FileSnaplockRetentionTimeListInfoResult> {
         private GaldaLor.Filer.Snaplock.PathnameInfo[] PathnamesField;
         
@@ -15,8 +16,8 @@ namespace GaldaLor.Filer.Snaplock {
         /// Despite the Info suffix, this is a request type. Its one required input is wrapped in
         /// &lt;pathnames&gt;, with one &lt;pathname-info&gt; per entry.
         /// </summary>
-        [global::System.Xml.Serialization.XmlArray("pathnames")]
-        [global::System.Xml.Serialization.XmlArrayItem("pathname-info")]
+        [System.Xml.Serialization.XmlArray("pathnames")]
+        [System.Xml.Serialization.XmlArrayItem("pathname-info")]
         public GaldaLor.Filer.Snaplock.PathnameInfo[] Pathnames {
             get {
                 return this.PathnamesField;
@@ -27,13 +28,13 @@ namespace GaldaLor.Filer.Snaplock {
         }
     }
     
-    [global::System.Xml.Serialization.XmlRoot("results")]
+    [System.Xml.Serialization.XmlRoot("results")]
     public partial class FileSnaplockRetentionTimeListInfoResult : GaldaLor.ApiResult {
         private GaldaLor.Filer.Snaplock.FileRetentionInfo[] FileRetentionDetailsField;
         
         
-        [global::System.Xml.Serialization.XmlArray("file-retention-details")]
-        [global::System.Xml.Serialization.XmlArrayItem("file-retention-info")]
+        [System.Xml.Serialization.XmlArray("file-retention-details")]
+        [System.Xml.Serialization.XmlArrayItem("file-retention-info")]
         public GaldaLor.Filer.Snaplock.FileRetentionInfo[] FileRetentionDetails {
             get {
                 return this.FileRetentionDetailsField;

@@ -1,4 +1,5 @@
 namespace GaldaLor.Filer.Snaplock {
+    using System = global::System;
     using global::System.Xml.Serialization;
     using GaldaLor;
     
@@ -7,11 +8,11 @@ namespace GaldaLor.Filer.Snaplock {
     /// <para>Returns the path of the SnapLock log volume
     /// </para>
     /// </summary>
-    [global::System.Xml.Serialization.XmlRoot("snaplock-get-log-volume")]
+    [System.Xml.Serialization.XmlRoot("snaplock-get-log-volume")]
     public partial class SnaplockGetLogVolume : GaldaLor.NaApi<GaldaLor.Filer.Snaplock.SnaplockGetLogVolumeResult> {
     }
     
-    [global::System.Xml.Serialization.XmlRoot("results")]
+    [System.Xml.Serialization.XmlRoot("results")]
     public partial class SnaplockGetLogVolumeResult : GaldaLor.ApiResult {
         private string LogVolumeField;
         
@@ -20,7 +21,7 @@ namespace GaldaLor.Filer.Snaplock {
         /// The request has no inputs. The reply's single &lt;log-volume&gt; element is kept as the
         /// raw path string.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElement("log-volume")]
+        [System.Xml.Serialization.XmlElement("log-volume")]
         public string LogVolume {
             get {
                 return this.LogVolumeField;

@@ -1,17 +1,18 @@
 #pragma warning disable 1591
 
 namespace GaldaLor.Filer.Snaplock {
+    using System = global::System;
     using global::System.Xml.Serialization;
     
     
     /// <summary>
     /// Request without members, so only the root element is sent.
     /// </summary>
-    [global::System.Xml.Serialization.XmlRootAttribute("snaplock-get-system-compliance-clock")]
+    [System.Xml.Serialization.XmlRootAttribute("snaplock-get-system-compliance-clock")]
     public class SnaplockGetSystemComplianceClock : GaldaLor.NaApi<SnaplockGetSystemComplianceClockResult> {
     }
     
-    [global::System.Xml.Serialization.XmlRootAttribute("results")]
+    [System.Xml.Serialization.XmlRootAttribute("results")]
     public partial class SnaplockGetSystemComplianceClockResult : GaldaLor.ApiResult {
         
         /// <summary>
@@ -19,7 +20,7 @@ namespace GaldaLor.Filer.Snaplock {
         /// </summary>
         private ComplianceClockInfo SystemComplianceClockField;
 
-        [global::System.Xml.Serialization.XmlElementAttribute("system-compliance-clock")]
+        [System.Xml.Serialization.XmlElementAttribute("system-compliance-clock")]
         public ComplianceClockInfo SystemComplianceClock {
             get {
                 return this.SystemComplianceClockField;

@@ -1,10 +1,11 @@
 namespace GaldaLor.Filer.Snaplock {
+    using System = global::System;
     using global::System.Xml.Serialization;
     using System;
     using GaldaLor;
     
     
-    [global::System.Xml.Serialization.XmlRootAttribute("snaplock-log-status-list-info")]
+    [System.Xml.Serialization.XmlRootAttribute("snaplock-log-status-list-info")]
     public partial class SnaplockLogStatusListInfo : NaApi<SnaplockLogStatusListInfoResult> {
         private string LogBasenameField;
         private string LogVolumeField;
@@ -12,7 +13,7 @@ namespace GaldaLor.Filer.Snaplock {
         /// <summary>
         /// Both request fields are strings, and each is omitted from the request when null.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("log-basename")]
+        [System.Xml.Serialization.XmlElementAttribute("log-basename")]
         public string LogBasename {
             get {
                 return this.LogBasenameField;
@@ -22,7 +23,7 @@ namespace GaldaLor.Filer.Snaplock {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("log-volume")]
+        [System.Xml.Serialization.XmlElementAttribute("log-volume")]
         public string LogVolume {
             get {
                 return this.LogVolumeField;
@@ -33,7 +34,7 @@ namespace GaldaLor.Filer.Snaplock {
         }
     }
     
-    [global::System.Xml.Serialization.XmlRootAttribute("results")]
+    [System.Xml.Serialization.XmlRootAttribute("results")]
     public partial class SnaplockLogStatusListInfoResult : ApiResult {
         private global::System.Nullable<long> LogFileCountField;
         private LogFileInfo[] LogFileDetailsField;
@@ -43,8 +44,8 @@ namespace GaldaLor.Filer.Snaplock {
         /// Log-file-count and log-file-details are read independently. Nothing here keeps the count
         /// in line with the array length.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("log-file-count")]
-        public global::System.Nullable<long> LogFileCount {
+        [System.Xml.Serialization.XmlElementAttribute("log-file-count")]
+        public System.Nullable<long> LogFileCount {
             get {
                 return this.LogFileCountField;
             }
@@ -53,8 +54,8 @@ namespace GaldaLor.Filer.Snaplock {
             }
         }
         
-        [global::System.Xml.Serialization.XmlArrayAttribute("log-file-details")]
-        [global::System.Xml.Serialization.XmlArrayItemAttribute("log-file-info")]
+        [System.Xml.Serialization.XmlArrayAttribute("log-file-details")]
+        [System.Xml.Serialization.XmlArrayItemAttribute("log-file-info")]
         public LogFileInfo[] LogFileDetails {
             get {
                 return this.LogFileDetailsField;
@@ -68,7 +69,7 @@ namespace GaldaLor.Filer.Snaplock {
         /// The response has its own log-volume element, held in a separate property from the
         /// request's LogVolume.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("log-volume")]
+        [System.Xml.Serialization.XmlElementAttribute("log-volume")]
         public string LogVolume {
             get {
                 return this.LogVolumeField;

@@ -1,4 +1,5 @@
 namespace GaldaLor.Filer.Snapmirror {
+    using System = global::System;
     using global::System.Xml.Serialization;
     using GaldaLor;
     
@@ -6,11 +7,11 @@ namespace GaldaLor.Filer.Snapmirror {
     /// <summary>
     /// <para>Enables SnapMirror on a filer.</para>
     /// </summary>
-    [global::System.Xml.Serialization.XmlRoot("snapmirror-on")]
+    [System.Xml.Serialization.XmlRoot("snapmirror-on")]
     public partial class SnapmirrorOn : GaldaLor.NaApi<GaldaLor.Filer.Snapmirror.SnapmirrorOnResult> {
     }
     
-    [global::System.Xml.Serialization.XmlRoot("results")]
+    [System.Xml.Serialization.XmlRoot("results")]
     public partial class SnapmirrorOnResult : GaldaLor.ApiResult {
     }
 }

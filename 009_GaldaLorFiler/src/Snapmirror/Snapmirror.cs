@@ -1,11 +1,12 @@
 #pragma warning disable 1591
 
 namespace GaldaLor.Filer.Snapmirror {
+    using System = global::System;
     using global::System.Xml.Serialization;
     using global::System;
     
     
-    [global::System.Xml.Serialization.XmlRootAttribute("snapmirror-sync-schedule-info")]
+    [System.Xml.Serialization.XmlRootAttribute("snapmirror-sync-schedule-info")]
     public partial class SnapmirrorSyncScheduleInfo : GaldaLor.NaSerializable {
         
         /// <summary>
@@ -45,7 +46,7 @@ namespace GaldaLor.Filer.Snapmirror {
         
         private bool VisibilityFrequencySpecified;
 
-        [global::System.Xml.Serialization.XmlElementAttribute("destination-location")]
+        [System.Xml.Serialization.XmlElementAttribute("destination-location")]
         public string DestinationLocation {
             get {
                 return this.DestinationLocationField;
@@ -55,7 +56,7 @@ namespace GaldaLor.Filer.Snapmirror {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("is-compressed")]
+        [System.Xml.Serialization.XmlElementAttribute("is-compressed")]
         public bool? IsCompressed {
             get {
                 return this.IsCompressedField;
@@ -68,7 +69,7 @@ namespace GaldaLor.Filer.Snapmirror {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("max-transfer-rate")]
+        [System.Xml.Serialization.XmlElementAttribute("max-transfer-rate")]
         public Nullable<long> MaxTransferRate {
             get {
                 return this.MaxTransferRateField;
@@ -79,7 +80,7 @@ namespace GaldaLor.Filer.Snapmirror {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("ops-throttle")]
+        [System.Xml.Serialization.XmlElementAttribute("ops-throttle")]
         public string OpsThrottle {
             get {
                 return this.OpsThrottleField;
@@ -89,7 +90,7 @@ namespace GaldaLor.Filer.Snapmirror {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("snapmirror-error")]
+        [System.Xml.Serialization.XmlElementAttribute("snapmirror-error")]
         public SnapmirrorError SnapmirrorError {
             get {
                 return this.SnapmirrorErrorField;
@@ -99,7 +100,7 @@ namespace GaldaLor.Filer.Snapmirror {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("source-location")]
+        [System.Xml.Serialization.XmlElementAttribute("source-location")]
         public string SourceLocation {
             get {
                 return this.SourceLocationField;
@@ -109,7 +110,7 @@ namespace GaldaLor.Filer.Snapmirror {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("sync-mode")]
+        [System.Xml.Serialization.XmlElementAttribute("sync-mode")]
         public string SyncMode {
             get {
                 return this.SyncModeField;
@@ -119,7 +120,7 @@ namespace GaldaLor.Filer.Snapmirror {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("tcp-window-size")]
+        [System.Xml.Serialization.XmlElementAttribute("tcp-window-size")]
         public Nullable<long> TcpWindowSize {
             get {
                 return this.TcpWindowSizeField;
@@ -131,7 +132,7 @@ namespace GaldaLor.Filer.Snapmirror {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("visibility-frequency")]
+        [System.Xml.Serialization.XmlElementAttribute("visibility-frequency")]
         public Nullable<long> VisibilityFrequency {
             get {
                 return this.VisibilityFrequencyField;
@@ -143,7 +144,7 @@ namespace GaldaLor.Filer.Snapmirror {
         }
     }
     
-    [global::System.Xml.Serialization.XmlRootAttribute("snapmirror-error")]
+    [System.Xml.Serialization.XmlRootAttribute("snapmirror-error")]
     public partial class SnapmirrorError : GaldaLor.NaSerializable {
         
         /// <summary>
@@ -154,7 +155,7 @@ namespace GaldaLor.Filer.Snapmirror {
         
         private string ReasonField;
 
-        [global::System.Xml.Serialization.XmlElementAttribute("errno")]
+        [System.Xml.Serialization.XmlElementAttribute("errno")]
         public Nullable<long> Errno {
             get {
                 return this.ErrnoField;
@@ -164,7 +165,7 @@ namespace GaldaLor.Filer.Snapmirror {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("reason")]
+        [System.Xml.Serialization.XmlElementAttribute("reason")]
         public string Reason {
             get {
                 return this.ReasonField;
@@ -175,7 +176,7 @@ namespace GaldaLor.Filer.Snapmirror {
         }
     }
     
-    [global::System.Xml.Serialization.XmlRootAttribute("destination-info")]
+    [System.Xml.Serialization.XmlRootAttribute("destination-info")]
     public partial class DestinationInfo : GaldaLor.NaSerializable {
         
         /// <summary>
@@ -188,7 +189,7 @@ namespace GaldaLor.Filer.Snapmirror {
         
         private string SourceSnapshotField;
 
-        [global::System.Xml.Serialization.XmlElementAttribute("destination-location")]
+        [System.Xml.Serialization.XmlElementAttribute("destination-location")]
         public string DestinationLocation {
             get {
                 return this.DestinationLocationField;
@@ -198,7 +199,7 @@ namespace GaldaLor.Filer.Snapmirror {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("source-location")]
+        [System.Xml.Serialization.XmlElementAttribute("source-location")]
         public string SourceLocation {
             get {
                 return this.SourceLocationField;
@@ -208,7 +209,7 @@ namespace GaldaLor.Filer.Snapmirror {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("source-snapshot")]
+        [System.Xml.Serialization.XmlElementAttribute("source-snapshot")]
         public string SourceSnapshot {
             get {
                 return this.SourceSnapshotField;
@@ -219,7 +220,7 @@ namespace GaldaLor.Filer.Snapmirror {
         }
     }
     
-    [global::System.Xml.Serialization.XmlRootAttribute("address-pair")]
+    [System.Xml.Serialization.XmlRootAttribute("address-pair")]
     public partial class AddressPair : GaldaLor.NaSerializable {
         
         /// <summary>
@@ -229,7 +230,7 @@ namespace GaldaLor.Filer.Snapmirror {
         
         private string SourceAddrField;
 
-        [global::System.Xml.Serialization.XmlElementAttribute("destination-addr")]
+        [System.Xml.Serialization.XmlElementAttribute("destination-addr")]
         public string DestinationAddr {
             get {
                 return this.DestinationAddrField;
@@ -239,7 +240,7 @@ namespace GaldaLor.Filer.Snapmirror {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("source-addr")]
+        [System.Xml.Serialization.XmlElementAttribute("source-addr")]
         public string SourceAddr {
             get {
                 return this.SourceAddrField;

@@ -1,16 +1,17 @@
 namespace GaldaLor.Filer.Snapmirror {
+    using System = global::System;
     using global::System.Xml.Serialization;
     using GaldaLor;
     
     
-    [global::System.Xml.Serialization.XmlRootAttribute("snapmirror-list-sync-schedule")]
+    [System.Xml.Serialization.XmlRootAttribute("snapmirror-list-sync-schedule")]
     public partial class SnapmirrorListSyncSchedule : NaApi<SnapmirrorListSyncScheduleResult> {
         private string DestinationLocationField;
         
         /// <summary>
         /// The destination location is plain text and is omitted when null.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("destination-location")]
+        [System.Xml.Serialization.XmlElementAttribute("destination-location")]
         public string DestinationLocation {
             get {
                 return this.DestinationLocationField;
@@ -21,7 +22,7 @@ namespace GaldaLor.Filer.Snapmirror {
         }
     }
     
-    [global::System.Xml.Serialization.XmlRootAttribute("results")]
+    [System.Xml.Serialization.XmlRootAttribute("results")]
     public partial class SnapmirrorListSyncScheduleResult : ApiResult {
         private SnapmirrorSyncScheduleInfo[] SnapmirrorSyncSchedulesField;
         
@@ -29,8 +30,8 @@ namespace GaldaLor.Filer.Snapmirror {
         /// Schedules come as snapmirror-sync-schedule-info items inside snapmirror-sync-schedules.
         /// An absent wrapper leaves the array null; an empty wrapper gives an empty array.
         /// </summary>
-        [global::System.Xml.Serialization.XmlArrayAttribute("snapmirror-sync-schedules")]
-        [global::System.Xml.Serialization.XmlArrayItemAttribute("snapmirror-sync-schedule-info")]
+        [System.Xml.Serialization.XmlArrayAttribute("snapmirror-sync-schedules")]
+        [System.Xml.Serialization.XmlArrayItemAttribute("snapmirror-sync-schedule-info")]
         public SnapmirrorSyncScheduleInfo[] SnapmirrorSyncSchedules {
             get {
                 return this.SnapmirrorSyncSchedulesField;

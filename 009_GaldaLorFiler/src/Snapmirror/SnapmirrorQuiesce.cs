@@ -1,16 +1,17 @@
 namespace GaldaLor.Filer.Snapmirror {
+    using System = global::System;
     using global::System.Xml.Serialization;
     using GaldaLor;
     
     
-    [global::System.Xml.Serialization.XmlRootAttribute("snapmirror-quiesce")]
+    [System.Xml.Serialization.XmlRootAttribute("snapmirror-quiesce")]
     public partial class SnapmirrorQuiesce : NaApi<SnapmirrorQuiesceResult> {
         private string DestinationLocationField;
         
         /// <summary>
         /// The destination location is the only input, sent as plain text. A null value omits it.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("destination-location")]
+        [System.Xml.Serialization.XmlElementAttribute("destination-location")]
         public string DestinationLocation {
             get {
                 return this.DestinationLocationField;
@@ -21,7 +22,7 @@ namespace GaldaLor.Filer.Snapmirror {
         }
     }
     
-    [global::System.Xml.Serialization.XmlRootAttribute("results")]
+    [System.Xml.Serialization.XmlRootAttribute("results")]
     public class SnapmirrorQuiesceResult : ApiResult {
     }
 }

@@ -1,18 +1,19 @@
 namespace GaldaLor.Filer.Snapmirror {
+    using System = global::System;
     using global::System.Xml.Serialization;
     
     
     /// <summary>
     /// Both locations are sent verbatim, and a null one leaves its element out.
     /// </summary>
-    [global::System.Xml.Serialization.XmlRootAttribute("snapmirror-release")]
+    [System.Xml.Serialization.XmlRootAttribute("snapmirror-release")]
     public class SnapmirrorRelease : NaApi<SnapmirrorReleaseResult> {
         
         private string destinationLocationField;
 
         private string sourceLocationField;
 
-        [global::System.Xml.Serialization.XmlElementAttribute("destination-location")]
+        [System.Xml.Serialization.XmlElementAttribute("destination-location")]
         public string DestinationLocation {
             get {
                 return this.destinationLocationField;
@@ -22,7 +23,7 @@ namespace GaldaLor.Filer.Snapmirror {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("source-location")]
+        [System.Xml.Serialization.XmlElementAttribute("source-location")]
         public string SourceLocation {
             get {
                 return this.sourceLocationField;
@@ -35,7 +36,7 @@ namespace GaldaLor.Filer.Snapmirror {
     /// <summary>
     /// Declares no members, so only what ApiResult maps is read.
     /// </summary>
-    [global::System.Xml.Serialization.XmlRootAttribute("results")]
+    [System.Xml.Serialization.XmlRootAttribute("results")]
     public class SnapmirrorReleaseResult : ApiResult {
     }
 }

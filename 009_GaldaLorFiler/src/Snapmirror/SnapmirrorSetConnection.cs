@@ -1,4 +1,5 @@
 namespace GaldaLor.Filer.Snapmirror {
+    using System = global::System;
     using global::System.Xml.Serialization;
     
     
@@ -6,7 +7,7 @@ namespace GaldaLor.Filer.Snapmirror {
     /// Each AddressPair goes out as its own nested element, and a null one is left out. Connection
     /// and Mode are plain strings sent unchecked.
     /// </summary>
-    [global::System.Xml.Serialization.XmlRootAttribute("snapmirror-set-connection")]
+    [System.Xml.Serialization.XmlRootAttribute("snapmirror-set-connection")]
     public class SnapmirrorSetConnection : NaApi<SnapmirrorSetConnectionResult> {
         
         private AddressPair addressPair1Field;
@@ -17,7 +18,7 @@ namespace GaldaLor.Filer.Snapmirror {
 
         private string modeField;
 
-        [global::System.Xml.Serialization.XmlElementAttribute("address-pair1")]
+        [System.Xml.Serialization.XmlElementAttribute("address-pair1")]
         public AddressPair AddressPair1 {
             get {
                 return this.addressPair1Field;
@@ -27,7 +28,7 @@ namespace GaldaLor.Filer.Snapmirror {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("address-pair2")]
+        [System.Xml.Serialization.XmlElementAttribute("address-pair2")]
         public AddressPair AddressPair2 {
             get {
                 return this.addressPair2Field;
@@ -37,7 +38,7 @@ namespace GaldaLor.Filer.Snapmirror {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("connection")]
+        [System.Xml.Serialization.XmlElementAttribute("connection")]
         public string Connection {
             get {
                 return this.connectionField;
@@ -47,7 +48,7 @@ namespace GaldaLor.Filer.Snapmirror {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("mode")]
+        [System.Xml.Serialization.XmlElementAttribute("mode")]
         public string Mode {
             get {
                 return this.modeField;
@@ -60,7 +61,7 @@ namespace GaldaLor.Filer.Snapmirror {
     /// <summary>
     /// Declares no members, so only what ApiResult maps is read.
     /// </summary>
-    [global::System.Xml.Serialization.XmlRootAttribute("results")]
+    [System.Xml.Serialization.XmlRootAttribute("results")]
     public class SnapmirrorSetConnectionResult : ApiResult {
     }
 }

@@ -1,8 +1,9 @@
 namespace GaldaLor.Filer.Snapmirror {
+    using System = global::System;
     using global::System.Xml.Serialization;
     
     
-    [global::System.Xml.Serialization.XmlRootAttribute("snapmirror-set-schedule")]
+    [System.Xml.Serialization.XmlRootAttribute("snapmirror-set-schedule")]
     public partial class SnapmirrorSetSchedule : NaApi<SnapmirrorSetScheduleResult> {
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsCompressedSpecified;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxTransferRateSpecified;
@@ -38,7 +39,7 @@ namespace GaldaLor.Filer.Snapmirror {
 
         private long? tcpWindowSizeField;
 
-        [global::System.Xml.Serialization.XmlElementAttribute("connection-mode")]
+        [System.Xml.Serialization.XmlElementAttribute("connection-mode")]
         public string ConnectionMode {
             get {
                 return this.connectionModeField;
@@ -48,7 +49,7 @@ namespace GaldaLor.Filer.Snapmirror {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("days-of-month")]
+        [System.Xml.Serialization.XmlElementAttribute("days-of-month")]
         public string DaysOfMonth {
             get {
                 return this.daysOfMonthField;
@@ -58,7 +59,7 @@ namespace GaldaLor.Filer.Snapmirror {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("days-of-week")]
+        [System.Xml.Serialization.XmlElementAttribute("days-of-week")]
         public string DaysOfWeek {
             get {
                 return this.daysOfWeekField;
@@ -68,7 +69,7 @@ namespace GaldaLor.Filer.Snapmirror {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("destination-location")]
+        [System.Xml.Serialization.XmlElementAttribute("destination-location")]
         public string DestinationLocation {
             get {
                 return this.destinationLocationField;
@@ -78,7 +79,7 @@ namespace GaldaLor.Filer.Snapmirror {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("hours")]
+        [System.Xml.Serialization.XmlElementAttribute("hours")]
         public string Hours {
             get {
                 return this.hoursField;
@@ -92,7 +93,7 @@ namespace GaldaLor.Filer.Snapmirror {
         /// The flag set here controls, by the XmlSerializer convention, whether is-compressed is
         /// written.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("is-compressed")]
+        [System.Xml.Serialization.XmlElementAttribute("is-compressed")]
         public bool? IsCompressed {
             get {
                 return this.isCompressedField;
@@ -106,7 +107,7 @@ namespace GaldaLor.Filer.Snapmirror {
         /// <summary>
         /// Held as long. This class fixes no unit or upper bound, so the value is sent as given.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("max-transfer-rate")]
+        [System.Xml.Serialization.XmlElementAttribute("max-transfer-rate")]
         public long? MaxTransferRate {
             get {
                 return this.maxTransferRateField;
@@ -117,7 +118,7 @@ namespace GaldaLor.Filer.Snapmirror {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("minutes")]
+        [System.Xml.Serialization.XmlElementAttribute("minutes")]
         public string Minutes {
             get {
                 return this.minutesField;
@@ -130,7 +131,7 @@ namespace GaldaLor.Filer.Snapmirror {
         /// <summary>
         /// Free text, passed through unchanged.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("restart")]
+        [System.Xml.Serialization.XmlElementAttribute("restart")]
         public string Restart {
             get {
                 return this.restartField;
@@ -140,7 +141,7 @@ namespace GaldaLor.Filer.Snapmirror {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("source-location")]
+        [System.Xml.Serialization.XmlElementAttribute("source-location")]
         public string SourceLocation {
             get {
                 return this.sourceLocationField;
@@ -150,7 +151,7 @@ namespace GaldaLor.Filer.Snapmirror {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("tcp-window-size")]
+        [System.Xml.Serialization.XmlElementAttribute("tcp-window-size")]
         public long? TcpWindowSize {
             get {
                 return this.tcpWindowSizeField;
@@ -164,7 +165,7 @@ namespace GaldaLor.Filer.Snapmirror {
     /// <summary>
     /// Declares no members, so only what ApiResult maps is read.
     /// </summary>
-    [global::System.Xml.Serialization.XmlRootAttribute("results")]
+    [System.Xml.Serialization.XmlRootAttribute("results")]
     public class SnapmirrorSetScheduleResult : ApiResult {
     }
 }

@@ -1,15 +1,16 @@
 namespace GaldaLor.Filer.Snapmirror {
+    using System = global::System;
     using global::System.Xml.Serialization;
     using System;
     using GaldaLor;
     
     
-    [global::System.Xml.Serialization.XmlRootAttribute("snapmirror-throttle")]
+    [System.Xml.Serialization.XmlRootAttribute("snapmirror-throttle")]
     public partial class SnapmirrorThrottle : NaApi<SnapmirrorThrottleResult> {
         private string DestinationLocationField;
         private global::System.Nullable<long> MaxTransferRateField;
         
-        [global::System.Xml.Serialization.XmlElementAttribute("destination-location")]
+        [System.Xml.Serialization.XmlElementAttribute("destination-location")]
         public string DestinationLocation {
             get {
                 return this.DestinationLocationField;
@@ -23,8 +24,8 @@ namespace GaldaLor.Filer.Snapmirror {
         /// This is a long with no Specified flag. Nothing in this class fixes its unit or range, so
         /// the value goes through unchanged.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("max-transfer-rate")]
-        public global::System.Nullable<long> MaxTransferRate {
+        [System.Xml.Serialization.XmlElementAttribute("max-transfer-rate")]
+        public System.Nullable<long> MaxTransferRate {
             get {
                 return this.MaxTransferRateField;
             }
@@ -34,7 +35,7 @@ namespace GaldaLor.Filer.Snapmirror {
         }
     }
     
-    [global::System.Xml.Serialization.XmlRootAttribute("results")]
+    [System.Xml.Serialization.XmlRootAttribute("results")]
     public class SnapmirrorThrottleResult : ApiResult {
     }
 }

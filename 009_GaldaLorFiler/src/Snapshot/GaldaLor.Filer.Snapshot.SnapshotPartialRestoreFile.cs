@@ -1,4 +1,5 @@
 namespace GaldaLor.Filer.Snapshot {
+    using System = global::System;
     using global::System.Xml.Serialization;
     using System;
     using GaldaLor;
@@ -9,7 +10,7 @@ namespace GaldaLor.Filer.Snapshot {
     /// <para>Required input: <param name="path">, <param name="snapshot"></para>
     /// <para>Possible input: <param name="byte-count">, <param name="start-byte">, <param name="snapshot-instance-uuid"></para>
     /// </summary>
-    [global::System.Xml.Serialization.XmlRoot("snapshot-partial-restore-file")]
+    [System.Xml.Serialization.XmlRoot("snapshot-partial-restore-file")]
     public partial class SnapshotPartialRestoreFile : GaldaLor.NaApi<GaldaLor.Filer.Snapshot.SnapshotPartialRestoreFileResult> {
         private global::System.Nullable<long> ByteCountField;
         private string PathField;
@@ -22,8 +23,8 @@ namespace GaldaLor.Filer.Snapshot {
         /// ByteCount and StartByte are optional long? values. A long reaches
         /// 9,223,372,036,854,775,807, where an int would stop at 2,147,483,647, about 2 GiB.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElement("byte-count")]
-        public global::System.Nullable<long> ByteCount {
+        [System.Xml.Serialization.XmlElement("byte-count")]
+        public System.Nullable<long> ByteCount {
             get {
                 return this.ByteCountField;
             }
@@ -36,7 +37,7 @@ namespace GaldaLor.Filer.Snapshot {
         /// Path and Snapshot are the required inputs per the summary. Neither setter checks for
         /// null or empty.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElement("path")]
+        [System.Xml.Serialization.XmlElement("path")]
         public string Path {
             get {
                 return this.PathField;
@@ -46,7 +47,7 @@ namespace GaldaLor.Filer.Snapshot {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElement("snapshot")]
+        [System.Xml.Serialization.XmlElement("snapshot")]
         public string Snapshot {
             get {
                 return this.SnapshotField;
@@ -60,7 +61,7 @@ namespace GaldaLor.Filer.Snapshot {
         /// Optional, and kept as a separate string from Snapshot. Nothing here checks that the two
         /// refer to the same snapshot.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElement("snapshot-instance-uuid")]
+        [System.Xml.Serialization.XmlElement("snapshot-instance-uuid")]
         public string SnapshotInstanceUuid {
             get {
                 return this.SnapshotInstanceUuidField;
@@ -70,8 +71,8 @@ namespace GaldaLor.Filer.Snapshot {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElement("start-byte")]
-        public global::System.Nullable<long> StartByte {
+        [System.Xml.Serialization.XmlElement("start-byte")]
+        public System.Nullable<long> StartByte {
             get {
                 return this.StartByteField;
             }
@@ -81,7 +82,7 @@ namespace GaldaLor.Filer.Snapshot {
         }
     }
     
-    [global::System.Xml.Serialization.XmlRoot("results")]
+    [System.Xml.Serialization.XmlRoot("results")]
     public partial class SnapshotPartialRestoreFileResult : GaldaLor.ApiResult {
     }
 }

@@ -1,9 +1,10 @@
 namespace GaldaLor.Filer.Snapshot {
+    using System = global::System;
     using global::System.Xml.Serialization;
     using GaldaLor;
     
     
-    [global::System.Xml.Serialization.XmlRootAttribute("snapshot-rename")]
+    [System.Xml.Serialization.XmlRootAttribute("snapshot-rename")]
     public partial class SnapshotRename : NaApi<SnapshotRenameResult> {
         private string CurrentNameField;
         private string NewNameField;
@@ -13,7 +14,7 @@ namespace GaldaLor.Filer.Snapshot {
         /// These are three separate strings: the snapshot's current-name, its new-name, and the
         /// volume holding it. Any one left null is omitted from the request rather than sent empty.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("current-name")]
+        [System.Xml.Serialization.XmlElementAttribute("current-name")]
         public string CurrentName {
             get {
                 return this.CurrentNameField;
@@ -23,7 +24,7 @@ namespace GaldaLor.Filer.Snapshot {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("new-name")]
+        [System.Xml.Serialization.XmlElementAttribute("new-name")]
         public string NewName {
             get {
                 return this.NewNameField;
@@ -33,7 +34,7 @@ namespace GaldaLor.Filer.Snapshot {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("volume")]
+        [System.Xml.Serialization.XmlElementAttribute("volume")]
         public string Volume {
             get {
                 return this.VolumeField;
@@ -44,7 +45,7 @@ namespace GaldaLor.Filer.Snapshot {
         }
     }
     
-    [global::System.Xml.Serialization.XmlRootAttribute("results")]
+    [System.Xml.Serialization.XmlRootAttribute("results")]
     public class SnapshotRenameResult : ApiResult {
     }
 }

@@ -1,11 +1,12 @@
 #pragma warning disable 1591
 
 namespace GaldaLor.Filer.Snapvault {
+    using System = global::System;
     using global::System.Xml.Serialization;
     using global::System;
     
     
-    [global::System.Xml.Serialization.XmlRootAttribute("snapvault-secondary-set-snapshot-schedule")]
+    [System.Xml.Serialization.XmlRootAttribute("snapvault-secondary-set-snapshot-schedule")]
     public partial class SnapvaultSecondarySetSnapshotSchedule : GaldaLor.NaApi<SnapvaultSecondarySetSnapshotScheduleResult> {
         
         /// <summary>
@@ -14,7 +15,7 @@ namespace GaldaLor.Filer.Snapvault {
         /// </summary>
         private SnapvaultSecondarySnapshotScheduleInfo SnapshotScheduleField;
 
-        [global::System.Xml.Serialization.XmlElementAttribute("snapshot-schedule")]
+        [System.Xml.Serialization.XmlElementAttribute("snapshot-schedule")]
         public SnapvaultSecondarySnapshotScheduleInfo SnapshotSchedule {
             get {
                 return this.SnapshotScheduleField;
@@ -28,11 +29,11 @@ namespace GaldaLor.Filer.Snapvault {
     /// <summary>
     /// Empty reply. It is not partial, so reply fields belong in this declaration.
     /// </summary>
-    [global::System.Xml.Serialization.XmlRootAttribute("results")]
+    [System.Xml.Serialization.XmlRootAttribute("results")]
     public class SnapvaultSecondarySetSnapshotScheduleResult : GaldaLor.ApiResult {
     }
     
-    [global::System.Xml.Serialization.XmlRootAttribute("snapvault-primary-initiate-restore-transfer")]
+    [System.Xml.Serialization.XmlRootAttribute("snapvault-primary-initiate-restore-transfer")]
     public partial class SnapvaultPrimaryInitiateRestoreTransfer : GaldaLor.NaApi<SnapvaultPrimaryInitiateRestoreTransferResult> {
         
         /// <summary>
@@ -68,7 +69,7 @@ namespace GaldaLor.Filer.Snapvault {
         
         private string SecondarySystemField;
 
-        [global::System.Xml.Serialization.XmlElementAttribute("connection-mode")]
+        [System.Xml.Serialization.XmlElementAttribute("connection-mode")]
         public string ConnectionMode {
             get {
                 return this.ConnectionModeField;
@@ -78,7 +79,7 @@ namespace GaldaLor.Filer.Snapvault {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("max-transfer-rate")]
+        [System.Xml.Serialization.XmlElementAttribute("max-transfer-rate")]
         public Nullable<int> MaxTransferRate {
             get {
                 return this.MaxTransferRateField;
@@ -90,7 +91,7 @@ namespace GaldaLor.Filer.Snapvault {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("no-lun-clone-expansion")]
+        [System.Xml.Serialization.XmlElementAttribute("no-lun-clone-expansion")]
         public bool? NoLunCloneExpansion {
             get {
                 return this.NoLunCloneExpansionField;
@@ -101,7 +102,7 @@ namespace GaldaLor.Filer.Snapvault {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("overwrite-existing-content")]
+        [System.Xml.Serialization.XmlElementAttribute("overwrite-existing-content")]
         public bool? OverwriteExistingContent {
             get {
                 return this.OverwriteExistingContentField;
@@ -112,7 +113,7 @@ namespace GaldaLor.Filer.Snapvault {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("primary-path")]
+        [System.Xml.Serialization.XmlElementAttribute("primary-path")]
         public string PrimaryPath {
             get {
                 return this.PrimaryPathField;
@@ -122,7 +123,7 @@ namespace GaldaLor.Filer.Snapvault {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("secondary-path")]
+        [System.Xml.Serialization.XmlElementAttribute("secondary-path")]
         public string SecondaryPath {
             get {
                 return this.SecondaryPathField;
@@ -132,7 +133,7 @@ namespace GaldaLor.Filer.Snapvault {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("secondary-snapshot")]
+        [System.Xml.Serialization.XmlElementAttribute("secondary-snapshot")]
         public string SecondarySnapshot {
             get {
                 return this.SecondarySnapshotField;
@@ -142,7 +143,7 @@ namespace GaldaLor.Filer.Snapvault {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("secondary-system")]
+        [System.Xml.Serialization.XmlElementAttribute("secondary-system")]
         public string SecondarySystem {
             get {
                 return this.SecondarySystemField;
@@ -156,7 +157,7 @@ namespace GaldaLor.Filer.Snapvault {
     /// <summary>
     /// Empty reply type, and not partial.
     /// </summary>
-    [global::System.Xml.Serialization.XmlRootAttribute("results")]
+    [System.Xml.Serialization.XmlRootAttribute("results")]
     public class SnapvaultPrimaryInitiateRestoreTransferResult : GaldaLor.ApiResult {
     }
 }

@@ -1,8 +1,9 @@
 namespace GaldaLor.Filer.Snapvault {
+    using System = global::System;
     using global::System.Xml.Serialization;
     
     
-    [global::System.Xml.Serialization.XmlRootAttribute("snapvault-primary-initiate-snapshot-create")]
+    [System.Xml.Serialization.XmlRootAttribute("snapvault-primary-initiate-snapshot-create")]
     public class SnapvaultPrimaryInitiateSnapshotCreate : NaApi<SnapvaultPrimaryInitiateSnapshotCreateResult> {
         
         private SnapvaultSnapcreateOptions optionsField;
@@ -15,7 +16,7 @@ namespace GaldaLor.Filer.Snapvault {
         /// Nested options element. Leaving it null sends the request without one, and the two
         /// strings are sent unchecked.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("options")]
+        [System.Xml.Serialization.XmlElementAttribute("options")]
         public SnapvaultSnapcreateOptions Options {
             get {
                 return this.optionsField;
@@ -25,7 +26,7 @@ namespace GaldaLor.Filer.Snapvault {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("schedule-name")]
+        [System.Xml.Serialization.XmlElementAttribute("schedule-name")]
         public string ScheduleName {
             get {
                 return this.scheduleNameField;
@@ -35,7 +36,7 @@ namespace GaldaLor.Filer.Snapvault {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("volume-name")]
+        [System.Xml.Serialization.XmlElementAttribute("volume-name")]
         public string VolumeName {
             get {
                 return this.volumeNameField;
@@ -48,7 +49,7 @@ namespace GaldaLor.Filer.Snapvault {
     /// <summary>
     /// Declares no members, so only what ApiResult maps is read.
     /// </summary>
-    [global::System.Xml.Serialization.XmlRootAttribute("results")]
+    [System.Xml.Serialization.XmlRootAttribute("results")]
     public class SnapvaultPrimaryInitiateSnapshotCreateResult : ApiResult {
     }
 }

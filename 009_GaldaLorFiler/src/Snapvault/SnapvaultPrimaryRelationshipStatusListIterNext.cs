@@ -1,16 +1,17 @@
 namespace GaldaLor.Filer.Snapvault {
+    using System = global::System;
     using global::System.Xml.Serialization;
     using System;
     using GaldaLor;
     
     
-    [global::System.Xml.Serialization.XmlRootAttribute("snapvault-primary-relationship-status-list-iter-next")]
+    [System.Xml.Serialization.XmlRootAttribute("snapvault-primary-relationship-status-list-iter-next")]
     public partial class SnapvaultPrimaryRelationshipStatusListIterNext : NaApi<SnapvaultPrimaryRelationshipStatusListIterNextResult> {
         private global::System.Nullable<long> MaximumField;
         private string TagField;
         
-        [global::System.Xml.Serialization.XmlElementAttribute("maximum")]
-        public global::System.Nullable<long> Maximum {
+        [System.Xml.Serialization.XmlElementAttribute("maximum")]
+        public System.Nullable<long> Maximum {
             get {
                 return this.MaximumField;
             }
@@ -22,7 +23,7 @@ namespace GaldaLor.Filer.Snapvault {
         /// <summary>
         /// The tag is plain text. A null tag is omitted from the request.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("tag")]
+        [System.Xml.Serialization.XmlElementAttribute("tag")]
         public string Tag {
             get {
                 return this.TagField;
@@ -33,7 +34,7 @@ namespace GaldaLor.Filer.Snapvault {
         }
     }
     
-    [global::System.Xml.Serialization.XmlRootAttribute("results")]
+    [System.Xml.Serialization.XmlRootAttribute("results")]
     public partial class SnapvaultPrimaryRelationshipStatusListIterNextResult : ApiResult {
         private global::System.Nullable<long> RecordsField;
         private SnapvaultStatusInfo[] StatusListField;
@@ -42,8 +43,8 @@ namespace GaldaLor.Filer.Snapvault {
         /// Records is read separately from StatusList, and nothing here checks that it equals the
         /// array length.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("records")]
-        public global::System.Nullable<long> Records {
+        [System.Xml.Serialization.XmlElementAttribute("records")]
+        public System.Nullable<long> Records {
             get {
                 return this.RecordsField;
             }
@@ -56,8 +57,8 @@ namespace GaldaLor.Filer.Snapvault {
         /// A reply without a status-list wrapper leaves StatusList null. Check it before iterating,
         /// even when Records is present.
         /// </summary>
-        [global::System.Xml.Serialization.XmlArrayAttribute("status-list")]
-        [global::System.Xml.Serialization.XmlArrayItemAttribute("snapvault-status-info")]
+        [System.Xml.Serialization.XmlArrayAttribute("status-list")]
+        [System.Xml.Serialization.XmlArrayItemAttribute("snapvault-status-info")]
         public SnapvaultStatusInfo[] StatusList {
             get {
                 return this.StatusListField;

@@ -1,4 +1,5 @@
 namespace GaldaLor.Filer.Snapvault {
+    using System = global::System;
     using global::System.Xml.Serialization;
     
     
@@ -6,7 +7,7 @@ namespace GaldaLor.Filer.Snapvault {
     /// All three values are plain strings sent verbatim. None is checked or normalized here, and a
     /// null one leaves its element out.
     /// </summary>
-    [global::System.Xml.Serialization.XmlRootAttribute("snapvault-primary-release-relationship")]
+    [System.Xml.Serialization.XmlRootAttribute("snapvault-primary-release-relationship")]
     public class SnapvaultPrimaryReleaseRelationship : NaApi<SnapvaultPrimaryReleaseRelationshipResult> {
         
         private string primaryPathField;
@@ -15,7 +16,7 @@ namespace GaldaLor.Filer.Snapvault {
 
         private string secondarySystemField;
 
-        [global::System.Xml.Serialization.XmlElementAttribute("primary-path")]
+        [System.Xml.Serialization.XmlElementAttribute("primary-path")]
         public string PrimaryPath {
             get {
                 return this.primaryPathField;
@@ -25,7 +26,7 @@ namespace GaldaLor.Filer.Snapvault {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("secondary-path")]
+        [System.Xml.Serialization.XmlElementAttribute("secondary-path")]
         public string SecondaryPath {
             get {
                 return this.secondaryPathField;
@@ -35,7 +36,7 @@ namespace GaldaLor.Filer.Snapvault {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("secondary-system")]
+        [System.Xml.Serialization.XmlElementAttribute("secondary-system")]
         public string SecondarySystem {
             get {
                 return this.secondarySystemField;
@@ -48,7 +49,7 @@ namespace GaldaLor.Filer.Snapvault {
     /// <summary>
     /// Declares no members, so only what ApiResult maps is read.
     /// </summary>
-    [global::System.Xml.Serialization.XmlRootAttribute("results")]
+    [System.Xml.Serialization.XmlRootAttribute("results")]
     public class SnapvaultPrimaryReleaseRelationshipResult : ApiResult {
     }
 }

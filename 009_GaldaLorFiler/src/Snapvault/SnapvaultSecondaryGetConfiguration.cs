@@ -1,16 +1,17 @@
 namespace GaldaLor.Filer.Snapvault {
+    using System = global::System;
     using global::System.Xml.Serialization;
     
     
     /// <summary>
     /// A null SecondaryPath leaves its element out of the request.
     /// </summary>
-    [global::System.Xml.Serialization.XmlRootAttribute("snapvault-secondary-get-configuration")]
+    [System.Xml.Serialization.XmlRootAttribute("snapvault-secondary-get-configuration")]
     public class SnapvaultSecondaryGetConfiguration : NaApi<SnapvaultSecondaryGetConfigurationResult> {
         
         private string secondaryPathField;
 
-        [global::System.Xml.Serialization.XmlElementAttribute("secondary-path")]
+        [System.Xml.Serialization.XmlElementAttribute("secondary-path")]
         public string SecondaryPath {
             get {
                 return this.secondaryPathField;
@@ -21,7 +22,7 @@ namespace GaldaLor.Filer.Snapvault {
         }
     }
 
-    [global::System.Xml.Serialization.XmlRootAttribute("results")]
+    [System.Xml.Serialization.XmlRootAttribute("results")]
     public class SnapvaultSecondaryGetConfigurationResult : ApiResult {
         
         private SnapvaultConfigurationInfo configurationField;
@@ -30,7 +31,7 @@ namespace GaldaLor.Filer.Snapvault {
         /// Null when the reply carries no configuration element, so check it before reading its
         /// members.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("configuration")]
+        [System.Xml.Serialization.XmlElementAttribute("configuration")]
         public SnapvaultConfigurationInfo Configuration {
             get {
                 return this.configurationField;

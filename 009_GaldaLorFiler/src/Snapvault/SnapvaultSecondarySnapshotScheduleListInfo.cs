@@ -1,16 +1,17 @@
 namespace GaldaLor.Filer.Snapvault {
+    using System = global::System;
     using global::System.Xml.Serialization;
     using GaldaLor;
     
     
-    [global::System.Xml.Serialization.XmlRootAttribute("snapvault-secondary-snapshot-schedule-list-info")]
+    [System.Xml.Serialization.XmlRootAttribute("snapvault-secondary-snapshot-schedule-list-info")]
     public partial class SnapvaultSecondarySnapshotScheduleListInfo : NaApi<SnapvaultSecondarySnapshotScheduleListInfoResult> {
         private string VolumeNameField;
         
         /// <summary>
         /// A null volume name omits the element from the request.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("volume-name")]
+        [System.Xml.Serialization.XmlElementAttribute("volume-name")]
         public string VolumeName {
             get {
                 return this.VolumeNameField;
@@ -21,7 +22,7 @@ namespace GaldaLor.Filer.Snapvault {
         }
     }
     
-    [global::System.Xml.Serialization.XmlRootAttribute("results")]
+    [System.Xml.Serialization.XmlRootAttribute("results")]
     public partial class SnapvaultSecondarySnapshotScheduleListInfoResult : ApiResult {
         private SnapvaultSecondarySnapshotScheduleInfo[] SnapshotSchedulesField;
         
@@ -29,8 +30,8 @@ namespace GaldaLor.Filer.Snapvault {
         /// Schedules arrive as snapvault-secondary-snapshot-schedule-info items inside
         /// snapshot-schedules. If the wrapper is missing, the array is null.
         /// </summary>
-        [global::System.Xml.Serialization.XmlArrayAttribute("snapshot-schedules")]
-        [global::System.Xml.Serialization.XmlArrayItemAttribute("snapvault-secondary-snapshot-schedule-info")]
+        [System.Xml.Serialization.XmlArrayAttribute("snapshot-schedules")]
+        [System.Xml.Serialization.XmlArrayItemAttribute("snapvault-secondary-snapshot-schedule-info")]
         public SnapvaultSecondarySnapshotScheduleInfo[] SnapshotSchedules {
             get {
                 return this.SnapshotSchedulesField;

@@ -1,16 +1,17 @@
 namespace GaldaLor.Filer.Snapvault {
+    using System = global::System;
     using global::System.Xml.Serialization;
     
     
     /// <summary>
     /// Request for the schedule status of VolumeName. A null VolumeName leaves its element out.
     /// </summary>
-    [global::System.Xml.Serialization.XmlRootAttribute("snapvault-secondary-snapshot-schedule-status-list-info")]
+    [System.Xml.Serialization.XmlRootAttribute("snapvault-secondary-snapshot-schedule-status-list-info")]
     public class SnapvaultSecondarySnapshotScheduleStatusListInfo : NaApi<SnapvaultSecondarySnapshotScheduleStatusListInfoResult> {
         
         private string volumeNameField;
 
-        [global::System.Xml.Serialization.XmlElementAttribute("volume-name")]
+        [System.Xml.Serialization.XmlElementAttribute("volume-name")]
         public string VolumeName {
             get {
                 return this.volumeNameField;
@@ -21,7 +22,7 @@ namespace GaldaLor.Filer.Snapvault {
         }
     }
 
-    [global::System.Xml.Serialization.XmlRootAttribute("results")]
+    [System.Xml.Serialization.XmlRootAttribute("results")]
     public class SnapvaultSecondarySnapshotScheduleStatusListInfoResult : ApiResult {
         
         private SnapvaultSnapshotScheduleStatusInfo[] snapshotScheduleStatusField;
@@ -30,8 +31,8 @@ namespace GaldaLor.Filer.Snapvault {
         /// A snapshot-schedule-status wrapper holding one item element per entry. If the wrapper is
         /// missing this stays null; if it is empty the result is a zero-length array.
         /// </summary>
-        [global::System.Xml.Serialization.XmlArrayItemAttribute("snapvault-snapshot-schedule-status-info")]
-        [global::System.Xml.Serialization.XmlArrayAttribute("snapshot-schedule-status")]
+        [System.Xml.Serialization.XmlArrayItemAttribute("snapvault-snapshot-schedule-status-info")]
+        [System.Xml.Serialization.XmlArrayAttribute("snapshot-schedule-status")]
         public SnapvaultSnapshotScheduleStatusInfo[] SnapshotScheduleStatus {
             get {
                 return this.snapshotScheduleStatusField;

@@ -1,4 +1,5 @@
 namespace GaldaLor.Filer.Snmp {
+    using System = global::System;
     using global::System.Xml.Serialization;
     using GaldaLor;
     
@@ -7,11 +8,11 @@ namespace GaldaLor.Filer.Snmp {
     /// <para>Deletes all SNMP community entries.
     /// </para>
     /// </summary>
-    [global::System.Xml.Serialization.XmlRoot("snmp-community-delete-all")]
+    [System.Xml.Serialization.XmlRoot("snmp-community-delete-all")]
     public partial class SnmpCommunityDeleteAll : GaldaLor.NaApi<GaldaLor.Filer.Snmp.SnmpCommunityDeleteAllResult> {
     }
     
-    [global::System.Xml.Serialization.XmlRoot("results")]
+    [System.Xml.Serialization.XmlRoot("results")]
     public partial class SnmpCommunityDeleteAllResult : GaldaLor.ApiResult {
     }
 }

@@ -1,10 +1,11 @@
 #pragma warning disable 1591
 
 namespace GaldaLor.Filer.Snmp {
+    using System = global::System;
     using global::System.Xml.Serialization;
     
     
-    [global::System.Xml.Serialization.XmlRootAttribute("snmp-traphost-add")]
+    [System.Xml.Serialization.XmlRootAttribute("snmp-traphost-add")]
     public partial class SnmpTraphostAdd : GaldaLor.NaApi<SnmpTraphostAddResult> {
         
         /// <summary>
@@ -13,7 +14,7 @@ namespace GaldaLor.Filer.Snmp {
         /// </summary>
         private string HostField;
 
-        [global::System.Xml.Serialization.XmlElementAttribute("host")]
+        [System.Xml.Serialization.XmlElementAttribute("host")]
         public string Host {
             get {
                 return this.HostField;
@@ -27,7 +28,7 @@ namespace GaldaLor.Filer.Snmp {
     /// <summary>
     /// Empty reply type, and not partial.
     /// </summary>
-    [global::System.Xml.Serialization.XmlRootAttribute("results")]
+    [System.Xml.Serialization.XmlRootAttribute("results")]
     public class SnmpTraphostAddResult : GaldaLor.ApiResult {
     }
 }

@@ -1,4 +1,5 @@
 namespace GaldaLor.Filer.Snmp {
+    using System = global::System;
     using global::System.Xml.Serialization;
     
     
@@ -6,14 +7,14 @@ namespace GaldaLor.Filer.Snmp {
     /// Both fields are sent as given, with no checks. A null one leaves its element out of the
     /// request.
     /// </summary>
-    [global::System.Xml.Serialization.XmlRootAttribute("snmp-community-delete")]
+    [System.Xml.Serialization.XmlRootAttribute("snmp-community-delete")]
     public class SnmpCommunityDelete : NaApi<SnmpCommunityDeleteResult> {
         
         private string accessControlField;
 
         private string communityField;
 
-        [global::System.Xml.Serialization.XmlElementAttribute("access-control")]
+        [System.Xml.Serialization.XmlElementAttribute("access-control")]
         public string AccessControl {
             get {
                 return this.accessControlField;
@@ -23,7 +24,7 @@ namespace GaldaLor.Filer.Snmp {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("community")]
+        [System.Xml.Serialization.XmlElementAttribute("community")]
         public string Community {
             get {
                 return this.communityField;
@@ -36,7 +37,7 @@ namespace GaldaLor.Filer.Snmp {
     /// <summary>
     /// Declares no members, so only what ApiResult maps is read from the reply.
     /// </summary>
-    [global::System.Xml.Serialization.XmlRootAttribute("results")]
+    [System.Xml.Serialization.XmlRootAttribute("results")]
     public class SnmpCommunityDeleteResult : ApiResult {
     }
 }

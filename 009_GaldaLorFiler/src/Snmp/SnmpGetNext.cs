@@ -1,4 +1,5 @@
 namespace GaldaLor.Filer.Snmp {
+    using System = global::System;
     using global::System.Xml.Serialization;
     
     
@@ -6,12 +7,12 @@ namespace GaldaLor.Filer.Snmp {
     /// SNMP GETNEXT request: the reply names the object that follows ObjectId. Passing NextObjectId
     /// back in as ObjectId steps through the tree one object per call.
     /// </summary>
-    [global::System.Xml.Serialization.XmlRootAttribute("snmp-get-next")]
+    [System.Xml.Serialization.XmlRootAttribute("snmp-get-next")]
     public class SnmpGetNext : NaApi<SnmpGetNextResult> {
         
         private string objectIdField;
 
-        [global::System.Xml.Serialization.XmlElementAttribute("object-id")]
+        [System.Xml.Serialization.XmlElementAttribute("object-id")]
         public string ObjectId {
             get {
                 return this.objectIdField;
@@ -22,7 +23,7 @@ namespace GaldaLor.Filer.Snmp {
         }
     }
 
-    [global::System.Xml.Serialization.XmlRootAttribute("results")]
+    [System.Xml.Serialization.XmlRootAttribute("results")]
     public partial class SnmpGetNextResult : ApiResult {
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsValueHexadecimalSpecified;
         
@@ -35,7 +36,7 @@ namespace GaldaLor.Filer.Snmp {
         /// <summary>
         /// Read Value according to this flag. Value itself is always held as a string.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("is-value-hexadecimal")]
+        [System.Xml.Serialization.XmlElementAttribute("is-value-hexadecimal")]
         public bool? IsValueHexadecimal {
             get {
                 return this.isValueHexadecimalField;
@@ -46,7 +47,7 @@ namespace GaldaLor.Filer.Snmp {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("next-object-id")]
+        [System.Xml.Serialization.XmlElementAttribute("next-object-id")]
         public string NextObjectId {
             get {
                 return this.nextObjectIdField;
@@ -59,7 +60,7 @@ namespace GaldaLor.Filer.Snmp {
         /// <summary>
         /// Null when the element is absent, which is distinct from an empty value ("").
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("value")]
+        [System.Xml.Serialization.XmlElementAttribute("value")]
         public string Value {
             get {
                 return this.valueField;

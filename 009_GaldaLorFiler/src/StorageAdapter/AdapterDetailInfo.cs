@@ -1,4 +1,5 @@
 namespace GaldaLor.Filer.StorageAdapter {
+    using System = global::System;
     using global::System.Xml.Serialization;
     
     
@@ -6,7 +7,7 @@ namespace GaldaLor.Filer.StorageAdapter {
     /// Detail for one adapter. The fc, parallel-scsi and sas blocks are separate nullable members.
     /// Each stays null when its element is missing, so test it before use.
     /// </summary>
-    [global::System.Xml.Serialization.XmlRootAttribute("adapter-detail-info")]
+    [System.Xml.Serialization.XmlRootAttribute("adapter-detail-info")]
     public class AdapterDetailInfo : NaSerializable {
         
         private GaldaLor.Filer.StorageAdapter.AdapterFcInfo adapterFcField;
@@ -19,7 +20,7 @@ namespace GaldaLor.Filer.StorageAdapter {
 
         private string adapterTypeField;
 
-        [global::System.Xml.Serialization.XmlElementAttribute("adapter-fc")]
+        [System.Xml.Serialization.XmlElementAttribute("adapter-fc")]
         public GaldaLor.Filer.StorageAdapter.AdapterFcInfo AdapterFc {
             get {
                 return this.adapterFcField;
@@ -29,7 +30,7 @@ namespace GaldaLor.Filer.StorageAdapter {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("adapter-name")]
+        [System.Xml.Serialization.XmlElementAttribute("adapter-name")]
         public string AdapterName {
             get {
                 return this.adapterNameField;
@@ -39,7 +40,7 @@ namespace GaldaLor.Filer.StorageAdapter {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("adapter-parallel-scsi")]
+        [System.Xml.Serialization.XmlElementAttribute("adapter-parallel-scsi")]
         public GaldaLor.Filer.StorageAdapter.AdapterParallelScsiInfo AdapterParallelScsi {
             get {
                 return this.adapterParallelScsiField;
@@ -49,7 +50,7 @@ namespace GaldaLor.Filer.StorageAdapter {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("adapter-sas")]
+        [System.Xml.Serialization.XmlElementAttribute("adapter-sas")]
         public GaldaLor.Filer.StorageAdapter.AdapterSasInfo AdapterSas {
             get {
                 return this.adapterSasField;
@@ -63,7 +64,7 @@ namespace GaldaLor.Filer.StorageAdapter {
         /// A plain string. Nothing in this class ties its value to which of the three blocks is
         /// filled.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("adapter-type")]
+        [System.Xml.Serialization.XmlElementAttribute("adapter-type")]
         public string AdapterType {
             get {
                 return this.adapterTypeField;

@@ -1,9 +1,10 @@
 namespace GaldaLor.Filer.StorageAdapter {
+    using System = global::System;
     using global::System.Xml.Serialization;
     using GaldaLor;
     
     
-    [global::System.Xml.Serialization.XmlRootAttribute("adapter-sfp-info")]
+    [System.Xml.Serialization.XmlRootAttribute("adapter-sfp-info")]
     public partial class AdapterSfpInfo : NaSerializable {
         private string PartNumberField;
         private string SerialNumberField;
@@ -14,7 +15,7 @@ namespace GaldaLor.Filer.StorageAdapter {
         /// These members are strings only, with no Specified flags. Absent elements read back as
         /// null.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("part-number")]
+        [System.Xml.Serialization.XmlElementAttribute("part-number")]
         public string PartNumber {
             get {
                 return this.PartNumberField;
@@ -24,7 +25,7 @@ namespace GaldaLor.Filer.StorageAdapter {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("serial-number")]
+        [System.Xml.Serialization.XmlElementAttribute("serial-number")]
         public string SerialNumber {
             get {
                 return this.SerialNumberField;
@@ -38,7 +39,7 @@ namespace GaldaLor.Filer.StorageAdapter {
         /// Speed capabilities arrive as a single string, not a list, so any multiple speeds stay
         /// packed in that text.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("speed-capabilities")]
+        [System.Xml.Serialization.XmlElementAttribute("speed-capabilities")]
         public string SpeedCapabilities {
             get {
                 return this.SpeedCapabilitiesField;
@@ -48,7 +49,7 @@ namespace GaldaLor.Filer.StorageAdapter {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("vendor")]
+        [System.Xml.Serialization.XmlElementAttribute("vendor")]
         public string Vendor {
             get {
                 return this.VendorField;

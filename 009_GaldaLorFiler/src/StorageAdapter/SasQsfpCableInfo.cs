@@ -1,9 +1,10 @@
 namespace GaldaLor.Filer.StorageAdapter {
+    using System = global::System;
     using global::System.Xml.Serialization;
     using GaldaLor;
     
     
-    [global::System.Xml.Serialization.XmlRootAttribute("sas-qsfp-cable-info")]
+    [System.Xml.Serialization.XmlRootAttribute("sas-qsfp-cable-info")]
     public partial class SasQsfpCableInfo : NaSerializable {
         private string AttachedSerialNumberField;
         private string CableEndIdentifierField;
@@ -17,7 +18,7 @@ namespace GaldaLor.Filer.StorageAdapter {
         /// All seven members are strings with no Specified flags. An element missing from the reply
         /// leaves its property null, and a null property is omitted when written.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("attached-serial-number")]
+        [System.Xml.Serialization.XmlElementAttribute("attached-serial-number")]
         public string AttachedSerialNumber {
             get {
                 return this.AttachedSerialNumberField;
@@ -27,7 +28,7 @@ namespace GaldaLor.Filer.StorageAdapter {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("cable-end-identifier")]
+        [System.Xml.Serialization.XmlElementAttribute("cable-end-identifier")]
         public string CableEndIdentifier {
             get {
                 return this.CableEndIdentifierField;
@@ -41,7 +42,7 @@ namespace GaldaLor.Filer.StorageAdapter {
         /// Length is kept as text, so any unit suffix survives. Sorting or comparing lengths needs
         /// parsing first.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("cable-length")]
+        [System.Xml.Serialization.XmlElementAttribute("cable-length")]
         public string CableLength {
             get {
                 return this.CableLengthField;
@@ -51,7 +52,7 @@ namespace GaldaLor.Filer.StorageAdapter {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("cable-manufacturer")]
+        [System.Xml.Serialization.XmlElementAttribute("cable-manufacturer")]
         public string CableManufacturer {
             get {
                 return this.CableManufacturerField;
@@ -61,7 +62,7 @@ namespace GaldaLor.Filer.StorageAdapter {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("cable-part-number")]
+        [System.Xml.Serialization.XmlElementAttribute("cable-part-number")]
         public string CablePartNumber {
             get {
                 return this.CablePartNumberField;
@@ -71,7 +72,7 @@ namespace GaldaLor.Filer.StorageAdapter {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("cable-serial-number")]
+        [System.Xml.Serialization.XmlElementAttribute("cable-serial-number")]
         public string CableSerialNumber {
             get {
                 return this.CableSerialNumberField;
@@ -81,7 +82,7 @@ namespace GaldaLor.Filer.StorageAdapter {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("cable-technology")]
+        [System.Xml.Serialization.XmlElementAttribute("cable-technology")]
         public string CableTechnology {
             get {
                 return this.CableTechnologyField;

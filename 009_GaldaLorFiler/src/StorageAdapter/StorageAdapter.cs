@@ -1,17 +1,18 @@
 #pragma warning disable 1591
 
 namespace GaldaLor.Filer.StorageAdapter {
+    using System = global::System;
     using global::System.Xml.Serialization;
     
     
     /// <summary>
     /// No members and not partial, so the request consists of its root element only.
     /// </summary>
-    [global::System.Xml.Serialization.XmlRootAttribute("storage-adapter-get-adapter-list")]
+    [System.Xml.Serialization.XmlRootAttribute("storage-adapter-get-adapter-list")]
     public class StorageAdapterGetAdapterList : GaldaLor.NaApi<StorageAdapterGetAdapterListResult> {
     }
     
-    [global::System.Xml.Serialization.XmlRootAttribute("results")]
+    [System.Xml.Serialization.XmlRootAttribute("results")]
     public partial class StorageAdapterGetAdapterListResult : GaldaLor.ApiResult {
         
         /// <summary>
@@ -19,8 +20,8 @@ namespace GaldaLor.Filer.StorageAdapter {
         /// </summary>
         private AdapterNameElem[] AdapterListField;
 
-        [global::System.Xml.Serialization.XmlArrayAttribute("adapter-list")]
-        [global::System.Xml.Serialization.XmlArrayItemAttribute("adapter-name-elem")]
+        [System.Xml.Serialization.XmlArrayAttribute("adapter-list")]
+        [System.Xml.Serialization.XmlArrayItemAttribute("adapter-name-elem")]
         public AdapterNameElem[] AdapterList {
             get {
                 return this.AdapterListField;

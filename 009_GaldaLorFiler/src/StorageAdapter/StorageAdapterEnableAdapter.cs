@@ -1,4 +1,5 @@
 namespace GaldaLor.Filer.StorageAdapter {
+    using System = global::System;
     using global::System.Xml.Serialization;
     
     
@@ -6,12 +7,12 @@ namespace GaldaLor.Filer.StorageAdapter {
     /// Request whose reply is read as StorageAdapterEnableAdapterResult, as set by the generic
     /// argument. A null AdapterName leaves its element out.
     /// </summary>
-    [global::System.Xml.Serialization.XmlRootAttribute("storage-adapter-enable-adapter")]
+    [System.Xml.Serialization.XmlRootAttribute("storage-adapter-enable-adapter")]
     public class StorageAdapterEnableAdapter : NaApi<StorageAdapterEnableAdapterResult> {
         
         private string adapterNameField;
 
-        [global::System.Xml.Serialization.XmlElementAttribute("adapter-name")]
+        [System.Xml.Serialization.XmlElementAttribute("adapter-name")]
         public string AdapterName {
             get {
                 return this.adapterNameField;
@@ -24,7 +25,7 @@ namespace GaldaLor.Filer.StorageAdapter {
     /// <summary>
     /// Declares no members, so only what ApiResult maps is read from the reply.
     /// </summary>
-    [global::System.Xml.Serialization.XmlRootAttribute("results")]
+    [System.Xml.Serialization.XmlRootAttribute("results")]
     public class StorageAdapterEnableAdapterResult : ApiResult {
     }
 }

@@ -1,10 +1,11 @@
 #pragma warning disable 1591
 
 namespace GaldaLor.Filer.StorageArray {
+    using System = global::System;
     using global::System.Xml.Serialization;
     
     
-    [global::System.Xml.Serialization.XmlRootAttribute("storage-array-list-info")]
+    [System.Xml.Serialization.XmlRootAttribute("storage-array-list-info")]
     public partial class StorageArrayListInfo : GaldaLor.NaApi<StorageArrayListInfoResult> {
         
         /// <summary>
@@ -12,7 +13,7 @@ namespace GaldaLor.Filer.StorageArray {
         /// </summary>
         private string ArrayNameField;
 
-        [global::System.Xml.Serialization.XmlElementAttribute("array-name")]
+        [System.Xml.Serialization.XmlElementAttribute("array-name")]
         public string ArrayName {
             get {
                 return this.ArrayNameField;
@@ -23,7 +24,7 @@ namespace GaldaLor.Filer.StorageArray {
         }
     }
     
-    [global::System.Xml.Serialization.XmlRootAttribute("results")]
+    [System.Xml.Serialization.XmlRootAttribute("results")]
     public partial class StorageArrayListInfoResult : GaldaLor.ApiResult {
         
         /// <summary>
@@ -32,8 +33,8 @@ namespace GaldaLor.Filer.StorageArray {
         /// </summary>
         private StorageArrayProfile[] ArrayProfilesField;
 
-        [global::System.Xml.Serialization.XmlArrayAttribute("array-profiles")]
-        [global::System.Xml.Serialization.XmlArrayItemAttribute("storage-array-profile")]
+        [System.Xml.Serialization.XmlArrayAttribute("array-profiles")]
+        [System.Xml.Serialization.XmlArrayItemAttribute("storage-array-profile")]
         public StorageArrayProfile[] ArrayProfiles {
             get {
                 return this.ArrayProfilesField;

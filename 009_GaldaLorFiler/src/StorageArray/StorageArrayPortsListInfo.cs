@@ -1,13 +1,14 @@
 namespace GaldaLor.Filer.StorageArray {
+    using System = global::System;
     using global::System.Xml.Serialization;
     using GaldaLor;
     
     
-    [global::System.Xml.Serialization.XmlRootAttribute("storage-array-ports-list-info")]
+    [System.Xml.Serialization.XmlRootAttribute("storage-array-ports-list-info")]
     public partial class StorageArrayPortsListInfo : NaApi<StorageArrayPortsListInfoResult> {
         private string ArrayNameField;
         
-        [global::System.Xml.Serialization.XmlElementAttribute("array-name")]
+        [System.Xml.Serialization.XmlElementAttribute("array-name")]
         public string ArrayName {
             get {
                 return this.ArrayNameField;
@@ -18,7 +19,7 @@ namespace GaldaLor.Filer.StorageArray {
         }
     }
     
-    [global::System.Xml.Serialization.XmlRootAttribute("results")]
+    [System.Xml.Serialization.XmlRootAttribute("results")]
     public partial class StorageArrayPortsListInfoResult : ApiResult {
         private StorageArrayPort[] ArrayPortsField;
         
@@ -26,8 +27,8 @@ namespace GaldaLor.Filer.StorageArray {
         /// Ports come as storage-array-port items under array-ports. Callers must handle a null
         /// array when the wrapper is missing from the reply.
         /// </summary>
-        [global::System.Xml.Serialization.XmlArrayAttribute("array-ports")]
-        [global::System.Xml.Serialization.XmlArrayItemAttribute("storage-array-port")]
+        [System.Xml.Serialization.XmlArrayAttribute("array-ports")]
+        [System.Xml.Serialization.XmlArrayItemAttribute("storage-array-port")]
         public StorageArrayPort[] ArrayPorts {
             get {
                 return this.ArrayPortsField;

@@ -1,8 +1,9 @@
 namespace GaldaLor.Filer.StorageDisk {
+    using System = global::System;
     using global::System.Xml.Serialization;
     
     
-    [global::System.Xml.Serialization.XmlRootAttribute("disk-inventory-info")]
+    [System.Xml.Serialization.XmlRootAttribute("disk-inventory-info")]
     public partial class DiskInventoryInfo : NaSerializable {
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool BytesPerSectorSpecified;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool CapacitySectorsSpecified;
@@ -95,7 +96,7 @@ namespace GaldaLor.Filer.StorageDisk {
         /// This value has Int32 range, so a reply value above 2147483647 makes deserialization
         /// throw instead of wrapping.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("bytes-per-sector")]
+        [System.Xml.Serialization.XmlElementAttribute("bytes-per-sector")]
         public int? BytesPerSector {
             get {
                 return this.bytesPerSectorField;
@@ -109,7 +110,7 @@ namespace GaldaLor.Filer.StorageDisk {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("capacity-sectors")]
+        [System.Xml.Serialization.XmlElementAttribute("capacity-sectors")]
         public decimal? CapacitySectors {
             get {
                 return this.capacitySectorsField;
@@ -122,7 +123,7 @@ namespace GaldaLor.Filer.StorageDisk {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("carrier-id")]
+        [System.Xml.Serialization.XmlElementAttribute("carrier-id")]
         public string CarrierId {
             get {
                 return this.carrierIdField;
@@ -132,7 +133,7 @@ namespace GaldaLor.Filer.StorageDisk {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("carrier-serialno")]
+        [System.Xml.Serialization.XmlElementAttribute("carrier-serialno")]
         public string CarrierSerialno {
             get {
                 return this.carrierSerialnoField;
@@ -142,7 +143,7 @@ namespace GaldaLor.Filer.StorageDisk {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("checksum-compatibility")]
+        [System.Xml.Serialization.XmlElementAttribute("checksum-compatibility")]
         public string ChecksumCompatibility {
             get {
                 return this.checksumCompatibilityField;
@@ -152,7 +153,7 @@ namespace GaldaLor.Filer.StorageDisk {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("disk-cluster-name")]
+        [System.Xml.Serialization.XmlElementAttribute("disk-cluster-name")]
         public string DiskClusterName {
             get {
                 return this.diskClusterNameField;
@@ -162,7 +163,7 @@ namespace GaldaLor.Filer.StorageDisk {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("disk-type")]
+        [System.Xml.Serialization.XmlElementAttribute("disk-type")]
         public string DiskType {
             get {
                 return this.diskTypeField;
@@ -172,7 +173,7 @@ namespace GaldaLor.Filer.StorageDisk {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("disk-uid")]
+        [System.Xml.Serialization.XmlElementAttribute("disk-uid")]
         public string DiskUid {
             get {
                 return this.diskUidField;
@@ -182,7 +183,7 @@ namespace GaldaLor.Filer.StorageDisk {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("firmware-revision")]
+        [System.Xml.Serialization.XmlElementAttribute("firmware-revision")]
         public string FirmwareRevision {
             get {
                 return this.firmwareRevisionField;
@@ -196,7 +197,7 @@ namespace GaldaLor.Filer.StorageDisk {
         /// Held as decimal like the sector counts. Any xs:decimal text is accepted, so a fractional
         /// reply value would also parse.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("grown-defect-list-count")]
+        [System.Xml.Serialization.XmlElementAttribute("grown-defect-list-count")]
         public decimal? GrownDefectListCount {
             get {
                 return this.grownDefectListCountField;
@@ -210,7 +211,7 @@ namespace GaldaLor.Filer.StorageDisk {
         /// <summary>
         /// Held as decimal. This class does not fix the unit of the interval.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("health-monitor-time-interval")]
+        [System.Xml.Serialization.XmlElementAttribute("health-monitor-time-interval")]
         public decimal? HealthMonitorTimeInterval {
             get {
                 return this.healthMonitorTimeIntervalField;
@@ -225,7 +226,7 @@ namespace GaldaLor.Filer.StorageDisk {
         /// The bool? members read xs:boolean text, which is "true", "false", "1" or "0". Any other
         /// text makes deserialization throw.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("is-dynamically-qualified")]
+        [System.Xml.Serialization.XmlElementAttribute("is-dynamically-qualified")]
         public bool? IsDynamicallyQualified {
             get {
                 return this.isDynamicallyQualifiedField;
@@ -236,7 +237,7 @@ namespace GaldaLor.Filer.StorageDisk {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("is-foreign")]
+        [System.Xml.Serialization.XmlElementAttribute("is-foreign")]
         public bool? IsForeign {
             get {
                 return this.isForeignField;
@@ -247,7 +248,7 @@ namespace GaldaLor.Filer.StorageDisk {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("is-multidisk-carrier")]
+        [System.Xml.Serialization.XmlElementAttribute("is-multidisk-carrier")]
         public bool? IsMultidiskCarrier {
             get {
                 return this.isMultidiskCarrierField;
@@ -258,7 +259,7 @@ namespace GaldaLor.Filer.StorageDisk {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("is-shared")]
+        [System.Xml.Serialization.XmlElementAttribute("is-shared")]
         public bool? IsShared {
             get {
                 return this.isSharedField;
@@ -269,7 +270,7 @@ namespace GaldaLor.Filer.StorageDisk {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("media-scrub-count")]
+        [System.Xml.Serialization.XmlElementAttribute("media-scrub-count")]
         public decimal? MediaScrubCount {
             get {
                 return this.mediaScrubCountField;
@@ -280,7 +281,7 @@ namespace GaldaLor.Filer.StorageDisk {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("media-scrub-last-done-time-interval")]
+        [System.Xml.Serialization.XmlElementAttribute("media-scrub-last-done-time-interval")]
         public decimal? MediaScrubLastDoneTimeInterval {
             get {
                 return this.mediaScrubLastDoneTimeIntervalField;
@@ -291,7 +292,7 @@ namespace GaldaLor.Filer.StorageDisk {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("model")]
+        [System.Xml.Serialization.XmlElementAttribute("model")]
         public string Model {
             get {
                 return this.modelField;
@@ -304,7 +305,7 @@ namespace GaldaLor.Filer.StorageDisk {
         /// <summary>
         /// Kept as raw text; no format is checked here.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("reservation-key")]
+        [System.Xml.Serialization.XmlElementAttribute("reservation-key")]
         public string ReservationKey {
             get {
                 return this.reservationKeyField;
@@ -314,7 +315,7 @@ namespace GaldaLor.Filer.StorageDisk {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("reservation-type")]
+        [System.Xml.Serialization.XmlElementAttribute("reservation-type")]
         public string ReservationType {
             get {
                 return this.reservationTypeField;
@@ -324,7 +325,7 @@ namespace GaldaLor.Filer.StorageDisk {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("right-size-sectors")]
+        [System.Xml.Serialization.XmlElementAttribute("right-size-sectors")]
         public decimal? RightSizeSectors {
             get {
                 return this.rightSizeSectorsField;
@@ -339,7 +340,7 @@ namespace GaldaLor.Filer.StorageDisk {
         /// This Rpm is long, while CoolingElementInfo.Rpm is int. Copying a value from here to
         /// there needs a range check above 2147483647.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("rpm")]
+        [System.Xml.Serialization.XmlElementAttribute("rpm")]
         public long? Rpm {
             get {
                 return this.rpmField;
@@ -350,7 +351,7 @@ namespace GaldaLor.Filer.StorageDisk {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("serial-number")]
+        [System.Xml.Serialization.XmlElementAttribute("serial-number")]
         public string SerialNumber {
             get {
                 return this.serialNumberField;
@@ -360,7 +361,7 @@ namespace GaldaLor.Filer.StorageDisk {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("shelf")]
+        [System.Xml.Serialization.XmlElementAttribute("shelf")]
         public string Shelf {
             get {
                 return this.shelfField;
@@ -370,7 +371,7 @@ namespace GaldaLor.Filer.StorageDisk {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("shelf-bay")]
+        [System.Xml.Serialization.XmlElementAttribute("shelf-bay")]
         public string ShelfBay {
             get {
                 return this.shelfBayField;
@@ -380,7 +381,7 @@ namespace GaldaLor.Filer.StorageDisk {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("shelf-uid")]
+        [System.Xml.Serialization.XmlElementAttribute("shelf-uid")]
         public string ShelfUid {
             get {
                 return this.shelfUidField;
@@ -390,7 +391,7 @@ namespace GaldaLor.Filer.StorageDisk {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("stack-id")]
+        [System.Xml.Serialization.XmlElementAttribute("stack-id")]
         public long? StackId {
             get {
                 return this.stackIdField;
@@ -405,7 +406,7 @@ namespace GaldaLor.Filer.StorageDisk {
         /// Nested objects stay null when their element is absent, so check them before reading
         /// their members.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("storage-sed-info")]
+        [System.Xml.Serialization.XmlElementAttribute("storage-sed-info")]
         public GaldaLor.Filer.StorageDisk.StorageSedInfo StorageSedInfo {
             get {
                 return this.storageSedInfoField;
@@ -419,7 +420,7 @@ namespace GaldaLor.Filer.StorageDisk {
         /// This type comes from GaldaLor.Filer.Disk, unlike the sibling nested types, which come from
         /// GaldaLor.Filer.StorageDisk.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("storage-ssd-info")]
+        [System.Xml.Serialization.XmlElementAttribute("storage-ssd-info")]
         public GaldaLor.Filer.Disk.StorageSsdInfo StorageSsdInfo {
             get {
                 return this.storageSsdInfoField;
@@ -429,7 +430,7 @@ namespace GaldaLor.Filer.StorageDisk {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("vendor")]
+        [System.Xml.Serialization.XmlElementAttribute("vendor")]
         public string Vendor {
             get {
                 return this.vendorField;
@@ -439,7 +440,7 @@ namespace GaldaLor.Filer.StorageDisk {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("virtual-machine-disk-info")]
+        [System.Xml.Serialization.XmlElementAttribute("virtual-machine-disk-info")]
         public GaldaLor.Filer.StorageDisk.VirtualMachineDiskInfo VirtualMachineDiskInfo {
             get {
                 return this.virtualMachineDiskInfoField;
@@ -449,7 +450,7 @@ namespace GaldaLor.Filer.StorageDisk {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("vmdisk-backing-info")]
+        [System.Xml.Serialization.XmlElementAttribute("vmdisk-backing-info")]
         public GaldaLor.Filer.StorageDisk.VmdiskBackingInfo VmdiskBackingInfo {
             get {
                 return this.vmdiskBackingInfoField;

@@ -1,8 +1,9 @@
 namespace GaldaLor.Filer.StorageDisk {
+    using System = global::System;
     using global::System.Xml.Serialization;
     
     
-    [global::System.Xml.Serialization.XmlRoot("vmdisk-backing-info")]
+    [System.Xml.Serialization.XmlRoot("vmdisk-backing-info")]
     public partial class VmdiskBackingInfo : GaldaLor.NaSerializable {
         private string VmdiskBackingDeviceIdField;
         private string VmdiskBackingDiskModelField;
@@ -15,7 +16,7 @@ namespace GaldaLor.Filer.StorageDisk {
         /// StorageInitiatorPathInfo.VmdiskDeviceId is long?. Going between the two needs an
         /// explicit parse.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElement("vmdisk-backing-device-id")]
+        [System.Xml.Serialization.XmlElement("vmdisk-backing-device-id")]
         public string VmdiskBackingDeviceId {
             get {
                 return this.VmdiskBackingDeviceIdField;
@@ -25,7 +26,7 @@ namespace GaldaLor.Filer.StorageDisk {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElement("vmdisk-backing-disk-model")]
+        [System.Xml.Serialization.XmlElement("vmdisk-backing-disk-model")]
         public string VmdiskBackingDiskModel {
             get {
                 return this.VmdiskBackingDiskModelField;
@@ -38,7 +39,7 @@ namespace GaldaLor.Filer.StorageDisk {
         /// <summary>
         /// The serial number is kept as text, so leading zeros and letters survive.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElement("vmdisk-backing-serial-number")]
+        [System.Xml.Serialization.XmlElement("vmdisk-backing-serial-number")]
         public string VmdiskBackingSerialNumber {
             get {
                 return this.VmdiskBackingSerialNumberField;
@@ -48,7 +49,7 @@ namespace GaldaLor.Filer.StorageDisk {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElement("vmdisk-backing-vendor-id")]
+        [System.Xml.Serialization.XmlElement("vmdisk-backing-vendor-id")]
         public string VmdiskBackingVendorId {
             get {
                 return this.VmdiskBackingVendorIdField;

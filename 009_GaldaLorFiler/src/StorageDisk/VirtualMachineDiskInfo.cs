@@ -1,4 +1,5 @@
 namespace GaldaLor.Filer.StorageDisk {
+    using System = global::System;
 using System;
 using global::System.IO;
 using global::System.Xml.Serialization;
@@ -11,9 +12,9 @@ public class VirtualMachineDiskInfo: NaSerializable {
     /// Backing fields for the numeric elements. Each setter also raises the matching Specified
     /// flag, which decides whether the element is written.
     /// </summary>
-    private global::System.Nullable<decimal> _vmdiskLunCapacity;
-    private global::System.Nullable<long> _vmdiskLunPartition;
-    private global::System.Nullable<decimal> _vmdiskStoreCapacity;
+    private System.Nullable<decimal> _vmdiskLunCapacity;
+    private System.Nullable<long> _vmdiskLunPartition;
+    private System.Nullable<decimal> _vmdiskStoreCapacity;
 
     /// <summary>
     /// Name of adapter device (e.g. &lt;literal&gt;lsilogic&lt;&sol;literal&gt;)
@@ -49,7 +50,7 @@ public class VirtualMachineDiskInfo: NaSerializable {
     /// Capacity in megabytes of LUN
     /// </summary>
   [XmlElement("vmdisk-lun-capacity")]
-    public global::System.Nullable<decimal> VmdiskLunCapacity {
+    public System.Nullable<decimal> VmdiskLunCapacity {
         get { return _vmdiskLunCapacity; }
         // Any assignment sets the flag, even null, and nothing here clears it. XmlSerializer
         // writes vmdisk-lun-capacity only while VmdiskLunCapacitySpecified is true.
@@ -72,7 +73,7 @@ public class VirtualMachineDiskInfo: NaSerializable {
     /// Total number of partitions as reported by VMHost
     /// </summary>
   [XmlElement("vmdisk-lun-partition")]
-    public global::System.Nullable<long> VmdiskLunPartition {
+    public System.Nullable<long> VmdiskLunPartition {
         get { return _vmdiskLunPartition; }
         // Setting a value marks vmdisk-lun-partition for output, just as with the capacity. To
         // omit it again, set VmdiskLunPartitionSpecified back to false afterwards.
@@ -91,7 +92,7 @@ public class VirtualMachineDiskInfo: NaSerializable {
     /// Capacity in megabytes of disk store
     /// </summary>
   [XmlElement("vmdisk-store-capacity")]
-    public global::System.Nullable<decimal> VmdiskStoreCapacity {
+    public System.Nullable<decimal> VmdiskStoreCapacity {
         get { return _vmdiskStoreCapacity; }
         // This capacity is in megabytes, like the LUN capacity. Assigning it, even to null, makes
         // the element count as given.

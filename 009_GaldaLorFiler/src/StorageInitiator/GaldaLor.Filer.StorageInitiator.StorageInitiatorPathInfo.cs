@@ -1,8 +1,9 @@
 namespace GaldaLor.Filer.StorageInitiator {
+    using System = global::System;
     using global::System.Xml.Serialization;
     
     
-    [global::System.Xml.Serialization.XmlRoot("storage-initiator-path-info")]
+    [System.Xml.Serialization.XmlRoot("storage-initiator-path-info")]
     public partial class StorageInitiatorPathInfo : GaldaLor.NaSerializable {
         private string ArrayNameField;
         private string DeviceTypeField;
@@ -33,7 +34,7 @@ namespace GaldaLor.Filer.StorageInitiator {
         /// decimal?, PathLinkErrors and PathQuality are long?, and only VmdiskDeviceId sets a
         /// Specified flag when assigned.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElement("array-name")]
+        [System.Xml.Serialization.XmlElement("array-name")]
         public string ArrayName {
             get {
                 return this.ArrayNameField;
@@ -43,7 +44,7 @@ namespace GaldaLor.Filer.StorageInitiator {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElement("device-type")]
+        [System.Xml.Serialization.XmlElement("device-type")]
         public string DeviceType {
             get {
                 return this.DeviceTypeField;
@@ -57,8 +58,8 @@ namespace GaldaLor.Filer.StorageInitiator {
         /// The initiator, the path and the target each have their own KB/s, IOPS and LUN-in-use
         /// figures. None of them is summed or derived from the others in this class.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElement("initiator-io-kbps")]
-        public global::System.Nullable<decimal> InitiatorIoKbps {
+        [System.Xml.Serialization.XmlElement("initiator-io-kbps")]
+        public System.Nullable<decimal> InitiatorIoKbps {
             get {
                 return this.InitiatorIoKbpsField;
             }
@@ -67,8 +68,8 @@ namespace GaldaLor.Filer.StorageInitiator {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElement("initiator-iops")]
-        public global::System.Nullable<decimal> InitiatorIops {
+        [System.Xml.Serialization.XmlElement("initiator-iops")]
+        public System.Nullable<decimal> InitiatorIops {
             get {
                 return this.InitiatorIopsField;
             }
@@ -77,8 +78,8 @@ namespace GaldaLor.Filer.StorageInitiator {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElement("initiator-lun-in-use-count")]
-        public global::System.Nullable<decimal> InitiatorLunInUseCount {
+        [System.Xml.Serialization.XmlElement("initiator-lun-in-use-count")]
+        public System.Nullable<decimal> InitiatorLunInUseCount {
             get {
                 return this.InitiatorLunInUseCountField;
             }
@@ -87,7 +88,7 @@ namespace GaldaLor.Filer.StorageInitiator {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElement("initiator-port")]
+        [System.Xml.Serialization.XmlElement("initiator-port")]
         public string InitiatorPort {
             get {
                 return this.InitiatorPortField;
@@ -100,7 +101,7 @@ namespace GaldaLor.Filer.StorageInitiator {
         /// <summary>
         /// Port speed is a string, unlike the numeric rates, and it is not parsed here.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElement("initiator-port-speed")]
+        [System.Xml.Serialization.XmlElement("initiator-port-speed")]
         public string InitiatorPortSpeed {
             get {
                 return this.InitiatorPortSpeedField;
@@ -110,7 +111,7 @@ namespace GaldaLor.Filer.StorageInitiator {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElement("initiator-side-switch-port")]
+        [System.Xml.Serialization.XmlElement("initiator-side-switch-port")]
         public string InitiatorSideSwitchPort {
             get {
                 return this.InitiatorSideSwitchPortField;
@@ -120,7 +121,7 @@ namespace GaldaLor.Filer.StorageInitiator {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElement("node")]
+        [System.Xml.Serialization.XmlElement("node")]
         public string Node {
             get {
                 return this.NodeField;
@@ -130,8 +131,8 @@ namespace GaldaLor.Filer.StorageInitiator {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElement("path-io-kbps")]
-        public global::System.Nullable<decimal> PathIoKbps {
+        [System.Xml.Serialization.XmlElement("path-io-kbps")]
+        public System.Nullable<decimal> PathIoKbps {
             get {
                 return this.PathIoKbpsField;
             }
@@ -140,8 +141,8 @@ namespace GaldaLor.Filer.StorageInitiator {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElement("path-iops")]
-        public global::System.Nullable<decimal> PathIops {
+        [System.Xml.Serialization.XmlElement("path-iops")]
+        public System.Nullable<decimal> PathIops {
             get {
                 return this.PathIopsField;
             }
@@ -154,8 +155,8 @@ namespace GaldaLor.Filer.StorageInitiator {
         /// This is long? rather than decimal?, so unlike the neighbouring rates it cannot hold a
         /// fraction or a value beyond 9,223,372,036,854,775,807.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElement("path-link-errors")]
-        public global::System.Nullable<long> PathLinkErrors {
+        [System.Xml.Serialization.XmlElement("path-link-errors")]
+        public System.Nullable<long> PathLinkErrors {
             get {
                 return this.PathLinkErrorsField;
             }
@@ -164,8 +165,8 @@ namespace GaldaLor.Filer.StorageInitiator {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElement("path-lun-in-use-count")]
-        public global::System.Nullable<decimal> PathLunInUseCount {
+        [System.Xml.Serialization.XmlElement("path-lun-in-use-count")]
+        public System.Nullable<decimal> PathLunInUseCount {
             get {
                 return this.PathLunInUseCountField;
             }
@@ -177,8 +178,8 @@ namespace GaldaLor.Filer.StorageInitiator {
         /// <summary>
         /// Also long?, kept as a raw number with no range check.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElement("path-quality")]
-        public global::System.Nullable<long> PathQuality {
+        [System.Xml.Serialization.XmlElement("path-quality")]
+        public System.Nullable<long> PathQuality {
             get {
                 return this.PathQualityField;
             }
@@ -187,8 +188,8 @@ namespace GaldaLor.Filer.StorageInitiator {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElement("target-io-kbps")]
-        public global::System.Nullable<decimal> TargetIoKbps {
+        [System.Xml.Serialization.XmlElement("target-io-kbps")]
+        public System.Nullable<decimal> TargetIoKbps {
             get {
                 return this.TargetIoKbpsField;
             }
@@ -197,8 +198,8 @@ namespace GaldaLor.Filer.StorageInitiator {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElement("target-iops")]
-        public global::System.Nullable<decimal> TargetIops {
+        [System.Xml.Serialization.XmlElement("target-iops")]
+        public System.Nullable<decimal> TargetIops {
             get {
                 return this.TargetIopsField;
             }
@@ -207,8 +208,8 @@ namespace GaldaLor.Filer.StorageInitiator {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElement("target-lun-in-use-count")]
-        public global::System.Nullable<decimal> TargetLunInUseCount {
+        [System.Xml.Serialization.XmlElement("target-lun-in-use-count")]
+        public System.Nullable<decimal> TargetLunInUseCount {
             get {
                 return this.TargetLunInUseCountField;
             }
@@ -217,7 +218,7 @@ namespace GaldaLor.Filer.StorageInitiator {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElement("target-side-switch-port")]
+        [System.Xml.Serialization.XmlElement("target-side-switch-port")]
         public string TargetSideSwitchPort {
             get {
                 return this.TargetSideSwitchPortField;
@@ -230,7 +231,7 @@ namespace GaldaLor.Filer.StorageInitiator {
         /// <summary>
         /// TargetWwpn and InitiatorPort are kept as text with no format check.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElement("target-wwpn")]
+        [System.Xml.Serialization.XmlElement("target-wwpn")]
         public string TargetWwpn {
             get {
                 return this.TargetWwpnField;
@@ -243,8 +244,8 @@ namespace GaldaLor.Filer.StorageInitiator {
         /// <summary>
         /// Tpgn is decimal?, like the rate counters. Nothing here narrows it to an integer.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElement("tpgn")]
-        public global::System.Nullable<decimal> Tpgn {
+        [System.Xml.Serialization.XmlElement("tpgn")]
+        public System.Nullable<decimal> Tpgn {
             get {
                 return this.TpgnField;
             }
@@ -257,8 +258,8 @@ namespace GaldaLor.Filer.StorageInitiator {
         /// The only setter in this class that also sets a Specified flag. Assigning null still
         /// leaves VmdiskDeviceIdSpecified true.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElement("vmdisk-device-id")]
-        public global::System.Nullable<long> VmdiskDeviceId {
+        [System.Xml.Serialization.XmlElement("vmdisk-device-id")]
+        public System.Nullable<long> VmdiskDeviceId {
             get {
                 return this.VmdiskDeviceIdField;
             }

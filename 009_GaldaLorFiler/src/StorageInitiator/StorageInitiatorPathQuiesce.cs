@@ -1,16 +1,17 @@
 namespace GaldaLor.Filer.StorageInitiator {
+    using System = global::System;
     using global::System.Xml.Serialization;
     using System;
     using GaldaLor;
     
     
-    [global::System.Xml.Serialization.XmlRootAttribute("storage-initiator-path-quiesce")]
+    [System.Xml.Serialization.XmlRootAttribute("storage-initiator-path-quiesce")]
     public partial class StorageInitiatorPathQuiesce : NaApi<StorageInitiatorPathQuiesceResult> {
         private string InitiatorField;
         private global::System.Nullable<int> LunNumberField;
         private string TargetWwpnField;
         
-        [global::System.Xml.Serialization.XmlElementAttribute("initiator")]
+        [System.Xml.Serialization.XmlElementAttribute("initiator")]
         public string Initiator {
             get {
                 return this.InitiatorField;
@@ -24,8 +25,8 @@ namespace GaldaLor.Filer.StorageInitiator {
         /// Unlike the flagged nullables elsewhere, this setter sets no Specified flag. Whether
         /// lun-number is written therefore does not depend on this assignment.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("lun-number")]
-        public global::System.Nullable<int> LunNumber {
+        [System.Xml.Serialization.XmlElementAttribute("lun-number")]
+        public System.Nullable<int> LunNumber {
             get {
                 return this.LunNumberField;
             }
@@ -37,7 +38,7 @@ namespace GaldaLor.Filer.StorageInitiator {
         /// <summary>
         /// The target WWPN is carried as text. No format check is made here.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("target-wwpn")]
+        [System.Xml.Serialization.XmlElementAttribute("target-wwpn")]
         public string TargetWwpn {
             get {
                 return this.TargetWwpnField;
@@ -48,7 +49,7 @@ namespace GaldaLor.Filer.StorageInitiator {
         }
     }
     
-    [global::System.Xml.Serialization.XmlRootAttribute("results")]
+    [System.Xml.Serialization.XmlRootAttribute("results")]
     public class StorageInitiatorPathQuiesceResult : ApiResult {
     }
 }

@@ -1,4 +1,5 @@
 namespace GaldaLor.Filer.Useradmin {
+    using System = global::System;
     using global::System.Xml.Serialization;
     using GaldaLor;
     
@@ -8,7 +9,7 @@ namespace GaldaLor.Filer.Useradmin {
     /// </para>
     /// <para>Required input: <param name="group-name"></para>
     /// </summary>
-    [global::System.Xml.Serialization.XmlRoot("useradmin-domainuser-list")]
+    [System.Xml.Serialization.XmlRoot("useradmin-domainuser-list")]
     public partial class UseradminDomainuserList : GaldaLor.NaApi<GaldaLor.Filer.Useradmin.UseradminDomainuserListResult> {
         private string GroupNameField;
         
@@ -17,7 +18,7 @@ namespace GaldaLor.Filer.Useradmin {
         /// The only input, required per the summary. The class does not validate it, so a null or
         /// empty group name is accepted as is.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElement("group-name")]
+        [System.Xml.Serialization.XmlElement("group-name")]
         public string GroupName {
             get {
                 return this.GroupNameField;
@@ -28,7 +29,7 @@ namespace GaldaLor.Filer.Useradmin {
         }
     }
     
-    [global::System.Xml.Serialization.XmlRoot("results")]
+    [System.Xml.Serialization.XmlRoot("results")]
     public partial class UseradminDomainuserListResult : GaldaLor.ApiResult {
         private string[] UserIdentifiersField;
         
@@ -37,8 +38,8 @@ namespace GaldaLor.Filer.Useradmin {
         /// Each string is the text of one &lt;sid&gt; element inside &lt;user-identifiers&gt;, and
         /// the array keeps reply order.
         /// </summary>
-        [global::System.Xml.Serialization.XmlArray("user-identifiers")]
-        [global::System.Xml.Serialization.XmlArrayItem("sid")]
+        [System.Xml.Serialization.XmlArray("user-identifiers")]
+        [System.Xml.Serialization.XmlArrayItem("sid")]
         public string[] UserIdentifiers {
             get {
                 return this.UserIdentifiersField;

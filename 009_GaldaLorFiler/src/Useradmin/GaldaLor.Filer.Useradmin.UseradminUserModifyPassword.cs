@@ -1,4 +1,5 @@
 namespace GaldaLor.Filer.Useradmin {
+    using System = global::System;
     using global::System.Xml.Serialization;
     using GaldaLor;
     
@@ -7,7 +8,7 @@ namespace GaldaLor.Filer.Useradmin {
     /// <para>Required input: <param name="user-name"></para>
     /// <para>Possible input: <param name="old-password">, <param name="new-password"></para>
     /// </summary>
-    [global::System.Xml.Serialization.XmlRoot("useradmin-user-modify-password")]
+    [System.Xml.Serialization.XmlRoot("useradmin-user-modify-password")]
     public partial class UseradminUserModifyPassword : GaldaLor.NaApi<GaldaLor.Filer.Useradmin.UseradminUserModifyPasswordResult> {
         private string NewPasswordField;
         private string OldPasswordField;
@@ -18,7 +19,7 @@ namespace GaldaLor.Filer.Useradmin {
         /// NewPassword and OldPassword are optional per the summary and are stored as plain
         /// strings. The setters keep whatever is assigned, including null or empty.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElement("new-password")]
+        [System.Xml.Serialization.XmlElement("new-password")]
         public string NewPassword {
             get {
                 return this.NewPasswordField;
@@ -28,7 +29,7 @@ namespace GaldaLor.Filer.Useradmin {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElement("old-password")]
+        [System.Xml.Serialization.XmlElement("old-password")]
         public string OldPassword {
             get {
                 return this.OldPasswordField;
@@ -41,7 +42,7 @@ namespace GaldaLor.Filer.Useradmin {
         /// <summary>
         /// The one required input. No check in this class rejects a null or empty name.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElement("user-name")]
+        [System.Xml.Serialization.XmlElement("user-name")]
         public string UserName {
             get {
                 return this.UserNameField;
@@ -52,7 +53,7 @@ namespace GaldaLor.Filer.Useradmin {
         }
     }
     
-    [global::System.Xml.Serialization.XmlRoot("results")]
+    [System.Xml.Serialization.XmlRoot("results")]
     public partial class UseradminUserModifyPasswordResult : GaldaLor.ApiResult {
     }
 }

@@ -1,11 +1,12 @@
 #pragma warning disable 1591
 
 namespace GaldaLor.Filer.Useradmin {
+    using System = global::System;
     using global::System.Xml.Serialization;
     using global::System;
     
     
-    [global::System.Xml.Serialization.XmlRootAttribute("useradmin-role-info")]
+    [System.Xml.Serialization.XmlRootAttribute("useradmin-role-info")]
     public partial class UseradminRoleInfo : GaldaLor.NaSerializable {
         
         /// <summary>
@@ -21,8 +22,8 @@ namespace GaldaLor.Filer.Useradmin {
         /// Wrapper &lt;allowed-capabilities&gt; holds one &lt;useradmin-capability-info&gt; per
         /// capability. A role without the wrapper leaves this null.
         /// </summary>
-        [global::System.Xml.Serialization.XmlArrayItemAttribute("useradmin-capability-info")]
-        [global::System.Xml.Serialization.XmlArrayAttribute("allowed-capabilities")]
+        [System.Xml.Serialization.XmlArrayItemAttribute("useradmin-capability-info")]
+        [System.Xml.Serialization.XmlArrayAttribute("allowed-capabilities")]
         public UseradminCapabilityInfo[] AllowedCapabilities {
             get {
                 return this.AllowedCapabilitiesField;
@@ -32,7 +33,7 @@ namespace GaldaLor.Filer.Useradmin {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("comment")]
+        [System.Xml.Serialization.XmlElementAttribute("comment")]
         public string Comment {
             get {
                 return this.CommentField;
@@ -42,7 +43,7 @@ namespace GaldaLor.Filer.Useradmin {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("name")]
+        [System.Xml.Serialization.XmlElementAttribute("name")]
         public string Name {
             get {
                 return this.NameField;
@@ -53,7 +54,7 @@ namespace GaldaLor.Filer.Useradmin {
         }
     }
     
-    [global::System.Xml.Serialization.XmlRootAttribute("useradmin-role-add")]
+    [System.Xml.Serialization.XmlRootAttribute("useradmin-role-add")]
     public partial class UseradminRoleAdd : GaldaLor.NaApi<UseradminRoleAddResult> {
         
         /// <summary>
@@ -62,7 +63,7 @@ namespace GaldaLor.Filer.Useradmin {
         /// </summary>
         private UseradminRoleInfo UseradminRoleField;
 
-        [global::System.Xml.Serialization.XmlElementAttribute("useradmin-role")]
+        [System.Xml.Serialization.XmlElementAttribute("useradmin-role")]
         public UseradminRoleInfo UseradminRole {
             get {
                 return this.UseradminRoleField;
@@ -76,11 +77,11 @@ namespace GaldaLor.Filer.Useradmin {
     /// <summary>
     /// Empty reply. It is not partial, so fields must be added here.
     /// </summary>
-    [global::System.Xml.Serialization.XmlRootAttribute("results")]
+    [System.Xml.Serialization.XmlRootAttribute("results")]
     public class UseradminRoleAddResult : GaldaLor.ApiResult {
     }
     
-    [global::System.Xml.Serialization.XmlRootAttribute("useradmin-group-list")]
+    [System.Xml.Serialization.XmlRootAttribute("useradmin-group-list")]
     public partial class UseradminGroupList : GaldaLor.NaApi<UseradminGroupListResult> {
         
         /// <summary>
@@ -92,7 +93,7 @@ namespace GaldaLor.Filer.Useradmin {
         
         private bool VerboseSpecified;
 
-        [global::System.Xml.Serialization.XmlElementAttribute("group-name")]
+        [System.Xml.Serialization.XmlElementAttribute("group-name")]
         public string GroupName {
             get {
                 return this.GroupNameField;
@@ -102,7 +103,7 @@ namespace GaldaLor.Filer.Useradmin {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("verbose")]
+        [System.Xml.Serialization.XmlElementAttribute("verbose")]
         public bool? Verbose {
             get {
                 return this.VerboseField;
@@ -115,7 +116,7 @@ namespace GaldaLor.Filer.Useradmin {
         }
     }
     
-    [global::System.Xml.Serialization.XmlRootAttribute("results")]
+    [System.Xml.Serialization.XmlRootAttribute("results")]
     public partial class UseradminGroupListResult : GaldaLor.ApiResult {
         
         /// <summary>
@@ -123,8 +124,8 @@ namespace GaldaLor.Filer.Useradmin {
         /// </summary>
         private UseradminGroupInfo[] UseradminGroupsField;
 
-        [global::System.Xml.Serialization.XmlArrayAttribute("useradmin-groups")]
-        [global::System.Xml.Serialization.XmlArrayItemAttribute("useradmin-group-info")]
+        [System.Xml.Serialization.XmlArrayAttribute("useradmin-groups")]
+        [System.Xml.Serialization.XmlArrayItemAttribute("useradmin-group-info")]
         public UseradminGroupInfo[] UseradminGroups {
             get {
                 return this.UseradminGroupsField;

@@ -1,9 +1,10 @@
 namespace GaldaLor.Filer.Useradmin {
+    using System = global::System;
     using global::System.Xml.Serialization;
     using GaldaLor;
     
     
-    [global::System.Xml.Serialization.XmlRootAttribute("useradmin-group-info")]
+    [System.Xml.Serialization.XmlRootAttribute("useradmin-group-info")]
     public partial class UseradminGroupInfo : NaSerializable {
         private UseradminCapabilityInfo[] AllowedCapabilitiesField;
         private string CommentField;
@@ -16,8 +17,8 @@ namespace GaldaLor.Filer.Useradmin {
         /// useradmin-capability-info items, and useradmin-roles holds useradmin-role-info items. An
         /// absent wrapper leaves the array null, not empty.
         /// </summary>
-        [global::System.Xml.Serialization.XmlArrayAttribute("allowed-capabilities")]
-        [global::System.Xml.Serialization.XmlArrayItemAttribute("useradmin-capability-info")]
+        [System.Xml.Serialization.XmlArrayAttribute("allowed-capabilities")]
+        [System.Xml.Serialization.XmlArrayItemAttribute("useradmin-capability-info")]
         public UseradminCapabilityInfo[] AllowedCapabilities {
             get {
                 return this.AllowedCapabilitiesField;
@@ -27,7 +28,7 @@ namespace GaldaLor.Filer.Useradmin {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("comment")]
+        [System.Xml.Serialization.XmlElementAttribute("comment")]
         public string Comment {
             get {
                 return this.CommentField;
@@ -37,7 +38,7 @@ namespace GaldaLor.Filer.Useradmin {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("name")]
+        [System.Xml.Serialization.XmlElementAttribute("name")]
         public string Name {
             get {
                 return this.NameField;
@@ -50,7 +51,7 @@ namespace GaldaLor.Filer.Useradmin {
         /// <summary>
         /// Rid is kept as a string, so it is passed through as text with no numeric parsing.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("rid")]
+        [System.Xml.Serialization.XmlElementAttribute("rid")]
         public string Rid {
             get {
                 return this.RidField;
@@ -60,8 +61,8 @@ namespace GaldaLor.Filer.Useradmin {
             }
         }
         
-        [global::System.Xml.Serialization.XmlArrayAttribute("useradmin-roles")]
-        [global::System.Xml.Serialization.XmlArrayItemAttribute("useradmin-role-info")]
+        [System.Xml.Serialization.XmlArrayAttribute("useradmin-roles")]
+        [System.Xml.Serialization.XmlArrayItemAttribute("useradmin-role-info")]
         public UseradminRoleInfo[] UseradminRoles {
             get {
                 return this.UseradminRolesField;

@@ -1,9 +1,10 @@
 namespace GaldaLor.Filer.Useradmin {
+    using System = global::System;
     using global::System.Xml.Serialization;
     using GaldaLor;
     
     
-    [global::System.Xml.Serialization.XmlRootAttribute("useradmin-role-modify")]
+    [System.Xml.Serialization.XmlRootAttribute("useradmin-role-modify")]
     public partial class UseradminRoleModify : NaApi<UseradminRoleModifyResult> {
         private UseradminRoleInfo UseradminRoleField;
         
@@ -11,7 +12,7 @@ namespace GaldaLor.Filer.Useradmin {
         /// The whole role record is sent as one nested useradmin-role element. A null role omits it
         /// entirely.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("useradmin-role")]
+        [System.Xml.Serialization.XmlElementAttribute("useradmin-role")]
         public UseradminRoleInfo UseradminRole {
             get {
                 return this.UseradminRoleField;
@@ -22,7 +23,7 @@ namespace GaldaLor.Filer.Useradmin {
         }
     }
     
-    [global::System.Xml.Serialization.XmlRootAttribute("results")]
+    [System.Xml.Serialization.XmlRootAttribute("results")]
     public class UseradminRoleModifyResult : ApiResult {
     }
 }

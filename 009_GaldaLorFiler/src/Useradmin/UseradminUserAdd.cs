@@ -1,9 +1,10 @@
 namespace GaldaLor.Filer.Useradmin {
+    using System = global::System;
     using global::System.Xml.Serialization;
     using GaldaLor;
     
     
-    [global::System.Xml.Serialization.XmlRootAttribute("useradmin-user-add")]
+    [System.Xml.Serialization.XmlRootAttribute("useradmin-user-add")]
     public partial class UseradminUserAdd : NaApi<UseradminUserAddResult> {
         private string PasswordField;
         private UseradminUserInfo UseradminUserField;
@@ -12,7 +13,7 @@ namespace GaldaLor.Filer.Useradmin {
         /// The password travels as its own plain-text element beside useradmin-user, not nested
         /// inside it.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("password")]
+        [System.Xml.Serialization.XmlElementAttribute("password")]
         public string Password {
             get {
                 return this.PasswordField;
@@ -22,7 +23,7 @@ namespace GaldaLor.Filer.Useradmin {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("useradmin-user")]
+        [System.Xml.Serialization.XmlElementAttribute("useradmin-user")]
         public UseradminUserInfo UseradminUser {
             get {
                 return this.UseradminUserField;
@@ -33,7 +34,7 @@ namespace GaldaLor.Filer.Useradmin {
         }
     }
     
-    [global::System.Xml.Serialization.XmlRootAttribute("results")]
+    [System.Xml.Serialization.XmlRootAttribute("results")]
     public class UseradminUserAddResult : ApiResult {
     }
 }

@@ -1,9 +1,10 @@
 namespace GaldaLor.Filer.Useradmin {
+    using System = global::System;
     using global::System.Xml.Serialization;
     using GaldaLor;
     
     
-    [global::System.Xml.Serialization.XmlRootAttribute("useradmin-user-delete")]
+    [System.Xml.Serialization.XmlRootAttribute("useradmin-user-delete")]
     public partial class UseradminUserDelete : NaApi<UseradminUserDeleteResult> {
         private string UserNameField;
         
@@ -11,7 +12,7 @@ namespace GaldaLor.Filer.Useradmin {
         /// Only user-name is sent. A null name drops the element, so the request then names no
         /// user.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("user-name")]
+        [System.Xml.Serialization.XmlElementAttribute("user-name")]
         public string UserName {
             get {
                 return this.UserNameField;
@@ -22,7 +23,7 @@ namespace GaldaLor.Filer.Useradmin {
         }
     }
     
-    [global::System.Xml.Serialization.XmlRootAttribute("results")]
+    [System.Xml.Serialization.XmlRootAttribute("results")]
     public class UseradminUserDeleteResult : ApiResult {
     }
 }

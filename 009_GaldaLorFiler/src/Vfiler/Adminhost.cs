@@ -1,9 +1,10 @@
 namespace GaldaLor.Filer.Vfiler {
+    using System = global::System;
     using global::System.Xml.Serialization;
     using GaldaLor;
     
     
-    [global::System.Xml.Serialization.XmlRootAttribute("adminhost")]
+    [System.Xml.Serialization.XmlRootAttribute("adminhost")]
     public partial class Adminhost : NaSerializable {
         private string IpaddressField;
         private string NameField;
@@ -12,7 +13,7 @@ namespace GaldaLor.Filer.Vfiler {
         /// This type derives from NaSerializable, not NaApi, so it has no result type. A null field
         /// is omitted when it is written.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("ipaddress")]
+        [System.Xml.Serialization.XmlElementAttribute("ipaddress")]
         public string Ipaddress {
             get {
                 return this.IpaddressField;
@@ -22,7 +23,7 @@ namespace GaldaLor.Filer.Vfiler {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("name")]
+        [System.Xml.Serialization.XmlElementAttribute("name")]
         public string Name {
             get {
                 return this.NameField;

@@ -1,8 +1,9 @@
 namespace GaldaLor.Filer.Vfiler {
+    using System = global::System;
     using global::System.Xml.Serialization;
     
     
-    [global::System.Xml.Serialization.XmlRoot("server-address")]
+    [System.Xml.Serialization.XmlRoot("server-address")]
     public partial class ServerAddress : GaldaLor.NaSerializable {
         private string IpaddressField;
         
@@ -10,7 +11,7 @@ namespace GaldaLor.Filer.Vfiler {
         /// <summary>
         /// Holds the address as text. No parsing into an IP address type happens here.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElement("ipaddress")]
+        [System.Xml.Serialization.XmlElement("ipaddress")]
         public string Ipaddress {
             get {
                 return this.IpaddressField;

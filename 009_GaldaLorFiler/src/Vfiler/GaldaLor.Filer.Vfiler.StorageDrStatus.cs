@@ -1,8 +1,9 @@
 namespace GaldaLor.Filer.Vfiler {
+    using System = global::System;
     using global::System.Xml.Serialization;
     
     
-    [global::System.Xml.Serialization.XmlRoot("storage-dr-status")]
+    [System.Xml.Serialization.XmlRoot("storage-dr-status")]
     public partial class StorageDrStatus : GaldaLor.NaSerializable {
         private string StatusField;
         private string StoragePathField;
@@ -12,7 +13,7 @@ namespace GaldaLor.Filer.Vfiler {
         /// Status and StoragePath are both free strings. Nothing here ties a status value to a
         /// fixed set.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElement("status")]
+        [System.Xml.Serialization.XmlElement("status")]
         public string Status {
             get {
                 return this.StatusField;
@@ -22,7 +23,7 @@ namespace GaldaLor.Filer.Vfiler {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElement("storage-path")]
+        [System.Xml.Serialization.XmlElement("storage-path")]
         public string StoragePath {
             get {
                 return this.StoragePathField;

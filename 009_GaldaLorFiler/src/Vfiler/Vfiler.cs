@@ -1,11 +1,12 @@
 #pragma warning disable 1591
 
 namespace GaldaLor.Filer.Vfiler {
+    using System = global::System;
     using global::System.Xml.Serialization;
     using global::System;
     
     
-    [global::System.Xml.Serialization.XmlRootAttribute("vfiler-remove-ipaddress")]
+    [System.Xml.Serialization.XmlRootAttribute("vfiler-remove-ipaddress")]
     public partial class VfilerRemoveIpaddress : GaldaLor.NaApi<VfilerRemoveIpaddressResult> {
         
         /// <summary>
@@ -16,7 +17,7 @@ namespace GaldaLor.Filer.Vfiler {
         
         private string VfilerField;
 
-        [global::System.Xml.Serialization.XmlElementAttribute("ipaddress")]
+        [System.Xml.Serialization.XmlElementAttribute("ipaddress")]
         public string Ipaddress {
             get {
                 return this.IpaddressField;
@@ -26,7 +27,7 @@ namespace GaldaLor.Filer.Vfiler {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("vfiler")]
+        [System.Xml.Serialization.XmlElementAttribute("vfiler")]
         public string Vfiler {
             get {
                 return this.VfilerField;
@@ -41,11 +42,11 @@ namespace GaldaLor.Filer.Vfiler {
     /// Not partial and empty, so the reply carries nothing beyond ApiResult. Any reply field must
     /// be added in this declaration.
     /// </summary>
-    [global::System.Xml.Serialization.XmlRootAttribute("results")]
+    [System.Xml.Serialization.XmlRootAttribute("results")]
     public class VfilerRemoveIpaddressResult : GaldaLor.ApiResult {
     }
     
-    [global::System.Xml.Serialization.XmlRootAttribute("vfiler-dr-configure")]
+    [System.Xml.Serialization.XmlRootAttribute("vfiler-dr-configure")]
     public partial class VfilerDrConfigure : GaldaLor.NaApi<VfilerDrConfigureResult> {
         
         /// <summary>
@@ -88,8 +89,8 @@ namespace GaldaLor.Filer.Vfiler {
         /// XML names are case-sensitive, so the upper-case "DNS" prefix must stay as written to
         /// match.
         /// </summary>
-        [global::System.Xml.Serialization.XmlArrayItemAttribute("ip-address")]
-        [global::System.Xml.Serialization.XmlArrayAttribute("DNS-server-ipaddrs")]
+        [System.Xml.Serialization.XmlArrayItemAttribute("ip-address")]
+        [System.Xml.Serialization.XmlArrayAttribute("DNS-server-ipaddrs")]
         public string[] DNSServerIpaddrs {
             get {
                 return this.DNSServerIpaddrsField;
@@ -102,8 +103,8 @@ namespace GaldaLor.Filer.Vfiler {
         /// <summary>
         /// The upper-case "NIS" prefix is likewise part of the exact element name.
         /// </summary>
-        [global::System.Xml.Serialization.XmlArrayItemAttribute("ip-address")]
-        [global::System.Xml.Serialization.XmlArrayAttribute("NIS-server-ipaddrs")]
+        [System.Xml.Serialization.XmlArrayItemAttribute("ip-address")]
+        [System.Xml.Serialization.XmlArrayAttribute("NIS-server-ipaddrs")]
         public string[] NISServerIpaddrs {
             get {
                 return this.NISServerIpaddrsField;
@@ -113,7 +114,7 @@ namespace GaldaLor.Filer.Vfiler {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("alternate-src-dst")]
+        [System.Xml.Serialization.XmlElementAttribute("alternate-src-dst")]
         public HostnamePair AlternateSrcDst {
             get {
                 return this.AlternateSrcDstField;
@@ -127,8 +128,8 @@ namespace GaldaLor.Filer.Vfiler {
         /// Entries are written as
         /// &lt;ipaddrs&gt;&lt;ipaddr-info&gt;…&lt;/ipaddr-info&gt;&lt;/ipaddrs&gt; in array order.
         /// </summary>
-        [global::System.Xml.Serialization.XmlArrayAttribute("ipaddrs")]
-        [global::System.Xml.Serialization.XmlArrayItemAttribute("ipaddr-info")]
+        [System.Xml.Serialization.XmlArrayAttribute("ipaddrs")]
+        [System.Xml.Serialization.XmlArrayItemAttribute("ipaddr-info")]
         public IpaddrInfo[] Ipaddrs {
             get {
                 return this.IpaddrsField;
@@ -138,7 +139,7 @@ namespace GaldaLor.Filer.Vfiler {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("is-synchronous")]
+        [System.Xml.Serialization.XmlElementAttribute("is-synchronous")]
         public bool? IsSynchronous {
             get {
                 return this.IsSynchronousField;
@@ -148,7 +149,7 @@ namespace GaldaLor.Filer.Vfiler {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("remote-authentication-info")]
+        [System.Xml.Serialization.XmlElementAttribute("remote-authentication-info")]
         public AuthenticationInfo RemoteAuthenticationInfo {
             get {
                 return this.RemoteAuthenticationInfoField;
@@ -158,7 +159,7 @@ namespace GaldaLor.Filer.Vfiler {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("remote-encrypted-authentication-info")]
+        [System.Xml.Serialization.XmlElementAttribute("remote-encrypted-authentication-info")]
         public EncryptedAuthenticationInfo RemoteEncryptedAuthenticationInfo {
             get {
                 return this.RemoteEncryptedAuthenticationInfoField;
@@ -168,7 +169,7 @@ namespace GaldaLor.Filer.Vfiler {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("remote-vfiler-location")]
+        [System.Xml.Serialization.XmlElementAttribute("remote-vfiler-location")]
         public VfilerLocation RemoteVfilerLocation {
             get {
                 return this.RemoteVfilerLocationField;
@@ -178,7 +179,7 @@ namespace GaldaLor.Filer.Vfiler {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("snapmirror-not-initialize")]
+        [System.Xml.Serialization.XmlElementAttribute("snapmirror-not-initialize")]
         public bool? SnapmirrorNotInitialize {
             get {
                 return this.SnapmirrorNotInitializeField;
@@ -190,7 +191,7 @@ namespace GaldaLor.Filer.Vfiler {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("use-secure-command-channel")]
+        [System.Xml.Serialization.XmlElementAttribute("use-secure-command-channel")]
         public bool? UseSecureCommandChannel {
             get {
                 return this.UseSecureCommandChannelField;
@@ -205,11 +206,11 @@ namespace GaldaLor.Filer.Vfiler {
     /// <summary>
     /// Empty reply type. It is not partial, so new reply fields go in this declaration.
     /// </summary>
-    [global::System.Xml.Serialization.XmlRootAttribute("results")]
+    [System.Xml.Serialization.XmlRootAttribute("results")]
     public class VfilerDrConfigureResult : GaldaLor.ApiResult {
     }
     
-    [global::System.Xml.Serialization.XmlRootAttribute("vfiler-dr-activate")]
+    [System.Xml.Serialization.XmlRootAttribute("vfiler-dr-activate")]
     public partial class VfilerDrActivate : GaldaLor.NaApi<VfilerDrActivateResult> {
         
         /// <summary>
@@ -217,7 +218,7 @@ namespace GaldaLor.Filer.Vfiler {
         /// </summary>
         private VfilerLocation RemoteVfilerLocationField;
 
-        [global::System.Xml.Serialization.XmlElementAttribute("remote-vfiler-location")]
+        [System.Xml.Serialization.XmlElementAttribute("remote-vfiler-location")]
         public VfilerLocation RemoteVfilerLocation {
             get {
                 return this.RemoteVfilerLocationField;
@@ -228,7 +229,7 @@ namespace GaldaLor.Filer.Vfiler {
         }
     }
     
-    [global::System.Xml.Serialization.XmlRootAttribute("results")]
+    [System.Xml.Serialization.XmlRootAttribute("results")]
     public class VfilerDrActivateResult : GaldaLor.ApiResult {
     }
 }

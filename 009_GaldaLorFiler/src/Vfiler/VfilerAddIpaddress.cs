@@ -1,9 +1,10 @@
 namespace GaldaLor.Filer.Vfiler {
+    using System = global::System;
     using global::System.Xml.Serialization;
     using GaldaLor;
     
     
-    [global::System.Xml.Serialization.XmlRootAttribute("vfiler-add-ipaddress")]
+    [System.Xml.Serialization.XmlRootAttribute("vfiler-add-ipaddress")]
     public partial class VfilerAddIpaddress : NaApi<VfilerAddIpaddressResult> {
         private string IpaddressField;
         private string VfilerField;
@@ -12,7 +13,7 @@ namespace GaldaLor.Filer.Vfiler {
         /// Both values are plain strings. This setter passes the address text through as given,
         /// with no parsing or validation.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("ipaddress")]
+        [System.Xml.Serialization.XmlElementAttribute("ipaddress")]
         public string Ipaddress {
             get {
                 return this.IpaddressField;
@@ -22,7 +23,7 @@ namespace GaldaLor.Filer.Vfiler {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("vfiler")]
+        [System.Xml.Serialization.XmlElementAttribute("vfiler")]
         public string Vfiler {
             get {
                 return this.VfilerField;
@@ -33,7 +34,7 @@ namespace GaldaLor.Filer.Vfiler {
         }
     }
     
-    [global::System.Xml.Serialization.XmlRootAttribute("results")]
+    [System.Xml.Serialization.XmlRootAttribute("results")]
     public class VfilerAddIpaddressResult : ApiResult {
     }
 }

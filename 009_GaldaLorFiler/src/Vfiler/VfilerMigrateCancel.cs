@@ -1,10 +1,11 @@
 namespace GaldaLor.Filer.Vfiler {
+    using System = global::System;
     using global::System.Xml.Serialization;
     using System;
     using GaldaLor;
     
     
-    [global::System.Xml.Serialization.XmlRootAttribute("vfiler-migrate-cancel")]
+    [System.Xml.Serialization.XmlRootAttribute("vfiler-migrate-cancel")]
     public partial class VfilerMigrateCancel : NaApi<VfilerMigrateCancelResult> {
         private global::System.Nullable<bool> ForceField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ForceSpecified;
@@ -16,8 +17,8 @@ namespace GaldaLor.Filer.Vfiler {
         /// Assigning Force sets ForceSpecified, even for false or null. So an explicit false can be
         /// told apart from never assigning it.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("force")]
-        public global::System.Nullable<bool> Force {
+        [System.Xml.Serialization.XmlElementAttribute("force")]
+        public System.Nullable<bool> Force {
             get {
                 return this.ForceField;
             }
@@ -30,7 +31,7 @@ namespace GaldaLor.Filer.Vfiler {
         /// <summary>
         /// A null location is left out of the request. No Specified flag governs this element.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("remote-vfiler-location")]
+        [System.Xml.Serialization.XmlElementAttribute("remote-vfiler-location")]
         public VfilerLocation RemoteVfilerLocation {
             get {
                 return this.RemoteVfilerLocationField;
@@ -40,8 +41,8 @@ namespace GaldaLor.Filer.Vfiler {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("use-secure-command-channel")]
-        public global::System.Nullable<bool> UseSecureCommandChannel {
+        [System.Xml.Serialization.XmlElementAttribute("use-secure-command-channel")]
+        public System.Nullable<bool> UseSecureCommandChannel {
             get {
                 return this.UseSecureCommandChannelField;
             }
@@ -52,7 +53,7 @@ namespace GaldaLor.Filer.Vfiler {
         }
     }
     
-    [global::System.Xml.Serialization.XmlRootAttribute("results")]
+    [System.Xml.Serialization.XmlRootAttribute("results")]
     public class VfilerMigrateCancelResult : ApiResult {
     }
 }

@@ -1,4 +1,5 @@
 namespace GaldaLor.Filer.Vmservices {
+    using System = global::System;
     using global::System.Xml.Serialization;
     using GaldaLor;
     
@@ -7,11 +8,11 @@ namespace GaldaLor.Filer.Vmservices {
     /// <para>Returns the VSC-configured vSphereServerIP and username.
     /// </para>
     /// </summary>
-    [global::System.Xml.Serialization.XmlRoot("vmservices-vsphere-credential-get")]
+    [System.Xml.Serialization.XmlRoot("vmservices-vsphere-credential-get")]
     public partial class VmservicesVsphereCredentialGet : GaldaLor.NaApi<GaldaLor.Filer.Vmservices.VmservicesVsphereCredentialGetResult> {
     }
     
-    [global::System.Xml.Serialization.XmlRoot("results")]
+    [System.Xml.Serialization.XmlRoot("results")]
     public partial class VmservicesVsphereCredentialGetResult : GaldaLor.ApiResult {
         private string ServerField;
         private string UsernameField;
@@ -21,7 +22,7 @@ namespace GaldaLor.Filer.Vmservices {
         /// The request carries no inputs. The reply maps only a server and a username, with no
         /// password element.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElement("server")]
+        [System.Xml.Serialization.XmlElement("server")]
         public string Server {
             get {
                 return this.ServerField;
@@ -34,7 +35,7 @@ namespace GaldaLor.Filer.Vmservices {
         /// <summary>
         /// Read as plain text from the &lt;username&gt; element of the reply.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElement("username")]
+        [System.Xml.Serialization.XmlElement("username")]
         public string Username {
             get {
                 return this.UsernameField;

@@ -1,8 +1,9 @@
 namespace GaldaLor.Filer.Volume {
+    using System = global::System;
     using global::System.Xml.Serialization;
     
     
-    [global::System.Xml.Serialization.XmlRoot("volume-info")]
+    [System.Xml.Serialization.XmlRoot("volume-info")]
     public partial class VolumeInfo : GaldaLor.NaSerializable {
         private GaldaLor.Filer.Volume.AutosizeInfo AutosizeField;
         private string BlockTypeField;
@@ -77,7 +78,7 @@ namespace GaldaLor.Filer.Volume {
         /// XmlArray attribute. Renaming a C# property leaves the XML unchanged, but editing an
         /// attribute string changes which element is read and written.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElement("autosize")]
+        [System.Xml.Serialization.XmlElement("autosize")]
         public GaldaLor.Filer.Volume.AutosizeInfo Autosize {
             get {
                 return this.AutosizeField;
@@ -87,7 +88,7 @@ namespace GaldaLor.Filer.Volume {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElement("block-type")]
+        [System.Xml.Serialization.XmlElement("block-type")]
         public string BlockType {
             get {
                 return this.BlockTypeField;
@@ -97,7 +98,7 @@ namespace GaldaLor.Filer.Volume {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElement("checksum-style")]
+        [System.Xml.Serialization.XmlElement("checksum-style")]
         public string ChecksumStyle {
             get {
                 return this.ChecksumStyleField;
@@ -111,8 +112,8 @@ namespace GaldaLor.Filer.Volume {
         /// Read from a wrapper &lt;clone-children&gt; element that holds one
         /// &lt;clone-child-info&gt; per child. The array keeps document order.
         /// </summary>
-        [global::System.Xml.Serialization.XmlArray("clone-children")]
-        [global::System.Xml.Serialization.XmlArrayItem("clone-child-info")]
+        [System.Xml.Serialization.XmlArray("clone-children")]
+        [System.Xml.Serialization.XmlArrayItem("clone-child-info")]
         public GaldaLor.Filer.Volume.CloneChildInfo[] CloneChildren {
             get {
                 return this.CloneChildrenField;
@@ -127,8 +128,8 @@ namespace GaldaLor.Filer.Volume {
         /// &lt;clone-parent-info&gt; items. Callers index into it rather than reading a single
         /// object.
         /// </summary>
-        [global::System.Xml.Serialization.XmlArray("clone-parent")]
-        [global::System.Xml.Serialization.XmlArrayItem("clone-parent-info")]
+        [System.Xml.Serialization.XmlArray("clone-parent")]
+        [System.Xml.Serialization.XmlArrayItem("clone-parent-info")]
         public GaldaLor.Filer.Volume.CloneParentInfo[] CloneParent {
             get {
                 return this.CloneParentField;
@@ -138,7 +139,7 @@ namespace GaldaLor.Filer.Volume {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElement("compression")]
+        [System.Xml.Serialization.XmlElement("compression")]
         public GaldaLor.Filer.Volume.CompressionInfo Compression {
             get {
                 return this.CompressionField;
@@ -148,7 +149,7 @@ namespace GaldaLor.Filer.Volume {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElement("containing-aggregate")]
+        [System.Xml.Serialization.XmlElement("containing-aggregate")]
         public string ContainingAggregate {
             get {
                 return this.ContainingAggregateField;
@@ -163,8 +164,8 @@ namespace GaldaLor.Filer.Volume {
         /// below are decimal?. Keep each type as it is, since switching a counter to int would cap
         /// it at 2,147,483,647.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElement("disk-count")]
-        public global::System.Nullable<int> DiskCount {
+        [System.Xml.Serialization.XmlElement("disk-count")]
+        public System.Nullable<int> DiskCount {
             get {
                 return this.DiskCountField;
             }
@@ -178,8 +179,8 @@ namespace GaldaLor.Filer.Volume {
         /// never clears the flag, so assigning null still leaves it true. FormattedExpiryDate is a
         /// separate element and is not updated from this value.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElement("expiry-date")]
-        public global::System.Nullable<decimal> ExpiryDate {
+        [System.Xml.Serialization.XmlElement("expiry-date")]
+        public System.Nullable<decimal> ExpiryDate {
             get {
                 return this.ExpiryDateField;
             }
@@ -189,8 +190,8 @@ namespace GaldaLor.Filer.Volume {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElement("files-private-used")]
-        public global::System.Nullable<decimal> FilesPrivateUsed {
+        [System.Xml.Serialization.XmlElement("files-private-used")]
+        public System.Nullable<decimal> FilesPrivateUsed {
             get {
                 return this.FilesPrivateUsedField;
             }
@@ -199,8 +200,8 @@ namespace GaldaLor.Filer.Volume {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElement("files-total")]
-        public global::System.Nullable<decimal> FilesTotal {
+        [System.Xml.Serialization.XmlElement("files-total")]
+        public System.Nullable<decimal> FilesTotal {
             get {
                 return this.FilesTotalField;
             }
@@ -209,8 +210,8 @@ namespace GaldaLor.Filer.Volume {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElement("files-used")]
-        public global::System.Nullable<decimal> FilesUsed {
+        [System.Xml.Serialization.XmlElement("files-used")]
+        public System.Nullable<decimal> FilesUsed {
             get {
                 return this.FilesUsedField;
             }
@@ -219,8 +220,8 @@ namespace GaldaLor.Filer.Volume {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElement("filesystem-size")]
-        public global::System.Nullable<decimal> FilesystemSize {
+        [System.Xml.Serialization.XmlElement("filesystem-size")]
+        public System.Nullable<decimal> FilesystemSize {
             get {
                 return this.FilesystemSizeField;
             }
@@ -233,7 +234,7 @@ namespace GaldaLor.Filer.Volume {
         /// Held independently of ExpiryDate, so setting one does not change the other. A caller
         /// that edits both has to keep them consistent itself.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElement("formatted-expiry-date")]
+        [System.Xml.Serialization.XmlElement("formatted-expiry-date")]
         public string FormattedExpiryDate {
             get {
                 return this.FormattedExpiryDateField;
@@ -243,7 +244,7 @@ namespace GaldaLor.Filer.Volume {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElement("formatted-snaplock-volume-compliance-clock")]
+        [System.Xml.Serialization.XmlElement("formatted-snaplock-volume-compliance-clock")]
         public string FormattedSnaplockVolumeComplianceClock {
             get {
                 return this.FormattedSnaplockVolumeComplianceClockField;
@@ -253,7 +254,7 @@ namespace GaldaLor.Filer.Volume {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElement("hybrid-cache-eligibility")]
+        [System.Xml.Serialization.XmlElement("hybrid-cache-eligibility")]
         public string HybridCacheEligibility {
             get {
                 return this.HybridCacheEligibilityField;
@@ -263,7 +264,7 @@ namespace GaldaLor.Filer.Volume {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElement("hybrid-cache-write-caching-ineligibility-reason")]
+        [System.Xml.Serialization.XmlElement("hybrid-cache-write-caching-ineligibility-reason")]
         public string HybridCacheWriteCachingIneligibilityReason {
             get {
                 return this.HybridCacheWriteCachingIneligibilityReasonField;
@@ -273,8 +274,8 @@ namespace GaldaLor.Filer.Volume {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElement("inodefile-private-capacity")]
-        public global::System.Nullable<decimal> InodefilePrivateCapacity {
+        [System.Xml.Serialization.XmlElement("inodefile-private-capacity")]
+        public System.Nullable<decimal> InodefilePrivateCapacity {
             get {
                 return this.InodefilePrivateCapacityField;
             }
@@ -283,8 +284,8 @@ namespace GaldaLor.Filer.Volume {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElement("inodefile-public-capacity")]
-        public global::System.Nullable<decimal> InodefilePublicCapacity {
+        [System.Xml.Serialization.XmlElement("inodefile-public-capacity")]
+        public System.Nullable<decimal> InodefilePublicCapacity {
             get {
                 return this.InodefilePublicCapacityField;
             }
@@ -293,8 +294,8 @@ namespace GaldaLor.Filer.Volume {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElement("is-checksum-enabled")]
-        public global::System.Nullable<bool> IsChecksumEnabled {
+        [System.Xml.Serialization.XmlElement("is-checksum-enabled")]
+        public System.Nullable<bool> IsChecksumEnabled {
             get {
                 return this.IsChecksumEnabledField;
             }
@@ -308,8 +309,8 @@ namespace GaldaLor.Filer.Volume {
         /// and IsWraparound do for their own flags. IsChecksumEnabled, IsInconsistent and
         /// IsSnaplock have no such flag.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElement("is-in-snapmirror-jumpahead")]
-        public global::System.Nullable<bool> IsInSnapmirrorJumpahead {
+        [System.Xml.Serialization.XmlElement("is-in-snapmirror-jumpahead")]
+        public System.Nullable<bool> IsInSnapmirrorJumpahead {
             get {
                 return this.IsInSnapmirrorJumpaheadField;
             }
@@ -323,8 +324,8 @@ namespace GaldaLor.Filer.Volume {
         /// IsInconsistent and IsInvalid are separate elements, so a reply can set either one
         /// without the other.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElement("is-inconsistent")]
-        public global::System.Nullable<bool> IsInconsistent {
+        [System.Xml.Serialization.XmlElement("is-inconsistent")]
+        public System.Nullable<bool> IsInconsistent {
             get {
                 return this.IsInconsistentField;
             }
@@ -333,8 +334,8 @@ namespace GaldaLor.Filer.Volume {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElement("is-invalid")]
-        public global::System.Nullable<bool> IsInvalid {
+        [System.Xml.Serialization.XmlElement("is-invalid")]
+        public System.Nullable<bool> IsInvalid {
             get {
                 return this.IsInvalidField;
             }
@@ -344,8 +345,8 @@ namespace GaldaLor.Filer.Volume {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElement("is-snaplock")]
-        public global::System.Nullable<bool> IsSnaplock {
+        [System.Xml.Serialization.XmlElement("is-snaplock")]
+        public System.Nullable<bool> IsSnaplock {
             get {
                 return this.IsSnaplockField;
             }
@@ -354,8 +355,8 @@ namespace GaldaLor.Filer.Volume {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElement("is-unrecoverable")]
-        public global::System.Nullable<bool> IsUnrecoverable {
+        [System.Xml.Serialization.XmlElement("is-unrecoverable")]
+        public System.Nullable<bool> IsUnrecoverable {
             get {
                 return this.IsUnrecoverableField;
             }
@@ -365,8 +366,8 @@ namespace GaldaLor.Filer.Volume {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElement("is-wraparound")]
-        public global::System.Nullable<bool> IsWraparound {
+        [System.Xml.Serialization.XmlElement("is-wraparound")]
+        public System.Nullable<bool> IsWraparound {
             get {
                 return this.IsWraparoundField;
             }
@@ -380,7 +381,7 @@ namespace GaldaLor.Filer.Volume {
         /// MirrorStatus, RaidStatus and State are free strings. No enum or value check restricts
         /// them in this class.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElement("mirror-status")]
+        [System.Xml.Serialization.XmlElement("mirror-status")]
         public string MirrorStatus {
             get {
                 return this.MirrorStatusField;
@@ -390,7 +391,7 @@ namespace GaldaLor.Filer.Volume {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElement("name")]
+        [System.Xml.Serialization.XmlElement("name")]
         public string Name {
             get {
                 return this.NameField;
@@ -400,7 +401,7 @@ namespace GaldaLor.Filer.Volume {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElement("owning-vfiler")]
+        [System.Xml.Serialization.XmlElement("owning-vfiler")]
         public string OwningVfiler {
             get {
                 return this.OwningVfilerField;
@@ -414,8 +415,8 @@ namespace GaldaLor.Filer.Volume {
         /// Setting this also sets PercentageUsedSpecified. SnapshotPercentReserved below has no
         /// such flag, even though both are int?.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElement("percentage-used")]
-        public global::System.Nullable<int> PercentageUsed {
+        [System.Xml.Serialization.XmlElement("percentage-used")]
+        public System.Nullable<int> PercentageUsed {
             get {
                 return this.PercentageUsedField;
             }
@@ -425,8 +426,8 @@ namespace GaldaLor.Filer.Volume {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElement("plex-count")]
-        public global::System.Nullable<int> PlexCount {
+        [System.Xml.Serialization.XmlElement("plex-count")]
+        public System.Nullable<int> PlexCount {
             get {
                 return this.PlexCountField;
             }
@@ -439,8 +440,8 @@ namespace GaldaLor.Filer.Volume {
         /// Items are GaldaLor.Filer.Aggr.PlexInfo, one per &lt;plex-info&gt; element. PlexCount is a
         /// separate element and is not derived from this array's length.
         /// </summary>
-        [global::System.Xml.Serialization.XmlArray("plexes")]
-        [global::System.Xml.Serialization.XmlArrayItem("plex-info")]
+        [System.Xml.Serialization.XmlArray("plexes")]
+        [System.Xml.Serialization.XmlArrayItem("plex-info")]
         public GaldaLor.Filer.Aggr.PlexInfo[] Plexes {
             get {
                 return this.PlexesField;
@@ -450,8 +451,8 @@ namespace GaldaLor.Filer.Volume {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElement("quota-init")]
-        public global::System.Nullable<int> QuotaInit {
+        [System.Xml.Serialization.XmlElement("quota-init")]
+        public System.Nullable<int> QuotaInit {
             get {
                 return this.QuotaInitField;
             }
@@ -460,8 +461,8 @@ namespace GaldaLor.Filer.Volume {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElement("raid-size")]
-        public global::System.Nullable<int> RaidSize {
+        [System.Xml.Serialization.XmlElement("raid-size")]
+        public System.Nullable<int> RaidSize {
             get {
                 return this.RaidSizeField;
             }
@@ -470,7 +471,7 @@ namespace GaldaLor.Filer.Volume {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElement("raid-status")]
+        [System.Xml.Serialization.XmlElement("raid-status")]
         public string RaidStatus {
             get {
                 return this.RaidStatusField;
@@ -480,7 +481,7 @@ namespace GaldaLor.Filer.Volume {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElement("remote-location")]
+        [System.Xml.Serialization.XmlElement("remote-location")]
         public string RemoteLocation {
             get {
                 return this.RemoteLocationField;
@@ -494,8 +495,8 @@ namespace GaldaLor.Filer.Volume {
         /// Reserve, ReserveRequired, ReserveUsed and ReserveUsedActual are four distinct elements.
         /// None of them is computed from the others here.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElement("reserve")]
-        public global::System.Nullable<decimal> Reserve {
+        [System.Xml.Serialization.XmlElement("reserve")]
+        public System.Nullable<decimal> Reserve {
             get {
                 return this.ReserveField;
             }
@@ -504,8 +505,8 @@ namespace GaldaLor.Filer.Volume {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElement("reserve-required")]
-        public global::System.Nullable<decimal> ReserveRequired {
+        [System.Xml.Serialization.XmlElement("reserve-required")]
+        public System.Nullable<decimal> ReserveRequired {
             get {
                 return this.ReserveRequiredField;
             }
@@ -514,8 +515,8 @@ namespace GaldaLor.Filer.Volume {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElement("reserve-used")]
-        public global::System.Nullable<decimal> ReserveUsed {
+        [System.Xml.Serialization.XmlElement("reserve-used")]
+        public System.Nullable<decimal> ReserveUsed {
             get {
                 return this.ReserveUsedField;
             }
@@ -524,8 +525,8 @@ namespace GaldaLor.Filer.Volume {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElement("reserve-used-actual")]
-        public global::System.Nullable<decimal> ReserveUsedActual {
+        [System.Xml.Serialization.XmlElement("reserve-used-actual")]
+        public System.Nullable<decimal> ReserveUsedActual {
             get {
                 return this.ReserveUsedActualField;
             }
@@ -538,7 +539,7 @@ namespace GaldaLor.Filer.Volume {
         /// Sis, Compression, SnapAutodelete, Transition, VmAlign and Volume64bitUpgrade are nested
         /// objects of types in this namespace. Each maps a single child element, not an array.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElement("sis")]
+        [System.Xml.Serialization.XmlElement("sis")]
         public GaldaLor.Filer.Volume.SisInfo Sis {
             get {
                 return this.SisField;
@@ -552,8 +553,8 @@ namespace GaldaLor.Filer.Volume {
         /// SizeAvailable, SizeUsed and SizeTotal are stored as read. The class does not check that
         /// used plus available equals total.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElement("size-available")]
-        public global::System.Nullable<decimal> SizeAvailable {
+        [System.Xml.Serialization.XmlElement("size-available")]
+        public System.Nullable<decimal> SizeAvailable {
             get {
                 return this.SizeAvailableField;
             }
@@ -562,8 +563,8 @@ namespace GaldaLor.Filer.Volume {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElement("size-physical-used")]
-        public global::System.Nullable<decimal> SizePhysicalUsed {
+        [System.Xml.Serialization.XmlElement("size-physical-used")]
+        public System.Nullable<decimal> SizePhysicalUsed {
             get {
                 return this.SizePhysicalUsedField;
             }
@@ -572,8 +573,8 @@ namespace GaldaLor.Filer.Volume {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElement("size-total")]
-        public global::System.Nullable<decimal> SizeTotal {
+        [System.Xml.Serialization.XmlElement("size-total")]
+        public System.Nullable<decimal> SizeTotal {
             get {
                 return this.SizeTotalField;
             }
@@ -582,8 +583,8 @@ namespace GaldaLor.Filer.Volume {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElement("size-used")]
-        public global::System.Nullable<decimal> SizeUsed {
+        [System.Xml.Serialization.XmlElement("size-used")]
+        public System.Nullable<decimal> SizeUsed {
             get {
                 return this.SizeUsedField;
             }
@@ -592,7 +593,7 @@ namespace GaldaLor.Filer.Volume {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElement("snap-autodelete")]
+        [System.Xml.Serialization.XmlElement("snap-autodelete")]
         public GaldaLor.Filer.Volume.SnapAutodeleteInfo SnapAutodelete {
             get {
                 return this.SnapAutodeleteField;
@@ -602,7 +603,7 @@ namespace GaldaLor.Filer.Volume {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElement("snaplock-type")]
+        [System.Xml.Serialization.XmlElement("snaplock-type")]
         public string SnaplockType {
             get {
                 return this.SnaplockTypeField;
@@ -617,8 +618,8 @@ namespace GaldaLor.Filer.Volume {
         /// FormattedSnaplockVolumeComplianceClock is a separate string element and is not derived
         /// from this value.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElement("snaplock-volume-compliance-clock")]
-        public global::System.Nullable<decimal> SnaplockVolumeComplianceClock {
+        [System.Xml.Serialization.XmlElement("snaplock-volume-compliance-clock")]
+        public System.Nullable<decimal> SnaplockVolumeComplianceClock {
             get {
                 return this.SnaplockVolumeComplianceClockField;
             }
@@ -632,8 +633,8 @@ namespace GaldaLor.Filer.Volume {
         /// SnapshotBlocksReserved is decimal? while SnapshotPercentReserved is int?. They are
         /// separate elements, and neither is converted into the other.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElement("snapshot-blocks-reserved")]
-        public global::System.Nullable<decimal> SnapshotBlocksReserved {
+        [System.Xml.Serialization.XmlElement("snapshot-blocks-reserved")]
+        public System.Nullable<decimal> SnapshotBlocksReserved {
             get {
                 return this.SnapshotBlocksReservedField;
             }
@@ -642,8 +643,8 @@ namespace GaldaLor.Filer.Volume {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElement("snapshot-percent-reserved")]
-        public global::System.Nullable<int> SnapshotPercentReserved {
+        [System.Xml.Serialization.XmlElement("snapshot-percent-reserved")]
+        public System.Nullable<int> SnapshotPercentReserved {
             get {
                 return this.SnapshotPercentReservedField;
             }
@@ -656,7 +657,7 @@ namespace GaldaLor.Filer.Volume {
         /// SpaceReserve, a string, and SpaceReserveEnabled, a bool?, are separate elements. Writing
         /// one leaves the other untouched.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElement("space-reserve")]
+        [System.Xml.Serialization.XmlElement("space-reserve")]
         public string SpaceReserve {
             get {
                 return this.SpaceReserveField;
@@ -669,8 +670,8 @@ namespace GaldaLor.Filer.Volume {
         /// <summary>
         /// Setting this, even to null, also sets SpaceReserveEnabledSpecified.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElement("space-reserve-enabled")]
-        public global::System.Nullable<bool> SpaceReserveEnabled {
+        [System.Xml.Serialization.XmlElement("space-reserve-enabled")]
+        public System.Nullable<bool> SpaceReserveEnabled {
             get {
                 return this.SpaceReserveEnabledField;
             }
@@ -680,7 +681,7 @@ namespace GaldaLor.Filer.Volume {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElement("state")]
+        [System.Xml.Serialization.XmlElement("state")]
         public string State {
             get {
                 return this.StateField;
@@ -690,7 +691,7 @@ namespace GaldaLor.Filer.Volume {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElement("transition")]
+        [System.Xml.Serialization.XmlElement("transition")]
         public GaldaLor.Filer.Volume.TransitionInfo Transition {
             get {
                 return this.TransitionField;
@@ -700,7 +701,7 @@ namespace GaldaLor.Filer.Volume {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElement("type")]
+        [System.Xml.Serialization.XmlElement("type")]
         public string Type {
             get {
                 return this.TypeField;
@@ -710,7 +711,7 @@ namespace GaldaLor.Filer.Volume {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElement("uuid")]
+        [System.Xml.Serialization.XmlElement("uuid")]
         public string Uuid {
             get {
                 return this.UuidField;
@@ -720,7 +721,7 @@ namespace GaldaLor.Filer.Volume {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElement("vm-align")]
+        [System.Xml.Serialization.XmlElement("vm-align")]
         public GaldaLor.Filer.Volume.VmAlignInfo VmAlign {
             get {
                 return this.VmAlignField;
@@ -730,7 +731,7 @@ namespace GaldaLor.Filer.Volume {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElement("volume-64bit-upgrade")]
+        [System.Xml.Serialization.XmlElement("volume-64bit-upgrade")]
         public GaldaLor.Filer.Volume.Volume64bitUpgradeInfo Volume64bitUpgrade {
             get {
                 return this.Volume64bitUpgradeField;

@@ -1,8 +1,9 @@
 namespace GaldaLor.Filer.Volume {
+    using System = global::System;
     using global::System.Xml.Serialization;
     
     
-    [global::System.Xml.Serialization.XmlRoot("clone-child-info")]
+    [System.Xml.Serialization.XmlRoot("clone-child-info")]
     public partial class CloneChildInfo : GaldaLor.NaSerializable {
         private string CloneChildNameField;
         
@@ -11,7 +12,7 @@ namespace GaldaLor.Filer.Volume {
         /// One entry of VolumeInfo.CloneChildren, read from &lt;clone-child-info&gt;. It holds only
         /// the child's name.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElement("clone-child-name")]
+        [System.Xml.Serialization.XmlElement("clone-child-name")]
         public string CloneChildName {
             get {
                 return this.CloneChildNameField;

@@ -1,8 +1,9 @@
 namespace GaldaLor.Filer.Volume {
+    using System = global::System;
     using global::System.Xml.Serialization;
     
     
-    [global::System.Xml.Serialization.XmlRoot("raidgroup-size-info")]
+    [System.Xml.Serialization.XmlRoot("raidgroup-size-info")]
     public partial class RaidgroupSizeInfo : GaldaLor.NaSerializable {
         private global::System.Nullable<int> DefaultSizeField;
         private string DisktypeField;
@@ -13,8 +14,8 @@ namespace GaldaLor.Filer.Volume {
         private string RaidtypeField;
         
         
-        [global::System.Xml.Serialization.XmlElement("default-size")]
-        public global::System.Nullable<int> DefaultSize {
+        [System.Xml.Serialization.XmlElement("default-size")]
+        public System.Nullable<int> DefaultSize {
             get {
                 return this.DefaultSizeField;
             }
@@ -23,7 +24,7 @@ namespace GaldaLor.Filer.Volume {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElement("disktype")]
+        [System.Xml.Serialization.XmlElement("disktype")]
         public string Disktype {
             get {
                 return this.DisktypeField;
@@ -37,7 +38,7 @@ namespace GaldaLor.Filer.Volume {
         /// This is a non-nullable decimal, unlike the other numbers here, so an absent value cannot
         /// be told apart from 0. The same holds for MinimumDiskCapacity.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElement("maximum-disk-capacity")]
+        [System.Xml.Serialization.XmlElement("maximum-disk-capacity")]
         public decimal MaximumDiskCapacity {
             get {
                 return this.MaximumDiskCapacityField;
@@ -47,8 +48,8 @@ namespace GaldaLor.Filer.Volume {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElement("maximum-size")]
-        public global::System.Nullable<int> MaximumSize {
+        [System.Xml.Serialization.XmlElement("maximum-size")]
+        public System.Nullable<int> MaximumSize {
             get {
                 return this.MaximumSizeField;
             }
@@ -57,7 +58,7 @@ namespace GaldaLor.Filer.Volume {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElement("minimum-disk-capacity")]
+        [System.Xml.Serialization.XmlElement("minimum-disk-capacity")]
         public decimal MinimumDiskCapacity {
             get {
                 return this.MinimumDiskCapacityField;
@@ -71,8 +72,8 @@ namespace GaldaLor.Filer.Volume {
         /// MinimumSize is long? while DefaultSize and MaximumSize are int?. Narrowing MinimumSize
         /// to int would reject values above 2,147,483,647.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElement("minimum-size")]
-        public global::System.Nullable<long> MinimumSize {
+        [System.Xml.Serialization.XmlElement("minimum-size")]
+        public System.Nullable<long> MinimumSize {
             get {
                 return this.MinimumSizeField;
             }
@@ -81,7 +82,7 @@ namespace GaldaLor.Filer.Volume {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElement("raidtype")]
+        [System.Xml.Serialization.XmlElement("raidtype")]
         public string Raidtype {
             get {
                 return this.RaidtypeField;

@@ -1,4 +1,5 @@
 namespace GaldaLor.Filer.Volume {
+    using System = global::System;
     using global::System.Xml.Serialization;
     using System;
     using GaldaLor;
@@ -9,7 +10,7 @@ namespace GaldaLor.Filer.Volume {
     /// <para>Required input: <param name="parent-volume">, <param name="volume"></para>
     /// <para>Possible input: <param name="parent-snapshot">, <param name="space-reserve">, <param name="volume-type">, <param name="qos-policy-group-name">, <param name="force-worm-clone"></para>
     /// </summary>
-    [global::System.Xml.Serialization.XmlRoot("volume-clone-create")]
+    [System.Xml.Serialization.XmlRoot("volume-clone-create")]
     public partial class VolumeCloneCreate : GaldaLor.NaApi<GaldaLor.Filer.Volume.VolumeCloneCreateResult> {
         private global::System.Nullable<bool> ForceWormCloneField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ForceWormCloneSpecified;
@@ -25,8 +26,8 @@ namespace GaldaLor.Filer.Volume {
         /// This is the only property in the request that also sets a Specified flag when assigned.
         /// Assigning null still leaves ForceWormCloneSpecified true.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElement("force-worm-clone")]
-        public global::System.Nullable<bool> ForceWormClone {
+        [System.Xml.Serialization.XmlElement("force-worm-clone")]
+        public System.Nullable<bool> ForceWormClone {
             get {
                 return this.ForceWormCloneField;
             }
@@ -36,7 +37,7 @@ namespace GaldaLor.Filer.Volume {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElement("parent-snapshot")]
+        [System.Xml.Serialization.XmlElement("parent-snapshot")]
         public string ParentSnapshot {
             get {
                 return this.ParentSnapshotField;
@@ -50,7 +51,7 @@ namespace GaldaLor.Filer.Volume {
         /// The summary marks this as required together with Volume. Neither setter checks for null
         /// or empty, so this class accepts missing values.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElement("parent-volume")]
+        [System.Xml.Serialization.XmlElement("parent-volume")]
         public string ParentVolume {
             get {
                 return this.ParentVolumeField;
@@ -60,7 +61,7 @@ namespace GaldaLor.Filer.Volume {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElement("qos-policy-group-name")]
+        [System.Xml.Serialization.XmlElement("qos-policy-group-name")]
         public string QosPolicyGroupName {
             get {
                 return this.QosPolicyGroupNameField;
@@ -74,7 +75,7 @@ namespace GaldaLor.Filer.Volume {
         /// SpaceReserve and VolumeType are free strings, and no allowed-value list is enforced in
         /// this class.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElement("space-reserve")]
+        [System.Xml.Serialization.XmlElement("space-reserve")]
         public string SpaceReserve {
             get {
                 return this.SpaceReserveField;
@@ -87,7 +88,7 @@ namespace GaldaLor.Filer.Volume {
         /// <summary>
         /// Required alongside ParentVolume. Nothing here checks that the two names differ.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElement("volume")]
+        [System.Xml.Serialization.XmlElement("volume")]
         public string Volume {
             get {
                 return this.VolumeField;
@@ -97,7 +98,7 @@ namespace GaldaLor.Filer.Volume {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElement("volume-type")]
+        [System.Xml.Serialization.XmlElement("volume-type")]
         public string VolumeType {
             get {
                 return this.VolumeTypeField;
@@ -108,7 +109,7 @@ namespace GaldaLor.Filer.Volume {
         }
     }
     
-    [global::System.Xml.Serialization.XmlRoot("results")]
+    [System.Xml.Serialization.XmlRoot("results")]
     public partial class VolumeCloneCreateResult : GaldaLor.ApiResult {
     }
 }

@@ -1,11 +1,12 @@
 #pragma warning disable 1591
 
 namespace GaldaLor.Filer.Volume {
+    using System = global::System;
     using global::System.Xml.Serialization;
     using global::System;
     
     
-    [global::System.Xml.Serialization.XmlRootAttribute("volume-scrub-list-info")]
+    [System.Xml.Serialization.XmlRootAttribute("volume-scrub-list-info")]
     public partial class VolumeScrubListInfo : GaldaLor.NaApi<VolumeScrubListInfoResult> {
         
         /// <summary>
@@ -22,7 +23,7 @@ namespace GaldaLor.Filer.Volume {
         
         private bool VerboseSpecified;
 
-        [global::System.Xml.Serialization.XmlElementAttribute("name")]
+        [System.Xml.Serialization.XmlElementAttribute("name")]
         public string Name {
             get {
                 return this.NameField;
@@ -32,7 +33,7 @@ namespace GaldaLor.Filer.Volume {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("verbose")]
+        [System.Xml.Serialization.XmlElementAttribute("verbose")]
         public bool? Verbose {
             get {
                 return this.VerboseField;
@@ -46,7 +47,7 @@ namespace GaldaLor.Filer.Volume {
         }
     }
     
-    [global::System.Xml.Serialization.XmlRootAttribute("results")]
+    [System.Xml.Serialization.XmlRootAttribute("results")]
     public partial class VolumeScrubListInfoResult : GaldaLor.ApiResult {
         
         /// <summary>
@@ -60,8 +61,8 @@ namespace GaldaLor.Filer.Volume {
         /// children becomes an array of length 2. Without the wrapper the property stays null, so
         /// check for null as well as for zero length.
         /// </summary>
-        [global::System.Xml.Serialization.XmlArrayItemAttribute("scrub-detail-info")]
-        [global::System.Xml.Serialization.XmlArrayAttribute("scrub-details")]
+        [System.Xml.Serialization.XmlArrayItemAttribute("scrub-detail-info")]
+        [System.Xml.Serialization.XmlArrayAttribute("scrub-details")]
         public ScrubDetailInfo[] ScrubDetails {
             get {
                 return this.ScrubDetailsField;
@@ -72,7 +73,7 @@ namespace GaldaLor.Filer.Volume {
         }
     }
     
-    [global::System.Xml.Serialization.XmlRootAttribute("volume-list-info")]
+    [System.Xml.Serialization.XmlRootAttribute("volume-list-info")]
     public partial class VolumeListInfo : GaldaLor.NaApi<VolumeListInfoResult> {
         
         /// <summary>
@@ -84,7 +85,7 @@ namespace GaldaLor.Filer.Volume {
         
         private string VolumeField;
 
-        [global::System.Xml.Serialization.XmlElementAttribute("verbose")]
+        [System.Xml.Serialization.XmlElementAttribute("verbose")]
         public bool? Verbose {
             get {
                 return this.VerboseField;
@@ -98,7 +99,7 @@ namespace GaldaLor.Filer.Volume {
         /// <summary>
         /// Left out of the request when null.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("volume")]
+        [System.Xml.Serialization.XmlElementAttribute("volume")]
         public string Volume {
             get {
                 return this.VolumeField;
@@ -109,7 +110,7 @@ namespace GaldaLor.Filer.Volume {
         }
     }
     
-    [global::System.Xml.Serialization.XmlRootAttribute("results")]
+    [System.Xml.Serialization.XmlRootAttribute("results")]
     public partial class VolumeListInfoResult : GaldaLor.ApiResult {
         
         /// <summary>
@@ -118,8 +119,8 @@ namespace GaldaLor.Filer.Volume {
         /// </summary>
         private VolumeInfo[] VolumesField;
 
-        [global::System.Xml.Serialization.XmlArrayAttribute("volumes")]
-        [global::System.Xml.Serialization.XmlArrayItemAttribute("volume-info")]
+        [System.Xml.Serialization.XmlArrayAttribute("volumes")]
+        [System.Xml.Serialization.XmlArrayItemAttribute("volume-info")]
         public VolumeInfo[] Volumes {
             get {
                 return this.VolumesField;
@@ -130,7 +131,7 @@ namespace GaldaLor.Filer.Volume {
         }
     }
 
-    [global::System.Xml.Serialization.XmlRootAttribute("volume-64bit-upgrade-check-info")]
+    [System.Xml.Serialization.XmlRootAttribute("volume-64bit-upgrade-check-info")]
     public partial class Volume64bitUpgradeCheckInfo : GaldaLor.NaSerializable {
         
         /// <summary>
@@ -169,7 +170,7 @@ namespace GaldaLor.Filer.Volume {
         
         private bool UsedSpaceSpecified;
 
-        [global::System.Xml.Serialization.XmlElementAttribute("age")]
+        [System.Xml.Serialization.XmlElementAttribute("age")]
         public decimal? Age {
             get {
                 return this.AgeField;
@@ -180,7 +181,7 @@ namespace GaldaLor.Filer.Volume {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("available-space")]
+        [System.Xml.Serialization.XmlElementAttribute("available-space")]
         public decimal? AvailableSpace {
             get {
                 return this.AvailableSpaceField;
@@ -191,7 +192,7 @@ namespace GaldaLor.Filer.Volume {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("capacity")]
+        [System.Xml.Serialization.XmlElementAttribute("capacity")]
         public int? Capacity {
             get {
                 return this.CapacityField;
@@ -202,7 +203,7 @@ namespace GaldaLor.Filer.Volume {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("grow-space")]
+        [System.Xml.Serialization.XmlElementAttribute("grow-space")]
         public decimal? GrowSpace {
             get {
                 return this.GrowSpaceField;
@@ -213,7 +214,7 @@ namespace GaldaLor.Filer.Volume {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("last-errno")]
+        [System.Xml.Serialization.XmlElementAttribute("last-errno")]
         public long? LastErrno {
             get {
                 return this.LastErrnoField;
@@ -224,7 +225,7 @@ namespace GaldaLor.Filer.Volume {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("used-space")]
+        [System.Xml.Serialization.XmlElementAttribute("used-space")]
         public decimal? UsedSpace {
             get {
                 return this.UsedSpaceField;
@@ -236,7 +237,7 @@ namespace GaldaLor.Filer.Volume {
         }
     }
     
-    [global::System.Xml.Serialization.XmlRootAttribute("sis-info")]
+    [System.Xml.Serialization.XmlRootAttribute("sis-info")]
     public partial class SisInfo : GaldaLor.NaSerializable {
         
         /// <summary>
@@ -286,7 +287,7 @@ namespace GaldaLor.Filer.Volume {
 
         private string TypeField;
 
-        [global::System.Xml.Serialization.XmlElementAttribute("compress-saved")]
+        [System.Xml.Serialization.XmlElementAttribute("compress-saved")]
         public Nullable<long> CompressSaved {
             get {
                 return this.CompressSavedField;
@@ -296,7 +297,7 @@ namespace GaldaLor.Filer.Volume {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("dedup-saved")]
+        [System.Xml.Serialization.XmlElementAttribute("dedup-saved")]
         public Nullable<long> DedupSaved {
             get {
                 return this.DedupSavedField;
@@ -306,7 +307,7 @@ namespace GaldaLor.Filer.Volume {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("last-operation-begin")]
+        [System.Xml.Serialization.XmlElementAttribute("last-operation-begin")]
         public string LastOperationBegin {
             get {
                 return this.LastOperationBeginField;
@@ -316,7 +317,7 @@ namespace GaldaLor.Filer.Volume {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("last-operation-end")]
+        [System.Xml.Serialization.XmlElementAttribute("last-operation-end")]
         public string LastOperationEnd {
             get {
                 return this.LastOperationEndField;
@@ -326,7 +327,7 @@ namespace GaldaLor.Filer.Volume {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("last-operation-error")]
+        [System.Xml.Serialization.XmlElementAttribute("last-operation-error")]
         public string LastOperationError {
             get {
                 return this.LastOperationErrorField;
@@ -336,7 +337,7 @@ namespace GaldaLor.Filer.Volume {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("last-operation-size")]
+        [System.Xml.Serialization.XmlElementAttribute("last-operation-size")]
         public Nullable<decimal> LastOperationSize {
             get {
                 return this.LastOperationSizeField;
@@ -346,7 +347,7 @@ namespace GaldaLor.Filer.Volume {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("percent-compress-saved")]
+        [System.Xml.Serialization.XmlElementAttribute("percent-compress-saved")]
         public Nullable<long> PercentCompressSaved {
             get {
                 return this.PercentCompressSavedField;
@@ -356,7 +357,7 @@ namespace GaldaLor.Filer.Volume {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("percent-dedup-saved")]
+        [System.Xml.Serialization.XmlElementAttribute("percent-dedup-saved")]
         public Nullable<long> PercentDedupSaved {
             get {
                 return this.PercentDedupSavedField;
@@ -366,7 +367,7 @@ namespace GaldaLor.Filer.Volume {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("percent-total-saved")]
+        [System.Xml.Serialization.XmlElementAttribute("percent-total-saved")]
         public Nullable<long> PercentTotalSaved {
             get {
                 return this.PercentTotalSavedField;
@@ -376,7 +377,7 @@ namespace GaldaLor.Filer.Volume {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("percentage-saved")]
+        [System.Xml.Serialization.XmlElementAttribute("percentage-saved")]
         public Nullable<int> PercentageSaved {
             get {
                 return this.PercentageSavedField;
@@ -386,7 +387,7 @@ namespace GaldaLor.Filer.Volume {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("progress")]
+        [System.Xml.Serialization.XmlElementAttribute("progress")]
         public string Progress {
             get {
                 return this.ProgressField;
@@ -396,7 +397,7 @@ namespace GaldaLor.Filer.Volume {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("schedule")]
+        [System.Xml.Serialization.XmlElementAttribute("schedule")]
         public string Schedule {
             get {
                 return this.ScheduleField;
@@ -406,7 +407,7 @@ namespace GaldaLor.Filer.Volume {
             }
         }
 
-        [global::System.Xml.Serialization.XmlElementAttribute("size-saved")]
+        [System.Xml.Serialization.XmlElementAttribute("size-saved")]
         public Nullable<decimal> SizeSaved {
             get {
                 return this.SizeSavedField;
@@ -416,7 +417,7 @@ namespace GaldaLor.Filer.Volume {
             }
         }
 
-        [global::System.Xml.Serialization.XmlElementAttribute("size-shared")]
+        [System.Xml.Serialization.XmlElementAttribute("size-shared")]
         public Nullable<decimal> SizeShared {
             get {
                 return this.SizeSharedField;
@@ -426,7 +427,7 @@ namespace GaldaLor.Filer.Volume {
             }
         }
 
-        [global::System.Xml.Serialization.XmlElementAttribute("state")]
+        [System.Xml.Serialization.XmlElementAttribute("state")]
         public string State {
             get {
                 return this.StateField;
@@ -436,7 +437,7 @@ namespace GaldaLor.Filer.Volume {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("status")]
+        [System.Xml.Serialization.XmlElementAttribute("status")]
         public string Status {
             get {
                 return this.StatusField;
@@ -446,7 +447,7 @@ namespace GaldaLor.Filer.Volume {
             }
         }
 
-        [global::System.Xml.Serialization.XmlElementAttribute("total-saved")]
+        [System.Xml.Serialization.XmlElementAttribute("total-saved")]
         public Nullable<long> TotalSaved {
             get {
                 return this.TotalSavedField;
@@ -456,7 +457,7 @@ namespace GaldaLor.Filer.Volume {
             }
         }
 
-        [global::System.Xml.Serialization.XmlElementAttribute("type")]
+        [System.Xml.Serialization.XmlElementAttribute("type")]
         public string Type {
             get {
                 return this.TypeField;
@@ -467,7 +468,7 @@ namespace GaldaLor.Filer.Volume {
         }
     }
     
-    [global::System.Xml.Serialization.XmlRootAttribute("clone-parent-info")]
+    [System.Xml.Serialization.XmlRootAttribute("clone-parent-info")]
     public partial class CloneParentInfo : GaldaLor.NaSerializable {
         
         /// <summary>
@@ -478,7 +479,7 @@ namespace GaldaLor.Filer.Volume {
         
         private string ParentVolumeNameField;
 
-        [global::System.Xml.Serialization.XmlElementAttribute("parent-snapshot-name")]
+        [System.Xml.Serialization.XmlElementAttribute("parent-snapshot-name")]
         public string ParentSnapshotName {
             get {
                 return this.ParentSnapshotNameField;
@@ -488,7 +489,7 @@ namespace GaldaLor.Filer.Volume {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("parent-volume-name")]
+        [System.Xml.Serialization.XmlElementAttribute("parent-volume-name")]
         public string ParentVolumeName {
             get {
                 return this.ParentVolumeNameField;

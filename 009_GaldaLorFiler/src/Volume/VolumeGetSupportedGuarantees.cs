@@ -1,13 +1,14 @@
 namespace GaldaLor.Filer.Volume {
+    using System = global::System;
     using global::System.Xml.Serialization;
     using GaldaLor;
     
     
-    [global::System.Xml.Serialization.XmlRootAttribute("volume-get-supported-guarantees")]
+    [System.Xml.Serialization.XmlRootAttribute("volume-get-supported-guarantees")]
     public partial class VolumeGetSupportedGuarantees : NaApi<VolumeGetSupportedGuaranteesResult> {
         private string VolumeField;
         
-        [global::System.Xml.Serialization.XmlElementAttribute("volume")]
+        [System.Xml.Serialization.XmlElementAttribute("volume")]
         public string Volume {
             get {
                 return this.VolumeField;
@@ -18,7 +19,7 @@ namespace GaldaLor.Filer.Volume {
         }
     }
     
-    [global::System.Xml.Serialization.XmlRootAttribute("results")]
+    [System.Xml.Serialization.XmlRootAttribute("results")]
     public partial class VolumeGetSupportedGuaranteesResult : ApiResult {
         private Guarantee[] GuaranteeTypesField;
         
@@ -26,8 +27,8 @@ namespace GaldaLor.Filer.Volume {
         /// Items arrive as guarantee elements inside guarantee-types. If the wrapper is absent the
         /// property stays null; if it is present but empty, the property becomes an empty array.
         /// </summary>
-        [global::System.Xml.Serialization.XmlArrayAttribute("guarantee-types")]
-        [global::System.Xml.Serialization.XmlArrayItemAttribute("guarantee")]
+        [System.Xml.Serialization.XmlArrayAttribute("guarantee-types")]
+        [System.Xml.Serialization.XmlArrayItemAttribute("guarantee")]
         public Guarantee[] GuaranteeTypes {
             get {
                 return this.GuaranteeTypesField;

@@ -1,9 +1,10 @@
 namespace GaldaLor.Filer.Volume {
+    using System = global::System;
     using global::System.Xml.Serialization;
     using GaldaLor;
     
     
-    [global::System.Xml.Serialization.XmlRootAttribute("volume-list-info-iter-end")]
+    [System.Xml.Serialization.XmlRootAttribute("volume-list-info-iter-end")]
     public partial class VolumeListInfoIterEnd : NaApi<VolumeListInfoIterEndResult> {
         private string TagField;
         
@@ -11,7 +12,7 @@ namespace GaldaLor.Filer.Volume {
         /// Tag is the only field sent. A null Tag is left out of the request rather than sent
         /// empty.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("tag")]
+        [System.Xml.Serialization.XmlElementAttribute("tag")]
         public string Tag {
             get {
                 return this.TagField;
@@ -22,7 +23,7 @@ namespace GaldaLor.Filer.Volume {
         }
     }
     
-    [global::System.Xml.Serialization.XmlRootAttribute("results")]
+    [System.Xml.Serialization.XmlRootAttribute("results")]
     public class VolumeListInfoIterEndResult : ApiResult {
     }
 }

@@ -1,9 +1,10 @@
 namespace GaldaLor.Filer.Volume {
+    using System = global::System;
     using global::System.Xml.Serialization;
     using GaldaLor;
     
     
-    [global::System.Xml.Serialization.XmlRootAttribute("volume-rename")]
+    [System.Xml.Serialization.XmlRootAttribute("volume-rename")]
     public partial class VolumeRename : NaApi<VolumeRenameResult> {
         private string NewVolumeNameField;
         private string VolumeField;
@@ -12,7 +13,7 @@ namespace GaldaLor.Filer.Volume {
         /// The current volume goes in volume and the target in new-volume-name. Swapping these two
         /// renames in the wrong direction.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("new-volume-name")]
+        [System.Xml.Serialization.XmlElementAttribute("new-volume-name")]
         public string NewVolumeName {
             get {
                 return this.NewVolumeNameField;
@@ -22,7 +23,7 @@ namespace GaldaLor.Filer.Volume {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("volume")]
+        [System.Xml.Serialization.XmlElementAttribute("volume")]
         public string Volume {
             get {
                 return this.VolumeField;
@@ -33,7 +34,7 @@ namespace GaldaLor.Filer.Volume {
         }
     }
     
-    [global::System.Xml.Serialization.XmlRootAttribute("results")]
+    [System.Xml.Serialization.XmlRootAttribute("results")]
     public class VolumeRenameResult : ApiResult {
     }
 }

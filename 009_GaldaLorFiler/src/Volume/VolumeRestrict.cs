@@ -1,10 +1,11 @@
 namespace GaldaLor.Filer.Volume {
+    using System = global::System;
     using global::System.Xml.Serialization;
     using System;
     using GaldaLor;
     
     
-    [global::System.Xml.Serialization.XmlRootAttribute("volume-restrict")]
+    [System.Xml.Serialization.XmlRootAttribute("volume-restrict")]
     public partial class VolumeRestrict : NaApi<VolumeRestrictResult> {
         private global::System.Nullable<long> CifsDelayField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool CifsDelaySpecified;
@@ -14,8 +15,8 @@ namespace GaldaLor.Filer.Volume {
         /// Assigning CifsDelay sets CifsDelaySpecified, and that flag is what marks cifs-delay for
         /// sending. Name has no such flag.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("cifs-delay")]
-        public global::System.Nullable<long> CifsDelay {
+        [System.Xml.Serialization.XmlElementAttribute("cifs-delay")]
+        public System.Nullable<long> CifsDelay {
             get {
                 return this.CifsDelayField;
             }
@@ -25,7 +26,7 @@ namespace GaldaLor.Filer.Volume {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("name")]
+        [System.Xml.Serialization.XmlElementAttribute("name")]
         public string Name {
             get {
                 return this.NameField;
@@ -36,7 +37,7 @@ namespace GaldaLor.Filer.Volume {
         }
     }
     
-    [global::System.Xml.Serialization.XmlRootAttribute("results")]
+    [System.Xml.Serialization.XmlRootAttribute("results")]
     public class VolumeRestrictResult : ApiResult {
     }
 }

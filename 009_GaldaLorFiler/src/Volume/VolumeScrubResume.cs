@@ -1,13 +1,14 @@
 namespace GaldaLor.Filer.Volume {
+    using System = global::System;
     using global::System.Xml.Serialization;
     using GaldaLor;
     
     
-    [global::System.Xml.Serialization.XmlRootAttribute("volume-scrub-resume")]
+    [System.Xml.Serialization.XmlRootAttribute("volume-scrub-resume")]
     public partial class VolumeScrubResume : NaApi<VolumeScrubResumeResult> {
         private string NameField;
         
-        [global::System.Xml.Serialization.XmlElementAttribute("name")]
+        [System.Xml.Serialization.XmlElementAttribute("name")]
         public string Name {
             get {
                 return this.NameField;
@@ -21,7 +22,7 @@ namespace GaldaLor.Filer.Volume {
     /// <summary>
     /// This class declares no members, so reply content beyond what ApiResult maps is ignored.
     /// </summary>
-    [global::System.Xml.Serialization.XmlRootAttribute("results")]
+    [System.Xml.Serialization.XmlRootAttribute("results")]
     public class VolumeScrubResumeResult : ApiResult {
     }
 }

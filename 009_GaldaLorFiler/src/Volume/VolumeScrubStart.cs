@@ -1,13 +1,14 @@
 namespace GaldaLor.Filer.Volume {
+    using System = global::System;
     using global::System.Xml.Serialization;
     using GaldaLor;
     
     
-    [global::System.Xml.Serialization.XmlRootAttribute("volume-scrub-start")]
+    [System.Xml.Serialization.XmlRootAttribute("volume-scrub-start")]
     public partial class VolumeScrubStart : NaApi<VolumeScrubStartResult> {
         private string NameField;
         
-        [global::System.Xml.Serialization.XmlElementAttribute("name")]
+        [System.Xml.Serialization.XmlElementAttribute("name")]
         public string Name {
             get {
                 return this.NameField;
@@ -22,7 +23,7 @@ namespace GaldaLor.Filer.Volume {
     /// Every response type here has the root name results. The request's NaApi type argument is
     /// what pairs this empty class with that reply.
     /// </summary>
-    [global::System.Xml.Serialization.XmlRootAttribute("results")]
+    [System.Xml.Serialization.XmlRootAttribute("results")]
     public class VolumeScrubStartResult : ApiResult {
     }
 }

@@ -1,10 +1,11 @@
 namespace GaldaLor.Filer.Cluster.Aggr {
+    using System = global::System;
     using global::System.Xml.Serialization;
     using System;
     using GaldaLor;
     
     
-    [global::System.Xml.Serialization.XmlRootAttribute("aggr-inode-attributes")]
+    [System.Xml.Serialization.XmlRootAttribute("aggr-inode-attributes")]
     public partial class AggrInodeAttributes : NaSerializable {
         private global::System.Nullable<decimal> FilesPrivateUsedField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool FilesPrivateUsedSpecified;
@@ -30,8 +31,8 @@ namespace GaldaLor.Filer.Cluster.Aggr {
         /// XmlSerializer convention that flag decides whether the element is written, so any
         /// assignment, null included, turns it on, and nothing here turns it back off.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("files-private-used")]
-        public global::System.Nullable<decimal> FilesPrivateUsed {
+        [System.Xml.Serialization.XmlElementAttribute("files-private-used")]
+        public System.Nullable<decimal> FilesPrivateUsed {
             get {
                 return this.FilesPrivateUsedField;
             }
@@ -45,8 +46,8 @@ namespace GaldaLor.Filer.Cluster.Aggr {
         /// The file counters are decimal rather than long, so a count above the long maximum of
         /// about 9.2e18 still parses instead of failing.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("files-total")]
-        public global::System.Nullable<decimal> FilesTotal {
+        [System.Xml.Serialization.XmlElementAttribute("files-total")]
+        public System.Nullable<decimal> FilesTotal {
             get {
                 return this.FilesTotalField;
             }
@@ -56,8 +57,8 @@ namespace GaldaLor.Filer.Cluster.Aggr {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("files-used")]
-        public global::System.Nullable<decimal> FilesUsed {
+        [System.Xml.Serialization.XmlElementAttribute("files-used")]
+        public System.Nullable<decimal> FilesUsed {
             get {
                 return this.FilesUsedField;
             }
@@ -67,8 +68,8 @@ namespace GaldaLor.Filer.Cluster.Aggr {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("inodefile-private-capacity")]
-        public global::System.Nullable<decimal> InodefilePrivateCapacity {
+        [System.Xml.Serialization.XmlElementAttribute("inodefile-private-capacity")]
+        public System.Nullable<decimal> InodefilePrivateCapacity {
             get {
                 return this.InodefilePrivateCapacityField;
             }
@@ -78,8 +79,8 @@ namespace GaldaLor.Filer.Cluster.Aggr {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("inodefile-public-capacity")]
-        public global::System.Nullable<decimal> InodefilePublicCapacity {
+        [System.Xml.Serialization.XmlElementAttribute("inodefile-public-capacity")]
+        public System.Nullable<decimal> InodefilePublicCapacity {
             get {
                 return this.InodefilePublicCapacityField;
             }
@@ -89,8 +90,8 @@ namespace GaldaLor.Filer.Cluster.Aggr {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("maxfiles-available")]
-        public global::System.Nullable<decimal> MaxfilesAvailable {
+        [System.Xml.Serialization.XmlElementAttribute("maxfiles-available")]
+        public System.Nullable<decimal> MaxfilesAvailable {
             get {
                 return this.MaxfilesAvailableField;
             }
@@ -100,8 +101,8 @@ namespace GaldaLor.Filer.Cluster.Aggr {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("maxfiles-possible")]
-        public global::System.Nullable<decimal> MaxfilesPossible {
+        [System.Xml.Serialization.XmlElementAttribute("maxfiles-possible")]
+        public System.Nullable<decimal> MaxfilesPossible {
             get {
                 return this.MaxfilesPossibleField;
             }
@@ -111,8 +112,8 @@ namespace GaldaLor.Filer.Cluster.Aggr {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("maxfiles-used")]
-        public global::System.Nullable<decimal> MaxfilesUsed {
+        [System.Xml.Serialization.XmlElementAttribute("maxfiles-used")]
+        public System.Nullable<decimal> MaxfilesUsed {
             get {
                 return this.MaxfilesUsedField;
             }
@@ -126,8 +127,8 @@ namespace GaldaLor.Filer.Cluster.Aggr {
         /// This is the only int member. A fractional or out-of-range value makes deserialization
         /// fail rather than being truncated.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("percent-inode-used-capacity")]
-        public global::System.Nullable<int> PercentInodeUsedCapacity {
+        [System.Xml.Serialization.XmlElementAttribute("percent-inode-used-capacity")]
+        public System.Nullable<int> PercentInodeUsedCapacity {
             get {
                 return this.PercentInodeUsedCapacityField;
             }

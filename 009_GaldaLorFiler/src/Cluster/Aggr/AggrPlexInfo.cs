@@ -1,4 +1,5 @@
 namespace GaldaLor.Filer.Cluster.Aggr {
+    using System = global::System;
     using global::System.Xml.Serialization;
     
     
@@ -41,7 +42,7 @@ namespace GaldaLor.Filer.Cluster.Aggr {
         /// The plex is operational.
         /// </summary>
         [XmlElement("plex-is-online")]
-        public global::System.Nullable<bool> PlexIsOnline {
+        public System.Nullable<bool> PlexIsOnline {
             get {
                 return this.PlexIsOnlineField;
             }
@@ -57,7 +58,7 @@ namespace GaldaLor.Filer.Cluster.Aggr {
         /// A resync of the plex is ongoing.
         /// </summary>
         [XmlElement("plex-is-resyncing")]
-        public global::System.Nullable<bool> PlexIsResyncing {
+        public System.Nullable<bool> PlexIsResyncing {
             get {
                 return this.PlexIsResyncingField;
             }
@@ -85,7 +86,7 @@ namespace GaldaLor.Filer.Cluster.Aggr {
         /// carriers, each pool serves a different failure domian (isolation zone).
         /// </summary>
         [XmlElement("plex-pool")]
-        public global::System.Nullable<int> PlexPool {
+        public System.Nullable<int> PlexPool {
             // Pool 0 is the discrete-disk case. Multi-disk carriers can report other pools, one
             // per failure domain.
             get {
@@ -101,7 +102,7 @@ namespace GaldaLor.Filer.Cluster.Aggr {
         /// Level of resync of the plex.
         /// </summary>
         [XmlElement("plex-resync-level")]
-        public global::System.Nullable<int> PlexResyncLevel {
+        public System.Nullable<int> PlexResyncLevel {
             get {
                 return this.PlexResyncLevelField;
             }
@@ -115,7 +116,7 @@ namespace GaldaLor.Filer.Cluster.Aggr {
         /// Percentage of resync of the plex.
         /// </summary>
         [XmlElement("plex-resync-percent")]
-        public global::System.Nullable<int> PlexResyncPercent {
+        public System.Nullable<int> PlexResyncPercent {
             // An integer percent, so 75 means three quarters of the resync is done.
             get {
                 return this.PlexResyncPercentField;

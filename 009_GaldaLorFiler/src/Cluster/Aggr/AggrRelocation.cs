@@ -3,6 +3,7 @@ using System.Xml.Serialization;
 using GaldaLor;
 
 namespace GaldaLor.Filer.Cluster.Aggr {
+    using System = global::System;
     /// <summary>
     /// Relocates ownership of aggregates (one or all) between the
     /// specified source node and its HA partner.  This command can also
@@ -18,25 +19,25 @@ namespace GaldaLor.Filer.Cluster.Aggr {
         /// it unassigned therefore behaves like true, and only an explicit false relocates them
         /// along with all aggregates.
         /// </summary>
-        private global::System.Nullable<bool> isNdoControllerUpgrade;
+        private System.Nullable<bool> isNdoControllerUpgrade;
         
         /// <summary>
         /// Unset sends nothing and the server applies false. When relocating from a node taken over
         /// by its partner, the destination check is enforced unless this is explicitly true.
         /// </summary>
-        private global::System.Nullable<bool> isOverrideDestinationChecks;
+        private System.Nullable<bool> isOverrideDestinationChecks;
         
         /// <summary>
         /// An explicit false has the same effect as leaving it unset, but still writes the element
         /// into the request.
         /// </summary>
-        private global::System.Nullable<bool> isOverrideVetoes;
+        private System.Nullable<bool> isOverrideVetoes;
         
         /// <summary>
         /// The default is false. Setting true only helps when the relocation would not be vetoed
         /// for version incompatibility.
         /// </summary>
-        private global::System.Nullable<bool> isRelocateToHigherVersion;
+        private System.Nullable<bool> isRelocateToHigherVersion;
         
         /// <summary>
         /// An aggregate name list.
@@ -59,7 +60,7 @@ namespace GaldaLor.Filer.Cluster.Aggr {
         /// valid when source and destination nodes are in an HA pair.
         /// </summary>
         [XmlElement("is-ndo-controller-upgrade")]
-        public global::System.Nullable<bool> IsNdoControllerUpgrade {
+        public System.Nullable<bool> IsNdoControllerUpgrade {
             get { return isNdoControllerUpgrade; }
             // Null string members need no flag: a null SourceNodeName or DestinationNodeName is
             // left out, and the server picks the local node and its partner respectively.
@@ -79,7 +80,7 @@ namespace GaldaLor.Filer.Cluster.Aggr {
         /// matching. The default behavior is "false".
         /// </summary>
         [XmlElement("is-override-destination-checks")]
-        public global::System.Nullable<bool> IsOverrideDestinationChecks {
+        public System.Nullable<bool> IsOverrideDestinationChecks {
             get { return isOverrideDestinationChecks; }
             // Assigning null still marks the element for serialization. Clear
             // IsOverrideDestinationChecksSpecified to drop it.
@@ -92,7 +93,7 @@ namespace GaldaLor.Filer.Cluster.Aggr {
         /// when relocating aggregates.  Default value is 'false'.
         /// </summary>
         [XmlElement("is-override-vetoes")]
-        public global::System.Nullable<bool> IsOverrideVetoes {
+        public System.Nullable<bool> IsOverrideVetoes {
             get { return isOverrideVetoes; }
             // Accepting vetoes also covers the destination veto when DestinationNodeName is set.
             set { isOverrideVetoes = value; IsOverrideVetoesSpecified = true; }
@@ -104,7 +105,7 @@ namespace GaldaLor.Filer.Cluster.Aggr {
         /// aggregate relocation will not be vetoed for ARL version incompatibility.
         /// </summary>
         [XmlElement("is-relocate-to-higher-version")]
-        public global::System.Nullable<bool> IsRelocateToHigherVersion {
+        public System.Nullable<bool> IsRelocateToHigherVersion {
             get { return isRelocateToHigherVersion; }
             // Same flag rule as the other relocation options: assignment sets it, and only
             // clearing the field resets it.

@@ -5,6 +5,7 @@ using System.Xml.Serialization;
 
 namespace GaldaLor.Filer.Cluster.Aggr
 {
+    using System = global::System;
     [XmlRootAttribute("aggr-snapmirror-attributes")]
     public partial class AggrSnapmirrorAttributes : NaSerializable
     {
@@ -21,7 +22,7 @@ namespace GaldaLor.Filer.Cluster.Aggr
         /// A null count means the element was absent. It is distinct from 0 destinations.
         /// </summary>
         [XmlElementAttribute("dp-snapmirror-destinations")]
-        public global::System.Nullable<int> DpSnapmirrorDestinations {
+        public System.Nullable<int> DpSnapmirrorDestinations {
             get { return DpSnapmirrorDestinationsField; }
             set { DpSnapmirrorDestinationsField = value; DpSnapmirrorDestinationsSpecified = true; }
         }
@@ -30,13 +31,13 @@ namespace GaldaLor.Filer.Cluster.Aggr
         /// Assigning any value, null included, marks the element to be written.
         /// </summary>
         [XmlElementAttribute("ls-snapmirror-destinations")]
-        public global::System.Nullable<int> LsSnapmirrorDestinations {
+        public System.Nullable<int> LsSnapmirrorDestinations {
             get { return LsSnapmirrorDestinationsField; }
             set { LsSnapmirrorDestinationsField = value; LsSnapmirrorDestinationsSpecified = true; }
         }
         
         [XmlElementAttribute("mv-snapmirror-destinations")]
-        public global::System.Nullable<int> MvSnapmirrorDestinations {
+        public System.Nullable<int> MvSnapmirrorDestinations {
             get { return MvSnapmirrorDestinationsField; }
             set { MvSnapmirrorDestinationsField = value; MvSnapmirrorDestinationsSpecified = true; }
         }

@@ -5,6 +5,7 @@ using System.Xml.Serialization;
 
 namespace GaldaLor.Filer.Cluster.Aggr
 {
+    using System = global::System;
     [XmlRootAttribute("aggr-space-attributes")]
     public partial class AggrSpaceAttributes : NaSerializable
     {
@@ -37,13 +38,13 @@ namespace GaldaLor.Filer.Cluster.Aggr
         /// Sizes are decimal, so whole numbers beyond long.MaxValue deserialize without loss.
         /// </summary>
         [XmlElementAttribute("aggregate-metadata")]
-        public global::System.Nullable<decimal> AggregateMetadata {
+        public System.Nullable<decimal> AggregateMetadata {
             get { return AggregateMetadataField; }
             set { AggregateMetadataField = value; AggregateMetadataSpecified = true; }
         }
         
         [XmlElementAttribute("hybrid-cache-size-total")]
-        public global::System.Nullable<decimal> HybridCacheSizeTotal {
+        public System.Nullable<decimal> HybridCacheSizeTotal {
             get { return HybridCacheSizeTotalField; }
             set { HybridCacheSizeTotalField = value; HybridCacheSizeTotalSpecified = true; }
         }
@@ -54,19 +55,19 @@ namespace GaldaLor.Filer.Cluster.Aggr
         /// its element carries.
         /// </summary>
         [XmlElementAttribute("percent-used-capacity")]
-        public global::System.Nullable<int> PercentUsedCapacity {
+        public System.Nullable<int> PercentUsedCapacity {
             get { return PercentUsedCapacityField; }
             set { PercentUsedCapacityField = value; PercentUsedCapacitySpecified = true; }
         }
         
         [XmlElementAttribute("physical-used")]
-        public global::System.Nullable<decimal> PhysicalUsed {
+        public System.Nullable<decimal> PhysicalUsed {
             get { return PhysicalUsedField; }
             set { PhysicalUsedField = value; PhysicalUsedSpecified = true; }
         }
         
         [XmlElementAttribute("physical-used-percent")]
-        public global::System.Nullable<decimal> PhysicalUsedPercent {
+        public System.Nullable<decimal> PhysicalUsedPercent {
             get { return PhysicalUsedPercentField; }
             set { PhysicalUsedPercentField = value; PhysicalUsedPercentSpecified = true; }
         }
@@ -76,13 +77,13 @@ namespace GaldaLor.Filer.Cluster.Aggr
         /// plus available equals total is computed or checked here.
         /// </summary>
         [XmlElementAttribute("size-available")]
-        public global::System.Nullable<decimal> SizeAvailable {
+        public System.Nullable<decimal> SizeAvailable {
             get { return SizeAvailableField; }
             set { SizeAvailableField = value; SizeAvailableSpecified = true; }
         }
         
         [XmlElementAttribute("size-total")]
-        public global::System.Nullable<decimal> SizeTotal {
+        public System.Nullable<decimal> SizeTotal {
             get { return SizeTotalField; }
             set { SizeTotalField = value; SizeTotalSpecified = true; }
         }
@@ -92,19 +93,19 @@ namespace GaldaLor.Filer.Cluster.Aggr
         /// written.
         /// </summary>
         [XmlElementAttribute("size-used")]
-        public global::System.Nullable<decimal> SizeUsed {
+        public System.Nullable<decimal> SizeUsed {
             get { return SizeUsedField; }
             set { SizeUsedField = value; SizeUsedSpecified = true; }
         }
         
         [XmlElementAttribute("total-reserved-space")]
-        public global::System.Nullable<decimal> TotalReservedSpace {
+        public System.Nullable<decimal> TotalReservedSpace {
             get { return TotalReservedSpaceField; }
             set { TotalReservedSpaceField = value; TotalReservedSpaceSpecified = true; }
         }
         
         [XmlElementAttribute("used-including-snapshot-reserve")]
-        public global::System.Nullable<decimal> UsedIncludingSnapshotReserve {
+        public System.Nullable<decimal> UsedIncludingSnapshotReserve {
             get { return UsedIncludingSnapshotReserveField; }
             set { UsedIncludingSnapshotReserveField = value; UsedIncludingSnapshotReserveSpecified = true; }
         }
@@ -113,7 +114,7 @@ namespace GaldaLor.Filer.Cluster.Aggr
         /// Null means volume-footprints was absent, which is not the same as zero.
         /// </summary>
         [XmlElementAttribute("volume-footprints")]
-        public global::System.Nullable<decimal> VolumeFootprints {
+        public System.Nullable<decimal> VolumeFootprints {
             get { return VolumeFootprintsField; }
             set { VolumeFootprintsField = value; VolumeFootprintsSpecified = true; }
         }

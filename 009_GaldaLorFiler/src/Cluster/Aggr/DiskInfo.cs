@@ -1,4 +1,5 @@
 namespace GaldaLor.Filer.Cluster.Aggr {
+    using System = global::System;
     using global::System.Xml.Serialization;
     
     
@@ -31,7 +32,7 @@ namespace GaldaLor.Filer.Cluster.Aggr {
         /// Volume block number at which reconstruction of this disk should end. Optional.
         /// </summary>
         [XmlElement("vbn-end")]
-        public global::System.Nullable<decimal> VbnEnd {
+        public System.Nullable<decimal> VbnEnd {
             // Both bounds are optional and are marked specified only once assigned. A DiskInfo
             // with just a name sends neither.
             get {
@@ -47,7 +48,7 @@ namespace GaldaLor.Filer.Cluster.Aggr {
         /// Volume block number at which reconstruction of this disk should start. Optional.
         /// </summary>
         [XmlElement("vbn-start")]
-        public global::System.Nullable<decimal> VbnStart {
+        public System.Nullable<decimal> VbnStart {
             get {
                 return this.VbnStartField;
             }

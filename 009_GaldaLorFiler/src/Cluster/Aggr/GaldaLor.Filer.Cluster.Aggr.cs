@@ -3,9 +3,10 @@ using System.Xml.Serialization;
 
 namespace GaldaLor.Filer.Cluster.Aggr
 {
+    using System = global::System;
     // aggr-relocation-info
     // Aggregate Relocation Status
-    [global::System.Xml.Serialization.XmlRootAttribute("aggr-relocation-info")]
+    [System.Xml.Serialization.XmlRootAttribute("aggr-relocation-info")]
     public partial class AggrRelocationInfo : global::GaldaLor.NaSerializable {
         private string AggregateField;
         private string DestinationField;
@@ -15,7 +16,7 @@ namespace GaldaLor.Filer.Cluster.Aggr
         /// All relocation fields are plain strings. The status text is stored as received, with no
         /// set of values checked.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("aggregate")]
+        [System.Xml.Serialization.XmlElementAttribute("aggregate")]
         public string Aggregate {
             get {
                 return this.AggregateField;
@@ -25,7 +26,7 @@ namespace GaldaLor.Filer.Cluster.Aggr
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("destination")]
+        [System.Xml.Serialization.XmlElementAttribute("destination")]
         public string Destination {
             get {
                 return this.DestinationField;
@@ -35,7 +36,7 @@ namespace GaldaLor.Filer.Cluster.Aggr
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("relocation-status")]
+        [System.Xml.Serialization.XmlElementAttribute("relocation-status")]
         public string RelocationStatus {
             get {
                 return this.RelocationStatusField;
@@ -45,7 +46,7 @@ namespace GaldaLor.Filer.Cluster.Aggr
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("source-node")]
+        [System.Xml.Serialization.XmlElementAttribute("source-node")]
         public string SourceNode {
             get {
                 return this.SourceNodeField;
@@ -57,7 +58,7 @@ namespace GaldaLor.Filer.Cluster.Aggr
     }
 
     // aggr-raidgroup-entity-info
-    [global::System.Xml.Serialization.XmlRootAttribute("aggr-raidgroup-entity-info")]
+    [System.Xml.Serialization.XmlRootAttribute("aggr-raidgroup-entity-info")]
     public partial class AggrRaidgroupEntityInfo : global::GaldaLor.NaSerializable {
         private Nullable<bool> IsRgRecomputingParityField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsRgRecomputingParitySpecified;
@@ -79,7 +80,7 @@ namespace GaldaLor.Filer.Cluster.Aggr
         /// The booleans and percentages here flag themselves as supplied when assigned. The string
         /// members rely on null alone to be left out.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("is-rg-recomputing-parity")]
+        [System.Xml.Serialization.XmlElementAttribute("is-rg-recomputing-parity")]
         public Nullable<bool> IsRgRecomputingParity {
             get {
                 return this.IsRgRecomputingParityField;
@@ -90,7 +91,7 @@ namespace GaldaLor.Filer.Cluster.Aggr
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("is-rg-reconstructing")]
+        [System.Xml.Serialization.XmlElementAttribute("is-rg-reconstructing")]
         public Nullable<bool> IsRgReconstructing {
             get {
                 return this.IsRgReconstructingField;
@@ -101,7 +102,7 @@ namespace GaldaLor.Filer.Cluster.Aggr
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("is-scrub-active")]
+        [System.Xml.Serialization.XmlElementAttribute("is-scrub-active")]
         public Nullable<bool> IsScrubActive {
             get {
                 return this.IsScrubActiveField;
@@ -112,7 +113,7 @@ namespace GaldaLor.Filer.Cluster.Aggr
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("raidgroup")]
+        [System.Xml.Serialization.XmlElementAttribute("raidgroup")]
         public string Raidgroup {
             get {
                 return this.RaidgroupField;
@@ -122,7 +123,7 @@ namespace GaldaLor.Filer.Cluster.Aggr
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("rg-cksumstyle")]
+        [System.Xml.Serialization.XmlElementAttribute("rg-cksumstyle")]
         public string RgCksumstyle {
             get {
                 return this.RgCksumstyleField;
@@ -132,7 +133,7 @@ namespace GaldaLor.Filer.Cluster.Aggr
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("rg-raidtype")]
+        [System.Xml.Serialization.XmlElementAttribute("rg-raidtype")]
         public string RgRaidtype {
             get {
                 return this.RgRaidtypeField;
@@ -146,7 +147,7 @@ namespace GaldaLor.Filer.Cluster.Aggr
         /// A percentage as received. Nothing here limits it to a range or links it to
         /// IsRgReconstructing.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("rg-recons-percent")]
+        [System.Xml.Serialization.XmlElementAttribute("rg-recons-percent")]
         public Nullable<int> RgReconsPercent {
             get {
                 return this.RgReconsPercentField;
@@ -160,7 +161,7 @@ namespace GaldaLor.Filer.Cluster.Aggr
         /// <summary>
         /// Stored independently of IsRgRecomputingParity. Both can be set in any combination.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("rg-reparity-percent")]
+        [System.Xml.Serialization.XmlElementAttribute("rg-reparity-percent")]
         public Nullable<int> RgReparityPercent {
             get {
                 return this.RgReparityPercentField;
@@ -171,7 +172,7 @@ namespace GaldaLor.Filer.Cluster.Aggr
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("rg-status")]
+        [System.Xml.Serialization.XmlElementAttribute("rg-status")]
         public string RgStatus {
             get {
                 return this.RgStatusField;
@@ -184,7 +185,7 @@ namespace GaldaLor.Filer.Cluster.Aggr
         /// <summary>
         /// Stored independently of IsScrubActive, with no range check.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("scrub-percent-complete")]
+        [System.Xml.Serialization.XmlElementAttribute("scrub-percent-complete")]
         public Nullable<int> ScrubPercentComplete {
             get {
                 return this.ScrubPercentCompleteField;
@@ -197,7 +198,7 @@ namespace GaldaLor.Filer.Cluster.Aggr
     }
 
     // aggr-offline
-    [global::System.Xml.Serialization.XmlRootAttribute("aggr-offline")]
+    [System.Xml.Serialization.XmlRootAttribute("aggr-offline")]
     public partial class AggrOffline : global::GaldaLor.NaApi<AggrOfflineResult> {
         private string AggregateField;
         private Nullable<bool> ForceOfflineField;
@@ -208,7 +209,7 @@ namespace GaldaLor.Filer.Cluster.Aggr
         /// <summary>
         /// Null leaves the aggregate element out of the aggr-offline request.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("aggregate")]
+        [System.Xml.Serialization.XmlElementAttribute("aggregate")]
         public string Aggregate {
             get {
                 return this.AggregateField;
@@ -222,7 +223,7 @@ namespace GaldaLor.Filer.Cluster.Aggr
         /// Flagged as supplied on any assignment, so setting it to false still sends an explicit
         /// false.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("force-offline")]
+        [System.Xml.Serialization.XmlElementAttribute("force-offline")]
         public Nullable<bool> ForceOffline {
             get {
                 return this.ForceOfflineField;
@@ -236,7 +237,7 @@ namespace GaldaLor.Filer.Cluster.Aggr
         /// <summary>
         /// Optional plex name. Null leaves it out.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("plex")]
+        [System.Xml.Serialization.XmlElementAttribute("plex")]
         public string Plex {
             get {
                 return this.PlexField;
@@ -246,7 +247,7 @@ namespace GaldaLor.Filer.Cluster.Aggr
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("unmount-volumes")]
+        [System.Xml.Serialization.XmlElementAttribute("unmount-volumes")]
         public Nullable<bool> UnmountVolumes {
             get {
                 return this.UnmountVolumesField;
@@ -262,13 +263,13 @@ namespace GaldaLor.Filer.Cluster.Aggr
     /// Empty reply type under the shared results root name. Extra child elements are skipped when
     /// read.
     /// </summary>
-    [global::System.Xml.Serialization.XmlRootAttribute("results")]
+    [System.Xml.Serialization.XmlRootAttribute("results")]
     public class AggrOfflineResult : global::GaldaLor.ApiResult
     {
     }
 
     // aggr-disk-info
-    [global::System.Xml.Serialization.XmlRootAttribute("aggr-disk-info")]
+    [System.Xml.Serialization.XmlRootAttribute("aggr-disk-info")]
     public partial class AggrDiskInfo : global::GaldaLor.NaSerializable {
         private Nullable<int> CopyPercentField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool CopyPercentSpecified;
@@ -303,7 +304,7 @@ namespace GaldaLor.Filer.Cluster.Aggr
         /// Nullable ints, longs and bools flag themselves as supplied when set. The two decimal
         /// sizes have no flag and are always written.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("copy-percent")]
+        [System.Xml.Serialization.XmlElementAttribute("copy-percent")]
         public Nullable<int> CopyPercent {
             get {
                 return this.CopyPercentField;
@@ -314,7 +315,7 @@ namespace GaldaLor.Filer.Cluster.Aggr
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("disk")]
+        [System.Xml.Serialization.XmlElementAttribute("disk")]
         public string Disk {
             get {
                 return this.DiskField;
@@ -324,7 +325,7 @@ namespace GaldaLor.Filer.Cluster.Aggr
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("disk-rpm")]
+        [System.Xml.Serialization.XmlElementAttribute("disk-rpm")]
         public Nullable<long> DiskRpm {
             get {
                 return this.DiskRpmField;
@@ -335,7 +336,7 @@ namespace GaldaLor.Filer.Cluster.Aggr
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("disk-type")]
+        [System.Xml.Serialization.XmlElementAttribute("disk-type")]
         public string DiskType {
             get {
                 return this.DiskTypeField;
@@ -348,7 +349,7 @@ namespace GaldaLor.Filer.Cluster.Aggr
         /// <summary>
         /// Kept separate from DiskRpm. Nothing here derives one from the other.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("effective-disk-rpm")]
+        [System.Xml.Serialization.XmlElementAttribute("effective-disk-rpm")]
         public Nullable<long> EffectiveDiskRpm {
             get {
                 return this.EffectiveDiskRpmField;
@@ -359,7 +360,7 @@ namespace GaldaLor.Filer.Cluster.Aggr
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("effective-disk-type")]
+        [System.Xml.Serialization.XmlElementAttribute("effective-disk-type")]
         public string EffectiveDiskType {
             get {
                 return this.EffectiveDiskTypeField;
@@ -369,7 +370,7 @@ namespace GaldaLor.Filer.Cluster.Aggr
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("is-cache")]
+        [System.Xml.Serialization.XmlElementAttribute("is-cache")]
         public Nullable<bool> IsCache {
             get {
                 return this.IsCacheField;
@@ -380,7 +381,7 @@ namespace GaldaLor.Filer.Cluster.Aggr
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("is-evacuating")]
+        [System.Xml.Serialization.XmlElementAttribute("is-evacuating")]
         public Nullable<bool> IsEvacuating {
             get {
                 return this.IsEvacuatingField;
@@ -391,7 +392,7 @@ namespace GaldaLor.Filer.Cluster.Aggr
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("is-offline")]
+        [System.Xml.Serialization.XmlElementAttribute("is-offline")]
         public Nullable<bool> IsOffline {
             get {
                 return this.IsOfflineField;
@@ -402,7 +403,7 @@ namespace GaldaLor.Filer.Cluster.Aggr
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("is-recons-active")]
+        [System.Xml.Serialization.XmlElementAttribute("is-recons-active")]
         public Nullable<bool> IsReconsActive {
             get {
                 return this.IsReconsActiveField;
@@ -413,7 +414,7 @@ namespace GaldaLor.Filer.Cluster.Aggr
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("is-replacing")]
+        [System.Xml.Serialization.XmlElementAttribute("is-replacing")]
         public Nullable<bool> IsReplacing {
             get {
                 return this.IsReplacingField;
@@ -424,7 +425,7 @@ namespace GaldaLor.Filer.Cluster.Aggr
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("is-sdc-active")]
+        [System.Xml.Serialization.XmlElementAttribute("is-sdc-active")]
         public Nullable<bool> IsSdcActive {
             get {
                 return this.IsSdcActiveField;
@@ -435,7 +436,7 @@ namespace GaldaLor.Filer.Cluster.Aggr
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("is-sick")]
+        [System.Xml.Serialization.XmlElementAttribute("is-sick")]
         public Nullable<bool> IsSick {
             get {
                 return this.IsSickField;
@@ -450,7 +451,7 @@ namespace GaldaLor.Filer.Cluster.Aggr
         /// A non-nullable decimal, so it is always written and defaults to 0. On read, a missing
         /// element also leaves 0, so a missing value cannot be told apart from a reported zero.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("physical-size")]
+        [System.Xml.Serialization.XmlElementAttribute("physical-size")]
         public decimal PhysicalSize {
             get {
                 return this.PhysicalSizeField;
@@ -463,7 +464,7 @@ namespace GaldaLor.Filer.Cluster.Aggr
         /// <summary>
         /// A string here, unlike the int position of the home-directory search path.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("position")]
+        [System.Xml.Serialization.XmlElementAttribute("position")]
         public string Position {
             get {
                 return this.PositionField;
@@ -473,7 +474,7 @@ namespace GaldaLor.Filer.Cluster.Aggr
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("reconstruction-percent")]
+        [System.Xml.Serialization.XmlElementAttribute("reconstruction-percent")]
         public Nullable<int> ReconstructionPercent {
             get {
                 return this.ReconstructionPercentField;
@@ -484,7 +485,7 @@ namespace GaldaLor.Filer.Cluster.Aggr
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("syncmirror-pool")]
+        [System.Xml.Serialization.XmlElementAttribute("syncmirror-pool")]
         public string SyncmirrorPool {
             get {
                 return this.SyncmirrorPoolField;
@@ -498,7 +499,7 @@ namespace GaldaLor.Filer.Cluster.Aggr
         /// Same rules as PhysicalSize: always written and 0 when missing. No relation between the
         /// two sizes is enforced.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("usable-size")]
+        [System.Xml.Serialization.XmlElementAttribute("usable-size")]
         public decimal UsableSize {
             get {
                 return this.UsableSizeField;

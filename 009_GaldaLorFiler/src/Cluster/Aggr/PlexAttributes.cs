@@ -3,6 +3,7 @@ using System.Xml.Serialization;
 using GaldaLor;
 
 namespace GaldaLor.Filer.Cluster.Aggr {
+    using System = global::System;
     /// <summary>
     /// Attributes of a plex.
     /// </summary>
@@ -13,28 +14,28 @@ namespace GaldaLor.Filer.Cluster.Aggr {
         /// Null means the response had no is-online element. It must not be read as the plex being
         /// offline.
         /// </summary>
-        private global::System.Nullable<bool> isOnline;
+        private System.Nullable<bool> isOnline;
         
-        private global::System.Nullable<bool> isResyncing;
+        private System.Nullable<bool> isResyncing;
         
         /// <summary>
         /// Read as an integer, so only numeric pool text parses into this field.
         /// </summary>
-        private global::System.Nullable<int> pool;
+        private System.Nullable<int> pool;
         
-        private global::System.Nullable<int> resyncLevel;
+        private System.Nullable<int> resyncLevel;
         
         /// <summary>
         /// Percentage from 0 to 100 as reported. Check IsResyncing alongside it, since a stale
         /// value is possible when no resync runs.
         /// </summary>
-        private global::System.Nullable<int> resyncingPercentage;
+        private System.Nullable<int> resyncingPercentage;
         
         /// <summary>
         /// Is the plex online.
         /// </summary>
         [XmlElement("is-online")]
-        public global::System.Nullable<bool> IsOnline {
+        public System.Nullable<bool> IsOnline {
             get { return isOnline; }
             // As in the other types, the flag is set on every assignment, null included.
             set { isOnline = value; IsOnlineSpecified = true; }
@@ -44,7 +45,7 @@ namespace GaldaLor.Filer.Cluster.Aggr {
         /// Is the plex being resynced.
         /// </summary>
         [XmlElement("is-resyncing")]
-        public global::System.Nullable<bool> IsResyncing {
+        public System.Nullable<bool> IsResyncing {
             get { return isResyncing; }
             // XmlSerializer sets IsResyncingSpecified when it reads the element, so after
             // deserialization the flag shows whether the response carried it.
@@ -71,7 +72,7 @@ namespace GaldaLor.Filer.Cluster.Aggr {
 		///    if the information is not present in the plex.
         /// </summary>
         [XmlElement("pool")]
-        public global::System.Nullable<int> Pool {
+        public System.Nullable<int> Pool {
             get { return pool; }
             // Null is the expected state when the pool is unknown, so test HasValue before using
             // Value.
@@ -90,7 +91,7 @@ namespace GaldaLor.Filer.Cluster.Aggr {
 		///     in the plex.
         /// </summary>
         [XmlElement("resync-level")]
-        public global::System.Nullable<int> ResyncLevel {
+        public System.Nullable<int> ResyncLevel {
             get { return resyncLevel; }
             // The resync-level element is written only once ResyncLevel has been assigned.
             set { resyncLevel = value; ResyncLevelSpecified = true; }
@@ -100,7 +101,7 @@ namespace GaldaLor.Filer.Cluster.Aggr {
         /// Percentage of the resyncing plex that has been completed.
         /// </summary>
         [XmlElement("resyncing-percentage")]
-        public global::System.Nullable<int> ResyncingPercentage {
+        public System.Nullable<int> ResyncingPercentage {
             get { return resyncingPercentage; }
             // Same flag rule as ResyncLevel.
             set { resyncingPercentage = value; ResyncingPercentageSpecified = true; }

@@ -1,4 +1,5 @@
 namespace GaldaLor.Filer.Cluster.Aggr {
+    using System = global::System;
     using global::System.Xml.Serialization;
     
     
@@ -16,7 +17,7 @@ namespace GaldaLor.Filer.Cluster.Aggr {
         /// Whether verify is suspended by user
         /// </summary>
         [XmlElement("is-suspended")]
-        public global::System.Nullable<bool> IsSuspended {
+        public System.Nullable<bool> IsSuspended {
             // Three states: null means not reported and differs from false.
             get {
                 return this.IsSuspendedField;
@@ -43,7 +44,7 @@ namespace GaldaLor.Filer.Cluster.Aggr {
         /// Completion percentage: Integer from 0 to 100
         /// </summary>
         [XmlElement("percentage-complete")]
-        public global::System.Nullable<int> PercentageComplete {
+        public System.Nullable<int> PercentageComplete {
             // Range is 0 to 100, so a verify halfway through reads 50. This setter raises its
             // Specified flag.
             get {

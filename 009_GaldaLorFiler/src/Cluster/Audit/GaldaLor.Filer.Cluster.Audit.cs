@@ -3,9 +3,10 @@ using System.Xml.Serialization;
 
 namespace GaldaLor.Filer.Cluster.Audit
 {
+    using System = global::System;
     // audit-info
     // Indicates the logging options that are currently turned on or off.
-    [global::System.Xml.Serialization.XmlRootAttribute("audit-info")]
+    [System.Xml.Serialization.XmlRootAttribute("audit-info")]
     public partial class AuditInfo : global::GaldaLor.NaSerializable {
         private Nullable<bool> CliGetField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool CliGetSpecified;
@@ -28,7 +29,7 @@ namespace GaldaLor.Filer.Cluster.Audit
         /// written instance carries only the options that were set. On read, null means the element
         /// was missing, not that logging is off.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("cli-get")]
+        [System.Xml.Serialization.XmlElementAttribute("cli-get")]
         public Nullable<bool> CliGet {
             get {
                 return this.CliGetField;
@@ -39,7 +40,7 @@ namespace GaldaLor.Filer.Cluster.Audit
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("cli-set")]
+        [System.Xml.Serialization.XmlElementAttribute("cli-set")]
         public Nullable<bool> CliSet {
             get {
                 return this.CliSetField;
@@ -50,7 +51,7 @@ namespace GaldaLor.Filer.Cluster.Audit
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("http-get")]
+        [System.Xml.Serialization.XmlElementAttribute("http-get")]
         public Nullable<bool> HttpGet {
             get {
                 return this.HttpGetField;
@@ -61,7 +62,7 @@ namespace GaldaLor.Filer.Cluster.Audit
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("http-set")]
+        [System.Xml.Serialization.XmlElementAttribute("http-set")]
         public Nullable<bool> HttpSet {
             get {
                 return this.HttpSetField;
@@ -75,7 +76,7 @@ namespace GaldaLor.Filer.Cluster.Audit
         /// <summary>
         /// The get and set options are independent. Nothing here ties one to the other.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("ontapi-get")]
+        [System.Xml.Serialization.XmlElementAttribute("ontapi-get")]
         public Nullable<bool> OntapiGet {
             get {
                 return this.OntapiGetField;
@@ -86,7 +87,7 @@ namespace GaldaLor.Filer.Cluster.Audit
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("ontapi-set")]
+        [System.Xml.Serialization.XmlElementAttribute("ontapi-set")]
         public Nullable<bool> OntapiSet {
             get {
                 return this.OntapiSetField;
@@ -97,7 +98,7 @@ namespace GaldaLor.Filer.Cluster.Audit
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("snmp-get")]
+        [System.Xml.Serialization.XmlElementAttribute("snmp-get")]
         public Nullable<bool> SnmpGet {
             get {
                 return this.SnmpGetField;
@@ -108,7 +109,7 @@ namespace GaldaLor.Filer.Cluster.Audit
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("snmp-set")]
+        [System.Xml.Serialization.XmlElementAttribute("snmp-set")]
         public Nullable<bool> SnmpSet {
             get {
                 return this.SnmpSetField;

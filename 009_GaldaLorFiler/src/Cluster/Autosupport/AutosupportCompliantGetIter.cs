@@ -3,6 +3,7 @@ using System.Xml.Serialization;
 using GaldaLor;
 
 namespace GaldaLor.Filer.Cluster.Autosupport {
+    using System = global::System;
     /// <summary>
     /// Returns Autosupport compliance monitor information.
     /// </summary>
@@ -12,7 +13,7 @@ namespace GaldaLor.Filer.Cluster.Autosupport {
         /// <summary>
         /// Long, like the download get-iter. Keep the caller's page-size variable the same width.
         /// </summary>
-        private global::System.Nullable<long> maxRecords;
+        private System.Nullable<long> maxRecords;
         
         /// <summary>
         /// Left out of the request when null, so all fields of each compliance record come back.
@@ -25,7 +26,7 @@ namespace GaldaLor.Filer.Cluster.Autosupport {
 		///             Default: 20
         /// </summary>
         [XmlElement("max-records")]
-        public global::System.Nullable<long> MaxRecords {
+        public System.Nullable<long> MaxRecords {
             get { return maxRecords; }
             // The flag follows assignment, so the max-records element is written only after
             // MaxRecords has been set.
@@ -77,7 +78,7 @@ namespace GaldaLor.Filer.Cluster.Autosupport {
         /// Number of records that are returned in this call.
         /// </summary>
         [XmlElement("num-records")]
-        public global::System.Nullable<long> NumRecords { get; set; }
+        public System.Nullable<long> NumRecords { get; set; }
         
     }
 }

@@ -1,4 +1,5 @@
 namespace GaldaLor.Filer.Cluster.Autosupport {
+    using System = global::System;
     using global::System.Xml.Serialization;
     
     
@@ -82,7 +83,7 @@ namespace GaldaLor.Filer.Cluster.Autosupport {
         /// AutoSupport enabled if true
         /// </summary>
         [XmlElement("is-enabled")]
-        public global::System.Nullable<bool> IsEnabled {
+        public System.Nullable<bool> IsEnabled {
             // Treat null as not reported, which is distinct from false. The same holds for every
             // bool option below.
             get {
@@ -101,7 +102,7 @@ namespace GaldaLor.Filer.Cluster.Autosupport {
         /// AutoSupport local collection enabled if true
         /// </summary>
         [XmlElement("is-local-collection-enabled")]
-        public global::System.Nullable<bool> IsLocalCollectionEnabled {
+        public System.Nullable<bool> IsLocalCollectionEnabled {
             get {
                 return this.IsLocalCollectionEnabledField;
             }
@@ -115,7 +116,7 @@ namespace GaldaLor.Filer.Cluster.Autosupport {
         /// NHT data collection enabled if true
         /// </summary>
         [XmlElement("is-nht-data-enabled")]
-        public global::System.Nullable<bool> IsNhtDataEnabled {
+        public System.Nullable<bool> IsNhtDataEnabled {
             get {
                 return this.IsNhtDataEnabledField;
             }
@@ -129,7 +130,7 @@ namespace GaldaLor.Filer.Cluster.Autosupport {
         /// If true, hostname in AutoSupport subject is same as the nodename
         /// </summary>
         [XmlElement("is-node-in-subject")]
-        public global::System.Nullable<bool> IsNodeInSubject {
+        public System.Nullable<bool> IsNodeInSubject {
             get {
                 return this.IsNodeInSubjectField;
             }
@@ -143,7 +144,7 @@ namespace GaldaLor.Filer.Cluster.Autosupport {
         /// True if on-demand download is enabled.
         /// </summary>
         [XmlElement("is-ondemand-download-enabled")]
-        public global::System.Nullable<bool> IsOndemandDownloadEnabled {
+        public System.Nullable<bool> IsOndemandDownloadEnabled {
             get {
                 return this.IsOndemandDownloadEnabledField;
             }
@@ -157,7 +158,7 @@ namespace GaldaLor.Filer.Cluster.Autosupport {
         /// True if on-demand is enabled.
         /// </summary>
         [XmlElement("is-ondemand-enabled")]
-        public global::System.Nullable<bool> IsOndemandEnabled {
+        public System.Nullable<bool> IsOndemandEnabled {
             get {
                 return this.IsOndemandEnabledField;
             }
@@ -171,7 +172,7 @@ namespace GaldaLor.Filer.Cluster.Autosupport {
         /// True if remote diagnostic is enabled in on-demand.
         /// </summary>
         [XmlElement("is-ondemand-remote-diag-enabled")]
-        public global::System.Nullable<bool> IsOndemandRemoteDiagEnabled {
+        public System.Nullable<bool> IsOndemandRemoteDiagEnabled {
             get {
                 return this.IsOndemandRemoteDiagEnabledField;
             }
@@ -185,7 +186,7 @@ namespace GaldaLor.Filer.Cluster.Autosupport {
         /// Performance data collection enabled if true
         /// </summary>
         [XmlElement("is-perf-data-enabled")]
-        public global::System.Nullable<bool> IsPerfDataEnabled {
+        public System.Nullable<bool> IsPerfDataEnabled {
             get {
                 return this.IsPerfDataEnabledField;
             }
@@ -199,7 +200,7 @@ namespace GaldaLor.Filer.Cluster.Autosupport {
         /// Private data removal if true
         /// </summary>
         [XmlElement("is-private-data-removed")]
-        public global::System.Nullable<bool> IsPrivateDataRemoved {
+        public System.Nullable<bool> IsPrivateDataRemoved {
             get {
                 return this.IsPrivateDataRemovedField;
             }
@@ -213,7 +214,7 @@ namespace GaldaLor.Filer.Cluster.Autosupport {
         /// Reminder enabled if true
         /// </summary>
         [XmlElement("is-reminder-enabled")]
-        public global::System.Nullable<bool> IsReminderEnabled {
+        public System.Nullable<bool> IsReminderEnabled {
             get {
                 return this.IsReminderEnabledField;
             }
@@ -227,7 +228,7 @@ namespace GaldaLor.Filer.Cluster.Autosupport {
         /// AutoSupport Case creation enabled if true
         /// </summary>
         [XmlElement("is-support-enabled")]
-        public global::System.Nullable<bool> IsSupportEnabled {
+        public System.Nullable<bool> IsSupportEnabled {
             get {
                 return this.IsSupportEnabledField;
             }
@@ -241,7 +242,7 @@ namespace GaldaLor.Filer.Cluster.Autosupport {
         /// Throttle enabled if true
         /// </summary>
         [XmlElement("is-throttle-enabled")]
-        public global::System.Nullable<bool> IsThrottleEnabled {
+        public System.Nullable<bool> IsThrottleEnabled {
             get {
                 return this.IsThrottleEnabledField;
             }
@@ -268,7 +269,7 @@ namespace GaldaLor.Filer.Cluster.Autosupport {
         /// Timestamp when the last AutoSupport mail was sent
         /// </summary>
         [XmlElement("last-timestamp")]
-        public global::System.Nullable<int> LastTimestamp {
+        public System.Nullable<int> LastTimestamp {
             // Typed int, unlike the long count and interval fields in this class. Keep the type
             // when copying values around.
             get {
@@ -300,7 +301,7 @@ namespace GaldaLor.Filer.Cluster.Autosupport {
         /// Maximum download rate in kb/sec
         /// </summary>
         [XmlElement("max-download-rate")]
-        public global::System.Nullable<decimal> MaxDownloadRate {
+        public System.Nullable<decimal> MaxDownloadRate {
             get {
                 return this.MaxDownloadRateField;
             }
@@ -316,7 +317,7 @@ namespace GaldaLor.Filer.Cluster.Autosupport {
         /// Maximum size of email using HTTP in kb
         /// </summary>
         [XmlElement("max-http-size")]
-        public global::System.Nullable<decimal> MaxHttpSize {
+        public System.Nullable<decimal> MaxHttpSize {
             get {
                 return this.MaxHttpSizeField;
             }
@@ -331,7 +332,7 @@ namespace GaldaLor.Filer.Cluster.Autosupport {
         /// Max Smtp size in Kbytes
         /// </summary>
         [XmlElement("max-smtp-size")]
-        public global::System.Nullable<decimal> MaxSmtpSize {
+        public System.Nullable<decimal> MaxSmtpSize {
             get {
                 return this.MaxSmtpSizeField;
             }
@@ -346,7 +347,7 @@ namespace GaldaLor.Filer.Cluster.Autosupport {
         /// Maximum upload rate in kb/sec
         /// </summary>
         [XmlElement("max-upload-rate")]
-        public global::System.Nullable<decimal> MaxUploadRate {
+        public System.Nullable<decimal> MaxUploadRate {
             get {
                 return this.MaxUploadRateField;
             }
@@ -360,7 +361,7 @@ namespace GaldaLor.Filer.Cluster.Autosupport {
         /// Minimum data length to do removal
         /// </summary>
         [XmlElement("minimum-private-data-length")]
-        public global::System.Nullable<int> MinimumPrivateDataLength {
+        public System.Nullable<int> MinimumPrivateDataLength {
             get {
                 return this.MinimumPrivateDataLengthField;
             }
@@ -403,7 +404,7 @@ namespace GaldaLor.Filer.Cluster.Autosupport {
         /// Polling internal for on-demand in number of seconds
         /// </summary>
         [XmlElement("ondemand-polling-interval")]
-        public global::System.Nullable<long> OndemandPollingInterval {
+        public System.Nullable<long> OndemandPollingInterval {
             get {
                 return this.OndemandPollingIntervalField;
             }
@@ -512,7 +513,7 @@ namespace GaldaLor.Filer.Cluster.Autosupport {
         /// Number of times autosupport attempts message delivery
         /// </summary>
         [XmlElement("retry-count")]
-        public global::System.Nullable<long> RetryCount {
+        public System.Nullable<long> RetryCount {
             // A count of delivery attempts held as long. The retry interval beside it is text and
             // must be parsed separately.
             get {

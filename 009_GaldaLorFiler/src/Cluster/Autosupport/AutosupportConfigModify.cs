@@ -3,6 +3,7 @@ using System.Xml.Serialization;
 using GaldaLor;
 
 namespace GaldaLor.Filer.Cluster.Autosupport {
+    using System = global::System;
     /// <summary>
     /// Modifies AutoSupport configuration.
 	/// See the options <code>autosupport.content</code>, <code>autosupport.doit</code> and
@@ -17,84 +18,84 @@ namespace GaldaLor.Filer.Cluster.Autosupport {
         /// sent. String and array members have no flag: null leaves them out, while an empty array
         /// still writes an empty list element.
         /// </summary>
-        private global::System.Nullable<bool> isEnabled;
+        private System.Nullable<bool> isEnabled;
         
-        private global::System.Nullable<bool> isLocalCollectionEnabled;
+        private System.Nullable<bool> isLocalCollectionEnabled;
         
         /// <summary>
         /// Like the other bool options, it has three states: unassigned sends nothing, while false
         /// and true are both sent explicitly.
         /// </summary>
-        private global::System.Nullable<bool> isNhtDataEnabled;
+        private System.Nullable<bool> isNhtDataEnabled;
         
-        private global::System.Nullable<bool> isNodeInSubject;
+        private System.Nullable<bool> isNodeInSubject;
         
-        private global::System.Nullable<bool> isOndemandDownloadEnabled;
+        private System.Nullable<bool> isOndemandDownloadEnabled;
         
         /// <summary>
         /// Assigning false here sends an explicit false. That differs from never touching the
         /// property, which leaves the node setting alone.
         /// </summary>
-        private global::System.Nullable<bool> isOndemandEnabled;
+        private System.Nullable<bool> isOndemandEnabled;
         
-        private global::System.Nullable<bool> isOndemandRemoteDiagEnabled;
+        private System.Nullable<bool> isOndemandRemoteDiagEnabled;
         
-        private global::System.Nullable<bool> isPerfDataEnabled;
+        private System.Nullable<bool> isPerfDataEnabled;
         
-        private global::System.Nullable<bool> isPrivateDataRemoved;
+        private System.Nullable<bool> isPrivateDataRemoved;
         
-        private global::System.Nullable<bool> isReminderEnabled;
+        private System.Nullable<bool> isReminderEnabled;
         
         /// <summary>
         /// Same three-state rule as the other bools.
         /// </summary>
-        private global::System.Nullable<bool> isSupportEnabled;
+        private System.Nullable<bool> isSupportEnabled;
         
         /// <summary>
         /// Only governs downloads, capped by maxDownloadRate. Uploads use maxUploadRate, which this
         /// flag does not gate.
         /// </summary>
-        private global::System.Nullable<bool> isThrottleEnabled;
+        private System.Nullable<bool> isThrottleEnabled;
         
         /// <summary>
         /// Kilobytes per second. For example, 512 caps autosupport downloads at 512 KB each second,
         /// but only while throttling is enabled.
         /// </summary>
-        private global::System.Nullable<decimal> maxDownloadRate;
+        private System.Nullable<decimal> maxDownloadRate;
         
         /// <summary>
         /// Megabytes, as decimal, so fractional limits such as 0.5 can be sent.
         /// </summary>
-        private global::System.Nullable<decimal> maxHttpSize;
+        private System.Nullable<decimal> maxHttpSize;
         
         /// <summary>
         /// Megabytes, like maxHttpSize. The two limits are independent, one for each delivery
         /// transport.
         /// </summary>
-        private global::System.Nullable<decimal> maxSmtpSize;
+        private System.Nullable<decimal> maxSmtpSize;
         
         /// <summary>
         /// Kilobytes per second for uploads to the configured URLs. It does not apply to the
         /// transport service.
         /// </summary>
-        private global::System.Nullable<decimal> maxUploadRate;
+        private System.Nullable<decimal> maxUploadRate;
         
         /// <summary>
         /// Strings shorter than this length are not filtered. For example, with 4, a
         /// three-character private string stays in the AutoSupport.
         /// </summary>
-        private global::System.Nullable<int> minimumPrivateDataLength;
+        private System.Nullable<int> minimumPrivateDataLength;
         
         /// <summary>
         /// Minutes between on-demand requests. For example, 60 means one request per hour.
         /// </summary>
-        private global::System.Nullable<long> ondemandPollingInterval;
+        private System.Nullable<long> ondemandPollingInterval;
         
         /// <summary>
         /// Zero means retry until success. Assigning 0 therefore sends that indefinite setting,
         /// while leaving RetryCount unassigned sends nothing at all.
         /// </summary>
-        private global::System.Nullable<long> retryCount;
+        private System.Nullable<long> retryCount;
         
         /// <summary>
         /// Deprecated.  Please use the option autosupport.from instead.
@@ -109,7 +110,7 @@ namespace GaldaLor.Filer.Cluster.Autosupport {
         /// If true, enables AutoSupport.  If false, AutoSupport is disabled.
         /// </summary>
         [XmlElement("is-enabled")]
-        public global::System.Nullable<bool> IsEnabled {
+        public System.Nullable<bool> IsEnabled {
             get { return isEnabled; }
             // Assigning null after a real value keeps IsEnabledSpecified true. Clear the flag to
             // stop sending is-enabled.
@@ -122,7 +123,7 @@ namespace GaldaLor.Filer.Cluster.Autosupport {
 		/// Currently, the only local collection consumer is panic logs subsystem.
         /// </summary>
         [XmlElement("is-local-collection-enabled")]
-        public global::System.Nullable<bool> IsLocalCollectionEnabled {
+        public System.Nullable<bool> IsLocalCollectionEnabled {
             get { return isLocalCollectionEnabled; }
             set { isLocalCollectionEnabled = value; IsLocalCollectionEnabledSpecified = true; }
         }
@@ -131,7 +132,7 @@ namespace GaldaLor.Filer.Cluster.Autosupport {
         /// If true, NHT tables will be included in the ASUP.
         /// </summary>
         [XmlElement("is-nht-data-enabled")]
-        public global::System.Nullable<bool> IsNhtDataEnabled {
+        public System.Nullable<bool> IsNhtDataEnabled {
             get { return isNhtDataEnabled; }
             set { isNhtDataEnabled = value; IsNhtDataEnabledSpecified = true; }
         }
@@ -142,7 +143,7 @@ namespace GaldaLor.Filer.Cluster.Autosupport {
 		///       pair has sent autosupport.
         /// </summary>
         [XmlElement("is-node-in-subject")]
-        public global::System.Nullable<bool> IsNodeInSubject {
+        public System.Nullable<bool> IsNodeInSubject {
             get { return isNodeInSubject; }
             set { isNodeInSubject = value; IsNodeInSubjectSpecified = true; }
         }
@@ -152,7 +153,7 @@ namespace GaldaLor.Filer.Cluster.Autosupport {
         /// from the GaldaLor Support Site.
         /// </summary>
         [XmlElement("is-ondemand-download-enabled")]
-        public global::System.Nullable<bool> IsOndemandDownloadEnabled {
+        public System.Nullable<bool> IsOndemandDownloadEnabled {
             get { return isOndemandDownloadEnabled; }
             set { isOndemandDownloadEnabled = value; IsOndemandDownloadEnabledSpecified = true; }
         }
@@ -163,7 +164,7 @@ namespace GaldaLor.Filer.Cluster.Autosupport {
 		/// If true, on demand AutoSupports are to be sent to GaldaLor Support Site.
         /// </summary>
         [XmlElement("is-ondemand-enabled")]
-        public global::System.Nullable<bool> IsOndemandEnabled {
+        public System.Nullable<bool> IsOndemandEnabled {
             get { return isOndemandEnabled; }
             set { isOndemandEnabled = value; IsOndemandEnabledSpecified = true; }
         }
@@ -173,7 +174,7 @@ namespace GaldaLor.Filer.Cluster.Autosupport {
 		/// remote diagnostic AutoSupport over on-demand.
         /// </summary>
         [XmlElement("is-ondemand-remote-diag-enabled")]
-        public global::System.Nullable<bool> IsOndemandRemoteDiagEnabled {
+        public System.Nullable<bool> IsOndemandRemoteDiagEnabled {
             get { return isOndemandRemoteDiagEnabled; }
             set { isOndemandRemoteDiagEnabled = value; IsOndemandRemoteDiagEnabledSpecified = true; }
         }
@@ -182,7 +183,7 @@ namespace GaldaLor.Filer.Cluster.Autosupport {
         /// If true, include workload analysis data in weekly log ASUPs.
         /// </summary>
         [XmlElement("is-perf-data-enabled")]
-        public global::System.Nullable<bool> IsPerfDataEnabled {
+        public System.Nullable<bool> IsPerfDataEnabled {
             get { return isPerfDataEnabled; }
             set { isPerfDataEnabled = value; IsPerfDataEnabledSpecified = true; }
         }
@@ -192,7 +193,7 @@ namespace GaldaLor.Filer.Cluster.Autosupport {
         /// to protect confidentiality.
         /// </summary>
         [XmlElement("is-private-data-removed")]
-        public global::System.Nullable<bool> IsPrivateDataRemoved {
+        public System.Nullable<bool> IsPrivateDataRemoved {
             get { return isPrivateDataRemoved; }
             set { isPrivateDataRemoved = value; IsPrivateDataRemovedSpecified = true; }
         }
@@ -203,7 +204,7 @@ namespace GaldaLor.Filer.Cluster.Autosupport {
 		/// AutoSupport system if it was left disabled.
         /// </summary>
         [XmlElement("is-reminder-enabled")]
-        public global::System.Nullable<bool> IsReminderEnabled {
+        public System.Nullable<bool> IsReminderEnabled {
             get { return isReminderEnabled; }
             set { isReminderEnabled = value; IsReminderEnabledSpecified = true; }
         }
@@ -214,7 +215,7 @@ namespace GaldaLor.Filer.Cluster.Autosupport {
 		/// If true, AutoSupports are sent to GaldaLor Support Site.
         /// </summary>
         [XmlElement("is-support-enabled")]
-        public global::System.Nullable<bool> IsSupportEnabled {
+        public System.Nullable<bool> IsSupportEnabled {
             get { return isSupportEnabled; }
             set { isSupportEnabled = value; IsSupportEnabledSpecified = true; }
         }
@@ -224,7 +225,7 @@ namespace GaldaLor.Filer.Cluster.Autosupport {
 		/// per second as specified by the option max-download-rate.
         /// </summary>
         [XmlElement("is-throttle-enabled")]
-        public global::System.Nullable<bool> IsThrottleEnabled {
+        public System.Nullable<bool> IsThrottleEnabled {
             get { return isThrottleEnabled; }
             // MaxDownloadRate is the limit this enables. Setting both in one request avoids
             // enabling throttling with whatever rate is already configured.
@@ -244,7 +245,7 @@ namespace GaldaLor.Filer.Cluster.Autosupport {
 		/// in kilobytes per second.
         /// </summary>
         [XmlElement("max-download-rate")]
-        public global::System.Nullable<decimal> MaxDownloadRate {
+        public System.Nullable<decimal> MaxDownloadRate {
             get { return maxDownloadRate; }
             // A rate of 0 is sent as given. Nothing here checks or rejects the value before it
             // goes out.
@@ -255,7 +256,7 @@ namespace GaldaLor.Filer.Cluster.Autosupport {
         /// Maximum size in megabytes of AutoSupport to send via HTTP post.
         /// </summary>
         [XmlElement("max-http-size")]
-        public global::System.Nullable<decimal> MaxHttpSize {
+        public System.Nullable<decimal> MaxHttpSize {
             get { return maxHttpSize; }
             set { maxHttpSize = value; MaxHttpSizeSpecified = true; }
         }
@@ -264,7 +265,7 @@ namespace GaldaLor.Filer.Cluster.Autosupport {
         /// Maximum size in megabytes of AutoSupport to send via SMTP.
         /// </summary>
         [XmlElement("max-smtp-size")]
-        public global::System.Nullable<decimal> MaxSmtpSize {
+        public System.Nullable<decimal> MaxSmtpSize {
             get { return maxSmtpSize; }
             set { maxSmtpSize = value; MaxSmtpSizeSpecified = true; }
         }
@@ -276,7 +277,7 @@ namespace GaldaLor.Filer.Cluster.Autosupport {
 		/// Service.
         /// </summary>
         [XmlElement("max-upload-rate")]
-        public global::System.Nullable<decimal> MaxUploadRate {
+        public System.Nullable<decimal> MaxUploadRate {
             get { return maxUploadRate; }
             set { maxUploadRate = value; MaxUploadRateSpecified = true; }
         }
@@ -286,7 +287,7 @@ namespace GaldaLor.Filer.Cluster.Autosupport {
         /// specified by option autosupport.local.private-data, are not filtered from AutoSupports.
         /// </summary>
         [XmlElement("minimum-private-data-length")]
-        public global::System.Nullable<int> MinimumPrivateDataLength {
+        public System.Nullable<int> MinimumPrivateDataLength {
             get { return minimumPrivateDataLength; }
             // The setter accepts negatives and zero unchanged, so any range checking happens on
             // the node.
@@ -314,7 +315,7 @@ namespace GaldaLor.Filer.Cluster.Autosupport {
 		/// requests.
         /// </summary>
         [XmlElement("ondemand-polling-interval")]
-        public global::System.Nullable<long> OndemandPollingInterval {
+        public System.Nullable<long> OndemandPollingInterval {
             get { return ondemandPollingInterval; }
             // Minutes, as a long, while retry-interval is a duration string.
             set { ondemandPollingInterval = value; OndemandPollingIntervalSpecified = true; }
@@ -391,7 +392,7 @@ namespace GaldaLor.Filer.Cluster.Autosupport {
 		/// The default value is 0.
         /// </summary>
         [XmlElement("retry-count")]
-        public global::System.Nullable<long> RetryCount {
+        public System.Nullable<long> RetryCount {
             // Works with RetryInterval. For example, 3 attempts spaced by '1h2m3s', which is 3723
             // s, leave two gaps totalling 7446 s, or 2 h 4 min 6 s.
             get { return retryCount; }

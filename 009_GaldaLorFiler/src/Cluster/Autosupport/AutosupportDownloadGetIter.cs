@@ -3,6 +3,7 @@ using System.Xml.Serialization;
 using GaldaLor;
 
 namespace GaldaLor.Filer.Cluster.Autosupport {
+    using System = global::System;
     /// <summary>
     /// Returns autosupport download jobs.
     /// </summary>
@@ -12,7 +13,7 @@ namespace GaldaLor.Filer.Cluster.Autosupport {
         /// <summary>
         /// Long here, unlike the int MaxRecords of the giveback status request.
         /// </summary>
-        private global::System.Nullable<long> maxRecords;
+        private System.Nullable<long> maxRecords;
         
         /// <summary>
         /// Null objects are left out of the request, so unset DesiredAttributes and Query return
@@ -25,7 +26,7 @@ namespace GaldaLor.Filer.Cluster.Autosupport {
         /// The maximum number of records to return in this call. Default: 20
         /// </summary>
         [XmlElement("max-records")]
-        public global::System.Nullable<long> MaxRecords {
+        public System.Nullable<long> MaxRecords {
             get { return maxRecords; }
             // Leaving MaxRecords unassigned sends no max-records element, and the server default
             // of 20 then applies.
@@ -78,7 +79,7 @@ namespace GaldaLor.Filer.Cluster.Autosupport {
         /// Number of records returned in this call.
         /// </summary>
         [XmlElement("num-records")]
-        public global::System.Nullable<long> NumRecords { get; set; }
+        public System.Nullable<long> NumRecords { get; set; }
         
     }
 }

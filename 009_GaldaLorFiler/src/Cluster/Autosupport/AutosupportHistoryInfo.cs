@@ -3,6 +3,7 @@ using System.Xml.Serialization;
 using GaldaLor;
 
 namespace GaldaLor.Filer.Cluster.Autosupport {
+    using System = global::System;
     /// <summary>
     /// Information on the transmission of each autosupport.
     /// </summary>
@@ -13,39 +14,39 @@ namespace GaldaLor.Filer.Cluster.Autosupport {
         /// Held as long while the timestamps below are int, so a large attempt count does not limit
         /// the timestamp fields or the reverse.
         /// </summary>
-        private global::System.Nullable<long> attemptCount;
+        private System.Nullable<long> attemptCount;
         
         /// <summary>
         /// Seconds since the Unix epoch as an int. The largest readable value is 2,147,483,647, and
         /// a larger number in the response makes deserialization fail.
         /// </summary>
-        private global::System.Nullable<int> generationTimestamp;
+        private System.Nullable<int> generationTimestamp;
         
-        private global::System.Nullable<int> lastModificationTimestamp;
+        private System.Nullable<int> lastModificationTimestamp;
         
         /// <summary>
         /// Only meaningful for uploads, so expect null for other operations rather than 0.
         /// </summary>
-        private global::System.Nullable<int> percentComplete;
+        private System.Nullable<int> percentComplete;
         
         /// <summary>
         /// Decimal, so an integral sequence number of any length in the response parses without
         /// overflow. For example, "123456" becomes 123456m.
         /// </summary>
-        private global::System.Nullable<decimal> seqNum;
+        private System.Nullable<decimal> seqNum;
         
         /// <summary>
         /// Size, DecompressedSize, UploadRate and TimeRemaining are plain values with no flag, so
         /// they read as 0 when their element is absent. TotalTime instead stays null, which is what
         /// unsent autosupports produce.
         /// </summary>
-        private global::System.Nullable<decimal> totalTime;
+        private System.Nullable<decimal> totalTime;
         
         /// <summary>
         /// The number of times this autosupport has been attempted so far.
         /// </summary>
         [XmlElement("attempt-count")]
-        public global::System.Nullable<long> AttemptCount {
+        public System.Nullable<long> AttemptCount {
             get { return attemptCount; }
             // Like every nullable setter here, assigning a value also sets the matching Specified
             // flag, and assigning null does not clear it.
@@ -71,7 +72,7 @@ namespace GaldaLor.Filer.Cluster.Autosupport {
 		/// the Unix epoch.
         /// </summary>
         [XmlElement("generation-timestamp")]
-        public global::System.Nullable<int> GenerationTimestamp {
+        public System.Nullable<int> GenerationTimestamp {
             get { return generationTimestamp; }
             // Pair with LastModificationTimestamp to get the age of an autosupport. For example,
             // generated at 1,000,000,000 and modified at 1,000,000,600 means 600 seconds, or ten
@@ -85,7 +86,7 @@ namespace GaldaLor.Filer.Cluster.Autosupport {
 		/// complete.  Specified in seconds since the Unix epoch.
         /// </summary>
         [XmlElement("last-modification-timestamp")]
-        public global::System.Nullable<int> LastModificationTimestamp {
+        public System.Nullable<int> LastModificationTimestamp {
             // Null is normal for a completed autosupport. Do not read it as a missing update.
             get { return lastModificationTimestamp; }
             set { lastModificationTimestamp = value; LastModificationTimestampSpecified = true; }
@@ -103,7 +104,7 @@ namespace GaldaLor.Filer.Cluster.Autosupport {
 		/// besides upload.
         /// </summary>
         [XmlElement("percent-complete")]
-        public global::System.Nullable<int> PercentComplete {
+        public System.Nullable<int> PercentComplete {
             get { return percentComplete; }
             set { percentComplete = value; PercentCompleteSpecified = true; }
         }
@@ -112,7 +113,7 @@ namespace GaldaLor.Filer.Cluster.Autosupport {
         /// The sequence number of this autosupport.
         /// </summary>
         [XmlElement("seq-num")]
-        public global::System.Nullable<decimal> SeqNum {
+        public System.Nullable<decimal> SeqNum {
             get { return seqNum; }
             // When the element is read, XmlSerializer also sets SeqNumSpecified, so the flag and
             // HasValue agree after deserialization.
@@ -162,7 +163,7 @@ namespace GaldaLor.Filer.Cluster.Autosupport {
 		/// 'sent_successful' or 'sent_retry').
         /// </summary>
         [XmlElement("total-time")]
-        public global::System.Nullable<decimal> TotalTime {
+        public System.Nullable<decimal> TotalTime {
             // UploadRate is bytes transferred over transmission time. For example, 1,048,576 bytes
             // with a total time of 4 gives an upload rate of 262,144 per the same time unit.
             get { return totalTime; }

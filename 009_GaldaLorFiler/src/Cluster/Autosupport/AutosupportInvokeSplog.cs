@@ -5,6 +5,7 @@ using System.Xml.Serialization;
 
 namespace GaldaLor.Filer.Cluster.Autosupport
 {
+    using System = global::System;
     [XmlRootAttribute("autosupport-invoke-splog")]
     public partial class AutosupportInvokeSplog : NaApi<AutosupportInvokeSplogResult>
     {
@@ -22,13 +23,13 @@ namespace GaldaLor.Filer.Cluster.Autosupport
         /// assigned is null.
         /// </summary>
         [XmlElementAttribute("force")]
-        public global::System.Nullable<bool> Force {
+        public System.Nullable<bool> Force {
             get { return ForceField; }
             set { ForceField = value; ForceSpecified = true; }
         }
         
         [XmlElementAttribute("log-sequence")]
-        public global::System.Nullable<long> LogSequence {
+        public System.Nullable<long> LogSequence {
             get { return LogSequenceField; }
             set { LogSequenceField = value; LogSequenceSpecified = true; }
         }

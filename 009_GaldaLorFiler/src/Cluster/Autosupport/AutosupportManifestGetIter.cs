@@ -5,6 +5,7 @@ using System.Xml.Serialization;
 
 namespace GaldaLor.Filer.Cluster.Autosupport
 {
+    using System = global::System;
     [XmlRootAttribute("autosupport-manifest-get-iter")]
     public partial class AutosupportManifestGetIter : NaApi<AutosupportManifestGetIterResult>
     {
@@ -30,7 +31,7 @@ namespace GaldaLor.Filer.Cluster.Autosupport
         /// when a reply has no next-tag.
         /// </summary>
         [XmlElementAttribute("max-records")]
-        public global::System.Nullable<long> MaxRecords {
+        public System.Nullable<long> MaxRecords {
             get { return MaxRecordsField; }
             set { MaxRecordsField = value; MaxRecordsSpecified = true; }
         }
@@ -89,7 +90,7 @@ namespace GaldaLor.Filer.Cluster.Autosupport
         }
         
         [XmlElementAttribute("num-records")]
-        public global::System.Nullable<long> NumRecords {
+        public System.Nullable<long> NumRecords {
             get { return NumRecordsField; }
             set { NumRecordsField = value; }
         }

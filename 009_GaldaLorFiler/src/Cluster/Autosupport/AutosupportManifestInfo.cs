@@ -1,4 +1,5 @@
 namespace GaldaLor.Filer.Cluster.Autosupport {
+    using System = global::System;
     using global::System.Xml.Serialization;
     
     
@@ -111,7 +112,7 @@ namespace GaldaLor.Filer.Cluster.Autosupport {
         /// Priority: The larger number means the higher priority
         /// </summary>
         [XmlElement("prio-num")]
-        public global::System.Nullable<long> PrioNum {
+        public System.Nullable<long> PrioNum {
             // Higher numbers rank first, so an entry with priority 5 comes before one with 2 when
             // ordering by priority.
             get {
@@ -142,7 +143,7 @@ namespace GaldaLor.Filer.Cluster.Autosupport {
         /// Sequence number of this message
         /// </summary>
         [XmlElement("seq-num")]
-        public global::System.Nullable<decimal> SeqNum {
+        public System.Nullable<decimal> SeqNum {
             // Held as decimal rather than long. Keep that type when storing or comparing sequence
             // numbers.
             get {
@@ -158,7 +159,7 @@ namespace GaldaLor.Filer.Cluster.Autosupport {
         /// Size of the collected data in kilobytes
         /// </summary>
         [XmlElement("size-collected")]
-        public global::System.Nullable<decimal> SizeCollected {
+        public System.Nullable<decimal> SizeCollected {
             // Kilobytes: 2048 means two megabytes of collected data.
             get {
                 return this.SizeCollectedField;
@@ -199,7 +200,7 @@ namespace GaldaLor.Filer.Cluster.Autosupport {
         /// Time spent in collecting data in milliseconds
         /// </summary>
         [XmlElement("time-collected")]
-        public global::System.Nullable<decimal> TimeCollected {
+        public System.Nullable<decimal> TimeCollected {
             // Milliseconds: 1500 means the collection took one and a half seconds.
             get {
                 return this.TimeCollectedField;

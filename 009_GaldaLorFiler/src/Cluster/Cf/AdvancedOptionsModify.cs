@@ -3,6 +3,7 @@ using System.Xml.Serialization;
 using GaldaLor;
 
 namespace GaldaLor.Filer.Cluster.Cf {
+    using System = global::System;
     /// <summary>
     /// Modifies the advanced options.
     /// </summary>
@@ -13,20 +14,20 @@ namespace GaldaLor.Filer.Cluster.Cf {
         /// Seconds, as an int. For example, 3600 is one hour, and anything up to 2,147,483,647
         /// fits.
         /// </summary>
-        private global::System.Nullable<int> aggregateMigrationTimeout;
+        private System.Nullable<int> aggregateMigrationTimeout;
         
-        private global::System.Nullable<bool> propagateMailboxEnabled;
+        private System.Nullable<bool> propagateMailboxEnabled;
         
-        private global::System.Nullable<int> readInterval;
+        private System.Nullable<int> readInterval;
         
-        private global::System.Nullable<int> writeInterval;
+        private System.Nullable<int> writeInterval;
         
         /// <summary>
         /// Specifies the maximum time limit (in seconds) for aggregate
 		///     Giveback operations.  The default value is 3600 seconds.
         /// </summary>
         [XmlElement("aggregate-migration-timeout")]
-        public global::System.Nullable<int> AggregateMigrationTimeout {
+        public System.Nullable<int> AggregateMigrationTimeout {
             get { return aggregateMigrationTimeout; }
             // Each assignment flags only its own option. A request built with just this property
             // set sends aggregate-migration-timeout and no other option element.
@@ -51,7 +52,7 @@ namespace GaldaLor.Filer.Cluster.Cf {
 		///     Termination.
         /// </summary>
         [XmlElement("propagate-mailbox-enabled")]
-        public global::System.Nullable<bool> PropagateMailboxEnabled {
+        public System.Nullable<bool> PropagateMailboxEnabled {
             // Three states matter here: unassigned sends nothing, while false and true are both
             // sent explicitly. Assigning false is therefore not the same as leaving it unset.
             get { return propagateMailboxEnabled; }
@@ -63,7 +64,7 @@ namespace GaldaLor.Filer.Cluster.Cf {
 		///     the configuration of the partner.  The default value is 25 seconds.
         /// </summary>
         [XmlElement("read-interval")]
-        public global::System.Nullable<int> ReadInterval {
+        public System.Nullable<int> ReadInterval {
             get { return readInterval; }
             // Seconds. With both defaults, the read interval of 25 is far shorter than the write
             // interval of 1800, which is half an hour.
@@ -76,7 +77,7 @@ namespace GaldaLor.Filer.Cluster.Cf {
 		///     sent the giveback request.  The default value is 1800 seconds.
         /// </summary>
         [XmlElement("write-interval")]
-        public global::System.Nullable<int> WriteInterval {
+        public System.Nullable<int> WriteInterval {
             get { return writeInterval; }
             // The flag only ever goes from false to true through this setter. Reusing one instance
             // for a second request resends WriteInterval unless WriteIntervalSpecified is cleared.

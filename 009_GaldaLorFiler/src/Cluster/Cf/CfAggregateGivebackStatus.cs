@@ -3,6 +3,7 @@ using System.Xml.Serialization;
 using GaldaLor;
 
 namespace GaldaLor.Filer.Cluster.Cf {
+    using System = global::System;
     /// <summary>
     /// Returns the status of the aggregates during the giveback operation.
     /// </summary>
@@ -13,7 +14,7 @@ namespace GaldaLor.Filer.Cluster.Cf {
         /// Declared int, while the autosupport get-iter requests use long. Counts above
         /// 2,147,483,647 cannot be expressed here.
         /// </summary>
-        private global::System.Nullable<int> maxRecords;
+        private System.Nullable<int> maxRecords;
         
         /// <summary>
         /// A null filter object is left out by XmlSerializer, so unset DesiredAttributes and Query
@@ -27,7 +28,7 @@ namespace GaldaLor.Filer.Cluster.Cf {
 		///             Default: 20
         /// </summary>
         [XmlElement("max-records")]
-        public global::System.Nullable<int> MaxRecords {
+        public System.Nullable<int> MaxRecords {
             get { return maxRecords; }
             // Until MaxRecords is assigned, the flag stays false and no max-records element is
             // sent, so the server applies its own page size.
@@ -76,7 +77,7 @@ namespace GaldaLor.Filer.Cluster.Cf {
         /// Number of records that are returned in this call.
         /// </summary>
         [XmlElement("num-records")]
-        public global::System.Nullable<int> NumRecords { get; set; }
+        public System.Nullable<int> NumRecords { get; set; }
         
         /// <summary>
         /// Indicates whether element NumRecords is specified; used for XML serialization.

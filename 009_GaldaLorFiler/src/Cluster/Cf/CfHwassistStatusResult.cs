@@ -2,6 +2,7 @@ using System;
 using System.Xml.Serialization;
 
 namespace GaldaLor.Filer.Cluster.Cf {
+    using System = global::System;
     /// <summary>
     /// Element of <see cref="GaldaLor.Filer.Cluster.Cf.CfHwassistStatus"/> The result of executing the action.
     /// </summary>
@@ -13,13 +14,13 @@ namespace GaldaLor.Filer.Cluster.Cf {
         /// when the response has no local-hwassist-port element, which is the normal case while the
         /// local hwassist daemon is not running.
         /// </summary>
-        private global::System.Nullable<long> localHwassistPort;
+        private System.Nullable<long> localHwassistPort;
         
         /// <summary>
         /// Same pattern as localHwassistPort, for the partner node. It is null whenever no
         /// partner-hwassist-port element was read.
         /// </summary>
-        private global::System.Nullable<long> partnerHwassistPort;
+        private System.Nullable<long> partnerHwassistPort;
         
         /// <summary>
         /// Current keep-alive exchange status
@@ -69,7 +70,7 @@ namespace GaldaLor.Filer.Cluster.Cf {
         /// is not 'inactive'.
         /// </summary>
         [XmlElement("local-hwassist-port")]
-        public global::System.Nullable<long> LocalHwassistPort {
+        public System.Nullable<long> LocalHwassistPort {
             // Returns null rather than a sentinel port number. Test HasValue before reading Value,
             // because Value on an empty Nullable throws InvalidOperationException.
             get { return localHwassistPort; }
@@ -139,7 +140,7 @@ namespace GaldaLor.Filer.Cluster.Cf {
         /// is not 'inactive'.
         /// </summary>
         [XmlElement("partner-hwassist-port")]
-        public global::System.Nullable<long> PartnerHwassistPort {
+        public System.Nullable<long> PartnerHwassistPort {
             // Null means the response had no partner-hwassist-port element. It is an expected
             // state, not a parse failure, so check HasValue before Value.
             get { return partnerHwassistPort; }

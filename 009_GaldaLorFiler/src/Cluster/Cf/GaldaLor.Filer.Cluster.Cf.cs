@@ -3,9 +3,10 @@ using System.Xml.Serialization;
 
 namespace GaldaLor.Filer.Cluster.Cf
 {
+    using System = global::System;
     // timeout-info
     // Presents timeout information for various states, like booting timeout...
-    [global::System.Xml.Serialization.XmlRootAttribute("timeout-info")]
+    [System.Xml.Serialization.XmlRootAttribute("timeout-info")]
     public partial class TimeoutInfo : global::GaldaLor.NaSerializable {
         private Nullable<long> BootingField;
         private Nullable<long> ConnectField;
@@ -23,7 +24,7 @@ namespace GaldaLor.Filer.Cluster.Cf
         /// Every timeout here is a nullable long, and no unit is stated or converted in this type.
         /// Null leaves the element out.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("booting")]
+        [System.Xml.Serialization.XmlElementAttribute("booting")]
         public Nullable<long> Booting {
             get {
                 return this.BootingField;
@@ -33,7 +34,7 @@ namespace GaldaLor.Filer.Cluster.Cf
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("connect")]
+        [System.Xml.Serialization.XmlElementAttribute("connect")]
         public Nullable<long> Connect {
             get {
                 return this.ConnectField;
@@ -43,7 +44,7 @@ namespace GaldaLor.Filer.Cluster.Cf
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("dumpcore")]
+        [System.Xml.Serialization.XmlElementAttribute("dumpcore")]
         public Nullable<long> Dumpcore {
             get {
                 return this.DumpcoreField;
@@ -53,7 +54,7 @@ namespace GaldaLor.Filer.Cluster.Cf
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("fast")]
+        [System.Xml.Serialization.XmlElementAttribute("fast")]
         public Nullable<long> Fast {
             get {
                 return this.FastField;
@@ -63,7 +64,7 @@ namespace GaldaLor.Filer.Cluster.Cf
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("firmware")]
+        [System.Xml.Serialization.XmlElementAttribute("firmware")]
         public Nullable<long> Firmware {
             get {
                 return this.FirmwareField;
@@ -73,7 +74,7 @@ namespace GaldaLor.Filer.Cluster.Cf
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("mailbox")]
+        [System.Xml.Serialization.XmlElementAttribute("mailbox")]
         public Nullable<long> Mailbox {
             get {
                 return this.MailboxField;
@@ -83,7 +84,7 @@ namespace GaldaLor.Filer.Cluster.Cf
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("operator")]
+        [System.Xml.Serialization.XmlElementAttribute("operator")]
         public Nullable<long> Operator {
             get {
                 return this.OperatorField;
@@ -93,7 +94,7 @@ namespace GaldaLor.Filer.Cluster.Cf
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("reboot")]
+        [System.Xml.Serialization.XmlElementAttribute("reboot")]
         public Nullable<long> Reboot {
             get {
                 return this.RebootField;
@@ -106,7 +107,7 @@ namespace GaldaLor.Filer.Cluster.Cf
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("slow")]
+        [System.Xml.Serialization.XmlElementAttribute("slow")]
         public Nullable<long> Slow {
             get {
                 return this.SlowField;
@@ -116,7 +117,7 @@ namespace GaldaLor.Filer.Cluster.Cf
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("transit")]
+        [System.Xml.Serialization.XmlElementAttribute("transit")]
         public Nullable<long> Transit {
             get {
                 return this.TransitField;
@@ -129,7 +130,7 @@ namespace GaldaLor.Filer.Cluster.Cf
         /// <summary>
         /// Null on read means the element was missing. It does not mean false.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("transit-timer-enabled")]
+        [System.Xml.Serialization.XmlElementAttribute("transit-timer-enabled")]
         public Nullable<bool> TransitTimerEnabled {
             get {
                 return this.TransitTimerEnabledField;
@@ -141,7 +142,7 @@ namespace GaldaLor.Filer.Cluster.Cf
     }
 
     // takeover-status
-    [global::System.Xml.Serialization.XmlRootAttribute("takeover-status")]
+    [System.Xml.Serialization.XmlRootAttribute("takeover-status")]
     public partial class TakeoverStatus : global::GaldaLor.NaSerializable {
         private string AggregateTakeoverStatusField;
         private string NodeField;
@@ -150,7 +151,7 @@ namespace GaldaLor.Filer.Cluster.Cf
         /// <summary>
         /// The status members are plain strings. No fixed set of values is checked here.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("aggregate-takeover-status")]
+        [System.Xml.Serialization.XmlElementAttribute("aggregate-takeover-status")]
         public string AggregateTakeoverStatus {
             get {
                 return this.AggregateTakeoverStatusField;
@@ -160,7 +161,7 @@ namespace GaldaLor.Filer.Cluster.Cf
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("node")]
+        [System.Xml.Serialization.XmlElementAttribute("node")]
         public string Node {
             get {
                 return this.NodeField;
@@ -170,7 +171,7 @@ namespace GaldaLor.Filer.Cluster.Cf
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("node-takeover-status")]
+        [System.Xml.Serialization.XmlElementAttribute("node-takeover-status")]
         public string NodeTakeoverStatus {
             get {
                 return this.NodeTakeoverStatusField;
@@ -180,7 +181,7 @@ namespace GaldaLor.Filer.Cluster.Cf
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("taken-over-aggregate")]
+        [System.Xml.Serialization.XmlElementAttribute("taken-over-aggregate")]
         public string TakenOverAggregate {
             get {
                 return this.TakenOverAggregateField;
@@ -192,7 +193,7 @@ namespace GaldaLor.Filer.Cluster.Cf
     }
 
     // takeover-options-modify
-    [global::System.Xml.Serialization.XmlRootAttribute("takeover-options-modify")]
+    [System.Xml.Serialization.XmlRootAttribute("takeover-options-modify")]
     public partial class TakeoverOptionsModify : global::GaldaLor.NaSerializable {
         private Nullable<bool> BypassTakeoverOptimizationEnabledField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool BypassTakeoverOptimizationEnabledSpecified;
@@ -212,7 +213,7 @@ namespace GaldaLor.Filer.Cluster.Cf
         /// Each option flags itself as supplied when assigned and starts out unflagged. An instance
         /// therefore only carries the options a caller actually set, and the others are left out.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("bypass-takeover-optimization-enabled")]
+        [System.Xml.Serialization.XmlElementAttribute("bypass-takeover-optimization-enabled")]
         public Nullable<bool> BypassTakeoverOptimizationEnabled {
             get {
                 return this.BypassTakeoverOptimizationEnabledField;
@@ -227,7 +228,7 @@ namespace GaldaLor.Filer.Cluster.Cf
         /// No unit or range is checked for the durations and intervals in this type. Values are
         /// written as assigned.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("short-uptime-duration")]
+        [System.Xml.Serialization.XmlElementAttribute("short-uptime-duration")]
         public Nullable<int> ShortUptimeDuration {
             get {
                 return this.ShortUptimeDurationField;
@@ -238,7 +239,7 @@ namespace GaldaLor.Filer.Cluster.Cf
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("takeover-detection-interval")]
+        [System.Xml.Serialization.XmlElementAttribute("takeover-detection-interval")]
         public Nullable<int> TakeoverDetectionInterval {
             get {
                 return this.TakeoverDetectionIntervalField;
@@ -249,7 +250,7 @@ namespace GaldaLor.Filer.Cluster.Cf
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("takeover-onfailure-enabled")]
+        [System.Xml.Serialization.XmlElementAttribute("takeover-onfailure-enabled")]
         public Nullable<bool> TakeoverOnfailureEnabled {
             get {
                 return this.TakeoverOnfailureEnabledField;
@@ -260,7 +261,7 @@ namespace GaldaLor.Filer.Cluster.Cf
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("takeover-onpanic-enabled")]
+        [System.Xml.Serialization.XmlElementAttribute("takeover-onpanic-enabled")]
         public Nullable<bool> TakeoverOnpanicEnabled {
             get {
                 return this.TakeoverOnpanicEnabledField;
@@ -271,7 +272,7 @@ namespace GaldaLor.Filer.Cluster.Cf
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("takeover-onreboot-enabled")]
+        [System.Xml.Serialization.XmlElementAttribute("takeover-onreboot-enabled")]
         public Nullable<bool> TakeoverOnrebootEnabled {
             get {
                 return this.TakeoverOnrebootEnabledField;
@@ -282,7 +283,7 @@ namespace GaldaLor.Filer.Cluster.Cf
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("takeover-onshort-uptime-enabled")]
+        [System.Xml.Serialization.XmlElementAttribute("takeover-onshort-uptime-enabled")]
         public Nullable<bool> TakeoverOnshortUptimeEnabled {
             get {
                 return this.TakeoverOnshortUptimeEnabledField;
@@ -295,7 +296,7 @@ namespace GaldaLor.Filer.Cluster.Cf
     }
 
     // cf-modify-iter-info
-    [global::System.Xml.Serialization.XmlRootAttribute("cf-modify-iter-info")]
+    [System.Xml.Serialization.XmlRootAttribute("cf-modify-iter-info")]
     public partial class CfModifyIterInfo : global::GaldaLor.NaSerializable {
         private OptionsRelatedInfoModify CfKeyField;
         private Nullable<long> ErrorCodeField;
@@ -305,7 +306,7 @@ namespace GaldaLor.Filer.Cluster.Cf
         /// Written under the name cf-key. The member name sets the element, not any root name
         /// OptionsRelatedInfoModify may declare.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("cf-key")]
+        [System.Xml.Serialization.XmlElementAttribute("cf-key")]
         public OptionsRelatedInfoModify CfKey {
             get {
                 return this.CfKeyField;
@@ -315,7 +316,7 @@ namespace GaldaLor.Filer.Cluster.Cf
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("error-code")]
+        [System.Xml.Serialization.XmlElementAttribute("error-code")]
         public Nullable<long> ErrorCode {
             get {
                 return this.ErrorCodeField;
@@ -328,7 +329,7 @@ namespace GaldaLor.Filer.Cluster.Cf
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("error-message")]
+        [System.Xml.Serialization.XmlElementAttribute("error-message")]
         public string ErrorMessage {
             get {
                 return this.ErrorMessageField;
@@ -340,14 +341,14 @@ namespace GaldaLor.Filer.Cluster.Cf
     }
 
     // cf-force-takeover
-    [global::System.Xml.Serialization.XmlRootAttribute("cf-force-takeover")]
+    [System.Xml.Serialization.XmlRootAttribute("cf-force-takeover")]
     public partial class CfForceTakeover : global::GaldaLor.NaApi<CfForceTakeoverResult>
     {
         private string NodeField;
         /// <summary>
         /// Null leaves the node element out of the cf-force-takeover request.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("node")]
+        [System.Xml.Serialization.XmlElementAttribute("node")]
         public string Node {
             get {
                 return this.NodeField;
@@ -361,7 +362,7 @@ namespace GaldaLor.Filer.Cluster.Cf
     /// <summary>
     /// Shares the results root name with every other reply type and adds no members of its own.
     /// </summary>
-    [global::System.Xml.Serialization.XmlRootAttribute("results")]
+    [System.Xml.Serialization.XmlRootAttribute("results")]
     public class CfForceTakeoverResult : global::GaldaLor.ApiResult
     {
     }

@@ -5,6 +5,7 @@ using System.Xml.Serialization;
 
 namespace GaldaLor.Filer.Cluster.Cf
 {
+    using System = global::System;
     [XmlRootAttribute("options-related-info-modify")]
     public partial class OptionsRelatedInfoModify : NaSerializable
     {
@@ -27,7 +28,7 @@ namespace GaldaLor.Filer.Cluster.Cf
         /// is enabled for individual nodes.
         /// </summary>
         [XmlElementAttribute("auto-giveback-enabled")]
-        public global::System.Nullable<bool> AutoGivebackEnabled {
+        public System.Nullable<bool> AutoGivebackEnabled {
             get { return AutoGivebackEnabledField; }
             // Assigning any value, null included, marks auto-giveback-enabled to be written.
             set { AutoGivebackEnabledField = value; AutoGivebackEnabledSpecified = true; }
@@ -43,7 +44,7 @@ namespace GaldaLor.Filer.Cluster.Cf
         /// Data ONTAP cluster.
         /// </summary>
         [XmlElementAttribute("failover-enabled")]
-        public global::System.Nullable<bool> FailoverEnabled {
+        public System.Nullable<bool> FailoverEnabled {
             get { return FailoverEnabledField; }
             // Same rule as above: any assignment marks failover-enabled for output. A null here is
             // not the same as false.

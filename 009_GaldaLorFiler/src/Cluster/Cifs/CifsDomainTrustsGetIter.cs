@@ -1,9 +1,10 @@
 namespace GaldaLor.Filer.Cluster.Cifs
 {
+    using System = global::System;
     using global::System.Xml.Serialization;
     
     
-    [global::System.Xml.Serialization.XmlRootAttribute("cifs-domain-trusts-get-iter")]
+    [System.Xml.Serialization.XmlRootAttribute("cifs-domain-trusts-get-iter")]
     public partial class CifsDomainTrustsGetIter : global::GaldaLor.NaApi<global::GaldaLor.Filer.Cluster.Cifs.CifsDomainTrustsGetIterResult>
     {
         /// <summary>
@@ -24,7 +25,7 @@ namespace GaldaLor.Filer.Cluster.Cifs
 
         private string TagField;
 
-        [global::System.Xml.Serialization.XmlElementAttribute("desired-attributes")]
+        [System.Xml.Serialization.XmlElementAttribute("desired-attributes")]
         public global::GaldaLor.Filer.Cluster.Cifs.CifsDomainTrusts DesiredAttributes
         {
             get
@@ -37,7 +38,7 @@ namespace GaldaLor.Filer.Cluster.Cifs
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("max-records")]
+        [System.Xml.Serialization.XmlElementAttribute("max-records")]
         public global::System.Nullable<long> MaxRecords
         {
             get
@@ -51,7 +52,7 @@ namespace GaldaLor.Filer.Cluster.Cifs
             }
         }
         
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()]
+        [System.Xml.Serialization.XmlIgnoreAttribute()]
         public bool MaxRecordsSpecified
         {
             get
@@ -64,7 +65,7 @@ namespace GaldaLor.Filer.Cluster.Cifs
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("query")]
+        [System.Xml.Serialization.XmlElementAttribute("query")]
         public global::GaldaLor.Filer.Cluster.Cifs.CifsDomainTrusts Query
         {
             get
@@ -80,7 +81,7 @@ namespace GaldaLor.Filer.Cluster.Cifs
         /// <summary>
         /// Tag has no Specified flag, so its presence depends only on whether it is null.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("tag")]
+        [System.Xml.Serialization.XmlElementAttribute("tag")]
         public string Tag
         {
             get
@@ -94,7 +95,7 @@ namespace GaldaLor.Filer.Cluster.Cifs
         }
     }
     
-    [global::System.Xml.Serialization.XmlRootAttribute("results")]
+    [System.Xml.Serialization.XmlRootAttribute("results")]
     public partial class CifsDomainTrustsGetIterResult : global::GaldaLor.ApiResult
     {
         /// <summary>
@@ -107,8 +108,8 @@ namespace GaldaLor.Filer.Cluster.Cifs
 
         private global::System.Nullable<long> NumRecordsField;
 
-        [global::System.Xml.Serialization.XmlArrayAttribute("attributes-list")]
-        [global::System.Xml.Serialization.XmlArrayItemAttribute("cifs-domain-trusts")]
+        [System.Xml.Serialization.XmlArrayAttribute("attributes-list")]
+        [System.Xml.Serialization.XmlArrayItemAttribute("cifs-domain-trusts")]
         public global::GaldaLor.Filer.Cluster.Cifs.CifsDomainTrusts[] AttributesList
         {
             get
@@ -124,7 +125,7 @@ namespace GaldaLor.Filer.Cluster.Cifs
         /// <summary>
         /// Stored verbatim with no interpretation. It is null when next-tag is absent.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("next-tag")]
+        [System.Xml.Serialization.XmlElementAttribute("next-tag")]
         public string NextTag
         {
             get
@@ -137,7 +138,7 @@ namespace GaldaLor.Filer.Cluster.Cifs
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("num-records")]
+        [System.Xml.Serialization.XmlElementAttribute("num-records")]
         public global::System.Nullable<long> NumRecords
         {
             get

@@ -2,7 +2,8 @@ using System.Xml;
 using System.Xml.Serialization;
 
 namespace GaldaLor.Filer.Cluster.Cifs {
-    [global::System.Xml.Serialization.XmlRootAttribute("cifs-home-directory")]
+    using System = global::System;
+    [System.Xml.Serialization.XmlRootAttribute("cifs-home-directory")]
     public partial class CifsHomeDirectory : GaldaLor.NaSerializable
     {
         private bool? IsHomeDirsAccessForAdminEnabledField;
@@ -15,7 +16,7 @@ namespace GaldaLor.Filer.Cluster.Cifs {
         /// Admin access and public access are separate flags. Setting one leaves the other
         /// unchanged.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("is-home-dirs-access-for-admin-enabled")]
+        [System.Xml.Serialization.XmlElementAttribute("is-home-dirs-access-for-admin-enabled")]
         public bool? IsHomeDirsAccessForAdminEnabled {
             get {
                 return this.IsHomeDirsAccessForAdminEnabledField;
@@ -28,7 +29,7 @@ namespace GaldaLor.Filer.Cluster.Cifs {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("is-home-dirs-access-for-public-enabled")]
+        [System.Xml.Serialization.XmlElementAttribute("is-home-dirs-access-for-public-enabled")]
         public bool? IsHomeDirsAccessForPublicEnabled {
             get {
                 return this.IsHomeDirsAccessForPublicEnabledField;
@@ -42,7 +43,7 @@ namespace GaldaLor.Filer.Cluster.Cifs {
         /// <summary>
         /// Null omits the vserver element.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("vserver")]
+        [System.Xml.Serialization.XmlElementAttribute("vserver")]
         public string Vserver {
             get {
                 return this.VserverField;

@@ -3,6 +3,7 @@ using System.Xml.Serialization;
 using GaldaLor;
 
 namespace GaldaLor.Filer.Cluster.Cifs {
+    using System = global::System;
     /// <summary>
     /// Obtain information about CIFS home directory search paths associated
     /// with vservers on the system.
@@ -37,7 +38,7 @@ namespace GaldaLor.Filer.Cluster.Cifs {
         /// </para>
         /// </summary>
         [XmlElement("max-records")]
-        public global::System.Nullable<long> MaxRecords
+        public System.Nullable<long> MaxRecords
         {
             get { return MaxRecordsField; }
             set
@@ -118,7 +119,7 @@ namespace GaldaLor.Filer.Cluster.Cifs {
         /// </para>
         /// </summary>
         [XmlElement("num-records")]
-        public global::System.Nullable<long> NumRecords
+        public System.Nullable<long> NumRecords
         {
             // Counts the records in this response only, not all search paths.
             get { return NumRecordsField; }

@@ -1,4 +1,5 @@
 namespace GaldaLor.Filer.Cluster.Cifs {
+    using System = global::System;
     using global::System.Xml.Serialization;
     
     
@@ -9,7 +10,7 @@ namespace GaldaLor.Filer.Cluster.Cifs {
     /// You can specify the offset of which record to start at and how much to retrieve at a time.
     /// See the cifs-local-group-members-get-iter for more information
     /// </summary>
-    [global::System.Xml.Serialization.XmlRootAttribute("cifs-local-group-members-get-iter")]
+    [System.Xml.Serialization.XmlRootAttribute("cifs-local-group-members-get-iter")]
     public partial class CifsLocalGroupMembersGetIter : GaldaLor.NaApi<CifsLocalGroupMembersGetIterResult> {
         private CifsLocalGroupMembers DesiredAttributesField;
         private global::System.Nullable<long> MaxRecordsField;
@@ -25,7 +26,7 @@ namespace GaldaLor.Filer.Cluster.Cifs {
         ///
         /// If not provided then all objects are returned, and all fields are returned for each.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("desired-attributes")]
+        [System.Xml.Serialization.XmlElementAttribute("desired-attributes")]
         public CifsLocalGroupMembers DesiredAttributes {
             get {
                 // Per the summary, its member elements also select which objects are returned, not
@@ -40,8 +41,8 @@ namespace GaldaLor.Filer.Cluster.Cifs {
         /// <summary>
         /// Maximum number of records to retrieve per call. Default: 20
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("max-records")]
-        public global::System.Nullable<long> MaxRecords {
+        [System.Xml.Serialization.XmlElementAttribute("max-records")]
+        public System.Nullable<long> MaxRecords {
             get {
                 return this.MaxRecordsField;
             }
@@ -59,7 +60,7 @@ namespace GaldaLor.Filer.Cluster.Cifs {
         /// This is useful for example to retrieve information about a  specific member
         /// by specifying its member-sid.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("query")]
+        [System.Xml.Serialization.XmlElementAttribute("query")]
         public CifsLocalGroupMembers Query {
             get {
                 // Both this and DesiredAttributes take CifsLocalGroupMembers. Use separate
@@ -78,7 +79,7 @@ namespace GaldaLor.Filer.Cluster.Cifs {
         /// cifs-local-group-members-get-iter. Pass an empty string to start
         /// retrieving the first records.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("tag")]
+        [System.Xml.Serialization.XmlElementAttribute("tag")]
         public string Tag {
             get {
                 // An empty string starts from the first record; after that, pass back each reply's

@@ -3,6 +3,7 @@ using System.Xml.Serialization;
 using GaldaLor;
 
 namespace GaldaLor.Filer.Cluster.Cifs {
+    using System = global::System;
     /// <summary>
     /// Executes the nbtstat command.
     /// 
@@ -48,7 +49,7 @@ namespace GaldaLor.Filer.Cluster.Cifs {
         /// </para>
         /// </summary>
         [XmlElement("max-records")]
-        public global::System.Nullable<long> MaxRecords
+        public System.Nullable<long> MaxRecords
         {
             get { return MaxRecordsField; }
             set
@@ -130,7 +131,7 @@ namespace GaldaLor.Filer.Cluster.Cifs {
         /// </para>
         /// </summary>
         [XmlElement("num-records")]
-        public global::System.Nullable<long> NumRecords
+        public System.Nullable<long> NumRecords
         {
             get { return NumRecordsField; }
             set { NumRecordsField = value; }

@@ -1,4 +1,5 @@
 namespace GaldaLor.Filer.Cluster.Cifs {
+    using System = global::System;
     using global::System.Xml.Serialization;
     
     
@@ -33,7 +34,7 @@ namespace GaldaLor.Filer.Cluster.Cifs {
         /// Directory with this SVM.
         /// </summary>
         [XmlElement("is-aes-encryption-enabled")]
-        public global::System.Nullable<bool> IsAesEncryptionEnabled {
+        public System.Nullable<bool> IsAesEncryptionEnabled {
             // Each nullable setting here has three states. Null means not reported or not being
             // changed, which is distinct from false.
             get {
@@ -52,7 +53,7 @@ namespace GaldaLor.Filer.Cluster.Cifs {
         /// Enables or disables password complexity for local CIFS users created on this SVM.
         /// </summary>
         [XmlElement("is-password-complexity-required")]
-        public global::System.Nullable<bool> IsPasswordComplexityRequired {
+        public System.Nullable<bool> IsPasswordComplexityRequired {
             get {
                 return this.IsPasswordComplexityRequiredField;
             }
@@ -66,7 +67,7 @@ namespace GaldaLor.Filer.Cluster.Cifs {
         /// Enables or disables signing for Active Directory LDAP and CIFS traffic.
         /// </summary>
         [XmlElement("is-signing-required")]
-        public global::System.Nullable<bool> IsSigningRequired {
+        public System.Nullable<bool> IsSigningRequired {
             get {
                 return this.IsSigningRequiredField;
             }
@@ -80,7 +81,7 @@ namespace GaldaLor.Filer.Cluster.Cifs {
         /// Enables or disables requiring SMB encryption for CIFS connections to the SVM.
         /// </summary>
         [XmlElement("is-smb-encryption-required")]
-        public global::System.Nullable<bool> IsSmbEncryptionRequired {
+        public System.Nullable<bool> IsSmbEncryptionRequired {
             get {
                 return this.IsSmbEncryptionRequiredField;
             }
@@ -96,7 +97,7 @@ namespace GaldaLor.Filer.Cluster.Cifs {
         /// value is in minutes.
         /// </summary>
         [XmlElement("kerberos-clock-skew")]
-        public global::System.Nullable<long> KerberosClockSkew {
+        public System.Nullable<long> KerberosClockSkew {
             // Carried as long. The summary gives minutes, so 5 allows client and domain controller
             // clocks to be up to five minutes apart.
             get {
@@ -114,7 +115,7 @@ namespace GaldaLor.Filer.Cluster.Cifs {
         /// trying.
         /// </summary>
         [XmlElement("kerberos-kdc-timeout")]
-        public global::System.Nullable<int> KerberosKdcTimeout {
+        public System.Nullable<int> KerberosKdcTimeout {
             // Typed int, unlike the long Kerberos age and skew values around it. Keep the type
             // when copying values between these properties.
             get {
@@ -131,7 +132,7 @@ namespace GaldaLor.Filer.Cluster.Cifs {
         /// during that period. The default value is in minutes.
         /// </summary>
         [XmlElement("kerberos-renew-age")]
-        public global::System.Nullable<long> KerberosRenewAge {
+        public System.Nullable<long> KerberosRenewAge {
             // Also in minutes per the summary: 600 gives a ten-hour renewal period.
             get {
                 return this.KerberosRenewAgeField;
@@ -148,7 +149,7 @@ namespace GaldaLor.Filer.Cluster.Cifs {
         /// must request new tickets. The default value is in minutes.
         /// </summary>
         [XmlElement("kerberos-ticket-age")]
-        public global::System.Nullable<long> KerberosTicketAge {
+        public System.Nullable<long> KerberosTicketAge {
             get {
                 return this.KerberosTicketAgeField;
             }
@@ -178,7 +179,7 @@ namespace GaldaLor.Filer.Cluster.Cifs {
         /// Enables/disables the use of Start_TLS for AD LDAP traffic.
         /// </summary>
         [XmlElement("use-start-tls-for-ad-ldap")]
-        public global::System.Nullable<bool> UseStartTlsForAdLdap {
+        public System.Nullable<bool> UseStartTlsForAdLdap {
             get {
                 return this.UseStartTlsForAdLdapField;
             }

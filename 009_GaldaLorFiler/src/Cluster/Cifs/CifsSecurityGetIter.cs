@@ -5,6 +5,7 @@ using System.Xml.Serialization;
 
 namespace GaldaLor.Filer.Cluster.Cifs
 {
+    using System = global::System;
     [XmlRootAttribute("cifs-security-get-iter")]
     public partial class CifsSecurityGetIter : NaApi<CifsSecurityGetIterResult>
     {
@@ -31,7 +32,7 @@ namespace GaldaLor.Filer.Cluster.Cifs
         /// when more remain.
         /// </summary>
         [XmlElementAttribute("max-records")]
-        public global::System.Nullable<long> MaxRecords {
+        public System.Nullable<long> MaxRecords {
             get { return MaxRecordsField; }
             set { MaxRecordsField = value; MaxRecordsSpecified = true; }
         }
@@ -94,7 +95,7 @@ namespace GaldaLor.Filer.Cluster.Cifs
         /// There is no Specified flag because this value is only read from replies.
         /// </summary>
         [XmlElementAttribute("num-records")]
-        public global::System.Nullable<long> NumRecords {
+        public System.Nullable<long> NumRecords {
             get { return NumRecordsField; }
             set { NumRecordsField = value; }
         }

@@ -5,6 +5,7 @@ using System.Xml.Serialization;
 
 namespace GaldaLor.Filer.Cluster.Cifs
 {
+    using System = global::System;
     [XmlRootAttribute("cifs-session")]
     public partial class CifsSession : NaSerializable
     {
@@ -68,7 +69,7 @@ namespace GaldaLor.Filer.Cluster.Cifs
         /// checks that flag before writing connection-id.
         /// </summary>
         [XmlElementAttribute("connection-id")]
-        public global::System.Nullable<long> ConnectionId {
+        public System.Nullable<long> ConnectionId {
             get { return ConnectionIdField; }
             set { ConnectionIdField = value; ConnectionIdSpecified = true; }
         }
@@ -85,7 +86,7 @@ namespace GaldaLor.Filer.Cluster.Cifs
         /// deserialize.
         /// </summary>
         [XmlElementAttribute("files")]
-        public global::System.Nullable<decimal> Files {
+        public System.Nullable<decimal> Files {
             get { return FilesField; }
             set { FilesField = value; FilesSpecified = true; }
         }
@@ -100,7 +101,7 @@ namespace GaldaLor.Filer.Cluster.Cifs
         /// null means the reply omitted is-session-signed. It does not mean false.
         /// </summary>
         [XmlElementAttribute("is-session-signed")]
-        public global::System.Nullable<bool> IsSessionSigned {
+        public System.Nullable<bool> IsSessionSigned {
             get { return IsSessionSignedField; }
             set { IsSessionSignedField = value; IsSessionSignedSpecified = true; }
         }
@@ -124,7 +125,7 @@ namespace GaldaLor.Filer.Cluster.Cifs
         }
         
         [XmlElementAttribute("other")]
-        public global::System.Nullable<decimal> Other {
+        public System.Nullable<decimal> Other {
             get { return OtherField; }
             set { OtherField = value; OtherSpecified = true; }
         }
@@ -136,13 +137,13 @@ namespace GaldaLor.Filer.Cluster.Cifs
         }
         
         [XmlElementAttribute("session-id")]
-        public global::System.Nullable<decimal> SessionId {
+        public System.Nullable<decimal> SessionId {
             get { return SessionIdField; }
             set { SessionIdField = value; SessionIdSpecified = true; }
         }
         
         [XmlElementAttribute("shares")]
-        public global::System.Nullable<long> Shares {
+        public System.Nullable<long> Shares {
             get { return SharesField; }
             set { SharesField = value; SharesSpecified = true; }
         }

@@ -3,6 +3,7 @@ using System.Xml.Serialization;
 using GaldaLor;
 
 namespace GaldaLor.Filer.Cluster.Cifs {
+    using System = global::System;
     /// <summary>
     /// Info of files opened in a CIFS session
     /// </summary>
@@ -36,7 +37,7 @@ namespace GaldaLor.Filer.Cluster.Cifs {
         /// </para>
         /// </summary>
         [XmlElement("connection-id")]
-        public global::System.Nullable<long> ConnectionId
+        public System.Nullable<long> ConnectionId
         {
             // ConnectionId and RangeLocks are nullable longs, while FileId and SessionId are
             // nullable decimals. Mind these types when comparing ids across records.
@@ -70,7 +71,7 @@ namespace GaldaLor.Filer.Cluster.Cifs {
         /// </para>
         /// </summary>
         [XmlElement("file-id")]
-        public global::System.Nullable<decimal> FileId
+        public System.Nullable<decimal> FileId
         {
             // A decimal holds integers well past the range of long, so large ids are not cut short
             // on read.
@@ -161,7 +162,7 @@ namespace GaldaLor.Filer.Cluster.Cifs {
         /// </para>
         /// </summary>
         [XmlElement("range-locks")]
-        public global::System.Nullable<long> RangeLocks
+        public System.Nullable<long> RangeLocks
         {
             // This is a count held as a nullable long, not a list of the locks themselves.
             get { return RangeLocksField; }
@@ -191,7 +192,7 @@ namespace GaldaLor.Filer.Cluster.Cifs {
         /// </para>
         /// </summary>
         [XmlElement("session-id")]
-        public global::System.Nullable<decimal> SessionId
+        public System.Nullable<decimal> SessionId
         {
             // This is a decimal like FileId. Converting it to long overflows for values above
             // long.MaxValue.

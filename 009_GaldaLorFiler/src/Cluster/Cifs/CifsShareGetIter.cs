@@ -1,9 +1,10 @@
 namespace GaldaLor.Filer.Cluster.Cifs
 {
+    using System = global::System;
     using global::System.Xml.Serialization;
     
     
-    [global::System.Xml.Serialization.XmlRootAttribute("cifs-share-get-iter")]
+    [System.Xml.Serialization.XmlRootAttribute("cifs-share-get-iter")]
     public partial class CifsShareGetIter : global::GaldaLor.NaApi<global::GaldaLor.Filer.Cluster.Cifs.CifsShareGetIterResult>
     {
         /// <summary>
@@ -25,7 +26,7 @@ namespace GaldaLor.Filer.Cluster.Cifs
 
         private string TagField;
 
-        [global::System.Xml.Serialization.XmlElementAttribute("desired-attributes")]
+        [System.Xml.Serialization.XmlElementAttribute("desired-attributes")]
         public global::GaldaLor.Filer.Cluster.Cifs.CifsShare DesiredAttributes
         {
             get
@@ -38,7 +39,7 @@ namespace GaldaLor.Filer.Cluster.Cifs
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("max-records")]
+        [System.Xml.Serialization.XmlElementAttribute("max-records")]
         public global::System.Nullable<long> MaxRecords
         {
             get
@@ -52,7 +53,7 @@ namespace GaldaLor.Filer.Cluster.Cifs
             }
         }
         
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()]
+        [System.Xml.Serialization.XmlIgnoreAttribute()]
         public bool MaxRecordsSpecified
         {
             get
@@ -65,7 +66,7 @@ namespace GaldaLor.Filer.Cluster.Cifs
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("query")]
+        [System.Xml.Serialization.XmlElementAttribute("query")]
         public global::GaldaLor.Filer.Cluster.Cifs.CifsShare Query
         {
             get
@@ -81,7 +82,7 @@ namespace GaldaLor.Filer.Cluster.Cifs
         /// <summary>
         /// A plain string with no Specified flag. When null, the tag element is not written.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("tag")]
+        [System.Xml.Serialization.XmlElementAttribute("tag")]
         public string Tag
         {
             get
@@ -95,7 +96,7 @@ namespace GaldaLor.Filer.Cluster.Cifs
         }
     }
     
-    [global::System.Xml.Serialization.XmlRootAttribute("results")]
+    [System.Xml.Serialization.XmlRootAttribute("results")]
     public partial class CifsShareGetIterResult : global::GaldaLor.ApiResult
     {
         /// <summary>
@@ -108,8 +109,8 @@ namespace GaldaLor.Filer.Cluster.Cifs
 
         private global::System.Nullable<long> NumRecordsField;
 
-        [global::System.Xml.Serialization.XmlArrayItemAttribute("cifs-share")]
-        [global::System.Xml.Serialization.XmlArrayAttribute("attributes-list")]
+        [System.Xml.Serialization.XmlArrayItemAttribute("cifs-share")]
+        [System.Xml.Serialization.XmlArrayAttribute("attributes-list")]
         public global::GaldaLor.Filer.Cluster.Cifs.CifsShare[] AttributesList
         {
             get
@@ -125,7 +126,7 @@ namespace GaldaLor.Filer.Cluster.Cifs
         /// <summary>
         /// Kept as received, and null when the reply has no next-tag.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("next-tag")]
+        [System.Xml.Serialization.XmlElementAttribute("next-tag")]
         public string NextTag
         {
             get
@@ -138,7 +139,7 @@ namespace GaldaLor.Filer.Cluster.Cifs
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("num-records")]
+        [System.Xml.Serialization.XmlElementAttribute("num-records")]
         public global::System.Nullable<long> NumRecords
         {
             get

@@ -3,8 +3,9 @@ using System.Xml.Serialization;
 
 namespace GaldaLor.Filer.Cluster.Cifs
 {
+    using System = global::System;
     // cifs-session-file-get-iter
-    [global::System.Xml.Serialization.XmlRootAttribute("cifs-session-file-get-iter")]
+    [System.Xml.Serialization.XmlRootAttribute("cifs-session-file-get-iter")]
     public partial class CifsSessionFileGetIter : global::GaldaLor.NaApi<CifsSessionFileGetIterResult> {
         private CifsSessionFile DesiredAttributesField;
         private Nullable<long> MaxRecordsField;
@@ -15,7 +16,7 @@ namespace GaldaLor.Filer.Cluster.Cifs
         /// Written as desired-attributes no matter what root name CifsSessionFile declares. That
         /// root name only applies when the type is serialized on its own.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("desired-attributes")]
+        [System.Xml.Serialization.XmlElementAttribute("desired-attributes")]
         public CifsSessionFile DesiredAttributes {
             get {
                 return this.DesiredAttributesField;
@@ -25,7 +26,7 @@ namespace GaldaLor.Filer.Cluster.Cifs
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("max-records")]
+        [System.Xml.Serialization.XmlElementAttribute("max-records")]
         public Nullable<long> MaxRecords {
             get {
                 return this.MaxRecordsField;
@@ -38,7 +39,7 @@ namespace GaldaLor.Filer.Cluster.Cifs
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("query")]
+        [System.Xml.Serialization.XmlElementAttribute("query")]
         public CifsSessionFile Query {
             get {
                 return this.QueryField;
@@ -51,7 +52,7 @@ namespace GaldaLor.Filer.Cluster.Cifs
         /// <summary>
         /// Null leaves the element out. The name matches next-tag on CifsSessionFileGetIterResult.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("tag")]
+        [System.Xml.Serialization.XmlElementAttribute("tag")]
         public string Tag {
             get {
                 return this.TagField;
@@ -62,7 +63,7 @@ namespace GaldaLor.Filer.Cluster.Cifs
         }
     }
 
-    [global::System.Xml.Serialization.XmlRootAttribute("results")]
+    [System.Xml.Serialization.XmlRootAttribute("results")]
     public partial class CifsSessionFileGetIterResult : global::GaldaLor.ApiResult
     {
         private CifsSessionFile[] AttributesListField;
@@ -72,8 +73,8 @@ namespace GaldaLor.Filer.Cluster.Cifs
         /// Wrapper attributes-list with one cifs-session-file child per entry. On read it is null
         /// if the wrapper is missing and empty if the wrapper has no children.
         /// </summary>
-        [global::System.Xml.Serialization.XmlArrayAttribute("attributes-list")]
-        [global::System.Xml.Serialization.XmlArrayItemAttribute("cifs-session-file")]
+        [System.Xml.Serialization.XmlArrayAttribute("attributes-list")]
+        [System.Xml.Serialization.XmlArrayItemAttribute("cifs-session-file")]
         public CifsSessionFile[] AttributesList {
             get {
                 return this.AttributesListField;
@@ -83,7 +84,7 @@ namespace GaldaLor.Filer.Cluster.Cifs
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("next-tag")]
+        [System.Xml.Serialization.XmlElementAttribute("next-tag")]
         public string NextTag {
             get {
                 return this.NextTagField;
@@ -96,7 +97,7 @@ namespace GaldaLor.Filer.Cluster.Cifs
         /// <summary>
         /// Null when num-records is missing, which is different from a reported count of zero.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("num-records")]
+        [System.Xml.Serialization.XmlElementAttribute("num-records")]
         public Nullable<long> NumRecords {
             get {
                 return this.NumRecordsField;
@@ -108,7 +109,7 @@ namespace GaldaLor.Filer.Cluster.Cifs
     }
 
     // cifs-local-group-get-iter
-    [global::System.Xml.Serialization.XmlRootAttribute("cifs-local-group-get-iter")]
+    [System.Xml.Serialization.XmlRootAttribute("cifs-local-group-get-iter")]
     public partial class CifsLocalGroupGetIter : global::GaldaLor.NaApi<CifsLocalGroupGetIterResult> {
         private CifsLocalGroup DesiredAttributesField;
         private Nullable<long> MaxRecordsField;
@@ -119,7 +120,7 @@ namespace GaldaLor.Filer.Cluster.Cifs
         /// Same layout as the session-file request: the template is written under
         /// desired-attributes, and query below uses the same type.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("desired-attributes")]
+        [System.Xml.Serialization.XmlElementAttribute("desired-attributes")]
         public CifsLocalGroup DesiredAttributes {
             get {
                 return this.DesiredAttributesField;
@@ -129,7 +130,7 @@ namespace GaldaLor.Filer.Cluster.Cifs
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("max-records")]
+        [System.Xml.Serialization.XmlElementAttribute("max-records")]
         public Nullable<long> MaxRecords {
             get {
                 return this.MaxRecordsField;
@@ -140,7 +141,7 @@ namespace GaldaLor.Filer.Cluster.Cifs
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("query")]
+        [System.Xml.Serialization.XmlElementAttribute("query")]
         public CifsLocalGroup Query {
             get {
                 return this.QueryField;
@@ -150,7 +151,7 @@ namespace GaldaLor.Filer.Cluster.Cifs
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("tag")]
+        [System.Xml.Serialization.XmlElementAttribute("tag")]
         public string Tag {
             get {
                 return this.TagField;
@@ -161,7 +162,7 @@ namespace GaldaLor.Filer.Cluster.Cifs
         }
     }
 
-    [global::System.Xml.Serialization.XmlRootAttribute("results")]
+    [System.Xml.Serialization.XmlRootAttribute("results")]
     public partial class CifsLocalGroupGetIterResult : global::GaldaLor.ApiResult
     {
         private CifsLocalGroup[] AttributesListField;
@@ -170,8 +171,8 @@ namespace GaldaLor.Filer.Cluster.Cifs
         /// <summary>
         /// One cifs-local-group child per entry inside the attributes-list wrapper.
         /// </summary>
-        [global::System.Xml.Serialization.XmlArrayAttribute("attributes-list")]
-        [global::System.Xml.Serialization.XmlArrayItemAttribute("cifs-local-group")]
+        [System.Xml.Serialization.XmlArrayAttribute("attributes-list")]
+        [System.Xml.Serialization.XmlArrayItemAttribute("cifs-local-group")]
         public CifsLocalGroup[] AttributesList {
             get {
                 return this.AttributesListField;
@@ -181,7 +182,7 @@ namespace GaldaLor.Filer.Cluster.Cifs
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("next-tag")]
+        [System.Xml.Serialization.XmlElementAttribute("next-tag")]
         public string NextTag {
             get {
                 return this.NextTagField;
@@ -191,7 +192,7 @@ namespace GaldaLor.Filer.Cluster.Cifs
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("num-records")]
+        [System.Xml.Serialization.XmlElementAttribute("num-records")]
         public Nullable<long> NumRecords {
             get {
                 return this.NumRecordsField;
@@ -203,7 +204,7 @@ namespace GaldaLor.Filer.Cluster.Cifs
     }
 
     // cifs-local-group
-    [global::System.Xml.Serialization.XmlRootAttribute("cifs-local-group")]
+    [System.Xml.Serialization.XmlRootAttribute("cifs-local-group")]
     public partial class CifsLocalGroup : global::GaldaLor.NaSerializable {
         private string DescriptionField;
         private string GroupNameField;
@@ -213,7 +214,7 @@ namespace GaldaLor.Filer.Cluster.Cifs
         /// CifsLocalGroupGetIter. Its cifs-local-group root name only applies when it is serialized
         /// on its own.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("description")]
+        [System.Xml.Serialization.XmlElementAttribute("description")]
         public string Description {
             get {
                 return this.DescriptionField;
@@ -223,7 +224,7 @@ namespace GaldaLor.Filer.Cluster.Cifs
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("group-name")]
+        [System.Xml.Serialization.XmlElementAttribute("group-name")]
         public string GroupName {
             get {
                 return this.GroupNameField;
@@ -233,7 +234,7 @@ namespace GaldaLor.Filer.Cluster.Cifs
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("vserver")]
+        [System.Xml.Serialization.XmlElementAttribute("vserver")]
         public string Vserver {
             get {
                 return this.VserverField;
@@ -245,7 +246,7 @@ namespace GaldaLor.Filer.Cluster.Cifs
     }
 
     // cifs-home-directory-search-path
-    [global::System.Xml.Serialization.XmlRootAttribute("cifs-home-directory-search-path")]
+    [System.Xml.Serialization.XmlRootAttribute("cifs-home-directory-search-path")]
     public partial class CifsHomeDirectorySearchPath : global::GaldaLor.NaSerializable {
         private string PathField;
         private Nullable<int> PositionField;
@@ -254,7 +255,7 @@ namespace GaldaLor.Filer.Cluster.Cifs
         /// <summary>
         /// Null leaves the path element out. The value is sent as given.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("path")]
+        [System.Xml.Serialization.XmlElementAttribute("path")]
         public string Path {
             get {
                 return this.PathField;
@@ -264,7 +265,7 @@ namespace GaldaLor.Filer.Cluster.Cifs
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("position")]
+        [System.Xml.Serialization.XmlElementAttribute("position")]
         public Nullable<int> Position {
             get {
                 return this.PositionField;
@@ -277,7 +278,7 @@ namespace GaldaLor.Filer.Cluster.Cifs
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("vserver")]
+        [System.Xml.Serialization.XmlElementAttribute("vserver")]
         public string Vserver {
             get {
                 return this.VserverField;

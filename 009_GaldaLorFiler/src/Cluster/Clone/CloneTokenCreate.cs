@@ -1,18 +1,19 @@
 namespace GaldaLor.Filer.Cluster.Clone {
+    using System = global::System;
     using global::System.Xml.Serialization;
     
     
     /// <summary>
     /// Allocate a part of free space on aggregate.
     /// </summary>
-    [global::System.Xml.Serialization.XmlRootAttribute("clone-token-create")]
+    [System.Xml.Serialization.XmlRootAttribute("clone-token-create")]
     public partial class CloneTokenCreate : GaldaLor.NaApi<CloneTokenCreateResult> {
         private string NodeField;
         private decimal ReserveSizeField;
         /// <summary>
         /// Specifies the name of the node.  See cluster-nodes for further details.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("node")]
+        [System.Xml.Serialization.XmlElementAttribute("node")]
         public string Node {
             get {
                 return this.NodeField;
@@ -25,7 +26,7 @@ namespace GaldaLor.Filer.Cluster.Clone {
         /// <summary>
         /// Specifies the size of the storage reservation.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("reserve-size")]
+        [System.Xml.Serialization.XmlElementAttribute("reserve-size")]
         public decimal ReserveSize {
             get {
                 // A plain decimal, so an unset size reads as 0; set it before sending. The units
@@ -38,13 +39,13 @@ namespace GaldaLor.Filer.Cluster.Clone {
         }
     }
     
-    [global::System.Xml.Serialization.XmlRootAttribute(ElementName="results")]
+    [System.Xml.Serialization.XmlRootAttribute(ElementName="results")]
     public partial class CloneTokenCreateResult : ApiResult {
         private string TokenUuidField;
         /// <summary>
         /// The UUID of the created storage reservation.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("token-uuid")]
+        [System.Xml.Serialization.XmlElementAttribute("token-uuid")]
         public string TokenUuid {
             get {
                 // Keep this value, because CloneTokenGet needs it as TokenUuid to read the

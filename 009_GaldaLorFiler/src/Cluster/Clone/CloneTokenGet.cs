@@ -1,18 +1,19 @@
 namespace GaldaLor.Filer.Cluster.Clone {
+    using System = global::System;
     using global::System.Xml.Serialization;
     
     
     /// <summary>
     /// Returns all available clone token attributes.
     /// </summary>
-    [global::System.Xml.Serialization.XmlRootAttribute("clone-token-get")]
+    [System.Xml.Serialization.XmlRootAttribute("clone-token-get")]
     public partial class CloneTokenGet : GaldaLor.NaApi<CloneTokenGetResult> {
         private string NodeField;
         private string TokenUuidField;
         /// <summary>
         /// Specifies the name of the node.  See cluster-nodes for further details.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("node")]
+        [System.Xml.Serialization.XmlElementAttribute("node")]
         public string Node {
             get {
                 // Node names follow the cluster node APIs, and CloneTokenCreate takes the same
@@ -27,7 +28,7 @@ namespace GaldaLor.Filer.Cluster.Clone {
         /// <summary>
         /// The token id for the clone token.<p>Attributes: required-for-get</p>
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("token-uuid")]
+        [System.Xml.Serialization.XmlElementAttribute("token-uuid")]
         public string TokenUuid {
             get {
                 // Required for the get. Use the TokenUuid returned in CloneTokenCreateResult,
@@ -40,13 +41,13 @@ namespace GaldaLor.Filer.Cluster.Clone {
         }
     }
     
-    [global::System.Xml.Serialization.XmlRootAttribute(ElementName="results")]
+    [System.Xml.Serialization.XmlRootAttribute(ElementName="results")]
     public partial class CloneTokenGetResult : ApiResult {
         private CloneTokenInfo CloneTokenInfoField;
         /// <summary>
         /// Attributes for obtained clone token.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("clone-token-info")]
+        [System.Xml.Serialization.XmlElementAttribute("clone-token-info")]
         public CloneTokenInfo CloneTokenInfo {
             get {
                 // Null when the reply has no clone-token-info element.

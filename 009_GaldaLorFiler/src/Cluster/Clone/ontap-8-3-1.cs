@@ -1,4 +1,5 @@
 namespace GaldaLor.Filer.Cluster.Clone {
+    using System = global::System;
     using global::System.Xml.Serialization;
     
     
@@ -6,7 +7,7 @@ namespace GaldaLor.Filer.Cluster.Clone {
     /// This record describes a clone deletion for one volume of one vserver. All members are
     /// reference types, so a null member is simply left out on write.
     /// </summary>
-    [global::System.Xml.Serialization.XmlRootAttribute("clone-deletion-info")]
+    [System.Xml.Serialization.XmlRootAttribute("clone-deletion-info")]
     public class CloneDeletionInfo : GaldaLor.NaSerializable {
         
         private ExtensionInfo[] extensionInfoListField;
@@ -22,8 +23,8 @@ namespace GaldaLor.Filer.Cluster.Clone {
         /// array writes no wrapper, while an empty array writes the wrapper with no items. On read,
         /// a missing wrapper leaves null.
         /// </summary>
-        [global::System.Xml.Serialization.XmlArrayItemAttribute("extension-info")]
-        [global::System.Xml.Serialization.XmlArrayAttribute("extension-info-list")]
+        [System.Xml.Serialization.XmlArrayItemAttribute("extension-info")]
+        [System.Xml.Serialization.XmlArrayAttribute("extension-info-list")]
         public ExtensionInfo[] ExtensionInfoList {
             get {
                 return this.extensionInfoListField;
@@ -37,7 +38,7 @@ namespace GaldaLor.Filer.Cluster.Clone {
         /// minimum-size is kept as text, so nothing checks or parses it on read or write. Any
         /// numeric use needs parsing by the caller.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("minimum-size")]
+        [System.Xml.Serialization.XmlElementAttribute("minimum-size")]
         public string MinimumSize {
             get {
                 return this.minimumSizeField;
@@ -47,7 +48,7 @@ namespace GaldaLor.Filer.Cluster.Clone {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("volume")]
+        [System.Xml.Serialization.XmlElementAttribute("volume")]
         public string Volume {
             get {
                 return this.volumeField;
@@ -57,7 +58,7 @@ namespace GaldaLor.Filer.Cluster.Clone {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("vserver")]
+        [System.Xml.Serialization.XmlElementAttribute("vserver")]
         public string Vserver {
             get {
                 return this.vserverField;
@@ -70,6 +71,7 @@ namespace GaldaLor.Filer.Cluster.Clone {
 }
 
 namespace GaldaLor.Filer.Cluster.ClusterImage {
+    using System = global::System;
     using global::System.Xml.Serialization;
     
     
@@ -77,10 +79,10 @@ namespace GaldaLor.Filer.Cluster.ClusterImage {
     /// This record gives one node's update state. Only the elapsed duration is a value type, and it
     /// carries a Specified flag.
     /// </summary>
-    [global::System.Xml.Serialization.XmlRootAttribute("ndu-node-update-info")]
+    [System.Xml.Serialization.XmlRootAttribute("ndu-node-update-info")]
     public class NduNodeUpdateInfo : GaldaLor.NaSerializable {
         
-        private global::System.Nullable<long> nodeElapsedDurationField;
+        private System.Nullable<long> nodeElapsedDurationField;
         
         private bool nodeElapsedDurationFieldSpecified;
         
@@ -88,8 +90,8 @@ namespace GaldaLor.Filer.Cluster.ClusterImage {
         
         private string nodeStatusField;
         
-        [global::System.Xml.Serialization.XmlElementAttribute("node-elapsed-duration")]
-        public global::System.Nullable<long> NodeElapsedDuration {
+        [System.Xml.Serialization.XmlElementAttribute("node-elapsed-duration")]
+        public System.Nullable<long> NodeElapsedDuration {
             get {
                 return this.nodeElapsedDurationField;
             }
@@ -108,7 +110,7 @@ namespace GaldaLor.Filer.Cluster.ClusterImage {
         /// false, node-elapsed-duration is left out on write. On read the serializer sets it to
         /// true when the element is present. XmlIgnore keeps the flag itself out of the XML.
         /// </summary>
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()]
+        [System.Xml.Serialization.XmlIgnoreAttribute()]
         public bool NodeElapsedDurationSpecified {
             get {
                 return this.nodeElapsedDurationFieldSpecified;
@@ -118,7 +120,7 @@ namespace GaldaLor.Filer.Cluster.ClusterImage {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("node-name")]
+        [System.Xml.Serialization.XmlElementAttribute("node-name")]
         public string NodeName {
             get {
                 return this.nodeNameField;
@@ -128,7 +130,7 @@ namespace GaldaLor.Filer.Cluster.ClusterImage {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("node-status")]
+        [System.Xml.Serialization.XmlElementAttribute("node-status")]
         public string NodeStatus {
             get {
                 return this.nodeStatusField;
@@ -141,6 +143,7 @@ namespace GaldaLor.Filer.Cluster.ClusterImage {
 }
 
 namespace GaldaLor.Filer.Cluster.ClusterImage {
+    using System = global::System;
     using global::System.Xml.Serialization;
     
     
@@ -148,7 +151,7 @@ namespace GaldaLor.Filer.Cluster.ClusterImage {
     /// This is a request whose root name is the call name. Its reply is read as
     /// ClusterImagePackageLocalGetResult, as set by the generic argument.
     /// </summary>
-    [global::System.Xml.Serialization.XmlRootAttribute("cluster-image-package-local-get")]
+    [System.Xml.Serialization.XmlRootAttribute("cluster-image-package-local-get")]
     public class ClusterImagePackageLocalGet : GaldaLor.NaApi<ClusterImagePackageLocalGetResult> {
         
         private ClusterImagePackageLocalInfo desiredAttributesField;
@@ -159,7 +162,7 @@ namespace GaldaLor.Filer.Cluster.ClusterImage {
         /// This is the same record type the reply returns in Attributes. A null value writes no
         /// desired-attributes element.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("desired-attributes")]
+        [System.Xml.Serialization.XmlElementAttribute("desired-attributes")]
         public ClusterImagePackageLocalInfo DesiredAttributes {
             get {
                 return this.desiredAttributesField;
@@ -172,7 +175,7 @@ namespace GaldaLor.Filer.Cluster.ClusterImage {
         /// <summary>
         /// package-version is sent as given, unparsed. A null value omits the element.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("package-version")]
+        [System.Xml.Serialization.XmlElementAttribute("package-version")]
         public string PackageVersion {
             get {
                 return this.packageVersionField;
@@ -188,7 +191,7 @@ namespace GaldaLor.Filer.Cluster.ClusterImage {
     /// which call a reply answers. The reply type is fixed by the NaApi&lt;TResult&gt; argument of
     /// the request class.
     /// </summary>
-    [global::System.Xml.Serialization.XmlRootAttribute("results")]
+    [System.Xml.Serialization.XmlRootAttribute("results")]
     public class ClusterImagePackageLocalGetResult : GaldaLor.ApiResult {
         
         /// <summary>
@@ -196,7 +199,7 @@ namespace GaldaLor.Filer.Cluster.ClusterImage {
         /// </summary>
         private ClusterImagePackageLocalInfo attributesField;
         
-        [global::System.Xml.Serialization.XmlElementAttribute("attributes")]
+        [System.Xml.Serialization.XmlElementAttribute("attributes")]
         public ClusterImagePackageLocalInfo Attributes {
             get {
                 return this.attributesField;
@@ -209,6 +212,7 @@ namespace GaldaLor.Filer.Cluster.ClusterImage {
 }
 
 namespace GaldaLor.Filer.Cluster.ClusterImage {
+    using System = global::System;
     using global::System.Xml.Serialization;
     
     
@@ -216,12 +220,12 @@ namespace GaldaLor.Filer.Cluster.ClusterImage {
     /// This is an iterating request whose reply type is ClusterImageGetIterResult. Each member is
     /// optional, and only assigned members are sent.
     /// </summary>
-    [global::System.Xml.Serialization.XmlRootAttribute("cluster-image-get-iter")]
+    [System.Xml.Serialization.XmlRootAttribute("cluster-image-get-iter")]
     public class ClusterImageGetIter : GaldaLor.NaApi<ClusterImageGetIterResult> {
         
         private ClusterImageInfo desiredAttributesField;
         
-        private global::System.Nullable<long> maxRecordsField;
+        private System.Nullable<long> maxRecordsField;
         
         private bool maxRecordsFieldSpecified;
         
@@ -233,7 +237,7 @@ namespace GaldaLor.Filer.Cluster.ClusterImage {
         /// desired-attributes uses the same record type as Query and the reply items, so one
         /// ClusterImageInfo shape serves as template, filter and result.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("desired-attributes")]
+        [System.Xml.Serialization.XmlElementAttribute("desired-attributes")]
         public ClusterImageInfo DesiredAttributes {
             get {
                 return this.desiredAttributesField;
@@ -247,8 +251,8 @@ namespace GaldaLor.Filer.Cluster.ClusterImage {
         /// max-records is only written once a value has been assigned, because the setter raises
         /// MaxRecordsSpecified. Assigning null still raises it.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("max-records")]
-        public global::System.Nullable<long> MaxRecords {
+        [System.Xml.Serialization.XmlElementAttribute("max-records")]
+        public System.Nullable<long> MaxRecords {
             get {
                 return this.maxRecordsField;
             }
@@ -261,7 +265,7 @@ namespace GaldaLor.Filer.Cluster.ClusterImage {
         /// <summary>
         /// When this flag is false, no max-records element is sent, whatever MaxRecords holds.
         /// </summary>
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()]
+        [System.Xml.Serialization.XmlIgnoreAttribute()]
         public bool MaxRecordsSpecified {
             get {
                 return this.maxRecordsFieldSpecified;
@@ -271,7 +275,7 @@ namespace GaldaLor.Filer.Cluster.ClusterImage {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("query")]
+        [System.Xml.Serialization.XmlElementAttribute("query")]
         public ClusterImageInfo Query {
             get {
                 return this.queryField;
@@ -284,7 +288,7 @@ namespace GaldaLor.Filer.Cluster.ClusterImage {
         /// <summary>
         /// tag is plain text passed through unchanged, and a null value omits the element.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("tag")]
+        [System.Xml.Serialization.XmlElementAttribute("tag")]
         public string Tag {
             get {
                 return this.tagField;
@@ -295,21 +299,21 @@ namespace GaldaLor.Filer.Cluster.ClusterImage {
         }
     }
 
-    [global::System.Xml.Serialization.XmlRootAttribute("results")]
+    [System.Xml.Serialization.XmlRootAttribute("results")]
     public class ClusterImageGetIterResult : GaldaLor.ApiResult {
         
         private ClusterImageInfo[] attributesListField;
         
         private string nextTagField;
         
-        private global::System.Nullable<long> numRecordsField;
+        private System.Nullable<long> numRecordsField;
         
         /// <summary>
         /// The wrapper is attributes-list with cluster-image-info items. When the reply has no
         /// wrapper the array stays null, so callers must test for null before iterating.
         /// </summary>
-        [global::System.Xml.Serialization.XmlArrayItemAttribute("cluster-image-info")]
-        [global::System.Xml.Serialization.XmlArrayAttribute("attributes-list")]
+        [System.Xml.Serialization.XmlArrayItemAttribute("cluster-image-info")]
+        [System.Xml.Serialization.XmlArrayAttribute("attributes-list")]
         public ClusterImageInfo[] AttributesList {
             get {
                 return this.attributesListField;
@@ -322,7 +326,7 @@ namespace GaldaLor.Filer.Cluster.ClusterImage {
         /// <summary>
         /// next-tag is null when the reply carries no next-tag element.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("next-tag")]
+        [System.Xml.Serialization.XmlElementAttribute("next-tag")]
         public string NextTag {
             get {
                 return this.nextTagField;
@@ -336,8 +340,8 @@ namespace GaldaLor.Filer.Cluster.ClusterImage {
         /// This long? has no Specified companion. It stays null when num-records is missing, so
         /// null differs from 0 here.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("num-records")]
-        public global::System.Nullable<long> NumRecords {
+        [System.Xml.Serialization.XmlElementAttribute("num-records")]
+        public System.Nullable<long> NumRecords {
             get {
                 return this.numRecordsField;
             }
@@ -349,6 +353,7 @@ namespace GaldaLor.Filer.Cluster.ClusterImage {
 }
 
 namespace GaldaLor.Filer.Cluster.ClusterPeer {
+    using System = global::System;
     using global::System.Xml.Serialization;
     
     
@@ -356,19 +361,19 @@ namespace GaldaLor.Filer.Cluster.ClusterPeer {
     /// On a new instance both flags are false, so the request carries no fields at all. Only
     /// members that have been assigned are sent.
     /// </summary>
-    [global::System.Xml.Serialization.XmlRootAttribute("cluster-peer-policy-modify")]
+    [System.Xml.Serialization.XmlRootAttribute("cluster-peer-policy-modify")]
     public class ClusterPeerPolicyModify : GaldaLor.NaApi<ClusterPeerPolicyModifyResult> {
         
-        private global::System.Nullable<bool> isUnauthenticatedAccessPermittedField;
+        private System.Nullable<bool> isUnauthenticatedAccessPermittedField;
         
         private bool isUnauthenticatedAccessPermittedFieldSpecified;
         
-        private global::System.Nullable<long> passphraseMinlengthField;
+        private System.Nullable<long> passphraseMinlengthField;
         
         private bool passphraseMinlengthFieldSpecified;
         
-        [global::System.Xml.Serialization.XmlElementAttribute("is-unauthenticated-access-permitted")]
-        public global::System.Nullable<bool> IsUnauthenticatedAccessPermitted {
+        [System.Xml.Serialization.XmlElementAttribute("is-unauthenticated-access-permitted")]
+        public System.Nullable<bool> IsUnauthenticatedAccessPermitted {
             get {
                 return this.isUnauthenticatedAccessPermittedField;
             }
@@ -383,7 +388,7 @@ namespace GaldaLor.Filer.Cluster.ClusterPeer {
         /// <summary>
         /// While false, is-unauthenticated-access-permitted is not written.
         /// </summary>
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()]
+        [System.Xml.Serialization.XmlIgnoreAttribute()]
         public bool IsUnauthenticatedAccessPermittedSpecified {
             get {
                 return this.isUnauthenticatedAccessPermittedFieldSpecified;
@@ -393,8 +398,8 @@ namespace GaldaLor.Filer.Cluster.ClusterPeer {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("passphrase-minlength")]
-        public global::System.Nullable<long> PassphraseMinlength {
+        [System.Xml.Serialization.XmlElementAttribute("passphrase-minlength")]
+        public System.Nullable<long> PassphraseMinlength {
             get {
                 return this.passphraseMinlengthField;
             }
@@ -409,7 +414,7 @@ namespace GaldaLor.Filer.Cluster.ClusterPeer {
         /// <summary>
         /// While false, passphrase-minlength is not written.
         /// </summary>
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()]
+        [System.Xml.Serialization.XmlIgnoreAttribute()]
         public bool PassphraseMinlengthSpecified {
             get {
                 return this.passphraseMinlengthFieldSpecified;
@@ -423,12 +428,13 @@ namespace GaldaLor.Filer.Cluster.ClusterPeer {
     /// <summary>
     /// This reply declares no members of its own, so reading it yields only what ApiResult holds.
     /// </summary>
-    [global::System.Xml.Serialization.XmlRootAttribute("results")]
+    [System.Xml.Serialization.XmlRootAttribute("results")]
     public class ClusterPeerPolicyModifyResult : GaldaLor.ApiResult {
     }
 }
 
 namespace GaldaLor.Filer.Cluster.ClusterPeer {
+    using System = global::System;
     using global::System.Xml.Serialization;
     
     
@@ -436,7 +442,7 @@ namespace GaldaLor.Filer.Cluster.ClusterPeer {
     /// This request's reply type is ClusterPeerAuthnOfferGetResult. A null member is left out of
     /// the request.
     /// </summary>
-    [global::System.Xml.Serialization.XmlRootAttribute("cluster-peer-authn-offer-get")]
+    [System.Xml.Serialization.XmlRootAttribute("cluster-peer-authn-offer-get")]
     public class ClusterPeerAuthnOfferGet : GaldaLor.NaApi<ClusterPeerAuthnOfferGetResult> {
         
         private ClusterPeerAuthnOffer desiredAttributesField;
@@ -446,7 +452,7 @@ namespace GaldaLor.Filer.Cluster.ClusterPeer {
         /// <summary>
         /// This uses the same record type the reply returns in Attributes.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("desired-attributes")]
+        [System.Xml.Serialization.XmlElementAttribute("desired-attributes")]
         public ClusterPeerAuthnOffer DesiredAttributes {
             get {
                 return this.desiredAttributesField;
@@ -456,7 +462,7 @@ namespace GaldaLor.Filer.Cluster.ClusterPeer {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("peer-cluster-name")]
+        [System.Xml.Serialization.XmlElementAttribute("peer-cluster-name")]
         public string PeerClusterName {
             get {
                 return this.peerClusterNameField;
@@ -467,7 +473,7 @@ namespace GaldaLor.Filer.Cluster.ClusterPeer {
         }
     }
 
-    [global::System.Xml.Serialization.XmlRootAttribute("results")]
+    [System.Xml.Serialization.XmlRootAttribute("results")]
     public class ClusterPeerAuthnOfferGetResult : GaldaLor.ApiResult {
         
         /// <summary>
@@ -475,7 +481,7 @@ namespace GaldaLor.Filer.Cluster.ClusterPeer {
         /// </summary>
         private ClusterPeerAuthnOffer attributesField;
         
-        [global::System.Xml.Serialization.XmlElementAttribute("attributes")]
+        [System.Xml.Serialization.XmlElementAttribute("attributes")]
         public ClusterPeerAuthnOffer Attributes {
             get {
                 return this.attributesField;
@@ -488,6 +494,7 @@ namespace GaldaLor.Filer.Cluster.ClusterPeer {
 }
 
 namespace GaldaLor.Filer.Cluster.Cluster {
+    using System = global::System;
     using global::System.Xml.Serialization;
     
     
@@ -496,18 +503,18 @@ namespace GaldaLor.Filer.Cluster.Cluster {
     /// assignment and by the serializer when the element is read. A flag that stays false means the
     /// reply had no such element, not that the value is false.
     /// </summary>
-    [global::System.Xml.Serialization.XmlRootAttribute("cluster-node-info")]
+    [System.Xml.Serialization.XmlRootAttribute("cluster-node-info")]
     public class ClusterNodeInfo : GaldaLor.NaSerializable {
         
-        private global::System.Nullable<bool> isNodeEligibleField;
+        private System.Nullable<bool> isNodeEligibleField;
         
         private bool isNodeEligibleFieldSpecified;
         
-        private global::System.Nullable<bool> isNodeEpsilonField;
+        private System.Nullable<bool> isNodeEpsilonField;
         
         private bool isNodeEpsilonFieldSpecified;
         
-        private global::System.Nullable<bool> isNodeHealthyField;
+        private System.Nullable<bool> isNodeHealthyField;
         
         private bool isNodeHealthyFieldSpecified;
         
@@ -515,8 +522,8 @@ namespace GaldaLor.Filer.Cluster.Cluster {
         
         private string nodeUuidField;
         
-        [global::System.Xml.Serialization.XmlElementAttribute("is-node-eligible")]
-        public global::System.Nullable<bool> IsNodeEligible {
+        [System.Xml.Serialization.XmlElementAttribute("is-node-eligible")]
+        public System.Nullable<bool> IsNodeEligible {
             get {
                 return this.isNodeEligibleField;
             }
@@ -531,7 +538,7 @@ namespace GaldaLor.Filer.Cluster.Cluster {
         /// While false, is-node-eligible is not written. After a read it shows whether the element
         /// was present.
         /// </summary>
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()]
+        [System.Xml.Serialization.XmlIgnoreAttribute()]
         public bool IsNodeEligibleSpecified {
             get {
                 return this.isNodeEligibleFieldSpecified;
@@ -541,8 +548,8 @@ namespace GaldaLor.Filer.Cluster.Cluster {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("is-node-epsilon")]
-        public global::System.Nullable<bool> IsNodeEpsilon {
+        [System.Xml.Serialization.XmlElementAttribute("is-node-epsilon")]
+        public System.Nullable<bool> IsNodeEpsilon {
             get {
                 return this.isNodeEpsilonField;
             }
@@ -556,7 +563,7 @@ namespace GaldaLor.Filer.Cluster.Cluster {
         /// <summary>
         /// While false, is-node-epsilon is not written.
         /// </summary>
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()]
+        [System.Xml.Serialization.XmlIgnoreAttribute()]
         public bool IsNodeEpsilonSpecified {
             get {
                 return this.isNodeEpsilonFieldSpecified;
@@ -566,8 +573,8 @@ namespace GaldaLor.Filer.Cluster.Cluster {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("is-node-healthy")]
-        public global::System.Nullable<bool> IsNodeHealthy {
+        [System.Xml.Serialization.XmlElementAttribute("is-node-healthy")]
+        public System.Nullable<bool> IsNodeHealthy {
             get {
                 return this.isNodeHealthyField;
             }
@@ -581,7 +588,7 @@ namespace GaldaLor.Filer.Cluster.Cluster {
         /// <summary>
         /// While false, is-node-healthy is not written.
         /// </summary>
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()]
+        [System.Xml.Serialization.XmlIgnoreAttribute()]
         public bool IsNodeHealthySpecified {
             get {
                 return this.isNodeHealthyFieldSpecified;
@@ -591,7 +598,7 @@ namespace GaldaLor.Filer.Cluster.Cluster {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("node-name")]
+        [System.Xml.Serialization.XmlElementAttribute("node-name")]
         public string NodeName {
             get {
                 return this.nodeNameField;
@@ -601,7 +608,7 @@ namespace GaldaLor.Filer.Cluster.Cluster {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("node-uuid")]
+        [System.Xml.Serialization.XmlElementAttribute("node-uuid")]
         public string NodeUuid {
             get {
                 return this.nodeUuidField;
@@ -614,13 +621,14 @@ namespace GaldaLor.Filer.Cluster.Cluster {
 }
 
 namespace GaldaLor.Filer.Cluster.Cluster {
+    using System = global::System;
     using global::System.Xml.Serialization;
     
     
     /// <summary>
     /// This request's reply type is ClusterNodeGetResult. A null NodeName omits node-name.
     /// </summary>
-    [global::System.Xml.Serialization.XmlRootAttribute("cluster-node-get")]
+    [System.Xml.Serialization.XmlRootAttribute("cluster-node-get")]
     public class ClusterNodeGet : GaldaLor.NaApi<ClusterNodeGetResult> {
         
         private ClusterNodeInfo desiredAttributesField;
@@ -630,7 +638,7 @@ namespace GaldaLor.Filer.Cluster.Cluster {
         /// <summary>
         /// This uses the same record type the reply returns in Attributes.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("desired-attributes")]
+        [System.Xml.Serialization.XmlElementAttribute("desired-attributes")]
         public ClusterNodeInfo DesiredAttributes {
             get {
                 return this.desiredAttributesField;
@@ -640,7 +648,7 @@ namespace GaldaLor.Filer.Cluster.Cluster {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("node-name")]
+        [System.Xml.Serialization.XmlElementAttribute("node-name")]
         public string NodeName {
             get {
                 return this.nodeNameField;
@@ -651,7 +659,7 @@ namespace GaldaLor.Filer.Cluster.Cluster {
         }
     }
 
-    [global::System.Xml.Serialization.XmlRootAttribute("results")]
+    [System.Xml.Serialization.XmlRootAttribute("results")]
     public class ClusterNodeGetResult : GaldaLor.ApiResult {
         
         /// <summary>
@@ -659,7 +667,7 @@ namespace GaldaLor.Filer.Cluster.Cluster {
         /// </summary>
         private ClusterNodeInfo attributesField;
         
-        [global::System.Xml.Serialization.XmlElementAttribute("attributes")]
+        [System.Xml.Serialization.XmlElementAttribute("attributes")]
         public ClusterNodeInfo Attributes {
             get {
                 return this.attributesField;
@@ -672,6 +680,7 @@ namespace GaldaLor.Filer.Cluster.Cluster {
 }
 
 namespace GaldaLor.Filer.Cluster.Cluster {
+    using System = global::System;
     using global::System.Xml.Serialization;
     
     
@@ -679,22 +688,22 @@ namespace GaldaLor.Filer.Cluster.Cluster {
     /// This record holds one log forwarding destination. Force and Port carry Specified flags,
     /// while Destination and Facility are plain text.
     /// </summary>
-    [global::System.Xml.Serialization.XmlRootAttribute("cluster-log-forward-info")]
+    [System.Xml.Serialization.XmlRootAttribute("cluster-log-forward-info")]
     public class ClusterLogForwardInfo : GaldaLor.NaSerializable {
         
         private string destinationField;
         
         private string facilityField;
         
-        private global::System.Nullable<bool> forceField;
+        private System.Nullable<bool> forceField;
         
         private bool forceFieldSpecified;
         
-        private global::System.Nullable<int> portField;
+        private System.Nullable<int> portField;
         
         private bool portFieldSpecified;
         
-        [global::System.Xml.Serialization.XmlElementAttribute("destination")]
+        [System.Xml.Serialization.XmlElementAttribute("destination")]
         public string Destination {
             get {
                 return this.destinationField;
@@ -704,7 +713,7 @@ namespace GaldaLor.Filer.Cluster.Cluster {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("facility")]
+        [System.Xml.Serialization.XmlElementAttribute("facility")]
         public string Facility {
             get {
                 return this.facilityField;
@@ -714,8 +723,8 @@ namespace GaldaLor.Filer.Cluster.Cluster {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("force")]
-        public global::System.Nullable<bool> Force {
+        [System.Xml.Serialization.XmlElementAttribute("force")]
+        public System.Nullable<bool> Force {
             get {
                 return this.forceField;
             }
@@ -729,7 +738,7 @@ namespace GaldaLor.Filer.Cluster.Cluster {
         /// <summary>
         /// While false, force is not written.
         /// </summary>
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()]
+        [System.Xml.Serialization.XmlIgnoreAttribute()]
         public bool ForceSpecified {
             get {
                 return this.forceFieldSpecified;
@@ -742,8 +751,8 @@ namespace GaldaLor.Filer.Cluster.Cluster {
         /// <summary>
         /// A port outside the int range makes deserialization fail.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("port")]
-        public global::System.Nullable<int> Port {
+        [System.Xml.Serialization.XmlElementAttribute("port")]
+        public System.Nullable<int> Port {
             get {
                 return this.portField;
             }
@@ -757,7 +766,7 @@ namespace GaldaLor.Filer.Cluster.Cluster {
         /// <summary>
         /// While false, port is not written.
         /// </summary>
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()]
+        [System.Xml.Serialization.XmlIgnoreAttribute()]
         public bool PortSpecified {
             get {
                 return this.portFieldSpecified;
@@ -770,6 +779,7 @@ namespace GaldaLor.Filer.Cluster.Cluster {
 }
 
 namespace GaldaLor.Filer.Cluster.Cluster {
+    using System = global::System;
     using global::System.Xml.Serialization;
     
     
@@ -777,14 +787,14 @@ namespace GaldaLor.Filer.Cluster.Cluster {
     /// This request's reply type is ClusterLogForwardDestroyResult. Its members have no Specified
     /// flags.
     /// </summary>
-    [global::System.Xml.Serialization.XmlRootAttribute("cluster-log-forward-destroy")]
+    [System.Xml.Serialization.XmlRootAttribute("cluster-log-forward-destroy")]
     public class ClusterLogForwardDestroy : GaldaLor.NaApi<ClusterLogForwardDestroyResult> {
         
         private string destinationField;
         
-        private global::System.Nullable<int> portField;
+        private System.Nullable<int> portField;
 
-        [global::System.Xml.Serialization.XmlElementAttribute("destination")]
+        [System.Xml.Serialization.XmlElementAttribute("destination")]
         public string Destination {
             get {
                 return this.destinationField;
@@ -799,8 +809,8 @@ namespace GaldaLor.Filer.Cluster.Cluster {
         /// appears cannot be switched by a flag, only by the value. A value outside the int range
         /// fails on read.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("port")]
-        public global::System.Nullable<int> Port {
+        [System.Xml.Serialization.XmlElementAttribute("port")]
+        public System.Nullable<int> Port {
             get {
                 return this.portField;
             }
@@ -813,12 +823,13 @@ namespace GaldaLor.Filer.Cluster.Cluster {
     /// <summary>
     /// This reply declares no members of its own, so reading it yields only what ApiResult holds.
     /// </summary>
-    [global::System.Xml.Serialization.XmlRootAttribute("results")]
+    [System.Xml.Serialization.XmlRootAttribute("results")]
     public class ClusterLogForwardDestroyResult : GaldaLor.ApiResult {
     }
 }
 
 namespace GaldaLor.Filer.Cluster.DiskEncrypt {
+    using System = global::System;
     using global::System.Xml.Serialization;
     
     
@@ -826,18 +837,18 @@ namespace GaldaLor.Filer.Cluster.DiskEncrypt {
     /// This is a per-item result. It pairs the disk-encrypt-key record with an error code and
     /// message for that item.
     /// </summary>
-    [global::System.Xml.Serialization.XmlRootAttribute("disk-encrypt-modify-iter-info")]
+    [System.Xml.Serialization.XmlRootAttribute("disk-encrypt-modify-iter-info")]
     public class DiskEncryptModifyIterInfo : GaldaLor.NaSerializable {
         
         private DiskEncryptInfo diskEncryptKeyField;
         
-        private global::System.Nullable<long> errorCodeField;
+        private System.Nullable<long> errorCodeField;
         
         private bool errorCodeFieldSpecified;
         
         private string errorMessageField;
         
-        [global::System.Xml.Serialization.XmlElementAttribute("disk-encrypt-key")]
+        [System.Xml.Serialization.XmlElementAttribute("disk-encrypt-key")]
         public DiskEncryptInfo DiskEncryptKey {
             get {
                 return this.diskEncryptKeyField;
@@ -850,8 +861,8 @@ namespace GaldaLor.Filer.Cluster.DiskEncrypt {
         /// <summary>
         /// error-code is a long? with a Specified flag. The setter raises it on any assignment.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("error-code")]
-        public global::System.Nullable<long> ErrorCode {
+        [System.Xml.Serialization.XmlElementAttribute("error-code")]
+        public System.Nullable<long> ErrorCode {
             get {
                 return this.errorCodeField;
             }
@@ -865,7 +876,7 @@ namespace GaldaLor.Filer.Cluster.DiskEncrypt {
         /// On a fresh instance this is false until error-code is read or assigned. It shows whether
         /// the element was present.
         /// </summary>
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()]
+        [System.Xml.Serialization.XmlIgnoreAttribute()]
         public bool ErrorCodeSpecified {
             get {
                 return this.errorCodeFieldSpecified;
@@ -878,7 +889,7 @@ namespace GaldaLor.Filer.Cluster.DiskEncrypt {
         /// <summary>
         /// This stays null when the reply has no error-message element.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("error-message")]
+        [System.Xml.Serialization.XmlElementAttribute("error-message")]
         public string ErrorMessage {
             get {
                 return this.errorMessageField;
@@ -891,6 +902,7 @@ namespace GaldaLor.Filer.Cluster.DiskEncrypt {
 }
 
 namespace GaldaLor.Filer.Cluster.Dashboard {
+    using System = global::System;
     using global::System.Xml.Serialization;
     
     
@@ -898,7 +910,7 @@ namespace GaldaLor.Filer.Cluster.Dashboard {
     /// This record holds one dashboard alarm. Every member is a string, so values come back
     /// unparsed.
     /// </summary>
-    [global::System.Xml.Serialization.XmlRootAttribute("dashboard-alarm-info")]
+    [System.Xml.Serialization.XmlRootAttribute("dashboard-alarm-info")]
     public class DashboardAlarmInfo : GaldaLor.NaSerializable {
         
         private string dashboardMetricTypeField;
@@ -913,7 +925,7 @@ namespace GaldaLor.Filer.Cluster.Dashboard {
         
         private string stateField;
         
-        [global::System.Xml.Serialization.XmlElementAttribute("dashboard-metric-type")]
+        [System.Xml.Serialization.XmlElementAttribute("dashboard-metric-type")]
         public string DashboardMetricType {
             get {
                 return this.dashboardMetricTypeField;
@@ -927,7 +939,7 @@ namespace GaldaLor.Filer.Cluster.Dashboard {
         /// high-value and last-value are strings. Comparing them numerically needs parsing by the
         /// caller first.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("high-value")]
+        [System.Xml.Serialization.XmlElementAttribute("high-value")]
         public string HighValue {
             get {
                 return this.highValueField;
@@ -937,7 +949,7 @@ namespace GaldaLor.Filer.Cluster.Dashboard {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("last-value")]
+        [System.Xml.Serialization.XmlElementAttribute("last-value")]
         public string LastValue {
             get {
                 return this.lastValueField;
@@ -947,7 +959,7 @@ namespace GaldaLor.Filer.Cluster.Dashboard {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("node")]
+        [System.Xml.Serialization.XmlElementAttribute("node")]
         public string Node {
             get {
                 return this.nodeField;
@@ -957,7 +969,7 @@ namespace GaldaLor.Filer.Cluster.Dashboard {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("object-name")]
+        [System.Xml.Serialization.XmlElementAttribute("object-name")]
         public string ObjectName {
             get {
                 return this.objectNameField;
@@ -967,7 +979,7 @@ namespace GaldaLor.Filer.Cluster.Dashboard {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("state")]
+        [System.Xml.Serialization.XmlElementAttribute("state")]
         public string State {
             get {
                 return this.stateField;
@@ -980,6 +992,7 @@ namespace GaldaLor.Filer.Cluster.Dashboard {
 }
 
 namespace GaldaLor.Filer.Cluster.Ems {
+    using System = global::System;
     using global::System.Xml.Serialization;
     
     
@@ -987,22 +1000,22 @@ namespace GaldaLor.Filer.Cluster.Ems {
     /// This record holds one event message. seq-num and time are non-nullable and always written.
     /// The other value-type members are nullable, and each carries a Specified flag.
     /// </summary>
-    [global::System.Xml.Serialization.XmlRootAttribute("ems-message-info")]
+    [System.Xml.Serialization.XmlRootAttribute("ems-message-info")]
     public class EmsMessageInfo : GaldaLor.NaSerializable {
         
         private string emsSeverityField;
         
         private string eventField;
         
-        private global::System.Nullable<long> eventXmlLenField;
+        private System.Nullable<long> eventXmlLenField;
         
         private bool eventXmlLenFieldSpecified;
         
-        private global::System.Nullable<decimal> kernelGenField;
+        private System.Nullable<decimal> kernelGenField;
         
         private bool kernelGenFieldSpecified;
         
-        private global::System.Nullable<decimal> kernelSeqNumField;
+        private System.Nullable<decimal> kernelSeqNumField;
         
         private bool kernelSeqNumFieldSpecified;
         
@@ -1010,7 +1023,7 @@ namespace GaldaLor.Filer.Cluster.Ems {
         
         private string nodeField;
         
-        private global::System.Nullable<long> numSuppressedSinceLastField;
+        private System.Nullable<long> numSuppressedSinceLastField;
         
         private bool numSuppressedSinceLastFieldSpecified;
         
@@ -1024,7 +1037,7 @@ namespace GaldaLor.Filer.Cluster.Ems {
         
         private int timeField;
         
-        [global::System.Xml.Serialization.XmlElementAttribute("ems-severity")]
+        [System.Xml.Serialization.XmlElementAttribute("ems-severity")]
         public string EmsSeverity {
             get {
                 return this.emsSeverityField;
@@ -1034,7 +1047,7 @@ namespace GaldaLor.Filer.Cluster.Ems {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("event")]
+        [System.Xml.Serialization.XmlElementAttribute("event")]
         public string Event {
             get {
                 return this.eventField;
@@ -1047,8 +1060,8 @@ namespace GaldaLor.Filer.Cluster.Ems {
         /// <summary>
         /// The setter raises EventXmlLenSpecified on any assignment.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("event-xml-len")]
-        public global::System.Nullable<long> EventXmlLen {
+        [System.Xml.Serialization.XmlElementAttribute("event-xml-len")]
+        public System.Nullable<long> EventXmlLen {
             get {
                 return this.eventXmlLenField;
             }
@@ -1061,7 +1074,7 @@ namespace GaldaLor.Filer.Cluster.Ems {
         /// <summary>
         /// While false, event-xml-len is not written.
         /// </summary>
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()]
+        [System.Xml.Serialization.XmlIgnoreAttribute()]
         public bool EventXmlLenSpecified {
             get {
                 return this.eventXmlLenFieldSpecified;
@@ -1075,8 +1088,8 @@ namespace GaldaLor.Filer.Cluster.Ems {
         /// decimal takes whole numbers beyond the long range, so large kernel-gen values still
         /// parse. The setter raises KernelGenSpecified.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("kernel-gen")]
-        public global::System.Nullable<decimal> KernelGen {
+        [System.Xml.Serialization.XmlElementAttribute("kernel-gen")]
+        public System.Nullable<decimal> KernelGen {
             get {
                 return this.kernelGenField;
             }
@@ -1089,7 +1102,7 @@ namespace GaldaLor.Filer.Cluster.Ems {
         /// <summary>
         /// While false, kernel-gen is not written.
         /// </summary>
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()]
+        [System.Xml.Serialization.XmlIgnoreAttribute()]
         public bool KernelGenSpecified {
             get {
                 return this.kernelGenFieldSpecified;
@@ -1102,8 +1115,8 @@ namespace GaldaLor.Filer.Cluster.Ems {
         /// <summary>
         /// This is the same decimal rule as KernelGen. The setter raises KernelSeqNumSpecified.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("kernel-seq-num")]
-        public global::System.Nullable<decimal> KernelSeqNum {
+        [System.Xml.Serialization.XmlElementAttribute("kernel-seq-num")]
+        public System.Nullable<decimal> KernelSeqNum {
             get {
                 return this.kernelSeqNumField;
             }
@@ -1116,7 +1129,7 @@ namespace GaldaLor.Filer.Cluster.Ems {
         /// <summary>
         /// While false, kernel-seq-num is not written.
         /// </summary>
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()]
+        [System.Xml.Serialization.XmlIgnoreAttribute()]
         public bool KernelSeqNumSpecified {
             get {
                 return this.kernelSeqNumFieldSpecified;
@@ -1126,7 +1139,7 @@ namespace GaldaLor.Filer.Cluster.Ems {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("message-name")]
+        [System.Xml.Serialization.XmlElementAttribute("message-name")]
         public string MessageName {
             get {
                 return this.messageNameField;
@@ -1136,7 +1149,7 @@ namespace GaldaLor.Filer.Cluster.Ems {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("node")]
+        [System.Xml.Serialization.XmlElementAttribute("node")]
         public string Node {
             get {
                 return this.nodeField;
@@ -1149,8 +1162,8 @@ namespace GaldaLor.Filer.Cluster.Ems {
         /// <summary>
         /// The setter raises NumSuppressedSinceLastSpecified on any assignment.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("num-suppressed-since-last")]
-        public global::System.Nullable<long> NumSuppressedSinceLast {
+        [System.Xml.Serialization.XmlElementAttribute("num-suppressed-since-last")]
+        public System.Nullable<long> NumSuppressedSinceLast {
             get {
                 return this.numSuppressedSinceLastField;
             }
@@ -1163,7 +1176,7 @@ namespace GaldaLor.Filer.Cluster.Ems {
         /// <summary>
         /// While false, num-suppressed-since-last is not written.
         /// </summary>
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()]
+        [System.Xml.Serialization.XmlIgnoreAttribute()]
         public bool NumSuppressedSinceLastSpecified {
             get {
                 return this.numSuppressedSinceLastFieldSpecified;
@@ -1177,8 +1190,8 @@ namespace GaldaLor.Filer.Cluster.Ems {
         /// This is the same wrapper rule for parameters and parameter items. A reply without
         /// parameters leaves the array null, not empty.
         /// </summary>
-        [global::System.Xml.Serialization.XmlArrayItemAttribute("parameter")]
-        [global::System.Xml.Serialization.XmlArrayAttribute("parameters")]
+        [System.Xml.Serialization.XmlArrayItemAttribute("parameter")]
+        [System.Xml.Serialization.XmlArrayAttribute("parameters")]
         public Parameter[] Parameters {
             get {
                 return this.parametersField;
@@ -1188,7 +1201,7 @@ namespace GaldaLor.Filer.Cluster.Ems {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("seq-num")]
+        [System.Xml.Serialization.XmlElementAttribute("seq-num")]
         public decimal SeqNum {
             get {
                 return this.seqNumField;
@@ -1198,7 +1211,7 @@ namespace GaldaLor.Filer.Cluster.Ems {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("severity")]
+        [System.Xml.Serialization.XmlElementAttribute("severity")]
         public string Severity {
             get {
                 return this.severityField;
@@ -1208,7 +1221,7 @@ namespace GaldaLor.Filer.Cluster.Ems {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("source")]
+        [System.Xml.Serialization.XmlElementAttribute("source")]
         public string Source {
             get {
                 return this.sourceField;
@@ -1222,7 +1235,7 @@ namespace GaldaLor.Filer.Cluster.Ems {
         /// time follows the same rule: it is always written, as 0 when unset, and a missing element
         /// reads as 0. A value outside the int range makes deserialization fail rather than wrap.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("time")]
+        [System.Xml.Serialization.XmlElementAttribute("time")]
         public int Time {
             get {
                 return this.timeField;
@@ -1235,6 +1248,7 @@ namespace GaldaLor.Filer.Cluster.Ems {
 }
 
 namespace GaldaLor.Filer.Cluster.Ems {
+    using System = global::System;
     using global::System.Xml.Serialization;
     
     
@@ -1242,7 +1256,7 @@ namespace GaldaLor.Filer.Cluster.Ems {
     /// This request's reply type is EmsMessageGetResult. Node is optional text, but SeqNum is
     /// always sent.
     /// </summary>
-    [global::System.Xml.Serialization.XmlRootAttribute("ems-message-get")]
+    [System.Xml.Serialization.XmlRootAttribute("ems-message-get")]
     public class EmsMessageGet : GaldaLor.NaApi<EmsMessageGetResult> {
         
         private EmsMessageInfo desiredAttributesField;
@@ -1254,7 +1268,7 @@ namespace GaldaLor.Filer.Cluster.Ems {
         /// <summary>
         /// This uses the same record type the reply returns in Attributes.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("desired-attributes")]
+        [System.Xml.Serialization.XmlElementAttribute("desired-attributes")]
         public EmsMessageInfo DesiredAttributes {
             get {
                 return this.desiredAttributesField;
@@ -1264,7 +1278,7 @@ namespace GaldaLor.Filer.Cluster.Ems {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("node")]
+        [System.Xml.Serialization.XmlElementAttribute("node")]
         public string Node {
             get {
                 return this.nodeField;
@@ -1278,7 +1292,7 @@ namespace GaldaLor.Filer.Cluster.Ems {
         /// A non-nullable decimal has no way to be left out, so seq-num is always sent, as 0 unless
         /// assigned.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("seq-num")]
+        [System.Xml.Serialization.XmlElementAttribute("seq-num")]
         public decimal SeqNum {
             get {
                 return this.seqNumField;
@@ -1289,7 +1303,7 @@ namespace GaldaLor.Filer.Cluster.Ems {
         }
     }
 
-    [global::System.Xml.Serialization.XmlRootAttribute("results")]
+    [System.Xml.Serialization.XmlRootAttribute("results")]
     public class EmsMessageGetResult : GaldaLor.ApiResult {
         
         private EmsMessageInfo attributesField;
@@ -1298,7 +1312,7 @@ namespace GaldaLor.Filer.Cluster.Ems {
         /// IsNullable=false makes a null Attributes be left out rather than written as an xsi:nil
         /// element. This is the same default the other members get without naming it.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("attributes", IsNullable=false)]
+        [System.Xml.Serialization.XmlElementAttribute("attributes", IsNullable=false)]
         public EmsMessageInfo Attributes {
             get {
                 return this.attributesField;
@@ -1311,6 +1325,7 @@ namespace GaldaLor.Filer.Cluster.Ems {
 }
 
 namespace GaldaLor.Filer.Cluster.Fcp {
+    using System = global::System;
     using global::System.Xml.Serialization;
     
     
@@ -1319,58 +1334,58 @@ namespace GaldaLor.Filer.Cluster.Fcp {
     /// Specified companion. Only the calibration flag, the rx and tx power range flags and the
     /// wavelength carry one, and those setters raise it on any assignment.
     /// </summary>
-    [global::System.Xml.Serialization.XmlRootAttribute("fcp-adapter-stats-info")]
+    [System.Xml.Serialization.XmlRootAttribute("fcp-adapter-stats-info")]
     public class FcpAdapterStatsInfo : GaldaLor.NaSerializable {
         
         private string adapterField;
         
-        private global::System.Nullable<long> adapterResetsField;
+        private System.Nullable<long> adapterResetsField;
         
-        private global::System.Nullable<long> crcErrorsField;
+        private System.Nullable<long> crcErrorsField;
         
-        private global::System.Nullable<long> discardedFramesField;
+        private System.Nullable<long> discardedFramesField;
         
-        private global::System.Nullable<long> frameOverrunsField;
+        private System.Nullable<long> frameOverrunsField;
         
-        private global::System.Nullable<long> frameUnderrunsField;
+        private System.Nullable<long> frameUnderrunsField;
         
-        private global::System.Nullable<long> initiatorsConnectedField;
+        private System.Nullable<long> initiatorsConnectedField;
         
-        private global::System.Nullable<long> invalidXmitWordsField;
+        private System.Nullable<long> invalidXmitWordsField;
         
-        private global::System.Nullable<bool> isSfpDiagnosticsInternallyCalibratedField;
+        private System.Nullable<bool> isSfpDiagnosticsInternallyCalibratedField;
         
         private bool isSfpDiagnosticsInternallyCalibratedFieldSpecified;
         
-        private global::System.Nullable<bool> isSfpOpticalTransceiverValidField;
+        private System.Nullable<bool> isSfpOpticalTransceiverValidField;
         
-        private global::System.Nullable<bool> isSfpRxPowerInRangeField;
+        private System.Nullable<bool> isSfpRxPowerInRangeField;
         
         private bool isSfpRxPowerInRangeFieldSpecified;
         
-        private global::System.Nullable<bool> isSfpTxPowerInRangeField;
+        private System.Nullable<bool> isSfpTxPowerInRangeField;
         
         private bool isSfpTxPowerInRangeFieldSpecified;
         
-        private global::System.Nullable<long> linkBreaksField;
+        private System.Nullable<long> linkBreaksField;
         
-        private global::System.Nullable<long> lipResetsField;
+        private System.Nullable<long> lipResetsField;
         
-        private global::System.Nullable<long> lrReceivedField;
+        private System.Nullable<long> lrReceivedField;
         
-        private global::System.Nullable<long> lrSentField;
+        private System.Nullable<long> lrSentField;
         
         private string nodeField;
         
-        private global::System.Nullable<long> nosReceivedField;
+        private System.Nullable<long> nosReceivedField;
         
-        private global::System.Nullable<long> olsReceivedField;
+        private System.Nullable<long> olsReceivedField;
         
-        private global::System.Nullable<long> protocolErrorsField;
+        private System.Nullable<long> protocolErrorsField;
         
-        private global::System.Nullable<long> queueDepthField;
+        private System.Nullable<long> queueDepthField;
         
-        private global::System.Nullable<long> scsiRequestsDroppedField;
+        private System.Nullable<long> scsiRequestsDroppedField;
         
         private string sfpConnectorField;
         
@@ -1396,17 +1411,17 @@ namespace GaldaLor.Filer.Cluster.Fcp {
         
         private string sfpVendorOuiField;
         
-        private global::System.Nullable<long> sfpWavelengthField;
+        private System.Nullable<long> sfpWavelengthField;
         
         private bool sfpWavelengthFieldSpecified;
         
-        private global::System.Nullable<long> spuriousInterruptsField;
+        private System.Nullable<long> spuriousInterruptsField;
         
-        private global::System.Nullable<long> totalLoginsField;
+        private System.Nullable<long> totalLoginsField;
         
-        private global::System.Nullable<long> totalLogoutsField;
+        private System.Nullable<long> totalLogoutsField;
         
-        [global::System.Xml.Serialization.XmlElementAttribute("adapter")]
+        [System.Xml.Serialization.XmlElementAttribute("adapter")]
         public string Adapter {
             get {
                 return this.adapterField;
@@ -1416,8 +1431,8 @@ namespace GaldaLor.Filer.Cluster.Fcp {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("adapter-resets")]
-        public global::System.Nullable<long> AdapterResets {
+        [System.Xml.Serialization.XmlElementAttribute("adapter-resets")]
+        public System.Nullable<long> AdapterResets {
             get {
                 return this.adapterResetsField;
             }
@@ -1426,8 +1441,8 @@ namespace GaldaLor.Filer.Cluster.Fcp {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("crc-errors")]
-        public global::System.Nullable<long> CrcErrors {
+        [System.Xml.Serialization.XmlElementAttribute("crc-errors")]
+        public System.Nullable<long> CrcErrors {
             get {
                 return this.crcErrorsField;
             }
@@ -1436,8 +1451,8 @@ namespace GaldaLor.Filer.Cluster.Fcp {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("discarded-frames")]
-        public global::System.Nullable<long> DiscardedFrames {
+        [System.Xml.Serialization.XmlElementAttribute("discarded-frames")]
+        public System.Nullable<long> DiscardedFrames {
             get {
                 return this.discardedFramesField;
             }
@@ -1446,8 +1461,8 @@ namespace GaldaLor.Filer.Cluster.Fcp {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("frame-overruns")]
-        public global::System.Nullable<long> FrameOverruns {
+        [System.Xml.Serialization.XmlElementAttribute("frame-overruns")]
+        public System.Nullable<long> FrameOverruns {
             get {
                 return this.frameOverrunsField;
             }
@@ -1456,8 +1471,8 @@ namespace GaldaLor.Filer.Cluster.Fcp {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("frame-underruns")]
-        public global::System.Nullable<long> FrameUnderruns {
+        [System.Xml.Serialization.XmlElementAttribute("frame-underruns")]
+        public System.Nullable<long> FrameUnderruns {
             get {
                 return this.frameUnderrunsField;
             }
@@ -1466,8 +1481,8 @@ namespace GaldaLor.Filer.Cluster.Fcp {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("initiators-connected")]
-        public global::System.Nullable<long> InitiatorsConnected {
+        [System.Xml.Serialization.XmlElementAttribute("initiators-connected")]
+        public System.Nullable<long> InitiatorsConnected {
             get {
                 return this.initiatorsConnectedField;
             }
@@ -1476,8 +1491,8 @@ namespace GaldaLor.Filer.Cluster.Fcp {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("invalid-xmit-words")]
-        public global::System.Nullable<long> InvalidXmitWords {
+        [System.Xml.Serialization.XmlElementAttribute("invalid-xmit-words")]
+        public System.Nullable<long> InvalidXmitWords {
             get {
                 return this.invalidXmitWordsField;
             }
@@ -1489,8 +1504,8 @@ namespace GaldaLor.Filer.Cluster.Fcp {
         /// <summary>
         /// The setter raises IsSfpDiagnosticsInternallyCalibratedSpecified on any assignment.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("is-sfp-diagnostics-internally-calibrated")]
-        public global::System.Nullable<bool> IsSfpDiagnosticsInternallyCalibrated {
+        [System.Xml.Serialization.XmlElementAttribute("is-sfp-diagnostics-internally-calibrated")]
+        public System.Nullable<bool> IsSfpDiagnosticsInternallyCalibrated {
             get {
                 return this.isSfpDiagnosticsInternallyCalibratedField;
             }
@@ -1500,7 +1515,7 @@ namespace GaldaLor.Filer.Cluster.Fcp {
             }
         }
         
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()]
+        [System.Xml.Serialization.XmlIgnoreAttribute()]
         public bool IsSfpDiagnosticsInternallyCalibratedSpecified {
             get {
                 return this.isSfpDiagnosticsInternallyCalibratedFieldSpecified;
@@ -1513,8 +1528,8 @@ namespace GaldaLor.Filer.Cluster.Fcp {
         /// <summary>
         /// This bool? has no Specified flag, unlike the rx and tx power range flags next to it.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("is-sfp-optical-transceiver-valid")]
-        public global::System.Nullable<bool> IsSfpOpticalTransceiverValid {
+        [System.Xml.Serialization.XmlElementAttribute("is-sfp-optical-transceiver-valid")]
+        public System.Nullable<bool> IsSfpOpticalTransceiverValid {
             get {
                 return this.isSfpOpticalTransceiverValidField;
             }
@@ -1526,8 +1541,8 @@ namespace GaldaLor.Filer.Cluster.Fcp {
         /// <summary>
         /// The setter raises IsSfpRxPowerInRangeSpecified on any assignment, null included.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("is-sfp-rx-power-in-range")]
-        public global::System.Nullable<bool> IsSfpRxPowerInRange {
+        [System.Xml.Serialization.XmlElementAttribute("is-sfp-rx-power-in-range")]
+        public System.Nullable<bool> IsSfpRxPowerInRange {
             get {
                 return this.isSfpRxPowerInRangeField;
             }
@@ -1537,7 +1552,7 @@ namespace GaldaLor.Filer.Cluster.Fcp {
             }
         }
         
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()]
+        [System.Xml.Serialization.XmlIgnoreAttribute()]
         public bool IsSfpRxPowerInRangeSpecified {
             get {
                 return this.isSfpRxPowerInRangeFieldSpecified;
@@ -1550,8 +1565,8 @@ namespace GaldaLor.Filer.Cluster.Fcp {
         /// <summary>
         /// The setter raises IsSfpTxPowerInRangeSpecified on any assignment, null included.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("is-sfp-tx-power-in-range")]
-        public global::System.Nullable<bool> IsSfpTxPowerInRange {
+        [System.Xml.Serialization.XmlElementAttribute("is-sfp-tx-power-in-range")]
+        public System.Nullable<bool> IsSfpTxPowerInRange {
             get {
                 return this.isSfpTxPowerInRangeField;
             }
@@ -1561,7 +1576,7 @@ namespace GaldaLor.Filer.Cluster.Fcp {
             }
         }
         
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()]
+        [System.Xml.Serialization.XmlIgnoreAttribute()]
         public bool IsSfpTxPowerInRangeSpecified {
             get {
                 return this.isSfpTxPowerInRangeFieldSpecified;
@@ -1571,8 +1586,8 @@ namespace GaldaLor.Filer.Cluster.Fcp {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("link-breaks")]
-        public global::System.Nullable<long> LinkBreaks {
+        [System.Xml.Serialization.XmlElementAttribute("link-breaks")]
+        public System.Nullable<long> LinkBreaks {
             get {
                 return this.linkBreaksField;
             }
@@ -1581,8 +1596,8 @@ namespace GaldaLor.Filer.Cluster.Fcp {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("lip-resets")]
-        public global::System.Nullable<long> LipResets {
+        [System.Xml.Serialization.XmlElementAttribute("lip-resets")]
+        public System.Nullable<long> LipResets {
             get {
                 return this.lipResetsField;
             }
@@ -1591,8 +1606,8 @@ namespace GaldaLor.Filer.Cluster.Fcp {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("lr-received")]
-        public global::System.Nullable<long> LrReceived {
+        [System.Xml.Serialization.XmlElementAttribute("lr-received")]
+        public System.Nullable<long> LrReceived {
             get {
                 return this.lrReceivedField;
             }
@@ -1601,8 +1616,8 @@ namespace GaldaLor.Filer.Cluster.Fcp {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("lr-sent")]
-        public global::System.Nullable<long> LrSent {
+        [System.Xml.Serialization.XmlElementAttribute("lr-sent")]
+        public System.Nullable<long> LrSent {
             get {
                 return this.lrSentField;
             }
@@ -1611,7 +1626,7 @@ namespace GaldaLor.Filer.Cluster.Fcp {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("node")]
+        [System.Xml.Serialization.XmlElementAttribute("node")]
         public string Node {
             get {
                 return this.nodeField;
@@ -1621,8 +1636,8 @@ namespace GaldaLor.Filer.Cluster.Fcp {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("nos-received")]
-        public global::System.Nullable<long> NosReceived {
+        [System.Xml.Serialization.XmlElementAttribute("nos-received")]
+        public System.Nullable<long> NosReceived {
             get {
                 return this.nosReceivedField;
             }
@@ -1631,8 +1646,8 @@ namespace GaldaLor.Filer.Cluster.Fcp {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("ols-received")]
-        public global::System.Nullable<long> OlsReceived {
+        [System.Xml.Serialization.XmlElementAttribute("ols-received")]
+        public System.Nullable<long> OlsReceived {
             get {
                 return this.olsReceivedField;
             }
@@ -1641,8 +1656,8 @@ namespace GaldaLor.Filer.Cluster.Fcp {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("protocol-errors")]
-        public global::System.Nullable<long> ProtocolErrors {
+        [System.Xml.Serialization.XmlElementAttribute("protocol-errors")]
+        public System.Nullable<long> ProtocolErrors {
             get {
                 return this.protocolErrorsField;
             }
@@ -1651,8 +1666,8 @@ namespace GaldaLor.Filer.Cluster.Fcp {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("queue-depth")]
-        public global::System.Nullable<long> QueueDepth {
+        [System.Xml.Serialization.XmlElementAttribute("queue-depth")]
+        public System.Nullable<long> QueueDepth {
             get {
                 return this.queueDepthField;
             }
@@ -1661,8 +1676,8 @@ namespace GaldaLor.Filer.Cluster.Fcp {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("scsi-requests-dropped")]
-        public global::System.Nullable<long> ScsiRequestsDropped {
+        [System.Xml.Serialization.XmlElementAttribute("scsi-requests-dropped")]
+        public System.Nullable<long> ScsiRequestsDropped {
             get {
                 return this.scsiRequestsDroppedField;
             }
@@ -1671,7 +1686,7 @@ namespace GaldaLor.Filer.Cluster.Fcp {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("sfp-connector")]
+        [System.Xml.Serialization.XmlElementAttribute("sfp-connector")]
         public string SfpConnector {
             get {
                 return this.sfpConnectorField;
@@ -1681,7 +1696,7 @@ namespace GaldaLor.Filer.Cluster.Fcp {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("sfp-date-code")]
+        [System.Xml.Serialization.XmlElementAttribute("sfp-date-code")]
         public string SfpDateCode {
             get {
                 return this.sfpDateCodeField;
@@ -1691,7 +1706,7 @@ namespace GaldaLor.Filer.Cluster.Fcp {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("sfp-encoding")]
+        [System.Xml.Serialization.XmlElementAttribute("sfp-encoding")]
         public string SfpEncoding {
             get {
                 return this.sfpEncodingField;
@@ -1701,7 +1716,7 @@ namespace GaldaLor.Filer.Cluster.Fcp {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("sfp-fc-speedcapabilities")]
+        [System.Xml.Serialization.XmlElementAttribute("sfp-fc-speedcapabilities")]
         public string SfpFcSpeedcapabilities {
             get {
                 return this.sfpFcSpeedcapabilitiesField;
@@ -1711,7 +1726,7 @@ namespace GaldaLor.Filer.Cluster.Fcp {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("sfp-formfactor")]
+        [System.Xml.Serialization.XmlElementAttribute("sfp-formfactor")]
         public string SfpFormfactor {
             get {
                 return this.sfpFormfactorField;
@@ -1721,7 +1736,7 @@ namespace GaldaLor.Filer.Cluster.Fcp {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("sfp-part-number")]
+        [System.Xml.Serialization.XmlElementAttribute("sfp-part-number")]
         public string SfpPartNumber {
             get {
                 return this.sfpPartNumberField;
@@ -1731,7 +1746,7 @@ namespace GaldaLor.Filer.Cluster.Fcp {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("sfp-rev")]
+        [System.Xml.Serialization.XmlElementAttribute("sfp-rev")]
         public string SfpRev {
             get {
                 return this.sfpRevField;
@@ -1745,7 +1760,7 @@ namespace GaldaLor.Filer.Cluster.Fcp {
         /// The rx power is kept as text. This flag and IsSfpRxPowerInRange come from separate
         /// elements, and neither is derived from the other here.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("sfp-rx-power")]
+        [System.Xml.Serialization.XmlElementAttribute("sfp-rx-power")]
         public string SfpRxPower {
             get {
                 return this.sfpRxPowerField;
@@ -1755,7 +1770,7 @@ namespace GaldaLor.Filer.Cluster.Fcp {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("sfp-serial-number")]
+        [System.Xml.Serialization.XmlElementAttribute("sfp-serial-number")]
         public string SfpSerialNumber {
             get {
                 return this.sfpSerialNumberField;
@@ -1768,7 +1783,7 @@ namespace GaldaLor.Filer.Cluster.Fcp {
         /// <summary>
         /// The tx power is kept as text, read separately from IsSfpTxPowerInRange.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("sfp-tx-power")]
+        [System.Xml.Serialization.XmlElementAttribute("sfp-tx-power")]
         public string SfpTxPower {
             get {
                 return this.sfpTxPowerField;
@@ -1778,7 +1793,7 @@ namespace GaldaLor.Filer.Cluster.Fcp {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("sfp-vendor-name")]
+        [System.Xml.Serialization.XmlElementAttribute("sfp-vendor-name")]
         public string SfpVendorName {
             get {
                 return this.sfpVendorNameField;
@@ -1788,7 +1803,7 @@ namespace GaldaLor.Filer.Cluster.Fcp {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("sfp-vendor-oui")]
+        [System.Xml.Serialization.XmlElementAttribute("sfp-vendor-oui")]
         public string SfpVendorOui {
             get {
                 return this.sfpVendorOuiField;
@@ -1802,8 +1817,8 @@ namespace GaldaLor.Filer.Cluster.Fcp {
         /// This is the only long? in this record with a Specified flag. The setter raises it on any
         /// assignment.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("sfp-wavelength")]
-        public global::System.Nullable<long> SfpWavelength {
+        [System.Xml.Serialization.XmlElementAttribute("sfp-wavelength")]
+        public System.Nullable<long> SfpWavelength {
             get {
                 return this.sfpWavelengthField;
             }
@@ -1816,7 +1831,7 @@ namespace GaldaLor.Filer.Cluster.Fcp {
         /// <summary>
         /// While false, sfp-wavelength is not written.
         /// </summary>
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()]
+        [System.Xml.Serialization.XmlIgnoreAttribute()]
         public bool SfpWavelengthSpecified {
             get {
                 return this.sfpWavelengthFieldSpecified;
@@ -1826,8 +1841,8 @@ namespace GaldaLor.Filer.Cluster.Fcp {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("spurious-interrupts")]
-        public global::System.Nullable<long> SpuriousInterrupts {
+        [System.Xml.Serialization.XmlElementAttribute("spurious-interrupts")]
+        public System.Nullable<long> SpuriousInterrupts {
             get {
                 return this.spuriousInterruptsField;
             }
@@ -1836,8 +1851,8 @@ namespace GaldaLor.Filer.Cluster.Fcp {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("total-logins")]
-        public global::System.Nullable<long> TotalLogins {
+        [System.Xml.Serialization.XmlElementAttribute("total-logins")]
+        public System.Nullable<long> TotalLogins {
             get {
                 return this.totalLoginsField;
             }
@@ -1846,8 +1861,8 @@ namespace GaldaLor.Filer.Cluster.Fcp {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("total-logouts")]
-        public global::System.Nullable<long> TotalLogouts {
+        [System.Xml.Serialization.XmlElementAttribute("total-logouts")]
+        public System.Nullable<long> TotalLogouts {
             get {
                 return this.totalLogoutsField;
             }
@@ -1859,6 +1874,7 @@ namespace GaldaLor.Filer.Cluster.Fcp {
 }
 
 namespace GaldaLor.Filer.Cluster.Fcp {
+    using System = global::System;
     using global::System.Xml.Serialization;
     
     
@@ -1866,7 +1882,7 @@ namespace GaldaLor.Filer.Cluster.Fcp {
     /// This record holds one connected initiator. The two arrays use wrapper elements, and
     /// PortAddress has no Specified flag.
     /// </summary>
-    [global::System.Xml.Serialization.XmlRootAttribute("fcp-connected-initiator-info")]
+    [System.Xml.Serialization.XmlRootAttribute("fcp-connected-initiator-info")]
     public class FcpConnectedInitiatorInfo : GaldaLor.NaSerializable {
         
         /// <summary>
@@ -1878,7 +1894,7 @@ namespace GaldaLor.Filer.Cluster.Fcp {
         
         private string nodeNameField;
         
-        private global::System.Nullable<long> portAddressField;
+        private System.Nullable<long> portAddressField;
         
         private string portNameField;
         
@@ -1889,8 +1905,8 @@ namespace GaldaLor.Filer.Cluster.Fcp {
         /// element. A null array writes no wrapper. On read, a missing wrapper leaves null, so
         /// check before iterating.
         /// </summary>
-        [global::System.Xml.Serialization.XmlArrayItemAttribute("initiator-group-list-info")]
-        [global::System.Xml.Serialization.XmlArrayAttribute("initiator-group-list")]
+        [System.Xml.Serialization.XmlArrayItemAttribute("initiator-group-list-info")]
+        [System.Xml.Serialization.XmlArrayAttribute("initiator-group-list")]
         public Igroup.InitiatorGroupListInfo[] InitiatorGroupList {
             get {
                 return this.initiatorGroupListField;
@@ -1900,7 +1916,7 @@ namespace GaldaLor.Filer.Cluster.Fcp {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("node-name")]
+        [System.Xml.Serialization.XmlElementAttribute("node-name")]
         public string NodeName {
             get {
                 return this.nodeNameField;
@@ -1913,8 +1929,8 @@ namespace GaldaLor.Filer.Cluster.Fcp {
         /// <summary>
         /// This long? has no Specified companion, so presence depends on the value alone.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("port-address")]
-        public global::System.Nullable<long> PortAddress {
+        [System.Xml.Serialization.XmlElementAttribute("port-address")]
+        public System.Nullable<long> PortAddress {
             get {
                 return this.portAddressField;
             }
@@ -1923,7 +1939,7 @@ namespace GaldaLor.Filer.Cluster.Fcp {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("port-name")]
+        [System.Xml.Serialization.XmlElementAttribute("port-name")]
         public string PortName {
             get {
                 return this.portNameField;
@@ -1937,8 +1953,8 @@ namespace GaldaLor.Filer.Cluster.Fcp {
         /// The wrapper is portname-alias-list with portname-alias-name items. Null and missing
         /// behave as for InitiatorGroupList.
         /// </summary>
-        [global::System.Xml.Serialization.XmlArrayItemAttribute("portname-alias-name")]
-        [global::System.Xml.Serialization.XmlArrayAttribute("portname-alias-list")]
+        [System.Xml.Serialization.XmlArrayItemAttribute("portname-alias-name")]
+        [System.Xml.Serialization.XmlArrayAttribute("portname-alias-list")]
         public PortnameAliasName[] PortnameAliasList {
             get {
                 return this.portnameAliasListField;

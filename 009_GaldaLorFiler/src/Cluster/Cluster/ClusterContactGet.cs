@@ -1,9 +1,10 @@
 namespace GaldaLor.Filer.Cluster.Cluster
 {
+    using System = global::System;
     using global::System.Xml.Serialization;
     
     
-    [global::System.Xml.Serialization.XmlRootAttribute("cluster-contact-get")]
+    [System.Xml.Serialization.XmlRootAttribute("cluster-contact-get")]
     public partial class ClusterContactGet : global::GaldaLor.NaApi<global::GaldaLor.Filer.Cluster.Cluster.ClusterContactGetResult>
     {
         /// <summary>
@@ -12,7 +13,7 @@ namespace GaldaLor.Filer.Cluster.Cluster
         /// </summary>
         private global::GaldaLor.Filer.Cluster.Cluster.ClusterContact DesiredAttributesField;
 
-        [global::System.Xml.Serialization.XmlElementAttribute("desired-attributes")]
+        [System.Xml.Serialization.XmlElementAttribute("desired-attributes")]
         public global::GaldaLor.Filer.Cluster.Cluster.ClusterContact DesiredAttributes
         {
             get
@@ -26,7 +27,7 @@ namespace GaldaLor.Filer.Cluster.Cluster
         }
     }
     
-    [global::System.Xml.Serialization.XmlRootAttribute("results")]
+    [System.Xml.Serialization.XmlRootAttribute("results")]
     public partial class ClusterContactGetResult : global::GaldaLor.ApiResult
     {
         /// <summary>
@@ -34,7 +35,7 @@ namespace GaldaLor.Filer.Cluster.Cluster
         /// </summary>
         private global::GaldaLor.Filer.Cluster.Cluster.ClusterContact AttributesField;
 
-        [global::System.Xml.Serialization.XmlElementAttribute("attributes")]
+        [System.Xml.Serialization.XmlElementAttribute("attributes")]
         public global::GaldaLor.Filer.Cluster.Cluster.ClusterContact Attributes
         {
             get

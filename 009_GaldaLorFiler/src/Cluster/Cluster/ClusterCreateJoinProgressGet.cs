@@ -1,9 +1,10 @@
 namespace GaldaLor.Filer.Cluster.Cluster
 {
+    using System = global::System;
     using global::System.Xml.Serialization;
     
     
-    [global::System.Xml.Serialization.XmlRootAttribute("cluster-create-join-progress-get")]
+    [System.Xml.Serialization.XmlRootAttribute("cluster-create-join-progress-get")]
     public partial class ClusterCreateJoinProgressGet : global::GaldaLor.NaApi<global::GaldaLor.Filer.Cluster.Cluster.ClusterCreateJoinProgressGetResult>
     {
         /// <summary>
@@ -12,7 +13,7 @@ namespace GaldaLor.Filer.Cluster.Cluster
         /// </summary>
         private global::GaldaLor.Filer.Cluster.Cluster.ClusterCreateJoinProgressInfo DesiredAttributesField;
 
-        [global::System.Xml.Serialization.XmlElementAttribute("desired-attributes")]
+        [System.Xml.Serialization.XmlElementAttribute("desired-attributes")]
         public global::GaldaLor.Filer.Cluster.Cluster.ClusterCreateJoinProgressInfo DesiredAttributes
         {
             get
@@ -26,7 +27,7 @@ namespace GaldaLor.Filer.Cluster.Cluster
         }
     }
     
-    [global::System.Xml.Serialization.XmlRootAttribute("results")]
+    [System.Xml.Serialization.XmlRootAttribute("results")]
     public partial class ClusterCreateJoinProgressGetResult : global::GaldaLor.ApiResult
     {
         /// <summary>
@@ -35,7 +36,7 @@ namespace GaldaLor.Filer.Cluster.Cluster
         /// </summary>
         private global::GaldaLor.Filer.Cluster.Cluster.ClusterCreateJoinProgressInfo AttributesField;
 
-        [global::System.Xml.Serialization.XmlElementAttribute("attributes")]
+        [System.Xml.Serialization.XmlElementAttribute("attributes")]
         public global::GaldaLor.Filer.Cluster.Cluster.ClusterCreateJoinProgressInfo Attributes
         {
             get

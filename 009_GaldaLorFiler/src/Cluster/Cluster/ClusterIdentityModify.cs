@@ -1,9 +1,10 @@
 namespace GaldaLor.Filer.Cluster.Cluster
 {
+    using System = global::System;
     using global::System.Xml.Serialization;
     
     
-    [global::System.Xml.Serialization.XmlRootAttribute("cluster-identity-modify")]
+    [System.Xml.Serialization.XmlRootAttribute("cluster-identity-modify")]
     public partial class ClusterIdentityModify : global::GaldaLor.NaApi<global::GaldaLor.Filer.Cluster.Cluster.ClusterIdentityModifyResult>
     {
         /// <summary>
@@ -17,7 +18,7 @@ namespace GaldaLor.Filer.Cluster.Cluster
 
         private string ClusterNameField;
 
-        [global::System.Xml.Serialization.XmlElementAttribute("cluster-contact")]
+        [System.Xml.Serialization.XmlElementAttribute("cluster-contact")]
         public string ClusterContact
         {
             get
@@ -30,7 +31,7 @@ namespace GaldaLor.Filer.Cluster.Cluster
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("cluster-location")]
+        [System.Xml.Serialization.XmlElementAttribute("cluster-location")]
         public string ClusterLocation
         {
             get
@@ -43,7 +44,7 @@ namespace GaldaLor.Filer.Cluster.Cluster
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("cluster-name")]
+        [System.Xml.Serialization.XmlElementAttribute("cluster-name")]
         public string ClusterName
         {
             get
@@ -57,7 +58,7 @@ namespace GaldaLor.Filer.Cluster.Cluster
         }
     }
     
-    [global::System.Xml.Serialization.XmlRootAttribute("results")]
+    [System.Xml.Serialization.XmlRootAttribute("results")]
     public partial class ClusterIdentityModifyResult : global::GaldaLor.ApiResult
     {
     }

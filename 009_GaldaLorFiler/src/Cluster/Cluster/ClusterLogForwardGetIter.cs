@@ -2,7 +2,8 @@ using System.Xml;
 using System.Xml.Serialization;
 
 namespace GaldaLor.Filer.Cluster.Cluster {
-	[global::System.Xml.Serialization.XmlRootAttribute("cluster-log-forward-get-iter")]
+	using System = global::System;
+	[System.Xml.Serialization.XmlRootAttribute("cluster-log-forward-get-iter")]
 public partial class ClusterLogForwardGetIter : GaldaLor.NaApi<ClusterLogForwardGetIterResult> {
         private ClusterLogForwardInfo DesiredAttributesField;
         private long? MaxRecordsField;
@@ -13,7 +14,7 @@ public partial class ClusterLogForwardGetIter : GaldaLor.NaApi<ClusterLogForward
         /// Uses ClusterLogForwardInfo, as Query and the result rows do, so template, filter and row
         /// share one shape.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("desired-attributes")]
+        [System.Xml.Serialization.XmlElementAttribute("desired-attributes")]
         public ClusterLogForwardInfo DesiredAttributes {
             get {
                 return this.DesiredAttributesField;
@@ -23,7 +24,7 @@ public partial class ClusterLogForwardGetIter : GaldaLor.NaApi<ClusterLogForward
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("max-records")]
+        [System.Xml.Serialization.XmlElementAttribute("max-records")]
         public long? MaxRecords {
             get {
                 return this.MaxRecordsField;
@@ -36,7 +37,7 @@ public partial class ClusterLogForwardGetIter : GaldaLor.NaApi<ClusterLogForward
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("query")]
+        [System.Xml.Serialization.XmlElementAttribute("query")]
         public ClusterLogForwardInfo Query {
             get {
                 return this.QueryField;
@@ -49,7 +50,7 @@ public partial class ClusterLogForwardGetIter : GaldaLor.NaApi<ClusterLogForward
         /// <summary>
         /// Same string form as the result's NextTag. Null leaves the tag element out.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("tag")]
+        [System.Xml.Serialization.XmlElementAttribute("tag")]
         public string Tag {
             get {
                 return this.TagField;
@@ -66,7 +67,7 @@ public partial class ClusterLogForwardGetIter : GaldaLor.NaApi<ClusterLogForward
 		#endregion
 	}
 
-	[global::System.Xml.Serialization.XmlRootAttribute("results")]
+	[System.Xml.Serialization.XmlRootAttribute("results")]
 	public partial class ClusterLogForwardGetIterResult : GaldaLor.ApiResult {
         private ClusterLogForwardInfo[] AttributesListField;
         private string NextTagField;
@@ -75,8 +76,8 @@ public partial class ClusterLogForwardGetIter : GaldaLor.NaApi<ClusterLogForward
         /// One cluster-log-forward-info per row inside attributes-list. Without that element the
         /// array stays null, not empty.
         /// </summary>
-        [global::System.Xml.Serialization.XmlArrayAttribute("attributes-list")]
-        [global::System.Xml.Serialization.XmlArrayItemAttribute("cluster-log-forward-info")]
+        [System.Xml.Serialization.XmlArrayAttribute("attributes-list")]
+        [System.Xml.Serialization.XmlArrayItemAttribute("cluster-log-forward-info")]
         public ClusterLogForwardInfo[] AttributesList {
             get {
                 return this.AttributesListField;
@@ -86,7 +87,7 @@ public partial class ClusterLogForwardGetIter : GaldaLor.NaApi<ClusterLogForward
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("next-tag")]
+        [System.Xml.Serialization.XmlElementAttribute("next-tag")]
         public string NextTag {
             get {
                 return this.NextTagField;
@@ -99,7 +100,7 @@ public partial class ClusterLogForwardGetIter : GaldaLor.NaApi<ClusterLogForward
         /// <summary>
         /// Taken as sent. Nothing here compares it with the length of AttributesList.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("num-records")]
+        [System.Xml.Serialization.XmlElementAttribute("num-records")]
         public long? NumRecords {
             get {
                 return this.NumRecordsField;

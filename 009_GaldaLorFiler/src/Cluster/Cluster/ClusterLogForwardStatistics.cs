@@ -3,6 +3,7 @@ using System.Xml.Serialization;
 using GaldaLor;
 
 namespace GaldaLor.Filer.Cluster.Cluster {
+    using System = global::System;
     /// <summary>
     /// Contains cluster log forwarding statistics information
     /// </summary>
@@ -51,7 +52,7 @@ namespace GaldaLor.Filer.Cluster.Cluster {
         /// </para>
         /// </summary>
         [XmlElement("failure-count")]
-        public global::System.Nullable<decimal> FailureCount
+        public System.Nullable<decimal> FailureCount
         {
             get { return FailureCountField; }
             set
@@ -93,7 +94,7 @@ namespace GaldaLor.Filer.Cluster.Cluster {
         /// </para>
         /// </summary>
         [XmlElement("port")]
-        public global::System.Nullable<int> Port
+        public System.Nullable<int> Port
         {
             get { return PortField; }
             set
@@ -110,7 +111,7 @@ namespace GaldaLor.Filer.Cluster.Cluster {
         /// </para>
         /// </summary>
         [XmlElement("success-count")]
-        public global::System.Nullable<decimal> SuccessCount
+        public System.Nullable<decimal> SuccessCount
         {
             // Success and failure are separate counters, so a failure rate needs both. For
             // example, 90 successes and 10 failures give 10 of 100, or 10%.

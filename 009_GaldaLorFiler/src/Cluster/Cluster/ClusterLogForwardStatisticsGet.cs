@@ -2,7 +2,8 @@ using System.Xml;
 using System.Xml.Serialization;
 
 namespace GaldaLor.Filer.Cluster.Cluster {
-	[global::System.Xml.Serialization.XmlRootAttribute("cluster-log-forward-statistics-get")]
+	using System = global::System;
+	[System.Xml.Serialization.XmlRootAttribute("cluster-log-forward-statistics-get")]
 public partial class ClusterLogForwardStatisticsGet : GaldaLor.NaApi<ClusterLogForwardStatisticsGetResult> {
         private ClusterLogForwardStatistics DesiredAttributesField;
         private string DestinationField;
@@ -13,7 +14,7 @@ public partial class ClusterLogForwardStatisticsGet : GaldaLor.NaApi<ClusterLogF
         /// Template of fields wanted. It is the same ClusterLogForwardStatistics type as the
         /// result's Attributes.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("desired-attributes")]
+        [System.Xml.Serialization.XmlElementAttribute("desired-attributes")]
         public ClusterLogForwardStatistics DesiredAttributes {
             get {
                 return this.DesiredAttributesField;
@@ -27,7 +28,7 @@ public partial class ClusterLogForwardStatisticsGet : GaldaLor.NaApi<ClusterLogF
         /// Destination, Log, Node and Port are the inputs besides the template. Each null string is
         /// left out of the request.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("destination")]
+        [System.Xml.Serialization.XmlElementAttribute("destination")]
         public string Destination {
             get {
                 return this.DestinationField;
@@ -37,7 +38,7 @@ public partial class ClusterLogForwardStatisticsGet : GaldaLor.NaApi<ClusterLogF
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("log")]
+        [System.Xml.Serialization.XmlElementAttribute("log")]
         public string Log {
             get {
                 return this.LogField;
@@ -47,7 +48,7 @@ public partial class ClusterLogForwardStatisticsGet : GaldaLor.NaApi<ClusterLogF
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("node")]
+        [System.Xml.Serialization.XmlElementAttribute("node")]
         public string Node {
             get {
                 return this.NodeField;
@@ -57,7 +58,7 @@ public partial class ClusterLogForwardStatisticsGet : GaldaLor.NaApi<ClusterLogF
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("port")]
+        [System.Xml.Serialization.XmlElementAttribute("port")]
         public int? Port {
             get {
                 return this.PortField;
@@ -74,13 +75,13 @@ public partial class ClusterLogForwardStatisticsGet : GaldaLor.NaApi<ClusterLogF
 		#endregion
 	}
 
-	[global::System.Xml.Serialization.XmlRootAttribute("results")]
+	[System.Xml.Serialization.XmlRootAttribute("results")]
 	public partial class ClusterLogForwardStatisticsGetResult : GaldaLor.ApiResult {
         private ClusterLogForwardStatistics AttributesField;
         /// <summary>
         /// One record rather than a list. It is null if the reply has no attributes element.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("attributes")]
+        [System.Xml.Serialization.XmlElementAttribute("attributes")]
         public ClusterLogForwardStatistics Attributes {
             get {
                 return this.AttributesField;

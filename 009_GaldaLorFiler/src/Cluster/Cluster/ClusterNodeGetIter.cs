@@ -1,4 +1,5 @@
 namespace GaldaLor.Filer.Cluster.Cluster {
+    using System = global::System;
     using global::System.Xml.Serialization;
     
     
@@ -7,7 +8,7 @@ namespace GaldaLor.Filer.Cluster.Cluster {
     /// the system health monitoring framework are listed. When called by a node-scoped cluster administrator,
     /// this API returns information for only that node
     /// </summary>
-    [global::System.Xml.Serialization.XmlRootAttribute("cluster-node-get-iter")]
+    [System.Xml.Serialization.XmlRootAttribute("cluster-node-get-iter")]
     public partial class ClusterNodeGetIter : GaldaLor.NaApi<ClusterNodeGetIterResult> {
         private ClusterNodeInfo DesiredAttributesField;
         private global::System.Nullable<long> MaxRecordsField;
@@ -18,7 +19,7 @@ namespace GaldaLor.Filer.Cluster.Cluster {
         /// The DesiredAttributes element is optional. If provided,
         /// ONTAPI limits its response to the information represented by the attributes provided.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("desired-attributes")]
+        [System.Xml.Serialization.XmlElementAttribute("desired-attributes")]
         public ClusterNodeInfo DesiredAttributes {
             // Per the summary, a node-scoped administrator sees only its own node, so a single
             // record does not prove the cluster has one node.
@@ -33,8 +34,8 @@ namespace GaldaLor.Filer.Cluster.Cluster {
         /// <summary>
         /// Maximum number of records to retrieve per call. Default: 20
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("max-records")]
-        public global::System.Nullable<long> MaxRecords {
+        [System.Xml.Serialization.XmlElementAttribute("max-records")]
+        public System.Nullable<long> MaxRecords {
             get {
                 return this.MaxRecordsField;
             }
@@ -50,7 +51,7 @@ namespace GaldaLor.Filer.Cluster.Cluster {
         /// The QueryElement is optional. If provided, it must contain the
         /// values used to filter specific attributes returned.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("query")]
+        [System.Xml.Serialization.XmlElementAttribute("query")]
         public ClusterNodeInfo Query {
             get {
                 // Fields set on this ClusterNodeInfo filter the nodes. Per the summary, nodes that
@@ -69,7 +70,7 @@ namespace GaldaLor.Filer.Cluster.Cluster {
         /// cluster-node-get-iter. Pass an empty string to start
         /// retrieving the first records.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("tag")]
+        [System.Xml.Serialization.XmlElementAttribute("tag")]
         public string Tag {
             get {
                 // Use an empty string for the first page, then each reply's NextTag unchanged.
@@ -82,7 +83,7 @@ namespace GaldaLor.Filer.Cluster.Cluster {
         }
     }
     
-    [global::System.Xml.Serialization.XmlRootAttribute(ElementName="results")]
+    [System.Xml.Serialization.XmlRootAttribute(ElementName="results")]
     public partial class ClusterNodeGetIterResult : ApiResult {
         private ClusterNodeInfo[] AttributesListField;
         private string NextTagField;
@@ -90,8 +91,8 @@ namespace GaldaLor.Filer.Cluster.Cluster {
         /// <summary>
         /// A list of cluster node info objects
         /// </summary>
-        [global::System.Xml.Serialization.XmlArrayAttribute("attributes-list")]
-        [global::System.Xml.Serialization.XmlArrayItemAttribute("cluster-node-info")]
+        [System.Xml.Serialization.XmlArrayAttribute("attributes-list")]
+        [System.Xml.Serialization.XmlArrayItemAttribute("cluster-node-info")]
         public ClusterNodeInfo[] AttributesList {
             get {
                 // Null when the reply has no attributes-list element. Items map to
@@ -107,7 +108,7 @@ namespace GaldaLor.Filer.Cluster.Cluster {
         /// If present, populated with a value to pass in to cluster-node-get-iter to continue iterating through
         /// records.  If not present, there are no more records.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("next-tag")]
+        [System.Xml.Serialization.XmlElementAttribute("next-tag")]
         public string NextTag {
             get {
                 return this.NextTagField;
@@ -120,8 +121,8 @@ namespace GaldaLor.Filer.Cluster.Cluster {
         /// <summary>
         /// The number of nodes returned
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("num-records")]
-        public global::System.Nullable<long> NumRecords {
+        [System.Xml.Serialization.XmlElementAttribute("num-records")]
+        public System.Nullable<long> NumRecords {
             get {
                 // Counts the nodes in this reply only.
                 return this.NumRecordsField;

@@ -1,9 +1,10 @@
 namespace GaldaLor.Filer.Cluster.ClusterImage
 {
+    using System = global::System;
     using global::System.Xml.Serialization;
     
     
-    [global::System.Xml.Serialization.XmlRootAttribute("cluster-image-package-download")]
+    [System.Xml.Serialization.XmlRootAttribute("cluster-image-package-download")]
     public partial class ClusterImagePackageDownload : global::GaldaLor.NaApi<global::GaldaLor.Filer.Cluster.ClusterImage.ClusterImagePackageDownloadResult>
     {
         /// <summary>
@@ -12,7 +13,7 @@ namespace GaldaLor.Filer.Cluster.ClusterImage
         /// </summary>
         private string PackageUrlField;
 
-        [global::System.Xml.Serialization.XmlElementAttribute("package-url")]
+        [System.Xml.Serialization.XmlElementAttribute("package-url")]
         public string PackageUrl
         {
             get
@@ -26,7 +27,7 @@ namespace GaldaLor.Filer.Cluster.ClusterImage
         }
     }
     
-    [global::System.Xml.Serialization.XmlRootAttribute("results")]
+    [System.Xml.Serialization.XmlRootAttribute("results")]
     public partial class ClusterImagePackageDownloadResult : global::GaldaLor.ApiResult
     {
     }

@@ -1,11 +1,12 @@
 namespace GaldaLor.Filer.Cluster.ClusterImage {
+    using System = global::System;
     using global::System.Xml.Serialization;
     
     
     /// <summary>
     /// Retrieves all available update packages for the storage system
     /// </summary>
-    [global::System.Xml.Serialization.XmlRootAttribute("cluster-image-package-local-get-iter")]
+    [System.Xml.Serialization.XmlRootAttribute("cluster-image-package-local-get-iter")]
     public partial class ClusterImagePackageLocalGetIter : GaldaLor.NaApi<ClusterImagePackageLocalGetIterResult> {
         private ClusterImagePackageLocalInfo DesiredAttributesField;
         private global::System.Nullable<long> MaxRecordsField;
@@ -16,7 +17,7 @@ namespace GaldaLor.Filer.Cluster.ClusterImage {
         /// The DesiredAttributes element is optional. If provided,
         /// ONTAPI limits its response to the information represented by the attributes provided.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("desired-attributes")]
+        [System.Xml.Serialization.XmlElementAttribute("desired-attributes")]
         public ClusterImagePackageLocalInfo DesiredAttributes {
             // ClusterImagePackageLocalInfo serves both here and in Query. Here it chooses fields;
             // in Query it filters packages.
@@ -31,8 +32,8 @@ namespace GaldaLor.Filer.Cluster.ClusterImage {
         /// <summary>
         /// Maximum number of records to retrieve per call. Default: 20
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("max-records")]
-        public global::System.Nullable<long> MaxRecords {
+        [System.Xml.Serialization.XmlElementAttribute("max-records")]
+        public System.Nullable<long> MaxRecords {
             get {
                 return this.MaxRecordsField;
             }
@@ -48,7 +49,7 @@ namespace GaldaLor.Filer.Cluster.ClusterImage {
         /// The QueryElement is optional. If provided, it must contain the
         /// values used to filter specific attributes returned.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("query")]
+        [System.Xml.Serialization.XmlElementAttribute("query")]
         public ClusterImagePackageLocalInfo Query {
             get {
                 // Values set on this object filter the packages returned.
@@ -65,7 +66,7 @@ namespace GaldaLor.Filer.Cluster.ClusterImage {
         /// fetched.  The records are sorted by component and version.  An
         /// appropriate Tag value is one returned in the opaque "next-tag" of this API.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("tag")]
+        [System.Xml.Serialization.XmlElementAttribute("tag")]
         public string Tag {
             get {
                 // Null starts at the first package. Records come sorted by component and version,
@@ -78,7 +79,7 @@ namespace GaldaLor.Filer.Cluster.ClusterImage {
         }
     }
     
-    [global::System.Xml.Serialization.XmlRootAttribute(ElementName="results")]
+    [System.Xml.Serialization.XmlRootAttribute(ElementName="results")]
     public partial class ClusterImagePackageLocalGetIterResult : ApiResult {
         private ClusterImagePackageLocalInfo[] AttributesListField;
         private string NextTagField;
@@ -86,8 +87,8 @@ namespace GaldaLor.Filer.Cluster.ClusterImage {
         /// <summary>
         /// Array of package info records
         /// </summary>
-        [global::System.Xml.Serialization.XmlArrayAttribute("attributes-list")]
-        [global::System.Xml.Serialization.XmlArrayItemAttribute("cluster-image-package-local-info")]
+        [System.Xml.Serialization.XmlArrayAttribute("attributes-list")]
+        [System.Xml.Serialization.XmlArrayItemAttribute("cluster-image-package-local-info")]
         public ClusterImagePackageLocalInfo[] AttributesList {
             get {
                 // Null when the reply has no attributes-list element. Items map to
@@ -106,7 +107,7 @@ namespace GaldaLor.Filer.Cluster.ClusterImage {
         /// contents of {Tag} element to continue from this pointto fetch
         /// the rest of the records.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("next-tag")]
+        [System.Xml.Serialization.XmlElementAttribute("next-tag")]
         public string NextTag {
             get {
                 // Opaque: send it back unchanged as Tag, and never build one by hand.
@@ -120,8 +121,8 @@ namespace GaldaLor.Filer.Cluster.ClusterImage {
         /// <summary>
         /// The number of package info records in {Attributes // list}.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("num-records")]
-        public global::System.Nullable<long> NumRecords {
+        [System.Xml.Serialization.XmlElementAttribute("num-records")]
+        public System.Nullable<long> NumRecords {
             get {
                 // Matches the item count of AttributesList in the same reply.
                 return this.NumRecordsField;

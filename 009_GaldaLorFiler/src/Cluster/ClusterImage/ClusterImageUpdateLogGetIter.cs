@@ -3,6 +3,7 @@ using System.Xml.Serialization;
 using GaldaLor;
 
 namespace GaldaLor.Filer.Cluster.ClusterImage {
+    using System = global::System;
     /// <summary>
     /// Use this API to obtain information about Software Update log
     /// </summary>
@@ -36,7 +37,7 @@ namespace GaldaLor.Filer.Cluster.ClusterImage {
         /// </para>
         /// </summary>
         [XmlElement("max-records")]
-        public global::System.Nullable<long> MaxRecords
+        public System.Nullable<long> MaxRecords
         {
             get { return MaxRecordsField; }
             set
@@ -117,7 +118,7 @@ namespace GaldaLor.Filer.Cluster.ClusterImage {
         /// </para>
         /// </summary>
         [XmlElement("num-records")]
-        public global::System.Nullable<long> NumRecords
+        public System.Nullable<long> NumRecords
         {
             // Counts the records in this response only.
             get { return NumRecordsField; }

@@ -1,4 +1,5 @@
 namespace GaldaLor.Filer.Cluster.ClusterImage {
+    using System = global::System;
     using global::System.Xml.Serialization;
     
     
@@ -8,7 +9,7 @@ namespace GaldaLor.Filer.Cluster.ClusterImage {
     /// &lt;p&gt;
     /// Attributes: non-creatable, non-modifiable
     /// </summary>
-    [global::System.Xml.Serialization.XmlRootAttribute("cluster-update-transaction-log-info")]
+    [System.Xml.Serialization.XmlRootAttribute("cluster-update-transaction-log-info")]
     public partial class ClusterUpdateTransactionLogInfo : GaldaLor.NaSerializable {
         private string ComponentIdField;
         private string DetailedTransactionStatusField;
@@ -24,7 +25,7 @@ namespace GaldaLor.Filer.Cluster.ClusterImage {
         /// &lt;p&gt;
         /// Attributes: non-creatable, non-modifiable
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("component-id")]
+        [System.Xml.Serialization.XmlElementAttribute("component-id")]
         public string ComponentId {
             // Per the summary, each record holds only the latest transaction of one component.
             // Earlier transactions for that component are not kept in this record.
@@ -42,7 +43,7 @@ namespace GaldaLor.Filer.Cluster.ClusterImage {
         /// &lt;p&gt;
         /// Attributes: non-creatable, non-modifiable
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("detailed-transaction-status")]
+        [System.Xml.Serialization.XmlElementAttribute("detailed-transaction-status")]
         public string DetailedTransactionStatus {
             // Free text with no listed values. TransactionStatus carries the coded result.
             get {
@@ -61,7 +62,7 @@ namespace GaldaLor.Filer.Cluster.ClusterImage {
         /// &lt;p&gt;
         /// Attributes: non-creatable, non-modifiable
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("start-date-time")]
+        [System.Xml.Serialization.XmlElementAttribute("start-date-time")]
         public int StartDateTime {
             // Signed 32-bit seconds, so the largest value, 2147483647, lies about 68 years past
             // the epoch. As a plain int, an absent element reads as 0, which is the epoch itself.
@@ -79,8 +80,8 @@ namespace GaldaLor.Filer.Cluster.ClusterImage {
         /// &lt;p&gt;
         /// Attributes: non-creatable, non-modifiable
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("transaction-id")]
-        public global::System.Nullable<decimal> TransactionId {
+        [System.Xml.Serialization.XmlElementAttribute("transaction-id")]
+        public System.Nullable<decimal> TransactionId {
             // Decimal holds any unsigned 64-bit identifier. Assigning the value sets
             // TransactionIdSpecified.
             get {
@@ -106,7 +107,7 @@ namespace GaldaLor.Filer.Cluster.ClusterImage {
         /// &lt;li&gt; "abort" - Abort transaction
         /// &lt;/ul&gt;
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("transaction-name")]
+        [System.Xml.Serialization.XmlElementAttribute("transaction-name")]
         public string TransactionName {
             // The TransactionPhase values start with this name. For example, "download" pairs with
             // download_not_started, download_started, download_finished and download_failed.
@@ -143,7 +144,7 @@ namespace GaldaLor.Filer.Cluster.ClusterImage {
         /// &lt;li&gt; "update_started" - The update transaction has started
         /// &lt;/ul&gt;
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("transaction-phase")]
+        [System.Xml.Serialization.XmlElementAttribute("transaction-phase")]
         public string TransactionPhase {
             // Read each value as name plus state: "update_started" is the update transaction in
             // its started state. "abort" has no not_started phase, only started, finished and
@@ -181,7 +182,7 @@ namespace GaldaLor.Filer.Cluster.ClusterImage {
         /// &lt;li&gt; "write_failure" - STATUS_WRITE_FAILURE
         /// &lt;/ul&gt;
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("transaction-status")]
+        [System.Xml.Serialization.XmlElementAttribute("transaction-status")]
         public string TransactionStatus {
             // Only "success" reports a successful outcome, and "in_progress" reports a running
             // one. The other values name specific errors or states, so compare exact strings.

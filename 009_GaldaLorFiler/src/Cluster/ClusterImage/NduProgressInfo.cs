@@ -1,9 +1,10 @@
 namespace GaldaLor.Filer.Cluster.ClusterImage
 {
+    using System = global::System;
     using global::System.Xml.Serialization;
     
     
-    [global::System.Xml.Serialization.XmlRootAttribute("ndu-progress-info")]
+    [System.Xml.Serialization.XmlRootAttribute("ndu-progress-info")]
     public partial class NduProgressInfo : global::GaldaLor.NaSerializable
     {
         /// <summary>
@@ -61,7 +62,7 @@ namespace GaldaLor.Filer.Cluster.ClusterImage
 
         private bool TotalNodeCountFieldField;
 
-        [global::System.Xml.Serialization.XmlElementAttribute("completed-node-count")]
+        [System.Xml.Serialization.XmlElementAttribute("completed-node-count")]
         public global::System.Nullable<long> CompletedNodeCount
         {
             get
@@ -77,7 +78,7 @@ namespace GaldaLor.Filer.Cluster.ClusterImage
             }
         }
         
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()]
+        [System.Xml.Serialization.XmlIgnoreAttribute()]
         public bool CompletedNodeCountSpecified
         {
             get
@@ -90,8 +91,8 @@ namespace GaldaLor.Filer.Cluster.ClusterImage
             }
         }
         
-        [global::System.Xml.Serialization.XmlArrayAttribute("ndu-node-update-list")]
-        [global::System.Xml.Serialization.XmlArrayItemAttribute("ndu-node-update-info")]
+        [System.Xml.Serialization.XmlArrayAttribute("ndu-node-update-list")]
+        [System.Xml.Serialization.XmlArrayItemAttribute("ndu-node-update-info")]
         public global::GaldaLor.Filer.Cluster.ClusterImage.NduNodeUpdateInfo[] NduNodeUpdateList
         {
             get
@@ -104,7 +105,7 @@ namespace GaldaLor.Filer.Cluster.ClusterImage
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("node-estimated-duration")]
+        [System.Xml.Serialization.XmlElementAttribute("node-estimated-duration")]
         public global::System.Nullable<long> NodeEstimatedDuration
         {
             get
@@ -118,7 +119,7 @@ namespace GaldaLor.Filer.Cluster.ClusterImage
             }
         }
         
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()]
+        [System.Xml.Serialization.XmlIgnoreAttribute()]
         public bool NodeEstimatedDurationSpecified
         {
             get
@@ -131,7 +132,7 @@ namespace GaldaLor.Filer.Cluster.ClusterImage
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("overall-elapsed-duration")]
+        [System.Xml.Serialization.XmlElementAttribute("overall-elapsed-duration")]
         public global::System.Nullable<long> OverallElapsedDuration
         {
             get
@@ -145,7 +146,7 @@ namespace GaldaLor.Filer.Cluster.ClusterImage
             }
         }
         
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()]
+        [System.Xml.Serialization.XmlIgnoreAttribute()]
         public bool OverallElapsedDurationSpecified
         {
             get
@@ -158,7 +159,7 @@ namespace GaldaLor.Filer.Cluster.ClusterImage
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("overall-estimated-duration")]
+        [System.Xml.Serialization.XmlElementAttribute("overall-estimated-duration")]
         public global::System.Nullable<long> OverallEstimatedDuration
         {
             get
@@ -172,7 +173,7 @@ namespace GaldaLor.Filer.Cluster.ClusterImage
             }
         }
         
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()]
+        [System.Xml.Serialization.XmlIgnoreAttribute()]
         public bool OverallEstimatedDurationSpecified
         {
             get
@@ -185,7 +186,7 @@ namespace GaldaLor.Filer.Cluster.ClusterImage
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("overall-status")]
+        [System.Xml.Serialization.XmlElementAttribute("overall-status")]
         public string OverallStatus
         {
             get
@@ -198,7 +199,7 @@ namespace GaldaLor.Filer.Cluster.ClusterImage
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("package-version")]
+        [System.Xml.Serialization.XmlElementAttribute("package-version")]
         public string PackageVersion
         {
             get
@@ -211,7 +212,7 @@ namespace GaldaLor.Filer.Cluster.ClusterImage
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("paused-node-count")]
+        [System.Xml.Serialization.XmlElementAttribute("paused-node-count")]
         public global::System.Nullable<long> PausedNodeCount
         {
             get
@@ -225,7 +226,7 @@ namespace GaldaLor.Filer.Cluster.ClusterImage
             }
         }
         
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()]
+        [System.Xml.Serialization.XmlIgnoreAttribute()]
         public bool PausedNodeCountSpecified
         {
             get
@@ -238,7 +239,7 @@ namespace GaldaLor.Filer.Cluster.ClusterImage
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("phase-comments")]
+        [System.Xml.Serialization.XmlElementAttribute("phase-comments")]
         public global::GaldaLor.Filer.Cluster.ClusterImage.PhaseCommentInfo PhaseComments
         {
             get
@@ -251,7 +252,7 @@ namespace GaldaLor.Filer.Cluster.ClusterImage
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("total-node-count")]
+        [System.Xml.Serialization.XmlElementAttribute("total-node-count")]
         public global::System.Nullable<long> TotalNodeCount
         {
             get
@@ -265,7 +266,7 @@ namespace GaldaLor.Filer.Cluster.ClusterImage
             }
         }
         
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()]
+        [System.Xml.Serialization.XmlIgnoreAttribute()]
         public bool TotalNodeCountSpecified
         {
             get

@@ -1,4 +1,5 @@
 namespace GaldaLor.Filer.Cluster.ClusterImage {
+    using System = global::System;
     using global::System.Xml.Serialization;
     
     
@@ -8,7 +9,7 @@ namespace GaldaLor.Filer.Cluster.ClusterImage {
     /// &lt;p&gt;
     /// Attributes: non-creatable, non-modifiable
     /// </summary>
-    [global::System.Xml.Serialization.XmlRootAttribute("node-update-progress-info")]
+    [System.Xml.Serialization.XmlRootAttribute("node-update-progress-info")]
     public partial class NodeUpdateProgressInfo : GaldaLor.NaSerializable {
         private string NodeNameField;
         private NodeUpdateTaskInfo[] NodeUpdateTaskInfoListField;
@@ -18,7 +19,7 @@ namespace GaldaLor.Filer.Cluster.ClusterImage {
         /// &lt;p&gt;
         /// Attributes: key, non-creatable, non-modifiable
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("node-name")]
+        [System.Xml.Serialization.XmlElementAttribute("node-name")]
         public string NodeName {
             // The key of the record. One instance covers one node.
             get {
@@ -35,8 +36,8 @@ namespace GaldaLor.Filer.Cluster.ClusterImage {
         /// &lt;p&gt;
         /// Attributes: key, non-creatable, non-modifiable
         /// </summary>
-        [global::System.Xml.Serialization.XmlArrayAttribute("node-update-task-info-list")]
-        [global::System.Xml.Serialization.XmlArrayItemAttribute("node-update-task-info")]
+        [System.Xml.Serialization.XmlArrayAttribute("node-update-task-info-list")]
+        [System.Xml.Serialization.XmlArrayItemAttribute("node-update-task-info")]
         public NodeUpdateTaskInfo[] NodeUpdateTaskInfoList {
             // Also marked as a key. Null when the reply has no node-update-task-info-list element.
             // Each item maps to node-update-task-info.

@@ -1,4 +1,5 @@
 namespace GaldaLor.Filer.Cluster.ClusterPeer {
+    using System = global::System;
     using global::System.Xml.Serialization;
     
     
@@ -8,7 +9,7 @@ namespace GaldaLor.Filer.Cluster.ClusterPeer {
     /// &lt;p&gt;
     /// Attributes: non-creatable, non-modifiable
     /// </summary>
-    [global::System.Xml.Serialization.XmlRootAttribute("cluster-peer-connections")]
+    [System.Xml.Serialization.XmlRootAttribute("cluster-peer-connections")]
     public partial class ClusterPeerConnections : GaldaLor.NaSerializable {
         private string AddressField;
         private string AuthStatusAdminField;
@@ -39,7 +40,7 @@ namespace GaldaLor.Filer.Cluster.ClusterPeer {
         /// &lt;p&gt;
         /// Attributes: non-creatable, non-modifiable
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("address")]
+        [System.Xml.Serialization.XmlElementAttribute("address")]
         public string Address {
             // One instance describes one connection. Several connections can share a peer cluster
             // and are told apart by node, file descriptor and uniquifier.
@@ -76,7 +77,7 @@ namespace GaldaLor.Filer.Cluster.ClusterPeer {
         /// &lt;li&gt; "unreachable" - The remote cluster is not reachable to check for authentication status.
         /// &lt;/ul&gt;
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("auth-status-admin")]
+        [System.Xml.Serialization.XmlElementAttribute("auth-status-admin")]
         public string AuthStatusAdmin {
             get {
                 // The administrative status has no "not_attempted" or "inprogress" value, unlike
@@ -116,7 +117,7 @@ namespace GaldaLor.Filer.Cluster.ClusterPeer {
         /// &lt;li&gt; "unreachable" - The remote cluster is not reachable to check for authentication status.
         /// &lt;/ul&gt;
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("auth-status-operational")]
+        [System.Xml.Serialization.XmlElementAttribute("auth-status-operational")]
         public string AuthStatusOperational {
             get {
                 // Read this alongside AuthStatusAdmin. "not_attempted" and "inprogress" appear
@@ -135,8 +136,8 @@ namespace GaldaLor.Filer.Cluster.ClusterPeer {
         /// &lt;p&gt;
         /// Attributes: non-creatable, non-modifiable
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("authenticated")]
-        public global::System.Nullable<bool> Authenticated {
+        [System.Xml.Serialization.XmlElementAttribute("authenticated")]
+        public System.Nullable<bool> Authenticated {
             get {
                 // Null after deserialization means the reply had no authenticated element, which
                 // is different from false. Deserialization assigns through this setter, so
@@ -166,7 +167,7 @@ namespace GaldaLor.Filer.Cluster.ClusterPeer {
         /// &lt;li&gt; "beltway_management" - Beltway Management Connection
         /// &lt;/ul&gt;
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("connection-type")]
+        [System.Xml.Serialization.XmlElementAttribute("connection-type")]
         public string ConnectionType {
             get {
                 // Compare against the listed names exactly. Null means the reply had no
@@ -184,8 +185,8 @@ namespace GaldaLor.Filer.Cluster.ClusterPeer {
         /// &lt;p&gt;
         /// Attributes: non-creatable, non-modifiable
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("file-descriptor")]
-        public global::System.Nullable<decimal> FileDescriptor {
+        [System.Xml.Serialization.XmlElementAttribute("file-descriptor")]
+        public System.Nullable<decimal> FileDescriptor {
             get {
                 // Unique only within one node, so key connections by NodeName plus FileDescriptor,
                 // or use Uniquifier instead. Decimal holds any unsigned 64-bit value, up to
@@ -204,7 +205,7 @@ namespace GaldaLor.Filer.Cluster.ClusterPeer {
         /// &lt;p&gt;
         /// Attributes: non-creatable, non-modifiable
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("idle-time")]
+        [System.Xml.Serialization.XmlElementAttribute("idle-time")]
         public long IdleTime {
             get {
                 // A plain long in milliseconds, so 90000 means 90 seconds idle. An absent element
@@ -222,7 +223,7 @@ namespace GaldaLor.Filer.Cluster.ClusterPeer {
         /// &lt;p&gt;
         /// Attributes: non-creatable, non-modifiable
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("node-name")]
+        [System.Xml.Serialization.XmlElementAttribute("node-name")]
         public string NodeName {
             get {
                 // This names the local node hosting the connection. PeerClusterName and
@@ -240,7 +241,7 @@ namespace GaldaLor.Filer.Cluster.ClusterPeer {
         /// &lt;p&gt;
         /// Attributes: non-creatable, non-modifiable
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("peer-cluster-name")]
+        [System.Xml.Serialization.XmlElementAttribute("peer-cluster-name")]
         public string PeerClusterName {
             get {
                 return this.PeerClusterNameField;
@@ -256,7 +257,7 @@ namespace GaldaLor.Filer.Cluster.ClusterPeer {
         /// &lt;p&gt;
         /// Attributes: non-creatable, non-modifiable
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("peer-cluster-uuid")]
+        [System.Xml.Serialization.XmlElementAttribute("peer-cluster-uuid")]
         public string PeerClusterUuid {
             get {
                 return this.PeerClusterUuidField;
@@ -272,8 +273,8 @@ namespace GaldaLor.Filer.Cluster.ClusterPeer {
         /// &lt;p&gt;
         /// Attributes: non-creatable, non-modifiable
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("port")]
-        public global::System.Nullable<long> Port {
+        [System.Xml.Serialization.XmlElementAttribute("port")]
+        public System.Nullable<long> Port {
             get {
                 // Held as a long, which covers the whole port range from 0 to 65535. Assigning
                 // sets PortSpecified.
@@ -288,8 +289,8 @@ namespace GaldaLor.Filer.Cluster.ClusterPeer {
         /// <summary>
         /// RPC Procedure for which the authentication status is returned
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("rpc-procedure")]
-        public global::System.Nullable<long> RpcProcedure {
+        [System.Xml.Serialization.XmlElementAttribute("rpc-procedure")]
+        public System.Nullable<long> RpcProcedure {
             get {
                 // RpcProgram, RpcVersion and RpcProcedure together name the RPC call whose
                 // authentication status is reported, so read all three rather than one alone.
@@ -304,8 +305,8 @@ namespace GaldaLor.Filer.Cluster.ClusterPeer {
         /// <summary>
         /// RPC Program for which the authentication status is returned
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("rpc-program")]
-        public global::System.Nullable<long> RpcProgram {
+        [System.Xml.Serialization.XmlElementAttribute("rpc-program")]
+        public System.Nullable<long> RpcProgram {
             get {
                 return this.RpcProgramField;
             }
@@ -318,8 +319,8 @@ namespace GaldaLor.Filer.Cluster.ClusterPeer {
         /// <summary>
         /// RPC version for which the authentication status is returned
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("rpc-version")]
-        public global::System.Nullable<long> RpcVersion {
+        [System.Xml.Serialization.XmlElementAttribute("rpc-version")]
+        public System.Nullable<long> RpcVersion {
             get {
                 return this.RpcVersionField;
             }
@@ -335,8 +336,8 @@ namespace GaldaLor.Filer.Cluster.ClusterPeer {
         /// &lt;p&gt;
         /// Attributes: non-creatable, non-modifiable
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("uniquifier")]
-        public global::System.Nullable<decimal> Uniquifier {
+        [System.Xml.Serialization.XmlElementAttribute("uniquifier")]
+        public System.Nullable<decimal> Uniquifier {
             get {
                 // Unlike FileDescriptor, this is unique per connection rather than per node, so on
                 // its own it tells two connections apart. Decimal keeps unsigned 64-bit values

@@ -2,7 +2,8 @@ using System.Xml;
 using System.Xml.Serialization;
 
 namespace GaldaLor.Filer.Cluster.ClusterPeer {
-	[global::System.Xml.Serialization.XmlRootAttribute("cluster-peer-modify")]
+	using System = global::System;
+	[System.Xml.Serialization.XmlRootAttribute("cluster-peer-modify")]
 public partial class ClusterPeerModify : GaldaLor.NaApi<ClusterPeerModifyResult> {
         private string AuthStatusAdminField;
         private string ClusterNameField;
@@ -20,7 +21,7 @@ public partial class ClusterPeerModify : GaldaLor.NaApi<ClusterPeerModifyResult>
         /// Request to change a peer relation. Null strings such as AuthStatusAdmin, ClusterName or
         /// IpspaceName are left out of the XML.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("auth-status-admin")]
+        [System.Xml.Serialization.XmlElementAttribute("auth-status-admin")]
         public string AuthStatusAdmin {
             get {
                 return this.AuthStatusAdminField;
@@ -30,7 +31,7 @@ public partial class ClusterPeerModify : GaldaLor.NaApi<ClusterPeerModifyResult>
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("cluster-name")]
+        [System.Xml.Serialization.XmlElementAttribute("cluster-name")]
         public string ClusterName {
             get {
                 return this.ClusterNameField;
@@ -40,7 +41,7 @@ public partial class ClusterPeerModify : GaldaLor.NaApi<ClusterPeerModifyResult>
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("ipspace-name")]
+        [System.Xml.Serialization.XmlElementAttribute("ipspace-name")]
         public string IpspaceName {
             get {
                 return this.IpspaceNameField;
@@ -53,7 +54,7 @@ public partial class ClusterPeerModify : GaldaLor.NaApi<ClusterPeerModifyResult>
         /// <summary>
         /// A plain int, so with no assignment it still holds 0.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("offer-expiration")]
+        [System.Xml.Serialization.XmlElementAttribute("offer-expiration")]
         public int OfferExpiration {
             get {
                 return this.OfferExpirationField;
@@ -67,7 +68,7 @@ public partial class ClusterPeerModify : GaldaLor.NaApi<ClusterPeerModifyResult>
         /// Sent as ordinary element text, like every other string here. Null leaves the element
         /// out.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("passphrase")]
+        [System.Xml.Serialization.XmlElementAttribute("passphrase")]
         public string Passphrase {
             get {
                 return this.PassphraseField;
@@ -81,8 +82,8 @@ public partial class ClusterPeerModify : GaldaLor.NaApi<ClusterPeerModifyResult>
         /// A peer-addresses wrapper with one remote-inet-address item per entry. Null omits the
         /// wrapper; an empty array writes it with no items.
         /// </summary>
-        [global::System.Xml.Serialization.XmlArrayAttribute("peer-addresses")]
-        [global::System.Xml.Serialization.XmlArrayItemAttribute("remote-inet-address")]
+        [System.Xml.Serialization.XmlArrayAttribute("peer-addresses")]
+        [System.Xml.Serialization.XmlArrayItemAttribute("remote-inet-address")]
         public string[] PeerAddresses {
             get {
                 return this.PeerAddressesField;
@@ -92,7 +93,7 @@ public partial class ClusterPeerModify : GaldaLor.NaApi<ClusterPeerModifyResult>
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("rpc-connect-timeout")]
+        [System.Xml.Serialization.XmlElementAttribute("rpc-connect-timeout")]
         public long? RpcConnectTimeout {
             get {
                 return this.RpcConnectTimeoutField;
@@ -105,7 +106,7 @@ public partial class ClusterPeerModify : GaldaLor.NaApi<ClusterPeerModifyResult>
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("timeout")]
+        [System.Xml.Serialization.XmlElementAttribute("timeout")]
         public long? Timeout {
             get {
                 return this.TimeoutField;
@@ -116,7 +117,7 @@ public partial class ClusterPeerModify : GaldaLor.NaApi<ClusterPeerModifyResult>
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("update-ping-timeout")]
+        [System.Xml.Serialization.XmlElementAttribute("update-ping-timeout")]
         public long? UpdatePingTimeout {
             get {
                 return this.UpdatePingTimeoutField;
@@ -134,7 +135,7 @@ public partial class ClusterPeerModify : GaldaLor.NaApi<ClusterPeerModifyResult>
 		#endregion
 	}
 
-	[global::System.Xml.Serialization.XmlRootAttribute("results")]
+	[System.Xml.Serialization.XmlRootAttribute("results")]
 	public partial class ClusterPeerModifyResult : GaldaLor.ApiResult {
 		#region XML serializer specific members
 		/// <summary>

@@ -1,7 +1,8 @@
 using System.Xml.Serialization;
 
 namespace GaldaLor.Filer.Cluster.ClusterPeer {
-	[global::System.Xml.Serialization.XmlRootAttribute("cluster-peer-ping-iter")]
+	using System = global::System;
+	[System.Xml.Serialization.XmlRootAttribute("cluster-peer-ping-iter")]
 public partial class ClusterPeerPingIter : GaldaLor.NaApi<ClusterPeerPingIterResult> {
         private ClusterPeerPingInfo DesiredAttributesField;
         private long? MaxRecordsField;
@@ -12,7 +13,7 @@ public partial class ClusterPeerPingIter : GaldaLor.NaApi<ClusterPeerPingIterRes
         /// Uses ClusterPeerPingInfo, as Query and the result rows do, so template, filter and row
         /// share one shape.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("desired-attributes")]
+        [System.Xml.Serialization.XmlElementAttribute("desired-attributes")]
         public ClusterPeerPingInfo DesiredAttributes {
             get {
                 return this.DesiredAttributesField;
@@ -22,7 +23,7 @@ public partial class ClusterPeerPingIter : GaldaLor.NaApi<ClusterPeerPingIterRes
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("max-records")]
+        [System.Xml.Serialization.XmlElementAttribute("max-records")]
         public long? MaxRecords {
             get {
                 return this.MaxRecordsField;
@@ -35,7 +36,7 @@ public partial class ClusterPeerPingIter : GaldaLor.NaApi<ClusterPeerPingIterRes
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("query")]
+        [System.Xml.Serialization.XmlElementAttribute("query")]
         public ClusterPeerPingInfo Query {
             get {
                 return this.QueryField;
@@ -48,7 +49,7 @@ public partial class ClusterPeerPingIter : GaldaLor.NaApi<ClusterPeerPingIterRes
         /// <summary>
         /// Same string form as the result's NextTag. Null leaves the tag element out.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("tag")]
+        [System.Xml.Serialization.XmlElementAttribute("tag")]
         public string Tag {
             get {
                 return this.TagField;
@@ -65,7 +66,7 @@ public partial class ClusterPeerPingIter : GaldaLor.NaApi<ClusterPeerPingIterRes
 		#endregion
 	}
 
-	[global::System.Xml.Serialization.XmlRootAttribute("results")]
+	[System.Xml.Serialization.XmlRootAttribute("results")]
 	public partial class ClusterPeerPingIterResult : GaldaLor.ApiResult {
         private ClusterPeerPingInfo[] AttributesListField;
         private string NextTagField;
@@ -74,8 +75,8 @@ public partial class ClusterPeerPingIter : GaldaLor.NaApi<ClusterPeerPingIterRes
         /// One cluster-peer-ping-info per row inside attributes-list. A reply without that element
         /// leaves the array null, not empty.
         /// </summary>
-        [global::System.Xml.Serialization.XmlArrayAttribute("attributes-list")]
-        [global::System.Xml.Serialization.XmlArrayItemAttribute("cluster-peer-ping-info")]
+        [System.Xml.Serialization.XmlArrayAttribute("attributes-list")]
+        [System.Xml.Serialization.XmlArrayItemAttribute("cluster-peer-ping-info")]
         public ClusterPeerPingInfo[] AttributesList {
             get {
                 return this.AttributesListField;
@@ -85,7 +86,7 @@ public partial class ClusterPeerPingIter : GaldaLor.NaApi<ClusterPeerPingIterRes
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("next-tag")]
+        [System.Xml.Serialization.XmlElementAttribute("next-tag")]
         public string NextTag {
             get {
                 return this.NextTagField;
@@ -98,7 +99,7 @@ public partial class ClusterPeerPingIter : GaldaLor.NaApi<ClusterPeerPingIterRes
         /// <summary>
         /// Read as sent. Nothing here checks it against the length of AttributesList.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("num-records")]
+        [System.Xml.Serialization.XmlElementAttribute("num-records")]
         public long? NumRecords {
             get {
                 return this.NumRecordsField;

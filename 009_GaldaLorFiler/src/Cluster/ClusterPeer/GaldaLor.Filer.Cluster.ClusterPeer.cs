@@ -3,8 +3,9 @@ using System.Xml.Serialization;
 
 namespace GaldaLor.Filer.Cluster.ClusterPeer
 {
+    using System = global::System;
     // cluster-peer-get-iter
-    [global::System.Xml.Serialization.XmlRootAttribute("results")]
+    [System.Xml.Serialization.XmlRootAttribute("results")]
     public partial class ClusterPeerGetIterResult : global::GaldaLor.ApiResult
             {
         private ClusterPeerInfo[] AttributesListField;
@@ -16,8 +17,8 @@ namespace GaldaLor.Filer.Cluster.ClusterPeer
         /// read this stays null when the wrapper is missing and becomes an empty array when the
         /// wrapper is empty, so callers have to handle both cases.
         /// </summary>
-        [global::System.Xml.Serialization.XmlArrayAttribute("attributes-list")]
-        [global::System.Xml.Serialization.XmlArrayItemAttribute("cluster-peer-info")]
+        [System.Xml.Serialization.XmlArrayAttribute("attributes-list")]
+        [System.Xml.Serialization.XmlArrayItemAttribute("cluster-peer-info")]
         public ClusterPeerInfo[] AttributesList {
             get {
                 return this.AttributesListField;
@@ -27,7 +28,7 @@ namespace GaldaLor.Filer.Cluster.ClusterPeer
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("next-tag")]
+        [System.Xml.Serialization.XmlElementAttribute("next-tag")]
         public string NextTag {
             get {
                 return this.NextTagField;
@@ -41,7 +42,7 @@ namespace GaldaLor.Filer.Cluster.ClusterPeer
         /// Left null when num-records is missing from the reply, so null means "not reported" and
         /// is not the same as a reported zero.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("num-records")]
+        [System.Xml.Serialization.XmlElementAttribute("num-records")]
         public Nullable<long> NumRecords {
             get {
                 return this.NumRecordsField;
@@ -53,7 +54,7 @@ namespace GaldaLor.Filer.Cluster.ClusterPeer
     }
 
     // cluster-peer-create
-    [global::System.Xml.Serialization.XmlRootAttribute("cluster-peer-create")]
+    [System.Xml.Serialization.XmlRootAttribute("cluster-peer-create")]
     public partial class ClusterPeerCreate : global::GaldaLor.NaApi<ClusterPeerCreateResult> {
         private string AddressFamilyField;
         private string IpspaceNameField;
@@ -72,7 +73,7 @@ namespace GaldaLor.Filer.Cluster.ClusterPeer
         /// Any reference-typed member left null here is left out of the cluster-peer-create
         /// message. The value types are written whenever their own rules allow.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("address-family")]
+        [System.Xml.Serialization.XmlElementAttribute("address-family")]
         public string AddressFamily {
             get {
                 return this.AddressFamilyField;
@@ -82,7 +83,7 @@ namespace GaldaLor.Filer.Cluster.ClusterPeer
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("ipspace-name")]
+        [System.Xml.Serialization.XmlElementAttribute("ipspace-name")]
         public string IpspaceName {
             get {
                 return this.IpspaceNameField;
@@ -96,7 +97,7 @@ namespace GaldaLor.Filer.Cluster.ClusterPeer
         /// A plain int, so it is always written. If it is never assigned, it goes out as 0 rather
         /// than being left out.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("offer-expiration")]
+        [System.Xml.Serialization.XmlElementAttribute("offer-expiration")]
         public int OfferExpiration {
             get {
                 return this.OfferExpirationField;
@@ -110,7 +111,7 @@ namespace GaldaLor.Filer.Cluster.ClusterPeer
         /// Written as element text exactly as assigned, with no encoding beyond normal XML
         /// escaping. Null leaves the element out.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("passphrase")]
+        [System.Xml.Serialization.XmlElementAttribute("passphrase")]
         public string Passphrase {
             get {
                 return this.PassphraseField;
@@ -120,7 +121,7 @@ namespace GaldaLor.Filer.Cluster.ClusterPeer
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("password")]
+        [System.Xml.Serialization.XmlElementAttribute("password")]
         public string Password {
             get {
                 return this.PasswordField;
@@ -134,8 +135,8 @@ namespace GaldaLor.Filer.Cluster.ClusterPeer
         /// Written as a peer-addresses wrapper with one remote-inet-address child per string. A
         /// null array leaves out the wrapper; an empty array still writes an empty wrapper element.
         /// </summary>
-        [global::System.Xml.Serialization.XmlArrayAttribute("peer-addresses")]
-        [global::System.Xml.Serialization.XmlArrayItemAttribute("remote-inet-address")]
+        [System.Xml.Serialization.XmlArrayAttribute("peer-addresses")]
+        [System.Xml.Serialization.XmlArrayItemAttribute("remote-inet-address")]
         public string[] PeerAddresses {
             get {
                 return this.PeerAddressesField;
@@ -145,7 +146,7 @@ namespace GaldaLor.Filer.Cluster.ClusterPeer
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("rpc-connect-timeout")]
+        [System.Xml.Serialization.XmlElementAttribute("rpc-connect-timeout")]
         public Nullable<int> RpcConnectTimeout {
             get {
                 return this.RpcConnectTimeoutField;
@@ -158,7 +159,7 @@ namespace GaldaLor.Filer.Cluster.ClusterPeer
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("timeout")]
+        [System.Xml.Serialization.XmlElementAttribute("timeout")]
         public Nullable<int> Timeout {
             get {
                 return this.TimeoutField;
@@ -170,7 +171,7 @@ namespace GaldaLor.Filer.Cluster.ClusterPeer
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("update-ping-timeout")]
+        [System.Xml.Serialization.XmlElementAttribute("update-ping-timeout")]
         public Nullable<int> UpdatePingTimeout {
             get {
                 return this.UpdatePingTimeoutField;
@@ -181,7 +182,7 @@ namespace GaldaLor.Filer.Cluster.ClusterPeer
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("user-name")]
+        [System.Xml.Serialization.XmlElementAttribute("user-name")]
         public string UserName {
             get {
                 return this.UserNameField;
@@ -197,13 +198,13 @@ namespace GaldaLor.Filer.Cluster.ClusterPeer
     /// decides how a reply is read. This one adds no members to the base result, and the serializer
     /// skips child elements it does not know.
     /// </summary>
-    [global::System.Xml.Serialization.XmlRootAttribute("results")]
+    [System.Xml.Serialization.XmlRootAttribute("results")]
     public class ClusterPeerCreateResult : global::GaldaLor.ApiResult
     {
     }
 
     // cluster-peer-connections-get-iter
-    [global::System.Xml.Serialization.XmlRootAttribute("cluster-peer-connections-get-iter")]
+    [System.Xml.Serialization.XmlRootAttribute("cluster-peer-connections-get-iter")]
     public partial class ClusterPeerConnectionsGetIter : global::GaldaLor.NaApi<ClusterPeerConnectionsGetIterResult> {
         private ClusterPeerConnections DesiredAttributesField;
         private Nullable<long> MaxRecordsField;
@@ -214,7 +215,7 @@ namespace GaldaLor.Filer.Cluster.ClusterPeer
         /// The item type's own root name is not used for a member; it is written as
         /// desired-attributes. Query below uses the same type under the name query.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("desired-attributes")]
+        [System.Xml.Serialization.XmlElementAttribute("desired-attributes")]
         public ClusterPeerConnections DesiredAttributes {
             get {
                 return this.DesiredAttributesField;
@@ -224,7 +225,7 @@ namespace GaldaLor.Filer.Cluster.ClusterPeer
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("max-records")]
+        [System.Xml.Serialization.XmlElementAttribute("max-records")]
         public Nullable<long> MaxRecords {
             get {
                 return this.MaxRecordsField;
@@ -237,7 +238,7 @@ namespace GaldaLor.Filer.Cluster.ClusterPeer
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("query")]
+        [System.Xml.Serialization.XmlElementAttribute("query")]
         public ClusterPeerConnections Query {
             get {
                 return this.QueryField;
@@ -251,7 +252,7 @@ namespace GaldaLor.Filer.Cluster.ClusterPeer
         /// Null leaves the element out. The name matches next-tag on
         /// ClusterPeerConnectionsGetIterResult.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("tag")]
+        [System.Xml.Serialization.XmlElementAttribute("tag")]
         public string Tag {
             get {
                 return this.TagField;
@@ -262,7 +263,7 @@ namespace GaldaLor.Filer.Cluster.ClusterPeer
         }
     }
 
-    [global::System.Xml.Serialization.XmlRootAttribute("results")]
+    [System.Xml.Serialization.XmlRootAttribute("results")]
     public partial class ClusterPeerConnectionsGetIterResult : global::GaldaLor.ApiResult
     {
         private ClusterPeerConnections[] AttributesListField;
@@ -272,8 +273,8 @@ namespace GaldaLor.Filer.Cluster.ClusterPeer
         /// One cluster-peer-connections child per entry. The same type also serves as the query and
         /// desired-attributes template of the request.
         /// </summary>
-        [global::System.Xml.Serialization.XmlArrayAttribute("attributes-list")]
-        [global::System.Xml.Serialization.XmlArrayItemAttribute("cluster-peer-connections")]
+        [System.Xml.Serialization.XmlArrayAttribute("attributes-list")]
+        [System.Xml.Serialization.XmlArrayItemAttribute("cluster-peer-connections")]
         public ClusterPeerConnections[] AttributesList {
             get {
                 return this.AttributesListField;
@@ -283,7 +284,7 @@ namespace GaldaLor.Filer.Cluster.ClusterPeer
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("next-tag")]
+        [System.Xml.Serialization.XmlElementAttribute("next-tag")]
         public string NextTag {
             get {
                 return this.NextTagField;
@@ -293,7 +294,7 @@ namespace GaldaLor.Filer.Cluster.ClusterPeer
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("num-records")]
+        [System.Xml.Serialization.XmlElementAttribute("num-records")]
         public Nullable<long> NumRecords {
             get {
                 return this.NumRecordsField;
@@ -305,7 +306,7 @@ namespace GaldaLor.Filer.Cluster.ClusterPeer
     }
 
     // cluster-peer-connections-get
-    [global::System.Xml.Serialization.XmlRootAttribute("cluster-peer-connections-get")]
+    [System.Xml.Serialization.XmlRootAttribute("cluster-peer-connections-get")]
     public partial class ClusterPeerConnectionsGet : global::GaldaLor.NaApi<ClusterPeerConnectionsGetResult> {
         private string ConnectionTypeField;
         private ClusterPeerConnections DesiredAttributesField;
@@ -322,7 +323,7 @@ namespace GaldaLor.Filer.Cluster.ClusterPeer
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("desired-attributes")]
+        [System.Xml.Serialization.XmlElementAttribute("desired-attributes")]
         public ClusterPeerConnections DesiredAttributes {
             get {
                 return this.DesiredAttributesField;
@@ -336,7 +337,7 @@ namespace GaldaLor.Filer.Cluster.ClusterPeer
         /// A nullable decimal with no Specified flag. Null alone decides whether the element is
         /// written.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("file-descriptor")]
+        [System.Xml.Serialization.XmlElementAttribute("file-descriptor")]
         public Nullable<decimal> FileDescriptor {
             get {
                 return this.FileDescriptorField;
@@ -346,7 +347,7 @@ namespace GaldaLor.Filer.Cluster.ClusterPeer
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("node-name")]
+        [System.Xml.Serialization.XmlElementAttribute("node-name")]
         public string NodeName {
             get {
                 return this.NodeNameField;
@@ -356,7 +357,7 @@ namespace GaldaLor.Filer.Cluster.ClusterPeer
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("peer-cluster-name")]
+        [System.Xml.Serialization.XmlElementAttribute("peer-cluster-name")]
         public string PeerClusterName {
             get {
                 return this.PeerClusterNameField;
@@ -367,7 +368,7 @@ namespace GaldaLor.Filer.Cluster.ClusterPeer
         }
     }
 
-    [global::System.Xml.Serialization.XmlRootAttribute("results")]
+    [System.Xml.Serialization.XmlRootAttribute("results")]
     public partial class ClusterPeerConnectionsGetResult : global::GaldaLor.ApiResult
     {
         private ClusterPeerConnections AttributesField;
@@ -375,7 +376,7 @@ namespace GaldaLor.Filer.Cluster.ClusterPeer
         /// A single record rather than a list. It is null when the attributes element is missing
         /// from the reply.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("attributes")]
+        [System.Xml.Serialization.XmlElementAttribute("attributes")]
         public ClusterPeerConnections Attributes {
             get {
                 return this.AttributesField;

@@ -2,7 +2,8 @@ using System.Xml;
 using System.Xml.Serialization;
 
 namespace GaldaLor.Filer.Cluster.ConfigBackup {
-	[global::System.Xml.Serialization.XmlRootAttribute("config-backup-delete")]
+	using System = global::System;
+	[System.Xml.Serialization.XmlRootAttribute("config-backup-delete")]
 public partial class ConfigBackupDelete : GaldaLor.NaApi<ConfigBackupDeleteResult> {
         private string BackupNameField;
         private string NodeField;
@@ -10,7 +11,7 @@ public partial class ConfigBackupDelete : GaldaLor.NaApi<ConfigBackupDeleteResul
         /// The only inputs of this request. BackupName and Node are sent as given, and a null value
         /// leaves its element out.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("backup-name")]
+        [System.Xml.Serialization.XmlElementAttribute("backup-name")]
         public string BackupName {
             get {
                 return this.BackupNameField;
@@ -20,7 +21,7 @@ public partial class ConfigBackupDelete : GaldaLor.NaApi<ConfigBackupDeleteResul
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("node")]
+        [System.Xml.Serialization.XmlElementAttribute("node")]
         public string Node {
             get {
                 return this.NodeField;
@@ -37,7 +38,7 @@ public partial class ConfigBackupDelete : GaldaLor.NaApi<ConfigBackupDeleteResul
 		#endregion
 	}
 
-	[global::System.Xml.Serialization.XmlRootAttribute("results")]
+	[System.Xml.Serialization.XmlRootAttribute("results")]
 	public partial class ConfigBackupDeleteResult : GaldaLor.ApiResult {
 		#region XML serializer specific members
 		/// <summary>

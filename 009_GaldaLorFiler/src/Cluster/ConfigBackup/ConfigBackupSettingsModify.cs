@@ -3,6 +3,7 @@ using System.Xml.Serialization;
 using GaldaLor;
 
 namespace GaldaLor.Filer.Cluster.ConfigBackup {
+    using System = global::System;
     /// <summary>
     /// Use this API to configure the settings of automatic config backup.
     /// This API re-create the autosupport backup data needed for automatic
@@ -29,7 +30,7 @@ namespace GaldaLor.Filer.Cluster.ConfigBackup {
         /// </para>
         /// </summary>
         [XmlElement("backup-count1")]
-        public global::System.Nullable<int> BackupCount1
+        public System.Nullable<int> BackupCount1
         {
             // The setter passes any int through, so 0 or 4 is sent as given even though the stated
             // range is 1 to 3. Assigning also raises BackupCount1Specified.
@@ -49,7 +50,7 @@ namespace GaldaLor.Filer.Cluster.ConfigBackup {
         /// </para>
         /// </summary>
         [XmlElement("backup-count2")]
-        public global::System.Nullable<int> BackupCount2
+        public System.Nullable<int> BackupCount2
         {
             // Same range and flag behavior as BackupCount1, but for the off business hours
             // schedule.
@@ -69,7 +70,7 @@ namespace GaldaLor.Filer.Cluster.ConfigBackup {
         /// </para>
         /// </summary>
         [XmlElement("backup-count3")]
-        public global::System.Nullable<int> BackupCount3
+        public System.Nullable<int> BackupCount3
         {
             // Same range and flag behavior again, for the odd periodic schedule.
             get { return BackupCount3Field; }

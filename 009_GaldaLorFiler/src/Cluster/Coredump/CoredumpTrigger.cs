@@ -1,9 +1,10 @@
 namespace GaldaLor.Filer.Cluster.Coredump
 {
+    using System = global::System;
     using global::System.Xml.Serialization;
     
     
-    [global::System.Xml.Serialization.XmlRootAttribute("coredump-trigger")]
+    [System.Xml.Serialization.XmlRootAttribute("coredump-trigger")]
     public partial class CoredumpTrigger : global::GaldaLor.NaApi<global::GaldaLor.Filer.Cluster.Coredump.CoredumpTriggerResult>
     {
         /// <summary>
@@ -12,7 +13,7 @@ namespace GaldaLor.Filer.Cluster.Coredump
         /// </summary>
         private string NodeField;
 
-        [global::System.Xml.Serialization.XmlElementAttribute("node")]
+        [System.Xml.Serialization.XmlElementAttribute("node")]
         public string Node
         {
             get
@@ -26,7 +27,7 @@ namespace GaldaLor.Filer.Cluster.Coredump
         }
     }
     
-    [global::System.Xml.Serialization.XmlRootAttribute("results")]
+    [System.Xml.Serialization.XmlRootAttribute("results")]
     public partial class CoredumpTriggerResult : global::GaldaLor.ApiResult
     {
     }

@@ -1,9 +1,10 @@
 namespace GaldaLor.Filer.Cluster.Dashboard
 {
+    using System = global::System;
     using global::System.Xml.Serialization;
     
     
-    [global::System.Xml.Serialization.XmlRootAttribute("dashboard-alarm-threshold-info")]
+    [System.Xml.Serialization.XmlRootAttribute("dashboard-alarm-threshold-info")]
     public partial class DashboardAlarmThresholdInfo : global::GaldaLor.NaSerializable
     {
         /// <summary>
@@ -30,7 +31,7 @@ namespace GaldaLor.Filer.Cluster.Dashboard
 
         private string WarningThresholdField;
 
-        [global::System.Xml.Serialization.XmlElementAttribute("critical-threshold")]
+        [System.Xml.Serialization.XmlElementAttribute("critical-threshold")]
         public string CriticalThreshold
         {
             get
@@ -43,7 +44,7 @@ namespace GaldaLor.Filer.Cluster.Dashboard
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("dashboard-metric-type")]
+        [System.Xml.Serialization.XmlElementAttribute("dashboard-metric-type")]
         public string DashboardMetricType
         {
             get
@@ -56,7 +57,7 @@ namespace GaldaLor.Filer.Cluster.Dashboard
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("is-user-notification-enabled")]
+        [System.Xml.Serialization.XmlElementAttribute("is-user-notification-enabled")]
         public global::System.Nullable<bool> IsUserNotificationEnabled
         {
             get
@@ -72,7 +73,7 @@ namespace GaldaLor.Filer.Cluster.Dashboard
             }
         }
         
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()]
+        [System.Xml.Serialization.XmlIgnoreAttribute()]
         public bool IsUserNotificationEnabledSpecified
         {
             get
@@ -85,7 +86,7 @@ namespace GaldaLor.Filer.Cluster.Dashboard
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("polling-interval")]
+        [System.Xml.Serialization.XmlElementAttribute("polling-interval")]
         public global::System.Nullable<int> PollingInterval
         {
             get
@@ -99,7 +100,7 @@ namespace GaldaLor.Filer.Cluster.Dashboard
             }
         }
         
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()]
+        [System.Xml.Serialization.XmlIgnoreAttribute()]
         public bool PollingIntervalSpecified
         {
             get
@@ -112,7 +113,7 @@ namespace GaldaLor.Filer.Cluster.Dashboard
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("threshold-units")]
+        [System.Xml.Serialization.XmlElementAttribute("threshold-units")]
         public string ThresholdUnits
         {
             get
@@ -125,7 +126,7 @@ namespace GaldaLor.Filer.Cluster.Dashboard
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("warning-threshold")]
+        [System.Xml.Serialization.XmlElementAttribute("warning-threshold")]
         public string WarningThreshold
         {
             get

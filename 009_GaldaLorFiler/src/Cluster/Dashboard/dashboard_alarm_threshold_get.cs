@@ -1,7 +1,8 @@
 using System.Xml.Serialization;
 
 namespace GaldaLor.Filer.Cluster.Dashboard {
-	[global::System.Xml.Serialization.XmlRootAttribute("dashboard-alarm-threshold-get")]
+	using System = global::System;
+	[System.Xml.Serialization.XmlRootAttribute("dashboard-alarm-threshold-get")]
 	public partial class DashboardAlarmThresholdGet : GaldaLor.NaApi<DashboardAlarmThresholdGetResult>
 	{
 		private string DashboardMetricTypeField;
@@ -10,7 +11,7 @@ namespace GaldaLor.Filer.Cluster.Dashboard {
 		/// <summary>
 		/// Null omits dashboard-metric-type. The string is not checked here.
 		/// </summary>
-		[global::System.Xml.Serialization.XmlElementAttribute("dashboard-metric-type")]
+		[System.Xml.Serialization.XmlElementAttribute("dashboard-metric-type")]
 		public string DashboardMetricType {
 			get {
 				return this.DashboardMetricTypeField;
@@ -24,7 +25,7 @@ namespace GaldaLor.Filer.Cluster.Dashboard {
 		/// Same DashboardAlarmThresholdInfo type as the result's Attributes, used here as the
 		/// template of fields wanted.
 		/// </summary>
-		[global::System.Xml.Serialization.XmlElementAttribute("desired-attributes")]
+		[System.Xml.Serialization.XmlElementAttribute("desired-attributes")]
 		public DashboardAlarmThresholdInfo DesiredAttributes {
 			get {
 				return this.DesiredAttributesField;
@@ -41,7 +42,7 @@ namespace GaldaLor.Filer.Cluster.Dashboard {
 		#endregion
 	}
 	
-	[global::System.Xml.Serialization.XmlRootAttribute("results")]
+	[System.Xml.Serialization.XmlRootAttribute("results")]
 	public partial class DashboardAlarmThresholdGetResult : GaldaLor.ApiResult {
         private DashboardAlarmThresholdInfo AttributesField;
         /// <summary>
@@ -49,7 +50,7 @@ namespace GaldaLor.Filer.Cluster.Dashboard {
         /// result type uses the root name results, so the NaApi type argument, not the XML, decides
         /// which type a reply is read into.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("attributes")]
+        [System.Xml.Serialization.XmlElementAttribute("attributes")]
         public DashboardAlarmThresholdInfo Attributes {
             get {
                 return this.AttributesField;

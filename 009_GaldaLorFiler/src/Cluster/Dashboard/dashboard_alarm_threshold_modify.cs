@@ -2,7 +2,8 @@ using System.Xml;
 using System.Xml.Serialization;
 
 namespace GaldaLor.Filer.Cluster.Dashboard {
-	[global::System.Xml.Serialization.XmlRootAttribute("dashboard-alarm-threshold-modify")]
+	using System = global::System;
+	[System.Xml.Serialization.XmlRootAttribute("dashboard-alarm-threshold-modify")]
 	public partial class DashboardAlarmThresholdModify : GaldaLor.NaApi<DashboardAlarmThresholdModifyResult> {
 		private string CriticalThresholdField;
 		private string DashboardMetricTypeField;
@@ -16,7 +17,7 @@ namespace GaldaLor.Filer.Cluster.Dashboard {
 		/// Thresholds are strings, so no numeric parsing happens here and nothing checks warning
 		/// against critical. The unit travels separately in ThresholdUnits.
 		/// </summary>
-		[global::System.Xml.Serialization.XmlElementAttribute("critical-threshold")]
+		[System.Xml.Serialization.XmlElementAttribute("critical-threshold")]
 		public string CriticalThreshold {
 			get {
 				return this.CriticalThresholdField;
@@ -29,7 +30,7 @@ namespace GaldaLor.Filer.Cluster.Dashboard {
 		/// <summary>
 		/// Null omits the element. The metric name is not checked here.
 		/// </summary>
-		[global::System.Xml.Serialization.XmlElementAttribute("dashboard-metric-type")]
+		[System.Xml.Serialization.XmlElementAttribute("dashboard-metric-type")]
 		public string DashboardMetricType {
 			get {
 				return this.DashboardMetricTypeField;
@@ -39,7 +40,7 @@ namespace GaldaLor.Filer.Cluster.Dashboard {
 			}
 		}
 		
-		[global::System.Xml.Serialization.XmlElementAttribute("is-user-notification-enabled")]
+		[System.Xml.Serialization.XmlElementAttribute("is-user-notification-enabled")]
 		public bool? IsUserNotificationEnabled {
 			get {
 				return this.IsUserNotificationEnabledField;
@@ -52,7 +53,7 @@ namespace GaldaLor.Filer.Cluster.Dashboard {
 			}
 		}
 		
-		[global::System.Xml.Serialization.XmlElementAttribute("polling-interval")]
+		[System.Xml.Serialization.XmlElementAttribute("polling-interval")]
 		public int? PollingInterval {
 			get {
 				return this.PollingIntervalField;
@@ -63,7 +64,7 @@ namespace GaldaLor.Filer.Cluster.Dashboard {
 			}
 		}
 		
-		[global::System.Xml.Serialization.XmlElementAttribute("threshold-units")]
+		[System.Xml.Serialization.XmlElementAttribute("threshold-units")]
 		public string ThresholdUnits {
 			get {
 				return this.ThresholdUnitsField;
@@ -73,7 +74,7 @@ namespace GaldaLor.Filer.Cluster.Dashboard {
 			}
 		}
 		
-		[global::System.Xml.Serialization.XmlElementAttribute("warning-threshold")]
+		[System.Xml.Serialization.XmlElementAttribute("warning-threshold")]
 		public string WarningThreshold {
 			get {
 				return this.WarningThresholdField;
@@ -90,7 +91,7 @@ namespace GaldaLor.Filer.Cluster.Dashboard {
 		#endregion
 	}
 	
-	[global::System.Xml.Serialization.XmlRootAttribute("results")]
+	[System.Xml.Serialization.XmlRootAttribute("results")]
 	public partial class DashboardAlarmThresholdModifyResult : GaldaLor.ApiResult {
 		#region XML serializer specific members
 		/// <summary>

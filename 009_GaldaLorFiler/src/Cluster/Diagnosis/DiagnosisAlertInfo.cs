@@ -1,7 +1,8 @@
 using System.Xml.Serialization;
 
 namespace GaldaLor.Filer.Cluster.Diagnosis {
-    [global::System.Xml.Serialization.XmlRootAttribute("diagnosis-alert-info")]
+    using System = global::System;
+    [System.Xml.Serialization.XmlRootAttribute("diagnosis-alert-info")]
     public partial class DiagnosisAlertInfo : GaldaLor.NaSerializable
     {
         private bool? AcknowledgeField;
@@ -30,7 +31,7 @@ namespace GaldaLor.Filer.Cluster.Diagnosis {
         /// the query filter and the desired-attributes template. In those request roles null
         /// strings are left out, so only members that are set reach the XML.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("acknowledge")]
+        [System.Xml.Serialization.XmlElementAttribute("acknowledge")]
         public bool? Acknowledge {
             get {
                 return this.AcknowledgeField;
@@ -47,7 +48,7 @@ namespace GaldaLor.Filer.Cluster.Diagnosis {
         /// Acknowledger and Suppressor are plain strings. Nothing here links them to the
         /// Acknowledge and Suppress flags.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("acknowledger")]
+        [System.Xml.Serialization.XmlElementAttribute("acknowledger")]
         public string Acknowledger {
             get {
                 return this.AcknowledgerField;
@@ -61,8 +62,8 @@ namespace GaldaLor.Filer.Cluster.Diagnosis {
         /// additional-info wraps one string element per entry. A null array omits the wrapper, and
         /// an empty one writes it bare.
         /// </summary>
-        [global::System.Xml.Serialization.XmlArrayAttribute("additional-info")]
-        [global::System.Xml.Serialization.XmlArrayItemAttribute("string")]
+        [System.Xml.Serialization.XmlArrayAttribute("additional-info")]
+        [System.Xml.Serialization.XmlArrayItemAttribute("string")]
         public string[] AdditionalInfo {
             get {
                 return this.AdditionalInfoField;
@@ -72,7 +73,7 @@ namespace GaldaLor.Filer.Cluster.Diagnosis {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("alert-id")]
+        [System.Xml.Serialization.XmlElementAttribute("alert-id")]
         public string AlertId {
             get {
                 return this.AlertIdField;
@@ -82,7 +83,7 @@ namespace GaldaLor.Filer.Cluster.Diagnosis {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("alerting-resource")]
+        [System.Xml.Serialization.XmlElementAttribute("alerting-resource")]
         public string AlertingResource {
             get {
                 return this.AlertingResourceField;
@@ -92,7 +93,7 @@ namespace GaldaLor.Filer.Cluster.Diagnosis {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("alerting-resource-name")]
+        [System.Xml.Serialization.XmlElementAttribute("alerting-resource-name")]
         public string AlertingResourceName {
             get {
                 return this.AlertingResourceNameField;
@@ -102,7 +103,7 @@ namespace GaldaLor.Filer.Cluster.Diagnosis {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("corrective-actions")]
+        [System.Xml.Serialization.XmlElementAttribute("corrective-actions")]
         public string CorrectiveActions {
             get {
                 return this.CorrectiveActionsField;
@@ -116,7 +117,7 @@ namespace GaldaLor.Filer.Cluster.Diagnosis {
         /// A plain int, not nullable. An absent indication-time and a zero both read as 0, and an
         /// instance that was never set still holds 0.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("indication-time")]
+        [System.Xml.Serialization.XmlElementAttribute("indication-time")]
         public int IndicationTime {
             get {
                 return this.IndicationTimeField;
@@ -126,7 +127,7 @@ namespace GaldaLor.Filer.Cluster.Diagnosis {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("monitor")]
+        [System.Xml.Serialization.XmlElementAttribute("monitor")]
         public string Monitor {
             get {
                 return this.MonitorField;
@@ -136,7 +137,7 @@ namespace GaldaLor.Filer.Cluster.Diagnosis {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("node")]
+        [System.Xml.Serialization.XmlElementAttribute("node")]
         public string Node {
             get {
                 return this.NodeField;
@@ -149,7 +150,7 @@ namespace GaldaLor.Filer.Cluster.Diagnosis {
         /// <summary>
         /// Free text. No fixed set of severities is checked here.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("perceived-severity")]
+        [System.Xml.Serialization.XmlElementAttribute("perceived-severity")]
         public string PerceivedSeverity {
             get {
                 return this.PerceivedSeverityField;
@@ -159,7 +160,7 @@ namespace GaldaLor.Filer.Cluster.Diagnosis {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("policy")]
+        [System.Xml.Serialization.XmlElementAttribute("policy")]
         public string Policy {
             get {
                 return this.PolicyField;
@@ -169,7 +170,7 @@ namespace GaldaLor.Filer.Cluster.Diagnosis {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("possible-effect")]
+        [System.Xml.Serialization.XmlElementAttribute("possible-effect")]
         public string PossibleEffect {
             get {
                 return this.PossibleEffectField;
@@ -179,7 +180,7 @@ namespace GaldaLor.Filer.Cluster.Diagnosis {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("probable-cause")]
+        [System.Xml.Serialization.XmlElementAttribute("probable-cause")]
         public string ProbableCause {
             get {
                 return this.ProbableCauseField;
@@ -189,7 +190,7 @@ namespace GaldaLor.Filer.Cluster.Diagnosis {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("probable-cause-description")]
+        [System.Xml.Serialization.XmlElementAttribute("probable-cause-description")]
         public string ProbableCauseDescription {
             get {
                 return this.ProbableCauseDescriptionField;
@@ -199,7 +200,7 @@ namespace GaldaLor.Filer.Cluster.Diagnosis {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("subsystem")]
+        [System.Xml.Serialization.XmlElementAttribute("subsystem")]
         public string Subsystem {
             get {
                 return this.SubsystemField;
@@ -209,7 +210,7 @@ namespace GaldaLor.Filer.Cluster.Diagnosis {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("suppress")]
+        [System.Xml.Serialization.XmlElementAttribute("suppress")]
         public bool? Suppress {
             get {
                 return this.SuppressField;
@@ -220,7 +221,7 @@ namespace GaldaLor.Filer.Cluster.Diagnosis {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("suppressor")]
+        [System.Xml.Serialization.XmlElementAttribute("suppressor")]
         public string Suppressor {
             get {
                 return this.SuppressorField;

@@ -3,6 +3,7 @@ using System.Xml.Serialization;
 using GaldaLor;
 
 namespace GaldaLor.Filer.Cluster.Diagnosis {
+    using System = global::System;
     /// <summary>
     /// Diagnosis subsystem configuration
     /// </summary>
@@ -199,7 +200,7 @@ namespace GaldaLor.Filer.Cluster.Diagnosis {
         /// </para>
         /// </summary>
         [XmlElement("max-records")]
-        public global::System.Nullable<long> MaxRecords
+        public System.Nullable<long> MaxRecords
         {
             get { return MaxRecordsField; }
             set
@@ -281,7 +282,7 @@ namespace GaldaLor.Filer.Cluster.Diagnosis {
         /// </para>
         /// </summary>
         [XmlElement("num-records")]
-        public global::System.Nullable<long> NumRecords
+        public System.Nullable<long> NumRecords
         {
             // Counts the records in this page only.
             get { return NumRecordsField; }
@@ -322,7 +323,7 @@ namespace GaldaLor.Filer.Cluster.Diagnosis {
         /// </para>
         /// </summary>
         [XmlElement("max-records")]
-        public global::System.Nullable<long> MaxRecords
+        public System.Nullable<long> MaxRecords
         {
             get { return MaxRecordsField; }
             set
@@ -404,7 +405,7 @@ namespace GaldaLor.Filer.Cluster.Diagnosis {
         /// </para>
         /// </summary>
         [XmlElement("num-records")]
-        public global::System.Nullable<long> NumRecords
+        public System.Nullable<long> NumRecords
         {
             get { return NumRecordsField; }
             set { NumRecordsField = value; }

@@ -2,7 +2,8 @@ using System.Xml;
 using System.Xml.Serialization;
 
 namespace GaldaLor.Filer.Cluster.Diagnosis {
-	[global::System.Xml.Serialization.XmlRootAttribute("diagnosis-status")]
+	using System = global::System;
+	[System.Xml.Serialization.XmlRootAttribute("diagnosis-status")]
 	public partial class DiagnosisStatus : GaldaLor.NaSerializable
 	{
         private string StatusField;
@@ -10,7 +11,7 @@ namespace GaldaLor.Filer.Cluster.Diagnosis {
         /// The only element of this type. Any text is accepted, and a missing element reads as
         /// null.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("status")]
+        [System.Xml.Serialization.XmlElementAttribute("status")]
     	public string Status {
         	get {
             	return this.StatusField;

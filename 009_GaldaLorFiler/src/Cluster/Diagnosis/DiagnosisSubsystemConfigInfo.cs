@@ -2,7 +2,8 @@ using System.Xml;
 using System.Xml.Serialization;
 
 namespace GaldaLor.Filer.Cluster.Diagnosis {
-    [global::System.Xml.Serialization.XmlRootAttribute("diagnosis-subsystem-config-info")]
+    using System = global::System;
+    [System.Xml.Serialization.XmlRootAttribute("diagnosis-subsystem-config-info")]
     public partial class DiagnosisSubsystemConfigInfo : GaldaLor.NaSerializable
     {
         private string HealthField;
@@ -19,7 +20,7 @@ namespace GaldaLor.Filer.Cluster.Diagnosis {
         /// <summary>
         /// Health and InitState are free text. No set of allowed values is checked here.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("health")]
+        [System.Xml.Serialization.XmlElementAttribute("health")]
         public string Health {
             get {
                 return this.HealthField;
@@ -29,7 +30,7 @@ namespace GaldaLor.Filer.Cluster.Diagnosis {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("init-state")]
+        [System.Xml.Serialization.XmlElementAttribute("init-state")]
         public string InitState {
             get {
                 return this.InitStateField;
@@ -43,8 +44,8 @@ namespace GaldaLor.Filer.Cluster.Diagnosis {
         /// Written as a node wrapper with one string element per entry. A null array omits the
         /// wrapper; an empty one writes it with no items.
         /// </summary>
-        [global::System.Xml.Serialization.XmlArrayAttribute("node")]
-        [global::System.Xml.Serialization.XmlArrayItemAttribute("string")]
+        [System.Xml.Serialization.XmlArrayAttribute("node")]
+        [System.Xml.Serialization.XmlArrayItemAttribute("string")]
         public string[] Node {
             get {
                 return this.NodeField;
@@ -58,7 +59,7 @@ namespace GaldaLor.Filer.Cluster.Diagnosis {
         /// OutstandingAlertCount and SuppressedAlertCount are read separately, and nothing here
         /// relates them. Null means the reply carried no such element.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("outstanding-alert-count")]
+        [System.Xml.Serialization.XmlElementAttribute("outstanding-alert-count")]
         public long? OutstandingAlertCount {
             get {
                 return this.OutstandingAlertCountField;
@@ -69,8 +70,8 @@ namespace GaldaLor.Filer.Cluster.Diagnosis {
             }
         }
         
-        [global::System.Xml.Serialization.XmlArrayAttribute("refresh-interval")]
-        [global::System.Xml.Serialization.XmlArrayItemAttribute("integer")]
+        [System.Xml.Serialization.XmlArrayAttribute("refresh-interval")]
+        [System.Xml.Serialization.XmlArrayItemAttribute("integer")]
         public long? RefreshInterval {
             get {
                 return this.RefreshIntervalField;
@@ -81,7 +82,7 @@ namespace GaldaLor.Filer.Cluster.Diagnosis {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("subsystem")]
+        [System.Xml.Serialization.XmlElementAttribute("subsystem")]
         public string Subsystem {
             get {
                 return this.SubsystemField;
@@ -91,7 +92,7 @@ namespace GaldaLor.Filer.Cluster.Diagnosis {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("suppressed-alert-count")]
+        [System.Xml.Serialization.XmlElementAttribute("suppressed-alert-count")]
         public long? SuppressedAlertCount {
             get {
                 return this.SuppressedAlertCountField;

@@ -2,7 +2,8 @@ using System.Xml;
 using System.Xml.Serialization;
 
 namespace GaldaLor.Filer.Cluster.Diagnosis {
-	[global::System.Xml.Serialization.XmlRootAttribute("diagnosis-alert-get-iter")]
+	using System = global::System;
+	[System.Xml.Serialization.XmlRootAttribute("diagnosis-alert-get-iter")]
 	public partial class DiagnosisAlertGetIter : GaldaLor.NaApi<DiagnosisAlertGetIterResult>
 	{
         private DiagnosisAlertInfo DesiredAttributesField;
@@ -15,7 +16,7 @@ namespace GaldaLor.Filer.Cluster.Diagnosis {
         /// Same DiagnosisAlertInfo type as Query and as the result rows, so template, filter and
         /// row share one shape.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("desired-attributes")]
+        [System.Xml.Serialization.XmlElementAttribute("desired-attributes")]
         public DiagnosisAlertInfo DesiredAttributes {
             get {
                 return this.DesiredAttributesField;
@@ -28,7 +29,7 @@ namespace GaldaLor.Filer.Cluster.Diagnosis {
         /// <summary>
         /// Any assignment, null too, marks max-records as specified. No range check is done here.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("max-records")]
+        [System.Xml.Serialization.XmlElementAttribute("max-records")]
         public long? MaxRecords {
             get {
                 return this.MaxRecordsField;
@@ -39,7 +40,7 @@ namespace GaldaLor.Filer.Cluster.Diagnosis {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("query")]
+        [System.Xml.Serialization.XmlElementAttribute("query")]
         public DiagnosisAlertInfo Query {
             get {
                 return this.QueryField;
@@ -52,7 +53,7 @@ namespace GaldaLor.Filer.Cluster.Diagnosis {
         /// <summary>
         /// Same string form as the result's NextTag. Left null, the tag element is not written.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("tag")]
+        [System.Xml.Serialization.XmlElementAttribute("tag")]
         public string Tag {
             get {
                 return this.TagField;
@@ -69,7 +70,7 @@ namespace GaldaLor.Filer.Cluster.Diagnosis {
 		#endregion
 	}
 	
-	[global::System.Xml.Serialization.XmlRootAttribute("results")]
+	[System.Xml.Serialization.XmlRootAttribute("results")]
 	public partial class DiagnosisAlertGetIterResult : GaldaLor.ApiResult
 	{
         private DiagnosisAlertInfo[] AttributesListField;
@@ -80,8 +81,8 @@ namespace GaldaLor.Filer.Cluster.Diagnosis {
         /// One diagnosis-alert-info per row inside attributes-list. If the reply has no
         /// attributes-list, the array stays null rather than empty.
         /// </summary>
-        [global::System.Xml.Serialization.XmlArrayAttribute("attributes-list")]
-        [global::System.Xml.Serialization.XmlArrayItemAttribute("diagnosis-alert-info")]
+        [System.Xml.Serialization.XmlArrayAttribute("attributes-list")]
+        [System.Xml.Serialization.XmlArrayItemAttribute("diagnosis-alert-info")]
         public DiagnosisAlertInfo[] AttributesList {
             get {
                 return this.AttributesListField;
@@ -91,7 +92,7 @@ namespace GaldaLor.Filer.Cluster.Diagnosis {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("next-tag")]
+        [System.Xml.Serialization.XmlElementAttribute("next-tag")]
         public string NextTag {
             get {
                 return this.NextTagField;
@@ -104,7 +105,7 @@ namespace GaldaLor.Filer.Cluster.Diagnosis {
         /// <summary>
         /// Taken as sent. Nothing here compares it with the length of AttributesList.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("num-records")]
+        [System.Xml.Serialization.XmlElementAttribute("num-records")]
         public long? NumRecords {
             get {
                 return this.NumRecordsField;

@@ -3,7 +3,8 @@ using System.Xml;
 using System.Xml.Serialization;
 
 namespace GaldaLor.Filer.Cluster.Disk {
-    [global::System.Xml.Serialization.XmlRootAttribute("disk-sanown-detail-info")]
+    using System = global::System;
+    [System.Xml.Serialization.XmlRootAttribute("disk-sanown-detail-info")]
     public partial class DiskSanownDetailInfo : GaldaLor.NaSerializable
     {
         private string ChecksumField;
@@ -28,7 +29,7 @@ namespace GaldaLor.Filer.Cluster.Disk {
         /// Ownership details for one disk. Names and numeric ids are separate elements. Nothing
         /// here keeps Owner matched to OwnerId, Home to HomeId, or DrHomeOwner to DrHomeId.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("checksum")]
+        [System.Xml.Serialization.XmlElementAttribute("checksum")]
         public string Checksum {
             get {
                 return this.ChecksumField;
@@ -42,7 +43,7 @@ namespace GaldaLor.Filer.Cluster.Disk {
         /// Any assignment, null included, sets DrHomeIdSpecified. HomeId, OwnerId and Pool below
         /// behave the same way.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("dr-home-id")]
+        [System.Xml.Serialization.XmlElementAttribute("dr-home-id")]
         public long? DrHomeId {
             get {
                 return this.DrHomeIdField;
@@ -53,7 +54,7 @@ namespace GaldaLor.Filer.Cluster.Disk {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("dr-home-owner")]
+        [System.Xml.Serialization.XmlElementAttribute("dr-home-owner")]
         public string DrHomeOwner {
             get {
                 return this.DrHomeOwnerField;
@@ -67,7 +68,7 @@ namespace GaldaLor.Filer.Cluster.Disk {
         /// When a reply is read, a missing element leaves its property null, for strings and
         /// nullable numbers alike.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("home")]
+        [System.Xml.Serialization.XmlElementAttribute("home")]
         public string Home {
             get {
                 return this.HomeField;
@@ -77,7 +78,7 @@ namespace GaldaLor.Filer.Cluster.Disk {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("home-id")]
+        [System.Xml.Serialization.XmlElementAttribute("home-id")]
         public long? HomeId {
             get {
                 return this.HomeIdField;
@@ -88,7 +89,7 @@ namespace GaldaLor.Filer.Cluster.Disk {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("is-failed")]
+        [System.Xml.Serialization.XmlElementAttribute("is-failed")]
         public bool? IsFailed {
             get {
                 return this.IsFailedField;
@@ -98,7 +99,7 @@ namespace GaldaLor.Filer.Cluster.Disk {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("name")]
+        [System.Xml.Serialization.XmlElementAttribute("name")]
         public string Name {
             get {
                 return this.NameField;
@@ -112,7 +113,7 @@ namespace GaldaLor.Filer.Cluster.Disk {
         /// Owner is the name form and OwnerId the numeric form. Each is read from its own element,
         /// and one is never derived from the other here.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("owner")]
+        [System.Xml.Serialization.XmlElementAttribute("owner")]
         public string Owner {
             get {
                 return this.OwnerField;
@@ -122,7 +123,7 @@ namespace GaldaLor.Filer.Cluster.Disk {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("owner-id")]
+        [System.Xml.Serialization.XmlElementAttribute("owner-id")]
         public long? OwnerId {
             get {
                 return this.OwnerIdField;
@@ -133,7 +134,7 @@ namespace GaldaLor.Filer.Cluster.Disk {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("pool")]
+        [System.Xml.Serialization.XmlElementAttribute("pool")]
         public long? Pool {
             get {
                 return this.PoolField;
@@ -144,7 +145,7 @@ namespace GaldaLor.Filer.Cluster.Disk {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("reserved-by")]
+        [System.Xml.Serialization.XmlElementAttribute("reserved-by")]
         public long? ReservedBy {
             get {
                 return this.ReservedByField;
@@ -154,7 +155,7 @@ namespace GaldaLor.Filer.Cluster.Disk {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("serial-no")]
+        [System.Xml.Serialization.XmlElementAttribute("serial-no")]
         public string SerialNo {
             get
             {
@@ -166,7 +167,7 @@ namespace GaldaLor.Filer.Cluster.Disk {
             }
         }
 
-        [global::System.Xml.Serialization.XmlElementAttribute("type")]
+        [System.Xml.Serialization.XmlElementAttribute("type")]
         public string Type {
             get {
                 return this.TypeField;

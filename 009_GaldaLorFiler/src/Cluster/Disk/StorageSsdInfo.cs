@@ -3,6 +3,7 @@ using System.Xml.Serialization;
 using GaldaLor;
 
 namespace GaldaLor.Filer.Cluster.Disk {
+    using System = global::System;
     /// <summary>
     /// Provides SSD specific information.
     /// </summary>
@@ -23,7 +24,7 @@ namespace GaldaLor.Filer.Cluster.Disk {
         /// </para>
         /// </summary>
         [XmlElement("percent-rated-life-used")]
-        public global::System.Nullable<int> PercentRatedLifeUsed
+        public System.Nullable<int> PercentRatedLifeUsed
         {
             // All three values are percentages held as nullable int. Each setter raises its own
             // Specified flag, even when given null.
@@ -41,7 +42,7 @@ namespace GaldaLor.Filer.Cluster.Disk {
         /// </para>
         /// </summary>
         [XmlElement("percent-spares-consumed")]
-        public global::System.Nullable<int> PercentSparesConsumed
+        public System.Nullable<int> PercentSparesConsumed
         {
             get { return PercentSparesConsumedField; }
             set
@@ -57,7 +58,7 @@ namespace GaldaLor.Filer.Cluster.Disk {
         /// </para>
         /// </summary>
         [XmlElement("percent-spares-consumed-limit")]
-        public global::System.Nullable<int> PercentSparesConsumedLimit
+        public System.Nullable<int> PercentSparesConsumedLimit
         {
             // This is the warning limit for PercentSparesConsumed and is in the same percentage
             // units, so the two compare directly, for example 45 against a limit of 90.

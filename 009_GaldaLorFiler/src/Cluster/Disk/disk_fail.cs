@@ -2,7 +2,8 @@ using System.Xml;
 using System.Xml.Serialization;
 
 namespace GaldaLor.Filer.Cluster.Disk {
-	[global::System.Xml.Serialization.XmlRootAttribute("disk-fail")]
+	using System = global::System;
+	[System.Xml.Serialization.XmlRootAttribute("disk-fail")]
 	public partial class DiskFail : GaldaLor.NaApi<DiskFailResult> {
 		private string DiskField;
 		private bool? IsImmediateField;
@@ -11,7 +12,7 @@ namespace GaldaLor.Filer.Cluster.Disk {
 		/// Names the disk to fail. A null name leaves the disk element out of the request, because
 		/// XmlSerializer skips null strings.
 		/// </summary>
-		[global::System.Xml.Serialization.XmlElementAttribute("disk")]
+		[System.Xml.Serialization.XmlElementAttribute("disk")]
 		public string Disk {
 			get {
 				return this.DiskField;
@@ -21,7 +22,7 @@ namespace GaldaLor.Filer.Cluster.Disk {
 			}
 		}
 		
-		[global::System.Xml.Serialization.XmlElementAttribute("is-immediate")]
+		[System.Xml.Serialization.XmlElementAttribute("is-immediate")]
 		public bool? IsImmediate {
 			get {
 				return this.IsImmediateField;
@@ -40,7 +41,7 @@ namespace GaldaLor.Filer.Cluster.Disk {
 		#endregion
 	}
 	
-	[global::System.Xml.Serialization.XmlRootAttribute("results")]
+	[System.Xml.Serialization.XmlRootAttribute("results")]
 	public partial class DiskFailResult : GaldaLor.ApiResult {
 		#region XML serializer specific members
 		/// <summary>

@@ -2,7 +2,8 @@ using System.Xml;
 using System.Xml.Serialization;
 
 namespace GaldaLor.Filer.Cluster.Disk {
-	[global::System.Xml.Serialization.XmlRootAttribute("disk-sanown-assign")]
+	using System = global::System;
+	[System.Xml.Serialization.XmlRootAttribute("disk-sanown-assign")]
 	public partial class DiskSanownAssign : GaldaLor.NaApi<DiskSanownAssignResult> {
 		private bool? AllField;
 		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool AllSpecified;
@@ -31,7 +32,7 @@ namespace GaldaLor.Filer.Cluster.Disk {
 		/// Request to assign disk ownership. This class checks no combination of its selectors.
 		/// Nothing here rejects All set together with Disk, DiskCount, DiskType or CopyOwnerFrom.
 		/// </summary>
-		[global::System.Xml.Serialization.XmlElementAttribute("all")]
+		[System.Xml.Serialization.XmlElementAttribute("all")]
 		public bool? All {
 			get {
 				return this.AllField;
@@ -44,7 +45,7 @@ namespace GaldaLor.Filer.Cluster.Disk {
 			}
 		}
 
-		[global::System.Xml.Serialization.XmlElementAttribute("auto")]
+		[System.Xml.Serialization.XmlElementAttribute("auto")]
 		public bool? Auto {
 			get {
 				return this.AutoField;
@@ -55,7 +56,7 @@ namespace GaldaLor.Filer.Cluster.Disk {
 			}
 		}
 
-		[global::System.Xml.Serialization.XmlElementAttribute("checksum")]
+		[System.Xml.Serialization.XmlElementAttribute("checksum")]
 		public string Checksum {
 			get {
 				return this.ChecksumField;
@@ -65,7 +66,7 @@ namespace GaldaLor.Filer.Cluster.Disk {
 			}
 		}
 
-		[global::System.Xml.Serialization.XmlElementAttribute("copy-owner-from")]
+		[System.Xml.Serialization.XmlElementAttribute("copy-owner-from")]
 		public string CopyOwnerFrom {
 			get {
 				return this.CopyOwnerFromField;
@@ -77,7 +78,7 @@ namespace GaldaLor.Filer.Cluster.Disk {
 
 
 
-		[global::System.Xml.Serialization.XmlElementAttribute("disk")]
+		[System.Xml.Serialization.XmlElementAttribute("disk")]
 		public string Disk {
 			get {
 				return this.DiskField;
@@ -90,7 +91,7 @@ namespace GaldaLor.Filer.Cluster.Disk {
 		/// <summary>
 		/// No range check is made here, so zero or a negative count is sent as given.
 		/// </summary>
-		[global::System.Xml.Serialization.XmlElementAttribute("disk-count")]
+		[System.Xml.Serialization.XmlElementAttribute("disk-count")]
 		public long? DiskCount {
 			get {
 				return this.DiskCountField;
@@ -101,7 +102,7 @@ namespace GaldaLor.Filer.Cluster.Disk {
 			}
 		}
 
-		[global::System.Xml.Serialization.XmlElementAttribute("disk-type")]
+		[System.Xml.Serialization.XmlElementAttribute("disk-type")]
 		public string DiskType {
 			get {
 				return this.DiskTypeField;
@@ -111,7 +112,7 @@ namespace GaldaLor.Filer.Cluster.Disk {
 			}
 		}
 
-		[global::System.Xml.Serialization.XmlElementAttribute("force")]
+		[System.Xml.Serialization.XmlElementAttribute("force")]
 		public bool? Force {
 			get {
 				return this.ForceField;
@@ -126,7 +127,7 @@ namespace GaldaLor.Filer.Cluster.Disk {
 		/// IsDataPartition and IsRootPartition are separate flags. Setting one does not clear the
 		/// other.
 		/// </summary>
-		[global::System.Xml.Serialization.XmlElementAttribute("is-data-partition")]
+		[System.Xml.Serialization.XmlElementAttribute("is-data-partition")]
 		public bool? IsDataPartition {
 			get {
 				return this.IsDataPartitionField;
@@ -137,7 +138,7 @@ namespace GaldaLor.Filer.Cluster.Disk {
 			}
 		}
 
-		[global::System.Xml.Serialization.XmlElementAttribute("is-root-partition")]
+		[System.Xml.Serialization.XmlElementAttribute("is-root-partition")]
 		public bool? IsRootPartition {
 			get {
 				return this.IsRootPartitionField;
@@ -148,7 +149,7 @@ namespace GaldaLor.Filer.Cluster.Disk {
 			}
 		}
 
-		[global::System.Xml.Serialization.XmlElementAttribute("node-name")]
+		[System.Xml.Serialization.XmlElementAttribute("node-name")]
 		public string NodeName {
 			get {
 				return this.NodeNameField;
@@ -162,7 +163,7 @@ namespace GaldaLor.Filer.Cluster.Disk {
 		/// Owner and OwnerId are separate elements. Giving both does not check that they refer to
 		/// the same owner.
 		/// </summary>
-		[global::System.Xml.Serialization.XmlElementAttribute("owner")]
+		[System.Xml.Serialization.XmlElementAttribute("owner")]
 		public string Owner {
 			get {
 				return this.OwnerField;
@@ -172,7 +173,7 @@ namespace GaldaLor.Filer.Cluster.Disk {
 			}
 		}
 
-		[global::System.Xml.Serialization.XmlElementAttribute("owner-id")]
+		[System.Xml.Serialization.XmlElementAttribute("owner-id")]
 		public long? OwnerId {
 			get {
 				return this.OwnerIdField;
@@ -183,7 +184,7 @@ namespace GaldaLor.Filer.Cluster.Disk {
 			}
 		}
 
-		[global::System.Xml.Serialization.XmlElementAttribute("pool")]
+		[System.Xml.Serialization.XmlElementAttribute("pool")]
 		public long? Pool {
 			get {
 				return this.PoolField;
@@ -201,7 +202,7 @@ namespace GaldaLor.Filer.Cluster.Disk {
 		#endregion
 	}
 
-	[global::System.Xml.Serialization.XmlRootAttribute("results")]
+	[System.Xml.Serialization.XmlRootAttribute("results")]
 	public partial class DiskSanownAssignResult : GaldaLor.ApiResult
 	{
 		#region XML serializer specific members

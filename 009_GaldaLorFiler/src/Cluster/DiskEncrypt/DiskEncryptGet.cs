@@ -1,9 +1,10 @@
 namespace GaldaLor.Filer.Cluster.DiskEncrypt
 {
+    using System = global::System;
     using global::System.Xml.Serialization;
     
     
-    [global::System.Xml.Serialization.XmlRootAttribute("disk-encrypt-get")]
+    [System.Xml.Serialization.XmlRootAttribute("disk-encrypt-get")]
     public partial class DiskEncryptGet : global::GaldaLor.NaApi<global::GaldaLor.Filer.Cluster.DiskEncrypt.DiskEncryptGetResult>
     {
         /// <summary>
@@ -17,7 +18,7 @@ namespace GaldaLor.Filer.Cluster.DiskEncrypt
         /// </summary>
         private string DiskNameField;
 
-        [global::System.Xml.Serialization.XmlElementAttribute("desired-attributes")]
+        [System.Xml.Serialization.XmlElementAttribute("desired-attributes")]
         public global::GaldaLor.Filer.Cluster.DiskEncrypt.DiskEncryptInfo DesiredAttributes
         {
             get
@@ -30,7 +31,7 @@ namespace GaldaLor.Filer.Cluster.DiskEncrypt
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("disk-name")]
+        [System.Xml.Serialization.XmlElementAttribute("disk-name")]
         public string DiskName
         {
             get
@@ -44,7 +45,7 @@ namespace GaldaLor.Filer.Cluster.DiskEncrypt
         }
     }
     
-    [global::System.Xml.Serialization.XmlRootAttribute("results")]
+    [System.Xml.Serialization.XmlRootAttribute("results")]
     public partial class DiskEncryptGetResult : global::GaldaLor.ApiResult
     {
         /// <summary>
@@ -52,7 +53,7 @@ namespace GaldaLor.Filer.Cluster.DiskEncrypt
         /// </summary>
         private global::GaldaLor.Filer.Cluster.DiskEncrypt.DiskEncryptInfo AttributesField;
 
-        [global::System.Xml.Serialization.XmlElementAttribute("attributes")]
+        [System.Xml.Serialization.XmlElementAttribute("attributes")]
         public global::GaldaLor.Filer.Cluster.DiskEncrypt.DiskEncryptInfo Attributes
         {
             get

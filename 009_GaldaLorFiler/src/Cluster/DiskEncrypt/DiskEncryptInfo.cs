@@ -1,4 +1,5 @@
 namespace GaldaLor.Filer.Cluster.DiskEncrypt {
+    using System = global::System;
     using global::System.Xml.Serialization;
     
     
@@ -8,7 +9,7 @@ namespace GaldaLor.Filer.Cluster.DiskEncrypt {
     /// &lt;p&gt;
     /// Attributes: non-creatable, non-modifiable
     /// </summary>
-    [global::System.Xml.Serialization.XmlRootAttribute("disk-encrypt-info")]
+    [System.Xml.Serialization.XmlRootAttribute("disk-encrypt-info")]
     public partial class DiskEncryptInfo : GaldaLor.NaSerializable {
         private string DataKeyIdField;
         private string DiskNameField;
@@ -21,7 +22,7 @@ namespace GaldaLor.Filer.Cluster.DiskEncrypt {
         /// &lt;p&gt;
         /// Attributes: non-creatable, non-modifiable
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("data-key-id")]
+        [System.Xml.Serialization.XmlElementAttribute("data-key-id")]
         public string DataKeyId {
             // Every member except DiskName is marked non-creatable and non-modifiable, so their
             // values come from the reply.
@@ -38,7 +39,7 @@ namespace GaldaLor.Filer.Cluster.DiskEncrypt {
         /// &lt;p&gt;
         /// Attributes: key, required-for-create, non-modifiable
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("disk-name")]
+        [System.Xml.Serialization.XmlElementAttribute("disk-name")]
         public string DiskName {
             // The key of the record. Use it to match DiskEncryptInfo entries across calls.
             get {
@@ -56,7 +57,7 @@ namespace GaldaLor.Filer.Cluster.DiskEncrypt {
         /// &lt;p&gt;
         /// Attributes: non-creatable, non-modifiable
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("fips-key-id")]
+        [System.Xml.Serialization.XmlElementAttribute("fips-key-id")]
         public string FipsKeyId {
             // Read this with DataKeyId: this names the key that encrypts that data key, so the two
             // ids together describe one disk's key chain.
@@ -85,7 +86,7 @@ namespace GaldaLor.Filer.Cluster.DiskEncrypt {
         /// &lt;li&gt; "sedata_opal-forced" -  Disks with Opal encryption traits and forced into Opal 2.0 mode.
         /// &lt;/ul&gt;
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("protection-mode")]
+        [System.Xml.Serialization.XmlElementAttribute("protection-mode")]
         public string ProtectionMode {
             // Compare against the exact listed strings. They mix underscores and hyphens, as in
             // "sedata_opal-auto" versus "sedata-degraded", so normalizing one separator breaks

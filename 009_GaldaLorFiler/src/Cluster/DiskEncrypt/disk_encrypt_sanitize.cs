@@ -2,14 +2,15 @@ using System.Xml;
 using System.Xml.Serialization;
 
 namespace GaldaLor.Filer.Cluster.DiskEncrypt {
-	[global::System.Xml.Serialization.XmlRootAttribute("disk-encrypt-sanitize")]
+	using System = global::System;
+	[System.Xml.Serialization.XmlRootAttribute("disk-encrypt-sanitize")]
 	public partial class DiskEncryptSanitize : GaldaLor.NaApi<DiskEncryptSanitizeResult> {
 		private string DiskNameField;
 		/// <summary>
 		/// The only input of this request. Left null, the disk-name element is omitted and the
 		/// request names no disk at all.
 		/// </summary>
-		[global::System.Xml.Serialization.XmlElementAttribute("disk-name")]
+		[System.Xml.Serialization.XmlElementAttribute("disk-name")]
 		public string DiskName {
 			get {
 				return this.DiskNameField;
@@ -26,7 +27,7 @@ namespace GaldaLor.Filer.Cluster.DiskEncrypt {
 		#endregion
 	}
 
-	[global::System.Xml.Serialization.XmlRootAttribute("results")]
+	[System.Xml.Serialization.XmlRootAttribute("results")]
 	public partial class DiskEncryptSanitizeResult : GaldaLor.ApiResult {
 		#region XML serializer specific members
 		/// <summary>

@@ -1,4 +1,5 @@
 namespace GaldaLor.Filer.Cluster.Ems {
+    using System = global::System;
     using global::System.Xml.Serialization;
     
     
@@ -15,7 +16,7 @@ namespace GaldaLor.Filer.Cluster.Ems {
     ///
     /// The other attributes are required to be set in the config file.
     /// </summary>
-    [global::System.Xml.Serialization.XmlRootAttribute("ems-config-modify")]
+    [System.Xml.Serialization.XmlRootAttribute("ems-config-modify")]
     public partial class EmsConfigModify : GaldaLor.NaApi<EmsConfigModifyResult> {
         private global::System.Nullable<bool> ConsoleField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ConsoleSpecified;
@@ -35,8 +36,8 @@ namespace GaldaLor.Filer.Cluster.Ems {
         /// <summary>
         /// Declares whether or not EMS messages should be written to the system console.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("console")]
-        public global::System.Nullable<bool> Console {
+        [System.Xml.Serialization.XmlElementAttribute("console")]
+        public System.Nullable<bool> Console {
             // Console is not among the six attributes the summary lists as settable by this call.
             // Leaving the property untouched keeps ConsoleSpecified false, which keeps the element
             // out of the request; any assignment, null included, sets it.
@@ -53,7 +54,7 @@ namespace GaldaLor.Filer.Cluster.Ems {
         /// Minimal alert&gt;emergency&gt;critical&gt;error&gt;warning&gt;info&gt;debug log level of messages that should be
         /// logged to the system console.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("console-log-level")]
+        [System.Xml.Serialization.XmlElementAttribute("console-log-level")]
         public string ConsoleLogLevel {
             // Levels run from alert down to debug in the order listed above. The string is sent as
             // written, and null omits the element.
@@ -70,7 +71,7 @@ namespace GaldaLor.Filer.Cluster.Ems {
         /// If this parameter is not specified in the ems config send, the
         /// default sender email address will be "nobody".
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("mail-from")]
+        [System.Xml.Serialization.XmlElementAttribute("mail-from")]
         public string MailFrom {
             // One of the attributes this call can set. Null omits the element.
             get {
@@ -85,7 +86,7 @@ namespace GaldaLor.Filer.Cluster.Ems {
         /// Host specifies a host through which all in-bound and out-bound email
         /// messages must pass.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("mail-server")]
+        [System.Xml.Serialization.XmlElementAttribute("mail-server")]
         public string MailServer {
             get {
                 return this.MailServerField;
@@ -100,8 +101,8 @@ namespace GaldaLor.Filer.Cluster.Ems {
         /// in a 'historical' list of events (defaults to unlimited).  If a node has requested
         /// up to 5000 events, only the most recent 5000 of those events will be sent.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("max-log-show-size")]
-        public global::System.Nullable<int> MaxLogShowSize {
+        [System.Xml.Serialization.XmlElementAttribute("max-log-show-size")]
+        public System.Nullable<int> MaxLogShowSize {
             // Not in the summary's list of attributes settable by this call. As an int, the value
             // is capped at 2147483647.
             get {
@@ -117,8 +118,8 @@ namespace GaldaLor.Filer.Cluster.Ems {
         /// Specifies the maximum number of bytes sent in the "event" xml element (defaults to
         /// unlimited).
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("max-target-event-bytes")]
-        public global::System.Nullable<int> MaxTargetEventBytes {
+        [System.Xml.Serialization.XmlElementAttribute("max-target-event-bytes")]
+        public System.Nullable<int> MaxTargetEventBytes {
             get {
                 return this.MaxTargetEventBytesField;
             }
@@ -135,8 +136,8 @@ namespace GaldaLor.Filer.Cluster.Ems {
         /// Specifies the maximum number of bytes allowed in the "log" element of an XML request
         /// (defaults to unlimited).
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("max-target-log-size")]
-        public global::System.Nullable<int> MaxTargetLogSize {
+        [System.Xml.Serialization.XmlElementAttribute("max-target-log-size")]
+        public System.Nullable<int> MaxTargetLogSize {
             get {
                 return this.MaxTargetLogSizeField;
             }
@@ -151,8 +152,8 @@ namespace GaldaLor.Filer.Cluster.Ems {
         /// <summary>
         /// Declares whether or not EMS should be suppressed
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("suppression")]
-        public global::System.Nullable<bool> Suppression {
+        [System.Xml.Serialization.XmlElementAttribute("suppression")]
+        public System.Nullable<bool> Suppression {
             get {
                 return this.SuppressionField;
             }
@@ -168,8 +169,8 @@ namespace GaldaLor.Filer.Cluster.Ems {
         /// Specifies the number of bytes that the in-memory trace log in the config process can grow to (not
         /// configurable).
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("trace-log-size")]
-        public global::System.Nullable<int> TraceLogSize {
+        [System.Xml.Serialization.XmlElementAttribute("trace-log-size")]
+        public System.Nullable<int> TraceLogSize {
             get {
                 return this.TraceLogSizeField;
             }
@@ -180,7 +181,7 @@ namespace GaldaLor.Filer.Cluster.Ems {
         }
     }
     
-    [global::System.Xml.Serialization.XmlRootAttribute(ElementName="results")]
+    [System.Xml.Serialization.XmlRootAttribute(ElementName="results")]
     public partial class EmsConfigModifyResult : ApiResult {
     }
 }

@@ -2,7 +2,8 @@ using System.Xml;
 using System.Xml.Serialization;
 
 namespace GaldaLor.Filer.Cluster.Ems {
-    [global::System.Xml.Serialization.XmlRootAttribute("ems-destination-info")]
+    using System = global::System;
+    [System.Xml.Serialization.XmlRootAttribute("ems-destination-info")]
     public partial class EmsDestinationInfo : GaldaLor.NaSerializable {
         private bool? HideParametersField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool HideParametersSpecified;
@@ -16,7 +17,7 @@ namespace GaldaLor.Filer.Cluster.Ems {
         /// Fields of one event destination. Mail, snmp and syslog targets can all be filled at
         /// once. Nothing here requires any of them or limits how many.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("hide-parameters")]
+        [System.Xml.Serialization.XmlElementAttribute("hide-parameters")]
         public bool? HideParameters {
             get {
                 return this.HideParametersField;
@@ -33,8 +34,8 @@ namespace GaldaLor.Filer.Cluster.Ems {
         /// Written as a mail wrapper with one mail-address element per entry. A null array leaves
         /// the wrapper out; an empty array writes it with no entries.
         /// </summary>
-        [global::System.Xml.Serialization.XmlArrayAttribute("mail")]
-        [global::System.Xml.Serialization.XmlArrayItemAttribute("mail-address")]
+        [System.Xml.Serialization.XmlArrayAttribute("mail")]
+        [System.Xml.Serialization.XmlArrayItemAttribute("mail-address")]
         public string[] Mail {
             get {
                 return this.MailField;
@@ -44,7 +45,7 @@ namespace GaldaLor.Filer.Cluster.Ems {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("name")]
+        [System.Xml.Serialization.XmlElementAttribute("name")]
         public string Name {
             get {
                 return this.NameField;
@@ -58,8 +59,8 @@ namespace GaldaLor.Filer.Cluster.Ems {
         /// Same wrapper form as Mail. Syslog below also uses remote-ip items, under its own
         /// wrapper.
         /// </summary>
-        [global::System.Xml.Serialization.XmlArrayAttribute("snmp")]
-        [global::System.Xml.Serialization.XmlArrayItemAttribute("remote-ip")]
+        [System.Xml.Serialization.XmlArrayAttribute("snmp")]
+        [System.Xml.Serialization.XmlArrayItemAttribute("remote-ip")]
         public string[] Snmp {
             get {
                 return this.SnmpField;
@@ -69,7 +70,7 @@ namespace GaldaLor.Filer.Cluster.Ems {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("snmp-community")]
+        [System.Xml.Serialization.XmlElementAttribute("snmp-community")]
         public string SnmpCommunity {
             get {
                 return this.SnmpCommunityField;
@@ -79,8 +80,8 @@ namespace GaldaLor.Filer.Cluster.Ems {
             }
         }
         
-        [global::System.Xml.Serialization.XmlArrayAttribute("syslog")]
-        [global::System.Xml.Serialization.XmlArrayItemAttribute("remote-ip")]
+        [System.Xml.Serialization.XmlArrayAttribute("syslog")]
+        [System.Xml.Serialization.XmlArrayItemAttribute("remote-ip")]
         public string[] Syslog {
             get {
                 return this.SyslogField;
@@ -90,7 +91,7 @@ namespace GaldaLor.Filer.Cluster.Ems {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("syslog-facility")]
+        [System.Xml.Serialization.XmlElementAttribute("syslog-facility")]
         public string SyslogFacility {
             get {
                 return this.SyslogFacilityField;

@@ -1,11 +1,12 @@
 namespace GaldaLor.Filer.Cluster.Ems {
+    using System = global::System;
     using global::System.Xml.Serialization;
     
     
     /// <summary>
     /// This API gets a specific EMS history entry.
     /// </summary>
-    [global::System.Xml.Serialization.XmlRootAttribute("ems-mail-history-get")]
+    [System.Xml.Serialization.XmlRootAttribute("ems-mail-history-get")]
     public partial class EmsMailHistoryGet : GaldaLor.NaApi<EmsMailHistoryGetResult> {
         private EmsMailHistoryInfo DesiredAttributesField;
         private string NodeField;
@@ -13,7 +14,7 @@ namespace GaldaLor.Filer.Cluster.Ems {
         /// <summary>
         /// Attributes for "DesiredAttributes" call.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("desired-attributes")]
+        [System.Xml.Serialization.XmlElementAttribute("desired-attributes")]
         public EmsMailHistoryInfo DesiredAttributes {
             // This is the same EmsMailHistoryInfo type as the result's Attributes. Only the
             // members set here are asked for.
@@ -33,7 +34,7 @@ namespace GaldaLor.Filer.Cluster.Ems {
         /// level, only the kernel instance number. The Node name
         /// itself will be a string corresponding to the UUID of the node.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("node")]
+        [System.Xml.Serialization.XmlElementAttribute("node")]
         public string Node {
             // Can be empty for kernel-generated events, so use both Node and SeqNum to pick out
             // one entry.
@@ -51,7 +52,7 @@ namespace GaldaLor.Filer.Cluster.Ems {
         /// kernel numbers).  should always start at 1 (0 is only used to
         /// indicate a testemsmessage message).
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("seq-num")]
+        [System.Xml.Serialization.XmlElementAttribute("seq-num")]
         public decimal SeqNum {
             // A plain decimal, so an unset value is 0, which the comment above reserves for test
             // messages. Set the entry's number explicitly. Decimal also holds the full unsigned
@@ -65,13 +66,13 @@ namespace GaldaLor.Filer.Cluster.Ems {
         }
     }
     
-    [global::System.Xml.Serialization.XmlRootAttribute(ElementName="results")]
+    [System.Xml.Serialization.XmlRootAttribute(ElementName="results")]
     public partial class EmsMailHistoryGetResult : ApiResult {
         private EmsMailHistoryInfo AttributesField;
         /// <summary>
         /// Attributes for "EmsMailHistory".
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("attributes")]
+        [System.Xml.Serialization.XmlElementAttribute("attributes")]
         public EmsMailHistoryInfo Attributes {
             // Null when the reply has no attributes element.
             get {

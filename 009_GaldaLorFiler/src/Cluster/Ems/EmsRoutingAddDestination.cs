@@ -1,9 +1,10 @@
 namespace GaldaLor.Filer.Cluster.Ems
 {
+    using System = global::System;
     using global::System.Xml.Serialization;
     
     
-    [global::System.Xml.Serialization.XmlRootAttribute("ems-routing-add-destination")]
+    [System.Xml.Serialization.XmlRootAttribute("ems-routing-add-destination")]
     public partial class EmsRoutingAddDestination : global::GaldaLor.NaApi<global::GaldaLor.Filer.Cluster.Ems.EmsRoutingAddDestinationResult>
     {
         /// <summary>
@@ -14,8 +15,8 @@ namespace GaldaLor.Filer.Cluster.Ems
 
         private string MessageNameField;
 
-        [global::System.Xml.Serialization.XmlArrayItemAttribute("ems-destination")]
-        [global::System.Xml.Serialization.XmlArrayAttribute("destinations")]
+        [System.Xml.Serialization.XmlArrayItemAttribute("ems-destination")]
+        [System.Xml.Serialization.XmlArrayAttribute("destinations")]
         public string[] Destinations
         {
             get
@@ -28,7 +29,7 @@ namespace GaldaLor.Filer.Cluster.Ems
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("message-name")]
+        [System.Xml.Serialization.XmlElementAttribute("message-name")]
         public string MessageName
         {
             get
@@ -42,7 +43,7 @@ namespace GaldaLor.Filer.Cluster.Ems
         }
     }
     
-    [global::System.Xml.Serialization.XmlRootAttribute("results")]
+    [System.Xml.Serialization.XmlRootAttribute("results")]
     public partial class EmsRoutingAddDestinationResult : global::GaldaLor.ApiResult
     {
     }

@@ -4,6 +4,7 @@ using System.Xml.Serialization;
 using GaldaLor;
 
 namespace GaldaLor.Filer.Cluster.Ems {
+    using System = global::System;
     /// <summary>
     /// Describes an EMS message to destination(s) mapping entry.
     /// </summary>
@@ -68,7 +69,7 @@ namespace GaldaLor.Filer.Cluster.Ems {
         /// </para>
         /// </summary>
         [XmlElement("frequency-threshold")]
-        public global::System.Nullable<long> FrequencyThreshold
+        public System.Nullable<long> FrequencyThreshold
         {
             get { return FrequencyThresholdField; }
             set
@@ -110,7 +111,7 @@ namespace GaldaLor.Filer.Cluster.Ems {
         /// </para>
         /// </summary>
         [XmlElement("snmp-support")]
-        public global::System.Nullable<bool> SnmpSupport
+        public System.Nullable<bool> SnmpSupport
         {
             get { return SnmpSupportField; }
             set
@@ -126,7 +127,7 @@ namespace GaldaLor.Filer.Cluster.Ems {
         /// </para>
         /// </summary>
         [XmlElement("time-threshold")]
-        public global::System.Nullable<long> TimeThreshold
+        public System.Nullable<long> TimeThreshold
         {
             get { return TimeThresholdField; }
             set
@@ -158,7 +159,7 @@ namespace GaldaLor.Filer.Cluster.Ems {
         /// </para>
         /// </summary>
         [XmlElement("hide-parameters")]
-        public global::System.Nullable<bool> HideParameters
+        public System.Nullable<bool> HideParameters
         {
             // Once set, even to null, HideParametersSpecified stays raised; nothing in this class
             // lowers it.

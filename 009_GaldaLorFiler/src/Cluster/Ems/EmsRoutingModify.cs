@@ -1,11 +1,12 @@
 namespace GaldaLor.Filer.Cluster.Ems {
+    using System = global::System;
     using global::System.Xml.Serialization;
     
     
     /// <summary>
     /// This API modifies existing destinations for a message name
     /// </summary>
-    [global::System.Xml.Serialization.XmlRootAttribute("ems-routing-modify")]
+    [System.Xml.Serialization.XmlRootAttribute("ems-routing-modify")]
     public partial class EmsRoutingModify : GaldaLor.NaApi<EmsRoutingModifyResult> {
         private string[] DestinationsField;
         private global::System.Nullable<long> FrequencyThresholdField;
@@ -47,8 +48,8 @@ namespace GaldaLor.Filer.Cluster.Ems {
         /// Only one of the parameters (destinationType and destinationFilter or port-list) can be used.
         /// A combination of port-list and destiantionType/destinationFilter is not possible.
         /// </summary>
-        [global::System.Xml.Serialization.XmlArrayAttribute("destinations")]
-        [global::System.Xml.Serialization.XmlArrayItemAttribute("ems-destination")]
+        [System.Xml.Serialization.XmlArrayAttribute("destinations")]
+        [System.Xml.Serialization.XmlArrayItemAttribute("ems-destination")]
         public string[] Destinations {
             // Each string is one ems-destination. A null array omits the destinations element, and
             // an empty array sends the element with no items. Per the note above, port-list and
@@ -66,8 +67,8 @@ namespace GaldaLor.Filer.Cluster.Ems {
         /// the previous value will be retained.  It is possible
         /// to retain the frequency-threshold while changing the time-threshold, and vice versa.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("frequency-threshold")]
-        public global::System.Nullable<long> FrequencyThreshold {
+        [System.Xml.Serialization.XmlElementAttribute("frequency-threshold")]
+        public System.Nullable<long> FrequencyThreshold {
             get {
                 return this.FrequencyThresholdField;
             }
@@ -83,7 +84,7 @@ namespace GaldaLor.Filer.Cluster.Ems {
         /// <summary>
         /// Name of the message.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("message-name")]
+        [System.Xml.Serialization.XmlElementAttribute("message-name")]
         public string MessageName {
             get {
                 return this.MessageNameField;
@@ -99,8 +100,8 @@ namespace GaldaLor.Filer.Cluster.Ems {
         /// the message.
         /// If not specified, the currently-defined value will be kept
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("time-threshold")]
-        public global::System.Nullable<long> TimeThreshold {
+        [System.Xml.Serialization.XmlElementAttribute("time-threshold")]
+        public System.Nullable<long> TimeThreshold {
             get {
                 return this.TimeThresholdField;
             }
@@ -114,7 +115,7 @@ namespace GaldaLor.Filer.Cluster.Ems {
         }
     }
     
-    [global::System.Xml.Serialization.XmlRootAttribute(ElementName="results")]
+    [System.Xml.Serialization.XmlRootAttribute(ElementName="results")]
     public partial class EmsRoutingModifyResult : ApiResult {
     }
 }

@@ -1,11 +1,12 @@
 namespace GaldaLor.Filer.Cluster.Ems {
+    using System = global::System;
     using global::System.Xml.Serialization;
     
     
     /// <summary>
     /// This API removes a destination for a specific filter. The destination must exist before removing it
     /// </summary>
-    [global::System.Xml.Serialization.XmlRootAttribute("ems-routing-remove-destination")]
+    [System.Xml.Serialization.XmlRootAttribute("ems-routing-remove-destination")]
     public partial class EmsRoutingRemoveDestination : GaldaLor.NaApi<EmsRoutingRemoveDestinationResult> {
         private string[] DestinationsField;
         private string MessageNameField;
@@ -36,8 +37,8 @@ namespace GaldaLor.Filer.Cluster.Ems {
         /// Per-destination EMS filtering is on longer supported.  All existing
         /// destination-filters will be deleted during the upgrade.
         /// </summary>
-        [global::System.Xml.Serialization.XmlArrayAttribute("destinations")]
-        [global::System.Xml.Serialization.XmlArrayItemAttribute("ems-destination")]
+        [System.Xml.Serialization.XmlArrayAttribute("destinations")]
+        [System.Xml.Serialization.XmlArrayItemAttribute("ems-destination")]
         public string[] Destinations {
             // XmlSerializer writes no destinations element when this is null, and an empty
             // destinations element for a zero-length array. Each string becomes one
@@ -57,7 +58,7 @@ namespace GaldaLor.Filer.Cluster.Ems {
         /// the access to the message.
         /// Wild cards (*) are not allowed
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("message-name")]
+        [System.Xml.Serialization.XmlElementAttribute("message-name")]
         public string MessageName {
             // The removal applies to every destination filter that covers this message, so one
             // call can affect several filters at once.
@@ -70,7 +71,7 @@ namespace GaldaLor.Filer.Cluster.Ems {
         }
     }
     
-    [global::System.Xml.Serialization.XmlRootAttribute(ElementName="results")]
+    [System.Xml.Serialization.XmlRootAttribute(ElementName="results")]
     public partial class EmsRoutingRemoveDestinationResult : ApiResult {
     }
 }

@@ -1,9 +1,10 @@
 namespace GaldaLor.Filer.Cluster.Environment
 {
+    using System = global::System;
     using global::System.Xml.Serialization;
     
     
-    [global::System.Xml.Serialization.XmlRootAttribute("environment-sensors-info")]
+    [System.Xml.Serialization.XmlRootAttribute("environment-sensors-info")]
     public partial class EnvironmentSensorsInfo : global::GaldaLor.NaSerializable
     {
         /// <summary>
@@ -56,7 +57,7 @@ namespace GaldaLor.Filer.Cluster.Environment
 
         private bool WarningLowThresholdFieldField;
 
-        [global::System.Xml.Serialization.XmlElementAttribute("critical-high-threshold")]
+        [System.Xml.Serialization.XmlElementAttribute("critical-high-threshold")]
         public global::System.Nullable<int> CriticalHighThreshold
         {
             get
@@ -77,7 +78,7 @@ namespace GaldaLor.Filer.Cluster.Environment
         /// XmlIgnore keeps this flag out of the XML. The serializer consults it when deciding
         /// whether critical-high-threshold is written.
         /// </summary>
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()]
+        [System.Xml.Serialization.XmlIgnoreAttribute()]
         public bool CriticalHighThresholdSpecified
         {
             get
@@ -90,7 +91,7 @@ namespace GaldaLor.Filer.Cluster.Environment
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("critical-low-threshold")]
+        [System.Xml.Serialization.XmlElementAttribute("critical-low-threshold")]
         public global::System.Nullable<int> CriticalLowThreshold
         {
             get
@@ -104,7 +105,7 @@ namespace GaldaLor.Filer.Cluster.Environment
             }
         }
         
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()]
+        [System.Xml.Serialization.XmlIgnoreAttribute()]
         public bool CriticalLowThresholdSpecified
         {
             get
@@ -117,7 +118,7 @@ namespace GaldaLor.Filer.Cluster.Environment
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("discrete-sensor-state")]
+        [System.Xml.Serialization.XmlElementAttribute("discrete-sensor-state")]
         public string DiscreteSensorState
         {
             get
@@ -130,7 +131,7 @@ namespace GaldaLor.Filer.Cluster.Environment
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("discrete-sensor-value")]
+        [System.Xml.Serialization.XmlElementAttribute("discrete-sensor-value")]
         public string DiscreteSensorValue
         {
             get
@@ -143,7 +144,7 @@ namespace GaldaLor.Filer.Cluster.Environment
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("node-name")]
+        [System.Xml.Serialization.XmlElementAttribute("node-name")]
         public string NodeName
         {
             get
@@ -156,7 +157,7 @@ namespace GaldaLor.Filer.Cluster.Environment
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("sensor-name")]
+        [System.Xml.Serialization.XmlElementAttribute("sensor-name")]
         public string SensorName
         {
             get
@@ -169,7 +170,7 @@ namespace GaldaLor.Filer.Cluster.Environment
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("sensor-type")]
+        [System.Xml.Serialization.XmlElementAttribute("sensor-type")]
         public string SensorType
         {
             get
@@ -182,7 +183,7 @@ namespace GaldaLor.Filer.Cluster.Environment
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("threshold-sensor-state")]
+        [System.Xml.Serialization.XmlElementAttribute("threshold-sensor-state")]
         public string ThresholdSensorState
         {
             get
@@ -195,7 +196,7 @@ namespace GaldaLor.Filer.Cluster.Environment
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("threshold-sensor-value")]
+        [System.Xml.Serialization.XmlElementAttribute("threshold-sensor-value")]
         public global::System.Nullable<int> ThresholdSensorValue
         {
             get
@@ -211,7 +212,7 @@ namespace GaldaLor.Filer.Cluster.Environment
             }
         }
         
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()]
+        [System.Xml.Serialization.XmlIgnoreAttribute()]
         public bool ThresholdSensorValueSpecified
         {
             get
@@ -224,7 +225,7 @@ namespace GaldaLor.Filer.Cluster.Environment
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("value-units")]
+        [System.Xml.Serialization.XmlElementAttribute("value-units")]
         public string ValueUnits
         {
             get
@@ -237,7 +238,7 @@ namespace GaldaLor.Filer.Cluster.Environment
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("warning-high-threshold")]
+        [System.Xml.Serialization.XmlElementAttribute("warning-high-threshold")]
         public global::System.Nullable<int> WarningHighThreshold
         {
             get
@@ -251,7 +252,7 @@ namespace GaldaLor.Filer.Cluster.Environment
             }
         }
         
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()]
+        [System.Xml.Serialization.XmlIgnoreAttribute()]
         public bool WarningHighThresholdSpecified
         {
             get
@@ -264,7 +265,7 @@ namespace GaldaLor.Filer.Cluster.Environment
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("warning-low-threshold")]
+        [System.Xml.Serialization.XmlElementAttribute("warning-low-threshold")]
         public global::System.Nullable<int> WarningLowThreshold
         {
             get
@@ -278,7 +279,7 @@ namespace GaldaLor.Filer.Cluster.Environment
             }
         }
         
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()]
+        [System.Xml.Serialization.XmlIgnoreAttribute()]
         public bool WarningLowThresholdSpecified
         {
             get

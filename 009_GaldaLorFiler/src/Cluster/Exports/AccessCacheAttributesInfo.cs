@@ -1,9 +1,10 @@
 namespace GaldaLor.Filer.Cluster.Exports
 {
+    using System = global::System;
     using global::System.Xml.Serialization;
     
     
-    [global::System.Xml.Serialization.XmlRootAttribute("access-cache-attributes-info")]
+    [System.Xml.Serialization.XmlRootAttribute("access-cache-attributes-info")]
     public partial class AccessCacheAttributesInfo : global::GaldaLor.NaSerializable
     {
         /// <summary>
@@ -27,7 +28,7 @@ namespace GaldaLor.Filer.Cluster.Exports
 
         private bool RefreshPeriodPositiveFieldField;
 
-        [global::System.Xml.Serialization.XmlElementAttribute("harvest-timeout")]
+        [System.Xml.Serialization.XmlElementAttribute("harvest-timeout")]
         public global::System.Nullable<int> HarvestTimeout
         {
             get
@@ -43,7 +44,7 @@ namespace GaldaLor.Filer.Cluster.Exports
             }
         }
         
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()]
+        [System.Xml.Serialization.XmlIgnoreAttribute()]
         public bool HarvestTimeoutSpecified
         {
             get
@@ -56,7 +57,7 @@ namespace GaldaLor.Filer.Cluster.Exports
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("refresh-period-negative")]
+        [System.Xml.Serialization.XmlElementAttribute("refresh-period-negative")]
         public global::System.Nullable<int> RefreshPeriodNegative
         {
             get
@@ -70,7 +71,7 @@ namespace GaldaLor.Filer.Cluster.Exports
             }
         }
         
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()]
+        [System.Xml.Serialization.XmlIgnoreAttribute()]
         public bool RefreshPeriodNegativeSpecified
         {
             get
@@ -83,7 +84,7 @@ namespace GaldaLor.Filer.Cluster.Exports
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("refresh-period-positive")]
+        [System.Xml.Serialization.XmlElementAttribute("refresh-period-positive")]
         public global::System.Nullable<int> RefreshPeriodPositive
         {
             get
@@ -97,7 +98,7 @@ namespace GaldaLor.Filer.Cluster.Exports
             }
         }
         
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()]
+        [System.Xml.Serialization.XmlIgnoreAttribute()]
         public bool RefreshPeriodPositiveSpecified
         {
             get

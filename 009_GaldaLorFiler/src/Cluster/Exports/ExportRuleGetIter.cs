@@ -1,11 +1,12 @@
 namespace GaldaLor.Filer.Cluster.Exports {
+    using System = global::System;
     using global::System.Xml.Serialization;
     
     
     /// <summary>
     /// Returns export rule information
     /// </summary>
-    [global::System.Xml.Serialization.XmlRootAttribute("export-rule-get-iter")]
+    [System.Xml.Serialization.XmlRootAttribute("export-rule-get-iter")]
     public partial class ExportRuleGetIter : GaldaLor.NaApi<ExportRuleGetIterResult> {
         private ExportRuleInfo DesiredAttributesField;
         private global::System.Nullable<long> MaxRecordsField;
@@ -16,7 +17,7 @@ namespace GaldaLor.Filer.Cluster.Exports {
         /// The DesiredAttributes element is optional. If provided,
         /// ONTAPI limits its response to the information represented by the attributes provided.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("desired-attributes")]
+        [System.Xml.Serialization.XmlElementAttribute("desired-attributes")]
         public ExportRuleInfo DesiredAttributes {
             // Limits which ExportRuleInfo fields come back. It does not filter rules; that is
             // Query's job.
@@ -31,8 +32,8 @@ namespace GaldaLor.Filer.Cluster.Exports {
         /// <summary>
         /// Maximum number of export rule records to return in this call. Default: 20
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("max-records")]
-        public global::System.Nullable<long> MaxRecords {
+        [System.Xml.Serialization.XmlElementAttribute("max-records")]
+        public System.Nullable<long> MaxRecords {
             get {
                 return this.MaxRecordsField;
             }
@@ -48,7 +49,7 @@ namespace GaldaLor.Filer.Cluster.Exports {
         /// The Query element is optional. If provided, it must
         /// contain the values used to filter export rule records.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("query")]
+        [System.Xml.Serialization.XmlElementAttribute("query")]
         public ExportRuleInfo Query {
             // Values set here filter the export rules returned. Leave it null to page through all
             // rules.
@@ -69,7 +70,7 @@ namespace GaldaLor.Filer.Cluster.Exports {
         /// record set. Users should call @next-tag to close the iterator as soon
         /// as possible.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("tag")]
+        [System.Xml.Serialization.XmlElementAttribute("tag")]
         public string Tag {
             // Begin with an empty string, then pass each reply's NextTag back unchanged until it
             // is null. Example: 50 rules at the default of 20 need three calls, returning 20, 20
@@ -83,7 +84,7 @@ namespace GaldaLor.Filer.Cluster.Exports {
         }
     }
     
-    [global::System.Xml.Serialization.XmlRootAttribute(ElementName="results")]
+    [System.Xml.Serialization.XmlRootAttribute(ElementName="results")]
     public partial class ExportRuleGetIterResult : ApiResult {
         private ExportRuleInfo[] AttributesListField;
         private string NextTagField;
@@ -91,8 +92,8 @@ namespace GaldaLor.Filer.Cluster.Exports {
         /// <summary>
         /// A list of export rule info objects
         /// </summary>
-        [global::System.Xml.Serialization.XmlArrayAttribute("attributes-list")]
-        [global::System.Xml.Serialization.XmlArrayItemAttribute("export-rule-info")]
+        [System.Xml.Serialization.XmlArrayAttribute("attributes-list")]
+        [System.Xml.Serialization.XmlArrayItemAttribute("export-rule-info")]
         public ExportRuleInfo[] AttributesList {
             // Null when the reply has no attributes-list element. Items map to export-rule-info.
             get {
@@ -108,7 +109,7 @@ namespace GaldaLor.Filer.Cluster.Exports {
         /// through records.  If not present, there are no more
         /// records.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("next-tag")]
+        [System.Xml.Serialization.XmlElementAttribute("next-tag")]
         public string NextTag {
             get {
                 return this.NextTagField;
@@ -121,8 +122,8 @@ namespace GaldaLor.Filer.Cluster.Exports {
         /// <summary>
         /// Number of records returned.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("num-records")]
-        public global::System.Nullable<long> NumRecords {
+        [System.Xml.Serialization.XmlElementAttribute("num-records")]
+        public System.Nullable<long> NumRecords {
             // Counts the rules in this reply only. Summing across calls gives the full count.
             get {
                 return this.NumRecordsField;

@@ -1,9 +1,10 @@
 namespace GaldaLor.Filer.Cluster.Fcp
 {
+    using System = global::System;
     using global::System.Xml.Serialization;
     
     
-    [global::System.Xml.Serialization.XmlRootAttribute("fcp-adapter-stats-get-iter")]
+    [System.Xml.Serialization.XmlRootAttribute("fcp-adapter-stats-get-iter")]
     public partial class FcpAdapterStatsGetIter : global::GaldaLor.NaApi<global::GaldaLor.Filer.Cluster.Fcp.FcpAdapterStatsGetIterResult>
     {
         /// <summary>
@@ -24,7 +25,7 @@ namespace GaldaLor.Filer.Cluster.Fcp
 
         private string TagField;
 
-        [global::System.Xml.Serialization.XmlElementAttribute("desired-attributes")]
+        [System.Xml.Serialization.XmlElementAttribute("desired-attributes")]
         public global::GaldaLor.Filer.Cluster.Fcp.FcpAdapterStatsInfo DesiredAttributes
         {
             get
@@ -37,7 +38,7 @@ namespace GaldaLor.Filer.Cluster.Fcp
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("max-records")]
+        [System.Xml.Serialization.XmlElementAttribute("max-records")]
         public global::System.Nullable<long> MaxRecords
         {
             get
@@ -51,7 +52,7 @@ namespace GaldaLor.Filer.Cluster.Fcp
             }
         }
         
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()]
+        [System.Xml.Serialization.XmlIgnoreAttribute()]
         public bool MaxRecordsSpecified
         {
             get
@@ -64,7 +65,7 @@ namespace GaldaLor.Filer.Cluster.Fcp
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("query")]
+        [System.Xml.Serialization.XmlElementAttribute("query")]
         public global::GaldaLor.Filer.Cluster.Fcp.FcpAdapterStatsInfo Query
         {
             get
@@ -80,7 +81,7 @@ namespace GaldaLor.Filer.Cluster.Fcp
         /// <summary>
         /// A plain string with no Specified flag. When null, the tag element is left out.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("tag")]
+        [System.Xml.Serialization.XmlElementAttribute("tag")]
         public string Tag
         {
             get
@@ -94,7 +95,7 @@ namespace GaldaLor.Filer.Cluster.Fcp
         }
     }
     
-    [global::System.Xml.Serialization.XmlRootAttribute("results")]
+    [System.Xml.Serialization.XmlRootAttribute("results")]
     public partial class FcpAdapterStatsGetIterResult : global::GaldaLor.ApiResult
     {
         /// <summary>
@@ -111,8 +112,8 @@ namespace GaldaLor.Filer.Cluster.Fcp
         /// </summary>
         private global::System.Nullable<long> NumRecordsField;
 
-        [global::System.Xml.Serialization.XmlArrayItemAttribute("fcp-adapter-stats-info")]
-        [global::System.Xml.Serialization.XmlArrayAttribute("attributes-list")]
+        [System.Xml.Serialization.XmlArrayItemAttribute("fcp-adapter-stats-info")]
+        [System.Xml.Serialization.XmlArrayAttribute("attributes-list")]
         public global::GaldaLor.Filer.Cluster.Fcp.FcpAdapterStatsInfo[] AttributesList
         {
             get
@@ -129,7 +130,7 @@ namespace GaldaLor.Filer.Cluster.Fcp
         /// Kept exactly as received; this class does not interpret it. It is null when the reply
         /// lacks next-tag.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("next-tag")]
+        [System.Xml.Serialization.XmlElementAttribute("next-tag")]
         public string NextTag
         {
             get
@@ -142,7 +143,7 @@ namespace GaldaLor.Filer.Cluster.Fcp
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("num-records")]
+        [System.Xml.Serialization.XmlElementAttribute("num-records")]
         public global::System.Nullable<long> NumRecords
         {
             get

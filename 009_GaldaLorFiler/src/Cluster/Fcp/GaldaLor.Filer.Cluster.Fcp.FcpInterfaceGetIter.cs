@@ -1,7 +1,8 @@
 namespace GaldaLor.Filer.Cluster.Fcp {
+    using System = global::System;
     using global::System.Xml.Serialization;
 
-    [global::System.Xml.Serialization.XmlRootAttribute("fcp-interface-get-iter")]
+    [System.Xml.Serialization.XmlRootAttribute("fcp-interface-get-iter")]
     public partial class FcpInterfaceGetIter : GaldaLor.NaApi<GaldaLor.Filer.Cluster.Fcp.FcpInterfaceGetIterResult> {
         private GaldaLor.Filer.Cluster.Fcp.FcpInterfaceInfo DesiredAttributesField;
         private global::System.Nullable<long> MaxRecordsField;
@@ -12,7 +13,7 @@ namespace GaldaLor.Filer.Cluster.Fcp {
         /// DesiredAttributes and Query both take FcpInterfaceInfo, which matches the result's item
         /// type. Only MaxRecords raises a Specified flag; null objects and strings are omitted.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("desired-attributes")]
+        [System.Xml.Serialization.XmlElementAttribute("desired-attributes")]
         public GaldaLor.Filer.Cluster.Fcp.FcpInterfaceInfo DesiredAttributes {
             get {
                 return this.DesiredAttributesField;
@@ -22,8 +23,8 @@ namespace GaldaLor.Filer.Cluster.Fcp {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("max-records")]
-        public global::System.Nullable<long> MaxRecords {
+        [System.Xml.Serialization.XmlElementAttribute("max-records")]
+        public System.Nullable<long> MaxRecords {
             get {
                 return this.MaxRecordsField;
             }
@@ -33,7 +34,7 @@ namespace GaldaLor.Filer.Cluster.Fcp {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("query")]
+        [System.Xml.Serialization.XmlElementAttribute("query")]
         public GaldaLor.Filer.Cluster.Fcp.FcpInterfaceInfo Query {
             get {
                 return this.QueryField;
@@ -43,7 +44,7 @@ namespace GaldaLor.Filer.Cluster.Fcp {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("tag")]
+        [System.Xml.Serialization.XmlElementAttribute("tag")]
         public string Tag {
             get {
                 return this.TagField;

@@ -1,7 +1,8 @@
 namespace GaldaLor.Filer.Cluster.Fcp {
+    using System = global::System;
     using global::System.Xml.Serialization;
 
-    [global::System.Xml.Serialization.XmlRootAttribute("results")]
+    [System.Xml.Serialization.XmlRootAttribute("results")]
     public partial class FcpInterfaceGetIterResult : GaldaLor.ApiResult {
         private GaldaLor.Filer.Cluster.Fcp.FcpInterfaceInfo[] AttributesListField;
         private string NextTagField;
@@ -11,8 +12,8 @@ namespace GaldaLor.Filer.Cluster.Fcp {
         /// leaves the array null, not empty, and NumRecords has no Specified flag and stays null
         /// when absent.
         /// </summary>
-        [global::System.Xml.Serialization.XmlArrayItemAttribute("fcp-interface-info")]
-        [global::System.Xml.Serialization.XmlArrayAttribute("attributes-list")]
+        [System.Xml.Serialization.XmlArrayItemAttribute("fcp-interface-info")]
+        [System.Xml.Serialization.XmlArrayAttribute("attributes-list")]
         public GaldaLor.Filer.Cluster.Fcp.FcpInterfaceInfo[] AttributesList {
             get {
                 return this.AttributesListField;
@@ -22,7 +23,7 @@ namespace GaldaLor.Filer.Cluster.Fcp {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("next-tag")]
+        [System.Xml.Serialization.XmlElementAttribute("next-tag")]
         public string NextTag {
             get {
                 return this.NextTagField;
@@ -32,8 +33,8 @@ namespace GaldaLor.Filer.Cluster.Fcp {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("num-records")]
-        public global::System.Nullable<long> NumRecords {
+        [System.Xml.Serialization.XmlElementAttribute("num-records")]
+        public System.Nullable<long> NumRecords {
             get {
                 return this.NumRecordsField;
             }

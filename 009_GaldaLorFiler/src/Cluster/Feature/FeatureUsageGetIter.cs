@@ -1,11 +1,12 @@
 namespace GaldaLor.Filer.Cluster.Feature {
+    using System = global::System;
     using global::System.Xml.Serialization;
     
     
     /// <summary>
     /// Gets information regarding feature usage information across the cluster for each feature that has ever been used
     /// </summary>
-    [global::System.Xml.Serialization.XmlRootAttribute("feature-usage-get-iter")]
+    [System.Xml.Serialization.XmlRootAttribute("feature-usage-get-iter")]
     public partial class FeatureUsageGetIter : GaldaLor.NaApi<FeatureUsageGetIterResult> {
         private UsageStateInfo DesiredAttributesField;
         private global::System.Nullable<long> MaxRecordsField;
@@ -16,7 +17,7 @@ namespace GaldaLor.Filer.Cluster.Feature {
         /// The DesiredAttributes element is optional. If provided,
         /// ONTAPI limits its response to the information represented by the attributes provided.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("desired-attributes")]
+        [System.Xml.Serialization.XmlElementAttribute("desired-attributes")]
         public UsageStateInfo DesiredAttributes {
             // Per the summary, only features that have ever been used appear. A non-null
             // UsageStateInfo here narrows each record to the fields set on it.
@@ -31,8 +32,8 @@ namespace GaldaLor.Filer.Cluster.Feature {
         /// <summary>
         /// Maximum number of records to retrieve per call. Default: 20
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("max-records")]
-        public global::System.Nullable<long> MaxRecords {
+        [System.Xml.Serialization.XmlElementAttribute("max-records")]
+        public System.Nullable<long> MaxRecords {
             get {
                 return this.MaxRecordsField;
             }
@@ -47,7 +48,7 @@ namespace GaldaLor.Filer.Cluster.Feature {
         /// <summary>
         /// QueryElement is used to query the UsageStateInfo object.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("query")]
+        [System.Xml.Serialization.XmlElementAttribute("query")]
         public UsageStateInfo Query {
             // Fields set on this UsageStateInfo are the filter values.
             get {
@@ -64,7 +65,7 @@ namespace GaldaLor.Filer.Cluster.Feature {
         /// only intended for use by sending it back to the server using
         /// feature-usage-get-iter. Pass an empty string to start retrieving the first records.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("tag")]
+        [System.Xml.Serialization.XmlElementAttribute("tag")]
         public string Tag {
             // An empty string starts from the first record. Later calls take the previous reply's
             // NextTag verbatim, never an edited or rebuilt value.
@@ -77,7 +78,7 @@ namespace GaldaLor.Filer.Cluster.Feature {
         }
     }
     
-    [global::System.Xml.Serialization.XmlRootAttribute(ElementName="results")]
+    [System.Xml.Serialization.XmlRootAttribute(ElementName="results")]
     public partial class FeatureUsageGetIterResult : ApiResult {
         private UsageStateInfo[] AttributesListField;
         private string NextTagField;
@@ -85,8 +86,8 @@ namespace GaldaLor.Filer.Cluster.Feature {
         /// <summary>
         /// A list of UsageStateInfo objects
         /// </summary>
-        [global::System.Xml.Serialization.XmlArrayAttribute("attributes-list")]
-        [global::System.Xml.Serialization.XmlArrayItemAttribute("usage-state-info")]
+        [System.Xml.Serialization.XmlArrayAttribute("attributes-list")]
+        [System.Xml.Serialization.XmlArrayItemAttribute("usage-state-info")]
         public UsageStateInfo[] AttributesList {
             // Null when the reply carries no attributes-list element. Each item maps to a
             // usage-state-info element.
@@ -102,7 +103,7 @@ namespace GaldaLor.Filer.Cluster.Feature {
         /// Next tag to pass in to iter-begin to continue iterating through records.
         /// If not present, there are no more records.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("next-tag")]
+        [System.Xml.Serialization.XmlElementAttribute("next-tag")]
         public string NextTag {
             // Feed this into Tag of the next FeatureUsageGetIter. Null means the last page has
             // been read.
@@ -117,8 +118,8 @@ namespace GaldaLor.Filer.Cluster.Feature {
         /// <summary>
         /// Number of records returned.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("num-records")]
-        public global::System.Nullable<long> NumRecords {
+        [System.Xml.Serialization.XmlElementAttribute("num-records")]
+        public System.Nullable<long> NumRecords {
             // This is a per-call count. Summing it across calls gives the total number of features
             // returned.
             get {

@@ -1,9 +1,10 @@
 namespace GaldaLor.Filer.Cluster.Feature
 {
+    using System = global::System;
     using global::System.Xml.Serialization;
     
     
-    [global::System.Xml.Serialization.XmlRootAttribute("managed-feature-status-info")]
+    [System.Xml.Serialization.XmlRootAttribute("managed-feature-status-info")]
     public partial class ManagedFeatureStatusInfo : global::GaldaLor.NaSerializable
     {
         /// <summary>
@@ -17,7 +18,7 @@ namespace GaldaLor.Filer.Cluster.Feature
 
         private string StatusField;
 
-        [global::System.Xml.Serialization.XmlElementAttribute("feature-name")]
+        [System.Xml.Serialization.XmlElementAttribute("feature-name")]
         public string FeatureName
         {
             get
@@ -30,7 +31,7 @@ namespace GaldaLor.Filer.Cluster.Feature
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("notes")]
+        [System.Xml.Serialization.XmlElementAttribute("notes")]
         public string Notes
         {
             get
@@ -43,7 +44,7 @@ namespace GaldaLor.Filer.Cluster.Feature
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("status")]
+        [System.Xml.Serialization.XmlElementAttribute("status")]
         public string Status
         {
             get

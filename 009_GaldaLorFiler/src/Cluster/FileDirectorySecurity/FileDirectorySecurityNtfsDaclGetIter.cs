@@ -1,11 +1,12 @@
 namespace GaldaLor.Filer.Cluster.FileDirectorySecurity {
+    using System = global::System;
     using global::System.Xml.Serialization;
     
     
     /// <summary>
     /// Manages the retrieval of security descriptor DACL information for NTFS objects
     /// </summary>
-    [global::System.Xml.Serialization.XmlRootAttribute("file-directory-security-ntfs-dacl-get-iter")]
+    [System.Xml.Serialization.XmlRootAttribute("file-directory-security-ntfs-dacl-get-iter")]
     public partial class FileDirectorySecurityNtfsDaclGetIter : GaldaLor.NaApi<FileDirectorySecurityNtfsDaclGetIterResult> {
         private FileDirectorySecurityNtfsDacl DesiredAttributesField;
         private global::System.Nullable<long> MaxRecordsField;
@@ -16,7 +17,7 @@ namespace GaldaLor.Filer.Cluster.FileDirectorySecurity {
         /// The NTFS Security Descriptor DACL attributes that the caller wants to have set for every record
         /// that the query matches. The caller must have read access to the object being operated on.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("desired-attributes")]
+        [System.Xml.Serialization.XmlElementAttribute("desired-attributes")]
         public FileDirectorySecurityNtfsDacl DesiredAttributes {
             // Per the summary, the caller needs read access to each object. The same DACL type
             // serves both as the filter (Query) and as the field selector here.
@@ -31,8 +32,8 @@ namespace GaldaLor.Filer.Cluster.FileDirectorySecurity {
         /// <summary>
         /// The maximum number of records to return in this call. Default: 20
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("max-records")]
-        public global::System.Nullable<long> MaxRecords {
+        [System.Xml.Serialization.XmlElementAttribute("max-records")]
+        public System.Nullable<long> MaxRecords {
             get {
                 return this.MaxRecordsField;
             }
@@ -49,7 +50,7 @@ namespace GaldaLor.Filer.Cluster.FileDirectorySecurity {
         /// for which we want to show DACL informations.  The caller must have read access on
         /// the object being operated on.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("query")]
+        [System.Xml.Serialization.XmlElementAttribute("query")]
         public FileDirectorySecurityNtfsDacl Query {
             // Query picks which NTFS objects are reported, while DesiredAttributes picks which
             // DACL fields each record carries.
@@ -66,7 +67,7 @@ namespace GaldaLor.Filer.Cluster.FileDirectorySecurity {
         /// records. Once finished, users should call @next-tag to close the iterator as soon as possible. If the list of
         /// requested objects is large, users should split or limit the iteration using an additional query field (filter).
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("tag")]
+        [System.Xml.Serialization.XmlElementAttribute("tag")]
         public string Tag {
             // Send the NextTag from the previous reply unchanged. The tag is opaque and is meant
             // only to be handed back to the server.
@@ -79,7 +80,7 @@ namespace GaldaLor.Filer.Cluster.FileDirectorySecurity {
         }
     }
     
-    [global::System.Xml.Serialization.XmlRootAttribute(ElementName="results")]
+    [System.Xml.Serialization.XmlRootAttribute(ElementName="results")]
     public partial class FileDirectorySecurityNtfsDaclGetIterResult : ApiResult {
         private FileDirectorySecurityNtfsDacl[] AttributesListField;
         private string NextTagField;
@@ -87,8 +88,8 @@ namespace GaldaLor.Filer.Cluster.FileDirectorySecurity {
         /// <summary>
         /// Attributes for requested objects.
         /// </summary>
-        [global::System.Xml.Serialization.XmlArrayAttribute("attributes-list")]
-        [global::System.Xml.Serialization.XmlArrayItemAttribute("file-directory-security-ntfs-dacl")]
+        [System.Xml.Serialization.XmlArrayAttribute("attributes-list")]
+        [System.Xml.Serialization.XmlArrayItemAttribute("file-directory-security-ntfs-dacl")]
         public FileDirectorySecurityNtfsDacl[] AttributesList {
             // Null when the reply has no attributes-list element. Each item maps to a
             // file-directory-security-ntfs-dacl element.
@@ -104,7 +105,7 @@ namespace GaldaLor.Filer.Cluster.FileDirectorySecurity {
         /// Next tag to pass in to subsystem-get-iter to continue iterating through records.
         /// If not present, there are no more records.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("next-tag")]
+        [System.Xml.Serialization.XmlElementAttribute("next-tag")]
         public string NextTag {
             // A null value after deserialization signals the end of the records. A non-null value
             // goes into the next request's Tag.
@@ -119,8 +120,8 @@ namespace GaldaLor.Filer.Cluster.FileDirectorySecurity {
         /// <summary>
         /// Number of records returned.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("num-records")]
-        public global::System.Nullable<long> NumRecords {
+        [System.Xml.Serialization.XmlElementAttribute("num-records")]
+        public System.Nullable<long> NumRecords {
             // Example: with the default of 20 and 47 matching objects, successive replies report
             // 20, 20 and 7.
             get {

@@ -3,6 +3,7 @@ using System.Xml.Serialization;
 using GaldaLor;
 
 namespace GaldaLor.Filer.Cluster.FileDirectorySecurity {
+    using System = global::System;
     /// <summary>
     /// Use this API to obtain files or directories with configured NTFS
     /// security. In addition to the attributes specified in the query,
@@ -39,7 +40,7 @@ namespace GaldaLor.Filer.Cluster.FileDirectorySecurity {
         /// </para>
         /// </summary>
         [XmlElement("max-records")]
-        public global::System.Nullable<long> MaxRecords
+        public System.Nullable<long> MaxRecords
         {
             get { return MaxRecordsField; }
             set
@@ -119,7 +120,7 @@ namespace GaldaLor.Filer.Cluster.FileDirectorySecurity {
         /// </para>
         /// </summary>
         [XmlElement("num-records")]
-        public global::System.Nullable<long> NumRecords
+        public System.Nullable<long> NumRecords
         {
             // Counts the records in this response only, not the total across calls.
             get { return NumRecordsField; }

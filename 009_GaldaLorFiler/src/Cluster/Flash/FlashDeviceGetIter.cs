@@ -1,11 +1,12 @@
 namespace GaldaLor.Filer.Cluster.Flash {
+    using System = global::System;
     using global::System.Xml.Serialization;
     
     
     /// <summary>
     /// Iterates over the flash devices.
     /// </summary>
-    [global::System.Xml.Serialization.XmlRootAttribute("flash-device-get-iter")]
+    [System.Xml.Serialization.XmlRootAttribute("flash-device-get-iter")]
     public partial class FlashDeviceGetIter : GaldaLor.NaApi<FlashDeviceGetIterResult> {
         private FlashDeviceInfo DesiredAttributesField;
         private global::System.Nullable<long> MaxRecordsField;
@@ -16,7 +17,7 @@ namespace GaldaLor.Filer.Cluster.Flash {
         /// The DesiredAttributes element is optional. If provided,
         /// ONTAPI limits its response to the information represented by the attributes provided.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("desired-attributes")]
+        [System.Xml.Serialization.XmlElementAttribute("desired-attributes")]
         public FlashDeviceInfo DesiredAttributes {
             // Only the members filled in on this object shape the reply. Left null, the reply is
             // not limited this way.
@@ -31,8 +32,8 @@ namespace GaldaLor.Filer.Cluster.Flash {
         /// <summary>
         /// Maximum number of records to retrieve per call.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("max-records")]
-        public global::System.Nullable<long> MaxRecords {
+        [System.Xml.Serialization.XmlElementAttribute("max-records")]
+        public System.Nullable<long> MaxRecords {
             get {
                 return this.MaxRecordsField;
             }
@@ -47,7 +48,7 @@ namespace GaldaLor.Filer.Cluster.Flash {
         /// The QueryElement is optional. If provided, it must contain the
         /// values used to filter the records returned.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("query")]
+        [System.Xml.Serialization.XmlElementAttribute("query")]
         public FlashDeviceInfo Query {
             // Query and DesiredAttributes share the FlashDeviceInfo type but do different jobs.
             // Query filters which records come back, and DesiredAttributes trims the fields in
@@ -63,7 +64,7 @@ namespace GaldaLor.Filer.Cluster.Flash {
         /// <summary>
         /// The Tag element is used to indicate where to begin retrieving records.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("tag")]
+        [System.Xml.Serialization.XmlElementAttribute("tag")]
         public string Tag {
             // Start with no tag, then copy each reply's NextTag here, and stop when NextTag comes
             // back null. Example: 45 devices with MaxRecords 20 take three calls, returning 20, 20
@@ -77,7 +78,7 @@ namespace GaldaLor.Filer.Cluster.Flash {
         }
     }
     
-    [global::System.Xml.Serialization.XmlRootAttribute(ElementName="results")]
+    [System.Xml.Serialization.XmlRootAttribute(ElementName="results")]
     public partial class FlashDeviceGetIterResult : ApiResult {
         private FlashDeviceInfo[] AttributesListField;
         private string NextTagField;
@@ -85,8 +86,8 @@ namespace GaldaLor.Filer.Cluster.Flash {
         /// <summary>
         /// A list of flash device info objects
         /// </summary>
-        [global::System.Xml.Serialization.XmlArrayAttribute("attributes-list")]
-        [global::System.Xml.Serialization.XmlArrayItemAttribute("flash-device-info")]
+        [System.Xml.Serialization.XmlArrayAttribute("attributes-list")]
+        [System.Xml.Serialization.XmlArrayItemAttribute("flash-device-info")]
         public FlashDeviceInfo[] AttributesList {
             // Null when the reply carries no attributes-list element, so check it before
             // iterating.
@@ -102,7 +103,7 @@ namespace GaldaLor.Filer.Cluster.Flash {
         /// Next tag to pass in to continue iterating through records.
         /// If not present, there are no more records.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("next-tag")]
+        [System.Xml.Serialization.XmlElementAttribute("next-tag")]
         public string NextTag {
             get {
                 return this.NextTagField;
@@ -115,8 +116,8 @@ namespace GaldaLor.Filer.Cluster.Flash {
         /// <summary>
         /// Number of records returned.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("num-records")]
-        public global::System.Nullable<long> NumRecords {
+        [System.Xml.Serialization.XmlElementAttribute("num-records")]
+        public System.Nullable<long> NumRecords {
             // Counts the records in this reply, not the total across all pages.
             get {
                 return this.NumRecordsField;

@@ -1,4 +1,5 @@
 namespace GaldaLor.Filer.Cluster.Flash {
+    using System = global::System;
     using global::System.Xml.Serialization;
     
     
@@ -7,7 +8,7 @@ namespace GaldaLor.Filer.Cluster.Flash {
     ///
     /// Not supported on Data ONTAP 7-mode
     /// </summary>
-    [global::System.Xml.Serialization.XmlRootAttribute("flash-device-list-info")]
+    [System.Xml.Serialization.XmlRootAttribute("flash-device-list-info")]
     public partial class FlashDeviceListInfo : GaldaLor.NaApi<FlashDeviceListInfoResult> {
         private string NodeField;
         private global::System.Nullable<int> SlotNumberField;
@@ -15,7 +16,7 @@ namespace GaldaLor.Filer.Cluster.Flash {
         /// <summary>
         /// Optional parameter, used to specify the node
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("node")]
+        [System.Xml.Serialization.XmlElementAttribute("node")]
         public string Node {
             // Null leaves the node element out of the request, which the summary allows because
             // this parameter is optional.
@@ -31,8 +32,8 @@ namespace GaldaLor.Filer.Cluster.Flash {
         /// Optional, if present displays information for flash devices for specified slot, else
         /// displays for all
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("slot-number")]
-        public global::System.Nullable<int> SlotNumber {
+        [System.Xml.Serialization.XmlElementAttribute("slot-number")]
+        public System.Nullable<int> SlotNumber {
             get {
                 return this.SlotNumberField;
             }
@@ -45,7 +46,7 @@ namespace GaldaLor.Filer.Cluster.Flash {
         }
     }
     
-    [global::System.Xml.Serialization.XmlRootAttribute(ElementName="results")]
+    [System.Xml.Serialization.XmlRootAttribute(ElementName="results")]
     public partial class FlashDeviceListInfoResult : ApiResult {
         private FlashDeviceInfo[] FlashDeviceInfoField;
         /// <summary>
@@ -54,8 +55,8 @@ namespace GaldaLor.Filer.Cluster.Flash {
         /// &lt;p&gt;
         /// Attributes: non-creatable, non-modifiable
         /// </summary>
-        [global::System.Xml.Serialization.XmlArrayAttribute("flash-device-info")]
-        [global::System.Xml.Serialization.XmlArrayItemAttribute("flash-device-info")]
+        [System.Xml.Serialization.XmlArrayAttribute("flash-device-info")]
+        [System.Xml.Serialization.XmlArrayItemAttribute("flash-device-info")]
         public FlashDeviceInfo[] FlashDeviceInfo {
             // The wrapper and each item are both named flash-device-info, so the reply nests
             // elements of the same name two deep. This is null when the reply has no wrapper

@@ -1,11 +1,12 @@
 namespace GaldaLor.Filer.Cluster.Flash {
+    using System = global::System;
     using global::System.Xml.Serialization;
     
     
     /// <summary>
     /// A flash threshold setting.
     /// </summary>
-    [global::System.Xml.Serialization.XmlRootAttribute("flash-threshold")]
+    [System.Xml.Serialization.XmlRootAttribute("flash-threshold")]
     public partial class FlashThreshold : GaldaLor.NaSerializable {
         private string ActionField;
         private string DomainField;
@@ -15,7 +16,7 @@ namespace GaldaLor.Filer.Cluster.Flash {
         /// <summary>
         /// Action of the threshold.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("action")]
+        [System.Xml.Serialization.XmlElementAttribute("action")]
         public string Action {
             // Action, Domain, ThresholdUnits and TimeSlice are free strings here. No allowed
             // values are listed on this type, so compare them as text.
@@ -30,7 +31,7 @@ namespace GaldaLor.Filer.Cluster.Flash {
         /// <summary>
         /// Domain of the threshold.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("domain")]
+        [System.Xml.Serialization.XmlElementAttribute("domain")]
         public string Domain {
             get {
                 return this.DomainField;
@@ -43,7 +44,7 @@ namespace GaldaLor.Filer.Cluster.Flash {
         /// <summary>
         /// Units of the threshold value.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("threshold-units")]
+        [System.Xml.Serialization.XmlElementAttribute("threshold-units")]
         public string ThresholdUnits {
             get {
                 return this.ThresholdUnitsField;
@@ -56,8 +57,8 @@ namespace GaldaLor.Filer.Cluster.Flash {
         /// <summary>
         /// Value of the threshold.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("threshold-value")]
-        public global::System.Nullable<int> ThresholdValue {
+        [System.Xml.Serialization.XmlElementAttribute("threshold-value")]
+        public System.Nullable<int> ThresholdValue {
             // Unlike most nullable members in these files, this setter sets no Specified flag.
             // After deserialization, null means the reply had no threshold-value element. Read the
             // number together with ThresholdUnits, because the number alone carries no unit.
@@ -72,7 +73,7 @@ namespace GaldaLor.Filer.Cluster.Flash {
         /// <summary>
         /// Time slice of the threshold.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("time-slice")]
+        [System.Xml.Serialization.XmlElementAttribute("time-slice")]
         public string TimeSlice {
             get {
                 return this.TimeSliceField;

@@ -1,7 +1,8 @@
 namespace GaldaLor.Filer.Cluster.Flash {
+    using System = global::System;
     using global::System.Xml.Serialization;
 
-    [global::System.Xml.Serialization.XmlRootAttribute("flash-threshold-profile")]
+    [System.Xml.Serialization.XmlRootAttribute("flash-threshold-profile")]
     public partial class FlashThresholdProfile : GaldaLor.NaSerializable {
         private GaldaLor.Filer.Cluster.Flash.FlashThreshold[] FlashThresholdField;
         private string NodeField;
@@ -12,8 +13,8 @@ namespace GaldaLor.Filer.Cluster.Flash {
         /// Renaming either one alone changes the expected XML shape, and a null array omits the
         /// wrapper.
         /// </summary>
-        [global::System.Xml.Serialization.XmlArrayItemAttribute("flash-threshold")]
-        [global::System.Xml.Serialization.XmlArrayAttribute("flash-threshold")]
+        [System.Xml.Serialization.XmlArrayItemAttribute("flash-threshold")]
+        [System.Xml.Serialization.XmlArrayAttribute("flash-threshold")]
         public GaldaLor.Filer.Cluster.Flash.FlashThreshold[] FlashThreshold {
             get {
                 return this.FlashThresholdField;
@@ -23,7 +24,7 @@ namespace GaldaLor.Filer.Cluster.Flash {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("node")]
+        [System.Xml.Serialization.XmlElementAttribute("node")]
         public string Node {
             get {
                 return this.NodeField;
@@ -33,7 +34,7 @@ namespace GaldaLor.Filer.Cluster.Flash {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("profile")]
+        [System.Xml.Serialization.XmlElementAttribute("profile")]
         public string Profile {
             get {
                 return this.ProfileField;

@@ -1,9 +1,10 @@
 namespace GaldaLor.Filer.Cluster.Fpolicy
 {
+    using System = global::System;
     using global::System.Xml.Serialization;
     
     
-    [global::System.Xml.Serialization.XmlRootAttribute("fpolicy-policy-info")]
+    [System.Xml.Serialization.XmlRootAttribute("fpolicy-policy-info")]
     public partial class FpolicyPolicyInfo : global::GaldaLor.NaSerializable
     {
         /// <summary>
@@ -42,7 +43,7 @@ namespace GaldaLor.Filer.Cluster.Fpolicy
 
         private string VserverField;
 
-        [global::System.Xml.Serialization.XmlElementAttribute("allow-privileged-access")]
+        [System.Xml.Serialization.XmlElementAttribute("allow-privileged-access")]
         public global::System.Nullable<bool> AllowPrivilegedAccess
         {
             get
@@ -62,7 +63,7 @@ namespace GaldaLor.Filer.Cluster.Fpolicy
         /// XmlIgnore keeps this flag out of the XML. The serializer reads it to decide whether
         /// allow-privileged-access is written.
         /// </summary>
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()]
+        [System.Xml.Serialization.XmlIgnoreAttribute()]
         public bool AllowPrivilegedAccessSpecified
         {
             get
@@ -75,7 +76,7 @@ namespace GaldaLor.Filer.Cluster.Fpolicy
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("engine-name")]
+        [System.Xml.Serialization.XmlElementAttribute("engine-name")]
         public string EngineName
         {
             get
@@ -88,8 +89,8 @@ namespace GaldaLor.Filer.Cluster.Fpolicy
             }
         }
         
-        [global::System.Xml.Serialization.XmlArrayAttribute("events")]
-        [global::System.Xml.Serialization.XmlArrayItemAttribute("event-name")]
+        [System.Xml.Serialization.XmlArrayAttribute("events")]
+        [System.Xml.Serialization.XmlArrayItemAttribute("event-name")]
         public string[] Events
         {
             get
@@ -102,7 +103,7 @@ namespace GaldaLor.Filer.Cluster.Fpolicy
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("is-mandatory")]
+        [System.Xml.Serialization.XmlElementAttribute("is-mandatory")]
         public global::System.Nullable<bool> IsMandatory
         {
             get
@@ -116,7 +117,7 @@ namespace GaldaLor.Filer.Cluster.Fpolicy
             }
         }
         
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()]
+        [System.Xml.Serialization.XmlIgnoreAttribute()]
         public bool IsMandatorySpecified
         {
             get
@@ -129,7 +130,7 @@ namespace GaldaLor.Filer.Cluster.Fpolicy
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("is-passthrough-read-enabled")]
+        [System.Xml.Serialization.XmlElementAttribute("is-passthrough-read-enabled")]
         public global::System.Nullable<bool> IsPassthroughReadEnabled
         {
             get
@@ -143,7 +144,7 @@ namespace GaldaLor.Filer.Cluster.Fpolicy
             }
         }
         
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()]
+        [System.Xml.Serialization.XmlIgnoreAttribute()]
         public bool IsPassthroughReadEnabledSpecified
         {
             get
@@ -156,7 +157,7 @@ namespace GaldaLor.Filer.Cluster.Fpolicy
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("policy-name")]
+        [System.Xml.Serialization.XmlElementAttribute("policy-name")]
         public string PolicyName
         {
             get
@@ -169,7 +170,7 @@ namespace GaldaLor.Filer.Cluster.Fpolicy
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("privileged-user-name")]
+        [System.Xml.Serialization.XmlElementAttribute("privileged-user-name")]
         public string PrivilegedUserName
         {
             get
@@ -182,7 +183,7 @@ namespace GaldaLor.Filer.Cluster.Fpolicy
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("vserver")]
+        [System.Xml.Serialization.XmlElementAttribute("vserver")]
         public string Vserver
         {
             get

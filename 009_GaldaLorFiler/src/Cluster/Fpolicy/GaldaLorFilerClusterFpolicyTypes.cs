@@ -1,7 +1,8 @@
 namespace GaldaLor.Filer.Cluster.Fpolicy {
+    using System = global::System;
     
     
-    [global::System.Xml.Serialization.XmlRootAttribute("fpolicy-server-status-get-iter")]
+    [System.Xml.Serialization.XmlRootAttribute("fpolicy-server-status-get-iter")]
     public partial class FpolicyServerStatusGetIter : GaldaLor.NaApi<GaldaLor.Filer.Cluster.Fpolicy.FpolicyServerStatusGetIterResult> {
         private GaldaLor.Filer.Cluster.Fpolicy.FpolicyServerStatusInfo DesiredAttributesField;
         private global::System.Nullable<long> MaxRecordsField;
@@ -13,7 +14,7 @@ namespace GaldaLor.Filer.Cluster.Fpolicy {
         /// Request for fpolicy-server-status-get-iter. FpolicyServerStatusInfo serves as both the
         /// Query filter and the DesiredAttributes field selector.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("desired-attributes")]
+        [System.Xml.Serialization.XmlElementAttribute("desired-attributes")]
         public GaldaLor.Filer.Cluster.Fpolicy.FpolicyServerStatusInfo DesiredAttributes {
             get {
                 return this.DesiredAttributesField;
@@ -23,8 +24,8 @@ namespace GaldaLor.Filer.Cluster.Fpolicy {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("max-records")]
-        public global::System.Nullable<long> MaxRecords {
+        [System.Xml.Serialization.XmlElementAttribute("max-records")]
+        public System.Nullable<long> MaxRecords {
             get {
                 return this.MaxRecordsField;
             }
@@ -35,7 +36,7 @@ namespace GaldaLor.Filer.Cluster.Fpolicy {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("query")]
+        [System.Xml.Serialization.XmlElementAttribute("query")]
         public GaldaLor.Filer.Cluster.Fpolicy.FpolicyServerStatusInfo Query {
             get {
                 return this.QueryField;
@@ -48,7 +49,7 @@ namespace GaldaLor.Filer.Cluster.Fpolicy {
         /// <summary>
         /// Pass the prior result's NextTag to continue paging. Null starts at the beginning.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("tag")]
+        [System.Xml.Serialization.XmlElementAttribute("tag")]
         public string Tag {
             get {
                 return this.TagField;
@@ -59,7 +60,7 @@ namespace GaldaLor.Filer.Cluster.Fpolicy {
         }
     }
     
-    [global::System.Xml.Serialization.XmlRootAttribute("results")]
+    [System.Xml.Serialization.XmlRootAttribute("results")]
     public partial class FpolicyServerStatusGetIterResult : GaldaLor.ApiResult {
         private GaldaLor.Filer.Cluster.Fpolicy.FpolicyServerStatusInfo[] AttributesListField;
         private string NextTagField;
@@ -68,8 +69,8 @@ namespace GaldaLor.Filer.Cluster.Fpolicy {
         /// <summary>
         /// Null, not empty, when the reply has no attributes-list element.
         /// </summary>
-        [global::System.Xml.Serialization.XmlArrayAttribute("attributes-list")]
-        [global::System.Xml.Serialization.XmlArrayItemAttribute("fpolicy-server-status-info")]
+        [System.Xml.Serialization.XmlArrayAttribute("attributes-list")]
+        [System.Xml.Serialization.XmlArrayItemAttribute("fpolicy-server-status-info")]
         public GaldaLor.Filer.Cluster.Fpolicy.FpolicyServerStatusInfo[] AttributesList {
             get {
                 return this.AttributesListField;
@@ -79,7 +80,7 @@ namespace GaldaLor.Filer.Cluster.Fpolicy {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("next-tag")]
+        [System.Xml.Serialization.XmlElementAttribute("next-tag")]
         public string NextTag {
             get {
                 return this.NextTagField;
@@ -92,8 +93,8 @@ namespace GaldaLor.Filer.Cluster.Fpolicy {
         /// <summary>
         /// Counts only the entries in this reply, not all matches.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("num-records")]
-        public global::System.Nullable<long> NumRecords {
+        [System.Xml.Serialization.XmlElementAttribute("num-records")]
+        public System.Nullable<long> NumRecords {
             get {
                 return this.NumRecordsField;
             }

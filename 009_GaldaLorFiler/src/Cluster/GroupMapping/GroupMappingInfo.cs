@@ -1,9 +1,10 @@
 namespace GaldaLor.Filer.Cluster.GroupMapping
 {
+    using System = global::System;
     using global::System.Xml.Serialization;
     
     
-    [global::System.Xml.Serialization.XmlRootAttribute("group-mapping-info")]
+    [System.Xml.Serialization.XmlRootAttribute("group-mapping-info")]
     public partial class GroupMappingInfo : global::GaldaLor.NaSerializable
     {
         /// <summary>
@@ -28,7 +29,7 @@ namespace GaldaLor.Filer.Cluster.GroupMapping
 
         private string VserverField;
 
-        [global::System.Xml.Serialization.XmlElementAttribute("direction")]
+        [System.Xml.Serialization.XmlElementAttribute("direction")]
         public string Direction
         {
             get
@@ -41,7 +42,7 @@ namespace GaldaLor.Filer.Cluster.GroupMapping
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("pattern")]
+        [System.Xml.Serialization.XmlElementAttribute("pattern")]
         public string Pattern
         {
             get
@@ -54,7 +55,7 @@ namespace GaldaLor.Filer.Cluster.GroupMapping
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("position")]
+        [System.Xml.Serialization.XmlElementAttribute("position")]
         public global::System.Nullable<int> Position
         {
             get
@@ -68,7 +69,7 @@ namespace GaldaLor.Filer.Cluster.GroupMapping
             }
         }
         
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()]
+        [System.Xml.Serialization.XmlIgnoreAttribute()]
         public bool PositionSpecified
         {
             get
@@ -81,7 +82,7 @@ namespace GaldaLor.Filer.Cluster.GroupMapping
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("replacement")]
+        [System.Xml.Serialization.XmlElementAttribute("replacement")]
         public string Replacement
         {
             get
@@ -94,7 +95,7 @@ namespace GaldaLor.Filer.Cluster.GroupMapping
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("vserver")]
+        [System.Xml.Serialization.XmlElementAttribute("vserver")]
         public string Vserver
         {
             get

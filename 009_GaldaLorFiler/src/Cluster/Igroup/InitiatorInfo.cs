@@ -1,9 +1,10 @@
 namespace GaldaLor.Filer.Cluster.Igroup
 {
+    using System = global::System;
     using global::System.Xml.Serialization;
     
     
-    [global::System.Xml.Serialization.XmlRootAttribute("initiator-info")]
+    [System.Xml.Serialization.XmlRootAttribute("initiator-info")]
     public partial class InitiatorInfo : global::GaldaLor.NaSerializable
     {
         /// <summary>
@@ -12,7 +13,7 @@ namespace GaldaLor.Filer.Cluster.Igroup
         /// </summary>
         private string InitiatorNameField;
 
-        [global::System.Xml.Serialization.XmlElementAttribute("initiator-name")]
+        [System.Xml.Serialization.XmlElementAttribute("initiator-name")]
         public string InitiatorName
         {
             get

@@ -1,7 +1,8 @@
 namespace GaldaLor.Filer.Cluster.Iscsi {
+    using System = global::System;
     using global::System.Xml.Serialization;
 
-    [global::System.Xml.Serialization.XmlRootAttribute("iscsi-interface-list-entry-info")]
+    [System.Xml.Serialization.XmlRootAttribute("iscsi-interface-list-entry-info")]
     public partial class IscsiInterfaceListEntryInfo : GaldaLor.NaSerializable {
         private string CurrentNodeField;
         private string CurrentPortField;
@@ -17,7 +18,7 @@ namespace GaldaLor.Filer.Cluster.Iscsi {
         /// This entry maps from "iscsi-interface-list-entry-info". None of the nullable setters in
         /// this class raise a Specified flag, unlike the flagged members in the other records.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("current-node")]
+        [System.Xml.Serialization.XmlElementAttribute("current-node")]
         public string CurrentNode {
             get {
                 return this.CurrentNodeField;
@@ -27,7 +28,7 @@ namespace GaldaLor.Filer.Cluster.Iscsi {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("current-port")]
+        [System.Xml.Serialization.XmlElementAttribute("current-port")]
         public string CurrentPort {
             get {
                 return this.CurrentPortField;
@@ -37,7 +38,7 @@ namespace GaldaLor.Filer.Cluster.Iscsi {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("interface-name")]
+        [System.Xml.Serialization.XmlElementAttribute("interface-name")]
         public string InterfaceName {
             get {
                 return this.InterfaceNameField;
@@ -51,7 +52,7 @@ namespace GaldaLor.Filer.Cluster.Iscsi {
         /// IpAddress is kept as a string and is not parsed, so any text in the element passes
         /// through unchanged.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("ip-address")]
+        [System.Xml.Serialization.XmlElementAttribute("ip-address")]
         public string IpAddress {
             get {
                 return this.IpAddressField;
@@ -65,8 +66,8 @@ namespace GaldaLor.Filer.Cluster.Iscsi {
         /// Nothing here range-checks IpPort, RelativePortId or TpgroupTag, so any Int32 value is
         /// accepted and anything larger fails deserialization.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("ip-port")]
-        public global::System.Nullable<int> IpPort {
+        [System.Xml.Serialization.XmlElementAttribute("ip-port")]
+        public System.Nullable<int> IpPort {
             get {
                 return this.IpPortField;
             }
@@ -75,8 +76,8 @@ namespace GaldaLor.Filer.Cluster.Iscsi {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("is-interface-enabled")]
-        public global::System.Nullable<bool> IsInterfaceEnabled {
+        [System.Xml.Serialization.XmlElementAttribute("is-interface-enabled")]
+        public System.Nullable<bool> IsInterfaceEnabled {
             get {
                 return this.IsInterfaceEnabledField;
             }
@@ -85,8 +86,8 @@ namespace GaldaLor.Filer.Cluster.Iscsi {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("relative-port-id")]
-        public global::System.Nullable<int> RelativePortId {
+        [System.Xml.Serialization.XmlElementAttribute("relative-port-id")]
+        public System.Nullable<int> RelativePortId {
             get {
                 return this.RelativePortIdField;
             }
@@ -99,7 +100,7 @@ namespace GaldaLor.Filer.Cluster.Iscsi {
         /// TpgroupName (a string) and TpgroupTag (an int) are separate elements, and nothing here
         /// keeps them consistent.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("tpgroup-name")]
+        [System.Xml.Serialization.XmlElementAttribute("tpgroup-name")]
         public string TpgroupName {
             get {
                 return this.TpgroupNameField;
@@ -109,8 +110,8 @@ namespace GaldaLor.Filer.Cluster.Iscsi {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("tpgroup-tag")]
-        public global::System.Nullable<int> TpgroupTag {
+        [System.Xml.Serialization.XmlElementAttribute("tpgroup-tag")]
+        public System.Nullable<int> TpgroupTag {
             get {
                 return this.TpgroupTagField;
             }
@@ -119,7 +120,7 @@ namespace GaldaLor.Filer.Cluster.Iscsi {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("vserver")]
+        [System.Xml.Serialization.XmlElementAttribute("vserver")]
         public string Vserver {
             get {
                 return this.VserverField;

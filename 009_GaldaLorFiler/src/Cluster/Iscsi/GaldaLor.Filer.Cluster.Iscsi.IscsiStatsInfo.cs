@@ -1,7 +1,8 @@
 namespace GaldaLor.Filer.Cluster.Iscsi {
+    using System = global::System;
     using global::System.Xml.Serialization;
 
-    [global::System.Xml.Serialization.XmlRootAttribute("iscsi-stats-info")]
+    [System.Xml.Serialization.XmlRootAttribute("iscsi-stats-info")]
     public partial class IscsiStatsInfo : GaldaLor.NaSerializable {
         private GaldaLor.Filer.Cluster.Iscsi.IscsiCdbStatsInfo IscsiCdbStatsField;
         private GaldaLor.Filer.Cluster.Iscsi.IscsiErrorStatsInfo IscsiErrorStatsField;
@@ -13,7 +14,7 @@ namespace GaldaLor.Filer.Cluster.Iscsi {
         /// separate object that stays null if its element is missing from the response, so check
         /// each one before reading from it.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("iscsi-cdb-stats")]
+        [System.Xml.Serialization.XmlElementAttribute("iscsi-cdb-stats")]
         public GaldaLor.Filer.Cluster.Iscsi.IscsiCdbStatsInfo IscsiCdbStats {
             get {
                 return this.IscsiCdbStatsField;
@@ -23,7 +24,7 @@ namespace GaldaLor.Filer.Cluster.Iscsi {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("iscsi-error-stats")]
+        [System.Xml.Serialization.XmlElementAttribute("iscsi-error-stats")]
         public GaldaLor.Filer.Cluster.Iscsi.IscsiErrorStatsInfo IscsiErrorStats {
             get {
                 return this.IscsiErrorStatsField;
@@ -33,7 +34,7 @@ namespace GaldaLor.Filer.Cluster.Iscsi {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("iscsi-received-stats")]
+        [System.Xml.Serialization.XmlElementAttribute("iscsi-received-stats")]
         public GaldaLor.Filer.Cluster.Iscsi.IscsiReceivedStatsInfo IscsiReceivedStats {
             get {
                 return this.IscsiReceivedStatsField;
@@ -43,7 +44,7 @@ namespace GaldaLor.Filer.Cluster.Iscsi {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("iscsi-transmitted-stats")]
+        [System.Xml.Serialization.XmlElementAttribute("iscsi-transmitted-stats")]
         public GaldaLor.Filer.Cluster.Iscsi.IscsiTransmittedStatsInfo IscsiTransmittedStats {
             get {
                 return this.IscsiTransmittedStatsField;
@@ -53,7 +54,7 @@ namespace GaldaLor.Filer.Cluster.Iscsi {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("vserver")]
+        [System.Xml.Serialization.XmlElementAttribute("vserver")]
         public string Vserver {
             get {
                 return this.VserverField;

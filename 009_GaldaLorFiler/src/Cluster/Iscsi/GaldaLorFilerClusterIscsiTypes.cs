@@ -1,7 +1,8 @@
 namespace GaldaLor.Filer.Cluster.Iscsi {
+    using System = global::System;
     
     
-    [global::System.Xml.Serialization.XmlRootAttribute("iscsi-service-get-iter")]
+    [System.Xml.Serialization.XmlRootAttribute("iscsi-service-get-iter")]
     public partial class IscsiServiceGetIter : GaldaLor.NaApi<GaldaLor.Filer.Cluster.Iscsi.IscsiServiceGetIterResult> {
         private GaldaLor.Filer.Cluster.Iscsi.IscsiServiceInfo DesiredAttributesField;
         private global::System.Nullable<long> MaxRecordsField;
@@ -13,7 +14,7 @@ namespace GaldaLor.Filer.Cluster.Iscsi {
         /// Request for iscsi-service-get-iter. IscsiServiceInfo serves as both the Query filter and
         /// the DesiredAttributes field selector.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("desired-attributes")]
+        [System.Xml.Serialization.XmlElementAttribute("desired-attributes")]
         public GaldaLor.Filer.Cluster.Iscsi.IscsiServiceInfo DesiredAttributes {
             get {
                 return this.DesiredAttributesField;
@@ -23,8 +24,8 @@ namespace GaldaLor.Filer.Cluster.Iscsi {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("max-records")]
-        public global::System.Nullable<long> MaxRecords {
+        [System.Xml.Serialization.XmlElementAttribute("max-records")]
+        public System.Nullable<long> MaxRecords {
             get {
                 return this.MaxRecordsField;
             }
@@ -35,7 +36,7 @@ namespace GaldaLor.Filer.Cluster.Iscsi {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("query")]
+        [System.Xml.Serialization.XmlElementAttribute("query")]
         public GaldaLor.Filer.Cluster.Iscsi.IscsiServiceInfo Query {
             get {
                 return this.QueryField;
@@ -48,7 +49,7 @@ namespace GaldaLor.Filer.Cluster.Iscsi {
         /// <summary>
         /// Resume token copied from the previous result's NextTag. Null starts at the first record.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("tag")]
+        [System.Xml.Serialization.XmlElementAttribute("tag")]
         public string Tag {
             get {
                 return this.TagField;
@@ -59,7 +60,7 @@ namespace GaldaLor.Filer.Cluster.Iscsi {
         }
     }
 
-    [global::System.Xml.Serialization.XmlRootAttribute("results")]
+    [System.Xml.Serialization.XmlRootAttribute("results")]
     public partial class IscsiServiceGetIterResult : GaldaLor.ApiResult {
         private GaldaLor.Filer.Cluster.Iscsi.IscsiServiceInfo[] AttributesListField;
         private string NextTagField;
@@ -68,8 +69,8 @@ namespace GaldaLor.Filer.Cluster.Iscsi {
         /// <summary>
         /// Null when the reply lacks the attributes-list element, so check it before looping.
         /// </summary>
-        [global::System.Xml.Serialization.XmlArrayAttribute("attributes-list")]
-        [global::System.Xml.Serialization.XmlArrayItemAttribute("iscsi-service-info")]
+        [System.Xml.Serialization.XmlArrayAttribute("attributes-list")]
+        [System.Xml.Serialization.XmlArrayItemAttribute("iscsi-service-info")]
         public GaldaLor.Filer.Cluster.Iscsi.IscsiServiceInfo[] AttributesList {
             get {
                 return this.AttributesListField;
@@ -79,7 +80,7 @@ namespace GaldaLor.Filer.Cluster.Iscsi {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("next-tag")]
+        [System.Xml.Serialization.XmlElementAttribute("next-tag")]
         public string NextTag {
             get {
                 return this.NextTagField;
@@ -89,8 +90,8 @@ namespace GaldaLor.Filer.Cluster.Iscsi {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("num-records")]
-        public global::System.Nullable<long> NumRecords {
+        [System.Xml.Serialization.XmlElementAttribute("num-records")]
+        public System.Nullable<long> NumRecords {
             get {
                 return this.NumRecordsField;
             }
@@ -100,7 +101,7 @@ namespace GaldaLor.Filer.Cluster.Iscsi {
         }
     }
     
-    [global::System.Xml.Serialization.XmlRootAttribute("iscsi-initiator-list-entry-info")]
+    [System.Xml.Serialization.XmlRootAttribute("iscsi-initiator-list-entry-info")]
     public partial class IscsiInitiatorListEntryInfo : GaldaLor.NaSerializable {
         private string InitiatorAliasnameField;
         private GaldaLor.Filer.Cluster.Igroup.InitiatorGroupListInfo[] InitiatorGroupListField;
@@ -115,7 +116,7 @@ namespace GaldaLor.Filer.Cluster.Iscsi {
         /// One iSCSI initiator entry. The string members, Isid among them, are kept as received
         /// text and are not parsed here.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("initiator-aliasname")]
+        [System.Xml.Serialization.XmlElementAttribute("initiator-aliasname")]
         public string InitiatorAliasname {
             get {
                 return this.InitiatorAliasnameField;
@@ -129,8 +130,8 @@ namespace GaldaLor.Filer.Cluster.Iscsi {
         /// The item type comes from the Igroup namespace, so any change to InitiatorGroupListInfo
         /// also changes how this entry deserializes.
         /// </summary>
-        [global::System.Xml.Serialization.XmlArrayAttribute("initiator-group-list")]
-        [global::System.Xml.Serialization.XmlArrayItemAttribute("initiator-group-list-info")]
+        [System.Xml.Serialization.XmlArrayAttribute("initiator-group-list")]
+        [System.Xml.Serialization.XmlArrayItemAttribute("initiator-group-list-info")]
         public GaldaLor.Filer.Cluster.Igroup.InitiatorGroupListInfo[] InitiatorGroupList {
             get {
                 return this.InitiatorGroupListField;
@@ -140,7 +141,7 @@ namespace GaldaLor.Filer.Cluster.Iscsi {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("initiator-nodename")]
+        [System.Xml.Serialization.XmlElementAttribute("initiator-nodename")]
         public string InitiatorNodename {
             get {
                 return this.InitiatorNodenameField;
@@ -150,7 +151,7 @@ namespace GaldaLor.Filer.Cluster.Iscsi {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("isid")]
+        [System.Xml.Serialization.XmlElementAttribute("isid")]
         public string Isid {
             get {
                 return this.IsidField;
@@ -164,8 +165,8 @@ namespace GaldaLor.Filer.Cluster.Iscsi {
         /// Parsed as a 32-bit int, unlike the long counters elsewhere. A value outside the Int32
         /// range makes deserialization of the whole reply fail.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("target-session-id")]
-        public global::System.Nullable<int> TargetSessionId {
+        [System.Xml.Serialization.XmlElementAttribute("target-session-id")]
+        public System.Nullable<int> TargetSessionId {
             get {
                 return this.TargetSessionIdField;
             }
@@ -174,7 +175,7 @@ namespace GaldaLor.Filer.Cluster.Iscsi {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("tpgroup-name")]
+        [System.Xml.Serialization.XmlElementAttribute("tpgroup-name")]
         public string TpgroupName {
             get {
                 return this.TpgroupNameField;
@@ -187,8 +188,8 @@ namespace GaldaLor.Filer.Cluster.Iscsi {
         /// <summary>
         /// Also a 32-bit int, with the same range limit as TargetSessionId.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("tpgroup-tag")]
-        public global::System.Nullable<int> TpgroupTag {
+        [System.Xml.Serialization.XmlElementAttribute("tpgroup-tag")]
+        public System.Nullable<int> TpgroupTag {
             get {
                 return this.TpgroupTagField;
             }
@@ -197,7 +198,7 @@ namespace GaldaLor.Filer.Cluster.Iscsi {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("vserver")]
+        [System.Xml.Serialization.XmlElementAttribute("vserver")]
         public string Vserver {
             get {
                 return this.VserverField;
@@ -208,7 +209,7 @@ namespace GaldaLor.Filer.Cluster.Iscsi {
         }
     }
     
-    [global::System.Xml.Serialization.XmlRootAttribute("iscsi-initiator-auth-get-iter")]
+    [System.Xml.Serialization.XmlRootAttribute("iscsi-initiator-auth-get-iter")]
     public partial class IscsiInitiatorAuthGetIter : GaldaLor.NaApi<GaldaLor.Filer.Cluster.Iscsi.IscsiInitiatorAuthGetIterResult> {
         private GaldaLor.Filer.Cluster.Iscsi.IscsiSecurityEntryInfo DesiredAttributesField;
         private global::System.Nullable<long> MaxRecordsField;
@@ -220,7 +221,7 @@ namespace GaldaLor.Filer.Cluster.Iscsi {
         /// The initiator auth query uses IscsiSecurityEntryInfo for both Query and
         /// DesiredAttributes.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("desired-attributes")]
+        [System.Xml.Serialization.XmlElementAttribute("desired-attributes")]
         public GaldaLor.Filer.Cluster.Iscsi.IscsiSecurityEntryInfo DesiredAttributes {
             get {
                 return this.DesiredAttributesField;
@@ -230,8 +231,8 @@ namespace GaldaLor.Filer.Cluster.Iscsi {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("max-records")]
-        public global::System.Nullable<long> MaxRecords {
+        [System.Xml.Serialization.XmlElementAttribute("max-records")]
+        public System.Nullable<long> MaxRecords {
             get {
                 return this.MaxRecordsField;
             }
@@ -241,7 +242,7 @@ namespace GaldaLor.Filer.Cluster.Iscsi {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("query")]
+        [System.Xml.Serialization.XmlElementAttribute("query")]
         public GaldaLor.Filer.Cluster.Iscsi.IscsiSecurityEntryInfo Query {
             get {
                 return this.QueryField;
@@ -251,7 +252,7 @@ namespace GaldaLor.Filer.Cluster.Iscsi {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("tag")]
+        [System.Xml.Serialization.XmlElementAttribute("tag")]
         public string Tag {
             get {
                 return this.TagField;
@@ -262,7 +263,7 @@ namespace GaldaLor.Filer.Cluster.Iscsi {
         }
     }
 
-    [global::System.Xml.Serialization.XmlRootAttribute("results")]
+    [System.Xml.Serialization.XmlRootAttribute("results")]
     public partial class IscsiInitiatorAuthGetIterResult : GaldaLor.ApiResult {
         private GaldaLor.Filer.Cluster.Iscsi.IscsiSecurityEntryInfo[] AttributesListField;
         private string NextTagField;
@@ -272,8 +273,8 @@ namespace GaldaLor.Filer.Cluster.Iscsi {
         /// The item element is iscsi-security-entry-info, not a name built from the API. Entries
         /// under any other name are skipped.
         /// </summary>
-        [global::System.Xml.Serialization.XmlArrayAttribute("attributes-list")]
-        [global::System.Xml.Serialization.XmlArrayItemAttribute("iscsi-security-entry-info")]
+        [System.Xml.Serialization.XmlArrayAttribute("attributes-list")]
+        [System.Xml.Serialization.XmlArrayItemAttribute("iscsi-security-entry-info")]
         public GaldaLor.Filer.Cluster.Iscsi.IscsiSecurityEntryInfo[] AttributesList {
             get {
                 return this.AttributesListField;
@@ -283,7 +284,7 @@ namespace GaldaLor.Filer.Cluster.Iscsi {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("next-tag")]
+        [System.Xml.Serialization.XmlElementAttribute("next-tag")]
         public string NextTag {
             get {
                 return this.NextTagField;
@@ -293,8 +294,8 @@ namespace GaldaLor.Filer.Cluster.Iscsi {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("num-records")]
-        public global::System.Nullable<long> NumRecords {
+        [System.Xml.Serialization.XmlElementAttribute("num-records")]
+        public System.Nullable<long> NumRecords {
             get {
                 return this.NumRecordsField;
             }
@@ -304,7 +305,7 @@ namespace GaldaLor.Filer.Cluster.Iscsi {
         }
     }
     
-    [global::System.Xml.Serialization.XmlRootAttribute("iscsi-cdb-stats-info")]
+    [System.Xml.Serialization.XmlRootAttribute("iscsi-cdb-stats-info")]
     public partial class IscsiCdbStatsInfo : GaldaLor.NaSerializable {
         private global::System.Nullable<long> DataInBlocksField;
         private global::System.Nullable<long> DataOutBlocksField;
@@ -316,8 +317,8 @@ namespace GaldaLor.Filer.Cluster.Iscsi {
         /// Per-CDB counters, all held as longs. Example: 3,000,000,000 blocks fits in a long but
         /// overflows an int.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("data-in-blocks")]
-        public global::System.Nullable<long> DataInBlocks {
+        [System.Xml.Serialization.XmlElementAttribute("data-in-blocks")]
+        public System.Nullable<long> DataInBlocks {
             get {
                 return this.DataInBlocksField;
             }
@@ -326,8 +327,8 @@ namespace GaldaLor.Filer.Cluster.Iscsi {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("data-out-blocks")]
-        public global::System.Nullable<long> DataOutBlocks {
+        [System.Xml.Serialization.XmlElementAttribute("data-out-blocks")]
+        public System.Nullable<long> DataOutBlocks {
             get {
                 return this.DataOutBlocksField;
             }
@@ -336,8 +337,8 @@ namespace GaldaLor.Filer.Cluster.Iscsi {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("error-status")]
-        public global::System.Nullable<long> ErrorStatus {
+        [System.Xml.Serialization.XmlElementAttribute("error-status")]
+        public System.Nullable<long> ErrorStatus {
             get {
                 return this.ErrorStatusField;
             }
@@ -346,8 +347,8 @@ namespace GaldaLor.Filer.Cluster.Iscsi {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("success-status")]
-        public global::System.Nullable<long> SuccessStatus {
+        [System.Xml.Serialization.XmlElementAttribute("success-status")]
+        public System.Nullable<long> SuccessStatus {
             get {
                 return this.SuccessStatusField;
             }
@@ -356,8 +357,8 @@ namespace GaldaLor.Filer.Cluster.Iscsi {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("total")]
-        public global::System.Nullable<long> Total {
+        [System.Xml.Serialization.XmlElementAttribute("total")]
+        public System.Nullable<long> Total {
             get {
                 return this.TotalField;
             }

@@ -1,9 +1,10 @@
 namespace GaldaLor.Filer.Cluster.Iscsi
 {
+    using System = global::System;
     using global::System.Xml.Serialization;
     
     
-    [global::System.Xml.Serialization.XmlRootAttribute("iscsi-interface-accesslist-entry-info")]
+    [System.Xml.Serialization.XmlRootAttribute("iscsi-interface-accesslist-entry-info")]
     public partial class IscsiInterfaceAccesslistEntryInfo : global::GaldaLor.NaSerializable
     {
         /// <summary>
@@ -17,7 +18,7 @@ namespace GaldaLor.Filer.Cluster.Iscsi
 
         private string VserverField;
 
-        [global::System.Xml.Serialization.XmlElementAttribute("initiator")]
+        [System.Xml.Serialization.XmlElementAttribute("initiator")]
         public string Initiator
         {
             get
@@ -30,7 +31,7 @@ namespace GaldaLor.Filer.Cluster.Iscsi
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("interface-name")]
+        [System.Xml.Serialization.XmlElementAttribute("interface-name")]
         public string InterfaceName
         {
             get
@@ -43,7 +44,7 @@ namespace GaldaLor.Filer.Cluster.Iscsi
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("vserver")]
+        [System.Xml.Serialization.XmlElementAttribute("vserver")]
         public string Vserver
         {
             get

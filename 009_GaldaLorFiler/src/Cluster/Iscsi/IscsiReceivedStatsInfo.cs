@@ -1,9 +1,10 @@
 namespace GaldaLor.Filer.Cluster.Iscsi
 {
+    using System = global::System;
     using global::System.Xml.Serialization;
     
     
-    [global::System.Xml.Serialization.XmlRootAttribute("iscsi-received-stats-info")]
+    [System.Xml.Serialization.XmlRootAttribute("iscsi-received-stats-info")]
     public partial class IscsiReceivedStatsInfo : global::GaldaLor.NaSerializable
     {
         /// <summary>
@@ -40,7 +41,7 @@ namespace GaldaLor.Filer.Cluster.Iscsi
 
         private global::System.Nullable<long> UnknownField;
 
-        [global::System.Xml.Serialization.XmlElementAttribute("data-out")]
+        [System.Xml.Serialization.XmlElementAttribute("data-out")]
         public global::System.Nullable<long> DataOut
         {
             get
@@ -53,7 +54,7 @@ namespace GaldaLor.Filer.Cluster.Iscsi
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("login-req")]
+        [System.Xml.Serialization.XmlElementAttribute("login-req")]
         public global::System.Nullable<long> LoginReq
         {
             get
@@ -66,7 +67,7 @@ namespace GaldaLor.Filer.Cluster.Iscsi
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("logout-req")]
+        [System.Xml.Serialization.XmlElementAttribute("logout-req")]
         public global::System.Nullable<long> LogoutReq
         {
             get
@@ -79,7 +80,7 @@ namespace GaldaLor.Filer.Cluster.Iscsi
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("nop-out")]
+        [System.Xml.Serialization.XmlElementAttribute("nop-out")]
         public global::System.Nullable<long> NopOut
         {
             get
@@ -92,7 +93,7 @@ namespace GaldaLor.Filer.Cluster.Iscsi
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("scsi-cmd")]
+        [System.Xml.Serialization.XmlElementAttribute("scsi-cmd")]
         public global::System.Nullable<long> ScsiCmd
         {
             get
@@ -105,7 +106,7 @@ namespace GaldaLor.Filer.Cluster.Iscsi
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("scsi-task-mgt-cmd")]
+        [System.Xml.Serialization.XmlElementAttribute("scsi-task-mgt-cmd")]
         public global::System.Nullable<long> ScsiTaskMgtCmd
         {
             get
@@ -118,7 +119,7 @@ namespace GaldaLor.Filer.Cluster.Iscsi
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("snack")]
+        [System.Xml.Serialization.XmlElementAttribute("snack")]
         public global::System.Nullable<long> Snack
         {
             get
@@ -131,7 +132,7 @@ namespace GaldaLor.Filer.Cluster.Iscsi
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("text-req")]
+        [System.Xml.Serialization.XmlElementAttribute("text-req")]
         public global::System.Nullable<long> TextReq
         {
             get
@@ -144,7 +145,7 @@ namespace GaldaLor.Filer.Cluster.Iscsi
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("total")]
+        [System.Xml.Serialization.XmlElementAttribute("total")]
         public global::System.Nullable<long> Total
         {
             get
@@ -157,7 +158,7 @@ namespace GaldaLor.Filer.Cluster.Iscsi
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("unknown")]
+        [System.Xml.Serialization.XmlElementAttribute("unknown")]
         public global::System.Nullable<long> Unknown
         {
             get

@@ -3,6 +3,7 @@ using GaldaLor;
 
 namespace GaldaLor.Filer.Cluster.Iscsi
 {
+	using System = global::System;
 	/// <summary>
 	/// Returns information about the iSCSI interface's initiator access
 	/// list.
@@ -33,7 +34,7 @@ namespace GaldaLor.Filer.Cluster.Iscsi
 		/// Default: 20
 		/// </summary>
 		[XmlElement("max-records")]
-		public global::System.Nullable<long> MaxRecords
+		public System.Nullable<long> MaxRecords
 		{
 			get { return this.MaxRecordsField;}
 			// Any assignment, null included, sets MaxRecordsSpecified. While it is unset, the
@@ -107,7 +108,7 @@ namespace GaldaLor.Filer.Cluster.Iscsi
 		/// set of records in a subsequent invocation.
 		/// </summary>
 		[XmlElement("num-records")]
-		public global::System.Nullable<long> NumRecords
+		public System.Nullable<long> NumRecords
 		{
 			// The whole total, not this page's size. For example, 41 entries with MaxRecords 20
 			// take three calls: 20, 20 and 1.

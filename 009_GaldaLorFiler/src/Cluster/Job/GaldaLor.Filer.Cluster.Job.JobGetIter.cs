@@ -1,7 +1,8 @@
 namespace GaldaLor.Filer.Cluster.Job {
+    using System = global::System;
     using global::System.Xml.Serialization;
 
-    [global::System.Xml.Serialization.XmlRootAttribute("job-get-iter")]
+    [System.Xml.Serialization.XmlRootAttribute("job-get-iter")]
     public partial class JobGetIter : GaldaLor.NaApi<GaldaLor.Filer.Cluster.Job.JobGetIterResult> {
         private GaldaLor.Filer.Cluster.Job.JobInfo DesiredAttributesField;
         private global::System.Nullable<long> MaxRecordsField;
@@ -13,7 +14,7 @@ namespace GaldaLor.Filer.Cluster.Job {
         /// JobGetIterResult.AttributesList. Null objects and a null Tag are left out of the
         /// request, and only MaxRecords raises a Specified flag.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("desired-attributes")]
+        [System.Xml.Serialization.XmlElementAttribute("desired-attributes")]
         public GaldaLor.Filer.Cluster.Job.JobInfo DesiredAttributes {
             get {
                 return this.DesiredAttributesField;
@@ -23,8 +24,8 @@ namespace GaldaLor.Filer.Cluster.Job {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("max-records")]
-        public global::System.Nullable<long> MaxRecords {
+        [System.Xml.Serialization.XmlElementAttribute("max-records")]
+        public System.Nullable<long> MaxRecords {
             get {
                 return this.MaxRecordsField;
             }
@@ -34,7 +35,7 @@ namespace GaldaLor.Filer.Cluster.Job {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("query")]
+        [System.Xml.Serialization.XmlElementAttribute("query")]
         public GaldaLor.Filer.Cluster.Job.JobInfo Query {
             get {
                 return this.QueryField;
@@ -44,7 +45,7 @@ namespace GaldaLor.Filer.Cluster.Job {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("tag")]
+        [System.Xml.Serialization.XmlElementAttribute("tag")]
         public string Tag {
             get {
                 return this.TagField;

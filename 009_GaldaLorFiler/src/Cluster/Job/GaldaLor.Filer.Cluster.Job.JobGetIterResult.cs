@@ -1,7 +1,8 @@
 namespace GaldaLor.Filer.Cluster.Job {
+    using System = global::System;
     using global::System.Xml.Serialization;
 
-    [global::System.Xml.Serialization.XmlRootAttribute("results")]
+    [System.Xml.Serialization.XmlRootAttribute("results")]
     public partial class JobGetIterResult : GaldaLor.ApiResult {
         private GaldaLor.Filer.Cluster.Job.JobInfo[] AttributesListField;
         private string NextTagField;
@@ -10,8 +11,8 @@ namespace GaldaLor.Filer.Cluster.Job {
         /// Items arrive as job-info elements inside attributes-list. Without that element the array
         /// is null rather than empty, and NumRecords raises no flag and stays null when absent.
         /// </summary>
-        [global::System.Xml.Serialization.XmlArrayItemAttribute("job-info")]
-        [global::System.Xml.Serialization.XmlArrayAttribute("attributes-list")]
+        [System.Xml.Serialization.XmlArrayItemAttribute("job-info")]
+        [System.Xml.Serialization.XmlArrayAttribute("attributes-list")]
         public GaldaLor.Filer.Cluster.Job.JobInfo[] AttributesList {
             get {
                 return this.AttributesListField;
@@ -21,7 +22,7 @@ namespace GaldaLor.Filer.Cluster.Job {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("next-tag")]
+        [System.Xml.Serialization.XmlElementAttribute("next-tag")]
         public string NextTag {
             get {
                 return this.NextTagField;
@@ -31,8 +32,8 @@ namespace GaldaLor.Filer.Cluster.Job {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("num-records")]
-        public global::System.Nullable<long> NumRecords {
+        [System.Xml.Serialization.XmlElementAttribute("num-records")]
+        public System.Nullable<long> NumRecords {
             get {
                 return this.NumRecordsField;
             }

@@ -1,7 +1,8 @@
 namespace GaldaLor.Filer.Cluster.Job {
+    using System = global::System;
     using global::System.Xml.Serialization;
 
-    [global::System.Xml.Serialization.XmlRootAttribute("job-history-info")]
+    [System.Xml.Serialization.XmlRootAttribute("job-history-info")]
     public partial class JobHistoryInfo : GaldaLor.NaSerializable {
         private string JobCompletionField;
         private string JobDescriptionField;
@@ -32,7 +33,7 @@ namespace GaldaLor.Filer.Cluster.Job {
         /// identifiers and codes are Nullable&lt;decimal&gt;, and everything else is a string.
         /// Every nullable setter here raises its Specified flag, including on null.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("job-completion")]
+        [System.Xml.Serialization.XmlElementAttribute("job-completion")]
         public string JobCompletion {
             get {
                 return this.JobCompletionField;
@@ -42,7 +43,7 @@ namespace GaldaLor.Filer.Cluster.Job {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("job-description")]
+        [System.Xml.Serialization.XmlElementAttribute("job-description")]
         public string JobDescription {
             get {
                 return this.JobDescriptionField;
@@ -56,8 +57,8 @@ namespace GaldaLor.Filer.Cluster.Job {
         /// The end, event and start times share the int limit of 2147483647, and a larger value
         /// fails deserialization. Nothing here checks JobEndTime against JobStartTime.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("job-end-time")]
-        public global::System.Nullable<int> JobEndTime {
+        [System.Xml.Serialization.XmlElementAttribute("job-end-time")]
+        public System.Nullable<int> JobEndTime {
             get {
                 return this.JobEndTimeField;
             }
@@ -67,8 +68,8 @@ namespace GaldaLor.Filer.Cluster.Job {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("job-event-time")]
-        public global::System.Nullable<int> JobEventTime {
+        [System.Xml.Serialization.XmlElementAttribute("job-event-time")]
+        public System.Nullable<int> JobEventTime {
             get {
                 return this.JobEventTimeField;
             }
@@ -78,7 +79,7 @@ namespace GaldaLor.Filer.Cluster.Job {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("job-event-type")]
+        [System.Xml.Serialization.XmlElementAttribute("job-event-type")]
         public string JobEventType {
             get {
                 return this.JobEventTypeField;
@@ -93,8 +94,8 @@ namespace GaldaLor.Filer.Cluster.Job {
         /// survive; for example, 18446744073709551615 is held exactly. Compare them as decimal,
         /// because an explicit cast of such a value to long throws OverflowException.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("job-id")]
-        public global::System.Nullable<decimal> JobId {
+        [System.Xml.Serialization.XmlElementAttribute("job-id")]
+        public System.Nullable<decimal> JobId {
             get {
                 return this.JobIdField;
             }
@@ -108,8 +109,8 @@ namespace GaldaLor.Filer.Cluster.Job {
         /// JobManagerErrorCode and JobManagerErrorText are separate elements, and nothing here
         /// requires one when the other is present.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("job-manager-error-code")]
-        public global::System.Nullable<decimal> JobManagerErrorCode {
+        [System.Xml.Serialization.XmlElementAttribute("job-manager-error-code")]
+        public System.Nullable<decimal> JobManagerErrorCode {
             get {
                 return this.JobManagerErrorCodeField;
             }
@@ -119,7 +120,7 @@ namespace GaldaLor.Filer.Cluster.Job {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("job-manager-error-text")]
+        [System.Xml.Serialization.XmlElementAttribute("job-manager-error-text")]
         public string JobManagerErrorText {
             get {
                 return this.JobManagerErrorTextField;
@@ -129,7 +130,7 @@ namespace GaldaLor.Filer.Cluster.Job {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("job-name")]
+        [System.Xml.Serialization.XmlElementAttribute("job-name")]
         public string JobName {
             get {
                 return this.JobNameField;
@@ -139,7 +140,7 @@ namespace GaldaLor.Filer.Cluster.Job {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("job-node")]
+        [System.Xml.Serialization.XmlElementAttribute("job-node")]
         public string JobNode {
             get {
                 return this.JobNodeField;
@@ -152,7 +153,7 @@ namespace GaldaLor.Filer.Cluster.Job {
         /// <summary>
         /// JobProgress is a string and is passed through without being parsed as a number.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("job-progress")]
+        [System.Xml.Serialization.XmlElementAttribute("job-progress")]
         public string JobProgress {
             get {
                 return this.JobProgressField;
@@ -162,8 +163,8 @@ namespace GaldaLor.Filer.Cluster.Job {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("job-start-time")]
-        public global::System.Nullable<int> JobStartTime {
+        [System.Xml.Serialization.XmlElementAttribute("job-start-time")]
+        public System.Nullable<int> JobStartTime {
             get {
                 return this.JobStartTimeField;
             }
@@ -173,8 +174,8 @@ namespace GaldaLor.Filer.Cluster.Job {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("job-status-code")]
-        public global::System.Nullable<decimal> JobStatusCode {
+        [System.Xml.Serialization.XmlElementAttribute("job-status-code")]
+        public System.Nullable<decimal> JobStatusCode {
             get {
                 return this.JobStatusCodeField;
             }
@@ -184,7 +185,7 @@ namespace GaldaLor.Filer.Cluster.Job {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("job-username")]
+        [System.Xml.Serialization.XmlElementAttribute("job-username")]
         public string JobUsername {
             get {
                 return this.JobUsernameField;
@@ -198,7 +199,7 @@ namespace GaldaLor.Filer.Cluster.Job {
         /// JobUuid is a string while JobId is a decimal. The two members are independent, and
         /// nothing here relates them.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("job-uuid")]
+        [System.Xml.Serialization.XmlElementAttribute("job-uuid")]
         public string JobUuid {
             get {
                 return this.JobUuidField;
@@ -208,7 +209,7 @@ namespace GaldaLor.Filer.Cluster.Job {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("job-vserver")]
+        [System.Xml.Serialization.XmlElementAttribute("job-vserver")]
         public string JobVserver {
             get {
                 return this.JobVserverField;
@@ -218,8 +219,8 @@ namespace GaldaLor.Filer.Cluster.Job {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("log-id")]
-        public global::System.Nullable<decimal> LogId {
+        [System.Xml.Serialization.XmlElementAttribute("log-id")]
+        public System.Nullable<decimal> LogId {
             get {
                 return this.LogIdField;
             }

@@ -1,7 +1,8 @@
 namespace GaldaLor.Filer.Cluster.Job {
+    using System = global::System;
     using global::System.Xml.Serialization;
 
-    [global::System.Xml.Serialization.XmlRootAttribute("job-schedule-interval-create")]
+    [System.Xml.Serialization.XmlRootAttribute("job-schedule-interval-create")]
     public partial class JobScheduleIntervalCreate : GaldaLor.NaApi <GaldaLor.Filer.Cluster.Job.JobScheduleIntervalCreateResult>{
         private global::System.Nullable<long> JobScheduleIntervalDaysField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool JobScheduleIntervalDaysSpecified;
@@ -19,8 +20,8 @@ namespace GaldaLor.Filer.Cluster.Job {
         /// For example, assigning only Days = 1 and Hours = 2 calls just those two setters, so the
         /// minutes and seconds setters never raise their flags.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("job-schedule-interval-days")]
-        public global::System.Nullable<long> JobScheduleIntervalDays {
+        [System.Xml.Serialization.XmlElementAttribute("job-schedule-interval-days")]
+        public System.Nullable<long> JobScheduleIntervalDays {
             get {
                 return this.JobScheduleIntervalDaysField;
             }
@@ -30,8 +31,8 @@ namespace GaldaLor.Filer.Cluster.Job {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("job-schedule-interval-hours")]
-        public global::System.Nullable<long> JobScheduleIntervalHours {
+        [System.Xml.Serialization.XmlElementAttribute("job-schedule-interval-hours")]
+        public System.Nullable<long> JobScheduleIntervalHours {
             get {
                 return this.JobScheduleIntervalHoursField;
             }
@@ -41,8 +42,8 @@ namespace GaldaLor.Filer.Cluster.Job {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("job-schedule-interval-minutes")]
-        public global::System.Nullable<long> JobScheduleIntervalMinutes {
+        [System.Xml.Serialization.XmlElementAttribute("job-schedule-interval-minutes")]
+        public System.Nullable<long> JobScheduleIntervalMinutes {
             get {
                 return this.JobScheduleIntervalMinutesField;
             }
@@ -52,8 +53,8 @@ namespace GaldaLor.Filer.Cluster.Job {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("job-schedule-interval-seconds")]
-        public global::System.Nullable<long> JobScheduleIntervalSeconds {
+        [System.Xml.Serialization.XmlElementAttribute("job-schedule-interval-seconds")]
+        public System.Nullable<long> JobScheduleIntervalSeconds {
             get {
                 return this.JobScheduleIntervalSecondsField;
             }
@@ -63,7 +64,7 @@ namespace GaldaLor.Filer.Cluster.Job {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("job-schedule-name")]
+        [System.Xml.Serialization.XmlElementAttribute("job-schedule-name")]
         public string JobScheduleName {
             get {
                 return this.JobScheduleNameField;
@@ -77,8 +78,8 @@ namespace GaldaLor.Filer.Cluster.Job {
         /// Assigning ReturnRecord raises its flag like the interval parts do, even when set to
         /// false or null.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("return-record")]
-        public global::System.Nullable<bool> ReturnRecord {
+        [System.Xml.Serialization.XmlElementAttribute("return-record")]
+        public System.Nullable<bool> ReturnRecord {
             get {
                 return this.ReturnRecordField;
             }

@@ -1,7 +1,8 @@
 namespace GaldaLor.Filer.Cluster.Job {
+    using System = global::System;
     
     
-    [global::System.Xml.Serialization.XmlRootAttribute("job-private-stop-iter")]
+    [System.Xml.Serialization.XmlRootAttribute("job-private-stop-iter")]
     public partial class JobPrivateStopIter : GaldaLor.NaApi<GaldaLor.Filer.Cluster.Job.JobPrivateStopIterResult> {
         private global::System.Nullable<bool> ContinueOnFailureField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ContinueOnFailureSpecified;
@@ -21,8 +22,8 @@ namespace GaldaLor.Filer.Cluster.Job {
         /// that fails. If it is true, MaxFailureCount limits how many jobs may fail before the run
         /// stops.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("continue-on-failure")]
-        public global::System.Nullable<bool> ContinueOnFailure {
+        [System.Xml.Serialization.XmlElementAttribute("continue-on-failure")]
+        public System.Nullable<bool> ContinueOnFailure {
             get {
                 return this.ContinueOnFailureField;
             }
@@ -36,8 +37,8 @@ namespace GaldaLor.Filer.Cluster.Job {
         /// Like the other bool and count inputs, this setter sets its Specified flag on every
         /// assignment, null included.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("max-failure-count")]
-        public global::System.Nullable<long> MaxFailureCount {
+        [System.Xml.Serialization.XmlElementAttribute("max-failure-count")]
+        public System.Nullable<long> MaxFailureCount {
             get {
                 return this.MaxFailureCountField;
             }
@@ -52,8 +53,8 @@ namespace GaldaLor.Filer.Cluster.Job {
         /// back as Tag. Example: 45 matches with MaxRecords 20 take three calls, handling 20, 20
         /// and 5 jobs.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("max-records")]
-        public global::System.Nullable<long> MaxRecords {
+        [System.Xml.Serialization.XmlElementAttribute("max-records")]
+        public System.Nullable<long> MaxRecords {
             get {
                 return this.MaxRecordsField;
             }
@@ -67,7 +68,7 @@ namespace GaldaLor.Filer.Cluster.Job {
         /// Selects the jobs to stop. There is no DesiredAttributes, because this call returns
         /// per-job outcomes rather than job fields.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("query")]
+        [System.Xml.Serialization.XmlElementAttribute("query")]
         public GaldaLor.Filer.Cluster.Job.JobInfo Query {
             get {
                 return this.QueryField;
@@ -81,8 +82,8 @@ namespace GaldaLor.Filer.Cluster.Job {
         /// This and ReturnSuccessList decide whether FailureList and SuccessList are filled in the
         /// reply. NumFailed and NumSucceeded are separate counts.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("return-failure-list")]
-        public global::System.Nullable<bool> ReturnFailureList {
+        [System.Xml.Serialization.XmlElementAttribute("return-failure-list")]
+        public System.Nullable<bool> ReturnFailureList {
             get {
                 return this.ReturnFailureListField;
             }
@@ -92,8 +93,8 @@ namespace GaldaLor.Filer.Cluster.Job {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("return-success-list")]
-        public global::System.Nullable<bool> ReturnSuccessList {
+        [System.Xml.Serialization.XmlElementAttribute("return-success-list")]
+        public System.Nullable<bool> ReturnSuccessList {
             get {
                 return this.ReturnSuccessListField;
             }
@@ -103,7 +104,7 @@ namespace GaldaLor.Filer.Cluster.Job {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("tag")]
+        [System.Xml.Serialization.XmlElementAttribute("tag")]
         public string Tag {
             get {
                 return this.TagField;
@@ -114,7 +115,7 @@ namespace GaldaLor.Filer.Cluster.Job {
         }
     }
     
-    [global::System.Xml.Serialization.XmlRootAttribute("results")]
+    [System.Xml.Serialization.XmlRootAttribute("results")]
     public partial class JobPrivateStopIterResult : GaldaLor.ApiResult {
         private GaldaLor.Filer.Cluster.Job.JobPrivateStopIterInfo[] FailureListField;
         private string NextTagField;
@@ -128,8 +129,8 @@ namespace GaldaLor.Filer.Cluster.Job {
         /// Failures and successes use the same item element, job-private-stop-iter-info; only the
         /// wrapper name tells the two lists apart.
         /// </summary>
-        [global::System.Xml.Serialization.XmlArrayAttribute("failure-list")]
-        [global::System.Xml.Serialization.XmlArrayItemAttribute("job-private-stop-iter-info")]
+        [System.Xml.Serialization.XmlArrayAttribute("failure-list")]
+        [System.Xml.Serialization.XmlArrayItemAttribute("job-private-stop-iter-info")]
         public GaldaLor.Filer.Cluster.Job.JobPrivateStopIterInfo[] FailureList {
             get {
                 return this.FailureListField;
@@ -139,7 +140,7 @@ namespace GaldaLor.Filer.Cluster.Job {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("next-tag")]
+        [System.Xml.Serialization.XmlElementAttribute("next-tag")]
         public string NextTag {
             get {
                 return this.NextTagField;
@@ -153,8 +154,8 @@ namespace GaldaLor.Filer.Cluster.Job {
         /// NumFailed plus NumSucceeded counts the jobs acted on in this call. Each setter sets its
         /// Specified flag.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("num-failed")]
-        public global::System.Nullable<long> NumFailed {
+        [System.Xml.Serialization.XmlElementAttribute("num-failed")]
+        public System.Nullable<long> NumFailed {
             get {
                 return this.NumFailedField;
             }
@@ -164,8 +165,8 @@ namespace GaldaLor.Filer.Cluster.Job {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("num-succeeded")]
-        public global::System.Nullable<long> NumSucceeded {
+        [System.Xml.Serialization.XmlElementAttribute("num-succeeded")]
+        public System.Nullable<long> NumSucceeded {
             get {
                 return this.NumSucceededField;
             }
@@ -175,8 +176,8 @@ namespace GaldaLor.Filer.Cluster.Job {
             }
         }
         
-        [global::System.Xml.Serialization.XmlArrayAttribute("success-list")]
-        [global::System.Xml.Serialization.XmlArrayItemAttribute("job-private-stop-iter-info")]
+        [System.Xml.Serialization.XmlArrayAttribute("success-list")]
+        [System.Xml.Serialization.XmlArrayItemAttribute("job-private-stop-iter-info")]
         public GaldaLor.Filer.Cluster.Job.JobPrivateStopIterInfo[] SuccessList {
             get {
                 return this.SuccessListField;
@@ -187,7 +188,7 @@ namespace GaldaLor.Filer.Cluster.Job {
         }
     }
     
-    [global::System.Xml.Serialization.XmlRootAttribute("job-private-resume-iter")]
+    [System.Xml.Serialization.XmlRootAttribute("job-private-resume-iter")]
     public partial class JobPrivateResumeIter : GaldaLor.NaApi<GaldaLor.Filer.Cluster.Job.JobPrivateResumeIterResult> {
         private global::System.Nullable<bool> ContinueOnFailureField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ContinueOnFailureSpecified;
@@ -207,8 +208,8 @@ namespace GaldaLor.Filer.Cluster.Job {
         /// ContinueOnFailure and MaxFailureCount rules. Keep the two classes in step when editing
         /// either one.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("continue-on-failure")]
-        public global::System.Nullable<bool> ContinueOnFailure {
+        [System.Xml.Serialization.XmlElementAttribute("continue-on-failure")]
+        public System.Nullable<bool> ContinueOnFailure {
             get {
                 return this.ContinueOnFailureField;
             }
@@ -218,8 +219,8 @@ namespace GaldaLor.Filer.Cluster.Job {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("max-failure-count")]
-        public global::System.Nullable<long> MaxFailureCount {
+        [System.Xml.Serialization.XmlElementAttribute("max-failure-count")]
+        public System.Nullable<long> MaxFailureCount {
             get {
                 return this.MaxFailureCountField;
             }
@@ -229,8 +230,8 @@ namespace GaldaLor.Filer.Cluster.Job {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("max-records")]
-        public global::System.Nullable<long> MaxRecords {
+        [System.Xml.Serialization.XmlElementAttribute("max-records")]
+        public System.Nullable<long> MaxRecords {
             get {
                 return this.MaxRecordsField;
             }
@@ -240,7 +241,7 @@ namespace GaldaLor.Filer.Cluster.Job {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("query")]
+        [System.Xml.Serialization.XmlElementAttribute("query")]
         public GaldaLor.Filer.Cluster.Job.JobInfo Query {
             get {
                 return this.QueryField;
@@ -250,8 +251,8 @@ namespace GaldaLor.Filer.Cluster.Job {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("return-failure-list")]
-        public global::System.Nullable<bool> ReturnFailureList {
+        [System.Xml.Serialization.XmlElementAttribute("return-failure-list")]
+        public System.Nullable<bool> ReturnFailureList {
             get {
                 return this.ReturnFailureListField;
             }
@@ -261,8 +262,8 @@ namespace GaldaLor.Filer.Cluster.Job {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("return-success-list")]
-        public global::System.Nullable<bool> ReturnSuccessList {
+        [System.Xml.Serialization.XmlElementAttribute("return-success-list")]
+        public System.Nullable<bool> ReturnSuccessList {
             get {
                 return this.ReturnSuccessListField;
             }
@@ -272,7 +273,7 @@ namespace GaldaLor.Filer.Cluster.Job {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("tag")]
+        [System.Xml.Serialization.XmlElementAttribute("tag")]
         public string Tag {
             get {
                 return this.TagField;
@@ -283,7 +284,7 @@ namespace GaldaLor.Filer.Cluster.Job {
         }
     }
     
-    [global::System.Xml.Serialization.XmlRootAttribute("results")]
+    [System.Xml.Serialization.XmlRootAttribute("results")]
     public partial class JobPrivateResumeIterResult : GaldaLor.ApiResult {
         private GaldaLor.Filer.Cluster.Job.JobPrivateResumeIterInfo[] FailureListField;
         private string NextTagField;
@@ -297,8 +298,8 @@ namespace GaldaLor.Filer.Cluster.Job {
         /// Items here are job-private-resume-iter-info, not the stop item name. Copying the stop
         /// result's attributes would cause every entry to be skipped.
         /// </summary>
-        [global::System.Xml.Serialization.XmlArrayAttribute("failure-list")]
-        [global::System.Xml.Serialization.XmlArrayItemAttribute("job-private-resume-iter-info")]
+        [System.Xml.Serialization.XmlArrayAttribute("failure-list")]
+        [System.Xml.Serialization.XmlArrayItemAttribute("job-private-resume-iter-info")]
         public GaldaLor.Filer.Cluster.Job.JobPrivateResumeIterInfo[] FailureList {
             get {
                 return this.FailureListField;
@@ -308,7 +309,7 @@ namespace GaldaLor.Filer.Cluster.Job {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("next-tag")]
+        [System.Xml.Serialization.XmlElementAttribute("next-tag")]
         public string NextTag {
             get {
                 return this.NextTagField;
@@ -318,8 +319,8 @@ namespace GaldaLor.Filer.Cluster.Job {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("num-failed")]
-        public global::System.Nullable<long> NumFailed {
+        [System.Xml.Serialization.XmlElementAttribute("num-failed")]
+        public System.Nullable<long> NumFailed {
             get {
                 return this.NumFailedField;
             }
@@ -329,8 +330,8 @@ namespace GaldaLor.Filer.Cluster.Job {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("num-succeeded")]
-        public global::System.Nullable<long> NumSucceeded {
+        [System.Xml.Serialization.XmlElementAttribute("num-succeeded")]
+        public System.Nullable<long> NumSucceeded {
             get {
                 return this.NumSucceededField;
             }
@@ -340,8 +341,8 @@ namespace GaldaLor.Filer.Cluster.Job {
             }
         }
         
-        [global::System.Xml.Serialization.XmlArrayAttribute("success-list")]
-        [global::System.Xml.Serialization.XmlArrayItemAttribute("job-private-resume-iter-info")]
+        [System.Xml.Serialization.XmlArrayAttribute("success-list")]
+        [System.Xml.Serialization.XmlArrayItemAttribute("job-private-resume-iter-info")]
         public GaldaLor.Filer.Cluster.Job.JobPrivateResumeIterInfo[] SuccessList {
             get {
                 return this.SuccessListField;

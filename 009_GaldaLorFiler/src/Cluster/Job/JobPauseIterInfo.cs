@@ -1,9 +1,10 @@
 namespace GaldaLor.Filer.Cluster.Job
 {
+    using System = global::System;
     using global::System.Xml.Serialization;
     
     
-    [global::System.Xml.Serialization.XmlRootAttribute("job-pause-iter-info")]
+    [System.Xml.Serialization.XmlRootAttribute("job-pause-iter-info")]
     public partial class JobPauseIterInfo : global::GaldaLor.NaSerializable
     {
         /// <summary>
@@ -18,7 +19,7 @@ namespace GaldaLor.Filer.Cluster.Job
 
         private global::GaldaLor.Filer.Cluster.Job.JobInfo JobKeyField;
 
-        [global::System.Xml.Serialization.XmlElementAttribute("error-code")]
+        [System.Xml.Serialization.XmlElementAttribute("error-code")]
         public global::System.Nullable<long> ErrorCode
         {
             get
@@ -34,7 +35,7 @@ namespace GaldaLor.Filer.Cluster.Job
             }
         }
         
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()]
+        [System.Xml.Serialization.XmlIgnoreAttribute()]
         public bool ErrorCodeSpecified
         {
             get
@@ -47,7 +48,7 @@ namespace GaldaLor.Filer.Cluster.Job
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("error-message")]
+        [System.Xml.Serialization.XmlElementAttribute("error-message")]
         public string ErrorMessage
         {
             get
@@ -60,7 +61,7 @@ namespace GaldaLor.Filer.Cluster.Job
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("job-key")]
+        [System.Xml.Serialization.XmlElementAttribute("job-key")]
         public global::GaldaLor.Filer.Cluster.Job.JobInfo JobKey
         {
             get

@@ -1,9 +1,10 @@
 namespace GaldaLor.Filer.Cluster.Job
 {
+    using System = global::System;
     using global::System.Xml.Serialization;
     
     
-    [global::System.Xml.Serialization.XmlRootAttribute("results")]
+    [System.Xml.Serialization.XmlRootAttribute("results")]
     public partial class JobPrivatePauseIterResult : global::GaldaLor.ApiResult
     {
         /// <summary>
@@ -30,8 +31,8 @@ namespace GaldaLor.Filer.Cluster.Job
 
         private global::GaldaLor.Filer.Cluster.Job.JobPrivatePauseIterInfo[] SuccessListField;
 
-        [global::System.Xml.Serialization.XmlArrayAttribute("failure-list")]
-        [global::System.Xml.Serialization.XmlArrayItemAttribute("job-private-pause-iter-info")]
+        [System.Xml.Serialization.XmlArrayAttribute("failure-list")]
+        [System.Xml.Serialization.XmlArrayItemAttribute("job-private-pause-iter-info")]
         public global::GaldaLor.Filer.Cluster.Job.JobPrivatePauseIterInfo[] FailureList
         {
             get
@@ -44,7 +45,7 @@ namespace GaldaLor.Filer.Cluster.Job
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("next-tag")]
+        [System.Xml.Serialization.XmlElementAttribute("next-tag")]
         public string NextTag
         {
             get
@@ -57,7 +58,7 @@ namespace GaldaLor.Filer.Cluster.Job
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("num-failed")]
+        [System.Xml.Serialization.XmlElementAttribute("num-failed")]
         public global::System.Nullable<long> NumFailed
         {
             get
@@ -78,7 +79,7 @@ namespace GaldaLor.Filer.Cluster.Job
         /// num-failed is written. Because the value setter turns it on, it is true whenever the
         /// element was read.
         /// </summary>
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()]
+        [System.Xml.Serialization.XmlIgnoreAttribute()]
         public bool NumFailedSpecified
         {
             get
@@ -91,7 +92,7 @@ namespace GaldaLor.Filer.Cluster.Job
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("num-succeeded")]
+        [System.Xml.Serialization.XmlElementAttribute("num-succeeded")]
         public global::System.Nullable<long> NumSucceeded
         {
             get
@@ -105,7 +106,7 @@ namespace GaldaLor.Filer.Cluster.Job
             }
         }
         
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()]
+        [System.Xml.Serialization.XmlIgnoreAttribute()]
         public bool NumSucceededSpecified
         {
             get
@@ -122,8 +123,8 @@ namespace GaldaLor.Filer.Cluster.Job
         /// The attribute order differs from FailureList's but changes nothing. Both produce a
         /// wrapper element that holds job-private-pause-iter-info items.
         /// </summary>
-        [global::System.Xml.Serialization.XmlArrayItemAttribute("job-private-pause-iter-info")]
-        [global::System.Xml.Serialization.XmlArrayAttribute("success-list")]
+        [System.Xml.Serialization.XmlArrayItemAttribute("job-private-pause-iter-info")]
+        [System.Xml.Serialization.XmlArrayAttribute("success-list")]
         public global::GaldaLor.Filer.Cluster.Job.JobPrivatePauseIterInfo[] SuccessList
         {
             get

@@ -1,10 +1,11 @@
 namespace GaldaLor.Filer.Cluster.Job {
+    using System = global::System;
     using global::System.Xml.Serialization;
 
     /// <summary>
     /// Get an interval job schedule.
     /// </summary>
-    [global::System.Xml.Serialization.XmlRootAttribute("job-schedule-interval-get")]
+    [System.Xml.Serialization.XmlRootAttribute("job-schedule-interval-get")]
     public partial class JobScheduleIntervalGet : GaldaLor.NaApi<GaldaLor.Filer.Cluster.Job.JobScheduleIntervalGetResult> {
         private GaldaLor.Filer.Cluster.Job.JobScheduleIntervalInfo DesiredAttributesField;
         private string JobScheduleNameField;
@@ -12,7 +13,7 @@ namespace GaldaLor.Filer.Cluster.Job {
         /// <summary>
         /// This only selects which schedule fields the reply returns. It does not filter schedules.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("desired-attributes")]
+        [System.Xml.Serialization.XmlElementAttribute("desired-attributes")]
         public GaldaLor.Filer.Cluster.Job.JobScheduleIntervalInfo DesiredAttributes {
             get {
                 return this.DesiredAttributesField;
@@ -25,7 +26,7 @@ namespace GaldaLor.Filer.Cluster.Job {
         /// <summary>
         /// Names the one interval schedule to fetch.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("job-schedule-name")]
+        [System.Xml.Serialization.XmlElementAttribute("job-schedule-name")]
         public string JobScheduleName {
             get {
                 return this.JobScheduleNameField;

@@ -1,7 +1,8 @@
 namespace GaldaLor.Filer.Cluster.Kerberos {
+    using System = global::System;
     using global::System.Xml.Serialization;
 
-    [global::System.Xml.Serialization.XmlRootAttribute("kerberos-realm-delete")]
+    [System.Xml.Serialization.XmlRootAttribute("kerberos-realm-delete")]
     public partial class KerberosRealmDelete : GaldaLor.NaApi <GaldaLor.Filer.Cluster.Kerberos.KerberosRealmDeleteResult>{
         private string ConfigNameField;
         private string RealmField;
@@ -9,7 +10,7 @@ namespace GaldaLor.Filer.Cluster.Kerberos {
         /// This request maps to "kerberos-realm-delete". ConfigName and Realm are sent as given,
         /// and either one is left out of the request when null.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("config-name")]
+        [System.Xml.Serialization.XmlElementAttribute("config-name")]
         public string ConfigName {
             get {
                 return this.ConfigNameField;
@@ -19,7 +20,7 @@ namespace GaldaLor.Filer.Cluster.Kerberos {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("realm")]
+        [System.Xml.Serialization.XmlElementAttribute("realm")]
         public string Realm {
             get {
                 return this.RealmField;

@@ -1,11 +1,12 @@
 namespace GaldaLor.Filer.Cluster.Kerberos {
+    using System = global::System;
     using System;
     using global::System.Xml.Serialization;
 
     /// <summary>
     /// Kerberos configuration of an interface.
     /// </summary>
-    [global::System.Xml.Serialization.XmlRootAttribute("kerberos-config-info")]
+    [System.Xml.Serialization.XmlRootAttribute("kerberos-config-info")]
     public partial class KerberosConfigInfo : GaldaLor.NaSerializable {
         private string AdminPasswordField;
         private string AdminUserNameField;
@@ -25,7 +26,7 @@ namespace GaldaLor.Filer.Cluster.Kerberos {
         /// Serialized as plain element text like every other string here. Any logged copy of the
         /// request XML therefore contains the password.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("admin-password")]
+        [System.Xml.Serialization.XmlElementAttribute("admin-password")]
         public string AdminPassword {
             get {
                 return this.AdminPasswordField;
@@ -35,7 +36,7 @@ namespace GaldaLor.Filer.Cluster.Kerberos {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("admin-user-name")]
+        [System.Xml.Serialization.XmlElementAttribute("admin-user-name")]
         public string AdminUserName {
             get {
                 return this.AdminUserNameField;
@@ -49,8 +50,8 @@ namespace GaldaLor.Filer.Cluster.Kerberos {
         /// The element is written only once assigned, through the Specified flag. An unassigned
         /// value sends nothing.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("force")]
-        public global::System.Nullable<bool> Force {
+        [System.Xml.Serialization.XmlElementAttribute("force")]
+        public System.Nullable<bool> Force {
             get {
                 return this.ForceField;
             }
@@ -63,7 +64,7 @@ namespace GaldaLor.Filer.Cluster.Kerberos {
         /// <summary>
         /// InterfaceName and Vserver together identify the interface being configured.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("interface-name")]
+        [System.Xml.Serialization.XmlElementAttribute("interface-name")]
         public string InterfaceName {
             get {
                 return this.InterfaceNameField;
@@ -73,7 +74,7 @@ namespace GaldaLor.Filer.Cluster.Kerberos {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("ip-address")]
+        [System.Xml.Serialization.XmlElementAttribute("ip-address")]
         public string IpAddress {
             get {
                 return this.IpAddressField;
@@ -86,8 +87,8 @@ namespace GaldaLor.Filer.Cluster.Kerberos {
         /// <summary>
         /// Null means the element was absent. Do not read that as false.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("is-kerberos-enabled")]
-        public global::System.Nullable<bool> IsKerberosEnabled {
+        [System.Xml.Serialization.XmlElementAttribute("is-kerberos-enabled")]
+        public System.Nullable<bool> IsKerberosEnabled {
             get {
                 return this.IsKerberosEnabledField;
             }
@@ -97,7 +98,7 @@ namespace GaldaLor.Filer.Cluster.Kerberos {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("keytab-uri")]
+        [System.Xml.Serialization.XmlElementAttribute("keytab-uri")]
         public string KeytabUri {
             get {
                 return this.KeytabUriField;
@@ -107,7 +108,7 @@ namespace GaldaLor.Filer.Cluster.Kerberos {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("organizational-unit")]
+        [System.Xml.Serialization.XmlElementAttribute("organizational-unit")]
         public string OrganizationalUnit {
             get {
                 return this.OrganizationalUnitField;
@@ -121,8 +122,8 @@ namespace GaldaLor.Filer.Cluster.Kerberos {
         /// Each entry is written as its own element literally named "string" inside
         /// permitted-enc-types.
         /// </summary>
-        [global::System.Xml.Serialization.XmlArrayAttribute("permitted-enc-types")]
-        [global::System.Xml.Serialization.XmlArrayItemAttribute("string")]
+        [System.Xml.Serialization.XmlArrayAttribute("permitted-enc-types")]
+        [System.Xml.Serialization.XmlArrayItemAttribute("string")]
         public string[] PermittedEncTypes {
             get {
                 return this.PermittedEncTypesField;
@@ -136,7 +137,7 @@ namespace GaldaLor.Filer.Cluster.Kerberos {
         /// Kerberos principal names take the form service/host@REALM, so the realm part must match
         /// the realm's exact case.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("service-principal-name")]
+        [System.Xml.Serialization.XmlElementAttribute("service-principal-name")]
         public string ServicePrincipalName {
             get {
                 return this.ServicePrincipalNameField;
@@ -146,7 +147,7 @@ namespace GaldaLor.Filer.Cluster.Kerberos {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("vserver")]
+        [System.Xml.Serialization.XmlElementAttribute("vserver")]
         public string Vserver {
             get {
                 return this.VserverField;

@@ -1,11 +1,12 @@
 namespace GaldaLor.Filer.Cluster.Kerberos {
+    using System = global::System;
     using System;
     using global::System.Xml.Serialization;
 
     /// <summary>
     /// Create a Kerberos realm configuration.
     /// </summary>
-    [global::System.Xml.Serialization.XmlRootAttribute("kerberos-realm-create")]
+    [System.Xml.Serialization.XmlRootAttribute("kerberos-realm-create")]
     public partial class KerberosRealmCreate : GaldaLor.NaApi<GaldaLor.Filer.Cluster.Kerberos.KerberosRealmCreateResult> {
         private string AdServerIpField;
         private string AdServerNameField;
@@ -25,7 +26,7 @@ namespace GaldaLor.Filer.Cluster.Kerberos {
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool PasswordServerPortSpecified;
         private string RealmField;
         
-        [global::System.Xml.Serialization.XmlElementAttribute("ad-server-ip")]
+        [System.Xml.Serialization.XmlElementAttribute("ad-server-ip")]
         public string AdServerIp {
             get {
                 return this.AdServerIpField;
@@ -35,7 +36,7 @@ namespace GaldaLor.Filer.Cluster.Kerberos {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("ad-server-name")]
+        [System.Xml.Serialization.XmlElementAttribute("ad-server-name")]
         public string AdServerName {
             get {
                 return this.AdServerNameField;
@@ -45,7 +46,7 @@ namespace GaldaLor.Filer.Cluster.Kerberos {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("admin-server-ip")]
+        [System.Xml.Serialization.XmlElementAttribute("admin-server-ip")]
         public string AdminServerIp {
             get {
                 return this.AdminServerIpField;
@@ -59,8 +60,8 @@ namespace GaldaLor.Filer.Cluster.Kerberos {
         /// Held as long, but only 1 to 65535 are valid port numbers, and nothing here checks the
         /// range. The standard Kerberos admin port is 749.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("admin-server-port")]
-        public global::System.Nullable<long> AdminServerPort {
+        [System.Xml.Serialization.XmlElementAttribute("admin-server-port")]
+        public System.Nullable<long> AdminServerPort {
             get {
                 return this.AdminServerPortField;
             }
@@ -75,8 +76,8 @@ namespace GaldaLor.Filer.Cluster.Kerberos {
         /// <summary>
         /// Sent only once assigned, through its Specified flag. The unit is not stated here.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("clock-skew")]
-        public global::System.Nullable<long> ClockSkew {
+        [System.Xml.Serialization.XmlElementAttribute("clock-skew")]
+        public System.Nullable<long> ClockSkew {
             get {
                 return this.ClockSkewField;
             }
@@ -86,7 +87,7 @@ namespace GaldaLor.Filer.Cluster.Kerberos {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("comment")]
+        [System.Xml.Serialization.XmlElementAttribute("comment")]
         public string Comment {
             get {
                 return this.CommentField;
@@ -96,7 +97,7 @@ namespace GaldaLor.Filer.Cluster.Kerberos {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("config-name")]
+        [System.Xml.Serialization.XmlElementAttribute("config-name")]
         public string ConfigName {
             get {
                 return this.ConfigNameField;
@@ -106,7 +107,7 @@ namespace GaldaLor.Filer.Cluster.Kerberos {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("kdc-ip")]
+        [System.Xml.Serialization.XmlElementAttribute("kdc-ip")]
         public string KdcIp {
             get {
                 return this.KdcIpField;
@@ -120,8 +121,8 @@ namespace GaldaLor.Filer.Cluster.Kerberos {
         /// The standard Kerberos KDC port is 88. Like the other ports, this is held as long with no
         /// range check.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("kdc-port")]
-        public global::System.Nullable<long> KdcPort {
+        [System.Xml.Serialization.XmlElementAttribute("kdc-port")]
+        public System.Nullable<long> KdcPort {
             get {
                 return this.KdcPortField;
             }
@@ -131,7 +132,7 @@ namespace GaldaLor.Filer.Cluster.Kerberos {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("kdc-vendor")]
+        [System.Xml.Serialization.XmlElementAttribute("kdc-vendor")]
         public string KdcVendor {
             get {
                 return this.KdcVendorField;
@@ -141,7 +142,7 @@ namespace GaldaLor.Filer.Cluster.Kerberos {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("password-server-ip")]
+        [System.Xml.Serialization.XmlElementAttribute("password-server-ip")]
         public string PasswordServerIp {
             get {
                 return this.PasswordServerIpField;
@@ -155,8 +156,8 @@ namespace GaldaLor.Filer.Cluster.Kerberos {
         /// The standard Kerberos password-change port is 464. The element is sent only once
         /// assigned.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("password-server-port")]
-        public global::System.Nullable<long> PasswordServerPort {
+        [System.Xml.Serialization.XmlElementAttribute("password-server-port")]
+        public System.Nullable<long> PasswordServerPort {
             get {
                 return this.PasswordServerPortField;
             }
@@ -170,7 +171,7 @@ namespace GaldaLor.Filer.Cluster.Kerberos {
         /// Kerberos realm names are case-sensitive and are conventionally upper case, e.g.
         /// EXAMPLE.COM. A name in a different case refers to a different realm.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("realm")]
+        [System.Xml.Serialization.XmlElementAttribute("realm")]
         public string Realm {
             get {
                 return this.RealmField;
@@ -186,7 +187,7 @@ namespace GaldaLor.Filer.Cluster.Kerberos {
     ///&lt;results status="passed"&gt;
     ///&lt;/results&gt;
     /// </summary>
-    [global::System.Xml.Serialization.XmlRootAttribute("results")]
+    [System.Xml.Serialization.XmlRootAttribute("results")]
     public class KerberosRealmCreateResult : GaldaLor.ApiResult {
     }
 }

@@ -1,11 +1,12 @@
 namespace GaldaLor.Filer.Cluster.Ldap {
+    using System = global::System;
     using System;
     using global::System.Xml.Serialization;
 
     /// <summary>
     /// Iterate over the LDAP client configurations.
     /// </summary>
-    [global::System.Xml.Serialization.XmlRootAttribute("ldap-client-get-iter")]
+    [System.Xml.Serialization.XmlRootAttribute("ldap-client-get-iter")]
     public partial class LdapClientGetIter : GaldaLor.NaApi<GaldaLor.Filer.Cluster.Ldap.LdapClientGetIterResult> {
         private GaldaLor.Filer.Cluster.Ldap.LdapClient DesiredAttributesField;
         private global::System.Nullable<long> MaxRecordsField;
@@ -17,7 +18,7 @@ namespace GaldaLor.Filer.Cluster.Ldap {
         /// This uses the same LdapClient type as Query and AttributesList. Here it only selects
         /// which fields come back.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("desired-attributes")]
+        [System.Xml.Serialization.XmlElementAttribute("desired-attributes")]
         public GaldaLor.Filer.Cluster.Ldap.LdapClient DesiredAttributes {
             get {
                 return this.DesiredAttributesField;
@@ -30,8 +31,8 @@ namespace GaldaLor.Filer.Cluster.Ldap {
         /// <summary>
         /// Largest page size. When more configurations match, NextTag carries the rest.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("max-records")]
-        public global::System.Nullable<long> MaxRecords {
+        [System.Xml.Serialization.XmlElementAttribute("max-records")]
+        public System.Nullable<long> MaxRecords {
             get {
                 return this.MaxRecordsField;
             }
@@ -45,7 +46,7 @@ namespace GaldaLor.Filer.Cluster.Ldap {
         /// Filter on LDAP client configurations. Fields left null are not written, so they do not
         /// narrow the match.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("query")]
+        [System.Xml.Serialization.XmlElementAttribute("query")]
         public GaldaLor.Filer.Cluster.Ldap.LdapClient Query {
             get {
                 return this.QueryField;
@@ -58,7 +59,7 @@ namespace GaldaLor.Filer.Cluster.Ldap {
         /// <summary>
         /// Null on the first page. After that, pass NextTag from the previous result.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("tag")]
+        [System.Xml.Serialization.XmlElementAttribute("tag")]
         public string Tag {
             get {
                 return this.TagField;
@@ -72,7 +73,7 @@ namespace GaldaLor.Filer.Cluster.Ldap {
     /// <summary>
     /// Result of iterating over the LDAP client configurations.
     /// </summary>
-    [global::System.Xml.Serialization.XmlRootAttribute("results")]
+    [System.Xml.Serialization.XmlRootAttribute("results")]
     public partial class LdapClientGetIterResult : GaldaLor.ApiResult {
         private GaldaLor.Filer.Cluster.Ldap.LdapClient[] AttributesListField;
         private string NextTagField;
@@ -82,8 +83,8 @@ namespace GaldaLor.Filer.Cluster.Ldap {
         /// Holds at most MaxRecords entries. It is null when the reply has no attributes-list
         /// element.
         /// </summary>
-        [global::System.Xml.Serialization.XmlArrayAttribute("attributes-list")]
-        [global::System.Xml.Serialization.XmlArrayItemAttribute("ldap-client")]
+        [System.Xml.Serialization.XmlArrayAttribute("attributes-list")]
+        [System.Xml.Serialization.XmlArrayItemAttribute("ldap-client")]
         public GaldaLor.Filer.Cluster.Ldap.LdapClient[] AttributesList {
             get {
                 return this.AttributesListField;
@@ -93,7 +94,7 @@ namespace GaldaLor.Filer.Cluster.Ldap {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("next-tag")]
+        [System.Xml.Serialization.XmlElementAttribute("next-tag")]
         public string NextTag {
             get {
                 return this.NextTagField;
@@ -106,8 +107,8 @@ namespace GaldaLor.Filer.Cluster.Ldap {
         /// <summary>
         /// Counts the entries in this page only, not the total across all iterations.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("num-records")]
-        public global::System.Nullable<long> NumRecords {
+        [System.Xml.Serialization.XmlElementAttribute("num-records")]
+        public System.Nullable<long> NumRecords {
             get {
                 return this.NumRecordsField;
             }

@@ -1,7 +1,8 @@
 namespace GaldaLor.Filer.Cluster.LicenseV2 {
+    using System = global::System;
     using global::System.Xml.Serialization;
 
-    [global::System.Xml.Serialization.XmlRootAttribute("license-v2-info")]
+    [System.Xml.Serialization.XmlRootAttribute("license-v2-info")]
     public partial class LicenseV2Info : GaldaLor.NaSerializable {
         private string CustomerIdField;
         private string DescriptionField;
@@ -16,7 +17,7 @@ namespace GaldaLor.Filer.Cluster.LicenseV2 {
         /// This record maps from "license-v2-info". Most members are strings, and only Legacy
         /// raises a Specified flag.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("customer-id")]
+        [System.Xml.Serialization.XmlElementAttribute("customer-id")]
         public string CustomerId {
             get {
                 return this.CustomerIdField;
@@ -26,7 +27,7 @@ namespace GaldaLor.Filer.Cluster.LicenseV2 {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("description")]
+        [System.Xml.Serialization.XmlElementAttribute("description")]
         public string Description {
             get {
                 return this.DescriptionField;
@@ -40,7 +41,7 @@ namespace GaldaLor.Filer.Cluster.LicenseV2 {
         /// ExpirationTime is a plain int with no null state. A missing element leaves 0, which
         /// cannot be told apart from an explicit 0. Values above 2147483647 fail to deserialize.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("expiration-time")]
+        [System.Xml.Serialization.XmlElementAttribute("expiration-time")]
         public int ExpirationTime {
             get {
                 return this.ExpirationTimeField;
@@ -50,8 +51,8 @@ namespace GaldaLor.Filer.Cluster.LicenseV2 {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("legacy")]
-        public global::System.Nullable<bool> Legacy {
+        [System.Xml.Serialization.XmlElementAttribute("legacy")]
+        public System.Nullable<bool> Legacy {
             get {
                 return this.LegacyField;
             }
@@ -61,7 +62,7 @@ namespace GaldaLor.Filer.Cluster.LicenseV2 {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("owner")]
+        [System.Xml.Serialization.XmlElementAttribute("owner")]
         public string Owner {
             get {
                 return this.OwnerField;
@@ -71,7 +72,7 @@ namespace GaldaLor.Filer.Cluster.LicenseV2 {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("package")]
+        [System.Xml.Serialization.XmlElementAttribute("package")]
         public string Package {
             get {
                 return this.PackageField;
@@ -81,7 +82,7 @@ namespace GaldaLor.Filer.Cluster.LicenseV2 {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("serial-number")]
+        [System.Xml.Serialization.XmlElementAttribute("serial-number")]
         public string SerialNumber {
             get {
                 return this.SerialNumberField;
@@ -91,7 +92,7 @@ namespace GaldaLor.Filer.Cluster.LicenseV2 {
             }
         }
 
-        [global::System.Xml.Serialization.XmlElementAttribute("type")]
+        [System.Xml.Serialization.XmlElementAttribute("type")]
         public string Type {
             get {
                 return this.TypeField;

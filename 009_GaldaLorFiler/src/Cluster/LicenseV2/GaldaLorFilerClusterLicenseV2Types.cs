@@ -1,11 +1,12 @@
 namespace GaldaLor.Filer.Cluster.LicenseV2 {
+    using System = global::System;
     
     
-    [global::System.Xml.Serialization.XmlRootAttribute("license-v2-status-list-info")]
+    [System.Xml.Serialization.XmlRootAttribute("license-v2-status-list-info")]
     public partial class LicenseV2StatusListInfo : GaldaLor.NaApi<GaldaLor.Filer.Cluster.LicenseV2.LicenseV2StatusListInfoResult> {
     }
     
-    [global::System.Xml.Serialization.XmlRootAttribute("results")]
+    [System.Xml.Serialization.XmlRootAttribute("results")]
     public partial class LicenseV2StatusListInfoResult : GaldaLor.ApiResult {
         private GaldaLor.Filer.Cluster.LicenseV2.LicenseV2StatusInfo[] LicenseV2StatusField;
         
@@ -14,8 +15,8 @@ namespace GaldaLor.Filer.Cluster.LicenseV2 {
         /// NumRecords, so the whole list arrives in one response, wrapped in license-v2-status
         /// rather than attributes-list.
         /// </summary>
-        [global::System.Xml.Serialization.XmlArrayAttribute("license-v2-status")]
-        [global::System.Xml.Serialization.XmlArrayItemAttribute("license-v2-status-info")]
+        [System.Xml.Serialization.XmlArrayAttribute("license-v2-status")]
+        [System.Xml.Serialization.XmlArrayItemAttribute("license-v2-status-info")]
         public GaldaLor.Filer.Cluster.LicenseV2.LicenseV2StatusInfo[] LicenseV2Status {
             get {
                 return this.LicenseV2StatusField;
@@ -26,7 +27,7 @@ namespace GaldaLor.Filer.Cluster.LicenseV2 {
         }
     }
     
-    [global::System.Xml.Serialization.XmlRootAttribute("license-v2-entitlement-risk-info")]
+    [System.Xml.Serialization.XmlRootAttribute("license-v2-entitlement-risk-info")]
     public partial class LicenseV2EntitlementRiskInfo : GaldaLor.NaSerializable {
         private string ActionField;
         private string ActionCodeField;
@@ -38,7 +39,7 @@ namespace GaldaLor.Filer.Cluster.LicenseV2 {
         /// Entitlement risk for one package. Action, ActionCode and Risk are strings, so unlisted
         /// values still deserialize; an enum would throw on them.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("action")]
+        [System.Xml.Serialization.XmlElementAttribute("action")]
         public string Action {
             get {
                 return this.ActionField;
@@ -48,7 +49,7 @@ namespace GaldaLor.Filer.Cluster.LicenseV2 {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("action-code")]
+        [System.Xml.Serialization.XmlElementAttribute("action-code")]
         public string ActionCode {
             get {
                 return this.ActionCodeField;
@@ -62,8 +63,8 @@ namespace GaldaLor.Filer.Cluster.LicenseV2 {
         /// Per-node usage, read as node-license-usage-info items under a node-license-usage
         /// wrapper. Null if the wrapper is absent.
         /// </summary>
-        [global::System.Xml.Serialization.XmlArrayAttribute("node-license-usage")]
-        [global::System.Xml.Serialization.XmlArrayItemAttribute("node-license-usage-info")]
+        [System.Xml.Serialization.XmlArrayAttribute("node-license-usage")]
+        [System.Xml.Serialization.XmlArrayItemAttribute("node-license-usage-info")]
         public GaldaLor.Filer.Cluster.LicenseV2.NodeLicenseUsageInfo[] NodeLicenseUsage {
             get {
                 return this.NodeLicenseUsageField;
@@ -73,7 +74,7 @@ namespace GaldaLor.Filer.Cluster.LicenseV2 {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("package")]
+        [System.Xml.Serialization.XmlElementAttribute("package")]
         public string Package {
             get {
                 return this.PackageField;
@@ -83,7 +84,7 @@ namespace GaldaLor.Filer.Cluster.LicenseV2 {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("risk")]
+        [System.Xml.Serialization.XmlElementAttribute("risk")]
         public string Risk {
             get {
                 return this.RiskField;

@@ -1,10 +1,11 @@
 namespace GaldaLor.Filer.Cluster.LicenseV2 {
+    using System = global::System;
     using global::System.Xml.Serialization;
 
     /// <summary>
     /// Add one or more license codes.
     /// </summary>
-    [global::System.Xml.Serialization.XmlRootAttribute("license-v2-add")]
+    [System.Xml.Serialization.XmlRootAttribute("license-v2-add")]
     public partial class LicenseV2Add : GaldaLor.NaApi<GaldaLor.Filer.Cluster.LicenseV2.LicenseV2AddResult> {
         private string[] CodesField;
         
@@ -12,8 +13,8 @@ namespace GaldaLor.Filer.Cluster.LicenseV2 {
         /// Each code is written as its own license-code-v2 element. Several codes in one call can
         /// end up split between the result's success and failure lists.
         /// </summary>
-        [global::System.Xml.Serialization.XmlArrayAttribute("codes")]
-        [global::System.Xml.Serialization.XmlArrayItemAttribute("license-code-v2")]
+        [System.Xml.Serialization.XmlArrayAttribute("codes")]
+        [System.Xml.Serialization.XmlArrayItemAttribute("license-code-v2")]
         public string[] Codes {
             get {
                 return this.CodesField;
@@ -27,7 +28,7 @@ namespace GaldaLor.Filer.Cluster.LicenseV2 {
     /// <summary>
     /// Result of adding license codes.
     /// </summary>
-    [global::System.Xml.Serialization.XmlRootAttribute("results")]
+    [System.Xml.Serialization.XmlRootAttribute("results")]
     public partial class LicenseV2AddResult : GaldaLor.ApiResult {
         private GaldaLor.Filer.Cluster.LicenseV2.LicenseV2Result[] LicenseV2FailureListField;
         private GaldaLor.Filer.Cluster.LicenseV2.LicenseV2Added[] LicenseV2SuccessListField;
@@ -36,8 +37,8 @@ namespace GaldaLor.Filer.Cluster.LicenseV2 {
         /// Rejected codes. A reply can list some codes here and others in LicenseV2SuccessList, so
         /// read both lists.
         /// </summary>
-        [global::System.Xml.Serialization.XmlArrayAttribute("license-v2-failure-list")]
-        [global::System.Xml.Serialization.XmlArrayItemAttribute("license-v2-result")]
+        [System.Xml.Serialization.XmlArrayAttribute("license-v2-failure-list")]
+        [System.Xml.Serialization.XmlArrayItemAttribute("license-v2-result")]
         public GaldaLor.Filer.Cluster.LicenseV2.LicenseV2Result[] LicenseV2FailureList {
             get {
                 return this.LicenseV2FailureListField;
@@ -51,8 +52,8 @@ namespace GaldaLor.Filer.Cluster.LicenseV2 {
         /// Codes that were accepted. This is null when the reply has no such list, not an empty
         /// array.
         /// </summary>
-        [global::System.Xml.Serialization.XmlArrayAttribute("license-v2-success-list")]
-        [global::System.Xml.Serialization.XmlArrayItemAttribute("license-v2-added")]
+        [System.Xml.Serialization.XmlArrayAttribute("license-v2-success-list")]
+        [System.Xml.Serialization.XmlArrayItemAttribute("license-v2-added")]
         public GaldaLor.Filer.Cluster.LicenseV2.LicenseV2Added[] LicenseV2SuccessList {
             get {
                 return this.LicenseV2SuccessListField;

@@ -1,17 +1,18 @@
 namespace GaldaLor.Filer.Cluster.LicenseV2 {
+    using System = global::System;
     using global::System.Xml.Serialization;
 
     /// <summary>
     /// List the licenses that can be cleaned up.
     /// </summary>
-    [global::System.Xml.Serialization.XmlRootAttribute("license-v2-cleanup-list-info")]
+    [System.Xml.Serialization.XmlRootAttribute("license-v2-cleanup-list-info")]
     public class LicenseV2CleanupListInfo : GaldaLor.NaApi<GaldaLor.Filer.Cluster.LicenseV2.LicenseV2CleanupListInfoResult> {
     }
     
     /// <summary>
     /// Result of listing the licenses that can be cleaned up.
     /// </summary>
-    [global::System.Xml.Serialization.XmlRootAttribute("results")]
+    [System.Xml.Serialization.XmlRootAttribute("results")]
     public partial class LicenseV2CleanupListInfoResult : GaldaLor.ApiResult {
         private GaldaLor.Filer.Cluster.LicenseV2.LicenseV2Cleanup[] LicensesField;
         
@@ -19,8 +20,8 @@ namespace GaldaLor.Filer.Cluster.LicenseV2 {
         /// Null, not empty, when the reply carries no licenses element. Check for null before
         /// iterating. The request itself sends no parameters.
         /// </summary>
-        [global::System.Xml.Serialization.XmlArrayAttribute("licenses")]
-        [global::System.Xml.Serialization.XmlArrayItemAttribute("license-v2-cleanup")]
+        [System.Xml.Serialization.XmlArrayAttribute("licenses")]
+        [System.Xml.Serialization.XmlArrayItemAttribute("license-v2-cleanup")]
         public GaldaLor.Filer.Cluster.LicenseV2.LicenseV2Cleanup[] Licenses {
             get {
                 return this.LicensesField;

@@ -1,7 +1,8 @@
 namespace GaldaLor.Filer.Cluster.Lun {
+    using System = global::System;
     using global::System.Xml.Serialization;
 
-    [global::System.Xml.Serialization.XmlRootAttribute("lun-alignment-get-iter")]
+    [System.Xml.Serialization.XmlRootAttribute("lun-alignment-get-iter")]
     public partial class LunAlignmentGetIter : GaldaLor.NaApi<GaldaLor.Filer.Cluster.Lun.LunAlignmentGetIterResult> {
         private GaldaLor.Filer.Cluster.Lun.LunAlignInfo DesiredAttributesField;
         private global::System.Nullable<long> MaxRecordsField;
@@ -13,7 +14,7 @@ namespace GaldaLor.Filer.Cluster.Lun {
         /// attributes-list holds. Only MaxRecords raises a Specified flag; object and string
         /// elements are omitted when null.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("desired-attributes")]
+        [System.Xml.Serialization.XmlElementAttribute("desired-attributes")]
         public GaldaLor.Filer.Cluster.Lun.LunAlignInfo DesiredAttributes {
             get {
                 return this.DesiredAttributesField;
@@ -23,8 +24,8 @@ namespace GaldaLor.Filer.Cluster.Lun {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("max-records")]
-        public global::System.Nullable<long> MaxRecords {
+        [System.Xml.Serialization.XmlElementAttribute("max-records")]
+        public System.Nullable<long> MaxRecords {
             get {
                 return this.MaxRecordsField;
             }
@@ -34,7 +35,7 @@ namespace GaldaLor.Filer.Cluster.Lun {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("query")]
+        [System.Xml.Serialization.XmlElementAttribute("query")]
         public GaldaLor.Filer.Cluster.Lun.LunAlignInfo Query {
             get {
                 return this.QueryField;
@@ -44,7 +45,7 @@ namespace GaldaLor.Filer.Cluster.Lun {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("tag")]
+        [System.Xml.Serialization.XmlElementAttribute("tag")]
         public string Tag {
             get {
                 return this.TagField;

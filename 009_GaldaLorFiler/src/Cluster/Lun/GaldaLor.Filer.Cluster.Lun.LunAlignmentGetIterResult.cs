@@ -1,7 +1,8 @@
 namespace GaldaLor.Filer.Cluster.Lun {
+    using System = global::System;
     using global::System.Xml.Serialization;
 
-    [global::System.Xml.Serialization.XmlRootAttribute("results")]
+    [System.Xml.Serialization.XmlRootAttribute("results")]
     public partial class LunAlignmentGetIterResult : GaldaLor.ApiResult {
         private GaldaLor.Filer.Cluster.Lun.LunAlignInfo[] AttributesListField;
         private string NextTagField;
@@ -12,8 +13,8 @@ namespace GaldaLor.Filer.Cluster.Lun {
         /// If the response has no attributes-list, the array stays null rather than empty, so check
         /// for null before iterating.
         /// </summary>
-        [global::System.Xml.Serialization.XmlArrayItemAttribute("lun-align-info")]
-        [global::System.Xml.Serialization.XmlArrayAttribute("attributes-list")]
+        [System.Xml.Serialization.XmlArrayItemAttribute("lun-align-info")]
+        [System.Xml.Serialization.XmlArrayAttribute("attributes-list")]
         public GaldaLor.Filer.Cluster.Lun.LunAlignInfo[] AttributesList {
             get {
                 return this.AttributesListField;
@@ -23,7 +24,7 @@ namespace GaldaLor.Filer.Cluster.Lun {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("next-tag")]
+        [System.Xml.Serialization.XmlElementAttribute("next-tag")]
         public string NextTag {
             get {
                 return this.NextTagField;
@@ -36,8 +37,8 @@ namespace GaldaLor.Filer.Cluster.Lun {
         /// <summary>
         /// NumRecords raises no flag and stays null when the element is absent.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("num-records")]
-        public global::System.Nullable<long> NumRecords {
+        [System.Xml.Serialization.XmlElementAttribute("num-records")]
+        public System.Nullable<long> NumRecords {
             get {
                 return this.NumRecordsField;
             }

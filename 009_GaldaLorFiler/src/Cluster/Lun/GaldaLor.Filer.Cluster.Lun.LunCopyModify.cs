@@ -1,7 +1,8 @@
 namespace GaldaLor.Filer.Cluster.Lun {
+    using System = global::System;
     using global::System.Xml.Serialization;
 
-    [global::System.Xml.Serialization.XmlRootAttribute("lun-copy-modify")]
+    [System.Xml.Serialization.XmlRootAttribute("lun-copy-modify")]
     public partial class LunCopyModify : GaldaLor.NaApi <GaldaLor.Filer.Cluster.Lun.LunCopyModifyResult>{
         private string JobUuidField;
         private global::System.Nullable<long> LunIndexField;
@@ -20,8 +21,8 @@ namespace GaldaLor.Filer.Cluster.Lun {
         /// <summary>
         /// Assigning LunIndex raises its Specified flag, even when the value is null.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("lun-index")]
-        public global::System.Nullable<long> LunIndex {
+        [System.Xml.Serialization.XmlElementAttribute("lun-index")]
+        public System.Nullable<long> LunIndex {
             get {
                 return this.LunIndexField;
             }
@@ -35,7 +36,7 @@ namespace GaldaLor.Filer.Cluster.Lun {
         /// This is a plain decimal, not a nullable one, so it has no unset state and an unassigned
         /// value reads as 0. LunCopyStart.MaxThroughput, by contrast, can be null.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("max-throughput")]
+        [System.Xml.Serialization.XmlElementAttribute("max-throughput")]
         public decimal MaxThroughput {
             get {
                 return this.MaxThroughputField;

@@ -1,7 +1,8 @@
 namespace GaldaLor.Filer.Cluster.Lun {
+    using System = global::System;
     using global::System.Xml.Serialization;
 
-    [global::System.Xml.Serialization.XmlRootAttribute("lun-copy-start")]
+    [System.Xml.Serialization.XmlRootAttribute("lun-copy-start")]
     public partial class LunCopyStart : GaldaLor.NaApi <GaldaLor.Filer.Cluster.Lun.LunCopyStartResult>{
         private string DestinationVserverField;
         private global::System.Nullable<decimal> MaxThroughputField;
@@ -15,7 +16,7 @@ namespace GaldaLor.Filer.Cluster.Lun {
         /// The response type for this request is fixed by the generic argument as
         /// LunCopyStartResult.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("destination-vserver")]
+        [System.Xml.Serialization.XmlElementAttribute("destination-vserver")]
         public string DestinationVserver {
             get {
                 return this.DestinationVserverField;
@@ -28,8 +29,8 @@ namespace GaldaLor.Filer.Cluster.Lun {
         /// <summary>
         /// Assigning MaxThroughput raises its Specified flag, even when the value is null.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("max-throughput")]
-        public global::System.Nullable<decimal> MaxThroughput {
+        [System.Xml.Serialization.XmlElementAttribute("max-throughput")]
+        public System.Nullable<decimal> MaxThroughput {
             get {
                 return this.MaxThroughputField;
             }
@@ -45,8 +46,8 @@ namespace GaldaLor.Filer.Cluster.Lun {
         /// array order. A null array omits &lt;paths&gt; entirely, while an empty array writes an
         /// empty &lt;paths/&gt;.
         /// </summary>
-        [global::System.Xml.Serialization.XmlArrayItemAttribute("lun-path-pair")]
-        [global::System.Xml.Serialization.XmlArrayAttribute("paths")]
+        [System.Xml.Serialization.XmlArrayItemAttribute("lun-path-pair")]
+        [System.Xml.Serialization.XmlArrayAttribute("paths")]
         public GaldaLor.Filer.Cluster.Lun.LunPathPair[] Paths {
             get {
                 return this.PathsField;
@@ -56,8 +57,8 @@ namespace GaldaLor.Filer.Cluster.Lun {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("promote-early")]
-        public global::System.Nullable<bool> PromoteEarly {
+        [System.Xml.Serialization.XmlElementAttribute("promote-early")]
+        public System.Nullable<bool> PromoteEarly {
             get {
                 return this.PromoteEarlyField;
             }
@@ -67,7 +68,7 @@ namespace GaldaLor.Filer.Cluster.Lun {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("reference-path")]
+        [System.Xml.Serialization.XmlElementAttribute("reference-path")]
         public string ReferencePath {
             get {
                 return this.ReferencePathField;
@@ -77,7 +78,7 @@ namespace GaldaLor.Filer.Cluster.Lun {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("source-vserver")]
+        [System.Xml.Serialization.XmlElementAttribute("source-vserver")]
         public string SourceVserver {
             get {
                 return this.SourceVserverField;

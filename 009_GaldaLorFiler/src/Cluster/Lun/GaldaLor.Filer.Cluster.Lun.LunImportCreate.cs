@@ -1,7 +1,8 @@
 namespace GaldaLor.Filer.Cluster.Lun {
+    using System = global::System;
     using global::System.Xml.Serialization;
 
-    [global::System.Xml.Serialization.XmlRootAttribute("lun-import-create")]
+    [System.Xml.Serialization.XmlRootAttribute("lun-import-create")]
     public partial class LunImportCreate : GaldaLor.NaApi <GaldaLor.Filer.Cluster.Lun.LunImportCreateResult>{
         private string ForeignDiskField;
         private string PathField;
@@ -10,7 +11,7 @@ namespace GaldaLor.Filer.Cluster.Lun {
         /// This request has the root "lun-import-create". Its three string elements are written
         /// only when non-null, because XmlSerializer omits null strings unless IsNullable is set.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("foreign-disk")]
+        [System.Xml.Serialization.XmlElementAttribute("foreign-disk")]
         public string ForeignDisk {
             get {
                 return this.ForeignDiskField;
@@ -20,7 +21,7 @@ namespace GaldaLor.Filer.Cluster.Lun {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("path")]
+        [System.Xml.Serialization.XmlElementAttribute("path")]
         public string Path {
             get {
                 return this.PathField;
@@ -30,7 +31,7 @@ namespace GaldaLor.Filer.Cluster.Lun {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("vserver")]
+        [System.Xml.Serialization.XmlElementAttribute("vserver")]
         public string Vserver {
             get {
                 return this.VserverField;

@@ -1,7 +1,8 @@
 namespace GaldaLor.Filer.Cluster.Lun {
+    using System = global::System;
     using global::System.Xml.Serialization;
 
-    [global::System.Xml.Serialization.XmlRootAttribute("lun-info")]
+    [System.Xml.Serialization.XmlRootAttribute("lun-info")]
     public partial class LunInfo : GaldaLor.NaSerializable {
         private string AlignmentField;
         private string BackingSnapshotField;
@@ -60,7 +61,7 @@ namespace GaldaLor.Filer.Cluster.Lun {
         /// the element. The flag is raised on every assignment, including null, and no setter here
         /// lowers it.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("alignment")]
+        [System.Xml.Serialization.XmlElementAttribute("alignment")]
         public string Alignment {
             get {
                 return this.AlignmentField;
@@ -70,7 +71,7 @@ namespace GaldaLor.Filer.Cluster.Lun {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("backing-snapshot")]
+        [System.Xml.Serialization.XmlElementAttribute("backing-snapshot")]
         public string BackingSnapshot {
             get {
                 return this.BackingSnapshotField;
@@ -84,8 +85,8 @@ namespace GaldaLor.Filer.Cluster.Lun {
         /// BlockSize is an int, so a block-size element above 2147483647 (Int32.MaxValue) fails to
         /// deserialize.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("block-size")]
-        public global::System.Nullable<int> BlockSize {
+        [System.Xml.Serialization.XmlElementAttribute("block-size")]
+        public System.Nullable<int> BlockSize {
             get {
                 return this.BlockSizeField;
             }
@@ -95,7 +96,7 @@ namespace GaldaLor.Filer.Cluster.Lun {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("class")]
+        [System.Xml.Serialization.XmlElementAttribute("class")]
         public string Class {
             get {
                 return this.ClassField;
@@ -105,7 +106,7 @@ namespace GaldaLor.Filer.Cluster.Lun {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("clone-backing-snapshot")]
+        [System.Xml.Serialization.XmlElementAttribute("clone-backing-snapshot")]
         public string CloneBackingSnapshot {
             get {
                 return this.CloneBackingSnapshotField;
@@ -115,7 +116,7 @@ namespace GaldaLor.Filer.Cluster.Lun {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("comment")]
+        [System.Xml.Serialization.XmlElementAttribute("comment")]
         public string Comment {
             get {
                 return this.CommentField;
@@ -129,8 +130,8 @@ namespace GaldaLor.Filer.Cluster.Lun {
         /// This timestamp is also held in an int, so it has the same 2147483647 ceiling and the
         /// same overflow failure as BlockSize.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("creation-timestamp")]
-        public global::System.Nullable<int> CreationTimestamp {
+        [System.Xml.Serialization.XmlElementAttribute("creation-timestamp")]
+        public System.Nullable<int> CreationTimestamp {
             get {
                 return this.CreationTimestampField;
             }
@@ -140,7 +141,7 @@ namespace GaldaLor.Filer.Cluster.Lun {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("device-binary-id")]
+        [System.Xml.Serialization.XmlElementAttribute("device-binary-id")]
         public string DeviceBinaryId {
             get {
                 return this.DeviceBinaryIdField;
@@ -150,8 +151,8 @@ namespace GaldaLor.Filer.Cluster.Lun {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("device-id")]
-        public global::System.Nullable<int> DeviceId {
+        [System.Xml.Serialization.XmlElementAttribute("device-id")]
+        public System.Nullable<int> DeviceId {
             get {
                 return this.DeviceIdField;
             }
@@ -161,7 +162,7 @@ namespace GaldaLor.Filer.Cluster.Lun {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("device-text-id")]
+        [System.Xml.Serialization.XmlElementAttribute("device-text-id")]
         public string DeviceTextId {
             get {
                 return this.DeviceTextIdField;
@@ -175,8 +176,8 @@ namespace GaldaLor.Filer.Cluster.Lun {
         /// The flagged booleans (IsClone through ReadOnly) all raise their flag on assignment.
         /// Setting one to false still marks it as specified.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("is-clone")]
-        public global::System.Nullable<bool> IsClone {
+        [System.Xml.Serialization.XmlElementAttribute("is-clone")]
+        public System.Nullable<bool> IsClone {
             get {
                 return this.IsCloneField;
             }
@@ -186,8 +187,8 @@ namespace GaldaLor.Filer.Cluster.Lun {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("is-clone-autodelete-enabled")]
-        public global::System.Nullable<bool> IsCloneAutodeleteEnabled {
+        [System.Xml.Serialization.XmlElementAttribute("is-clone-autodelete-enabled")]
+        public System.Nullable<bool> IsCloneAutodeleteEnabled {
             get {
                 return this.IsCloneAutodeleteEnabledField;
             }
@@ -197,8 +198,8 @@ namespace GaldaLor.Filer.Cluster.Lun {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("is-inconsistent-import")]
-        public global::System.Nullable<bool> IsInconsistentImport {
+        [System.Xml.Serialization.XmlElementAttribute("is-inconsistent-import")]
+        public System.Nullable<bool> IsInconsistentImport {
             get {
                 return this.IsInconsistentImportField;
             }
@@ -208,8 +209,8 @@ namespace GaldaLor.Filer.Cluster.Lun {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("is-restore-inaccessible")]
-        public global::System.Nullable<bool> IsRestoreInaccessible {
+        [System.Xml.Serialization.XmlElementAttribute("is-restore-inaccessible")]
+        public System.Nullable<bool> IsRestoreInaccessible {
             get {
                 return this.IsRestoreInaccessibleField;
             }
@@ -219,8 +220,8 @@ namespace GaldaLor.Filer.Cluster.Lun {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("is-space-alloc-enabled")]
-        public global::System.Nullable<bool> IsSpaceAllocEnabled {
+        [System.Xml.Serialization.XmlElementAttribute("is-space-alloc-enabled")]
+        public System.Nullable<bool> IsSpaceAllocEnabled {
             get {
                 return this.IsSpaceAllocEnabledField;
             }
@@ -230,8 +231,8 @@ namespace GaldaLor.Filer.Cluster.Lun {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("is-space-reservation-enabled")]
-        public global::System.Nullable<bool> IsSpaceReservationEnabled {
+        [System.Xml.Serialization.XmlElementAttribute("is-space-reservation-enabled")]
+        public System.Nullable<bool> IsSpaceReservationEnabled {
             get {
                 return this.IsSpaceReservationEnabledField;
             }
@@ -241,8 +242,8 @@ namespace GaldaLor.Filer.Cluster.Lun {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("mapped")]
-        public global::System.Nullable<bool> Mapped {
+        [System.Xml.Serialization.XmlElementAttribute("mapped")]
+        public System.Nullable<bool> Mapped {
             get {
                 return this.MappedField;
             }
@@ -252,7 +253,7 @@ namespace GaldaLor.Filer.Cluster.Lun {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("multiprotocol-type")]
+        [System.Xml.Serialization.XmlElementAttribute("multiprotocol-type")]
         public string MultiprotocolType {
             get {
                 return this.MultiprotocolTypeField;
@@ -262,7 +263,7 @@ namespace GaldaLor.Filer.Cluster.Lun {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("node")]
+        [System.Xml.Serialization.XmlElementAttribute("node")]
         public string Node {
             get {
                 return this.NodeField;
@@ -276,8 +277,8 @@ namespace GaldaLor.Filer.Cluster.Lun {
         /// This setter raises no Specified flag, unlike IsClone, Mapped and ReadOnly. Check this
         /// before copying its pattern to a new member.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("online")]
-        public global::System.Nullable<bool> Online {
+        [System.Xml.Serialization.XmlElementAttribute("online")]
+        public System.Nullable<bool> Online {
             get {
                 return this.OnlineField;
             }
@@ -286,7 +287,7 @@ namespace GaldaLor.Filer.Cluster.Lun {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("path")]
+        [System.Xml.Serialization.XmlElementAttribute("path")]
         public string Path {
             get {
                 return this.PathField;
@@ -301,8 +302,8 @@ namespace GaldaLor.Filer.Cluster.Lun {
         /// long's 9223372036854775807 without rounding. For example, 18446744073709551615 is held
         /// exactly.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("prefix-size")]
-        public global::System.Nullable<decimal> PrefixSize {
+        [System.Xml.Serialization.XmlElementAttribute("prefix-size")]
+        public System.Nullable<decimal> PrefixSize {
             get {
                 return this.PrefixSizeField;
             }
@@ -312,7 +313,7 @@ namespace GaldaLor.Filer.Cluster.Lun {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("qos-policy-group")]
+        [System.Xml.Serialization.XmlElementAttribute("qos-policy-group")]
         public string QosPolicyGroup {
             get {
                 return this.QosPolicyGroupField;
@@ -322,7 +323,7 @@ namespace GaldaLor.Filer.Cluster.Lun {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("qtree")]
+        [System.Xml.Serialization.XmlElementAttribute("qtree")]
         public string Qtree {
             get {
                 return this.QtreeField;
@@ -332,8 +333,8 @@ namespace GaldaLor.Filer.Cluster.Lun {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("read-only")]
-        public global::System.Nullable<bool> ReadOnly {
+        [System.Xml.Serialization.XmlElementAttribute("read-only")]
+        public System.Nullable<bool> ReadOnly {
             get {
                 return this.ReadOnlyField;
             }
@@ -346,7 +347,7 @@ namespace GaldaLor.Filer.Cluster.Lun {
         /// <summary>
         /// Serial7Mode and SerialNumber are separate strings. Neither is derived from the other.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("serial-7-mode")]
+        [System.Xml.Serialization.XmlElementAttribute("serial-7-mode")]
         public string Serial7Mode {
             get {
                 return this.Serial7ModeField;
@@ -356,7 +357,7 @@ namespace GaldaLor.Filer.Cluster.Lun {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("serial-number")]
+        [System.Xml.Serialization.XmlElementAttribute("serial-number")]
         public string SerialNumber {
             get {
                 return this.SerialNumberField;
@@ -366,7 +367,7 @@ namespace GaldaLor.Filer.Cluster.Lun {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("share-state")]
+        [System.Xml.Serialization.XmlElementAttribute("share-state")]
         public string ShareState {
             get {
                 return this.ShareStateField;
@@ -380,8 +381,8 @@ namespace GaldaLor.Filer.Cluster.Lun {
         /// Size and SizeUsed are independent elements, and nothing here checks that SizeUsed is at
         /// most Size.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("size")]
-        public global::System.Nullable<decimal> Size {
+        [System.Xml.Serialization.XmlElementAttribute("size")]
+        public System.Nullable<decimal> Size {
             get {
                 return this.SizeField;
             }
@@ -391,8 +392,8 @@ namespace GaldaLor.Filer.Cluster.Lun {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("size-used")]
-        public global::System.Nullable<decimal> SizeUsed {
+        [System.Xml.Serialization.XmlElementAttribute("size-used")]
+        public System.Nullable<decimal> SizeUsed {
             get {
                 return this.SizeUsedField;
             }
@@ -405,8 +406,8 @@ namespace GaldaLor.Filer.Cluster.Lun {
         /// <summary>
         /// Staging, like Online, raises no Specified flag when assigned.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("staging")]
-        public global::System.Nullable<bool> Staging {
+        [System.Xml.Serialization.XmlElementAttribute("staging")]
+        public System.Nullable<bool> Staging {
             get {
                 return this.StagingField;
             }
@@ -415,7 +416,7 @@ namespace GaldaLor.Filer.Cluster.Lun {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("state")]
+        [System.Xml.Serialization.XmlElementAttribute("state")]
         public string State {
             get {
                 return this.StateField;
@@ -425,8 +426,8 @@ namespace GaldaLor.Filer.Cluster.Lun {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("suffix-size")]
-        public global::System.Nullable<decimal> SuffixSize {
+        [System.Xml.Serialization.XmlElementAttribute("suffix-size")]
+        public System.Nullable<decimal> SuffixSize {
             get {
                 return this.SuffixSizeField;
             }
@@ -436,7 +437,7 @@ namespace GaldaLor.Filer.Cluster.Lun {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("uuid")]
+        [System.Xml.Serialization.XmlElementAttribute("uuid")]
         public string Uuid {
             get {
                 return this.UuidField;
@@ -446,7 +447,7 @@ namespace GaldaLor.Filer.Cluster.Lun {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("volume")]
+        [System.Xml.Serialization.XmlElementAttribute("volume")]
         public string Volume {
             get {
                 return this.VolumeField;
@@ -456,7 +457,7 @@ namespace GaldaLor.Filer.Cluster.Lun {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("vserver")]
+        [System.Xml.Serialization.XmlElementAttribute("vserver")]
         public string Vserver {
             get {
                 return this.VserverField;

@@ -1,7 +1,8 @@
 namespace GaldaLor.Filer.Cluster.Lun {
+    using System = global::System;
     
     
-    [global::System.Xml.Serialization.XmlRootAttribute("read-histogram-entry")]
+    [System.Xml.Serialization.XmlRootAttribute("read-histogram-entry")]
     public partial class ReadHistogramEntry : GaldaLor.NaSerializable {
         private global::System.Nullable<long> BinNumberField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool BinNumberSpecified;
@@ -12,8 +13,8 @@ namespace GaldaLor.Filer.Cluster.Lun {
         /// One bin of a read histogram. Both values are longs, and assigning either one sets its
         /// Specified flag, null included.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("bin-number")]
-        public global::System.Nullable<long> BinNumber {
+        [System.Xml.Serialization.XmlElementAttribute("bin-number")]
+        public System.Nullable<long> BinNumber {
             get {
                 return this.BinNumberField;
             }
@@ -23,8 +24,8 @@ namespace GaldaLor.Filer.Cluster.Lun {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("bin-value")]
-        public global::System.Nullable<long> BinValue {
+        [System.Xml.Serialization.XmlElementAttribute("bin-value")]
+        public System.Nullable<long> BinValue {
             get {
                 return this.BinValueField;
             }
@@ -35,7 +36,7 @@ namespace GaldaLor.Filer.Cluster.Lun {
         }
     }
     
-    [global::System.Xml.Serialization.XmlRootAttribute("partition-list-entry")]
+    [System.Xml.Serialization.XmlRootAttribute("partition-list-entry")]
     public partial class PartitionListEntry : GaldaLor.NaSerializable {
         private global::System.Nullable<long> PartitionOffsetField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool PartitionOffsetSpecified;
@@ -44,8 +45,8 @@ namespace GaldaLor.Filer.Cluster.Lun {
         /// <summary>
         /// The offset is held as a long, so values beyond the Int32 range still parse.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("partition-offset")]
-        public global::System.Nullable<long> PartitionOffset {
+        [System.Xml.Serialization.XmlElementAttribute("partition-offset")]
+        public System.Nullable<long> PartitionOffset {
             get {
                 return this.PartitionOffsetField;
             }
@@ -58,7 +59,7 @@ namespace GaldaLor.Filer.Cluster.Lun {
         /// <summary>
         /// The partition type is free text, so any value the cluster sends will deserialize.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("partition-type")]
+        [System.Xml.Serialization.XmlElementAttribute("partition-type")]
         public string PartitionType {
             get {
                 return this.PartitionTypeField;
@@ -69,7 +70,7 @@ namespace GaldaLor.Filer.Cluster.Lun {
         }
     }
 
-    [global::System.Xml.Serialization.XmlRootAttribute("lun-get-iter")]
+    [System.Xml.Serialization.XmlRootAttribute("lun-get-iter")]
     public partial class LunGetIter : GaldaLor.NaApi<GaldaLor.Filer.Cluster.Lun.LunGetIterResult> {
         private GaldaLor.Filer.Cluster.Lun.LunInfo DesiredAttributesField;
         private global::System.Nullable<long> MaxRecordsField;
@@ -81,7 +82,7 @@ namespace GaldaLor.Filer.Cluster.Lun {
         /// Request for lun-get-iter. LunInfo acts as both the filter (Query) and the field selector
         /// (DesiredAttributes).
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("desired-attributes")]
+        [System.Xml.Serialization.XmlElementAttribute("desired-attributes")]
         public GaldaLor.Filer.Cluster.Lun.LunInfo DesiredAttributes {
             get {
                 return this.DesiredAttributesField;
@@ -91,8 +92,8 @@ namespace GaldaLor.Filer.Cluster.Lun {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("max-records")]
-        public global::System.Nullable<long> MaxRecords {
+        [System.Xml.Serialization.XmlElementAttribute("max-records")]
+        public System.Nullable<long> MaxRecords {
             get {
                 return this.MaxRecordsField;
             }
@@ -102,7 +103,7 @@ namespace GaldaLor.Filer.Cluster.Lun {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("query")]
+        [System.Xml.Serialization.XmlElementAttribute("query")]
         public GaldaLor.Filer.Cluster.Lun.LunInfo Query {
             get {
                 return this.QueryField;
@@ -115,7 +116,7 @@ namespace GaldaLor.Filer.Cluster.Lun {
         /// <summary>
         /// To resume, echo the previous result's NextTag here. Null starts from the first record.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("tag")]
+        [System.Xml.Serialization.XmlElementAttribute("tag")]
         public string Tag {
             get {
                 return this.TagField;
@@ -126,7 +127,7 @@ namespace GaldaLor.Filer.Cluster.Lun {
         }
     }
 
-    [global::System.Xml.Serialization.XmlRootAttribute("results")]
+    [System.Xml.Serialization.XmlRootAttribute("results")]
     public partial class LunGetIterResult : GaldaLor.ApiResult {
         private GaldaLor.Filer.Cluster.Lun.LunInfo[] AttributesListField;
         private string NextTagField;
@@ -136,8 +137,8 @@ namespace GaldaLor.Filer.Cluster.Lun {
         /// Null when the reply has no attributes-list element. Empty when the wrapper is present
         /// but holds no lun-info items.
         /// </summary>
-        [global::System.Xml.Serialization.XmlArrayAttribute("attributes-list")]
-        [global::System.Xml.Serialization.XmlArrayItemAttribute("lun-info")]
+        [System.Xml.Serialization.XmlArrayAttribute("attributes-list")]
+        [System.Xml.Serialization.XmlArrayItemAttribute("lun-info")]
         public GaldaLor.Filer.Cluster.Lun.LunInfo[] AttributesList {
             get {
                 return this.AttributesListField;
@@ -147,7 +148,7 @@ namespace GaldaLor.Filer.Cluster.Lun {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("next-tag")]
+        [System.Xml.Serialization.XmlElementAttribute("next-tag")]
         public string NextTag {
             get {
                 return this.NextTagField;
@@ -157,8 +158,8 @@ namespace GaldaLor.Filer.Cluster.Lun {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("num-records")]
-        public global::System.Nullable<long> NumRecords {
+        [System.Xml.Serialization.XmlElementAttribute("num-records")]
+        public System.Nullable<long> NumRecords {
             get {
                 return this.NumRecordsField;
             }

@@ -1,11 +1,12 @@
 namespace GaldaLor.Filer.Cluster.Lun {
+    using System = global::System;
     using System;
     using global::System.Xml.Serialization;
 
     /// <summary>
     /// Information about a LUN import.
     /// </summary>
-    [global::System.Xml.Serialization.XmlRootAttribute("lun-import-info")]
+    [System.Xml.Serialization.XmlRootAttribute("lun-import-info")]
     public partial class LunImportInfo : GaldaLor.NaSerializable {
         private string AdministrativeStatusField;
         private global::System.Nullable<decimal> ComparedBlocksField;
@@ -29,7 +30,7 @@ namespace GaldaLor.Filer.Cluster.Lun {
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool TotalBlocksSpecified;
         private string VserverField;
         
-        [global::System.Xml.Serialization.XmlElementAttribute("administrative-status")]
+        [System.Xml.Serialization.XmlElementAttribute("administrative-status")]
         public string AdministrativeStatus {
             get {
                 return this.AdministrativeStatusField;
@@ -43,8 +44,8 @@ namespace GaldaLor.Filer.Cluster.Lun {
         /// The block counts are decimal, so values above long.MaxValue still fit. Null means the
         /// element was absent.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("compared-blocks")]
-        public global::System.Nullable<decimal> ComparedBlocks {
+        [System.Xml.Serialization.XmlElementAttribute("compared-blocks")]
+        public System.Nullable<decimal> ComparedBlocks {
             get {
                 return this.ComparedBlocksField;
             }
@@ -54,7 +55,7 @@ namespace GaldaLor.Filer.Cluster.Lun {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("current-throughput")]
+        [System.Xml.Serialization.XmlElementAttribute("current-throughput")]
         public decimal CurrentThroughput {
             get {
                 return this.CurrentThroughputField;
@@ -64,7 +65,7 @@ namespace GaldaLor.Filer.Cluster.Lun {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("estimated-remaining-duration")]
+        [System.Xml.Serialization.XmlElementAttribute("estimated-remaining-duration")]
         public long EstimatedRemainingDuration {
             get {
                 return this.EstimatedRemainingDurationField;
@@ -74,7 +75,7 @@ namespace GaldaLor.Filer.Cluster.Lun {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("failure-reason")]
+        [System.Xml.Serialization.XmlElementAttribute("failure-reason")]
         public string FailureReason {
             get {
                 return this.FailureReasonField;
@@ -84,7 +85,7 @@ namespace GaldaLor.Filer.Cluster.Lun {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("foreign-disk")]
+        [System.Xml.Serialization.XmlElementAttribute("foreign-disk")]
         public string ForeignDisk {
             get {
                 return this.ForeignDiskField;
@@ -98,7 +99,7 @@ namespace GaldaLor.Filer.Cluster.Lun {
         /// Kept apart from ImportHomeNode, so the node currently running the import can differ from
         /// its home node.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("import-current-node")]
+        [System.Xml.Serialization.XmlElementAttribute("import-current-node")]
         public string ImportCurrentNode {
             get {
                 return this.ImportCurrentNodeField;
@@ -108,7 +109,7 @@ namespace GaldaLor.Filer.Cluster.Lun {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("import-home-node")]
+        [System.Xml.Serialization.XmlElementAttribute("import-home-node")]
         public string ImportHomeNode {
             get {
                 return this.ImportHomeNodeField;
@@ -122,8 +123,8 @@ namespace GaldaLor.Filer.Cluster.Lun {
         /// Dividing by TotalBlocks gives import progress. For example, 250 of 1000 blocks is 250 /
         /// 1000 × 100 = 25 percent. Use decimal division so the fraction is not truncated.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("imported-blocks")]
-        public global::System.Nullable<decimal> ImportedBlocks {
+        [System.Xml.Serialization.XmlElementAttribute("imported-blocks")]
+        public System.Nullable<decimal> ImportedBlocks {
             get {
                 return this.ImportedBlocksField;
             }
@@ -133,7 +134,7 @@ namespace GaldaLor.Filer.Cluster.Lun {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("max-throughput-limit")]
+        [System.Xml.Serialization.XmlElementAttribute("max-throughput-limit")]
         public decimal MaxThroughputLimit {
             get {
                 return this.MaxThroughputLimitField;
@@ -143,7 +144,7 @@ namespace GaldaLor.Filer.Cluster.Lun {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("operation-in-progress")]
+        [System.Xml.Serialization.XmlElementAttribute("operation-in-progress")]
         public string OperationInProgress {
             get {
                 return this.OperationInProgressField;
@@ -153,7 +154,7 @@ namespace GaldaLor.Filer.Cluster.Lun {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("operational-status")]
+        [System.Xml.Serialization.XmlElementAttribute("operational-status")]
         public string OperationalStatus {
             get {
                 return this.OperationalStatusField;
@@ -167,7 +168,7 @@ namespace GaldaLor.Filer.Cluster.Lun {
         /// Path and Vserver match the inputs of LunImportVerifyStop, so a record here can be used
         /// directly to stop its verification.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("path")]
+        [System.Xml.Serialization.XmlElementAttribute("path")]
         public string Path {
             get {
                 return this.PathField;
@@ -180,8 +181,8 @@ namespace GaldaLor.Filer.Cluster.Lun {
         /// <summary>
         /// A whole number of percent, read as is. Null means the reply did not include it.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("percent-complete")]
-        public global::System.Nullable<long> PercentComplete {
+        [System.Xml.Serialization.XmlElementAttribute("percent-complete")]
+        public System.Nullable<long> PercentComplete {
             get {
                 return this.PercentCompleteField;
             }
@@ -191,7 +192,7 @@ namespace GaldaLor.Filer.Cluster.Lun {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("qos-policy-group")]
+        [System.Xml.Serialization.XmlElementAttribute("qos-policy-group")]
         public string QosPolicyGroup {
             get {
                 return this.QosPolicyGroupField;
@@ -204,8 +205,8 @@ namespace GaldaLor.Filer.Cluster.Lun {
         /// <summary>
         /// The denominator for the block counts. Check for null and zero before dividing.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("total-blocks")]
-        public global::System.Nullable<decimal> TotalBlocks {
+        [System.Xml.Serialization.XmlElementAttribute("total-blocks")]
+        public System.Nullable<decimal> TotalBlocks {
             get {
                 return this.TotalBlocksField;
             }
@@ -215,7 +216,7 @@ namespace GaldaLor.Filer.Cluster.Lun {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("vserver")]
+        [System.Xml.Serialization.XmlElementAttribute("vserver")]
         public string Vserver {
             get {
                 return this.VserverField;

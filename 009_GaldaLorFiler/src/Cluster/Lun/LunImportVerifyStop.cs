@@ -1,10 +1,11 @@
 namespace GaldaLor.Filer.Cluster.Lun {
+    using System = global::System;
     using global::System.Xml.Serialization;
 
     /// <summary>
     /// Stop the verification of a LUN import.
     /// </summary>
-    [global::System.Xml.Serialization.XmlRootAttribute("lun-import-verify-stop")]
+    [System.Xml.Serialization.XmlRootAttribute("lun-import-verify-stop")]
     public partial class LunImportVerifyStop : GaldaLor.NaApi<GaldaLor.Filer.Cluster.Lun.LunImportVerifyStopResult> {
         private string PathField;
         private string VserverField;
@@ -12,7 +13,7 @@ namespace GaldaLor.Filer.Cluster.Lun {
         /// <summary>
         /// Path of the LUN.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("path")]
+        [System.Xml.Serialization.XmlElementAttribute("path")]
         public string Path {
             // Path and Vserver together name the LUN. The same path may exist in another Vserver.
             get {
@@ -26,7 +27,7 @@ namespace GaldaLor.Filer.Cluster.Lun {
         /// <summary>
         /// Vserver in which the LUN resides.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("vserver")]
+        [System.Xml.Serialization.XmlElementAttribute("vserver")]
         public string Vserver {
             // Must be the Vserver the LUN resides in. Otherwise the path points to a different LUN
             // or to none.
@@ -44,7 +45,7 @@ namespace GaldaLor.Filer.Cluster.Lun {
     ///&lt;results status="passed"&gt;
     ///&lt;/results&gt;
     /// </summary>
-    [global::System.Xml.Serialization.XmlRootAttribute("results")]
+    [System.Xml.Serialization.XmlRootAttribute("results")]
     public class LunImportVerifyStopResult : GaldaLor.ApiResult {
     }
 }

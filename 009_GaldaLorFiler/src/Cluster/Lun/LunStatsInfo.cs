@@ -3,6 +3,7 @@ using GaldaLor;
 
 namespace GaldaLor.Filer.Cluster.Lun
 {
+	using System = global::System;
 	/// <summary>
 	/// LUN statistics info.
 	/// </summary>
@@ -25,7 +26,7 @@ namespace GaldaLor.Filer.Cluster.Lun
 		/// Specifies the block size of the given LUN.
 		/// </summary>
 		[XmlElement("block-size")]
-		public global::System.Nullable<long> BlockSize
+		public System.Nullable<long> BlockSize
 		{
 			get { return this.BlockSizeField;}
 			// Any assignment, null included, sets BlockSizeSpecified. ReadBlocks times BlockSize
@@ -38,7 +39,7 @@ namespace GaldaLor.Filer.Cluster.Lun
 		/// Specifies a count of other operations.
 		/// </summary>
 		[XmlElement("other-ops")]
-		public global::System.Nullable<decimal> OtherOps
+		public System.Nullable<decimal> OtherOps
 		{
 			// Counters are decimal, which holds counts beyond the range of long.
 			get { return this.OtherOpsField;}
@@ -59,7 +60,7 @@ namespace GaldaLor.Filer.Cluster.Lun
 		/// Specifies the count of data blocks read.
 		/// </summary>
 		[XmlElement("read-blocks")]
-		public global::System.Nullable<decimal> ReadBlocks
+		public System.Nullable<decimal> ReadBlocks
 		{
 			get { return this.ReadBlocksField;}
 			// Any assignment, null included, sets ReadBlocksSpecified. Multiply by BlockSize to
@@ -72,7 +73,7 @@ namespace GaldaLor.Filer.Cluster.Lun
 		/// Specifies the count of read operations.
 		/// </summary>
 		[XmlElement("read-ops")]
-		public global::System.Nullable<decimal> ReadOps
+		public System.Nullable<decimal> ReadOps
 		{
 			get { return this.ReadOpsField;}
 			set { this.ReadOpsField = value; }
@@ -82,7 +83,7 @@ namespace GaldaLor.Filer.Cluster.Lun
 		/// Specifies the count of SCSI errors.
 		/// </summary>
 		[XmlElement("scsi-errors")]
-		public global::System.Nullable<decimal> ScsiErrors
+		public System.Nullable<decimal> ScsiErrors
 		{
 			get { return this.ScsiErrorsField;}
 			// A count of SCSI errors, kept apart from the read, write and other operation counts.
@@ -103,7 +104,7 @@ namespace GaldaLor.Filer.Cluster.Lun
 		/// Specifies the count of data blocks written.
 		/// </summary>
 		[XmlElement("write-blocks")]
-		public global::System.Nullable<decimal> WriteBlocks
+		public System.Nullable<decimal> WriteBlocks
 		{
 			get { return this.WriteBlocksField;}
 			// Any assignment, null included, sets WriteBlocksSpecified. Multiply by BlockSize to
@@ -116,7 +117,7 @@ namespace GaldaLor.Filer.Cluster.Lun
 		/// Specifies the count of write operations.
 		/// </summary>
 		[XmlElement("write-ops")]
-		public global::System.Nullable<decimal> WriteOps
+		public System.Nullable<decimal> WriteOps
 		{
 			get { return this.WriteOpsField;}
 			set { this.WriteOpsField = value; }

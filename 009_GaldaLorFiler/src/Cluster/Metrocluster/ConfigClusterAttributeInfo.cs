@@ -1,11 +1,12 @@
 namespace GaldaLor.Filer.Cluster.Metrocluster {
+    using System = global::System;
     using System;
     using global::System.Xml.Serialization;
 
     /// <summary>
     /// Attributes of configuration mismatch record.
     /// </summary>
-    [global::System.Xml.Serialization.XmlRootAttribute("config-cluster-attribute-info")]
+    [System.Xml.Serialization.XmlRootAttribute("config-cluster-attribute-info")]
     public partial class ConfigClusterAttributeInfo : GaldaLor.NaSerializable {
         private string AttributeField;
         private string DestinationClusterValueField;
@@ -14,7 +15,7 @@ namespace GaldaLor.Filer.Cluster.Metrocluster {
         /// <summary>
         /// Name of the attribute on which differences in configurations were found.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("attribute")]
+        [System.Xml.Serialization.XmlElementAttribute("attribute")]
         public string Attribute {
             // Names the attribute whose values differ. The two value properties below are read
             // against this name.
@@ -29,7 +30,7 @@ namespace GaldaLor.Filer.Cluster.Metrocluster {
         /// <summary>
         /// Value recorded on the destination cluster.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("destination-cluster-value")]
+        [System.Xml.Serialization.XmlElementAttribute("destination-cluster-value")]
         public string DestinationClusterValue {
             // Kept as text whatever the attribute's real type. Parse it only when the attribute
             // name makes the type clear.
@@ -44,7 +45,7 @@ namespace GaldaLor.Filer.Cluster.Metrocluster {
         /// <summary>
         /// Value recorded on the source cluster.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("source-cluster-value")]
+        [System.Xml.Serialization.XmlElementAttribute("source-cluster-value")]
         public string SourceClusterValue {
             get {
                 return this.SourceClusterValueField;

@@ -1,7 +1,8 @@
 namespace GaldaLor.Filer.Cluster.Metrocluster {
+    using System = global::System;
     
     
-    [global::System.Xml.Serialization.XmlRootAttribute("metrocluster-progress-table-info")]
+    [System.Xml.Serialization.XmlRootAttribute("metrocluster-progress-table-info")]
     public partial class MetroclusterProgressTableInfo : GaldaLor.NaSerializable {
         private global::System.Nullable<decimal> DurationField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool DurationSpecified;
@@ -15,8 +16,8 @@ namespace GaldaLor.Filer.Cluster.Metrocluster {
         /// One row of a progress table. Duration is a decimal, so fractional values survive
         /// parsing. Assigning it sets DurationSpecified, even when the value is null.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("duration")]
-        public global::System.Nullable<decimal> Duration {
+        [System.Xml.Serialization.XmlElementAttribute("duration")]
+        public System.Nullable<decimal> Duration {
             get {
                 return this.DurationField;
             }
@@ -26,7 +27,7 @@ namespace GaldaLor.Filer.Cluster.Metrocluster {
             }
         }
 
-        [global::System.Xml.Serialization.XmlElementAttribute("entry-name")]
+        [System.Xml.Serialization.XmlElementAttribute("entry-name")]
         public string EntryName {
             get {
                 return this.EntryNameField;
@@ -40,8 +41,8 @@ namespace GaldaLor.Filer.Cluster.Metrocluster {
         /// As with Duration, setting Index also sets IndexSpecified. The string members of this
         /// class have no such flag.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("index")]
-        public global::System.Nullable<long> Index {
+        [System.Xml.Serialization.XmlElementAttribute("index")]
+        public System.Nullable<long> Index {
             get {
                 return this.IndexField;
             }
@@ -51,7 +52,7 @@ namespace GaldaLor.Filer.Cluster.Metrocluster {
             }
         }
 
-        [global::System.Xml.Serialization.XmlElementAttribute("node-name")]
+        [System.Xml.Serialization.XmlElementAttribute("node-name")]
         public string NodeName {
             get {
                 return this.NodeNameField;
@@ -61,7 +62,7 @@ namespace GaldaLor.Filer.Cluster.Metrocluster {
             }
         }
 
-        [global::System.Xml.Serialization.XmlElementAttribute("state")]
+        [System.Xml.Serialization.XmlElementAttribute("state")]
         public string State {
             get {
                 return this.StateField;
@@ -73,7 +74,7 @@ namespace GaldaLor.Filer.Cluster.Metrocluster {
     }
     
     
-    [global::System.Xml.Serialization.XmlRootAttribute("metrocluster-interconnect-mirror")]
+    [System.Xml.Serialization.XmlRootAttribute("metrocluster-interconnect-mirror")]
     public partial class MetroclusterInterconnectMirror : GaldaLor.NaSerializable {
         private string AdapterNameField;
         private string AdapterTypeField;
@@ -88,7 +89,7 @@ namespace GaldaLor.Filer.Cluster.Metrocluster {
         /// One adapter's mirror state on a node. Every member is a string, so any status text the
         /// cluster sends will deserialize. An enum would throw on a value outside its list.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("adapter-name")]
+        [System.Xml.Serialization.XmlElementAttribute("adapter-name")]
         public string AdapterName {
             get {
                 return this.AdapterNameField;
@@ -98,7 +99,7 @@ namespace GaldaLor.Filer.Cluster.Metrocluster {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("adapter-type")]
+        [System.Xml.Serialization.XmlElementAttribute("adapter-type")]
         public string AdapterType {
             get {
                 return this.AdapterTypeField;
@@ -112,7 +113,7 @@ namespace GaldaLor.Filer.Cluster.Metrocluster {
         /// Admin status and oper status are kept in separate fields, so a difference between the
         /// two stays visible to callers.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("mirroring-admin-status")]
+        [System.Xml.Serialization.XmlElementAttribute("mirroring-admin-status")]
         public string MirroringAdminStatus {
             get {
                 return this.MirroringAdminStatusField;
@@ -122,7 +123,7 @@ namespace GaldaLor.Filer.Cluster.Metrocluster {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("mirroring-oper-status")]
+        [System.Xml.Serialization.XmlElementAttribute("mirroring-oper-status")]
         public string MirroringOperStatus {
             get {
                 return this.MirroringOperStatusField;
@@ -132,7 +133,7 @@ namespace GaldaLor.Filer.Cluster.Metrocluster {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("node-name")]
+        [System.Xml.Serialization.XmlElementAttribute("node-name")]
         public string NodeName {
             get {
                 return this.NodeNameField;
@@ -142,7 +143,7 @@ namespace GaldaLor.Filer.Cluster.Metrocluster {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("partner-name")]
+        [System.Xml.Serialization.XmlElementAttribute("partner-name")]
         public string PartnerName {
             get {
                 return this.PartnerNameField;
@@ -152,7 +153,7 @@ namespace GaldaLor.Filer.Cluster.Metrocluster {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("partner-type")]
+        [System.Xml.Serialization.XmlElementAttribute("partner-type")]
         public string PartnerType {
             get {
                 return this.PartnerTypeField;
@@ -162,7 +163,7 @@ namespace GaldaLor.Filer.Cluster.Metrocluster {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("physical-link-status")]
+        [System.Xml.Serialization.XmlElementAttribute("physical-link-status")]
         public string PhysicalLinkStatus {
             get {
                 return this.PhysicalLinkStatusField;
@@ -173,7 +174,7 @@ namespace GaldaLor.Filer.Cluster.Metrocluster {
         }
     }
     
-    [global::System.Xml.Serialization.XmlRootAttribute("metrocluster-check-get-iter")]
+    [System.Xml.Serialization.XmlRootAttribute("metrocluster-check-get-iter")]
     public partial class MetroclusterCheckGetIter : GaldaLor.NaApi<GaldaLor.Filer.Cluster.Metrocluster.MetroclusterCheckGetIterResult> {
         private GaldaLor.Filer.Cluster.Metrocluster.MetroclusterCheckInfo DesiredAttributesField;
         private global::System.Nullable<long> MaxRecordsField;
@@ -186,7 +187,7 @@ namespace GaldaLor.Filer.Cluster.Metrocluster {
         /// MetroclusterCheckInfo type: Query filters records, and DesiredAttributes picks the
         /// returned fields.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("desired-attributes")]
+        [System.Xml.Serialization.XmlElementAttribute("desired-attributes")]
         public GaldaLor.Filer.Cluster.Metrocluster.MetroclusterCheckInfo DesiredAttributes {
             get {
                 return this.DesiredAttributesField;
@@ -196,8 +197,8 @@ namespace GaldaLor.Filer.Cluster.Metrocluster {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("max-records")]
-        public global::System.Nullable<long> MaxRecords {
+        [System.Xml.Serialization.XmlElementAttribute("max-records")]
+        public System.Nullable<long> MaxRecords {
             get {
                 return this.MaxRecordsField;
             }
@@ -208,7 +209,7 @@ namespace GaldaLor.Filer.Cluster.Metrocluster {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("query")]
+        [System.Xml.Serialization.XmlElementAttribute("query")]
         public GaldaLor.Filer.Cluster.Metrocluster.MetroclusterCheckInfo Query {
             get {
                 return this.QueryField;
@@ -221,7 +222,7 @@ namespace GaldaLor.Filer.Cluster.Metrocluster {
         /// <summary>
         /// Take this from the prior result's NextTag. Leave it null for the first page.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("tag")]
+        [System.Xml.Serialization.XmlElementAttribute("tag")]
         public string Tag {
             get {
                 return this.TagField;
@@ -232,7 +233,7 @@ namespace GaldaLor.Filer.Cluster.Metrocluster {
         }
     }
     
-    [global::System.Xml.Serialization.XmlRootAttribute("results")]
+    [System.Xml.Serialization.XmlRootAttribute("results")]
     public partial class MetroclusterCheckGetIterResult : GaldaLor.ApiResult {
         private GaldaLor.Filer.Cluster.Metrocluster.MetroclusterCheckInfo[] AttributesListField;
         private string NextTagField;
@@ -242,8 +243,8 @@ namespace GaldaLor.Filer.Cluster.Metrocluster {
         /// Serialized as an attributes-list wrapper holding metrocluster-check-info items. Entries
         /// under any other element name are skipped, so the item name must match the reply.
         /// </summary>
-        [global::System.Xml.Serialization.XmlArrayAttribute("attributes-list")]
-        [global::System.Xml.Serialization.XmlArrayItemAttribute("metrocluster-check-info")]
+        [System.Xml.Serialization.XmlArrayAttribute("attributes-list")]
+        [System.Xml.Serialization.XmlArrayItemAttribute("metrocluster-check-info")]
         public GaldaLor.Filer.Cluster.Metrocluster.MetroclusterCheckInfo[] AttributesList {
             get {
                 return this.AttributesListField;
@@ -253,7 +254,7 @@ namespace GaldaLor.Filer.Cluster.Metrocluster {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("next-tag")]
+        [System.Xml.Serialization.XmlElementAttribute("next-tag")]
         public string NextTag {
             get {
                 return this.NextTagField;
@@ -267,8 +268,8 @@ namespace GaldaLor.Filer.Cluster.Metrocluster {
         /// Counts entries in this reply only. Example: with MaxRecords 100 and 250 matches, three
         /// calls return 100, 100 and 50, and the last one carries no NextTag.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("num-records")]
-        public global::System.Nullable<long> NumRecords {
+        [System.Xml.Serialization.XmlElementAttribute("num-records")]
+        public System.Nullable<long> NumRecords {
             get {
                 return this.NumRecordsField;
             }

@@ -1,11 +1,12 @@
 namespace GaldaLor.Filer.Cluster.Metrocluster {
+    using System = global::System;
     using System;
     using global::System.Xml.Serialization;
 
     /// <summary>
     /// Capture status of the Metrocluster check.
     /// </summary>
-    [global::System.Xml.Serialization.XmlRootAttribute("metrocluster-check-capture-status-info")]
+    [System.Xml.Serialization.XmlRootAttribute("metrocluster-check-capture-status-info")]
     public partial class MetroclusterCheckCaptureStatusInfo : GaldaLor.NaSerializable {
         private global::System.Nullable<bool> IsCaptureInProgressField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsCaptureInProgressSpecified;
@@ -13,8 +14,8 @@ namespace GaldaLor.Filer.Cluster.Metrocluster {
         /// <summary>
         /// 'true' if the capture is in progress.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("is-capture-in-progress")]
-        public global::System.Nullable<bool> IsCaptureInProgress {
+        [System.Xml.Serialization.XmlElementAttribute("is-capture-in-progress")]
+        public System.Nullable<bool> IsCaptureInProgress {
             // Null means the element was absent, which differs from false. Treat null as unknown,
             // not as "capture finished".
             get {

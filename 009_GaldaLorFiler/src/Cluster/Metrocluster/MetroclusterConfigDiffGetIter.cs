@@ -1,4 +1,5 @@
 namespace GaldaLor.Filer.Cluster.Metrocluster {
+    using System = global::System;
     using System;
     using global::System.Xml.Serialization;
 
@@ -46,7 +47,7 @@ namespace GaldaLor.Filer.Cluster.Metrocluster {
     /// Obtiene las diferencias de configuración entre el clúster de origen
     /// y el de destino de Metrocluster.
     /// </summary>
-    [global::System.Xml.Serialization.XmlRootAttribute("metrocluster-config-diff-get-iter")]
+    [System.Xml.Serialization.XmlRootAttribute("metrocluster-config-diff-get-iter")]
     public partial class MetroclusterConfigDiffGetIter : GaldaLor.NaApi<GaldaLor.Filer.Cluster.Metrocluster.MetroclusterConfigDiffGetIterResult> {
         private GaldaLor.Filer.Cluster.Metrocluster.ConfigClusterDiffInfo DesiredAttributesField;
         private global::System.Nullable<long> MaxRecordsField;
@@ -57,7 +58,7 @@ namespace GaldaLor.Filer.Cluster.Metrocluster {
         /// <summary>
         /// Attributes to return for each configuration difference.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("desired-attributes")]
+        [System.Xml.Serialization.XmlElementAttribute("desired-attributes")]
         public GaldaLor.Filer.Cluster.Metrocluster.ConfigClusterDiffInfo DesiredAttributes {
             // This uses the same type as Query and the result items. Here it only chooses which
             // fields each returned record carries.
@@ -72,8 +73,8 @@ namespace GaldaLor.Filer.Cluster.Metrocluster {
         /// <summary>
         /// Maximum number of records to return in an iteration.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("max-records")]
-        public global::System.Nullable<long> MaxRecords {
+        [System.Xml.Serialization.XmlElementAttribute("max-records")]
+        public System.Nullable<long> MaxRecords {
             // Largest page size. When more differences exist, NextTag leads to the next page.
             get {
                 return this.MaxRecordsField;
@@ -89,7 +90,7 @@ namespace GaldaLor.Filer.Cluster.Metrocluster {
         /// <summary>
         /// Query to select the configuration differences.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("query")]
+        [System.Xml.Serialization.XmlElementAttribute("query")]
         public GaldaLor.Filer.Cluster.Metrocluster.ConfigClusterDiffInfo Query {
             // Filter on the differences to return. Fields left null are not written, so they do
             // not narrow the match.
@@ -104,7 +105,7 @@ namespace GaldaLor.Filer.Cluster.Metrocluster {
         /// <summary>
         /// Tag from a previous iteration.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("tag")]
+        [System.Xml.Serialization.XmlElementAttribute("tag")]
         public string Tag {
             // Null on the first page. After that, pass NextTag from the previous result.
             get {
@@ -157,7 +158,7 @@ namespace GaldaLor.Filer.Cluster.Metrocluster {
     ///  &lt;num-records&gt;Number of attribute records returned.&lt;/num-records&gt;
     ///&lt;/results&gt;
     /// </summary>
-    [global::System.Xml.Serialization.XmlRootAttribute("results")]
+    [System.Xml.Serialization.XmlRootAttribute("results")]
     public partial class MetroclusterConfigDiffGetIterResult : GaldaLor.ApiResult {
         private GaldaLor.Filer.Cluster.Metrocluster.ConfigClusterDiffInfo[] AttributesListField;
         private string NextTagField;
@@ -167,8 +168,8 @@ namespace GaldaLor.Filer.Cluster.Metrocluster {
         /// Attributes of error records discovered during
         /// Metrocluster configuration comparison
         /// </summary>
-        [global::System.Xml.Serialization.XmlArrayAttribute("attributes-list")]
-        [global::System.Xml.Serialization.XmlArrayItemAttribute("config-cluster-diff-info")]
+        [System.Xml.Serialization.XmlArrayAttribute("attributes-list")]
+        [System.Xml.Serialization.XmlArrayItemAttribute("config-cluster-diff-info")]
         public GaldaLor.Filer.Cluster.Metrocluster.ConfigClusterDiffInfo[] AttributesList {
             // Each entry carries a severity plus separate source and destination attribute lists.
             // Each item in those lists gives an attribute name and the value seen on both
@@ -184,7 +185,7 @@ namespace GaldaLor.Filer.Cluster.Metrocluster {
         /// <summary>
         /// Tag for retrieving the next set of error records.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("next-tag")]
+        [System.Xml.Serialization.XmlElementAttribute("next-tag")]
         public string NextTag {
             // Pass this back as Tag to fetch the next page of difference records.
             get {
@@ -198,8 +199,8 @@ namespace GaldaLor.Filer.Cluster.Metrocluster {
         /// <summary>
         /// Number of attribute records returned.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("num-records")]
-        public global::System.Nullable<long> NumRecords {
+        [System.Xml.Serialization.XmlElementAttribute("num-records")]
+        public System.Nullable<long> NumRecords {
             // Counts the records in this page only. Null means the element was absent from the
             // reply.
             get {

@@ -3,6 +3,7 @@ using GaldaLor;
 
 namespace GaldaLor.Filer.Cluster.Metrocluster
 {
+	using System = global::System;
 	/// <summary>
 	/// Information about metrocluster configuration jobs.
 	/// </summary>
@@ -51,7 +52,7 @@ namespace GaldaLor.Filer.Cluster.Metrocluster
 		/// This is applicable for the completed jobs.
 		/// </summary>
 		[XmlElement("end-time")]
-		public global::System.Nullable<int> EndTime
+		public System.Nullable<int> EndTime
 		{
 			get { return this.EndTimeField;}
 			// Only meaningful for completed steps. Any assignment, null included, sets
@@ -78,7 +79,7 @@ namespace GaldaLor.Filer.Cluster.Metrocluster
 		/// Specifies the identifier value for this step.
 		/// </summary>
 		[XmlElement("job-id")]
-		public global::System.Nullable<decimal> JobId
+		public System.Nullable<decimal> JobId
 		{
 			// Held as decimal. Any assignment, null included, sets JobIdSpecified.
 			get { return this.JobIdField;}
@@ -122,7 +123,7 @@ namespace GaldaLor.Filer.Cluster.Metrocluster
 		/// Time at which the step started, in seconds since the Epoch.
 		/// </summary>
 		[XmlElement("start-time")]
-		public global::System.Nullable<int> StartTime
+		public System.Nullable<int> StartTime
 		{
 			get { return this.StartTimeField;}
 			// In seconds since the Epoch, held in an int. Any assignment, null included, sets

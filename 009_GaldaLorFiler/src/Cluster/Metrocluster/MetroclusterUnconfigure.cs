@@ -1,4 +1,5 @@
 namespace GaldaLor.Filer.Cluster.Metrocluster {
+    using System = global::System;
     using System;
     using global::System.Xml.Serialization;
 
@@ -19,7 +20,7 @@ namespace GaldaLor.Filer.Cluster.Metrocluster {
     /// Disaster Recovery en la configuración de Metrocluster. El parámetro
     /// «dr-group-id» identifica de forma única un grupo de Disaster Recovery.
     /// </summary>
-    [global::System.Xml.Serialization.XmlRootAttribute("metrocluster-unconfigure")]
+    [System.Xml.Serialization.XmlRootAttribute("metrocluster-unconfigure")]
     public partial class MetroclusterUnconfigure : GaldaLor.NaApi<GaldaLor.Filer.Cluster.Metrocluster.MetroclusterUnconfigureResult> {
         private global::System.Nullable<long> DrGroupIdField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool DrGroupIdSpecified;
@@ -27,8 +28,8 @@ namespace GaldaLor.Filer.Cluster.Metrocluster {
         /// <summary>
         /// Disaster-recovery identifier.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("dr-group-id")]
-        public global::System.Nullable<long> DrGroupId {
+        [System.Xml.Serialization.XmlElementAttribute("dr-group-id")]
+        public System.Nullable<long> DrGroupId {
             // Set this to act on a single disaster-recovery group. Until it is assigned, the
             // element is not sent, and the call applies to the MetroCluster configuration as a
             // whole.
@@ -54,7 +55,7 @@ namespace GaldaLor.Filer.Cluster.Metrocluster {
     ///  &lt;result-status&gt;Status 'In-progress'.&lt;/result-status&gt;
     ///&lt;/results&gt;
     /// </summary>
-    [global::System.Xml.Serialization.XmlRootAttribute("results")]
+    [System.Xml.Serialization.XmlRootAttribute("results")]
     public partial class MetroclusterUnconfigureResult : GaldaLor.ApiResult {
         private global::System.Nullable<long> ResultErrorCodeField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ResultErrorCodeSpecified;
@@ -67,8 +68,8 @@ namespace GaldaLor.Filer.Cluster.Metrocluster {
         /// An error code, if an error occurred. If the value
         /// of this field is '0', the API succeeded.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("result-error-code")]
-        public global::System.Nullable<long> ResultErrorCode {
+        [System.Xml.Serialization.XmlElementAttribute("result-error-code")]
+        public System.Nullable<long> ResultErrorCode {
             // A reply with status passed can still carry a nonzero code here; only 0 means the
             // call succeeded. Null means the element was absent.
             get {
@@ -84,7 +85,7 @@ namespace GaldaLor.Filer.Cluster.Metrocluster {
         /// An error message; if no errors are reported, this
         /// is an empty string.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("result-error-message")]
+        [System.Xml.Serialization.XmlElementAttribute("result-error-message")]
         public string ResultErrorMessage {
             // Judge success by ResultErrorCode, not by whether this text has content.
             get {
@@ -99,8 +100,8 @@ namespace GaldaLor.Filer.Cluster.Metrocluster {
         /// Job identifier of the background job started to
         /// unconfigure MetroCluster.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("result-jobid")]
-        public global::System.Nullable<decimal> ResultJobid {
+        [System.Xml.Serialization.XmlElementAttribute("result-jobid")]
+        public System.Nullable<decimal> ResultJobid {
             // Held as decimal, which can store integers above long.MaxValue, e.g.
             // 18446744073709551615, where long would overflow. Use it to follow the background
             // job.
@@ -116,7 +117,7 @@ namespace GaldaLor.Filer.Cluster.Metrocluster {
         /// <summary>
         /// Status 'In-progress'.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("result-status")]
+        [System.Xml.Serialization.XmlElementAttribute("result-status")]
         public string ResultStatus {
             // The work runs in a background job after the reply arrives. 'In-progress' means the
             // job has started, not that it is finished. Follow the job by ResultJobid.

@@ -3,6 +3,7 @@ using GaldaLor;
 
 namespace GaldaLor.Filer.Cluster.Metrocluster
 {
+	using System = global::System;
 	/// <summary>
 	/// Configures the MetroCluster nodes. 
 	/// 
@@ -35,7 +36,7 @@ namespace GaldaLor.Filer.Cluster.Metrocluster
 		/// relationships for all nodes in the MetroCluster configuration.
 		/// </summary>
 		[XmlElement("refresh")]
-		public global::System.Nullable<bool> Refresh
+		public System.Nullable<bool> Refresh
 		{
 			get { return this.RefreshField;}
 			// Any assignment, null included, sets RefreshSpecified. True forces network, HA and
@@ -61,7 +62,7 @@ namespace GaldaLor.Filer.Cluster.Metrocluster
 		/// Error code if an error occurred during processing.
 		/// </summary>
 		[XmlElement("result-error-code")]
-		public global::System.Nullable<long> ResultErrorCode
+		public System.Nullable<long> ResultErrorCode
 		{
 			// Any assignment, null included, sets ResultErrorCodeSpecified. Read it together with
 			// ResultErrorMessage.
@@ -83,7 +84,7 @@ namespace GaldaLor.Filer.Cluster.Metrocluster
 		/// Held as decimal, like JobId on MetroclusterOperationInfo.
 		/// </summary>
 		[XmlElement("result-jobid")]
-		public global::System.Nullable<decimal> ResultJobid
+		public System.Nullable<decimal> ResultJobid
 		{
 			get { return this.ResultJobidField;}
 			set { this.ResultJobidField = value;

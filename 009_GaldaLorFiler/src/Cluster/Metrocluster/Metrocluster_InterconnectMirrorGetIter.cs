@@ -3,6 +3,7 @@ using GaldaLor;
 
 namespace GaldaLor.Filer.Cluster.Metrocluster
 {
+	using System = global::System;
 	/// <summary>
 	/// Gets the status of the NVRAM-mirror links between both the clusters
 	/// of a MetroCluster configuration and peer cluster NVRAM.
@@ -32,7 +33,7 @@ namespace GaldaLor.Filer.Cluster.Metrocluster
 		/// Default: 20
 		/// </summary>
 		[XmlElement("max-records")]
-		public global::System.Nullable<long> MaxRecords
+		public System.Nullable<long> MaxRecords
 		{
 			get { return this.MaxRecordsField;}
 			// Any assignment, null included, sets MaxRecordsSpecified. While it is unset, the
@@ -110,7 +111,7 @@ namespace GaldaLor.Filer.Cluster.Metrocluster
 		/// absolute maximum, whichever is less.
 		/// </summary>
 		[XmlElement("num-records")]
-		public global::System.Nullable<long> NumRecords
+		public System.Nullable<long> NumRecords
 		{
 			get { return this.NumRecordsField;}
 			// The full total, or the server's absolute maximum if that is smaller. It can exceed

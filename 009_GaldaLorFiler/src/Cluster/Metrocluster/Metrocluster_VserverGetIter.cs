@@ -3,6 +3,7 @@ using GaldaLor;
 
 namespace GaldaLor.Filer.Cluster.Metrocluster
 {
+	using System = global::System;
 	/// <summary>
 	/// Returns all of the Vservers on a MetroCluster configuration, with
 	/// their operational and administrative status.
@@ -33,7 +34,7 @@ namespace GaldaLor.Filer.Cluster.Metrocluster
 		/// Default: 20
 		/// </summary>
 		[XmlElement("max-records")]
-		public global::System.Nullable<long> MaxRecords
+		public System.Nullable<long> MaxRecords
 		{
 			get { return this.MaxRecordsField;}
 			// Any assignment, null included, sets MaxRecordsSpecified. While it is unset, the
@@ -113,7 +114,7 @@ namespace GaldaLor.Filer.Cluster.Metrocluster
 		/// vserver information request invocation.
 		/// </summary>
 		[XmlElement("num-records")]
-		public global::System.Nullable<long> NumRecords
+		public System.Nullable<long> NumRecords
 		{
 			// The full total, not the page size. For example, 25 Vservers with MaxRecords 20
 			// arrive as 20 and then 5.

@@ -1,7 +1,8 @@
 namespace GaldaLor.Filer.Cluster.NameMapping {
+    using System = global::System;
     
     
-    [global::System.Xml.Serialization.XmlRootAttribute("name-mapping-unix-user-get-iter")]
+    [System.Xml.Serialization.XmlRootAttribute("name-mapping-unix-user-get-iter")]
     public partial class NameMappingUnixUserGetIter : GaldaLor.NaApi<GaldaLor.Filer.Cluster.NameMapping.NameMappingUnixUserGetIterResult> {
         private GaldaLor.Filer.Cluster.NameMapping.UnixUserInfo DesiredAttributesField;
         private global::System.Nullable<long> MaxRecordsField;
@@ -14,7 +15,7 @@ namespace GaldaLor.Filer.Cluster.NameMapping {
         /// NameMappingUnixUserGetIterResult, the type argument of NaApi. Query selects which
         /// records match, and DesiredAttributes limits which fields come back.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("desired-attributes")]
+        [System.Xml.Serialization.XmlElementAttribute("desired-attributes")]
         public GaldaLor.Filer.Cluster.NameMapping.UnixUserInfo DesiredAttributes {
             get {
                 return this.DesiredAttributesField;
@@ -24,8 +25,8 @@ namespace GaldaLor.Filer.Cluster.NameMapping {
             }
         }
 
-        [global::System.Xml.Serialization.XmlElementAttribute("max-records")]
-        public global::System.Nullable<long> MaxRecords {
+        [System.Xml.Serialization.XmlElementAttribute("max-records")]
+        public System.Nullable<long> MaxRecords {
             get {
                 return this.MaxRecordsField;
             }
@@ -37,7 +38,7 @@ namespace GaldaLor.Filer.Cluster.NameMapping {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("query")]
+        [System.Xml.Serialization.XmlElementAttribute("query")]
         public GaldaLor.Filer.Cluster.NameMapping.UnixUserInfo Query {
             get {
                 return this.QueryField;
@@ -51,7 +52,7 @@ namespace GaldaLor.Filer.Cluster.NameMapping {
         /// To fetch the next page, pass the NextTag from the previous result. Leave it null for the
         /// first page.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("tag")]
+        [System.Xml.Serialization.XmlElementAttribute("tag")]
         public string Tag {
             get {
                 return this.TagField;
@@ -62,7 +63,7 @@ namespace GaldaLor.Filer.Cluster.NameMapping {
         }
     }
 
-    [global::System.Xml.Serialization.XmlRootAttribute("results")]
+    [System.Xml.Serialization.XmlRootAttribute("results")]
     public partial class NameMappingUnixUserGetIterResult : GaldaLor.ApiResult {
         private GaldaLor.Filer.Cluster.NameMapping.UnixUserInfo[] AttributesListField;
         private string NextTagField;
@@ -72,8 +73,8 @@ namespace GaldaLor.Filer.Cluster.NameMapping {
         /// If the reply has no attributes-list element, this stays null rather than empty, so check
         /// it before iterating.
         /// </summary>
-        [global::System.Xml.Serialization.XmlArrayAttribute("attributes-list")]
-        [global::System.Xml.Serialization.XmlArrayItemAttribute("unix-user-info")]
+        [System.Xml.Serialization.XmlArrayAttribute("attributes-list")]
+        [System.Xml.Serialization.XmlArrayItemAttribute("unix-user-info")]
         public GaldaLor.Filer.Cluster.NameMapping.UnixUserInfo[] AttributesList {
             get {
                 return this.AttributesListField;
@@ -83,7 +84,7 @@ namespace GaldaLor.Filer.Cluster.NameMapping {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("next-tag")]
+        [System.Xml.Serialization.XmlElementAttribute("next-tag")]
         public string NextTag {
             get {
                 return this.NextTagField;
@@ -93,8 +94,8 @@ namespace GaldaLor.Filer.Cluster.NameMapping {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("num-records")]
-        public global::System.Nullable<long> NumRecords {
+        [System.Xml.Serialization.XmlElementAttribute("num-records")]
+        public System.Nullable<long> NumRecords {
             get {
                 return this.NumRecordsField;
             }

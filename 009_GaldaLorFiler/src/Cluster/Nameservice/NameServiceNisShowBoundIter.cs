@@ -1,4 +1,5 @@
 namespace GaldaLor.Filer.Cluster.Nameservice {
+	using System = global::System;
 	/// <summary>
 	/// The NIS Client is a read-only, global set of settings. NIS Client setting need to be accessed
 	/// from the command line interface (CLI) against from all available nodes. To get the full list of
@@ -18,7 +19,7 @@ namespace GaldaLor.Filer.Cluster.Nameservice {
 	/// &lt;/name-service-nis-show-bound-iter&gt;
 	/// </pre>
 	/// </summary>
-	[global::System.Xml.Serialization.XmlRoot("name-service-nis-show-bound-iter")]
+	[System.Xml.Serialization.XmlRoot("name-service-nis-show-bound-iter")]
 	public partial class NameServiceNisShowBoundIter : NaApi<NameServiceNisShowBoundIterResult> {
 		private NisDomainShowBound DesiredAttributesField;
 		private long? MaxRecordsField;
@@ -33,7 +34,7 @@ namespace GaldaLor.Filer.Cluster.Nameservice {
 		/// If present, only the desired attributes for which data were collected will be returned.
 		/// </para>
 		/// </summary>
-		[global::System.Xml.Serialization.XmlElement("desired-attributes")]	
+		[System.Xml.Serialization.XmlElement("desired-attributes")]	
 		public NisDomainShowBound DesiredAttributes {
 			// Bindings are per node, so this request answers for one node only. Call it on every
 			// node for the full list, where the replies differ only in node name.
@@ -48,7 +49,7 @@ namespace GaldaLor.Filer.Cluster.Nameservice {
 		/// Default: 20
 		/// </para>
 		/// </summary>
-		[global::System.Xml.Serialization.XmlElement("max-records")]	
+		[System.Xml.Serialization.XmlElement("max-records")]	
 		public long? MaxRecords {
 			// When unset, at most 20 records come back per call.
 			get { return this.MaxRecordsField; }
@@ -61,7 +62,7 @@ namespace GaldaLor.Filer.Cluster.Nameservice {
 		/// A query that specifies which attributes to return.
 		/// </para>
 		/// </summary>
-		[global::System.Xml.Serialization.XmlElement("query")]	
+		[System.Xml.Serialization.XmlElement("query")]	
 		public NisDomainShowBound Query {
 			// Fields set here narrow the match, as in the example with a domain, a bound server
 			// address and an init time. Null returns every binding on the node.
@@ -75,7 +76,7 @@ namespace GaldaLor.Filer.Cluster.Nameservice {
 		/// Tag from a previous iteration until "next-tag" is returned empty.
 		/// </para>
 		/// </summary>
-		[global::System.Xml.Serialization.XmlElement("tag")]	
+		[System.Xml.Serialization.XmlElement("tag")]	
 		public string Tag {
 			// Pass the previous next-tag until it comes back empty.
 			get { return this.TagField; }

@@ -1,4 +1,5 @@
 namespace GaldaLor.Filer.Cluster.Nameservice {
+	using System = global::System;
 	using global::System.Collections.Generic;
 
 
@@ -9,7 +10,7 @@ namespace GaldaLor.Filer.Cluster.Nameservice {
 	/// needs to be called against all available nodes. With the exception of the node-name, the
 	/// responses are identical on all nodes. 
 	/// </summary>
-	[global::System.Xml.Serialization.XmlRoot("results")]
+	[System.Xml.Serialization.XmlRoot("results")]
 	public partial class NameServiceNisShowBoundIterResult : ApiResult {
 		private NisDomainShowBound[] AttributesListField;
 		private string NextTagField;
@@ -20,8 +21,8 @@ namespace GaldaLor.Filer.Cluster.Nameservice {
 		/// List of attribute objects which are part of the iterator request.
 		/// </para>
 		/// </summary>
-		[global::System.Xml.Serialization.XmlArray("attributes-list")]	
-		[global::System.Xml.Serialization.XmlArrayItem("nis-domain-show-bound")]	
+		[System.Xml.Serialization.XmlArray("attributes-list")]	
+		[System.Xml.Serialization.XmlArrayItem("nis-domain-show-bound")]	
 		public NisDomainShowBound[] AttributesList {
 			// Holds one node's bindings only, so merge the lists from every node and use the node
 			// name to tell them apart. A missing list leaves null.
@@ -35,7 +36,7 @@ namespace GaldaLor.Filer.Cluster.Nameservice {
 		/// Tag used for the next iteration.
 		/// </para>
 		/// </summary>
-		[global::System.Xml.Serialization.XmlElement("next-tag")]	
+		[System.Xml.Serialization.XmlElement("next-tag")]	
 		public string NextTag {
 			// Empty once this node has no more records.
 			get { return this.NextTagField; }
@@ -48,7 +49,7 @@ namespace GaldaLor.Filer.Cluster.Nameservice {
 		/// Number of records that match the query criteria.
 		/// </para>
 		/// </summary>
-		[global::System.Xml.Serialization.XmlElement("num-records")]	
+		[System.Xml.Serialization.XmlElement("num-records")]	
 		public long? NumRecords {
 			get { return this.NumRecordsField; }
 			// Counts the matching records on the node asked, and this setter sets no Specified

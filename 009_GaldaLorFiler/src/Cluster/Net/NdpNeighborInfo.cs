@@ -1,4 +1,5 @@
 namespace GaldaLor.Filer.Cluster.Net {
+	using System = global::System;
 	using global::System.Xml;
 	using global::System.Xml.Serialization;
 
@@ -18,7 +19,7 @@ namespace GaldaLor.Filer.Cluster.Net {
 		/// has a value of incomplete or stale.
 		/// </para>
 		/// </summary>
-		[global::System.Xml.Serialization.XmlElement("mac-address")]	
+		[System.Xml.Serialization.XmlElement("mac-address")]	
 		public string MacAddress {
 			// Check for an empty value before parsing, since entries in incomplete or stale state
 			// may carry none.
@@ -33,7 +34,7 @@ namespace GaldaLor.Filer.Cluster.Net {
 		/// IPv6 address of the neighbor.
 		/// </para>
 		/// </summary>
-		[global::System.Xml.Serialization.XmlElement("neighbor-address")]	
+		[System.Xml.Serialization.XmlElement("neighbor-address")]	
 		public string NeighborAddress {
 			get { return this.NeighborAddressField; }
 			set { this.NeighborAddressField = value;}
@@ -48,7 +49,7 @@ namespace GaldaLor.Filer.Cluster.Net {
 		/// refers to the node context.
 		/// </para>
 		/// </summary>
-		[global::System.Xml.Serialization.XmlElement("vserver")]	
+		[System.Xml.Serialization.XmlElement("vserver")]	
 		public string Vserver {
 			// Must always be set or the command fails. Use the string system for the node context
 			// instead of leaving it null.

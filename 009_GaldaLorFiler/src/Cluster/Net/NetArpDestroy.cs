@@ -1,4 +1,5 @@
 namespace GaldaLor.Filer.Cluster.Net {
+	using System = global::System;
 	/// <summary>
 	/// Destroy an existing ARP entry.<p>An example of the XML request where the vserver is specified, but not remote-host:</p><pre class="cluster-xml-example">
 	/// &lt;net-arp-destroy&gt;
@@ -11,7 +12,7 @@ namespace GaldaLor.Filer.Cluster.Net {
 	/// &lt;/net-arp-destroy&gt;
 	/// </pre>
 	/// </summary>
-	[global::System.Xml.Serialization.XmlRoot("net-arp-destroy")]
+	[System.Xml.Serialization.XmlRoot("net-arp-destroy")]
 	public partial class NetArpDestroy : NaApi<NetArpDestroyResult> {
 		private string RemotehostField;
 		private string VserverField;
@@ -22,7 +23,7 @@ namespace GaldaLor.Filer.Cluster.Net {
 		/// if there is no IPspace parameter specified. This parameter is a primary key.
 		/// </para>
 		/// </summary>
-		[global::System.Xml.Serialization.XmlElement("remotehost")]	
+		[System.Xml.Serialization.XmlElement("remotehost")]	
 		public string Remotehost {
 			// The wire name is remotehost, with no hyphen, unlike remote-host in NetArpInfo.
 			// Leaving it null sends only the Vserver, as in the first request example.
@@ -37,7 +38,7 @@ namespace GaldaLor.Filer.Cluster.Net {
 		/// If no IPspace parameter specified, then it defaults.
 		/// </para>
 		/// </summary>
-		[global::System.Xml.Serialization.XmlElement("vserver")]	
+		[System.Xml.Serialization.XmlElement("vserver")]	
 		public string Vserver {
 			// A primary key of the entry, and both request examples send it.
 			get { return this.VserverField; }

@@ -1,4 +1,5 @@
 namespace GaldaLor.Filer.Cluster.Net {
+	using System = global::System;
 	using global::System.Xml;
 	using global::System.Xml.Serialization;
 
@@ -32,7 +33,7 @@ namespace GaldaLor.Filer.Cluster.Net {
 		/// The IPspace of the ARP entry.
 		/// </para>
 		/// </summary>
-		[global::System.Xml.Serialization.XmlElement("ip-space")]	
+		[System.Xml.Serialization.XmlElement("ip-space")]	
 		public string IpSpace {
 			// The wire name is ip-space, with a hyphen.
 			get { return this.IpSpaceField; }
@@ -48,7 +49,7 @@ namespace GaldaLor.Filer.Cluster.Net {
 		/// ending with a colon. Example: "00:11:22:33:44:55".
 		/// </para>
 		/// </summary>
-		[global::System.Xml.Serialization.XmlElement("mac-address")]	
+		[System.Xml.Serialization.XmlElement("mac-address")]	
 		public string MacAddress {
 			// Either an empty string or colon-separated hex groups, optionally prefixed with 0x
 			// and never ending in a colon, such as 00:11:22:33:44:55. An empty string is sent as
@@ -64,7 +65,7 @@ namespace GaldaLor.Filer.Cluster.Net {
 		/// primary key in the <b>net-arp-info</b> object.
 		/// </para>
 		/// </summary>
-		[global::System.Xml.Serialization.XmlElement("remote-host")]	
+		[System.Xml.Serialization.XmlElement("remote-host")]	
 		public string RemoteHost {
 			// Together with Vserver, this forms the key of the entry; both are needed to name one
 			// ARP entry, as the key example shows.
@@ -79,7 +80,7 @@ namespace GaldaLor.Filer.Cluster.Net {
 		/// object.
 		/// </para>
 		/// </summary>
-		[global::System.Xml.Serialization.XmlElement("vserver")]	
+		[System.Xml.Serialization.XmlElement("vserver")]	
 		public string Vserver {
 			get { return this.VserverField; }
 			set { this.VserverField = value;}

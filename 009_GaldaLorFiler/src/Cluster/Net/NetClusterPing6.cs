@@ -1,4 +1,5 @@
 namespace GaldaLor.Filer.Cluster.Net {
+	using System = global::System;
 	/// <summary>
 	/// Check the network connectivity using IPv6 probing, such as ICMP ECHO.<p>An example of the XML request:</p><pre class="cluster-xml-example">
 	/// &lt;net-cluster-ping6&gt;
@@ -11,7 +12,7 @@ namespace GaldaLor.Filer.Cluster.Net {
 	/// &lt;/net-cluster-ping6&gt;
 	/// </pre>
 	/// </summary>
-	[global::System.Xml.Serialization.XmlRoot("net-cluster-ping6")]
+	[System.Xml.Serialization.XmlRoot("net-cluster-ping6")]
 	public partial class NetClusterPing6 : NaApi<NetClusterPing6Result> {
 		private long? BufferSizeField;
 		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool BufferSizeSpecified;
@@ -43,7 +44,7 @@ namespace GaldaLor.Filer.Cluster.Net {
 		/// value has no affect.
 		/// </para>
 		/// </summary>
-		[global::System.Xml.Serialization.XmlElement("buffer-size")]	
+		[System.Xml.Serialization.XmlElement("buffer-size")]	
 		public long? BufferSize {
 			// Values below 256 are raised to 256, and an unset value means 1024: 100 gives 256,
 			// and 300 stays 300. The size leaves out the IP and UDP headers and is ignored for
@@ -60,7 +61,7 @@ namespace GaldaLor.Filer.Cluster.Net {
 		/// IPv6 address of the remote node
 		/// </para>
 		/// </summary>
-		[global::System.Xml.Serialization.XmlElement("destination-address")]	
+		[System.Xml.Serialization.XmlElement("destination-address")]	
 		public string DestinationAddress {
 			// Must be an IPv6 address, and it is sent as a string with no check here.
 			get { return this.DestinationAddressField; }
@@ -75,7 +76,7 @@ namespace GaldaLor.Filer.Cluster.Net {
 		/// probes.
 		/// </para>
 		/// </summary>
-		[global::System.Xml.Serialization.XmlElement("disable-fragmentation-all")]	
+		[System.Xml.Serialization.XmlElement("disable-fragmentation-all")]	
 		public bool? DisableFragmentationAll {
 			get { return this.DisableFragmentationAllField; }
 			set { this.DisableFragmentationAllField = value; this.DisableFragmentationAllSpecified = true; }
@@ -91,7 +92,7 @@ namespace GaldaLor.Filer.Cluster.Net {
 		/// the IP and UDP headers.
 		/// </para>
 		/// </summary>
-		[global::System.Xml.Serialization.XmlElement("disable-fragmentation-unicast")]	
+		[System.Xml.Serialization.XmlElement("disable-fragmentation-unicast")]	
 		public bool? DisableFragmentationUnicast {
 			// Only valid together with PacketSize, so set both or neither.
 			get { return this.DisableFragmentationUnicastField; }
@@ -104,7 +105,7 @@ namespace GaldaLor.Filer.Cluster.Net {
 		/// Attach a packet to a specified interface.
 		/// </para>
 		/// </summary>
-		[global::System.Xml.Serialization.XmlElement("interface")]	
+		[System.Xml.Serialization.XmlElement("interface")]	
 		public string Interface {
 			get { return this.InterfaceField; }
 			set { this.InterfaceField = value;}
@@ -116,7 +117,7 @@ namespace GaldaLor.Filer.Cluster.Net {
 		/// Packets mostly owned by specific vserver/IPSpace
 		/// </para>
 		/// </summary>
-		[global::System.Xml.Serialization.XmlElement("interface-owner")]	
+		[System.Xml.Serialization.XmlElement("interface-owner")]	
 		public string InterfaceOwner {
 			// Names the Vserver or IPspace that owns the interface, such as vserver1 in the
 			// example.
@@ -130,7 +131,7 @@ namespace GaldaLor.Filer.Cluster.Net {
 		/// Interval between probes in milliseconds
 		/// </para>
 		/// </summary>
-		[global::System.Xml.Serialization.XmlElement("interval")]	
+		[System.Xml.Serialization.XmlElement("interval")]	
 		public long? Interval {
 			// Measured in milliseconds, so 1000 spaces the probes one second apart.
 			get { return this.IntervalField; }
@@ -143,7 +144,7 @@ namespace GaldaLor.Filer.Cluster.Net {
 		/// The node on which to perform the ping.
 		/// </para>
 		/// </summary>
-		[global::System.Xml.Serialization.XmlElement("node")]	
+		[System.Xml.Serialization.XmlElement("node")]	
 		public string Node {
 			get { return this.NodeField; }
 			set { this.NodeField = value;}
@@ -158,7 +159,7 @@ namespace GaldaLor.Filer.Cluster.Net {
 		/// specified in the data_byte option.
 		/// </para>
 		/// </summary>
-		[global::System.Xml.Serialization.XmlElement("packet-size")]	
+		[System.Xml.Serialization.XmlElement("packet-size")]	
 		public long? PacketSize {
 			// The valid range is 68 to 17800 bytes, counting the IP and ICMP headers.
 			// DisableFragmentationUnicast is rejected unless this is set.
@@ -173,7 +174,7 @@ namespace GaldaLor.Filer.Cluster.Net {
 		/// failure.
 		/// </para>
 		/// </summary>
-		[global::System.Xml.Serialization.XmlElement("retry-count")]	
+		[System.Xml.Serialization.XmlElement("retry-count")]	
 		public long? RetryCount {
 			// The total number of probes sent before a failure is reported; the example uses 42.
 			get { return this.RetryCountField; }
@@ -186,7 +187,7 @@ namespace GaldaLor.Filer.Cluster.Net {
 		/// Using source port number, instead of random one
 		/// </para>
 		/// </summary>
-		[global::System.Xml.Serialization.XmlElement("use-source-port")]	
+		[System.Xml.Serialization.XmlElement("use-source-port")]	
 		public bool? UseSourcePort {
 			// Every assignment, null included, sets NumFailedSpecified to true, and this setter
 			// never sets it back to false. The flag therefore shows that the property was

@@ -1,4 +1,5 @@
 namespace GaldaLor.Filer.Cluster.Net {
+    using System = global::System;
     using System;
     using global::System.Xml.Serialization;
 
@@ -24,7 +25,7 @@ namespace GaldaLor.Filer.Cluster.Net {
     /// pueden hacer failover a los puertos que hayan sido añadidos a este grupo. Los puertos pueden especificarse utilizando
     /// el argumento 'targets'.
     /// </summary>
-    [global::System.Xml.Serialization.XmlRootAttribute("net-failover-group-create")]
+    [System.Xml.Serialization.XmlRootAttribute("net-failover-group-create")]
     public partial class NetFailoverGroupCreate : GaldaLor.NaApi<GaldaLor.Filer.Cluster.Net.NetFailoverGroupCreateResult> {
         private string FailoverGroupField;
         private global::System.Nullable<bool> ReturnRecordField;
@@ -35,7 +36,7 @@ namespace GaldaLor.Filer.Cluster.Net {
         /// <summary>
         /// Failover group name.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("failover-group")]
+        [System.Xml.Serialization.XmlElementAttribute("failover-group")]
         public string FailoverGroup {
             // The result echoes the group name together with its Vserver, so read the two as a
             // pair.
@@ -51,8 +52,8 @@ namespace GaldaLor.Filer.Cluster.Net {
         /// Return the newly created failover group configuration
         /// if true.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("return-record")]
-        public global::System.Nullable<bool> ReturnRecord {
+        [System.Xml.Serialization.XmlElementAttribute("return-record")]
+        public System.Nullable<bool> ReturnRecord {
             // Only when this is true does the result carry the created group. Otherwise
             // NetFailoverGroupCreateResult.Result stays null.
             get {
@@ -69,8 +70,8 @@ namespace GaldaLor.Filer.Cluster.Net {
         /// group. Each port entry is expressed in
         /// node:port format.
         /// </summary>
-        [global::System.Xml.Serialization.XmlArrayAttribute("targets")]
-        [global::System.Xml.Serialization.XmlArrayItemAttribute("net-qualified-port-name")]
+        [System.Xml.Serialization.XmlArrayAttribute("targets")]
+        [System.Xml.Serialization.XmlArrayItemAttribute("net-qualified-port-name")]
         public string[] Targets {
             // Interfaces may fail over only to ports listed here. Each entry is node:port, e.g.
             // "node1:e0c". Each is written as its own net-qualified-port-name element.
@@ -85,7 +86,7 @@ namespace GaldaLor.Filer.Cluster.Net {
         /// <summary>
         /// Vserver that this failover group is being added to.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("vserver")]
+        [System.Xml.Serialization.XmlElementAttribute("vserver")]
         public string Vserver {
             // The Vserver that owns the group. The same group name under another Vserver refers to
             // a different group.
@@ -115,14 +116,14 @@ namespace GaldaLor.Filer.Cluster.Net {
     ///  &lt;/result&gt;
     ///&lt;/results&gt;
     /// </summary>
-    [global::System.Xml.Serialization.XmlRootAttribute("results")]
+    [System.Xml.Serialization.XmlRootAttribute("results")]
     public partial class NetFailoverGroupCreateResult : GaldaLor.ApiResult {
         private GaldaLor.Filer.Cluster.Net.NetFailoverGroupInfo ResultField;
         
         /// <summary>
         /// Information about a failover group.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("result")]
+        [System.Xml.Serialization.XmlElementAttribute("result")]
         public GaldaLor.Filer.Cluster.Net.NetFailoverGroupInfo Result {
             // Populated only when ReturnRecord was true. It holds the group name, targets and
             // Vserver as the server recorded them.

@@ -1,4 +1,5 @@
 namespace GaldaLor.Filer.Cluster.Net {
+	using System = global::System;
 	/// <summary>
 	/// Returns a list of failover groups based on a query. Failover groups are a clustered Data ONTAP
 	/// concept that allow network interfaces to automatically switch to available network ports when
@@ -7,7 +8,7 @@ namespace GaldaLor.Filer.Cluster.Net {
 	/// &lt;/net-failover-group-get-iter&gt;
 	/// </pre>
 	/// </summary>
-	[global::System.Xml.Serialization.XmlRoot("net-failover-group-get-iter")]
+	[System.Xml.Serialization.XmlRoot("net-failover-group-get-iter")]
 	public partial class NetFailoverGroupGetIter : NaApi<NetFailoverGroupGetIterResult> {
 		private NetFailoverGroupInfo DesiredAttributesField;
 		private long? MaxRecordsField;
@@ -22,7 +23,7 @@ namespace GaldaLor.Filer.Cluster.Net {
 		/// If present, only the desired attributes for which data were collected will be returned.
 		/// </para>
 		/// </summary>
-		[global::System.Xml.Serialization.XmlElement("desired-attributes")]	
+		[System.Xml.Serialization.XmlElement("desired-attributes")]	
 		public NetFailoverGroupInfo DesiredAttributes {
 			// Null returns every collected attribute, so fill only the fields the reply should
 			// carry.
@@ -37,7 +38,7 @@ namespace GaldaLor.Filer.Cluster.Net {
 		/// Default: 20
 		/// </para>
 		/// </summary>
-		[global::System.Xml.Serialization.XmlElement("max-records")]	
+		[System.Xml.Serialization.XmlElement("max-records")]	
 		public long? MaxRecords {
 			// When unset, each reply holds at most 20 groups, so loop on Tag for the rest.
 			get { return this.MaxRecordsField; }
@@ -50,7 +51,7 @@ namespace GaldaLor.Filer.Cluster.Net {
 		/// A query that specifies which failover group entries to return.
 		/// </para>
 		/// </summary>
-		[global::System.Xml.Serialization.XmlElement("query")]	
+		[System.Xml.Serialization.XmlElement("query")]	
 		public NetFailoverGroupInfo Query {
 			// A null query, as in the empty request example, returns every failover group, paged
 			// by MaxRecords.
@@ -64,7 +65,7 @@ namespace GaldaLor.Filer.Cluster.Net {
 		/// Tag from a previous iteration until "next-tag" is returned empty.
 		/// </para>
 		/// </summary>
-		[global::System.Xml.Serialization.XmlElement("tag")]	
+		[System.Xml.Serialization.XmlElement("tag")]	
 		public string Tag {
 			// Null on the first call, then the previous reply's next-tag until it comes back
 			// empty.

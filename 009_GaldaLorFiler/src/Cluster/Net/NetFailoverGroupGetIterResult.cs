@@ -1,4 +1,5 @@
 namespace GaldaLor.Filer.Cluster.Net {
+	using System = global::System;
 	using global::System.Collections.Generic;
 
 
@@ -7,7 +8,7 @@ namespace GaldaLor.Filer.Cluster.Net {
 	/// concept that allow network interfaces to automatically switch to available network ports when
 	/// a port that it has been using fails or is unplugged. This API is for cluster use only.
 	/// </summary>
-	[global::System.Xml.Serialization.XmlRoot("results")]
+	[System.Xml.Serialization.XmlRoot("results")]
 	public partial class NetFailoverGroupGetIterResult : ApiResult {
 		private NetFailoverGroupInfo[] AttributesListField;
 		private string NextTagField;
@@ -18,8 +19,8 @@ namespace GaldaLor.Filer.Cluster.Net {
 		/// List of failover-group info objects.
 		/// </para>
 		/// </summary>
-		[global::System.Xml.Serialization.XmlArray("attributes-list")]	
-		[global::System.Xml.Serialization.XmlArrayItem("net-failover-group-info")]	
+		[System.Xml.Serialization.XmlArray("attributes-list")]	
+		[System.Xml.Serialization.XmlArrayItem("net-failover-group-info")]	
 		public NetFailoverGroupInfo[] AttributesList {
 			// Items must be named net-failover-group-info. A reply without attributes-list leaves
 			// this null, not an empty array.
@@ -33,7 +34,7 @@ namespace GaldaLor.Filer.Cluster.Net {
 		/// Tag used for the next iteration.
 		/// </para>
 		/// </summary>
-		[global::System.Xml.Serialization.XmlElement("next-tag")]	
+		[System.Xml.Serialization.XmlElement("next-tag")]	
 		public string NextTag {
 			// An empty value means the last batch; otherwise pass it back as the request Tag.
 			get { return this.NextTagField; }
@@ -46,7 +47,7 @@ namespace GaldaLor.Filer.Cluster.Net {
 		/// Number of records that match the query.
 		/// </para>
 		/// </summary>
-		[global::System.Xml.Serialization.XmlElement("num-records")]	
+		[System.Xml.Serialization.XmlElement("num-records")]	
 		public long? NumRecords {
 			get { return this.NumRecordsField; }
 			// This setter sets no Specified flag.

@@ -1,4 +1,5 @@
 namespace GaldaLor.Filer.Cluster.Net {
+	using System = global::System;
 	/// <summary>
 	/// Create a firewall policy.<p>An example of the XML request:</p><pre class="cluster-xml-example">
 	/// &lt;net-firewall-policy-create&gt;
@@ -11,7 +12,7 @@ namespace GaldaLor.Filer.Cluster.Net {
 	/// &lt;/net-firewall-policy-create&gt;
 	/// </pre>
 	/// </summary>
-	[global::System.Xml.Serialization.XmlRoot("net-firewall-policy-create")]
+	[System.Xml.Serialization.XmlRoot("net-firewall-policy-create")]
 	public partial class NetFirewallPolicyCreate : NaApi<NetFirewallPolicyCreateResult> {
 		private string[] AllowListField;
 		private string PolicyField;
@@ -25,8 +26,8 @@ namespace GaldaLor.Filer.Cluster.Net {
 		/// The IP and subnet range for the firewall policy.
 		/// </para>
 		/// </summary>
-		[global::System.Xml.Serialization.XmlArray("allow-list")]	
-		[global::System.Xml.Serialization.XmlArrayItem("ip-and-mask")]	
+		[System.Xml.Serialization.XmlArray("allow-list")]	
+		[System.Xml.Serialization.XmlArrayItem("ip-and-mask")]	
 		public string[] AllowList {
 			get { return this.AllowListField; }
 			set { this.AllowListField = value; }
@@ -38,7 +39,7 @@ namespace GaldaLor.Filer.Cluster.Net {
 		/// The name of the policy being created.
 		/// </para>
 		/// </summary>
-		[global::System.Xml.Serialization.XmlElement("policy")]	
+		[System.Xml.Serialization.XmlElement("policy")]	
 		public string Policy {
 			get { return this.PolicyField; }
 			set { this.PolicyField = value;}
@@ -51,7 +52,7 @@ namespace GaldaLor.Filer.Cluster.Net {
 		/// the newly created entry. The default value for return-record is false.
 		/// </para>
 		/// </summary>
-		[global::System.Xml.Serialization.XmlElement("return-record")]	
+		[System.Xml.Serialization.XmlElement("return-record")]	
 		public bool? ReturnRecord {
 			// Set this to true to get the new policy back in the reply's Result. When unset, the
 			// server default is false.
@@ -66,7 +67,7 @@ namespace GaldaLor.Filer.Cluster.Net {
 		/// particular IP and subnet range.
 		/// </para>
 		/// </summary>
-		[global::System.Xml.Serialization.XmlElement("service")]	
+		[System.Xml.Serialization.XmlElement("service")]	
 		public string Service {
 			// One service per call, and the allow-list applies to this service only.
 			get { return this.ServiceField; }
@@ -79,7 +80,7 @@ namespace GaldaLor.Filer.Cluster.Net {
 		/// This field specifies the vserver to which the firewall policy belongs.
 		/// </para>
 		/// </summary>
-		[global::System.Xml.Serialization.XmlElement("vserver")]	
+		[System.Xml.Serialization.XmlElement("vserver")]	
 		public string Vserver {
 			get { return this.VserverField; }
 			set { this.VserverField = value;}

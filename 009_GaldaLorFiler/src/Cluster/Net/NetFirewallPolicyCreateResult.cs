@@ -1,8 +1,9 @@
 namespace GaldaLor.Filer.Cluster.Net {
+	using System = global::System;
 	/// <summary>
 	/// Create a firewall policy.
 	/// </summary>
-	[global::System.Xml.Serialization.XmlRoot("results")]
+	[System.Xml.Serialization.XmlRoot("results")]
 	public partial class NetFirewallPolicyCreateResult : ApiResult {
 		private NetFirewallPolicyInfo ResultField;
 		/// <summary>
@@ -12,7 +13,7 @@ namespace GaldaLor.Filer.Cluster.Net {
 		/// field was set to true.
 		/// </para>
 		/// </summary>
-		[global::System.Xml.Serialization.XmlElement("result")]	
+		[System.Xml.Serialization.XmlElement("result")]	
 		public NetFirewallPolicyInfo Result {
 			// Null unless the request set ReturnRecord to true. A missing result element also
 			// leaves null.

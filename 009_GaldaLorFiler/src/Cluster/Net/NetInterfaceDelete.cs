@@ -1,4 +1,5 @@
 namespace GaldaLor.Filer.Cluster.Net {
+	using System = global::System;
 	/// <summary>
 	/// Delete an interface.<p>An example of the XML request:</p><pre class="cluster-xml-example">
 	/// &lt;net-interface-delete&gt;
@@ -7,7 +8,7 @@ namespace GaldaLor.Filer.Cluster.Net {
 	/// &lt;/net-interface-delete&gt;
 	/// </pre>
 	/// </summary>
-	[global::System.Xml.Serialization.XmlRoot("net-interface-delete")]
+	[System.Xml.Serialization.XmlRoot("net-interface-delete")]
 	public partial class NetInterfaceDelete : NaApi<NetInterfaceDeleteResult> {
 		private string InterfaceNameField;
 		private string VserverField;
@@ -18,7 +19,7 @@ namespace GaldaLor.Filer.Cluster.Net {
 		/// with the <var>vserver</var> option.
 		/// </para>
 		/// </summary>
-		[global::System.Xml.Serialization.XmlElement("interface-name")]	
+		[System.Xml.Serialization.XmlElement("interface-name")]	
 		public string InterfaceName {
 			// Must be sent with Vserver, because an interface name alone does not identify which
 			// interface to destroy.
@@ -33,7 +34,7 @@ namespace GaldaLor.Filer.Cluster.Net {
 		/// along with the <var>interface_name</var> option.
 		/// </para>
 		/// </summary>
-		[global::System.Xml.Serialization.XmlElement("vserver")]	
+		[System.Xml.Serialization.XmlElement("vserver")]	
 		public string Vserver {
 			// Must be sent with InterfaceName, and a null value is omitted from the request.
 			get { return this.VserverField; }

@@ -1,4 +1,5 @@
 namespace GaldaLor.Filer.Cluster.Net {
+    using System = global::System;
     using global::System.Xml.Serialization;
 
     /// <summary>
@@ -8,7 +9,7 @@ namespace GaldaLor.Filer.Cluster.Net {
     ///
     /// Rename an IPspace.
     /// </summary>
-    [global::System.Xml.Serialization.XmlRootAttribute("net-ipspaces-rename")]
+    [System.Xml.Serialization.XmlRootAttribute("net-ipspaces-rename")]
     public partial class NetIpspacesRename : GaldaLor.NaApi<GaldaLor.Filer.Cluster.Net.NetIpspacesRenameResult> {
         private string IpspaceField;
         private string NewNameField;
@@ -16,7 +17,7 @@ namespace GaldaLor.Filer.Cluster.Net {
         /// <summary>
         /// Name of IPspace.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("ipspace")]
+        [System.Xml.Serialization.XmlElementAttribute("ipspace")]
         public string Ipspace {
             // The IPspace's current name. After the call succeeds, it is no longer valid in other
             // requests.
@@ -31,7 +32,7 @@ namespace GaldaLor.Filer.Cluster.Net {
         /// <summary>
         /// New name for IPspace.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("new-name")]
+        [System.Xml.Serialization.XmlElementAttribute("new-name")]
         public string NewName {
             // The name the IPspace takes. From then on, calls that take an IPspace, such as
             // NetPortBroadcastDomainAddPorts.Ipspace, must use this name.
@@ -49,7 +50,7 @@ namespace GaldaLor.Filer.Cluster.Net {
     ///&lt;results status="passed"&gt;
     ///&lt;/results&gt;
     /// </summary>
-    [global::System.Xml.Serialization.XmlRootAttribute("results")]
+    [System.Xml.Serialization.XmlRootAttribute("results")]
     public class NetIpspacesRenameResult : GaldaLor.ApiResult {
     }
 }

@@ -1,4 +1,5 @@
 namespace GaldaLor.Filer.Cluster.Net {
+	using System = global::System;
 	/// <summary>
 	/// Destroy an existing IPv6 neighbor entry.<p>An example of the XML request:</p><pre class="cluster-xml-example">
 	/// &lt;net-ndp-active-neighbor-destroy&gt;
@@ -10,7 +11,7 @@ namespace GaldaLor.Filer.Cluster.Net {
 	/// &lt;/net-ndp-active-neighbor-destroy&gt;
 	/// </pre>
 	/// </summary>
-	[global::System.Xml.Serialization.XmlRoot("net-ndp-active-neighbor-destroy")]
+	[System.Xml.Serialization.XmlRoot("net-ndp-active-neighbor-destroy")]
 	public partial class NetNdpActiveNeighborDestroy : NaApi<NetNdpActiveNeighborDestroyResult> {
 		private string NeighborField;
 		private string NodeField;
@@ -23,7 +24,7 @@ namespace GaldaLor.Filer.Cluster.Net {
 		/// Neighboring IPspace/IPv6 address.
 		/// </para>
 		/// </summary>
-		[global::System.Xml.Serialization.XmlElement("neighbor")]	
+		[System.Xml.Serialization.XmlElement("neighbor")]	
 		public string Neighbor {
 			// One entry is picked by all five values together: neighbor, node, port, subnet group
 			// and Vserver, as in the request example. Any value left null is omitted from the
@@ -38,7 +39,7 @@ namespace GaldaLor.Filer.Cluster.Net {
 		/// Target node.
 		/// </para>
 		/// </summary>
-		[global::System.Xml.Serialization.XmlElement("node")]	
+		[System.Xml.Serialization.XmlElement("node")]	
 		public string Node {
 			get { return this.NodeField; }
 			set { this.NodeField = value;}
@@ -50,7 +51,7 @@ namespace GaldaLor.Filer.Cluster.Net {
 		/// Target port.
 		/// </para>
 		/// </summary>
-		[global::System.Xml.Serialization.XmlElement("port")]	
+		[System.Xml.Serialization.XmlElement("port")]	
 		public string Port {
 			get { return this.PortField; }
 			set { this.PortField = value;}
@@ -62,7 +63,7 @@ namespace GaldaLor.Filer.Cluster.Net {
 		/// Subnetwork group in which to flush cache entries.
 		/// </para>
 		/// </summary>
-		[global::System.Xml.Serialization.XmlElement("subnet-group")]	
+		[System.Xml.Serialization.XmlElement("subnet-group")]	
 		public string SubnetGroup {
 			// Written as a prefix with its length, for example fd20:8b1e:b255:cc4d::/64 from the
 			// request example.
@@ -76,7 +77,7 @@ namespace GaldaLor.Filer.Cluster.Net {
 		/// Vserver name in which to display cache entries.
 		/// </para>
 		/// </summary>
-		[global::System.Xml.Serialization.XmlElement("vserver")]	
+		[System.Xml.Serialization.XmlElement("vserver")]	
 		public string Vserver {
 			// Selects the Vserver whose neighbor entry is destroyed.
 			get { return this.VserverField; }

@@ -1,5 +1,6 @@
 namespace GaldaLor.Filer.Cluster.Net
 {
+    using System = global::System;
     using System;
     using global::System.Xml;
     using global::System.Xml.Serialization;
@@ -36,7 +37,7 @@ namespace GaldaLor.Filer.Cluster.Net
         /// neighbor entries in the NDP table.
         /// </summary>
         [XmlElement("max-records")]
-        public global::System.Nullable<global::System.Int64> MaxRecords
+        public System.Nullable<System.Int64> MaxRecords
         {
             // For example, 1000 entries with MaxRecords 400 take three calls, returning 400, 400
             // and 200.
@@ -62,7 +63,7 @@ namespace GaldaLor.Filer.Cluster.Net
         /// the next set of records to retrieve.
         /// </summary>
         [XmlElement("tag")]
-        public global::System.String Tag
+        public System.String Tag
         {
             // Tag is null on the first call, then takes NextTag from the previous result.
             get { return this.TagField; }
@@ -101,7 +102,7 @@ namespace GaldaLor.Filer.Cluster.Net
         /// that there are more records to fetch.
         /// </summary>
         [XmlElement("next-tag")]
-        public global::System.String NextTag
+        public System.String NextTag
         {
             // Keep calling until NextTag comes back null or empty.
             get { return this.NextTagField; }
@@ -112,7 +113,7 @@ namespace GaldaLor.Filer.Cluster.Net
         /// Number of records retrieved.
         /// </summary>
         [XmlElement("num-records")]
-        public global::System.Nullable<global::System.Int64> NumRecords
+        public System.Nullable<System.Int64> NumRecords
         {
             // NumRecords counts this page only: the last page of 1000 entries at 400 per call
             // reports 200.

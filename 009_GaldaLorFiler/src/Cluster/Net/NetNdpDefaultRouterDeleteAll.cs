@@ -1,4 +1,5 @@
 namespace GaldaLor.Filer.Cluster.Net {
+	using System = global::System;
 	/// <summary>
 	/// Deletes Default IPv6 Routers.<p>An example of the XML request:</p><pre class="cluster-xml-example">
 	/// &lt;net-ndp-default-router-delete-all&gt;
@@ -6,7 +7,7 @@ namespace GaldaLor.Filer.Cluster.Net {
 	/// &lt;/net-ndp-default-router-delete-all&gt;
 	/// </pre>
 	/// </summary>
-	[global::System.Xml.Serialization.XmlRoot("net-ndp-default-router-delete-all")]
+	[System.Xml.Serialization.XmlRoot("net-ndp-default-router-delete-all")]
 	public partial class NetNdpDefaultRouterDeleteAll : NaApi<NetNdpDefaultRouterDeleteAllResult> {
 		private string IpspaceField;
 		/// <summary>
@@ -15,7 +16,7 @@ namespace GaldaLor.Filer.Cluster.Net {
 		/// Ipspace name in which to flush cache entries.
 		/// </para>
 		/// </summary>
-		[global::System.Xml.Serialization.XmlElement("ipspace")]	
+		[System.Xml.Serialization.XmlElement("ipspace")]	
 		public string Ipspace {
 			// Every default IPv6 router in this IPspace is removed. A null value leaves the
 			// element out of the request, so nothing names the target.

@@ -1,4 +1,5 @@
 namespace GaldaLor.Filer.Cluster.Net {
+	using System = global::System;
 	using global::System.Xml;
 	using global::System.Xml.Serialization;
 
@@ -47,7 +48,7 @@ namespace GaldaLor.Filer.Cluster.Net {
 		/// seconds " s", or milliseconds " ms", or as " nil".
 		/// </para>
 		/// </summary>
-		[global::System.Xml.Serialization.XmlElement("expire-time")]	
+		[System.Xml.Serialization.XmlElement("expire-time")]	
 		public string ExpireTime {
 			// Kept as text because the value may be forever, a count with an s or ms suffix, or
 			// nil, and the example shows a bare 21.088. Parse with all of these forms in mind.
@@ -62,7 +63,7 @@ namespace GaldaLor.Filer.Cluster.Net {
 		/// neighbor acts as a router for default routing.
 		/// </para>
 		/// </summary>
-		[global::System.Xml.Serialization.XmlElement("is-router")]	
+		[System.Xml.Serialization.XmlElement("is-router")]	
 		public bool? IsRouter {
 			get { return this.IsRouterField; }
 			// Assigning null still sets IsRouterSpecified, so the flag shows that the property was
@@ -76,7 +77,7 @@ namespace GaldaLor.Filer.Cluster.Net {
 		/// MAC address of the neighbor.
 		/// </para>
 		/// </summary>
-		[global::System.Xml.Serialization.XmlElement("mac-address")]	
+		[System.Xml.Serialization.XmlElement("mac-address")]	
 		public string MacAddress {
 			// Kept as text in colon-separated form, and nothing here validates it.
 			get { return this.MacAddressField; }
@@ -89,7 +90,7 @@ namespace GaldaLor.Filer.Cluster.Net {
 		/// Neighbor address for the cache entry.
 		/// </para>
 		/// </summary>
-		[global::System.Xml.Serialization.XmlElement("neighbor")]	
+		[System.Xml.Serialization.XmlElement("neighbor")]	
 		public string Neighbor {
 			// An IPv6 address held as a string, with no format check made here.
 			get { return this.NeighborField; }
@@ -102,7 +103,7 @@ namespace GaldaLor.Filer.Cluster.Net {
 		/// Node name on which cached routes reside.
 		/// </para>
 		/// </summary>
-		[global::System.Xml.Serialization.XmlElement("node")]	
+		[System.Xml.Serialization.XmlElement("node")]	
 		public string Node {
 			get { return this.NodeField; }
 			set { this.NodeField = value;}
@@ -114,7 +115,7 @@ namespace GaldaLor.Filer.Cluster.Net {
 		/// Port of the neighbor.
 		/// </para>
 		/// </summary>
-		[global::System.Xml.Serialization.XmlElement("port")]	
+		[System.Xml.Serialization.XmlElement("port")]	
 		public string Port {
 			get { return this.PortField; }
 			set { this.PortField = value;}
@@ -126,7 +127,7 @@ namespace GaldaLor.Filer.Cluster.Net {
 		/// Number of NDP probes to this neighbor.
 		/// </para>
 		/// </summary>
-		[global::System.Xml.Serialization.XmlElement("probe-count")]	
+		[System.Xml.Serialization.XmlElement("probe-count")]	
 		public long? ProbeCount {
 			get { return this.ProbeCountField; }
 			// Same Specified rule as IsRouter.
@@ -140,7 +141,7 @@ namespace GaldaLor.Filer.Cluster.Net {
 		/// "reachable", "stale", "delay" and "probe".
 		/// </para>
 		/// </summary>
-		[global::System.Xml.Serialization.XmlElement("state")]	
+		[System.Xml.Serialization.XmlElement("state")]	
 		public string State {
 			// Kept as a string, so a value outside incomplete, reachable, stale, delay and probe
 			// is not rejected here.
@@ -154,7 +155,7 @@ namespace GaldaLor.Filer.Cluster.Net {
 		/// Subnet group of the neighbor.
 		/// </para>
 		/// </summary>
-		[global::System.Xml.Serialization.XmlElement("subnet-group")]	
+		[System.Xml.Serialization.XmlElement("subnet-group")]	
 		public string SubnetGroup {
 			// Written as a prefix with its length, such as the address ending in ::/64 in the
 			// example.
@@ -168,7 +169,7 @@ namespace GaldaLor.Filer.Cluster.Net {
 		/// Vserver name for the cached IPv6 route.
 		/// </para>
 		/// </summary>
-		[global::System.Xml.Serialization.XmlElement("vserver")]	
+		[System.Xml.Serialization.XmlElement("vserver")]	
 		public string Vserver {
 			get { return this.VserverField; }
 			set { this.VserverField = value;}

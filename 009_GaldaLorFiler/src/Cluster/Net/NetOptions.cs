@@ -1,10 +1,11 @@
 namespace GaldaLor.Filer.Cluster.Net {
+    using System = global::System;
     using global::System.Xml.Serialization;
 
     /// <summary>
     /// Network options.
     /// </summary>
-    [global::System.Xml.Serialization.XmlRootAttribute("net-options")]
+    [System.Xml.Serialization.XmlRootAttribute("net-options")]
     public partial class NetOptions : GaldaLor.NaSerializable {
         private GaldaLor.Filer.Cluster.Net.Ipv6OptionsInfo Ipv6OptionsInfoField;
         private GaldaLor.Filer.Cluster.Net.SwitchlessClusterInfo SwitchlessClusterInfoField;
@@ -12,7 +13,7 @@ namespace GaldaLor.Filer.Cluster.Net {
         /// <summary>
         /// Information about the IPv6 network.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("ipv6-options-info")]
+        [System.Xml.Serialization.XmlElementAttribute("ipv6-options-info")]
         public GaldaLor.Filer.Cluster.Net.Ipv6OptionsInfo Ipv6OptionsInfo {
             // A null value leaves the whole nested element out of the serialized XML.
             get {
@@ -26,7 +27,7 @@ namespace GaldaLor.Filer.Cluster.Net {
         /// <summary>
         /// Information about a switchless cluster configuration.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("switchless-cluster-info")]
+        [System.Xml.Serialization.XmlElementAttribute("switchless-cluster-info")]
         public GaldaLor.Filer.Cluster.Net.SwitchlessClusterInfo SwitchlessClusterInfo {
             // Like Ipv6OptionsInfo, a null value omits the element rather than sending an empty
             // one.

@@ -1,4 +1,5 @@
 namespace GaldaLor.Filer.Cluster.Net {
+    using System = global::System;
     using System;
     using global::System.Xml.Serialization;
 
@@ -9,7 +10,7 @@ namespace GaldaLor.Filer.Cluster.Net {
     ///
     /// Esta API elimina una entrada en la caché de ubicación de red.
     /// </summary>
-    [global::System.Xml.Serialization.XmlRootAttribute("net-placement-cache-delete")]
+    [System.Xml.Serialization.XmlRootAttribute("net-placement-cache-delete")]
     public partial class NetPlacementCacheDelete : GaldaLor.NaApi<GaldaLor.Filer.Cluster.Net.NetPlacementCacheDeleteResult> {
         private string AddressField;
         private global::System.Nullable<long> NetmaskLengthField;
@@ -20,7 +21,7 @@ namespace GaldaLor.Filer.Cluster.Net {
         /// <summary>
         /// IP address.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("address")]
+        [System.Xml.Serialization.XmlElementAttribute("address")]
         public string Address {
             // The address is sent as raw text. This class does not parse it or check its format.
             get {
@@ -34,8 +35,8 @@ namespace GaldaLor.Filer.Cluster.Net {
         /// <summary>
         /// Network prefix length.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("netmask-length")]
-        public global::System.Nullable<long> NetmaskLength {
+        [System.Xml.Serialization.XmlElementAttribute("netmask-length")]
+        public System.Nullable<long> NetmaskLength {
             get {
                 return this.NetmaskLengthField;
             }
@@ -47,7 +48,7 @@ namespace GaldaLor.Filer.Cluster.Net {
         /// <summary>
         /// Name of the node containing the interface.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("node")]
+        [System.Xml.Serialization.XmlElementAttribute("node")]
         public string Node {
             // Node, Port and Vserver give the interface's location. Address and NetmaskLength give
             // its address.
@@ -62,7 +63,7 @@ namespace GaldaLor.Filer.Cluster.Net {
         /// <summary>
         /// Name of the port containing the interface.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("port")]
+        [System.Xml.Serialization.XmlElementAttribute("port")]
         public string Port {
             get {
                 return this.PortField;
@@ -75,7 +76,7 @@ namespace GaldaLor.Filer.Cluster.Net {
         /// <summary>
         /// Vserver in which the interface resides.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("vserver")]
+        [System.Xml.Serialization.XmlElementAttribute("vserver")]
         public string Vserver {
             get {
                 return this.VserverField;
@@ -91,7 +92,7 @@ namespace GaldaLor.Filer.Cluster.Net {
     ///&lt;results status="passed"&gt;
     ///&lt;/results&gt;
     /// </summary>
-    [global::System.Xml.Serialization.XmlRootAttribute("results")]
+    [System.Xml.Serialization.XmlRootAttribute("results")]
     public class NetPlacementCacheDeleteResult : GaldaLor.ApiResult {
     }
 }

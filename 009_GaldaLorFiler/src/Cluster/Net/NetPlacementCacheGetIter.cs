@@ -1,4 +1,5 @@
 namespace GaldaLor.Filer.Cluster.Net {
+	using System = global::System;
 	/// <summary>
 	/// Gets the VIF locations for the specified Ipspace.<p>An example of the XML request:</p><pre class="cluster-xml-example">
 	/// &lt;net-placement-cache-get-iter&gt;
@@ -6,7 +7,7 @@ namespace GaldaLor.Filer.Cluster.Net {
 	/// &lt;/net-placement-cache-get-iter&gt;
 	/// </pre>
 	/// </summary>
-	[global::System.Xml.Serialization.XmlRoot("net-placement-cache-get-iter")]
+	[System.Xml.Serialization.XmlRoot("net-placement-cache-get-iter")]
 	public partial class NetPlacementCacheGetIter : NaApi<NetPlacementCacheGetIterResult> {
 		private NetPlacementCache DesiredAttributesField;
 		private long? MaxRecordsField;
@@ -21,7 +22,7 @@ namespace GaldaLor.Filer.Cluster.Net {
 		/// If present, only the desired attributes for which data were collected will be returned.
 		/// </para>
 		/// </summary>
-		[global::System.Xml.Serialization.XmlElement("desired-attributes")]	
+		[System.Xml.Serialization.XmlElement("desired-attributes")]	
 		public NetPlacementCache DesiredAttributes {
 			// Null returns every collected attribute, while a filled object limits the reply to
 			// the fields that are set.
@@ -36,7 +37,7 @@ namespace GaldaLor.Filer.Cluster.Net {
 		/// Default: 20
 		/// </para>
 		/// </summary>
-		[global::System.Xml.Serialization.XmlElement("max-records")]	
+		[System.Xml.Serialization.XmlElement("max-records")]	
 		public long? MaxRecords {
 			// When unset, at most 20 records come back per call.
 			get { return this.MaxRecordsField; }
@@ -50,7 +51,7 @@ namespace GaldaLor.Filer.Cluster.Net {
 		/// A query could be an Ipspace name.
 		/// </para>
 		/// </summary>
-		[global::System.Xml.Serialization.XmlElement("query")]	
+		[System.Xml.Serialization.XmlElement("query")]	
 		public NetPlacementCache Query {
 			// The query is a NetPlacementCache object, not a bare name. The request example
 			// filters on its vserver field.
@@ -64,7 +65,7 @@ namespace GaldaLor.Filer.Cluster.Net {
 		/// Tag from a previous iteration until "next-tag" is returned empty.
 		/// </para>
 		/// </summary>
-		[global::System.Xml.Serialization.XmlElement("tag")]	
+		[System.Xml.Serialization.XmlElement("tag")]	
 		public string Tag {
 			// Pass the previous next-tag, and stop when it comes back empty.
 			get { return this.TagField; }

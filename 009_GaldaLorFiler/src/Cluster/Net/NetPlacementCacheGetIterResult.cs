@@ -1,8 +1,9 @@
 namespace GaldaLor.Filer.Cluster.Net {
+	using System = global::System;
 	/// <summary>
 	/// Gets the VIF locations for the specified Ipspace.
 	/// </summary>
-	[global::System.Xml.Serialization.XmlRoot("results")]
+	[System.Xml.Serialization.XmlRoot("results")]
 	public partial class NetPlacementCacheGetIterResult : ApiResult {
 		private NetPlacementCache[] AttributesListField;
 		private string NextTagField;
@@ -13,8 +14,8 @@ namespace GaldaLor.Filer.Cluster.Net {
 		/// VIF locations information.
 		/// </para>
 		/// </summary>
-		[global::System.Xml.Serialization.XmlArray("attributes-list")]	
-		[global::System.Xml.Serialization.XmlArrayItem("net-placement-cache")]	
+		[System.Xml.Serialization.XmlArray("attributes-list")]	
+		[System.Xml.Serialization.XmlArrayItem("net-placement-cache")]	
 		public NetPlacementCache[] AttributesList {
 			// Items must be named net-placement-cache, and a missing list leaves null.
 			get { return this.AttributesListField; }
@@ -27,7 +28,7 @@ namespace GaldaLor.Filer.Cluster.Net {
 		/// Tag used for the next iteration.
 		/// </para>
 		/// </summary>
-		[global::System.Xml.Serialization.XmlElement("next-tag")]	
+		[System.Xml.Serialization.XmlElement("next-tag")]	
 		public string NextTag {
 			// Empty once no more records remain; otherwise pass it back as the request Tag.
 			get { return this.NextTagField; }
@@ -40,7 +41,7 @@ namespace GaldaLor.Filer.Cluster.Net {
 		/// Number of records that match the query.
 		/// </para>
 		/// </summary>
-		[global::System.Xml.Serialization.XmlElement("num-records")]	
+		[System.Xml.Serialization.XmlElement("num-records")]	
 		public long? NumRecords {
 			get { return this.NumRecordsField; }
 			// No Specified flag is set here, unlike the request's nullable fields.

@@ -1,4 +1,5 @@
 namespace GaldaLor.Filer.Cluster.Net {
+    using System = global::System;
     using global::System.Xml.Serialization;
 
     /// <summary>
@@ -10,7 +11,7 @@ namespace GaldaLor.Filer.Cluster.Net {
     ///
     /// Especifica los puertos a agregar en el broadcast domain.
     /// </summary>
-    [global::System.Xml.Serialization.XmlRootAttribute("net-port-broadcast-domain-add-ports")]
+    [System.Xml.Serialization.XmlRootAttribute("net-port-broadcast-domain-add-ports")]
     public partial class NetPortBroadcastDomainAddPorts : GaldaLor.NaApi<GaldaLor.Filer.Cluster.Net.NetPortBroadcastDomainAddPortsResult> {
         private string BroadcastDomainField;
         private string IpspaceField;
@@ -19,7 +20,7 @@ namespace GaldaLor.Filer.Cluster.Net {
         /// <summary>
         /// Name of broadcast domain.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("broadcast-domain")]
+        [System.Xml.Serialization.XmlElementAttribute("broadcast-domain")]
         public string BroadcastDomain {
             // A broadcast domain is named within an IPspace, so this name is read together with
             // Ipspace.
@@ -36,7 +37,7 @@ namespace GaldaLor.Filer.Cluster.Net {
         /// domain resides. This must be same for all
         /// the ports specified in this API call.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("ipspace")]
+        [System.Xml.Serialization.XmlElementAttribute("ipspace")]
         public string Ipspace {
             get {
                 return this.IpspaceField;
@@ -50,8 +51,8 @@ namespace GaldaLor.Filer.Cluster.Net {
         /// Ports that should be added to broadcast
         /// domain.
         /// </summary>
-        [global::System.Xml.Serialization.XmlArrayAttribute("ports")]
-        [global::System.Xml.Serialization.XmlArrayItemAttribute("net-qualified-port-name")]
+        [System.Xml.Serialization.XmlArrayAttribute("ports")]
+        [System.Xml.Serialization.XmlArrayItemAttribute("net-qualified-port-name")]
         public string[] Ports {
             // Each entry is written as its own net-qualified-port-name element inside ports. The
             // entries take the node:port form used for qualified port names, e.g. "node1:e0a".
@@ -71,7 +72,7 @@ namespace GaldaLor.Filer.Cluster.Net {
     /// combined&gt;
     ///&lt;/results&gt;
     /// </summary>
-    [global::System.Xml.Serialization.XmlRootAttribute("results")]
+    [System.Xml.Serialization.XmlRootAttribute("results")]
     public partial class NetPortBroadcastDomainAddPortsResult : GaldaLor.ApiResult {
         private string PortUpdateStatusCombinedField;
         
@@ -81,7 +82,7 @@ namespace GaldaLor.Filer.Cluster.Net {
         /// in this broadcast-domain in the format
         /// “node_name:port_name”.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("port-update-status-combined")]
+        [System.Xml.Serialization.XmlElementAttribute("port-update-status-combined")]
         public string PortUpdateStatusCombined {
             // This is a single string, not an array, even though it lists every added port.
             // Callers have to split it themselves to get the individual node_name:port_name

@@ -1,5 +1,6 @@
 namespace GaldaLor.Filer.Cluster.Net
 {
+    using System = global::System;
     using System;
     using global::System.Xml;
     using global::System.Xml.Serialization;
@@ -16,7 +17,7 @@ namespace GaldaLor.Filer.Cluster.Net
         /// Specifies the Broadcast domain.
         /// </summary>
         [XmlElement("broadcast-domain")]
-        public global::System.String BroadcastDomain
+        public System.String BroadcastDomain
         {
             // BroadcastDomain and Ipspace together name the domain to destroy.
             get { return this.BroadcastDomainField; }
@@ -27,7 +28,7 @@ namespace GaldaLor.Filer.Cluster.Net
         /// Specifies the Ipspace.
         /// </summary>
         [XmlElement("ipspace")]
-        public global::System.String Ipspace
+        public System.String Ipspace
         {
             get { return this.IpspaceField; }
             set { this.IpspaceField = value; }
@@ -49,7 +50,7 @@ namespace GaldaLor.Filer.Cluster.Net
         /// Status of the cluster wide port update
         /// </summary>
         [XmlElement("port-update-status-combined")]
-        public global::System.String PortUpdateStatusCombined
+        public System.String PortUpdateStatusCombined
         {
             // PortUpdateStatusCombined is a single combined status string, and no per-port detail
             // is mapped here.

@@ -1,7 +1,8 @@
 namespace GaldaLor.Filer.Cluster.Net {
+    using System = global::System;
     
     
-    [global::System.Xml.Serialization.XmlRootAttribute("net-port-broadcast-domain-get")]
+    [System.Xml.Serialization.XmlRootAttribute("net-port-broadcast-domain-get")]
     public partial class NetPortBroadcastDomainGet : GaldaLor.NaApi<NetPortBroadcastDomainGetResult> {
         private string BroadcastDomainField;
         private GaldaLor.Filer.Cluster.Net.NetPortBroadcastDomainInfo DesiredAttributesField;
@@ -11,7 +12,7 @@ namespace GaldaLor.Filer.Cluster.Net {
         /// This request has no tag or max-records, and its reply holds a single record. Null
         /// strings are left out of the request.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("broadcast-domain")]
+        [System.Xml.Serialization.XmlElementAttribute("broadcast-domain")]
         public string BroadcastDomain {
             get {
                 return this.BroadcastDomainField;
@@ -24,7 +25,7 @@ namespace GaldaLor.Filer.Cluster.Net {
         /// <summary>
         /// DesiredAttributes uses the same NetPortBroadcastDomainInfo type that the reply returns.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("desired-attributes")]
+        [System.Xml.Serialization.XmlElementAttribute("desired-attributes")]
         public GaldaLor.Filer.Cluster.Net.NetPortBroadcastDomainInfo DesiredAttributes {
             get {
                 return this.DesiredAttributesField;
@@ -34,7 +35,7 @@ namespace GaldaLor.Filer.Cluster.Net {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("ipspace")]
+        [System.Xml.Serialization.XmlElementAttribute("ipspace")]
         public string Ipspace {
             get {
                 return this.IpspaceField;

@@ -1,4 +1,5 @@
 namespace GaldaLor.Filer.Cluster.Net {
+	using System = global::System;
 	/// <summary>
 	/// Returns a set of ports assigned to broadcast domains. <p>An example of the XML request where a query is specified:</p><pre class="cluster-xml-example">
 	/// &lt;net-port-broadcast-domain-get-iter&gt;
@@ -20,7 +21,7 @@ namespace GaldaLor.Filer.Cluster.Net {
 	/// &lt;/net-port-broadcast-domain-get-iter&gt;
 	/// </pre>
 	/// </summary>
-	[global::System.Xml.Serialization.XmlRoot("net-port-broadcast-domain-get-iter")]
+	[System.Xml.Serialization.XmlRoot("net-port-broadcast-domain-get-iter")]
 	public partial class NetPortBroadcastDomainGetIter : NaApi<NetPortBroadcastDomainGetIterResult> {
 		private NetPortBroadcastDomainInfo DesiredAttributesField;
 		private long? MaxRecordsField;
@@ -35,7 +36,7 @@ namespace GaldaLor.Filer.Cluster.Net {
 		/// If present, only the desired attributes for which data were collected will be returned.
 		/// </para>
 		/// </summary>
-		[global::System.Xml.Serialization.XmlElement("desired-attributes")]	
+		[System.Xml.Serialization.XmlElement("desired-attributes")]	
 		public NetPortBroadcastDomainInfo DesiredAttributes {
 			// This acts as a template: set only the fields wanted in the reply. Null returns every
 			// attribute that was collected.
@@ -50,7 +51,7 @@ namespace GaldaLor.Filer.Cluster.Net {
 		/// Default: 20
 		/// </para>
 		/// </summary>
-		[global::System.Xml.Serialization.XmlElement("max-records")]	
+		[System.Xml.Serialization.XmlElement("max-records")]	
 		public long? MaxRecords {
 			// When unset, replies carry at most 20 records, so callers loop on Tag until next-tag
 			// comes back empty.
@@ -66,7 +67,7 @@ namespace GaldaLor.Filer.Cluster.Net {
 		/// If not specified, this API returns all the ports assigned to broadcast domains.
 		/// </para>
 		/// </summary>
-		[global::System.Xml.Serialization.XmlElement("query")]	
+		[System.Xml.Serialization.XmlElement("query")]	
 		public NetPortBroadcastDomainInfo Query {
 			// The same type serves as both query and template. A null query returns every port
 			// assigned to a broadcast domain.
@@ -80,7 +81,7 @@ namespace GaldaLor.Filer.Cluster.Net {
 		/// Tag from a previous iteration until "next-tag" is returned empty.
 		/// </para>
 		/// </summary>
-		[global::System.Xml.Serialization.XmlElement("tag")]	
+		[System.Xml.Serialization.XmlElement("tag")]	
 		public string Tag {
 			// Null on the first call; afterwards pass the previous reply's next-tag unchanged.
 			get { return this.TagField; }

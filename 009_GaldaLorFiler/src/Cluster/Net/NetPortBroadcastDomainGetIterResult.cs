@@ -1,8 +1,9 @@
 namespace GaldaLor.Filer.Cluster.Net {
+	using System = global::System;
 	/// <summary>
 	/// Returns a set of ports assigned to broadcast domains.
 	/// </summary>
-	[global::System.Xml.Serialization.XmlRoot("results")]
+	[System.Xml.Serialization.XmlRoot("results")]
 	public partial class NetPortBroadcastDomainGetIterResult : ApiResult {
 		private NetPortBroadcastDomainInfo[] AttributesListField;
 		private string NextTagField;
@@ -13,8 +14,8 @@ namespace GaldaLor.Filer.Cluster.Net {
 		/// Attributes of the broadcast domain ports.
 		/// </para>
 		/// </summary>
-		[global::System.Xml.Serialization.XmlArray("attributes-list")]	
-		[global::System.Xml.Serialization.XmlArrayItem("net-port-broadcast-domain-info")]	
+		[System.Xml.Serialization.XmlArray("attributes-list")]	
+		[System.Xml.Serialization.XmlArrayItem("net-port-broadcast-domain-info")]	
 		public NetPortBroadcastDomainInfo[] AttributesList {
 			// Null when the reply has no attributes-list element, so check before iterating.
 			get { return this.AttributesListField; }
@@ -27,7 +28,7 @@ namespace GaldaLor.Filer.Cluster.Net {
 		/// Tag used for the next iteration.
 		/// </para>
 		/// </summary>
-		[global::System.Xml.Serialization.XmlElement("next-tag")]	
+		[System.Xml.Serialization.XmlElement("next-tag")]	
 		public string NextTag {
 			// Empty once the last batch has been returned.
 			get { return this.NextTagField; }
@@ -40,7 +41,7 @@ namespace GaldaLor.Filer.Cluster.Net {
 		/// Number of records that match the query.
 		/// </para>
 		/// </summary>
-		[global::System.Xml.Serialization.XmlElement("num-records")]	
+		[System.Xml.Serialization.XmlElement("num-records")]	
 		public long? NumRecords {
 			get { return this.NumRecordsField; }
 			// Unlike the nullable request fields, this setter sets no Specified flag.

@@ -1,7 +1,8 @@
 namespace GaldaLor.Filer.Cluster.Net {
+    using System = global::System;
     
     
-    [global::System.Xml.Serialization.XmlRootAttribute("results")]
+    [System.Xml.Serialization.XmlRootAttribute("results")]
     public partial class NetPortBroadcastDomainGetResult : GaldaLor.ApiResult {
         private GaldaLor.Filer.Cluster.Net.NetPortBroadcastDomainInfo AttributesField;
         
@@ -9,7 +10,7 @@ namespace GaldaLor.Filer.Cluster.Net {
         /// This is a single record, not an array, and it is null when the reply has no attributes
         /// element.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("attributes")]
+        [System.Xml.Serialization.XmlElementAttribute("attributes")]
         public GaldaLor.Filer.Cluster.Net.NetPortBroadcastDomainInfo Attributes {
             get {
                 return this.AttributesField;

@@ -1,5 +1,6 @@
 namespace GaldaLor.Filer.Cluster.Net
 {
+    using System = global::System;
     using System;
     using global::System.Xml;
     using global::System.Xml.Serialization;
@@ -17,7 +18,7 @@ namespace GaldaLor.Filer.Cluster.Net
         /// Broadcast domain
         /// </summary>
         [XmlElement("broadcast-domain")]
-        public global::System.String BroadcastDomain
+        public System.String BroadcastDomain
         {
             // BroadcastDomain and Ipspace together name the domain being modified.
             get { return this.BroadcastDomainField; }
@@ -28,7 +29,7 @@ namespace GaldaLor.Filer.Cluster.Net
         /// Specifies the Ipspace.
         /// </summary>
         [XmlElement("ipspace")]
-        public global::System.String Ipspace
+        public System.String Ipspace
         {
             get { return this.IpspaceField; }
             set { this.IpspaceField = value; }
@@ -38,7 +39,7 @@ namespace GaldaLor.Filer.Cluster.Net
         /// Maximum transmission unit
         /// </summary>
         [XmlElement("mtu")]
-        public global::System.Nullable<global::System.Int64> Mtu
+        public System.Nullable<System.Int64> Mtu
         {
             get { return this.MtuField; }
             set { this.MtuField = value; }
@@ -60,7 +61,7 @@ namespace GaldaLor.Filer.Cluster.Net
         /// Status of the cluster wide port update
         /// </summary>
         [XmlElement("port-update-status-combined")]
-        public global::System.String PortUpdateStatusCombined
+        public System.String PortUpdateStatusCombined
         {
             // PortUpdateStatusCombined is a single combined string, and no per-port detail is
             // mapped here.

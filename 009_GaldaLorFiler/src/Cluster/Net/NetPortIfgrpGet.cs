@@ -1,5 +1,6 @@
 namespace GaldaLor.Filer.Cluster.Net
 {
+    using System = global::System;
     using System;
     using global::System.Xml;
     using global::System.Xml.Serialization;
@@ -31,7 +32,7 @@ namespace GaldaLor.Filer.Cluster.Net
         /// Name of the interface group.
         /// </summary>
         [XmlElement("ifgrp-name")]
-        public global::System.String IfgrpName
+        public System.String IfgrpName
         {
             // IfgrpName and Node together pick one group, so set both.
             get { return this.IfgrpNameField; }
@@ -42,7 +43,7 @@ namespace GaldaLor.Filer.Cluster.Net
         /// Specifies the node information.
         /// </summary>
         [XmlElement("node")]
-        public global::System.String Node
+        public System.String Node
         {
             get { return this.NodeField; }
             set { this.NodeField = value; }

@@ -1,4 +1,5 @@
 namespace GaldaLor.Filer.Cluster.Net {
+	using System = global::System;
 	/// <summary>
 	/// Delete an interface group.<p>An example of the XML request:</p><pre class="cluster-xml-example">
 	/// &lt;net-port-ifgrp-remove-port&gt;
@@ -8,7 +9,7 @@ namespace GaldaLor.Filer.Cluster.Net {
 	/// &lt;/net-port-ifgrp-remove-port&gt;
 	/// </pre>
 	/// </summary>
-	[global::System.Xml.Serialization.XmlRoot("net-port-ifgrp-remove-port")]
+	[System.Xml.Serialization.XmlRoot("net-port-ifgrp-remove-port")]
 	public partial class NetPortIfgrpRemovePort : NaApi<NetPortIfgrpRemovePortResult> {
 		private string IfgrpNameField;
 		private string NodeField;
@@ -19,7 +20,7 @@ namespace GaldaLor.Filer.Cluster.Net {
 		/// The name of the interface group.
 		/// </para>
 		/// </summary>
-		[global::System.Xml.Serialization.XmlElement("ifgrp-name")]	
+		[System.Xml.Serialization.XmlElement("ifgrp-name")]	
 		public string IfgrpName {
 			// Together with Node, this picks the interface group, and Port names the one port
 			// taken out of it.
@@ -33,7 +34,7 @@ namespace GaldaLor.Filer.Cluster.Net {
 		/// The owning node, or home node, for the interface group.
 		/// </para>
 		/// </summary>
-		[global::System.Xml.Serialization.XmlElement("node")]	
+		[System.Xml.Serialization.XmlElement("node")]	
 		public string Node {
 			get { return this.NodeField; }
 			set { this.NodeField = value;}
@@ -45,7 +46,7 @@ namespace GaldaLor.Filer.Cluster.Net {
 		/// The network port to be removed from the interface group.
 		/// </para>
 		/// </summary>
-		[global::System.Xml.Serialization.XmlElement("port")]	
+		[System.Xml.Serialization.XmlElement("port")]	
 		public string Port {
 			// A null value is left out of the request rather than sent empty.
 			get { return this.PortField; }

@@ -1,4 +1,5 @@
 namespace GaldaLor.Filer.Cluster.Net {
+    using System = global::System;
     using System;
     using global::System.Xml.Serialization;
 
@@ -49,7 +50,7 @@ namespace GaldaLor.Filer.Cluster.Net {
     /// The input to set new network port attributes and query
     /// to specify the network ports that should be modified.
     /// </summary>
-    [global::System.Xml.Serialization.XmlRootAttribute("net-port-modify-iter")]
+    [System.Xml.Serialization.XmlRootAttribute("net-port-modify-iter")]
     public partial class NetPortModifyIter : GaldaLor.NaApi<GaldaLor.Filer.Cluster.Net.NetPortModifyIterResult> {
         private GaldaLor.Filer.Cluster.Net.NetPortInfo AttributesField;
         private global::System.Nullable<bool> ContinueOnFailureField;
@@ -69,7 +70,7 @@ namespace GaldaLor.Filer.Cluster.Net {
         /// New values written into each port that Query selects. It is the same NetPortInfo type as
         /// Query. Swapping the two changes both which ports are hit and what they receive.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("attributes")]
+        [System.Xml.Serialization.XmlElementAttribute("attributes")]
         public GaldaLor.Filer.Cluster.Net.NetPortInfo Attributes {
             get {
                 return this.AttributesField;
@@ -83,8 +84,8 @@ namespace GaldaLor.Filer.Cluster.Net {
         /// Whether the call keeps going over the remaining matched ports after one of them fails.
         /// The element is left out of the request until this is assigned.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("continue-on-failure")]
-        public global::System.Nullable<bool> ContinueOnFailure {
+        [System.Xml.Serialization.XmlElementAttribute("continue-on-failure")]
+        public System.Nullable<bool> ContinueOnFailure {
             get {
                 return this.ContinueOnFailureField;
             }
@@ -100,8 +101,8 @@ namespace GaldaLor.Filer.Cluster.Net {
         /// Upper bound on failures for the call, read together with ContinueOnFailure. It is sent
         /// only once assigned, through the same Specified flag as the other nullable options.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("max-failure-count")]
-        public global::System.Nullable<long> MaxFailureCount {
+        [System.Xml.Serialization.XmlElementAttribute("max-failure-count")]
+        public System.Nullable<long> MaxFailureCount {
             get {
                 return this.MaxFailureCountField;
             }
@@ -115,8 +116,8 @@ namespace GaldaLor.Filer.Cluster.Net {
         /// The most ports handled in one iteration. When more ports match, the result's NextTag is
         /// used to continue the run.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("max-records")]
-        public global::System.Nullable<long> MaxRecords {
+        [System.Xml.Serialization.XmlElementAttribute("max-records")]
+        public System.Nullable<long> MaxRecords {
             get {
                 return this.MaxRecordsField;
             }
@@ -130,7 +131,7 @@ namespace GaldaLor.Filer.Cluster.Net {
         /// Selects which ports are modified. Attributes holds what is written into them, so a broad
         /// query applies those values to every match.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("query")]
+        [System.Xml.Serialization.XmlElementAttribute("query")]
         public GaldaLor.Filer.Cluster.Net.NetPortInfo Query {
             get {
                 return this.QueryField;
@@ -144,8 +145,8 @@ namespace GaldaLor.Filer.Cluster.Net {
         /// Asks for FailureList in the result. Each entry there names the node and port, with an
         /// error code and message.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("return-failure-list")]
-        public global::System.Nullable<bool> ReturnFailureList {
+        [System.Xml.Serialization.XmlElementAttribute("return-failure-list")]
+        public System.Nullable<bool> ReturnFailureList {
             get {
                 return this.ReturnFailureListField;
             }
@@ -159,8 +160,8 @@ namespace GaldaLor.Filer.Cluster.Net {
         /// Asks for SuccessList in the result. Its entries use the same NetPortModifyIterInfo shape
         /// as the failures.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("return-success-list")]
-        public global::System.Nullable<bool> ReturnSuccessList {
+        [System.Xml.Serialization.XmlElementAttribute("return-success-list")]
+        public System.Nullable<bool> ReturnSuccessList {
             get {
                 return this.ReturnSuccessListField;
             }
@@ -174,7 +175,7 @@ namespace GaldaLor.Filer.Cluster.Net {
         /// Leave this null on the first call. On later calls, pass NextTag from the previous result
         /// to resume where that page stopped.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("tag")]
+        [System.Xml.Serialization.XmlElementAttribute("tag")]
         public string Tag {
             get {
                 return this.TagField;
@@ -229,7 +230,7 @@ namespace GaldaLor.Filer.Cluster.Net {
     ///  &lt;/success-list&gt;
     ///&lt;/results&gt;
     /// </summary>
-    [global::System.Xml.Serialization.XmlRootAttribute("results")]
+    [System.Xml.Serialization.XmlRootAttribute("results")]
     public partial class NetPortModifyIterResult : GaldaLor.ApiResult {
         private GaldaLor.Filer.Cluster.Net.NetPortModifyIterInfo[] FailureListField;
         private string NextTagField;
@@ -243,8 +244,8 @@ namespace GaldaLor.Filer.Cluster.Net {
         /// Ports that could not be modified. This stays null when the reply carries no failure-list
         /// element, so test for null before iterating.
         /// </summary>
-        [global::System.Xml.Serialization.XmlArrayAttribute("failure-list")]
-        [global::System.Xml.Serialization.XmlArrayItemAttribute("net-port-modify-iter-info")]
+        [System.Xml.Serialization.XmlArrayAttribute("failure-list")]
+        [System.Xml.Serialization.XmlArrayItemAttribute("net-port-modify-iter-info")]
         public GaldaLor.Filer.Cluster.Net.NetPortModifyIterInfo[] FailureList {
             get {
                 return this.FailureListField;
@@ -257,7 +258,7 @@ namespace GaldaLor.Filer.Cluster.Net {
         /// <summary>
         /// Copy this into Tag of the next request to continue past the MaxRecords limit.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("next-tag")]
+        [System.Xml.Serialization.XmlElementAttribute("next-tag")]
         public string NextTag {
             get {
                 return this.NextTagField;
@@ -270,8 +271,8 @@ namespace GaldaLor.Filer.Cluster.Net {
         /// <summary>
         /// Null means num-failed was absent from the reply. It does not mean that no port failed.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("num-failed")]
-        public global::System.Nullable<long> NumFailed {
+        [System.Xml.Serialization.XmlElementAttribute("num-failed")]
+        public System.Nullable<long> NumFailed {
             get {
                 return this.NumFailedField;
             }
@@ -284,8 +285,8 @@ namespace GaldaLor.Filer.Cluster.Net {
         /// <summary>
         /// Null means num-succeeded was absent from the reply. It does not mean zero successes.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("num-succeeded")]
-        public global::System.Nullable<long> NumSucceeded {
+        [System.Xml.Serialization.XmlElementAttribute("num-succeeded")]
+        public System.Nullable<long> NumSucceeded {
             get {
                 return this.NumSucceededField;
             }
@@ -299,8 +300,8 @@ namespace GaldaLor.Filer.Cluster.Net {
         /// Uses the same item element name as FailureList. Only the wrapper element tells the two
         /// arrays apart when reading the reply.
         /// </summary>
-        [global::System.Xml.Serialization.XmlArrayAttribute("success-list")]
-        [global::System.Xml.Serialization.XmlArrayItemAttribute("net-port-modify-iter-info")]
+        [System.Xml.Serialization.XmlArrayAttribute("success-list")]
+        [System.Xml.Serialization.XmlArrayItemAttribute("net-port-modify-iter-info")]
         public GaldaLor.Filer.Cluster.Net.NetPortModifyIterInfo[] SuccessList {
             get {
                 return this.SuccessListField;

@@ -1,7 +1,8 @@
 namespace GaldaLor.Filer.Cluster.Net {
+    using System = global::System;
     
     
-    [global::System.Xml.Serialization.XmlRootAttribute("net-routes-get-iter")]
+    [System.Xml.Serialization.XmlRootAttribute("net-routes-get-iter")]
     public partial class NetRoutesGetIter : GaldaLor.NaApi<NetRoutesGetIterResult> {
         private GaldaLor.Filer.Cluster.Net.NetVsRoutesInfo DesiredAttributesField;
         private global::System.Nullable<long> MaxRecordsField;
@@ -13,7 +14,7 @@ namespace GaldaLor.Filer.Cluster.Net {
         /// DesiredAttributes and Query both use NetVsRoutesInfo, the same type the reply lists.
         /// Null leaves either one out.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("desired-attributes")]
+        [System.Xml.Serialization.XmlElementAttribute("desired-attributes")]
         public GaldaLor.Filer.Cluster.Net.NetVsRoutesInfo DesiredAttributes {
             get {
                 return this.DesiredAttributesField;
@@ -26,8 +27,8 @@ namespace GaldaLor.Filer.Cluster.Net {
         /// <summary>
         /// Any assignment, null included, raises MaxRecordsSpecified, and it is never lowered here.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("max-records")]
-        public global::System.Nullable<long> MaxRecords {
+        [System.Xml.Serialization.XmlElementAttribute("max-records")]
+        public System.Nullable<long> MaxRecords {
             get {
                 return this.MaxRecordsField;
             }
@@ -37,7 +38,7 @@ namespace GaldaLor.Filer.Cluster.Net {
             }
         }
 
-        [global::System.Xml.Serialization.XmlElementAttribute("query")]
+        [System.Xml.Serialization.XmlElementAttribute("query")]
         public GaldaLor.Filer.Cluster.Net.NetVsRoutesInfo Query {
             get {
                 return this.QueryField;
@@ -50,7 +51,7 @@ namespace GaldaLor.Filer.Cluster.Net {
         /// <summary>
         /// Tag takes NextTag from the previous NetRoutesGetIterResult to continue the listing.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("tag")]
+        [System.Xml.Serialization.XmlElementAttribute("tag")]
         public string Tag {
             get {
                 return this.TagField;

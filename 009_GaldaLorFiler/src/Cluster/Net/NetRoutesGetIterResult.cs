@@ -1,7 +1,8 @@
 namespace GaldaLor.Filer.Cluster.Net {
+    using System = global::System;
     
     
-    [global::System.Xml.Serialization.XmlRootAttribute("results")]
+    [System.Xml.Serialization.XmlRootAttribute("results")]
     public partial class NetRoutesGetIterResult : GaldaLor.ApiResult {
         private GaldaLor.Filer.Cluster.Net.NetVsRoutesInfo[] AttributesListField;
         private string NextTagField;
@@ -11,8 +12,8 @@ namespace GaldaLor.Filer.Cluster.Net {
         /// Items arrive as net-vs-routes-info children. The list is null when the attributes-list
         /// wrapper is absent.
         /// </summary>
-        [global::System.Xml.Serialization.XmlArrayAttribute("attributes-list")]
-        [global::System.Xml.Serialization.XmlArrayItemAttribute("net-vs-routes-info")]
+        [System.Xml.Serialization.XmlArrayAttribute("attributes-list")]
+        [System.Xml.Serialization.XmlArrayItemAttribute("net-vs-routes-info")]
         public GaldaLor.Filer.Cluster.Net.NetVsRoutesInfo[] AttributesList {
             get {
                 return this.AttributesListField;
@@ -25,7 +26,7 @@ namespace GaldaLor.Filer.Cluster.Net {
         /// <summary>
         /// Null when next-tag is absent from the reply, and NumRecords is null the same way.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("next-tag")]
+        [System.Xml.Serialization.XmlElementAttribute("next-tag")]
         public string NextTag {
             get {
                 return this.NextTagField;
@@ -35,8 +36,8 @@ namespace GaldaLor.Filer.Cluster.Net {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("num-records")]
-        public global::System.Nullable<long> NumRecords {
+        [System.Xml.Serialization.XmlElementAttribute("num-records")]
+        public System.Nullable<long> NumRecords {
             get {
                 return this.NumRecordsField;
             }

@@ -1,4 +1,5 @@
 namespace GaldaLor.Filer.Cluster.Net {
+	using System = global::System;
 	/// <summary>
 	/// Creates a static route. <b>Note:</b> This API is deprecated and is replaced by
 	/// <b>net-routing-group-route-get-iter</b>. <p>An example of the XML request:</p><pre class="cluster-xml-example">
@@ -12,7 +13,7 @@ namespace GaldaLor.Filer.Cluster.Net {
 	/// &lt;/net-routing-group-route-create&gt;
 	/// </pre>
 	/// </summary>
-	[global::System.Xml.Serialization.XmlRoot("net-routing-group-route-create")]
+	[System.Xml.Serialization.XmlRoot("net-routing-group-route-create")]
 	public partial class NetRoutingGroupRouteCreate : NaApi<NetRoutingGroupRouteCreateResult> {
 		private string DestinationAddressField;
 		private string GatewayAddressField;
@@ -31,7 +32,7 @@ namespace GaldaLor.Filer.Cluster.Net {
 		/// that are running on the IP address.
 		/// </para>
 		/// </summary>
-		[global::System.Xml.Serialization.XmlElement("destination-address")]	
+		[System.Xml.Serialization.XmlElement("destination-address")]	
 		public string DestinationAddress {
 			get { return this.DestinationAddressField; }
 			set { this.DestinationAddressField = value;}
@@ -43,7 +44,7 @@ namespace GaldaLor.Filer.Cluster.Net {
 		/// Gateway IP address for the static route.
 		/// </para>
 		/// </summary>
-		[global::System.Xml.Serialization.XmlElement("gateway-address")]	
+		[System.Xml.Serialization.XmlElement("gateway-address")]	
 		public string GatewayAddress {
 			get { return this.GatewayAddressField; }
 			set { this.GatewayAddressField = value;}
@@ -62,7 +63,7 @@ namespace GaldaLor.Filer.Cluster.Net {
 		/// considered as higher metric.
 		/// </para>
 		/// </summary>
-		[global::System.Xml.Serialization.XmlElement("metric")]	
+		[System.Xml.Serialization.XmlElement("metric")]	
 		public long? Metric {
 			// The allowed range is 1 to 254. When unset, the server picks 30 or 40 from the mask
 			// length of destination-address. A /24 destination has a mask length above eight and
@@ -79,7 +80,7 @@ namespace GaldaLor.Filer.Cluster.Net {
 		/// <b>false</b>.
 		/// </para>
 		/// </summary>
-		[global::System.Xml.Serialization.XmlElement("return-record")]	
+		[System.Xml.Serialization.XmlElement("return-record")]	
 		public bool? ReturnRecord {
 			// Set this to true to get the new route back in the reply's Result; otherwise Result
 			// stays null.
@@ -93,7 +94,7 @@ namespace GaldaLor.Filer.Cluster.Net {
 		/// Name of the routing group to which the route belongs to.
 		/// </para>
 		/// </summary>
-		[global::System.Xml.Serialization.XmlElement("routing-group")]	
+		[System.Xml.Serialization.XmlElement("routing-group")]	
 		public string RoutingGroup {
 			// Sent as given. The route is created inside this group on the named Vserver.
 			get { return this.RoutingGroupField; }
@@ -106,7 +107,7 @@ namespace GaldaLor.Filer.Cluster.Net {
 		/// Vserver name for the static route.
 		/// </para>
 		/// </summary>
-		[global::System.Xml.Serialization.XmlElement("vserver")]	
+		[System.Xml.Serialization.XmlElement("vserver")]	
 		public string Vserver {
 			get { return this.VserverField; }
 			set { this.VserverField = value;}

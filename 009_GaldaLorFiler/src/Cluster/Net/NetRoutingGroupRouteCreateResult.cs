@@ -1,9 +1,10 @@
 namespace GaldaLor.Filer.Cluster.Net {
+	using System = global::System;
 	/// <summary>
 	/// Creates a static route. <b>Note:</b> This API is deprecated and is replaced by
 	/// <b>net-routing-group-route-get-iter</b>. 
 	/// </summary>
-	[global::System.Xml.Serialization.XmlRoot("results")]
+	[System.Xml.Serialization.XmlRoot("results")]
 	public partial class NetRoutingGroupRouteCreateResult : ApiResult {
 		private RoutingGroupRouteInfo ResultField;
 		/// <summary>
@@ -12,7 +13,7 @@ namespace GaldaLor.Filer.Cluster.Net {
 		/// The result element contains details about the route created.
 		/// </para>
 		/// </summary>
-		[global::System.Xml.Serialization.XmlElement("result")]	
+		[System.Xml.Serialization.XmlElement("result")]	
 		public RoutingGroupRouteInfo Result {
 			// Null unless the request set ReturnRecord to true, since the record is only returned
 			// on request.

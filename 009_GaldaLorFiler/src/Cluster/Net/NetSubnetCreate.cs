@@ -1,4 +1,5 @@
 namespace GaldaLor.Filer.Cluster.Net {
+    using System = global::System;
     using global::System.Xml.Serialization;
     /// <summary>
     /// Creates a new subnet.
@@ -33,7 +34,7 @@ namespace GaldaLor.Filer.Cluster.Net {
         /// Force update LIFs associations.
         /// </summary>
         [XmlElement("force-update-lif-associations")]
-        public global::System.Nullable<bool> ForceUpdateLifAssociations {
+        public System.Nullable<bool> ForceUpdateLifAssociations {
             get {
                 return this.ForceUpdateLifAssociationsField;
             }
@@ -92,7 +93,7 @@ namespace GaldaLor.Filer.Cluster.Net {
         /// Return record
         /// </summary>
         [XmlElement("return-record")]
-        public global::System.Nullable<bool> ReturnRecord {
+        public System.Nullable<bool> ReturnRecord {
             get {
                 return this.ReturnRecordField;
             }

@@ -1,7 +1,8 @@
 namespace GaldaLor.Filer.Cluster.Net {
+    using System = global::System;
     
     
-    [global::System.Xml.Serialization.XmlRootAttribute("net-subnet-get-iter")]
+    [System.Xml.Serialization.XmlRootAttribute("net-subnet-get-iter")]
     public partial class NetSubnetGetIter : GaldaLor.NaApi<NetSubnetGetIterResult> {
         private GaldaLor.Filer.Cluster.Net.NetSubnetInfo DesiredAttributesField;
         private global::System.Nullable<long> MaxRecordsField;
@@ -13,7 +14,7 @@ namespace GaldaLor.Filer.Cluster.Net {
         /// DesiredAttributes and Query share the NetSubnetInfo type. A null one is left out of the
         /// request.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("desired-attributes")]
+        [System.Xml.Serialization.XmlElementAttribute("desired-attributes")]
         public GaldaLor.Filer.Cluster.Net.NetSubnetInfo DesiredAttributes {
             get {
                 return this.DesiredAttributesField;
@@ -27,8 +28,8 @@ namespace GaldaLor.Filer.Cluster.Net {
         /// Assigning MaxRecords, even null, raises MaxRecordsSpecified, and the setter never lowers
         /// it.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("max-records")]
-        public global::System.Nullable<long> MaxRecords {
+        [System.Xml.Serialization.XmlElementAttribute("max-records")]
+        public System.Nullable<long> MaxRecords {
             get {
                 return this.MaxRecordsField;
             }
@@ -38,7 +39,7 @@ namespace GaldaLor.Filer.Cluster.Net {
             }
         }
 
-        [global::System.Xml.Serialization.XmlElementAttribute("query")]
+        [System.Xml.Serialization.XmlElementAttribute("query")]
         public GaldaLor.Filer.Cluster.Net.NetSubnetInfo Query {
             get {
                 return this.QueryField;
@@ -51,7 +52,7 @@ namespace GaldaLor.Filer.Cluster.Net {
         /// <summary>
         /// Tag takes NextTag from the previous NetSubnetGetIterResult to continue a listing.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("tag")]
+        [System.Xml.Serialization.XmlElementAttribute("tag")]
         public string Tag {
             get {
                 return this.TagField;

@@ -1,7 +1,8 @@
 namespace GaldaLor.Filer.Cluster.Net {
+    using System = global::System;
     
     
-    [global::System.Xml.Serialization.XmlRootAttribute("results")]
+    [System.Xml.Serialization.XmlRootAttribute("results")]
     public partial class NetSubnetGetIterResult : GaldaLor.ApiResult {
         private GaldaLor.Filer.Cluster.Net.NetSubnetInfo[] AttributesListField;
         private string NextTagField;
@@ -10,8 +11,8 @@ namespace GaldaLor.Filer.Cluster.Net {
         /// <summary>
         /// Null when attributes-list is absent. An empty wrapper gives a zero-length array.
         /// </summary>
-        [global::System.Xml.Serialization.XmlArrayAttribute("attributes-list")]
-        [global::System.Xml.Serialization.XmlArrayItemAttribute("net-subnet-info")]
+        [System.Xml.Serialization.XmlArrayAttribute("attributes-list")]
+        [System.Xml.Serialization.XmlArrayItemAttribute("net-subnet-info")]
         public GaldaLor.Filer.Cluster.Net.NetSubnetInfo[] AttributesList {
             get {
                 return this.AttributesListField;
@@ -25,7 +26,7 @@ namespace GaldaLor.Filer.Cluster.Net {
         /// Null when the reply has no next-tag element, and NumRecords is likewise null when
         /// absent.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("next-tag")]
+        [System.Xml.Serialization.XmlElementAttribute("next-tag")]
         public string NextTag {
             get {
                 return this.NextTagField;
@@ -35,8 +36,8 @@ namespace GaldaLor.Filer.Cluster.Net {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("num-records")]
-        public global::System.Nullable<long> NumRecords {
+        [System.Xml.Serialization.XmlElementAttribute("num-records")]
+        public System.Nullable<long> NumRecords {
             get {
                 return this.NumRecordsField;
             }

@@ -1,5 +1,6 @@
 namespace GaldaLor.Filer.Cluster.Net
 {
+    using System = global::System;
     using System;
     using global::System.Xml.Serialization;
 
@@ -31,7 +32,7 @@ namespace GaldaLor.Filer.Cluster.Net
         /// in the Subnet that can be assigned to network interfaces.
         /// </summary>
         [XmlElement("available-count")]
-        public global::System.Nullable<global::System.Int64> AvailableCount
+        public System.Nullable<System.Int64> AvailableCount
         {
             // AvailableCount, UsedCount and TotalCount each come from their own element, and none
             // is derived from the others here.
@@ -43,7 +44,7 @@ namespace GaldaLor.Filer.Cluster.Net
         /// Specifies the broadcast domain from which the subnet allocates the IP addresses.
         /// </summary>
         [XmlElement("broadcast-domain")]
-        public global::System.String BroadcastDomain
+        public System.String BroadcastDomain
         {
             get { return this.BroadcastDomainField; }
             set { this.BroadcastDomainField = value; }
@@ -59,7 +60,7 @@ namespace GaldaLor.Filer.Cluster.Net
         /// this parameter with caution.
         /// </summary>
         [XmlElement("force-update-lif-associations")]
-        public global::System.Nullable<global::System.Boolean> ForceUpdateLifAssociations
+        public System.Nullable<System.Boolean> ForceUpdateLifAssociations
         {
             // Same element and Specified behavior as in NetSubnetModify, so assigning null still
             // marks it for output.
@@ -71,7 +72,7 @@ namespace GaldaLor.Filer.Cluster.Net
         /// Specifies the gateway to be configured with the subnet.
         /// </summary>
         [XmlElement("gateway")]
-        public global::System.String Gateway
+        public System.String Gateway
         {
             get { return this.GatewayField; }
             set { this.GatewayField = value; }
@@ -86,7 +87,7 @@ namespace GaldaLor.Filer.Cluster.Net
         /// </summary>
         [XmlArrayItem("ip-range")]
         [XmlArray("ip-ranges")]
-        public global::System.String[] IpRanges
+        public System.String[] IpRanges
         {
             // Same range forms as NetSubnetModify.IpRanges. A null array means the reply had no
             // ip-ranges wrapper.
@@ -99,7 +100,7 @@ namespace GaldaLor.Filer.Cluster.Net
         /// for network traffic.
         /// </summary>
         [XmlElement("ipspace")]
-        public global::System.String Ipspace
+        public System.String Ipspace
         {
             get { return this.IpspaceField; }
             set { this.IpspaceField = value; }
@@ -110,7 +111,7 @@ namespace GaldaLor.Filer.Cluster.Net
         /// bits that should be used as the subnetwork mask.
         /// </summary>
         [XmlElement("subnet")]
-        public global::System.String Subnet
+        public System.String Subnet
         {
             get { return this.SubnetField; }
             set { this.SubnetField = value; }
@@ -120,7 +121,7 @@ namespace GaldaLor.Filer.Cluster.Net
         /// Name of the Subnet.
         /// </summary>
         [XmlElement("subnet-name")]
-        public global::System.String SubnetName
+        public System.String SubnetName
         {
             get { return this.SubnetNameField; }
             set { this.SubnetNameField = value; }
@@ -130,7 +131,7 @@ namespace GaldaLor.Filer.Cluster.Net
         /// Total number of IP addresses in the Subnet.
         /// </summary>
         [XmlElement("total-count")]
-        public global::System.Nullable<global::System.Int64> TotalCount
+        public System.Nullable<System.Int64> TotalCount
         {
             // TotalCount is Int64 and nullable. It is null when the reply omits total-count.
             get { return this.TotalCountField; }
@@ -142,7 +143,7 @@ namespace GaldaLor.Filer.Cluster.Net
         /// that are assigned to one or more network interfaces.
         /// </summary>
         [XmlElement("used-count")]
-        public global::System.Nullable<global::System.Int64> UsedCount
+        public System.Nullable<System.Int64> UsedCount
         {
             get { return this.UsedCountField; }
             set { this.UsedCountField = value; this.UsedCountSpecified = true; }

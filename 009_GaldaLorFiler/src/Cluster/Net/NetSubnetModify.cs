@@ -1,5 +1,6 @@
 namespace GaldaLor.Filer.Cluster.Net
 {
+    using System = global::System;
     using System;
     using global::System.Xml;
     using global::System.Xml.Serialization;
@@ -28,7 +29,7 @@ namespace GaldaLor.Filer.Cluster.Net
         /// this parameter with caution.
         /// </summary>
         [XmlElement("force-update-lif-associations")]
-        public global::System.Nullable<global::System.Boolean> ForceUpdateLifAssociations
+        public System.Nullable<System.Boolean> ForceUpdateLifAssociations
         {
             // Left unassigned, ForceUpdateLifAssociationsSpecified is not set by this setter, the
             // element stays out, and the server default of false applies.
@@ -40,7 +41,7 @@ namespace GaldaLor.Filer.Cluster.Net
         /// Specifies the gateway address for the subnet.
         /// </summary>
         [XmlElement("gateway")]
-        public global::System.String Gateway
+        public System.String Gateway
         {
             get { return this.GatewayField; }
             set { this.GatewayField = value; }
@@ -55,7 +56,7 @@ namespace GaldaLor.Filer.Cluster.Net
         /// </summary>
         [XmlArrayItem("ip-range")]
         [XmlArray("ip-ranges")]
-        public global::System.String[] IpRanges
+        public System.String[] IpRanges
         {
             get { return this.IpRangesField; }
             set { this.IpRangesField = value; }
@@ -66,7 +67,7 @@ namespace GaldaLor.Filer.Cluster.Net
         /// is configured for network traffic.
         /// </summary>
         [XmlElement("ipspace")]
-        public global::System.String Ipspace
+        public System.String Ipspace
         {
             get { return this.IpspaceField; }
             set { this.IpspaceField = value; }
@@ -77,7 +78,7 @@ namespace GaldaLor.Filer.Cluster.Net
         /// should be used as the subnetwork mask. Example : "1.1.1.0/24"
         /// </summary>
         [XmlElement("subnet")]
-        public global::System.String Subnet
+        public System.String Subnet
         {
             // The prefix length sets the size of the subnet: /24 leaves 8 host bits, which is 256
             // addresses.
@@ -89,7 +90,7 @@ namespace GaldaLor.Filer.Cluster.Net
         /// Specifies the name of the Subnet that is to be modified.
         /// </summary>
         [XmlElement("subnet-name")]
-        public global::System.String SubnetName
+        public System.String SubnetName
         {
             // SubnetName selects which subnet is modified. A null value is omitted from the
             // request.

@@ -3,6 +3,7 @@ using GaldaLor;
 
 namespace GaldaLor.Filer.Cluster.Net
 {
+	using System = global::System;
 	/// <summary>
 	/// Gets DDNS configuration for a Vserver.
 	/// </summary>
@@ -32,7 +33,7 @@ namespace GaldaLor.Filer.Cluster.Net
 		/// Default: 20
 		/// </summary>
 		[XmlElement("max-records")]
-		public global::System.Nullable<long> MaxRecords
+		public System.Nullable<long> MaxRecords
 		{
 			get { return this.MaxRecordsField;}
 			// Any assignment, null included, sets MaxRecordsSpecified. While it is unset, the
@@ -106,7 +107,7 @@ namespace GaldaLor.Filer.Cluster.Net
 		/// set of records in a subsequent invocation.
 		/// </summary>
 		[XmlElement("num-records")]
-		public global::System.Nullable<long> NumRecords
+		public System.Nullable<long> NumRecords
 		{
 			// Can be larger than AttributesList.Length. Compare the two to tell whether more pages
 			// remain.

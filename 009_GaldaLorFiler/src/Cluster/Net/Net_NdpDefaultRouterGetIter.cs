@@ -3,6 +3,7 @@ using GaldaLor;
 
 namespace GaldaLor.Filer.Cluster.Net
 {
+	using System = global::System;
 	/// <summary>
 	/// Gets the IPv6 default route information. 
 	/// </summary>
@@ -31,7 +32,7 @@ namespace GaldaLor.Filer.Cluster.Net
 		/// Default: 20
 		/// </summary>
 		[XmlElement("max-records")]
-		public global::System.Nullable<long> MaxRecords
+		public System.Nullable<long> MaxRecords
 		{
 			get { return this.MaxRecordsField;}
 			// Any assignment, null included, sets MaxRecordsSpecified. While it is unset, the
@@ -107,7 +108,7 @@ namespace GaldaLor.Filer.Cluster.Net
 		/// set of records in a subsequent invocation.
 		/// </summary>
 		[XmlElement("num-records")]
-		public global::System.Nullable<long> NumRecords
+		public System.Nullable<long> NumRecords
 		{
 			// This is the whole total, not the size of this page. For example, 30 matches with
 			// MaxRecords 20 gives 20 now and 10 on the next call.

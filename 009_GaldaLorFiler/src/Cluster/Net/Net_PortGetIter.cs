@@ -3,6 +3,7 @@ using GaldaLor;
 
 namespace GaldaLor.Filer.Cluster.Net
 {
+	using System = global::System;
 	/// <summary>
 	/// Fetches network port information for all the ports in the cluster.
 	/// </summary>
@@ -32,7 +33,7 @@ namespace GaldaLor.Filer.Cluster.Net
 		/// Default: 20
 		/// </summary>
 		[XmlElement("max-records")]
-		public global::System.Nullable<long> MaxRecords
+		public System.Nullable<long> MaxRecords
 		{
 			get { return this.MaxRecordsField;}
 			// Any assignment, null included, sets MaxRecordsSpecified. While it is unset, the
@@ -108,7 +109,7 @@ namespace GaldaLor.Filer.Cluster.Net
 		/// set of records in a subsequent invocation.
 		/// </summary>
 		[XmlElement("num-records")]
-		public global::System.Nullable<long> NumRecords
+		public System.Nullable<long> NumRecords
 		{
 			// Can exceed the number of records in this page. For example, with 45 matches and 20
 			// per call, it takes three calls: 20, 20 and 5.

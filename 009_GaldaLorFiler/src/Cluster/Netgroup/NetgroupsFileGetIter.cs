@@ -1,4 +1,5 @@
 namespace GaldaLor.Filer.Cluster.Netgroup {
+    using System = global::System;
     using System;
     using global::System.Xml.Serialization;
 
@@ -7,7 +8,7 @@ namespace GaldaLor.Filer.Cluster.Netgroup {
     /// argumento 'query'. Si no se especifica la opción 'query', entonces esta API obtiene una lista de todas las
     /// configuraciones del sistema.
     /// </summary>
-    [global::System.Xml.Serialization.XmlRootAttribute("netgroups-file-get-iter")]
+    [System.Xml.Serialization.XmlRootAttribute("netgroups-file-get-iter")]
     public partial class NetgroupsFileGetIter : GaldaLor.NaApi<GaldaLor.Filer.Cluster.Netgroup.NetgroupsFileGetIterResult> {
         private GaldaLor.Filer.Cluster.Netgroup.NetgroupsFileConfigInfo DesiredAttributesField;
         private global::System.Nullable<long> MaxRecordsField;
@@ -18,7 +19,7 @@ namespace GaldaLor.Filer.Cluster.Netgroup {
         /// <summary>
         /// Attributes to return for each netgroup file configuration.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("desired-attributes")]
+        [System.Xml.Serialization.XmlElementAttribute("desired-attributes")]
         public GaldaLor.Filer.Cluster.Netgroup.NetgroupsFileConfigInfo DesiredAttributes {
             // This uses the same type as Query and the result items. Here it marks which fields
             // come back, not values to match.
@@ -33,8 +34,8 @@ namespace GaldaLor.Filer.Cluster.Netgroup {
         /// <summary>
         /// Maximum number of records to return in an iteration.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("max-records")]
-        public global::System.Nullable<long> MaxRecords {
+        [System.Xml.Serialization.XmlElementAttribute("max-records")]
+        public System.Nullable<long> MaxRecords {
             // Largest page size. When more configurations match, NextTag carries the rest.
             get {
                 return this.MaxRecordsField;
@@ -48,7 +49,7 @@ namespace GaldaLor.Filer.Cluster.Netgroup {
         /// <summary>
         /// Query to select the netgroup file configurations.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("query")]
+        [System.Xml.Serialization.XmlElementAttribute("query")]
         public GaldaLor.Filer.Cluster.Netgroup.NetgroupsFileConfigInfo Query {
             // A null query leaves the element out. The summary says the call then returns every
             // configuration.
@@ -63,7 +64,7 @@ namespace GaldaLor.Filer.Cluster.Netgroup {
         /// <summary>
         /// Tag from a previous iteration.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("tag")]
+        [System.Xml.Serialization.XmlElementAttribute("tag")]
         public string Tag {
             // Null on the first page. After that, pass NextTag from the previous result.
             get {
@@ -78,7 +79,7 @@ namespace GaldaLor.Filer.Cluster.Netgroup {
     /// <summary>
     /// Result of iterating over the netgroup file configurations.
     /// </summary>
-    [global::System.Xml.Serialization.XmlRootAttribute("results")]
+    [System.Xml.Serialization.XmlRootAttribute("results")]
     public partial class NetgroupsFileGetIterResult : GaldaLor.ApiResult {
         private GaldaLor.Filer.Cluster.Netgroup.NetgroupsFileConfigInfo[] AttributesListField;
         private string NextTagField;
@@ -87,8 +88,8 @@ namespace GaldaLor.Filer.Cluster.Netgroup {
         /// <summary>
         /// Attributes of netgroup file configurations.
         /// </summary>
-        [global::System.Xml.Serialization.XmlArrayAttribute("attributes-list")]
-        [global::System.Xml.Serialization.XmlArrayItemAttribute("netgroups-file-config-info")]
+        [System.Xml.Serialization.XmlArrayAttribute("attributes-list")]
+        [System.Xml.Serialization.XmlArrayItemAttribute("netgroups-file-config-info")]
         public GaldaLor.Filer.Cluster.Netgroup.NetgroupsFileConfigInfo[] AttributesList {
             // Holds at most MaxRecords entries. It is null when the reply has no attributes-list
             // element, so test for null before iterating.
@@ -103,7 +104,7 @@ namespace GaldaLor.Filer.Cluster.Netgroup {
         /// <summary>
         /// Tag for retrieving the next set of netgroup configurations.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("next-tag")]
+        [System.Xml.Serialization.XmlElementAttribute("next-tag")]
         public string NextTag {
             get {
                 return this.NextTagField;
@@ -116,8 +117,8 @@ namespace GaldaLor.Filer.Cluster.Netgroup {
         /// <summary>
         /// Number of attribute records returned.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("num-records")]
-        public global::System.Nullable<long> NumRecords {
+        [System.Xml.Serialization.XmlElementAttribute("num-records")]
+        public System.Nullable<long> NumRecords {
             // Counts the entries in this page only, not the total across all iterations.
             get {
                 return this.NumRecordsField;

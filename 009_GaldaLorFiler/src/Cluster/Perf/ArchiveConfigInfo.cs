@@ -1,5 +1,6 @@
 namespace GaldaLor.Filer.Cluster.Perf
 {
+    using System = global::System;
     using System;
     using global::System.Xml.Serialization;
     using global::System.Collections.Generic;
@@ -32,7 +33,7 @@ namespace GaldaLor.Filer.Cluster.Perf
         /// will keep within its internal rotation system.
         /// </summary>
         [XmlElement("datastore-file-rotation")]
-        public global::System.Nullable<global::System.Int32> DatastoreFileRotation
+        public System.Nullable<System.Int32> DatastoreFileRotation
         {
             // Each nullable setting here sets its Specified flag on assignment, null included, so
             // only assigned settings are written.
@@ -46,7 +47,7 @@ namespace GaldaLor.Filer.Cluster.Perf
         /// new performance data.
         /// </summary>
         [XmlElement("datastore-max-percent")]
-        public global::System.Nullable<global::System.Int32> DatastoreMaxPercent
+        public System.Nullable<System.Int32> DatastoreMaxPercent
         {
             // No 0 to 100 check runs here. As an example, 10 on a 500 GB volume stops collection
             // at 50 GB.
@@ -59,7 +60,7 @@ namespace GaldaLor.Filer.Cluster.Perf
         /// a datastore file, in days, before deleting it and starting a new file.
         /// </summary>
         [XmlElement("datastore-max-retention")]
-        public global::System.Nullable<global::System.Int32> DatastoreMaxRetention
+        public System.Nullable<System.Int32> DatastoreMaxRetention
         {
             // DatastoreMaxRetention is counted in days: a value of 7 replaces a file after a week
             // of data.
@@ -73,7 +74,7 @@ namespace GaldaLor.Filer.Cluster.Perf
         /// a volume with the name "_mdp_mgwd_cluster_config".
         /// </summary>
         [XmlElement("datastore-path")]
-        public global::System.String DatastorePath
+        public System.String DatastorePath
         {
             get { return this.DatastorePathField; }
             set { this.DatastorePathField = value; }
@@ -99,7 +100,7 @@ namespace GaldaLor.Filer.Cluster.Perf
         /// enabled and will not be collecting any performance data.
         /// </summary>
         [XmlElement("is-enabled")]
-        public global::System.Nullable<global::System.Boolean> IsEnabled
+        public System.Nullable<System.Boolean> IsEnabled
         {
             get { return this.IsEnabledField; }
             set { this.IsEnabledField = value; this.IsEnabledSpecified = true; }
@@ -110,7 +111,7 @@ namespace GaldaLor.Filer.Cluster.Perf
         /// round robin database.
         /// </summary>
         [XmlElement("opm-file-rotation")]
-        public global::System.Nullable<global::System.Int32> OpmFileRotation
+        public System.Nullable<System.Int32> OpmFileRotation
         {
             get { return this.OpmFileRotationField; }
             set { this.OpmFileRotationField = value; this.OpmFileRotationSpecified = true; }
@@ -121,7 +122,7 @@ namespace GaldaLor.Filer.Cluster.Perf
         /// new performance data, for all presets with one-second resolution.
         /// </summary>
         [XmlElement("perfstat-sampling-period")]
-        public global::System.Nullable<global::System.Int32> PerfstatSamplingPeriod
+        public System.Nullable<System.Int32> PerfstatSamplingPeriod
         {
             // PerfstatSamplingPeriod is in seconds: a value of 60 yields 86400 / 60 = 1440 records
             // a day for each one-second preset.
@@ -133,7 +134,7 @@ namespace GaldaLor.Filer.Cluster.Perf
         /// The version of the performance archive.
         /// </summary>
         [XmlElement("version")]
-        public global::System.String Version
+        public System.String Version
         {
             // Version is a string, so compare it for equality rather than ordering it as text.
             get { return this.VersionField; }

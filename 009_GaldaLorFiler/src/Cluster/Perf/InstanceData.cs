@@ -1,5 +1,6 @@
 namespace GaldaLor.Filer.Cluster.Perf {
-	[global::System.Xml.Serialization.XmlRoot("instance-data")]
+	using System = global::System;
+	[System.Xml.Serialization.XmlRoot("instance-data")]
 	public partial class InstanceData : NaSerializable {
 		private AggregationData AggregationField;
 		private CounterData[] CountersField;
@@ -11,7 +12,7 @@ namespace GaldaLor.Filer.Cluster.Perf {
 		/// Aggregation information.
 		/// </para>
 		/// </summary>
-		[global::System.Xml.Serialization.XmlElement("aggregation")]	
+		[System.Xml.Serialization.XmlElement("aggregation")]	
 		public AggregationData Aggregation {
 			// Null when the instance data carries no aggregation element.
 			get { return this.AggregationField; }
@@ -24,8 +25,8 @@ namespace GaldaLor.Filer.Cluster.Perf {
 		/// Counter data.
 		/// </para>
 		/// </summary>
-		[global::System.Xml.Serialization.XmlArray("counters")]	
-		[global::System.Xml.Serialization.XmlArrayItem("counter-data")]	
+		[System.Xml.Serialization.XmlArray("counters")]	
+		[System.Xml.Serialization.XmlArrayItem("counter-data")]	
 		public CounterData[] Counters {
 			// Only counter-data items are read. A missing counters element leaves null rather than
 			// an empty array.
@@ -39,7 +40,7 @@ namespace GaldaLor.Filer.Cluster.Perf {
 		/// Instance name.
 		/// </para>
 		/// </summary>
-		[global::System.Xml.Serialization.XmlElement("name")]	
+		[System.Xml.Serialization.XmlElement("name")]	
 		public string Name {
 			get { return this.NameField; }
 			set { this.NameField = value;}
@@ -51,7 +52,7 @@ namespace GaldaLor.Filer.Cluster.Perf {
 		/// The universally unique ID of this instance.
 		/// </para>
 		/// </summary>
-		[global::System.Xml.Serialization.XmlElement("uuid")]	
+		[System.Xml.Serialization.XmlElement("uuid")]	
 		public string Uuid {
 			// Kept as a string, and no format check is made here.
 			get { return this.UuidField; }

@@ -1,7 +1,8 @@
 namespace GaldaLor.Filer.Cluster.Perf {
+    using System = global::System;
     
     
-    [global::System.Xml.Serialization.XmlRootAttribute("instance-info")]
+    [System.Xml.Serialization.XmlRootAttribute("instance-info")]
     public partial class InstanceInfo : GaldaLor.NaSerializable {
         private string NameField;
         private string UuidField;
@@ -10,7 +11,7 @@ namespace GaldaLor.Filer.Cluster.Perf {
         /// Name and Uuid are separate strings, and either may be null when its element is absent
         /// from the reply.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("name")]
+        [System.Xml.Serialization.XmlElementAttribute("name")]
         public string Name {
             get {
                 return this.NameField;
@@ -20,7 +21,7 @@ namespace GaldaLor.Filer.Cluster.Perf {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("uuid")]
+        [System.Xml.Serialization.XmlElementAttribute("uuid")]
         public string Uuid {
             get {
                 return this.UuidField;

@@ -1,5 +1,6 @@
 namespace GaldaLor.Filer.Cluster.Perf {
-	[global::System.Xml.Serialization.XmlRoot("perf-archive-datafile-info")]
+	using System = global::System;
+	[System.Xml.Serialization.XmlRoot("perf-archive-datafile-info")]
 	public partial class PerfArchiveDatafileInfo : NaSerializable {
 		private long? DurationField;
 		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool DurationSpecified;
@@ -16,7 +17,7 @@ namespace GaldaLor.Filer.Cluster.Perf {
 		/// Duration.
 		/// </para>
 		/// </summary>
-		[global::System.Xml.Serialization.XmlElement("duration")]	
+		[System.Xml.Serialization.XmlElement("duration")]	
 		public long? Duration {
 			get { return this.DurationField; }
 			set { this.DurationField = value; this.DurationSpecified = true; }
@@ -28,8 +29,8 @@ namespace GaldaLor.Filer.Cluster.Perf {
 		/// File name list.
 		/// </para>
 		/// </summary>
-		[global::System.Xml.Serialization.XmlArray("filenames")]	
-		[global::System.Xml.Serialization.XmlArrayItem("filename")]	
+		[System.Xml.Serialization.XmlArray("filenames")]	
+		[System.Xml.Serialization.XmlArrayItem("filename")]	
 		public string[] Filenames {
 			// A missing filenames element leaves null, and each name must sit in a filename item.
 			get { return this.FilenamesField; }
@@ -42,7 +43,7 @@ namespace GaldaLor.Filer.Cluster.Perf {
 		/// Index.
 		/// </para>
 		/// </summary>
-		[global::System.Xml.Serialization.XmlElement("index")]	
+		[System.Xml.Serialization.XmlElement("index")]	
 		public long? Index {
 			get { return this.IndexField; }
 			set { this.IndexField = value; this.IndexSpecified = true; }
@@ -54,7 +55,7 @@ namespace GaldaLor.Filer.Cluster.Perf {
 		/// Maximum sample period.
 		/// </para>
 		/// </summary>
-		[global::System.Xml.Serialization.XmlElement("max-period")]	
+		[System.Xml.Serialization.XmlElement("max-period")]	
 		public string MaxPeriod {
 			get { return this.MaxPeriodField; }
 			set { this.MaxPeriodField = value;}
@@ -66,7 +67,7 @@ namespace GaldaLor.Filer.Cluster.Perf {
 		/// Size in megabytes.
 		/// </para>
 		/// </summary>
-		[global::System.Xml.Serialization.XmlElement("size")]	
+		[System.Xml.Serialization.XmlElement("size")]	
 		public decimal Size {
 			// A non-nullable decimal cannot tell an absent size from 0, so a 0 here may mean the
 			// element was missing. The unit is megabytes.
@@ -80,7 +81,7 @@ namespace GaldaLor.Filer.Cluster.Perf {
 		/// Is it writing or finished or invalid.
 		/// </para>
 		/// </summary>
-		[global::System.Xml.Serialization.XmlElement("state")]	
+		[System.Xml.Serialization.XmlElement("state")]	
 		public string State {
 			get { return this.StateField; }
 			set { this.StateField = value;}
@@ -92,7 +93,7 @@ namespace GaldaLor.Filer.Cluster.Perf {
 		/// Last write timestamp.
 		/// </para>
 		/// </summary>
-		[global::System.Xml.Serialization.XmlElement("timestamp")]	
+		[System.Xml.Serialization.XmlElement("timestamp")]	
 		public int Timestamp {
 			// Like Size, this int has no Specified flag, so a missing timestamp and a timestamp of
 			// 0 read the same.

@@ -1,7 +1,8 @@
 namespace GaldaLor.Filer.Cluster.Perf {
+    using System = global::System;
     
     
-    [global::System.Xml.Serialization.XmlRootAttribute("perf-preset-modify")]
+    [System.Xml.Serialization.XmlRootAttribute("perf-preset-modify")]
     public partial class PerfPresetModify : GaldaLor.NaApi<PerfPresetModifyResult> {
         private string CommentField;
         private global::System.Nullable<int> ExpirationLengthField;
@@ -16,7 +17,7 @@ namespace GaldaLor.Filer.Cluster.Perf {
         /// String fields left null are omitted from the request, so only those given a value are
         /// sent.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("comment")]
+        [System.Xml.Serialization.XmlElementAttribute("comment")]
         public string Comment {
             get {
                 return this.CommentField;
@@ -30,8 +31,8 @@ namespace GaldaLor.Filer.Cluster.Perf {
         /// ExpirationLength and IsArchiveEnabled raise their Specified flags on any assignment,
         /// null included, and no setter lowers them.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("expiration-length")]
-        public global::System.Nullable<int> ExpirationLength {
+        [System.Xml.Serialization.XmlElementAttribute("expiration-length")]
+        public System.Nullable<int> ExpirationLength {
             get {
                 return this.ExpirationLengthField;
             }
@@ -41,8 +42,8 @@ namespace GaldaLor.Filer.Cluster.Perf {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("is-archive-enabled")]
-        public global::System.Nullable<bool> IsArchiveEnabled {
+        [System.Xml.Serialization.XmlElementAttribute("is-archive-enabled")]
+        public System.Nullable<bool> IsArchiveEnabled {
             get {
                 return this.IsArchiveEnabledField;
             }
@@ -52,7 +53,7 @@ namespace GaldaLor.Filer.Cluster.Perf {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("new-name")]
+        [System.Xml.Serialization.XmlElementAttribute("new-name")]
         public string NewName {
             get {
                 return this.NewNameField;
@@ -66,7 +67,7 @@ namespace GaldaLor.Filer.Cluster.Perf {
         /// Preset and NewName are separate elements, and setting NewName does not change Preset in
         /// this object.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("preset")]
+        [System.Xml.Serialization.XmlElementAttribute("preset")]
         public string Preset {
             get {
                 return this.PresetField;
@@ -76,7 +77,7 @@ namespace GaldaLor.Filer.Cluster.Perf {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("privilege")]
+        [System.Xml.Serialization.XmlElementAttribute("privilege")]
         public string Privilege {
             get {
                 return this.PrivilegeField;

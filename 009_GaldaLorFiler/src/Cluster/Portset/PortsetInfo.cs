@@ -1,5 +1,6 @@
 namespace GaldaLor.Filer.Cluster.Portset
 {
+    using System = global::System;
     using System;
     using global::System.Xml.Serialization;
 
@@ -22,7 +23,7 @@ namespace GaldaLor.Filer.Cluster.Portset
         /// </summary>
         [XmlArrayItem("initiator-group-name")]
         [XmlArrayAttribute("initiator-group-info")]
-        public global::System.String[] InitiatorGroupInfo
+        public System.String[] InitiatorGroupInfo
         {
             // The initiator-group-info wrapper holds initiator-group-name strings. A null array
             // omits the wrapper.
@@ -34,7 +35,7 @@ namespace GaldaLor.Filer.Cluster.Portset
         /// Name of the portset that is to be created.
         /// </summary>
         [XmlElement("portset-name")]
-        public global::System.String PortsetName
+        public System.String PortsetName
         {
             get { return this.PortsetNameField; }
             set { this.PortsetNameField = value; }
@@ -45,7 +46,7 @@ namespace GaldaLor.Filer.Cluster.Portset
         /// </summary>
         [XmlArrayItem("portset-port-name")]
         [XmlArrayAttribute("portset-port-info")]
-        public global::System.String[] PortsetPortInfo
+        public System.String[] PortsetPortInfo
         {
             // Same layout as InitiatorGroupInfo: portset-port-info wraps portset-port-name
             // strings.
@@ -57,7 +58,7 @@ namespace GaldaLor.Filer.Cluster.Portset
         /// Number of ports in portset
         /// </summary>
         [XmlElement("portset-port-total")]
-        public global::System.Nullable<global::System.Int32> PortsetPortTotal
+        public System.Nullable<System.Int32> PortsetPortTotal
         {
             // PortsetPortTotal is read from its own element. Nothing here keeps it equal to
             // PortsetPortInfo.Length.
@@ -69,7 +70,7 @@ namespace GaldaLor.Filer.Cluster.Portset
         /// Protocol Type
         /// </summary>
         [XmlElement("portset-type")]
-        public global::System.String PortsetType
+        public System.String PortsetType
         {
             get { return this.PortsetTypeField; }
             set { this.PortsetTypeField = value; }
@@ -79,7 +80,7 @@ namespace GaldaLor.Filer.Cluster.Portset
         /// UUID for the port set.
         /// </summary>
         [XmlElement("portset-uuid")]
-        public global::System.String PortsetUuid
+        public System.String PortsetUuid
         {
             // The UUID is kept as a string with no format check on set.
             get { return this.PortsetUuidField; }
@@ -90,7 +91,7 @@ namespace GaldaLor.Filer.Cluster.Portset
         /// Vserver Name
         /// </summary>
         [XmlElement("vserver")]
-        public global::System.String Vserver
+        public System.String Vserver
         {
             get { return this.VserverField; }
             set { this.VserverField = value; }

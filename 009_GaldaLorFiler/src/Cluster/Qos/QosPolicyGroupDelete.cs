@@ -1,7 +1,8 @@
 namespace GaldaLor.Filer.Cluster.Qos {
+    using System = global::System;
     
     
-    [global::System.Xml.Serialization.XmlRootAttribute("qos-policy-group-delete")]
+    [System.Xml.Serialization.XmlRootAttribute("qos-policy-group-delete")]
     public partial class QosPolicyGroupDelete : GaldaLor.NaApi<QosPolicyGroupDeleteResult> {
         private global::System.Nullable<bool> ForceField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ForceSpecified;
@@ -11,8 +12,8 @@ namespace GaldaLor.Filer.Cluster.Qos {
         /// Force is flagged as specified only once assigned, and an assignment of null still raises
         /// the flag.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("force")]
-        public global::System.Nullable<bool> Force {
+        [System.Xml.Serialization.XmlElementAttribute("force")]
+        public System.Nullable<bool> Force {
             get {
                 return this.ForceField;
             }
@@ -25,7 +26,7 @@ namespace GaldaLor.Filer.Cluster.Qos {
         /// <summary>
         /// A null PolicyGroup is left out of the request.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("policy-group")]
+        [System.Xml.Serialization.XmlElementAttribute("policy-group")]
         public string PolicyGroup {
             get {
                 return this.PolicyGroupField;

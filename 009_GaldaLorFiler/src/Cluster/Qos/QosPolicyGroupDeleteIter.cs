@@ -1,4 +1,5 @@
 namespace GaldaLor.Filer.Cluster.Qos {
+	using System = global::System;
 	/// <summary>
 	/// Destroy selected policy group(s).<p>An example of the XML request where a query is specified:</p><pre class="cluster-xml-example">
 	/// &lt;qos-policy-group-delete-iter&gt;
@@ -10,7 +11,7 @@ namespace GaldaLor.Filer.Cluster.Qos {
 	/// &lt;/qos-policy-group-delete-iter&gt;
 	/// </pre>
 	/// </summary>
-	[global::System.Xml.Serialization.XmlRoot("qos-policy-group-delete-iter")]
+	[System.Xml.Serialization.XmlRoot("qos-policy-group-delete-iter")]
 	public partial class QosPolicyGroupDeleteIter : NaApi<QosPolicyGroupDeleteIterResult> {
 		private bool? ContinueOnFailureField;
 		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ContinueOnFailureSpecified;
@@ -33,7 +34,7 @@ namespace GaldaLor.Filer.Cluster.Qos {
 		/// error. The default for this parameter is false.
 		/// </para>
 		/// </summary>
-		[global::System.Xml.Serialization.XmlElement("continue-on-failure")]	
+		[System.Xml.Serialization.XmlElement("continue-on-failure")]	
 		public bool? ContinueOnFailure {
 			get { return this.ContinueOnFailureField; }
 			set { this.ContinueOnFailureField = value; this.ContinueOnFailureSpecified = true; }
@@ -55,7 +56,7 @@ namespace GaldaLor.Filer.Cluster.Qos {
 		/// default for this parameter is false.
 		/// </para>
 		/// </summary>
-		[global::System.Xml.Serialization.XmlElement("force")]	
+		[System.Xml.Serialization.XmlElement("force")]	
 		public bool? Force {
 			// With force true, workloads on the deleted groups move to the backup group _harvest
 			// and lose their QoS limits. Leaving force unset keeps the server default of false.
@@ -74,7 +75,7 @@ namespace GaldaLor.Filer.Cluster.Qos {
 		/// large integer value.
 		/// </para>
 		/// </summary>
-		[global::System.Xml.Serialization.XmlElement("max-failure-count")]	
+		[System.Xml.Serialization.XmlElement("max-failure-count")]	
 		public long? MaxFailureCount {
 			// Only whole numbers fit in this long, so the string all cannot be sent. To get every
 			// failure record, send a large number instead.
@@ -92,7 +93,7 @@ namespace GaldaLor.Filer.Cluster.Qos {
 		/// If unspecified, this defaults to 20.
 		/// </para>
 		/// </summary>
-		[global::System.Xml.Serialization.XmlElement("max-records")]	
+		[System.Xml.Serialization.XmlElement("max-records")]	
 		public long? MaxRecords {
 			// When unset, the server processes at most 20 groups per call. A larger set needs
 			// repeated calls, each passing the previous next-tag as Tag.
@@ -110,7 +111,7 @@ namespace GaldaLor.Filer.Cluster.Qos {
 		/// workload, use "force" and set it as true.
 		/// </para>
 		/// </summary>
-		[global::System.Xml.Serialization.XmlElement("query")]	
+		[System.Xml.Serialization.XmlElement("query")]	
 		public QosPolicyGroupInfo Query {
 			// A null query leaves the element out, and the server then deletes every policy group
 			// not tied to a workload. Set a query unless that is what you want.
@@ -125,7 +126,7 @@ namespace GaldaLor.Filer.Cluster.Qos {
 		/// response.
 		/// </para>
 		/// </summary>
-		[global::System.Xml.Serialization.XmlElement("return-failure-list")]	
+		[System.Xml.Serialization.XmlElement("return-failure-list")]	
 		public bool? ReturnFailureList {
 			get { return this.ReturnFailureListField; }
 			set { this.ReturnFailureListField = value; this.ReturnFailureListSpecified = true; }
@@ -138,7 +139,7 @@ namespace GaldaLor.Filer.Cluster.Qos {
 		/// the response.
 		/// </para>
 		/// </summary>
-		[global::System.Xml.Serialization.XmlElement("return-success-list")]	
+		[System.Xml.Serialization.XmlElement("return-success-list")]	
 		public bool? ReturnSuccessList {
 			get { return this.ReturnSuccessListField; }
 			set { this.ReturnSuccessListField = value; this.ReturnSuccessListSpecified = true; }
@@ -151,7 +152,7 @@ namespace GaldaLor.Filer.Cluster.Qos {
 		/// empty.
 		/// </para>
 		/// </summary>
-		[global::System.Xml.Serialization.XmlElement("tag")]	
+		[System.Xml.Serialization.XmlElement("tag")]	
 		public string Tag {
 			// Leave this null on the first call, then repeat with each returned next-tag until
 			// that comes back empty.

@@ -1,8 +1,9 @@
 namespace GaldaLor.Filer.Cluster.Qos {
+	using System = global::System;
 	/// <summary>
 	/// Destroy selected policy group(s).
 	/// </summary>
-	[global::System.Xml.Serialization.XmlRoot("results")]
+	[System.Xml.Serialization.XmlRoot("results")]
 	public partial class QosPolicyGroupDeleteIterResult : ApiResult {
 		private QosPolicyGroupDeleteIterInfo[] FailureListField;
 		private string NextTagField;
@@ -18,8 +19,8 @@ namespace GaldaLor.Filer.Cluster.Qos {
 		/// element instead.
 		/// </para>
 		/// </summary>
-		[global::System.Xml.Serialization.XmlArray("failure-list")]	
-		[global::System.Xml.Serialization.XmlArrayItem("qos-policy-group-delete-iter-info")]	
+		[System.Xml.Serialization.XmlArray("failure-list")]	
+		[System.Xml.Serialization.XmlArrayItem("qos-policy-group-delete-iter-info")]	
 		public QosPolicyGroupDeleteIterInfo[] FailureList {
 			// Items must be named qos-policy-group-delete-iter-info, the same name SuccessList
 			// uses. A missing list leaves null rather than an empty array.
@@ -34,7 +35,7 @@ namespace GaldaLor.Filer.Cluster.Qos {
 		/// element instead.
 		/// </para>
 		/// </summary>
-		[global::System.Xml.Serialization.XmlElement("next-tag")]	
+		[System.Xml.Serialization.XmlElement("next-tag")]	
 		public string NextTag {
 			// Pass this back as the request Tag. An empty value means the last batch has been
 			// returned, and null means the element was absent.
@@ -49,7 +50,7 @@ namespace GaldaLor.Filer.Cluster.Qos {
 		/// element instead.
 		/// </para>
 		/// </summary>
-		[global::System.Xml.Serialization.XmlElement("num-failed")]	
+		[System.Xml.Serialization.XmlElement("num-failed")]	
 		public long? NumFailed {
 			get { return this.NumFailedField; }
 			// Assigning null still sets NumFailedSpecified, and the NumSucceeded setter behaves
@@ -64,7 +65,7 @@ namespace GaldaLor.Filer.Cluster.Qos {
 		/// element instead.
 		/// </para>
 		/// </summary>
-		[global::System.Xml.Serialization.XmlElement("num-succeeded")]	
+		[System.Xml.Serialization.XmlElement("num-succeeded")]	
 		public long? NumSucceeded {
 			get { return this.NumSucceededField; }
 			set { this.NumSucceededField = value; this.NumSucceededSpecified = true; }
@@ -77,8 +78,8 @@ namespace GaldaLor.Filer.Cluster.Qos {
 		/// element instead.
 		/// </para>
 		/// </summary>
-		[global::System.Xml.Serialization.XmlArray("success-list")]	
-		[global::System.Xml.Serialization.XmlArrayItem("qos-policy-group-delete-iter-info")]	
+		[System.Xml.Serialization.XmlArray("success-list")]	
+		[System.Xml.Serialization.XmlArrayItem("qos-policy-group-delete-iter-info")]	
 		public QosPolicyGroupDeleteIterInfo[] SuccessList {
 			get { return this.SuccessListField; }
 			set { this.SuccessListField = value; }

@@ -1,7 +1,8 @@
 namespace GaldaLor.Filer.Cluster.Qos {
+    using System = global::System;
     
     
-    [global::System.Xml.Serialization.XmlRootAttribute("qos-policy-group-get-iter")]
+    [System.Xml.Serialization.XmlRootAttribute("qos-policy-group-get-iter")]
     public partial class QosPolicyGroupGetIter : GaldaLor.NaApi<QosPolicyGroupGetIterResult> {
         private GaldaLor.Filer.Cluster.Qos.QosPolicyGroupInfo DesiredAttributesField;
         private global::System.Nullable<long> MaxRecordsField;
@@ -13,7 +14,7 @@ namespace GaldaLor.Filer.Cluster.Qos {
         /// Query and DesiredAttributes both take a QosPolicyGroupInfo. A null one is left out of
         /// the request.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("desired-attributes")]
+        [System.Xml.Serialization.XmlElementAttribute("desired-attributes")]
         public GaldaLor.Filer.Cluster.Qos.QosPolicyGroupInfo DesiredAttributes {
             get {
                 return this.DesiredAttributesField;
@@ -23,8 +24,8 @@ namespace GaldaLor.Filer.Cluster.Qos {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("max-records")]
-        public global::System.Nullable<long> MaxRecords {
+        [System.Xml.Serialization.XmlElementAttribute("max-records")]
+        public System.Nullable<long> MaxRecords {
             get {
                 return this.MaxRecordsField;
             }
@@ -36,7 +37,7 @@ namespace GaldaLor.Filer.Cluster.Qos {
             }
         }
 
-        [global::System.Xml.Serialization.XmlElementAttribute("query")]
+        [System.Xml.Serialization.XmlElementAttribute("query")]
         public GaldaLor.Filer.Cluster.Qos.QosPolicyGroupInfo Query {
             get {
                 return this.QueryField;
@@ -49,7 +50,7 @@ namespace GaldaLor.Filer.Cluster.Qos {
         /// <summary>
         /// Set Tag to NextTag of the previous QosPolicyGroupGetIterResult to continue a listing.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("tag")]
+        [System.Xml.Serialization.XmlElementAttribute("tag")]
         public string Tag {
             get {
                 return this.TagField;

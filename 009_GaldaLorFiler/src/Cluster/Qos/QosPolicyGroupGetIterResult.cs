@@ -1,7 +1,8 @@
 namespace GaldaLor.Filer.Cluster.Qos {
+    using System = global::System;
     
     
-    [global::System.Xml.Serialization.XmlRootAttribute("results")]
+    [System.Xml.Serialization.XmlRootAttribute("results")]
     public partial class QosPolicyGroupGetIterResult : GaldaLor.ApiResult {
         private GaldaLor.Filer.Cluster.Qos.QosPolicyGroupInfo[] AttributesListField;
         private string NextTagField;
@@ -11,8 +12,8 @@ namespace GaldaLor.Filer.Cluster.Qos {
         /// Every reply root is named results, so NaApi&lt;QosPolicyGroupGetIterResult&gt; on the
         /// request selects this class. Null when attributes-list is absent.
         /// </summary>
-        [global::System.Xml.Serialization.XmlArrayAttribute("attributes-list")]
-        [global::System.Xml.Serialization.XmlArrayItemAttribute("qos-policy-group-info")]
+        [System.Xml.Serialization.XmlArrayAttribute("attributes-list")]
+        [System.Xml.Serialization.XmlArrayItemAttribute("qos-policy-group-info")]
         public GaldaLor.Filer.Cluster.Qos.QosPolicyGroupInfo[] AttributesList {
             get {
                 return this.AttributesListField;
@@ -22,7 +23,7 @@ namespace GaldaLor.Filer.Cluster.Qos {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("next-tag")]
+        [System.Xml.Serialization.XmlElementAttribute("next-tag")]
         public string NextTag {
             get {
                 return this.NextTagField;
@@ -35,8 +36,8 @@ namespace GaldaLor.Filer.Cluster.Qos {
         /// <summary>
         /// NumRecords is a long here, unlike the int in StorageDiskGetIterResult.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("num-records")]
-        public global::System.Nullable<long> NumRecords {
+        [System.Xml.Serialization.XmlElementAttribute("num-records")]
+        public System.Nullable<long> NumRecords {
             get {
                 return this.NumRecordsField;
             }

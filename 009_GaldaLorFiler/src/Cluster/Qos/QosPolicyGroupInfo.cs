@@ -1,4 +1,5 @@
 namespace GaldaLor.Filer.Cluster.Qos {
+    using System = global::System;
     using global::System.Xml.Serialization;
     /// <summary>
     /// A Qos policy group element is a container that stores a maximum
@@ -49,7 +50,7 @@ namespace GaldaLor.Filer.Cluster.Qos {
         /// Specifies the Number of workloads bound to the policy group.
         /// </summary>
         [XmlElement("num-workloads")]
-        public global::System.Nullable<long> NumWorkloads {
+        public System.Nullable<long> NumWorkloads {
             // Counts the workloads bound to the group; 0 means the group currently governs none.
             get {
                 return this.NumWorkloadsField;
@@ -65,7 +66,7 @@ namespace GaldaLor.Filer.Cluster.Qos {
         /// obtained by hashing the policy group name.
         /// </summary>
         [XmlElement("pgid")]
-        public global::System.Nullable<long> Pgid {
+        public System.Nullable<long> Pgid {
             // Derived by hashing the group name, so it is not unique; separate groups may share a
             // pgid to coordinate within a Vserver. Use Uuid to tell groups apart.
             get {

@@ -1,4 +1,5 @@
 namespace GaldaLor.Filer.Cluster.Qos {
+	using System = global::System;
 	/// <summary>
 	/// Modify the attributes of a policy group.<p>An example of the XML request:</p><pre class="cluster-xml-example">
 	/// &lt;qos-policy-group-modify&gt;
@@ -7,7 +8,7 @@ namespace GaldaLor.Filer.Cluster.Qos {
 	/// &lt;/qos-policy-group-modify&gt;
 	/// </pre>
 	/// </summary>
-	[global::System.Xml.Serialization.XmlRoot("qos-policy-group-modify")]
+	[System.Xml.Serialization.XmlRoot("qos-policy-group-modify")]
 	public partial class QosPolicyGroupModify : NaApi<QosPolicyGroupModifyResult> {
 		private string MaxThroughputField;
 		private string PolicyGroupField;
@@ -20,7 +21,7 @@ namespace GaldaLor.Filer.Cluster.Qos {
 		/// Operations Per Second).
 		/// </para>
 		/// </summary>
-		[global::System.Xml.Serialization.XmlElement("max-throughput")]	
+		[System.Xml.Serialization.XmlElement("max-throughput")]	
 		public string MaxThroughput {
 			// The value is sent as a raw string, so the unit suffix travels with the number, for
 			// example 10MB/s. Nothing here parses or checks it.
@@ -34,7 +35,7 @@ namespace GaldaLor.Filer.Cluster.Qos {
 		/// typeThe name of the policy group you are trying to modify.
 		/// </para>
 		/// </summary>
-		[global::System.Xml.Serialization.XmlElement("policy-group")]	
+		[System.Xml.Serialization.XmlElement("policy-group")]	
 		public string PolicyGroup {
 			// A null value leaves the policy-group element out of the request.
 			get { return this.PolicyGroupField; }

@@ -1,5 +1,6 @@
 namespace GaldaLor.Filer.Cluster.Qos
 {
+    using System = global::System;
     using System;
     using global::System.Xml.Serialization;
 
@@ -18,7 +19,7 @@ namespace GaldaLor.Filer.Cluster.Qos
         /// The error code, if the verification succeed with an error.
         /// </summary>
         [XmlElement("error-code")]
-        public global::System.Nullable<global::System.Int64> ErrorCode
+        public System.Nullable<System.Int64> ErrorCode
         {
             // ErrorCode and ErrorMessage are separate elements and either may arrive without the
             // other, so check both before treating an entry as successful.
@@ -44,7 +45,7 @@ namespace GaldaLor.Filer.Cluster.Qos
         /// up in /usr/include/errno.h for the exact error message.
         /// </summary>
         [XmlElement("error-message")]
-        public global::System.String ErrorMessage
+        public System.String ErrorMessage
         {
             // ErrorMessage is free text, so match on ErrorCode rather than on wording.
             get { return this.ErrorMessageField; }

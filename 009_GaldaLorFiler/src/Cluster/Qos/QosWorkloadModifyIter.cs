@@ -6,6 +6,7 @@ using GaldaLor;
 
 namespace GaldaLor.Filer.Cluster.Qos
 {
+    using System = global::System;
     /// <summary>
     /// Bulk change. Attributes is written to every workload matching Query, and the matching set is
     /// walked in pages using MaxRecords and Tag.
@@ -41,7 +42,7 @@ private QosWorkloadInfo AttributesField;
 ///
 ///</summary>
 [XmlElement("continue-on-failure")]
-public global::System.Nullable<bool> ContinueOnFailure
+public System.Nullable<bool> ContinueOnFailure
 {
 get { return this.ContinueOnFailureField;}
 // Any assignment raises the flag, so setting null still counts as specified.
@@ -50,7 +51,7 @@ set { this.ContinueOnFailureField = value; this.ContinueOnFailureSpecified = tru
 /// <summary>
 /// Provides storage for the <see cref="ContinueOnFailure" /> property.
 /// </summary>
-private global::System.Nullable<bool> ContinueOnFailureField;
+private System.Nullable<bool> ContinueOnFailureField;
 
 /// <summary>
 /// Specifies whether the <see cref="ContinueOnFailure" property specified.
@@ -65,7 +66,7 @@ private bool ContinueOnFailureSpecified;
 ///
 ///</summary>
 [XmlElement("max-failure-count")]
-public global::System.Nullable<long> MaxFailureCount
+public System.Nullable<long> MaxFailureCount
 {
 // Defaults to 0. For example, 3 stops execution once the third failure occurs.
 get { return this.MaxFailureCountField;}
@@ -74,7 +75,7 @@ set { this.MaxFailureCountField = value; this.MaxFailureCountSpecified = true;}
 /// <summary>
 /// Provides storage for the <see cref="MaxFailureCount" /> property.
 /// </summary>
-private global::System.Nullable<long> MaxFailureCountField;
+private System.Nullable<long> MaxFailureCountField;
 
 /// <summary>
 /// Specifies whether the <see cref="MaxFailureCount" property specified.
@@ -89,7 +90,7 @@ private bool MaxFailureCountSpecified;
 ///
 ///</summary>
 [XmlElement("max-records")]
-public global::System.Nullable<long> MaxRecords
+public System.Nullable<long> MaxRecords
 {
 // Defaults to 20. For example, 45 matching workloads take three calls: 20, 20 and 5.
 get { return this.MaxRecordsField;}
@@ -98,7 +99,7 @@ set { this.MaxRecordsField = value; this.MaxRecordsSpecified = true;}
 /// <summary>
 /// Provides storage for the <see cref="MaxRecords" /> property.
 /// </summary>
-private global::System.Nullable<long> MaxRecordsField;
+private System.Nullable<long> MaxRecordsField;
 
 /// <summary>
 /// Specifies whether the <see cref="MaxRecords" property specified.
@@ -132,7 +133,7 @@ private QosWorkloadInfo QueryField;
 ///
 ///</summary>
 [XmlElement("return-failure-list")]
-public global::System.Nullable<bool> ReturnFailureList
+public System.Nullable<bool> ReturnFailureList
 {
 get { return this.ReturnFailureListField;}
 // Defaults to true, so failed objects come back unless this is set to false.
@@ -141,7 +142,7 @@ set { this.ReturnFailureListField = value; this.ReturnFailureListSpecified = tru
 /// <summary>
 /// Provides storage for the <see cref="ReturnFailureList" /> property.
 /// </summary>
-private global::System.Nullable<bool> ReturnFailureListField;
+private System.Nullable<bool> ReturnFailureListField;
 
 /// <summary>
 /// Specifies whether the <see cref="ReturnFailureList" property specified.
@@ -157,7 +158,7 @@ private bool ReturnFailureListSpecified;
 ///
 ///</summary>
 [XmlElement("return-success-list")]
-public global::System.Nullable<bool> ReturnSuccessList
+public System.Nullable<bool> ReturnSuccessList
 {
 get { return this.ReturnSuccessListField;}
 // Defaults to false. Leaving it unset keeps replies small when many workloads change.
@@ -166,7 +167,7 @@ set { this.ReturnSuccessListField = value; this.ReturnSuccessListSpecified = tru
 /// <summary>
 /// Provides storage for the <see cref="ReturnSuccessList" /> property.
 /// </summary>
-private global::System.Nullable<bool> ReturnSuccessListField;
+private System.Nullable<bool> ReturnSuccessListField;
 
 /// <summary>
 /// Specifies whether the <see cref="ReturnSuccessList" property specified.

@@ -1,4 +1,5 @@
 namespace GaldaLor.Filer.Cluster.Qos {
+	using System = global::System;
 	/// <summary>
 	/// modifies multiple workloads
 	/// 
@@ -47,7 +48,7 @@ namespace GaldaLor.Filer.Cluster.Qos {
 	/// POST.Availability of workload :Nondisruptive operation
 	/// 
 	/// </summary>
-	[global::System.Xml.Serialization.XmlRoot("results")]
+	[System.Xml.Serialization.XmlRoot("results")]
 	public partial class QosWorkloadModifyIterResult : ApiResult {
 		private QosWorkloadModifyIterInfo[] FailureListField;
 		private string NextTagField;
@@ -63,8 +64,8 @@ namespace GaldaLor.Filer.Cluster.Qos {
 		/// element instead.
 		/// </para>
 		/// </summary>
-		[global::System.Xml.Serialization.XmlArray("failure-list")]	
-		[global::System.Xml.Serialization.XmlArrayItem("qos-workload-modify-iter-info")]	
+		[System.Xml.Serialization.XmlArray("failure-list")]	
+		[System.Xml.Serialization.XmlArrayItem("qos-workload-modify-iter-info")]	
 		public QosWorkloadModifyIterInfo[] FailureList {
 			get { return this.FailureListField; }
 			// A missing failure-list leaves this null, while an empty one gives an empty array, so
@@ -79,7 +80,7 @@ namespace GaldaLor.Filer.Cluster.Qos {
 		/// element instead.
 		/// </para>
 		/// </summary>
-		[global::System.Xml.Serialization.XmlElement("next-tag")]	
+		[System.Xml.Serialization.XmlElement("next-tag")]	
 		public string NextTag {
 			// Null when the reply carries no next-tag element; an empty element gives an empty
 			// string instead.
@@ -94,7 +95,7 @@ namespace GaldaLor.Filer.Cluster.Qos {
 		/// element instead.
 		/// </para>
 		/// </summary>
-		[global::System.Xml.Serialization.XmlElement("num-failed")]	
+		[System.Xml.Serialization.XmlElement("num-failed")]	
 		public long? NumFailed {
 			get { return this.NumFailedField; }
 			// Every assignment, null included, sets NumFailedSpecified to true, and this setter
@@ -110,7 +111,7 @@ namespace GaldaLor.Filer.Cluster.Qos {
 		/// element instead.
 		/// </para>
 		/// </summary>
-		[global::System.Xml.Serialization.XmlElement("num-succeeded")]	
+		[System.Xml.Serialization.XmlElement("num-succeeded")]	
 		public long? NumSucceeded {
 			get { return this.NumSucceededField; }
 			// Same rule as NumFailed: assigning null still marks the value as specified.
@@ -124,8 +125,8 @@ namespace GaldaLor.Filer.Cluster.Qos {
 		/// element instead.
 		/// </para>
 		/// </summary>
-		[global::System.Xml.Serialization.XmlArray("success-list")]	
-		[global::System.Xml.Serialization.XmlArrayItem("qos-workload-modify-iter-info")]	
+		[System.Xml.Serialization.XmlArray("success-list")]	
+		[System.Xml.Serialization.XmlArrayItem("qos-workload-modify-iter-info")]	
 		public QosWorkloadModifyIterInfo[] SuccessList {
 			get { return this.SuccessListField; }
 			// This list shares the item name used by FailureList, so the two lists are told apart

@@ -1,8 +1,9 @@
 namespace GaldaLor.Filer.Cluster.Qos {
+    using System = global::System;
     using global::System.Xml.Serialization;
     
     
-    [global::System.Xml.Serialization.XmlRootAttribute("results")]
+    [System.Xml.Serialization.XmlRootAttribute("results")]
     public partial class QosPolicyGroupModifyIterResult : GaldaLor.ApiResult {
         /// <summary>
         /// Outcome of a batched modify. Per-record entries are split between failure-list and
@@ -29,8 +30,8 @@ namespace GaldaLor.Filer.Cluster.Qos {
         /// empty wrapper. Null items are never written because IsNullable is false. On input a
         /// missing wrapper leaves this null rather than empty, so callers must null-check.
         /// </summary>
-        [global::System.Xml.Serialization.XmlArrayAttribute("failure-list")]
-        [global::System.Xml.Serialization.XmlArrayItemAttribute("qos-policy-group-modify-iter-info", IsNullable=false)]
+        [System.Xml.Serialization.XmlArrayAttribute("failure-list")]
+        [System.Xml.Serialization.XmlArrayItemAttribute("qos-policy-group-modify-iter-info", IsNullable=false)]
         public QosPolicyGroupModifyIterInfo[] FailureList {
             get {
                 return this.failureListField;
@@ -40,7 +41,7 @@ namespace GaldaLor.Filer.Cluster.Qos {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("next-tag")]
+        [System.Xml.Serialization.XmlElementAttribute("next-tag")]
         public string NextTag {
             get {
                 return this.nextTagField;
@@ -50,7 +51,7 @@ namespace GaldaLor.Filer.Cluster.Qos {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("num-failed")]
+        [System.Xml.Serialization.XmlElementAttribute("num-failed")]
         public long? NumFailed {
             get {
                 return this.numFailedField;
@@ -69,7 +70,7 @@ namespace GaldaLor.Filer.Cluster.Qos {
         /// sets the flag when the element appears on input. XmlIgnore keeps the flag itself off the
         /// wire. The same pairing holds for every *Specified property here.
         /// </summary>
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()]
+        [System.Xml.Serialization.XmlIgnoreAttribute()]
         public bool NumFailedSpecified {
             get {
                 return this.numFailedFieldSpecified;
@@ -79,7 +80,7 @@ namespace GaldaLor.Filer.Cluster.Qos {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("num-succeeded")]
+        [System.Xml.Serialization.XmlElementAttribute("num-succeeded")]
         public long? NumSucceeded {
             get {
                 return this.numSucceededField;
@@ -92,7 +93,7 @@ namespace GaldaLor.Filer.Cluster.Qos {
             }
         }
         
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()]
+        [System.Xml.Serialization.XmlIgnoreAttribute()]
         public bool NumSucceededSpecified {
             get {
                 return this.numSucceededFieldSpecified;
@@ -106,8 +107,8 @@ namespace GaldaLor.Filer.Cluster.Qos {
         /// Same shape as FailureList: a missing wrapper deserializes to null, not to an empty
         /// array.
         /// </summary>
-        [global::System.Xml.Serialization.XmlArrayAttribute("success-list")]
-        [global::System.Xml.Serialization.XmlArrayItemAttribute("qos-policy-group-modify-iter-info", IsNullable=false)]
+        [System.Xml.Serialization.XmlArrayAttribute("success-list")]
+        [System.Xml.Serialization.XmlArrayItemAttribute("qos-policy-group-modify-iter-info", IsNullable=false)]
         public QosPolicyGroupModifyIterInfo[] SuccessList {
             get {
                 return this.successListField;
@@ -118,7 +119,7 @@ namespace GaldaLor.Filer.Cluster.Qos {
         }
     }
     
-    [global::System.Xml.Serialization.XmlRootAttribute("qos-policy-group-delete-iter-info")]
+    [System.Xml.Serialization.XmlRootAttribute("qos-policy-group-delete-iter-info")]
     public partial class QosPolicyGroupDeleteIterInfo : GaldaLor.NaSerializable {
         
         /// <summary>
@@ -134,7 +135,7 @@ namespace GaldaLor.Filer.Cluster.Qos {
         
         private QosPolicyGroupInfo qosPolicyGroupKeyField;
         
-        [global::System.Xml.Serialization.XmlElementAttribute("error-code")]
+        [System.Xml.Serialization.XmlElementAttribute("error-code")]
         public long? ErrorCode {
             get {
                 return this.errorCodeField;
@@ -146,7 +147,7 @@ namespace GaldaLor.Filer.Cluster.Qos {
             }
         }
         
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()]
+        [System.Xml.Serialization.XmlIgnoreAttribute()]
         public bool ErrorCodeSpecified {
             get {
                 return this.errorCodeFieldSpecified;
@@ -156,7 +157,7 @@ namespace GaldaLor.Filer.Cluster.Qos {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("error-message")]
+        [System.Xml.Serialization.XmlElementAttribute("error-message")]
         public string ErrorMessage {
             get {
                 return this.errorMessageField;
@@ -170,7 +171,7 @@ namespace GaldaLor.Filer.Cluster.Qos {
         /// The key reuses the full QosPolicyGroupInfo type. Only members present in the reply are
         /// set; the rest stay at their defaults.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("qos-policy-group-key")]
+        [System.Xml.Serialization.XmlElementAttribute("qos-policy-group-key")]
         public QosPolicyGroupInfo QosPolicyGroupKey {
             get {
                 return this.qosPolicyGroupKeyField;
@@ -181,7 +182,7 @@ namespace GaldaLor.Filer.Cluster.Qos {
         }
     }
     
-    [global::System.Xml.Serialization.XmlRootAttribute("qos-policy-group-create")]
+    [System.Xml.Serialization.XmlRootAttribute("qos-policy-group-create")]
     public partial class QosPolicyGroupCreate : GaldaLor.NaApi<GaldaLor.Filer.Cluster.Qos.QosPolicyGroupCreateResult> {
         
         /// <summary>
@@ -203,7 +204,7 @@ namespace GaldaLor.Filer.Cluster.Qos {
         /// Kept as a string, so the throughput limit is sent exactly as given. Nothing here parses
         /// it, checks its range or converts units.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("max-throughput")]
+        [System.Xml.Serialization.XmlElementAttribute("max-throughput")]
         public string MaxThroughput {
             get {
                 return this.maxThroughputField;
@@ -213,7 +214,7 @@ namespace GaldaLor.Filer.Cluster.Qos {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("policy-group")]
+        [System.Xml.Serialization.XmlElementAttribute("policy-group")]
         public string PolicyGroup {
             get {
                 return this.policyGroupField;
@@ -227,7 +228,7 @@ namespace GaldaLor.Filer.Cluster.Qos {
         /// The flag, not HasValue, decides whether return-record is sent. Setting ReturnRecord to
         /// null still writes the element, because the setter raises ReturnRecordSpecified.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("return-record")]
+        [System.Xml.Serialization.XmlElementAttribute("return-record")]
         public bool? ReturnRecord {
             get {
                 return this.returnRecordField;
@@ -241,7 +242,7 @@ namespace GaldaLor.Filer.Cluster.Qos {
         /// <summary>
         /// Clear this after assigning ReturnRecord to keep return-record out of the request.
         /// </summary>
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()]
+        [System.Xml.Serialization.XmlIgnoreAttribute()]
         public bool ReturnRecordSpecified {
             get {
                 return this.returnRecordFieldSpecified;
@@ -251,7 +252,7 @@ namespace GaldaLor.Filer.Cluster.Qos {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("vserver")]
+        [System.Xml.Serialization.XmlElementAttribute("vserver")]
         public string Vserver {
             get {
                 return this.vserverField;
@@ -264,7 +265,7 @@ namespace GaldaLor.Filer.Cluster.Qos {
 
     #region Result Objects
     
-    [global::System.Xml.Serialization.XmlRootAttribute("results")]
+    [System.Xml.Serialization.XmlRootAttribute("results")]
     public partial class QosPolicyGroupCreateResult : GaldaLor.ApiResult {
         
         /// <summary>
@@ -275,7 +276,7 @@ namespace GaldaLor.Filer.Cluster.Qos {
         /// </summary>
         private QosPolicyGroupInfo resultField;
         
-        [global::System.Xml.Serialization.XmlElementAttribute("result")]
+        [System.Xml.Serialization.XmlElementAttribute("result")]
         public QosPolicyGroupInfo Result {
             get {
                 return this.resultField;
@@ -289,10 +290,11 @@ namespace GaldaLor.Filer.Cluster.Qos {
 }
 
 namespace GaldaLor.Filer.Cluster.Perf {
+    using System = global::System;
     using global::System.Xml.Serialization;
     
     
-    [global::System.Xml.Serialization.XmlRootAttribute("preset-detail-info")]
+    [System.Xml.Serialization.XmlRootAttribute("preset-detail-info")]
     public partial class PresetDetailInfo : GaldaLor.NaSerializable {
         
         /// <summary>
@@ -316,8 +318,8 @@ namespace GaldaLor.Filer.Cluster.Perf {
         /// Each counter name becomes its own "counter" item inside counter-set. Null names are
         /// skipped, not written as nil.
         /// </summary>
-        [global::System.Xml.Serialization.XmlArrayAttribute("counter-set")]
-        [global::System.Xml.Serialization.XmlArrayItemAttribute("counter", IsNullable=false)]
+        [System.Xml.Serialization.XmlArrayAttribute("counter-set")]
+        [System.Xml.Serialization.XmlArrayItemAttribute("counter", IsNullable=false)]
         public string[] CounterSet {
             get {
                 return this.counterSetField;
@@ -327,7 +329,7 @@ namespace GaldaLor.Filer.Cluster.Perf {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("generation-id")]
+        [System.Xml.Serialization.XmlElementAttribute("generation-id")]
         public long? GenerationId {
             get {
                 return this.generationIdField;
@@ -339,7 +341,7 @@ namespace GaldaLor.Filer.Cluster.Perf {
             }
         }
         
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()]
+        [System.Xml.Serialization.XmlIgnoreAttribute()]
         public bool GenerationIdSpecified {
             get {
                 return this.generationIdFieldSpecified;
@@ -353,8 +355,8 @@ namespace GaldaLor.Filer.Cluster.Perf {
         /// Each filter is a separate "filter" item. A null array omits instance-filters, while an
         /// empty one sends an empty wrapper.
         /// </summary>
-        [global::System.Xml.Serialization.XmlArrayAttribute("instance-filters")]
-        [global::System.Xml.Serialization.XmlArrayItemAttribute("filter", IsNullable=false)]
+        [System.Xml.Serialization.XmlArrayAttribute("instance-filters")]
+        [System.Xml.Serialization.XmlArrayItemAttribute("filter", IsNullable=false)]
         public string[] InstanceFilters {
             get {
                 return this.instanceFiltersField;
@@ -364,7 +366,7 @@ namespace GaldaLor.Filer.Cluster.Perf {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("object")]
+        [System.Xml.Serialization.XmlElementAttribute("object")]
         public string Object {
             get {
                 return this.objectField;
@@ -377,7 +379,7 @@ namespace GaldaLor.Filer.Cluster.Perf {
         /// <summary>
         /// The sample period is sent and read as text; no duration parsing happens here.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("sample-period")]
+        [System.Xml.Serialization.XmlElementAttribute("sample-period")]
         public string SamplePeriod {
             get {
                 return this.samplePeriodField;
@@ -388,7 +390,7 @@ namespace GaldaLor.Filer.Cluster.Perf {
         }
     }
     
-    [global::System.Xml.Serialization.XmlRootAttribute("perf-preset-delete")]
+    [System.Xml.Serialization.XmlRootAttribute("perf-preset-delete")]
     public partial class PerfPresetDelete : GaldaLor.NaApi<GaldaLor.Filer.Cluster.Perf.PerfPresetDeleteResult> {
         
         /// <summary>
@@ -398,7 +400,7 @@ namespace GaldaLor.Filer.Cluster.Perf {
         /// </summary>
         private string presetField;
         
-        [global::System.Xml.Serialization.XmlElementAttribute("preset")]
+        [System.Xml.Serialization.XmlElementAttribute("preset")]
         public string Preset {
             get {
                 return this.presetField;
@@ -409,16 +411,17 @@ namespace GaldaLor.Filer.Cluster.Perf {
         }
     }
     
-    [global::System.Xml.Serialization.XmlRootAttribute("results")]
+    [System.Xml.Serialization.XmlRootAttribute("results")]
     public partial class PerfPresetDeleteResult : GaldaLor.ApiResult {
     }
 }
 
 namespace GaldaLor.Filer.Cluster.Perf {
+    using System = global::System;
     using global::System.Xml.Serialization;
     
     
-    [global::System.Xml.Serialization.XmlRootAttribute("enabled-preset")]
+    [System.Xml.Serialization.XmlRootAttribute("enabled-preset")]
     public partial class EnabledPreset : GaldaLor.NaSerializable {
         
         /// <summary>
@@ -426,7 +429,7 @@ namespace GaldaLor.Filer.Cluster.Perf {
         /// </summary>
         private string presetField;
         
-        [global::System.Xml.Serialization.XmlElementAttribute("preset")]
+        [System.Xml.Serialization.XmlElementAttribute("preset")]
         public string Preset {
             get {
                 return this.presetField;
@@ -437,7 +440,7 @@ namespace GaldaLor.Filer.Cluster.Perf {
         }
     }
     
-    [global::System.Xml.Serialization.XmlRootAttribute("counter-info")]
+    [System.Xml.Serialization.XmlRootAttribute("counter-info")]
     public partial class CounterInfo : GaldaLor.NaSerializable {
         
         /// <summary>
@@ -475,7 +478,7 @@ namespace GaldaLor.Filer.Cluster.Perf {
         
         private string unitField;
         
-        [global::System.Xml.Serialization.XmlElementAttribute("aggregation-style")]
+        [System.Xml.Serialization.XmlElementAttribute("aggregation-style")]
         public string AggregationStyle {
             get {
                 return this.aggregationStyleField;
@@ -485,7 +488,7 @@ namespace GaldaLor.Filer.Cluster.Perf {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("base-counter")]
+        [System.Xml.Serialization.XmlElementAttribute("base-counter")]
         public string BaseCounter {
             get {
                 return this.baseCounterField;
@@ -495,7 +498,7 @@ namespace GaldaLor.Filer.Cluster.Perf {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("desc")]
+        [System.Xml.Serialization.XmlElementAttribute("desc")]
         public string Desc {
             get {
                 return this.descField;
@@ -505,7 +508,7 @@ namespace GaldaLor.Filer.Cluster.Perf {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("is-deprecated")]
+        [System.Xml.Serialization.XmlElementAttribute("is-deprecated")]
         public bool? IsDeprecated {
             get {
                 return this.isDeprecatedField;
@@ -517,7 +520,7 @@ namespace GaldaLor.Filer.Cluster.Perf {
             }
         }
         
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()]
+        [System.Xml.Serialization.XmlIgnoreAttribute()]
         public bool IsDeprecatedSpecified {
             get {
                 return this.isDeprecatedFieldSpecified;
@@ -527,7 +530,7 @@ namespace GaldaLor.Filer.Cluster.Perf {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("is-key")]
+        [System.Xml.Serialization.XmlElementAttribute("is-key")]
         public bool? IsKey {
             get {
                 return this.isKeyField;
@@ -539,7 +542,7 @@ namespace GaldaLor.Filer.Cluster.Perf {
             }
         }
         
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()]
+        [System.Xml.Serialization.XmlIgnoreAttribute()]
         public bool IsKeySpecified {
             get {
                 return this.isKeyFieldSpecified;
@@ -553,8 +556,8 @@ namespace GaldaLor.Filer.Cluster.Perf {
         /// Label entries are read as plain strings from "label-info" items, so any structure inside
         /// an item is not modelled here. A missing labels wrapper leaves this null.
         /// </summary>
-        [global::System.Xml.Serialization.XmlArrayAttribute("labels")]
-        [global::System.Xml.Serialization.XmlArrayItemAttribute("label-info", IsNullable=false)]
+        [System.Xml.Serialization.XmlArrayAttribute("labels")]
+        [System.Xml.Serialization.XmlArrayItemAttribute("label-info", IsNullable=false)]
         public string[] Labels {
             get {
                 return this.labelsField;
@@ -564,7 +567,7 @@ namespace GaldaLor.Filer.Cluster.Perf {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("name")]
+        [System.Xml.Serialization.XmlElementAttribute("name")]
         public string Name {
             get {
                 return this.nameField;
@@ -574,7 +577,7 @@ namespace GaldaLor.Filer.Cluster.Perf {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("privilege-level")]
+        [System.Xml.Serialization.XmlElementAttribute("privilege-level")]
         public string PrivilegeLevel {
             get {
                 return this.privilegeLevelField;
@@ -584,7 +587,7 @@ namespace GaldaLor.Filer.Cluster.Perf {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("properties")]
+        [System.Xml.Serialization.XmlElementAttribute("properties")]
         public string Properties {
             get {
                 return this.propertiesField;
@@ -594,7 +597,7 @@ namespace GaldaLor.Filer.Cluster.Perf {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("replaced-by")]
+        [System.Xml.Serialization.XmlElementAttribute("replaced-by")]
         public string ReplacedBy {
             get {
                 return this.replacedByField;
@@ -604,7 +607,7 @@ namespace GaldaLor.Filer.Cluster.Perf {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("translation-input-counter")]
+        [System.Xml.Serialization.XmlElementAttribute("translation-input-counter")]
         public string TranslationInputCounter {
             get {
                 return this.translationInputCounterField;
@@ -614,7 +617,7 @@ namespace GaldaLor.Filer.Cluster.Perf {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("type")]
+        [System.Xml.Serialization.XmlElementAttribute("type")]
         public string Type {
             get {
                 return this.typeField;
@@ -624,7 +627,7 @@ namespace GaldaLor.Filer.Cluster.Perf {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("unit")]
+        [System.Xml.Serialization.XmlElementAttribute("unit")]
         public string Unit {
             get {
                 return this.unitField;
@@ -637,10 +640,11 @@ namespace GaldaLor.Filer.Cluster.Perf {
 }
 
 namespace GaldaLor.Filer.Cluster.Options {
+    using System = global::System;
     using global::System.Xml.Serialization;
     
     
-    [global::System.Xml.Serialization.XmlRootAttribute("options-get-iter")]
+    [System.Xml.Serialization.XmlRootAttribute("options-get-iter")]
     public partial class OptionsGetIter : GaldaLor.NaApi<GaldaLor.Filer.Cluster.Options.OptionsGetIterResult> {
         
         /// <summary>
@@ -658,7 +662,7 @@ namespace GaldaLor.Filer.Cluster.Options {
         
         private string tagField;
         
-        [global::System.Xml.Serialization.XmlElementAttribute("desired-attributes")]
+        [System.Xml.Serialization.XmlElementAttribute("desired-attributes")]
         public OptionInfo DesiredAttributes {
             get {
                 return this.desiredAttributesField;
@@ -672,7 +676,7 @@ namespace GaldaLor.Filer.Cluster.Options {
         /// Page size requested. Sent only once assigned or once MaxRecordsSpecified is raised;
         /// assigning null still sends the element.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("max-records")]
+        [System.Xml.Serialization.XmlElementAttribute("max-records")]
         public long? MaxRecords {
             get {
                 return this.maxRecordsField;
@@ -683,7 +687,7 @@ namespace GaldaLor.Filer.Cluster.Options {
             }
         }
         
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()]
+        [System.Xml.Serialization.XmlIgnoreAttribute()]
         public bool MaxRecordsSpecified {
             get {
                 return this.maxRecordsFieldSpecified;
@@ -693,7 +697,7 @@ namespace GaldaLor.Filer.Cluster.Options {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("query")]
+        [System.Xml.Serialization.XmlElementAttribute("query")]
         public OptionInfo Query {
             get {
                 return this.queryField;
@@ -707,7 +711,7 @@ namespace GaldaLor.Filer.Cluster.Options {
         /// Paging cursor. Pass the NextTag from the previous page's result. Left null on the first
         /// call, the tag element is omitted.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("tag")]
+        [System.Xml.Serialization.XmlElementAttribute("tag")]
         public string Tag {
             get {
                 return this.tagField;
@@ -718,7 +722,7 @@ namespace GaldaLor.Filer.Cluster.Options {
         }
     }
     
-    [global::System.Xml.Serialization.XmlRootAttribute("results")]
+    [System.Xml.Serialization.XmlRootAttribute("results")]
     public partial class OptionsGetIterResult : GaldaLor.ApiResult {
         
         /// <summary>
@@ -732,8 +736,8 @@ namespace GaldaLor.Filer.Cluster.Options {
         
         private long? numRecordsField;
         
-        [global::System.Xml.Serialization.XmlArrayAttribute("attributes-list")]
-        [global::System.Xml.Serialization.XmlArrayItemAttribute("option-info", IsNullable=false)]
+        [System.Xml.Serialization.XmlArrayAttribute("attributes-list")]
+        [System.Xml.Serialization.XmlArrayItemAttribute("option-info", IsNullable=false)]
         public OptionInfo[] AttributesList {
             get {
                 return this.attributesListField;
@@ -747,7 +751,7 @@ namespace GaldaLor.Filer.Cluster.Options {
         /// Feed this back as Tag on the next request. A reply without next-tag leaves it null,
         /// which is the point at which a page loop stops.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("next-tag")]
+        [System.Xml.Serialization.XmlElementAttribute("next-tag")]
         public string NextTag {
             get {
                 return this.nextTagField;
@@ -757,7 +761,7 @@ namespace GaldaLor.Filer.Cluster.Options {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("num-records")]
+        [System.Xml.Serialization.XmlElementAttribute("num-records")]
         public long? NumRecords {
             get {
                 return this.numRecordsField;
@@ -770,10 +774,11 @@ namespace GaldaLor.Filer.Cluster.Options {
 }
 
 namespace GaldaLor.Filer.Cluster.Nis {
+    using System = global::System;
     using global::System.Xml.Serialization;
     
     
-    [global::System.Xml.Serialization.XmlRootAttribute("nis-domain-config-info")]
+    [System.Xml.Serialization.XmlRootAttribute("nis-domain-config-info")]
     public partial class NisDomainConfigInfo : GaldaLor.NaSerializable {
         
         /// <summary>
@@ -791,7 +796,7 @@ namespace GaldaLor.Filer.Cluster.Nis {
         
         private string vserverField;
         
-        [global::System.Xml.Serialization.XmlElementAttribute("is-active")]
+        [System.Xml.Serialization.XmlElementAttribute("is-active")]
         public bool? IsActive {
             get {
                 return this.isActiveField;
@@ -803,7 +808,7 @@ namespace GaldaLor.Filer.Cluster.Nis {
             }
         }
         
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()]
+        [System.Xml.Serialization.XmlIgnoreAttribute()]
         public bool IsActiveSpecified {
             get {
                 return this.isActiveFieldSpecified;
@@ -813,7 +818,7 @@ namespace GaldaLor.Filer.Cluster.Nis {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("nis-domain")]
+        [System.Xml.Serialization.XmlElementAttribute("nis-domain")]
         public string NisDomain {
             get {
                 return this.nisDomainField;
@@ -823,8 +828,8 @@ namespace GaldaLor.Filer.Cluster.Nis {
             }
         }
         
-        [global::System.Xml.Serialization.XmlArrayAttribute("nis-servers")]
-        [global::System.Xml.Serialization.XmlArrayItemAttribute("ip-address", IsNullable=false)]
+        [System.Xml.Serialization.XmlArrayAttribute("nis-servers")]
+        [System.Xml.Serialization.XmlArrayItemAttribute("ip-address", IsNullable=false)]
         public string[] NisServers {
             get {
                 return this.nisServersField;
@@ -834,7 +839,7 @@ namespace GaldaLor.Filer.Cluster.Nis {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("vserver")]
+        [System.Xml.Serialization.XmlElementAttribute("vserver")]
         public string Vserver {
             get {
                 return this.vserverField;
@@ -847,10 +852,11 @@ namespace GaldaLor.Filer.Cluster.Nis {
 }
 
 namespace GaldaLor.Filer.Cluster.Net {
+    using System = global::System;
     using global::System.Xml.Serialization;
     
     
-    [global::System.Xml.Serialization.XmlRootAttribute("net-vlan-get-iter")]
+    [System.Xml.Serialization.XmlRootAttribute("net-vlan-get-iter")]
     public partial class NetVlanGetIter : GaldaLor.NaApi<GaldaLor.Filer.Cluster.Net.NetVlanGetIterResult> {
         
         /// <summary>
@@ -868,7 +874,7 @@ namespace GaldaLor.Filer.Cluster.Net {
         
         private string tagField;
         
-        [global::System.Xml.Serialization.XmlElementAttribute("desired-attributes")]
+        [System.Xml.Serialization.XmlElementAttribute("desired-attributes")]
         public VlanInfo DesiredAttributes {
             get {
                 return this.desiredAttributesField;
@@ -878,7 +884,7 @@ namespace GaldaLor.Filer.Cluster.Net {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("max-records")]
+        [System.Xml.Serialization.XmlElementAttribute("max-records")]
         public long? MaxRecords {
             get {
                 return this.maxRecordsField;
@@ -890,7 +896,7 @@ namespace GaldaLor.Filer.Cluster.Net {
             }
         }
         
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()]
+        [System.Xml.Serialization.XmlIgnoreAttribute()]
         public bool MaxRecordsSpecified {
             get {
                 return this.maxRecordsFieldSpecified;
@@ -900,7 +906,7 @@ namespace GaldaLor.Filer.Cluster.Net {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("query")]
+        [System.Xml.Serialization.XmlElementAttribute("query")]
         public VlanInfo Query {
             get {
                 return this.queryField;
@@ -910,7 +916,7 @@ namespace GaldaLor.Filer.Cluster.Net {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("tag")]
+        [System.Xml.Serialization.XmlElementAttribute("tag")]
         public string Tag {
             get {
                 return this.tagField;
@@ -921,7 +927,7 @@ namespace GaldaLor.Filer.Cluster.Net {
         }
     }
     
-    [global::System.Xml.Serialization.XmlRootAttribute("results")]
+    [System.Xml.Serialization.XmlRootAttribute("results")]
     public partial class NetVlanGetIterResult : GaldaLor.ApiResult {
         
         /// <summary>
@@ -934,8 +940,8 @@ namespace GaldaLor.Filer.Cluster.Net {
         
         private long? numRecordsField;
         
-        [global::System.Xml.Serialization.XmlArrayAttribute("attributes-list")]
-        [global::System.Xml.Serialization.XmlArrayItemAttribute("vlan-info", IsNullable=false)]
+        [System.Xml.Serialization.XmlArrayAttribute("attributes-list")]
+        [System.Xml.Serialization.XmlArrayItemAttribute("vlan-info", IsNullable=false)]
         public VlanInfo[] AttributesList {
             get {
                 return this.attributesListField;
@@ -945,7 +951,7 @@ namespace GaldaLor.Filer.Cluster.Net {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("next-tag")]
+        [System.Xml.Serialization.XmlElementAttribute("next-tag")]
         public string NextTag {
             get {
                 return this.nextTagField;
@@ -955,7 +961,7 @@ namespace GaldaLor.Filer.Cluster.Net {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("num-records")]
+        [System.Xml.Serialization.XmlElementAttribute("num-records")]
         public long? NumRecords {
             get {
                 return this.numRecordsField;
@@ -968,10 +974,11 @@ namespace GaldaLor.Filer.Cluster.Net {
 }
 
 namespace GaldaLor.Filer.Cluster.Net {
+    using System = global::System;
     using global::System.Xml.Serialization;
     
     
-    [global::System.Xml.Serialization.XmlRootAttribute("net-ndp-active-neighbor-get")]
+    [System.Xml.Serialization.XmlRootAttribute("net-ndp-active-neighbor-get")]
     public partial class NetNdpActiveNeighborGet : GaldaLor.NaApi<GaldaLor.Filer.Cluster.Net.NetNdpActiveNeighborGetResult> {
         
         /// <summary>
@@ -991,7 +998,7 @@ namespace GaldaLor.Filer.Cluster.Net {
         
         private string vserverField;
         
-        [global::System.Xml.Serialization.XmlElementAttribute("desired-attributes")]
+        [System.Xml.Serialization.XmlElementAttribute("desired-attributes")]
         public NetNdpNeighborCacheInfo DesiredAttributes {
             get {
                 return this.desiredAttributesField;
@@ -1001,7 +1008,7 @@ namespace GaldaLor.Filer.Cluster.Net {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("neighbor")]
+        [System.Xml.Serialization.XmlElementAttribute("neighbor")]
         public string Neighbor {
             get {
                 return this.neighborField;
@@ -1011,7 +1018,7 @@ namespace GaldaLor.Filer.Cluster.Net {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("node")]
+        [System.Xml.Serialization.XmlElementAttribute("node")]
         public string Node {
             get {
                 return this.nodeField;
@@ -1021,7 +1028,7 @@ namespace GaldaLor.Filer.Cluster.Net {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("port")]
+        [System.Xml.Serialization.XmlElementAttribute("port")]
         public string Port {
             get {
                 return this.portField;
@@ -1031,7 +1038,7 @@ namespace GaldaLor.Filer.Cluster.Net {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("subnet-group")]
+        [System.Xml.Serialization.XmlElementAttribute("subnet-group")]
         public string SubnetGroup {
             get {
                 return this.subnetGroupField;
@@ -1041,7 +1048,7 @@ namespace GaldaLor.Filer.Cluster.Net {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("vserver")]
+        [System.Xml.Serialization.XmlElementAttribute("vserver")]
         public string Vserver {
             get {
                 return this.vserverField;
@@ -1052,7 +1059,7 @@ namespace GaldaLor.Filer.Cluster.Net {
         }
     }
     
-    [global::System.Xml.Serialization.XmlRootAttribute("results")]
+    [System.Xml.Serialization.XmlRootAttribute("results")]
     public partial class NetNdpActiveNeighborGetResult : GaldaLor.ApiResult {
         
         /// <summary>
@@ -1060,7 +1067,7 @@ namespace GaldaLor.Filer.Cluster.Net {
         /// </summary>
         private NetNdpNeighborCacheInfo attributesField;
         
-        [global::System.Xml.Serialization.XmlElementAttribute("attributes")]
+        [System.Xml.Serialization.XmlElementAttribute("attributes")]
         public NetNdpNeighborCacheInfo Attributes {
             get {
                 return this.attributesField;
@@ -1073,10 +1080,11 @@ namespace GaldaLor.Filer.Cluster.Net {
 }
 
 namespace GaldaLor.Filer.Cluster.Net {
+    using System = global::System;
     using global::System.Xml.Serialization;
     
     
-    [global::System.Xml.Serialization.XmlRootAttribute("net-arp-create")]
+    [System.Xml.Serialization.XmlRootAttribute("net-arp-create")]
     public partial class NetArpCreate : GaldaLor.NaApi<GaldaLor.Filer.Cluster.Net.NetArpCreateResult> {
         
         /// <summary>
@@ -1089,7 +1097,7 @@ namespace GaldaLor.Filer.Cluster.Net {
         
         private string vserverField;
         
-        [global::System.Xml.Serialization.XmlElementAttribute("mac")]
+        [System.Xml.Serialization.XmlElementAttribute("mac")]
         public string Mac {
             get {
                 return this.macField;
@@ -1099,7 +1107,7 @@ namespace GaldaLor.Filer.Cluster.Net {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("remotehost")]
+        [System.Xml.Serialization.XmlElementAttribute("remotehost")]
         public string Remotehost {
             get {
                 return this.remotehostField;
@@ -1109,7 +1117,7 @@ namespace GaldaLor.Filer.Cluster.Net {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("vserver")]
+        [System.Xml.Serialization.XmlElementAttribute("vserver")]
         public string Vserver {
             get {
                 return this.vserverField;
@@ -1120,16 +1128,17 @@ namespace GaldaLor.Filer.Cluster.Net {
         }
     }
     
-    [global::System.Xml.Serialization.XmlRootAttribute("results")]
+    [System.Xml.Serialization.XmlRootAttribute("results")]
     public partial class NetArpCreateResult : GaldaLor.ApiResult {
     }
 }
 
 namespace GaldaLor.Filer.Cluster.Nameservice {
+    using System = global::System;
     using global::System.Xml.Serialization;
     
     
-    [global::System.Xml.Serialization.XmlRootAttribute("name-service-dns-statistics-get-iter")]
+    [System.Xml.Serialization.XmlRootAttribute("name-service-dns-statistics-get-iter")]
     public partial class NameServiceDnsStatisticsGetIter : GaldaLor.NaApi<GaldaLor.Filer.Cluster.Nameservice.NameServiceDnsStatisticsGetIterResult> {
         
         /// <summary>
@@ -1146,7 +1155,7 @@ namespace GaldaLor.Filer.Cluster.Nameservice {
         
         private string tagField;
         
-        [global::System.Xml.Serialization.XmlElementAttribute("desired-attributes")]
+        [System.Xml.Serialization.XmlElementAttribute("desired-attributes")]
         public NameserviceDnsStatistics DesiredAttributes {
             get {
                 return this.desiredAttributesField;
@@ -1156,7 +1165,7 @@ namespace GaldaLor.Filer.Cluster.Nameservice {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("max-records")]
+        [System.Xml.Serialization.XmlElementAttribute("max-records")]
         public long? MaxRecords {
             get {
                 return this.maxRecordsField;
@@ -1168,7 +1177,7 @@ namespace GaldaLor.Filer.Cluster.Nameservice {
             }
         }
         
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()]
+        [System.Xml.Serialization.XmlIgnoreAttribute()]
         public bool MaxRecordsSpecified {
             get {
                 return this.maxRecordsFieldSpecified;
@@ -1178,7 +1187,7 @@ namespace GaldaLor.Filer.Cluster.Nameservice {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("query")]
+        [System.Xml.Serialization.XmlElementAttribute("query")]
         public NameserviceDnsStatistics Query {
             get {
                 return this.queryField;
@@ -1188,7 +1197,7 @@ namespace GaldaLor.Filer.Cluster.Nameservice {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("tag")]
+        [System.Xml.Serialization.XmlElementAttribute("tag")]
         public string Tag {
             get {
                 return this.tagField;
@@ -1199,7 +1208,7 @@ namespace GaldaLor.Filer.Cluster.Nameservice {
         }
     }
     
-    [global::System.Xml.Serialization.XmlRootAttribute("results")]
+    [System.Xml.Serialization.XmlRootAttribute("results")]
     public partial class NameServiceDnsStatisticsGetIterResult : GaldaLor.ApiResult {
         
         /// <summary>
@@ -1212,8 +1221,8 @@ namespace GaldaLor.Filer.Cluster.Nameservice {
         
         private long? numRecordsField;
         
-        [global::System.Xml.Serialization.XmlArrayAttribute("attributes-list")]
-        [global::System.Xml.Serialization.XmlArrayItemAttribute("nameservice-dns-statistics", IsNullable=false)]
+        [System.Xml.Serialization.XmlArrayAttribute("attributes-list")]
+        [System.Xml.Serialization.XmlArrayItemAttribute("nameservice-dns-statistics", IsNullable=false)]
         public NameserviceDnsStatistics[] AttributesList {
             get {
                 return this.attributesListField;
@@ -1223,7 +1232,7 @@ namespace GaldaLor.Filer.Cluster.Nameservice {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("next-tag")]
+        [System.Xml.Serialization.XmlElementAttribute("next-tag")]
         public string NextTag {
             get {
                 return this.nextTagField;
@@ -1233,7 +1242,7 @@ namespace GaldaLor.Filer.Cluster.Nameservice {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("num-records")]
+        [System.Xml.Serialization.XmlElementAttribute("num-records")]
         public long? NumRecords {
             get {
                 return this.numRecordsField;
@@ -1246,10 +1255,11 @@ namespace GaldaLor.Filer.Cluster.Nameservice {
 }
 
 namespace GaldaLor.Filer.Cluster.Metrocluster {
+    using System = global::System;
     using global::System.Xml.Serialization;
     
     
-    [global::System.Xml.Serialization.XmlRootAttribute("metrocluster-show-lif-placement-failures")]
+    [System.Xml.Serialization.XmlRootAttribute("metrocluster-show-lif-placement-failures")]
     public partial class MetroclusterShowLifPlacementFailures : GaldaLor.NaSerializable {
         
         /// <summary>
@@ -1264,8 +1274,8 @@ namespace GaldaLor.Filer.Cluster.Metrocluster {
         
         private string syncSourceVserverLifField;
         
-        [global::System.Xml.Serialization.XmlArrayAttribute("data-protocol")]
-        [global::System.Xml.Serialization.XmlArrayItemAttribute("string", IsNullable=false)]
+        [System.Xml.Serialization.XmlArrayAttribute("data-protocol")]
+        [System.Xml.Serialization.XmlArrayItemAttribute("string", IsNullable=false)]
         public string[] DataProtocol {
             get {
                 return this.dataProtocolField;
@@ -1275,7 +1285,7 @@ namespace GaldaLor.Filer.Cluster.Metrocluster {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("lif-placement-failure")]
+        [System.Xml.Serialization.XmlElementAttribute("lif-placement-failure")]
         public string LifPlacementFailure {
             get {
                 return this.lifPlacementFailureField;
@@ -1285,7 +1295,7 @@ namespace GaldaLor.Filer.Cluster.Metrocluster {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("sync-source-vserver")]
+        [System.Xml.Serialization.XmlElementAttribute("sync-source-vserver")]
         public string SyncSourceVserver {
             get {
                 return this.syncSourceVserverField;
@@ -1295,7 +1305,7 @@ namespace GaldaLor.Filer.Cluster.Metrocluster {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("sync-source-vserver-lif")]
+        [System.Xml.Serialization.XmlElementAttribute("sync-source-vserver-lif")]
         public string SyncSourceVserverLif {
             get {
                 return this.syncSourceVserverLifField;
@@ -1306,7 +1316,7 @@ namespace GaldaLor.Filer.Cluster.Metrocluster {
         }
     }
     
-    [global::System.Xml.Serialization.XmlRootAttribute("metrocluster-config-diff-get")]
+    [System.Xml.Serialization.XmlRootAttribute("metrocluster-config-diff-get")]
     public partial class MetroclusterConfigDiffGet : GaldaLor.NaApi<GaldaLor.Filer.Cluster.Metrocluster.MetroclusterConfigDiffGetResult> {
         
         /// <summary>
@@ -1326,7 +1336,7 @@ namespace GaldaLor.Filer.Cluster.Metrocluster {
         
         private string sourceClusterUuidField;
         
-        [global::System.Xml.Serialization.XmlElementAttribute("desired-attributes")]
+        [System.Xml.Serialization.XmlElementAttribute("desired-attributes")]
         public ConfigClusterDiffInfo DesiredAttributes {
             get {
                 return this.desiredAttributesField;
@@ -1336,7 +1346,7 @@ namespace GaldaLor.Filer.Cluster.Metrocluster {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("destination-cluster-uuid")]
+        [System.Xml.Serialization.XmlElementAttribute("destination-cluster-uuid")]
         public string DestinationClusterUuid {
             get {
                 return this.destinationClusterUuidField;
@@ -1346,7 +1356,7 @@ namespace GaldaLor.Filer.Cluster.Metrocluster {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("instance")]
+        [System.Xml.Serialization.XmlElementAttribute("instance")]
         public long? Instance {
             get {
                 return this.instanceField;
@@ -1360,8 +1370,8 @@ namespace GaldaLor.Filer.Cluster.Metrocluster {
         /// Each entry goes out as a plain-text "key-value-pair" item. Nothing here splits or joins
         /// keys and values, so callers supply each item already formatted.
         /// </summary>
-        [global::System.Xml.Serialization.XmlArrayAttribute("keys")]
-        [global::System.Xml.Serialization.XmlArrayItemAttribute("key-value-pair", IsNullable=false)]
+        [System.Xml.Serialization.XmlArrayAttribute("keys")]
+        [System.Xml.Serialization.XmlArrayItemAttribute("key-value-pair", IsNullable=false)]
         public string[] Keys {
             get {
                 return this.keysField;
@@ -1371,7 +1381,7 @@ namespace GaldaLor.Filer.Cluster.Metrocluster {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("object")]
+        [System.Xml.Serialization.XmlElementAttribute("object")]
         public string Object {
             get {
                 return this.objectField;
@@ -1381,7 +1391,7 @@ namespace GaldaLor.Filer.Cluster.Metrocluster {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("source-cluster-uuid")]
+        [System.Xml.Serialization.XmlElementAttribute("source-cluster-uuid")]
         public string SourceClusterUuid {
             get {
                 return this.sourceClusterUuidField;
@@ -1392,7 +1402,7 @@ namespace GaldaLor.Filer.Cluster.Metrocluster {
         }
     }
     
-    [global::System.Xml.Serialization.XmlRootAttribute("results")]
+    [System.Xml.Serialization.XmlRootAttribute("results")]
     public partial class MetroclusterConfigDiffGetResult : GaldaLor.ApiResult {
         
         /// <summary>
@@ -1400,7 +1410,7 @@ namespace GaldaLor.Filer.Cluster.Metrocluster {
         /// </summary>
         private ConfigClusterDiffInfo attributesField;
         
-        [global::System.Xml.Serialization.XmlElementAttribute("attributes")]
+        [System.Xml.Serialization.XmlElementAttribute("attributes")]
         public ConfigClusterDiffInfo Attributes {
             get {
                 return this.attributesField;
@@ -1413,10 +1423,11 @@ namespace GaldaLor.Filer.Cluster.Metrocluster {
 }
 
 namespace GaldaLor.Filer.Cluster.Metrocluster {
+    using System = global::System;
     using global::System.Xml.Serialization;
     
     
-    [global::System.Xml.Serialization.XmlRootAttribute("metrocluster-check-config-replication-get")]
+    [System.Xml.Serialization.XmlRootAttribute("metrocluster-check-config-replication-get")]
     public partial class MetroclusterCheckConfigReplicationGet : GaldaLor.NaApi<GaldaLor.Filer.Cluster.Metrocluster.MetroclusterCheckConfigReplicationGetResult> {
         
         /// <summary>
@@ -1425,7 +1436,7 @@ namespace GaldaLor.Filer.Cluster.Metrocluster {
         /// </summary>
         private MetroclusterCheckConfigReplicationInfo desiredAttributesField;
         
-        [global::System.Xml.Serialization.XmlElementAttribute("desired-attributes")]
+        [System.Xml.Serialization.XmlElementAttribute("desired-attributes")]
         public MetroclusterCheckConfigReplicationInfo DesiredAttributes {
             get {
                 return this.desiredAttributesField;
@@ -1436,7 +1447,7 @@ namespace GaldaLor.Filer.Cluster.Metrocluster {
         }
     }
     
-    [global::System.Xml.Serialization.XmlRootAttribute("results")]
+    [System.Xml.Serialization.XmlRootAttribute("results")]
     public partial class MetroclusterCheckConfigReplicationGetResult : GaldaLor.ApiResult {
         
         /// <summary>
@@ -1444,7 +1455,7 @@ namespace GaldaLor.Filer.Cluster.Metrocluster {
         /// </summary>
         private MetroclusterCheckConfigReplicationInfo attributesField;
         
-        [global::System.Xml.Serialization.XmlElementAttribute("attributes")]
+        [System.Xml.Serialization.XmlElementAttribute("attributes")]
         public MetroclusterCheckConfigReplicationInfo Attributes {
             get {
                 return this.attributesField;
@@ -1457,10 +1468,11 @@ namespace GaldaLor.Filer.Cluster.Metrocluster {
 }
 
 namespace GaldaLor.Filer.Cluster.Lun {
+    using System = global::System;
     using global::System.Xml.Serialization;
     
     
-    [global::System.Xml.Serialization.XmlRootAttribute("lun-import-stop")]
+    [System.Xml.Serialization.XmlRootAttribute("lun-import-stop")]
     public partial class LunImportStop : GaldaLor.NaApi<GaldaLor.Filer.Cluster.Lun.LunImportStopResult> {
         
         /// <summary>
@@ -1471,7 +1483,7 @@ namespace GaldaLor.Filer.Cluster.Lun {
         
         private string vserverField;
         
-        [global::System.Xml.Serialization.XmlElementAttribute("path")]
+        [System.Xml.Serialization.XmlElementAttribute("path")]
         public string Path {
             get {
                 return this.pathField;
@@ -1481,7 +1493,7 @@ namespace GaldaLor.Filer.Cluster.Lun {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("vserver")]
+        [System.Xml.Serialization.XmlElementAttribute("vserver")]
         public string Vserver {
             get {
                 return this.vserverField;
@@ -1492,16 +1504,17 @@ namespace GaldaLor.Filer.Cluster.Lun {
         }
     }
     
-    [global::System.Xml.Serialization.XmlRootAttribute("results")]
+    [System.Xml.Serialization.XmlRootAttribute("results")]
     public partial class LunImportStopResult : GaldaLor.ApiResult {
     }
 }
 
 namespace GaldaLor.Filer.Cluster.Lock {
+    using System = global::System;
     using global::System.Xml.Serialization;
     
     
-    [global::System.Xml.Serialization.XmlRootAttribute("lock-break-iter-info")]
+    [System.Xml.Serialization.XmlRootAttribute("lock-break-iter-info")]
     public partial class LockBreakIterInfo : GaldaLor.NaSerializable {
         
         /// <summary>
@@ -1516,7 +1529,7 @@ namespace GaldaLor.Filer.Cluster.Lock {
         
         private LockInfo lockKeyField;
         
-        [global::System.Xml.Serialization.XmlElementAttribute("error-code")]
+        [System.Xml.Serialization.XmlElementAttribute("error-code")]
         public long? ErrorCode {
             get {
                 return this.errorCodeField;
@@ -1528,7 +1541,7 @@ namespace GaldaLor.Filer.Cluster.Lock {
             }
         }
         
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()]
+        [System.Xml.Serialization.XmlIgnoreAttribute()]
         public bool ErrorCodeSpecified {
             get {
                 return this.errorCodeFieldSpecified;
@@ -1538,7 +1551,7 @@ namespace GaldaLor.Filer.Cluster.Lock {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("error-message")]
+        [System.Xml.Serialization.XmlElementAttribute("error-message")]
         public string ErrorMessage {
             get {
                 return this.errorMessageField;
@@ -1548,7 +1561,7 @@ namespace GaldaLor.Filer.Cluster.Lock {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("lock-key")]
+        [System.Xml.Serialization.XmlElementAttribute("lock-key")]
         public LockInfo LockKey {
             get {
                 return this.lockKeyField;
@@ -1561,10 +1574,11 @@ namespace GaldaLor.Filer.Cluster.Lock {
 }
 
 namespace GaldaLor.Filer.Cluster.Kerberos {
+    using System = global::System;
     using global::System.Xml.Serialization;
     
     
-    [global::System.Xml.Serialization.XmlRootAttribute("kerberos-config-get-iter")]
+    [System.Xml.Serialization.XmlRootAttribute("kerberos-config-get-iter")]
     public partial class KerberosConfigGetIter : GaldaLor.NaApi<GaldaLor.Filer.Cluster.Kerberos.KerberosConfigGetIterResult> {
         
         /// <summary>
@@ -1581,7 +1595,7 @@ namespace GaldaLor.Filer.Cluster.Kerberos {
         
         private string tagField;
         
-        [global::System.Xml.Serialization.XmlElementAttribute("desired-attributes")]
+        [System.Xml.Serialization.XmlElementAttribute("desired-attributes")]
         public KerberosConfigInfo DesiredAttributes {
             get {
                 return this.desiredAttributesField;
@@ -1591,7 +1605,7 @@ namespace GaldaLor.Filer.Cluster.Kerberos {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("max-records")]
+        [System.Xml.Serialization.XmlElementAttribute("max-records")]
         public long? MaxRecords {
             get {
                 return this.maxRecordsField;
@@ -1603,7 +1617,7 @@ namespace GaldaLor.Filer.Cluster.Kerberos {
             }
         }
         
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()]
+        [System.Xml.Serialization.XmlIgnoreAttribute()]
         public bool MaxRecordsSpecified {
             get {
                 return this.maxRecordsFieldSpecified;
@@ -1613,7 +1627,7 @@ namespace GaldaLor.Filer.Cluster.Kerberos {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("query")]
+        [System.Xml.Serialization.XmlElementAttribute("query")]
         public KerberosConfigInfo Query {
             get {
                 return this.queryField;
@@ -1623,7 +1637,7 @@ namespace GaldaLor.Filer.Cluster.Kerberos {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("tag")]
+        [System.Xml.Serialization.XmlElementAttribute("tag")]
         public string Tag {
             get {
                 return this.tagField;
@@ -1634,7 +1648,7 @@ namespace GaldaLor.Filer.Cluster.Kerberos {
         }
     }
     
-    [global::System.Xml.Serialization.XmlRootAttribute("results")]
+    [System.Xml.Serialization.XmlRootAttribute("results")]
     public partial class KerberosConfigGetIterResult : GaldaLor.ApiResult {
         
         /// <summary>
@@ -1647,8 +1661,8 @@ namespace GaldaLor.Filer.Cluster.Kerberos {
         
         private long? numRecordsField;
         
-        [global::System.Xml.Serialization.XmlArrayAttribute("attributes-list")]
-        [global::System.Xml.Serialization.XmlArrayItemAttribute("kerberos-config-info", IsNullable=false)]
+        [System.Xml.Serialization.XmlArrayAttribute("attributes-list")]
+        [System.Xml.Serialization.XmlArrayItemAttribute("kerberos-config-info", IsNullable=false)]
         public KerberosConfigInfo[] AttributesList {
             get {
                 return this.attributesListField;
@@ -1658,7 +1672,7 @@ namespace GaldaLor.Filer.Cluster.Kerberos {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("next-tag")]
+        [System.Xml.Serialization.XmlElementAttribute("next-tag")]
         public string NextTag {
             get {
                 return this.nextTagField;
@@ -1668,7 +1682,7 @@ namespace GaldaLor.Filer.Cluster.Kerberos {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("num-records")]
+        [System.Xml.Serialization.XmlElementAttribute("num-records")]
         public long? NumRecords {
             get {
                 return this.numRecordsField;
@@ -1681,10 +1695,11 @@ namespace GaldaLor.Filer.Cluster.Kerberos {
 }
 
 namespace GaldaLor.Filer.Cluster.Job {
+    using System = global::System;
     using global::System.Xml.Serialization;
     
     
-    [global::System.Xml.Serialization.XmlRootAttribute("job-schedule-cron-destroy-iter-info")]
+    [System.Xml.Serialization.XmlRootAttribute("job-schedule-cron-destroy-iter-info")]
     public partial class JobScheduleCronDestroyIterInfo : GaldaLor.NaSerializable {
         
         /// <summary>
@@ -1699,7 +1714,7 @@ namespace GaldaLor.Filer.Cluster.Job {
         
         private JobScheduleCronInfo jobScheduleCronKeyField;
         
-        [global::System.Xml.Serialization.XmlElementAttribute("error-code")]
+        [System.Xml.Serialization.XmlElementAttribute("error-code")]
         public long? ErrorCode {
             get {
                 return this.errorCodeField;
@@ -1711,7 +1726,7 @@ namespace GaldaLor.Filer.Cluster.Job {
             }
         }
         
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()]
+        [System.Xml.Serialization.XmlIgnoreAttribute()]
         public bool ErrorCodeSpecified {
             get {
                 return this.errorCodeFieldSpecified;
@@ -1721,7 +1736,7 @@ namespace GaldaLor.Filer.Cluster.Job {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("error-message")]
+        [System.Xml.Serialization.XmlElementAttribute("error-message")]
         public string ErrorMessage {
             get {
                 return this.errorMessageField;
@@ -1731,7 +1746,7 @@ namespace GaldaLor.Filer.Cluster.Job {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("job-schedule-cron-key")]
+        [System.Xml.Serialization.XmlElementAttribute("job-schedule-cron-key")]
         public JobScheduleCronInfo JobScheduleCronKey {
             get {
                 return this.jobScheduleCronKeyField;
@@ -1744,10 +1759,11 @@ namespace GaldaLor.Filer.Cluster.Job {
 }
 
 namespace GaldaLor.Filer.Cluster.Iscsi {
+    using System = global::System;
     using global::System.Xml.Serialization;
     
     
-    [global::System.Xml.Serialization.XmlRootAttribute("iscsi-tpgroup-get-iter")]
+    [System.Xml.Serialization.XmlRootAttribute("iscsi-tpgroup-get-iter")]
     public partial class IscsiTpgroupGetIter : GaldaLor.NaApi<GaldaLor.Filer.Cluster.Iscsi.IscsiTpgroupGetIterResult> {
         
         /// <summary>
@@ -1764,7 +1780,7 @@ namespace GaldaLor.Filer.Cluster.Iscsi {
         
         private string tagField;
         
-        [global::System.Xml.Serialization.XmlElementAttribute("desired-attributes")]
+        [System.Xml.Serialization.XmlElementAttribute("desired-attributes")]
         public IscsiTpgroupListEntryInfo DesiredAttributes {
             get {
                 return this.desiredAttributesField;
@@ -1774,7 +1790,7 @@ namespace GaldaLor.Filer.Cluster.Iscsi {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("max-records")]
+        [System.Xml.Serialization.XmlElementAttribute("max-records")]
         public long? MaxRecords {
             get {
                 return this.maxRecordsField;
@@ -1786,7 +1802,7 @@ namespace GaldaLor.Filer.Cluster.Iscsi {
             }
         }
         
-        [global::System.Xml.Serialization.XmlIgnoreAttribute()]
+        [System.Xml.Serialization.XmlIgnoreAttribute()]
         public bool MaxRecordsSpecified {
             get {
                 return this.maxRecordsFieldSpecified;
@@ -1796,7 +1812,7 @@ namespace GaldaLor.Filer.Cluster.Iscsi {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("query")]
+        [System.Xml.Serialization.XmlElementAttribute("query")]
         public IscsiTpgroupListEntryInfo Query {
             get {
                 return this.queryField;
@@ -1806,7 +1822,7 @@ namespace GaldaLor.Filer.Cluster.Iscsi {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("tag")]
+        [System.Xml.Serialization.XmlElementAttribute("tag")]
         public string Tag {
             get {
                 return this.tagField;
@@ -1817,7 +1833,7 @@ namespace GaldaLor.Filer.Cluster.Iscsi {
         }
     }
     
-    [global::System.Xml.Serialization.XmlRootAttribute("results")]
+    [System.Xml.Serialization.XmlRootAttribute("results")]
     public partial class IscsiTpgroupGetIterResult : GaldaLor.ApiResult {
         
         /// <summary>
@@ -1830,8 +1846,8 @@ namespace GaldaLor.Filer.Cluster.Iscsi {
         
         private long? numRecordsField;
         
-        [global::System.Xml.Serialization.XmlArrayAttribute("attributes-list")]
-        [global::System.Xml.Serialization.XmlArrayItemAttribute("iscsi-tpgroup-list-entry-info", IsNullable=false)]
+        [System.Xml.Serialization.XmlArrayAttribute("attributes-list")]
+        [System.Xml.Serialization.XmlArrayItemAttribute("iscsi-tpgroup-list-entry-info", IsNullable=false)]
         public IscsiTpgroupListEntryInfo[] AttributesList {
             get {
                 return this.attributesListField;
@@ -1841,7 +1857,7 @@ namespace GaldaLor.Filer.Cluster.Iscsi {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("next-tag")]
+        [System.Xml.Serialization.XmlElementAttribute("next-tag")]
         public string NextTag {
             get {
                 return this.nextTagField;
@@ -1851,7 +1867,7 @@ namespace GaldaLor.Filer.Cluster.Iscsi {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("num-records")]
+        [System.Xml.Serialization.XmlElementAttribute("num-records")]
         public long? NumRecords {
             get {
                 return this.numRecordsField;

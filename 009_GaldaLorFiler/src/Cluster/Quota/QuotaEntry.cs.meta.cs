@@ -1,8 +1,9 @@
 namespace GaldaLor.Filer.Cluster.Quota {
+    using System = global::System;
     using global::System.Xml.Serialization;
     
     
-    [global::System.Xml.Serialization.XmlRootAttribute("quota-entry")]
+    [System.Xml.Serialization.XmlRootAttribute("quota-entry")]
     public partial class QuotaEntry : GaldaLor.NaSerializable {
         private string DiskLimitField;
         private string FileLimitField;
@@ -24,7 +25,7 @@ namespace GaldaLor.Filer.Cluster.Quota {
         /// written and are not checked against each other, so a soft limit above its hard limit is
         /// not rejected here.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("disk-limit")]
+        [System.Xml.Serialization.XmlElementAttribute("disk-limit")]
         public string DiskLimit {
             get {
                 return DiskLimitField;
@@ -34,7 +35,7 @@ namespace GaldaLor.Filer.Cluster.Quota {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("file-limit")]
+        [System.Xml.Serialization.XmlElementAttribute("file-limit")]
         public string FileLimit {
             get {
                 return FileLimitField;
@@ -48,7 +49,7 @@ namespace GaldaLor.Filer.Cluster.Quota {
         /// This is the only flagged property on the class. Assigning it raises
         /// PerformUserMappingSpecified, and the setter never lowers it.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("perform-user-mapping")]
+        [System.Xml.Serialization.XmlElementAttribute("perform-user-mapping")]
         public bool? PerformUserMapping {
             get {
                 return PerformUserMappingField;
@@ -59,7 +60,7 @@ namespace GaldaLor.Filer.Cluster.Quota {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("policy")]
+        [System.Xml.Serialization.XmlElementAttribute("policy")]
         public string Policy {
             get {
                 return PolicyField;
@@ -69,7 +70,7 @@ namespace GaldaLor.Filer.Cluster.Quota {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("qtree")]
+        [System.Xml.Serialization.XmlElementAttribute("qtree")]
         public string Qtree {
             get {
                 return QtreeField;
@@ -82,7 +83,7 @@ namespace GaldaLor.Filer.Cluster.Quota {
         /// <summary>
         /// A nested element, null when the reply has none.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("quota-error")]
+        [System.Xml.Serialization.XmlElementAttribute("quota-error")]
         public GaldaLor.Filer.Cluster.Quota.QuotaError QuotaError {
             get {
                 return QuotaErrorField;
@@ -96,7 +97,7 @@ namespace GaldaLor.Filer.Cluster.Quota {
         /// QuotaTarget, QuotaType, Qtree, Volume, Vserver and Policy are all plain strings. Each
         /// one left null is omitted when the entry is written.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("quota-target")]
+        [System.Xml.Serialization.XmlElementAttribute("quota-target")]
         public string QuotaTarget {
             get {
                 return QuotaTargetField;
@@ -106,7 +107,7 @@ namespace GaldaLor.Filer.Cluster.Quota {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("quota-type")]
+        [System.Xml.Serialization.XmlElementAttribute("quota-type")]
         public string QuotaType {
             get {
                 return QuotaTypeField;
@@ -116,7 +117,7 @@ namespace GaldaLor.Filer.Cluster.Quota {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("soft-disk-limit")]
+        [System.Xml.Serialization.XmlElementAttribute("soft-disk-limit")]
         public string SoftDiskLimit {
             get {
                 return SoftDiskLimitField;
@@ -126,7 +127,7 @@ namespace GaldaLor.Filer.Cluster.Quota {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("soft-file-limit")]
+        [System.Xml.Serialization.XmlElementAttribute("soft-file-limit")]
         public string SoftFileLimit {
             get {
                 return SoftFileLimitField;
@@ -136,7 +137,7 @@ namespace GaldaLor.Filer.Cluster.Quota {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("threshold")]
+        [System.Xml.Serialization.XmlElementAttribute("threshold")]
         public string Threshold {
             get {
                 return ThresholdField;
@@ -146,7 +147,7 @@ namespace GaldaLor.Filer.Cluster.Quota {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("volume")]
+        [System.Xml.Serialization.XmlElementAttribute("volume")]
         public string Volume {
             get {
                 return VolumeField;
@@ -156,7 +157,7 @@ namespace GaldaLor.Filer.Cluster.Quota {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("vserver")]
+        [System.Xml.Serialization.XmlElementAttribute("vserver")]
         public string Vserver {
             get {
                 return VserverField;

@@ -1,5 +1,6 @@
 namespace GaldaLor.Filer.Cluster.Quota
 {
+    using System = global::System;
     using System;
     using global::System.Xml;
     using global::System.Xml.Serialization;
@@ -17,7 +18,7 @@ namespace GaldaLor.Filer.Cluster.Quota
         /// New quota policy name
         /// </summary>
         [XmlElement("new-policy-name")]
-        public global::System.String NewPolicyName
+        public System.String NewPolicyName
         {
             // Both policy names are given relative to the single Vserver element. Nothing here
             // checks that the two names differ.
@@ -29,7 +30,7 @@ namespace GaldaLor.Filer.Cluster.Quota
         /// Current quota policy name
         /// </summary>
         [XmlElement("policy-name")]
-        public global::System.String PolicyName
+        public System.String PolicyName
         {
             get { return this.PolicyNameField; }
             set { this.PolicyNameField = value; }
@@ -39,7 +40,7 @@ namespace GaldaLor.Filer.Cluster.Quota
         /// Vserver name
         /// </summary>
         [XmlElement("vserver")]
-        public global::System.String Vserver
+        public System.String Vserver
         {
             get { return this.VserverField; }
             set { this.VserverField = value; }

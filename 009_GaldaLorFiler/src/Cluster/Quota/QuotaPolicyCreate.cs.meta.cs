@@ -1,8 +1,9 @@
 namespace GaldaLor.Filer.Cluster.Quota {
+    using System = global::System;
     using global::System.Xml.Serialization;
     
     
-    [global::System.Xml.Serialization.XmlRootAttribute("quota-policy-create")]
+    [System.Xml.Serialization.XmlRootAttribute("quota-policy-create")]
     public partial class QuotaPolicyCreate : GaldaLor.NaApi<GaldaLor.Filer.Cluster.Quota.QuotaPolicyCreateResult> {
         private string PolicyNameField;
         private string VserverField;
@@ -16,7 +17,7 @@ namespace GaldaLor.Filer.Cluster.Quota {
         /// Nothing here requires PolicyName or Vserver to be set. Either one left null is simply
         /// omitted from the request.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("policy-name")]
+        [System.Xml.Serialization.XmlElementAttribute("policy-name")]
         public string PolicyName {
             get {
                 return PolicyNameField;
@@ -26,7 +27,7 @@ namespace GaldaLor.Filer.Cluster.Quota {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("vserver")]
+        [System.Xml.Serialization.XmlElementAttribute("vserver")]
         public string Vserver {
             get {
                 return VserverField;

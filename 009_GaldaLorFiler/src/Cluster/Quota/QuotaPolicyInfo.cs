@@ -1,7 +1,8 @@
 namespace GaldaLor.Filer.Cluster.Quota {
+    using System = global::System;
     
     
-    [global::System.Xml.Serialization.XmlRootAttribute("quota-policy-info")]
+    [System.Xml.Serialization.XmlRootAttribute("quota-policy-info")]
     public partial class QuotaPolicyInfo : GaldaLor.NaSerializable {
         private int LastModifiedField;
         private string PolicyNameField;
@@ -11,7 +12,7 @@ namespace GaldaLor.Filer.Cluster.Quota {
         /// LastModified is a plain int, so a reply without last-modified leaves 0. A missing value
         /// cannot be told apart from a real zero.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("last-modified")]
+        [System.Xml.Serialization.XmlElementAttribute("last-modified")]
         public int LastModified {
             get {
                 return this.LastModifiedField;
@@ -21,7 +22,7 @@ namespace GaldaLor.Filer.Cluster.Quota {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("policy-name")]
+        [System.Xml.Serialization.XmlElementAttribute("policy-name")]
         public string PolicyName {
             get {
                 return this.PolicyNameField;
@@ -31,7 +32,7 @@ namespace GaldaLor.Filer.Cluster.Quota {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("vserver")]
+        [System.Xml.Serialization.XmlElementAttribute("vserver")]
         public string Vserver {
             get {
                 return this.VserverField;

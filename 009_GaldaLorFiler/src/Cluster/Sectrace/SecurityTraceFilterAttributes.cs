@@ -1,7 +1,8 @@
 namespace GaldaLor.Filer.Cluster.Sectrace {
+    using System = global::System;
     
     
-    [global::System.Xml.Serialization.XmlRootAttribute("security-trace-filter-attributes")]
+    [System.Xml.Serialization.XmlRootAttribute("security-trace-filter-attributes")]
     public partial class SecurityTraceFilterAttributes : GaldaLor.NaSerializable {
         private string ClientIpField;
         private string EnabledField;
@@ -20,7 +21,7 @@ namespace GaldaLor.Filer.Cluster.Sectrace {
         /// ClientIp, Path and the name fields are raw strings. Null leaves the element out when
         /// writing.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("client-ip")]
+        [System.Xml.Serialization.XmlElementAttribute("client-ip")]
         public string ClientIp {
             get {
                 return this.ClientIpField;
@@ -34,7 +35,7 @@ namespace GaldaLor.Filer.Cluster.Sectrace {
         /// Enabled is text while TraceAllow is a nullable bool. Enabled is not converted to a bool
         /// here.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("enabled")]
+        [System.Xml.Serialization.XmlElementAttribute("enabled")]
         public string Enabled {
             get {
                 return this.EnabledField;
@@ -48,8 +49,8 @@ namespace GaldaLor.Filer.Cluster.Sectrace {
         /// Index, TimeEnabled and TraceAllow each raise their Specified flag on any assignment,
         /// null included, and no setter lowers it.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("index")]
-        public global::System.Nullable<long> Index {
+        [System.Xml.Serialization.XmlElementAttribute("index")]
+        public System.Nullable<long> Index {
             get {
                 return this.IndexField;
             }
@@ -59,7 +60,7 @@ namespace GaldaLor.Filer.Cluster.Sectrace {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("path")]
+        [System.Xml.Serialization.XmlElementAttribute("path")]
         public string Path {
             get {
                 return this.PathField;
@@ -73,8 +74,8 @@ namespace GaldaLor.Filer.Cluster.Sectrace {
         /// TimeEnabled is a bare long with no unit applied here, and it is null when the element
         /// was absent.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("time-enabled")]
-        public global::System.Nullable<long> TimeEnabled {
+        [System.Xml.Serialization.XmlElementAttribute("time-enabled")]
+        public System.Nullable<long> TimeEnabled {
             get {
                 return this.TimeEnabledField;
             }
@@ -84,8 +85,8 @@ namespace GaldaLor.Filer.Cluster.Sectrace {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("trace-allow")]
-        public global::System.Nullable<bool> TraceAllow {
+        [System.Xml.Serialization.XmlElementAttribute("trace-allow")]
+        public System.Nullable<bool> TraceAllow {
             get {
                 return this.TraceAllowField;
             }
@@ -95,7 +96,7 @@ namespace GaldaLor.Filer.Cluster.Sectrace {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("unix-name")]
+        [System.Xml.Serialization.XmlElementAttribute("unix-name")]
         public string UnixName {
             get {
                 return this.UnixNameField;
@@ -105,7 +106,7 @@ namespace GaldaLor.Filer.Cluster.Sectrace {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("vserver")]
+        [System.Xml.Serialization.XmlElementAttribute("vserver")]
         public string Vserver {
             get {
                 return this.VserverField;
@@ -115,7 +116,7 @@ namespace GaldaLor.Filer.Cluster.Sectrace {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("windows-name")]
+        [System.Xml.Serialization.XmlElementAttribute("windows-name")]
         public string WindowsName {
             get {
                 return this.WindowsNameField;

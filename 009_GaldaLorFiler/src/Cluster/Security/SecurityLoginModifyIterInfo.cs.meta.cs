@@ -1,8 +1,9 @@
 namespace GaldaLor.Filer.Cluster.Security {
+    using System = global::System;
     using global::System.Xml.Serialization;
     
     
-    [global::System.Xml.Serialization.XmlRootAttribute("security-login-modify-iter-info")]
+    [System.Xml.Serialization.XmlRootAttribute("security-login-modify-iter-info")]
     public partial class SecurityLoginModifyIterInfo : GaldaLor.NaSerializable {
         private long? ErrorCodeField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ErrorCodeSpecified;
@@ -13,7 +14,7 @@ namespace GaldaLor.Filer.Cluster.Security {
         /// Same flag rule as elsewhere: assigning ErrorCode raises ErrorCodeSpecified. ErrorMessage
         /// has no flag and is omitted when null.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("error-code")]
+        [System.Xml.Serialization.XmlElementAttribute("error-code")]
         public long? ErrorCode {
             get {
                 return ErrorCodeField;
@@ -24,7 +25,7 @@ namespace GaldaLor.Filer.Cluster.Security {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("error-message")]
+        [System.Xml.Serialization.XmlElementAttribute("error-message")]
         public string ErrorMessage {
             get {
                 return ErrorMessageField;
@@ -37,7 +38,7 @@ namespace GaldaLor.Filer.Cluster.Security {
         /// <summary>
         /// Reuses SecurityLoginAccountInfo. It is null when the reply has no security-key element.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("security-key")]
+        [System.Xml.Serialization.XmlElementAttribute("security-key")]
         public GaldaLor.Filer.Cluster.Security.SecurityLoginAccountInfo SecurityKey {
             get {
                 return SecurityKeyField;

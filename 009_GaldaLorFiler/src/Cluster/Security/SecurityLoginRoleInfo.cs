@@ -1,5 +1,6 @@
 namespace GaldaLor.Filer.Cluster.Security
 {
+    using System = global::System;
     using System;
     using global::System.Xml.Serialization;
 
@@ -25,7 +26,7 @@ namespace GaldaLor.Filer.Cluster.Security
         /// readonly, and none are the three supported levels.
         /// </summary>
         [XmlElement("access-level")]
-        public global::System.String AccessLevel
+        public System.String AccessLevel
         {
             // AccessLevel is a plain string, and nothing here limits it to the three levels, so
             // the value is sent exactly as given.
@@ -37,7 +38,7 @@ namespace GaldaLor.Filer.Cluster.Security
         /// Specifies the command or command directory.
         /// </summary>
         [XmlElement("command-directory-name")]
-        public global::System.String CommandDirectoryName
+        public System.String CommandDirectoryName
         {
             // CommandDirectoryName holds either a single command or a directory of commands. The
             // type does not tell them apart.
@@ -49,7 +50,7 @@ namespace GaldaLor.Filer.Cluster.Security
         /// Specifies the name of the role assigned to the login-method.
         /// </summary>
         [XmlElement("role-name")]
-        public global::System.String RoleName
+        public System.String RoleName
         {
             get { return this.RoleNameField; }
             set { this.RoleNameField = value; }
@@ -61,7 +62,7 @@ namespace GaldaLor.Filer.Cluster.Security
         /// supported by the command or command directory.
         /// </summary>
         [XmlElement("role-query")]
-        public global::System.String RoleQuery
+        public System.String RoleQuery
         {
             // RoleQuery is sent as element text. XmlSerializer escapes XML special characters, but
             // the query itself is not checked here.
@@ -73,7 +74,7 @@ namespace GaldaLor.Filer.Cluster.Security
         /// Specifies the vserver.
         /// </summary>
         [XmlElement("vserver")]
-        public global::System.String Vserver
+        public System.String Vserver
         {
             // Vserver is a plain string. When it is null, XmlSerializer omits the element.
             get { return this.VserverField; }

@@ -3,6 +3,7 @@ using System.Xml.Serialization;
 
 namespace GaldaLor.Filer.Cluster.Security
 {
+	using System = global::System;
 	[XmlRootAttribute("security-login-role-modify-iter")]
     public partial class SecurityLoginRoleModifyIter : NaApi<SecurityLoginRoleModifyIterResult>
     {
@@ -101,8 +102,8 @@ namespace GaldaLor.Filer.Cluster.Security
         /// Read from a failure-list wrapper of security-login-role-modify-iter-info items; null
         /// when absent.
         /// </summary>
-        [global::System.Xml.Serialization.XmlArrayAttribute("failure-list")]
-        [global::System.Xml.Serialization.XmlArrayItemAttribute("security-login-role-modify-iter-info")]
+        [System.Xml.Serialization.XmlArrayAttribute("failure-list")]
+        [System.Xml.Serialization.XmlArrayItemAttribute("security-login-role-modify-iter-info")]
         public SecurityLoginRoleModifyIterInfo[] FailureList
         {
             get { return this.FailureListField; }
@@ -133,8 +134,8 @@ namespace GaldaLor.Filer.Cluster.Security
         /// <summary>
         /// Same layout as FailureList, under success-list.
         /// </summary>
-        [global::System.Xml.Serialization.XmlArrayAttribute("success-list")]
-        [global::System.Xml.Serialization.XmlArrayItemAttribute("security-login-role-modify-iter-info")]
+        [System.Xml.Serialization.XmlArrayAttribute("success-list")]
+        [System.Xml.Serialization.XmlArrayItemAttribute("security-login-role-modify-iter-info")]
         public SecurityLoginRoleModifyIterInfo[] SuccessList
         {
             get { return this.SuccessListField; }

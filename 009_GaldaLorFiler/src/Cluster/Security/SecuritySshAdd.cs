@@ -1,5 +1,6 @@
 namespace GaldaLor.Filer.Cluster.Security
 {
+    using System = global::System;
     using System;
     using global::System.Xml;
     using global::System.Xml.Serialization;
@@ -18,7 +19,7 @@ namespace GaldaLor.Filer.Cluster.Security
         /// </summary>
         [XmlArrayItem("ciphers")]
         [XmlArray("ciphers")]
-        public global::System.String[] Ciphers
+        public System.String[] Ciphers
         {
             // Ciphers uses "ciphers" for both the wrapper and each item. A null array omits the
             // wrapper entirely.
@@ -31,7 +32,7 @@ namespace GaldaLor.Filer.Cluster.Security
         /// </summary>
         [XmlArrayItem("kex-algorithms")]
         [XmlArray("key-exchange-algorithms")]
-        public global::System.String[] KeyExchangeAlgorithms
+        public System.String[] KeyExchangeAlgorithms
         {
             // Here the wrapper and item names differ: items are written as kex-algorithms inside
             // key-exchange-algorithms. Renaming either attribute changes the wire format.
@@ -43,7 +44,7 @@ namespace GaldaLor.Filer.Cluster.Security
         /// Vserver Name
         /// </summary>
         [XmlElement("vserver")]
-        public global::System.String Vserver
+        public System.String Vserver
         {
             get { return this.VserverField; }
             set { this.VserverField = value; }

@@ -2,6 +2,7 @@ using System.Xml.Serialization;
 
 namespace GaldaLor.Filer.Cluster.Security
 {
+	using System = global::System;
 	[XmlRootAttribute("security-ssh-remove")]
     public partial class SecuritySshRemove : NaApi<SecuritySshRemoveResult>
     {
@@ -12,8 +13,8 @@ namespace GaldaLor.Filer.Cluster.Security
         /// Wrapper and items share the name ciphers, so one entry a serializes as
         /// &lt;ciphers&gt;&lt;ciphers&gt;a&lt;/ciphers&gt;&lt;/ciphers&gt;.
         /// </summary>
-        [global::System.Xml.Serialization.XmlArrayAttribute("ciphers")]
-        [global::System.Xml.Serialization.XmlArrayItemAttribute("ciphers")]
+        [System.Xml.Serialization.XmlArrayAttribute("ciphers")]
+        [System.Xml.Serialization.XmlArrayItemAttribute("ciphers")]
         public string[] Ciphers
         {
             get { return this.CiphersField; }
@@ -24,8 +25,8 @@ namespace GaldaLor.Filer.Cluster.Security
         /// Wrapper key-exchange-algorithms holds kex-algorithms items; a null array writes no
         /// wrapper.
         /// </summary>
-        [global::System.Xml.Serialization.XmlArrayAttribute("key-exchange-algorithms")]
-        [global::System.Xml.Serialization.XmlArrayItemAttribute("kex-algorithms")]
+        [System.Xml.Serialization.XmlArrayAttribute("key-exchange-algorithms")]
+        [System.Xml.Serialization.XmlArrayItemAttribute("kex-algorithms")]
         public string[] KeyExchangeAlgorithms
         {
             get { return this.KeyExchangeAlgorithmsField; }

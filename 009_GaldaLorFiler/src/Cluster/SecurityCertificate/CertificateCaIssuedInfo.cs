@@ -6,6 +6,7 @@ using GaldaLor;
 
 namespace GaldaLor.Filer.Cluster.SecurityCertificate
 {
+    using System = global::System;
     /// <summary>
     /// One certificate issued by a certificate authority. The subject fields are plain strings, and
     /// only the two dates carry Specified flags.
@@ -90,7 +91,7 @@ private string EmailAddrField;
 /// Held as an int, not a DateTime. Convert it before comparing with clock values.
 /// </summary>
 [XmlElement("expiration-date")]
-public global::System.Nullable<int> ExpirationDate
+public System.Nullable<int> ExpirationDate
 {
 get { return this.ExpirationDateField;}
 // Any assignment raises the Specified flag, even null. The same holds for RevocationDate.
@@ -99,7 +100,7 @@ set { this.ExpirationDateField = value; this.ExpirationDateSpecified = true;}
 /// <summary>
 /// Provides storage for the <see cref="ExpirationDate" /> property.
 /// </summary>
-private global::System.Nullable<int> ExpirationDateField;
+private System.Nullable<int> ExpirationDateField;
 
 /// <summary>
 /// Specifies whether the <see cref="ExpirationDate" property specified.
@@ -151,7 +152,7 @@ private string OrganizationUnitField;
 
 
 [XmlElement("revocation-date")]
-public global::System.Nullable<int> RevocationDate
+public System.Nullable<int> RevocationDate
 {
 // Null means no revocation date was read, which is separate from the Status text.
 get { return this.RevocationDateField;}
@@ -160,7 +161,7 @@ set { this.RevocationDateField = value; this.RevocationDateSpecified = true;}
 /// <summary>
 /// Provides storage for the <see cref="RevocationDate" /> property.
 /// </summary>
-private global::System.Nullable<int> RevocationDateField;
+private System.Nullable<int> RevocationDateField;
 
 /// <summary>
 /// Specifies whether the <see cref="RevocationDate" property specified.

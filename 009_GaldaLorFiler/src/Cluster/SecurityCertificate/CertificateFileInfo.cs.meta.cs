@@ -1,9 +1,10 @@
 namespace GaldaLor.Filer.Cluster.SecurityCertificate {
+    using System = global::System;
     using System;
     using global::System.Xml.Serialization;
     
     
-    [global::System.Xml.Serialization.XmlRootAttribute("certificate-file-info")]
+    [System.Xml.Serialization.XmlRootAttribute("certificate-file-info")]
     public partial class CertificateFileInfo : GaldaLor.NaSerializable {
         private string CertificateAuthorityField;
         private string CommonNameField;
@@ -22,7 +23,7 @@ namespace GaldaLor.Filer.Cluster.SecurityCertificate {
         /// Shares CertificateAuthority, CommonName, SerialNumber, Subtype, Type and Vserver with
         /// SecurityCertificateDelete, so those values can be copied across one to one.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("certificate-authority")]
+        [System.Xml.Serialization.XmlElementAttribute("certificate-authority")]
         public string CertificateAuthority {
             get {
                 return CertificateAuthorityField;
@@ -32,7 +33,7 @@ namespace GaldaLor.Filer.Cluster.SecurityCertificate {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("common-name")]
+        [System.Xml.Serialization.XmlElementAttribute("common-name")]
         public string CommonName {
             get {
                 return CommonNameField;
@@ -46,7 +47,7 @@ namespace GaldaLor.Filer.Cluster.SecurityCertificate {
         /// Null means the element was absent, which is not the same as false. Assigning any value
         /// raises ExistsSpecified.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("exists")]
+        [System.Xml.Serialization.XmlElementAttribute("exists")]
         public bool? Exists {
             get {
                 return ExistsField;
@@ -60,7 +61,7 @@ namespace GaldaLor.Filer.Cluster.SecurityCertificate {
         /// <summary>
         /// File, Path and NodeName are separate strings. Nothing here joins or normalizes them.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("file")]
+        [System.Xml.Serialization.XmlElementAttribute("file")]
         public string File {
             get {
                 return FileField;
@@ -70,7 +71,7 @@ namespace GaldaLor.Filer.Cluster.SecurityCertificate {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("node-name")]
+        [System.Xml.Serialization.XmlElementAttribute("node-name")]
         public string NodeName {
             get {
                 return NodeNameField;
@@ -80,7 +81,7 @@ namespace GaldaLor.Filer.Cluster.SecurityCertificate {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("path")]
+        [System.Xml.Serialization.XmlElementAttribute("path")]
         public string Path {
             get {
                 return PathField;
@@ -90,7 +91,7 @@ namespace GaldaLor.Filer.Cluster.SecurityCertificate {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("protocol")]
+        [System.Xml.Serialization.XmlElementAttribute("protocol")]
         public string Protocol {
             get {
                 return ProtocolField;
@@ -103,7 +104,7 @@ namespace GaldaLor.Filer.Cluster.SecurityCertificate {
         /// <summary>
         /// Kept as a string, so leading zeros survive exactly as given.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("serial-number")]
+        [System.Xml.Serialization.XmlElementAttribute("serial-number")]
         public string SerialNumber {
             get {
                 return SerialNumberField;
@@ -113,7 +114,7 @@ namespace GaldaLor.Filer.Cluster.SecurityCertificate {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("subtype")]
+        [System.Xml.Serialization.XmlElementAttribute("subtype")]
         public string Subtype {
             get {
                 return SubtypeField;
@@ -123,7 +124,7 @@ namespace GaldaLor.Filer.Cluster.SecurityCertificate {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("type")]
+        [System.Xml.Serialization.XmlElementAttribute("type")]
         public string Type {
             get {
                 return TypeField;
@@ -133,7 +134,7 @@ namespace GaldaLor.Filer.Cluster.SecurityCertificate {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("vserver")]
+        [System.Xml.Serialization.XmlElementAttribute("vserver")]
         public string Vserver {
             get {
                 return VserverField;

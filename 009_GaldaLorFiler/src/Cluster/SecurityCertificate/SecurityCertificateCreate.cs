@@ -1,4 +1,5 @@
 namespace GaldaLor.Filer.Cluster.SecurityCertificate {
+    using System = global::System;
     using global::System.Xml.Serialization;
     /// <summary>
     /// Creates a digital certificate for the user-specified parameters.
@@ -108,7 +109,7 @@ namespace GaldaLor.Filer.Cluster.SecurityCertificate {
         /// Number of days until certificate expires.
         /// </summary>
         [XmlElement("expire-days")]
-        public global::System.Nullable<long> ExpireDays {
+        public System.Nullable<long> ExpireDays {
             // Counted in days until expiry, so 365 gives about a year of validity.
             get {
                 return this.ExpireDaysField;
@@ -138,7 +139,7 @@ namespace GaldaLor.Filer.Cluster.SecurityCertificate {
         /// Is internal certificate to be created?
         /// </summary>
         [XmlElement("is-system-internal-certificate")]
-        public global::System.Nullable<bool> IsSystemInternalCertificate {
+        public System.Nullable<bool> IsSystemInternalCertificate {
             get {
                 return this.IsSystemInternalCertificateField;
             }

@@ -1,9 +1,10 @@
 namespace GaldaLor.Filer.Cluster.SecurityCertificate {
+    using System = global::System;
     using System;
     using global::System.Xml.Serialization;
     
     
-    [global::System.Xml.Serialization.XmlRootAttribute("security-certificate-delete")]
+    [System.Xml.Serialization.XmlRootAttribute("security-certificate-delete")]
     public partial class SecurityCertificateDelete : GaldaLor.NaApi<GaldaLor.Filer.Cluster.SecurityCertificate.SecurityCertificateDeleteResult> {
         private string CertificateAuthorityField;
         private string CommonNameField;
@@ -23,7 +24,7 @@ namespace GaldaLor.Filer.Cluster.SecurityCertificate {
         /// String selectors left null are omitted from the request. Nothing here checks that the
         /// fields set pick out exactly one certificate.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("certificate-authority")]
+        [System.Xml.Serialization.XmlElementAttribute("certificate-authority")]
         public string CertificateAuthority {
             get {
                 return CertificateAuthorityField;
@@ -33,7 +34,7 @@ namespace GaldaLor.Filer.Cluster.SecurityCertificate {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("common-name")]
+        [System.Xml.Serialization.XmlElementAttribute("common-name")]
         public string CommonName {
             get {
                 return CommonNameField;
@@ -48,7 +49,7 @@ namespace GaldaLor.Filer.Cluster.SecurityCertificate {
         /// IsSystemInternalCertificateSpecified; if it is never set, the element stays out of the
         /// request.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("is-system-internal-certificate")]
+        [System.Xml.Serialization.XmlElementAttribute("is-system-internal-certificate")]
         public bool? IsSystemInternalCertificate {
             get {
                 return IsSystemInternalCertificateField;
@@ -62,7 +63,7 @@ namespace GaldaLor.Filer.Cluster.SecurityCertificate {
         /// <summary>
         /// Kept as a string, so leading zeros survive exactly as given.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("serial-number")]
+        [System.Xml.Serialization.XmlElementAttribute("serial-number")]
         public string SerialNumber {
             get {
                 return SerialNumberField;
@@ -72,7 +73,7 @@ namespace GaldaLor.Filer.Cluster.SecurityCertificate {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("subtype")]
+        [System.Xml.Serialization.XmlElementAttribute("subtype")]
         public string Subtype {
             get {
                 return SubtypeField;
@@ -82,7 +83,7 @@ namespace GaldaLor.Filer.Cluster.SecurityCertificate {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("type")]
+        [System.Xml.Serialization.XmlElementAttribute("type")]
         public string Type {
             get {
                 return TypeField;
@@ -92,7 +93,7 @@ namespace GaldaLor.Filer.Cluster.SecurityCertificate {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("vserver")]
+        [System.Xml.Serialization.XmlElementAttribute("vserver")]
         public string Vserver {
             get {
                 return VserverField;

@@ -6,6 +6,7 @@ using GaldaLor;
 
 namespace GaldaLor.Filer.Cluster.SecurityCertificate
 {
+    using System = global::System;
     /// <summary>
     /// Initializes a new instance of SecurityCertificateInstall
     /// </summary>
@@ -47,7 +48,7 @@ private string[] IntermediateCertListField;
 
 
 [XmlElement("is-system-internal-certificate")]
-public global::System.Nullable<bool> IsSystemInternalCertificate
+public System.Nullable<bool> IsSystemInternalCertificate
 {
 get {return this.IsSystemInternalCertificateField;}
 // Any assignment raises the Specified flag, null included.
@@ -56,7 +57,7 @@ set { this.IsSystemInternalCertificateField = value; this.IsSystemInternalCertif
 /// <summary>
 /// Provides storage for the <see cref="IsSystemInternalCertificateField" /> property.
 /// </summary>
-private global::System.Nullable<bool> IsSystemInternalCertificateField;
+private System.Nullable<bool> IsSystemInternalCertificateField;
 
 /// <summary>
 /// Specifies whether the <see cref="IsSystemInternalCertificateField" property specified.

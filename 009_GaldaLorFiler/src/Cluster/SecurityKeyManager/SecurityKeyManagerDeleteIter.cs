@@ -1,5 +1,6 @@
 namespace GaldaLor.Filer.Cluster.SecurityKeyManager
 {
+    using System = global::System;
     using System;
     using global::System.Xml;
     using global::System.Xml.Serialization;
@@ -28,7 +29,7 @@ namespace GaldaLor.Filer.Cluster.SecurityKeyManager
         /// the operation halts.
         /// </summary>
         [XmlElement("continue-on-failure")]
-        public global::System.Nullable<global::System.Boolean> ContinueOnFailure
+        public System.Nullable<System.Boolean> ContinueOnFailure
         {
             // Assigning, even null, sets ContinueOnFailureSpecified. Leave it unassigned to keep
             // the element out and get the server default.
@@ -43,7 +44,7 @@ namespace GaldaLor.Filer.Cluster.SecurityKeyManager
         /// value is 500. 
         /// </summary>
         [XmlElement("max-failure-count")]
-        public global::System.Nullable<global::System.Int64> MaxFailureCount
+        public System.Nullable<System.Int64> MaxFailureCount
         {
             // MaxFailureCount is Int64. With the default of 500, a run with 600 failures lists 500
             // and sets next-tag for the remaining 100.
@@ -56,7 +57,7 @@ namespace GaldaLor.Filer.Cluster.SecurityKeyManager
         /// to process in one ZAPI call.
         /// </summary>
         [XmlElement("max-records")]
-        public global::System.Nullable<global::System.Int64> MaxRecords
+        public System.Nullable<System.Int64> MaxRecords
         {
             // MaxRecords bounds one call. For example, 250 matches with MaxRecords 100 take three
             // calls, each sending the previous NextTag as Tag.
@@ -81,7 +82,7 @@ namespace GaldaLor.Filer.Cluster.SecurityKeyManager
         /// element will be empty. If &lt;false&gt;, no list of failures is returned.
         /// </summary>
         [XmlElement("return-failure-list")]
-        public global::System.Nullable<global::System.Boolean> ReturnFailureList
+        public System.Nullable<System.Boolean> ReturnFailureList
         {
             get { return this.ReturnFailureListField; }
             // With both list flags left at their defaults, the reply fills FailureList while
@@ -94,7 +95,7 @@ namespace GaldaLor.Filer.Cluster.SecurityKeyManager
         /// The default is &lt;false&gt;.  
         /// </summary>
         [XmlElement("return-success-list")]
-        public global::System.Nullable<global::System.Boolean> ReturnSuccessList
+        public System.Nullable<System.Boolean> ReturnSuccessList
         {
             get { return this.ReturnSuccessListField; }
             set { this.ReturnSuccessListField = value; this.ReturnSuccessListSpecified = true; }
@@ -105,7 +106,7 @@ namespace GaldaLor.Filer.Cluster.SecurityKeyManager
         /// or delimiters.
         /// </summary>
         [XmlElement("tag")]
-        public global::System.String Tag
+        public System.String Tag
         {
             // Tag is null on the first call, then takes NextTag from the previous result.
             get { return this.TagField; }
@@ -149,7 +150,7 @@ namespace GaldaLor.Filer.Cluster.SecurityKeyManager
         /// Tag for the next set of records, if there are more records to fetch.
         /// </summary>
         [XmlElement("next-tag")]
-        public global::System.String NextTag
+        public System.String NextTag
         {
             // A non-null NextTag means more records remain. Copy it into Tag on the next request.
             get { return this.NextTagField; }
@@ -160,7 +161,7 @@ namespace GaldaLor.Filer.Cluster.SecurityKeyManager
         /// The number of instances from "failure-list" returned as the response to the ZAPI query.
         /// </summary>
         [XmlElement("num-failed")]
-        public global::System.Nullable<global::System.Int64> NumFailed
+        public System.Nullable<System.Int64> NumFailed
         {
             // NumFailed counts entries in failure-list. When MaxFailureCount caps that list,
             // NumFailed can be lower than the failures that actually occurred.
@@ -173,7 +174,7 @@ namespace GaldaLor.Filer.Cluster.SecurityKeyManager
         /// as the response to the ZAPI call.
         /// </summary>
         [XmlElement("num-succeeded")]
-        public global::System.Nullable<global::System.Int64> NumSucceeded
+        public System.Nullable<System.Int64> NumSucceeded
         {
             // NumSucceeded counts entries in success-list, which is filled only when
             // ReturnSuccessList is true.

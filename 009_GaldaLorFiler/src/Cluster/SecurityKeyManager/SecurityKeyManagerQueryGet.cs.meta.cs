@@ -1,8 +1,9 @@
 namespace GaldaLor.Filer.Cluster.SecurityKeyManager {
+    using System = global::System;
     using global::System.Xml.Serialization;
     
     
-    [global::System.Xml.Serialization.XmlRootAttribute("security-key-manager-query-get")]
+    [System.Xml.Serialization.XmlRootAttribute("security-key-manager-query-get")]
     public partial class SecurityKeyManagerQueryGet : GaldaLor.NaApi<GaldaLor.Filer.Cluster.SecurityKeyManager.SecurityKeyManagerQueryGetResult> {
         private GaldaLor.Filer.Cluster.SecurityKeyManager.KeyManagerQueryInfo DesiredAttributesField;
         private string KeyManagerIpAddressField;
@@ -17,7 +18,7 @@ namespace GaldaLor.Filer.Cluster.SecurityKeyManager {
         /// <summary>
         /// Same type as SecurityKeyManagerQueryGetResult.Attributes.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("desired-attributes")]
+        [System.Xml.Serialization.XmlElementAttribute("desired-attributes")]
         public GaldaLor.Filer.Cluster.SecurityKeyManager.KeyManagerQueryInfo DesiredAttributes {
             get {
                 return DesiredAttributesField;
@@ -31,7 +32,7 @@ namespace GaldaLor.Filer.Cluster.SecurityKeyManager {
         /// Selectors are plain strings. The address is neither parsed nor validated here, and any
         /// selector left null is omitted from the request.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("key-manager-ip-address")]
+        [System.Xml.Serialization.XmlElementAttribute("key-manager-ip-address")]
         public string KeyManagerIpAddress {
             get {
                 return KeyManagerIpAddressField;
@@ -41,7 +42,7 @@ namespace GaldaLor.Filer.Cluster.SecurityKeyManager {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("key-tag")]
+        [System.Xml.Serialization.XmlElementAttribute("key-tag")]
         public string KeyTag {
             get {
                 return KeyTagField;
@@ -51,7 +52,7 @@ namespace GaldaLor.Filer.Cluster.SecurityKeyManager {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("node-name")]
+        [System.Xml.Serialization.XmlElementAttribute("node-name")]
         public string NodeName {
             get {
                 return NodeNameField;

@@ -6,6 +6,7 @@ using GaldaLor;
 
 namespace GaldaLor.Filer.Cluster.SecurityKeyManager
 {
+    using System = global::System;
     /// <summary>
     /// Initializes a new instance of SecurityKeyManagerQueryGetIter
     /// </summary>
@@ -32,7 +33,7 @@ private KeyManagerQueryInfo DesiredAttributesField;
 
 
 [XmlElement("max-records")]
-public global::System.Nullable<long> MaxRecords
+public System.Nullable<long> MaxRecords
 {
 get {return this.MaxRecordsField;}
 // Any assignment raises the Specified flag, null included.
@@ -41,7 +42,7 @@ set { this.MaxRecordsField = value; this.MaxRecordsSpecified = true;}
 /// <summary>
 /// Provides storage for the <see cref="MaxRecordsField" /> property.
 /// </summary>
-private global::System.Nullable<long> MaxRecordsField;
+private System.Nullable<long> MaxRecordsField;
 
 /// <summary>
 /// Specifies whether the <see cref="MaxRecordsField" property specified.

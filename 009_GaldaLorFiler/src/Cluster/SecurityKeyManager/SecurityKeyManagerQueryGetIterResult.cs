@@ -6,6 +6,7 @@ using GaldaLor;
 
 namespace GaldaLor.Filer.Cluster.SecurityKeyManager
 {
+    using System = global::System;
     /// <summary>
     /// Initializes a new instance of SecurityKeyManagerQueryGetIterResult
     /// </summary>
@@ -48,7 +49,7 @@ private string NextTagField;
 
 
 [XmlElement("num-records")]
-public global::System.Nullable<long> NumRecords
+public System.Nullable<long> NumRecords
 {
 get {return this.NumRecordsField;}
 // Carries no Specified flag. A null count is not the same as a reported zero.
@@ -57,7 +58,7 @@ set { this.NumRecordsField = value;}
 /// <summary>
 /// Provides storage for the <see cref="NumRecordsField" /> property.
 /// </summary>
-private global::System.Nullable<long> NumRecordsField;
+private System.Nullable<long> NumRecordsField;
 
 /// <summary>
 /// Initializes a new instance of the <see cref="SecurityKeyManagerQueryGetIterResult" /> class.

@@ -1,8 +1,9 @@
 namespace GaldaLor.Filer.Cluster.SecurityKeyManager {
+    using System = global::System;
     using global::System.Xml.Serialization;
     
     
-    [global::System.Xml.Serialization.XmlRootAttribute("results")]
+    [System.Xml.Serialization.XmlRootAttribute("results")]
     public partial class SecurityKeyManagerQueryGetResult : GaldaLor.ApiResult {
         private GaldaLor.Filer.Cluster.SecurityKeyManager.KeyManagerQueryInfo AttributesField;
         
@@ -12,7 +13,7 @@ namespace GaldaLor.Filer.Cluster.SecurityKeyManager {
         /// <summary>
         /// Null when the reply has no attributes element.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("attributes")]
+        [System.Xml.Serialization.XmlElementAttribute("attributes")]
         public GaldaLor.Filer.Cluster.SecurityKeyManager.KeyManagerQueryInfo Attributes {
             get {
                 return AttributesField;

@@ -1,5 +1,6 @@
 namespace GaldaLor.Filer.Cluster.SecurityKeyManager
 {
+    using System = global::System;
     using System;
     using global::System.Xml;
     using global::System.Xml.Serialization;
@@ -32,7 +33,7 @@ namespace GaldaLor.Filer.Cluster.SecurityKeyManager
         /// key restore details.
         /// </summary>
         [XmlElement("key-manager-ip-address")]
-        public global::System.String KeyManagerIpAddress
+        public System.String KeyManagerIpAddress
         {
             // KeyManagerIpAddress is sent as a string with no address-format check on set.
             get { return this.KeyManagerIpAddressField; }
@@ -44,7 +45,7 @@ namespace GaldaLor.Filer.Cluster.SecurityKeyManager
         /// details. The key tag can be a node management UUID or wrapped key ID.
         /// </summary>
         [XmlElement("key-tag")]
-        public global::System.String KeyTag
+        public System.String KeyTag
         {
             // KeyTag takes either form as a string, and nothing here tells a UUID from a wrapped
             // key ID.
@@ -57,7 +58,7 @@ namespace GaldaLor.Filer.Cluster.SecurityKeyManager
         /// restore query.
         /// </summary>
         [XmlElement("node-name")]
-        public global::System.String NodeName
+        public System.String NodeName
         {
             get { return this.NodeNameField; }
             set { this.NodeNameField = value; }

@@ -6,6 +6,7 @@ using GaldaLor;
 
 namespace GaldaLor.Filer.Cluster.SecurityKeyManager
 {
+    using System = global::System;
     /// <summary>
     /// Initializes a new instance of SecurityKeyManagerRestoreGetIter
     /// </summary>
@@ -32,7 +33,7 @@ private KeyManagerRestoreInfo DesiredAttributesField;
 
 
 [XmlElement("max-records")]
-public global::System.Nullable<long> MaxRecords
+public System.Nullable<long> MaxRecords
 {
 get {return this.MaxRecordsField;}
 // The setter raises the Specified flag even when the value assigned is null.
@@ -41,7 +42,7 @@ set { this.MaxRecordsField = value; this.MaxRecordsSpecified = true;}
 /// <summary>
 /// Provides storage for the <see cref="MaxRecordsField" /> property.
 /// </summary>
-private global::System.Nullable<long> MaxRecordsField;
+private System.Nullable<long> MaxRecordsField;
 
 /// <summary>
 /// Specifies whether the <see cref="MaxRecordsField" property specified.

@@ -6,6 +6,7 @@ using GaldaLor;
 
 namespace GaldaLor.Filer.Cluster.SecurityKeyManager
 {
+    using System = global::System;
     /// <summary>
     /// Initializes a new instance of SecurityKeyManagerRestoreGetIterResult
     /// </summary>
@@ -49,7 +50,7 @@ private string NextTagField;
 
 
 [XmlElement("num-records")]
-public global::System.Nullable<long> NumRecords
+public System.Nullable<long> NumRecords
 {
 get {return this.NumRecordsField;}
 // This setter has no Specified flag. Null means not reported, which is distinct from zero records.
@@ -58,7 +59,7 @@ set { this.NumRecordsField = value;}
 /// <summary>
 /// Provides storage for the <see cref="NumRecordsField" /> property.
 /// </summary>
-private global::System.Nullable<long> NumRecordsField;
+private System.Nullable<long> NumRecordsField;
 
 /// <summary>
 /// Initializes a new instance of the <see cref="SecurityKeyManagerRestoreGetIterResult" /> class.

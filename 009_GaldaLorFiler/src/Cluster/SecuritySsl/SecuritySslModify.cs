@@ -1,5 +1,6 @@
 namespace GaldaLor.Filer.Cluster.SecuritySsl
 {
+    using System = global::System;
     using System;
     using global::System.Xml;
     using global::System.Xml.Serialization;
@@ -22,7 +23,7 @@ namespace GaldaLor.Filer.Cluster.SecuritySsl
         /// Certificate Authority
         /// </summary>
         [XmlElement("certificate-authority")]
-        public global::System.String CertificateAuthority
+        public System.String CertificateAuthority
         {
             // CertificateAuthority, CertificateSerialNumber and CommonName are independent
             // strings, and nothing here checks that they describe the same certificate.
@@ -34,7 +35,7 @@ namespace GaldaLor.Filer.Cluster.SecuritySsl
         /// Certificate Serial Number
         /// </summary>
         [XmlElement("certificate-serial-number")]
-        public global::System.String CertificateSerialNumber
+        public System.String CertificateSerialNumber
         {
             get { return this.CertificateSerialNumberField; }
             set { this.CertificateSerialNumberField = value; }
@@ -44,7 +45,7 @@ namespace GaldaLor.Filer.Cluster.SecuritySsl
         /// Client Authentication Enabled or Disabled
         /// </summary>
         [XmlElement("client-authentication-enabled")]
-        public global::System.Nullable<global::System.Boolean> ClientAuthenticationEnabled
+        public System.Nullable<System.Boolean> ClientAuthenticationEnabled
         {
             // Assigning either authentication flag sets only its own Specified flag, so a request
             // can carry one flag and omit the other.
@@ -56,7 +57,7 @@ namespace GaldaLor.Filer.Cluster.SecuritySsl
         /// Specifies the Common Name from the certificate.
         /// </summary>
         [XmlElement("common-name")]
-        public global::System.String CommonName
+        public System.String CommonName
         {
             get { return this.CommonNameField; }
             set { this.CommonNameField = value; }
@@ -66,7 +67,7 @@ namespace GaldaLor.Filer.Cluster.SecuritySsl
         /// Server Authentication Enabled or Disabled
         /// </summary>
         [XmlElement("server-authentication-enabled")]
-        public global::System.Nullable<global::System.Boolean> ServerAuthenticationEnabled
+        public System.Nullable<System.Boolean> ServerAuthenticationEnabled
         {
             get { return this.ServerAuthenticationEnabledField; }
             // Assigning null still sets ServerAuthenticationEnabledSpecified, so null counts as
@@ -78,7 +79,7 @@ namespace GaldaLor.Filer.Cluster.SecuritySsl
         /// The name of the Vserver where the SSL details are to be modified.
         /// </summary>
         [XmlElement("vserver")]
-        public global::System.String Vserver
+        public System.String Vserver
         {
             // A null Vserver is left out of the request by XmlSerializer.
             get { return this.VserverField; }

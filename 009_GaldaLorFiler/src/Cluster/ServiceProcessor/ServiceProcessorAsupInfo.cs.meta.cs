@@ -1,8 +1,9 @@
 namespace GaldaLor.Filer.Cluster.ServiceProcessor {
+    using System = global::System;
     using global::System.Xml.Serialization;
     
     
-    [global::System.Xml.Serialization.XmlRootAttribute("service-processor-asup-info")]
+    [System.Xml.Serialization.XmlRootAttribute("service-processor-asup-info")]
     public partial class ServiceProcessorAsupInfo : GaldaLor.NaSerializable {
         private bool? IsEnabledField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsEnabledSpecified;
@@ -11,7 +12,7 @@ namespace GaldaLor.Filer.Cluster.ServiceProcessor {
         /// Assigning IsEnabled, even to null, raises IsEnabledSpecified. The setter never lowers
         /// it.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("is-enabled")]
+        [System.Xml.Serialization.XmlElementAttribute("is-enabled")]
         public bool? IsEnabled {
             get {
                 return IsEnabledField;

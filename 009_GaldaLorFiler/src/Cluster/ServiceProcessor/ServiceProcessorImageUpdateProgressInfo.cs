@@ -1,5 +1,6 @@
 namespace GaldaLor.Filer.Cluster.ServiceProcessor
 {
+    using System = global::System;
     using System;
     using global::System.Xml.Serialization;
 
@@ -25,7 +26,7 @@ namespace GaldaLor.Filer.Cluster.ServiceProcessor
         /// is set to &lt;false&gt;.
         /// </summary>
         [XmlElement("end-time")]
-        public global::System.Int32 EndTime
+        public System.Int32 EndTime
         {
             // EndTime is a plain Int32, not nullable, so an unset value reads as 0 rather than
             // null. Check IsInProgress before using it.
@@ -38,7 +39,7 @@ namespace GaldaLor.Filer.Cluster.ServiceProcessor
         /// currently in progress.
         /// </summary>
         [XmlElement("is-in-progress")]
-        public global::System.Nullable<global::System.Boolean> IsInProgress
+        public System.Nullable<System.Boolean> IsInProgress
         {
             get { return this.IsInProgressField; }
             // Assigning, even null, sets IsInProgressSpecified, which decides whether
@@ -50,7 +51,7 @@ namespace GaldaLor.Filer.Cluster.ServiceProcessor
         /// Name of the node that the service-processor is running on.
         /// </summary>
         [XmlElement("node")]
-        public global::System.String Node
+        public System.String Node
         {
             get { return this.NodeField; }
             set { this.NodeField = value; }
@@ -63,7 +64,7 @@ namespace GaldaLor.Filer.Cluster.ServiceProcessor
         /// 95 and 100 and everything between 0 and 5 are not valid. 
         /// </summary>
         [XmlElement("percent-done")]
-        public global::System.Nullable<global::System.Int32> PercentDone
+        public System.Nullable<System.Int32> PercentDone
         {
             // The setter also sets PercentDoneSpecified. No range check runs here, so readings
             // outside the valid band reach callers unchanged.
@@ -77,7 +78,7 @@ namespace GaldaLor.Filer.Cluster.ServiceProcessor
         /// initiated.
         /// </summary>
         [XmlElement("start-time")]
-        public global::System.Int32 StartTime
+        public System.Int32 StartTime
         {
             // Like EndTime, an unset StartTime reads as 0. Elapsed seconds are EndTime minus
             // StartTime: a start of 1000 and an end of 1090 give 90.

@@ -1,5 +1,6 @@
 namespace GaldaLor.Filer.Cluster.ServiceProcessor
 {
+    using System = global::System;
     using System;
     using global::System.Xml.Serialization;
 
@@ -35,7 +36,7 @@ namespace GaldaLor.Filer.Cluster.ServiceProcessor
         /// A text string giving the device revision of the service processor.
         /// </summary>
         [XmlElement("device-revision")]
-        public global::System.String DeviceRevision
+        public System.String DeviceRevision
         {
             // DeviceRevision is free text and is stored as received, with no parsing or check on
             // set.
@@ -48,7 +49,7 @@ namespace GaldaLor.Filer.Cluster.ServiceProcessor
         /// service processor.
         /// </summary>
         [XmlElement("firmware-version")]
-        public global::System.String FirmwareVersion
+        public System.String FirmwareVersion
         {
             get { return this.FirmwareVersionField; }
             set { this.FirmwareVersionField = value; }
@@ -60,7 +61,7 @@ namespace GaldaLor.Filer.Cluster.ServiceProcessor
         /// </summary>
         [XmlArrayItem("ip-address")]
         [XmlArrayAttribute("ip-address")]
-        public global::System.String[] IpAddress
+        public System.String[] IpAddress
         {
             get { return this.IpAddressField; }
             set { this.IpAddressField = value; }
@@ -72,7 +73,7 @@ namespace GaldaLor.Filer.Cluster.ServiceProcessor
         /// discovered at bootup.
         /// </summary>
         [XmlElement("is-autoupdate-enabled")]
-        public global::System.Nullable<global::System.Boolean> IsAutoupdateEnabled
+        public System.Nullable<System.Boolean> IsAutoupdateEnabled
         {
             // Assigning this, even to null, also sets IsAutoupdateEnabledSpecified. XmlSerializer
             // reads that flag to decide whether to write the element, so the flag means "was
@@ -86,7 +87,7 @@ namespace GaldaLor.Filer.Cluster.ServiceProcessor
         /// based on its network address.
         /// </summary>
         [XmlElement("is-ip-configured")]
-        public global::System.Nullable<global::System.Boolean> IsIpConfigured
+        public System.Nullable<System.Boolean> IsIpConfigured
         {
             // Same Specified pattern as IsAutoupdateEnabled: any assignment marks is-ip-configured
             // for output.
@@ -99,7 +100,7 @@ namespace GaldaLor.Filer.Cluster.ServiceProcessor
         /// or '80-00-00-00-00-00' if it could not be obtained.
         /// </summary>
         [XmlElement("mac-address")]
-        public global::System.String MacAddress
+        public System.String MacAddress
         {
             // The '80-00-00-00-00-00' placeholder comes through as a normal string, so compare
             // against it before treating the value as a real hardware address.
@@ -111,7 +112,7 @@ namespace GaldaLor.Filer.Cluster.ServiceProcessor
         /// The name of the node that the service processor is running on.
         /// </summary>
         [XmlElement("node")]
-        public global::System.String Node
+        public System.String Node
         {
             get { return this.NodeField; }
             set { this.NodeField = value; }
@@ -121,7 +122,7 @@ namespace GaldaLor.Filer.Cluster.ServiceProcessor
         /// A manufacturer part number of the service processor.
         /// </summary>
         [XmlElement("part-num")]
-        public global::System.String PartNum
+        public System.String PartNum
         {
             get { return this.PartNumField; }
             set { this.PartNumField = value; }
@@ -131,7 +132,7 @@ namespace GaldaLor.Filer.Cluster.ServiceProcessor
         /// A unique serial number of the service processor.
         /// </summary>
         [XmlElement("serial-num")]
-        public global::System.String SerialNum
+        public System.String SerialNum
         {
             get { return this.SerialNumField; }
             set { this.SerialNumField = value; }
@@ -143,7 +144,7 @@ namespace GaldaLor.Filer.Cluster.ServiceProcessor
         /// "offline".
         /// </summary>
         [XmlElement("status")]
-        public global::System.String Status
+        public System.String Status
         {
             get { return this.StatusField; }
             set { this.StatusField = value; }
@@ -155,7 +156,7 @@ namespace GaldaLor.Filer.Cluster.ServiceProcessor
         /// "sp", "bmc", "rlm", and "backplane".
         /// </summary>
         [XmlElement("type")]
-        public global::System.String Type
+        public System.String Type
         {
             // Type is kept as a raw string with no check against the listed types, so an unlisted
             // type passes through unchanged.

@@ -6,6 +6,7 @@ using GaldaLor;
 
 namespace GaldaLor.Filer.Cluster.ServiceProcessor
 {
+    using System = global::System;
     /// <summary>
     /// Log entry tied to a local node and a remote node. Both names are plain strings with no
     /// Specified flag.
@@ -58,7 +59,7 @@ private string RemoteNodeField;
 ///</summary>
 [XmlArray("seqlist")]
 [XmlArrayItem("integer")]
-public global::System.Nullable<long> Seqlist
+public System.Nullable<long> Seqlist
 {
 get { return this.SeqlistField;}
 set { this.SeqlistField = value; this.SeqlistSpecified = true;}
@@ -66,7 +67,7 @@ set { this.SeqlistField = value; this.SeqlistSpecified = true;}
 /// <summary>
 /// Provides storage for the <see cref="Seqlist" /> property.
 /// </summary>
-private global::System.Nullable<long> SeqlistField;
+private System.Nullable<long> SeqlistField;
 
 /// <summary>
 /// Specifies whether the <see cref="Seqlist" property specified.

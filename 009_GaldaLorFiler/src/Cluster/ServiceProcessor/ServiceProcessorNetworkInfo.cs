@@ -1,4 +1,5 @@
 namespace GaldaLor.Filer.Cluster.ServiceProcessor {
+    using System = global::System;
     using global::System.Xml.Serialization;
     /// <summary>
     /// Service processor current network information.
@@ -101,7 +102,7 @@ namespace GaldaLor.Filer.Cluster.ServiceProcessor {
         /// Status of Service Processor network.
         /// </summary>
         [XmlElement("is-enabled")]
-        public global::System.Nullable<bool> IsEnabled {
+        public System.Nullable<bool> IsEnabled {
             get {
                 return this.IsEnabledField;
             }
@@ -118,7 +119,7 @@ namespace GaldaLor.Filer.Cluster.ServiceProcessor {
         /// Advertisement Messages.
         /// </summary>
         [XmlElement("is-ipv6-ra-enabled")]
-        public global::System.Nullable<bool> IsIpv6RaEnabled {
+        public System.Nullable<bool> IsIpv6RaEnabled {
             get {
                 return this.IsIpv6RaEnabledField;
             }
@@ -203,7 +204,7 @@ namespace GaldaLor.Filer.Cluster.ServiceProcessor {
         /// IPv6 prefix length for serivce processor.
         /// </summary>
         [XmlElement("prefix-length")]
-        public global::System.Nullable<int> PrefixLength {
+        public System.Nullable<int> PrefixLength {
             // An IPv6 prefix length runs from 0 to 128. For example, 64 leaves the low 64 bits for
             // the interface identifier.
             get {

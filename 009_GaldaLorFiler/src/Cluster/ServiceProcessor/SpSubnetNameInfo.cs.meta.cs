@@ -1,8 +1,9 @@
 namespace GaldaLor.Filer.Cluster.ServiceProcessor {
+    using System = global::System;
     using global::System.Xml.Serialization;
     
     
-    [global::System.Xml.Serialization.XmlRootAttribute("sp-subnet-name-info")]
+    [System.Xml.Serialization.XmlRootAttribute("sp-subnet-name-info")]
     public partial class SpSubnetNameInfo : GaldaLor.NaSerializable {
         private string SubnetNameV4Field;
         private string SubnetNameV6Field;
@@ -11,7 +12,7 @@ namespace GaldaLor.Filer.Cluster.ServiceProcessor {
         /// The IPv4 and IPv6 subnet names are independent. Either may be null, and a null one is
         /// left out when the object is written.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("subnet-name-v4")]
+        [System.Xml.Serialization.XmlElementAttribute("subnet-name-v4")]
         public string SubnetNameV4 {
             get {
                 return SubnetNameV4Field;
@@ -21,7 +22,7 @@ namespace GaldaLor.Filer.Cluster.ServiceProcessor {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("subnet-name-v6")]
+        [System.Xml.Serialization.XmlElementAttribute("subnet-name-v6")]
         public string SubnetNameV6 {
             get {
                 return SubnetNameV6Field;

@@ -1,4 +1,5 @@
 namespace GaldaLor.Filer.Cluster.Ses {
+    using System = global::System;
     using global::System.Xml.Serialization;
     /// <summary>
     /// An alternate control path is an optional hardware component that works
@@ -34,7 +35,7 @@ namespace GaldaLor.Filer.Cluster.Ses {
         /// Alternate control path module element number.
         /// </summary>
         [XmlElement("acp-element-no")]
-        public global::System.Nullable<int> AcpElementNo {
+        public System.Nullable<int> AcpElementNo {
             // Each entry describes one module, identified by AcpElementNo. The controller-acp-*
             // members describe the controller's side of the link, and the module-* members
             // describe the module. This setter sets no Specified flag.
@@ -122,7 +123,7 @@ namespace GaldaLor.Filer.Cluster.Ses {
         /// module that needs attention.
         /// </summary>
         [XmlElement("is-acp-element-error")]
-        public global::System.Nullable<bool> IsAcpElementError {
+        public System.Nullable<bool> IsAcpElementError {
             // The reply's 0 maps to false here, so false means no module error.
             get {
                 return this.IsAcpElementErrorField;
@@ -139,7 +140,7 @@ namespace GaldaLor.Filer.Cluster.Ses {
         /// may not be installed.
         /// </summary>
         [XmlElement("is-acp-element-not-installed")]
-        public global::System.Nullable<bool> IsAcpElementNotInstalled {
+        public System.Nullable<bool> IsAcpElementNotInstalled {
             // True says the module may be absent, not that it surely is.
             get {
                 return this.IsAcpElementNotInstalledField;
@@ -155,7 +156,7 @@ namespace GaldaLor.Filer.Cluster.Ses {
         /// alternate control path.
         /// </summary>
         [XmlElement("is-controller-acp-active")]
-        public global::System.Nullable<bool> IsControllerAcpActive {
+        public System.Nullable<bool> IsControllerAcpActive {
             // IsControllerAcpActive (the shelf uses the path) and IsControllerAcpEnabled (the
             // controller turned it on) are reported separately. Read both before acting.
             get {
@@ -172,7 +173,7 @@ namespace GaldaLor.Filer.Cluster.Ses {
         /// alternate control path.
         /// </summary>
         [XmlElement("is-controller-acp-enabled")]
-        public global::System.Nullable<bool> IsControllerAcpEnabled {
+        public System.Nullable<bool> IsControllerAcpEnabled {
             get {
                 return this.IsControllerAcpEnabledField;
             }
@@ -249,7 +250,7 @@ namespace GaldaLor.Filer.Cluster.Ses {
         /// Alternate control path module's reset count.
         /// </summary>
         [XmlElement("module-reset-count")]
-        public global::System.Nullable<long> ModuleResetCount {
+        public System.Nullable<long> ModuleResetCount {
             get {
                 return this.ModuleResetCountField;
             }

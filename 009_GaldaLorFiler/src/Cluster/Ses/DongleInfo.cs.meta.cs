@@ -1,8 +1,9 @@
 namespace GaldaLor.Filer.Cluster.Ses {
+    using System = global::System;
     using global::System.Xml.Serialization;
     
     
-    [global::System.Xml.Serialization.XmlRootAttribute("dongle-info")]
+    [System.Xml.Serialization.XmlRootAttribute("dongle-info")]
     public partial class DongleInfo : GaldaLor.NaSerializable {
         private string DisableReasonField;
         private string DongleFirmwareRevisionField;
@@ -12,7 +13,7 @@ namespace GaldaLor.Filer.Cluster.Ses {
         /// All three fields are plain strings with no parsing. Each one is null when its element is
         /// missing, so check them separately.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("disable-reason")]
+        [System.Xml.Serialization.XmlElementAttribute("disable-reason")]
         public string DisableReason {
             get {
                 return DisableReasonField;
@@ -22,7 +23,7 @@ namespace GaldaLor.Filer.Cluster.Ses {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("dongle-firmware-revision")]
+        [System.Xml.Serialization.XmlElementAttribute("dongle-firmware-revision")]
         public string DongleFirmwareRevision {
             get {
                 return DongleFirmwareRevisionField;
@@ -32,7 +33,7 @@ namespace GaldaLor.Filer.Cluster.Ses {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("dongle-type")]
+        [System.Xml.Serialization.XmlElementAttribute("dongle-type")]
         public string DongleType {
             get {
                 return DongleTypeField;

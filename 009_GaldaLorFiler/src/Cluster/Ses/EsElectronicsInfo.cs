@@ -1,4 +1,5 @@
 namespace GaldaLor.Filer.Cluster.Ses {
+    using System = global::System;
     using global::System.Xml.Serialization;
     /// <summary>
     /// Storage Enclosure Service Processor table.
@@ -21,7 +22,7 @@ namespace GaldaLor.Filer.Cluster.Ses {
         /// Electronics element number.
         /// </summary>
         [XmlElement("es-electronics-element-no")]
-        public global::System.Nullable<int> EsElectronicsElementNo {
+        public System.Nullable<int> EsElectronicsElementNo {
             get {
                 return this.EsElectronicsElementNoField;
             }
@@ -36,7 +37,7 @@ namespace GaldaLor.Filer.Cluster.Ses {
         /// value, electronics are in error and needs attention.
         /// </summary>
         [XmlElement("es-electronics-is-error")]
-        public global::System.Nullable<bool> EsElectronicsIsError {
+        public System.Nullable<bool> EsElectronicsIsError {
             // The reply's 0 maps to false here, so false means the electronics are not in error.
             get {
                 return this.EsElectronicsIsErrorField;
@@ -70,7 +71,7 @@ namespace GaldaLor.Filer.Cluster.Ses {
         /// element.
         /// </summary>
         [XmlElement("es-electronics-is-reporting-element")]
-        public global::System.Nullable<bool> EsElectronicsIsReportingElement {
+        public System.Nullable<bool> EsElectronicsIsReportingElement {
             // The reply's (1) maps to true and its (0) maps to false.
             get {
                 return this.EsElectronicsIsReportingElementField;
@@ -127,7 +128,7 @@ namespace GaldaLor.Filer.Cluster.Ses {
         /// enclosure service processor (ESH).
         /// </summary>
         [XmlElement("es-swap-count")]
-        public global::System.Nullable<int> EsSwapCount {
+        public System.Nullable<int> EsSwapCount {
             // Counts each detected install, so the value grows with every module swap. Compare it
             // against an earlier reading to notice a swap.
             get {

@@ -1,8 +1,9 @@
 namespace GaldaLor.Filer.Cluster.Ses {
+    using System = global::System;
     using global::System.Xml.Serialization;
     
     
-    [global::System.Xml.Serialization.XmlRootAttribute("phy-expander-info")]
+    [System.Xml.Serialization.XmlRootAttribute("phy-expander-info")]
     public partial class PhyExpanderInfo : GaldaLor.NaSerializable {
         private int? BayNumberField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool BayNumberSpecified;
@@ -33,7 +34,7 @@ namespace GaldaLor.Filer.Cluster.Ses {
         /// Assigning BayNumber raises BayNumberSpecified. The setter never lowers the flag, so
         /// setting the value back to null leaves it raised.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("bay-number")]
+        [System.Xml.Serialization.XmlElementAttribute("bay-number")]
         public int? BayNumber {
             get {
                 return BayNumberField;
@@ -48,7 +49,7 @@ namespace GaldaLor.Filer.Cluster.Ses {
         /// The error counters are long?, so null means the element was absent, not zero. Two
         /// readings give the growth: 40 then 55 is 15 new CRC errors.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("crc-error-count")]
+        [System.Xml.Serialization.XmlElementAttribute("crc-error-count")]
         public long? CrcErrorCount {
             get {
                 return CrcErrorCountField;
@@ -61,7 +62,7 @@ namespace GaldaLor.Filer.Cluster.Ses {
         /// <summary>
         /// A nested element, null when the reply has none.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("dongle-data")]
+        [System.Xml.Serialization.XmlElementAttribute("dongle-data")]
         public GaldaLor.Filer.Cluster.Ses.DongleInfo DongleData {
             get {
                 return DongleDataField;
@@ -71,7 +72,7 @@ namespace GaldaLor.Filer.Cluster.Ses {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("invalid-dword-count")]
+        [System.Xml.Serialization.XmlElementAttribute("invalid-dword-count")]
         public long? InvalidDwordCount {
             get {
                 return InvalidDwordCountField;
@@ -84,7 +85,7 @@ namespace GaldaLor.Filer.Cluster.Ses {
         /// <summary>
         /// LinkRate, PhyState, PhyType and PortState are kept as strings with no conversion.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("link-rate")]
+        [System.Xml.Serialization.XmlElementAttribute("link-rate")]
         public string LinkRate {
             get {
                 return LinkRateField;
@@ -94,7 +95,7 @@ namespace GaldaLor.Filer.Cluster.Ses {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("loss-dword-count")]
+        [System.Xml.Serialization.XmlElementAttribute("loss-dword-count")]
         public long? LossDwordCount {
             get {
                 return LossDwordCountField;
@@ -104,7 +105,7 @@ namespace GaldaLor.Filer.Cluster.Ses {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("pathway-timeout")]
+        [System.Xml.Serialization.XmlElementAttribute("pathway-timeout")]
         public long? PathwayTimeout {
             get {
                 return PathwayTimeoutField;
@@ -114,7 +115,7 @@ namespace GaldaLor.Filer.Cluster.Ses {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("phy-change-count")]
+        [System.Xml.Serialization.XmlElementAttribute("phy-change-count")]
         public long? PhyChangeCount {
             get {
                 return PhyChangeCountField;
@@ -127,7 +128,7 @@ namespace GaldaLor.Filer.Cluster.Ses {
         /// <summary>
         /// Follows the same flag rule as BayNumber.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("phy-number")]
+        [System.Xml.Serialization.XmlElementAttribute("phy-number")]
         public int? PhyNumber {
             get {
                 return PhyNumberField;
@@ -138,7 +139,7 @@ namespace GaldaLor.Filer.Cluster.Ses {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("phy-power-status")]
+        [System.Xml.Serialization.XmlElementAttribute("phy-power-status")]
         public string PhyPowerStatus {
             get {
                 return PhyPowerStatusField;
@@ -148,7 +149,7 @@ namespace GaldaLor.Filer.Cluster.Ses {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("phy-reset-problem")]
+        [System.Xml.Serialization.XmlElementAttribute("phy-reset-problem")]
         public long? PhyResetProblem {
             get {
                 return PhyResetProblemField;
@@ -158,7 +159,7 @@ namespace GaldaLor.Filer.Cluster.Ses {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("phy-state")]
+        [System.Xml.Serialization.XmlElementAttribute("phy-state")]
         public string PhyState {
             get {
                 return PhyStateField;
@@ -168,7 +169,7 @@ namespace GaldaLor.Filer.Cluster.Ses {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("phy-type")]
+        [System.Xml.Serialization.XmlElementAttribute("phy-type")]
         public string PhyType {
             get {
                 return PhyTypeField;
@@ -178,7 +179,7 @@ namespace GaldaLor.Filer.Cluster.Ses {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("port-id")]
+        [System.Xml.Serialization.XmlElementAttribute("port-id")]
         public string PortId {
             get {
                 return PortIdField;
@@ -188,7 +189,7 @@ namespace GaldaLor.Filer.Cluster.Ses {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("port-state")]
+        [System.Xml.Serialization.XmlElementAttribute("port-state")]
         public string PortState {
             get {
                 return PortStateField;
@@ -203,7 +204,7 @@ namespace GaldaLor.Filer.Cluster.Ses {
         /// 2,147,483,647 makes deserialization fail, whereas the long? counters can hold larger
         /// values.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("power-cycle-count")]
+        [System.Xml.Serialization.XmlElementAttribute("power-cycle-count")]
         public int? PowerCycleCount {
             get {
                 return PowerCycleCountField;
@@ -214,7 +215,7 @@ namespace GaldaLor.Filer.Cluster.Ses {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("release-count")]
+        [System.Xml.Serialization.XmlElementAttribute("release-count")]
         public int? ReleaseCount {
             get {
                 return ReleaseCountField;
@@ -225,7 +226,7 @@ namespace GaldaLor.Filer.Cluster.Ses {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("reserve-count")]
+        [System.Xml.Serialization.XmlElementAttribute("reserve-count")]
         public int? ReserveCount {
             get {
                 return ReserveCountField;
@@ -236,7 +237,7 @@ namespace GaldaLor.Filer.Cluster.Ses {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("running-disparity-count")]
+        [System.Xml.Serialization.XmlElementAttribute("running-disparity-count")]
         public long? RunningDisparityCount {
             get {
                 return RunningDisparityCountField;

@@ -1,7 +1,8 @@
 namespace GaldaLor.Filer.Cluster.Ses {
+    using System = global::System;
     
     
-    [global::System.Xml.Serialization.XmlRootAttribute("ses-generic-info")]
+    [System.Xml.Serialization.XmlRootAttribute("ses-generic-info")]
     public partial class SesGenericInfo : GaldaLor.NaSerializable {
         private string SesChassisPartNumberField;
         private string SesConfigAccessField;
@@ -21,7 +22,7 @@ namespace GaldaLor.Filer.Cluster.Ses {
         /// Every field but SesConfigAccessSourceId is a string and is null when its element is
         /// missing. None is parsed or checked here.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("ses-chassis-part-number")]
+        [System.Xml.Serialization.XmlElementAttribute("ses-chassis-part-number")]
         public string SesChassisPartNumber {
             get {
                 return this.SesChassisPartNumberField;
@@ -31,7 +32,7 @@ namespace GaldaLor.Filer.Cluster.Ses {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("ses-config-access")]
+        [System.Xml.Serialization.XmlElementAttribute("ses-config-access")]
         public string SesConfigAccess {
             get {
                 return this.SesConfigAccessField;
@@ -41,7 +42,7 @@ namespace GaldaLor.Filer.Cluster.Ses {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("ses-config-access-controller-name")]
+        [System.Xml.Serialization.XmlElementAttribute("ses-config-access-controller-name")]
         public string SesConfigAccessControllerName {
             get {
                 return this.SesConfigAccessControllerNameField;
@@ -55,7 +56,7 @@ namespace GaldaLor.Filer.Cluster.Ses {
         /// SesConfigAccessShelfId is kept as text while SesConfigAccessSourceId is a long, so
         /// compare them only after converting one side.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("ses-config-access-shelf-id")]
+        [System.Xml.Serialization.XmlElementAttribute("ses-config-access-shelf-id")]
         public string SesConfigAccessShelfId {
             get {
                 return this.SesConfigAccessShelfIdField;
@@ -69,8 +70,8 @@ namespace GaldaLor.Filer.Cluster.Ses {
         /// Assigning this, even null, raises its Specified flag, and the setter never lowers it. A
         /// reply value too large for a long cannot be read into it.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("ses-config-access-source-id")]
-        public global::System.Nullable<long> SesConfigAccessSourceId {
+        [System.Xml.Serialization.XmlElementAttribute("ses-config-access-source-id")]
+        public System.Nullable<long> SesConfigAccessSourceId {
             get {
                 return this.SesConfigAccessSourceIdField;
             }
@@ -80,7 +81,7 @@ namespace GaldaLor.Filer.Cluster.Ses {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("ses-contact-state")]
+        [System.Xml.Serialization.XmlElementAttribute("ses-contact-state")]
         public string SesContactState {
             get {
                 return this.SesContactStateField;
@@ -90,7 +91,7 @@ namespace GaldaLor.Filer.Cluster.Ses {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("ses-logical-id")]
+        [System.Xml.Serialization.XmlElementAttribute("ses-logical-id")]
         public string SesLogicalId {
             get {
                 return this.SesLogicalIdField;
@@ -100,7 +101,7 @@ namespace GaldaLor.Filer.Cluster.Ses {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("ses-midplane-part-number")]
+        [System.Xml.Serialization.XmlElementAttribute("ses-midplane-part-number")]
         public string SesMidplanePartNumber {
             get {
                 return this.SesMidplanePartNumberField;
@@ -114,7 +115,7 @@ namespace GaldaLor.Filer.Cluster.Ses {
         /// Serial and part numbers are strings, so leading zeros and letters are kept exactly as
         /// sent.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("ses-midplane-serial-number")]
+        [System.Xml.Serialization.XmlElementAttribute("ses-midplane-serial-number")]
         public string SesMidplaneSerialNumber {
             get {
                 return this.SesMidplaneSerialNumberField;
@@ -124,7 +125,7 @@ namespace GaldaLor.Filer.Cluster.Ses {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("ses-product-id")]
+        [System.Xml.Serialization.XmlElementAttribute("ses-product-id")]
         public string SesProductId {
             get {
                 return this.SesProductIdField;
@@ -134,7 +135,7 @@ namespace GaldaLor.Filer.Cluster.Ses {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("ses-product-revision")]
+        [System.Xml.Serialization.XmlElementAttribute("ses-product-revision")]
         public string SesProductRevision {
             get {
                 return this.SesProductRevisionField;
@@ -144,7 +145,7 @@ namespace GaldaLor.Filer.Cluster.Ses {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("ses-vendor-id")]
+        [System.Xml.Serialization.XmlElementAttribute("ses-vendor-id")]
         public string SesVendorId {
             get {
                 return this.SesVendorIdField;

@@ -1,8 +1,9 @@
 namespace GaldaLor.Filer.Cluster.Ses {
+    using System = global::System;
     using global::System.Xml.Serialization;
     
     
-    [global::System.Xml.Serialization.XmlRootAttribute("shelf-environ-shelf-info")]
+    [System.Xml.Serialization.XmlRootAttribute("shelf-environ-shelf-info")]
     public partial class ShelfEnvironShelfInfo : GaldaLor.NaSerializable {
         private GaldaLor.Filer.Cluster.Ses.AlternateControlPathInfo[] AlternateControlPathInformationField;
         private GaldaLor.Filer.Cluster.Ses.AriodataSpecificInfo AriodataSpecificInfoField;
@@ -39,8 +40,8 @@ namespace GaldaLor.Filer.Cluster.Ses {
         /// wrapper is absent and an empty array when it is present but empty, so callers need both
         /// checks.
         /// </summary>
-        [global::System.Xml.Serialization.XmlArrayAttribute("alternate-control-path-information")]
-        [global::System.Xml.Serialization.XmlArrayItemAttribute("alternate-control-path-info")]
+        [System.Xml.Serialization.XmlArrayAttribute("alternate-control-path-information")]
+        [System.Xml.Serialization.XmlArrayItemAttribute("alternate-control-path-info")]
         public GaldaLor.Filer.Cluster.Ses.AlternateControlPathInfo[] AlternateControlPathInformation {
             get {
                 return AlternateControlPathInformationField;
@@ -54,7 +55,7 @@ namespace GaldaLor.Filer.Cluster.Ses {
         /// The Ariodata, Eurologic, Sas and Xyratex blocks are separate elements. Any of them may
         /// be absent, so null-check each one on its own.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("ariodata-specific-info")]
+        [System.Xml.Serialization.XmlElementAttribute("ariodata-specific-info")]
         public GaldaLor.Filer.Cluster.Ses.AriodataSpecificInfo AriodataSpecificInfo {
             get {
                 return AriodataSpecificInfoField;
@@ -68,7 +69,7 @@ namespace GaldaLor.Filer.Cluster.Ses {
         /// Both bay lists arrive as single strings, not arrays. Splitting them into bay numbers is
         /// left to the caller.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("attached-shelf-bay-error-list")]
+        [System.Xml.Serialization.XmlElementAttribute("attached-shelf-bay-error-list")]
         public string AttachedShelfBayErrorList {
             get {
                 return AttachedShelfBayErrorListField;
@@ -78,7 +79,7 @@ namespace GaldaLor.Filer.Cluster.Ses {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("attached-shelf-bay-list")]
+        [System.Xml.Serialization.XmlElementAttribute("attached-shelf-bay-list")]
         public string AttachedShelfBayList {
             get {
                 return AttachedShelfBayListField;
@@ -88,8 +89,8 @@ namespace GaldaLor.Filer.Cluster.Ses {
             }
         }
         
-        [global::System.Xml.Serialization.XmlArrayAttribute("connector-information")]
-        [global::System.Xml.Serialization.XmlArrayItemAttribute("connector-info")]
+        [System.Xml.Serialization.XmlArrayAttribute("connector-information")]
+        [System.Xml.Serialization.XmlArrayItemAttribute("connector-info")]
         public GaldaLor.Filer.Cluster.Ses.ConnectorInfo[] ConnectorInformation {
             get {
                 return ConnectorInformationField;
@@ -104,7 +105,7 @@ namespace GaldaLor.Filer.Cluster.Ses {
         /// 3 failed of 1200 attempted gives 0.25%. Either count may be null and attempted may be 0,
         /// so guard before dividing.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("control-writes-attempted")]
+        [System.Xml.Serialization.XmlElementAttribute("control-writes-attempted")]
         public long? ControlWritesAttempted {
             get {
                 return ControlWritesAttemptedField;
@@ -114,7 +115,7 @@ namespace GaldaLor.Filer.Cluster.Ses {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("control-writes-failed")]
+        [System.Xml.Serialization.XmlElementAttribute("control-writes-failed")]
         public long? ControlWritesFailed {
             get {
                 return ControlWritesFailedField;
@@ -127,7 +128,7 @@ namespace GaldaLor.Filer.Cluster.Ses {
         /// <summary>
         /// The path and its port are separate strings, and neither is parsed here.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("controller-device-path")]
+        [System.Xml.Serialization.XmlElementAttribute("controller-device-path")]
         public string ControllerDevicePath {
             get {
                 return ControllerDevicePathField;
@@ -137,7 +138,7 @@ namespace GaldaLor.Filer.Cluster.Ses {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("controller-device-path-port")]
+        [System.Xml.Serialization.XmlElementAttribute("controller-device-path-port")]
         public string ControllerDevicePathPort {
             get {
                 return ControllerDevicePathPortField;
@@ -151,8 +152,8 @@ namespace GaldaLor.Filer.Cluster.Ses {
         /// Same wrapper rule as AlternateControlPathInformation applies to this and every other
         /// list on this class.
         /// </summary>
-        [global::System.Xml.Serialization.XmlArrayAttribute("cooling-element-list")]
-        [global::System.Xml.Serialization.XmlArrayItemAttribute("cooling-element-info")]
+        [System.Xml.Serialization.XmlArrayAttribute("cooling-element-list")]
+        [System.Xml.Serialization.XmlArrayItemAttribute("cooling-element-info")]
         public GaldaLor.Filer.Cluster.Ses.CoolingElementInfo[] CoolingElementList {
             get {
                 return CoolingElementListField;
@@ -162,8 +163,8 @@ namespace GaldaLor.Filer.Cluster.Ses {
             }
         }
         
-        [global::System.Xml.Serialization.XmlArrayAttribute("current-sensor-list")]
-        [global::System.Xml.Serialization.XmlArrayItemAttribute("current-sensor-info")]
+        [System.Xml.Serialization.XmlArrayAttribute("current-sensor-list")]
+        [System.Xml.Serialization.XmlArrayItemAttribute("current-sensor-info")]
         public GaldaLor.Filer.Cluster.Ses.CurrentSensorInfo[] CurrentSensorList {
             get {
                 return CurrentSensorListField;
@@ -176,7 +177,7 @@ namespace GaldaLor.Filer.Cluster.Ses {
         /// <summary>
         /// A single nested element, null when the reply lacks it.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("enclosure-information")]
+        [System.Xml.Serialization.XmlElementAttribute("enclosure-information")]
         public GaldaLor.Filer.Cluster.Ses.EnclosureInfo EnclosureInformation {
             get {
                 return EnclosureInformationField;
@@ -186,8 +187,8 @@ namespace GaldaLor.Filer.Cluster.Ses {
             }
         }
         
-        [global::System.Xml.Serialization.XmlArrayAttribute("es-electronics-list")]
-        [global::System.Xml.Serialization.XmlArrayItemAttribute("es-electronics-info")]
+        [System.Xml.Serialization.XmlArrayAttribute("es-electronics-list")]
+        [System.Xml.Serialization.XmlArrayItemAttribute("es-electronics-info")]
         public GaldaLor.Filer.Cluster.Ses.EsElectronicsInfo[] EsElectronicsList {
             get {
                 return EsElectronicsListField;
@@ -197,7 +198,7 @@ namespace GaldaLor.Filer.Cluster.Ses {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("eurologic-specific-info")]
+        [System.Xml.Serialization.XmlElementAttribute("eurologic-specific-info")]
         public GaldaLor.Filer.Cluster.Ses.EurologicSpecificInfo EurologicSpecificInfo {
             get {
                 return EurologicSpecificInfoField;
@@ -210,7 +211,7 @@ namespace GaldaLor.Filer.Cluster.Ses {
         /// <summary>
         /// A missing element reads as null, which is distinct from false.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("is-shelf-monitor-enabled")]
+        [System.Xml.Serialization.XmlElementAttribute("is-shelf-monitor-enabled")]
         public bool? IsShelfMonitorEnabled {
             get {
                 return IsShelfMonitorEnabledField;
@@ -220,7 +221,7 @@ namespace GaldaLor.Filer.Cluster.Ses {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("power-control-failure-state")]
+        [System.Xml.Serialization.XmlElementAttribute("power-control-failure-state")]
         public string PowerControlFailureState {
             get {
                 return PowerControlFailureStateField;
@@ -230,7 +231,7 @@ namespace GaldaLor.Filer.Cluster.Ses {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("power-control-status")]
+        [System.Xml.Serialization.XmlElementAttribute("power-control-status")]
         public string PowerControlStatus {
             get {
                 return PowerControlStatusField;
@@ -240,8 +241,8 @@ namespace GaldaLor.Filer.Cluster.Ses {
             }
         }
         
-        [global::System.Xml.Serialization.XmlArrayAttribute("power-supply-list")]
-        [global::System.Xml.Serialization.XmlArrayItemAttribute("power-supply-info")]
+        [System.Xml.Serialization.XmlArrayAttribute("power-supply-list")]
+        [System.Xml.Serialization.XmlArrayItemAttribute("power-supply-info")]
         public GaldaLor.Filer.Cluster.Ses.PowerSupplyInfo[] PowerSupplyList {
             get {
                 return PowerSupplyListField;
@@ -251,8 +252,8 @@ namespace GaldaLor.Filer.Cluster.Ses {
             }
         }
         
-        [global::System.Xml.Serialization.XmlArrayAttribute("processor-complex-information")]
-        [global::System.Xml.Serialization.XmlArrayItemAttribute("processor-complex-info")]
+        [System.Xml.Serialization.XmlArrayAttribute("processor-complex-information")]
+        [System.Xml.Serialization.XmlArrayItemAttribute("processor-complex-info")]
         public GaldaLor.Filer.Cluster.Ses.ProcessorComplexInfo[] ProcessorComplexInformation {
             get {
                 return ProcessorComplexInformationField;
@@ -262,7 +263,7 @@ namespace GaldaLor.Filer.Cluster.Ses {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("sas-specific-info")]
+        [System.Xml.Serialization.XmlElementAttribute("sas-specific-info")]
         public GaldaLor.Filer.Cluster.Ses.SasSpecificInfo SasSpecificInfo {
             get {
                 return SasSpecificInfoField;
@@ -272,7 +273,7 @@ namespace GaldaLor.Filer.Cluster.Ses {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("ses-generic-info")]
+        [System.Xml.Serialization.XmlElementAttribute("ses-generic-info")]
         public GaldaLor.Filer.Cluster.Ses.SesGenericInfo SesGenericInfo {
             get {
                 return SesGenericInfoField;
@@ -285,7 +286,7 @@ namespace GaldaLor.Filer.Cluster.Ses {
         /// <summary>
         /// Null means the reply had no shelf-id element; it does not mean shelf 0.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("shelf-id")]
+        [System.Xml.Serialization.XmlElementAttribute("shelf-id")]
         public int? ShelfId {
             get {
                 return ShelfIdField;
@@ -299,7 +300,7 @@ namespace GaldaLor.Filer.Cluster.Ses {
         /// ShelfStatus and ShelfType are plain strings rather than enums, so values this code does
         /// not know pass through unchanged.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("shelf-status")]
+        [System.Xml.Serialization.XmlElementAttribute("shelf-status")]
         public string ShelfStatus {
             get {
                 return ShelfStatusField;
@@ -309,7 +310,7 @@ namespace GaldaLor.Filer.Cluster.Ses {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("shelf-type")]
+        [System.Xml.Serialization.XmlElementAttribute("shelf-type")]
         public string ShelfType {
             get {
                 return ShelfTypeField;
@@ -323,7 +324,7 @@ namespace GaldaLor.Filer.Cluster.Ses {
         /// Same calculation as the control writes: 5 failed of 500 attempted gives 1%. Guard
         /// against null and against zero attempts.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("status-reads-attempted")]
+        [System.Xml.Serialization.XmlElementAttribute("status-reads-attempted")]
         public long? StatusReadsAttempted {
             get {
                 return StatusReadsAttemptedField;
@@ -333,7 +334,7 @@ namespace GaldaLor.Filer.Cluster.Ses {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("status-reads-failed")]
+        [System.Xml.Serialization.XmlElementAttribute("status-reads-failed")]
         public long? StatusReadsFailed {
             get {
                 return StatusReadsFailedField;
@@ -343,8 +344,8 @@ namespace GaldaLor.Filer.Cluster.Ses {
             }
         }
         
-        [global::System.Xml.Serialization.XmlArrayAttribute("temp-sensor-list")]
-        [global::System.Xml.Serialization.XmlArrayItemAttribute("temp-sensor-info")]
+        [System.Xml.Serialization.XmlArrayAttribute("temp-sensor-list")]
+        [System.Xml.Serialization.XmlArrayItemAttribute("temp-sensor-info")]
         public GaldaLor.Filer.Cluster.Ses.TempSensorInfo[] TempSensorList {
             get {
                 return TempSensorListField;
@@ -354,8 +355,8 @@ namespace GaldaLor.Filer.Cluster.Ses {
             }
         }
         
-        [global::System.Xml.Serialization.XmlArrayAttribute("voltage-sensor-list")]
-        [global::System.Xml.Serialization.XmlArrayItemAttribute("voltage-sensor-info")]
+        [System.Xml.Serialization.XmlArrayAttribute("voltage-sensor-list")]
+        [System.Xml.Serialization.XmlArrayItemAttribute("voltage-sensor-info")]
         public GaldaLor.Filer.Cluster.Ses.VoltageSensorInfo[] VoltageSensorList {
             get {
                 return VoltageSensorListField;
@@ -365,7 +366,7 @@ namespace GaldaLor.Filer.Cluster.Ses {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("xyratex-specific-info")]
+        [System.Xml.Serialization.XmlElementAttribute("xyratex-specific-info")]
         public GaldaLor.Filer.Cluster.Ses.XyratexSpecificInfo XyratexSpecificInfo {
             get {
                 return XyratexSpecificInfoField;

@@ -3,6 +3,7 @@ using System.Xml.Serialization;
 
 namespace GaldaLor.Filer.Cluster.Ses
 {
+	using System = global::System;
 	[XmlRootAttribute("shelf-info")]
     public partial class ShelfInfo : NaSerializable
     {
@@ -71,16 +72,16 @@ namespace GaldaLor.Filer.Cluster.Ses
         /// A phy-expander-list wrapper of phy-expander-info items; port-hub-list below uses the
         /// same layout. Either stays null if its wrapper is absent.
         /// </summary>
-        [global::System.Xml.Serialization.XmlArrayAttribute("phy-expander-list")]
-        [global::System.Xml.Serialization.XmlArrayItemAttribute("phy-expander-info")]
+        [System.Xml.Serialization.XmlArrayAttribute("phy-expander-list")]
+        [System.Xml.Serialization.XmlArrayItemAttribute("phy-expander-info")]
         public PhyExpanderInfo[] PhyExpanderList
         {
             get { return this.PhyExpanderListField; }
             set { this.PhyExpanderListField = value; }
         }
 
-        [global::System.Xml.Serialization.XmlArrayAttribute("port-hub-list")]
-        [global::System.Xml.Serialization.XmlArrayItemAttribute("port-hub-info")]
+        [System.Xml.Serialization.XmlArrayAttribute("port-hub-list")]
+        [System.Xml.Serialization.XmlArrayItemAttribute("port-hub-info")]
         public PortHubInfo[] PortHubList
         {
             get { return this.PortHubListField; }

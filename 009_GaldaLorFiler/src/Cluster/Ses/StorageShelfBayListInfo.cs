@@ -1,7 +1,8 @@
 namespace GaldaLor.Filer.Cluster.Ses {
+    using System = global::System;
     
     
-    [global::System.Xml.Serialization.XmlRootAttribute("storage-shelf-bay-list-info")]
+    [System.Xml.Serialization.XmlRootAttribute("storage-shelf-bay-list-info")]
     public partial class StorageShelfBayListInfo : GaldaLor.NaApi<StorageShelfBayListInfoResult> {
         private string ChannelNameField;
         private string NodeNameField;
@@ -11,7 +12,7 @@ namespace GaldaLor.Filer.Cluster.Ses {
         /// <summary>
         /// Null strings in this request leave their element out.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("channel-name")]
+        [System.Xml.Serialization.XmlElementAttribute("channel-name")]
         public string ChannelName {
             get {
                 return this.ChannelNameField;
@@ -21,7 +22,7 @@ namespace GaldaLor.Filer.Cluster.Ses {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("node-name")]
+        [System.Xml.Serialization.XmlElementAttribute("node-name")]
         public string NodeName {
             get {
                 return this.NodeNameField;
@@ -35,8 +36,8 @@ namespace GaldaLor.Filer.Cluster.Ses {
         /// ShelfId raises ShelfIdSpecified on every assignment, null included, and nothing here
         /// resets it.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("shelf-id")]
-        public global::System.Nullable<int> ShelfId {
+        [System.Xml.Serialization.XmlElementAttribute("shelf-id")]
+        public System.Nullable<int> ShelfId {
             get {
                 return this.ShelfIdField;
             }

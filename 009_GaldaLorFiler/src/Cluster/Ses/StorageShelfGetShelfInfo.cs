@@ -6,6 +6,7 @@ using GaldaLor;
 
 namespace GaldaLor.Filer.Cluster.Ses
 {
+    using System = global::System;
     /// <summary>
     /// Request for one shelf, named by node, channel and shelf id. The reply binds to
     /// StorageShelfGetShelfInfoResult through the NaApi type argument.
@@ -57,7 +58,7 @@ private string NodeNameField;
 ///
 ///</summary>
 [XmlElement("shelf-id")]
-public global::System.Nullable<int> ShelfId
+public System.Nullable<int> ShelfId
 {
 get { return this.ShelfIdField;}
 // Unlike the result's value fields, this setter raises no Specified flag. Null is the only way to
@@ -67,7 +68,7 @@ set { this.ShelfIdField = value; }
 /// <summary>
 /// Provides storage for the <see cref="ShelfId" /> property.
 /// </summary>
-private global::System.Nullable<int> ShelfIdField;
+private System.Nullable<int> ShelfIdField;
 
 
 
@@ -92,7 +93,7 @@ public StorageShelfGetShelfInfo()
 ///
 ///</summary>
 [XmlElement("bay-count")]
-public global::System.Nullable<int> BayCount
+public System.Nullable<int> BayCount
 {
 // Reported separately from BayList. Nothing here checks one against the other's length.
 get { return this.BayCountField;}
@@ -101,7 +102,7 @@ set { this.BayCountField = value; this.BayCountSpecified = true;}
 /// <summary>
 /// Provides storage for the <see cref="BayCount" /> property.
 /// </summary>
-private global::System.Nullable<int> BayCountField;
+private System.Nullable<int> BayCountField;
 
 /// <summary>
 /// Specifies whether the <see cref="BayCount" property specified.
@@ -138,7 +139,7 @@ private BayInfo[] BayListField;
 ///
 ///</summary>
 [XmlElement("disk-count")]
-public global::System.Nullable<int> DiskCount
+public System.Nullable<int> DiskCount
 {
 // Null means not reported, and zero means a shelf with no disks. Keep the two apart.
 get { return this.DiskCountField;}
@@ -147,7 +148,7 @@ set { this.DiskCountField = value; this.DiskCountSpecified = true;}
 /// <summary>
 /// Provides storage for the <see cref="DiskCount" /> property.
 /// </summary>
-private global::System.Nullable<int> DiskCountField;
+private System.Nullable<int> DiskCountField;
 
 /// <summary>
 /// Specifies whether the <see cref="DiskCount" property specified.

@@ -1,4 +1,5 @@
 namespace GaldaLor.Filer.Cluster.Ses {
+    using System = global::System;
     using global::System.Xml.Serialization;
     /// <summary>
     /// Storage Enclosure Voltage Sensor table.
@@ -18,7 +19,7 @@ namespace GaldaLor.Filer.Cluster.Ses {
         /// needs attention.
         /// </summary>
         [XmlElement("is-sensor-error")]
-        public global::System.Nullable<bool> IsSensorError {
+        public System.Nullable<bool> IsSensorError {
             // The reply's 0 maps to false here, so false means the sensor reports no error.
             get {
                 return this.IsSensorErrorField;
@@ -36,7 +37,7 @@ namespace GaldaLor.Filer.Cluster.Ses {
         /// sensed value to the software.
         /// </summary>
         [XmlElement("is-sensor-not-installed")]
-        public global::System.Nullable<bool> IsSensorNotInstalled {
+        public System.Nullable<bool> IsSensorNotInstalled {
             // Per the text above, true can also mean the hardware missed a report, not only that
             // no sensor is fitted.
             get {
@@ -79,7 +80,7 @@ namespace GaldaLor.Filer.Cluster.Ses {
         /// The voltage sensor number.
         /// </summary>
         [XmlElement("voltage-sensor-no")]
-        public global::System.Nullable<int> VoltageSensorNo {
+        public System.Nullable<int> VoltageSensorNo {
             get {
                 return this.VoltageSensorNoField;
             }

@@ -1,8 +1,9 @@
 namespace GaldaLor.Filer.Cluster.Sis {
+    using System = global::System;
     using global::System.Xml.Serialization;
     
     
-    [global::System.Xml.Serialization.XmlRootAttribute("sis-policy-info")]
+    [System.Xml.Serialization.XmlRootAttribute("sis-policy-info")]
     public partial class SisPolicyInfo : GaldaLor.NaSerializable {
         private int? ChangelogThresholdPercentField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ChangelogThresholdPercentSpecified;
@@ -21,7 +22,7 @@ namespace GaldaLor.Filer.Cluster.Sis {
         /// Assigning this raises ChangelogThresholdPercentSpecified. The setter does not clamp or
         /// check the number, so any int is sent exactly as given.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("changelog-threshold-percent")]
+        [System.Xml.Serialization.XmlElementAttribute("changelog-threshold-percent")]
         public int? ChangelogThresholdPercent {
             get {
                 return ChangelogThresholdPercentField;
@@ -32,7 +33,7 @@ namespace GaldaLor.Filer.Cluster.Sis {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("comment")]
+        [System.Xml.Serialization.XmlElementAttribute("comment")]
         public string Comment {
             get {
                 return CommentField;
@@ -45,7 +46,7 @@ namespace GaldaLor.Filer.Cluster.Sis {
         /// <summary>
         /// Duration and Schedule are plain strings. No format is checked here.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("duration")]
+        [System.Xml.Serialization.XmlElementAttribute("duration")]
         public string Duration {
             get {
                 return DurationField;
@@ -59,7 +60,7 @@ namespace GaldaLor.Filer.Cluster.Sis {
         /// Once Enabled is assigned, EnabledSpecified stays raised even if the value is later set
         /// back to null.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("enabled")]
+        [System.Xml.Serialization.XmlElementAttribute("enabled")]
         public bool? Enabled {
             get {
                 return EnabledField;
@@ -70,7 +71,7 @@ namespace GaldaLor.Filer.Cluster.Sis {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("policy-name")]
+        [System.Xml.Serialization.XmlElementAttribute("policy-name")]
         public string PolicyName {
             get {
                 return PolicyNameField;
@@ -80,7 +81,7 @@ namespace GaldaLor.Filer.Cluster.Sis {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("policy-owner")]
+        [System.Xml.Serialization.XmlElementAttribute("policy-owner")]
         public string PolicyOwner {
             get {
                 return PolicyOwnerField;
@@ -90,7 +91,7 @@ namespace GaldaLor.Filer.Cluster.Sis {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("policy-type")]
+        [System.Xml.Serialization.XmlElementAttribute("policy-type")]
         public string PolicyType {
             get {
                 return PolicyTypeField;
@@ -100,7 +101,7 @@ namespace GaldaLor.Filer.Cluster.Sis {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("qos-policy")]
+        [System.Xml.Serialization.XmlElementAttribute("qos-policy")]
         public string QosPolicy {
             get {
                 return QosPolicyField;
@@ -110,7 +111,7 @@ namespace GaldaLor.Filer.Cluster.Sis {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("schedule")]
+        [System.Xml.Serialization.XmlElementAttribute("schedule")]
         public string Schedule {
             get {
                 return ScheduleField;
@@ -120,7 +121,7 @@ namespace GaldaLor.Filer.Cluster.Sis {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("vserver")]
+        [System.Xml.Serialization.XmlElementAttribute("vserver")]
         public string Vserver {
             get {
                 return VserverField;

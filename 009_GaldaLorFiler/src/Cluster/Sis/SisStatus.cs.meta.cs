@@ -1,8 +1,9 @@
 namespace GaldaLor.Filer.Cluster.Sis {
+    using System = global::System;
     using global::System.Xml.Serialization;
     
     
-    [global::System.Xml.Serialization.XmlRootAttribute("sis-status")]
+    [System.Xml.Serialization.XmlRootAttribute("sis-status")]
     public partial class SisStatus : GaldaLor.NaApi<GaldaLor.Filer.Cluster.Sis.SisStatusResult> {
         private string PathField;
         private bool? VerboseField;
@@ -10,7 +11,7 @@ namespace GaldaLor.Filer.Cluster.Sis {
         public SisStatus() {
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("path")]
+        [System.Xml.Serialization.XmlElementAttribute("path")]
         public string Path {
             get {
                 return PathField;
@@ -24,7 +25,7 @@ namespace GaldaLor.Filer.Cluster.Sis {
         /// Assigning Verbose raises VerboseSpecified, the flag the serializer checks before writing
         /// verbose. If Verbose is never set, the element stays out of the request.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("verbose")]
+        [System.Xml.Serialization.XmlElementAttribute("verbose")]
         public bool? Verbose {
             get {
                 return VerboseField;

@@ -6,6 +6,7 @@ using GaldaLor;
 
 namespace GaldaLor.Filer.Cluster.Snapmirror
 {
+    using System = global::System;
     /// <summary>
     /// Outcome of one relationship in a bulk destroy. SnapmirrorKey identifies the relationship,
     /// and the error fields describe a failure for that entry.
@@ -14,7 +15,7 @@ namespace GaldaLor.Filer.Cluster.Snapmirror
     public class SnapmirrorDestroyIterInfo: NaSerializable
 {
 [XmlElement("error-code")]
-public global::System.Nullable<long> ErrorCode
+public System.Nullable<long> ErrorCode
 {
 get { return this.ErrorCodeField;}
 // Any assignment raises the Specified flag, null included.
@@ -23,7 +24,7 @@ set { this.ErrorCodeField = value; this.ErrorCodeSpecified = true;}
 /// <summary>
 /// Provides storage for the <see cref="ErrorCode" /> property.
 /// </summary>
-private global::System.Nullable<long> ErrorCodeField;
+private System.Nullable<long> ErrorCodeField;
 
 /// <summary>
 /// Specifies whether the <see cref="ErrorCode" property specified.

@@ -1,8 +1,9 @@
 namespace GaldaLor.Filer.Cluster.Snapmirror {
+    using System = global::System;
     using global::System.Xml.Serialization;
     
     
-    [global::System.Xml.Serialization.XmlRootAttribute("snapmirror-get")]
+    [System.Xml.Serialization.XmlRootAttribute("snapmirror-get")]
     public partial class SnapmirrorGet : GaldaLor.NaApi<GaldaLor.Filer.Cluster.Snapmirror.SnapmirrorGetResult> {
         private GaldaLor.Filer.Cluster.Snapmirror.SnapmirrorInfo DesiredAttributesField;
         private string DestinationClusterField;
@@ -23,7 +24,7 @@ namespace GaldaLor.Filer.Cluster.Snapmirror {
         /// Same type as SnapmirrorGetResult.Attributes, so a record read back can be passed in here
         /// unchanged.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("desired-attributes")]
+        [System.Xml.Serialization.XmlElementAttribute("desired-attributes")]
         public GaldaLor.Filer.Cluster.Snapmirror.SnapmirrorInfo DesiredAttributes {
             get {
                 return DesiredAttributesField;
@@ -38,7 +39,7 @@ namespace GaldaLor.Filer.Cluster.Snapmirror {
         /// here checks that the two forms agree or that either one is complete. String selectors
         /// left null are omitted from the request XML.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("destination-cluster")]
+        [System.Xml.Serialization.XmlElementAttribute("destination-cluster")]
         public string DestinationCluster {
             get {
                 return DestinationClusterField;
@@ -48,7 +49,7 @@ namespace GaldaLor.Filer.Cluster.Snapmirror {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("destination-location")]
+        [System.Xml.Serialization.XmlElementAttribute("destination-location")]
         public string DestinationLocation {
             get {
                 return DestinationLocationField;
@@ -58,7 +59,7 @@ namespace GaldaLor.Filer.Cluster.Snapmirror {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("destination-volume")]
+        [System.Xml.Serialization.XmlElementAttribute("destination-volume")]
         public string DestinationVolume {
             get {
                 return DestinationVolumeField;
@@ -68,7 +69,7 @@ namespace GaldaLor.Filer.Cluster.Snapmirror {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("destination-vserver")]
+        [System.Xml.Serialization.XmlElementAttribute("destination-vserver")]
         public string DestinationVserver {
             get {
                 return DestinationVserverField;
@@ -78,7 +79,7 @@ namespace GaldaLor.Filer.Cluster.Snapmirror {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("source-cluster")]
+        [System.Xml.Serialization.XmlElementAttribute("source-cluster")]
         public string SourceCluster {
             get {
                 return SourceClusterField;
@@ -88,7 +89,7 @@ namespace GaldaLor.Filer.Cluster.Snapmirror {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("source-location")]
+        [System.Xml.Serialization.XmlElementAttribute("source-location")]
         public string SourceLocation {
             get {
                 return SourceLocationField;
@@ -98,7 +99,7 @@ namespace GaldaLor.Filer.Cluster.Snapmirror {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("source-volume")]
+        [System.Xml.Serialization.XmlElementAttribute("source-volume")]
         public string SourceVolume {
             get {
                 return SourceVolumeField;
@@ -108,7 +109,7 @@ namespace GaldaLor.Filer.Cluster.Snapmirror {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("source-vserver")]
+        [System.Xml.Serialization.XmlElementAttribute("source-vserver")]
         public string SourceVserver {
             get {
                 return SourceVserverField;

@@ -3,6 +3,7 @@ using System.Xml.Serialization;
 
 namespace GaldaLor.Filer.Cluster.Snapmirror
 {
+	using System = global::System;
 	[XmlRootAttribute("snapmirror-get-destination-iter")]
     public partial class SnapmirrorGetDestinationIter : NaApi<SnapmirrorGetDestinationIterResult>
     {
@@ -56,8 +57,8 @@ namespace GaldaLor.Filer.Cluster.Snapmirror
         /// Read from an attributes-list wrapper of snapmirror-destination-info items; null when
         /// absent.
         /// </summary>
-        [global::System.Xml.Serialization.XmlArrayAttribute("attributes-list")]
-        [global::System.Xml.Serialization.XmlArrayItemAttribute("snapmirror-destination-info")]
+        [System.Xml.Serialization.XmlArrayAttribute("attributes-list")]
+        [System.Xml.Serialization.XmlArrayItemAttribute("snapmirror-destination-info")]
         public SnapmirrorDestinationInfo[] AttributesList
         {
             get { return this.AttributesListField; }

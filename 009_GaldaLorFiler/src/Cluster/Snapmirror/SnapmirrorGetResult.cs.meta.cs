@@ -1,8 +1,9 @@
 namespace GaldaLor.Filer.Cluster.Snapmirror {
+    using System = global::System;
     using global::System.Xml.Serialization;
     
     
-    [global::System.Xml.Serialization.XmlRootAttribute("results")]
+    [System.Xml.Serialization.XmlRootAttribute("results")]
     public partial class SnapmirrorGetResult : GaldaLor.ApiResult {
         private GaldaLor.Filer.Cluster.Snapmirror.SnapmirrorInfo AttributesField;
         
@@ -16,7 +17,7 @@ namespace GaldaLor.Filer.Cluster.Snapmirror {
         /// <summary>
         /// Null when the reply has no attributes element.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("attributes")]
+        [System.Xml.Serialization.XmlElementAttribute("attributes")]
         public GaldaLor.Filer.Cluster.Snapmirror.SnapmirrorInfo Attributes {
             get {
                 return AttributesField;

@@ -6,6 +6,7 @@ using GaldaLor;
 
 namespace GaldaLor.Filer.Cluster.Snapmirror
 {
+    using System = global::System;
     /// <summary>
     /// Status record of one replication relationship, mapped to the children of a snapmirror-info
     /// element. Each value-type field is paired with a private Specified flag that its setter
@@ -21,7 +22,7 @@ namespace GaldaLor.Filer.Cluster.Snapmirror
 ///mirror relationship was synchronized. </para>
 ///</summary>
 [XmlElement("break-failed-count")]
-public global::System.Nullable<decimal> BreakFailedCount
+public System.Nullable<decimal> BreakFailedCount
 {
 // Counts only failures after the mirror was synchronized, so a relationship that failed to break
 // before its first sync can still show zero. It is held as a decimal, so convert it explicitly
@@ -34,7 +35,7 @@ set { this.BreakFailedCountField = value; this.BreakFailedCountSpecified = true;
 /// <summary>
 /// Provides storage for the <see cref="BreakFailedCount" /> property.
 /// </summary>
-private global::System.Nullable<decimal> BreakFailedCountField;
+private System.Nullable<decimal> BreakFailedCountField;
 
 /// <summary>
 /// Specifies whether the <see cref="BreakFailedCount" property specified.
@@ -50,7 +51,7 @@ private bool BreakFailedCountSpecified;
 ///
 ///</summary>
 [XmlElement("break-successful-count")]
-public global::System.Nullable<decimal> BreakSuccessfulCount
+public System.Nullable<decimal> BreakSuccessfulCount
 {
 // Internal breaks done when failover promoted a read-only mirror are counted too. This value can
 // therefore exceed the number of breaks a user asked for.
@@ -60,7 +61,7 @@ set { this.BreakSuccessfulCountField = value; this.BreakSuccessfulCountSpecified
 /// <summary>
 /// Provides storage for the <see cref="BreakSuccessfulCount" /> property.
 /// </summary>
-private global::System.Nullable<decimal> BreakSuccessfulCountField;
+private System.Nullable<decimal> BreakSuccessfulCountField;
 
 /// <summary>
 /// Specifies whether the <see cref="BreakSuccessfulCount" property specified.
@@ -75,7 +76,7 @@ private bool BreakSuccessfulCountSpecified;
 ///
 ///</summary>
 [XmlElement("current-max-transfer-rate")]
-public global::System.Nullable<long> CurrentMaxTransferRate
+public System.Nullable<long> CurrentMaxTransferRate
 {
 // Kilobytes per second, from the destination node to the source node. For example, 10240 is 10 MB
 // per second (10240 / 1024).
@@ -85,7 +86,7 @@ set { this.CurrentMaxTransferRateField = value; this.CurrentMaxTransferRateSpeci
 /// <summary>
 /// Provides storage for the <see cref="CurrentMaxTransferRate" /> property.
 /// </summary>
-private global::System.Nullable<long> CurrentMaxTransferRateField;
+private System.Nullable<long> CurrentMaxTransferRateField;
 
 /// <summary>
 /// Specifies whether the <see cref="CurrentMaxTransferRate" property specified.
@@ -315,7 +316,7 @@ private string ExportedSnapshotField;
 ///
 ///</summary>
 [XmlElement("exported-snapshot-timestamp")]
-public global::System.Nullable<int> ExportedSnapshotTimestamp
+public System.Nullable<int> ExportedSnapshotTimestamp
 {
 // Seconds since 1970, stored in a signed 32-bit int. For example, 86400 is one day after the
 // epoch. The type cannot hold more than 2147483647 seconds, about 68 years.
@@ -325,7 +326,7 @@ set { this.ExportedSnapshotTimestampField = value; this.ExportedSnapshotTimestam
 /// <summary>
 /// Provides storage for the <see cref="ExportedSnapshotTimestamp" /> property.
 /// </summary>
-private global::System.Nullable<int> ExportedSnapshotTimestampField;
+private System.Nullable<int> ExportedSnapshotTimestampField;
 
 /// <summary>
 /// Specifies whether the <see cref="ExportedSnapshotTimestamp" property specified.
@@ -340,7 +341,7 @@ private bool ExportedSnapshotTimestampSpecified;
 ///
 ///</summary>
 [XmlElement("file-restore-file-count")]
-public global::System.Nullable<decimal> FileRestoreFileCount
+public System.Nullable<decimal> FileRestoreFileCount
 {
 // Decimal count of files still waiting to be restored. Zero and null differ: zero is a reported
 // empty queue, and null means the element was absent.
@@ -350,7 +351,7 @@ set { this.FileRestoreFileCountField = value; this.FileRestoreFileCountSpecified
 /// <summary>
 /// Provides storage for the <see cref="FileRestoreFileCount" /> property.
 /// </summary>
-private global::System.Nullable<decimal> FileRestoreFileCountField;
+private System.Nullable<decimal> FileRestoreFileCountField;
 
 /// <summary>
 /// Specifies whether the <see cref="FileRestoreFileCount" property specified.
@@ -387,7 +388,7 @@ private string[] FileRestoreFileListField;
 ///
 ///</summary>
 [XmlElement("identity-preserve")]
-public global::System.Nullable<bool> IdentityPreserve
+public System.Nullable<bool> IdentityPreserve
 {
 // A nullable bool, so null (not reported) must not be read as false (identity not preserved).
 get { return this.IdentityPreserveField;}
@@ -396,7 +397,7 @@ set { this.IdentityPreserveField = value; this.IdentityPreserveSpecified = true;
 /// <summary>
 /// Provides storage for the <see cref="IdentityPreserve" /> property.
 /// </summary>
-private global::System.Nullable<bool> IdentityPreserveField;
+private System.Nullable<bool> IdentityPreserveField;
 
 /// <summary>
 /// Specifies whether the <see cref="IdentityPreserve" property specified.
@@ -418,7 +419,7 @@ private bool IdentityPreserveSpecified;
 ///
 ///</summary>
 [XmlElement("is-constituent")]
-public global::System.Nullable<bool> IsConstituent
+public System.Nullable<bool> IsConstituent
 {
 // Null means the element was not reported. That is not the same as the false that marks a core
 // data mover relationship.
@@ -428,7 +429,7 @@ set { this.IsConstituentField = value; this.IsConstituentSpecified = true;}
 /// <summary>
 /// Provides storage for the <see cref="IsConstituent" /> property.
 /// </summary>
-private global::System.Nullable<bool> IsConstituentField;
+private System.Nullable<bool> IsConstituentField;
 
 /// <summary>
 /// Specifies whether the <see cref="IsConstituent" property specified.
@@ -443,7 +444,7 @@ private bool IsConstituentSpecified;
 ///
 ///</summary>
 [XmlElement("is-healthy")]
-public global::System.Nullable<bool> IsHealthy
+public System.Nullable<bool> IsHealthy
 {
 // UnhealthyReason is left unset when this is true. Check this value before treating an empty
 // reason as meaning nothing is wrong.
@@ -453,7 +454,7 @@ set { this.IsHealthyField = value; this.IsHealthySpecified = true;}
 /// <summary>
 /// Provides storage for the <see cref="IsHealthy" /> property.
 /// </summary>
-private global::System.Nullable<bool> IsHealthyField;
+private System.Nullable<bool> IsHealthyField;
 
 /// <summary>
 /// Specifies whether the <see cref="IsHealthy" property specified.
@@ -470,7 +471,7 @@ private bool IsHealthySpecified;
 ///
 ///</summary>
 [XmlElement("lag-time")]
-public global::System.Nullable<long> LagTime
+public System.Nullable<long> LagTime
 {
 // Lag in seconds, taken as the smaller of the two lags described above. For example, 7200 means
 // the destination is two hours behind.
@@ -480,7 +481,7 @@ set { this.LagTimeField = value; this.LagTimeSpecified = true;}
 /// <summary>
 /// Provides storage for the <see cref="LagTime" /> property.
 /// </summary>
-private global::System.Nullable<long> LagTimeField;
+private System.Nullable<long> LagTimeField;
 
 /// <summary>
 /// Specifies whether the <see cref="LagTime" property specified.
@@ -496,7 +497,7 @@ private bool LagTimeSpecified;
 ///
 ///</summary>
 [XmlElement("last-transfer-duration")]
-public global::System.Nullable<long> LastTransferDuration
+public System.Nullable<long> LastTransferDuration
 {
 // Seconds taken by the last successful transfer, held as a long.
 get { return this.LastTransferDurationField;}
@@ -505,7 +506,7 @@ set { this.LastTransferDurationField = value; this.LastTransferDurationSpecified
 /// <summary>
 /// Provides storage for the <see cref="LastTransferDuration" /> property.
 /// </summary>
-private global::System.Nullable<long> LastTransferDurationField;
+private System.Nullable<long> LastTransferDurationField;
 
 /// <summary>
 /// Specifies whether the <see cref="LastTransferDuration" property specified.
@@ -520,7 +521,7 @@ private bool LastTransferDurationSpecified;
 ///
 ///</summary>
 [XmlElement("last-transfer-end-timestamp")]
-public global::System.Nullable<int> LastTransferEndTimestamp
+public System.Nullable<int> LastTransferEndTimestamp
 {
 // Same Unix-seconds encoding as ExportedSnapshotTimestamp. To get the age, subtract it from the
 // current Unix time. For example, 1000000 - 996400 = 3600, so the transfer ended one hour ago.
@@ -530,7 +531,7 @@ set { this.LastTransferEndTimestampField = value; this.LastTransferEndTimestampS
 /// <summary>
 /// Provides storage for the <see cref="LastTransferEndTimestamp" /> property.
 /// </summary>
-private global::System.Nullable<int> LastTransferEndTimestampField;
+private System.Nullable<int> LastTransferEndTimestampField;
 
 /// <summary>
 /// Specifies whether the <see cref="LastTransferEndTimestamp" property specified.
@@ -565,7 +566,7 @@ private string LastTransferErrorField;
 ///</summary>
 [XmlArray("last-transfer-error-codes")]
 [XmlArrayItem("integer")]
-public global::System.Nullable<long> LastTransferErrorCodes
+public System.Nullable<long> LastTransferErrorCodes
 {
 get { return this.LastTransferErrorCodesField;}
 set { this.LastTransferErrorCodesField = value; this.LastTransferErrorCodesSpecified = true;}
@@ -573,7 +574,7 @@ set { this.LastTransferErrorCodesField = value; this.LastTransferErrorCodesSpeci
 /// <summary>
 /// Provides storage for the <see cref="LastTransferErrorCodes" /> property.
 /// </summary>
-private global::System.Nullable<long> LastTransferErrorCodesField;
+private System.Nullable<long> LastTransferErrorCodesField;
 
 /// <summary>
 /// Specifies whether the <see cref="LastTransferErrorCodes" property specified.
@@ -632,7 +633,7 @@ private string LastTransferNetworkCompressionRatioField;
 ///
 ///</summary>
 [XmlElement("last-transfer-size")]
-public global::System.Nullable<decimal> LastTransferSize
+public System.Nullable<decimal> LastTransferSize
 {
 // Kilobytes, not bytes, unlike TotalTransferBytes. For example, 2048 here is 2 MB.
 get { return this.LastTransferSizeField;}
@@ -641,7 +642,7 @@ set { this.LastTransferSizeField = value; this.LastTransferSizeSpecified = true;
 /// <summary>
 /// Provides storage for the <see cref="LastTransferSize" /> property.
 /// </summary>
-private global::System.Nullable<decimal> LastTransferSizeField;
+private System.Nullable<decimal> LastTransferSizeField;
 
 /// <summary>
 /// Specifies whether the <see cref="LastTransferSize" property specified.
@@ -676,7 +677,7 @@ private string LastTransferTypeField;
 ///
 ///</summary>
 [XmlElement("max-transfer-rate")]
-public global::System.Nullable<long> MaxTransferRate
+public System.Nullable<long> MaxTransferRate
 {
 // The limit is shared by every relationship between the same source and destination pair. For
 // example, 1000 KB/s is split across all of them, not given to each one.
@@ -686,7 +687,7 @@ set { this.MaxTransferRateField = value; this.MaxTransferRateSpecified = true;}
 /// <summary>
 /// Provides storage for the <see cref="MaxTransferRate" /> property.
 /// </summary>
-private global::System.Nullable<long> MaxTransferRateField;
+private System.Nullable<long> MaxTransferRateField;
 
 /// <summary>
 /// Specifies whether the <see cref="MaxTransferRate" property specified.
@@ -761,7 +762,7 @@ private string NewestSnapshotField;
 ///
 ///</summary>
 [XmlElement("newest-snapshot-timestamp")]
-public global::System.Nullable<int> NewestSnapshotTimestamp
+public System.Nullable<int> NewestSnapshotTimestamp
 {
 // Same signed-int Unix-seconds encoding as ExportedSnapshotTimestamp, and the same 2147483647
 // ceiling.
@@ -771,7 +772,7 @@ set { this.NewestSnapshotTimestampField = value; this.NewestSnapshotTimestampSpe
 /// <summary>
 /// Provides storage for the <see cref="NewestSnapshotTimestamp" /> property.
 /// </summary>
-private global::System.Nullable<int> NewestSnapshotTimestampField;
+private System.Nullable<int> NewestSnapshotTimestampField;
 
 /// <summary>
 /// Specifies whether the <see cref="NewestSnapshotTimestamp" property specified.
@@ -824,7 +825,7 @@ private string PolicyTypeField;
 ///
 ///</summary>
 [XmlElement("progress-last-updated")]
-public global::System.Nullable<int> ProgressLastUpdated
+public System.Nullable<int> ProgressLastUpdated
 {
 // Unix seconds of the last change to state, status or bytes transferred. Compare it with the
 // current time to judge how fresh the progress fields are.
@@ -834,7 +835,7 @@ set { this.ProgressLastUpdatedField = value; this.ProgressLastUpdatedSpecified =
 /// <summary>
 /// Provides storage for the <see cref="ProgressLastUpdated" /> property.
 /// </summary>
-private global::System.Nullable<int> ProgressLastUpdatedField;
+private System.Nullable<int> ProgressLastUpdatedField;
 
 /// <summary>
 /// Specifies whether the <see cref="ProgressLastUpdated" property specified.
@@ -910,7 +911,7 @@ private string RelationshipIdField;
 ///
 ///</summary>
 [XmlElement("relationship-progress")]
-public global::System.Nullable<decimal> RelationshipProgress
+public System.Nullable<decimal> RelationshipProgress
 {
 get { return this.RelationshipProgressField;}
 set { this.RelationshipProgressField = value; this.RelationshipProgressSpecified = true;}
@@ -918,7 +919,7 @@ set { this.RelationshipProgressField = value; this.RelationshipProgressSpecified
 /// <summary>
 /// Provides storage for the <see cref="RelationshipProgress" /> property.
 /// </summary>
-private global::System.Nullable<decimal> RelationshipProgressField;
+private System.Nullable<decimal> RelationshipProgressField;
 
 /// <summary>
 /// Specifies whether the <see cref="RelationshipProgress" property specified.
@@ -977,7 +978,7 @@ private string RelationshipTypeField;
 ///
 ///</summary>
 [XmlElement("resync-failed-count")]
-public global::System.Nullable<decimal> ResyncFailedCount
+public System.Nullable<decimal> ResyncFailedCount
 {
 get { return this.ResyncFailedCountField;}
 set { this.ResyncFailedCountField = value; this.ResyncFailedCountSpecified = true;}
@@ -985,7 +986,7 @@ set { this.ResyncFailedCountField = value; this.ResyncFailedCountSpecified = tru
 /// <summary>
 /// Provides storage for the <see cref="ResyncFailedCount" /> property.
 /// </summary>
-private global::System.Nullable<decimal> ResyncFailedCountField;
+private System.Nullable<decimal> ResyncFailedCountField;
 
 /// <summary>
 /// Specifies whether the <see cref="ResyncFailedCount" property specified.
@@ -1000,7 +1001,7 @@ private bool ResyncFailedCountSpecified;
 ///
 ///</summary>
 [XmlElement("resync-successful-count")]
-public global::System.Nullable<decimal> ResyncSuccessfulCount
+public System.Nullable<decimal> ResyncSuccessfulCount
 {
 get { return this.ResyncSuccessfulCountField;}
 set { this.ResyncSuccessfulCountField = value; this.ResyncSuccessfulCountSpecified = true;}
@@ -1008,7 +1009,7 @@ set { this.ResyncSuccessfulCountField = value; this.ResyncSuccessfulCountSpecifi
 /// <summary>
 /// Provides storage for the <see cref="ResyncSuccessfulCount" /> property.
 /// </summary>
-private global::System.Nullable<decimal> ResyncSuccessfulCountField;
+private System.Nullable<decimal> ResyncSuccessfulCountField;
 
 /// <summary>
 /// Specifies whether the <see cref="ResyncSuccessfulCount" property specified.
@@ -1043,7 +1044,7 @@ private string ScheduleField;
 ///
 ///</summary>
 [XmlElement("snapshot-checkpoint")]
-public global::System.Nullable<decimal> SnapshotCheckpoint
+public System.Nullable<decimal> SnapshotCheckpoint
 {
 // Holds an out-of-range value when no transfer is running or infinite volumes are involved. Check
 // the relationship status before treating this as real progress.
@@ -1053,7 +1054,7 @@ set { this.SnapshotCheckpointField = value; this.SnapshotCheckpointSpecified = t
 /// <summary>
 /// Provides storage for the <see cref="SnapshotCheckpoint" /> property.
 /// </summary>
-private global::System.Nullable<decimal> SnapshotCheckpointField;
+private System.Nullable<decimal> SnapshotCheckpointField;
 
 /// <summary>
 /// Specifies whether the <see cref="SnapshotCheckpoint" property specified.
@@ -1069,7 +1070,7 @@ private bool SnapshotCheckpointSpecified;
 ///
 ///</summary>
 [XmlElement("snapshot-progress")]
-public global::System.Nullable<decimal> SnapshotProgress
+public System.Nullable<decimal> SnapshotProgress
 {
 // A percentage, with the same out-of-range rule as SnapshotCheckpoint when no transfer is in
 // progress.
@@ -1079,7 +1080,7 @@ set { this.SnapshotProgressField = value; this.SnapshotProgressSpecified = true;
 /// <summary>
 /// Provides storage for the <see cref="SnapshotProgress" /> property.
 /// </summary>
-private global::System.Nullable<decimal> SnapshotProgressField;
+private System.Nullable<decimal> SnapshotProgressField;
 
 /// <summary>
 /// Specifies whether the <see cref="SnapshotProgress" property specified.
@@ -1191,7 +1192,7 @@ private string SourceVserverUuidField;
 ///
 ///</summary>
 [XmlElement("total-transfer-bytes")]
-public global::System.Nullable<decimal> TotalTransferBytes
+public System.Nullable<decimal> TotalTransferBytes
 {
 // Bytes, not kilobytes, and only for the transfer in progress. For example, 1048576 here equals
 // 1024 in LastTransferSize's units.
@@ -1201,7 +1202,7 @@ set { this.TotalTransferBytesField = value; this.TotalTransferBytesSpecified = t
 /// <summary>
 /// Provides storage for the <see cref="TotalTransferBytes" /> property.
 /// </summary>
-private global::System.Nullable<decimal> TotalTransferBytesField;
+private System.Nullable<decimal> TotalTransferBytesField;
 
 /// <summary>
 /// Specifies whether the <see cref="TotalTransferBytes" property specified.
@@ -1217,7 +1218,7 @@ private bool TotalTransferBytesSpecified;
 ///
 ///</summary>
 [XmlElement("total-transfer-time-secs")]
-public global::System.Nullable<long> TotalTransferTimeSecs
+public System.Nullable<long> TotalTransferTimeSecs
 {
 // Resets when the filer or Vserver reboots, so a drop between two reads does not mean time was
 // subtracted.
@@ -1227,7 +1228,7 @@ set { this.TotalTransferTimeSecsField = value; this.TotalTransferTimeSecsSpecifi
 /// <summary>
 /// Provides storage for the <see cref="TotalTransferTimeSecs" /> property.
 /// </summary>
-private global::System.Nullable<long> TotalTransferTimeSecsField;
+private System.Nullable<long> TotalTransferTimeSecsField;
 
 /// <summary>
 /// Specifies whether the <see cref="TotalTransferTimeSecs" property specified.
@@ -1307,7 +1308,7 @@ private string UnhealthyReasonField;
 ///
 ///</summary>
 [XmlElement("update-failed-count")]
-public global::System.Nullable<decimal> UpdateFailedCount
+public System.Nullable<decimal> UpdateFailedCount
 {
 get { return this.UpdateFailedCountField;}
 set { this.UpdateFailedCountField = value; this.UpdateFailedCountSpecified = true;}
@@ -1315,7 +1316,7 @@ set { this.UpdateFailedCountField = value; this.UpdateFailedCountSpecified = tru
 /// <summary>
 /// Provides storage for the <see cref="UpdateFailedCount" /> property.
 /// </summary>
-private global::System.Nullable<decimal> UpdateFailedCountField;
+private System.Nullable<decimal> UpdateFailedCountField;
 
 /// <summary>
 /// Specifies whether the <see cref="UpdateFailedCount" property specified.
@@ -1331,7 +1332,7 @@ private bool UpdateFailedCountSpecified;
 ///
 ///</summary>
 [XmlElement("update-successful-count")]
-public global::System.Nullable<decimal> UpdateSuccessfulCount
+public System.Nullable<decimal> UpdateSuccessfulCount
 {
 // Counts whole updates, which include taking a snapshot and transferring changes, not single
 // transfers.
@@ -1341,7 +1342,7 @@ set { this.UpdateSuccessfulCountField = value; this.UpdateSuccessfulCountSpecifi
 /// <summary>
 /// Provides storage for the <see cref="UpdateSuccessfulCount" /> property.
 /// </summary>
-private global::System.Nullable<decimal> UpdateSuccessfulCountField;
+private System.Nullable<decimal> UpdateSuccessfulCountField;
 
 /// <summary>
 /// Specifies whether the <see cref="UpdateSuccessfulCount" property specified.

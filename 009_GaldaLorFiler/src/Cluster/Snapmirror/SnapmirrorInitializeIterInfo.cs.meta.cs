@@ -1,8 +1,9 @@
 namespace GaldaLor.Filer.Cluster.Snapmirror {
+    using System = global::System;
     using global::System.Xml.Serialization;
     
     
-    [global::System.Xml.Serialization.XmlRootAttribute("snapmirror-initialize-iter-info")]
+    [System.Xml.Serialization.XmlRootAttribute("snapmirror-initialize-iter-info")]
     public partial class SnapmirrorInitializeIterInfo : GaldaLor.NaSerializable {
         private long? ErrorCodeField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ErrorCodeSpecified;
@@ -24,7 +25,7 @@ namespace GaldaLor.Filer.Cluster.Snapmirror {
         /// XmlSerializer writes error-code only while ErrorCodeSpecified is true. The setter raises
         /// that flag on any assignment, null included, and never lowers it.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("error-code")]
+        [System.Xml.Serialization.XmlElementAttribute("error-code")]
         public long? ErrorCode {
             get {
                 return ErrorCodeField;
@@ -35,7 +36,7 @@ namespace GaldaLor.Filer.Cluster.Snapmirror {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("error-message")]
+        [System.Xml.Serialization.XmlElementAttribute("error-message")]
         public string ErrorMessage {
             get {
                 return ErrorMessageField;
@@ -48,7 +49,7 @@ namespace GaldaLor.Filer.Cluster.Snapmirror {
         /// <summary>
         /// Follows the same rule as ErrorCode: assigning Jobid raises JobidSpecified.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("jobid")]
+        [System.Xml.Serialization.XmlElementAttribute("jobid")]
         public decimal? Jobid {
             get {
                 return JobidField;
@@ -59,7 +60,7 @@ namespace GaldaLor.Filer.Cluster.Snapmirror {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("result-operation-id")]
+        [System.Xml.Serialization.XmlElementAttribute("result-operation-id")]
         public string ResultOperationId {
             get {
                 return ResultOperationIdField;
@@ -73,7 +74,7 @@ namespace GaldaLor.Filer.Cluster.Snapmirror {
         /// Reuses the whole SnapmirrorInfo type as the key. It is null when the reply has no
         /// snapmirror-key element.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("snapmirror-key")]
+        [System.Xml.Serialization.XmlElementAttribute("snapmirror-key")]
         public GaldaLor.Filer.Cluster.Snapmirror.SnapmirrorInfo SnapmirrorKey {
             get {
                 return SnapmirrorKeyField;
@@ -83,7 +84,7 @@ namespace GaldaLor.Filer.Cluster.Snapmirror {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("status")]
+        [System.Xml.Serialization.XmlElementAttribute("status")]
         public string Status {
             get {
                 return StatusField;

@@ -1,4 +1,5 @@
 namespace GaldaLor.Filer.Cluster.Snapmirror {
+    using System = global::System;
     using global::System.Xml.Serialization;
     /// <summary>
     /// Individual result objects that are returned from this API
@@ -41,7 +42,7 @@ namespace GaldaLor.Filer.Cluster.Snapmirror {
         }
         
         [XmlElement("num-failed")]
-        public global::System.Nullable<long> NumFailed {
+        public System.Nullable<long> NumFailed {
             get {
                 return this.NumFailedField;
             }
@@ -53,7 +54,7 @@ namespace GaldaLor.Filer.Cluster.Snapmirror {
         }
         
         [XmlElement("num-succeeded")]
-        public global::System.Nullable<long> NumSucceeded {
+        public System.Nullable<long> NumSucceeded {
             get {
                 return this.NumSucceededField;
             }

@@ -3,6 +3,7 @@ using System.Xml.Serialization;
 
 namespace GaldaLor.Filer.Cluster.Snapmirror
 {
+	using System = global::System;
 	[XmlRootAttribute("snapmirror-quiesce-iter")]
     public partial class SnapmirrorQuiesceIter : NaApi<SnapmirrorQuiesceIterResult>
     {
@@ -92,8 +93,8 @@ namespace GaldaLor.Filer.Cluster.Snapmirror
         /// Read from a failure-list wrapper of snapmirror-quiesce-iter-info items; null when the
         /// wrapper is missing.
         /// </summary>
-        [global::System.Xml.Serialization.XmlArrayAttribute("failure-list")]
-        [global::System.Xml.Serialization.XmlArrayItemAttribute("snapmirror-quiesce-iter-info")]
+        [System.Xml.Serialization.XmlArrayAttribute("failure-list")]
+        [System.Xml.Serialization.XmlArrayItemAttribute("snapmirror-quiesce-iter-info")]
         public SnapmirrorQuiesceIterInfo[] FailureList
         {
             get { return this.FailureListField; }
@@ -124,8 +125,8 @@ namespace GaldaLor.Filer.Cluster.Snapmirror
         /// <summary>
         /// Same wrapper-and-item layout as FailureList, under success-list.
         /// </summary>
-        [global::System.Xml.Serialization.XmlArrayAttribute("success-list")]
-        [global::System.Xml.Serialization.XmlArrayItemAttribute("snapmirror-quiesce-iter-info")]
+        [System.Xml.Serialization.XmlArrayAttribute("success-list")]
+        [System.Xml.Serialization.XmlArrayItemAttribute("snapmirror-quiesce-iter-info")]
         public SnapmirrorQuiesceIterInfo[] SuccessList
         {
             get { return this.SuccessListField; }

@@ -3,6 +3,7 @@ using System.Xml.Serialization;
 
 namespace GaldaLor.Filer.Cluster.Snapmirror
 {
+	using System = global::System;
 	[XmlRootAttribute("snapmirror-release-iter")]
     public partial class SnapmirrorReleaseIter : NaApi<SnapmirrorReleaseIterResult>
     {
@@ -105,8 +106,8 @@ namespace GaldaLor.Filer.Cluster.Snapmirror
         /// Entries arrive as snapmirror-release-iter-info items inside failure-list; an absent
         /// wrapper leaves this null rather than empty.
         /// </summary>
-        [global::System.Xml.Serialization.XmlArrayAttribute("failure-list")]
-        [global::System.Xml.Serialization.XmlArrayItemAttribute("snapmirror-release-iter-info")]
+        [System.Xml.Serialization.XmlArrayAttribute("failure-list")]
+        [System.Xml.Serialization.XmlArrayItemAttribute("snapmirror-release-iter-info")]
         public SnapmirrorReleaseIterInfo[] FailureList
         {
             get { return this.FailureListField; }
@@ -137,8 +138,8 @@ namespace GaldaLor.Filer.Cluster.Snapmirror
         /// <summary>
         /// Same layout as FailureList, under success-list with the same item name.
         /// </summary>
-        [global::System.Xml.Serialization.XmlArrayAttribute("success-list")]
-        [global::System.Xml.Serialization.XmlArrayItemAttribute("snapmirror-release-iter-info")]
+        [System.Xml.Serialization.XmlArrayAttribute("success-list")]
+        [System.Xml.Serialization.XmlArrayItemAttribute("snapmirror-release-iter-info")]
         public SnapmirrorReleaseIterInfo[] SuccessList
         {
             get { return this.SuccessListField; }

@@ -3,6 +3,7 @@ using System.Xml.Serialization;
 
 namespace GaldaLor.Filer.Cluster.Snapmirror
 {
+	using System = global::System;
 	[XmlRootAttribute("snapmirror-resume-iter")]
     public partial class SnapmirrorResumeIter : NaApi<SnapmirrorResumeIterResult>
     {
@@ -93,8 +94,8 @@ namespace GaldaLor.Filer.Cluster.Snapmirror
         /// Read from a failure-list wrapper holding one snapmirror-resume-iter-info per entry; the
         /// property stays null when the wrapper is absent.
         /// </summary>
-        [global::System.Xml.Serialization.XmlArrayAttribute("failure-list")]
-        [global::System.Xml.Serialization.XmlArrayItemAttribute("snapmirror-resume-iter-info")]
+        [System.Xml.Serialization.XmlArrayAttribute("failure-list")]
+        [System.Xml.Serialization.XmlArrayItemAttribute("snapmirror-resume-iter-info")]
         public SnapmirrorResumeIterInfo[] FailureList
         {
             get { return this.FailureListField; }
@@ -125,8 +126,8 @@ namespace GaldaLor.Filer.Cluster.Snapmirror
         /// <summary>
         /// Same wrapper-and-item layout as FailureList, under success-list.
         /// </summary>
-        [global::System.Xml.Serialization.XmlArrayAttribute("success-list")]
-        [global::System.Xml.Serialization.XmlArrayItemAttribute("snapmirror-resume-iter-info")]
+        [System.Xml.Serialization.XmlArrayAttribute("success-list")]
+        [System.Xml.Serialization.XmlArrayItemAttribute("snapmirror-resume-iter-info")]
         public SnapmirrorResumeIterInfo[] SuccessList
         {
             get { return this.SuccessListField; }

@@ -1,7 +1,8 @@
 namespace GaldaLor.Filer.Cluster.Snmp {
+    using System = global::System;
     
     
-    [global::System.Xml.Serialization.XmlRootAttribute("traphost-info")]
+    [System.Xml.Serialization.XmlRootAttribute("traphost-info")]
     public partial class TraphostInfo : GaldaLor.NaSerializable {
         private string HostNameField;
         private string IpAddressField;
@@ -10,7 +11,7 @@ namespace GaldaLor.Filer.Cluster.Snmp {
         /// HostName and IpAddress are separate elements, and either may be null if the entry
         /// carries only the other.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("host-name")]
+        [System.Xml.Serialization.XmlElementAttribute("host-name")]
         public string HostName {
             get {
                 return this.HostNameField;
@@ -20,7 +21,7 @@ namespace GaldaLor.Filer.Cluster.Snmp {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("ip-address")]
+        [System.Xml.Serialization.XmlElementAttribute("ip-address")]
         public string IpAddress {
             get {
                 return this.IpAddressField;

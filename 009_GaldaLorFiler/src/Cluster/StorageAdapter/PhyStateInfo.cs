@@ -1,7 +1,8 @@
 namespace GaldaLor.Filer.Cluster.StorageAdapter {
+    using System = global::System;
     
     
-    [global::System.Xml.Serialization.XmlRootAttribute("phy-state-info")]
+    [System.Xml.Serialization.XmlRootAttribute("phy-state-info")]
     public partial class PhyStateInfo : GaldaLor.NaSerializable {
         private global::System.Nullable<int> PhyField;
         private string PhyStateField;
@@ -11,8 +12,8 @@ namespace GaldaLor.Filer.Cluster.StorageAdapter {
         /// Phy is a nullable int without a Specified flag and is null when the phy element is
         /// absent. PhyState and PhyWwn stay raw strings.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("phy")]
-        public global::System.Nullable<int> Phy {
+        [System.Xml.Serialization.XmlElementAttribute("phy")]
+        public System.Nullable<int> Phy {
             get {
                 return this.PhyField;
             }
@@ -21,7 +22,7 @@ namespace GaldaLor.Filer.Cluster.StorageAdapter {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("phy-state")]
+        [System.Xml.Serialization.XmlElementAttribute("phy-state")]
         public string PhyState {
             get {
                 return this.PhyStateField;
@@ -31,7 +32,7 @@ namespace GaldaLor.Filer.Cluster.StorageAdapter {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("phy-wwn")]
+        [System.Xml.Serialization.XmlElementAttribute("phy-wwn")]
         public string PhyWwn {
             get {
                 return this.PhyWwnField;

@@ -1,7 +1,8 @@
 namespace GaldaLor.Filer.Cluster.StorageArray {
+    using System = global::System;
     
     
-    [global::System.Xml.Serialization.XmlRootAttribute("storage-array-config-summary")]
+    [System.Xml.Serialization.XmlRootAttribute("storage-array-config-summary")]
     public partial class StorageArrayConfigSummary : GaldaLor.NaSerializable {
         private string ArrayNameField;
         private string DeviceTypeField;
@@ -16,7 +17,7 @@ namespace GaldaLor.Filer.Cluster.StorageArray {
         /// Every text field is kept as the reply sends it, and any may be null when its element is
         /// missing.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("array-name")]
+        [System.Xml.Serialization.XmlElementAttribute("array-name")]
         public string ArrayName {
             get {
                 return this.ArrayNameField;
@@ -26,7 +27,7 @@ namespace GaldaLor.Filer.Cluster.StorageArray {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("device-type")]
+        [System.Xml.Serialization.XmlElementAttribute("device-type")]
         public string DeviceType {
             get {
                 return this.DeviceTypeField;
@@ -40,8 +41,8 @@ namespace GaldaLor.Filer.Cluster.StorageArray {
         /// GroupNumber and LunCount are nullable but set no Specified flag, so null here only means
         /// the element was absent.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("group-number")]
-        public global::System.Nullable<int> GroupNumber {
+        [System.Xml.Serialization.XmlElementAttribute("group-number")]
+        public System.Nullable<int> GroupNumber {
             get {
                 return this.GroupNumberField;
             }
@@ -50,7 +51,7 @@ namespace GaldaLor.Filer.Cluster.StorageArray {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("initiator-port")]
+        [System.Xml.Serialization.XmlElementAttribute("initiator-port")]
         public string InitiatorPort {
             get {
                 return this.InitiatorPortField;
@@ -60,8 +61,8 @@ namespace GaldaLor.Filer.Cluster.StorageArray {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("lun-count")]
-        public global::System.Nullable<int> LunCount {
+        [System.Xml.Serialization.XmlElementAttribute("lun-count")]
+        public System.Nullable<int> LunCount {
             get {
                 return this.LunCountField;
             }
@@ -70,7 +71,7 @@ namespace GaldaLor.Filer.Cluster.StorageArray {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("switch-port")]
+        [System.Xml.Serialization.XmlElementAttribute("switch-port")]
         public string SwitchPort {
             get {
                 return this.SwitchPortField;
@@ -80,7 +81,7 @@ namespace GaldaLor.Filer.Cluster.StorageArray {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("target-side-switch-port")]
+        [System.Xml.Serialization.XmlElementAttribute("target-side-switch-port")]
         public string TargetSideSwitchPort {
             get {
                 return this.TargetSideSwitchPortField;
@@ -93,7 +94,7 @@ namespace GaldaLor.Filer.Cluster.StorageArray {
         /// <summary>
         /// TargetWwpn, SwitchPort and InitiatorPort are plain strings with no format check here.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("target-wwpn")]
+        [System.Xml.Serialization.XmlElementAttribute("target-wwpn")]
         public string TargetWwpn {
             get {
                 return this.TargetWwpnField;

@@ -1,14 +1,15 @@
 namespace GaldaLor.Filer.Cluster.StorageArray {
+    using System = global::System;
     
     
-    [global::System.Xml.Serialization.XmlRootAttribute("storage-array-ports-list-info")]
+    [System.Xml.Serialization.XmlRootAttribute("storage-array-ports-list-info")]
     public partial class StorageArrayPortsListInfo : GaldaLor.NaApi<StorageArrayPortsListInfoResult> {
         private string ArrayNameField;
         
         /// <summary>
         /// A null ArrayName leaves the element out of the request.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("array-name")]
+        [System.Xml.Serialization.XmlElementAttribute("array-name")]
         public string ArrayName {
             get {
                 return this.ArrayNameField;

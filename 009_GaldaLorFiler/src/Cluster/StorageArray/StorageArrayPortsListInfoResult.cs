@@ -1,7 +1,8 @@
 namespace GaldaLor.Filer.Cluster.StorageArray {
+    using System = global::System;
     
     
-    [global::System.Xml.Serialization.XmlRootAttribute("results")]
+    [System.Xml.Serialization.XmlRootAttribute("results")]
     public partial class StorageArrayPortsListInfoResult : GaldaLor.ApiResult {
         private GaldaLor.Filer.Cluster.StorageArray.StorageArrayPort[] ArrayPortsField;
         
@@ -9,8 +10,8 @@ namespace GaldaLor.Filer.Cluster.StorageArray {
         /// Null when the reply has no array-ports element. Each storage-array-port child becomes
         /// one entry.
         /// </summary>
-        [global::System.Xml.Serialization.XmlArrayAttribute("array-ports")]
-        [global::System.Xml.Serialization.XmlArrayItemAttribute("storage-array-port")]
+        [System.Xml.Serialization.XmlArrayAttribute("array-ports")]
+        [System.Xml.Serialization.XmlArrayItemAttribute("storage-array-port")]
         public GaldaLor.Filer.Cluster.StorageArray.StorageArrayPort[] ArrayPorts {
             get {
                 return this.ArrayPortsField;

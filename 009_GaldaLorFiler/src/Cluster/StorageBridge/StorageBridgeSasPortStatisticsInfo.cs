@@ -1,7 +1,8 @@
 namespace GaldaLor.Filer.Cluster.StorageBridge {
+    using System = global::System;
     
     
-    [global::System.Xml.Serialization.XmlRootAttribute("storage-bridge-sas-port-statistics-info")]
+    [System.Xml.Serialization.XmlRootAttribute("storage-bridge-sas-port-statistics-info")]
     public partial class StorageBridgeSasPortStatisticsInfo : GaldaLor.NaSerializable {
         private global::System.Nullable<long> PhyDisparityCountField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool PhyDisparityCountSpecified;
@@ -22,8 +23,8 @@ namespace GaldaLor.Filer.Cluster.StorageBridge {
         /// Each counter here is a nullable long. Null means the reply left the counter out, which
         /// is different from a count of zero.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("phy-disparity-count")]
-        public global::System.Nullable<long> PhyDisparityCount {
+        [System.Xml.Serialization.XmlElementAttribute("phy-disparity-count")]
+        public System.Nullable<long> PhyDisparityCount {
             get {
                 return this.PhyDisparityCountField;
             }
@@ -37,8 +38,8 @@ namespace GaldaLor.Filer.Cluster.StorageBridge {
         /// Every setter here raises the matching Specified flag and never lowers it, so assigning
         /// null after a value still leaves the element flagged.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("phy-index")]
-        public global::System.Nullable<long> PhyIndex {
+        [System.Xml.Serialization.XmlElementAttribute("phy-index")]
+        public System.Nullable<long> PhyIndex {
             get {
                 return this.PhyIndexField;
             }
@@ -48,8 +49,8 @@ namespace GaldaLor.Filer.Cluster.StorageBridge {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("phy-invalid-crc-count")]
-        public global::System.Nullable<long> PhyInvalidCrcCount {
+        [System.Xml.Serialization.XmlElementAttribute("phy-invalid-crc-count")]
+        public System.Nullable<long> PhyInvalidCrcCount {
             get {
                 return this.PhyInvalidCrcCountField;
             }
@@ -59,8 +60,8 @@ namespace GaldaLor.Filer.Cluster.StorageBridge {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("phy-invalid-dword-count")]
-        public global::System.Nullable<long> PhyInvalidDwordCount {
+        [System.Xml.Serialization.XmlElementAttribute("phy-invalid-dword-count")]
+        public System.Nullable<long> PhyInvalidDwordCount {
             get {
                 return this.PhyInvalidDwordCountField;
             }
@@ -70,8 +71,8 @@ namespace GaldaLor.Filer.Cluster.StorageBridge {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("phy-link-changed-count")]
-        public global::System.Nullable<long> PhyLinkChangedCount {
+        [System.Xml.Serialization.XmlElementAttribute("phy-link-changed-count")]
+        public System.Nullable<long> PhyLinkChangedCount {
             get {
                 return this.PhyLinkChangedCountField;
             }
@@ -81,8 +82,8 @@ namespace GaldaLor.Filer.Cluster.StorageBridge {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("phy-reset-count")]
-        public global::System.Nullable<long> PhyResetCount {
+        [System.Xml.Serialization.XmlElementAttribute("phy-reset-count")]
+        public System.Nullable<long> PhyResetCount {
             get {
                 return this.PhyResetCountField;
             }
@@ -92,8 +93,8 @@ namespace GaldaLor.Filer.Cluster.StorageBridge {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("phy-sync-losses-count")]
-        public global::System.Nullable<long> PhySyncLossesCount {
+        [System.Xml.Serialization.XmlElementAttribute("phy-sync-losses-count")]
+        public System.Nullable<long> PhySyncLossesCount {
             get {
                 return this.PhySyncLossesCountField;
             }

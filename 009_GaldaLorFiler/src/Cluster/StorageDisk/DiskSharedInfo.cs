@@ -1,7 +1,8 @@
 namespace GaldaLor.Filer.Cluster.StorageDisk {
+    using System = global::System;
     
     
-    [global::System.Xml.Serialization.XmlRootAttribute("disk-shared-info")]
+    [System.Xml.Serialization.XmlRootAttribute("disk-shared-info")]
     public partial class DiskSharedInfo : GaldaLor.NaSerializable {
         private GaldaLor.Filer.Cluster.StorageDisk.SharedAggregateInfo[] AggregateListField;
         private string ChecksumTypeField;
@@ -37,8 +38,8 @@ namespace GaldaLor.Filer.Cluster.StorageDisk {
         /// String and array properties have no flag and are left out of written XML only when null.
         /// AggregateList is null if the reply has no aggregate-list element.
         /// </summary>
-        [global::System.Xml.Serialization.XmlArrayAttribute("aggregate-list")]
-        [global::System.Xml.Serialization.XmlArrayItemAttribute("shared-aggregate-info")]
+        [System.Xml.Serialization.XmlArrayAttribute("aggregate-list")]
+        [System.Xml.Serialization.XmlArrayItemAttribute("shared-aggregate-info")]
         public GaldaLor.Filer.Cluster.StorageDisk.SharedAggregateInfo[] AggregateList {
             get {
                 return this.AggregateListField;
@@ -48,7 +49,7 @@ namespace GaldaLor.Filer.Cluster.StorageDisk {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("checksum-type")]
+        [System.Xml.Serialization.XmlElementAttribute("checksum-type")]
         public string ChecksumType {
             get {
                 return this.ChecksumTypeField;
@@ -62,7 +63,7 @@ namespace GaldaLor.Filer.Cluster.StorageDisk {
         /// CopyDestinationClusterName and CopyDestinationName are independent strings, and either
         /// may be null without the other.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("copy-destination-cluster-name")]
+        [System.Xml.Serialization.XmlElementAttribute("copy-destination-cluster-name")]
         public string CopyDestinationClusterName {
             get {
                 return this.CopyDestinationClusterNameField;
@@ -72,7 +73,7 @@ namespace GaldaLor.Filer.Cluster.StorageDisk {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("copy-destination-name")]
+        [System.Xml.Serialization.XmlElementAttribute("copy-destination-name")]
         public string CopyDestinationName {
             get {
                 return this.CopyDestinationNameField;
@@ -86,8 +87,8 @@ namespace GaldaLor.Filer.Cluster.StorageDisk {
         /// Any assignment, null included, raises the flag, and the setter never lowers it. A null
         /// assigned after a value keeps the element marked as specified.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("copy-percent-complete")]
-        public global::System.Nullable<int> CopyPercentComplete {
+        [System.Xml.Serialization.XmlElementAttribute("copy-percent-complete")]
+        public System.Nullable<int> CopyPercentComplete {
             get {
                 return this.CopyPercentCompleteField;
             }
@@ -102,8 +103,8 @@ namespace GaldaLor.Filer.Cluster.StorageDisk {
         /// IsMediaScrubbing through IsZeroing are tri-state. Null means the reply did not report
         /// the state, not false, so test HasValue before reading Value.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("is-media-scrubbing")]
-        public global::System.Nullable<bool> IsMediaScrubbing {
+        [System.Xml.Serialization.XmlElementAttribute("is-media-scrubbing")]
+        public System.Nullable<bool> IsMediaScrubbing {
             get {
                 return this.IsMediaScrubbingField;
             }
@@ -113,8 +114,8 @@ namespace GaldaLor.Filer.Cluster.StorageDisk {
             }
         }
 
-        [global::System.Xml.Serialization.XmlElementAttribute("is-offline")]
-        public global::System.Nullable<bool> IsOffline {
+        [System.Xml.Serialization.XmlElementAttribute("is-offline")]
+        public System.Nullable<bool> IsOffline {
             get {
                 return this.IsOfflineField;
             }
@@ -124,8 +125,8 @@ namespace GaldaLor.Filer.Cluster.StorageDisk {
             }
         }
 
-        [global::System.Xml.Serialization.XmlElementAttribute("is-prefailed")]
-        public global::System.Nullable<bool> IsPrefailed {
+        [System.Xml.Serialization.XmlElementAttribute("is-prefailed")]
+        public System.Nullable<bool> IsPrefailed {
             get {
                 return this.IsPrefailedField;
             }
@@ -135,8 +136,8 @@ namespace GaldaLor.Filer.Cluster.StorageDisk {
             }
         }
 
-        [global::System.Xml.Serialization.XmlElementAttribute("is-reconstructing")]
-        public global::System.Nullable<bool> IsReconstructing {
+        [System.Xml.Serialization.XmlElementAttribute("is-reconstructing")]
+        public System.Nullable<bool> IsReconstructing {
             get {
                 return this.IsReconstructingField;
             }
@@ -146,8 +147,8 @@ namespace GaldaLor.Filer.Cluster.StorageDisk {
             }
         }
 
-        [global::System.Xml.Serialization.XmlElementAttribute("is-replacing")]
-        public global::System.Nullable<bool> IsReplacing {
+        [System.Xml.Serialization.XmlElementAttribute("is-replacing")]
+        public System.Nullable<bool> IsReplacing {
             get {
                 return this.IsReplacingField;
             }
@@ -157,8 +158,8 @@ namespace GaldaLor.Filer.Cluster.StorageDisk {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("is-sparecore")]
-        public global::System.Nullable<bool> IsSparecore {
+        [System.Xml.Serialization.XmlElementAttribute("is-sparecore")]
+        public System.Nullable<bool> IsSparecore {
             get {
                 return this.IsSparecoreField;
             }
@@ -168,8 +169,8 @@ namespace GaldaLor.Filer.Cluster.StorageDisk {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("is-zeroed")]
-        public global::System.Nullable<bool> IsZeroed {
+        [System.Xml.Serialization.XmlElementAttribute("is-zeroed")]
+        public System.Nullable<bool> IsZeroed {
             get {
                 return this.IsZeroedField;
             }
@@ -179,8 +180,8 @@ namespace GaldaLor.Filer.Cluster.StorageDisk {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("is-zeroing")]
-        public global::System.Nullable<bool> IsZeroing {
+        [System.Xml.Serialization.XmlElementAttribute("is-zeroing")]
+        public System.Nullable<bool> IsZeroing {
             get {
                 return this.IsZeroingField;
             }
@@ -194,7 +195,7 @@ namespace GaldaLor.Filer.Cluster.StorageDisk {
         /// PartitioningType and ChecksumType are kept as raw strings, and no set of allowed values
         /// is checked here.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("partitioning-type")]
+        [System.Xml.Serialization.XmlElementAttribute("partitioning-type")]
         public string PartitioningType {
             get {
                 return this.PartitioningTypeField;
@@ -208,8 +209,8 @@ namespace GaldaLor.Filer.Cluster.StorageDisk {
         /// ReconstructPercentComplete and ZeroingPercentComplete are likewise null when absent, and
         /// their range is not checked in this class.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("reconstruct-percent-complete")]
-        public global::System.Nullable<int> ReconstructPercentComplete {
+        [System.Xml.Serialization.XmlElementAttribute("reconstruct-percent-complete")]
+        public System.Nullable<int> ReconstructPercentComplete {
             get {
                 return this.ReconstructPercentCompleteField;
             }
@@ -222,7 +223,7 @@ namespace GaldaLor.Filer.Cluster.StorageDisk {
         /// <summary>
         /// StoragePool holds the pool name as text, not a reference to a pool object.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("storage-pool")]
+        [System.Xml.Serialization.XmlElementAttribute("storage-pool")]
         public string StoragePool {
             get {
                 return this.StoragePoolField;
@@ -232,8 +233,8 @@ namespace GaldaLor.Filer.Cluster.StorageDisk {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("zeroing-percent-complete")]
-        public global::System.Nullable<int> ZeroingPercentComplete {
+        [System.Xml.Serialization.XmlElementAttribute("zeroing-percent-complete")]
+        public System.Nullable<int> ZeroingPercentComplete {
             get {
                 return this.ZeroingPercentCompleteField;
             }

@@ -1,7 +1,8 @@
 namespace GaldaLor.Filer.Cluster.StorageDisk {
+    using System = global::System;
     
     
-    [global::System.Xml.Serialization.XmlRootAttribute("storage-disk-get-iter")]
+    [System.Xml.Serialization.XmlRootAttribute("storage-disk-get-iter")]
     public partial class StorageDiskGetIter : GaldaLor.NaApi<StorageDiskGetIterResult> {
         private GaldaLor.Filer.Cluster.StorageDisk.StorageDiskInfo DesiredAttributesField;
         private global::System.Nullable<long> MaxRecordsField;
@@ -13,7 +14,7 @@ namespace GaldaLor.Filer.Cluster.StorageDisk {
         /// DesiredAttributes and Query both take a StorageDiskInfo, the same record type the reply
         /// lists. A null one is left out of the request.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("desired-attributes")]
+        [System.Xml.Serialization.XmlElementAttribute("desired-attributes")]
         public GaldaLor.Filer.Cluster.StorageDisk.StorageDiskInfo DesiredAttributes {
             get {
                 return this.DesiredAttributesField;
@@ -23,8 +24,8 @@ namespace GaldaLor.Filer.Cluster.StorageDisk {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("max-records")]
-        public global::System.Nullable<long> MaxRecords {
+        [System.Xml.Serialization.XmlElementAttribute("max-records")]
+        public System.Nullable<long> MaxRecords {
             get {
                 return this.MaxRecordsField;
             }
@@ -36,7 +37,7 @@ namespace GaldaLor.Filer.Cluster.StorageDisk {
             }
         }
 
-        [global::System.Xml.Serialization.XmlElementAttribute("query")]
+        [System.Xml.Serialization.XmlElementAttribute("query")]
         public GaldaLor.Filer.Cluster.StorageDisk.StorageDiskInfo Query {
             get {
                 return this.QueryField;
@@ -50,7 +51,7 @@ namespace GaldaLor.Filer.Cluster.StorageDisk {
         /// Tag takes the next-tag string from a previous StorageDiskGetIterResult to continue the
         /// same listing.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("tag")]
+        [System.Xml.Serialization.XmlElementAttribute("tag")]
         public string Tag {
             get {
                 return this.TagField;

@@ -1,7 +1,8 @@
 namespace GaldaLor.Filer.Cluster.StorageDisk {
+    using System = global::System;
     
     
-    [global::System.Xml.Serialization.XmlRootAttribute("results")]
+    [System.Xml.Serialization.XmlRootAttribute("results")]
     public partial class StorageDiskGetIterResult : GaldaLor.ApiResult {
         private GaldaLor.Filer.Cluster.StorageDisk.StorageDiskInfo[] AttributesListField;
         private string NextTagField;
@@ -11,8 +12,8 @@ namespace GaldaLor.Filer.Cluster.StorageDisk {
         /// Every reply root is named results, so NaApi&lt;StorageDiskGetIterResult&gt; on the
         /// request is what picks this class. Null when attributes-list is absent.
         /// </summary>
-        [global::System.Xml.Serialization.XmlArrayAttribute("attributes-list")]
-        [global::System.Xml.Serialization.XmlArrayItemAttribute("storage-disk-info")]
+        [System.Xml.Serialization.XmlArrayAttribute("attributes-list")]
+        [System.Xml.Serialization.XmlArrayItemAttribute("storage-disk-info")]
         public GaldaLor.Filer.Cluster.StorageDisk.StorageDiskInfo[] AttributesList {
             get {
                 return this.AttributesListField;
@@ -22,7 +23,7 @@ namespace GaldaLor.Filer.Cluster.StorageDisk {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("next-tag")]
+        [System.Xml.Serialization.XmlElementAttribute("next-tag")]
         public string NextTag {
             get {
                 return this.NextTagField;
@@ -36,8 +37,8 @@ namespace GaldaLor.Filer.Cluster.StorageDisk {
         /// Unlike the other iterator results, this count is an int, so a value beyond the Int32
         /// range cannot be read into it.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("num-records")]
-        public global::System.Nullable<int> NumRecords {
+        [System.Xml.Serialization.XmlElementAttribute("num-records")]
+        public System.Nullable<int> NumRecords {
             get {
                 return this.NumRecordsField;
             }

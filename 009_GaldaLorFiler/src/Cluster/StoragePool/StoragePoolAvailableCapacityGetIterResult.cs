@@ -1,7 +1,8 @@
 namespace GaldaLor.Filer.Cluster.StoragePool {
+    using System = global::System;
     
     
-    [global::System.Xml.Serialization.XmlRootAttribute("results")]
+    [System.Xml.Serialization.XmlRootAttribute("results")]
     public partial class StoragePoolAvailableCapacityGetIterResult : GaldaLor.ApiResult {
         private GaldaLor.Filer.Cluster.StoragePool.StoragePoolAvailableCapacityInfo[] AttributesListField;
         private string NextTagField;
@@ -11,8 +12,8 @@ namespace GaldaLor.Filer.Cluster.StoragePool {
         /// Stays null when the reply has no attributes-list element, so check before iterating. An
         /// empty wrapper gives a zero-length array instead.
         /// </summary>
-        [global::System.Xml.Serialization.XmlArrayAttribute("attributes-list")]
-        [global::System.Xml.Serialization.XmlArrayItemAttribute("storage-pool-available-capacity-info")]
+        [System.Xml.Serialization.XmlArrayAttribute("attributes-list")]
+        [System.Xml.Serialization.XmlArrayItemAttribute("storage-pool-available-capacity-info")]
         public GaldaLor.Filer.Cluster.StoragePool.StoragePoolAvailableCapacityInfo[] AttributesList {
             get {
                 return this.AttributesListField;
@@ -25,7 +26,7 @@ namespace GaldaLor.Filer.Cluster.StoragePool {
         /// <summary>
         /// Null when the reply carries no next-tag element.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("next-tag")]
+        [System.Xml.Serialization.XmlElementAttribute("next-tag")]
         public string NextTag {
             get {
                 return this.NextTagField;
@@ -35,8 +36,8 @@ namespace GaldaLor.Filer.Cluster.StoragePool {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("num-records")]
-        public global::System.Nullable<long> NumRecords {
+        [System.Xml.Serialization.XmlElementAttribute("num-records")]
+        public System.Nullable<long> NumRecords {
             get {
                 return this.NumRecordsField;
             }

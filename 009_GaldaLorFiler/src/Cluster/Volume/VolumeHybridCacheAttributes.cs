@@ -1,5 +1,6 @@
 using System.Xml.Serialization;
 namespace GaldaLor.Filer.Cluster.Volume {
+    using System = global::System;
     [XmlRoot("volume-hybrid-cache-attributes")]
     public partial class VolumeHybridCacheAttributes : NaSerializable{
         private string CachingPolicyField;
@@ -10,7 +11,7 @@ namespace GaldaLor.Filer.Cluster.Volume {
     ///
     /// Policy for caching blocks
     ///</summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("caching-policy")]
+        [System.Xml.Serialization.XmlElementAttribute("caching-policy")]
         public string CachingPolicy {
             get {
                 return this.CachingPolicyField;
@@ -24,7 +25,7 @@ namespace GaldaLor.Filer.Cluster.Volume {
         /// Eligibility and WriteCacheIneligibilityReason are plain strings with no Specified flag.
         /// Each one is omitted on serialization when null.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("eligibility")]
+        [System.Xml.Serialization.XmlElementAttribute("eligibility")]
         public string Eligibility {
             get {
                 return this.EligibilityField;
@@ -34,7 +35,7 @@ namespace GaldaLor.Filer.Cluster.Volume {
             }
         }
 
-        [global::System.Xml.Serialization.XmlElementAttribute("write-cache-ineligibility-reason")]
+        [System.Xml.Serialization.XmlElementAttribute("write-cache-ineligibility-reason")]
         public string WriteCacheIneligibilityReason {
             get {
                 return this.WriteCacheIneligibilityReasonField;

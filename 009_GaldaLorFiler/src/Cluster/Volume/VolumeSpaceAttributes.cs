@@ -1,5 +1,6 @@
 using System.Xml.Serialization;
 namespace GaldaLor.Filer.Cluster.Volume {
+    using System = global::System;
     [XmlRoot("volume-space-attributes")]
     public partial class VolumeSpaceAttributes : NaSerializable{
         private decimal? FilesystemSizeField;
@@ -53,7 +54,7 @@ namespace GaldaLor.Filer.Cluster.Volume {
     ///
     /// use for indicate Current filesystem size in bytes.
     ///</summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("filesystem-size")]
+        [System.Xml.Serialization.XmlElementAttribute("filesystem-size")]
         public decimal? FilesystemSize {
             get {
                 return this.FilesystemSizeField;
@@ -72,7 +73,7 @@ namespace GaldaLor.Filer.Cluster.Volume {
     ///
     /// use for indicate Whether Filesystem has a fixed size.
     ///</summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("is-filesys-size-fixed")]
+        [System.Xml.Serialization.XmlElementAttribute("is-filesys-size-fixed")]
         public bool? IsFilesysSizeFixed {
             get {
                 return this.IsFilesysSizeFixedField;
@@ -89,7 +90,7 @@ namespace GaldaLor.Filer.Cluster.Volume {
     ///
     /// use for indicate SpaceReservations are kept on volume.
     ///</summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("is-space-guarantee-enabled")]
+        [System.Xml.Serialization.XmlElementAttribute("is-space-guarantee-enabled")]
         public bool? IsSpaceGuaranteeEnabled {
             get {
                 return this.IsSpaceGuaranteeEnabledField;
@@ -106,7 +107,7 @@ namespace GaldaLor.Filer.Cluster.Volume {
     ///
     /// Size of overwrite reserve for the active filesystem.
     ///</summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("overwrite-reserve")]
+        [System.Xml.Serialization.XmlElementAttribute("overwrite-reserve")]
         public decimal? OverwriteReserve {
             get {
                 return this.OverwriteReserveField;
@@ -121,7 +122,7 @@ namespace GaldaLor.Filer.Cluster.Volume {
     ///
     /// use for indicate required overwrite reserve for the active filesystem.
     ///</summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("overwrite-reserve-required")]
+        [System.Xml.Serialization.XmlElementAttribute("overwrite-reserve-required")]
         public decimal? OverwriteReserveRequired {
             get {
                 return this.OverwriteReserveRequiredField;
@@ -138,7 +139,7 @@ namespace GaldaLor.Filer.Cluster.Volume {
     ///
     /// use for indicate Overwrite space reserved by space reservation option.
     ///</summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("overwrite-reserve-used")]
+        [System.Xml.Serialization.XmlElementAttribute("overwrite-reserve-used")]
         public decimal? OverwriteReserveUsed {
             get {
                 return this.OverwriteReserveUsedField;
@@ -156,7 +157,7 @@ namespace GaldaLor.Filer.Cluster.Volume {
     ///
     /// use for indicate Overwrite space used to protect the volume. This is used instead of the "overwrite-reserve-used" field if the caller does not want the value to be clamped on the high side by the size of the overwrite reserve.
     ///</summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("overwrite-reserve-used-actual")]
+        [System.Xml.Serialization.XmlElementAttribute("overwrite-reserve-used-actual")]
         public decimal? OverwriteReserveUsedActual {
             get {
                 return this.OverwriteReserveUsedActualField;
@@ -173,7 +174,7 @@ namespace GaldaLor.Filer.Cluster.Volume {
     ///
     /// This field stores the fractional reserve as a percentage value. Numeric range is 0 to 100
     ///</summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("percentage-fractional-reserve")]
+        [System.Xml.Serialization.XmlElementAttribute("percentage-fractional-reserve")]
         public int? PercentageFractionalReserve {
             get {
                 return this.PercentageFractionalReserveField;
@@ -190,7 +191,7 @@ namespace GaldaLor.Filer.Cluster.Volume {
     ///
     /// volume space used in percentage
     ///</summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("percentage-size-used")]
+        [System.Xml.Serialization.XmlElementAttribute("percentage-size-used")]
         public int? PercentageSizeUsed {
             get {
                 return this.PercentageSizeUsedField;
@@ -208,7 +209,7 @@ namespace GaldaLor.Filer.Cluster.Volume {
     ///
     /// volume snapshot reserve size in percentage
     ///</summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("percentage-snapshot-reserve")]
+        [System.Xml.Serialization.XmlElementAttribute("percentage-snapshot-reserve")]
         public int? PercentageSnapshotReserve {
             get {
                 return this.PercentageSnapshotReserveField;
@@ -223,7 +224,7 @@ namespace GaldaLor.Filer.Cluster.Volume {
     ///
     /// percentage of snapshot reserve that has been used.
     ///</summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("percentage-snapshot-reserve-used")]
+        [System.Xml.Serialization.XmlElementAttribute("percentage-snapshot-reserve-used")]
         public long? PercentageSnapshotReserveUsed {
             get {
                 return this.PercentageSnapshotReserveUsedField;
@@ -238,7 +239,7 @@ namespace GaldaLor.Filer.Cluster.Volume {
     ///
     /// use for indicate Physical space taken by filesystem (in bytes).
     ///</summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("physical-used")]
+        [System.Xml.Serialization.XmlElementAttribute("physical-used")]
         public decimal? PhysicalUsed {
             get {
                 return this.PhysicalUsedField;
@@ -253,7 +254,7 @@ namespace GaldaLor.Filer.Cluster.Volume {
     ///
     /// use for indicate Physical space taken by filesystem as a percentage value.
     ///</summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("physical-used-percent")]
+        [System.Xml.Serialization.XmlElementAttribute("physical-used-percent")]
         public long? PhysicalUsedPercent {
             get {
                 return this.PhysicalUsedPercentField;
@@ -268,7 +269,7 @@ namespace GaldaLor.Filer.Cluster.Volume {
     ///
     /// use for indicate Current file system size in bytes
     ///</summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("size")]
+        [System.Xml.Serialization.XmlElementAttribute("size")]
         public decimal? Size {
             get {
                 return this.SizeField;
@@ -285,7 +286,7 @@ namespace GaldaLor.Filer.Cluster.Volume {
     ///
     /// use for indicate File System Size Available in Bytes
     ///</summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("size-available")]
+        [System.Xml.Serialization.XmlElementAttribute("size-available")]
         public decimal? SizeAvailable {
             get {
                 return this.SizeAvailableField;
@@ -302,7 +303,7 @@ namespace GaldaLor.Filer.Cluster.Volume {
     ///
     /// size of snapshot that could be reclaimed if all snapshot are deleted
     ///</summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("size-available-for-snapshots")]
+        [System.Xml.Serialization.XmlElementAttribute("size-available-for-snapshots")]
         public decimal? SizeAvailableForSnapshots {
             get {
                 return this.SizeAvailableForSnapshotsField;
@@ -317,7 +318,7 @@ namespace GaldaLor.Filer.Cluster.Volume {
     ///
     /// use for indicate Current file system size in bytes
     ///</summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("size-total")]
+        [System.Xml.Serialization.XmlElementAttribute("size-total")]
         public decimal? SizeTotal {
             get {
                 return this.SizeTotalField;
@@ -332,7 +333,7 @@ namespace GaldaLor.Filer.Cluster.Volume {
     ///
     /// Current space used in bytes for data.
     ///</summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("size-used")]
+        [System.Xml.Serialization.XmlElementAttribute("size-used")]
         public decimal? SizeUsed {
             get {
                 return this.SizeUsedField;
@@ -347,7 +348,7 @@ namespace GaldaLor.Filer.Cluster.Volume {
     ///
     /// use for indicate size of snapshot reserved for the volume
     ///</summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("size-used-by-snapshots")]
+        [System.Xml.Serialization.XmlElementAttribute("size-used-by-snapshots")]
         public decimal? SizeUsedBySnapshots {
             get {
                 return this.SizeUsedBySnapshotsField;
@@ -362,7 +363,7 @@ namespace GaldaLor.Filer.Cluster.Volume {
     ///
     /// use for indicate size of snapshot reserved area in percentage
     ///</summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("snapshot-reserve-size")]
+        [System.Xml.Serialization.XmlElementAttribute("snapshot-reserve-size")]
         public decimal? SnapshotReserveSize {
             get {
                 return this.SnapshotReserveSizeField;
@@ -377,7 +378,7 @@ namespace GaldaLor.Filer.Cluster.Volume {
     ///
     /// use for indicate volume space usage threshold (in percentage)
     ///</summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("space-full-threshold-percent")]
+        [System.Xml.Serialization.XmlElementAttribute("space-full-threshold-percent")]
         public int? SpaceFullThresholdPercent {
             get {
                 return this.SpaceFullThresholdPercentField;
@@ -394,7 +395,7 @@ namespace GaldaLor.Filer.Cluster.Volume {
     ///
     /// use for indicate GuaranteeType for space reservations
     ///</summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("space-guarantee")]
+        [System.Xml.Serialization.XmlElementAttribute("space-guarantee")]
         public string SpaceGuarantee {
             get {
                 return this.SpaceGuaranteeField;
@@ -410,7 +411,7 @@ namespace GaldaLor.Filer.Cluster.Volume {
     ///
     /// s volume option space_mgmt_try_first
     ///</summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("space-mgmt-option-try-first")]
+        [System.Xml.Serialization.XmlElementAttribute("space-mgmt-option-try-first")]
         public string SpaceMgmtOptionTryFirst {
             get {
                 return this.SpaceMgmtOptionTryFirstField;
@@ -426,7 +427,7 @@ namespace GaldaLor.Filer.Cluster.Volume {
     ///
     /// use for indicate volume space usage nearly full threshold (in percentage)
     ///</summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("space-nearly-full-threshold-percent")]
+        [System.Xml.Serialization.XmlElementAttribute("space-nearly-full-threshold-percent")]
         public int? SpaceNearlyFullThresholdPercent {
             get {
                 return this.SpaceNearlyFullThresholdPercentField;

@@ -1,5 +1,6 @@
 using System.Xml.Serialization;
 namespace GaldaLor.Filer.Cluster.Vserver {
+    using System = global::System;
     [XmlRoot("vserver-motd-info")]
     public partial class VserverMotdInfo : NaSerializable{
         private bool? IsClusterMessageEnabledField;
@@ -12,7 +13,7 @@ namespace GaldaLor.Filer.Cluster.Vserver {
         /// XmlSerializer omits when null, while this bool? is written only after its setter raises
         /// IsClusterMessageEnabledSpecified.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("is-cluster-message-enabled")]
+        [System.Xml.Serialization.XmlElementAttribute("is-cluster-message-enabled")]
         public bool? IsClusterMessageEnabled {
             get {
                 return this.IsClusterMessageEnabledField;
@@ -23,7 +24,7 @@ namespace GaldaLor.Filer.Cluster.Vserver {
             }
         }
 
-        [global::System.Xml.Serialization.XmlElementAttribute("message")]
+        [System.Xml.Serialization.XmlElementAttribute("message")]
         public string Message {
             get {
                 return this.MessageField;
@@ -33,7 +34,7 @@ namespace GaldaLor.Filer.Cluster.Vserver {
             }
         }
 
-        [global::System.Xml.Serialization.XmlElementAttribute("vserver")]
+        [System.Xml.Serialization.XmlElementAttribute("vserver")]
         public string Vserver {
             get {
                 return this.VserverField;

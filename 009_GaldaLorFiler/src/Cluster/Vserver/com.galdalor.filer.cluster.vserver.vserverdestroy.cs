@@ -2,6 +2,7 @@
 
 namespace GaldaLor.Filer.Cluster.Vserver
 {
+	using System = global::System;
 	using global::System.Xml.Serialization;
 	using global::System.Xml.Schema;
 	using GaldaLor;
@@ -9,7 +10,7 @@ namespace GaldaLor.Filer.Cluster.Vserver
 	using GaldaLor.Filer.Cluster.Vserver;
 	
 	
-	[global::System.Xml.Serialization.XmlRootAttribute("vserver-destroy")]
+	[System.Xml.Serialization.XmlRootAttribute("vserver-destroy")]
 	public partial class VserverDestroy : NaApi<VserverDestroyResult>
 	{
 		private string VserverNameField;
@@ -17,7 +18,7 @@ namespace GaldaLor.Filer.Cluster.Vserver
 		/// <summary>
 		/// Request that names one vserver. The reply class adds nothing to GaldaLor.ApiResult.
 		/// </summary>
-		[global::System.Xml.Serialization.XmlElementAttribute("vserver-name")]
+		[System.Xml.Serialization.XmlElementAttribute("vserver-name")]
 		public string VserverName
 		{
 			get
@@ -31,7 +32,7 @@ namespace GaldaLor.Filer.Cluster.Vserver
 		}
 	}
 	
-	[global::System.Xml.Serialization.XmlRootAttribute("results")]
+	[System.Xml.Serialization.XmlRootAttribute("results")]
 	public partial class VserverDestroyResult : GaldaLor.ApiResult
 	{
 	}

@@ -1,5 +1,6 @@
 using System.Xml.Serialization;
 namespace GaldaLor.Filer.Vserver.Cifs {
+    using System = global::System;
     [XmlRoot("cifs-character-mapping")]
     public partial class CifsCharacterMapping : NaSerializable{
         private string[] MappingField;
@@ -10,8 +11,8 @@ namespace GaldaLor.Filer.Vserver.Cifs {
         /// Each entry becomes its own string element inside mapping. Unlike the nullable options
         /// elsewhere there is no Specified flag, so only a null array is left out.
         /// </summary>
-        [global::System.Xml.Serialization.XmlArrayAttribute("mapping")]
-        [global::System.Xml.Serialization.XmlArrayItemAttribute("string")]
+        [System.Xml.Serialization.XmlArrayAttribute("mapping")]
+        [System.Xml.Serialization.XmlArrayItemAttribute("string")]
         public string[] Mapping {
             get {
                 return this.MappingField;
@@ -21,7 +22,7 @@ namespace GaldaLor.Filer.Vserver.Cifs {
             }
         }
 
-        [global::System.Xml.Serialization.XmlElementAttribute("volume")]
+        [System.Xml.Serialization.XmlElementAttribute("volume")]
         public string Volume {
             get {
                 return this.VolumeField;
@@ -31,7 +32,7 @@ namespace GaldaLor.Filer.Vserver.Cifs {
             }
         }
 
-        [global::System.Xml.Serialization.XmlElementAttribute("vserver")]
+        [System.Xml.Serialization.XmlElementAttribute("vserver")]
         public string Vserver {
             get {
                 return this.VserverField;

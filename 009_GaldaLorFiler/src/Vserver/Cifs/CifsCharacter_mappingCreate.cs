@@ -2,12 +2,13 @@ using System;
 
 namespace GaldaLor.Filer.Vserver.Cifs
 {
+    using System = global::System;
     /// <summary>
     ///<para>Create a character mapping. Mappings are used to map
     ///characters illegal on the client to characters which are legal to
     ///service clients.</para>
     ///</summary>
-    [global::System.Xml.Serialization.XmlRootAttribute("cifs-character-mapping-create")]
+    [System.Xml.Serialization.XmlRootAttribute("cifs-character-mapping-create")]
     public partial class CifsCharacterMappingCreate : NaApi<CifsCharacterMappingCreateResult>
     {
         private string[] MappingField;
@@ -21,8 +22,8 @@ namespace GaldaLor.Filer.Vserver.Cifs
         ///is the character to be mapped, and the second is the character which
         ///will be substituted.</para>
         ///</summary>
-        [global::System.Xml.Serialization.XmlArrayAttribute("mapping")]
-        [global::System.Xml.Serialization.XmlArrayItemAttribute("string")]
+        [System.Xml.Serialization.XmlArrayAttribute("mapping")]
+        [System.Xml.Serialization.XmlArrayItemAttribute("string")]
         public string[] Mapping
         {
             get
@@ -43,8 +44,8 @@ namespace GaldaLor.Filer.Vserver.Cifs
         /// </para>
         ///<para>Properties: bool, optional</para>
         ///</summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("return-record")]
-        public global::System.Nullable<bool> ReturnRecord
+        [System.Xml.Serialization.XmlElementAttribute("return-record")]
+        public System.Nullable<bool> ReturnRecord
         {
             get
             {
@@ -65,7 +66,7 @@ namespace GaldaLor.Filer.Vserver.Cifs
         /// </para>
         ///<para>Properties: string, optional</para>
         ///</summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("volume")]
+        [System.Xml.Serialization.XmlElementAttribute("volume")]
         public string Volume
         {
             get
@@ -83,7 +84,7 @@ namespace GaldaLor.Filer.Vserver.Cifs
     /// <summary>
     ///<para></para>
     ///</summary>
-    [global::System.Xml.Serialization.XmlRootAttribute("results")]
+    [System.Xml.Serialization.XmlRootAttribute("results")]
     public partial class CifsCharacterMappingCreateResult : ApiResult
     {
         private GaldaLor.Filer.Vserver.Cifs.CifsCharacterMapping ResultField;
@@ -91,7 +92,7 @@ namespace GaldaLor.Filer.Vserver.Cifs
         ///<para>This element will be present if <return-record> was requested.
         ///Attributes belonging to the new character mapping table entry.</para>
         ///</summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("result")]
+        [System.Xml.Serialization.XmlElementAttribute("result")]
         public GaldaLor.Filer.Vserver.Cifs.CifsCharacterMapping Result
         {
             get

@@ -1,5 +1,6 @@
 using System.Xml.Serialization;
 namespace GaldaLor.Filer.Vserver.Cifs {
+    using System = global::System;
     [XmlRoot("cifs-domain-name-mapping-search")]
     public partial class CifsDomainNameMappingSearch : NaSerializable{
         private string[] TrustedDomainsField;
@@ -9,8 +10,8 @@ namespace GaldaLor.Filer.Vserver.Cifs {
         /// This is serialized as a trusted-domains element wrapping one realm-name element per
         /// entry. A null array omits the wrapper, and an empty array sends it empty.
         /// </summary>
-        [global::System.Xml.Serialization.XmlArrayAttribute("trusted-domains")]
-        [global::System.Xml.Serialization.XmlArrayItemAttribute("realm-name")]
+        [System.Xml.Serialization.XmlArrayAttribute("trusted-domains")]
+        [System.Xml.Serialization.XmlArrayItemAttribute("realm-name")]
         public string[] TrustedDomains {
             get {
                 return this.TrustedDomainsField;
@@ -20,7 +21,7 @@ namespace GaldaLor.Filer.Vserver.Cifs {
             }
         }
 
-        [global::System.Xml.Serialization.XmlElementAttribute("vserver")]
+        [System.Xml.Serialization.XmlElementAttribute("vserver")]
         public string Vserver {
             get {
                 return this.VserverField;

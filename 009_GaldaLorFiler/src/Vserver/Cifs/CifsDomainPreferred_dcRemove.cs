@@ -1,9 +1,10 @@
 namespace GaldaLor.Filer.Vserver.Cifs
 {
+    using System = global::System;
     /// <summary>
     ///<para></para>
     ///</summary>
-    [global::System.Xml.Serialization.XmlRootAttribute("cifs-domain-preferred-dc-remove")]
+    [System.Xml.Serialization.XmlRootAttribute("cifs-domain-preferred-dc-remove")]
     public partial class CifsDomainPreferredDcRemove : NaApi<CifsDomainPreferredDcRemoveResult>
     {
         private string DomainField;
@@ -14,7 +15,7 @@ namespace GaldaLor.Filer.Vserver.Cifs
         /// removed from it.
         /// </para>
         ///</summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("domain")]
+        [System.Xml.Serialization.XmlElementAttribute("domain")]
         public string Domain
         {
             get
@@ -35,8 +36,8 @@ namespace GaldaLor.Filer.Vserver.Cifs
         /// element.
         ///</para>
         ///</summary>
-        [global::System.Xml.Serialization.XmlArrayAttribute("preferred-dc")]
-        [global::System.Xml.Serialization.XmlArrayItemAttribute("string")]
+        [System.Xml.Serialization.XmlArrayAttribute("preferred-dc")]
+        [System.Xml.Serialization.XmlArrayItemAttribute("string")]
         public string[] PreferredDc
         {
             get
@@ -55,7 +56,7 @@ namespace GaldaLor.Filer.Vserver.Cifs
     /// <summary>
     ///<para></para>
     ///</summary>
-    [global::System.Xml.Serialization.XmlRootAttribute("results")]
+    [System.Xml.Serialization.XmlRootAttribute("results")]
     public class CifsDomainPreferredDcRemoveResult : ApiResult
     {
     }

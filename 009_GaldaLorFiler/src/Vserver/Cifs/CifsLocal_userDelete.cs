@@ -1,11 +1,12 @@
 namespace GaldaLor.Filer.Vserver.Cifs
 {
+    using System = global::System;
     /// <summary>
     ///<para>The cifs-local-user-delete API deletes
     ///from the local database the specified local user. User must be
     ///specified in the DOMAIN\USERNAME format.</para>
     ///</summary>
-    [global::System.Xml.Serialization.XmlRootAttribute("cifs-local-user-delete")]
+    [System.Xml.Serialization.XmlRootAttribute("cifs-local-user-delete")]
     public partial class CifsLocalUserDelete : NaApi<CifsLocalUserDeleteResult>
     {
         private string UserNameField;
@@ -13,7 +14,7 @@ namespace GaldaLor.Filer.Vserver.Cifs
         ///<para></para>
         ///<para>Properties: string, required</para>
         ///</summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("user-name")]
+        [System.Xml.Serialization.XmlElementAttribute("user-name")]
         public string UserName
         {
             get
@@ -30,7 +31,7 @@ namespace GaldaLor.Filer.Vserver.Cifs
     /// <summary>
     ///<para></para>
     ///</summary>
-    [global::System.Xml.Serialization.XmlRootAttribute("results")]
+    [System.Xml.Serialization.XmlRootAttribute("results")]
     public class CifsLocalUserDeleteResult : ApiResult
     {
     }

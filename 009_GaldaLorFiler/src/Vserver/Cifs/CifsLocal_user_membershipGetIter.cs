@@ -2,12 +2,13 @@ using System;
 
 namespace GaldaLor.Filer.Vserver.Cifs
 {
+    using System = global::System;
     /// <summary>
     ///<para>Iterates over all sessions and returns local group membership
     ///for those sessions. Used by workstation administration
     ///tools.</para>
     ///</summary>
-    [global::System.Xml.Serialization.XmlRootAttribute("cifs-local-user-membership-get-iter")]
+    [System.Xml.Serialization.XmlRootAttribute("cifs-local-user-membership-get-iter")]
     public partial class CifsLocalUserMembershipGetIter : NaApi<CifsLocalUserMembershipGetIterResult>
     {
         private GaldaLor.Filer.Vserver.Cifs.CifsLocalUserMembership DesiredAttributesField;
@@ -23,7 +24,7 @@ namespace GaldaLor.Filer.Vserver.Cifs
         ///membership">CifsLocalUserMembership</a>).
         ///</para>
         ///</summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("desired-attributes")]
+        [System.Xml.Serialization.XmlElementAttribute("desired-attributes")]
         public GaldaLor.Filer.Vserver.Cifs.CifsLocalUserMembership DesiredAttributes
         {
             // Acts as a template: the fields set on this instance name the attributes wanted back.
@@ -43,8 +44,8 @@ namespace GaldaLor.Filer.Vserver.Cifs
         ///Default: 20</para>
         ///<para>Properties: string, optional</para>
         ///</summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("max-records")]
-        public global::System.Nullable<long> MaxRecords
+        [System.Xml.Serialization.XmlElementAttribute("max-records")]
+        public System.Nullable<long> MaxRecords
         {
             get
             {
@@ -83,7 +84,7 @@ namespace GaldaLor.Filer.Vserver.Cifs
         ///membership">CifsLocalUserMembership</a>).
         ///</para>
         ///</summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("query")]
+        [System.Xml.Serialization.XmlElementAttribute("query")]
         public GaldaLor.Filer.Vserver.Cifs.CifsLocalUserMembership Query
         {
             get
@@ -105,7 +106,7 @@ namespace GaldaLor.Filer.Vserver.Cifs
         ///point.
         ///</para>
         ///</summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("tag")]
+        [System.Xml.Serialization.XmlElementAttribute("tag")]
         public string Tag
         {
             // Leave null for the first page. For each later page, copy NextTag from the previous
@@ -124,7 +125,7 @@ namespace GaldaLor.Filer.Vserver.Cifs
     /// <summary>
     ///<para></para>
     ///</summary>
-    [global::System.Xml.Serialization.XmlRootAttribute("results")]
+    [System.Xml.Serialization.XmlRootAttribute("results")]
     public partial class CifsLocalUserMembershipGetIterResult : ApiResult
     {
         private GaldaLor.Filer.Vserver.Cifs.CifsLocalUserMembership[] AttributesListField;
@@ -134,8 +135,8 @@ namespace GaldaLor.Filer.Vserver.Cifs
         ///<para></para>
         ///<para>Attributes: non-null, optional</para>
         ///</summary>
-        [global::System.Xml.Serialization.XmlArrayAttribute("attributes-list")]
-        [global::System.Xml.Serialization.XmlArrayItemAttribute("cifs-local-user-membership")]
+        [System.Xml.Serialization.XmlArrayAttribute("attributes-list")]
+        [System.Xml.Serialization.XmlArrayItemAttribute("cifs-local-user-membership")]
         public GaldaLor.Filer.Vserver.Cifs.CifsLocalUserMembership[] AttributesList
         {
             get
@@ -157,7 +158,7 @@ namespace GaldaLor.Filer.Vserver.Cifs
         ///continue fetching data from where this call left off.
         ///</para>
         ///</summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("next-tag")]
+        [System.Xml.Serialization.XmlElementAttribute("next-tag")]
         public string NextTag
         {
             get
@@ -175,8 +176,8 @@ namespace GaldaLor.Filer.Vserver.Cifs
         ///<para></para>
         ///<para>Properties: string, optional</para>
         ///</summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("num-records")]
-        public global::System.Nullable<long> NumRecords
+        [System.Xml.Serialization.XmlElementAttribute("num-records")]
+        public System.Nullable<long> NumRecords
         {
             get
             {

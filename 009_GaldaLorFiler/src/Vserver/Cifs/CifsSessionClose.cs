@@ -2,10 +2,11 @@ using System;
 
 namespace GaldaLor.Filer.Vserver.Cifs
 {
+    using System = global::System;
     /// <summary>
     ///<para>Used to close a SMB session on a CIFS server.</para>
     ///</summary>
-    [global::System.Xml.Serialization.XmlRootAttribute("cifs-session-close")]
+    [System.Xml.Serialization.XmlRootAttribute("cifs-session-close")]
     public partial class CifsSessionClose : NaApi<CifsSessionCloseResult>
     {
         private string AddressField;
@@ -27,7 +28,7 @@ namespace GaldaLor.Filer.Vserver.Cifs
         ///Specifies the IP address of the SMB client where the SMB session originated.
         /// </para>
         ///</summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("address")]
+        [System.Xml.Serialization.XmlElementAttribute("address")]
         public string Address
         {
             // Written as the "address" element. A null value leaves the element out of the
@@ -48,7 +49,7 @@ namespace GaldaLor.Filer.Vserver.Cifs
         ///SMB session. 
         /// </para>
         ///</summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("auth-mechanism")]
+        [System.Xml.Serialization.XmlElementAttribute("auth-mechanism")]
         public string AuthMechanism
         {
             // Free text sent as given. A null value omits "auth-mechanism".
@@ -74,8 +75,8 @@ namespace GaldaLor.Filer.Vserver.Cifs
         /// </para>
         ///<para>Properties: string, optional</para>
         ///</summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("connection-id")]
-        public global::System.Nullable<long> ConnectionId
+        [System.Xml.Serialization.XmlElementAttribute("connection-id")]
+        public System.Nullable<long> ConnectionId
         {
             // Held as a long, so the XML text must be a plain integer. Text that does not parse
             // makes deserialization fail.
@@ -101,7 +102,7 @@ namespace GaldaLor.Filer.Vserver.Cifs
         ///the ONTAP system does not know whether continuous availability is supported for this session.
         /// </para>
         ///</summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("continuously-available")]
+        [System.Xml.Serialization.XmlElementAttribute("continuously-available")]
         public string ContinuouslyAvailable
         {
             // Takes the strings "yes" or "no", not a bool. Leaving it null omits the element, and
@@ -120,8 +121,8 @@ namespace GaldaLor.Filer.Vserver.Cifs
         ///<para>Is this SMB session signed?</para>
         ///<para>Properties: bool, optional</para>
         ///</summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("is-session-signed")]
-        public global::System.Nullable<bool> IsSessionSigned
+        [System.Xml.Serialization.XmlElementAttribute("is-session-signed")]
+        public System.Nullable<bool> IsSessionSigned
         {
             get
             {
@@ -142,7 +143,7 @@ namespace GaldaLor.Filer.Vserver.Cifs
         ///SMB session originated.
         /// </para>
         ///</summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("lif-address")]
+        [System.Xml.Serialization.XmlElementAttribute("lif-address")]
         public string LifAddress
         {
             get
@@ -163,7 +164,7 @@ namespace GaldaLor.Filer.Vserver.Cifs
         ///network interface on which the SMB session originated.
         /// </para>
         ///</summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("node")]
+        [System.Xml.Serialization.XmlElementAttribute("node")]
         public string Node
         {
             get
@@ -182,7 +183,7 @@ namespace GaldaLor.Filer.Vserver.Cifs
         ///closed.
         /// </para>
         ///</summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("protocol-version")]
+        [System.Xml.Serialization.XmlElementAttribute("protocol-version")]
         public string ProtocolVersion
         {
             // Sent as free text; nothing here checks the protocol string.
@@ -201,8 +202,8 @@ namespace GaldaLor.Filer.Vserver.Cifs
         ///</para>
         ///<para>Properties: decimal, optional</para>
         ///</summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("session-id")]
-        public global::System.Nullable<decimal> SessionId
+        [System.Xml.Serialization.XmlElementAttribute("session-id")]
+        public System.Nullable<decimal> SessionId
         {
             // Decimal holds integers far beyond long.MaxValue. For example, 18446744073709551615
             // fits without loss.
@@ -226,7 +227,7 @@ namespace GaldaLor.Filer.Vserver.Cifs
         ///that you want to close could be using any one of these encryption schemes.
         /// </para>
         ///</summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("smb-encryption-status")]
+        [System.Xml.Serialization.XmlElementAttribute("smb-encryption-status")]
         public string SmbEncryptionStatus
         {
             // Stored as given. Nothing here checks it against the listed schemes, so a misspelled
@@ -248,7 +249,7 @@ namespace GaldaLor.Filer.Vserver.Cifs
         ///SMB user identity in ONTAP.
         /// </para>
         ///</summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("unix-user")]
+        [System.Xml.Serialization.XmlElementAttribute("unix-user")]
         public string UnixUser
         {
             get
@@ -268,7 +269,7 @@ namespace GaldaLor.Filer.Vserver.Cifs
         ///SMB session establishment.
         /// </para>
         ///</summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("windows-user")]
+        [System.Xml.Serialization.XmlElementAttribute("windows-user")]
         public string WindowsUser
         {
             get
@@ -285,7 +286,7 @@ namespace GaldaLor.Filer.Vserver.Cifs
     /// <summary>
     ///<para></para>
     ///</summary>
-    [global::System.Xml.Serialization.XmlRootAttribute("results")]
+    [System.Xml.Serialization.XmlRootAttribute("results")]
     public class CifsSessionCloseResult : ApiResult
     {
     }

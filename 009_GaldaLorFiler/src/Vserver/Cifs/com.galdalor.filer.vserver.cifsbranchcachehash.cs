@@ -2,6 +2,7 @@
 
 namespace GaldaLor.Filer.Vserver.Cifs
 {
+	using System = global::System;
 	using System;
 	using global::System.Xml.Serialization;
 	using global::System.Xml.Schema;
@@ -10,7 +11,7 @@ namespace GaldaLor.Filer.Vserver.Cifs
 	using GaldaLor.Filer.Vserver.Cifs;
 	
 	
-	[global::System.Xml.Serialization.XmlRootAttribute("cifs-branchcache-hash")]
+	[System.Xml.Serialization.XmlRootAttribute("cifs-branchcache-hash")]
 	public partial class CifsBranchcacheHash : NaApi<CifsBranchcacheHashResult>
 	{
 		private string PathField;
@@ -20,7 +21,7 @@ namespace GaldaLor.Filer.Vserver.Cifs
 		/// <summary>
 		/// Request to hash one path. Recurse is nullable, so it can be left unset.
 		/// </summary>
-		[global::System.Xml.Serialization.XmlElementAttribute("path")]
+		[System.Xml.Serialization.XmlElementAttribute("path")]
 		public string Path
 		{
 			get
@@ -33,8 +34,8 @@ namespace GaldaLor.Filer.Vserver.Cifs
 			}
 		}
 		
-		[global::System.Xml.Serialization.XmlElementAttribute("recurse")]
-		public global::System.Nullable<bool> Recurse
+		[System.Xml.Serialization.XmlElementAttribute("recurse")]
+		public System.Nullable<bool> Recurse
 		{
 			get
 			{
@@ -49,12 +50,12 @@ namespace GaldaLor.Filer.Vserver.Cifs
 		}
 	}
 	
-	[global::System.Xml.Serialization.XmlRootAttribute("results")]
+	[System.Xml.Serialization.XmlRootAttribute("results")]
 	public partial class CifsBranchcacheHashResult : GaldaLor.ApiResult
 	{
 	}
 	
-	[global::System.Xml.Serialization.XmlRootAttribute("cifs-branchcache")]
+	[System.Xml.Serialization.XmlRootAttribute("cifs-branchcache")]
 	public partial class CifsBranchcache : NaSerializable
 	{
 		private decimal HashStoreMaxSizeField;
@@ -69,7 +70,7 @@ namespace GaldaLor.Filer.Vserver.Cifs
 		/// HashStoreMaxSize is a plain decimal, so when unset it holds 0 and cannot be told apart
 		/// from an explicit 0.
 		/// </summary>
-		[global::System.Xml.Serialization.XmlElementAttribute("hash-store-max-size")]
+		[System.Xml.Serialization.XmlElementAttribute("hash-store-max-size")]
 		public decimal HashStoreMaxSize
 		{
 			get
@@ -82,7 +83,7 @@ namespace GaldaLor.Filer.Vserver.Cifs
 			}
 		}
 		
-		[global::System.Xml.Serialization.XmlElementAttribute("hash-store-path")]
+		[System.Xml.Serialization.XmlElementAttribute("hash-store-path")]
 		public string HashStorePath
 		{
 			get
@@ -95,7 +96,7 @@ namespace GaldaLor.Filer.Vserver.Cifs
 			}
 		}
 		
-		[global::System.Xml.Serialization.XmlElementAttribute("operating-mode")]
+		[System.Xml.Serialization.XmlElementAttribute("operating-mode")]
 		public string OperatingMode
 		{
 			get
@@ -111,7 +112,7 @@ namespace GaldaLor.Filer.Vserver.Cifs
 		/// <summary>
 		/// ServerKey is held as an ordinary string and written as element text.
 		/// </summary>
-		[global::System.Xml.Serialization.XmlElementAttribute("server-key")]
+		[System.Xml.Serialization.XmlElementAttribute("server-key")]
 		public string ServerKey
 		{
 			get
@@ -127,8 +128,8 @@ namespace GaldaLor.Filer.Vserver.Cifs
 		/// <summary>
 		/// Each version is written as a cifs-bc-version-control item inside a versions wrapper.
 		/// </summary>
-		[global::System.Xml.Serialization.XmlArrayAttribute("versions")]
-		[global::System.Xml.Serialization.XmlArrayItemAttribute("cifs-bc-version-control")]
+		[System.Xml.Serialization.XmlArrayAttribute("versions")]
+		[System.Xml.Serialization.XmlArrayItemAttribute("cifs-bc-version-control")]
 		public string[] Versions
 		{
 			get
@@ -141,7 +142,7 @@ namespace GaldaLor.Filer.Vserver.Cifs
 			}
 		}
 		
-		[global::System.Xml.Serialization.XmlElementAttribute("vserver")]
+		[System.Xml.Serialization.XmlElementAttribute("vserver")]
 		public string Vserver
 		{
 			get

@@ -2,6 +2,7 @@
 
 namespace GaldaLor.Filer.Vserver.Cifs
 {
+	using System = global::System;
 	using System;
 	using global::System.Xml.Serialization;
 	using global::System.Xml.Schema;
@@ -10,7 +11,7 @@ namespace GaldaLor.Filer.Vserver.Cifs
 	using GaldaLor.Filer.Vserver.Cifs;
 	
 	
-	[global::System.Xml.Serialization.XmlRootAttribute("cifs-character-mapping-get-iter")]
+	[System.Xml.Serialization.XmlRootAttribute("cifs-character-mapping-get-iter")]
 	public partial class CifsCharacterMappingGetIter : NaApi<CifsCharacterMappingGetIterResult>
 	{
 		private GaldaLor.Filer.Vserver.Cifs.CifsCharacterMapping DesiredAttributesField;
@@ -23,7 +24,7 @@ namespace GaldaLor.Filer.Vserver.Cifs
 		/// Request for one page of mappings. DesiredAttributes and Query both use
 		/// CifsCharacterMapping.
 		/// </summary>
-		[global::System.Xml.Serialization.XmlElementAttribute("desired-attributes")]
+		[System.Xml.Serialization.XmlElementAttribute("desired-attributes")]
 		public GaldaLor.Filer.Vserver.Cifs.CifsCharacterMapping DesiredAttributes
 		{
 			get
@@ -39,8 +40,8 @@ namespace GaldaLor.Filer.Vserver.Cifs
 		/// <summary>
 		/// MaxRecords sets MaxRecordsSpecified on every assignment.
 		/// </summary>
-		[global::System.Xml.Serialization.XmlElementAttribute("max-records")]
-		public global::System.Nullable<long> MaxRecords
+		[System.Xml.Serialization.XmlElementAttribute("max-records")]
+		public System.Nullable<long> MaxRecords
 		{
 			get
 			{
@@ -53,7 +54,7 @@ namespace GaldaLor.Filer.Vserver.Cifs
 			}
 		}
 		
-		[global::System.Xml.Serialization.XmlElementAttribute("query")]
+		[System.Xml.Serialization.XmlElementAttribute("query")]
 		public GaldaLor.Filer.Vserver.Cifs.CifsCharacterMapping Query
 		{
 			get
@@ -70,7 +71,7 @@ namespace GaldaLor.Filer.Vserver.Cifs
 		/// To get the following page, pass the NextTag from the previous reply here. Leave it null
 		/// for the first call.
 		/// </summary>
-		[global::System.Xml.Serialization.XmlElementAttribute("tag")]
+		[System.Xml.Serialization.XmlElementAttribute("tag")]
 		public string Tag
 		{
 			get
@@ -84,7 +85,7 @@ namespace GaldaLor.Filer.Vserver.Cifs
 		}
 	}
 	
-	[global::System.Xml.Serialization.XmlRootAttribute("results")]
+	[System.Xml.Serialization.XmlRootAttribute("results")]
 	public partial class CifsCharacterMappingGetIterResult : GaldaLor.ApiResult
 	{
 		private GaldaLor.Filer.Vserver.Cifs.CifsCharacterMapping[] AttributesListField;
@@ -95,8 +96,8 @@ namespace GaldaLor.Filer.Vserver.Cifs
 		/// The items are cifs-character-mapping elements inside attributes-list. The array stays
 		/// null when that element is missing.
 		/// </summary>
-		[global::System.Xml.Serialization.XmlArrayAttribute("attributes-list")]
-		[global::System.Xml.Serialization.XmlArrayItemAttribute("cifs-character-mapping")]
+		[System.Xml.Serialization.XmlArrayAttribute("attributes-list")]
+		[System.Xml.Serialization.XmlArrayItemAttribute("cifs-character-mapping")]
 		public GaldaLor.Filer.Vserver.Cifs.CifsCharacterMapping[] AttributesList
 		{
 			get
@@ -109,7 +110,7 @@ namespace GaldaLor.Filer.Vserver.Cifs
 			}
 		}
 		
-		[global::System.Xml.Serialization.XmlElementAttribute("next-tag")]
+		[System.Xml.Serialization.XmlElementAttribute("next-tag")]
 		public string NextTag
 		{
 			get
@@ -122,8 +123,8 @@ namespace GaldaLor.Filer.Vserver.Cifs
 			}
 		}
 		
-		[global::System.Xml.Serialization.XmlElementAttribute("num-records")]
-		public global::System.Nullable<long> NumRecords
+		[System.Xml.Serialization.XmlElementAttribute("num-records")]
+		public System.Nullable<long> NumRecords
 		{
 			get
 			{

@@ -2,6 +2,7 @@
 
 namespace GaldaLor.Filer.Vserver.Cifs
 {
+	using System = global::System;
 	using System;
 	using global::System.Xml.Serialization;
 	using global::System.Xml.Schema;
@@ -11,7 +12,7 @@ namespace GaldaLor.Filer.Vserver.Cifs
 	using GaldaLor.Filer.Vserver.Cifs;
 	
 	
-	[global::System.Xml.Serialization.XmlRootAttribute("cifs-local-user-create")]
+	[System.Xml.Serialization.XmlRootAttribute("cifs-local-user-create")]
 	public partial class CifsLocalUserCreate : NaApi<CifsLocalUserCreateResult>
 	{
 		private string DescriptionField;
@@ -25,7 +26,7 @@ namespace GaldaLor.Filer.Vserver.Cifs
 		/// Request whose reply class is empty. Every member is a string except IsAccountDisabled,
 		/// which is a nullable bool.
 		/// </summary>
-		[global::System.Xml.Serialization.XmlElementAttribute("description")]
+		[System.Xml.Serialization.XmlElementAttribute("description")]
 		public string Description
 		{
 			get
@@ -38,7 +39,7 @@ namespace GaldaLor.Filer.Vserver.Cifs
 			}
 		}
 		
-		[global::System.Xml.Serialization.XmlElementAttribute("full-name")]
+		[System.Xml.Serialization.XmlElementAttribute("full-name")]
 		public string FullName
 		{
 			get
@@ -51,8 +52,8 @@ namespace GaldaLor.Filer.Vserver.Cifs
 			}
 		}
 		
-		[global::System.Xml.Serialization.XmlElementAttribute("is-account-disabled")]
-		public global::System.Nullable<bool> IsAccountDisabled
+		[System.Xml.Serialization.XmlElementAttribute("is-account-disabled")]
+		public System.Nullable<bool> IsAccountDisabled
 		{
 			get
 			{
@@ -67,7 +68,7 @@ namespace GaldaLor.Filer.Vserver.Cifs
 			}
 		}
 		
-		[global::System.Xml.Serialization.XmlElementAttribute("user-name")]
+		[System.Xml.Serialization.XmlElementAttribute("user-name")]
 		public string UserName
 		{
 			get
@@ -83,7 +84,7 @@ namespace GaldaLor.Filer.Vserver.Cifs
 		/// <summary>
 		/// The password is written into the request XML as element text.
 		/// </summary>
-		[global::System.Xml.Serialization.XmlElementAttribute("user-password")]
+		[System.Xml.Serialization.XmlElementAttribute("user-password")]
 		public string UserPassword
 		{
 			get
@@ -97,7 +98,7 @@ namespace GaldaLor.Filer.Vserver.Cifs
 		}
 	}
 	
-	[global::System.Xml.Serialization.XmlRootAttribute("results")]
+	[System.Xml.Serialization.XmlRootAttribute("results")]
 	public partial class CifsLocalUserCreateResult : GaldaLor.ApiResult
 	{
 	}

@@ -2,6 +2,7 @@
 
 namespace GaldaLor.Filer.Vserver.Cifs
 {
+	using System = global::System;
 	using global::System.Xml.Serialization;
 	using global::System.Xml.Schema;
 	using GaldaLor;
@@ -9,7 +10,7 @@ namespace GaldaLor.Filer.Vserver.Cifs
 	using GaldaLor.Filer.Vserver.Cifs;
 	
 	
-	[global::System.Xml.Serialization.XmlRootAttribute("cifs-local-user-membership")]
+	[System.Xml.Serialization.XmlRootAttribute("cifs-local-user-membership")]
 	public partial class CifsLocalUserMembership : NaSerializable
 	{
 		private string MembershipField;
@@ -20,7 +21,7 @@ namespace GaldaLor.Filer.Vserver.Cifs
 		/// One membership record made of three string elements. A null one is left out of the
 		/// written XML.
 		/// </summary>
-		[global::System.Xml.Serialization.XmlElementAttribute("membership")]
+		[System.Xml.Serialization.XmlElementAttribute("membership")]
 		public string Membership
 		{
 			get
@@ -33,7 +34,7 @@ namespace GaldaLor.Filer.Vserver.Cifs
 			}
 		}
 		
-		[global::System.Xml.Serialization.XmlElementAttribute("user-name")]
+		[System.Xml.Serialization.XmlElementAttribute("user-name")]
 		public string UserName
 		{
 			get
@@ -46,7 +47,7 @@ namespace GaldaLor.Filer.Vserver.Cifs
 			}
 		}
 		
-		[global::System.Xml.Serialization.XmlElementAttribute("vserver")]
+		[System.Xml.Serialization.XmlElementAttribute("vserver")]
 		public string Vserver
 		{
 			get

@@ -2,6 +2,7 @@
 
 namespace GaldaLor.Filer.Vserver.Cifs
 {
+	using System = global::System;
 	using global::System.Xml.Serialization;
 	using global::System.Xml.Schema;
 	using GaldaLor;
@@ -9,7 +10,7 @@ namespace GaldaLor.Filer.Vserver.Cifs
 	using GaldaLor.Filer.Vserver.Cifs;
 	
 	
-	[global::System.Xml.Serialization.XmlRootAttribute("cifs-password-reset")]
+	[System.Xml.Serialization.XmlRootAttribute("cifs-password-reset")]
 	public partial class CifsPasswordReset : NaApi<CifsPasswordResetResult>
 	{
 		private string AdminPasswordField;
@@ -19,7 +20,7 @@ namespace GaldaLor.Filer.Vserver.Cifs
 		/// Request that carries admin credentials as plain element text. The reply class adds
 		/// nothing to GaldaLor.ApiResult.
 		/// </summary>
-		[global::System.Xml.Serialization.XmlElementAttribute("admin-password")]
+		[System.Xml.Serialization.XmlElementAttribute("admin-password")]
 		public string AdminPassword
 		{
 			get
@@ -32,7 +33,7 @@ namespace GaldaLor.Filer.Vserver.Cifs
 			}
 		}
 		
-		[global::System.Xml.Serialization.XmlElementAttribute("admin-username")]
+		[System.Xml.Serialization.XmlElementAttribute("admin-username")]
 		public string AdminUsername
 		{
 			get
@@ -46,7 +47,7 @@ namespace GaldaLor.Filer.Vserver.Cifs
 		}
 	}
 	
-	[global::System.Xml.Serialization.XmlRootAttribute("results")]
+	[System.Xml.Serialization.XmlRootAttribute("results")]
 	public partial class CifsPasswordResetResult : GaldaLor.ApiResult
 	{
 	}

@@ -2,6 +2,7 @@
 
 namespace GaldaLor.Filer.Vserver.Cifs
 {
+	using System = global::System;
 	using System;
 	using global::System.Xml.Serialization;
 	using global::System.Xml.Schema;
@@ -10,7 +11,7 @@ namespace GaldaLor.Filer.Vserver.Cifs
 	using GaldaLor.Filer.Vserver.Cifs;
 	
 	
-	[global::System.Xml.Serialization.XmlRootAttribute("cifs-security-modify")]
+	[System.Xml.Serialization.XmlRootAttribute("cifs-security-modify")]
 	public partial class CifsSecurityModify : NaApi<CifsSecurityModifyResult>
 	{
 		private string AdminPasswordField;
@@ -39,7 +40,7 @@ namespace GaldaLor.Filer.Vserver.Cifs
 		/// Request whose reply class adds nothing to GaldaLor.ApiResult. The password is written into
 		/// the request XML as element text, escaped for XML but otherwise exactly as given.
 		/// </summary>
-		[global::System.Xml.Serialization.XmlElementAttribute("admin-password")]
+		[System.Xml.Serialization.XmlElementAttribute("admin-password")]
 		public string AdminPassword
 		{
 			get
@@ -52,7 +53,7 @@ namespace GaldaLor.Filer.Vserver.Cifs
 			}
 		}
 		
-		[global::System.Xml.Serialization.XmlElementAttribute("admin-username")]
+		[System.Xml.Serialization.XmlElementAttribute("admin-username")]
 		public string AdminUsername
 		{
 			get
@@ -70,8 +71,8 @@ namespace GaldaLor.Filer.Vserver.Cifs
 		/// XmlSerializer checks that flag before writing the element. Assigning null still sets the
 		/// flag.
 		/// </summary>
-		[global::System.Xml.Serialization.XmlElementAttribute("is-aes-encryption-enabled")]
-		public global::System.Nullable<bool> IsAesEncryptionEnabled
+		[System.Xml.Serialization.XmlElementAttribute("is-aes-encryption-enabled")]
+		public System.Nullable<bool> IsAesEncryptionEnabled
 		{
 			get
 			{
@@ -84,8 +85,8 @@ namespace GaldaLor.Filer.Vserver.Cifs
 			}
 		}
 		
-		[global::System.Xml.Serialization.XmlElementAttribute("is-password-complexity-required")]
-		public global::System.Nullable<bool> IsPasswordComplexityRequired
+		[System.Xml.Serialization.XmlElementAttribute("is-password-complexity-required")]
+		public System.Nullable<bool> IsPasswordComplexityRequired
 		{
 			get
 			{
@@ -98,8 +99,8 @@ namespace GaldaLor.Filer.Vserver.Cifs
 			}
 		}
 		
-		[global::System.Xml.Serialization.XmlElementAttribute("is-signing-required")]
-		public global::System.Nullable<bool> IsSigningRequired
+		[System.Xml.Serialization.XmlElementAttribute("is-signing-required")]
+		public System.Nullable<bool> IsSigningRequired
 		{
 			get
 			{
@@ -112,8 +113,8 @@ namespace GaldaLor.Filer.Vserver.Cifs
 			}
 		}
 		
-		[global::System.Xml.Serialization.XmlElementAttribute("is-smb-encryption-required")]
-		public global::System.Nullable<bool> IsSmbEncryptionRequired
+		[System.Xml.Serialization.XmlElementAttribute("is-smb-encryption-required")]
+		public System.Nullable<bool> IsSmbEncryptionRequired
 		{
 			get
 			{
@@ -130,8 +131,8 @@ namespace GaldaLor.Filer.Vserver.Cifs
 		/// The four Kerberos values are longs. This class fixes no units for them and does not
 		/// check their ranges.
 		/// </summary>
-		[global::System.Xml.Serialization.XmlElementAttribute("kerberos-clock-skew")]
-		public global::System.Nullable<long> KerberosClockSkew
+		[System.Xml.Serialization.XmlElementAttribute("kerberos-clock-skew")]
+		public System.Nullable<long> KerberosClockSkew
 		{
 			get
 			{
@@ -144,8 +145,8 @@ namespace GaldaLor.Filer.Vserver.Cifs
 			}
 		}
 		
-		[global::System.Xml.Serialization.XmlElementAttribute("kerberos-kdc-timeout")]
-		public global::System.Nullable<long> KerberosKdcTimeout
+		[System.Xml.Serialization.XmlElementAttribute("kerberos-kdc-timeout")]
+		public System.Nullable<long> KerberosKdcTimeout
 		{
 			get
 			{
@@ -158,8 +159,8 @@ namespace GaldaLor.Filer.Vserver.Cifs
 			}
 		}
 		
-		[global::System.Xml.Serialization.XmlElementAttribute("kerberos-renew-age")]
-		public global::System.Nullable<long> KerberosRenewAge
+		[System.Xml.Serialization.XmlElementAttribute("kerberos-renew-age")]
+		public System.Nullable<long> KerberosRenewAge
 		{
 			get
 			{
@@ -172,8 +173,8 @@ namespace GaldaLor.Filer.Vserver.Cifs
 			}
 		}
 		
-		[global::System.Xml.Serialization.XmlElementAttribute("kerberos-ticket-age")]
-		public global::System.Nullable<long> KerberosTicketAge
+		[System.Xml.Serialization.XmlElementAttribute("kerberos-ticket-age")]
+		public System.Nullable<long> KerberosTicketAge
 		{
 			get
 			{
@@ -189,7 +190,7 @@ namespace GaldaLor.Filer.Vserver.Cifs
 		/// <summary>
 		/// This is a string, not a number, and it is passed through without any check.
 		/// </summary>
-		[global::System.Xml.Serialization.XmlElementAttribute("lm-compatibility-level")]
+		[System.Xml.Serialization.XmlElementAttribute("lm-compatibility-level")]
 		public string LmCompatibilityLevel
 		{
 			get
@@ -205,8 +206,8 @@ namespace GaldaLor.Filer.Vserver.Cifs
 		/// <summary>
 		/// Like the other bools in this request, it is sent only after it has been assigned.
 		/// </summary>
-		[global::System.Xml.Serialization.XmlElementAttribute("use-start-tls-for-ad-ldap")]
-		public global::System.Nullable<bool> UseStartTlsForAdLdap
+		[System.Xml.Serialization.XmlElementAttribute("use-start-tls-for-ad-ldap")]
+		public System.Nullable<bool> UseStartTlsForAdLdap
 		{
 			get
 			{
@@ -220,7 +221,7 @@ namespace GaldaLor.Filer.Vserver.Cifs
 		}
 	}
 	
-	[global::System.Xml.Serialization.XmlRootAttribute("results")]
+	[System.Xml.Serialization.XmlRootAttribute("results")]
 	public partial class CifsSecurityModifyResult : GaldaLor.ApiResult
 	{
 	}

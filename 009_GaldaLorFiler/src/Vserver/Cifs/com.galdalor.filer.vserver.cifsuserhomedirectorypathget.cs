@@ -2,6 +2,7 @@
 
 namespace GaldaLor.Filer.Vserver.Cifs
 {
+	using System = global::System;
 	using global::System.Xml.Serialization;
 	using global::System.Xml.Schema;
 	using GaldaLor;
@@ -9,7 +10,7 @@ namespace GaldaLor.Filer.Vserver.Cifs
 	using GaldaLor.Filer.Vserver.Cifs;
 	
 	
-	[global::System.Xml.Serialization.XmlRootAttribute("cifs-user-home-directory-path-get")]
+	[System.Xml.Serialization.XmlRootAttribute("cifs-user-home-directory-path-get")]
 	public partial class CifsUserHomeDirectoryPathGet : NaApi<CifsUserHomeDirectoryPathGetResult>
 	{
 		private GaldaLor.Filer.Vserver.Cifs.CifsUserHomeDirectoryPath DesiredAttributesField;
@@ -19,7 +20,7 @@ namespace GaldaLor.Filer.Vserver.Cifs
 		/// DesiredAttributes and the reply's Attributes are the same type. When DesiredAttributes
 		/// is null, no desired-attributes element is written.
 		/// </summary>
-		[global::System.Xml.Serialization.XmlElementAttribute("desired-attributes")]
+		[System.Xml.Serialization.XmlElementAttribute("desired-attributes")]
 		public GaldaLor.Filer.Vserver.Cifs.CifsUserHomeDirectoryPath DesiredAttributes
 		{
 			get
@@ -32,7 +33,7 @@ namespace GaldaLor.Filer.Vserver.Cifs
 			}
 		}
 		
-		[global::System.Xml.Serialization.XmlElementAttribute("username")]
+		[System.Xml.Serialization.XmlElementAttribute("username")]
 		public string Username
 		{
 			get
@@ -46,7 +47,7 @@ namespace GaldaLor.Filer.Vserver.Cifs
 		}
 	}
 	
-	[global::System.Xml.Serialization.XmlRootAttribute("results")]
+	[System.Xml.Serialization.XmlRootAttribute("results")]
 	public partial class CifsUserHomeDirectoryPathGetResult : GaldaLor.ApiResult
 	{
 		private GaldaLor.Filer.Vserver.Cifs.CifsUserHomeDirectoryPath AttributesField;
@@ -54,7 +55,7 @@ namespace GaldaLor.Filer.Vserver.Cifs
 		/// <summary>
 		/// This stays null when the reply has no attributes element.
 		/// </summary>
-		[global::System.Xml.Serialization.XmlElementAttribute("attributes")]
+		[System.Xml.Serialization.XmlElementAttribute("attributes")]
 		public GaldaLor.Filer.Vserver.Cifs.CifsUserHomeDirectoryPath Attributes
 		{
 			get

@@ -2,6 +2,7 @@
 
 namespace GaldaLor.Filer.Vserver.Clone
 {
+	using System = global::System;
 	using global::System.Xml.Serialization;
 	using global::System.Xml.Schema;
 	using GaldaLor;
@@ -9,7 +10,7 @@ namespace GaldaLor.Filer.Vserver.Clone
 	using GaldaLor.Filer.Vserver.Clone;
 	
 	
-	[global::System.Xml.Serialization.XmlRootAttribute("clone-token-delete")]
+	[System.Xml.Serialization.XmlRootAttribute("clone-token-delete")]
 	public partial class CloneTokenDelete : NaApi<CloneTokenDeleteResult>
 	{
 		private string NodeField;
@@ -19,7 +20,7 @@ namespace GaldaLor.Filer.Vserver.Clone
 		/// Request that names a token by its node and UUID. The reply class has no fields of its
 		/// own.
 		/// </summary>
-		[global::System.Xml.Serialization.XmlElementAttribute("node")]
+		[System.Xml.Serialization.XmlElementAttribute("node")]
 		public string Node
 		{
 			get
@@ -32,7 +33,7 @@ namespace GaldaLor.Filer.Vserver.Clone
 			}
 		}
 		
-		[global::System.Xml.Serialization.XmlElementAttribute("token-uuid")]
+		[System.Xml.Serialization.XmlElementAttribute("token-uuid")]
 		public string TokenUuid
 		{
 			get
@@ -46,7 +47,7 @@ namespace GaldaLor.Filer.Vserver.Clone
 		}
 	}
 	
-	[global::System.Xml.Serialization.XmlRootAttribute("results")]
+	[System.Xml.Serialization.XmlRootAttribute("results")]
 	public partial class CloneTokenDeleteResult : GaldaLor.ApiResult
 	{
 	}

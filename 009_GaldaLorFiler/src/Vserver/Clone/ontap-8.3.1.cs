@@ -4,6 +4,7 @@ using GaldaLor;
 using GaldaLor.Filer;
 
 namespace GaldaLor.Filer.Vserver.Clone {
+    using System = global::System;
     [XmlRootAttribute("clone-split-load-get-iter")]
     public partial class CloneSplitLoadGetIter : global::GaldaLor.NaApi<global::GaldaLor.Filer.Vserver.Clone.CloneSplitLoadGetIterResult> {
         private global::GaldaLor.Filer.Cluster.Clone.CloneSplitLoadInfo DesiredAttributesField;
@@ -27,7 +28,7 @@ namespace GaldaLor.Filer.Vserver.Clone {
         }
         
         [XmlElementAttribute("max-records")]
-        public global::System.Nullable<long> MaxRecords {
+        public System.Nullable<long> MaxRecords {
             get {
                 return this.MaxRecordsField;
             }
@@ -109,7 +110,7 @@ namespace GaldaLor.Filer.Vserver.Clone {
         /// is emitted.
         /// </summary>
         [XmlElementAttribute("num-records")]
-        public global::System.Nullable<long> NumRecords {
+        public System.Nullable<long> NumRecords {
             get {
                 return this.NumRecordsField;
             }
@@ -142,7 +143,7 @@ namespace GaldaLor.Filer.Vserver.Clone {
         /// references must become global::System.Nullable, as in the Cluster namespaces.
         /// </summary>
         [XmlElementAttribute("max-records")]
-        public global::System.Nullable<long> MaxRecords {
+        public System.Nullable<long> MaxRecords {
             get {
                 return this.MaxRecordsField;
             }
@@ -200,7 +201,7 @@ namespace GaldaLor.Filer.Vserver.Clone {
         }
         
         [XmlElementAttribute("num-records")]
-        public global::System.Nullable<long> NumRecords {
+        public System.Nullable<long> NumRecords {
             get {
                 return this.NumRecordsField;
             }
@@ -245,6 +246,7 @@ namespace GaldaLor.Filer.Vserver.Clone {
 }
 
 namespace GaldaLor.Filer.Vserver.Cifs {
+    using System = global::System;
     [XmlRootAttribute("cifs-server-remove-netbios-aliases")]
     public partial class CifsServerRemoveNetbiosAliases : global::GaldaLor.NaApi<global::GaldaLor.Filer.Vserver.Cifs.CifsServerRemoveNetbiosAliasesResult> {
         private string[] NetbiosAliasesField;
@@ -341,7 +343,7 @@ namespace GaldaLor.Filer.Vserver.Cifs {
         }
         
         [XmlElementAttribute("is-account-disabled")]
-        public global::System.Nullable<bool> IsAccountDisabled {
+        public System.Nullable<bool> IsAccountDisabled {
             get {
                 return this.IsAccountDisabledField;
             }
@@ -432,7 +434,7 @@ namespace GaldaLor.Filer.Vserver.Cifs {
         }
         
         [XmlElementAttribute("return-record")]
-        public global::System.Nullable<bool> ReturnRecord {
+        public System.Nullable<bool> ReturnRecord {
             get {
                 return this.ReturnRecordField;
             }
@@ -471,7 +473,7 @@ namespace GaldaLor.Filer.Vserver.Cifs {
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsHomeDirsAccessForPublicEnabledSpecified;
         private string VserverField;
         [XmlElementAttribute("is-home-dirs-access-for-admin-enabled")]
-        public global::System.Nullable<bool> IsHomeDirsAccessForAdminEnabled {
+        public System.Nullable<bool> IsHomeDirsAccessForAdminEnabled {
             get {
                 return this.IsHomeDirsAccessForAdminEnabledField;
             }
@@ -484,7 +486,7 @@ namespace GaldaLor.Filer.Vserver.Cifs {
         }
         
         [XmlElementAttribute("is-home-dirs-access-for-public-enabled")]
-        public global::System.Nullable<bool> IsHomeDirsAccessForPublicEnabled {
+        public System.Nullable<bool> IsHomeDirsAccessForPublicEnabled {
             get {
                 return this.IsHomeDirsAccessForPublicEnabledField;
             }
@@ -620,7 +622,7 @@ namespace GaldaLor.Filer.Vserver.Cifs {
         }
         
         [XmlElementAttribute("max-records")]
-        public global::System.Nullable<long> MaxRecords {
+        public System.Nullable<long> MaxRecords {
             get {
                 return this.MaxRecordsField;
             }
@@ -682,7 +684,7 @@ namespace GaldaLor.Filer.Vserver.Cifs {
         }
         
         [XmlElementAttribute("num-records")]
-        public global::System.Nullable<long> NumRecords {
+        public System.Nullable<long> NumRecords {
             get {
                 return this.NumRecordsField;
             }

@@ -1,11 +1,12 @@
 using GaldaLor.Filer.Vserver.Fcp;
 
 namespace GaldaLor.Filer.Vserver.Fcp {
+	using System = global::System;
 	/// <summary>
 	/// Construct an instance of this class to use as an input object to FcpAliasGetIterAPI.
 	/// Alias list.
 	/// </summary>
-	[global::System.Xml.Serialization.XmlRoot("aliases-info")]
+	[System.Xml.Serialization.XmlRoot("aliases-info")]
 	public partial class AliasesInfo : GaldaLor.NaSerializable {
         private string AliasesAliasField;
         private string AliasesWwpnField;
@@ -13,7 +14,7 @@ namespace GaldaLor.Filer.Vserver.Fcp {
         /// <summary>
         /// FCP Alias name. This is deprecated.<br/>
 		/// </summary>		
-        [global::System.Xml.Serialization.XmlElement("aliases-alias")]
+        [System.Xml.Serialization.XmlElement("aliases-alias")]
         public string AliasesAlias { 
             // AliasesAlias is deprecated, while AliasesWwpn and Vserver are not.
             get { return AliasesAliasField; }
@@ -24,7 +25,7 @@ namespace GaldaLor.Filer.Vserver.Fcp {
         /// <summary>
         /// World Wide Port Name<br/>
 		/// </summary>		
-        [global::System.Xml.Serialization.XmlElement("aliases-wwpn")]
+        [System.Xml.Serialization.XmlElement("aliases-wwpn")]
         public string AliasesWwpn { 
             // The World Wide Port Name as a raw string. No format check is made here.
             get { return AliasesWwpnField; }
@@ -35,7 +36,7 @@ namespace GaldaLor.Filer.Vserver.Fcp {
         /// <summary>
         /// Vserver name<br/>
 		/// </summary>		
-        [global::System.Xml.Serialization.XmlElement("vserver")]
+        [System.Xml.Serialization.XmlElement("vserver")]
         public string Vserver { 
             get { return VserverField; }
             set { VserverField = value; }

@@ -2,6 +2,7 @@ using System.Xml.Serialization;
 
 namespace GaldaLor.Filer.Vserver.Fcp
 {
+    using System = global::System;
     using GaldaLor;
     using GaldaLor.Filer;
     using GaldaLor.Filer.Vserver;
@@ -9,12 +10,12 @@ namespace GaldaLor.Filer.Vserver.Fcp
     /// <summary>
     /// <p>Required for operation without ONTAPI_XML_* descriptors</p>
     /// </summary>
-[global::System.Xml.Serialization.XmlRootAttribute("portname-alias-name")]
+[System.Xml.Serialization.XmlRootAttribute("portname-alias-name")]
 public partial class PortnameAliasName : global::GaldaLor.NaSerializable
 {
     private string PortnameAliasField;
     /// <remarks/>
-    [global::System.Xml.Serialization.XmlElementAttribute("portname-alias")]
+    [System.Xml.Serialization.XmlElementAttribute("portname-alias")]
     public string PortnameAlias
     {
         // Each record holds one alias, written as the portname-alias element.
@@ -25,6 +26,7 @@ public partial class PortnameAliasName : global::GaldaLor.NaSerializable
 }
 namespace GaldaLor.Filer.Vserver.Fcp
 {
+    using System = global::System;
     using GaldaLor;
     using GaldaLor.Filer;
     using GaldaLor.Filer.Vserver;
@@ -35,7 +37,7 @@ namespace GaldaLor.Filer.Vserver.Fcp
     /// <remarks>
     /// No additional info available.
     /// </remarks>
-[global::System.Xml.Serialization.XmlRootAttribute("fcp-service-status")]
+[System.Xml.Serialization.XmlRootAttribute("fcp-service-status")]
 public partial class FcpServiceStatus : global::GaldaLor.NaApi<GaldaLor.Filer.Vserver.Fcp.FcpServiceStatusResult> {
 }
 
@@ -49,11 +51,11 @@ public partial class FcpServiceStatus : global::GaldaLor.NaApi<GaldaLor.Filer.Vs
     /// not running.</li>
     /// </ul>
     /// </remarks>
-[global::System.Xml.Serialization.XmlRootAttribute("results")]
+[System.Xml.Serialization.XmlRootAttribute("results")]
 public partial class FcpServiceStatusResult : GaldaLor.ApiResult {
     private bool? IsAvailableField;
     /// <remarks/>
-    [global::System.Xml.Serialization.XmlElementAttribute("is-available")]
+    [System.Xml.Serialization.XmlElementAttribute("is-available")]
     public bool? IsAvailable {
         // Nullable, so a reply without is-available can leave this null rather than false. Check
         // HasValue before treating the service as stopped.

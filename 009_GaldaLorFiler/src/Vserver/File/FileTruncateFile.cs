@@ -1,6 +1,7 @@
 using GaldaLor.Filer.Vserver.File;
 
 namespace GaldaLor.Filer.Vserver.File {
+	using System = global::System;
 
 	/// <summary>
 	/// Class to use for calling FileTruncateFile.
@@ -9,7 +10,7 @@ namespace GaldaLor.Filer.Vserver.File {
 	/// to the specified size with the new space filled with zero's. If the size specified is smaller than
 	/// the current size of the file then it is truncated to specified size.
 	/// </summary>
-	[global::System.Xml.Serialization.XmlRoot("file-truncate-file")]
+	[System.Xml.Serialization.XmlRoot("file-truncate-file")]
 	public partial class FileTruncateFile : GaldaLor.NaApi<FileTruncateFileResult> {
         private string PathField;
         private global::System.Nullable<decimal> SizeField;
@@ -17,7 +18,7 @@ namespace GaldaLor.Filer.Vserver.File {
         /// <summary>
         /// Full path to the file including the filename<br/>
 		/// </summary>		
-        [global::System.Xml.Serialization.XmlElement("path")]
+        [System.Xml.Serialization.XmlElement("path")]
         public string Path { 
             get { return PathField; }
             set { PathField = value; }
@@ -31,8 +32,8 @@ namespace GaldaLor.Filer.Vserver.File {
         /// <br/>
         /// This callflow element is not nillable<br/>
 		/// </summary>		
-        [global::System.Xml.Serialization.XmlElement("size")]
-        public global::System.Nullable<decimal> Size { 
+        [System.Xml.Serialization.XmlElement("size")]
+        public System.Nullable<decimal> Size { 
             // In bytes. A larger size extends the file with zeros and a smaller one cuts the tail.
             // For example, a 1000-byte file with Size 4096 gains 3096 zero bytes, and with Size
             // 600 it loses its last 400. Any assignment sets SizeSpecified.

@@ -2,6 +2,7 @@
 
 namespace GaldaLor.Filer.Vserver.File
 {
+	using System = global::System;
 	using global::System.Xml.Serialization;
 	using global::System.Xml.Schema;
 	using GaldaLor;
@@ -9,7 +10,7 @@ namespace GaldaLor.Filer.Vserver.File
 	using GaldaLor.Filer.Vserver.File;
 	
 	
-	[global::System.Xml.Serialization.XmlRootAttribute("file-rename-file")]
+	[System.Xml.Serialization.XmlRootAttribute("file-rename-file")]
 	public partial class FileRenameFile : NaApi<FileRenameFileResult>
 	{
 		private string FromPathField;
@@ -19,7 +20,7 @@ namespace GaldaLor.Filer.Vserver.File
 		/// Rename request made up of a source path and a target path. The reply class below adds
 		/// nothing to GaldaLor.ApiResult.
 		/// </summary>
-		[global::System.Xml.Serialization.XmlElementAttribute("from-path")]
+		[System.Xml.Serialization.XmlElementAttribute("from-path")]
 		public string FromPath
 		{
 			get
@@ -32,7 +33,7 @@ namespace GaldaLor.Filer.Vserver.File
 			}
 		}
 		
-		[global::System.Xml.Serialization.XmlElementAttribute("to-path")]
+		[System.Xml.Serialization.XmlElementAttribute("to-path")]
 		public string ToPath
 		{
 			get
@@ -46,7 +47,7 @@ namespace GaldaLor.Filer.Vserver.File
 		}
 	}
 	
-	[global::System.Xml.Serialization.XmlRootAttribute("results")]
+	[System.Xml.Serialization.XmlRootAttribute("results")]
 	public partial class FileRenameFileResult : GaldaLor.ApiResult
 	{
 	}

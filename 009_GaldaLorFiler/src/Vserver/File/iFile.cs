@@ -2,6 +2,7 @@ using System.Xml.Serialization;
 
 namespace GaldaLor.Filer.Vserver.File
 {
+    using System = global::System;
     using GaldaLor;
     using GaldaLor.Filer;
     using GaldaLor.Filer.Vserver;
@@ -18,11 +19,11 @@ namespace GaldaLor.Filer.Vserver.File
     /// &lt;next-cookie&gt; output element (in this API) for all subsequent iterations.</li>
     /// </ul>
     /// </remarks>
-[global::System.Xml.Serialization.XmlRootAttribute("file-usage-result-get")]
+[System.Xml.Serialization.XmlRootAttribute("file-usage-result-get")]
 public partial class FileUsageResultGet : global::GaldaLor.NaApi<GaldaLor.Filer.Vserver.File.FileUsageResultGetResult> {
     private string CookieField;
     /// <remarks/>
-    [global::System.Xml.Serialization.XmlElementAttribute("cookie")]
+    [System.Xml.Serialization.XmlElementAttribute("cookie")]
     public string Cookie {
         // Send an empty cookie on the first call to start the usage calculation. Later calls pass
         // the next-cookie value from the previous reply. If usage was already calculated for the
@@ -42,12 +43,12 @@ public partial class FileUsageResultGet : global::GaldaLor.NaApi<GaldaLor.Filer.
     /// Available since ONTAP 9.3.0.</li>
     /// </ul>
     /// </remarks>
-[global::System.Xml.Serialization.XmlRootAttribute("results")]
+[System.Xml.Serialization.XmlRootAttribute("results")]
 public partial class FileUsageResultGetResult : GaldaLor.ApiResult {
     private decimal? TotalBytesField;
     private decimal? UniqueBytesField;
     /// <remarks/>
-    [global::System.Xml.Serialization.XmlElementAttribute("total-bytes")]
+    [System.Xml.Serialization.XmlElementAttribute("total-bytes")]
     public decimal? TotalBytes {
         // In bytes. As decimal?, totals beyond long's range still fit, and a missing value can
         // stay null.
@@ -56,7 +57,7 @@ public partial class FileUsageResultGetResult : GaldaLor.ApiResult {
     }
     
     /// <remarks/>
-    [global::System.Xml.Serialization.XmlElementAttribute("unique-bytes")]
+    [System.Xml.Serialization.XmlElementAttribute("unique-bytes")]
     public decimal? UniqueBytes {
         // Older servers do not send unique-bytes, so expect null from them.
         get { return this.UniqueBytesField; }
@@ -66,6 +67,7 @@ public partial class FileUsageResultGetResult : GaldaLor.ApiResult {
 }
 namespace GaldaLor.Filer.Vserver.File
 {
+    using System = global::System;
     using GaldaLor;
     using GaldaLor.Filer;
     using GaldaLor.Filer.Vserver;
@@ -82,7 +84,7 @@ namespace GaldaLor.Filer.Vserver.File
     /// <li>tag: The iteration tag used to traverse the file system structure.</li>
     /// </ul>
     /// </remarks>
-[global::System.Xml.Serialization.XmlRootAttribute("file-list-directory-iter")]
+[System.Xml.Serialization.XmlRootAttribute("file-list-directory-iter")]
 public partial class FileListDirectoryIter : global::GaldaLor.NaApi<GaldaLor.Filer.Vserver.File.FileListDirectoryIterResult> {
     private GaldaLor.Filer.Vserver.File.FileInfo[] DesiredAttributesField;
     private long? MaxRecordsField;
@@ -91,8 +93,8 @@ public partial class FileListDirectoryIter : global::GaldaLor.NaApi<GaldaLor.Fil
     private GaldaLor.Filer.Vserver.File.FileInfo[] QueryField;
     private string TagField;
     /// <remarks/>
-    [global::System.Xml.Serialization.XmlArrayAttribute("desired-attributes")]
-    [global::System.Xml.Serialization.XmlArrayItemAttribute("file-info", IsNullable=false)]
+    [System.Xml.Serialization.XmlArrayAttribute("desired-attributes")]
+    [System.Xml.Serialization.XmlArrayItemAttribute("file-info", IsNullable=false)]
     public GaldaLor.Filer.Vserver.File.FileInfo[] DesiredAttributes {
         // Unlike the other get-iter requests, the selector and the query here are arrays. Each
         // FileInfo is written as a file-info item inside the wrapper element.
@@ -101,7 +103,7 @@ public partial class FileListDirectoryIter : global::GaldaLor.NaApi<GaldaLor.Fil
     }
     
     /// <remarks/>
-    [global::System.Xml.Serialization.XmlElementAttribute("max-records")]
+    [System.Xml.Serialization.XmlElementAttribute("max-records")]
     public long? MaxRecords {
         // No default is stated for this call. Assigning it, even to null, raises
         // MaxRecordsSpecified.
@@ -110,22 +112,22 @@ public partial class FileListDirectoryIter : global::GaldaLor.NaApi<GaldaLor.Fil
     }
     
     /// <remarks/>
-    [global::System.Xml.Serialization.XmlElementAttribute("path")]
+    [System.Xml.Serialization.XmlElementAttribute("path")]
     public string Path {
         get { return this.PathField; }
         set { this.PathField = value; }
     }
     
     /// <remarks/>
-    [global::System.Xml.Serialization.XmlArrayAttribute("query")]
-    [global::System.Xml.Serialization.XmlArrayItemAttribute("file-info", IsNullable=false)]
+    [System.Xml.Serialization.XmlArrayAttribute("query")]
+    [System.Xml.Serialization.XmlArrayItemAttribute("file-info", IsNullable=false)]
     public GaldaLor.Filer.Vserver.File.FileInfo[] Query {
         get { return this.QueryField; }
         set { this.QueryField = value; }
     }
     
     /// <remarks/>
-    [global::System.Xml.Serialization.XmlElementAttribute("tag")]
+    [System.Xml.Serialization.XmlElementAttribute("tag")]
     public string Tag {
         // Null or empty to start. After that, pass the previous result's NextTag.
         get { return this.TagField; }
@@ -146,21 +148,21 @@ public partial class FileListDirectoryIter : global::GaldaLor.NaApi<GaldaLor.Fil
     /// <li>num-records: The number of files in this iteration.</li>
     /// </ul>
     /// </remarks>
-[global::System.Xml.Serialization.XmlRootAttribute("results")]
+[System.Xml.Serialization.XmlRootAttribute("results")]
 public partial class FileListDirectoryIterResult : GaldaLor.ApiResult {
     private GaldaLor.Filer.Vserver.File.FileInfo[] AttributesListField;
     private string NextTagField;
     private long? NumRecordsField;
     /// <remarks/>
-    [global::System.Xml.Serialization.XmlArrayAttribute("attributes-list")]
-    [global::System.Xml.Serialization.XmlArrayItemAttribute("file-info", IsNullable=false)]
+    [System.Xml.Serialization.XmlArrayAttribute("attributes-list")]
+    [System.Xml.Serialization.XmlArrayItemAttribute("file-info", IsNullable=false)]
     public GaldaLor.Filer.Vserver.File.FileInfo[] AttributesList {
         get { return this.AttributesListField; }
         set { this.AttributesListField = value; }
     }
     
     /// <remarks/>
-    [global::System.Xml.Serialization.XmlElementAttribute("next-tag")]
+    [System.Xml.Serialization.XmlElementAttribute("next-tag")]
     public string NextTag {
         // An empty NextTag ends the iteration, and NumRecords is then 0. A non-empty tag always
         // comes with NumRecords above 0.
@@ -169,7 +171,7 @@ public partial class FileListDirectoryIterResult : GaldaLor.ApiResult {
     }
     
     /// <remarks/>
-    [global::System.Xml.Serialization.XmlElementAttribute("num-records")]
+    [System.Xml.Serialization.XmlElementAttribute("num-records")]
     public long? NumRecords {
         get { return this.NumRecordsField; }
         set { this.NumRecordsField = value; }
@@ -179,12 +181,12 @@ public partial class FileListDirectoryIterResult : GaldaLor.ApiResult {
     /// <summary>
     /// <p>Required for operation without ONTAPI_XML_* descriptors</p>
     /// </summary>
-[global::System.Xml.Serialization.XmlRootAttribute("file-delete-file")]
+[System.Xml.Serialization.XmlRootAttribute("file-delete-file")]
 public partial class FileDeleteFile : global::GaldaLor.NaApi<GaldaLor.Filer.Vserver.File.FileDeleteFileResult>
 {
     private string PathField;
     /// <remarks/>
-    [global::System.Xml.Serialization.XmlElementAttribute("path")]
+    [System.Xml.Serialization.XmlElementAttribute("path")]
     public string Path
     {
         // Names the one file to delete. The result class carries no data.
@@ -196,7 +198,7 @@ public partial class FileDeleteFile : global::GaldaLor.NaApi<GaldaLor.Filer.Vser
     /// <summary>
     /// <p>Required for operation without ONTAPI_XML_* descriptors</p>
     /// </summary>
-[global::System.Xml.Serialization.XmlRootAttribute("results")]
+[System.Xml.Serialization.XmlRootAttribute("results")]
 public partial class FileDeleteFileResult : GaldaLor.ApiResult
 {
 }

@@ -2,6 +2,7 @@
 
 namespace GaldaLor.Filer.Vserver.FileDirectorySecurity
 {
+	using System = global::System;
 	using System;
 	using global::System.Xml.Serialization;
 	using global::System.Xml.Schema;
@@ -10,7 +11,7 @@ namespace GaldaLor.Filer.Vserver.FileDirectorySecurity
 	using GaldaLor.Filer.Vserver.FileDirectorySecurity;
 	
 	
-	[global::System.Xml.Serialization.XmlRootAttribute("file-directory-security-ntfs-sacl-add")]
+	[System.Xml.Serialization.XmlRootAttribute("file-directory-security-ntfs-sacl-add")]
 	public partial class FileDirectorySecurityNtfsSaclAdd : NaApi<FileDirectorySecurityNtfsSaclAddResult>
 	{
 		private string AccountField;
@@ -27,7 +28,7 @@ namespace GaldaLor.Filer.Vserver.FileDirectorySecurity
 		/// AdvancedRights and ApplyTo are lists whose items are named advanced-access-rights and
 		/// inheritance-level.
 		/// </summary>
-		[global::System.Xml.Serialization.XmlElementAttribute("account")]
+		[System.Xml.Serialization.XmlElementAttribute("account")]
 		public string Account
 		{
 			get
@@ -40,8 +41,8 @@ namespace GaldaLor.Filer.Vserver.FileDirectorySecurity
 			}
 		}
 		
-		[global::System.Xml.Serialization.XmlArrayAttribute("advanced-rights")]
-		[global::System.Xml.Serialization.XmlArrayItemAttribute("advanced-access-rights")]
+		[System.Xml.Serialization.XmlArrayAttribute("advanced-rights")]
+		[System.Xml.Serialization.XmlArrayItemAttribute("advanced-access-rights")]
 		public string[] AdvancedRights
 		{
 			get
@@ -54,8 +55,8 @@ namespace GaldaLor.Filer.Vserver.FileDirectorySecurity
 			}
 		}
 		
-		[global::System.Xml.Serialization.XmlArrayAttribute("apply-to")]
-		[global::System.Xml.Serialization.XmlArrayItemAttribute("inheritance-level")]
+		[System.Xml.Serialization.XmlArrayAttribute("apply-to")]
+		[System.Xml.Serialization.XmlArrayItemAttribute("inheritance-level")]
 		public string[] ApplyTo
 		{
 			get
@@ -68,7 +69,7 @@ namespace GaldaLor.Filer.Vserver.FileDirectorySecurity
 			}
 		}
 		
-		[global::System.Xml.Serialization.XmlElementAttribute("audit-access-type")]
+		[System.Xml.Serialization.XmlElementAttribute("audit-access-type")]
 		public string AuditAccessType
 		{
 			get
@@ -81,7 +82,7 @@ namespace GaldaLor.Filer.Vserver.FileDirectorySecurity
 			}
 		}
 		
-		[global::System.Xml.Serialization.XmlElementAttribute("ntfs-sd")]
+		[System.Xml.Serialization.XmlElementAttribute("ntfs-sd")]
 		public string NtfsSd
 		{
 			get
@@ -94,7 +95,7 @@ namespace GaldaLor.Filer.Vserver.FileDirectorySecurity
 			}
 		}
 		
-		[global::System.Xml.Serialization.XmlElementAttribute("rights")]
+		[System.Xml.Serialization.XmlElementAttribute("rights")]
 		public string Rights
 		{
 			get
@@ -111,8 +112,8 @@ namespace GaldaLor.Filer.Vserver.FileDirectorySecurity
 		/// Rights (text) and RightsRaw (number) are separate elements, and this class does not keep
 		/// them consistent with each other.
 		/// </summary>
-		[global::System.Xml.Serialization.XmlElementAttribute("rights-raw")]
-		public global::System.Nullable<long> RightsRaw
+		[System.Xml.Serialization.XmlElementAttribute("rights-raw")]
+		public System.Nullable<long> RightsRaw
 		{
 			get
 			{
@@ -127,7 +128,7 @@ namespace GaldaLor.Filer.Vserver.FileDirectorySecurity
 		}
 	}
 	
-	[global::System.Xml.Serialization.XmlRootAttribute("results")]
+	[System.Xml.Serialization.XmlRootAttribute("results")]
 	public partial class FileDirectorySecurityNtfsSaclAddResult : GaldaLor.ApiResult
 	{
 	}

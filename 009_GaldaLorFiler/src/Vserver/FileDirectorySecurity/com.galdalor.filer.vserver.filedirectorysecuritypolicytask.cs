@@ -2,6 +2,7 @@
 
 namespace GaldaLor.Filer.Vserver.FileDirectorySecurity
 {
+	using System = global::System;
 	using System;
 	using global::System.Xml.Serialization;
 	using global::System.Xml.Schema;
@@ -10,7 +11,7 @@ namespace GaldaLor.Filer.Vserver.FileDirectorySecurity
 	using GaldaLor.Filer.Vserver.FileDirectorySecurity;
 	
 	
-	[global::System.Xml.Serialization.XmlRootAttribute("file-directory-security-policy-task")]
+	[System.Xml.Serialization.XmlRootAttribute("file-directory-security-policy-task")]
 	public partial class FileDirectorySecurityPolicyTask : NaSerializable
 	{
 		private string AccessControlField;
@@ -27,7 +28,7 @@ namespace GaldaLor.Filer.Vserver.FileDirectorySecurity
 		/// One task of a security policy. NtfsSd is a list: every entry is written as a
 		/// file-security-ntfs-sd item inside an ntfs-sd wrapper.
 		/// </summary>
-		[global::System.Xml.Serialization.XmlElementAttribute("access-control")]
+		[System.Xml.Serialization.XmlElementAttribute("access-control")]
 		public string AccessControl
 		{
 			get
@@ -40,7 +41,7 @@ namespace GaldaLor.Filer.Vserver.FileDirectorySecurity
 			}
 		}
 		
-		[global::System.Xml.Serialization.XmlElementAttribute("ntfs-mode")]
+		[System.Xml.Serialization.XmlElementAttribute("ntfs-mode")]
 		public string NtfsMode
 		{
 			get
@@ -53,8 +54,8 @@ namespace GaldaLor.Filer.Vserver.FileDirectorySecurity
 			}
 		}
 		
-		[global::System.Xml.Serialization.XmlArrayAttribute("ntfs-sd")]
-		[global::System.Xml.Serialization.XmlArrayItemAttribute("file-security-ntfs-sd")]
+		[System.Xml.Serialization.XmlArrayAttribute("ntfs-sd")]
+		[System.Xml.Serialization.XmlArrayItemAttribute("file-security-ntfs-sd")]
 		public string[] NtfsSd
 		{
 			get
@@ -67,7 +68,7 @@ namespace GaldaLor.Filer.Vserver.FileDirectorySecurity
 			}
 		}
 		
-		[global::System.Xml.Serialization.XmlElementAttribute("path")]
+		[System.Xml.Serialization.XmlElementAttribute("path")]
 		public string Path
 		{
 			get
@@ -80,7 +81,7 @@ namespace GaldaLor.Filer.Vserver.FileDirectorySecurity
 			}
 		}
 		
-		[global::System.Xml.Serialization.XmlElementAttribute("policy-name")]
+		[System.Xml.Serialization.XmlElementAttribute("policy-name")]
 		public string PolicyName
 		{
 			get
@@ -93,7 +94,7 @@ namespace GaldaLor.Filer.Vserver.FileDirectorySecurity
 			}
 		}
 		
-		[global::System.Xml.Serialization.XmlElementAttribute("security-type")]
+		[System.Xml.Serialization.XmlElementAttribute("security-type")]
 		public string SecurityType
 		{
 			get
@@ -110,8 +111,8 @@ namespace GaldaLor.Filer.Vserver.FileDirectorySecurity
 		/// This is a nullable int, so an unset index is not confused with 0. Every assignment also
 		/// sets TaskIndexNumberSpecified.
 		/// </summary>
-		[global::System.Xml.Serialization.XmlElementAttribute("task-index-number")]
-		public global::System.Nullable<int> TaskIndexNumber
+		[System.Xml.Serialization.XmlElementAttribute("task-index-number")]
+		public System.Nullable<int> TaskIndexNumber
 		{
 			get
 			{
@@ -124,7 +125,7 @@ namespace GaldaLor.Filer.Vserver.FileDirectorySecurity
 			}
 		}
 		
-		[global::System.Xml.Serialization.XmlElementAttribute("vserver")]
+		[System.Xml.Serialization.XmlElementAttribute("vserver")]
 		public string Vserver
 		{
 			get

@@ -2,6 +2,7 @@ using System.Xml.Serialization;
 
 namespace GaldaLor.Filer.Vserver.FileDirectorySecurity
 {
+    using System = global::System;
     using GaldaLor;
     using GaldaLor.Filer;
     using GaldaLor.Filer.Vserver;
@@ -26,7 +27,7 @@ namespace GaldaLor.Filer.Vserver.FileDirectorySecurity
     /// Missing in: ZAPIServer</li>
     /// </ul>
     /// </remarks>
-[global::System.Xml.Serialization.XmlRootAttribute("file-directory-security-ntfs-get-iter")]
+[System.Xml.Serialization.XmlRootAttribute("file-directory-security-ntfs-get-iter")]
 public partial class FileDirectorySecurityNtfsGetIter : global::GaldaLor.NaApi<GaldaLor.Filer.Vserver.FileDirectorySecurity.FileDirectorySecurityNtfsGetIterResult> {
     private GaldaLor.Filer.Vserver.FileDirectorySecurity.FileDirectorySecurityNtfs DesiredAttributesField;
     private long? MaxRecordsField;
@@ -34,7 +35,7 @@ public partial class FileDirectorySecurityNtfsGetIter : global::GaldaLor.NaApi<G
     private GaldaLor.Filer.Vserver.FileDirectorySecurity.FileDirectorySecurityNtfs QueryField;
     private string TagField;
     /// <remarks/>
-    [global::System.Xml.Serialization.XmlElementAttribute("desired-attributes")]
+    [System.Xml.Serialization.XmlElementAttribute("desired-attributes")]
     public GaldaLor.Filer.Vserver.FileDirectorySecurity.FileDirectorySecurityNtfs DesiredAttributes {
         // FileDirectorySecurityNtfs selects the returned fields here and acts as the filter in
         // Query.
@@ -43,7 +44,7 @@ public partial class FileDirectorySecurityNtfsGetIter : global::GaldaLor.NaApi<G
     }
     
     /// <remarks/>
-    [global::System.Xml.Serialization.XmlElementAttribute("max-records")]
+    [System.Xml.Serialization.XmlElementAttribute("max-records")]
     public long? MaxRecords {
         // Not supported on ZAPIServer. Assigning it, even to null, raises MaxRecordsSpecified, so
         // leave it untouched there.
@@ -52,14 +53,14 @@ public partial class FileDirectorySecurityNtfsGetIter : global::GaldaLor.NaApi<G
     }
     
     /// <remarks/>
-    [global::System.Xml.Serialization.XmlElementAttribute("query")]
+    [System.Xml.Serialization.XmlElementAttribute("query")]
     public GaldaLor.Filer.Vserver.FileDirectorySecurity.FileDirectorySecurityNtfs Query {
         get { return this.QueryField; }
         set { this.QueryField = value; }
     }
     
     /// <remarks/>
-    [global::System.Xml.Serialization.XmlElementAttribute("tag")]
+    [System.Xml.Serialization.XmlElementAttribute("tag")]
     public string Tag {
         // Empty for the first round, then the previous NextTag. Like MaxRecords, it is not
         // supported on ZAPIServer.
@@ -81,15 +82,15 @@ public partial class FileDirectorySecurityNtfsGetIter : global::GaldaLor.NaApi<G
     /// <li>num-records: Indicates the number of records returned in this API invocation.</li>
     /// </ul>
     /// </remarks>
-[global::System.Xml.Serialization.XmlRootAttribute("results")]
+[System.Xml.Serialization.XmlRootAttribute("results")]
 public partial class FileDirectorySecurityNtfsGetIterResult : GaldaLor.ApiResult
 {
     private GaldaLor.Filer.Vserver.FileDirectorySecurity.FileDirectorySecurityNtfs[] AttributesListField;
     private string NextTagField;
     private long? NumRecordsField;
     /// <remarks/>
-    [global::System.Xml.Serialization.XmlArrayAttribute("attributes-list")]
-    [global::System.Xml.Serialization.XmlArrayItemAttribute("file-directory-security-ntfs", IsNullable=false)]
+    [System.Xml.Serialization.XmlArrayAttribute("attributes-list")]
+    [System.Xml.Serialization.XmlArrayItemAttribute("file-directory-security-ntfs", IsNullable=false)]
     public GaldaLor.Filer.Vserver.FileDirectorySecurity.FileDirectorySecurityNtfs[] AttributesList
     {
         // This class shares the root name "results" with the other results. It is chosen by the
@@ -99,7 +100,7 @@ public partial class FileDirectorySecurityNtfsGetIterResult : GaldaLor.ApiResult
     }
 
     /// <remarks/>
-    [global::System.Xml.Serialization.XmlElementAttribute("next-tag")]
+    [System.Xml.Serialization.XmlElementAttribute("next-tag")]
     public string NextTag
     {
         // Pass back as Tag to fetch the next records.
@@ -108,7 +109,7 @@ public partial class FileDirectorySecurityNtfsGetIterResult : GaldaLor.ApiResult
     }
 
     /// <remarks/>
-    [global::System.Xml.Serialization.XmlElementAttribute("num-records")]
+    [System.Xml.Serialization.XmlElementAttribute("num-records")]
     public long? NumRecords
     {
         get { return this.NumRecordsField; }

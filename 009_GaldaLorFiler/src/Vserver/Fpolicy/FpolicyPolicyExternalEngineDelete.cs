@@ -1,12 +1,13 @@
 using GaldaLor.Filer.Vserver.Fpolicy;
 
 namespace GaldaLor.Filer.Vserver.Fpolicy {
+	using System = global::System;
 
 	/// <summary>
 	/// Class to use for calling FpolicyPolicyExternalEngineDelete.
 	/// Delete an external fpolicy engine.
 	/// </summary>
-	[global::System.Xml.Serialization.XmlRoot("fpolicy-policy-external-engine-delete")]
+	[System.Xml.Serialization.XmlRoot("fpolicy-policy-external-engine-delete")]
 	public partial class FpolicyPolicyExternalEngineDelete : GaldaLor.NaApi<FpolicyPolicyExternalEngineDeleteResult> {
         private string EngineNameField;
         /// <summary>
@@ -15,7 +16,7 @@ namespace GaldaLor.Filer.Vserver.Fpolicy {
         /// <br/>
         /// This callflow element is marked optional!<br/>
 		/// </summary>		
-        [global::System.Xml.Serialization.XmlElement("engine-name")]
+        [System.Xml.Serialization.XmlElement("engine-name")]
         public string EngineName { 
             // The name of the external engine to delete. It is marked optional, and a null value
             // leaves the element out of the request.

@@ -2,6 +2,7 @@
 
 namespace GaldaLor.Filer.Vserver.Fpolicy
 {
+	using System = global::System;
 	using System;
 	using global::System.Xml.Serialization;
 	using global::System.Xml.Schema;
@@ -10,7 +11,7 @@ namespace GaldaLor.Filer.Vserver.Fpolicy
 	using GaldaLor.Filer.Vserver.Fpolicy;
 	
 	
-	[global::System.Xml.Serialization.XmlRootAttribute("fpolicy-event-options-config")]
+	[System.Xml.Serialization.XmlRootAttribute("fpolicy-event-options-config")]
 	public partial class FpolicyEventOptionsConfig : NaSerializable
 	{
 		private string EventNameField;
@@ -21,7 +22,7 @@ namespace GaldaLor.Filer.Vserver.Fpolicy
 		[global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool VolumeOperationSpecified;
 		private string VserverField;
 		
-		[global::System.Xml.Serialization.XmlElementAttribute("event-name")]
+		[System.Xml.Serialization.XmlElementAttribute("event-name")]
 		public string EventName
 		{
 			get
@@ -34,8 +35,8 @@ namespace GaldaLor.Filer.Vserver.Fpolicy
 			}
 		}
 		
-		[global::System.Xml.Serialization.XmlArrayAttribute("file-operations")]
-		[global::System.Xml.Serialization.XmlArrayItemAttribute("fpolicy-operation")]
+		[System.Xml.Serialization.XmlArrayAttribute("file-operations")]
+		[System.Xml.Serialization.XmlArrayItemAttribute("fpolicy-operation")]
 		public string[] FileOperations
 		{
 			get
@@ -48,8 +49,8 @@ namespace GaldaLor.Filer.Vserver.Fpolicy
 			}
 		}
 		
-		[global::System.Xml.Serialization.XmlArrayAttribute("filter-string")]
-		[global::System.Xml.Serialization.XmlArrayItemAttribute("fpolicy-filter")]
+		[System.Xml.Serialization.XmlArrayAttribute("filter-string")]
+		[System.Xml.Serialization.XmlArrayItemAttribute("fpolicy-filter")]
 		public string[] FilterString
 		{
 			get
@@ -62,7 +63,7 @@ namespace GaldaLor.Filer.Vserver.Fpolicy
 			}
 		}
 		
-		[global::System.Xml.Serialization.XmlElementAttribute("protocol")]
+		[System.Xml.Serialization.XmlElementAttribute("protocol")]
 		public string Protocol
 		{
 			get
@@ -78,8 +79,8 @@ namespace GaldaLor.Filer.Vserver.Fpolicy
 		/// <summary>
 		/// This is nullable so that an absent element reads as null, not false.
 		/// </summary>
-		[global::System.Xml.Serialization.XmlElementAttribute("volume-operation")]
-		public global::System.Nullable<bool> VolumeOperation
+		[System.Xml.Serialization.XmlElementAttribute("volume-operation")]
+		public System.Nullable<bool> VolumeOperation
 		{
 			get
 			{
@@ -93,7 +94,7 @@ namespace GaldaLor.Filer.Vserver.Fpolicy
 			}
 		}
 		
-		[global::System.Xml.Serialization.XmlElementAttribute("vserver")]
+		[System.Xml.Serialization.XmlElementAttribute("vserver")]
 		public string Vserver
 		{
 			get

@@ -2,6 +2,7 @@ using System.Xml.Serialization;
 
 namespace GaldaLor.Filer.Vserver.Fpolicy
 {
+    using System = global::System;
     using GaldaLor;
     using GaldaLor.Filer;
     using GaldaLor.Filer.Vserver;
@@ -23,7 +24,7 @@ namespace GaldaLor.Filer.Vserver.Fpolicy
     /// call of the API.</li>
     /// </ul>
     /// </remarks>
-[global::System.Xml.Serialization.XmlRootAttribute("fpolicy-server-status-get-iter")]
+[System.Xml.Serialization.XmlRootAttribute("fpolicy-server-status-get-iter")]
 public partial class FpolicyServerStatusGetIter : global::GaldaLor.NaApi<GaldaLor.Filer.Vserver.Fpolicy.FpolicyServerStatusGetIterResult> {
     private GaldaLor.Filer.Vserver.Fpolicy.FpolicyServerStatusInfo DesiredAttributesField;
     private long? MaxRecordsField;
@@ -31,7 +32,7 @@ public partial class FpolicyServerStatusGetIter : global::GaldaLor.NaApi<GaldaLo
     private GaldaLor.Filer.Vserver.Fpolicy.FpolicyServerStatusInfo QueryField;
     private string TagField;
     /// <remarks/>
-    [global::System.Xml.Serialization.XmlElementAttribute("desired-attributes")]
+    [System.Xml.Serialization.XmlElementAttribute("desired-attributes")]
     public GaldaLor.Filer.Vserver.Fpolicy.FpolicyServerStatusInfo DesiredAttributes {
         // FpolicyServerStatusInfo serves as the field selector here and as the filter template in
         // Query.
@@ -40,7 +41,7 @@ public partial class FpolicyServerStatusGetIter : global::GaldaLor.NaApi<GaldaLo
     }
     
     /// <remarks/>
-    [global::System.Xml.Serialization.XmlElementAttribute("max-records")]
+    [System.Xml.Serialization.XmlElementAttribute("max-records")]
     public long? MaxRecords {
         // Assigning it, even to null, also sets MaxRecordsSpecified. When unset, 20 records per
         // call is the default.
@@ -49,14 +50,14 @@ public partial class FpolicyServerStatusGetIter : global::GaldaLor.NaApi<GaldaLo
     }
     
     /// <remarks/>
-    [global::System.Xml.Serialization.XmlElementAttribute("query")]
+    [System.Xml.Serialization.XmlElementAttribute("query")]
     public GaldaLor.Filer.Vserver.Fpolicy.FpolicyServerStatusInfo Query {
         get { return this.QueryField; }
         set { this.QueryField = value; }
     }
     
     /// <remarks/>
-    [global::System.Xml.Serialization.XmlElementAttribute("tag")]
+    [System.Xml.Serialization.XmlElementAttribute("tag")]
     public string Tag {
         // Null or empty on the first call. After that, pass the NextTag of
         // FpolicyServerStatusGetIterResult.
@@ -68,7 +69,7 @@ public partial class FpolicyServerStatusGetIter : global::GaldaLor.NaApi<GaldaLo
     /// <summary>
     /// <p>Required for operation without ONTAPI_XML_* descriptors</p>
     /// </summary>
-[global::System.Xml.Serialization.XmlRootAttribute("fpolicy-policy-info")]
+[System.Xml.Serialization.XmlRootAttribute("fpolicy-policy-info")]
 public partial class FpolicyPolicyInfo : global::GaldaLor.NaSerializable
 {
     private bool? AllowPrivilegedAccessField;
@@ -83,7 +84,7 @@ public partial class FpolicyPolicyInfo : global::GaldaLor.NaSerializable
     private string PrivilegedUserNameField;
     private string VserverField;
     /// <remarks/>
-    [global::System.Xml.Serialization.XmlElementAttribute("allow-privileged-access")]
+    [System.Xml.Serialization.XmlElementAttribute("allow-privileged-access")]
     public bool? AllowPrivilegedAccess
     {
         // FpolicyPolicyInfo is a returned record and also the query and selector type of
@@ -94,7 +95,7 @@ public partial class FpolicyPolicyInfo : global::GaldaLor.NaSerializable
     }
 
     /// <remarks/>
-    [global::System.Xml.Serialization.XmlElementAttribute("engine-name")]
+    [System.Xml.Serialization.XmlElementAttribute("engine-name")]
     public string EngineName
     {
         get { return this.EngineNameField; }
@@ -102,8 +103,8 @@ public partial class FpolicyPolicyInfo : global::GaldaLor.NaSerializable
     }
 
     /// <remarks/>
-    [global::System.Xml.Serialization.XmlArrayAttribute("events")]
-    [global::System.Xml.Serialization.XmlArrayItemAttribute("event-name", IsNullable=false)]
+    [System.Xml.Serialization.XmlArrayAttribute("events")]
+    [System.Xml.Serialization.XmlArrayItemAttribute("event-name", IsNullable=false)]
     public string[] Events
     {
         // Written as an events wrapper with one event-name element per entry.
@@ -112,7 +113,7 @@ public partial class FpolicyPolicyInfo : global::GaldaLor.NaSerializable
     }
 
     /// <remarks/>
-    [global::System.Xml.Serialization.XmlElementAttribute("is-mandatory")]
+    [System.Xml.Serialization.XmlElementAttribute("is-mandatory")]
     public bool? IsMandatory
     {
         get { return this.IsMandatoryField; }
@@ -120,7 +121,7 @@ public partial class FpolicyPolicyInfo : global::GaldaLor.NaSerializable
     }
 
     /// <remarks/>
-    [global::System.Xml.Serialization.XmlElementAttribute("is-passthrough-read-enabled")]
+    [System.Xml.Serialization.XmlElementAttribute("is-passthrough-read-enabled")]
     public bool? IsPassthroughReadEnabled
     {
         get { return this.IsPassthroughReadEnabledField; }
@@ -128,7 +129,7 @@ public partial class FpolicyPolicyInfo : global::GaldaLor.NaSerializable
     }
 
     /// <remarks/>
-    [global::System.Xml.Serialization.XmlElementAttribute("policy-name")]
+    [System.Xml.Serialization.XmlElementAttribute("policy-name")]
     public string PolicyName
     {
         get { return this.PolicyNameField; }
@@ -136,7 +137,7 @@ public partial class FpolicyPolicyInfo : global::GaldaLor.NaSerializable
     }
 
     /// <remarks/>
-    [global::System.Xml.Serialization.XmlElementAttribute("privileged-user-name")]
+    [System.Xml.Serialization.XmlElementAttribute("privileged-user-name")]
     public string PrivilegedUserName
     {
         get { return this.PrivilegedUserNameField; }
@@ -144,7 +145,7 @@ public partial class FpolicyPolicyInfo : global::GaldaLor.NaSerializable
     }
 
     /// <remarks/>
-    [global::System.Xml.Serialization.XmlElementAttribute("vserver")]
+    [System.Xml.Serialization.XmlElementAttribute("vserver")]
     public string Vserver
     {
         get { return this.VserverField; }
@@ -168,7 +169,7 @@ public partial class FpolicyPolicyInfo : global::GaldaLor.NaSerializable
     /// call of the API.</li>
     /// </ul>
     /// </remarks>
-[global::System.Xml.Serialization.XmlRootAttribute("fpolicy-policy-get-iter")]
+[System.Xml.Serialization.XmlRootAttribute("fpolicy-policy-get-iter")]
 public partial class FpolicyPolicyGetIter : global::GaldaLor.NaApi<GaldaLor.Filer.Vserver.Fpolicy.FpolicyPolicyGetIterResult> {
     private GaldaLor.Filer.Vserver.Fpolicy.FpolicyPolicyInfo DesiredAttributesField;
     private long? MaxRecordsField;
@@ -176,7 +177,7 @@ public partial class FpolicyPolicyGetIter : global::GaldaLor.NaApi<GaldaLor.File
     private GaldaLor.Filer.Vserver.Fpolicy.FpolicyPolicyInfo QueryField;
     private string TagField;
     /// <remarks/>
-    [global::System.Xml.Serialization.XmlElementAttribute("desired-attributes")]
+    [System.Xml.Serialization.XmlElementAttribute("desired-attributes")]
     public GaldaLor.Filer.Vserver.Fpolicy.FpolicyPolicyInfo DesiredAttributes {
         // FpolicyPolicyInfo selects the returned fields here and acts as the filter in Query.
         get { return this.DesiredAttributesField; }
@@ -184,7 +185,7 @@ public partial class FpolicyPolicyGetIter : global::GaldaLor.NaApi<GaldaLor.File
     }
     
     /// <remarks/>
-    [global::System.Xml.Serialization.XmlElementAttribute("max-records")]
+    [System.Xml.Serialization.XmlElementAttribute("max-records")]
     public long? MaxRecords {
         // Assigning it, even to null, also sets MaxRecordsSpecified. When unset, 20 records per
         // call is the default.
@@ -193,14 +194,14 @@ public partial class FpolicyPolicyGetIter : global::GaldaLor.NaApi<GaldaLor.File
     }
     
     /// <remarks/>
-    [global::System.Xml.Serialization.XmlElementAttribute("query")]
+    [System.Xml.Serialization.XmlElementAttribute("query")]
     public GaldaLor.Filer.Vserver.Fpolicy.FpolicyPolicyInfo Query {
         get { return this.QueryField; }
         set { this.QueryField = value; }
     }
     
     /// <remarks/>
-    [global::System.Xml.Serialization.XmlElementAttribute("tag")]
+    [System.Xml.Serialization.XmlElementAttribute("tag")]
     public string Tag {
         // Null or empty to start. After that, pass the NextTag of FpolicyPolicyGetIterResult.
         get { return this.TagField; }
@@ -211,15 +212,15 @@ public partial class FpolicyPolicyGetIter : global::GaldaLor.NaApi<GaldaLor.File
     /// <summary>
     /// <p>Required for operation without ONTAPI_XML_* descriptors</p>
     /// </summary>
-[global::System.Xml.Serialization.XmlRootAttribute("results")]
+[System.Xml.Serialization.XmlRootAttribute("results")]
 public partial class FpolicyServerStatusGetIterResult : GaldaLor.ApiResult
 {
     private GaldaLor.Filer.Vserver.Fpolicy.FpolicyServerStatusInfo[] AttributesListField;
     private string NextTagField;
     private long? NumRecordsField;
     /// <remarks/>
-    [global::System.Xml.Serialization.XmlArrayAttribute("attributes-list")]
-    [global::System.Xml.Serialization.XmlArrayItemAttribute("fpolicy-server-status-info", IsNullable=false)]
+    [System.Xml.Serialization.XmlArrayAttribute("attributes-list")]
+    [System.Xml.Serialization.XmlArrayItemAttribute("fpolicy-server-status-info", IsNullable=false)]
     public GaldaLor.Filer.Vserver.Fpolicy.FpolicyServerStatusInfo[] AttributesList
     {
         // This class shares the root name "results" with the other results. It is chosen by the
@@ -229,7 +230,7 @@ public partial class FpolicyServerStatusGetIterResult : GaldaLor.ApiResult
     }
 
     /// <remarks/>
-    [global::System.Xml.Serialization.XmlElementAttribute("next-tag")]
+    [System.Xml.Serialization.XmlElementAttribute("next-tag")]
     public string NextTag
     {
         // An empty value ends the iteration. Otherwise, pass it as Tag of the next
@@ -239,7 +240,7 @@ public partial class FpolicyServerStatusGetIterResult : GaldaLor.ApiResult
     }
 
     /// <remarks/>
-    [global::System.Xml.Serialization.XmlElementAttribute("num-records")]
+    [System.Xml.Serialization.XmlElementAttribute("num-records")]
     public long? NumRecords
     {
         get { return this.NumRecordsField; }
@@ -250,15 +251,15 @@ public partial class FpolicyServerStatusGetIterResult : GaldaLor.ApiResult
     /// <summary>
     /// <p>Required for operation without ONTAPI_XML_* descriptors</p>
     /// </summary>
-[global::System.Xml.Serialization.XmlRootAttribute("results")]
+[System.Xml.Serialization.XmlRootAttribute("results")]
 public partial class FpolicyPolicyGetIterResult : GaldaLor.ApiResult
 {
     private GaldaLor.Filer.Vserver.Fpolicy.FpolicyPolicyInfo[] AttributesListField;
     private string NextTagField;
     private long? NumRecordsField;
     /// <remarks/>
-    [global::System.Xml.Serialization.XmlArrayAttribute("attributes-list")]
-    [global::System.Xml.Serialization.XmlArrayItemAttribute("fpolicy-policy-info", IsNullable=false)]
+    [System.Xml.Serialization.XmlArrayAttribute("attributes-list")]
+    [System.Xml.Serialization.XmlArrayItemAttribute("fpolicy-policy-info", IsNullable=false)]
     public GaldaLor.Filer.Vserver.Fpolicy.FpolicyPolicyInfo[] AttributesList
     {
         // Each entry has the same shape as the template sent in the request's Query.
@@ -267,7 +268,7 @@ public partial class FpolicyPolicyGetIterResult : GaldaLor.ApiResult
     }
 
     /// <remarks/>
-    [global::System.Xml.Serialization.XmlElementAttribute("next-tag")]
+    [System.Xml.Serialization.XmlElementAttribute("next-tag")]
     public string NextTag
     {
         get { return this.NextTagField; }
@@ -275,7 +276,7 @@ public partial class FpolicyPolicyGetIterResult : GaldaLor.ApiResult
     }
 
     /// <remarks/>
-    [global::System.Xml.Serialization.XmlElementAttribute("num-records")]
+    [System.Xml.Serialization.XmlElementAttribute("num-records")]
     public long? NumRecords
     {
         get { return this.NumRecordsField; }
@@ -285,6 +286,7 @@ public partial class FpolicyPolicyGetIterResult : GaldaLor.ApiResult
 }
 namespace GaldaLor.Filer.Vserver.Fpolicy
 {
+    using System = global::System;
     using GaldaLor;
     using GaldaLor.Filer;
     using GaldaLor.Filer.Vserver;
@@ -297,11 +299,11 @@ namespace GaldaLor.Filer.Vserver.Fpolicy
     /// <li>event-name: Event Name.</li>
     /// </ul>
     /// </remarks>
-[global::System.Xml.Serialization.XmlRootAttribute("fpolicy-policy-event-delete")]
+[System.Xml.Serialization.XmlRootAttribute("fpolicy-policy-event-delete")]
 public partial class FpolicyPolicyEventDelete : global::GaldaLor.NaApi<GaldaLor.Filer.Vserver.Fpolicy.FpolicyPolicyEventDeleteResult> {
     private string EventNameField;
     /// <remarks/>
-    [global::System.Xml.Serialization.XmlElementAttribute("event-name")]
+    [System.Xml.Serialization.XmlElementAttribute("event-name")]
     public string EventName {
         // Identifies the event to delete solely by its name.
         get { return this.EventNameField; }
@@ -312,7 +314,7 @@ public partial class FpolicyPolicyEventDelete : global::GaldaLor.NaApi<GaldaLor.
     /// <summary>
     /// <p>Contains the results of the operation.</p>
     /// </summary>
-[global::System.Xml.Serialization.XmlRootAttribute("results")]
+[System.Xml.Serialization.XmlRootAttribute("results")]
 public partial class FpolicyPolicyEventDeleteResult : GaldaLor.ApiResult {
 }
 }

@@ -1,12 +1,13 @@
 using GaldaLor.Filer.Vserver.Gpo;
 
 namespace GaldaLor.Filer.Vserver.Gpo {
+	using System = global::System;
 
 	/// <summary>
 	/// Class to use for calling GpoGpresultInfoGetIter.
 	/// This API displays GPO data
 	/// </summary>
-	[global::System.Xml.Serialization.XmlRoot("gpo-gpresult-info-get-iter")]
+	[System.Xml.Serialization.XmlRoot("gpo-gpresult-info-get-iter")]
 	public partial class GpoGpresultInfoGetIter : GaldaLor.NaApi<GpoGpresultInfoGetIterResult> {
         private Filer.Vserver.Gpo.GpoGpresultInfo DesiredAttributesField;
         private global::System.Nullable<long> MaxRecordsField;
@@ -19,7 +20,7 @@ namespace GaldaLor.Filer.Vserver.Gpo {
         /// <br/>
         /// This callflow element is marked optional!<br/>
 		/// </summary>		
-        [global::System.Xml.Serialization.XmlElement("desired-attributes")]
+        [System.Xml.Serialization.XmlElement("desired-attributes")]
         public Filer.Vserver.Gpo.GpoGpresultInfo DesiredAttributes { 
             // A template whose populated fields choose which GPO fields are returned in each
             // entry.
@@ -37,8 +38,8 @@ namespace GaldaLor.Filer.Vserver.Gpo {
         /// <br/>
         /// This callflow element is not nillable<br/>
 		/// </summary>		
-        [global::System.Xml.Serialization.XmlElement("max-records")]
-        public global::System.Nullable<long> MaxRecords { 
+        [System.Xml.Serialization.XmlElement("max-records")]
+        public System.Nullable<long> MaxRecords { 
             // Caps one page, 20 by default. For example, 50 entries take three calls returning 20,
             // 20 and 10. Any assignment sets MaxRecordsSpecified.
             get { return MaxRecordsField; }
@@ -52,7 +53,7 @@ namespace GaldaLor.Filer.Vserver.Gpo {
         /// <br/>
         /// This callflow element is marked optional!<br/>
 		/// </summary>		
-        [global::System.Xml.Serialization.XmlElement("query")]
+        [System.Xml.Serialization.XmlElement("query")]
         public Filer.Vserver.Gpo.GpoGpresultInfo Query { 
             // Only GPO entries that match the populated fields are returned. A null value omits
             // the element.
@@ -68,7 +69,7 @@ namespace GaldaLor.Filer.Vserver.Gpo {
         /// <br/>
         /// This callflow element is marked optional!<br/>
 		/// </summary>		
-        [global::System.Xml.Serialization.XmlElement("tag")]
+        [System.Xml.Serialization.XmlElement("tag")]
         public string Tag { 
             // Send an empty string first. Then send each result's NextTag until NextTag comes back
             // empty.

@@ -1,10 +1,11 @@
 using GaldaLor.Filer.Vserver.Gpo;
 
 namespace GaldaLor.Filer.Vserver.Gpo {
+	using System = global::System;
 	/// <summary>
 	/// Construct an instance of this class to use as the results of GpoGpresultInfoGetIter.
 	/// </summary>
-	[global::System.Xml.Serialization.XmlRoot("results")]
+	[System.Xml.Serialization.XmlRoot("results")]
 	public partial class GpoGpresultInfoGetIterResult : GaldaLor.ApiResult {
 		private Filer.Vserver.Gpo.GpoGpresultInfo[] AttributesListField;
 		private string NextTagField;
@@ -15,8 +16,8 @@ namespace GaldaLor.Filer.Vserver.Gpo {
         /// <br/>
         /// This callflow element is marked optional!<br/>
 		/// </summary>		
-		[global::System.Xml.Serialization.XmlArray("attributes-list")]
-		[global::System.Xml.Serialization.XmlArrayItem("gpo-gpresult-info")]
+		[System.Xml.Serialization.XmlArray("attributes-list")]
+		[System.Xml.Serialization.XmlArrayItem("gpo-gpresult-info")]
         public Filer.Vserver.Gpo.GpoGpresultInfo[] AttributesList { 
             // One page of GPO entries. It may be null when the element is absent, so test it
             // before iterating.
@@ -33,7 +34,7 @@ namespace GaldaLor.Filer.Vserver.Gpo {
         /// <br/>
         /// This callflow element is marked optional!<br/>
 		/// </summary>		
-        [global::System.Xml.Serialization.XmlElement("next-tag")]
+        [System.Xml.Serialization.XmlElement("next-tag")]
         public string NextTag { 
             // A non-empty value signals more records. Pass it back unchanged as Tag, and never
             // parse it.
@@ -50,8 +51,8 @@ namespace GaldaLor.Filer.Vserver.Gpo {
         /// <br/>
         /// This callflow element is not nillable<br/>
 		/// </summary>		
-        [global::System.Xml.Serialization.XmlElement("num-records")]
-        public global::System.Nullable<long> NumRecords { 
+        [System.Xml.Serialization.XmlElement("num-records")]
+        public System.Nullable<long> NumRecords { 
             // The count reported by the server, which can be more than the entries in this page.
             // The setter touches no specified flag.
             get { return NumRecordsField; }

@@ -2,6 +2,7 @@
 
 namespace GaldaLor.Filer.Vserver.Gpo
 {
+	using System = global::System;
 	using System;
 	using global::System.Xml.Serialization;
 	using global::System.Xml.Schema;
@@ -10,7 +11,7 @@ namespace GaldaLor.Filer.Vserver.Gpo
 	using GaldaLor.Filer.Vserver.Gpo;
 	
 	
-	[global::System.Xml.Serialization.XmlRootAttribute("gpo-gpresult-info")]
+	[System.Xml.Serialization.XmlRootAttribute("gpo-gpresult-info")]
 	public partial class GpoGpresultInfo : NaSerializable
 	{
 		private string AdvAuditCapStagingField;
@@ -63,7 +64,7 @@ namespace GaldaLor.Filer.Vserver.Gpo
 		/// One group policy result record. Each member maps to the XML element with the hyphenated
 		/// name in its attribute, so editing one of those strings breaks reading that value.
 		/// </summary>
-		[global::System.Xml.Serialization.XmlElementAttribute("adv-audit-cap-staging")]
+		[System.Xml.Serialization.XmlElementAttribute("adv-audit-cap-staging")]
 		public string AdvAuditCapStaging
 		{
 			get
@@ -81,8 +82,8 @@ namespace GaldaLor.Filer.Vserver.Gpo
 		/// &lt;cap-list&gt;&lt;string&gt;a&lt;/string&gt;&lt;string&gt;b&lt;/string&gt;&lt;/cap-list&gt;.
 		/// A null array writes no cap-list element, and an empty array writes an empty one.
 		/// </summary>
-		[global::System.Xml.Serialization.XmlArrayAttribute("cap-list")]
-		[global::System.Xml.Serialization.XmlArrayItemAttribute("string")]
+		[System.Xml.Serialization.XmlArrayAttribute("cap-list")]
+		[System.Xml.Serialization.XmlArrayItemAttribute("string")]
 		public string[] CapList
 		{
 			get
@@ -95,7 +96,7 @@ namespace GaldaLor.Filer.Vserver.Gpo
 			}
 		}
 		
-		[global::System.Xml.Serialization.XmlElementAttribute("dspath")]
+		[System.Xml.Serialization.XmlElementAttribute("dspath")]
 		public string Dspath
 		{
 			get
@@ -112,8 +113,8 @@ namespace GaldaLor.Filer.Vserver.Gpo
 		/// This is shaped like CapList: string items inside an extension wrapper. It is not a
 		/// single element.
 		/// </summary>
-		[global::System.Xml.Serialization.XmlArrayAttribute("extension")]
-		[global::System.Xml.Serialization.XmlArrayItemAttribute("string")]
+		[System.Xml.Serialization.XmlArrayAttribute("extension")]
+		[System.Xml.Serialization.XmlArrayItemAttribute("string")]
 		public string[] Extension
 		{
 			get
@@ -126,7 +127,7 @@ namespace GaldaLor.Filer.Vserver.Gpo
 			}
 		}
 		
-		[global::System.Xml.Serialization.XmlElementAttribute("filesyspath")]
+		[System.Xml.Serialization.XmlElementAttribute("filesyspath")]
 		public string Filesyspath
 		{
 			get
@@ -142,8 +143,8 @@ namespace GaldaLor.Filer.Vserver.Gpo
 		/// <summary>
 		/// GpoIndex is nullable so that a missing element can be told apart from an index of 0.
 		/// </summary>
-		[global::System.Xml.Serialization.XmlElementAttribute("gpo-index")]
-		public global::System.Nullable<long> GpoIndex
+		[System.Xml.Serialization.XmlElementAttribute("gpo-index")]
+		public System.Nullable<long> GpoIndex
 		{
 			get
 			{
@@ -159,7 +160,7 @@ namespace GaldaLor.Filer.Vserver.Gpo
 			}
 		}
 		
-		[global::System.Xml.Serialization.XmlElementAttribute("gpo-name")]
+		[System.Xml.Serialization.XmlElementAttribute("gpo-name")]
 		public string GpoName
 		{
 			get
@@ -172,7 +173,7 @@ namespace GaldaLor.Filer.Vserver.Gpo
 			}
 		}
 		
-		[global::System.Xml.Serialization.XmlElementAttribute("gpo-status")]
+		[System.Xml.Serialization.XmlElementAttribute("gpo-status")]
 		public string GpoStatus
 		{
 			get
@@ -185,7 +186,7 @@ namespace GaldaLor.Filer.Vserver.Gpo
 			}
 		}
 		
-		[global::System.Xml.Serialization.XmlElementAttribute("gpo-uuid")]
+		[System.Xml.Serialization.XmlElementAttribute("gpo-uuid")]
 		public string GpoUuid
 		{
 			get
@@ -198,7 +199,7 @@ namespace GaldaLor.Filer.Vserver.Gpo
 			}
 		}
 		
-		[global::System.Xml.Serialization.XmlElementAttribute("link")]
+		[System.Xml.Serialization.XmlElementAttribute("link")]
 		public string Link
 		{
 			get
@@ -211,7 +212,7 @@ namespace GaldaLor.Filer.Vserver.Gpo
 			}
 		}
 		
-		[global::System.Xml.Serialization.XmlElementAttribute("registry-hash-publication-mode")]
+		[System.Xml.Serialization.XmlElementAttribute("registry-hash-publication-mode")]
 		public string RegistryHashPublicationMode
 		{
 			get
@@ -224,7 +225,7 @@ namespace GaldaLor.Filer.Vserver.Gpo
 			}
 		}
 		
-		[global::System.Xml.Serialization.XmlElementAttribute("registry-hash-version")]
+		[System.Xml.Serialization.XmlElementAttribute("registry-hash-version")]
 		public string RegistryHashVersion
 		{
 			get
@@ -241,8 +242,8 @@ namespace GaldaLor.Filer.Vserver.Gpo
 		/// The long and bool members below follow the same rule as GpoIndex, each setting its own
 		/// Specified flag. This class fixes no units for the numbers.
 		/// </summary>
-		[global::System.Xml.Serialization.XmlElementAttribute("registry-refresh-interval")]
-		public global::System.Nullable<long> RegistryRefreshInterval
+		[System.Xml.Serialization.XmlElementAttribute("registry-refresh-interval")]
+		public System.Nullable<long> RegistryRefreshInterval
 		{
 			get
 			{
@@ -255,8 +256,8 @@ namespace GaldaLor.Filer.Vserver.Gpo
 			}
 		}
 		
-		[global::System.Xml.Serialization.XmlElementAttribute("registry-refresh-random-offset")]
-		public global::System.Nullable<long> RegistryRefreshRandomOffset
+		[System.Xml.Serialization.XmlElementAttribute("registry-refresh-random-offset")]
+		public System.Nullable<long> RegistryRefreshRandomOffset
 		{
 			get
 			{
@@ -269,7 +270,7 @@ namespace GaldaLor.Filer.Vserver.Gpo
 			}
 		}
 		
-		[global::System.Xml.Serialization.XmlElementAttribute("security-audit-log-ret-method")]
+		[System.Xml.Serialization.XmlElementAttribute("security-audit-log-ret-method")]
 		public string SecurityAuditLogRetMethod
 		{
 			get
@@ -282,7 +283,7 @@ namespace GaldaLor.Filer.Vserver.Gpo
 			}
 		}
 		
-		[global::System.Xml.Serialization.XmlElementAttribute("security-audit-logon-events")]
+		[System.Xml.Serialization.XmlElementAttribute("security-audit-logon-events")]
 		public string SecurityAuditLogonEvents
 		{
 			get
@@ -295,8 +296,8 @@ namespace GaldaLor.Filer.Vserver.Gpo
 			}
 		}
 		
-		[global::System.Xml.Serialization.XmlElementAttribute("security-audit-max-log-size")]
-		public global::System.Nullable<long> SecurityAuditMaxLogSize
+		[System.Xml.Serialization.XmlElementAttribute("security-audit-max-log-size")]
+		public System.Nullable<long> SecurityAuditMaxLogSize
 		{
 			get
 			{
@@ -309,7 +310,7 @@ namespace GaldaLor.Filer.Vserver.Gpo
 			}
 		}
 		
-		[global::System.Xml.Serialization.XmlElementAttribute("security-audit-object-access")]
+		[System.Xml.Serialization.XmlElementAttribute("security-audit-object-access")]
 		public string SecurityAuditObjectAccess
 		{
 			get
@@ -326,8 +327,8 @@ namespace GaldaLor.Filer.Vserver.Gpo
 		/// Each path is written as a gpo-file-security-path item inside security-file-security, not
 		/// as a string item as CapList uses.
 		/// </summary>
-		[global::System.Xml.Serialization.XmlArrayAttribute("security-file-security")]
-		[global::System.Xml.Serialization.XmlArrayItemAttribute("gpo-file-security-path")]
+		[System.Xml.Serialization.XmlArrayAttribute("security-file-security")]
+		[System.Xml.Serialization.XmlArrayItemAttribute("gpo-file-security-path")]
 		public string[] SecurityFileSecurity
 		{
 			get
@@ -340,8 +341,8 @@ namespace GaldaLor.Filer.Vserver.Gpo
 			}
 		}
 		
-		[global::System.Xml.Serialization.XmlElementAttribute("security-kerberos-clock-skew")]
-		public global::System.Nullable<long> SecurityKerberosClockSkew
+		[System.Xml.Serialization.XmlElementAttribute("security-kerberos-clock-skew")]
+		public System.Nullable<long> SecurityKerberosClockSkew
 		{
 			get
 			{
@@ -354,8 +355,8 @@ namespace GaldaLor.Filer.Vserver.Gpo
 			}
 		}
 		
-		[global::System.Xml.Serialization.XmlElementAttribute("security-kerberos-renewal-age")]
-		public global::System.Nullable<long> SecurityKerberosRenewalAge
+		[System.Xml.Serialization.XmlElementAttribute("security-kerberos-renewal-age")]
+		public System.Nullable<long> SecurityKerberosRenewalAge
 		{
 			get
 			{
@@ -368,8 +369,8 @@ namespace GaldaLor.Filer.Vserver.Gpo
 			}
 		}
 		
-		[global::System.Xml.Serialization.XmlElementAttribute("security-kerberos-ticket-age")]
-		public global::System.Nullable<long> SecurityKerberosTicketAge
+		[System.Xml.Serialization.XmlElementAttribute("security-kerberos-ticket-age")]
+		public System.Nullable<long> SecurityKerberosTicketAge
 		{
 			get
 			{
@@ -387,8 +388,8 @@ namespace GaldaLor.Filer.Vserver.Gpo
 		/// name tells them apart. When copying an attribute pair to a new member, change the
 		/// XmlArray name, not only the property name.
 		/// </summary>
-		[global::System.Xml.Serialization.XmlArrayAttribute("security-privilege-rights-change-notify")]
-		[global::System.Xml.Serialization.XmlArrayItemAttribute("gpo-user-group")]
+		[System.Xml.Serialization.XmlArrayAttribute("security-privilege-rights-change-notify")]
+		[System.Xml.Serialization.XmlArrayItemAttribute("gpo-user-group")]
 		public string[] SecurityPrivilegeRightsChangeNotify
 		{
 			get
@@ -401,8 +402,8 @@ namespace GaldaLor.Filer.Vserver.Gpo
 			}
 		}
 		
-		[global::System.Xml.Serialization.XmlArrayAttribute("security-privilege-rights-security")]
-		[global::System.Xml.Serialization.XmlArrayItemAttribute("gpo-user-group")]
+		[System.Xml.Serialization.XmlArrayAttribute("security-privilege-rights-security")]
+		[System.Xml.Serialization.XmlArrayItemAttribute("gpo-user-group")]
 		public string[] SecurityPrivilegeRightsSecurity
 		{
 			get
@@ -415,8 +416,8 @@ namespace GaldaLor.Filer.Vserver.Gpo
 			}
 		}
 		
-		[global::System.Xml.Serialization.XmlArrayAttribute("security-privilege-rights-take-ownership")]
-		[global::System.Xml.Serialization.XmlArrayItemAttribute("gpo-user-group")]
+		[System.Xml.Serialization.XmlArrayAttribute("security-privilege-rights-take-ownership")]
+		[System.Xml.Serialization.XmlArrayItemAttribute("gpo-user-group")]
 		public string[] SecurityPrivilegeRightsTakeOwnership
 		{
 			get
@@ -432,8 +433,8 @@ namespace GaldaLor.Filer.Vserver.Gpo
 		/// <summary>
 		/// This is a nullable bool, so a missing element reads as null rather than false.
 		/// </summary>
-		[global::System.Xml.Serialization.XmlElementAttribute("security-registry-signing-required")]
-		public global::System.Nullable<bool> SecurityRegistrySigningRequired
+		[System.Xml.Serialization.XmlElementAttribute("security-registry-signing-required")]
+		public System.Nullable<bool> SecurityRegistrySigningRequired
 		{
 			get
 			{
@@ -449,7 +450,7 @@ namespace GaldaLor.Filer.Vserver.Gpo
 		/// <summary>
 		/// This element name is matched exactly, so the long form must stay as it is.
 		/// </summary>
-		[global::System.Xml.Serialization.XmlElementAttribute("security-restrict-anon-combined-restriction-for-anonymous-user")]
+		[System.Xml.Serialization.XmlElementAttribute("security-restrict-anon-combined-restriction-for-anonymous-user")]
 		public string SecurityRestrictAnonCombinedRestrictionForAnonymousUser
 		{
 			get
@@ -466,8 +467,8 @@ namespace GaldaLor.Filer.Vserver.Gpo
 		/// The three restrict-anon flags are separate nullable bools. Each one is written on its
 		/// own once assigned.
 		/// </summary>
-		[global::System.Xml.Serialization.XmlElementAttribute("security-restrict-anon-no-access")]
-		public global::System.Nullable<bool> SecurityRestrictAnonNoAccess
+		[System.Xml.Serialization.XmlElementAttribute("security-restrict-anon-no-access")]
+		public System.Nullable<bool> SecurityRestrictAnonNoAccess
 		{
 			get
 			{
@@ -480,8 +481,8 @@ namespace GaldaLor.Filer.Vserver.Gpo
 			}
 		}
 		
-		[global::System.Xml.Serialization.XmlElementAttribute("security-restrict-anon-noenum-sam")]
-		public global::System.Nullable<bool> SecurityRestrictAnonNoenumSam
+		[System.Xml.Serialization.XmlElementAttribute("security-restrict-anon-noenum-sam")]
+		public System.Nullable<bool> SecurityRestrictAnonNoenumSam
 		{
 			get
 			{
@@ -494,8 +495,8 @@ namespace GaldaLor.Filer.Vserver.Gpo
 			}
 		}
 		
-		[global::System.Xml.Serialization.XmlElementAttribute("security-restrict-anon-noenum-sam-share")]
-		public global::System.Nullable<bool> SecurityRestrictAnonNoenumSamShare
+		[System.Xml.Serialization.XmlElementAttribute("security-restrict-anon-noenum-sam-share")]
+		public System.Nullable<bool> SecurityRestrictAnonNoenumSamShare
 		{
 			get
 			{
@@ -512,8 +513,8 @@ namespace GaldaLor.Filer.Vserver.Gpo
 		/// This list uses the same gpo-user-group items as the privilege-rights lists above, under
 		/// a different wrapper name.
 		/// </summary>
-		[global::System.Xml.Serialization.XmlArrayAttribute("security-restricted-groups")]
-		[global::System.Xml.Serialization.XmlArrayItemAttribute("gpo-user-group")]
+		[System.Xml.Serialization.XmlArrayAttribute("security-restricted-groups")]
+		[System.Xml.Serialization.XmlArrayItemAttribute("gpo-user-group")]
 		public string[] SecurityRestrictedGroups
 		{
 			get
@@ -529,8 +530,8 @@ namespace GaldaLor.Filer.Vserver.Gpo
 		/// <summary>
 		/// Version is a nullable long with its own Specified flag, set the same way as GpoIndex.
 		/// </summary>
-		[global::System.Xml.Serialization.XmlElementAttribute("version")]
-		public global::System.Nullable<long> Version
+		[System.Xml.Serialization.XmlElementAttribute("version")]
+		public System.Nullable<long> Version
 		{
 			get
 			{
@@ -543,7 +544,7 @@ namespace GaldaLor.Filer.Vserver.Gpo
 			}
 		}
 		
-		[global::System.Xml.Serialization.XmlElementAttribute("vserver")]
+		[System.Xml.Serialization.XmlElementAttribute("vserver")]
 		public string Vserver
 		{
 			get

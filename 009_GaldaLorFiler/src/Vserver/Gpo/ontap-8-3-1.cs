@@ -1,8 +1,9 @@
 namespace GaldaLor.Filer.Vserver.Gpo {
+    using System = global::System;
     using System;
     using global::System.Xml.Serialization;
 
-    [global::System.Xml.Serialization.XmlRootAttribute("gpo-applied-info")]
+    [System.Xml.Serialization.XmlRootAttribute("gpo-applied-info")]
     public partial class GpoAppliedInfo : NaSerializable {
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool GpoIndexSpecified;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool RegistryRefreshIntervalSpecified;
@@ -40,7 +41,7 @@ namespace GaldaLor.Filer.Vserver.Gpo {
         /// <summary>
         /// This is nullable so that an absent element can be told apart from a real 0.
         /// </summary>
-        private global::System.Nullable<long> GpoIndexField;
+        private System.Nullable<long> GpoIndexField;
         
         private string GpoNameField;
         
@@ -54,25 +55,25 @@ namespace GaldaLor.Filer.Vserver.Gpo {
         
         private string RegistryHashVersionField;
         
-        private global::System.Nullable<long> RegistryRefreshIntervalField;
+        private System.Nullable<long> RegistryRefreshIntervalField;
         
-        private global::System.Nullable<long> RegistryRefreshRandomOffsetField;
+        private System.Nullable<long> RegistryRefreshRandomOffsetField;
         
         private string SecurityAuditLogRetMethodField;
         
         private string SecurityAuditLogonEventsField;
         
-        private global::System.Nullable<long> SecurityAuditMaxLogSizeField;
+        private System.Nullable<long> SecurityAuditMaxLogSizeField;
         
         private string SecurityAuditObjectAccessField;
         
         private string[] SecurityFileSecurityField;
         
-        private global::System.Nullable<long> SecurityKerberosClockSkewField;
+        private System.Nullable<long> SecurityKerberosClockSkewField;
         
-        private global::System.Nullable<long> SecurityKerberosRenewalAgeField;
+        private System.Nullable<long> SecurityKerberosRenewalAgeField;
         
-        private global::System.Nullable<long> SecurityKerberosTicketAgeField;
+        private System.Nullable<long> SecurityKerberosTicketAgeField;
         
         private string[] SecurityPrivilegeRightsChangeNotifyField;
         
@@ -80,23 +81,23 @@ namespace GaldaLor.Filer.Vserver.Gpo {
         
         private string[] SecurityPrivilegeRightsTakeOwnershipField;
         
-        private global::System.Nullable<bool> SecurityRegistrySigningRequiredField;
+        private System.Nullable<bool> SecurityRegistrySigningRequiredField;
         
         private string SecurityRestrictAnonCombinedRestrictionForAnonymousUserField;
         
-        private global::System.Nullable<bool> SecurityRestrictAnonNoAccessField;
+        private System.Nullable<bool> SecurityRestrictAnonNoAccessField;
         
-        private global::System.Nullable<bool> SecurityRestrictAnonNoenumSamField;
+        private System.Nullable<bool> SecurityRestrictAnonNoenumSamField;
         
-        private global::System.Nullable<bool> SecurityRestrictAnonNoenumSamShareField;
+        private System.Nullable<bool> SecurityRestrictAnonNoenumSamShareField;
         
         private string[] SecurityRestrictedGroupsField;
         
-        private global::System.Nullable<long> VersionField;
+        private System.Nullable<long> VersionField;
         
         private string VserverField;
         
-        [global::System.Xml.Serialization.XmlElementAttribute("adv-audit-cap-staging")]
+        [System.Xml.Serialization.XmlElementAttribute("adv-audit-cap-staging")]
         public string AdvAuditCapStaging {
             get {
                 return this.AdvAuditCapStagingField;
@@ -106,8 +107,8 @@ namespace GaldaLor.Filer.Vserver.Gpo {
             }
         }
         
-        [global::System.Xml.Serialization.XmlArrayAttribute("cap-list")]
-        [global::System.Xml.Serialization.XmlArrayItemAttribute("string")]
+        [System.Xml.Serialization.XmlArrayAttribute("cap-list")]
+        [System.Xml.Serialization.XmlArrayItemAttribute("string")]
         public string[] CapList {
             get {
                 return this.CapListField;
@@ -117,7 +118,7 @@ namespace GaldaLor.Filer.Vserver.Gpo {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("dspath")]
+        [System.Xml.Serialization.XmlElementAttribute("dspath")]
         public string Dspath {
             get {
                 return this.DspathField;
@@ -127,8 +128,8 @@ namespace GaldaLor.Filer.Vserver.Gpo {
             }
         }
         
-        [global::System.Xml.Serialization.XmlArrayAttribute("extension")]
-        [global::System.Xml.Serialization.XmlArrayItemAttribute("string")]
+        [System.Xml.Serialization.XmlArrayAttribute("extension")]
+        [System.Xml.Serialization.XmlArrayItemAttribute("string")]
         public string[] Extension {
             get {
                 return this.ExtensionField;
@@ -138,7 +139,7 @@ namespace GaldaLor.Filer.Vserver.Gpo {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("filesyspath")]
+        [System.Xml.Serialization.XmlElementAttribute("filesyspath")]
         public string Filesyspath {
             get {
                 return this.FilesyspathField;
@@ -148,8 +149,8 @@ namespace GaldaLor.Filer.Vserver.Gpo {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("gpo-index")]
-        public global::System.Nullable<long> GpoIndex {
+        [System.Xml.Serialization.XmlElementAttribute("gpo-index")]
+        public System.Nullable<long> GpoIndex {
             get {
                 return this.GpoIndexField;
             }
@@ -164,7 +165,7 @@ namespace GaldaLor.Filer.Vserver.Gpo {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("gpo-name")]
+        [System.Xml.Serialization.XmlElementAttribute("gpo-name")]
         public string GpoName {
             get {
                 return this.GpoNameField;
@@ -174,7 +175,7 @@ namespace GaldaLor.Filer.Vserver.Gpo {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("gpo-status")]
+        [System.Xml.Serialization.XmlElementAttribute("gpo-status")]
         public string GpoStatus {
             get {
                 return this.GpoStatusField;
@@ -184,7 +185,7 @@ namespace GaldaLor.Filer.Vserver.Gpo {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("gpo-uuid")]
+        [System.Xml.Serialization.XmlElementAttribute("gpo-uuid")]
         public string GpoUuid {
             get {
                 return this.GpoUuidField;
@@ -194,7 +195,7 @@ namespace GaldaLor.Filer.Vserver.Gpo {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("link")]
+        [System.Xml.Serialization.XmlElementAttribute("link")]
         public string Link {
             get {
                 return this.LinkField;
@@ -204,7 +205,7 @@ namespace GaldaLor.Filer.Vserver.Gpo {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("registry-hash-publication-mode")]
+        [System.Xml.Serialization.XmlElementAttribute("registry-hash-publication-mode")]
         public string RegistryHashPublicationMode {
             get {
                 return this.RegistryHashPublicationModeField;
@@ -214,7 +215,7 @@ namespace GaldaLor.Filer.Vserver.Gpo {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("registry-hash-version")]
+        [System.Xml.Serialization.XmlElementAttribute("registry-hash-version")]
         public string RegistryHashVersion {
             get {
                 return this.RegistryHashVersionField;
@@ -224,8 +225,8 @@ namespace GaldaLor.Filer.Vserver.Gpo {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("registry-refresh-interval")]
-        public global::System.Nullable<long> RegistryRefreshInterval {
+        [System.Xml.Serialization.XmlElementAttribute("registry-refresh-interval")]
+        public System.Nullable<long> RegistryRefreshInterval {
             get {
                 return this.RegistryRefreshIntervalField;
             }
@@ -237,8 +238,8 @@ namespace GaldaLor.Filer.Vserver.Gpo {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("registry-refresh-random-offset")]
-        public global::System.Nullable<long> RegistryRefreshRandomOffset {
+        [System.Xml.Serialization.XmlElementAttribute("registry-refresh-random-offset")]
+        public System.Nullable<long> RegistryRefreshRandomOffset {
             get {
                 return this.RegistryRefreshRandomOffsetField;
             }
@@ -248,7 +249,7 @@ namespace GaldaLor.Filer.Vserver.Gpo {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("security-audit-log-ret-method")]
+        [System.Xml.Serialization.XmlElementAttribute("security-audit-log-ret-method")]
         public string SecurityAuditLogRetMethod {
             get {
                 return this.SecurityAuditLogRetMethodField;
@@ -258,7 +259,7 @@ namespace GaldaLor.Filer.Vserver.Gpo {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("security-audit-logon-events")]
+        [System.Xml.Serialization.XmlElementAttribute("security-audit-logon-events")]
         public string SecurityAuditLogonEvents {
             get {
                 return this.SecurityAuditLogonEventsField;
@@ -268,8 +269,8 @@ namespace GaldaLor.Filer.Vserver.Gpo {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("security-audit-max-log-size")]
-        public global::System.Nullable<long> SecurityAuditMaxLogSize {
+        [System.Xml.Serialization.XmlElementAttribute("security-audit-max-log-size")]
+        public System.Nullable<long> SecurityAuditMaxLogSize {
             get {
                 return this.SecurityAuditMaxLogSizeField;
             }
@@ -279,7 +280,7 @@ namespace GaldaLor.Filer.Vserver.Gpo {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("security-audit-object-access")]
+        [System.Xml.Serialization.XmlElementAttribute("security-audit-object-access")]
         public string SecurityAuditObjectAccess {
             get {
                 return this.SecurityAuditObjectAccessField;
@@ -293,8 +294,8 @@ namespace GaldaLor.Filer.Vserver.Gpo {
         /// The item element name differs from the other arrays ("gpo-file-security-path", not
         /// "string"). Reusing another item name here would leave entries unread on deserialization.
         /// </summary>
-        [global::System.Xml.Serialization.XmlArrayAttribute("security-file-security")]
-        [global::System.Xml.Serialization.XmlArrayItemAttribute("gpo-file-security-path")]
+        [System.Xml.Serialization.XmlArrayAttribute("security-file-security")]
+        [System.Xml.Serialization.XmlArrayItemAttribute("gpo-file-security-path")]
         public string[] SecurityFileSecurity {
             get {
                 return this.SecurityFileSecurityField;
@@ -304,8 +305,8 @@ namespace GaldaLor.Filer.Vserver.Gpo {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("security-kerberos-clock-skew")]
-        public global::System.Nullable<long> SecurityKerberosClockSkew {
+        [System.Xml.Serialization.XmlElementAttribute("security-kerberos-clock-skew")]
+        public System.Nullable<long> SecurityKerberosClockSkew {
             get {
                 return this.SecurityKerberosClockSkewField;
             }
@@ -315,8 +316,8 @@ namespace GaldaLor.Filer.Vserver.Gpo {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("security-kerberos-renewal-age")]
-        public global::System.Nullable<long> SecurityKerberosRenewalAge {
+        [System.Xml.Serialization.XmlElementAttribute("security-kerberos-renewal-age")]
+        public System.Nullable<long> SecurityKerberosRenewalAge {
             get {
                 return this.SecurityKerberosRenewalAgeField;
             }
@@ -326,8 +327,8 @@ namespace GaldaLor.Filer.Vserver.Gpo {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("security-kerberos-ticket-age")]
-        public global::System.Nullable<long> SecurityKerberosTicketAge {
+        [System.Xml.Serialization.XmlElementAttribute("security-kerberos-ticket-age")]
+        public System.Nullable<long> SecurityKerberosTicketAge {
             get {
                 return this.SecurityKerberosTicketAgeField;
             }
@@ -341,8 +342,8 @@ namespace GaldaLor.Filer.Vserver.Gpo {
         /// The three privilege-rights arrays and SecurityRestrictedGroups all use "gpo-user-group"
         /// items. Only the wrapper element name tells them apart.
         /// </summary>
-        [global::System.Xml.Serialization.XmlArrayAttribute("security-privilege-rights-change-notify")]
-        [global::System.Xml.Serialization.XmlArrayItemAttribute("gpo-user-group")]
+        [System.Xml.Serialization.XmlArrayAttribute("security-privilege-rights-change-notify")]
+        [System.Xml.Serialization.XmlArrayItemAttribute("gpo-user-group")]
         public string[] SecurityPrivilegeRightsChangeNotify {
             get {
                 return this.SecurityPrivilegeRightsChangeNotifyField;
@@ -352,8 +353,8 @@ namespace GaldaLor.Filer.Vserver.Gpo {
             }
         }
         
-        [global::System.Xml.Serialization.XmlArrayAttribute("security-privilege-rights-security")]
-        [global::System.Xml.Serialization.XmlArrayItemAttribute("gpo-user-group")]
+        [System.Xml.Serialization.XmlArrayAttribute("security-privilege-rights-security")]
+        [System.Xml.Serialization.XmlArrayItemAttribute("gpo-user-group")]
         public string[] SecurityPrivilegeRightsSecurity {
             get {
                 return this.SecurityPrivilegeRightsSecurityField;
@@ -363,8 +364,8 @@ namespace GaldaLor.Filer.Vserver.Gpo {
             }
         }
         
-        [global::System.Xml.Serialization.XmlArrayAttribute("security-privilege-rights-take-ownership")]
-        [global::System.Xml.Serialization.XmlArrayItemAttribute("gpo-user-group")]
+        [System.Xml.Serialization.XmlArrayAttribute("security-privilege-rights-take-ownership")]
+        [System.Xml.Serialization.XmlArrayItemAttribute("gpo-user-group")]
         public string[] SecurityPrivilegeRightsTakeOwnership {
             get {
                 return this.SecurityPrivilegeRightsTakeOwnershipField;
@@ -374,8 +375,8 @@ namespace GaldaLor.Filer.Vserver.Gpo {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("security-registry-signing-required")]
-        public global::System.Nullable<bool> SecurityRegistrySigningRequired {
+        [System.Xml.Serialization.XmlElementAttribute("security-registry-signing-required")]
+        public System.Nullable<bool> SecurityRegistrySigningRequired {
             get {
                 return this.SecurityRegistrySigningRequiredField;
             }
@@ -387,7 +388,7 @@ namespace GaldaLor.Filer.Vserver.Gpo {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("security-restrict-anon-combined-restriction-for-anonymous-user")]
+        [System.Xml.Serialization.XmlElementAttribute("security-restrict-anon-combined-restriction-for-anonymous-user")]
         public string SecurityRestrictAnonCombinedRestrictionForAnonymousUser {
             get {
                 return this.SecurityRestrictAnonCombinedRestrictionForAnonymousUserField;
@@ -397,8 +398,8 @@ namespace GaldaLor.Filer.Vserver.Gpo {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("security-restrict-anon-no-access")]
-        public global::System.Nullable<bool> SecurityRestrictAnonNoAccess {
+        [System.Xml.Serialization.XmlElementAttribute("security-restrict-anon-no-access")]
+        public System.Nullable<bool> SecurityRestrictAnonNoAccess {
             get {
                 return this.SecurityRestrictAnonNoAccessField;
             }
@@ -408,8 +409,8 @@ namespace GaldaLor.Filer.Vserver.Gpo {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("security-restrict-anon-noenum-sam")]
-        public global::System.Nullable<bool> SecurityRestrictAnonNoenumSam {
+        [System.Xml.Serialization.XmlElementAttribute("security-restrict-anon-noenum-sam")]
+        public System.Nullable<bool> SecurityRestrictAnonNoenumSam {
             get {
                 return this.SecurityRestrictAnonNoenumSamField;
             }
@@ -419,8 +420,8 @@ namespace GaldaLor.Filer.Vserver.Gpo {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("security-restrict-anon-noenum-sam-share")]
-        public global::System.Nullable<bool> SecurityRestrictAnonNoenumSamShare {
+        [System.Xml.Serialization.XmlElementAttribute("security-restrict-anon-noenum-sam-share")]
+        public System.Nullable<bool> SecurityRestrictAnonNoenumSamShare {
             get {
                 return this.SecurityRestrictAnonNoenumSamShareField;
             }
@@ -430,8 +431,8 @@ namespace GaldaLor.Filer.Vserver.Gpo {
             }
         }
         
-        [global::System.Xml.Serialization.XmlArrayAttribute("security-restricted-groups")]
-        [global::System.Xml.Serialization.XmlArrayItemAttribute("gpo-user-group")]
+        [System.Xml.Serialization.XmlArrayAttribute("security-restricted-groups")]
+        [System.Xml.Serialization.XmlArrayItemAttribute("gpo-user-group")]
         public string[] SecurityRestrictedGroups {
             get {
                 return this.SecurityRestrictedGroupsField;
@@ -441,8 +442,8 @@ namespace GaldaLor.Filer.Vserver.Gpo {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("version")]
-        public global::System.Nullable<long> Version {
+        [System.Xml.Serialization.XmlElementAttribute("version")]
+        public System.Nullable<long> Version {
             get {
                 return this.VersionField;
             }
@@ -454,7 +455,7 @@ namespace GaldaLor.Filer.Vserver.Gpo {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("vserver")]
+        [System.Xml.Serialization.XmlElementAttribute("vserver")]
         public string Vserver {
             get {
                 return this.VserverField;
@@ -467,10 +468,11 @@ namespace GaldaLor.Filer.Vserver.Gpo {
 }
 
 namespace GaldaLor.Filer.Vserver.Fpolicy {
+    using System = global::System;
     using System;
     using global::System.Xml.Serialization;
 
-    [global::System.Xml.Serialization.XmlRootAttribute("fpolicy-policy-event-modify")]
+    [System.Xml.Serialization.XmlRootAttribute("fpolicy-policy-event-modify")]
     public partial class FpolicyPolicyEventModify : NaApi<FpolicyPolicyEventModifyResult> {
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool VolumeOperationSpecified;
         
@@ -491,9 +493,9 @@ namespace GaldaLor.Filer.Vserver.Fpolicy {
         
         private string ProtocolField;
         
-        private global::System.Nullable<bool> VolumeOperationField;
+        private System.Nullable<bool> VolumeOperationField;
         
-        [global::System.Xml.Serialization.XmlElementAttribute("event-name")]
+        [System.Xml.Serialization.XmlElementAttribute("event-name")]
         public string EventName {
             get {
                 return this.EventNameField;
@@ -503,8 +505,8 @@ namespace GaldaLor.Filer.Vserver.Fpolicy {
             }
         }
         
-        [global::System.Xml.Serialization.XmlArrayAttribute("file-operations")]
-        [global::System.Xml.Serialization.XmlArrayItemAttribute("fpolicy-operation")]
+        [System.Xml.Serialization.XmlArrayAttribute("file-operations")]
+        [System.Xml.Serialization.XmlArrayItemAttribute("fpolicy-operation")]
         public string[] FileOperations {
             get {
                 return this.FileOperationsField;
@@ -518,8 +520,8 @@ namespace GaldaLor.Filer.Vserver.Fpolicy {
         /// Filters go out as "fpolicy-filter" items inside "filter-string". Order in the array is
         /// the order written.
         /// </summary>
-        [global::System.Xml.Serialization.XmlArrayAttribute("filter-string")]
-        [global::System.Xml.Serialization.XmlArrayItemAttribute("fpolicy-filter")]
+        [System.Xml.Serialization.XmlArrayAttribute("filter-string")]
+        [System.Xml.Serialization.XmlArrayItemAttribute("fpolicy-filter")]
         public string[] FilterString {
             get {
                 return this.FilterStringField;
@@ -529,7 +531,7 @@ namespace GaldaLor.Filer.Vserver.Fpolicy {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("protocol")]
+        [System.Xml.Serialization.XmlElementAttribute("protocol")]
         public string Protocol {
             get {
                 return this.ProtocolField;
@@ -539,8 +541,8 @@ namespace GaldaLor.Filer.Vserver.Fpolicy {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("volume-operation")]
-        public global::System.Nullable<bool> VolumeOperation {
+        [System.Xml.Serialization.XmlElementAttribute("volume-operation")]
+        public System.Nullable<bool> VolumeOperation {
             get {
                 return this.VolumeOperationField;
             }
@@ -557,7 +559,7 @@ namespace GaldaLor.Filer.Vserver.Fpolicy {
     /// The response has no fields of its own beyond what ApiResult carries. Its root name "results"
     /// is shared by every result type here, so the type is selected by the request, not by the XML.
     /// </summary>
-    [global::System.Xml.Serialization.XmlRootAttribute("results")]
+    [System.Xml.Serialization.XmlRootAttribute("results")]
     public class FpolicyPolicyEventModifyResult : ApiResult {
     }
 
@@ -565,10 +567,11 @@ namespace GaldaLor.Filer.Vserver.Fpolicy {
 }
 
 namespace GaldaLor.Filer.Vserver.File {
+    using System = global::System;
     using System;
     using global::System.Xml.Serialization;
 
-    [global::System.Xml.Serialization.XmlRootAttribute("file-write-file")]
+    [System.Xml.Serialization.XmlRootAttribute("file-write-file")]
     public partial class FileWriteFile : NaApi<FileWriteFileResult> {
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool OverwriteSpecified;
         
@@ -582,15 +585,15 @@ namespace GaldaLor.Filer.Vserver.File {
         /// The decimal type holds any 64-bit unsigned offset without overflow. A long would stop at
         /// 9223372036854775807.
         /// </summary>
-        private global::System.Nullable<decimal> OffsetField;
+        private System.Nullable<decimal> OffsetField;
         
-        private global::System.Nullable<bool> OverwriteField;
+        private System.Nullable<bool> OverwriteField;
         
         private string PathField;
         
         private string StreamNameField;
         
-        [global::System.Xml.Serialization.XmlElementAttribute("data")]
+        [System.Xml.Serialization.XmlElementAttribute("data")]
         public string Data {
             get {
                 return this.DataField;
@@ -600,8 +603,8 @@ namespace GaldaLor.Filer.Vserver.File {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("offset")]
-        public global::System.Nullable<decimal> Offset {
+        [System.Xml.Serialization.XmlElementAttribute("offset")]
+        public System.Nullable<decimal> Offset {
             get {
                 return this.OffsetField;
             }
@@ -613,8 +616,8 @@ namespace GaldaLor.Filer.Vserver.File {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("overwrite")]
-        public global::System.Nullable<bool> Overwrite {
+        [System.Xml.Serialization.XmlElementAttribute("overwrite")]
+        public System.Nullable<bool> Overwrite {
             get {
                 return this.OverwriteField;
             }
@@ -625,7 +628,7 @@ namespace GaldaLor.Filer.Vserver.File {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("path")]
+        [System.Xml.Serialization.XmlElementAttribute("path")]
         public string Path {
             get {
                 return this.PathField;
@@ -635,7 +638,7 @@ namespace GaldaLor.Filer.Vserver.File {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("stream-name")]
+        [System.Xml.Serialization.XmlElementAttribute("stream-name")]
         public string StreamName {
             get {
                 return this.StreamNameField;
@@ -646,16 +649,16 @@ namespace GaldaLor.Filer.Vserver.File {
         }
     }
 
-    [global::System.Xml.Serialization.XmlRootAttribute("results")]
+    [System.Xml.Serialization.XmlRootAttribute("results")]
     public partial class FileWriteFileResult : ApiResult {
         /// <summary>
         /// The length returned is an int, so the largest count it can hold is 2147483647 even
         /// though the request offset is decimal.
         /// </summary>
-        private global::System.Nullable<int> LengthField;
+        private System.Nullable<int> LengthField;
         
-        [global::System.Xml.Serialization.XmlElementAttribute("length")]
-        public global::System.Nullable<int> Length {
+        [System.Xml.Serialization.XmlElementAttribute("length")]
+        public System.Nullable<int> Length {
             get {
                 return this.LengthField;
             }
@@ -665,7 +668,7 @@ namespace GaldaLor.Filer.Vserver.File {
         }
     }
 
-    [global::System.Xml.Serialization.XmlRootAttribute("file-usage-get")]
+    [System.Xml.Serialization.XmlRootAttribute("file-usage-get")]
     public partial class FileUsageGet : NaApi<FileUsageGetResult> {
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool LengthSpecified;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool StartOffsetSpecified;
@@ -674,14 +677,14 @@ namespace GaldaLor.Filer.Vserver.File {
         /// This is a request for usage figures over a byte range of one file. Length and
         /// StartOffset are decimal for the same range reason as FileWriteFile.Offset.
         /// </summary>
-        private global::System.Nullable<decimal> LengthField;
+        private System.Nullable<decimal> LengthField;
         
         private string PathField;
         
-        private global::System.Nullable<decimal> StartOffsetField;
+        private System.Nullable<decimal> StartOffsetField;
         
-        [global::System.Xml.Serialization.XmlElementAttribute("length")]
-        public global::System.Nullable<decimal> Length {
+        [System.Xml.Serialization.XmlElementAttribute("length")]
+        public System.Nullable<decimal> Length {
             get {
                 return this.LengthField;
             }
@@ -693,7 +696,7 @@ namespace GaldaLor.Filer.Vserver.File {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("path")]
+        [System.Xml.Serialization.XmlElementAttribute("path")]
         public string Path {
             get {
                 return this.PathField;
@@ -703,8 +706,8 @@ namespace GaldaLor.Filer.Vserver.File {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("start-offset")]
-        public global::System.Nullable<decimal> StartOffset {
+        [System.Xml.Serialization.XmlElementAttribute("start-offset")]
+        public System.Nullable<decimal> StartOffset {
             get {
                 return this.StartOffsetField;
             }
@@ -715,18 +718,18 @@ namespace GaldaLor.Filer.Vserver.File {
         }
     }
 
-    [global::System.Xml.Serialization.XmlRootAttribute("results")]
+    [System.Xml.Serialization.XmlRootAttribute("results")]
     public partial class FileUsageGetResult : ApiResult {
         /// <summary>
         /// Both totals are decimal so large byte counts do not overflow a long. These members have
         /// no Specified flags and are only filled on deserialization.
         /// </summary>
-        private global::System.Nullable<decimal> TotalBytesField;
+        private System.Nullable<decimal> TotalBytesField;
         
-        private global::System.Nullable<decimal> UniqueBytesField;
+        private System.Nullable<decimal> UniqueBytesField;
         
-        [global::System.Xml.Serialization.XmlElementAttribute("total-bytes")]
-        public global::System.Nullable<decimal> TotalBytes {
+        [System.Xml.Serialization.XmlElementAttribute("total-bytes")]
+        public System.Nullable<decimal> TotalBytes {
             get {
                 return this.TotalBytesField;
             }
@@ -735,8 +738,8 @@ namespace GaldaLor.Filer.Vserver.File {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("unique-bytes")]
-        public global::System.Nullable<decimal> UniqueBytes {
+        [System.Xml.Serialization.XmlElementAttribute("unique-bytes")]
+        public System.Nullable<decimal> UniqueBytes {
             get {
                 return this.UniqueBytesField;
             }
@@ -748,6 +751,7 @@ namespace GaldaLor.Filer.Vserver.File {
 }
 
 namespace GaldaLor.Filer.Vserver.FileserviceAudit {
+    using System = global::System;
     using System;
     using global::System.Xml.Serialization;
 
@@ -755,7 +759,7 @@ namespace GaldaLor.Filer.Vserver.FileserviceAudit {
     /// This request has no parameters and serializes as an empty
     /// &lt;fileservice-audit-rotate-log/&gt; element.
     /// </summary>
-    [global::System.Xml.Serialization.XmlRootAttribute("fileservice-audit-rotate-log")]
+    [System.Xml.Serialization.XmlRootAttribute("fileservice-audit-rotate-log")]
     public class FileserviceAuditRotateLog : NaApi<FileserviceAuditRotateLogResult> {
         
     }
@@ -763,16 +767,17 @@ namespace GaldaLor.Filer.Vserver.FileserviceAudit {
     /// <summary>
     /// The response defines no members beyond ApiResult.
     /// </summary>
-    [global::System.Xml.Serialization.XmlRootAttribute("results")]
+    [System.Xml.Serialization.XmlRootAttribute("results")]
     public class FileserviceAuditRotateLogResult : ApiResult {
     }
 }
 
 namespace GaldaLor.Filer.Vserver.FileDirectorySecurity {
+    using System = global::System;
     using System;
     using global::System.Xml.Serialization;
 
-    [global::System.Xml.Serialization.XmlRootAttribute("file-directory-security-ntfs-sacl")]
+    [System.Xml.Serialization.XmlRootAttribute("file-directory-security-ntfs-sacl")]
     public partial class FileDirectorySecurityNtfsSacl : NaSerializable {
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool RightsRawSpecified;
         
@@ -803,11 +808,11 @@ namespace GaldaLor.Filer.Vserver.FileDirectorySecurity {
         /// Nothing here keeps the three in agreement, so a caller setting one has to set the others
         /// itself.
         /// </summary>
-        private global::System.Nullable<long> RightsRawField;
+        private System.Nullable<long> RightsRawField;
         
         private string VserverField;
         
-        [global::System.Xml.Serialization.XmlElementAttribute("account")]
+        [System.Xml.Serialization.XmlElementAttribute("account")]
         public string Account {
             get {
                 return this.AccountField;
@@ -817,8 +822,8 @@ namespace GaldaLor.Filer.Vserver.FileDirectorySecurity {
             }
         }
         
-        [global::System.Xml.Serialization.XmlArrayAttribute("advanced-rights")]
-        [global::System.Xml.Serialization.XmlArrayItemAttribute("advanced-access-rights")]
+        [System.Xml.Serialization.XmlArrayAttribute("advanced-rights")]
+        [System.Xml.Serialization.XmlArrayItemAttribute("advanced-access-rights")]
         public string[] AdvancedRights {
             get {
                 return this.AdvancedRightsField;
@@ -828,8 +833,8 @@ namespace GaldaLor.Filer.Vserver.FileDirectorySecurity {
             }
         }
         
-        [global::System.Xml.Serialization.XmlArrayAttribute("apply-to")]
-        [global::System.Xml.Serialization.XmlArrayItemAttribute("inheritance-level")]
+        [System.Xml.Serialization.XmlArrayAttribute("apply-to")]
+        [System.Xml.Serialization.XmlArrayItemAttribute("inheritance-level")]
         public string[] ApplyTo {
             get {
                 return this.ApplyToField;
@@ -839,7 +844,7 @@ namespace GaldaLor.Filer.Vserver.FileDirectorySecurity {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("audit-access-type")]
+        [System.Xml.Serialization.XmlElementAttribute("audit-access-type")]
         public string AuditAccessType {
             get {
                 return this.AuditAccessTypeField;
@@ -849,7 +854,7 @@ namespace GaldaLor.Filer.Vserver.FileDirectorySecurity {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("ntfs-sd")]
+        [System.Xml.Serialization.XmlElementAttribute("ntfs-sd")]
         public string NtfsSd {
             get {
                 return this.NtfsSdField;
@@ -859,7 +864,7 @@ namespace GaldaLor.Filer.Vserver.FileDirectorySecurity {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("readable-access-rights")]
+        [System.Xml.Serialization.XmlElementAttribute("readable-access-rights")]
         public string ReadableAccessRights {
             get {
                 return this.ReadableAccessRightsField;
@@ -869,7 +874,7 @@ namespace GaldaLor.Filer.Vserver.FileDirectorySecurity {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("rights")]
+        [System.Xml.Serialization.XmlElementAttribute("rights")]
         public string Rights {
             get {
                 return this.RightsField;
@@ -879,8 +884,8 @@ namespace GaldaLor.Filer.Vserver.FileDirectorySecurity {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("rights-raw")]
-        public global::System.Nullable<long> RightsRaw {
+        [System.Xml.Serialization.XmlElementAttribute("rights-raw")]
+        public System.Nullable<long> RightsRaw {
             get {
                 return this.RightsRawField;
             }
@@ -890,7 +895,7 @@ namespace GaldaLor.Filer.Vserver.FileDirectorySecurity {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("vserver")]
+        [System.Xml.Serialization.XmlElementAttribute("vserver")]
         public string Vserver {
             get {
                 return this.VserverField;
@@ -903,10 +908,11 @@ namespace GaldaLor.Filer.Vserver.FileDirectorySecurity {
 }
 
 namespace GaldaLor.Filer.Vserver.Exports {
+    using System = global::System;
     using System;
     using global::System.Xml.Serialization;
 
-    [global::System.Xml.Serialization.XmlRootAttribute("export-policy-destroy")]
+    [System.Xml.Serialization.XmlRootAttribute("export-policy-destroy")]
     public partial class ExportPolicyDestroy : NaApi<ExportPolicyDestroyResult> {
         
         /// <summary>
@@ -915,7 +921,7 @@ namespace GaldaLor.Filer.Vserver.Exports {
         /// </summary>
         private string PolicyNameField;
         
-        [global::System.Xml.Serialization.XmlElementAttribute("policy-name")]
+        [System.Xml.Serialization.XmlElementAttribute("policy-name")]
         public string PolicyName {
             get {
                 return this.PolicyNameField;
@@ -929,16 +935,17 @@ namespace GaldaLor.Filer.Vserver.Exports {
     /// <summary>
     /// The response defines no members beyond ApiResult.
     /// </summary>
-    [global::System.Xml.Serialization.XmlRootAttribute("results")]
+    [System.Xml.Serialization.XmlRootAttribute("results")]
     public class ExportPolicyDestroyResult : ApiResult {
     }
 }
 
 namespace GaldaLor.Filer.Vserver.Clone {
+    using System = global::System;
     using System;
     using global::System.Xml.Serialization;
 
-    [global::System.Xml.Serialization.XmlRootAttribute("clone-deletion-minimum-size")]
+    [System.Xml.Serialization.XmlRootAttribute("clone-deletion-minimum-size")]
     public partial class CloneDeletionMinimumSize : NaApi<CloneDeletionMinimumSizeResult> {
         
         /// <summary>
@@ -949,7 +956,7 @@ namespace GaldaLor.Filer.Vserver.Clone {
         
         private string VolumeField;
         
-        [global::System.Xml.Serialization.XmlElementAttribute("minimum-size")]
+        [System.Xml.Serialization.XmlElementAttribute("minimum-size")]
         public string MinimumSize {
             get {
                 return this.MinimumSizeField;
@@ -959,7 +966,7 @@ namespace GaldaLor.Filer.Vserver.Clone {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("volume")]
+        [System.Xml.Serialization.XmlElementAttribute("volume")]
         public string Volume {
             get {
                 return this.VolumeField;
@@ -973,16 +980,17 @@ namespace GaldaLor.Filer.Vserver.Clone {
     /// <summary>
     /// The response defines no members beyond ApiResult.
     /// </summary>
-    [global::System.Xml.Serialization.XmlRootAttribute("results")]
+    [System.Xml.Serialization.XmlRootAttribute("results")]
     public class CloneDeletionMinimumSizeResult : ApiResult {
     }
 }
 
 namespace GaldaLor.Filer.Vserver.Cifs {
+    using System = global::System;
     using System;
     using global::System.Xml.Serialization;
 
-    [global::System.Xml.Serialization.XmlRootAttribute("cifs-user-home-directory-path")]
+    [System.Xml.Serialization.XmlRootAttribute("cifs-user-home-directory-path")]
     public partial class CifsUserHomeDirectoryPath : NaSerializable {
         
         /// <summary>
@@ -995,7 +1003,7 @@ namespace GaldaLor.Filer.Vserver.Cifs {
         
         private string VserverField;
         
-        [global::System.Xml.Serialization.XmlElementAttribute("path")]
+        [System.Xml.Serialization.XmlElementAttribute("path")]
         public string Path {
             get {
                 return this.PathField;
@@ -1005,7 +1013,7 @@ namespace GaldaLor.Filer.Vserver.Cifs {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("username")]
+        [System.Xml.Serialization.XmlElementAttribute("username")]
         public string Username {
             get {
                 return this.UsernameField;
@@ -1015,7 +1023,7 @@ namespace GaldaLor.Filer.Vserver.Cifs {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("vserver")]
+        [System.Xml.Serialization.XmlElementAttribute("vserver")]
         public string Vserver {
             get {
                 return this.VserverField;
@@ -1026,7 +1034,7 @@ namespace GaldaLor.Filer.Vserver.Cifs {
         }
     }
 
-    [global::System.Xml.Serialization.XmlRootAttribute("cifs-share-get-iter")]
+    [System.Xml.Serialization.XmlRootAttribute("cifs-share-get-iter")]
     public partial class CifsShareGetIter : NaApi<CifsShareGetIterResult> {
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
         
@@ -1039,7 +1047,7 @@ namespace GaldaLor.Filer.Vserver.Cifs {
         /// <summary>
         /// Assigning MaxRecords, even to null, flags it for output.
         /// </summary>
-        private global::System.Nullable<long> MaxRecordsField;
+        private System.Nullable<long> MaxRecordsField;
         
         private CifsShare QueryField;
         
@@ -1048,7 +1056,7 @@ namespace GaldaLor.Filer.Vserver.Cifs {
         /// </summary>
         private string TagField;
         
-        [global::System.Xml.Serialization.XmlElementAttribute("desired-attributes")]
+        [System.Xml.Serialization.XmlElementAttribute("desired-attributes")]
         public CifsShare DesiredAttributes {
             get {
                 return this.DesiredAttributesField;
@@ -1058,8 +1066,8 @@ namespace GaldaLor.Filer.Vserver.Cifs {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("max-records")]
-        public global::System.Nullable<long> MaxRecords {
+        [System.Xml.Serialization.XmlElementAttribute("max-records")]
+        public System.Nullable<long> MaxRecords {
             get {
                 return this.MaxRecordsField;
             }
@@ -1069,7 +1077,7 @@ namespace GaldaLor.Filer.Vserver.Cifs {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("query")]
+        [System.Xml.Serialization.XmlElementAttribute("query")]
         public CifsShare Query {
             get {
                 return this.QueryField;
@@ -1079,7 +1087,7 @@ namespace GaldaLor.Filer.Vserver.Cifs {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("tag")]
+        [System.Xml.Serialization.XmlElementAttribute("tag")]
         public string Tag {
             get {
                 return this.TagField;
@@ -1090,7 +1098,7 @@ namespace GaldaLor.Filer.Vserver.Cifs {
         }
     }
 
-    [global::System.Xml.Serialization.XmlRootAttribute("results")]
+    [System.Xml.Serialization.XmlRootAttribute("results")]
     public partial class CifsShareGetIterResult : ApiResult {
         
         /// <summary>
@@ -1109,10 +1117,10 @@ namespace GaldaLor.Filer.Vserver.Cifs {
         /// NumRecords has no Specified flag. It is only set from the response, and stays null if
         /// the element is absent.
         /// </summary>
-        private global::System.Nullable<long> NumRecordsField;
+        private System.Nullable<long> NumRecordsField;
         
-        [global::System.Xml.Serialization.XmlArrayAttribute("attributes-list")]
-        [global::System.Xml.Serialization.XmlArrayItemAttribute("cifs-share")]
+        [System.Xml.Serialization.XmlArrayAttribute("attributes-list")]
+        [System.Xml.Serialization.XmlArrayItemAttribute("cifs-share")]
         public CifsShare[] AttributesList {
             get {
                 return this.AttributesListField;
@@ -1122,7 +1130,7 @@ namespace GaldaLor.Filer.Vserver.Cifs {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("next-tag")]
+        [System.Xml.Serialization.XmlElementAttribute("next-tag")]
         public string NextTag {
             get {
                 return this.NextTagField;
@@ -1132,8 +1140,8 @@ namespace GaldaLor.Filer.Vserver.Cifs {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("num-records")]
-        public global::System.Nullable<long> NumRecords {
+        [System.Xml.Serialization.XmlElementAttribute("num-records")]
+        public System.Nullable<long> NumRecords {
             get {
                 return this.NumRecordsField;
             }
@@ -1143,7 +1151,7 @@ namespace GaldaLor.Filer.Vserver.Cifs {
         }
     }
 
-    [global::System.Xml.Serialization.XmlRootAttribute("cifs-security-get-iter")]
+    [System.Xml.Serialization.XmlRootAttribute("cifs-security-get-iter")]
     public partial class CifsSecurityGetIter : NaApi<CifsSecurityGetIterResult> {
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
         
@@ -1153,13 +1161,13 @@ namespace GaldaLor.Filer.Vserver.Cifs {
         /// </summary>
         private CifsSecurity DesiredAttributesField;
         
-        private global::System.Nullable<long> MaxRecordsField;
+        private System.Nullable<long> MaxRecordsField;
         
         private CifsSecurity QueryField;
         
         private string TagField;
         
-        [global::System.Xml.Serialization.XmlElementAttribute("desired-attributes")]
+        [System.Xml.Serialization.XmlElementAttribute("desired-attributes")]
         public CifsSecurity DesiredAttributes {
             get {
                 return this.DesiredAttributesField;
@@ -1169,8 +1177,8 @@ namespace GaldaLor.Filer.Vserver.Cifs {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("max-records")]
-        public global::System.Nullable<long> MaxRecords {
+        [System.Xml.Serialization.XmlElementAttribute("max-records")]
+        public System.Nullable<long> MaxRecords {
             get {
                 return this.MaxRecordsField;
             }
@@ -1180,7 +1188,7 @@ namespace GaldaLor.Filer.Vserver.Cifs {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("query")]
+        [System.Xml.Serialization.XmlElementAttribute("query")]
         public CifsSecurity Query {
             get {
                 return this.QueryField;
@@ -1190,7 +1198,7 @@ namespace GaldaLor.Filer.Vserver.Cifs {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("tag")]
+        [System.Xml.Serialization.XmlElementAttribute("tag")]
         public string Tag {
             get {
                 return this.TagField;
@@ -1201,7 +1209,7 @@ namespace GaldaLor.Filer.Vserver.Cifs {
         }
     }
 
-    [global::System.Xml.Serialization.XmlRootAttribute("results")]
+    [System.Xml.Serialization.XmlRootAttribute("results")]
     public partial class CifsSecurityGetIterResult : ApiResult {
         
         /// <summary>
@@ -1212,10 +1220,10 @@ namespace GaldaLor.Filer.Vserver.Cifs {
         
         private string NextTagField;
         
-        private global::System.Nullable<long> NumRecordsField;
+        private System.Nullable<long> NumRecordsField;
         
-        [global::System.Xml.Serialization.XmlArrayAttribute("attributes-list")]
-        [global::System.Xml.Serialization.XmlArrayItemAttribute("cifs-security")]
+        [System.Xml.Serialization.XmlArrayAttribute("attributes-list")]
+        [System.Xml.Serialization.XmlArrayItemAttribute("cifs-security")]
         public CifsSecurity[] AttributesList {
             get {
                 return this.AttributesListField;
@@ -1225,7 +1233,7 @@ namespace GaldaLor.Filer.Vserver.Cifs {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("next-tag")]
+        [System.Xml.Serialization.XmlElementAttribute("next-tag")]
         public string NextTag {
             get {
                 return this.NextTagField;
@@ -1235,8 +1243,8 @@ namespace GaldaLor.Filer.Vserver.Cifs {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("num-records")]
-        public global::System.Nullable<long> NumRecords {
+        [System.Xml.Serialization.XmlElementAttribute("num-records")]
+        public System.Nullable<long> NumRecords {
             get {
                 return this.NumRecordsField;
             }
@@ -1246,7 +1254,7 @@ namespace GaldaLor.Filer.Vserver.Cifs {
         }
     }
 
-    [global::System.Xml.Serialization.XmlRootAttribute("cifs-security")]
+    [System.Xml.Serialization.XmlRootAttribute("cifs-security")]
     public partial class CifsSecurity : NaSerializable {
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsAesEncryptionEnabledSpecified;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsPasswordComplexityRequiredSpecified;
@@ -1262,37 +1270,37 @@ namespace GaldaLor.Filer.Vserver.Cifs {
         /// This record holds CIFS security settings for one vserver. Every nullable member except
         /// Vserver and LmCompatibilityLevel sets its Specified flag on assignment, null included.
         /// </summary>
-        private global::System.Nullable<bool> IsAesEncryptionEnabledField;
+        private System.Nullable<bool> IsAesEncryptionEnabledField;
         
-        private global::System.Nullable<bool> IsPasswordComplexityRequiredField;
+        private System.Nullable<bool> IsPasswordComplexityRequiredField;
         
-        private global::System.Nullable<bool> IsSigningRequiredField;
+        private System.Nullable<bool> IsSigningRequiredField;
         
-        private global::System.Nullable<bool> IsSmbEncryptionRequiredField;
+        private System.Nullable<bool> IsSmbEncryptionRequiredField;
         
-        private global::System.Nullable<long> KerberosClockSkewField;
+        private System.Nullable<long> KerberosClockSkewField;
         
         /// <summary>
         /// KerberosKdcTimeout is an int, while the other Kerberos values are long. A value above
         /// 2147483647 in a response cannot be read into it.
         /// </summary>
-        private global::System.Nullable<int> KerberosKdcTimeoutField;
+        private System.Nullable<int> KerberosKdcTimeoutField;
         
-        private global::System.Nullable<long> KerberosRenewAgeField;
+        private System.Nullable<long> KerberosRenewAgeField;
         
-        private global::System.Nullable<long> KerberosTicketAgeField;
+        private System.Nullable<long> KerberosTicketAgeField;
         
         /// <summary>
         /// LmCompatibilityLevel is a string, so its allowed values are not checked by this class.
         /// </summary>
         private string LmCompatibilityLevelField;
         
-        private global::System.Nullable<bool> UseStartTlsForAdLdapField;
+        private System.Nullable<bool> UseStartTlsForAdLdapField;
         
         private string VserverField;
         
-        [global::System.Xml.Serialization.XmlElementAttribute("is-aes-encryption-enabled")]
-        public global::System.Nullable<bool> IsAesEncryptionEnabled {
+        [System.Xml.Serialization.XmlElementAttribute("is-aes-encryption-enabled")]
+        public System.Nullable<bool> IsAesEncryptionEnabled {
             get {
                 return this.IsAesEncryptionEnabledField;
             }
@@ -1302,8 +1310,8 @@ namespace GaldaLor.Filer.Vserver.Cifs {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("is-password-complexity-required")]
-        public global::System.Nullable<bool> IsPasswordComplexityRequired {
+        [System.Xml.Serialization.XmlElementAttribute("is-password-complexity-required")]
+        public System.Nullable<bool> IsPasswordComplexityRequired {
             get {
                 return this.IsPasswordComplexityRequiredField;
             }
@@ -1313,8 +1321,8 @@ namespace GaldaLor.Filer.Vserver.Cifs {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("is-signing-required")]
-        public global::System.Nullable<bool> IsSigningRequired {
+        [System.Xml.Serialization.XmlElementAttribute("is-signing-required")]
+        public System.Nullable<bool> IsSigningRequired {
             get {
                 return this.IsSigningRequiredField;
             }
@@ -1324,8 +1332,8 @@ namespace GaldaLor.Filer.Vserver.Cifs {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("is-smb-encryption-required")]
-        public global::System.Nullable<bool> IsSmbEncryptionRequired {
+        [System.Xml.Serialization.XmlElementAttribute("is-smb-encryption-required")]
+        public System.Nullable<bool> IsSmbEncryptionRequired {
             get {
                 return this.IsSmbEncryptionRequiredField;
             }
@@ -1335,8 +1343,8 @@ namespace GaldaLor.Filer.Vserver.Cifs {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("kerberos-clock-skew")]
-        public global::System.Nullable<long> KerberosClockSkew {
+        [System.Xml.Serialization.XmlElementAttribute("kerberos-clock-skew")]
+        public System.Nullable<long> KerberosClockSkew {
             get {
                 return this.KerberosClockSkewField;
             }
@@ -1346,8 +1354,8 @@ namespace GaldaLor.Filer.Vserver.Cifs {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("kerberos-kdc-timeout")]
-        public global::System.Nullable<int> KerberosKdcTimeout {
+        [System.Xml.Serialization.XmlElementAttribute("kerberos-kdc-timeout")]
+        public System.Nullable<int> KerberosKdcTimeout {
             get {
                 return this.KerberosKdcTimeoutField;
             }
@@ -1357,8 +1365,8 @@ namespace GaldaLor.Filer.Vserver.Cifs {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("kerberos-renew-age")]
-        public global::System.Nullable<long> KerberosRenewAge {
+        [System.Xml.Serialization.XmlElementAttribute("kerberos-renew-age")]
+        public System.Nullable<long> KerberosRenewAge {
             get {
                 return this.KerberosRenewAgeField;
             }
@@ -1368,8 +1376,8 @@ namespace GaldaLor.Filer.Vserver.Cifs {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("kerberos-ticket-age")]
-        public global::System.Nullable<long> KerberosTicketAge {
+        [System.Xml.Serialization.XmlElementAttribute("kerberos-ticket-age")]
+        public System.Nullable<long> KerberosTicketAge {
             get {
                 return this.KerberosTicketAgeField;
             }
@@ -1379,7 +1387,7 @@ namespace GaldaLor.Filer.Vserver.Cifs {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("lm-compatibility-level")]
+        [System.Xml.Serialization.XmlElementAttribute("lm-compatibility-level")]
         public string LmCompatibilityLevel {
             get {
                 return this.LmCompatibilityLevelField;
@@ -1389,8 +1397,8 @@ namespace GaldaLor.Filer.Vserver.Cifs {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("use-start-tls-for-ad-ldap")]
-        public global::System.Nullable<bool> UseStartTlsForAdLdap {
+        [System.Xml.Serialization.XmlElementAttribute("use-start-tls-for-ad-ldap")]
+        public System.Nullable<bool> UseStartTlsForAdLdap {
             get {
                 return this.UseStartTlsForAdLdapField;
             }
@@ -1400,7 +1408,7 @@ namespace GaldaLor.Filer.Vserver.Cifs {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("vserver")]
+        [System.Xml.Serialization.XmlElementAttribute("vserver")]
         public string Vserver {
             get {
                 return this.VserverField;
@@ -1411,7 +1419,7 @@ namespace GaldaLor.Filer.Vserver.Cifs {
         }
     }
 
-    [global::System.Xml.Serialization.XmlRootAttribute("cifs-local-group-members-remove-members")]
+    [System.Xml.Serialization.XmlRootAttribute("cifs-local-group-members-remove-members")]
     public partial class CifsLocalGroupMembersRemoveMembers : NaApi<CifsLocalGroupMembersRemoveMembersResult> {
         
         /// <summary>
@@ -1426,7 +1434,7 @@ namespace GaldaLor.Filer.Vserver.Cifs {
         /// </summary>
         private string[] MemberNamesField;
         
-        [global::System.Xml.Serialization.XmlElementAttribute("group-name")]
+        [System.Xml.Serialization.XmlElementAttribute("group-name")]
         public string GroupName {
             get {
                 return this.GroupNameField;
@@ -1436,8 +1444,8 @@ namespace GaldaLor.Filer.Vserver.Cifs {
             }
         }
         
-        [global::System.Xml.Serialization.XmlArrayAttribute("member-names")]
-        [global::System.Xml.Serialization.XmlArrayItemAttribute("cifs-name")]
+        [System.Xml.Serialization.XmlArrayAttribute("member-names")]
+        [System.Xml.Serialization.XmlArrayItemAttribute("cifs-name")]
         public string[] MemberNames {
             get {
                 return this.MemberNamesField;
@@ -1451,11 +1459,11 @@ namespace GaldaLor.Filer.Vserver.Cifs {
     /// <summary>
     /// The response defines no members beyond ApiResult.
     /// </summary>
-    [global::System.Xml.Serialization.XmlRootAttribute("results")]
+    [System.Xml.Serialization.XmlRootAttribute("results")]
     public class CifsLocalGroupMembersRemoveMembersResult : ApiResult {
     }
 
-    [global::System.Xml.Serialization.XmlRootAttribute("cifs-home-directory-search-path")]
+    [System.Xml.Serialization.XmlRootAttribute("cifs-home-directory-search-path")]
     public partial class CifsHomeDirectorySearchPath : NaSerializable {
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool PositionSpecified;
         
@@ -1467,11 +1475,11 @@ namespace GaldaLor.Filer.Vserver.Cifs {
         /// <summary>
         /// Position is an int. Assigning it, even to null, flags the element for output.
         /// </summary>
-        private global::System.Nullable<int> PositionField;
+        private System.Nullable<int> PositionField;
         
         private string VserverField;
         
-        [global::System.Xml.Serialization.XmlElementAttribute("path")]
+        [System.Xml.Serialization.XmlElementAttribute("path")]
         public string Path {
             get {
                 return this.PathField;
@@ -1481,8 +1489,8 @@ namespace GaldaLor.Filer.Vserver.Cifs {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("position")]
-        public global::System.Nullable<int> Position {
+        [System.Xml.Serialization.XmlElementAttribute("position")]
+        public System.Nullable<int> Position {
             get {
                 return this.PositionField;
             }
@@ -1492,7 +1500,7 @@ namespace GaldaLor.Filer.Vserver.Cifs {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("vserver")]
+        [System.Xml.Serialization.XmlElementAttribute("vserver")]
         public string Vserver {
             get {
                 return this.VserverField;
@@ -1506,10 +1514,11 @@ namespace GaldaLor.Filer.Vserver.Cifs {
 
 
 namespace GaldaLor.Filer.Vserver.ActiveDirectory {
+    using System = global::System;
     using System;
     using global::System.Xml.Serialization;
 
-    [global::System.Xml.Serialization.XmlRootAttribute("active-directory-account-delete")]
+    [System.Xml.Serialization.XmlRootAttribute("active-directory-account-delete")]
     public partial class ActiveDirectoryAccountDelete : NaApi<ActiveDirectoryAccountDeleteResult> {
         
         /// <summary>
@@ -1520,7 +1529,7 @@ namespace GaldaLor.Filer.Vserver.ActiveDirectory {
         
         private string AdminUsernameField;
         
-        [global::System.Xml.Serialization.XmlElementAttribute("admin-password")]
+        [System.Xml.Serialization.XmlElementAttribute("admin-password")]
         public string AdminPassword {
             get {
                 return this.AdminPasswordField;
@@ -1530,7 +1539,7 @@ namespace GaldaLor.Filer.Vserver.ActiveDirectory {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("admin-username")]
+        [System.Xml.Serialization.XmlElementAttribute("admin-username")]
         public string AdminUsername {
             get {
                 return this.AdminUsernameField;
@@ -1544,11 +1553,11 @@ namespace GaldaLor.Filer.Vserver.ActiveDirectory {
     /// <summary>
     /// The response defines no members beyond ApiResult.
     /// </summary>
-    [global::System.Xml.Serialization.XmlRootAttribute("results")]
+    [System.Xml.Serialization.XmlRootAttribute("results")]
     public class ActiveDirectoryAccountDeleteResult : ApiResult {
     }
 
-    [global::System.Xml.Serialization.XmlRootAttribute("active-directory-account-config")]
+    [System.Xml.Serialization.XmlRootAttribute("active-directory-account-config")]
     public partial class ActiveDirectoryAccountConfig : NaSerializable {
         
         /// <summary>
@@ -1565,7 +1574,7 @@ namespace GaldaLor.Filer.Vserver.ActiveDirectory {
         
         private string VserverField;
         
-        [global::System.Xml.Serialization.XmlElementAttribute("account-name")]
+        [System.Xml.Serialization.XmlElementAttribute("account-name")]
         public string AccountName {
             get {
                 return this.AccountNameField;
@@ -1575,7 +1584,7 @@ namespace GaldaLor.Filer.Vserver.ActiveDirectory {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("domain")]
+        [System.Xml.Serialization.XmlElementAttribute("domain")]
         public string Domain {
             get {
                 return this.DomainField;
@@ -1585,7 +1594,7 @@ namespace GaldaLor.Filer.Vserver.ActiveDirectory {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("domain-workgroup")]
+        [System.Xml.Serialization.XmlElementAttribute("domain-workgroup")]
         public string DomainWorkgroup {
             get {
                 return this.DomainWorkgroupField;
@@ -1595,7 +1604,7 @@ namespace GaldaLor.Filer.Vserver.ActiveDirectory {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("organizational-unit")]
+        [System.Xml.Serialization.XmlElementAttribute("organizational-unit")]
         public string OrganizationalUnit {
             get {
                 return this.OrganizationalUnitField;
@@ -1605,7 +1614,7 @@ namespace GaldaLor.Filer.Vserver.ActiveDirectory {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("vserver")]
+        [System.Xml.Serialization.XmlElementAttribute("vserver")]
         public string Vserver {
             get {
                 return this.VserverField;

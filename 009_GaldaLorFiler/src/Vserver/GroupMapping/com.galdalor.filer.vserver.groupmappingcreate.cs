@@ -2,6 +2,7 @@
 
 namespace GaldaLor.Filer.Vserver.GroupMapping
 {
+	using System = global::System;
 	using System;
 	using global::System.Xml.Serialization;
 	using global::System.Xml.Schema;
@@ -10,7 +11,7 @@ namespace GaldaLor.Filer.Vserver.GroupMapping
 	using GaldaLor.Filer.Vserver.GroupMapping;
 	
 	
-	[global::System.Xml.Serialization.XmlRootAttribute("group-mapping-create")]
+	[System.Xml.Serialization.XmlRootAttribute("group-mapping-create")]
 	public partial class GroupMappingCreate : NaApi<GroupMappingCreateResult>
 	{
 		private string DirectionField;
@@ -25,7 +26,7 @@ namespace GaldaLor.Filer.Vserver.GroupMapping
 		/// are the wire names: a property can be renamed freely, but changing one of those strings
 		/// stops that value from matching the XML.
 		/// </summary>
-		[global::System.Xml.Serialization.XmlElementAttribute("direction")]
+		[System.Xml.Serialization.XmlElementAttribute("direction")]
 		public string Direction
 		{
 			get
@@ -38,7 +39,7 @@ namespace GaldaLor.Filer.Vserver.GroupMapping
 			}
 		}
 		
-		[global::System.Xml.Serialization.XmlElementAttribute("pattern")]
+		[System.Xml.Serialization.XmlElementAttribute("pattern")]
 		public string Pattern
 		{
 			get
@@ -51,8 +52,8 @@ namespace GaldaLor.Filer.Vserver.GroupMapping
 			}
 		}
 		
-		[global::System.Xml.Serialization.XmlElementAttribute("position")]
-		public global::System.Nullable<int> Position
+		[System.Xml.Serialization.XmlElementAttribute("position")]
+		public System.Nullable<int> Position
 		{
 			get
 			{
@@ -64,7 +65,7 @@ namespace GaldaLor.Filer.Vserver.GroupMapping
 			}
 		}
 		
-		[global::System.Xml.Serialization.XmlElementAttribute("replacement")]
+		[System.Xml.Serialization.XmlElementAttribute("replacement")]
 		public string Replacement
 		{
 			get
@@ -77,8 +78,8 @@ namespace GaldaLor.Filer.Vserver.GroupMapping
 			}
 		}
 		
-		[global::System.Xml.Serialization.XmlElementAttribute("return-record")]
-		public global::System.Nullable<bool> ReturnRecord
+		[System.Xml.Serialization.XmlElementAttribute("return-record")]
+		public System.Nullable<bool> ReturnRecord
 		{
 			get
 			{
@@ -94,7 +95,7 @@ namespace GaldaLor.Filer.Vserver.GroupMapping
 		}
 	}
 	
-	[global::System.Xml.Serialization.XmlRootAttribute("results")]
+	[System.Xml.Serialization.XmlRootAttribute("results")]
 	public partial class GroupMappingCreateResult : GaldaLor.ApiResult
 	{
 		private GaldaLor.Filer.Vserver.GroupMapping.GroupMappingInfo ResultField;
@@ -102,7 +103,7 @@ namespace GaldaLor.Filer.Vserver.GroupMapping
 		/// <summary>
 		/// Holds the mapping from the reply. It stays null when the reply has no result element.
 		/// </summary>
-		[global::System.Xml.Serialization.XmlElementAttribute("result")]
+		[System.Xml.Serialization.XmlElementAttribute("result")]
 		public GaldaLor.Filer.Vserver.GroupMapping.GroupMappingInfo Result
 		{
 			get

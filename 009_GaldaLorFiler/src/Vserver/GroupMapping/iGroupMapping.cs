@@ -2,6 +2,7 @@ using System.Xml.Serialization;
 
 namespace GaldaLor.Filer.Vserver.GroupMapping
 {
+    using System = global::System;
     using GaldaLor;
     using GaldaLor.Filer;
     using GaldaLor.Filer.Vserver;
@@ -27,14 +28,14 @@ namespace GaldaLor.Filer.Vserver.GroupMapping
     /// <li>replacement: Replacement name for group mapping.</li>
     /// </ul>
     /// </remarks>
-[global::System.Xml.Serialization.XmlRootAttribute("group-mapping-insert")]
+[System.Xml.Serialization.XmlRootAttribute("group-mapping-insert")]
 public partial class GroupMappingInsert : global::GaldaLor.NaApi<GaldaLor.Filer.Vserver.GroupMapping.GroupMappingInsertResult> {
     private string DirectionField;
     private string PatternField;
     private int? PositionField;
     private string ReplacementField;
     /// <remarks/>
-    [global::System.Xml.Serialization.XmlElementAttribute("direction")]
+    [System.Xml.Serialization.XmlElementAttribute("direction")]
     public string Direction {
         // Only win_unix and unix_win are listed for group mapping. krb_unix, which name mapping
         // allows, is not among these directions.
@@ -43,14 +44,14 @@ public partial class GroupMappingInsert : global::GaldaLor.NaApi<GaldaLor.Filer.
     }
     
     /// <remarks/>
-    [global::System.Xml.Serialization.XmlElementAttribute("pattern")]
+    [System.Xml.Serialization.XmlElementAttribute("pattern")]
     public string Pattern {
         get { return this.PatternField; }
         set { this.PatternField = value; }
     }
     
     /// <remarks/>
-    [global::System.Xml.Serialization.XmlElementAttribute("position")]
+    [System.Xml.Serialization.XmlElementAttribute("position")]
     public int? Position {
         // Left null, the rule is inserted at position 1. The upper bound 2^31 − 1 = 2147483647
         // equals int.MaxValue, so int? holds every allowed position.
@@ -59,7 +60,7 @@ public partial class GroupMappingInsert : global::GaldaLor.NaApi<GaldaLor.Filer.
     }
     
     /// <remarks/>
-    [global::System.Xml.Serialization.XmlElementAttribute("replacement")]
+    [System.Xml.Serialization.XmlElementAttribute("replacement")]
     public string Replacement {
         get { return this.ReplacementField; }
         set { this.ReplacementField = value; }
@@ -69,7 +70,7 @@ public partial class GroupMappingInsert : global::GaldaLor.NaApi<GaldaLor.Filer.
     /// <summary>
     /// <p>Contains the results of the operation.</p>
     /// </summary>
-[global::System.Xml.Serialization.XmlRootAttribute("results")]
+[System.Xml.Serialization.XmlRootAttribute("results")]
 public partial class GroupMappingInsertResult : GaldaLor.ApiResult {
 }
 }

@@ -2,6 +2,7 @@ using System.Xml.Serialization;
 
 namespace GaldaLor.Filer.Vserver.Igroup
 {
+    using System = global::System;
     using GaldaLor;
     using GaldaLor.Filer;
     using GaldaLor.Filer.Vserver;
@@ -9,12 +10,12 @@ namespace GaldaLor.Filer.Vserver.Igroup
     /// <summary>
     /// <p>Required for operation without ONTAPI_XML_* descriptors</p>
     /// </summary>
-[global::System.Xml.Serialization.XmlRootAttribute("initiator-group-list-info")]
+[System.Xml.Serialization.XmlRootAttribute("initiator-group-list-info")]
 public partial class InitiatorGroupListInfo : global::GaldaLor.NaSerializable
 {
     private string InitiatorGroupNameField;
     /// <remarks/>
-    [global::System.Xml.Serialization.XmlElementAttribute("initiator-group-name")]
+    [System.Xml.Serialization.XmlElementAttribute("initiator-group-name")]
     public string InitiatorGroupName
     {
         // The only member of this record, written as the initiator-group-name element.

@@ -1,13 +1,14 @@
 using GaldaLor.Filer.Vserver.Iscsi;
 
 namespace GaldaLor.Filer.Vserver.Iscsi {
+	using System = global::System;
 
 	/// <summary>
 	/// Class to use for calling IscsiConnectionGetIter.
 	/// Get info about current interface connections to this
 	/// iscsi target.
 	/// </summary>
-	[global::System.Xml.Serialization.XmlRoot("iscsi-connection-get-iter")]
+	[System.Xml.Serialization.XmlRoot("iscsi-connection-get-iter")]
 	public partial class IscsiConnectionGetIter : GaldaLor.NaApi<IscsiConnectionGetIterResult> {
         private Filer.Vserver.Iscsi.IscsiConnectionListEntryInfo DesiredAttributesField;
         private global::System.Nullable<long> MaxRecordsField;
@@ -20,7 +21,7 @@ namespace GaldaLor.Filer.Vserver.Iscsi {
         /// <br/>
         /// This callflow element is marked optional!<br/>
 		/// </summary>		
-        [global::System.Xml.Serialization.XmlElement("desired-attributes")]
+        [System.Xml.Serialization.XmlElement("desired-attributes")]
         public Filer.Vserver.Iscsi.IscsiConnectionListEntryInfo DesiredAttributes { 
             // A template whose populated fields choose which connection fields are returned.
             get { return DesiredAttributesField; }
@@ -37,8 +38,8 @@ namespace GaldaLor.Filer.Vserver.Iscsi {
         /// <br/>
         /// This callflow element is not nillable<br/>
 		/// </summary>		
-        [global::System.Xml.Serialization.XmlElement("max-records")]
-        public global::System.Nullable<long> MaxRecords { 
+        [System.Xml.Serialization.XmlElement("max-records")]
+        public System.Nullable<long> MaxRecords { 
             // Page size, 20 by default. Any assignment sets MaxRecordsSpecified, and the flag
             // stays set.
             get { return MaxRecordsField; }
@@ -52,7 +53,7 @@ namespace GaldaLor.Filer.Vserver.Iscsi {
         /// <br/>
         /// This callflow element is marked optional!<br/>
 		/// </summary>		
-        [global::System.Xml.Serialization.XmlElement("query")]
+        [System.Xml.Serialization.XmlElement("query")]
         public Filer.Vserver.Iscsi.IscsiConnectionListEntryInfo Query { 
             // Only connections that match the populated fields are returned. A null value omits
             // the filter element.
@@ -67,7 +68,7 @@ namespace GaldaLor.Filer.Vserver.Iscsi {
         /// <br/>
         /// This callflow element is marked optional!<br/>
 		/// </summary>		
-        [global::System.Xml.Serialization.XmlElement("tag")]
+        [System.Xml.Serialization.XmlElement("tag")]
         public string Tag { 
             get { return TagField; }
             set { TagField = value; }

@@ -1,10 +1,11 @@
 using GaldaLor.Filer.Vserver.Iscsi;
 
 namespace GaldaLor.Filer.Vserver.Iscsi {
+	using System = global::System;
 	/// <summary>
 	/// Construct an instance of this class to use as the results of IscsiConnectionGetIter.
 	/// </summary>
-	[global::System.Xml.Serialization.XmlRoot("results")]
+	[System.Xml.Serialization.XmlRoot("results")]
 	public partial class IscsiConnectionGetIterResult : GaldaLor.ApiResult {
 		private Filer.Vserver.Iscsi.IscsiConnectionListEntryInfo[] AttributesListField;
 		private string NextTagField;
@@ -14,8 +15,8 @@ namespace GaldaLor.Filer.Vserver.Iscsi {
         /// <br/>
         /// This callflow element is marked optional!<br/>
 		/// </summary>		
-		[global::System.Xml.Serialization.XmlArray("attributes-list")]
-		[global::System.Xml.Serialization.XmlArrayItem("iscsi-connection-list-entry-info")]
+		[System.Xml.Serialization.XmlArray("attributes-list")]
+		[System.Xml.Serialization.XmlArrayItem("iscsi-connection-list-entry-info")]
         public Filer.Vserver.Iscsi.IscsiConnectionListEntryInfo[] AttributesList { 
             // One page of connections. It may be null rather than empty when the element is
             // absent.
@@ -29,7 +30,7 @@ namespace GaldaLor.Filer.Vserver.Iscsi {
         /// <br/>
         /// This callflow element is marked optional!<br/>
 		/// </summary>		
-        [global::System.Xml.Serialization.XmlElement("next-tag")]
+        [System.Xml.Serialization.XmlElement("next-tag")]
         public string NextTag { 
             // An opaque iteration token. Pass it back unchanged as Tag.
             get { return NextTagField; }
@@ -44,8 +45,8 @@ namespace GaldaLor.Filer.Vserver.Iscsi {
         /// <br/>
         /// This callflow element is not nillable<br/>
 		/// </summary>		
-        [global::System.Xml.Serialization.XmlElement("num-records")]
-        public global::System.Nullable<long> NumRecords { 
+        [System.Xml.Serialization.XmlElement("num-records")]
+        public System.Nullable<long> NumRecords { 
             // This counts connections that match the query, which can be more than are held in
             // this page.
             get { return NumRecordsField; }

@@ -1,12 +1,13 @@
 using GaldaLor.Filer.Vserver.Iscsi;
 
 namespace GaldaLor.Filer.Vserver.Iscsi {
+	using System = global::System;
 
 	/// <summary>
 	/// Class to use for calling IscsiInitiatorGetAuth.
 	/// Gets information about iSCSI initiator seceurity.
 	/// </summary>
-	[global::System.Xml.Serialization.XmlRoot("iscsi-initiator-get-auth")]
+	[System.Xml.Serialization.XmlRoot("iscsi-initiator-get-auth")]
 	public partial class IscsiInitiatorGetAuth : GaldaLor.NaApi<IscsiInitiatorGetAuthResult> {
         private string InitiatorField;
         /// <summary>
@@ -15,7 +16,7 @@ namespace GaldaLor.Filer.Vserver.Iscsi {
         /// <br/>
         /// This callflow element is marked optional!<br/>
 		/// </summary>		
-        [global::System.Xml.Serialization.XmlElement("initiator")]
+        [System.Xml.Serialization.XmlElement("initiator")]
         public string Initiator { 
             // The name of the initiator whose authentication settings are returned. A null value
             // omits the element from the request.

@@ -1,10 +1,11 @@
 using GaldaLor.Filer.Vserver.Iscsi;
 
 namespace GaldaLor.Filer.Vserver.Iscsi {
+	using System = global::System;
 	/// <summary>
 	/// Construct an instance of this class to use as the results of IscsiInitiatorGetAuth.
 	/// </summary>
-	[global::System.Xml.Serialization.XmlRoot("results")]
+	[System.Xml.Serialization.XmlRoot("results")]
 	public partial class IscsiInitiatorGetAuthResult : GaldaLor.ApiResult {
         private string AuthChapPolicyField;
         private string AuthTypeField;
@@ -16,7 +17,7 @@ namespace GaldaLor.Filer.Vserver.Iscsi {
         /// <br/>
         /// This callflow element is marked optional!<br/>
 		/// </summary>		
-        [global::System.Xml.Serialization.XmlElement("auth-chap-policy")]
+        [System.Xml.Serialization.XmlElement("auth-chap-policy")]
         public string AuthChapPolicy { 
             // The CHAP policy as a raw string. No fixed set of values is enforced here.
             get { return AuthChapPolicyField; }
@@ -30,7 +31,7 @@ namespace GaldaLor.Filer.Vserver.Iscsi {
         /// <br/>
         /// This callflow element is marked optional!<br/>
 		/// </summary>		
-        [global::System.Xml.Serialization.XmlElement("auth-type")]
+        [System.Xml.Serialization.XmlElement("auth-type")]
         public string AuthType { 
             // The authentication type as a raw string, so compare it as text.
             get { return AuthTypeField; }
@@ -45,7 +46,7 @@ namespace GaldaLor.Filer.Vserver.Iscsi {
         /// <br/>
         /// This callflow element is marked optional!<br/>
 		/// </summary>		
-        [global::System.Xml.Serialization.XmlElement("outbound-user-name")]
+        [System.Xml.Serialization.XmlElement("outbound-user-name")]
         public string OutboundUserName { 
             // Present only when CHAP is configured, so expect null otherwise rather than an empty
             // name.
@@ -61,7 +62,7 @@ namespace GaldaLor.Filer.Vserver.Iscsi {
         /// <br/>
         /// This callflow element is marked optional!<br/>
 		/// </summary>		
-        [global::System.Xml.Serialization.XmlElement("user-name")]
+        [System.Xml.Serialization.XmlElement("user-name")]
         public string UserName { 
             // The same rule applies as for OutboundUserName: it is returned only when CHAP is
             // configured.

@@ -1,4 +1,5 @@
 namespace GaldaLor.Filer.Vserver.Iscsi {
+    using System = global::System;
     using System;
     
     /// <summary>
@@ -28,13 +29,13 @@ namespace GaldaLor.Filer.Vserver.Iscsi {
         /// </summary>
         private string PasswordField;
         
-        private global::System.Nullable<bool> RadiusField;
+        private System.Nullable<bool> RadiusField;
         
         /// <summary>
         /// Any assignment sets RemoveOutboundSpecified, so the element is written even when its
         /// value is false.
         /// </summary>
-        private global::System.Nullable<bool> RemoveOutboundField;
+        private System.Nullable<bool> RemoveOutboundField;
         
         private string UserNameField;
         
@@ -94,7 +95,7 @@ namespace GaldaLor.Filer.Vserver.Iscsi {
         /// indicates if the parameters belong to RADIUS.
         /// </summary>
         [global::System.Xml.Serialization.XmlElement("radius")]
-        public global::System.Nullable<bool> Radius {
+        public System.Nullable<bool> Radius {
             get {
                 return this.RadiusField;
             }
@@ -109,7 +110,7 @@ namespace GaldaLor.Filer.Vserver.Iscsi {
         /// Remove outbound credentials.
         /// </summary>
         [global::System.Xml.Serialization.XmlElement("remove-outbound")]
-        public global::System.Nullable<bool> RemoveOutbound {
+        public System.Nullable<bool> RemoveOutbound {
             get {
                 return this.RemoveOutboundField;
             }

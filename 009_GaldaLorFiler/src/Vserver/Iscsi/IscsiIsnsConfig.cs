@@ -1,4 +1,5 @@
 namespace GaldaLor.Filer.Vserver.Iscsi {
+    using System = global::System;
     using System;
     
     /// <summary>
@@ -8,7 +9,7 @@ namespace GaldaLor.Filer.Vserver.Iscsi {
     public partial class IscsiIsnsConfig : GaldaLor.NaApi<IscsiIsnsConfigResult> {
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ForceSpecified;
         
-        private global::System.Nullable<bool> ForceField;
+        private System.Nullable<bool> ForceField;
         
         private string IsnsIpAddrField;
         
@@ -16,7 +17,7 @@ namespace GaldaLor.Filer.Vserver.Iscsi {
         /// Force primary iSNS server change, even if the multipath configuration has changed.
         /// </summary>
         [global::System.Xml.Serialization.XmlElement("force")]
-        public global::System.Nullable<bool> Force {
+        public System.Nullable<bool> Force {
             get {
                 return this.ForceField;
             }

@@ -1,12 +1,13 @@
 using GaldaLor.Filer.Vserver.Iscsi;
 
 namespace GaldaLor.Filer.Vserver.Iscsi {
+	using System = global::System;
 
 	/// <summary>
 	/// Class to use for calling IscsiServiceGetIter.
 	/// Get a collection of iscsi service information that the system exports.
 	/// </summary>
-	[global::System.Xml.Serialization.XmlRoot("iscsi-service-get-iter")]
+	[System.Xml.Serialization.XmlRoot("iscsi-service-get-iter")]
 	public partial class IscsiServiceGetIter : GaldaLor.NaApi<IscsiServiceGetIterResult> {
         private Filer.Vserver.Iscsi.IscsiServiceInfo DesiredAttributesField;
         private global::System.Nullable<long> MaxRecordsField;
@@ -19,7 +20,7 @@ namespace GaldaLor.Filer.Vserver.Iscsi {
         /// <br/>
         /// This callflow element is marked optional!<br/>
 		/// </summary>		
-        [global::System.Xml.Serialization.XmlElement("desired-attributes")]
+        [System.Xml.Serialization.XmlElement("desired-attributes")]
         public Filer.Vserver.Iscsi.IscsiServiceInfo DesiredAttributes { 
             // A template whose populated fields select the iscsi-service-info fields that are
             // returned. A null value omits it.
@@ -36,8 +37,8 @@ namespace GaldaLor.Filer.Vserver.Iscsi {
         /// <br/>
         /// This callflow element is not nillable<br/>
 		/// </summary>		
-        [global::System.Xml.Serialization.XmlElement("max-records")]
-        public global::System.Nullable<long> MaxRecords { 
+        [System.Xml.Serialization.XmlElement("max-records")]
+        public System.Nullable<long> MaxRecords { 
             // Page size. Any assignment, null included, sets MaxRecordsSpecified.
             get { return MaxRecordsField; }
             set { MaxRecordsField = value; MaxRecordsSpecified = true; }
@@ -50,7 +51,7 @@ namespace GaldaLor.Filer.Vserver.Iscsi {
         /// <br/>
         /// This callflow element is marked optional!<br/>
 		/// </summary>		
-        [global::System.Xml.Serialization.XmlElement("query")]
+        [System.Xml.Serialization.XmlElement("query")]
         public Filer.Vserver.Iscsi.IscsiServiceInfo Query { 
             // A filter: only services that match the populated fields are returned.
             get { return QueryField; }
@@ -64,7 +65,7 @@ namespace GaldaLor.Filer.Vserver.Iscsi {
         /// <br/>
         /// This callflow element is marked optional!<br/>
 		/// </summary>		
-        [global::System.Xml.Serialization.XmlElement("tag")]
+        [System.Xml.Serialization.XmlElement("tag")]
         public string Tag { 
             // Paging token. Leave it empty on the first call, then use the NextTag from the
             // previous result.

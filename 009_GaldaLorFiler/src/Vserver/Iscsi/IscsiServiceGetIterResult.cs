@@ -1,10 +1,11 @@
 using GaldaLor.Filer.Vserver.Iscsi;
 
 namespace GaldaLor.Filer.Vserver.Iscsi {
+	using System = global::System;
 	/// <summary>
 	/// Construct an instance of this class to use as the results of IscsiServiceGetIter.
 	/// </summary>
-	[global::System.Xml.Serialization.XmlRoot("results")]
+	[System.Xml.Serialization.XmlRoot("results")]
 	public partial class IscsiServiceGetIterResult : GaldaLor.ApiResult {
 		private Filer.Vserver.Iscsi.IscsiServiceInfo[] AttributesListField;
 		private string NextTagField;
@@ -14,8 +15,8 @@ namespace GaldaLor.Filer.Vserver.Iscsi {
         /// <br/>
         /// This callflow element is marked optional!<br/>
 		/// </summary>		
-		[global::System.Xml.Serialization.XmlArray("attributes-list")]
-		[global::System.Xml.Serialization.XmlArrayItem("iscsi-service-info")]
+		[System.Xml.Serialization.XmlArray("attributes-list")]
+		[System.Xml.Serialization.XmlArrayItem("iscsi-service-info")]
         public Filer.Vserver.Iscsi.IscsiServiceInfo[] AttributesList { 
             // At most one entry per Vserver is expected. It may be null when the element is
             // absent.
@@ -29,7 +30,7 @@ namespace GaldaLor.Filer.Vserver.Iscsi {
         /// <br/>
         /// This callflow element is marked optional!<br/>
 		/// </summary>		
-        [global::System.Xml.Serialization.XmlElement("next-tag")]
+        [System.Xml.Serialization.XmlElement("next-tag")]
         public string NextTag { 
             // A non-empty value means more entries remain. Send it back unchanged as Tag.
             get { return NextTagField; }
@@ -46,8 +47,8 @@ namespace GaldaLor.Filer.Vserver.Iscsi {
         /// <br/>
         /// This callflow element is not nillable<br/>
 		/// </summary>		
-        [global::System.Xml.Serialization.XmlElement("num-records")]
-        public global::System.Nullable<long> NumRecords { 
+        [System.Xml.Serialization.XmlElement("num-records")]
+        public System.Nullable<long> NumRecords { 
             // The documented expectation is a single matching entry per Vserver. The setter
             // touches no specified flag.
             get { return NumRecordsField; }

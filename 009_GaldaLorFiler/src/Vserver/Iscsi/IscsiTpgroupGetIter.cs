@@ -1,4 +1,5 @@
 namespace GaldaLor.Filer.Vserver.Iscsi {
+    using System = global::System;
     using System;
     
     /// <summary>
@@ -17,7 +18,7 @@ namespace GaldaLor.Filer.Vserver.Iscsi {
         /// <summary>
         /// Example: 30 interfaces with max-records 25 take two calls, returning 25 and then 5.
         /// </summary>
-        private global::System.Nullable<long> MaxRecordsField;
+        private System.Nullable<long> MaxRecordsField;
         
         private IscsiTpgroupListEntryInfo QueryField;
         
@@ -44,7 +45,7 @@ namespace GaldaLor.Filer.Vserver.Iscsi {
         /// The maximum number of iSCSI interface records to return in this call. Default: 20
         /// </summary>
         [global::System.Xml.Serialization.XmlElement("max-records")]
-        public global::System.Nullable<long> MaxRecords {
+        public System.Nullable<long> MaxRecords {
             get {
                 return this.MaxRecordsField;
             }

@@ -1,4 +1,5 @@
 namespace GaldaLor.Filer.Vserver.Iscsi {
+    using System = global::System;
     using System;
     
     /// <summary>
@@ -24,7 +25,7 @@ namespace GaldaLor.Filer.Vserver.Iscsi {
         /// Counts every interface that matches the query, which can exceed AttributesList.Length
         /// while more pages remain.
         /// </summary>
-        private global::System.Nullable<long> NumRecordsField;
+        private System.Nullable<long> NumRecordsField;
         
         /// <summary>
         /// Information about iSCSI interfaces
@@ -57,7 +58,7 @@ namespace GaldaLor.Filer.Vserver.Iscsi {
         /// Returns the total number of iSCSI interfaces that match the input criteria.
         /// </summary>
         [global::System.Xml.Serialization.XmlElement("num-records")]
-        public global::System.Nullable<long> NumRecords {
+        public System.Nullable<long> NumRecords {
             get {
                 return this.NumRecordsField;
             }

@@ -2,6 +2,7 @@
 
 namespace GaldaLor.Filer.Vserver.Iscsi
 {
+	using System = global::System;
 	using global::System.Xml.Serialization;
 	using global::System.Xml.Schema;
 	using GaldaLor;
@@ -9,7 +10,7 @@ namespace GaldaLor.Filer.Vserver.Iscsi
 	using GaldaLor.Filer.Vserver.Iscsi;
 	
 	
-	[global::System.Xml.Serialization.XmlRootAttribute("iscsi-interface-accesslist-entry-info")]
+	[System.Xml.Serialization.XmlRootAttribute("iscsi-interface-accesslist-entry-info")]
 	public partial class IscsiInterfaceAccesslistEntryInfo : NaSerializable
 	{
 		private string InitiatorField;
@@ -20,7 +21,7 @@ namespace GaldaLor.Filer.Vserver.Iscsi
 		/// One access-list entry read from or written to XML. A null string property is left out of
 		/// the written XML, while an empty string is still written as an empty element.
 		/// </summary>
-		[global::System.Xml.Serialization.XmlElementAttribute("initiator")]
+		[System.Xml.Serialization.XmlElementAttribute("initiator")]
 		public string Initiator
 		{
 			get
@@ -33,7 +34,7 @@ namespace GaldaLor.Filer.Vserver.Iscsi
 			}
 		}
 		
-		[global::System.Xml.Serialization.XmlElementAttribute("interface-name")]
+		[System.Xml.Serialization.XmlElementAttribute("interface-name")]
 		public string InterfaceName
 		{
 			get
@@ -46,7 +47,7 @@ namespace GaldaLor.Filer.Vserver.Iscsi
 			}
 		}
 		
-		[global::System.Xml.Serialization.XmlElementAttribute("vserver")]
+		[System.Xml.Serialization.XmlElementAttribute("vserver")]
 		public string Vserver
 		{
 			get

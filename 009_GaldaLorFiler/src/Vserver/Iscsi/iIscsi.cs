@@ -2,6 +2,7 @@ using System.Xml.Serialization;
 
 namespace GaldaLor.Filer.Vserver.Iscsi
 {
+    using System = global::System;
     using GaldaLor;
     using GaldaLor.Filer;
     using GaldaLor.Filer.Vserver;
@@ -12,19 +13,20 @@ namespace GaldaLor.Filer.Vserver.Iscsi
     /// <remarks>
     /// No additional info available.
     /// </remarks>
-[global::System.Xml.Serialization.XmlRootAttribute("iscsi-isns-destroy")]
+[System.Xml.Serialization.XmlRootAttribute("iscsi-isns-destroy")]
 public partial class IscsiIsnsDestroy : global::GaldaLor.NaApi<GaldaLor.Filer.Vserver.Iscsi.IscsiIsnsDestroyResult> {
 }
 
     /// <summary>
     /// <p>Contains the results of the operation.</p>
     /// </summary>
-[global::System.Xml.Serialization.XmlRootAttribute("results")]
+[System.Xml.Serialization.XmlRootAttribute("results")]
 public partial class IscsiIsnsDestroyResult : GaldaLor.ApiResult {
 }
 }
 namespace GaldaLor.Filer.Vserver.Iscsi
 {
+    using System = global::System;
     using GaldaLor;
     using GaldaLor.Filer;
     using GaldaLor.Filer.Vserver;
@@ -36,7 +38,7 @@ namespace GaldaLor.Filer.Vserver.Iscsi
     /// <remarks>
     /// No additional info available.
     /// </remarks>
-[global::System.Xml.Serialization.XmlRootAttribute("iscsi-auth-generate-chap-password")]
+[System.Xml.Serialization.XmlRootAttribute("iscsi-auth-generate-chap-password")]
 public partial class IscsiAuthGenerateChapPassword : global::GaldaLor.NaApi<GaldaLor.Filer.Vserver.Iscsi.IscsiAuthGenerateChapPasswordResult> {
 }
 
@@ -48,11 +50,11 @@ public partial class IscsiAuthGenerateChapPassword : global::GaldaLor.NaApi<Gald
     /// <li>secret: Auto-generated Inbound authentication secret.</li>
     /// </ul>
     /// </remarks>
-[global::System.Xml.Serialization.XmlRootAttribute("results")]
+[System.Xml.Serialization.XmlRootAttribute("results")]
 public partial class IscsiAuthGenerateChapPasswordResult : GaldaLor.ApiResult {
     private string SecretField;
     /// <remarks/>
-    [global::System.Xml.Serialization.XmlElementAttribute("secret")]
+    [System.Xml.Serialization.XmlElementAttribute("secret")]
     public string Secret {
         // The request class has no members, so the call sends only its root element. This string
         // is the generated inbound authentication secret.

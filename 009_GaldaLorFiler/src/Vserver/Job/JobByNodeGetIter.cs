@@ -1,13 +1,14 @@
 using GaldaLor.Filer.Vserver.Job;
 
 namespace GaldaLor.Filer.Vserver.Job {
+	using System = global::System;
 
 	/// <summary>
 	/// Class to use for calling JobByNodeGetIter.
 	/// Returns a set of job objects that exist on all nodes in the cluster that belong to the admin vserver. 
 	/// It is mainly used by a node management shell to list its own jobs. 
 	/// </summary>
-	[global::System.Xml.Serialization.XmlRoot("job-by-node-get-iter")]
+	[System.Xml.Serialization.XmlRoot("job-by-node-get-iter")]
 	public partial class JobByNodeGetIter : GaldaLor.NaApi<JobByNodeGetIterResult> {
         private Filer.Vserver.Job.JobInfo DesiredAttributesField;
         private global::System.Nullable<long> MaxRecordsField;
@@ -20,7 +21,7 @@ namespace GaldaLor.Filer.Vserver.Job {
         /// <br/>
         /// This callflow element is marked optional!<br/>
 		/// </summary>		
-        [global::System.Xml.Serialization.XmlElement("desired-attributes")]
+        [System.Xml.Serialization.XmlElement("desired-attributes")]
         public Filer.Vserver.Job.JobInfo DesiredAttributes { 
             // This call lists jobs across all nodes of the admin vserver. The fields populated
             // here pick which job-info fields are returned.
@@ -39,8 +40,8 @@ namespace GaldaLor.Filer.Vserver.Job {
         /// <br/>
         /// This callflow element is not nillable<br/>
 		/// </summary>		
-        [global::System.Xml.Serialization.XmlElement("max-records")]
-        public global::System.Nullable<long> MaxRecords { 
+        [System.Xml.Serialization.XmlElement("max-records")]
+        public System.Nullable<long> MaxRecords { 
             // Page size, 20 by default. Any assignment marks it specified, null included.
             get { return MaxRecordsField; }
             set { MaxRecordsField = value; MaxRecordsSpecified = true; }
@@ -53,7 +54,7 @@ namespace GaldaLor.Filer.Vserver.Job {
         /// <br/>
         /// This callflow element is marked optional!<br/>
 		/// </summary>		
-        [global::System.Xml.Serialization.XmlElement("query")]
+        [System.Xml.Serialization.XmlElement("query")]
         public Filer.Vserver.Job.JobInfo Query { 
             // Only jobs that match the populated fields are returned. A null value omits the
             // element.
@@ -68,7 +69,7 @@ namespace GaldaLor.Filer.Vserver.Job {
         /// <br/>
         /// This callflow element is marked optional!<br/>
 		/// </summary>		
-        [global::System.Xml.Serialization.XmlElement("tag")]
+        [System.Xml.Serialization.XmlElement("tag")]
         public string Tag { 
             get { return TagField; }
             set { TagField = value; }

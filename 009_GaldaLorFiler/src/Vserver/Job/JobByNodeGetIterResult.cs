@@ -1,10 +1,11 @@
 using GaldaLor.Filer.Vserver.Job;
 
 namespace GaldaLor.Filer.Vserver.Job {
+	using System = global::System;
 	/// <summary>
 	/// Construct an instance of this class to use as the results of JobByNodeGetIter.
 	/// </summary>
-	[global::System.Xml.Serialization.XmlRoot("results")]
+	[System.Xml.Serialization.XmlRoot("results")]
 	public partial class JobByNodeGetIterResult : GaldaLor.ApiResult {
 		private Filer.Vserver.Job.JobInfo[] AttributesListField;
 		private string NextTagField;
@@ -14,8 +15,8 @@ namespace GaldaLor.Filer.Vserver.Job {
         /// <br/>
         /// This callflow element is marked optional!<br/>
 		/// </summary>		
-		[global::System.Xml.Serialization.XmlArray("attributes-list")]
-		[global::System.Xml.Serialization.XmlArrayItem("job-info")]
+		[System.Xml.Serialization.XmlArray("attributes-list")]
+		[System.Xml.Serialization.XmlArrayItem("job-info")]
         public Filer.Vserver.Job.JobInfo[] AttributesList { 
             // One page of job-info entries. It may be null when the element is absent, so test it
             // before iterating.
@@ -29,7 +30,7 @@ namespace GaldaLor.Filer.Vserver.Job {
         /// <br/>
         /// This callflow element is marked optional!<br/>
 		/// </summary>		
-        [global::System.Xml.Serialization.XmlElement("next-tag")]
+        [System.Xml.Serialization.XmlElement("next-tag")]
         public string NextTag { 
             // An opaque token for iterating. Pass it back unchanged and never parse it.
             get { return NextTagField; }
@@ -44,8 +45,8 @@ namespace GaldaLor.Filer.Vserver.Job {
         /// <br/>
         /// This callflow element is not nillable<br/>
 		/// </summary>		
-        [global::System.Xml.Serialization.XmlElement("num-records")]
-        public global::System.Nullable<long> NumRecords { 
+        [System.Xml.Serialization.XmlElement("num-records")]
+        public System.Nullable<long> NumRecords { 
             // This is the total job count, which can be larger than the number of entries in
             // AttributesList when a page is capped.
             get { return NumRecordsField; }

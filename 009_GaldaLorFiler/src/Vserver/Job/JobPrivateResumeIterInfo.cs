@@ -1,6 +1,7 @@
 using GaldaLor.Filer.Vserver.Job;
 
 namespace GaldaLor.Filer.Vserver.Job {
+	using System = global::System;
 	/// <summary>
 	/// Construct an instance of this class to use as an input object to JobPrivateDeleteIter.
 	/// and, 
@@ -9,7 +10,7 @@ namespace GaldaLor.Filer.Vserver.Job {
 	/// Construct an instance of this class to use as an input object to JobPrivateResumeIter.
 	/// Describes possible failures for a job.
 	/// </summary>
-	[global::System.Xml.Serialization.XmlRoot("job-private-resume-iter-info")]
+	[System.Xml.Serialization.XmlRoot("job-private-resume-iter-info")]
 	public partial class JobPrivateResumeIterInfo : GaldaLor.NaSerializable {
         private global::System.Nullable<long> ErrorCodeField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ErrorCodeSpecified;
@@ -18,8 +19,8 @@ namespace GaldaLor.Filer.Vserver.Job {
         /// <summary>
         /// The error code associated with this failure<br/>
 		/// </summary>		
-        [global::System.Xml.Serialization.XmlElement("error-code")]
-        public global::System.Nullable<long> ErrorCode { 
+        [System.Xml.Serialization.XmlElement("error-code")]
+        public System.Nullable<long> ErrorCode { 
             // Same shape as JobResumeIterInfo, but used for the private delete, pause and resume
             // calls. Any assignment sets ErrorCodeSpecified.
             get { return ErrorCodeField; }
@@ -30,7 +31,7 @@ namespace GaldaLor.Filer.Vserver.Job {
         /// <summary>
         /// The error message associated with this failure<br/>
 		/// </summary>		
-        [global::System.Xml.Serialization.XmlElement("error-message")]
+        [System.Xml.Serialization.XmlElement("error-message")]
         public string ErrorMessage { 
             get { return ErrorMessageField; }
             set { ErrorMessageField = value; }
@@ -41,7 +42,7 @@ namespace GaldaLor.Filer.Vserver.Job {
         /// Private job key of the failed job. ONTAPI clients should not interpret
         /// this data; further, this element may not be supported in future releases.<br/>
 		/// </summary>		
-        [global::System.Xml.Serialization.XmlElement("job-private-key")]
+        [System.Xml.Serialization.XmlElement("job-private-key")]
         public Filer.Vserver.Job.JobInfo JobPrivateKey { 
             // This is an opaque private key. Pass it back as received and do not interpret its
             // fields.

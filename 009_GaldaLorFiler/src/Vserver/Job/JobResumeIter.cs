@@ -1,6 +1,7 @@
 using GaldaLor.Filer.Vserver.Job;
 
 namespace GaldaLor.Filer.Vserver.Job {
+	using System = global::System;
 
 	/// <summary>
 	/// Class to use for calling JobResumeIter.
@@ -11,7 +12,7 @@ namespace GaldaLor.Filer.Vserver.Job {
 	/// that cannot be resumed, the entire request fails. Jobs indirectly queued by
 	/// other jobs cannot be resumed.
 	/// </summary>
-	[global::System.Xml.Serialization.XmlRoot("job-resume-iter")]
+	[System.Xml.Serialization.XmlRoot("job-resume-iter")]
 	public partial class JobResumeIter : GaldaLor.NaApi<JobResumeIterResult> {
         private global::System.Nullable<bool> ContinueOnFailureField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ContinueOnFailureSpecified;
@@ -35,8 +36,8 @@ namespace GaldaLor.Filer.Vserver.Job {
         /// <br/>
         /// This callflow element is not nillable<br/>
 		/// </summary>		
-        [global::System.Xml.Serialization.XmlElement("continue-on-failure")]
-        public global::System.Nullable<bool> ContinueOnFailure { 
+        [System.Xml.Serialization.XmlElement("continue-on-failure")]
+        public System.Nullable<bool> ContinueOnFailure { 
             // Unless this is true, one job that cannot be resumed fails the whole request. With
             // true, the remaining jobs are still attempted, subject to MaxFailureCount.
             get { return ContinueOnFailureField; }
@@ -57,8 +58,8 @@ namespace GaldaLor.Filer.Vserver.Job {
         /// <br/>
         /// This callflow element is not nillable<br/>
 		/// </summary>		
-        [global::System.Xml.Serialization.XmlElement("max-failure-count")]
-        public global::System.Nullable<long> MaxFailureCount { 
+        [System.Xml.Serialization.XmlElement("max-failure-count")]
+        public System.Nullable<long> MaxFailureCount { 
             // This is read only when ContinueOnFailure is true. For example, a value of 3 stops at
             // the third failure and a value of 1 stops at the first. If left unset, every job in
             // the query is attempted.
@@ -76,8 +77,8 @@ namespace GaldaLor.Filer.Vserver.Job {
         /// <br/>
         /// This callflow element is not nillable<br/>
 		/// </summary>		
-        [global::System.Xml.Serialization.XmlElement("max-records")]
-        public global::System.Nullable<long> MaxRecords { 
+        [System.Xml.Serialization.XmlElement("max-records")]
+        public System.Nullable<long> MaxRecords { 
             // Caps the records in the response, and is 20 when unset. As with the other nullable
             // properties here, any assignment marks it specified.
             get { return MaxRecordsField; }
@@ -92,7 +93,7 @@ namespace GaldaLor.Filer.Vserver.Job {
         /// <br/>
         /// This callflow element is marked optional!<br/>
 		/// </summary>		
-        [global::System.Xml.Serialization.XmlElement("query")]
+        [System.Xml.Serialization.XmlElement("query")]
         public Filer.Vserver.Job.JobInfo Query { 
             // Only job IDs may be filled in. Any other active filter in this JobInfo is not
             // allowed.
@@ -111,8 +112,8 @@ namespace GaldaLor.Filer.Vserver.Job {
         /// <br/>
         /// This callflow element is not nillable<br/>
 		/// </summary>		
-        [global::System.Xml.Serialization.XmlElement("return-failure-list")]
-        public global::System.Nullable<bool> ReturnFailureList { 
+        [System.Xml.Serialization.XmlElement("return-failure-list")]
+        public System.Nullable<bool> ReturnFailureList { 
             // Defaults to true. Set it to false to leave failure-list out of the result.
             get { return ReturnFailureListField; }
             set { ReturnFailureListField = value; ReturnFailureListSpecified = true; }
@@ -129,8 +130,8 @@ namespace GaldaLor.Filer.Vserver.Job {
         /// <br/>
         /// This callflow element is not nillable<br/>
 		/// </summary>		
-        [global::System.Xml.Serialization.XmlElement("return-success-list")]
-        public global::System.Nullable<bool> ReturnSuccessList { 
+        [System.Xml.Serialization.XmlElement("return-success-list")]
+        public System.Nullable<bool> ReturnSuccessList { 
             // Defaults to true. Set it to false to leave success-list out of the result. It is not
             // nillable, so assign a value, not null.
             get { return ReturnSuccessListField; }
@@ -144,7 +145,7 @@ namespace GaldaLor.Filer.Vserver.Job {
         /// <br/>
         /// This callflow element is marked optional!<br/>
 		/// </summary>		
-        [global::System.Xml.Serialization.XmlElement("tag")]
+        [System.Xml.Serialization.XmlElement("tag")]
         public string Tag { 
             get { return TagField; }
             set { TagField = value; }

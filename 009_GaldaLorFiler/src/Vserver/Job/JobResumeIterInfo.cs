@@ -1,6 +1,7 @@
 using GaldaLor.Filer.Vserver.Job;
 
 namespace GaldaLor.Filer.Vserver.Job {
+	using System = global::System;
 	/// <summary>
 	/// Construct an instance of this class to use as an input object to JobDeleteIter.
 	/// and, 
@@ -11,7 +12,7 @@ namespace GaldaLor.Filer.Vserver.Job {
 	/// Construct an instance of this class to use as an input object to JobType2DeleteIter.
 	/// Describes possible failures for a job.
 	/// </summary>
-	[global::System.Xml.Serialization.XmlRoot("job-resume-iter-info")]
+	[System.Xml.Serialization.XmlRoot("job-resume-iter-info")]
 	public partial class JobResumeIterInfo : GaldaLor.NaSerializable {
         private global::System.Nullable<long> ErrorCodeField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ErrorCodeSpecified;
@@ -20,8 +21,8 @@ namespace GaldaLor.Filer.Vserver.Job {
         /// <summary>
         /// The error code associated with this failure<br/>
 		/// </summary>		
-        [global::System.Xml.Serialization.XmlElement("error-code")]
-        public global::System.Nullable<long> ErrorCode { 
+        [System.Xml.Serialization.XmlElement("error-code")]
+        public System.Nullable<long> ErrorCode { 
             // One record type serves JobDeleteIter, JobPauseIter, JobResumeIter and
             // JobType2DeleteIter, and it is used in both the success and failure lists. Any
             // assignment sets ErrorCodeSpecified.
@@ -33,7 +34,7 @@ namespace GaldaLor.Filer.Vserver.Job {
         /// <summary>
         /// The error message associated with this failure<br/>
 		/// </summary>		
-        [global::System.Xml.Serialization.XmlElement("error-message")]
+        [System.Xml.Serialization.XmlElement("error-message")]
         public string ErrorMessage { 
             get { return ErrorMessageField; }
             set { ErrorMessageField = value; }
@@ -43,7 +44,7 @@ namespace GaldaLor.Filer.Vserver.Job {
         /// <summary>
         /// The failed job's ID<br/>
 		/// </summary>		
-        [global::System.Xml.Serialization.XmlElement("job-key")]
+        [System.Xml.Serialization.XmlElement("job-key")]
         public Filer.Vserver.Job.JobInfo JobKey { 
             // This identifies the job through a JobInfo, not a bare number. Read the ID from its
             // fields.

@@ -1,10 +1,11 @@
 using GaldaLor.Filer.Vserver.Job;
 
 namespace GaldaLor.Filer.Vserver.Job {
+	using System = global::System;
 	/// <summary>
 	/// Construct an instance of this class to use as the results of JobResumeIter.
 	/// </summary>
-	[global::System.Xml.Serialization.XmlRoot("results")]
+	[System.Xml.Serialization.XmlRoot("results")]
 	public partial class JobResumeIterResult : GaldaLor.ApiResult {
 		private Filer.Vserver.Job.JobResumeIterInfo[] FailureListField;
 		private string NextTagField;
@@ -18,8 +19,8 @@ namespace GaldaLor.Filer.Vserver.Job {
         /// <br/>
         /// This callflow element is marked optional!<br/>
 		/// </summary>		
-		[global::System.Xml.Serialization.XmlArray("failure-list")]
-		[global::System.Xml.Serialization.XmlArrayItem("job-resume-iter-info")]
+		[System.Xml.Serialization.XmlArray("failure-list")]
+		[System.Xml.Serialization.XmlArrayItem("job-resume-iter-info")]
         public Filer.Vserver.Job.JobResumeIterInfo[] FailureList { 
             // Filled only when ReturnFailureList is not false, with an error code and message for
             // each job. It may be null.
@@ -36,7 +37,7 @@ namespace GaldaLor.Filer.Vserver.Job {
         /// <br/>
         /// This callflow element is marked optional!<br/>
 		/// </summary>		
-        [global::System.Xml.Serialization.XmlElement("next-tag")]
+        [System.Xml.Serialization.XmlElement("next-tag")]
         public string NextTag { 
             // This token is opaque. Hand it back to a later Job API call unchanged instead of
             // parsing it.
@@ -52,8 +53,8 @@ namespace GaldaLor.Filer.Vserver.Job {
         /// <br/>
         /// This callflow element is not nillable<br/>
 		/// </summary>		
-        [global::System.Xml.Serialization.XmlElement("num-failed")]
-        public global::System.Nullable<long> NumFailed { 
+        [System.Xml.Serialization.XmlElement("num-failed")]
+        public System.Nullable<long> NumFailed { 
             // Deserialization goes through this setter too, so a received value also sets
             // NumFailedSpecified.
             get { return NumFailedField; }
@@ -68,8 +69,8 @@ namespace GaldaLor.Filer.Vserver.Job {
         /// <br/>
         /// This callflow element is not nillable<br/>
 		/// </summary>		
-        [global::System.Xml.Serialization.XmlElement("num-succeeded")]
-        public global::System.Nullable<long> NumSucceeded { 
+        [System.Xml.Serialization.XmlElement("num-succeeded")]
+        public System.Nullable<long> NumSucceeded { 
             get { return NumSucceededField; }
             set { NumSucceededField = value; NumSucceededSpecified = true; }
         }
@@ -80,8 +81,8 @@ namespace GaldaLor.Filer.Vserver.Job {
         /// <br/>
         /// This callflow element is marked optional!<br/>
 		/// </summary>		
-		[global::System.Xml.Serialization.XmlArray("success-list")]
-		[global::System.Xml.Serialization.XmlArrayItem("job-resume-iter-info")]
+		[System.Xml.Serialization.XmlArray("success-list")]
+		[System.Xml.Serialization.XmlArrayItem("job-resume-iter-info")]
         public Filer.Vserver.Job.JobResumeIterInfo[] SuccessList { 
             // This list shares the job-resume-iter-info item type with FailureList, so success
             // entries may carry no error code or message. It is omitted when ReturnSuccessList is

@@ -1,12 +1,13 @@
 using GaldaLor.Filer.Vserver.Job;
 
 namespace GaldaLor.Filer.Vserver.Job {
+	using System = global::System;
 
 	/// <summary>
 	/// Class to use for calling JobScheduleIntervalGet.
 	/// This API returns the schedule interval of the given job schedule name. 
 	/// </summary>
-	[global::System.Xml.Serialization.XmlRoot("job-schedule-interval-get")]
+	[System.Xml.Serialization.XmlRoot("job-schedule-interval-get")]
 	public partial class JobScheduleIntervalGet : GaldaLor.NaApi<JobScheduleIntervalGetResult> {
         private Filer.Vserver.Job.JobScheduleIntervalInfo DesiredAttributesField;
         private string JobScheduleNameField;
@@ -16,7 +17,7 @@ namespace GaldaLor.Filer.Vserver.Job {
         /// <br/>
         /// This callflow element is marked optional!<br/>
 		/// </summary>		
-        [global::System.Xml.Serialization.XmlElement("desired-attributes")]
+        [System.Xml.Serialization.XmlElement("desired-attributes")]
         public Filer.Vserver.Job.JobScheduleIntervalInfo DesiredAttributes { 
             // A template whose populated fields select which interval fields are returned. A null
             // value omits the element.
@@ -28,7 +29,7 @@ namespace GaldaLor.Filer.Vserver.Job {
         /// <summary>
         /// Indicates the name of the job-schedule whose interval has to be returned<br/>
 		/// </summary>		
-        [global::System.Xml.Serialization.XmlElement("job-schedule-name")]
+        [System.Xml.Serialization.XmlElement("job-schedule-name")]
         public string JobScheduleName { 
             // Required. It names the job schedule whose interval is returned.
             get { return JobScheduleNameField; }

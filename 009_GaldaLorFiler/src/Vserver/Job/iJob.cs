@@ -2,6 +2,7 @@ using System.Xml.Serialization;
 
 namespace GaldaLor.Filer.Vserver.Job
 {
+    using System = global::System;
     using GaldaLor;
     using GaldaLor.Filer;
     using GaldaLor.Filer.Vserver;
@@ -35,7 +36,7 @@ namespace GaldaLor.Filer.Vserver.Job
     /// tag or with an empty-value tag.</li>
     /// </ul>
     /// </remarks>
-[global::System.Xml.Serialization.XmlRootAttribute("job-schedule-interval-get-iter")]
+[System.Xml.Serialization.XmlRootAttribute("job-schedule-interval-get-iter")]
 public partial class JobScheduleIntervalGetIter : global::GaldaLor.NaApi<GaldaLor.Filer.Vserver.Job.JobScheduleIntervalGetIterResult> {
     private GaldaLor.Filer.Vserver.Job.JobScheduleIntervalInfo DesiredAttributesField;
     private long? MaxRecordsField;
@@ -43,7 +44,7 @@ public partial class JobScheduleIntervalGetIter : global::GaldaLor.NaApi<GaldaLo
     private GaldaLor.Filer.Vserver.Job.JobScheduleIntervalInfo QueryField;
     private string TagField;
     /// <remarks/>
-    [global::System.Xml.Serialization.XmlElementAttribute("desired-attributes")]
+    [System.Xml.Serialization.XmlElementAttribute("desired-attributes")]
     public GaldaLor.Filer.Vserver.Job.JobScheduleIntervalInfo DesiredAttributes {
         // JobScheduleIntervalInfo serves as the field selector here and as the filter template in
         // Query.
@@ -52,7 +53,7 @@ public partial class JobScheduleIntervalGetIter : global::GaldaLor.NaApi<GaldaLo
     }
     
     /// <remarks/>
-    [global::System.Xml.Serialization.XmlElementAttribute("max-records")]
+    [System.Xml.Serialization.XmlElementAttribute("max-records")]
     public long? MaxRecords {
         get { return this.MaxRecordsField; }
         // Assigning it, even to null, also sets MaxRecordsSpecified. When unset, 20 records per
@@ -61,7 +62,7 @@ public partial class JobScheduleIntervalGetIter : global::GaldaLor.NaApi<GaldaLo
     }
     
     /// <remarks/>
-    [global::System.Xml.Serialization.XmlElementAttribute("query")]
+    [System.Xml.Serialization.XmlElementAttribute("query")]
     public GaldaLor.Filer.Vserver.Job.JobScheduleIntervalInfo Query {
         // The query given when the iterator is created applies to all later calls of that
         // iteration.
@@ -70,7 +71,7 @@ public partial class JobScheduleIntervalGetIter : global::GaldaLor.NaApi<GaldaLo
     }
     
     /// <remarks/>
-    [global::System.Xml.Serialization.XmlElementAttribute("tag")]
+    [System.Xml.Serialization.XmlElementAttribute("tag")]
     public string Tag {
         // Leave null or empty on the first call. Once a call returns no records, the iteration is
         // over and this tag can no longer be used.
@@ -90,14 +91,14 @@ public partial class JobScheduleIntervalGetIter : global::GaldaLor.NaApi<GaldaLo
     /// <li>num-records: This field shows the number of records returned in this iteration.</li>
     /// </ul>
     /// </remarks>
-[global::System.Xml.Serialization.XmlRootAttribute("results")]
+[System.Xml.Serialization.XmlRootAttribute("results")]
 public partial class JobScheduleIntervalGetIterResult : GaldaLor.ApiResult {
     private GaldaLor.Filer.Vserver.Job.JobScheduleIntervalInfo[] AttributesListField;
     private string NextTagField;
     private long? NumRecordsField;
     /// <remarks/>
-    [global::System.Xml.Serialization.XmlArrayAttribute("attributes-list")]
-    [global::System.Xml.Serialization.XmlArrayItemAttribute("job-schedule-interval-info", IsNullable=false)]
+    [System.Xml.Serialization.XmlArrayAttribute("attributes-list")]
+    [System.Xml.Serialization.XmlArrayItemAttribute("job-schedule-interval-info", IsNullable=false)]
     public GaldaLor.Filer.Vserver.Job.JobScheduleIntervalInfo[] AttributesList {
         // A call with no records marks the end of iteration. Check for null as well as an empty
         // array.
@@ -106,7 +107,7 @@ public partial class JobScheduleIntervalGetIterResult : GaldaLor.ApiResult {
     }
     
     /// <remarks/>
-    [global::System.Xml.Serialization.XmlElementAttribute("next-tag")]
+    [System.Xml.Serialization.XmlElementAttribute("next-tag")]
     public string NextTag {
         // Only the records at the end of the output carry a non-empty next-tag. Pass that value as
         // Tag.
@@ -115,7 +116,7 @@ public partial class JobScheduleIntervalGetIterResult : GaldaLor.ApiResult {
     }
     
     /// <remarks/>
-    [global::System.Xml.Serialization.XmlElementAttribute("num-records")]
+    [System.Xml.Serialization.XmlElementAttribute("num-records")]
     public long? NumRecords {
         get { return this.NumRecordsField; }
         set { this.NumRecordsField = value; }

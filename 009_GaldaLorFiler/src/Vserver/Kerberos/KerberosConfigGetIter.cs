@@ -1,6 +1,7 @@
 using GaldaLor.Filer.Vserver.Kerberos;
 
 namespace GaldaLor.Filer.Vserver.Kerberos {
+	using System = global::System;
 
 	/// <summary>
 	/// Class to use for calling KerberosConfigGetIter.
@@ -8,7 +9,7 @@ namespace GaldaLor.Filer.Vserver.Kerberos {
 	///  using "attributes", sort the information using "sort-by" and
 	///  receive partial results by using "max-records".
 	/// </summary>
-	[global::System.Xml.Serialization.XmlRoot("kerberos-config-get-iter")]
+	[System.Xml.Serialization.XmlRoot("kerberos-config-get-iter")]
 	public partial class KerberosConfigGetIter : GaldaLor.NaApi<KerberosConfigGetIterResult> {
         private Filer.Vserver.Kerberos.KerberosConfigInfo DesiredAttributesField;
         private global::System.Nullable<long> MaxRecordsField;
@@ -21,7 +22,7 @@ namespace GaldaLor.Filer.Vserver.Kerberos {
         /// <br/>
         /// This callflow element is marked optional!<br/>
 		/// </summary>		
-        [global::System.Xml.Serialization.XmlElement("desired-attributes")]
+        [System.Xml.Serialization.XmlElement("desired-attributes")]
         public Filer.Vserver.Kerberos.KerberosConfigInfo DesiredAttributes { 
             // This acts as a template: the fields populated here choose which fields come back in
             // each kerberos-config-info.
@@ -39,8 +40,8 @@ namespace GaldaLor.Filer.Vserver.Kerberos {
         /// <br/>
         /// This callflow element is not nillable<br/>
 		/// </summary>		
-        [global::System.Xml.Serialization.XmlElement("max-records")]
-        public global::System.Nullable<long> MaxRecords { 
+        [System.Xml.Serialization.XmlElement("max-records")]
+        public System.Nullable<long> MaxRecords { 
             // Caps one page, and the default is 20. For example, 45 matching entries at the
             // default take three calls, returning 20, 20 and 5 entries.
             get { return MaxRecordsField; }
@@ -58,7 +59,7 @@ namespace GaldaLor.Filer.Vserver.Kerberos {
         /// <br/>
         /// This callflow element is marked optional!<br/>
 		/// </summary>		
-        [global::System.Xml.Serialization.XmlElement("query")]
+        [System.Xml.Serialization.XmlElement("query")]
         public Filer.Vserver.Kerberos.KerberosConfigInfo Query { 
             // An empty query returns only the identifier field of every configured realm.
             get { return QueryField; }
@@ -73,7 +74,7 @@ namespace GaldaLor.Filer.Vserver.Kerberos {
         /// <br/>
         /// This callflow element is marked optional!<br/>
 		/// </summary>		
-        [global::System.Xml.Serialization.XmlElement("tag")]
+        [System.Xml.Serialization.XmlElement("tag")]
         public string Tag { 
             // Start with an empty string. Then copy NextTag from each result into this property
             // until NextTag comes back empty.

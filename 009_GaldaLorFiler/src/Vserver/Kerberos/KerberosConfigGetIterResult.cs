@@ -1,10 +1,11 @@
 using GaldaLor.Filer.Vserver.Kerberos;
 
 namespace GaldaLor.Filer.Vserver.Kerberos {
+	using System = global::System;
 	/// <summary>
 	/// Construct an instance of this class to use as the results of KerberosConfigGetIter.
 	/// </summary>
-	[global::System.Xml.Serialization.XmlRoot("results")]
+	[System.Xml.Serialization.XmlRoot("results")]
 	public partial class KerberosConfigGetIterResult : GaldaLor.ApiResult {
 		private Filer.Vserver.Kerberos.KerberosConfigInfo[] AttributesListField;
 		private string NextTagField;
@@ -15,8 +16,8 @@ namespace GaldaLor.Filer.Vserver.Kerberos {
         /// <br/>
         /// This callflow element is marked optional!<br/>
 		/// </summary>		
-		[global::System.Xml.Serialization.XmlArrayItem("kerberos-config-info")]
-		[global::System.Xml.Serialization.XmlArray("attributes-list")]
+		[System.Xml.Serialization.XmlArrayItem("kerberos-config-info")]
+		[System.Xml.Serialization.XmlArray("attributes-list")]
         public Filer.Vserver.Kerberos.KerberosConfigInfo[] AttributesList { 
             // One page of entries. This may be null when the optional element is absent, so test
             // it before iterating.
@@ -33,7 +34,7 @@ namespace GaldaLor.Filer.Vserver.Kerberos {
         /// <br/>
         /// This callflow element is marked optional!<br/>
 		/// </summary>		
-        [global::System.Xml.Serialization.XmlElement("next-tag")]
+        [System.Xml.Serialization.XmlElement("next-tag")]
         public string NextTag { 
             // A non-empty value means more records remain. Pass it back unchanged as Tag in the
             // next request, and treat it as opaque.
@@ -48,8 +49,8 @@ namespace GaldaLor.Filer.Vserver.Kerberos {
         /// <br/>
         /// This callflow element is marked optional!<br/>
 		/// </summary>		
-        [global::System.Xml.Serialization.XmlElement("num-records")]
-        public global::System.Nullable<long> NumRecords { 
+        [System.Xml.Serialization.XmlElement("num-records")]
+        public System.Nullable<long> NumRecords { 
             // This is the count of matches as the server reports it. The setter touches no
             // specified flag.
             get { return NumRecordsField; }

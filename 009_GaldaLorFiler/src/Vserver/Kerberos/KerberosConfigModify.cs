@@ -1,6 +1,7 @@
 using GaldaLor.Filer.Vserver.Kerberos;
 
 namespace GaldaLor.Filer.Vserver.Kerberos {
+	using System = global::System;
 
 	/// <summary>
 	/// Class to use for calling KerberosConfigModify.
@@ -8,7 +9,7 @@ namespace GaldaLor.Filer.Vserver.Kerberos {
 	/// logical interface.
 	/// An Admin SVM should be created before invoking this API.
 	/// </summary>
-	[global::System.Xml.Serialization.XmlRoot("kerberos-config-modify")]
+	[System.Xml.Serialization.XmlRoot("kerberos-config-modify")]
 	public partial class KerberosConfigModify : GaldaLor.NaApi<KerberosConfigModifyResult> {
         private string AdminPasswordField;
         private string AdminUserNameField;
@@ -27,7 +28,7 @@ namespace GaldaLor.Filer.Vserver.Kerberos {
         /// <br/>
         /// This callflow element is marked optional!<br/>
 		/// </summary>		
-        [global::System.Xml.Serialization.XmlElement("admin-password")]
+        [System.Xml.Serialization.XmlElement("admin-password")]
         public string AdminPassword { 
             // Required together with AdminUserName, but only when IsKerberosEnabled is true. When
             // disabling, it can stay null and is then left out of the request.
@@ -43,7 +44,7 @@ namespace GaldaLor.Filer.Vserver.Kerberos {
         /// <br/>
         /// This callflow element is marked optional!<br/>
 		/// </summary>		
-        [global::System.Xml.Serialization.XmlElement("admin-user-name")]
+        [System.Xml.Serialization.XmlElement("admin-user-name")]
         public string AdminUserName { 
             // This account creates the Kerberos account. Pair it with AdminPassword when enabling.
             get { return AdminUserNameField; }
@@ -61,8 +62,8 @@ namespace GaldaLor.Filer.Vserver.Kerberos {
         /// <br/>
         /// This callflow element is not nillable<br/>
 		/// </summary>		
-        [global::System.Xml.Serialization.XmlElement("force")]
-        public global::System.Nullable<bool> Force { 
+        [System.Xml.Serialization.XmlElement("force")]
+        public System.Nullable<bool> Force { 
             // Force only acts while enabling. Any assignment sets ForceSpecified, and the element
             // is not nillable, so assign true or false, never null.
             get { return ForceField; }
@@ -76,7 +77,7 @@ namespace GaldaLor.Filer.Vserver.Kerberos {
         /// <br/>
         /// This callflow element is marked optional!<br/>
 		/// </summary>		
-        [global::System.Xml.Serialization.XmlElement("interface-name")]
+        [System.Xml.Serialization.XmlElement("interface-name")]
         public string InterfaceName { 
             get { return InterfaceNameField; }
             set { InterfaceNameField = value; }
@@ -91,8 +92,8 @@ namespace GaldaLor.Filer.Vserver.Kerberos {
         /// <br/>
         /// This callflow element is not nillable<br/>
 		/// </summary>		
-        [global::System.Xml.Serialization.XmlElement("is-kerberos-enabled")]
-        public global::System.Nullable<bool> IsKerberosEnabled { 
+        [System.Xml.Serialization.XmlElement("is-kerberos-enabled")]
+        public System.Nullable<bool> IsKerberosEnabled { 
             // This decides enable versus disable, and with it whether the admin credentials and
             // Force matter. It is not nillable, so assign a value rather than null.
             get { return IsKerberosEnabledField; }
@@ -106,7 +107,7 @@ namespace GaldaLor.Filer.Vserver.Kerberos {
         /// <br/>
         /// This callflow element is marked optional!<br/>
 		/// </summary>		
-        [global::System.Xml.Serialization.XmlElement("keytab-uri")]
+        [System.Xml.Serialization.XmlElement("keytab-uri")]
         public string KeytabUri { 
             // The keytab at this URI is appended to the system-generated SPN keytab, not
             // substituted for it. Only the http form is supported.
@@ -122,7 +123,7 @@ namespace GaldaLor.Filer.Vserver.Kerberos {
         /// <br/>
         /// This callflow element is marked optional!<br/>
 		/// </summary>		
-        [global::System.Xml.Serialization.XmlElement("organizational-unit")]
+        [System.Xml.Serialization.XmlElement("organizational-unit")]
         public string OrganizationalUnit { 
             // This must be the organizational unit that holds the computer account the client
             // authenticates to.
@@ -137,7 +138,7 @@ namespace GaldaLor.Filer.Vserver.Kerberos {
         /// <br/>
         /// This callflow element is marked optional!<br/>
 		/// </summary>		
-        [global::System.Xml.Serialization.XmlElement("service-principal-name")]
+        [System.Xml.Serialization.XmlElement("service-principal-name")]
         public string ServicePrincipalName { 
             // The service principal used with the http/CIFS protocol.
             get { return ServicePrincipalNameField; }

@@ -2,6 +2,7 @@ using System.Xml.Serialization;
 
 namespace GaldaLor.Filer.Vserver.Kerberos
 {
+    using System = global::System;
     using GaldaLor;
     using GaldaLor.Filer;
     using GaldaLor.Filer.Vserver;
@@ -23,7 +24,7 @@ namespace GaldaLor.Filer.Vserver.Kerberos
     /// subsequent rounds, the value of the tag element in output must be passed.</li>
     /// </ul>
     /// </remarks>
-[global::System.Xml.Serialization.XmlRootAttribute("kerberos-realm-get-iter")]
+[System.Xml.Serialization.XmlRootAttribute("kerberos-realm-get-iter")]
 public partial class KerberosRealmGetIter : global::GaldaLor.NaApi<GaldaLor.Filer.Vserver.Kerberos.KerberosRealmGetIterResult> {
     private GaldaLor.Filer.Vserver.Kerberos.KerberosRealm DesiredAttributesField;
     private long? MaxRecordsField;
@@ -31,7 +32,7 @@ public partial class KerberosRealmGetIter : global::GaldaLor.NaApi<GaldaLor.File
     private GaldaLor.Filer.Vserver.Kerberos.KerberosRealm QueryField;
     private string TagField;
     /// <remarks/>
-    [global::System.Xml.Serialization.XmlElementAttribute("desired-attributes")]
+    [System.Xml.Serialization.XmlElementAttribute("desired-attributes")]
     public GaldaLor.Filer.Vserver.Kerberos.KerberosRealm DesiredAttributes {
         // A KerberosRealm instance selects the returned fields here and acts as the filter
         // template in Query.
@@ -40,7 +41,7 @@ public partial class KerberosRealmGetIter : global::GaldaLor.NaApi<GaldaLor.File
     }
     
     /// <remarks/>
-    [global::System.Xml.Serialization.XmlElementAttribute("max-records")]
+    [System.Xml.Serialization.XmlElementAttribute("max-records")]
     public long? MaxRecords {
         // Assigning it, even to null, also sets MaxRecordsSpecified. When unset, the server
         // returns 20 records per call.
@@ -49,14 +50,14 @@ public partial class KerberosRealmGetIter : global::GaldaLor.NaApi<GaldaLor.File
     }
     
     /// <remarks/>
-    [global::System.Xml.Serialization.XmlElementAttribute("query")]
+    [System.Xml.Serialization.XmlElementAttribute("query")]
     public GaldaLor.Filer.Vserver.Kerberos.KerberosRealm Query {
         get { return this.QueryField; }
         set { this.QueryField = value; }
     }
     
     /// <remarks/>
-    [global::System.Xml.Serialization.XmlElementAttribute("tag")]
+    [System.Xml.Serialization.XmlElementAttribute("tag")]
     public string Tag {
         // Pass an empty value to start each round of iteration. In later rounds, pass the NextTag
         // from the previous result.
@@ -78,14 +79,14 @@ public partial class KerberosRealmGetIter : global::GaldaLor.NaApi<GaldaLor.File
     /// <li>num-records: Indicates the number of records returned.</li>
     /// </ul>
     /// </remarks>
-[global::System.Xml.Serialization.XmlRootAttribute("results")]
+[System.Xml.Serialization.XmlRootAttribute("results")]
 public partial class KerberosRealmGetIterResult : GaldaLor.ApiResult {
     private GaldaLor.Filer.Vserver.Kerberos.KerberosRealm[] AttributesListField;
     private string NextTagField;
     private long? NumRecordsField;
     /// <remarks/>
-    [global::System.Xml.Serialization.XmlArrayAttribute("attributes-list")]
-    [global::System.Xml.Serialization.XmlArrayItemAttribute("kerberos-realm", IsNullable=false)]
+    [System.Xml.Serialization.XmlArrayAttribute("attributes-list")]
+    [System.Xml.Serialization.XmlArrayItemAttribute("kerberos-realm", IsNullable=false)]
     public GaldaLor.Filer.Vserver.Kerberos.KerberosRealm[] AttributesList {
         // All result classes share the root name "results". The request's NaApi<T> argument
         // decides that this type is read.
@@ -94,7 +95,7 @@ public partial class KerberosRealmGetIterResult : GaldaLor.ApiResult {
     }
     
     /// <remarks/>
-    [global::System.Xml.Serialization.XmlElementAttribute("next-tag")]
+    [System.Xml.Serialization.XmlElementAttribute("next-tag")]
     public string NextTag {
         // Copy into Tag of the next KerberosRealmGetIter to fetch the following set of records.
         get { return this.NextTagField; }
@@ -102,7 +103,7 @@ public partial class KerberosRealmGetIterResult : GaldaLor.ApiResult {
     }
     
     /// <remarks/>
-    [global::System.Xml.Serialization.XmlElementAttribute("num-records")]
+    [System.Xml.Serialization.XmlElementAttribute("num-records")]
     public long? NumRecords {
         get { return this.NumRecordsField; }
         set { this.NumRecordsField = value; }
@@ -111,6 +112,7 @@ public partial class KerberosRealmGetIterResult : GaldaLor.ApiResult {
 }
 namespace GaldaLor.Filer.Vserver.Kerberos
 {
+    using System = global::System;
     using GaldaLor;
     using GaldaLor.Filer;
     using GaldaLor.Filer.Vserver;
@@ -132,12 +134,12 @@ namespace GaldaLor.Filer.Vserver.Kerberos
     /// to specify the realm name when a realm might have multiple configurations.</li>
     /// </ul>
     /// </remarks>
-[global::System.Xml.Serialization.XmlRootAttribute("kerberos-realm-delete")]
+[System.Xml.Serialization.XmlRootAttribute("kerberos-realm-delete")]
 public partial class KerberosRealmDelete : global::GaldaLor.NaApi<GaldaLor.Filer.Vserver.Kerberos.KerberosRealmDeleteResult> {
     private string ConfigNameField;
     private string RealmField;
     /// <remarks/>
-    [global::System.Xml.Serialization.XmlElementAttribute("config-name")]
+    [System.Xml.Serialization.XmlElementAttribute("config-name")]
     public string ConfigName {
         // This name is assigned by the system for each realm configuration, not chosen by the
         // caller.
@@ -146,7 +148,7 @@ public partial class KerberosRealmDelete : global::GaldaLor.NaApi<GaldaLor.Filer
     }
     
     /// <remarks/>
-    [global::System.Xml.Serialization.XmlElementAttribute("realm")]
+    [System.Xml.Serialization.XmlElementAttribute("realm")]
     public string Realm {
         // Case-sensitive, at most 64 characters drawn from letters, digits, '-', '.' and '_'. It
         // must be given when the realm has several configurations. The string type enforces none
@@ -159,7 +161,7 @@ public partial class KerberosRealmDelete : global::GaldaLor.NaApi<GaldaLor.Filer
     /// <summary>
     /// <p>Contains the results of the operation.</p>
     /// </summary>
-[global::System.Xml.Serialization.XmlRootAttribute("results")]
+[System.Xml.Serialization.XmlRootAttribute("results")]
 public partial class KerberosRealmDeleteResult : GaldaLor.ApiResult {
 }
 }

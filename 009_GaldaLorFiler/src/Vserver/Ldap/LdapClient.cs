@@ -1,4 +1,5 @@
 namespace GaldaLor.Filer.Vserver.Ldap {
+    using System = global::System;
     using System;
     
     /// <summary>
@@ -20,7 +21,7 @@ namespace GaldaLor.Filer.Vserver.Ldap {
         /// </summary>
         private string AdDomainField;
         
-        private global::System.Nullable<bool> AllowSslField;
+        private System.Nullable<bool> AllowSslField;
         
         private string BaseDnField;
         
@@ -33,7 +34,7 @@ namespace GaldaLor.Filer.Vserver.Ldap {
         /// <summary>
         /// The description below requires ad-domain to be configured before this can be set.
         /// </summary>
-        private global::System.Nullable<bool> BindAsCifsServerField;
+        private System.Nullable<bool> BindAsCifsServerField;
 
         /// <summary>
         /// If BindDn and BindPassword are both null, the bind is anonymous unless ad-domain is
@@ -55,12 +56,12 @@ namespace GaldaLor.Filer.Vserver.Ldap {
         
         private string GroupScopeField;
         
-        private global::System.Nullable<bool> IsNetgroupByhostEnabledField;
+        private System.Nullable<bool> IsNetgroupByhostEnabledField;
 
         /// <summary>
         /// Tells whether the Vserver or a cluster owns this configuration.
         /// </summary>
-        private global::System.Nullable<bool> IsOwnerField;
+        private System.Nullable<bool> IsOwnerField;
 
         private string LdapClientConfigField;
         
@@ -84,7 +85,7 @@ namespace GaldaLor.Filer.Vserver.Ldap {
         /// </summary>
         private string[] PreferredAdServersField;
         
-        private global::System.Nullable<int> QueryTimeoutField;
+        private System.Nullable<int> QueryTimeoutField;
         
         private string SchemaField;
         
@@ -94,9 +95,9 @@ namespace GaldaLor.Filer.Vserver.Ldap {
         /// </summary>
         private string[] ServersField;
         
-        private global::System.Nullable<int> TcpPortField;
+        private System.Nullable<int> TcpPortField;
         
-        private global::System.Nullable<bool> UseStartTlsField;
+        private System.Nullable<bool> UseStartTlsField;
         
         private string UserDnField;
         
@@ -123,7 +124,7 @@ namespace GaldaLor.Filer.Vserver.Ldap {
         /// configuration has servers configured and ad-domain is empty.
         /// </summary>
         [global::System.Xml.Serialization.XmlElement("allow-ssl")]
-        public global::System.Nullable<bool> AllowSsl {
+        public System.Nullable<bool> AllowSsl {
             get {
                 return this.AllowSslField;
             }
@@ -166,7 +167,7 @@ namespace GaldaLor.Filer.Vserver.Ldap {
         /// Specify whether the LDAP binding is to be done as cifs server account. If set to true, the LDAP bind operation is performed using the CIFS server account. The ad-domain must be configured to set this option.
         /// </summary>
         [global::System.Xml.Serialization.XmlElement("bind-as-cifs-server")]
-        public global::System.Nullable<bool> BindAsCifsServer {
+        public System.Nullable<bool> BindAsCifsServer {
             get {
                 return this.BindAsCifsServerField;
             }
@@ -234,7 +235,7 @@ namespace GaldaLor.Filer.Vserver.Ldap {
         /// Enable Netgroup-By-Host feature.
         /// </summary>
         [global::System.Xml.Serialization.XmlElement("is-netgroup-byhost-enabled")]
-        public global::System.Nullable<bool> IsNetgroupByhostEnabled {
+        public System.Nullable<bool> IsNetgroupByhostEnabled {
             get {
                 return this.IsNetgroupByhostEnabledField;
             }
@@ -250,7 +251,7 @@ namespace GaldaLor.Filer.Vserver.Ldap {
         /// Whether the LDAP Client belongs to the Vserver or a cluster.
         /// </summary>
         [global::System.Xml.Serialization.XmlElement("is-owner")]
-        public global::System.Nullable<bool> IsOwner {
+        public System.Nullable<bool> IsOwner {
             get {
                 return this.IsOwnerField;
             }
@@ -358,7 +359,7 @@ namespace GaldaLor.Filer.Vserver.Ldap {
         /// The timeout (in sec) for queries to the LDAP server. Default value is 120 secs.
         /// </summary>
         [global::System.Xml.Serialization.XmlElement("query-timeout")]
-        public global::System.Nullable<int> QueryTimeout {
+        public System.Nullable<int> QueryTimeout {
             get {
                 return this.QueryTimeoutField;
             }
@@ -402,7 +403,7 @@ namespace GaldaLor.Filer.Vserver.Ldap {
         /// and 636 if allow-ssl is true.
         /// </summary>
         [global::System.Xml.Serialization.XmlElement("tcp-port")]
-        public global::System.Nullable<int> TcpPort {
+        public System.Nullable<int> TcpPort {
             get {
                 return this.TcpPortField;
             }
@@ -420,7 +421,7 @@ namespace GaldaLor.Filer.Vserver.Ldap {
         /// Applicable only if the LDAP client configuration has servers configured and ad-domain is empty.
         /// </summary>
         [global::System.Xml.Serialization.XmlElement("use-start-tls")]
-        public global::System.Nullable<bool> UseStartTls {
+        public System.Nullable<bool> UseStartTls {
             get {
                 return this.UseStartTlsField;
             }

@@ -1,4 +1,5 @@
 namespace GaldaLor.Filer.Vserver.Ldap {
+    using System = global::System;
     using System;
     using global::System.Xml.Serialization;
     
@@ -27,7 +28,7 @@ namespace GaldaLor.Filer.Vserver.Ldap {
         /// distinguished name, which is what the unique-member and group-of-unique-names properties
         /// describe.
         /// </summary>
-        private global::System.Nullable<bool> EnableRfc2307bisField;
+        private System.Nullable<bool> EnableRfc2307bisField;
         
         /// <summary>
         /// The GECOS, home directory, login shell and password attributes each fill one field of a
@@ -150,7 +151,7 @@ namespace GaldaLor.Filer.Vserver.Ldap {
         /// An attribute to determine whether the schema is RFC 2307 compliant or AD specific.
         /// </summary>
         [XmlElement("enable-rfc2307bis")]
-        public global::System.Nullable<bool> EnableRfc2307bis {
+        public System.Nullable<bool> EnableRfc2307bis {
             get {
                 return this.EnableRfc2307bisField;
             }

@@ -1,4 +1,5 @@
 namespace GaldaLor.Filer.Vserver.Lock {
+    using System = global::System;
     using System;
     
     /// <summary>
@@ -14,7 +15,7 @@ namespace GaldaLor.Filer.Vserver.Lock {
         /// </summary>
         private LockInfo DesiredAttributesField;
         
-        private global::System.Nullable<long> MaxRecordsField;
+        private System.Nullable<long> MaxRecordsField;
         
         /// <summary>
         /// Without share-mode in Query, only non-volume-move locks are listed, so include it
@@ -44,7 +45,7 @@ namespace GaldaLor.Filer.Vserver.Lock {
         /// The maximum number of lock instances to return in this call. Default: 20
         /// </summary>
         [global::System.Xml.Serialization.XmlElement("max-records")]
-        public global::System.Nullable<long> MaxRecords {
+        public System.Nullable<long> MaxRecords {
             get {
                 return this.MaxRecordsField;
             }

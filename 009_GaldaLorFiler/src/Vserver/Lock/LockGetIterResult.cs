@@ -1,4 +1,5 @@
 namespace GaldaLor.Filer.Vserver.Lock {
+    using System = global::System;
     using System;
     
     /// <summary>
@@ -22,7 +23,7 @@ namespace GaldaLor.Filer.Vserver.Lock {
         /// <summary>
         /// This is the total number of tracked records, independent of how many this page holds.
         /// </summary>
-        private global::System.Nullable<long> NumRecordsField;
+        private System.Nullable<long> NumRecordsField;
         
         /// <summary>
         /// Information about locks
@@ -55,7 +56,7 @@ namespace GaldaLor.Filer.Vserver.Lock {
         /// Returns the total number of lock records that are currently being tracked.
         /// </summary>
         [global::System.Xml.Serialization.XmlElement("num-records")]
-        public global::System.Nullable<long> NumRecords {
+        public System.Nullable<long> NumRecords {
             get {
                 return this.NumRecordsField;
             }

@@ -1,6 +1,7 @@
 namespace GaldaLor.Filer.Vserver.Lun
 {
-	[global::System.Xml.Serialization.XmlRoot("lun-resize")]
+	using System = global::System;
+	[System.Xml.Serialization.XmlRoot("lun-resize")]
 	public partial class LunResize : GaldaLor.NaApi<GaldaLor.Filer.Vserver.Lun.LunResizeResult>
 	{
 		private global::System.Nullable<bool> ForceField;
@@ -22,7 +23,7 @@ namespace GaldaLor.Filer.Vserver.Lun
 		///<summary>
 		///              Specifies the path of the LUN.
 		///            </summary>
-		[global::System.Xml.Serialization.XmlElement("path")]
+		[System.Xml.Serialization.XmlElement("path")]
 		public string Path
 		{
 			get {
@@ -36,8 +37,8 @@ namespace GaldaLor.Filer.Vserver.Lun
 		///<summary>
 		///              Specifies the new size, in bytes, of the LUN.
 		///            </summary>
-		[global::System.Xml.Serialization.XmlElement("size")]
-		public global::System.Nullable<decimal> Size
+		[System.Xml.Serialization.XmlElement("size")]
+		public System.Nullable<decimal> Size
 		{
 			// The size is in bytes, so a 1 GiB LUN is 1073741824. Decimal holds sizes beyond the
 			// range of long without loss.
@@ -54,7 +55,7 @@ namespace GaldaLor.Filer.Vserver.Lun
 		}
 	}
 	
-	[global::System.Xml.Serialization.XmlRoot("results")]
+	[System.Xml.Serialization.XmlRoot("results")]
 	public partial class LunResizeResult : GaldaLor.ApiResult
 	{
 		private global::System.Nullable<decimal> ActualSizeField;
@@ -62,8 +63,8 @@ namespace GaldaLor.Filer.Vserver.Lun
 		///              When validation is performed without resizing, this element is the
 		///              actual maximum new size, in bytes, of the LUN.
 		///            </summary>
-		[global::System.Xml.Serialization.XmlElement("actual-size")]
-		public global::System.Nullable<decimal> ActualSize
+		[System.Xml.Serialization.XmlElement("actual-size")]
+		public System.Nullable<decimal> ActualSize
 		{
 			// Per the description, this is filled on validation-only calls, so expect null after
 			// an actual resize.

@@ -99,6 +99,7 @@ namespace GaldaLor.Filer.Vserver.Lun {
 }
 
 namespace GaldaLor.Filer.Vserver.Ldap {
+    using System = global::System;
     [global::System.Xml.Serialization.XmlRootAttribute("ldap-config-create")]
     public partial class LdapConfigCreate : global::GaldaLor.NaApi<LdapConfigCreateResult> {
         private string ClientConfigField;
@@ -121,7 +122,7 @@ namespace GaldaLor.Filer.Vserver.Ldap {
         /// in this request are serialized under different rules.
         /// </summary>
         [global::System.Xml.Serialization.XmlElementAttribute("client-enabled")]
-        public global::System.Nullable<bool> ClientEnabled {
+        public System.Nullable<bool> ClientEnabled {
             get {
                 return this.ClientEnabledField;
             }
@@ -131,7 +132,7 @@ namespace GaldaLor.Filer.Vserver.Ldap {
         }
         
         [global::System.Xml.Serialization.XmlElementAttribute("return-record")]
-        public global::System.Nullable<bool> ReturnRecord {
+        public System.Nullable<bool> ReturnRecord {
             get {
                 return this.ReturnRecordField;
             }
@@ -232,6 +233,7 @@ namespace GaldaLor.Filer.Vserver.Iscsi {
 }
 
 namespace GaldaLor.Filer.Vserver.Iscsi {
+    using System = global::System;
 
     [global::System.Xml.Serialization.XmlRootAttribute("iscsi-isns-info")]
     public partial class IscsiIsnsInfo : global::GaldaLor.NaSerializable {
@@ -250,7 +252,7 @@ namespace GaldaLor.Filer.Vserver.Iscsi {
         /// IsIsnsEnabled raises its Specified flag on any assignment, including false and null.
         /// </summary>
         [global::System.Xml.Serialization.XmlElementAttribute("is-isns-enabled")]
-        public global::System.Nullable<bool> IsIsnsEnabled {
+        public System.Nullable<bool> IsIsnsEnabled {
             get {
                 return this.IsIsnsEnabledField;
             }
@@ -285,7 +287,7 @@ namespace GaldaLor.Filer.Vserver.Iscsi {
         /// Specified flag.
         /// </summary>
         [global::System.Xml.Serialization.XmlElementAttribute("last-successful-update")]
-        public global::System.Nullable<long> LastSuccessfulUpdate {
+        public System.Nullable<long> LastSuccessfulUpdate {
             get {
                 return this.LastSuccessfulUpdateField;
             }
@@ -300,7 +302,7 @@ namespace GaldaLor.Filer.Vserver.Iscsi {
         /// LastSuccessfulUpdate.
         /// </summary>
         [global::System.Xml.Serialization.XmlElementAttribute("last-update-attempt")]
-        public global::System.Nullable<long> LastUpdateAttempt {
+        public System.Nullable<long> LastUpdateAttempt {
             get {
                 return this.LastUpdateAttemptField;
             }
@@ -370,6 +372,7 @@ namespace GaldaLor.Filer.Vserver.Iscsi {
 }
 
 namespace GaldaLor.Filer.Vserver.Iscsi {
+    using System = global::System;
 
     [global::System.Xml.Serialization.XmlRootAttribute("iscsi-error-stats-info")]
     public partial class IscsiErrorStatsInfo : global::GaldaLor.NaSerializable {
@@ -389,7 +392,7 @@ namespace GaldaLor.Filer.Vserver.Iscsi {
         /// null rather than 0.
         /// </summary>
         [global::System.Xml.Serialization.XmlElementAttribute("data-digest")]
-        public global::System.Nullable<long> DataDigest {
+        public System.Nullable<long> DataDigest {
             get {
                 return this.DataDigestField;
             }
@@ -399,7 +402,7 @@ namespace GaldaLor.Filer.Vserver.Iscsi {
         }
         
         [global::System.Xml.Serialization.XmlElementAttribute("failed-logins")]
-        public global::System.Nullable<long> FailedLogins {
+        public System.Nullable<long> FailedLogins {
             get {
                 return this.FailedLoginsField;
             }
@@ -409,7 +412,7 @@ namespace GaldaLor.Filer.Vserver.Iscsi {
         }
         
         [global::System.Xml.Serialization.XmlElementAttribute("failed-logouts")]
-        public global::System.Nullable<long> FailedLogouts {
+        public System.Nullable<long> FailedLogouts {
             get {
                 return this.FailedLogoutsField;
             }
@@ -419,7 +422,7 @@ namespace GaldaLor.Filer.Vserver.Iscsi {
         }
         
         [global::System.Xml.Serialization.XmlElementAttribute("failed-task-mgt")]
-        public global::System.Nullable<long> FailedTaskMgt {
+        public System.Nullable<long> FailedTaskMgt {
             get {
                 return this.FailedTaskMgtField;
             }
@@ -429,7 +432,7 @@ namespace GaldaLor.Filer.Vserver.Iscsi {
         }
         
         [global::System.Xml.Serialization.XmlElementAttribute("failed-text-cmd")]
-        public global::System.Nullable<long> FailedTextCmd {
+        public System.Nullable<long> FailedTextCmd {
             get {
                 return this.FailedTextCmdField;
             }
@@ -439,7 +442,7 @@ namespace GaldaLor.Filer.Vserver.Iscsi {
         }
         
         [global::System.Xml.Serialization.XmlElementAttribute("hdr-digest")]
-        public global::System.Nullable<long> HdrDigest {
+        public System.Nullable<long> HdrDigest {
             get {
                 return this.HdrDigestField;
             }
@@ -449,7 +452,7 @@ namespace GaldaLor.Filer.Vserver.Iscsi {
         }
         
         [global::System.Xml.Serialization.XmlElementAttribute("invalid-header")]
-        public global::System.Nullable<long> InvalidHeader {
+        public System.Nullable<long> InvalidHeader {
             get {
                 return this.InvalidHeaderField;
             }
@@ -459,7 +462,7 @@ namespace GaldaLor.Filer.Vserver.Iscsi {
         }
         
         [global::System.Xml.Serialization.XmlElementAttribute("outside-cmd-sn-window")]
-        public global::System.Nullable<long> OutsideCmdSnWindow {
+        public System.Nullable<long> OutsideCmdSnWindow {
             get {
                 return this.OutsideCmdSnWindowField;
             }
@@ -469,7 +472,7 @@ namespace GaldaLor.Filer.Vserver.Iscsi {
         }
         
         [global::System.Xml.Serialization.XmlElementAttribute("protocol")]
-        public global::System.Nullable<long> Protocol {
+        public System.Nullable<long> Protocol {
             get {
                 return this.ProtocolField;
             }
@@ -483,7 +486,7 @@ namespace GaldaLor.Filer.Vserver.Iscsi {
         /// individual counters.
         /// </summary>
         [global::System.Xml.Serialization.XmlElementAttribute("total")]
-        public global::System.Nullable<long> Total {
+        public System.Nullable<long> Total {
             get {
                 return this.TotalField;
             }
@@ -667,6 +670,7 @@ namespace GaldaLor.Filer.Vserver.FileserviceAudit {
 }
 
 namespace GaldaLor.Filer.Vserver.FileDirectorySecurity {
+    using System = global::System;
     using global::System.Xml.Serialization;
     
     
@@ -694,7 +698,7 @@ namespace GaldaLor.Filer.Vserver.FileDirectorySecurity {
         /// MaxRecordsSpecified, so only an assigned value is marked for sending.
         /// </summary>
         [global::System.Xml.Serialization.XmlElementAttribute("max-records")]
-        public global::System.Nullable<long> MaxRecords {
+        public System.Nullable<long> MaxRecords {
             get {
                 return this.MaxRecordsField;
             }
@@ -768,7 +772,7 @@ namespace GaldaLor.Filer.Vserver.FileDirectorySecurity {
         /// NumRecords counts the records in this batch only, not the total across all pages.
         /// </summary>
         [global::System.Xml.Serialization.XmlElementAttribute("num-records")]
-        public global::System.Nullable<long> NumRecords {
+        public System.Nullable<long> NumRecords {
             get {
                 return this.NumRecordsField;
             }
@@ -780,6 +784,7 @@ namespace GaldaLor.Filer.Vserver.FileDirectorySecurity {
 }
 
 namespace GaldaLor.Filer.Vserver.Fcp {
+    using System = global::System;
     using global::System.Xml.Serialization;
     
     
@@ -809,7 +814,7 @@ namespace GaldaLor.Filer.Vserver.Fcp {
         /// MaxRecords raises MaxRecordsSpecified, while Tag and Query carry no flag.
         /// </summary>
         [global::System.Xml.Serialization.XmlElementAttribute("max-records")]
-        public global::System.Nullable<long> MaxRecords {
+        public System.Nullable<long> MaxRecords {
             get {
                 return this.MaxRecordsField;
             }
@@ -875,7 +880,7 @@ namespace GaldaLor.Filer.Vserver.Fcp {
         }
         
         [global::System.Xml.Serialization.XmlElementAttribute("num-records")]
-        public global::System.Nullable<long> NumRecords {
+        public System.Nullable<long> NumRecords {
             get {
                 return this.NumRecordsField;
             }
@@ -887,6 +892,7 @@ namespace GaldaLor.Filer.Vserver.Fcp {
 }
 
 namespace GaldaLor.Filer.Vserver.Exports {
+    using System = global::System;
     using global::System.Xml.Serialization;
     
     
@@ -954,7 +960,7 @@ namespace GaldaLor.Filer.Vserver.Exports {
         /// omitted.
         /// </summary>
         [global::System.Xml.Serialization.XmlElementAttribute("is-allow-dev-is-enabled")]
-        public global::System.Nullable<bool> IsAllowDevIsEnabled {
+        public System.Nullable<bool> IsAllowDevIsEnabled {
             get {
                 return this.IsAllowDevIsEnabledField;
             }
@@ -968,7 +974,7 @@ namespace GaldaLor.Filer.Vserver.Exports {
         /// Like IsAllowDevIsEnabled, IsAllowSetUidEnabled raises its flag on any assignment.
         /// </summary>
         [global::System.Xml.Serialization.XmlElementAttribute("is-allow-set-uid-enabled")]
-        public global::System.Nullable<bool> IsAllowSetUidEnabled {
+        public System.Nullable<bool> IsAllowSetUidEnabled {
             get {
                 return this.IsAllowSetUidEnabledField;
             }
@@ -1026,7 +1032,7 @@ namespace GaldaLor.Filer.Vserver.Exports {
         /// RuleIndex raises RuleIndexSpecified on every assignment, including null.
         /// </summary>
         [global::System.Xml.Serialization.XmlElementAttribute("rule-index")]
-        public global::System.Nullable<long> RuleIndex {
+        public System.Nullable<long> RuleIndex {
             get {
                 return this.RuleIndexField;
             }
@@ -1113,6 +1119,7 @@ namespace GaldaLor.Filer.Vserver.Exports {
 }
 
 namespace GaldaLor.Filer.Vserver.Cifs {
+    using System = global::System;
     using global::System.Xml.Serialization;
     
     
@@ -1209,7 +1216,7 @@ namespace GaldaLor.Filer.Vserver.Cifs {
         /// MaxRecords raises its Specified flag, so an assigned batch size is marked for sending.
         /// </summary>
         [global::System.Xml.Serialization.XmlElementAttribute("max-records")]
-        public global::System.Nullable<long> MaxRecords {
+        public System.Nullable<long> MaxRecords {
             get {
                 return this.MaxRecordsField;
             }
@@ -1275,7 +1282,7 @@ namespace GaldaLor.Filer.Vserver.Cifs {
         }
         
         [global::System.Xml.Serialization.XmlElementAttribute("num-records")]
-        public global::System.Nullable<long> NumRecords {
+        public System.Nullable<long> NumRecords {
             get {
                 return this.NumRecordsField;
             }
@@ -1305,7 +1312,7 @@ namespace GaldaLor.Filer.Vserver.Cifs {
         /// handling alone decides whether to-position is written.
         /// </summary>
         [global::System.Xml.Serialization.XmlElementAttribute("to-position")]
-        public global::System.Nullable<long> ToPosition {
+        public System.Nullable<long> ToPosition {
             get {
                 return this.ToPositionField;
             }
@@ -1357,6 +1364,7 @@ namespace GaldaLor.Filer.Vserver.Cifs {
 }
 
 namespace GaldaLor.Filer.Cluster.Vserver {
+    using System = global::System;
     using global::System.Xml.Serialization;
     
     
@@ -1407,7 +1415,7 @@ namespace GaldaLor.Filer.Cluster.Vserver {
         /// MaxRecords raises MaxRecordsSpecified on any assignment, including null.
         /// </summary>
         [global::System.Xml.Serialization.XmlElementAttribute("max-records")]
-        public global::System.Nullable<long> MaxRecords {
+        public System.Nullable<long> MaxRecords {
             get {
                 return this.MaxRecordsField;
             }
@@ -1472,7 +1480,7 @@ namespace GaldaLor.Filer.Cluster.Vserver {
         }
         
         [global::System.Xml.Serialization.XmlElementAttribute("num-records")]
-        public global::System.Nullable<long> NumRecords {
+        public System.Nullable<long> NumRecords {
             get {
                 return this.NumRecordsField;
             }

@@ -1,6 +1,7 @@
 using GaldaLor.Filer.Vserver.Lun;
 
 namespace GaldaLor.Filer.Vserver.Lun {
+	using System = global::System;
 	/// <summary>
 	/// Construct an instance of this class to use as an input object to LunModify.
 	/// and, 
@@ -8,14 +9,14 @@ namespace GaldaLor.Filer.Vserver.Lun {
 	/// and, 
 	/// Construct an instance of this class to use as an input object to LunCreateBySubsetSize.
 	/// </summary>
-	[global::System.Xml.Serialization.XmlRoot("lun-attribute-info")]
+	[System.Xml.Serialization.XmlRoot("lun-attribute-info")]
 	public partial class LunAttributeInfo : GaldaLor.NaSerializable {
         private string NameField;
         private string ValueField;
         /// <summary>
         /// Attribute name<br/>
 		/// </summary>		
-        [global::System.Xml.Serialization.XmlElement("name")]
+        [System.Xml.Serialization.XmlElement("name")]
         public string Name { 
             // This holds one name/value pair. The same type serves LunModify and both
             // create-by-size calls, so a change here affects all three.
@@ -27,7 +28,7 @@ namespace GaldaLor.Filer.Vserver.Lun {
         /// <summary>
         /// Attribute value. Maximum lenghth of value attribute is 256.<br/>
 		/// </summary>		
-        [global::System.Xml.Serialization.XmlElement("value")]
+        [System.Xml.Serialization.XmlElement("value")]
         public string Value { 
             // The 256-character limit is not checked on assignment.
             get { return ValueField; }

@@ -1,4 +1,5 @@
 namespace GaldaLor.Filer.Vserver.Lun {
+    using System = global::System;
     using System;
     using global::System.Xml.Serialization;
     
@@ -14,7 +15,7 @@ namespace GaldaLor.Filer.Vserver.Lun {
         /// Any assignment to LunIndex sets LunIndexSpecified, so lun-index is written. JobUuid is a
         /// string and is simply omitted when null.
         /// </summary>
-        private global::System.Nullable<long> LunIndexField;
+        private System.Nullable<long> LunIndexField;
         
         /// <summary>
         /// Parameterless constructor for XmlSerializer.
@@ -39,7 +40,7 @@ namespace GaldaLor.Filer.Vserver.Lun {
         /// The index of the LUN copy operation to pause.
         /// </summary>
         [XmlElement("lun-index")]
-        public global::System.Nullable<long> LunIndex {
+        public System.Nullable<long> LunIndex {
             get {
                 return this.LunIndexField;
             }

@@ -1,4 +1,5 @@
 namespace GaldaLor.Filer.Vserver.Lun {
+    using System = global::System;
     using System;
     
     /// <summary>
@@ -13,13 +14,13 @@ namespace GaldaLor.Filer.Vserver.Lun {
         /// The value is in bytes and includes snapshots. For example, 3221225472 divided by 1024³
         /// gives 3 GiB.
         /// </summary>
-        private global::System.Nullable<decimal> OccupiedSizeField;
+        private System.Nullable<decimal> OccupiedSizeField;
         
         /// <summary>
         /// Space occupied by the LUN, including snapshots, in bytes.
         /// </summary>
         [global::System.Xml.Serialization.XmlElement("occupied-size")]
-        public global::System.Nullable<decimal> OccupiedSize {
+        public System.Nullable<decimal> OccupiedSize {
             get {
                 return this.OccupiedSizeField;
             }

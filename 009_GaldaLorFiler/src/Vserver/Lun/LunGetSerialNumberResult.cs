@@ -1,16 +1,17 @@
 using GaldaLor.Filer.Vserver.Lun;
 
 namespace GaldaLor.Filer.Vserver.Lun {
+	using System = global::System;
 	/// <summary>
 	/// Construct an instance of this class to use as the results of LunGetSerialNumber.
 	/// </summary>
-	[global::System.Xml.Serialization.XmlRoot("results")]
+	[System.Xml.Serialization.XmlRoot("results")]
 	public partial class LunGetSerialNumberResult : GaldaLor.ApiResult {
         private string SerialNumberField;
         /// <summary>
         /// LUN serial number<br/>
 		/// </summary>		
-        [global::System.Xml.Serialization.XmlElement("serial-number")]
+        [System.Xml.Serialization.XmlElement("serial-number")]
         public string SerialNumber { 
             // The serial number is kept as an opaque string. No parsing or length check happens
             // here.

@@ -1,6 +1,7 @@
 using GaldaLor.Filer.Vserver.Lun;
 
 namespace GaldaLor.Filer.Vserver.Lun {
+	using System = global::System;
 
 	/// <summary>
 	/// Class to use for calling LunMapListInfo.
@@ -10,14 +11,14 @@ namespace GaldaLor.Filer.Vserver.Lun {
 	/// the initiator groups associated to the Lun only if the Vserver is the
 	/// owner of the lun.
 	/// </summary>
-	[global::System.Xml.Serialization.XmlRoot("lun-map-list-info")]
+	[System.Xml.Serialization.XmlRoot("lun-map-list-info")]
 	public partial class LunMapListInfo : GaldaLor.NaApi<LunMapListInfoResult> {
         private string PathField;
         /// <summary>
         /// The path and name of the LUN. Only the LUNs in the active file system are
         /// considered. LUN paths can also be specified using UUID. <br/>
 		/// </summary>		
-        [global::System.Xml.Serialization.XmlElement("path")]
+        [System.Xml.Serialization.XmlElement("path")]
         public string Path { 
             // Either the LUN path or its UUID is accepted. For a Vserver administrator, an empty
             // result can also mean the Vserver does not own the LUN.

@@ -1,4 +1,5 @@
 namespace GaldaLor.Filer.Vserver.Lun {
+    using System = global::System;
     using System;
     
     /// <summary>
@@ -81,7 +82,7 @@ namespace GaldaLor.Filer.Vserver.Lun {
         /// Results come in pages. With the default of 20 and 45 matching LUNs, three calls return
         /// 20, 20 and 5 records.
         /// </summary>
-        private global::System.Nullable<long> MaxRecordsField;
+        private System.Nullable<long> MaxRecordsField;
         
         private LunStatsInfo QueryField;
         
@@ -108,7 +109,7 @@ namespace GaldaLor.Filer.Vserver.Lun {
         /// The maximum number of records to return in this call. Default: 20
         /// </summary>
         [global::System.Xml.Serialization.XmlElement("max-records")]
-        public global::System.Nullable<long> MaxRecords {
+        public System.Nullable<long> MaxRecords {
             get {
                 return this.MaxRecordsField;
             }

@@ -1,4 +1,5 @@
 namespace GaldaLor.Filer.Vserver.Lun {
+    using System = global::System;
     using System;
     
     /// <summary>
@@ -25,7 +26,7 @@ namespace GaldaLor.Filer.Vserver.Lun {
         /// This is the total number of records being tracked, not the size of this page.
         /// AttributesList.Length gives the page size.
         /// </summary>
-        private global::System.Nullable<long> NumRecordsField;
+        private System.Nullable<long> NumRecordsField;
         
         /// <summary>
         /// Information about the statistics of LUNs
@@ -58,7 +59,7 @@ namespace GaldaLor.Filer.Vserver.Lun {
         /// Returns the total number of statistics records that are currently being tracked.
         /// </summary>
         [global::System.Xml.Serialization.XmlElement("num-records")]
-        public global::System.Nullable<long> NumRecords {
+        public System.Nullable<long> NumRecords {
             get {
                 return this.NumRecordsField;
             }

@@ -1,4 +1,5 @@
 namespace GaldaLor.Filer.Vserver.Lun {
+    using System = global::System;
     using System;
     using global::System.Xml.Serialization;
     
@@ -14,27 +15,27 @@ namespace GaldaLor.Filer.Vserver.Lun {
         /// This one type fills three roles: a returned record, the query template, and the
         /// desired-attributes mask in LunStatsGetIter.
         /// </summary>
-        private global::System.Nullable<long> BlockSizeField;
+        private System.Nullable<long> BlockSizeField;
         
         /// <summary>
         /// Counters use decimal so that values above long.MaxValue, up to the full unsigned 64-bit
         /// range, fit without overflow.
         /// </summary>
-        private global::System.Nullable<decimal> OtherOpsField;
+        private System.Nullable<decimal> OtherOpsField;
         
         private string PathField;
         
-        private global::System.Nullable<decimal> ReadBlocksField;
+        private System.Nullable<decimal> ReadBlocksField;
         
-        private global::System.Nullable<decimal> ReadOpsField;
+        private System.Nullable<decimal> ReadOpsField;
         
-        private global::System.Nullable<decimal> ScsiErrorsField;
+        private System.Nullable<decimal> ScsiErrorsField;
         
         private string VserverField;
         
-        private global::System.Nullable<decimal> WriteBlocksField;
+        private System.Nullable<decimal> WriteBlocksField;
         
-        private global::System.Nullable<decimal> WriteOpsField;
+        private System.Nullable<decimal> WriteOpsField;
         
         /// <summary>
         /// Parameterless constructor required by XmlSerializer.
@@ -46,7 +47,7 @@ namespace GaldaLor.Filer.Vserver.Lun {
         /// Returns the block size of the LUN in bytes.
         /// </summary>
         [XmlElement("block-size")]
-        public global::System.Nullable<long> BlockSize {
+        public System.Nullable<long> BlockSize {
             get {
                 return this.BlockSizeField;
             }
@@ -62,7 +63,7 @@ namespace GaldaLor.Filer.Vserver.Lun {
         /// Returns the number of other operations for this LUN since creation. This counter maintains cumulative counts over the life of the LUN.
         /// </summary>
         [XmlElement("other-ops")]
-        public global::System.Nullable<decimal> OtherOps {
+        public System.Nullable<decimal> OtherOps {
             get {
                 return this.OtherOpsField;
             }
@@ -91,7 +92,7 @@ namespace GaldaLor.Filer.Vserver.Lun {
         /// Returns the number of blocks read for this LUN since creation. This counter maintains cumulative counts over the life of the LUN.
         /// </summary>
         [XmlElement("read-blocks")]
-        public global::System.Nullable<decimal> ReadBlocks {
+        public System.Nullable<decimal> ReadBlocks {
             get {
                 return this.ReadBlocksField;
             }
@@ -107,7 +108,7 @@ namespace GaldaLor.Filer.Vserver.Lun {
         /// Returns the number of read operations for this LUN since creation. This counter maintains cumulative counts over the life of the LUN.
         /// </summary>
         [XmlElement("read-ops")]
-        public global::System.Nullable<decimal> ReadOps {
+        public System.Nullable<decimal> ReadOps {
             get {
                 return this.ReadOpsField;
             }
@@ -120,7 +121,7 @@ namespace GaldaLor.Filer.Vserver.Lun {
         /// Returns the number of SCSI errors for this LUN since creation. This counter maintains cumulative counts over the life of the LUN.
         /// </summary>
         [XmlElement("scsi-errors")]
-        public global::System.Nullable<decimal> ScsiErrors {
+        public System.Nullable<decimal> ScsiErrors {
             get {
                 return this.ScsiErrorsField;
             }
@@ -146,7 +147,7 @@ namespace GaldaLor.Filer.Vserver.Lun {
         /// Returns the number of blocks written for this LUN since creation. This counter maintains cumulative counts over the life of the LUN.
         /// </summary>
         [XmlElement("write-blocks")]
-        public global::System.Nullable<decimal> WriteBlocks {
+        public System.Nullable<decimal> WriteBlocks {
             get {
                 return this.WriteBlocksField;
             }
@@ -160,7 +161,7 @@ namespace GaldaLor.Filer.Vserver.Lun {
         /// Returns the number of write operations for this LUN since creation. This counter maintains cumulative counts over the life of the LUN.
         /// </summary>
         [XmlElement("write-ops")]
-        public global::System.Nullable<decimal> WriteOps {
+        public System.Nullable<decimal> WriteOps {
             get {
                 return this.WriteOpsField;
             }

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 
 namespace GaldaLor.Filer.Vserver.Lun
 {
+    using System = global::System;
     using GaldaLor;
     using GaldaLor.Filer;
     using GaldaLor.Filer.Vserver;
@@ -24,7 +25,7 @@ namespace GaldaLor.Filer.Vserver.Lun
     /// call of the API.</li>
     /// </ul>
     /// </remarks>
-[global::System.Xml.Serialization.XmlRootAttribute("lun-move-get-iter")]
+[System.Xml.Serialization.XmlRootAttribute("lun-move-get-iter")]
 public partial class LunMoveGetIter : global::GaldaLor.NaApi<GaldaLor.Filer.Vserver.Lun.LunMoveGetIterResult> {
     private GaldaLor.Filer.Vserver.Lun.LunMoveInfo DesiredAttributesField;
     private long? MaxRecordsField;
@@ -32,7 +33,7 @@ public partial class LunMoveGetIter : global::GaldaLor.NaApi<GaldaLor.Filer.Vser
     private GaldaLor.Filer.Vserver.Lun.LunMoveInfo QueryField;
     private string TagField;
     /// <remarks/>
-    [global::System.Xml.Serialization.XmlElementAttribute("desired-attributes")]
+    [System.Xml.Serialization.XmlElementAttribute("desired-attributes")]
     public GaldaLor.Filer.Vserver.Lun.LunMoveInfo DesiredAttributes {
         // DesiredAttributes and Query both use LunMoveInfo. The same shape serves as a field
         // selector, as a filter template and, in the result, as each returned record.
@@ -41,7 +42,7 @@ public partial class LunMoveGetIter : global::GaldaLor.NaApi<GaldaLor.Filer.Vser
     }
     
     /// <remarks/>
-    [global::System.Xml.Serialization.XmlElementAttribute("max-records")]
+    [System.Xml.Serialization.XmlElementAttribute("max-records")]
     public long? MaxRecords {
         // Assigning this property, even to null, also sets MaxRecordsSpecified, and nothing here
         // clears it. When left unset, the server default of 20 records per call applies.
@@ -50,14 +51,14 @@ public partial class LunMoveGetIter : global::GaldaLor.NaApi<GaldaLor.Filer.Vser
     }
     
     /// <remarks/>
-    [global::System.Xml.Serialization.XmlElementAttribute("query")]
+    [System.Xml.Serialization.XmlElementAttribute("query")]
     public GaldaLor.Filer.Vserver.Lun.LunMoveInfo Query {
         get { return this.QueryField; }
         set { this.QueryField = value; }
     }
     
     /// <remarks/>
-    [global::System.Xml.Serialization.XmlElementAttribute("tag")]
+    [System.Xml.Serialization.XmlElementAttribute("tag")]
     public string Tag {
         // Leave empty on the first call. After that, pass the NextTag from the previous result.
         get { return this.TagField; }
@@ -76,14 +77,14 @@ public partial class LunMoveGetIter : global::GaldaLor.NaApi<GaldaLor.Filer.Vser
     /// <li>num-records: Indicates the number of records returned.</li>
     /// </ul>
     /// </remarks>
-[global::System.Xml.Serialization.XmlRootAttribute("results")]
+[System.Xml.Serialization.XmlRootAttribute("results")]
 public partial class LunMoveGetIterResult : GaldaLor.ApiResult {
     private GaldaLor.Filer.Vserver.Lun.LunMoveInfo[] AttributesListField;
     private string NextTagField;
     private long? NumRecordsField;
     /// <remarks/>
-    [global::System.Xml.Serialization.XmlArrayAttribute("attributes-list")]
-    [global::System.Xml.Serialization.XmlArrayItemAttribute("lun-move-info", IsNullable=false)]
+    [System.Xml.Serialization.XmlArrayAttribute("attributes-list")]
+    [System.Xml.Serialization.XmlArrayItemAttribute("lun-move-info", IsNullable=false)]
     public GaldaLor.Filer.Vserver.Lun.LunMoveInfo[] AttributesList {
         // Every result class here uses the root name "results". The type to read is decided by the
         // NaApi<T> argument of the request, not by the XML.
@@ -92,7 +93,7 @@ public partial class LunMoveGetIterResult : GaldaLor.ApiResult {
     }
     
     /// <remarks/>
-    [global::System.Xml.Serialization.XmlElementAttribute("next-tag")]
+    [System.Xml.Serialization.XmlElementAttribute("next-tag")]
     public string NextTag {
         // Paging ends when this comes back empty. A non-empty value is the Tag for the next call.
         get { return this.NextTagField; }
@@ -100,7 +101,7 @@ public partial class LunMoveGetIterResult : GaldaLor.ApiResult {
     }
     
     /// <remarks/>
-    [global::System.Xml.Serialization.XmlElementAttribute("num-records")]
+    [System.Xml.Serialization.XmlElementAttribute("num-records")]
     public long? NumRecords {
         // Counts the records in this page only, not all matches of the query.
         get { return this.NumRecordsField; }
@@ -111,7 +112,7 @@ public partial class LunMoveGetIterResult : GaldaLor.ApiResult {
     /// <summary>
     /// <p>Required for operation without ONTAPI_XML_* descriptors</p>
     /// </summary>
-[global::System.Xml.Serialization.XmlRootAttribute("lun-map-info")]
+[System.Xml.Serialization.XmlRootAttribute("lun-map-info")]
 public partial class LunMapInfo : global::GaldaLor.NaSerializable
 {
     private string InitiatorGroupField;
@@ -123,7 +124,7 @@ public partial class LunMapInfo : global::GaldaLor.NaSerializable
     private string[] ReportingNodesField;
     private string VserverField;
     /// <remarks/>
-    [global::System.Xml.Serialization.XmlElementAttribute("initiator-group")]
+    [System.Xml.Serialization.XmlElementAttribute("initiator-group")]
     public string InitiatorGroup
     {
         // One mapping of a LUN to an initiator group. The group is identified by both
@@ -133,7 +134,7 @@ public partial class LunMapInfo : global::GaldaLor.NaSerializable
     }
 
     /// <remarks/>
-    [global::System.Xml.Serialization.XmlElementAttribute("initiator-group-uuid")]
+    [System.Xml.Serialization.XmlElementAttribute("initiator-group-uuid")]
     public string InitiatorGroupUuid
     {
         get { return this.InitiatorGroupUuidField; }
@@ -141,7 +142,7 @@ public partial class LunMapInfo : global::GaldaLor.NaSerializable
     }
 
     /// <remarks/>
-    [global::System.Xml.Serialization.XmlElementAttribute("lun-id")]
+    [System.Xml.Serialization.XmlElementAttribute("lun-id")]
     public int? LunId
     {
         // Nullable, so an unreported id stays null rather than reading as 0, which is itself a
@@ -151,7 +152,7 @@ public partial class LunMapInfo : global::GaldaLor.NaSerializable
     }
 
     /// <remarks/>
-    [global::System.Xml.Serialization.XmlElementAttribute("lun-uuid")]
+    [System.Xml.Serialization.XmlElementAttribute("lun-uuid")]
     public string LunUuid
     {
         get { return this.LunUuidField; }
@@ -159,7 +160,7 @@ public partial class LunMapInfo : global::GaldaLor.NaSerializable
     }
 
     /// <remarks/>
-    [global::System.Xml.Serialization.XmlElementAttribute("node")]
+    [System.Xml.Serialization.XmlElementAttribute("node")]
     public string Node
     {
         get { return this.NodeField; }
@@ -167,7 +168,7 @@ public partial class LunMapInfo : global::GaldaLor.NaSerializable
     }
 
     /// <remarks/>
-    [global::System.Xml.Serialization.XmlElementAttribute("path")]
+    [System.Xml.Serialization.XmlElementAttribute("path")]
     public string Path
     {
         get { return this.PathField; }
@@ -175,8 +176,8 @@ public partial class LunMapInfo : global::GaldaLor.NaSerializable
     }
 
     /// <remarks/>
-    [global::System.Xml.Serialization.XmlArrayAttribute("reporting-nodes")]
-    [global::System.Xml.Serialization.XmlArrayItemAttribute("node-name", IsNullable=false)]
+    [System.Xml.Serialization.XmlArrayAttribute("reporting-nodes")]
+    [System.Xml.Serialization.XmlArrayItemAttribute("node-name", IsNullable=false)]
     public string[] ReportingNodes
     {
         // Written as a reporting-nodes wrapper holding one node-name element per entry. Because of
@@ -186,7 +187,7 @@ public partial class LunMapInfo : global::GaldaLor.NaSerializable
     }
 
     /// <remarks/>
-    [global::System.Xml.Serialization.XmlElementAttribute("vserver")]
+    [System.Xml.Serialization.XmlElementAttribute("vserver")]
     public string Vserver
     {
         get { return this.VserverField; }
@@ -196,6 +197,7 @@ public partial class LunMapInfo : global::GaldaLor.NaSerializable
 }
 namespace GaldaLor.Filer.Vserver.Lun
 {
+    using System = global::System;
     using GaldaLor;
     using GaldaLor.Filer;
     using GaldaLor.Filer.Vserver;
@@ -230,7 +232,7 @@ namespace GaldaLor.Filer.Vserver.Lun
     /// for rsh or ontapi.</li>
     /// </ul>
     /// </remarks>
-[global::System.Xml.Serialization.XmlRootAttribute("lun-copy-start")]
+[System.Xml.Serialization.XmlRootAttribute("lun-copy-start")]
 public partial class LunCopyStart : global::GaldaLor.NaApi<GaldaLor.Filer.Vserver.Lun.LunCopyStartResult> {
     private decimal? MaxThroughputField;
     [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxThroughputSpecified;
@@ -240,7 +242,7 @@ public partial class LunCopyStart : global::GaldaLor.NaApi<GaldaLor.Filer.Vserve
     private string ReferencePathField;
     private string SourceVserverField;
     /// <remarks/>
-    [global::System.Xml.Serialization.XmlElementAttribute("max-throughput")]
+    [System.Xml.Serialization.XmlElementAttribute("max-throughput")]
     public decimal? MaxThroughput {
         // In bytes, at least 4096. The K to P suffixes are powers of 1024, so 10M is 10 × 1024 ×
         // 1024 = 10485760. As a decimal, this member carries the plain byte count, never a
@@ -250,8 +252,8 @@ public partial class LunCopyStart : global::GaldaLor.NaApi<GaldaLor.Filer.Vserve
     }
     
     /// <remarks/>
-    [global::System.Xml.Serialization.XmlArrayAttribute("paths")]
-    [global::System.Xml.Serialization.XmlArrayItemAttribute("lun-path-pair", IsNullable=false)]
+    [System.Xml.Serialization.XmlArrayAttribute("paths")]
+    [System.Xml.Serialization.XmlArrayItemAttribute("lun-path-pair", IsNullable=false)]
     public GaldaLor.Filer.Vserver.Lun.LunPathPair[] Paths {
         // At most 12 source and destination pairs. Each pair is written as a lun-path-pair element
         // inside paths.
@@ -260,7 +262,7 @@ public partial class LunCopyStart : global::GaldaLor.NaApi<GaldaLor.Filer.Vserve
     }
     
     /// <remarks/>
-    [global::System.Xml.Serialization.XmlElementAttribute("promote-early")]
+    [System.Xml.Serialization.XmlElementAttribute("promote-early")]
     public bool? PromoteEarly {
         // The server treats this as false when it is not sent. Assigning it, even to null, marks
         // PromoteEarlySpecified.
@@ -269,14 +271,14 @@ public partial class LunCopyStart : global::GaldaLor.NaApi<GaldaLor.Filer.Vserve
     }
     
     /// <remarks/>
-    [global::System.Xml.Serialization.XmlElementAttribute("reference-path")]
+    [System.Xml.Serialization.XmlElementAttribute("reference-path")]
     public string ReferencePath {
         get { return this.ReferencePathField; }
         set { this.ReferencePathField = value; }
     }
     
     /// <remarks/>
-    [global::System.Xml.Serialization.XmlElementAttribute("source-vserver")]
+    [System.Xml.Serialization.XmlElementAttribute("source-vserver")]
     public string SourceVserver {
         get { return this.SourceVserverField; }
         set { this.SourceVserverField = value; }
@@ -286,11 +288,11 @@ public partial class LunCopyStart : global::GaldaLor.NaApi<GaldaLor.Filer.Vserve
     /// <summary>
     /// <p>Contains the results of the operation.</p>
     /// </summary>
-[global::System.Xml.Serialization.XmlRootAttribute("results")]
+[System.Xml.Serialization.XmlRootAttribute("results")]
 public partial class LunCopyStartResult : GaldaLor.ApiResult {
     private string JobUuidField;
     /// <remarks/>
-    [global::System.Xml.Serialization.XmlElementAttribute("job-uuid")]
+    [System.Xml.Serialization.XmlElementAttribute("job-uuid")]
     public string JobUuid {
         // Keep this value: LunCopyCancel takes it as its JobUuid to stop the copy.
         get { return this.JobUuidField; }
@@ -300,6 +302,7 @@ public partial class LunCopyStartResult : GaldaLor.ApiResult {
 }
 namespace GaldaLor.Filer.Vserver.Lun
 {
+    using System = global::System;
     using GaldaLor;
     using GaldaLor.Filer;
     using GaldaLor.Filer.Vserver;
@@ -315,13 +318,13 @@ namespace GaldaLor.Filer.Vserver.Lun
     /// Zero-based index value. Available in ONTAP 9.3 and later.</li>
     /// </ul>
     /// </remarks>
-[global::System.Xml.Serialization.XmlRootAttribute("lun-copy-cancel")]
+[System.Xml.Serialization.XmlRootAttribute("lun-copy-cancel")]
 public partial class LunCopyCancel : global::GaldaLor.NaApi<GaldaLor.Filer.Vserver.Lun.LunCopyCancelResult> {
     private string JobUuidField;
     private long? LunIndexField;
     [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool LunIndexSpecified;
     /// <remarks/>
-    [global::System.Xml.Serialization.XmlElementAttribute("job-uuid")]
+    [System.Xml.Serialization.XmlElementAttribute("job-uuid")]
     public string JobUuid {
         // Identifies the copy job, as returned in LunCopyStartResult.JobUuid.
         get { return this.JobUuidField; }
@@ -329,7 +332,7 @@ public partial class LunCopyCancel : global::GaldaLor.NaApi<GaldaLor.Filer.Vserv
     }
     
     /// <remarks/>
-    [global::System.Xml.Serialization.XmlElementAttribute("lun-index")]
+    [System.Xml.Serialization.XmlElementAttribute("lun-index")]
     public long? LunIndex {
         // Zero-based: with three LUNs in the job, the valid indexes are 0, 1 and 2. Setting it
         // also marks LunIndexSpecified.
@@ -341,7 +344,7 @@ public partial class LunCopyCancel : global::GaldaLor.NaApi<GaldaLor.Filer.Vserv
     /// <summary>
     /// <p>Contains the results of the operation.</p>
     /// </summary>
-[global::System.Xml.Serialization.XmlRootAttribute("results")]
+[System.Xml.Serialization.XmlRootAttribute("results")]
 public partial class LunCopyCancelResult : GaldaLor.ApiResult {
 }
 }

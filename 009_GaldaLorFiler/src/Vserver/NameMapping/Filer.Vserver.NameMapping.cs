@@ -1,6 +1,7 @@
 namespace GaldaLor.Filer.Vserver.NameMapping
 {
-	[global::System.Xml.Serialization.XmlRoot("unix-group-info")]
+	using System = global::System;
+	[System.Xml.Serialization.XmlRoot("unix-group-info")]
 	public partial class UnixGroupInfo : GaldaLor.NaSerializable
 	{
 		private global::System.Nullable<long> GroupIdField;
@@ -11,8 +12,8 @@ namespace GaldaLor.Filer.Vserver.NameMapping
 		///<summary>
 		///              The UNIX group's group identification number.
 		///            </summary>
-		[global::System.Xml.Serialization.XmlElement("group-id")]
-		public global::System.Nullable<long> GroupId
+		[System.Xml.Serialization.XmlElement("group-id")]
+		public System.Nullable<long> GroupId
 		{
 			// This is a long rather than an int so that group ids above 2147483647, up to
 			// 4294967295, still fit.
@@ -28,7 +29,7 @@ namespace GaldaLor.Filer.Vserver.NameMapping
 		///<summary>
 		///              The name of the UNIX group.
 		///            </summary>
-		[global::System.Xml.Serialization.XmlElement("group-name")]
+		[System.Xml.Serialization.XmlElement("group-name")]
 		public string GroupName
 		{
 			get {
@@ -42,8 +43,8 @@ namespace GaldaLor.Filer.Vserver.NameMapping
 		///<summary>
 		///              The list of UNIX users who are associated with the UNIX group.
 		///            </summary>
-		[global::System.Xml.Serialization.XmlArray("users")]
-		[global::System.Xml.Serialization.XmlArrayItem("unix-user-name")]
+		[System.Xml.Serialization.XmlArray("users")]
+		[System.Xml.Serialization.XmlArrayItem("unix-user-name")]
 		public GaldaLor.Filer.Vserver.NameMapping.UnixUserName[] Users
 		{
 			// Each member is written as a unix-user-name item. A null array omits the users
@@ -59,7 +60,7 @@ namespace GaldaLor.Filer.Vserver.NameMapping
 		///<summary>
 		///              Vserver
 		///            </summary>
-		[global::System.Xml.Serialization.XmlElement("vserver")]
+		[System.Xml.Serialization.XmlElement("vserver")]
 		public string Vserver
 		{
 			get {
@@ -75,7 +76,7 @@ namespace GaldaLor.Filer.Vserver.NameMapping
 		}
 	}
 	
-	[global::System.Xml.Serialization.XmlRoot("name-mapping-unix-group-add-user")]
+	[System.Xml.Serialization.XmlRoot("name-mapping-unix-group-add-user")]
 	public partial class NameMappingUnixGroupAddUser : GaldaLor.NaApi<GaldaLor.Filer.Vserver.NameMapping.NameMappingUnixGroupAddUserResult>
 	{
 		private string GroupNameField;
@@ -83,7 +84,7 @@ namespace GaldaLor.Filer.Vserver.NameMapping
 		///<summary>
 		///              The name of the UNIX group.
 		///            </summary>
-		[global::System.Xml.Serialization.XmlElement("group-name")]
+		[System.Xml.Serialization.XmlElement("group-name")]
 		public string GroupName
 		{
 			get {
@@ -97,7 +98,7 @@ namespace GaldaLor.Filer.Vserver.NameMapping
 		///<summary>
 		///              The name of the UNIX user to be added.
 		///            </summary>
-		[global::System.Xml.Serialization.XmlElement("user-name")]
+		[System.Xml.Serialization.XmlElement("user-name")]
 		public string UserName
 		{
 			get {
@@ -113,7 +114,7 @@ namespace GaldaLor.Filer.Vserver.NameMapping
 		}
 	}
 	
-	[global::System.Xml.Serialization.XmlRoot("results")]
+	[System.Xml.Serialization.XmlRoot("results")]
 	public class NameMappingUnixGroupAddUserResult : GaldaLor.ApiResult
 	{
 		/// <summary>

@@ -1,4 +1,5 @@
 namespace GaldaLor.Filer.Vserver.NameMapping {
+    using System = global::System;
     using System;
     using global::System.Xml.Serialization;
     
@@ -16,7 +17,7 @@ namespace GaldaLor.Filer.Vserver.NameMapping {
         
         private string PatternField;
         
-        private global::System.Nullable<int> PositionField;
+        private System.Nullable<int> PositionField;
         
         private string ReplacementField;
         
@@ -71,7 +72,7 @@ namespace GaldaLor.Filer.Vserver.NameMapping {
         /// must be inserted.
         /// </summary>
         [XmlElement("position")]
-        public global::System.Nullable<int> Position {
+        public System.Nullable<int> Position {
             get {
                 return this.PositionField;
             }

@@ -1,4 +1,5 @@
 namespace GaldaLor.Filer.Vserver.NameMapping {
+    using System = global::System;
     using System;
     
     /// <summary>
@@ -8,7 +9,7 @@ namespace GaldaLor.Filer.Vserver.NameMapping {
     public partial class NameMappingUnixGroupCreate : GaldaLor.NaApi<NameMappingUnixGroupCreateResult> {
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReturnRecordSpecified;
         
-        private global::System.Nullable<long> GroupIdField;
+        private System.Nullable<long> GroupIdField;
         
         private string GroupNameField;
         
@@ -16,13 +17,13 @@ namespace GaldaLor.Filer.Vserver.NameMapping {
         /// Decides whether the matching result's Result property gets filled with the new group
         /// record.
         /// </summary>
-        private global::System.Nullable<bool> ReturnRecordField;
+        private System.Nullable<bool> ReturnRecordField;
         
         /// <summary>
         /// ID of the UNIX group.
         /// </summary>
         [global::System.Xml.Serialization.XmlElement("group-id")]
-        public global::System.Nullable<long> GroupId {
+        public System.Nullable<long> GroupId {
             get {
                 return this.GroupIdField;
             }
@@ -48,7 +49,7 @@ namespace GaldaLor.Filer.Vserver.NameMapping {
         /// If this element is present and has the value of 'true', then on successful invocation of this ZAPI, the output data will be included as though the name-mapping-unix-group-create-iter ZAPI had been invoked using this input. If not present or present but not 'true', no such output data will be given.
         /// </summary>
         [global::System.Xml.Serialization.XmlElement("return-record")]
-        public global::System.Nullable<bool> ReturnRecord {
+        public System.Nullable<bool> ReturnRecord {
             get {
                 return this.ReturnRecordField;
             }

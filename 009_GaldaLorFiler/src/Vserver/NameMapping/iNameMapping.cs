@@ -2,6 +2,7 @@ using System.Xml.Serialization;
 
 namespace GaldaLor.Filer.Vserver.NameMapping
 {
+    using System = global::System;
     using GaldaLor;
     using GaldaLor.Filer;
     using GaldaLor.Filer.Vserver;
@@ -27,14 +28,14 @@ namespace GaldaLor.Filer.Vserver.NameMapping
     /// since ONTAP 9.0.0.</li>
     /// </ul>
     /// </remarks>
-[global::System.Xml.Serialization.XmlRootAttribute("name-mapping-insert")]
+[System.Xml.Serialization.XmlRootAttribute("name-mapping-insert")]
 public partial class NameMappingInsert : global::GaldaLor.NaApi<GaldaLor.Filer.Vserver.NameMapping.NameMappingInsertResult> {
     private string DirectionField;
     private string PatternField;
     private int? PositionField;
     private string ReplacementField;
     /// <remarks/>
-    [global::System.Xml.Serialization.XmlElementAttribute("direction")]
+    [System.Xml.Serialization.XmlElementAttribute("direction")]
     public string Direction {
         // Takes one of the direction strings listed above. As a plain string, any other value is
         // passed through unchecked.
@@ -43,14 +44,14 @@ public partial class NameMappingInsert : global::GaldaLor.NaApi<GaldaLor.Filer.V
     }
     
     /// <remarks/>
-    [global::System.Xml.Serialization.XmlElementAttribute("pattern")]
+    [System.Xml.Serialization.XmlElementAttribute("pattern")]
     public string Pattern {
         get { return this.PatternField; }
         set { this.PatternField = value; }
     }
     
     /// <remarks/>
-    [global::System.Xml.Serialization.XmlElementAttribute("position")]
+    [System.Xml.Serialization.XmlElementAttribute("position")]
     public int? Position {
         // Left null, the server inserts at position 1, before the existing rules. The upper bound
         // 2^31 − 1 = 2147483647 equals int.MaxValue, so int? covers every allowed position.
@@ -59,7 +60,7 @@ public partial class NameMappingInsert : global::GaldaLor.NaApi<GaldaLor.Filer.V
     }
     
     /// <remarks/>
-    [global::System.Xml.Serialization.XmlElementAttribute("replacement")]
+    [System.Xml.Serialization.XmlElementAttribute("replacement")]
     public string Replacement {
         get { return this.ReplacementField; }
         set { this.ReplacementField = value; }
@@ -69,7 +70,7 @@ public partial class NameMappingInsert : global::GaldaLor.NaApi<GaldaLor.Filer.V
     /// <summary>
     /// <p>Contains the results of the operation.</p>
     /// </summary>
-[global::System.Xml.Serialization.XmlRootAttribute("results")]
+[System.Xml.Serialization.XmlRootAttribute("results")]
 public partial class NameMappingInsertResult : GaldaLor.ApiResult {
 }
 }

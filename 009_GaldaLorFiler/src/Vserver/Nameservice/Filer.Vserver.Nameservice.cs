@@ -1,6 +1,7 @@
 namespace GaldaLor.Filer.Vserver.Nameservice
 {
-	[global::System.Xml.Serialization.XmlRoot("namservice-nsswitch-config-info")]
+	using System = global::System;
+	[System.Xml.Serialization.XmlRoot("namservice-nsswitch-config-info")]
 	public partial class NamserviceNsswitchConfigInfo : GaldaLor.NaSerializable
 	{
 		private string NameserviceDatabaseField;
@@ -9,7 +10,7 @@ namespace GaldaLor.Filer.Vserver.Nameservice
 		///<summary>
 		///              Name-service database configured in the SVM.
 		///            </summary>
-		[global::System.Xml.Serialization.XmlElement("nameservice-database")]
+		[System.Xml.Serialization.XmlElement("nameservice-database")]
 		public string NameserviceDatabase
 		{
 			get {
@@ -24,8 +25,8 @@ namespace GaldaLor.Filer.Vserver.Nameservice
 		///              Sources to search in the order configured for the database
 		///              in the SVM.
 		///            </summary>
-		[global::System.Xml.Serialization.XmlArray("nameservice-sources")]
-		[global::System.Xml.Serialization.XmlArrayItem("nss-source-type")]
+		[System.Xml.Serialization.XmlArray("nameservice-sources")]
+		[System.Xml.Serialization.XmlArrayItem("nss-source-type")]
 		public string[] NameserviceSources
 		{
 			// Order matters, because sources are searched in the configured order. XmlSerializer
@@ -41,7 +42,7 @@ namespace GaldaLor.Filer.Vserver.Nameservice
 		///<summary>
 		///              SVM name for which the nsswitch configuration applies.
 		///            </summary>
-		[global::System.Xml.Serialization.XmlElement("vserver-name")]
+		[System.Xml.Serialization.XmlElement("vserver-name")]
 		public string VserverName
 		{
 			get {

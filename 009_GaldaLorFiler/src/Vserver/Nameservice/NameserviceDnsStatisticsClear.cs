@@ -1,6 +1,7 @@
 using GaldaLor.Filer.Vserver.Nameservice;
 
 namespace GaldaLor.Filer.Vserver.Nameservice {
+	using System = global::System;
 
 	/// <summary>
 	/// Class to use for calling NameserviceDnsStatisticsClear.
@@ -8,7 +9,7 @@ namespace GaldaLor.Filer.Vserver.Nameservice {
 	/// Vserver.							
 	/// Any vserver-level privilege (not cluster-level) can use this API.
 	/// </summary>
-	[global::System.Xml.Serialization.XmlRoot("nameservice-dns-statistics-clear")]
+	[System.Xml.Serialization.XmlRoot("nameservice-dns-statistics-clear")]
 	public partial class NameserviceDnsStatisticsClear : GaldaLor.NaApi<NameserviceDnsStatisticsClearResult> {
         private string NameServerField;
         private string NodeField;
@@ -18,7 +19,7 @@ namespace GaldaLor.Filer.Vserver.Nameservice {
         /// <br/>
         /// This callflow element is marked optional!<br/>
 		/// </summary>		
-        [global::System.Xml.Serialization.XmlElement("name-server")]
+        [System.Xml.Serialization.XmlElement("name-server")]
         public string NameServer { 
             // Optional. A null string is left out of the request.
             get { return NameServerField; }
@@ -32,7 +33,7 @@ namespace GaldaLor.Filer.Vserver.Nameservice {
         /// <br/>
         /// This callflow element is marked optional!<br/>
 		/// </summary>		
-        [global::System.Xml.Serialization.XmlElement("node")]
+        [System.Xml.Serialization.XmlElement("node")]
         public string Node { 
             // Set this only to restrict the clear to one node. A null value omits the element, so
             // the clear is not limited to a single node.
@@ -47,7 +48,7 @@ namespace GaldaLor.Filer.Vserver.Nameservice {
         /// This callflow element is marked optional! The element will be ignored if it is not specified.<br/>
         /// It has a default value of ""<br/>
 		/// </summary>		
-        [global::System.Xml.Serialization.XmlElement("vserver")]
+        [System.Xml.Serialization.XmlElement("vserver")]
         public string Vserver { 
             // Vserver-level privilege is enough for this call. A null value omits the element, and
             // the documented default then applies.

@@ -2,6 +2,7 @@ using System.Xml.Serialization;
 
 namespace GaldaLor.Filer.Vserver.Nameservice
 {
+    using System = global::System;
     using GaldaLor;
     using GaldaLor.Filer;
     using GaldaLor.Filer.Vserver;
@@ -9,7 +10,7 @@ namespace GaldaLor.Filer.Vserver.Nameservice
     /// <summary>
     /// <p>Required for operation without ONTAPI_XML_* descriptors</p>
     /// </summary>
-[global::System.Xml.Serialization.XmlRootAttribute("nameservice-nis-statistics")]
+[System.Xml.Serialization.XmlRootAttribute("nameservice-nis-statistics")]
 public partial class NameserviceNisStatistics : global::GaldaLor.NaSerializable
 {
     private decimal AvgRttField;
@@ -23,7 +24,7 @@ public partial class NameserviceNisStatistics : global::GaldaLor.NaSerializable
     private decimal TotalRttField;
     private string VserverField;
     /// <remarks/>
-    [global::System.Xml.Serialization.XmlElementAttribute("avg-rtt")]
+    [System.Xml.Serialization.XmlElementAttribute("avg-rtt")]
     public decimal AvgRtt
     {
         // These round-trip times are plain decimal, not nullable. A reply without the element
@@ -33,7 +34,7 @@ public partial class NameserviceNisStatistics : global::GaldaLor.NaSerializable
     }
 
     /// <remarks/>
-    [global::System.Xml.Serialization.XmlElementAttribute("lookups")]
+    [System.Xml.Serialization.XmlElementAttribute("lookups")]
     public decimal Lookups
     {
         // Lookups, NumEntryNotFound and NumRtx are counts carried as decimal. Like the times, they
@@ -43,7 +44,7 @@ public partial class NameserviceNisStatistics : global::GaldaLor.NaSerializable
     }
 
     /// <remarks/>
-    [global::System.Xml.Serialization.XmlElementAttribute("max-rtt")]
+    [System.Xml.Serialization.XmlElementAttribute("max-rtt")]
     public decimal MaxRtt
     {
         get { return this.MaxRttField; }
@@ -51,7 +52,7 @@ public partial class NameserviceNisStatistics : global::GaldaLor.NaSerializable
     }
 
     /// <remarks/>
-    [global::System.Xml.Serialization.XmlElementAttribute("min-rtt")]
+    [System.Xml.Serialization.XmlElementAttribute("min-rtt")]
     public decimal MinRtt
     {
         get { return this.MinRttField; }
@@ -59,7 +60,7 @@ public partial class NameserviceNisStatistics : global::GaldaLor.NaSerializable
     }
 
     /// <remarks/>
-    [global::System.Xml.Serialization.XmlElementAttribute("node")]
+    [System.Xml.Serialization.XmlElementAttribute("node")]
     public string Node
     {
         // Node, Server and Vserver are strings, so they can be null when absent, unlike the
@@ -69,7 +70,7 @@ public partial class NameserviceNisStatistics : global::GaldaLor.NaSerializable
     }
 
     /// <remarks/>
-    [global::System.Xml.Serialization.XmlElementAttribute("num-entry-not-found")]
+    [System.Xml.Serialization.XmlElementAttribute("num-entry-not-found")]
     public decimal NumEntryNotFound
     {
         get { return this.NumEntryNotFoundField; }
@@ -77,7 +78,7 @@ public partial class NameserviceNisStatistics : global::GaldaLor.NaSerializable
     }
 
     /// <remarks/>
-    [global::System.Xml.Serialization.XmlElementAttribute("num-rtx")]
+    [System.Xml.Serialization.XmlElementAttribute("num-rtx")]
     public decimal NumRtx
     {
         get { return this.NumRtxField; }
@@ -85,7 +86,7 @@ public partial class NameserviceNisStatistics : global::GaldaLor.NaSerializable
     }
 
     /// <remarks/>
-    [global::System.Xml.Serialization.XmlElementAttribute("server")]
+    [System.Xml.Serialization.XmlElementAttribute("server")]
     public string Server
     {
         get { return this.ServerField; }
@@ -93,7 +94,7 @@ public partial class NameserviceNisStatistics : global::GaldaLor.NaSerializable
     }
 
     /// <remarks/>
-    [global::System.Xml.Serialization.XmlElementAttribute("total-rtt")]
+    [System.Xml.Serialization.XmlElementAttribute("total-rtt")]
     public decimal TotalRtt
     {
         get { return this.TotalRttField; }
@@ -101,7 +102,7 @@ public partial class NameserviceNisStatistics : global::GaldaLor.NaSerializable
     }
 
     /// <remarks/>
-    [global::System.Xml.Serialization.XmlElementAttribute("vserver")]
+    [System.Xml.Serialization.XmlElementAttribute("vserver")]
     public string Vserver
     {
         get { return this.VserverField; }

@@ -2,7 +2,8 @@ using System.Xml.Serialization;
 
 namespace GaldaLor.Filer.Vserver.Nameservice
 {
-    [global::System.Xml.Serialization.XmlRootAttribute("nameservice-nsswitch-get-iter")]
+    using System = global::System;
+    [System.Xml.Serialization.XmlRootAttribute("nameservice-nsswitch-get-iter")]
     public partial class NameserviceNsswitchGetIter : GaldaLor.NaApi<Filer.Vserver.Nameservice.NameserviceNsswitchGetIterResult>
     {
         private GaldaLor.Filer.Vserver.Nameservice.NamserviceNsswitchConfigInfo DesiredAttributesField;
@@ -14,7 +15,7 @@ namespace GaldaLor.Filer.Vserver.Nameservice
         /// DesiredAttributes and Query share one type, so only their element names tell them apart
         /// in the XML.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("desired-attributes")]
+        [System.Xml.Serialization.XmlElementAttribute("desired-attributes")]
         public GaldaLor.Filer.Vserver.Nameservice.NamserviceNsswitchConfigInfo DesiredAttributes
         {
             get
@@ -31,7 +32,7 @@ namespace GaldaLor.Filer.Vserver.Nameservice
         /// This is the only member here with a Specified flag. For example, MaxRecords = 100 writes
         /// &lt;max-records&gt;100&lt;/max-records&gt;.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("max-records")]
+        [System.Xml.Serialization.XmlElementAttribute("max-records")]
         public long? MaxRecords
         {
             get
@@ -45,7 +46,7 @@ namespace GaldaLor.Filer.Vserver.Nameservice
             }
         }
 
-        [global::System.Xml.Serialization.XmlElementAttribute("query")]
+        [System.Xml.Serialization.XmlElementAttribute("query")]
         public GaldaLor.Filer.Vserver.Nameservice.NamserviceNsswitchConfigInfo Query
         {
             get
@@ -61,7 +62,7 @@ namespace GaldaLor.Filer.Vserver.Nameservice
         /// <summary>
         /// Tag is passed through as text, and a null Tag is left out.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("tag")]
+        [System.Xml.Serialization.XmlElementAttribute("tag")]
         public string Tag
         {
             get

@@ -1,13 +1,14 @@
 namespace GaldaLor.Filer.Vserver.Net
 {
-	[global::System.Xml.Serialization.XmlRoot("net-ndp-neighbor-destroy")]
+	using System = global::System;
+	[System.Xml.Serialization.XmlRoot("net-ndp-neighbor-destroy")]
 	public partial class NetNdpNeighborDestroy : GaldaLor.NaApi<GaldaLor.Filer.Vserver.Net.NetNdpNeighborDestroyResult>
 	{
 		private string NeighborAddressField;
 		///<summary>
 		///              IP address for NDP Neighbor.
 		///            </summary>
-		[global::System.Xml.Serialization.XmlElement("neighbor-address")]
+		[System.Xml.Serialization.XmlElement("neighbor-address")]
 		public string NeighborAddress
 		{
 			// This is address text and is not parsed or validated on this side.
@@ -28,7 +29,7 @@ namespace GaldaLor.Filer.Vserver.Net
 	/// Every result class here uses the same results root, so the root name alone cannot tell
 	/// replies apart. The pairing comes from the request's NaApi type argument.
 	/// </summary>
-	[global::System.Xml.Serialization.XmlRoot("results")]
+	[System.Xml.Serialization.XmlRoot("results")]
 	public class NetNdpNeighborDestroyResult : GaldaLor.ApiResult
 	{
 		/// <summary>
@@ -40,7 +41,7 @@ namespace GaldaLor.Filer.Vserver.Net
 		}
 	}
 	
-	[global::System.Xml.Serialization.XmlRoot("net-firewall-policy-info")]
+	[System.Xml.Serialization.XmlRoot("net-firewall-policy-info")]
 	public partial class NetFirewallPolicyInfo : GaldaLor.NaSerializable
 	{
 		private string[] AllowListField;
@@ -51,8 +52,8 @@ namespace GaldaLor.Filer.Vserver.Net
 		///<summary>
 		///              List of IP Address and Netmask that are allowed
 		///            </summary>
-		[global::System.Xml.Serialization.XmlArray("allow-list")]
-		[global::System.Xml.Serialization.XmlArrayItem("ip-and-mask")]
+		[System.Xml.Serialization.XmlArray("allow-list")]
+		[System.Xml.Serialization.XmlArrayItem("ip-and-mask")]
 		public string[] AllowList
 		{
 			// Array order is kept in the XML, with one ip-and-mask item per entry. A null array
@@ -68,7 +69,7 @@ namespace GaldaLor.Filer.Vserver.Net
 		///<summary>
 		///              IPspace that applies to the policy.
 		///            </summary>
-		[global::System.Xml.Serialization.XmlElement("ipspace")]
+		[System.Xml.Serialization.XmlElement("ipspace")]
 		public string Ipspace
 		{
 			get {
@@ -82,7 +83,7 @@ namespace GaldaLor.Filer.Vserver.Net
 		///<summary>
 		///              Specifies the policy name.
 		///            </summary>
-		[global::System.Xml.Serialization.XmlElement("policy")]
+		[System.Xml.Serialization.XmlElement("policy")]
 		public string Policy
 		{
 			get {
@@ -98,7 +99,7 @@ namespace GaldaLor.Filer.Vserver.Net
 		///              "ndmp", "ndmps", "net-bsd-rpc", "net-f-rpc", "net-s-rpc", "netddi", "nfs", "ntp", "rsh",
 		///              "snmp", and "ssh".
 		///            </summary>
-		[global::System.Xml.Serialization.XmlElement("service")]
+		[System.Xml.Serialization.XmlElement("service")]
 		public string Service
 		{
 			get {
@@ -112,7 +113,7 @@ namespace GaldaLor.Filer.Vserver.Net
 		///<summary>
 		///              Specifies the vserver name.
 		///            </summary>
-		[global::System.Xml.Serialization.XmlElement("vserver")]
+		[System.Xml.Serialization.XmlElement("vserver")]
 		public string Vserver
 		{
 			get {
@@ -128,7 +129,7 @@ namespace GaldaLor.Filer.Vserver.Net
 		}
 	}
 	
-	[global::System.Xml.Serialization.XmlRoot("net-firewall-policy-get")]
+	[System.Xml.Serialization.XmlRoot("net-firewall-policy-get")]
 	public partial class NetFirewallPolicyGet : GaldaLor.NaApi<GaldaLor.Filer.Vserver.Net.NetFirewallPolicyGetResult>
 	{
 		private GaldaLor.Filer.Vserver.Net.NetFirewallPolicyInfo DesiredAttributesField;
@@ -138,7 +139,7 @@ namespace GaldaLor.Filer.Vserver.Net
 		///              Specify this element to request for a subset of information about
 		///              a firewall policy.
 		///            </summary>
-		[global::System.Xml.Serialization.XmlElement("desired-attributes")]
+		[System.Xml.Serialization.XmlElement("desired-attributes")]
 		public GaldaLor.Filer.Vserver.Net.NetFirewallPolicyInfo DesiredAttributes
 		{
 			// This is a template of wanted fields. The NetFirewallPolicyInfo root name is ignored
@@ -155,7 +156,7 @@ namespace GaldaLor.Filer.Vserver.Net
 		///<summary>
 		///              Specifies the policy name.
 		///            </summary>
-		[global::System.Xml.Serialization.XmlElement("policy")]
+		[System.Xml.Serialization.XmlElement("policy")]
 		public string Policy
 		{
 			get {
@@ -172,7 +173,7 @@ namespace GaldaLor.Filer.Vserver.Net
 		///              Possible values include "all", "dns", "http", "ndmp", "ndmps", "net-bsd-rpc",
 		///              "net-f-rpc", "net-s-rpc", "netddi", "nfs", "ntp", "rsh", "snmp", and "ssh".
 		///            </summary>
-		[global::System.Xml.Serialization.XmlElement("service")]
+		[System.Xml.Serialization.XmlElement("service")]
 		public string Service
 		{
 			get {
@@ -188,7 +189,7 @@ namespace GaldaLor.Filer.Vserver.Net
 		}
 	}
 	
-	[global::System.Xml.Serialization.XmlRoot("results")]
+	[System.Xml.Serialization.XmlRoot("results")]
 	public partial class NetFirewallPolicyGetResult : GaldaLor.ApiResult
 	{
 		private GaldaLor.Filer.Vserver.Net.NetFirewallPolicyInfo AttributesField;
@@ -210,7 +211,7 @@ namespace GaldaLor.Filer.Vserver.Net
 		}
 	}
 	
-	[global::System.Xml.Serialization.XmlRoot("net-arp-info")]
+	[System.Xml.Serialization.XmlRoot("net-arp-info")]
 	public partial class NetArpInfo : GaldaLor.NaSerializable
 	{
 		private string IpSpaceField;
@@ -220,7 +221,7 @@ namespace GaldaLor.Filer.Vserver.Net
 		///<summary>
 		///              IPspace configured on this SVM.
 		///            </summary>
-		[global::System.Xml.Serialization.XmlElement("ip-space")]
+		[System.Xml.Serialization.XmlElement("ip-space")]
 		public string IpSpace
 		{
 			get {
@@ -234,7 +235,7 @@ namespace GaldaLor.Filer.Vserver.Net
 		///<summary>
 		///              MAC address associated with the specified IP address.
 		///            </summary>
-		[global::System.Xml.Serialization.XmlElement("mac-address")]
+		[System.Xml.Serialization.XmlElement("mac-address")]
 		public string MacAddress
 		{
 			get {
@@ -248,7 +249,7 @@ namespace GaldaLor.Filer.Vserver.Net
 		///<summary>
 		///              IP address the entry corresponds to in standard IPv4 and IPv6 forms.
 		///            </summary>
-		[global::System.Xml.Serialization.XmlElement("remote-host")]
+		[System.Xml.Serialization.XmlElement("remote-host")]
 		public string RemoteHost
 		{
 			get {
@@ -262,7 +263,7 @@ namespace GaldaLor.Filer.Vserver.Net
 		///<summary>
 		///              Vserver configured on this SVM.
 		///            </summary>
-		[global::System.Xml.Serialization.XmlElement("vserver")]
+		[System.Xml.Serialization.XmlElement("vserver")]
 		public string Vserver
 		{
 			get {

@@ -3,7 +3,8 @@ using System.Xml.Serialization;
 
 namespace GaldaLor.Filer.Vserver.Net
 {
-    [global::System.Xml.Serialization.XmlRootAttribute("net-active-routes-info")]
+    using System = global::System;
+    [System.Xml.Serialization.XmlRootAttribute("net-active-routes-info")]
     public partial class NetActiveRoutesInfo : GaldaLor.NaSerializable
     {
         private string AddressTypeField;
@@ -28,7 +29,7 @@ namespace GaldaLor.Filer.Vserver.Net
         /// no result type is tied to it. Its XmlRoot name applies only when it is the document
         /// root; when it is nested as a member, the parent's element name is used.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("address-type")]
+        [System.Xml.Serialization.XmlElementAttribute("address-type")]
         public string AddressType
         {
             get
@@ -41,7 +42,7 @@ namespace GaldaLor.Filer.Vserver.Net
             }
         }
 
-        [global::System.Xml.Serialization.XmlElementAttribute("destination")]
+        [System.Xml.Serialization.XmlElementAttribute("destination")]
         public string Destination
         {
             get
@@ -57,7 +58,7 @@ namespace GaldaLor.Filer.Vserver.Net
         /// <summary>
         /// Flags is kept as raw text; nothing here splits or checks it.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("flags")]
+        [System.Xml.Serialization.XmlElementAttribute("flags")]
         public string Flags
         {
             get
@@ -70,7 +71,7 @@ namespace GaldaLor.Filer.Vserver.Net
             }
         }
 
-        [global::System.Xml.Serialization.XmlElementAttribute("gateway")]
+        [System.Xml.Serialization.XmlElementAttribute("gateway")]
         public string Gateway
         {
             get
@@ -83,7 +84,7 @@ namespace GaldaLor.Filer.Vserver.Net
             }
         }
 
-        [global::System.Xml.Serialization.XmlElementAttribute("interface")]
+        [System.Xml.Serialization.XmlElementAttribute("interface")]
         public string Interface
         {
             get
@@ -100,7 +101,7 @@ namespace GaldaLor.Filer.Vserver.Net
         /// Counters and sizes are long? with Specified flags. If a reply omits one of these
         /// elements, the property stays null.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("lookup-count")]
+        [System.Xml.Serialization.XmlElementAttribute("lookup-count")]
         public long? LookupCount
         {
             get
@@ -114,7 +115,7 @@ namespace GaldaLor.Filer.Vserver.Net
             }
         }
 
-        [global::System.Xml.Serialization.XmlElementAttribute("metric")]
+        [System.Xml.Serialization.XmlElementAttribute("metric")]
         public long? Metric
         {
             get
@@ -128,7 +129,7 @@ namespace GaldaLor.Filer.Vserver.Net
             }
         }
 
-        [global::System.Xml.Serialization.XmlElementAttribute("node-name")]
+        [System.Xml.Serialization.XmlElementAttribute("node-name")]
         public string NodeName
         {
             get
@@ -145,7 +146,7 @@ namespace GaldaLor.Filer.Vserver.Net
         /// For example, &lt;path-mtu&gt;1500&lt;/path-mtu&gt; reads as 1500. A value outside the
         /// Int64 range makes XmlSerializer throw during deserialization instead of truncating.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("path-mtu")]
+        [System.Xml.Serialization.XmlElementAttribute("path-mtu")]
         public long? PathMtu
         {
             get
@@ -159,7 +160,7 @@ namespace GaldaLor.Filer.Vserver.Net
             }
         }
 
-        [global::System.Xml.Serialization.XmlElementAttribute("reference-count")]
+        [System.Xml.Serialization.XmlElementAttribute("reference-count")]
         public long? ReferenceCount
         {
             get
@@ -177,7 +178,7 @@ namespace GaldaLor.Filer.Vserver.Net
         /// Addresses and names throughout this record are plain strings. Nothing here validates
         /// their format.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("route-interface-address")]
+        [System.Xml.Serialization.XmlElementAttribute("route-interface-address")]
         public string RouteInterfaceAddress
         {
             get
@@ -190,7 +191,7 @@ namespace GaldaLor.Filer.Vserver.Net
             }
         }
 
-        [global::System.Xml.Serialization.XmlElementAttribute("subnet-group")]
+        [System.Xml.Serialization.XmlElementAttribute("subnet-group")]
         public string SubnetGroup
         {
             get
@@ -203,7 +204,7 @@ namespace GaldaLor.Filer.Vserver.Net
             }
         }
 
-        [global::System.Xml.Serialization.XmlElementAttribute("vserver")]
+        [System.Xml.Serialization.XmlElementAttribute("vserver")]
         public string Vserver
         {
             get

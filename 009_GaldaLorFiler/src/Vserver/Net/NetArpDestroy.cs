@@ -2,7 +2,8 @@ using System.Xml.Serialization;
 
 namespace GaldaLor.Filer.Vserver.Net
 {
-    [global::System.Xml.Serialization.XmlRootAttribute("net-arp-destroy")]
+    using System = global::System;
+    [System.Xml.Serialization.XmlRootAttribute("net-arp-destroy")]
     public partial class NetArpDestroy : GaldaLor.NaApi<GaldaLor.Filer.Vserver.Net.NetArpDestroyResult>
     {
         private string RemotehostField;
@@ -11,7 +12,7 @@ namespace GaldaLor.Filer.Vserver.Net
         /// These are the same two string keys as in NetArpGet, with the same element names. Null
         /// ones are left out.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("remotehost")]
+        [System.Xml.Serialization.XmlElementAttribute("remotehost")]
         public string Remotehost
         {
             get
@@ -24,7 +25,7 @@ namespace GaldaLor.Filer.Vserver.Net
             }
         }
 
-        [global::System.Xml.Serialization.XmlElementAttribute("vserver")]
+        [System.Xml.Serialization.XmlElementAttribute("vserver")]
         public string Vserver
         {
             get

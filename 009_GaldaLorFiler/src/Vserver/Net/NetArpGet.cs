@@ -2,7 +2,8 @@ using System.Xml.Serialization;
 
 namespace GaldaLor.Filer.Vserver.Net
 {
-    [global::System.Xml.Serialization.XmlRootAttribute("net-arp-get")]
+    using System = global::System;
+    [System.Xml.Serialization.XmlRootAttribute("net-arp-get")]
     public partial class NetArpGet : GaldaLor.NaApi<GaldaLor.Filer.Vserver.Net.NetArpGetResult>
     {
         private GaldaLor.Filer.Vserver.Net.NetArpInfo DesiredAttributesField;
@@ -12,7 +13,7 @@ namespace GaldaLor.Filer.Vserver.Net
         /// This uses the same NetArpInfo type as the reply's Attributes member, written under a
         /// different element name.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("desired-attributes")]
+        [System.Xml.Serialization.XmlElementAttribute("desired-attributes")]
         public GaldaLor.Filer.Vserver.Net.NetArpInfo DesiredAttributes
         {
             get
@@ -29,7 +30,7 @@ namespace GaldaLor.Filer.Vserver.Net
         /// Remotehost and Vserver are plain strings with no flag. A null one is simply left out of
         /// the request.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("remotehost")]
+        [System.Xml.Serialization.XmlElementAttribute("remotehost")]
         public string Remotehost
         {
             get
@@ -42,7 +43,7 @@ namespace GaldaLor.Filer.Vserver.Net
             }
         }
 
-        [global::System.Xml.Serialization.XmlElementAttribute("vserver")]
+        [System.Xml.Serialization.XmlElementAttribute("vserver")]
         public string Vserver
         {
             get
@@ -66,7 +67,7 @@ namespace GaldaLor.Filer.Vserver.Net
         /// Each reply member is filled only from an element present in the reply. Any element that
         /// is absent leaves its member null.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("attributes")]
+        [System.Xml.Serialization.XmlElementAttribute("attributes")]
         public GaldaLor.Filer.Vserver.Net.NetArpInfo Attributes
         {
             get
@@ -79,7 +80,7 @@ namespace GaldaLor.Filer.Vserver.Net
             }
         }
 
-        [global::System.Xml.Serialization.XmlElementAttribute("ipspace")]
+        [System.Xml.Serialization.XmlElementAttribute("ipspace")]
         public string Ipspace
         {
             get
@@ -95,7 +96,7 @@ namespace GaldaLor.Filer.Vserver.Net
         /// <summary>
         /// The MAC is kept as raw text; nothing here parses or checks its format.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("mac")]
+        [System.Xml.Serialization.XmlElementAttribute("mac")]
         public string Mac
         {
             get

@@ -1,11 +1,12 @@
 using GaldaLor.Filer.Vserver.Net;
 
 namespace GaldaLor.Filer.Vserver.Net {
+	using System = global::System;
 
 	/// <summary>
 	/// Class to use for calling NetDnsModify.
 	/// </summary>
-	[global::System.Xml.Serialization.XmlRoot("net-dns-modify")]
+	[System.Xml.Serialization.XmlRoot("net-dns-modify")]
 	public partial class NetDnsModify : GaldaLor.NaApi<NetDnsModifyResult> {
         private global::System.Nullable<int> AttemptsField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool AttemptsSpecified;
@@ -20,8 +21,8 @@ namespace GaldaLor.Filer.Vserver.Net {
         /// <br/>
         /// This callflow element is marked optional!<br/>
 		/// </summary>		
-        [global::System.Xml.Serialization.XmlElement("attempts")]
-        public global::System.Nullable<int> Attempts { 
+        [System.Xml.Serialization.XmlElement("attempts")]
+        public System.Nullable<int> Attempts { 
             // Any assignment, null included, sets AttemptsSpecified to true, and nothing here
             // resets it. Build a fresh request when the flag must stay false.
             get { return AttemptsField; }
@@ -36,7 +37,7 @@ namespace GaldaLor.Filer.Vserver.Net {
         /// This callflow element is marked optional! The element will be ignored if it is not specified.<br/>
         /// It has a default value of "enabled"<br/>
 		/// </summary>		
-        [global::System.Xml.Serialization.XmlElement("dns-state")]
+        [System.Xml.Serialization.XmlElement("dns-state")]
         public string DnsState { 
             // A null value leaves the element out of the request, and the documented default of
             // enabled applies.
@@ -51,8 +52,8 @@ namespace GaldaLor.Filer.Vserver.Net {
         /// <br/>
         /// This callflow element is marked optional!<br/>
 		/// </summary>		
-		[global::System.Xml.Serialization.XmlArrayItem("string")]
-		[global::System.Xml.Serialization.XmlArray("domains")]
+		[System.Xml.Serialization.XmlArrayItem("string")]
+		[System.Xml.Serialization.XmlArray("domains")]
         public string[] Domains { 
             // Each entry becomes its own child element. For example, {"d1","d2"} is written as
             // <domains><string>d1</string><string>d2</string></domains>.
@@ -67,8 +68,8 @@ namespace GaldaLor.Filer.Vserver.Net {
         /// <br/>
         /// This callflow element is marked optional!<br/>
 		/// </summary>		
-		[global::System.Xml.Serialization.XmlArrayItem("ip-address")]
-		[global::System.Xml.Serialization.XmlArray("name-servers")]
+		[System.Xml.Serialization.XmlArrayItem("ip-address")]
+		[System.Xml.Serialization.XmlArray("name-servers")]
         public string[] NameServers { 
             // Each address becomes an ip-address child of name-servers. The strings go out as
             // given, with no address parsing here.
@@ -83,8 +84,8 @@ namespace GaldaLor.Filer.Vserver.Net {
         /// <br/>
         /// This callflow element is marked optional!<br/>
 		/// </summary>		
-        [global::System.Xml.Serialization.XmlElement("timeout")]
-        public global::System.Nullable<int> Timeout { 
+        [System.Xml.Serialization.XmlElement("timeout")]
+        public System.Nullable<int> Timeout { 
             // Seconds. The flag rule is the same as for Attempts: any assignment sets
             // TimeoutSpecified, and it is never cleared here.
             get { return TimeoutField; }

@@ -1,7 +1,8 @@
 namespace GaldaLor.Filer.Vserver.Net
 {
+    using System = global::System;
 
-    [global::System.Xml.Serialization.XmlRootAttribute("net-failover-group-get")]
+    [System.Xml.Serialization.XmlRootAttribute("net-failover-group-get")]
     public partial class NetFailoverGroupGet : GaldaLor.NaApi<GaldaLor.Filer.Vserver.Net.NetFailoverGroupGetResult>
     {
         private GaldaLor.Filer.Vserver.Net.NetFailoverGroupInfo DesiredAttributesField;
@@ -10,7 +11,7 @@ namespace GaldaLor.Filer.Vserver.Net
         /// DesiredAttributes is sent as a nested NetFailoverGroupInfo element, and null leaves it
         /// out.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElement("desired-attributes")]
+        [System.Xml.Serialization.XmlElement("desired-attributes")]
         public GaldaLor.Filer.Vserver.Net.NetFailoverGroupInfo DesiredAttributes
         {
             get
@@ -26,7 +27,7 @@ namespace GaldaLor.Filer.Vserver.Net
         /// <summary>
         /// The group is named by text, and no lookup happens before sending.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElement("failover-group")]
+        [System.Xml.Serialization.XmlElement("failover-group")]
         public string FailoverGroup
         {
             get

@@ -1,10 +1,11 @@
 using GaldaLor.Filer.Vserver.Net;
 
 namespace GaldaLor.Filer.Vserver.Net {
+	using System = global::System;
 	/// <summary>
 	/// Construct an instance of this class to use as the results of NetFailoverGroupGet.
 	/// </summary>
-	[global::System.Xml.Serialization.XmlRoot("results")]
+	[System.Xml.Serialization.XmlRoot("results")]
 	public partial class NetFailoverGroupGetResult : GaldaLor.ApiResult {
 		private NetFailoverGroupInfo AttributesField;
         /// <summary>
@@ -12,7 +13,7 @@ namespace GaldaLor.Filer.Vserver.Net {
         /// <br/>
         /// This property is marked optional!<br/>
 		/// </summary>		
-		[global::System.Xml.Serialization.XmlElement("attributes")]
+		[System.Xml.Serialization.XmlElement("attributes")]
 		public NetFailoverGroupInfo Attributes { 
 			// The attributes element is optional, so a response without it leaves this null; check
 			// it before reading any members.

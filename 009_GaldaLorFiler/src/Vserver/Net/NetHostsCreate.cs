@@ -2,7 +2,8 @@ using System.Xml.Serialization;
 
 namespace GaldaLor.Filer.Vserver.Net
 {
-    [global::System.Xml.Serialization.XmlRootAttribute("net-hosts-create")]
+    using System = global::System;
+    [System.Xml.Serialization.XmlRootAttribute("net-hosts-create")]
     public partial class NetHostsCreate : GaldaLor.NaApi<GaldaLor.Filer.Vserver.Net.NetHostsCreateResult>
     {
         private string[] AliasesField;
@@ -16,8 +17,8 @@ namespace GaldaLor.Filer.Vserver.Net
         /// &lt;aliases&gt;&lt;string&gt;h1&lt;/string&gt;&lt;string&gt;h2&lt;/string&gt;&lt;/aliases&gt;.
         /// A null array writes nothing.
         /// </summary>
-        [global::System.Xml.Serialization.XmlArrayItemAttribute("string")]
-        [global::System.Xml.Serialization.XmlArrayAttribute("aliases")]
+        [System.Xml.Serialization.XmlArrayItemAttribute("string")]
+        [System.Xml.Serialization.XmlArrayAttribute("aliases")]
         public string[] Aliases
         {
             get
@@ -30,7 +31,7 @@ namespace GaldaLor.Filer.Vserver.Net
             }
         }
 
-        [global::System.Xml.Serialization.XmlElementAttribute("host-ip-address")]
+        [System.Xml.Serialization.XmlElementAttribute("host-ip-address")]
         public string HostIpAddress
         {
             get
@@ -43,7 +44,7 @@ namespace GaldaLor.Filer.Vserver.Net
             }
         }
 
-        [global::System.Xml.Serialization.XmlElementAttribute("hostname")]
+        [System.Xml.Serialization.XmlElementAttribute("hostname")]
         public string Hostname
         {
             get
@@ -60,7 +61,7 @@ namespace GaldaLor.Filer.Vserver.Net
         /// This is the only member here with a Specified flag. Assigning it, even null, flags it
         /// for output.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("return-record")]
+        [System.Xml.Serialization.XmlElementAttribute("return-record")]
         public bool? ReturnRecord
         {
             get
@@ -83,7 +84,7 @@ namespace GaldaLor.Filer.Vserver.Net
         /// The reply's &lt;result&gt; element maps here. It stays null when the reply lacks that
         /// element.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("result")]
+        [System.Xml.Serialization.XmlElementAttribute("result")]
         public GaldaLor.Filer.Vserver.Net.HostsInfo Result
         {
             get

@@ -2,8 +2,9 @@ using System;
 
 namespace GaldaLor.Filer.Vserver.Net
 {
+	using System = global::System;
 	//Queries the Vserver host table members.
-	[global::System.Xml.Serialization.XmlRoot("net-hosts-get-iter")]
+	[System.Xml.Serialization.XmlRoot("net-hosts-get-iter")]
 	public partial class NetHostsGetIter : NaApi<NetHostsGetIterResult>
 	{
 		private HostsInfo DesiredAttributesField;
@@ -16,7 +17,7 @@ namespace GaldaLor.Filer.Vserver.Net
 		///attributes for which values are needed in the information
 		///about a host table member.
 		/// </summary>
-		[global::System.Xml.Serialization.XmlElement("desired-attributes")]
+		[System.Xml.Serialization.XmlElement("desired-attributes")]
 		public HostsInfo DesiredAttributes
 		{
 			get { return DesiredAttributesField; }
@@ -28,7 +29,7 @@ namespace GaldaLor.Filer.Vserver.Net
 		///The max-records element indicates the maximum number of
 		///records flashed in one pass.
 		/// </summary>
-		[global::System.Xml.Serialization.XmlElement("max-records")]
+		[System.Xml.Serialization.XmlElement("max-records")]
 		public Nullable<long> MaxRecords
 		{
 			get { return MaxRecordsField; }
@@ -41,7 +42,7 @@ namespace GaldaLor.Filer.Vserver.Net
 		///Defines constraints on the members of the host table that should
 		///appear in this iteration.
 		/// </summary>
-		[global::System.Xml.Serialization.XmlElement("query")]
+		[System.Xml.Serialization.XmlElement("query")]
 		public HostsInfo Query
 		{
 			get { return QueryField; }
@@ -53,7 +54,7 @@ namespace GaldaLor.Filer.Vserver.Net
 		///start the flash. This needs to be extracted from the previous
 		///flash.
 		/// </summary>
-		[global::System.Xml.Serialization.XmlElement("tag")]
+		[System.Xml.Serialization.XmlElement("tag")]
 		public string Tag
 		{
 			get { return TagField; }

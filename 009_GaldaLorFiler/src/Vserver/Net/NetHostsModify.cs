@@ -1,7 +1,8 @@
 namespace GaldaLor.Filer.Vserver.Net
 {
+	using System = global::System;
 	//Changes the Vserver host table entry for an existing host.
-	[global::System.Xml.Serialization.XmlRoot("net-hosts-modify")]
+	[System.Xml.Serialization.XmlRoot("net-hosts-modify")]
 	public partial class NetHostsModify : NaApi<NetHostsModifyResult>
 	{
 		private string[] AliasesField;
@@ -10,8 +11,8 @@ namespace GaldaLor.Filer.Vserver.Net
 		///<summary>
 		///Set of host aliases.
 		/// </summary>
-		[global::System.Xml.Serialization.XmlArray("aliases")]
-		[global::System.Xml.Serialization.XmlArrayItem("string")]
+		[System.Xml.Serialization.XmlArray("aliases")]
+		[System.Xml.Serialization.XmlArrayItem("string")]
 		public string[] Aliases
 		{
 			get { return AliasesField; }
@@ -23,7 +24,7 @@ namespace GaldaLor.Filer.Vserver.Net
 		///<summary>
 		///IP address of the new host.
 		/// </summary>
-		[global::System.Xml.Serialization.XmlElement("host-ip-address")]
+		[System.Xml.Serialization.XmlElement("host-ip-address")]
 		public string HostIpAddress
 		{
 			get { return HostIpAddressField; }
@@ -33,7 +34,7 @@ namespace GaldaLor.Filer.Vserver.Net
 		///<summary>
 		///Name of the new host.
 		/// </summary>
-		[global::System.Xml.Serialization.XmlElement("hostname")]
+		[System.Xml.Serialization.XmlElement("hostname")]
 		public string Hostname
 		{
 			get { return HostnameField; }
@@ -55,7 +56,7 @@ namespace GaldaLor.Filer.Vserver.Net
 	/// This class is not partial and declares nothing, so the reply carries only what ApiResult
 	/// defines.
 	/// </summary>
-	[global::System.Xml.Serialization.XmlRoot("results")]
+	[System.Xml.Serialization.XmlRoot("results")]
 	public class NetHostsModifyResult : ApiResult
 	{
 

@@ -2,8 +2,9 @@ using System;
 
 namespace GaldaLor.Filer.Vserver.Net
 {
+	using System = global::System;
 	//Queries routing tables members for Vserver
-	[global::System.Xml.Serialization.XmlRoot("net-routes-get-iter")]
+	[System.Xml.Serialization.XmlRoot("net-routes-get-iter")]
 	public partial class NetRoutesGetIter : NaApi<NetRoutesGetIterResult>
 	{
 		private NetVsRoutesInfo DesiredAttributesField;
@@ -16,7 +17,7 @@ namespace GaldaLor.Filer.Vserver.Net
 		///attributes for which values are needed in the information about
 		///the routing table member of any specified Vserver.
 		/// </summary>
-		[global::System.Xml.Serialization.XmlElement("desired-attributes")]
+		[System.Xml.Serialization.XmlElement("desired-attributes")]
 		public NetVsRoutesInfo DesiredAttributes
 		{
 			get { return DesiredAttributesField; }
@@ -28,7 +29,7 @@ namespace GaldaLor.Filer.Vserver.Net
 		///The max-records element indicates the maximum number of
 		///records flashed in one pass.
 		/// </summary>
-		[global::System.Xml.Serialization.XmlElement("max-records")]
+		[System.Xml.Serialization.XmlElement("max-records")]
 		public Nullable<long> MaxRecords
 		{
 			get { return MaxRecordsField; }
@@ -41,7 +42,7 @@ namespace GaldaLor.Filer.Vserver.Net
 		///Defines constraints on the members of the routing table that should
 		///appear in this iteration.
 		/// </summary>
-		[global::System.Xml.Serialization.XmlElement("query")]
+		[System.Xml.Serialization.XmlElement("query")]
 		public NetVsRoutesInfo Query
 		{
 			get { return QueryField; }
@@ -55,7 +56,7 @@ namespace GaldaLor.Filer.Vserver.Net
 		///to start the flash. This needs to be extracted from the
 		///previous flash.
 		/// </summary>
-		[global::System.Xml.Serialization.XmlElement("tag")]
+		[System.Xml.Serialization.XmlElement("tag")]
 		public string Tag
 		{
 			get { return TagField; }
@@ -73,7 +74,7 @@ namespace GaldaLor.Filer.Vserver.Net
 		#endregion
 	}
 
-	[global::System.Xml.Serialization.XmlRoot("results")]
+	[System.Xml.Serialization.XmlRoot("results")]
 	public partial class NetRoutesGetIterResult : ApiResult
 	{
 		private NetVsRoutesInfo[] AttributesListField;
@@ -84,8 +85,8 @@ namespace GaldaLor.Filer.Vserver.Net
 		///Attributes for each routing table member of any specified
 		///Vserver.
 		/// </summary>
-		[global::System.Xml.Serialization.XmlArray("attributes-list")]
-		[global::System.Xml.Serialization.XmlArrayItem("net-vs-routes-info")]
+		[System.Xml.Serialization.XmlArray("attributes-list")]
+		[System.Xml.Serialization.XmlArrayItem("net-vs-routes-info")]
 		public NetVsRoutesInfo[] AttributesList
 		{
 			get { return AttributesListField; }
@@ -96,7 +97,7 @@ namespace GaldaLor.Filer.Vserver.Net
 		///The next-tag indicates where in the routing tables
 		///entry is to be continued.
 		/// </summary>
-		[global::System.Xml.Serialization.XmlElement("next-tag")]
+		[System.Xml.Serialization.XmlElement("next-tag")]
 		public string NextTag
 		{
 			get { return NextTagField; }
@@ -108,7 +109,7 @@ namespace GaldaLor.Filer.Vserver.Net
 		///<summary>
 		///Number of records that were flashed in this pass.
 		/// </summary>
-		[global::System.Xml.Serialization.XmlElement("num-records")]
+		[System.Xml.Serialization.XmlElement("num-records")]
 		public Nullable<long> NumRecords
 		{
 			get { return NumRecordsField; }

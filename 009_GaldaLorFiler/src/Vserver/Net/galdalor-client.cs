@@ -1,4 +1,5 @@
 namespace GaldaLor.Filer.Vserver.Net {
+    using System = global::System;
     using global::System.Xml.Serialization;
     
 
@@ -11,15 +12,15 @@ namespace GaldaLor.Filer.Vserver.Net {
         /// </summary>
         private GaldaLor.Filer.Vserver.Net.HostsInfo[] attributesListField;
         private string nextTagField;
-        private global::System.Nullable<long> numRecordsField;
+        private System.Nullable<long> numRecordsField;
         
         /// <summary>
         /// A response without attributes-list leaves this null. One with an empty attributes-list
         /// yields an empty array, so callers must handle both. IsNullable=false means null entries
         /// are not written as nil elements.
         /// </summary>
-        [XmlArrayAttribute("attributes-list", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
-        [XmlArrayItemAttribute("hosts-info", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified, IsNullable=false)]
+        [XmlArrayAttribute("attributes-list", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [XmlArrayItemAttribute("hosts-info", Form=System.Xml.Schema.XmlSchemaForm.Unqualified, IsNullable=false)]
         public GaldaLor.Filer.Vserver.Net.HostsInfo[] AttributesList {
             get {
                 return this.attributesListField;
@@ -32,7 +33,7 @@ namespace GaldaLor.Filer.Vserver.Net {
         /// <summary>
         /// Read as a plain string, so this stays null when next-tag is missing from the response.
         /// </summary>
-        [XmlElementAttribute("next-tag", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [XmlElementAttribute("next-tag", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public string NextTag {
             get {
                 return this.nextTagField;
@@ -45,8 +46,8 @@ namespace GaldaLor.Filer.Vserver.Net {
         /// <summary>
         /// Unlike MaxRecords on the request classes, this setter sets no Specified flag.
         /// </summary>
-        [XmlElementAttribute("num-records", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
-        public global::System.Nullable<long> NumRecords {
+        [XmlElementAttribute("num-records", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        public System.Nullable<long> NumRecords {
             get {
                 return this.numRecordsField;
             }
@@ -67,13 +68,13 @@ namespace GaldaLor.Filer.Vserver.Net {
         /// </summary>
         private GaldaLor.Filer.Vserver.Net.NetDnsInfo desiredAttributesField;
         
-        private global::System.Nullable<long> maxRecordsField;
+        private System.Nullable<long> maxRecordsField;
         
         private GaldaLor.Filer.Vserver.Net.NetDnsInfo queryField;
         
         private string tagField;
         
-        [XmlElementAttribute("desired-attributes", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [XmlElementAttribute("desired-attributes", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public GaldaLor.Filer.Vserver.Net.NetDnsInfo DesiredAttributes {
             get {
                 return this.desiredAttributesField;
@@ -83,8 +84,8 @@ namespace GaldaLor.Filer.Vserver.Net {
             }
         }
         
-        [XmlElementAttribute("max-records", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
-        public global::System.Nullable<long> MaxRecords {
+        [XmlElementAttribute("max-records", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        public System.Nullable<long> MaxRecords {
             get {
                 return this.maxRecordsField;
             }
@@ -97,7 +98,7 @@ namespace GaldaLor.Filer.Vserver.Net {
             }
         }
         
-        [XmlElementAttribute("query", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [XmlElementAttribute("query", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public GaldaLor.Filer.Vserver.Net.NetDnsInfo Query {
             get {
                 return this.queryField;
@@ -110,7 +111,7 @@ namespace GaldaLor.Filer.Vserver.Net {
         /// <summary>
         /// A null Tag leaves the tag element out of the request.
         /// </summary>
-        [XmlElementAttribute("tag", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [XmlElementAttribute("tag", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public string Tag {
             get {
                 return this.tagField;
@@ -135,10 +136,10 @@ namespace GaldaLor.Filer.Vserver.Net {
         /// <summary>
         /// This setter sets no Specified flag, as in the other iter results.
         /// </summary>
-        private global::System.Nullable<long> numRecordsField;
+        private System.Nullable<long> numRecordsField;
         
-        [XmlArrayAttribute("attributes-list", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
-        [XmlArrayItemAttribute("net-dns-info", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified, IsNullable=false)]
+        [XmlArrayAttribute("attributes-list", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [XmlArrayItemAttribute("net-dns-info", Form=System.Xml.Schema.XmlSchemaForm.Unqualified, IsNullable=false)]
         public GaldaLor.Filer.Vserver.Net.NetDnsInfo[] AttributesList {
             get {
                 return this.attributesListField;
@@ -148,7 +149,7 @@ namespace GaldaLor.Filer.Vserver.Net {
             }
         }
         
-        [XmlElementAttribute("next-tag", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [XmlElementAttribute("next-tag", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public string NextTag {
             get {
                 return this.nextTagField;
@@ -158,8 +159,8 @@ namespace GaldaLor.Filer.Vserver.Net {
             }
         }
         
-        [XmlElementAttribute("num-records", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
-        public global::System.Nullable<long> NumRecords {
+        [XmlElementAttribute("num-records", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        public System.Nullable<long> NumRecords {
             get {
                 return this.numRecordsField;
             }
@@ -180,7 +181,7 @@ namespace GaldaLor.Filer.Vserver.Net {
         /// </summary>
         private string domainNameField;
         
-        private global::System.Nullable<bool> isEnabledField;
+        private System.Nullable<bool> isEnabledField;
         
         /// <summary>
         /// Ttl is a plain long, so an unassigned value reads as 0. There is no null here to tell
@@ -188,9 +189,9 @@ namespace GaldaLor.Filer.Vserver.Net {
         /// </summary>
         private long ttlField;
         
-        private global::System.Nullable<bool> useSecureField;
+        private System.Nullable<bool> useSecureField;
         
-        [XmlElementAttribute("domain-name", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [XmlElementAttribute("domain-name", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public string DomainName {
             get {
                 return this.domainNameField;
@@ -200,8 +201,8 @@ namespace GaldaLor.Filer.Vserver.Net {
             }
         }
         
-        [XmlElementAttribute("is-enabled", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
-        public global::System.Nullable<bool> IsEnabled {
+        [XmlElementAttribute("is-enabled", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        public System.Nullable<bool> IsEnabled {
             get {
                 return this.isEnabledField;
             }
@@ -213,7 +214,7 @@ namespace GaldaLor.Filer.Vserver.Net {
             }
         }
         
-        [XmlElementAttribute("ttl", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [XmlElementAttribute("ttl", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public long Ttl {
             get {
                 return this.ttlField;
@@ -223,8 +224,8 @@ namespace GaldaLor.Filer.Vserver.Net {
             }
         }
         
-        [XmlElementAttribute("use-secure", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
-        public global::System.Nullable<bool> UseSecure {
+        [XmlElementAttribute("use-secure", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        public System.Nullable<bool> UseSecure {
             get {
                 return this.useSecureField;
             }
@@ -252,7 +253,7 @@ namespace GaldaLor.Filer.Vserver.Net {
         /// </summary>
         private string domainNameField;
         
-        private global::System.Nullable<bool> isEnabledField;
+        private System.Nullable<bool> isEnabledField;
         
         /// <summary>
         /// Like NetDdnsModify.Ttl, this is a non-nullable long that defaults to 0 when the element
@@ -260,11 +261,11 @@ namespace GaldaLor.Filer.Vserver.Net {
         /// </summary>
         private long ttlField;
         
-        private global::System.Nullable<bool> useSecureField;
+        private System.Nullable<bool> useSecureField;
         
         private string vserverNameField;
         
-        [XmlElementAttribute("domain-name", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [XmlElementAttribute("domain-name", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public string DomainName {
             get {
                 return this.domainNameField;
@@ -274,8 +275,8 @@ namespace GaldaLor.Filer.Vserver.Net {
             }
         }
         
-        [XmlElementAttribute("is-enabled", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
-        public global::System.Nullable<bool> IsEnabled {
+        [XmlElementAttribute("is-enabled", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        public System.Nullable<bool> IsEnabled {
             get {
                 return this.isEnabledField;
             }
@@ -286,7 +287,7 @@ namespace GaldaLor.Filer.Vserver.Net {
             }
         }
         
-        [XmlElementAttribute("ttl", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [XmlElementAttribute("ttl", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public long Ttl {
             get {
                 return this.ttlField;
@@ -296,8 +297,8 @@ namespace GaldaLor.Filer.Vserver.Net {
             }
         }
         
-        [XmlElementAttribute("use-secure", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
-        public global::System.Nullable<bool> UseSecure {
+        [XmlElementAttribute("use-secure", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        public System.Nullable<bool> UseSecure {
             get {
                 return this.useSecureField;
             }
@@ -311,7 +312,7 @@ namespace GaldaLor.Filer.Vserver.Net {
         /// <summary>
         /// A null VserverName is omitted, as with the other strings.
         /// </summary>
-        [XmlElementAttribute("vserver-name", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [XmlElementAttribute("vserver-name", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public string VserverName {
             get {
                 return this.vserverNameField;
@@ -341,7 +342,7 @@ namespace GaldaLor.Filer.Vserver.Net {
         
         private string subnetGroupField;
         
-        [XmlElementAttribute("address-type", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [XmlElementAttribute("address-type", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public string AddressType {
             get {
                 return this.addressTypeField;
@@ -354,7 +355,7 @@ namespace GaldaLor.Filer.Vserver.Net {
         /// <summary>
         /// When null, DesiredAttributes is not written.
         /// </summary>
-        [XmlElementAttribute("desired-attributes", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [XmlElementAttribute("desired-attributes", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public GaldaLor.Filer.Vserver.Net.NetActiveRoutesInfo DesiredAttributes {
             get {
                 return this.desiredAttributesField;
@@ -364,7 +365,7 @@ namespace GaldaLor.Filer.Vserver.Net {
             }
         }
         
-        [XmlElementAttribute("destination", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [XmlElementAttribute("destination", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public string Destination {
             get {
                 return this.destinationField;
@@ -374,7 +375,7 @@ namespace GaldaLor.Filer.Vserver.Net {
             }
         }
         
-        [XmlElementAttribute("interface", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [XmlElementAttribute("interface", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public string Interface {
             get {
                 return this.interfaceField;
@@ -384,7 +385,7 @@ namespace GaldaLor.Filer.Vserver.Net {
             }
         }
         
-        [XmlElementAttribute("node-name", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [XmlElementAttribute("node-name", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public string NodeName {
             get {
                 return this.nodeNameField;
@@ -394,7 +395,7 @@ namespace GaldaLor.Filer.Vserver.Net {
             }
         }
         
-        [XmlElementAttribute("subnet-group", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [XmlElementAttribute("subnet-group", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public string SubnetGroup {
             get {
                 return this.subnetGroupField;
@@ -414,7 +415,7 @@ namespace GaldaLor.Filer.Vserver.Net {
         /// </summary>
         private GaldaLor.Filer.Vserver.Net.NetActiveRoutesInfo attributesField;
         
-        [XmlElementAttribute("attributes", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [XmlElementAttribute("attributes", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public GaldaLor.Filer.Vserver.Net.NetActiveRoutesInfo Attributes {
             get {
                 return this.attributesField;
@@ -426,6 +427,7 @@ namespace GaldaLor.Filer.Vserver.Net {
     }
 }
 namespace GaldaLor.Filer.Vserver.Nameservice {
+    using System = global::System;
     using global::System.Xml.Serialization;
     
 		
@@ -439,13 +441,13 @@ namespace GaldaLor.Filer.Vserver.Nameservice {
         /// </summary>
         private GaldaLor.Filer.Vserver.Nameservice.NisDomainShowBound desiredAttributesField;
         
-        private global::System.Nullable<long> maxRecordsField;
+        private System.Nullable<long> maxRecordsField;
         
         private GaldaLor.Filer.Vserver.Nameservice.NisDomainShowBound queryField;
         
         private string tagField;
         
-        [XmlElementAttribute("desired-attributes", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [XmlElementAttribute("desired-attributes", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public GaldaLor.Filer.Vserver.Nameservice.NisDomainShowBound DesiredAttributes {
             get {
                 return this.desiredAttributesField;
@@ -455,8 +457,8 @@ namespace GaldaLor.Filer.Vserver.Nameservice {
             }
         }
         
-        [XmlElementAttribute("max-records", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
-        public global::System.Nullable<long> MaxRecords {
+        [XmlElementAttribute("max-records", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        public System.Nullable<long> MaxRecords {
             get {
                 return this.maxRecordsField;
             }
@@ -468,7 +470,7 @@ namespace GaldaLor.Filer.Vserver.Nameservice {
             }
         }
         
-        [XmlElementAttribute("query", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [XmlElementAttribute("query", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public GaldaLor.Filer.Vserver.Nameservice.NisDomainShowBound Query {
             get {
                 return this.queryField;
@@ -478,7 +480,7 @@ namespace GaldaLor.Filer.Vserver.Nameservice {
             }
         }
         
-        [XmlElementAttribute("tag", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [XmlElementAttribute("tag", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public string Tag {
             get {
                 return this.tagField;
@@ -500,10 +502,10 @@ namespace GaldaLor.Filer.Vserver.Nameservice {
         
         private string nextTagField;
         
-        private global::System.Nullable<long> numRecordsField;
+        private System.Nullable<long> numRecordsField;
         
-        [XmlArrayAttribute("attributes-list", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
-        [XmlArrayItemAttribute("nis-domain-show-bound", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified, IsNullable=false)]
+        [XmlArrayAttribute("attributes-list", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [XmlArrayItemAttribute("nis-domain-show-bound", Form=System.Xml.Schema.XmlSchemaForm.Unqualified, IsNullable=false)]
         public GaldaLor.Filer.Vserver.Nameservice.NisDomainShowBound[] AttributesList {
             get {
                 return this.attributesListField;
@@ -513,7 +515,7 @@ namespace GaldaLor.Filer.Vserver.Nameservice {
             }
         }
         
-        [XmlElementAttribute("next-tag", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [XmlElementAttribute("next-tag", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public string NextTag {
             get {
                 return this.nextTagField;
@@ -523,8 +525,8 @@ namespace GaldaLor.Filer.Vserver.Nameservice {
             }
         }
         
-        [XmlElementAttribute("num-records", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
-        public global::System.Nullable<long> NumRecords {
+        [XmlElementAttribute("num-records", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        public System.Nullable<long> NumRecords {
             get {
                 return this.numRecordsField;
             }
@@ -535,6 +537,7 @@ namespace GaldaLor.Filer.Vserver.Nameservice {
     }
 }
 namespace GaldaLor.Filer.Vserver.NameMapping {
+    using System = global::System;
     using global::System.Xml.Serialization;
 
 
@@ -547,13 +550,13 @@ namespace GaldaLor.Filer.Vserver.NameMapping {
         /// </summary>
         private GaldaLor.Filer.Vserver.NameMapping.UnixGroupInfo desiredAttributesField;
         
-        private global::System.Nullable<long> maxRecordsField;
+        private System.Nullable<long> maxRecordsField;
         
         private GaldaLor.Filer.Vserver.NameMapping.UnixGroupInfo queryField;
         
         private string tagField;
         
-        [XmlElementAttribute("desired-attributes", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [XmlElementAttribute("desired-attributes", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public GaldaLor.Filer.Vserver.NameMapping.UnixGroupInfo DesiredAttributes {
             get {
                 return this.desiredAttributesField;
@@ -563,8 +566,8 @@ namespace GaldaLor.Filer.Vserver.NameMapping {
             }
         }
         
-        [XmlElementAttribute("max-records", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
-        public global::System.Nullable<long> MaxRecords {
+        [XmlElementAttribute("max-records", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        public System.Nullable<long> MaxRecords {
             get {
                 return this.maxRecordsField;
             }
@@ -575,7 +578,7 @@ namespace GaldaLor.Filer.Vserver.NameMapping {
             }
         }
         
-        [XmlElementAttribute("query", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [XmlElementAttribute("query", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public GaldaLor.Filer.Vserver.NameMapping.UnixGroupInfo Query {
             get {
                 return this.queryField;
@@ -585,7 +588,7 @@ namespace GaldaLor.Filer.Vserver.NameMapping {
             }
         }
         
-        [XmlElementAttribute("tag", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [XmlElementAttribute("tag", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public string Tag {
             get {
                 return this.tagField;
@@ -607,10 +610,10 @@ namespace GaldaLor.Filer.Vserver.NameMapping {
         
         private string nextTagField;
         
-        private global::System.Nullable<long> numRecordsField;
+        private System.Nullable<long> numRecordsField;
         
-        [XmlArrayAttribute("attributes-list", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
-        [XmlArrayItemAttribute("unix-group-info", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified, IsNullable=false)]
+        [XmlArrayAttribute("attributes-list", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [XmlArrayItemAttribute("unix-group-info", Form=System.Xml.Schema.XmlSchemaForm.Unqualified, IsNullable=false)]
         public GaldaLor.Filer.Vserver.NameMapping.UnixGroupInfo[] AttributesList {
             get {
                 return this.attributesListField;
@@ -620,7 +623,7 @@ namespace GaldaLor.Filer.Vserver.NameMapping {
             }
         }
         
-        [XmlElementAttribute("next-tag", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [XmlElementAttribute("next-tag", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public string NextTag {
             get {
                 return this.nextTagField;
@@ -630,8 +633,8 @@ namespace GaldaLor.Filer.Vserver.NameMapping {
             }
         }
         
-        [XmlElementAttribute("num-records", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
-        public global::System.Nullable<long> NumRecords {
+        [XmlElementAttribute("num-records", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        public System.Nullable<long> NumRecords {
             get {
                 return this.numRecordsField;
             }
@@ -642,6 +645,7 @@ namespace GaldaLor.Filer.Vserver.NameMapping {
     }
 }
 namespace GaldaLor.Filer.Vserver.Lun {
+    using System = global::System;
     using global::System.Xml.Serialization;
 
     
@@ -655,7 +659,7 @@ namespace GaldaLor.Filer.Vserver.Lun {
         
         private string pathField;
         
-        [XmlElementAttribute("comment", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [XmlElementAttribute("comment", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public string Comment {
             get {
                 return this.commentField;
@@ -665,7 +669,7 @@ namespace GaldaLor.Filer.Vserver.Lun {
             }
         }
         
-        [XmlElementAttribute("path", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [XmlElementAttribute("path", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public string Path {
             get {
                 return this.pathField;
@@ -691,9 +695,9 @@ namespace GaldaLor.Filer.Vserver.Lun {
         /// </summary>
         private string jobUuidField;
         
-        private global::System.Nullable<long> lunIndexField;
+        private System.Nullable<long> lunIndexField;
         
-        [XmlElementAttribute("job-uuid", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [XmlElementAttribute("job-uuid", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public string JobUuid {
             get {
                 return this.jobUuidField;
@@ -703,8 +707,8 @@ namespace GaldaLor.Filer.Vserver.Lun {
             }
         }
         
-        [XmlElementAttribute("lun-index", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
-        public global::System.Nullable<long> LunIndex {
+        [XmlElementAttribute("lun-index", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        public System.Nullable<long> LunIndex {
             get {
                 return this.lunIndexField;
             }
@@ -731,9 +735,9 @@ namespace GaldaLor.Filer.Vserver.Lun {
         /// </summary>
         private string jobUuidField;
         
-        private global::System.Nullable<long> lunIndexField;
+        private System.Nullable<long> lunIndexField;
         
-        [XmlElementAttribute("job-uuid", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [XmlElementAttribute("job-uuid", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public string JobUuid {
             get {
                 return this.jobUuidField;
@@ -743,8 +747,8 @@ namespace GaldaLor.Filer.Vserver.Lun {
             }
         }
         
-        [XmlElementAttribute("lun-index", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
-        public global::System.Nullable<long> LunIndex {
+        [XmlElementAttribute("lun-index", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        public System.Nullable<long> LunIndex {
             get {
                 return this.lunIndexField;
             }
@@ -770,7 +774,7 @@ namespace GaldaLor.Filer.Vserver.Lun {
         /// </summary>
         private string pathField;
         
-        [XmlElementAttribute("path", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [XmlElementAttribute("path", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public string Path {
             get {
                 return this.pathField;
@@ -790,7 +794,7 @@ namespace GaldaLor.Filer.Vserver.Lun {
         /// </summary>
         private string commentField;
         
-        [XmlElementAttribute("comment", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [XmlElementAttribute("comment", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public string Comment {
             get {
                 return this.commentField;
@@ -810,14 +814,14 @@ namespace GaldaLor.Filer.Vserver.Lun {
         /// </summary>
         private string jobUuidField;
         
-        private global::System.Nullable<long> lunIndexField;
+        private System.Nullable<long> lunIndexField;
         
         /// <summary>
         /// MaxThroughput is a plain decimal with no nullable form, so an unassigned value is 0.
         /// </summary>
         private decimal maxThroughputField;
         
-        [XmlElementAttribute("job-uuid", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [XmlElementAttribute("job-uuid", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public string JobUuid {
             get {
                 return this.jobUuidField;
@@ -827,8 +831,8 @@ namespace GaldaLor.Filer.Vserver.Lun {
             }
         }
         
-        [XmlElementAttribute("lun-index", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
-        public global::System.Nullable<long> LunIndex {
+        [XmlElementAttribute("lun-index", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        public System.Nullable<long> LunIndex {
             get {
                 return this.lunIndexField;
             }
@@ -839,7 +843,7 @@ namespace GaldaLor.Filer.Vserver.Lun {
             }
         }
         
-        [XmlElementAttribute("max-throughput", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [XmlElementAttribute("max-throughput", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public decimal MaxThroughput {
             get {
                 return this.maxThroughputField;
@@ -857,6 +861,7 @@ namespace GaldaLor.Filer.Vserver.Lun {
     
 }
 namespace GaldaLor.Filer.Vserver.Ldap {
+    using System = global::System;
     using global::System.Xml.Serialization;
 
     
@@ -870,13 +875,13 @@ namespace GaldaLor.Filer.Vserver.Ldap {
         /// </summary>
         private global::GaldaLor.Filer.Cluster.Ldap.LdapClientSchema desiredAttributesField;
         
-        private global::System.Nullable<long> maxRecordsField;
+        private System.Nullable<long> maxRecordsField;
         
         private global::GaldaLor.Filer.Cluster.Ldap.LdapClientSchema queryField;
         
         private string tagField;
         
-        [XmlElementAttribute("desired-attributes", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [XmlElementAttribute("desired-attributes", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public global::GaldaLor.Filer.Cluster.Ldap.LdapClientSchema DesiredAttributes {
             get {
                 return this.desiredAttributesField;
@@ -886,8 +891,8 @@ namespace GaldaLor.Filer.Vserver.Ldap {
             }
         }
         
-        [XmlElementAttribute("max-records", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
-        public global::System.Nullable<long> MaxRecords {
+        [XmlElementAttribute("max-records", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        public System.Nullable<long> MaxRecords {
             get {
                 return this.maxRecordsField;
             }
@@ -898,7 +903,7 @@ namespace GaldaLor.Filer.Vserver.Ldap {
             }
         }
         
-        [XmlElementAttribute("query", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [XmlElementAttribute("query", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public global::GaldaLor.Filer.Cluster.Ldap.LdapClientSchema Query {
             get {
                 return this.queryField;
@@ -908,7 +913,7 @@ namespace GaldaLor.Filer.Vserver.Ldap {
             }
         }
         
-        [XmlElementAttribute("tag", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [XmlElementAttribute("tag", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public string Tag {
             get {
                 return this.tagField;
@@ -930,10 +935,10 @@ namespace GaldaLor.Filer.Vserver.Ldap {
         
         private string nextTagField;
         
-        private global::System.Nullable<long> numRecordsField;
+        private System.Nullable<long> numRecordsField;
         
-        [XmlArrayAttribute("attributes-list", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
-        [XmlArrayItemAttribute("ldap-client-schema", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified, IsNullable=false)]
+        [XmlArrayAttribute("attributes-list", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [XmlArrayItemAttribute("ldap-client-schema", Form=System.Xml.Schema.XmlSchemaForm.Unqualified, IsNullable=false)]
         public global::GaldaLor.Filer.Cluster.Ldap.LdapClientSchema[] AttributesList {
             get {
                 return this.attributesListField;
@@ -943,7 +948,7 @@ namespace GaldaLor.Filer.Vserver.Ldap {
             }
         }
         
-        [XmlElementAttribute("next-tag", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [XmlElementAttribute("next-tag", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public string NextTag {
             get {
                 return this.nextTagField;
@@ -953,8 +958,8 @@ namespace GaldaLor.Filer.Vserver.Ldap {
             }
         }
         
-        [XmlElementAttribute("num-records", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
-        public global::System.Nullable<long> NumRecords {
+        [XmlElementAttribute("num-records", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        public System.Nullable<long> NumRecords {
             get {
                 return this.numRecordsField;
             }
@@ -965,6 +970,7 @@ namespace GaldaLor.Filer.Vserver.Ldap {
     }
 }
 namespace GaldaLor.Filer.Vserver.Job {
+    using System = global::System;
     using global::System.Xml.Serialization;
     
     [XmlRootAttribute("job-stop-iter-info", Namespace="", IsNullable=false)]
@@ -975,14 +981,14 @@ namespace GaldaLor.Filer.Vserver.Job {
         /// Pairs a job key with an error code and message. JobSoftPauseIterInfo and
         /// JobPauseIterInfo have the same shape but different root element names.
         /// </summary>
-        private global::System.Nullable<long> errorCodeField;
+        private System.Nullable<long> errorCodeField;
         
         private string errorMessageField;
         
         private GaldaLor.Filer.Vserver.Job.JobInfo jobKeyField;
         
-        [XmlElementAttribute("error-code", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
-        public global::System.Nullable<long> ErrorCode {
+        [XmlElementAttribute("error-code", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        public System.Nullable<long> ErrorCode {
             get {
                 return this.errorCodeField;
             }
@@ -994,7 +1000,7 @@ namespace GaldaLor.Filer.Vserver.Job {
             }
         }
         
-        [XmlElementAttribute("error-message", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [XmlElementAttribute("error-message", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public string ErrorMessage {
             get {
                 return this.errorMessageField;
@@ -1007,7 +1013,7 @@ namespace GaldaLor.Filer.Vserver.Job {
         /// <summary>
         /// A null JobKey is omitted.
         /// </summary>
-        [XmlElementAttribute("job-key", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [XmlElementAttribute("job-key", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public GaldaLor.Filer.Vserver.Job.JobInfo JobKey {
             get {
                 return this.jobKeyField;
@@ -1025,14 +1031,14 @@ namespace GaldaLor.Filer.Vserver.Job {
         /// <summary>
         /// Same fields as JobStopIterInfo, under the root element job-soft-pause-iter-info.
         /// </summary>
-        private global::System.Nullable<long> errorCodeField;
+        private System.Nullable<long> errorCodeField;
         
         private string errorMessageField;
         
         private GaldaLor.Filer.Vserver.Job.JobInfo jobKeyField;
         
-        [XmlElementAttribute("error-code", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
-        public global::System.Nullable<long> ErrorCode {
+        [XmlElementAttribute("error-code", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        public System.Nullable<long> ErrorCode {
             get {
                 return this.errorCodeField;
             }
@@ -1043,7 +1049,7 @@ namespace GaldaLor.Filer.Vserver.Job {
             }
         }
         
-        [XmlElementAttribute("error-message", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [XmlElementAttribute("error-message", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public string ErrorMessage {
             get {
                 return this.errorMessageField;
@@ -1053,7 +1059,7 @@ namespace GaldaLor.Filer.Vserver.Job {
             }
         }
         
-        [XmlElementAttribute("job-key", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [XmlElementAttribute("job-key", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public GaldaLor.Filer.Vserver.Job.JobInfo JobKey {
             get {
                 return this.jobKeyField;
@@ -1076,22 +1082,22 @@ namespace GaldaLor.Filer.Vserver.Job {
         /// Request for job-private-soft-pause-iter. Each nullable option below is sent only after
         /// its setter runs, because every setter turns on its own Specified flag.
         /// </summary>
-        private global::System.Nullable<bool> continueOnFailureField;
+        private System.Nullable<bool> continueOnFailureField;
         
-        private global::System.Nullable<long> maxFailureCountField;
+        private System.Nullable<long> maxFailureCountField;
         
-        private global::System.Nullable<long> maxRecordsField;
+        private System.Nullable<long> maxRecordsField;
         
         private GaldaLor.Filer.Vserver.Job.JobInfo queryField;
         
-        private global::System.Nullable<bool> returnFailureListField;
+        private System.Nullable<bool> returnFailureListField;
         
-        private global::System.Nullable<bool> returnSuccessListField;
+        private System.Nullable<bool> returnSuccessListField;
         
         private string tagField;
         
-        [XmlElementAttribute("continue-on-failure", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
-        public global::System.Nullable<bool> ContinueOnFailure {
+        [XmlElementAttribute("continue-on-failure", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        public System.Nullable<bool> ContinueOnFailure {
             get {
                 return this.continueOnFailureField;
             }
@@ -1102,8 +1108,8 @@ namespace GaldaLor.Filer.Vserver.Job {
             }
         }
         
-        [XmlElementAttribute("max-failure-count", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
-        public global::System.Nullable<long> MaxFailureCount {
+        [XmlElementAttribute("max-failure-count", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        public System.Nullable<long> MaxFailureCount {
             get {
                 return this.maxFailureCountField;
             }
@@ -1114,8 +1120,8 @@ namespace GaldaLor.Filer.Vserver.Job {
             }
         }
         
-        [XmlElementAttribute("max-records", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
-        public global::System.Nullable<long> MaxRecords {
+        [XmlElementAttribute("max-records", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        public System.Nullable<long> MaxRecords {
             get {
                 return this.maxRecordsField;
             }
@@ -1129,7 +1135,7 @@ namespace GaldaLor.Filer.Vserver.Job {
         /// <summary>
         /// Query takes a JobInfo template. When null, no query element is written.
         /// </summary>
-        [XmlElementAttribute("query", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [XmlElementAttribute("query", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public GaldaLor.Filer.Vserver.Job.JobInfo Query {
             get {
                 return this.queryField;
@@ -1139,8 +1145,8 @@ namespace GaldaLor.Filer.Vserver.Job {
             }
         }
         
-        [XmlElementAttribute("return-failure-list", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
-        public global::System.Nullable<bool> ReturnFailureList {
+        [XmlElementAttribute("return-failure-list", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        public System.Nullable<bool> ReturnFailureList {
             get {
                 return this.returnFailureListField;
             }
@@ -1151,8 +1157,8 @@ namespace GaldaLor.Filer.Vserver.Job {
             }
         }
         
-        [XmlElementAttribute("return-success-list", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
-        public global::System.Nullable<bool> ReturnSuccessList {
+        [XmlElementAttribute("return-success-list", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        public System.Nullable<bool> ReturnSuccessList {
             get {
                 return this.returnSuccessListField;
             }
@@ -1163,7 +1169,7 @@ namespace GaldaLor.Filer.Vserver.Job {
             }
         }
         
-        [XmlElementAttribute("tag", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [XmlElementAttribute("tag", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public string Tag {
             get {
                 return this.tagField;
@@ -1186,9 +1192,9 @@ namespace GaldaLor.Filer.Vserver.Job {
         
         private string nextTagField;
         
-        private global::System.Nullable<long> numFailedField;
+        private System.Nullable<long> numFailedField;
         
-        private global::System.Nullable<long> numSucceededField;
+        private System.Nullable<long> numSucceededField;
         
         private GaldaLor.Filer.Vserver.Job.JobPrivateSoftPauseIterInfo[] successListField;
         
@@ -1197,8 +1203,8 @@ namespace GaldaLor.Filer.Vserver.Job {
         /// wrapping element, failure-list or success-list, decides which array an entry is read
         /// into.
         /// </summary>
-        [XmlArrayAttribute("failure-list", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
-        [XmlArrayItemAttribute("job-private-soft-pause-iter-info", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified, IsNullable=false)]
+        [XmlArrayAttribute("failure-list", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [XmlArrayItemAttribute("job-private-soft-pause-iter-info", Form=System.Xml.Schema.XmlSchemaForm.Unqualified, IsNullable=false)]
         public GaldaLor.Filer.Vserver.Job.JobPrivateSoftPauseIterInfo[] FailureList {
             get {
                 return this.failureListField;
@@ -1208,7 +1214,7 @@ namespace GaldaLor.Filer.Vserver.Job {
             }
         }
         
-        [XmlElementAttribute("next-tag", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [XmlElementAttribute("next-tag", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public string NextTag {
             get {
                 return this.nextTagField;
@@ -1218,8 +1224,8 @@ namespace GaldaLor.Filer.Vserver.Job {
             }
         }
         
-        [XmlElementAttribute("num-failed", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
-        public global::System.Nullable<long> NumFailed {
+        [XmlElementAttribute("num-failed", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        public System.Nullable<long> NumFailed {
             get {
                 return this.numFailedField;
             }
@@ -1231,8 +1237,8 @@ namespace GaldaLor.Filer.Vserver.Job {
             }
         }
         
-        [XmlElementAttribute("num-succeeded", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
-        public global::System.Nullable<long> NumSucceeded {
+        [XmlElementAttribute("num-succeeded", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        public System.Nullable<long> NumSucceeded {
             get {
                 return this.numSucceededField;
             }
@@ -1246,8 +1252,8 @@ namespace GaldaLor.Filer.Vserver.Job {
         /// <summary>
         /// This is null when success-list is missing from the response.
         /// </summary>
-        [XmlArrayAttribute("success-list", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
-        [XmlArrayItemAttribute("job-private-soft-pause-iter-info", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified, IsNullable=false)]
+        [XmlArrayAttribute("success-list", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [XmlArrayItemAttribute("job-private-soft-pause-iter-info", Form=System.Xml.Schema.XmlSchemaForm.Unqualified, IsNullable=false)]
         public GaldaLor.Filer.Vserver.Job.JobPrivateSoftPauseIterInfo[] SuccessList {
             get {
                 return this.successListField;
@@ -1270,11 +1276,11 @@ namespace GaldaLor.Filer.Vserver.Job {
         /// JobId is a decimal, which holds up to 28–29 significant digits, beyond the range of
         /// long. Its setter touches no Specified flag.
         /// </summary>
-        private global::System.Nullable<decimal> jobIdField;
+        private System.Nullable<decimal> jobIdField;
         
         private string jobNodeField;
         
-        [XmlElementAttribute("desired-attributes", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [XmlElementAttribute("desired-attributes", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public GaldaLor.Filer.Vserver.Job.JobInfo DesiredAttributes {
             get {
                 return this.desiredAttributesField;
@@ -1284,8 +1290,8 @@ namespace GaldaLor.Filer.Vserver.Job {
             }
         }
         
-        [XmlElementAttribute("job-id", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
-        public global::System.Nullable<decimal> JobId {
+        [XmlElementAttribute("job-id", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        public System.Nullable<decimal> JobId {
             get {
                 return this.jobIdField;
             }
@@ -1294,7 +1300,7 @@ namespace GaldaLor.Filer.Vserver.Job {
             }
         }
         
-        [XmlElementAttribute("job-node", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [XmlElementAttribute("job-node", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public string JobNode {
             get {
                 return this.jobNodeField;
@@ -1313,7 +1319,7 @@ namespace GaldaLor.Filer.Vserver.Job {
         /// </summary>
         private GaldaLor.Filer.Vserver.Job.JobInfo attributesField;
         
-        [XmlElementAttribute("attributes", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [XmlElementAttribute("attributes", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public GaldaLor.Filer.Vserver.Job.JobInfo Attributes {
             get {
                 return this.attributesField;
@@ -1331,14 +1337,14 @@ namespace GaldaLor.Filer.Vserver.Job {
         /// <summary>
         /// Same fields as JobStopIterInfo, under the root element job-pause-iter-info.
         /// </summary>
-        private global::System.Nullable<long> errorCodeField;
+        private System.Nullable<long> errorCodeField;
         
         private string errorMessageField;
         
         private GaldaLor.Filer.Vserver.Job.JobInfo jobKeyField;
         
-        [XmlElementAttribute("error-code", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
-        public global::System.Nullable<long> ErrorCode {
+        [XmlElementAttribute("error-code", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        public System.Nullable<long> ErrorCode {
             get {
                 return this.errorCodeField;
             }
@@ -1349,7 +1355,7 @@ namespace GaldaLor.Filer.Vserver.Job {
             }
         }
         
-        [XmlElementAttribute("error-message", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [XmlElementAttribute("error-message", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public string ErrorMessage {
             get {
                 return this.errorMessageField;
@@ -1359,7 +1365,7 @@ namespace GaldaLor.Filer.Vserver.Job {
             }
         }
         
-        [XmlElementAttribute("job-key", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [XmlElementAttribute("job-key", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public GaldaLor.Filer.Vserver.Job.JobInfo JobKey {
             get {
                 return this.jobKeyField;
@@ -1392,21 +1398,21 @@ namespace GaldaLor.Filer.Vserver.Job {
         /// Nullable&lt;int&gt; only accepts values from -2147483648 to 2147483647. A larger number
         /// in job-end-time makes deserialization throw rather than wrap.
         /// </summary>
-        private global::System.Nullable<int> jobEndTimeField;
+        private System.Nullable<int> jobEndTimeField;
         
         /// <summary>
         /// job-event-time has the same int range limit.
         /// </summary>
-        private global::System.Nullable<int> jobEventTimeField;
+        private System.Nullable<int> jobEventTimeField;
         
         private string jobEventTypeField;
         
         /// <summary>
         /// Decimal leaves room for ids longer than long can hold.
         /// </summary>
-        private global::System.Nullable<decimal> jobIdField;
+        private System.Nullable<decimal> jobIdField;
         
-        private global::System.Nullable<decimal> jobManagerErrorCodeField;
+        private System.Nullable<decimal> jobManagerErrorCodeField;
         
         private string jobManagerErrorTextField;
         
@@ -1416,9 +1422,9 @@ namespace GaldaLor.Filer.Vserver.Job {
         
         private string jobProgressField;
         
-        private global::System.Nullable<int> jobStartTimeField;
+        private System.Nullable<int> jobStartTimeField;
         
-        private global::System.Nullable<decimal> jobStatusCodeField;
+        private System.Nullable<decimal> jobStatusCodeField;
         
         private string jobUsernameField;
         
@@ -1426,9 +1432,9 @@ namespace GaldaLor.Filer.Vserver.Job {
         
         private string jobVserverField;
         
-        private global::System.Nullable<decimal> logIdField;
+        private System.Nullable<decimal> logIdField;
         
-        [XmlElementAttribute("job-completion", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [XmlElementAttribute("job-completion", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public string JobCompletion {
             get {
                 return this.jobCompletionField;
@@ -1438,7 +1444,7 @@ namespace GaldaLor.Filer.Vserver.Job {
             }
         }
         
-        [XmlElementAttribute("job-description", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [XmlElementAttribute("job-description", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public string JobDescription {
             get {
                 return this.jobDescriptionField;
@@ -1448,8 +1454,8 @@ namespace GaldaLor.Filer.Vserver.Job {
             }
         }
         
-        [XmlElementAttribute("job-end-time", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
-        public global::System.Nullable<int> JobEndTime {
+        [XmlElementAttribute("job-end-time", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        public System.Nullable<int> JobEndTime {
             get {
                 return this.jobEndTimeField;
             }
@@ -1460,8 +1466,8 @@ namespace GaldaLor.Filer.Vserver.Job {
             }
         }
         
-        [XmlElementAttribute("job-event-time", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
-        public global::System.Nullable<int> JobEventTime {
+        [XmlElementAttribute("job-event-time", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        public System.Nullable<int> JobEventTime {
             get {
                 return this.jobEventTimeField;
             }
@@ -1472,7 +1478,7 @@ namespace GaldaLor.Filer.Vserver.Job {
             }
         }
         
-        [XmlElementAttribute("job-event-type", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [XmlElementAttribute("job-event-type", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public string JobEventType {
             get {
                 return this.jobEventTypeField;
@@ -1482,8 +1488,8 @@ namespace GaldaLor.Filer.Vserver.Job {
             }
         }
         
-        [XmlElementAttribute("job-id", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
-        public global::System.Nullable<decimal> JobId {
+        [XmlElementAttribute("job-id", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        public System.Nullable<decimal> JobId {
             get {
                 return this.jobIdField;
             }
@@ -1494,8 +1500,8 @@ namespace GaldaLor.Filer.Vserver.Job {
             }
         }
         
-        [XmlElementAttribute("job-manager-error-code", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
-        public global::System.Nullable<decimal> JobManagerErrorCode {
+        [XmlElementAttribute("job-manager-error-code", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        public System.Nullable<decimal> JobManagerErrorCode {
             get {
                 return this.jobManagerErrorCodeField;
             }
@@ -1506,7 +1512,7 @@ namespace GaldaLor.Filer.Vserver.Job {
             }
         }
         
-        [XmlElementAttribute("job-manager-error-text", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [XmlElementAttribute("job-manager-error-text", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public string JobManagerErrorText {
             get {
                 return this.jobManagerErrorTextField;
@@ -1516,7 +1522,7 @@ namespace GaldaLor.Filer.Vserver.Job {
             }
         }
         
-        [XmlElementAttribute("job-name", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [XmlElementAttribute("job-name", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public string JobName {
             get {
                 return this.jobNameField;
@@ -1526,7 +1532,7 @@ namespace GaldaLor.Filer.Vserver.Job {
             }
         }
         
-        [XmlElementAttribute("job-node", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [XmlElementAttribute("job-node", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public string JobNode {
             get {
                 return this.jobNodeField;
@@ -1536,7 +1542,7 @@ namespace GaldaLor.Filer.Vserver.Job {
             }
         }
         
-        [XmlElementAttribute("job-progress", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [XmlElementAttribute("job-progress", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public string JobProgress {
             get {
                 return this.jobProgressField;
@@ -1549,8 +1555,8 @@ namespace GaldaLor.Filer.Vserver.Job {
         /// <summary>
         /// job-start-time has the same int range limit as the other two times.
         /// </summary>
-        [XmlElementAttribute("job-start-time", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
-        public global::System.Nullable<int> JobStartTime {
+        [XmlElementAttribute("job-start-time", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        public System.Nullable<int> JobStartTime {
             get {
                 return this.jobStartTimeField;
             }
@@ -1561,8 +1567,8 @@ namespace GaldaLor.Filer.Vserver.Job {
             }
         }
         
-        [XmlElementAttribute("job-status-code", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
-        public global::System.Nullable<decimal> JobStatusCode {
+        [XmlElementAttribute("job-status-code", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        public System.Nullable<decimal> JobStatusCode {
             get {
                 return this.jobStatusCodeField;
             }
@@ -1573,7 +1579,7 @@ namespace GaldaLor.Filer.Vserver.Job {
             }
         }
         
-        [XmlElementAttribute("job-username", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [XmlElementAttribute("job-username", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public string JobUsername {
             get {
                 return this.jobUsernameField;
@@ -1583,7 +1589,7 @@ namespace GaldaLor.Filer.Vserver.Job {
             }
         }
         
-        [XmlElementAttribute("job-uuid", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [XmlElementAttribute("job-uuid", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public string JobUuid {
             get {
                 return this.jobUuidField;
@@ -1593,7 +1599,7 @@ namespace GaldaLor.Filer.Vserver.Job {
             }
         }
         
-        [XmlElementAttribute("job-vserver", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [XmlElementAttribute("job-vserver", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public string JobVserver {
             get {
                 return this.jobVserverField;
@@ -1603,8 +1609,8 @@ namespace GaldaLor.Filer.Vserver.Job {
             }
         }
         
-        [XmlElementAttribute("log-id", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
-        public global::System.Nullable<decimal> LogId {
+        [XmlElementAttribute("log-id", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        public System.Nullable<decimal> LogId {
             get {
                 return this.logIdField;
             }
@@ -1617,6 +1623,7 @@ namespace GaldaLor.Filer.Vserver.Job {
     }
 }
 namespace GaldaLor.Filer.Vserver.Iscsi {
+    using System = global::System;
     using global::System.Xml.Serialization;
     
     [XmlRootAttribute("iscsi-tpgroup-interface-delete", Namespace="", IsNullable=false)]
@@ -1630,8 +1637,8 @@ namespace GaldaLor.Filer.Vserver.Iscsi {
         /// <summary>
         /// TpgroupTag is a Nullable&lt;int&gt; whose setter touches no Specified flag.
         /// </summary>
-        private global::System.Nullable<int> tpgroupTagField;
-        [XmlElementAttribute("interface-name", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        private System.Nullable<int> tpgroupTagField;
+        [XmlElementAttribute("interface-name", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public string InterfaceName {
             get {
                 return this.interfaceNameField;
@@ -1641,8 +1648,8 @@ namespace GaldaLor.Filer.Vserver.Iscsi {
             }
         }
         
-        [XmlElementAttribute("tpgroup-tag", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
-        public global::System.Nullable<int> TpgroupTag {
+        [XmlElementAttribute("tpgroup-tag", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        public System.Nullable<int> TpgroupTag {
             get {
                 return this.tpgroupTagField;
             }
@@ -1666,13 +1673,13 @@ namespace GaldaLor.Filer.Vserver.Iscsi {
         /// </summary>
         private GaldaLor.Filer.Vserver.Iscsi.IscsiSessionListEntryInfo desiredAttributesField;
         
-        private global::System.Nullable<long> maxRecordsField;
+        private System.Nullable<long> maxRecordsField;
         
         private GaldaLor.Filer.Vserver.Iscsi.IscsiSessionListEntryInfo queryField;
         
         private string tagField;
         
-        [XmlElementAttribute("desired-attributes", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [XmlElementAttribute("desired-attributes", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public GaldaLor.Filer.Vserver.Iscsi.IscsiSessionListEntryInfo DesiredAttributes {
             get {
                 return this.desiredAttributesField;
@@ -1682,8 +1689,8 @@ namespace GaldaLor.Filer.Vserver.Iscsi {
             }
         }
         
-        [XmlElementAttribute("max-records", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
-        public global::System.Nullable<long> MaxRecords {
+        [XmlElementAttribute("max-records", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        public System.Nullable<long> MaxRecords {
             get {
                 return this.maxRecordsField;
             }
@@ -1695,7 +1702,7 @@ namespace GaldaLor.Filer.Vserver.Iscsi {
             }
         }
         
-        [XmlElementAttribute("query", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [XmlElementAttribute("query", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public GaldaLor.Filer.Vserver.Iscsi.IscsiSessionListEntryInfo Query {
             get {
                 return this.queryField;
@@ -1705,7 +1712,7 @@ namespace GaldaLor.Filer.Vserver.Iscsi {
             }
         }
         
-        [XmlElementAttribute("tag", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [XmlElementAttribute("tag", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public string Tag {
             get {
                 return this.tagField;
@@ -1727,10 +1734,10 @@ namespace GaldaLor.Filer.Vserver.Iscsi {
         
         private string nextTagField;
         
-        private global::System.Nullable<long> numRecordsField;
+        private System.Nullable<long> numRecordsField;
         
-        [XmlArrayAttribute("attributes-list", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
-        [XmlArrayItemAttribute("iscsi-session-list-entry-info", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified, IsNullable=false)]
+        [XmlArrayAttribute("attributes-list", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [XmlArrayItemAttribute("iscsi-session-list-entry-info", Form=System.Xml.Schema.XmlSchemaForm.Unqualified, IsNullable=false)]
         public GaldaLor.Filer.Vserver.Iscsi.IscsiSessionListEntryInfo[] AttributesList {
             get {
                 return this.attributesListField;
@@ -1740,7 +1747,7 @@ namespace GaldaLor.Filer.Vserver.Iscsi {
             }
         }
         
-        [XmlElementAttribute("next-tag", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [XmlElementAttribute("next-tag", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public string NextTag {
             get {
                 return this.nextTagField;
@@ -1750,8 +1757,8 @@ namespace GaldaLor.Filer.Vserver.Iscsi {
             }
         }
         
-        [XmlElementAttribute("num-records", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
-        public global::System.Nullable<long> NumRecords {
+        [XmlElementAttribute("num-records", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        public System.Nullable<long> NumRecords {
             get {
                 return this.numRecordsField;
             }

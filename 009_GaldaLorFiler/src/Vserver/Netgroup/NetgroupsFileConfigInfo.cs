@@ -2,7 +2,8 @@ using System.Xml.Serialization;
 
 namespace GaldaLor.Filer.Vserver.Netgroup
 {
-    [global::System.Xml.Serialization.XmlRootAttribute("netgroups-file-config-info")]
+    using System = global::System;
+    [System.Xml.Serialization.XmlRootAttribute("netgroups-file-config-info")]
     public partial class NetgroupsFileConfigInfo : GaldaLor.NaSerializable
     {
         private string DomainField;
@@ -16,7 +17,7 @@ namespace GaldaLor.Filer.Vserver.Netgroup
         /// NetgroupsFileGet. Every member is a string with no Specified flag, so null alone decides
         /// whether an element appears.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("domain")]
+        [System.Xml.Serialization.XmlElementAttribute("domain")]
         public string Domain
         {
             get
@@ -29,7 +30,7 @@ namespace GaldaLor.Filer.Vserver.Netgroup
             }
         }
 
-        [global::System.Xml.Serialization.XmlElementAttribute("host")]
+        [System.Xml.Serialization.XmlElementAttribute("host")]
         public string Host
         {
             get
@@ -42,7 +43,7 @@ namespace GaldaLor.Filer.Vserver.Netgroup
             }
         }
 
-        [global::System.Xml.Serialization.XmlElementAttribute("member-netgroup")]
+        [System.Xml.Serialization.XmlElementAttribute("member-netgroup")]
         public string MemberNetgroup
         {
             get
@@ -55,7 +56,7 @@ namespace GaldaLor.Filer.Vserver.Netgroup
             }
         }
 
-        [global::System.Xml.Serialization.XmlElementAttribute("netgroup-name")]
+        [System.Xml.Serialization.XmlElementAttribute("netgroup-name")]
         public string NetgroupName
         {
             get
@@ -68,7 +69,7 @@ namespace GaldaLor.Filer.Vserver.Netgroup
             }
         }
 
-        [global::System.Xml.Serialization.XmlElementAttribute("user")]
+        [System.Xml.Serialization.XmlElementAttribute("user")]
         public string User
         {
             get
@@ -84,7 +85,7 @@ namespace GaldaLor.Filer.Vserver.Netgroup
         /// <summary>
         /// Vserver appears only here, not among NetgroupsFileGet's own lookup keys.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("vserver")]
+        [System.Xml.Serialization.XmlElementAttribute("vserver")]
         public string Vserver
         {
             get

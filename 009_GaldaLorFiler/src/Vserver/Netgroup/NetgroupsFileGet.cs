@@ -2,7 +2,8 @@ using System.Xml.Serialization;
 
 namespace GaldaLor.Filer.Vserver.Netgroup
 {
-    [global::System.Xml.Serialization.XmlRootAttribute("netgroups-file-get")]
+    using System = global::System;
+    [System.Xml.Serialization.XmlRootAttribute("netgroups-file-get")]
     public partial class NetgroupsFileGet : GaldaLor.NaApi<GaldaLor.Filer.Vserver.Netgroup.NetgroupsFileGetResult>
     {
         private GaldaLor.Filer.Vserver.Netgroup.NetgroupsFileConfigInfo DesiredAttributesField;
@@ -14,7 +15,7 @@ namespace GaldaLor.Filer.Vserver.Netgroup
         /// <summary>
         /// This uses the same NetgroupsFileConfigInfo type as the reply's Attributes member.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("desired-attributes")]
+        [System.Xml.Serialization.XmlElementAttribute("desired-attributes")]
         public GaldaLor.Filer.Vserver.Netgroup.NetgroupsFileConfigInfo DesiredAttributes
         {
             get
@@ -31,7 +32,7 @@ namespace GaldaLor.Filer.Vserver.Netgroup
         /// The five lookup strings mirror NetgroupsFileConfigInfo except for Vserver. Each null one
         /// is left out, so any subset of them may be sent.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("domain")]
+        [System.Xml.Serialization.XmlElementAttribute("domain")]
         public string Domain
         {
             get
@@ -44,7 +45,7 @@ namespace GaldaLor.Filer.Vserver.Netgroup
             }
         }
 
-        [global::System.Xml.Serialization.XmlElementAttribute("host")]
+        [System.Xml.Serialization.XmlElementAttribute("host")]
         public string Host
         {
             get
@@ -57,7 +58,7 @@ namespace GaldaLor.Filer.Vserver.Netgroup
             }
         }
 
-        [global::System.Xml.Serialization.XmlElementAttribute("member-netgroup")]
+        [System.Xml.Serialization.XmlElementAttribute("member-netgroup")]
         public string MemberNetgroup
         {
             get
@@ -70,7 +71,7 @@ namespace GaldaLor.Filer.Vserver.Netgroup
             }
         }
 
-        [global::System.Xml.Serialization.XmlElementAttribute("netgroup-name")]
+        [System.Xml.Serialization.XmlElementAttribute("netgroup-name")]
         public string NetgroupName
         {
             get
@@ -83,7 +84,7 @@ namespace GaldaLor.Filer.Vserver.Netgroup
             }
         }
 
-        [global::System.Xml.Serialization.XmlElementAttribute("user")]
+        [System.Xml.Serialization.XmlElementAttribute("user")]
         public string User
         {
             get
@@ -105,7 +106,7 @@ namespace GaldaLor.Filer.Vserver.Netgroup
         /// This is filled from the reply's &lt;attributes&gt; element and stays null when that
         /// element is absent.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("attributes")]
+        [System.Xml.Serialization.XmlElementAttribute("attributes")]
         public GaldaLor.Filer.Vserver.Netgroup.NetgroupsFileConfigInfo Attributes
         {
             get

@@ -1,7 +1,8 @@
 namespace GaldaLor.Filer.Vserver.Nfs
 {
+    using System = global::System;
 
-    [global::System.Xml.Serialization.XmlRootAttribute("exports-rule-info")]
+    [System.Xml.Serialization.XmlRootAttribute("exports-rule-info")]
     public partial class ExportsRuleInfo : GaldaLor.NaSerializable
     {
         private string ActualPathnameField;
@@ -17,7 +18,7 @@ namespace GaldaLor.Filer.Vserver.Nfs
         /// ActualPathname and Pathname are separate elements, and neither is derived from the other
         /// here.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElement("actual-pathname")]
+        [System.Xml.Serialization.XmlElement("actual-pathname")]
         public string ActualPathname
         {
             get
@@ -33,7 +34,7 @@ namespace GaldaLor.Filer.Vserver.Nfs
         /// <summary>
         /// Anon is a string rather than a number, so whatever text arrives is kept as it is.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElement("anon")]
+        [System.Xml.Serialization.XmlElement("anon")]
         public string Anon
         {
             get
@@ -46,7 +47,7 @@ namespace GaldaLor.Filer.Vserver.Nfs
             }
         }
 
-        [global::System.Xml.Serialization.XmlElement("nosuid")]
+        [System.Xml.Serialization.XmlElement("nosuid")]
         public bool? Nosuid
         {
             get
@@ -62,7 +63,7 @@ namespace GaldaLor.Filer.Vserver.Nfs
             }
         }
 
-        [global::System.Xml.Serialization.XmlElement("pathname")]
+        [System.Xml.Serialization.XmlElement("pathname")]
         public string Pathname
         {
             get
@@ -79,8 +80,8 @@ namespace GaldaLor.Filer.Vserver.Nfs
         /// ReadOnly, ReadWrite and Root share the exports-hostname-info item name but are separate
         /// lists. Nothing here stops a host from appearing in more than one list.
         /// </summary>
-        [global::System.Xml.Serialization.XmlArray("read-only")]
-        [global::System.Xml.Serialization.XmlArrayItem("exports-hostname-info")]
+        [System.Xml.Serialization.XmlArray("read-only")]
+        [System.Xml.Serialization.XmlArrayItem("exports-hostname-info")]
         public GaldaLor.Filer.Vserver.Nfs.ExportsHostnameInfo[] ReadOnly
         {
             get
@@ -93,8 +94,8 @@ namespace GaldaLor.Filer.Vserver.Nfs
             }
         }
 
-        [global::System.Xml.Serialization.XmlArray("read-write")]
-        [global::System.Xml.Serialization.XmlArrayItem("exports-hostname-info")]
+        [System.Xml.Serialization.XmlArray("read-write")]
+        [System.Xml.Serialization.XmlArrayItem("exports-hostname-info")]
         public GaldaLor.Filer.Vserver.Nfs.ExportsHostnameInfo[] ReadWrite
         {
             get
@@ -107,8 +108,8 @@ namespace GaldaLor.Filer.Vserver.Nfs
             }
         }
 
-        [global::System.Xml.Serialization.XmlArray("root")]
-        [global::System.Xml.Serialization.XmlArrayItem("exports-hostname-info")]
+        [System.Xml.Serialization.XmlArray("root")]
+        [System.Xml.Serialization.XmlArrayItem("exports-hostname-info")]
         public GaldaLor.Filer.Vserver.Nfs.ExportsHostnameInfo[] Root
         {
             get
@@ -125,8 +126,8 @@ namespace GaldaLor.Filer.Vserver.Nfs
         /// These are the same element and item names used in the supported-flavors result, so both
         /// map onto SecFlavorInfo.
         /// </summary>
-        [global::System.Xml.Serialization.XmlArray("sec-flavor")]
-        [global::System.Xml.Serialization.XmlArrayItem("sec-flavor-info")]
+        [System.Xml.Serialization.XmlArray("sec-flavor")]
+        [System.Xml.Serialization.XmlArrayItem("sec-flavor-info")]
         public GaldaLor.Filer.Vserver.Nfs.SecFlavorInfo[] SecFlavor
         {
             get

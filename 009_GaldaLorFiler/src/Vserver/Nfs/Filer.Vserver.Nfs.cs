@@ -1,6 +1,7 @@
 namespace GaldaLor.Filer.Vserver.Nfs
 {
-	[global::System.Xml.Serialization.XmlRoot("nfs-service-create")]
+	using System = global::System;
+	[System.Xml.Serialization.XmlRoot("nfs-service-create")]
 	public partial class NfsServiceCreate : GaldaLor.NaApi<GaldaLor.Filer.Vserver.Nfs.NfsServiceCreateResult>
 	{
 		private global::System.Nullable<bool> AuthSysExtendedGroupsField;
@@ -138,8 +139,8 @@ namespace GaldaLor.Filer.Vserver.Nfs
 		///              cache (called gss-context in Data ONTAP) that is used to store the client credentials
 		///              has a maximum group limit of 32.
 		///            </summary>
-		[global::System.Xml.Serialization.XmlElement("auth-sys-extended-groups")]
-		public global::System.Nullable<bool> AuthSysExtendedGroups
+		[System.Xml.Serialization.XmlElement("auth-sys-extended-groups")]
+		public System.Nullable<bool> AuthSysExtendedGroups
 		{
 			get {
 				return this.AuthSysExtendedGroupsField;
@@ -158,8 +159,8 @@ namespace GaldaLor.Filer.Vserver.Nfs
 		///<summary>
 		///              TTL database Record Name: cache.name_service.nscache.negative_ttl
 		///            </summary>
-		[global::System.Xml.Serialization.XmlElement("cached-cred-negative-ttl")]
-		public global::System.Nullable<int> CachedCredNegativeTtl
+		[System.Xml.Serialization.XmlElement("cached-cred-negative-ttl")]
+		public System.Nullable<int> CachedCredNegativeTtl
 		{
 			// The three cache TTL values are sent as given. No unit conversion or range check
 			// happens on this side.
@@ -175,8 +176,8 @@ namespace GaldaLor.Filer.Vserver.Nfs
 		///<summary>
 		///              TTL database Record Name: cache.name_service.nscache.positive_ttl
 		///            </summary>
-		[global::System.Xml.Serialization.XmlElement("cached-cred-positive-ttl")]
-		public global::System.Nullable<int> CachedCredPositiveTtl
+		[System.Xml.Serialization.XmlElement("cached-cred-positive-ttl")]
+		public System.Nullable<int> CachedCredPositiveTtl
 		{
 			get {
 				return this.CachedCredPositiveTtlField;
@@ -190,8 +191,8 @@ namespace GaldaLor.Filer.Vserver.Nfs
 		///<summary>
 		///              TTL database Record Name: cache.name_service.nscache.transient_err_ttl
 		///            </summary>
-		[global::System.Xml.Serialization.XmlElement("cached-transient-err-ttl")]
-		public global::System.Nullable<int> CachedTransientErrTtl
+		[System.Xml.Serialization.XmlElement("cached-transient-err-ttl")]
+		public System.Nullable<int> CachedTransientErrTtl
 		{
 			// Each cache TTL has its own flag, so setting one does not mark the other two as
 			// given.
@@ -214,7 +215,7 @@ namespace GaldaLor.Filer.Vserver.Nfs
 		///              ans set-gid bits will always be cleared.  "Ignore" means that the set-uid
 		///              and set-gid bits will not be cleared under any circumstance.
 		///            </summary>
-		[global::System.Xml.Serialization.XmlElement("chown-mode")]
+		[System.Xml.Serialization.XmlElement("chown-mode")]
 		public string ChownMode
 		{
 			// This is free text and is not checked against the three listed modes, so a misspelled
@@ -231,7 +232,7 @@ namespace GaldaLor.Filer.Vserver.Nfs
 		///<summary>
 		///              Specifies the Windows GROUP to use if a UID does not map to a valid GROUP name.
 		///            </summary>
-		[global::System.Xml.Serialization.XmlElement("default-windows-group")]
+		[System.Xml.Serialization.XmlElement("default-windows-group")]
 		public string DefaultWindowsGroup
 		{
 			get {
@@ -245,7 +246,7 @@ namespace GaldaLor.Filer.Vserver.Nfs
 		///<summary>
 		///              Specifies the Windows USER to use if a UID does not map to a valid USER name.
 		///            </summary>
-		[global::System.Xml.Serialization.XmlElement("default-windows-user")]
+		[System.Xml.Serialization.XmlElement("default-windows-user")]
 		public string DefaultWindowsUser
 		{
 			// This is only used when MapUnknownUidToDefaultWindowsUser is true. The two are set
@@ -268,8 +269,8 @@ namespace GaldaLor.Filer.Vserver.Nfs
 		///              of the clients support this error code, which must be handled seamlessly
 		///              for the application to continue to work without any problems.
 		///            </summary>
-		[global::System.Xml.Serialization.XmlElement("enable-ejukebox")]
-		public global::System.Nullable<bool> EnableEjukebox
+		[System.Xml.Serialization.XmlElement("enable-ejukebox")]
+		public System.Nullable<bool> EnableEjukebox
 		{
 			get {
 				return this.EnableEjukeboxField;
@@ -293,8 +294,8 @@ namespace GaldaLor.Filer.Vserver.Nfs
 		///              This option can be set only for NFSv3, all other NFS versions support 1024
 		///              groups.
 		///            </summary>
-		[global::System.Xml.Serialization.XmlElement("extended-groups-limit")]
-		public global::System.Nullable<int> ExtendedGroupsLimit
+		[System.Xml.Serialization.XmlElement("extended-groups-limit")]
+		public System.Nullable<int> ExtendedGroupsLimit
 		{
 			// The documented range is 2 to 9, but the setter stores any int, so out-of-range
 			// values reach the server unchanged.
@@ -312,8 +313,8 @@ namespace GaldaLor.Filer.Vserver.Nfs
 		///              should be turned off for root on UNIX security-style qtrees and volumes.
 		///              The valid values for this setting are "true" or "false".
 		///            </summary>
-		[global::System.Xml.Serialization.XmlElement("ignore-nt-acl-for-root")]
-		public global::System.Nullable<bool> IgnoreNtAclForRoot
+		[System.Xml.Serialization.XmlElement("ignore-nt-acl-for-root")]
+		public System.Nullable<bool> IgnoreNtAclForRoot
 		{
 			get {
 				return this.IgnoreNtAclForRootField;
@@ -328,8 +329,8 @@ namespace GaldaLor.Filer.Vserver.Nfs
 		///              Specifies whether to enable enforcement of client-side mount access
 		///              control for root mounts.  This is enabled by default.
 		///            </summary>
-		[global::System.Xml.Serialization.XmlElement("is-mount-rootonly-enabled")]
-		public global::System.Nullable<bool> IsMountRootonlyEnabled
+		[System.Xml.Serialization.XmlElement("is-mount-rootonly-enabled")]
+		public System.Nullable<bool> IsMountRootonlyEnabled
 		{
 			get {
 				return this.IsMountRootonlyEnabledField;
@@ -344,8 +345,8 @@ namespace GaldaLor.Filer.Vserver.Nfs
 		///              Specifies whether the DNS domains are searched to lookup netgroup hosts.
 		///              The DNS domain search is disabled by default.
 		///            </summary>
-		[global::System.Xml.Serialization.XmlElement("is-netgroup-dns-domain-search")]
-		public global::System.Nullable<bool> IsNetgroupDnsDomainSearch
+		[System.Xml.Serialization.XmlElement("is-netgroup-dns-domain-search")]
+		public System.Nullable<bool> IsNetgroupDnsDomainSearch
 		{
 			get {
 				return this.IsNetgroupDnsDomainSearchField;
@@ -360,8 +361,8 @@ namespace GaldaLor.Filer.Vserver.Nfs
 		///              Specifies whether to enable enforcement of permission-based client access
 		///              control for all mounts.  This is enabled by default.
 		///            </summary>
-		[global::System.Xml.Serialization.XmlElement("is-nfs-access-enabled")]
-		public global::System.Nullable<bool> IsNfsAccessEnabled
+		[System.Xml.Serialization.XmlElement("is-nfs-access-enabled")]
+		public System.Nullable<bool> IsNfsAccessEnabled
 		{
 			get {
 				return this.IsNfsAccessEnabledField;
@@ -376,8 +377,8 @@ namespace GaldaLor.Filer.Vserver.Nfs
 		///              Specifies whether to enable enforcement of client-side mount access
 		///              control for all mounts.  This is enabled by default.
 		///            </summary>
-		[global::System.Xml.Serialization.XmlElement("is-nfs-rootonly-enabled")]
-		public global::System.Nullable<bool> IsNfsRootonlyEnabled
+		[System.Xml.Serialization.XmlElement("is-nfs-rootonly-enabled")]
+		public System.Nullable<bool> IsNfsRootonlyEnabled
 		{
 			get {
 				return this.IsNfsRootonlyEnabledField;
@@ -391,8 +392,8 @@ namespace GaldaLor.Filer.Vserver.Nfs
 		///<summary>
 		///              Specifies whether to enable NFSv2 service.  NFSv2 is enabled by default.
 		///            </summary>
-		[global::System.Xml.Serialization.XmlElement("is-nfsv2-enabled")]
-		public global::System.Nullable<bool> IsNfsv2Enabled
+		[System.Xml.Serialization.XmlElement("is-nfsv2-enabled")]
+		public System.Nullable<bool> IsNfsv2Enabled
 		{
 			get {
 				return this.IsNfsv2EnabledField;
@@ -407,8 +408,8 @@ namespace GaldaLor.Filer.Vserver.Nfs
 		///              Specifies whether TCP connections with NFSv3 data operations are to be dropped
 		///              in the event of a shortage of service threads. This is disabled by default.
 		///            </summary>
-		[global::System.Xml.Serialization.XmlElement("is-nfsv3-connection-drop-enabled")]
-		public global::System.Nullable<bool> IsNfsv3ConnectionDropEnabled
+		[System.Xml.Serialization.XmlElement("is-nfsv3-connection-drop-enabled")]
+		public System.Nullable<bool> IsNfsv3ConnectionDropEnabled
 		{
 			get {
 				return this.IsNfsv3ConnectionDropEnabledField;
@@ -423,8 +424,8 @@ namespace GaldaLor.Filer.Vserver.Nfs
 		///              Specifies whether to enable NFSv3 service.  NFSv3 is enabled by
 		///              default.
 		///            </summary>
-		[global::System.Xml.Serialization.XmlElement("is-nfsv3-enabled")]
-		public global::System.Nullable<bool> IsNfsv3Enabled
+		[System.Xml.Serialization.XmlElement("is-nfsv3-enabled")]
+		public System.Nullable<bool> IsNfsv3Enabled
 		{
 			get {
 				return this.IsNfsv3EnabledField;
@@ -440,8 +441,8 @@ namespace GaldaLor.Filer.Vserver.Nfs
 		///              and WCC attribute responses based on the export identifier and underlying FSID. This
 		///              setting is disabled by default.
 		///            </summary>
-		[global::System.Xml.Serialization.XmlElement("is-nfsv3-fsid-change-enabled")]
-		public global::System.Nullable<bool> IsNfsv3FsidChangeEnabled
+		[System.Xml.Serialization.XmlElement("is-nfsv3-fsid-change-enabled")]
+		public System.Nullable<bool> IsNfsv3FsidChangeEnabled
 		{
 			get {
 				return this.IsNfsv3FsidChangeEnabledField;
@@ -458,8 +459,8 @@ namespace GaldaLor.Filer.Vserver.Nfs
 		///              changing the NFS export that is being used. The nfsv4-fsid-enabled value is set
 		///              to false by default.
 		///            </summary>
-		[global::System.Xml.Serialization.XmlElement("is-nfsv4-fsid-change-enabled")]
-		public global::System.Nullable<bool> IsNfsv4FsidChangeEnabled
+		[System.Xml.Serialization.XmlElement("is-nfsv4-fsid-change-enabled")]
+		public System.Nullable<bool> IsNfsv4FsidChangeEnabled
 		{
 			get {
 				return this.IsNfsv4FsidChangeEnabledField;
@@ -477,8 +478,8 @@ namespace GaldaLor.Filer.Vserver.Nfs
 		///              Cluster-mode will always show usernames, groupnames in the place of
 		///              numeric identifiers in the NFSv4 domain.
 		///            </summary>
-		[global::System.Xml.Serialization.XmlElement("is-nfsv4-numeric-ids-enabled")]
-		public global::System.Nullable<bool> IsNfsv4NumericIdsEnabled
+		[System.Xml.Serialization.XmlElement("is-nfsv4-numeric-ids-enabled")]
+		public System.Nullable<bool> IsNfsv4NumericIdsEnabled
 		{
 			get {
 				return this.IsNfsv4NumericIdsEnabledField;
@@ -494,8 +495,8 @@ namespace GaldaLor.Filer.Vserver.Nfs
 		///              by default.   Data ONTAP must be restarted to activate this option after the NFS service
 		///              has been reconfigured to enable ACLs.
 		///            </summary>
-		[global::System.Xml.Serialization.XmlElement("is-nfsv40-acl-enabled")]
-		public global::System.Nullable<bool> IsNfsv40AclEnabled
+		[System.Xml.Serialization.XmlElement("is-nfsv40-acl-enabled")]
+		public System.Nullable<bool> IsNfsv40AclEnabled
 		{
 			// A successful reply does not mean ACLs are active. Per the description, they take
 			// effect only after a restart.
@@ -512,8 +513,8 @@ namespace GaldaLor.Filer.Vserver.Nfs
 		///              Specifies whether to enable NFSv4.0 protocol service.  If enabled,
 		///              NFSv4.0  and NFSv4.1 will be automatically enabled   NFSv4.0 is disabled by default.
 		///            </summary>
-		[global::System.Xml.Serialization.XmlElement("is-nfsv40-enabled")]
-		public global::System.Nullable<bool> IsNfsv40Enabled
+		[System.Xml.Serialization.XmlElement("is-nfsv40-enabled")]
+		public System.Nullable<bool> IsNfsv40Enabled
 		{
 			get {
 				return this.IsNfsv40EnabledField;
@@ -528,8 +529,8 @@ namespace GaldaLor.Filer.Vserver.Nfs
 		///              Specifies whether write operation migration  in NFSv4 is enabled.  This option is
 		///              disabled by default.
 		///            </summary>
-		[global::System.Xml.Serialization.XmlElement("is-nfsv40-migration-enabled")]
-		public global::System.Nullable<bool> IsNfsv40MigrationEnabled
+		[System.Xml.Serialization.XmlElement("is-nfsv40-migration-enabled")]
+		public System.Nullable<bool> IsNfsv40MigrationEnabled
 		{
 			get {
 				return this.IsNfsv40MigrationEnabledField;
@@ -544,8 +545,8 @@ namespace GaldaLor.Filer.Vserver.Nfs
 		///              Specifies whether NFSv4.0 read delegation is enabled.  This option is
 		///              disabled by default. To fully support read delegation, you must first
 		///              enable NFSv4 ACLs for the SVM</summary>
-		[global::System.Xml.Serialization.XmlElement("is-nfsv40-read-delegation-enabled")]
-		public global::System.Nullable<bool> IsNfsv40ReadDelegationEnabled
+		[System.Xml.Serialization.XmlElement("is-nfsv40-read-delegation-enabled")]
+		public System.Nullable<bool> IsNfsv40ReadDelegationEnabled
 		{
 			// This depends on NFSv4 ACLs being enabled. IsNfsv40AclEnabled and IsNfsv41AclEnabled
 			// are separate elements that this setter does not touch.
@@ -562,8 +563,8 @@ namespace GaldaLor.Filer.Vserver.Nfs
 		///              Specifies whether NFSv4.0 referrals is enabled.  This option is
 		///              disabled by default.
 		///            </summary>
-		[global::System.Xml.Serialization.XmlElement("is-nfsv40-referrals-enabled")]
-		public global::System.Nullable<bool> IsNfsv40ReferralsEnabled
+		[System.Xml.Serialization.XmlElement("is-nfsv40-referrals-enabled")]
+		public System.Nullable<bool> IsNfsv40ReferralsEnabled
 		{
 			get {
 				return this.IsNfsv40ReferralsEnabledField;
@@ -579,8 +580,8 @@ namespace GaldaLor.Filer.Vserver.Nfs
 		///              if any level of read/write delegation is enabled.  This option is disabled
 		///              (Set to false) by default.
 		///            </summary>
-		[global::System.Xml.Serialization.XmlElement("is-nfsv40-req-open-confirm-enabled")]
-		public global::System.Nullable<bool> IsNfsv40ReqOpenConfirmEnabled
+		[System.Xml.Serialization.XmlElement("is-nfsv40-req-open-confirm-enabled")]
+		public System.Nullable<bool> IsNfsv40ReqOpenConfirmEnabled
 		{
 			// Nothing here enforces the rule that this must be true whenever any read or write
 			// delegation is enabled. Each delegation setter raises only its own flag, so the
@@ -598,8 +599,8 @@ namespace GaldaLor.Filer.Vserver.Nfs
 		///              Specifies whether NFSv4.0 write delegation is enabled.  This option is
 		///              disabled by default. To fully support write delegation, you must first
 		///              enable NFSv4 ACLs for the SVM</summary>
-		[global::System.Xml.Serialization.XmlElement("is-nfsv40-write-delegation-enabled")]
-		public global::System.Nullable<bool> IsNfsv40WriteDelegationEnabled
+		[System.Xml.Serialization.XmlElement("is-nfsv40-write-delegation-enabled")]
+		public System.Nullable<bool> IsNfsv40WriteDelegationEnabled
 		{
 			get {
 				return this.IsNfsv40WriteDelegationEnabledField;
@@ -615,8 +616,8 @@ namespace GaldaLor.Filer.Vserver.Nfs
 		///              by default.   Data ONTAP must be restarted to activate this option after the NFS service
 		///              has been reconfigured to enable ACLs.
 		///            </summary>
-		[global::System.Xml.Serialization.XmlElement("is-nfsv41-acl-enabled")]
-		public global::System.Nullable<bool> IsNfsv41AclEnabled
+		[System.Xml.Serialization.XmlElement("is-nfsv41-acl-enabled")]
+		public System.Nullable<bool> IsNfsv41AclEnabled
 		{
 			get {
 				return this.IsNfsv41AclEnabledField;
@@ -633,8 +634,8 @@ namespace GaldaLor.Filer.Vserver.Nfs
 		///              based on the union of all relevant NFSv4.1 ACEs.  False means
 		///              use the old algorithm used in 7-mode
 		///            </summary>
-		[global::System.Xml.Serialization.XmlElement("is-nfsv41-acl-preserve-enabled")]
-		public global::System.Nullable<bool> IsNfsv41AclPreserveEnabled
+		[System.Xml.Serialization.XmlElement("is-nfsv41-acl-preserve-enabled")]
+		public System.Nullable<bool> IsNfsv41AclPreserveEnabled
 		{
 			// This only has an effect when IsNfsv41AclEnabled is true. This class still allows it
 			// to be sent on its own.
@@ -651,8 +652,8 @@ namespace GaldaLor.Filer.Vserver.Nfs
 		///              Specifies whether to enable NFSv4.1 protocol service.  If enabled,
 		///              NFSv4.0  and NFSv4.1 will be automatically enabled   NFSv4.1 is disabled by default.
 		///            </summary>
-		[global::System.Xml.Serialization.XmlElement("is-nfsv41-enabled")]
-		public global::System.Nullable<bool> IsNfsv41Enabled
+		[System.Xml.Serialization.XmlElement("is-nfsv41-enabled")]
+		public System.Nullable<bool> IsNfsv41Enabled
 		{
 			get {
 				return this.IsNfsv41EnabledField;
@@ -667,8 +668,8 @@ namespace GaldaLor.Filer.Vserver.Nfs
 		///              Specifies whether write operation migration  in NFSv4 is enabled.  This option is
 		///              disabled by default.
 		///            </summary>
-		[global::System.Xml.Serialization.XmlElement("is-nfsv41-migration-enabled")]
-		public global::System.Nullable<bool> IsNfsv41MigrationEnabled
+		[System.Xml.Serialization.XmlElement("is-nfsv41-migration-enabled")]
+		public System.Nullable<bool> IsNfsv41MigrationEnabled
 		{
 			get {
 				return this.IsNfsv41MigrationEnabledField;
@@ -684,8 +685,8 @@ namespace GaldaLor.Filer.Vserver.Nfs
 		///              high-performance direct-to-node data connection paths
 		///              for parallel-capable clients
 		///            </summary>
-		[global::System.Xml.Serialization.XmlElement("is-nfsv41-pnfs-enabled")]
-		public global::System.Nullable<bool> IsNfsv41PnfsEnabled
+		[System.Xml.Serialization.XmlElement("is-nfsv41-pnfs-enabled")]
+		public System.Nullable<bool> IsNfsv41PnfsEnabled
 		{
 			// This is only meaningful together with IsNfsv41Enabled. No check ties the two
 			// together here.
@@ -702,8 +703,8 @@ namespace GaldaLor.Filer.Vserver.Nfs
 		///              Specifies whether NFSv4.1 read delegation is enabled.  This option is
 		///              disabled by default. To fully support read delegation, you must first
 		///              enable NFSv4 ACLs for the SVM</summary>
-		[global::System.Xml.Serialization.XmlElement("is-nfsv41-read-delegation-enabled")]
-		public global::System.Nullable<bool> IsNfsv41ReadDelegationEnabled
+		[System.Xml.Serialization.XmlElement("is-nfsv41-read-delegation-enabled")]
+		public System.Nullable<bool> IsNfsv41ReadDelegationEnabled
 		{
 			get {
 				return this.IsNfsv41ReadDelegationEnabledField;
@@ -718,8 +719,8 @@ namespace GaldaLor.Filer.Vserver.Nfs
 		///              Specifies whether NFSv4.1 referrals is enabled.  This option is
 		///              disabled by default.
 		///            </summary>
-		[global::System.Xml.Serialization.XmlElement("is-nfsv41-referrals-enabled")]
-		public global::System.Nullable<bool> IsNfsv41ReferralsEnabled
+		[System.Xml.Serialization.XmlElement("is-nfsv41-referrals-enabled")]
+		public System.Nullable<bool> IsNfsv41ReferralsEnabled
 		{
 			get {
 				return this.IsNfsv41ReferralsEnabledField;
@@ -734,8 +735,8 @@ namespace GaldaLor.Filer.Vserver.Nfs
 		///              Specifies whether NFSv4.1 state protection using enforcement is enabled.
 		///              This option is enabled by default.
 		///            </summary>
-		[global::System.Xml.Serialization.XmlElement("is-nfsv41-state-protection-enabled")]
-		public global::System.Nullable<bool> IsNfsv41StateProtectionEnabled
+		[System.Xml.Serialization.XmlElement("is-nfsv41-state-protection-enabled")]
+		public System.Nullable<bool> IsNfsv41StateProtectionEnabled
 		{
 			get {
 				return this.IsNfsv41StateProtectionEnabledField;
@@ -750,8 +751,8 @@ namespace GaldaLor.Filer.Vserver.Nfs
 		///              Specifies whether NFSv4.1 write delegation is enabled.  This option is
 		///              disabled by default. To fully support write delegation, you must first
 		///              enable NFSv4 ACLs for the SVM</summary>
-		[global::System.Xml.Serialization.XmlElement("is-nfsv41-write-delegation-enabled")]
-		public global::System.Nullable<bool> IsNfsv41WriteDelegationEnabled
+		[System.Xml.Serialization.XmlElement("is-nfsv41-write-delegation-enabled")]
+		public System.Nullable<bool> IsNfsv41WriteDelegationEnabled
 		{
 			get {
 				return this.IsNfsv41WriteDelegationEnabledField;
@@ -767,8 +768,8 @@ namespace GaldaLor.Filer.Vserver.Nfs
 		///              both UID and GID values in one AUTH_SYS field.
 		///              This option is disabled by default.
 		///            </summary>
-		[global::System.Xml.Serialization.XmlElement("is-v3-ms-dos-client-enabled")]
-		public global::System.Nullable<bool> IsV3MsDosClientEnabled
+		[System.Xml.Serialization.XmlElement("is-v3-ms-dos-client-enabled")]
+		public System.Nullable<bool> IsV3MsDosClientEnabled
 		{
 			get {
 				return this.IsV3MsDosClientEnabledField;
@@ -782,8 +783,8 @@ namespace GaldaLor.Filer.Vserver.Nfs
 		///<summary>
 		///              Specifies whether qtree exports are validated.
 		///            </summary>
-		[global::System.Xml.Serialization.XmlElement("is-validate-qtree-export-enabled")]
-		public global::System.Nullable<bool> IsValidateQtreeExportEnabled
+		[System.Xml.Serialization.XmlElement("is-validate-qtree-export-enabled")]
+		public System.Nullable<bool> IsValidateQtreeExportEnabled
 		{
 			get {
 				return this.IsValidateQtreeExportEnabledField;
@@ -798,8 +799,8 @@ namespace GaldaLor.Filer.Vserver.Nfs
 		///              Specifies whether NFS Vstorage usage is permitted on the vserver. This
 		///              option is disabled by default.
 		///            </summary>
-		[global::System.Xml.Serialization.XmlElement("is-vstorage-enabled")]
-		public global::System.Nullable<bool> IsVstorageEnabled
+		[System.Xml.Serialization.XmlElement("is-vstorage-enabled")]
+		public System.Nullable<bool> IsVstorageEnabled
 		{
 			get {
 				return this.IsVstorageEnabledField;
@@ -816,8 +817,8 @@ namespace GaldaLor.Filer.Vserver.Nfs
 		///              the unknown UIDs will be mapped to the
 		///              "nobody" user.
 		///            </summary>
-		[global::System.Xml.Serialization.XmlElement("map-unknown-uid-to-default-windows-user")]
-		public global::System.Nullable<bool> MapUnknownUidToDefaultWindowsUser
+		[System.Xml.Serialization.XmlElement("map-unknown-uid-to-default-windows-user")]
+		public System.Nullable<bool> MapUnknownUidToDefaultWindowsUser
 		{
 			// When this is true, DefaultWindowsUser supplies the mapped user. If that user is left
 			// null, the switch is sent without a name.
@@ -835,8 +836,8 @@ namespace GaldaLor.Filer.Vserver.Nfs
 		///              NFS_MOUNTD service.  The mountd server process handles mount
 		///              requests from various NFS clients.
 		///            </summary>
-		[global::System.Xml.Serialization.XmlElement("mountd-port")]
-		public global::System.Nullable<int> MountdPort
+		[System.Xml.Serialization.XmlElement("mountd-port")]
+		public System.Nullable<int> MountdPort
 		{
 			// Ports are plain ints with no range check, so values outside 0 to 65535 are sent as
 			// given. The same holds for NlmPort, NsmPort and RquotadPort.
@@ -856,7 +857,7 @@ namespace GaldaLor.Filer.Vserver.Nfs
 		///              this setting are "none", "nis", or "ldap".  If set to "none",
 		///              no name service lookup will be used.
 		///            </summary>
-		[global::System.Xml.Serialization.XmlElement("name-service-lookup-protocol")]
+		[System.Xml.Serialization.XmlElement("name-service-lookup-protocol")]
 		public string NameServiceLookupProtocol
 		{
 			// This is free text; only "none", "nis" and "ldap" are described as valid. It also
@@ -874,8 +875,8 @@ namespace GaldaLor.Filer.Vserver.Nfs
 		///              all incoming connections even when a name service lookup has failed. This
 		///              option is disabled by default.
 		///            </summary>
-		[global::System.Xml.Serialization.XmlElement("netgroup-trust-any-ns-switch-no-match")]
-		public global::System.Nullable<bool> NetgroupTrustAnyNsSwitchNoMatch
+		[System.Xml.Serialization.XmlElement("netgroup-trust-any-ns-switch-no-match")]
+		public System.Nullable<bool> NetgroupTrustAnyNsSwitchNoMatch
 		{
 			get {
 				return this.NetgroupTrustAnyNsSwitchNoMatchField;
@@ -889,8 +890,8 @@ namespace GaldaLor.Filer.Vserver.Nfs
 		///<summary>
 		///              Max # of ACEs allowed for NFSv4 ACLs. Ranges from 128-1024
 		///            </summary>
-		[global::System.Xml.Serialization.XmlElement("nfsv4-acl-max-aces")]
-		public global::System.Nullable<int> Nfsv4AclMaxAces
+		[System.Xml.Serialization.XmlElement("nfsv4-acl-max-aces")]
+		public System.Nullable<int> Nfsv4AclMaxAces
 		{
 			// The described range of 128 to 1024 is not checked by the setter.
 			get {
@@ -905,8 +906,8 @@ namespace GaldaLor.Filer.Vserver.Nfs
 		///<summary>
 		///              Specifies the grace period of NFSv4 in seconds
 		///            </summary>
-		[global::System.Xml.Serialization.XmlElement("nfsv4-grace-seconds")]
-		public global::System.Nullable<long> Nfsv4GraceSeconds
+		[System.Xml.Serialization.XmlElement("nfsv4-grace-seconds")]
+		public System.Nullable<long> Nfsv4GraceSeconds
 		{
 			get {
 				return this.Nfsv4GraceSecondsField;
@@ -921,7 +922,7 @@ namespace GaldaLor.Filer.Vserver.Nfs
 		///              Domain string that has to be used by NFSv4 servers and clients in when
 		///              it is configured
 		///            </summary>
-		[global::System.Xml.Serialization.XmlElement("nfsv4-id-domain")]
+		[System.Xml.Serialization.XmlElement("nfsv4-id-domain")]
 		public string Nfsv4IdDomain
 		{
 			get {
@@ -935,8 +936,8 @@ namespace GaldaLor.Filer.Vserver.Nfs
 		///<summary>
 		///              Specifies the lease time of NFSv4 in seconds
 		///            </summary>
-		[global::System.Xml.Serialization.XmlElement("nfsv4-lease-seconds")]
-		public global::System.Nullable<long> Nfsv4LeaseSeconds
+		[System.Xml.Serialization.XmlElement("nfsv4-lease-seconds")]
+		public System.Nullable<long> Nfsv4LeaseSeconds
 		{
 			get {
 				return this.Nfsv4LeaseSecondsField;
@@ -950,7 +951,7 @@ namespace GaldaLor.Filer.Vserver.Nfs
 		///<summary>
 		///              Domain string that has to be used by the NFSv4.1 implentation in when it is configured
 		///            </summary>
-		[global::System.Xml.Serialization.XmlElement("nfsv41-implementation-id-domain")]
+		[System.Xml.Serialization.XmlElement("nfsv41-implementation-id-domain")]
 		public string Nfsv41ImplementationIdDomain
 		{
 			get {
@@ -964,7 +965,7 @@ namespace GaldaLor.Filer.Vserver.Nfs
 		///<summary>
 		///              Implementation name that will used by the NFSv4.1 server and client in the implementation identification.
 		///            </summary>
-		[global::System.Xml.Serialization.XmlElement("nfsv41-implementation-id-name")]
+		[System.Xml.Serialization.XmlElement("nfsv41-implementation-id-name")]
 		public string Nfsv41ImplementationIdName
 		{
 			get {
@@ -979,7 +980,7 @@ namespace GaldaLor.Filer.Vserver.Nfs
 		///              Release timestamp (such as 1262090338 secs, 520861 nsecs) which will be used by the NFSv4.1 server and client in the implementation identification.
 		///              Required when nfsv41_implementation_id_name is set.
 		///            </summary>
-		[global::System.Xml.Serialization.XmlElement("nfsv41-implementation-id-time")]
+		[System.Xml.Serialization.XmlElement("nfsv41-implementation-id-time")]
 		public int Nfsv41ImplementationIdTime
 		{
 			// An int cannot be null, so unlike its neighbours this value cannot express "not
@@ -996,8 +997,8 @@ namespace GaldaLor.Filer.Vserver.Nfs
 		///<summary>
 		///              This is used to number of slots that the server and client will be using on a given session
 		///            </summary>
-		[global::System.Xml.Serialization.XmlElement("nfsv4x-session-num-slots")]
-		public global::System.Nullable<int> Nfsv4xSessionNumSlots
+		[System.Xml.Serialization.XmlElement("nfsv4x-session-num-slots")]
+		public System.Nullable<int> Nfsv4xSessionNumSlots
 		{
 			get {
 				return this.Nfsv4xSessionNumSlotsField;
@@ -1012,8 +1013,8 @@ namespace GaldaLor.Filer.Vserver.Nfs
 		///              Specifies the maximum bytes that clients can send in the NFSv4.x response will be cached on server.
 		///              This option takes only values which are multiples of 1KB.
 		///            </summary>
-		[global::System.Xml.Serialization.XmlElement("nfsv4x-session-slot-reply-cache-size")]
-		public global::System.Nullable<int> Nfsv4xSessionSlotReplyCacheSize
+		[System.Xml.Serialization.XmlElement("nfsv4x-session-slot-reply-cache-size")]
+		public System.Nullable<int> Nfsv4xSessionSlotReplyCacheSize
 		{
 			// The value must be a multiple of 1024 bytes: 4096 (4 KB) is valid and 4000 is not.
 			// The setter does not check this.
@@ -1029,8 +1030,8 @@ namespace GaldaLor.Filer.Vserver.Nfs
 		///<summary>
 		///              Specifies the TCP/UDP port that NFS should use for the NLM service.
 		///            </summary>
-		[global::System.Xml.Serialization.XmlElement("nlm-port")]
-		public global::System.Nullable<int> NlmPort
+		[System.Xml.Serialization.XmlElement("nlm-port")]
+		public System.Nullable<int> NlmPort
 		{
 			get {
 				return this.NlmPortField;
@@ -1044,8 +1045,8 @@ namespace GaldaLor.Filer.Vserver.Nfs
 		///<summary>
 		///              Specifies the TCP/UDP port that NFS should use for the NFS_NSM service.
 		///            </summary>
-		[global::System.Xml.Serialization.XmlElement("nsm-port")]
-		public global::System.Nullable<int> NsmPort
+		[System.Xml.Serialization.XmlElement("nsm-port")]
+		public System.Nullable<int> NsmPort
 		{
 			get {
 				return this.NsmPortField;
@@ -1061,8 +1062,8 @@ namespace GaldaLor.Filer.Vserver.Nfs
 		///              client when the Security-Style of the file system the contents are in is "NTFS"
 		///              and the permissions are also defined by Mode bits. The default value is "false".
 		///            </summary>
-		[global::System.Xml.Serialization.XmlElement("ntacl-display-permissive-perms")]
-		public global::System.Nullable<bool> NtaclDisplayPermissivePerms
+		[System.Xml.Serialization.XmlElement("ntacl-display-permissive-perms")]
+		public System.Nullable<bool> NtaclDisplayPermissivePerms
 		{
 			get {
 				return this.NtaclDisplayPermissivePermsField;
@@ -1091,7 +1092,7 @@ namespace GaldaLor.Filer.Vserver.Nfs
 		///              export policy allows it. If the policy does not allow it, the
 		///              operation fails.
 		///            </summary>
-		[global::System.Xml.Serialization.XmlElement("ntfs-unix-security-ops")]
+		[System.Xml.Serialization.XmlElement("ntfs-unix-security-ops")]
 		public string NtfsUnixSecurityOps
 		{
 			get {
@@ -1111,8 +1112,8 @@ namespace GaldaLor.Filer.Vserver.Nfs
 		///              types:
 		///              [des3]
 		///            </summary>
-		[global::System.Xml.Serialization.XmlArray("permitted-enc-types")]
-		[global::System.Xml.Serialization.XmlArrayItem("string")]
+		[System.Xml.Serialization.XmlArray("permitted-enc-types")]
+		[System.Xml.Serialization.XmlArrayItem("string")]
 		public string[] PermittedEncTypes
 		{
 			// Each entry is written as a string item inside permitted-enc-types, in array order.
@@ -1129,8 +1130,8 @@ namespace GaldaLor.Filer.Vserver.Nfs
 		///              If set to true, return the nfs-service-object in the output.
 		///              Default is true.
 		///            </summary>
-		[global::System.Xml.Serialization.XmlElement("return-record")]
-		public global::System.Nullable<bool> ReturnRecord
+		[System.Xml.Serialization.XmlElement("return-record")]
+		public System.Nullable<bool> ReturnRecord
 		{
 			// When this is false, the reply omits the record and NfsServiceCreateResult.Result
 			// stays null. When it is left unassigned, the server default of true applies.
@@ -1146,8 +1147,8 @@ namespace GaldaLor.Filer.Vserver.Nfs
 		///<summary>
 		///              Specifies the RPSSEC GSS context limit. The default value is "200000".
 		///            </summary>
-		[global::System.Xml.Serialization.XmlElement("rpcsec-ctx-high")]
-		public global::System.Nullable<long> RpcsecCtxHigh
+		[System.Xml.Serialization.XmlElement("rpcsec-ctx-high")]
+		public System.Nullable<long> RpcsecCtxHigh
 		{
 			get {
 				return this.RpcsecCtxHighField;
@@ -1162,8 +1163,8 @@ namespace GaldaLor.Filer.Vserver.Nfs
 		///              The  maximum  duration  (in  seconds)  of  inactivity  allowed  for  an
 		///              RPCSEC_GSS  context. The default value is "3600".
 		///            </summary>
-		[global::System.Xml.Serialization.XmlElement("rpcsec-ctx-idle")]
-		public global::System.Nullable<long> RpcsecCtxIdle
+		[System.Xml.Serialization.XmlElement("rpcsec-ctx-idle")]
+		public System.Nullable<long> RpcsecCtxIdle
 		{
 			// The value is in seconds, so the default of 3600 is one hour of idle time.
 			get {
@@ -1178,8 +1179,8 @@ namespace GaldaLor.Filer.Vserver.Nfs
 		///<summary>
 		///              Specifies the TCP/UDP port that NFS should use for the RQUOTAD service.
 		///            </summary>
-		[global::System.Xml.Serialization.XmlElement("rquotad-port")]
-		public global::System.Nullable<int> RquotadPort
+		[System.Xml.Serialization.XmlElement("rquotad-port")]
+		public System.Nullable<int> RquotadPort
 		{
 			get {
 				return this.RquotadPortField;
@@ -1197,8 +1198,8 @@ namespace GaldaLor.Filer.Vserver.Nfs
 		///              "access denied"  errors when remote clients mount access the
 		///              the export path on the server.
 		///            </summary>
-		[global::System.Xml.Serialization.XmlElement("showmount")]
-		public global::System.Nullable<bool> Showmount
+		[System.Xml.Serialization.XmlElement("showmount")]
+		public System.Nullable<bool> Showmount
 		{
 			get {
 				return this.ShowmountField;
@@ -1218,8 +1219,8 @@ namespace GaldaLor.Filer.Vserver.Nfs
 		///              for the root-owned files without the WRITE permission. For security reasons,
 		///              we recommend you to disable this option.
 		///            </summary>
-		[global::System.Xml.Serialization.XmlElement("skip-root-owner-write-perm-check")]
-		public global::System.Nullable<bool> SkipRootOwnerWritePermCheck
+		[System.Xml.Serialization.XmlElement("skip-root-owner-write-perm-check")]
+		public System.Nullable<bool> SkipRootOwnerWritePermCheck
 		{
 			get {
 				return this.SkipRootOwnerWritePermCheckField;
@@ -1238,7 +1239,7 @@ namespace GaldaLor.Filer.Vserver.Nfs
 		}
 	}
 	
-	[global::System.Xml.Serialization.XmlRoot("results")]
+	[System.Xml.Serialization.XmlRoot("results")]
 	public partial class NfsServiceCreateResult : GaldaLor.ApiResult
 	{
 		private GaldaLor.Filer.Vserver.Nfs.NfsInfo ResultField;
@@ -1246,7 +1247,7 @@ namespace GaldaLor.Filer.Vserver.Nfs
 		/// The XmlRoot on NfsInfo does not apply when it is nested. The object is read from the
 		/// result element inside results.
 		/// </summary>
-		[global::System.Xml.Serialization.XmlElement("result")]
+		[System.Xml.Serialization.XmlElement("result")]
 		public GaldaLor.Filer.Vserver.Nfs.NfsInfo Result
 		{
 			get {

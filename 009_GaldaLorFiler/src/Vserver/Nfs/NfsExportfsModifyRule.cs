@@ -2,7 +2,8 @@ using System.Xml.Serialization;
 
 namespace GaldaLor.Filer.Vserver.Nfs
 {
-    [global::System.Xml.Serialization.XmlRootAttribute("nfs-exportfs-modify-rule")]
+    using System = global::System;
+    [System.Xml.Serialization.XmlRootAttribute("nfs-exportfs-modify-rule")]
     public partial class NfsExportfsModifyRule : GaldaLor.NaApi<GaldaLor.Filer.Vserver.Nfs.NfsExportfsModifyRuleResult>
     {
         private bool? PersistentField;
@@ -10,7 +11,7 @@ namespace GaldaLor.Filer.Vserver.Nfs
         /// <summary>
         /// Unlike the nullable members elsewhere, this setter raises no Specified flag.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("persistent")]
+        [System.Xml.Serialization.XmlElementAttribute("persistent")]
         public bool? Persistent
         {
             get
@@ -26,7 +27,7 @@ namespace GaldaLor.Filer.Vserver.Nfs
         /// <summary>
         /// The whole rule object is written as one &lt;rule&gt; element. Null leaves it out.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("rule")]
+        [System.Xml.Serialization.XmlElementAttribute("rule")]
         public GaldaLor.Filer.Vserver.Nfs.ExportsRuleInfo Rule
         {
             get

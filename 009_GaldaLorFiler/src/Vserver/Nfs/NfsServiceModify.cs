@@ -2,7 +2,8 @@ using System.Xml.Serialization;
 
 namespace GaldaLor.Filer.Vserver.Nfs
 {
-    [global::System.Xml.Serialization.XmlRootAttribute("nfs-service-modify")]
+    using System = global::System;
+    [System.Xml.Serialization.XmlRootAttribute("nfs-service-modify")]
     public partial class NfsServiceModify : GaldaLor.NaApi<GaldaLor.Filer.Vserver.Nfs.NfsServiceModifyResult>
     {
         private bool? AuthSysExtendedGroupsField;
@@ -128,7 +129,7 @@ namespace GaldaLor.Filer.Vserver.Nfs
         /// &lt;auth-sys-extended-groups&gt;true&lt;/auth-sys-extended-groups&gt;; XmlSerializer
         /// writes booleans in lower case.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("auth-sys-extended-groups")]
+        [System.Xml.Serialization.XmlElementAttribute("auth-sys-extended-groups")]
         public bool? AuthSysExtendedGroups
         {
             get
@@ -149,7 +150,7 @@ namespace GaldaLor.Filer.Vserver.Nfs
         /// The three cache TTLs are int?, so each is capped at 2,147,483,647. For example, 600 is
         /// written as &lt;cached-cred-negative-ttl&gt;600&lt;/cached-cred-negative-ttl&gt;.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("cached-cred-negative-ttl")]
+        [System.Xml.Serialization.XmlElementAttribute("cached-cred-negative-ttl")]
         public int? CachedCredNegativeTtl
         {
             get
@@ -163,7 +164,7 @@ namespace GaldaLor.Filer.Vserver.Nfs
             }
         }
 
-        [global::System.Xml.Serialization.XmlElementAttribute("cached-cred-positive-ttl")]
+        [System.Xml.Serialization.XmlElementAttribute("cached-cred-positive-ttl")]
         public int? CachedCredPositiveTtl
         {
             get
@@ -177,7 +178,7 @@ namespace GaldaLor.Filer.Vserver.Nfs
             }
         }
 
-        [global::System.Xml.Serialization.XmlElementAttribute("cached-transient-err-ttl")]
+        [System.Xml.Serialization.XmlElementAttribute("cached-transient-err-ttl")]
         public int? CachedTransientErrTtl
         {
             get
@@ -195,7 +196,7 @@ namespace GaldaLor.Filer.Vserver.Nfs
         /// String members have no Specified flag. XmlSerializer omits a null string element, so to
         /// keep a setting out of the request, leave it null.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("chown-mode")]
+        [System.Xml.Serialization.XmlElementAttribute("chown-mode")]
         public string ChownMode
         {
             get
@@ -212,7 +213,7 @@ namespace GaldaLor.Filer.Vserver.Nfs
         /// The default Windows group and user are sent independently of each other and of
         /// MapUnknownUidToDefaultWindowsUser. Setting one never sets another.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("default-windows-group")]
+        [System.Xml.Serialization.XmlElementAttribute("default-windows-group")]
         public string DefaultWindowsGroup
         {
             get
@@ -225,7 +226,7 @@ namespace GaldaLor.Filer.Vserver.Nfs
             }
         }
 
-        [global::System.Xml.Serialization.XmlElementAttribute("default-windows-user")]
+        [System.Xml.Serialization.XmlElementAttribute("default-windows-user")]
         public string DefaultWindowsUser
         {
             get
@@ -238,7 +239,7 @@ namespace GaldaLor.Filer.Vserver.Nfs
             }
         }
 
-        [global::System.Xml.Serialization.XmlElementAttribute("enable-ejukebox")]
+        [System.Xml.Serialization.XmlElementAttribute("enable-ejukebox")]
         public bool? EnableEjukebox
         {
             get
@@ -256,7 +257,7 @@ namespace GaldaLor.Filer.Vserver.Nfs
         /// This limit is flagged separately from AuthSysExtendedGroups, so assigning it does not
         /// send the on/off switch.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("extended-groups-limit")]
+        [System.Xml.Serialization.XmlElementAttribute("extended-groups-limit")]
         public int? ExtendedGroupsLimit
         {
             get
@@ -270,7 +271,7 @@ namespace GaldaLor.Filer.Vserver.Nfs
             }
         }
 
-        [global::System.Xml.Serialization.XmlElementAttribute("ignore-nt-acl-for-root")]
+        [System.Xml.Serialization.XmlElementAttribute("ignore-nt-acl-for-root")]
         public bool? IgnoreNtAclForRoot
         {
             get
@@ -288,7 +289,7 @@ namespace GaldaLor.Filer.Vserver.Nfs
         /// Members are declared in alphabetical order of element name. Keep any added member in
         /// that order so the pattern still holds.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("is-mount-rootonly-enabled")]
+        [System.Xml.Serialization.XmlElementAttribute("is-mount-rootonly-enabled")]
         public bool? IsMountRootonlyEnabled
         {
             get
@@ -302,7 +303,7 @@ namespace GaldaLor.Filer.Vserver.Nfs
             }
         }
 
-        [global::System.Xml.Serialization.XmlElementAttribute("is-netgroup-dns-domain-search")]
+        [System.Xml.Serialization.XmlElementAttribute("is-netgroup-dns-domain-search")]
         public bool? IsNetgroupDnsDomainSearch
         {
             get
@@ -316,7 +317,7 @@ namespace GaldaLor.Filer.Vserver.Nfs
             }
         }
 
-        [global::System.Xml.Serialization.XmlElementAttribute("is-nfs-access-enabled")]
+        [System.Xml.Serialization.XmlElementAttribute("is-nfs-access-enabled")]
         public bool? IsNfsAccessEnabled
         {
             get
@@ -330,7 +331,7 @@ namespace GaldaLor.Filer.Vserver.Nfs
             }
         }
 
-        [global::System.Xml.Serialization.XmlElementAttribute("is-nfs-rootonly-enabled")]
+        [System.Xml.Serialization.XmlElementAttribute("is-nfs-rootonly-enabled")]
         public bool? IsNfsRootonlyEnabled
         {
             get
@@ -348,7 +349,7 @@ namespace GaldaLor.Filer.Vserver.Nfs
         /// Each protocol-version switch is its own element. Disabling one version here does not
         /// touch the settings of any other version.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("is-nfsv2-enabled")]
+        [System.Xml.Serialization.XmlElementAttribute("is-nfsv2-enabled")]
         public bool? IsNfsv2Enabled
         {
             get
@@ -362,7 +363,7 @@ namespace GaldaLor.Filer.Vserver.Nfs
             }
         }
 
-        [global::System.Xml.Serialization.XmlElementAttribute("is-nfsv3-connection-drop-enabled")]
+        [System.Xml.Serialization.XmlElementAttribute("is-nfsv3-connection-drop-enabled")]
         public bool? IsNfsv3ConnectionDropEnabled
         {
             get
@@ -376,7 +377,7 @@ namespace GaldaLor.Filer.Vserver.Nfs
             }
         }
 
-        [global::System.Xml.Serialization.XmlElementAttribute("is-nfsv3-enabled")]
+        [System.Xml.Serialization.XmlElementAttribute("is-nfsv3-enabled")]
         public bool? IsNfsv3Enabled
         {
             get
@@ -390,7 +391,7 @@ namespace GaldaLor.Filer.Vserver.Nfs
             }
         }
 
-        [global::System.Xml.Serialization.XmlElementAttribute("is-nfsv3-fsid-change-enabled")]
+        [System.Xml.Serialization.XmlElementAttribute("is-nfsv3-fsid-change-enabled")]
         public bool? IsNfsv3FsidChangeEnabled
         {
             get
@@ -408,7 +409,7 @@ namespace GaldaLor.Filer.Vserver.Nfs
         /// The NFSv3 and NFSv4 fsid-change switches are separate elements and are flagged
         /// separately.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("is-nfsv4-fsid-change-enabled")]
+        [System.Xml.Serialization.XmlElementAttribute("is-nfsv4-fsid-change-enabled")]
         public bool? IsNfsv4FsidChangeEnabled
         {
             get
@@ -422,7 +423,7 @@ namespace GaldaLor.Filer.Vserver.Nfs
             }
         }
 
-        [global::System.Xml.Serialization.XmlElementAttribute("is-nfsv4-numeric-ids-enabled")]
+        [System.Xml.Serialization.XmlElementAttribute("is-nfsv4-numeric-ids-enabled")]
         public bool? IsNfsv4NumericIdsEnabled
         {
             get
@@ -440,7 +441,7 @@ namespace GaldaLor.Filer.Vserver.Nfs
         /// The NFSv4.0 block runs through write delegation. Each flag is independent, so a request
         /// can carry any subset of them.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("is-nfsv40-acl-enabled")]
+        [System.Xml.Serialization.XmlElementAttribute("is-nfsv40-acl-enabled")]
         public bool? IsNfsv40AclEnabled
         {
             get
@@ -454,7 +455,7 @@ namespace GaldaLor.Filer.Vserver.Nfs
             }
         }
 
-        [global::System.Xml.Serialization.XmlElementAttribute("is-nfsv40-enabled")]
+        [System.Xml.Serialization.XmlElementAttribute("is-nfsv40-enabled")]
         public bool? IsNfsv40Enabled
         {
             get
@@ -468,7 +469,7 @@ namespace GaldaLor.Filer.Vserver.Nfs
             }
         }
 
-        [global::System.Xml.Serialization.XmlElementAttribute("is-nfsv40-migration-enabled")]
+        [System.Xml.Serialization.XmlElementAttribute("is-nfsv40-migration-enabled")]
         public bool? IsNfsv40MigrationEnabled
         {
             get
@@ -482,7 +483,7 @@ namespace GaldaLor.Filer.Vserver.Nfs
             }
         }
 
-        [global::System.Xml.Serialization.XmlElementAttribute("is-nfsv40-read-delegation-enabled")]
+        [System.Xml.Serialization.XmlElementAttribute("is-nfsv40-read-delegation-enabled")]
         public bool? IsNfsv40ReadDelegationEnabled
         {
             get
@@ -496,7 +497,7 @@ namespace GaldaLor.Filer.Vserver.Nfs
             }
         }
 
-        [global::System.Xml.Serialization.XmlElementAttribute("is-nfsv40-referrals-enabled")]
+        [System.Xml.Serialization.XmlElementAttribute("is-nfsv40-referrals-enabled")]
         public bool? IsNfsv40ReferralsEnabled
         {
             get
@@ -510,7 +511,7 @@ namespace GaldaLor.Filer.Vserver.Nfs
             }
         }
 
-        [global::System.Xml.Serialization.XmlElementAttribute("is-nfsv40-req-open-confirm-enabled")]
+        [System.Xml.Serialization.XmlElementAttribute("is-nfsv40-req-open-confirm-enabled")]
         public bool? IsNfsv40ReqOpenConfirmEnabled
         {
             get
@@ -524,7 +525,7 @@ namespace GaldaLor.Filer.Vserver.Nfs
             }
         }
 
-        [global::System.Xml.Serialization.XmlElementAttribute("is-nfsv40-write-delegation-enabled")]
+        [System.Xml.Serialization.XmlElementAttribute("is-nfsv40-write-delegation-enabled")]
         public bool? IsNfsv40WriteDelegationEnabled
         {
             get
@@ -543,7 +544,7 @@ namespace GaldaLor.Filer.Vserver.Nfs
         /// state-protection. Element names differ only in "40" versus "41", so a mistyped digit
         /// targets the other version.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("is-nfsv41-acl-enabled")]
+        [System.Xml.Serialization.XmlElementAttribute("is-nfsv41-acl-enabled")]
         public bool? IsNfsv41AclEnabled
         {
             get
@@ -557,7 +558,7 @@ namespace GaldaLor.Filer.Vserver.Nfs
             }
         }
 
-        [global::System.Xml.Serialization.XmlElementAttribute("is-nfsv41-acl-preserve-enabled")]
+        [System.Xml.Serialization.XmlElementAttribute("is-nfsv41-acl-preserve-enabled")]
         public bool? IsNfsv41AclPreserveEnabled
         {
             get
@@ -571,7 +572,7 @@ namespace GaldaLor.Filer.Vserver.Nfs
             }
         }
 
-        [global::System.Xml.Serialization.XmlElementAttribute("is-nfsv41-enabled")]
+        [System.Xml.Serialization.XmlElementAttribute("is-nfsv41-enabled")]
         public bool? IsNfsv41Enabled
         {
             get
@@ -585,7 +586,7 @@ namespace GaldaLor.Filer.Vserver.Nfs
             }
         }
 
-        [global::System.Xml.Serialization.XmlElementAttribute("is-nfsv41-migration-enabled")]
+        [System.Xml.Serialization.XmlElementAttribute("is-nfsv41-migration-enabled")]
         public bool? IsNfsv41MigrationEnabled
         {
             get
@@ -599,7 +600,7 @@ namespace GaldaLor.Filer.Vserver.Nfs
             }
         }
 
-        [global::System.Xml.Serialization.XmlElementAttribute("is-nfsv41-pnfs-enabled")]
+        [System.Xml.Serialization.XmlElementAttribute("is-nfsv41-pnfs-enabled")]
         public bool? IsNfsv41PnfsEnabled
         {
             get
@@ -613,7 +614,7 @@ namespace GaldaLor.Filer.Vserver.Nfs
             }
         }
 
-        [global::System.Xml.Serialization.XmlElementAttribute("is-nfsv41-read-delegation-enabled")]
+        [System.Xml.Serialization.XmlElementAttribute("is-nfsv41-read-delegation-enabled")]
         public bool? IsNfsv41ReadDelegationEnabled
         {
             get
@@ -627,7 +628,7 @@ namespace GaldaLor.Filer.Vserver.Nfs
             }
         }
 
-        [global::System.Xml.Serialization.XmlElementAttribute("is-nfsv41-referrals-enabled")]
+        [System.Xml.Serialization.XmlElementAttribute("is-nfsv41-referrals-enabled")]
         public bool? IsNfsv41ReferralsEnabled
         {
             get
@@ -641,7 +642,7 @@ namespace GaldaLor.Filer.Vserver.Nfs
             }
         }
 
-        [global::System.Xml.Serialization.XmlElementAttribute("is-nfsv41-state-protection-enabled")]
+        [System.Xml.Serialization.XmlElementAttribute("is-nfsv41-state-protection-enabled")]
         public bool? IsNfsv41StateProtectionEnabled
         {
             get
@@ -655,7 +656,7 @@ namespace GaldaLor.Filer.Vserver.Nfs
             }
         }
 
-        [global::System.Xml.Serialization.XmlElementAttribute("is-nfsv41-write-delegation-enabled")]
+        [System.Xml.Serialization.XmlElementAttribute("is-nfsv41-write-delegation-enabled")]
         public bool? IsNfsv41WriteDelegationEnabled
         {
             get
@@ -669,7 +670,7 @@ namespace GaldaLor.Filer.Vserver.Nfs
             }
         }
 
-        [global::System.Xml.Serialization.XmlElementAttribute("is-v3-ms-dos-client-enabled")]
+        [System.Xml.Serialization.XmlElementAttribute("is-v3-ms-dos-client-enabled")]
         public bool? IsV3MsDosClientEnabled
         {
             get
@@ -683,7 +684,7 @@ namespace GaldaLor.Filer.Vserver.Nfs
             }
         }
 
-        [global::System.Xml.Serialization.XmlElementAttribute("is-validate-qtree-export-enabled")]
+        [System.Xml.Serialization.XmlElementAttribute("is-validate-qtree-export-enabled")]
         public bool? IsValidateQtreeExportEnabled
         {
             get
@@ -697,7 +698,7 @@ namespace GaldaLor.Filer.Vserver.Nfs
             }
         }
 
-        [global::System.Xml.Serialization.XmlElementAttribute("is-vstorage-enabled")]
+        [System.Xml.Serialization.XmlElementAttribute("is-vstorage-enabled")]
         public bool? IsVstorageEnabled
         {
             get
@@ -715,7 +716,7 @@ namespace GaldaLor.Filer.Vserver.Nfs
         /// This one is flagged like the other nullable members and is written independently of the
         /// default Windows user name.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("map-unknown-uid-to-default-windows-user")]
+        [System.Xml.Serialization.XmlElementAttribute("map-unknown-uid-to-default-windows-user")]
         public bool? MapUnknownUidToDefaultWindowsUser
         {
             get
@@ -734,7 +735,7 @@ namespace GaldaLor.Filer.Vserver.Nfs
         /// written as &lt;mountd-port&gt;635&lt;/mountd-port&gt;. The type accepts any int,
         /// including negatives and values above 65535; no range check is made here.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("mountd-port")]
+        [System.Xml.Serialization.XmlElementAttribute("mountd-port")]
         public int? MountdPort
         {
             get
@@ -751,7 +752,7 @@ namespace GaldaLor.Filer.Vserver.Nfs
         /// <summary>
         /// Sent as free text; nothing here restricts it to particular values.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("name-service-lookup-protocol")]
+        [System.Xml.Serialization.XmlElementAttribute("name-service-lookup-protocol")]
         public string NameServiceLookupProtocol
         {
             get
@@ -764,7 +765,7 @@ namespace GaldaLor.Filer.Vserver.Nfs
             }
         }
 
-        [global::System.Xml.Serialization.XmlElementAttribute("netgroup-trust-any-ns-switch-no-match")]
+        [System.Xml.Serialization.XmlElementAttribute("netgroup-trust-any-ns-switch-no-match")]
         public bool? NetgroupTrustAnyNsSwitchNoMatch
         {
             get
@@ -781,7 +782,7 @@ namespace GaldaLor.Filer.Vserver.Nfs
         /// <summary>
         /// This is an int? count. Zero is a real value: assigning 0 flags the member and sends it.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("nfsv4-acl-max-aces")]
+        [System.Xml.Serialization.XmlElementAttribute("nfsv4-acl-max-aces")]
         public int? Nfsv4AclMaxAces
         {
             get
@@ -799,7 +800,7 @@ namespace GaldaLor.Filer.Vserver.Nfs
         /// Grace and lease seconds are long?, unlike the int? TTLs above. For example, 90 is
         /// written as &lt;nfsv4-grace-seconds&gt;90&lt;/nfsv4-grace-seconds&gt;.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("nfsv4-grace-seconds")]
+        [System.Xml.Serialization.XmlElementAttribute("nfsv4-grace-seconds")]
         public long? Nfsv4GraceSeconds
         {
             get
@@ -813,7 +814,7 @@ namespace GaldaLor.Filer.Vserver.Nfs
             }
         }
 
-        [global::System.Xml.Serialization.XmlElementAttribute("nfsv4-id-domain")]
+        [System.Xml.Serialization.XmlElementAttribute("nfsv4-id-domain")]
         public string Nfsv4IdDomain
         {
             get
@@ -826,7 +827,7 @@ namespace GaldaLor.Filer.Vserver.Nfs
             }
         }
 
-        [global::System.Xml.Serialization.XmlElementAttribute("nfsv4-lease-seconds")]
+        [System.Xml.Serialization.XmlElementAttribute("nfsv4-lease-seconds")]
         public long? Nfsv4LeaseSeconds
         {
             get
@@ -843,7 +844,7 @@ namespace GaldaLor.Filer.Vserver.Nfs
         /// <summary>
         /// The implementation-id domain and name are plain strings, so each is omitted while null.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("nfsv41-implementation-id-domain")]
+        [System.Xml.Serialization.XmlElementAttribute("nfsv41-implementation-id-domain")]
         public string Nfsv41ImplementationIdDomain
         {
             get
@@ -856,7 +857,7 @@ namespace GaldaLor.Filer.Vserver.Nfs
             }
         }
 
-        [global::System.Xml.Serialization.XmlElementAttribute("nfsv41-implementation-id-name")]
+        [System.Xml.Serialization.XmlElementAttribute("nfsv41-implementation-id-name")]
         public string Nfsv41ImplementationIdName
         {
             get
@@ -873,7 +874,7 @@ namespace GaldaLor.Filer.Vserver.Nfs
         /// Unlike its neighbours, this member is a plain int and its setter raises no Specified
         /// flag. Its value is 0 until assigned.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("nfsv41-implementation-id-time")]
+        [System.Xml.Serialization.XmlElementAttribute("nfsv41-implementation-id-time")]
         public int Nfsv41ImplementationIdTime
         {
             get
@@ -890,7 +891,7 @@ namespace GaldaLor.Filer.Vserver.Nfs
         /// The session slot count and the reply cache size are flagged separately. Sending one
         /// leaves the other out.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("nfsv4x-session-num-slots")]
+        [System.Xml.Serialization.XmlElementAttribute("nfsv4x-session-num-slots")]
         public int? Nfsv4xSessionNumSlots
         {
             get
@@ -904,7 +905,7 @@ namespace GaldaLor.Filer.Vserver.Nfs
             }
         }
 
-        [global::System.Xml.Serialization.XmlElementAttribute("nfsv4x-session-slot-reply-cache-size")]
+        [System.Xml.Serialization.XmlElementAttribute("nfsv4x-session-slot-reply-cache-size")]
         public int? Nfsv4xSessionSlotReplyCacheSize
         {
             get
@@ -918,7 +919,7 @@ namespace GaldaLor.Filer.Vserver.Nfs
             }
         }
 
-        [global::System.Xml.Serialization.XmlElementAttribute("nlm-port")]
+        [System.Xml.Serialization.XmlElementAttribute("nlm-port")]
         public int? NlmPort
         {
             get
@@ -932,7 +933,7 @@ namespace GaldaLor.Filer.Vserver.Nfs
             }
         }
 
-        [global::System.Xml.Serialization.XmlElementAttribute("nsm-port")]
+        [System.Xml.Serialization.XmlElementAttribute("nsm-port")]
         public int? NsmPort
         {
             get
@@ -946,7 +947,7 @@ namespace GaldaLor.Filer.Vserver.Nfs
             }
         }
 
-        [global::System.Xml.Serialization.XmlElementAttribute("ntacl-display-permissive-perms")]
+        [System.Xml.Serialization.XmlElementAttribute("ntacl-display-permissive-perms")]
         public bool? NtaclDisplayPermissivePerms
         {
             get
@@ -960,7 +961,7 @@ namespace GaldaLor.Filer.Vserver.Nfs
             }
         }
 
-        [global::System.Xml.Serialization.XmlElementAttribute("ntfs-unix-security-ops")]
+        [System.Xml.Serialization.XmlElementAttribute("ntfs-unix-security-ops")]
         public string NtfsUnixSecurityOps
         {
             get
@@ -979,8 +980,8 @@ namespace GaldaLor.Filer.Vserver.Nfs
         /// &lt;permitted-enc-types&gt;&lt;string&gt;a&lt;/string&gt;&lt;string&gt;b&lt;/string&gt;&lt;/permitted-enc-types&gt;.
         /// A null array writes nothing.
         /// </summary>
-        [global::System.Xml.Serialization.XmlArrayItemAttribute("string")]
-        [global::System.Xml.Serialization.XmlArrayAttribute("permitted-enc-types")]
+        [System.Xml.Serialization.XmlArrayItemAttribute("string")]
+        [System.Xml.Serialization.XmlArrayAttribute("permitted-enc-types")]
         public string[] PermittedEncTypes
         {
             get
@@ -996,7 +997,7 @@ namespace GaldaLor.Filer.Vserver.Nfs
         /// <summary>
         /// The high and idle RPCSEC context values are long? and are flagged separately.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("rpcsec-ctx-high")]
+        [System.Xml.Serialization.XmlElementAttribute("rpcsec-ctx-high")]
         public long? RpcsecCtxHigh
         {
             get
@@ -1010,7 +1011,7 @@ namespace GaldaLor.Filer.Vserver.Nfs
             }
         }
 
-        [global::System.Xml.Serialization.XmlElementAttribute("rpcsec-ctx-idle")]
+        [System.Xml.Serialization.XmlElementAttribute("rpcsec-ctx-idle")]
         public long? RpcsecCtxIdle
         {
             get
@@ -1024,7 +1025,7 @@ namespace GaldaLor.Filer.Vserver.Nfs
             }
         }
 
-        [global::System.Xml.Serialization.XmlElementAttribute("rquotad-port")]
+        [System.Xml.Serialization.XmlElementAttribute("rquotad-port")]
         public int? RquotadPort
         {
             get
@@ -1042,7 +1043,7 @@ namespace GaldaLor.Filer.Vserver.Nfs
         /// Unlike most switches here, this element name has no "is-" prefix. It still follows the
         /// same Specified-flag pattern.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("showmount")]
+        [System.Xml.Serialization.XmlElementAttribute("showmount")]
         public bool? Showmount
         {
             get
@@ -1056,7 +1057,7 @@ namespace GaldaLor.Filer.Vserver.Nfs
             }
         }
 
-        [global::System.Xml.Serialization.XmlElementAttribute("skip-root-owner-write-perm-check")]
+        [System.Xml.Serialization.XmlElementAttribute("skip-root-owner-write-perm-check")]
         public bool? SkipRootOwnerWritePermCheck
         {
             get

@@ -1,16 +1,17 @@
 namespace GaldaLor.Filer.Vserver.Nfs
 {
+    using System = global::System;
 
     /// <summary>
     /// This request has no parameters, so only the root element name is sent.
     /// </summary>
-    [global::System.Xml.Serialization.XmlRootAttribute("nfs-status")]
+    [System.Xml.Serialization.XmlRootAttribute("nfs-status")]
     public class NfsStatus : GaldaLor.NaApi<GaldaLor.Filer.Vserver.Nfs.NfsStatusResult>
     {
 
     }
 
-    [global::System.Xml.Serialization.XmlRootAttribute("results")]
+    [System.Xml.Serialization.XmlRootAttribute("results")]
     public partial class NfsStatusResult : ApiResult
     {
         private bool? IsDrainedField;
@@ -19,7 +20,7 @@ namespace GaldaLor.Filer.Vserver.Nfs
         /// Result fields set no specified flag. They are filled from the reply and stay null when
         /// the server leaves an element out.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElement("is-drained")]
+        [System.Xml.Serialization.XmlElement("is-drained")]
         public bool? IsDrained
         {
             get
@@ -36,7 +37,7 @@ namespace GaldaLor.Filer.Vserver.Nfs
         /// Null here means the element was absent, not false, so check HasValue before treating it
         /// as disabled.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElement("is-enabled")]
+        [System.Xml.Serialization.XmlElement("is-enabled")]
         public bool? IsEnabled
         {
             get
@@ -51,7 +52,7 @@ namespace GaldaLor.Filer.Vserver.Nfs
     }
 
 
-    [global::System.Xml.Serialization.XmlRootAttribute("nfs-info")]
+    [System.Xml.Serialization.XmlRootAttribute("nfs-info")]
     public partial class NfsInfo : GaldaLor.NaSerializable
     {
         private bool? AuthSysExtendedGroupsField;
@@ -179,7 +180,7 @@ namespace GaldaLor.Filer.Vserver.Nfs
         /// assigning IsNfsv3Enabled = false marks that field as given, which keeps false distinct
         /// from never set. Strings have no flag and are simply left out when null.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElement("auth-sys-extended-groups")]
+        [System.Xml.Serialization.XmlElement("auth-sys-extended-groups")]
         public bool? AuthSysExtendedGroups
         {
             get
@@ -198,7 +199,7 @@ namespace GaldaLor.Filer.Vserver.Nfs
         /// TTL fields are plain ints with no range or unit check here. Zero or negative values are
         /// passed through as they are.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElement("cached-cred-negative-ttl")]
+        [System.Xml.Serialization.XmlElement("cached-cred-negative-ttl")]
         public int? CachedCredNegativeTtl
         {
             get
@@ -212,7 +213,7 @@ namespace GaldaLor.Filer.Vserver.Nfs
             }
         }
 
-        [global::System.Xml.Serialization.XmlElement("cached-cred-positive-ttl")]
+        [System.Xml.Serialization.XmlElement("cached-cred-positive-ttl")]
         public int? CachedCredPositiveTtl
         {
             get
@@ -230,7 +231,7 @@ namespace GaldaLor.Filer.Vserver.Nfs
         /// The transient error TTL is independent of the positive and negative credential TTLs, and
         /// none is derived from another.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElement("cached-transient-err-ttl")]
+        [System.Xml.Serialization.XmlElement("cached-transient-err-ttl")]
         public int? CachedTransientErrTtl
         {
             get
@@ -248,7 +249,7 @@ namespace GaldaLor.Filer.Vserver.Nfs
         /// ChownMode, like the other string settings, is sent as free text with no allowed value
         /// list enforced.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElement("chown-mode")]
+        [System.Xml.Serialization.XmlElement("chown-mode")]
         public string ChownMode
         {
             get
@@ -265,7 +266,7 @@ namespace GaldaLor.Filer.Vserver.Nfs
         /// The default Windows user and group are separate names, and setting one does not set the
         /// other.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElement("default-windows-group")]
+        [System.Xml.Serialization.XmlElement("default-windows-group")]
         public string DefaultWindowsGroup
         {
             get
@@ -278,7 +279,7 @@ namespace GaldaLor.Filer.Vserver.Nfs
             }
         }
 
-        [global::System.Xml.Serialization.XmlElement("default-windows-user")]
+        [System.Xml.Serialization.XmlElement("default-windows-user")]
         public string DefaultWindowsUser
         {
             get
@@ -291,7 +292,7 @@ namespace GaldaLor.Filer.Vserver.Nfs
             }
         }
 
-        [global::System.Xml.Serialization.XmlElement("enable-ejukebox")]
+        [System.Xml.Serialization.XmlElement("enable-ejukebox")]
         public bool? EnableEjukebox
         {
             get
@@ -309,7 +310,7 @@ namespace GaldaLor.Filer.Vserver.Nfs
         /// This limit is not tied to AuthSysExtendedGroups here, so either can be set without the
         /// other.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElement("extended-groups-limit")]
+        [System.Xml.Serialization.XmlElement("extended-groups-limit")]
         public int? ExtendedGroupsLimit
         {
             get
@@ -323,7 +324,7 @@ namespace GaldaLor.Filer.Vserver.Nfs
             }
         }
 
-        [global::System.Xml.Serialization.XmlElement("ignore-nt-acl-for-root")]
+        [System.Xml.Serialization.XmlElement("ignore-nt-acl-for-root")]
         public bool? IgnoreNtAclForRoot
         {
             get
@@ -337,7 +338,7 @@ namespace GaldaLor.Filer.Vserver.Nfs
             }
         }
 
-        [global::System.Xml.Serialization.XmlElement("is-mount-rootonly-enabled")]
+        [System.Xml.Serialization.XmlElement("is-mount-rootonly-enabled")]
         public bool? IsMountRootonlyEnabled
         {
             get
@@ -351,7 +352,7 @@ namespace GaldaLor.Filer.Vserver.Nfs
             }
         }
 
-        [global::System.Xml.Serialization.XmlElement("is-netgroup-dns-domain-search")]
+        [System.Xml.Serialization.XmlElement("is-netgroup-dns-domain-search")]
         public bool? IsNetgroupDnsDomainSearch
         {
             get
@@ -365,7 +366,7 @@ namespace GaldaLor.Filer.Vserver.Nfs
             }
         }
 
-        [global::System.Xml.Serialization.XmlElement("is-nfs-access-enabled")]
+        [System.Xml.Serialization.XmlElement("is-nfs-access-enabled")]
         public bool? IsNfsAccessEnabled
         {
             get
@@ -382,7 +383,7 @@ namespace GaldaLor.Filer.Vserver.Nfs
         /// <summary>
         /// Root-only for mount and root-only for NFS are separate elements, each with its own flag.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElement("is-nfs-rootonly-enabled")]
+        [System.Xml.Serialization.XmlElement("is-nfs-rootonly-enabled")]
         public bool? IsNfsRootonlyEnabled
         {
             get
@@ -400,7 +401,7 @@ namespace GaldaLor.Filer.Vserver.Nfs
         /// Each protocol version has its own flag, and turning one on does not touch another. For
         /// example, IsNfsv41Enabled is separate from IsNfsv40Enabled.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElement("is-nfsv2-enabled")]
+        [System.Xml.Serialization.XmlElement("is-nfsv2-enabled")]
         public bool? IsNfsv2Enabled
         {
             get
@@ -414,7 +415,7 @@ namespace GaldaLor.Filer.Vserver.Nfs
             }
         }
 
-        [global::System.Xml.Serialization.XmlElement("is-nfsv3-connection-drop-enabled")]
+        [System.Xml.Serialization.XmlElement("is-nfsv3-connection-drop-enabled")]
         public bool? IsNfsv3ConnectionDropEnabled
         {
             get
@@ -428,7 +429,7 @@ namespace GaldaLor.Filer.Vserver.Nfs
             }
         }
 
-        [global::System.Xml.Serialization.XmlElement("is-nfsv3-enabled")]
+        [System.Xml.Serialization.XmlElement("is-nfsv3-enabled")]
         public bool? IsNfsv3Enabled
         {
             get
@@ -445,7 +446,7 @@ namespace GaldaLor.Filer.Vserver.Nfs
         /// <summary>
         /// FSID change flags exist per version, one for v3 and one for v4, and each is independent.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElement("is-nfsv3-fsid-change-enabled")]
+        [System.Xml.Serialization.XmlElement("is-nfsv3-fsid-change-enabled")]
         public bool? IsNfsv3FsidChangeEnabled
         {
             get
@@ -459,7 +460,7 @@ namespace GaldaLor.Filer.Vserver.Nfs
             }
         }
 
-        [global::System.Xml.Serialization.XmlElement("is-nfsv4-fsid-change-enabled")]
+        [System.Xml.Serialization.XmlElement("is-nfsv4-fsid-change-enabled")]
         public bool? IsNfsv4FsidChangeEnabled
         {
             get
@@ -473,7 +474,7 @@ namespace GaldaLor.Filer.Vserver.Nfs
             }
         }
 
-        [global::System.Xml.Serialization.XmlElement("is-nfsv4-numeric-ids-enabled")]
+        [System.Xml.Serialization.XmlElement("is-nfsv4-numeric-ids-enabled")]
         public bool? IsNfsv4NumericIdsEnabled
         {
             get
@@ -491,7 +492,7 @@ namespace GaldaLor.Filer.Vserver.Nfs
         /// The v4.0 and v4.1 option sets mirror each other but are distinct elements. Setting a
         /// v4.0 option leaves its v4.1 counterpart untouched.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElement("is-nfsv40-acl-enabled")]
+        [System.Xml.Serialization.XmlElement("is-nfsv40-acl-enabled")]
         public bool? IsNfsv40AclEnabled
         {
             get
@@ -505,7 +506,7 @@ namespace GaldaLor.Filer.Vserver.Nfs
             }
         }
 
-        [global::System.Xml.Serialization.XmlElement("is-nfsv40-enabled")]
+        [System.Xml.Serialization.XmlElement("is-nfsv40-enabled")]
         public bool? IsNfsv40Enabled
         {
             get
@@ -519,7 +520,7 @@ namespace GaldaLor.Filer.Vserver.Nfs
             }
         }
 
-        [global::System.Xml.Serialization.XmlElement("is-nfsv40-migration-enabled")]
+        [System.Xml.Serialization.XmlElement("is-nfsv40-migration-enabled")]
         public bool? IsNfsv40MigrationEnabled
         {
             get
@@ -536,7 +537,7 @@ namespace GaldaLor.Filer.Vserver.Nfs
         /// <summary>
         /// Read and write delegation are separate flags for each version.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElement("is-nfsv40-read-delegation-enabled")]
+        [System.Xml.Serialization.XmlElement("is-nfsv40-read-delegation-enabled")]
         public bool? IsNfsv40ReadDelegationEnabled
         {
             get
@@ -550,7 +551,7 @@ namespace GaldaLor.Filer.Vserver.Nfs
             }
         }
 
-        [global::System.Xml.Serialization.XmlElement("is-nfsv40-referrals-enabled")]
+        [System.Xml.Serialization.XmlElement("is-nfsv40-referrals-enabled")]
         public bool? IsNfsv40ReferralsEnabled
         {
             get
@@ -564,7 +565,7 @@ namespace GaldaLor.Filer.Vserver.Nfs
             }
         }
 
-        [global::System.Xml.Serialization.XmlElement("is-nfsv40-req-open-confirm-enabled")]
+        [System.Xml.Serialization.XmlElement("is-nfsv40-req-open-confirm-enabled")]
         public bool? IsNfsv40ReqOpenConfirmEnabled
         {
             get
@@ -578,7 +579,7 @@ namespace GaldaLor.Filer.Vserver.Nfs
             }
         }
 
-        [global::System.Xml.Serialization.XmlElement("is-nfsv40-write-delegation-enabled")]
+        [System.Xml.Serialization.XmlElement("is-nfsv40-write-delegation-enabled")]
         public bool? IsNfsv40WriteDelegationEnabled
         {
             get
@@ -592,7 +593,7 @@ namespace GaldaLor.Filer.Vserver.Nfs
             }
         }
 
-        [global::System.Xml.Serialization.XmlElement("is-nfsv41-acl-enabled")]
+        [System.Xml.Serialization.XmlElement("is-nfsv41-acl-enabled")]
         public bool? IsNfsv41AclEnabled
         {
             get
@@ -606,7 +607,7 @@ namespace GaldaLor.Filer.Vserver.Nfs
             }
         }
 
-        [global::System.Xml.Serialization.XmlElement("is-nfsv41-acl-preserve-enabled")]
+        [System.Xml.Serialization.XmlElement("is-nfsv41-acl-preserve-enabled")]
         public bool? IsNfsv41AclPreserveEnabled
         {
             get
@@ -620,7 +621,7 @@ namespace GaldaLor.Filer.Vserver.Nfs
             }
         }
 
-        [global::System.Xml.Serialization.XmlElement("is-nfsv41-enabled")]
+        [System.Xml.Serialization.XmlElement("is-nfsv41-enabled")]
         public bool? IsNfsv41Enabled
         {
             get
@@ -634,7 +635,7 @@ namespace GaldaLor.Filer.Vserver.Nfs
             }
         }
 
-        [global::System.Xml.Serialization.XmlElement("is-nfsv41-migration-enabled")]
+        [System.Xml.Serialization.XmlElement("is-nfsv41-migration-enabled")]
         public bool? IsNfsv41MigrationEnabled
         {
             get
@@ -648,7 +649,7 @@ namespace GaldaLor.Filer.Vserver.Nfs
             }
         }
 
-        [global::System.Xml.Serialization.XmlElement("is-nfsv41-pnfs-enabled")]
+        [System.Xml.Serialization.XmlElement("is-nfsv41-pnfs-enabled")]
         public bool? IsNfsv41PnfsEnabled
         {
             get
@@ -662,7 +663,7 @@ namespace GaldaLor.Filer.Vserver.Nfs
             }
         }
 
-        [global::System.Xml.Serialization.XmlElement("is-nfsv41-read-delegation-enabled")]
+        [System.Xml.Serialization.XmlElement("is-nfsv41-read-delegation-enabled")]
         public bool? IsNfsv41ReadDelegationEnabled
         {
             get
@@ -676,7 +677,7 @@ namespace GaldaLor.Filer.Vserver.Nfs
             }
         }
 
-        [global::System.Xml.Serialization.XmlElement("is-nfsv41-referrals-enabled")]
+        [System.Xml.Serialization.XmlElement("is-nfsv41-referrals-enabled")]
         public bool? IsNfsv41ReferralsEnabled
         {
             get
@@ -690,7 +691,7 @@ namespace GaldaLor.Filer.Vserver.Nfs
             }
         }
 
-        [global::System.Xml.Serialization.XmlElement("is-nfsv41-state-protection-enabled")]
+        [System.Xml.Serialization.XmlElement("is-nfsv41-state-protection-enabled")]
         public bool? IsNfsv41StateProtectionEnabled
         {
             get
@@ -704,7 +705,7 @@ namespace GaldaLor.Filer.Vserver.Nfs
             }
         }
 
-        [global::System.Xml.Serialization.XmlElement("is-nfsv41-write-delegation-enabled")]
+        [System.Xml.Serialization.XmlElement("is-nfsv41-write-delegation-enabled")]
         public bool? IsNfsv41WriteDelegationEnabled
         {
             get
@@ -718,7 +719,7 @@ namespace GaldaLor.Filer.Vserver.Nfs
             }
         }
 
-        [global::System.Xml.Serialization.XmlElement("is-qtree-export-enabled")]
+        [System.Xml.Serialization.XmlElement("is-qtree-export-enabled")]
         public bool? IsQtreeExportEnabled
         {
             get
@@ -732,7 +733,7 @@ namespace GaldaLor.Filer.Vserver.Nfs
             }
         }
 
-        [global::System.Xml.Serialization.XmlElement("is-v3-ms-dos-client-enabled")]
+        [System.Xml.Serialization.XmlElement("is-v3-ms-dos-client-enabled")]
         public bool? IsV3MsDosClientEnabled
         {
             get
@@ -746,7 +747,7 @@ namespace GaldaLor.Filer.Vserver.Nfs
             }
         }
 
-        [global::System.Xml.Serialization.XmlElement("is-validate-qtree-export-enabled")]
+        [System.Xml.Serialization.XmlElement("is-validate-qtree-export-enabled")]
         public bool? IsValidateQtreeExportEnabled
         {
             get
@@ -760,7 +761,7 @@ namespace GaldaLor.Filer.Vserver.Nfs
             }
         }
 
-        [global::System.Xml.Serialization.XmlElement("is-vstorage-enabled")]
+        [System.Xml.Serialization.XmlElement("is-vstorage-enabled")]
         public bool? IsVstorageEnabled
         {
             get
@@ -778,7 +779,7 @@ namespace GaldaLor.Filer.Vserver.Nfs
         /// This flag and DefaultWindowsUser are separate. Nothing here requires a user name when
         /// the flag is true.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElement("map-unknown-uid-to-default-windows-user")]
+        [System.Xml.Serialization.XmlElement("map-unknown-uid-to-default-windows-user")]
         public bool? MapUnknownUidToDefaultWindowsUser
         {
             get
@@ -795,7 +796,7 @@ namespace GaldaLor.Filer.Vserver.Nfs
         /// <summary>
         /// Ports are int? with no range check, so values outside 0 to 65535 are still serialized.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElement("mountd-port")]
+        [System.Xml.Serialization.XmlElement("mountd-port")]
         public int? MountdPort
         {
             get
@@ -812,7 +813,7 @@ namespace GaldaLor.Filer.Vserver.Nfs
         /// <summary>
         /// The lookup protocol is free text, and no allowed values are checked here.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElement("name-service-lookup-protocol")]
+        [System.Xml.Serialization.XmlElement("name-service-lookup-protocol")]
         public string NameServiceLookupProtocol
         {
             get
@@ -825,7 +826,7 @@ namespace GaldaLor.Filer.Vserver.Nfs
             }
         }
 
-        [global::System.Xml.Serialization.XmlElement("netgroup-trust-any-ns-switch-no-match")]
+        [System.Xml.Serialization.XmlElement("netgroup-trust-any-ns-switch-no-match")]
         public bool? NetgroupTrustAnyNsSwitchNoMatch
         {
             get
@@ -843,7 +844,7 @@ namespace GaldaLor.Filer.Vserver.Nfs
         /// Counts such as the ACE maximum go out unchecked, so zero and negative values are not
         /// rejected here.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElement("nfsv4-acl-max-aces")]
+        [System.Xml.Serialization.XmlElement("nfsv4-acl-max-aces")]
         public int? Nfsv4AclMaxAces
         {
             get
@@ -861,7 +862,7 @@ namespace GaldaLor.Filer.Vserver.Nfs
         /// Grace and lease periods are long? counts of seconds, and no relation between them is
         /// enforced on this side.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElement("nfsv4-grace-seconds")]
+        [System.Xml.Serialization.XmlElement("nfsv4-grace-seconds")]
         public long? Nfsv4GraceSeconds
         {
             get
@@ -875,7 +876,7 @@ namespace GaldaLor.Filer.Vserver.Nfs
             }
         }
 
-        [global::System.Xml.Serialization.XmlElement("nfsv4-id-domain")]
+        [System.Xml.Serialization.XmlElement("nfsv4-id-domain")]
         public string Nfsv4IdDomain
         {
             get
@@ -888,7 +889,7 @@ namespace GaldaLor.Filer.Vserver.Nfs
             }
         }
 
-        [global::System.Xml.Serialization.XmlElement("nfsv4-lease-seconds")]
+        [System.Xml.Serialization.XmlElement("nfsv4-lease-seconds")]
         public long? Nfsv4LeaseSeconds
         {
             get
@@ -906,7 +907,7 @@ namespace GaldaLor.Filer.Vserver.Nfs
         /// Implementation id domain and name are strings that are omitted when null, unlike the
         /// time field below.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElement("nfsv41-implementation-id-domain")]
+        [System.Xml.Serialization.XmlElement("nfsv41-implementation-id-domain")]
         public string Nfsv41ImplementationIdDomain
         {
             get
@@ -919,7 +920,7 @@ namespace GaldaLor.Filer.Vserver.Nfs
             }
         }
 
-        [global::System.Xml.Serialization.XmlElement("nfsv41-implementation-id-name")]
+        [System.Xml.Serialization.XmlElement("nfsv41-implementation-id-name")]
         public string Nfsv41ImplementationIdName
         {
             get
@@ -936,7 +937,7 @@ namespace GaldaLor.Filer.Vserver.Nfs
         /// This field is non-nullable and has no specified flag, so XmlSerializer always writes it,
         /// as 0 when never assigned.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElement("nfsv41-implementation-id-time")]
+        [System.Xml.Serialization.XmlElement("nfsv41-implementation-id-time")]
         public int Nfsv41ImplementationIdTime
         {
             get
@@ -953,7 +954,7 @@ namespace GaldaLor.Filer.Vserver.Nfs
         /// Slot count and reply cache size are separate ints, and no product or total is computed
         /// from them.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElement("nfsv4x-session-num-slots")]
+        [System.Xml.Serialization.XmlElement("nfsv4x-session-num-slots")]
         public int? Nfsv4xSessionNumSlots
         {
             get
@@ -967,7 +968,7 @@ namespace GaldaLor.Filer.Vserver.Nfs
             }
         }
 
-        [global::System.Xml.Serialization.XmlElement("nfsv4x-session-slot-reply-cache-size")]
+        [System.Xml.Serialization.XmlElement("nfsv4x-session-slot-reply-cache-size")]
         public int? Nfsv4xSessionSlotReplyCacheSize
         {
             get
@@ -981,7 +982,7 @@ namespace GaldaLor.Filer.Vserver.Nfs
             }
         }
 
-        [global::System.Xml.Serialization.XmlElement("nlm-port")]
+        [System.Xml.Serialization.XmlElement("nlm-port")]
         public int? NlmPort
         {
             get
@@ -995,7 +996,7 @@ namespace GaldaLor.Filer.Vserver.Nfs
             }
         }
 
-        [global::System.Xml.Serialization.XmlElement("nsm-port")]
+        [System.Xml.Serialization.XmlElement("nsm-port")]
         public int? NsmPort
         {
             get
@@ -1009,7 +1010,7 @@ namespace GaldaLor.Filer.Vserver.Nfs
             }
         }
 
-        [global::System.Xml.Serialization.XmlElement("ntacl-display-permissive-perms")]
+        [System.Xml.Serialization.XmlElement("ntacl-display-permissive-perms")]
         public bool? NtaclDisplayPermissivePerms
         {
             get
@@ -1023,7 +1024,7 @@ namespace GaldaLor.Filer.Vserver.Nfs
             }
         }
 
-        [global::System.Xml.Serialization.XmlElement("ntfs-unix-security-ops")]
+        [System.Xml.Serialization.XmlElement("ntfs-unix-security-ops")]
         public string NtfsUnixSecurityOps
         {
             get
@@ -1040,8 +1041,8 @@ namespace GaldaLor.Filer.Vserver.Nfs
         /// This is written as a permitted-enc-types element holding one string element per entry. A
         /// null array leaves the wrapper out, and an empty array writes the wrapper with no items.
         /// </summary>
-        [global::System.Xml.Serialization.XmlArray("permitted-enc-types")]
-        [global::System.Xml.Serialization.XmlArrayItem("string")]
+        [System.Xml.Serialization.XmlArray("permitted-enc-types")]
+        [System.Xml.Serialization.XmlArrayItem("string")]
         public string[] PermittedEncTypes
         {
             get
@@ -1057,7 +1058,7 @@ namespace GaldaLor.Filer.Vserver.Nfs
         /// <summary>
         /// RPCSEC context limits are long? values passed through without bounds.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElement("rpcsec-ctx-high")]
+        [System.Xml.Serialization.XmlElement("rpcsec-ctx-high")]
         public long? RpcsecCtxHigh
         {
             get
@@ -1071,7 +1072,7 @@ namespace GaldaLor.Filer.Vserver.Nfs
             }
         }
 
-        [global::System.Xml.Serialization.XmlElement("rpcsec-ctx-idle")]
+        [System.Xml.Serialization.XmlElement("rpcsec-ctx-idle")]
         public long? RpcsecCtxIdle
         {
             get
@@ -1085,7 +1086,7 @@ namespace GaldaLor.Filer.Vserver.Nfs
             }
         }
 
-        [global::System.Xml.Serialization.XmlElement("rquotad-port")]
+        [System.Xml.Serialization.XmlElement("rquotad-port")]
         public int? RquotadPort
         {
             get
@@ -1103,7 +1104,7 @@ namespace GaldaLor.Filer.Vserver.Nfs
         /// Showmount and its timestamp are independent elements, so setting the flag does not set
         /// the timestamp.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElement("showmount")]
+        [System.Xml.Serialization.XmlElement("showmount")]
         public bool? Showmount
         {
             get
@@ -1120,7 +1121,7 @@ namespace GaldaLor.Filer.Vserver.Nfs
         /// <summary>
         /// The timestamp is an int? with no unit conversion here, and it is sent as the raw number.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElement("showmount-timestamp")]
+        [System.Xml.Serialization.XmlElement("showmount-timestamp")]
         public int? ShowmountTimestamp
         {
             get
@@ -1134,7 +1135,7 @@ namespace GaldaLor.Filer.Vserver.Nfs
             }
         }
 
-        [global::System.Xml.Serialization.XmlElement("skip-root-owner-write-perm-check")]
+        [System.Xml.Serialization.XmlElement("skip-root-owner-write-perm-check")]
         public bool? SkipRootOwnerWritePermCheck
         {
             get
@@ -1151,7 +1152,7 @@ namespace GaldaLor.Filer.Vserver.Nfs
         /// <summary>
         /// Vserver is a plain string with no specified flag, and null omits it.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElement("vserver")]
+        [System.Xml.Serialization.XmlElement("vserver")]
         public string Vserver
         {
             get

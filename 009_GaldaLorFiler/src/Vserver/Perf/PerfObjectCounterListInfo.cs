@@ -1,14 +1,15 @@
 namespace GaldaLor.Filer.Vserver.Perf
 {
+	using System = global::System;
 	//Returns information about all the counters in the specified object.
-	[global::System.Xml.Serialization.XmlRoot("perf-object-counter-list-info")]
+	[System.Xml.Serialization.XmlRoot("perf-object-counter-list-info")]
 	public partial class PerfObjectCounterListInfo : NaApi<PerfObjectCounterListInfoResult>
 	{
 		private string ObjectnameField;
 		///<summary>
 		///Name of the performance object.
 		/// </summary>
-		[global::System.Xml.Serialization.XmlElement("objectname")]
+		[System.Xml.Serialization.XmlElement("objectname")]
 		public string Objectname
 		{
 			get { return ObjectnameField; }
@@ -18,15 +19,15 @@ namespace GaldaLor.Filer.Vserver.Perf
 		}
 	}
 
-	[global::System.Xml.Serialization.XmlRoot("results")]
+	[System.Xml.Serialization.XmlRoot("results")]
 	public partial class PerfObjectCounterListInfoResult : ApiResult
 	{
 		private CounterInfo[] CountersField;
 		///<summary>
 		///A list of counters in the object identified by objectname.
 		/// </summary>
-		[global::System.Xml.Serialization.XmlArray("counters")]
-		[global::System.Xml.Serialization.XmlArrayItem("counter-info")]
+		[System.Xml.Serialization.XmlArray("counters")]
+		[System.Xml.Serialization.XmlArrayItem("counter-info")]
 		public CounterInfo[] Counters
 		{
 			get { return CountersField; }

@@ -1,7 +1,8 @@
 namespace GaldaLor.Filer.Vserver.Perf
 {
+	using System = global::System;
 	//Obtains performance instance data for the specified object. Clients specify the names of the counters for which they require instance data.
-	[global::System.Xml.Serialization.XmlRoot("perf-object-get-instances")]
+	[System.Xml.Serialization.XmlRoot("perf-object-get-instances")]
 	public partial class PerfObjectGetInstances : NaApi<PerfObjectGetInstancesResult>
 	{
 		private string[] CountersField;
@@ -13,8 +14,8 @@ namespace GaldaLor.Filer.Vserver.Perf
 		///<summary>
 		///A list of counters to obtain instance data.
 		/// </summary>
-		[global::System.Xml.Serialization.XmlArrayItem("counter")]
-		[global::System.Xml.Serialization.XmlArray("counters")]
+		[System.Xml.Serialization.XmlArrayItem("counter")]
+		[System.Xml.Serialization.XmlArray("counters")]
 		public string[] Counters
 		{
 			get { return CountersField; }
@@ -27,7 +28,7 @@ namespace GaldaLor.Filer.Vserver.Perf
 		///Only data those instances that match this filter data will be
 		///returned.
 		/// </summary>
-		[global::System.Xml.Serialization.XmlElement("filter-data")]
+		[System.Xml.Serialization.XmlElement("filter-data")]
 		public string FilterData
 		{
 			get { return FilterDataField; }
@@ -39,8 +40,8 @@ namespace GaldaLor.Filer.Vserver.Perf
 		///instances or instance-uuids, but not both. Default is all
 		///instances.
 		/// </summary>
-		[global::System.Xml.Serialization.XmlArray("instance-uuids")]
-		[global::System.Xml.Serialization.XmlArrayItem("instance-uuid")]
+		[System.Xml.Serialization.XmlArray("instance-uuids")]
+		[System.Xml.Serialization.XmlArrayItem("instance-uuid")]
 		public string[] InstanceUuids
 		{
 			get { return InstanceUuidsField; }
@@ -53,8 +54,8 @@ namespace GaldaLor.Filer.Vserver.Perf
 		///A list of instances to obtain instance data. Either set instances
 		///or instance-uuids, but not both. Default is all instances.
 		/// </summary>
-		[global::System.Xml.Serialization.XmlArray("instances")]
-		[global::System.Xml.Serialization.XmlArrayItem("instance")]
+		[System.Xml.Serialization.XmlArray("instances")]
+		[System.Xml.Serialization.XmlArrayItem("instance")]
 		public string[] Instances
 		{
 			get { return InstancesField; }
@@ -64,7 +65,7 @@ namespace GaldaLor.Filer.Vserver.Perf
 		///<summary>
 		///The name of the object.
 		/// </summary>
-		[global::System.Xml.Serialization.XmlElement("objectname")]
+		[System.Xml.Serialization.XmlElement("objectname")]
 		public string Objectname
 		{
 			get { return ObjectnameField; }
@@ -75,7 +76,7 @@ namespace GaldaLor.Filer.Vserver.Perf
 		///The privilege level that impacts the visibility of the counter in
 		///the counter list. The default privilege level is "user".
 		/// </summary>
-		[global::System.Xml.Serialization.XmlElement("privilege-level")]
+		[System.Xml.Serialization.XmlElement("privilege-level")]
 		public string PrivilegeLevel
 		{
 			get { return PrivilegeLevelField; }
@@ -85,7 +86,7 @@ namespace GaldaLor.Filer.Vserver.Perf
 		}
 	}
 
-	[global::System.Xml.Serialization.XmlRoot("results")]
+	[System.Xml.Serialization.XmlRoot("results")]
 	public partial class PerfObjectGetInstancesResult : ApiResult
 	{
 		private InstanceData[] InstancesField;
@@ -94,8 +95,8 @@ namespace GaldaLor.Filer.Vserver.Perf
 		///A list of instances of an object and counter data for each
 		///instance.
 		/// </summary>
-		[global::System.Xml.Serialization.XmlArray("instances")]
-		[global::System.Xml.Serialization.XmlArrayItem("instance-data")]
+		[System.Xml.Serialization.XmlArray("instances")]
+		[System.Xml.Serialization.XmlArrayItem("instance-data")]
 		public InstanceData[] Instances
 		{
 			get { return InstancesField; }
@@ -108,7 +109,7 @@ namespace GaldaLor.Filer.Vserver.Perf
 		///The timestamp of when the data was collected for all counter
 		///values.
 		/// </summary>
-		[global::System.Xml.Serialization.XmlElement("timestamp")]
+		[System.Xml.Serialization.XmlElement("timestamp")]
 		public string Timestamp
 		{
 			get { return TimestampField; }

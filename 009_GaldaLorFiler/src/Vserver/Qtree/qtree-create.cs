@@ -1,7 +1,8 @@
 namespace GaldaLor.Filer.Vserver.Qtree
 {
+    using System = global::System;
 
-    [global::System.Xml.Serialization.XmlRootAttribute("qtree-create")]
+    [System.Xml.Serialization.XmlRootAttribute("qtree-create")]
     public partial class QtreeCreate : GaldaLor.NaApi<GaldaLor.Filer.Vserver.Qtree.QtreeCreateResult>
     {
         private string ExportPolicyField;
@@ -14,7 +15,7 @@ namespace GaldaLor.Filer.Vserver.Qtree
         /// <summary>
         /// The export policy is named by text. It is not looked up or validated before sending.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElement("export-policy")]
+        [System.Xml.Serialization.XmlElement("export-policy")]
         public string ExportPolicy
         {
             get
@@ -31,7 +32,7 @@ namespace GaldaLor.Filer.Vserver.Qtree
         /// Mode, Oplocks and SecurityStyle are free text sent verbatim. No value list is checked
         /// here, and null omits the element.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElement("mode")]
+        [System.Xml.Serialization.XmlElement("mode")]
         public string Mode
         {
             get
@@ -44,7 +45,7 @@ namespace GaldaLor.Filer.Vserver.Qtree
             }
         }
 
-        [global::System.Xml.Serialization.XmlElement("oplocks")]
+        [System.Xml.Serialization.XmlElement("oplocks")]
         public string Oplocks
         {
             get
@@ -60,7 +61,7 @@ namespace GaldaLor.Filer.Vserver.Qtree
         /// <summary>
         /// Qtree and Volume are separate elements. Nothing here joins them into a path.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElement("qtree")]
+        [System.Xml.Serialization.XmlElement("qtree")]
         public string Qtree
         {
             get
@@ -73,7 +74,7 @@ namespace GaldaLor.Filer.Vserver.Qtree
             }
         }
 
-        [global::System.Xml.Serialization.XmlElement("security-style")]
+        [System.Xml.Serialization.XmlElement("security-style")]
         public string SecurityStyle
         {
             get
@@ -86,7 +87,7 @@ namespace GaldaLor.Filer.Vserver.Qtree
             }
         }
 
-        [global::System.Xml.Serialization.XmlElement("volume")]
+        [System.Xml.Serialization.XmlElement("volume")]
         public string Volume
         {
             get
@@ -103,7 +104,7 @@ namespace GaldaLor.Filer.Vserver.Qtree
     /// <summary>
     /// This type has no result fields, so the created qtree is not echoed back in this type.
     /// </summary>
-    [global::System.Xml.Serialization.XmlRootAttribute("results")]
+    [System.Xml.Serialization.XmlRootAttribute("results")]
     public class QtreeCreateResult : ApiResult
     {
 

@@ -1,7 +1,8 @@
 namespace GaldaLor.Filer.Vserver.Quota
 {
+	using System = global::System;
 	//Quota policy related information.
-	[global::System.Xml.Serialization.XmlRoot("quota")]
+	[System.Xml.Serialization.XmlRoot("quota")]
 	public partial class Quota : NaSerializable
 	{
 		private string DiskLimitField;
@@ -22,7 +23,7 @@ namespace GaldaLor.Filer.Vserver.Quota
 		///quota target. The value of
 		///&lt;code&gt;-1&lt;/code&gt; indicates unlimited.
 		/// </summary>
-		[global::System.Xml.Serialization.XmlElement("disk-limit")]
+		[System.Xml.Serialization.XmlElement("disk-limit")]
 		public string DiskLimit
 		{
 			get { return DiskLimitField; }
@@ -34,7 +35,7 @@ namespace GaldaLor.Filer.Vserver.Quota
 		///<summary>
 		///Total volume disk space utilized by this policy.
 		/// </summary>
-		[global::System.Xml.Serialization.XmlElement("disk-used")]
+		[System.Xml.Serialization.XmlElement("disk-used")]
 		public string DiskUsed
 		{
 			get { return DiskUsedField; }
@@ -47,7 +48,7 @@ namespace GaldaLor.Filer.Vserver.Quota
 		///quota target. The value of
 		///&lt;code&gt;-1&lt;/code&gt; indicates unlimited.
 		/// </summary>
-		[global::System.Xml.Serialization.XmlElement("file-limit")]
+		[System.Xml.Serialization.XmlElement("file-limit")]
 		public string FileLimit
 		{
 			get { return FileLimitField; }
@@ -59,7 +60,7 @@ namespace GaldaLor.Filer.Vserver.Quota
 		///<summary>
 		///Total volume files utilized by this policy.
 		/// </summary>
-		[global::System.Xml.Serialization.XmlElement("files-used")]
+		[System.Xml.Serialization.XmlElement("files-used")]
 		public string FilesUsed
 		{
 			get { return FilesUsedField; }
@@ -74,7 +75,7 @@ namespace GaldaLor.Filer.Vserver.Quota
 		///&lt;code&gt;""&lt;/code&gt; value. Typically, this is reported as
 		///a separate section.
 		/// </summary>
-		[global::System.Xml.Serialization.XmlElement("quota-target")]
+		[System.Xml.Serialization.XmlElement("quota-target")]
 		public string QuotaTarget
 		{
 			get { return QuotaTargetField; }
@@ -87,7 +88,7 @@ namespace GaldaLor.Filer.Vserver.Quota
 		///The type of quota. One of &lt;code&gt;user&lt;/code&gt;, &lt;code&gt;tree&lt;/code&gt;,
 		///or &lt;code&gt;group&lt;/code&gt;.
 		/// </summary>
-		[global::System.Xml.Serialization.XmlElement("quota-type")]
+		[System.Xml.Serialization.XmlElement("quota-type")]
 		public string QuotaType
 		{
 			get { return QuotaTypeField; }
@@ -98,8 +99,8 @@ namespace GaldaLor.Filer.Vserver.Quota
 		///<summary>
 		///The users associated with the quota policy target.
 		/// </summary>
-		[global::System.Xml.Serialization.XmlArray("quota-users")]
-		[global::System.Xml.Serialization.XmlArrayItem("quota-user")]
+		[System.Xml.Serialization.XmlArray("quota-users")]
+		[System.Xml.Serialization.XmlArrayItem("quota-user")]
 		public QuotaUser[] QuotaUsers
 		{
 			get { return QuotaUsersField; }
@@ -113,7 +114,7 @@ namespace GaldaLor.Filer.Vserver.Quota
 		///group quota target. The value of
 		///&lt;code&gt;-1&lt;/code&gt; indicates unlimited.
 		/// </summary>
-		[global::System.Xml.Serialization.XmlElement("soft-disk-limit")]
+		[System.Xml.Serialization.XmlElement("soft-disk-limit")]
 		public string SoftDiskLimit
 		{
 			get { return SoftDiskLimitField; }
@@ -126,7 +127,7 @@ namespace GaldaLor.Filer.Vserver.Quota
 		///group quota target. The value of
 		///&lt;code&gt;-1&lt;/code&gt; indicates unlimited.
 		/// </summary>
-		[global::System.Xml.Serialization.XmlElement("soft-file-limit")]
+		[System.Xml.Serialization.XmlElement("soft-file-limit")]
 		public string SoftFileLimit
 		{
 			get { return SoftFileLimitField; }
@@ -136,7 +137,7 @@ namespace GaldaLor.Filer.Vserver.Quota
 		///<summary>
 		///Threshold at which quota policy is being exceeded.
 		/// </summary>
-		[global::System.Xml.Serialization.XmlElement("threshold")]
+		[System.Xml.Serialization.XmlElement("threshold")]
 		public string Threshold
 		{
 			get { return ThresholdField; }
@@ -146,7 +147,7 @@ namespace GaldaLor.Filer.Vserver.Quota
 		///<summary>
 		///The qtree to which the quota is configured.
 		/// </summary>
-		[global::System.Xml.Serialization.XmlElement("tree")]
+		[System.Xml.Serialization.XmlElement("tree")]
 		public string Tree
 		{
 			get { return TreeField; }
@@ -157,7 +158,7 @@ namespace GaldaLor.Filer.Vserver.Quota
 		///The clustered Data ONTAP volume to which the quota is
 		///configured.
 		/// </summary>
-		[global::System.Xml.Serialization.XmlElement("volume")]
+		[System.Xml.Serialization.XmlElement("volume")]
 		public string Volume
 		{
 			get { return VolumeField; }
@@ -167,7 +168,7 @@ namespace GaldaLor.Filer.Vserver.Quota
 		///<summary>
 		///The Vserver to which this quota policy applies.
 		/// </summary>
-		[global::System.Xml.Serialization.XmlElement("vserver")]
+		[System.Xml.Serialization.XmlElement("vserver")]
 		public string Vserver
 		{
 			get { return VserverField; }

@@ -1,7 +1,8 @@
 namespace GaldaLor.Filer.Vserver.Quota
 {
+    using System = global::System;
 
-    [global::System.Xml.Serialization.XmlRootAttribute("quota-add-entry")]
+    [System.Xml.Serialization.XmlRootAttribute("quota-add-entry")]
     public partial class QuotaAddEntry : GaldaLor.NaApi<GaldaLor.Filer.Vserver.Quota.QuotaAddEntryResult>
     {
         private string DiskLimitField;
@@ -21,7 +22,7 @@ namespace GaldaLor.Filer.Vserver.Quota
         /// Limits are strings and are sent exactly as given. Nothing here parses them, checks
         /// units, or compares hard limits against soft limits.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElement("disk-limit")]
+        [System.Xml.Serialization.XmlElement("disk-limit")]
         public string DiskLimit
         {
             get
@@ -34,7 +35,7 @@ namespace GaldaLor.Filer.Vserver.Quota
             }
         }
 
-        [global::System.Xml.Serialization.XmlElement("file-limit")]
+        [System.Xml.Serialization.XmlElement("file-limit")]
         public string FileLimit
         {
             get
@@ -47,7 +48,7 @@ namespace GaldaLor.Filer.Vserver.Quota
             }
         }
 
-        [global::System.Xml.Serialization.XmlElement("perform-user-mapping")]
+        [System.Xml.Serialization.XmlElement("perform-user-mapping")]
         public bool? PerformUserMapping
         {
             get
@@ -63,7 +64,7 @@ namespace GaldaLor.Filer.Vserver.Quota
             }
         }
 
-        [global::System.Xml.Serialization.XmlElement("policy")]
+        [System.Xml.Serialization.XmlElement("policy")]
         public string Policy
         {
             get
@@ -76,7 +77,7 @@ namespace GaldaLor.Filer.Vserver.Quota
             }
         }
 
-        [global::System.Xml.Serialization.XmlElement("qtree")]
+        [System.Xml.Serialization.XmlElement("qtree")]
         public string Qtree
         {
             get
@@ -93,7 +94,7 @@ namespace GaldaLor.Filer.Vserver.Quota
         /// Target, type, qtree, volume and policy are all plain text. No pairing between target and
         /// type is enforced on this side.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElement("quota-target")]
+        [System.Xml.Serialization.XmlElement("quota-target")]
         public string QuotaTarget
         {
             get
@@ -106,7 +107,7 @@ namespace GaldaLor.Filer.Vserver.Quota
             }
         }
 
-        [global::System.Xml.Serialization.XmlElement("quota-type")]
+        [System.Xml.Serialization.XmlElement("quota-type")]
         public string QuotaType
         {
             get
@@ -123,7 +124,7 @@ namespace GaldaLor.Filer.Vserver.Quota
         /// Soft limits are independent strings. Leaving one null omits the element rather than
         /// sending zero.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElement("soft-disk-limit")]
+        [System.Xml.Serialization.XmlElement("soft-disk-limit")]
         public string SoftDiskLimit
         {
             get
@@ -136,7 +137,7 @@ namespace GaldaLor.Filer.Vserver.Quota
             }
         }
 
-        [global::System.Xml.Serialization.XmlElement("soft-file-limit")]
+        [System.Xml.Serialization.XmlElement("soft-file-limit")]
         public string SoftFileLimit
         {
             get
@@ -149,7 +150,7 @@ namespace GaldaLor.Filer.Vserver.Quota
             }
         }
 
-        [global::System.Xml.Serialization.XmlElement("threshold")]
+        [System.Xml.Serialization.XmlElement("threshold")]
         public string Threshold
         {
             get
@@ -162,7 +163,7 @@ namespace GaldaLor.Filer.Vserver.Quota
             }
         }
 
-        [global::System.Xml.Serialization.XmlElement("volume")]
+        [System.Xml.Serialization.XmlElement("volume")]
         public string Volume
         {
             get
@@ -179,7 +180,7 @@ namespace GaldaLor.Filer.Vserver.Quota
     /// <summary>
     /// This type has no fields beyond the base, so nothing is read from a successful reply.
     /// </summary>
-    [global::System.Xml.Serialization.XmlRootAttribute("results")]
+    [System.Xml.Serialization.XmlRootAttribute("results")]
     public class QuotaAddEntryResult : ApiResult
     {
 

@@ -1,7 +1,8 @@
 namespace GaldaLor.Filer.Vserver.Quota
 {
+    using System = global::System;
 
-    [global::System.Xml.Serialization.XmlRootAttribute("quota-policy-delete")]
+    [System.Xml.Serialization.XmlRootAttribute("quota-policy-delete")]
     public partial class QuotaPolicyDelete : GaldaLor.NaApi<GaldaLor.Filer.Vserver.Quota.QuotaPolicyDeleteResult>
     {
         private string PolicyNameField;
@@ -9,7 +10,7 @@ namespace GaldaLor.Filer.Vserver.Quota
         /// <summary>
         /// This is the only parameter. If it is left null, the request goes out naming no policy.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElement("policy-name")]
+        [System.Xml.Serialization.XmlElement("policy-name")]
         public string PolicyName
         {
             get
@@ -23,7 +24,7 @@ namespace GaldaLor.Filer.Vserver.Quota
         }
     }
 
-    [global::System.Xml.Serialization.XmlRootAttribute("results")]
+    [System.Xml.Serialization.XmlRootAttribute("results")]
     public class QuotaPolicyDeleteResult : ApiResult
     {
 

@@ -1,10 +1,11 @@
 namespace GaldaLor.Filer.Vserver.Security {
+    using System = global::System;
     using global::System;
     using global::System.Xml;
     using global::System.Xml.Serialization;
     
     
-    [global::System.Xml.Serialization.XmlRootAttribute("results")]
+    [System.Xml.Serialization.XmlRootAttribute("results")]
     public partial class SecuritySshGetIterResult : ApiResult {
         
         /// <summary>
@@ -23,8 +24,8 @@ namespace GaldaLor.Filer.Vserver.Security {
         /// entry. If a response has no attributes-list element, the property stays null rather than
         /// becoming an empty array, so check for null before iterating.
         /// </summary>
-        [global::System.Xml.Serialization.XmlArrayAttribute("attributes-list")]
-        [global::System.Xml.Serialization.XmlArrayItemAttribute("security-ssh-info")]
+        [System.Xml.Serialization.XmlArrayAttribute("attributes-list")]
+        [System.Xml.Serialization.XmlArrayItemAttribute("security-ssh-info")]
         public SecuritySshInfo[] AttributesList {
             get {
                 return this.attributesListField;
@@ -38,7 +39,7 @@ namespace GaldaLor.Filer.Vserver.Security {
         /// NextTag is kept as an opaque string and never parsed. A response without a next-tag
         /// element leaves it null.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("next-tag")]
+        [System.Xml.Serialization.XmlElementAttribute("next-tag")]
         public string NextTag {
             get {
                 return this.nextTagField;
@@ -51,7 +52,7 @@ namespace GaldaLor.Filer.Vserver.Security {
         /// <summary>
         /// NumRecords is Nullable so that a missing num-records element reads as null, not as 0.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("num-records")]
+        [System.Xml.Serialization.XmlElementAttribute("num-records")]
         public Nullable<long> NumRecords {
             get {
                 return this.numRecordsField;
@@ -64,12 +65,13 @@ namespace GaldaLor.Filer.Vserver.Security {
 }
 
 namespace GaldaLor.Filer.Vserver.SecurityCertificate {
+    using System = global::System;
     using global::System;
     using global::System.Xml;
     using global::System.Xml.Serialization;
     
     
-    [global::System.Xml.Serialization.XmlRootAttribute("security-certificate-install")]
+    [System.Xml.Serialization.XmlRootAttribute("security-certificate-install")]
     public partial class SecurityCertificateInstall : NaApi<SecurityCertificateInstallResult> {
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsSystemInternalCertificateSpecified;
         
@@ -94,7 +96,7 @@ namespace GaldaLor.Filer.Vserver.SecurityCertificate {
         
         private string vserverField;
 
-        [global::System.Xml.Serialization.XmlElementAttribute("certificate")]
+        [System.Xml.Serialization.XmlElementAttribute("certificate")]
         public string Certificate {
             get {
                 return this.certificateField;
@@ -109,8 +111,8 @@ namespace GaldaLor.Filer.Vserver.SecurityCertificate {
         /// intermediate-cert-list, in array order. A null array leaves the list out, and an empty
         /// array writes an empty intermediate-cert-list element.
         /// </summary>
-        [global::System.Xml.Serialization.XmlArrayAttribute("intermediate-cert-list")]
-        [global::System.Xml.Serialization.XmlArrayItemAttribute("pubcertificate")]
+        [System.Xml.Serialization.XmlArrayAttribute("intermediate-cert-list")]
+        [System.Xml.Serialization.XmlArrayItemAttribute("pubcertificate")]
         public string[] IntermediateCertList {
             get {
                 return this.intermediateCertListField;
@@ -120,7 +122,7 @@ namespace GaldaLor.Filer.Vserver.SecurityCertificate {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("is-system-internal-certificate")]
+        [System.Xml.Serialization.XmlElementAttribute("is-system-internal-certificate")]
         public Nullable<bool> IsSystemInternalCertificate {
             get {
                 return this.isSystemInternalCertificateField;
@@ -134,7 +136,7 @@ namespace GaldaLor.Filer.Vserver.SecurityCertificate {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("kmip-server-ip")]
+        [System.Xml.Serialization.XmlElementAttribute("kmip-server-ip")]
         public string KmipServerIp {
             get {
                 return this.kmipServerIpField;
@@ -148,7 +150,7 @@ namespace GaldaLor.Filer.Vserver.SecurityCertificate {
         /// The key is written as element text exactly as assigned; this class neither encodes nor
         /// checks it.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("private-key")]
+        [System.Xml.Serialization.XmlElementAttribute("private-key")]
         public string PrivateKey {
             get {
                 return this.privateKeyField;
@@ -158,7 +160,7 @@ namespace GaldaLor.Filer.Vserver.SecurityCertificate {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("subtype")]
+        [System.Xml.Serialization.XmlElementAttribute("subtype")]
         public string Subtype {
             get {
                 return this.subtypeField;
@@ -168,7 +170,7 @@ namespace GaldaLor.Filer.Vserver.SecurityCertificate {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("type")]
+        [System.Xml.Serialization.XmlElementAttribute("type")]
         public string Type {
             get {
                 return this.typeField;
@@ -178,7 +180,7 @@ namespace GaldaLor.Filer.Vserver.SecurityCertificate {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("vserver")]
+        [System.Xml.Serialization.XmlElementAttribute("vserver")]
         public string Vserver {
             get {
                 return this.vserverField;
@@ -201,12 +203,13 @@ namespace GaldaLor.Filer.Vserver.SecurityCertificate {
 }
 
 namespace GaldaLor.Filer.Vserver.Sectrace {
+    using System = global::System;
     using global::System;
     using global::System.Xml;
     using global::System.Xml.Serialization;
     
     
-    [global::System.Xml.Serialization.XmlRootAttribute("security-trace-result-show")]
+    [System.Xml.Serialization.XmlRootAttribute("security-trace-result-show")]
     public partial class SecurityTraceResultShow : NaApi<SecurityTraceResultShowResult> {
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
         
@@ -222,7 +225,7 @@ namespace GaldaLor.Filer.Vserver.Sectrace {
         
         private string tagField;
 
-        [global::System.Xml.Serialization.XmlElementAttribute("desired-attributes")]
+        [System.Xml.Serialization.XmlElementAttribute("desired-attributes")]
         public SecurityTraceResultsLogs DesiredAttributes {
             get {
                 return this.desiredAttributesField;
@@ -236,7 +239,7 @@ namespace GaldaLor.Filer.Vserver.Sectrace {
         /// max-records reaches the request only after assignment, through the Specified flag raised
         /// in the setter.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("max-records")]
+        [System.Xml.Serialization.XmlElementAttribute("max-records")]
         public Nullable<long> MaxRecords {
             get {
                 return this.maxRecordsField;
@@ -250,7 +253,7 @@ namespace GaldaLor.Filer.Vserver.Sectrace {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("query")]
+        [System.Xml.Serialization.XmlElementAttribute("query")]
         public SecurityTraceResultsLogs Query {
             get {
                 return this.queryField;
@@ -260,7 +263,7 @@ namespace GaldaLor.Filer.Vserver.Sectrace {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("tag")]
+        [System.Xml.Serialization.XmlElementAttribute("tag")]
         public string Tag {
             get {
                 return this.tagField;
@@ -272,12 +275,13 @@ namespace GaldaLor.Filer.Vserver.Sectrace {
     }
 }
 namespace GaldaLor.Filer.Vserver.Sectrace {
+    using System = global::System;
     using global::System;
     using global::System.Xml;
     using global::System.Xml.Serialization;
     
     
-    [global::System.Xml.Serialization.XmlRootAttribute("results")]
+    [System.Xml.Serialization.XmlRootAttribute("results")]
     public partial class SecurityTraceResultShowResult : ApiResult {
         
         /// <summary>
@@ -291,8 +295,8 @@ namespace GaldaLor.Filer.Vserver.Sectrace {
         
         private Nullable<long> numRecordsField;
 
-        [global::System.Xml.Serialization.XmlArrayAttribute("attributes-list")]
-        [global::System.Xml.Serialization.XmlArrayItemAttribute("security-trace-results-logs")]
+        [System.Xml.Serialization.XmlArrayAttribute("attributes-list")]
+        [System.Xml.Serialization.XmlArrayItemAttribute("security-trace-results-logs")]
         public SecurityTraceResultsLogs[] AttributesList {
             get {
                 return this.attributesListField;
@@ -302,7 +306,7 @@ namespace GaldaLor.Filer.Vserver.Sectrace {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("next-tag")]
+        [System.Xml.Serialization.XmlElementAttribute("next-tag")]
         public string NextTag {
             get {
                 return this.nextTagField;
@@ -312,7 +316,7 @@ namespace GaldaLor.Filer.Vserver.Sectrace {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("num-records")]
+        [System.Xml.Serialization.XmlElementAttribute("num-records")]
         public Nullable<long> NumRecords {
             get {
                 return this.numRecordsField;
@@ -325,12 +329,13 @@ namespace GaldaLor.Filer.Vserver.Sectrace {
 }
 
 namespace GaldaLor.Filer.Vserver.Quota {
+    using System = global::System;
     using global::System;
     using global::System.Xml;
     using global::System.Xml.Serialization;
     
     
-    [global::System.Xml.Serialization.XmlRootAttribute("quota-policy-info")]
+    [System.Xml.Serialization.XmlRootAttribute("quota-policy-info")]
     public partial class QuotaPolicyInfo : NaSerializable {
         
         /// <summary>
@@ -344,7 +349,7 @@ namespace GaldaLor.Filer.Vserver.Quota {
         
         private string vserverField;
 
-        [global::System.Xml.Serialization.XmlElementAttribute("last-modified")]
+        [System.Xml.Serialization.XmlElementAttribute("last-modified")]
         public int LastModified {
             get {
                 return this.lastModifiedField;
@@ -354,7 +359,7 @@ namespace GaldaLor.Filer.Vserver.Quota {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("policy-name")]
+        [System.Xml.Serialization.XmlElementAttribute("policy-name")]
         public string PolicyName {
             get {
                 return this.policyNameField;
@@ -364,7 +369,7 @@ namespace GaldaLor.Filer.Vserver.Quota {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("vserver")]
+        [System.Xml.Serialization.XmlElementAttribute("vserver")]
         public string Vserver {
             get {
                 return this.vserverField;
@@ -376,12 +381,13 @@ namespace GaldaLor.Filer.Vserver.Quota {
     }
 }
 namespace GaldaLor.Filer.Vserver.Quota {
+    using System = global::System;
     using System;
     using global::System.Xml;
     using global::System.Xml.Serialization;
     
     
-    [global::System.Xml.Serialization.XmlRootAttribute("quota-on")]
+    [System.Xml.Serialization.XmlRootAttribute("quota-on")]
     public partial class QuotaOn : NaApi<QuotaOnResult> {
         
         /// <summary>
@@ -390,7 +396,7 @@ namespace GaldaLor.Filer.Vserver.Quota {
         /// </summary>
         private string volumeField;
 
-        [global::System.Xml.Serialization.XmlElementAttribute("volume")]
+        [System.Xml.Serialization.XmlElementAttribute("volume")]
         public string Volume {
             get {
                 return this.volumeField;
@@ -402,12 +408,13 @@ namespace GaldaLor.Filer.Vserver.Quota {
     }
 }
 namespace GaldaLor.Filer.Vserver.Quota {
+    using System = global::System;
     using global::System;
     using global::System.Xml;
     using global::System.Xml.Serialization;
     
     
-    [global::System.Xml.Serialization.XmlRootAttribute("results")]
+    [System.Xml.Serialization.XmlRootAttribute("results")]
     public partial class QuotaOnResult : ApiResult {
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ResultErrorCodeSpecified;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ResultJobidSpecified;
@@ -424,7 +431,7 @@ namespace GaldaLor.Filer.Vserver.Quota {
         
         private string resultStatusField;
 
-        [global::System.Xml.Serialization.XmlElementAttribute("result-error-code")]
+        [System.Xml.Serialization.XmlElementAttribute("result-error-code")]
         public Nullable<long> ResultErrorCode {
             get {
                 return this.resultErrorCodeField;
@@ -438,7 +445,7 @@ namespace GaldaLor.Filer.Vserver.Quota {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("result-error-message")]
+        [System.Xml.Serialization.XmlElementAttribute("result-error-message")]
         public string ResultErrorMessage {
             get {
                 return this.resultErrorMessageField;
@@ -448,7 +455,7 @@ namespace GaldaLor.Filer.Vserver.Quota {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("result-jobid")]
+        [System.Xml.Serialization.XmlElementAttribute("result-jobid")]
         public Nullable<decimal> ResultJobid {
             get {
                 return this.resultJobidField;
@@ -462,7 +469,7 @@ namespace GaldaLor.Filer.Vserver.Quota {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("result-status")]
+        [System.Xml.Serialization.XmlElementAttribute("result-status")]
         public string ResultStatus {
             get {
                 return this.resultStatusField;
@@ -474,12 +481,13 @@ namespace GaldaLor.Filer.Vserver.Quota {
     }
 }
 namespace GaldaLor.Filer.Vserver.Quota {
+    using System = global::System;
     using System;
     using global::System.Xml;
     using global::System.Xml.Serialization;
     
     
-    [global::System.Xml.Serialization.XmlRootAttribute("quota-off")]
+    [System.Xml.Serialization.XmlRootAttribute("quota-off")]
     public partial class QuotaOff : NaApi<QuotaOffResult> {
         
         /// <summary>
@@ -488,7 +496,7 @@ namespace GaldaLor.Filer.Vserver.Quota {
         /// </summary>
         private string volumeField;
 
-        [global::System.Xml.Serialization.XmlElementAttribute("volume")]
+        [System.Xml.Serialization.XmlElementAttribute("volume")]
         public string Volume {
             get {
                 return this.volumeField;
@@ -500,12 +508,13 @@ namespace GaldaLor.Filer.Vserver.Quota {
     }
 }
 namespace GaldaLor.Filer.Vserver.Quota {
+    using System = global::System;
     using global::System;
     using global::System.Xml;
     using global::System.Xml.Serialization;
     
     
-    [global::System.Xml.Serialization.XmlRootAttribute("results")]
+    [System.Xml.Serialization.XmlRootAttribute("results")]
     public partial class QuotaOffResult : ApiResult {
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ResultErrorCodeSpecified;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ResultJobidSpecified;
@@ -518,7 +527,7 @@ namespace GaldaLor.Filer.Vserver.Quota {
         
         private string resultStatusField;
 
-        [global::System.Xml.Serialization.XmlElementAttribute("result-error-code")]
+        [System.Xml.Serialization.XmlElementAttribute("result-error-code")]
         public Nullable<long> ResultErrorCode {
             get {
                 return this.resultErrorCodeField;
@@ -531,7 +540,7 @@ namespace GaldaLor.Filer.Vserver.Quota {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("result-error-message")]
+        [System.Xml.Serialization.XmlElementAttribute("result-error-message")]
         public string ResultErrorMessage {
             get {
                 return this.resultErrorMessageField;
@@ -541,7 +550,7 @@ namespace GaldaLor.Filer.Vserver.Quota {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("result-jobid")]
+        [System.Xml.Serialization.XmlElementAttribute("result-jobid")]
         public Nullable<decimal> ResultJobid {
             get {
                 return this.resultJobidField;
@@ -553,7 +562,7 @@ namespace GaldaLor.Filer.Vserver.Quota {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("result-status")]
+        [System.Xml.Serialization.XmlElementAttribute("result-status")]
         public string ResultStatus {
             get {
                 return this.resultStatusField;
@@ -576,12 +585,13 @@ namespace GaldaLor.Filer.Vserver.Perf {
     }
 }
 namespace GaldaLor.Filer.Vserver.Perf {
+    using System = global::System;
     using System;
     using global::System.Xml;
     using global::System.Xml.Serialization;
     
     
-    [global::System.Xml.Serialization.XmlRootAttribute("results")]
+    [System.Xml.Serialization.XmlRootAttribute("results")]
     public partial class PerfObjectListInfoResult : ApiResult {
         
         /// <summary>
@@ -590,8 +600,8 @@ namespace GaldaLor.Filer.Vserver.Perf {
         /// </summary>
         private ObjectInfo[] objectsField;
 
-        [global::System.Xml.Serialization.XmlArrayAttribute("objects")]
-        [global::System.Xml.Serialization.XmlArrayItemAttribute("object-info")]
+        [System.Xml.Serialization.XmlArrayAttribute("objects")]
+        [System.Xml.Serialization.XmlArrayItemAttribute("object-info")]
         public ObjectInfo[] Objects {
             get {
                 return this.objectsField;
@@ -603,12 +613,13 @@ namespace GaldaLor.Filer.Vserver.Perf {
     }
 }
 namespace GaldaLor.Filer.Vserver.Perf {
+    using System = global::System;
     using global::System;
     using global::System.Xml;
     using global::System.Xml.Serialization;
     
     
-    [global::System.Xml.Serialization.XmlRootAttribute("perf-object-instance-list-info-iter")]
+    [System.Xml.Serialization.XmlRootAttribute("perf-object-instance-list-info-iter")]
     public partial class PerfObjectInstanceListInfoIter : NaApi<PerfObjectInstanceListInfoIterResult> {
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
         
@@ -632,7 +643,7 @@ namespace GaldaLor.Filer.Vserver.Perf {
         
         private string tagField;
 
-        [global::System.Xml.Serialization.XmlElementAttribute("desired-attributes")]
+        [System.Xml.Serialization.XmlElementAttribute("desired-attributes")]
         public InstanceInfo DesiredAttributes {
             get {
                 return this.desiredAttributesField;
@@ -642,7 +653,7 @@ namespace GaldaLor.Filer.Vserver.Perf {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("filter-data")]
+        [System.Xml.Serialization.XmlElementAttribute("filter-data")]
         public string FilterData {
             get {
                 return this.filterDataField;
@@ -652,7 +663,7 @@ namespace GaldaLor.Filer.Vserver.Perf {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("max-records")]
+        [System.Xml.Serialization.XmlElementAttribute("max-records")]
         public Nullable<long> MaxRecords {
             get {
                 return this.maxRecordsField;
@@ -664,7 +675,7 @@ namespace GaldaLor.Filer.Vserver.Perf {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("objectname")]
+        [System.Xml.Serialization.XmlElementAttribute("objectname")]
         public string Objectname {
             get {
                 return this.objectnameField;
@@ -674,7 +685,7 @@ namespace GaldaLor.Filer.Vserver.Perf {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("query")]
+        [System.Xml.Serialization.XmlElementAttribute("query")]
         public InstanceInfo Query {
             get {
                 return this.queryField;
@@ -684,7 +695,7 @@ namespace GaldaLor.Filer.Vserver.Perf {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("tag")]
+        [System.Xml.Serialization.XmlElementAttribute("tag")]
         public string Tag {
             get {
                 return this.tagField;
@@ -696,12 +707,13 @@ namespace GaldaLor.Filer.Vserver.Perf {
     }
 }
 namespace GaldaLor.Filer.Vserver.Perf {
+    using System = global::System;
     using global::System;
     using global::System.Xml;
     using global::System.Xml.Serialization;
     
     
-    [global::System.Xml.Serialization.XmlRootAttribute("results")]
+    [System.Xml.Serialization.XmlRootAttribute("results")]
     public partial class PerfObjectInstanceListInfoIterResult : ApiResult {
         
         /// <summary>
@@ -714,8 +726,8 @@ namespace GaldaLor.Filer.Vserver.Perf {
         
         private Nullable<long> numRecordsField;
 
-        [global::System.Xml.Serialization.XmlArrayAttribute("attributes-list")]
-        [global::System.Xml.Serialization.XmlArrayItemAttribute("instance-info")]
+        [System.Xml.Serialization.XmlArrayAttribute("attributes-list")]
+        [System.Xml.Serialization.XmlArrayItemAttribute("instance-info")]
         public InstanceInfo[] AttributesList {
             get {
                 return this.attributesListField;
@@ -725,7 +737,7 @@ namespace GaldaLor.Filer.Vserver.Perf {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("next-tag")]
+        [System.Xml.Serialization.XmlElementAttribute("next-tag")]
         public string NextTag {
             get {
                 return this.nextTagField;
@@ -735,7 +747,7 @@ namespace GaldaLor.Filer.Vserver.Perf {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("num-records")]
+        [System.Xml.Serialization.XmlElementAttribute("num-records")]
         public Nullable<long> NumRecords {
             get {
                 return this.numRecordsField;
@@ -748,12 +760,13 @@ namespace GaldaLor.Filer.Vserver.Perf {
 }
 
 namespace GaldaLor.Filer.Vserver.Nfs {
+    using System = global::System;
     using global::System;
     using global::System.Xml;
     using global::System.Xml.Serialization;
     
     
-    [global::System.Xml.Serialization.XmlRootAttribute("security-rule-info")]
+    [System.Xml.Serialization.XmlRootAttribute("security-rule-info")]
     public partial class SecurityRuleInfo : NaSerializable {
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool NosuidSpecified;
         
@@ -774,7 +787,7 @@ namespace GaldaLor.Filer.Vserver.Nfs {
         
         private SecFlavorInfo[] secFlavorField;
 
-        [global::System.Xml.Serialization.XmlElementAttribute("anon")]
+        [System.Xml.Serialization.XmlElementAttribute("anon")]
         public string Anon {
             get {
                 return this.anonField;
@@ -784,7 +797,7 @@ namespace GaldaLor.Filer.Vserver.Nfs {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("nosuid")]
+        [System.Xml.Serialization.XmlElementAttribute("nosuid")]
         public Nullable<bool> Nosuid {
             get {
                 return this.nosuidField;
@@ -797,8 +810,8 @@ namespace GaldaLor.Filer.Vserver.Nfs {
             }
         }
         
-        [global::System.Xml.Serialization.XmlArrayAttribute("read-only")]
-        [global::System.Xml.Serialization.XmlArrayItemAttribute("exports-hostname-info")]
+        [System.Xml.Serialization.XmlArrayAttribute("read-only")]
+        [System.Xml.Serialization.XmlArrayItemAttribute("exports-hostname-info")]
         public ExportsHostnameInfo[] ReadOnly {
             get {
                 return this.readOnlyField;
@@ -808,8 +821,8 @@ namespace GaldaLor.Filer.Vserver.Nfs {
             }
         }
         
-        [global::System.Xml.Serialization.XmlArrayAttribute("read-write")]
-        [global::System.Xml.Serialization.XmlArrayItemAttribute("exports-hostname-info")]
+        [System.Xml.Serialization.XmlArrayAttribute("read-write")]
+        [System.Xml.Serialization.XmlArrayItemAttribute("exports-hostname-info")]
         public ExportsHostnameInfo[] ReadWrite {
             get {
                 return this.readWriteField;
@@ -819,8 +832,8 @@ namespace GaldaLor.Filer.Vserver.Nfs {
             }
         }
         
-        [global::System.Xml.Serialization.XmlArrayAttribute("root")]
-        [global::System.Xml.Serialization.XmlArrayItemAttribute("exports-hostname-info")]
+        [System.Xml.Serialization.XmlArrayAttribute("root")]
+        [System.Xml.Serialization.XmlArrayItemAttribute("exports-hostname-info")]
         public ExportsHostnameInfo[] Root {
             get {
                 return this.rootField;
@@ -834,8 +847,8 @@ namespace GaldaLor.Filer.Vserver.Nfs {
         /// Each flavour is one sec-flavor-info element inside sec-flavor. A null array leaves the
         /// list out.
         /// </summary>
-        [global::System.Xml.Serialization.XmlArrayAttribute("sec-flavor")]
-        [global::System.Xml.Serialization.XmlArrayItemAttribute("sec-flavor-info")]
+        [System.Xml.Serialization.XmlArrayAttribute("sec-flavor")]
+        [System.Xml.Serialization.XmlArrayItemAttribute("sec-flavor-info")]
         public SecFlavorInfo[] SecFlavor {
             get {
                 return this.secFlavorField;
@@ -848,12 +861,13 @@ namespace GaldaLor.Filer.Vserver.Nfs {
 }
 
 namespace GaldaLor.Filer.Vserver.Net {
+    using System = global::System;
     using global::System;
     using global::System.Xml;
     using global::System.Xml.Serialization;
     
     
-    [global::System.Xml.Serialization.XmlRootAttribute("net-ndp-neighbor-get-iter")]
+    [System.Xml.Serialization.XmlRootAttribute("net-ndp-neighbor-get-iter")]
     public partial class NetNdpNeighborGetIter : NaApi<NetNdpNeighborGetIterResult> {
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
         
@@ -868,7 +882,7 @@ namespace GaldaLor.Filer.Vserver.Net {
         
         private string tagField;
 
-        [global::System.Xml.Serialization.XmlElementAttribute("desired-attributes")]
+        [System.Xml.Serialization.XmlElementAttribute("desired-attributes")]
         public NdpNeighborInfo DesiredAttributes {
             get {
                 return this.desiredAttributesField;
@@ -878,7 +892,7 @@ namespace GaldaLor.Filer.Vserver.Net {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("max-records")]
+        [System.Xml.Serialization.XmlElementAttribute("max-records")]
         public Nullable<long> MaxRecords {
             get {
                 return this.maxRecordsField;
@@ -890,7 +904,7 @@ namespace GaldaLor.Filer.Vserver.Net {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("query")]
+        [System.Xml.Serialization.XmlElementAttribute("query")]
         public NdpNeighborInfo Query {
             get {
                 return this.queryField;
@@ -900,7 +914,7 @@ namespace GaldaLor.Filer.Vserver.Net {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("tag")]
+        [System.Xml.Serialization.XmlElementAttribute("tag")]
         public string Tag {
             get {
                 return this.tagField;
@@ -912,12 +926,13 @@ namespace GaldaLor.Filer.Vserver.Net {
     }
 }
 namespace GaldaLor.Filer.Vserver.Net {
+    using System = global::System;
     using global::System;
     using global::System.Xml;
     using global::System.Xml.Serialization;
     
     
-    [global::System.Xml.Serialization.XmlRootAttribute("results")]
+    [System.Xml.Serialization.XmlRootAttribute("results")]
     public partial class NetNdpNeighborGetIterResult : ApiResult {
         
         /// <summary>
@@ -930,8 +945,8 @@ namespace GaldaLor.Filer.Vserver.Net {
         
         private Nullable<long> numRecordsField;
 
-        [global::System.Xml.Serialization.XmlArrayAttribute("attributes-list")]
-        [global::System.Xml.Serialization.XmlArrayItemAttribute("ndp-neighbor-info")]
+        [System.Xml.Serialization.XmlArrayAttribute("attributes-list")]
+        [System.Xml.Serialization.XmlArrayItemAttribute("ndp-neighbor-info")]
         public NdpNeighborInfo[] AttributesList {
             get {
                 return this.attributesListField;
@@ -941,7 +956,7 @@ namespace GaldaLor.Filer.Vserver.Net {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("next-tag")]
+        [System.Xml.Serialization.XmlElementAttribute("next-tag")]
         public string NextTag {
             get {
                 return this.nextTagField;
@@ -951,7 +966,7 @@ namespace GaldaLor.Filer.Vserver.Net {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("num-records")]
+        [System.Xml.Serialization.XmlElementAttribute("num-records")]
         public Nullable<long> NumRecords {
             get {
                 return this.numRecordsField;
@@ -963,12 +978,13 @@ namespace GaldaLor.Filer.Vserver.Net {
     }
 }
 namespace GaldaLor.Filer.Vserver.Net {
+    using System = global::System;
     using System;
     using global::System.Xml;
     using global::System.Xml.Serialization;
     
     
-    [global::System.Xml.Serialization.XmlRootAttribute("net-interface-get")]
+    [System.Xml.Serialization.XmlRootAttribute("net-interface-get")]
     public partial class NetInterfaceGet : NaApi<NetInterfaceGetResult> {
         
         /// <summary>
@@ -979,7 +995,7 @@ namespace GaldaLor.Filer.Vserver.Net {
         
         private string interfaceNameField;
 
-        [global::System.Xml.Serialization.XmlElementAttribute("desired-attributes")]
+        [System.Xml.Serialization.XmlElementAttribute("desired-attributes")]
         public NetInterfaceInfo DesiredAttributes {
             get {
                 return this.desiredAttributesField;
@@ -989,7 +1005,7 @@ namespace GaldaLor.Filer.Vserver.Net {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("interface-name")]
+        [System.Xml.Serialization.XmlElementAttribute("interface-name")]
         public string InterfaceName {
             get {
                 return this.interfaceNameField;
@@ -1001,12 +1017,13 @@ namespace GaldaLor.Filer.Vserver.Net {
     }
 }
 namespace GaldaLor.Filer.Vserver.Net {
+    using System = global::System;
     using System;
     using global::System.Xml;
     using global::System.Xml.Serialization;
     
     
-    [global::System.Xml.Serialization.XmlRootAttribute("results")]
+    [System.Xml.Serialization.XmlRootAttribute("results")]
     public partial class NetInterfaceGetResult : ApiResult {
         
         /// <summary>
@@ -1014,7 +1031,7 @@ namespace GaldaLor.Filer.Vserver.Net {
         /// </summary>
         private NetInterfaceInfo attributesField;
 
-        [global::System.Xml.Serialization.XmlElementAttribute("attributes")]
+        [System.Xml.Serialization.XmlElementAttribute("attributes")]
         public NetInterfaceInfo Attributes {
             get {
                 return this.attributesField;
@@ -1026,12 +1043,13 @@ namespace GaldaLor.Filer.Vserver.Net {
     }
 }
 namespace GaldaLor.Filer.Vserver.Net {
+    using System = global::System;
     using System;
     using global::System.Xml;
     using global::System.Xml.Serialization;
     
     
-    [global::System.Xml.Serialization.XmlRootAttribute("net-hosts-get")]
+    [System.Xml.Serialization.XmlRootAttribute("net-hosts-get")]
     public partial class NetHostsGet : NaApi<NetHostsGetResult> {
         
         /// <summary>
@@ -1042,7 +1060,7 @@ namespace GaldaLor.Filer.Vserver.Net {
         
         private string hostIpAddressField;
 
-        [global::System.Xml.Serialization.XmlElementAttribute("desired-attributes")]
+        [System.Xml.Serialization.XmlElementAttribute("desired-attributes")]
         public HostsInfo DesiredAttributes {
             get {
                 return this.desiredAttributesField;
@@ -1052,7 +1070,7 @@ namespace GaldaLor.Filer.Vserver.Net {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("host-ip-address")]
+        [System.Xml.Serialization.XmlElementAttribute("host-ip-address")]
         public string HostIpAddress {
             get {
                 return this.hostIpAddressField;
@@ -1064,12 +1082,13 @@ namespace GaldaLor.Filer.Vserver.Net {
     }
 }
 namespace GaldaLor.Filer.Vserver.Net {
+    using System = global::System;
     using System;
     using global::System.Xml;
     using global::System.Xml.Serialization;
     
     
-    [global::System.Xml.Serialization.XmlRootAttribute("results")]
+    [System.Xml.Serialization.XmlRootAttribute("results")]
     public partial class NetHostsGetResult : ApiResult {
         
         /// <summary>
@@ -1077,7 +1096,7 @@ namespace GaldaLor.Filer.Vserver.Net {
         /// </summary>
         private HostsInfo attributesField;
 
-        [global::System.Xml.Serialization.XmlElementAttribute("attributes")]
+        [System.Xml.Serialization.XmlElementAttribute("attributes")]
         public HostsInfo Attributes {
             get {
                 return this.attributesField;
@@ -1089,12 +1108,13 @@ namespace GaldaLor.Filer.Vserver.Net {
     }
 }
 namespace GaldaLor.Filer.Vserver.Net {
+    using System = global::System;
     using System;
     using global::System.Xml;
     using global::System.Xml.Serialization;
     
     
-    [global::System.Xml.Serialization.XmlRootAttribute("net-dns-get")]
+    [System.Xml.Serialization.XmlRootAttribute("net-dns-get")]
     public partial class NetDnsGet : NaApi<NetDnsGetResult> {
         
         /// <summary>
@@ -1102,7 +1122,7 @@ namespace GaldaLor.Filer.Vserver.Net {
         /// </summary>
         private NetDnsInfo desiredAttributesField;
 
-        [global::System.Xml.Serialization.XmlElementAttribute("desired-attributes")]
+        [System.Xml.Serialization.XmlElementAttribute("desired-attributes")]
         public NetDnsInfo DesiredAttributes {
             get {
                 return this.desiredAttributesField;
@@ -1114,12 +1134,13 @@ namespace GaldaLor.Filer.Vserver.Net {
     }
 }
 namespace GaldaLor.Filer.Vserver.Net {
+    using System = global::System;
     using System;
     using global::System.Xml;
     using global::System.Xml.Serialization;
     
     
-    [global::System.Xml.Serialization.XmlRootAttribute("results")]
+    [System.Xml.Serialization.XmlRootAttribute("results")]
     public partial class NetDnsGetResult : ApiResult {
         
         /// <summary>
@@ -1128,7 +1149,7 @@ namespace GaldaLor.Filer.Vserver.Net {
         /// </summary>
         private NetDnsInfo attributesField;
 
-        [global::System.Xml.Serialization.XmlElementAttribute("attributes")]
+        [System.Xml.Serialization.XmlElementAttribute("attributes")]
         public NetDnsInfo Attributes {
             get {
                 return this.attributesField;
@@ -1140,12 +1161,13 @@ namespace GaldaLor.Filer.Vserver.Net {
     }
 }
 namespace GaldaLor.Filer.Vserver.Net {
+    using System = global::System;
     using global::System;
     using global::System.Xml;
     using global::System.Xml.Serialization;
     
     
-    [global::System.Xml.Serialization.XmlRootAttribute("net-dns-create")]
+    [System.Xml.Serialization.XmlRootAttribute("net-dns-create")]
     public partial class NetDnsCreate : NaApi<NetDnsCreateResult> {
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool AttemptsSpecified;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReturnRecordSpecified;
@@ -1168,7 +1190,7 @@ namespace GaldaLor.Filer.Vserver.Net {
         
         private Nullable<int> timeoutField;
 
-        [global::System.Xml.Serialization.XmlElementAttribute("attempts")]
+        [System.Xml.Serialization.XmlElementAttribute("attempts")]
         public Nullable<int> Attempts {
             get {
                 return this.attemptsField;
@@ -1181,7 +1203,7 @@ namespace GaldaLor.Filer.Vserver.Net {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("dns-state")]
+        [System.Xml.Serialization.XmlElementAttribute("dns-state")]
         public string DnsState {
             get {
                 return this.dnsStateField;
@@ -1196,8 +1218,8 @@ namespace GaldaLor.Filer.Vserver.Net {
         /// as
         /// &lt;domains&gt;&lt;string&gt;a&lt;/string&gt;&lt;string&gt;b&lt;/string&gt;&lt;/domains&gt;.
         /// </summary>
-        [global::System.Xml.Serialization.XmlArrayAttribute("domains")]
-        [global::System.Xml.Serialization.XmlArrayItemAttribute("string")]
+        [System.Xml.Serialization.XmlArrayAttribute("domains")]
+        [System.Xml.Serialization.XmlArrayItemAttribute("string")]
         public string[] Domains {
             get {
                 return this.domainsField;
@@ -1211,8 +1233,8 @@ namespace GaldaLor.Filer.Vserver.Net {
         /// Each server address is written as an ip-address item inside name-servers, in array
         /// order.
         /// </summary>
-        [global::System.Xml.Serialization.XmlArrayAttribute("name-servers")]
-        [global::System.Xml.Serialization.XmlArrayItemAttribute("ip-address")]
+        [System.Xml.Serialization.XmlArrayAttribute("name-servers")]
+        [System.Xml.Serialization.XmlArrayItemAttribute("ip-address")]
         public string[] NameServers {
             get {
                 return this.nameServersField;
@@ -1222,7 +1244,7 @@ namespace GaldaLor.Filer.Vserver.Net {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("return-record")]
+        [System.Xml.Serialization.XmlElementAttribute("return-record")]
         public Nullable<bool> ReturnRecord {
             get {
                 return this.returnRecordField;
@@ -1234,7 +1256,7 @@ namespace GaldaLor.Filer.Vserver.Net {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("timeout")]
+        [System.Xml.Serialization.XmlElementAttribute("timeout")]
         public Nullable<int> Timeout {
             get {
                 return this.timeoutField;
@@ -1248,12 +1270,13 @@ namespace GaldaLor.Filer.Vserver.Net {
     }
 }
 namespace GaldaLor.Filer.Vserver.Net {
+    using System = global::System;
     using System;
     using global::System.Xml;
     using global::System.Xml.Serialization;
     
     
-    [global::System.Xml.Serialization.XmlRootAttribute("results")]
+    [System.Xml.Serialization.XmlRootAttribute("results")]
     public partial class NetDnsCreateResult : ApiResult {
         
         /// <summary>
@@ -1262,7 +1285,7 @@ namespace GaldaLor.Filer.Vserver.Net {
         /// </summary>
         private NetDnsInfo resultField;
 
-        [global::System.Xml.Serialization.XmlElementAttribute("result")]
+        [System.Xml.Serialization.XmlElementAttribute("result")]
         public NetDnsInfo Result {
             get {
                 return this.resultField;
@@ -1274,12 +1297,13 @@ namespace GaldaLor.Filer.Vserver.Net {
     }
 }
 namespace GaldaLor.Filer.Vserver.Net {
+    using System = global::System;
     using System;
     using global::System.Xml;
     using global::System.Xml.Serialization;
     
     
-    [global::System.Xml.Serialization.XmlRootAttribute("net-ddns-get")]
+    [System.Xml.Serialization.XmlRootAttribute("net-ddns-get")]
     public partial class NetDdnsGet : NaApi<NetDdnsGetResult> {
         
         /// <summary>
@@ -1287,7 +1311,7 @@ namespace GaldaLor.Filer.Vserver.Net {
         /// </summary>
         private NetDdnsInfo desiredAttributesField;
 
-        [global::System.Xml.Serialization.XmlElementAttribute("desired-attributes")]
+        [System.Xml.Serialization.XmlElementAttribute("desired-attributes")]
         public NetDdnsInfo DesiredAttributes {
             get {
                 return this.desiredAttributesField;
@@ -1299,12 +1323,13 @@ namespace GaldaLor.Filer.Vserver.Net {
     }
 }
 namespace GaldaLor.Filer.Vserver.Net {
+    using System = global::System;
     using System;
     using global::System.Xml;
     using global::System.Xml.Serialization;
     
     
-    [global::System.Xml.Serialization.XmlRootAttribute("results")]
+    [System.Xml.Serialization.XmlRootAttribute("results")]
     public partial class NetDdnsGetResult : ApiResult {
         
         /// <summary>
@@ -1312,7 +1337,7 @@ namespace GaldaLor.Filer.Vserver.Net {
         /// </summary>
         private NetDdnsInfo attributesField;
 
-        [global::System.Xml.Serialization.XmlElementAttribute("attributes")]
+        [System.Xml.Serialization.XmlElementAttribute("attributes")]
         public NetDdnsInfo Attributes {
             get {
                 return this.attributesField;
@@ -1324,12 +1349,13 @@ namespace GaldaLor.Filer.Vserver.Net {
     }
 }
 namespace GaldaLor.Filer.Vserver.Net {
+    using System = global::System;
     using System;
     using global::System.Xml;
     using global::System.Xml.Serialization;
     
     
-    [global::System.Xml.Serialization.XmlRootAttribute("net-arp-create")]
+    [System.Xml.Serialization.XmlRootAttribute("net-arp-create")]
     public partial class NetArpCreate : NaApi<NetArpCreateResult> {
         
         /// <summary>
@@ -1342,7 +1368,7 @@ namespace GaldaLor.Filer.Vserver.Net {
         
         private string vserverField;
 
-        [global::System.Xml.Serialization.XmlElementAttribute("mac")]
+        [System.Xml.Serialization.XmlElementAttribute("mac")]
         public string Mac {
             get {
                 return this.macField;
@@ -1356,7 +1382,7 @@ namespace GaldaLor.Filer.Vserver.Net {
         /// The element name is remotehost, with no hyphen. It has to match the server's name
         /// exactly.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("remotehost")]
+        [System.Xml.Serialization.XmlElementAttribute("remotehost")]
         public string Remotehost {
             get {
                 return this.remotehostField;
@@ -1366,7 +1392,7 @@ namespace GaldaLor.Filer.Vserver.Net {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("vserver")]
+        [System.Xml.Serialization.XmlElementAttribute("vserver")]
         public string Vserver {
             get {
                 return this.vserverField;
@@ -1389,12 +1415,13 @@ namespace GaldaLor.Filer.Vserver.Net {
 }
 
 namespace GaldaLor.Filer.Vserver.Netgroup {
+    using System = global::System;
     using global::System;
     using global::System.Xml;
     using global::System.Xml.Serialization;
     
     
-    [global::System.Xml.Serialization.XmlRootAttribute("netgroups-file-get-iter")]
+    [System.Xml.Serialization.XmlRootAttribute("netgroups-file-get-iter")]
     public partial class NetgroupsFileGetIter : NaApi<NetgroupsFileGetIterResult> {
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
         
@@ -1410,7 +1437,7 @@ namespace GaldaLor.Filer.Vserver.Netgroup {
         
         private string tagField;
 
-        [global::System.Xml.Serialization.XmlElementAttribute("desired-attributes")]
+        [System.Xml.Serialization.XmlElementAttribute("desired-attributes")]
         public NetgroupsFileConfigInfo DesiredAttributes {
             get {
                 return this.desiredAttributesField;
@@ -1420,7 +1447,7 @@ namespace GaldaLor.Filer.Vserver.Netgroup {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("max-records")]
+        [System.Xml.Serialization.XmlElementAttribute("max-records")]
         public Nullable<long> MaxRecords {
             get {
                 return this.maxRecordsField;
@@ -1432,7 +1459,7 @@ namespace GaldaLor.Filer.Vserver.Netgroup {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("query")]
+        [System.Xml.Serialization.XmlElementAttribute("query")]
         public NetgroupsFileConfigInfo Query {
             get {
                 return this.queryField;
@@ -1442,7 +1469,7 @@ namespace GaldaLor.Filer.Vserver.Netgroup {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("tag")]
+        [System.Xml.Serialization.XmlElementAttribute("tag")]
         public string Tag {
             get {
                 return this.tagField;
@@ -1454,12 +1481,13 @@ namespace GaldaLor.Filer.Vserver.Netgroup {
     }
 }
 namespace GaldaLor.Filer.Vserver.Netgroup {
+    using System = global::System;
     using global::System;
     using global::System.Xml;
     using global::System.Xml.Serialization;
     
     
-    [global::System.Xml.Serialization.XmlRootAttribute("results")]
+    [System.Xml.Serialization.XmlRootAttribute("results")]
     public partial class NetgroupsFileGetIterResult : ApiResult {
         
         /// <summary>
@@ -1472,8 +1500,8 @@ namespace GaldaLor.Filer.Vserver.Netgroup {
         
         private Nullable<long> numRecordsField;
 
-        [global::System.Xml.Serialization.XmlArrayAttribute("attributes-list")]
-        [global::System.Xml.Serialization.XmlArrayItemAttribute("netgroups-file-config-info")]
+        [System.Xml.Serialization.XmlArrayAttribute("attributes-list")]
+        [System.Xml.Serialization.XmlArrayItemAttribute("netgroups-file-config-info")]
         public NetgroupsFileConfigInfo[] AttributesList {
             get {
                 return this.attributesListField;
@@ -1483,7 +1511,7 @@ namespace GaldaLor.Filer.Vserver.Netgroup {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("next-tag")]
+        [System.Xml.Serialization.XmlElementAttribute("next-tag")]
         public string NextTag {
             get {
                 return this.nextTagField;
@@ -1493,7 +1521,7 @@ namespace GaldaLor.Filer.Vserver.Netgroup {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("num-records")]
+        [System.Xml.Serialization.XmlElementAttribute("num-records")]
         public Nullable<long> NumRecords {
             get {
                 return this.numRecordsField;
@@ -1506,12 +1534,13 @@ namespace GaldaLor.Filer.Vserver.Netgroup {
 }
 
 namespace GaldaLor.Filer.Vserver.Ndmp {
+    using System = global::System;
     using System;
     using global::System.Xml;
     using global::System.Xml.Serialization;
     
     
-    [global::System.Xml.Serialization.XmlRootAttribute("ndmp-password-info")]
+    [System.Xml.Serialization.XmlRootAttribute("ndmp-password-info")]
     public partial class NdmpPasswordInfo : NaSerializable {
         
         /// <summary>
@@ -1523,7 +1552,7 @@ namespace GaldaLor.Filer.Vserver.Ndmp {
         
         private string vserverNameField;
 
-        [global::System.Xml.Serialization.XmlElementAttribute("password")]
+        [System.Xml.Serialization.XmlElementAttribute("password")]
         public string Password {
             get {
                 return this.passwordField;
@@ -1533,7 +1562,7 @@ namespace GaldaLor.Filer.Vserver.Ndmp {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("user-name")]
+        [System.Xml.Serialization.XmlElementAttribute("user-name")]
         public string UserName {
             get {
                 return this.userNameField;
@@ -1543,7 +1572,7 @@ namespace GaldaLor.Filer.Vserver.Ndmp {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("vserver-name")]
+        [System.Xml.Serialization.XmlElementAttribute("vserver-name")]
         public string VserverName {
             get {
                 return this.vserverNameField;
@@ -1556,12 +1585,13 @@ namespace GaldaLor.Filer.Vserver.Ndmp {
 }
 
 namespace GaldaLor.Filer.Vserver.Nameservice {
+    using System = global::System;
     using global::System;
     using global::System.Xml;
     using global::System.Xml.Serialization;
     
     
-    [global::System.Xml.Serialization.XmlRootAttribute("name-service-nis-statistics-get-iter")]
+    [System.Xml.Serialization.XmlRootAttribute("name-service-nis-statistics-get-iter")]
     public partial class NameServiceNisStatisticsGetIter : NaApi<NameServiceNisStatisticsGetIterResult> {
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool MaxRecordsSpecified;
         
@@ -1577,7 +1607,7 @@ namespace GaldaLor.Filer.Vserver.Nameservice {
         
         private string tagField;
 
-        [global::System.Xml.Serialization.XmlElementAttribute("desired-attributes")]
+        [System.Xml.Serialization.XmlElementAttribute("desired-attributes")]
         public NameserviceNisStatistics DesiredAttributes {
             get {
                 return this.desiredAttributesField;
@@ -1587,7 +1617,7 @@ namespace GaldaLor.Filer.Vserver.Nameservice {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("max-records")]
+        [System.Xml.Serialization.XmlElementAttribute("max-records")]
         public Nullable<long> MaxRecords {
             get {
                 return this.maxRecordsField;
@@ -1599,7 +1629,7 @@ namespace GaldaLor.Filer.Vserver.Nameservice {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("query")]
+        [System.Xml.Serialization.XmlElementAttribute("query")]
         public NameserviceNisStatistics Query {
             get {
                 return this.queryField;
@@ -1609,7 +1639,7 @@ namespace GaldaLor.Filer.Vserver.Nameservice {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("tag")]
+        [System.Xml.Serialization.XmlElementAttribute("tag")]
         public string Tag {
             get {
                 return this.tagField;
@@ -1621,12 +1651,13 @@ namespace GaldaLor.Filer.Vserver.Nameservice {
     }
 }
 namespace GaldaLor.Filer.Vserver.Nameservice {
+    using System = global::System;
     using global::System;
     using global::System.Xml;
     using global::System.Xml.Serialization;
     
     
-    [global::System.Xml.Serialization.XmlRootAttribute("results")]
+    [System.Xml.Serialization.XmlRootAttribute("results")]
     public partial class NameServiceNisStatisticsGetIterResult : ApiResult {
         
         /// <summary>
@@ -1639,8 +1670,8 @@ namespace GaldaLor.Filer.Vserver.Nameservice {
         
         private Nullable<long> numRecordsField;
 
-        [global::System.Xml.Serialization.XmlArrayAttribute("attributes-list")]
-        [global::System.Xml.Serialization.XmlArrayItemAttribute("nameservice-nis-statistics")]
+        [System.Xml.Serialization.XmlArrayAttribute("attributes-list")]
+        [System.Xml.Serialization.XmlArrayItemAttribute("nameservice-nis-statistics")]
         public NameserviceNisStatistics[] AttributesList {
             get {
                 return this.attributesListField;
@@ -1650,7 +1681,7 @@ namespace GaldaLor.Filer.Vserver.Nameservice {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("next-tag")]
+        [System.Xml.Serialization.XmlElementAttribute("next-tag")]
         public string NextTag {
             get {
                 return this.nextTagField;
@@ -1660,7 +1691,7 @@ namespace GaldaLor.Filer.Vserver.Nameservice {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("num-records")]
+        [System.Xml.Serialization.XmlElementAttribute("num-records")]
         public Nullable<long> NumRecords {
             get {
                 return this.numRecordsField;
@@ -1673,12 +1704,13 @@ namespace GaldaLor.Filer.Vserver.Nameservice {
 }
 
 namespace GaldaLor.Filer.Vserver.NameMapping {
+    using System = global::System;
     using System;
     using global::System.Xml;
     using global::System.Xml.Serialization;
     
     
-    [global::System.Xml.Serialization.XmlRootAttribute("name-mapping-unix-user-get")]
+    [System.Xml.Serialization.XmlRootAttribute("name-mapping-unix-user-get")]
     public partial class NameMappingUnixUserGet : NaApi<NameMappingUnixUserGetResult> {
         
         /// <summary>
@@ -1689,7 +1721,7 @@ namespace GaldaLor.Filer.Vserver.NameMapping {
         
         private string userNameField;
 
-        [global::System.Xml.Serialization.XmlElementAttribute("desired-attributes")]
+        [System.Xml.Serialization.XmlElementAttribute("desired-attributes")]
         public UnixUserInfo DesiredAttributes {
             get {
                 return this.desiredAttributesField;
@@ -1699,7 +1731,7 @@ namespace GaldaLor.Filer.Vserver.NameMapping {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("user-name")]
+        [System.Xml.Serialization.XmlElementAttribute("user-name")]
         public string UserName {
             get {
                 return this.userNameField;
@@ -1711,12 +1743,13 @@ namespace GaldaLor.Filer.Vserver.NameMapping {
     }
 }
 namespace GaldaLor.Filer.Vserver.NameMapping {
+    using System = global::System;
     using System;
     using global::System.Xml;
     using global::System.Xml.Serialization;
     
     
-    [global::System.Xml.Serialization.XmlRootAttribute("results")]
+    [System.Xml.Serialization.XmlRootAttribute("results")]
     public partial class NameMappingUnixUserGetResult : ApiResult {
         
         /// <summary>
@@ -1724,7 +1757,7 @@ namespace GaldaLor.Filer.Vserver.NameMapping {
         /// </summary>
         private UnixUserInfo attributesField;
 
-        [global::System.Xml.Serialization.XmlElementAttribute("attributes")]
+        [System.Xml.Serialization.XmlElementAttribute("attributes")]
         public UnixUserInfo Attributes {
             get {
                 return this.attributesField;
@@ -1736,12 +1769,13 @@ namespace GaldaLor.Filer.Vserver.NameMapping {
     }
 }
 namespace GaldaLor.Filer.Vserver.NameMapping {
+    using System = global::System;
     using global::System;
     using global::System.Xml;
     using global::System.Xml.Serialization;
     
     
-    [global::System.Xml.Serialization.XmlRootAttribute("name-mapping-unix-user-create")]
+    [System.Xml.Serialization.XmlRootAttribute("name-mapping-unix-user-create")]
     public partial class NameMappingUnixUserCreate : NaApi<NameMappingUnixUserCreateResult> {
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ReturnRecordSpecified;
         
@@ -1759,7 +1793,7 @@ namespace GaldaLor.Filer.Vserver.NameMapping {
         
         private string userNameField;
 
-        [global::System.Xml.Serialization.XmlElementAttribute("full-name")]
+        [System.Xml.Serialization.XmlElementAttribute("full-name")]
         public string FullName {
             get {
                 return this.fullNameField;
@@ -1769,7 +1803,7 @@ namespace GaldaLor.Filer.Vserver.NameMapping {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("group-id")]
+        [System.Xml.Serialization.XmlElementAttribute("group-id")]
         public Nullable<long> GroupId {
             get {
                 return this.groupIdField;
@@ -1782,7 +1816,7 @@ namespace GaldaLor.Filer.Vserver.NameMapping {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("return-record")]
+        [System.Xml.Serialization.XmlElementAttribute("return-record")]
         public Nullable<bool> ReturnRecord {
             get {
                 return this.returnRecordField;
@@ -1794,7 +1828,7 @@ namespace GaldaLor.Filer.Vserver.NameMapping {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("user-id")]
+        [System.Xml.Serialization.XmlElementAttribute("user-id")]
         public Nullable<long> UserId {
             get {
                 return this.userIdField;
@@ -1806,7 +1840,7 @@ namespace GaldaLor.Filer.Vserver.NameMapping {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("user-name")]
+        [System.Xml.Serialization.XmlElementAttribute("user-name")]
         public string UserName {
             get {
                 return this.userNameField;
@@ -1818,12 +1852,13 @@ namespace GaldaLor.Filer.Vserver.NameMapping {
     }
 }
 namespace GaldaLor.Filer.Vserver.NameMapping {
+    using System = global::System;
     using System;
     using global::System.Xml;
     using global::System.Xml.Serialization;
     
     
-    [global::System.Xml.Serialization.XmlRootAttribute("results")]
+    [System.Xml.Serialization.XmlRootAttribute("results")]
     public partial class NameMappingUnixUserCreateResult : ApiResult {
         
         /// <summary>
@@ -1832,7 +1867,7 @@ namespace GaldaLor.Filer.Vserver.NameMapping {
         /// </summary>
         private UnixUserInfo resultField;
 
-        [global::System.Xml.Serialization.XmlElementAttribute("result")]
+        [System.Xml.Serialization.XmlElementAttribute("result")]
         public UnixUserInfo Result {
             get {
                 return this.resultField;
@@ -1844,12 +1879,13 @@ namespace GaldaLor.Filer.Vserver.NameMapping {
     }
 }
 namespace GaldaLor.Filer.Vserver.NameMapping {
+    using System = global::System;
     using global::System;
     using global::System.Xml;
     using global::System.Xml.Serialization;
     
     
-    [global::System.Xml.Serialization.XmlRootAttribute("name-mapping-unix-group-modify")]
+    [System.Xml.Serialization.XmlRootAttribute("name-mapping-unix-group-modify")]
     public partial class NameMappingUnixGroupModify : NaApi<NameMappingUnixGroupModifyResult> {
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool GroupIdSpecified;
         
@@ -1861,7 +1897,7 @@ namespace GaldaLor.Filer.Vserver.NameMapping {
         
         private string groupNameField;
 
-        [global::System.Xml.Serialization.XmlElementAttribute("group-id")]
+        [System.Xml.Serialization.XmlElementAttribute("group-id")]
         public Nullable<long> GroupId {
             get {
                 return this.groupIdField;
@@ -1874,7 +1910,7 @@ namespace GaldaLor.Filer.Vserver.NameMapping {
             }
         }
         
-        [global::System.Xml.Serialization.XmlElementAttribute("group-name")]
+        [System.Xml.Serialization.XmlElementAttribute("group-name")]
         public string GroupName {
             get {
                 return this.groupNameField;

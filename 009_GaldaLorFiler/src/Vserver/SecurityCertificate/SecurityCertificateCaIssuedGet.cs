@@ -1,7 +1,8 @@
 namespace GaldaLor.Filer.Vserver.SecurityCertificate
 {
+	using System = global::System;
 	//Gets certificates from issued certificates for the given Vserver.
-	[global::System.Xml.Serialization.XmlRoot("security-certificate-ca-issued-get")]
+	[System.Xml.Serialization.XmlRoot("security-certificate-ca-issued-get")]
 	public partial class SecurityCertificateCaIssuedGet : NaApi<SecurityCertificateCaIssuedGetResult>
 	{
 		private string CaSerialNumberField;
@@ -11,7 +12,7 @@ namespace GaldaLor.Filer.Vserver.SecurityCertificate
 		///<summary>
 		///Unique identifier of Certificate Authority.
 		/// </summary>
-		[global::System.Xml.Serialization.XmlElement("ca-serial-number")]
+		[System.Xml.Serialization.XmlElement("ca-serial-number")]
 		public string CaSerialNumber
 		{
 			get { return CaSerialNumberField; }
@@ -23,7 +24,7 @@ namespace GaldaLor.Filer.Vserver.SecurityCertificate
 		///<summary>
 		///Certificate Authority for the Vserver.
 		/// </summary>
-		[global::System.Xml.Serialization.XmlElement("certificate-authority")]
+		[System.Xml.Serialization.XmlElement("certificate-authority")]
 		public string CertificateAuthority
 		{
 			get { return CertificateAuthorityField; }
@@ -33,7 +34,7 @@ namespace GaldaLor.Filer.Vserver.SecurityCertificate
 		///<summary>
 		///Specifies the attributes that you want to be returned.
 		/// </summary>
-		[global::System.Xml.Serialization.XmlElement("desired-attributes")]
+		[System.Xml.Serialization.XmlElement("desired-attributes")]
 		public CertificateCaIssuedInfo DesiredAttributes
 		{
 			get { return DesiredAttributesField; }
@@ -45,7 +46,7 @@ namespace GaldaLor.Filer.Vserver.SecurityCertificate
 		///<summary>
 		///Serial number of certificate
 		/// </summary>
-		[global::System.Xml.Serialization.XmlElement("serial-number")]
+		[System.Xml.Serialization.XmlElement("serial-number")]
 		public string SerialNumber
 		{
 			get { return SerialNumberField; }
@@ -53,14 +54,14 @@ namespace GaldaLor.Filer.Vserver.SecurityCertificate
 		}
 	}
 
-	[global::System.Xml.Serialization.XmlRoot("results")]
+	[System.Xml.Serialization.XmlRoot("results")]
 	public partial class SecurityCertificateCaIssuedGetResult : ApiResult
 	{
 		private CertificateCaIssuedInfo AttributesField;
 		///<summary>
 		///Attributes of Certificate
 		/// </summary>
-		[global::System.Xml.Serialization.XmlElement("attributes")]
+		[System.Xml.Serialization.XmlElement("attributes")]
 		public CertificateCaIssuedInfo Attributes
 		{
 			get { return AttributesField; }

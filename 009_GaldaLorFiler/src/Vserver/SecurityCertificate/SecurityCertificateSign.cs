@@ -2,8 +2,9 @@ using System;
 
 namespace GaldaLor.Filer.Vserver.SecurityCertificate
 {
+	using System = global::System;
 	//Request a digitally signed certificate from the indicated Certificate Authority.
-	[global::System.Xml.Serialization.XmlRoot("security-certificate-sign")]
+	[System.Xml.Serialization.XmlRoot("security-certificate-sign")]
 	public partial class SecurityCertificateSign : NaApi<SecurityCertificateSignResult>
 	{
 		private string CaSerialNumberField;
@@ -24,7 +25,7 @@ namespace GaldaLor.Filer.Vserver.SecurityCertificate
 		///id of the Cluster Certificate is used. Retrieve from issued
 		///certificate table.
 		/// </summary>
-		[global::System.Xml.Serialization.XmlElement("ca-serial-number")]
+		[System.Xml.Serialization.XmlElement("ca-serial-number")]
 		public string CaSerialNumber
 		{
 			get { return CaSerialNumberField; }
@@ -37,7 +38,7 @@ namespace GaldaLor.Filer.Vserver.SecurityCertificate
 		///<summary>
 		///Certificate Authority of the certificate to be signed.
 		/// </summary>
-		[global::System.Xml.Serialization.XmlElement("certificate-authority")]
+		[System.Xml.Serialization.XmlElement("certificate-authority")]
 		public string CertificateAuthority
 		{
 			get { return CertificateAuthorityField; }
@@ -47,7 +48,7 @@ namespace GaldaLor.Filer.Vserver.SecurityCertificate
 		///<summary>
 		///CSR to be signed.
 		/// </summary>
-		[global::System.Xml.Serialization.XmlElement("csr")]
+		[System.Xml.Serialization.XmlElement("csr")]
 		public string Csr
 		{
 			get { return CsrField; }
@@ -60,7 +61,7 @@ namespace GaldaLor.Filer.Vserver.SecurityCertificate
 		///When the format of the returned certificate is PKCS12 this
 		///parameter must be provided.
 		/// </summary>
-		[global::System.Xml.Serialization.XmlElement("destination")]
+		[System.Xml.Serialization.XmlElement("destination")]
 		public string Destination
 		{
 			get { return DestinationField; }
@@ -72,7 +73,7 @@ namespace GaldaLor.Filer.Vserver.SecurityCertificate
 		///<summary>
 		///Expiry date of the certificate in days. Default: 7
 		/// </summary>
-		[global::System.Xml.Serialization.XmlElement("expire-days")]
+		[System.Xml.Serialization.XmlElement("expire-days")]
 		public Nullable<long> ExpireDays
 		{
 			get { return ExpireDaysField; }
@@ -84,7 +85,7 @@ namespace GaldaLor.Filer.Vserver.SecurityCertificate
 		///<summary>
 		///Password for decryption.
 		/// </summary>
-		[global::System.Xml.Serialization.XmlElement("filepassword")]
+		[System.Xml.Serialization.XmlElement("filepassword")]
 		public string Filepassword
 		{
 			get { return FilepasswordField; }
@@ -95,7 +96,7 @@ namespace GaldaLor.Filer.Vserver.SecurityCertificate
 		///<summary>
 		///Format of the certificate. Default: PEM
 		/// </summary>
-		[global::System.Xml.Serialization.XmlElement("format")]
+		[System.Xml.Serialization.XmlElement("format")]
 		public string Format
 		{
 			get { return FormatField; }
@@ -107,7 +108,7 @@ namespace GaldaLor.Filer.Vserver.SecurityCertificate
 		///Cryptographic hash function used as check sum of the secure
 		///certificate. Default: SHA256
 		/// </summary>
-		[global::System.Xml.Serialization.XmlElement("hash-function")]
+		[System.Xml.Serialization.XmlElement("hash-function")]
 		public string HashFunction
 		{
 			get { return HashFunctionField; }
@@ -118,7 +119,7 @@ namespace GaldaLor.Filer.Vserver.SecurityCertificate
 		///<summary>
 		///Password of the Certificate Authority's private key.
 		/// </summary>
-		[global::System.Xml.Serialization.XmlElement("password")]
+		[System.Xml.Serialization.XmlElement("password")]
 		public string Password
 		{
 			get { return PasswordField; }
@@ -128,7 +129,7 @@ namespace GaldaLor.Filer.Vserver.SecurityCertificate
 		///<summary>
 		///Specifies the formatted string of public key of CSR.
 		/// </summary>
-		[global::System.Xml.Serialization.XmlElement("private-key")]
+		[System.Xml.Serialization.XmlElement("private-key")]
 		public string PrivateKey
 		{
 			get { return PrivateKeyField; }
@@ -138,7 +139,7 @@ namespace GaldaLor.Filer.Vserver.SecurityCertificate
 		///<summary>
 		///Username for the client certificate.
 		/// </summary>
-		[global::System.Xml.Serialization.XmlElement("username")]
+		[System.Xml.Serialization.XmlElement("username")]
 		public string Username
 		{
 			get { return UsernameField; }
@@ -148,7 +149,7 @@ namespace GaldaLor.Filer.Vserver.SecurityCertificate
 		///<summary>
 		///Vserver for the certificate.
 		/// </summary>
-		[global::System.Xml.Serialization.XmlElement("vserver")]
+		[System.Xml.Serialization.XmlElement("vserver")]
 		public string Vserver
 		{
 			get { return VserverField; }

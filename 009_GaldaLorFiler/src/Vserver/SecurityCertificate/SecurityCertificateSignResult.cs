@@ -1,13 +1,14 @@
 namespace GaldaLor.Filer.Vserver.SecurityCertificate
 {
-	[global::System.Xml.Serialization.XmlRoot("results")]
+	using System = global::System;
+	[System.Xml.Serialization.XmlRoot("results")]
 	public partial class SecurityCertificateSignResult : ApiResult
 	{
 		private string SignedCertField;
 		///<summary>
 		///Text of the digitally signed certificate (PEM format).
 		/// </summary>
-		[global::System.Xml.Serialization.XmlElement("signed-cert")]
+		[System.Xml.Serialization.XmlElement("signed-cert")]
 		public string SignedCert
 		{
 			get { return SignedCertField; }

@@ -1,7 +1,8 @@
 namespace GaldaLor.Filer.Vserver.SecuritySsl
 {
+    using System = global::System;
 
-    [global::System.Xml.Serialization.XmlRootAttribute("security-ssl-modify")]
+    [System.Xml.Serialization.XmlRootAttribute("security-ssl-modify")]
     public partial class SecuritySslModify : GaldaLor.NaApi<GaldaLor.Filer.Vserver.SecuritySsl.SecuritySslModifyResult>
     {
         private string CertificateAuthorityField;
@@ -17,7 +18,7 @@ namespace GaldaLor.Filer.Vserver.SecuritySsl
         /// These element names are what the server sees. The C# property names can be renamed
         /// safely, but these strings cannot. A null string is left out of the request.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElement("certificate-authority")]
+        [System.Xml.Serialization.XmlElement("certificate-authority")]
         public string CertificateAuthority
         {
             get
@@ -30,7 +31,7 @@ namespace GaldaLor.Filer.Vserver.SecuritySsl
             }
         }
 
-        [global::System.Xml.Serialization.XmlElement("certificate-serial-number")]
+        [System.Xml.Serialization.XmlElement("certificate-serial-number")]
         public string CertificateSerialNumber
         {
             get
@@ -43,7 +44,7 @@ namespace GaldaLor.Filer.Vserver.SecuritySsl
             }
         }
 
-        [global::System.Xml.Serialization.XmlElement("client-authentication-enabled")]
+        [System.Xml.Serialization.XmlElement("client-authentication-enabled")]
         public bool? ClientAuthenticationEnabled
         {
             get
@@ -59,7 +60,7 @@ namespace GaldaLor.Filer.Vserver.SecuritySsl
             }
         }
 
-        [global::System.Xml.Serialization.XmlElement("common-name")]
+        [System.Xml.Serialization.XmlElement("common-name")]
         public string CommonName
         {
             get
@@ -72,7 +73,7 @@ namespace GaldaLor.Filer.Vserver.SecuritySsl
             }
         }
 
-        [global::System.Xml.Serialization.XmlElement("server-authentication-enabled")]
+        [System.Xml.Serialization.XmlElement("server-authentication-enabled")]
         public bool? ServerAuthenticationEnabled
         {
             get
@@ -86,7 +87,7 @@ namespace GaldaLor.Filer.Vserver.SecuritySsl
             }
         }
 
-        [global::System.Xml.Serialization.XmlElement("vserver")]
+        [System.Xml.Serialization.XmlElement("vserver")]
         public string Vserver
         {
             get
@@ -104,7 +105,7 @@ namespace GaldaLor.Filer.Vserver.SecuritySsl
     /// This type has no fields beyond the base, so a successful reply gives nothing extra to read
     /// back.
     /// </summary>
-    [global::System.Xml.Serialization.XmlRootAttribute("results")]
+    [System.Xml.Serialization.XmlRootAttribute("results")]
     public class SecuritySslModifyResult : ApiResult
     {
 

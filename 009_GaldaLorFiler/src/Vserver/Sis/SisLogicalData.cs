@@ -2,8 +2,9 @@ using System;
 
 namespace GaldaLor.Filer.Vserver.Sis
 {
+	using System = global::System;
 	//The sis-logical-data element
-	[global::System.Xml.Serialization.XmlRoot("sis-logical-data")]
+	[System.Xml.Serialization.XmlRoot("sis-logical-data")]
 	public partial class SisLogicalData : NaSerializable
 	{
 		private Nullable<decimal> LogicalDataLimitField;
@@ -11,7 +12,7 @@ namespace GaldaLor.Filer.Vserver.Sis
 		///<summary>
 		///The logical-data-limit element
 		/// </summary>
-		[global::System.Xml.Serialization.XmlElement("logical-data-limit")]
+		[System.Xml.Serialization.XmlElement("logical-data-limit")]
 		public Nullable<decimal> LogicalDataLimit
 		{
 			get { return LogicalDataLimitField; }
@@ -22,7 +23,7 @@ namespace GaldaLor.Filer.Vserver.Sis
 		///<summary>
 		///The logical-data-size element
 		/// </summary>
-		[global::System.Xml.Serialization.XmlElement("logical-data-size")]
+		[System.Xml.Serialization.XmlElement("logical-data-size")]
 		public Nullable<decimal> LogicalDataSize
 		{
 			get { return LogicalDataSizeField; }

@@ -2,8 +2,9 @@ using System;
 
 namespace GaldaLor.Filer.Vserver.Sis
 {
+	using System = global::System;
 	//The sis-policy-info element
-	[global::System.Xml.Serialization.XmlRoot("sis-policy-info")]
+	[System.Xml.Serialization.XmlRoot("sis-policy-info")]
 	public partial class SisPolicyInfo : NaSerializable
 	{
 		private Nullable<int> ChangelogThresholdPercentField;
@@ -23,7 +24,7 @@ namespace GaldaLor.Filer.Vserver.Sis
 		///which when met triggers an efficiency operation if the cumulative
 		///changes to the data exceed the specified threshold percentage.
 		/// </summary>
-		[global::System.Xml.Serialization.XmlElement("changelog-threshold-percent")]
+		[System.Xml.Serialization.XmlElement("changelog-threshold-percent")]
 		public Nullable<int> ChangelogThresholdPercent
 		{
 			get { return ChangelogThresholdPercentField; }
@@ -35,7 +36,7 @@ namespace GaldaLor.Filer.Vserver.Sis
 		///<summary>
 		///Specifies a comment for the policy
 		/// </summary>
-		[global::System.Xml.Serialization.XmlElement("comment")]
+		[System.Xml.Serialization.XmlElement("comment")]
 		public string Comment
 		{
 			get { return CommentField; }
@@ -46,7 +47,7 @@ namespace GaldaLor.Filer.Vserver.Sis
 		///The amount of time the Storage efficiency is allowed to run,
 		///in the standard ISO 8601 HH:mm:SS format.
 		/// </summary>
-		[global::System.Xml.Serialization.XmlElement("duration")]
+		[System.Xml.Serialization.XmlElement("duration")]
 		public string Duration
 		{
 			get { return DurationField; }
@@ -59,7 +60,7 @@ namespace GaldaLor.Filer.Vserver.Sis
 		///Whether the policy will be used for scheduled background
 		///efficiency operations.
 		/// </summary>
-		[global::System.Xml.Serialization.XmlElement("enabled")]
+		[System.Xml.Serialization.XmlElement("enabled")]
 		public Nullable<bool> Enabled
 		{
 			get { return EnabledField; }
@@ -72,7 +73,7 @@ namespace GaldaLor.Filer.Vserver.Sis
 		///Specifies the name of the
 		///policy.
 		/// </summary>
-		[global::System.Xml.Serialization.XmlElement("policy-name")]
+		[System.Xml.Serialization.XmlElement("policy-name")]
 		public string PolicyName
 		{
 			get { return PolicyNameField; }
@@ -83,7 +84,7 @@ namespace GaldaLor.Filer.Vserver.Sis
 		///Specifies the owner of the
 		///policy.
 		/// </summary>
-		[global::System.Xml.Serialization.XmlElement("policy-owner")]
+		[System.Xml.Serialization.XmlElement("policy-owner")]
 		public string PolicyOwner
 		{
 			get { return PolicyOwnerField; }
@@ -93,7 +94,7 @@ namespace GaldaLor.Filer.Vserver.Sis
 		///<summary>
 		///The policy's type, can be either threshold or scheduled.
 		/// </summary>
-		[global::System.Xml.Serialization.XmlElement("policy-type")]
+		[System.Xml.Serialization.XmlElement("policy-type")]
 		public string PolicyType
 		{
 			get { return PolicyTypeField; }
@@ -105,7 +106,7 @@ namespace GaldaLor.Filer.Vserver.Sis
 		///Indicates the Qos policy group that would be used by sis operation on
 		///this policy.
 		/// </summary>
-		[global::System.Xml.Serialization.XmlElement("qos-policy")]
+		[System.Xml.Serialization.XmlElement("qos-policy")]
 		public string QosPolicy
 		{
 			get { return QosPolicyField; }
@@ -116,7 +117,7 @@ namespace GaldaLor.Filer.Vserver.Sis
 		///Specifies the name of the job schedule, which can contain
 		///multiple schedules.
 		/// </summary>
-		[global::System.Xml.Serialization.XmlElement("schedule")]
+		[System.Xml.Serialization.XmlElement("schedule")]
 		public string Schedule
 		{
 			get { return ScheduleField; }
@@ -128,7 +129,7 @@ namespace GaldaLor.Filer.Vserver.Sis
 		///<summary>
 		///The vserver that contains the volume for the policy
 		/// </summary>
-		[global::System.Xml.Serialization.XmlElement("vserver")]
+		[System.Xml.Serialization.XmlElement("vserver")]
 		public string Vserver
 		{
 			get { return VserverField; }

@@ -2,8 +2,9 @@ using System;
 
 namespace GaldaLor.Filer.Vserver.Snapmirror
 {
+	using System = global::System;
 	//*Multiple iterations* Initializes the snapmirror relationships that are specified in the query. Whenfed into the input element, "max-records", this method establishes an upper bound on the number of snapmirror relationships that are initialized before returning. Whenever more snapmirror relationships remain to be initialized before the method can return, the method also returns a tag in the output element, "next-tag". The caller can specify that tag in the input element, "tag", in a subsequent call.
-	[global::System.Xml.Serialization.XmlRoot("snapmirror-initialize-iter")]
+	[System.Xml.Serialization.XmlRoot("snapmirror-initialize-iter")]
 	public partial class SnapmirrorInitializeIter : NaApi<SnapmirrorInitializeIterResult>
 	{
 		private Nullable<bool> ContinueOnFailureField;
@@ -27,7 +28,7 @@ namespace GaldaLor.Filer.Vserver.Snapmirror
 		///the current iteration, regardless of any errors encountered. The
 		///default is &lt;code&gt;false&lt;/code&gt;.
 		/// </summary>
-		[global::System.Xml.Serialization.XmlElement("continue-on-failure")]
+		[System.Xml.Serialization.XmlElement("continue-on-failure")]
 		public Nullable<bool> ContinueOnFailure
 		{
 			get { return ContinueOnFailureField; }
@@ -44,7 +45,7 @@ namespace GaldaLor.Filer.Vserver.Snapmirror
 		///optionally specified in case the caller has set the boolean
 		///input field continue-on-failure to &lt;code&gt;true&lt;/code&gt;.
 		/// </summary>
-		[global::System.Xml.Serialization.XmlElement("max-failure-count")]
+		[System.Xml.Serialization.XmlElement("max-failure-count")]
 		public Nullable<long> MaxFailureCount
 		{
 			get { return MaxFailureCountField; }
@@ -59,7 +60,7 @@ namespace GaldaLor.Filer.Vserver.Snapmirror
 		///system default, as determined by the server, is used. The
 		///maximum supported value is 10000.
 		/// </summary>
-		[global::System.Xml.Serialization.XmlElement("max-records")]
+		[System.Xml.Serialization.XmlElement("max-records")]
 		public Nullable<long> MaxRecords
 		{
 			get { return MaxRecordsField; }
@@ -72,7 +73,7 @@ namespace GaldaLor.Filer.Vserver.Snapmirror
 		///The maximum speed in kilobytes per second to transfer data for
 		///the initialize operation. There is no default maximum.
 		/// </summary>
-		[global::System.Xml.Serialization.XmlElement("max-transfer-rate")]
+		[System.Xml.Serialization.XmlElement("max-transfer-rate")]
 		public Nullable<long> MaxTransferRate
 		{
 			get { return MaxTransferRateField; }
@@ -85,7 +86,7 @@ namespace GaldaLor.Filer.Vserver.Snapmirror
 		///The query for an snapmirror relationship. This sets the type of
 		///relationship, and its source and destination.
 		/// </summary>
-		[global::System.Xml.Serialization.XmlElement("query")]
+		[System.Xml.Serialization.XmlElement("query")]
 		public SnapmirrorInfo Query
 		{
 			get { return QueryField; }
@@ -100,7 +101,7 @@ namespace GaldaLor.Filer.Vserver.Snapmirror
 		///in the output element &lt;code&gt;failure-list&lt;/code&gt;. The
 		///default value is &lt;code&gt;false&lt;/code&gt;.
 		/// </summary>
-		[global::System.Xml.Serialization.XmlElement("return-failure-list")]
+		[System.Xml.Serialization.XmlElement("return-failure-list")]
 		public Nullable<bool> ReturnFailureList
 		{
 			get { return ReturnFailureListField; }
@@ -113,7 +114,7 @@ namespace GaldaLor.Filer.Vserver.Snapmirror
 		///returned in the output element &lt;code&gt;success-list&lt;/code&gt;.
 		///The default value is &lt;code&gt;false&lt;/code&gt;.
 		/// </summary>
-		[global::System.Xml.Serialization.XmlElement("return-success-list")]
+		[System.Xml.Serialization.XmlElement("return-success-list")]
 		public Nullable<bool> ReturnSuccessList
 		{
 			get { return ReturnSuccessListField; }
@@ -125,7 +126,7 @@ namespace GaldaLor.Filer.Vserver.Snapmirror
 		///chosen by the source endpoint. Use with caution. Using an
 		///incorrect Snapshot copy may lead to data loss or unavailability.
 		/// </summary>
-		[global::System.Xml.Serialization.XmlElement("source-snapshot")]
+		[System.Xml.Serialization.XmlElement("source-snapshot")]
 		public string SourceSnapshot
 		{
 			get { return SourceSnapshotField; }
@@ -140,7 +141,7 @@ namespace GaldaLor.Filer.Vserver.Snapmirror
 		///iterative method and is used when the caller wants to initialize
 		///the snapmirrors in multiple small iterations.
 		/// </summary>
-		[global::System.Xml.Serialization.XmlElement("tag")]
+		[System.Xml.Serialization.XmlElement("tag")]
 		public string Tag
 		{
 			get { return TagField; }
@@ -154,7 +155,7 @@ namespace GaldaLor.Filer.Vserver.Snapmirror
 		///This is used to prioritize requests within the transfer queue.
 		///The default is "normal".
 		/// </summary>
-		[global::System.Xml.Serialization.XmlElement("transfer-priority")]
+		[System.Xml.Serialization.XmlElement("transfer-priority")]
 		public string TransferPriority
 		{
 			get { return TransferPriorityField; }
@@ -172,7 +173,7 @@ namespace GaldaLor.Filer.Vserver.Snapmirror
 		#endregion
 	}
 
-	[global::System.Xml.Serialization.XmlRoot("results")]
+	[System.Xml.Serialization.XmlRoot("results")]
 	public partial class SnapmirrorInitializeIterResult : ApiResult
 	{
 		private SnapmirrorInitializeIterInfo[] FailureListField;
@@ -186,8 +187,8 @@ namespace GaldaLor.Filer.Vserver.Snapmirror
 		///<summary>
 		///List of snapmirror records that could not be initialized.
 		/// </summary>
-		[global::System.Xml.Serialization.XmlArrayItem("snapmirror-initialize-iter-info")]
-		[global::System.Xml.Serialization.XmlArray("failure-list")]
+		[System.Xml.Serialization.XmlArrayItem("snapmirror-initialize-iter-info")]
+		[System.Xml.Serialization.XmlArray("failure-list")]
 		public SnapmirrorInitializeIterInfo[] FailureList
 		{
 			get { return FailureListField; }
@@ -200,7 +201,7 @@ namespace GaldaLor.Filer.Vserver.Snapmirror
 		///Tag to expedite the next call to this iterative API. Use it in
 		///the &lt;tag&gt; element of the next call to this API.
 		/// </summary>
-		[global::System.Xml.Serialization.XmlElement("next-tag")]
+		[System.Xml.Serialization.XmlElement("next-tag")]
 		public string NextTag
 		{
 			get { return NextTagField; }
@@ -211,7 +212,7 @@ namespace GaldaLor.Filer.Vserver.Snapmirror
 		///<summary>
 		///The number of snapmirrors that could not be initialized.
 		/// </summary>
-		[global::System.Xml.Serialization.XmlElement("num-failed")]
+		[System.Xml.Serialization.XmlElement("num-failed")]
 		public Nullable<long> NumFailed
 		{
 			get { return NumFailedField; }
@@ -223,7 +224,7 @@ namespace GaldaLor.Filer.Vserver.Snapmirror
 		///<summary>
 		///The number of snapmirrors that are initialized successfully.
 		/// </summary>
-		[global::System.Xml.Serialization.XmlElement("num-succeeded")]
+		[System.Xml.Serialization.XmlElement("num-succeeded")]
 		public Nullable<long> NumSucceeded
 		{
 			get { return NumSucceededField; }
@@ -233,8 +234,8 @@ namespace GaldaLor.Filer.Vserver.Snapmirror
 		///<summary>
 		///List of snapmirrors that are initialized successfully.
 		/// </summary>
-		[global::System.Xml.Serialization.XmlArrayItem("snapmirror-initialize-iter-info")]
-		[global::System.Xml.Serialization.XmlArray("success-list")]
+		[System.Xml.Serialization.XmlArrayItem("snapmirror-initialize-iter-info")]
+		[System.Xml.Serialization.XmlArray("success-list")]
 		public SnapmirrorInitializeIterInfo[] SuccessList
 		{
 			get { return SuccessListField; }

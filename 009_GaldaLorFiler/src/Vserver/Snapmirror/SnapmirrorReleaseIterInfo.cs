@@ -1,6 +1,7 @@
 namespace GaldaLor.Filer.Vserver.Snapmirror
 {
-  [global::System.Xml.Serialization.XmlRootAttribute("snapmirror-release-iter-info")]
+  using System = global::System;
+  [System.Xml.Serialization.XmlRootAttribute("snapmirror-release-iter-info")]
   public partial class SnapmirrorReleaseIterInfo : GaldaLor.NaSerializable 
   {
     private long? ErrorCodeField;
@@ -12,7 +13,7 @@ namespace GaldaLor.Filer.Vserver.Snapmirror
     /// Assigning ErrorCode, null included, sets ErrorCodeSpecified to true. ErrorMessage and
     /// ResultOperationId are plain strings.
     /// </summary>
-    [global::System.Xml.Serialization.XmlElementAttribute("error-code")]
+    [System.Xml.Serialization.XmlElementAttribute("error-code")]
     public long? ErrorCode
     {
       get
@@ -26,7 +27,7 @@ namespace GaldaLor.Filer.Vserver.Snapmirror
       }
     }
     
-    [global::System.Xml.Serialization.XmlElementAttribute("error-message")]
+    [System.Xml.Serialization.XmlElementAttribute("error-message")]
     public string ErrorMessage
     {
       get
@@ -39,7 +40,7 @@ namespace GaldaLor.Filer.Vserver.Snapmirror
       }
     }
     
-    [global::System.Xml.Serialization.XmlElementAttribute("result-operation-id")]
+    [System.Xml.Serialization.XmlElementAttribute("result-operation-id")]
     public string ResultOperationId
     {
       get
@@ -55,7 +56,7 @@ namespace GaldaLor.Filer.Vserver.Snapmirror
     /// <summary>
     /// SnapmirrorKey is a nested SnapmirrorDestinationInfo element rather than a flat value.
     /// </summary>
-    [global::System.Xml.Serialization.XmlElementAttribute("snapmirror-key")]
+    [System.Xml.Serialization.XmlElementAttribute("snapmirror-key")]
     public SnapmirrorDestinationInfo SnapmirrorKey
     {
       get

@@ -1,4 +1,5 @@
 namespace GaldaLor.Filer.Vserver.Snapmirror {
+    using System = global::System;
     using global::System.Xml.Serialization;
     using System;
     using GaldaLor;
@@ -8,7 +9,7 @@ namespace GaldaLor.Filer.Vserver.Snapmirror {
     
     
     /// <remarks/>
-    [global::System.Xml.Serialization.XmlRootAttribute("snapmirror-resync-iter")]
+    [System.Xml.Serialization.XmlRootAttribute("snapmirror-resync-iter")]
     public partial class SnapmirrorResyncIter : GaldaLor.NaApi<GaldaLor.Filer.Vserver.Snapmirror.SnapmirrorResyncIterResult> {
         private global::System.Nullable<bool> ContinueOnFailureField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ContinueOnFailureSpecified;
@@ -32,8 +33,8 @@ namespace GaldaLor.Filer.Vserver.Snapmirror {
         private string TransferPriorityField;
         
         /// <remarks/>
-        [global::System.Xml.Serialization.XmlElementAttribute("continue-on-failure")]
-        public global::System.Nullable<bool> ContinueOnFailure {
+        [System.Xml.Serialization.XmlElementAttribute("continue-on-failure")]
+        public System.Nullable<bool> ContinueOnFailure {
             // Request for the batched resync. The root element is snapmirror-resync-iter and the
             // reply is read as SnapmirrorResyncIterResult. Relationships are picked by the Query
             // template rather than by naming one, and each nullable option below is sent only once
@@ -54,8 +55,8 @@ namespace GaldaLor.Filer.Vserver.Snapmirror {
         }
         
         /// <remarks/>
-        [global::System.Xml.Serialization.XmlElementAttribute("max-failure-count")]
-        public global::System.Nullable<long> MaxFailureCount {
+        [System.Xml.Serialization.XmlElementAttribute("max-failure-count")]
+        public System.Nullable<long> MaxFailureCount {
             get {
                 return this.MaxFailureCountField;
             }
@@ -70,8 +71,8 @@ namespace GaldaLor.Filer.Vserver.Snapmirror {
         }
         
         /// <remarks/>
-        [global::System.Xml.Serialization.XmlElementAttribute("max-records")]
-        public global::System.Nullable<long> MaxRecords {
+        [System.Xml.Serialization.XmlElementAttribute("max-records")]
+        public System.Nullable<long> MaxRecords {
             get {
                 return this.MaxRecordsField;
             }
@@ -84,8 +85,8 @@ namespace GaldaLor.Filer.Vserver.Snapmirror {
         }
         
         /// <remarks/>
-        [global::System.Xml.Serialization.XmlElementAttribute("max-transfer-rate")]
-        public global::System.Nullable<long> MaxTransferRate {
+        [System.Xml.Serialization.XmlElementAttribute("max-transfer-rate")]
+        public System.Nullable<long> MaxTransferRate {
             get {
                 return this.MaxTransferRateField;
             }
@@ -98,8 +99,8 @@ namespace GaldaLor.Filer.Vserver.Snapmirror {
         }
         
         /// <remarks/>
-        [global::System.Xml.Serialization.XmlElementAttribute("preserve")]
-        public global::System.Nullable<bool> Preserve {
+        [System.Xml.Serialization.XmlElementAttribute("preserve")]
+        public System.Nullable<bool> Preserve {
             get {
                 return this.PreserveField;
             }
@@ -111,7 +112,7 @@ namespace GaldaLor.Filer.Vserver.Snapmirror {
         }
         
         /// <remarks/>
-        [global::System.Xml.Serialization.XmlElementAttribute("query")]
+        [System.Xml.Serialization.XmlElementAttribute("query")]
         public GaldaLor.Filer.Vserver.Snapmirror.SnapmirrorInfo Query {
             get {
                 return this.QueryField;
@@ -125,8 +126,8 @@ namespace GaldaLor.Filer.Vserver.Snapmirror {
         }
         
         /// <remarks/>
-        [global::System.Xml.Serialization.XmlElementAttribute("quick-resync")]
-        public global::System.Nullable<bool> QuickResync {
+        [System.Xml.Serialization.XmlElementAttribute("quick-resync")]
+        public System.Nullable<bool> QuickResync {
             get {
                 return this.QuickResyncField;
             }
@@ -138,8 +139,8 @@ namespace GaldaLor.Filer.Vserver.Snapmirror {
         }
         
         /// <remarks/>
-        [global::System.Xml.Serialization.XmlElementAttribute("return-failure-list")]
-        public global::System.Nullable<bool> ReturnFailureList {
+        [System.Xml.Serialization.XmlElementAttribute("return-failure-list")]
+        public System.Nullable<bool> ReturnFailureList {
             get {
                 return this.ReturnFailureListField;
             }
@@ -151,8 +152,8 @@ namespace GaldaLor.Filer.Vserver.Snapmirror {
         }
         
         /// <remarks/>
-        [global::System.Xml.Serialization.XmlElementAttribute("return-success-list")]
-        public global::System.Nullable<bool> ReturnSuccessList {
+        [System.Xml.Serialization.XmlElementAttribute("return-success-list")]
+        public System.Nullable<bool> ReturnSuccessList {
             get {
                 return this.ReturnSuccessListField;
             }
@@ -164,7 +165,7 @@ namespace GaldaLor.Filer.Vserver.Snapmirror {
         }
         
         /// <remarks/>
-        [global::System.Xml.Serialization.XmlElementAttribute("source-snapshot")]
+        [System.Xml.Serialization.XmlElementAttribute("source-snapshot")]
         public string SourceSnapshot {
             get {
                 return this.SourceSnapshotField;
@@ -177,7 +178,7 @@ namespace GaldaLor.Filer.Vserver.Snapmirror {
         }
         
         /// <remarks/>
-        [global::System.Xml.Serialization.XmlElementAttribute("tag")]
+        [System.Xml.Serialization.XmlElementAttribute("tag")]
         public string Tag {
             get {
                 return this.TagField;
@@ -189,7 +190,7 @@ namespace GaldaLor.Filer.Vserver.Snapmirror {
         }
         
         /// <remarks/>
-        [global::System.Xml.Serialization.XmlElementAttribute("transfer-priority")]
+        [System.Xml.Serialization.XmlElementAttribute("transfer-priority")]
         public string TransferPriority {
             get {
                 return this.TransferPriorityField;
@@ -202,7 +203,7 @@ namespace GaldaLor.Filer.Vserver.Snapmirror {
     }
     
     /// <remarks/>
-    [global::System.Xml.Serialization.XmlRootAttribute("results")]
+    [System.Xml.Serialization.XmlRootAttribute("results")]
     public partial class SnapmirrorResyncIterResult : GaldaLor.ApiResult {
         private GaldaLor.Filer.Vserver.Snapmirror.SnapmirrorResyncIterInfo[] FailureListField;
         private string NextTagField;
@@ -213,8 +214,8 @@ namespace GaldaLor.Filer.Vserver.Snapmirror {
         private GaldaLor.Filer.Vserver.Snapmirror.SnapmirrorResyncIterInfo[] SuccessListField;
         
         /// <remarks/>
-        [global::System.Xml.Serialization.XmlArrayAttribute("failure-list")]
-        [global::System.Xml.Serialization.XmlArrayItemAttribute("snapmirror-resync-iter-info")]
+        [System.Xml.Serialization.XmlArrayAttribute("failure-list")]
+        [System.Xml.Serialization.XmlArrayItemAttribute("snapmirror-resync-iter-info")]
         public GaldaLor.Filer.Vserver.Snapmirror.SnapmirrorResyncIterInfo[] FailureList {
             // Reply to snapmirror-resync-iter, read from the results element. The XmlArray wrapper
             // is failure-list and each entry is a snapmirror-resync-iter-info. A missing wrapper
@@ -229,7 +230,7 @@ namespace GaldaLor.Filer.Vserver.Snapmirror {
         }
         
         /// <remarks/>
-        [global::System.Xml.Serialization.XmlElementAttribute("next-tag")]
+        [System.Xml.Serialization.XmlElementAttribute("next-tag")]
         public string NextTag {
             get {
                 // Null when the reply holds no next-tag element.
@@ -241,8 +242,8 @@ namespace GaldaLor.Filer.Vserver.Snapmirror {
         }
         
         /// <remarks/>
-        [global::System.Xml.Serialization.XmlElementAttribute("num-failed")]
-        public global::System.Nullable<long> NumFailed {
+        [System.Xml.Serialization.XmlElementAttribute("num-failed")]
+        public System.Nullable<long> NumFailed {
             get {
                 // Read separately from FailureList; nothing here checks that the count matches the
                 // array length, and an omitted list can sit beside a nonzero count.
@@ -255,8 +256,8 @@ namespace GaldaLor.Filer.Vserver.Snapmirror {
         }
         
         /// <remarks/>
-        [global::System.Xml.Serialization.XmlElementAttribute("num-succeeded")]
-        public global::System.Nullable<long> NumSucceeded {
+        [System.Xml.Serialization.XmlElementAttribute("num-succeeded")]
+        public System.Nullable<long> NumSucceeded {
             get {
                 // Like NumFailed, this count is independent of the length of SuccessList.
                 return this.NumSucceededField;
@@ -268,8 +269,8 @@ namespace GaldaLor.Filer.Vserver.Snapmirror {
         }
         
         /// <remarks/>
-        [global::System.Xml.Serialization.XmlArrayAttribute("success-list")]
-        [global::System.Xml.Serialization.XmlArrayItemAttribute("snapmirror-resync-iter-info")]
+        [System.Xml.Serialization.XmlArrayAttribute("success-list")]
+        [System.Xml.Serialization.XmlArrayItemAttribute("snapmirror-resync-iter-info")]
         public GaldaLor.Filer.Vserver.Snapmirror.SnapmirrorResyncIterInfo[] SuccessList {
             get {
                 // Same wrapper rules as FailureList: null when success-list is absent, empty when
@@ -283,7 +284,7 @@ namespace GaldaLor.Filer.Vserver.Snapmirror {
     }
     
     /// <remarks/>
-    [global::System.Xml.Serialization.XmlRootAttribute("snapmirror-resync")]
+    [System.Xml.Serialization.XmlRootAttribute("snapmirror-resync")]
     public partial class SnapmirrorResync : GaldaLor.NaApi<GaldaLor.Filer.Vserver.Snapmirror.SnapmirrorResyncResult> {
         private string DestinationLocationField;
         private string DestinationVolumeField;
@@ -301,7 +302,7 @@ namespace GaldaLor.Filer.Vserver.Snapmirror {
         private string TransferPriorityField;
         
         /// <remarks/>
-        [global::System.Xml.Serialization.XmlElementAttribute("destination-location")]
+        [System.Xml.Serialization.XmlElementAttribute("destination-location")]
         public string DestinationLocation {
             // Request for a single-relationship resync. The endpoints can be given as location
             // strings or as vserver plus volume; nothing here checks that either form is complete
@@ -315,7 +316,7 @@ namespace GaldaLor.Filer.Vserver.Snapmirror {
         }
         
         /// <remarks/>
-        [global::System.Xml.Serialization.XmlElementAttribute("destination-volume")]
+        [System.Xml.Serialization.XmlElementAttribute("destination-volume")]
         public string DestinationVolume {
             // Null omits destination-volume; the pairing with destination-vserver is left to the
             // server.
@@ -328,7 +329,7 @@ namespace GaldaLor.Filer.Vserver.Snapmirror {
         }
         
         /// <remarks/>
-        [global::System.Xml.Serialization.XmlElementAttribute("destination-vserver")]
+        [System.Xml.Serialization.XmlElementAttribute("destination-vserver")]
         public string DestinationVserver {
             get {
                 return this.DestinationVserverField;
@@ -339,8 +340,8 @@ namespace GaldaLor.Filer.Vserver.Snapmirror {
         }
         
         /// <remarks/>
-        [global::System.Xml.Serialization.XmlElementAttribute("max-transfer-rate")]
-        public global::System.Nullable<long> MaxTransferRate {
+        [System.Xml.Serialization.XmlElementAttribute("max-transfer-rate")]
+        public System.Nullable<long> MaxTransferRate {
             get {
                 // No range check; the value is sent unchanged.
                 return this.MaxTransferRateField;
@@ -353,8 +354,8 @@ namespace GaldaLor.Filer.Vserver.Snapmirror {
         }
         
         /// <remarks/>
-        [global::System.Xml.Serialization.XmlElementAttribute("preserve")]
-        public global::System.Nullable<bool> Preserve {
+        [System.Xml.Serialization.XmlElementAttribute("preserve")]
+        public System.Nullable<bool> Preserve {
             get {
                 return this.PreserveField;
             }
@@ -366,8 +367,8 @@ namespace GaldaLor.Filer.Vserver.Snapmirror {
         }
         
         /// <remarks/>
-        [global::System.Xml.Serialization.XmlElementAttribute("quick-resync")]
-        public global::System.Nullable<bool> QuickResync {
+        [System.Xml.Serialization.XmlElementAttribute("quick-resync")]
+        public System.Nullable<bool> QuickResync {
             get {
                 return this.QuickResyncField;
             }
@@ -379,7 +380,7 @@ namespace GaldaLor.Filer.Vserver.Snapmirror {
         }
         
         /// <remarks/>
-        [global::System.Xml.Serialization.XmlElementAttribute("source-location")]
+        [System.Xml.Serialization.XmlElementAttribute("source-location")]
         public string SourceLocation {
             get {
                 // Alternative to source-vserver plus source-volume; both forms may be sent at
@@ -392,7 +393,7 @@ namespace GaldaLor.Filer.Vserver.Snapmirror {
         }
         
         /// <remarks/>
-        [global::System.Xml.Serialization.XmlElementAttribute("source-snapshot")]
+        [System.Xml.Serialization.XmlElementAttribute("source-snapshot")]
         public string SourceSnapshot {
             get {
                 return this.SourceSnapshotField;
@@ -405,7 +406,7 @@ namespace GaldaLor.Filer.Vserver.Snapmirror {
         }
         
         /// <remarks/>
-        [global::System.Xml.Serialization.XmlElementAttribute("source-volume")]
+        [System.Xml.Serialization.XmlElementAttribute("source-volume")]
         public string SourceVolume {
             get {
                 return this.SourceVolumeField;
@@ -416,7 +417,7 @@ namespace GaldaLor.Filer.Vserver.Snapmirror {
         }
         
         /// <remarks/>
-        [global::System.Xml.Serialization.XmlElementAttribute("source-vserver")]
+        [System.Xml.Serialization.XmlElementAttribute("source-vserver")]
         public string SourceVserver {
             get {
                 return this.SourceVserverField;
@@ -427,7 +428,7 @@ namespace GaldaLor.Filer.Vserver.Snapmirror {
         }
         
         /// <remarks/>
-        [global::System.Xml.Serialization.XmlElementAttribute("transfer-priority")]
+        [System.Xml.Serialization.XmlElementAttribute("transfer-priority")]
         public string TransferPriority {
             get {
                 return this.TransferPriorityField;
@@ -440,7 +441,7 @@ namespace GaldaLor.Filer.Vserver.Snapmirror {
     }
 
     /// <remarks/>
-    [global::System.Xml.Serialization.XmlRootAttribute("results")]
+    [System.Xml.Serialization.XmlRootAttribute("results")]
     public partial class SnapmirrorResyncResult : GaldaLor.ApiResult {
         private global::System.Nullable<long> ResultErrorCodeField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ResultErrorCodeSpecified;
@@ -451,8 +452,8 @@ namespace GaldaLor.Filer.Vserver.Snapmirror {
         private string ResultStatusField;
         
         /// <remarks/>
-        [global::System.Xml.Serialization.XmlElementAttribute("result-error-code")]
-        public global::System.Nullable<long> ResultErrorCode {
+        [System.Xml.Serialization.XmlElementAttribute("result-error-code")]
+        public System.Nullable<long> ResultErrorCode {
             // Reply to snapmirror-resync. The outcome fields are all optional, so any of them can
             // be null or unset after reading; each one has to be checked before use.
             get {
@@ -467,7 +468,7 @@ namespace GaldaLor.Filer.Vserver.Snapmirror {
         }
         
         /// <remarks/>
-        [global::System.Xml.Serialization.XmlElementAttribute("result-error-message")]
+        [System.Xml.Serialization.XmlElementAttribute("result-error-message")]
         public string ResultErrorMessage {
             get {
                 return this.ResultErrorMessageField;
@@ -479,8 +480,8 @@ namespace GaldaLor.Filer.Vserver.Snapmirror {
         }
         
         /// <remarks/>
-        [global::System.Xml.Serialization.XmlElementAttribute("result-jobid")]
-        public global::System.Nullable<decimal> ResultJobid {
+        [System.Xml.Serialization.XmlElementAttribute("result-jobid")]
+        public System.Nullable<decimal> ResultJobid {
             get {
                 // Held as a decimal so identifiers beyond the long range still parse; text with a
                 // fraction or exponent form would also be accepted.
@@ -493,7 +494,7 @@ namespace GaldaLor.Filer.Vserver.Snapmirror {
         }
         
         /// <remarks/>
-        [global::System.Xml.Serialization.XmlElementAttribute("result-operation-id")]
+        [System.Xml.Serialization.XmlElementAttribute("result-operation-id")]
         public string ResultOperationId {
             get {
                 return this.ResultOperationIdField;
@@ -505,7 +506,7 @@ namespace GaldaLor.Filer.Vserver.Snapmirror {
         }
         
         /// <remarks/>
-        [global::System.Xml.Serialization.XmlElementAttribute("result-status")]
+        [System.Xml.Serialization.XmlElementAttribute("result-status")]
         public string ResultStatus {
             get {
                 return this.ResultStatusField;
@@ -518,7 +519,7 @@ namespace GaldaLor.Filer.Vserver.Snapmirror {
     }
 
     /// <remarks/>
-    [global::System.Xml.Serialization.XmlRootAttribute("snapmirror-initialize-ls-set")]
+    [System.Xml.Serialization.XmlRootAttribute("snapmirror-initialize-ls-set")]
     public partial class SnapmirrorInitializeLsSet : GaldaLor.NaApi<GaldaLor.Filer.Vserver.Snapmirror.SnapmirrorInitializeLsSetResult> {
         private string SourceClusterField;
         private string SourceLocationField;
@@ -526,7 +527,7 @@ namespace GaldaLor.Filer.Vserver.Snapmirror {
         private string SourceVserverField;
         
         /// <remarks/>
-        [global::System.Xml.Serialization.XmlElementAttribute("source-cluster")]
+        [System.Xml.Serialization.XmlElementAttribute("source-cluster")]
         public string SourceCluster {
             // Request to initialize a load-sharing set. Only source-side fields exist, so the set
             // is named by its source alone, either by location or by cluster, vserver and volume.
@@ -539,7 +540,7 @@ namespace GaldaLor.Filer.Vserver.Snapmirror {
         }
         
         /// <remarks/>
-        [global::System.Xml.Serialization.XmlElementAttribute("source-location")]
+        [System.Xml.Serialization.XmlElementAttribute("source-location")]
         public string SourceLocation {
             // Nothing here stops source-location being sent together with the separate source
             // fields.
@@ -552,7 +553,7 @@ namespace GaldaLor.Filer.Vserver.Snapmirror {
         }
         
         /// <remarks/>
-        [global::System.Xml.Serialization.XmlElementAttribute("source-volume")]
+        [System.Xml.Serialization.XmlElementAttribute("source-volume")]
         public string SourceVolume {
             get {
                 return this.SourceVolumeField;
@@ -563,7 +564,7 @@ namespace GaldaLor.Filer.Vserver.Snapmirror {
         }
         
         /// <remarks/>
-        [global::System.Xml.Serialization.XmlElementAttribute("source-vserver")]
+        [System.Xml.Serialization.XmlElementAttribute("source-vserver")]
         public string SourceVserver {
             get {
                 return this.SourceVserverField;
@@ -575,7 +576,7 @@ namespace GaldaLor.Filer.Vserver.Snapmirror {
     }
     
     /// <remarks/>
-    [global::System.Xml.Serialization.XmlRootAttribute("results")]
+    [System.Xml.Serialization.XmlRootAttribute("results")]
     public partial class SnapmirrorInitializeLsSetResult : GaldaLor.ApiResult {
         private global::System.Nullable<long> ResultErrorCodeField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ResultErrorCodeSpecified;
@@ -585,8 +586,8 @@ namespace GaldaLor.Filer.Vserver.Snapmirror {
         private string ResultStatusField;
         
         /// <remarks/>
-        [global::System.Xml.Serialization.XmlElementAttribute("result-error-code")]
-        public global::System.Nullable<long> ResultErrorCode {
+        [System.Xml.Serialization.XmlElementAttribute("result-error-code")]
+        public System.Nullable<long> ResultErrorCode {
             // Reply to snapmirror-initialize-ls-set. Same optional outcome fields as
             // SnapmirrorResyncResult, minus the operation id.
             get {
@@ -599,7 +600,7 @@ namespace GaldaLor.Filer.Vserver.Snapmirror {
         }
         
         /// <remarks/>
-        [global::System.Xml.Serialization.XmlElementAttribute("result-error-message")]
+        [System.Xml.Serialization.XmlElementAttribute("result-error-message")]
         public string ResultErrorMessage {
             get {
                 return this.ResultErrorMessageField;
@@ -610,8 +611,8 @@ namespace GaldaLor.Filer.Vserver.Snapmirror {
         }
         
         /// <remarks/>
-        [global::System.Xml.Serialization.XmlElementAttribute("result-jobid")]
-        public global::System.Nullable<decimal> ResultJobid {
+        [System.Xml.Serialization.XmlElementAttribute("result-jobid")]
+        public System.Nullable<decimal> ResultJobid {
             get {
                 return this.ResultJobidField;
             }
@@ -623,7 +624,7 @@ namespace GaldaLor.Filer.Vserver.Snapmirror {
         }
         
         /// <remarks/>
-        [global::System.Xml.Serialization.XmlElementAttribute("result-status")]
+        [System.Xml.Serialization.XmlElementAttribute("result-status")]
         public string ResultStatus {
             get {
                 return this.ResultStatusField;
@@ -635,7 +636,7 @@ namespace GaldaLor.Filer.Vserver.Snapmirror {
     }
     
     /// <remarks/>
-    [global::System.Xml.Serialization.XmlRootAttribute("snapmirror-destroy")]
+    [System.Xml.Serialization.XmlRootAttribute("snapmirror-destroy")]
     public partial class SnapmirrorDestroy : GaldaLor.NaApi<GaldaLor.Filer.Vserver.Snapmirror.SnapmirrorDestroyResult> {
         private string DestinationClusterField;
         private string DestinationLocationField;
@@ -647,7 +648,7 @@ namespace GaldaLor.Filer.Vserver.Snapmirror {
         private string SourceVserverField;
 
         /// <remarks/>
-        [global::System.Xml.Serialization.XmlElementAttribute("destination-cluster")]
+        [System.Xml.Serialization.XmlElementAttribute("destination-cluster")]
         public string DestinationCluster {
             // Request to destroy a relationship. Each endpoint can be named by location or by
             // cluster, vserver and volume; nothing here requires one form or blocks mixing them.
@@ -660,7 +661,7 @@ namespace GaldaLor.Filer.Vserver.Snapmirror {
         }
         
         /// <remarks/>
-        [global::System.Xml.Serialization.XmlElementAttribute("destination-location")]
+        [System.Xml.Serialization.XmlElementAttribute("destination-location")]
         public string DestinationLocation {
             // Null omits destination-location; an empty string is written as an empty element.
             get {
@@ -672,7 +673,7 @@ namespace GaldaLor.Filer.Vserver.Snapmirror {
         }
         
         /// <remarks/>
-        [global::System.Xml.Serialization.XmlElementAttribute("destination-volume")]
+        [System.Xml.Serialization.XmlElementAttribute("destination-volume")]
         public string DestinationVolume {
             get {
                 return this.DestinationVolumeField;
@@ -683,7 +684,7 @@ namespace GaldaLor.Filer.Vserver.Snapmirror {
         }
         
         /// <remarks/>
-        [global::System.Xml.Serialization.XmlElementAttribute("destination-vserver")]
+        [System.Xml.Serialization.XmlElementAttribute("destination-vserver")]
         public string DestinationVserver {
             get {
                 return this.DestinationVserverField;
@@ -694,7 +695,7 @@ namespace GaldaLor.Filer.Vserver.Snapmirror {
         }
         
         /// <remarks/>
-        [global::System.Xml.Serialization.XmlElementAttribute("source-cluster")]
+        [System.Xml.Serialization.XmlElementAttribute("source-cluster")]
         public string SourceCluster {
             // Null omits source-cluster.
             get {
@@ -706,7 +707,7 @@ namespace GaldaLor.Filer.Vserver.Snapmirror {
         }
         
         /// <remarks/>
-        [global::System.Xml.Serialization.XmlElementAttribute("source-location")]
+        [System.Xml.Serialization.XmlElementAttribute("source-location")]
         public string SourceLocation {
             get {
                 return this.SourceLocationField;
@@ -717,7 +718,7 @@ namespace GaldaLor.Filer.Vserver.Snapmirror {
         }
         
         /// <remarks/>
-        [global::System.Xml.Serialization.XmlElementAttribute("source-volume")]
+        [System.Xml.Serialization.XmlElementAttribute("source-volume")]
         public string SourceVolume {
             get {
                 return this.SourceVolumeField;
@@ -728,7 +729,7 @@ namespace GaldaLor.Filer.Vserver.Snapmirror {
         }
         
         /// <remarks/>
-        [global::System.Xml.Serialization.XmlElementAttribute("source-vserver")]
+        [System.Xml.Serialization.XmlElementAttribute("source-vserver")]
         public string SourceVserver {
             get {
                 return this.SourceVserverField;
@@ -740,12 +741,12 @@ namespace GaldaLor.Filer.Vserver.Snapmirror {
     }
     
     /// <remarks/>
-    [global::System.Xml.Serialization.XmlRootAttribute("results")]
+    [System.Xml.Serialization.XmlRootAttribute("results")]
     public partial class SnapmirrorDestroyResult : GaldaLor.ApiResult {
         private string ResultOperationIdField;
         
         /// <remarks/>
-        [global::System.Xml.Serialization.XmlElementAttribute("result-operation-id")]
+        [System.Xml.Serialization.XmlElementAttribute("result-operation-id")]
         public string ResultOperationId {
             // Reply to snapmirror-destroy. The operation id is its only field, so it is null
             // whenever the reply omits it.
@@ -759,7 +760,7 @@ namespace GaldaLor.Filer.Vserver.Snapmirror {
     }
     
     /// <remarks/>
-    [global::System.Xml.Serialization.XmlRootAttribute("snapmirror-destination-info")]
+    [System.Xml.Serialization.XmlRootAttribute("snapmirror-destination-info")]
     public partial class SnapmirrorDestinationInfo : GaldaLor.NaSerializable {
         private string DestinationLocationField;
         private string DestinationVolumeField;
@@ -781,7 +782,7 @@ namespace GaldaLor.Filer.Vserver.Snapmirror {
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool TransferProgressSpecified;
         
         /// <remarks/>
-        [global::System.Xml.Serialization.XmlElementAttribute("destination-location")]
+        [System.Xml.Serialization.XmlElementAttribute("destination-location")]
         public string DestinationLocation {
             // One destination entry read from or written as snapmirror-destination-info. It
             // derives from NaSerializable instead of NaApi, so it is a data item, not a request of
@@ -795,7 +796,7 @@ namespace GaldaLor.Filer.Vserver.Snapmirror {
         }
         
         /// <remarks/>
-        [global::System.Xml.Serialization.XmlElementAttribute("destination-volume")]
+        [System.Xml.Serialization.XmlElementAttribute("destination-volume")]
         public string DestinationVolume {
             get {
                 return this.DestinationVolumeField;
@@ -806,7 +807,7 @@ namespace GaldaLor.Filer.Vserver.Snapmirror {
         }
         
         /// <remarks/>
-        [global::System.Xml.Serialization.XmlElementAttribute("destination-vserver")]
+        [System.Xml.Serialization.XmlElementAttribute("destination-vserver")]
         public string DestinationVserver {
             get {
                 return this.DestinationVserverField;
@@ -817,8 +818,8 @@ namespace GaldaLor.Filer.Vserver.Snapmirror {
         }
         
         /// <remarks/>
-        [global::System.Xml.Serialization.XmlElementAttribute("is-constituent")]
-        public global::System.Nullable<bool> IsConstituent {
+        [System.Xml.Serialization.XmlElementAttribute("is-constituent")]
+        public System.Nullable<bool> IsConstituent {
             // Assigning null still marks is-constituent as present when the object is written back
             // out.
             get {
@@ -831,7 +832,7 @@ namespace GaldaLor.Filer.Vserver.Snapmirror {
         }
         
         /// <remarks/>
-        [global::System.Xml.Serialization.XmlElementAttribute("policy-type")]
+        [System.Xml.Serialization.XmlElementAttribute("policy-type")]
         public string PolicyType {
             get {
                 return this.PolicyTypeField;
@@ -842,8 +843,8 @@ namespace GaldaLor.Filer.Vserver.Snapmirror {
         }
         
         /// <remarks/>
-        [global::System.Xml.Serialization.XmlElementAttribute("progress-last-updated")]
-        public global::System.Nullable<int> ProgressLastUpdated
+        [System.Xml.Serialization.XmlElementAttribute("progress-last-updated")]
+        public System.Nullable<int> ProgressLastUpdated
         {
             get 
             {
@@ -861,7 +862,7 @@ namespace GaldaLor.Filer.Vserver.Snapmirror {
         }
         
         /// <remarks/>
-        [global::System.Xml.Serialization.XmlElementAttribute("relationship-group-type")]
+        [System.Xml.Serialization.XmlElementAttribute("relationship-group-type")]
         public string RelationshipGroupType {
             get {
                 return this.RelationshipGroupTypeField;
@@ -872,7 +873,7 @@ namespace GaldaLor.Filer.Vserver.Snapmirror {
         }
         
         /// <remarks/>
-        [global::System.Xml.Serialization.XmlElementAttribute("relationship-id")]
+        [System.Xml.Serialization.XmlElementAttribute("relationship-id")]
         public string RelationshipId {
             get {
                 // Kept as an opaque string, not a Guid, so any format the reply uses is preserved.
@@ -884,7 +885,7 @@ namespace GaldaLor.Filer.Vserver.Snapmirror {
         }
         
         /// <remarks/>
-        [global::System.Xml.Serialization.XmlElementAttribute("relationship-status")]
+        [System.Xml.Serialization.XmlElementAttribute("relationship-status")]
         public string RelationshipStatus {
             get {
                 return this.RelationshipStatusField;
@@ -895,7 +896,7 @@ namespace GaldaLor.Filer.Vserver.Snapmirror {
         }
         
         /// <remarks/>
-        [global::System.Xml.Serialization.XmlElementAttribute("relationship-type")]
+        [System.Xml.Serialization.XmlElementAttribute("relationship-type")]
         public string RelationshipType {
             get {
                 return this.RelationshipTypeField;
@@ -906,7 +907,7 @@ namespace GaldaLor.Filer.Vserver.Snapmirror {
         }
         
         /// <remarks/>
-        [global::System.Xml.Serialization.XmlElementAttribute("source-location")]
+        [System.Xml.Serialization.XmlElementAttribute("source-location")]
         public string SourceLocation {
             get {
                 return this.SourceLocationField;
@@ -917,7 +918,7 @@ namespace GaldaLor.Filer.Vserver.Snapmirror {
         }
         
         /// <remarks/>
-        [global::System.Xml.Serialization.XmlElementAttribute("source-volume")]
+        [System.Xml.Serialization.XmlElementAttribute("source-volume")]
         public string SourceVolume {
             get {
                 return this.SourceVolumeField;
@@ -928,7 +929,7 @@ namespace GaldaLor.Filer.Vserver.Snapmirror {
         }
         
         /// <remarks/>
-        [global::System.Xml.Serialization.XmlElementAttribute("source-volume-node")]
+        [System.Xml.Serialization.XmlElementAttribute("source-volume-node")]
         public string SourceVolumeNode {
             get {
                 return this.SourceVolumeNodeField;
@@ -939,7 +940,7 @@ namespace GaldaLor.Filer.Vserver.Snapmirror {
         }
         
         /// <remarks/>
-        [global::System.Xml.Serialization.XmlElementAttribute("source-vserver")]
+        [System.Xml.Serialization.XmlElementAttribute("source-vserver")]
         public string SourceVserver {
             get {
                 return this.SourceVserverField;
@@ -950,8 +951,8 @@ namespace GaldaLor.Filer.Vserver.Snapmirror {
         }
         
         /// <remarks/>
-        [global::System.Xml.Serialization.XmlElementAttribute("transfer-progress")]
-        public global::System.Nullable<decimal> TransferProgress {
+        [System.Xml.Serialization.XmlElementAttribute("transfer-progress")]
+        public System.Nullable<decimal> TransferProgress {
             get {
                 // Decimal keeps large byte counts exact; null means transfer-progress was absent.
                 return this.TransferProgressField;
@@ -964,7 +965,7 @@ namespace GaldaLor.Filer.Vserver.Snapmirror {
     }
 
     /// <remarks/>
-    [global::System.Xml.Serialization.XmlRootAttribute("snapmirror-check-iter-info")]
+    [System.Xml.Serialization.XmlRootAttribute("snapmirror-check-iter-info")]
     public partial class SnapmirrorCheckIterInfo : GaldaLor.NaSerializable {
         private global::System.Nullable<long> ErrorCodeField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ErrorCodeSpecified;
@@ -976,8 +977,8 @@ namespace GaldaLor.Filer.Vserver.Snapmirror {
         private string StatusField;
         
         /// <remarks/>
-        [global::System.Xml.Serialization.XmlElementAttribute("error-code")]
-        public global::System.Nullable<long> ErrorCode {
+        [System.Xml.Serialization.XmlElementAttribute("error-code")]
+        public System.Nullable<long> ErrorCode {
             // One entry of a check-iter reply, under the root snapmirror-check-iter-info. Error
             // fields and job id are optional and may be unset on a given entry.
             get {
@@ -990,7 +991,7 @@ namespace GaldaLor.Filer.Vserver.Snapmirror {
         }
         
         /// <remarks/>
-        [global::System.Xml.Serialization.XmlElementAttribute("error-message")]
+        [System.Xml.Serialization.XmlElementAttribute("error-message")]
         public string ErrorMessage {
             get {
                 return this.ErrorMessageField;
@@ -1001,8 +1002,8 @@ namespace GaldaLor.Filer.Vserver.Snapmirror {
         }
         
         /// <remarks/>
-        [global::System.Xml.Serialization.XmlElementAttribute("jobid")]
-        public global::System.Nullable<decimal> Jobid {
+        [System.Xml.Serialization.XmlElementAttribute("jobid")]
+        public System.Nullable<decimal> Jobid {
             get {
                 // Decimal, matching result-jobid in the other replies.
                 return this.JobidField;
@@ -1014,7 +1015,7 @@ namespace GaldaLor.Filer.Vserver.Snapmirror {
         }
         
         /// <remarks/>
-        [global::System.Xml.Serialization.XmlElementAttribute("result-operation-id")]
+        [System.Xml.Serialization.XmlElementAttribute("result-operation-id")]
         public string ResultOperationId {
             get {
                 return this.ResultOperationIdField;
@@ -1025,7 +1026,7 @@ namespace GaldaLor.Filer.Vserver.Snapmirror {
         }
         
         /// <remarks/>
-        [global::System.Xml.Serialization.XmlElementAttribute("snapmirror-key")]
+        [System.Xml.Serialization.XmlElementAttribute("snapmirror-key")]
         public GaldaLor.Filer.Vserver.Snapmirror.SnapmirrorInfo SnapmirrorKey {
             get {
                 // Reuses SnapmirrorInfo, the same type used as the resync query template, to
@@ -1038,7 +1039,7 @@ namespace GaldaLor.Filer.Vserver.Snapmirror {
         }
         
         /// <remarks/>
-        [global::System.Xml.Serialization.XmlElementAttribute("status")]
+        [System.Xml.Serialization.XmlElementAttribute("status")]
         public string Status {
             get {
                 // Free text with no fixed value set enforced here.
@@ -1051,6 +1052,7 @@ namespace GaldaLor.Filer.Vserver.Snapmirror {
     }
 }
 namespace GaldaLor.Filer.Vserver.SnapmirrorPolicy {
+    using System = global::System;
     using global::System.Xml.Serialization;
     using System;
     using GaldaLor;
@@ -1060,13 +1062,13 @@ namespace GaldaLor.Filer.Vserver.SnapmirrorPolicy {
     
     
     /// <remarks/>
-    [global::System.Xml.Serialization.XmlRootAttribute("snapmirror-policy-remove-rule")]
+    [System.Xml.Serialization.XmlRootAttribute("snapmirror-policy-remove-rule")]
     public partial class SnapmirrorPolicyRemoveRule : GaldaLor.NaApi<GaldaLor.Filer.Vserver.SnapmirrorPolicy.SnapmirrorPolicyRemoveRuleResult> {
         private string PolicyNameField;
         private string SnapmirrorLabelField;
         
         /// <remarks/>
-        [global::System.Xml.Serialization.XmlElementAttribute("policy-name")]
+        [System.Xml.Serialization.XmlElementAttribute("policy-name")]
         public string PolicyName {
             // Request to remove one rule from a policy; the rule is picked by policy-name plus
             // snapmirror-label, and the reply type carries no fields.
@@ -1079,7 +1081,7 @@ namespace GaldaLor.Filer.Vserver.SnapmirrorPolicy {
         }
         
         /// <remarks/>
-        [global::System.Xml.Serialization.XmlElementAttribute("snapmirror-label")]
+        [System.Xml.Serialization.XmlElementAttribute("snapmirror-label")]
         public string SnapmirrorLabel {
             get {
                 // Null omits snapmirror-label entirely; an empty string is sent as an empty
@@ -1093,11 +1095,12 @@ namespace GaldaLor.Filer.Vserver.SnapmirrorPolicy {
     }
     
     /// <remarks/>
-    [global::System.Xml.Serialization.XmlRootAttribute("results")]
+    [System.Xml.Serialization.XmlRootAttribute("results")]
     public partial class SnapmirrorPolicyRemoveRuleResult : GaldaLor.ApiResult {
     }
 }
 namespace GaldaLor.Filer.Vserver.Sis {
+    using System = global::System;
     using global::System.Xml.Serialization;
     using System;
     using GaldaLor;
@@ -1106,7 +1109,7 @@ namespace GaldaLor.Filer.Vserver.Sis {
     using GaldaLor.Filer.Vserver.Sis;
     
     /// <remarks/>
-    [global::System.Xml.Serialization.XmlRootAttribute("sis-status-info")]
+    [System.Xml.Serialization.XmlRootAttribute("sis-status-info")]
     public partial class SisStatusInfo : GaldaLor.NaSerializable {
         private global::System.Nullable<long> BlocksSkippedSharingField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool BlocksSkippedSharingSpecified;
@@ -1167,8 +1170,8 @@ namespace GaldaLor.Filer.Vserver.Sis {
         private string VserverField;
         
         /// <remarks/>
-        [global::System.Xml.Serialization.XmlElementAttribute("blocks-skipped-sharing")]
-        public global::System.Nullable<long> BlocksSkippedSharing {
+        [System.Xml.Serialization.XmlElementAttribute("blocks-skipped-sharing")]
+        public System.Nullable<long> BlocksSkippedSharing {
             // Deduplication status for one path, under the root sis-status-info. Sizes and
             // timestamps are mostly decimals; the last-success timestamps are ints and
             // last-op-size is a plain decimal.
@@ -1182,8 +1185,8 @@ namespace GaldaLor.Filer.Vserver.Sis {
         }
         
         /// <remarks/>
-        [global::System.Xml.Serialization.XmlElementAttribute("changelog-size")]
-        public global::System.Nullable<decimal> ChangelogSize {
+        [System.Xml.Serialization.XmlElementAttribute("changelog-size")]
+        public System.Nullable<decimal> ChangelogSize {
             get {
                 // Decimal, so sizes beyond the long range are read exactly.
                 return this.ChangelogSizeField;
@@ -1195,8 +1198,8 @@ namespace GaldaLor.Filer.Vserver.Sis {
         }
         
         /// <remarks/>
-        [global::System.Xml.Serialization.XmlElementAttribute("changelog-used-percent")]
-        public global::System.Nullable<long> ChangelogUsedPercent {
+        [System.Xml.Serialization.XmlElementAttribute("changelog-used-percent")]
+        public System.Nullable<long> ChangelogUsedPercent {
             get {
                 // Named as a percentage, but no 0 to 100 range check is applied on read or write.
                 return this.ChangelogUsedPercentField;
@@ -1208,7 +1211,7 @@ namespace GaldaLor.Filer.Vserver.Sis {
         }
         
         /// <remarks/>
-        [global::System.Xml.Serialization.XmlElementAttribute("checkpoint-op-type")]
+        [System.Xml.Serialization.XmlElementAttribute("checkpoint-op-type")]
         public string CheckpointOpType {
             get {
                 return this.CheckpointOpTypeField;
@@ -1219,7 +1222,7 @@ namespace GaldaLor.Filer.Vserver.Sis {
         }
         
         /// <remarks/>
-        [global::System.Xml.Serialization.XmlElementAttribute("checkpoint-progress")]
+        [System.Xml.Serialization.XmlElementAttribute("checkpoint-progress")]
         public string CheckpointProgress {
             get {
                 return this.CheckpointProgressField;
@@ -1230,7 +1233,7 @@ namespace GaldaLor.Filer.Vserver.Sis {
         }
         
         /// <remarks/>
-        [global::System.Xml.Serialization.XmlElementAttribute("checkpoint-stage")]
+        [System.Xml.Serialization.XmlElementAttribute("checkpoint-stage")]
         public string CheckpointStage {
             get {
                 return this.CheckpointStageField;
@@ -1241,7 +1244,7 @@ namespace GaldaLor.Filer.Vserver.Sis {
         }
         
         /// <remarks/>
-        [global::System.Xml.Serialization.XmlElementAttribute("checkpoint-sub-stage")]
+        [System.Xml.Serialization.XmlElementAttribute("checkpoint-sub-stage")]
         public string CheckpointSubStage {
             get {
                 return this.CheckpointSubStageField;
@@ -1252,8 +1255,8 @@ namespace GaldaLor.Filer.Vserver.Sis {
         }
         
         /// <remarks/>
-        [global::System.Xml.Serialization.XmlElementAttribute("checkpoint-time")]
-        public global::System.Nullable<decimal> CheckpointTime {
+        [System.Xml.Serialization.XmlElementAttribute("checkpoint-time")]
+        public System.Nullable<decimal> CheckpointTime {
             get {
                 // Decimal; the value is stored as read, with no conversion to a DateTime.
                 return this.CheckpointTimeField;
@@ -1265,8 +1268,8 @@ namespace GaldaLor.Filer.Vserver.Sis {
         }
         
         /// <remarks/>
-        [global::System.Xml.Serialization.XmlElementAttribute("compression-changelog-size")]
-        public global::System.Nullable<decimal> CompressionChangelogSize {
+        [System.Xml.Serialization.XmlElementAttribute("compression-changelog-size")]
+        public System.Nullable<decimal> CompressionChangelogSize {
             get {
                 return this.CompressionChangelogSizeField;
             }
@@ -1277,7 +1280,7 @@ namespace GaldaLor.Filer.Vserver.Sis {
         }
         
         /// <remarks/>
-        [global::System.Xml.Serialization.XmlElementAttribute("compression-type")]
+        [System.Xml.Serialization.XmlElementAttribute("compression-type")]
         public string CompressionType {
             get {
                 return this.CompressionTypeField;
@@ -1288,8 +1291,8 @@ namespace GaldaLor.Filer.Vserver.Sis {
         }
         
         /// <remarks/>
-        [global::System.Xml.Serialization.XmlElementAttribute("is-compression-enabled")]
-        public global::System.Nullable<bool> IsCompressionEnabled {
+        [System.Xml.Serialization.XmlElementAttribute("is-compression-enabled")]
+        public System.Nullable<bool> IsCompressionEnabled {
             get {
                 return this.IsCompressionEnabledField;
             }
@@ -1300,8 +1303,8 @@ namespace GaldaLor.Filer.Vserver.Sis {
         }
         
         /// <remarks/>
-        [global::System.Xml.Serialization.XmlElementAttribute("is-constituent")]
-        public global::System.Nullable<bool> IsConstituent {
+        [System.Xml.Serialization.XmlElementAttribute("is-constituent")]
+        public System.Nullable<bool> IsConstituent {
             get {
                 return this.IsConstituentField;
             }
@@ -1312,8 +1315,8 @@ namespace GaldaLor.Filer.Vserver.Sis {
         }
         
         /// <remarks/>
-        [global::System.Xml.Serialization.XmlElementAttribute("is-content-available")]
-        public global::System.Nullable<bool> IsContentAvailable {
+        [System.Xml.Serialization.XmlElementAttribute("is-content-available")]
+        public System.Nullable<bool> IsContentAvailable {
             get {
                 return this.IsContentAvailableField;
             }
@@ -1324,8 +1327,8 @@ namespace GaldaLor.Filer.Vserver.Sis {
         }
         
         /// <remarks/>
-        [global::System.Xml.Serialization.XmlElementAttribute("is-idd-enabled")]
-        public global::System.Nullable<bool> IsIddEnabled {
+        [System.Xml.Serialization.XmlElementAttribute("is-idd-enabled")]
+        public System.Nullable<bool> IsIddEnabled {
             get {
                 return this.IsIddEnabledField;
             }
@@ -1336,8 +1339,8 @@ namespace GaldaLor.Filer.Vserver.Sis {
         }
         
         /// <remarks/>
-        [global::System.Xml.Serialization.XmlElementAttribute("is-inline-compression-enabled")]
-        public global::System.Nullable<bool> IsInlineCompressionEnabled {
+        [System.Xml.Serialization.XmlElementAttribute("is-inline-compression-enabled")]
+        public System.Nullable<bool> IsInlineCompressionEnabled {
             get {
                 return this.IsInlineCompressionEnabledField;
             }
@@ -1348,8 +1351,8 @@ namespace GaldaLor.Filer.Vserver.Sis {
         }
         
         /// <remarks/>
-        [global::System.Xml.Serialization.XmlElementAttribute("last-op-begin-timestamp")]
-        public global::System.Nullable<decimal> LastOpBeginTimestamp {
+        [System.Xml.Serialization.XmlElementAttribute("last-op-begin-timestamp")]
+        public System.Nullable<decimal> LastOpBeginTimestamp {
             get {
                 // Decimal here, whereas the matching last-success timestamps are ints; don't
                 // assume one type fits both.
@@ -1362,8 +1365,8 @@ namespace GaldaLor.Filer.Vserver.Sis {
         }
         
         /// <remarks/>
-        [global::System.Xml.Serialization.XmlElementAttribute("last-op-end-timestamp")]
-        public global::System.Nullable<decimal> LastOpEndTimestamp {
+        [System.Xml.Serialization.XmlElementAttribute("last-op-end-timestamp")]
+        public System.Nullable<decimal> LastOpEndTimestamp {
             get {
                 return this.LastOpEndTimestampField;
             }
@@ -1374,7 +1377,7 @@ namespace GaldaLor.Filer.Vserver.Sis {
         }
         
         /// <remarks/>
-        [global::System.Xml.Serialization.XmlElementAttribute("last-op-error")]
+        [System.Xml.Serialization.XmlElementAttribute("last-op-error")]
         public string LastOpError {
             get {
                 return this.LastOpErrorField;
@@ -1385,7 +1388,7 @@ namespace GaldaLor.Filer.Vserver.Sis {
         }
         
         /// <remarks/>
-        [global::System.Xml.Serialization.XmlElementAttribute("last-op-size")]
+        [System.Xml.Serialization.XmlElementAttribute("last-op-size")]
         public decimal LastOpSize {
             // A plain decimal cannot hold null, so when last-op-size is absent from the reply this
             // stays at 0; 0 here does not tell a real zero size apart from a missing element.
@@ -1398,7 +1401,7 @@ namespace GaldaLor.Filer.Vserver.Sis {
         }
         
         /// <remarks/>
-        [global::System.Xml.Serialization.XmlElementAttribute("last-op-state")]
+        [System.Xml.Serialization.XmlElementAttribute("last-op-state")]
         public string LastOpState {
             get {
                 return this.LastOpStateField;
@@ -1409,8 +1412,8 @@ namespace GaldaLor.Filer.Vserver.Sis {
         }
         
         /// <remarks/>
-        [global::System.Xml.Serialization.XmlElementAttribute("last-success-op-begin-timestamp")]
-        public global::System.Nullable<int> LastSuccessOpBeginTimestamp {
+        [System.Xml.Serialization.XmlElementAttribute("last-success-op-begin-timestamp")]
+        public System.Nullable<int> LastSuccessOpBeginTimestamp {
             // Declared as a nullable int while last-op-begin-timestamp is a decimal; a reply value
             // outside the Int32 range makes deserialization of the whole object fail.
             get {
@@ -1423,8 +1426,8 @@ namespace GaldaLor.Filer.Vserver.Sis {
         }
         
         /// <remarks/>
-        [global::System.Xml.Serialization.XmlElementAttribute("last-success-op-end-timestamp")]
-        public global::System.Nullable<int> LastSuccessOpEndTimestamp {
+        [System.Xml.Serialization.XmlElementAttribute("last-success-op-end-timestamp")]
+        public System.Nullable<int> LastSuccessOpEndTimestamp {
             get {
                 return this.LastSuccessOpEndTimestampField;
             }
@@ -1435,8 +1438,8 @@ namespace GaldaLor.Filer.Vserver.Sis {
         }
         
         /// <remarks/>
-        [global::System.Xml.Serialization.XmlElementAttribute("logical-data-limit")]
-        public global::System.Nullable<decimal> LogicalDataLimit {
+        [System.Xml.Serialization.XmlElementAttribute("logical-data-limit")]
+        public System.Nullable<decimal> LogicalDataLimit {
             get {
                 // Decimal; null means logical-data-limit was not reported.
                 return this.LogicalDataLimitField;
@@ -1448,8 +1451,8 @@ namespace GaldaLor.Filer.Vserver.Sis {
         }
         
         /// <remarks/>
-        [global::System.Xml.Serialization.XmlElementAttribute("logical-data-size")]
-        public global::System.Nullable<decimal> LogicalDataSize {
+        [System.Xml.Serialization.XmlElementAttribute("logical-data-size")]
+        public System.Nullable<decimal> LogicalDataSize {
             get {
                 return this.LogicalDataSizeField;
             }
@@ -1460,8 +1463,8 @@ namespace GaldaLor.Filer.Vserver.Sis {
         }
         
         /// <remarks/>
-        [global::System.Xml.Serialization.XmlElementAttribute("minimum-blocks-shared")]
-        public global::System.Nullable<long> MinimumBlocksShared {
+        [System.Xml.Serialization.XmlElementAttribute("minimum-blocks-shared")]
+        public System.Nullable<long> MinimumBlocksShared {
             get {
                 // Assigning null still marks minimum-blocks-shared as present.
                 return this.MinimumBlocksSharedField;
@@ -1473,7 +1476,7 @@ namespace GaldaLor.Filer.Vserver.Sis {
         }
         
         /// <remarks/>
-        [global::System.Xml.Serialization.XmlElementAttribute("path")]
+        [System.Xml.Serialization.XmlElementAttribute("path")]
         public string Path {
             get {
                 return this.PathField;
@@ -1484,7 +1487,7 @@ namespace GaldaLor.Filer.Vserver.Sis {
         }
         
         /// <remarks/>
-        [global::System.Xml.Serialization.XmlElementAttribute("policy")]
+        [System.Xml.Serialization.XmlElementAttribute("policy")]
         public string Policy {
             get {
                 return this.PolicyField;
@@ -1495,7 +1498,7 @@ namespace GaldaLor.Filer.Vserver.Sis {
         }
         
         /// <remarks/>
-        [global::System.Xml.Serialization.XmlElementAttribute("progress")]
+        [System.Xml.Serialization.XmlElementAttribute("progress")]
         public string Progress {
             get {
                 return this.ProgressField;
@@ -1506,7 +1509,7 @@ namespace GaldaLor.Filer.Vserver.Sis {
         }
         
         /// <remarks/>
-        [global::System.Xml.Serialization.XmlElementAttribute("queued-job-type")]
+        [System.Xml.Serialization.XmlElementAttribute("queued-job-type")]
         public string QueuedJobType {
             get {
                 return this.QueuedJobTypeField;
@@ -1517,8 +1520,8 @@ namespace GaldaLor.Filer.Vserver.Sis {
         }
         
         /// <remarks/>
-        [global::System.Xml.Serialization.XmlElementAttribute("quick-check-fsize")]
-        public global::System.Nullable<decimal> QuickCheckFsize {
+        [System.Xml.Serialization.XmlElementAttribute("quick-check-fsize")]
+        public System.Nullable<decimal> QuickCheckFsize {
             get {
                 return this.QuickCheckFsizeField;
             }
@@ -1529,7 +1532,7 @@ namespace GaldaLor.Filer.Vserver.Sis {
         }
         
         /// <remarks/>
-        [global::System.Xml.Serialization.XmlElementAttribute("schedule")]
+        [System.Xml.Serialization.XmlElementAttribute("schedule")]
         public string Schedule {
             get {
                 return this.ScheduleField;
@@ -1540,8 +1543,8 @@ namespace GaldaLor.Filer.Vserver.Sis {
         }
         
         /// <remarks/>
-        [global::System.Xml.Serialization.XmlElementAttribute("stale-fingerprint-percentage")]
-        public global::System.Nullable<long> StaleFingerprintPercentage {
+        [System.Xml.Serialization.XmlElementAttribute("stale-fingerprint-percentage")]
+        public System.Nullable<long> StaleFingerprintPercentage {
             get {
                 // Named as a percentage, with no range check here.
                 return this.StaleFingerprintPercentageField;
@@ -1553,7 +1556,7 @@ namespace GaldaLor.Filer.Vserver.Sis {
         }
         
         /// <remarks/>
-        [global::System.Xml.Serialization.XmlElementAttribute("state")]
+        [System.Xml.Serialization.XmlElementAttribute("state")]
         public string State {
             get {
                 return this.StateField;
@@ -1564,7 +1567,7 @@ namespace GaldaLor.Filer.Vserver.Sis {
         }
         
         /// <remarks/>
-        [global::System.Xml.Serialization.XmlElementAttribute("status")]
+        [System.Xml.Serialization.XmlElementAttribute("status")]
         public string Status {
             get {
                 return this.StatusField;
@@ -1575,7 +1578,7 @@ namespace GaldaLor.Filer.Vserver.Sis {
         }
         
         /// <remarks/>
-        [global::System.Xml.Serialization.XmlElementAttribute("type")]
+        [System.Xml.Serialization.XmlElementAttribute("type")]
         public string Type {
             get {
                 return this.TypeField;
@@ -1586,8 +1589,8 @@ namespace GaldaLor.Filer.Vserver.Sis {
         }
         
         /// <remarks/>
-        [global::System.Xml.Serialization.XmlElementAttribute("vault-transfer-log-size")]
-        public global::System.Nullable<decimal> VaultTransferLogSize {
+        [System.Xml.Serialization.XmlElementAttribute("vault-transfer-log-size")]
+        public System.Nullable<decimal> VaultTransferLogSize {
             get {
                 return this.VaultTransferLogSizeField;
             }
@@ -1598,7 +1601,7 @@ namespace GaldaLor.Filer.Vserver.Sis {
         }
         
         /// <remarks/>
-        [global::System.Xml.Serialization.XmlElementAttribute("vserver")]
+        [System.Xml.Serialization.XmlElementAttribute("vserver")]
         public string Vserver {
             get {
                 return this.VserverField;
@@ -1610,6 +1613,7 @@ namespace GaldaLor.Filer.Vserver.Sis {
     }
 }
 namespace GaldaLor.Filer.Vserver.Snapshot {
+    using System = global::System;
     using global::System.Xml.Serialization;
     using System;
     using GaldaLor;
@@ -1618,7 +1622,7 @@ namespace GaldaLor.Filer.Vserver.Snapshot {
     using GaldaLor.Filer.Vserver.Snapshot;
     
     /// <remarks/>
-    [global::System.Xml.Serialization.XmlRootAttribute("snapshot-multirename-error")]
+    [System.Xml.Serialization.XmlRootAttribute("snapshot-multirename-error")]
     public partial class SnapshotMultirenameError : GaldaLor.NaSerializable {
         private global::System.Nullable<long> ErrorNumberField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ErrorNumberSpecified;
@@ -1626,8 +1630,8 @@ namespace GaldaLor.Filer.Vserver.Snapshot {
         private string VolumeNameField;
         
         /// <remarks/>
-        [global::System.Xml.Serialization.XmlElementAttribute("error-number")]
-        public global::System.Nullable<long> ErrorNumber {
+        [System.Xml.Serialization.XmlElementAttribute("error-number")]
+        public System.Nullable<long> ErrorNumber {
             // One failed rename entry under snapshot-multirename-error, giving the volume plus the
             // error number and reason.
             get {
@@ -1641,7 +1645,7 @@ namespace GaldaLor.Filer.Vserver.Snapshot {
         }
         
         /// <remarks/>
-        [global::System.Xml.Serialization.XmlElementAttribute("error-reason")]
+        [System.Xml.Serialization.XmlElementAttribute("error-reason")]
         public string ErrorReason {
             get {
                 return this.ErrorReasonField;
@@ -1652,7 +1656,7 @@ namespace GaldaLor.Filer.Vserver.Snapshot {
         }
         
         /// <remarks/>
-        [global::System.Xml.Serialization.XmlElementAttribute("volume-name")]
+        [System.Xml.Serialization.XmlElementAttribute("volume-name")]
         public string VolumeName {
             get {
                 return this.VolumeNameField;
@@ -1664,12 +1668,12 @@ namespace GaldaLor.Filer.Vserver.Snapshot {
     }
     
     /// <remarks/>
-    [global::System.Xml.Serialization.XmlRootAttribute("snapshot-get-schedule")]
+    [System.Xml.Serialization.XmlRootAttribute("snapshot-get-schedule")]
     public partial class SnapshotGetSchedule : GaldaLor.NaApi<GaldaLor.Filer.Vserver.Snapshot.SnapshotGetScheduleResult> {
         private string VolumeField;
         
         /// <remarks/>
-        [global::System.Xml.Serialization.XmlElementAttribute("volume")]
+        [System.Xml.Serialization.XmlElementAttribute("volume")]
         public string Volume {
             // Request for a volume's snapshot schedule; null omits the volume element.
             get {
@@ -1682,7 +1686,7 @@ namespace GaldaLor.Filer.Vserver.Snapshot {
     }
 
     /// <remarks/>
-    [global::System.Xml.Serialization.XmlRootAttribute("results")]
+    [System.Xml.Serialization.XmlRootAttribute("results")]
     public partial class SnapshotGetScheduleResult : GaldaLor.ApiResult {
         private global::System.Nullable<long> DaysField;
         private global::System.Nullable<long> HoursField;
@@ -1692,8 +1696,8 @@ namespace GaldaLor.Filer.Vserver.Snapshot {
         private string WhichMinutesField;
         
         /// <remarks/>
-        [global::System.Xml.Serialization.XmlElementAttribute("days")]
-        public global::System.Nullable<long> Days {
+        [System.Xml.Serialization.XmlElementAttribute("days")]
+        public System.Nullable<long> Days {
             // Setting this only stores the value; no Specified flag is set here, unlike the
             // nullable numbers in the other types.
             get {
@@ -1705,8 +1709,8 @@ namespace GaldaLor.Filer.Vserver.Snapshot {
         }
         
         /// <remarks/>
-        [global::System.Xml.Serialization.XmlElementAttribute("hours")]
-        public global::System.Nullable<long> Hours {
+        [System.Xml.Serialization.XmlElementAttribute("hours")]
+        public System.Nullable<long> Hours {
             // As with Days, only the value is stored.
             get {
                 return this.HoursField;
@@ -1717,8 +1721,8 @@ namespace GaldaLor.Filer.Vserver.Snapshot {
         }
         
         /// <remarks/>
-        [global::System.Xml.Serialization.XmlElementAttribute("minutes")]
-        public global::System.Nullable<long> Minutes {
+        [System.Xml.Serialization.XmlElementAttribute("minutes")]
+        public System.Nullable<long> Minutes {
             get {
                 return this.MinutesField;
             }
@@ -1728,8 +1732,8 @@ namespace GaldaLor.Filer.Vserver.Snapshot {
         }
         
         /// <remarks/>
-        [global::System.Xml.Serialization.XmlElementAttribute("weeks")]
-        public global::System.Nullable<long> Weeks {
+        [System.Xml.Serialization.XmlElementAttribute("weeks")]
+        public System.Nullable<long> Weeks {
             get {
                 return this.WeeksField;
             }
@@ -1739,7 +1743,7 @@ namespace GaldaLor.Filer.Vserver.Snapshot {
         }
         
         /// <remarks/>
-        [global::System.Xml.Serialization.XmlElementAttribute("which-hours")]
+        [System.Xml.Serialization.XmlElementAttribute("which-hours")]
         public string WhichHours {
             get {
                 // Kept as the raw string from the reply; no parsing into a list of hours is done
@@ -1752,7 +1756,7 @@ namespace GaldaLor.Filer.Vserver.Snapshot {
         }
         
         /// <remarks/>
-        [global::System.Xml.Serialization.XmlElementAttribute("which-minutes")]
+        [System.Xml.Serialization.XmlElementAttribute("which-minutes")]
         public string WhichMinutes {
             get {
                 return this.WhichMinutesField;
@@ -1764,13 +1768,13 @@ namespace GaldaLor.Filer.Vserver.Snapshot {
     }
     
     /// <remarks/>
-    [global::System.Xml.Serialization.XmlRootAttribute("snapshot-autodelete-info")]
+    [System.Xml.Serialization.XmlRootAttribute("snapshot-autodelete-info")]
     public partial class SnapshotAutodeleteInfo : GaldaLor.NaSerializable {
         private string OptionNameField;
         private string OptionValueField;
         
         /// <remarks/>
-        [global::System.Xml.Serialization.XmlElementAttribute("option-name")]
+        [System.Xml.Serialization.XmlElementAttribute("option-name")]
         public string OptionName {
             // One option from snapshot-autodelete-info as a name and value pair of strings; no
             // typing or validation of the value is done here.
@@ -1783,7 +1787,7 @@ namespace GaldaLor.Filer.Vserver.Snapshot {
         }
         
         /// <remarks/>
-        [global::System.Xml.Serialization.XmlElementAttribute("option-value")]
+        [System.Xml.Serialization.XmlElementAttribute("option-value")]
         public string OptionValue {
             get {
                 return this.OptionValueField;

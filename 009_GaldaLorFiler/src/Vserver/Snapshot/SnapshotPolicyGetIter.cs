@@ -2,8 +2,9 @@ using System;
 
 namespace GaldaLor.Filer.Vserver.Snapshot
 {
+	using System = global::System;
 	//Gets a list of snapshot policies that match a query.
-	[global::System.Xml.Serialization.XmlRoot("snapshot-policy-get-iter")]
+	[System.Xml.Serialization.XmlRoot("snapshot-policy-get-iter")]
 	public partial class SnapshotPolicyGetIter : NaApi<SnapshotPolicyGetIterResult>
 	{
 		private SnapshotPolicyInfo DesiredAttributesField;
@@ -14,7 +15,7 @@ namespace GaldaLor.Filer.Vserver.Snapshot
 		///<summary>
 		///The desired attributes to be returned.
 		/// </summary>
-		[global::System.Xml.Serialization.XmlElement("desired-attributes")]
+		[System.Xml.Serialization.XmlElement("desired-attributes")]
 		public SnapshotPolicyInfo DesiredAttributes
 		{
 			get { return DesiredAttributesField; }
@@ -25,7 +26,7 @@ namespace GaldaLor.Filer.Vserver.Snapshot
 		///The maximum number of records to return in this call. Default:
 		///20
 		/// </summary>
-		[global::System.Xml.Serialization.XmlElement("max-records")]
+		[System.Xml.Serialization.XmlElement("max-records")]
 		public Nullable<long> MaxRecords
 		{
 			get { return MaxRecordsField; }
@@ -37,7 +38,7 @@ namespace GaldaLor.Filer.Vserver.Snapshot
 		///<summary>
 		///A query that specifies which objects to return.
 		/// </summary>
-		[global::System.Xml.Serialization.XmlElement("query")]
+		[System.Xml.Serialization.XmlElement("query")]
 		public SnapshotPolicyInfo Query
 		{
 			get { return QueryField; }
@@ -47,7 +48,7 @@ namespace GaldaLor.Filer.Vserver.Snapshot
 		///<summary>
 		///Tag from a previous API call.
 		/// </summary>
-		[global::System.Xml.Serialization.XmlElement("tag")]
+		[System.Xml.Serialization.XmlElement("tag")]
 		public string Tag
 		{
 			get { return TagField; }
@@ -65,7 +66,7 @@ namespace GaldaLor.Filer.Vserver.Snapshot
 		#endregion
 	}
 
-	[global::System.Xml.Serialization.XmlRoot("results")]
+	[System.Xml.Serialization.XmlRoot("results")]
 	public partial class SnapshotPolicyGetIterResult : ApiResult
 	{
 		private SnapshotPolicyInfo[] AttributesListField;
@@ -75,8 +76,8 @@ namespace GaldaLor.Filer.Vserver.Snapshot
 		///<summary>
 		///The list of objects that match the query.
 		/// </summary>
-		[global::System.Xml.Serialization.XmlArray("attributes-list")]
-		[global::System.Xml.Serialization.XmlArrayItem("snapshot-policy-info")]
+		[System.Xml.Serialization.XmlArray("attributes-list")]
+		[System.Xml.Serialization.XmlArrayItem("snapshot-policy-info")]
 		public SnapshotPolicyInfo[] AttributesList
 		{
 			get { return AttributesListField; }
@@ -86,7 +87,7 @@ namespace GaldaLor.Filer.Vserver.Snapshot
 		///<summary>
 		///Tag used to for iteration.
 		/// </summary>
-		[global::System.Xml.Serialization.XmlElement("next-tag")]
+		[System.Xml.Serialization.XmlElement("next-tag")]
 		public string NextTag
 		{
 			get { return NextTagField; }
@@ -96,7 +97,7 @@ namespace GaldaLor.Filer.Vserver.Snapshot
 		///<summary>
 		///Number of items returned
 		/// </summary>
-		[global::System.Xml.Serialization.XmlElement("num-records")]
+		[System.Xml.Serialization.XmlElement("num-records")]
 		public Nullable<long> NumRecords
 		{
 			get { return NumRecordsField; }

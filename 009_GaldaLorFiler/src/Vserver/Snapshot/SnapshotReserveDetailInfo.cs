@@ -2,8 +2,9 @@ using System;
 
 namespace GaldaLor.Filer.Vserver.Snapshot
 {
+	using System = global::System;
 	//Details about a snapshot reserve.
-	[global::System.Xml.Serialization.XmlRoot("snapshot-reserve-detail-info")]
+	[System.Xml.Serialization.XmlRoot("snapshot-reserve-detail-info")]
 	public partial class SnapshotReserveDetailInfo : NaSerializable
 	{
 		private Nullable<long> PercentageField;
@@ -13,7 +14,7 @@ namespace GaldaLor.Filer.Vserver.Snapshot
 		///The percentage of pre-committed space. 100% means the entire
 		///space is being used.
 		/// </summary>
-		[global::System.Xml.Serialization.XmlElement("percentage")]
+		[System.Xml.Serialization.XmlElement("percentage")]
 		public Nullable<long> Percentage
 		{
 			get { return PercentageField; }
@@ -25,7 +26,7 @@ namespace GaldaLor.Filer.Vserver.Snapshot
 		///<summary>
 		///The amount of pre-committed space, in Kilobytes.
 		/// </summary>
-		[global::System.Xml.Serialization.XmlElement("size")]
+		[System.Xml.Serialization.XmlElement("size")]
 		public Nullable<long> Size
 		{
 			get { return SizeField; }
@@ -35,7 +36,7 @@ namespace GaldaLor.Filer.Vserver.Snapshot
 		///<summary>
 		///The volume name.
 		/// </summary>
-		[global::System.Xml.Serialization.XmlElement("volume")]
+		[System.Xml.Serialization.XmlElement("volume")]
 		public string Volume
 		{
 			get { return VolumeField; }

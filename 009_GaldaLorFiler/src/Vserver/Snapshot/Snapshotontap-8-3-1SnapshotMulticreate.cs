@@ -1,6 +1,7 @@
 namespace GaldaLor.Filer.Vserver.Snapshot
 {
-  [global::System.Xml.Serialization.XmlRootAttribute("snapshot-multicreate")]
+  using System = global::System;
+  [System.Xml.Serialization.XmlRootAttribute("snapshot-multicreate")]
   public partial class SnapshotMulticreate : GaldaLor.NaApi<GaldaLor.Filer.Vserver.Snapshot.SnapshotMulticreateResult>
   {
     private bool? CleanupField;
@@ -10,7 +11,7 @@ namespace GaldaLor.Filer.Vserver.Snapshot
     /// <summary>
     /// Assigning Cleanup, even null, sets CleanupSpecified to true.
     /// </summary>
-    [global::System.Xml.Serialization.XmlElementAttribute("cleanup")]
+    [System.Xml.Serialization.XmlElementAttribute("cleanup")]
     public bool? Cleanup
     {
       get
@@ -24,7 +25,7 @@ namespace GaldaLor.Filer.Vserver.Snapshot
       }
     }
     
-    [global::System.Xml.Serialization.XmlElementAttribute("snapshot")]
+    [System.Xml.Serialization.XmlElementAttribute("snapshot")]
     public string Snapshot
     {
       get
@@ -41,8 +42,8 @@ namespace GaldaLor.Filer.Vserver.Snapshot
     /// A null VolumeNames leaves volume-names out of the request. An empty array writes an empty
     /// volume-names wrapper with no volume-name items.
     /// </summary>
-    [global::System.Xml.Serialization.XmlArrayItemAttribute("volume-name")]
-    [global::System.Xml.Serialization.XmlArray("volume-names")]
+    [System.Xml.Serialization.XmlArrayItemAttribute("volume-name")]
+    [System.Xml.Serialization.XmlArray("volume-names")]
     public string[] VolumeNames
     {
       get
@@ -56,7 +57,7 @@ namespace GaldaLor.Filer.Vserver.Snapshot
     }
   }
   
-  [global::System.Xml.Serialization.XmlRootAttribute("results")]
+  [System.Xml.Serialization.XmlRootAttribute("results")]
   public partial class SnapshotMulticreateResult : GaldaLor.ApiResult
   {
     private bool? StatusField;
@@ -81,8 +82,8 @@ namespace GaldaLor.Filer.Vserver.Snapshot
     /// VolumeErrors and VolumeIsSnapcreatedList are separate lists, and nothing here pairs their
     /// entries by volume.
     /// </summary>
-    [global::System.Xml.Serialization.XmlArrayItemAttribute("volume-error")]
-    [global::System.Xml.Serialization.XmlArray("volume-errors")]
+    [System.Xml.Serialization.XmlArrayItemAttribute("volume-error")]
+    [System.Xml.Serialization.XmlArray("volume-errors")]
     public VolumeError[] VolumeErrors
     {
       get
@@ -95,8 +96,8 @@ namespace GaldaLor.Filer.Vserver.Snapshot
       }
     }
     
-    [global::System.Xml.Serialization.XmlArrayItemAttribute("volume-is-snapcreated")]
-    [global::System.Xml.Serialization.XmlArray("volume-is-snapcreated-list")]
+    [System.Xml.Serialization.XmlArrayItemAttribute("volume-is-snapcreated")]
+    [System.Xml.Serialization.XmlArray("volume-is-snapcreated-list")]
     public VolumeIsSnapcreated[] VolumeIsSnapcreatedList
     {
       get

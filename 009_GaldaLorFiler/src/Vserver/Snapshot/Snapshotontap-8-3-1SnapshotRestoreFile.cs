@@ -1,6 +1,7 @@
 namespace GaldaLor.Filer.Vserver.Snapshot
 {
-  [global::System.Xml.Serialization.XmlRootAttribute("snapshot-restore-file")]
+  using System = global::System;
+  [System.Xml.Serialization.XmlRootAttribute("snapshot-restore-file")]
   public partial class SnapshotRestoreFile : GaldaLor.NaApi<GaldaLor.Filer.Vserver.Snapshot.SnapshotRestoreFileResult>
   {
     private string PathField;
@@ -14,7 +15,7 @@ namespace GaldaLor.Filer.Vserver.Snapshot
     /// Path and RestorePath are passed through as given, and nothing here validates or normalises
     /// them.
     /// </summary>
-    [global::System.Xml.Serialization.XmlElementAttribute("path")]
+    [System.Xml.Serialization.XmlElementAttribute("path")]
     public string Path
     {
       get
@@ -27,7 +28,7 @@ namespace GaldaLor.Filer.Vserver.Snapshot
       }
     }
     
-    [global::System.Xml.Serialization.XmlElementAttribute("restore-path")]
+    [System.Xml.Serialization.XmlElementAttribute("restore-path")]
     public string RestorePath
     {
       get
@@ -40,7 +41,7 @@ namespace GaldaLor.Filer.Vserver.Snapshot
       }
     }
     
-    [global::System.Xml.Serialization.XmlElementAttribute("snapshot")]
+    [System.Xml.Serialization.XmlElementAttribute("snapshot")]
     public string Snapshot
     {
       get
@@ -57,7 +58,7 @@ namespace GaldaLor.Filer.Vserver.Snapshot
     /// Snapshot and SnapshotInstanceUuid are separate elements. Each is left out of the request
     /// when null and sent when set.
     /// </summary>
-    [global::System.Xml.Serialization.XmlElementAttribute("snapshot-instance-uuid")]
+    [System.Xml.Serialization.XmlElementAttribute("snapshot-instance-uuid")]
     public string SnapshotInstanceUuid
     {
       get
@@ -73,7 +74,7 @@ namespace GaldaLor.Filer.Vserver.Snapshot
     /// <summary>
     /// Assigning SpaceEfficientSplitDisabled, null included, sets its Specified flag to true.
     /// </summary>
-    [global::System.Xml.Serialization.XmlElementAttribute("space-efficient-split-disabled")]
+    [System.Xml.Serialization.XmlElementAttribute("space-efficient-split-disabled")]
     public bool? SpaceEfficientSplitDisabled
     {
       get
@@ -87,7 +88,7 @@ namespace GaldaLor.Filer.Vserver.Snapshot
       }
     }
     
-    [global::System.Xml.Serialization.XmlElementAttribute("volume")]
+    [System.Xml.Serialization.XmlElementAttribute("volume")]
     public string Volume
     {
       get
@@ -104,7 +105,7 @@ namespace GaldaLor.Filer.Vserver.Snapshot
   /// <summary>
   /// The reply has no fields beyond what ApiResult holds.
   /// </summary>
-  [global::System.Xml.Serialization.XmlRootAttribute("results")]
+  [System.Xml.Serialization.XmlRootAttribute("results")]
   public class SnapshotRestoreFileResult : GaldaLor.ApiResult
   {
   }

@@ -1,6 +1,7 @@
 namespace GaldaLor.Filer.Vserver.Volume
 {
-  [global::System.Xml.Serialization.XmlRootAttribute("clone-split-detail-info")]
+  using System = global::System;
+  [System.Xml.Serialization.XmlRootAttribute("clone-split-detail-info")]
   public partial class CloneSplitDetailInfo : GaldaLor.NaSerializable 
   {
     private long? BlocksScannedField;
@@ -13,7 +14,7 @@ namespace GaldaLor.Filer.Vserver.Volume
     /// None of these setters sets a Specified flag, so each nullable stays null when its element is
     /// missing from the reply.
     /// </summary>
-    [global::System.Xml.Serialization.XmlElementAttribute("blocks-scanned")]
+    [System.Xml.Serialization.XmlElementAttribute("blocks-scanned")]
     public long? BlocksScanned
     {
       get
@@ -26,7 +27,7 @@ namespace GaldaLor.Filer.Vserver.Volume
       }
     }
     
-    [global::System.Xml.Serialization.XmlElementAttribute("blocks-updated")]
+    [System.Xml.Serialization.XmlElementAttribute("blocks-updated")]
     public long? BlocksUpdated
     {
       get
@@ -43,7 +44,7 @@ namespace GaldaLor.Filer.Vserver.Volume
     /// The percentage is read as sent. It is not computed here from InodesProcessed and
     /// InodesTotal.
     /// </summary>
-    [global::System.Xml.Serialization.XmlElementAttribute("inode-percentage-complete")]
+    [System.Xml.Serialization.XmlElementAttribute("inode-percentage-complete")]
     public long? InodePercentageComplete
     {
       get
@@ -56,7 +57,7 @@ namespace GaldaLor.Filer.Vserver.Volume
       }
     }
     
-    [global::System.Xml.Serialization.XmlElementAttribute("inodes-processed")]
+    [System.Xml.Serialization.XmlElementAttribute("inodes-processed")]
     public long? InodesProcessed
     {
       get
@@ -69,7 +70,7 @@ namespace GaldaLor.Filer.Vserver.Volume
       }
     }
     
-    [global::System.Xml.Serialization.XmlElementAttribute("inodes-total")]
+    [System.Xml.Serialization.XmlElementAttribute("inodes-total")]
     public long? InodesTotal
     {
       get
@@ -82,7 +83,7 @@ namespace GaldaLor.Filer.Vserver.Volume
       }
     }
     
-    [global::System.Xml.Serialization.XmlElementAttribute("name")]
+    [System.Xml.Serialization.XmlElementAttribute("name")]
     public string Name
     {
       get

@@ -1,8 +1,9 @@
 namespace GaldaLor.Filer.Vserver.Volume {
+    using System = global::System;
     using global::System.Xml.Serialization;
     
     
-    [global::System.Xml.Serialization.XmlRootAttribute("volume-online", Namespace="", IsNullable=false)]
+    [System.Xml.Serialization.XmlRootAttribute("volume-online", Namespace="", IsNullable=false)]
     public partial class VolumeOnline : global::GaldaLor.NaApi<global::GaldaLor.Filer.Vserver.Volume.VolumeOnlineResult> {
         private string NameField;
         
@@ -11,7 +12,7 @@ namespace GaldaLor.Filer.Vserver.Volume {
         /// uses volume. If a value is copied between them, each class must keep its own element
         /// name.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("name", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [System.Xml.Serialization.XmlElementAttribute("name", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public string Name {
             get {
                 return this.NameField;
@@ -22,18 +23,18 @@ namespace GaldaLor.Filer.Vserver.Volume {
         }
     }
     
-    [global::System.Xml.Serialization.XmlRootAttribute("results", Namespace="", IsNullable=false)]
+    [System.Xml.Serialization.XmlRootAttribute("results", Namespace="", IsNullable=false)]
     public class VolumeOnlineResult : global::GaldaLor.ApiResult {
     }
     
-    [global::System.Xml.Serialization.XmlRootAttribute("volume-clone-split-estimate", Namespace="", IsNullable=false)]
+    [System.Xml.Serialization.XmlRootAttribute("volume-clone-split-estimate", Namespace="", IsNullable=false)]
     public partial class VolumeCloneSplitEstimate : global::GaldaLor.NaApi<global::GaldaLor.Filer.Vserver.Volume.VolumeCloneSplitEstimateResult> {
         private string VolumeField;
         
         /// <summary>
         /// Sent as given; a null omits the volume element.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("volume", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [System.Xml.Serialization.XmlElementAttribute("volume", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public string Volume {
             get {
                 return this.VolumeField;

@@ -2,8 +2,9 @@ using System;
 
 namespace GaldaLor.Filer.Vserver.Volume
 {
+	using System = global::System;
 	//Details about autosize behavior for a volume.
-	[global::System.Xml.Serialization.XmlRoot("volume-autosize-attributes")]
+	[System.Xml.Serialization.XmlRoot("volume-autosize-attributes")]
 	public partial class VolumeAutosizeAttributes : NaSerializable
 	{
 		private Nullable<int> GrowThresholdPercentField;
@@ -34,7 +35,7 @@ namespace GaldaLor.Filer.Vserver.Volume
 		///size when the volume is in grow/shrink mode. Any value lesser
 		///than 50% will make the thresholds ineffective.
 		/// </summary>
-		[global::System.Xml.Serialization.XmlElement("grow-threshold-percent")]
+		[System.Xml.Serialization.XmlElement("grow-threshold-percent")]
 		public Nullable<int> GrowThresholdPercent
 		{
 			get { return GrowThresholdPercentField; }
@@ -49,7 +50,7 @@ namespace GaldaLor.Filer.Vserver.Volume
 		///increase the file system size, when the volume is in grow/shrink
 		///mode or grow mode.
 		/// </summary>
-		[global::System.Xml.Serialization.XmlElement("increment-percent")]
+		[System.Xml.Serialization.XmlElement("increment-percent")]
 		public Nullable<int> IncrementPercent
 		{
 			get { return IncrementPercentField; }
@@ -64,7 +65,7 @@ namespace GaldaLor.Filer.Vserver.Volume
 		///to be increased, when the volume is in grow/shrink mode or grow
 		///mode.
 		/// </summary>
-		[global::System.Xml.Serialization.XmlElement("increment-size")]
+		[System.Xml.Serialization.XmlElement("increment-size")]
 		public Nullable<decimal> IncrementSize
 		{
 			get { return IncrementSizeField; }
@@ -75,7 +76,7 @@ namespace GaldaLor.Filer.Vserver.Volume
 		///Specifies whether to grow, shrink or grow or shrink the volume
 		///capacity automatically.
 		/// </summary>
-		[global::System.Xml.Serialization.XmlElement("is-enabled")]
+		[System.Xml.Serialization.XmlElement("is-enabled")]
 		public Nullable<bool> IsEnabled
 		{
 			get { return IsEnabledField; }
@@ -88,7 +89,7 @@ namespace GaldaLor.Filer.Vserver.Volume
 		///Any inputs that do not conform to the disk block size are
 		///rounded down.
 		/// </summary>
-		[global::System.Xml.Serialization.XmlElement("maximum-size")]
+		[System.Xml.Serialization.XmlElement("maximum-size")]
 		public Nullable<decimal> MaximumSize
 		{
 			get { return MaximumSizeField; }
@@ -103,7 +104,7 @@ namespace GaldaLor.Filer.Vserver.Volume
 		///Any inputs that do not conform to the disk block size are
 		///rounded down.
 		/// </summary>
-		[global::System.Xml.Serialization.XmlElement("minimum-size")]
+		[System.Xml.Serialization.XmlElement("minimum-size")]
 		public Nullable<decimal> MinimumSize
 		{
 			get { return MinimumSizeField; }
@@ -116,7 +117,7 @@ namespace GaldaLor.Filer.Vserver.Volume
 		///grow or shrink the volume automatically. Any inputs other than
 		///"grow", "shrink" and "grow_shrink" are reported as errors.
 		/// </summary>
-		[global::System.Xml.Serialization.XmlElement("mode")]
+		[System.Xml.Serialization.XmlElement("mode")]
 		public string Mode
 		{
 			get { return ModeField; }
@@ -129,7 +130,7 @@ namespace GaldaLor.Filer.Vserver.Volume
 		///Setting it true resets the current autosize setting of the
 		///volume to the default settings.
 		/// </summary>
-		[global::System.Xml.Serialization.XmlElement("reset")]
+		[System.Xml.Serialization.XmlElement("reset")]
 		public Nullable<bool> Reset
 		{
 			get { return ResetField; }
@@ -145,7 +146,7 @@ namespace GaldaLor.Filer.Vserver.Volume
 		///'shrink-threshold-percent' value. Any value
 		///greater than 90% will make the thresholds ineffective.
 		/// </summary>
-		[global::System.Xml.Serialization.XmlElement("shrink-threshold-percent")]
+		[System.Xml.Serialization.XmlElement("shrink-threshold-percent")]
 		public Nullable<int> ShrinkThresholdPercent
 		{
 			get { return ShrinkThresholdPercentField; }

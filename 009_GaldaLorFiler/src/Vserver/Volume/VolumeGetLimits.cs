@@ -3,6 +3,7 @@ using System;
 
 namespace GaldaLor.Filer.Vserver.Volume
 {
+    using System = global::System;
     [XmlRoot("volume-get-limits")]
     public partial class VolumeGetLimits : NaApi<VolumeGetLimitsResult>
     {
@@ -19,14 +20,14 @@ namespace GaldaLor.Filer.Vserver.Volume
         /// </summary>
         [XmlArray("data-aggr-list")]
         [XmlArrayItem("aggr-name")]
-        public global::System.String[] DataAggrList { get; set; }
+        public System.String[] DataAggrList { get; set; }
 
         /// <summary>
         /// EnableSnapdiff and both size limits set their Specified flag on any assignment,
         /// including null.
         /// </summary>
         [XmlElement("enable-snapdiff")]
-        public global::System.Nullable<Boolean> EnableSnapdiff
+        public System.Nullable<Boolean> EnableSnapdiff
         {
             get { return EnableSnapdiffField; }
             set
@@ -37,7 +38,7 @@ namespace GaldaLor.Filer.Vserver.Volume
         }
 
         [XmlElement("max-data-constituent-size")]
-        public global::System.Nullable<long> MaxDataConstituentSize
+        public System.Nullable<long> MaxDataConstituentSize
         {
             get { return MaxDataConstituentSizeField; }
             set
@@ -48,7 +49,7 @@ namespace GaldaLor.Filer.Vserver.Volume
         }
 
         [XmlElement("max-namespace-constituent-size")]
-        public global::System.Nullable<long> MaxNamespaceConstituentSize
+        public System.Nullable<long> MaxNamespaceConstituentSize
         {
             get { return MaxNamespaceConstituentSizeField; }
             set
@@ -66,7 +67,7 @@ namespace GaldaLor.Filer.Vserver.Volume
         /// </summary>
         [XmlArray("namespace-mirror-aggr-list")]
         [XmlArrayItem("aggr-name")]
-        public global::System.String[] NamespaceMirrorAggrList { get; set; }
+        public System.String[] NamespaceMirrorAggrList { get; set; }
 
         [XmlElement("space-guarantee")]
         public String SpaceGuarantee { get; set; }
@@ -80,10 +81,10 @@ namespace GaldaLor.Filer.Vserver.Volume
         /// Both limits stay null if the reply leaves them out.
         /// </summary>
         [XmlElement("max-infinitevol-size")]
-        public global::System.Nullable<long> MaxInfinitevolSize { get; set; }
+        public System.Nullable<long> MaxInfinitevolSize { get; set; }
 
         [XmlElement("min-infinitevol-size")]
-        public global::System.Nullable<long> MinInfinitevolSize { get; set; }
+        public System.Nullable<long> MinInfinitevolSize { get; set; }
 
     }
 

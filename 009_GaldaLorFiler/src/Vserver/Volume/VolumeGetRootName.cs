@@ -1,7 +1,8 @@
 namespace GaldaLor.Filer.Vserver.Volume
 {
+	using System = global::System;
 	//Given a Vserver, returns its root volume.
-	[global::System.Xml.Serialization.XmlRoot("volume-get-root-name")]
+	[System.Xml.Serialization.XmlRoot("volume-get-root-name")]
 	public class VolumeGetRootName : NaApi<VolumeGetRootNameResult>
 	{
 
@@ -14,7 +15,7 @@ namespace GaldaLor.Filer.Vserver.Volume
 		#endregion
 	}
 
-	[global::System.Xml.Serialization.XmlRoot("results")]
+	[System.Xml.Serialization.XmlRoot("results")]
 	public partial class VolumeGetRootNameResult : ApiResult
 	{
 		private string VolumeField;
@@ -22,7 +23,7 @@ namespace GaldaLor.Filer.Vserver.Volume
 		///<summary>
 		///Name of the vserver's root volume.
 		/// </summary>
-		[global::System.Xml.Serialization.XmlElement("volume")]
+		[System.Xml.Serialization.XmlElement("volume")]
 		public string Volume
 		{
 			// The request class declares no fields and is not partial, so no other file adds any.

@@ -2,8 +2,9 @@ using System;
 
 namespace GaldaLor.Filer.Vserver.Volume
 {
+	using System = global::System;
 	//*Multiple iterations* An asynchronous iterative method to modify the attributes that are specified in the input. The caller specifies the list of volumes. Whenfed into the input element "max-records", this method establishes an upper bound on the number of volumes that are modified before returning. Whenever more volumes remain to be modified before the method can return,the method also returns a tag in the output element "next-tag". The caller can specify that tag in the input element "tag" in a subsequent call.
-	[global::System.Xml.Serialization.XmlRoot("volume-modify-iter-async")]
+	[System.Xml.Serialization.XmlRoot("volume-modify-iter-async")]
 	public partial class VolumeModifyIterAsync : NaApi<VolumeModifyIterAsyncResult>
 	{
 		private VolumeAttributes AttributesField;
@@ -22,7 +23,7 @@ namespace GaldaLor.Filer.Vserver.Volume
 		///<summary>
 		///Attributes that you want to set for the volume.
 		/// </summary>
-		[global::System.Xml.Serialization.XmlElement("attributes")]
+		[System.Xml.Serialization.XmlElement("attributes")]
 		public VolumeAttributes Attributes
 		{
 			// Query picks the volumes and Attributes holds the new values. Both have the same
@@ -39,7 +40,7 @@ namespace GaldaLor.Filer.Vserver.Volume
 		///stops the current iteration when an error is encountered. The
 		///default is &lt;code&gt;false&lt;/code&gt;.
 		/// </summary>
-		[global::System.Xml.Serialization.XmlElement("continue-on-failure")]
+		[System.Xml.Serialization.XmlElement("continue-on-failure")]
 		public Nullable<bool> ContinueOnFailure
 		{
 			get { return ContinueOnFailureField; }
@@ -56,7 +57,7 @@ namespace GaldaLor.Filer.Vserver.Volume
 		///optionally specified only when you specify the true .Input
 		///parameter continue-on-failure
 		/// </summary>
-		[global::System.Xml.Serialization.XmlElement("max-failure-count")]
+		[System.Xml.Serialization.XmlElement("max-failure-count")]
 		public Nullable<long> MaxFailureCount
 		{
 			get { return MaxFailureCountField; }
@@ -71,7 +72,7 @@ namespace GaldaLor.Filer.Vserver.Volume
 		///default, as determined by the server, is used. The maximum
 		///supported value is 10000.
 		/// </summary>
-		[global::System.Xml.Serialization.XmlElement("max-records")]
+		[System.Xml.Serialization.XmlElement("max-records")]
 		public Nullable<long> MaxRecords
 		{
 			get { return MaxRecordsField; }
@@ -83,7 +84,7 @@ namespace GaldaLor.Filer.Vserver.Volume
 		///<summary>
 		///Query used to identify the volumes to modify.
 		/// </summary>
-		[global::System.Xml.Serialization.XmlElement("query")]
+		[System.Xml.Serialization.XmlElement("query")]
 		public VolumeAttributes Query
 		{
 			get { return QueryField; }
@@ -96,7 +97,7 @@ namespace GaldaLor.Filer.Vserver.Volume
 		///element &lt;code&gt;failure-list&lt;/code&gt;. The default value is
 		///&lt;code&gt;false&lt;/code&gt;.
 		/// </summary>
-		[global::System.Xml.Serialization.XmlElement("return-failure-list")]
+		[System.Xml.Serialization.XmlElement("return-failure-list")]
 		public Nullable<bool> ReturnFailureList
 		{
 			get { return ReturnFailureListField; }
@@ -109,7 +110,7 @@ namespace GaldaLor.Filer.Vserver.Volume
 		///output element &lt;code&gt;success-list&lt;/code&gt;. The default
 		///value is &lt;code&gt;false&lt;/code&gt;.
 		/// </summary>
-		[global::System.Xml.Serialization.XmlElement("return-success-list")]
+		[System.Xml.Serialization.XmlElement("return-success-list")]
 		public Nullable<bool> ReturnSuccessList
 		{
 			get { return ReturnSuccessListField; }
@@ -122,7 +123,7 @@ namespace GaldaLor.Filer.Vserver.Volume
 		///and is used when the caller wants to modify the volumes in
 		///multiple small iterations.
 		/// </summary>
-		[global::System.Xml.Serialization.XmlElement("tag")]
+		[System.Xml.Serialization.XmlElement("tag")]
 		public string Tag
 		{
 			get { return TagField; }
@@ -140,7 +141,7 @@ namespace GaldaLor.Filer.Vserver.Volume
 		#endregion
 	}
 
-	[global::System.Xml.Serialization.XmlRoot("results")]
+	[System.Xml.Serialization.XmlRoot("results")]
 	public partial class VolumeModifyIterAsyncResult : ApiResult
 	{
 		private VolumeModifyIterAsyncInfo[] FailureListField;
@@ -154,8 +155,8 @@ namespace GaldaLor.Filer.Vserver.Volume
 		///<summary>
 		///List of volumes that could not be modified.
 		/// </summary>
-		[global::System.Xml.Serialization.XmlArrayItem("volume-modify-iter-async-info")]
-		[global::System.Xml.Serialization.XmlArray("failure-list")]
+		[System.Xml.Serialization.XmlArrayItem("volume-modify-iter-async-info")]
+		[System.Xml.Serialization.XmlArray("failure-list")]
 		public VolumeModifyIterAsyncInfo[] FailureList
 		{
 			// This stays null unless the request set ReturnFailureList to true. The count itself
@@ -168,7 +169,7 @@ namespace GaldaLor.Filer.Vserver.Volume
 		///Tag to expedite the next call to this iterative API. Use it in
 		///the &lt;tag&gt; element of the next call to this API.
 		/// </summary>
-		[global::System.Xml.Serialization.XmlElement("next-tag")]
+		[System.Xml.Serialization.XmlElement("next-tag")]
 		public string NextTag
 		{
 			// Keep calling while this is non-null. It is returned only while volumes remain to be
@@ -180,7 +181,7 @@ namespace GaldaLor.Filer.Vserver.Volume
 		///<summary>
 		///The number of volumes that could not be modified.
 		/// </summary>
-		[global::System.Xml.Serialization.XmlElement("num-failed")]
+		[System.Xml.Serialization.XmlElement("num-failed")]
 		public Nullable<long> NumFailed
 		{
 			get { return NumFailedField; }
@@ -192,7 +193,7 @@ namespace GaldaLor.Filer.Vserver.Volume
 		///<summary>
 		///The number of volumes that are modified successfully.
 		/// </summary>
-		[global::System.Xml.Serialization.XmlElement("num-succeeded")]
+		[System.Xml.Serialization.XmlElement("num-succeeded")]
 		public Nullable<long> NumSucceeded
 		{
 			get { return NumSucceededField; }
@@ -202,8 +203,8 @@ namespace GaldaLor.Filer.Vserver.Volume
 		///<summary>
 		///List of volumes that are modified successfully.
 		/// </summary>
-		[global::System.Xml.Serialization.XmlArrayItem("volume-modify-iter-async-info")]
-		[global::System.Xml.Serialization.XmlArray("success-list")]
+		[System.Xml.Serialization.XmlArrayItem("volume-modify-iter-async-info")]
+		[System.Xml.Serialization.XmlArray("success-list")]
 		public VolumeModifyIterAsyncInfo[] SuccessList
 		{
 			// This stays null unless the request set ReturnSuccessList to true.

@@ -2,10 +2,11 @@
 
 namespace GaldaLor.Filer.Vserver.Volume
 {
+    using System = global::System;
     using GaldaLor;
 	
 	
-    [global::System.Xml.Serialization.XmlRoot("volume-snapshot-autodelete-attributes")]
+    [System.Xml.Serialization.XmlRoot("volume-snapshot-autodelete-attributes")]
     public partial class VolumeSnapshotAutodeleteAttributes : NaSerializable
     {
         private string CommitmentField;
@@ -23,7 +24,7 @@ namespace GaldaLor.Filer.Vserver.Volume
         /// strings with no Specified flag. Each is omitted when null and is not checked against any
         /// value set.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElement("commitment")]
+        [System.Xml.Serialization.XmlElement("commitment")]
         public string Commitment
         {
             get
@@ -36,7 +37,7 @@ namespace GaldaLor.Filer.Vserver.Volume
             }
         }
         
-        [global::System.Xml.Serialization.XmlElement("defer-delete")]
+        [System.Xml.Serialization.XmlElement("defer-delete")]
         public string DeferDelete
         {
             get
@@ -49,7 +50,7 @@ namespace GaldaLor.Filer.Vserver.Volume
             }
         }
         
-        [global::System.Xml.Serialization.XmlElement("delete-order")]
+        [System.Xml.Serialization.XmlElement("delete-order")]
         public string DeleteOrder
         {
             get
@@ -62,7 +63,7 @@ namespace GaldaLor.Filer.Vserver.Volume
             }
         }
         
-        [global::System.Xml.Serialization.XmlElement("destroy-list")]
+        [System.Xml.Serialization.XmlElement("destroy-list")]
         public string DestroyList
         {
             get
@@ -75,7 +76,7 @@ namespace GaldaLor.Filer.Vserver.Volume
             }
         }
         
-        [global::System.Xml.Serialization.XmlElement("is-autodelete-enabled")]
+        [System.Xml.Serialization.XmlElement("is-autodelete-enabled")]
         public bool? IsAutodeleteEnabled
         {
             get
@@ -91,7 +92,7 @@ namespace GaldaLor.Filer.Vserver.Volume
             }
         }
         
-        [global::System.Xml.Serialization.XmlElement("prefix")]
+        [System.Xml.Serialization.XmlElement("prefix")]
         public string Prefix
         {
             get
@@ -108,7 +109,7 @@ namespace GaldaLor.Filer.Vserver.Volume
         /// TargetFreeSpace follows the same flag rule and is passed as given, with no range check
         /// here. A value read from a reply also marks the field for writing.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElement("target-free-space")]
+        [System.Xml.Serialization.XmlElement("target-free-space")]
         public int? TargetFreeSpace
         {
             get
@@ -122,7 +123,7 @@ namespace GaldaLor.Filer.Vserver.Volume
             }
         }
         
-        [global::System.Xml.Serialization.XmlElement("trigger")]
+        [System.Xml.Serialization.XmlElement("trigger")]
         public string Trigger
         {
             get

@@ -1,6 +1,7 @@
 namespace GaldaLor.Filer.Vserver.Volume
 {
-  [global::System.Xml.Serialization.XmlRootAttribute("volume-clone-split-start")]
+  using System = global::System;
+  [System.Xml.Serialization.XmlRootAttribute("volume-clone-split-start")]
   public partial class VolumeCloneSplitStart : GaldaLor.NaApi<GaldaLor.Filer.Vserver.Volume.VolumeCloneSplitStartResult>
   {
     private string VolumeField;
@@ -8,7 +9,7 @@ namespace GaldaLor.Filer.Vserver.Volume
     /// The volume is named by this single string, and the reply reports the outcome in the result
     /// fields below.
     /// </summary>
-    [global::System.Xml.Serialization.XmlElementAttribute("volume")]
+    [System.Xml.Serialization.XmlElementAttribute("volume")]
     public string Volume
     {
       get
@@ -22,7 +23,7 @@ namespace GaldaLor.Filer.Vserver.Volume
     }
   }
   
-  [global::System.Xml.Serialization.XmlRootAttribute("results")]
+  [System.Xml.Serialization.XmlRootAttribute("results")]
   public partial class VolumeCloneSplitStartResult : GaldaLor.ApiResult
   {
     private long? ResultErrorCodeField;
@@ -34,7 +35,7 @@ namespace GaldaLor.Filer.Vserver.Volume
     /// <summary>
     /// Assigning either nullable field here sets its Specified flag, even when the value is null.
     /// </summary>
-    [global::System.Xml.Serialization.XmlElementAttribute("result-error-code")]
+    [System.Xml.Serialization.XmlElementAttribute("result-error-code")]
     public long? ResultErrorCode
     {
       get
@@ -48,7 +49,7 @@ namespace GaldaLor.Filer.Vserver.Volume
       }
     }
     
-    [global::System.Xml.Serialization.XmlElementAttribute("result-error-message")]
+    [System.Xml.Serialization.XmlElementAttribute("result-error-message")]
     public string ResultErrorMessage
     {
       get
@@ -64,7 +65,7 @@ namespace GaldaLor.Filer.Vserver.Volume
     /// <summary>
     /// The job id is held as decimal?, which is wide enough for ids beyond the long range.
     /// </summary>
-    [global::System.Xml.Serialization.XmlElementAttribute("result-jobid")]
+    [System.Xml.Serialization.XmlElementAttribute("result-jobid")]
     public decimal? ResultJobid
     {
       get
@@ -78,7 +79,7 @@ namespace GaldaLor.Filer.Vserver.Volume
       }
     }
     
-    [global::System.Xml.Serialization.XmlElementAttribute("result-status")]
+    [System.Xml.Serialization.XmlElementAttribute("result-status")]
     public string ResultStatus
     {
       get

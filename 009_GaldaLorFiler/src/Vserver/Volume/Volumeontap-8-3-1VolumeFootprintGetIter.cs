@@ -1,6 +1,7 @@
 namespace GaldaLor.Filer.Vserver.Volume
 {
-  [global::System.Xml.Serialization.XmlRootAttribute("volume-footprint-get-iter")]
+  using System = global::System;
+  [System.Xml.Serialization.XmlRootAttribute("volume-footprint-get-iter")]
   public partial class VolumeFootprintGetIter : GaldaLor.NaApi<GaldaLor.Filer.Vserver.Volume.VolumeFootprintGetIterResult>
   {
     private FootprintInfo DesiredAttributesField;
@@ -11,7 +12,7 @@ namespace GaldaLor.Filer.Vserver.Volume
     /// <summary>
     /// Query, DesiredAttributes and each AttributesList item share the FootprintInfo type.
     /// </summary>
-    [global::System.Xml.Serialization.XmlElementAttribute("desired-attributes")]
+    [System.Xml.Serialization.XmlElementAttribute("desired-attributes")]
     public FootprintInfo DesiredAttributes
     {
       get
@@ -27,7 +28,7 @@ namespace GaldaLor.Filer.Vserver.Volume
     /// <summary>
     /// Assigning MaxRecords, even null, sets MaxRecordsSpecified to true.
     /// </summary>
-    [global::System.Xml.Serialization.XmlElementAttribute("max-records")]
+    [System.Xml.Serialization.XmlElementAttribute("max-records")]
     public long? MaxRecords
     {
       get
@@ -41,7 +42,7 @@ namespace GaldaLor.Filer.Vserver.Volume
       }
     }
     
-    [global::System.Xml.Serialization.XmlElementAttribute("query")]
+    [System.Xml.Serialization.XmlElementAttribute("query")]
     public FootprintInfo Query
     {
       get
@@ -54,7 +55,7 @@ namespace GaldaLor.Filer.Vserver.Volume
       }
     }
     
-    [global::System.Xml.Serialization.XmlElementAttribute("tag")]
+    [System.Xml.Serialization.XmlElementAttribute("tag")]
     public string Tag
     {
       get
@@ -68,7 +69,7 @@ namespace GaldaLor.Filer.Vserver.Volume
     }
   }
   
-  [global::System.Xml.Serialization.XmlRootAttribute("results")]
+  [System.Xml.Serialization.XmlRootAttribute("results")]
   public partial class VolumeFootprintGetIterResult : GaldaLor.ApiResult
   {
     private FootprintInfo[] AttributesListField;
@@ -78,8 +79,8 @@ namespace GaldaLor.Filer.Vserver.Volume
     /// Items must be footprint-info elements inside attributes-list. An absent list gives null, and
     /// an empty one gives a zero-length array.
     /// </summary>
-    [global::System.Xml.Serialization.XmlArrayItemAttribute("footprint-info")]
-    [global::System.Xml.Serialization.XmlArray("attributes-list")]
+    [System.Xml.Serialization.XmlArrayItemAttribute("footprint-info")]
+    [System.Xml.Serialization.XmlArray("attributes-list")]
     public FootprintInfo[] AttributesList
     {
       get
@@ -92,7 +93,7 @@ namespace GaldaLor.Filer.Vserver.Volume
       }
     }
     
-    [global::System.Xml.Serialization.XmlElementAttribute("next-tag")]
+    [System.Xml.Serialization.XmlElementAttribute("next-tag")]
     public string NextTag
     {
       get
@@ -109,7 +110,7 @@ namespace GaldaLor.Filer.Vserver.Volume
     /// There is no Specified flag here, so when num-records is missing from the reply this stays
     /// null.
     /// </summary>
-    [global::System.Xml.Serialization.XmlElementAttribute("num-records")]
+    [System.Xml.Serialization.XmlElementAttribute("num-records")]
     public long? NumRecords
     {
       get

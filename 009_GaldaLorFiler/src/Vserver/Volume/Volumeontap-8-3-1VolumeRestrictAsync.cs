@@ -1,13 +1,14 @@
 namespace GaldaLor.Filer.Vserver.Volume
 {
-  [global::System.Xml.Serialization.XmlRootAttribute("volume-restrict-async")]
+  using System = global::System;
+  [System.Xml.Serialization.XmlRootAttribute("volume-restrict-async")]
   public partial class VolumeRestrictAsync : GaldaLor.NaApi<GaldaLor.Filer.Vserver.Volume.VolumeRestrictAsyncResult>
   {
     private string VolumeNameField;
     /// <summary>
     /// Only the volume name is sent, and nothing here checks that it is non-empty.
     /// </summary>
-    [global::System.Xml.Serialization.XmlElementAttribute("volume-name")]
+    [System.Xml.Serialization.XmlElementAttribute("volume-name")]
     public string VolumeName
     {
       get
@@ -21,7 +22,7 @@ namespace GaldaLor.Filer.Vserver.Volume
     }
   }
   
-  [global::System.Xml.Serialization.XmlRootAttribute("results")]
+  [System.Xml.Serialization.XmlRootAttribute("results")]
   public partial class VolumeRestrictAsyncResult : GaldaLor.ApiResult
   {
     private long? ResultErrorCodeField;
@@ -34,7 +35,7 @@ namespace GaldaLor.Filer.Vserver.Volume
     /// ResultErrorCode and ResultJobid set their Specified flags on every assignment, while
     /// ResultErrorMessage and ResultStatus are plain strings.
     /// </summary>
-    [global::System.Xml.Serialization.XmlElementAttribute("result-error-code")]
+    [System.Xml.Serialization.XmlElementAttribute("result-error-code")]
     public long? ResultErrorCode
     {
       get
@@ -48,7 +49,7 @@ namespace GaldaLor.Filer.Vserver.Volume
       }
     }
     
-    [global::System.Xml.Serialization.XmlElementAttribute("result-error-message")]
+    [System.Xml.Serialization.XmlElementAttribute("result-error-message")]
     public string ResultErrorMessage
     {
       get
@@ -64,7 +65,7 @@ namespace GaldaLor.Filer.Vserver.Volume
     /// <summary>
     /// The job id is held as decimal?, so ids wider than the long range still fit.
     /// </summary>
-    [global::System.Xml.Serialization.XmlElementAttribute("result-jobid")]
+    [System.Xml.Serialization.XmlElementAttribute("result-jobid")]
     public decimal? ResultJobid
     {
       get
@@ -78,7 +79,7 @@ namespace GaldaLor.Filer.Vserver.Volume
       }
     }
     
-    [global::System.Xml.Serialization.XmlElementAttribute("result-status")]
+    [System.Xml.Serialization.XmlElementAttribute("result-status")]
     public string ResultStatus
     {
       get

@@ -1,15 +1,16 @@
 namespace GaldaLor.Filer.Vserver.Vscan {
+    using System = global::System;
     using global::System.Xml.Serialization;
     
     
-    [global::System.Xml.Serialization.XmlRootAttribute("vscan-on-access-policy-delete", Namespace="", IsNullable=false)]
+    [System.Xml.Serialization.XmlRootAttribute("vscan-on-access-policy-delete", Namespace="", IsNullable=false)]
     public partial class VscanOnAccessPolicyDelete : global::GaldaLor.NaApi<global::GaldaLor.Filer.Vserver.Vscan.VscanOnAccessPolicyDeleteResult> {
         private string PolicyNameField;
         
         /// <summary>
         /// The policy name is sent as given; a null leaves policy-name out of the request.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElementAttribute("policy-name", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [System.Xml.Serialization.XmlElementAttribute("policy-name", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public string PolicyName {
             get {
                 return this.PolicyNameField;
@@ -20,7 +21,7 @@ namespace GaldaLor.Filer.Vserver.Vscan {
         }
     }
     
-    [global::System.Xml.Serialization.XmlRootAttribute("results", Namespace="", IsNullable=false)]
+    [System.Xml.Serialization.XmlRootAttribute("results", Namespace="", IsNullable=false)]
     public class VscanOnAccessPolicyDeleteResult : global::GaldaLor.ApiResult {
     }
 }

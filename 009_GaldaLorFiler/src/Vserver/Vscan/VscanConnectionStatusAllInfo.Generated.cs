@@ -2,10 +2,11 @@
 
 namespace GaldaLor.Filer.Vserver.Vscan
 {
+    using System = global::System;
     using GaldaLor;
 	
 	
-    [global::System.Xml.Serialization.XmlRoot("vscan-connection-status-all-info")]
+    [System.Xml.Serialization.XmlRoot("vscan-connection-status-all-info")]
     public partial class VscanConnectionStatusAllInfo : NaSerializable
     {
         private int ConnectedSinceField;
@@ -25,7 +26,7 @@ namespace GaldaLor.Filer.Vserver.Vscan
         /// missing from a reply, the field stays 0, so 0 cannot be told apart from absent. Element
         /// text above 2,147,483,647 makes deserialization throw.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElement("connected-since")]
+        [System.Xml.Serialization.XmlElement("connected-since")]
         public int ConnectedSince
         {
             get
@@ -38,7 +39,7 @@ namespace GaldaLor.Filer.Vserver.Vscan
             }
         }
         
-        [global::System.Xml.Serialization.XmlElement("disconnect-reason")]
+        [System.Xml.Serialization.XmlElement("disconnect-reason")]
         public string DisconnectReason
         {
             get
@@ -51,7 +52,7 @@ namespace GaldaLor.Filer.Vserver.Vscan
             }
         }
         
-        [global::System.Xml.Serialization.XmlElement("disconnected-since")]
+        [System.Xml.Serialization.XmlElement("disconnected-since")]
         public int DisconnectedSince
         {
             get
@@ -64,7 +65,7 @@ namespace GaldaLor.Filer.Vserver.Vscan
             }
         }
         
-        [global::System.Xml.Serialization.XmlElement("lif")]
+        [System.Xml.Serialization.XmlElement("lif")]
         public string Lif
         {
             get
@@ -77,7 +78,7 @@ namespace GaldaLor.Filer.Vserver.Vscan
             }
         }
         
-        [global::System.Xml.Serialization.XmlElement("node")]
+        [System.Xml.Serialization.XmlElement("node")]
         public string Node
         {
             get
@@ -94,7 +95,7 @@ namespace GaldaLor.Filer.Vserver.Vscan
         /// Every string field is null when its element is absent from the reply. Check before
         /// comparing or formatting.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElement("privileged-user")]
+        [System.Xml.Serialization.XmlElement("privileged-user")]
         public string PrivilegedUser
         {
             get
@@ -107,7 +108,7 @@ namespace GaldaLor.Filer.Vserver.Vscan
             }
         }
         
-        [global::System.Xml.Serialization.XmlElement("server")]
+        [System.Xml.Serialization.XmlElement("server")]
         public string Server
         {
             get
@@ -124,7 +125,7 @@ namespace GaldaLor.Filer.Vserver.Vscan
         /// server-status, server-type and disconnect-reason arrive as free strings. No set of
         /// allowed values is enforced here.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElement("server-status")]
+        [System.Xml.Serialization.XmlElement("server-status")]
         public string ServerStatus
         {
             get
@@ -137,7 +138,7 @@ namespace GaldaLor.Filer.Vserver.Vscan
             }
         }
         
-        [global::System.Xml.Serialization.XmlElement("server-type")]
+        [System.Xml.Serialization.XmlElement("server-type")]
         public string ServerType
         {
             get
@@ -150,7 +151,7 @@ namespace GaldaLor.Filer.Vserver.Vscan
             }
         }
         
-        [global::System.Xml.Serialization.XmlElement("vendor")]
+        [System.Xml.Serialization.XmlElement("vendor")]
         public string Vendor
         {
             get
@@ -167,7 +168,7 @@ namespace GaldaLor.Filer.Vserver.Vscan
         /// Version holds the version element's text as a string and is not parsed into
         /// System.Version.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElement("version")]
+        [System.Xml.Serialization.XmlElement("version")]
         public string Version
         {
             get
@@ -180,7 +181,7 @@ namespace GaldaLor.Filer.Vserver.Vscan
             }
         }
         
-        [global::System.Xml.Serialization.XmlElement("vserver")]
+        [System.Xml.Serialization.XmlElement("vserver")]
         public string Vserver
         {
             get

@@ -2,10 +2,11 @@
 
 namespace GaldaLor.Filer.Vserver.Vscan
 {
+    using System = global::System;
     using GaldaLor;
 	
 	
-    [global::System.Xml.Serialization.XmlRoot("vscan-on-access-policy-info")]
+    [System.Xml.Serialization.XmlRoot("vscan-on-access-policy-info")]
     public partial class VscanOnAccessPolicyInfo : NaSerializable
     {
         private string AdminOwnerField;
@@ -37,8 +38,8 @@ namespace GaldaLor.Filer.Vserver.Vscan
         /// FileExtToExclude and FileExtToInclude use the same item name, file-extension. They are
         /// told apart only by their wrappers, file-ext-to-exclude and file-ext-to-include.
         /// </summary>
-        [global::System.Xml.Serialization.XmlArrayItem("file-extension")]
-        [global::System.Xml.Serialization.XmlArray("file-ext-to-exclude")]
+        [System.Xml.Serialization.XmlArrayItem("file-extension")]
+        [System.Xml.Serialization.XmlArray("file-ext-to-exclude")]
         public string[] FileExtToExclude
         {
             get
@@ -51,8 +52,8 @@ namespace GaldaLor.Filer.Vserver.Vscan
             }
         }
         
-        [global::System.Xml.Serialization.XmlArrayItem("file-extension")]
-        [global::System.Xml.Serialization.XmlArray("file-ext-to-include")]
+        [System.Xml.Serialization.XmlArrayItem("file-extension")]
+        [System.Xml.Serialization.XmlArray("file-ext-to-include")]
         public string[] FileExtToInclude
         {
             get
@@ -69,8 +70,8 @@ namespace GaldaLor.Filer.Vserver.Vscan
         /// Filters is read from vscan-on-access-policy-filter items inside filters. It stays null
         /// if filters is absent.
         /// </summary>
-        [global::System.Xml.Serialization.XmlArray("filters")]
-        [global::System.Xml.Serialization.XmlArrayItem("vscan-on-access-policy-filter")]
+        [System.Xml.Serialization.XmlArray("filters")]
+        [System.Xml.Serialization.XmlArrayItem("vscan-on-access-policy-filter")]
         public string[] Filters
         {
             get
@@ -83,7 +84,7 @@ namespace GaldaLor.Filer.Vserver.Vscan
             }
         }
         
-        [global::System.Xml.Serialization.XmlElement("is-policy-enabled")]
+        [System.Xml.Serialization.XmlElement("is-policy-enabled")]
         public bool? IsPolicyEnabled
         {
             get
@@ -103,7 +104,7 @@ namespace GaldaLor.Filer.Vserver.Vscan
         /// MaxFileSize is a non-nullable decimal. A missing max-file-size reads as 0, and a new
         /// instance carries 0, not null.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElement("max-file-size")]
+        [System.Xml.Serialization.XmlElement("max-file-size")]
         public decimal MaxFileSize
         {
             get
@@ -119,8 +120,8 @@ namespace GaldaLor.Filer.Vserver.Vscan
         /// <summary>
         /// Each file-path item inside paths-to-exclude becomes one string, in document order.
         /// </summary>
-        [global::System.Xml.Serialization.XmlArrayItem("file-path")]
-        [global::System.Xml.Serialization.XmlArray("paths-to-exclude")]
+        [System.Xml.Serialization.XmlArrayItem("file-path")]
+        [System.Xml.Serialization.XmlArray("paths-to-exclude")]
         public string[] PathsToExclude
         {
             get
@@ -133,7 +134,7 @@ namespace GaldaLor.Filer.Vserver.Vscan
             }
         }
         
-        [global::System.Xml.Serialization.XmlElement("policy-name")]
+        [System.Xml.Serialization.XmlElement("policy-name")]
         public string PolicyName
         {
             get
@@ -146,7 +147,7 @@ namespace GaldaLor.Filer.Vserver.Vscan
             }
         }
         
-        [global::System.Xml.Serialization.XmlElement("protocol")]
+        [System.Xml.Serialization.XmlElement("protocol")]
         public string Protocol
         {
             get
@@ -162,7 +163,7 @@ namespace GaldaLor.Filer.Vserver.Vscan
         /// <summary>
         /// ScanFilesWithNoExt is a plain bool, so absent and false look the same after reading.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElement("scan-files-with-no-ext")]
+        [System.Xml.Serialization.XmlElement("scan-files-with-no-ext")]
         public bool ScanFilesWithNoExt
         {
             get
@@ -175,7 +176,7 @@ namespace GaldaLor.Filer.Vserver.Vscan
             }
         }
         
-        [global::System.Xml.Serialization.XmlElement("vserver")]
+        [System.Xml.Serialization.XmlElement("vserver")]
         public string Vserver
         {
             get

@@ -2,10 +2,11 @@
 
 namespace GaldaLor.Filer.Vserver.Vserver
 {
+    using System = global::System;
     using GaldaLor;
 	
 	
-    [global::System.Xml.Serialization.XmlRoot("vserver-data-policy-validation-get-error")]
+    [System.Xml.Serialization.XmlRoot("vserver-data-policy-validation-get-error")]
     public partial class VserverDataPolicyValidationGetError : NaApi<VserverDataPolicyValidationGetErrorResult>
     {
         private string ExpressionField;
@@ -14,7 +15,7 @@ namespace GaldaLor.Filer.Vserver.Vserver
         /// VserverDataPolicyValidationGetErrorResult adds no properties, so only base ApiResult
         /// members come back.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElement("expression")]
+        [System.Xml.Serialization.XmlElement("expression")]
         public string Expression
         {
             get
@@ -31,7 +32,7 @@ namespace GaldaLor.Filer.Vserver.Vserver
     ///<summary>
     ///  The result of executing vserver-data-policy-validation-get-error
     ///</summary>
-    [global::System.Xml.Serialization.XmlRoot("results")]
+    [System.Xml.Serialization.XmlRoot("results")]
     public partial class VserverDataPolicyValidationGetErrorResult : GaldaLor.ApiResult
     {
     }

@@ -2,10 +2,11 @@
 
 namespace GaldaLor.Filer.Vserver.Vserver
 {
+    using System = global::System;
     using GaldaLor;
 	
 	
-    [global::System.Xml.Serialization.XmlRoot("vserver-get-iter")]
+    [System.Xml.Serialization.XmlRoot("vserver-get-iter")]
     public partial class VserverGetIter : NaApi<VserverGetIterResult>
     {
         private VserverInfo DesiredAttributesField;
@@ -17,7 +18,7 @@ namespace GaldaLor.Filer.Vserver.Vserver
         /// Query and DesiredAttributes are both VserverInfo but are sent under different elements:
         /// query and desired-attributes.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElement("desired-attributes")]
+        [System.Xml.Serialization.XmlElement("desired-attributes")]
         public VserverInfo DesiredAttributes
         {
             get
@@ -30,7 +31,7 @@ namespace GaldaLor.Filer.Vserver.Vserver
             }
         }
         
-        [global::System.Xml.Serialization.XmlElement("max-records")]
+        [System.Xml.Serialization.XmlElement("max-records")]
         public long? MaxRecords
         {
             get
@@ -47,7 +48,7 @@ namespace GaldaLor.Filer.Vserver.Vserver
             }
         }
         
-        [global::System.Xml.Serialization.XmlElement("query")]
+        [System.Xml.Serialization.XmlElement("query")]
         public VserverInfo Query
         {
             get
@@ -60,7 +61,7 @@ namespace GaldaLor.Filer.Vserver.Vserver
             }
         }
         
-        [global::System.Xml.Serialization.XmlElement("tag")]
+        [System.Xml.Serialization.XmlElement("tag")]
         public string Tag
         {
             get
@@ -77,7 +78,7 @@ namespace GaldaLor.Filer.Vserver.Vserver
     ///<summary>
     ///  The result of executing vserver-get-iter
     ///</summary>
-    [global::System.Xml.Serialization.XmlRoot("results")]
+    [System.Xml.Serialization.XmlRoot("results")]
     public partial class VserverGetIterResult : GaldaLor.ApiResult
     {
         private VserverInfo[] AttributesListField;
@@ -101,7 +102,7 @@ namespace GaldaLor.Filer.Vserver.Vserver
         /// NextTag and the request's Tag are both plain strings, so a returned NextTag can be
         /// copied into Tag unchanged. NumRecords is null when num-records is absent.
         /// </summary>
-        [global::System.Xml.Serialization.XmlElement("next-tag")]
+        [System.Xml.Serialization.XmlElement("next-tag")]
         public string NextTag
         {
             get
@@ -114,7 +115,7 @@ namespace GaldaLor.Filer.Vserver.Vserver
             }
         }
         
-        [global::System.Xml.Serialization.XmlElement("num-records")]
+        [System.Xml.Serialization.XmlElement("num-records")]
         public long? NumRecords
         {
             get

@@ -1,6 +1,7 @@
 namespace GaldaLor.Filer.Vserver.VserverPeerTransition
 {
-  [global::System.Xml.Serialization.XmlRootAttribute("vserver-peer-transition-get-iter")]
+  using System = global::System;
+  [System.Xml.Serialization.XmlRootAttribute("vserver-peer-transition-get-iter")]
   public partial class VserverPeerTransitionGetIter : GaldaLor.NaApi<GaldaLor.Filer.Vserver.VserverPeerTransition.VserverPeerTransitionGetIterResult>
   {
     private VserverPeerTransitionInfo DesiredAttributesField;
@@ -12,7 +13,7 @@ namespace GaldaLor.Filer.Vserver.VserverPeerTransition
     /// Query and DesiredAttributes use the same VserverPeerTransitionInfo type that the reply lists
     /// in AttributesList.
     /// </summary>
-    [global::System.Xml.Serialization.XmlElementAttribute("desired-attributes")]
+    [System.Xml.Serialization.XmlElementAttribute("desired-attributes")]
     public VserverPeerTransitionInfo DesiredAttributes
     {
       get
@@ -28,7 +29,7 @@ namespace GaldaLor.Filer.Vserver.VserverPeerTransition
     /// <summary>
     /// Any assignment, null included, sets MaxRecordsSpecified to true.
     /// </summary>
-    [global::System.Xml.Serialization.XmlElementAttribute("max-records")]
+    [System.Xml.Serialization.XmlElementAttribute("max-records")]
     public long? MaxRecords
     {
       get
@@ -42,7 +43,7 @@ namespace GaldaLor.Filer.Vserver.VserverPeerTransition
       }
     }
     
-    [global::System.Xml.Serialization.XmlElementAttribute("query")]
+    [System.Xml.Serialization.XmlElementAttribute("query")]
     public VserverPeerTransitionInfo Query
     {
       get
@@ -55,7 +56,7 @@ namespace GaldaLor.Filer.Vserver.VserverPeerTransition
       }
     }
     
-    [global::System.Xml.Serialization.XmlElementAttribute("tag")]
+    [System.Xml.Serialization.XmlElementAttribute("tag")]
     public string Tag
     {
       get
@@ -69,7 +70,7 @@ namespace GaldaLor.Filer.Vserver.VserverPeerTransition
     }
   }
   
-  [global::System.Xml.Serialization.XmlRootAttribute("results")]
+  [System.Xml.Serialization.XmlRootAttribute("results")]
   public partial class VserverPeerTransitionGetIterResult : GaldaLor.ApiResult
   {
     private VserverPeerTransitionInfo[] AttributesListField;
@@ -79,8 +80,8 @@ namespace GaldaLor.Filer.Vserver.VserverPeerTransition
     /// Items must be vserver-peer-transition-info elements inside attributes-list. An absent list
     /// leaves the array null, and an empty one gives a zero-length array.
     /// </summary>
-    [global::System.Xml.Serialization.XmlArrayItemAttribute("vserver-peer-transition-info")]
-    [global::System.Xml.Serialization.XmlArray("attributes-list")]
+    [System.Xml.Serialization.XmlArrayItemAttribute("vserver-peer-transition-info")]
+    [System.Xml.Serialization.XmlArray("attributes-list")]
     public VserverPeerTransitionInfo[] AttributesList
     {
       get
@@ -93,7 +94,7 @@ namespace GaldaLor.Filer.Vserver.VserverPeerTransition
       }
     }
     
-    [global::System.Xml.Serialization.XmlElementAttribute("next-tag")]
+    [System.Xml.Serialization.XmlElementAttribute("next-tag")]
     public string NextTag
     {
       get
@@ -109,7 +110,7 @@ namespace GaldaLor.Filer.Vserver.VserverPeerTransition
     /// <summary>
     /// NumRecords has no Specified flag, and it stays null when the reply omits num-records.
     /// </summary>
-    [global::System.Xml.Serialization.XmlElementAttribute("num-records")]
+    [System.Xml.Serialization.XmlElementAttribute("num-records")]
     public long? NumRecords
     {
       get
