@@ -1,4 +1,5 @@
 namespace GaldaLor.Filer.Vserver.File;
+using System = global::System;
 
 using global::System.Xml.Serialization;
 using global::GaldaLor;
@@ -30,7 +31,7 @@ public partial class FilePunchHoleIter : NaApi<FilePunchHoleIterResult>
     }
 
     [XmlElement("path")]
-    public global::System.String Path
+    public System.String Path
     {
         get
         {
@@ -43,7 +44,7 @@ public partial class FilePunchHoleIter : NaApi<FilePunchHoleIterResult>
     }
 
     [XmlElement("tag")]
-    public global::System.String Tag
+    public System.String Tag
     {
         get
         {

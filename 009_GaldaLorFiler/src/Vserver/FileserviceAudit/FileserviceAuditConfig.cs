@@ -1,4 +1,5 @@
 namespace GaldaLor.Filer.Vserver.FileserviceAudit;
+using System = global::System;
 
 using global::System.Xml.Serialization;
 using global::GaldaLor;
@@ -30,7 +31,7 @@ public partial class FileserviceAuditConfig : NaSerializable
     /// never clears it.
     /// </summary>
     [XmlElement(ElementName = "audit-guarantee")]
-    public global::System.Nullable<global::System.Boolean> AuditGuarantee
+    public System.Nullable<System.Boolean> AuditGuarantee
     {
         get
         {
@@ -44,7 +45,7 @@ public partial class FileserviceAuditConfig : NaSerializable
     }
 
     [XmlElement(ElementName = "destination")]
-    public global::System.String Destination
+    public System.String Destination
     {
         get
         {
@@ -75,7 +76,7 @@ public partial class FileserviceAuditConfig : NaSerializable
     }
 
     [XmlElement(ElementName = "format")]
-    public global::System.String Format
+    public System.String Format
     {
         get
         {
@@ -88,7 +89,7 @@ public partial class FileserviceAuditConfig : NaSerializable
     }
 
     [XmlElement(ElementName = "is-enabled")]
-    public global::System.Nullable<global::System.Boolean> IsEnabled
+    public System.Nullable<System.Boolean> IsEnabled
     {
         get
         {
@@ -102,7 +103,7 @@ public partial class FileserviceAuditConfig : NaSerializable
     }
 
     [XmlElement(ElementName = "rotate-limit")]
-    public global::System.Nullable<global::System.Int64> RotateLimit
+    public System.Nullable<System.Int64> RotateLimit
     {
         get
         {
@@ -194,7 +195,7 @@ public partial class FileserviceAuditConfig : NaSerializable
     /// real zero.
     /// </summary>
     [XmlElement(ElementName = "rotate-size")]
-    public global::System.Decimal RotateSize
+    public System.Decimal RotateSize
     {
         get
         {
@@ -207,7 +208,7 @@ public partial class FileserviceAuditConfig : NaSerializable
     }
 
     [XmlElement(ElementName = "rotation-schedule-description")]
-    public global::System.String RotationScheduleDescription
+    public System.String RotationScheduleDescription
     {
         get
         {
@@ -220,7 +221,7 @@ public partial class FileserviceAuditConfig : NaSerializable
     }
 
     [XmlElement(ElementName = "vserver")]
-    public global::System.String Vserver
+    public System.String Vserver
     {
         get
         {

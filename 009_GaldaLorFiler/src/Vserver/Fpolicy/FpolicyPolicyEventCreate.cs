@@ -1,4 +1,5 @@
 namespace GaldaLor.Filer.Vserver.Fpolicy;
+using System = global::System;
 
 using global::System.Xml.Serialization;
 using global::GaldaLor;
@@ -17,7 +18,7 @@ public partial class FpolicyPolicyEventCreate : NaApi<FpolicyPolicyEventCreateRe
     private global::System.Nullable<global::System.Boolean> VolumeOperationField;
     [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool VolumeOperationSpecified;
     [XmlElement("event-name")]
-    public global::System.String EventName
+    public System.String EventName
     {
         get
         {
@@ -66,7 +67,7 @@ public partial class FpolicyPolicyEventCreate : NaApi<FpolicyPolicyEventCreateRe
     }
 
     [XmlElement("protocol")]
-    public global::System.String Protocol
+    public System.String Protocol
     {
         get
         {
@@ -79,7 +80,7 @@ public partial class FpolicyPolicyEventCreate : NaApi<FpolicyPolicyEventCreateRe
     }
 
     [XmlElement("return-record")]
-    public global::System.Nullable<global::System.Boolean> ReturnRecord
+    public System.Nullable<System.Boolean> ReturnRecord
     {
         get
         {
@@ -95,7 +96,7 @@ public partial class FpolicyPolicyEventCreate : NaApi<FpolicyPolicyEventCreateRe
     }
 
     [XmlElement("volume-operation")]
-    public global::System.Nullable<global::System.Boolean> VolumeOperation
+    public System.Nullable<System.Boolean> VolumeOperation
     {
         get
         {

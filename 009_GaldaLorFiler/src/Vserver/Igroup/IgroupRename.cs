@@ -1,4 +1,5 @@
 namespace GaldaLor.Filer.Vserver.Igroup;
+using System = global::System;
 
 using global::System.Xml.Serialization;
 using global::GaldaLor;
@@ -14,7 +15,7 @@ public partial class IgroupRename : NaApi<IgroupRenameResult>
     /// Neither name is checked, so equal, null or empty names are stored as given.
     /// </summary>
     [XmlElement("initiator-group-name")]
-    public global::System.String InitiatorGroupName
+    public System.String InitiatorGroupName
     {
         get
         {
@@ -27,7 +28,7 @@ public partial class IgroupRename : NaApi<IgroupRenameResult>
     }
 
     [XmlElement("initiator-group-new-name")]
-    public global::System.String InitiatorGroupNewName
+    public System.String InitiatorGroupNewName
     {
         get
         {

@@ -1,4 +1,5 @@
 namespace GaldaLor.Filer.Vserver.Iscsi;
+using System = global::System;
 
 #region Using Directives
 
@@ -22,7 +23,7 @@ public partial class IscsiInitiatorGetDefaultAuthResult
     /// auth-chap-policy are not checked against any fixed set here.
     /// </summary>
     [XmlElement("auth-chap-policy")]
-    public global::System.String AuthChapPolicy
+    public System.String AuthChapPolicy
     {
         get
         {
@@ -35,7 +36,7 @@ public partial class IscsiInitiatorGetDefaultAuthResult
     }
 
     [XmlElement("auth-type")]
-    public global::System.String AuthType
+    public System.String AuthType
     {
         get
         {
@@ -48,7 +49,7 @@ public partial class IscsiInitiatorGetDefaultAuthResult
     }
 
     [XmlElement("outbound-user-name")]
-    public global::System.String OutboundUserName
+    public System.String OutboundUserName
     {
         get
         {
@@ -61,7 +62,7 @@ public partial class IscsiInitiatorGetDefaultAuthResult
     }
 
     [XmlElement("user-name")]
-    public global::System.String UserName
+    public System.String UserName
     {
         get
         {

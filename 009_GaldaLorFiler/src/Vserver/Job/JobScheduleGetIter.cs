@@ -1,4 +1,5 @@
 namespace GaldaLor.Filer.Vserver.Job;
+using System = global::System;
 
 using global::System.Xml.Serialization;
 using global::GaldaLor;
@@ -31,7 +32,7 @@ public partial class JobScheduleGetIter : NaApi<JobScheduleGetIterResult>
     }
 
     [XmlElement("max-records")]
-    public global::System.Nullable<global::System.Int64> MaxRecords
+    public System.Nullable<System.Int64> MaxRecords
     {
         get
         {
@@ -60,7 +61,7 @@ public partial class JobScheduleGetIter : NaApi<JobScheduleGetIterResult>
     }
 
     [XmlElement("tag")]
-    public global::System.String Tag
+    public System.String Tag
     {
         get
         {

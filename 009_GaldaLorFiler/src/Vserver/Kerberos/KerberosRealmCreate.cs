@@ -1,4 +1,5 @@
 namespace GaldaLor.Filer.Vserver.Kerberos;
+using System = global::System;
 
 using global::System.Xml.Serialization;
 using global::GaldaLor;
@@ -30,7 +31,7 @@ public partial class KerberosRealmCreate : NaApi<KerberosRealmCreateResult>
     /// empty strings pass through.
     /// </summary>
     [XmlElement("ad-server-ip")]
-    public global::System.String AdServerIp
+    public System.String AdServerIp
     {
         get
         {
@@ -43,7 +44,7 @@ public partial class KerberosRealmCreate : NaApi<KerberosRealmCreateResult>
     }
 
     [XmlElement("ad-server-name")]
-    public global::System.String AdServerName
+    public System.String AdServerName
     {
         get
         {
@@ -56,7 +57,7 @@ public partial class KerberosRealmCreate : NaApi<KerberosRealmCreateResult>
     }
 
     [XmlElement("admin-server-ip")]
-    public global::System.String AdminServerIp
+    public System.String AdminServerIp
     {
         get
         {
@@ -73,7 +74,7 @@ public partial class KerberosRealmCreate : NaApi<KerberosRealmCreateResult>
     /// setter.
     /// </summary>
     [XmlElement("admin-server-port")]
-    public global::System.Nullable<global::System.Int64> AdminServerPort
+    public System.Nullable<System.Int64> AdminServerPort
     {
         get
         {
@@ -93,7 +94,7 @@ public partial class KerberosRealmCreate : NaApi<KerberosRealmCreateResult>
     /// ClockSkew has no unit or limit enforced here, and the number is kept exactly as assigned.
     /// </summary>
     [XmlElement("clock-skew")]
-    public global::System.Nullable<global::System.Int64> ClockSkew
+    public System.Nullable<System.Int64> ClockSkew
     {
         get
         {
@@ -107,7 +108,7 @@ public partial class KerberosRealmCreate : NaApi<KerberosRealmCreateResult>
     }
 
     [XmlElement("comment")]
-    public global::System.String Comment
+    public System.String Comment
     {
         get
         {
@@ -120,7 +121,7 @@ public partial class KerberosRealmCreate : NaApi<KerberosRealmCreateResult>
     }
 
     [XmlElement("config-name")]
-    public global::System.String ConfigName
+    public System.String ConfigName
     {
         get
         {
@@ -133,7 +134,7 @@ public partial class KerberosRealmCreate : NaApi<KerberosRealmCreateResult>
     }
 
     [XmlElement("kdc-ip")]
-    public global::System.String KdcIp
+    public System.String KdcIp
     {
         get
         {
@@ -146,7 +147,7 @@ public partial class KerberosRealmCreate : NaApi<KerberosRealmCreateResult>
     }
 
     [XmlElement("kdc-port")]
-    public global::System.Nullable<global::System.Int64> KdcPort
+    public System.Nullable<System.Int64> KdcPort
     {
         get
         {
@@ -160,7 +161,7 @@ public partial class KerberosRealmCreate : NaApi<KerberosRealmCreateResult>
     }
 
     [XmlElement("kdc-vendor")]
-    public global::System.String KdcVendor
+    public System.String KdcVendor
     {
         get
         {
@@ -173,7 +174,7 @@ public partial class KerberosRealmCreate : NaApi<KerberosRealmCreateResult>
     }
 
     [XmlElement("password-server-ip")]
-    public global::System.String PasswordServerIp
+    public System.String PasswordServerIp
     {
         get
         {
@@ -186,7 +187,7 @@ public partial class KerberosRealmCreate : NaApi<KerberosRealmCreateResult>
     }
 
     [XmlElement("password-server-port")]
-    public global::System.Nullable<global::System.Int64> PasswordServerPort
+    public System.Nullable<System.Int64> PasswordServerPort
     {
         get
         {
@@ -200,7 +201,7 @@ public partial class KerberosRealmCreate : NaApi<KerberosRealmCreateResult>
     }
 
     [XmlElement("realm")]
-    public global::System.String Realm
+    public System.String Realm
     {
         get
         {

@@ -1,4 +1,5 @@
 namespace GaldaLor.Filer.Vserver.Ldap;
+using System = global::System;
 
 #region Using Directives
 
@@ -35,7 +36,7 @@ public partial class LdapConfigGetIterResult
     }
 
     [XmlElement("next-tag")]
-    public global::System.String NextTag
+    public System.String NextTag
     {
         get
         {
@@ -51,7 +52,7 @@ public partial class LdapConfigGetIterResult
     /// Null when num-records is missing, not 0.
     /// </summary>
     [XmlElement("num-records")]
-    public global::System.Nullable<global::System.Int64> NumRecords
+    public System.Nullable<System.Int64> NumRecords
     {
         get
         {

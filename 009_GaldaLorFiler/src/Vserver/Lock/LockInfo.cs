@@ -1,4 +1,5 @@
 namespace GaldaLor.Filer.Vserver.Lock;
+using System = global::System;
 
 using global::System.Xml.Serialization;
 using global::GaldaLor;
@@ -47,7 +48,7 @@ public partial class LockInfo : NaSerializable
     /// above Int64.MaxValue (9223372036854775807).
     /// </summary>
     [XmlElement(ElementName = "bytelock-length")]
-    public global::System.Nullable<global::System.Decimal> BytelockLength
+    public System.Nullable<System.Decimal> BytelockLength
     {
         get
         {
@@ -64,7 +65,7 @@ public partial class LockInfo : NaSerializable
     }
 
     [XmlElement(ElementName = "bytelock-offset")]
-    public global::System.Nullable<global::System.Decimal> BytelockOffset
+    public System.Nullable<System.Decimal> BytelockOffset
     {
         get
         {
@@ -81,7 +82,7 @@ public partial class LockInfo : NaSerializable
     /// The address is kept as text, and no address format is checked here.
     /// </summary>
     [XmlElement(ElementName = "client-address")]
-    public global::System.String ClientAddress
+    public System.String ClientAddress
     {
         get
         {
@@ -94,7 +95,7 @@ public partial class LockInfo : NaSerializable
     }
 
     [XmlElement(ElementName = "client-id")]
-    public global::System.String ClientId
+    public System.String ClientId
     {
         get
         {
@@ -107,7 +108,7 @@ public partial class LockInfo : NaSerializable
     }
 
     [XmlElement(ElementName = "delegation-type")]
-    public global::System.String DelegationType
+    public System.String DelegationType
     {
         get
         {
@@ -124,7 +125,7 @@ public partial class LockInfo : NaSerializable
     /// false.
     /// </summary>
     [XmlElement(ElementName = "is-bytelock-exclusive")]
-    public global::System.Nullable<global::System.Boolean> IsBytelockExclusive
+    public System.Nullable<System.Boolean> IsBytelockExclusive
     {
         get
         {
@@ -138,7 +139,7 @@ public partial class LockInfo : NaSerializable
     }
 
     [XmlElement(ElementName = "is-bytelock-mandatory")]
-    public global::System.Nullable<global::System.Boolean> IsBytelockMandatory
+    public System.Nullable<System.Boolean> IsBytelockMandatory
     {
         get
         {
@@ -152,7 +153,7 @@ public partial class LockInfo : NaSerializable
     }
 
     [XmlElement(ElementName = "is-bytelock-soft")]
-    public global::System.Nullable<global::System.Boolean> IsBytelockSoft
+    public System.Nullable<System.Boolean> IsBytelockSoft
     {
         get
         {
@@ -166,7 +167,7 @@ public partial class LockInfo : NaSerializable
     }
 
     [XmlElement(ElementName = "is-bytelock-super")]
-    public global::System.Nullable<global::System.Boolean> IsBytelockSuper
+    public System.Nullable<System.Boolean> IsBytelockSuper
     {
         get
         {
@@ -180,7 +181,7 @@ public partial class LockInfo : NaSerializable
     }
 
     [XmlElement(ElementName = "is-sharelock-soft")]
-    public global::System.Nullable<global::System.Boolean> IsSharelockSoft
+    public System.Nullable<System.Boolean> IsSharelockSoft
     {
         get
         {
@@ -194,7 +195,7 @@ public partial class LockInfo : NaSerializable
     }
 
     [XmlElement(ElementName = "lif")]
-    public global::System.String Lif
+    public System.String Lif
     {
         get
         {
@@ -211,7 +212,7 @@ public partial class LockInfo : NaSerializable
     /// here, so compare them as received text.
     /// </summary>
     [XmlElement(ElementName = "lock-state")]
-    public global::System.String LockState
+    public System.String LockState
     {
         get
         {
@@ -224,7 +225,7 @@ public partial class LockInfo : NaSerializable
     }
 
     [XmlElement(ElementName = "lock-type")]
-    public global::System.String LockType
+    public System.String LockType
     {
         get
         {
@@ -240,7 +241,7 @@ public partial class LockInfo : NaSerializable
     /// Lockid is a string, so ids compare as text, not as numbers.
     /// </summary>
     [XmlElement(ElementName = "lockid")]
-    public global::System.String Lockid
+    public System.String Lockid
     {
         get
         {
@@ -253,7 +254,7 @@ public partial class LockInfo : NaSerializable
     }
 
     [XmlElement(ElementName = "node")]
-    public global::System.String Node
+    public System.String Node
     {
         get
         {
@@ -266,7 +267,7 @@ public partial class LockInfo : NaSerializable
     }
 
     [XmlElement(ElementName = "oplock-cache-level")]
-    public global::System.String OplockCacheLevel
+    public System.String OplockCacheLevel
     {
         get
         {
@@ -279,7 +280,7 @@ public partial class LockInfo : NaSerializable
     }
 
     [XmlElement(ElementName = "owner-id")]
-    public global::System.String OwnerId
+    public System.String OwnerId
     {
         get
         {
@@ -292,7 +293,7 @@ public partial class LockInfo : NaSerializable
     }
 
     [XmlElement(ElementName = "path")]
-    public global::System.String Path
+    public System.String Path
     {
         get
         {
@@ -305,7 +306,7 @@ public partial class LockInfo : NaSerializable
     }
 
     [XmlElement(ElementName = "protocol")]
-    public global::System.String Protocol
+    public System.String Protocol
     {
         get
         {
@@ -318,7 +319,7 @@ public partial class LockInfo : NaSerializable
     }
 
     [XmlElement(ElementName = "sharelock-mode")]
-    public global::System.String SharelockMode
+    public System.String SharelockMode
     {
         get
         {
@@ -331,7 +332,7 @@ public partial class LockInfo : NaSerializable
     }
 
     [XmlElement(ElementName = "smb-connect-state")]
-    public global::System.String SmbConnectState
+    public System.String SmbConnectState
     {
         get
         {
@@ -347,7 +348,7 @@ public partial class LockInfo : NaSerializable
     /// Null when the element is absent, rather than 0.
     /// </summary>
     [XmlElement(ElementName = "smb-expiration-time")]
-    public global::System.Nullable<global::System.Int64> SmbExpirationTime
+    public System.Nullable<System.Int64> SmbExpirationTime
     {
         get
         {
@@ -361,7 +362,7 @@ public partial class LockInfo : NaSerializable
     }
 
     [XmlElement(ElementName = "smb-open-group-id")]
-    public global::System.String SmbOpenGroupId
+    public System.String SmbOpenGroupId
     {
         get
         {
@@ -374,7 +375,7 @@ public partial class LockInfo : NaSerializable
     }
 
     [XmlElement(ElementName = "smb-open-type")]
-    public global::System.String SmbOpenType
+    public System.String SmbOpenType
     {
         get
         {
@@ -387,7 +388,7 @@ public partial class LockInfo : NaSerializable
     }
 
     [XmlElement(ElementName = "volume")]
-    public global::System.String Volume
+    public System.String Volume
     {
         get
         {
@@ -400,7 +401,7 @@ public partial class LockInfo : NaSerializable
     }
 
     [XmlElement(ElementName = "vserver")]
-    public global::System.String Vserver
+    public System.String Vserver
     {
         get
         {

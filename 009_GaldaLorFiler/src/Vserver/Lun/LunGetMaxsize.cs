@@ -1,4 +1,5 @@
 namespace GaldaLor.Filer.Vserver.Lun;
+using System = global::System;
 
 using global::System.Xml.Serialization;
 using global::GaldaLor;
@@ -14,7 +15,7 @@ public partial class LunGetMaxsize : NaApi<LunGetMaxsizeResult>
     /// Neither Path nor Type is checked, so null or empty strings are stored as given.
     /// </summary>
     [XmlElement("path")]
-    public global::System.String Path
+    public System.String Path
     {
         get
         {
@@ -27,7 +28,7 @@ public partial class LunGetMaxsize : NaApi<LunGetMaxsizeResult>
     }
 
     [XmlElement("type")]
-    public global::System.String Type
+    public System.String Type
     {
         get
         {

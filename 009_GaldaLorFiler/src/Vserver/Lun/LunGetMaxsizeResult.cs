@@ -1,4 +1,5 @@
 namespace GaldaLor.Filer.Vserver.Lun;
+using System = global::System;
 
 #region Using Directives
 
@@ -21,7 +22,7 @@ public partial class LunGetMaxsizeResult
     /// leaves its property null, so read each one through HasValue rather than as 0.
     /// </summary>
     [XmlElement("with-complete-snapshot-reserve")]
-    public global::System.Nullable<global::System.Decimal> WithCompleteSnapshotReserve
+    public System.Nullable<System.Decimal> WithCompleteSnapshotReserve
     {
         get
         {
@@ -34,7 +35,7 @@ public partial class LunGetMaxsizeResult
     }
 
     [XmlElement("with-snapshot-reserve")]
-    public global::System.Nullable<global::System.Decimal> WithSnapshotReserve
+    public System.Nullable<System.Decimal> WithSnapshotReserve
     {
         get
         {
@@ -47,7 +48,7 @@ public partial class LunGetMaxsizeResult
     }
 
     [XmlElement("without-snapshot-reserve")]
-    public global::System.Nullable<global::System.Decimal> WithoutSnapshotReserve
+    public System.Nullable<System.Decimal> WithoutSnapshotReserve
     {
         get
         {

@@ -1,4 +1,5 @@
 namespace GaldaLor.Filer.Vserver.Lun;
+using System = global::System;
 
 using global::System.Xml.Serialization;
 using global::GaldaLor;
@@ -34,7 +35,7 @@ public partial class LunMoveInfo : NaSerializable
     /// flag, so an absent element leaves it at 0, which looks the same as a real zero.
     /// </summary>
     [XmlElement(ElementName = "cutover-time")]
-    public global::System.Int64 CutoverTime
+    public System.Int64 CutoverTime
     {
         get
         {
@@ -47,7 +48,7 @@ public partial class LunMoveInfo : NaSerializable
     }
 
     [XmlElement(ElementName = "destination-path")]
-    public global::System.String DestinationPath
+    public System.String DestinationPath
     {
         get
         {
@@ -60,7 +61,7 @@ public partial class LunMoveInfo : NaSerializable
     }
 
     [XmlElement(ElementName = "elapsed-time")]
-    public global::System.Int64 ElapsedTime
+    public System.Int64 ElapsedTime
     {
         get
         {
@@ -73,7 +74,7 @@ public partial class LunMoveInfo : NaSerializable
     }
 
     [XmlElement(ElementName = "is-destination-ready")]
-    public global::System.Nullable<global::System.Boolean> IsDestinationReady
+    public System.Nullable<System.Boolean> IsDestinationReady
     {
         get
         {
@@ -90,7 +91,7 @@ public partial class LunMoveInfo : NaSerializable
     }
 
     [XmlElement(ElementName = "is-promoted-late")]
-    public global::System.Nullable<global::System.Boolean> IsPromotedLate
+    public System.Nullable<System.Boolean> IsPromotedLate
     {
         get
         {
@@ -104,7 +105,7 @@ public partial class LunMoveInfo : NaSerializable
     }
 
     [XmlElement(ElementName = "is-snapshot-fenced")]
-    public global::System.Nullable<global::System.Boolean> IsSnapshotFenced
+    public System.Nullable<System.Boolean> IsSnapshotFenced
     {
         get
         {
@@ -118,7 +119,7 @@ public partial class LunMoveInfo : NaSerializable
     }
 
     [XmlElement(ElementName = "job-status")]
-    public global::System.String JobStatus
+    public System.String JobStatus
     {
         get
         {
@@ -131,7 +132,7 @@ public partial class LunMoveInfo : NaSerializable
     }
 
     [XmlElement(ElementName = "job-uuid")]
-    public global::System.String JobUuid
+    public System.String JobUuid
     {
         get
         {
@@ -144,7 +145,7 @@ public partial class LunMoveInfo : NaSerializable
     }
 
     [XmlElement(ElementName = "last-failure-reason")]
-    public global::System.String LastFailureReason
+    public System.String LastFailureReason
     {
         get
         {
@@ -157,7 +158,7 @@ public partial class LunMoveInfo : NaSerializable
     }
 
     [XmlElement(ElementName = "lun-index")]
-    public global::System.Nullable<global::System.Int64> LunIndex
+    public System.Nullable<System.Int64> LunIndex
     {
         get
         {
@@ -175,7 +176,7 @@ public partial class LunMoveInfo : NaSerializable
     /// cannot.
     /// </summary>
     [XmlElement(ElementName = "max-throughput")]
-    public global::System.Decimal MaxThroughput
+    public System.Decimal MaxThroughput
     {
         get
         {
@@ -188,7 +189,7 @@ public partial class LunMoveInfo : NaSerializable
     }
 
     [XmlElement(ElementName = "progress-percent")]
-    public global::System.Nullable<global::System.Int32> ProgressPercent
+    public System.Nullable<System.Int32> ProgressPercent
     {
         get
         {
@@ -206,7 +207,7 @@ public partial class LunMoveInfo : NaSerializable
     /// them must guard a total of 0, because Decimal division by zero throws DivideByZeroException.
     /// </summary>
     [XmlElement(ElementName = "scanner-progress")]
-    public global::System.Decimal ScannerProgress
+    public System.Decimal ScannerProgress
     {
         get
         {
@@ -219,7 +220,7 @@ public partial class LunMoveInfo : NaSerializable
     }
 
     [XmlElement(ElementName = "scanner-total")]
-    public global::System.Decimal ScannerTotal
+    public System.Decimal ScannerTotal
     {
         get
         {
@@ -232,7 +233,7 @@ public partial class LunMoveInfo : NaSerializable
     }
 
     [XmlElement(ElementName = "source-path")]
-    public global::System.String SourcePath
+    public System.String SourcePath
     {
         get
         {
@@ -245,7 +246,7 @@ public partial class LunMoveInfo : NaSerializable
     }
 
     [XmlElement(ElementName = "vserver")]
-    public global::System.String Vserver
+    public System.String Vserver
     {
         get
         {
