@@ -41,6 +41,8 @@ public static class Program
             // The HTTP.sys listen prefix comes from Kestrel:EndPoints:Http:Url in
             // appsettings.json, read through the early configuration built above rather than the
             // host configuration.
+            // HTTP.sys is Windows-only: elsewhere Kestrel serves the same Kestrel:EndPoints:Http:Url.
+            if (OperatingSystem.IsWindows())
             builder2.WebHost.UseHttpSys(options =>
             {
                 options.UrlPrefixes.Add(builder.GetSection("Kestrel")
@@ -77,7 +79,13 @@ public static class Program
             builder2.Services.AddAuthentication("Bearer")
                     .AddMicrosoftIdentityWebApi(builder2.Configuration.GetSection("AzureAd"),"Bearer",false);
 
-            builder2.Services.AddControllers();
+            builder2.Services.AddControllers(options => options.InputFormatters.Insert(0, new RALVIDOR.Flowster.Event.CloudEventJsonInputFormatter(new CloudNative.CloudEvents.NewtonsoftJson.JsonEventFormatter())));
+            // The CORS policies that UseCors("AllowAll") and [EnableCors("AnyGET")] name.
+            builder2.Services.AddCors(options =>
+            {
+                options.AddPolicy("AllowAll", policy => policy.AllowAnyOrigin().AllowAnyMethod().AllowAnyHeader());
+                options.AddPolicy("AnyGET", policy => policy.AllowAnyOrigin().WithMethods("GET"));
+            });
             builder2.Services.AddEndpointsApiExplorer();
             builder2.Services.AddSwaggerGen();
 
