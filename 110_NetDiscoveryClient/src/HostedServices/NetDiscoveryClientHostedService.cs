@@ -41,7 +41,7 @@ namespace NetDiscoveryClient.HostedServices
                 Identification = discoveryOptions.Identification ?? Guid.NewGuid().ToString(),
                 Interval = discoveryOptions.Interval != TimeSpan.Zero ? discoveryOptions.Interval : TimeSpan.FromSeconds(2),
                 MulticastAddress = discoveryOptions.MulticastAddress ?? "230.230.230.230",
-                MulticastPort = discoveryOptions.MulticastPort != -1 ? discoveryOptions.MulticastPort : 11235,
+                MulticastPort = discoveryOptions.MulticastPort != 0 ? discoveryOptions.MulticastPort : 11235,
                 TcpAddress = discoveryOptions.TcpAddress,
                 TcpPort = discoveryOptions.TcpPort != default ? discoveryOptions.TcpPort : 13000,
                 PlatformGuid = discoveryOptions.PlatformGuid ?? string.Empty

@@ -17,7 +17,7 @@ namespace NetDiscoveryClient.Services
 
         public async Task<IEnumerable<DiscoveryInfo>> DiscoverServicesAsync(CancellationToken cancellationToken)
         {
-            DiscoveredServices.Clear();
+            DiscoveredServices = new ConcurrentBag<DiscoveryInfo>(); // net48: ConcurrentBag has no Clear
             _signal.Release();
             await _signal.WaitAsync(cancellationToken);
             return DiscoveredServices;
@@ -30,7 +30,7 @@ namespace NetDiscoveryClient.Services
             => DiscoveredServices.Add(service);
 
         public void ClearDiscoveredService()
-            => DiscoveredServices.Clear();
+            => DiscoveredServices = new ConcurrentBag<DiscoveryInfo>(); // net48: ConcurrentBag has no Clear
 
         public DiscoveryInfo GetDiscoveryService(string identification)
             => DiscoveredServices.FirstOrDefault(d => d.Identification == identification);

@@ -34,7 +34,7 @@ namespace NetDiscoveryClient.Services
             => DiscoveredServices.Add(service);
 
         public void ClearDiscoveredService()
-            => DiscoveredServices.Clear();
+            => DiscoveredServices = new ConcurrentBag<DiscoveryInfo>(); // net48: ConcurrentBag has no Clear
 
         public IEnumerable<DiscoveryInfo> GetDiscoveredServices()
             => DiscoveredServices.ToList();

@@ -41,7 +41,7 @@ namespace NetDiscovery.HostedService
 
                 MulticastAddress = optionsValue.MulticastAddress ?? "230.230.230.230",
 
-                MulticastPort = optionsValue.MulticastPort != -1 ? optionsValue.MulticastPort : 11235,
+                MulticastPort = optionsValue.MulticastPort != 0 ? optionsValue.MulticastPort : 11235,
 
                 TcpAddress = optionsValue.TcpAddress ?? "127.0.0.1",
 
