@@ -20,16 +20,16 @@ namespace RALVIDOR.Flowster.DAL.TenantLibrary
                 var db = fmsm.MappingTenantDatabase.AsNoTracking().Include(_ => _.Database).Include(_ => _.Tenant);
                 foreach (var mtd in db)
                 {
-                    // Null or empty SqlInstance targets the default instance, so Data Source is
-                    // only ServerName.
+                    // Null or empty SqlInstance targets the server's default port, so Host is only
+                    // ServerName; otherwise SqlInstance is the port of the PostgreSQL server.
                     if (string.IsNullOrEmpty(mtd.Database.SqlInstance))
                     {
-                        var connectionString = string.Format("Data Source={0};Initial Catalog={1};Integrated Security=True", mtd.Database.ServerName, mtd.Database.DbName);
+                        var connectionString = string.Format("Host={0};Database={1};Integrated Security=True", mtd.Database.ServerName, mtd.Database.DbName);
                         result.Add(mtd.Tenant.Id, connectionString);
                     }
                     else
                     {
-                        var connectionString = string.Format("Data Source={0}\\{1};Initial Catalog={2};Integrated Security=True", mtd.Database.ServerName, mtd.Database.SqlInstance, mtd.Database.DbName);
+                        var connectionString = string.Format("Host={0};Port={1};Database={2};Integrated Security=True", mtd.Database.ServerName, mtd.Database.SqlInstance, mtd.Database.DbName);
                         result.Add(mtd.Tenant.Id, connectionString);
                     }
                 }
