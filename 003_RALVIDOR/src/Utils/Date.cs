@@ -1,5 +1,6 @@
 using System;
 using System.Globalization;
+using RALVIDOR.Helpers;
 
 namespace RALVIDOR.Utils
 {
@@ -14,7 +15,7 @@ namespace RALVIDOR.Utils
             try
             {
                 CultureInfo culture = CultureInfo.InvariantCulture;
-                return dt.ToString(Constants.defaultFullDateFormat, culture);
+                return dt.ToString(Constants.DefaultFullDateFormat, culture);
             }
             catch
             {
@@ -30,11 +31,11 @@ namespace RALVIDOR.Utils
             try
             {
                 CultureInfo culture = CultureInfo.InvariantCulture;
-                return DateTime.ParseExact(formattedDate, Constants.defaultFullDateFormat, culture);
+                return DateTime.ParseExact(formattedDate, Constants.DefaultFullDateFormat, culture);
             }
             catch
             {
-                throw new Exception("Date format is wrong for " + formattedDate + ". It should be <" + RALVIDOR.Utils.Constants.defaultFullDateFormat + ">.");
+                throw new Exception("Date format is wrong for " + formattedDate + ". It should be <" + Constants.DefaultFullDateFormat + ">.");
             }
         }
       

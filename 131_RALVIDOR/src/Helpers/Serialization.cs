@@ -1,0 +1,52 @@
+using System;
+using System.Text;
+using Newtonsoft.Json;
+
+namespace RALVIDOR.Helpers
+{
+    /// <summary>
+    /// Objects to and from byte[] as UTF-8 JSON, the form CommonSerializers also writes. Type names
+    /// are written where the declared type does not say it (a Dictionary&lt;string, object&gt; of
+    /// workflow parameters keeps the types of its values), so what the agent, the REST API and the
+    /// activities store reads back as the same types.
+    /// </summary>
+    public static class Serialization
+    {
+        static readonly JsonSerializerSettings settings = new JsonSerializerSettings
+        {
+            TypeNameHandling = TypeNameHandling.Auto,
+            TypeNameAssemblyFormatHandling = TypeNameAssemblyFormatHandling.Simple
+        };
+
+        public static byte[] SerializeObject<T>(T value, bool indented = false)
+        {
+            string json = JsonConvert.SerializeObject(value, typeof(T), indented ? Formatting.Indented : Formatting.None, settings);
+            return Encoding.UTF8.GetBytes(json);
+        }
+
+        /// <summary>
+        /// removeNewLines drops the line breaks of indented or hand-written text before parsing.
+        /// JSON names match case-insensitively, so camelCase and PascalCase text both read
+        /// (pascalCase is kept for the callers that pass it). Text that is not JSON (older XML
+        /// profiles) throws when throwExceptionIfXMLDeserialization is set, else gives default(T).
+        /// </summary>
+        public static T DeserializeObject<T>(byte[] data, bool removeNewLines = false, bool pascalCase = false, bool throwExceptionIfXMLDeserialization = false)
+        {
+            if (data == null || data.Length == 0)
+                return default(T);
+            string json = Encoding.UTF8.GetString(data).TrimStart('\uFEFF');
+            if (removeNewLines)
+                json = json.Replace("\r", string.Empty).Replace("\n", string.Empty);
+            try
+            {
+                return JsonConvert.DeserializeObject<T>(json, settings);
+            }
+            catch (JsonReaderException)
+            {
+                if (throwExceptionIfXMLDeserialization || !json.TrimStart().StartsWith("<"))
+                    throw;
+                return default(T);
+            }
+        }
+    }
+}
