@@ -1,7 +1,6 @@
 using Microsoft.EntityFrameworkCore;
 using Microsoft.EntityFrameworkCore.Metadata;
 using RALVIDOR.Helpers.Cryptography;
-using RALVIDOR.Flowster.DAL.TenantLibrary.Database;
 using RALVIDOR.Flowster.DAL.DtoLibrary.Database;
 
 namespace RALVIDOR.Flowster.DAL.DtoLibrary.Contexts
@@ -48,46 +47,43 @@ namespace RALVIDOR.Flowster.DAL.DtoLibrary.Contexts
                 // Config the connection string using SQL authentication
                 if (!string.IsNullOrWhiteSpace(_database.SQLAuthUser))
                 {
-                    // A null or empty instance means the server's default instance, so ServerName
-                    // is used alone. Any other value uses the named-instance form: ServerName
-                    // "db01" with SqlInstance "SQLEXPRESS" gives data source=db01\SQLEXPRESS.
+                    // A null or empty instance means the server's default port, so ServerName is
+                    // used alone. Any other value is the port of the PostgreSQL server: ServerName
+                    // "db01" with SqlInstance "5433" gives Host=db01;Port=5433.
                     if (string.IsNullOrEmpty(_database.SqlInstance))
                     {
                         // SQL sign-in is chosen only when SQLAuthUser has non-blank text; a null,
-                        // empty or whitespace user falls through to Windows sign-in. The password
-                        // is stored encrypted and decrypted with AES only here.
-                        // MultipleActiveResultSets lets more than one result set stay open on the
-                        // same connection at once.
-                        connectionString = $"data source={_database.ServerName};initial catalog={_database.DbName};integrated security=False;User ID={_database.SQLAuthUser};Password={Decrypt.WithAES(_database.SqlAuthPassword, Globals.GetString(Globals.lsb))};MultipleActiveResultSets=true";
+                        // empty or whitespace user falls through to integrated sign-in. The
+                        // password is stored encrypted and decrypted with AES only here.
+                        connectionString = $"Host={_database.ServerName};Database={_database.DbName};Integrated Security=False;Username={_database.SQLAuthUser};Password={Decrypt.WithAES(_database.SqlAuthPassword, Globals.GetString(Globals.lsb))}";
                     }
                     else
                     {
-                        // Same string as above except for the server\instance data source; keep
-                        // the two in step when changing keywords.
-                        connectionString = $"data source={_database.ServerName}\\{_database.SqlInstance};initial catalog={_database.DbName};integrated security=False;User ID={_database.SQLAuthUser};Password={Decrypt.WithAES(_database.SqlAuthPassword, Globals.GetString(Globals.lsb))};MultipleActiveResultSets=true";
+                        // Same string as above except for the port; keep the two in step when
+                        // changing keywords.
+                        connectionString = $"Host={_database.ServerName};Port={_database.SqlInstance};Database={_database.DbName};Integrated Security=False;Username={_database.SQLAuthUser};Password={Decrypt.WithAES(_database.SqlAuthPassword, Globals.GetString(Globals.lsb))}";
                     }
                 }
-                // Config the connection string using Windows authentication
+                // Config the connection string using integrated (Kerberos/SSPI) authentication
                 else
                 {
-                    // Windows sign-in puts no user or password in the string. SQL Server checks
-                    // the Windows identity of the running process, so that account needs access to
-                    // the tenant database.
+                    // Integrated sign-in puts no user or password in the string. The server checks
+                    // the identity of the running process, so that account needs access to the
+                    // tenant database.
                     if (string.IsNullOrEmpty(_database.SqlInstance))
                     {
-                        // The instance rule matches the SQL sign-in branch: an empty instance
-                        // means the server name alone.
-                        connectionString = $"Data Source={_database.ServerName};Initial Catalog={_database.DbName};Integrated Security=True;MultipleActiveResultSets=true";
+                        // The port rule matches the SQL sign-in branch: an empty instance means
+                        // the server name alone.
+                        connectionString = $"Host={_database.ServerName};Database={_database.DbName};Integrated Security=True";
                     }
                     else
                     {
-                        // Must keep the same keywords as the default-instance string above,
-                        // including MultipleActiveResultSets.
-                        connectionString = $"Data Source={_database.ServerName}\\{_database.SqlInstance};Initial Catalog={_database.DbName};Integrated Security=True;MultipleActiveResultSets=true";
+                        // Must keep the same keywords as the default-port string above.
+                        connectionString = $"Host={_database.ServerName};Port={_database.SqlInstance};Database={_database.DbName};Integrated Security=True";
                     }
                 }
                 // Start db context
-                optionsBuilder.UseSqlServer(connectionString);
+                optionsBuilder.UseNpgsql(connectionString);
             }
             // Runs whether or not a provider was added above.
             base.OnConfiguring(optionsBuilder);

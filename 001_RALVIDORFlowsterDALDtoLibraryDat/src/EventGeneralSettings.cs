@@ -1,0 +1,8 @@
+namespace RALVIDOR.Flowster.DAL.DtoLibrary.Database
+{
+    public class EventGeneralSettings
+    {
+        public int Id { get; set; }
+        public string TeamId { get; set; }
+    }
+}

@@ -1,0 +1,72 @@
+namespace RALVIDOR.Flowster.DAL.DtoLibrary.Database
+{
+    public class SystemInstancePromotedPropertiesTable
+    {
+        public long SurrogateInstanceId { get; set; }
+        public string PromotionName { get; set; }
+        public object Value1 { get; set; }
+        public object Value10 { get; set; }
+        public object Value11 { get; set; }
+        public object Value12 { get; set; }
+        public object Value13 { get; set; }
+        public object Value14 { get; set; }
+        public object Value15 { get; set; }
+        public object Value16 { get; set; }
+        public object Value17 { get; set; }
+        public object Value18 { get; set; }
+        public object Value19 { get; set; }
+        public object Value2 { get; set; }
+        public object Value20 { get; set; }
+        public object Value21 { get; set; }
+        public object Value22 { get; set; }
+        public object Value23 { get; set; }
+        public object Value24 { get; set; }
+        public object Value25 { get; set; }
+        public object Value26 { get; set; }
+        public object Value27 { get; set; }
+        public object Value28 { get; set; }
+        public object Value29 { get; set; }
+        public object Value3 { get; set; }
+        public object Value30 { get; set; }
+        public object Value31 { get; set; }
+        public object Value32 { get; set; }
+        public byte[] Value33 { get; set; }
+        public byte[] Value34 { get; set; }
+        public byte[] Value35 { get; set; }
+        public byte[] Value36 { get; set; }
+        public byte[] Value37 { get; set; }
+        public byte[] Value38 { get; set; }
+        public byte[] Value39 { get; set; }
+        public object Value4 { get; set; }
+        public byte[] Value40 { get; set; }
+        public byte[] Value41 { get; set; }
+        public byte[] Value42 { get; set; }
+        public byte[] Value43 { get; set; }
+        public byte[] Value44 { get; set; }
+        public byte[] Value45 { get; set; }
+        public byte[] Value46 { get; set; }
+        public byte[] Value47 { get; set; }
+        public byte[] Value48 { get; set; }
+        public byte[] Value49 { get; set; }
+        public object Value5 { get; set; }
+        public byte[] Value50 { get; set; }
+        public byte[] Value51 { get; set; }
+        public byte[] Value52 { get; set; }
+        public byte[] Value53 { get; set; }
+        public byte[] Value54 { get; set; }
+        public byte[] Value55 { get; set; }
+        public byte[] Value56 { get; set; }
+        public byte[] Value57 { get; set; }
+        public byte[] Value58 { get; set; }
+        public byte[] Value59 { get; set; }
+        public object Value6 { get; set; }
+        public byte[] Value60 { get; set; }
+        public byte[] Value61 { get; set; }
+        public byte[] Value62 { get; set; }
+        public byte[] Value63 { get; set; }
+        public byte[] Value64 { get; set; }
+        public object Value7 { get; set; }
+        public object Value8 { get; set; }
+        public object Value9 { get; set; }
+    }
+}

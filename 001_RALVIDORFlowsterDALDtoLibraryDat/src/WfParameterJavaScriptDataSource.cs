@@ -1,0 +1,14 @@
+namespace RALVIDOR.Flowster.DAL.DtoLibrary.Database
+{
+    public class WfParameterJavaScriptDataSource
+    {
+        public int Id { get; set; }
+        public int? IdControlType { get; set; }
+        public int IdDataSourceType { get; set; }
+        public int IdWorkflowParameter { get; set; }
+        public string Code { get; set; }
+
+        public CustomControlType CustomControlType { get; set; }
+        public DataSourceType DataSourceType { get; set; }
+    }
+}
