@@ -123,7 +123,6 @@ namespace RALVIDOR.Flowster.DAL.DtoLibrary.Contexts
             modelBuilder.Entity<AuthProvider>(entity =>
             {
                 entity.ToTable("AuthProviders");
-                entity.Property(e => e.Id).ValueGeneratedNever();
                 entity.Property(e => e.Name).IsRequired().HasMaxLength(255);
             });
 
@@ -144,7 +143,6 @@ namespace RALVIDOR.Flowster.DAL.DtoLibrary.Contexts
             modelBuilder.Entity<LoggingView>(entity =>
             {
                 entity.ToTable("LoggingView");
-                entity.Property(e => e.Id).ValueGeneratedNever();
             });
 
             modelBuilder.Entity<Components>(entity =>
@@ -164,7 +162,6 @@ namespace RALVIDOR.Flowster.DAL.DtoLibrary.Contexts
             modelBuilder.Entity<CustomUser>(entity =>
             {
                 entity.ToTable("CustomUser");
-                entity.Property(e => e.Id).ValueGeneratedNever();
             });
 
             modelBuilder.Entity<DataSourceType>(entity =>
@@ -177,7 +174,7 @@ namespace RALVIDOR.Flowster.DAL.DtoLibrary.Contexts
             modelBuilder.Entity<DesignerCheckout>(entity =>
             {
                 entity.ToTable("DesignerCheckout");
-                entity.Property(e => e.Id).HasColumnName("ID").ValueGeneratedNever();
+                entity.Property(e => e.Id).HasColumnName("ID");
                 entity.Property(e => e.Guid).HasColumnName("GUID").IsRequired();
                 entity.Property(e => e.CreatedAt).HasColumnType("date");
             });
@@ -237,21 +234,21 @@ namespace RALVIDOR.Flowster.DAL.DtoLibrary.Contexts
             modelBuilder.Entity<EventListenerType>(entity =>
             {
                 entity.ToTable("Event_Listener_Type");
-                entity.Property(e => e.Id).HasColumnName("ID").ValueGeneratedNever();
+                entity.Property(e => e.Id).HasColumnName("ID");
                 entity.Property(e => e.Name).IsRequired();
             });
 
             modelBuilder.Entity<EventAuthentication>(entity =>
             {
                 entity.ToTable("Event_Authentication");
-                entity.Property(e => e.Id).HasColumnName("ID").ValueGeneratedNever();
+                entity.Property(e => e.Id).HasColumnName("ID");
                 entity.Property(e => e.Name).IsRequired();
             });
 
             modelBuilder.Entity<Events>(entity =>
             {
                 entity.ToTable("Events");
-                entity.Property(e => e.Id).HasColumnName("ID").ValueGeneratedNever();
+                entity.Property(e => e.Id).HasColumnName("ID");
                 entity.Property(e => e.Name).IsRequired();
                 entity.Property(e => e.Description).IsRequired();
                 entity.Property(e => e.IdAuthentication).HasColumnName("ID_Authentication");
@@ -265,14 +262,14 @@ namespace RALVIDOR.Flowster.DAL.DtoLibrary.Contexts
             modelBuilder.Entity<EventGeneralSettings>(entity =>
             {
                 entity.ToTable("Event_General_Settings");
-                entity.Property(e => e.Id).HasColumnName("ID").ValueGeneratedNever();
+                entity.Property(e => e.Id).HasColumnName("ID");
                 entity.Property(e => e.TeamId).HasColumnName("Team_ID").IsRequired();
             });
 
             modelBuilder.Entity<EventLogs>(entity =>
             {
                 entity.ToTable("Event_Logs");
-                entity.Property(e => e.Id).HasColumnName("ID").ValueGeneratedNever();
+                entity.Property(e => e.Id).HasColumnName("ID");
                 entity.Property(e => e.IdEvent).HasColumnName("ID_Event");
                 entity.Property(e => e.UpdatedBy).IsRequired();
                 entity.Property(e => e.DataBody).HasColumnName("Data_Body").IsRequired();
@@ -328,7 +325,6 @@ namespace RALVIDOR.Flowster.DAL.DtoLibrary.Contexts
             modelBuilder.Entity<GvAttributeTimestampMapping>(entity =>
             {
                 entity.ToTable("GVAttributeTimestampMapping");
-                entity.Property(e => e.Id).ValueGeneratedNever();
                 entity.HasOne<GvAttribute>().WithMany().HasForeignKey(d => d.AttributeId).HasConstraintName("FK_GVAttributeTimestampMapping_GV_Attribute").OnDelete(DeleteBehavior.ClientSetNull);
                 entity.HasOne<WfTimestamp>().WithMany(p => p.GvAttributeTimestampMapping).HasForeignKey(d => d.TimestampId).HasConstraintName("FK_GVAttributeTimestampMapping_GVAttributeTimestampMapping").OnDelete(DeleteBehavior.ClientSetNull);
                 entity.HasOne<GvVariable>().WithMany().HasForeignKey(d => d.VariableId).HasConstraintName("FK_GVAttributeTimestampMapping_GV_Variable").OnDelete(DeleteBehavior.ClientSetNull);
@@ -746,7 +742,6 @@ namespace RALVIDOR.Flowster.DAL.DtoLibrary.Contexts
             modelBuilder.Entity<UserDataTableConfiguration>(entity =>
             {
                 entity.ToTable("UserDataTableConfiguration");
-                entity.Property(e => e.Id).ValueGeneratedNever();
             });
 
             modelBuilder.Entity<UserSettings>(entity =>
@@ -1016,7 +1011,7 @@ namespace RALVIDOR.Flowster.DAL.DtoLibrary.Contexts
             modelBuilder.Entity<WfParameterJavaScriptDataSource>(entity =>
             {
                 entity.ToTable("WF_Parameter_JavaScript_DataSource");
-                entity.Property(e => e.Id).HasColumnName("ID").ValueGeneratedNever();
+                entity.Property(e => e.Id).HasColumnName("ID");
                 entity.Property(e => e.IdControlType).HasColumnName("ID_Control_Type");
                 entity.Property(e => e.IdDataSourceType).HasColumnName("ID_DataSourceType");
                 entity.Property(e => e.IdWorkflowParameter).HasColumnName("ID_WorkflowParameter");
@@ -1028,7 +1023,7 @@ namespace RALVIDOR.Flowster.DAL.DtoLibrary.Contexts
             modelBuilder.Entity<WfParameterPythonDataSource>(entity =>
             {
                 entity.ToTable("WF_Parameter_Python_DataSource");
-                entity.Property(e => e.Id).HasColumnName("ID").ValueGeneratedNever();
+                entity.Property(e => e.Id).HasColumnName("ID");
                 entity.Property(e => e.IdControlType).HasColumnName("ID_Control_Type");
                 entity.Property(e => e.IdDataSourceType).HasColumnName("ID_DataSourceType");
                 entity.Property(e => e.IdWorkflowParameter).HasColumnName("ID_WorkflowParameter");
@@ -1172,7 +1167,6 @@ namespace RALVIDOR.Flowster.DAL.DtoLibrary.Contexts
             modelBuilder.Entity<GvAttributeDataSourceMapping>(entity =>
             {
                 entity.ToTable("GVAttributeDataSourceMapping");
-                entity.Property(e => e.Id).ValueGeneratedNever();
                 entity.HasOne<WfTimestamp>().WithMany(p => p.GvAttributeDataSourceMapping).HasForeignKey(d => d.WorkflowId).HasConstraintName("FK_GVAttribute_DataSource_Mapping_WF_Timestamp").OnDelete(DeleteBehavior.ClientSetNull);
             });
 
@@ -1234,7 +1228,6 @@ namespace RALVIDOR.Flowster.DAL.DtoLibrary.Contexts
             modelBuilder.Entity<DashboardUsersDefault>(entity =>
             {
                 entity.ToTable("DashboardUsersDefault");
-                entity.Property(e => e.Id).ValueGeneratedNever();
             });
 
             modelBuilder.Entity<DashboardGadgetConfiguration>(entity =>
@@ -1247,7 +1240,7 @@ namespace RALVIDOR.Flowster.DAL.DtoLibrary.Contexts
             modelBuilder.Entity<CertificateStore>(entity =>
             {
                 entity.ToTable("CertificateStore");
-                entity.Property(e => e.Id).HasColumnName("ID").ValueGeneratedNever();
+                entity.Property(e => e.Id).HasColumnName("ID");
                 entity.Property(e => e.CertName).HasColumnName("Name").IsRequired();
                 entity.Property(e => e.CertPassword).HasColumnName("Password");
                 entity.Property(e => e.CertContent).HasColumnName("CertificateBlob").IsRequired();
@@ -1256,14 +1249,12 @@ namespace RALVIDOR.Flowster.DAL.DtoLibrary.Contexts
             modelBuilder.Entity<OptionConfiguration>(entity =>
             {
                 entity.ToTable("OptionConfigurations");
-                entity.Property(e => e.Id).ValueGeneratedNever();
                 entity.HasOne<ServicePortalFeature>().WithMany().HasForeignKey(d => d.ServicePortalFeatureId).HasConstraintName("FK_OptionConfigurations_Service_Portal_Feature_ServicePortalFeatureId").OnDelete(DeleteBehavior.Cascade);
             });
 
             modelBuilder.Entity<OptionConfigurationUserGroup>(entity =>
             {
                 entity.ToTable("OptionConfigurationUsersGroups");
-                entity.Property(e => e.Id).ValueGeneratedNever();
                 entity.HasOne<Group>().WithMany().HasForeignKey(d => d.GroupId).HasConstraintName("FK_OptionConfigurationUsersGroups_Group_GroupId");
                 entity.HasOne<OptionConfiguration>().WithMany(p => p.UsersGroups).HasForeignKey(d => d.OptionConfigurationId).HasConstraintName("FK_OptionConfigurationUsersGroups_OptionConfigurations_OptionConfigurationId").OnDelete(DeleteBehavior.Cascade);
                 entity.HasOne<GroupChild>().WithMany().HasForeignKey(d => d.UserId).HasConstraintName("FK_OptionConfigurationUsersGroups_Group_Child_UserId");
@@ -1272,120 +1263,102 @@ namespace RALVIDOR.Flowster.DAL.DtoLibrary.Contexts
             modelBuilder.Entity<WorkflowState>(entity =>
             {
                 entity.ToTable("WorkflowState");
-                entity.Property(e => e.Id).ValueGeneratedNever();
             });
 
             modelBuilder.Entity<HistoryViewPermission>(entity =>
             {
                 entity.ToTable("HistoryViewPermission");
-                entity.Property(e => e.Id).ValueGeneratedNever();
                 entity.Property(e => e.Name).IsRequired();
             });
 
             modelBuilder.Entity<HistoryViewPermissionMapping>(entity =>
             {
                 entity.ToTable("HistoryViewPermissionMapping");
-                entity.Property(e => e.Id).ValueGeneratedNever();
                 entity.HasOne<HistoryViewPermission>().WithMany(p => p.HistoryViewPermissionMapping).HasForeignKey(d => d.IdPermission).HasConstraintName("FK_HistoryViewPermissionMapping_HistoryViewPermission").OnDelete(DeleteBehavior.ClientSetNull);
             });
 
             modelBuilder.Entity<HistoryViewPermissionOwnership>(entity =>
             {
                 entity.ToTable("HistoryViewPermissionOwnership");
-                entity.Property(e => e.Id).ValueGeneratedNever();
                 entity.HasOne<HistoryViewPermission>().WithMany(p => p.HistoryViewPermissionOwnership).HasForeignKey(d => d.IdPermission).HasConstraintName("FK_HistoryViewPermissionOwnership_HistoryViewPermission").OnDelete(DeleteBehavior.ClientSetNull);
             });
 
             modelBuilder.Entity<HistoryViewPermissionWorkflow>(entity =>
             {
                 entity.ToTable("HistoryViewPermissionWorkflow");
-                entity.Property(e => e.Id).ValueGeneratedNever();
                 entity.HasOne<HistoryViewPermission>().WithMany(p => p.HistoryViewPermissionWorkflow).HasForeignKey(d => d.IdPermission).HasConstraintName("FK_HistoryViewPermissionWorkflow_HistoryViewPermission").OnDelete(DeleteBehavior.ClientSetNull);
             });
 
             modelBuilder.Entity<HistoryViewPermissionCategory>(entity =>
             {
                 entity.ToTable("HistoryViewPermissionCategory");
-                entity.Property(e => e.Id).ValueGeneratedNever();
                 entity.HasOne<HistoryViewPermission>().WithMany(p => p.HistoryViewPermissionCategory).HasForeignKey(d => d.IdPermission).HasConstraintName("FK_HistoryViewPermissionCategory_HistoryViewPermission").OnDelete(DeleteBehavior.ClientSetNull);
             });
 
             modelBuilder.Entity<Language>(entity =>
             {
                 entity.ToTable("Languages");
-                entity.Property(e => e.Id).ValueGeneratedNever();
             });
 
             modelBuilder.Entity<UserLanguage>(entity =>
             {
                 entity.ToTable("UserLanguages");
-                entity.Property(e => e.Id).ValueGeneratedNever();
             });
 
             modelBuilder.Entity<CategoryTranslation>(entity =>
             {
                 entity.ToTable("CategoryTranslations");
-                entity.Property(e => e.Id).ValueGeneratedNever();
             });
 
             modelBuilder.Entity<WfDisplayNameTranslation>(entity =>
             {
                 entity.ToTable("WfDisplayNameTranslations");
-                entity.Property(e => e.Id).ValueGeneratedNever();
             });
 
             modelBuilder.Entity<WfParameterGroupTranslation>(entity =>
             {
                 entity.ToTable("WfParameterGroupTranslations");
-                entity.Property(e => e.Id).ValueGeneratedNever();
             });
 
             modelBuilder.Entity<WfParameterTranslation>(entity =>
             {
                 entity.ToTable("WfParameterTranslations");
-                entity.Property(e => e.Id).ValueGeneratedNever();
             });
 
             modelBuilder.Entity<WfParameterConfigTranslation>(entity =>
             {
                 entity.ToTable("WfParameterConfigTranslations");
-                entity.Property(e => e.Id).ValueGeneratedNever();
             });
 
             modelBuilder.Entity<CustomTheme>(entity =>
             {
                 entity.ToTable("CustomTheme");
-                entity.Property(e => e.Id).ValueGeneratedNever();
             });
 
             modelBuilder.Entity<ScheduleLog>(entity =>
             {
                 entity.ToTable("ScheduleLog");
-                entity.Property(e => e.Id).ValueGeneratedNever();
             });
 
             modelBuilder.Entity<InfoElement>(entity =>
             {
                 entity.ToTable("InfoElement");
-                entity.Property(e => e.Id).ValueGeneratedNever();
             });
 
             modelBuilder.Entity<InfoElementRights>(entity =>
             {
                 entity.ToTable("InfoElementRights");
-                entity.Property(e => e.Id).ValueGeneratedNever();
             });
 
             modelBuilder.Entity<InfoElementTranslations>(entity =>
             {
                 entity.ToTable("InfoElementTranslations");
-                entity.Property(e => e.Id).ValueGeneratedNever();
             });
 
             modelBuilder.Entity<OpenIdconfigure>(entity =>
             {
                 entity.ToTable("OpenIDConfigure");
-                entity.Property(e => e.Id).HasColumnName("ID").ValueGeneratedNever();
+                entity.Property(e => e.Id).HasColumnName("ID");
                 entity.Property(e => e.ClientSecret).HasColumnName("client_secret").IsRequired();
             });
         }
