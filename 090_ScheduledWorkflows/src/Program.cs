@@ -76,8 +76,7 @@ namespace ScheduledWorkflows
                         connectionString = connectionString.Replace(pass, Decrypt.WithAES(pass, RALVIDOR.Globals.GetString(RALVIDOR.Globals.lsb)));
                     }
 
-                    // Skip/Take are translated with ROW_NUMBER instead of OFFSET/FETCH.
-                    services.AddDbContext<FlowsterMasterContext>(options => options.UseSqlServer(connectionString, opt => opt.UseRowNumberForPaging()));
+                    services.AddDbContext<FlowsterMasterContext>(options => options.UseNpgsql(connectionString));
 
                     services.AddTransient<SettingsDelegatingHandler>();
                     services.AddScoped<IFlowsterContextFactory, FlowsterContextFactory>();

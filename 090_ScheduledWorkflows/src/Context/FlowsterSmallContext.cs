@@ -3,6 +3,7 @@ using Microsoft.EntityFrameworkCore;
 using RALVIDOR.Flowster.DAL.DtoLibrary.Database;
 using RALVIDOR.Flowster.DAL.TenantLibrary.Database;
 using ScheduledWorkflows.Entities;
+using AppSetting = RALVIDOR.Flowster.DAL.DtoLibrary.Database.AppSetting;
 
 namespace ScheduledWorkflows.Context
 {
@@ -42,22 +43,20 @@ namespace ScheduledWorkflows.Context
                 // process account.
                 if (!String.IsNullOrWhiteSpace(_database.SQLAuthUser))
                 {
-                    // Without an instance name the server's default instance is used. With one,
-                    // "server\instance" is formed, e.g. ServerName "db01" and SqlInstance "SQL2"
-                    // give data source=db01\SQL2.
+                    // Without an instance the server's default port is used. With one, it is the
+                    // PostgreSQL port, e.g. ServerName "db01" and SqlInstance "5433" give
+                    // Host=db01;Port=5433.
                     if (string.IsNullOrEmpty(_database.SqlInstance))
                     {
                         // The stored password is AES ciphertext and is decrypted on every
-                        // configuration. MultipleActiveResultSets lets several readers stay open
-                        // on the one connection, so a result can be enumerated while further
-                        // queries run.
-                        connectionString = String.Format("data source={0};initial catalog={1};integrated security=False;User ID={2};Password={3};MultipleActiveResultSets=true", _database.ServerName, _database.DbName, _database.SQLAuthUser, RALVIDOR.Helpers.Cryptography.Decrypt.WithAES(_database.SqlAuthPassword, RALVIDOR.Globals.GetString(RALVIDOR.Globals.lsb)));
+                        // configuration.
+                        connectionString = String.Format("Host={0};Database={1};Integrated Security=False;Username={2};Password={3}", _database.ServerName, _database.DbName, _database.SQLAuthUser, RALVIDOR.Helpers.Cryptography.Decrypt.WithAES(_database.SqlAuthPassword, RALVIDOR.Globals.GetString(RALVIDOR.Globals.lsb)));
                     }
                     else
                     {
-                        // Same as the SQL-login branch above except for the named instance. Keep
-                        // the two strings in step when adding keywords.
-                        connectionString = String.Format("data source={0}\\{1};initial catalog={2};integrated security=False;User ID={3};Password={4};MultipleActiveResultSets=true", _database.ServerName, _database.SqlInstance, _database.DbName, _database.SQLAuthUser, RALVIDOR.Helpers.Cryptography.Decrypt.WithAES(_database.SqlAuthPassword, RALVIDOR.Globals.GetString(RALVIDOR.Globals.lsb)));
+                        // Same as the SQL-login branch above except for the port. Keep the two
+                        // strings in step when adding keywords.
+                        connectionString = String.Format("Host={0};Port={1};Database={2};Integrated Security=False;Username={3};Password={4}", _database.ServerName, _database.SqlInstance, _database.DbName, _database.SQLAuthUser, RALVIDOR.Helpers.Cryptography.Decrypt.WithAES(_database.SqlAuthPassword, RALVIDOR.Globals.GetString(RALVIDOR.Globals.lsb)));
                     }
                 }
                 else
@@ -66,16 +65,16 @@ namespace ScheduledWorkflows.Context
                     // read on this path.
                     if (string.IsNullOrEmpty(_database.SqlInstance))
                     {
-                        connectionString = String.Format("Data Source={0};Initial Catalog={1};Integrated Security=True;MultipleActiveResultSets=true", _database.ServerName, _database.DbName);
+                        connectionString = String.Format("Host={0};Database={1};Integrated Security=True", _database.ServerName, _database.DbName);
                     }
                     else
                     {
-                        connectionString = String.Format("Data Source={0}\\{1};Initial Catalog={2};Integrated Security=True;MultipleActiveResultSets=true", _database.ServerName, _database.SqlInstance, _database.DbName);
+                        connectionString = String.Format("Host={0};Port={1};Database={2};Integrated Security=True", _database.ServerName, _database.SqlInstance, _database.DbName);
                     }
                 }
 
                 // Only reached when _database is set.
-                optionsBuilder.UseSqlServer(connectionString);
+                optionsBuilder.UseNpgsql(connectionString);
             }
             
             base.OnConfiguring(optionsBuilder);
