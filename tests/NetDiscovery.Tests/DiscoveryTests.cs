@@ -22,7 +22,7 @@ namespace NetDiscovery.Tests
             var script = "ip link set lo up && ip route add 224.0.0.0/4 dev lo || exit 9; " +
                          $"mono NetDiscoveryHost.exe --NetDiscoveryOptions:Identification={identification} > '{log}' 2>&1 & listener=$!; " +
                          $"for i in $(seq 150); do grep -q 'Receiving' '{log}' && break; sleep 0.2; done; " +
-                         "timeout 60 mono NetDiscoveryHost.exe --discover; kill $listener";
+                         "timeout 60 mono NetDiscoveryHost.exe --discover --NetDiscoveryOptions:TcpAddress=127.0.0.1; kill $listener";
             var scriptFile = log + ".sh";
             File.WriteAllText(scriptFile, script);
             var start = new ProcessStartInfo("unshare", $"-n sh '{scriptFile}'")
