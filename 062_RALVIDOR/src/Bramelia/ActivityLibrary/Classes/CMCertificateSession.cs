@@ -1,3 +1,4 @@
+using RALVIDOR.Helpers.Cryptography;
 using System.IO;
 using System.Net;
 using System.Text;
@@ -24,23 +25,23 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Classes
 
             public CMsession(string ip, string user, string password, bool useSSL)
             {
-                this.BaseUrl = Cryptography.Encrypt.TripleDES(
+                this.BaseUrl = Encrypt.TripleDES(
                     string.Format("{0}://{1}/", useSSL ? "https" : "http", ip),
-                    RALVIDORDesigner.Globals.GetString(RALVIDORDesigner.Globals.lsb));
-                this.Username = Cryptography.Encrypt.TripleDES(user, RALVIDORDesigner.Globals.GetString(RALVIDORDesigner.Globals.lsb));
-                this.Password = Cryptography.Encrypt.TripleDES(password, RALVIDORDesigner.Globals.GetString(RALVIDORDesigner.Globals.lsb));
+                    Globals.GetString(Globals.lsb));
+                this.Username = Encrypt.TripleDES(user, Globals.GetString(Globals.lsb));
+                this.Password = Encrypt.TripleDES(password, Globals.GetString(Globals.lsb));
             }
 
             public KeyValuePair<HttpStatusCode, string> Invoke(string resource, string method = "GET", string data = null)
             {
-                string UnSecUserName = Cryptography.Decrypt.TripleDES(this.Username,
-                        RALVIDORDesigner.Globals.GetString(RALVIDORDesigner.Globals.lsb));
+                string UnSecUserName = Decrypt.TripleDES(this.Username,
+                        Globals.GetString(Globals.lsb));
 
-                string UnSecPassword = Cryptography.Decrypt.TripleDES(this.Password,
-                                            RALVIDORDesigner.Globals.GetString(RALVIDORDesigner.Globals.lsb));
+                string UnSecPassword = Decrypt.TripleDES(this.Password,
+                                            Globals.GetString(Globals.lsb));
 
-                string UnSecBaseUrl = Cryptography.Decrypt.TripleDES(this.BaseUrl,
-                                            RALVIDORDesigner.Globals.GetString(RALVIDORDesigner.Globals.lsb));
+                string UnSecBaseUrl = Decrypt.TripleDES(this.BaseUrl,
+                                            Globals.GetString(Globals.lsb));
 
                 var request = WebRequest.Create(string.Format("{0}/{1}", UnSecBaseUrl, resource));
                 request.ContentType = "application/json";

@@ -1,4 +1,4 @@
-using RALVIDOR.Cryptography;
+using RALVIDOR.Helpers.Cryptography;
 using System;
 using System.Collections.Generic;
 using System.Globalization;

@@ -1,3 +1,4 @@
+using RALVIDOR.Helpers.Cryptography;
 using System;
 using System.IO;
 using System.Net;
@@ -22,12 +23,12 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Classes
 
         public SikuliSession(string baseAddress, string user, string password, string clientHash, double timeout, uint? desiredSessionID = null)
         {
-            this.BaseUrl = Cryptography.Encrypt.TripleDES(
+            this.BaseUrl = Encrypt.TripleDES(
                 string.Format("{0}", baseAddress),
-                RALVIDORDesigner.Globals.GetString(RALVIDORDesigner.Globals.lsb));
-            this.Username = Cryptography.Encrypt.TripleDES(user, RALVIDORDesigner.Globals.GetString(RALVIDORDesigner.Globals.lsb));
-            this.Password = Cryptography.Encrypt.TripleDES(password, RALVIDORDesigner.Globals.GetString(RALVIDORDesigner.Globals.lsb));
-            this.ClientHash = Cryptography.Encrypt.TripleDES(clientHash, RALVIDORDesigner.Globals.GetString(RALVIDORDesigner.Globals.lsb));
+                Globals.GetString(Globals.lsb));
+            this.Username = Encrypt.TripleDES(user, Globals.GetString(Globals.lsb));
+            this.Password = Encrypt.TripleDES(password, Globals.GetString(Globals.lsb));
+            this.ClientHash = Encrypt.TripleDES(clientHash, Globals.GetString(Globals.lsb));
             this.timeout = timeout;
             this.DesiredSessionID = desiredSessionID;
         }
@@ -70,16 +71,16 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Classes
                 tempFilePath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), @"FlowsterSolutions\Temporary Files", "File_" + Guid.NewGuid().ToString() + ".txt");
             } while (File.Exists(tempFilePath));
             File.WriteAllText(tempFilePath, "");
-            var UnSecUserName = Cryptography.Decrypt.TripleDES(this.Username,
-                    RALVIDORDesigner.Globals.GetString(RALVIDORDesigner.Globals.lsb));
+            var UnSecUserName = Decrypt.TripleDES(this.Username,
+                    Globals.GetString(Globals.lsb));
 
-            var UnSecPassword = Cryptography.Decrypt.TripleDES(this.Password,
-                                        RALVIDORDesigner.Globals.GetString(RALVIDORDesigner.Globals.lsb));
+            var UnSecPassword = Decrypt.TripleDES(this.Password,
+                                        Globals.GetString(Globals.lsb));
 
-            var UnSecBaseUrl = Cryptography.Decrypt.TripleDES(this.BaseUrl,
-                                        RALVIDORDesigner.Globals.GetString(RALVIDORDesigner.Globals.lsb));
-            var UnSecClientHash = Cryptography.Decrypt.TripleDES(this.ClientHash,
-                                        RALVIDORDesigner.Globals.GetString(RALVIDORDesigner.Globals.lsb));
+            var UnSecBaseUrl = Decrypt.TripleDES(this.BaseUrl,
+                                        Globals.GetString(Globals.lsb));
+            var UnSecClientHash = Decrypt.TripleDES(this.ClientHash,
+                                        Globals.GetString(Globals.lsb));
 
             var accessToken = GetAccessToken(UnSecUserName, UnSecPassword, UnSecBaseUrl, UnSecClientHash);
             if (DesiredSessionID.HasValue)

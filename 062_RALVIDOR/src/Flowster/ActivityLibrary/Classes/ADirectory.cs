@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.DirectoryServices;
 using System.Runtime.Serialization;
-using Cryptography;
+using RALVIDOR.Helpers.Cryptography;
 using System.Collections.ObjectModel;
 using System.Linq;
 using System.Text.RegularExpressions;

@@ -1,3 +1,4 @@
+using RALVIDOR.Helpers.Cryptography;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -14,7 +15,6 @@ using System.Activities;
 using System.Activities.Presentation;
 using System.Activities.Presentation.Toolbox;
 using System.Activities.Presentation.Model;
-using RALVIDOR.Properties;
 
 namespace RALVIDOR.Flowster.ActivityLibrary.Classes
 {
@@ -39,10 +39,10 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Classes
 
 			public RALVIDORRestAPISession(string restApiAddress, string controller, string user, string password, string clientHash)
 			{
-				this.BaseUrl = Cryptography.Encrypt.TripleDES(restApiAddress +
+				this.BaseUrl = Encrypt.TripleDES(restApiAddress +
 						(restApiAddress.EndsWith("/") ? "" : "/") + controller, Globals.GetString(Globals.lsb));
-				this.Username = Cryptography.Encrypt.TripleDES(user, Globals.GetString(Globals.lsb));
-				this.Password = Cryptography.Encrypt.TripleDES(password, Globals.GetString(Globals.lsb));
+				this.Username = Encrypt.TripleDES(user, Globals.GetString(Globals.lsb));
+				this.Password = Encrypt.TripleDES(password, Globals.GetString(Globals.lsb));
 				this.token = this.GetAccessToken(user, password, restApiAddress, clientHash);
 			}
 
@@ -109,7 +109,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Classes
 			public async Task<KeyValuePair<System.Net.HttpStatusCode, string>> Invoke(string resource, InvokeMethod method, string data = null)
 			{
 				//Decrypt the BaseUrl & builds the complete URL
-				var urlBase = Cryptography.Decrypt.TripleDES(this.BaseUrl, Globals.GetString(Globals.lsb));
+				var urlBase = Decrypt.TripleDES(this.BaseUrl, Globals.GetString(Globals.lsb));
 				var url = string.Format("{0}/{1}", urlBase, resource);
 
 				var resultJSON = "";
@@ -231,9 +231,9 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Classes
 
 			public PAMsession(string ip, string user, string password, bool useSSL)
 			{
-				this.BaseUrl = Cryptography.Encrypt.TripleDES(string.Format("{0}://{1}/api/", (useSSL) ? "https" : "http", ip), Globals.GetString(Globals.lsb));
-				this.Username = Cryptography.Encrypt.TripleDES(user, Globals.GetString(Globals.lsb));
-				this.Password = Cryptography.Encrypt.TripleDES(password, Globals.GetString(Globals.lsb));
+				this.BaseUrl = Encrypt.TripleDES(string.Format("{0}://{1}/api/", (useSSL) ? "https" : "http", ip), Globals.GetString(Globals.lsb));
+				this.Username = Encrypt.TripleDES(user, Globals.GetString(Globals.lsb));
+				this.Password = Encrypt.TripleDES(password, Globals.GetString(Globals.lsb));
 
 
 
@@ -242,9 +242,9 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Classes
 
 			public KeyValuePair<System.Net.HttpStatusCode, string> Invoke(string resource, string method = "GET", string data = null)
 			{
-				var user = Cryptography.Decrypt.TripleDES(this.Username, Globals.GetString(Globals.lsb));
-				var pass = Cryptography.Decrypt.TripleDES(this.Password, Globals.GetString(Globals.lsb));
-				var url = Cryptography.Decrypt.TripleDES(this.BaseUrl, Globals.GetString(Globals.lsb));
+				var user = Decrypt.TripleDES(this.Username, Globals.GetString(Globals.lsb));
+				var pass = Decrypt.TripleDES(this.Password, Globals.GetString(Globals.lsb));
+				var url = Decrypt.TripleDES(this.BaseUrl, Globals.GetString(Globals.lsb));
 
 				var request = WebRequest.Create(string.Format(@"{0}/{1}", url, resource));
 				request.ContentType = "application/json";
@@ -309,9 +309,9 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Classes
 
 			public DataCoreConnection(string dcServer, string dcUser, string dcPassword, int dcSleepTime)
 			{
-				this.server = Cryptography.Encrypt.TripleDES(dcServer, Globals.GetString(Globals.lsb));
-				this.username = Cryptography.Encrypt.TripleDES(dcUser, Globals.GetString(Globals.lsb));
-				this.password = Cryptography.Encrypt.TripleDES(dcPassword, Globals.GetString(Globals.lsb));
+				this.server = Encrypt.TripleDES(dcServer, Globals.GetString(Globals.lsb));
+				this.username = Encrypt.TripleDES(dcUser, Globals.GetString(Globals.lsb));
+				this.password = Encrypt.TripleDES(dcPassword, Globals.GetString(Globals.lsb));
 				this.sleepTime = dcSleepTime;
 
 			}
@@ -323,9 +323,9 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Classes
 
 			public string getDataCoreConnection()
 			{
-				var dcServer = Cryptography.Decrypt.TripleDES(this.server, Globals.GetString(Globals.lsb));
-				var dcUser = Cryptography.Decrypt.TripleDES(this.username, Globals.GetString(Globals.lsb));
-				var dcPassword = Cryptography.Decrypt.TripleDES(this.password, Globals.GetString(Globals.lsb));
+				var dcServer = Decrypt.TripleDES(this.server, Globals.GetString(Globals.lsb));
+				var dcUser = Decrypt.TripleDES(this.username, Globals.GetString(Globals.lsb));
+				var dcPassword = Decrypt.TripleDES(this.password, Globals.GetString(Globals.lsb));
 
 				var credArgs = "";
 				var serverArgs = "";
@@ -346,7 +346,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Classes
 
 				session = session + String.Format(@" $Connection = Get-DcsDefaultConnection; Start-Sleep {0}; ", this.sleepTime) + @"}";
 
-				return Cryptography.Encrypt.TripleDES(session, Globals.GetString(Globals.lsb));
+				return Encrypt.TripleDES(session, Globals.GetString(Globals.lsb));
 			}
 
 			public string getDisconnectString()
@@ -375,21 +375,21 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Classes
 			public KasConnection(string kasUser, string kasAuthType, string kasPassword)
 			{
 
-				this.username = Cryptography.Encrypt.TripleDES(kasUser, Globals.GetString(Globals.lsb));
-				this.password = Cryptography.Encrypt.TripleDES(kasPassword, Globals.GetString(Globals.lsb));
-				this.authType = Cryptography.Encrypt.TripleDES(kasAuthType, Globals.GetString(Globals.lsb));
+				this.username = Encrypt.TripleDES(kasUser, Globals.GetString(Globals.lsb));
+				this.password = Encrypt.TripleDES(kasPassword, Globals.GetString(Globals.lsb));
+				this.authType = Encrypt.TripleDES(kasAuthType, Globals.GetString(Globals.lsb));
 
 			}
 
 			public string getKasConnection()
 			{
-				var KasUser = Cryptography.Decrypt.TripleDES(this.username, Globals.GetString(Globals.lsb));
+				var KasUser = Decrypt.TripleDES(this.username, Globals.GetString(Globals.lsb));
 				using (var sha1 = new System.Security.Cryptography.SHA1CryptoServiceProvider())
 				{
-					var KasPassBytes = System.Text.Encoding.ASCII.GetBytes(Cryptography.Decrypt.TripleDES(this.password, Globals.GetString(Globals.lsb)));
+					var KasPassBytes = System.Text.Encoding.ASCII.GetBytes(Decrypt.TripleDES(this.password, Globals.GetString(Globals.lsb)));
 
 					var KasPassEncrypt = BitConverter.ToString(sha1.ComputeHash(KasPassBytes)).Replace("-", "").ToLower();
-					var KasAuthType = Cryptography.Decrypt.TripleDES(this.authType, Globals.GetString(Globals.lsb));
+					var KasAuthType = Decrypt.TripleDES(this.authType, Globals.GetString(Globals.lsb));
 
 					var KasConn = new Dictionary<string, object>();
 					KasConn.Add("KasUser", KasUser);
@@ -402,7 +402,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Classes
 					KasPassEncrypt = "";
 
 
-					return Cryptography.Encrypt.TripleDES(this.session, Globals.GetString(Globals.lsb));
+					return Encrypt.TripleDES(this.session, Globals.GetString(Globals.lsb));
 
 				}
 			}

@@ -7,6 +7,7 @@ using System.Linq;
 using System.Activities;
 using System.Runtime.CompilerServices;
 using RALVIDOR.Flowster.Common.Utils;
+using RALVIDOR.Flowster.Common.GlobalModels;
 using System.Collections.ObjectModel;
 using System.Reflection;
 using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.Classes;
@@ -512,7 +513,7 @@ namespace RALVIDOR.Flowster.Common.ActivityLibrary.Classes
 
                 // The activity that owns this metadata is read from a non-public field, because
                 // its Parent chain is needed for the variable walk.
-                Activity activity = (Activity)metadata.GetType().GetField("activity", BindingFlags.Public | BindingFlags.Instance | BindingFlags.NonPublic).GetValue(metadata);
+                System.Activities.Activity activity = (System.Activities.Activity)metadata.GetType().GetField("activity", BindingFlags.Public | BindingFlags.Instance | BindingFlags.NonPublic).GetValue(metadata);
 
                 object Parent = activity.GetType().GetProperty("Parent", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(activity, null);
 

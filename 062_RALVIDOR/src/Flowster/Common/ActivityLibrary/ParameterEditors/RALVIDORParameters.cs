@@ -4,7 +4,6 @@ using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
 using System.Windows;
 using System.Xaml;
 using System.Activities.Presentation.PropertyEditing;
-using RALVIDOR.Properties;
 using System.IO;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
 

@@ -54,7 +54,7 @@ namespace RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.Classes
         /// Value and GlobalVariableType raise no change notification, so bindings to them do not
         /// refresh.
         /// </summary>
-        public object Value { get; set; }
+        public dynamic Value { get; set; }
 
         public QuickBindingValues.ValueTypeEnum ValueType
         {

@@ -2,7 +2,7 @@ using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.Classes;
 using RALVIDOR.Flowster.Common.GlobalModels;
 using RALVIDOR.Flowster.Common.Utils;
-using TalveNix.Bc.Utils.Cryptography;
+using RALVIDOR.Helpers.Cryptography;
 using ICSharpCode.AvalonEdit.CodeCompletion;
 using ICSharpCode.AvalonEdit.Highlighting;
 using ICSharpCode.AvalonEdit.Highlighting.Xshd;

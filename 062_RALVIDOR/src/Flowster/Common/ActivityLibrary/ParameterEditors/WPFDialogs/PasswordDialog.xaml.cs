@@ -1,4 +1,4 @@
-using Cryptography;
+using RALVIDOR.Helpers.Cryptography;
 using System.Text;
 using System.Windows;
 using System.Windows.Controls;

@@ -1,3 +1,4 @@
+using RALVIDOR.Helpers.Cryptography;
 using RALVIDOR.Flowster.Common.DesignPool.ParameterEditors.Classes;
 using Microsoft.Win32;
 using System;
@@ -25,7 +26,7 @@ namespace RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.WPFDialogs
                 foreach(var v in Collection)
                 {
                     if (!string.IsNullOrWhiteSpace(v.Password))
-                        v.Password = Cryptography.Decrypt.TripleDES(v.Password, Globals.GetString(Globals.lsb));
+                        v.Password = Decrypt.TripleDES(v.Password, Globals.GetString(Globals.lsb));
                 }
                 uiLbxMembers.ItemsSource = Collection;
             }
@@ -120,7 +121,7 @@ namespace RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.WPFDialogs
             foreach(var v in Collection)
             {
                 if (!string.IsNullOrWhiteSpace(v.Password))
-                    v.Password = Cryptography.Encrypt.TripleDES(v.Password, Globals.GetString(Globals.lsb));
+                    v.Password = Encrypt.TripleDES(v.Password, Globals.GetString(Globals.lsb));
             }
         }
     }

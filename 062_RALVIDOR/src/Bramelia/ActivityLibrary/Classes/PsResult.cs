@@ -1,0 +1,15 @@
+using System.Collections.ObjectModel;
+using System.Management.Automation;
+
+namespace RALVIDOR.Flowster.ActivityLibrary.Classes
+{
+    /// <summary>
+    /// What PowershellHelper.RunPowerShell / RunExternalPowerShell give back: the objects the
+    /// script wrote and the error texts.
+    /// </summary>
+    public class PsResult
+    {
+        public Collection<PSObject> Response { get; set; }
+        public Collection<string> Errors { get; set; }
+    }
+}

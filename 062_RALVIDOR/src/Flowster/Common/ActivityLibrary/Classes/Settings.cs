@@ -1,0 +1,16 @@
+using System.Runtime.Serialization;
+
+namespace RALVIDOR.Flowster.Common.ActivityLibrary.Classes
+{
+    /// <summary>
+    /// The Designer's user settings, kept with DataContractSerializer in
+    /// ProgramData\Flowster Solutions\Flowster Studio\Designer\Settings.config;
+    /// RALVIDORActivityBase.QBFilterByType reads it.
+    /// </summary>
+    [DataContract]
+    public class Settings
+    {
+        [DataMember]
+        public bool QBFilterByType { get; set; }
+    }
+}
