@@ -6,7 +6,7 @@ using RALVIDOR.Flowster.ActivityLibrary.CustomActivity.Designers;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
-using Classes = SampleActivityLibrary.Helper.Persistence;
+using SampleActivityLibrary.Helper.Persistence;
 
 namespace RALVIDOR.Flowster.Database.Activities
 {
@@ -52,10 +52,10 @@ namespace RALVIDOR.Flowster.Database.Activities
                 {
                     // Uses the same helper pair as DBQuery, so both handle a live connection and
                     // stored details alike.
-                    SampleActivityLibrary.Classes.SqlConnection sql = Classes.PersistenceCheckSQL.GetSQLConnection<SampleActivityLibrary.Classes.SqlConnection>(session, context);
+                    SampleActivityLibrary.Classes.SqlConnection sql = PersistenceCheckSQL.GetSQLConnection<SampleActivityLibrary.Classes.SqlConnection>(session, context);
                     // The original session value is passed, not the connection, because
                     // CloseConnection decides by its type.
-                    Classes.PersistenceCheckSQL.CloseConnection<SampleActivityLibrary.Classes.SqlConnection>(session.Get(context), sql);
+                    PersistenceCheckSQL.CloseConnection<SampleActivityLibrary.Classes.SqlConnection>(session.Get(context), sql);
                 }
                 catch (Exception ex)
                 {
