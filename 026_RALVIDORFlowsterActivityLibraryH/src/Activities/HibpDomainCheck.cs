@@ -1,3 +1,4 @@
+using RALVIDOR.Helpers.Cryptography;
 using System;
 using System.Activities;
 using System.ComponentModel;
@@ -79,7 +80,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Haveibeenpwned.Activities
                 try
                 {
                     string domain = this.Domain.Get(context);
-                    string apiKey = Cryptography.Decrypt.TripleDES(this.ApiKey, Globals.GetString(Globals.lsb));
+                    string apiKey = Decrypt.TripleDES(this.ApiKey, Globals.GetString(Globals.lsb));
                     if (string.IsNullOrWhiteSpace(domain))
                         throw new ArgumentException("Domain is required");
                     if (string.IsNullOrWhiteSpace(apiKey))

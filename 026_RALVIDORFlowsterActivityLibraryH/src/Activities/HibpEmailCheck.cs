@@ -1,3 +1,4 @@
+using RALVIDOR.Helpers.Cryptography;
 using System;
 using System.Activities;
 using System.ComponentModel;
@@ -78,7 +79,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Haveibeenpwned.Activities
                 try
                 {
                     string email = Email.Get(context);
-                    string apiKey = Cryptography.Decrypt.TripleDES(ApiKey, Globals.GetString(Globals.lsb));
+                    string apiKey = Decrypt.TripleDES(ApiKey, Globals.GetString(Globals.lsb));
                     if (string.IsNullOrWhiteSpace(email))
                         throw new ArgumentException("Email is required");
                     if (string.IsNullOrWhiteSpace(apiKey))

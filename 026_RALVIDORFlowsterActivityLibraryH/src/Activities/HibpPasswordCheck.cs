@@ -1,3 +1,4 @@
+using RALVIDOR.Helpers.Cryptography;
 using System;
 using System.Activities;
 using System.ComponentModel;
@@ -76,11 +77,11 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Haveibeenpwned.Activities
                     string decryptedPassword = "";
                     if (PasswordBinding == null || PasswordBinding.Get(context) == null)
                     {
-                        decryptedPassword = Cryptography.Decrypt.TripleDES(Password, Globals.GetString(Globals.lsb));
+                        decryptedPassword = Decrypt.TripleDES(Password, Globals.GetString(Globals.lsb));
                     }
                     else
                     {
-                        decryptedPassword = Cryptography.Decrypt.TripleDES(PasswordBinding.Get(context), Globals.GetString(Globals.lsb));
+                        decryptedPassword = Decrypt.TripleDES(PasswordBinding.Get(context), Globals.GetString(Globals.lsb));
                     }
                     if (string.IsNullOrWhiteSpace(decryptedPassword))
                         throw new ArgumentException("Password is required");
