@@ -11,7 +11,6 @@ namespace RALVIDOR.Helpers
     /// </summary>
     public static class Serialization
     {
-
         public static byte[] SerializeObject<T>(T value, bool indented = false)
         {
             string json = JsonConvert.SerializeObject(value, indented ? Formatting.Indented : Formatting.None);
