@@ -1,0 +1,31 @@
+// The designers of this library's activities, named by their [Designer] attributes. Their XAML
+// views are not in the repository: each is the plain activity designer (the WPF Designer shows
+// the activity's properties in the property grid).
+using System.Activities.Presentation;
+
+namespace RALVIDOR.Flowster.ActivityLibrary.JSON.Designers
+{
+    public class AddJsonNodeDesigner : ActivityDesigner
+    {
+    }
+
+    public class EditJsonNodeValueDesigner : ActivityDesigner
+    {
+    }
+
+    public class FindJsonNodesDesigner : ActivityDesigner
+    {
+    }
+
+    public class GetJSONNodeValueDesigner : ActivityDesigner
+    {
+    }
+
+    public class ImportJSONDesigner : ActivityDesigner
+    {
+    }
+
+    public class RemoveJsonNodeDesigner : ActivityDesigner
+    {
+    }
+}
