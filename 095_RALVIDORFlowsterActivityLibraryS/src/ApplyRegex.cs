@@ -35,7 +35,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.StringOperations.Activities
         [DisplayName("Pattern")]
         [Description("Enter the regex pattern. E.g. '[0-9].[0-2]' pattern will search for 2 digits separated by a dot, and the second must be in the {0,1,2} set ")]
         [Browsable(true)]
-        [ShowDropDown()]
+        [ShowDropDown(true)]
         [Editor(typeof(RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.ComboArgsFromValueEditor), typeof(DialogPropertyValueEditor))]
         public InArgument<string> Pattern { get; set; }
 
@@ -47,7 +47,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.StringOperations.Activities
         [DisplayName("InputString")]
         [Description("Enter the input string for which the regex pattern will be applied")]
         [Browsable(true)]
-        [ShowDropDown()]
+        [ShowDropDown(true)]
         [Editor(typeof(RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.ComboArgsFromValueEditor), typeof(DialogPropertyValueEditor))]
         public InArgument<string> Source { get; set; }
 
@@ -60,7 +60,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.StringOperations.Activities
         [Category("Read-Only Output")]
         [DisplayName("Result")]
         [Description("Outputs the resulting string after the regex pattern was applied")]
-        [ShowDropDown()]
+        [ShowDropDown(true)]
         [Editor(typeof(RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.ComboArgsForOutArgumentEditor), typeof(DialogPropertyValueEditor))]
         public OutArgument<string> Output { get; set; }
 

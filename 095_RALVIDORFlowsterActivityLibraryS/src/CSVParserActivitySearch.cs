@@ -43,7 +43,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.StringOperations.Activities
         [DisplayName("Delimiter")]
         [Description("Enter the delimiter")]
         [Browsable(true)]
-        [ShowDropDown()]
+        [ShowDropDown(true)]
         [Editor(typeof(RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.ComboArgsFromValueEditor), typeof(DialogPropertyValueEditor))]
         public InArgument<string> Delimiter { get; set; }
 
@@ -56,7 +56,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.StringOperations.Activities
         [DisplayName("Persistance")]
         [Description("Enable this parameter in order to serialize activities for persistance. If this option is enabled only collection output is available")]
         [Browsable(true)]
-        [ShowDropDown()]
+        [ShowDropDown(true)]
         [Editor(typeof(TrueFalseWithoutTextBoxEditor), typeof(PropertyValueEditor))]
         public string Persistable { get; set; }
 
@@ -68,7 +68,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.StringOperations.Activities
         [DisplayName("Qualifier")]
         [Description("Enter the Qualifier")]
         [Browsable(true)]
-        [ShowDropDown()]
+        [ShowDropDown(true)]
         [Editor(typeof(RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.ComboArgsFromValueEditor), typeof(DialogPropertyValueEditor))]
 
         public InArgument<string> Qualifier { get; set; }
@@ -81,7 +81,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.StringOperations.Activities
         [Description("Enter the path")]
         [Browsable(true)]
         [RequiredArgument]
-        [ShowDropDown()]
+        [ShowDropDown(true)]
         [Editor(typeof(RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.ComboArgsFromValueEditor), typeof(DialogPropertyValueEditor))]
         public InArgument<string> Path { get; set; }
 
@@ -93,7 +93,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.StringOperations.Activities
         [Description("Enter the column name")]
         [Browsable(true)]
         [RequiredArgument]
-        [ShowDropDown()]
+        [ShowDropDown(true)]
         [Editor(typeof(RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.ComboArgsFromValueEditor), typeof(DialogPropertyValueEditor))]
         public InArgument<string> Column { get; set; }
 
@@ -105,7 +105,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.StringOperations.Activities
         [Description("Enter the row value")]
         [Browsable(true)]
         [RequiredArgument]
-        [ShowDropDown()]
+        [ShowDropDown(true)]
         [Editor(typeof(RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.ComboArgsFromValueEditor), typeof(DialogPropertyValueEditor))]
         public InArgument<string> Value { get; set; }
 
@@ -128,7 +128,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.StringOperations.Activities
         [Category("Read-Only Output")]
         [DisplayName("Result")]
         [Description("Outputs the result in a Datatable")]
-        [ShowDropDown()]
+        [ShowDropDown(true)]
         [Editor(typeof(RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.ComboArgsForOutArgumentEditor), typeof(DialogPropertyValueEditor))]
         public OutArgument<DataTable> Output { get; set; }
 
@@ -197,7 +197,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.StringOperations.Activities
         [Category("Read-Only Output")]
         [DisplayName("Collection result")]
         [Description("Outputs the result in a collection of type Collection<Collection<string>> (grid, matrix)")]
-        [ShowDropDown()]
+        [ShowDropDown(true)]
         [Editor(typeof(RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.ComboArgsForOutArgumentEditor), typeof(DialogPropertyValueEditor))]
         public OutArgument<object> OutputCollection { get; set; }
 

@@ -35,7 +35,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.StringOperations.Activities
         public CreateRandomString()
         {
             // The default complexity draws from all four pools.
-            Complexity = StringRandomStringComplexityEditor.Complexity.CharactersAlphabetAll.ToString();
+            Complexity = StringRandomStringComplexityEditor.Complexity.Mixed.ToString();
         }
 
         #region Input Parameters
@@ -107,7 +107,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.StringOperations.Activities
                     string result = "";
 
                     //On the last option of All, the loop retrieves one character from a random pool as long as desired is the length
-                    if(Complexity.Get(context) == StringRandomStringComplexityEditor.Complexity.CharactersAlphabetAll.ToString())
+                    if(Complexity.Get(context) == StringRandomStringComplexityEditor.Complexity.Mixed.ToString())
                     {
                         // A pool is picked first, then a character inside it, so each pool gets a
                         // quarter of the draws. A digit comes up 1 in 40 per position and a given

@@ -49,7 +49,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.StringOperations.Activities
         [Description("Add the string to decrypt")]
         [Browsable(true)]
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Visible)]
-        [ShowDropDown()]
+        [ShowDropDown(true)]
         [Editor(typeof(RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.ComboArgsFromValueEditor), typeof(DialogPropertyValueEditor))]
         public InArgument<String> content { get; set; }
 
@@ -70,7 +70,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.StringOperations.Activities
         [Category("Parameters")]
         [Browsable(true)]
         [DisplayName("Password Binding")]
-        [ShowDropDown()]
+        [ShowDropDown(true)]
         [Editor(typeof(RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.ComboArgsFromValueEditor), typeof(DialogPropertyValueEditor))]
         public InArgument<String> passwordBinding { get; set; }
 
@@ -80,7 +80,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.StringOperations.Activities
         [Category("Read-Only Output")]
         [DisplayName("Decrypted String")]
         [Description("Outputs the Decrypted String")]
-        [ShowDropDown()]
+        [ShowDropDown(true)]
         [Editor(typeof(RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.ComboArgsForOutArgumentEditor), typeof(DialogPropertyValueEditor))]
         public OutArgument<String> Output { get; set; }
 

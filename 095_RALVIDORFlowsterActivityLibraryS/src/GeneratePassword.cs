@@ -336,7 +336,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.StringOperations.Activities
                 String message = "An error has occurred. The error is \"" + Err.Message.ToString() + "\"";
                 if (Err.InnerException != null && Err.InnerException.ToString().Length > 0) message += "\nAdditional error info: \"" + Err.InnerException.ToString() + "\"";
                 TrackData("", message, context);
-                if (StopOnError == YesNoEditor.YesNo.No.ToString())
+                if (StopOnError == YesNoEditor.YesNo.Yes.ToString())
                     throw new Exception(message);
             }
         }

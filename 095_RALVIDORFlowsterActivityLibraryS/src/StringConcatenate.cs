@@ -165,7 +165,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.StringOperations.Activities
                 
                 TrackData("String Concatenate Error", message, context);
                 
-                if (StopOnError == YesNoEditor.YesNo.No.ToString())
+                if (StopOnError == YesNoEditor.YesNo.Yes.ToString())
                     throw new Exception(message);
                 
                 // Provide empty output on error if not stopping

@@ -40,7 +40,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.StringOperations.Activities
         [DisplayName("InputString")]
         [Description("Enter the input string")]
         [Browsable(true)]
-        [ShowDropDown()]
+        [ShowDropDown(true)]
         [Editor(typeof(RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.ComboArgsFromValueEditor), typeof(DialogPropertyValueEditor))]
         public InArgument<string> input { get; set; }
 
@@ -52,7 +52,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.StringOperations.Activities
         [DisplayName("Separator string")]
         [Description("Enter the separator string")]
         [Browsable(true)]
-        [ShowDropDown()]
+        [ShowDropDown(true)]
         [Editor(typeof(RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.ComboArgsFromValueEditor), typeof(DialogPropertyValueEditor))]
         public InArgument<string> sign { get; set; }
 
@@ -62,7 +62,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.StringOperations.Activities
         [Description("Choose to extract Before or After the Sign character parameter")]
         [Browsable(true)]
         [Editor(typeof(BeforeAfterEditor), typeof(ExtendedPropertyValueEditor))]
-        [ShowDropDown()]
+        [ShowDropDown(true)]
         public InArgument<string> beforeAfter { get; set; }
 
         /// <summary>
@@ -71,7 +71,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.StringOperations.Activities
         [Category("Read-Only Output")]
         [DisplayName("Result")]
         [Description("Outputs the extracted string from the InputString")]
-        [ShowDropDown()]
+        [ShowDropDown(true)]
         [Editor(typeof(RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.ComboArgsForOutArgumentEditor), typeof(DialogPropertyValueEditor))]
         public OutArgument<string> Output { get; set; }
 
