@@ -1,5 +1,6 @@
 using System;
 using System.Activities;
+using System.Activities.Presentation.PropertyEditing;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.ComponentModel;
@@ -9,7 +10,6 @@ using System.Linq;
 using System.Windows;
 using RALVIDOR.Flowster.ActivityLibrary.StringOperations.Designers;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
-using RALVIDOR.Flowster.Common.ActivityLibrary.ExtensionMethods;
 using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
 using RALVIDOR.Flowster.Common.Utils;
 using RALVIDOR.Flowster.ActivityLibrary.StringOperations.Classes;

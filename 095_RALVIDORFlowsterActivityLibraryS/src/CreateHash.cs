@@ -1,12 +1,13 @@
 using System;
 using System.Activities;
+using System.Activities.Presentation.PropertyEditing;
 using System.Collections.ObjectModel;
 using System.ComponentModel;
 using System.Security.Cryptography;
+using RALVIDOR.Flowster.ActivityLibrary.StringOperations.Classes;
 using RALVIDOR.Flowster.ActivityLibrary.StringOperations.Designers;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
-using RALVIDOR.Flowster.Common.ActivityLibrary.ExtensionMethods;
 using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
 using RALVIDOR.Flowster.Common.Utils;
 

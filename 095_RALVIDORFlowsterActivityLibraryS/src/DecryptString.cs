@@ -1,3 +1,4 @@
+using RALVIDOR.Helpers.Cryptography;
 using RALVIDOR.Flowster.ActivityLibrary.ActiveDirectory.Helpers;
 using RALVIDOR.Flowster.ActivityLibrary.StringOperations.Classes;
 using RALVIDOR.Flowster.ActivityLibrary.StringOperations.Designers;
@@ -96,9 +97,9 @@ namespace RALVIDOR.Flowster.ActivityLibrary.StringOperations.Activities
                     // it is an empty string. Both sources go through the same TripleDES step
                     // before use.
                     if (passwordBinding.Get(context) == null)
-                        sDecryptPassword = Cryptography.Decrypt.TripleDES(password, Globals.GetString(Globals.lsb));
+                        sDecryptPassword = Decrypt.TripleDES(password, Globals.GetString(Globals.lsb));
                     else
-                        sDecryptPassword = Cryptography.Decrypt.TripleDES(passwordBinding.Get(context), Globals.GetString(Globals.lsb));
+                        sDecryptPassword = Decrypt.TripleDES(passwordBinding.Get(context), Globals.GetString(Globals.lsb));
 
                     // The recovered password is the key for the content. A wrong password or
                     // malformed content throws, and the catch block handles it.

@@ -1,3 +1,4 @@
+using RALVIDOR.Helpers.Cryptography;
 using RALVIDOR.Flowster.ActivityLibrary.ActiveDirectory.Helpers;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
@@ -327,7 +328,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.StringOperations.Activities
 
                 password = new String(password.OrderBy(a => Guid.NewGuid()).ToArray());
                 Output.Set(context, password);
-                EncryptedPassword.Set(context, Cryptography.Encrypt.TripleDES(password, Globals.GetString(Globals.lsb)));
+                EncryptedPassword.Set(context, Encrypt.TripleDES(password, Globals.GetString(Globals.lsb)));
                 if (TrackOutputs == YesNoEditor.YesNo.No.ToString())
                     TrackData("", "A password was generated with the length:" + password.Length.ToString(), context);
             }

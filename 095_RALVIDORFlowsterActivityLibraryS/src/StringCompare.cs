@@ -5,7 +5,6 @@ using System.ComponentModel;
 using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
-using RALVIDOR.Flowster.Common.ActivityLibrary.Loggers;
 
 namespace RALVIDOR.Flowster.ActivityLibrary.StringOperations.Activities
 {

@@ -6,7 +6,6 @@ using System.Collections.Generic;
 using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
-using RALVIDOR.Flowster.Common.ActivityLibrary.Loggers;
 
 namespace RALVIDOR.Flowster.ActivityLibrary.StringOperations.Activities
 {
