@@ -1,5 +1,6 @@
-// Stand-in of WPF's PresentationFramework (System.Windows.Application): no WPF application runs in
-// a test or workflow host process here, so there is no current application.
+// Stand-in of WPF's PresentationFramework: no WPF application runs in a test or workflow host
+// process here, so there is no current application. The element classes only let classes derived
+// from them load (the dialogs whose static helpers activities call); no window is shown.
 using System.Reflection;
 
 [assembly: AssemblyTitle("PresentationFramework (Flowster stand-in)")]
@@ -14,5 +15,24 @@ namespace System.Windows
         {
             get { return null; }
         }
+    }
+
+    public class FrameworkElement
+    {
+    }
+
+    public class Window : System.Windows.Controls.ContentControl
+    {
+    }
+}
+
+namespace System.Windows.Controls
+{
+    public class Control : FrameworkElement
+    {
+    }
+
+    public class ContentControl : Control
+    {
     }
 }
