@@ -266,7 +266,8 @@ namespace System.Activities
             foreach (RuntimeArgument argument in activity.RuntimeArguments)
             {
                 bool supplied = argument.BoundArgument != null && argument.BoundArgument.Expression != null;
-                if (parent == null && inputs.ContainsKey(argument.Name))
+                // At the root, inputs supply arguments, and out arguments go back to the caller.
+                if (parent == null && (inputs.ContainsKey(argument.Name) || argument.Direction != ArgumentDirection.In))
                 {
                     supplied = true;
                 }
