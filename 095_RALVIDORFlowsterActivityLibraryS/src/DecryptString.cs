@@ -1,3 +1,4 @@
+using RALVIDOR.Helpers.Cryptography;
 using RALVIDOR.Flowster.ActivityLibrary.ActiveDirectory.Helpers;
 using RALVIDOR.Flowster.ActivityLibrary.StringOperations.Classes;
 using RALVIDOR.Flowster.ActivityLibrary.StringOperations.Designers;
@@ -49,7 +50,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.StringOperations.Activities
         [Description("Add the string to decrypt")]
         [Browsable(true)]
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Visible)]
-        [ShowDropDown()]
+        [ShowDropDown(true)]
         [Editor(typeof(RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.ComboArgsFromValueEditor), typeof(DialogPropertyValueEditor))]
         public InArgument<String> content { get; set; }
 
@@ -70,7 +71,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.StringOperations.Activities
         [Category("Parameters")]
         [Browsable(true)]
         [DisplayName("Password Binding")]
-        [ShowDropDown()]
+        [ShowDropDown(true)]
         [Editor(typeof(RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.ComboArgsFromValueEditor), typeof(DialogPropertyValueEditor))]
         public InArgument<String> passwordBinding { get; set; }
 
@@ -80,7 +81,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.StringOperations.Activities
         [Category("Read-Only Output")]
         [DisplayName("Decrypted String")]
         [Description("Outputs the Decrypted String")]
-        [ShowDropDown()]
+        [ShowDropDown(true)]
         [Editor(typeof(RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.ComboArgsForOutArgumentEditor), typeof(DialogPropertyValueEditor))]
         public OutArgument<String> Output { get; set; }
 
@@ -96,9 +97,9 @@ namespace RALVIDOR.Flowster.ActivityLibrary.StringOperations.Activities
                     // it is an empty string. Both sources go through the same TripleDES step
                     // before use.
                     if (passwordBinding.Get(context) == null)
-                        sDecryptPassword = Cryptography.Decrypt.TripleDES(password, Globals.GetString(Globals.lsb));
+                        sDecryptPassword = Decrypt.TripleDES(password, Globals.GetString(Globals.lsb));
                     else
-                        sDecryptPassword = Cryptography.Decrypt.TripleDES(passwordBinding.Get(context), Globals.GetString(Globals.lsb));
+                        sDecryptPassword = Decrypt.TripleDES(passwordBinding.Get(context), Globals.GetString(Globals.lsb));
 
                     // The recovered password is the key for the content. A wrong password or
                     // malformed content throws, and the catch block handles it.
