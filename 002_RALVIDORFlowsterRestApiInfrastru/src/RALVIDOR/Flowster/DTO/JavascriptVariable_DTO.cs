@@ -1,4 +1,3 @@
-using RALVIDOR.Flowster.DAL.Dto;
 using System.Runtime.Serialization;
 
 namespace RALVIDOR.Flowster.DTO

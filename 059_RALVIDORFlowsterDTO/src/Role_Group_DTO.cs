@@ -1,0 +1,26 @@
+using System;
+using System.Collections.Generic;
+using System.Runtime.Serialization;
+
+namespace RALVIDOR.Flowster.DTO
+{
+    /// <summary>
+    /// Row of the Role_Group table (columns and relations as in the tenant model of FsTenantInit).
+    /// </summary>
+    [DataContract(IsReference = true)]
+    public class Role_Group_DTO
+    {
+        [DataMember]
+        public int ID { get; set; }
+        [DataMember]
+        public int ID_Group { get; set; }
+        [DataMember]
+        public int ID_Role { get; set; }
+        [DataMember]
+        public Nullable<int> OrderIndex { get; set; }
+        [DataMember]
+        public virtual Group_DTO Group { get; set; }
+        [DataMember]
+        public virtual Role_DTO Role { get; set; }
+    }
+}
