@@ -1961,14 +1961,14 @@ namespace RALVIDOR.Flowster.InstallerUtilsService
                 // culture; any other text throws a FormatException.
                 DateTime dateLicensed = (DateTime.ParseExact(_settingsService.GetSettingValue(SettingEnum.LICENSE_DATE, 0).Result, Constants.DefaultFullDateFormat, System.Globalization.CultureInfo.InvariantCulture));
                 LicenseInfo currentLicenseData = new LicenseInfo(new FlowsterLicense(licenseData, dateLicensed));
-                if (currentLicenseData.Status == LicenseStatusEnum.ACTIVE)
+                if (currentLicenseData.Status == LicenseStatusEnum.Licensed)
                 {
                     int executionAgentsTotal = currentLicenseData.MaxExecutionAgents;
                     // Allowed minus existing, never below zero. With 5 allowed and 3 bound this
                     // gives 2; with 6 bound it gives 0.
                     result = executionAgentsTotal > existingEaCount ? executionAgentsTotal - existingEaCount : 0;
                 }
-                if (currentLicenseData.Status == LicenseStatusEnum.EVAL_BASE)
+                if (currentLicenseData.Status == LicenseStatusEnum.Trial)
                 {
                     // An evaluation base license allows one agent, so this gives 1 with none bound
                     // and 0 otherwise. Any other license status leaves the result at 0.

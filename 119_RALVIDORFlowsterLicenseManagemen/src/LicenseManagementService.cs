@@ -56,7 +56,7 @@ namespace RALVIDOR.Flowster.LicenseManagementService
                 // minus 3 bound gives 2.
                 licenseInfo.dCenterInfo.AvailableRuntimes = await GetAvailabledCenterRuntimes(licenseInfo);
 
-                if (licenseInfo.Status != LicenseStatusEnum.Valid && licenseInfo.Status != LicenseStatusEnum.Trial)
+                if (licenseInfo.Status != LicenseStatusEnum.Licensed && licenseInfo.Status != LicenseStatusEnum.Trial)
                 {
                     await _loggingService.LogInfo(licenseInfo.LicenseString);
                 }
@@ -69,7 +69,7 @@ namespace RALVIDOR.Flowster.LicenseManagementService
                 return new LicenseInfo()
                 {
                     IsRegistered = false,
-                    Status = LicenseStatusEnum.Corrupted,
+                    Status = LicenseStatusEnum.LicensedWithCulpritTraffic,
                     LicenseString = "License is corrupted."
                 };
             }

@@ -29,7 +29,7 @@ namespace RALVIDOR.Flowster.RestApi.Infrastructure.Models.Licenses
         public DateTime MaintenanceEndDate { get; set; }
 
         [DataMember]
-        public Helpers.LicenseStatusEnum Status { get; set; }
+        public RALVIDOR.Helpers.LicenseStatusEnum Status { get; set; }
 
         [DataMember]
         public string LicenseString { get; set; }
@@ -102,7 +102,7 @@ namespace RALVIDOR.Flowster.RestApi.Infrastructure.Models.Licenses
             FileExpireDate = _flowsterLicense.SubscriptionEnd;
             // The status code is cast without a check. A value with no enum member falls through
             // to the default text below.
-            Status = (Helpers.LicenseStatusEnum)_flowsterLicense.GetStatus();
+            Status = (RALVIDOR.Helpers.LicenseStatusEnum)_flowsterLicense.GetStatus();
             IsPerpetualSubscription = _flowsterLicense.SubscriptionPerpetual;
             MaxWorkflows = _flowsterLicense.MaxWorkflows;
             MaxExecutionAgents = _flowsterLicense.MaxExecutionAgents;
@@ -131,35 +131,35 @@ namespace RALVIDOR.Flowster.RestApi.Infrastructure.Models.Licenses
 
             switch (Status)
             {
-                case Helpers.LicenseStatusEnum.Licensed:
+                case RALVIDOR.Helpers.LicenseStatusEnum.Licensed:
                     LicenseString = "Flowster is licensed.";
                     break;
 
-                case Helpers.LicenseStatusEnum.Trial:
+                case RALVIDOR.Helpers.LicenseStatusEnum.Trial:
                     LicenseString = "Flowster is in trial mode.";
                     break;
 
-                case Helpers.LicenseStatusEnum.Unlicensed:
+                case RALVIDOR.Helpers.LicenseStatusEnum.Unlicensed:
                     LicenseString = "Flowster is unlicensed.";
                     break;
 
-                case Helpers.LicenseStatusEnum.LicensedWithCulpritTraffic:
+                case RALVIDOR.Helpers.LicenseStatusEnum.LicensedWithCulpritTraffic:
                     LicenseString = "Flowster is unlicensed. Traffic is corrupted.";
                     break;
 
-                case Helpers.LicenseStatusEnum.UnlicensedByTaskLimit:
+                case RALVIDOR.Helpers.LicenseStatusEnum.UnlicensedByTaskLimit:
                     LicenseString = "Flowster is unlicensed. Task limit reached.";
                     break;
 
-                case Helpers.LicenseStatusEnum.UnlicensedByOperationsLimit:
+                case RALVIDOR.Helpers.LicenseStatusEnum.UnlicensedByOperationsLimit:
                     LicenseString = "Flowster is unlicensed. Operations limit reached.";
                     break;
 
-                case Helpers.LicenseStatusEnum.TaskLimitReached:
+                case RALVIDOR.Helpers.LicenseStatusEnum.TaskLimitReached:
                     LicenseString = "Flowster is unlicensed. Tasks limit reached.";
                     break;
 
-                case Helpers.LicenseStatusEnum.Expired:
+                case RALVIDOR.Helpers.LicenseStatusEnum.Expired:
                     LicenseString = "Flowster is unlicensed. No license was applied and license expired.";
                     break;
 
@@ -172,9 +172,9 @@ namespace RALVIDOR.Flowster.RestApi.Infrastructure.Models.Licenses
             // other status gives false, including values with no enum member.
             switch (Status)
             {
-                case Helpers.LicenseStatusEnum.Licensed:
-                case Helpers.LicenseStatusEnum.Trial:
-                case Helpers.LicenseStatusEnum.UnlicensedByOperationsLimit:
+                case RALVIDOR.Helpers.LicenseStatusEnum.Licensed:
+                case RALVIDOR.Helpers.LicenseStatusEnum.Trial:
+                case RALVIDOR.Helpers.LicenseStatusEnum.UnlicensedByOperationsLimit:
                     IsRegistered = true;
                     break;
 

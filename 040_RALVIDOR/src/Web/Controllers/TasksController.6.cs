@@ -237,7 +237,7 @@ namespace Web.Controllers
                 LicenseInfo licenseInfo = await _licenseService.GetLicenseInfo();
                 Console.WriteLine(DateTime.Now.ToString() + " RunWorkflowAsync - GetLicenseInfo End " + DateTime.Now.ToString());
 
-                if (licenseInfo.Status != LicenseStatusEnum.Error && licenseInfo.Status != LicenseStatusEnum.Wrong)
+                if (licenseInfo.Status != LicenseStatusEnum.Licensed && licenseInfo.Status != LicenseStatusEnum.Trial)
                 {
                     throw new InvalidOperationException(licenseInfo.LicenseString);
                 }

@@ -431,21 +431,21 @@ namespace RALVIDOR.Flowster.Designer
         {
             switch (GlobalData.Instance.License.Status)
             {
-                case LicenseStatusEnum.Activated:
+                case LicenseStatusEnum.Licensed:
                     return "FLOWSTER STUDIO - Designer - Licensed";
                 case LicenseStatusEnum.Trial:
                     return "FLOWSTER STUDIO - Designer - Trial";
                 case LicenseStatusEnum.Unlicensed:
                     return "FLOWSTER STUDIO - Designer - Unlicensed";
-                case LicenseStatusEnum.Corrupt:
+                case LicenseStatusEnum.LicensedWithCulpritTraffic:
                     return "FLOWSTER STUDIO - Designer - Unlicesed corrupt";
-                case LicenseStatusEnum.TasksLimitReached:
+                case LicenseStatusEnum.UnlicensedByTaskLimit:
                     return "FLOWSTER STUDIO - Designer - Unlicensed tasks limit reached";
-                case LicenseStatusEnum.OperationsLimitReached:
+                case LicenseStatusEnum.UnlicensedByOperationsLimit:
                     return "FLOWSTER STUDIO - Designer - Unlicensed operations limit reached";
-                case LicenseStatusEnum.LimitReached:
+                case LicenseStatusEnum.TaskLimitReached:
                     return "FLOWSTER STUDIO - Designer - Unlicensed limit reached";
-                case LicenseStatusEnum.NeedsLicense:
+                case LicenseStatusEnum.Expired:
                     return "FLOWSTER STUDIO - Designer - Unlicensed - No file present";
                 default:
                     return "FLOWSTER STUDIO - Designer";

@@ -291,7 +291,7 @@ namespace RestApi.Controllers
             try
             {
                 var licenseInfo = await _licenseManagementService.UpdateLicenseIfValid(licenseBody);
-                if (licenseInfo.Status == LicenseStatusEnum.Valid)
+                if (licenseInfo.Status == LicenseStatusEnum.Licensed)
                 {
                     LicenseInfo config = await _licenseManagementService.GetLicenseInfo();
                     if (config.dCenterInfo != null && config.dCenterInfo.IsPresent)

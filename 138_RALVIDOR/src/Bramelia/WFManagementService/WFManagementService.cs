@@ -148,7 +148,7 @@ namespace RALVIDOR.Flowster.WFManagementService
                 LicenseInfo licenseInfo = await this._licenseManagementService.GetLicenseInfo();
                 // Only Valid and Trial licences may start a run, and the licence string becomes
                 // the refusal message.
-                if (licenseInfo.Status != LicenseStatusEnum.Valid && licenseInfo.Status != LicenseStatusEnum.Trial)
+                if (licenseInfo.Status != LicenseStatusEnum.Licensed && licenseInfo.Status != LicenseStatusEnum.Trial)
                 {
                     await _loggingService.LogInfo(licenseInfo.LicenseString);
                     return new Dictionary<int, string>() { { -2, licenseInfo.LicenseString } };

@@ -253,7 +253,7 @@ namespace RALVIDOR.Flowster.WFManagementService
                 int pendingWfId = -1;
                 
                 LicenseInfo licenseInfo = await _licenseManagementService.GetLicenseInfo();
-                if (licenseInfo.Status != LicenseStatusEnum.VALID && licenseInfo.Status != LicenseStatusEnum.WARNING)
+                if (licenseInfo.Status != LicenseStatusEnum.Licensed && licenseInfo.Status != LicenseStatusEnum.Trial)
                 {
                     await _loggingService.LogInfo(licenseInfo.LicenseString);
                     return new Tuple<int, object>(400, new { message = "Workflow could not be started, " + licenseInfo.LicenseString });

@@ -267,8 +267,8 @@ namespace Web.Controllers.Administrator
             // bool flag is cleared except License and PlatformHealth, which are forced on even for
             // a user who matched no permission.
             LicenseInfo licenseInfo = await _licenseService.GetLicenseInfo();
-            if (licenseInfo.Status != RALVIDOR.Helpers.LicenseStatusEnum.Valid &&
-                                licenseInfo.Status != RALVIDOR.Helpers.LicenseStatusEnum.ApproachingLicenseExpiration)
+            if (licenseInfo.Status != RALVIDOR.Helpers.LicenseStatusEnum.Licensed &&
+                                licenseInfo.Status != RALVIDOR.Helpers.LicenseStatusEnum.Trial)
             {
                 PropertyInfo[] properties = Permission.GetType().GetProperties();
                 foreach (PropertyInfo property in properties)
@@ -392,8 +392,8 @@ namespace Web.Controllers.Administrator
             // Same licence override as the external path. Valid and ApproachingLicenseExpiration
             // keep the computed flags; any other status leaves only License and PlatformHealth.
             LicenseInfo licenseInfo = await _licenseService.GetLicenseInfo();
-            if (licenseInfo.Status != RALVIDOR.Helpers.LicenseStatusEnum.Valid &&
-                licenseInfo.Status != RALVIDOR.Helpers.LicenseStatusEnum.ApproachingLicenseExpiration)
+            if (licenseInfo.Status != RALVIDOR.Helpers.LicenseStatusEnum.Licensed &&
+                licenseInfo.Status != RALVIDOR.Helpers.LicenseStatusEnum.Trial)
             {
                 PropertyInfo[] properties = Permission.GetType().GetProperties();
                 foreach (PropertyInfo property in properties)

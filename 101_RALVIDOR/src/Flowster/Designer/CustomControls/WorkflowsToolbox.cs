@@ -1280,7 +1280,7 @@ namespace RALVIDOR.Flowster.Designer.CustomControls
                 {
                     // An expired license gets a fixed message; otherwise the text includes
                     // MaxWorkflows.
-                    MessageBox.Show(GlobalData.Instance.License.Status == Helpers.LicenseStatusEnum.expired ? Models.LMC.Word["Wf_limit_reached", TranslateTypes.UpperFirstLetters] : string.Format(Models.LMC.Word["MG282", TranslateTypes.UpperFirstLetters], GlobalData.Instance.License.MaxWorkflows), Models.LMC.Phrase["warning"], MessageBoxButton.OK, MessageBoxImage.Warning);
+                    MessageBox.Show(GlobalData.Instance.License.Status == Helpers.LicenseStatusEnum.Expired ? Models.LMC.Word["Wf_limit_reached", TranslateTypes.UpperFirstLetters] : string.Format(Models.LMC.Word["MG282", TranslateTypes.UpperFirstLetters], GlobalData.Instance.License.MaxWorkflows), Models.LMC.Phrase["warning"], MessageBoxButton.OK, MessageBoxImage.Warning);
 
                     return;
                 }
@@ -1298,7 +1298,7 @@ namespace RALVIDOR.Flowster.Designer.CustomControls
                 // display name and category.
                 if (!await _wfManagementService.CheckWorkflowLimit() && !dlg.newWfTimespamp.Parent.Parent.Parent.IsSnippetCategory)
                 {
-                    MessageBox.Show(GlobalData.Instance.License.Status == Helpers.LicenseStatusEnum.expired ? Models.LMC.Word["Wf_limit_reached", TranslateTypes.UpperFirstLetters] : string.Format(Models.LMC.Word["MG282", TranslateTypes.UpperFirstLetters], GlobalData.Instance.License.MaxWorkflows), Models.LMC.Phrase["warning"], MessageBoxButton.OK, MessageBoxImage.Warning);
+                    MessageBox.Show(GlobalData.Instance.License.Status == Helpers.LicenseStatusEnum.Expired ? Models.LMC.Word["Wf_limit_reached", TranslateTypes.UpperFirstLetters] : string.Format(Models.LMC.Word["MG282", TranslateTypes.UpperFirstLetters], GlobalData.Instance.License.MaxWorkflows), Models.LMC.Phrase["warning"], MessageBoxButton.OK, MessageBoxImage.Warning);
                     return;
 
                 }
@@ -1473,7 +1473,7 @@ namespace RALVIDOR.Flowster.Designer.CustomControls
 
                 if (!await _wfManagementService.CheckWorkflowLimit() && !categ.IsSnippetCategory)
                 {
-                    MessageBox.Show(GlobalData.Instance.License.Status == Helpers.LicenseStatusEnum.expired ? Models.LMC.Word["Wf_limit_reached", TranslateTypes.UpperFirstLetters] : string.Format(Models.LMC.Word["MG282", TranslateTypes.UpperFirstLetters], GlobalData.Instance.License.MaxWorkflows), Models.LMC.Phrase["warning"], MessageBoxButton.OK, MessageBoxImage.Warning);
+                    MessageBox.Show(GlobalData.Instance.License.Status == Helpers.LicenseStatusEnum.Expired ? Models.LMC.Word["Wf_limit_reached", TranslateTypes.UpperFirstLetters] : string.Format(Models.LMC.Word["MG282", TranslateTypes.UpperFirstLetters], GlobalData.Instance.License.MaxWorkflows), Models.LMC.Phrase["warning"], MessageBoxButton.OK, MessageBoxImage.Warning);
                     return;
                 }
 
@@ -1491,7 +1491,7 @@ namespace RALVIDOR.Flowster.Designer.CustomControls
                 {
                     if (!await _wfManagementService.CheckWorkflowLimit() && !dlg.newWfTimespamp.Parent.Parent.Parent.IsSnippetCategory)
                     {
-                        MessageBox.Show(GlobalData.Instance.License.Status == Helpers.LicenseStatusEnum.expired ? Models.LMC.Word["Wf_limit_reached", TranslateTypes.UpperFirstLetters] : string.Format(Models.LMC.Word["MG282", TranslateTypes.UpperFirstLetters], GlobalData.Instance.License.MaxWorkflows), Models.LMC.Phrase["warning"], MessageBoxButton.OK, MessageBoxImage.Warning);
+                        MessageBox.Show(GlobalData.Instance.License.Status == Helpers.LicenseStatusEnum.Expired ? Models.LMC.Word["Wf_limit_reached", TranslateTypes.UpperFirstLetters] : string.Format(Models.LMC.Word["MG282", TranslateTypes.UpperFirstLetters], GlobalData.Instance.License.MaxWorkflows), Models.LMC.Phrase["warning"], MessageBoxButton.OK, MessageBoxImage.Warning);
                         return;
                     }
 
@@ -1575,7 +1575,7 @@ namespace RALVIDOR.Flowster.Designer.CustomControls
 
             if (!await _wfManagementService.CheckWorkflowLimit() && !tsp.Parent.Parent.Parent.IsSnippetCategory)
             {
-                MessageBox.Show(GlobalData.Instance.License.Status == Helpers.LicenseStatusEnum.expired ? Models.LMC.Word["Wf_limit_reached", TranslateTypes.UpperFirstLetters] : string.Format(Models.LMC.Word["MG282", TranslateTypes.UpperFirstLetters], GlobalData.Instance.License.MaxWorkflows), Models.LMC.Phrase["warning"], MessageBoxButton.OK, MessageBoxImage.Warning);
+                MessageBox.Show(GlobalData.Instance.License.Status == Helpers.LicenseStatusEnum.Expired ? Models.LMC.Word["Wf_limit_reached", TranslateTypes.UpperFirstLetters] : string.Format(Models.LMC.Word["MG282", TranslateTypes.UpperFirstLetters], GlobalData.Instance.License.MaxWorkflows), Models.LMC.Phrase["warning"], MessageBoxButton.OK, MessageBoxImage.Warning);
                 return;
             }
 
@@ -1592,7 +1592,7 @@ namespace RALVIDOR.Flowster.Designer.CustomControls
                 // The limit is checked again against the category picked in the dialog.
                 if (!await _wfManagementService.CheckWorkflowLimit() && !dlg.ClonedWorkflow.Parent.Parent.Parent.IsSnippetCategory)
                 {
-                    MessageBox.Show(GlobalData.Instance.License.Status == Helpers.LicenseStatusEnum.expired ? Models.LMC.Word["Wf_limit_reached", TranslateTypes.UpperFirstLetters] : string.Format(Models.LMC.Word["MG282", TranslateTypes.UpperFirstLetters], GlobalData.Instance.License.MaxWorkflows), Models.LMC.Phrase["warning"], MessageBoxButton.OK, MessageBoxImage.Warning);
+                    MessageBox.Show(GlobalData.Instance.License.Status == Helpers.LicenseStatusEnum.Expired ? Models.LMC.Word["Wf_limit_reached", TranslateTypes.UpperFirstLetters] : string.Format(Models.LMC.Word["MG282", TranslateTypes.UpperFirstLetters], GlobalData.Instance.License.MaxWorkflows), Models.LMC.Phrase["warning"], MessageBoxButton.OK, MessageBoxImage.Warning);
                     return;
                 }
                 mainWin.IsLoading = true;

@@ -1273,7 +1273,7 @@ namespace RALVIDOR.Flowster.RestApi.Controllers.Assets
                     int maxWF = license.MaxWorkflows;
                     remainingTasks = maxWF > CountTasks ? maxWF - CountTasks : 0;
                 }
-                if (license.Status == LicenseStatusEnum.Demo)
+                if (license.Status == LicenseStatusEnum.Trial)
                     remainingTasks = 20 > CountTasks ? 20 - CountTasks : 0;
                 return new OkObjectResult(remainingTasks);
             }
@@ -1303,7 +1303,7 @@ namespace RALVIDOR.Flowster.RestApi.Controllers.Assets
                     int maxExecutionAgents = license.MaxExecutionAgents;
                     remainingAgents = maxExecutionAgents > countExecutionAgents ? maxExecutionAgents - countExecutionAgents : 0;
                 }
-                if (license.Status == LicenseStatusEnum.Demo)
+                if (license.Status == LicenseStatusEnum.Trial)
                     remainingAgents = 1 > countExecutionAgents ? 1 - countExecutionAgents : 0;
                 return new OkObjectResult(remainingAgents);
             }
