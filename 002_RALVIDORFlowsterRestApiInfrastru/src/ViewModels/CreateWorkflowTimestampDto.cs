@@ -1,5 +1,4 @@
 using System.ComponentModel.DataAnnotations;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Converters;
 using RALVIDOR.Flowster.RestApi.Infrastructure.CustomAttributes;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.ApprovalRoles;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Workflow;

@@ -1,4 +1,3 @@
-using RALVIDOR.Flowster.RestApi.Infrastructure.Enums.Approval;
 using System;
 
 namespace RALVIDOR.Flowster.RestApi.Infrastructure.ViewModels

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Runtime.Serialization;
-using RALVIDOR.Flowster.DAL.Dto;
 using RALVIDOR.Flowster.DTO;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Workflow;
 
