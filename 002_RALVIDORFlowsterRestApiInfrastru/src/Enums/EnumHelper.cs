@@ -21,25 +21,25 @@ namespace RALVIDOR.Flowster.RestApi.Infrastructure.Enums
                 case WorkflowStateEnum.Started:
                     return "Started";
                 case WorkflowStateEnum.Persisted:
-                case WorkflowStateEnum.Runnable:
-                case WorkflowStateEnum.Idle:
-                case WorkflowStateEnum.Active:
-                case WorkflowStateEnum.Waiting:
+                case WorkflowStateEnum.PersistedUntil:
+                case WorkflowStateEnum.WaitingForMoreInput:
+                case WorkflowStateEnum.WaitingForApproval:
+                case WorkflowStateEnum.WaitingForEvent:
                     return "Persisted";
                 case WorkflowStateEnum.Completed:
                     return "Completed";
-                // Canceled is shown as "Exception". GetWorkflowStatusEnum maps "exception" back to
+                // UnhandledException is shown as "Exception". GetWorkflowStatusEnum maps "exception" back to
                 // it.
-                case WorkflowStateEnum.Canceled:
+                case WorkflowStateEnum.UnhandledException:
                     return "Exception";
-                case WorkflowStateEnum.ATerminated:
+                case WorkflowStateEnum.Terminated:
                     return "Terminated";
-                case WorkflowStateEnum.UserDenied:
+                case WorkflowStateEnum.Denied:
                     return "Denied";
-                case WorkflowStateEnum.UserTimeout:
+                case WorkflowStateEnum.Expired:
                     return "Expired";
 #pragma warning disable CS0618 // Type or member is obsolete
-                case WorkflowStateEnum.AError:
+                case WorkflowStateEnum.RuntimeError:
                     return "Error";
 #pragma warning restore CS0618 // Type or member is obsolete
                 default:
@@ -54,12 +54,12 @@ namespace RALVIDOR.Flowster.RestApi.Infrastructure.Enums
                 // mapping before TryParse.
                 if (status.ToLower() == "exception")
                 {
-                    return WorkflowStateEnum.Canceled;
+                    return WorkflowStateEnum.UnhandledException;
                 }
                 else if (status.ToLower() == "error")
                 {
 #pragma warning disable CS0618 // Type or member is obsolete
-                    return WorkflowStateEnum.AError;
+                    return WorkflowStateEnum.RuntimeError;
 #pragma warning restore CS0618 // Type or member is obsolete
                 }
 

@@ -123,7 +123,7 @@ namespace RALVIDOR.Flowster.RestApi.Infrastructure.Models.ApprovalRoles
                 // ToList takes a snapshot, so later changes to the entity's collection do not show
                 // here.
                 Role_Mappings = approval_Mapping.WfTimestampApproval.RoleMapping.ToList();
-                WF_Timestamp_Action = new WorkflowTimestampDto(approval_Mapping.WfTimestampAction, true);
+                WF_Timestamp_Action = new WorkflowTimestampDto(approval_Mapping.WfTimestampAction, hasSource: true);
             }
         }
 

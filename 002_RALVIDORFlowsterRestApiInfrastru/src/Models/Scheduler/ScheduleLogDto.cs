@@ -1,4 +1,5 @@
 using RALVIDOR.Flowster.DAL.DtoLibrary.Database;
+using RALVIDOR.Flowster.DAL.DtoLibrary.Database.Enums;
 
 using System;
 

@@ -36,8 +36,8 @@ namespace RALVIDOR.Flowster.RestApi.Infrastructure.Models.Workflow.Parameters
             ID = source.Id;
             ID_WorkflowParameter = source.IdWorkflowParameter;
             ID_DataSourceType = source.IdDataSourceType;
-            ID_Control_Type = source.IdControlType;
-            Script = source.Script;
+            ID_Control_Type = source.IdControlType.GetValueOrDefault();
+            Script = source.Code;
         }
     }
 }
