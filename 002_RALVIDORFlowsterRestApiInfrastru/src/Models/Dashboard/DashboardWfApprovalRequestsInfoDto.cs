@@ -1,0 +1,16 @@
+using System;
+using System.Collections.Generic;
+
+namespace RALVIDOR.Flowster.RestApi.Infrastructure.Models.Dashboard
+{
+    /// <summary>
+    /// Request of the approval-requests widget.
+    /// </summary>
+    public class DashboardWfApprovalRequestsInfoDto
+    {
+        /// <summary>
+        /// The signed-in user the widget reports for.
+        /// </summary>
+        public int UserId { get; set; }
+    }
+}

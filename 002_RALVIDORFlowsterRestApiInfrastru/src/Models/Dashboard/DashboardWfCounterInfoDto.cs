@@ -1,0 +1,18 @@
+using System;
+using System.Collections.Generic;
+
+namespace RALVIDOR.Flowster.RestApi.Infrastructure.Models.Dashboard
+{
+    /// <summary>
+    /// Request of the workflow-counter widget.
+    /// </summary>
+    public class DashboardWfCounterInfoDto
+    {
+        /// <summary>
+        /// The signed-in user the widget reports for.
+        /// </summary>
+        public int UserId { get; set; }
+        public DateTime StartDate { get; set; }
+        public DateTime EndDate { get; set; }
+    }
+}
