@@ -25,7 +25,6 @@ namespace RALVIDOR.Flowster.DAL.DtoLibrary.Database
         public string WfGuid { get; set; }
         public int? EscalationDays { get; set; }
         public string EscalationMessage { get; set; }
-        public int? ActivityType { get; set; }
         public string ApprovedMailSubject { get; set; }
         public string DeniedMailSubject { get; set; }
         public string ExpiredMailSubject { get; set; }
@@ -35,5 +34,6 @@ namespace RALVIDOR.Flowster.DAL.DtoLibrary.Database
         public string NotificationSubject { get; set; }
         public bool? NotifiedByMailForEscalation { get; set; }
         public string NotifiedSequentialUser { get; set; }
+        public ActivityType? ActivityType { get; set; }
     }
 }

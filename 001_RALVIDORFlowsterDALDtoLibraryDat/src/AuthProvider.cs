@@ -1,4 +1,5 @@
 using System;
+using RALVIDOR.Flowster.DAL.DtoLibrary.Database.Enums;
 
 namespace RALVIDOR.Flowster.DAL.DtoLibrary.Database
 {
@@ -6,10 +7,12 @@ namespace RALVIDOR.Flowster.DAL.DtoLibrary.Database
     {
         public int Id { get; set; }
         public byte[] Icon { get; set; }
+        public AuthProviderType ProviderType { get; set; }
         public string Name { get; set; }
         public string DisplayName { get; set; }
         public string CallbackUrl { get; set; }
         public string TenantId { get; set; }
+        public string ClientId { get; set; }
         public string ClientSecret { get; set; }
         public bool ShowProviderOnLogin { get; set; }
         public int? AdDomainId { get; set; }

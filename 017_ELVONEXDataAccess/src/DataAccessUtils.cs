@@ -37,17 +37,17 @@ namespace ELVONEX.DataAccess
             switch (authType.ToLower())
             {
                 case "windows":
-                    // An empty, whitespace or "0" instance targets the default instance; otherwise
-                    // it is appended as host\instance.
+                    // An empty, whitespace or "0" instance targets the server's default port;
+                    // otherwise the instance is the port of the PostgreSQL server.
                     connStr = (string.IsNullOrWhiteSpace(instance) || string.Equals(instance, "0")) ?
-                                $"Data Source={serverHost};Initial Catalog={databaseName};Integrated Security=true;MultipleActiveResultSets=true" :
-                                $"Data Source={serverHost}\\{instance};Initial Catalog={databaseName};Integrated Security=true;MultipleActiveResultSets=true";
+                                $"Host={serverHost};Database={databaseName};Integrated Security=true" :
+                                $"Host={serverHost};Port={instance};Database={databaseName};Integrated Security=true";
 
                     break;
                 case "sql":
                     connStr = (string.IsNullOrWhiteSpace(instance) || string.Equals(instance, "0")) ?
-                                $"Data Source={serverHost};Initial Catalog={databaseName};User Id={user};Password={plainTextPassword};MultipleActiveResultSets=true" :
-                                $"Data Source={serverHost}\\{instance};Initial Catalog={databaseName};User Id={user};Password={plainTextPassword};MultipleActiveResultSets=true";
+                                $"Host={serverHost};Database={databaseName};Username={user};Password={plainTextPassword}" :
+                                $"Host={serverHost};Port={instance};Database={databaseName};Username={user};Password={plainTextPassword}";
 
                     break;
             }
@@ -65,10 +65,10 @@ namespace ELVONEX.DataAccess
             string newTenantConnectionString = string.Empty;
 
             // Connection String parts are Semi-Colon separated
-            // Filter our the Initial Catalog Key and Value
+            // Filter our the Database Key and Value
             // Split Out the Name 
-            string dbConnNode = mainConnectionString.Split(';').Where(x => x.ToLower().Contains("initial catalog=")).FirstOrDefault();
-            // The catalog value is the text after the first '=', so "Initial Catalog=Main" gives
+            string dbConnNode = mainConnectionString.Split(';').Where(x => x.ToLower().Contains("database=")).FirstOrDefault();
+            // The database value is the text after the first '=', so "Database=Main" gives
             // "Main". The main string must contain that key.
             string defaultDatabaseName = dbConnNode.Split('=')[1];
 

@@ -2,6 +2,7 @@
 using ELVONEX.Logging;
 using RALVIDOR.Flowster.DAL.DtoLibrary.Database;
 using RALVIDOR.Flowster.DAL.TenantLibrary.Database;
+using AppSetting = RALVIDOR.Flowster.DAL.DtoLibrary.Database.AppSetting;
 using RALVIDOR.Helpers.Cryptography;
 using Microsoft.EntityFrameworkCore;
 using System;

@@ -13,14 +13,10 @@ using Microsoft.EntityFrameworkCore;
 using Microsoft.EntityFrameworkCore.Infrastructure;
 using RALVIDOR.Flowster.DAL.DtoLibrary.Database;
 using RALVIDOR.Flowster.DAL.TenantLibrary.Database;
+using Group = RALVIDOR.Flowster.DAL.DtoLibrary.Database.Group;
 using RALVIDOR.Helpers.Cryptography;
 using ELVONEX;
 using ELVONEX.Logging;
-using ELVONEX.DataModel.Authentication;
-using ELVONEX.DataModel.SSO;
-using ELVONEX.DataModel.Package.CustomData;
-using ELVONEX.Helpers.xml;
-using ELVONEX.DataModel.Install;
 using RenviRio;
 
 namespace ELVONEX.DataAccess

@@ -202,11 +202,11 @@ namespace ELVONEX.DataAccess
                             switch (wfLogEntry.Data)
                             {
                                 case string _ when wfLogEntry.Data.TrimEnd('.').ToLower().EndsWith(" denied"):
-                                    wfLogEntry.WorkflowStatusId = WorkflowStateEnum.Unhandled;
+                                    wfLogEntry.WorkflowStatusId = WorkflowStateEnum.Denied;
                                     count++;
                                     break;
                                 case string _ when wfLogEntry.Data.TrimEnd('.').ToLower().EndsWith(" terminated"):
-                                    wfLogEntry.WorkflowStatusId = WorkflowStateEnum.Canceled;
+                                    wfLogEntry.WorkflowStatusId = WorkflowStateEnum.Terminated;
                                     count++;
                                     break;
                                 case string _ when wfLogEntry.Data.TrimEnd('.').ToLower().EndsWith(" expired"):
@@ -214,11 +214,11 @@ namespace ELVONEX.DataAccess
                                     count++;
                                     break;
                                 case string _ when wfLogEntry.Data.TrimEnd('.').ToLower().EndsWith(" exception"):
-                                    wfLogEntry.WorkflowStatusId = WorkflowStateEnum.RuntimeException;
+                                    wfLogEntry.WorkflowStatusId = WorkflowStateEnum.UnhandledException;
                                     count++;
                                     break;
                                 case string _ when wfLogEntry.Data.TrimEnd('.').ToLower().EndsWith(" aborted"):
-                                    wfLogEntry.WorkflowStatusId = WorkflowStateEnum.Failed;
+                                    wfLogEntry.WorkflowStatusId = WorkflowStateEnum.Aborted;
                                     count++;
                                     break;
                                 case string _ when wfLogEntry.Data.TrimEnd('.').ToLower().EndsWith(" completed"):
@@ -226,15 +226,15 @@ namespace ELVONEX.DataAccess
                                     count++;
                                     break;
                                 case string _ when wfLogEntry.Data.TrimEnd('.').ToLower().EndsWith(" started"):
-                                    wfLogEntry.WorkflowStatusId = WorkflowStateEnum.InProgress;
+                                    wfLogEntry.WorkflowStatusId = WorkflowStateEnum.Started;
                                     count++;
                                     break;
                                 case string _ when wfLogEntry.Data.TrimEnd('.').ToLower().EndsWith(" approval"):
-                                    wfLogEntry.WorkflowStatusId = WorkflowStateEnum.WaitingForStatus;
+                                    wfLogEntry.WorkflowStatusId = WorkflowStateEnum.WaitingForApproval;
                                     count++;
                                     break;
                                 case string _ when wfLogEntry.Data.TrimEnd('.').ToLower().EndsWith(" error"):
-                                    wfLogEntry.WorkflowStatusId = WorkflowStateEnum.Unknown;
+                                    wfLogEntry.WorkflowStatusId = WorkflowStateEnum.RuntimeError;
                                     count++;
                                     break;
                             }
@@ -275,7 +275,7 @@ namespace ELVONEX.DataAccess
                         {
                             if (!activityApprovalDetail.IdRole.HasValue
                                 && activityApprovalDetail.IdActivityApprovalRole.HasValue)
-                                activityApprovalDetail.ActivityType = ActivityType.SpecificUserFromRole;
+                                activityApprovalDetail.ActivityType = ActivityType.Approval;
                             if (activityApprovalDetail.IdRole.HasValue
                                 && !activityApprovalDetail.IdActivityApprovalRole.HasValue)
                                 activityApprovalDetail.ActivityType = ActivityType.SpecificRole;
@@ -403,7 +403,7 @@ namespace ELVONEX.DataAccess
                                                                                                                userId),
                                                                                           Style = content,
                                                                                           Type = CustomThemeType
-                                                                                              .AdministratorCss
+                                                                                              .Administrator
                                                                                       };
                                                         var newEntryExists = false;
                                                         // The existing-row check enumerates CustomTheme,
@@ -476,7 +476,7 @@ namespace ELVONEX.DataAccess
                                                                             {
                                                                                 UserId = null,
                                                                                 Style = content,
-                                                                                Type = CustomThemeType.PortalCss
+                                                                                Type = CustomThemeType.Portal
                                                                             };
                                         // Any existing PortalCss row blocks the insert, whatever
                                         // its UserId. If several files match this tenant, only the

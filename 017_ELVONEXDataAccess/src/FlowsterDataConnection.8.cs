@@ -45,7 +45,7 @@ namespace ELVONEX.DataAccess
                     {
                         // Only themes of the system stylesheet type are edited. Other portal types
                         // keep their styles.
-                        foreach (var customThemeEntry in tenantContext.CustomTheme.Where(x => x.Type == RALVIDOR.Flowster.DAL.DtoLibrary.Database.FlowsterEnums.ThemePortalType.SYS_CSS))
+                        foreach (var customThemeEntry in tenantContext.CustomTheme.Where(x => x.Type == RALVIDOR.Flowster.DAL.DtoLibrary.Database.Enums.CustomThemeType.Portal))
                         {
                             var existingCss = customThemeEntry.Style;
                             // Style must not be null, because ToLower would throw. The lower-cased

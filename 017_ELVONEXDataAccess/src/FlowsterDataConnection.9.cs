@@ -10,16 +10,10 @@ using ELVONEX.Logging;
 using RALVIDOR.Flowster.DAL.TenantLibrary;
 using RALVIDOR.Flowster.DAL.TenantLibrary.Database;
 using RALVIDOR.Flowster.DAL.DtoLibrary.Database;
-using RALVIDOR.Flowster.DAL.DtoLibrary.Enums;
+using RALVIDOR.Flowster.DAL.DtoLibrary.Database.Enums;
 using RenviRio;
 using RALVIDOR.Helpers.Cryptography;
-using RALVIDOR.Flowster.DAL.DtoLibrary.Enum;
-using RALVIDOR.Flowster.DAL.DtoLibrary.Database.DefaultValues;
-using RALVIDOR.Flowster.DAL.DtoLibrary.Database.StoredProcedure;
-using RALVIDOR.Flowster.DAL.DtoLibrary.Utils;
-using RALVIDOR.Flowster.DAL.DtoLibrary.Database.StoredProcedure.Parameters;
 using Database = RALVIDOR.Flowster.DAL.DtoLibrary.Database;
-using DatabaseModels = RALVIDOR.Flowster.DAL.TenantLibrary.Database.Models;
 using RALVIDOR.Flowster.DAL.DtoLibrary;
 
 namespace ELVONEX.DataAccess
@@ -62,7 +56,7 @@ namespace ELVONEX.DataAccess
 
                         // Remove all system themes
                         var themes = tenantContext.CustomTheme
-                            .Where(x => (int)x.Type == (int)CustomThemeType.SYSTEM);
+                            .Where(x => (int)x.Type == (int)CustomThemeType.Portal);
 
                         // If a shared system theme already exists, only the per-user ones need
                         // deleting.
@@ -70,7 +64,7 @@ namespace ELVONEX.DataAccess
                         {
                             tenantContext.CustomTheme.RemoveRange(
                                 tenantContext.CustomTheme
-                                .Where(x => (int)x.Type == (int)CustomThemeType.SYSTEM && x.UserId != null)
+                                .Where(x => (int)x.Type == (int)CustomThemeType.Portal && x.UserId != null)
                                 );
                             tenantContext.SaveChanges();
                         }
@@ -78,7 +72,7 @@ namespace ELVONEX.DataAccess
                         {
                             // Set the user system default theme
                             var defaultTheme = tenantContext.CustomTheme
-                                .Where(x => (int)x.Type == (int)CustomThemeType.SYSTEM)
+                                .Where(x => (int)x.Type == (int)CustomThemeType.Portal)
                                 .FirstOrDefault();
                             // With no system theme at all, nothing is promoted and the delete
                             // below matches no rows.
@@ -92,7 +86,7 @@ namespace ELVONEX.DataAccess
                             // Remove all other themes
                             tenantContext.CustomTheme.RemoveRange(
                                 tenantContext.CustomTheme
-                                .Where(x => (int)x.Type == (int)CustomThemeType.SYSTEM && x.UserId != null)
+                                .Where(x => (int)x.Type == (int)CustomThemeType.Portal && x.UserId != null)
                                 );
                             await tenantContext.SaveChangesAsync();
                         }

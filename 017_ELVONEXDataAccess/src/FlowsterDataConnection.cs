@@ -15,7 +15,7 @@ namespace ELVONEX.DataAccess
     /// internal method disposes the shared main context when it finishes, so each instance serves a
     /// single call. Create a new instance for each step.
     /// </summary>
-    internal class FlowsterDataConnection
+    internal partial class FlowsterDataConnection
     {
         private readonly string _mainConnectionString;
         private readonly InstallerFlowsterMainContext _mainContext;

@@ -15,7 +15,7 @@ namespace ELVONEX.DataAccess
     /// <summary>
     /// Installer upgrade steps that run against every tenant database listed in the main database.
     /// </summary>
-    public class Operations
+    public partial class Operations
     {
         /// <summary>
         /// Converts stored permission XML from the legacy layout to PermissionDto and adds missing
@@ -125,7 +125,7 @@ namespace ELVONEX.DataAccess
                                     , datasource
                                     , database.DbName);
                             else
-                                connectionStringTenant = $"Data Source={datasource};Initial Catalog={database.DbName};User Id={database.SQLAuthUser};Password={Cryptography.Decrypt.WithAES(database.SqlAuthPassword, ProtStrings.GetString(ProtStrings.lsb))};MultipleActiveResultSets=true";
+                                connectionStringTenant = $"Data Source={datasource};Initial Catalog={database.DbName};User Id={database.SQLAuthUser};Password={RALVIDOR.Helpers.Cryptography.Decrypt.WithAES(database.SqlAuthPassword, ProtStrings.GetString(ProtStrings.lsb))};MultipleActiveResultSets=true";
 
                             // A failure for one tenant, such as connecting or saving, is logged
                             // and the loop goes on to the next tenant database.
@@ -505,7 +505,7 @@ namespace ELVONEX.DataAccess
                                     , datasource
                                     , database.DbName);
                             else
-                                connectionStringTenant = $"Data Source={datasource};Initial Catalog={database.DbName};User Id={database.SQLAuthUser};Password={Cryptography.Decrypt.WithAES(database.SqlAuthPassword, ProtStrings.GetString(ProtStrings.lsb))};MultipleActiveResultSets=true";
+                                connectionStringTenant = $"Data Source={datasource};Initial Catalog={database.DbName};User Id={database.SQLAuthUser};Password={RALVIDOR.Helpers.Cryptography.Decrypt.WithAES(database.SqlAuthPassword, ProtStrings.GetString(ProtStrings.lsb))};MultipleActiveResultSets=true";
 
                             // As above, a failure for one tenant is logged and does not stop the
                             // remaining tenants.
@@ -533,23 +533,23 @@ namespace ELVONEX.DataAccess
                                         // match. Text that matches none leaves WorkflowStatusId
                                         // unchanged and is not counted.
                                         case string s when wflog.Data.TrimEnd('.').ToLower().EndsWith(" denied"):
-                                            wflog.WorkflowStatusId = RALVIDOR.Flowster.DAL.DtoLibrary.Database.Enums.WorkflowStateEnum.WorkflowStateDnied;
+                                            wflog.WorkflowStatusId = RALVIDOR.Flowster.DAL.DtoLibrary.Database.Enums.WorkflowStateEnum.Denied;
                                             recCounter++;
                                             break;
                                         case string s when wflog.Data.TrimEnd('.').ToLower().EndsWith(" terminated"):
-                                            wflog.WorkflowStatusId = RALVIDOR.Flowster.DAL.DtoLibrary.Database.Enums.WorkflowStateEnum.WorkflowStateTerminated;
+                                            wflog.WorkflowStatusId = RALVIDOR.Flowster.DAL.DtoLibrary.Database.Enums.WorkflowStateEnum.Terminated;
                                             recCounter++;
                                             break;
                                         case string s when wflog.Data.TrimEnd('.').ToLower().EndsWith(" expired"):
-                                            wflog.WorkflowStatusId = RALVIDOR.Flowster.DAL.DtoLibrary.Database.Enums.WorkflowStateEnum.WorkflowStateExpired;
+                                            wflog.WorkflowStatusId = RALVIDOR.Flowster.DAL.DtoLibrary.Database.Enums.WorkflowStateEnum.Expired;
                                             recCounter++;
                                             break;
                                         case string s when wflog.Data.TrimEnd('.').ToLower().EndsWith(" exception"):
-                                            wflog.WorkflowStatusId = RALVIDOR.Flowster.DAL.DtoLibrary.Database.Enums.WorkflowStateEnum.WorkflowStateException;
+                                            wflog.WorkflowStatusId = RALVIDOR.Flowster.DAL.DtoLibrary.Database.Enums.WorkflowStateEnum.UnhandledException;
                                             recCounter++;
                                             break;
                                         case string s when wflog.Data.TrimEnd('.').ToLower().EndsWith(" aborted"):
-                                            wflog.WorkflowStatusId = RALVIDOR.Flowster.DAL.DtoLibrary.Database.Enums.WorkflowStateEnum.WorkflowStateAborted;
+                                            wflog.WorkflowStatusId = RALVIDOR.Flowster.DAL.DtoLibrary.Database.Enums.WorkflowStateEnum.Aborted;
                                             recCounter++;
                                             break;
                                         case string s when wflog.Data.TrimEnd('.').ToLower().EndsWith(" completed"):
@@ -561,11 +561,11 @@ namespace ELVONEX.DataAccess
                                             recCounter++;
                                             break;
                                         case string s when wflog.Data.TrimEnd('.').ToLower().EndsWith(" approval"):
-                                            wflog.WorkflowStatusId = RALVIDOR.Flowster.DAL.DtoLibrary.Database.Enums.WorkflowStateEnum.WaitForApproval;
+                                            wflog.WorkflowStatusId = RALVIDOR.Flowster.DAL.DtoLibrary.Database.Enums.WorkflowStateEnum.WaitingForApproval;
                                             recCounter++;
                                             break;
                                         case string s when wflog.Data.TrimEnd('.').ToLower().EndsWith(" error"):
-                                            wflog.WorkflowStatusId = RALVIDOR.Flowster.DAL.DtoLibrary.Database.Enums.WorkflowStateEnum.Error;
+                                            wflog.WorkflowStatusId = RALVIDOR.Flowster.DAL.DtoLibrary.Database.Enums.WorkflowStateEnum.RuntimeError;
                                             recCounter++;
                                             break;
                                         default:

@@ -327,7 +327,7 @@ namespace ELVONEX.DataAccess
                                     // ActivityType is left as it was.
                                     if (activityApprovalDetail.IdRole != null && activityApprovalDetail.IdActivityApprovalRole == null)
                                     {
-                                        activityApprovalDetail.ActivityType = ActivityType.Task;
+                                        activityApprovalDetail.ActivityType = ActivityType.SpecificRole;
                                     }
                                     if (activityApprovalDetail.IdRole == null && activityApprovalDetail.IdActivityApprovalRole != null)
                                     {
@@ -335,7 +335,7 @@ namespace ELVONEX.DataAccess
                                     }
                                     if (activityApprovalDetail.IdRole == null && activityApprovalDetail.IdActivityApprovalRole == null)
                                     {
-                                        activityApprovalDetail.ActivityType = ActivityType.Both;
+                                        activityApprovalDetail.ActivityType = ActivityType.SpecificUser;
                                     }
                                 }
 

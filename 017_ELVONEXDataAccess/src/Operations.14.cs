@@ -206,7 +206,7 @@ namespace ELVONEX.DataAccess
                                                                     ? default(int?)
                                                                     : Convert.ToInt32(usernameOrid),
                                                                 Style = fileContents,
-                                                                Type = CustomThemeType.Admin
+                                                                Type = CustomThemeType.Administrator
                                                             };
                                                             var hasExisting = false;
                                                             foreach (var customTheme in tenantcontext.CustomTheme)

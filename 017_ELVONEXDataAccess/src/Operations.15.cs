@@ -6,7 +6,6 @@ using System.Text;
 using Microsoft.EntityFrameworkCore;
 
 using RALVIDOR.Flowster.DAL.DtoLibrary.Database;
-using RenviRio = RALVIDOR.Logging.RenviRio;
 using ELVONEX.DataAccess.Properties;
 using System.Reflection;
 
@@ -262,7 +261,7 @@ namespace ELVONEX.DataAccess
                                 // read from ProtStrings. This runs outside the try below, so if it
                                 // throws, the exception leaves the method and the remaining
                                 // registered tenants are not visited.
-                                tenantConStr = String.Format("Data Source={0};Initial Catalog={1};User Id={2};Password={3};MultipleActiveResultSets=true", tenantServerName, tenantDbEntry.DbName, tenantDbEntry.SQLAuthUser, RALVIDOR.Helpers.Cryptography.Decrypt.WithAES(tenantDbEntry.SqlAuthPassword, Properties.ProtStrings.GetString(Properties.ProtStrings.lsb)));
+                                tenantConStr = String.Format("Data Source={0};Initial Catalog={1};User Id={2};Password={3};MultipleActiveResultSets=true", tenantServerName, tenantDbEntry.DbName, tenantDbEntry.SQLAuthUser, RALVIDOR.Helpers.Cryptography.Decrypt.WithAES(tenantDbEntry.SqlAuthPassword, ProtStrings.GetString(ProtStrings.lsb)));
                             }
 
                             // This try sits inside the foreach, so a failing tenant is logged and
@@ -546,7 +545,7 @@ namespace ELVONEX.DataAccess
                             {
                                 // The password is decrypted outside the try, so a failure here
                                 // stops the loop over the remaining tenants.
-                                tenantConStr = String.Format("Data Source={0};Initial Catalog={1};User Id={2};Password={3};MultipleActiveResultSets=true", tenantServerName, tenantDbEntry.DbName, tenantDbEntry.SQLAuthUser, RALVIDOR.Helpers.Cryptography.Decrypt.WithAES(tenantDbEntry.SqlAuthPassword, Properties.ProtStrings.GetString(Properties.ProtStrings.lsb)));
+                                tenantConStr = String.Format("Data Source={0};Initial Catalog={1};User Id={2};Password={3};MultipleActiveResultSets=true", tenantServerName, tenantDbEntry.DbName, tenantDbEntry.SQLAuthUser, RALVIDOR.Helpers.Cryptography.Decrypt.WithAES(tenantDbEntry.SqlAuthPassword, ProtStrings.GetString(ProtStrings.lsb)));
                             }
 
                             // Per-tenant try: the loop continues after a logged failure.
@@ -701,7 +700,7 @@ namespace ELVONEX.DataAccess
                             {
                                 // The stored password is decrypted outside the try, so an
                                 // exception here ends the whole method.
-                                tenantConStr = String.Format("Data Source={0};Initial Catalog={1};User Id={2};Password={3};MultipleActiveResultSets=true", tenantServerName, tenantDbEntry.DbName, tenantDbEntry.SQLAuthUser, RALVIDOR.Helpers.Cryptography.Decrypt.WithAES(tenantDbEntry.SqlAuthPassword, Properties.ProtStrings.GetString(Properties.ProtStrings.lsb)));
+                                tenantConStr = String.Format("Data Source={0};Initial Catalog={1};User Id={2};Password={3};MultipleActiveResultSets=true", tenantServerName, tenantDbEntry.DbName, tenantDbEntry.SQLAuthUser, RALVIDOR.Helpers.Cryptography.Decrypt.WithAES(tenantDbEntry.SqlAuthPassword, ProtStrings.GetString(ProtStrings.lsb)));
                             }
 
                             // The try is inside the foreach, so one failing tenant is logged and

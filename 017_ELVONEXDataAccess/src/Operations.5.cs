@@ -3,8 +3,6 @@ using System.Linq;
 using System.Reflection;
 
 using RALVIDOR.Flowster.DAL.DtoLibrary.Database;
-using RenviRio = RALVIDOR.Flowster.DebugLogger.RenviRio;
-
 #pragma warning disable //- just to suppress warnings for Code Analysis
 
 namespace ELVONEX.DataAccess

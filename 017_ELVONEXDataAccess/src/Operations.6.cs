@@ -1,5 +1,3 @@
-using DAL.DtoLibrary;
-using DAL.TenantLibrary;
 using ELVONEX.Logging;
 using RALVIDOR.Flowster.DAL.DtoLibrary.Database;
 using RALVIDOR.Helpers.Cryptography;

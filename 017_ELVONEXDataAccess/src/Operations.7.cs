@@ -13,7 +13,7 @@ namespace ELVONEX.DataAccess
     /// <summary>
     /// Holds the setup operations that write default data into a tenant database.
     /// </summary>
-    public class Operations
+    public partial class Operations
     {
         /// <summary>
         /// Seeds the default approval workflow into one tenant database in a fixed order: category,

@@ -1,10 +1,7 @@
-using ELVONEX.DataAccess.MainDatabase;
-using ELVONEX.DataAccess.TenantDatabase;
 using ELVONEX.DataAccess.Properties;
 using RenviRio;
 using MainDbSchema = RALVIDOR.Flowster.DAL.DtoLibrary.Database;
 using TenantDbSchema = RALVIDOR.Flowster.DAL.TenantLibrary.Database;
-using RALVIDOR.Helpers.EventArguments;
 using Microsoft.EntityFrameworkCore;
 using System;
 using System.Collections.Generic;

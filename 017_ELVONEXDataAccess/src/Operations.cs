@@ -1,27 +1,12 @@
 using RenviRio;
-using RALVIDOR.Flowster.DAL.TenantLibrary.Assistant;
-using RALVIDOR.Flowster.DAL.TenantLibrary.Collaborate;
-using RALVIDOR.Flowster.DAL.TenantLibrary.Configuration;
-using RALVIDOR.Flowster.DAL.TenantLibrary.Connect;
 using RALVIDOR.Flowster.DAL.TenantLibrary.Database;
-using RALVIDOR.Flowster.DAL.TenantLibrary.Deploy;
-using RALVIDOR.Flowster.DAL.TenantLibrary.Enterprise;
-using RALVIDOR.Flowster.DAL.TenantLibrary.Files;
-using RALVIDOR.Flowster.DAL.TenantLibrary.Identity;
-using RALVIDOR.Flowster.DAL.TenantLibrary.Rules;
-using RALVIDOR.Flowster.DAL.TenantLibrary.Scheduler;
-using RALVIDOR.Flowster.DAL.TenantLibrary.Schema;
-using RALVIDOR.Flowster.DAL.TenantLibrary.Workflow;
 using RALVIDOR.Helpers.Cryptography;
-using MainServer.DataAccess.Staging;
 using Microsoft.EntityFrameworkCore;
 using System;
 using System.Linq;
-using RALVIDOR.Flowster.DAL.TenantLibrary.Staging;
-
 namespace ELVONEX.DataAccess
 {
-    public class Operations
+    public partial class Operations
     {
         /// <summary>
         /// Migrates the main database, then the tenant databases. Main database failures are not

@@ -1,4 +1,3 @@
-using DAL.TenantLibrary.Depricated.Flowster;
 using Microsoft.EntityFrameworkCore;
 using Microsoft.EntityFrameworkCore.Infrastructure;
 using Microsoft.EntityFrameworkCore.Migrations;

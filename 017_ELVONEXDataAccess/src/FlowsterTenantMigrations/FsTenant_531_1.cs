@@ -1,4 +1,3 @@
-using DAL.TenantLibrary.Context;
 using Microsoft.EntityFrameworkCore;
 using Microsoft.EntityFrameworkCore.Infrastructure;
 using Microsoft.EntityFrameworkCore.Migrations;
@@ -14,6 +13,14 @@ namespace ELVONEX.DataAccess.FlowsterTenantMigrations
         /// stay.
         /// </summary>
         public FsTenant_531_1()
+        {
+        }
+
+        /// <summary>
+        /// Its schema change is not in the first commit; the migration only records its place in
+        /// the history.
+        /// </summary>
+        protected override void Up(MigrationBuilder migrationBuilder)
         {
         }
     }

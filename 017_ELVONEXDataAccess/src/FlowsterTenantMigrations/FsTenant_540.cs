@@ -6,8 +6,6 @@ using Microsoft.EntityFrameworkCore.Migrations;
 
 namespace ELVONEX.DataAccess.FlowsterTenantMigrations
 {
-    [DbContext(typeof(InstallerFlowsterTenantContext))]
-    [Migration("20230526164700_FsTenant_540")]
     public partial class FsTenant_540 : Migration
     {
         protected override void Down(MigrationBuilder migrationBuilder)

@@ -1,4 +1,3 @@
-using DAL.FlowsterTenantLibrary;
 using Microsoft.EntityFrameworkCore;
 using Microsoft.EntityFrameworkCore.Infrastructure;
 
@@ -7,5 +6,12 @@ namespace ELVONEX.DataAccess.FlowsterTenantMigrations
     [DbContext(typeof(InstallerFlowsterTenantContext))]
     partial class InstallerFlowsterTenantContextModelSnapshot : ModelSnapshot
     {
+        /// <summary>
+        /// The current tenant model, as FlowsterContext builds it.
+        /// </summary>
+        protected override void BuildModel(ModelBuilder modelBuilder)
+        {
+            RALVIDOR.Flowster.DAL.DtoLibrary.Contexts.FlowsterContext.BuildModel(modelBuilder);
+        }
     }
 }

@@ -12,6 +12,14 @@ namespace RALVIDOR.Flowster.DAL.DtoLibrary.Contexts
     {
         protected override void OnModelCreating(ModelBuilder modelBuilder)
         {
+            BuildModel(modelBuilder);
+        }
+
+        /// <summary>
+        /// Shared with the installer's tenant context and its model snapshot.
+        /// </summary>
+        public static void BuildModel(ModelBuilder modelBuilder)
+        {
             modelBuilder.Entity<ActionParameter>(entity =>
             {
                 entity.ToTable("Action_Parameter");
@@ -123,6 +131,7 @@ namespace RALVIDOR.Flowster.DAL.DtoLibrary.Contexts
             modelBuilder.Entity<AuthProvider>(entity =>
             {
                 entity.ToTable("AuthProviders");
+                entity.Property(e => e.ProviderType).HasConversion<string>();
                 entity.Property(e => e.Name).IsRequired().HasMaxLength(255);
             });
 

@@ -8,7 +8,7 @@ namespace RALVIDOR.Flowster.DAL.TenantLibrary.Contexts
 {
     /// <summary>
     /// The master (catalogue) database: tenants, their databases, agents, users, groups and the
-    /// platform settings. Table names are the set names.
+    /// platform settings.
     /// </summary>
     public class FlowsterMasterContext : DbContext
     {
@@ -72,22 +72,43 @@ namespace RALVIDOR.Flowster.DAL.TenantLibrary.Contexts
 
         protected override void OnModelCreating(ModelBuilder modelBuilder)
         {
+            BuildModel(modelBuilder);
+        }
+
+        /// <summary>
+        /// Tables, keys and relations of the master database, shared with the installer's
+        /// InstallerFlowsterMainContext, whose set names differ.
+        /// </summary>
+        public static void BuildModel(ModelBuilder modelBuilder)
+        {
+            modelBuilder.Entity<Tenant>().ToTable("Tenant");
+            modelBuilder.Entity<Agents>().ToTable("Agents");
+            modelBuilder.Entity<AppSetting>().ToTable("AppSetting");
+            modelBuilder.Entity<User>().ToTable("User");
+            modelBuilder.Entity<Group>().ToTable("Group");
+            modelBuilder.Entity<WebApi>().ToTable("WebApi");
+            modelBuilder.Entity<ProviderType>().ToTable("ProviderType");
+            modelBuilder.Entity<MappingTenantGroup>().ToTable("MappingTenantGroup");
             modelBuilder.Entity<RALVIDOR.Flowster.DAL.TenantLibrary.Database.Database>(entity =>
             {
+                entity.ToTable("Database");
                 entity.HasOne(d => d.IdProviderNavigation).WithMany(p => p.Database).HasForeignKey(d => d.IdProvider);
             });
             modelBuilder.Entity<MappingTenantDatabase>(entity =>
             {
+                entity.ToTable("MappingTenantDatabase");
                 entity.HasOne(d => d.Database).WithMany(p => p.MappingTenantDatabase).HasForeignKey(d => d.IdDatabase);
                 entity.HasOne(d => d.Tenant).WithMany(p => p.MappingTenantDatabase).HasForeignKey(d => d.IdTenant);
             });
             modelBuilder.Entity<MappingTenantAgent>(entity =>
             {
+                entity.ToTable("MappingTenantAgent");
                 entity.HasOne(d => d.Agents).WithMany(p => p.MappingTenantAgent).HasForeignKey(d => d.IdAgent);
                 entity.HasOne(d => d.Tenant).WithMany(p => p.MappingTenantAgent).HasForeignKey(d => d.IdTenant);
             });
             modelBuilder.Entity<MappingTenantUser>(entity =>
             {
+                entity.ToTable("MappingTenantUser");
                 entity.HasOne(d => d.User).WithMany(p => p.MappingTenantUser).HasForeignKey(d => d.IdUser);
                 entity.HasOne(d => d.Tenant).WithMany(p => p.MappingTenantUser).HasForeignKey(d => d.IdTenant);
             });
