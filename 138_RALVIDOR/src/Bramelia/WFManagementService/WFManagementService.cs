@@ -146,7 +146,7 @@ namespace RALVIDOR.Flowster.WFManagementService
 
                 //check license
                 LicenseInfo licenseInfo = await this._licenseManagementService.GetLicenseInfo();
-                // Only Valid and Trial licences may start a run, and the licence string becomes
+                // Only Licensed and Trial licences may start a run, and the licence string becomes
                 // the refusal message.
                 if (licenseInfo.Status != LicenseStatusEnum.Licensed && licenseInfo.Status != LicenseStatusEnum.Trial)
                 {

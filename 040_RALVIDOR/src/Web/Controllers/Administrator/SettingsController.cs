@@ -389,7 +389,7 @@ namespace Web.Controllers.Administrator
                 }
             }
 
-            // Same licence override as the external path. Valid and ApproachingLicenseExpiration
+            // Same licence override as the external path. Licensed and Trial
             // keep the computed flags; any other status leaves only License and PlatformHealth.
             LicenseInfo licenseInfo = await _licenseService.GetLicenseInfo();
             if (licenseInfo.Status != RALVIDOR.Helpers.LicenseStatusEnum.Licensed &&
