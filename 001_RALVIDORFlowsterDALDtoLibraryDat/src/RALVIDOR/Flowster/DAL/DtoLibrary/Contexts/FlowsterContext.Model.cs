@@ -1,4 +1,6 @@
+using System.Linq;
 using Microsoft.EntityFrameworkCore;
+using Microsoft.EntityFrameworkCore.Storage.ValueConversion;
 using RALVIDOR.Flowster.DAL.DtoLibrary.Database;
 
 namespace RALVIDOR.Flowster.DAL.DtoLibrary.Contexts
@@ -365,38 +367,9 @@ namespace RALVIDOR.Flowster.DAL.DtoLibrary.Contexts
                 entity.ToTable("InstancePromotedPropertiesTable", "System.Activities.DurableInstancing");
                 entity.HasKey(e => new { e.SurrogateInstanceId, e.PromotionName });
                 entity.Property(e => e.PromotionName).HasMaxLength(450);
-                entity.Property(e => e.Value1).HasConversion(v => v == null ? null : v.ToString(), v => v);
-                entity.Property(e => e.Value10).HasConversion(v => v == null ? null : v.ToString(), v => v);
-                entity.Property(e => e.Value11).HasConversion(v => v == null ? null : v.ToString(), v => v);
-                entity.Property(e => e.Value12).HasConversion(v => v == null ? null : v.ToString(), v => v);
-                entity.Property(e => e.Value13).HasConversion(v => v == null ? null : v.ToString(), v => v);
-                entity.Property(e => e.Value14).HasConversion(v => v == null ? null : v.ToString(), v => v);
-                entity.Property(e => e.Value15).HasConversion(v => v == null ? null : v.ToString(), v => v);
-                entity.Property(e => e.Value16).HasConversion(v => v == null ? null : v.ToString(), v => v);
-                entity.Property(e => e.Value17).HasConversion(v => v == null ? null : v.ToString(), v => v);
-                entity.Property(e => e.Value18).HasConversion(v => v == null ? null : v.ToString(), v => v);
-                entity.Property(e => e.Value19).HasConversion(v => v == null ? null : v.ToString(), v => v);
-                entity.Property(e => e.Value2).HasConversion(v => v == null ? null : v.ToString(), v => v);
-                entity.Property(e => e.Value20).HasConversion(v => v == null ? null : v.ToString(), v => v);
-                entity.Property(e => e.Value21).HasConversion(v => v == null ? null : v.ToString(), v => v);
-                entity.Property(e => e.Value22).HasConversion(v => v == null ? null : v.ToString(), v => v);
-                entity.Property(e => e.Value23).HasConversion(v => v == null ? null : v.ToString(), v => v);
-                entity.Property(e => e.Value24).HasConversion(v => v == null ? null : v.ToString(), v => v);
-                entity.Property(e => e.Value25).HasConversion(v => v == null ? null : v.ToString(), v => v);
-                entity.Property(e => e.Value26).HasConversion(v => v == null ? null : v.ToString(), v => v);
-                entity.Property(e => e.Value27).HasConversion(v => v == null ? null : v.ToString(), v => v);
-                entity.Property(e => e.Value28).HasConversion(v => v == null ? null : v.ToString(), v => v);
-                entity.Property(e => e.Value29).HasConversion(v => v == null ? null : v.ToString(), v => v);
-                entity.Property(e => e.Value3).HasConversion(v => v == null ? null : v.ToString(), v => v);
-                entity.Property(e => e.Value30).HasConversion(v => v == null ? null : v.ToString(), v => v);
-                entity.Property(e => e.Value31).HasConversion(v => v == null ? null : v.ToString(), v => v);
-                entity.Property(e => e.Value32).HasConversion(v => v == null ? null : v.ToString(), v => v);
-                entity.Property(e => e.Value4).HasConversion(v => v == null ? null : v.ToString(), v => v);
-                entity.Property(e => e.Value5).HasConversion(v => v == null ? null : v.ToString(), v => v);
-                entity.Property(e => e.Value6).HasConversion(v => v == null ? null : v.ToString(), v => v);
-                entity.Property(e => e.Value7).HasConversion(v => v == null ? null : v.ToString(), v => v);
-                entity.Property(e => e.Value8).HasConversion(v => v == null ? null : v.ToString(), v => v);
-                entity.Property(e => e.Value9).HasConversion(v => v == null ? null : v.ToString(), v => v);
+                // The sql_variant slots (object) have no PostgreSQL counterpart: they are stored as text.
+                foreach (var slot in typeof(SystemInstancePromotedPropertiesTable).GetProperties().Where(p => p.PropertyType == typeof(object)))
+                    entity.Property(slot.Name).HasConversion(new ValueConverter<object, string>(v => v == null ? null : v.ToString(), v => v));
             });
 
             modelBuilder.Entity<SystemInstancesTable>(entity =>
