@@ -1,10 +1,12 @@
 using System;
+using System.IO;
 using System.Linq;
 using Microsoft.EntityFrameworkCore;
 using Npgsql;
 using RALVIDOR;
 using RALVIDOR.Flowster.DAL.DtoLibrary.Contexts;
 using RALVIDOR.Flowster.DAL.DtoLibrary.Database;
+using RALVIDOR.Flowster.DAL.TenantLibrary;
 using RALVIDOR.Flowster.DAL.TenantLibrary.Contexts;
 using RALVIDOR.Helpers.Cryptography;
 using Xunit;
@@ -14,34 +16,42 @@ namespace Data.Tests
 {
     public class TenantDatabaseTests
     {
-        // The server the test creates its two databases on; FLOWSTER_TEST_DB overrides it.
+        // The server the tests create their databases on; FLOWSTER_TEST_DB overrides it.
         static readonly string ServerConnection = Environment.GetEnvironmentVariable("FLOWSTER_TEST_DB")
             ?? "Host=localhost;Port=5432;Username=postgres;Password=postgres";
+
+        // A master database with one tenant whose database row points at flowster_tenant_<suffix>
+        // on the same server, with the password stored encrypted as the programs store it.
+        static DbContextOptions<FlowsterMasterContext> CreateMaster(string suffix, out string master)
+        {
+            var server = new NpgsqlConnectionStringBuilder(ServerConnection);
+            master = new NpgsqlConnectionStringBuilder(ServerConnection) { Database = "flowster_master_" + suffix }.ConnectionString;
+            var options = new DbContextOptionsBuilder<FlowsterMasterContext>().UseNpgsql(master).Options;
+            using (var masterContext = new FlowsterMasterContext(options))
+            {
+                ((DbContext)masterContext).Database.EnsureCreated();
+                masterContext.MappingTenantDatabase.Add(new TenantDatabase.MappingTenantDatabase
+                {
+                    Tenant = new TenantDatabase.Tenant { Name = "Tenant " + suffix },
+                    Database = new TenantDatabase.Database
+                    {
+                        ServerName = server.Host,
+                        SqlInstance = server.Port.ToString(),
+                        DbName = "flowster_tenant_" + suffix,
+                        SQLAuthUser = server.Username,
+                        SqlAuthPassword = Encrypt.WithAES(server.Password, Globals.GetString(Globals.lsb))
+                    }
+                });
+                masterContext.SaveChanges();
+            }
+            return options;
+        }
 
         [Fact]
         public void Workflow_saved_through_the_tenant_context_reads_back_with_version_display_name_and_category()
         {
-            var server = new NpgsqlConnectionStringBuilder(ServerConnection);
             var suffix = Guid.NewGuid().ToString("N").Substring(0, 12);
-            var master = new NpgsqlConnectionStringBuilder(ServerConnection) { Database = "flowster_master_" + suffix }.ConnectionString;
-            var masterOptions = new DbContextOptionsBuilder<FlowsterMasterContext>().UseNpgsql(master).Options;
-
-            using (var masterContext = new FlowsterMasterContext(masterOptions))
-            {
-                ((DbContext)masterContext).Database.EnsureCreated();
-                var tenant = new TenantDatabase.Tenant { Name = "Tenant " + suffix };
-                var database = new TenantDatabase.Database
-                {
-                    ServerName = server.Host,
-                    SqlInstance = server.Port.ToString(),
-                    DbName = "flowster_tenant_" + suffix,
-                    SQLAuthUser = server.Username,
-                    SqlAuthPassword = Encrypt.WithAES(server.Password, Globals.GetString(Globals.lsb))
-                };
-                masterContext.MappingTenantDatabase.Add(new TenantDatabase.MappingTenantDatabase { Tenant = tenant, Database = database });
-                masterContext.SaveChanges();
-            }
-
+            var masterOptions = CreateMaster(suffix, out _);
             TenantDatabase.Database tenantDatabase;
             using (var masterContext = new FlowsterMasterContext(masterOptions))
             {
@@ -87,6 +97,29 @@ namespace Data.Tests
             {
                 using (var context = new FlowsterContext(tenantDatabase))
                     context.Database.EnsureDeleted();
+                using (var masterContext = new FlowsterMasterContext(masterOptions))
+                    ((DbContext)masterContext).Database.EnsureDeleted();
+            }
+        }
+
+        // TenantHelper opens the master database with the parameterless context, which reads
+        // ConnectionStrings:DefaultConnection from appsettings.json beside the program.
+        [Fact]
+        public void Tenant_connection_strings_come_from_the_master_database_named_in_appsettings()
+        {
+            var suffix = Guid.NewGuid().ToString("N").Substring(0, 12);
+            var masterOptions = CreateMaster(suffix, out var master);
+            var settings = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "appsettings.json");
+            File.WriteAllText(settings, "{ \"ConnectionStrings\": { \"DefaultConnection\": \"" + master + "\" } }");
+            try
+            {
+                var server = new NpgsqlConnectionStringBuilder(ServerConnection);
+                var tenant = TenantHelper.GetTenantsConnectionStringsWithIds().Single();
+                Assert.Equal($"Host={server.Host};Port={server.Port};Database=flowster_tenant_{suffix};Integrated Security=True", tenant.Value);
+            }
+            finally
+            {
+                File.Delete(settings);
                 using (var masterContext = new FlowsterMasterContext(masterOptions))
                     ((DbContext)masterContext).Database.EnsureDeleted();
             }
