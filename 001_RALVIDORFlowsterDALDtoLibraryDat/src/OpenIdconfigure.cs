@@ -3,19 +3,18 @@ namespace RALVIDOR.Flowster.DAL.DtoLibrary.Database
     public class OpenIdconfigure
     {
         public int Id { get; set; }
-        public int RedirectUserNameAttribute { get; set; }
-        public string RedirectUrl { get; set; }
-        public string ClientID { get; set; }
-        public string ClientSecret { get; set; }
-        public string MetadataAddress { get; set; }
-        public string ScopeList { get; set; }
-        public string Certificate { get; set; }
-        public string StoredCertificateValue { get; set; }
-        public string IssuerUri { get; set; }
-        public string TransformUserNameForClaim { get; set; }
-        public string TransformSearchParameter { get; set; }
-        public string TransformedUserNameStoreSql { get; set; }
-        public string TransformExtraSelectParam { get; set; }
         public int IdProvider { get; set; }
+        public string AuthorizationEndpoint { get; set; }
+        public string BaseUrl { get; set; }
+        public string ClientId { get; set; }
+        public string ClientSecret { get; set; }
+        public string Issuer { get; set; }
+        public string JwksUri { get; set; }
+        public string LogoutEndpoint { get; set; }
+        public string RedirectUri { get; set; }
+        public string RevocationEndpoint { get; set; }
+        public string Scope { get; set; }
+        public string TokenEndpoint { get; set; }
+        public string UserInfoEndpoint { get; set; }
     }
 }

@@ -1341,7 +1341,18 @@ namespace RALVIDOR.Flowster.DAL.DtoLibrary.Contexts
             {
                 entity.ToTable("OpenIDConfigure");
                 entity.Property(e => e.Id).HasColumnName("ID");
+                entity.Property(e => e.AuthorizationEndpoint).HasColumnName("authorization_endpoint");
+                entity.Property(e => e.BaseUrl).HasColumnName("base_url");
+                entity.Property(e => e.ClientId).HasColumnName("client_id").IsRequired();
                 entity.Property(e => e.ClientSecret).HasColumnName("client_secret").IsRequired();
+                entity.Property(e => e.Issuer).HasColumnName("issuer");
+                entity.Property(e => e.JwksUri).HasColumnName("jwks_uri");
+                entity.Property(e => e.LogoutEndpoint).HasColumnName("logout_endpoint");
+                entity.Property(e => e.RedirectUri).HasColumnName("redirect_uri").IsRequired();
+                entity.Property(e => e.RevocationEndpoint).HasColumnName("revocation_endpoint");
+                entity.Property(e => e.Scope).HasColumnName("scope");
+                entity.Property(e => e.TokenEndpoint).HasColumnName("token_endpoint");
+                entity.Property(e => e.UserInfoEndpoint).HasColumnName("userinfo_endpoint");
             });
         }
     }
