@@ -1,6 +1,6 @@
 using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
-using RALVIDOR.Flowster.Common.ActivityLibrary.BaseDesigners;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
+using Cryptography = RALVIDOR.Helpers.Cryptography;
 using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
 using RALVIDOR.Flowster.Common.Utils;
 using System;
@@ -119,8 +119,8 @@ namespace RALVIDOR.Flowster.ActivityLibrary.FileOperations.Activities
                 string domain = username.Substring(0, username.IndexOf("\\"));
 
                 // hard coded values
-                string logonType = ADLogonTypeEditor.ADLogonType.Interactive.ToString();
-                string logonProviderType = ADLogonProviderEditor.ADLogonProvider.Default.ToString();
+                string logonType = ADLogonTypeEditor.ADLogonType.INTERACTIVE.ToString();
+                string logonProviderType = ADLogonProviderEditor.ADLogonProvider.DEFAULT.ToString();
 
                 // create instance of Impersonation class
                 impers = new Impersonation();

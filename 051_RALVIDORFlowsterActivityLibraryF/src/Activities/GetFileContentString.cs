@@ -67,7 +67,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.FileOperations.Activities
 
         protected override void Execute(NativeActivityContext context)
         {
-            if (Enabled == YesNoEditor.YesNo.True.ToString())
+            if (Enabled == YesNoEditor.YesNo.Yes.ToString())
             {
                 try
                 {
@@ -85,7 +85,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.FileOperations.Activities
                             string allData = sr.ReadToEnd();
                             Output.Set(context, allData);
 
-                            if (TrackOutputs == YesNoEditor.YesNo.True.ToString())
+                            if (TrackOutputs == YesNoEditor.YesNo.Yes.ToString())
                             {
                                 // The entire content goes into one tracking record.
                                 TrackData("Output", allData, context);
@@ -109,7 +109,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.FileOperations.Activities
                         errmsg += "\nAdditional error info: \"" + err.InnerException.ToString() + "\"";
                     }
                     TrackData("", errmsg, context);
-                    if (StopOnError == YesNoEditor.YesNo.True.ToString())
+                    if (StopOnError == YesNoEditor.YesNo.Yes.ToString())
                     {
                         throw new Exception(errmsg);
                     }

@@ -69,7 +69,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.FileOperations.Activities
 
         protected override void Execute(NativeActivityContext context)
         {
-            if (Enabled == YesNoEditor.YesNo.True.ToString())
+            if (Enabled == YesNoEditor.YesNo.Yes.ToString())
             {
                 try
                 {
@@ -117,7 +117,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.FileOperations.Activities
 
                     FilePath.Set(context , fileofInterest);
 
-                    if (TrackOutputs == YesNoEditor.YesNo.True.ToString())
+                    if (TrackOutputs == YesNoEditor.YesNo.Yes.ToString())
                     {
                         TrackData("FilePath", fileofInterest, context);
                     }
@@ -132,7 +132,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.FileOperations.Activities
                         errmsg += "\nAdditional error info: \"" + err.InnerException.ToString() + "\"";
                     }
                     TrackData("", errmsg, context);
-                    if (StopOnError == YesNoEditor.YesNo.True.ToString())
+                    if (StopOnError == YesNoEditor.YesNo.Yes.ToString())
                     {
                         throw new Exception(errmsg);
                     }

@@ -13,7 +13,7 @@ using Ionic.Zip;
 namespace RALVIDOR.Flowster.ActivityLibrary.FileOperations.Activities
 {
     /// <summary>
-    /// Unzips an archive either into the folder that holds it (CurrentFolder) or into a separate
+    /// Unzips an archive either into the folder that holds it (Here) or into a separate
     /// folder (NewFolderName), and outputs the folder used.
     /// </summary>
     [ActivityTreeIcon("TalveNix.Common.Resources.Images.icon_zip_16x16.png")]
@@ -33,9 +33,9 @@ namespace RALVIDOR.Flowster.ActivityLibrary.FileOperations.Activities
         public UnZipFile()
         {
 
-            // CurrentFolder is the default; the string becomes a literal InArgument through
+            // Here (extract into the zip's own folder) is the default; the string becomes a literal InArgument through
             // implicit conversion.
-            this.ExtractTo = UnzipExtractToEditor.UnzipExtractTo.CurrentFolder.ToString();
+            this.ExtractTo = UnzipExtractToEditor.UnzipExtractTo.Here.ToString();
 
         }
 
@@ -152,7 +152,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.FileOperations.Activities
                     }
                     string fullPathOFNewFolder;
                     // Because of the check above, the else branch runs only for NewFolderName with
-                    // a given path. Any other ExtractTo value except CurrentFolder extracts into
+                    // a given path. Any other ExtractTo value except Here extracts into
                     // the archive-named folder beside the zip.
                     if (string.IsNullOrEmpty(this.FolderPath.Get(context)) || (!String.Equals(this.ExtractTo.Get(context), UnzipExtractToEditor.UnzipExtractTo.NewFolderName.ToString())))
                     {
@@ -162,13 +162,13 @@ namespace RALVIDOR.Flowster.ActivityLibrary.FileOperations.Activities
                     {
                         fullPathOFNewFolder = this.FolderPath.Get(context);
                     }
-                    if (String.Equals(this.ExtractTo.Get(context), UnzipExtractToEditor.UnzipExtractTo.CurrentFolder.ToString()))
+                    if (String.Equals(this.ExtractTo.Get(context), UnzipExtractToEditor.UnzipExtractTo.Here.ToString()))
                     {
                         using (Ionic.Zip.ZipFile zip = new ZipFile(file.FullName))
                         {
-                            // Entries go straight into the zip's own folder. The true argument
+                            // Entries go straight into the zip's own folder. OverwriteSilently
                             // overwrites files that already exist there.
-                            zip.ExtractAll(extractDestination, true);
+                            zip.ExtractAll(extractDestination, ExtractExistingFileAction.OverwriteSilently);
                         }
                     }
                     else
@@ -180,7 +180,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.FileOperations.Activities
                         }
                         using (Ionic.Zip.ZipFile zip = new ZipFile(file.FullName))
                         {
-                            zip.ExtractAll(fullPathOFNewFolder, true);
+                            zip.ExtractAll(fullPathOFNewFolder, ExtractExistingFileAction.OverwriteSilently);
                         }
                         // The output reports the folder actually written to, not the zip's folder.
                         extractDestination = fullPathOFNewFolder;

@@ -6,7 +6,6 @@ using System.Activities;
 using System.Windows;
 using System.Windows.Forms;
 using System.IO;
-using RALVIDOR.Common;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;

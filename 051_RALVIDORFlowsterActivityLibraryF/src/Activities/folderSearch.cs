@@ -35,7 +35,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.FileOperations.Activities
         public folderSearch()
             : base()
         {
-            this.Recursive = YesNoEditor.YesNo.False.ToString();
+            this.Recursive = YesNoEditor.YesNo.No.ToString();
         }
 
         //properties here
@@ -49,7 +49,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.FileOperations.Activities
         [ShowDropDownAttribute(true)]
         public InArgument<string> FolderPath { get; set; }
 
-        [DefaultValue(YesNoEditor.YesNo.False)]
+        [DefaultValue(YesNoEditor.YesNo.No)]
         [Category("Parameters")]
         [DisplayName("Recursive")]
         [Description("Choose Yes if you wish the search to be recursive")]
@@ -118,7 +118,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.FileOperations.Activities
 
         protected override void Execute(NativeActivityContext context)
         {
-            if (Enabled == YesNoEditor.YesNo.True.ToString())
+            if (Enabled == YesNoEditor.YesNo.Yes.ToString())
             {
                 try
                 {
@@ -156,14 +156,14 @@ namespace RALVIDOR.Flowster.ActivityLibrary.FileOperations.Activities
 
                     OutputCount.Set(context, foundFolders.Count);
 
-                    if (TrackOutputs == YesNoEditor.YesNo.True.ToString())
+                    if (TrackOutputs == YesNoEditor.YesNo.Yes.ToString())
                     {
                         TrackData("Output folders count", foundFolders.Count.ToString(), context);
                     }
 
                     OutputFolders.Set(context, foundFolders);
 
-                    if (TrackOutputs == YesNoEditor.YesNo.True.ToString())
+                    if (TrackOutputs == YesNoEditor.YesNo.Yes.ToString())
                     {
                         for (int i = 0; i < foundFolders.Count; i++)
                         {
@@ -173,7 +173,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.FileOperations.Activities
 
                     OutputPaths.Set(context, foundFolderPaths);
 
-                    if (TrackOutputs == YesNoEditor.YesNo.True.ToString())
+                    if (TrackOutputs == YesNoEditor.YesNo.Yes.ToString())
                     {
                         for (int i = 0; i < foundFolderPaths.Count; i++)
                         {
@@ -187,7 +187,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.FileOperations.Activities
                     // A missing folder is reported with only its bare message. If StopOnError is
                     // off, the activity completes without setting any output.
                     TrackData("", "Error : " + dirnotfounderr.Message, context);
-                    if (StopOnError == YesNoEditor.YesNo.True.ToString())
+                    if (StopOnError == YesNoEditor.YesNo.Yes.ToString())
                     {
                         throw new Exception(dirnotfounderr.Message);
                     }
@@ -202,7 +202,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.FileOperations.Activities
                         errmsg += "\nAdditional error info: \"" + err.InnerException.ToString() + "\"";
                     }
                     TrackData("", "Error : " + errmsg, context);
-                    if (StopOnError == YesNoEditor.YesNo.True.ToString())
+                    if (StopOnError == YesNoEditor.YesNo.Yes.ToString())
                     {
                         throw new Exception(errmsg);
                     }

@@ -10,7 +10,7 @@ using System.Security.AccessControl;
 using System.DirectoryServices;
 
 using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
-using RALVIDOR.Flowster.ActivityLibrary.Classes.ADirectory;
+using static RALVIDOR.Flowster.ActivityLibrary.Classes.ADirectory;
 using RALVIDOR.Flowster.ActivityLibrary.FileOperations.Designers;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
@@ -121,7 +121,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.FileOperations.Activities
 
         protected override void Execute(NativeActivityContext context)
         {
-            if (Enabled == YesNoEditor.YesNo.True.ToString())
+            if (Enabled == YesNoEditor.YesNo.Yes.ToString())
             {
                 try
                 {
@@ -142,7 +142,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.FileOperations.Activities
                     if (Directory.Exists(FolderPath.Get(context)))
                     {
 
-                        if (TrackOutputs == YesNoEditor.YesNo.True.ToString())
+                        if (TrackOutputs == YesNoEditor.YesNo.Yes.ToString())
                         {
                             TrackData("Number of users found ", users.Count.ToString(), context);
                         }
@@ -163,7 +163,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.FileOperations.Activities
                                 {
                                     granted = AccessControlType.Deny;
                                 }
-                                if (TrackOutputs == YesNoEditor.YesNo.True.ToString())
+                                if (TrackOutputs == YesNoEditor.YesNo.Yes.ToString())
                                 {
                                     TrackData("Setting rights for ", rights.Properties["sAMAccountName"][0].ToString(), context);
                                 }
@@ -187,7 +187,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.FileOperations.Activities
                         errmsg += "\nAdditional error info: \"" + err.InnerException.ToString() + "\"";
                     }
                     TrackData("", "Error : " + errmsg, context);
-                    if (StopOnError == YesNoEditor.YesNo.True.ToString())
+                    if (StopOnError == YesNoEditor.YesNo.Yes.ToString())
                     {
                         throw new Exception(errmsg);
                     }

@@ -58,7 +58,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.FileOperations.Activities
         protected override void Execute(NativeActivityContext context)
         {
             
-            if (Enabled == YesNoEditor.YesNo.True.ToString())
+            if (Enabled == YesNoEditor.YesNo.Yes.ToString())
             {
                 try
                 {
@@ -79,7 +79,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.FileOperations.Activities
                         errmsg += "\nAdditional error info: \"" + err.InnerException.ToString() + "\"";
                     }
                     TrackData("", "Error : " + errmsg, context);
-                    if (StopOnError == YesNoEditor.YesNo.True.ToString())
+                    if (StopOnError == YesNoEditor.YesNo.Yes.ToString())
                     {
                         throw new Exception(errmsg);
                     }

@@ -1,4 +1,3 @@
-using RALVIDOR.Flowster.Common.ActivityLibrary.BaseDesigners;
 using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
 using System.Activities;
 using System.Activities.Presentation.Model;

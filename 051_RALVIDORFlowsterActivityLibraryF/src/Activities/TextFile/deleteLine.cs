@@ -1,4 +1,3 @@
-using RALVIDOR.Flowster.Common.Interfaces;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
 using RALVIDOR.Flowster.ActivityLibrary.FileOperations.Designers;
