@@ -254,9 +254,9 @@ namespace RALVIDOR.Flowster.ActivityLibrary.FileOperations.Activities
         /// <returns>byte array</returns>
         private static byte[] GetBytes(string str)
         {
-            byte[] bytes = new byte[str.Length * sizeof(char)];
-            System.Buffer.BlockCopy(str.ToCharArray(), 0, bytes, 0, bytes.Length);
-            return bytes;
+            // The clear text was read as UTF-8 (GetString), so it is written back as UTF-8: the
+            // decrypted file then holds the bytes that were encrypted.
+            return Encoding.UTF8.GetBytes(str);
         }
 
         private static PgpPrivateKey FindSecretKey(PgpSecretKeyRingBundle pgpSec, long keyId, char[] pass)
