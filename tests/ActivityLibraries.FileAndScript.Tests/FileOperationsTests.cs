@@ -304,6 +304,85 @@ namespace ActivityLibraries.FileAndScript.Tests
             Assert.Contains("File: " + file, watched.AllTracked);
         }
 
+        [Fact]
+        public void Missing_files_and_folders_are_errors_unless_StopOnError_is_No()
+        {
+            string missing = Path.Combine(dir, "missing.txt");
+            string file = Write("a.txt", "x");
+
+            Assert.Contains("doesn't exist!", Assert.Throws<Exception>(() => Workflow.Run(new fileCompare { File1Path = file, File2Path = missing })).Message);
+            Assert.Contains("File not found", Assert.Throws<Exception>(() => Workflow.Run(new GetFileContentString { FilePath = missing })).Message);
+            Assert.Contains("The given file does not exist", Assert.Throws<Exception>(() => Workflow.Run(new MonitorFile { FilePath = missing })).Message);
+            Assert.Contains("The given path does not exist", Assert.Throws<Exception>(() => Workflow.Run(new MonitorFolder { FolderPath = missing })).Message);
+            Assert.Throws<Exception>(() => Workflow.Run(new ISOcreate { Source = missing, Target = Path.Combine(dir, "x.iso"), Identifier = "X" }));
+
+            var run = Workflow.Run(new fileCompare { File1Path = missing, File2Path = file, StopOnError = "No" });
+            Assert.Equal(false, run["ByteCompare"]);
+            Assert.Contains("Error : An error has occurred.", run.AllTracked);
+        }
+
+        [Fact]
+        public void Archives_that_cannot_be_read_and_missing_targets_are_errors()
+        {
+            string notZip = Write("a.zip", "not a zip");
+
+            Assert.Contains("The selected Zip File cannot be read", Assert.Throws<Exception>(() => Workflow.Run(new UnZipFile { FilePath = notZip })).Message);
+            Assert.Contains("'New Folder FullName' cannot be null or empty", Assert.Throws<Exception>(() => Workflow.Run(new UnZipFile { FilePath = ZipOf("a.txt"), ExtractTo = "NewFolderName" })).Message);
+            Assert.Equal(false, Workflow.Run(new ISOextract { Source = notZip, Target = Path.Combine(dir, "out"), StopOnError = "No" })["Output"]);
+        }
+
+        [Fact]
+        public void Line_indexes_outside_the_file_are_errors()
+        {
+            string file = Write("a.txt", "one");
+
+            Assert.Equal(false, Workflow.Run(new deleteLine { FilePath = file, Index = 5, StopOnError = "No" })["Output"]);
+            Assert.Throws<Exception>(() => Workflow.Run(new getLines { FilePath = file, Index = 0, Count = 2 }));
+            Assert.Equal(new[] { "one" }, File.ReadAllLines(file));
+        }
+
+        [Fact]
+        public void CopyFileAsDifferentUser_stops_when_the_logon_fails_or_the_target_exists()
+        {
+            string source = Write("a.txt", "x");
+            string target = Folder("out");
+
+            var run = Workflow.Run(new CopyFileAsDifferentUser { FilePath = source, FolderPath = target, DestinationFile = "b.txt", RemoteUsername = "domain\\user", StopOnError = "No" });
+            Assert.Equal(false, run["Output"]);
+            Assert.Contains("Logon as user \"domain\\user\" failed.", run.AllTracked);
+            Assert.False(File.Exists(Path.Combine(target, "b.txt")));
+
+            File.WriteAllText(Path.Combine(target, "b.txt"), "old");
+            Assert.Throws<Exception>(() => Workflow.Run(new CopyFileAsDifferentUser { FilePath = source, FolderPath = target, DestinationFile = "b.txt", boolFlag = "False" }));
+            Assert.Equal("old", File.ReadAllText(Path.Combine(target, "b.txt")));
+        }
+
+        [Fact]
+        public void folderSetRights_without_a_directory_connection_is_an_error()
+        {
+            Assert.Throws<Exception>(() => Workflow.Run(new folderSetRights { FolderPath = dir, checkEntryValue = "user", AdConnection = new System.Activities.InArgument<object>(ctx => null) }));
+        }
+
+        [Fact]
+        public void Disabled_activity_leaves_the_file_and_sets_no_output()
+        {
+            string file = Write("a.txt", "x");
+
+            Assert.Empty(Workflow.Run(new removeFile { FilePath = file, Enabled = "No" }).Outputs);
+            Assert.True(File.Exists(file));
+        }
+
+        private string ZipOf(string name)
+        {
+            string path = Path.Combine(dir, "packed.zip");
+            using (var zip = new ZipFile(path))
+            {
+                zip.AddEntry(name, "x");
+                zip.Save();
+            }
+            return path;
+        }
+
         private static int FreePort()
         {
             var socket = new System.Net.Sockets.TcpListener(IPAddress.Loopback, 0);
