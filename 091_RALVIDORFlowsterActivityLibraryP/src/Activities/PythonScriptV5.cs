@@ -15,12 +15,8 @@ using RALVIDOR.Flowster.ActivityLibrary.PythonScript.Designers;
 using RALVIDOR.Flowster.ActivityLibrary.PythonScript.ParameterEditors;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
-using RALVIDOR.Flowster.Common.ActivityLibrary.ComboItems;
 using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
 using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.WPFDialogs;
-using RALVIDOR.Flowster.Common.DesignPool.ParameterEditors.Editors;
-using RALVIDOR.Flowster.Common.DesignPool.ParameterEditors.Wpf.Editor;
-using RALVIDOR.Flowster.Common.WidgetLibrary.Widgets;
 using IronPython.Hosting;
 
 #endregion
@@ -34,9 +30,9 @@ namespace RALVIDOR.Flowster.ActivityLibrary.PythonScript.Activities
 
     using RALVIDOR.Flowster.ActivityLibrary.PythonScript.Classes;
     using RALVIDOR.Flowster.Common.DesignPool.ParameterEditors.Classes;
-    using RALVIDOR.Flowster.Common.DesignPool.ParameterEditors.Editors.Classes;
 
     using Globals = RALVIDOR.Flowster.ActivityLibrary.PythonScript.Classes.Globals;
+    using Cryptography = RALVIDOR.Helpers.Cryptography;
 
     [ActivityTreeIcon("TalveNix.Common.Resources.Images.cmdline_16x16.png")]
     [DisplayName("Python Script")]

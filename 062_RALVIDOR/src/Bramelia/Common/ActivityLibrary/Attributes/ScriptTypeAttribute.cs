@@ -8,7 +8,8 @@ namespace RALVIDOR.Flowster.Common.ActivityLibrary.Attributes
         {
             Powershell = 0,
             SSH = 1,
-            Cmd = 2
+            Cmd = 2,
+            Empty = 3
         }
 
         public ScriptTypeAttribute(ScriptTypes type)
