@@ -38,7 +38,7 @@ namespace ActivityLibraries.FileAndScript.Tests
         }
 
         [Fact]
-        public void PGPDecryptFile_reports_a_wrong_passphrase_in_its_status()
+        public void PGPDecryptFile_reports_a_wrong_passphrase_and_stops_without_a_default_key()
         {
             string encrypted = Path.Combine(dir, "report.pgp");
             string key = Path.Combine(dir, "secret.asc");
@@ -49,6 +49,9 @@ namespace ActivityLibraries.FileAndScript.Tests
             Assert.Equal(false, run["OutputStatus"]);
             Assert.Contains("Checksum mismatch", run.AllTracked);
             Assert.False(File.Exists(Path.Combine(dir, "clear.pgp")));
+
+            var error = Assert.Throws<Exception>(() => Workflow.Run(new PGPDecryptFile { FilePath = encrypted, DecryptedFileName = "clear" }));
+            Assert.Contains("No default PGP key is set", error.Message);
         }
 
         /// <summary>The key passwords are encrypted under (RALVIDOR.Globals, as the password editor does).</summary>
