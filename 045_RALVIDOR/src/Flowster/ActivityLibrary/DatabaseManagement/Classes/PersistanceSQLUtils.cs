@@ -1,3 +1,4 @@
+using RALVIDOR.Helpers.Cryptography;
 using RALVIDOR.Flowster.Common.Utils;
 using System;
 using System.Activities;
@@ -36,7 +37,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.DatabaseManagement.Classes
 
                 if (!string.IsNullOrWhiteSpace(temp.User))
                 {
-                    impersonationStart(temp.User, Cryptography.Decrypt.TripleDES(temp.Password, Globals.GetString(Globals.lsb)));
+                    impersonationStart(temp.User, Decrypt.TripleDES(temp.Password, Globals.GetString(Globals.lsb)));
                 }
             }
             else if (v is PersistanceSQLConnection)
@@ -49,7 +50,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.DatabaseManagement.Classes
                 con.Open();
                 if (!string.IsNullOrWhiteSpace(sqlConn.User))
                 {
-                    impersonationStart(sqlConn.User, Cryptography.Decrypt.TripleDES(sqlConn.Password, Globals.GetString(Globals.lsb)));
+                    impersonationStart(sqlConn.User, Decrypt.TripleDES(sqlConn.Password, Globals.GetString(Globals.lsb)));
                 }
             }
             else
@@ -98,8 +99,8 @@ namespace RALVIDOR.Flowster.ActivityLibrary.DatabaseManagement.Classes
                 string user = username.Substring(username.IndexOf(@"\") + 1, username.Length - username.IndexOf(@"\") - 1);
                 string dom = username.Substring(0, username.IndexOf(@"\"));
 
-                string lt = RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.ADLogonTypeEditor.ADLogonType.LocalInteractive.ToString();
-                string lp = RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.ADLogonProviderEditor.ADLogonProvider.Default.ToString();
+                string lt = RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.ADLogonTypeEditor.ADLogonType.INTERACTIVE.ToString();
+                string lp = RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.ADLogonProviderEditor.ADLogonProvider.DEFAULT.ToString();
                 // The field is replaced before logon, so it holds the new instance even when start
                 // returns false.
                 _impersonation = new Impersonation();
@@ -132,7 +133,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.DatabaseManagement.Classes
                 else
                 {
                     // create impersonated context from the windows identity
-                    if (impersonationStart(user, Cryptography.Decrypt.TripleDES(encryptedPassword, Globals.GetString(Globals.lsb))) && _impersonation != null)
+                    if (impersonationStart(user, Decrypt.TripleDES(encryptedPassword, Globals.GetString(Globals.lsb))) && _impersonation != null)
                     {
                         SqlConnection sqlCon = new SqlConnection() { ConnectionString = connString };
                         sqlCon.Open();

@@ -1,6 +1,5 @@
 using System;
 using System.Activities;
-using System.Activities.Attributes;
 using System.Activities.Presentation.PropertyEditing;
 using System.Activities.Validation;
 using System.Collections.Generic;

@@ -1,4 +1,4 @@
-using Cryptography;
+using RALVIDOR.Helpers.Cryptography;
 using RALVIDOR.Flowster.ActivityLibrary.DatabaseManagement.Classes;
 using RALVIDOR.Flowster.ActivityLibrary.DatabaseManagement.Designers;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;

@@ -1,3 +1,4 @@
+using RALVIDOR.Helpers.Cryptography;
 using RALVIDOR.Flowster.ActivityLibrary.DatabaseManagement.Classes;
 using RALVIDOR.Flowster.ActivityLibrary.DatabaseManagement.Designers;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
@@ -57,7 +58,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.DatabaseManagement.Activities.Postgr
             {
                 try
                 {
-                    string _decryptedPassword = string.IsNullOrEmpty(this.Password) ? "" : Cryptography.Decrypt.TripleDES(this.Password, Globals.GetString(Globals.lsb));
+                    string _decryptedPassword = string.IsNullOrEmpty(this.Password) ? "" : Decrypt.TripleDES(this.Password, Globals.GetString(Globals.lsb));
                     // PostgreSQL ODBC connection string format
                     string connectionString = $"Driver={{PostgreSQL ODBC Driver(UNICODE)}};Server={serverName.Get(context)};Port={Port.Get(context)};Database={database.Get(context)};Uid={username.Get(context)};Pwd={_decryptedPassword};";
 

@@ -1,3 +1,4 @@
+using RALVIDOR.Helpers.Cryptography;
 using RALVIDOR.Flowster.ActivityLibrary.DatabaseManagement.Classes;
 using RALVIDOR.Flowster.ActivityLibrary.DatabaseManagement.Designers;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
@@ -57,7 +58,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.DatabaseManagement.Activities.Postgr
             {
                 try
                 {
-                    string _decryptedPassword = string.IsNullOrEmpty(this.Password) ? "" : Cryptography.Decrypt.TripleDES(this.Password, Globals.GetString(Globals.lsb));
+                    string _decryptedPassword = string.IsNullOrEmpty(this.Password) ? "" : Decrypt.TripleDES(this.Password, Globals.GetString(Globals.lsb));
                     string connectionString = "Provider=PostgreSQL OLE DB Provider;"
                         + $"Data Source={serverName.Get(context)}:{Port.Get(context)};"
                         + $"location={database.Get(context)};"

@@ -1,3 +1,4 @@
+using RALVIDOR.Helpers.Cryptography;
 using System;
 using System.Activities;
 using System.ComponentModel;
@@ -9,7 +10,6 @@ using RALVIDOR.Flowster.ActivityLibrary.DatabaseManagement.Classes;
 using RALVIDOR.Flowster.ActivityLibrary.DatabaseManagement.Designers;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
-using RALVIDOR.Flowster.Common.ActivityLibrary.NonObservableElements;
 using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
 using Npgsql;
 
@@ -108,11 +108,11 @@ using Npgsql;
 
                     if (!string.IsNullOrEmpty(Password))
                     {
-                        password = Cryptography.Decrypt.TripleDES(Password, Globals.GetString(Globals.lsb));
+                        password = Decrypt.TripleDES(Password, Globals.GetString(Globals.lsb));
                     }
                     else if (!string.IsNullOrEmpty(PasswordBinding.Get(context)))
                     {
-                        password = Cryptography.Decrypt.TripleDES(PasswordBinding.Get(context), Globals.GetString(Globals.lsb));
+                        password = Decrypt.TripleDES(PasswordBinding.Get(context), Globals.GetString(Globals.lsb));
                     }
 
                     password = string.IsNullOrWhiteSpace(password) ? string.Empty : "-p " + password;

@@ -10,8 +10,6 @@ using RALVIDOR.Flowster.ActivityLibrary.DatabaseManagement.Classes;
 using RALVIDOR.Flowster.ActivityLibrary.DatabaseManagement.Designers;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
-using RALVIDOR.Flowster.Common.ActivityLibrary.Common;
-using RALVIDOR.Flowster.Common.ActivityLibrary.NonObservableElements;
 using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
 using MySql.Data.MySqlClient;
 using Npgsql;
@@ -36,7 +34,7 @@ using Npgsql;
         public PostgreSQLSelect()
         {
             distinct = YesNoEditor.YesNo.Yes.ToString();
-            orderByDirection = SortDirectionEditor.SortDirection.asc.ToString();
+            orderByDirection = SortDirectionEditor.SortDirection.Ascending.ToString();
         }
          
 
@@ -163,7 +161,7 @@ using Npgsql;
 
                     if (where.Get(context) != null) selectStatement += " WHERE " + (where.Get(context)).ToString() + " ";
 
-                    if (orderBy.Get(context) != null) selectStatement += " ORDER BY " + (orderBy.Get(context)).ToString() + " " + (orderByDirection.Get(context) == SortDirectionEditor.SortDirection.asc.ToString() ? "ASC" : "DESC") + " ";
+                    if (orderBy.Get(context) != null) selectStatement += " ORDER BY " + (orderBy.Get(context)).ToString() + " " + (orderByDirection.Get(context) == SortDirectionEditor.SortDirection.Ascending.ToString() ? "ASC" : "DESC") + " ";
 
                     if (limit.Get(context) != null) selectStatement += " LIMIT " + (limit.Get(context)).ToString();
 

@@ -2,7 +2,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.DatabaseManagement.Activities.Micros
 {
     using System;
     using System.Activities;
-    using Cryptography;
+    using RALVIDOR.Helpers.Cryptography;
     using System.ComponentModel;
     using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
     using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;

@@ -28,7 +28,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.DatabaseManagement.Activities.Micros
             : base()
         {
             this.distinct = YesNoEditor.YesNo.Yes.ToString();
-            this.orderByDirection = SortDirectionEditor.SortDirection.Asc.ToString();
+            this.orderByDirection = SortDirectionEditor.SortDirection.Ascending.ToString();
         }
 
         #endregion
@@ -150,7 +150,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.DatabaseManagement.Activities.Micros
                 if (this.orderBy.Get(context) != null)
                 {
                     query.Append(" ORDER BY " + this.orderBy.Get(context).ToString() + @" " +
-                        (this.orderByDirection.Get(context) == SortDirectionEditor.SortDirection.Asc.ToString() ? "ASC" : "DESC"));
+                        (this.orderByDirection.Get(context) == SortDirectionEditor.SortDirection.Ascending.ToString() ? "ASC" : "DESC"));
                 }
 
                 DB2Connection conn = PersistanceSQLUtils.GetSQLConnection<DB2Connection>(session, context);

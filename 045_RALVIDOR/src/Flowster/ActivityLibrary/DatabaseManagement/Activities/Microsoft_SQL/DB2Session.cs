@@ -1,3 +1,4 @@
+using RALVIDOR.Helpers.Cryptography;
 using System;
 using System.Activities;
 using System.ComponentModel;
@@ -127,11 +128,11 @@ namespace RALVIDOR.Flowster.ActivityLibrary.DatabaseManagement.Activities.Micros
                 string plainTextPassword = "";
                 if (PasswordBinding.Get(context) == null)
                 {
-                    plainTextPassword = Cryptography.Decrypt.TripleDES(this.Password, Globals.GetString(Globals.lsb));
+                    plainTextPassword = Decrypt.TripleDES(this.Password, Globals.GetString(Globals.lsb));
                 }
                 else
                 {
-                    plainTextPassword = Cryptography.Decrypt.TripleDES(this.PasswordBinding.Get(context), Globals.GetString(Globals.lsb));
+                    plainTextPassword = Decrypt.TripleDES(this.PasswordBinding.Get(context), Globals.GetString(Globals.lsb));
                 }
                 if (instance.Get(context) == null)
                 {

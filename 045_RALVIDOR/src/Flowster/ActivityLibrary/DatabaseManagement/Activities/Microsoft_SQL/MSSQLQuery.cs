@@ -6,10 +6,7 @@ using System.Globalization;
 using System.Net.Http.Headers;
 using System.Text;
 using System.Collections.ObjectModel;
-using TalveNix.Common;
-using TalveNix.Common.Flowster;
-using TalveNix.Common.Shared;
-using TalveNix.Bc;
+using RALVIDOR.Helpers;
 using System.Activities;
 using System.ComponentModel;
 using System.Activities.Presentation.PropertyEditing;
@@ -274,7 +271,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.DatabaseManagement.Activities.Micros
                             {
                                 if (iReadedValues[iColumn].GetType() == typeof(DateTime))
                                 {
-                                    aRows.Add(((DateTime)iReadedValues[iColumn]).ToString(Constants.defaultFullDateFormat, CultureInfo.InvariantCulture));
+                                    aRows.Add(((DateTime)iReadedValues[iColumn]).ToString(Constants.DefaultFullDateFormat, CultureInfo.InvariantCulture));
                                 }
                                 else
                                 {
@@ -507,7 +504,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.DatabaseManagement.Activities.Micros
                             {
                                 if (iReadedValues[iColumn].GetType() == typeof(DateTime))
                                 {
-                                    aRows.Add(((DateTime)iReadedValues[iColumn]).ToString(Constants.defaultFullDateFormat, CultureInfo.InvariantCulture));
+                                    aRows.Add(((DateTime)iReadedValues[iColumn]).ToString(Constants.DefaultFullDateFormat, CultureInfo.InvariantCulture));
                                 }
                                 else
                                 {

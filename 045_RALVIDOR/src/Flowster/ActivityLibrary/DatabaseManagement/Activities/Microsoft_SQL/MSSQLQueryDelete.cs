@@ -1,8 +1,6 @@
 using System;
 using System.Security;
 using System.Data;
-using TalveNix.Common;
-using TalveNix.Common.Flowster;
 
 using System.Activities;
 using System.ComponentModel;

@@ -38,7 +38,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.DatabaseManagement.Activities.Micros
         public MSSQLSelect()
         {                        
             this.distinct = ((YesNoEditor.YesNo)YesNoEditor.YesNo.No).ToString();
-            this.orderByDirection = ((SortDirectionEditor.SortDirection)SortDirectionEditor.SortDirection.ASC).ToString();            
+            this.orderByDirection = ((SortDirectionEditor.SortDirection)SortDirectionEditor.SortDirection.Ascending).ToString();            
 
         }
 
@@ -241,7 +241,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.DatabaseManagement.Activities.Micros
                     if (this.where.Get(context) != null)
                         selectString += " WHERE " + this.where.Get(context).ToString() + " ";
                     if (this.orderBy.Get(context) != null)
-                        selectString += " ORDER BY " + this.orderBy.Get(context).ToString() + " " + (this.orderByDirection.Get(context) == ((SortDirectionEditor.SortDirection)SortDirectionEditor.SortDirection.ASC).ToString() ? "ASC" : "DESC");
+                        selectString += " ORDER BY " + this.orderBy.Get(context).ToString() + " " + (this.orderByDirection.Get(context) == ((SortDirectionEditor.SortDirection)SortDirectionEditor.SortDirection.Ascending).ToString() ? "ASC" : "DESC");
 
                     SqlConnection connSQL = PersistanceSQLUtils.GetSQLConnection<SqlConnection>(this.session, context);
 

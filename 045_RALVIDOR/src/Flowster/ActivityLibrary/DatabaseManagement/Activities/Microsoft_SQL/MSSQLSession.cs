@@ -1,3 +1,4 @@
+using RALVIDOR.Helpers.Cryptography;
 using RALVIDOR.Flowster.ActivityLibrary.DatabaseManagement.Classes;
 using RALVIDOR.Flowster.ActivityLibrary.DatabaseManagement.Designers;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
@@ -29,7 +30,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.DatabaseManagement.Activities.Micros
         /// </summary>
         public MSSQLSession() : base()
         {
-            winAuth = SQLAuthentificationModeEditor.AuthenticationMode.WindowsAuthentification.ToString();
+            winAuth = SQLAuthentificationModeEditor.AuthenticationMode.WindowsAuthentication.ToString();
             Persistable = TrueFalseWithoutTextBoxEditor.TrueFalse.False.ToString();
         }
 
@@ -215,13 +216,13 @@ namespace RALVIDOR.Flowster.ActivityLibrary.DatabaseManagement.Activities.Micros
                     if (PasswordBinding.Get(context) == null)
                     {
 
-                        decryptedPassword = Cryptography.Decrypt.TripleDES(this.Password, Globals.GetString(Globals.lsb));
+                        decryptedPassword = Decrypt.TripleDES(this.Password, Globals.GetString(Globals.lsb));
 
                     }
                     else
                     {
 
-                        decryptedPassword = Cryptography.Decrypt.TripleDES(PasswordBinding.Get(context), Globals.GetString(Globals.lsb));
+                        decryptedPassword = Decrypt.TripleDES(PasswordBinding.Get(context), Globals.GetString(Globals.lsb));
                     }
 
                     var instanceValue = string.Empty;
@@ -252,7 +253,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.DatabaseManagement.Activities.Micros
 
                     // Compared by enum name, so winAuth must be non-null. Any other value is
                     // treated as SQL authentication.
-                    if (winAuth.Get(context).Equals(SQLAuthentificationModeEditor.AuthenticationMode.WindowsAuthentification.ToString()))
+                    if (winAuth.Get(context).Equals(SQLAuthentificationModeEditor.AuthenticationMode.WindowsAuthentication.ToString()))
                     {
                         // Under Windows authentication only RemoteUsername matters; username is
                         // ignored. Without it, Integrated Security uses the account the workflow
@@ -266,13 +267,13 @@ namespace RALVIDOR.Flowster.ActivityLibrary.DatabaseManagement.Activities.Micros
                             // blank. With both set, finalPassword stays empty.
                             if (string.IsNullOrWhiteSpace(RemotePasswordBinding.Get(context)))
                             {
-                                finalPassword = Cryptography.Decrypt.TripleDES(RemotePassword, Globals.GetString(Globals.lsb));
+                                finalPassword = Decrypt.TripleDES(RemotePassword, Globals.GetString(Globals.lsb));
                             }
                             else
                             {
                                 if (string.IsNullOrWhiteSpace(RemotePassword))
                                 {
-                                    finalPassword = Cryptography.Decrypt.TripleDES(RemotePasswordBinding.Get(context), Globals.GetString(Globals.lsb));
+                                    finalPassword = Decrypt.TripleDES(RemotePasswordBinding.Get(context), Globals.GetString(Globals.lsb));
                                 }
                             }
 
@@ -287,7 +288,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.DatabaseManagement.Activities.Micros
 
                             // The password is re-encrypted with the same key before it travels
                             // with the output next to User.
-                            Password = Cryptography.Encrypt.TripleDES(finalPassword, Globals.GetString(Globals.lsb));
+                            Password = Encrypt.TripleDES(finalPassword, Globals.GetString(Globals.lsb));
                         }
 
                         winAuthStr = "Integrated Security=True;";

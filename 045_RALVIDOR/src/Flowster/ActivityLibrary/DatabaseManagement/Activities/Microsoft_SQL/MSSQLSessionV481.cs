@@ -1,3 +1,4 @@
+using RALVIDOR.Helpers.Cryptography;
 using RALVIDOR.Flowster.ActivityLibrary.DatabaseManagement.Classes;
 using RALVIDOR.Flowster.ActivityLibrary.DatabaseManagement.Designers;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
@@ -25,7 +26,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.DatabaseManagement.Activities.Micros
         /// </summary>
         public MSSQLSessionV481() : base()
         {
-            winAuth = SQLAuthentificationModeEditor.AuthenticationMode.WindowsAuthentification.ToString();
+            winAuth = SQLAuthentificationModeEditor.AuthenticationMode.WindowsAuthentication.ToString();
             Persistable = TrueFalseWithoutTextBoxEditor.TrueFalse.False.ToString();
         }
 
@@ -173,13 +174,13 @@ namespace RALVIDOR.Flowster.ActivityLibrary.DatabaseManagement.Activities.Micros
                     if (PasswordBinding.Get(context) == null)
                     {
 
-                        decryptedPassword = Cryptography.Decrypt.TripleDES(this.Password, Globals.GetString(Globals.lsb));
+                        decryptedPassword = Decrypt.TripleDES(this.Password, Globals.GetString(Globals.lsb));
 
                     }
                     else
                     {
 
-                        decryptedPassword = Cryptography.Decrypt.TripleDES(PasswordBinding.Get(context), Globals.GetString(Globals.lsb));
+                        decryptedPassword = Decrypt.TripleDES(PasswordBinding.Get(context), Globals.GetString(Globals.lsb));
                     }
 
                     var instanceValue = string.Empty;
@@ -210,7 +211,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.DatabaseManagement.Activities.Micros
 
                     // Compared by enum name, so winAuth must be non-null. Any other value is
                     // treated as SQL authentication.
-                    if (winAuth.Get(context).Equals(SQLAuthentificationModeEditor.AuthenticationMode.WindowsAuthentification.ToString()))
+                    if (winAuth.Get(context).Equals(SQLAuthentificationModeEditor.AuthenticationMode.WindowsAuthentication.ToString()))
                     {
                         // Impersonation applies only with a non-blank Username. Without it,
                         // Integrated Security uses the account the workflow runs under, and User
@@ -224,13 +225,13 @@ namespace RALVIDOR.Flowster.ActivityLibrary.DatabaseManagement.Activities.Micros
                             // blank. With both set, finalPassword stays empty.
                             if (string.IsNullOrWhiteSpace(PasswordBinding.Get(context)))
                             {
-                                finalPassword = Cryptography.Decrypt.TripleDES(this.Password, Globals.GetString(Globals.lsb));
+                                finalPassword = Decrypt.TripleDES(this.Password, Globals.GetString(Globals.lsb));
                             }
                             else
                             {
                                 if (string.IsNullOrWhiteSpace(this.Password))
                                 {
-                                    finalPassword = Cryptography.Decrypt.TripleDES(PasswordBinding.Get(context), Globals.GetString(Globals.lsb));
+                                    finalPassword = Decrypt.TripleDES(PasswordBinding.Get(context), Globals.GetString(Globals.lsb));
                                 }
                             }
 
@@ -243,7 +244,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.DatabaseManagement.Activities.Micros
 
                             // The password is re-encrypted with the same key before it travels
                             // with the output next to User.
-                            Password = Cryptography.Encrypt.TripleDES(finalPassword, Globals.GetString(Globals.lsb));
+                            Password = Encrypt.TripleDES(finalPassword, Globals.GetString(Globals.lsb));
                         }
 
                         winAuthStr = "Integrated Security=True;";

@@ -12,7 +12,7 @@ using RALVIDOR.Flowster.ActivityLibrary.DatabaseManagement.Classes;
 using System.Data.SqlClient;
 using System.Text.RegularExpressions;
 using Npgsql;
-using Cryptography;
+using RALVIDOR.Helpers.Cryptography;
 using System.Data.Common;
 using MySql.Data.MySqlClient;
 

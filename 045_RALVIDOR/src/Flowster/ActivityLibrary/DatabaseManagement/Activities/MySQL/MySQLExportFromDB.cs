@@ -39,7 +39,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.DatabaseManagement.Activities.MySQL
             /// </summary>
             public MySQLExportFromDB() : base()
             {
-                fileType = ImportFileTypeEditor.ImportFileType.CSVfile.ToString();
+                fileType = ImportFileTypeEditor.ImportFileType.CSV.ToString();
 
                 Overwrite = TrueFalseWithoutTextBoxEditor.TrueFalse.True.ToString(); //Default
             }
@@ -164,7 +164,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.DatabaseManagement.Activities.MySQL
                     }
 
                     //Create the file path
-                    string filePath = fileType.Equals(ImportFileTypeEditor.ImportFileType.XMLFile.ToString()) ? Path.Combine(directory.FullName, fileName.Get(context) + ".xml") : Path.Combine(directory.FullName, fileName.Get(context) + ".csv");
+                    string filePath = fileType.Equals(ImportFileTypeEditor.ImportFileType.XML.ToString()) ? Path.Combine(directory.FullName, fileName.Get(context) + ".xml") : Path.Combine(directory.FullName, fileName.Get(context) + ".csv");
 
                     //If file exists Check the overwriting flag
                     FileInfo file = new FileInfo(filePath);
@@ -175,7 +175,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.DatabaseManagement.Activities.MySQL
                             throw new OperationCanceledException("Specified file already exists");
                     // The comparisons are case-sensitive string matches against the editor's enum
                     // names.
-                    if (fileType.Equals(ImportFileTypeEditor.ImportFileType.CSVfile.ToString()))
+                    if (fileType.Equals(ImportFileTypeEditor.ImportFileType.CSV.ToString()))
                     {
 
                         StreamWriter sw = new StreamWriter(filePath);

@@ -1,3 +1,4 @@
+using RALVIDOR.Helpers.Cryptography;
 using System;
 using System.Activities;
 using System.Activities.Presentation.PropertyEditing;
@@ -112,11 +113,11 @@ namespace RALVIDOR.Flowster.ActivityLibrary.DatabaseManagement.Activities.MySQL
                     // When both are empty, no password is sent.
                     if (!string.IsNullOrEmpty(Password))
                     {
-                        password = Cryptography.Decrypt.TripleDES(Password, Globals.GetString(Globals.lsb));
+                        password = Decrypt.TripleDES(Password, Globals.GetString(Globals.lsb));
                     }
                     else if (!string.IsNullOrEmpty(PasswordBinding.Get(context)))
                     {
-                        password = Cryptography.Decrypt.TripleDES(PasswordBinding.Get(context), Globals.GetString(Globals.lsb));
+                        password = Decrypt.TripleDES(PasswordBinding.Get(context), Globals.GetString(Globals.lsb));
                     }
                     // mysql expects the password attached to -p with no space, so prefix and value
                     // are quoted as a single argument, for example "-psecret". A blank password

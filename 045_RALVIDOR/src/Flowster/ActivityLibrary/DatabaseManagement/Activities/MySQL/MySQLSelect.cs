@@ -4,7 +4,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.DatabaseManagement.Activities.MySQL
     using System.Linq;
     using System.Text;
     using System.Activities;
-    using Cryptography;
+    using RALVIDOR.Helpers.Cryptography;
     using System.ComponentModel;
     using System.Data.Common;
     using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
@@ -28,7 +28,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.DatabaseManagement.Activities.MySQL
         public MySQLSelect()
         {
             this.distinct = YesNo.Yes.ToString();
-            this.orderByDirection = SortDirection.ASC.ToString(); 
+            this.orderByDirection = SortDirection.Ascending.ToString(); 
         }
 
         [DefaultValue("")]
@@ -151,7 +151,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.DatabaseManagement.Activities.MySQL
                     }
                     if (orderBy.Get(context) != null)
                     {
-                        queryBuilder.Append(" ORDER BY " + orderBy.Get(context).ToString() + " " + (orderByDirection.Get(context) == SortDirection.ASC.ToString() ? "ASC" : "DESC") + " ");
+                        queryBuilder.Append(" ORDER BY " + orderBy.Get(context).ToString() + " " + (orderByDirection.Get(context) == SortDirection.Ascending.ToString() ? "ASC" : "DESC") + " ");
                     }
 
                     if (limit.Get(context) != null)

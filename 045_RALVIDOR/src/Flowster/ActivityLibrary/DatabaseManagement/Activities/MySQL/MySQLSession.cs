@@ -3,7 +3,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.DatabaseManagement.Activities.MySQL
     using System;
     using System.Activities;
     using System.Data;
-    using Cryptography;
+    using RALVIDOR.Helpers.Cryptography;
     using System.ComponentModel;
     using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
     using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;

@@ -3,7 +3,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.DatabaseManagement.Activities.MySQL
     using System;
     using System.Text;
     using System.Activities;
-    using Cryptography;
+    using RALVIDOR.Helpers.Cryptography;
     using System.ComponentModel;
     using Npgsql;
     using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;

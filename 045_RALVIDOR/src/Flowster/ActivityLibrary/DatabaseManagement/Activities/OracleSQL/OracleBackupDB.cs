@@ -5,7 +5,7 @@ using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
 using static RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.YesNoEditor;
 
-using Cryptography;
+using RALVIDOR.Helpers.Cryptography;
 
 using Oracle.ManagedDataAccess.Client;
 

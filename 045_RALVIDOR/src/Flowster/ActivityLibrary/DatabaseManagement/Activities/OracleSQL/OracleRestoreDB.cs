@@ -1,3 +1,4 @@
+using RALVIDOR.Helpers.Cryptography;
 using RALVIDOR.Flowster.ActivityLibrary.DatabaseManagement.Classes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
@@ -79,9 +80,9 @@ namespace RALVIDOR.Flowster.ActivityLibrary.DatabaseManagement.Activities.Oracle
 				{
 					string PW = "";
 					if (!string.IsNullOrEmpty(Password))
-						PW = Cryptography.Decrypt.TripleDES(Password, Globals.GetString(Globals.lsb));
+						PW = Decrypt.TripleDES(Password, Globals.GetString(Globals.lsb));
 					else if (!string.IsNullOrEmpty(PasswordBinding.Get(context)))
-						PW = Cryptography.Decrypt.TripleDES(PasswordBinding.Get(context), Globals.GetString(Globals.lsb));
+						PW = Decrypt.TripleDES(PasswordBinding.Get(context), Globals.GetString(Globals.lsb));
 
 					Oracle.ManagedDataAccess.Client.OracleConnection con = RALVIDOR.Flowster.ActivityLibrary.DatabaseManagement.Classes.PersistanceSQLUtils.GetSQLConnection<Oracle.ManagedDataAccess.Client.OracleConnection>(this.session, context);
 

@@ -13,7 +13,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.DatabaseManagement.Activities.Oracle
         public OracleSQLSelect()
         {
             this.distinct = Common.ActivityLibrary.ParameterEditors.YesNoEditor.YesNo.Yes.ToString();
-            this.orderByDirection = SortDirectionEditor.SortDirection.Asc.ToString();
+            this.orderByDirection = SortDirectionEditor.SortDirection.Ascending.ToString();
         }
 
         protected override void Execute(NativeActivityContext context)
@@ -31,7 +31,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.DatabaseManagement.Activities.Oracle
                     if (this.where.Get(context) != null)
                         query = query + " WHERE " + this.where.Get(context).ToString() + " ";
                     if (this.orderBy.Get(context) != null)
-                        query = query + " ORDER BY " + this.orderBy.Get(context).ToString() + " " + (this.orderByDirection.Get(context) == SortDirectionEditor.SortDirection.Asc.ToString() ? "ASC" : "DESC") + " ";
+                        query = query + " ORDER BY " + this.orderBy.Get(context).ToString() + " " + (this.orderByDirection.Get(context) == SortDirectionEditor.SortDirection.Ascending.ToString() ? "ASC" : "DESC") + " ";
                     
 
                     OracleConnection oracleConnection = PersistanceSQLUtils.GetSQLConnection<OracleConnection>(this.session,context);

@@ -1,3 +1,4 @@
+using RALVIDOR.Helpers.Cryptography;
 using RALVIDOR.Flowster.ActivityLibrary.DatabaseManagement.Classes;
 using RALVIDOR.Flowster.ActivityLibrary.DatabaseManagement.Designers;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
@@ -167,11 +168,11 @@ namespace RALVIDOR.Flowster.ActivityLibrary.DatabaseManagement.Activities.Postgr
                     if (!string.IsNullOrEmpty(Password))
                     {
                         //this activity wil be used in flowster studio, client should send an encrpyted string
-                        Cryptography.Decrypt.TripleDES(Password, Globals.GetString(Globals.lsb));
+                        Decrypt.TripleDES(Password, Globals.GetString(Globals.lsb));
                     }
                     else if (!string.IsNullOrEmpty(PasswordBinding.Get(context)))
                     {
-                        Cryptography.Decrypt.TripleDES(PasswordBinding.Get(context), Globals.GetString(Globals.lsb));
+                        Decrypt.TripleDES(PasswordBinding.Get(context), Globals.GetString(Globals.lsb));
                     }
 
                     NpgsqlConnection sqlConnection = PersistanceSQLUtils.GetSQLConnection<NpgsqlConnection>(this.session, context);

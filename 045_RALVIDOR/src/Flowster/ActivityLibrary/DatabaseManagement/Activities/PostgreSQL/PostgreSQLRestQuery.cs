@@ -9,7 +9,7 @@ using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
-using static Cryptography.Decrypt;
+using static RALVIDOR.Helpers.Cryptography.Decrypt;
 using static RALVIDOR.Flowster.ActivityLibrary.DatabaseManagement.Classes.Globals;
 using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
 using RALVIDOR.Flowster.ActivityLibrary.DatabaseManagement.Designers;

@@ -6,7 +6,7 @@ using System.Net.Http;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
-using static Cryptography.Decrypt;
+using static RALVIDOR.Helpers.Cryptography.Decrypt;
 using static RALVIDOR.Flowster.ActivityLibrary.DatabaseManagement.Classes.Globals;
 using RALVIDOR.Flowster.ActivityLibrary.DatabaseManagement.Designers;
 

@@ -4,7 +4,7 @@ using System.Activities.Presentation.PropertyEditing;
 using System.ComponentModel;
 using System.Data.Common;
 
-using Cryptography;
+using RALVIDOR.Helpers.Cryptography;
 
 using RALVIDOR.Flowster.ActivityLibrary.DatabaseManagement.Classes;
 using RALVIDOR.Flowster.ActivityLibrary.DatabaseManagement.Designers;

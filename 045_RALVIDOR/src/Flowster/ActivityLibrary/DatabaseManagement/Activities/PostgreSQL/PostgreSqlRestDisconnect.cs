@@ -16,7 +16,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.DatabaseManagement.Activities.Postgr
     /// </summary>
     [CustomDescriptionAttribute("Disconnects from PostgreSQL REST API and disposes resources")]
     [ActivityTreePathAttribute("Flowster Solutions/Database Management Systems/PostgreSQL REST")]
-    [ActivityTreeIconAttribute("TalveNix.Common.Resources.Images.postgresql.png")]
+    [ActivityTreeIcon("TalveNix.Common.Resources.Images.postgresql.png")]
     [ShowInToolboxAttribute(true)]
     [Designer(typeof(PostgresDesigner))]
     [DisplayName("PostgreSQL REST Disconnect")]

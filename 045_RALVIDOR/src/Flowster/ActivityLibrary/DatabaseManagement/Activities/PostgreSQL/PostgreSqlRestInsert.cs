@@ -17,7 +17,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.DatabaseManagement.Activities.Postgr
     /// </summary>
     [CustomDescriptionAttribute("Executes INSERT queries against PostgreSQL via REST API")]
     [ActivityTreePathAttribute("Flowster Solutions/Database Management Systems/PostgreSQL REST")]
-    [ActivityTreeIconAttribute("TalveNix.Common.Resources.Images.postgresql.png")]
+    [ActivityTreeIcon("TalveNix.Common.Resources.Images.postgresql.png")]
     [ShowInToolboxAttribute(true)]
     [Designer(typeof(PostgresDesigner))]
     [DisplayName("PostgreSQL REST Insert")]

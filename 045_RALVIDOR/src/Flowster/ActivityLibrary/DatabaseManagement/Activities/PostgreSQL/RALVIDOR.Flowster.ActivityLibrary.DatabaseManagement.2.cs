@@ -18,7 +18,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.DatabaseManagement.Activities.Postgr
     [DisplayName("Remove Role Access From Database")]
     [CustomDescriptionAttribute("Removes privileges for a role to a database")]
     [ActivityTreePathAttribute("Flowster Solutions/Database Management Systems/PostgreSQL")]
-    [ActivityTreeIconAttribute("TalveNix.Common.Resources.Images.postgresql.png")]
+    [ActivityTreeIcon("TalveNix.Common.Resources.Images.postgresql.png")]
     [ShowInToolboxAttribute(true)]
     [Designer(typeof(PostgresDesigner))]
 

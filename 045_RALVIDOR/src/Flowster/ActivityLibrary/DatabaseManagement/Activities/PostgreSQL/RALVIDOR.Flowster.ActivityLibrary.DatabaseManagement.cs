@@ -14,7 +14,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.DatabaseManagement.Activities.Postgr
 {
     [CustomDescriptionAttribute("Inserts Row(s) on a SQL Server database table")]
     [ActivityTreePathAttribute("Flowster Solutions/Database Management Systems/PostgreSQL")]
-    [ActivityTreeIconAttribute("TalveNix.Common.Resources.Images.postgresql.png")]
+    [ActivityTreeIcon("TalveNix.Common.Resources.Images.postgresql.png")]
     [ShowInToolboxAttribute(true)]
     [Designer(typeof(PostgresDesigner))]
     [DisplayName("Insert Row(s) into Table")]
