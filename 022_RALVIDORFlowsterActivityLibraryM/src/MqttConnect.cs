@@ -1,3 +1,4 @@
+using RALVIDOR.Helpers.Cryptography;
 using System;
 using System.Activities;
 using System.ComponentModel;
@@ -17,8 +18,6 @@ using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
 using RALVIDOR.Flowster.ActivityLibrary.MQTT.Designers;
 using RALVIDOR.Flowster.ActivityLibrary.MQTT.Classes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
-using TalveNix;
-using comRALVIDOR = TalveNix.Common;
 
 namespace RALVIDOR.Flowster.ActivityLibrary.MQTT.Activities
 {
@@ -158,11 +157,11 @@ namespace RALVIDOR.Flowster.ActivityLibrary.MQTT.Activities
                     // not a plain password. Decryption runs even when no username is given.
                     if (PasswordBinding.Get(context) == null)
                     {
-                        password = Cryptography.Decrypt.TripleDES(Password, Globals.GetString(Globals.lsb));
+                        password = Decrypt.TripleDES(Password, Globals.GetString(Globals.lsb));
                     }
                     else
                     {
-                        password = Cryptography.Decrypt.TripleDES(PasswordBinding.Get(context), Globals.GetString(Globals.lsb));
+                        password = Decrypt.TripleDES(PasswordBinding.Get(context), Globals.GetString(Globals.lsb));
                     }
                     // On success this object is handed to the Connection output and not disposed
                     // here. Later MQTT activities use it, and Subscribe requires it to still be
