@@ -136,9 +136,9 @@ using Npgsql;
                     }
 
 
-                    var SqlBuilder = new SqlConnectionStringBuilder(conn.ConnectionString);
+                    var SqlBuilder = new NpgsqlConnectionStringBuilder(conn.ConnectionString);
 
-                    var userName = SqlBuilder.UserID;
+                    var userName = SqlBuilder.Username;
 
                     StreamReader sr = new StreamReader(BakfileInfo.FullName);
 

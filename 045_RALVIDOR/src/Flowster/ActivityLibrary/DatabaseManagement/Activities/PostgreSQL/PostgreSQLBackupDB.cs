@@ -190,11 +190,11 @@ namespace RALVIDOR.Flowster.ActivityLibrary.DatabaseManagement.Activities.Postgr
                         throw new Exception("Please select a valid Postgres Dump Exe File");
 
                     //Parse connectionstring
-                    SqlConnectionStringBuilder hh = new SqlConnectionStringBuilder(sqlConnection.ConnectionString);
+                    NpgsqlConnectionStringBuilder hh = new NpgsqlConnectionStringBuilder(sqlConnection.ConnectionString);
                     // Only the user name is taken from the connection string. Host and port are
                     // not passed, so pg_dump falls back to its own defaults and environment
                     // variables.
-                    string username = hh.UserID;
+                    string username = hh.Username;
 
                     //full path
                     string backupfile = Path.Combine(di.FullName, this.fileName.Get(context));
