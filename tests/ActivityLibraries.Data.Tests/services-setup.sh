@@ -15,6 +15,7 @@ command -v pg_lsclusters >/dev/null 2>&1 || pkgs+=(postgresql)
 [ -x /usr/sbin/mariadbd ] || pkgs+=(mariadb-server)
 command -v mysqldump >/dev/null 2>&1 || pkgs+=(mariadb-client)
 [ -x /usr/sbin/mosquitto ] || pkgs+=(mosquitto)
+command -v mosquitto_pub >/dev/null 2>&1 || pkgs+=(mosquitto-clients)
 [ -x /usr/sbin/snmpd ] || pkgs+=(snmpd)
 command -v snmptrap >/dev/null 2>&1 || pkgs+=(snmp)
 if [ ${#pkgs[@]} -gt 0 ]; then
