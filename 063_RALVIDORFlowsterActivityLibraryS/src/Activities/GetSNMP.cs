@@ -11,7 +11,7 @@
     using System.ComponentModel;
     using System.Threading;
     using System.Windows.Controls;
-    using Cryptography;
+    using RALVIDOR.Helpers.Cryptography;
     using System.Net;
 using System.Collections.ObjectModel;
     using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
@@ -315,12 +315,12 @@ namespace RALVIDOR.Flowster.ActivityLibrary.SNMP.Activities
 
                         // A digest name matching neither Md5 nor Sha leaves Authentication at the
                         // SecureAgentParameters default.
-                        if (AuthenticationDigests == AuthenticationDigestEnum.Md5.ToString())
+                        if (AuthenticationDigests == AuthenticationDigestEnum.MD5.ToString())
                         {
                           
                             SecurityParameters.Authentication = SnmpSharpNet.AuthenticationDigests.MD5;
                         }
-                        else if (AuthenticationDigests == AuthenticationDigestEnum.Sha.ToString())
+                        else if (AuthenticationDigests == AuthenticationDigestEnum.SHA1.ToString())
                         {
                             SecurityParameters.Authentication = SnmpSharpNet.AuthenticationDigests.SHA1;
                         }
@@ -354,21 +354,21 @@ namespace RALVIDOR.Flowster.ActivityLibrary.SNMP.Activities
 
                         // Each name is matched against the editor's enum names, so changing those
                         // names silently changes the protocol chosen here.
-                        if (PrivacyProtocols.Get(context) == SNMPPrivacyProtocolsEditor.SNMPPrivacyProtocols.Aes128.ToString())
+                        if (PrivacyProtocols.Get(context) == SNMPPrivacyProtocolsEditor.SNMPPrivacyProtocols.AES128.ToString())
                         {
                             SecurityParameters.Privacy = SnmpSharpNet.PrivacyProtocols.AES128;
                         }
-                        else if (PrivacyProtocols.Get(context) == SNMPPrivacyProtocolsEditor.SNMPPrivacyProtocols.Aes192.ToString())
+                        else if (PrivacyProtocols.Get(context) == SNMPPrivacyProtocolsEditor.SNMPPrivacyProtocols.AES192.ToString())
                         {
                             SecurityParameters.Privacy = SnmpSharpNet.PrivacyProtocols.AES192;
 
                         }
-                        else if (PrivacyProtocols.Get(context) == SNMPPrivacyProtocolsEditor.SNMPPrivacyProtocols.Aes256.ToString())
+                        else if (PrivacyProtocols.Get(context) == SNMPPrivacyProtocolsEditor.SNMPPrivacyProtocols.AES256.ToString())
                         {
 
                             SecurityParameters.Privacy = SnmpSharpNet.PrivacyProtocols.AES256;
                         }
-                        else if (PrivacyProtocols.Get(context) == SNMPPrivacyProtocolsEditor.SNMPPrivacyProtocols.Des.ToString())
+                        else if (PrivacyProtocols.Get(context) == SNMPPrivacyProtocolsEditor.SNMPPrivacyProtocols.DES.ToString())
                         {
 
                             SecurityParameters.Privacy = SnmpSharpNet.PrivacyProtocols.DES;
@@ -381,7 +381,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.SNMP.Activities
                             SecurityParameters.Privacy = SnmpSharpNet.PrivacyProtocols.None;
 
                         }
-                        else if (PrivacyProtocols.Get(context) == SNMPPrivacyProtocolsEditor.SNMPPrivacyProtocols.Tripledes.ToString())
+                        else if (PrivacyProtocols.Get(context) == SNMPPrivacyProtocolsEditor.SNMPPrivacyProtocols.TripleDes.ToString())
                         {
 
                             SecurityParameters.Privacy = SnmpSharpNet.PrivacyProtocols.TripleDES;

@@ -10,7 +10,7 @@ using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.Classes;
 using System.Net;
 using SnmpSharpNet;
 using RALVIDOR.Flowster.ActivityLibrary.SNMP.Designers;
-using Cryptography;
+using RALVIDOR.Helpers.Cryptography;
 namespace RALVIDOR.Flowster.ActivityLibrary.SNMP.Activities
 {
     [DisplayName("SNMP Set Request")]
@@ -236,7 +236,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.SNMP.Activities
                         {
                             param.Authentication = SnmpSharpNet.AuthenticationDigests.MD5;
                         }
-                        else if (AuthenticationDigests == AuthenticationDigestEditor.AuthenticationDigestEnum.SHA.ToString())
+                        else if (AuthenticationDigests == AuthenticationDigestEditor.AuthenticationDigestEnum.SHA1.ToString())
                         {
                             param.Authentication = SnmpSharpNet.AuthenticationDigests.SHA1;
                         }
@@ -282,7 +282,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.SNMP.Activities
                         {
                             param.Privacy = SnmpSharpNet.PrivacyProtocols.None;
                         }
-                        else if (PrivacyProtocols.Get(context) == SNMPPrivacyProtocolsEditor.SNMPPrivacyProtocols.TripleDES.ToString())
+                        else if (PrivacyProtocols.Get(context) == SNMPPrivacyProtocolsEditor.SNMPPrivacyProtocols.TripleDes.ToString())
                         {
                             param.Privacy = SnmpSharpNet.PrivacyProtocols.TripleDES;
                         }

@@ -4,13 +4,10 @@ namespace RALVIDOR.Flowster.ActivityLibrary.SNMP.Classes
 {
     internal static class Globals
     {
-        internal static readonly byte[] lsb = {
-                                          0x00,0x00,0x00,0x00,0x00,0x00,0x00,0x00
-                                      };
+        // The placeholder keys every key holder shares, so what the designer encrypts decrypts here.
+        internal static readonly byte[] lsb = System.Text.Encoding.Unicode.GetBytes("LSB_KEY_PLACEHOLDER");
 
-        internal static readonly byte[] msb = {
-                                         0x00,0x00,0x00,0x00,0x00,0x00,0x00,0x00
-                                     };
+        internal static readonly byte[] msb = System.Text.Encoding.Unicode.GetBytes("MSB_KEY_PLACEHOLDER");
 
         internal static SecureString GetString(byte[] bytes)
         {
