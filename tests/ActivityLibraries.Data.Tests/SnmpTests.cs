@@ -136,8 +136,9 @@ namespace ActivityLibraries.Data.Tests
         {
             int port = FreeUdpPort();
             Task<Workflow> waiting = Task.Run(() => Workflow.Run(new SNMPTrigger { Port = (ushort)port, TimeOut = 30 }));
-            Thread.Sleep(1000);
-            NetSnmp("snmptrap", "-v 2c -c public 127.0.0.1:" + port + " '' 1.3.6.1.6.3.1.1.5.1 1.3.6.1.4.1.8072.9999.2 s 'link down'");
+            // Sent until the trigger, once listening, takes one.
+            for (int i = 0; i < 40 && !waiting.Wait(500); i++)
+                NetSnmp("snmptrap", "-v 2c -c public 127.0.0.1:" + port + " '' 1.3.6.1.6.3.1.1.5.1 1.3.6.1.4.1.8072.9999.2 s 'link down'");
 
             Workflow run = waiting.Result;
             Assert.Equal(2, run["OutputVersion"]);
