@@ -187,6 +187,25 @@ namespace ActivityLibraries.Data.Tests
         }
 
         [Fact]
+        public void OdbcSession_opens_an_odbc_connection_through_psqlodbc()
+        {
+            var run = Workflow.Run(new PostgreSQLOdbcSession
+            {
+                serverName = Servers.Postgres.Host,
+                Port = Servers.Postgres.Port,
+                database = db.Name,
+                username = Servers.Postgres.Username,
+                Password = Servers.Encrypted(Servers.Postgres.Password)
+            });
+
+            using (var connection = (System.Data.Odbc.OdbcConnection)run["Output"])
+            {
+                Assert.Equal(System.Data.ConnectionState.Open, connection.State);
+                Assert.Equal("b", new System.Data.Odbc.OdbcCommand("SELECT name FROM items WHERE id = 2", connection).ExecuteScalar());
+            }
+        }
+
+        [Fact]
         public void Disconnect_closes_the_session()
         {
             var session = (NpgsqlConnection)Session();

@@ -13,6 +13,7 @@ export DEBIAN_FRONTEND=noninteractive
 pkgs=()
 command -v pg_lsclusters >/dev/null 2>&1 || pkgs+=(postgresql)
 [ -x /usr/sbin/mariadbd ] || pkgs+=(mariadb-server)
+compgen -G '/usr/lib/*/odbc/psqlodbcw.so' >/dev/null || pkgs+=(odbc-postgresql unixodbc)
 command -v mysqldump >/dev/null 2>&1 || pkgs+=(mariadb-client)
 [ -x /usr/sbin/mosquitto ] || pkgs+=(mosquitto)
 command -v mosquitto_pub >/dev/null 2>&1 || pkgs+=(mosquitto-clients)
@@ -28,6 +29,10 @@ read -r pgver pgcluster _ < <(pg_lsclusters -h | head -n 1)
 pg_ctlcluster "$pgver" "$pgcluster" status >/dev/null 2>&1 || pg_ctlcluster "$pgver" "$pgcluster" start
 for _ in $(seq 30); do pg_isready -q -h 127.0.0.1 && break; sleep 1; done
 su postgres -c "psql -q -c \"ALTER USER postgres PASSWORD 'postgres'\""
+# The ODBC session names the driver by its Windows name: registered here for psqlODBC.
+if ! grep -qF '[PostgreSQL ODBC Driver(UNICODE)]' /etc/odbcinst.ini; then
+  printf '\n[PostgreSQL ODBC Driver(UNICODE)]\nDescription=PostgreSQL ODBC driver (Unicode version)\nDriver=psqlodbcw.so\n' >> /etc/odbcinst.ini
+fi
 
 # MariaDB: bound to 127.0.0.1 (Debian's default).
 if ! mysqladmin ping >/dev/null 2>&1; then
