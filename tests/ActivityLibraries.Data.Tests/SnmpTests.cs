@@ -111,37 +111,41 @@ namespace ActivityLibraries.Data.Tests
             Assert.Equal("flowster-set3", GetSysName());
         }
 
-        [Fact]
-        public void SendSNMPTrap_v2_sends_a_v2_trap_with_the_bindings()
+        [Theory]
+        [InlineData("V1", "02-01-00", "-A4-")]
+        [InlineData("V2", "02-01-01", "-A7-")]
+        [InlineData("V3", "02-01-03", "-A7-")]
+        public void SendSNMPTrap_sends_a_trap_of_the_version_with_the_bindings(string version, string versionField, string pduTag)
         {
             using (var listener = new UdpClient(new IPEndPoint(IPAddress.Loopback, 0)))
             {
                 int port = ((IPEndPoint)listener.Client.LocalEndPoint).Port;
-                Workflow.Run(new SendSNMPTrap { SNMPVersion = "V2", Port = (ushort)port, SNMPTraps = Pairs("1.3.6.1.4.1.8072.9999.1", "disk full") });
+                Workflow.Run(new SendSNMPTrap { SNMPVersion = version, Port = (ushort)port, SecurityName = "flowster", SNMPTraps = Pairs("1.3.6.1.4.1.8072.9999.1", "disk full") });
 
                 listener.Client.ReceiveTimeout = 5000;
                 IPEndPoint from = null;
-                byte[] datagram = listener.Receive(ref from);
-                string hex = BitConverter.ToString(datagram);
-                // version 1 (v2c), a v2 trap PDU (A7), and the binding: OID 1.3.6.1.4.1.8072.9999.1 = "disk full"
+                string hex = BitConverter.ToString(listener.Receive(ref from));
+                // a message of the version, the trap PDU, and the binding 1.3.6.1.4.1.8072.9999.1 = "disk full"
                 Assert.StartsWith("30", hex);
-                Assert.Contains("02-01-01", hex);
-                Assert.Contains("-A7-", hex);
+                Assert.Contains(versionField, hex);
+                Assert.Contains(pduTag, hex);
                 Assert.Contains("06-0A-2B-06-01-04-01-BF-08-CE-0F-01-04-09-" + BitConverter.ToString(Encoding.ASCII.GetBytes("disk full")), hex);
             }
         }
 
-        [Fact]
-        public void SNMPTrigger_waits_for_a_trap_and_gives_its_bindings()
+        [Theory]
+        [InlineData("-v 1 -c public {0} 1.3.6.1.4.1.8072.9999 127.0.0.1 6 17 ''", 1)]
+        [InlineData("-v 2c -c public {0} '' 1.3.6.1.6.3.1.1.5.1", 2)]
+        public void SNMPTrigger_waits_for_a_trap_and_gives_its_bindings(string trap, int version)
         {
             int port = FreeUdpPort();
             Task<Workflow> waiting = Task.Run(() => Workflow.Run(new SNMPTrigger { Port = (ushort)port, TimeOut = 30 }));
             // Sent until the trigger, once listening, takes one.
             for (int i = 0; i < 40 && !waiting.Wait(500); i++)
-                NetSnmp("snmptrap", "-v 2c -c public 127.0.0.1:" + port + " '' 1.3.6.1.6.3.1.1.5.1 1.3.6.1.4.1.8072.9999.2 s 'link down'");
+                NetSnmp("snmptrap", string.Format(trap, "127.0.0.1:" + port) + " 1.3.6.1.4.1.8072.9999.2 s 'link down'");
 
             Workflow run = waiting.Result;
-            Assert.Equal(2, run["OutputVersion"]);
+            Assert.Equal(version, run["OutputVersion"]);
             var bindings = (List<KeyValuePair<object, object>>)run["OutputVarBind"];
             Assert.Equal("1.3.6.1.4.1.8072.9999.2", bindings.Single().Key.ToString());
             Assert.Equal("link down", bindings.Single().Value.ToString());
