@@ -1,3 +1,4 @@
+using RALVIDOR.Helpers.Cryptography;
 using RALVIDOR.Flowster.ActivityLibrary.DatabaseManagement.Classes;
 using RALVIDOR.Flowster.ActivityLibrary.DatabaseManagement.Designers;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
@@ -167,11 +168,11 @@ namespace RALVIDOR.Flowster.ActivityLibrary.DatabaseManagement.Activities.Postgr
                     if (!string.IsNullOrEmpty(Password))
                     {
                         //this activity wil be used in flowster studio, client should send an encrpyted string
-                        Cryptography.Decrypt.TripleDES(Password, Globals.GetString(Globals.lsb));
+                        Decrypt.TripleDES(Password, Globals.GetString(Globals.lsb));
                     }
                     else if (!string.IsNullOrEmpty(PasswordBinding.Get(context)))
                     {
-                        Cryptography.Decrypt.TripleDES(PasswordBinding.Get(context), Globals.GetString(Globals.lsb));
+                        Decrypt.TripleDES(PasswordBinding.Get(context), Globals.GetString(Globals.lsb));
                     }
 
                     NpgsqlConnection sqlConnection = PersistanceSQLUtils.GetSQLConnection<NpgsqlConnection>(this.session, context);
@@ -189,11 +190,11 @@ namespace RALVIDOR.Flowster.ActivityLibrary.DatabaseManagement.Activities.Postgr
                         throw new Exception("Please select a valid Postgres Dump Exe File");
 
                     //Parse connectionstring
-                    SqlConnectionStringBuilder hh = new SqlConnectionStringBuilder(sqlConnection.ConnectionString);
+                    NpgsqlConnectionStringBuilder hh = new NpgsqlConnectionStringBuilder(sqlConnection.ConnectionString);
                     // Only the user name is taken from the connection string. Host and port are
                     // not passed, so pg_dump falls back to its own defaults and environment
                     // variables.
-                    string username = hh.UserID;
+                    string username = hh.Username;
 
                     //full path
                     string backupfile = Path.Combine(di.FullName, this.fileName.Get(context));
