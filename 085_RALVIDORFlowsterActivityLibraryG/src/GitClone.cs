@@ -15,7 +15,7 @@ using RALVIDOR.Flowster.ActivityLibrary.Git.Classes;
 using RALVIDOR.Flowster.ActivityLibrary.Git.Designers;
 using System.Reflection;
 using System.Xml.Serialization;
-using Cryptography;
+using RALVIDOR.Helpers.Cryptography;
 using System.Security;
 using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
 
