@@ -18,6 +18,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.SMBMirror
     using RALVIDOR.Flowster.ActivityLibrary.SMBMirror.Helpers;
     using RALVIDOR.Flowster.ActivityLibrary.SMBMirror.Editors;
     using RALVIDOR.Flowster.ActivityLibrary.SMBMirror.Designers;
+    using Cryptography = RALVIDOR.Helpers.Cryptography;
 
     /// <summary>
     /// SMB Mirror Activity - Synchronizes files between SMB shares and local/UNC directories
