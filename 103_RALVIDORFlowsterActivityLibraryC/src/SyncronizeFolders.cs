@@ -107,7 +107,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Communication
 		{
 			// Defaults set here make a newly placed activity treat the FTP side as master and
 			// include every document type.
-			MasterFolder = MasterFolderEditor.MasterFolder.FTP.ToString();
+			MasterFolder = MasterFolderEditor.MasterFolder.Remote.ToString();
 			DocumentType = DocumentTypeEditor.DocumentType.All.ToString();
 		}
 

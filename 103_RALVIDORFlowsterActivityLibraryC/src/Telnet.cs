@@ -7,7 +7,7 @@ using System.ComponentModel.Design;
 using System.Activities.Presentation.PropertyEditing;
 using System.Collections.ObjectModel;
 using System.Threading;
-using Cryptography;
+using RALVIDOR.Helpers.Cryptography;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
 using RALVIDOR.Flowster.ActivityLibrary.Communication.Classes;

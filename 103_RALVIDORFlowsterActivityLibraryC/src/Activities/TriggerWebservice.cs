@@ -15,6 +15,7 @@ using System.Management.Automation.Language;
 using System.Xml;
 using RALVIDOR.Flowster.ActivityLibrary.Communication.Classes;
 using RALVIDOR.Flowster.ActivityLibrary.Communication.Designers;
+using Cryptography = RALVIDOR.Helpers.Cryptography;
 
 namespace RALVIDOR.Flowster.ActivityLibrary.Communication.Activities
 {

@@ -15,6 +15,7 @@ using RALVIDOR.Flowster.ActivityLibrary.Communication.Classes;
 using RALVIDOR.Flowster.ActivityLibrary.Communication.Designers;
 using System.Activities.Presentation.PropertyEditing;
 using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.Classes;
+using Cryptography = RALVIDOR.Helpers.Cryptography;
 
 namespace RALVIDOR.Flowster.ActivityLibrary.Communication.Activities
 {

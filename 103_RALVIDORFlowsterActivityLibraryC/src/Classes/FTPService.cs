@@ -6,7 +6,7 @@ using System.Security;
 using System.Net;
 using System.IO;
 using System.Text.RegularExpressions;
-using Cryptography;
+using RALVIDOR.Helpers.Cryptography;
 using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
 
 namespace RALVIDOR.Flowster.ActivityLibrary.Communication.Classes
@@ -611,7 +611,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Communication.Classes
 				//check the master folder also if not then it will try to create the local dir as if it were a file after the initial creation of the dir.
 				if (masterFolder.Equals(MasterFolderEditor.MasterFolder.Remote.ToString()))
 				{
-          if (filterScope.Equals(DocumentTypeEditor.DocumentType.FoldersAndFiles.ToString()) || filterScope.Equals(DocumentTypeEditor.DocumentType.File.ToString()))
+          if (filterScope.Equals(DocumentTypeEditor.DocumentType.All.ToString()) || filterScope.Equals(DocumentTypeEditor.DocumentType.Files.ToString()))
           {
             foreach (var localFile in localFiles)
             {
@@ -623,7 +623,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Communication.Classes
             }
           }
 
-          if (filterScope.Equals(DocumentTypeEditor.DocumentType.FoldersAndFiles.ToString()) || filterScope.Equals(DocumentTypeEditor.DocumentType.Folder.ToString()))
+          if (filterScope.Equals(DocumentTypeEditor.DocumentType.All.ToString()) || filterScope.Equals(DocumentTypeEditor.DocumentType.Folders.ToString()))
           {
             foreach (var localDirInfo1 in localDirInfos)
             {
@@ -643,7 +643,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Communication.Classes
 				{
 					foreach (var item in remoteFileDirs)
 					{
-            if (filterScope.Equals(DocumentTypeEditor.DocumentType.FoldersAndFiles.ToString()) || filterScope.Equals(DocumentTypeEditor.DocumentType.File.ToString()))
+            if (filterScope.Equals(DocumentTypeEditor.DocumentType.All.ToString()) || filterScope.Equals(DocumentTypeEditor.DocumentType.Files.ToString()))
             {
               // In this direction a name containing '.' counts as a file and one without counts as
               // a folder. A folder "v1.2" is therefore tried as a download, and a file "README" is
@@ -660,7 +660,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Communication.Classes
               }
             }
 
-            if (filterScope.Equals(DocumentTypeEditor.DocumentType.FoldersAndFiles.ToString()) || filterScope.Equals(DocumentTypeEditor.DocumentType.Folder.ToString()))
+            if (filterScope.Equals(DocumentTypeEditor.DocumentType.All.ToString()) || filterScope.Equals(DocumentTypeEditor.DocumentType.Folders.ToString()))
             {
               if (!item.Contains("."))
               {

@@ -14,6 +14,8 @@ using RALVIDOR.Flowster.ActivityLibrary.Communication.Classes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
+using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.WPFDialogs;
+using Settings = RALVIDOR.Flowster.ActivityLibrary.Communication.Classes.Settings;
 namespace RALVIDOR.Flowster.ActivityLibrary.Communication.ParameterEditors
 {
     public partial class AIHtmlGeneratorDialog : Window

@@ -15,7 +15,7 @@ using System.IO;
 using Renci.SshNet;
 using Renci.SshNet.Common;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
-using Cryptography;
+using RALVIDOR.Helpers.Cryptography;
 
 using RALVIDOR.Flowster.ActivityLibrary.Communication.Classes;
 using RALVIDOR.Flowster.ActivityLibrary.Communication.Designers;

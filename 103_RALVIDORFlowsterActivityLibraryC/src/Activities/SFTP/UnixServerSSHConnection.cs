@@ -10,6 +10,7 @@ using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
 using Renci.SshNet.Common;
 using RALVIDOR.Flowster.ActivityLibrary.Communication.Classes;
+using Cryptography = RALVIDOR.Helpers.Cryptography;
 #endregion
 
 namespace RALVIDOR.Flowster.ActivityLibrary.Communication.Activities.SFTP

@@ -21,7 +21,7 @@ using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
 using System.Net.Http.Headers;
 using System.Net.Http;
 using System.Net.Security;
-using Cryptography;
+using RALVIDOR.Helpers.Cryptography;
 using System.Threading.Tasks;
 using System.Net;
 using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.Classes;
