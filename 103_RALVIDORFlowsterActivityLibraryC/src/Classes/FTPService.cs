@@ -497,16 +497,16 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Communication.Classes
 										&& !lastWord.Equals("..")
 										&& !string.IsNullOrEmpty(lastWord)) //ignore the Linux special folders
 									{
-
-										string right = Regex.Match(tmpName, "(?<right>[drswx\\-]{10}) (?<type>[ 0-9]{3}) (?<user>[0-9A-Za-z]*) (?<server>[0-9A-Za-z]*) (?<size>[ 0-9]*) (?<date>[ 0-9A-Za-z:]*) (?<name>.*)").Groups["right"].Value.Trim();
-										// "File" only when the three-character count column trims
-										// to "1"; " 2" gives "Folder".
-										string type = Regex.Match(tmpName, "(?<right>[drswx\\-]{10}) (?<type>[ 0-9]{3}) (?<user>[0-9A-Za-z]*) (?<server>[0-9A-Za-z]*) (?<size>[ 0-9]*) (?<date>[ 0-9A-Za-z:]*) (?<name>.*)").Groups["type"].Value.Trim().Equals("1") ? "File" : "Folder";
-										string date = Regex.Match(tmpName, "(?<right>[drswx\\-]{10}) (?<type>[ 0-9]{3}) (?<user>[0-9A-Za-z]*) (?<server>[0-9A-Za-z]*) (?<size>[ 0-9]*) (?<date>[ 0-9A-Za-z:]*) (?<name>.*)").Groups["date"].Value.Trim();
-										string size = Regex.Match(tmpName, "(?<right>[drswx\\-]{10}) (?<type>[ 0-9]{3}) (?<user>[0-9A-Za-z]*) (?<server>[0-9A-Za-z]*) (?<size>[ 0-9]*) (?<date>[ 0-9A-Za-z:]*) (?<name>.*)").Groups["size"].Value.Trim();
-										string user = Regex.Match(tmpName, "(?<right>[drswx\\-]{10}) (?<type>[ 0-9]{3}) (?<user>[0-9A-Za-z]*) (?<server>[0-9A-Za-z]*) (?<size>[ 0-9]*) (?<date>[ 0-9A-Za-z:]*) (?<name>.*)").Groups["user"].Value.Trim();
-										string server = Regex.Match(tmpName, "(?<right>[drswx\\-]{10}) (?<type>[ 0-9]{3}) (?<user>[0-9A-Za-z]*) (?<server>[0-9A-Za-z]*) (?<size>[ 0-9]*) (?<date>[ 0-9A-Za-z:]*) (?<name>.*)").Groups["server"].Value.Trim();
-										string name = Regex.Match(tmpName, "(?<right>[drswx\\-]{10}) (?<type>[ 0-9]{3}) (?<user>[0-9A-Za-z]*) (?<server>[0-9A-Za-z]*) (?<size>[ 0-9]*) (?<date>[ 0-9A-Za-z:]*) (?<name>.*)").Groups["name"].Value.Trim();
+										// The columns of a Unix-style listing are padded with runs of spaces.
+										string right = Regex.Match(tmpName, "(?<right>[drswx\\-]{10}) +(?<type>[0-9]+) +(?<user>[0-9A-Za-z]*) +(?<server>[0-9A-Za-z]*) +(?<size>[0-9]*) (?<date>[ 0-9A-Za-z:]*) (?<name>.*)").Groups["right"].Value.Trim();
+										// "File" only when the link count column is "1"; "2" gives
+										// "Folder".
+										string type = Regex.Match(tmpName, "(?<right>[drswx\\-]{10}) +(?<type>[0-9]+) +(?<user>[0-9A-Za-z]*) +(?<server>[0-9A-Za-z]*) +(?<size>[0-9]*) (?<date>[ 0-9A-Za-z:]*) (?<name>.*)").Groups["type"].Value.Trim().Equals("1") ? "File" : "Folder";
+										string date = Regex.Match(tmpName, "(?<right>[drswx\\-]{10}) +(?<type>[0-9]+) +(?<user>[0-9A-Za-z]*) +(?<server>[0-9A-Za-z]*) +(?<size>[0-9]*) (?<date>[ 0-9A-Za-z:]*) (?<name>.*)").Groups["date"].Value.Trim();
+										string size = Regex.Match(tmpName, "(?<right>[drswx\\-]{10}) +(?<type>[0-9]+) +(?<user>[0-9A-Za-z]*) +(?<server>[0-9A-Za-z]*) +(?<size>[0-9]*) (?<date>[ 0-9A-Za-z:]*) (?<name>.*)").Groups["size"].Value.Trim();
+										string user = Regex.Match(tmpName, "(?<right>[drswx\\-]{10}) +(?<type>[0-9]+) +(?<user>[0-9A-Za-z]*) +(?<server>[0-9A-Za-z]*) +(?<size>[0-9]*) (?<date>[ 0-9A-Za-z:]*) (?<name>.*)").Groups["user"].Value.Trim();
+										string server = Regex.Match(tmpName, "(?<right>[drswx\\-]{10}) +(?<type>[0-9]+) +(?<user>[0-9A-Za-z]*) +(?<server>[0-9A-Za-z]*) +(?<size>[0-9]*) (?<date>[ 0-9A-Za-z:]*) (?<name>.*)").Groups["server"].Value.Trim();
+										string name = Regex.Match(tmpName, "(?<right>[drswx\\-]{10}) +(?<type>[0-9]+) +(?<user>[0-9A-Za-z]*) +(?<server>[0-9A-Za-z]*) +(?<size>[0-9]*) (?<date>[ 0-9A-Za-z:]*) (?<name>.*)").Groups["name"].Value.Trim();
 
 										// append's regexes read "Filename:", "Type:" and "Size: N
 										// bytes" from this text, so both must change together.
