@@ -152,11 +152,11 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Communication.Activities.SFTP
                         var localPath = filePath.Get(context);
                         var remotePath = filePathRemote.Get(context);
 
-                        // Guarantees a trailing backslash for the plain concatenation below, e.g.
+                        // Guarantees a trailing separator for the plain concatenation below, e.g.
                         // "C:\in" becomes "C:\in\". An empty path makes Substring throw, which the
                         // outer catch handles.
-                        if ((localPath.Substring(localPath.Length - 1, 1) != @"\"))
-                            localPath += (@"\");
+                        if ((localPath.Substring(localPath.Length - 1, 1) != Path.DirectorySeparatorChar.ToString()))
+                            localPath += Path.DirectorySeparatorChar;
 
 
 
