@@ -386,7 +386,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Communication.Activities
                     try
                     {
                         var ret = SendHTTPRequest(additionalParameters, headers.ToList(), bodyValue, method.Get(context), url.Get(context), out responseStatusCode, credentials, Timeout.Get(context));
-                        var responseHeaders = ret.Key.Split(new char[] { '§' })[1].Replace(Environment.NewLine, "#").Split(new string[] { "#" }, StringSplitOptions.RemoveEmptyEntries).Select(x=>x.Split(new string[] { ": " },StringSplitOptions.None)).ToDictionary(x=>x[0],x=>x[1]);
+                        var responseHeaders = ret.Key.Split(new char[] { '§' })[1].Replace("\r\n", "#").Split(new string[] { "#" }, StringSplitOptions.RemoveEmptyEntries).Select(x=>x.Split(new string[] { ": " },StringSplitOptions.None)).ToDictionary(x=>x[0],x=>x[1]);
                         var responseStatus = ret.Key.Split(new char[] { '§' })[0];
                         Output.Set(context, ret.Value);
                         OutputStatusCode.Set(context, responseStatus);
