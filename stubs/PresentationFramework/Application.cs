@@ -35,4 +35,36 @@ namespace System.Windows.Controls
     public class ContentControl : Control
     {
     }
+
+    // The controls the inline script dialog holds in fields (its language list and buttons).
+    public class ItemsControl : Control
+    {
+    }
+
+    public class ComboBox : System.Windows.Controls.Primitives.Selector
+    {
+    }
+
+    public class ListBoxItem : ContentControl
+    {
+    }
+
+    public class ComboBoxItem : ListBoxItem
+    {
+    }
+
+    public class Button : System.Windows.Controls.Primitives.ButtonBase
+    {
+    }
+}
+
+namespace System.Windows.Controls.Primitives
+{
+    public class Selector : System.Windows.Controls.ItemsControl
+    {
+    }
+
+    public class ButtonBase : System.Windows.Controls.ContentControl
+    {
+    }
 }

@@ -30,3 +30,12 @@ namespace System.Activities.Presentation.PropertyEditing
         }
     }
 }
+
+namespace System.Activities.Presentation.Model
+{
+    // The designer's view of an activity; here only the type, so classes holding one in a field
+    // (the inline script dialog, whose static helpers activities call) load.
+    public abstract class ModelItem
+    {
+    }
+}
