@@ -156,5 +156,22 @@ namespace ActivityLibraries.Network.Tests
             Assert.True((bool)run["PingSuccesful"]);
             Assert.Equal("127.0.0.1", ((Dictionary<string, string>)run["PingReply"])["Address"]);
         }
+
+        [Fact]
+        public void An_unknown_host_fails_the_lookup_and_the_ping_and_Enabled_No_does_nothing()
+        {
+            var error = Assert.Throws<Exception>(() => Workflow.Run(new NSLookup(), new Dictionary<string, object> { { "ServerToResolve", "no-such-host.invalid" } }));
+            Assert.Contains("An error has occurred", error.Message);
+
+            var run = Workflow.Run(new PingMachine { StopOnError = "No" }, new Dictionary<string, object> { { "Machine", "no-such-host.invalid" } });
+            Assert.False((bool)run["PingSuccesful"]);
+            Assert.Empty((Dictionary<string, string>)run["PingReply"]);
+
+            using (var service = new HttpService(HttpStatusCode.OK, "pong"))
+            {
+                Assert.Empty(Workflow.Run(new http { Enabled = "No", url = service.Url, method = "GET" }).Outputs);
+                Assert.Null(service.Method);
+            }
+        }
     }
 }

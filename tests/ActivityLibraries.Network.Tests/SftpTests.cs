@@ -34,7 +34,14 @@ namespace ActivityLibraries.Network.Tests
                 "AuthorizedKeysFile " + Path.Combine(Folder, "authorized_keys"), "PidFile " + Path.Combine(Folder, "sshd.pid"),
                 "PasswordAuthentication no", "PermitRootLogin prohibit-password", "StrictModes no", "UsePAM no",
                 "Subsystem sftp internal-sftp", ""));
-            Directory.CreateDirectory("/run/sshd");
+            try
+            {
+                // sshd's privilege separation folder, needed when the tests run as root.
+                Directory.CreateDirectory("/run/sshd");
+            }
+            catch (UnauthorizedAccessException)
+            {
+            }
             process = Servers.Start(Program, "-D -e -f " + Path.Combine(Folder, "sshd_config"), Port);
         }
 
