@@ -182,6 +182,20 @@ namespace ActivityLibraries.Network.Tests
         }
 
         [ServerFact(SshServer.Program)]
+        public void A_persistable_connection_is_opened_again_by_each_activity()
+        {
+            File.WriteAllText(Path.Combine(remote, "a.txt"), "a");
+            var inputs = Host();
+            inputs.Add("Certificate", server.ClientKey);
+            object connection = Workflow.Run(new SFTPConnectV2 { Passphrase = "", Persistable = "True" }, inputs)["Output"];
+            Assert.IsType<PersistanceConnection>(connection);
+
+            var run = Workflow.Run(new SFTPListFilesAndFolders(), new Dictionary<string, object> { { "InputConnection", connection }, { "filePathRemote", remote } });
+
+            Assert.Equal(new[] { "a.txt" }, ((List<string>)run["OutputName"]).Where(x => !x.StartsWith(".")));
+        }
+
+        [ServerFact(SshServer.Program)]
         public void A_refused_connection_a_missing_remote_folder_and_a_dropped_session_are_reported()
         {
             var inputs = Host(Servers.FreePort());

@@ -137,7 +137,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Communication.Activities.SFTP
 
 
                     // Returns before the connection is closed and before any output is set.
-                    if (((LinuxConnection)InputConnection.Get(context)).IsBooted)
+                    if (ss.IsBooted)
                     {
                         TrackData("Error", "Disconnected", context);
                         return;

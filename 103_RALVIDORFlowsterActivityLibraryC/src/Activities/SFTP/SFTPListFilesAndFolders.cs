@@ -106,7 +106,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Communication.Activities.SFTP
                     SshClient ssClient = con.SshClient;
 
                     // Check if Disconnected from LINUX machine
-                    if (((Classes.LinuxConnection)InputConnection.Get(context)).IsBooted)
+                    if (con.IsBooted)
                     {
                         // A booted connection ends the step here, before CloseConnection runs and
                         // without setting any output.

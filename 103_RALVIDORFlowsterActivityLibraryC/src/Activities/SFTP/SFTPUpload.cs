@@ -166,7 +166,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Communication.Activities.SFTP
                     SshClient sshClient = con.SshClient;
 
                     // Check if Disconnected from LINUX machine
-                    if (((Classes.LinuxConnection)InputConnection.Get(context)).IsBooted)
+                    if (con.IsBooted)
                     {
                         this.TrackData("Error", "Disconnected", context);
                         return;
