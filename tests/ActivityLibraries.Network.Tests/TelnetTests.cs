@@ -139,8 +139,9 @@ namespace ActivityLibraries.Network.Tests
                 var run = Workflow.Run(new LoadedWorkflow(Telnet(service, "secret", "uname;id")));
 
                 Assert.Equal(new[] { "flowster", "secret", "uname", "id" }, service.Received);
-                Assert.Contains("out:uname\r\n$ ", run.Tracked(""));
-                Assert.Contains("out:id\r\n$ ", run.Tracked(""));
+                string tracked = string.Join("", run.Tracked(""));
+                Assert.Contains("out:uname\r\n$ ", tracked);
+                Assert.Contains("out:id\r\n$ ", tracked);
             }
         }
 
