@@ -1,6 +1,5 @@
 using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
-using RALVIDOR.Flowster.Common.ActivityLibrary.SharedClasses;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -15,6 +14,7 @@ using RALVIDOR.Flowster.ActivityLibrary.Communication.Designers;
 using System.Collections.ObjectModel;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.Classes;
+using Cryptography = RALVIDOR.Helpers.Cryptography;
 
 namespace RALVIDOR.Flowster.ActivityLibrary.Communication.Activities
 {
@@ -386,7 +386,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Communication.Activities
                     try
                     {
                         var ret = SendHTTPRequest(additionalParameters, headers.ToList(), bodyValue, method.Get(context), url.Get(context), out responseStatusCode, credentials, Timeout.Get(context));
-                        var responseHeaders = ret.Key.Split(new char[] { '§' })[1].Replace(Environment.NewLine, "#").Split(new string[] { "#" }, StringSplitOptions.RemoveEmptyEntries).Select(x=>x.Split(new string[] { ": " },StringSplitOptions.None)).ToDictionary(x=>x[0],x=>x[1]);
+                        var responseHeaders = ret.Key.Split(new char[] { '§' })[1].Replace("\r\n", "#").Split(new string[] { "#" }, StringSplitOptions.RemoveEmptyEntries).Select(x=>x.Split(new string[] { ": " },StringSplitOptions.None)).ToDictionary(x=>x[0],x=>x[1]);
                         var responseStatus = ret.Key.Split(new char[] { '§' })[0];
                         Output.Set(context, ret.Value);
                         OutputStatusCode.Set(context, responseStatus);
