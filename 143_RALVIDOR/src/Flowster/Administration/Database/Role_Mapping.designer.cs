@@ -1,0 +1,148 @@
+#pragma warning disable 1591
+
+namespace RALVIDOR.Flowster.Administration.Database
+{
+	using System.Data.Linq;
+	using System.Data.Linq.Mapping;
+	using System.Data;
+	using System.Linq.Expressions;
+	using System.ComponentModel;
+	using System;
+
+	/// <summary>
+	/// Table dbo.Role_Mapping, mapped like the designer-generated entities beside it: columns as in the tenant
+	/// schema (017 FsTenantInit), associations as the entities that link to it name them.
+	/// </summary>
+	[global::System.Data.Linq.Mapping.TableAttribute(Name="dbo.Role_Mapping")]
+	public partial class Role_Mapping : INotifyPropertyChanging, INotifyPropertyChanged
+	{
+		
+		private static PropertyChangingEventArgs emptyChangingEventArgs = new PropertyChangingEventArgs(String.Empty);
+		
+		private int _ID;
+		
+		private int _ID_Role;
+		
+		private int _ID_WF_Timestamp;
+		
+		private EntityRef<WF_Timestamp> _WF_Timestamp;
+		
+		public Role_Mapping()
+		{
+			this._WF_Timestamp = default(EntityRef<WF_Timestamp>);
+		}
+		
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_ID", AutoSync=AutoSync.OnInsert, DbType="Int NOT NULL IDENTITY", IsPrimaryKey=true, IsDbGenerated=true)]
+		public int ID
+		{
+			get
+			{
+				return this._ID;
+			}
+			set
+			{
+				if ((this._ID != value))
+				{
+					this.SendPropertyChanging();
+					this._ID = value;
+					this.SendPropertyChanged("ID");
+				}
+			}
+		}
+		
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_ID_Role", DbType="Int NOT NULL")]
+		public int ID_Role
+		{
+			get
+			{
+				return this._ID_Role;
+			}
+			set
+			{
+				if ((this._ID_Role != value))
+				{
+					this.SendPropertyChanging();
+					this._ID_Role = value;
+					this.SendPropertyChanged("ID_Role");
+				}
+			}
+		}
+		
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_ID_WF_Timestamp", DbType="Int NOT NULL")]
+		public int ID_WF_Timestamp
+		{
+			get
+			{
+				return this._ID_WF_Timestamp;
+			}
+			set
+			{
+				if ((this._ID_WF_Timestamp != value))
+				{
+					if (this._WF_Timestamp.HasLoadedOrAssignedValue)
+					{
+						throw new System.Data.Linq.ForeignKeyReferenceAlreadyHasValueException();
+					}
+					this.SendPropertyChanging();
+					this._ID_WF_Timestamp = value;
+					this.SendPropertyChanged("ID_WF_Timestamp");
+				}
+			}
+		}
+		
+		[global::System.Data.Linq.Mapping.AssociationAttribute(Name="WF_Timestamp_Role_Mapping", Storage="_WF_Timestamp", ThisKey="ID_WF_Timestamp", OtherKey="ID", IsForeignKey=true)]
+		public WF_Timestamp WF_Timestamp
+		{
+			get
+			{
+				return this._WF_Timestamp.Entity;
+			}
+			set
+			{
+				WF_Timestamp previousValue = this._WF_Timestamp.Entity;
+				if (((previousValue != value) 
+							|| (this._WF_Timestamp.HasLoadedOrAssignedValue == false)))
+				{
+					this.SendPropertyChanging();
+					if ((previousValue != null))
+					{
+						this._WF_Timestamp.Entity = null;
+						previousValue.Role_Mapping.Remove(this);
+					}
+					this._WF_Timestamp.Entity = value;
+					if ((value != null))
+					{
+						value.Role_Mapping.Add(this);
+						this._ID_WF_Timestamp = value.ID;
+					}
+					else
+					{
+						this._ID_WF_Timestamp = default(int);
+					}
+					this.SendPropertyChanged("WF_Timestamp");
+				}
+			}
+		}
+		
+		public event PropertyChangingEventHandler PropertyChanging;
+		
+		public event PropertyChangedEventHandler PropertyChanged;
+		
+		protected virtual void SendPropertyChanging()
+		{
+			if ((this.PropertyChanging != null))
+			{
+				this.PropertyChanging(this, emptyChangingEventArgs);
+			}
+		}
+		
+		protected virtual void SendPropertyChanged(String propertyName)
+		{
+			if ((this.PropertyChanged != null))
+			{
+				this.PropertyChanged(this, new PropertyChangedEventArgs(propertyName));
+			}
+		}
+	}
+}
+#pragma warning restore 1591
