@@ -43,7 +43,7 @@ namespace RALVIDOR.Flowster.Administration.DataContracts
         public bool IsVirtual = false;
 
         [DataMember(Name = "DataSourceType", Order = 13)]
-        public DataSourceType DataSourceType = DataSourceType.Undefined;
+        public DataSourceType DataSourceType = DataSourceType.None;
 
         [DataMember(Name = "Value", Order = 16)]
         public object Value = null;
@@ -113,7 +113,7 @@ namespace RALVIDOR.Flowster.Administration.DataContracts
             // whatever paramToEdit already held.
             switch (this.DataSourceType)
             {
-                case DataSourceType.StoredProcedure:
+                case DataSourceType.SQL:
                     paramToEdit.WF_Parameter_SQL_DataSource = new EntitySet<WF_Parameter_SQL_DataSource>();
 
                     // Single-source types use only the first element. An empty DataSource throws
@@ -124,7 +124,7 @@ namespace RALVIDOR.Flowster.Administration.DataContracts
                     sqlDs.WF_Parameter = paramToEdit;
 
                     break;
-                case DataSourceType.ActiveDirectory:
+                case DataSourceType.AD:
                     paramToEdit.WF_Parameter_AD_DataSource = new EntitySet<WF_Parameter_AD_DataSource>();
 
                     // The typed foreach casts every element. One item of another type stops the
@@ -136,7 +136,7 @@ namespace RALVIDOR.Flowster.Administration.DataContracts
                     }
 
                     break;
-                case DataSourceType.VMPicker:
+                case DataSourceType.VM:
                     paramToEdit.WF_Parameter_VMPicker_DataSource = new EntitySet<WF_Parameter_VMPicker_DataSource>();
 
                     foreach (WF_Parameter_VMPicker_DataSource vmPickerDs in this.DataSource)
@@ -146,7 +146,7 @@ namespace RALVIDOR.Flowster.Administration.DataContracts
                     }
 
                     break;
-                case DataSourceType.CustomScript:
+                case DataSourceType.PS:
                     paramToEdit.WF_Parameter_Powershell = new EntitySet<WF_Parameter_Powershell>();
 
                     WF_Parameter_Powershell psDs = (WF_Parameter_Powershell)this.DataSource.First();

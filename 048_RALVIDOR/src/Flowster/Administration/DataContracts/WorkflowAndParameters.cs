@@ -186,7 +186,7 @@ namespace RALVIDOR.Flowster.Administration.DataContracts
                     }
                     break;
 
-                case DataSourceType.VMPicker:
+                case DataSourceType.VM:
                     // All qualifying entries are kept, as for AD.
                     paramToEdit.WF_Parameter_VMPicker_DataSource = new List<WF_Parameter_VMPicker_DataSource_DTO>();
                     foreach (var ds in this.DataSource)
@@ -200,7 +200,7 @@ namespace RALVIDOR.Flowster.Administration.DataContracts
                     }
                     break;
 
-                case DataSourceType.Powershell:
+                case DataSourceType.PS:
                     paramToEdit.WF_Parameter_Powershell = new List<WF_Parameter_Powershell_DTO>();
                     // Single entry only, as for SQL.
                     if (this.DataSource.Count > 0)
