@@ -1,4 +1,5 @@
 using RALVIDOR.Flowster.Administrator.ExecutionController;
+using RALVIDOR.Flowster.Administrator.AdministrationService;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -1,3 +1,5 @@
+// The data contracts this reference shares with the Administration reference are built once, there.
+using RALVIDOR.Flowster.Administrator.AdministrationService;
 using System;
 using System.CodeDom.Compiler;
 using System.Collections.Generic;

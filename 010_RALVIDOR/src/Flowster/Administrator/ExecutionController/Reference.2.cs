@@ -1,3 +1,6 @@
+// The data contracts this reference shares with the Administration reference are built once, there.
+using RALVIDOR.Flowster.Administrator.AdministrationService;
+
 namespace RALVIDOR.Flowster.Administrator.ExecutionController {
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Runtime.Serialization", "4.0.0.0")]

@@ -1,3 +1,6 @@
+// The data contracts this reference shares with the Administration reference are built once, there.
+using RALVIDOR.Flowster.Administrator.AdministrationService;
+
 namespace RALVIDOR.Flowster.Administrator.ExecutionController {
     using System.Runtime.Serialization;
     
