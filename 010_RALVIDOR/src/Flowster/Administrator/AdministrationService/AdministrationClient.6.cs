@@ -6,8 +6,6 @@ namespace RALVIDOR.Flowster.Administrator.AdministrationService {
     using System.ServiceModel;
     
     
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
     public partial class AdministrationClient : System.ServiceModel.ClientBase<RALVIDOR.Flowster.Administrator.AdministrationService.IAdministration>, RALVIDOR.Flowster.Administrator.AdministrationService.IAdministration {
         
         public System.Threading.Tasks.Task CreateUserGroupMappingAsync(int id_user, int id_group, int tenantId, string token) {

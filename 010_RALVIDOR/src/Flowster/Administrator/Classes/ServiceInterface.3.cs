@@ -507,7 +507,7 @@ namespace RALVIDOR.Flowster.Administrator.Classes
         /// Reads a setting for an explicit tenant, unlike GetSettingValue, which uses the current
         /// tenant.
         /// </summary>
-        internal static string GetSettingValueByTenantId(SETTING settingName, int tenantId)
+        internal static string GetSettingValueByTenantId(AdministrationService.SETTING settingName, int tenantId)
         {
             using (AdministrationClient service = openConnection())
             {
@@ -538,7 +538,7 @@ namespace RALVIDOR.Flowster.Administrator.Classes
                 return service.GetUserColor(GlobalData.Instance.loggedinDomain.ToLower() + @"\" + GlobalData.Instance.loggedinUser.ToLower(), GlobalData.Instance.tenantId);
             }
         }
-        internal static String GetSettingValue(SETTING settingName)
+        internal static String GetSettingValue(AdministrationService.SETTING settingName)
         {
             using (AdministrationClient service = openConnection())
             {
@@ -552,7 +552,7 @@ namespace RALVIDOR.Flowster.Administrator.Classes
                 return service.GetLDAPValue(domain, GlobalData.Instance.tenantId, GlobalData.Instance.tokenVal);
             }
         }
-        internal static bool SetSettingValue(SETTING settingName, String value)
+        internal static bool SetSettingValue(AdministrationService.SETTING settingName, String value)
         {
             using (AdministrationClient service = openConnection())
             {
@@ -564,7 +564,7 @@ namespace RALVIDOR.Flowster.Administrator.Classes
         /// Same as the overload above, but for an explicit tenant instead of
         /// GlobalData.Instance.tenantId.
         /// </summary>
-        internal static bool SetSettingValue(SETTING settingName, String value, int tenantId)
+        internal static bool SetSettingValue(AdministrationService.SETTING settingName, String value, int tenantId)
         {
             using (AdministrationClient service = openConnection())
             {

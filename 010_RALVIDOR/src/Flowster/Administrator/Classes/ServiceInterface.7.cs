@@ -22,7 +22,7 @@ namespace RALVIDOR.Flowster.Administrator.Classes
 {
   internal partial class ServiceInterface
   {
-    internal static bool cacherequestpending = false;
+    // cacherequestpending stands in ServiceInterface.2.cs.
     public static String DefaultConnectionEndpoint = String.Empty; 
     public static bool IgnoreGuid = false;
     public static string EndpointConnected = string.Empty;

@@ -417,7 +417,7 @@ namespace RALVIDOR.Flowster.Administrator.Dialogs
             }
         }
 
-        private bool isCBKeyboardInteractive = false;
+        // isCBKeyboardInteractive stands in dlgEditParameters.3.cs with the other SSH flags.
 
         /// <summary>
         /// Keyboard-interactive login excludes certificates. Both certificate flags are reset and

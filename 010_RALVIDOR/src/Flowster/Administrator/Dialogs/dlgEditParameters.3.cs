@@ -38,17 +38,6 @@ namespace RALVIDOR.Flowster.Administrator.Dialogs{
         private static bool _hasCertificate3 = false;
         private static bool isTxtKeyboardInteractive = false;
         private static bool isCBKeyboardInteractive = false;
-
-        /// <summary>
-        /// Delta is positive when the wheel turns away from the user, so it is subtracted to scroll
-        /// up; one notch of 120 moves the offset by 60.
-        /// </summary>
-        private void ListViewScrollViewer_PreviewMouseWheel(object sender, MouseWheelEventArgs e)
-        {
-            ((ScrollViewer)sender).ScrollToVerticalOffset(((ScrollViewer)sender).VerticalOffset - e.Delta * (.5));
-            // Marking the event handled keeps the built-in wheel scrolling from moving the list a
-            // second time.
-            e.Handled = true;
-        }
+        // ListViewScrollViewer_PreviewMouseWheel is built from its fuller piece, dlgEditParameters.11.xaml.cs.
     }
 }

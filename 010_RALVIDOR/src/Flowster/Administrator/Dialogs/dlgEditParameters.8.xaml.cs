@@ -581,7 +581,7 @@ namespace RALVIDOR.Flowster.Administrator.Dialogs
             }
         }
 
-        public string VMP_sUrl, VMP_sUser, VMP_sPass;
+        // VMP_sUrl, VMP_sUser and VMP_sPass stand in Bramelia/Administrator/Dialogs/dlgEditParameters.xaml.cs.
 
         private void VMP_btnGetVMList_Click(object sender, RoutedEventArgs e)
         {

@@ -13,7 +13,7 @@ using System.Windows.Interop;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
 using System.Net;
 using RALVIDOR.Flowster.Administrator.Classes;
-using RALVIDOR.Flowster.ActivityLibrary.Classes.RALVIDORRestAPI;
+using static RALVIDOR.Flowster.ActivityLibrary.Classes.RALVIDORRestAPI;
 using System.Xml;
 using Cryptography;
 using System.Xml.Linq;

@@ -1,6 +1,6 @@
 using RALVIDOR.Flowster.Administrator.AdministrationService;
 using RALVIDOR.Flowster.Administrator.Classes;
-using RALVIDOR.Flowster.ActivityLibrary.Classes.RALVIDORRestAPI;
+using static RALVIDOR.Flowster.ActivityLibrary.Classes.RALVIDORRestAPI;
 using System;
 using System.Collections.Generic;
 using System.Web;

@@ -86,7 +86,7 @@ namespace RALVIDOR.Flowster.Administrator.Pages
         /// </summary>
         private bool badPort = false;
         private bool WaitFor_Input = false;
-        private dlgCredentials dialog = null;
+        // dialog stands in the piece Bramelia/Administrator/Pages/pgSettings.xaml.cs.
         private bool result = false;
 
         /// <summary>

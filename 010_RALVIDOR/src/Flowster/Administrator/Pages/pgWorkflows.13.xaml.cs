@@ -42,6 +42,6 @@ namespace RALVIDOR.Flowster.Administrator.Pages
 
         static bool isUpdating = true;
 
-        public delegate void PermissionRequest();
+        // PermissionRequest stands in pgWorkflows.xaml.cs, beside its event.
     }
 }
