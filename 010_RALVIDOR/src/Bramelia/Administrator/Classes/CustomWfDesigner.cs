@@ -20,7 +20,6 @@ using System.Windows.Controls;
 using System.Xml.Serialization;
 
 using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
-using RALVIDOR.Flowster.Common.ActivityLibrary.Presentation;
 
 
 

@@ -7,7 +7,6 @@ using System.Text;
 using System.Threading;
 using System.Xml.Linq;
 using System.Windows.Controls;
-using RALVIDOR.Flowster.Administrator.GoogleTranslator;
 
 namespace RALVIDOR.Flowster.Administrator.Classes
 {

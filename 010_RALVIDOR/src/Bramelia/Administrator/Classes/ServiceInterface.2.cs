@@ -8,11 +8,9 @@ using System.Security.Cryptography;
 using System.Text;
 using RALVIDOR.Flowster.Administrator.AdministrationService;
 using Microsoft.Win32;
-using TalveNix.Common.Logger;
 using System.ServiceModel.Discovery;
 using System.Collections.ObjectModel;
 using System.ComponentModel;
-using FOUNDMedia.Flowster.OS.Windows.Common.Logger;
 
 
 

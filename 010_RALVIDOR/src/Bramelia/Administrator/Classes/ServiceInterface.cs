@@ -1,7 +1,4 @@
-using RALVIDOR.Classes.Serialization;
 using RALVIDOR.Flowster.Administrator.AdministrationService;
-using RALVIDOR.Flowster.Administrator.Classes.Cryptography;
-using RALVIDOR.Flowster.Administrator.Flowster_TransferManagement;
 using RALVIDOR.Flowster;
 using System;
 using System.Collections.Generic;

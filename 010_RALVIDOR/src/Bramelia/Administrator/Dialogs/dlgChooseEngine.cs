@@ -2,7 +2,6 @@ namespace RALVIDOR.Flowster.Administrator.Dialogs
 {
     using RALVIDOR.Classes.Products;
     using RALVIDOR.Flowster.Administrator.Classes;
-    using RALVIDOR.Flowster.Administrator.TemplateSelectors;
     using MahApps.Metro.Controls;
     using System;
     using System.Collections.Generic;

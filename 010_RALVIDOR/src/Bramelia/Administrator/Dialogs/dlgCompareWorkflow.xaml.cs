@@ -1,3 +1,4 @@
+using RALVIDOR.Helpers.Cryptography;
 using RALVIDOR.Flowster.Administrator.AdministrationService;
 using RALVIDOR.Flowster.Administrator.Classes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
@@ -280,7 +281,7 @@ namespace RALVIDOR.Flowster.Administrator.Dialogs
             // documents pass through unchanged.
             if (xmlDoc.GetElementsByTagName("EncryptedData")[0] != null && xmlDoc.GetElementsByTagName("EncryptedData")[0].Name == "EncryptedData")
             {
-                Cryptography.Decrypt.RijndaelSymetricKeyDecrypt(xmlDoc, ServiceInterface.GetString(GlobalData.Instance.msb));
+                Decrypt.RijndaelSymetricKeyDecrypt(xmlDoc, ServiceInterface.GetString(GlobalData.Instance.msb));
             }
 
             // InnerXml of a document loaded from XElement text has no declaration, so one is

@@ -9,8 +9,6 @@ using System.Text.RegularExpressions;
 using System.Windows;
 using System.Windows.Controls;
 using MahApps.Metro.Controls;
-using RALVIDOR.Flowster.Administrator.CloudService;
-using RALVIDOR.Flowster.Administrator.Classes.CloudServiceCommunication;
 using Newtonsoft.Json;
 
 namespace RALVIDOR.Flowster.Administrator.Dialogs

@@ -5,11 +5,9 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
-using DataAccess;
 using RALVIDOR.Flowster.Administrator.Classes;
 using RALVIDOR.Flowster.Administrator.AdministrationService;
 using RALVIDOR.Flowster.Administrator.HelpWindows;
-using ClientsInterface;
 
 namespace RALVIDOR.Flowster.Administrator.Dialogs
 {

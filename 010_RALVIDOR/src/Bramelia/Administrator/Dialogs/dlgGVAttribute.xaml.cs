@@ -1,3 +1,4 @@
+using RALVIDOR.Helpers.Cryptography;
 using RALVIDOR.Flowster.Administrator.AdministrationService;
 using RALVIDOR.Flowster.Administrator.Classes;
 using System;
@@ -68,7 +69,7 @@ namespace RALVIDOR.Flowster.Administrator.Dialogs
                     // the stored string is shown unchanged.
                     try
                     {
-                        pwdAttributeValue.Password = Cryptography.Decrypt.TripleDES(attribute.Value, ServiceInterface.GetString(GlobalData.Instance.lsb));
+                        pwdAttributeValue.Password = Decrypt.TripleDES(attribute.Value, ServiceInterface.GetString(GlobalData.Instance.lsb));
                     }
                     catch
                     {
@@ -119,7 +120,7 @@ namespace RALVIDOR.Flowster.Administrator.Dialogs
             {
                 // This must use the same key as the decryption in the constructor. Otherwise
                 // stored passwords no longer load.
-                val = Cryptography.Encrypt.TripleDES(pwdAttributeValue.Password, ServiceInterface.GetString(GlobalData.Instance.lsb));
+                val = Encrypt.TripleDES(pwdAttributeValue.Password, ServiceInterface.GetString(GlobalData.Instance.lsb));
                 attribute.Type = "password";
             }
             if (rbBinary.IsChecked == true)

@@ -1,3 +1,4 @@
+using RALVIDOR.Helpers.Cryptography;
 using RALVIDOR.Flowster.Administrator.AdministrationService;
 using RALVIDOR.Flowster.Administrator.Classes;
 using RALVIDOR.Flowster.Administrator.Dialogs;
@@ -138,7 +139,7 @@ namespace RALVIDOR.Flowster.Administrator.Pages
                 txtScript.Text = "";
                 try
                 {
-                    txtScript.Text = Cryptography.Decrypt.TripleDES(((CScript)(treeScripts.SelectedItem)).Value, ServiceInterface.GetString(GlobalData.Instance.lsb));
+                    txtScript.Text = Decrypt.TripleDES(((CScript)(treeScripts.SelectedItem)).Value, ServiceInterface.GetString(GlobalData.Instance.lsb));
                 }
                 catch
                 {
@@ -377,7 +378,7 @@ namespace RALVIDOR.Flowster.Administrator.Pages
                     selectedScript.Name = txtName.Text;
                     selectedScript.Description = txtDescription.Text;
                 }
-                selectedScript.Value = string.IsNullOrWhiteSpace(txtScript.Text) ? "" : Cryptography.Encrypt.TripleDES(txtScript.Text, ServiceInterface.GetString(GlobalData.Instance.lsb));
+                selectedScript.Value = string.IsNullOrWhiteSpace(txtScript.Text) ? "" : Encrypt.TripleDES(txtScript.Text, ServiceInterface.GetString(GlobalData.Instance.lsb));
                 if (cbx_ScriptType.Text == "SSH")
                     selectedScript.Type = "ssh";
                 else

@@ -25,7 +25,6 @@ using RALVIDOR.Classes;
 using System.Net.Sockets;
 using System.Net;
 using System.Runtime.Serialization;
-using NetTcpExecutionControllerService;
 using RALVIDOR.Flowster.Administrator.Dialogs;
 using System.Security.Cryptography.X509Certificates;
 using RALVIDOR.Classes.Products;

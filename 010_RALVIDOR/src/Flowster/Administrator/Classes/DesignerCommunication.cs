@@ -1,3 +1,4 @@
+using RALVIDOR.Helpers.Cryptography;
 using RALVIDOR.Flowster.Administrator.AdministrationService;
 using RALVIDOR.Flowster.Administrator.Pages;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
@@ -169,7 +170,7 @@ namespace RALVIDOR.Flowster.Administrator.Classes
                 xDoc.LoadXml(finalSource);
                 if (xDoc.GetElementsByTagName("EncryptedData")[0] != null && xDoc.GetElementsByTagName("EncryptedData")[0].Name == "EncryptedData")
                 {
-                    Cryptography.Decrypt.RijndaelSymetricKeyDecrypt(xDoc, ServiceInterface.GetString(GlobalData.Instance.msb));
+                    Decrypt.RijndaelSymetricKeyDecrypt(xDoc, ServiceInterface.GetString(GlobalData.Instance.msb));
                 }
                 timestamp.Source = XElement.Load(new XmlNodeReader(xDoc));
 
@@ -206,7 +207,7 @@ namespace RALVIDOR.Flowster.Administrator.Classes
                     xDoc.LoadXml(details.Source.ToString());
                     if (xDoc.GetElementsByTagName("Activity")[0] != null && xDoc.GetElementsByTagName("Activity")[0].Name == "Activity")
                     {
-                        Cryptography.Encrypt.RijndaelSymetricKeyEncrypt(xDoc, ServiceInterface.GetString(GlobalData.Instance.msb));
+                        Encrypt.RijndaelSymetricKeyEncrypt(xDoc, ServiceInterface.GetString(GlobalData.Instance.msb));
                     }
                     timestamp.Source = XElement.Load(new XmlNodeReader(xDoc));
 

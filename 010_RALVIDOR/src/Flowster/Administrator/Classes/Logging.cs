@@ -1,6 +1,5 @@
 using System;
 using System.Reflection;
-using RALVIDOR.Classes.Flowster;
 using RALVIDOR.Classes.Logging;
 using RALVIDOR.Flowster.Administrator.AdministrationService;
 

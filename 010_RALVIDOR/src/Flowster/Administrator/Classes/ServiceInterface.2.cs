@@ -1,5 +1,4 @@
 using RALVIDOR.Flowster.Administrator.AdministrationService;
-using ClientsInterface.JIRA;
 using RALVIDOR.Flowster.Common.Communication;
 using Microsoft.Exchange.WebServices.Data;
 using System;

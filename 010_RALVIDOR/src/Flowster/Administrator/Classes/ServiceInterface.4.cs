@@ -1,3 +1,4 @@
+using RALVIDOR.Helpers.Cryptography;
 using System;
 using System.Collections.Generic;
 using Newtonsoft.Json;
@@ -330,12 +331,12 @@ namespace RALVIDOR.Flowster.Administrator.Classes
         {
             // Encrypt and decrypt both derive the key from GlobalData.Instance.lsb. Text encrypted
             // under one lsb value only decrypts with that same value.
-            return Cryptography.Encrypt.TripleDES(str, GetString(GlobalData.Instance.lsb));
+            return Encrypt.TripleDES(str, GetString(GlobalData.Instance.lsb));
         }
 
         internal static string DecryptString(string str)
         {
-            return Cryptography.Decrypt.TripleDES(str, GetString(GlobalData.Instance.lsb));
+            return Decrypt.TripleDES(str, GetString(GlobalData.Instance.lsb));
         }
 
         public static bool ClearLogsOlderThan(DateTime clearDate)

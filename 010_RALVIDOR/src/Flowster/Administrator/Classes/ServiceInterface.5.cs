@@ -9,10 +9,8 @@ using vars = RALVIDOR.Flowster.Administrator.Properties.Settings;
 using System.Windows.Threading;
 using RALVIDOR.Flowster.Administrator.Classes;
 using System.ServiceModel;
-using DiscoveryService;
 using System.Xml.Serialization;
 using System.Collections.ObjectModel;
-using RALVIDOR.Flowster.WFObjectsLibrary;
 using System.Security.Cryptography.X509Certificates;
 
 namespace RALVIDOR.Flowster.Administrator.Classes

@@ -1,4 +1,4 @@
-using Cryptography;
+using RALVIDOR.Helpers.Cryptography;
 using RALVIDOR.Flowster.Administrator;
 using RALVIDOR.Flowster.Administrator.AdministrationService;
 using System;
@@ -13,10 +13,7 @@ using System.Text;
 using System.Xml;
 using RALVIDOR.Classes;
 using RALVIDOR.Classes.Products;
-using RALVIDOR.Flowster.Administrator.Enums;
 using RALVIDOR.Flowster.Administrator.UserControls;
-using RALVIDOR.Flowster.Administrator.Windows;
-using RALVIDOR.Flowster.Administrator.Windows.WF_Designer.ViewModels;
 
 namespace RALVIDOR.Flowster.Administrator.Classes
 {

@@ -1,3 +1,4 @@
+using RALVIDOR.Helpers.Cryptography;
 using RALVIDOR.Flowster.Administrator.ExecutionController;
 using RALVIDOR.Flowster.Administrator.AdministrationService;
 using System;
@@ -63,9 +64,9 @@ namespace RALVIDOR.Flowster.Administrator.Classes
                 service = new ExecutionControllerClient("WSHttpBinding_IExecutionController", endpoint);
                 // Credentials must be set before Open, because WCF makes ClientCredentials
                 // read-only once the client is opened.
-                if (!string.IsNullOrEmpty(UserName) && !string.IsNullOrEmpty(Cryptography.Decrypt.TripleDES(Password, ServiceInterface.GetString(GlobalData.Instance.lsb))) && !string.IsNullOrEmpty(Domain))
+                if (!string.IsNullOrEmpty(UserName) && !string.IsNullOrEmpty(Decrypt.TripleDES(Password, ServiceInterface.GetString(GlobalData.Instance.lsb))) && !string.IsNullOrEmpty(Domain))
                 {
-                    service.ClientCredentials.Windows.ClientCredential = new System.Net.NetworkCredential(UserName, Cryptography.Decrypt.TripleDES(Password, ServiceInterface.GetString(GlobalData.Instance.lsb)), Domain);
+                    service.ClientCredentials.Windows.ClientCredential = new System.Net.NetworkCredential(UserName, Decrypt.TripleDES(Password, ServiceInterface.GetString(GlobalData.Instance.lsb)), Domain);
                 }
                 service.Open();
 
@@ -97,9 +98,9 @@ namespace RALVIDOR.Flowster.Administrator.Classes
                         // Each discovered address is tried in turn, and an address that fails to
                         // open is skipped without logging.
                         service = new ExecutionControllerClient("WSHttpBinding_IExecutionController", endpoint);
-                        if (!string.IsNullOrEmpty(UserName) && !string.IsNullOrEmpty(Cryptography.Decrypt.TripleDES(Password, ServiceInterface.GetString(GlobalData.Instance.lsb))) && !string.IsNullOrEmpty(Domain))
+                        if (!string.IsNullOrEmpty(UserName) && !string.IsNullOrEmpty(Decrypt.TripleDES(Password, ServiceInterface.GetString(GlobalData.Instance.lsb))) && !string.IsNullOrEmpty(Domain))
                         {
-                            service.ClientCredentials.Windows.ClientCredential = new System.Net.NetworkCredential(UserName, Cryptography.Decrypt.TripleDES(Password, ServiceInterface.GetString(GlobalData.Instance.lsb)), Domain);
+                            service.ClientCredentials.Windows.ClientCredential = new System.Net.NetworkCredential(UserName, Decrypt.TripleDES(Password, ServiceInterface.GetString(GlobalData.Instance.lsb)), Domain);
                         }
                         service.Open();
                         // The discovered URI is cached, so the next call tries it directly before

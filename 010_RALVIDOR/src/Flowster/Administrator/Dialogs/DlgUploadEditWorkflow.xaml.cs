@@ -1,3 +1,4 @@
+using RALVIDOR.Helpers.Cryptography;
 using RALVIDOR.Flowster.Administrator.AdministrationService;
 using RALVIDOR.Flowster.Administrator.Classes;
 using RALVIDOR.Flowster.Administrator.UserControls;
@@ -278,7 +279,7 @@ namespace RALVIDOR.Flowster.Administrator.Dialogs
                 // in place, so Source and CleanedSource below are built from the decrypted XML.
                 if (document.GetElementsByTagName("EncryptedData")[0] != null && document.GetElementsByTagName("EncryptedData")[0].Name == "EncryptedData")
                 {
-                    Cryptography.Decrypt.RijndaelSymetricKeyDecrypt(document, ServiceInterface.GetString(GlobalData.Instance.msb));
+                    Decrypt.RijndaelSymetricKeyDecrypt(document, ServiceInterface.GetString(GlobalData.Instance.msb));
                 }
 
                 MemoryStream memoryStream = new MemoryStream();

@@ -7,7 +7,7 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 using System.ServiceModel;
-using Cryptography;
+using RALVIDOR.Helpers.Cryptography;
 using System.Windows.Input;
 using System.Globalization;
 
@@ -17,8 +17,6 @@ using Microsoft.VisualBasic;
 using System.Windows.Media.Animation;
 
 using RALVIDOR.Flowster.Administrator.Dialogs;
-using RALVIDOR.Flowster.Administrator.Dialogs.VM;
-using RALVIDOR.Flowster.Administrator.Dialogs.ListHelpers;
 using System.Data;
 using TranslateTypes = RALVIDOR.Flowster.Administrator.Classes.LMC.TranslateTypes;
 

@@ -1,4 +1,4 @@
-using FlowWebControl;
+using RALVIDOR.Helpers.Cryptography;
 using RALVIDOR.Flowster.Administrator.AdministrationService;
 using RALVIDOR.Flowster.Administrator.Classes;
 using System;
@@ -8,7 +8,6 @@ using System.ComponentModel;
 using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
-using DirectoryServices;
 
 namespace RALVIDOR.Flowster.Administrator.Dialogs
 {
@@ -488,7 +487,7 @@ namespace RALVIDOR.Flowster.Administrator.Dialogs
         {
             // The search service takes the password TripleDES-encrypted with the key from
             // GlobalData.
-            string adPass = Cryptography.Encrypt.TripleDES(currentDomain.Password, ServiceInterface.GetString(GlobalData.Instance.lsb));
+            string adPass = Encrypt.TripleDES(currentDomain.Password, ServiceInterface.GetString(GlobalData.Instance.lsb));
 
             var data = ServiceInterface.GetDirectoryEntries(c_sRootDSE, currentDomain.Username, adPass, filter, currentDomain.UseSSL);
             SearchResults = new ObservableCollection<ADObject>(data.Select(x => new ADObject(x, IsSearch)));

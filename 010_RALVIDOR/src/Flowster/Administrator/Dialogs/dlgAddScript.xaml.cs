@@ -8,7 +8,7 @@ using RALVIDOR.Flowster.Administrator.Classes;
 using RALVIDOR.Flowster.Administrator.AdministrationService;
 using System.IO;
 using Microsoft.Win32;
-using Cryptography;
+using RALVIDOR.Helpers.Cryptography;
 using ICSharpCode.AvalonEdit.Highlighting;
 using System.Xml;
 using System.Reflection;

@@ -7,7 +7,7 @@ using Microsoft.Win32;
 using RALVIDOR.Flowster.Administrator.AdministrationService;
 using System.CodeDom.Compiler;
 using System.Text.RegularExpressions;
-using Cryptography;
+using RALVIDOR.Helpers.Cryptography;
 
 namespace RALVIDOR.Flowster.Administrator.Dialogs
 {

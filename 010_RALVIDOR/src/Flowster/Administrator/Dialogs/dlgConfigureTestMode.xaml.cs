@@ -1,5 +1,5 @@
+using RALVIDOR.Helpers.Cryptography;
 using RALVIDOR.Flowster.Administrator.Classes;
-using RALVIDOR.Flowster.ServiceClasses;
 using MahApps.Metro.Controls;
 using System;
 using System.Collections.Generic;
@@ -159,7 +159,7 @@ namespace RALVIDOR.Flowster.Administrator.Dialogs
             // The document is encrypted only when an element named Activity exists.
             if (xmlDoc.GetElementsByTagName("Activity")[0] != null && xmlDoc.GetElementsByTagName("Activity")[0].Name == "Activity")
             {
-                Cryptography.Encrypt.RijndaelSymetricKeyEncrypt(xmlDoc, ServiceInterface.GetString(GlobalData.Instance.msb));
+                Encrypt.RijndaelSymetricKeyEncrypt(xmlDoc, ServiceInterface.GetString(GlobalData.Instance.msb));
             }
 
 
@@ -209,7 +209,7 @@ namespace RALVIDOR.Flowster.Administrator.Dialogs
 
             if (xmlDoc.GetElementsByTagName("Activity")[0] != null && xmlDoc.GetElementsByTagName("Activity")[0].Name == "Activity")
             {
-                Cryptography.Encrypt.RijndaelSymetricKeyEncrypt(xmlDoc, ServiceInterface.GetString(GlobalData.Instance.msb));
+                Encrypt.RijndaelSymetricKeyEncrypt(xmlDoc, ServiceInterface.GetString(GlobalData.Instance.msb));
             }
 
 

@@ -1,3 +1,4 @@
+using RALVIDOR.Helpers.Cryptography;
 using RALVIDOR.Flowster.Administrator.Classes;
 using Microsoft.Win32;
 using System;
@@ -326,10 +327,10 @@ namespace RALVIDOR.Flowster.Administrator.Dialogs
                             // The port is the text after the first ':' in the host, or "5433" if
                             // there is none. For "pg01:5432" this gives Port=5432, but Server
                             // stays "pg01:5432" because the host is passed unchanged. The password
-                            // goes through Cryptography.Encrypt.TripleDES, so the Password value
+                            // goes through Encrypt.TripleDES, so the Password value
                             // is not the typed text.
                             return string.Format(@"Server={0};Port={1};User Id={2};Password={3};Database={4};",
-                                sqlHost, (sqlHost.Contains(":")) ? sqlHost.Remove(0, sqlHost.IndexOf(":") + 1) : "5433", sqlUser, Cryptography.Encrypt.TripleDES(sqlPass, ServiceInterface.GetString(GlobalData.Instance.lsb)), database);
+                                sqlHost, (sqlHost.Contains(":")) ? sqlHost.Remove(0, sqlHost.IndexOf(":") + 1) : "5433", sqlUser, Encrypt.TripleDES(sqlPass, ServiceInterface.GetString(GlobalData.Instance.lsb)), database);
                         }
                         // PostgreSQL without credentials
                         else

@@ -13,7 +13,7 @@ using System.Windows;
 using System.Windows.Controls;
 using AutoCompleteTextBox.Editors;
 using AutoCompleteTextBox;
-using Cryptography;
+using RALVIDOR.Helpers.Cryptography;
 using RALVIDOR.Flowster.Administrator.AdministrationService;
 using RALVIDOR.Flowster.Administrator.Classes;
 using RALVIDOR.Flowster.Administrator.HelpWindows;

@@ -21,7 +21,6 @@ using ICSharpCode.AvalonEdit.Highlighting;
 using System.Data.SqlClient;
 using System.Data;
 using RALVIDOR.Flowster.Administrator.Classes;
-using RALVIDOR.Flowster.AdmininstratorClientServiceLib.Classes;
 using RALVIDOR.Flowster.Administrator.Dialogs;
 
 using RALVIDOR.Flowster.Administrator.AdministrationService;
@@ -42,7 +41,6 @@ using System.Xml.XPath;
 using System.Xml.Schema;
 using System.Xml.Linq;
 
-using SSHNetzor.Classes;
 using MultiCombobox.Controls;
 
 using System.Security.Cryptography.X509Certificates;

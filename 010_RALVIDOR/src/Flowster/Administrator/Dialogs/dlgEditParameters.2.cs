@@ -1,3 +1,4 @@
+using RALVIDOR.Helpers.Cryptography;
 namespace RALVIDOR.Flowster.Administrator.Dialogs
 {
 	/// <summary>
@@ -446,7 +447,7 @@ namespace RALVIDOR.Flowster.Administrator.Dialogs
 			this.lstPreviewPS.Items.Clear();
 			// The password is encrypted before it is passed to RunPSScriptToList. Script, machine
 			// and user go through getTestValues in plain text.
-			foreach (string current in RALVIDOR.Flowster.Administrator.Classes.ServiceInterface.RunPSScriptToList(this.getTestValues(this.ADUS_txtScript.Text), this.getTestValues(this.ADUS_txtPSMachine.Text), this.getTestValues(this.ADUS_txtPSUser.Text), Cryptography.Encrypt.TripleDES(this.getTestValues(this.ADUS_txtPSPass.Password), RALVIDOR.Flowster.Administrator.Classes.ServiceInterface.GetString(RALVIDOR.Flowster.Administrator.Classes.GlobalData.Instance.lsb))))
+			foreach (string current in RALVIDOR.Flowster.Administrator.Classes.ServiceInterface.RunPSScriptToList(this.getTestValues(this.ADUS_txtScript.Text), this.getTestValues(this.ADUS_txtPSMachine.Text), this.getTestValues(this.ADUS_txtPSUser.Text), Encrypt.TripleDES(this.getTestValues(this.ADUS_txtPSPass.Password), RALVIDOR.Flowster.Administrator.Classes.ServiceInterface.GetString(RALVIDOR.Flowster.Administrator.Classes.GlobalData.Instance.lsb))))
 			{
 				this.lstPreviewPS.Items.Add(current);
 			}

@@ -1,5 +1,3 @@
-using RALVIDOR.Flowster.BusinessLogic;
-using RALVIDOR.Flowster.DataAccessLayer;
 using System.Activities;
 using System.Activities.Presentation.Model;
 using System.ComponentModel;
@@ -7,19 +5,14 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 using RALVIDOR.Flowster;
-using RALVIDOR.Flowster.Custom;
-using RALVIDOR.Flowster.FileExchanger;
 using System.Net.Sockets;
 using System.Security.Cryptography;
-using ClientsInterface;
 using MahApps.Metro.Controls;
 using System.ServiceModel.Channels;
 using Microsoft.VisualBasic;
 using System.Security.Cryptography.X509Certificates;
 using Microsoft.Exchange.WebServices.Data;
 using RALVIDOR.Flowster.Administrator.Dialogs;
-using RALVIDOR.Flowster.Administrator.Helpers;
-using RALVIDOR.Flowster.Options_Pages;
 
 namespace RALVIDOR.Flowster.Administrator.Dialogs{
     /// <summary>

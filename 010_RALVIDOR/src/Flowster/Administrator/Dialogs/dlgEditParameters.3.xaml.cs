@@ -13,13 +13,11 @@ using System.Windows.Input;
 using RALVIDOR.Flowster.Administrator.AdministrationService;
 using RALVIDOR.Flowster.Administrator.Classes;
 using RALVIDOR.Flowster.Administrator.UserControls;
-using RALVIDOR.Flowster.Administrator.VirtualManagement;
 using ICSharpCode.AvalonEdit.Highlighting;
 using ICSharpCode.AvalonEdit.Highlighting.Xshd;
 using MahApps.Metro.Controls;
 using Microsoft.CSharp.RuntimeBinder;
 using Newtonsoft.Json;
-using SSH;
 
 using System.Reflection;
 using System.Net.NetworkInformation;

@@ -1,6 +1,6 @@
+using RALVIDOR.Helpers.Cryptography;
 using RALVIDOR.Flowster.Administrator.AdministrationService;
 using RALVIDOR.Flowster.Administrator.Classes;
-using RALVIDOR.Flowster.Administrator.Controls;
 using Microsoft.Win32;
 using System;
 using System.Collections.Generic;
@@ -238,7 +238,7 @@ namespace RALVIDOR.Flowster.Administrator.Dialogs {
                         // GlobalData.Instance.lsb. Preselection, VM picker and password-box values
                         // go through ServiceInterface.DecryptString instead, so the two storage
                         // paths use different decryption routes.
-                        this.ATB_txtPSPass.Password = Cryptography.Decrypt.TripleDES(((WF_Parameter_Powershell_DTO)this.selectedParameter.DataSource.First<object>()).Password, ServiceInterface.GetString(GlobalData.Instance.lsb));
+                        this.ATB_txtPSPass.Password = Decrypt.TripleDES(((WF_Parameter_Powershell_DTO)this.selectedParameter.DataSource.First<object>()).Password, ServiceInterface.GetString(GlobalData.Instance.lsb));
                         if (this.selectedParameter.Config.Any((WF_Parameter_Config_DTO x) => x.Name.Equals("Hidden") && x.Value == "true"))
                         {
                             this.ATB_chkPSHidden.IsChecked = new bool?(true);
@@ -265,7 +265,7 @@ namespace RALVIDOR.Flowster.Administrator.Dialogs {
                     if (this.selectedParameter.DataSource.Count > 0)
                     {
                         this.ATB_txtWMIUser.Text = ((WF_Parameter_WMI_DataSource_DTO)this.selectedParameter.DataSource.First<object>()).Username;
-                        this.ATB_txtWMIPass.Password = Cryptography.Decrypt.TripleDES(((WF_Parameter_WMI_DataSource_DTO)this.selectedParameter.DataSource.First<object>()).Password, ServiceInterface.GetString(GlobalData.Instance.lsb));
+                        this.ATB_txtWMIPass.Password = Decrypt.TripleDES(((WF_Parameter_WMI_DataSource_DTO)this.selectedParameter.DataSource.First<object>()).Password, ServiceInterface.GetString(GlobalData.Instance.lsb));
                         this.ATB_txtWMIMachine.Text = ((WF_Parameter_WMI_DataSource_DTO)this.selectedParameter.DataSource.First<object>()).Machine;
                         this.ATB_txtWMIQuery.Text = ((WF_Parameter_WMI_DataSource_DTO)this.selectedParameter.DataSource.First<object>()).Query;
                         if (this.selectedParameter.Config.Any((WF_Parameter_Config_DTO x) => x.Name.Equals("Hidden") && x.Value == "true"))
@@ -288,7 +288,7 @@ namespace RALVIDOR.Flowster.Administrator.Dialogs {
                     if (this.selectedParameter.DataSource.Count > 0)
                     {
                         this.ATB_txtSSHUser.Text = ((WF_Parameter_SSH_DTO)this.selectedParameter.DataSource.First<object>()).Username;
-                        this.ATB_txtSSHPass.Password = Cryptography.Decrypt.TripleDES(((WF_Parameter_SSH_DTO)this.selectedParameter.DataSource.First<object>()).Password, ServiceInterface.GetString(GlobalData.Instance.lsb));
+                        this.ATB_txtSSHPass.Password = Decrypt.TripleDES(((WF_Parameter_SSH_DTO)this.selectedParameter.DataSource.First<object>()).Password, ServiceInterface.GetString(GlobalData.Instance.lsb));
                         this.ATB_txtSSHMachine.Text = ((WF_Parameter_SSH_DTO)this.selectedParameter.DataSource.First<object>()).Host;
                         this.SSHCertificateContent = ((WF_Parameter_SSH_DTO)this.selectedParameter.DataSource.First<object>()).Certificate;
                         if (!string.IsNullOrEmpty(this.SSHCertificateContent))
@@ -579,7 +579,7 @@ namespace RALVIDOR.Flowster.Administrator.Dialogs {
                             }
                             this.gridATB_txtPSUserCombo.Text = ((WF_Parameter_Powershell_DTO)this.selectedParameter.DataSource.First<object>()).Username;
                             this.gridATB_txtPSMachineCombo.Text = ((WF_Parameter_Powershell_DTO)this.selectedParameter.DataSource.First<object>()).Servername;
-                            this.gridATB_txtPSPassCombo.Password = Cryptography.Decrypt.TripleDES(((WF_Parameter_Powershell_DTO)this.selectedParameter.DataSource.First<object>()).Password, ServiceInterface.GetString(GlobalData.Instance.lsb));
+                            this.gridATB_txtPSPassCombo.Password = Decrypt.TripleDES(((WF_Parameter_Powershell_DTO)this.selectedParameter.DataSource.First<object>()).Password, ServiceInterface.GetString(GlobalData.Instance.lsb));
                             this.gridPS_txtScript.Text = ((WF_Parameter_Powershell_DTO)this.selectedParameter.DataSource.First<object>()).Script;
                             if (this.selectedParameter.Config.Any((WF_Parameter_Config_DTO x) => x.Name.Equals("MultiSelect") && x.Value.ToLower() == "true"))
                             {
@@ -603,7 +603,7 @@ namespace RALVIDOR.Flowster.Administrator.Dialogs {
                                 this.gridColumnsWMI.Text = wf_Parameter_Config_DTO_columns.Value;
                             }
                             this.gridCB_txtWMIUser.Text = ((WF_Parameter_WMI_DataSource_DTO)this.selectedParameter.DataSource.First<object>()).Username;
-                            this.gridCB_txtWMIPass.Password = Cryptography.Decrypt.TripleDES(((WF_Parameter_WMI_DataSource_DTO)this.selectedParameter.DataSource.First<object>()).Password, ServiceInterface.GetString(GlobalData.Instance.lsb));
+                            this.gridCB_txtWMIPass.Password = Decrypt.TripleDES(((WF_Parameter_WMI_DataSource_DTO)this.selectedParameter.DataSource.First<object>()).Password, ServiceInterface.GetString(GlobalData.Instance.lsb));
                             this.gridCB_txtWMIMachine.Text = ((WF_Parameter_WMI_DataSource_DTO)this.selectedParameter.DataSource.First<object>()).Machine;
                             this.gridCB_txtWMIQuery.Text = ((WF_Parameter_WMI_DataSource_DTO)this.selectedParameter.DataSource.First<object>()).Query;
                             if (this.selectedParameter.Config.Any((WF_Parameter_Config_DTO x) => x.Name.Equals("MultiSelect") && x.Value.ToLower() == "true"))
@@ -628,7 +628,7 @@ namespace RALVIDOR.Flowster.Administrator.Dialogs {
                                 this.gridColumnsSSH.Text = wf_Parameter_Config_DTO_columns.Value;
                             }
                             this.gridCB_txtSSHUser.Text = ((WF_Parameter_SSH_DTO)this.selectedParameter.DataSource.First<object>()).Username;
-                            this.gridCB_txtSSHPass.Password = Cryptography.Decrypt.TripleDES(((WF_Parameter_SSH_DTO)this.selectedParameter.DataSource.First<object>()).Password, ServiceInterface.GetString(GlobalData.Instance.lsb));
+                            this.gridCB_txtSSHPass.Password = Decrypt.TripleDES(((WF_Parameter_SSH_DTO)this.selectedParameter.DataSource.First<object>()).Password, ServiceInterface.GetString(GlobalData.Instance.lsb));
                             this.gridCB_txtSSHMachine.Text = ((WF_Parameter_SSH_DTO)this.selectedParameter.DataSource.First<object>()).Host;
                             this.gridCB_txtSSHQuery.Text = ((WF_Parameter_SSH_DTO)this.selectedParameter.DataSource.First<object>()).Script;
 
@@ -853,7 +853,7 @@ namespace RALVIDOR.Flowster.Administrator.Dialogs {
                     {
                         this.ATB_txtPSUserCombo.Text = ((WF_Parameter_Powershell_DTO)this.selectedParameter.DataSource.First<object>()).Username;
                         this.ATB_txtPSMachineCombo.Text = ((WF_Parameter_Powershell_DTO)this.selectedParameter.DataSource.First<object>()).Servername;
-                        this.ATB_txtPSPassCombo.Password = Cryptography.Decrypt.TripleDES(((WF_Parameter_Powershell_DTO)this.selectedParameter.DataSource.First<object>()).Password, ServiceInterface.GetString(GlobalData.Instance.lsb));
+                        this.ATB_txtPSPassCombo.Password = Decrypt.TripleDES(((WF_Parameter_Powershell_DTO)this.selectedParameter.DataSource.First<object>()).Password, ServiceInterface.GetString(GlobalData.Instance.lsb));
                         this.PS_txtScript.Text = ((WF_Parameter_Powershell_DTO)this.selectedParameter.DataSource.First<object>()).Script;
                         if (this.selectedParameter.Config.Any((WF_Parameter_Config_DTO x) => x.Name.Equals("IsComboBox") && x.Value == "true"))
                         {
@@ -873,7 +873,7 @@ namespace RALVIDOR.Flowster.Administrator.Dialogs {
                     if (this.selectedParameter.DataSource.Count > 0)
                     {
                         this.CB_txtWMIUser.Text = ((WF_Parameter_WMI_DataSource_DTO)this.selectedParameter.DataSource.First<object>()).Username;
-                        this.CB_txtWMIPass.Password = Cryptography.Decrypt.TripleDES(((WF_Parameter_WMI_DataSource_DTO)this.selectedParameter.DataSource.First<object>()).Password, ServiceInterface.GetString(GlobalData.Instance.lsb));
+                        this.CB_txtWMIPass.Password = Decrypt.TripleDES(((WF_Parameter_WMI_DataSource_DTO)this.selectedParameter.DataSource.First<object>()).Password, ServiceInterface.GetString(GlobalData.Instance.lsb));
                         this.CB_txtWMIMachine.Text = ((WF_Parameter_WMI_DataSource_DTO)this.selectedParameter.DataSource.First<object>()).Machine;
                         this.CB_txtWMIQuery.Text = ((WF_Parameter_WMI_DataSource_DTO)this.selectedParameter.DataSource.First<object>()).Query;
                         if (this.selectedParameter.Config.Any((WF_Parameter_Config_DTO x) => x.Name.Equals("IsComboBox") && x.Value == "true"))
@@ -894,7 +894,7 @@ namespace RALVIDOR.Flowster.Administrator.Dialogs {
                     if (this.selectedParameter.DataSource.Count > 0)
                     {
                         this.CB_txtSSHUser.Text = ((WF_Parameter_SSH_DTO)this.selectedParameter.DataSource.First<object>()).Username;
-                        this.CB_txtSSHPass.Password = Cryptography.Decrypt.TripleDES(((WF_Parameter_SSH_DTO)this.selectedParameter.DataSource.First<object>()).Password, ServiceInterface.GetString(GlobalData.Instance.lsb));
+                        this.CB_txtSSHPass.Password = Decrypt.TripleDES(((WF_Parameter_SSH_DTO)this.selectedParameter.DataSource.First<object>()).Password, ServiceInterface.GetString(GlobalData.Instance.lsb));
                         this.CB_txtSSHMachine.Text = ((WF_Parameter_SSH_DTO)this.selectedParameter.DataSource.First<object>()).Host;
                         this.CB_txtSSHQuery.Text = ((WF_Parameter_SSH_DTO)this.selectedParameter.DataSource.First<object>()).Script;
                         this.SSHCertificateContent = ((WF_Parameter_SSH_DTO)this.selectedParameter.DataSource.First<object>()).Certificate;
@@ -1446,14 +1446,14 @@ namespace RALVIDOR.Flowster.Administrator.Dialogs {
                     this.cmbADUStype.SelectedIndex = 2;
                     this.ADUS_txtPSUser.Text = ((WF_Parameter_Powershell_DTO)this.selectedParameter.DataSource.First<object>()).Username;
                     this.ADUS_txtPSMachine.Text = ((WF_Parameter_Powershell_DTO)this.selectedParameter.DataSource.First<object>()).Servername;
-                    this.ADUS_txtPSPass.Password = Cryptography.Decrypt.TripleDES(((WF_Parameter_Powershell_DTO)this.selectedParameter.DataSource.First<object>()).Password, ServiceInterface.GetString(GlobalData.Instance.lsb));
+                    this.ADUS_txtPSPass.Password = Decrypt.TripleDES(((WF_Parameter_Powershell_DTO)this.selectedParameter.DataSource.First<object>()).Password, ServiceInterface.GetString(GlobalData.Instance.lsb));
                     this.ADUS_txtScript.Text = ((WF_Parameter_Powershell_DTO)this.selectedParameter.DataSource.First<object>()).Script;
                 }
                 else if (this.selectedParameter.DataSourceType == DataSourceType.SSH)
                 {
                     this.cmbADUStype.SelectedIndex = 3;
                     this.ADUS_txtSSHUser.Text = ((WF_Parameter_SSH_DTO)this.selectedParameter.DataSource.First<object>()).Username;
-                    this.ADUS_txtSSHPass.Password = Cryptography.Decrypt.TripleDES(((WF_Parameter_SSH_DTO)this.selectedParameter.DataSource.First<object>()).Password, ServiceInterface.GetString(GlobalData.Instance.lsb));
+                    this.ADUS_txtSSHPass.Password = Decrypt.TripleDES(((WF_Parameter_SSH_DTO)this.selectedParameter.DataSource.First<object>()).Password, ServiceInterface.GetString(GlobalData.Instance.lsb));
                     this.ADUS_txtSSHMachine.Text = ((WF_Parameter_SSH_DTO)this.selectedParameter.DataSource.First<object>()).Host;
                     this.ADUS_txtScriptSSH.Text = ((WF_Parameter_SSH_DTO)this.selectedParameter.DataSource.First<object>()).Script;
                     this.SSHCertificateContent = ((WF_Parameter_SSH_DTO)this.selectedParameter.DataSource.First<object>()).Certificate;
@@ -1506,7 +1506,7 @@ namespace RALVIDOR.Flowster.Administrator.Dialogs {
                 {
                     this.cmbADUStype.SelectedIndex = 5;
                     this.ADUS_txtWMIUser.Text = ((WF_Parameter_WMI_DataSource_DTO)this.selectedParameter.DataSource.First<object>()).Username;
-                    this.ADUS_txtWMIPass.Password = Cryptography.Decrypt.TripleDES(((WF_Parameter_WMI_DataSource_DTO)this.selectedParameter.DataSource.First<object>()).Password, ServiceInterface.GetString(GlobalData.Instance.lsb));
+                    this.ADUS_txtWMIPass.Password = Decrypt.TripleDES(((WF_Parameter_WMI_DataSource_DTO)this.selectedParameter.DataSource.First<object>()).Password, ServiceInterface.GetString(GlobalData.Instance.lsb));
                     this.ADUS_txtWMIMachine.Text = ((WF_Parameter_WMI_DataSource_DTO)this.selectedParameter.DataSource.First<object>()).Machine;
                     this.ADUS_txtScriptWMI.Text = ((WF_Parameter_WMI_DataSource_DTO)this.selectedParameter.DataSource.First<object>()).Query;
                 }

@@ -1,3 +1,4 @@
+using RALVIDOR.Helpers.Cryptography;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -529,7 +530,7 @@ namespace RALVIDOR.Flowster.Administrator.Dialogs
         {
             // The password is sent TripleDES-encrypted with a key fetched from the service. The
             // result box is scrolled so the latest output is visible.
-            this.ATB_txtResult.Text = ServiceInterface.RunPSScript(getTestValues(this.ATB_txtScript.Text), getTestValues(this.ATB_txtPSMachine.Text), getTestValues(this.ATB_txtPSUser.Text), Cryptography.Encrypt.TripleDES(getTestValues(this.ATB_txtPSPass.Password), ServiceInterface.GetString(GlobalData.Instance.lsb)));
+            this.ATB_txtResult.Text = ServiceInterface.RunPSScript(getTestValues(this.ATB_txtScript.Text), getTestValues(this.ATB_txtPSMachine.Text), getTestValues(this.ATB_txtPSUser.Text), Encrypt.TripleDES(getTestValues(this.ATB_txtPSPass.Password), ServiceInterface.GetString(GlobalData.Instance.lsb)));
             this.ATB_txtResult.ScrollToEnd();
         }
         #endregion

@@ -9,7 +9,6 @@ using System.Windows.Controls.Primitives;
 using System.Windows.Documents;
 using System.Windows.Input;
 using RALVIDOR.Flowster.Administrator.AdministrationService;
-using RALVIDOR.Flowster.Administrator.Auxiliary;
 using RALVIDOR.Flowster.Administrator.Classes;
 using Microsoft.Exchange.WebServices.Data;
 

@@ -10,7 +10,7 @@ using System.Windows.Controls;
 using System.Windows.Input;
 using System.ComponentModel;
 using System.Security;
-using Cryptography;
+using RALVIDOR.Helpers.Cryptography;
 using MahApps.Metro.Controls;
 
 
@@ -355,7 +355,7 @@ namespace RALVIDOR.Flowster.Administrator.Dialogs
             // The password is substituted first and then encrypted with TripleDES under the key
             // from GlobalData.Instance.lsb before it is passed to RunPSScriptToList.
             List<string> LBResults = ServiceInterface.RunPSScriptToList(getTestValues(PS_txtScript.Text), getTestValues(ATB_txtPSMachineCombo.Text),
-                        getTestValues(ATB_txtPSUserCombo.Text), Cryptography.Encrypt.TripleDES(getTestValues(ATB_txtPSPassCombo.Password),
+                        getTestValues(ATB_txtPSUserCombo.Text), Encrypt.TripleDES(getTestValues(ATB_txtPSPassCombo.Password),
                         ServiceInterface.GetString(GlobalData.Instance.lsb)));
             foreach (string LBResults_loopVar in LBResults)
             {

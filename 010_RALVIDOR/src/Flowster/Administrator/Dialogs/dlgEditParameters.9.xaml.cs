@@ -9,7 +9,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Data;
 using System.Windows.Input;
-using RALVIDOR.Flowster.Administrator.Controls;
 using System.Windows.Controls.Primitives;
 using System.ComponentModel;
 

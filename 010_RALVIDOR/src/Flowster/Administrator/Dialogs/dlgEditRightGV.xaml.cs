@@ -1,3 +1,4 @@
+using RALVIDOR.Helpers.Cryptography;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows;
@@ -90,7 +91,7 @@ namespace RALVIDOR.Flowster.Administrator.Dialogs
 					oVariable.AssignedAdminGroupsObj = subfolder.AssignedAdminGroupsObj;
 					if (oVariable.Type == "password")
 					{
-						oVariable.Value = Cryptography.Encrypt.TripleDES(oVariable.Value, ServiceInterface.GetString(GlobalData.Instance.lsb));
+						oVariable.Value = Encrypt.TripleDES(oVariable.Value, ServiceInterface.GetString(GlobalData.Instance.lsb));
 					}
 					ServiceInterface.EditVariable(oVariable);
 				}
@@ -148,7 +149,7 @@ namespace RALVIDOR.Flowster.Administrator.Dialogs
 					oVariable.AssignedAdminGroupsObj = selectedFolder.AssignedAdminGroupsObj;
 					if (oVariable.Type == "password")
 					{
-						oVariable.Value = Cryptography.Encrypt.TripleDES(oVariable.Value, ServiceInterface.GetString(GlobalData.Instance.lsb));
+						oVariable.Value = Encrypt.TripleDES(oVariable.Value, ServiceInterface.GetString(GlobalData.Instance.lsb));
 					}
 					ServiceInterface.EditVariable(oVariable);
 				}
@@ -196,7 +197,7 @@ namespace RALVIDOR.Flowster.Administrator.Dialogs
 				}
 				if (selectedVariable.Type == "password")
 				{
-					selectedVariable.Value = Cryptography.Encrypt.TripleDES(selectedVariable.Value, ServiceInterface.GetString(GlobalData.Instance.lsb));
+					selectedVariable.Value = Encrypt.TripleDES(selectedVariable.Value, ServiceInterface.GetString(GlobalData.Instance.lsb));
 				}
 				ServiceInterface.EditVariable(selectedVariable);
 				DialogResult = true;

@@ -6,10 +6,6 @@ using System.Windows.Controls;
 using System.Windows.Documents;
 using RALVIDOR.Flowster.Administrator.AdministrationService;
 using RALVIDOR.Flowster.Administrator.Classes;
-using RALVIDOR.Flowster.Common.Messaging;
-using RALVIDOR.Flowster.Common.Messaging.ResponseClasses;
-using RALVIDOR.Flowster.Common.SchemaMapper;
-using RALVIDOR.Flowster.Common.Workflow_Converter;
 using MahApps.Metro.Controls;
 
 namespace RALVIDOR.Flowster.Administrator.Dialogs

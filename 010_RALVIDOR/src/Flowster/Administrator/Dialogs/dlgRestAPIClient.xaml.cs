@@ -1,4 +1,4 @@
-using Cryptography;
+using RALVIDOR.Helpers.Cryptography;
 using RALVIDOR.Flowster.Administrator.AdministrationService;
 using RALVIDOR.Flowster.Administrator.Classes;
 using MahApps.Metro.Controls;

@@ -4,7 +4,6 @@ using System.Windows.Controls;
 using RALVIDOR.Flowster.Administrator.AdministrationService;
 using RALVIDOR.Flowster.Administrator.Classes;
 using RALVIDOR.Flowster.Administrator.UserControls;
-using RALVIDOR.Flowster.Common.SchemaMapper;
 using MahApps.Metro.Controls;
 using MessageBox = System.Windows.MessageBox;
 

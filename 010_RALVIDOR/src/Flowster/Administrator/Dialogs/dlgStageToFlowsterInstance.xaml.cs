@@ -15,7 +15,7 @@ using System.Net;
 using RALVIDOR.Flowster.Administrator.Classes;
 using static RALVIDOR.Flowster.ActivityLibrary.Classes.RALVIDORRestAPI;
 using System.Xml;
-using Cryptography;
+using RALVIDOR.Helpers.Cryptography;
 using System.Xml.Linq;
 using RALVIDOR.Flowster.Administrator.AdministrationService;
 using MahApps.Metro.Controls;

@@ -1,6 +1,5 @@
 using RALVIDOR.Flowster.Administrator.AdministrationService;
 using RALVIDOR.Flowster.Administrator.Classes;
-using RALVIDOR.Flowster.Administrator.TemplateSelectors;
 using MahApps.Metro.Controls;
 using Microsoft.Win32;
 using System;

@@ -1,4 +1,3 @@
-using ExecutionAgent;
 using RALVIDOR.Flowster.Administrator.AdministrationService;
 using RALVIDOR.Flowster.Administrator.Classes;
 using RALVIDOR.Flowster.Administrator.ExecutionController;

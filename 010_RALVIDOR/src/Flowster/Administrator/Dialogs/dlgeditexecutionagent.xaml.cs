@@ -8,7 +8,7 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Documents;
 using System.Text.RegularExpressions;
-using Cryptography;
+using RALVIDOR.Helpers.Cryptography;
 
 namespace RALVIDOR.Flowster.Administrator.Dialogs
 {

@@ -9,7 +9,7 @@ using System.Windows.Controls;
 using System.Windows.Documents;
 using MahApps.Metro.Controls;
 using System.Text.RegularExpressions;
-using Cryptography;
+using RALVIDOR.Helpers.Cryptography;
 
 namespace RALVIDOR.Flowster.Administrator.Dialogs
 {

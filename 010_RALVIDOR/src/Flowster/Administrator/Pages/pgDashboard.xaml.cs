@@ -10,7 +10,6 @@ using System.Windows.Media.Imaging;
 using System.Collections;
 using System.Windows.Input;
 using RALVIDOR.Flowster.Administrator.Classes;
-using RALVIDOR.Flowster.Administrator.ViewModels;
 using static System.String;
 
 namespace RALVIDOR.Flowster.Administrator.Pages

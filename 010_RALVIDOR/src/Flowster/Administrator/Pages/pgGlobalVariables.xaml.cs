@@ -1,3 +1,4 @@
+using RALVIDOR.Helpers.Cryptography;
 using RALVIDOR.Flowster.Administrator.AdministrationService;
 using RALVIDOR.Flowster.Administrator.Classes;
 using RALVIDOR.Flowster.Administrator.Dialogs;
@@ -508,7 +509,7 @@ namespace RALVIDOR.Flowster.Administrator.Pages
                                 if (btnRadioPwd.IsChecked == true)
                                 {
                                     newVal = txtPwd.Password;
-                                    selVar.Value = Cryptography.Encrypt.TripleDES(txtPwd.Password, ServiceInterface.GetString(GlobalData.Instance.lsb));
+                                    selVar.Value = Encrypt.TripleDES(txtPwd.Password, ServiceInterface.GetString(GlobalData.Instance.lsb));
                                     selVar.Type = "password";
                                 }
 
@@ -543,7 +544,7 @@ namespace RALVIDOR.Flowster.Administrator.Pages
                             if (btnRadioPwd.IsChecked == true)
                             {
                                 newVal = txtPwd.Password;
-                                selVar.Value = Cryptography.Encrypt.TripleDES(txtPwd.Password, ServiceInterface.GetString(GlobalData.Instance.lsb));
+                                selVar.Value = Encrypt.TripleDES(txtPwd.Password, ServiceInterface.GetString(GlobalData.Instance.lsb));
                                 selVar.Type = "password";
                             }
 
@@ -579,7 +580,7 @@ namespace RALVIDOR.Flowster.Administrator.Pages
                         if (btnRadioPwd.IsChecked == true)
                         {
                             newVal = txtPwd.Password;
-                            selVar.Value = Cryptography.Encrypt.TripleDES(txtPwd.Password, ServiceInterface.GetString(GlobalData.Instance.lsb));
+                            selVar.Value = Encrypt.TripleDES(txtPwd.Password, ServiceInterface.GetString(GlobalData.Instance.lsb));
                             selVar.Type = "password";
                         }
 
@@ -832,7 +833,7 @@ namespace RALVIDOR.Flowster.Administrator.Pages
 
                     string varValue = varOriginal.Value;
                     if (varOriginal.Type == "password")
-                        varOriginal.Value = Cryptography.Encrypt.TripleDES(varOriginal.Value, ServiceInterface.GetString(GlobalData.Instance.lsb));
+                        varOriginal.Value = Encrypt.TripleDES(varOriginal.Value, ServiceInterface.GetString(GlobalData.Instance.lsb));
                     // Get the Attributes if required.
                     varOriginal.Attributes = ServiceInterface.GetGVAttributes(varOriginal.ID);
 

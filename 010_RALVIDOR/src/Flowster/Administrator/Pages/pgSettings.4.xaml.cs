@@ -11,7 +11,6 @@ using System.ServiceModel.Description;
 using RALVIDOR.Flowster.Administrator.AdministrationService;
 using RALVIDOR.Flowster.Administrator.Classes;
 using RALVIDOR.Flowster.Administrator.Dialogs;
-using RALVIDOR.Flowster.Administrator.TemplateSelectors;
 using Microsoft.Win32;
 using RALVIDOR.Classes.Products;
 

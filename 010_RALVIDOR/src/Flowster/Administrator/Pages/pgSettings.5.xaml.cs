@@ -1,8 +1,6 @@
 using ActiveUp.Net.Mail;
-using RALVIDOR.Flowster.Administrator.BAL;
 using RALVIDOR.Flowster.Administrator.Classes;
 using RALVIDOR.Flowster.Administrator.Dialogs;
-using RALVIDOR.Flowster.Administrator.RESTAdministrationServiceClient;
 using Ionic.Zip;
 using MahApps.Metro;
 using Microsoft.Exchange.WebServices.Data;

@@ -22,9 +22,7 @@ using MahApps.Metro.Controls;
 using MahApps.Metro.Controls.Dialogs;
 using MahApps.Metro.Native;
 
-using RALVIDOR.Flowster.ServiceTypes;
 using RALVIDOR.Flowster.Administrator.Dialogs;
-using RALVIDOR.Flowster.Administrator.App_Code.Security.Certificates;
 
 using System.Activities;
 using System.Activities.Debugger;

@@ -14,7 +14,6 @@ using System.Collections.Generic;
 using System.Resources;
 using System.Threading;
 using System.Security.Principal;
-using RALVIDOR.Flowster.Administrator.Windows;
 
 
 

@@ -2,7 +2,6 @@ using RALVIDOR.Flowster.Administrator.AdministrationService;
 using RALVIDOR.Flowster.Administrator.Classes;
 using RALVIDOR.Flowster.Administrator.Dialogs;
 using RALVIDOR.Flowster.Administrator.Reports;
-using RALVIDOR.IntelliBPO.Slim.Slim.Json;
 using Microsoft.Win32;
 using System;
 using System.Collections.Generic;

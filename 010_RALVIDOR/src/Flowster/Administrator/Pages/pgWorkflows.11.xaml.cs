@@ -1,3 +1,4 @@
+using RALVIDOR.Helpers.Cryptography;
 using RALVIDOR.Flowster.Administrator.Dialogs;
 using Microsoft.Win32;
 using System;
@@ -17,8 +18,6 @@ using System.Xml.Linq;
 using System.Text;
 using RALVIDOR.Flowster.Administrator.AdministrationService;
 using RALVIDOR.Flowster.Administrator.Classes;
-using RALVIDOR.Flowster.Administrator.Elements;
-using RALVIDOR.Flowster.Administrator.Util;
 using System.Security.Cryptography;
 
 
@@ -337,7 +336,7 @@ namespace RALVIDOR.Flowster.Administrator.Pages
         {
           // Decryption replaces the encrypted element inside doc, so the dialog below receives
           // plain XML.
-          Cryptography.Decrypt.RijndaelSymetricKeyDecrypt(doc, ServiceInterface.GetString(GlobalData.Instance.msb));
+          Decrypt.RijndaelSymetricKeyDecrypt(doc, ServiceInterface.GetString(GlobalData.Instance.msb));
         }
         
 
@@ -359,7 +358,7 @@ namespace RALVIDOR.Flowster.Administrator.Pages
         // If encrypted, decrypt it prior to loading and displaying it
         if (doc.GetElementsByTagName("EncryptedData")[0] != null && doc.GetElementsByTagName("EncryptedData")[0].Name == "EncryptedData")
         {
-          Cryptography.Decrypt.RijndaelSymetricKeyDecrypt(doc, ServiceInterface.GetString(GlobalData.Instance.msb));
+          Decrypt.RijndaelSymetricKeyDecrypt(doc, ServiceInterface.GetString(GlobalData.Instance.msb));
         }
 
         dlgConfigureTestMode dlgWFTestMode = new dlgConfigureTestMode(XElement.Load(new XmlNodeReader(doc)).ToString(), m_SelectedWorkflow.ID_Timestamp); 

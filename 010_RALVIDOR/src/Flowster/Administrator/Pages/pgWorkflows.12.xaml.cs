@@ -1,3 +1,4 @@
+using RALVIDOR.Helpers.Cryptography;
 using RALVIDOR.Flowster.Administrator.AdministrationService;
 using RALVIDOR.Flowster.Administrator.Classes;
 using RALVIDOR.Flowster.Administrator.Dialogs;
@@ -26,7 +27,7 @@ namespace RALVIDOR.Flowster.Administrator.Pages
             // read as they are.
             if (doc.GetElementsByTagName("EncryptedData")[0] != null && doc.GetElementsByTagName("EncryptedData")[0].Name == "EncryptedData")
             {
-                Cryptography.Decrypt.RijndaelSymetricKeyDecrypt(doc, ServiceInterface.GetString(GlobalData.Instance.msb));
+                Decrypt.RijndaelSymetricKeyDecrypt(doc, ServiceInterface.GetString(GlobalData.Instance.msb));
             }
 
             // Item1 is the grandparent's DisplayName, or its element name when it has none, and is
@@ -82,7 +83,7 @@ namespace RALVIDOR.Flowster.Administrator.Pages
 
             if (doc.GetElementsByTagName("EncryptedData")[0] != null && doc.GetElementsByTagName("EncryptedData")[0].Name == "EncryptedData")
             {
-                Cryptography.Decrypt.RijndaelSymetricKeyDecrypt(doc, ServiceInterface.GetString(GlobalData.Instance.msb));
+                Decrypt.RijndaelSymetricKeyDecrypt(doc, ServiceInterface.GetString(GlobalData.Instance.msb));
             }
 
             var activities = XElement.Load(new XmlNodeReader(doc)).Descendants()
@@ -362,7 +363,7 @@ namespace RALVIDOR.Flowster.Administrator.Pages
 
             if (doc.GetElementsByTagName("EncryptedData")[0] != null && doc.GetElementsByTagName("EncryptedData")[0].Name == "EncryptedData")
             {
-                Cryptography.Decrypt.RijndaelSymetricKeyDecrypt(doc, ServiceInterface.GetString(GlobalData.Instance.msb));
+                Decrypt.RijndaelSymetricKeyDecrypt(doc, ServiceInterface.GetString(GlobalData.Instance.msb));
             }
 
             XElement source = XElement.Load(new XmlNodeReader(doc));
@@ -402,7 +403,7 @@ namespace RALVIDOR.Flowster.Administrator.Pages
                 // or not the loaded source was encrypted.
                 if (doc.GetElementsByTagName("Activity")[0] != null && doc.GetElementsByTagName("Activity")[0].Name == "Activity")
                 {
-                    Cryptography.Encrypt.RijndaelSymetricKeyEncrypt(doc, ServiceInterface.GetString(GlobalData.Instance.msb));
+                    Encrypt.RijndaelSymetricKeyEncrypt(doc, ServiceInterface.GetString(GlobalData.Instance.msb));
                 }
 
                 XElement resultSource = XElement.Load(new XmlNodeReader(doc));

@@ -5,7 +5,6 @@ using System.Windows.Documents;
 using RALVIDOR.Flowster.Administrator.Classes;
 using System.Windows.Threading;
 using System.Reflection;
-using RALVIDOR.Flowster.Administrator.Classes.HelperClasses;
 using MahApps.Metro;
 using MahApps.Metro.Controls;
 

@@ -2,7 +2,6 @@ using System;
 using System.Windows;
 using System.Collections.ObjectModel;
 using RALVIDOR.Flowster.Administrator.Dialogs;
-using RALVIDOR.Flowster.Administrator.Windows;
 using RALVIDOR.Flowster.Administrator.AdministrationService;
 using RibbonControlsLibrary;
 using System.Linq;
@@ -11,12 +10,10 @@ using System.Windows.Controls;
 using System.Windows.Media.Effects;
 using System.ComponentModel;
 using System.IO;
-using TalveNix.Common;
 using System.Xml.Linq;
 using Microsoft.Win32;
 using System.Activities;
 using System.Collections.Generic;
-using TalveNix.Common.Helpers;
 using System.Activities.Core.Presentation;
 namespace RALVIDOR.Flowster.Administrator.Pages
 {

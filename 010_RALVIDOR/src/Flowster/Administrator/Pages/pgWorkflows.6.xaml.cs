@@ -1,3 +1,4 @@
+using RALVIDOR.Helpers.Cryptography;
 using RALVIDOR.Flowster.Administrator.AdministrationService;
 using RALVIDOR.Flowster.Administrator.Classes;
 using RALVIDOR.Flowster.Administrator.Dialogs;
@@ -164,7 +165,7 @@ namespace RALVIDOR.Flowster.Administrator.Pages
                                     // before them.
                                     if (documentXML.GetElementsByTagName("EncryptedData")[0] != null && documentXML.GetElementsByTagName("EncryptedData")[0].Name == "EncryptedData")
                                     {
-                                        Cryptography.Decrypt.RijndaelSymetricKeyDecrypt(documentXML, ServiceInterface.GetString(GlobalData.Instance.msb));
+                                        Decrypt.RijndaelSymetricKeyDecrypt(documentXML, ServiceInterface.GetString(GlobalData.Instance.msb));
                                     }
 
                                     byte[] imageByte = null;

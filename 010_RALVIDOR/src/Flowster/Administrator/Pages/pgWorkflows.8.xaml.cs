@@ -1,6 +1,5 @@
 using RALVIDOR.Flowster.Administrator.AdministrationService;
 using RALVIDOR.Flowster.Administrator.Classes;
-using RALVIDOR.Flowster.Administrator.Config;
 using RALVIDOR.Flowster.Administrator.ExecutionController;
 using Itenso.Windows.Controls.ListViewLayout;
 using Microsoft.Win32;
