@@ -29,7 +29,7 @@ using RALVIDOR.Flowster.Common.Communication;
 using MahApps.Metro;
 using MahApps.Metro.Controls;
 
-using Microsoft.Windows.Controls.Ribbon;
+using System.Windows.Controls.Ribbon;
 
 namespace RALVIDOR.Flowster.Administrator
 {
