@@ -169,11 +169,11 @@ namespace RALVIDOR.Flowster.Administrator.AdministrationService {
             return base.Channel.getScriptFolderForUserAsync(assignedGroupsIDs, tenantId, token);
         }
         
-        public System.Collections.Generic.List<ExecutionAgent.ExecutionAgentEndpoint> GetEndpointsData(int tenantId, string token) {
+        public System.Collections.Generic.List<ExecutionAgentEndpoint> GetEndpointsData(int tenantId, string token) {
             return base.Channel.GetEndpointsData(tenantId, token);
         }
         
-        public System.Threading.Tasks.Task<System.Collections.Generic.List<ExecutionAgent.ExecutionAgentEndpoint>> GetEndpointsDataAsync(int tenantId, string token) {
+        public System.Threading.Tasks.Task<System.Collections.Generic.List<ExecutionAgentEndpoint>> GetEndpointsDataAsync(int tenantId, string token) {
             return base.Channel.GetEndpointsDataAsync(tenantId, token);
         }
         
@@ -217,11 +217,11 @@ namespace RALVIDOR.Flowster.Administrator.AdministrationService {
             return base.Channel.GetRuntimeTypesClassAsync(tenantId, token);
         }
         
-        public bool SaveEndpointChanges(System.Collections.Generic.List<ExecutionAgent.ExecutionAgentEndpoint> endpointsList, int tenantId, string token) {
+        public bool SaveEndpointChanges(System.Collections.Generic.List<ExecutionAgentEndpoint> endpointsList, int tenantId, string token) {
             return base.Channel.SaveEndpointChanges(endpointsList, tenantId, token);
         }
         
-        public System.Threading.Tasks.Task<bool> SaveEndpointChangesAsync(System.Collections.Generic.List<ExecutionAgent.ExecutionAgentEndpoint> endpointsList, int tenantId, string token) {
+        public System.Threading.Tasks.Task<bool> SaveEndpointChangesAsync(System.Collections.Generic.List<ExecutionAgentEndpoint> endpointsList, int tenantId, string token) {
             return base.Channel.SaveEndpointChangesAsync(endpointsList, tenantId, token);
         }
         
@@ -233,11 +233,11 @@ namespace RALVIDOR.Flowster.Administrator.AdministrationService {
             return base.Channel.AddNewEndpointAsync(endpoint, tenantId, token);
         }
         
-        public bool EditEndpoint(ExecutionAgent.ExecutionAgentEndpoint endpoint, int tenantId, string token) {
+        public bool EditEndpoint(ExecutionAgentEndpoint endpoint, int tenantId, string token) {
             return base.Channel.EditEndpoint(endpoint, tenantId, token);
         }
         
-        public System.Threading.Tasks.Task<bool> EditEndpointAsync(ExecutionAgent.ExecutionAgentEndpoint endpoint, int tenantId, string token) {
+        public System.Threading.Tasks.Task<bool> EditEndpointAsync(ExecutionAgentEndpoint endpoint, int tenantId, string token) {
             return base.Channel.EditEndpointAsync(endpoint, tenantId, token);
         }
         

@@ -2615,10 +2615,10 @@ namespace RALVIDOR.Flowster.Administrator.AdministrationService {
         System.Threading.Tasks.Task<System.Collections.Generic.List<RALVIDOR.Flowster.Administrator.AdministrationService.CScriptFolder>> getScriptFolderForUserAsync(System.Collections.Generic.List<int> assignedGroupsIDs, int tenantId, string token);
         
         [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IAdministration/GetEndpointsData", ReplyAction="http://tempuri.org/IAdministration/GetEndpointsDataResponse")]
-        System.Collections.Generic.List<ExecutionAgent.ExecutionAgentEndpoint> GetEndpointsData(int tenantId, string token);
+        System.Collections.Generic.List<ExecutionAgentEndpoint> GetEndpointsData(int tenantId, string token);
         
         [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IAdministration/GetEndpointsData", ReplyAction="http://tempuri.org/IAdministration/GetEndpointsDataResponse")]
-        System.Threading.Tasks.Task<System.Collections.Generic.List<ExecutionAgent.ExecutionAgentEndpoint>> GetEndpointsDataAsync(int tenantId, string token);
+        System.Threading.Tasks.Task<System.Collections.Generic.List<ExecutionAgentEndpoint>> GetEndpointsDataAsync(int tenantId, string token);
         
         [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IAdministration/GetRuntimeGroupsClass", ReplyAction="http://tempuri.org/IAdministration/GetRuntimeGroupsClassResponse")]
         System.Collections.Generic.List<RALVIDOR.Flowster.Administrator.AdministrationService.Runtime_Group_DTO> GetRuntimeGroupsClass(int tenantId, string token);
@@ -2651,10 +2651,10 @@ namespace RALVIDOR.Flowster.Administrator.AdministrationService {
         System.Threading.Tasks.Task<System.Collections.Generic.List<RALVIDOR.Flowster.Administrator.AdministrationService.Runtime_Type_DTO>> GetRuntimeTypesClassAsync(int tenantId, string token);
         
         [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IAdministration/SaveEndpointChanges", ReplyAction="http://tempuri.org/IAdministration/SaveEndpointChangesResponse")]
-        bool SaveEndpointChanges(System.Collections.Generic.List<ExecutionAgent.ExecutionAgentEndpoint> endpointsList, int tenantId, string token);
+        bool SaveEndpointChanges(System.Collections.Generic.List<ExecutionAgentEndpoint> endpointsList, int tenantId, string token);
         
         [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IAdministration/SaveEndpointChanges", ReplyAction="http://tempuri.org/IAdministration/SaveEndpointChangesResponse")]
-        System.Threading.Tasks.Task<bool> SaveEndpointChangesAsync(System.Collections.Generic.List<ExecutionAgent.ExecutionAgentEndpoint> endpointsList, int tenantId, string token);
+        System.Threading.Tasks.Task<bool> SaveEndpointChangesAsync(System.Collections.Generic.List<ExecutionAgentEndpoint> endpointsList, int tenantId, string token);
         
         [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IAdministration/AddNewEndpoint", ReplyAction="http://tempuri.org/IAdministration/AddNewEndpointResponse")]
         bool AddNewEndpoint(RALVIDOR.Flowster.Administrator.AdministrationService.Runtime_Binding_DTO endpoint, int tenantId, string token);
@@ -2663,10 +2663,10 @@ namespace RALVIDOR.Flowster.Administrator.AdministrationService {
         System.Threading.Tasks.Task<bool> AddNewEndpointAsync(RALVIDOR.Flowster.Administrator.AdministrationService.Runtime_Binding_DTO endpoint, int tenantId, string token);
         
         [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IAdministration/EditEndpoint", ReplyAction="http://tempuri.org/IAdministration/EditEndpointResponse")]
-        bool EditEndpoint(ExecutionAgent.ExecutionAgentEndpoint endpoint, int tenantId, string token);
+        bool EditEndpoint(ExecutionAgentEndpoint endpoint, int tenantId, string token);
         
         [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IAdministration/EditEndpoint", ReplyAction="http://tempuri.org/IAdministration/EditEndpointResponse")]
-        System.Threading.Tasks.Task<bool> EditEndpointAsync(ExecutionAgent.ExecutionAgentEndpoint endpoint, int tenantId, string token);
+        System.Threading.Tasks.Task<bool> EditEndpointAsync(ExecutionAgentEndpoint endpoint, int tenantId, string token);
         
         [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IAdministration/DeleteEndpoint", ReplyAction="http://tempuri.org/IAdministration/DeleteEndpointResponse")]
         bool DeleteEndpoint(int endpointID, int tenantId, string token);

@@ -352,10 +352,6 @@ namespace RALVIDOR.Flowster.Administrator.AdministrationService {
         public string Id { get; set; }
     }
 
-}
-
-namespace RALVIDOR.Flowster.Administrator.AdministrationService.ExecutionAgent {
-
     /// <summary>An execution agent endpoint (a runtime binding) with the groups and types it can take.</summary>
     [System.Runtime.Serialization.DataContractAttribute(Name="ExecutionAgentEndpoint", Namespace="http://schemas.datacontract.org/2004/07/ExecutionAgent")]
     public partial class ExecutionAgentEndpoint : object, System.Runtime.Serialization.IExtensibleDataObject {
@@ -373,16 +369,163 @@ namespace RALVIDOR.Flowster.Administrator.AdministrationService.ExecutionAgent {
         [System.Runtime.Serialization.DataMemberAttribute()]
         public System.Nullable<double> LastScore { get; set; }
         [System.Runtime.Serialization.DataMemberAttribute()]
-        public RALVIDOR.Flowster.Administrator.AdministrationService.Runtime_Group_DTO Selected_Runtime_Group { get; set; }
+        public Runtime_Group_DTO Selected_Runtime_Group { get; set; }
         [System.Runtime.Serialization.DataMemberAttribute()]
-        public RALVIDOR.Flowster.Administrator.AdministrationService.Runtime_Type_DTO Selected_Runtime_Type { get; set; }
+        public Runtime_Type_DTO Selected_Runtime_Type { get; set; }
         [System.Runtime.Serialization.DataMemberAttribute()]
-        public System.Collections.Generic.List<RALVIDOR.Flowster.Administrator.AdministrationService.Runtime_Group_DTO> RuntimeGroups { get; set; }
+        public System.Collections.Generic.List<Runtime_Group_DTO> RuntimeGroups { get; set; }
         [System.Runtime.Serialization.DataMemberAttribute()]
-        public System.Collections.Generic.List<RALVIDOR.Flowster.Administrator.AdministrationService.Runtime_Type_DTO> RuntimeTypes { get; set; }
+        public System.Collections.Generic.List<Runtime_Type_DTO> RuntimeTypes { get; set; }
         [System.Runtime.Serialization.DataMemberAttribute()]
         public int selectedGroupIndex { get; set; }
         [System.Runtime.Serialization.DataMemberAttribute()]
         public int selectedTypeIndex { get; set; }
+    }
+}
+
+namespace RALVIDOR.Flowster.Administrator.AdministrationService {
+
+    // The licence as the service reports it (GetLicense); the Administrator only reads it.
+
+    [System.Runtime.Serialization.DataContractAttribute(Name="LicenseInfo", Namespace="http://schemas.datacontract.org/2004/07/RALVIDOR.Flowster.Administration.DataContracts")]
+    public partial class LicenseInfo : object, System.Runtime.Serialization.IExtensibleDataObject {
+        public System.Runtime.Serialization.ExtensionDataObject ExtensionData { get; set; }
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public ClientHelper Client { get; set; }
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public ProductHelper Product { get; set; }
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public Constants.LicenseStatus Status { get; set; }
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public bool IsRegistered { get; set; }
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public int MaxWorkflows { get; set; }
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public int MaxExecutionAgents { get; set; }
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public int MaxTenants { get; set; }
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public bool IsPerpetualSubscription { get; set; }
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public System.DateTime StartDate { get; set; }
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public System.DateTime EndDate { get; set; }
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public bool MaintenanceAvailable { get; set; }
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public bool MaintenancePerpetual { get; set; }
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public System.DateTime MaintenanceStartDate { get; set; }
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public System.DateTime MaintenanceEndDate { get; set; }
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public string MaintenanceType { get; set; }
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public string MaintenanceName { get; set; }
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public bool supportAvailable { get; set; }
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public bool supportPerpetual { get; set; }
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public System.DateTime SupportStartDate { get; set; }
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public System.DateTime SupportEndDate { get; set; }
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public string SupportType { get; set; }
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public string SupportName { get; set; }
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public dCenterLicenseInfo dCenterInfo { get; set; }
+    }
+
+    [System.Runtime.Serialization.DataContractAttribute(Name="dCenterLicenseInfo", Namespace="http://schemas.datacontract.org/2004/07/RALVIDOR.Flowster.Administration.DataContracts")]
+    public partial class dCenterLicenseInfo : object, System.Runtime.Serialization.IExtensibleDataObject {
+        public System.Runtime.Serialization.ExtensionDataObject ExtensionData { get; set; }
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public bool IsPresent { get; set; }
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public bool dCenterMaintenanceAvailable { get; set; }
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public bool dCenterMaintenancePerpetual { get; set; }
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public System.DateTime dCenterMaintenanceStartDate { get; set; }
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public System.DateTime dCenterMaintenanceEndDate { get; set; }
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public string dCenterMaintenanceType { get; set; }
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public string dCenterMaintenanceName { get; set; }
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public bool dCenterSupportAvailable { get; set; }
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public bool dCenterSupportPerpetual { get; set; }
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public System.DateTime dCenterSupportStartDate { get; set; }
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public System.DateTime dCenterSupportEndDate { get; set; }
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public string dCenterSupportType { get; set; }
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public string dCenterSupportName { get; set; }
+    }
+
+    [System.Runtime.Serialization.DataContractAttribute(Name="ClientHelper", Namespace="http://schemas.datacontract.org/2004/07/RALVIDOR.Flowster.Administration.DataContracts")]
+    public partial class ClientHelper : object, System.Runtime.Serialization.IExtensibleDataObject {
+        public System.Runtime.Serialization.ExtensionDataObject ExtensionData { get; set; }
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public string ID { get; set; }
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public string Name { get; set; }
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public string VAT { get; set; }
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public string Username { get; set; }
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public string Password { get; set; }
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public string Url { get; set; }
+    }
+
+    [System.Runtime.Serialization.DataContractAttribute(Name="ProductHelper", Namespace="http://schemas.datacontract.org/2004/07/RALVIDOR.Flowster.Administration.DataContracts")]
+    public partial class ProductHelper : object, System.Runtime.Serialization.IExtensibleDataObject {
+        public System.Runtime.Serialization.ExtensionDataObject ExtensionData { get; set; }
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public string ID { get; set; }
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public string Name { get; set; }
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public string Version { get; set; }
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public string ReleaseDate { get; set; }
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public string Developer { get; set; }
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public string Partner { get; set; }
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public string LicenseType { get; set; }
+    }
+
+    public static partial class Constants {
+
+        /// <summary>Licence state the service reports; only Licensed and Trial leave the Administrator unlocked.</summary>
+        [System.Runtime.Serialization.DataContractAttribute(Name="Constants.LicenseStatus", Namespace="http://schemas.datacontract.org/2004/07/RALVIDOR.Flowster.Administration.DataContracts")]
+        public enum LicenseStatus : int {
+            [System.Runtime.Serialization.EnumMemberAttribute()]
+            Licensed = 0,
+            [System.Runtime.Serialization.EnumMemberAttribute()]
+            Trial = 1,
+            [System.Runtime.Serialization.EnumMemberAttribute()]
+            Unlicensed = 2,
+            [System.Runtime.Serialization.EnumMemberAttribute()]
+            UnlicensedBad = 3,
+            [System.Runtime.Serialization.EnumMemberAttribute()]
+            UnlicensedNoFilePresent = 4,
+            [System.Runtime.Serialization.EnumMemberAttribute()]
+            UnlicensedLimitMaxWorkflowsReached = 5,
+            [System.Runtime.Serialization.EnumMemberAttribute()]
+            UnlicensedTasksLimitReached = 6,
+            [System.Runtime.Serialization.EnumMemberAttribute()]
+            UnlicensedOperationsLimitReached = 7,
+        }
     }
 }

@@ -34,7 +34,7 @@ namespace RALVIDOR.Flowster.Administrator.Pages {
             LicenseInfo lic = GlobalData.Instance.License;
             string licensestatus = "";
 
-            if (lic.Status == Constants.LicenseStatus.TRIAL) {
+            if (lic.Status == Constants.LicenseStatus.Trial) {
                 label17.Visibility = Visibility.Visible;
                 S_txtCurrentLicense.Visibility = Visibility.Visible;
                 licensestatus = "Trial Version. If you wish to purchase a license for this product please visit www.vendor.example";
@@ -43,7 +43,7 @@ namespace RALVIDOR.Flowster.Administrator.Pages {
                 grp_DatacoreDCenter.Visibility = Visibility.Collapsed;
             }
 
-            if (lic.Status == Constants.LicenseStatus.UNLICENSED) {
+            if (lic.Status == Constants.LicenseStatus.Unlicensed) {
                 label17.Visibility = Visibility.Visible;
                 S_txtCurrentLicense.Visibility = Visibility.Visible;
                 licensestatus = "Unlicensed Version. If you wish to purchase more operations for this product please visit www.vendor.example";
@@ -52,7 +52,7 @@ namespace RALVIDOR.Flowster.Administrator.Pages {
                 grp_DatacoreDCenter.Visibility = Visibility.Collapsed;
             }
 
-            if (lic.Status == Constants.LicenseStatus.NO_LIC_APPLIED) {
+            if (lic.Status == Constants.LicenseStatus.UnlicensedNoFilePresent) {
                 label17.Visibility = Visibility.Visible;
                 S_txtCurrentLicense.Visibility = Visibility.Visible;
                 licensestatus = "Unlicensed Version. FLOWSTER STUDIO has no license applied.";
@@ -65,7 +65,7 @@ namespace RALVIDOR.Flowster.Administrator.Pages {
             // visibility.
             S_txtCurrentLicense.Text = licensestatus;
 
-            if (lic.Status == Constants.LicenseStatus.OK) {
+            if (lic.Status == Constants.LicenseStatus.Licensed) {
                 label17.Visibility = Visibility.Collapsed;
                 S_txtCurrentLicense.Visibility = Visibility.Collapsed;
                 grp_CustomerInfo.Visibility = Visibility.Visible;
@@ -282,7 +282,7 @@ namespace RALVIDOR.Flowster.Administrator.Pages {
 
             // Pages are rebuilt only on the transition out of locked unlicensed mode, not on every
             // successful apply.
-            if (GlobalData.Instance.License.Status == Constants.LicenseStatus.OK) {
+            if (GlobalData.Instance.License.Status == Constants.LicenseStatus.Licensed) {
                 if (GlobalData.Instance.LockedUnlicensedMode == true) {
                     GlobalData.Instance.LockedUnlicensedMode = false;
                     App.mainView.InitializePages();
@@ -319,7 +319,7 @@ namespace RALVIDOR.Flowster.Administrator.Pages {
             }
 
             // Pages are rebuilt whenever the remaining status is neither trial nor OK.
-            if (GlobalData.Instance.License.Status != Constants.LicenseStatus.TRIAL && GlobalData.Instance.License.Status != Constants.LicenseStatus.OK) {
+            if (GlobalData.Instance.License.Status != Constants.LicenseStatus.Trial && GlobalData.Instance.License.Status != Constants.LicenseStatus.Licensed) {
                 App.mainView.InitializePages();
             }
         }

@@ -256,7 +256,7 @@ namespace RALVIDOR.Flowster.Administrator.Pages
             var license = GlobalData.Instance.License;
             // A trial license allows exactly one tenant whatever MaxTenants says. With MaxTenants
             // 3 and 3 tenants existing, the limit message is shown.
-            int maxTenants = license.Status == Constants.LicenseStatus.TRIAL ? 1 : license.MaxTenants;
+            int maxTenants = license.Status == Constants.LicenseStatus.Trial ? 1 : license.MaxTenants;
             if (tenants.Count < maxTenants)
             {
                 dlgTenantWizard wizard = new dlgTenantWizard();
