@@ -1,3 +1,4 @@
+using RALVIDOR.Flowster.ActivityLibrary.Classes;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -1,3 +1,4 @@
+using RALVIDOR.Flowster.ActivityLibrary.Classes;
 using RALVIDOR.Flowster.Administrator.AdministrationService;
 using RALVIDOR.Flowster;
 using System;

@@ -1,3 +1,4 @@
+using RALVIDOR.Flowster.ActivityLibrary.Classes;
 namespace RALVIDOR.Flowster.Administrator.Dialogs
 {
     using RALVIDOR.Classes.Products;

@@ -1,3 +1,4 @@
+using RALVIDOR.Flowster.ActivityLibrary.Classes;
 using RALVIDOR.Helpers.Cryptography;
 using RALVIDOR.Flowster.Administrator;
 using RALVIDOR.Flowster.Administrator.AdministrationService;

@@ -21,16 +21,16 @@ namespace RALVIDOR.Flowster.Administrator.Dialogs{
     public partial class dlgEditParameters : MetroWindow,INotifyPropertyChanged
     {
          /// <summary>
-         /// These flags are static, so every instance of this dialog shares them and they keep
-         /// their values after a window closes.
+         /// SSH certificate and keyboard-interactive state of this dialog, read and set through
+         /// this. by the SSH data-source handlers.
          /// </summary>
-         private static string SSHCertificateContent = "";
-        private static bool _hasCertificate = false;
-        private static bool _hasCertificate1 = false;
-        private static bool _hasCertificate2 = false;
-        private static bool _hasCertificate3 = false;
-        private static bool isTxtKeyboardInteractive = false;
-        private static bool isCBKeyboardInteractive = false;
+         private string SSHCertificateContent = "";
+        private bool _hasCertificate = false;
+        private bool _hasCertificate1 = false;
+        private bool _hasCertificate2 = false;
+        private bool _hasCertificate3 = false;
+        private bool isTxtKeyboardInteractive = false;
+        private bool isCBKeyboardInteractive = false;
         // ListViewScrollViewer_PreviewMouseWheel is built from its fuller piece, dlgEditParameters.11.xaml.cs.
     }
 }
