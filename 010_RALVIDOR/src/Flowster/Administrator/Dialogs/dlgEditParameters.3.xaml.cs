@@ -575,7 +575,7 @@ namespace RALVIDOR.Flowster.Administrator.Dialogs
             gridATB_txtPSUserCombo.Clear();
 
             GridCB_txtADFilter.Clear();
-            GridCB_txtADLDAP.Clear();
+            gridCB_txtADLDAP.Clear();
             gridStaticFlag.IsChecked = false;
             gridCB_txtCustomValue.Text = "";
             gridColumnsStatic.Text = "";
