@@ -14,7 +14,6 @@ using System.Windows.Threading;
 using RALVIDOR.Classes.Products;
 using System.ServiceModel.Discovery;
 using System.Collections.ObjectModel;
-using Activity = RALVIDOR.Flowster.Administrator.AdministrationService.Activity;
 
 namespace RALVIDOR.Flowster.Administrator.Classes
 {

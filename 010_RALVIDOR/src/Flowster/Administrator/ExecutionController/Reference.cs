@@ -96,7 +96,7 @@ namespace RALVIDOR.Flowster.Administrator.ExecutionController {
         private System.Collections.Generic.List<WF_Parameter_Config_DTO> WF_Parameter_ConfigField;
         
         [System.Runtime.Serialization.OptionalFieldAttribute()]
-        private RALVIDOR.Flowster.Administrator.ExecutionController.WF_Parameter_Group_DTO WF_Parameter_GroupField;
+        private RALVIDOR.Flowster.Administrator.AdministrationService.WF_Parameter_Group_DTO WF_Parameter_GroupField;
         
         [System.Runtime.Serialization.OptionalFieldAttribute()]
         private System.Collections.Generic.List<WF_Parameter_Powershell_DTO> WF_Parameter_PowershellField;
@@ -484,7 +484,7 @@ namespace RALVIDOR.Flowster.Administrator.ExecutionController {
         }
         
         [System.Runtime.Serialization.DataMemberAttribute()]
-        public RALVIDOR.Flowster.Administrator.ExecutionController.WF_Parameter_Group_DTO WF_Parameter_Group {
+        public RALVIDOR.Flowster.Administrator.AdministrationService.WF_Parameter_Group_DTO WF_Parameter_Group {
             get {
                 return this.WF_Parameter_GroupField;
             }
@@ -626,10 +626,10 @@ namespace RALVIDOR.Flowster.Administrator.ExecutionController {
         private string ADObjectTypeField;
         
         [System.Runtime.Serialization.OptionalFieldAttribute()]
-        private RALVIDOR.Flowster.Administrator.ExecutionController.Custom_Control_Type_DTO Custom_Control_TypeField;
+        private RALVIDOR.Flowster.Administrator.AdministrationService.Custom_Control_Type_DTO Custom_Control_TypeField;
         
         [System.Runtime.Serialization.OptionalFieldAttribute()]
-        private RALVIDOR.Flowster.Administrator.ExecutionController.DataSource_Type_DTO DataSource_TypeField;
+        private RALVIDOR.Flowster.Administrator.AdministrationService.DataSource_Type_DTO DataSource_TypeField;
         
         [System.Runtime.Serialization.OptionalFieldAttribute()]
         private string FilterField;
@@ -682,7 +682,7 @@ namespace RALVIDOR.Flowster.Administrator.ExecutionController {
         }
         
         [System.Runtime.Serialization.DataMemberAttribute()]
-        public RALVIDOR.Flowster.Administrator.ExecutionController.Custom_Control_Type_DTO Custom_Control_Type {
+        public RALVIDOR.Flowster.Administrator.AdministrationService.Custom_Control_Type_DTO Custom_Control_Type {
             get {
                 return this.Custom_Control_TypeField;
             }
@@ -695,7 +695,7 @@ namespace RALVIDOR.Flowster.Administrator.ExecutionController {
         }
         
         [System.Runtime.Serialization.DataMemberAttribute()]
-        public RALVIDOR.Flowster.Administrator.ExecutionController.DataSource_Type_DTO DataSource_Type {
+        public RALVIDOR.Flowster.Administrator.AdministrationService.DataSource_Type_DTO DataSource_Type {
             get {
                 return this.DataSource_TypeField;
             }

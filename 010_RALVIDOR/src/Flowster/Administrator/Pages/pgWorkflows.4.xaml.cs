@@ -22,12 +22,7 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Threading;
 using System.Xml.Serialization;
-using Workflow = RALVIDOR.Flowster.Administrator.AdministrationService.Workflow;
-using WorkflowDataBinding = RALVIDOR.Flowster.Administrator.AdministrationService.WorkflowDataBinding;
-using WorkflowDataMap = RALVIDOR.Flowster.Administrator.AdministrationService.WorkflowDataMap;
-using WorkflowDataType = RALVIDOR.Flowster.Administrator.AdministrationService.WorkflowDataType;
 using WorkflowParameter = RALVIDOR.Flowster.Administrator.AdministrationService.WorkflowParameter;
-using WorkflowParameterType = RALVIDOR.Flowster.Administrator.AdministrationService.WorkflowParameterType;
 using WorkflowTimestamp = RALVIDOR.Flowster.Administrator.AdministrationService.WorkflowTimestamp;
 using WorkflowVersion = RALVIDOR.Flowster.Administrator.AdministrationService.WorkflowVersion;
 
