@@ -1,3 +1,4 @@
+using static RALVIDOR.Flowster.Administrator.Classes.LMC;
 using System;
 using System.Windows;
 using System.Windows.Controls;
