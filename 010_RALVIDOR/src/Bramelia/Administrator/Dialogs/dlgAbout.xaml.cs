@@ -37,7 +37,7 @@ namespace RALVIDOR.Flowster.Administrator.Dialogs
             // For example, Version "3.2" and Build_Number "15" show "Build Number: 3.2.15".
             lblBuildNumber.Content = "Build Number: " + GlobalData.Instance.Version + "." + GlobalData.Instance.Build_Number;
             // Invariant culture keeps the date text independent of the user's locale.
-            lblBuildDate.Content = "Build Date: " + _compiledDate.ToString(Constants.defaultDateFormat, System.Globalization.CultureInfo.InvariantCulture);
+            lblBuildDate.Content = "Build Date: " + _compiledDate.ToString(RALVIDOR.Helpers.Constants.DefaultDateFormat, System.Globalization.CultureInfo.InvariantCulture);
             lblBuildTime.Content = "Build Time: " + GlobalData.Instance.Build_Time;
             lblInstallDate.Content = "Install Date: " + ServiceInterface.GetSettingValue(AdministrationService.SETTING.InstallDate);
            

@@ -538,11 +538,11 @@ namespace RALVIDOR.Flowster.Administrator.Pages
                 ZipFile zip = new ZipFile(FileSavePath);
                 // Every entry goes to the archive root, so all entry names must stay distinct,
                 // because DotNetZip rejects a duplicate entry name.
-                zip.AddFileFromString("DBLogs.xml", "", databaseLogsString);
-                zip.AddFileFromString("FileLogs.xml", "", fileLogString);
-                zip.AddFileFromString("EventLogs.json", "", eventLog);
-                zip.AddFileFromString("ComponentStatus.xml", "", componentsStatusString);
-                zip.AddFileFromString("Tenants.xml", "", tenantsString);
+                zip.AddEntry("DBLogs.xml", databaseLogsString);
+                zip.AddEntry("FileLogs.xml", fileLogString);
+                zip.AddEntry("EventLogs.json", eventLog);
+                zip.AddEntry("ComponentStatus.xml", componentsStatusString);
+                zip.AddEntry("Tenants.xml", tenantsString);
 
                 String supportPAdmin = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData),
                            "Flowster Solutions", "Flowster Studio", "Administrator", "Administrator.exe.config");
@@ -604,7 +604,7 @@ namespace RALVIDOR.Flowster.Administrator.Pages
                     zip.AddFile(portalP, "");
 
                 }
-                zip.AddFileFromString("Info.txt", "", info.ToString());
+                zip.AddEntry("Info.txt", info.ToString());
                 zip.Save();
 
                 // close it

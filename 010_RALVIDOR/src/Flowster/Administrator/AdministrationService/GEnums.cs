@@ -127,5 +127,8 @@ namespace RALVIDOR.Flowster.Administrator.AdministrationService
 
     [EnumMember]
     UserGroup = 1,
+
+    [EnumMember]
+    ExecutionGroup = 2,
   }
 }

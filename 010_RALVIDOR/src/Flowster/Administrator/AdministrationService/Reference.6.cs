@@ -444,6 +444,12 @@ namespace RALVIDOR.Flowster.Administrator.AdministrationService {
         [System.Runtime.Serialization.DataMemberAttribute()]
         public bool IsPresent { get; set; }
         [System.Runtime.Serialization.DataMemberAttribute()]
+        public ProductHelper Product { get; set; }
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public int AvailableRuntimes { get; set; }
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public System.Collections.Generic.List<RALVIDOR.Products.dCenter.FeaturePack> FeaturePacks { get; set; }
+        [System.Runtime.Serialization.DataMemberAttribute()]
         public bool dCenterMaintenanceAvailable { get; set; }
         [System.Runtime.Serialization.DataMemberAttribute()]
         public bool dCenterMaintenancePerpetual { get; set; }

@@ -320,7 +320,7 @@ namespace RALVIDOR.Flowster.Administrator.Classes
 			{
 				if (child.GetType() == typeof(AdministrationService.GroupContainer))
 				{
-					if (((AdministrationService.GroupContainer)child).GroupType == RALVIDOR.Flowster.Administrator.AdministrationService.GroupContainer_GroupType.Admin)
+					if (((AdministrationService.GroupContainer)child).GroupType == RALVIDOR.Flowster.Administrator.AdministrationService.GroupTypeEnum.AdminGroup)
 						adminGroupsForUser.Add((AdministrationService.GroupContainer)child);
 				}
 			}
@@ -407,7 +407,7 @@ namespace RALVIDOR.Flowster.Administrator.Classes
 			{
 				if (child.GetType() == typeof(AdministrationService.GroupContainer))
 				{
-					if (((AdministrationService.GroupContainer)child).GroupType == AdministrationService.GroupContainer_GroupType.Admin)
+					if (((AdministrationService.GroupContainer)child).GroupType == AdministrationService.GroupTypeEnum.AdminGroup)
 						adminGroupsForUser.Add((AdministrationService.GroupContainer)child);
 				}
 			}
@@ -644,7 +644,7 @@ namespace RALVIDOR.Flowster.Administrator.Classes
 			{
 				if (child.GetType() == typeof(AdministrationService.GroupContainer))
 				{
-					if (((AdministrationService.GroupContainer)child).GroupType == AdministrationService.GroupContainer_GroupType.Admin)
+					if (((AdministrationService.GroupContainer)child).GroupType == AdministrationService.GroupTypeEnum.AdminGroup)
 						adminGroupsForUser.Add((AdministrationService.GroupContainer)child);
 				}
 			}
@@ -667,7 +667,7 @@ namespace RALVIDOR.Flowster.Administrator.Classes
 			{
 				if (child.GetType() == typeof(AdministrationService.GroupContainer))
 				{
-					if (((AdministrationService.GroupContainer)child).GroupType == AdministrationService.GroupContainer_GroupType.Admin)
+					if (((AdministrationService.GroupContainer)child).GroupType == AdministrationService.GroupTypeEnum.AdminGroup)
 						adminGroupsForUser.Add((AdministrationService.GroupContainer)child);
 				}
 			}

@@ -102,7 +102,7 @@ namespace RALVIDOR.Flowster.Administrator.Classes
                 // are not collected, even when their GroupType is Execution.
                 if (item.GetType() == typeof(GroupContainer))
                 {
-                    if (((GroupContainer)item).GroupType == GroupContainer.GroupTypes.Execution)
+                    if (((GroupContainer)item).GroupType == GroupTypeEnum.ExecutionGroup)
                     {
                         myExecutionGroups.Add((GroupContainer)item);
                     }
@@ -348,7 +348,7 @@ namespace RALVIDOR.Flowster.Administrator.Classes
             {
                 if (item.GetType() == typeof(GroupContainer))
                 {
-                    if (((GroupContainer)item).GroupType == GroupContainer.GroupTypes.Execution)
+                    if (((GroupContainer)item).GroupType == GroupTypeEnum.ExecutionGroup)
                     {
                         myExecutionGroups.Add((GroupContainer)item);
                     }

@@ -1067,7 +1067,7 @@ namespace RALVIDOR.Flowster.Administrator.Dialogs
                 selectedParameter.ControlTypeID = CustomControlType.DateTimePicker;
                 selectedParameter.CustomValue.Clear();
                 selectedParameter.DataSourceType = DataSourceType.None;
-                // Every ParseExact here uses Constants.defaultDateFormat with the invariant
+                // Every ParseExact here uses RALVIDOR.Helpers.Constants.DefaultDateFormat with the invariant
                 // culture, so the expected text does not depend on the machine's regional
                 // settings. A parse failure anywhere in this block jumps to the catch, which
                 // clears both bounds and fails the save.
@@ -1075,11 +1075,11 @@ namespace RALVIDOR.Flowster.Administrator.Dialogs
                 {
                     if (CheckMinMax.IsChecked.Value)
                     {
-                        DateTime success = DateTime.ParseExact(chckMinInterval.Text, Constants.defaultDateFormat, CultureInfo.InvariantCulture);
+                        DateTime success = DateTime.ParseExact(chckMinInterval.Text, RALVIDOR.Helpers.Constants.DefaultDateFormat, CultureInfo.InvariantCulture);
                         selectedParameter.MinDateValue = success;
                         // MinDateValue is assigned before the max is parsed, which is why the
                         // catch resets both bounds and not just the second.
-                        DateTime success2 = DateTime.ParseExact(chckMaxInterval.Text, Constants.defaultDateFormat, CultureInfo.InvariantCulture);
+                        DateTime success2 = DateTime.ParseExact(chckMaxInterval.Text, RALVIDOR.Helpers.Constants.DefaultDateFormat, CultureInfo.InvariantCulture);
                         selectedParameter.MaxDateValue = success2;
                         // Equal bounds are allowed. When min is after max, the method returns with
                         // both bounds already stored on the parameter.
@@ -1139,7 +1139,7 @@ namespace RALVIDOR.Flowster.Administrator.Dialogs
                 {
                     try
                     {
-                        var dateStr = DateTime.ParseExact(DP_txtDefaultDate.Text, Constants.defaultDateFormat, CultureInfo.InvariantCulture);
+                        var dateStr = DateTime.ParseExact(DP_txtDefaultDate.Text, RALVIDOR.Helpers.Constants.DefaultDateFormat, CultureInfo.InvariantCulture);
                         if (selectedParameter.MinDateValue != null && selectedParameter.MaxDateValue != null)
                         {
                             if (selectedParameter.MinDateValue > dateStr ||

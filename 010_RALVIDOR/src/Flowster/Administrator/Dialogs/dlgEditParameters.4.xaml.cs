@@ -1230,12 +1230,12 @@ namespace RALVIDOR.Flowster.Administrator.Dialogs {
                 this.rbDTP.IsChecked = new bool?(true);
                 this.tabCtrlConfig.SelectedIndex = 4;
                 // Min and max dates are shown only as a pair. They are formatted with
-                // Constants.defaultDateFormat in the invariant culture, so the text does not
+                // RALVIDOR.Helpers.Constants.DefaultDateFormat in the invariant culture, so the text does not
                 // depend on the machine's locale.
                 if (this.selectedParameter.MinDateValue.HasValue && this.selectedParameter.MaxDateValue.HasValue)
                 {
-                    this.chckMinInterval.Text = this.selectedParameter.MinDateValue.Value.ToString(Constants.defaultDateFormat, System.Globalization.CultureInfo.InvariantCulture);
-                    this.chckMaxInterval.Text = this.selectedParameter.MaxDateValue.Value.ToString(Constants.defaultDateFormat, System.Globalization.CultureInfo.InvariantCulture);
+                    this.chckMinInterval.Text = this.selectedParameter.MinDateValue.Value.ToString(RALVIDOR.Helpers.Constants.DefaultDateFormat, System.Globalization.CultureInfo.InvariantCulture);
+                    this.chckMaxInterval.Text = this.selectedParameter.MaxDateValue.Value.ToString(RALVIDOR.Helpers.Constants.DefaultDateFormat, System.Globalization.CultureInfo.InvariantCulture);
                     this.CheckMinMax.IsChecked = new bool?(true);
                 }
                 else

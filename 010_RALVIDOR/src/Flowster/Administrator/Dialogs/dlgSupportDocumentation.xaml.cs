@@ -134,7 +134,7 @@ namespace RALVIDOR.Flowster.Administrator.Dialogs
                 string buildNumber = "Build Number: " + Classes.GlobalData.Instance.Version + "." + Classes.GlobalData.Instance.Build_Number;
                 // Invariant culture keeps the date text the same whatever the user's regional
                 // settings are.
-                string buildDate = "Build Date: " + compiled.ToString(Constants.defaultDateFormat, CultureInfo.InvariantCulture);
+                string buildDate = "Build Date: " + compiled.ToString(RALVIDOR.Helpers.Constants.DefaultDateFormat, CultureInfo.InvariantCulture);
                 string buildTime = "Build Time: " + Classes.GlobalData.Instance.Build_Time;
                 string installDate = "Install Date: " + Classes.ServiceInterface.GetSettingValue(SETTING.InstallDate);
 

@@ -128,7 +128,7 @@ namespace RALVIDOR.Flowster.Administrator.Pages
                 ui_CheckoutServer.Text = string.Join(", ", m_SelectedWorkflow.CheckoutUsers.Select(x => x.MachineName));
                 // Only the first checkout time is shown. The invariant culture keeps the format
                 // independent of the machine culture.
-                ui_CheckoutTimestamp.Text = m_SelectedWorkflow.CheckoutUsers.First().Time.ToString(Constants.defaultFullDateFormat, System.Globalization.CultureInfo.InvariantCulture);
+                ui_CheckoutTimestamp.Text = m_SelectedWorkflow.CheckoutUsers.First().Time.ToString(RALVIDOR.Helpers.Constants.DefaultFullDateFormat, System.Globalization.CultureInfo.InvariantCulture);
             }
             else
             {

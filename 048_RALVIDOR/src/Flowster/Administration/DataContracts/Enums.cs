@@ -20,7 +20,7 @@ namespace RALVIDOR.Flowster.Administration.DataContracts
     }
 
     /// <summary>
-    /// Kind of a group, the values the Administrator's service references carry for this contract.
+    /// Kind of a group: admin, user or execution group, as the Administrator tells them apart.
     /// </summary>
     [DataContract]
     public enum GroupTypeEnum : int
@@ -29,6 +29,8 @@ namespace RALVIDOR.Flowster.Administration.DataContracts
         AdminGroup = 0,
         [EnumMember]
         UserGroup = 1,
+        [EnumMember]
+        ExecutionGroup = 2,
     }
 
     /// <summary>
