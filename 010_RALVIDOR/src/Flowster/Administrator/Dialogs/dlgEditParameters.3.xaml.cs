@@ -27,7 +27,6 @@ using System.Runtime.InteropServices;
 using System.Windows.Media.Effects;
 using System.Windows.Shell;
 using System.Windows.Media.Animation;
-using DataVisualization = System.Windows.Controls.DataVisualization;
 using System.Windows.Forms;
 using System.Windows.Automation;
 namespace RALVIDOR.Flowster.Administrator.Dialogs

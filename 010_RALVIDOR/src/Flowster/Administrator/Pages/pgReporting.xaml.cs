@@ -15,7 +15,6 @@ using Itenso.Windows.Controls.ListViewLayout;
 using System.Windows.Controls.DataVisualization.Charting;
 using System.Net.NetworkInformation;
 using RALVIDOR.Flowster.Administrator.Classes;
-using System.Windows.Controls.DataVisualization.Charting.Primitives;
 using Microsoft.Reporting.WinForms;
 using RALVIDOR.Flowster.Administrator.Reports;
 using System.Diagnostics;
