@@ -1,3 +1,4 @@
+using RALVIDOR.Flowster.Administrator.TemplateSelectors;
 using RALVIDOR.Flowster.ActivityLibrary.Classes;
 namespace RALVIDOR.Flowster.Administrator.Dialogs
 {

@@ -1,3 +1,4 @@
+using RALVIDOR.Flowster.Administrator.TemplateSelectors;
 using RALVIDOR.Flowster.Administrator.AdministrationService;
 using RALVIDOR.Flowster.Administrator.Classes;
 using MahApps.Metro.Controls;

@@ -1,3 +1,4 @@
+using RALVIDOR.Flowster.Administrator.TemplateSelectors;
 #region
 
 using System;
