@@ -1,3 +1,4 @@
+using RALVIDOR.Helpers.Cryptography;
 using RALVIDOR.Flowster.ActivityLibrary.Classes;
 using RALVIDOR.Flowster.Administrator.AdministrationService;
 using RALVIDOR.Flowster;

@@ -1920,65 +1920,6 @@ namespace RALVIDOR.Flowster.Administrator.AdministrationService {
         public string ErrorMessage { get; set; }
     }
 
-    [System.Runtime.Serialization.DataContractAttribute(Name="WorkflowParameter", Namespace="http://schemas.datacontract.org/2004/07/RALVIDOR.Flowster.Administration.DataContracts", IsReference=true)]
-    public partial class WorkflowParameter : object, System.Runtime.Serialization.IExtensibleDataObject {
-        public System.Runtime.Serialization.ExtensionDataObject ExtensionData { get; set; }
-        [System.Runtime.Serialization.DataMemberAttribute(Order=6)]
-        public object DefaultValue { get; set; }
-        [System.Runtime.Serialization.DataMemberAttribute(Order=9)]
-        public bool IsOptional { get; set; }
-        [System.Runtime.Serialization.DataMemberAttribute(Order=10)]
-        public bool IsPassword { get; set; }
-        [System.Runtime.Serialization.DataMemberAttribute(Order=18)]
-        public bool IsVirtual { get; set; }
-        [System.Runtime.Serialization.DataMemberAttribute(Order=13)]
-        public DataSourceType DataSourceType { get; set; }
-        [System.Runtime.Serialization.DataMemberAttribute(Order=16)]
-        public object Value { get; set; }
-        [System.Runtime.Serialization.DataMemberAttribute(Order=19)]
-        public System.DateTime? MinDateValue { get; set; }
-        [System.Runtime.Serialization.DataMemberAttribute(Order=20)]
-        public System.DateTime? MaxDateValue { get; set; }
-        [System.Runtime.Serialization.DataMemberAttribute(Order=21)]
-        public int? ID_WF_Parameter_Group { get; set; }
-        [System.Runtime.Serialization.DataMemberAttribute(Order=23)]
-        public bool? Today { get; set; }
-        [System.Runtime.Serialization.DataMemberAttribute(Order=1)]
-        public int ID { get; set; }
-        [System.Runtime.Serialization.DataMemberAttribute(Order=2)]
-        public int WFID { get; set; }
-        [System.Runtime.Serialization.DataMemberAttribute(Order=3)]
-        public CustomControlType ControlTypeID { get; set; }
-        [System.Runtime.Serialization.DataMemberAttribute(Order=4)]
-        public string Name { get; set; }
-        [System.Runtime.Serialization.DataMemberAttribute(Order=5)]
-        public string DisplayName { get; set; }
-        [System.Runtime.Serialization.DataMemberAttribute(Order=7)]
-        public string Description { get; set; }
-        [System.Runtime.Serialization.DataMemberAttribute(Order=8)]
-        public string Type { get; set; }
-        [System.Runtime.Serialization.DataMemberAttribute(Order=11)]
-        public System.Collections.Generic.Dictionary<int, string> DependsOn { get; set; }
-        [System.Runtime.Serialization.DataMemberAttribute(Order=12)]
-        public int OrderIndex { get; set; }
-        [System.Runtime.Serialization.DataMemberAttribute(Order=14)]
-        public System.Collections.Generic.List<WF_Parameter_Config> Config { get; set; }
-        [System.Runtime.Serialization.DataMemberAttribute(Order=15)]
-        public System.Collections.Generic.List<object> DataSource { get; set; }
-        [System.Runtime.Serialization.DataMemberAttribute(Order=17)]
-        public System.Collections.Generic.List<WF_Parameter_Value> CustomValue { get; set; }
-        [System.Runtime.Serialization.DataMemberAttribute(Order=18)]
-        public System.Collections.Generic.List<ParameterTestValue> ParameterTestValues { get; set; }
-        [System.Runtime.Serialization.DataMemberAttribute(Order=22)]
-        public WorkflowParameterGroup ParameterGroup { get; set; }
-        [System.Runtime.Serialization.DataMemberAttribute(Order=24)]
-        public string LDAP { get; set; }
-        [System.Runtime.Serialization.DataMemberAttribute(Order=25)]
-        public string ADUSProp { get; set; }
-        [System.Runtime.Serialization.DataMemberAttribute(Order=26)]
-        public string ADFilter { get; set; }
-    }
-
     [System.Runtime.Serialization.DataContractAttribute(Name="WorkflowParameterGroup", Namespace="http://schemas.datacontract.org/2004/07/RALVIDOR.Flowster.Administration.DataContracts")]
     [System.Runtime.Serialization.KnownTypeAttribute(typeof(WF_Parameter_Group_DTO))]
     public partial class WorkflowParameterGroup : object, System.Runtime.Serialization.IExtensibleDataObject {
@@ -2050,7 +1991,7 @@ namespace RALVIDOR.Flowster.Administrator.AdministrationService {
         [System.Runtime.Serialization.DataMemberAttribute(Order=14)]
         public System.Collections.Generic.List<WF_Parameter_Config_DTO> Config { get; set; }
         [System.Runtime.Serialization.DataMemberAttribute(Order=15)]
-        public System.Collections.Generic.List<Object> DataSource { get; set; }
+        public System.Collections.Generic.List<object> DataSource { get; set; }
         [System.Runtime.Serialization.DataMemberAttribute(Order=17)]
         public System.Collections.Generic.List<WF_Parameter_Value_DTO> CustomValue { get; set; }
         [System.Runtime.Serialization.DataMemberAttribute(Order=18)]

@@ -88,3 +88,12 @@ namespace RALVIDOR.Flowster.Administrator.Classes
     {
     }
 }
+
+namespace RALVIDOR.Flowster.Administrator.Classes
+{
+    /// <summary>The Administrator's local settings.json (ProgramData): the accent colour chosen on this machine.</summary>
+    public class Item
+    {
+        public string accentColor { get; set; }
+    }
+}

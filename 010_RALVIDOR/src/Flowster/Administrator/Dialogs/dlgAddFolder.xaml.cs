@@ -79,7 +79,7 @@ namespace RALVIDOR.Flowster.Administrator.Dialogs
                 {
                     // The exact type check skips subclasses of GroupContainer.
                     if (group.GetType() == typeof(GroupContainer) &&
-                        ((GroupContainer)group).GroupType == SecurityGroupType.Administrator)
+                        ((GroupContainer)group).GroupType == GroupTypeEnum.AdminGroup)
                     {
                         if (!fld.AssignedAdminGroups.Contains(((GroupContainer)group).ID))
                         {

@@ -102,7 +102,7 @@ namespace RALVIDOR.Flowster.Administrator.Dialogs
                 List<GroupContainer> gcs = new List<GroupContainer>();
                 foreach (GroupUserBase gp in groups)
                 {
-                    if ((gp.GetType() == typeof(GroupContainer)) && (((GroupContainer)gp).GroupType == GroupTypeContainer.AdminRights))
+                    if ((gp.GetType() == typeof(GroupContainer)) && (((GroupContainer)gp).GroupType == GroupTypeEnum.AdminGroup))
                     {
                         gcs.Add((GroupContainer)gp);
                     }

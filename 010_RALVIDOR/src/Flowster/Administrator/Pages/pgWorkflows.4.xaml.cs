@@ -22,7 +22,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Threading;
 using System.Xml.Serialization;
-using WorkflowParameter = RALVIDOR.Flowster.Administrator.AdministrationService.WorkflowParameter;
 using WorkflowTimestamp = RALVIDOR.Flowster.Administrator.AdministrationService.WorkflowTimestamp;
 using WorkflowVersion = RALVIDOR.Flowster.Administrator.AdministrationService.WorkflowVersion;
 
