@@ -352,6 +352,30 @@ namespace RALVIDOR.Flowster.Administrator.AdministrationService {
         public string Id { get; set; }
     }
 
+    /// <summary>A directory (LDAP) entry as the service reads it for the Active Directory browser and pickers.</summary>
+    [System.Runtime.Serialization.DataContractAttribute(Name="CustomDirectoryEntry", Namespace="http://schemas.datacontract.org/2004/07/RALVIDOR.Flowster.Administration.DataContracts")]
+    public partial class CustomDirectoryEntry : object, System.Runtime.Serialization.IExtensibleDataObject {
+        public System.Runtime.Serialization.ExtensionDataObject ExtensionData { get; set; }
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public string Name { get; set; }
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public string DisplayName { get; set; }
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public string Path { get; set; }
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public string SAMAccountName { get; set; }
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public string SchemaClassName { get; set; }
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public string entryRoot { get; set; }
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public string entryUsername { get; set; }
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public string entryPassword { get; set; }
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public bool useSSL { get; set; }
+    }
+
     /// <summary>An execution agent endpoint (a runtime binding) with the groups and types it can take.</summary>
     [System.Runtime.Serialization.DataContractAttribute(Name="ExecutionAgentEndpoint", Namespace="http://schemas.datacontract.org/2004/07/ExecutionAgent")]
     public partial class ExecutionAgentEndpoint : object, System.Runtime.Serialization.IExtensibleDataObject {
