@@ -376,6 +376,40 @@ namespace RALVIDOR.Flowster.Administrator.AdministrationService {
         public bool useSSL { get; set; }
     }
 
+    /// <summary>Parameters of a workflow instance waiting for approval, as the execution controller returns them beside its approval detail; the Administrator reads none of its members.</summary>
+    [System.Runtime.Serialization.DataContractAttribute(Name="ParametersObject", Namespace="http://schemas.datacontract.org/2004/07/RALVIDOR.Flowster.Administration.DataContracts")]
+    public partial class ParametersObject : object, System.Runtime.Serialization.IExtensibleDataObject {
+        public System.Runtime.Serialization.ExtensionDataObject ExtensionData { get; set; }
+    }
+
+    /// <summary>A runtime binding with its group and type, as the execution controller returns it; the Administrator reads none of its members.</summary>
+    [System.Runtime.Serialization.DataContractAttribute(Name="RuntimeBindingExtended", Namespace="http://schemas.datacontract.org/2004/07/RALVIDOR.Flowster.Administration.DataContracts")]
+    public partial class RuntimeBindingExtended : object, System.Runtime.Serialization.IExtensibleDataObject {
+        public System.Runtime.Serialization.ExtensionDataObject ExtensionData { get; set; }
+    }
+
+    /// <summary>A tree node of the web portal's tree views, as the services return it; the Administrator reads none of its members.</summary>
+    [System.Runtime.Serialization.DataContractAttribute(Name="JSTreeModel", Namespace="http://schemas.datacontract.org/2004/07/RALVIDOR.Flowster.Administration.DataContracts")]
+    public partial class JSTreeModel : object, System.Runtime.Serialization.IExtensibleDataObject {
+        public System.Runtime.Serialization.ExtensionDataObject ExtensionData { get; set; }
+    }
+
+    /// <summary>A workflow with its ordered parameters and custom view, as the service returns it; the Administrator reads none of its members.</summary>
+    [System.Runtime.Serialization.DataContractAttribute(Name="WorkflowInformation", Namespace="http://schemas.datacontract.org/2004/07/RALVIDOR.Flowster.Administration.DataContracts")]
+    public partial class WorkflowInformation : object, System.Runtime.Serialization.IExtensibleDataObject {
+        public System.Runtime.Serialization.ExtensionDataObject ExtensionData { get; set; }
+    }
+
+    /// <summary>Where a log entry comes from: this machine's address and the platform it belongs to.</summary>
+    [System.Runtime.Serialization.DataContractAttribute(Name="LoggingDetail", Namespace="http://schemas.datacontract.org/2004/07/RALVIDOR.Flowster.Administration.DataContracts")]
+    public partial class LoggingDetail : object, System.Runtime.Serialization.IExtensibleDataObject {
+        public System.Runtime.Serialization.ExtensionDataObject ExtensionData { get; set; }
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public string ComponentIP { get; set; }
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public string ClientDiscoveryGuid { get; set; }
+    }
+
     /// <summary>An execution agent endpoint (a runtime binding) with the groups and types it can take.</summary>
     [System.Runtime.Serialization.DataContractAttribute(Name="ExecutionAgentEndpoint", Namespace="http://schemas.datacontract.org/2004/07/ExecutionAgent")]
     public partial class ExecutionAgentEndpoint : object, System.Runtime.Serialization.IExtensibleDataObject {

@@ -29,7 +29,7 @@ namespace RALVIDOR.Flowster.Administrator.Classes
     /// Runs once, on first use of the class. An exception here surfaces as a
     /// TypeInitializationException on every later member access.
     /// </summary>
-    static private LoggingDetail log = new LoggingDetail { ComponentIP = LocalIPAddress(), ClientDiscoveryGuid = new RALVIDOR.Classes.ConfigManagerValueSetting()["PlatformGuid"].ToString() };
+    static private LoggingDetail log = new LoggingDetail { ComponentIP = LocalIPAddress(), ClientDiscoveryGuid = new RALVIDOR.Flowster.ActivityLibrary.Classes.ConfigManagerValueSetting()["PlatformGuid"].ToString() };
 
     internal static List<GroupUserBase> groupsForChild = new List<GroupUserBase>();
     internal static List<GroupUserBase> groupsForUser = new List<GroupUserBase>();
