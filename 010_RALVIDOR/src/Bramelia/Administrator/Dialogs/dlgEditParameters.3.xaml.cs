@@ -9,7 +9,6 @@ using Microsoft.Win32;
 using System.Windows.Input;
 using MahApps.Metro.Controls;
 using NCalc;
-using MultiComboBox;
 using _VALUE = System.Tuple<string, string, System.Collections.Generic.List<System.Collections.Generic.KeyValuePair<string, string>>, System.Collections.Generic.List<string>, System.Collections.Generic.List<RALVIDOR.Flowster.Administrator.AdministrationService.WorkflowParameter_DTO>>;
 using System.Windows.Controls;
 using System.Windows.Media;
@@ -20,9 +19,7 @@ using static RALVIDOR.Flowster.Administrator.Classes.LMC;
 using System.ComponentModel;
 using System.Runtime.CompilerServices;
 using System.Activities.Presentation;
-using ConfigurationEditor = RALVIDOR.Flowster.Administrator.DataModels.WFConfig.ConfigurationEditor;
 using Microsoft.VisualBasic.CompilerServices;
-using _ParameterRelationships = System.Tuple<ManageRules.Classes.DataMembers.ParameterRelationshipDataMember, System.Collections.Generic.List<System.Tuple<string, string>>, System.Collections.Generic.List<System.Tuple<string, string>>>;
 
 namespace RALVIDOR.Flowster.Administrator.Dialogs
 {

@@ -6,7 +6,6 @@ using System.Windows.Controls;
 using System.Windows;
 using RALVIDOR.Flowster.Administrator.Classes;
 using System.Text.RegularExpressions;
-using ActiveUp.Net.Security;
 using System.Security.Authentication;
 using ActiveUp.Net.Mail;
 using System.Net.Security;
@@ -32,7 +31,6 @@ using System.Collections.ObjectModel;
 using System.Reflection;
 using System.ServiceModel;
 using System.ServiceModel.Configuration;
-using Microsoft.Exchange.WebServices.Autodiscover;
 
 namespace RALVIDOR.Flowster.Administrator.Pages
 {

@@ -13,7 +13,6 @@ using RALVIDOR.Flowster.Administrator.Classes;
 using RALVIDOR.Flowster.Administrator.UserControls;
 using RALVIDOR.Flowster.Common.ActivityLibrary;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
-using RibbonControlsLibrary.UserControls;
 using SortDescription = System.ComponentModel.SortDescription;
 using SortDescriptionCollection = System.ComponentModel.SortDescriptionCollection;
 using System.Runtime.CompilerServices;

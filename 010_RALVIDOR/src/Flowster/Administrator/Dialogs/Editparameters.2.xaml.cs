@@ -9,7 +9,6 @@ using System.Windows.Data;
 using System.Windows.Documents;
 using RALVIDOR.Flowster.Administrator.Classes;
 using MahApps.Metro.Controls;
-using MahApps.Metro.Controls.Dialogs;
 using System.Security;
 using System.Security.Cryptography;
 using RALVIDOR.Flowster.Administrator.AdministrationService;

@@ -11,8 +11,6 @@ using System.Runtime.Serialization.Json;
 using System.Text;
 using System.Windows;
 using System.Windows.Controls;
-using AutoCompleteTextBox.Editors;
-using AutoCompleteTextBox;
 using RALVIDOR.Helpers.Cryptography;
 using RALVIDOR.Flowster.Administrator.AdministrationService;
 using RALVIDOR.Flowster.Administrator.Classes;

@@ -36,12 +36,10 @@ using ICSharpCode.AvalonEdit.CodeCompletion;
 using RALVIDOR.Flowster.Administrator.Properties;
 
 
-using ICSharpCode.AvalonEdit.Rendering;
 using System.Xml.XPath;
 using System.Xml.Schema;
 using System.Xml.Linq;
 
-using MultiCombobox.Controls;
 
 using System.Security.Cryptography.X509Certificates;
 using System.ComponentModel.DataAnnotations;

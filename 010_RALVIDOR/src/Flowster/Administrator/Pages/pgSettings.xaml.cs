@@ -19,8 +19,6 @@ using Microsoft.VisualBasic;
 
 
 using MahApps.Metro.Controls;
-using MahApps.Metro.Controls.Dialogs;
-using MahApps.Metro.Native;
 
 using RALVIDOR.Flowster.Administrator.Dialogs;
 

@@ -15,7 +15,6 @@ using System.Xml.Serialization;
 using System.Security.Cryptography;
 using System.Xml.XPath;
 using System.Runtime.CompilerServices;
-using CodePlex.WPFSpark;
 using System.Windows.Threading;
 using System.Windows.Automation.Peers;
 using System.Windows.Automation.Provider;

@@ -1,9 +1,7 @@
-using ActiveUp.Net.Security;
 using RALVIDOR.Flowster.Administrator.AdministrationService;
 using RALVIDOR.Flowster.Administrator.Classes;
 using RALVIDOR.Flowster.Administrator.Dialogs;
 using Ionic.Zip;
-using MahApps.Metro.Controls.Dialogs;
 using Microsoft.Exchange.WebServices.Data;
 using Microsoft.VisualBasic;
 using Newtonsoft.Json;

@@ -3,7 +3,6 @@ using System.Windows;
 using System.Collections.ObjectModel;
 using RALVIDOR.Flowster.Administrator.Dialogs;
 using RALVIDOR.Flowster.Administrator.AdministrationService;
-using RibbonControlsLibrary;
 using System.Linq;
 using RALVIDOR.Flowster.Administrator.Classes;
 using System.Windows.Controls;
