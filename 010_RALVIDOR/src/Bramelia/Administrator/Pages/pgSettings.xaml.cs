@@ -1,3 +1,4 @@
+using ActiveUp.Net.Security;
 using System;
 using System.Collections.Generic;
 using System.Linq;
