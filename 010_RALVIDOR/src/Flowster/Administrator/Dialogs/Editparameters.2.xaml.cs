@@ -13,7 +13,6 @@ using System.Security;
 using System.Security.Cryptography;
 using RALVIDOR.Flowster.Administrator.AdministrationService;
 using RALVIDOR.Flowster.Administrator.Properties;
-using Workflow = RALVIDOR.Flowster.Administrator.CommonService;
 using Microsoft.Win32;
 using System.Windows.Threading;
 using WFP = RALVIDOR.Flowster.Administrator.AdministrationService;

@@ -18,7 +18,6 @@ using System.IO.Compression;
 using System.Net.Mail;
 using System.Threading;
 using System.Web;
-using Exceptions = RALVIDOR.Common.Classes.Exceptions;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 

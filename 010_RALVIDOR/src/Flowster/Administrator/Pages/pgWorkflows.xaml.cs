@@ -24,7 +24,6 @@ using System.Xml.Linq;
 using System.Xml.Serialization;
 using System.Xml.XPath;
 using static RALVIDOR.Flowster.Administrator.Classes.ServiceInterface;
-using Option = RALVIDOR.Flowster.Administrator.Classes.Option;
 
 #endregion
 
