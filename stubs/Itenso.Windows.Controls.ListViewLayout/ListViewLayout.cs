@@ -1,6 +1,6 @@
-// Stand-in for the ListViewLayout library: a layout manager attached to a ListView, and the
-// minimum/maximum widths a grid view column may take (attached properties; a column with none set
-// keeps its current width).
+// Stand-in for the ListViewLayout library: a layout manager that keeps a ListView's columns within
+// their ranges, and the minimum/maximum widths a grid view column may take (attached properties;
+// a column with none set keeps its current width).
 using System.Windows;
 using System.Windows.Controls;
 
@@ -14,6 +14,20 @@ namespace Itenso.Windows.Controls.ListViewLayout
         }
 
         public ListView ListView { get; private set; }
+
+        /// <summary>Keeps every grid view column of the list within its minimum and maximum width.</summary>
+        public void Refresh()
+        {
+            var view = ListView.View as GridView;
+            if (view == null) return;
+            foreach (GridViewColumn column in view.Columns)
+            {
+                double min = (double)column.GetValue(RangeColumn.MinWidthProperty);
+                double max = (double)column.GetValue(RangeColumn.MaxWidthProperty);
+                if (!double.IsNaN(min) && column.Width < min) column.Width = min;
+                if (!double.IsNaN(max) && column.Width > max) column.Width = max;
+            }
+        }
     }
 
     public static class RangeColumn

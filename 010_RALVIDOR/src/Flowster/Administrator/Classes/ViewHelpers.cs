@@ -97,3 +97,29 @@ namespace RALVIDOR.Flowster.Administrator.Classes
         public string accentColor { get; set; }
     }
 }
+
+namespace RALVIDOR.Flowster.Administrator.Classes
+{
+    using System;
+
+    /// <summary>Sequence helpers the Administrator uses.</summary>
+    public static class EnumerableExtensions
+    {
+        /// <summary>Splits a sequence into consecutive lists of at most size items (the last may be shorter).</summary>
+        public static IEnumerable<List<T>> Chunk<T>(this IEnumerable<T> source, int size)
+        {
+            if (size < 1) throw new ArgumentOutOfRangeException("size");
+            var chunk = new List<T>(size);
+            foreach (T item in source)
+            {
+                chunk.Add(item);
+                if (chunk.Count == size)
+                {
+                    yield return chunk;
+                    chunk = new List<T>(size);
+                }
+            }
+            if (chunk.Count > 0) yield return chunk;
+        }
+    }
+}

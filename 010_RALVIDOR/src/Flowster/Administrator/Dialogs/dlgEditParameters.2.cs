@@ -1,3 +1,4 @@
+using System.Linq;
 using RALVIDOR.Helpers.Cryptography;
 namespace RALVIDOR.Flowster.Administrator.Dialogs
 {

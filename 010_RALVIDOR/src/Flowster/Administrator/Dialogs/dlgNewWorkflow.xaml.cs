@@ -220,7 +220,7 @@ namespace RALVIDOR.Flowster.Administrator.Dialogs
             // The name is placed into the template and parsed as XML below. The name rule in
             // Save_CanExecute allows only letters, digits and underscore, so no markup characters
             // reach the template.
-            string eStr = string.Format(Resources.WorkflowTemplate, name);
+            string eStr = string.Format(Properties.Resources.WorkflowTemplate, name);
 
             MemoryStream ms = new MemoryStream();
             BitmapEncoder enc = new PngBitmapEncoder();

@@ -971,7 +971,7 @@ namespace RALVIDOR.Flowster.Administrator.Dialogs
         {
             btnStart.IsEnabled = false;
             progressBar.Visibility = Visibility.Visible;
-            var progress = new Progress<int>(value => { progressBar.Value = value; });
+            IProgress<int> progress = new Progress<int>(value => { progressBar.Value = value; });
             bool hadErrors = false;
             using (BackgroundWorker _bw = new BackgroundWorker())
             {

@@ -143,7 +143,7 @@ namespace RALVIDOR.Flowster.Administrator.Dialogs
                 PdfDocument document = new PdfDocument();
                 PdfPage pdfPage = document.AddPage();
                 PdfSharp.Drawing.XGraphics graph = PdfSharp.Drawing.XGraphics.FromPdfPage(pdfPage);
-                PdfSharp.Drawing.XFont fontText = new PdfSharp.Drawing.XFont("Times New Roman", 14, PdfSharp.Drawing.XFontStyle.Bold);
+                PdfSharp.Drawing.XFont fontText = new PdfSharp.Drawing.XFont("Times New Roman", 14, PdfSharp.Drawing.XFontStyleEx.Bold);
                 PdfSharp.Drawing.Layout.XTextFormatter tflText = new PdfSharp.Drawing.Layout.XTextFormatter(graph);
                 PdfSharp.Drawing.XRect rtfText = new PdfSharp.Drawing.XRect(40, 100, pdfPage.Width, pdfPage.Height);
                 graph.DrawRectangle(PdfSharp.Drawing.XBrushes.White, rtfText);
@@ -179,7 +179,7 @@ namespace RALVIDOR.Flowster.Administrator.Dialogs
                 PdfDocument document = new PdfDocument();
                 PdfPage pdfPage = document.AddPage();
                 PdfSharp.Drawing.XGraphics graph = PdfSharp.Drawing.XGraphics.FromPdfPage(pdfPage);
-                PdfSharp.Drawing.XFont fontText = new PdfSharp.Drawing.XFont("Times New Roman", 10, PdfSharp.Drawing.XFontStyle.Bold);
+                PdfSharp.Drawing.XFont fontText = new PdfSharp.Drawing.XFont("Times New Roman", 10, PdfSharp.Drawing.XFontStyleEx.Bold);
                 PdfSharp.Drawing.Layout.XTextFormatter tflText = new PdfSharp.Drawing.Layout.XTextFormatter(graph);
                 PdfSharp.Drawing.XRect rtfText = new PdfSharp.Drawing.XRect(40, 100, pdfPage.Width, pdfPage.Height);
                 graph.DrawRectangle(PdfSharp.Drawing.XBrushes.White, rtfText);
@@ -373,7 +373,7 @@ namespace RALVIDOR.Flowster.Administrator.Dialogs
 
                         PdfPage pageText = document.AddPage();
                         PdfSharp.Drawing.XGraphics graphText = PdfSharp.Drawing.XGraphics.FromPdfPage(pageText);
-                        PdfSharp.Drawing.XFont fontText = new PdfSharp.Drawing.XFont("Times New Roman", 10, PdfSharp.Drawing.XFontStyle.Bold);
+                        PdfSharp.Drawing.XFont fontText = new PdfSharp.Drawing.XFont("Times New Roman", 10, PdfSharp.Drawing.XFontStyleEx.Bold);
                         PdfSharp.Drawing.Layout.XTextFormatter tflText = new PdfSharp.Drawing.Layout.XTextFormatter(graphText);
                         PdfSharp.Drawing.XRect rtfText = new PdfSharp.Drawing.XRect(40, 100, 250, 200);
                         graphText.DrawRectangle(PdfSharp.Drawing.XBrushes.White, rtfText);
@@ -402,7 +402,7 @@ namespace RALVIDOR.Flowster.Administrator.Dialogs
                             {
                                 PdfPage pageText1 = document.AddPage();
                                 PdfSharp.Drawing.XGraphics graphText1 = PdfSharp.Drawing.XGraphics.FromPdfPage(pageText1);
-                                PdfSharp.Drawing.XFont fontText1 = new PdfSharp.Drawing.XFont("Times New Roman", 10, PdfSharp.Drawing.XFontStyle.Bold);
+                                PdfSharp.Drawing.XFont fontText1 = new PdfSharp.Drawing.XFont("Times New Roman", 10, PdfSharp.Drawing.XFontStyleEx.Bold);
                                 PdfSharp.Drawing.Layout.XTextFormatter tflText1 = new PdfSharp.Drawing.Layout.XTextFormatter(graphText1);
                                 rtfText = new PdfSharp.Drawing.XRect(40, 100, 250, pageText.Height);
                                 graphText1.DrawRectangle(PdfSharp.Drawing.XBrushes.White, rtfText);
@@ -428,7 +428,7 @@ namespace RALVIDOR.Flowster.Administrator.Dialogs
 
                         PdfPage pageText = document.AddPage();
                         PdfSharp.Drawing.XGraphics graphText = PdfSharp.Drawing.XGraphics.FromPdfPage(pageText);
-                        PdfSharp.Drawing.XFont fontText = new PdfSharp.Drawing.XFont("Times New Roman", 10, PdfSharp.Drawing.XFontStyle.Bold);
+                        PdfSharp.Drawing.XFont fontText = new PdfSharp.Drawing.XFont("Times New Roman", 10, PdfSharp.Drawing.XFontStyleEx.Bold);
                         PdfSharp.Drawing.Layout.XTextFormatter tflText = new PdfSharp.Drawing.Layout.XTextFormatter(graphText);
                         PdfSharp.Drawing.XRect rtfText = new PdfSharp.Drawing.XRect(40, 100, 250, 200);
                         graphText.DrawRectangle(PdfSharp.Drawing.XBrushes.White, rtfText);
@@ -451,7 +451,7 @@ namespace RALVIDOR.Flowster.Administrator.Dialogs
                             {
                                 PdfPage pageText1 = document.AddPage();
                                 PdfSharp.Drawing.XGraphics graphText1 = PdfSharp.Drawing.XGraphics.FromPdfPage(pageText1);
-                                PdfSharp.Drawing.XFont fontText1 = new PdfSharp.Drawing.XFont("Times New Roman", 10, PdfSharp.Drawing.XFontStyle.Bold);
+                                PdfSharp.Drawing.XFont fontText1 = new PdfSharp.Drawing.XFont("Times New Roman", 10, PdfSharp.Drawing.XFontStyleEx.Bold);
                                 PdfSharp.Drawing.Layout.XTextFormatter tflText1 = new PdfSharp.Drawing.Layout.XTextFormatter(graphText1);
                                 rtfText = new PdfSharp.Drawing.XRect(40, 100, 250, pageText.Height);
                                 graphText1.DrawRectangle(PdfSharp.Drawing.XBrushes.White, rtfText);
@@ -476,7 +476,7 @@ namespace RALVIDOR.Flowster.Administrator.Dialogs
 
                         PdfPage pageText = document.AddPage();
                         PdfSharp.Drawing.XGraphics graphText = PdfSharp.Drawing.XGraphics.FromPdfPage(pageText);
-                        PdfSharp.Drawing.XFont fontText = new PdfSharp.Drawing.XFont("Times New Roman", 10, PdfSharp.Drawing.XFontStyle.Bold);
+                        PdfSharp.Drawing.XFont fontText = new PdfSharp.Drawing.XFont("Times New Roman", 10, PdfSharp.Drawing.XFontStyleEx.Bold);
                         PdfSharp.Drawing.Layout.XTextFormatter tflText = new PdfSharp.Drawing.Layout.XTextFormatter(graphText);
                         PdfSharp.Drawing.XRect rtfText = new PdfSharp.Drawing.XRect(40, 100, 250, 200);
                         graphText.DrawRectangle(PdfSharp.Drawing.XBrushes.White, rtfText);
@@ -499,7 +499,7 @@ namespace RALVIDOR.Flowster.Administrator.Dialogs
                             {
                                 PdfPage pageText1 = document.AddPage();
                                 PdfSharp.Drawing.XGraphics graphText1 = PdfSharp.Drawing.XGraphics.FromPdfPage(pageText1);
-                                PdfSharp.Drawing.XFont fontText1 = new PdfSharp.Drawing.XFont("Times New Roman", 10, PdfSharp.Drawing.XFontStyle.Bold);
+                                PdfSharp.Drawing.XFont fontText1 = new PdfSharp.Drawing.XFont("Times New Roman", 10, PdfSharp.Drawing.XFontStyleEx.Bold);
                                 PdfSharp.Drawing.Layout.XTextFormatter tflText1 = new PdfSharp.Drawing.Layout.XTextFormatter(graphText1);
                                 rtfText = new PdfSharp.Drawing.XRect(40, 100, 250, pageText.Height);
                                 graphText1.DrawRectangle(PdfSharp.Drawing.XBrushes.White, rtfText);

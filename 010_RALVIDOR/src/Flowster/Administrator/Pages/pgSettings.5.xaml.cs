@@ -77,7 +77,7 @@ namespace RALVIDOR.Flowster.Administrator.Pages
 
             // The PKCS#8 wrapper is unpacked to its inner RSAPrivateKey sequence, so the CRT
             // parameters can be rebuilt and handed to DotNetUtilities.ToRSA.
-            Asn1Sequence seq = (Asn1Sequence)Asn1Object.FromByteArray(privateKeyInfo.PrivateKey.GetDerEncoded());
+            Asn1Sequence seq = (Asn1Sequence)Asn1Object.FromByteArray(privateKeyInfo.ParsePrivateKey().GetDerEncoded());
 
             RsaPrivateKeyStructure rsa = new RsaPrivateKeyStructure(seq);
             RsaPrivateCrtKeyParameters rsaparams = new RsaPrivateCrtKeyParameters(rsa.Modulus, rsa.PublicExponent, rsa.PrivateExponent, rsa.Prime1, rsa.Prime2, rsa.Exponent1, rsa.Exponent2, rsa.Coefficient);
