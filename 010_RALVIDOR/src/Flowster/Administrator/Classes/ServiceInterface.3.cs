@@ -707,7 +707,7 @@ namespace RALVIDOR.Flowster.Administrator.Classes
                     // fall through both branches and are ignored.
                     if (child.GetType() == typeof(GroupChild))
                     {
-                        if (((GroupChild)child).ChildType == GroupChildType.Group)
+                        if (((GroupChild)child).ChildType == AdministrationService.GroupChildType.Group)
                         {
                             GroupChild tmp = (GroupChild)child;
                             // Domain and local groups are resolved by the service with firstCall
@@ -715,7 +715,7 @@ namespace RALVIDOR.Flowster.Administrator.Classes
                             if (IsUserInGroup(sAMAccount, tmp.Identifier, domain, true, tmp.Domain))
                                 return true;
                         }
-                        else if (((GroupChild)child).ChildType == GroupChildType.User)
+                        else if (((GroupChild)child).ChildType == AdministrationService.GroupChildType.User)
                         {
                             GroupChild tmp = (GroupChild)child;
                             // User and local-user entries match only when both account name and
@@ -723,13 +723,13 @@ namespace RALVIDOR.Flowster.Administrator.Classes
                             if (tmp.Identifier.ToLower().Equals(sAMAccount.ToLower()) && tmp.Domain.ToLower().Equals(domain.ToLower()))
                                 return true;
                         }
-                        else if (((GroupChild)child).ChildType == GroupChildType.LocalUser)
+                        else if (((GroupChild)child).ChildType == AdministrationService.GroupChildType.LocalUser)
                         {
                             GroupChild tmp = (GroupChild)child;
                             if (tmp.Identifier.ToLower().Equals(sAMAccount.ToLower()) && tmp.Domain.ToLower().Equals(domain.ToLower()))
                                 return true;
                         }
-                        else if (((GroupChild)child).ChildType == GroupChildType.LocalGroup)
+                        else if (((GroupChild)child).ChildType == AdministrationService.GroupChildType.LocalGroup)
                         {
                             GroupChild tmp = (GroupChild)child;
                             if (IsUserInGroup(sAMAccount, tmp.Identifier, domain, true, tmp.Domain))

@@ -102,7 +102,7 @@ namespace RALVIDOR.Flowster.Administrator.Classes
             using (AdministrationService.AdministrationClient service = openConnection())
             {
                 // Unlike most calls, this sends only the tenant ID and no session token.
-                string[] webMethods = service.GenerateWebMethods(workflow, xmlOutput, GlobalData.Instance.tenantId);
+                var webMethods = service.GenerateWebMethods(workflow, xmlOutput, GlobalData.Instance.tenantId);
 
                 // Wraps the returned array. A null array would make the ArrayList constructor
                 // throw ArgumentNullException.

@@ -179,7 +179,7 @@ namespace RALVIDOR.Flowster.Administrator.Classes
                 return client.getScriptFolders(GlobalData.Instance.tenantId, GlobalData.Instance.tokenVal).FirstOrDefault(a => a.ID == folderID);
             }
         }
-        public static ObservableCollection<CScriptFolder> GetScriptFolderTree(bool ShowActiveOnly)
+        public static ObservableCollection<CScriptFolder> GetScriptFolderTree(bool ShowActiveOnly = false)
         {
             // Super admins get every folder of the tenant. Everyone else gets the tree filtered by
             // their execution groups.

@@ -285,7 +285,7 @@ namespace RALVIDOR.Flowster.Administrator.Dialogs
             this.selectedWorkflow.Description = this.ui_uploadControl1.txtDesc.Text;
             // The extension is dropped, so "flow.xaml" is stored as "flow".
             this.selectedWorkflow.Filename = System.IO.Path.GetFileNameWithoutExtension(this.ui_uploadControl1.txtFilename.Text);
-            string source = this.selectedWorkflow.Source;
+            string source = this.selectedWorkflow.Source?.ToString();
             MemoryStream memoryStream = new MemoryStream();
 
             PngBitmapEncoder pngBitmapEncoder = new PngBitmapEncoder()

@@ -273,7 +273,7 @@ namespace RALVIDOR.Flowster.Administrator.Pages {
                 }
 
                 //modify clients settings
-                List<AdministrationService.CClient> lic = ServiceInterface.GetClientsData();
+                List<AdministrationService.CClient> lic = ServiceInterface.GetClientsData().ToList();
                 // The first client that fails ends the method with false. Clients processed before
                 // it keep their new settings.
                 foreach (AdministrationService.CClient C in lic) {
@@ -367,7 +367,7 @@ namespace RALVIDOR.Flowster.Administrator.Pages {
                 }
 
                 //modify clients settings
-                List<AdministrationService.CClient> lic = ServiceInterface.GetClientsData();
+                List<AdministrationService.CClient> lic = ServiceInterface.GetClientsData().ToList();
                 foreach (AdministrationService.CClient C in lic) {
                     if (C.Settings.Where(st => st.ClientSettingName == "HttpsPort").FirstOrDefault() != null
                         && C.Settings.Where(st => st.ClientSettingName == "IISSiteName").FirstOrDefault() != null) {

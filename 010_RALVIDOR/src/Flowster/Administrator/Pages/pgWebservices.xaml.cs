@@ -550,7 +550,7 @@ namespace RALVIDOR.Flowster.Administrator.Pages
             string webserviceLink = "";
             // Each feature reported as not installed gets CreateAppPool called for it before
             // publishing.
-            List<KeyValuePair<string, bool>> featureList = ServiceInterface.CheckFeatureInstalled();
+            List<KeyValuePair<string, bool>> featureList = ServiceInterface.CheckFeatureInstalled().ToList();
             foreach(KeyValuePair<string, bool> kvPair in featureList)
             {
                 if(kvPair.Value == false)

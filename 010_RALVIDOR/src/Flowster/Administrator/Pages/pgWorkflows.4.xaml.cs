@@ -305,7 +305,7 @@ namespace RALVIDOR.Flowster.Administrator.Pages
         private void W_treeWorkflows_TreeViewItemExpanded(object sender, RoutedEventArgs e)
         {
             // Get the expanded item
-            if (this.isUpdating == false && e != null)
+            if (isUpdating == false && e != null)
             {
                 var treeViewItem = e.OriginalSource as TreeViewItem;
                 if (treeViewItem != null)
@@ -328,7 +328,7 @@ namespace RALVIDOR.Flowster.Administrator.Pages
                                     // is held around Refresh so the expand and collapse events it
                                     // raises do not save the tree state.
                                     Application.Current.Dispatcher.Invoke((Action)(() => { this.xcedBusy.IsActive = true; UnselectTreeview(); this.lockedMapping = true; this.W_treeWorkflows.Items.Refresh(); this.lockedMapping = false; }));
-                                    this.ExpandCategory(category);
+                                    ExpandCategory(category);
                                 };
                                 oWorker.RunWorkerCompleted += delegate (object s, RunWorkerCompletedEventArgs ee)
                                 {
