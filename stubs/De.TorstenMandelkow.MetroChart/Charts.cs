@@ -1,5 +1,6 @@
 // Stand-in for the Modern UI charts: each chart shows its title, subtitle and, per series, one
-// line "display: value" for every item of the series, read through DisplayMember and ValueMember.
+// line "display: value" for every item of the series, read through DisplayMember and ValueMember;
+// clicking a line makes its item the SelectedItem.
 using System.Collections;
 using System.Collections.ObjectModel;
 using System.Windows;
@@ -47,6 +48,16 @@ namespace De.TorstenMandelkow.MetroChart
             };
         }
 
+        public static readonly DependencyProperty SelectedItemProperty =
+            DependencyProperty.Register("SelectedItem", typeof(object), typeof(ChartBase), new FrameworkPropertyMetadata(null, FrameworkPropertyMetadataOptions.BindsTwoWayByDefault));
+
+        /// <summary>The data item the user picked in the chart, or null.</summary>
+        public object SelectedItem
+        {
+            get { return GetValue(SelectedItemProperty); }
+            set { SetValue(SelectedItemProperty, value); }
+        }
+
         public string ChartTitle { get; set; }
         public string ChartSubTitle { get; set; }
         public ObservableCollection<ChartSeries> Series { get; private set; }
@@ -61,7 +72,9 @@ namespace De.TorstenMandelkow.MetroChart
                 if (series.ItemsSource == null) continue;
                 foreach (object item in series.ItemsSource)
                 {
-                    panel.Children.Add(new TextBlock { Text = Read(item, series.DisplayMember) + ": " + Read(item, series.ValueMember) });
+                    var line = new TextBlock { Text = Read(item, series.DisplayMember) + ": " + Read(item, series.ValueMember), Tag = item };
+                    line.MouseLeftButtonUp += (s, e) => SelectedItem = ((TextBlock)s).Tag;
+                    panel.Children.Add(line);
                 }
             }
             Content = panel;

@@ -1,5 +1,5 @@
-// Stand-in for the Extended WPF Toolkit: a date/time picker, a page-by-page wizard and a message
-// box, on plain WPF bases.
+// Stand-in for the Extended WPF Toolkit: a date/time picker, a page-by-page wizard, a split button
+// and a message box, on plain WPF bases.
 using System;
 using System.Globalization;
 using System.Windows;
@@ -184,6 +184,19 @@ namespace Xceed.Wpf.Toolkit
         public void ShowHelp()
         {
             RaiseEvent(new RoutedEventArgs(HelpEvent, this));
+        }
+    }
+
+    /// <summary>A button with a drop-down part; IsOpen is whether the drop-down is shown.</summary>
+    public class SplitButton : ContentControl
+    {
+        public static readonly DependencyProperty IsOpenProperty =
+            DependencyProperty.Register("IsOpen", typeof(bool), typeof(SplitButton), new FrameworkPropertyMetadata(false, FrameworkPropertyMetadataOptions.BindsTwoWayByDefault));
+
+        public bool IsOpen
+        {
+            get { return (bool)GetValue(IsOpenProperty); }
+            set { SetValue(IsOpenProperty, value); }
         }
     }
 
