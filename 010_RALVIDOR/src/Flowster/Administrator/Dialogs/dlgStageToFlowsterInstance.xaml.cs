@@ -1154,8 +1154,8 @@ namespace RALVIDOR.Flowster.Administrator.Dialogs
                                             CreateGVFolderStructureRecursive(createdFolder.ParentName, item.Tenant.ID).Wait();
                                         }
                                         szBody = serializer.Serialize(createdFolder);
-                                        KeyValuePair<System.Net.HttpStatusCode, string> response = RestAPISession.Invoke("AddGlobalVariableFolder/" + item.Tenant.ID, RALVIDORRestAPISession.InvokeMethod.POST, szBody).Result;
-                                        int newFolderId = response.Key == HttpStatusCode.OK ? serializer.Deserialize<int>(response.Value) : -1;
+                                        KeyValuePair<System.Net.HttpStatusCode, string> responseGVFolder = RestAPISession.Invoke("AddGlobalVariableFolder/" + item.Tenant.ID, RALVIDORRestAPISession.InvokeMethod.POST, szBody).Result;
+                                        int newFolderId = responseGVFolder.Key == HttpStatusCode.OK ? serializer.Deserialize<int>(responseGVFolder.Value) : -1;
                                         x.Variable.FolderID = newFolderId;
                                     }
                                 }
@@ -1213,19 +1213,19 @@ namespace RALVIDOR.Flowster.Administrator.Dialogs
                                     }
 
                                     LogWorkProgress(String.Format("Adding workflow snippet {0} ...", x.Snippet.Name));
-                                    string szSource = x.SnippetTimestamp.Source.ToString();
+                                    string szSnippetSource = x.SnippetTimestamp.Source.ToString();
 
                                     x.SnippetTimestamp.Source = null;
                                     x.SnippetTimestamp.SourceTestMode = null;
                                     x.SnippetTimestamp.CleanedSource = null;
                                     x.SnippetTimestamp.UsersGroups = new List<GroupUserBase>();
                                     x.SnippetTimestamp.Timestamp = x.SnippetTimestamp.Timestamp.ToUniversalTime();
-                                    szBody = serializer.Serialize(new KeyValuePair<WorkflowTimestamp, string>(x.SnippetTimestamp, szSource));
+                                    szBody = serializer.Serialize(new KeyValuePair<WorkflowTimestamp, string>(x.SnippetTimestamp, szSnippetSource));
                                     // Each snippet is created as a workflow timestamp of its own.
                                     // The returned ID is collected for the link repair call after
                                     // the loop.
-                                    KeyValuePair<System.Net.HttpStatusCode, string> response = RestAPISession.Invoke("CreateWorkflow/" + item.Tenant.ID + "/" + GlobalData.Instance.loggedinDomain + "/" + GlobalData.Instance.loggedinUser, RALVIDORRestAPISession.InvokeMethod.POST, szBody).Result;
-                                    int snippetId = serializer.Deserialize<int>(response.Value);
+                                    KeyValuePair<System.Net.HttpStatusCode, string> responseSnippet = RestAPISession.Invoke("CreateWorkflow/" + item.Tenant.ID + "/" + GlobalData.Instance.loggedinDomain + "/" + GlobalData.Instance.loggedinUser, RALVIDORRestAPISession.InvokeMethod.POST, szBody).Result;
+                                    int snippetId = serializer.Deserialize<int>(responseSnippet.Value);
                                     // Snippet timestamps are made active as soon as they are
                                     // created, whatever the tenant's MakeActive setting.
                                     RestAPISession.Invoke("MakeTimestampActive/" + item.Tenant.ID + "/" + snippetId, RALVIDORRestAPISession.InvokeMethod.POST, null).Wait();

@@ -192,9 +192,9 @@ namespace RALVIDOR.Flowster.Administrator.Pages
 
         internal static void AddSubDisps(WorkflowCategoryViewModel cat, List<WorkflowDisplayNameViewModel> displays)
         {
-            // Only displays whose Parent is this category are taken, and an id already present is
+            // Only displays whose category (Base.Parent) is this category are taken, and an id already present is
             // skipped, so repeated calls add nothing twice.
-            foreach (var i in displays.Where(s => s.Parent != null && s.Parent.Base.ID_Category.Equals(cat.Base.ID_Category)))
+            foreach (var i in displays.Where(s => s.Base.Parent != null && s.Base.Parent.ID_Category.Equals(cat.Base.ID_Category)))
             {
                 if (!cat.WorkflowDisplayNamesViewModel.Any(x => x.Base.ID_WorkflowDisplayName == i.Base.ID_WorkflowDisplayName))
                 {

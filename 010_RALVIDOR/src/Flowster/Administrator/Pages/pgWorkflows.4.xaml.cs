@@ -299,7 +299,7 @@ namespace RALVIDOR.Flowster.Administrator.Pages
 
         private void btnEditApproval_Click(object sender, RoutedEventArgs e)
         {
-            WorkflowTimestampViewModel m_WorkflowTs = m_SelectedWorkflow;
+            WorkflowTimestampViewModel m_WorkflowTs = new WorkflowTimestampViewModel(m_SelectedWorkflow);
         }
 
         private void W_treeWorkflows_TreeViewItemExpanded(object sender, RoutedEventArgs e)
