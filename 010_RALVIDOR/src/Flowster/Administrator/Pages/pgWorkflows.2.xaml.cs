@@ -192,8 +192,8 @@ namespace RALVIDOR.Flowster.Administrator.Pages
 
         internal static void AddSubDisps(WorkflowCategoryViewModel cat, List<WorkflowDisplayNameViewModel> displays)
         {
-            // Only displays whose category (Base.Parent) is this category are taken, and an id already present is
-            // skipped, so repeated calls add nothing twice.
+            // Only displays whose category (Base.Parent) is this category are taken, and an id
+            // already present is skipped, so repeated calls add nothing twice.
             foreach (var i in displays.Where(s => s.Base.Parent != null && s.Base.Parent.ID_Category.Equals(cat.Base.ID_Category)))
             {
                 if (!cat.WorkflowDisplayNamesViewModel.Any(x => x.Base.ID_WorkflowDisplayName == i.Base.ID_WorkflowDisplayName))
