@@ -123,3 +123,16 @@ namespace RALVIDOR.Flowster.Administrator.Classes
         }
     }
 }
+
+namespace RALVIDOR.Flowster.Administrator.Classes
+{
+    /// <summary>
+    /// Runtime type an execution agent is bound with (the master row's Type): 1 a Windows agent,
+    /// 3 a Linux agent, as the web portal binds agents too.
+    /// </summary>
+    public enum AgentType
+    {
+        Agent = 1,
+        AgentUnix = 3
+    }
+}
