@@ -79,7 +79,7 @@ namespace RALVIDOR.Flowster.Administrator.UserControls
             cbLinuxRuntimeGroup.ItemsSource = linuxRuntimes;
                         
             // SelectCategotyID indexes this list, not whatever cbCategory.ItemsSource holds later.
-            categories = ServiceInterface.GetCategoriesList(CloneOrNewWithExistingCat: false);
+            categories = ServiceInterface.GetCategoriesList(false);
             cbCategory.ItemsSource = categories;
 
             // With no categories the combo stays disabled until btnAddCateg_Click creates one.
@@ -253,7 +253,7 @@ namespace RALVIDOR.Flowster.Administrator.UserControls
             // matches, nothing is selected.
             if (newCategory.ShowDialog().Value)
             {
-                var categs = ServiceInterface.GetCategoriesList(CloneOrNewWithExistingCat: false);
+                var categs = ServiceInterface.GetCategoriesList(false);
                 cbCategory.ItemsSource = categs;
                 cbCategory.SelectedItem = categs.FirstOrDefault(ct => ct.Name == newCategory.categResult.Name);
                 cbCategory.IsEnabled = true;
