@@ -1,3 +1,4 @@
+using RALVIDOR.Flowster.Administrator.GoogleTranslator;
 using RALVIDOR.Flowster.ActivityLibrary.Classes;
 using System;
 using System.Collections.Generic;
